@@ -1,0 +1,25 @@
+#region Namespace Directives
+
+
+#endregion
+
+namespace GALDELIO.Core.Client.IContracts.Enumerations.Mode
+{
+    #region Enumerations: WorkingMode
+    
+    /// <summary>
+    /// Undefined is 0, so an unset mode is Undefined. The speeds rise with the value.
+    /// </summary>
+    public enum WorkingMode
+    {
+        Undefined = 0,
+        
+        Slow = 1,
+        
+        Normal = 2,
+        
+        Fast = 3
+    }
+    
+    #endregion
+}

@@ -1,0 +1,21 @@
+#region Namespace Directives
+
+
+#endregion
+
+namespace GALDELIO.Core.Client.IContracts.Enumerations.State
+{
+    #region Enumerations: ExhaustState
+    
+    /// <summary>
+    /// OFF is 0 and is the default.
+    /// </summary>
+    public enum ExhaustState
+    {
+        OFF = 0,
+
+        ON = 1,
+    }
+    
+    #endregion
+}

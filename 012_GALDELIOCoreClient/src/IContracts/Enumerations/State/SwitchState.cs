@@ -1,0 +1,21 @@
+#region Namespace Directives
+
+
+#endregion
+
+namespace GALDELIO.Core.Client.IContracts.Enumerations.State
+{
+    #region Enumerations: SwitchState
+    
+    /// <summary>
+    /// OFF is 0 and is the default.
+    /// </summary>
+    public enum SwitchState
+    {
+        OFF = 0,
+
+        ON = 1,
+    }
+    
+    #endregion
+}

@@ -1,0 +1,42 @@
+#region Namespace Directives
+
+using System;
+
+#endregion
+
+namespace GALDELIO.Core.Client.IContracts.Enumerations.Type
+{
+    #region Enumerations: DeviceOperationTimeType
+    
+    /// <summary>
+    /// Types step by 100. Diode sub-counters use 210–230 inside the 200 block.
+    /// </summary>
+    public enum DeviceOperationTimeType
+    {
+        TOTAL = 0,
+
+        CHILLER = 100,
+
+        DIODE = 200,
+
+        DIODE_SECONDS = 210,
+
+        DIODE1 = 220,
+
+        DIODE2 = 230,
+
+        EMISSION = 300,
+
+        HEAD = 400,
+
+        PS = 500,
+
+        SINCE_SERVICE = 600,
+
+        SPOT = 700,
+        
+        UV = 800
+    }
+    
+    #endregion
+}

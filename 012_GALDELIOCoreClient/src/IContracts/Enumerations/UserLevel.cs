@@ -1,0 +1,38 @@
+#region Namespace Directives
+
+
+#endregion
+
+namespace GALDELIO.Core.Client.IContracts.Enumerations
+{
+    #region Enumerations: UserLevel
+    
+    /// <summary>
+    /// The value equals the level number, so levels can be compared numerically. DEFAULT (0) is the
+    /// lowest.
+    /// </summary>
+    public enum UserLevel
+    {
+        DEFAULT = 0,
+
+        LEVEL_1 = 1,
+
+        LEVEL_2 = 2,
+
+        LEVEL_3 = 3,
+
+        LEVEL_4 = 4,
+
+        LEVEL_5 = 5,
+
+        LEVEL_6 = 6,
+
+        LEVEL_7 = 7,
+
+        LEVEL_8 = 8,
+
+        LEVEL_9 = 9,
+    }
+    
+    #endregion
+}

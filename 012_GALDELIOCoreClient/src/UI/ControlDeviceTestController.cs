@@ -1,0 +1,25 @@
+using System.Windows.Forms;
+
+using GALDELIO.Core.Client.ClientApplication;
+using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.Core.Client.IContracts.Strings;
+using GALDELIO.Core.Client.Contracts;
+using GALDELIO.Core.Client.IContracts;
+using GALDELIO.Core.Utility.Message;
+
+namespace GALDELIO.Core.Client.UI
+{
+    /// <summary>
+    /// Summary description for ControlDeviceTestController.
+    /// </summary>
+    public class ControlDeviceTestController : ControlClientController
+    {
+        /// <summary>
+        /// Adds nothing to its base controller; all behaviour is inherited from
+        /// ControlClientController.
+        /// </summary>
+        public ControlDeviceTestController()
+            : base()
+        { }
+    }
+}

@@ -1,0 +1,20 @@
+using System.Runtime.InteropServices;
+
+namespace GALDELIO.Core.IContracts
+{
+    /// <summary>
+    /// Description of OperationState.
+    /// </summary>
+    [ComVisible(false)]
+    public enum OperationState
+    {
+        /// <summary>
+        /// Values come from declaration order starting at Inactive = 0; insert new states only at
+        /// the end.
+        /// </summary>
+        Inactive,
+        Waiting,
+        Running,
+        Suspended
+    }
+}

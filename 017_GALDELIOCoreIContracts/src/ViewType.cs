@@ -1,0 +1,47 @@
+using System.Runtime.InteropServices;
+
+namespace GALDELIO.Core.IContracts
+{
+    /// <summary>
+    /// Description of ViewType.
+    /// </summary>
+    [ComVisible(false)]
+    public enum ViewType
+    {
+        /// <summary>
+        /// Values come from declaration order; add new kinds after UserView20 so existing numbers
+        /// stay the same.
+        /// </summary>
+        Undefined,
+        DataView,
+        GeometricalView,
+        ToolpathView,
+        ProcessingView,
+        PropertyView,
+        MessageView,
+        LayerView,
+		View2D,
+		View3D,
+		ViewScene,
+        UserView1,
+        UserView2,
+        UserView3,
+        UserView4,
+        UserView5,
+        UserView6,
+        UserView7,
+        UserView8,
+        UserView9,
+        UserView10,
+        UserView11,
+        UserView12,
+        UserView13,
+        UserView14,
+        UserView15,
+        UserView16,
+        UserView17,
+        UserView18,
+        UserView19,
+        UserView20
+    }
+}

@@ -1,0 +1,3 @@
+namespace Fr.RalreTix.GALDELIO.Qcad.Interop
+{
+}

@@ -1,0 +1,67 @@
+using System.Runtime.InteropServices;
+using GALDELIO.Core.IContracts;
+using Microsoft.VisualC;
+
+namespace GALDELIO.Core.OCC.Common
+{
+	/// <summary>
+	/// Model for one aperture list, kept together with its prefix string.
+	/// </summary>
+	public class ApertureListModel : BaseModel
+	{
+		private string prefix;
+
+		public string Prefix
+		{
+			get
+			{
+				return prefix;
+			}
+			set
+			{
+				prefix = value;
+			}
+		}
+
+		public ApertureListModel(OccDocument doc, string prefix)
+			: base(doc)
+		{
+			// Frees base resources if setting the prefix throws, so a half-built model leaves
+			// nothing held.
+			bool flag = false;
+			try
+			{
+				Prefix = prefix;
+				flag = true;
+			}
+			finally
+			{
+				if (!flag)
+				{
+					Dispose(true);
+				}
+			}
+		}
+
+		private void DisposeManagedResources()
+		{
+		}
+
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				try
+				{
+					DisposeManagedResources();
+					return;
+				}
+				finally
+				{
+					base.Dispose(true);
+				}
+			}
+			base.Dispose(false);
+		}
+	}
+}

@@ -1,0 +1,67 @@
+namespace GALDELIO.Core.OCC.Common
+{
+	using System.Windows.Forms;
+using GALDELIO.Core.Client;
+using GALDELIO.Core.Client.Connection;
+using GALDELIO.Core.Client.Connection.Account;
+using GALDELIO.Core.Client.Connection.Communication;
+using GALDELIO.Core.Data;
+using GALDELIO.Core.Drawing;
+using GALDELIO.Core.Drawing.DrawStyle;
+using GALDELIO.Core.IContracts;
+using GALDELIO.Core.IContracts.ModelContract;
+using GALDELIO.Core.Remoting;
+using GALDELIO.Core.Utility;
+
+	
+	/// <summary>
+	/// Class for O¡CT model for BRep
+	/// </summary>
+	public class BRepModel : BaseModel
+	{
+        /// <summary>
+        /// As in the other models, a failing initialisation disposes the base part before
+        /// rethrowing.
+        /// </summary>
+        public BRepModel(OccDocument theDocument) : base(theDocument)
+        {
+            try
+            {
+                IsUsePoseTransformation = false;
+            }
+            catch
+            {
+                base.Dispose(true);
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Auto-property; the private field below is not what backs it.
+        /// </summary>
+        public bool IsUsePoseTransformation
+        {
+            get;
+            set;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                // Nothing of its own to release; base disposal runs in both paths.
+                try {
+                    
+                } finally {
+                    base.Dispose(true);
+                }
+            }
+            else
+            {
+                base.Dispose(false);
+            }
+        }
+
+        private bool myIsPoseTransformApplied;
+    }
+}

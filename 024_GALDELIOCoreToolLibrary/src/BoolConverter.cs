@@ -1,0 +1,26 @@
+using System.ComponentModel;
+using System.Resources;
+
+namespace GALDELIO.Core.ToolLibrary
+{
+	internal class BoolConverter : MyConverter
+	{
+		public static readonly string YES;
+		public static readonly string NO;
+		/// <summary>
+		/// Yes and No are offered as the choices, in that order.
+		/// </summary>
+		public override TypeConverter.StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
+		{
+			string[] array = new string[2];
+			array[0] = YES;
+			array[1] =  NO;
+			return new StandardValuesCollection(array);
+		}
+		static BoolConverter()
+		{
+			YES = "Yes";
+			NO =  "No";
+		}
+   }
+}

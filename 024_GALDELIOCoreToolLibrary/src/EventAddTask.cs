@@ -1,0 +1,23 @@
+using System;
+using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.Core.Client.IContracts.Interfaces.Tool;
+
+
+namespace GALDELIO.Core.ToolLibrary
+{
+    #region EventAddTask
+
+    /// <summary>
+    /// Event argument type that carries no data of its own.
+    /// </summary>
+    internal class EventAddTask : EventArgs
+    {
+        public EventAddTask()
+            : base()
+        {
+        }
+    }
+
+    #endregion
+
+}

@@ -1,0 +1,25 @@
+namespace GALDELIO.Core.ToolLibrary
+{
+
+
+    /// <summary>
+    /// Options for filtering instances.
+    /// </summary>
+    public enum FilterOption
+    {
+        /// <summary>
+        /// The option is irrelevant.
+        /// </summary>
+        NotDefined,
+
+        /// <summary>
+        /// True.
+        /// </summary>
+        True,
+
+        /// <summary>
+        /// False.
+        /// </summary>
+        False
+    }
+}

@@ -1,0 +1,29 @@
+namespace GALDELIO.Core.ToolLibrary
+{
+    class LaserFactory : ToolLibraryFactory
+    {
+        /// <summary>
+        /// Never assigned here; CreateToolValidator returns a new validator on each call.
+        /// </summary>
+        public LaserValidator m_LaserValidator;
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public LaserFactory()
+        {
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public override ControllerFormMain CreateControllerFormMain(ToolDataHandler theToolDataHandler)
+        {
+            // The laser controller receives the handler unchanged and owns its data access.
+            return new ControllerFormLaser(theToolDataHandler);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public override ToolValidator CreateToolValidator()
+        {
+            // Each call returns a separate validator instance.
+            return new LaserValidator();
+        }
+    }
+}

@@ -1,0 +1,23 @@
+namespace GALDELIO.Core.ToolLibrary
+{
+    /// <summary>
+    /// Kinds of tools that can be added.
+    /// </summary>
+    internal enum ToolTypeToAdd
+    {
+        /// <summary>
+        /// Standard tool.
+        /// </summary>
+        StandardTool,
+
+        /// <summary>
+        /// Custom tool.
+        /// </summary>
+        CustomTool,
+
+        /// <summary>
+        /// Dispense tool.
+        /// </summary>
+        DispenseTool
+    }
+}

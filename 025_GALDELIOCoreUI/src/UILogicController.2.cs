@@ -1,0 +1,311 @@
+#region Using directives
+
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Xml;
+using System.Windows.Forms;
+
+using GALDELIO.Core.Utility;
+using GALDELIO.Core.Utility.EventArgs;
+using GALDELIO.Core.Client;
+using GALDELIO.Core.FaultMonitor;
+
+using GALDELIO.Core.IContracts;
+using GALDELIO.Core.IContracts.EventArgs;
+
+using GALDELIO.Core.UI.Common;
+using GALDELIO.Core.UI.View3D;
+
+using EventArgs = GALDELIO.Core.IContracts.EventArgs.EventArgs;
+
+#endregion
+
+//
+// Namespace for UI related modules
+//
+namespace GALDELIO.Core.UI
+{
+    public abstract partial class UILogicController
+    {
+        protected void internalInit(FormMainFrame theMainFrame, GALDELIO.Core.UI.Common.OperationTracker theOperationTracker)
+        {
+            myMainFrame = theMainFrame;
+
+            mySettingsController = getNewSettingsController(getApplicationType());
+
+            myPrefController = new PreferencesController(mySettingsController);
+
+            this.initTranslation();
+
+            // This clears the update path first, so ApplicationUpdateNecessary is true only when a
+            // merge decision at the step below sets it.
+            ApplicationUpdateReset();
+
+            if (mySettingsController.VersionSettingsMap != null)
+            {
+                if (mySettingsController.VersionSettingsMap.Count > 0)
+                {
+                    FormDefineSettingsForMerge theFormMerger = new FormDefineSettingsForMerge(mySettingsController.VersionSettingsMap);
+                    theFormMerger.MakeInformationObject(theMainFrame);
+
+                    // An empty decision means no earlier settings were chosen, and the merge is
+                    // skipped.
+                    if (string.Empty != theFormMerger.Decision)
+                    {
+                        SettingsMerger theSettingsMerger = getNewSettingsMerger();
+                        theSettingsMerger.SetApplicationType(getApplicationType());
+
+                        string thePresetId = theFormMerger.Decision;
+
+                        // The update path sits beside the settings file's parent folder and takes
+                        // the chosen preset's last path segment as its name. With settings in
+                        // R\Cfg\Set\s.xml and preset P\V1, this gives R\Cfg\V1.
+                        myUpdateFromPath = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(CoreApplication.SettingsFilePath)), Path.GetFileName(thePresetId));
+
+                        // User preferences are merged from the chosen preset folder's copy of the
+                        // preferences file, which has the same file name.
+                        string theMergeSource = Path.Combine(theFormMerger.Decision, Path.GetFileName(CoreApplication.PreferencesFilePath));
+                        theSettingsMerger.AssignMergeList(theMergeSource, Enum.GetName(typeof(ParameterScope), ParameterScope.User), CoreApplication.PreferencesFilePath, false);
+
+                        // Default and Operation scopes both come from the .xml file next to the
+                        // update path, so R\Cfg\V1.xml in the example above.
+                        theMergeSource = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(CoreApplication.SettingsFilePath)), Path.GetFileName(thePresetId)) + ".xml";
+                        theSettingsMerger.AssignMergeList(theMergeSource, Enum.GetName(typeof(ParameterScope), ParameterScope.Default), CoreApplication.SettingsFilePath, false);
+                        theSettingsMerger.AssignMergeList(theMergeSource, Enum.GetName(typeof(ParameterScope), ParameterScope.Operation), CoreApplication.SettingsFilePath, false);
+
+                        // Merge all settings
+                        theSettingsMerger.MergeSettings(thePresetId);
+
+                        // Reloading lets the preferences controller see the merged values before
+                        // the views are built.
+                        myPrefController.Reload();
+                    }
+                }
+            }
+
+            // The recovery message is built here but shown only once the message view exists.
+            string theRecoverMessage = string.Empty;
+            if (mySettingsController.RecoverFiles != null)
+            {
+                if (mySettingsController.RecoverFiles.Count > 0)
+                {
+                    string theRecoverFiles = string.Empty;
+                    foreach (string theFile in mySettingsController.RecoverFiles)
+                    {
+                        theRecoverFiles = theRecoverFiles + theFile + ", ";
+                    }
+                    // TrimEnd strips every trailing comma and space character, not just the last
+                    // separator, so "a, b, " becomes "a, b".
+                    theRecoverFiles = theRecoverFiles.TrimEnd(", ".ToCharArray());
+                    theRecoverMessage = Translator.Translate("RecoverFilesFound", this, new object[] { theRecoverFiles });
+                }
+            }
+
+            myMainFrame.InitializeComponents();
+            myMainFrame.InitializeViews();
+
+            myProgressable = (IProgressable)myMainFrame.Progressable;
+
+            myCurrentObjects = new Dictionary<ObjectType, int>(Enum.GetValues(typeof(ObjectType)).Length);
+
+            clearCurrentObjects();
+
+            myDisplayController = new DisplayController();
+
+            mySelectionController = new SelectionController(myMainFrame);
+            // Selection handlers run in the order they are attached: current objects first, then
+            // the operation stack, then command availability.
+            mySelectionController.OnSelectionChanged += new EventHandler(this.updateCurrentObjects);
+
+            // Display controller handlers are attached before the selection controller's, so on
+            // each raise they run in that order.
+            ad += new EventHandler<DocumentEventArgs>(myDisplayController.OnBeforeSetNewDocument);
+            ad += new EventHandler<DocumentEventArgs>(mySelectionController.OnBeforeSetNewDocument);
+            ae += new EventHandler<DocumentEventArgs>(myDisplayController.OnAfterSetNewDocument);
+            ae += new EventHandler<DocumentEventArgs>(mySelectionController.OnAfterSetNewDocument);
+
+            myOperationStack = this.getOperationStack();
+            mySelectionController.OnSelectionChanged += new EventHandler(myOperationStack.OnSelectionChanged);
+
+            myPopupController = this.getPopupController(theOperationTracker);
+
+            // CAUTION: BE CAREFUL WITH THE SERVICE INIT ORDER! DEPENDENCIES BETWEEN SERVICES!
+            myPopupHandlerMethod = new EventHandler<PopupEventArgs>(OnPopupRequested);
+            // The message view must exist before the recovery message, SelectionViewer2D,
+            // SetParentObject and any tool library error report. The cast fails at runtime unless
+            // the returned controller is a SelectionView.
+            myMessageViewController = this.getMessageViewController();
+            ((SelectionView)myMessageViewController).PopupRequested += myPopupHandlerMethod;
+
+            if (false == String.IsNullOrEmpty(theRecoverMessage))
+            {
+                myMessageViewController.DisplayMessage(MSG_TYPE.Info, theRecoverMessage);
+            }
+
+            mySelectionController.SelectionViewer2D = myMessageViewController;
+
+            theOperationTracker.SetParentObject(myMessageViewController);
+
+            myPrefController.OverwriteSettingsForMerge(0, 0);
+            myPrefController.OverwriteSettingsForMerge(63, 1);
+
+            myAccessController = new GALDELIO.Core.UI.Common.AccessController(myPrefController);
+
+            myVirtualAccessController = null;
+
+            initAccessControl();
+
+            OperationSettings theOperationSettings;
+            // Fill language source here, because of an init order problem
+            theOperationSettings = myOperationStack.GetOperation(OperationId.FillLanguageSource) as OperationSettings;
+            // The "as" cast gives null if the operation is not OperationSettings, and this call
+            // would then throw.
+            theOperationSettings.SetParameterFile(myPrefController);
+
+            // Reloading again picks up the parameter file that was just set.
+            myPrefController.Reload();
+
+            myOperationTracker = theOperationTracker;
+
+            myOperationTracker.StartOperation    += new EventHandler<IdEventArgs>(onStartActionHandler);
+            myOperationTracker.CancelOperation   += new EventHandler<IdEventArgs>(onCancelActionHandler);
+            myOperationTracker.ClearOperation    += new EventHandler<IdEventArgs>(onClearActionHandler);
+            myOperationTracker.OpenRecentFile    += new EventHandler<RecentFileEventArgs>(onRecentFileActionHandler);
+
+            myOperationTracker.ListDropDownItems += new EventHandler<UserDataEventArgs>(onListDropDownActionHandler);
+            myOperationTracker.StartParameterOperation += new EventHandler<UserDataEventArgs>(onStartDropDownActionHandler);
+
+            myOperationTracker.ChangeOperationMode  += new EventHandler<UserDataEventArgs>(SetOperationMode);
+            myOperationTracker.GetOperationModeState += new EventHandler<UserDataEventArgs>(GetOperationMode);
+
+            myMainFrame.FormClosing += new FormClosingEventHandler(mainFrameClosing);
+
+            bool theToolsLoaded = false;
+            try
+            {
+                myToolLibrary = new GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary();
+                theToolsLoaded = myToolLibrary.LoadAllTools(getToolLibraryPath(), GALDELIO.Core.Client.IContracts.Enumerations.Type.PersistenceType.Xml);
+            }
+            catch ( Exception e )
+            {
+                // When loading throws, both the error and the warning below are shown.
+                theToolsLoaded = false;
+                myMessageViewController.DisplayMessage(MSG_TYPE.Error, Translator.Translate("ToolLibraryLoadError", this), e);
+            }
+            if ( false == theToolsLoaded ) {
+                // The warning appends the boolean text of the result.
+                myMessageViewController.DisplayMessage(MSG_TYPE.Warning, Translator.Translate("ToolLibraryLoadResult", this) + theToolsLoaded.ToString());
+            }
+
+            // The standard board tool library is created whatever the load outcome was, and
+            // start-up continues.
+            CreateStandardBoardToolLibrary();
+
+            myCommandAvailabilityController = this.getCommandAvailabilityController();
+
+            mySelectionController.OnSelectionChanged += new EventHandler(myCommandAvailabilityController.OnSelectionChanged);
+            ae += new EventHandler<DocumentEventArgs>(myCommandAvailabilityController.OnDocumentSet);
+
+            // Command availability is refreshed just before each popup is shown.
+            myPopupController.BeforePopupShow += myCommandAvailabilityController.OnPopupBeforeShow;
+
+            initDockingLayout();
+
+            registerGlobalParent(myMainFrame);
+
+            initKeyHandling();
+
+            myDeleteHotKeyHandler = new EventHandler(DeleteOperationHandler);
+            KeyManager.Instance.registerSpecialKey(Keys.Delete, myDeleteHotKeyHandler);
+
+            myAutoSaveTimer.Tick += new EventHandler(autoSave);
+
+            myOperationStack.GetOperation(OperationId.AutoSave);
+
+            initAutoSave();
+
+            UpdateNumberFormat(myPrefController);
+
+            UpdateNativeMessages();
+
+            myOperationStack.AddOperation(OperationId.SetManualCreate);
+
+            // A final refresh runs after every handler is attached and the start-up operation has
+            // been queued.
+            myCommandAvailabilityController.UpdateAvailability();
+        }
+
+        /// <summary>
+        /// Override point so a derived controller can supply its own settings controller.
+        /// </summary>
+        protected virtual GALDELIO.Core.UI.Common.SettingsController getNewSettingsController (GALDELIO.Core.IContracts.ApplicationType theApplicationType)
+        {
+            return new GALDELIO.Core.UI.Common.SettingsController(theApplicationType);
+        }
+        
+        /// <summary>
+        /// Override point for a custom settings merger.
+        /// </summary>
+        protected virtual GALDELIO.Core.UI.Common.SettingsMerger getNewSettingsMerger ()
+        {
+            return new GALDELIO.Core.UI.Common.SettingsMerger();
+        }
+        
+        public bool ApplicationUpdateNecessary
+        {
+            get { return false == String.IsNullOrEmpty(myUpdateFromPath); }
+        }
+        
+        public string ApplicationUpdatePath
+        {
+            get { return myUpdateFromPath; }
+        }
+        
+        public void ApplicationUpdateReset()
+        {
+            myUpdateFromPath = string.Empty;
+        }
+
+        public virtual void OnLayoutChanged(object theSender, EventArgs theArgs)
+        {
+        }
+
+        /// <summary>
+        /// A pending auto-saved file is reopened. Otherwise a new document is created in quiet
+        /// mode.
+        /// </summary>
+        protected virtual void CreateDefaultDocument()
+        {
+            String theAutoSaveTargetFile;
+            theAutoSaveTargetFile = checkAutoSaveDocument();
+            if (false == String.IsNullOrEmpty(theAutoSaveTargetFile))
+            {
+                myOperationStack.AddOperation(OperationId.OpenExistingDocument, theAutoSaveTargetFile);
+            }
+            else
+            {
+                myOperationStack.AddOperation(OperationId.NewDocument, OperationDocument.QuiteModeParameter);
+            }
+        }
+
+        /// <summary>
+        /// Writes the process-wide number settings from preferences, and both values are written on
+        /// every call.
+        /// </summary>
+        public static void UpdateNumberFormat(GALDELIO.Core.UI.Common.PreferencesController thePreferences)
+        {
+            String theNumberFormat = InternalSettings.DefaultNumberFormat;
+            bool theNegateSign = thePreferences.GetParameterFrom<bool>(null, ALLPreferenceParameter.NegateSignForExcellon);
+
+            // When the sign is negated, the preferred number format is ignored and the default
+            // format is kept.
+            if (false == theNegateSign)
+            {
+                theNumberFormat = thePreferences.GetParameterFrom<string>(null, ALLPreferenceParameter.NumberFormat);
+            }
+            InternalSettings.NumberFormat = theNumberFormat;
+            InternalSettings.NegateSignForExcellon = theNegateSign;
+        }
+    }
+}

@@ -1,0 +1,266 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using GALDELIO.Core.IContracts;
+using GALDELIO.Core.UI.Common;
+using GALDELIO.Core.Utility;
+namespace GALDELIO.Core.UI
+{
+	public abstract partial class UILogicController
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public bool AddCustomTemplate(string theFileName, out string theKey)
+		{
+			theKey = string.Empty;
+			PreferencesController preferencesController = UILogicController.PreferencesController;
+			int num = 0;
+			if (preferencesController.HasValue(null, 9))
+			{
+				num = preferencesController.GetIntValue(null, 9);
+				// A negative stored count is treated as zero so the scan and the new index never
+				// go below zero.
+				if (num < 0)
+				{
+					num = 0;
+				}
+			}
+			// The scan stops at the stored count, so entries at or beyond it are never matched as
+			// duplicates.
+			for (int i = 0; i < num; i++)
+			{
+				string stringValue = ResourceManager.GetResource(769, this) + i.ToString();
+				if (preferencesController.HasValue(stringValue, 21))
+				{
+					string arg = preferencesController.GetStringValue(stringValue, 21);
+					if (string.Equals(arg, theFileName))
+					{
+						theKey = stringValue;
+						return false;
+					}
+				}
+			}
+			// The new key uses the old count as its index; with three templates stored, the new
+			// entry gets index 3 and the count becomes 4.
+			string newKey = ResourceManager.GetResource(771, this) + num.ToString();
+			FileInfo fileInfo = new FileInfo(theFileName);
+			string text = fileInfo.Name;
+			if (fileInfo.Extension != null && fileInfo.Extension.Length > 0)
+			{
+				// Strips the extension from the display name, so "plate.tpl" is shown as "plate".
+				text = text.Substring(0, text.Length - fileInfo.Extension.Length);
+			}
+			preferencesController.SetValue(newKey, 20, ResourceManager.GetResource(773, this));
+			preferencesController.SetValue(newKey, 21, theFileName);
+			preferencesController.SetValue(newKey, 19, text);
+			theKey = newKey;
+			// The count is written last, after all three values of the new entry are set.
+			preferencesController.SetValue(null, 9, num + 1);
+			return true;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected virtual void updateTemplates()
+		{
+			PreferencesController preferencesController = UILogicController.PreferencesController;
+			int num = 0;
+			if (preferencesController.HasValue(null, 9))
+			{
+				num = preferencesController.GetIntValue(null, 9);
+				if (num < 0)
+				{
+					num = 0;
+				}
+			}
+			// Only entries that already have a label value are re-labelled; missing ones are left
+			// absent.
+			for (int i = 0; i < num; i++)
+			{
+				string text = ResourceManager.GetResource(770, this) + i.ToString();
+				if (preferencesController.HasValue(text, 20))
+				{
+					preferencesController.SetValue(text, 20, ResourceManager.GetResource(775, this));
+				}
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual void UpdateLanguage()
+		{
+			// Native messages are refreshed first, before any controller rebuilds its text.
+			this.UpdateNativeMessages();
+			MenuStripController menuStripController = UILogicController.MenuStripController;
+			if (menuStripController != null)
+			{
+				menuStripController.UpdateLanguage();
+			}
+			ToolStripController toolStripController = UILogicController.ToolStripController;
+			if (toolStripController != null)
+			{
+				toolStripController.UpdateLanguage();
+			}
+			if (UILogicController.MainFrame != null)
+			{
+				UILogicController.MainFrame.UpdateLanguage();
+				UILogicController.MainFrame.UpdateDockWindows();
+			}
+			PopupController popupController = UILogicController.PopupController;
+			if (popupController != null)
+			{
+				popupController.UpdateLanguage();
+			}
+			OperationSettings operationSettings = UILogicController.OperationStack.GetOperation(22) as OperationSettings;
+			if (operationSettings != null)
+			{
+				operationSettings.OnSelected();
+			}
+			// The status bar is refreshed after the settings operation is selected again.
+			if (UILogicController.MainFrame != null)
+			{
+				UILogicController.MainFrame.UpdateStatusBar();
+			}
+			if (this.myLayoutController != null)
+			{
+				this.myLayoutController.UpdateLanguage();
+			}
+			OperationHelp operationHelp = this.myOperationStack.GetOperation(42) as OperationHelp;
+			if (operationHelp != null)
+			{
+				operationHelp.DoHelp();
+			}
+			UILogicController.UpdateViewLanguage();
+			UILogicController.UpdateToolTips();
+			this.updateTitle();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void UpdateNativeMessages()
+		{
+			Dictionary<string, string> dictionary = GALDELIO.Core.Utility.TranslationController.GetNativeMessages();
+			if (dictionary == null)
+			{
+				return;
+			}
+			foreach (KeyValuePair<string, string> current in dictionary)
+			{
+				// The first four characters of each key are dropped to form the message id; a key
+				// shorter than four characters throws.
+				string stringId = current.Key.ToString().Substring(4);
+				International.SetNativeMessage(stringId, current.Value);
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected virtual void updateUserUnits()
+		{
+			if (this.myPrefController.GetBooleanValue(null, 68))
+			{
+				// When the system-default option is set, the stored unit value is ignored.
+				International.SetDefaultUnit(International.GetSystemDefaultUnit());
+				return;
+			}
+			// The stored integer is cast to LengthUnits without a range check.
+			LengthUnits lengthUnits = (LengthUnits)this.myPrefController.GetIntValue(null, 70);
+			International.SetDefaultUnit(lengthUnits);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void updateAutoSaveMode()
+		{
+			if (!this.myPrefController.GetBooleanValue(null, 16))
+			{
+				this.myAutoSaveTimer.Enabled = false;
+				// Turning autosave off also removes any autosave files already written.
+				this.DeleteAutoSaveFiles();
+				return;
+			}
+			int num = this.myPrefController.GetIntValue(null, 15);
+			// The stored interval is in minutes; 5 becomes 300000 milliseconds.
+			num *= 60000;
+			this.myAutoSaveTimer.Interval = num;
+			// Enabling only when stopped keeps a running timer from being restarted by this call.
+			if (!this.myAutoSaveTimer.Enabled)
+			{
+				this.myAutoSaveTimer.Enabled = true;
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected virtual void setupMainFrame()
+		{
+			this.restoreWindowPlacement();
+			if (this.myPrefController.HasValue(null, 73))
+			{
+				FormMainFrame.SetCustomTitle(this.myPrefController.GetStringValue(null, 73));
+			}
+			string text = UICustomazationBase.CurrentLayoutName;
+			if (UILogicController.PreferencesController.HasValue(null, 13))
+			{
+				text = UILogicController.PreferencesController.GetStringValue(null, 13);
+			}
+			bool flag = this.myLayoutController.SetLayout(text);
+			// A warning is shown only when a stored layout other than the current one fails; then
+			// the current layout is tried.
+			if (!flag && !string.Equals(text, UICustomazationBase.CurrentLayoutName))
+			{
+				International.ShowWarning(ResourceManager.GetResource(777, this), this.myLayoutController.GetLayoutPath());
+				text = UICustomazationBase.CurrentLayoutName;
+				flag = this.myLayoutController.SetLayout(text);
+			}
+			// The default layout is the last fallback; a second warning is shown only if it fails
+			// too.
+			if (!flag)
+			{
+				flag = this.myLayoutController.SetLayout(this.myUiCustomizer.GetDefaultLayoutName());
+			}
+			if (!flag)
+			{
+				International.ShowWarning(ResourceManager.GetResource(778, this), this.myLayoutController.GetLayoutPath());
+			}
+			this.myMainFrame.SetDockState(this.myPrefController.GetStringValue(null, 11));
+			// The window stays on top unless the preferences store an explicit value.
+			bool topMost = true;
+			if (this.myPrefController.HasValue(null, 74))
+			{
+				topMost = this.myPrefController.GetBooleanValue(null, 74);
+			}
+			this.myMainFrame.TopMost = topMost;
+			ToolStripMenuItem reference = (ToolStripMenuItem)this.myUiMenuCustomizer.GetMenuItemFromPath(ResourceManager.GetResource(779, this));
+			// The Checked state is set only when the menu and its item are found.
+			if (reference != null && reference.DropDownItems[ResourceManager.GetResource(780, this)] != null)
+			{
+				(reference.DropDownItems[ResourceManager.GetResource(781, this)] as ToolStripMenuItem).Checked = topMost;
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected void registerGlobalParent(Form theParent)
+		{
+			International.RegisterGlobalParent(theParent);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void DoAddRecentFilesItems()
+		{
+			string theSection = International.Translate(16777440, ParameterScope.SYSTEM);
+			List<string> list = new List<string>();
+			GALDELIO.Core.IContracts.SettingsResult settingsResult = this.myPrefController.GetSectionNames(theSection, out list);
+			bool flag = false;
+			if (settingsResult == GALDELIO.Core.IContracts.SettingsResult.OK && list != null && list.Count > 0)
+			{
+				foreach (string current in list)
+				{
+					// Only sections whose names start with the resource prefix and end in an
+					// integer are treated as recent-file entries.
+					if (string.Compare(current, 0, ResourceManager.GetResource(776, this), 0, ResourceManager.GetResource(776, this).Length) == 0)
+					{
+						int num = -1;
+						if (int.TryParse(current.Substring(ResourceManager.GetResource(776, this).Length), out num))
+						{
+							this.addRecentFilesItems(num);
+							flag = true;
+						}
+					}
+				}
+				// The preferences file is saved only when at least one entry was added.
+				if (flag)
+				{
+					this.myPrefController.SaveFile(false);
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,249 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+
+using GALDELIO.Core.IContracts;
+using GALDELIO.Core.IContracts.EventArgs;
+using GALDELIO.Core.IContracts.View3D;
+using GALDELIO.Core.OCC.Common;
+using GALDELIO.Core.UI.Common;
+
+namespace GALDELIO.Core.UI {
+   /// <summary>
+   /// Common base class for UILogicControllers
+   /// </summary>
+   public abstract partial class UILogicController {
+
+      #region methods
+
+      /// <summary>
+      /// Starts the exit operation when the main frame is about to close.
+      /// </summary>
+      /// <param name="theSender">sender of the given event</param>
+      /// <param name="theArgs">cancel argument</param>
+      protected void mainFrameClosing(object theSender, FormClosingEventArgs theArgs) {
+         // The exit operation sits one place below the top of the stack. If it is also the top and
+         // active, closing is already in progress, so returning here avoids running it again and
+         // asking the user twice.
+         IOperationController top = myOperationStack.PeekBack(1);
+         if (top == myOperationStack.Peek() && top.IsActive) {
+            // the exit operation is already running
+            return;
+         }
+
+         // The version is recorded before the exit operation runs, so it is saved even if the user
+         // cancels closing.
+         myPrefController.SetEntry(null, PreferenceKey.LastUsedVersion, Utilities.GetApplicationVersion());
+
+         // Cancel is only touched when Execute reports success. Otherwise the form closes without
+         // asking for confirmation.
+         if (myOperationStack.Execute(1)) {
+            // the user may cancel closing the application
+            theArgs.Cancel = !(top as OperationExit).Confirmation();
+         }
+      }
+
+      /// <summary>
+      /// Resets object ids to -1
+      /// </summary>
+      private void clearCurrentObjects() {
+         // Every enum value gets an entry, so afterwards GetCurrentObject finds a key for every
+         // type.
+         foreach (ObjectType t in Enum.GetValues(typeof(ObjectType))) {
+            myCurrentObjects[t] = -1;
+         }
+      }
+
+      /// <summary>
+      /// Updates current objects
+      /// </summary>
+      /// <param name="theSender">who sent?</param> 
+      /// <param name="theArgs">we don't need that</param>
+      protected virtual void updateCurrentObjects(object theSender, System.EventArgs theArgs) {
+         IDictionary<ObjectType, IList<int>> selObjByType = mySelectionController.SelectedByTypes();
+
+         if (selObjByType != null && selObjByType.Count > 0) {
+            using (IEnumerator<KeyValuePair<ObjectType, IList<int>>> selObjByTypeIterator = selObjByType.GetEnumerator()) {
+               KeyValuePair<ObjectType, IList<int>> current;
+
+               // Only the first selected id of each type becomes current. Types that are missing
+               // from the selection, or whose list is null or empty, keep their previous current
+               // id.
+               while (selObjByTypeIterator.MoveNext()) {
+                  current = selObjByTypeIterator.Current;
+                  if (current.Value == null) {
+                     continue;
+                  }
+                  if (current.Value.Count > 0) {
+                     myCurrentObjects[current.Key] = current.Value[0];
+                  }
+               }
+            }
+         }
+      }
+
+      /// <summary>
+      /// Returns the current object id of the given type
+      /// </summary>
+      /// <param name="aType">type of the object</param>
+      /// <returns>object id or -1</returns>
+      public int GetCurrentObject(ObjectType aType) {
+         // The indexer throws KeyNotFoundException for a type that was never stored, so
+         // clearCurrentObjects must run before this is called.
+         return myCurrentObjects[aType];
+      }
+
+      /// <summary>
+      /// Notification that objects have been deleted. 
+      /// </summary>
+      /// <param name="theSender">WHO is the sender?</param>
+      /// <param name="theArgs">THIS is the information</param>
+      public virtual void OnObjectsDeleted(object theSender, ObjectDeletedEventArgs theArgs) {
+         if (null != theArgs && null != theArgs.ObjectIDs) {
+            Dictionary<int, ObjectType> deletedTypes = new Dictionary<int, ObjectType>(myCurrentObjects.Count);
+
+            // This builds a reverse map from id to type. If several types hold the same id, only
+            // the last one enumerated stays in the map, so only that type is reset below.
+            foreach (KeyValuePair<ObjectType, int> de in myCurrentObjects) {
+               deletedTypes[de.Value] = de.Key;
+            }
+
+            IList<int> ids = theArgs.ObjectIDs;
+
+            using (IEnumerator<int> idIterator = ids.GetEnumerator()) {
+               while (idIterator.MoveNext()) {
+                  int id = idIterator.Current;
+
+                  // Deleted ids that are not current for any type leave myCurrentObjects
+                  // unchanged.
+                  if (!deletedTypes.ContainsKey(id)) {
+                     continue;
+                  }
+
+                  myCurrentObjects[deletedTypes[id]] = -1;
+               }
+            }
+         }
+      }
+
+      /// <summary>
+      /// Notification that the preferences have been changed.
+      /// </summary>
+      /// <param name="theSender">sender of the given event</param>
+      /// <param name="theArgs">not used</param>
+      public void OnPreferencesChanged(object theSender, GALDELIO.Core.IContracts.EventArgs.EventArgs theArgs) {
+         // Passing false is handed to reloadToolLibraryFile as "document not changed".
+         onPreferencesChanged(false); // don't reload anything
+      }
+
+      /// <summary>
+      /// Applies the current preferences.
+      /// </summary>
+      /// <param name="theDocChanged">whether the document has been changed</param>
+      protected virtual void onPreferencesChanged(bool theDocChanged) {
+         // debug message reporting
+         bool showDebugMessages = (bool)getPreferenceDefault(PreferenceKey.ShowDebugMessages);
+         if (myPrefController.HasEntry(null, PreferenceKey.ShowDebugMessages)) {
+            showDebugMessages = myPrefController.GetBoolEntry(null, PreferenceKey.ShowDebugMessages);
+         }
+         myMessageViewController.SetMessageTypeEnabled(MSG_TYPE.DEBUG, showDebugMessages);
+
+         if (myDocument != null) {
+            // check undo/redo level
+            int undoRedoLevel = (int)getPreferenceDefault(PreferenceKey.UndoRedoLevel);
+            if (myPrefController.HasEntry(null, PreferenceKey.UndoRedoLevel)) {
+               undoRedoLevel = myPrefController.GetIntegerEntry(null, PreferenceKey.UndoRedoLevel);
+            }
+
+            // Out-of-range values are clamped, written back and reported. For example, with a
+            // MaxUndoRedoLevel of 100, a stored 150 becomes 100 and -3 becomes 0.
+            if (0 > undoRedoLevel || MaxUndoRedoLevel < undoRedoLevel) {
+               // a manually edited undoRedoLevel is limited to the valid range
+               if (undoRedoLevel < 0) {
+                  undoRedoLevel = 0;
+               }
+               if (undoRedoLevel > MaxUndoRedoLevel) {
+                  undoRedoLevel = MaxUndoRedoLevel;
+               }
+               // write back corrected value
+               myPrefController.SetEntry(null, PreferenceKey.UndoRedoLevel, undoRedoLevel);
+               string msg = Strings.Res.GetString("INVALID_UNDO_REDO_USED", this, MaxUndoRedoLevel, undoRedoLevel);
+               // re-use normal message reporting
+               myMessageViewController.ReportMessage(MSG_TYPE.ERROR, msg);
+            }
+
+            // now set new undo/redo level
+            myDocument.SetNumPermanentOperations(undoRedoLevel);
+         }
+
+         // View preferences are applied before the tool libraries are reloaded, and availability
+         // is updated after them.
+         updateViewPreferences();
+
+         // needed by views -- and the tooling view will invalidate any part information
+         reloadToolLibraryFile(theDocChanged);
+         reloadToolInstanceLibraryFile();
+
+         // tell about undo/redo availablity
+         updateAvailablityOfViewsAndOperations();
+
+         // print error messages
+         if (myPrefController.HasEntry(null, PreferenceKey.ErrorReport)) {
+            // The stored integer is cast directly to MSG_TYPE. Without an entry, the current
+            // reporting setting stays unchanged.
+            myMessageViewController.SetMessageReporting((MSG_TYPE)myPrefController.GetIntegerEntry(null, PreferenceKey.ErrorReport));
+         }
+         if (myPrefController.HasEntry(null, PreferenceKey.UserMessageReport)) {
+            myMessageViewController.SetUserMessageReporting((MSG_TYPE)myPrefController.GetIntegerEntry(null, PreferenceKey.UserMessageReport));
+         }
+
+         updateAutoSaveMode();
+      }
+
+
+      /// <summary>
+      /// Use preferences library path OR the default library path.
+      /// </summary>
+      private void reloadToolInstanceLibraryFile() {
+         // The default path is computed up front so it can replace a missing or unset preference.
+         string defaultPath = Utilities.QueryFileOrPath(Utilities.GetUserDataPath(), "UNIT_LIB_LOC");
+         string myToolLibPathName = string.Empty;
+
+         if (myPrefController.HasEntry(null, PreferenceKey.ToolInstanceLibraryPath)) {
+            myToolLibPathName = myPrefController.GetStringEntry(null, PreferenceKey.ToolInstanceLibraryPath);
+
+            // A configured file that no longer exists is treated like an unset path, so the
+            // default is used below.
+            if (!File.Exists(myToolLibPathName)) {
+               NotificationCenter.Instance.Show(MSG_TYPE.WARNING, Strings.Res.GetString("DOCTOOLINSTANCELIB_NOT_FOUND", this, myToolLibPathName));
+               myToolLibPathName = string.Empty;
+            }
+         }
+
+         if (string.IsNullOrEmpty(myToolLibPathName)) {
+            NotificationCenter.Instance.Show(MSG_TYPE.WARNING, Strings.Res.GetString("TOOLINSTANCELIB_NOT_FOUND", this, myToolLibPathName));
+            //Revert to the default library path
+            myToolLibPathName = defaultPath;
+            // Writing the default back means later reloads find a valid preference entry.
+            myPrefController.SetEntry(null, PreferenceKey.ToolInstanceLibraryPath, myToolLibPathName);
+         }
+
+         // The library file is copied from the install template, overwriting any existing file.
+         // File.Copy throws if the template file does not exist.
+         if (!File.Exists(myToolLibPathName)) {
+            // create the library from the installed template
+            string templatePath = Utilities.QueryFileOrPath(Utilities.GetInstallPath(), "UNIT_LIB_LOC");
+            File.Copy(templatePath, myToolLibPathName, true);
+            NotificationCenter.Instance.Show(MSG_TYPE.WARNING, Strings.Res.GetString("TOOLINSTANCELIB_NOT_FOUND", this, myToolLibPathName));
+         }
+
+         // The pictured tool library is handed over only after the path has been settled and the
+         // file exists.
+         OperationTools op = myOperationStack.PeekBack(27) as OperationTools;
+         op.SetPicturedToolLibrary(myToolLibPathName);
+      }
+      #endregion
+   }
+}

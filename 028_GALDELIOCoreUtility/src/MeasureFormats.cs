@@ -1,0 +1,85 @@
+using System;
+using System.Windows.Forms;
+
+namespace GALDELIO.Core.Utility
+{
+    /// <summary>
+    /// Define the unit of Length
+    /// </summary>
+    public enum LengthUnits { [System.ComponentModel.Description("IT_METERS")]        Meters, 
+                              [System.ComponentModel.Description("IT_CENTIMETERS")]   Centimeters,
+                              [System.ComponentModel.Description("IT_MILLIMETERS")]   Millimeters,      
+                              [System.ComponentModel.Description("IT_MICROMETERS")]  Micrometers, 
+                              [System.ComponentModel.Description("IT_INCHES")]        Inches,        
+                              [System.ComponentModel.Description("IT_MILS")]          Mils };
+
+    /// <summary>
+    /// Define the unit of Time
+    /// </summary>
+    public enum TimeUnits { Seconds,
+                            Milliseconds};
+
+    /// <summary>
+    /// Define the unit of Angles
+    /// </summary>
+    public enum AngleUnits { Radians,
+                             Degrees };
+
+    /// <summary>
+    /// Public enumeration for the measurement type.
+    /// </summary>
+    public enum MeasureType { None,
+                              Length,
+                              Area,
+                              Volume,
+                              Angle,
+                              Percent,
+                              Speed,
+                              Pressure,
+                              Time};
+
+    /// <summary>
+    /// Flags to convert values in string representations.
+    /// </summary>
+    [Flags]
+    internal enum ValueFormatFlags
+    {
+        /// <summary>
+        /// AnyValue is 0, the empty combination, so Enum.HasFlag(AnyValue) is true for every value.
+        /// The other members are distinct powers of two and combine with bitwise OR. For example,
+        /// PositiveValue | ZeroNotAllowed is 3.
+        /// </summary>
+        AnyValue = 0, 
+        PositiveValue = 1, 
+        ZeroNotAllowed = 2,
+        IntegerPrecision = 4, 
+        DecimalPrecision = 8, 
+        DoublePrecision = 16,
+        ExtendedPrecision = 32, 
+        LimitedRange = 64,
+    }
+
+    /// <summary>
+    /// Enumeration of the supported value range types.
+    /// </summary>
+    public enum ValueRangeType
+    {
+        /// <summary>
+        /// These members have fixed numbers, so reordering the declarations does not change their
+        /// values. Count is an ordinary member with value 6, not the number of members, which is
+        /// twelve.
+        /// </summary>
+        UserDefined = 0,
+        Rational = 1,
+        Positive = 2,
+        Limited = 3,
+        LimitedZero = 4,
+        Factor = 5,
+        Count = 6,
+        Tolerance = 7,
+        Percent = 8,
+        PercentFactor = 9,
+        Angle360 = 10,
+        Angle180 = 11
+    }
+}

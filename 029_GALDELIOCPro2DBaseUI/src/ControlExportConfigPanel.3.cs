@@ -1,0 +1,236 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.Drawing;
+using System.IO;
+using GALDELIO.Core.UI.Common.BasicControls;
+using GALDELIO.Core.UI.Common.TaskTree;
+
+using GALDELIO.Core.UI.Common.CoreResources.Controls;
+using GALDELIO.Core.UI.Common;
+using GALDELIO.Core.UI.Common.CoreResources;
+using GALDELIO.Core.UI.Common.DataItems;
+using GALDELIO.Core.UI.Common.CoreResources.Cells;
+using GALDELIO.Core.UI.Common.CoreResources.ActionTasks;
+using GALDELIO.Core.Utility;
+using GALDELIO.Core.UI.Common.DataItems.PropertyBag;
+using GALDELIO.Core.Base;
+using GALDELIO.Core.UI.Common.CoreResources.ActionTasks.Tasks;
+using GALDELIO.Core.OCC.Common;
+
+namespace GALDELIO.CPro2DBase.UI
+{
+    public partial class ControlExportConfigPanel : CProUserControlPanel
+    {
+        private void onCellValueChanged(object theSender, DataGridViewCellEventArgs theEvent)
+		{
+            int aRowIndex = theEvent.RowIndex;
+            int aColumn = theEvent.ColumnIndex;
+
+			// Header and new-row clicks report a negative index; the row must exist in the source
+			// table before its cells are read.
+			if (aRowIndex < 0)
+				return;
+
+			if (aRowIndex >= mySourceTable.RowCount)
+				return;
+
+            DataGridViewRow aRow = mySourceTable.Rows[aRowIndex];
+
+            if (aRow == null)
+                return;
+
+            // The grid's placeholder row for new entries holds no source and is ignored.
+            if (aRow.IsNewRow)
+                return;
+
+            //find out which data has changed
+            string aColumnName = mySourceTable.Columns[aColumn].Name;
+
+            //source column change?
+            if (aColumnName == "Source")
+            {
+                updateSourceColumn(aRowIndex);
+                return;
+            }
+
+            // Only the Target column feeds the layer and phase lists; other columns need no update
+            // here.
+            if (aColumnName != "Target")
+                return;
+
+            object aType = aRow.Cells["Type"].Value;
+
+            //if a layer cell's value changed...
+            if (aType != null && aType.ToString() == TypeStringLayer)
+            {
+                // Only text values count; a non-string cell value yields null and is skipped.
+                string aLayer = aRow.Cells[aColumn].Value as string;
+
+                //is it is the same as in the other control?
+                if (!String.IsNullOrEmpty(aLayer) && !myLayers.Contains(aLayer))
+                {
+                    //add it
+                    myLayers.Insert(0, aLayer);
+                    // The new name goes to the front of the list so the most recent entry is
+                    // offered first, and the list is refreshed so other rows can pick it.
+                    updateLayerList();
+                }
+            }
+
+            //if a phase cell's value changed...
+            if (aType != null && aType.ToString() == TypeStringPhase)
+            {
+                string aPhase = aRow.Cells[aColumn].Value as string;
+
+                // An empty phase leaves the phase list unchanged.
+                if (String.IsNullOrEmpty(aPhase))
+                    return;
+
+                if (!myPhases.Contains(aPhase))
+                {
+                    myPhases.Insert(0,aPhase);
+                    updatePhaseList();
+                }
+            }
+        }
+
+        private void onDataError(Object sender, DataGridViewDataErrorEventArgs e)
+        {
+                   
+        }
+
+        private void onCellValidated(Object sender, DataGridViewCellEventArgs e)
+        {
+        }
+
+        private void onSelectFile(object sender, EventArgs e)
+        {
+            String aFilename = myConfigFileEdt.Text;
+
+            FileDialogEx aDialog = new FileDialogEx();
+
+            aDialog.AddExtension = true;
+            aDialog.InitialDirectory = ExportConfigurationController.UserDirectory;
+
+            // A previously chosen file overrides the default user directory, so the dialog opens
+            // where that file lives; a relative name is resolved against the current directory
+            // first.
+            if (!String.IsNullOrEmpty(aFilename))
+                aDialog.InitialDirectory = Path.GetDirectoryName(Path.GetFullPath(aFilename));
+
+            String[] aFilter = new String[2];
+            aFilter[0] = "Export Configurations (*.xml)";
+            aFilter[1] = "*.xml";
+
+            aDialog.Filter = String.Join("|", aFilter);
+            aDialog.ShowHelp = true;
+            // The file need not exist, so a new configuration file name can be typed.
+            aDialog.CheckFileExists = false;
+
+           if (aDialog.ShowDialog(this))
+            {
+                ExportConfigFile = aDialog.FileName;
+
+                // Listeners learn of the new file only when the dialog is confirmed.
+                if (dv != null)
+                    dv(this, new EventArgs());
+            }
+        }
+
+        private void onAddConfiguration(object sender, EventArgs e)
+        {
+            // The handler is detached while the row is built so a half-initialised row without its
+            // descriptor in Tag is never seen by it.
+            int aNewIndex = 0;
+
+            //add a new row...
+            //    unbind the config table
+            myConfigTable.DataSourceChanged -= myConfigChangedHandler; 
+
+            //    add new row
+            aNewIndex = myConfigTable.Rows.Add(new DataGridViewRow());
+            DataGridViewRow aRow = myConfigTable.Rows[aNewIndex];
+
+            //attach default data to the row
+            ExportConfigurationDescriptor aDefaultConfig = new ExportConfigurationDescriptor();
+            aRow.Tag = aDefaultConfig;
+            // Making the new row current selects it for editing.
+            myConfigTable.CurrentCell = aRow.Cells[0];
+
+            //  re-bind the config table
+            myConfigTable.DataSourceChanged += myConfigChangedHandler;
+
+            // A single change notification follows once the row and its descriptor are in place.
+            onConfigurationChanged(this, EventArgs.Empty);
+        }
+
+        private void onRemoveConfiguration(Object sender, EventArgs e)
+        {
+            if (myConfigTable.SelectedRows == null)
+                return;
+
+            if (myConfigTable.SelectedRows.Count <= 0)
+                return;
+
+            //do not show any configuration while removing.
+            displayConfiguration(-1);
+
+            //    unbind the config table
+            myConfigTable.DataSourceChanged -= myConfigChangedHandler;
+
+            //remove the rows from the table
+            foreach (DataGridViewRow aRow in myConfigTable.SelectedRows)
+            {
+                myConfigTable.Rows.Remove(aRow);
+            }
+
+            //  rebind the config table
+            myConfigTable.DataSourceChanged += myConfigChangedHandler;
+
+            onConfigurationChanged(this, EventArgs.Empty);
+        }
+
+        private void onAddSource(object sender, EventArgs e)
+        {
+            //add a new row...
+            addSource(default(ExportConfigurationDescriptor.Source));
+        }
+        
+        private void onRemoveSource(Object sender, EventArgs e)
+        {
+            if (mySourceTable.SelectedRows == null)
+                return;
+
+            if (mySourceTable.SelectedRows.Count <= 0)
+                return;
+
+            foreach (DataGridViewRow aRow in mySourceTable.SelectedRows)
+            {
+                mySourceTable.Rows.Remove(aRow);
+            }
+        }
+
+        private void ensureVisible(Object sender, EventArgs e)
+        {
+            TextBox aBox = sender as TextBox;
+
+            if (aBox == null)
+                return;
+
+            // The text is measured in the box's own font to decide whether it overflows the
+            // visible width.
+            Size aMetrics = TextRenderer.MeasureText(aBox.Text, aBox.Font);
+
+            if (aMetrics.Width > aBox.Width)
+            {
+                // Long text is right-aligned and the caret put at the end, so the end of a long
+                // path stays in view; short text reverts to left alignment.
+                aBox.TextAlign = HorizontalAlignment.Right;
+                aBox.Select(aBox.Text.Length, 0);
+            }
+            else
+                aBox.TextAlign = HorizontalAlignment.Left;
+        }
+    }
+}

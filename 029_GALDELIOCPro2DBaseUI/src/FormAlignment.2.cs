@@ -1,0 +1,90 @@
+using GALDELIO.CPro2DBase.WorkArea;
+using System.Windows.Forms;
+using GALDELIO.Core.UI.Common;
+
+namespace GALDELIO.CPro2DBase.UI
+{
+    /// <summary>
+    /// Summary description for FormAlignment.
+    /// </summary>
+    public partial class FormAlignment : OperationView
+    {
+        /// <summary>
+        /// Each get builds a new AlignmentParameters from the current control values, so changing
+        /// the returned object does not change the form; assign it back through the setter.
+        /// </summary>
+        public AlignmentParameters Parameters
+        {
+            get
+            {
+                AlignmentParameters param = new AlignmentParameters();
+
+                // Parameters concerning the image analysis
+                param.MinimumQuality = (double)numericUpDownMinQuality.Value;
+                param.AreaSizeMillimeter = (double)numericUpDownAreaLength.Value;
+                // The int casts truncate any fractional part; with 0 decimal places the control
+                // holds whole numbers anyway.
+                param.MinimumScore = (int)cProNumericUpDownMinScore.Value;
+                param.DiameterTolerance = (double)numericUpDownDiameterTolerance.Value;
+
+                // Parameters concerning the alignment process
+                param.ManualCentering = radioButtonManualCenteringYes.Checked;
+                param.MaximumCenteringTries = (int)numericUpDownMaxCenteringTries.Value;
+                param.ShowFiducialTime = (int)numericUpDownShowFiducialTime.Value;
+                param.AskForAcceptance = radioButtonAskForAccYes.Checked;
+                param.StepAndRepeatFiducials = radioButtonStepAndRepeatFiducialsYes.Checked;
+                param.DistanceToDirectCenter = (double)numericUpDownDistanceDirect.Value;
+
+                return param;
+            }
+            set
+            {
+                // A null set leaves every control showing its previous values.
+                if (value == null)
+                {
+                    return;
+                }
+
+                // Parameters concerning the image analysis
+                numericUpDownMinQuality.Value = (decimal)value.MinimumQuality;
+                // Assigning a NumericUpDown value outside its Minimum..Maximum throws
+                // ArgumentOutOfRangeException, so a stored value beyond the control's range aborts
+                // loading partway, leaving earlier controls updated and later ones unchanged.
+                numericUpDownAreaLength.Value = (decimal)value.AreaSizeMillimeter;
+                cProNumericUpDownMinScore.Value = (decimal)value.MinimumScore;
+                numericUpDownDiameterTolerance.Value = (decimal)value.DiameterTolerance;
+
+                // Parameters concerning the alignment process
+                radioButtonManualCenteringYes.Checked = value.ManualCentering;
+                // Both buttons of each pair are set explicitly, because clearing a radio button
+                // programmatically does not check its partner; setting only the Yes button could
+                // leave the pair with neither checked.
+                radioButtonManualCenteringNo.Checked = !value.ManualCentering;
+                numericUpDownMaxCenteringTries.Value = (decimal)value.MaximumCenteringTries;
+                numericUpDownShowFiducialTime.Value = (decimal)value.ShowFiducialTime;
+                radioButtonAskForAccYes.Checked = value.AskForAcceptance;
+                radioButtonAskForAccNo.Checked = !value.AskForAcceptance;
+                radioButtonStepAndRepeatFiducialsYes.Checked = value.StepAndRepeatFiducials;
+                radioButtonStepAndRepeatFiducialsNo.Checked = !value.StepAndRepeatFiducials;
+                numericUpDownDistanceDirect.Value = (decimal)value.DistanceToDirectCenter;
+            }
+        }
+
+        /// <summary> 
+        /// Clean up any resources being used.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            // The designer container is released only on an explicit Dispose, not during
+            // finalization.
+            if (disposing)
+            {
+                if (components != null)
+                {
+                    components.Dispose();
+                }
+            }
+            base.Dispose(disposing);
+        }
+    }
+}

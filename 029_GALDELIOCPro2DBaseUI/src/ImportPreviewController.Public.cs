@@ -1,0 +1,39 @@
+using System;
+
+namespace GALDELIO.CPro2DBase.UI
+{
+    /// <summary>
+    /// This class manages the import step
+    /// </summary>
+    public partial class ImportPreviewController : IDisposable
+    {
+        /// <summary>
+        /// Sort order of the files in the import list
+        /// </summary>
+        private enum FileOrder
+        {
+            /// <summary>
+            /// Lower values sort first; the gaps between values leave room for new types, and only
+            /// the relative order matters, not the exact numbers.
+            /// </summary>
+            GerberApertureList = 0,
+            GerberFile = 1,
+            ExcellonToolList = 4,
+            ExcellonFile = 5,
+            SiebMeyerFile = 6,
+            OtherApertureList = 7,
+            OtherFile = 8,
+            /// <summary>
+            /// The highest value, so files that were not loaded always sort after every loaded
+            /// type.
+            /// </summary>
+            NotLoadedFile = 15
+        }
+
+        /// <summary>
+        /// Processes a single toolpath
+        /// </summary>
+        /// <param name="theToolpathID">The id of the toolpath</param>
+        private delegate void ProcessToolpath(int theToolpathID);
+    }
+}

@@ -1,0 +1,321 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+
+using GALDELIO.Core.Client;
+using GALDELIO.Core.IContracts;
+using GALDELIO.Core.OCC.Common;
+using GALDELIO.Core.UI.Common;
+using GALDELIO.Core.Utility;
+using GALDELIO.CPro2DBase.OCC.Algo;
+namespace GALDELIO.CPro2DBase.UI
+{
+    /// <summary>
+    /// Clase que permite mostrar diferentes tipos de preview del fichero cargado en la importación Gerber
+    /// </summary>
+    public partial class ImportPreviewController : IDisposable
+    {
+        ImportModel                 myImportAlgo = null;
+        LayerModel                  myLayerModel;
+        GroupModel                  myGroupModel;
+        ToolpathModel               myToolpathModel;
+
+        Dictionary<string, ImportModelDescriptor> myData;
+        ImportAssignmentDescriptor[] myAssignments;
+        Dictionary<string, IList<ImportAssignmentDescriptor>> myPatterns;
+
+        PreviewController           myPreview;
+        Dictionary<string, int>     myPreviewData;
+        Dictionary<ApertureListDescriptorObject, IList<ApertureDescriptorObject>> myApertureLists;
+
+        ProgressableCallback        myProgressable = null;
+
+        static string DocumentApertureListPrefix;
+
+        FormImport myForm = null;
+
+        bool myPreviewShown;
+        bool myTextShown;
+        bool myAperturesShown;
+        bool myParamShown;
+        bool myIsReimportToDeleteToolpaths;
+        bool myIsAdjustExcellon;
+        string myAdjustBestFile;
+        IList<string> myAdjustErrorFiles;
+
+        /// <summary>
+        /// The user preference color will be assigned to this layer
+        /// </summary>
+        int myLayerColorIndex;
+        /// <summary>
+        /// Layer name to color assignments
+        /// </summary>
+        IDictionary<string, LayerColorDescriptor>   myLayerColors;
+        /// <summary>
+        /// Layer name renames
+        /// </summary>
+        IDictionary<string, string> myLayerRenames;
+
+        Color myDefaultLayerColor;
+
+        /// <summary>
+        /// Initialization
+        /// </summary>
+        public void Initialize(int theLayerColorIndex)
+        {
+            PreferencesController aPrefs = new PreferencesController();
+            myAssignments = null;
+
+            // The preferred assignment file falls back to the default one when blank. Assignments
+            // stay null if both are empty.
+            string aAssignmentFile = aPrefs.GetString(null, 1041);
+            if (StringExtension.IsNullOrWhiteSpaceOrEmpty(aAssignmentFile))
+                aAssignmentFile = ImportAssignmentsController.DefaultAssignmentFile;
+            string aConfigPath = PreferencesController.ConfigDirectory;
+            if (!StringExtension.IsNullOrWhiteSpaceOrEmpty(aAssignmentFile))
+                myAssignments = ImportAssignmentsController.LoadAssignments(aAssignmentFile, aConfigPath);
+
+            string aSchemaPath = aPrefs.GetString(null, 1042);
+            // myImportAlgo must be set before Initialize, because it is used here with no null
+            // check.
+            myImportAlgo.SetSchemaPath(aSchemaPath);
+
+            myForm.Clear();
+            myForm.DefaultFormat = new FormatDescriptor(string.Empty, CPro2DBaseConstants.ActRessources.GetItemStr(497));
+            myForm.AutoFormat = new FormatDescriptor(ImportModel.AutoFormatName, CPro2DBaseConstants.ActRessources.GetItemStr(498));
+            myForm.DefaultApertureList = new ApertureListDescriptorObject(-1, CPro2DBaseConstants.ActRessources.GetItemStr(505), "");
+
+            DocumentApertureListPrefix = CPro2DBaseConstants.ActRessources.GetItemStr(642);
+
+            FormatDescriptor[] aDocTypeArray = null;
+            IList<string> aDocTypes = ImportAssignmentsController.GetSupportedFormatNames();
+            if ((aDocTypes != null) && (aDocTypes.Count > 0))
+            {
+                List<FormatDescriptor> aDocTypeList = new List<FormatDescriptor>(aDocTypes.Count);
+                foreach (string aType in aDocTypes)
+                    aDocTypeList.Add(new FormatDescriptor(ImportAssignmentsController.GetFormatId(aType), aType));
+                aDocTypeArray = aDocTypeList.ToArray();
+            }
+            myForm.SetAssignmentFormats(aDocTypeArray);
+
+            // Excellon adjustment is on unless the preference has been stored explicitly.
+            myIsAdjustExcellon = true;
+            if (aPrefs.HasValue(null, 1043))
+                myIsAdjustExcellon = aPrefs.GetBool(null, 1043);
+
+            myAdjustBestFile = string.Empty;
+            myAdjustErrorFiles.Clear();
+            myLayerRenames.Clear();
+            myLayerColors.Clear();
+
+            // Existing layers seed myLayerColors by name, so imported layers with the same name
+            // can reuse the document's color, transparency and visibility. A duplicate name keeps
+            // the last layer's values.
+            IList<int> aID_List = DocumentController.ActiveDocument.GetObjects(ObjectType.Layer);
+            if ((aID_List != null) && (aID_List.Count > 0))
+            {
+                foreach (int aID in aID_List)
+                {
+                    string aName = (string)DocumentController.ActiveDocument.GetObjectStrValue(aID);
+                    LayerColorDescriptor aColorDesc = new LayerColorDescriptor(aName);
+                    aColorDesc.SetColor(myLayerModel.GetColor(aID));
+                    aColorDesc.SetTransparency(myLayerModel.GetTransparency(aID));
+                    aColorDesc.SetVisible(myLayerModel.IsVisible(aID));
+                    myLayerColors[aName] = aColorDesc;
+                }
+            }
+
+            myLayerColorIndex = theLayerColorIndex;
+            // myDefaultLayerColor keeps its previous value when the preference is absent.
+            if (aPrefs.HasValue(null, 1047))
+                myDefaultLayerColor = aPrefs.GetColor(null, 1047);
+        }
+
+        /// <summary>
+        /// Zuweisen eines Dokuments
+        /// </summary>
+        public void SetDocument(OccDocument theDoc)
+        {
+            myImportAlgo.AssignDocument(theDoc);
+            myLayerModel.AssignDocument(theDoc);
+            myGroupModel.AssignDocument(theDoc);
+            myToolpathModel.AssignDocument(theDoc);
+        }
+
+        /// <summary>
+        /// Löscht alle Vorschauen und die zugehörigen Vorschaudaten
+        /// </summary>
+        public void ClearPreview()
+        {
+            //Alle Previews löschen
+            myPreview.ClearPreviews();
+
+            myPreviewData.Clear();
+
+            // Collecting and waiting for finalizers right after clearing releases the preview
+            // resources now rather than at some later collection.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+        }
+
+        public void ClearData()
+        {
+            myApertureLists.Clear();
+            // Each data model and aperture vector is removed from the import model before the
+            // dictionaries are cleared. Clearing first would lose the references needed for
+            // removal.
+            foreach (KeyValuePair<string, ImportModelDescriptor> aItem in myData)
+            {
+                myImportAlgo.RemoveDataModel(aItem.Value.DataModel);
+                myImportAlgo.RemoveApertureVector(aItem.Value.ApertureVector);
+            }
+            myData.Clear();
+            myPatterns.Clear();
+
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+        }
+
+        /// <summary>
+        /// Read the content of file without assigning anything
+        /// </summary>
+        FileDescriptor preLoadFile(string theFileName, string theFormatName)
+        {
+            IMessageController aMsg = MsgController.Instance;
+
+            if (StringExtension.IsNullOrWhiteSpaceOrEmpty(theFileName))
+            {
+                aMsg.WriteMessage(MSG_TYPE.MSG_USER, CPro2DBaseConstants.ActRessources.GetItemStr(540));
+                return null;
+            }
+
+            FileDescriptor aFile = new FileDescriptor(theFileName, null);
+            try
+            {
+                bool aSetFormat = false;
+                string aNameExt = Path.GetExtension(aFile.FileName).ToLower();
+                // A file is treated as already loaded when its lower-cased extension matches a key
+                // in myData. If that entry is marked ToReload, its format is later taken from the
+                // dialog's current assignment; otherwise the file is refused with a message.
+                foreach (string aName in myData.Keys)
+                {
+                    if (aName.Equals(aNameExt))
+                    {
+                        if (myData[aName].ToReload)
+                            aSetFormat = true;
+                        else
+                        {
+                            aMsg.WriteMessage(MSG_TYPE.MSG_USER, string.Format(CPro2DBaseConstants.ActRessources.GetItemStr(541), aFile.FriendlyName));
+                            return null;
+                        }
+                    }
+                }
+
+                bool aFoundAssignments = findImportAssignments(aFile.FileName);
+                string aFormat = string.Empty;
+                bool aIsDialect = false;
+                if (aFoundAssignments) aFormat = getMatchedFormats(aFile.FileName, out aIsDialect);
+
+                // With no matching assignment and no dialect, the dialect suite profile from
+                // preferences is the fallback. If that is empty too, the file is rejected before
+                // any format detection runs.
+                if (!aIsDialect && StringExtension.IsNullOrWhiteSpaceOrEmpty(aFormat)) aFormat = PreferencesController.DialectSuitProfile;
+                if (!aIsDialect && StringExtension.IsNullOrWhiteSpaceOrEmpty(aFormat))
+                {
+                    aMsg.WriteMessage(MSG_TYPE.MSG_USER, CPro2DBaseConstants.ActRessources.GetItemStr(554));
+                    return null;
+                }
+
+                IList<FormatDescriptor> aFormatsForTypes = null;
+                try
+                {
+                    if (!StringExtension.IsNullOrWhiteSpaceOrEmpty(aFormat))
+                    {
+                        aFormatsForTypes = myImportAlgo.GetSupportedFormats(aFile.FileName, aFormat);
+                        // An empty list means the named format found nothing, so detection is
+                        // retried with the auto format. A null result is a failure, and LastError
+                        // is reported instead.
+                        if ((aFormatsForTypes != null) && (aFormatsForTypes.Count == 0))
+                            aFormatsForTypes = myImportAlgo.GetSupportedFormats(aFile.FileName, ImportModel.AutoFormatName);
+                        if (aFormatsForTypes == null)
+                            aMsg.WriteMessage(MSG_TYPE.MSG_USER, myImportAlgo.LastError);
+                    }
+
+                    // For a dialect the auto format is always offered, even when no format was
+                    // detected or aFormat was empty.
+                    if (aIsDialect)
+                    {
+                        if (aFormatsForTypes == null)
+                            aFormatsForTypes = new List<FormatDescriptor>();
+                        aFormatsForTypes.Add(myForm.AutoFormat);
+                    }
+
+                    if ((aFormatsForTypes == null) || (aFormatsForTypes.Count == 0))
+                    {
+                        if (aFoundAssignments)
+                            aMsg.WriteMessage(MSG_TYPE.MSG_USER, string.Format(CPro2DBaseConstants.ActRessources.GetItemStr(555), aFile.FriendlyName));
+                        else
+                            aMsg.WriteMessage(MSG_TYPE.MSG_USER, string.Format(CPro2DBaseConstants.ActRessources.GetItemStr(556), aFile.FriendlyName));
+                    }
+                }
+                catch (Exception ex)
+                {
+                    aMsg.WriteMessage(MSG_TYPE.MSG_ERROR, CPro2DBaseConstants.ActRessources.GetItemStr(557), ex);
+                }
+
+                // On reload the current dialog assignment is used as a FormatDescriptor, so the
+                // user's earlier choice survives.
+                if(aSetFormat)
+                    aFile.Format = (FormatDescriptor)myForm.GetCurrentAssigment(aFile.FileName);
+                else
+                {
+                    // Format priority is: an explicit theFormatName, then the first detected
+                    // format, then the dialog's default format.
+                    if (!StringExtension.IsNullOrWhiteSpaceOrEmpty(theFormatName))
+                        aFile.Format = new FormatDescriptor(ImportAssignmentsController.GetFormatId(theFormatName), theFormatName);
+                    else if ((aFormatsForTypes != null) && (aFormatsForTypes.Count > 0))
+                        aFile.Format = aFormatsForTypes[0];
+                    else
+                        aFile.Format = myForm.DefaultFormat;
+
+                    // Only new files are registered in the dialog; a reload keeps its existing
+                    // row. A refusal from AddFile aborts the preload with null.
+                    if (myForm.AddFile( aFile.FileName, aFile.Format, FORMAT_TYPE.FORMAT_ALL, aFormatsForTypes ) == false)
+                        return null;
+                }
+
+                // The clone is what the caller gets and must dispose; the finally block disposes
+                // the local descriptor even on success, so returning aFile itself would hand back
+                // a disposed object.
+                return (FileDescriptor)aFile.Clone();
+            }
+            finally
+            {
+                if (aFile != null)
+                    aFile.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// Datei hinzufügen und Lesen der Datei
+        /// </summary>
+        public bool LoadFile(string theFileName)
+        {
+            // preLoadFile returns a clone owned by this method, which disposes it after the
+            // overload loads it. Null means the file was rejected and a message was already
+            // written.
+            FileDescriptor aFile = preLoadFile(theFileName, null);
+            try
+            {
+                return ((aFile != null) && LoadFile(aFile));
+            }
+            finally
+            {
+                if (aFile != null)
+                    aFile.Dispose();
+            }
+        }
+    }
+}

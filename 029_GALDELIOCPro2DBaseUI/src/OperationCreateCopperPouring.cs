@@ -1,0 +1,60 @@
+using GALDELIO.Core.IContracts;
+using GALDELIO.Core.UI;
+using GALDELIO.Core.UI.Common;
+using GALDELIO.Core.UI.Common.CoreResources.Forms;
+using GALDELIO.Core.UI.View3D;
+using GALDELIO.Core.Utility;
+using GALDELIO.CPro2DBase.Machines;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace GALDELIO.CPro2DBase.UI
+{
+    internal class OperationCreateCopperPouring : OperationBooleanBase
+    {
+        /// <summary>
+        /// Returns false if the cut fails, or if it removes any selected outer shape and the user
+        /// declines the warning.
+        /// </summary>
+        protected override bool createObject(out IList<int> theCreatedIDs, out IList<int> theModifiedIDs, out IList<int> theRemovedIDs, out IList<int> theBadIDs)
+        {
+            FormCreateCopperPouring formCreateCopperPouring = OperationView as FormCreateCopperPouring;
+            bool flag = myModel.CutObjectsWithOffset(formCreateCopperPouring.OuterShapes, formCreateCopperPouring.InnerShapes, formCreateCopperPouring.Offset, out theCreatedIDs, out theModifiedIDs, out theRemovedIDs, out theBadIDs);
+            if (flag)
+            {
+                // Set when the cut would delete one of the user's selected outer shapes, not just
+                // trim it.
+                bool flag2 = false;
+                foreach (int item in formCreateCopperPouring.OuterShapes)
+                {
+                    if (theRemovedIDs.Contains(item))
+                    {
+                        flag2 = true;
+                        break;
+                    }
+                }
+                if (flag2)
+                {
+                    string text = (string)TranslationController.tr("CutFailedDeepScratch", this);
+                    string text2 = (string)TranslationController.tr("IntersectionFailed");
+                    // The first and third arguments both come from the "CutFailedDeepScratch"
+                    // translation, and "IntersectionFailed" is both a format argument and the
+                    // fourth argument.
+                    DialogResult dialogResult = CProMessageBox.ShowDialog((string)TranslationController.tr("", UILogicController.MessageController), (string)TranslationController.format("PaddingFailedTryOffset", this, new object[] { text, text2 }), text, text2, MessageBoxIcon.Exclamation);
+                    // Anything but OK, including closing the dialog, turns the result into a
+                    // failure.
+                    if (dialogResult != DialogResult.OK)
+                    {
+                        flag = false;
+                    }
+                }
+            }
+            return flag;
+        }
+
+        protected void OnPointClick(object sender, ClickEventArgs args)
+        {
+
+        }
+    }
+}

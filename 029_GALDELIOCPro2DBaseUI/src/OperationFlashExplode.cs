@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using GALDELIO.Core.Collections;
+using GALDELIO.Core.IContracts;
+using GALDELIO.Core.IContracts.DataStructures;
+using GALDELIO.Core.IContracts.Geometries2D;
+using GALDELIO.Core.IContracts.EventArgs;
+using GALDELIO.Core.Math.DataStructures;
+using GALDELIO.Core.OCC.Common;
+using GALDELIO.Core.OCC.Common.Commands;
+using GALDELIO.Core.UI;
+using GALDELIO.Core.Math;
+using GALDELIO.CPro2DBase.ATE.Models;
+using GALDELIO.Core.Collections.OCC;
+using GALDELIO.Core.PCB;
+using GALDELIO.Core.Math.Geometries;
+using GALDELIO.CPro2DBase.UI.PropertiesControls;
+using System.Windows.Forms;
+using GALDELIO.CPro2DBase.OCC.Models;
+using GALDELIO.Core.Utility;
+using GALDELIO.Core.Utility.EventArgs;
+using GALDELIO.CPro2DBase.OCC.Algo;
+
+namespace GALDELIO.CPro2DBase.UI
+{
+    public sealed partial class OperationFlashExplode : OperationTransaction, IObjectsCreator
+    {
+        public event EventHandler<ObjectCollectionEventArgs> NewObjectsCreated;
+
+        /// <summary>
+        /// Keeps the flash model's document in step with the active document; anything that is not
+        /// an OccDocument, or a null args, clears it to null.
+        /// </summary>
+        void OnDocumentSet(object sender, DocumentEventArgs args)
+        {
+            var doc = args != null ? args.Document as OccDocument : null;
+            myFlashModel.Document = doc;
+        }
+
+        protected override void startOperation()
+        {
+            IMessageController msg = UILogicController.MessageController;
+            IProgressable progress = UILogicController.MainFrame.Progressable;
+            IDictionary<ObjectType, IList<int>> infos = UILogicController.SelectionController.SelectedByTypes();
+            IList<int> selectedFlashes = infos[ObjectType.Flash];
+            int progressMax = 2;
+
+            progress.Reset(TranslationController.tr("Operation in progress: %1", this), progressMax);
+            progress.SetValue(1);
+
+            IList<int> resList = new List<int>(), nullList = new List<int>();
+
+            // A transaction left open by an earlier run is aborted first, so this run starts from
+            // a fresh transaction.
+            if (hasOpenTransaction())
+            {
+                abortTransaction();
+            }
+            openTransaction();
+
+            bool success = false;
+            string errorMessage = string.Empty;
+
+            // An exception is reported but leaves success false, so it takes the abort path below.
+            try
+            {
+                success = myFlashModel.Explode(selectedFlashes, out resList, out nullList);
+                errorMessage = myFlashModel.ErrorMessage;
+            }
+            catch(Exception e)
+            {
+                string msgStr = TranslationController.tr("Error while executing %1", this);
+                msg.AddMessage(MSG_TYPE.ERROR, msgStr, e);
+            }
+
+            progress.Reset();
+
+            if (success)
+            {
+                progress.SetValue(progressMax);
+
+                // Objects emptied by the explode are deleted before the commit, so the deletion is
+                // undone together with the new shapes.
+                this.deleteObjects(nullList);
+
+                // Listeners hear only about a non-empty result.
+                if (resList.Count > 0)
+                {
+                    if(NewObjectsCreated != null)
+                        NewObjectsCreated(this, new ObjectCollectionEventArgs(resList));
+                }
+
+                commitTransaction();
+
+                msg.AddMessage(MSG_TYPE.INFORMATION, TranslationController.format("Flashes result: %1", this, resList.Count), resList);
+
+                // The transaction is committed before Commit and aborted before Abort, so the
+                // operation always ends with no transaction open.
+                Commit();
+            }
+            else
+            {
+                abortTransaction();
+
+                if (!string.IsNullOrEmpty(errorMessage))
+                {
+                    msg.AddMessage(MSG_TYPE.WARNING, errorMessage);
+                }
+
+                Abort();
+            }
+        }
+
+        /// <summary>
+        /// This operation is valid alongside only the operation with ID 20.
+        /// </summary>
+        public override bool IsValid(int theOtherOperationID)
+        {
+            return theOtherOperationID == 20;
+        }
+    }
+}

@@ -1,0 +1,363 @@
+using System;
+using System.Xml.Schema;
+
+using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.Core.IContracts;
+using GALDELIO.Core.OCC.Common;
+using GALDELIO.Core.UI;
+using GALDELIO.Core.UI.Common;
+using GALDELIO.Core.UI.View3D;
+using GALDELIO.Core.Utility;
+
+
+namespace GALDELIO.CPro2DBase.UI
+{
+   /// <summary>
+   /// Zentrale Klasse zum Verwalten aller Steuerelemente und Objekte (-controller).
+   /// Diese Klasse bekommt alle Events, welche in den Steuerelementen stattfinden 
+   /// und steuert die Objektecontroller, dadurch erfolgt dann auch die Aktualisierung der Steuerelemente
+   /// </summary>
+   public abstract partial class UILogicController : GALDELIO.Core.UI.UILogicController
+   {
+      #region Methods
+      public override object GetDefaultParameterValue(int theParameter)
+      {
+         object aValue = null;
+
+         // Parameter ids handled here get this program's own defaults; any id not listed falls
+         // through to the base controller, so adding a case overrides the inherited default for
+         // that id.
+         switch (theParameter)
+         {
+            case 17:
+               aValue = 10;
+               break;
+
+            case 18:
+               aValue = Core.Client.IContracts.Enumerations.State.SwitchState.On;
+               break;
+
+            case 1027:
+               aValue = false;
+               break;
+
+            case 1052:
+               aValue = true;
+               break;
+
+            case 1053:
+               aValue = false;
+               break;
+
+            case 1054:
+               aValue = false;
+               break;
+
+            case 1055:
+               aValue = false;
+               break;
+
+            case 1056:
+               aValue = true;
+               break;
+
+            case 1057:
+               aValue = false;
+               break;
+
+            case 1058:
+               aValue = 1;
+               break;
+
+            case 1059:
+               aValue = 3;
+               break;
+
+            case 1060:
+               // The default for 1060 is a string resolved at run time from the shared string
+               // table rather than a literal.
+               aValue = eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(96944);
+               break;
+
+            case 1061:
+               aValue = DataTypeHPGL.Toolpath;
+               break;
+
+            case 1062:
+               aValue = 0.025;
+               break;
+
+            case 1063:
+               aValue = LengthUnits.Millimeter;
+               break;
+            
+            default:
+               // Unknown ids must still reach the base class, otherwise every inherited parameter
+               // would default to null.
+               aValue = base.GetDefaultParameterValue(theParameter);
+               break;
+         }
+
+         return aValue;
+      }
+      protected virtual void createMachineControllers()
+      {
+         // The process data is created before the placement and machine controllers, which are
+         // built afterwards and may rely on it.
+         myProcessDatas = this.createMachineProcessDatas();
+
+         // eigenen PlacementController zur Verfuegung stellen
+         myPlacementController = (PlacementController)this.createPlacementController();
+
+         // The factory result is cast to MachineLogicController, so an override of
+         // createMachineLogicController must return that type or this cast throws.
+         myMachineController = (MachineLogicController)this.createMachineLogicController();
+      }
+
+      protected virtual MachineProcessDatas createMachineProcessDatas()
+      {
+         return new MachineProcessDatas();
+      }
+      protected virtual PlacementController createPlacementController()
+      {
+         return new PlacementController();
+      }
+
+      /// <summary>
+      /// Steuerelemente aufbauen und verknüpfen
+      /// </summary>
+      protected override void createViewControllers()
+      {
+         // The base views are created first; the lookups below assume myMainFrame is a
+         // FormMainFrame and would fail on a null reference otherwise.
+         base.createViewControllers();
+
+         FormMainFrame aFormMainFrame = myMainFrame as FormMainFrame;
+
+         // Verbindung DataView und DataViewController herstellen
+         this.createDataViewController(ViewType.ObjectData, aFormMainFrame.GetDataViewControl(ViewType.ObjectData));
+         DataViewController aDataViewController = (DataViewController)this.createDataViewController(ViewType.DataList, aFormMainFrame.GetDataViewControl(ViewType.DataList));
+         DataViewNodeTextProvider aTextProvider = new DataViewNodeTextProvider();
+         aDataViewController.AddRootTextProvider(aTextProvider);
+         // The text provider has to be added as a root provider before it can be selected for the
+         // data list.
+         aDataViewController.SelectTextProvider(aTextProvider);
+
+         ViewController aView2DViewController = (ViewController)this.createViewController(aFormMainFrame.ViewArea, ViewType.View2D, true, true, true);
+         aView2DViewController.DeleteAndMoveEnabled = aFormMainFrame.ViewBar.DeleteAndMoveToggle.Checked;
+         EventHandler aInitView2DHandler = new EventHandler(onInitView2D);
+         // The same handler is attached to both the control and its inner view control, so
+         // initView2D may run twice; onInitView2D skips activation when the sender is a ViewScene.
+         aView2DViewController.Control.Loaded += aInitView2DHandler;
+         ((ViewPort)aView2DViewController.Control).CursorMoved += new EventHandler<ClickEventArgs>(onCursorMovedView2D);
+         aView2DViewController.ViewControl.Loaded += aInitView2DHandler;
+
+         ViewController aView3DViewController = (ViewController)this.createViewController(aFormMainFrame.ViewArea3D, ViewType.View3D, true, false, true);
+         aView3DViewController.Control.Loaded += new EventHandler(onInitView3D);
+         // Both views are marked active even though only one of them gets focus when it loads.
+         aView2DViewController.IsActive = true;
+         aView3DViewController.IsActive = true;
+
+         ViewController aMachViewController = (ViewController)this.createViewController(aFormMainFrame.StreamingMachine, ViewType.MachView, true, true, true);
+         aMachViewController.Control.Loaded += new EventHandler(onInitMachView);
+         ((ViewPort)aMachViewController.Control).CursorMoved += new EventHandler<ClickEventArgs>(onCursorMovedUserView3);
+
+         aView2DViewController.Control.MouseSensitive = true;
+         aView2DViewController.ViewControl.MouseSensitive = true;
+         // The 3D view is not made mouse sensitive here, so cursor tracking only comes from the 2D
+         // and machine views.
+         aMachViewController.Control.MouseSensitive = true;
+
+         // Verbindung zwischen LayerView und LayerViewController herstellen
+         ViewFrameLayer aLayerView = (ViewFrameLayer)aFormMainFrame.LayerView;
+         LayerViewController aLayerViewController = new LayerViewController((ControlLayerView)aLayerView.LayerControl);
+         ((SelectionView)aLayerViewController).PopupRequested += myPopupHandlerMethod;
+         aLayerViewController.SetViewType(ViewType.View2D);
+         // The layer panel follows the 3D view only when the main frame actually has a 3D view
+         // area.
+         if (myMainFrame.GetViewArea(ViewType.View3D) != null)
+            aLayerViewController.AddViewType(ViewType.View3D);
+
+         // The layer controller is registered with the display and selection controllers so that
+         // layer visibility and selection stay in step with the views.
+         myDisplayController.AddView(aLayerViewController);
+         mySelectionController.AddSelectionView(aLayerViewController);
+         aLayerViewController.CurrentObjectsChanged += new EventHandler(this.updateCurrentObjects);
+
+         aLayerView.NewLayer += new EventHandler(aLayerViewController.OnNewLayer);
+         aLayerView.DeleteLayer += new EventHandler(aLayerViewController.OnDeleteLayer);
+         aLayerView.UpLayer += new EventHandler(aLayerViewController.OnUpLayer);
+         aLayerView.DownLayer += new EventHandler(aLayerViewController.OnDownLayer);
+         aLayerView.SelectLayerObjects += new EventHandler(aLayerViewController.OnSelectLayerObjects);
+
+         // Anzeige des FaultMonitors
+         myFaultMonitorCtrl = new FaultMonitorController((Core.FaultMonitor.FaultMonitorViewPanel)aFormMainFrame.FaultMonitorWindow.Contents);
+         // The fault monitor starts hidden and is shown only when it is needed.
+         myFaultMonitorCtrl.Visible = false;
+
+         SetViewHandler(ViewType.GeometryList, CreateViewHandler(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(96958), this));
+         SetViewHandler(ViewType.MachView, CreateViewHandler(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(96996), this));
+
+         // The property panel is built last with the factory from createPropertyFactory;
+         // onPreferencesChanged later casts that factory back to PropertyFactory.
+         myPropertyViewController = (PropertyViewController)this.createPropertyViewController(aFormMainFrame.PropertyWindow.Contents, this.createPropertyFactory());
+      }
+
+      protected virtual IPropertyFactory createPropertyFactory()
+      {
+         return new PropertyFactory();
+      }
+
+      private void onInitView2D(object theSender, EventArgs theArgs)
+      {
+         this.initView2D();
+         // A ViewScene sender is skipped because only ViewControl instances can be passed to
+         // ActivateView.
+         if (!(theSender is ViewScene))
+            this.ViewActivator.ActivateView(theSender as ViewControl);
+      }
+
+      private void onInitView3D(object theSender, EventArgs theArgs)
+      {
+         this.initView3DShaders();
+         if (!(theSender is ViewScene))
+            this.ViewActivator.ActivateView(theSender as ViewControl);
+      }
+
+      private void onInitMachView(object theSender, EventArgs theArgs)
+      {
+         // Unlike the 2D and 3D handlers, activation here is unconditional, so the machine view
+         // cursor can be changed before the view becomes active.
+         this.UpdateMachiningView();
+
+         // der Mauszeiger der ViewArea im Streamingfenster soll, noch ehe der MachView aktiv werden kann, 
+         //trotzdem verändert werden können, die ActView-ID muss deshalb hier gesetzt werden
+         this.ViewActivator.ActivateView(theSender as ViewControl);
+      }
+
+      /// <summary>
+      /// Ereignismethode für die Cursor-Bewegung im 2D-View in der Steuerung
+      /// </summary>
+      protected virtual void onCursorMovedView2D(object theSender, ClickEventArgs theArgs)
+      {
+         // A null argument is ignored so that the position bar keeps its last value.
+         if (theArgs != null)
+            (myMainFrame as FormMainFrame).setCursorPositionOnPos2Bar(theArgs.X, theArgs.Y);
+      }
+
+      protected virtual void onCursorMovedUserView3(object theSender, ClickEventArgs theArgs)
+      {
+         if (theArgs != null)
+            (myMainFrame as FormMainFrame).setCursorPositionOnPos2Bar(theArgs.X, theArgs.Y);
+      }
+
+      /// <summary>
+      /// Das aktuelle Dokument setzen.
+      /// </summary>
+      protected override bool setDocument(IDocument theNewDocument, bool theIsQuietMode)
+      {
+         // With a null document nothing is wired and the method still returns false.
+         OccDocument aDocument = null;  // korrektes Dokument
+
+         if (theNewDocument != null)
+         {
+            // alle Daten für die Datenansicht werden benötigt
+            myDataViewRootObjects[ObjectType.Layer] = theNewDocument.AddRootObjectType(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(97036), true);
+            // Each object type gets its own root entry in the data view, registered before the
+            // models receive the document.
+            myDataViewRootObjects[ObjectType.Alaz] = theNewDocument.AddRootObjectType(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(97082), true);
+            myDataViewRootObjects[ObjectType.Operation] = theNewDocument.AddRootObjectType(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(97122), true);
+            myDataViewRootObjects[ObjectType.Toolpath] = theNewDocument.AddRootObjectType(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(97154), true);
+            myDataViewRootObjects[ObjectType.Header] = theNewDocument.AddRootObjectType(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(97176), true);
+            myDataViewRootObjects[ObjectType.Tool] = theNewDocument.AddRootObjectType(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(97206), true);
+            myDataViewRootObjects[ObjectType.VirtualAlaz] = theNewDocument.AddRootObjectType(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(97230), true);
+
+            // If the document is not an OccDocument this is null, and the models are then given
+            // null.
+            aDocument = theNewDocument as OccDocument;
+
+            myApertureModel.SetDocument(aDocument);
+            myToolpathModel.SetDocument(aDocument);
+            myPhaseModel.SetDocument(aDocument);
+            myLayerModel.SetDocument(aDocument);
+
+            // The views are refreshed only after every model holds the new document.
+            this.updateDocumentViews();
+         }
+
+         return  false;
+      }
+      
+      /// <summary>
+      /// DisplayViews initialisieren.
+      /// </summary>
+      protected virtual void initViewControllers()
+      {
+         foreach (IDisplayView aView in myDisplayController.DisplayViews(ViewType.MachView))
+         {
+            ViewController aViewController = (ViewController)aView;
+            this.initViewController(aViewController);
+         }
+         // -1 marks both head positions as not yet known, so the next position update is always
+         // applied.
+         myCurrentHeadPositionPrs1 = -1;
+         myCurrentHeadPositionPrs2 = -1;
+
+         // The 2D area is activated unless streaming is running on a document that has at least
+         // one header object; in that case the machine view keeps focus.
+         if (!this.MachineController.IsStreamingActive
+            || CurrentDocument == null
+            || ((IDocument)CurrentDocument).GetObjects(ObjectType.Header).Count == 0)
+            (MainFrame as FormMainFrame).ViewArea.Activate();
+      }
+
+      /// <summary>
+      /// Event-Handler für die Benutzereinstellungen
+      /// </summary>
+      /// <param name="theDocChanged"></param>
+      protected override void onPreferencesChanged(bool theDocChanged)
+      {
+         double aSampleTime;
+         int aNumVal;
+         OperationGeomEditor aGeomEditor;
+
+         // alles mit den neu eingestellten Parametern wieder berechnen
+         base.onPreferencesChanged(theDocChanged);
+
+         // The sample time is read once and passed to both the geometry editor and the property
+         // factory so that they stay in agreement.
+         aSampleTime = ParameterProvider.Current.GetDoubleValue(null, 1037);
+
+         // maximale Anzahl Koordinaten (Operation | Geometrieeditor)
+         aNumVal = ParameterProvider.Current.GetIntValue(null, 1034);
+         aGeomEditor = (OperationGeomEditor)myOperationStack.GetEditor(1025, false);
+         if (aGeomEditor != null)
+         {
+            aGeomEditor.SampleTime = aSampleTime;
+            // Only a positive limit replaces the editor's maximum object count; zero or a negative
+            // value keeps the current setting.
+            if (aNumVal > 0)
+               aGeomEditor.MaxObjectNumber = aNumVal;
+         }
+
+         (myPropertyViewController.PropertyFactory as PropertyFactory).SampleTime = aSampleTime;
+
+         // The views are rebuilt after the base class has applied the new preferences, so they
+         // pick up the updated values.
+         this.initView2D();
+         this.initView3DShaders();
+
+         this.UpdateMachiningView();
+
+         // der aktuelle Blickwinkel (Phi, Theta)
+         this.updateWatchMode();
+
+         // Klappt das Setzen der Tool-Library des Users?
+         this.setToolLibraryUserLevel();
+
+         // Einstellungen für Leiterbahnen
+         this.showHideConductors();
+      }
+        #endregion Methods
+    }
+}

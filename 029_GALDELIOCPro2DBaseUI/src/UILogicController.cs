@@ -1,0 +1,351 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using System.Collections.Generic;
+using System.Drawing;
+using GALDELIO.Core;
+using GALDELIO.Core.Algo;
+using GALDELIO.Core.Base;
+using GALDELIO.Core.ErrorHandling;
+using GALDELIO.Core.Occ;
+using GALDELIO.Core.Utility;
+using GALDELIO.Core.IO;
+using GALDELIO.Core.UI;
+using GALDELIO.Core.UI.Common;
+using GALDELIO.Core.UI.View3D;
+using GALDELIO.Cpro.Base;
+using GALDELIO.CPro2DBase.OCC.Algo;
+using GALDELIO.CPro2DBase.ATE;
+using ApplicationException = GALDELIO.Core.ApplicationException;
+using GALDELIO.Core.OCC.Common;
+using GALDELIO.Core.Client;
+using GALDELIO.Core.Plugin;
+using GALDELIO.Core.ToolLibrary;
+using GALDELIO.Core.UI.Common.TreeView;
+using GALDELIO.Core.IContracts;
+using GALDELIO.Core.UI.PartProcessing;
+
+namespace GALDELIO.CPro2DBase.UI
+{
+	public abstract partial class UILogicController : GALDELIO.Core.UI.UILogicController
+	{
+		#region constants
+
+		protected Dictionary<GALDELIO.Core.IContracts.ObjectType, int> myDataViewRootObjects;
+
+		protected ApertureListModel myApertureModel;
+        private GALDELIO.Core.OCC.Common.LayerModel myLayerModel;
+        protected ToolpathModel myToolpathModel;
+        protected PhaseModel myPhaseModel;
+		protected ToolpathSelectionController myToolpathSelectionController;
+        protected GALDELIO.Core.UI.FaultMonitorController myFaultMonitorCtrl;
+        protected GALDELIO.Core.UI.Common.PropertyViewController myPropertyViewController;
+        protected MachineProcessDatas myProcessDatas;
+
+		protected PlacementController myPlacementController;
+
+        protected MachineLogicController myMachineController;
+
+		private readonly Size minGraphicRes = new Size(1024, 768);
+		private readonly string[] bannedGraphicCards = new[]{"Intel(R) GMA X3100"};
+
+		#endregion ~constants
+
+		#region member fields
+
+		private bool myPreviousShowConductors;
+
+		protected TemplateInfo[] myTemplates;
+
+		private double myActualPositionX = Double.PositiveInfinity;
+		private double myActualPositionY = Double.PositiveInfinity;
+		private int myCurrentHeadPositionPrs1 = -1;
+		private int myCurrentHeadPositionPrs2 = -1;
+
+		public Color HeadColor = Color.Red;
+		public double HeadSize = 16;
+
+        protected bool myMachPrsCreated = false;
+        protected int myMaxWorkAreaPrsID = -1;
+        protected int myWorkAreaPrsID = -1;
+        protected int myMaterialAreaPrsID = -1;
+
+        private GALDELIO.Core.UI.ViewPageOutlines myPageOutlines;
+        private System.Windows.Forms.Timer myWatchModeTimer = new System.Windows.Forms.Timer();
+
+        #endregion member fields
+
+        protected abstract MachineLogicController createMachineLogicController();
+
+		#region init
+
+		/// <summary>
+		/// late initialization, when create object was not allowed (e.g proto precisiontable)
+		/// </summary>
+		protected abstract void initTemplates();
+
+        public GALDELIO.Core.UI.FaultMonitorController FaultMonitor
+        {
+            get
+            {
+                return myFaultMonitorCtrl;
+            }
+        }
+
+        #endregion
+
+        #region accessors
+
+        public static GALDELIO.Core.UI.Common.PropertyViewController PropertyViewController
+        {
+            get
+            {
+
+                // Hard cast; it throws if the shared instance is not this controller type, unlike
+                // Instance2DBase, which yields null.
+                return ((UILogicController)GALDELIO.Core.UI.UILogicController.Instance).myPropertyViewController;
+            }
+
+        }
+
+		public static UILogicController Instance2DBase
+		{
+			get
+			{
+				return UILogicController.Instance as UILogicController;
+			}
+		}
+
+        public MachineProcessDatas ProcessDatas
+        {
+            get
+            {
+                return myProcessDatas;
+            }
+        }
+
+		public PlacementController PlacementController
+		{
+			get { 
+				return myPlacementController; 
+			}
+		}
+
+        public MachineLogicController MachineController
+        {
+            get
+            {
+                return myMachineController;
+            }
+        }
+
+		#endregion ~accessors
+
+		#region methods
+
+        /// <summary>
+        /// Returns -1 for any type that has no registered root object.
+        /// </summary>
+        public int GetDataViewRootObject(GALDELIO.Core.IContracts.ObjectType theType)
+        {
+            if (myDataViewRootObjects.ContainsKey(theType))
+                return myDataViewRootObjects[theType];
+            return -1;
+        }
+
+		/// <summary>
+		/// Models start without an owner; the presentation ids use -1 for not yet created.
+		/// </summary>
+		public UILogicController()
+		{
+            myDataViewRootObjects = new Dictionary<GALDELIO.Core.IContracts.ObjectType, int>();
+            myApertureModel = new ApertureListModel(null, string.Empty);
+            myLayerModel = new LayerModel(null);
+            myToolpathModel = new ToolpathModelExt(null);
+            myPhaseModel = new PhaseModel(null);
+
+		    myWorkAreaPrsID = -1;
+            myMaxWorkAreaPrsID = -1;
+            myMaterialAreaPrsID = -1;
+		}
+
+
+		protected override GALDELIO.Core.UI.Common.MessageViewController createMessageViewController()
+		{
+            GALDELIO.Core.UI.ViewFrameMessage frame = ((FormMainFrame)myMainFrame).ViewMessage;
+            GALDELIO.Core.UI.Common.MessageViewController theMessageViewController = new GALDELIO.Core.UI.Common.MessageViewController(frame.MessageView);
+
+			theMessageViewController.MessageCountChanged += new EventHandler<GALDELIO.Core.UI.Common.MessageViewController.MessageEventArgs>(frame.OnMessageCountChanged);
+			theMessageViewController.MessageTypeActiveChanged += new EventHandler<GALDELIO.Core.UI.Common.MessageViewController.MessageEventArgs>(frame.OnMessageTypeActiveChanged);
+
+			theMessageViewController.DisplayController = myDisplayController;
+
+			return theMessageViewController;
+		}
+
+		protected override GALDELIO.Core.UI.View3D.ViewController createGraphicViewControllerInternal(GALDELIO.Core.UI.View3D.TabWindow theView, GALDELIO.Core.IContracts.ViewType theViewType, bool isNIS, bool isPritalio)
+		{
+			if (GALDELIO.Core.IContracts.ViewType.Mach == theViewType)
+			{
+                GALDELIO.CPro2DBase.OCC.Algo.MachViewWindow window = theView as GALDELIO.CPro2DBase.OCC.Algo.MachViewWindow;
+                // Mach views need myProcessDatas to be set before the view is created, because its
+                // placement is read here.
+                return new GALDELIO.CPro2DBase.OCC.Algo.MachViewController(window, theViewType, myProcessDatas.MachPlacement, isPritalio);
+			}
+			return base.createGraphicViewControllerInternal(theView, theViewType, isNIS, isPritalio);
+		}
+
+        #region init
+
+        public override bool Init(GALDELIO.Core.UI.FormMainFrame theMainFrame, OperationTracker theOperationTracker)
+        {
+            base.Init(theMainFrame, theOperationTracker);
+
+            mySelectionController.Model = new SelectionWithReferences();
+            myOperationStack.SetOperationEnabled(22, true);
+
+            GALDELIO.Core.UI.OperationClipboard copyOp = myOperationStack.GetOperation((int)GlobeUIOperationID.EditCopy) as GALDELIO.Core.UI.OperationClipboard;
+            // The same all-false dictionary is handed to both the copy and the paste operation.
+            Dictionary<ObjectType, bool> copyAvailableTypes = new Dictionary<ObjectType, bool>(7);
+            copyAvailableTypes.Add(ObjectType.Toolpath, false);
+            copyAvailableTypes.Add(ObjectType.Contour, false);
+            copyAvailableTypes.Add(ObjectType.Drillhole, false);
+            copyAvailableTypes.Add(ObjectType.Cutting, false);
+            copyAvailableTypes.Add(ObjectType.OutlineObject, false);
+            copyAvailableTypes.Add(ObjectType.Measurement, false);
+            copyAvailableTypes.Add(ObjectType.Fiducial, false);
+
+            // Copy and paste are configured only when their operation exists and is an
+            // OperationClipboard.
+            if (copyOp != null)
+                copyOp.SetCopyAvailableTypes(copyAvailableTypes);
+
+            GALDELIO.Core.UI.OperationClipboard pasteOp = myOperationStack.GetOperation((int)GlobeUIOperationID.EditPaste) as GALDELIO.Core.UI.OperationClipboard;
+            if (pasteOp != null)
+                pasteOp.SetCopyAvailableTypes(copyAvailableTypes);
+
+			setToolLibraryUserLevel();
+
+            // Hardware checks and warnings run only when the debug environment variable is unset;
+            // setting it to any value skips both message boxes.
+            if (Environment.GetEnvironmentVariable(ConstSettingsCreator.DBG) == null)
+            {
+                if (!SystemRequirements.IsOperatingSystemSupported()
+                    || !SystemRequirements.HasProcessorSpeed(2000)
+                    || !SystemRequirements.HasPhysicalMemory(2000L)
+                    || !SystemRequirements.HasFreeDiskSpace(2000L)
+                    || !SystemRequirements.HasGraphicsCard(128L, minGraphicRes, bannedGraphicCards)
+                    || (SystemRequirements.GetGraphicsDeviceCount() > 0 && SystemRequirements.GetOpenGLDeviceCount() < 1))
+                    MessageBox.Show(TextProvider.GetText("", this), TextProvider.GetText("", this));
+
+                // A separate warning for a machine that reports no graphics device at all; it can
+                // show in addition to the first one.
+                if (SystemRequirements.GetGraphicsDeviceCount() < 1)
+                    MessageBox.Show(TextProvider.GetText("", this), TextProvider.GetText("", this));
+            }
+
+            myWatchModeTimer.Tick += new EventHandler(autoWatch);
+
+            myOperationStack.AddOperation(1025, ControlResources.ToolbarSeparator);
+            myOperationStack.AddOperation(1058, ControlResources.ToolbarSeparator);
+            myOperationStack.RemoveOperation(1069);
+
+			// Tracking is started and aborted right away, so no tracking stays active after Init.
+			myOperationTracker.StartTracking(false, (int)OperationId.HelpWindow);
+            myOperationTracker.AbortTracking();
+
+            myToolpathSelectionController = new ToolpathSelectionController();
+            CommandExec.RegisterHandler(GALDELIO.Core.UI.PartProcessing.BoardObjectOperations.Instance);
+            CommandExec.RegisterDataviewHandler(GALDELIO.Core.UI.PartProcessing.BoardObjectOperations.Instance);
+
+            // Direct cast, so an operation of another type under this id throws instead of
+            // yielding null.
+            GALDELIO.Core.UI.OperationHelp helpOp = (GALDELIO.Core.UI.OperationHelp)myOperationStack.GetOperation((int)GlobeUIOperationID.DialogHelp);
+            helpOp.addHelpItem(myOperationStack.GetOperation((int)OperationId.MoveContours), GALDELIO.CPro2DBase.OCC.Algo.Resources.MenuMoveContourKey);
+
+			// edit the path for loading user defined template files
+			copyUserFiles();
+
+            // Both a general setting change and a number format change refresh the status bar
+            // values.
+            GALDELIO.Core.Settings.SettingsManager.SettingChanged += new EventHandler(onNumberFormatChanged);
+            GALDELIO.Core.Settings.SettingsManager.NumberFormatChanged += new EventHandler(onNumberFormatChanged);
+
+			return true;
+		}
+
+        private void onNumberFormatChanged(object theSender, EventArgs theArgs)
+        {
+            ((FormMainFrame)myMainFrame).updateStatusbarValues();
+        }
+
+        /// <summary>
+        /// Builds the user's template folder from the user data root plus the app's root path. The
+        /// target is that folder plus the application data path with the install path removed. With
+        /// install path "C:\P" and data path "C:\P\Data", the target becomes that folder plus
+        /// "\Data".
+        /// </summary>
+        private void copyUserFiles()
+        {
+            string cproFile = AppIndependent.Instance.GetPathsManager().GetPath(PathsManager.PathType.UserData) + AppIndependent.Instance.GetAppMetaDataManager().AppVersion.CRootPath;
+            string uFile = cproFile + AppIndependent.Instance.GetPathsManager().GetPath(PathsManager.PathType.ApplicationData).Replace(AppIndependent.Instance.InstallationPath, string.Empty);
+
+            // Top-level files go first; copyFilesOfDirectory returns early on its own if the
+            // source folder is missing.
+            copyFilesOfDirectory(cproFile, uFile);
+
+            if (!Directory.Exists(cproFile))
+                return;
+
+            // Only one level of subfolders is visited, and each keeps its relative name under the
+            // target.
+            string[] dirs = Directory.GetDirectories(cproFile);
+
+            for (int i = 0; i < dirs.Length; i++)
+            {
+                string matchpath = dirs[i];
+
+                // The source prefix is removed by Replace, so a subfolder at source + "\Tpl" maps
+                // to target + "\Tpl".
+                copyFilesOfDirectory(matchpath, uFile + matchpath.Replace(cproFile, string.Empty));
+            }
+        }
+
+        /// <summary>
+        /// Copies only the files directly inside theSourceDir, not its subfolders. Files already in
+        /// the target are left untouched, so the user's edited copies are never overwritten.
+        /// </summary>
+        private void copyFilesOfDirectory(string theSourceDir, string theTargetDir)
+        {
+            string[] paths;
+            string path, target_path;
+
+            if (!Directory.Exists(theSourceDir))
+                return;
+
+            if (!Directory.Exists(theTargetDir))
+                Directory.CreateDirectory(theTargetDir);
+
+            paths = Directory.GetFiles(theSourceDir);
+
+            for (int i = 0; i < paths.Length; i++)
+            {
+                path = Path.Combine(theSourceDir, Path.GetFileName(paths[i]));
+                target_path = Path.Combine(theTargetDir, Path.GetFileName(paths[i]));
+
+                // Skipping existing targets also keeps File.Copy with overwrite false from
+                // throwing.
+                if (File.Exists(target_path))
+                    continue;
+
+                File.Copy(path, target_path, false);
+                // Clears attributes such as read-only carried over from the source, so the user
+                // can edit the copy.
+                File.SetAttributes(target_path, FileAttributes.Normal);
+            }
+        }
+
+        #endregion
+		#endregion ~methods
+	}
+}

@@ -1,0 +1,326 @@
+using System;
+using GALDELIO.Core.OCC;
+using GALDELIO.Core.OCC.Common;
+using GALDELIO.Core.Utility;
+
+using GALDELIO.Core.UI.View3D;
+
+namespace GALDELIO.CPro2DBase.OCC.Algo
+{
+    /// <summary>
+    /// Pairs a format string with a display name. ToString returns the name, so list and combo box
+    /// controls show the name rather than the format.
+    /// </summary>
+    public class FormatDescriptor
+    {
+        private string myFormat;
+
+        public string Format
+        {
+            set { myFormat = value; }
+            get { return myFormat; }
+        }
+
+        private string myName;
+
+        public string Name
+        {
+            set { myName = value; }
+            get { return myName; }
+        }
+
+        public FormatDescriptor(string theFormat, string theName)
+        {
+            Format = theFormat;
+            Name = theName;
+        }
+
+        public override string ToString()
+        {
+            return Name;
+        }
+
+        public override bool Equals(object theOther)
+        {
+            // Only the exact type matches. A subclass instance, or null, falls through to
+            // base.Equals, which compares references.
+            if (theOther != null && theOther.GetType() == typeof(FormatDescriptor))
+            {
+                FormatDescriptor anotherDescriptor = theOther as FormatDescriptor;
+                // Name and Format must both match. String == compares by value and treats two
+                // nulls as equal.
+                if (this.Name == anotherDescriptor.Name && this.Format == anotherDescriptor.Format)
+                {
+                    return true;
+                }
+                return false;
+            }
+            return base.Equals(theOther);
+
+        }
+    }
+
+    /// <summary>
+    /// Model for pen format imports. It filters a native data model and converts aperture types and
+    /// use modes between the import enums and the program's own enums.
+    /// </summary>
+    public class ImportModel : BaseModel
+    {
+        private string myApertureTemplateFile;
+
+        public ImportModel(OccDocument doc) : base(doc)
+        {
+            try
+            {
+                myApertureTemplateFile = string.Empty;
+            }
+            catch (Exception)
+            {
+                // Releases what the base constructor acquired before the exception leaves, because
+                // the caller never receives an instance it could dispose.
+                base.Dispose(true);
+                throw;
+            }
+        }
+
+        public unsafe void FilterModel(IntPtr theDataModel, double theTolerance)
+        {
+            // The handle must point to a live PenFormatData_Model for the whole call. Nothing here
+            // checks what it points to.
+            PenFormatData_Model* myDataModel = (PenFormatData_Model*)(theDataModel.ToPointer());
+
+            // IntPtr.Zero arrives as a null pointer. In that case the error text goes to
+            // myErrorMessage and no filtering runs.
+            if (myDataModel == null)
+            {
+                myErrorMessage = TranslationController.tr("MSG_INVALID_IMPORTED_DATA_MODEL", this);
+                return;
+            }
+            // theTolerance is handed on unchanged.
+            Module1.penimportfilter(myDataModel, theTolerance);
+
+        }
+
+        public void SetApertureTemplateFile(string theApertureTemplateFile)
+        {
+            // Stored with a prefix, e.g. "pads.apt" becomes "template.file:pads.apt". An empty
+            // argument still yields the prefix alone.
+            myApertureTemplateFile = "template.file:" + theApertureTemplateFile;
+        }
+
+        /// <summary>
+        /// Convert from penimp defined to ApertureType
+        /// </summary>
+        /// <param name="theType">Type to convert</param>
+        /// <returns>converted type</returns>
+        protected ApertureType GetApertureType(PenFormatData_ApertureType theType)
+        {
+            // Any import type not listed below maps to UNKNOWN.
+            ApertureType myRetType = ApertureType.UNKNOWN;
+            switch (theType)
+            {
+                case PenFormatData_ApertureType.penimp_Circle:
+                    myRetType = ApertureType.CIRCLE;
+                    break;
+
+                case PenFormatData_ApertureType.penimp_Square:
+                    myRetType = ApertureType.SQUARE;
+                    break;
+
+                case PenFormatData_ApertureType.penimp_Rectangle:
+                    myRetType = ApertureType.RECTANGLE;
+                    break;
+
+                case PenFormatData_ApertureType.penimp_Oval:
+                    myRetType = ApertureType.OVAL;
+                    break;
+
+                case PenFormatData_ApertureType.penimp_Regularpolygon:
+                    myRetType = ApertureType.REGULARPOLYGON;
+                    break;
+
+                case PenFormatData_ApertureType.penimp_Userdefined:
+                    // Import userdefined maps back to CUSTOM only. A FIDUCIAL sent through
+                    // PenApertureType therefore comes back as CUSTOM.
+                    myRetType = ApertureType.CUSTOM;
+                    break;
+
+                case PenFormatData_ApertureType.penimp_Octagon:
+                    myRetType = ApertureType.OCTAGON;
+                    break;
+
+                case PenFormatData_ApertureType.penimp_Roundrectangle:
+                    myRetType = ApertureType.ROUNDRECTANGLE;
+                    break;
+
+                case PenFormatData_ApertureType.penimp_Bevelrectangle:
+                    myRetType = ApertureType.BEVELRECTANGLE;
+                    break;
+
+                case PenFormatData_ApertureType.penimp_Segment:
+                    myRetType = ApertureType.SEGMENT;
+                    break;
+
+                default:
+                    myRetType = ApertureType.UNKNOWN;
+                    break;
+            }
+
+            return myRetType;
+        }
+
+        protected PenFormatData_ApertureUse GetApertureMode(ApertureMode theMode)
+        {
+            // This overload converts ApertureMode to the import use, and the overload below
+            // converts the other way. NOT_USED and any unlisted mode become penimp_None.
+            PenFormatData_ApertureUse myRetMode = PenFormatData_ApertureUse.penimp_None;
+
+            switch (theMode)
+            {
+                case ApertureMode.FLASH:
+                    myRetMode = PenFormatData_ApertureUse.penimp_Flash;
+                    break;
+                case ApertureMode.DRAW:
+                    myRetMode = PenFormatData_ApertureUse.penimp_Draw;
+                    break;
+                case ApertureMode.DRAW_AND_FLASH:
+                    myRetMode = PenFormatData_ApertureUse.penimp_Flash_and_Draw;
+                    break;
+                default:
+                    myRetMode = PenFormatData_ApertureUse.penimp_None;
+                    break;
+            }
+
+            return myRetMode;
+        }
+
+        protected ApertureMode GetApertureMode(PenFormatData_ApertureUse theMode)
+        {
+            // penimp_None and any unlisted use become NOT_USED, so the two overloads round-trip
+            // for FLASH, DRAW and DRAW_AND_FLASH.
+            ApertureMode myRetMode = ApertureMode.NOT_USED;
+            switch (theMode)
+            {
+                case PenFormatData_ApertureUse.penimp_Flash:
+                    myRetMode = ApertureMode.FLASH;
+                    break;
+                case PenFormatData_ApertureUse.penimp_Draw:
+                    myRetMode = ApertureMode.DRAW;
+                    break;
+                case PenFormatData_ApertureUse.penimp_Flash_and_Draw:
+                    myRetMode = ApertureMode.DRAW_AND_FLASH;
+                    break;
+                default:
+                    myRetMode = ApertureMode.NOT_USED;
+                    break;
+            }
+            return myRetMode;
+        }
+
+        /// <summary>
+        /// Convert from ApertureType to Penimp aperture defined.
+        /// </summary>
+        /// <param name="theType">Type to convert.</param>
+        /// <returns>Converted defined.</returns>
+        protected PenFormatData_ApertureType PenApertureType(ApertureType theType)
+        {
+            // UNKNOWN and any unlisted type give penimp_Invalid.
+            PenFormatData_ApertureType myRetType = PenFormatData_ApertureType.penimp_Invalid;
+
+            switch (theType)
+            {
+                case ApertureType.CIRCLE:
+                    myRetType = PenFormatData_ApertureType.penimp_Circle;
+                    break;
+                case ApertureType.SQUARE:
+                    myRetType = PenFormatData_ApertureType.penimp_Square;
+                    break;
+                case ApertureType.RECTANGLE:
+                    myRetType = PenFormatData_ApertureType.penimp_Rectangle;
+                    break;
+                case ApertureType.OVAL:
+                    myRetType = PenFormatData_ApertureType.penimp_Oval;
+                    break;
+                case ApertureType.REGULARPOLYGON:
+                    myRetType = PenFormatData_ApertureType.penimp_Regularpolygon;
+                    break;
+                case ApertureType.OCTAGON:
+                    myRetType = PenFormatData_ApertureType.penimp_Octagon;
+                    break;
+                case ApertureType.ROUNDRECTANGLE:
+                    myRetType = PenFormatData_ApertureType.penimp_Roundrectangle;
+                    break;
+                case ApertureType.BEVELRECTANGLE:
+                    myRetType = PenFormatData_ApertureType.penimp_Bevelrectangle;
+                    break;
+                case ApertureType.CUSTOM:
+                // CUSTOM and FIDUCIAL share one import type, so this mapping cannot be reversed
+                // exactly.
+                case ApertureType.FIDUCIAL:
+                    myRetType = PenFormatData_ApertureType.penimp_Userdefined;
+                    break;
+                case ApertureType.SEGMENT:
+                    myRetType = PenFormatData_ApertureType.penimp_Segment;
+                    break;
+                default:
+                    myRetType = PenFormatData_ApertureType.penimp_Invalid;
+                    break;
+            }
+
+            return myRetType;
+        }
+
+        /// <summary>
+        /// Convert from DataModel_ShapeType to PenFormatData_ApertureType
+        /// </summary>
+        /// <param name="theType">DataModel_ShapeType to convert</param>
+        /// <returns>converted PenFormatData_ApertureType</returns>
+        protected PenFormatData_ApertureType PenApertureType(DataModel_ShapeType theType)
+        {
+            // Mirrors the ApertureType overload case by case. Unlisted shape types give
+            // penimp_Invalid.
+            PenFormatData_ApertureType myRetType = PenFormatData_ApertureType.penimp_Invalid;
+
+            switch (theType)
+            {
+                case DataModel_ShapeType.penimp_Obj_Circle:
+                    myRetType = PenFormatData_ApertureType.penimp_Circle;
+                    break;
+                case DataModel_ShapeType.penimp_Obj_Square:
+                    myRetType = PenFormatData_ApertureType.penimp_Square;
+                    break;
+                case DataModel_ShapeType.penimp_Obj_Rectangle:
+                    myRetType = PenFormatData_ApertureType.penimp_Rectangle;
+                    break;
+                case DataModel_ShapeType.penimp_Obj_Oval:
+                    myRetType = PenFormatData_ApertureType.penimp_Oval;
+                    break;
+                case DataModel_ShapeType.penimp_Obj_Regularpolygon:
+                    myRetType = PenFormatData_ApertureType.penimp_Regularpolygon;
+                    break;
+                case DataModel_ShapeType.penimp_Obj_Octagon:
+                    myRetType = PenFormatData_ApertureType.penimp_Octagon;
+                    break;
+                case DataModel_ShapeType.penimp_Obj_Roundrectangle:
+                    myRetType = PenFormatData_ApertureType.penimp_Roundrectangle;
+                    break;
+                case DataModel_ShapeType.penimp_Obj_Bevelrectangle:
+                    myRetType = PenFormatData_ApertureType.penimp_Bevelrectangle;
+                    break;
+                case DataModel_ShapeType.penimp_Obj_Userdefined:
+                // Fiducial objects have no import type of their own and become userdefined.
+                case DataModel_ShapeType.penimp_Obj_Fiducial:
+                    myRetType = PenFormatData_ApertureType.penimp_Userdefined;
+                    break;
+                case DataModel_ShapeType.penimp_Obj_Segment:
+                    myRetType = PenFormatData_ApertureType.penimp_Segment;
+                    break;
+                default:
+                    myRetType = PenFormatData_ApertureType.penimp_Invalid;
+                    break;
+            }
+
+            return myRetType;
+        }
+    }
+}

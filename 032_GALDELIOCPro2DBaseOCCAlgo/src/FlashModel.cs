@@ -1,0 +1,17 @@
+using GALDELIO.Core.OCC.Common;
+using GALDELIO.Core.Utility.Message;
+
+namespace GALDELIO.CPro2DBase.OCC.Algo
+{
+    /// <summary>
+    /// Only passes the document to BaseModel.
+    /// </summary>
+    public class FlashModel : BaseModel
+    {
+        public FlashModel(OccDocument doc)
+            :
+            base(doc)
+        {
+        }
+    }
+}

@@ -1,0 +1,162 @@
+using System;
+
+using GALDELIO.Core.UI.View3D;
+
+namespace GALDELIO.CPro2DBase.OCC.Algo
+{
+	/// <summary>
+	/// MachViewController class for configuring mach 3D machine view.
+	/// Provides methods for manipulating visualization AIS context and
+	/// viewing the job on machine.
+	/// </summary>
+	public partial class MachViewController : ViewController
+	{
+		#region Constructor
+
+		/// <summary>
+		/// Create a new instance of MachViewController
+		/// </summary>
+		/// <param name="theViewWindow">Mach 3D machine view window</param>
+        /// <param name="theViewType">Type of the view</param>
+        /// <param name="thePlacementModel">Placement model shown in the view</param>
+        /// <param name="theIsPritalio">Machine family flag passed to the view controller</param>
+        public MachViewController(MachViewWindow theViewWindow, GALDELIO.Core.IContracts.ViewType theViewType, PlacementModel thePlacementModel, bool theIsPritalio)
+			: base(theViewWindow.GetViewPort(), theViewType)
+		{
+            // If any setup step throws, the base controller is disposed so a partly built
+            // controller is released before the exception propagates.
+            bool isSuccess = false;
+
+            try
+            {
+                myViewWindow = theViewWindow;
+                myPlacementModel = thePlacementModel;
+                IsPritalio = theIsPritalio;
+                
+
+                base.CreateContexts(true, false);
+                mySelector.SelectionInNIS = SelectionPolicy.Selectable;
+
+                // The view window's fit actions are routed to ViewFitJob and ViewFitJobAndMachine.
+                myViewWindow.InstallHandler(MachViewWindow.MachViewAction.FitJobData,
+                    new EventHandler(onClickFitJob));
+                myViewWindow.InstallHandler(MachViewWindow.MachViewAction.FitJobDataAndMachine,
+                    new EventHandler(onClickFitJobAndMachine));
+
+                //set initial behaviour
+                DisplayerPrimitives.SetHasBndBox(true);
+                // The bounding box is switched on just above as the initial state. ViewFitJob
+                // turns it off only around its FitAll and then switches it back on.
+                this.myViewWindow.GetViewPort().RestictedViewMode = true;
+                isSuccess = true;
+            }
+            finally
+            {
+                if (!isSuccess)
+                {
+                    base.Dispose(true);
+                }
+            }
+        }
+
+        #endregion Constructor
+
+        #region Special Functions
+
+        /// <summary>
+        /// Fits the whole job to the view.
+        /// Precondition: VPort must be defined.
+        /// Postcondition: The whole job is made visible in the viewport.
+        /// </summary>
+        public void ViewFitJob()
+        {
+            // Does nothing when the viewport or the displayer is missing. The bounding box is off
+            // only during FitAll, so the fit covers the job without it. It is switched on again
+            // afterwards, even if it was off before the call.
+            if ((VPort != null) && (DisplayerPrimitives != null))
+            {
+                DisplayerPrimitives.SetHasBndBox(false);
+                VPort.FitAll();
+                DisplayerPrimitives.SetHasBndBox(true);
+            }
+        }
+
+        /// <summary>
+        /// Fits the machine and the job to the view.
+        /// Precondition: VPort must be defined.
+        /// Postcondition: The whole job and machine are made visible in the viewport.
+        /// </summary>
+        public void ViewFitJobAndMachine()
+        {
+            if ((VPort != null) && (DisplayerPrimitives != null))
+            {
+                // Fits with the current bounding-box setting, which is on unless changed
+                // elsewhere, so the fitted extent includes it along with the job.
+                VPort.FitAll();
+            }
+        }
+
+        /// <summary>
+        /// Updates the selectability of the components in the specific phase AIS interactive context
+        /// </summary>
+        /// <param name="thePhaseObjectID">Phase ID</param>
+        public void UpdatePhaseSelectability(int thePhaseObjectID)
+        {
+            NativeMethods.MachData_UpdatePhaseSelectability(myContext, thePhaseObjectID);
+        }
+
+        /// <summary>
+        /// Clears the transformations.
+        /// </summary>
+        public void ClearTransformations(bool isRecomputePrs)
+        {
+            NativeMethods.MachData_DisplayContext_ClearTransformations(myContext, isRecomputePrs);
+        }
+
+        /// <summary>
+        /// Adds the transformation to the context.
+        /// </summary>
+        /// <param name="theTransformation">The transformation.</param>
+        public void AddTransformation(ViewTransformation theTransformation, bool isRecomputePrs)
+        {
+            // theTransformation must not be null, because GetData() is called on it.
+            NativeMethods.MachData_DisplayContext_AddTransformation(myContext,
+                theTransformation.GetData(), isRecomputePrs);
+        }
+
+        /// <summary>
+        /// Determines whether there are any transformations assigned to the context
+        /// </summary>
+        /// <returns>If false, then no transformations were found.</returns>
+        public bool ContainsTransformations()
+        {
+            bool ret = NativeMethods.MachData_DisplayContext_ContainsTransformations(myContext);
+			return ret;
+		}
+
+		#endregion Special Functions
+		
+        #region Private Functions
+        
+        /// <summary>
+        /// Handles the FitJobData click event
+        /// </summary>
+        /// <param name="sender">The object triggering the event</param>
+        /// <param name="e">Event parameters</param>
+        private void onClickFitJob(object sender, EventArgs e)
+		{
+			ViewFitJob();
+		}
+
+		/// <summary>
+		/// Handles the FitJobDataAndMachine click event
+		/// </summary>
+		/// <param name="sender">The object triggering the event</param>
+		/// <param name="e">Event parameters</param>
+		private void onClickFitJobAndMachine(object sender, EventArgs e)
+		{
+			ViewFitJobAndMachine();
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,13 @@
+namespace GALDELIO.CPro2DBase.OCC.Algo
+{
+    /// <summary>
+    /// Values are explicit. Undefined = 0 is the value of an unset field.
+    /// </summary>
+    public enum ToolpathEntityType
+    {
+        Undefined = 0,
+        Toolpath = 1,
+        Curve = 2,
+        Element = 3
+    }
+}

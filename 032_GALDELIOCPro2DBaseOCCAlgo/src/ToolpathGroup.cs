@@ -1,0 +1,25 @@
+namespace GALDELIO.CPro2DBase.OCC.Algo 
+{
+    /// <summary>
+    /// Groups of toolpaths.
+    /// </summary>
+    public enum ToolpathGroup
+    {
+        /// <summary>
+        /// Numbers 1 to 12 are explicit and listed out of order. Keep each number when reordering
+        /// or adding members.
+        /// </summary>
+        UserConversion = 11,
+        FrameGenerator = 10,
+        Insulation = 1,
+        ContourRouting = 2,
+        Dispense = 9,
+        MarkingDrills = 8,
+        Fiducials = 7,
+        Drills = 6,
+        Welding = 5,
+        Stencil = 4,
+        Pockets = 3,
+        Unknown = 12
+    }
+}

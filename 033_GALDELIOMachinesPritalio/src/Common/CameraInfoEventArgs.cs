@@ -1,0 +1,41 @@
+using System;
+using System.Runtime.InteropServices;
+using GALDELIO.Core.Client;
+using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.Core.Devices.BaseCameraControl;
+using GALDELIO.Core.Devices.BaseCameraControl.Enums;
+using GALDELIO.Core.ToolLibrary;
+using GALDELIO.Machines.Pritalio.Auxiliaries.Camera;
+using GALDELIO.Machines.Pritalio.Auxiliaries.Camera.LinearCameraControl_Video;
+using GALDELIO.Machines.Pritalio.Common.Imaging;
+
+namespace GALDELIO.Machines.Pritalio.Common
+{
+	///<summary>
+	/// Additional EventArgs for events of PritalioController class.
+	/// </summary>
+	[ComVisible(false)]
+    public class CameraInfoEventArgs : InfoEventArgs
+	{
+		/// <summary>
+		/// Camera-specific code sent along with the general information carried by InfoEventArgs.
+		/// It is not set by a constructor, so it keeps the enum default until assigned.
+		/// </summary>
+		private CameraInfoCodes m_CameraInfoCode;
+		
+		///<summary>
+		/// Returns/Sets the Camera information code.
+		/// </summary>
+		public CameraInfoCodes CameraInfoCode
+		{
+			get
+			{
+				return m_CameraInfoCode;
+			}
+			set
+			{
+				m_CameraInfoCode = value;
+			}
+		}
+	}
+}

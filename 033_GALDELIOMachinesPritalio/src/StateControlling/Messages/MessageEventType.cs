@@ -1,0 +1,40 @@
+using System.Runtime.InteropServices;
+using GALDELIO.Machines.Pritalio.ToolControlling;
+using GALDELIO.Machines.Pritalio.UI;
+
+namespace GALDELIO.Machines.Pritalio.StateControlling.Messages
+{
+    /// <summary>
+    /// Values are implicit from zero, so adding a member anywhere but the end renumbers the ones
+    /// after it.
+    /// </summary>
+    [ComVisible(false)]
+    public enum MessageEventType
+    {
+        ShowNoSettingsStored,
+        NoTaskFoundForCurrentTool,
+        NotInsideRefHoleStripArea,
+        PenDownHeightNotInSoftFrame,
+        MovementOutOfSoftFrame,
+        MovementOutOfSoftFrameZ,
+        ToolDropManual_BeforeOpenClamp,
+        ToolDropManual_ConfirmExchangeDone,
+        ToolDropManual_ErrorOpenClamp,
+        ToolDropManual_ErrorCloseClamp,
+        ToolDropManual_PutToolIntoMagazine,
+        ToolDropManual_ErrorMovement,
+        OpenClampBecauseOfAbnormalTermination,
+        MakeSureToolIsInASafePosition,
+        CameraShowLiveFailed,
+        MakeSureDispenserHasBeenDismounted,
+        StartCleaningDispenser,
+        ErrorReadingSettingsFromMachine,
+        LoadSettingsFromBackup,
+        LoadDefaultSettings,
+        CameraClientNotInitialized,
+        ErrorLoadingFiducialParams,
+        ErrorSavingSettingsToDisk,
+        CalibrationSwitchedOff,
+        ReferenceZForSafeState
+    }
+}

@@ -1,0 +1,88 @@
+using System.Windows.Forms;
+
+using GALDELIO.Core.IContracts;
+using GALDELIO.Core.UI;
+using GALDELIO.Core.UI.Common;
+using GALDELIO.Core.Utility;
+using GALDELIO.Pritalio.Machines;
+
+namespace GALDELIO.Pritalio.UI
+{
+	public sealed class FormMainFrame
+		: GALDELIO.CPro2DBase.UI.FormMainFrame
+	{
+		#region Properties
+
+		/// <summary>
+		/// Returns null when the stored view is not a ViewFramePositioning.
+		/// </summary>
+		public ViewFramePositioning PositioningViewFrame { get { return myViews[ViewType.PositioningViewFrame] as ViewFramePositioning; } }
+
+		public ViewFrameTool ToolInfoViewFrame { get { return myViews[ViewType.ToolInfo] as ViewFrameTool; } }
+
+		#endregion Properties
+
+		#region Methods
+
+		public override void CreateViews()
+		{
+			//
+			// PosFrame
+			//
+			myViews[ViewType.PositioningViewFrame] = new ViewFramePositioning();
+			myViews[ViewType.PositioningViewFrame].Name = ViewType.PositioningViewFrame.ToString();
+			((ViewFramePositioning)myViews[ViewType.PositioningViewFrame]).LocKey = ViewType.PositioningViewFrame.ToString();
+			//
+			// ToolInfo
+			//
+			myViews[ViewType.ToolInfo] = new ViewFrameTool();
+			myViews[ViewType.ToolInfo].Name = ViewType.ToolInfo.ToString();
+			((ViewFrameTool)myViews[ViewType.ToolInfo]).LocKey = ViewType.ToolInfo.ToString();
+			myViews[ViewType.ToolInfo].TabImage = CoreResources.Icons.Operate_Toolbox_V2.ToBitmap();
+			// The machine-specific views are registered before the base views are created.
+			base.CreateViews();
+		}
+
+		/// <summary>
+		/// UpdateViewUnit
+		/// </summary>
+		public override void UpdateViewUnit()
+		{
+			((ViewFramePositioning)GetView(ViewType.PositioningViewFrame)).UpdateUnits();
+		}
+
+		/// <summary>
+		/// Sets the layout.
+		/// </summary>
+		public override void SetLayout(string layout)
+		{
+			// The base layout is applied first, so the camera panel's open or hidden state below
+			// overrides whatever the layout restored.
+			base.SetLayout(layout);
+			// The camera panel is only adjusted while a machine is connected; with no controller
+			// or no connection the layout's own state stands.
+			if (UILogicController.InstanceRP.MachineControllerPritalio != null && UILogicController.InstanceRP.MachineControllerPritalio.IsMachineConnected)
+			{
+				if (UILogicController.InstanceRP.MachineControllerPritalio.IsCameraConnected)
+				{
+					// Open is skipped when the panel is already open.
+					if (!(CameraViewFrame.IsOpen))
+						CameraViewFrame.Open();
+				}
+				else
+					CameraViewFrame.Hide();
+				// Machine and camera menus are refreshed after the panel state changes.
+				UILogicController.InstanceRP.MachineControllerPritalio.UpdateMachineAndCameraMenus(true);
+			}
+		}
+
+		/// <summary>
+		/// InitializeComponent
+		/// </summary>
+		private void InitializeComponent()
+		{
+		}
+
+		#endregion Methods
+	}
+}

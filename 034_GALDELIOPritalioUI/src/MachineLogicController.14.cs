@@ -1,0 +1,399 @@
+using System;
+using System.Windows.Forms;
+using GALDELIO.CPro2DBase.Machines;
+using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
+using GALDELIO.CPro2DBase.Machines.Enumerations;
+using GALDELIO.CPro2DBase.Machines.EventArguments;
+using GALDELIO.CPro2DBase.UI;
+using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.Core.IContracts;
+using GALDELIO.Core.MotionIO.Enumerations;
+using GALDELIO.Core.ToolLibrary;
+using GALDELIO.Core.Utility;
+using GALDELIO.Pritalio.Machines;
+using GALDELIO.Pritalio.Machines.Machine;
+
+namespace GALDELIO.Pritalio.UI
+{
+    public partial class MachineLogicController : CPro2DBase.UI.MachineLogicController
+    {
+        #region Properties
+
+        public bool IsCameraConnected
+        {
+            get
+            {
+                // True only when a machine exists, it is connected and the head is the UV head;
+                // any other head type reports no camera.
+                return myMachine != null && Pritalio.IsConnected && Pritalio.Worker0.ToolInformation.HeadType == HeadTypes.GaldelioUvHead;
+            }
+        }
+
+        #endregion
+
+        #region Methods
+
+        #region Movement
+
+        /// <summary>
+        /// Aktuelle Position anfahren
+        /// </summary>
+        private void MoveToAbsPos(object theSender, double theX, double theY)
+        {
+            // Checks run in this order: mouse mover inactive, then a blocked move, then the tool
+            // holder safety zone. Only the safety-zone case shows a message; the others return
+            // silently.
+            bool isBlocked = isMoveBlocked(theX, theY);
+
+            if (!myIsMouseMoverActiv)
+            {
+                return;
+            }
+
+            if (isBlocked)
+            {
+                return;
+            }
+
+            if (isMoveIntoToolHolderSafetyZone(new Point4D(theX, theY, 0)))
+            {
+                raiseMessage(StringResources.Get(128206), this);
+                return;
+            }
+
+            // Infinite Z and fourth-axis values are passed with the X/Y target.
+            MoveToAbsPos(new Point4D(theX, theY, double.PositiveInfinity, double.PositiveInfinity));
+        }
+
+        #endregion
+
+        #region overrides
+
+        #region Spindle
+
+        /// <summary>
+        /// Setzen der Drehzahl im manual mode
+        /// </summary>
+        private Result toggleSpindleState()
+        {
+            Result result = Result.Ok;
+            Result stopResult;
+            ToolInstance activeTool;
+            ViewFramePositioning positioning;
+
+            // When the spindle or laser is running, the toggle only stops it. Stopping through
+            // stopSpindle() also switches the vacuum off.
+            if (!isSpindleOrLaserOff)
+            {
+                stopResult = stopSpindle();
+                switchCoverMonitoringOffIfSpindleOff();
+                return stopResult;
+            }
+
+            activeTool = Pritalio.Worker0.ToolInformation.ActiveTool;
+            // A tool with wear of 1 or more counts as worn. Laser heads are exempt. Confirming the
+            // dialog aborts the start; any other answer carries on with the worn tool.
+            if (activeTool != null && activeTool.Wear >= 1d &&
+                Pritalio.Worker0.ToolInformation.HeadType != HeadTypes.LaserHead)
+            {
+                if (Messages.ShowToolWornQuestion() == DialogResult.OK)
+                {
+                    // Refreshes the toolbar buttons after the abort, even though the spindle state
+                    // has not changed.
+                    onRotationChanged(null, null);
+                    return Result.InfAbortedByUser;
+                }
+            }
+
+            if (!vacuumState)
+            {
+                vacuumState = true;
+                // The vacuum is given 3000 ms to build up before the spindle starts; this wait
+                // happens only when the vacuum was off.
+                sleepBackground(3000);
+            }
+
+            // Cover monitoring is switched on before the start and is switched off afterwards only
+            // if a spindle tool is active and the spindle ended up off.
+            setCoverMonitoring(true);
+
+            positioning = (getMainForm() as FormMainFrame).PositioningView;
+            // The positioning view stays busy only while startSpindle runs. The later rotation
+            // wait happens after it is released.
+            positioning.SetBusy(true);
+            result = startSpindle();
+            positioning.SetBusy(false);
+
+            if (result == Result.ErrMissingParameters && activeTool != null && !activeTool.Definition.Type.IsLaser)
+            {
+                // Only a missing-parameters result from startSpindle leads here; waits up to 15000
+                // ms (15 s) for the spindle to report rotation, and laser tools are left out.
+                result = Pritalio.Spindle.WaitForRotation(15000L);
+                // A wait that returns Ok while the spindle is still not rotating is treated as a
+                // spindle fault: the spindle is stopped, a message is shown and ErrSpindle is
+                // returned.
+                if (result == Result.Ok && !Pritalio.Spindle.IsRotating)
+                {
+                    stopSpindleOrDisableLaser();
+                    raiseMessage(StringResources.Get(128260), this);
+                    result = Result.ErrSpindle;
+                }
+            }
+
+            switchCoverMonitoringOffIfSpindleOff();
+            return result;
+        }
+
+        private void onRotationChanged(object theSender, EventArgs theArgs)
+        {
+            FormMainFrame aForm = getMainForm() as FormMainFrame;
+            // Event handlers may fire on a machine thread, so the toolbar update is marshalled to
+            // the main form's UI thread.
+            aForm.Invoke(new Action(delegate
+                                    {
+                                        if (FormMainFrame.Instance.ToolbarManager.ActiveDefault is FormMainFrame.Toolbox)
+                                        {
+                                            FormMainFrame.Instance.GetToolbox().EnableDisableToolbarButtons();
+                                            FormMainFrame.Instance.ToolbarManager.Update();
+                                        }
+                                    }));
+        }
+
+        #endregion
+        
+        #region Camera
+
+        private void onCameraInfo(object theSender, CameraInfoEventArgs theInfo)
+        {
+            MSG_TYPE theType = MSG_TYPE.Information;
+
+            switch (theInfo.InfoCode)
+            {
+                case CameraInfoCodes.NotConnected:
+                    theType = MSG_TYPE.Warning;
+                    break;
+
+                case CameraInfoCodes.ConnectionLost:
+                case CameraInfoCodes.ConnectionFailure:
+                    // A lost connection stays flagged until a later successful connect clears it.
+                    // Until then, every camera message is logged as a warning.
+                    myIsCameraConnectionLost = true;
+                    break;
+
+                case CameraInfoCodes.ConnectedSuccessfully:
+                    // Nachdem die Kamera automatisch verbunden ist, soll gleich das UV-Kamera-Interface aktiviert werden.
+                    activateCameraView();
+                    myIsCameraConnectionLost = false;
+                    break;
+
+                case CameraInfoCodes.ConnectionSearch:
+                    theType = MSG_TYPE.Warning;
+                    break;
+            }
+
+            if (myIsCameraConnectionLost)
+            {
+                theType = MSG_TYPE.Warning;
+                // The camera is switched off only when the machine is idle, so a running process
+                // is not interrupted.
+                if (!IsMachineActive)
+                {
+                    switchCamera(State.SwitchState.AlwaysOff);
+                }
+            }
+            getLogger().MessageExchange(theType, theInfo.ToString());
+            UpdateMachineAndCameraMenus();
+        }
+
+        #endregion
+        
+        #region Error-Management
+
+        public void onErrorOccured(object theSender, ErrorEventArgs theError)
+        {
+            String errDesc;
+
+            if (IsMachineActive)
+            {
+                // A fault during processing aborts the job and marks it as interrupted before the
+                // error is reported.
+                abortProcessing(AbortReason.MachineFaultOutsideProcess);
+                isCoverOpenUnderProcess = true;
+            }
+
+            errDesc = string.Empty;
+
+            // If no description can be looked up, the raw error code is shown as the text.
+            if (this.Pritalio.GetErrorDescription(theError.ErrorCode, out errDesc) != Result.Ok)
+            {
+                errDesc = theError.ErrorCode.ToString();
+            }
+
+            if (myMachine.SystemType == MotionIOConstants.SystemType.PritalioC45)
+            {
+                theError.SetErrorNumber((short)theError.ErrorCode);
+                // On the PritalioC45, error code 38 is dropped after its number is set and never
+                // reaches the fault display.
+                if (theError.ErrorCode == 38)
+                {
+                    return;
+                }
+            }
+
+            faultMonitoring(errorUnit.Interrupt, (Result)theError.ErrorCode, errDesc, GALDELIO.Core.Client.IContracts.Enumerations.Type.InfoType.Error);
+        }
+
+        /// <summary>
+        /// Fehlerausgabe
+        /// </summary>
+        private Result faultMonitoring(Result theError, errorUnit theUnit)
+        {
+            Result result = theError;
+            if (result != Result.Ok)
+            {
+                // ErrNotOperational is passed back to the caller without being shown; other errors
+                // are shown as warnings. The same result is returned in every case.
+                if (result == Result.ErrNotOperational)
+                {
+                    return theError;
+                }
+
+                // Fehlerausgabe
+                faultMonitoring(theUnit, theError, theError.ToString(), GALDELIO.Core.Client.IContracts.Enumerations.Type.InfoType.Warning);
+            }
+            return theError;
+        }
+
+        #endregion
+                
+        #region Spindle Auxiliary
+
+        private void switchCoverMonitoringOffIfSpindleOff()
+        {
+            if (myMachine != null && Pritalio.Worker0.ToolInformation.ActiveTool != null)
+            {
+                if (Pritalio.Worker0.ToolInformation.ActiveTool.IsSpindleTool && isSpindleOrLaserOff)
+                {
+                    setCoverMonitoring(false);
+                }
+
+            }
+        }
+
+        private void sleepBackground(int theMilliseconds)
+        {
+            // Sleeps in 100 ms slices and pumps the message loop in between, so the screen stays
+            // responsive. The stopwatch runs only during the sleeps, so the DoEvents time is not
+            // counted; a 3000 ms request needs at least 31 slices.
+            int sleepPartMiliseconds = 100;
+            System.Diagnostics.Stopwatch sw = new System.Diagnostics.Stopwatch();
+            sw.Start();
+            sw.Stop();
+            while (sw.ElapsedMilliseconds <= theMilliseconds)
+            {
+                Application.DoEvents();
+                sw.Start();
+                System.Threading.Thread.Sleep(sleepPartMiliseconds);
+                sw.Stop();
+            }
+        }
+
+        /// <summary>
+        /// Spindle abschalten
+        /// </summary>
+        private Result stopSpindle()
+        {
+            return (stopSpindle(true));
+        }
+
+        /// <summary>
+        /// Spindle ausschalten ohne den Vacuum auszuschalten
+        /// </summary>
+        /// <param name="theSwitchOffVacuum">Schlater ob der Vacuum mit ausgeschaltet wird</param>
+        /// <returns></returns>
+        private Result stopSpindle(bool theSwitchOffVacuum)
+        {
+            myMachineError = stopSpindleOrDisableLaser(theSwitchOffVacuum);
+            return faultMonitoring(myMachineError, errorUnit.Spindle);
+        }
+
+        /// <summary>
+        /// Spindel starten
+        /// </summary>
+        private Result startSpindle()
+        {
+            ToolInstance activeTool;
+            bool reloadActiveTool;
+
+            // A start is refused unless material placement is off or valid. The user is first
+            // offered the placement dialog, and placement is checked again after it closes.
+            if (Pritalio.MaterialPlacement.State != State.TripleState.Off && !ProcessDatas.IsMaterialPlacementValid)
+            {
+                if (DialogResult.OK != FormMessageBox.Show(Translation.Get(StringResources.Get(128308), this), Translation.Get(StringResources.Get(128354), this), Translation.Get(StringResources.Get(128444), "GALDELIO.Pritalio.UI.FormPlacement"), Translation.Get(StringResources.Get(128470)), MessageBoxIcon.Hand))
+                {
+                    return Result.ErrMaterialPlacement;
+                }
+
+                if (FormMainFrame.IsMaterialPlacementActive)
+                {
+                    OperationMaterialPlacement matplacementdlg = FormMainFrame.Pages[
+                        StringResources.Get(1150)] as OperationMaterialPlacement;
+                    matplacementdlg.Open();
+                }
+                else
+                {
+                    GALDELIO.CPro2DBase.UI.OperationMaterialParameters placementdlg =
+                        FormMainFrame.Pages[
+                        StringResources.Get(1059)] as GALDELIO.CPro2DBase.UI.OperationMaterialParameters;
+                    placementdlg.Open();
+                }
+
+                if (!ProcessDatas.IsMaterialPlacementValid)
+                {
+                    return Result.ErrMaterialPlacement;
+                }
+            }
+
+            if (Pritalio.Worker0.ToolInformation.HeadType == HeadTypes.MillingHead)
+            {
+                activeTool = Pritalio.Worker0.ToolInformation.ActiveTool;
+                // If the tool number is positive but no tool object is loaded, the tool info is
+                // reloaded from the machine before checking parameters.
+                reloadActiveTool = activeTool == null && Pritalio.Worker0.ToolInformation.ActiveToolNumber > 0;
+
+                if (reloadActiveTool)
+                {
+                    Application.DoEvents();
+                    onMachineActiveToolInfo(this, new ActiveToolInfoEventArgs(Pritalio.Worker0.ToolInformation.ActiveToolNumber));
+                    activeTool = Pritalio.Worker0.ToolInformation.ActiveTool;
+                }
+
+                if (activeTool != null && activeTool.Parameters == null)
+                {
+                    Pritalio.Worker0.ToolInformation.ActiveTool = activeTool;
+                }
+
+                if (activeTool == null || activeTool.Parameters == null)
+                {
+                    // A negative tool number returns ErrMissingParameters without showing a
+                    // message.
+                    if (Pritalio.Worker0.ToolInformation.ActiveToolNumber >= 0)
+                    {
+                        PritalioMessages.ShowErrorWithoutMessagePage(Translation.Get(Pritalio.DeviceInformation.ToolMessageKey));
+                    }
+                    return Result.ErrMissingParameters;
+                }
+            }
+
+            // Drehzahl setzen
+            myMachineError = startSpindleOrEnableLaser();
+            return faultMonitoring(myMachineError, errorUnit.Spindle);
+        }
+
+        #endregion
+
+        #endregion
+
+        #endregion
+    }
+}

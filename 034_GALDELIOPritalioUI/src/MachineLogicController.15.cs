@@ -1,0 +1,201 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using TD.SandDock;
+using GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication;
+using GALDELIO.CPro2DBase.Machines.Auxiliaries.CoverSwitches;
+using GALDELIO.CPro2DBase.Machines.Enumerations;
+using GALDELIO.CPro2DBase.UI;
+using GALDELIO.Core.UI;
+using GALDELIO.Pritalio.Machines.Common;
+using GALDELIO.Core.Client;
+using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.Core.Client.IContracts.Enumerations.State;
+using GALDELIO.Core.Client.IContracts.Enumerations.Type;
+using GALDELIO.Core.ParameterServer;
+
+namespace GALDELIO.Pritalio.UI
+{
+	/// <summary> 
+	/// Controller of the machine logic for managing the path and the machine.
+	/// </summary>
+	public partial class MachineLogicController : CPro2DBase.UI.MachineLogicController
+    {
+		[MethodImpl(MethodImplOptions.NoInlining)]
+        internal void faultMonitoring(errorUnit theUnit, Result theErrorID, String theErrorText, InfoType theLevel)
+        {
+            FaultMonitorController faultMonitor;
+            String time;
+            errorClient client;
+            DockControl tbSideBar;
+            CoverState coverState;
+            Result result;
+            DateTime timeConvert;
+            faultMonitor = (FaultMonitorController)CoreClient.Instance.FaultMonitor;
+            // get and format time for the fault monitoring
+            timeConvert = DateTime.Now;
+            // The millisecond is appended separately because the default DateTime.ToString()
+            // format stops at seconds. This string also serves as the fault key: it is stored as
+            // myFastStopErrorTime and later passed to AcknowledgeFaultEntry, so its format must
+            // stay identical to what AddNewFaultEntry receives.
+            time = timeConvert.ToString() + "." + timeConvert.Millisecond.ToString();
+            // save the origin of the error
+            client = errorClient.Pritalio;
+            tbSideBar = (DockControl)((FormMainFrame)MainFrame).sideBar;
+            if (!tbSideBar.IsOpen)
+                tbSideBar.Open();
+            tbSideBar.Activate();
+            FormMainFrame.UpdateStatusBar();
+            CoreClient.Instance.ParameterServer.AddMachineStatus(new MachineStatus(DateTime.Now, MachineStatusType.Error, MachineStatusOriginCP.Pritalio,
+                            "Pritalio; Error code: " + theErrorID + "; Unit: " + theUnit + "; Message: " + theErrorText));
+            faultMonitor.AddNewFaultEntry((Int32)client, client.ToString(),
+                                       (Int32)theUnit, theUnit.ToString(),
+                                       myFaultID++, theLevel, time, theErrorID, theErrorText, false, "", true);
+            // Only Error-level faults count toward myMachineErrorCount, which OnNewFaultInfo
+            // decrements when acknowledging.
+            if (theLevel == InfoType.Error)
+                myMachineErrorCount++;
+            // These four errors stop the running process. The error time is kept so the matching
+            // fault entry can be acknowledged later.
+            if ((theErrorID == Result.FastStop) || (theErrorID == Result.CompressedAirTooLow) ||
+                (theErrorID == Result.InsufficientVacuum) || (theErrorID == Result.SafetyRelaisIsNotSet))
+            {
+                myFastStopError = true;
+                myFastStopErrorTime = time;
+                IsProcessAlive = false;
+                if (theErrorID == Result.FastStop)
+                {
+                    // The cover hint is shown when the cover is open and also when its state
+                    // cannot be read.
+                    result = ((Cover2DBase)Pritalio.Covers).GetCoverState(out coverState, true);
+                    if ((result != Result.NoError) || (coverState == CoverState.Open))
+                    {
+                        Messages.CoverOpenHintVisible = true;
+                        // DoEvents lets the hint repaint before the handlers below, which may
+                        // block on modal dialogs.
+                        Application.DoEvents();
+                    }
+                }
+                if (theErrorID == Result.SafetyRelaisIsNotSet)
+                    smcu2FaststopOccured();
+                if (theErrorID == Result.CompressedAirTooLow)
+                    compressedAirErrorOccurred();
+                if (theErrorID == Result.InsufficientVacuum)
+                    insufficientVacuumErrorOccurred();
+            }
+            if ((theErrorID == Result.DoorOpened) || (theErrorID == Result.ProcessIsActual) || (theErrorID == Result.TeachProcessIsActual))
+                Messages.RefreshMessages();
+        }
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+        public void OnNewFaultInfo(object theSender, InfoEventArgs theInfo)
+        {
+            String[] splitString;
+            Result r;
+            FaultMonitorController faultMonitor;
+            splitString = theInfo.Message.Split(new char[] { ';' });
+            if (splitString.Length < 7)
+                return;
+            // Information messages are never acknowledged. This check has to run before the
+            // field-6 parse so they are dropped regardless of that field.
+            if (splitString[2].IndexOf(InfoType.Information.ToString()) > -1)
+                return;
+            // Only messages whose seventh field is zero are handled; any other value ends
+            // processing. A non-numeric field throws a FormatException from Convert.ToInt32.
+            if (Convert.ToInt32(splitString[6]) != 0)
+                return;
+            // Warnings are acknowledged directly without a machine reset, and the error count is
+            // left unchanged because only Error-level faults increment it.
+            if (splitString[2].IndexOf(InfoType.Warning.ToString()) > -1)
+            {
+                CoreClient.Instance.FaultMonitor.AcknowledgeFaultEntry(splitString[3], (Result)theInfo.ErrorID);
+                return;
+            }
+            // A fault is acknowledged only after the reset succeeds. If the reset fails, the side
+            // bar is shown and the status light is set to red instead.
+            r = Pritalio.resetDCCommands(theInfo.ErrorID);
+            if (r == Result.NoError)
+            {
+                faultMonitor = (FaultMonitorController)CoreClient.Instance.FaultMonitor;
+                faultMonitor.AcknowledgeFaultEntry(splitString[3], (Result)theInfo.ErrorID);
+                myMachineErrorCount--;
+                // The count is clamped at zero because Error-level faults are also acknowledged
+                // outside this path, for example through insufficientVacuumErrorOccurred.
+                if (myMachineErrorCount < 0)
+                    myMachineErrorCount = 0;
+                // InsufficientVacuum is not in this list, so a vacuum fault acknowledged here
+                // leaves myFastStopError set.
+                if ((theInfo.ErrorID == (int)Result.FastStop) || (theInfo.ErrorID == (int)Result.CompressedAirTooLow) ||
+                    (theInfo.ErrorID == (int)Result.SafetyRelaisIsNotSet))
+                {
+                    myFastStopError = false;
+                    Messages.CoverOpenHintVisible = false;
+                    Messages.FastStopHintVisible = false;
+                }
+            }
+            else
+            {
+                ((FormMainFrame)MainFrame).sideBar.Parent.Parent.Visible = true;
+                Pritalio.StatusLight.SetColor(StatusLightColor.Red);
+            }
+            // The reset result is logged as a new fault entry with unit Reset, including when it
+            // is NoError.
+            faultMonitoring(r, errorUnit.Reset);
+        }
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void onPressureStateChanged(object theSender, PressureStateEventArgs theArgs)
+        {
+            myPressureState = theArgs.State;
+        }
+
+        /// <summary>
+        /// Asks the user how to handle lost vacuum. Retry resets and, if a process was running,
+        /// repeats the current step. Any other answer ends a running process, or does nothing when
+        /// idle. The method always returns NoError.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Result insufficientVacuumErrorOccurred()
+        {
+            MachineProcessDatas processChain;
+            DialogResult decissionMessageBox;
+            Result continueAtError;
+            processChain = (MachineProcessDatas)CoreClient.Instance.ProcessDatas;
+            decissionMessageBox = Messages.ShowInsufficientVacuumQuery();
+            if (decissionMessageBox == DialogResult.Retry)
+            {
+                if (processChain.IsRunning)
+                {
+                    Pritalio.MessageServer.RaiseTemporaryMessage(this, TemporaryMessageEventArgs.Type.MachineReset, TemporaryMessageEventArgs.Status.Show);
+                    // DoEvents lets the reset message appear before resetDCCommands blocks the UI
+                    // thread.
+                    Application.DoEvents();
+                    continueAtError = Pritalio.resetDCCommands((int)Result.InsufficientVacuum);   // reset of machine or axes
+                    // The current step is reset so that continueActualProcess repeats the step the
+                    // vacuum failure interrupted.
+                    processChain.ResetCurrentStep();
+                    Pritalio.MessageServer.RaiseTemporaryMessage(this, TemporaryMessageEventArgs.Type.MachineReset, TemporaryMessageEventArgs.Status.Hide);
+                    continueActualProcess();
+                }
+                else
+                {
+                    Pritalio.MessageServer.RaiseTemporaryMessage(this, TemporaryMessageEventArgs.Type.MachineReset, TemporaryMessageEventArgs.Status.Show);
+                    Application.DoEvents();
+                    continueAtError = Pritalio.resetDCCommands((int)Result.InsufficientVacuum);   // reset of machine or axes
+                    Pritalio.MessageServer.RaiseTemporaryMessage(this, TemporaryMessageEventArgs.Type.MachineReset, TemporaryMessageEventArgs.Status.Hide);
+                }
+                if (continueAtError == Result.NoError)
+                    CoreClient.Instance.FaultMonitor.AcknowledgeFaultEntry(myFastStopErrorTime, Result.InsufficientVacuum);
+            }
+            else if (processChain.IsRunning)
+            {
+                processChain.ResetCurrentStep();
+                // On cancel the fault is acknowledged whatever the reset result is.
+                Pritalio.resetDCCommands((int)Result.InsufficientVacuum);
+                CoreClient.Instance.FaultMonitor.AcknowledgeFaultEntry(myFastStopErrorTime, Result.InsufficientVacuum);
+                endOfProcessActions();
+            }
+            return Result.NoError;
+        }
+    }
+}

@@ -1,0 +1,334 @@
+namespace GALDELIO.Pritalio.UI
+{
+	using System;
+	using System.Diagnostics;
+	using System.Windows.Forms;
+
+	using GALDELIO.Core;
+    using GALDELIO.Core.Client;
+	using GALDELIO.Core.Device;
+	using GALDELIO.Core.IContracts;
+	using GALDELIO.Core.OCC.Common;
+	using GALDELIO.Core.ParameterServer;
+    using GALDELIO.CPro2DBase.OCC.Algo;
+    using GALDELIO.CPro2DBase.UI;
+
+    using Core.Event;
+    using Core.Utility;
+
+    using Machines;
+    using Machines.Machine;
+
+    using TraceLog;
+
+    /// <summary>
+	/// Implementation der Pritalio spezifischen Prozess Ablaufsteuerung.
+	/// </summary>
+	public partial class MachineLogicController : CPro2DBase.UI.MachineLogicController
+	{
+		/// <summary>
+		/// Process der einzelnen Phasen, die keine Fräs- oder Bohrphasen sind.
+        /// </summary>
+        /// <param name="theLastDataOrder">Die Reihenfolgenummer der zuletzt bearbeiteten Phase.</param>
+        /// <param name="thePhase">Phase, bis zu der die vorangehenden Phasen bearbeitet werden.</param>
+        /// <returns>Ein Wert vom Typ<c>bool</c> - <c>true</c> bei erfolgreicher Abarbeitung,
+        /// sonst <c>false</c>.
+        /// </returns>
+        private bool processNoneMillDrillPhases(int theLastDataOrder, PhaseDescriptorObject thePhase)
+		{
+			// Alignment and measurement tasks skip the non-data phases entirely and report success
+			// so that the caller continues.
+			if (myProcessTask == ProcessTask.Align || myProcessTask == ProcessTask.Measure)
+			{
+				return true;
+			}
+
+			// A negative last data order means nothing has been processed yet, so the next phase
+			// handled counts as the first one.
+			if (theLastDataOrder < 0)
+			{
+				isFirstPhase = true;
+
+				if (myProcessTask == ProcessTask.ProcessPhase)
+				{
+					return true;
+				}
+			}
+
+			var theMainFrame = (ViewFramePositioning)((FormMainFrame)MainFrame).ActiveView;
+
+			PhaseDescriptorObject startPhase = null;
+
+			// When processing starts from a chosen phase, the phase shown in the center panel is
+			// the entry point and every phase before it in the table is skipped.
+			if (myProcessTask == ProcessTask.ProcessFromPhase && thePhase.ID == myFirstPhase.ID)
+			{
+				startPhase = (PhaseDescriptorObject)theMainFrame.CenterPanel;
+			}
+
+			myIsAutozoomed = false;
+
+			bool hasExecuted = false;
+
+            // Process loop for all Phases in the Table
+            foreach (PhaseDescriptorObject currentPhase in ((PhaseModel)ProcessDatas.Model).GetPhases(false))
+            {
+                myCurrentPhase = currentPhase;
+
+                // Once the start phase has been reached it is cleared, so that all later phases
+                // pass this check.
+                if (startPhase != null)
+                {
+                    if (startPhase.ID != currentPhase.ID)
+                    {
+                        continue;
+                    }
+
+                    startPhase = null;
+                }
+
+                // Only phases ordered before the target phase are run here. Phases already covered
+                // by the last data order are skipped, and the view zoom is saved once before the
+                // first one that runs.
+                if (currentPhase.DataOrder < thePhase.DataOrder)
+                {
+                    if (currentPhase.DataOrder <= theLastDataOrder)
+                    {
+                        isFirstPhase = false;
+                        continue;
+                    }
+
+                    if (!myIsAutozoomed)
+                    {
+                        ClientManager.Instance.GraphicView.Zoom.Save();
+                        ClientManager.Instance.GraphicView.Invalidate(false);
+                        myIsAutozoomed = true;
+                    }
+                }
+                else
+                {
+                    // Reaching the target phase ends the loop. Any saved zoom is restored before
+                    // returning.
+                    if (myFirstPhase != null && myFirstPhase.ID == thePhase.ID)
+                    {
+                        isFirstPhase = true;
+                    }
+
+                    if (myIsAutozoomed)
+                    {
+                        ClientManager.Instance.GraphicView.Zoom.Restore();
+                        ClientManager.Instance.GraphicView.Invalidate(false);
+                    }
+
+                    // If a start or tool change command was issued and the job has no mill or
+                    // drill phases, nothing is left to do, so the process is ended and aborted.
+                    // The method then returns false although no error occurred.
+                    if (!hasExecuted || ProcessDatas.HasMillDrillPhases)
+                    {
+                        return true;
+                    }
+
+                    endOfProcessActions();
+                    bpwAbort();
+                    return false;
+                }
+
+                // The mirror state is set per phase. It is read before a pause or board change so
+                // the side that is current at that point is remembered.
+                bool mirroredSide = ProcessDatas.Model.SetMirror(currentPhase.ID);
+
+                PhaseID phaseId = ProcessDatas.Model.GetPhaseID(currentPhase.ID);
+
+                if (theMainFrame != null)
+                {
+                    theMainFrame.SelectPhase(currentPhase.ID);
+                }
+
+                switch (phaseId)
+                {
+                    case PhaseID.Pause:
+                    case PhaseID.TurnBoard:
+                    case PhaseID.ChangeMaterial:
+                    {
+                        // The motion controller may be absent, so parking is skipped rather than
+                        // failing. The operator must not be asked to touch the board while the
+                        // head is away from its park position.
+                        if (this.Pritalio.MotionController != null)
+                        {
+                            this.Pritalio.MotionController.Park();
+                        }
+
+                        // The status origin tells the three waiting phases apart: MC100 for a
+                        // pause, MC101 for turning the board and MC102 for a material change.
+                        MachineStatusOriginCP origin = phaseId == PhaseID.Pause
+                                                       ? MachineStatusOriginCP.MC100
+                                                       : phaseId == PhaseID.TurnBoard
+                                                         ? MachineStatusOriginCP.MC101
+                                                         : MachineStatusOriginCP.MC102;
+
+                        ClientManager.Instance.StatusManager.ExecuteStatusPacket(new MachineStatus(Environment.MachineName, MachineStatusType.Warning, origin, Resources.STATUS_WAITING_FOR_USER));
+                        // The vacuum is released and any alignment or topography data is
+                        // discarded. After the board is handled, earlier fiducial and height
+                        // readings no longer match its position.
+                        vacuumState = false;
+                        actionForNonDataPhase();
+                        myOldMirroredSide = mirroredSide;
+                        clearAlignmentAndTopography();
+
+                        // Any dialog result other than OK is treated as an operator abort. The
+                        // method stops without calling endOfProcessActions.
+                        if (bpwInteraction(phaseId, currentPhase.Name) != DialogResult.OK)
+                        {
+                            ClientManager.Instance.StatusManager.ExecuteStatusPacket(new MachineStatus(Environment.MachineName, MachineStatusType.Error, origin, Resources.STATUS_USER_ABORT));
+                            return false;
+                        }
+
+                        ClientManager.Instance.StatusManager.ExecuteStatusPacket(new MachineStatus(Environment.MachineName, MachineStatusType.Info, origin, Resources.STATUS_USER_CONTINUE));
+                        break;
+                    }
+
+                    case PhaseID.ReadFiducial:
+                    case PhaseID.ReadFiducial2:
+                    case PhaseID.ReadFiducial3:
+                    case PhaseID.ReadFiducial4:
+                    case PhaseID.ReadFiducial5:
+                    case PhaseID.ReadFiducial6:
+                    case PhaseID.ReadFiducial7:
+                    case PhaseID.ReadFiducial8:
+                        // The vacuum holds the board during fiducial reading and is released again
+                        // if the reading does not finish with OK.
+                        vacuumState = true;
+
+                        if (processReadFiducialPhase(currentPhase) != DialogResult.OK)
+                        {
+                            vacuumState = false;
+                            return false;
+                        }
+                        break;
+
+                    case PhaseID.ReadTopography:
+                    case PhaseID.ReadTopography2:
+                    case PhaseID.ReadTopography3:
+                    case PhaseID.ReadTopography4:
+                    case PhaseID.ReadTopography5:
+                    case PhaseID.ReadTopography6:
+                    case PhaseID.ReadTopography7:
+                    case PhaseID.ReadTopography8:
+                        // Height reading also needs the board held, with the same release on
+                        // failure.
+                        vacuumState = true;
+
+                        if (processReadTopographyPhase(currentPhase) != DialogResult.OK)
+                        {
+                            vacuumState = false;
+                            return false;
+                        }
+                        break;
+
+                    case PhaseID.Aperture:
+                    case PhaseID.Aperture2:
+                    case PhaseID.Aperture3:
+                    case PhaseID.Aperture4:
+                    case PhaseID.Aperture5:
+                    case PhaseID.Aperture6:
+                    case PhaseID.Aperture7:
+                    case PhaseID.Aperture8:
+                    case PhaseID.Laser:
+                        ClientManager.Instance.StatusManager.ExecuteStatusPacket(new MachineStatus(Environment.MachineName, MachineStatusType.Warning, MachineStatusOriginCP.MC103, Resources.STATUS_AUTOMATIC_TOOL_CHANGE));
+                        vacuumState = false;
+                        actionForNonDataPhase();
+
+                        if (bpwInteraction(phaseId, currentPhase.Name) != DialogResult.OK)
+                        {
+                            ClientManager.Instance.StatusManager.ExecuteStatusPacket(new MachineStatus(Environment.MachineName, MachineStatusType.Error, MachineStatusOriginCP.MC103, Resources.STATUS_USER_ABORT));
+                            return false;
+                        }
+
+                        ClientManager.Instance.StatusManager.ExecuteStatusPacket(new MachineStatus(Environment.MachineName, MachineStatusType.Info, MachineStatusOriginCP.MC103, Resources.STATUS_USER_CONTINUE));
+                        break;
+
+                    case PhaseID.Finish:
+                        if (this.Pritalio.MotionController != null)
+                        {
+                            this.Pritalio.MotionController.Park();
+                        }
+
+                        vacuumState = false;
+                        actionForNonDataPhase();
+                        return true;
+
+                    case PhaseID.AutomaticToolChange:
+                    {
+                        actionForNonDataPhase();
+                        bpwUserAction(phaseId);
+
+                        // The start command for the automatic tool change depends on the
+                        // configured sequence: 1059 by default, 1150 when the alternative sequence
+                        // is used.
+                        int commandId = 1059;
+
+                        if (CommandSettings.UseAlternativeSequence)
+                        {
+                            commandId = 1150;
+                        }
+
+                        ClientManager.Instance.GraphicView.Invalidate(false);
+                        ParameterService.Instance.SetValue(commandId, true);
+
+                        // A failed command result ends and aborts the whole process. hasExecuted
+                        // is only set after a command succeeds.
+                        if (ParameterService.Instance.GetResult(commandId).Status == ExecutionStatus.Failed)
+                        {
+                            endOfProcessActions();
+                            bpwAbort();
+                            return false;
+                        }
+
+                        hasExecuted = true;
+                        break;
+                    }
+
+                    case PhaseID.ProcessStart:
+                        actionForNonDataPhase();
+                        bpwUserAction(phaseId);
+
+                        // The machine start command carries the current process task as its value.
+                        ParameterService.Instance.SetValue(1052, myProcessTask);
+
+                        if (ParameterService.Instance.GetResult(1052).Status == ExecutionStatus.Failed)
+                        {
+                            endOfProcessActions();
+                            bpwAbort();
+                            return false;
+                        }
+
+                        hasExecuted = true;
+                        break;
+
+                    default:
+                        // Unknown non-data phases still wait for the operator. Unknown data phases
+                        // pass without any action.
+                        if (!currentPhase.IsDataPhase)
+                        {
+                            vacuumState = false;
+                            actionForNonDataPhase();
+
+                            if (bpwInteraction(phaseId, currentPhase.Name) != DialogResult.OK)
+                            {
+                                return false;
+                            }
+                        }
+                        break;
+                }
+
+                // Any phase that was actually handled here ends the first-phase state for the
+                // phases after it.
+                isFirstPhase = false;
+            }
+
+			// The table ran out without reaching the target phase or a finish phase, which still
+			// counts as success.
+			return true;
+		}
+    }
+}

@@ -1,0 +1,296 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.Core.Client.IContracts.Enumerations.Type;
+using GALDELIO.Core.CAAManager;
+using GALDELIO.Core.IContracts;
+using GALDELIO.Core.OCC.Common;
+using GALDELIO.Core.UI;
+using GALDELIO.Core.UI.Common;
+using GALDELIO.Core.Utility;
+using GALDELIO.CPro2DBase.Machines.Alignment;
+using GALDELIO.CPro2DBase.UI;
+using GALDELIO.Pritalio.Machines;
+using GALDELIO.Pritalio.Machines.Alignment;
+using SandDock;
+
+namespace GALDELIO.Pritalio.UI
+{
+    public partial class MachineLogicController : GALDELIO.CPro2DBase.UI.MachineLogicController
+    {
+        #region processReadFiducials()
+        /// <summary>
+        /// Reads the phase's fiducials and runs the alignment, storing the transformation for the
+        /// phase only on success. Returns USER_ABORT when the fiducial data is invalid or the user
+        /// aborted, and reports a fault for any other failure.
+        /// </summary>
+        private Result processReadFiducials(PhaseDescriptorObject thePhase, bool theIsMirroredPhase)
+        {
+            PhaseID aPhaseId = (PhaseID)thePhase;
+            IList<FiducialDescription> aFiducialDescriptionList;
+            OperationAlignment aOperationAlignment = null;
+            CAATransformationBuilder aCAATransformation = null;
+            SpiralSearchParameters aSpiralSearchParams;
+            Result aResult;
+
+            // Operation 1062 must be an OperationAlignment. If it is missing or of another type, a
+            // fault is reported and the method returns COMMUNICATION_ERROR before any machine
+            // movement.
+            IOperationController aOpCtrl = (IOperationController)MachineOperationContainer.Singleton.GetOperationById(1062);
+            if (aOpCtrl is OperationAlignment)
+            {
+                aOperationAlignment = aOpCtrl as OperationAlignment;
+            }
+            if (aOperationAlignment == null)
+            {
+                faultMonitoring(errorUnit.ReadFiducials, Result.NOTHING, LocalizationHelper.GetText("Pritalio-Read_Fiducials", this), InfoType.Error);
+                return Result.COMMUNICATION_ERROR;
+            }
+
+            FiducialSearchResult aSearchResult = getFiducialDescriptions(thePhase, theIsMirroredPhase, aOperationAlignment, out aFiducialDescriptionList);
+            if (aSearchResult == FiducialSearchResult.INVALID_DATA)
+            {
+                return Result.USER_ABORT;
+            }
+            if (aSearchResult == FiducialSearchResult.NOT_POSSIBLE)
+            {
+                return Result.NOT_POSSIBLE;
+            }
+            // With no fiducials there is nothing to align, so further fiducial reading is switched
+            // off and the phase counts as successful. No transformation is stored for it.
+            if (aFiducialDescriptionList.Count == 0)
+            {
+                myDoReadFiducials = false;
+                return Result.SUCCESS;
+            }
+
+            // Defaults are used only when the camera offers no spiral search parameters. When it
+            // does, that instance is used, and the preference values below are written into it.
+            aSpiralSearchParams
+                = new SpiralSearchParameters(10.0, false, 0.0, 10.0, true);
+            if (myMachine != null && Pritalio.Camera != null && Pritalio.Camera.SpiralSearchController != null
+                && Pritalio.Camera.SpiralSearchController.Parameters != null)
+            {
+                aSpiralSearchParams = (SpiralSearchParameters)Pritalio.Camera.SpiralSearchController.Parameters;
+            }
+            if (UseAlignmentPreferences)
+            {
+                forwardAlignmentParameters(aSpiralSearchParams);
+            }
+
+            var aAlignment = new AlignmentWithSpiralSearch(Pritalio, aSpiralSearchParams);
+            aAlignment.ManualCenteringNeeded += onAlignment_ManualCenteringNeeded;
+            aResult = Result.SUCCESS;
+            isAlignmentActive = true;
+            // Exactly four fiducials use the 4-point alignment. Any other count uses
+            // translate/scale/rotate.
+            if (aFiducialDescriptionList.Count == 4)
+            {
+                aResult = aAlignment.Calculate4PointAlignment(aFiducialDescriptionList, ref aCAATransformation);
+            }
+            else
+            {
+                aResult = aAlignment.CalculateTranslateScaleRotateAlignment(aFiducialDescriptionList, ref aCAATransformation);
+            }
+
+            // An abort set during the alignment overrides whatever result the calculation
+            // returned. Both flags are reset here so the next phase starts clean.
+            if (isAlignmentAborted)
+            {
+                aResult = Result.USER_ABORT;
+            }
+            isAlignmentAborted = false;
+            isAlignmentActive = false;
+
+            // A SUCCESS result with a null transformation is treated as a failure.
+            if (aResult == Result.SUCCESS && aCAATransformation != null)
+            {
+                myAlignments[aPhaseId] = aCAATransformation;
+                return Result.SUCCESS;
+            }
+
+            // A failed phase keeps its key but with a null value, so an alignment from an earlier
+            // run is not reused. A key is never added on failure.
+            if (myAlignments.ContainsKey(aPhaseId))
+            {
+                myAlignments[aPhaseId] = null;
+            }
+            // A user abort is not reported as a fault.
+            if (aResult != Result.USER_ABORT)
+            {
+                faultMonitoring(errorUnit.ReadFiducials, aResult, LocalizationHelper.GetText("Pritalio-Read_Fiducials ", this) + aResult.ToString(), InfoType.Error);
+            }
+            return aResult;
+        }
+        #endregion
+
+        #region forwardAlignmentParameters()
+        /// <summary>
+        /// Overwrites the spiral search settings in place with preference values 1100 to 1107. The
+        /// argument must be a SpiralSearchParameters, otherwise the cast throws.
+        /// </summary>
+        internal static void forwardAlignmentParameters(object aSpiralSearchParams)
+        {
+            PreferencesController aPreferences = PreferencesController.Singleton;
+            SpiralSearchParameters aParams = (SpiralSearchParameters)aSpiralSearchParams;
+
+            aParams.MaximumSearchRadius = aPreferences.GetDoubleValue(null, 1100);
+            aParams.StepWidth = aPreferences.GetDoubleValue(null, 1101);
+            aParams.Delta = aPreferences.GetDoubleValue(null, 1103);
+            aParams.ToleranceRadius = aPreferences.GetDoubleValue(null, 1104);
+            aParams.CallingBackInterval = aPreferences.GetIntValue(null, 1102);
+            aParams.StopAtConnection = aPreferences.GetBoolValue(null, 1105);
+            aParams.ForceCallingBackScanImage = aPreferences.GetBoolValue(null, 1106);
+            aParams.CenteringTolerance = aPreferences.GetDoubleValue(null, 1107);
+        }
+        #endregion
+
+        #region startAlignment()
+        /// <summary>
+        /// May be called from the alignment worker thread. The UI work is marshalled to the main
+        /// form's thread, and Abort is returned if the invoke yields no DialogResult.
+        /// </summary>
+        private DialogResult startAlignment(bool theIsManualCentering)
+        {
+            DialogResult aDialogRes = DialogResult.Abort;
+            if (MainForm.InvokeRequired)
+            {
+                startAlignmentDelegate aStartAlignment = startAlignment;
+                object aInvokeResult = MainForm.Invoke(aStartAlignment, new object[] { theIsManualCentering });
+                if (aInvokeResult is DialogResult)
+                {
+                    aDialogRes = (DialogResult)aInvokeResult;
+                }
+                return aDialogRes;
+            }
+
+            // Returns Cancel when the alignment operation cannot be selected. A message is shown
+            // only if a different operation is active.
+            if (MachineOperationContainer.Singleton.SelectOperation(1062, true))
+            {
+                OperationAlignment aOperAlignment = MachineOperationContainer.Singleton.GetOperationById(1062) as OperationAlignment;
+                return aOperAlignment.StartAlignment();
+            }
+
+            IOperationController aActiveOperation = (IOperationController)MachineOperationContainer.Singleton.ActiveOperation;
+            if (aActiveOperation != null && aActiveOperation.Id != 1062)
+            {
+                showMessage("MLC_AlignmentOperationIsNotEnabled" + aActiveOperation.ToString(), this);
+            }
+
+            return DialogResult.Cancel;
+        }
+        #endregion
+
+        #region GetOperation()
+        /// <summary>
+        /// Marshals to the UI thread like startAlignment. Returns null when the invoke result is
+        /// not an IOperationController.
+        /// </summary>
+        internal IOperationController GetOperation(int theOperationId)
+        {
+            if (MainForm.InvokeRequired)
+            {
+                getOperationDelegate aGetOperation = GetOperation;
+                object aOperation = MainForm.Invoke(aGetOperation, new object[] { theOperationId });
+                return aOperation as IOperationController;
+            }
+            return (IOperationController)MachineOperationContainer.Singleton.GetOperationById(theOperationId);
+        }
+        #endregion
+
+        #region onAlignment_ManualCenteringNeeded()
+        /// <summary>
+        /// Runs when the spiral search needs the user to center the mark. The chosen DialogResult
+        /// is passed back through the event data.
+        /// </summary>
+        internal void onAlignment_ManualCenteringNeeded(object theSender, ManualCenteringNeededEventArgs theEventArgs)
+        {
+            OperationAlignment aOperAlignment = null;
+            try
+            {
+                theEventArgs.Data.Result = DialogResult.None;
+                MessageController.Singleton.SendMessage(MSG_TYPE.INFO, "");
+
+                // Layers are forced visible and move controls are disabled during centering. Both
+                // are restored afterwards, but that restore is not in the finally block, so an
+                // exception from startAlignment skips it.
+                ViewFramePositioning aViewForm = (ViewFramePositioning)(MainForm as FormMainFrame).PositioningView;
+                bool aLayersVisible = false;
+                if (aViewForm != null)
+                {
+                    aLayersVisible = aViewForm.LayersVisible;
+                    aViewForm.LayersVisible = true;
+                }
+                bool aMoveControlsEnabled = MoveControlsEnabled;
+                MoveControlsEnabled = false;
+
+                DialogResult aDialogRes = startAlignment(true);
+                theEventArgs.Data.Result = aDialogRes;
+                MessageController.Singleton.SendMessage(MSG_TYPE.INFO, string.Format("", aDialogRes));
+
+                MoveControlsEnabled = aMoveControlsEnabled;
+                if (aViewForm != null)
+                {
+                    aViewForm.LayersVisible = aLayersVisible;
+                }
+
+                IOperationController aOpCtrl = GetOperation(1062);
+                if (aOpCtrl is OperationAlignment)
+                {
+                    aOperAlignment = aOpCtrl as OperationAlignment;
+                }
+                if (aOperAlignment == null)
+                {
+                    faultMonitoring(errorUnit.ReadFiducials, Result.NOTHING, "", InfoType.Error);
+                    return;
+                }
+
+                // On Retry, manual moving is re-enabled with the moves limited from the last
+                // position.
+                if (aDialogRes == DialogResult.Retry)
+                {
+                    disableNotAllowedMovings(myLastPos);
+                    MoveControlsEnabled = true;
+                    ManualMoveActive = false;
+                }
+
+                // After OK or Retry the preference values are applied again to whichever parameter
+                // object the sender exposes. This works whether the sender is the alignment itself
+                // or the spiral search controller.
+                if (aDialogRes == DialogResult.OK || aDialogRes == DialogResult.Retry)
+                {
+                    SpiralSearchParameters aSpiralSearchParams = null;
+
+                    AlignmentWithSpiralSearch aAlignment = theSender as AlignmentWithSpiralSearch;
+                    if (aAlignment != null)
+                    {
+                        aSpiralSearchParams = (SpiralSearchParameters)aAlignment.SpiralSearchParameters;
+                    }
+                    if (aSpiralSearchParams == null)
+                    {
+                        SpiralSearchController aSpiralSearch = theSender as SpiralSearchController;
+                        if (aSpiralSearch != null)
+                        {
+                            aSpiralSearchParams = (SpiralSearchParameters)aSpiralSearch.Parameters;
+                        }
+                    }
+                    if (aSpiralSearchParams != null)
+                    {
+                        forwardAlignmentParameters(aSpiralSearchParams);
+                    }
+                }
+            }
+            finally
+            {
+                if (aOperAlignment != null)
+                {
+                    aOperAlignment.SetLayersVisible = false;
+                }
+                // Cancel is always set, including on the early return and on exceptions.
+                theEventArgs.Data.Cancel = true;
+            }
+        }
+        #endregion
+    }
+}

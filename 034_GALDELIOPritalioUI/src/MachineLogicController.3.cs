@@ -1,0 +1,297 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Windows.Forms;
+using GALDELIO.CPro2DBase.Machines.IContracts;
+using GALDELIO.Core.ClientUI;
+using GALDELIO.Core.ToolLibrary;
+using GALDELIO.Core.UI;
+using GALDELIO.Core.UI.View3D;
+using GALDELIO.Core.Utility.Options;
+using GALDELIO.Pritalio.Machines;
+using GALDELIO.Pritalio.Machines.CAM;
+using Timer = System.Windows.Forms.Timer;
+
+using GALDELIO.Core.Utility.EventArgs;
+using GALDELIO.Core.Utility.Enumerations;
+using GALDELIO.Core.UI.Common.CoreResources;
+using GALDELIO.CPro2DBase.OCC.Algo;
+using GALDELIO.CPro2DBase.Machines.Enumerations;
+using GALDELIO.Core.Client.IContracts.Exceptions;
+using GALDELIO.CPro2DBase.Machines.Models;
+using GALDELIO.Core.Client.IContracts.Enumerations.State;
+using GALDELIO.Core.Utility;
+using GALDELIO.Core.UI.Common;
+
+namespace GALDELIO.Pritalio.UI
+{
+    public partial class MachineLogicController : GALDELIO.CPro2DBase.UI.MachineLogicController
+    {
+        #region Private methods
+
+        /// <summary>
+        /// Connects to a Pritalio machine and prepares the views for it.
+        /// </summary>
+        /// <param name="theMachine">Machine to connect</param>
+        /// <param name="theAskIfConnectionFailed">true if the user should be asked when the connection failed</param>
+        /// <returns>true when connected, false when not</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool machineConnectSetViews(PritalioTypes theMachine, bool theAskIfConnectionFailed)
+        {
+            // Connecting twice is a no-op: with a machine object present and the link up, the
+            // views are left as they are and success is reported.
+            if (myMachine != null && this.Pritalio.IsConnected)
+            {
+                return true;
+            }
+
+            FormMainFrame frame = MDIContainer as FormMainFrame;
+
+            Cursor theCurrentCursor = frame.Cursor;
+            frame.Cursor = Cursors.WaitCursor;
+
+            // Cleared here and again near the end, because the setup steps in between can mark the
+            // framework as modified.
+            Framework.IsModified = false;
+
+            //do some memory cleaning before loading the new machine components
+            GC.Collect(1);
+
+            FormWindowState theWindowState = MDIContainer.WindowState;
+
+            // A minimized main window is brought back maximized, both on failure and on success,
+            // so the operator sees the outcome of the connect.
+            if (theWindowState == FormWindowState.Minimized)
+            {
+                theWindowState = FormWindowState.Maximized;
+            }
+
+            myIsCameraConnectionLost = false;
+
+            // On failure only the window state and cursor are restored; the camera, views and tool
+            // library stay untouched and the caller gets false.
+            if (!machineConnect(theMachine, theAskIfConnectionFailed))
+            {
+                MDIContainer.WindowState = theWindowState;
+                frame.Cursor = theCurrentCursor;
+                return false;
+            }
+
+            ViewFramePositioning lPositionFrame = frame.ViewFramePositioning;
+
+            if (lPositionFrame != null)
+            {
+                lPositionFrame.IsMillingSpindleAvailable = this.Pritalio.Heads.IsAvailable(HeadTypes.MillingSpindle);
+                lPositionFrame.IsMillSpindleBAvailable = this.Pritalio.Heads.IsAvailable(HeadTypes.MillSpindleB);
+                lPositionFrame.IsMillingSpindle3DAvailable = this.Pritalio.Heads.IsAvailable(HeadTypes.MillingSpindle3D);
+                lPositionFrame.IsMachineConnected = true;
+                // Assigning the selected head to itself re-runs the setter so the frame
+                // re-evaluates it against the head availability flags set just above.
+                lPositionFrame.SelectedHead = lPositionFrame.SelectedHead;
+                lPositionFrame.Enabled = true;
+
+                checkIfProcessIsPossible();
+            }
+
+            OperationConnection lConnection = Connections.Get(1064) as OperationConnection;
+
+            // Status texts go only to an active connection; the lookup result is used without a
+            // null check, so connection 1064 must be an OperationConnection.
+            if (lConnection.IsActive)
+            {
+                lConnection.SetStatus(Texts.Get(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124702), this));
+            }
+
+            switchCamera(SwitchState.On);
+
+            if (lConnection.IsActive)
+            {
+                lConnection.SetStatus(Texts.Get(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124746), this));
+            }
+
+            // The wait screen is refreshed before hiding so it repaints once after the camera
+            // switch.
+            Framework.WaitScreen.Refresh();
+            Framework.WaitScreen.Visible = false;
+
+            frame.Cursor = theCurrentCursor;
+
+            Framework.MachineView.Clear();
+            Framework.MachineView.IsLocked = false;
+
+            GALDELIO.CPro2DBase.OCC.Algo.MachViewController machViewController = (GALDELIO.CPro2DBase.OCC.Algo.MachViewController)Framework.MachineView.Controller;
+
+            if (machViewController != null)
+            {
+                machViewController.ResetView();
+                // Removing the click handler before adding it keeps a single subscription across
+                // reconnects; the key handler is added without removal, so each successful connect
+                // adds one more.
+                machViewController.ViewControl.MouseClick -= new MouseEventHandler(onPointClick);
+                machViewController.ViewControl.MouseClick += new MouseEventHandler(onPointClick);
+                machViewController.ViewControl.KeyDown += new KeyEventHandler(onMachineViewKeyDown);
+            }
+
+            Framework.SetLastPosition(myLastPos.X, myLastPos.Y);
+
+            string toolsFilename = string.Empty;
+
+            // Each version lookup is independent; a sub-version that does not return Success
+            // simply leaves its information entry unset, and the out value is reused for the next
+            // query.
+            if (this.Pritalio.GetVersion(GALDELIO.Core.Client.IContracts.Enumerations.SubVersion.SubVersion121, out toolsFilename) == EventResult.Success)
+            {
+                Framework.SetInformation(Texts.Get(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124784), this), toolsFilename);
+            }
+
+            if (this.Pritalio.GetVersion(GALDELIO.Core.Client.IContracts.Enumerations.SubVersion.SubVersion125, out toolsFilename) == EventResult.Success)
+            {
+                Framework.SetInformation(Texts.Get(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124828), this), toolsFilename);
+            }
+
+            if (this.Pritalio.GetVersion(GALDELIO.Core.Client.IContracts.Enumerations.SubVersion.SubVersion124, out toolsFilename) == EventResult.Success)
+            {
+                Framework.SetInformation(Texts.Get(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124902), this), toolsFilename);
+            }
+
+            if (this.Pritalio.GetVersion(GALDELIO.Core.Client.IContracts.Enumerations.SubVersion.SubVersion123, out toolsFilename) == EventResult.Success)
+            {
+                Framework.SetInformation(Texts.Get(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124938), this), toolsFilename);
+            }
+
+            string lMaterialName = this.Pritalio.Device.Settings.Material;
+
+            // Only an empty or missing material is replaced, by the first material the tool
+            // library offers; if none is available the setting stays empty.
+            if (lMaterialName == null || lMaterialName == string.Empty)
+            {
+                ToolDataHandler lToolDataHandler = (ToolDataHandler)Framework.ToolLibrary.ToolDataHandler;
+
+                foreach (Material lMaterial in lToolDataHandler.GetAvailableMaterials())
+                {
+                    this.Pritalio.Device.Settings.Material = lMaterial.Name;
+                    break;
+                }
+            }
+
+            // A non-persistent material area is dropped so it is rebuilt for the new connection
+            // before the material parameters are updated.
+            if (!MaterialArea.IsPersistent)
+            {
+                myMaterialArea = null;
+            }
+
+            UpdateMaterialParameters();
+
+            switch (theMachine)
+            {
+                case PritalioTypes.Pritalio_C60:
+                    GALDELIOToolLibrary.SetMachineType(PritalioMachineType.C60);
+                    break;
+
+                case PritalioTypes.Pritalio_S43:
+                    GALDELIOToolLibrary.SetMachineType(PritalioMachineType.S43);
+                    break;
+
+                case PritalioTypes.Pritalio_C30:
+                    GALDELIOToolLibrary.SetMachineType(PritalioMachineType.C30);
+                    break;
+
+                // The SSC43 model uses the S43 tool library machine type, and SC62_ZE maps to
+                // S626.
+                case PritalioTypes.Pritalio_SSC43:
+                    GALDELIOToolLibrary.SetMachineType(PritalioMachineType.S43);
+                    break;
+
+                case PritalioTypes.Pritalio_C43:
+                    GALDELIOToolLibrary.SetMachineType(PritalioMachineType.C43);
+                    break;
+
+                case PritalioTypes.Pritalio_S63:
+                    GALDELIOToolLibrary.SetMachineType(PritalioMachineType.S63);
+                    break;
+
+                case PritalioTypes.Pritalio_E34:
+                    GALDELIOToolLibrary.SetMachineType(PritalioMachineType.E34);
+                    break;
+
+                case PritalioTypes.Pritalio_U23:
+                    GALDELIOToolLibrary.SetMachineType(PritalioMachineType.U23);
+                    break;
+
+                case PritalioTypes.Pritalio_CircuitViser:
+                    GALDELIOToolLibrary.SetMachineType(PritalioMachineType.CircuitViser);
+                    break;
+
+                case PritalioTypes.Pritalio_C20:
+                    GALDELIOToolLibrary.SetMachineType(PritalioMachineType.C20);
+                    break;
+
+                case PritalioTypes.Pritalio_LM34:
+                    GALDELIOToolLibrary.SetMachineType(PritalioMachineType.LM34);
+                    break;
+
+                case PritalioTypes.Pritalio_SC62_ZE:
+                    GALDELIOToolLibrary.SetMachineType(PritalioMachineType.S626);
+                    break;
+
+                case PritalioTypes.Pritalio_CircuitBoardPlotter3:
+                    GALDELIOToolLibrary.SetMachineType(PritalioMachineType.CircuitBoardPlotter3);
+                    break;
+
+                case PritalioTypes.Pritalio_S104:
+                    GALDELIOToolLibrary.SetMachineType(PritalioMachineType.S104);
+                    break;
+
+                // Any other model leaves the tool library machine type as it was.
+                default:
+                    break;
+            }
+
+            ((GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary)Framework.ToolLibrary).NewTools -= onToolLibraryInfo;
+            ((GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary)Framework.ToolLibrary).NewTools += onToolLibraryInfo;
+
+            // Head availability, machine status and depth limiter status are refreshed before the
+            // depth limiter check so the dialog decision uses current data.
+            updateHeadAvailability();
+
+            Framework.IsModified = false;
+
+            MachineStatus.Instance.Update();
+
+            UpdateDepthLimiterStatus();
+
+            CheckDepthLimiter();
+
+            updateNotAllowedMovings();
+
+            MDIContainer.WindowState = theWindowState;
+
+            return true;
+        }
+
+        /// <summary>
+        /// Asks the user to check the depth limiter when the check interval has elapsed
+        /// and confirms the check when the user accepts.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void CheckDepthLimiter()
+        {
+            // A zero or negative interval turns the reminder off. Example: with a 24 hour interval
+            // and a last check 25 hours ago the dialog is shown; at 23 hours it is not.
+            if (this.Pritalio.DepthLimiterCheckInterval > new TimeSpan(0, 0, 0, 0) && DateTime.Now - this.Pritalio.Device.DepthLimiter.LastCheck > this.Pritalio.DepthLimiterCheckInterval)
+            {
+                FormDepthLimiter lFormDepth = new FormDepthLimiter((string)LocalizedResources.Get(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124976), eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(125026)), (string)LocalizedResources.Get(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(125108), eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(125158)));
+
+                if (lFormDepth.ShowDialog() == DialogResult.OK)
+                {
+                    // Only OK confirms the check; cancelling leaves the last check time unchanged,
+                    // so the reminder appears again on the next connect.
+                    this.Pritalio.Device.DepthLimiter.Confirm();
+                }
+            }
+        }
+
+        #endregion
+    }
+}

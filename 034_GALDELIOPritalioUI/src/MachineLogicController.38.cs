@@ -1,0 +1,258 @@
+namespace GALDELIO.Pritalio.UI
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Windows.Forms;
+    using GALDELIO.CPro2DBase.MachineState_.OperationStatus_;
+    using GALDELIO.CPro2DBase.OCC.Algo.Algo_.Contour_;
+    using GALDELIO.CPro2DBase.UI;
+    using GALDELIO.Core.Client;
+    using GALDELIO.Core.Client.IContracts.Enumerations;
+    using GALDELIO.Core.Client.IContracts.Enumerations.Type;
+    using GALDELIO.Core.IContracts.Operation;
+    using GALDELIO.Core.ToolLibrary;
+    using GALDELIO.Core.UI;
+    using GALDELIO.Core.UI.Common;
+    using GALDELIO.CPro2DBase;
+    using GALDELIO.CPro2DBase.OCC.Common.Base;
+    using GALDELIO.CPro2DBase.OCC.Common.Interfaces;
+    using GALDELIO.Pritalio.Export;
+    using GALDELIO.Pritalio.Machines;
+    using GALDELIO.Pritalio.Machines.Machine;
+    using GALDELIO.Pritalio.Machines.MachineState;
+    using GALDELIO.Pritalio.Machines.ProcessTools;
+    using GALDELIO.Pritalio.Machines.StateControlling.Messages;
+    using GALDELIO.Pritalio.Machines.ToolControlling;
+    using GALDELIO.Pritalio.Machines.ToolControlling.ToolExchangeWithAuxiliaryClamp;
+    using GALDELIO.Pritalio.OCC.Common;
+    using GALDELIO.Pritalio.UI.ConnectionMapping;
+    using GALDELIO.Pritalio.UI.Operations;
+    using GALDELIO.Pritalio.UI.Wizards;
+    using SandDock;
+    using ToolType = GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType;
+    using CoreEventArgs = GALDELIO.Core.IContracts.EventArgs.EventArgs;
+
+    /*******************************************************************************/
+    /// <since>3.0.12</since>
+    public partial class MachineLogicController : GALDELIO.CPro2DBase.UI.MachineLogicController
+    {
+        /****************************************************************************/
+
+        #region Event Handling
+
+        /*************************************************************************/
+        private void onMessageWithReturnValuesNeeded( object theSender, MessageWithReturnValuesArgs theArgs )
+        {
+            if( theArgs != null && theArgs.Functionality == MessageWithReturnValuesArgs.Type.LEAVING )
+            {
+                // Only router-spindle tool instances are candidates for the tool chosen when
+                // leaving the step.
+                IList<ToolInstance> t_Instances = ((MachineProcessTools)MachineProcessConductor.Instance.SystemProcessTools).GetAllToolInstances( ToolType.RouterSpindle );
+                theArgs.Values = new object[1];
+
+                ToolInstance t_Result = null;
+
+                foreach( ToolInstance t_Instance in t_Instances )
+                {
+                    // The first instance seeds the choice, so any non-empty list gives a result.
+                    if( t_Result == null )
+                        t_Result = t_Instance;
+                    else if( Math.Abs( (double)t_Instance.Tool.Diameter - 0.26 ) < (double)t_Result.Tool.Diameter - 0.26 )
+                        t_Result = t_Instance;
+                }
+
+                // When a tool was found, the message is answered here with OK and is not passed on
+                // to the operator.
+                if( t_Result != null )
+                {
+                    ((object[])theArgs.Values)[0] = t_Result;
+                    theArgs.SetDialogResult( System.Windows.Forms.DialogResult.OK );
+                    return;
+                }
+
+                // No router-spindle instance exists, so head availability is refreshed before the
+                // message falls through to the operator dialog.
+                updateHeadAvailability();
+            }
+
+            Messages.OnMessageWithReturnValuesNeeded( theArgs );
+        }
+
+        /*************************************************************************/
+        private void onMachineMessageWithDataNeeded( object theSender, MessageWithDataArgs theArgs )
+        {
+            Messages.OnMachineMessageWithDataNeeded( theArgs );
+        }
+
+        /*************************************************************************/
+        private string connectionToolHandlingH100( string theActiveTool, string[] theToolList, ToolController theToolController )
+        {
+            FormSafeToolDrop t_Form = new FormSafeToolDrop( Pritalio.ToolController.ToolMagazine.Pockets );
+            t_Form.Text = LocalizedStrings.LS_ToolChangeWizard;
+
+            if( theActiveTool == m_NoneToolString )
+            {
+                t_Form.SelectedLocation = ToolLocation.None;
+            }
+            else if( theActiveTool != m_UnknownToolString )
+            {
+                t_Form.SelectedLocation = ToolLocation.Pocket;
+                // The string is a pocket number here because only the none and unknown strings are
+                // excluded and every other list entry is a number from 1 to NumberOfPockets.
+                t_Form.Pocket = int.Parse( theActiveTool );
+            }
+
+            t_Form.ShowDialog( Form.ActiveForm );
+
+            switch( t_Form.SelectedLocation )
+            {
+                case ToolLocation.Pocket:
+                    // A pocket choice is recorded only when that pocket holds a tool instance. An
+                    // empty or non-positive pocket falls back to unknown rather than none.
+                    if( t_Form.Pocket > 0
+                     && ToolInstanceProvider.GetToolInstanceInPocket( t_Form.Pocket, Pritalio, null, MachineProcessConductor.Instance.ToolLibrary ) != null )
+                    {
+                        return t_Form.Pocket.ToString();
+                    }
+                    return m_UnknownToolString;
+
+                case ToolLocation.Spindle:
+                case ToolLocation.AuxiliaryClamp:
+                    // A dropped tool leaves the spindle empty only if the drop succeeds. A failed
+                    // drop leaves the actual location open, so the answer is unknown.
+                    if( theToolController.DropTool( t_Form.SelectedLocation ) == Result.Ok )
+                        return m_NoneToolString;
+                    return m_UnknownToolString;
+
+                // Closing the dialog without another choice counts as no tool in the spindle.
+                case ToolLocation.None:
+                default:
+                    return m_NoneToolString;
+            }
+        }
+
+        /*************************************************************************/
+        private void onCurrentToolNeeded( object theSender, CoreEventArgs theArgs )
+        {
+            ToolController t_ToolController = Pritalio.ToolController;
+
+            // Without a controller, a magazine or at least one pocket there is nothing to offer,
+            // so the current tool stays as recorded.
+            if( t_ToolController == null || t_ToolController.ToolMagazine == null )
+                return;
+
+            int t_NumberOfTools = t_ToolController.ToolMagazine.NumberOfPockets;
+
+            if( t_NumberOfTools <= 0 )
+                return;
+
+            // These strings are set before the list is built and before either dialog runs,
+            // because the comparisons below and in connectionToolHandlingH100 match the returned
+            // text against them.
+            m_NoneToolString = (string)LocalizationProvider.GetString( "NoneToolText" );
+            m_UnknownToolString = (string)LocalizationProvider.Translate( "UnknownToolText", this );
+
+            // The list is the none entry, then pockets 1..N, then the unknown entry. With 8
+            // pockets it has 10 entries: index 0 is none, 1 to 8 are the pockets and 9 is unknown.
+            string[] t_ToolList = new string[t_NumberOfTools + 2];
+            t_ToolList[0] = m_NoneToolString;
+            t_ToolList[t_NumberOfTools + 1] = m_UnknownToolString;
+
+            for( int t_dummy = 1; t_dummy <= t_NumberOfTools; t_dummy++ )
+            {
+                t_ToolList[t_dummy] = t_dummy.ToString();
+            }
+
+            string t_ActiveTool = t_ToolController.KnownTool.ToString();
+
+            // A known tool below zero means no tool in the spindle and zero means unknown.
+            // SetKnownTool below writes back the same values, -1 and 0.
+            if( t_ToolController.KnownTool < 0 )
+                t_ActiveTool = m_NoneToolString;
+            else if( t_ToolController.KnownTool == 0 )
+                t_ActiveTool = m_UnknownToolString;
+
+            // The H100Healthcare exchange type uses the tool-drop dialog. Every other type uses
+            // the plain selection dialog.
+            if( Pritalio.RecommendedToolExchangeType == ToolExchangeType.H100Healthcare )
+                t_ActiveTool = connectionToolHandlingH100( t_ActiveTool, t_ToolList, t_ToolController );
+            else
+                t_ActiveTool = (string)Messages.OnTaskingToolSelectionNecessary( t_ActiveTool, t_ToolList );
+
+            // Any answer other than none or unknown is parsed as a pocket number. This relies on
+            // both dialogs returning only entries built from the list above.
+            if( t_ActiveTool == m_NoneToolString )
+            {
+                t_ToolController.SetKnownTool( -1 );
+            }
+            else if( t_ActiveTool == m_UnknownToolString )
+            {
+                t_ToolController.SetKnownTool( 0 );
+            }
+            else
+            {
+                ToolInstance t_Instance = ToolInstanceProvider.GetToolInstanceInPocket( int.Parse( t_ActiveTool ), Pritalio, null, MachineProcessConductor.Instance.ToolLibrary );
+                t_ToolController.SetKnownTool( int.Parse( t_ActiveTool ), t_Instance );
+            }
+        }
+
+        /*************************************************************************/
+        private void onMachineActiveToolInfo( object theSender, ActiveToolInfoEventArgs theEventArgs )
+        {
+            // The pocket reported by the machine is recorded directly, with no operator query.
+            ToolInstance t_ActiveTool = ToolInstanceProvider.GetToolInstanceInPocket( theEventArgs.ActivePocket, Pritalio, null, MachineProcessConductor.Instance.ToolLibrary );
+            Pritalio.ToolController.SetKnownTool( theEventArgs.ActivePocket, t_ActiveTool );
+        }
+
+        #endregion
+
+        /*************************************************************************/
+        public void SwitchOnMachiningMenus( bool isOn )
+        {
+            // Menus stay as they are while the machine is disconnected or still needs referencing.
+            if( !IsMachineConnected )
+                return;
+
+            if( IsReferenceNecessary )
+                return;
+
+            // The assistant is offered only on SC105, whatever isOn says.
+            bool t_IsAssistantSupported = Pritalio.PritalioType == PritalioTypes.SC105;
+
+            updateCommandStatus( isOn && t_IsAssistantSupported, OperationID2DBase.UserAssistant );
+            updateCommandStatus( isOn, OperationID2DBase.MachiningManual );
+
+            if( IsCameraAvailable )
+            {
+                updateCommandStatus( isOn, OperationID2DBase.ActualizeHoleImage );
+                // Refreshing the milling image also needs a mill connection.
+                updateCommandStatus( Pritalio.HasMillConnection && isOn, OperationID2DBase.ActualizeMillingImage );
+                updateCommandStatus(
+                    isOn && ( Pritalio.PritalioType == PritalioTypes.SC105
+                           || Pritalio.PritalioType == PritalioTypes.LPKFST103
+                           || Pritalio.PritalioType == PritalioTypes.LPKFSC98
+                           || Pritalio.PritalioType == PritalioTypes.LPKFST62
+                           || Pritalio.PritalioType == PritalioTypes.LPKFST64 ),
+                    OperationID2DBase.CalibrateCamera
+                );
+            }
+
+            // do not switch if no measurement system is present
+            if( Pritalio.StatisticsService == null )
+                return;
+
+            // Measuring machines keep their own menus, so MeasureMaterial is switched only on
+            // machines that are not measuring machines.
+            if( Pritalio.StatisticsService.IsMeasuringMachine )
+                return;
+
+            updateCommandStatus( isOn, OperationID2DBase.MeasureMaterial );
+        }
+
+        /*************************************************************************/
+        public void UpdateMachineAndCameraMenus()
+        {
+            UpdateMachineAndCameraMenus( false );
+        }
+    }
+}

@@ -1,0 +1,482 @@
+using System;
+using System.Drawing;
+using System.Threading;
+using System.Windows.Forms;
+
+using GALDELIO.Pritalio.Machines;
+
+using GALDELIO.Core;
+using GALDELIO.Core.Client;
+using GALDELIO.Core.Client.IContracts;
+using GALDELIO.Core.Client.IContracts.Machines;
+using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.Core.Client.IContracts.Enumerations.State;
+using GALDELIO.Core.Client.IContracts.Helper;
+using GALDELIO.Core.FaultMonitor;
+using GALDELIO.Core.UI.Common;
+using GALDELIO.Core.Ramses.Utility;
+using GALDELIO.Core.ParameterServer;
+
+using GALDELIO.Core.Utility;
+using GALDELIO.Core.Utility.Maths;
+
+using GALDELIO.CPro2DBase.UI;
+using GALDELIO.CPro2DBase.Machines.Controller;
+using GALDELIO.CPro2DBase.Machines.Enumerations;
+
+using GALDELIO.Core.CAAManager;
+
+using System.Runtime.CompilerServices;
+
+namespace GALDELIO.Pritalio.UI
+{
+    /// <summary>
+    /// Interface between the gui and the machine(s).
+    /// </summary>
+    public partial class MachineLogicController : GALDELIO.CPro2DBase.UI.MachineLogicController
+    {
+        //--	Public functions	------------------------------------------------ 
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override void UpdateMachineSettings()
+        {
+            //--- Settings bed size and origin viewer system ---
+
+            //--- Drill speed ---
+            myDefaultDrillSpeed = (int)Pritalio.PlannedZAxis2Speed;
+            if (myDefaultDrillSpeed <= (int)Pritalio.PlannedZAxis2Speed)
+            {
+                myDefaultDrillSpeed = (int)Pritalio.PlannedZAxis2Speed;
+            }
+
+            //--- Mill speed ---
+            myDefaultMillSpeed = (int)Pritalio.PlannedZAxisSpeed;
+            if (myDefaultMillSpeed <= (int)Pritalio.PlannedZAxisSpeed)
+            {
+                myDefaultMillSpeed = (int)Pritalio.PlannedZAxisSpeed;
+            }
+
+            //--- Workarea of the active head ---
+            if (ConnectedMachine != PritalioTypes.ePritalioX)
+            {
+                ((Machines.Auxiliaries.Head_Pritalio)Pritalio).GetActiveHeadWorkingArea(out myWorkingArea);
+            }
+            else
+            {
+                // The X machine always uses the UHF head's working area. Other machines ask the
+                // head controller for the active head's area.
+                Pritalio.GetWorkingArea(HeadTypes.eUHF, ref myWorkingArea);
+            }
+
+            //--- Soft frame of the active head ---
+            ((GALDELIO.CPro2DBase.Machines.Auxiliaries.HeadController)Pritalio).GetActiveHeadSoftFrame(ref myMachineArea);
+
+            //--- Height of the machining area and definition of the origin ---
+            if (myMachine != null)
+            {
+                if (Pritalio.IsBacksideMirrored == false)
+                {
+                    // Without backside mirroring the mirror axis starts at the bottom-left corner
+                    // of the soft frame. With mirroring it starts at the bottom-right corner.
+                    myReflexionAxisPt1.X = myMachineArea.Left;
+                    myReflexionAxisPt1.Y = myMachineArea.Bottom;
+                }
+                else
+                {
+                    myReflexionAxisPt1.X = myMachineArea.Right;
+                    myReflexionAxisPt1.Y = myMachineArea.Bottom;
+                }
+            }
+
+            //--- Safety distance before or behind the reference pin ---
+            if (ConnectedMachine != PritalioTypes.ePritalioC4)
+            {
+                // Only the C4 keeps a safety distance of 20 at the reference pin. All other
+                // machines use 0.
+                myReflexionAxisPt1.Z = 0;
+            }
+            else
+            {
+                myReflexionAxisPt1.Z = 20;
+            }
+
+            //--- Height of the origin ---
+            myReflexionAxisPt2.X = myMachineArea.Right;
+            // The second axis point is always the top-right corner, whatever the mirroring.
+            myReflexionAxisPt2.Y = myMachineArea.Top;
+
+            //--- Right / Back boundary ---
+            if (myMachine != null)
+            {
+                if (Pritalio.IsBacksideMirrored == false)
+                {
+                    myReflexionAxisPt1.X = myMachineArea.Left;
+                    myReflexionAxisPt1.Y = myMachineArea.Bottom;
+                }
+                else
+                {
+                    myReflexionAxisPt1.X = myMachineArea.Right;
+                    myReflexionAxisPt1.Y = myMachineArea.Bottom;
+                }
+            }
+
+            //--- Height of the origin ---
+            myReflexionAxisPt2.X = myMachineArea.Right;
+            myReflexionAxisPt2.Y = myMachineArea.Top;
+
+            //--- Left / Top boundary ---
+            if (Pritalio.IsBacksideMirrored == false)
+            {
+                myReflexionAxisPt1.X = myMachineArea.Left;
+                myReflexionAxisPt1.Y = myMachineArea.Bottom;
+            }
+            else
+            {
+                myReflexionAxisPt1.X = myMachineArea.Right;
+                myReflexionAxisPt1.Y = myMachineArea.Bottom;
+            }
+
+            //--- Height of the origin ---
+            myReflexionAxisPt2.X = myMachineArea.Right;
+            myReflexionAxisPt2.Y = myMachineArea.Top;
+
+            // The tool holder is initialised only for the board types listed in FrmCardTypes.
+            if (FrmCardTypes.Contains(Pritalio.CardType))
+            {
+                iniToolHolder();
+            }
+
+            // The machining area is given as origin plus width and height. For example, Left 0,
+            // Bottom 0, Right 300 and Top 200 give a 300 x 200 rectangle at (0, 0).
+            MainApp.Instance.MachiningArea = new RectangleF((float)myMachineArea.Left,
+                (float)myMachineArea.Bottom,
+                (float)(myMachineArea.Right - myMachineArea.Left),
+                (float)(myMachineArea.Top - myMachineArea.Bottom));
+
+            FormMainFrame formMainFrame;
+            if ((formMainFrame = MainApp.Instance.MainForm as FormMainFrame) != null)
+            {
+                // Auto-scaling makes the view refit to the new machining area.
+                ViewFramePositioning viewFramePositioning = formMainFrame;
+                viewFramePositioning.AutoScaleViewMode = true;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Result MoveToAbsPos(Point4D thePos)
+        {
+            if (MachiningPointClicked != null)
+            {
+                // Subscribers receive the target, the previous X/Y and the head state before any
+                // axis moves.
+                MachiningPointClicked(this, new Point4DEventArgs(thePos.X, thePos.Y, myLastPos.X, myLastPos.Y, (int)Pritalio.HeadState));
+            }
+            // The single-argument overload does not force the head up during the move.
+            return MoveToAbsPos(thePos, false);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Result MoveToAbsPos(Point4D thePos, bool theHeadUpWhileMove)
+        {
+            Result aOpRes = Result.eProcessed;
+            bool aItDidShowAzesViewPort = false;
+            ViewFramePositioning viewFramePositioning = null;
+            Boolean anAxisYHasToMove, anAxisXHasToMove, anAngleHasToMove, aPointIsOutsideMachiningArea;
+            Boolean anUpPositionIsOnly = false;
+            bool autoScaleViewTmp = false;
+            bool importantMessageBeforeMachining = false;
+            Boolean anAngleCorrectionHasToMove = false; //--- only for 4-th axes ---
+            // The caller's processing mode is saved here. Every early return in the Z, X, Y and
+            // angle steps restores it first, so the jog mode set below does not outlive this call.
+            ProcessingMode aSetProcessingMode = ((Machine2D)Pritalio).ProcessingMode;
+            var requestUserToShowManualOperationMessage = false;
+
+            //--- When manual operations are performed, processing mode is set to Jog ---
+            Pritalio.ProcessingMode = GALDELIO.CPro2DBase.Machines.Enumerations.ProcessingMode.ePMJog;
+
+            // A negative Z means "keep the current height", so the last known Z is reused. For
+            // example, -1 with a last Z of 2.5 becomes 2.5.
+            if (thePos.Z < 0.0)
+            {
+                thePos.Z = myLastPos.Z;
+            }
+
+            // While the carriage up/down operation is active, only the Z move is carried out. The
+            // method returns right after it.
+            if (((Machine2D)RamsesMachine).ActiveOperations.Contains(ActiveOperation.eAOCarriageUpDown))
+            {
+                anUpPositionIsOnly = true;
+            }
+            //--- Show whole picture, when machine has to moved ---
+            if (MainApp.Instance.MainForm is FormMainFrame)
+            {
+                viewFramePositioning = (ViewFramePositioning)MainApp.Instance.MainForm;
+                // The view object is locked while its auto-scale flag is read and changed, so
+                // other callers see a consistent flag.
+                Monitor.Enter(viewFramePositioning);
+                autoScaleViewTmp = viewFramePositioning.AllowAutoScaleView;
+                viewFramePositioning.AllowAutoScaleView = true;
+                aItDidShowAzesViewPort = true;
+                if (autoScaleViewTmp)
+                    viewFramePositioning.AllowAutoScaleView = true;
+                Monitor.Exit(viewFramePositioning);
+            }
+
+            //--- Test, if the car will be move in x and y direction ---
+            anAxisYHasToMove = Math.Abs(thePos.X - myLastPos.X) > 0.001;
+            // The machine's X axis follows the point's Y value and its Y axis follows the point's
+            // X value. MoveAbsX below receives thePos.Y and the Y moves receive thePos.X.
+            // Movements smaller than 0.001 are treated as no movement.
+            anAxisXHasToMove = Math.Abs(thePos.Y - myLastPos.Y) > 0.001;
+            anAngleHasToMove = Math.Abs(thePos.Angle - myLastPos.Angle) > 0.001;
+
+            if (myMachine != null)
+            {
+                // A last position of all positive infinities marks an unknown head position. In
+                // that case, and for targets outside the working area, no movings are disabled.
+                if (WorkingArea.ContainsPoint(thePos) && myLastPos != new Point4D(double.PositiveInfinity, double.PositiveInfinity, double.PositiveInfinity, double.PositiveInfinity))
+                    disableNotAllowedMovings(thePos);
+            }
+
+            if ((thePos.Z >= 0))
+            {
+                //--- TEST, if Z not goes in the WorkingArea ----
+                aPointIsOutsideMachiningArea = isPointOutsideWorkingArea(thePos);
+
+                if (aPointIsOutsideMachiningArea)
+                {
+                    if (Pritalio.ActiveOperations.Contains(ActiveOperation.eAOCarriageUpDown))
+                    {
+                        Pritalio.ProcessingMode = aSetProcessingMode;
+                        // A target outside the working area is rejected only while the carriage
+                        // up/down operation is active. Otherwise the move goes on.
+                        return Result.eDataBoundariesExceeded;
+                    }
+                }
+
+                //--- Axis is moved up ---
+                aOpRes = moveAbsZ(thePos.Z, ((Machine2D)this.Pritalio).ActiveOperations.Contains(ActiveOperation.eAOCarriageUpDown));
+
+                //--- We want to go only to up position ---
+                if (anUpPositionIsOnly)
+                {
+                    Pritalio.ProcessingMode = aSetProcessingMode;
+                    return aOpRes;
+                }
+
+                //--- An error was returned ---
+                if (aOpRes != Result.eProcessed)
+                {
+                    Pritalio.ProcessingMode = aSetProcessingMode;
+                    return aOpRes;
+                }
+            }
+            else
+            {
+                // Only reached when Z is still negative after the substitution above. The head is
+                // then driven to height 0 in carriage up/down mode.
+                moveAbsZ(0.0, true);
+            }
+
+            // The pen is lifted before any travel in the plane, so X, Y and angle moves happen
+            // with the tool up.
+            if (setPenState(PenState.ePenUp))
+            {
+                //--- Inform user that movement has to be done ---
+
+                if ((Pritalio.MachineType == PritalioTypes.ePritalioS63) ||
+                     (Pritalio.MachineType == PritalioTypes.ePritalioS100) ||
+                     (Pritalio.MachineType == PritalioTypes.ePritalioPRE103) ||
+                     (Pritalio.MachineType == PritalioTypes.ePritalio_BT200) ||
+                     (Pritalio.MachineType == PritalioTypes.ePritalio_BT103))
+                {
+                    if (anAxisYHasToMove && (importantMessageBeforeMachining))
+                    {
+                        requestUserToShowManualOperationMessage = true;
+                    }
+                }
+                else
+                {
+                    if ((anAxisXHasToMove || anAxisYHasToMove) && (importantMessageBeforeMachining))
+                    {
+                        requestUserToShowManualOperationMessage = true;
+                    }
+                }
+            }
+
+            if (requestUserToShowManualOperationMessage)
+            {
+                if (MainApp.Instance.MainForm is FormMainFrame)
+                {
+                    viewFramePositioning = (ViewFramePositioning)MainApp.Instance.MainForm;
+                    viewFramePositioning.ShowManualOperationMessage(false);
+                }
+            }
+
+
+            // In reposition mode the head first goes to the reposition lane for this X, before the
+            // X axis moves.
+            if (RasterSettings.RepositionMode(thePos.X))
+            {
+                moveToRepositionLane(thePos.X);
+            }
+
+            //--- Axis is moved to new X start position ---
+            if (anAxisXHasToMove)
+            {
+                aOpRes = MoveAbsX(thePos.Y, true);
+
+                if (RasterSettings.RepositionMode(thePos.X))
+                {
+                    // After an X move in reposition mode, the Y step that follows returns as soon
+                    // as its own move ends.
+                    anUpPositionIsOnly = true;
+                }
+
+                if (aOpRes != Result.eProcessed)
+                {
+                    Pritalio.ProcessingMode = aSetProcessingMode;
+                    return aOpRes;
+                }
+            }
+
+            //--- Axis is moved to new Y start position ---
+            if (anAxisYHasToMove)
+            {
+                if (Pritalio.MachineType != PritalioTypes.ePritalioS100 && Pritalio.MachineType != PritalioTypes.ePritalioS63 && Pritalio.MachineType != PritalioTypes.ePritalioPRE103)
+                {
+                    aOpRes = moveAbsY(thePos.X, true);
+
+                    //--- We want to go only to up position ---
+                    if (anUpPositionIsOnly)
+                    {
+                        Pritalio.ProcessingMode = aSetProcessingMode; return aOpRes;
+                    }
+
+                    //--- An error was returned ---
+                    if (aOpRes != Result.eProcessed)
+                    {
+                        Pritalio.ProcessingMode = aSetProcessingMode; return aOpRes;
+                    }
+                }
+                else if (Pritalio.CardType == BoardTypes.eCP103)
+                {
+                    // The bed height is the target minus the tool diameter. For example, a target
+                    // of 50 with a 2 mm tool gives 48.
+                    Pritalio.MachiningBedHeight = thePos.X - Pritalio.ToolDiameter;
+                    aOpRes = Pritalio.MoveAbsYForBottomToDown(thePos.X);
+                    if (aOpRes != Result.eProcessed)
+                    {
+                        //--- An error was returned ---
+                        Pritalio.ProcessingMode = aSetProcessingMode; return aOpRes;
+                    }
+                }
+                else if (Pritalio.MachineType == PritalioTypes.ePritalioS100)
+                {
+                    Pritalio.MachiningBedHeight = thePos.X - Pritalio.ToolDiameter;
+                    aOpRes = Pritalio.MoveAbsYForBottomToDown(thePos.X);
+                    if (aOpRes != Result.eProcessed)
+                    {
+                        //--- An error was returned ---
+                        Pritalio.ProcessingMode = aSetProcessingMode; return aOpRes;
+                    }
+                }
+                else if (Pritalio.CardType == BoardTypes.eC103)
+                {
+                    aOpRes = Pritalio.MoveAbsYForBottomToDown(thePos.X);
+                    if (aOpRes != Result.eProcessed)
+                    {
+                        //--- An error was returned ---
+                        Pritalio.ProcessingMode = aSetProcessingMode; return aOpRes;
+                    }
+                }
+                else
+                {
+                    aOpRes = Pritalio.MoveAbsYForBottomToDown(thePos.X);
+                    if (aOpRes != Result.eProcessed)
+                    {
+                        //--- An error was returned ---
+                        Pritalio.ProcessingMode = aSetProcessingMode; return aOpRes;
+                    }
+                }
+            }
+            if (ConnectedMachine == PritalioTypes.ePritalioC4)
+            {
+                // On the C4 the last angle is taken from the fourth axis itself, not from the last
+                // commanded value.
+                myLastPos.Angle = Pritalio.Current4thAxisPosition;
+            }
+
+            if (anAngleHasToMove)
+            {
+                aOpRes = MoveAbsAngle(thePos.Angle, true);
+
+                //--- An error was returned ---
+                if (aOpRes != Result.eProcessed)
+                {
+                    Pritalio.ProcessingMode = aSetProcessingMode; return aOpRes;
+                }
+            }
+            if (Pritalio.BacksideMode == BacksideModes.eMillBacksideWidthAntialiasing)
+            {
+                // The origin is translated for mirrored backside milling. A correction move
+                // follows only when a mirror axis is set.
+                Pritalio.translateOrigin(thePos, Pritalio.MirrorAxis, true);
+                if (Pritalio.MirrorAxis != MirroringAxisType.eMirrorNone)
+                {
+                    aOpRes = MoveAbsCorrection(Pritalio.RecalculatedCorrectionX(ref anAngleCorrectionHasToMove), true);
+                    if (aOpRes != Result.eProcessed)
+                        return aOpRes;
+                }
+            }
+
+            // After the pen is put down, automatic view scaling is allowed again, but only if it
+            // was allowed before this move and the view was changed here.
+            if (setPenState(PenState.ePenDown))
+            {
+                if (autoScaleViewTmp)
+                {
+                    if (aItDidShowAzesViewPort)
+                    {
+                        if ((viewFramePositioning = MainApp.Instance.MainForm as FormMainFrame) != null)
+                        {
+                            viewFramePositioning.AllowAutoScaleView = true;
+                        }
+                    }
+                }
+            }
+
+            Pritalio.ProcessingMode = aSetProcessingMode;
+            return Result.eProcessed;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void MoveToCenterOfServiceArea()
+        {
+            Rect2D aServiceArea;
+
+            // Only a UHF head, including the non-automatic UHF variant, has a service area here.
+            // Any other head leaves the method without moving.
+            switch (Pritalio.HeadTypeInHolder)
+            {
+                case HeadTypes.eUHF:
+                case HeadTypes.eNoUHFAutomatic:
+                    // The head type is switched before the service area is read, so the move uses
+                    // the UHF geometry.
+                    switchHeadType(HeadTypes.eUHF);
+                    aServiceArea = Pritalio.Profile.ServiceAreaUHF;
+
+                    break;
+
+                default:
+                    return;
+            }
+
+            // The centre is approached at height 0 and angle 0. It goes through the public
+            // overload, so listeners are notified as for a clicked point.
+            Point4D aCenterOfServiceArea = new Point4D(aServiceArea.Center().X, aServiceArea.Center().Y, 0.0, 0.0);
+
+            MoveToAbsPos(aCenterOfServiceArea);
+        }
+    }
+}

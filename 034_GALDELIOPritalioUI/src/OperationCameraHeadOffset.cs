@@ -1,0 +1,969 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.Windows.Forms;
+
+using GALDELIO.Core.Client.IContracts;
+using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.Core.IContracts;
+using GALDELIO.Core.MotionIO.Enumerations;
+using GALDELIO.Core.ToolLibrary;
+using GALDELIO.Core.UI;
+using GALDELIO.Core.UI.Common;
+using GALDELIO.Core.UI.Common.CoreResources;
+using GALDELIO.Core.UI.Common.CoreResources.Forms;
+using GALDELIO.Core.UI.View3D;
+using GALDELIO.Core.Utility;
+using GALDELIO.Core.Utility.Maths;
+
+using GALDELIO.CPro2DBase.Machines.Auxiliaries;
+using GALDELIO.CPro2DBase.Machines.Controller;
+using GALDELIO.CPro2DBase.Machines.Enumerations;
+using GALDELIO.CPro2DBase.UI;
+
+using GALDELIO.Pritalio.Machines;
+using GALDELIO.Pritalio.Machines.Calibration;
+using GALDELIO.Pritalio.Machines.Common;
+using GALDELIO.Pritalio.Machines.Machine;
+
+
+namespace GALDELIO.Pritalio.UI
+{
+    /// <summary>
+    /// Operation to teach the offset between camera and tool head
+    /// </summary>
+    internal sealed partial class OperationCameraHeadOffset : OperationController, IParameterizable
+    {
+        #region - New Methods
+
+        /// <summary>
+        /// Check, if this operation, operation A, is valid after operation B.
+        /// </summary>
+        /// <param name="theOtherOperationID">(i) Other operation.</param>
+        /// <returns>(o) True, if this operation is valid in case it is executed after the other operation.</returns>
+        public override bool IsValid(int theOtherOperationID)
+        {
+            // This operation may run after operations 1051 and 1062, whatever the base class
+            // decides for them.
+            if (theOtherOperationID == 1051 ||
+                theOtherOperationID == 1062)
+            {
+                return true;
+            }
+
+            return base.IsValid(theOtherOperationID);
+        }
+
+        #endregion
+        #region - process
+
+        /// <summary>
+        /// Called on start of the operation
+        /// </summary>
+        protected override void startOperation()
+        {
+            this.myMachine = UILogicController.InstanceRP.MachineControllerPritalio;
+            this.myPritalio = this.myMachine.Pritalio;
+
+            if (!this.isMachineConnected)
+            {
+                this.Commit();
+                return;
+            }
+
+            Result aResult = this.myPritalio.Head.SetActiveHead(HeadTypes.mtWorkingHead, true);
+
+            if (aResult != Result.NO_ERROR)
+            {
+                CProMessageBox.ShowDialogOn(UILogicController.MainFrame,
+                                            TranslationController.tr("ID_ERROR", this),
+                                            string.Format(TranslationController.tr("ID_ERROR_OPERATION_TEACH_CAMERA_WRONG_CONFIGURATION", this), aResult),
+                                            TranslationController.tr("ID_OK"),
+                                            MessageBoxIcon.Error);
+                this.Commit();
+                return;
+            }
+
+            // NoZOffset is the mode set on commit and stop. It means no mode was passed in through
+            // SetParameter, so the user picks the method here.
+            if (this.myMode == TeachCameraSettings.TeachCameraMode.NoZOffset)
+            {
+                if (this.myPritalio.Supports25DMode)
+                {
+                    DialogResult aResults;
+                    CProMessageBox aMessageBox = new CProMessageBox();
+
+                    aMessageBox.UpdateIcon(MessageBoxIcon.Question);
+                    aMessageBox.HeaderText = TranslationController.tr("ID_QUESTION", this.OperationView);
+                    aMessageBox.InfoText = TranslationController.tr("ID_Q_CAMERA_HEAD_OFFSET_ALTERNATIVE_METHOD", this);
+
+                    aMessageBox.UpdateButtons(CProStdButton.Yes | CProStdButton.No | CProStdButton.Cancel);
+                    aMessageBox.UpdateButtonText(CProStdButton.Yes, TranslationController.tr("ID_USE_STANDARD_REF_TOOL", this));
+                    aMessageBox.UpdateButtonText(CProStdButton.No, TranslationController.tr("ID_USE_BIGGER_REF_TOOL", this));
+                    // The Cancel button carries the alternative method text. Pressing it, or
+                    // closing the box any other way, gives neither Yes nor No and aborts the
+                    // operation.
+                    aMessageBox.UpdateButtonText(CProStdButton.Cancel, TranslationController.tr("ID_CAMERA_HEAD_OFFSET_ALTERNATIVE_METHOD"));
+
+                    aResults = aMessageBox.ShowDialog(UILogicController.MainFrame);
+
+                    if (aResults == DialogResult.Yes)
+                    {
+                        this.myMode = TeachCameraSettings.TeachCameraMode.AutomaticXY;
+                    }
+                    else if (aResults == DialogResult.No)
+                    {
+                        this.myMode = TeachCameraSettings.TeachCameraMode.AutomaticFull;
+                    }
+                    else
+                    {
+                        this.Abort();
+                        return;
+                    }
+                }
+                else
+                {
+                    // Machines without 2.5D mode support can only use the XY teach with the
+                    // standard reference tool.
+                    this.myMode = TeachCameraSettings.TeachCameraMode.AutomaticXY;
+                }
+            }
+
+            // Clear the cached controller so the getter below builds a new one for this run, with
+            // fresh parameters, drill area and teaching position.
+            this.myControllerVariable = null;
+
+            if (this.myMode == TeachCameraSettings.TeachCameraMode.AutomaticFull)
+            {
+                aResult = teachZFocusOffset(this.myMode);
+                // An abort by the user is not reported as a fault. In both cases the operation is
+                // committed.
+                if (aResult != Result.NO_ERROR && aResult != Result.COMMAND_ABORTED_BY_USER)
+                {
+                    this.myMachine.faultMonitoring(MachineLogicController.errorUnit.Camera, aResult, TranslationController.format("ID_FAULT_OPERATION_TEACH_CAMERA_SETTINGS", this, aResult), GALDELIO.Core.Client.IContracts.Enumerations.Type.InfoType.mtCaption);
+                }
+
+                this.Commit();
+                return;
+            }
+
+            if (this.myMode == TeachCameraSettings.TeachCameraMode.AutomaticZOffset)
+            {
+                aResult = teachZFocusOffset(this.myMode);
+                if (aResult != Result.NO_ERROR && aResult != Result.COMMAND_ABORTED_BY_USER)
+                {
+                    this.myMachine.faultMonitoring(MachineLogicController.errorUnit.Camera, aResult, string.Format(TranslationController.tr("ID_FAULT_CAMERA_HEAD_IS_NOT_MOUNTED", this), aResult), GALDELIO.Core.Client.IContracts.Enumerations.Type.InfoType.mtCaption);
+                }
+
+                this.Commit();
+                return;
+            }
+
+            // The XY teach needs the camera centering tool to be in the tool library. Without it
+            // the operation is committed and nothing is measured.
+            if (!this.isToolAvailiable)
+            {
+                this.Commit();
+                return;
+            }
+
+            //Make sure that operation is valid in current frame
+            TabWindow aTdiWindow = (TabWindow)((FormMainFrame)UILogicController.MainFrame).ViewFrame2DMachine;
+
+            // The operation runs in the 2D machine view, so that view is brought to the front or
+            // opened before the form is shown.
+            if (aTdiWindow.IsOpen)
+            {
+                aTdiWindow.Activate();
+            }
+            else
+            {
+                aTdiWindow.Open(TD.SandDock.WindowOpenMethod.OnScreenActivate);
+            }
+
+            iniState();
+            // Before any measurement only the current offset is shown, which is why the new offset
+            // is null.
+            showResult(this.myPritalio.PritalioSettings.Camera.Offset_mm, null);
+            this.OperationView.ShowView(UILogicController.MainFrame);
+        }
+
+        /// <summary>
+        /// Created member camera settings controller on demands
+        /// </summary>
+        private TeachCameraSettingsController myController
+        {
+            get
+            {
+                // The controller is created on the first access after myControllerVariable is
+                // cleared and is reused until it is cleared again.
+                if (this.myControllerVariable == null)
+                {
+                    this.myControllerVariable = new TeachCameraSettingsController((PritalioController)this.myPritalio);
+                }
+
+                return this.myControllerVariable as TeachCameraSettingsController;
+            }
+        }
+
+        /// <summary>
+        /// Check, if a machine is connected
+        /// </summary>
+        private bool isMachineConnected
+        {
+            get
+            {
+                if (this.myMachine.IsMachineConnected == false)
+                {
+                    CProMessageBox.ShowErrorOn(UILogicController.MainFrame, TranslationController.tr("ID_IDLE_MACHINE"), TranslationController.tr("ID_OPERATION_NOT_SUPPORTED_BY_CURRENT_MACHINE"));
+                    return false;
+                }
+
+                return true;
+            }
+        }
+
+        /// <summary>
+        /// Check, if the camera head is mountable for the current machine
+        /// </summary>
+        private bool isCameraHeadAvailable
+        {
+            get
+            {
+                if (this.myPritalio.Head.IsHeadAvailableForMachine(GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.mtCameraHead) == false)
+                {
+                    CProMessageBox.ShowErrorOn(UILogicController.MainFrame, TranslationController.tr("ID_CONFIG_ERROR_OPERATION_NOT_SUPPORTED_BY_CURRENT_MACHINE"), TranslationController.tr("ID_CONFIG_ERROR_OPERATION_NOT_SUPPORTED_BY_CURRENT_MACHINE"));
+                    return false;
+                }
+
+                return true;
+            }
+        }
+
+        /// <summary>
+        /// Check, if a tool, with the tool name as required for this operation, is available
+        /// </summary>
+        private bool isToolAvailiable
+        {
+            get
+            {
+                ToolDataHandler aToolHandle = UILogicController.InstanceRP.ToolLibrary.ToolDataHandler;
+                string aClassIDRef = (string)StandardToolIDs.ToolToClassID(StandardTools.icCameraCenteringTool);
+                bool isToolAvailiable = false;
+
+                foreach (ToolClass aToolClass in aToolHandle.GetAvailableToolClasses())
+                {
+                    if (aToolClass.ClassID == aClassIDRef)
+                    {
+                        myRefToolName = aToolClass.Name;
+                        myRefToolDiameter = aToolClass.DefaultParameterSet.Diameter;
+
+                        /// Tool is available in tool library
+                        isToolAvailiable = true;
+                        break;
+                    }
+                }
+
+                if (isToolAvailiable == false)
+                {
+                    /// Tool is not available in the tool library
+                    GALDELIO.Core.UI.Common.CoreResources.Forms.CProMessageBox.ShowErrorOn(UILogicController.MainFrame, TranslationController.tr("ID_ERROR", this), TranslationController.format("ID_ERROR_TOOL_NOT_FOUND_format", this, myRefToolName));
+                }
+
+                return isToolAvailiable;
+            }
+        }
+
+        /// <summary>
+        /// Check if the reference tool is in the optional tool magazin, defined by the machine
+        /// </summary>
+        private bool isToolInMagazin
+        {
+            get
+            {
+                string aReferenceToolClassId = (string)StandardToolIDs.ToolToClassID(StandardTools.icCameraCenteringTool);
+
+                if (OperationToolMagazin.HasMagazin)
+                {
+                    // Magazine spots are counted from 1 to Count.
+                    for (int i = 1; i <= myPritalio.ToolController.ToolHolderMagazine.Count; i++)
+                    {
+                        if (myPritalio.ToolController.ToolHolderMagazine[i].ToolType_ClassId == aReferenceToolClassId)
+                        {
+                            return true;
+                        }
+                    }
+
+                    return false;
+                }
+
+                // Without a tool magazine there is nothing to assign, so the tool counts as
+                // available.
+                return true;
+            }
+        }
+
+        /// <summary>
+        /// Pick up the reference tool and move to the teaching position
+        /// </summary>
+        /// <returns>(o) True, if the reference tool is ready for use</returns>
+        private bool pickRefTool()
+        {
+            /// Tool is already mounted
+            if (this.myIsToolInClamp)
+            {
+                return true;
+            }
+
+            /// Ask user to assign the reference tool to the magazin
+            if (!this.isToolInMagazin)
+            {
+                string aMessage = TranslationController.format("ID_MOUNT_TOOL_format", "GALDELIO.Pritalio.UI.MachineLogicController", myRefToolName);
+                OperationToolMagazin.ExecuteToolMagazineAssignment(aMessage);
+            }
+
+            // Check again after the assignment dialog. The user may have closed it without placing
+            // the reference tool.
+            if (!this.isToolInMagazin)
+            {
+                return false;
+            }
+
+            string aReferenceToolClassId = (string)StandardToolIDs.ToolToClassID(StandardTools.icCameraCenteringTool);
+
+            /// Try to mount the tool automaticly
+            if (this.myPritalio.HasAutoToolExchange &&
+                this.myPritalio.ToolController.ToolHolderMagazine != null)
+            {
+                for (int aSpot = 1; aSpot <= this.myPritalio.ToolController.ToolHolderMagazine.Count; aSpot++)
+                {
+                    /// Find spot at magazin, which matches the tool
+                    if (this.myPritalio.ToolController.ToolHolderMagazine[aSpot].ToolType_ClassId == aReferenceToolClassId)
+                    {
+                        if (OperationToolMagazin.PickTool(aSpot) != Result.NO_ERROR)
+                        {
+                            return false;
+                        }
+                    }
+                }
+
+                Point2D aTeachingPosition = this.myController.TeachingPosition_mm;
+
+                // Without a valid teaching position the head is not moved, and the tool is not
+                // reported as ready.
+                if (aTeachingPosition == null || !aTeachingPosition.AreAllValuesPositive(true))
+                {
+                    return false;
+                }
+
+                return this.myMachine.Pritalio.Movement.MoveAbs(aTeachingPosition) == Result.NO_ERROR;
+            }
+
+            /// Try to mount the tool manual
+            Point4D aMachinePosition = null;
+            ((HeadController)this.myMachine.Pritalio.Head).GetHeadPosition(CurrentPosition.mtRealPosition, ref aMachinePosition);
+
+            ToolControllerUtility.MoveToManualToolExchangePosition(this.myMachine.Pritalio);
+
+            CProMessageBox.ShowDialogOn(UILogicController.MainFrame,
+                                        TranslationController.tr("ID_INFORMATION", this),
+                                        TranslationController.tr("ID_MOVE_OPERATION_FROM_TO_CLAMP_POSITION_format", this),
+                                        TranslationController.tr("ID_OK"),
+                                        MessageBoxIcon.Information);
+
+            // Return to the remembered position. The result is false because the mount is
+            // confirmed only through Close, which sets myIsToolInClamp.
+            this.myMachine.MoveToAbsPos(aMachinePosition);
+            return false;
+        }
+
+        /// <summary>
+        /// Set the initial state of the operation
+        /// </summary>
+        private void iniState()
+        {
+            // The drill area box is drawn only on real machines, and not on the E33 type.
+            if (this.myPritalio.SystemType != MotionIOConstants.SystemType.Simulation &&
+                this.myPritalio.MachineType != PritalioTypes.E33)
+            {
+                displayBndBox(true);
+            }
+
+            ToolInstance aLoadedTool = this.myMachine.Pritalio.ToolController.CurrentlyLoadedTool;
+            this.myIsToolInClamp = aLoadedTool != null &&
+                                   aLoadedTool.CurrentToolTask.ToolClass.ClassID == (string)StandardToolIDs.ToolToClassID(StandardTools.icCameraCenteringTool);
+            // Start at selectPosition when the reference tool is already mounted. Otherwise the
+            // operation waits in insertToolInMagazin until the tool is mounted.
+            this.myStatus = operationSteps.selectPosition;
+
+            if (this.myIsToolInClamp)
+            {
+                /// Ini State: Pick up reference tool
+                if (!this.pickRefTool())
+                {
+                    this.myStatus = operationSteps.selectPosition;
+                }
+            }
+            else
+            {
+                this.myStatus = operationSteps.insertToolInMagazin;
+            }
+
+            /// Move to initial point
+            Point2D aTeachingPosition = this.myController.TeachingPosition_mm;
+            // Move only to a teaching position that exists and passes AreAllValuesPositive(true).
+            // Otherwise the head stays where it is.
+            if (aTeachingPosition != null && aTeachingPosition.AreAllValuesPositive(true))
+            {
+                this.myMachine.Pritalio.Movement.MoveAbs(aTeachingPosition);
+            }
+
+            /// Backup current state
+            this.myWasMouseMoverActive = UILogicController.InstanceRP.MachineControllerPritalio.MouseMoverActive;
+            // Store the mouse mover state before forcing it on. abortOperation and onViewOk write
+            // this value back.
+            UILogicController.InstanceRP.MachineControllerPritalio.MouseMoverActive = true;
+
+            /// Set first step 
+            setUserInfos(myStatus);
+        }
+
+        /// <summary>
+        /// Switch to the next step of the operation
+        /// </summary>
+        private void nextState()
+        {
+            // Apply moves the steps forward. selectPosition drills and measures, a finished step
+            // goes back to selectPosition to repeat, and insertToolInMagazin waits for the tool.
+            switch (this.myStatus)
+            {
+                case operationSteps.selectPosition:
+                    {
+                        if (this.drillAndMeasure())
+                        {
+                            this.myStatus = operationSteps.finishOK;
+                        }
+                        else
+                        {
+                            this.myStatus = operationSteps.finishFault;
+                        }
+                        break;
+                    }
+                case operationSteps.drillAndMeasure:
+                    {
+                        break;
+                    }
+                // After a result, Apply starts a new measurement. The result of the earlier run
+                // stays in myNewOffset until OK or the next measurement.
+                case operationSteps.finishFault:
+                case operationSteps.finishOK:
+                    {
+                        this.myStatus = operationSteps.selectPosition;
+                        break;
+                    }
+                /// Perform Tool Tackle
+                case operationSteps.insertToolInMagazin:
+                    {
+                        if (this.pickRefTool())
+                        {
+                            this.myStatus = operationSteps.selectPosition;
+                        }
+                        break;
+                    }
+                default:
+                    {
+                        break;
+                    }
+            }
+
+            setUserInfos(myStatus);
+        }
+
+        /// <summary>
+        /// Update the view for the given step
+        /// </summary>
+        /// <param name="theStatus">(i) current step</param>
+        private void setUserInfos(operationSteps theStatus)
+        {
+            FormCameraHeadOffset aCast = this.OperationView as FormCameraHeadOffset;
+
+            switch (theStatus)
+            {
+                case operationSteps.finishOK:
+                    {
+                        aCast.Instruction = TranslationController.tr("ID_INSTRUCTION_CAMERA_HEAD_OFFSET_OK", this);
+                        // OK is offered only after a successful measurement, so onViewOk never
+                        // runs without a new offset.
+                        aCast.ShowDialogButtons = "Apply|Close|OK";
+                        aCast.StartButtonLocKey = "ID_REPEAT";
+                        aCast.EnableOKButton = true;
+                        break;
+                    }
+                case operationSteps.finishFault:
+                    {
+                        aCast.Instruction = TranslationController.tr("ID_INSTRUCTION_CAMERA_HEAD_OFFSET_ERROR", this);
+                        aCast.ShowDialogButtons = "Apply|Close";
+                        aCast.StartButtonLocKey = "ID_REPEAT";
+                        aCast.EnableOKButton = false;
+                        break;
+                    }
+                case operationSteps.insertToolInMagazin:
+                    {
+                        aCast.Instruction = TranslationController.format("ID_INSTRUCTION_INSTALL_TOOL_format", this, myRefToolName);
+                        aCast.ShowDialogButtons = "Apply|Close";
+                        aCast.StartButtonLocKey = "ID_START";
+                        aCast.SkipButtonLocKey = "ID_CANCEL";
+                        aCast.EnableOKButton = false;
+                        break;
+                    }
+                case operationSteps.selectPosition:
+                    {
+                        aCast.Instruction = TranslationController.tr("ID_INSTRUCTION_CAMERA_HEAD_OFFSET", this);
+                        aCast.ShowDialogButtons = "Apply";
+                        aCast.StartButtonLocKey = "ID_START";
+                        aCast.EnableOKButton = false;
+                        break;
+                    }
+                case operationSteps.drillAndMeasure:
+                    {
+                        break;
+                    }
+                default:
+                    {
+                        break;
+                    }
+            }
+        }
+
+        /// <summary>
+        /// Called on abort of operation
+        /// </summary>
+        protected override void abortOperation()
+        {
+            //reset mousemover
+            this.myMachine.MouseMoverActive = this.myWasMouseMoverActive;
+        }
+
+        /// <summary>
+        /// Called on user hit OK button
+        /// </summary>
+        /// <param name="theSender">(i) Sender object.</param>
+        /// <param name="theArgs">(i) View event parameters.</param>
+        protected override void onViewOk(object theSender, EventArgs theArgs)
+        {
+            // Apply the offset and drilled position, then synchronize so the machine uses the new
+            // values at once.
+            this.myController.SetCameraOffset(this.myNewOffset, this.myTeachingPosition);
+            this.myPritalio.SynchronizeMachine();
+
+            // Ask about the machine memory only if saving the settings file worked and the machine
+            // supports writing them. Synchronize again after writing.
+            if (this.myPritalio.PritalioSettings.SaveSettings() == Result.NO_ERROR &&
+                this.myPritalio.SupportsWritingToMachineMemory)
+            {
+                DialogResult aResult = CProMessageBox.ShowDialogOn(UILogicController.MainFrame,
+                    TranslationController.tr("ID_FINISH_CAMERA_HEAD", this),
+                    TranslationController.tr("ID_QUESTION", this),
+                    TranslationController.tr("ID_OK"),
+                    TranslationController.tr("ID_CANCEL"),
+                    MessageBoxIcon.Question);
+
+                if (aResult == DialogResult.OK)
+                {
+                    this.myPritalio.FlashMemory.WriteSettingsToMachineMemory();
+                    this.myPritalio.SynchronizeMachine();
+                }
+            }
+
+            //reset mousemover
+            UILogicController.InstanceRP.MachineControllerPritalio.MouseMoverActive = this.myWasMouseMoverActive;
+            base.onViewOk(theSender, theArgs);
+        }
+
+        /// <summary>
+        /// Called on operation hit "Apply"
+        /// </summary>
+        /// <param name="theSender">(i) Sender object.</param>
+        /// <param name="theArgs">(i) View event parameters.</param>
+        protected override void onViewApply(object theSender, EventArgs theArgs)
+        {
+            this.nextState();
+        }
+
+        
+        /// <summary>
+        /// Called on user hit close button
+        /// </summary>
+        /// <param name="theSender">(i) Sender object.</param>
+        /// <param name="theArgs">(i) View event parameters.</param>
+        protected override void onViewClose(object theSender, EventArgs theArgs)
+        {
+            ToolDataHandler aToolHandle = UILogicController.InstanceRP.ToolLibrary.ToolDataHandler;
+
+            // ...put camera centering tool in clamp spot
+            string aReferenceToolClassId = (string)StandardToolIDs.ToolToClassID(StandardTools.icCameraCenteringTool);
+            ToolClass aToolClass = aToolHandle.FindToolClass(aReferenceToolClassId);
+
+            ToolInstance aToolInstance = null;
+            aToolHandle.CreateToolInstance(aToolClass, out aToolInstance);
+
+            if (aToolInstance != null)
+            {
+                /// Update tool in clamp spot
+                this.myMachine.Pritalio.ToolController.SetCurrentlyLoadedTool(0, aToolInstance);
+                aToolHandle.Save();
+                UILogicController.InstanceRP.MachineControllerPritalio.UpdateToolHolderView();
+            }
+
+            // Mark the tool as mounted before nextState. In insertToolInMagazin, pickRefTool then
+            // returns true and the step moves to selectPosition.
+            this.myIsToolInClamp = true;
+            this.nextState();
+        }
+
+        /// <summary>
+        /// Drill the reference cross and measure it with the camera
+        /// </summary>
+        /// <returns>(o) True, if a new offset was determined</returns>
+        private bool drillAndMeasure()
+        {
+            FormCameraHeadOffset aCast =  this.OperationView as FormCameraHeadOffset;
+
+            aCast.Enabled = false;
+            this.myMachine.CoverMonitoring = true;
+            this.myPritalio.ProcessingMode = GALDELIO.CPro2DBase.Machines.Enumerations.ProcessingMode.plDrilling;
+            UILogicController.InstanceRP.MachineControllerPritalio.MouseMoverActive = false;
+
+            this.myPritalio.VacuumCleaner.SetVacuumStatus(GALDELIO.Core.Client.IContracts.Enumerations.State.ExhaustState.ON);
+
+            // Take a copy before StartStep runs. A plain reference would follow any change the
+            // controller makes to the settings during measuring, and the old value could then not
+            // be put back or shown.
+            Point2D aOldOffset = new Point2D(this.myPritalio.PritalioSettings.Camera.Offset_mm);
+
+            TeachCameraSettingsController aController = this.myController;
+            aController.Parameters.IsAutomaticMode = true;
+            aController.Parameters.CurrentToolDiameter_mm = this.myRefToolDiameter;
+
+            // Save the user's KeepToolInClamp setting and force it to true while measuring, so the
+            // reference tool stays mounted between drilling and the camera measurement. It is
+            // restored right after StartStep and must not be left at true.
+            bool aKeepToolInClamp = this.myPritalio.Camera.KeepToolInClamp;
+            this.myPritalio.Camera.KeepToolInClamp = true;
+
+            // StartStep blocks until drilling and measuring are done. Everything set above is
+            // undone right after it in the same order, so the cover monitoring, vacuum, processing
+            // mode, mouse mover and form lock never outlast the measurement.
+            aController.ManualCenteringDelegate = this.myMachine.onAlignment_ManualCenteringNeeded;
+            aController.StartStep(((GALDELIO.CPro2DBase.UI.FormMainFrame)(UILogicController.MainFrame)), SetUpControllerMode.mtAutomatic);
+
+            this.myPritalio.Camera.KeepToolInClamp = aKeepToolInClamp;
+            this.myMachine.CoverMonitoring = false;
+            this.myPritalio.VacuumCleaner.ForceSwitchOff();
+            // Return to milling mode after the plDrilling mode set for the reference drill.
+            this.myPritalio.ProcessingMode = GALDELIO.CPro2DBase.Machines.Enumerations.ProcessingMode.plMilling;
+            UILogicController.InstanceRP.MachineControllerPritalio.MouseMoverActive = true;
+            aCast.Enabled = true;
+
+            /// Update state of reference tool
+            if (aController.Parameters.CameraOffset_mm == null)
+            {
+                this.showError("ID_ERROR_CANNOT_UPDATE_CAMERA_HEAD_REF_TOOL", Result.COMMAND_TOOLCHANGER_REFTOOL_QUERY_FAILED);
+                return false;
+            }
+
+            myNewOffset = new Point2D(aController.Parameters.CameraOffset_mm);
+
+            /// Keep the old offset in the settings until the user confirms the new one
+            Point2D.DeepCopyValues(aOldOffset, this.myPritalio.PritalioSettings.Camera.Offset_mm);
+
+            showResult(aOldOffset, this.myNewOffset);
+
+            this.myTeachingPosition = new Point2D();
+            // Keep the drilled position so that onViewOk stores it with the new offset through
+            // SetCameraOffset.
+            Point2D.DeepCopyValues(aController.Parameters.LastDrilledPosition_mm, this.myTeachingPosition);
+            return true;
+        }
+
+        /// <summary>
+        /// Create and update the bounding box display, to show the user, where the
+        /// camera head has drilled the cross.
+        /// </summary>
+        /// <param name="isUpdateView">(i) True, if the bnd box should be updated on screen, too</param>
+        protected void displayBndBox(bool isUpdateView)
+        {
+            TeachCameraSettingsController aController = this.myController;
+            ViewController aView = (ViewController)((MachineViewDisplayer)((UILogicController)UILogicController.InstanceRP).MachiningDisplay).MachiningView;
+
+            if (aView == null)
+            {
+                return;
+            }
+
+            /// 1.) Determine color and 2d rect object for usage in cpro
+            if (this.myRect2dId == -1)
+            {
+                this.myRect2dId = ((PrimitiveDisplayer)aView.DisplayerPrimitives).CreateTemporary(PrimitiveType.mt2DRect);
+            }
+
+            // Transparent means no color is chosen yet. The color comes from preference 1023 when
+            // it is set, and Orange otherwise.
+            if (this.myAreaColor == Color.Transparent)
+            {
+                if (GALDELIO.Core.UI.UILogicController.PreferencesController.IsValueFound(null, 1023))
+                {
+                    this.myAreaColor = GALDELIO.Core.UI.UILogicController.PreferencesController.GetColorValue(null, 1023);
+                }
+                else
+                {
+                    this.myAreaColor = Color.Orange;
+                }
+            }
+
+            /// 2.) determine area in cpro for controller
+            if (this.myAreaRectangle == null && aController == null)
+            {
+                return;
+            }
+
+            if (aController != null)
+            {
+                // Copy the drill area so that later changes in the controller do not change the
+                // rectangle on screen.
+                this.myAreaRectangle = aController.DrillArea.DeepCopy();
+            }
+
+            double[] aArrayDrillArea = new double[4];
+            // The rectangle is passed as XMin, YMin, XMax, YMax. For example, an area from 10/20
+            // to 60/40 mm gives {10, 20, 60, 40}.
+            aArrayDrillArea[0] = this.myAreaRectangle.XMin;
+            aArrayDrillArea[1] = this.myAreaRectangle.YMin;
+            aArrayDrillArea[2] = this.myAreaRectangle.XMax;
+            aArrayDrillArea[3] = this.myAreaRectangle.YMax;
+
+            List<double> aArrayOutlineRestrictions = new List<double>(aArrayDrillArea);
+            
+            ((PrimitiveDisplayer)aView.DisplayerPrimitives).DisplayTemporary(myRect2dId, aArrayOutlineRestrictions,
+                                                                                     this.myAreaColor, 2.0);
+            if (isUpdateView)
+            {
+                ((PrimitiveDisplayer)aView.DisplayerPrimitives).UpdateTemporaryContext();
+            }
+        }
+
+        /// <summary>
+        /// Show result
+        /// </summary>
+        /// <param name="theOldOffset">(i) old offset</param>
+        /// <param name="theNewOffset">(i) new offset</param>
+        private void showResult(GALDELIO.Core.Utility.Point2D theOldOffset, GALDELIO.Core.Utility.Point2D theNewOffset)
+        {
+            FormCameraHeadOffset aCast = this.OperationView as FormCameraHeadOffset;
+
+            // With a new offset, both offsets are shown, new first and then old. Without one, only
+            // the old offset is shown.
+            if (theNewOffset != null)
+            {
+                aCast.ResultString = TranslationController.format("ID_CAMERA_HEAD_OFFSET_format", this, theNewOffset.X, theNewOffset.Y, theOldOffset.X, theOldOffset.Y);
+            }
+            else
+            {
+                aCast.ResultString = TranslationController.format("ID_CAMERA_HEAD_OLD_CAMERA_OFFSET_format", this, theOldOffset.X, theOldOffset.Y);
+            }
+        }
+
+        /// <summary>
+        /// Set result
+        /// </summary>
+        /// <param name="theError">(i) error message</param>
+        /// <param name="theReason">(i) error reason</param>
+        private void showError(string theError, Result theReason)
+        {
+            FormCameraHeadOffset aCast = this.OperationView as FormCameraHeadOffset;
+
+            aCast.ResultString = TranslationController.format(theError, this, theReason.ToString());
+        }
+
+        /// <summary>
+        /// Teach camera's z focus offset
+        /// </summary>
+        /// <param name="theMode">(i) operation mode</param>
+        /// <returns>(o) current error, see Result for details</returns>
+        private Result teachZFocusOffset(TeachCameraSettings.TeachCameraMode theMode)
+        {
+            Result aResult;
+
+            /// 1st step -> find a fitting tool
+            aResult = this.pickFittingTool();
+            if (aResult != GALDELIO.Core.Client.IContracts.Enumerations.Result.NO_ERROR)
+            {
+                return aResult;
+            }
+
+            // On machines with a full Z axis, the Z button in the positioning frame is switched
+            // with ToggleZButton(0) before the Z teach starts.
+            if (this.myPritalio.ZAxis1.IsFullAxis)
+            {
+                ((ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame).ToggleZButton(0);
+            }
+
+            UILogicController.InstanceRP.MachineControllerPritalio.MouseMoverActive = true;
+
+            /// Disables maximum 10mm step to allow using civil material
+            double anOldZStep_mm = -1.0;
+
+            // Drop the cached controller so the Z teach runs on a new
+            // TeachCameraSettingsController instead of one left over from an earlier run.
+            this.myControllerVariable = null;
+            TeachCameraSettingsController aController = this.myController;
+
+            /// Prepare Z-axis for automatic mode
+            Action aEnable = delegate()
+            {
+                ViewFramePositioning aPosFrame = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
+                if (aPosFrame != null)
+                {
+                    // During the Z teach only Z positioning stays enabled. IsEnablingBlocked keeps
+                    // the other sections from being enabled again until aDisable clears it.
+                    aPosFrame.UpdateSectionsAvailability(ViewFramePositioning.Sections.All, false);
+                    aPosFrame.UpdateSectionsAvailability(ViewFramePositioning.Sections.Z_Positioning, true);
+                    aPosFrame.IsAutoFocusAllowed = false;
+                    aPosFrame.IsEnablingBlocked = ViewFramePositioning.Sections.XY_Positioning |
+                                                  ViewFramePositioning.Sections.Heads |
+                                                  ViewFramePositioning.Sections.WorkingHeadActions |
+                                                  ViewFramePositioning.Sections.CameraHeadActions |
+                                                  ViewFramePositioning.Sections.Operating;
+                    // The closure captures this local. aDisable writes back whatever aEnable
+                    // stored here, so the two delegates have to run as a pair.
+                    anOldZStep_mm = aPosFrame.MaxZStep;
+                    // Limit the step to 0.5 mm while teaching. aDisable restores the previous
+                    // value.
+                    aPosFrame.MaxZStep = 0.5;
+                    aPosFrame.FocusZStepBox();
+                }
+            };
+
+            /// Enable always all sections again
+            Action aDisable = delegate()
+            {
+                ViewFramePositioning aPosFrame = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
+                if (aPosFrame != null)
+                {
+                    aPosFrame.IsEnablingBlocked = ViewFramePositioning.Sections.None;
+                    aPosFrame.UpdateSectionsAvailability(ViewFramePositioning.Sections.All, true);
+                    // After everything is enabled again, the moves the machine does not allow are
+                    // applied once more, so the unlocked buttons respect them.
+                    this.myMachine.updateNotAllowedMovings();
+                    aPosFrame.IsAutoFocusAllowed = true;
+                    aPosFrame.MaxZStep = anOldZStep_mm;
+                }
+            };
+
+            /// Teach Z-axis with automatic mode
+            return aController.TeachZOffset25D(aEnable, aDisable, this.myMode);
+        }
+
+        /// <summary>
+        /// Prepare the material parameters for the 2.5D mode
+        /// </summary>
+        /// <returns>(o) current error, see Result for details</returns>
+        private GALDELIO.Core.Client.IContracts.Enumerations.Result pickFittingTool()
+        {
+            //Find tool for z axis measurement
+
+            GALDELIO.CPro2DBase.UI.OperationMaterialParameters aOpMat = UILogicController.OperationStack.GetOperation(1059) as GALDELIO.CPro2DBase.UI.OperationMaterialParameters;
+
+            // Operation 1059 must be an OperationMaterialParameters. If it is not, the Z teach
+            // stops with COMMAND_INVALID_PARAMETER.
+            if (aOpMat == null)
+            {
+                return GALDELIO.Core.Client.IContracts.Enumerations.Result.COMMAND_INVALID_PARAMETER;
+            }
+
+            // If the material parameters cannot be set up for 2.5D mode, the Z teach is not
+            // started.
+            if (!aOpMat.Prepare25DMode())
+            {
+                return GALDELIO.Core.Client.IContracts.Enumerations.Result.INVALID_PARAMETER_VALUES;
+            }
+
+            return GALDELIO.Core.Client.IContracts.Enumerations.Result.NO_ERROR;
+        }
+
+        /// <summary>
+        /// Called on commit
+        /// </summary>
+        protected override void commitOperation()
+        {
+            // Reset the mode so the next start asks again, unless SetParameter passes a mode
+            // first.
+            this.myMode = TeachCameraSettings.TeachCameraMode.NoZOffset;
+        }
+
+        /// <summary>
+        /// Called on stop
+        /// </summary>
+        protected override void stopOperation()
+        {
+            // Reset the mode for the same reason as on commit. The drill area is removed in the
+            // same step because the operation is over.
+            this.myMode = TeachCameraSettings.TeachCameraMode.NoZOffset;
+
+            /// remove drilling area
+            if (this.myRect2dId != -1)
+            {
+                ViewController aView = ((ViewController)(((MachineViewDisplayer)(((UILogicController)(UILogicController.InstanceRP)).MachiningDisplay)).MachiningView));
+
+                if (aView != null)
+                {
+                    ((PrimitiveDisplayer)aView.DisplayerPrimitives).EraseTemporary(myRect2dId);
+                }
+
+                this.myRect2dId = -1;
+            }
+        }
+
+        /// <summary>
+        /// Called on resume
+        /// </summary>
+        protected override void resumeOperation()
+        {
+        }
+
+        /// <summary>
+        /// Called on suspend
+        /// </summary>
+        protected override void suspendOperation()
+        {
+            /// remove drilling area
+            if (this.myRect2dId != -1)
+            {
+                ViewController aView = ((ViewController)(((MachineViewDisplayer)(((UILogicController)(UILogicController.InstanceRP)).MachiningDisplay)).MachiningView));
+
+                if (aView != null)
+                {
+                    ((PrimitiveDisplayer)aView.DisplayerPrimitives).EraseTemporary(myRect2dId);
+                }
+
+                this.myRect2dId = -1;
+            }
+        }
+
+        /// <summary>
+        /// Set parameter
+        /// </summary>
+        /// <param name="theParameter">(i) Teach mode</param>
+        public void SetParameter(object theParameter)
+        {
+            // Parameters of any other type are ignored and the current mode is kept.
+            if (theParameter is TeachCameraSettings.TeachCameraMode)
+            {
+                this.myMode = (TeachCameraSettings.TeachCameraMode)theParameter;
+            }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,53 @@
+using System;
+
+using GALDELIO.Core.Utility;
+using GALDELIO.Core.ToolLibrary;
+using GALDELIO.Core.Client.IContracts.Enumerations.Type;
+using GALDELIO.Core.UI.Common.CoreResources;
+
+using GALDELIO.CPro2DBase.Algo;
+using GALDELIO.CPro2DBase.UI;
+
+namespace GALDELIO.Pritalio.UI
+{
+    /// <summary>
+    /// Operation that creates milling/etching data out of path or text data
+    /// for Pritalio machines.
+    /// </summary>
+    public class OperationConvertPathToToolpath : GALDELIO.CPro2DBase.UI.OperationConvertPathToToolpath
+    {
+        /// <summary>
+        /// Shows the settings of the machine tool assigned to a laser tool.
+        /// </summary>
+        protected override void showInfoMsg(ToolClass theToolClass)
+        {
+            // Only permanency tools get a message; a null tool class or any other type returns
+            // without showing anything.
+            if (theToolClass != null && theToolClass.Type == ToolType.TT_PERMANENCY_TOOL)
+            {
+                ToolTask toolTask = UILogicController.InstanceRP.ProcessTools.FindMachineToolTask(theToolClass);
+                // If no machine tool task matches the tool class, nothing is shown.
+                if (toolTask != null)
+                {
+                    // The unit names are joined as literal keys and are not passed through tr, so
+                    // they appear untranslated after each number. The format string must have
+                    // placeholders for all five arguments, or string.Format throws a
+                    // FormatException.
+                    string msg = string.Format(TranslationController.tr("msg_no_tool_for_operation",
+                        "GALDELIO.Pritalio.UI.OperationToolAttachment"),
+                        toolTask.ToolClass.Name,
+                        NumberProvider.DoubleToString(toolTask.FeedSpeed, MeasureType.MT_POSITIVE),
+                        toolTask.LaserEnergyOffset.ToString() + " " + "msg_no_tool_for_operation_unit_laserpoweroffset",
+                        toolTask.LaserGain.ToString() + " " + "msg_no_tool_for_operation_unit_lasergain",
+                        toolTask.LaserPower.ToString() + " " + "msg_no_tool_for_operation_unit_laserpower");
+
+                    // Title and message are both looked up in the OperationToolAttachment context,
+                    // so they share its translation entries and not those of this class.
+                    GALDELIO.Core.UI.Common.CoreResources.Forms.CProMessageBox.ShowInformationTopMost(TranslationController.tr(
+                        "msg_no_tool_for_operation_title",
+                        "GALDELIO.Pritalio.UI.OperationToolAttachment"), msg);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,473 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+
+using GALDELIO.Core;
+using GALDELIO.Core.IContracts;
+using GALDELIO.Core.ToolLibrary;
+using GALDELIO.Core.ToolLibrary.Enumerations;
+using GALDELIO.Core.UI;
+using GALDELIO.Core.UI.Common;
+using GALDELIO.Core.UI.View3D;
+using GALDELIO.Core.Utility;
+using GALDELIO.Core.Utility.Maths;
+using GALDELIO.CPro2DBase.UI;
+
+namespace GALDELIO.Pritalio.UI
+{
+   /// <summary>
+   /// initial the material properties.
+   /// </summary>
+   partial class OperationMaterialProperties : OperationTransaction, IParameterizable
+   {
+      #region public methods
+
+      /// <summary>
+      /// Check if the material size and a valid material are defined.
+      /// </summary>
+      /// <param name="theIsQuietMode">If true, display no warning message.</param>
+      /// <param name="theIsUpdatePresentation">Updates the material presentation.</param>
+      public static bool CheckMaterialProperties(bool theIsQuietMode, bool theIsUpdatePresentation)
+      {
+         bool lMaterialSizeValid = true;
+         OperationMaterialProperties lOperation = UILogicController.OperationStack.GetOperation((int) OperationIDs.STARTING_MATERIALPROPERTIES) as OperationMaterialProperties;
+         // Without a registered material operation or outside a 3D job there is nothing to check,
+         // so the material counts as valid.
+         if (null == lOperation || !MachineProcessDatas.Is3DJob)
+            return lMaterialSizeValid;
+
+         PreferencesController lPreferencesController = UILogicController.PreferencesController;
+
+         // All four keys must exist. If any is missing the material is invalid, and that branch
+         // emits no warning.
+         if (lPreferencesController.IsValueFound(null, (int)PreferenceKeys.MaterialWidth) &&
+             lPreferencesController.IsValueFound(null, (int)PreferenceKeys.MaterialHeight) &&
+             lPreferencesController.IsValueFound(null, (int)PreferenceKeys.MaterialDepth) &&
+             lPreferencesController.IsValueFound(null, (int)PreferenceKeys.MaterialGUID))
+         {
+            String lMaterialGUID = (String)lPreferencesController.GetStringValue(null, (int)PreferenceKeys.MaterialGUID);
+            Material lToolLibraryMaterial = lOperation.myToolLibrary.ToolDataHandler.FindMaterial(lMaterialGUID);
+            lMaterialSizeValid = Material.IsValid(lToolLibraryMaterial);
+
+            // A warning is shown only for an unknown or invalid material GUID, never in quiet
+            // mode.
+            if (false == theIsQuietMode && false == lMaterialSizeValid)
+            {
+               UILogicController.MessageController.AddMessage(MSG_TYPE.WARNING, TranslationController.tr("MSG_NO_DEFINED_MATERIAL", lOperation));
+            }
+         }
+         else
+         {
+            lMaterialSizeValid = false;
+         }
+
+         // The view is redrawn only for a valid material, and only if the caller asks for it.
+         if (lMaterialSizeValid && theIsUpdatePresentation)
+            lOperation.updateCAMMaterialPresentation();
+
+         return lMaterialSizeValid;
+      }
+
+      // --------------------------------------------------------------------------------
+      /// <summary>
+      /// Update the material presentation. If the material size is not defined in quiet mode,
+      /// the presentation is checked again when the main frame is shown.
+      /// </summary>
+      /// <param name="theIsQuietMode">Don't show a warning, the user is warned later.</param>
+      public bool CheckMaterialSize(bool theIsQuietMode)
+      {
+         bool lMaterialSizeValid = false;
+
+         if (!MachineProcessDatas.Is3DJob)
+            return false;
+
+         PreferencesController lPreferences = UILogicController.PreferencesController;
+
+         if (!(lPreferences.IsValueFound(null, (int)PreferenceKeys.MaterialWidth) &&
+               lPreferences.IsValueFound(null, (int)PreferenceKeys.MaterialHeight) &&
+               lPreferences.IsValueFound(null, (int)PreferenceKeys.MaterialDepth)))
+         {
+            // Only quiet mode defers the check to the first showing of the main frame. In both
+            // cases the presentation is still refreshed below.
+            if (theIsQuietMode)
+            {
+               // Update presentation at MainFrame.Shown event.
+               UILogicController.MainFrame.Shown += new EventHandler(MainFrame_Shown);
+            }
+         }
+
+         updateCAMMaterialPresentation();
+         return lMaterialSizeValid;
+      }
+
+      // --------------------------------------------------------------------------------
+      void MainFrame_Shown(object sender, EventArgs e)
+      {
+         // Unsubscribe first so the deferred check runs once per registration and never again on
+         // later Shown events.
+         UILogicController.MainFrame.Shown -= new EventHandler(MainFrame_Shown);
+
+         // The deferred check is repeated only if a machine is connected at that moment.
+         if (UILogicController.InstanceRP.MachineController.IsMachineConnected)
+         {
+            CheckMaterialSize(false);
+         }
+      }
+
+      // --------------------------------------------------------------------------------
+      /// <summary>
+      /// Resolve whether another operation is to be chained to this one, i.e. whether
+      /// it may directly follow this operation in terms of a "blanket permission".
+      /// </summary>
+      public override bool IsValid(int theOtherOperationID)
+      {
+         // Only starting the milling and the 2.5D conversion may directly follow this operation.
+         return theOtherOperationID == (int)OperationIDs.START_MILLING ||
+                theOtherOperationID == (int)OperationIDs.STARTING_CONVERTTO25D;
+      }
+
+      // --------------------------------------------------------------------------------
+      /// <summary>
+      /// Shows the material properties dialog and stores the entered values.
+      /// </summary>
+      protected override void startOperation()
+      {
+         PreferencesController prefs = UILogicController.PreferencesController;
+
+         if (prefs == null || myToolLibrary == null || myToolLibrary.ToolDataHandler == null)
+            return;
+
+         FormMaterialProperties lForm = (FormMaterialProperties)myForm;
+         // The material list is filled before the sizes and the selected type are set on the form.
+         lForm.InitPredefinedMaterials(myToolLibrary.ToolDataHandler.GetAvailableMaterials());
+
+         bool lForceMode = false;
+         if (prefs.IsValueFound(null, (int)PreferenceKeys.MaterialWidth) &&
+             prefs.IsValueFound(null, (int)PreferenceKeys.MaterialHeight) &&
+             prefs.IsValueFound(null, (int)PreferenceKeys.MaterialDepth))
+         {
+            lForm.MaterialWidth = prefs.GetDoubleValue(null, (int)PreferenceKeys.MaterialWidth);
+            lForm.MaterialHeight = prefs.GetDoubleValue(null, (int)PreferenceKeys.MaterialHeight);
+            lForm.MaterialDepth = prefs.GetDoubleValue(null, (int)PreferenceKeys.MaterialDepth);
+         }
+         else
+         {
+            lForceMode = true;
+
+            if (prefs.IsValueFound(null, (int)PreferenceKeys.DefaultMaterialWidth) &&
+                prefs.IsValueFound(null, (int)PreferenceKeys.DefaultMaterialHeight) &&
+                prefs.IsValueFound(null, (int)PreferenceKeys.DefaultMaterialDepth))
+            {
+               lForm.MaterialWidth = prefs.GetDoubleValue(null, (int)PreferenceKeys.DefaultMaterialWidth);
+               lForm.MaterialHeight = prefs.GetDoubleValue(null, (int)PreferenceKeys.DefaultMaterialHeight);
+               lForm.MaterialDepth = prefs.GetDoubleValue(null, (int)PreferenceKeys.DefaultMaterialDepth);
+            }
+            else
+            {
+               // Used only when neither current nor default sizes exist. SaveAsDefault makes these
+               // the new defaults; they match GetDefaultMaterialSize and
+               // GetDefaultMaterialThickness.
+               lForm.MaterialWidth = 100;
+               lForm.MaterialHeight = 100;
+               lForm.MaterialDepth = 10;
+               lForm.SaveAsDefault = true;
+            }
+         }
+
+         // Captured after the form was filled, so this is the stored, default or fallback depth
+         // the user started from, not necessarily a saved project value.
+         double myOldMaterialThickness = lForm.MaterialDepth;
+
+         Material lActualMaterialSetByUser = null;
+         // ForceMode is raised when the stored material could not be used (initMaterial returned
+         // true) or when no current size was stored, so the form knows the values it shows are not
+         // confirmed project settings.
+         lForm.ForceMode = initMaterial(out lActualMaterialSetByUser) || lForceMode;
+         lForm.MaterialType = lActualMaterialSetByUser;
+
+         // Cancel aborts before any preference is written, so stored values remain untouched.
+         if (lForm.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
+         {
+            Abort();
+            return;
+         }
+
+         // Preference writes, 2.5D update and placement reset are grouped in one transaction.
+         openTransaction();
+
+         prefs.SetValue(null, (int)PreferenceKeys.MaterialWidth, lForm.MaterialWidth);
+         prefs.SetValue(null, (int)PreferenceKeys.MaterialHeight, lForm.MaterialHeight);
+         prefs.SetValue(null, (int)PreferenceKeys.MaterialDepth, lForm.MaterialDepth);
+         // The form is expected to hold a material here; the GUID is read without a null check.
+         prefs.SetValue(null, (int)PreferenceKeys.MaterialGUID, lForm.MaterialType.GUID);
+
+         UILogicController.InstanceRP.ProcessTools.ActualMaterial = lForm.MaterialType;
+
+         // A changed thickness makes the previously defined surface level meaningless, so it is
+         // cleared and has to be defined again. Unchanged thickness keeps it.
+         if (myOldMaterialThickness != lForm.MaterialDepth)
+            UILogicController.InstanceRP.ProcessDatas.IsSurfaceLevelDefined = false;
+
+         // Defaults are overwritten only when the user asks for it or when the hard fallback
+         // values were used.
+         if (lForm.SaveAsDefault)
+         {
+            prefs.SetValue(null, (int)PreferenceKeys.DefaultMaterialWidth, lForm.MaterialWidth);
+            prefs.SetValue(null, (int)PreferenceKeys.DefaultMaterialHeight, lForm.MaterialHeight);
+            prefs.SetValue(null, (int)PreferenceKeys.DefaultMaterialDepth, lForm.MaterialDepth);
+            prefs.SetValue(null, (int)PreferenceKeys.DefaultMaterialGUID, lForm.MaterialType.GUID);
+         }
+
+         // The cast requires the 2.5D conversion operation to be registered and of this type.
+         IOperationController lOperation25D = (IOperationController) UILogicController.OperationStack.GetOperation((int)OperationIDs.STARTING_CONVERTTO25D);
+         ((OperationConvertTo25D)lOperation25D).UpdateBReps(true);
+
+         // Reset comes before updating the project placement, so the project is placed on the new
+         // board size.
+         OperationMaterialPlacement.ResetMaterialPlacement();
+         OperationMaterialPlacement.UpdateProjectPlacement();
+
+         commitTransaction();
+         // Redrawn after the commit so the outline reflects the stored values.
+         updateCAMMaterialPresentation();
+
+         // Machine parameters are pushed only while a machine is connected. Otherwise they are not
+         // sent from here.
+         if (UILogicController.InstanceRP.MachineControllerPritalio.IsMachineConnected)
+            UILogicController.InstanceRP.MachineControllerPritalio.UpdateMaterialParameters();
+
+         Commit();
+      }
+
+      // -------------------- ------------------------------------------------------------
+      private void updateCAMMaterialPresentation()
+      {
+         foreach (GALDELIO.Core.IContracts.IDisplayView lCAMView in UILogicController.DisplayController.DisplayViews(ViewType.CAM2D_WORKPIECE_VIEW))
+         {
+            ((ViewController)lCAMView).DisplayerPrimitives.EraseTemporary(myMaterialPrsCAMView);
+            ((ViewController)lCAMView).DisplayerPrimitives.RemoveTemporary(myMaterialPrsCAMView);
+            // Each view gets a fresh temporary line primitive. The second loop draws into the
+            // handle left here by the last view.
+            myMaterialPrsCAMView = ((ViewController)lCAMView).DisplayerPrimitives.CreateTemporary(PrimitiveType.LINE, -1);
+         }
+
+         foreach (GALDELIO.Core.IContracts.IDisplayView lView in UILogicController.DisplayController.DisplayViews(ViewType.CAM2D_WORKPIECE_VIEW))
+         {
+            ViewController lViewController = lView as ViewController;
+
+            lViewController.DisplayerPrimitives.EraseTemporary(myMaterialPrsCAMView);
+
+            Rect2D lBaseRectangle;
+            double lZ_mm;
+            bool lMarginsSet = GetMaterialSize(out lBaseRectangle, out lZ_mm);
+
+            // No stored size means no outline is drawn. This leaves the loop, so the remaining
+            // views are not drawn either.
+            if (!lMarginsSet || null == lBaseRectangle)
+               return;
+
+            // Two corner points, XMin/YMin then XMax/YMax, describe the board outline.
+            List<double> lCoords = new List<double>(4);
+
+            lCoords.Add(lBaseRectangle.XMin);
+            lCoords.Add(lBaseRectangle.YMin);
+
+            lCoords.Add(lBaseRectangle.XMax);
+            lCoords.Add(lBaseRectangle.YMax);
+
+            ((PrimitiveDisplayer)lViewController.DisplayerPrimitives).DisplayTemporary(myMaterialPrsCAMView,
+               lCoords,
+               GetMaterialColor(),
+               2);
+
+            lViewController.DisplayerPrimitives.UpdateTemporaryContext();
+         }
+      }
+
+      #endregion: public methods
+
+      #region public static methods
+
+      /// <summary>
+      /// Get the current material color
+      /// </summary>
+      public static Color GetMaterialColor()
+      {
+         String lMaterialGUID = (String)UILogicController.PreferencesController.GetStringValue(null, (int)PreferenceKeys.DefaultMaterialGUID);
+
+         // The standard material is drawn silver and every other material dark orange. The colour
+         // follows the default material key, not the current one.
+         if (GALDELIO.Core.ToolLibrary.Enumerations.GUIDAttribute.GetGUID(StandardMaterials.CFRP_250).Equals(lMaterialGUID))
+         {
+            return Color.Silver;
+         }
+         
+         return Color.DarkOrange;
+      }
+
+      /// <summary>
+      /// get the material size
+      /// </summary>
+      /// <param name="theBaseRectangle">X,Y dimensions</param>
+      /// <param name="theZ_mm">Z dimension</param>
+      public static bool GetMaterialSize(out Rect2D theBaseRectangle, out double theZ_mm)
+      {
+         PreferencesController lPreferences = UILogicController.PreferencesController;
+
+         if (!lPreferences.IsValueFound(null, (int)PreferenceKeys.MaterialWidth) ||
+             !lPreferences.IsValueFound(null, (int)PreferenceKeys.MaterialHeight) ||
+             !lPreferences.IsValueFound(null, (int)PreferenceKeys.MaterialDepth))
+         {
+            theBaseRectangle = null;
+            theZ_mm = 0;
+            return false;
+         }
+
+         // The board is anchored at the origin. Width 100 and height 80 give XMin 0, XMax 100,
+         // YMin 0, YMax 80.
+         theBaseRectangle = new GALDELIO.Core.Utility.Maths.Rect2D(0, // XMin
+            lPreferences.GetDoubleValue(null, (int)PreferenceKeys.MaterialWidth), // XMax
+            0, // YMin 
+            lPreferences.GetDoubleValue(null, (int)PreferenceKeys.MaterialHeight)); // YMax
+
+         theZ_mm = lPreferences.GetDoubleValue(null, (int)PreferenceKeys.MaterialDepth);
+
+         return true;
+      }
+
+      // --------------------------------------------------------------------------------
+      public static Rect2D GetDefaultMaterialSize()
+      {
+         PreferencesController lPreferences = UILogicController.PreferencesController;
+
+         // Width and height must both exist. Otherwise the 100 x 100 fallback is returned.
+         if (lPreferences.IsValueFound(null, (int)PreferenceKeys.DefaultMaterialWidth) && lPreferences.IsValueFound(null, (int)PreferenceKeys.DefaultMaterialHeight))
+         {
+            return new GALDELIO.Core.Utility.Maths.Rect2D(
+               0,                       // XMin
+               lPreferences.GetDoubleValue(null, (int)PreferenceKeys.DefaultMaterialWidth),         // XMax
+               0,                       // YMin 
+               lPreferences.GetDoubleValue(null, (int)PreferenceKeys.DefaultMaterialHeight));          // YMax
+         }
+         return new GALDELIO.Core.Utility.Maths.Rect2D(
+            0,                       // XMin
+            100,                     // XMax
+            0,                       // YMin 
+            100);                    // YMax
+      }
+
+      // --------------------------------------------------------------------------------
+      public static double GetDefaultMaterialThickness()
+      {
+         PreferencesController lPreferences = UILogicController.PreferencesController;
+
+         if (lPreferences.IsValueFound(null, (int)PreferenceKeys.DefaultMaterialDepth))
+         {
+            return lPreferences.GetDoubleValue(null, (int)PreferenceKeys.DefaultMaterialDepth);
+         }
+
+         // Same fallback thickness as startOperation uses when nothing is stored.
+         return 10;
+      }
+
+       // --------------------------------------------------------------------------------
+      public static bool GetProjectMaterial(out GALDELIO.Core.ToolLibrary.Material theMaterial)
+      {
+         // Returns true only when the current material GUID from the preferences resolved to a
+         // valid, available material. Any fallback (default, standard or first available) yields
+         // false, though theMaterial may still be set.
+         return !initMaterial(out theMaterial);
+      }
+
+      #endregion: public static methods
+
+      #region private static methods
+
+      // --------------------------------------------------------------------------------
+      /// <summary>
+      /// Get the material which is saved in the preferences.
+      /// </summary>
+      /// <param name="theMaterial">Returns material, if not existing null.</param>
+      /// <returns>If the saved material could not be used, return true.</returns>
+      private static bool initMaterial(out GALDELIO.Core.ToolLibrary.Material theMaterial)
+      {
+         // Stays false only when the current project material was found in the library.
+         bool lIsMaterialOutOfLibrary = false;
+         theMaterial = null;
+
+         PreferencesController lPreferences = UILogicController.PreferencesController;
+         GALDELIOToolLibrary lToolLibrary = UILogicController.InstanceRP.ToolLibrary;
+
+         if (lPreferences != null && lToolLibrary != null && lToolLibrary.ToolDataHandler != null)
+         {
+            if (lPreferences.IsValueFound(null, (int)PreferenceKeys.MaterialGUID))
+            {
+               String lMaterialGUID = (String)lPreferences.GetStringValue(null, (int)PreferenceKeys.MaterialGUID);
+               Material lToolLibraryMaterial = lToolLibrary.ToolDataHandler.FindMaterial(lMaterialGUID);
+
+               if ((Material.IsValid(lToolLibraryMaterial)) && (lToolLibraryMaterial.Available))
+               {
+                  theMaterial = lToolLibraryMaterial;
+               }
+            }
+
+            // Falls back to the default material only when the current one is missing, invalid or
+            // unavailable.
+            if (theMaterial == null && lPreferences.IsValueFound(null, (int)PreferenceKeys.DefaultMaterialGUID))
+            {
+               String lDefaultMaterialGUID = (String)lPreferences.GetStringValue(null, (int)PreferenceKeys.DefaultMaterialGUID);
+               Material lDefaultMaterial = lToolLibrary.ToolDataHandler.FindMaterial(lDefaultMaterialGUID);
+
+               if ((Material.IsValid(lDefaultMaterial)) && (lDefaultMaterial.Available))
+               {
+                  theMaterial = lDefaultMaterial;
+                  lIsMaterialOutOfLibrary = true;
+               }
+            }
+
+            // Next fallback: the standard material, if the library holds it and it is available.
+            if (theMaterial == null)
+            {
+               Material lStandardMaterial;
+               lStandardMaterial = lToolLibrary.ToolDataHandler.FindMaterial(GALDELIO.Core.ToolLibrary.Enumerations.StandardMaterials.CFRP_250);
+
+               if ((Material.IsValid(lStandardMaterial)) && (lStandardMaterial.Available))
+               {
+                  theMaterial = lStandardMaterial;
+                  lIsMaterialOutOfLibrary = true;
+               }
+            }
+
+            if (theMaterial == null)
+            {
+               IEnumerable<Material> lMaterials = lToolLibrary.ToolDataHandler.GetAvailableMaterials();
+               if (lMaterials.Count() > 0)
+               {
+                  theMaterial = lMaterials.First<Material>();
+               }
+               // Set even when the library offers no materials at all. theMaterial then stays null
+               // and callers must handle that.
+               lIsMaterialOutOfLibrary = true;
+            }
+         }
+
+         return lIsMaterialOutOfLibrary;
+      }
+      #endregion: private methods
+
+      #region IParameterizable Members
+
+      // --------------------------------------------------------------------------------
+      public void SetParameter(Object theParameter)
+      {
+         // Any parameter that is not a bool is ignored.
+         if (theParameter is Boolean)
+         {
+            ((FormMaterialProperties)myForm).ForceMode = (bool)theParameter;
+         }
+      }
+
+      #endregion IParameterizable Members
+   }
+}

@@ -1,0 +1,33 @@
+using GALDELIO.Core.Utility;
+using GALDELIO.Core.UI.Common;
+
+using GALDELIO.Core.UI;
+
+namespace GALDELIO.Pritalio.UI {
+	/// <summary>
+	/// Command for making only the selected layers visible
+	/// </summary>
+  internal sealed class OperationOnlySelectedLayersVisible : OperationController {
+    
+    protected override void abortOperation() {
+
+      // Each layer view shows only its own selected layers.
+      foreach (LayerViewController layer in UILogicController.DisplayController) {
+        layer.MakeSelectedVisible();
+      }
+      // Commit finishes the command as soon as every view is updated; commitOperation is empty, so
+      // committing adds no further work.
+      this.Commit();
+    }
+    protected override void commitOperation() {
+    }
+    protected override void stopOperation() {
+    }
+    protected override void resumeOperation() {
+    }
+    protected override void suspendOperation() {
+    }   
+  }
+ 
+  
+}

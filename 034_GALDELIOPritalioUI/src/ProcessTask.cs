@@ -1,0 +1,22 @@
+namespace GALDELIO.Pritalio.UI
+{
+  /// <summary>
+  /// The members from AllPhases to SelectedToolpaths are 0 to 4. The wizard tasks start at 100 and
+  /// None is 1000, so new non-wizard tasks can be added below 100 without changing the stored
+  /// values.
+  /// </summary>
+  public enum ProcessTask
+  {
+    AllPhases,
+    SelectedElements,
+    SinglePhase,
+    FollowingPhases,
+    SelectedToolpaths,
+    /// <summary>
+    /// WizardSingle follows at 101.
+    /// </summary>
+    WizardAll = 100,
+    WizardSingle,
+    None = 1000,
+  }
+}

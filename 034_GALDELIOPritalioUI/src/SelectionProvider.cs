@@ -1,0 +1,24 @@
+#region Usings
+using GALDELIO.Core.IContracts;
+using GALDELIO.Core.UI.Common.DataViewController;
+using GALDELIO.Pritalio.OCC.Algo;
+
+#endregion
+
+namespace GALDELIO.Pritalio.UI {
+    #region SelectionProvider
+
+    /// <summary>
+    /// Determines the objects which have to be selected depending on the selected document object.
+    /// </summary>
+    internal class SelectionProvider : DefaultSelectionProvider {
+
+        /// <summary>
+        /// Initializes a new instance of the SelectionProvider class.
+        /// </summary>
+        public SelectionProvider()
+            : base() {
+        }
+    }
+    #endregion
+}

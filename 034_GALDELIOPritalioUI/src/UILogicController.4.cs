@@ -1,0 +1,336 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing.Text;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using GALDELIO.Core.CAAManager;
+using GALDELIO.Core.IContracts;
+using GALDELIO.Core.IContracts.EventArgs;
+using GALDELIO.Core.UI;
+using GALDELIO.Core.UI.Common;
+using GALDELIO.Core.UI.Wizards;
+using GALDELIO.Core.UI.View3D;
+using GALDELIO.CPro2DBase.Machines;
+using GALDELIO.CPro2DBase.UI;
+using GALDELIO.Pritalio.Machines;
+using GALDELIO.Pritalio.Machines.Algorithm;
+using GALDELIO.CPro2DBase.UI.Machines;
+using GALDELIO.Core.Preferences;
+using GALDELIO.Core.Utility;
+using GALDELIO.Pritalio.Documents;
+
+namespace GALDELIO.Pritalio.UI
+{
+    public sealed partial class UILogicController : GALDELIO.CPro2DBase.UI.UILogicController
+    {
+        #region Methods
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override GALDELIO.Core.UI.CommandAvailabilityController createCommandAvailabilityController()
+        {
+            return new CommandAvailabilityController();
+        }
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void createMachineControllers()
+        {
+            base.createMachineControllers();
+
+            myMachiningDisplayCtrl = new MachineViewDisplayer();
+            myMachineProcessingCtrl = new MachineProcessingController();
+            myMachineStartup = new MachineFirstStartup();
+            myProcessTools = new MachineProcessTools();
+
+            // The placement controller is subscribed here, before the view controllers add their
+            // own mirror handler, so it receives the mirror change first.
+            myMachiningDisplayCtrl.MirrorStateChanged += myPlacementController.OnMirrorStateChanged;
+        }
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override GALDELIO.CPro2DBase.UI.MachineProcessDatas createMachineProcessDatas()
+        {
+            return new MachineProcessDatas();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override GALDELIO.CPro2DBase.UI.PlacementController createPlacementController()
+        {
+            return new PlacementController();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override GALDELIO.CPro2DBase.UI.MachineLogicController createMachineLogicController()
+        {
+            return new MachineLogicController();
+        }
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void createViewControllers()
+        {
+            base.createViewControllers();
+
+            // Depends on createMachineControllers having created the display controller; the base
+            // call above is expected to run it first.
+            myMachiningDisplayCtrl.MirrorStateChanged += onMachineMirrorStateChanged;
+
+
+            GALDELIO.Core.UI.Common.DataViewController dtvCtrl = (GALDELIO.Core.UI.Common.DataViewController)((GALDELIO.Core.UI.Common.DisplayController)DisplayController).DisplayViews(ViewType.DataView)[0];
+
+            // The global operation radius takes precedence; a value of zero or below means it is
+            // unset, so the routing-technology radius is used.
+            double radius = myPrefController.PM_DOUBLE(null, PreferenceName.GLOBAL_OPERATION_RADIUS);
+
+            if (radius <= 0)
+            {
+                radius = myPrefController.PM_DOUBLE(null, PreferenceName.ROUT_TEC_OPERATION_RADIUS);
+            }
+
+            GALDELIO.Core.UI.View3D.ViewController dc = (GALDELIO.Core.UI.View3D.ViewController)((GALDELIO.Core.UI.Common.DisplayController)DisplayController).DisplayViews(ViewType.User)[0];
+
+            dtvCtrl.Click3DDragDrop(new DataViewNodeDragDropProvider());
+
+            dc.OperationRadius = radius;
+
+            ViewFramePositioning frame = (ViewFramePositioning)((FormMainFrame)myMainFrame).RectController;
+            frame.PositionChanged += new EventHandler<Point4DEventArgs>(MachineControllerPritalio.OnPositionChanged);
+            frame.SpecialTaskActivated += new EventHandler<GALDELIO.Core.Utility.EventArgs.IdEventArgs>(MachineControllerPritalio.OnSpecialTaskActivated);
+
+            InitToolLibraryFilter(CurrentToolLibrary);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override GALDELIO.Core.IContracts.IPropertyFactory createPropertyFactory()
+        {
+            return new PropertyFactory();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void onMachineMirrorStateChanged(object sender, GALDELIO.Core.IContracts.EventArgs.EventArgs e)
+        {
+            if (myMachiningDisplayCtrl != null && myMachiningDisplayCtrl.View != null)
+            {
+                // All three area presentations are removed before redrawing, so a mirror change
+                // never leaves the previous areas on the view.
+                myMachiningDisplayCtrl.View.Presentations.Remove(myMaxWorkAreaPrsID);
+                myMachiningDisplayCtrl.View.Presentations.Remove(myWorkAreaPrsID);
+                myMachiningDisplayCtrl.View.Presentations.Remove(myMaterialAreaPrsID);
+                drawMachineAreas((GALDELIO.Core.UI.View3D.ViewController)myMachiningDisplayCtrl.View);
+            }
+        }
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void onCursorMovedUserView3(object theSender, ClickEventArgs theArgs)
+        {
+            base.onCursorMovedUserView3(theSender, theArgs);
+
+            if (theArgs != null)
+            {
+                showToolInfo(theArgs.ToolColor, theArgs.ToolDiameter);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override bool setDocument(IDocument theNewDocument, bool theIsQuietMode)
+        {
+            // The base document is switched before the null check, so a null document still
+            // reaches the base and this method then returns false.
+            base.setDocument(theNewDocument, theIsQuietMode);
+
+            bool returnValue = false;
+
+            if (theNewDocument == null)
+            {
+                return returnValue;
+            }
+
+            // The tools options dialog is shown only while this preference is set; choosing the
+            // option without saving in the document clears it, so the dialog is not shown again.
+            if (myPrefController.PM_BOOL(null, PreferenceName.COMMON_ERROR_GENERATE_PDF))
+            {
+                FormToolsOptionsOnLoadDocument formToolsOptions = new FormToolsOptionsOnLoadDocument();
+
+                if (!string.IsNullOrEmpty(theNewDocument.DocumentPath))
+                {
+                    System.IO.FileInfo fi = new FileInfo(theNewDocument.DocumentPath);
+                    formToolsOptions.Target = fi.Name;
+                }
+
+                formToolsOptions.ShowDialogWithOnLoadDocument(myMainFrame);
+
+                switch (formToolsOptions.ToolsOptionsOnLoadCheckbox)
+                {
+                    case FormToolsOptionsOnLoadDocument.ToolsOptionsOnLoad.ApplicationToolsSaveInDocFalse:
+                        myPrefController.Set_ALL_PREFERENCES(null, PreferenceName.COMMON_ERROR_GENERATE_PDF, false);
+                        SaveFileToRecentList(theNewDocument, 1, string.Empty);
+                        returnValue = true;
+                        break;
+                    case FormToolsOptionsOnLoadDocument.ToolsOptionsOnLoad.ApplicationToolsSaveInDocTrue:
+                        SaveFileToRecentList(theNewDocument, 1, string.Empty);
+                        returnValue = true;
+                        break;
+                }
+            }
+
+            // An unplaced board or a document with no design primitives sends the user back to the
+            // first tab.
+            if (!CurrentPlacement.IsPlaced || theNewDocument.GetObjects(ObjectType.DesignPrimitive).Count == 0)
+            {
+                (Form.ActiveForm as FormMainFrame).ViewTabsController.ActivateFirstTab();
+            }
+
+            if (IsAutomaticPrepath)
+            {
+                GALDELIO.Core.UI.View3D.TabWindow toolLibraryWindow = (GALDELIO.Core.UI.View3D.TabWindow)(Form.ActiveForm as FormMainFrame).ToolLibraryWindow;
+
+                if (!toolLibraryWindow.IsOpen)
+                {
+                    toolLibraryWindow.Open();
+                    // Lets the newly opened tool library window finish its pending messages before
+                    // the library is checked and refreshed.
+                    Application.DoEvents();
+                }
+
+                // Only when the tool library check passes does the method return early; a failed
+                // check falls through to the delayed handlers and returns true.
+                if (CheckToolLibrary(true, true))
+                {
+                    RefreshToolLibrary();
+
+                    if (CurrentPlacement != null && CurrentPlacement.IsPlaced && MachiningDisplay != null)
+                    {
+                        MachineControllerPritalio.RefreshMachineState();
+                        MachiningDisplay.UpdateView(true);
+                    }
+                    return returnValue;
+                }
+            }
+            else
+            {
+                // The head radius is pushed only to a connected machine and only when the global
+                // radius is explicitly defined; the routing-technology fallback is not applied
+                // here.
+                if (MachineControllerPritalio.Machine != null
+                    && MachineControllerPritalio.Machine.IsConnected
+                    && GlobalPreferences.PM_IS_DEFINED(null, PreferenceName.GLOBAL_OPERATION_RADIUS))
+                {
+                    MachineControllerPritalio.Machine.MotionSystem.Head.SetOperationRadius(GlobalPreferences.PM_DOUBLE(null, PreferenceName.GLOBAL_OPERATION_RADIUS));
+                }
+
+                // Clearing both selections before refreshing keeps the machine state from acting
+                // on items of the previous document.
+                CurrentPlacement.Select(null);
+                ProcessTools.Select(null);
+                MachineControllerPritalio.RefreshMachineState();
+                // Without automatic prepath the method ends here, so the delayed handlers below
+                // are only attached when the tool library check fails in automatic mode.
+                return returnValue;
+            }
+
+            if (theIsQuietMode)
+            {
+                System.EventHandler delayedHandler = null;
+                // The handler removes itself on first invocation, so each document load subscribes
+                // to at most one pending Shown event.
+                delayedHandler = delegate
+                {
+                    Form.ActiveForm.Shown -= delayedHandler;
+                };
+                Form.ActiveForm.Shown += delayedHandler;
+            }
+            else
+            {
+                System.EventHandler<GALDELIO.Core.IContracts.EventArgs.EventArgs> delayedHandler = null;
+                delayedHandler = delegate
+                {
+                    // Removes itself the first time the operation stack stops, so it fires once
+                    // per document load.
+                    myOperationStack.Stopped -= delayedHandler;
+                };
+                myOperationStack.Stopped += delayedHandler;
+            }
+
+            returnValue = true;
+            return returnValue;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void onPreferencesChanged(bool theDocChanged)
+        {
+            base.onPreferencesChanged(theDocChanged);
+
+            if (MachineControllerPritalio != null)
+            {
+                IsMachineOperating = MachineControllerPritalio.IsMachineOperating();
+                // Refreshing preferences marks the machine as already validated so the current
+                // state is kept without another validation.
+                MachineControllerPritalio.WasAlreadyValidated = true;
+            }
+
+            if (theDocChanged && myToolpathSelectionController != null)
+            {
+                // Automatic prepath forces manual prepath selection off and disables the selector;
+                // turning automatic mode off re-enables it.
+                if (IsAutomaticPrepath)
+                    myToolpathSelectionController.SelectedPrepath = ToolpathSelectionMode.SelectionMode_Off;
+                myToolpathSelectionController.Enabled = !IsAutomaticPrepath;
+            }
+        }
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void updateUserUnits()
+        {
+            base.updateUserUnits();
+
+            if (MachineControllerPritalio != null)
+                MachineControllerPritalio.UpdateUserUnits();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void updateMachView()
+        {
+            // The profiler is started only if it is not already running, and stopped after the
+            // zoom-to-fit even if it was running before.
+            if (myProfiler != null)
+            {
+                if (!myProfiler.IsRunning)
+                {
+                    myProfiler.Start();
+                }
+            }
+
+            updateZoomToFitView3Ds();
+
+            if (myProfiler != null)
+            {
+                myProfiler.Stop();
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void updateView3D()
+        {
+            showProcessState();
+            double operationRadius = myPrefController.PM_DOUBLE(null, PreferenceName.GLOBAL_OPERATION_RADIUS);
+            if (operationRadius <= 0)
+            {
+                operationRadius = myPrefController.PM_DOUBLE(null, PreferenceName.ROUT_TEC_OPERATION_RADIUS);
+            }
+            // Every user view receives the same radius; the cast assumes all user views are 3D
+            // view controllers.
+            foreach (IDisplayView view in myDisplayController.DisplayViews(ViewType.User))
+            {
+                GALDELIO.Core.UI.View3D.ViewController view3DCtrl = view as GALDELIO.Core.UI.View3D.ViewController;
+                view3DCtrl.OperationRadius = operationRadius;
+            }
+        }
+
+        #endregion Methods
+    }
+}

@@ -1,0 +1,278 @@
+#region Using Directives
+
+using GALDELIO.CPro2DBase.Dialogs.Board;
+using GALDELIO.CPro2DBase.Machines;
+using GALDELIO.CPro2DBase.Machines.Auxiliaries;
+using GALDELIO.CPro2DBase.Machines.Enumerations;
+using GALDELIO.CPro2DBase.OCC.Algo.Utility;
+using GALDELIO.Core.Base;
+using GALDELIO.Core.ClientUI;
+using GALDELIO.Core.UI;
+using GALDELIO.Core.UI.View3D;
+using GALDELIO.Core.Utility;
+using GALDELIO.Core.Utility.ComWrapper;
+using GALDELIO.Core.Utility.Maths;
+using GALDELIO.Pritalio.Machines;
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Runtime.CompilerServices;
+
+#endregion Using Directives
+
+namespace GALDELIO.Pritalio.UI
+{
+    #region class UILogicController ==========================================
+
+    public sealed partial class UILogicController : GALDELIO.CPro2DBase.UI.UILogicController
+    {
+        //
+        // Draws all Machine areas
+        //
+        #region drawMachineAreas
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void drawMachineAreas(GALDELIO.Core.UI.View3D.ViewController theView2d)
+        {
+            // rectangle is reused for the maximum area and then for the head working area, which
+            // GetWorkingArea fills by ref.
+            Rect2D rectangle;
+            System.Drawing.Color color;
+            GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes headtype;
+            Point2D b;
+
+            // Maximales Maschinengebiet anzeigen
+            rectangle = (Rect2D)myMachineController.Machine.MaximumArea;
+            color = myPrefController.GetColor(null, (int)ColorSettingsID.IDColorsMachMaximum);
+            (theView2d.Prims as GALDELIO.Core.UI.View3D.PrimitiveDisplayer).DisplayTemporary(myMaxWorkAreaPrsID,
+              new List<double>(new double[] { rectangle.Left, rectangle.Bottom, rectangle.Right, rectangle.Top }),
+              color);
+
+            // Arbeitsbereich des aktiven Kopfes anzeigen
+            if (myMachineController.HasHeads)
+            {
+                headtype = MachineControllerPritalio.Machine.HeadController.ActiveHeadType;
+                // On the listed machine types the drill shares the mill's working area, so the
+                // mill area is looked up instead. On all other types the drill keeps its own head
+                // type.
+                if (headtype == GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.Drill)
+                {
+                    switch (MachineControllerPritalio.Type)
+                    {
+                        case PritalioTypes.E33:
+                        case PritalioTypes.E34:
+                        case PritalioTypes.E43:
+                        case PritalioTypes.E44:
+                        case PritalioTypes.C40:
+                            headtype = GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.Mill;
+                            break;
+                    }
+                }
+
+                // The working area is drawn only when the lookup succeeds. On failure, nothing is
+                // drawn here, and rectangle still holds the maximum area.
+                if (((HeadController)MachineControllerPritalio.Machine.HeadController).GetWorkingArea(headtype, ref rectangle) == GALDELIO.CPro2DBase.Machines.ControllerResult.Success)
+                {
+                    // Only the dispenser has its own colour. Every other head type, including a
+                    // drill mapped to mill, uses the mill colour.
+                    if (headtype == GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.Dispenser)
+                        color = myPrefController.GetColor(null, (int)ColorSettingsID.IDColorsMachWorkingAreaDispenser);
+                    else
+                        color = myPrefController.GetColor(null, (int)ColorSettingsID.IDColorsMachWorkingAreaMill);
+                    (theView2d.Prims as GALDELIO.Core.UI.View3D.PrimitiveDisplayer).DisplayTemporary(myWorkAreaPrsID,
+                        new List<double>(new double[] { rectangle.Left, rectangle.Bottom, rectangle.Right, rectangle.Top }),
+                        color);
+                }
+            }
+
+            // Materialbereich anzeigen
+            if (!myPrefController.GetBool(null, (int)ColorSettingsID.IDShowMaterialArea))
+                return;
+            // Drawing the material area needs the preference switched on and a non-null, non-empty
+            // outline. Otherwise the method returns before drawing anything.
+            if (myMachineController.MaterialArea == null)
+                return;
+            if (myMachineController.MaterialArea.IsEmpty)
+                return;
+
+            color = myPrefController.GetColor(null, (int)ColorSettingsID.IDColorsMachMaterialArea);
+            List<double> points = new List<double>();
+            // Each vertex is stored as an X, Y, Z triple with Z = 0, so the list length is always
+            // a multiple of 3.
+            foreach (Point2D p in ((Polyline2D)myMachineController.MaterialArea).Points)
+            {
+                b = (Point2D)p;
+                points.Add(b.X);
+                points.Add(b.Y);
+                points.Add(0d);
+            }
+            // Den ersten Punkt wiederholen wegen Linienanzeige
+            points.Add(points[0]);
+            points.Add(points[1]);
+            points.Add(0d);
+            (theView2d.Prims as GALDELIO.Core.UI.View3D.PrimitiveDisplayer).DisplayTemporary(myMaterialAreaPrsID, points,
+                color);
+        }
+        #endregion drawMachineAreas
+
+        // Anzeigen der Toolrampe
+        #region drawToolRamp
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void drawToolRamp(GALDELIO.Core.UI.View3D.ViewController theView2d)
+        {
+            // Each link of the settings chain is checked in turn, and the ramp is drawn only when
+            // a pipette is present and available. The earliest null ends the method without
+            // drawing.
+            if (MachineControllerPritalio == null)
+                return;
+            if (MachineControllerPritalio.Machine == null)
+                return;
+            if (MachineControllerPritalio.Machine.Settings == null)
+                return;
+            if (MachineControllerPritalio.Machine.ToolChanger == null)
+                return;
+            if (MachineControllerPritalio.Machine.ToolChanger.Pipette == null)
+                return;
+            if (!MachineControllerPritalio.Machine.ToolChanger.Pipette.IsAvailable)
+                return;
+            if (MachineControllerPritalio.Machine.Settings.AdjusterRamp == null)
+                return;
+            var pipette = (GALDELIO.Pritalio.Machines.SettingsManagement.PritalioSettings_AdjusterRamp)MachineControllerPritalio.Machine.Settings.AdjusterRamp;
+            System.Drawing.Color color = myPrefController.GetColor(null, (int)ColorSettingsID.IDColorsMachRamp);
+            List<double> points;
+            double gr;
+
+            // Rampe
+            gr = MachineControllerPritalio.Machine.Settings.AdjusterRamp.PipetteWidth;
+            // A width of zero or less skips the ramp, while the block is still handled separately
+            // below.
+            if (gr > 0)
+            {
+                double[] ptsramp = new double[4];
+                ptsramp[0] = pipette.XBegin;
+                ptsramp[1] = pipette.YBegin - 0.5 * gr;
+                ptsramp[2] = pipette.XEnd;
+                // The ramp rectangle spans XBegin..XEnd and is widened by half the pipette width
+                // on each side of the Y range. With YBegin 10, YEnd 30 and width 4, it runs from Y
+                // 8 to Y 32.
+                ptsramp[3] = pipette.YEnd + 0.5 * gr;
+
+                points = new List<double>(ptsramp);
+                (theView2d.Prims as GALDELIO.Core.UI.View3D.PrimitiveDisplayer).DisplayTemporary(myToolRampID, points,
+                    color, 0d);
+            }
+
+            // Block
+            gr = MachineControllerPritalio.Machine.Settings.AdjusterRamp.PipetteBlockWidth;
+            // A zero or negative block width skips the block only.
+            if (gr > 0)
+            {
+                // The ToolRamp settings are read here without a null check, unlike AdjusterRamp
+                // above.
+                Rect2D rampArea = MachineControllerPritalio.Machine.Settings.ToolRamp.Extent;
+                double[] ptsrect = new double[4];
+                // The block uses the ramp extent inset by 2 on each side in X, but takes its Y
+                // range from the pipette's begin and end, widened by half the block width.
+                ptsrect[0] = rampArea.Left + 2;
+                ptsrect[1] = pipette.YBegin - 0.5 * gr;
+                ptsrect[2] = rampArea.Right - 2;
+                ptsrect[3] = pipette.YEnd + 0.5 * gr;
+
+                points = new List<double>(ptsrect);
+                (theView2d.Prims as GALDELIO.Core.UI.View3D.PrimitiveDisplayer).DisplayTemporary(myToolRampBlockID, points,
+                    color);
+            }
+        }
+        #endregion drawToolRamp
+
+        #region Service area Anzeige
+
+        public bool ShowServiceArea
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                GALDELIO.Core.UI.View3D.ViewController view2d;
+                view2d = MachiningDisplay.View2D;
+                if (view2d == null)
+                    return;
+                // True draws the service area again from current settings. False erases the
+                // primitive, which removes it from the view.
+                if (value == true)
+                    drawServiceArea();
+                else
+                    view2d.Prims.Erase(myServiceAreaPrsID);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected void drawServiceArea()
+        {
+            GALDELIO.Core.UI.View3D.ViewController view2d;
+            Rect2D rectangle;
+
+            view2d = MachiningDisplay.View2D;
+            if (view2d == null)
+                return;
+            // Wird vom MachineController zur Verfuegung gestellt.
+            if (MachineControllerPritalio == null)
+                return;
+            if (MachineControllerPritalio.Machine == null)
+                return;
+            if (MachineControllerPritalio.Machine.Settings == null)
+                return;
+            if (MachineControllerPritalio.Machine.Settings.ServiceArea == null)
+                return;
+            // Service Area
+            rectangle = (Rect2D)MachineControllerPritalio.Machine.Settings.ServiceArea.Extent;
+            // An absent or empty extent draws nothing, and any service area already shown stays on
+            // screen.
+            if (rectangle == null)
+                return;
+            if (rectangle.IsEmpty)
+                return;
+            (view2d.Prims as GALDELIO.Core.UI.View3D.PrimitiveDisplayer).DisplayTemporary(myServiceAreaPrsID,
+                new List<double>(new double[] { rectangle.Left, rectangle.Bottom, rectangle.Right, rectangle.Top }),
+                myPrefController.GetColor(null, (int)ColorSettingsID.IDColorsMachServiceArea));
+        }
+        #endregion
+
+        #region Display topography points
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void drawTopographyPoints(GALDELIO.Core.UI.View3D.ViewController theView2d)
+        {
+            OperationReadTopography topographyOperation;
+            System.Drawing.Color color;
+
+            // The topography operation is looked up by name. If it is absent or of another type,
+            // the as-cast yields null and nothing is drawn.
+            topographyOperation = myProjectController.Project.Operations.Find("OperationReadTopography") as OperationReadTopography;
+
+            if (topographyOperation != null)
+            {
+                if (topographyOperation.Fiducials != null)
+                {
+                    if (myTopographyFiducials == null)
+                        myTopographyFiducials = new List<int>();
+
+                    // Red is the fallback when the user has no colour stored for actual parts.
+                    color = Color.Red;
+                    if (myPrefController.HasColor(null, (int)ColorSettingsID.IDColorsPartActual))
+                        color = myPrefController.GetColor(null, (int)ColorSettingsID.IDColorsPartActual);
+
+                    foreach (var fid in topographyOperation.Fiducials)
+                    {
+                        // Each fiducial gets a fresh point primitive id, recorded in
+                        // myTopographyFiducials. Each call adds ids to that list and never clears
+                        // it here.
+                        int primitiveId = theView2d.Prims.UniquePrimitiveId(GALDELIO.Core.UI.View3D.PrimitiveType.PRIMITIVE_POINT, -5);
+                        (theView2d.Prims as GALDELIO.Core.UI.View3D.PrimitiveDisplayer).DisplayTemporary(primitiveId,
+                            new List<double>(new double[] { fid.Position.X, fid.Position.Y, 3.5 }), color);
+                        myTopographyFiducials.Add(primitiveId);
+                    }
+                }
+            }
+        }
+        #endregion
+    }
+    #endregion class UILogicController
+}

@@ -1,0 +1,307 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
+using System.Drawing;
+using System.Windows.Forms;
+using GALDELIO.Core;
+using GALDELIO.Core.UI.View3D;
+using GALDELIO.Core.Utility;
+using GALDELIO.Core.Utility.EventArgs;
+using GALDELIO.CPro2DBase;
+using GALDELIO.CPro2DBase.Machines;
+using TD.SandDock;
+using GALDELIO.Core.Device.SyreDex;
+using GALDELIO.Core.FaultMonitor;
+using GALDELIO.Core.Client.Exceptions;
+using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.Core.Client.IContracts.Enumerations.Mode;
+using GALDELIO.Core.Client.IContracts.Enumerations.State;
+using GALDELIO.Core.Client.IContracts.Enumerations.Type;
+using GALDELIO.Core.Client.IContracts.StatusEvent;
+using GALDELIO.Core.Client.IProcess;
+using GALDELIO.Core.ClientUI;
+using GALDELIO.Core.Devices.MachineController.DynCnc.Client;
+using GALDELIO.Core.Drawing;
+using GALDELIO.Core.Log;
+using GALDELIO.Core.MotionIO;
+using GALDELIO.Core.Services;
+using GALDELIO.Core.ToolLibrary;
+using GALDELIO.Core.Units;
+using GALDELIO.Core.UI;
+using GALDELIO.Core.UI.Common;
+using GALDELIO.Core.UI.Common.CoreResources.Controls;
+using GALDELIO.Core.UI.Interfaces;
+using GALDELIO.Core.UI.SimpleTables;
+using GALDELIO.Core.UI.TimeEstimation;
+using GALDELIO.Core.Utility;
+using GALDELIO.Core.Utility.EventArgs;
+using GALDELIO.Pritalio.Core.UI.Utility;
+using GALDELIO.Pritalio.Machines;
+using GALDELIO.Pritalio.UI.ImageWindow;
+using GALDELIO.Pritalio.UI.Options;
+using GALDELIO.Pritalio.UI.Parts;
+using GALDELIO.Pritalio.UI.Utility;
+using GALDELIO.Pritalio.UI.View;
+using GALDELIO.Pritalio.UI.View.Settings;
+using GALDELIO.Pritalio.UI.Utility.EventHandlers;
+using GALDELIO.Pritalio.UI.Content;
+using GALDELIO.Pritalio.UI.Content.Parts;
+using GALDELIO.Pritalio.UI.Content.Parts.Position;
+using GALDELIO.Pritalio.UI.Content.Parts.Time;
+using Position2D = GALDELIO.Core.Utility.Position2D;
+
+namespace GALDELIO.Pritalio.UI
+{
+	/// <summary>
+	/// Position control dialog.
+	/// </summary>
+	public partial class ViewFramePositioning : UserDockableWindow, ILocalizableForm
+	{
+		/// <summary>
+		/// Initializes a <see cref="GALDELIO.Pritalio.UI.ViewFramePositioning"/>.
+		/// </summary>
+		public ViewFramePositioning()
+		{
+			// Undefined means no depth limiter state has been shown yet, so the first real state
+			// always differs from it.
+			myLastDepthLimiterState = TripleState.Undefined;
+			// A negative value means no maximum Z step has been set yet.
+			myMaxZStep = -1.0;
+			myEstimationLabelTranslation = string.Empty;
+			myLocKey = string.Empty;
+
+			InitializeComponent();
+
+			TranslationRegistration.RegisterForm(this, new Guid("FBDA5C28-697A-414B-B87E-A30BBF5BDFCB"));
+
+			// Maps each length unit to the step factor for the step boxes; every LengthUnits value
+			// that can be selected needs an entry here, or a lookup by unit throws
+			// KeyNotFoundException.
+			myUnitStepCoeffs = new Dictionary<LengthUnits, double> ();
+			myUnitStepCoeffs[LengthUnits.Nanometer] = 1e-6;
+			myUnitStepCoeffs[LengthUnits.Micrometer] = 1e-4;
+			myUnitStepCoeffs[LengthUnits.Millimeter] = 0.001;
+			myUnitStepCoeffs[LengthUnits.Centimeter] = 1;
+			// Inch and Mil share the millimeter step factor, so only Centimeter uses a factor of 1
+			// and the metric units below it shrink by powers of ten.
+			myUnitStepCoeffs[LengthUnits.Inch] = 0.001;
+			myUnitStepCoeffs[LengthUnits.Mil] = 0.001;
+
+			myCleanDispenserButton.Visible = false;
+			myAutoFocusButton.Visible = false;
+			myCameraBrightMinus.Visible = false;
+			myCameraBrightPlus.Visible = false;
+			myIsOperating = false;
+			myIsLaserExistent = false;
+
+			myDLState.Font = new Font(myDLState.Font, FontStyle.Bold);
+			// Passing null puts the tool pane into its "n/a" state before any tool is loaded.
+			UpdateToolInfo(null);
+
+			// Translated once here; a later language change does not update this cached text.
+			myEstimationLabelTranslation = TranslationService.TranslateText("WORKINGTIMEESTIMATION", this);
+		}
+
+        #region TimeEstimator
+        
+		/// <summary>
+		/// Update the elements of the current dialog in relation to the selected measure unit.
+		/// </summary>
+		[SuppressMessage("Microsoft.Reliability", "CA2000")]
+		public void UpdateUnits()
+		{
+			// Each step box converts its units before its value is adopted, because the adopted
+			// value is read in the new unit.
+			myZStepBox.UpdateUnits();
+			updateStepValue(myZStepBox, StepValueAction.AdoptToSet);
+			myXYStepBox.UpdateUnits();
+			updateStepValue(myXYStepBox, StepValueAction.AdoptToSet);
+
+			// Without a position, only X, Y and the single Z label are cleared; the two split Z
+			// labels keep their old text.
+			if (myPos == null)
+			{
+				myXCoord.Text = string.Empty;
+				myYCoord.Text = string.Empty;
+				myZCoord.Text = string.Empty;
+			}
+			else
+			{
+				// Coordinates are shown without a unit symbol. The flag is shared state, so it
+				// must be set back to true afterwards, or other formatted values lose their
+				// symbols too.
+				ValueFormatService.AppendUnitSymbol = false;
+
+				myXCoord.Text = ValueFormatService.Format(myPos.X, MeasureType.Length);
+				myYCoord.Text = ValueFormatService.Format(myPos.Y, MeasureType.Length);
+
+				// With both Z axes movable, Z goes to the first label and Z1 to the second. With
+				// only the ATB axis, the single Z label shows Z1 instead of Z.
+				if (isZAxisMovable && isZATBAxisMovable)
+				{
+					myZ1Coord.Text = ValueFormatService.Format(myPos.Z, MeasureType.Length);
+					myZ2Coord.Text = ValueFormatService.Format(myPos.Z1, MeasureType.Length);
+				}
+				else if (isZATBAxisMovable)
+				{
+					myZCoord.Text = ValueFormatService.Format(myPos.Z1, MeasureType.Length);
+				}
+				else
+				{
+					myZCoord.Text = ValueFormatService.Format(myPos.Z, MeasureType.Length);
+				}
+
+				ValueFormatService.AppendUnitSymbol = true;
+			}
+		}
+		#endregion
+
+		#region Event handling
+		/// <summary>
+		/// Connect events to handle operations.
+		/// </summary>
+		public void ConnectEvents()
+		{
+			// The cast throws InvalidCastException if the application's tracker is not an
+			// OperationTracker.
+			OperationTracker aTracker = (OperationTracker)ApplicationState.OperationTracker;
+
+			// The numbers are operation ids that the tracker ties to each button.
+			aTracker.RegisterControl(1045, myProcessAllButton, false);
+			aTracker.RegisterControl(1077, myProcessFollowingButton, false);
+			aTracker.RegisterControl(1047, myProcessStopButton, false);
+		}
+		#endregion
+
+		#region Update functions
+
+		/// <summary>
+		/// Update the tool info pane.
+		/// </summary>
+		/// <param name="theToolTask">The currently used tool.</param>
+		public void UpdateToolInfo(ToolTask theToolTask)
+		{
+            const string notAvailable = "n/a";
+
+			// Each link is checked for null, because the readjust button's visibility can be
+			// decided before a session or machine exists.
+			if (ClientContext.Instance.Session != null
+				&& ClientContext.Instance.Session.Machine != null
+				&& ClientContext.Instance.Session.Machine.ToolHolder != null)
+			{
+				myReAdjustToolButton.Visible = ClientContext.Instance.Session.Machine.ToolHolder.LoadedTool != null
+					&& ClientContext.Instance.Session.Machine.ToolHolder.LoadedTool.IsAdjustable;
+			}
+
+			if (ToolTask.IsValid(theToolTask))
+			{
+				myToolNameLbl.IsLocalized = false;
+				myToolNameLbl.TextAlign = ContentAlignment.MiddleLeft;
+				myToolNameLbl.Text = theToolTask.Tool.Name;
+
+				myToolSpeedLbl.Text = ValueFormatService.Format(theToolTask.ToolSpeed, MeasureType.Speed);
+
+				// In high-speed mode, the Z speed and spindle speed come from the high-speed
+				// values of the task.
+				if (ClientContext.Instance.Session.Machine.Settings.WorkingMode != WorkingMode.HighSpeed)
+				{
+					myToolZSpeedLbl.Text = ValueFormatService.Format(theToolTask.ZSpeed, MeasureType.Speed);
+					// The unit texts are resource keys, not translated text, so the label shows
+					// the key itself.
+					myToolRpmLbl.Text = theToolTask.SpindleRotationSpeed.ToString() + ' ' + "UNIT_RPM";
+				}
+				else
+				{
+					myToolZSpeedLbl.Text = ValueFormatService.Format(theToolTask.HighSpeedZSpeed, MeasureType.Speed);
+					myToolRpmLbl.Text = theToolTask.HighSpeedSpindleRotationSpeed.ToString() + ' ' + "UNIT_RPM";
+				}
+
+				myToolPressLbl.Text = ValueFormatService.Format(theToolTask.PneumaticPressure, MeasureType.Pressure);
+				myToolTimeLbl.Text = ValueFormatService.FormatTime(theToolTask.LastEstimatedTime, ValueFormatService.GetTimeFormat(TimeUnits.Minutes))
+					+ ' ' + TranslationService.GetTimeUnitSymbol(TimeUnits.Minutes);
+				myMaxPenetrationLbl.Text = ValueFormatService.Format(theToolTask.MaxPenetration, MeasureType.Length);
+				myZPenetrOffsetLbl.Text = ValueFormatService.Format(theToolTask.ZPenetrationOffset, MeasureType.Length);
+
+				myLaserEnergyOffsetLbl.Text = theToolTask.LaserEnergyOffset.ToString() + ' ' + "UNIT_JOULE_PER_SQUARE_CENTIMETER";
+				myLaserGainLbl.Text = theToolTask.LaserGain.ToString() + ' ' + "PER_CENT_SYMBOL";
+				myLaserPowerLbl.Text = theToolTask.LaserPower.ToString() + ' ' + "UNIT_PERCENT";
+
+				Boolean isDispenserTool = theToolTask.Tool.Type == ToolType.Dispenser;
+				Boolean isDrillTool = theToolTask.Tool.Type == ToolType.Drill
+					|| theToolTask.Tool.Type == ToolType.HollowDrill
+					|| theToolTask.Tool.Type == ToolType.SpiralDrill;
+				Boolean isLaserTool = theToolTask.Tool.Type == ToolType.Laser;
+				// These machine types never show penetration values, whatever tool is loaded.
+				Boolean hidePenetrationInfo = ClientContext.Instance.Session.Machine.Type == PritalioTypes.E22
+					|| ClientContext.Instance.Session.Machine.Type == PritalioTypes.E44L;
+
+				myToolRpmLbl.Visible = myToolRpmDescrLbl.Visible = !isDispenserTool && !isLaserTool;
+				myToolPressLbl.Visible = myToolPressDescrLbl.Visible = isDispenserTool;
+				myToolTimeLbl.Visible = myToolTimeDescrLbl.Visible = isDispenserTool;
+				myToolSpeedLbl.Visible = myToolSpeedDescrLbl.Visible = !isDispenserTool && !isDrillTool;
+				myToolZSpeedLbl.Visible = myToolZSpeedDescrLbl.Visible = !isDispenserTool && isDrillTool;
+				myMaxPenetrationLbl.Visible = myMaxPenetrationDescrLbl.Visible = !isDispenserTool && !isLaserTool && !hidePenetrationInfo;
+				myZPenetrOffsetLbl.Visible = myZPenetrOffsetDescrLbl.Visible = !isDispenserTool && !isLaserTool && !hidePenetrationInfo;
+
+				myLaserEnergyOffsetDescrLbl.Visible = isLaserTool;
+				myLaserEnergyOffsetLbl.Visible = isLaserTool;
+				myLaserGainDescrLbl.Visible = isLaserTool;
+				myLaserGainLbl.Visible = isLaserTool;
+				myLaserPowerDescrLbl.Visible = isLaserTool;
+				myLaserPowerLbl.Visible = isLaserTool;
+
+				// The flag is only ever set true here and is never reset for laser or dispenser
+				// tools, so its old value can remain after a tool change; only the invalid-task
+				// branch clears it.
+				if (!ToolTypeHelper.IsLaserType(theToolTask.Tool.Type) && theToolTask.Tool.Type != ToolType.Dispenser)
+				{
+					myIsAdjustableToolLoaded = true;
+					// The button is enabled only while the tool group itself is enabled.
+					myReAdjustToolButton.Enabled = myIsAdjustableToolLoaded && myToolInfoGroup.Enabled;
+				}
+			}
+			else
+			{
+				myToolNameLbl.IsLocalized = true;
+				myToolNameLbl.LocalizationKey = notAvailable;
+				TranslationService.TranslateControl(myToolNameLbl, this);
+				myToolNameLbl.TextAlign = ContentAlignment.MiddleCenter;
+
+				// Every control except the name label is hidden, so the next valid task must set
+				// each visibility again.
+				foreach (var anOP in mySectionToolInfoTlp.Controls)
+				{
+					if (anOP != myToolNameLbl)
+					{
+						((Control)anOP).Visible = false;
+					}
+				}
+                myIsAdjustableToolLoaded = false;
+
+				myReAdjustToolButton.Enabled = false;
+			}
+
+			// Layout is forced because label visibility changed, and the pane has to close or open
+			// gaps.
+			PerformLayout();
+        }
+
+        public Boolean ToolInfoVisible
+        {
+            get { return myToolInfoGroup.Visible; }
+            set { myToolInfoGroup.Visible = value; }
+        }
+        #endregion
+
+        private void myReAdjustToolButton_Click(object sender, EventArgs e)
+        {
+            if (Tab_Clicked != null)
+            {
+                // Id 18 is the tab id raised for readjusting the tool; nothing happens if no
+                // handler is attached.
+                Tab_Clicked(sender, new IdEventArgs(18));
+            }
+        }
+	}
+
+}

@@ -1,0 +1,55 @@
+using GALDELIO.Core.UI;
+using GALDELIO.Core.UI.Common;
+using GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers;
+using GALDELIO.Pritalio.UI.Runtime;
+
+namespace GALDELIO.Pritalio.UI.Wizard;
+
+
+internal class OperationMaintenanceWizard : OperationController
+{
+	protected override void startOperation()
+	{
+		// Switches the help context before the clamp check runs, so help shown during the check
+		// uses the replacement ID.
+		HelpIDs.SetReplacementID(1158, 1005005);
+		UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.Clamp.CheckClampMaintenance();
+		Commit();
+	}
+
+	/// <summary>
+	/// Allows the four listed operation IDs to run alongside maintenance; any other ID falls back
+	/// to the base class rule.
+	/// </summary>
+	public override bool IsValid(int theOtherOperationID)
+	{
+		return theOtherOperationID switch
+		{
+			1043 or 
+			1045 or 
+			1047 or 
+			1077 => true, 
+			_ => base.IsValid(theOtherOperationID), 
+		};
+	}
+
+	protected override void stopOperation()
+	{
+	}
+
+	protected override void abortOperation()
+	{
+	}
+
+	protected override void commitOperation()
+	{
+	}
+
+	protected override void resumeOperation()
+	{
+	}
+
+	protected override void suspendOperation()
+	{
+	}
+}

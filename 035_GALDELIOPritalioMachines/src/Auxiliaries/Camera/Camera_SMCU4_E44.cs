@@ -1,0 +1,59 @@
+using GALDELIO.Core.ClientUI.Device.SMCU4_E44;
+using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
+using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.Core.IContracts.Enumerations;
+using GALDELIO.Core.Client;
+using GALDELIO.Core.CAAManager;
+using GALDELIO.Core.Client.IContracts;
+using GALDELIO.Core.ClientUI.Device;
+using GALDELIO.Core.ClientUI.Device.F200S;
+using GALDELIO.Core.ClientUI.Device.SMCU4;
+using GALDELIO.Core.Device;
+using GALDELIO.Core.Device.ErrorHandling;
+using GALDELIO.Core.Device.Infrastructure.Camera.Focus;
+using GALDELIO.Core.Device.Root;
+using GALDELIO.Core.Device.SMCU4;
+using GALDELIO.Core.Device.SMCU4_E44;
+using GALDELIO.Core.Instance;
+using GALDELIO.Core.IO.Progress;
+using GALDELIO.Core.Machines.Auxiliaries.Laser;
+using GALDELIO.Core.ServiceProvider.CustomUI;
+using GALDELIO.Core.UI.Common;
+using GALDELIO.Core.Utility;
+using GALDELIO.Core.Utility.CommandLineParser;
+using GALDELIO.Core.Utility.CommandLineParser.Parser;
+using GALDELIO.Core.Utility.CommandLineParser.Utils;
+using GALDELIO.Core.Utility.LibraryDeleter;
+using GALDELIO.Core.Utility.Log;
+using GALDELIO.CPro2DBase.Util;
+using GALDELIO.Pritalio.Machines.Machine;
+
+namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
+{
+    /// <summary>
+    /// Camera variant that searches fiducial marks with the edge/blob search.
+    /// </summary>
+    public class Camera_SMCU4_E44 : Camera_Pritalio
+    {
+        /// <summary>
+        /// Built on first read if nothing is set.
+        /// </summary>
+        public override FiducialSearch SearchController
+        {
+            get
+            {
+                if (m_FiducialSearch == null)
+                {
+                    m_FiducialSearch = new FiducialSearch_IP_EdgeBlob(this);
+                }
+                return m_FiducialSearch;
+            }
+            set
+            {
+                // A search that is not FiducialSearch_IP_EdgeBlob becomes null here, so the next
+                // read builds a fresh edge/blob search.
+                m_FiducialSearch = value as FiducialSearch_IP_EdgeBlob;
+            }
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using GALDELIO.CPro2DBase.Machines.Auxiliaries.Calibration;
+using GALDELIO.CPro2DBase.Machines.Auxiliaries.Calibration.Calculations;
+using GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication;
+using GALDELIO.CPro2DBase.Machines.Auxiliaries.Utility;
+using GALDELIO.Core;
+using GALDELIO.Core.Device.ErrorHandling;
+using GALDELIO.Core.Utility.Errorhandling;
+using GALDELIO.Core.Utility.Log.LogEntry;
+using GALDELIO.Pritalio.Machines.Machine;
+using GALDELIO.Pritalio.Machines.Motion;
+using GALDELIO.Pritalio.Machines.UI;
+using System.Windows.Forms;
+
+namespace GALDELIO.Pritalio.Machines.Calibration;
+
+public partial class MachineSetUpController
+{
+    /// <summary>
+    /// Runs a single setup step.
+    /// </summary>
+    private delegate void ExecuteStepDelegate(SetUpSteps theStep);
+
+    internal enum MeasurementMachineTypes : int
+    {
+        /// <summary>
+        /// Zero is the default value of an enum field, so a type never set reads as UNKNOWN rather
+        /// than as a real hardware kind.
+        /// </summary>
+        UNKNOWN = 0,
+        NORMAL = 1,
+        GLASMASTER_ONLY = 2,
+    }
+}

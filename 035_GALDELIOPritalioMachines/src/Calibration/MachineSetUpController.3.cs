@@ -1,0 +1,334 @@
+using GALDELIO.Core.MotionIO;
+using GALDELIO.Core.Structures;
+using GALDELIO.Core.ToolLibrary;
+using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.CPro2DBase.Machines.Enumerations;
+using GALDELIO.CPro2DBase.Machines.Hardware;
+using GALDELIO.Pritalio.Machines.Machine;
+using GALDELIO.Pritalio.Machines.UI;
+using GALDELIO.Pritalio.Machines.UI.Service;
+using GALDELIO.Pritalio.Machines.UI.SetUp;
+using GALDELIO.Pritalio.Machines.UI.TestAndSetUp;
+using GALDELIO.Pritalio.Machines.UI.ToolAdjustment;
+using GALDELIO.Core.ClientUI.ServiceLocator;
+using GALDELIO.Core.UI.Common.CoreResources;
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using StringTable = GALDELIO.Core.UI.Common.CoreResources.StringTable;
+
+/// <summary>
+/// Setup, tool matching, service and configuration of a machine. Controller part for the relevant dialogs.
+/// </summary>
+namespace GALDELIO.Pritalio.Machines.Calibration
+{
+    /// <summary>
+    /// Controller for the Setup, about, advanced, tool and matching operations.
+    /// </summary>
+    public partial class MachineSetUpController
+    {
+        /// <summary>
+        /// Moving the tool to the packing position.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void executeMoveToPackingPosition()
+        {
+            // The message box runs on a thread-pool thread, so its result is written there and
+            // read here only after IsCompleted is true.
+            DialogResult messageResult = DialogResult.None;
+            Action showMessage = () =>
+            {
+                messageResult = MessageBox.Show(CoreStrings.QuestionMoveToPackingPosition, CoreStrings.ToolTableDlgQuestion,
+                    MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+            };
+            // BeginInvoke starts the question on another thread while this thread keeps pumping
+            // the message loop below. This keeps the main window repainting and responding until
+            // the user answers.
+            IAsyncResult asyncResult = showMessage.BeginInvoke(null, null);
+            while (!asyncResult.IsCompleted)
+            {
+                // DoEvents handles pending window messages. The 20 ms sleep stops the polling loop
+                // from using a full core while the question is open.
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            // Processing mode and clamp state are refreshed whatever the user answered, even on
+            // Cancel.
+            m_Pritalio.ProcessingMode = ProcessingMode.FAST;
+            m_Pritalio.ToolClampingDevice.UpdateState();
+            // Anything but OK, including closing the box, leaves the machine where it is.
+            if (messageResult != DialogResult.OK)
+            {
+                return;
+            }
+            // Nothing moves unless the clamp currently reports Closed, which UpdateState has just
+            // refreshed. In any other state the method ends silently.
+            if (m_Pritalio.ToolClampingDevice.State == ToolClampState.Closed)
+            {
+                // The order matters. The tool is released first, then the changer records a blind
+                // tool, then the empty clamp is closed again, and only then does the axis move to
+                // the packing position.
+                m_Pritalio.ToolChanger.ReleaseTool(0, null);
+                m_Pritalio.ToolChanger.SetActualTool(PritalioToolType.BLIND);
+                m_Pritalio.ToolClampingDevice.Clamp();
+                m_Pritalio.MotionSystem.MoveToPackingPosition();
+            }
+        }
+        /// <summary>
+        /// Asking for resetting the lifetime data.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void askForResettingLifeTimeData()
+        {
+            // Lifetime data is changed only on an explicit Yes. No leaves it untouched.
+            DialogResult result = DialogHelper.ShowMessageBox(m_Pritalio.Context, m_MainDialog, m_MainDialog, CoreStrings.QuestionAskForResetLifetimeData,
+                            CoreStrings.ToolTableDlgQuestion, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            if (result == DialogResult.Yes)
+            {
+                m_Pritalio.LifeTimeManager.LifeTimeResetSet_t1_t2_Flags(false);
+            }
+        }
+        #region event handles
+        /// <summary>
+        /// Handling the selected configuration command.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void ConfigurationCommandEventHandler(object sender, Core.Utility.EventArgs.IdEventArgs e)
+        {
+            try
+            {
+                // The id is cast without a range check. Values that match no case fall through to
+                // the default message.
+                ConfigurationCommands command = (ConfigurationCommands)e.Id;
+                executeConfigurationCommand(command);
+            }
+            catch (System.Exception ex)
+            {
+                // Any failure in a command is reported with the command id instead of reaching the
+                // event source.
+                UIHelper.ServiceExceptionMessage(this, ex, CoreStrings.ErrorDlgHeaderOperationFailed, e.Id);
+            }
+        }
+        #endregion event handles
+        #region other private methods
+        /// <summary>
+        /// Executes the selected configuration command.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void executeConfigurationCommand(ConfigurationCommands theCommand)
+        {
+            // Every case falls through to the updateView call after the switch, so SwitchAdvanced
+            // refreshes the view twice.
+            switch (theCommand)
+            {
+                case ConfigurationCommands.ShowSettings:
+                    {
+                        if (m_Pritalio != null)
+                        {
+                            m_Pritalio.ReadSettings();
+                        }
+                        break;
+                    }
+                case ConfigurationCommands.ShowSimpleToolExchange:
+                    {
+                        if (m_Pritalio != null && m_Pritalio.ToolChanger != null)
+                        {
+                            createAndShowSimpleToolExchange();
+                        }
+                        break;
+                    }
+                case ConfigurationCommands.LaserPanel:
+                    {
+                        if (m_Pritalio == null || m_Pritalio.Laser == null)
+                        {
+                            PritalioTypes pritalioType = m_Pritalio.PritalioType;
+                        }
+                        createAndShowLaserPanel();
+                        break;
+                    }
+                case ConfigurationCommands.MiscOptions:
+                    {
+                        if (m_Pritalio != null)
+                        {
+                            executeMiscOption(m_MainDialog.MiscOption);
+                        }
+                        break;
+                    }
+                case ConfigurationCommands.SwitchOffCorrection:
+                    {
+                        switchOffCorrection();
+                        break;
+                    }
+                case ConfigurationCommands.SwitchAdvanced:
+                    {
+                        // This toggles between the two modes. Any mode other than Advanced becomes
+                        // Advanced.
+                        if (m_Mode == SetUpControllerMode.Advanced)
+                        {
+                            m_Mode = SetUpControllerMode.Simple;
+                        }
+                        else
+                        {
+                            m_Mode = SetUpControllerMode.Advanced;
+                        }
+                        updateView();
+                        break;
+                    }
+                case ConfigurationCommands.SwitchZAxis:
+                    {
+                        // Selecting the Z axis enables the setup page again, and selecting Z2
+                        // disables it. The page state always follows m_Z2AxisActive.
+                        m_Z2AxisActive = false;
+                        m_MainDialog.EnableSetupPage(true);
+                        break;
+                    }
+                case ConfigurationCommands.SwitchZ2Axis:
+                    {
+                        m_Z2AxisActive = true;
+                        m_MainDialog.EnableSetupPage(false);
+                        break;
+                    }
+                default:
+                    m_MainDialog.ShowMessage(CoreStrings.UnknownConfigurationCommand + theCommand.ToString());
+                    break;
+            }
+            updateView();
+        }
+
+        /// <summary>
+        /// Tries to show the panel controller if exists.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void createAndShowLaserPanel()
+        {
+            // The H100 gets its own panel. Every other type uses the SX4 panel.
+            if (m_Pritalio.PritalioType == PritalioTypes.H100)
+            {
+                // Each panel controller is created on first use and reused on later calls, so its
+                // state lasts for the life of this controller.
+                if (m_100PanelController == null)
+                {
+                    m_100PanelController = new H100PanelController(m_Pritalio);
+                }
+                m_100PanelController.ShowDialog();
+            }
+            else
+            {
+                if (m_PanelControllerSX4 == null)
+                {
+                    m_PanelControllerSX4 = new PanelControllerSX4(m_Pritalio);
+                }
+                m_PanelControllerSX4.ShowDialog();
+            }
+        }
+
+        /// <summary>
+        /// Switches off the correction.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void switchOffCorrection()
+        {
+            string cancelMs = CommonStrings.CommonCancel;
+            string workingAreaMs = CoreStrings.SwitchOffWorkingAreaCorrection;
+            string cameraMs = CoreStrings.SwitchOffCameraCorrection;
+            string heightMs = CoreStrings.SwitchOffHeightCorrection;
+            string heightMapMs = CoreStrings.SwitchOffHeightMapOnly;
+            string heightCompleteMs = CoreStrings.SwitchOffHeightCorrectionCompletely;
+            string allMs = CoreStrings.SwitchOffAllCorrections;
+            List<string> theCollection = new List<string>();
+            // Only the working area and camera corrections decide whether "switch off all" is
+            // offered. The height correction does not affect it.
+            bool allActive = true;
+
+            // Cancel is always the first entry, so the list is never empty even when no correction
+            // is active.
+            theCollection.Add(cancelMs);
+            if (m_Pritalio.Settings.Corrections.WorkingAreaCorrection)
+            {
+                theCollection.Add(workingAreaMs);
+            }
+            else
+            {
+                allActive = false;
+            }
+            if (m_Pritalio.Settings.Corrections.CameraCorrection)
+            {
+                theCollection.Add(cameraMs);
+            }
+            else
+            {
+                allActive = false;
+            }
+            if (m_Pritalio.Settings.Corrections.HeightCorrection)
+            {
+                // With a valid height map file there are two choices: switch height correction off
+                // completely, or drop only the map. Without a valid map there is a single height
+                // entry.
+                if (!string.IsNullOrEmpty(m_Pritalio.Settings.Corrections.HeightMapFile) && m_Pritalio.Settings.Corrections.HeightMapValid)
+                {
+                    theCollection.Add(heightCompleteMs);
+                    theCollection.Add(heightMapMs);
+                }
+                else
+                {
+                    theCollection.Add(heightMs);
+                }
+            }
+            if (allActive)
+            {
+                theCollection.Add(allMs);
+            }
+
+            PickFromStringsDialog mb = new PickFromStringsDialog(CommonStrings.CommonMeasurementModes, CommonStrings.MeasurementModeMessage, theCollection.ToArray());
+            if (mb.ShowDialogOnDialog(m_MainDialog) == DialogResult.OK)
+            {
+                string theResult = (string)mb.Result;
+                // The choice is matched by its displayed text, ignoring case. An empty result
+                // counts as Cancel. If two resource strings were equal, the first matching branch
+                // below would win.
+                if (string.IsNullOrEmpty(theResult) || theResult.Equals(cancelMs, StringComparison.InvariantCultureIgnoreCase))
+                {
+                    return;
+                }
+                if (theResult.Equals(workingAreaMs, StringComparison.InvariantCultureIgnoreCase))
+                {
+                    m_Pritalio.Settings.Corrections.WorkingAreaCorrection = false;
+                    // The working area and camera choices clear their own setting and turn the
+                    // motion system's correction state off.
+                    m_Pritalio.MotionSystem.CorrectionState = State.SwitchState.Off;
+                }
+                else if (theResult.Equals(cameraMs, StringComparison.InvariantCultureIgnoreCase))
+                {
+                    m_Pritalio.Settings.Corrections.CameraCorrection = false;
+                    m_Pritalio.MotionSystem.CorrectionState = State.SwitchState.Off;
+                }
+                else if (theResult.Equals(heightMs, StringComparison.InvariantCultureIgnoreCase))
+                {
+                    // This entry turns off only the motion system's correction state. The stored
+                    // HeightCorrection setting stays on.
+                    m_Pritalio.MotionSystem.CorrectionState = State.SwitchState.Off;
+                }
+                else if (theResult.Equals(allMs, StringComparison.InvariantCultureIgnoreCase))
+                {
+                    m_Pritalio.Settings.Corrections.WorkingAreaCorrection = false;
+                    m_Pritalio.Settings.Corrections.CameraCorrection = false;
+                    m_Pritalio.Settings.Corrections.HeightCorrection = false;
+                    m_Pritalio.MotionSystem.CorrectionState = State.SwitchState.Off;
+                }
+                else if (theResult.Equals(heightCompleteMs, StringComparison.InvariantCultureIgnoreCase))
+                {
+                    m_Pritalio.Settings.Corrections.HeightCorrection = false;
+                    m_Pritalio.MotionSystem.CorrectionState = State.SwitchState.Off;
+                }
+                else if (theResult.Equals(heightMapMs, StringComparison.InvariantCultureIgnoreCase))
+                {
+                    m_Pritalio.Settings.Corrections.HeightCorrection = false;
+                    // Dropping only the height map clears HeightCorrection but leaves the motion
+                    // system's correction state On, unlike every other branch.
+                    m_Pritalio.MotionSystem.CorrectionState = State.SwitchState.On;
+                }
+            }
+        }
+        #endregion other private methods
+    }
+}

@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+using GALDELIO.Pritalio.Machines.Machine;
+using GALDELIO.Pritalio.Machines.Properties;
+using GALDELIO.Pritalio.Machines.UI;
+
+using GALDELIO.Core.Analyzer;
+using GALDELIO.Core.Utility;
+using GALDELIO.Core.ToolLibrary;
+using GALDELIO.Core.MotionIO;
+using GALDELIO.Core.MotionIO.Infrastructure;
+using GALDELIO.Core.Laser;
+using GALDELIO.Core.Laser.MicroLaser;
+using GALDELIO.Core.Client.Interfaces;
+using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.Core.CAAManager;
+using GALDELIO.Core.CAAManager.Exceptions;
+using GALDELIO.CPro2DBase.Machines.Enumerations;
+
+namespace GALDELIO.Pritalio.Machines.Calibration
+{
+    public partial class MachineSetUpController
+    {
+        #region Private methods
+      
+
+        /// <summary>
+        /// Rebuilds the dialog's option list for the connected machine and keeps the user's
+        /// previous choice only if it is still offered, otherwise selects the first one. With an
+        /// empty list the selection is left unchanged.
+        /// </summary>
+        private void setMiscOptions()
+        {
+            // Read before the list is replaced, because setting new options on the dialog may
+            // change its selection.
+            MiscOptions selectedOption = this.m_MainDialog.SelectedMiscOption;
+
+            MiscOptions currentOption;
+            var availableMiscOptions = new System.Collections.Generic.List<MiscOptions>();
+
+            // The order of the enum values decides the order in the dialog and which option
+            // becomes the fallback selection.
+            foreach (MiscOptions currentItem in Enum.GetValues(typeof(MiscOptions)))
+            {
+                currentOption = currentItem;
+
+                // Unknown is a placeholder and is never offered.
+                if (currentOption == MiscOptions.Unknown)
+                    continue;
+
+                if (this.isMiscOptionAllowed(currentOption))
+                    availableMiscOptions.Add(currentOption);
+            }
+
+            m_MainDialog.SetAvailableMiscOptions(availableMiscOptions);
+
+            if (availableMiscOptions.Contains(selectedOption))
+                this.m_MainDialog.SelectedMiscOption = selectedOption;
+            else if (availableMiscOptions.Count > 0)
+                this.m_MainDialog.SelectedMiscOption = availableMiscOptions[0];
+        }
+        
+        /// <summary>
+        /// Returns false for every option while no machine is connected, so the dialog list is then
+        /// empty.
+        /// </summary>
+        private bool isMiscOptionAllowed(MiscOptions theOption)
+        {
+            if (m_Pritalio == null)
+                return false;
+
+            switch (theOption)
+            {
+                // Never offered in the dialog, whatever the machine.
+                case MiscOptions.TestDeleteOldestFiles:
+                    return false;
+
+                case MiscOptions.ShowCameraImage:
+                case MiscOptions.MeasureTopographyProfile:
+                    return (m_Pritalio.GetToolHead() == HeadTypes.HighPrecision);
+
+                case MiscOptions.CleanDispenser:
+                case MiscOptions.MeasureDispenserSizes:
+                    return (m_Pritalio.GetToolHead() == HeadTypes.Dispenser);
+
+                // Offered when an installed adjuster is found, or for the H103 and S104 models
+                // whenever the Mis5 unit exists, even without an adjuster.
+                case MiscOptions.MillingWidthAdjusterConfig:
+                    if ((m_Pritalio.Mis5Unit != null)
+                        && (m_Pritalio.Mis5Unit.MillingWidthAdjuster != null)
+                        && m_Pritalio.Mis5Unit.MillingWidthAdjuster.IsInstalled)
+                        return true;
+                    return ((m_Pritalio.Mis5Unit != null)
+                        && ((m_Pritalio.PritalioType == PritalioTypes.H103)
+                            || (m_Pritalio.PritalioType == PritalioTypes.S104)));
+
+                case MiscOptions.DepthLimiterGrinding:
+                    return true;
+
+                case MiscOptions.LoadDefaultSettings:
+                    return true;
+
+                case MiscOptions.TeachLaserFocus:
+                    return ((m_Pritalio.LaserUnit != null)
+                        && m_Pritalio.LaserUnit.IsConnected);
+
+                case MiscOptions.TeachLaserPowerMap:
+                    return ((m_Pritalio.LaserUnit != null)
+                        && m_Pritalio.LaserUnit.IsConnected);
+               
+                case MiscOptions.TeachLaserOffset:
+                case MiscOptions.TeachLaserOffsetViaGrid:
+                    return ((m_Pritalio.LaserUnit != null)
+                        && m_Pritalio.LaserUnit.IsConnected);
+
+                case MiscOptions.SendCommandToMachine:
+                    return true;
+
+                case MiscOptions.UpdateAndShowTemperatures:
+                    return true;
+
+                // Only machines with common database compatibility hold settings or step progress
+                // that can be deleted.
+                case MiscOptions.DeleteSettingsInMachine:
+                case MiscOptions.DeleteSetUpStepProgress:
+                    return m_Pritalio.CommonDBCompatibility;
+
+                // Needs the optical option in any state other than Unavailable and is never
+                // offered on the E33.
+                case MiscOptions.TeachCameraOffsetViaGrid:
+                case MiscOptions.CalibrationAdjustment:
+                    return ((m_Pritalio.OpticalSorterState != GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Unavailable)
+                        && (m_Pritalio.PritalioType != PritalioTypes.E33));
+
+                case MiscOptions.MeasureCircleTest:
+                    return (m_Pritalio.OpticalSorterState != GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Unavailable);
+
+                case MiscOptions.Calib_Glasmaster:
+                    return true;
+
+                case MiscOptions.MovementStressTest:
+                    return true;
+
+                case MiscOptions.SaveSettingsAsDefault:
+                    return true;
+
+                case MiscOptions.LoadFromStoredMachineFile:
+                case MiscOptions.LoadCountersFromFile:
+                    // Also offered in simulation, even without common database compatibility.
+                    if (m_Pritalio.CommonDBCompatibility)
+                        return true;
+
+                    return m_Pritalio.IsSimulation;
+
+                case MiscOptions.TeachToolSensorLSCPosition:
+                    return m_Pritalio.PritalioType == PritalioTypes.H103;
+
+                case MiscOptions.Unknown:
+                    return false;
+
+                // Options added to the enumeration later are offered by default until a rule is
+                // written for them.
+                default:
+                    return true;
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,336 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+using MotionIOToolLib = GALDELIO.Core.ToolLibrary.MotionIO;
+
+using GALDELIO.Core;
+using GALDELIO.Core.Calibration;
+using GALDELIO.Core.Calibration.Scenarios;
+using GALDELIO.Core.Calibration.Controllers;
+using GALDELIO.Core.Device.Pritalio;
+using GALDELIO.Core.MotionIO;
+using GALDELIO.Core.UI.CalibrationControls;
+using GALDELIO.Core.Addons.Calibration;
+using GALDELIO.Drilling.Enumerations;
+using GALDELIO.CPro2DBase.Machines.Drilling.Enumerations;
+using GALDELIO.Core.Utility;
+using GALDELIO.Core.Utility.Maths;
+using GALDELIO.Core.CAAManager;
+
+using GALDELIO.Core.UI.Common;
+
+using GALDELIO.Core.Client.IContracts.Enumerations;
+
+namespace GALDELIO.Pritalio.Machines.Calibration
+{
+    /// <summary>
+    /// Controller class for calibration scenario: PointMeasurementScenario
+    /// </summary>
+    public partial class PointMeasurementScenarioController : GALDELIO.Core.Calibration.Controllers.SetUpStepController
+    {
+        #region private methods
+
+        /// <summary>
+        /// Operations that have to be done before a scenario is executed.
+        /// </summary>
+        /// <returns>the result of the operation(s)</returns>
+        private GALDELIO.Core.Client.IContracts.Enumerations.Result doOperationsPreScenarioRun()
+        {
+            // Starts as success so the early-exit paths that skip speed and scanner setup still
+            // report success; only the setup branches below overwrite it.
+            GALDELIO.Core.Client.IContracts.Enumerations.Result retVal = GALDELIO.Core.Client.IContracts.Enumerations.Result.E_SUCCESS;
+            bool alignmentRequired = false;
+
+            updateButtonAvailability();
+
+            // Grid mode rebuilds the points from the grid; otherwise each point's old results are
+            // cleared so earlier measurements do not mix into this run.
+            if (m_Configuration.MovementMode == MovementMode.USE_GRID_DEFINITION)
+            {
+                CreateScenarioFromGrid();
+            }
+            else
+            {
+                foreach (SinglePointToMeasure spoint in m_Configuration.PointsToMeasure)
+                {
+                    spoint.MeasuredValues = new List<Point2D>();
+                }
+            }
+
+            initStatusValues();
+            initFileName();
+            Current_Pritalio.ProcessingMode = GALDELIO.CPro2DBase.Machines.Enumerations.ProcessingMode.Manual;
+            doReferencing();
+
+            if ((Current_Pritalio.ZAxis != null) &&
+                isMeasuringScenario() &&
+                (Current_Pritalio.PritalioType != PritalioTypes.PW104) &&
+                (Current_Pritalio.PritalioType != PritalioTypes.VIRTUALPROTOWELD))
+            {
+                // A configured measuring height of at least 0.001 takes priority; smaller values
+                // count as unset and the height is derived from the material or focus instead.
+                if (m_Configuration.MeasuringHeight >= 0.001)
+                {
+                    Current_Pritalio.ZAxis.MoveTo(m_Configuration.MeasuringHeight);
+                }
+                else if ((m_Configuration.Mode == ScenarioMode.CIRCLETEST_CHECK) ||
+                         (m_Configuration.Mode == ScenarioMode.STENCIL_BOARD_MEASUREMENT) ||
+                         (m_Configuration.Mode == ScenarioMode.MEASURE_CAMERA_OFFSET_GRID))
+                {
+                    // With no usable material thickness the surface height is unknown, so the
+                    // focus distance is measured from the points themselves.
+                    if (Current_Pritalio.Configuration.Material.Thickness <= 0.001)
+                    {
+                        if (m_Configuration.Mode == ScenarioMode.CIRCLETEST_CHECK)
+                        {
+                            // Circle test focusing starts from the first point only, so
+                            // PointsToMeasure must not be empty here.
+                            Point2D manStartingPoint = (Point2D)m_Configuration.PointsToMeasure[0].Position;
+                            if (Current_Pritalio.Camera.Focus.InitMovement(manStartingPoint) == Result.E_IP_NO_FOCUS)
+                            {
+                                return Result.E_IP_NO_FOCUS;
+                            }
+                        }
+                        else
+                        {
+                            // The rectangle is seeded with the first point so Min and Max grow it
+                            // to the bounding box of all points; a single point gives a zero-size
+                            // box.
+                            Rect2D tRect2D = new Rect2D(
+                                m_Configuration.PointsToMeasure[0].Position.X,
+                                m_Configuration.PointsToMeasure[0].Position.X,
+                                m_Configuration.PointsToMeasure[0].Position.Y,
+                                m_Configuration.PointsToMeasure[0].Position.Y);
+
+                            foreach (SinglePointToMeasure point in m_Configuration.PointsToMeasure)
+                            {
+                                tRect2D.Left = Math.Min(tRect2D.Left, point.Position.X);
+                                tRect2D.Bottom = Math.Min(tRect2D.Bottom, point.Position.Y);
+                                tRect2D.Right = Math.Max(tRect2D.Right, point.Position.X);
+                                tRect2D.Top = Math.Max(tRect2D.Top, point.Position.Y);
+                            }
+
+                            // The four corners and the centre of the bounding box are sampled,
+                            // e.g. points (10,20) and (50,60) give (10,20), (50,20), (50,60),
+                            // (10,60) and (30,40).
+                            List<Point2D> mp = new List<Point2D>();
+                            mp.Add(new Point2D(tRect2D.Left, tRect2D.Bottom));
+                            mp.Add(new Point2D(tRect2D.Right, tRect2D.Bottom));
+                            mp.Add(new Point2D(tRect2D.Right, tRect2D.Top));
+                            mp.Add(new Point2D(tRect2D.Left, tRect2D.Top));
+                            mp.Add(new Point2D(tRect2D.Center.X, tRect2D.Center.Y));
+
+                            if (((GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera.Focus)Current_Pritalio.Camera.Focus).MeasureCurrentFocusDistanceToSurface_mm(mp, null) == Result.E_IP_NO_FOCUS)
+                            {
+                                return Result.E_IP_NO_FOCUS;
+                            }
+                        }
+                    }
+
+                    // Preset to the failure value so that, when there is no material thickness,
+                    // autofocus runs below as the fallback.
+                    GALDELIO.Core.Client.IContracts.Enumerations.Result resPositionNotValid = Result.E_WRONG_POSITION;
+                    if (Current_Pritalio.Configuration.Material.Thickness > 0.001)
+                    {
+                        // The board surface lies the material thickness off the table surface,
+                        // e.g. table 30.0 and thickness 1.6 give 28.4.
+                        double surfaceHeight = Current_Pritalio.Configuration.TableSurfaceHeight - Current_Pritalio.Configuration.Material.Thickness;
+                        resPositionNotValid = Current_Pritalio.ZAxis.MoveTo(surfaceHeight);
+                    }
+                    // Autofocus runs when the surface height could not be reached or was never
+                    // computed.
+                    if (resPositionNotValid == Result.E_WRONG_POSITION)
+                    {
+                        Current_Pritalio.Camera.Focus.AutoFocus();
+                    }
+                }
+                else
+                {
+                    // Other measuring modes have no way to find the height without a configured
+                    // measuring height, so the run stops as a configuration error.
+                    m_Form.ShowMessage(m_Form, LocalizableStrings.NO_BOARD_OUTLINE_MESSAGE);
+                    return Result.E_MACHINE_CONFIGURATION_INCONSISTENT;
+                }
+            }
+
+            if ((m_Configuration.Mode == ScenarioMode.MILL_CIRCLES_FOR_CIRCLETEST) && m_Configuration.AlignToHoles)
+            {
+                alignmentRequired = true;
+            }
+            else if ((m_Configuration.Mode == ScenarioMode.CIRCLETEST_CHECK) && m_Configuration.AlignToHoles)
+            {
+                // A transformation kept from an earlier run is reused for the circle test check;
+                // alignment runs only when none exists.
+                if (m_TransformationForAlignment == null)
+                {
+                    alignmentRequired = true;
+                }
+            }
+            else
+            {
+                // Modes without hole alignment drop any stored transformation so it cannot affect
+                // this run.
+                m_TransformationForAlignment = null;
+            }
+
+            // E33 machines never align, even when AlignToHoles is set, and any earlier
+            // transformation is discarded.
+            if (Current_Pritalio.PritalioType == PritalioTypes.E33)
+            {
+                alignmentRequired = false;
+                m_TransformationForAlignment = null;
+            }
+
+            // The exhaust is started before aligning only if alignment will actually run and the
+            // machine is configured to use it.
+            if (alignmentRequired && Current_Pritalio.Configuration.UseExhaust)
+            {
+                Current_Pritalio.ExhaustDevice.StartExhaustDeviceForAction(GALDELIO.Core.Client.IContracts.Enumerations.State.ExhaustState.ExhaustMonitored);
+            }
+
+            // Repeats while the user chooses Retry after a failed alignment. Abort returns the
+            // alignment error; Ignore leaves alignmentRequired false and continues with no
+            // transformation.
+            while (alignmentRequired)
+            {
+                alignmentRequired = false;
+                // Cleared before each attempt so a failed or ignored alignment never leaves a
+                // stale transformation behind.
+                m_TransformationForAlignment = null;
+                GALDELIO.Core.Client.IContracts.Enumerations.Result alignResult = alignCirclesToHoles();
+                if (alignResult != Result.E_SUCCESS)
+                {
+                    string sCaption = LocalizableStrings.OUTPUT_HINT_EJECT_TOOLBOX_TITLE;
+                    string sText = LocalizableStrings.ERR_CANT_START_TOOLBOX_PROCESSING;
+                    DialogResult dr = m_Form.ShowMessage(m_Form, sText, sCaption, MessageBoxButtons.AbortRetryIgnore, MessageBoxIcon.Error);
+                    switch (dr)
+                    {
+                        case DialogResult.Abort:
+                            return alignResult;
+                        case DialogResult.Ignore:
+                            break;
+                        default:
+                            alignmentRequired = true;
+                            break;
+                    }
+                }
+            }
+
+            // Measuring scenarios need no scanner, speed, exhaust or vacuum setup and finish here.
+            if (isMeasuringScenario())
+            {
+                return Result.E_SUCCESS;
+            }
+
+            if ((Current_Pritalio.Document.Project != null) &&
+                (Current_Pritalio.Document.Project.DrillData != null) &&
+                Current_Pritalio.Document.Project.DrillData.Tools.Entries.HasContent &&
+                (m_Configuration.Mode == ScenarioMode.MILL_CIRCLES_FOR_CIRCLETEST))
+            {
+                // Only for milling circles while the project holds drill tools; any answer except
+                // OK cancels the run.
+                DialogResult drConfirm = m_Form.ShowMessage(m_Form, LocalizableStrings.SCANNER_IRRELEVANT, LocalizableStrings.SCANNER_IRRELEVANT_TITLE, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning);
+                if (drConfirm != DialogResult.OK)
+                {
+                    return Result.E_USER_CANCELED;
+                }
+            }
+
+            // A travel speed of 10000 or more ends preparation with success, leaving speed,
+            // scanner, exhaust and vacuum as they are.
+            if (Current_Pritalio.MotionControl.TravelSpeed >= 10000.0)
+            {
+                return Result.E_SUCCESS;
+            }
+
+            // Moving back into the working area is best effort; any failure is swallowed and
+            // preparation continues.
+            try
+            {
+                if (!Current_Pritalio.Configuration.WorkingArea.Contains(Current_Pritalio.XYTable.Position))
+                {
+                    // Z goes to 0.0 before the XY move so the table travels with the head raised.
+                    Current_Pritalio.ZAxis.MoveTo(0.0);
+                    Current_Pritalio.XYTable.MoveTo(Current_Pritalio.Configuration.WorkingArea.Center);
+                }
+            }
+            catch (Exception)
+            {
+            }
+
+            if ((m_Configuration.Mode == ScenarioMode.DRILL_HOLES_FOR_POSITION_CHECK) ||
+                (m_Configuration.Mode == ScenarioMode.DRILL_HOLES_FOR_CIRCLE_TEST) ||
+                (m_Configuration.Mode == ScenarioMode.DRILL_HOLES_FOR_LASER_OFFSET_GRID) ||
+                (m_Configuration.Mode == ScenarioMode.DRILL_HOLES_FOR_CAMERA_OFFSET_GRID))
+            {
+                // A measuring speed of zero or less counts as unset; the drill modes then fall
+                // back to the default speed, other modes to the positioning speed.
+                if (Current_Pritalio.Configuration.MeasuringSpeed > 0L)
+                {
+                    retVal = Current_Pritalio.MotionControl.SetTravelSpeed(Current_Pritalio.Configuration.MeasuringSpeed);
+                }
+                else
+                {
+                    retVal = Current_Pritalio.MotionControl.SetTravelSpeed(Current_Pritalio.Configuration.DefaultSpeed);
+                }
+            }
+            else if (Current_Pritalio.Document.Project.MillData.Entries.HasContent)
+            {
+                if (Current_Pritalio.Scanner == null)
+                {
+                    retVal = Result.E_NO_SCANNER_ENVIRONMENT;
+                }
+                else
+                {
+                    // The focus axis is moved only when available and referenced, since it cannot
+                    // be positioned otherwise.
+                    if (Current_Pritalio.FocusAxis.IsAvailable && Current_Pritalio.FocusAxis.IsReferenced)
+                    {
+                        Current_Pritalio.FocusAxis.MoveTo(Current_Pritalio.Configuration.CameraSettings.FocusPosition);
+                    }
+                    if (!Current_Pritalio.Scanner.IsPoweredOn)
+                    {
+                        Current_Pritalio.Scanner.PowerOn();
+                    }
+                    Current_Pritalio.StatusLight.Control(GALDELIO.CPro2DBase.Machines.Auxiliaries.StatusLightControlling.LEDStatus.OpticalControlRequest);
+                    retVal = Current_Pritalio.Scanner.Activate(true, 0);
+                }
+            }
+            else
+            {
+                if (Current_Pritalio.Configuration.MeasuringSpeed > 0L)
+                {
+                    retVal = Current_Pritalio.MotionControl.SetTravelSpeed(Current_Pritalio.Configuration.MeasuringSpeed);
+                }
+                else
+                {
+                    retVal = Current_Pritalio.MotionControl.SetTravelSpeed(Current_Pritalio.Configuration.PositioningSpeed);
+                }
+            }
+
+            if (retVal != Result.E_SUCCESS)
+                return retVal;
+
+            Current_Pritalio.ExhaustDevice.StartExhaustDeviceForAction(GALDELIO.Core.Client.IContracts.Enumerations.State.ExhaustState.ExhaustMonitored);
+
+            GALDELIO.Core.Client.IContracts.Enumerations.Result switchResult = Current_Pritalio.Vacuum.Switch(GALDELIO.Core.Client.IContracts.Enumerations.State.SwitchState.On);
+            // E_UNDEFINED from the vacuum switch is accepted alongside success; any other result
+            // aborts with an exhaust error.
+            if ((switchResult != Result.E_SUCCESS) && (switchResult != Result.E_UNDEFINED))
+            {
+                m_Form.ShowMessage(m_Form, LocalizableStrings.EXHAUST_NOT_RUNNING_START_WITHOUT_MONITORING);
+                return Result.E_EXHAUST_ERROR;
+            }
+
+            // S103 machines skip vacuum monitoring; all others switch it on.
+            if (this.Pritalio.PritalioType != PritalioTypes.S103)
+            {
+                Current_Pritalio.Vacuum.SwitchMonitoring(GALDELIO.Core.Client.IContracts.Enumerations.State.SwitchState.On);
+            }
+
+            return Result.E_SUCCESS;
+        }
+        #endregion private methods
+    }
+}

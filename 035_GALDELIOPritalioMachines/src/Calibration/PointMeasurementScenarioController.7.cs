@@ -1,0 +1,334 @@
+namespace GALDELIO.Pritalio.Machines.Calibration
+{
+  using System;
+
+  using GALDELIO.Core.Utility;
+
+  using GALDELIO.Core.Client.IContracts.Enumerations;
+  using GALDELIO.Core.Client.IContracts.Enumerations.State;
+  using GALDELIO.CPro2DBase.Machines.Enumerations;
+  using GALDELIO.Pritalio.Machines.Common;
+  using GALDELIO.Pritalio.Machines.Hardware;
+  using GALDELIO.Pritalio.Machines.HAL;
+  using Machines.UI;
+  using Utilities;
+
+  /// <summary>
+  /// This controller manages the tests from PointMeasurementScenario.
+  /// </summary>
+  public partial class PointMeasurementScenarioController : SetUpStepController
+  {
+    /// <summary>
+    /// Drill the holes for the point
+    /// </summary>
+    /// <param name="doContinue">Set to false when the scenario has to stop</param>
+    /// <param name="aPoint">The point where to drill</param>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    private void drillHole(ref bool doContinue, SinglePointToMeasure aPoint)
+    {
+      Result result;
+
+      // Drilling needs a spindle of at least 10000; slower machines report a calibration error and
+      // stop the run.
+      if (dk.MachineLimits.MaxSpindleSpeed < 10000d)
+      {
+        m_Form.ClientInteraction(m_Form, Resources.Error, Resources.MachineCalibError);
+        doContinue = false;
+        return;
+      }
+
+      if ((Configuration.Mode == ScenarioMode.DRILL_HOLES_FOR_CIRCLE_TEST) || (Configuration.Mode == ScenarioMode.DRILL_HOLES_FOR_LASER_OFFSET_GRID))
+      {
+        // When no tool is active, a dummy 1.0 spiral drill is mounted in slot 0 so the drill unit
+        // has a tool to work with.
+        if (dk.ToolHolder.ActiveTool == null)
+          dk.ToolHolder.Mount(dk.ToolHolder.Slots[0], new DummyTools(DummyTools.DummyToolTypes.SpiralDrill1_0, dk));
+
+        if (mirrorPoint(m_DoCircleTestMirrorForDrills, aPoint, out Point2D mirroredPoint) == false)
+        {
+          doContinue = false;
+          return;
+        }
+
+        result = dk.DrillUnit.DrillAt(mirroredPoint);
+        if (result != Result.SUCCESS)
+        {
+          m_Form.ClientInteraction(m_Form, Resources.Error, Resources.MachineMoveError);
+
+          doContinue = false;
+          return;
+        }
+      }
+      else
+      {
+        double angle = 2.0 * Math.PI / m_Configuration.NumberOfHoles;
+        int holenumber = 0;
+        while (holenumber < m_Configuration.NumberOfHoles)
+        {
+          Point2D targetPoint = new Point2D();
+          // Holes sit on a circle of diameter CommandHoleDistance, each shifted half a step off
+          // the axis. With 4 holes, angle is π/2 and hole 0 lies at π/4 (45°), hole 1 at 3π/4.
+          double phi = (0.5 + holenumber) * angle;
+          // With Y-axis mirroring the whole ring is turned by 90°.
+          if (dk.MirroringAxis == MirroringAxisType.Y_AXIS)
+            phi += Math.PI / 2;
+
+          targetPoint.X = aPoint.ExpectedPosition.X + 0.5 * m_Configuration.CommandHoleDistance() * Math.Cos(phi);
+          targetPoint.Y = aPoint.ExpectedPosition.Y + 0.5 * m_Configuration.CommandHoleDistance() * Math.Sin(phi);
+
+          // The head first goes to the target plus the point's offset, then to the target itself.
+          result = dk.Cmm.GotoXY(targetPoint.X + aPoint.Offset.X, targetPoint.Y + aPoint.Offset.Y);
+          result = dk.Cmm.GotoXY(targetPoint.X, targetPoint.Y);
+          if (result != Result.SUCCESS)
+          {
+            m_Form.ClientInteraction(m_Form, Resources.Error, Resources.MachineMoveError);
+
+            doContinue = false;
+            return;
+          }
+
+          // A hole outside the working area ends this point without stopping the run, so the
+          // remaining holes, the counter increment and the extra-hole check are skipped for it.
+          if (dk.AdditiveManufacturingSystem.WorkingArea.Contains(targetPoint) == false)
+          {
+            // Only position-check and camera-offset-grid modes go on to check the tool magazine
+            // and tool change areas; every other mode returns here.
+            if ((m_Configuration.Mode != ScenarioMode.DRILL_HOLES_FOR_POSITION_CHECK) && (m_Configuration.Mode != ScenarioMode.DRILL_HOLES_FOR_CAMERA_OFFSET_GRID))
+              return;
+
+            if (dk.HasToolChanger)
+            {
+              if (dk.ToolHolder.MagazineInterface.IsAvailable)
+              {
+                // Holes reaching into the upper half of the tool magazine area are not drilled.
+                if (dk.AdditiveManufacturingSystem.ToolMagazineArea != null
+                  && targetPoint.Y >= dk.AdditiveManufacturingSystem.ToolMagazineArea.Top - 0.5 * dk.AdditiveManufacturingSystem.ToolMagazineArea.Height)
+                  return;
+
+                if (dk.AdditiveManufacturingSystem.ToolChangePositions != null
+                  && dk.AdditiveManufacturingSystem.ToolChangePositions.Count > 0
+                  && targetPoint.Y >= dk.AdditiveManufacturingSystem.ToolChangePositions[1].Position.Y)
+                  return;
+              }
+              else if (dk.ToolExchangeType == ToolExchangeType.TOPDOWN
+                && dk.AdditiveManufacturingSystem.ToolChangePositions != null
+                && dk.AdditiveManufacturingSystem.ToolChangePositions.Count > 0
+                && targetPoint.Y >= dk.AdditiveManufacturingSystem.ToolChangePositions[1].Position.Y)
+              {
+                return;
+              }
+            }
+          }
+
+          result = dk.DrillUnit.DrillAt(targetPoint);
+          if (result != Result.SUCCESS)
+          {
+            m_Form.ClientInteraction(m_Form, Resources.Error, Resources.MachineMoveError);
+
+            doContinue = false;
+            return;
+          }
+
+          holenumber++;
+        }
+      }
+
+      // A negative counter is raised to 0 first, so the first drilled point counts as 1.
+      if (m_NumberOfValuesThatWerePerfectlyCentered < 0)
+        m_NumberOfValuesThatWerePerfectlyCentered = 0;
+
+      m_NumberOfValuesThatWerePerfectlyCentered++;
+
+      checkDrillExtraHole(ref doContinue, aPoint);
+    }
+
+    /// <summary>
+    /// Check if there is an extra hole needed
+    /// </summary>
+    /// <param name="doContinue">Set to false when the scenario has to stop</param>
+    /// <param name="aPoint"></param>
+    /// <returns>false if the extra hole could not be drilled</returns>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    private bool checkDrillExtraHole(ref bool doContinue, SinglePointToMeasure aPoint)
+    {
+      SinglePointToMeasure point2MeasureX = null;
+      Result result;
+
+      if (m_Configuration.DrillExtraHole == false)
+        return true;
+
+      // The clone keeps the original point unchanged while the extra hole's position is set.
+      point2MeasureX = (SinglePointToMeasure)aPoint.Clone();
+
+      // The extra hole lies half a grid step diagonally from the current point. It is drilled
+      // once, at a count that depends on alignment and mirroring.
+      if (m_Configuration.GridDefinition.SelectedAlignment == GridDefinition.AdjustOrigin.UpperRight)
+      {
+        // With upper-right alignment it follows the last grid point (a 3 × 4 grid triggers at
+        // count 12) and is placed down and left.
+        if (m_NumberOfValuesThatWerePerfectlyCentered == m_Configuration.GridDefinition.NumberOfColumns * m_Configuration.GridDefinition.NumberOfRows)
+        {
+          point2MeasureX.SetPosition(new Point2D(aPoint.ExpectedPosition.X - 0.5 * m_Configuration.GridDefinition.HorizontalPositionsDistance,
+            aPoint.ExpectedPosition.Y - 0.5 * m_Configuration.GridDefinition.VerticalPositionsDistance));
+        }
+        else
+        {
+          point2MeasureX = null;
+        }
+      }
+      else if (dk.MirroringAxis == MirroringAxisType.Y_AXIS)
+      {
+        // With Y-axis mirroring it follows point NumberOfColumns - 1 and is placed up and right.
+        if (m_NumberOfValuesThatWerePerfectlyCentered == m_Configuration.GridDefinition.NumberOfColumns - 1)
+        {
+          point2MeasureX.SetPosition(new Point2D(aPoint.ExpectedPosition.X + 0.5 * m_Configuration.GridDefinition.HorizontalPositionsDistance,
+            aPoint.ExpectedPosition.Y + 0.5 * m_Configuration.GridDefinition.VerticalPositionsDistance));
+        }
+        else
+        {
+          point2MeasureX = null;
+        }
+      }
+      else
+      {
+        // Otherwise it follows the first point and is placed up and right.
+        if (m_NumberOfValuesThatWerePerfectlyCentered == 1)
+        {
+          point2MeasureX.SetPosition(new Point2D(aPoint.ExpectedPosition.X + 0.5 * m_Configuration.GridDefinition.HorizontalPositionsDistance,
+            aPoint.ExpectedPosition.Y + 0.5 * m_Configuration.GridDefinition.VerticalPositionsDistance));
+        }
+        else
+        {
+          point2MeasureX = null;
+        }
+      }
+
+      // No extra hole is due at this count, which is not an error.
+      if (point2MeasureX == null)
+        return true;
+
+      if (mirrorPoint(m_DoCircleTestMirrorForDrills, point2MeasureX, out Point2D mirroredPoint) == false)
+      {
+        doContinue = false;
+        return false;
+      }
+
+      result = dk.DrillUnit.DrillAt(mirroredPoint);
+      if (result != Result.SUCCESS)
+      {
+        m_Form.ClientInteraction(m_Form, Resources.Error, Resources.MachineMoveError);
+        doContinue = false;
+        return false;
+      }
+
+      return true;
+    }
+
+    /// <summary>
+    /// Mill a circle for the circle test
+    /// </summary>
+    /// <param name="doContinue">Set to false when the scenario has to stop</param>
+    /// <param name="aPoint"></param>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    private void millCircle(ref bool doContinue, SinglePointToMeasure aPoint)
+    {
+      Point2D targetPoint;
+      Result result;
+
+      // A slow spindle only stops milling when the active tool is not a milling tool.
+      if (dk.MachineLimits.MaxSpindleSpeed < 10000d
+        && dk.ToolHolder.ActiveTool.ToolData.Definition.ToolType.IsMillingTool == false)
+      {
+        m_Form.ClientInteraction(m_Form, Resources.Error, Resources.MachineCalibError);
+        doContinue = false;
+        return;
+      }
+
+      if (mirrorPoint(DoCircleTestMirrorForMilling, aPoint, out Point2D center) == false)
+      {
+        doContinue = false;
+        return;
+      }
+
+      // Milling starts on the rim, half the circle width to the right of the center.
+      targetPoint = new Point2D(center.X + 0.5 * m_Configuration.WidthCircle, center.Y);
+
+      // The start point is recomputed from the transformed center so it stays on the rim.
+      if (m_TransformationForAlignment != null)
+      {
+        double xIn = center.X;
+        double xOut = center.X;
+        double yIn = center.Y;
+        double yOut = center.Y;
+
+        if (m_TransformationForAlignment.Transform(ref xIn, ref yIn, ref xOut, ref yOut) == false)
+        {
+          dk.ProgramErrorHandling().Handle(Resources.TransformationCalculationError);
+          doContinue = false;
+          return;
+        }
+
+        center.X = xOut;
+        center.Y = yOut;
+        targetPoint = new Point2D(center.X + 0.5 * m_Configuration.WidthCircle, center.Y);
+      }
+
+      // A circle whose start point or center lies outside the working area is skipped without
+      // stopping the run.
+      if (dk.AdditiveManufacturingSystem.WorkingArea.Contains(targetPoint) == false)
+        return;
+
+      if (dk.AdditiveManufacturingSystem.WorkingArea.Contains(center) == false)
+        return;
+
+      SinglePointToMeasure startPosition = new SinglePointToMeasure();
+      startPosition.SetPosition(targetPoint);
+      startPosition.Offset = aPoint.Offset;
+
+      result = moveToMeasurePoint(startPosition);
+      if (result != Result.SUCCESS)
+      {
+        m_Form.ClientInteraction(m_Form, Resources.MachineMoveError);
+        doContinue = false;
+        return;
+      }
+
+      // The tool is lowered at the rim before the circular move and raised after it.
+      result = dk.Spindle.VerticalPenState(PenState.Down);
+      if (result != Result.SUCCESS)
+      {
+        m_Form.ClientInteraction(m_Form, Resources.MachineCalibError);
+        doContinue = false;
+        return;
+      }
+
+      // With the laser head in circle-test mode, the plate's adjust origin is subtracted from the
+      // center.
+      if ((m_Configuration.Mode == ScenarioMode.MILL_CIRCLES_FOR_CIRCLETEST) && (dk.Head.HeadType == HeadTypes.MaxiHead92Laser))
+      {
+        result = dk.Cmm.GotoXYT(center.X - dk.AdditiveManufacturingSystem.GridDefinition.PlateDataPointsAdjustOrigin.X,
+          center.Y - dk.AdditiveManufacturingSystem.GridDefinition.PlateDataPointsAdjustOrigin.Y,
+          -2.0 * Math.PI);
+      }
+      else
+      {
+        // The -2π angle makes the move one full turn around the center.
+        result = dk.Cmm.GotoXYT(center.X, center.Y, -2.0 * Math.PI);
+      }
+
+      if (result != Result.SUCCESS)
+      {
+        m_Form.ClientInteraction(m_Form, Resources.MachineMoveError);
+        doContinue = false;
+        return;
+      }
+
+      result = dk.Spindle.VerticalPenState(PenState.Up);
+      if (result != Result.SUCCESS)
+      {
+        m_Form.ClientInteraction(m_Form, Resources.MachineCalibError);
+        doContinue = false;
+      }
+    }
+  }
+}

@@ -1,0 +1,347 @@
+namespace GALDELIO.Pritalio.Machines.Calibration
+{
+    using System;
+    using System.Text;
+    using System.Threading;
+    using System.Windows.Forms;
+    using GALDELIO.CPro2DBase.Machines;
+    using GALDELIO.CPro2DBase.Machines.Alignment;
+    using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
+    using GALDELIO.Core.Client.IContracts.Enumerations;
+    using GALDELIO.Core.UI.Common.CoreResources;
+    using GALDELIO.Core.Utility;
+    using GALDELIO.Pritalio.Machines.Alignment;
+
+    public partial class TeachCameraSettingsController : SetUpStepController
+    {
+        /// <summary>
+        /// Searches the drill hole center.
+        /// </summary>
+        /// <returns> the result of the camera settings action.
+        /// </returns>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private GALDELIO.Core.Client.IContracts.Enumerations.Result searchDrillHoleAndCenter()
+        {
+            // we need to store that we are currently measuring an offset,
+            // otherwise we would not be able to cancel that action
+            this.m_IsCurrentlyMeasuringOffset = true;
+
+            if (!this.m_CameraSettings.DrillTool.IsAvailable(true))
+            {
+                MessageBox.Show(this.m_Machine.MainWindow, string.Empty, string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                return Result.Failed;
+            }
+
+            // The accepted hole size is a band around the nominal diameter: for a 1.0 hole the
+            // search accepts 0.7 to 1.3. In dispenser offset mode the band is widened to 0.4 to
+            // 4.0 for the same hole.
+            double minFactor = 0.7;
+            double maxFactor = 1.3;
+            if (this.m_CameraSettings.CurrentMode == TeachCameraSettings.Mode.DispenserOffset)
+            {
+                minFactor = 0.4;
+                maxFactor = 4.0;
+            }
+
+            // These values must be set and applied before any search below, since every search
+            // reads the pixel diameters from these settings.
+            this.m_Machine.Camera.FiducialSearch.Settings.Diameter = this.m_CameraSettings.HoleDiameter;
+            this.m_Machine.Camera.FiducialSearch.Settings.MinDiameter = minFactor * this.m_CameraSettings.HoleDiameter;
+            this.m_Machine.Camera.FiducialSearch.Settings.MaxDiameter = maxFactor * this.m_CameraSettings.HoleDiameter;
+            this.m_Machine.Camera.FiducialSearch.ApplySettings();
+
+            bool found;
+            FiducialSearchResult fiducial;
+            Result res;
+
+            // The offset check only measures and reports; it never moves the machine and always
+            // returns Success, even when no hole was found, because the outcome is shown to the
+            // operator in the message.
+            if (this.SetUpStep == SetUpSteps.CheckCameraOffset)
+            {
+                this.m_Machine.Camera.Activate();
+                this.m_Machine.Camera.AdjustLight(1, this.m_CameraSettings.HoleDiameter);
+                this.m_Machine.Camera.SetLive(true);
+
+                res = this.m_Machine.WaitForIdle();
+                if (res != Result.Success)
+                {
+                    return res;
+                }
+
+                // Short pause after the axes are idle so the live image has settled before it is
+                // evaluated; the same pause is used after each move below.
+                Thread.Sleep(150);
+
+                Result searchResult = Result.Success;
+                if (this.m_Machine.Camera.Ccd is Imaging_None)
+                {
+                    searchResult = ((FiducialSearch)this.m_Machine.Camera.FiducialSearch).FindBestFiducial(out found, out fiducial);
+                }
+                else
+                {
+                    searchResult = ((Imaging_Base)this.m_Machine.Camera.Ccd).FindCircle(
+                        this.m_Machine.Camera.FiducialSearch.Settings.DiameterPixels,
+                        this.m_Machine.Camera.FiducialSearch.Settings.MinDiameterPixels,
+                        this.m_Machine.Camera.FiducialSearch.Settings.MaxDiameterPixels,
+                        this.m_Machine.Settings.ImageProcessingParameters.CameraExposure.Value,
+                        Imaging_Base.CircleType.Hole,
+                        Imaging_Base.AlgoType.Contour,
+                        out found,
+                        out fiducial);
+                }
+
+                var stringBuilder = new StringBuilder();
+                if (searchResult == Result.Success && found && fiducial != null)
+                {
+                    stringBuilder.AppendFormat("{0}", fiducial.BestX);
+                    stringBuilder.AppendFormat("{0}", fiducial.BestY);
+                    stringBuilder.Append(Environment.NewLine);
+                    // The distance of the found centre from the zero point is the size of the
+                    // measured offset, e.g. BestX 0.03 and BestY 0.04 give 0.05.
+                    stringBuilder.AppendFormat("{0}", Point2D.Distance(new Point2D(fiducial.BestX, fiducial.BestY), Point2D.Zero));
+                    stringBuilder.Append(Environment.NewLine);
+                    stringBuilder.Append(Environment.NewLine);
+                    stringBuilder.Append(LocalizationResources.TEACH_WIZARD_CAMERA_SETTINGS__OFFSET_TO_DANGLING_POINT);
+                }
+                else
+                {
+                    if (searchResult != Result.Success)
+                    {
+                        stringBuilder.AppendFormat("{0}", searchResult);
+                    }
+                    else
+                    {
+                        stringBuilder.Append(string.Empty);
+                    }
+
+                    stringBuilder.Append(Environment.NewLine);
+                    stringBuilder.Append(Environment.NewLine);
+                    stringBuilder.Append(string.Empty);
+                    stringBuilder.Append(string.Empty);
+                }
+
+                this.m_Machine.MessageService.ShowInformation(this.m_Machine.Title, stringBuilder.ToString());
+                this.m_IsCurrentlyMeasuringOffset = false;
+                return Result.Success;
+            }
+
+            // The flag is rechecked between long-running steps because a cancel request clears it
+            // from outside; returning Aborted here stops before any further motion is commanded.
+            if (!this.m_IsCurrentlyMeasuringOffset)
+            {
+                return Result.Aborted;
+            }
+
+            // Search drill-hole center
+            Result spiralResult = Result.Failed;
+            // Default search radius; in dispenser offset mode it is reduced to 5.0 below. The same
+            // values are written whether the spiral search object, its settings or only its fields
+            // have to be (re)created, so earlier runs do not leave other values behind.
+            double searchRadius = 10.0;
+            bool resetManualCentering = false;
+
+            if (this.m_Machine.Camera.SpiralSearch == null)
+            {
+                this.m_Machine.Camera.SpiralSearch = new SpiralSearchControllerPritalio(this.m_Machine, new SpiralSearchParameters(searchRadius, false, 0.1, 0.05, false));
+            }
+            else if (this.m_Machine.Camera.SpiralSearch.Settings == null)
+            {
+                this.m_Machine.Camera.SpiralSearch.Settings = new SpiralSearchParameters(searchRadius, false, 0.1, 0.05, false);
+            }
+            else
+            {
+                this.m_Machine.Camera.SpiralSearch.Settings.Radius = searchRadius;
+                this.m_Machine.Camera.SpiralSearch.Settings.IsRelative = false;
+                this.m_Machine.Camera.SpiralSearch.Settings.Tolerance = 0.05;
+                this.m_Machine.Camera.SpiralSearch.Settings.StepSize = 0.1;
+            }
+
+            if (this.m_CameraSettings.CurrentMode == TeachCameraSettings.Mode.DispenserOffset)
+            {
+                this.m_Machine.Camera.SpiralSearch.Settings.Radius = 5.0;
+                this.m_Machine.Camera.SpiralSearch.Settings.CheckCenter = true;
+                if (!this.m_Machine.Camera.SpiralSearch.Settings.AllowManualCentering)
+                {
+                    resetManualCentering = true;
+                }
+
+                this.m_Machine.Camera.SpiralSearch.Settings.AllowManualCentering = true;
+            }
+
+            if (this.m_CameraSettings.IsManual)
+            {
+                this.m_Machine.Camera.SpiralSearch.Settings.CheckCenter = true;
+            }
+
+            if (this.m_ManualCenteringDelegate != null)
+            {
+                ((SpiralSearchController)this.m_Machine.Camera.SpiralSearch).ManualCenteringNeeded += this.m_ManualCenteringDelegate;
+            }
+
+            try
+            {
+                // If a spiral search is already running it is not started again, and spiralResult
+                // stays Failed, so the direct circle detection below takes over.
+                if (!this.m_Machine.Camera.SpiralSearch.IsRunning)
+                {
+                    spiralResult = this.m_Machine.Camera.SpiralSearch.Execute(null);
+                }
+            }
+            finally
+            {
+                ((SpiralSearchController)this.m_Machine.Camera.SpiralSearch).ManualCenteringNeeded -= this.m_ManualCenteringDelegate;
+            }
+
+            // AllowManualCentering is restored only if this method turned it on, so a setting the
+            // machine already had enabled is left as it was.
+            if (resetManualCentering)
+            {
+                this.m_Machine.Camera.SpiralSearch.Settings.AllowManualCentering = false;
+            }
+
+            // When the spiral search does not succeed, the hole is looked for directly in the
+            // current image and the machine is moved by the detected offset, which is relative to
+            // the current position.
+            if (spiralResult != Result.Success)
+            {
+                if (this.m_Machine.Camera.Ccd is Imaging_None)
+                {
+                    ((FiducialSearch)this.m_Machine.Camera.FiducialSearch).FindBestFiducial(out found, out fiducial);
+                }
+                else
+                {
+                    ((Imaging_Base)this.m_Machine.Camera.Ccd).FindCircle(
+                        this.m_Machine.Camera.FiducialSearch.Settings.DiameterPixels,
+                        this.m_Machine.Camera.FiducialSearch.Settings.MinDiameterPixels,
+                        this.m_Machine.Camera.FiducialSearch.Settings.MaxDiameterPixels,
+                        this.m_Machine.Settings.ImageProcessingParameters.CameraExposure.Value,
+                        Imaging_Base.CircleType.Hole,
+                        Imaging_Base.AlgoType.Contour,
+                        out found,
+                        out fiducial);
+                }
+
+                if (!found)
+                {
+                    // In manual mode no text is shown here; NotFound is still returned.
+                    if (!this.m_CameraSettings.IsManual)
+                    {
+                        this.m_Dialog.DisplayText(string.Concat(new string[] { LocalizationResources.TEACH_WIZARD_CAMERA_SETTINGS__OFFSET_FOUND, Environment.NewLine, LocalizationResources.TEACH_WIZARD_CAMERA_SETTINGS__DATA, Environment.NewLine, LocalizationResources.LASER_HEAD_DISTANCE_TEACH_INFORMATION }));
+                    }
+
+                    return Result.NotFound;
+                }
+
+                // Checked again after detection and before moving, so a cancel issued during the
+                // image search does not lead to an axis move.
+                if (!this.m_IsCurrentlyMeasuringOffset)
+                {
+                    return Result.Aborted;
+                }
+
+                var startPosition = this.m_Machine.Motion.Position.Clone() as Point3D;
+                // Same two-stage approach as in the spiral branch: a point 1.0 beyond the detected
+                // centre in X and Y first, then the centre itself, so the hole is always reached
+                // from the same direction.
+                res = this.m_Machine.Motion.MoveTo(startPosition.X + fiducial.BestX + 1.0, startPosition.Y + fiducial.BestY + 1.0);
+                if (res != Result.Success)
+                {
+                    return res;
+                }
+
+                res = this.m_Machine.Motion.MoveTo(startPosition.X + fiducial.BestX, startPosition.Y + fiducial.BestY);
+                if (res != Result.Success)
+                {
+                    return res;
+                }
+
+                res = this.m_Machine.WaitForIdle();
+                if (res != Result.Success)
+                {
+                    return res;
+                }
+
+                Thread.Sleep(150);
+
+                // A cancel during the move or the settle pause ends the step here, before the
+                // camera is reconfigured.
+                if (!this.m_IsCurrentlyMeasuringOffset)
+                {
+                    return Result.Aborted;
+                }
+            }
+            else if (this.m_Machine.Camera.SpiralSearch.Offset.DistanceTo(Point2D.Zero) > 0.001
+                && this.Parameters.CurrentMode == TeachCameraSettings.Mode.CameraOffset)
+            {
+                var targetPosition = new Point2D(
+                    this.m_Machine.Motion.Position.X + this.m_Machine.Camera.SpiralSearch.Offset.X,
+                    this.m_Machine.Motion.Position.Y + this.m_Machine.Camera.SpiralSearch.Offset.Y);
+
+                // The approach goes to a point offset by +1.0 in X and Y first, then to the
+                // target, so the final move always arrives from the same side; this keeps the
+                // stopping position consistent regardless of where the spiral search ended.
+                res = this.m_Machine.Motion.MoveTo(targetPosition + new Point2D(1.0, 1.0));
+                if (res != Result.Success)
+                {
+                    return res;
+                }
+
+                res = this.m_Machine.Motion.MoveTo(targetPosition);
+                if (res != Result.Success)
+                {
+                    return res;
+                }
+
+                res = this.m_Machine.WaitForIdle();
+                if (res != Result.Success)
+                {
+                    return res;
+                }
+            }
+
+            // Camera and light are set up again after the moves so the final image is taken with
+            // the lighting for this hole diameter.
+            this.m_Machine.Camera.Activate();
+            this.m_Machine.Camera.AdjustLight(1, this.m_CameraSettings.HoleDiameter);
+            this.m_Machine.Camera.SetLive(true);
+
+            if (!this.m_IsCurrentlyMeasuringOffset)
+            {
+                return Result.Aborted;
+            }
+
+            res = this.m_Machine.WaitForIdle();
+            if (res != Result.Success)
+            {
+                return res;
+            }
+
+            Thread.Sleep(150);
+
+            // This final detection is taken at the centred position; its result is not evaluated
+            // here and the step reports Success once it has run.
+            if (this.m_Machine.Camera.Ccd is Imaging_None)
+            {
+                ((FiducialSearch)this.m_Machine.Camera.FiducialSearch).FindBestFiducial(out found, out fiducial);
+            }
+            else
+            {
+                ((Imaging_Base)this.m_Machine.Camera.Ccd).FindCircle(
+                    this.m_Machine.Camera.FiducialSearch.Settings.DiameterPixels,
+                    this.m_Machine.Camera.FiducialSearch.Settings.MinDiameterPixels,
+                    this.m_Machine.Camera.FiducialSearch.Settings.MaxDiameterPixels,
+                    this.m_Machine.Settings.ImageProcessingParameters.CameraExposure.Value,
+                    Imaging_Base.CircleType.Hole,
+                    Imaging_Base.AlgoType.Contour,
+                    out found,
+                    out fiducial);
+            }
+
+            // Clearing the flag marks the measurement as finished so a later cancel is not treated
+            // as aborting it.
+            this.m_IsCurrentlyMeasuringOffset = false;
+            return Result.Success;
+        }
+    }
+}

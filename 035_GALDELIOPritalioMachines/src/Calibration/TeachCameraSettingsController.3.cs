@@ -1,0 +1,330 @@
+using System;
+using System.Threading;
+using System.Windows.Forms;
+
+using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.Core.Utility;
+using GALDELIO.CPro2DBase.Machines.Enumerations;
+using GALDELIO.Pritalio.Machines.Auxiliaries.Camera;
+using GALDELIO.Pritalio.Machines.Common;
+using GALDELIO.Pritalio.Machines.UI;
+
+namespace GALDELIO.Pritalio.Machines.Calibration
+{
+    /// <summary>
+    /// Steuerklasse für Set-Up-Schritt Kamera Dispenser Versatz anlernen 
+    /// </summary>
+    public partial class TeachCameraSettingsController : SetUpStepController
+    {
+        /// <summary>
+        /// Setzt den Kamera Offset.
+        /// Sets the camera offset and store it to camera settings.
+        /// </summary>
+        /// <param name="theOffset">new offset</param>
+        /// <param name="theUsedTeachingPosition">Position of machine at teaching</param>	
+        public void SetCameraOffset(Point2D theOffset, Point2D theUsedTeachingPosition)
+        {
+            theOffset.CopyTo(m_Machine.Settings.Camera.Offset);
+            theUsedTeachingPosition.CopyTo(m_Machine.Settings.Camera.TeachingPosition);
+        }
+
+        /// <summary>
+        /// Dialog Closing
+        /// </summary>
+        /// <param name="sender">da</param>
+        /// <param name="e">da</param>
+        private void Dialog_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            // im laufenden Prozess brechen wir einfach hier ab
+            if (m_IsCurrentlyMeasuringOffset)
+            {
+                // While an offset measurement is running the dialog refuses to close; the user
+                // must stop the step first, which clears this flag.
+                e.Cancel = true;
+                return;
+            }
+
+            // Any close other than OK goes through the discard path; only an OK result writes the
+            // taught values back into the machine settings and saves them.
+            if (m_Dialog.DialogResult != System.Windows.Forms.DialogResult.OK)
+            {
+                // ohne Übernahme schliessen, geänderte Werte bestätigen lassen
+                if (Math.Abs(m_Machine.Settings.CameraFocusZ - m_CameraSettings.CameraFocusZ) > 0.001 ||
+                    m_Machine.Settings.Camera.Offset.DistanceTo(m_CameraSettings.CameraOffset) > 0.002 ||
+                    m_Machine.Settings.Dispenser.Offset.DistanceTo(m_CameraSettings.DispenserOffset) > 0.002)
+                {
+                    // The user is asked before discarding only if a value moved beyond tolerance:
+                    // focus Z by more than 0.001, or the camera or dispenser offset by more than
+                    // 0.002 in distance. Smaller drift is dropped without asking.
+                    DialogResult result = System.Windows.Forms.MessageBox.Show(m_Dialog, StringResources.LblCameraTeachValueChangedMessage, StringResources.LblCameraTeachValueChanged, System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Question);
+                    if (result == System.Windows.Forms.DialogResult.Cancel)
+                    {
+                        // Choosing Cancel keeps the dialog open and skips the end of the step
+                        // below.
+                        e.Cancel = true;
+                        return;
+                    }
+                }
+            }
+            else if ((m_Machine != null) && (m_Machine.Settings != null))
+            {
+                // Eingelernte Werte übernehmen und speichern
+                if (m_CameraSettings.CurrentMode == TeachCameraSettings.Mode.DispenserOffset)
+                {
+                    // In dispenser mode the dispenser offset is stored both as the working offset
+                    // and as the teaching offset. The camera offset is left untouched.
+                    m_Machine.Settings.Dispenser.Offset = m_CameraSettings.DispenserOffset;
+                    m_Machine.Settings.Dispenser.TeachingOffset = m_CameraSettings.DispenserOffset;
+                }
+                else
+                {
+                    // In every other mode only the camera offset and the position it was taught at
+                    // are written, by copying into the existing settings objects.
+                    SetCameraOffset(m_CameraSettings.CameraOffset, m_CameraSettings.TeachingPosition);
+                }
+
+                // Saving happens only on the OK path, after the mode-specific values have been
+                // written.
+                m_Machine.Settings.Save();
+            }
+
+            // A close that never recorded a result counts as aborted, so the step always reports
+            // some outcome when it finishes.
+            if (m_LastExecutionResult == ExecutionResult.None)
+            {
+                m_LastExecutionResult = ExecutionResult.Aborted;
+            }
+
+            // Ende
+            fireStepDone();
+        }
+
+        /// <summary>
+        /// Handler zum Kalibrieren der Kamera
+        /// </summary>
+        /// <param name="sender">da</param>
+        /// <param name="e">da</param>
+        private void Dialog_CallingCalibrateCamera(object sender, EventArgs e)
+        {
+            // Kalibrieren mit der Kamera
+            m_Machine.BasicPritalio.CalibrateCamera();
+        }
+
+        /// <summary>
+        /// Handler zum Auto Fokus anfahren
+        /// </summary>
+        /// <param name="sender">da</param>
+        /// <param name="e">da</param>
+        private void Dialog_CallingMoveToAutoFocus(object sender, EventArgs e)
+        {
+            var originalProcessingMode = m_Machine.ProcessingMode;
+
+            try
+            {
+                // The focus search runs in drilling-machine mode; the finally block restores the
+                // previous mode on every exit, including the early return on failure.
+                m_Machine.ProcessingMode = GALDELIO.CPro2DBase.Machines.Enumerations.ProcessingMode.DrillingMachine;
+
+                m_Dialog.StatusText = StringResources.LblCameraTeachMoveCameraToTop;
+
+                // The search range is clamped below at 0 and above at the current tool height. For
+                // example, with a start of -2, an end of 40 and a tool height of 35, the search
+                // runs from 0 to 35.
+                double zStart = Math.Max(0d, m_CameraSettings.SearchZStart);
+                double zEnd = Math.Min(m_Machine.CurrentTool.Height, m_CameraSettings.SearchZEnd);
+
+                // Begrenzung nur bei echtem Werkzeug
+                if ((m_Machine.CurrentTool.ToolType != PritalioToolType.BLIND) && (m_Machine.CurrentTool.ToolType != PritalioToolType.NONE))
+                {
+                    // Only a real tool also caps the end at the Z focus limit; BLIND and NONE skip
+                    // this cap.
+                    zEnd = Math.Min(zEnd, m_Machine.Settings.ZFocusLimit);
+                }
+
+                GALDELIO.Core.Client.IContracts.Enumerations.Result liRes;
+                // The Focus_Pritalio camera takes extra arguments: the midpoint of the range as a
+                // start value, for example (0 + 35) * 0.5 = 17.5, and the auto-focus offset mode
+                // and its value.
+                if (m_Machine.BasicPritalio.Camera is Focus_Pritalio)
+                {
+                    liRes = ((Focus_Pritalio)m_Machine.BasicPritalio.Camera).SearchBlobAndZTeach(zStart, zEnd, m_CameraSettings.ScanSpeed, m_CameraSettings.MoveToAutoFocusOffsetZ, (zStart + zEnd) * 0.5, m_CameraSettings.ZAutoFocusOffsetMode, m_CameraSettings.ZAutoFocusOffsetFixedOrMaxValue);
+                }
+                else
+                {
+                    liRes = m_Machine.BasicPritalio.Camera.SearchBlobAndZTeach(zStart, zEnd, m_CameraSettings.ScanSpeed, m_CameraSettings.MoveToAutoFocusOffsetZ);
+                }
+
+                if (liRes != GALDELIO.Core.Client.IContracts.Enumerations.Result.successful)
+                {
+                    m_Machine.UserInterface.ShowError(m_Dialog, string.Format(StringResources.LblCameraTeachAutoFocusFailed, this));
+                    m_Dialog.StatusText = string.Format(StringResources.LblCameraTeachAutoFocusFailedStatus, this);
+                    return;
+                }
+
+                // Once focus succeeds the illumination is turned off and the handler waits one
+                // second before reporting done. This blocks the calling thread.
+                m_Machine.Illumination.SetLevel(0);
+                Thread.Sleep(1000);
+                m_Dialog.StatusText = StringResources.LblCameraTeachAutoFocusDone;
+            }
+            finally
+            {
+                // Machen wir wieder sauber
+                m_Machine.ProcessingMode = originalProcessingMode;
+            }
+        }
+
+        /// <summary>
+        /// Handler zum Anhalten
+        /// </summary>
+        /// <param name="sender">da</param>
+        /// <param name="e">da</param>
+        private void Dialog_CallingStop(object sender, EventArgs e)
+        {
+            StopStep();
+        }
+             
+        /// <summary>
+        /// stoppt den Schritt
+        /// stops the step
+        /// </summary>
+        /// <returns>Result</returns>
+        internal override GALDELIO.Core.Client.IContracts.Enumerations.Result StopStep()
+        {
+            // Stopping clears the measuring flag so the dialog can close again, and it resets the
+            // sequence so the next start begins by drilling.
+            m_IsCurrentlyMeasuringOffset = false;
+            // The dialog may already be disposed when the step is stopped, so it is only updated
+            // while it still exists.
+            if ((m_Dialog != null) && !m_Dialog.IsDisposed)
+            {
+                m_Dialog.IsMeasuring = m_IsCurrentlyMeasuringOffset;
+            }
+            // Zustand klären
+            if (m_CameraSettings != null)
+            {
+                m_CameraSettings.CurrentMeasureStep = TeachCameraSettings.CurrentMeasureOffsetStep.Start;
+            }
+            return Core.Client.IContracts.Enumerations.Result.successful;
+        }
+               
+        /// <summary>
+        /// Handler zum Start
+        /// </summary>
+        /// <param name="sender">da</param>
+        /// <param name="e">da</param>
+        private void Dialog_CallingStart(object sender, EventArgs e)
+        {
+            // The start button moves through a two-step sequence: the first press drills at the
+            // current position, and once drilling is done the next press searches for the hole and
+            // centres on it.
+            switch (m_CameraSettings.CurrentMeasureStep)
+            {
+                case TeachCameraSettings.CurrentMeasureOffsetStep.Start:
+                    {
+                        executeDrillingAtCurrentPos();
+                        break;
+                    }
+                case TeachCameraSettings.CurrentMeasureOffsetStep.DrillDone:
+                    {
+                        searchDrillHoleAndCenter();
+                        break;
+                    }
+                default:
+                    {
+                        m_Dialog.ShowErrorMessage(string.Concat(StringResources.LblCameraTeachUnknownMeasureStep, m_CameraSettings.CurrentMeasureStep.ToString()));
+                        // An unrecognised step is reported to the user and reset to Start, so the
+                        // next press begins the sequence again.
+                        m_CameraSettings.CurrentMeasureStep = TeachCameraSettings.CurrentMeasureOffsetStep.Start;
+                        break;
+                    }
+            }
+        }
+
+        /// <summary>
+        /// Bohrt eine Bohrung, um die Drehwinkellage zu ermitteln
+        /// </summary>
+        /// <returns>Result</returns>
+        private GALDELIO.Core.Client.IContracts.Enumerations.Result executeDrillingForAngleCheck()
+        {
+            GALDELIO.Core.Client.IContracts.Enumerations.Result result;
+            GALDELIO.Core.Client.IContracts.Enumerations.Result drillResult;
+            Point2D xyMiddle;
+            Point2D xyFirstCheckPoint;
+            Point2D xySecondCheckPoint;
+
+            // Ohne Bohrwerkzeug ein Ersatzwerkzeug verwenden
+            if (m_Machine.CurrentTool.ToolType != PritalioToolType.DRILLING)
+            {
+                m_Machine.ToolManager.SetTool(0, new DummyTools(DummyTools.DummyToolTypes.SpiralDrill1_5, m_Machine));
+                m_Machine.ToolManager.AutomaticToolChange = false;
+                if (m_Machine.ToolManager.ActiveToolIndex < 0)
+                {
+                    m_Machine.ToolManager.ChangeTool(1);
+                }
+            }
+
+            if ((m_Machine.ToolManager.ActiveTool != null) && (m_Machine.ToolManager.ActiveTool.Data != null))
+            {
+                m_CameraSettings.ToolDiameter = m_Machine.ToolManager.ActiveTool.Data.Geometry.Diameter;
+            }
+
+            // Mittelpunkt der Prüfbohrungen
+            xyMiddle = new Point2D(30d, 45d);
+            // The centre point defaults to (30, 45) unless the settings enable a configured
+            // angle-check position.
+            if ((m_Machine.Settings != null) && (m_Machine.Settings.Camera != null) && m_Machine.Settings.Camera.UseAngleCheckPosition)
+            {
+                m_Machine.Settings.Camera.AngleCheckPosition.CopyTo(xyMiddle);
+            }
+
+            // Erste Prüfbohrung
+            xyFirstCheckPoint = xyMiddle - 0.5 * m_DistanceAngleCheckPoints_mm;
+            // The two test holes sit symmetrically around the centre, half the check-point
+            // distance on either side. The order is position, drill, then the next hole; the first
+            // failure returns its result straight away.
+            result = this.m_Machine.Positioning.SetToolPosition(xyFirstCheckPoint);
+            if (result != GALDELIO.Core.Client.IContracts.Enumerations.Result.successful)
+            {
+                return result;
+            }
+
+            // Bohren
+            drillResult = this.m_Machine.DrillingUnit.DrillAt(xyFirstCheckPoint);
+            if (drillResult != GALDELIO.Core.Client.IContracts.Enumerations.Result.successful)
+            {
+                return drillResult;
+            }
+
+            // Zweite Prüfbohrung
+            xySecondCheckPoint = xyMiddle + 0.5 * m_DistanceAngleCheckPoints_mm;
+            result = this.m_Machine.Positioning.SetToolPosition(xySecondCheckPoint);
+            if (result != GALDELIO.Core.Client.IContracts.Enumerations.Result.successful)
+            {
+                return result;
+            }
+
+            // Bohren
+            drillResult = this.m_Machine.DrillingUnit.DrillAt(xySecondCheckPoint);
+            if (drillResult != GALDELIO.Core.Client.IContracts.Enumerations.Result.successful)
+            {
+                return drillResult;
+            }
+
+            // The spindle is stopped before the machine moves to the centre point for the camera
+            // check.
+            this.m_Machine.Spindle.Stop(true, true);
+
+            // Kamera anfahren
+            result = this.m_Machine.Positioning.SetToolPosition(xyMiddle);
+            if (result != GALDELIO.Core.Client.IContracts.Enumerations.Result.successful)
+            {
+                return result;
+            }
+
+            focusCamera();
+
+            return GALDELIO.Core.Client.IContracts.Enumerations.Result.successful;
+        }
+    }
+}

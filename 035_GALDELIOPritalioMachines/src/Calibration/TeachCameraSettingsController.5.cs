@@ -1,0 +1,328 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
+using GALDELIO.Core.Device.ErrorHandling;
+using GALDELIO.Core.UI.Common.BaseForms;
+using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling;
+using GALDELIO.Core.Machines.Calibration;
+using GALDELIO.Core.Utility;
+using GALDELIO.Pritalio.Machines.UI;
+
+namespace GALDELIO.Pritalio.Machines.Calibration
+{
+    public partial class TeachCameraSettingsController : SetUpStepController
+    {
+        #region protected properties
+
+        protected override Form StepDialog
+        {
+            get { return m_Dialog; }
+        }
+
+        #endregion
+        
+        #region protected methods
+
+        /// <summary>
+        /// Runs the camera or dispenser offset step. A null parent form falls back to the step
+        /// dialog. Only SetUpCamera and CheckCameraOffset are handled, and every other step returns
+        /// without doing anything.
+        /// </summary>
+        protected override void startStep(Form theParentForm)
+        {
+            if (theParentForm == null)
+            {
+                theParentForm = m_Dialog;
+            }
+
+            if (theParentForm == null)
+            {
+                return;
+            }
+
+            if ((SetUpStep != SetUpSteps.SetUpCamera) && (SetUpStep != SetUpSteps.CheckCameraOffset))
+            {
+                return;
+            }
+
+            // Illumination is forced off when the machine has no enabled illumination option. The
+            // tool head is then refreshed so the new state reaches the hardware before drilling.
+            if ((CurrentMachine.Auxiliaries.Camera.Illumination != State.TripleState.Off) &&
+                (CurrentMachine.IlluminationOption != State.OptionState.Enabled))
+            {
+                CurrentMachine.Auxiliaries.Camera.Illumination = State.TripleState.Off;
+                CurrentMachine.ToolHead.Refresh(CurrentMachine.GuiAdapter, true);
+            }
+
+            // An installed dispenser switches the step to dispenser-offset mode. This requires the
+            // dispenser to be the active tool, otherwise the step aborts.
+            if ((CurrentMachine.Dispenser != null) && CurrentMachine.Dispenser.IsInstalled)
+            {
+                if (!CurrentMachine.ToolHead.IsDispenserActive)
+                {
+                    MessageDialogs.Error(CurrentMachine.LogbookWrapper, theParentForm, "Internal Error occurred. " + this);
+                    return;
+                }
+
+                m_CameraSettings.CurrentMode = TeachCameraSettings.Mode.DispenserOffset;
+
+                if (CurrentMachine.Dispenser.ActiveCartridge != null)
+                {
+                    // The needle's own offset is preferred. The cartridge type's default offset is
+                    // used only when there is no needle or it has no offset. The offset is cloned
+                    // so that later edits to the nominal offset leave the needle or cartridge data
+                    // unchanged.
+                    if ((CurrentMachine.Dispenser.ActiveCartridge.Needle != null) &&
+                        (CurrentMachine.Dispenser.ActiveCartridge.Needle.Offset_mm != null))
+                    {
+                        m_CameraSettings.NominalOffset_mm = CurrentMachine.Dispenser.ActiveCartridge.Needle.Offset_mm.Clone();
+                    }
+                    else
+                    {
+                        m_CameraSettings.NominalOffset_mm = CurrentMachine.Dispenser.ActiveCartridge.CartridgeType.DefaultOffset_mm.Clone();
+                    }
+                }
+            }
+            else
+            {
+                m_CameraSettings.CurrentMode = TeachCameraSettings.Mode.CameraOffset;
+            }
+
+            if (SetUpStep == SetUpSteps.CheckCameraOffset)
+            {
+                if (m_CameraSettings.CurrentMode == TeachCameraSettings.Mode.DispenserOffset)
+                {
+                    MessageDialogs.Error(CurrentMachine.LogbookWrapper, theParentForm, "This setup step is not supported for the dispenser.");
+                    return;
+                }
+
+                // Clearing the position makes the move fall back to TeachingPosition_mm instead of
+                // a reference picked in an earlier run.
+                m_TeachPositionToUse_mm = null;
+
+                Result lResult = moveToDefaultDrillPosition();
+                if (lResult != Result.ok)
+                {
+                    MessageDialogs.Error(CurrentMachine.LogbookWrapper, theParentForm, "Could not move to default position. Result: " + lResult.ToString());
+                }
+
+                // Drilling must not start while the axes are still moving, even if the move
+                // reported an error.
+                CurrentMachine.WaitForMotionDone();
+
+                Result lDrillResult = executeDrillingAtCurrentPos();
+                if (lDrillResult != Result.ok)
+                {
+                    MessageDialogs.Error(CurrentMachine.LogbookWrapper, theParentForm, "Error during Setup. Result: " + lDrillResult.ToString());
+                }
+
+                // The check step is reported as succeeded even when the move or the drilling
+                // failed. Those failures are only shown to the user.
+                m_LastExecutionResult = ExecutionResult.Succeeded;
+                fireStepDone();
+                return;
+            }
+
+            // With a fixed focus there is nothing to teach interactively. The step drills in place
+            // and accepts the position on success. On failure it clears the measured offset and
+            // the drill position so no stale values are kept.
+            if (m_CameraSettings.IsFocusFixed)
+            {
+                Result lResult = executeDrillingAtCurrentPos();
+                if (lResult == Result.ok)
+                {
+                    acceptCurrentPosition();
+                    return;
+                }
+
+                m_CameraSettings.MeasuredOffset_mm = null;
+                m_CameraSettings.DrillPosition_mm = null;
+                return;
+            }
+
+            // Show must run on the UI thread of the parent form.
+            if (theParentForm.InvokeRequired)
+            {
+                theParentForm.Invoke(new Action<Form>(Show), new object[] { theParentForm });
+            }
+            else
+            {
+                Show(theParentForm);
+            }
+
+            CameraLensType lLensType = CurrentMachine.Auxiliaries.Camera.Lens;
+            // A color camera on the listed models counts as having a microscope lens when its lens
+            // is Standard or Undefined. An Undefined lens on the E-series models counts as
+            // Standard. In both cases the choice is written back to the camera so it persists.
+            if (((lLensType == CameraLensType.Standard) || (lLensType == CameraLensType.Undefined)) &&
+                (CurrentMachine.Auxiliaries.Camera.CameraType == CameraType.Color) &&
+                ((CurrentMachine.System == PritalioTypes.H103) || (CurrentMachine.System == PritalioTypes.S43) ||
+                 (CurrentMachine.System == PritalioTypes.S63) || (CurrentMachine.System == PritalioTypes.S103)))
+            {
+                lLensType = CameraLensType.Microscope;
+                CurrentMachine.Auxiliaries.Camera.Lens = CameraLensType.Microscope;
+            }
+            else if ((lLensType == CameraLensType.Undefined) &&
+                     ((CurrentMachine.System == PritalioTypes.E44) || (CurrentMachine.System == PritalioTypes.E34)))
+            {
+                lLensType = CameraLensType.Standard;
+                CurrentMachine.Auxiliaries.Camera.Lens = CameraLensType.Standard;
+            }
+
+            m_Dialog.Lens = lLensType;
+
+            if (CurrentMachine.Auxiliaries.HasCamera && (m_CameraSettings.CurrentMode == TeachCameraSettings.Mode.CameraOffset))
+            {
+                CurrentMachine.Movement.StartManualMode();
+
+                // Polls the dialog result on its UI thread until the user closes the dialog. This
+                // blocks the calling thread, which is why it must not be the UI thread.
+                DialogResult lDialogResult = DialogResult.None;
+                while (lDialogResult == DialogResult.None)
+                {
+                    m_Dialog.Invoke(new Action(() => lDialogResult = m_Dialog.DialogResult));
+                }
+            }
+
+            moveToDefaultDrillPosition();
+        }
+        
+        protected override void executePreShowSteps()
+        {
+            m_CameraSettings.Load(CurrentMachine);
+            updateView();
+        }
+
+        #endregion
+
+        #region public methods
+
+        public Result TeachZOffset25D(Action theStartRefinementAction, Action theEndRefinementAction, TeachCameraSettings.TeachCameraMode theTeachMode)
+        {
+            if (theTeachMode == TeachCameraSettings.TeachCameraMode.MaterialSurfaceHeightOnly)
+            {
+                return teachSurfaceHeightWithToolTip(theStartRefinementAction, theEndRefinementAction, theTeachMode);
+            }
+            else
+            {
+                return teachZFocusOffset(theStartRefinementAction, theEndRefinementAction, theTeachMode);
+            }
+        }
+        #endregion
+        #region private methods
+
+        /// <summary>
+        /// Lifts Z to 0 before the XY move so the tool clears the board. Returns the first failing
+        /// result. On success it waits until motion is done.
+        /// </summary>
+        private Result moveToDefaultDrillPosition()
+        {
+            Result lResult = Result.ok;
+
+            if (m_TeachPositionToUse_mm == null)
+            {
+                m_TeachPositionToUse_mm = TeachingPosition_mm;
+            }
+
+            adaptPositionToGMReference(ref m_TeachPositionToUse_mm);
+
+            lResult = CurrentMachine.ZAxis.MoveTo(0d);
+            if (lResult != Result.ok)
+            {
+                return lResult;
+            }
+
+            lResult = CurrentMachine.Movement.moveTo(m_TeachPositionToUse_mm);
+            if (lResult != Result.ok)
+            {
+                return lResult;
+            }
+
+            if (!m_CameraSettings.IsFocusFixed && (m_Dialog != null) && (!m_Dialog.ManualPosReferenceSelected))
+            {
+                m_Dialog.StepCompleted("Position Reference");
+            }
+
+            return CurrentMachine.WaitForMotionDone();
+        }
+
+        /// <summary>
+        /// Replaces the position with a correction-grid point the user picks, but only when a valid
+        /// grid is available on a 2D machine. A position within 0.001 mm of a grid point is kept
+        /// unchanged.
+        /// </summary>
+        private void adaptPositionToGMReference(ref Point2D theTestPostionToMoveTo)
+        {
+            if (!CurrentMachine.Auxiliaries.GMMapping.IsAvailable)
+            {
+                return;
+            }
+
+            if (CurrentMachine.Auxiliaries.GMMapping.IsFileBased && !CurrentMachine.Auxiliaries.GMMapping.MappingData.IsValid)
+            {
+                return;
+            }
+
+            if (!(CurrentMachine.Movement is Movement2DMachines))
+            {
+                return;
+            }
+
+            List<Point2D> lFiducials = ((Movement2DMachines)CurrentMachine.Movement).ComputeCorrectionGrid();
+
+            if ((lFiducials == null) || (lFiducials.Count < 1))
+            {
+                MessageDialogs.Information(CurrentMachine.LogbookWrapper, CurrentMachine.GuiAdapter, "No correction grid positions are available.");
+                return;
+            }
+
+            bool lPositionFound = false;
+            Dictionary<String, Point2D> lPositions = new Dictionary<string, Point2D>();
+            foreach (Point2D lCoord in lFiducials)
+            {
+                if (lCoord == null)
+                {
+                    continue;
+                }
+
+                if (lCoord.DistanceTo(theTestPostionToMoveTo) < 0.001)
+                {
+                    lPositionFound = true;
+                }
+
+                // Grid points are keyed by their text form. Two points with the same text would
+                // make Add throw.
+                lPositions.Add(lCoord.ToString(), lCoord);
+            }
+
+            while (!lPositionFound)
+            {
+                // Let the user pick the manual position reference
+                PickFromStringsDialog lDialog = new PickFromStringsDialog("Position Reference", "Select the position reference:", lPositions.Keys.ToArray());
+                // Cancelling the picker keeps the current position and ends the loop.
+                if (lDialog.ShowDialog(CurrentMachine.GuiAdapter) != DialogResult.OK)
+                {
+                    lPositionFound = true;
+                    MessageDialogs.Information(CurrentMachine.LogbookWrapper, CurrentMachine.GuiAdapter, "The default position is used.");
+                    continue;
+                }
+
+                String lPosition = (String)lDialog.Selected;
+                // A selection that is not a known key shows the picker again.
+                if (!lPositions.ContainsKey(lPosition))
+                {
+                    continue;
+                }
+
+                Point2D NewPosition = lPositions[lPosition];
+                theTestPostionToMoveTo = NewPosition;
+                lPositionFound = true;
+            }
+        }
+
+	    #endregion
+    }
+}

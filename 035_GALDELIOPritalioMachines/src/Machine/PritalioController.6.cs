@@ -1,0 +1,426 @@
+namespace GALDELIO.Pritalio.Machines.Machine
+{
+  // System namespaces
+  using System;
+  using System.Collections.Generic;
+  using System.Windows.Forms;
+  using System.Drawing;
+
+  using GALDELIO.Core.Client.IContracts.Enumerations;
+  using GALDELIO.Core.Client.IContracts.Enumerations.ID;
+  using GALDELIO.Core.Client.IContracts.Enumerations.State;
+  using GALDELIO.Core.Client.IContracts.Enumerations.Type;
+
+  using GALDELIO.Core.MotionIO;
+  using GALDELIO.Core.MotionIO.Enumerations.MotionIOConstants;
+
+  using GALDELIO.CPro2DBase.Machines.Controller;
+  using GALDELIO.CPro2DBase.Machines.Enumerations;
+  using GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling;
+  using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
+  using GALDELIO.CPro2DBase.Machines.Auxiliaries.StatusLightControlling;
+
+  using GALDELIO.Pritalio.Machines.SettingsManagement;
+  using GALDELIO.Pritalio.Machines.Auxiliaries.PenController;
+  using GALDELIO.Pritalio.Machines.ToolControlling;
+  using GALDELIO.Pritalio.Machines.StateControlling.Messages;
+  using GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor;
+  using GALDELIO.Pritalio.Machines.Auxiliaries.ChuckVision;
+
+
+  public abstract partial class PritalioController : Machine2D
+  {
+
+    #region Public methods
+
+
+    /// <summary>
+    /// Handles the FormClosed event of the ServiceModeDialog control.
+    /// </summary>
+    /// <param name="sender">The source of the event.</param>
+    /// <param name="e">The <see cref="System.Windows.Forms.FormClosedEventArgs" /> instance containing the event data.</param>
+    private void ServiceModeDialog_FormClosed(object sender, FormClosedEventArgs e)
+    {
+      // Closing the service mode dialog signals false for ServiceModeOperations.
+      EventsAndMessages.fireDialoggerInvokerSignal(Dialogs.ServiceModeOperations, false);
+    }
+
+    /// <summary>
+    /// Gets the error description output from MotionIO-DLL.
+    /// </summary>
+    /// <param name="theMotionIOErrorCode">The motion IO error code.</param>
+    /// <param name="theDescription">The description.</param>
+    /// <returns></returns>
+    public Result GetErrorDescription(int theMotionIOErrorCode, out string theDescription)
+    {
+      // The description stays empty unless the board fills it. Any non-negative return from the
+      // board counts as success.
+      theDescription = String.Empty;
+
+      if (m_MotionIO != null)
+      {
+        if (m_MotionIO.GetErrorDescription(theMotionIOErrorCode, ref theDescription) >= 0)
+          return Result.Success;
+        else
+          return Result.Error_DriverSpecific;
+      }
+
+      return Result.Error_NoAccess;
+    }
+
+    /// <summary>
+    /// Reads the error code of the last MIO Board command.
+    /// </summary>
+    /// <param name="theErrorCode">The error code.</param>
+    /// <returns></returns>
+    public Result GetLastError(ref Int32 theErrorCode)
+    {
+      // A missing motion IO and a failed board query both give Error_NoAccess, so callers cannot
+      // tell them apart.
+      if (m_MotionIO != null 
+            && m_MotionIO.GetLastError(ref theErrorCode) == Errors.Success)
+        return Result.Success;
+
+      return Result.Error_NoAccess;
+    }
+
+    /// <summary>
+    /// Sends a command string to the motion IO.
+    /// </summary>
+    /// <param name="theCommand">The command string.</param>
+    /// <returns></returns>
+    public Result SendCommandString(String theCommand)
+    {
+      // The board's own result is passed through unchanged.
+      if (m_MotionIO != null)
+        return m_MotionIO.SendScriptCommand(theCommand);
+
+      return Result.Error_NoAccess;
+    }
+
+    /// <summary>
+    /// Reads the response of the last MIO Board command.
+    /// </summary>
+    /// <param name="theResponse">The command response.</param>
+    /// <returns></returns>
+    public Result GetCommandResponse(out String theResponse)
+    {
+      Result theResult;
+      // On Error_NoAccess the caller receives an empty response.
+      theResponse = String.Empty;
+
+      if (m_MotionIO != null)
+      {
+        // Any failure from the board is reported as Error_DriverSpecific, and theResponse keeps
+        // whatever the call left in it.
+        if ((theResult = m_MotionIO.GetScriptResponse(ref theResponse)) != Result.Success)
+          return Result.Error_DriverSpecific;
+
+        return Result.Success;
+      }
+
+      return Result.Error_NoAccess;
+    }
+
+
+    /// <summary>
+    /// Loads the default settings.
+    /// </summary>
+    /// <param name="doSynchronize">If set, the changes are synchronized with the hardware.</param>
+    /// <returns></returns>
+    public Result LoadDefaultSettings(bool doSynchronize)
+    {
+      Result theResult;
+      String thePath;
+
+      String theName;
+
+      thePath = PathToDefaultSettings;
+
+      // A missing file returns before any settings are touched.
+      if (System.IO.File.Exists(thePath) == false)
+      {
+        return Result.Error_FileNotFound;
+      }
+
+      theName = string.Empty;
+      AddPathInformation(ref theName);
+
+      // User settings are loaded before SettingsReaderWriter reads into m_Settings.
+      Load_userSettings(thePath, theName, true, true);
+
+      theResult = SettingsReaderWriter.LoadSettings(this, ref m_Settings, false);
+
+
+      if (theResult != Result.Success) return theResult;
+
+      // The tool controller is synchronized even when doSynchronize is false. Only the camera and
+      // hardware configuration below depend on the flag.
+      if (m_ToolController != null)
+        m_ToolController.SynchronizeSettings();
+
+      if (doSynchronize == false)
+        return Result.Success;
+
+      if (m_Camera != null)
+        m_Camera.LoadParameterSet(CameraParameterSetTypes.Default);
+
+      // ChuckVision and ToolController configuration are exclusive. The one chosen decides the
+      // returned result.
+      if (IsChuckVisionInstalled)
+      {
+        return ChuckVisionSettings.setConfiguration(this, m_Settings, true);
+      }
+      else
+      {
+        return ToolControllerSettings.setConfiguration(this, m_Settings, true);
+      }
+    }
+
+    internal string PathToDefaultSettings
+    {
+      get
+      {
+        string theName;
+
+        theName = string.Empty;
+        AddPathInformation(ref theName);
+
+        // Whatever base AddPathInformation writes gets the fixed subfolder appended. For example,
+        // a base of "C:\App" gives "C:\App\Configuration\Application\Settings\" followed by
+        // SettingsFileName.
+        theName = theName + "\\Configuration\\Application\\Settings\\";
+        theName = theName + SettingsFileName;
+
+        return theName;
+
+      } //Path To Default Settings
+    }
+
+    /// <summary>
+    /// Gets the option availability.
+    /// </summary>
+    /// <param name="theOption">The option.</param>
+    /// <returns></returns>
+    internal GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState GetOptionAvailability(Options theOption)
+    {
+      switch (theOption)
+      {
+        case Options.ToolWidthAdjustment:
+          // The option is hidden when there is no tool controller, no tool exchange, or the
+          // exchange reports the feature as unsupported. The depth options below follow the same
+          // rule.
+          if (m_ToolController != null)
+          {
+            if (m_ToolController.ToolExchange == null)
+              return GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Invisible;
+            else if (m_ToolController.ToolExchange.SupportedToolWidthAdjustment == false)
+              return GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Invisible;
+          }
+          else
+          {
+            return GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Invisible;
+          }
+          return GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Enabled;
+
+       
+        case Options.ToolDepthAdjustment_36mm:
+          if (m_ToolController != null)
+          {
+            if (m_ToolController.ToolExchange == null)
+              return GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Invisible;
+            else if (m_ToolController.ToolExchange.SupportedTool36mm == false)
+              return GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Invisible;
+          }
+          else
+          {
+            return GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Invisible;
+          }
+          return GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Enabled;
+
+        case Options.ToolDepthAdjustment_38mm:
+          if (m_ToolController != null)
+          {
+            if (m_ToolController.ToolExchange == null)
+              return GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Invisible;
+            else if (m_ToolController.ToolExchange.SupportedTool38mm == false)
+              return GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Invisible;
+          }
+          else
+          {
+            return GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Invisible;
+          }
+          return GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Enabled;
+
+        case Options.Camera:
+          // Disabled camera availability takes precedence over the installed-camera setting, so
+          // the camera option shows as disabled rather than hidden.
+          if (CameraAvailability == GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Disabled)
+            return GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Disabled;
+
+          if (PritalioSettings == null || PritalioSettings.CameraSetting == null)
+            return GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Invisible;
+
+          // Only TripleState.Enabled counts as installed. Every other state hides the option.
+          if (PritalioSettings.CameraSetting.IsCameraInstalled != TripleState.Enabled)
+            return GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Invisible;
+
+          return GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Enabled;
+
+        default:
+          break;
+      }
+      // Options not handled above are always hidden.
+      return GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Invisible;
+    }
+
+    #endregion Public methods
+
+    #region Internal methods
+
+    /// <summary>
+    /// Initialize the camera dialog.
+    /// </summary>
+    internal override void initCameraDialog()
+    {
+      Control theDialog = m_Camera.CameraDialog;
+
+      // If the current dialog belongs to another thread, this method re-runs itself on that
+      // dialog's UI thread and stops here. A null or disposed dialog is replaced on the calling
+      // thread instead.
+      if (theDialog != null && theDialog.IsDisposed == false && theDialog.InvokeRequired)
+      {
+        theDialog.Invoke(new GALDELIO.Core.Utility.UI.ThreadSafeAccess.ParameterlessVoidFunctionDelegate(initCameraDialog));
+        return;
+      }
+
+      // Each call replaces the dialog with a new one. The click handler is wired only to this new
+      // instance.
+      m_Camera.CameraDialog = new UI.CameraDialog();
+      (m_Camera.CameraDialog as UI.CameraDialog).CallActionClicked += new EventHandler<CameraOperationEventArgs>(m_Camera.CameraDialog_CallActionClicked);
+      (m_Camera.CameraDialog as UI.CameraDialog).Camera = Camera;
+    } //function initCameraDialog()
+
+    #endregion Internal methods
+
+    #region Private methods (inherited from Machine2D)
+
+    public bool IsBufferFilled
+    {
+      get
+      {
+        int bufferfillsize = 0;
+        Result theResult;
+
+        // Without a motion IO the buffer always counts as not full.
+        if (m_MotionIO == null)
+        {
+          return false;
+        }
+
+        //we have to use bufferless
+        if ((theResult = ((GALDELIOMotionIO)m_MotionIO).GetBufferFillSize(BufferType.Bufferless, ref bufferfillsize)) == Result.Success)
+        {
+          if (bufferfillsize >= MaxBufferFillSize)
+          {
+            return true;
+          }
+        }
+
+        // The result depends only on this second query. If it fails, the answer is false even when
+        // the first query succeeded, so a failed read counts as "not full".
+        if ((theResult = ((GALDELIOMotionIO)m_MotionIO).GetBufferFillSize(BufferType.BitmapBuffer, ref bufferfillsize)) == Result.Success)
+        {
+          if (bufferfillsize >= MaxBufferFillSize)
+          {
+            return true;
+          }
+          else
+          {
+            return false;
+          }
+        }
+        else
+        {
+          return false;
+        }
+      }
+    }
+
+
+    /// <summary>
+    /// Clears the simple limit switch error.
+    /// </summary>
+    /// <returns></returns>
+    protected Result clearSimpleLimitSwitchError()
+    {
+      Result theResult;
+      // The pen is raised before any axis is released, so it is up while X and Y can move again.
+      this.Pen.SetPenState(PenState.Up);
+
+      // X is released before Y. Any failure returns at once, so Y, the spindle and the position
+      // update are skipped.
+      theResult = this.Movement.ReleaseStop(AxisID.X);
+      if (theResult != Result.Success)
+        return theResult;
+
+      theResult = this.Movement.ReleaseStop(AxisID.Y);
+      if (theResult != Result.Success)
+        return theResult;
+
+      // The spindle value is restored and the position re-read only after both axes are released.
+      this.SpindleMotor.setRotationValueAfterAbortExecution();
+
+      theResult = this.Movement.UpdateCurrentPosition();
+
+      return theResult;
+    } //Clear Simple Limit Switch Error
+
+    #endregion Private methods (inherited from Machine2D)
+
+    #region Scripting
+
+    public List<CameraType> GetSupportedCameraTypes()
+    {
+      // A new list is built on every call. Machine types not listed get an empty list.
+      List<CameraType> supportedCameras = new List<CameraType>();
+      switch (MachineType)
+      {
+        case PritalioTypes.PW104:
+        case PritalioTypes.E44:
+        case PritalioTypes.S104:
+          supportedCameras.Add(CameraType.UpwardTooling);
+          break;
+
+        case PritalioTypes.S63:
+        case PritalioTypes.S103:
+        case PritalioTypes.S43:
+        case PritalioTypes.H103:
+          supportedCameras.Add(CameraType.RightAxisCamera);
+          supportedCameras.Add(CameraType.UpwardTooling);
+          break;
+
+        case PritalioTypes.H100:
+        case PritalioTypes.X60:
+          supportedCameras.Add(CameraType.StencilPenRecognition);
+          supportedCameras.Add(CameraType.DepthLimiter);
+          break;
+
+        // Virtual machines report every camera type.
+        case PritalioTypes.VIRTUAL:
+        case PritalioTypes.VIRTUALLASER:
+        case PritalioTypes.VIRTUALPROTOWELD:
+          supportedCameras.Add(CameraType.RightAxisCamera);
+          supportedCameras.Add(CameraType.StencilPenRecognition);
+          supportedCameras.Add(CameraType.UpwardTooling);
+          supportedCameras.Add(CameraType.DepthLimiter);
+          break;
+      }
+
+      return supportedCameras;
+    } //Get Supported Camera Types
+
+    #endregion Scripting
+
+  }//Class Pritalio
+}//Namespace

@@ -1,0 +1,6 @@
+namespace GALDELIO.Pritalio.Machines.SettingsManagement
+{
+    public partial class SettingsToWriteToMachine
+    {
+    }
+}

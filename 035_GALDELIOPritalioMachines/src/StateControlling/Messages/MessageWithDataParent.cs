@@ -1,0 +1,36 @@
+using GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication;
+
+namespace GALDELIO.Pritalio.Machines.StateControlling.Messages
+{
+#region Using
+
+#endregion //Using
+
+/// <summary>
+/// Base for messages that pass input values between state-control parts; the parameter array
+/// carries no fixed length or element types.
+/// </summary>
+public class MessageWithDataParent : MessageArgsBase
+	{
+	#region Construction
+
+	#endregion //Construction
+
+	#region public
+
+	public object[] Parameters { get; set; }
+	#endregion //public
+
+	#region internal
+
+	#endregion //internal
+
+	#region protected
+
+	#endregion //protected
+
+	#region private
+
+	#endregion //private
+	}
+}

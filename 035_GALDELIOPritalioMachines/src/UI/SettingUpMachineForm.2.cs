@@ -1,0 +1,31 @@
+using System.Windows.Forms;
+using GALDELIO.Core.Device.ErrorHandling;
+using GALDELIO.Core.Device.Infrastructure;
+using GALDELIO.Core.Client;
+using GALDELIO.Core.Utility;
+using GALDELIO.Core.Utility.UI;
+using GALDELIO.CPro2DBase.Machines.Calibration;
+using GALDELIO.Core.UI.Common.CoreResources;
+using GALDELIO.Core.UI.Common.CoreResources.Forms;
+using GALDELIO.Pritalio.Machines.UI;
+
+namespace GALDELIO.Pritalio.Machines.UI
+{
+    public partial class SettingUpMachineForm : FormBase
+    {
+        #region Enums
+
+        /// <summary>
+        /// Calibration method chosen in this dialog: drilled test pattern or glass reference plate.
+        /// </summary>
+        internal enum CalibrationType
+        {
+            /// <summary>
+            /// DrillPattern is 0, so an unset value defaults to it.
+            /// </summary>
+            DrillPattern = 0, Glasmaster = 1
+        } ;
+
+        #endregion
+    }
+}

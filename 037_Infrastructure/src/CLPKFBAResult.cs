@@ -1,0 +1,69 @@
+using System;
+
+using System.Drawing;
+
+/// <summary>
+/// Bundles one blob's score, features, moments and contour. Dispose frees both unmanaged blocks.
+/// </summary>
+public class CLPKFBAResult : IDisposable
+{
+
+	public double m_fScore;
+	public CLPKFBlobFeatures m_pFeat;
+	public CLPKFBlobMoments Moments;
+	public PointF[] m_ContourPixels;
+
+	public CLPKFBAResult()
+
+	{
+		m_fScore = 0.0;
+		m_pFeat = new CLPKFBlobFeatures();
+		Moments = new CLPKFBlobMoments();
+		m_ContourPixels = null;
+	}
+	/// <summary>
+	/// Each block is freed through its own Dispose. The contour array is only released to the
+	/// garbage collector.
+	/// </summary>
+	private void Cleanup()
+	{
+		IDisposable f = m_pFeat as IDisposable;
+		if (f != null)
+		{
+			f.Dispose();
+		}
+		f = Moments as IDisposable;
+		if (f != null)
+		{
+			f.Dispose();
+		}
+		if (m_ContourPixels != null)
+		{
+			m_ContourPixels = null;
+		}
+	}
+
+	private void Destroy()
+	{
+		Cleanup();
+	}
+
+	protected virtual void Dispose(bool f)
+	{
+		if (f)
+		{
+			Destroy();
+		}
+		else
+		{
+			Cleanup();
+		}
+	}
+
+
+	public void Dispose()
+	{
+		Dispose(true);
+		GC.SuppressFinalize(this);
+	}
+}

@@ -1,0 +1,254 @@
+using System;
+using System.IO;
+using System.Threading;
+
+/*!
+\brief     persistence strategies for parametric classes
+*/
+namespace Infrastructure
+{
+  public abstract partial class ParamStoreBase : IDisposable
+  {
+    //class to store all parameter sets and dielements
+    private ParamSetMap m_pLFParamMap;
+    private string m_strSectionBaseName, m_strRoot;
+    private DeviceDelegates.SectionNamesRequestDelegate m_pSectionNamesRequestDelegate;
+    protected string m_ParamFilePath;
+    /// <summary>
+    /// All public access goes through Lock/Unlock on this one object, so every thread must see the
+    /// same instance.
+    /// </summary>
+    protected ValueType m_lock;
+
+    public abstract string MakeParamFileName();
+    public abstract string GetParamFileName();
+
+    private bool CheckIfFileExists(string strPath)
+    {
+      bool isThere = File.Exists(strPath);
+      return isThere;
+    }
+
+    public event DeviceDelegates.SectionNamesRequestDelegate SectionNamesRequest
+    {
+      // Only the first subscriber is kept; later handlers are ignored while one is attached.
+      add
+      {
+        Lock();
+        if (m_pSectionNamesRequestDelegate == null)
+        {
+          m_pSectionNamesRequestDelegate = value;
+        }
+        Unlock();
+      }
+      remove
+      {
+        Lock();
+        m_pSectionNamesRequestDelegate -= value;
+        Unlock();
+      }
+    }
+
+    /// <summary>
+    /// Returns null when no handler is attached; nFound is then left unchanged.
+    /// </summary>
+    public string[] raise_SectionNamesRequest(int nMaxChars, string strFileName, ref uint nFound)
+    {
+      string[] strRes = null;
+
+      strRes = null;
+
+      Lock();
+      if (m_pSectionNamesRequestDelegate != null)
+      {
+        strRes = m_pSectionNamesRequestDelegate(nMaxChars, strFileName, ref nFound);
+      }
+      Unlock();
+
+      return strRes;
+    }
+
+    ///***
+    public ParamStoreBase(string strSectionBaseName, string strRoot)
+    {
+      m_ParamFilePath = "";
+      m_pSectionNamesRequestDelegate = null;
+      // The zero pointer is boxed once here, and that box serves as the monitor object for the
+      // lifetime of the store.
+      m_lock = IntPtr.Zero;
+      m_strSectionBaseName = string.Copy(strSectionBaseName);
+      m_strRoot = string.Copy(strRoot);
+      m_pLFParamMap = new ParamSetMap();
+    }
+
+    //***
+    private void Cleanup()
+    {
+      //As we are the creator of m_pLFParamMap we also have to destroy it
+      this.RemoveAll();
+      // RemoveAll takes the lock, so the map must still exist when it runs; it is disposed only
+      // afterwards.
+      if (m_pLFParamMap != null) ((IDisposable)m_pLFParamMap).Dispose();
+    }
+
+    public void SetParamFilePath(string path)
+    {
+      this.Lock();
+      m_ParamFilePath = string.Copy(path);
+      this.Unlock();
+    }
+
+    public string GetParamFilePath()
+    {
+      string strPath;
+
+      this.Lock();
+      // A copy is returned, so callers never hold the field itself.
+      strPath = string.Copy(m_ParamFilePath);
+      this.Unlock();
+
+      return strPath;
+    }
+
+    //! read access methods
+    //***
+    public virtual int GetNumParamSets()
+    {
+      int n;
+      Lock();
+      n = m_pLFParamMap.GetNumParamSets();
+      Unlock();
+      return n;
+    }
+
+    public string GetKeyName(int nIdx)
+    {
+      string strRes;
+      Lock();
+      strRes = m_pLFParamMap.GetKeyName(nIdx);
+      Unlock();
+      return strRes;
+    }
+
+    //   loads paramterset from hard disk, if it was not existing before
+    //***
+    public bool Load(string strKey, ValueType pDef)
+    {
+      bool bRes = true;
+      ValueType pParams = null;
+      //If there is no key with such name available, create it
+      if (Get(strKey) == null)
+      {
+        pParams = new ValmeVan.GALDELIOBlobParams();
+        bRes = MakeAndAddParamSet(strKey, pParams, true);
+      }//if
+      if (bRes)
+      {
+        bRes = m_pLFParamMap.Load(strKey, pDef);
+      }
+      return bRes;
+    }
+
+    //! write access methods
+    //***
+    public bool SetParamSet(string strKey, ValueType pParams)
+    {
+      bool bRes;
+      Lock();
+      bRes = m_pLFParamMap.SetParamSetValues(strKey, pParams);
+      Unlock();
+      return bRes;
+    }
+
+    //***
+    public bool Save(string strKey)
+    {
+      bool bRes;
+      Lock();
+      bRes = m_pLFParamMap.Save(strKey);
+      Unlock();
+      return bRes;
+    }
+
+    //***
+    public bool SaveAll()
+    {
+      bool bRes;
+      string strPath;
+
+      // The file is deleted before writing, so it is rebuilt only from the sets currently held in
+      // the map.
+      strPath = MakeParamFileName();
+      if (CheckIfFileExists(strPath))
+      {
+        File.Delete(strPath);
+      }//if
+
+      Lock();
+      bRes = m_pLFParamMap.SaveAll();
+      Unlock();
+      return bRes;
+    }
+
+    //***
+    public bool Remove(string strKey)
+    {
+      bool bRes;
+      Lock();
+      bRes = m_pLFParamMap.RemoveParamsSet(strKey);
+      Unlock();
+      return bRes;
+    }
+
+    //***
+    public void RemoveAll()
+    {
+      Lock();
+      m_pLFParamMap.RemoveAllParamSets();
+      Unlock();
+    }
+
+    ///***
+    public PersistentParamSet Get(string strKey)
+    {
+      PersistentParamSet pRes = null;
+      Lock();
+      pRes = m_pLFParamMap.GetParamSet(strKey);
+      Unlock();
+      return pRes;
+    }
+
+    /// <summary>
+    /// Monitor is reentrant, so a thread already holding the lock may call other locked members.
+    /// </summary>
+    protected void Lock()
+    {
+      Monitor.Enter(m_lock);
+    }
+
+    protected void Unlock()
+    {
+      Monitor.Exit(m_lock);
+    }
+
+    //***
+    protected virtual void Dispose(bool dispo)
+    {
+      if (dispo)
+      {
+        this.Cleanup();
+      }
+      else
+      {
+        this.Cleanup();
+      }
+    }
+
+    //***
+    public void Dispose()
+    {
+      Dispose(true);
+      GC.SuppressFinalize(this);
+    }
+  }
+}

@@ -1,0 +1,23 @@
+using GALDELIO.Core;
+using GALDELIO.Core.Device.ErrorHandling;
+
+using JallaNex;
+
+namespace Imaging
+{
+    namespace Infrastructure
+    {
+        /// <summary>
+        /// Reads settings under "BoardmasterCamera", or "BoardmasterCamera_n" for a numbered
+        /// instance.
+        /// </summary>
+        public class BoardmasterCameraInitXml : ImageChainInitXml
+        {
+            public override string Role { get { return "BoardmasterCamera"; } }
+
+            public BoardmasterCameraInitXml()
+            {
+            }
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using GALDELIO.Core;
+using JallaNex;
+using JallaNex.ImageSource;
+
+namespace Imaging
+{
+    namespace Infrastructure
+    {
+        /// <summary>
+        /// Reads settings under "ImageFileSequence", or "ImageFileSequence_n" for a numbered
+        /// instance.
+        /// </summary>
+        public class ImageFileSequenceInitXml : ImageChainInitXml
+        {
+            public override string Role { get { return "ImageFileSequence"; } }
+
+            public ImageFileSequenceInitXml()
+            {
+            }
+        }
+
+    }
+}

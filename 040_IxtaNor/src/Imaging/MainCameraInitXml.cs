@@ -1,0 +1,22 @@
+using GALDELIO.Core;
+using GALDELIO.Core.Device.ErrorHandling;
+
+using JallaNex;
+
+namespace Imaging
+{
+    namespace Infrastructure
+    {
+        /// <summary>
+        /// Reads settings under "MainCamera", or "MainCamera_n" for a numbered instance.
+        /// </summary>
+        public class MainCameraInitXml : ImageChainInitXml
+        {
+            public override string Role { get { return "MainCamera"; } }
+
+            public MainCameraInitXml()
+            {
+            }
+        }
+    }
+}

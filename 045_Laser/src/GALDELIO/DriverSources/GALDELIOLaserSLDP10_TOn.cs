@@ -1,0 +1,79 @@
+using System.Windows.Forms;
+using System.Runtime.InteropServices;
+
+using ICSharpCode.SharpZipLib.Zip;
+using ICSharpCode.SharpZipLib.Checksums;
+
+
+using GALDELIO.ToolsDK.Client.GUI;
+using GALDELIO.ToolsDK.Client;
+using GALDELIO.ToolsDK.Client.System;
+using GALDELIO.ToolsDK.Client.Hardware;
+
+using GALDELIO.Core.Device.Infrastructure;
+using GALDELIO.Core.Client.Plugins;
+using System.Runtime.InteropServices;
+
+
+using GALDELIO.Core.Devices;
+using GALDELIO.Core.HardwareBase.DebugDevice;
+using GALDELIO.Core.SerialComm;
+using GALDELIO.DeviceID;
+
+
+using VC;
+
+
+namespace GALDELIO.DriverSources
+{
+    #region Laser GALDELIOLaserSLDP10_TOn
+    
+    /// <summary>
+    /// Q-switch on-time variant. The time is shown as a percentage, not in time units.
+    /// </summary>
+    [ComVisible(false)]
+   internal class GALDELIOLaserSLDP10_TOn : GALDELIOLaserSLDP10
+    {
+       /// <summary>
+       /// This must read differently from the TOff variant, or the operator cannot tell the two
+       /// Q-switch settings apart.
+       /// </summary>
+       public override string PowerParam2Name      { get { return "QSW-on time [%]"; } }
+       
+
+                                   
+
+        #region Destructor region
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing == true)
+            {
+                try
+                {
+                   
+                }
+                finally
+                {
+                    // In finally so the base always disposes.
+                    base.Dispose(true);
+				}
+			}
+			else
+			{
+                try
+                {
+                    
+                }
+                finally
+                {
+                    base.Dispose(false);
+				}
+			}
+		}
+
+		#endregion
+	}
+
+    #endregion
+}

@@ -1,0 +1,384 @@
+using System;
+using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.Core.Client.IContracts.Enumerations.State;
+using GALDELIO.Core.Laser;
+
+/// <summary>
+/// Beam path driven by an IPG laser. The laser is held both as ILaserIO and as the typed
+/// LPKFIPGYLPB1.
+/// </summary>
+internal class GALDELIOBeamIPG : GALDELIOBeamBase
+{
+  private LPKFIPGYLPB1 m_pIPGLaser;
+
+  /// <summary>
+  /// Read under the lock so a Laser setter running at the same time is never seen half done.
+  /// </summary>
+  private LPKFIPGYLPB1 GetIPGLaser()
+  {
+    LPKFIPGYLPB1 result = null;
+    this.Lock();
+    result = this.m_pIPGLaser;
+    this.Unlock();
+    return result;
+  }
+
+  public GALDELIOBeamIPG(ILaserIO pLaser)
+  {
+    bool flag = false;
+    try
+    {
+      this.Laser = pLaser;
+      flag = true;
+    }
+    finally
+    {
+      if (!flag)
+      {
+        base.Dispose(true);
+      }
+    }
+  }
+
+  public GALDELIOBeamIPG()
+  {
+    bool flag = false;
+    try
+    {
+      this.m_pIPGLaser = null;
+      flag = true;
+    }
+    finally
+    {
+      if (!flag)
+      {
+        base.Dispose(true);
+      }
+    }
+  }
+
+  private void DestroyInstance()
+  {
+    this.FinalizeInstance();
+  }
+
+  private void FinalizeInstance()
+  {
+  }
+
+  public override object GetInterface(Type type)
+  {
+    bool flag = true;
+    object result = null;
+    result = null;
+    // Only a request for IIPG_YLP_B1 returns the typed laser, and that is null if the laser is not
+    // an LPKFIPGYLPB1. Every other type goes to the base.
+    bool flag2 = flag == type.Equals(typeof(IIPG_YLP_B1));
+    if (flag2)
+    {
+      result = this.m_pIPGLaser;
+    }
+    else
+    {
+      result = base.GetInterface(type);
+    }
+    return result;
+  }
+
+  public override ILaserIO Laser
+  {
+    get
+    {
+      ILaserIO result = null;
+      this.Lock();
+      result = this.m_pLaserIO;
+      this.Unlock();
+      return result;
+    }
+    set
+    {
+      this.Lock();
+      this.m_pLaserIO = value;
+      // The cast gives null for other laser types. Connect, Disconnect and IsConnected then return
+      // 1300 or false.
+      this.m_pIPGLaser = (value as LPKFIPGYLPB1);
+      bool flag = this.m_pLaserIO != null;
+      // The interface references are rewired only for a non-null laser. Setting null leaves the
+      // previous ones in place.
+      if (flag)
+      {
+        this.m_pLaser = null;
+        this.m_pPluginIF = this;
+        this.m_pDevBaseIF = this;
+        this.m_pClientDlgIF = this.m_pIPGLaser;
+        this.m_pDevDiagIF = this.m_pIPGLaser;
+      }
+      this.Unlock();
+    }
+  }
+
+  public override int Connect(bool bWaitForLaserReady)
+  {
+    bool flag = null == this.GetIPGLaser();
+    int result;
+    if (flag)
+    {
+      // 1300 is returned whenever no IPG laser is set.
+      result = 1300;
+    }
+    else
+    {
+      int num = 0;
+      int num2 = 0;
+      // Connects only if not connected or not ready. Otherwise it only logs and still raises the
+      // connected event.
+      bool flag2 = !this.IsConnected() || !this.Laser.Ready;
+      if (flag2)
+      {
+        this.Lock();
+        bool flag3 = null != this.m_pPowerSensor;
+        if (flag3)
+        {
+          num2 = this.m_pPowerSensor.Connect();
+        }
+        // The sensor connects before the laser, both under the lock. The wait for ready happens
+        // outside the lock.
+        num = (int)this.m_pIPGLaser.ConnectDevice();
+        this.Unlock();
+        bool flag4 = bWaitForLaserReady && this.IsConnected();
+        if (flag4)
+        {
+          num = this.Laser.WaitForLaserReady();
+          // After the wait, the laser's own ready state is copied into its ready flag.
+          this.m_pIPGLaser.SetReady(this.m_pIPGLaser.Ready);
+        }
+        this.Log(string.Format("GALDELIOBeamIPG::Connect: ConnectDevice of m_pIPGLaser return {0}, PowerSensor: {1}", num, num2));
+      }
+      else
+      {
+        this.Log("GALDELIOBeamIPG::Connect: m_pIPGLaser was already connected");
+      }
+      this.raise_EvConnected(this, this.IsConnected(), num);
+      // A laser error wins. The sensor result is returned only when the laser returned 0, so laser
+      // 0 and sensor 5 give 5.
+      bool flag5 = 0 != num;
+      if (flag5)
+      {
+        result = num;
+      }
+      else
+      {
+        result = num2;
+      }
+    }
+    return result;
+  }
+
+  public override int Disconnect()
+  {
+    bool flag = null == this.GetIPGLaser();
+    int result;
+    if (flag)
+    {
+      result = 1300;
+    }
+    else
+    {
+      Result result2 = default(Result);
+      int num = 0;
+      this.Log(string.Format("GALDELIOBeamIPG::Disconnect: Connection status of m_pIPGLaser is currently {0}", this.IsConnected()));
+      // Ready is cleared before disconnecting, even when the laser is not connected.
+      this.m_pIPGLaser.SetReady(false);
+      bool flag2 = this.IsConnected();
+      if (flag2)
+      {
+        this.Lock();
+        bool flag3 = null != this.m_pPowerSensor;
+        if (flag3)
+        {
+          num = this.m_pPowerSensor.Disconnect();
+        }
+        result2 = this.m_pIPGLaser.DisconnectDevice();
+        this.Unlock();
+        this.Log(string.Format("GALDELIOBeamIPG::Disconnect: DisconnectDevice of m_pIPGLaser return {0}, PowerSensor: {1}", result2, num));
+      }
+      this.raise_EvConnected(this, this.IsConnected(), (int)result2);
+      // A laser error wins. The sensor result is returned only when the laser returned the default
+      // Result.
+      bool flag4 = default(Result) != result2;
+      if (flag4)
+      {
+        result = (int)result2;
+      }
+      else
+      {
+        result = num;
+      }
+    }
+    return result;
+  }
+
+  public override bool IsConnected()
+  {
+    bool result;
+    if (null == this.GetIPGLaser())
+    {
+      result = false;
+    }
+    else
+    {
+      // Reports not connected until the device is initialized, whatever the laser state is.
+      bool flag = false == this.IsInitialized();
+      if (flag)
+      {
+        result = false;
+      }
+      else
+      {
+        this.Lock();
+        bool flag2 = true;
+        // With no power sensor, only the laser's connection counts.
+        bool flag3 = null != this.m_pPowerSensor;
+        if (flag3)
+        {
+          flag2 = this.m_pPowerSensor.IsConnected();
+        }
+        bool flag4 = this.m_pIPGLaser.Connected && flag2;
+        int num;
+        if (flag4)
+        {
+          num = 1;
+        }
+        else
+        {
+          num = 0;
+        }
+        bool flag5 = 1 == num;
+        this.Unlock();
+        result = flag5;
+      }
+    }
+    return result;
+  }
+
+  public override int IsLaserEnabled(ref bool bEnabled)
+  {
+    // Uses m_pIPGLaser directly, so an IPG laser must already be set.
+    this.Lock();
+    int num = (int)this.m_pIPGLaser.IsLaserEnabled(out bEnabled);
+    this.Unlock();
+    bool flag = 0 != num;
+    if (flag)
+    {
+      this.Log(string.Format("GALDELIOBeamIPG::IsLaserEnabled returned: {0}", num));
+    }
+    return num;
+  }
+
+  public override int EnableLaser(bool bEnable, VerifyState theVerifyState)
+  {
+    this.Lock();
+    int num = (int)this.m_pIPGLaser.EnableLaser(bEnable, theVerifyState);
+    this.Unlock();
+    bool flag = 0 != num;
+    if (flag)
+    {
+      this.Log(string.Format("GALDELIOBeamIPG::EnableLaser {0} returned: {1}", bEnable, num));
+    }
+    return num;
+  }
+
+  public override int GetPowerControlInput(out double fPCIVal)
+  {
+    this.Lock();
+    int num = (int)this.m_pIPGLaser.GetPowerControlInput(out fPCIVal);
+    this.Unlock();
+    bool flag = 0 != num;
+    if (flag)
+    {
+      this.Log(string.Format("GALDELIOBeamIPG::GetPowerControlInput returned: {0}", num));
+    }
+    return num;
+  }
+
+  public override int SetPowerControlInput(double fPCIVal, VerifyState theVerifyState)
+  {
+    this.Lock();
+    int num = (int)this.m_pIPGLaser.SetPowerControlInput(fPCIVal, theVerifyState);
+    this.Unlock();
+    bool flag = 0 != num;
+    if (flag)
+    {
+      this.Log(string.Format("GALDELIOBeamIPG::SetPowerControlInput {0} returned: {1}", fPCIVal, num));
+    }
+    return num;
+  }
+
+  protected override int MeasurePower_Once(double fFreq, double fPowerControlInput, ref double fPower, bool bCheck)
+  {
+    IPowerSensorIO powerSensorIO = null;
+    powerSensorIO = this.PowerSensor;
+    // Needs both an IPG laser and a power sensor. If either is missing, 1300 is returned.
+    bool flag = null == this.GetIPGLaser() || null == powerSensorIO;
+    int result;
+    if (flag)
+    {
+      result = 1300;
+    }
+    else
+    {
+      int num = -1;
+      // Frequency, power and the reading stay in one lock span, so no other call changes settings
+      // between setting and measuring.
+      this.Lock();
+      int num2 = (int)this.m_pIPGLaser.SetFrequency(fFreq, VerifyState.Verify);
+      int num3 = -1;
+      // With bCheck the value goes through SetPower. Otherwise it is written directly as the power
+      // control input.
+      bool flag2 = bCheck;
+      if (flag2)
+      {
+        num3 = this.SetPower(fPowerControlInput, VerifyState.Verify);
+      }
+      else
+      {
+        num3 = this.SetPowerControlInput(fPowerControlInput, VerifyState.Verify);
+      }
+      // Only the sensor's result is returned. Results from setting frequency and power are not
+      // passed back.
+      num = this.m_pPowerSensor.GetPower(out fPower);
+      this.Unlock();
+      result = num;
+    }
+    return result;
+  }
+
+  /// <summary>
+  /// This class cleans up first, then the base cleans up in finally.
+  /// </summary>
+  protected override void Dispose(bool disposing)
+  {
+      if (disposing)
+      {
+        try
+        {
+            this.DestroyInstance();
+        }
+        finally
+        {
+            base.Dispose(true);
+        }
+      }
+      else
+      {
+        try
+        {
+            this.FinalizeInstance();
+        }
+        finally
+        {
+            base.Dispose(false);
+        }
+      }
+  }
+}

@@ -1,0 +1,406 @@
+using System;
+using System.Runtime.InteropServices;    // for MarshalAs
+using System.Xml;
+using System.Threading;
+using GALDELIO.Core.Client.IContracts;
+using GALDELIO.Core.Client;
+using GALDELIO.Core.Device.Infrastructure;
+using GALDELIO.Core.IContracts;
+using GALDELIO.Core.Device.ErrorHandling;
+using GALDELIO.Core.Laser;
+using GALDELIO.Core.SerialComm;
+
+/// <summary>
+/// Internal Power sensor based on the LPKFDIODE3 laser internal power sensor
+/// </summary>
+class GALDELIOPowerSensorSLDP10Internal : GALDELIO.Core.Device.Infrastructure.GALDELIOPollingNotifier<double>, GALDELIO.Core.Laser.ILaserControlledPowerSensor
+{
+    #region IDisposable
+
+    /// <summary>
+    /// Own cleanup first, then the base disposal in finally so it always happens.
+    /// </summary>
+    protected override void Dispose(bool disposing)
+    {
+        if (disposing)
+        {
+            try
+            {
+                Dispose_Managed();
+            }
+            finally
+            {
+                base.Dispose(true);
+            }
+        }
+        else
+        {
+            try
+            {
+                Dispose_Native();
+            }
+            finally
+            {
+                base.Dispose(false);
+            }
+        }
+    }
+
+    #endregion 
+
+    #region Constructor
+
+    #region Ctor
+    /// <summary>
+    /// If any assignment throws, dispose_flag is still true and the finally block disposes the base
+    /// before the exception propagates.
+    /// </summary>
+    public GALDELIOPowerSensorSLDP10Internal()
+        : base()
+    {
+        bool dispose_flag = true;
+        try
+        {
+            // Both references are null until SetLaserIORef is called. Until then IsConnected is
+            // false and GetPower returns -1.
+            m_pLaserIO = null;
+            m_pLaserWithIntPowerMeasurement = null;
+
+            m_nNumber = -1;
+
+            m_lock = new object();
+
+            m_nStabilizeTime = GALDELIOPowerSensorSLDP10Internal.STABILIZE_TIME_DEFAULT;
+
+            dispose_flag = false;
+        }
+        finally
+        {
+            if (dispose_flag)
+            {
+                base.Dispose(true);
+            }
+        }
+    }
+
+    #endregion
+
+    #region Dispose_Managed
+
+    private void Dispose_Managed()
+    {
+        Dispose_Native();
+    }
+
+    #endregion
+
+    #region Dispose_Native
+
+    private void Dispose_Native()
+    {
+        IDisposable disp = m_lock as IDisposable;
+        if (disp != null)
+        {
+            disp.Dispose();
+        }
+    }
+
+    #endregion
+
+    #endregion
+
+    #region Public Methods
+
+    #region GetInterface
+
+    public virtual object GetInterface(Type type)
+    {
+        object iface = new GALDELIO.Core.Device.Infrastructure.GetInterfaceImpl().op_FunctionCall(type, this);
+        return iface;
+    }
+
+    #endregion
+
+    #region RoleName
+
+    public virtual string RoleName
+    {
+        set
+        {
+            Lock();
+            m_strRoleName = string.Copy(value);
+            Unlock();
+        }
+        get
+        {
+            string roleName = null;
+            Lock();
+            roleName = string.Copy(m_strRoleName);
+            Unlock();
+            return roleName;
+        }
+    }
+
+    #endregion
+
+    #region InstanceIndex
+
+    public virtual System.Int32 InstanceIndex
+    {
+        set
+        {
+            Lock();
+            m_nInstanceIndex = value;
+            Unlock();
+        }
+        get
+        {
+            int value1;
+            Lock();
+            value1 = m_nInstanceIndex;
+            Unlock();
+            return value1;
+        }
+    }
+
+    #endregion
+
+    #region Number
+
+    public virtual int Number
+    {
+        set
+        {
+            Lock();
+            m_nNumber = value;
+            Unlock();
+        }
+        get
+        {
+            int nNumber;
+            Lock();
+            nNumber = m_nNumber;
+            Unlock();
+            return nNumber;
+        }
+    }
+
+    #endregion
+
+    #region GetNativeImpl
+
+    public virtual IntPtr GetNativeImpl()
+    {
+        IntPtr pValue = new IntPtr(0);
+        return pValue;
+    }
+
+    #endregion
+
+    #region Connect
+
+    public virtual int Connect()
+    {
+        int hres = 0;
+        return hres;
+    }
+
+    #endregion
+
+    #region Disconnect
+
+    public virtual int Disconnect()
+    {
+        int hres = 0;
+        return hres;
+    }
+
+    #endregion
+
+    #region IsConnected
+
+    /// <summary>
+    /// The sensor counts as connected exactly when the assigned laser reports Connected. Connect
+    /// and Disconnect have no effect and return 0.
+    /// </summary>
+    public virtual bool IsConnected()
+    {
+        bool bConnected = false;
+        Lock();
+        if (m_pLaserIO != null)
+        {
+            bConnected = m_pLaserIO.Connected;
+        }
+        Unlock();
+
+        return bConnected;
+    }
+
+    #endregion
+
+    #region GetPower
+
+    /// <summary>
+    /// Returns -1 and leaves pdPower_W unchanged when no laser with internal measurement is set.
+    /// Otherwise it passes on the laser's result code, with the lock held during the call.
+    /// </summary>
+    public virtual int GetPower(ref double pdPower_W)
+    {
+        int hres = -1;
+        Lock();
+        if (m_pLaserWithIntPowerMeasurement != null)
+        {
+            hres = m_pLaserWithIntPowerMeasurement.GetMeasuredPower_Int(ref pdPower_W);
+        }
+        Unlock();
+        return hres;
+    }
+
+    #endregion
+
+    #region ZeroHead
+
+    /// <summary>
+    /// Always -1. Zeroing has no meaning for the laser's internal sensor.
+    /// </summary>
+    public virtual int ZeroHead()
+    {
+        int hres = -1;
+        //Nothing to do here. This method is designed for optical sensors to temporarily set all power target to 0W.
+        return hres;
+    }
+
+    #endregion
+
+    #region StabilizeTime
+
+    public virtual uint StabilizeTime
+    {
+        set
+        {
+            Lock();
+            m_nStabilizeTime = value;
+            Unlock();
+        }
+        get
+        {
+            uint nStabilizeTime;
+            Lock();
+            nStabilizeTime = m_nStabilizeTime;
+            Unlock();
+            return nStabilizeTime;
+        }
+    }
+
+    #endregion
+
+    #region SetLaserIORef
+
+    /// <summary>
+    /// Both casts are applied to the same laser and can fail independently. An ILaserIO without
+    /// internal measurement gives a connected sensor whose GetPower still returns -1.
+    /// </summary>
+    public virtual void SetLaserIORef(GALDELIO.Core.Laser.ILaserWithPowerMeasurement pLaser)
+    {
+        Lock();
+        m_pLaserWithIntPowerMeasurement = pLaser as ILaserWithIntPowerMeasurement;
+        m_pLaserIO = pLaser as GALDELIO.Core.Laser.ILaserIO;
+        // The flag is read under the lock, together with the references it describes.
+        bool bMeasurementSupported = (m_pLaserWithIntPowerMeasurement != null) ? true : false;
+        Unlock();
+        if (bMeasurementSupported == false)
+        {
+            Exception ex = new Exception(string.Format("GALDELIOPowerSensorSLDP10Internal::SetLaserIORef: Specified laser {0} does not support internally power measurement!", m_pLaserIO.RoleName));
+        }
+    }
+
+    #endregion
+
+    #endregion public methods
+
+    #region protected methods
+    #region ReadState
+    /// <summary>
+    /// If GetPower writes nothing, the reported power is the -1.0 start value.
+    /// </summary>
+    override public double ReadState()
+    {
+        double power_W = -1.0;
+        this.GetPower(ref power_W);
+        return power_W;
+    }
+    #endregion
+    #region EqualsOld
+    /// <summary>
+    /// A change under 0.001 W is not reported. For example, 3.2000 to 3.2006 counts as equal, and
+    /// 3.2000 to 3.2015 triggers a notification.
+    /// </summary>
+    [return: MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    override public bool EqualsOld(double newState)
+    {
+        double oldState = this.GetOldState();
+        if (Math.Abs(newState - oldState) < GALDELIOPowerSensorSLDP10Internal.NOTIFY_TOLERANCE)
+        {
+            return true;
+        }
+
+        return false;
+    }
+    #endregion
+    #endregion protected methods
+
+    #region Help methods
+
+    #region Lock
+
+    /// <summary>
+    /// Reentrant monitor. Lock and Unlock must always be paired, or other threads block.
+    /// </summary>
+    private void Lock()
+    {
+        if (m_lock != null)
+        {
+            Monitor.Enter(m_lock);
+        }
+    }
+
+    #endregion
+
+    #region Unlock
+
+    private void Unlock()
+    {
+        if (m_lock != null)
+        {
+            Monitor.Exit(m_lock);
+        }
+    }
+
+    #endregion
+
+    #endregion help methods
+
+    #region Protected members
+
+    protected string m_strRoleName;
+    protected Int32 m_nInstanceIndex;
+    protected Int32 m_nNumber;
+    protected UInt32 m_nStabilizeTime;
+    protected ILaserWithIntPowerMeasurement m_pLaserWithIntPowerMeasurement;
+    protected ILaserIO m_pLaserIO;
+
+    #endregion 
+
+    #region Private members
+
+    private static UInt32 STABILIZE_TIME_DEFAULT = 1000;
+    private static double NOTIFY_TOLERANCE = 0.001;
+
+    #endregion
+
+    #region Member locking
+
+    private Object m_lock;
+
+    #endregion 
+}

@@ -1,0 +1,169 @@
+using System;
+using System.Windows.Forms;
+using GALDELIO.Core.Device.ErrorHandling;
+
+namespace Laser
+{
+    public class GALDELIOLaserConfigDlg : IDisposable
+    {
+        ///////////////////////////////////////////////////////////////////////////////////////
+        /// Aufruf des Dialog
+        public GALDELIOLaserConfigDlg()
+        {
+        }
+
+        /// <summary>
+        /// Both disposal paths end in _Finalise, so cleanup shared by them belongs there.
+        /// </summary>
+        private void _Dispose()
+        {
+            _Finalise();
+        }
+        private void _Finalise()
+        {
+        }
+
+        public void OpenDialog(System.Windows.Forms.Control pParent)
+        {
+        }
+
+        /// <summary>
+        /// Derived classes override this to add their own cleanup. True means the call came from
+        /// Dispose; false takes only the _Finalise path.
+        /// </summary>
+        protected virtual
+        void
+        Dispose
+        (
+            bool bDisposing
+        )
+        {
+            if (bDisposing)
+                _Dispose();
+            else
+            {
+                _Finalise();
+            }
+        }
+        public void Dispose()
+        {
+            Dispose(true);
+            // Cleanup already ran, so the runtime need not finalize this object.
+            GC.SuppressFinalize(this);
+        }
+
+    } // GALDELIOLaserConfigDlg
+
+    internal class ILPKFPersistStrat : IDisposable
+    {
+        protected string m_strFileName;
+        protected string m_strSection;
+
+        /// <summary>
+        /// string.Copy throws ArgumentNullException on a null argument, so both file name and
+        /// section must be non-null.
+        /// </summary>
+        public ILPKFPersistStrat(string strFileName, string strSection)
+        {
+            m_strFileName = string.Copy(strFileName);
+            m_strSection = string.Copy(strSection);
+        }
+
+        /// <summary>
+        /// Without arguments the strategy falls back to a fixed file and section, so a default
+        /// instance still has both set.
+        /// </summary>
+        public ILPKFPersistStrat()
+        {
+            m_strFileName = string.Copy("c:\\ILPKFPersistStrat_default.txt");
+            m_strSection = string.Copy("ILPKFPersistStrat_defaultsection");
+        }
+
+        private void _Dispose()
+        {
+            _Finalise();
+        }
+
+        private void _Finalise()
+        {
+        }
+
+        public string GetFileName()
+        {
+            string strRet = m_strFileName;
+            return strRet;
+        }
+
+        public string GetSection()
+        {
+            string strRet = m_strSection;
+            return strRet;
+        }
+        protected virtual
+        void
+        Dispose
+        (
+            bool bDisposing
+        )
+        {
+            if (bDisposing)
+                _Dispose();
+            else
+            {
+                _Finalise();
+            }
+        }
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    } // ILPKFPersistStrat
+
+
+    internal abstract class ILPKFPersistParam : IDisposable
+    {
+        protected string m_strKeyName;
+
+        /// <summary>
+        /// string.Copy throws ArgumentNullException on null, so the key name must be non-null.
+        /// </summary>
+        public ILPKFPersistParam(string strKeyName)
+        {
+            m_strKeyName = string.Copy(strKeyName);
+        }
+        public ILPKFPersistParam()
+        {
+            m_strKeyName = string.Copy("key_default");
+        }
+
+        private void _Dispose()
+        {
+            _Finalise();
+        }
+
+        private void _Finalise()
+        {
+        }
+
+        protected virtual
+        void
+        Dispose
+        (
+            bool bDisposing
+        )
+        {
+            if (bDisposing)
+                _Dispose();
+            else
+            {
+                _Finalise();
+            }
+        }
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    } // ILPKFPersistParam
+}
