@@ -1,0 +1,13 @@
+#!/usr/bin/env bash
+# Builds every project of GALDELIO.sln and runs all tests under Mono (forms under Xvfb).
+set -euo pipefail
+cd "$(dirname "$0")"
+export MONO_IOMAP=all
+dotnet build GALDELIO.sln -c Release -v q -clp:NoSummary
+runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+xvfb-run -a mono "$runner" tests/GALDELIO.Tests/bin/Release/net48/GALDELIO.Tests.dll -noshadow -parallel none -xml tests/results.xml
+python3 - <<'PY'
+import xml.etree.ElementTree as ET
+a = ET.parse("tests/results.xml").getroot().find("assembly")
+print(f"{int(a.get('passed'))} passed, {int(a.get('failed')) + int(a.get('errors', 0))} failed, {a.get('skipped')} skipped")
+PY
