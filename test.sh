@@ -3,6 +3,9 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
+# Mono keeps the machine registry in files: the tests get a fresh one
+export MONO_REGISTRY_PATH="$(mktemp -d)"
+trap 'rm -rf "$MONO_REGISTRY_PATH"' EXIT
 dotnet build GALDELIO.sln -c Release -v q -clp:NoSummary
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 xvfb-run -a mono "$runner" tests/GALDELIO.Tests/bin/Release/net48/GALDELIO.Tests.dll -noshadow -parallel none -xml tests/results.xml
