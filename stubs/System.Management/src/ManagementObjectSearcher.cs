@@ -1,6 +1,6 @@
 // Stands in for WMI's ManagementObjectSearcher (System.Management), a Windows service that Mono does not
 // implement. It answers the one query the watchdog makes,
-// "SELECT <properties> FROM Win32_Process WHERE ProcessId = N", from this machine's /proc.
+// "SELECT CommandLine FROM Win32_Process WHERE ProcessId = N", from this machine's /proc.
 using System.Collections.Generic;
 using System.IO;
 using System.Text.RegularExpressions;
@@ -10,7 +10,7 @@ namespace System.Management
     public class ManagementObjectSearcher
     {
         static readonly Regex ProcessQuery = new Regex(
-            @"^\s*SELECT\s+(?<props>.+?)\s+FROM\s+Win32_Process\s+WHERE\s+ProcessId\s*=\s*(?<pid>\d+)\s*$",
+            @"^\s*SELECT\s+CommandLine\s+FROM\s+Win32_Process\s+WHERE\s+ProcessId\s*=\s*(?<pid>\d+)\s*$",
             RegexOptions.IgnoreCase);
 
         readonly string queryString;
@@ -31,13 +31,7 @@ namespace System.Management
             if (Directory.Exists(dir))
             {
                 var properties = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
-                foreach (string name in m.Groups["props"].Value.Split(','))
-                {
-                    string property = name.Trim();
-                    if (!property.Equals("CommandLine", StringComparison.OrdinalIgnoreCase))
-                        throw new NotSupportedException("Unsupported property: " + property);
-                    properties[property] = ReadCommandLine(dir);
-                }
+                properties["CommandLine"] = ReadCommandLine(dir);
                 found.Add(new ManagementObject(properties));
             }
             return new ManagementObjectCollection(found);
