@@ -13,6 +13,11 @@ namespace GALDELIO.Core.Utility.EventArgs
 		#region **********  fields  *********************************************************************************
 
 		private double myValue;
+
+		public GuiEventArgs(int theID, bool theState, double theValue) : base(theID, theState)
+		{
+			myValue = theValue;
+		}
 		#endregion
 
 

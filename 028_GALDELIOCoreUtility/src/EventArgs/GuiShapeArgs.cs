@@ -7,6 +7,11 @@ namespace GALDELIO.Core.Utility.EventArgs
     {
         private GuiShape myShape;
 
+        public GuiShapeArgs(int theID, bool theState, GuiShape theShape) : base(theID, theState)
+        {
+            myShape = theShape;
+        }
+
         /// <summary>
         /// Tells handlers whether the event concerns an element's enabled state or its visibility.
         /// </summary>

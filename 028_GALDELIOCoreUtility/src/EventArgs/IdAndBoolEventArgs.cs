@@ -13,6 +13,11 @@ namespace GALDELIO.Core.Utility.EventArgs
 		#region **********  fields  *********************************************************************************
 
 		private bool myState;
+
+		public IdAndBoolEventArgs(int theID, bool theState) : base(theID)
+		{
+			myState = theState;
+		}
 		#endregion
 
 

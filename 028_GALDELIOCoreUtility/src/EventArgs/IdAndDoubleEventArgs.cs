@@ -8,6 +8,11 @@ namespace GALDELIO.Core.Utility.EventArgs
     {
         private double m_Value;
 
+        public IdAndDoubleEventArgs(int theID, double theValue) : base(theID)
+        {
+            m_Value = theValue;
+        }
+
         /// <summary>
         /// Exposed read-only; this class offers no way to change it.
         /// </summary>

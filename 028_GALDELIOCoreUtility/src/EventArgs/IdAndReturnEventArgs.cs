@@ -12,6 +12,10 @@ namespace GALDELIO.Core.Utility.EventArgs
 		#region **********  fields  *********************************************************************************
 
 		private int myReturn;
+
+		public IdAndReturnEventArgs(int theID) : base(theID)
+		{
+		}
 		#endregion
 
 

@@ -13,6 +13,10 @@ namespace GALDELIO.Core.Utility.EventArgs {
     /// </summary>
     private object myUserData;
 
+    public UserDataEventArgs(int theID, object theUserData) : base(theID) {
+      this.myUserData = theUserData;
+    }
+
     /// <summary>
     /// The user data.
     /// </summary>

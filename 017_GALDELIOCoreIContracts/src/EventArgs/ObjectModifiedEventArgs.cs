@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+namespace GALDELIO.Core.IContracts.EventArgs
+{
+    /// <summary>
+    /// Tells that document objects were created, modified or deleted and how the views update.
+    /// </summary>
+    [ComVisible(false)]
+    public class ObjectModifiedEventArgs : ObjectCollectionEventArgs
+    {
+        public enum ViewUpdateType
+        {
+            Create,
+            Delete,
+            Modify,
+            Redisplay,
+            Erase
+        }
+
+        public ObjectModifiedEventArgs(ViewType theViewType, IList<int> theObjectIDs)
+            : this(theViewType, ViewUpdateType.Modify, theObjectIDs)
+        {
+        }
+
+        public ObjectModifiedEventArgs(ViewType theViewType, ViewUpdateType theUpdateType, IList<int> theObjectIDs)
+            : this(theViewType, theUpdateType, theObjectIDs, null)
+        {
+        }
+
+        public ObjectModifiedEventArgs(ViewType theViewType, ViewUpdateType theUpdateType, IList<int> theObjectIDs, string theMessage)
+            : base(theViewType, theObjectIDs)
+        {
+            UpdateType = theUpdateType;
+            Message = theMessage;
+        }
+
+        public ViewType ViewType
+        {
+            get { return ViewCategory; }
+        }
+
+        public ViewUpdateType UpdateType { get; private set; }
+
+        public string Message { get; private set; }
+    }
+}

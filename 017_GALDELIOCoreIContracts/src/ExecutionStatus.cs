@@ -1,0 +1,24 @@
+using System.Runtime.InteropServices;
+
+namespace GALDELIO.Core.IContracts
+{
+    /// <summary>
+    /// How an operation ended. Callers name the committed end under several names.
+    /// </summary>
+    [ComVisible(false)]
+    public enum ExecutionStatus
+    {
+        NotExecuting,
+        Executing,
+        Canceled,
+        Commited,
+        Aborted,
+        Failed,
+        Cancelled = Canceled,
+        ABORTED = Aborted,
+        Finished = Commited,
+        Success = Commited,
+        COMMITTED = Commited,
+        ES_COMMITTED = Commited
+    }
+}

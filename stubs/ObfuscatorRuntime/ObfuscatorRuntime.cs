@@ -1,0 +1,85 @@
+// Stand-in for the obfuscator's runtime classes, which the obfuscator put into each original
+// assembly and which are not in the tree: the string decryptors eddZd7xLc(int) and sXBdAsZ(int),
+// the guard elnGWykU8(int), the byte transform eBljScN2i(byte[]) and the runtime start hooks,
+// under the host names the code calls them by.
+// It decodes nothing: a string lookup returns the number it is given, as text; the guard returns
+// false; the byte transform hands the bytes back unchanged; the start hooks do nothing.
+using System.Globalization;
+
+namespace eFA9rssiBlScN2ilnW
+{
+    public class eYIf5BMTNt9E1sp7pC
+    {
+        public static string eddZd7xLc(int theOffset)
+        {
+            return theOffset.ToString(CultureInfo.InvariantCulture);
+        }
+
+        public static bool elnGWykU8(int theOffset)
+        {
+            return false;
+        }
+
+        public static byte[] eBljScN2i(byte[] theData)
+        {
+            return theData;
+        }
+    }
+}
+
+namespace ejJ8JWVmEnpGd95ZAx
+{
+    public class eYIf5BMTNt9E1sp7pC : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC { }
+
+    public static class ecgRduZgpGRgX8i3QU
+    {
+        public static void Rv6c7DMzbImgF() { }
+
+        public static void PmQqy47zsL1NG() { }
+    }
+}
+
+public class Global : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC { }
+
+namespace ResourceStrings
+{
+    public class Messages : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC { }
+
+    public class StringLookup : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC { }
+}
+
+namespace LocalizationHelper
+{
+    public class ResourceCatalog : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC { }
+}
+
+namespace AppConfig
+{
+    public class FeatureFlags : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC { }
+}
+
+namespace Localization
+{
+    public class StringTable : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC { }
+}
+
+namespace GALDELIO.Core.Client
+{
+    public class LockeyHolder : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC { }
+}
+
+namespace GALDELIO.StringFreezer.Resources
+{
+    public class eYIf5BMTNt9E1sp7pC : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC { }
+}
+
+namespace RXU.tg.sbsbtg.bsfGshQkCGW
+{
+    public static class bstrBtAZ
+    {
+        public static string sXBdAsZ(int theOffset)
+        {
+            return theOffset.ToString(CultureInfo.InvariantCulture);
+        }
+    }
+}
