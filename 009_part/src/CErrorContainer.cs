@@ -3,6 +3,9 @@ using System.Diagnostics;
 using System.Text;
 using System.Collections.Generic;
 
+namespace DeviceError
+{
+
 
 
 public class CErrorContainer : IErrorContainer, IDisposable
@@ -251,4 +254,5 @@ public class CErrorContainer : IErrorContainer, IDisposable
   }
 
   #endregion
+}
 }

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using Infrastructure;
-using Process;
-using GALDELIOFoundation.DataTypes;
-using GALDELIO.Core.Device.ErrorHandling;
+using DeviceError;
 
 namespace Infrastructure
 {

@@ -1,5 +1,4 @@
 using System;
-using GALDELIOFoundation.DataTypes;
 
 namespace Infrastructure
 {

@@ -1,10 +1,8 @@
-using GALDELIOFoundation.DataTypes;
-using GALDELIO.Core.Device.ErrorHandling;
+using DeviceError;
 using System;
 using System.IO;
 using System.Xml;
 using System.Windows.Forms;
-using Process;
 
 namespace Infrastructure
 {

@@ -120,6 +120,11 @@ namespace Infrastructure
 
 			return result;
 		}
+
+		public virtual Interface GetInterface<Interface>(string Name)
+		{
+			return (Interface)GetInterface(Name, typeof(Interface));
+		}
 		#endregion
 	}
 }

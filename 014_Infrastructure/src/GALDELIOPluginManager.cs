@@ -179,7 +179,7 @@ namespace Infrastructure
             }
             else
             {
-                Factory<IPlugin> sc = new Factory<IPlugin>();
+                GALDELIOPluginFactoryGen<IPlugin> sc = new GALDELIOPluginFactoryGen<IPlugin>();
                 foreach (PluginDescription pluginDescription2 in plugins)
                 {
                     pluginDescription = pluginDescription2;
@@ -243,7 +243,7 @@ namespace Infrastructure
             if ((String.IsNullOrEmpty(pd.ConfigAssembly) == false) &&
                 (String.IsNullOrEmpty(pd.ConfigClass) == false))
             {
-                Factory<IInitDataReader> sc = new Factory<IInitDataReader>();
+                GALDELIOPluginFactoryGen<IInitDataReader> sc = new GALDELIOPluginFactoryGen<IInitDataReader>();
                 IInitDataReader pInitRead = sc.CreateObject(pd.ConfigAssembly, pd.ConfigClass);
 
                 pData = pInitRead.Read(pPlugin.RoleName);

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using GALDELIO.Core.Device.ErrorHandling;
+using DeviceError;
 
 namespace Infrastructure
 {

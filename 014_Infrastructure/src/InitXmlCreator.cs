@@ -1,6 +1,5 @@
 using System;
-using GALDELIOFoundation.DataTypes;
-using GALDELIO.Core.Device.ErrorHandling;
+using DeviceError;
 
 namespace Infrastructure
 {

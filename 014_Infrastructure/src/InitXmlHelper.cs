@@ -1,4 +1,3 @@
-using GALDELIOFoundation.DataTypes;
 using System.Windows.Forms;
 
 namespace Infrastructure

@@ -1,5 +1,4 @@
-using GALDELIOFoundation.DataTypes;
-using GALDELIO.Core.Device.ErrorHandling;
+using DeviceError;
 
 namespace Infrastructure
 {

@@ -1,7 +1,5 @@
 using System;
-using GALDELIOFoundation.DataTypes;
-using GALDELIO.Core.Device.ErrorHandling;
-using Process;
+using DeviceError;
 
 namespace Infrastructure
 {

@@ -14,9 +14,9 @@ using GALDELIO.Core.Client.SubscriptionObjects.EventBridge.Interests.ItemUpdated
 using GALDELIO.Core.Communication.Streams.Control;
 using GALDELIO.Core.Communication.Streams.Laser;
 using GALDELIO.Core.Device.Generic;
-using GALDELIO.Core.Device.Infrastructure;
+using Infrastructure;
 using GALDELIO.Core.HardwareDriverInterface;
-using GALDELIO.Core.Laser;
+using Laser;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Jobs;
 using GALDELIO.Core.Utility.Messaging;

@@ -4,8 +4,8 @@ using GALDELIO.Core.Client.ClientDevice;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Device.Constants;
-using GALDELIO.Core.Device.Infrastructure;
-using GALDELIO.Core.Laser;
+using Infrastructure;
+using Laser;
 
 public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, ILaser, ILaserPointer, IIPG_YLP_B1
 {

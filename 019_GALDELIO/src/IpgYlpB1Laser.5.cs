@@ -2,7 +2,7 @@ using GALDELIO.Core.Client.ClientDevice;
 using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
-using GALDELIO.Core.Device.Infrastructure;
+using Infrastructure;
 using GALDELIO.Core.Device.Laser;
 using System;
 using System.Runtime.CompilerServices;

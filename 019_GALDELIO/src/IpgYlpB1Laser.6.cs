@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using GALDELIO.Core.Laser;
+using Laser;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Client.ClientDevice;
 using GALDELIO.Core.Client.IContracts;
@@ -8,7 +8,7 @@ using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.IPGYLPB1;
 
-using GALDELIO.Core.Device.Infrastructure;
+using Infrastructure;
 
 public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, ILaser, ILaserPointer, IIPG_YLP_B1
 {

@@ -22,11 +22,11 @@ using GALDELIO.Core.Commands;
 using GALDELIO.Core.Connection;
 using GALDELIO.Core.Connection.Encapsulation;
 using GALDELIO.Core.Connection.Parameters;
-using GALDELIO.Core.Device.Infrastructure;
-using GALDELIO.Core.Device.Infrastructure.Basic;
-using GALDELIO.Core.Device.Infrastructure.Extended;
+using Infrastructure;
+using Infrastructure.Basic;
+using Infrastructure.Extended;
 using GALDELIO.Core.Enumerations;
-using GALDELIO.Core.Laser;
+using Laser;
 using GALDELIO.Core.SerialComm;
 
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using GALDELIO.Core.Device.Infrastructure;
+using Infrastructure;
 
 namespace Laser
 {

@@ -1,8 +1,8 @@
 using System;
 using Microsoft.VisualC;
 using System.Runtime.InteropServices;
-using GALDELIO.Core.Device.Infrastructure;
-using GALDELIO.Core.Device.ErrorHandling;
+using Infrastructure;
+using DeviceError;
 using GALDELIO.Core.Client;
 
 namespace Laser

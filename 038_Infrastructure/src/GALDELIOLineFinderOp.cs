@@ -4,8 +4,8 @@ using System.Runtime.InteropServices;
 using System.Threading;
 
 using JallaNex;
-using GALDELIO.Core.Device.ErrorHandling;
-using GALDELIO.Core.Device.Infrastructure;
+using DeviceError;
+using Infrastructure;
 
 using EvreBex;
 using GALDELIOPureIPIF;

@@ -1,5 +1,5 @@
 using System;
-using GALDELIO.Core.Device.ErrorHandling;
+using DeviceError;
 using Infrastructure;
 
 #region GALDELIOLineFinder -Implementation

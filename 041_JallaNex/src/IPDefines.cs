@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 using GALDELIO.Core.Device;
 using GALDELIO.Core.ErrorHandling;
-using GALDELIO.Core.Device.Infrastructure;
+using Infrastructure;
 
 namespace JallaNex
 {

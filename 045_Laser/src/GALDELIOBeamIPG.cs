@@ -1,7 +1,7 @@
 using System;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
-using GALDELIO.Core.Laser;
+using Laser;
 
 /// <summary>
 /// Beam path driven by an IPG laser. The laser is held both as ILaserIO and as the typed

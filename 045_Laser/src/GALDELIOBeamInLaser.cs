@@ -1,4 +1,4 @@
-using GALDELIO.Core.Laser;
+using Laser;
 
 internal class GALDELIOBeamInLaser : GALDELIOBeamBase
 {

@@ -1,4 +1,4 @@
-using GALDELIO.Core.Laser;
+using Laser;
 
 /// <summary>
 /// A laser-internal beam that also exposes IBeamShutter. Construction and cleanup are passed on to

@@ -1,4 +1,4 @@
-using GALDELIO.Core.Laser;
+using Laser;
 
 internal class GALDELIOBeamSplitter14 : GALDELIOBeamBase, IBeamShutter
 {

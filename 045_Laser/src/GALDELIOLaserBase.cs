@@ -6,11 +6,11 @@ using System.Runtime.InteropServices;
 using Microsoft.VisualC;
 using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client;
-using GALDELIO.Core.Laser;
+using Laser;
 /***********************************************************
 * internal inc
 ***********************************************************/
-using GALDELIO.Core.Device.Infrastructure;
+using Infrastructure;
 
 
 /** defines device providing an interface of a laser*/
@@ -62,7 +62,7 @@ public abstract partial class GALDELIOLaserBase : ILaserIO, IClientDialog, IDevi
            return Security;
            }
       // Any other type goes to the shared GetInterfaceImpl lookup for this instance.
-      return new GALDELIO.Core.Device.Infrastructure.GetInterfaceImpl().op_FunctionCall(type,this);
+      return new Infrastructure.GetInterfaceImpl().op_FunctionCall(type,this);
 	   }
     
     

@@ -1,4 +1,4 @@
-using GALDELIO.Core.Device.Infrastructure;
+using Infrastructure;
 
 internal partial class GALDELIOLaserInnolight : GALDELIOLaserBaseSerialComm
 {

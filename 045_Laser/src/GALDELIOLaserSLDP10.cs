@@ -1,7 +1,7 @@
 using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
-using GALDELIO.Core.Laser;
+using Laser;
 
 internal abstract partial class GALDELIOLaserSLDP10 : GALDELIOLaserBaseSerialComm, ILaserPulseForm, ILaserSLDP10, ILaserWithIntPowerMeasurement, ILaserWithExtPowerMeasurement, ILaserPointer
 {

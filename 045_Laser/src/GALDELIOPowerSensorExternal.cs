@@ -5,15 +5,15 @@ using System.Diagnostics;
 using System.Threading;
 using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client;
-using GALDELIO.Core.Device.Infrastructure;
+using Infrastructure;
 using GALDELIO.Core.IContracts;
-using GALDELIO.Core.Laser;
+using Laser;
 using GALDELIO.Core.SerialComm;
 
 /// <summary>
 /// External Power sensor whose power values are supplied by a registered power request callback
 /// </summary>
-class GALDELIOPowerSensorExternal : GALDELIO.Core.Device.Infrastructure.GALDELIOPollingNotifier<double>, GALDELIO.Core.Laser.IPowerSensorExternal
+class GALDELIOPowerSensorExternal : Infrastructure.GALDELIOPollingNotifier<double>, Laser.IPowerSensorExternal
 {
     #region IDisposable
 
@@ -121,7 +121,7 @@ class GALDELIOPowerSensorExternal : GALDELIO.Core.Device.Infrastructure.GALDELIO
 
     public virtual object GetInterface(Type type)
     {
-        object iface = new GALDELIO.Core.Device.Infrastructure.GetInterfaceImpl().op_FunctionCall(type, this);
+        object iface = new Infrastructure.GetInterfaceImpl().op_FunctionCall(type, this);
         return iface;
     }
 

@@ -6,15 +6,15 @@ using GALDELIO.Core;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.SerialComm;
-using GALDELIO.Core.Device.ErrorHandling;
-using GALDELIO.Core.Device.Infrastructure;
+using DeviceError;
+using Infrastructure;
 using GALDELIO.Core.Client.IContracts;
 
 
 /// <summary>
 /// Ophir Power sensor virtual device
 /// </summary>
-partial class GALDELIOPowerSensorOphir : GALDELIO.Core.Device.Infrastructure.GALDELIOPollingNotifier<double>, GALDELIO.Core.Laser.IPowerSensorIO, GALDELIO.Core.Client.IContracts.IClientBase, GALDELIO.Core.Laser.ISerialCommDevice
+partial class GALDELIOPowerSensorOphir : Infrastructure.GALDELIOPollingNotifier<double>, Laser.IPowerSensorIO, GALDELIO.Core.Client.IContracts.IClientBase, Laser.ISerialCommDevice
 {
     #region IDisposable
 
@@ -86,7 +86,7 @@ partial class GALDELIOPowerSensorOphir : GALDELIO.Core.Device.Infrastructure.GAL
     /// reader sees settings that are copied but not yet active. The getter returns that same live
     /// object, not a copy.
     /// </summary>
-    public virtual GALDELIO.Core.Device.Infrastructure.COMPortSettings CommSettings
+    public virtual Infrastructure.COMPortSettings CommSettings
     {
         set
         {
@@ -97,7 +97,7 @@ partial class GALDELIOPowerSensorOphir : GALDELIO.Core.Device.Infrastructure.GAL
         }
         get
         {
-            GALDELIO.Core.Device.Infrastructure.COMPortSettings pRet = null;
+            Infrastructure.COMPortSettings pRet = null;
             Lock();
             pRet = m_COMSettings;
             Unlock();
@@ -112,9 +112,9 @@ partial class GALDELIOPowerSensorOphir : GALDELIO.Core.Device.Infrastructure.GAL
     /// The handler is copied to a local first, so an unsubscribe between the null check and the
     /// call cannot make it null.
     /// </summary>
-    protected virtual void raise_EvConfigRequest(GALDELIO.Core.Laser.ISerialCommDevice value0)
+    protected virtual void raise_EvConfigRequest(Laser.ISerialCommDevice value0)
     {
-        GALDELIO.Core.Laser.ISerialCommDevice.ConfigRequest handler = EvConfigRequest;
+        Laser.ISerialCommDevice.ConfigRequest handler = EvConfigRequest;
         if (handler != null)
         {
             handler.Invoke(value0);
@@ -124,7 +124,7 @@ partial class GALDELIOPowerSensorOphir : GALDELIO.Core.Device.Infrastructure.GAL
     /// Handlers run before activateSettings, so any settings they change in response are the ones
     /// applied.
     /// </summary>
-    public virtual void FireConfigRequest(GALDELIO.Core.Laser.ISerialCommDevice pDevice)
+    public virtual void FireConfigRequest(Laser.ISerialCommDevice pDevice)
     {
         raise_EvConfigRequest(pDevice);
         this.activateSettings();
@@ -139,7 +139,7 @@ partial class GALDELIOPowerSensorOphir : GALDELIO.Core.Device.Infrastructure.GAL
 
     public virtual object GetInterface(Type type)
     {
-        object iface = new GALDELIO.Core.Device.Infrastructure.GetInterfaceImpl().op_FunctionCall(type, this);
+        object iface = new Infrastructure.GetInterfaceImpl().op_FunctionCall(type, this);
         return iface;
     }
 
@@ -385,7 +385,7 @@ partial class GALDELIOPowerSensorOphir : GALDELIO.Core.Device.Infrastructure.GAL
     protected Int32 m_nNumber;
     protected UInt32 m_nStabilizeTime;
     protected string m_strPersistFileName;
-    protected GALDELIO.Core.Device.Infrastructure.COMPortSettings m_COMSettings;
+    protected Infrastructure.COMPortSettings m_COMSettings;
     protected PortSettingsStore m_DataPersist;
     #endregion 
 

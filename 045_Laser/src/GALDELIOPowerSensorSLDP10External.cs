@@ -4,15 +4,15 @@ using System.Xml;
 using System.Threading;
 using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client;
-using GALDELIO.Core.Device.Infrastructure;
+using Infrastructure;
 using GALDELIO.Core.IContracts;
-using GALDELIO.Core.Laser;
+using Laser;
 using GALDELIO.Core.SerialComm;
 
 /// <summary>
 /// External Power sensor based on the LPKFDIODE3 laser external power measurement
 /// </summary>
-class GALDELIOPowerSensorSLDP10External : GALDELIO.Core.Device.Infrastructure.GALDELIOPollingNotifier<double>, GALDELIO.Core.Laser.ILaserControlledPowerSensor
+class GALDELIOPowerSensorSLDP10External : Infrastructure.GALDELIOPollingNotifier<double>, Laser.ILaserControlledPowerSensor
 {
     #region IDisposable
 
@@ -115,7 +115,7 @@ class GALDELIOPowerSensorSLDP10External : GALDELIO.Core.Device.Infrastructure.GA
 
     public virtual object GetInterface(Type type)
     {
-        object iface = new GALDELIO.Core.Device.Infrastructure.GetInterfaceImpl().op_FunctionCall(type, this);
+        object iface = new Infrastructure.GetInterfaceImpl().op_FunctionCall(type, this);
         return iface;
     }
 
@@ -301,11 +301,11 @@ class GALDELIOPowerSensorSLDP10External : GALDELIO.Core.Device.Infrastructure.GA
     /// ILaserIO but lacks external measurement still makes IsConnected true, while GetPower keeps
     /// returning -1.
     /// </summary>
-    public virtual void SetLaserIORef(GALDELIO.Core.Laser.ILaserWithPowerMeasurement pLaser)
+    public virtual void SetLaserIORef(Laser.ILaserWithPowerMeasurement pLaser)
     {
         Lock();
         m_pLaserWithExtPowerMeasurement = pLaser as ILaserWithExtPowerMeasurement;
-        m_pLaserIO = pLaser as GALDELIO.Core.Laser.ILaserIO;
+        m_pLaserIO = pLaser as Laser.ILaserIO;
         // The flag is taken inside the lock, so it matches the references just stored.
         bool bMeasurementSupported = (m_pLaserWithExtPowerMeasurement != null) ? true : false;
         Unlock();

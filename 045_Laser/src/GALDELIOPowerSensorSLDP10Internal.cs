@@ -4,16 +4,16 @@ using System.Xml;
 using System.Threading;
 using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client;
-using GALDELIO.Core.Device.Infrastructure;
+using Infrastructure;
 using GALDELIO.Core.IContracts;
-using GALDELIO.Core.Device.ErrorHandling;
-using GALDELIO.Core.Laser;
+using DeviceError;
+using Laser;
 using GALDELIO.Core.SerialComm;
 
 /// <summary>
 /// Internal Power sensor based on the LPKFDIODE3 laser internal power sensor
 /// </summary>
-class GALDELIOPowerSensorSLDP10Internal : GALDELIO.Core.Device.Infrastructure.GALDELIOPollingNotifier<double>, GALDELIO.Core.Laser.ILaserControlledPowerSensor
+class GALDELIOPowerSensorSLDP10Internal : Infrastructure.GALDELIOPollingNotifier<double>, Laser.ILaserControlledPowerSensor
 {
     #region IDisposable
 
@@ -115,7 +115,7 @@ class GALDELIOPowerSensorSLDP10Internal : GALDELIO.Core.Device.Infrastructure.GA
 
     public virtual object GetInterface(Type type)
     {
-        object iface = new GALDELIO.Core.Device.Infrastructure.GetInterfaceImpl().op_FunctionCall(type, this);
+        object iface = new Infrastructure.GetInterfaceImpl().op_FunctionCall(type, this);
         return iface;
     }
 
@@ -300,11 +300,11 @@ class GALDELIOPowerSensorSLDP10Internal : GALDELIO.Core.Device.Infrastructure.GA
     /// Both casts are applied to the same laser and can fail independently. An ILaserIO without
     /// internal measurement gives a connected sensor whose GetPower still returns -1.
     /// </summary>
-    public virtual void SetLaserIORef(GALDELIO.Core.Laser.ILaserWithPowerMeasurement pLaser)
+    public virtual void SetLaserIORef(Laser.ILaserWithPowerMeasurement pLaser)
     {
         Lock();
         m_pLaserWithIntPowerMeasurement = pLaser as ILaserWithIntPowerMeasurement;
-        m_pLaserIO = pLaser as GALDELIO.Core.Laser.ILaserIO;
+        m_pLaserIO = pLaser as Laser.ILaserIO;
         // The flag is read under the lock, together with the references it describes.
         bool bMeasurementSupported = (m_pLaserWithIntPowerMeasurement != null) ? true : false;
         Unlock();

@@ -6,9 +6,9 @@ using System.Runtime.InteropServices;
 using ICSharpCode.SharpZipLib.Zip;
 using GALDELIO.Core;
 using GALDELIO.Core.Client.IContracts;
-using GALDELIO.Core.Device.Infrastructure;
+using Infrastructure;
 using GALDELIO.Core.Client;
-using GALDELIO.Core.Laser;
+using Laser;
 using GALDELIO.Core.Utility;
 
 
@@ -23,7 +23,7 @@ internal partial class GALDELIOPowermapNET : IPowermapBuilder, IDisposable
     private string m_strLaserRoleName;
     private string m_strBeamRoleName;
     private string m_strPersistFileName;
-    private GALDELIO.Core.Device.Infrastructure.GALDELIOLogger m_pLogger;
+    private Infrastructure.GALDELIOLogger m_pLogger;
     private bool m_bPMDataReady;
     private PowermapStore m_PMDataPersist;
     protected System.ValueType m_lock;
@@ -472,7 +472,7 @@ internal partial class GALDELIOPowermapNET : IPowermapBuilder, IDisposable
         pFolderPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
         // For example, beam "B1" and laser "L1" give
         // <CommonApplicationData>\Powermap_B1_L1_Log.txt.
-        m_pLogger = new GALDELIO.Core.Device.Infrastructure.GALDELIOLogger((System.String.Format("{0}\\Powermap_{1}_{2}_Log.txt", pFolderPath, strBeamRoleName, strLaserRoleName)));
+        m_pLogger = new Infrastructure.GALDELIOLogger((System.String.Format("{0}\\Powermap_{1}_{2}_Log.txt", pFolderPath, strBeamRoleName, strLaserRoleName)));
         m_pLogger.StartLogging();
         m_pLogger.WriteAsync(System.String.Format("GALDELIOPowermapNET::Init"));
         // Must follow storing the role names, because the file name is built from

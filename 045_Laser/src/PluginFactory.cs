@@ -1,10 +1,10 @@
 using System;
 using System.IO;
 using System.Reflection;
-using GALDELIO.Core.Device.Infrastructure;
-using GALDELIO.Core.Laser;
+using Infrastructure;
+using Laser;
 
-public class BeamInitXml : PluginConfigurationXML<GALDELIO.Core.Laser.ILaserManager>, GALDELIO.Core.Device.Infrastructure.IInitDataReader
+public class BeamInitXml : PluginConfigurationXML<Laser.ILaserManager>, Infrastructure.IInitDataReader
 {
   public BeamInitXml() {}
 
@@ -12,7 +12,7 @@ public class BeamInitXml : PluginConfigurationXML<GALDELIO.Core.Laser.ILaserMana
   {
     object result = null;
     // Each element named by strElem is read as a GALDELIOLaserPluginInitParam.
-    result = GetElement<GALDELIO.Core.Laser.GALDELIOLaserPluginInitParam>(strElem);
+    result = GetElement<Laser.GALDELIOLaserPluginInitParam>(strElem);
     return result;
   }
 }

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using GALDELIO.Core.Device.Infrastructure;
+using Infrastructure;
 using GALDELIOImagingBase;
 using SyriZa;
 using JallaNex;

@@ -1,7 +1,7 @@
 using System;
 using Infrastructure;
 using JallaNex;
-using GALDELIO.Core.Device.ErrorHandling;
+using DeviceError;
 
 namespace ImageOperations
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using GALDELIO.Core;
-using GALDELIO.Core.Device.ErrorHandling;
+using DeviceError;
 using JallaNex;
 
 namespace Imaging

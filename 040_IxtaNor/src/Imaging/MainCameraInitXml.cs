@@ -1,5 +1,5 @@
 using GALDELIO.Core;
-using GALDELIO.Core.Device.ErrorHandling;
+using DeviceError;
 
 using JallaNex;
 

@@ -1,8 +1,8 @@
 namespace IxtaNor
 {
     using IxtaNor;
-    using GALDELIO.Core.Device.ErrorHandling;
-    using GALDELIO.Core.Device.Infrastructure;
+    using DeviceError;
+    using Infrastructure;
     using GALDELIO.Core.UI.Common.CoreResources;
     using GALDELIO.Core.UI.Common.CoreResources.Controls;
     using GALDELIO.Core.UI.Common.CoreResources.Forms;

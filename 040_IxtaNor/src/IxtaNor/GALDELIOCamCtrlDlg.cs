@@ -2,11 +2,11 @@ using System.Collections.Generic;
 using System.Resources;
 using System.Windows.Forms;
 
-using GALDELIO.Core.Device.Infrastructure;
+using Infrastructure;
 using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
-using GALDELIO.Core.Device.ErrorHandling;
+using DeviceError;
 using global::JallaNex;
 
 

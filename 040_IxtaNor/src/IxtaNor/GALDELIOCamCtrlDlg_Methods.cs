@@ -12,7 +12,7 @@ using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core.Client;
-using GALDELIO.Core.Device.Infrastructure;
+using Infrastructure;
 
 namespace IxtaNor
 {

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using GALDELIO.Core.Device;
 using JallaNex;
-using Infrastructure = GALDELIO.Core.Device.Infrastructure;
 using EvreBexChainUI;
 using EvreBexChainUILib;
 

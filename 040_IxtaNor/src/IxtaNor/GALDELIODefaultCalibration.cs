@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using JallaNex;
 using System.Windows.Forms;
 using System.Threading;
-using Infrastructure = GALDELIO.Core.Device.Infrastructure;
 
 namespace IxtaNor
 {

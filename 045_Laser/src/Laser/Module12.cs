@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Threading;
-using GALDELIO.Core.Laser;
+using Laser;
 
 namespace Laser
 {

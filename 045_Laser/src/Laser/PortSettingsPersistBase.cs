@@ -1,5 +1,5 @@
-using GALDELIO.Core.Device.Infrastructure;
-using GALDELIO.Core.Laser;
+using Infrastructure;
+using Laser;
 
 namespace Laser
 {

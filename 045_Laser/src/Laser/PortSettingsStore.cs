@@ -1,8 +1,8 @@
 using System;
 using System.IO;
 using System.Threading;
-using GALDELIO.Core.Device.Infrastructure;
-using GALDELIO.Core.Laser;
+using Infrastructure;
+using Laser;
 
 namespace Laser
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using GALDELIO.Core.Device.ErrorHandling;
+using DeviceError;
 
 namespace Laser
 {

@@ -1,4 +1,4 @@
-using GALDELIO.Core.Device.ErrorHandling;
+using DeviceError;
 
 namespace Laser
 {

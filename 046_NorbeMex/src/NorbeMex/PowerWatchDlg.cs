@@ -12,7 +12,7 @@ using System.Runtime.InteropServices;
 
 
 using DeviceInterface;
-using GALDELIO.Core.Device.Infrastructure;
+using Infrastructure;
 using GALDELIO.Core.Utility;
 using Laser;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;

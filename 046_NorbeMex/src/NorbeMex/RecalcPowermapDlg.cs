@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 using System.Reflection;
 using System.Resources;
-using GALDELIO.Core.Laser;
+using Laser;
 using GALDELIO.Core.Technology;
 using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;

@@ -17,8 +17,8 @@ using GALDELIO.Core.Model.Resources;
 using GALDELIO.Core.Utility.Text;
 using GALDELIO.Core.SerialComm;
 
-using GALDELIO.Core.Laser;
-using GALDELIO.Core.Device.Infrastructure;
+using Laser;
+using Infrastructure;
 using GALDELIO.Core.IPGYLPB1;
 
 

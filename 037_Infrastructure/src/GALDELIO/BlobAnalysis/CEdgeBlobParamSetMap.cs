@@ -1,9 +1,9 @@
 using System;
 
 using GALDELIO.Core.Device;
-using GALDELIO.Core.Device.ErrorHandling;
+using DeviceError;
 using GALDELIO.Core.Image;
-using GALDELIO.Core.Device.Infrastructure;
+using Infrastructure;
 
 namespace GALDELIO.BlobAnalysis
 {

@@ -10,7 +10,7 @@ using GALDELIO.ToolsDK.Client;
 using GALDELIO.ToolsDK.Client.System;
 using GALDELIO.ToolsDK.Client.Hardware;
 
-using GALDELIO.Core.Device.Infrastructure;
+using Infrastructure;
 using GALDELIO.Core.Client.Plugins;
 using System.Runtime.InteropServices;
 

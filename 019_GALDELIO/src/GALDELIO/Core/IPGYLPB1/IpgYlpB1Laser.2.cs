@@ -16,7 +16,7 @@ using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Core.Infrastructure;
 using GALDELIO.Core.SerialComm;
 using GALDELIO.Core.Utility.Text;
-using GALDELIO.Core.Laser;
+using Laser;
 using GALDELIO.Core.Client.ClientDevice;
 
 //#############################################################################
