@@ -79,6 +79,7 @@ namespace EvreBex
 		/// </summary>
 		public virtual IPSize ROI
 		{
+			get { IPSize roi = default(IPSize); Get(ref roi); return roi; }
 			set { Set(ref value); }
 		}
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using GALDELIO.Core.Device;
-using GALDELIO.Core.ErrorHandling;
+using DeviceError;
 using Infrastructure;
 
 namespace JallaNex

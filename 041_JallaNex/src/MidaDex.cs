@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Reflection;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using TalteVio;
+using Infrastructure;
 
 namespace JallaNex
 {
@@ -56,7 +56,7 @@ namespace JallaNex
     /// <summary>
     /// Manages the serialization/deserialization of class T into/from a particular section of the application Xml init file
     /// </summary>
-    public class PluginManagerInitXml<TInitData> : PluginManagerInitXmlBase, IImagingInitDataReader
+    public class PluginManagerInitXml<TInitData> : PluginManagerInitXmlBase<IImagingPlugin>, IImagingInitDataReader
     {
         /// <summary>
         /// Builds the target element name: a negative index uses the bare name, otherwise the name

@@ -367,6 +367,70 @@ namespace ValmeVan
         {
         }
 
+        public virtual System.ValueType GetImgDim()
+        {
+            Lock();
+            System.ValueType dim = m_pImgDim;
+            Unlock();
+            return dim;
+        }
+
+        public virtual void SetImgDim(System.ValueType dim)
+        {
+            Lock();
+            m_pImgDim = dim;
+            updateOpSizeParamsWithImgDim();
+            Unlock();
+        }
+
+        public virtual System.ValueType GetClientWndDim()
+        {
+            Lock();
+            System.ValueType dim = m_pClientWndDim;
+            Unlock();
+            return dim;
+        }
+
+        public virtual void SetClientWndDim(System.ValueType dim)
+        {
+            Lock();
+            m_pClientWndDim = dim;
+            updateOpSizeParamsWithClientWndDim();
+            Unlock();
+        }
+
+        // The image size goes into each operator's size parameters.
+        private void updateOpSizeParamsWithImgDim()
+        {
+            if (!(m_pImgDim is JallaNex.IPSize dim))
+                return;
+            foreach (IImageOpBase pOp in m_pOps)
+            {
+                if (pOp.GetSizeParams() is JallaNex.IPSize size)
+                {
+                    size.nWidth = dim.nWidth;
+                    size.nHeight = dim.nHeight;
+                    pOp.SetSizeParams(size);
+                }
+            }
+        }
+
+        // The display window's client size goes into each operator's size parameters.
+        private void updateOpSizeParamsWithClientWndDim()
+        {
+            if (!(m_pClientWndDim is JallaNex.IPSize dim))
+                return;
+            foreach (IImageOpBase pOp in m_pOps)
+            {
+                if (pOp.GetSizeParams() is JallaNex.IPSize size)
+                {
+                    size.nWndClientWidth = dim.nWndClientWidth;
+                    size.nWndClientHeight = dim.nWndClientHeight;
+                    pOp.SetSizeParams(size);
+                }
+            }
+        }
+
         /// <summary>
         /// returns the current Operator size parameters
         /// </summary>

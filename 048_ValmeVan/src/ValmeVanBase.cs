@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using Infrastructure;
-using GALDELIOImagingBase;
-using SyriZa;
 using JallaNex;
 using DeviceDelegates;
 using LANSATO;
@@ -26,7 +24,7 @@ namespace ValmeVan
                 // RegisterOp is virtual and runs here, so a derived override executes before the
                 // derived constructor body has run. The op enters the managed global list and the
                 // native overlay list under InstanceIndex.
-                RegisterOp(this, new IntPtr((void*)pGlobalOverlayOpList));
+                RegisterOp((IImageOpBase)this, new IntPtr((void*)m_pNativeOpImpl));
                 m_clrControlGoodScore = Color.FromArgb(85,240,105);
                 m_clrControlMediumScore = Color.FromArgb(255,215,60);
                 m_clrControlBadScore = Color.FromArgb(255,105,120);
@@ -255,7 +253,7 @@ namespace ValmeVan
         /// returned whatever the score.
         /// </summary>
         public virtual Color GetColorFromScore(int nIndex, double fScore) {
-            Color pColor = DrawColor_;
+            Color pColor = m_ColorDraw;
             Lock();
             if (m_bEnableControlDraw) {
                 // Highlighting takes precedence over the score, so a highlighted entry is drawn in

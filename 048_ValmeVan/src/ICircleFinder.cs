@@ -1,0 +1,9 @@
+namespace ValmeVan
+{
+    /// <summary>
+    /// The circle finder operation of the image processing manager.
+    /// </summary>
+    public interface ICircleFinder : IImageOpBase
+    {
+    }
+}
