@@ -35,7 +35,7 @@ namespace Laser
     private PowermapData LoadParam(string strKey, PowermapPersistBase strat, ref bool ret)
     {
       PowermapData result;
-      PersistParam lpkfpersistPowerMapping = new PersistParam(strKey, strat);
+      PowermapPersistParam lpkfpersistPowerMapping = new PowermapPersistParam(strKey, strat);
       checked
       {
         try
@@ -57,7 +57,7 @@ namespace Laser
     private void SaveParam(PowermapData pParam, string strKey, PowermapPersistBase strat)
     {
       bool flag = false;
-      PersistParam lpkfpersistPowerMapping = new PersistParam(strKey, strat);
+      PowermapPersistParam lpkfpersistPowerMapping = new PowermapPersistParam(strKey, strat);
       checked
       {
         try

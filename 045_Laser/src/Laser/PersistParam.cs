@@ -7,9 +7,9 @@ namespace Laser
 	/// Binds a fixed key name to a persistence backend so callers read and write power map data
 	/// without passing the key.
 	/// </summary>
-	internal class PersistParam : ILPKFPersistParam
+	internal class PowermapPersistParam : ILPKFPersistParam
 	{
-		public PersistParam (string strKeyName, PowermapPersistBase pPersist) : base (strKeyName)
+		public PowermapPersistParam (string strKeyName, PowermapPersistBase pPersist) : base (strKeyName)
 		{
 			m_pPersist = pPersist;
 		}
