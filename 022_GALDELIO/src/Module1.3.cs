@@ -4,14 +4,6 @@ using System.Security;
 
 internal partial class Module1
 {
-	/// <summary>
-	/// Native entry point that stores a transient pointer into a handle; the handle is passed as
-	/// the this pointer.
-	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall, EntryPoint = "")]
-	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe static extern void cvp(Handle_Standard_Transient* p0, Standard_Transient* p1);
 
 	/// <summary>
 	/// Makes theTarget share the object held by aHandle and returns theTarget so calls can be

@@ -291,24 +291,6 @@ internal partial class Module1
         ReleaseStructureManager((Handle_Graphic3d_StructureManager*)theHandle);
     }
     
-    internal static int HashCode(int me, int Upper) {
-        // Clearing the sign bit keeps the modulus non-negative, so the result is in 1..Upper; e.g.
-        // me = -1, Upper = 10 gives 2147483647 % 10 + 1 = 8. Upper must be non-zero.
-        int result = (me & Int32.MaxValue) % Upper + 1;
-        return result;
-    }
-    
-    internal static uint IsEqual(int One, int Two) {
-        int isEqual;
-        if (One == Two) {
-            isEqual = 1;
-        } else {
-            isEqual = 0;
-        }
-        uint result = (uint)isEqual;
-        return result;
-    }
-    
     internal unsafe static uint IteratorHasMore2(NCollection_BaseMap.Iterator* theThis) {
         int hasMore;
         // A non-zero node pointer at offset 12 means the iterator has an item.
@@ -455,33 +437,6 @@ internal partial class Module1
     
     internal unsafe static void AppendShapeList(TopoDS_ListOfShape* theThis, TopoDS_ListOfShape* Other) {
         AppendShapeListItems(theThis, Other);
-    }
-    
-    internal unsafe static int HashCode(DataModel_ObjectWithSubPart* theObj, int theUpper) {
-        // Mixes the three key integers with shifts and xors so keys differing only in the second
-        // or third field land in different buckets.
-        int hash = *(int*)theObj;
-        hash = hash + (*(int*)((byte*)theObj + 4) << 10);
-        hash = hash ^ (hash >> 6);
-        hash = hash + (*(int*)((byte*)theObj + 8) << 5);
-        hash = hash ^ (hash >> 11);
-        // Unlike the int overload the result is 0-based, in 0..theUpper-1; theUpper must be
-        // non-zero.
-        int result = (hash & Int32.MaxValue) % theUpper;
-        return result;
-    }
-    
-    internal unsafe static uint IsEqual(DataModel_ObjectWithSubPart* theOne, DataModel_ObjectWithSubPart* theTwo) {
-        uint isEqual;
-        // Keys are equal only when all three integer fields match, consistent with the fields the
-        // hash reads.
-        if (*(int*)theOne == *(int*)theTwo && *(int*)((byte*)theOne + 4) == *(int*)((byte*)theTwo + 4) && *(int*)((byte*)theOne + 8) == *(int*)((byte*)theTwo + 8)) {
-            isEqual = 1;
-        } else {
-            isEqual = 0;
-        }
-        uint result = isEqual;
-        return result;
     }
     
     internal unsafe static AISSelect_SelectionContext.SelectMode GetSelectMode(AISSelect_SelectionContext* theThis) {

@@ -50,7 +50,7 @@ internal partial class Module1 {
     }
     
     internal static void InitSquareTolerance1() {
-        alk = (bdf() * bdf());
+        SquareTolerance1 = (bdf() * bdf());
     }
     
     /// <summary>
@@ -324,18 +324,6 @@ internal partial class Module1 {
         return result;
     }
     
-    internal static uint areEqual(double v1, double v2, double tolerance) {
-        int equal;
-        if ((fabs((v1 - v2)) <= tolerance)) {
-            equal = 1;
-        }
-        else {
-            equal = 0;
-        }
-        uint result = ((uint)(equal));
-        return result;
-    }
-
     
     /// <summary>
     /// Compares using the tolerance aog, which must have been set before the first call.
@@ -560,10 +548,6 @@ internal partial class Module1 {
         bdw(((Handle_V3d_OrthographicView*)(handle)));
     }
     
-    internal static unsafe void SetSelectionMode(NIS_InteractiveContext* context, NIS_InteractiveContext.SelectionMode theMode) {
-        *((int*)(((byte*)context + 244))) = ((int)(theMode));
-    }
-    
     internal static unsafe Handle_NIS_InteractiveContext* ConstructContextHandle(Handle_NIS_InteractiveContext* handle) {
         axk(((Handle_Standard_Transient*)(handle)));
         return handle;
@@ -612,16 +596,6 @@ internal partial class Module1 {
     
     internal static unsafe void DestroyViewManagerHandle(Handle_Visual3d_ViewManager* handle) {
         cnn(((Handle_Graphic3d_StructureManager*)(handle)));
-    }
-    
-    internal static unsafe void* DeleteDisplayContext(AISObject_DisplayContext* context, uint flags) {
-        dsr(context);
-        if (((flags & 1u) 
-                    != 0u)) {
-            delete(((void*)(context)));
-        }
-        void* result = ((void*)(context));
-        return result;
     }
     
     internal static unsafe void DestroyContextHandle(Handle_NIS_InteractiveContext* handle) {
@@ -894,11 +868,11 @@ internal partial class Module1 {
     }
     
     internal static void InitTolerance4() {
-        asa = bdf();
+        Tolerance4 = bdf();
     }
     
     internal static void InitSquareTolerance4() {
-        asb = (bdf() * bdf());
+        SquareTolerance4 = (bdf() * bdf());
     }
     
     internal static unsafe Handle_DataModel_ILayer* ConstructILayerHandle(Handle_DataModel_ILayer* handle) {

@@ -1108,21 +1108,6 @@ internal partial class Module1
     return e;
   }
 
-  internal static unsafe TColStd_PackedMapOfInteger* InitPackedMap(
-    TColStd_PackedMapOfInteger* e,
-    int NbBuckets)
-  {
-    // The bucket count is passed through unchanged. The int at offset 24 starts at zero.
-    ddt((TCollection_BasicMap*) e, NbBuckets, 1U);
-    *(int*) ((IntPtr) e + 24) = 0;
-    return e;
-  }
-
-  internal static unsafe void DestroyPackedMap(TColStd_PackedMapOfInteger* e)
-  {
-    ddo(e);
-  }
-
   internal static unsafe void DestroyPenFormatObjectHandle(Handle_PenFormatData_Object* e)
   {
     axl((Handle_Standard_Transient*) e);

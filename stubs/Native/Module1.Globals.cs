@@ -1,0 +1,32 @@
+// Stands in for the static data of the native libraries that the C++/CLI parts (022, 027, 032) keep
+// as members of Module1: the precision values of OpenCascade's Precision package and the tolerance
+// globals that the modules' initialisers fill from them.
+internal unsafe partial class Module1
+{
+    internal static double ConfusionTolerance, ConfusionTolerance2, ConfusionTolerance3;
+    internal static double SquareConfusionTolerance, SquareConfusionTolerance2, SquareConfusionTolerance3;
+    internal static double aii, ain, akj, ako, ali, amm, amn, ams, amv, aog, aoh, ark, arl, ats, att;
+    internal static double auc, aud, aul, aum, auw, aux, avg, avi, kk, ku, nv, oc, vh, vi;
+    internal static double SquareTolerance1, Tolerance4, SquareTolerance4;
+    internal static float ji, jq;
+
+    // Precision::Confusion(), under the names each module imports them by.
+    internal static double PrecisionConfusion() { return 1e-7; }
+    internal static double atc() { return PrecisionConfusion(); }
+    internal static double bdf() { return PrecisionConfusion(); }
+    internal static double abr() { return PrecisionConfusion(); }
+}
+
+// Handle assignment and release for the managed wrappers that keep a native handle slot.
+internal static unsafe class NativeHandles
+{
+    internal static void Assign<T>(T* target, T* source) where T : unmanaged
+    {
+        if (target != null) *(void**)target = source == null ? null : *(void**)source;
+    }
+
+    internal static void Delete<T>(T* handle, uint flags) where T : unmanaged
+    {
+        if (handle != null) *(void**)handle = null;
+    }
+}

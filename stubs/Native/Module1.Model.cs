@@ -1,0 +1,7 @@
+// Stands in for the native kernel functions of Module1 that hand back values the callers compare
+// or count; written by hand where the plainest value needs a type the callers' context shows.
+internal unsafe partial class Module1
+{
+    // ID of the object a circle path belongs to: the stand-in draws no circle paths, so none.
+    internal static int ays(AISObject_CirclePath* circlePath) { return 0; }
+}

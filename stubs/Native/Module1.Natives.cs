@@ -1,0 +1,331 @@
+// Stands in for the native functions of the OpenCascade libraries and of the maker's native kernel
+// that the C++/CLI parts (022, 027, 032) call as members of Module1. Nothing here computes geometry:
+// each function hands back the plainest value its callers handle (nothing, zero, or the object it was given).
+internal unsafe partial class Module1
+{
+    internal static void aad(gp_Pnt* p0, float p1, double p2, double p3) { }
+    internal static void aai(Handle_MMgt_TShared* p0, MMgt_TShared* p1) { }
+    internal static void aai(Handle_MMgt_TShared* p0) { }
+    internal static void aam(Handle_MMgt_TShared* p0) { }
+    internal static void aao(NCollection_ListNode* p0, NCollection_ListNode* p1) { }
+    internal static int* aap(int p0) { return default; }
+    internal static int aar(NCollection_BaseList* p0) { return default; }
+    internal static uint abc(NCollection_BaseVector.Iterator* p0) { return default; }
+    internal static void abd(NCollection_BaseVector.Iterator* p0) { }
+    internal static ck.MemBlock* abe(NCollection_BaseVector.Iterator* p0) { return default; }
+    internal static int abg(NCollection_BaseVector* p0) { return default; }
+    internal static void abi(Handle_NIS_SelectFilter* p0, Handle_NIS_SelectFilter* p1) { }
+    internal static double Abs(double p0) { return default; }
+    internal static void abz(Handle_NIS_InteractiveObject* p0) { }
+    internal static NIS_InteractiveObject* aes(Handle_NIS_InteractiveObject* p0) { return default; }
+    internal static gp_XYZ* afy(NCollection_BaseVector* p0, int p1) { return default; }
+    internal static void agc(TopLoc_SListOfItemLocation* p0) { }
+    internal static void aht(az.Iterator* p0) { }
+    internal static void* aik(cs* p0) { return default; }
+    internal static void aip(cs.Iterator* p0) { }
+    internal static void* AISObject_CirclePath_Type_() { return default; }
+    internal static void* AISObject_PartOfToolpath_Type_() { return default; }
+    internal static void ajv(dd.Iterator* p0) { }
+    internal static void alk(NIS_View* p0, Handle_NIS_InteractiveObject* p1) { }
+    internal static IntegerToObjectListMap.DataMapNode* AllocateObjectListMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
+    internal static ObjectWithSubPartMap.MapNode* AllocateObjectWithSubPartMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
+    internal static IntegerToTransientMap.DataMapNode* AllocateTransientMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
+    internal static dg* amo(dg* p0, NCollection_BaseList* p1) { return p0; }
+    internal static void amt(cq.Iterator* p0) { }
+    internal static void* anb(cq* p0) { return default; }
+    internal static void* anf(dh* p0) { return default; }
+    internal static void* anh(uint p0, void* p1) { return default; }
+    internal static cw* anl(cw* p0, NCollection_BaseList* p1) { return p0; }
+    internal static void* anq(uint p0, void* p1) { return default; }
+    internal static void anr(dh.Iterator* p0) { }
+    internal static dk* anv(dk* p0, NCollection_BaseList* p1) { return p0; }
+    internal static void* aoa(uint p0, void* p1) { return default; }
+    internal static void ara(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
+    internal static void ara(Handle_Standard_Transient* p0) { }
+    internal static uint arc(Handle_Standard_Transient* p0) { return default; }
+    internal static void* ard(Handle_Standard_Transient* p0) { return default; }
+    internal static TDF_Attribute* are(Handle_Standard_Transient* p0) { return default; }
+    internal static void arf(void* p0, uint p1) { }
+    internal static void aro(Handle_TDF_Attribute* p0) { }
+    internal static void arq(Handle_NCollection_BaseAllocator* p0, NCollection_BaseAllocator* p1) { }
+    internal static void ars(Handle_NCollection_BaseAllocator* p0) { }
+    internal static void arv(Handle_DataModel_IObject* p0, DataModel_IObject* p1) { }
+    internal static void asd(Handle_DataModel_ILayer* p0, Handle_DataModel_ILayer* p1) { }
+    internal static void asd(Handle_DataModel_ILayer* p0) { }
+    internal static void AssignNisView(Handle_NIS_View* p0, Handle_NIS_View* p1) { }
+    internal static void AssignScreenDrawerHandle(Handle_AISObject_TriangulatedScreenDrawer* p0, Handle_AISObject_TriangulatedScreenDrawer* p1) { }
+    internal static void AssignTriangulated(Handle_NIS_Triangulated* p0, Handle_NIS_Triangulated* p1) { }
+    internal static void asx(Handle_DataModel_ITool* p0, Handle_DataModel_ITool* p1) { }
+    internal static void asy(gp_XYZ* p0, double p1, double p2, double p3) { }
+    internal static void asy(gp_XYZ* p0) { }
+    internal static void asz(Handle_DataModel_ILayer* p0) { }
+    internal static void aui(Handle_DataModel_UnmanagedProgressable* p0, uint p1) { }
+    internal static void aup(Handle_DataModel_IAperture* p0, Handle_DataModel_IAperture* p1) { }
+    internal static void avb(Handle_PhGeom_Curve* p0) { }
+    internal static void avq(Handle_DataModel_IAperture* p0) { }
+    internal static void avs(Handle_Standard_Type* p0) { }
+    internal static int* avx(NCollection_ListNode* p0) { return default; }
+    internal static void* avy(Handle_PhGeom_Curve3D* p0) { return default; }
+    internal static void* avy(void* p0) { return p0; }
+    internal static void* awh(gp_XYZ* p0) { return default; }
+    internal static void* awi(gp_XYZ* p0) { return default; }
+    internal static void axe(gp_Mat2d* p0) { }
+    internal static void axh(gp_XY* p0, double p1, double p2) { }
+    internal static void axh(gp_XY* p0, void* p1, void* p2) { }
+    internal static void axj(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
+    internal static void axj(Handle_Standard_Transient* p0, void* p1) { }
+    internal static void axk(Handle_Standard_Transient* p0, Handle_Standard_Transient* p1) { }
+    internal static void axk(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
+    internal static void axk(Handle_Standard_Transient* p0) { }
+    internal static double axl(gp_XY* p0) { return default; }
+    internal static void axl(Handle_Standard_Transient* p0) { }
+    internal static double axm(gp_XY* p0) { return default; }
+    internal static uint axm(Handle_Standard_Transient* p0) { return default; }
+    internal static void* axm(uint p0) { return default; }
+    internal static void* axn(Handle_Standard_Transient* p0) { return default; }
+    internal static PhGeom_Curve3D* axo(Handle_Standard_Transient* p0) { return default; }
+    internal static void axp(Handle_MMgt_TShared* p0, Handle_MMgt_TShared* p1) { }
+    internal static void axp(Handle_MMgt_TShared* p0, MMgt_TShared* p1) { }
+    internal static void axp(Handle_MMgt_TShared* p0) { }
+    internal static void axr(Handle_MMgt_TShared* p0) { }
+    internal static double* axs(NCollection_BaseVector* p0, int p1) { return default; }
+    internal static void axx(Handle_TDF_Attribute* p0) { }
+    internal static ay* axy(void* p0) { return default; }
+    internal static void axz(Handle_NCollection_BaseAllocator* p0) { }
+    internal static void axz(Standard_Transient* p0) { }
+    internal static void aya(Handle_PhGeom_Curve3D* p0) { }
+    internal static void ayd(Handle_DataModel_IObject* p0) { }
+    internal static int* aye(int p0) { return default; }
+    internal static NCollection_ListNode** aye(NCollection_ListNode* p0) { return default; }
+    internal static void aye(TopoDS_Shape* p0) { }
+    internal static void ayf(TColStd_PackedMapOfInteger* p0) { }
+    internal static void ayk(Handle_DataModel_IObject* p0) { }
+    internal static void aym(TCollection_AsciiString* p0) { }
+    internal static void ayt(Handle_DataModel_BaseContainer* p0) { }
+    internal static void azb(Handle_DataModel_IGroupable* p0) { }
+    internal static bb* azk(bb* p0, NCollection_BaseList* p1) { return p0; }
+    internal static void azu(void* p0, uint p1) { }
+    internal static int azy(AISObject_PartOfToolpath* p0) { return default; }
+    internal static void azz(Handle_NCollection_BaseAllocator* p0, NCollection_BaseAllocator* p1) { }
+    internal static void baa(Handle_NCollection_BaseAllocator* p0, Handle_NCollection_BaseAllocator* p1) { }
+    internal static int baa(Standard_Transient* p0, void* p1) { return default; }
+    internal static void bab(TCollection_BasicMap* p0, int p1, uint p2) { }
+    internal static Standard_Transient* bae(Handle_DataModel_IObject* p0) { return default; }
+    internal static void baf(AISObject_PrimitiveContext* p0) { }
+    internal static uint bam(NCollection_BaseVector.Iterator* p0) { return default; }
+    internal static void ban(NCollection_BaseVector.Iterator* p0) { }
+    internal static bh.MemBlock* bao(NCollection_BaseVector.Iterator* p0) { return default; }
+    internal static void BaseContainerHandleConstructor(Handle_DataModel_BaseContainer* p0) { }
+    internal static void BaseContainerHandleDestructor(Handle_DataModel_BaseContainer* p0) { }
+    internal static void* BaseListFirst(NCollection_BaseList* p0) { return default; }
+    internal static int BaseMapExtent(NCollection_BaseMap* p0) { return default; }
+    internal static void BaseMapIncrement(NCollection_BaseMap* p0) { }
+    internal static uint BaseMapIteratorMore(NCollection_BaseMap.Iterator* p0) { return default; }
+    internal static void BaseMapIteratorNext(NCollection_BaseMap.Iterator* p0) { }
+    internal static int BaseMapNbBuckets(NCollection_BaseMap* p0) { return default; }
+    internal static uint BaseMapResizable(NCollection_BaseMap* p0) { return default; }
+    internal static uint bav(NCollection_BaseMap.Iterator* p0) { return default; }
+    internal static void baw(NCollection_BaseMap.Iterator* p0) { }
+    internal static int bax(NCollection_BaseMap* p0) { return default; }
+    internal static int bay(NCollection_BaseMap* p0) { return default; }
+    internal static uint bbb(NCollection_BaseMap* p0) { return default; }
+    internal static void bbc(NCollection_BaseMap* p0) { }
+    internal static int bbd(NCollection_BaseList* p0) { return default; }
+    internal static void bbj(Handle_DataModel_IAlgo* p0) { }
+    internal static void bbq(gp_XY* p0, double p1, double p2) { }
+    internal static void bcx(Handle_Mill2D_BaseAlgo* p0) { }
+    internal static double bcz(gp_Pnt* p0, gp_Pnt* p1) { return default; }
+    internal static void bdw(Handle_V3d_OrthographicView* p0) { }
+    internal static void bfi(bl.Iterator* p0) { }
+    internal static bj* bfj(bj* p0, NCollection_BaseList* p1) { return p0; }
+    internal static void bfo(bn.Iterator* p0) { }
+    internal static bk* bfp(bk* p0, NCollection_BaseList* p1) { return p0; }
+    internal static void bfu(ca.Iterator* p0) { }
+    internal static void* bgg(bn* p0) { return default; }
+    internal static void* bgl(ca* p0) { return default; }
+    internal static bj* bgn(uint p0, void* p1) { return default; }
+    internal static bk* bgp(uint p0, void* p1) { return default; }
+    internal static void bhs(NCollection_ListNode* p0, NCollection_ListNode* p1) { }
+    internal static double bhx(gp_XYZ* p0) { return default; }
+    internal static void bik(gp_XYZ* p0, double p1, double p2, double p3) { }
+    internal static void biq(Handle_PenFormatData_Object* p0) { }
+    internal static uint biq(NCollection_BaseList* p0) { return default; }
+    internal static gp_Mat* bjk(gp_Trsf* p0) { return default; }
+    internal static PhGeom_Curve* bjr(Handle_PhGeom_Curve* p0) { return default; }
+    internal static PhGeom_Curve* bjr(void* p0) { return default; }
+    internal static gp_XY* bju(PhGeom_Element* p0, int p1) { return default; }
+    internal static void ble(TCollection_ExtendedString* p0) { }
+    internal static void bof(BRepBuilderAPI_ModifyShape* p0) { }
+    internal static void bpy(er* p0, uint p1) { }
+    internal static int bqa(NCollection_BaseList* p0) { return default; }
+    internal static void bvh(Handle_DataModel_IPose* p0) { }
+    internal static void bwu(Handle_DataModel_ITool* p0) { }
+    internal static uint bxj(NCollection_BaseMap.Iterator* p0) { return default; }
+    internal static void bxk(NCollection_BaseMap.Iterator* p0) { }
+    internal static int bxl(NCollection_BaseMap* p0) { return default; }
+    internal static int bxm(NCollection_BaseMap* p0) { return default; }
+    internal static uint bxn(NCollection_BaseMap* p0) { return default; }
+    internal static uint bxp(NCollection_BaseMap* p0) { return default; }
+    internal static void bxq(NCollection_BaseMap* p0) { }
+    internal static void cah(Handle_PenFormatData_Object* p0, PenFormatData_Object* p1) { }
+    internal static void cah(Handle_PenFormatData_Object* p0) { }
+    internal static void cdu(Handle_DataModel_UnmanagedProgressable* p0, Handle_DataModel_UnmanagedProgressable* p1) { }
+    internal static void cff(fj.Iterator* p0) { }
+    internal static void* cfl(dt.MapNode* p0) { return default; }
+    internal static void cjv(ft.Iterator* p0) { }
+    internal static TCollection_ExtendedString* cjx(fp* p0) { return default; }
+    internal static void* cjz(ds.DataMapNode* p0) { return default; }
+    internal static Handle_PenFormatData_Layer* ckb(ee* p0) { return default; }
+    internal static int* ckg(fu* p0) { return default; }
+    internal static void ckr(gp_Pnt* p0, void* p1) { }
+    internal static int cks(void* p0) { return default; }
+    internal static void* ckt(void* p0) { return p0; }
+    internal static void* cku(void* p0) { return p0; }
+    internal static void* ckx(ay* p0) { return default; }
+    internal static void* cky(ay* p0) { return default; }
+    internal static void* clz(cm* p0) { return default; }
+    internal static void* cma(cm* p0) { return default; }
+    internal static Handle_PhGeom_Curve* cmb(cm* p0, Handle_PhGeom_Curve* p1) { return default; }
+    internal static cp* cms(cp* p0, NCollection_BaseList* p1) { return p0; }
+    internal static void cmx(cn.Iterator* p0) { }
+    internal static void* cng(cn* p0) { return default; }
+    internal static void* cnj(az* p0) { return default; }
+    internal static bb* cnk(uint p0, void* p1) { return default; }
+    internal static cp* cnl(uint p0, void* p1) { return default; }
+    internal static void cnn(Handle_Graphic3d_StructureManager* p0) { }
+    internal static double* coc(gp_Mat* p0, int p1, int p2) { return default; }
+    internal static double* cof(gp_Mat2d* p0, int p1, int p2) { return default; }
+    internal static void com(gp_Trsf2d* p0, gp_Trsf2d* p1, gp_Trsf2d* p2) { }
+    internal static IntegerToObjectListMap.DataMapNode* ConstructObjectListMapNode(IntegerToObjectListMap.DataMapNode* p0, int* p1, ObjectList* p2, NCollection_ListNode* p3) { return p0; }
+    internal static void ConstructObjectWithSubPartNode(ObjectWithSubPartNode* p0, DataModel_ObjectWithSubPart* p1, NCollection_ListNode* p2) { }
+    internal static IntegerToTransientMap.DataMapNode* ConstructTransientMapNode(IntegerToTransientMap.DataMapNode* p0, int* p1, Handle_Standard_Transient* p2, NCollection_ListNode* p3) { return p0; }
+    internal static void cov(Mill2D_Measurement* p0) { }
+    internal static gd* cpq(gd* p0, NCollection_BaseList* p1) { return p0; }
+    internal static void cpv(BRepPrim_GWedge* p0) { }
+    internal static void cpv(gf.Iterator* p0) { }
+    internal static void* cqc(gf* p0) { return default; }
+    internal static gd* cqd(uint p0, void* p1) { return default; }
+    internal static void cqj(fy* p0, int p1) { }
+    internal static fy.DataMapNode* cqp(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
+    internal static void crc(MachData_Placement* p0) { }
+    internal static dz* crp(dz* p0, NCollection_BaseList* p1) { return p0; }
+    internal static void cru(dl.Iterator* p0) { }
+    internal static void* csg(dl* p0) { return default; }
+    internal static void csh(gk* p0, int p1) { }
+    internal static dz* csh(uint p0, void* p1) { return default; }
+    internal static void csm(gm* p0, int p1) { }
+    internal static void csp(fw.Iterator* p0) { }
+    internal static gk.DataMapNode* csr(gk.DataMapNode* p0, int* p1, Handle_Standard_Type* p2, NCollection_ListNode* p3) { return p0; }
+    internal static gk.DataMapNode* csv(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
+    internal static void ctc(gl.Iterator* p0) { }
+    internal static gm.DataMapNode* cth(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
+    internal static void cto(gn.Iterator* p0) { }
+    internal static void cuc(AISObject_PreviewModel* p0) { }
+    internal static gp_XYZ* Curve3DPoint(int p0, int p1) { return default; }
+    internal static gp_XYZ* Curve3DPoint(void* p0, int p1) { return default; }
+    internal static void* Curve3DPointsEnd(int p0) { return default; }
+    internal static void cvh(gl.Iterator* p0) { }
+    internal static void cvp(Handle_Standard_Transient* p0, void* p1) { }
+    internal static void cvs(ds* p0, int p1) { }
+    internal static void cvy(gh* p0, int p1) { }
+    internal static void cvy(int p0) { }
+    internal static ds.DataMapNode* cwe(ds.DataMapNode* p0, TCollection_ExtendedString* p1, Handle_PenFormatData_Layer* p2, ds.DataMapNode* p3) { return p0; }
+    internal static ds.DataMapNode* cwg(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
+    internal static gh.DataMapNode* cwo(gh.DataMapNode* p0, int* p1, Handle_NIS_InteractiveContext* p2, gh.DataMapNode* p3) { return p0; }
+    internal static gh.DataMapNode* cwt(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
+    internal static void cwx(ds.DataMapNode* p0) { }
+    internal static Handle_PhGeom_Curve* czf(DataModel_AttCurve* p0, int p1, Handle_PhGeom_Curve* p2, Handle_NCollection_BaseAllocator* p3) { return default; }
+    internal static void czx(Handle_Standard_Transient* p0, void* p1) { }
+    internal static void czz(Handle_Standard_Transient* p0) { }
+    internal static void dar(TColStd_MapIteratorOfPackedMapOfInteger* p0) { }
+    internal static void* DataModel_IGeomObject_Type_() { return default; }
+    internal static void* DataModel_IToolpath_Type_() { return default; }
+    internal static void DataModelHandleDestructor(Handle_DataModel_IDataModel* p0) { }
+    internal static void dav(DataModel_ISelection.Iterator* p0, Handle_DataModel_ISelection* p1) { }
+    internal static Handle_NCollection_BaseAllocator* ddb() { return default; }
+    internal static void ddf(TCollection_BasicMapIterator* p0) { }
+    internal static uint ddn(Standard_Transient* p0, void* p1) { return default; }
+    internal static void delete(AISObject_PrimitiveContext* p0) { }
+    internal static void delete(TopoDS_HShape* p0) { }
+    internal static void delete(void* p0) { }
+    internal static void DeleteHandle(Handle_AISObject_TriangulatedScreenDrawer* p0, uint p1) { }
+    internal static void DeleteHandle(Handle_NIS_InteractiveContext* p0, uint p1) { }
+    internal static void DeleteHandle(Handle_NIS_Triangulated* p0, uint p1) { }
+    internal static void* DeleteNisViewHandle(Handle_NIS_View* p0, uint p1) { return default; }
+    internal static void DeltaListDestroy(TDF_DeltaList* p0) { }
+    internal static PCDM_ReaderStatus DocStdApplicationOpen(TDocStd_Application* p0, TCollection_ExtendedString* p1, Handle_TDocStd_Document* p2) { return default; }
+    internal static void drp(PhGeom_Element* p0) { }
+    internal static uint dtb(TCollection_ExtendedString* p0, TCollection_ExtendedString* p1) { return default; }
+    internal static int dtc(TCollection_ExtendedString* p0, int p1) { return default; }
+    internal static Quantity_Color* dtf(Quantity_Color* p0, Quantity_Color* p1) { return p0; }
+    internal static TCollection_AsciiString* dty(DataModel_IObject* p0) { return default; }
+    internal static void dwq(TColStd_ListOfTransient* p0) { }
+    internal static void dyi(BRepMesh_DataMapOfIntegerPnt* p0) { }
+    internal static int dzj(TopAbs_Orientation p0) { return default; }
+    internal static void dzk(TopTools_MapOfShape* p0) { }
+    internal static void dzm(TopTools_DataMapOfShapeListOfShape* p0) { }
+    internal static void ExtendedStringAssign(TCollection_ExtendedString* p0, TCollection_ExtendedString* p1) { }
+    internal static void ExtendedStringDestructor(TCollection_ExtendedString* p0) { }
+    internal static double fabs(double p0) { return default; }
+    internal static Handle_DataModel_DocumentRetrievalDriver* GetRetrievalDriver() { return default; }
+    internal static void GroupableHandleConstructor(Handle_DataModel_IGroupable* p0) { }
+    internal static int HashCode(int p0, int p1) { return default; }
+    internal static uint IsEqual(int p0, int p1) { return default; }
+    internal static uint IsEqual(void* p0, DataModel_ObjectWithSubPart* p1) { return default; }
+    internal static uint IsEqual(void* p0, TCollection_ExtendedString* p1) { return default; }
+    internal static int* ListNodeNext(NCollection_ListNode* p0) { return default; }
+    internal static void ListOfShapeDestructor(TopoDS_ListOfShape* p0) { }
+    internal static void ListOfShapeOperatorDelete(void* p0) { }
+    internal static Handle_Standard_Type* NativeSelectFilter_Type_() { return default; }
+    internal static void ObjectHandleConstructor(Handle_DataModel_IObject* p0, DataModel_IObject* p1) { }
+    internal static void ObjectHandleConstructor(Handle_DataModel_IObject* p0) { }
+    internal static void ObjectHandleDestructor(Handle_DataModel_IObject* p0) { }
+    internal static void ObjectListAppendList(ObjectList* p0, void* p1) { }
+    internal static void ObjectListClear(ObjectList* p0, Handle_NCollection_BaseAllocator* p1) { }
+    internal static void ObjectListDestructor(ObjectList* p0) { }
+    internal static ObjectList* ObjectListMapChangeFind(IntegerToObjectListMap* p0, int* p1) { return default; }
+    internal static void ObjectListMapReSize(IntegerToObjectListMap* p0, int p1) { }
+    internal static void ObjectWithSubPartCollectionIteratorDestructor(ObjectWithSubPartCollection.Iterator* p0) { }
+    internal static void ObjectWithSubPartMapDestructor(ObjectWithSubPartMap* p0) { }
+    internal static void ObjectWithSubPartMapReSize(ObjectWithSubPartMap* p0, int p1) { }
+    internal static void OperatorDeleteSized(void* p0, uint p1) { }
+    internal static void ProgressIndicatorHandleConstructor(Handle_Message_ProgressIndicator* p0, Message_ProgressIndicator* p1) { }
+    internal static void ReferencesListDestroy(CDM_ListOfReferences* p0) { }
+    internal static void RetrievalDriverSetResource(DataModel_DocumentRetrievalDriver* p0, char* p1, char* p2) { }
+    internal static void RetrievalDriverSetResource(DataModel_DocumentRetrievalDriver* p0, void* p1, void* p2) { }
+    internal static void SelectedObjectsCollectionIteratorDestructor(SelectedObjectsCollection.Iterator* p0) { }
+    internal static void SharedHandleConstructor(Handle_MMgt_TShared* p0) { }
+    internal static void SharedHandleDestructor(Handle_MMgt_TShared* p0) { }
+    internal static double sqrt(double p0) { return default; }
+    internal static void* StandardAllocate(uint p0) { return default; }
+    internal static Handle_Standard_Type* StdAppNative_Type_() { return default; }
+    internal static void StringCollectionIteratorDestructor(StringCollection.Iterator* p0) { }
+    internal static void ToolHandleDestructor(Handle_DataModel_ITool* p0) { }
+    internal static void ToolpathHandleDestructor(Handle_DataModel_IToolpath* p0) { }
+    internal static void TransientCollectionIteratorDestructor(TransientCollection.Iterator* p0) { }
+    internal static void TransientDestructor(Standard_Transient* p0) { }
+    internal static void* TransientHandleAccess(Handle_Standard_Transient* p0) { return default; }
+    internal static void TransientHandleAssign(Handle_Standard_Transient* p0, Handle_Standard_Transient* p1) { }
+    internal static void TransientHandleAssignItem(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
+    internal static void TransientHandleAssignItem(Handle_Standard_Transient* p0, void* p1) { }
+    internal static void TransientHandleConstructor(Handle_Standard_Transient* p0) { }
+    internal static DataModel_IParameter* TransientHandleControlAccess(Handle_Standard_Transient* p0) { return default; }
+    internal static void TransientHandleDestructor(Handle_Standard_Transient* p0) { }
+    internal static uint TransientHandleIsNull(Handle_Standard_Transient* p0) { return default; }
+    internal static void TransientMapReSize(IntegerToTransientMap* p0, int p1) { }
+    internal static void XYConstructor(gp_XY* p0, double p1, double p2) { }
+    internal static void ze(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
+    internal static void ze(Handle_Standard_Transient* p0) { }
+    internal static void zf(Handle_Standard_Transient* p0) { }
+    internal static int zg(Handle_Standard_Transient* p0) { return default; }
+    internal static void* zh(Handle_Standard_Transient* p0) { return default; }
+    internal static NCollection_IncAllocator* zi(Handle_Standard_Transient* p0) { return default; }
+    internal static void zj(Handle_NIS_PolygonSelector* p0, uint p1) { }
+    internal static void zj(Handle_NIS_SelectFilter* p0, uint p1) { }
+    internal static void zl(Handle_NIS_InteractiveObject* p0, NIS_InteractiveObject* p1) { }
+    internal static void zo(gp_XYZ* p0, double p1, double p2, double p3) { }
+    internal static int zs(gp_XYZ* p0) { return default; }
+    internal static int zt(gp_XYZ* p0) { return default; }
+    internal static int zu(gp_XYZ* p0) { return default; }
+    internal static void zx(gp_XYZ* p0, gp_XYZ* p1, gp_XYZ* p2) { }
+}
