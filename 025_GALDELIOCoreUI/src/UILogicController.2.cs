@@ -125,17 +125,17 @@ namespace GALDELIO.Core.UI
             ae += new EventHandler<DocumentEventArgs>(myDisplayController.OnAfterSetNewDocument);
             ae += new EventHandler<DocumentEventArgs>(mySelectionController.OnAfterSetNewDocument);
 
-            myOperationStack = this.getOperationStack();
+            myOperationStack = this.createOperationStack();
             mySelectionController.OnSelectionChanged += new EventHandler(myOperationStack.OnSelectionChanged);
 
-            myPopupController = this.getPopupController(theOperationTracker);
+            myPopupController = this.createPopupController(theOperationTracker);
 
             // CAUTION: BE CAREFUL WITH THE SERVICE INIT ORDER! DEPENDENCIES BETWEEN SERVICES!
             myPopupHandlerMethod = new EventHandler<PopupEventArgs>(OnPopupRequested);
             // The message view must exist before the recovery message, SelectionViewer2D,
             // SetParentObject and any tool library error report. The cast fails at runtime unless
             // the returned controller is a SelectionView.
-            myMessageViewController = this.getMessageViewController();
+            myMessageViewController = this.createMessageViewController();
             ((SelectionView)myMessageViewController).PopupRequested += myPopupHandlerMethod;
 
             if (false == String.IsNullOrEmpty(theRecoverMessage))
@@ -202,7 +202,7 @@ namespace GALDELIO.Core.UI
             // start-up continues.
             CreateStandardBoardToolLibrary();
 
-            myCommandAvailabilityController = this.getCommandAvailabilityController();
+            myCommandAvailabilityController = this.createCommandAvailabilityController();
 
             mySelectionController.OnSelectionChanged += new EventHandler(myCommandAvailabilityController.OnSelectionChanged);
             ae += new EventHandler<DocumentEventArgs>(myCommandAvailabilityController.OnDocumentSet);

@@ -243,7 +243,7 @@ namespace GALDELIO.Core.UI
 						// not IVariform are ignored without notice.
 						OperationTracker.ModeState aState = (OperationTracker.ModeState)theArgs.UserData;
 
-						(aController as IVariform).SetMode(aState.Mode, aState.Checked);
+						(aController as IVariform).SwitchModeOnOff(aState.Mode, aState.Checked);
 
 						// The tracker is updated after the controller, so it records the mode that
 						// was applied.
@@ -270,7 +270,7 @@ namespace GALDELIO.Core.UI
 					{
 						OperationTracker.ModeState aState = (OperationTracker.ModeState)theArgs.UserData;
 
-						aState.Checked = (aController as IVariform).GetMode(aState.Mode);
+						aState.Checked = (aController as IVariform).IsModeOnOff(aState.Mode);
 
 						// The result is written back to UserData, so the caller reads the mode
 						// from the args.

@@ -1,0 +1,73 @@
+using System.Drawing;
+using System.Windows.Forms;
+using GALDELIO.Core.IContracts;
+using GALDELIO.Core.UI;
+using TD.SandDock;
+using Xunit;
+
+namespace GALDELIO.Tests.CoreUI
+{
+    /// <summary>
+    /// The main frame as the derived frames drive it: views laid out in dock containers, all
+    /// closed, then opened, closed, floated and restored through the saved layout.
+    /// </summary>
+    public class FormMainFrameTests
+    {
+        private sealed class Frame : FormMainFrame
+        {
+            public override void CreateViews()
+            {
+                myViews[ViewType.View2D] = new UserTabbedDocument { Text = "2D" };
+                myViews[ViewType.LayerView] = new UserDockableWindow { Text = "Layers" };
+                myViews[ViewType.MessageView] = new UserDockableWindow { Text = "Messages" };
+                SizeF aSize = new SizeF(1f, 1f);
+                DockContainer aLeft = createDockContainer(DockStyle.Left);
+                aLeft.ContentSize = 150;
+                DockControl[] aTools = { myViews[ViewType.LayerView], myViews[ViewType.MessageView] };
+                aLeft.Controls.AddRange(aTools);
+                aLeft.LayoutSystem = new SplitLayoutSystem(aSize, Orientation.Horizontal,
+                    new LayoutSystemBase[] { new ControlLayoutSystem(aSize, aTools, myViews[ViewType.LayerView]) });
+                DockContainer aCentre = createDockContainer(DockStyle.Fill);
+                DockControl[] aDocuments = { myViews[ViewType.View2D] };
+                aCentre.Controls.AddRange(aDocuments);
+                aCentre.LayoutSystem = new SplitLayoutSystem(aSize, Orientation.Horizontal,
+                    new LayoutSystemBase[] { new DocumentLayoutSystem(aSize, aDocuments, myViews[ViewType.View2D]) });
+                foreach (DockControl aView in myViews.Values)
+                    aView.Close();
+                base.CreateViews();
+            }
+        }
+
+        [Fact]
+        public void ASavedLayoutBringsBackWhichViewsAreOpenAndHowTheyDock()
+        {
+            using (Frame aFrame = new Frame())
+            {
+                aFrame.InitializeComponents();
+                aFrame.InitializeViews();
+                ToolStripMenuItem aLayersItem = new ToolStripMenuItem("Layers");
+                aFrame.AddViewMenuItem(ViewType.LayerView, aLayersItem);
+                Assert.False(aFrame.GetView(ViewType.LayerView).IsOpen);
+                Assert.False(aLayersItem.Checked);
+
+                aFrame.GetView(ViewType.LayerView).Open();
+                aFrame.GetView(ViewType.View2D).Open(WindowOpenMethod.OnScreenActivate);
+                Assert.True(aLayersItem.Checked);
+                Assert.Equal(ViewType.View2D, aFrame.ActiveViewType);
+                Assert.Equal(DockSituation.Document, aFrame.GetView(ViewType.View2D).DockSituation);
+                string aLayout = aFrame.GetLayout();
+
+                aFrame.GetView(ViewType.LayerView).Close();
+                aFrame.GetView(ViewType.MessageView).Open(WindowOpenMethod.OnScreenFloating);
+                Assert.False(aLayersItem.Checked);
+                Assert.Equal(DockSituation.Floating, aFrame.GetView(ViewType.MessageView).DockSituation);
+
+                aFrame.SetLayout(aLayout);
+                Assert.Equal(DockSituation.Docked, aFrame.GetView(ViewType.LayerView).DockSituation);
+                Assert.False(aFrame.GetView(ViewType.MessageView).IsOpen);
+                Assert.True(aFrame.GetView(ViewType.View2D).IsOpen);
+                Assert.True(aLayersItem.Checked);
+            }
+        }
+    }
+}
