@@ -341,6 +341,23 @@ namespace GALDELIO.Core.UI
 
         #endregion
 
+        #region Keys
+
+        /// <summary>
+        /// The special keys act in the main window, except while a text is edited.
+        /// </summary>
+        protected override bool ProcessCmdKey(ref Message theMessage, Keys theKeyData)
+        {
+            Control aFocused = ActiveControl;
+            while (aFocused is ContainerControl && ((ContainerControl)aFocused).ActiveControl != null)
+                aFocused = ((ContainerControl)aFocused).ActiveControl;
+            if (!(aFocused is TextBoxBase) && KeyManager.Instance.HandleKey(this, theKeyData))
+                return true;
+            return base.ProcessCmdKey(ref theMessage, theKeyData);
+        }
+
+        #endregion
+
         #region Windows Form Designer generated code
 
         private void InitializeComponent()
