@@ -1,4 +1,4 @@
-namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
+namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
 {
     /// <summary>
     /// This class encapsulates a result of matching a fiducial

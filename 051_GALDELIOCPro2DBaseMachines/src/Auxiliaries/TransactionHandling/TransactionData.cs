@@ -4,13 +4,10 @@ using System.Runtime.InteropServices;
 
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
-using GALDELIO.Core.Driving.StateRuling;
 using GALDELIO.Core.Utility;
-using GALDELIO.Machines.Pritalio.Machine;
-using GALDELIO.Machines.Pritalio.StateControlling.TransactionHandling;
 using System.Diagnostics.CodeAnalysis;
 
-namespace GALDELIO.Machines.Pritalio.StateControlling.TransactionHandling
+namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.TransactionHandling
 {
     //*********************************************************************
     // data for a transaction

@@ -1,6 +1,6 @@
 using System.Runtime.CompilerServices;
 
-namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
+namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
 {
     /// <summary>
     /// One line found by the camera line detection, given by its index with a radius and an angle.

@@ -4,7 +4,7 @@ using GALDELIO.Core.IContracts.EventArgs;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 
 
-namespace GALDELIO.Machines.Pritalio.Alignment
+namespace GALDELIO.CPro2DBase.Machines.Alignment
 {
     /// <summary>
     /// Progress of an alignment run, reported per fiducial.

@@ -1,7 +1,8 @@
  using System;
  using System.Windows.Forms;
+ using GALDELIO.Core.IContracts;
 
-namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
+namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
 {
 	/// <summary>
 	/// The numeric value of each action is its position in this list, so inserting a new action in
@@ -45,20 +46,6 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 		ShowAvailableCamerasIfAtLeast2,
 	};
 
-	/// <remarks>This is the same order as in the sc_CameraParameterSet.xml file.</remarks>
-	public enum CameraParameterSetTypes
-	{
-		/// <summary>
-		/// These members follow the order of the sets in sc_CameraParameterSet.xml. Reordering them
-		/// or inserting one here breaks the mapping between the enum and the file.
-		/// </summary>
-		Active,
-		FiducialSearch,
-		LineFinder,
-		ToolHolderRecognition,
-		Standard,
-	}
-
 	/// <summary>
 	/// identifier of supported lens-type for the (different) tracking-cameras,
 	/// and the Default lens of the active camera
@@ -84,23 +71,6 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 		SV_3518V = 3,
 	}
 
-	///<remarks>
-	/// For this enum, please also note the content of 
-	/// GALDELIO.Machines.Pritalio.Calibration namespace, especially 
-	/// GALDELIO.Machines.Pritalio.Calibration.SetUpSteps.
-	///</remarks>
-	internal enum ParameterSetTypes
-	{
-		/// <summary>
-		/// The members are numbered implicitly from 0, so Camera is 0 and CircleFinder is 3. Add
-		/// new members only at the end.
-		/// </summary>
-		Camera,
-		Fiducials,
-		LineFinder,
-		CircleFinder,
-	};
-
 //--------------------------------------------------------------------------------
 	/// <summary>
 	/// public interface for my camera view - supplied to allow tdd for the camera, its views and
@@ -121,7 +91,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 		/// <summary>
 		/// set the measure-mode, corresponding to the related radio-button state
 		/// </summary>
-		MeasureMode CurrentMeasureMode { get; set; }
+		CameraMeasureMode CurrentMeasureMode { get; set; }
 		/// <summary>
 		/// whether the light level can be changed. Concerns all camera models & the
 		/// mirror-camera-module.
@@ -135,7 +105,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 		/// <summary>
 		/// event handler - the control elements on this form produce(s) these events.
 		/// </summary>
-		event EventHandler<CameraOperationController.CameraOperationEventArgs> CallActionClicked;
+		event EventHandler<CameraOperationEventArgs> CallActionClicked;
 		/// <summary>
 		/// reference to the control, which shows the video from the camera.
 		/// 
@@ -172,5 +142,22 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 		/// be shown again later.
 		/// </summary>
 		void Destroy();
+	}
+}
+
+namespace GALDELIO.CPro2DBase.Machines.Enumerations
+{
+	/// <remarks>This is the same order as in the sc_CameraParameterSet.xml file.</remarks>
+	public enum CameraParameterSetTypes
+	{
+		/// <summary>
+		/// These members follow the order of the sets in sc_CameraParameterSet.xml. Reordering them
+		/// or inserting one here breaks the mapping between the enum and the file.
+		/// </summary>
+		Active,
+		FiducialSearch,
+		LineFinder,
+		ToolHolderRecognition,
+		Standard,
 	}
 }

@@ -1,4 +1,4 @@
-namespace GALDELIO.Machines.Pritalio
+namespace GALDELIO.CPro2DBase.Machines.Enumerations
 {
     /// <summary>
     /// Indicates whether a HW device of Pritalio is active (On) or not (Off)

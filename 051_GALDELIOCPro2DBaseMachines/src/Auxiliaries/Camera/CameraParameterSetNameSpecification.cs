@@ -1,11 +1,11 @@
 #region Imports
 
 using GALDELIO.Core.IContracts.EventArgs;
-using GALDELIO.Machines.Pritalio.StateControlling.TransactionHandling;
+using GALDELIO.CPro2DBase.Machines.Enumerations;
 
 #endregion Imports
 
-namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
+namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
 {
 	///<summary>
 	/// camera parameter types

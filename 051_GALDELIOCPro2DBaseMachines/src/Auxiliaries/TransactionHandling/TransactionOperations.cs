@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 
 
-namespace GALDELIO.Machines.Pritalio.StateControlling.TransactionHandling
+namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.TransactionHandling
 {
     [ComVisible(false)]
     public enum TransactionOperations

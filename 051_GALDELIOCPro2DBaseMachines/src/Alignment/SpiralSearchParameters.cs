@@ -1,6 +1,6 @@
 using GALDELIO.Core.Utility;
 
-namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
+namespace GALDELIO.CPro2DBase.Machines.Alignment
 {
     /// <summary>
     /// Settings for the camera's spiral search and centering on board marks. Every property is a

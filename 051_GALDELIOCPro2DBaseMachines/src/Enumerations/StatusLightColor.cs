@@ -1,4 +1,4 @@
-namespace GALDELIO.Machines.Pritalio.Auxiliaries
+namespace GALDELIO.CPro2DBase.Machines.Enumerations
 {
     /// <summary>
     /// variants of the status light

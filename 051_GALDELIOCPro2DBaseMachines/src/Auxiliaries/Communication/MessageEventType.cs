@@ -1,8 +1,6 @@
 using System.Runtime.InteropServices;
-using GALDELIO.Machines.Pritalio.ToolControlling;
-using GALDELIO.Machines.Pritalio.UI;
 
-namespace GALDELIO.Machines.Pritalio.StateControlling.Messages
+namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication
 {
     /// <summary>
     /// Values are implicit from zero, so adding a member anywhere but the end renumbers the ones

@@ -2,7 +2,7 @@ using System;
 using System.Runtime.CompilerServices;
 using GALDELIO.Core.Utility;
 
-namespace GALDELIO.Machines.Pritalio.Alignment
+namespace GALDELIO.CPro2DBase.Machines.Alignment
 {
     /// <summary>
     /// A fiducial given by position and diameter in mm.

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace GALDELIO.Machines.Pritalio.Common
+namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication
 {
     /// <summary>
     /// Event data for temporary wait messages, holding which operation is running, its stage and

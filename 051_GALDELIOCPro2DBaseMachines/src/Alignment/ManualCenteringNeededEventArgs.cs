@@ -1,4 +1,4 @@
-namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera {
+namespace GALDELIO.CPro2DBase.Machines.Alignment {
   /// <summary>
   /// Carries a manual-centering request to a listener. The listener writes its dialog result into
   /// the shared container.

@@ -1,0 +1,200 @@
+using System;
+
+namespace GALDELIO.CPro2DBase.Machines.Enumerations
+{
+
+	/// <summary>
+	/// Enumeration which represents the last operation has been performed
+	/// </summary>
+	[System.Runtime.InteropServices.ComVisible(false)]
+	public enum ActiveOperation
+	{
+		Unknown = 0,
+		ReadFiducials = 1,
+		ToolExchange = 2,
+		MachineSetUpDialog = 3,
+		ToolAdjusting = 4,
+		TeachToolExchange = 5,
+		AutoFocus = 6,
+		Glasmaster = 7,
+		TeachMaterialHeight25D = 8,
+		StencilBoardForAdjustment = 9
+	}
+
+	/// <summary>
+	/// Enumeration which represents the direction of lines, which all need to be parallel
+	/// </summary>
+	[System.Runtime.InteropServices.ComVisible( false )]
+	public enum LineOrientation
+	{
+		Unknown = 0,
+		Horizontal = 1,
+		Vertical = 2,
+		AllLines = 3
+	}
+
+    /// <summary>
+    /// Type of the head/pcbTool in the machine
+    /// </summary>
+	[System.Runtime.InteropServices.ComVisible( true )]
+    public enum HeadTypes
+    {
+        /// <summary>
+        /// head is unknown
+        /// </summary>
+        Unknown,
+
+        /// <summary>
+        /// because it is just a mill-drill
+        /// </summary>
+        MillDrill,
+        /// <summary>
+        /// because it is a camera head
+        /// </summary>
+        Camera,
+        /// <summary>
+        /// because it is a glue-dispenser
+        /// </summary>
+        Dispenser
+    }
+
+	/// <summary>
+	/// responsible Application that created and configures the machine object
+	/// </summary>
+	[System.Runtime.InteropServices.ComVisible( false )]
+	public enum HostApplication
+	{
+		/// <summary>
+		/// Implicit values 0 to 4, so the member order fixes the numbers.
+		/// </summary>
+		Unknown,
+		TestApplication,
+		BoardMaster,
+		CircuitPro,
+		SetUpTool
+	}
+
+	/// <summary>
+	/// this Enum defines the different processing modes
+	/// </summary>
+	[System.Runtime.InteropServices.ComVisible( true )]
+	public enum ProcessingMode
+	{
+		SYNCHRONOUS = 0,
+		ASYNCHRONOUS = 1
+	}
+
+	/// <summary>
+	/// different modes the DepthProcessMode can operate in
+	/// </summary>
+	[System.Runtime.InteropServices.ComVisible( true )]
+	public enum DepthProcessMode
+	{
+		/// <summary>
+		/// makes a simple Z-Move (no obvious dependency to the depthAdditive)
+		/// 1			+ depthAdditiveParameter.GPFile_AdditiveInMicrometer 	+ toolParamsBase.toolOffset.OffsetInMM
+		/// 2			+ depthAdditiveParameter.GPFile_AdditiveInMicrometer	//toolParamsBase.toolOffset.OffsetInMM
+		/// </summary>
+		D2Mode = 0,
+
+		/// <summary>
+		/// depthAdditive is applied in the xy-plane at the end of the contour. The tool just ablades the current material to target depth
+		/// 1 + depthAdditiveParameter.GPFile_AdditiveInMicrometer 	+ toolParamsBase.toolOffset.OffsetInMM	=> XY displacement build from this value
+		/// 2 + depthAdditiveParameter.GPFile_AdditiveInMicrometer	+ toolParamsBase.toolOffset.OffsetInMM	=> XY displacement build from this value
+		/// </summary>
+		PocketMode = 1,
+
+		/// <summary>
+		/// Special mode for "2.5D" mode. depthAdditive follows the contour (as much the tool offset behaves too). Additionaly
+		/// the original base clearance of the contour is bypassed by the operation.
+		/// that means that the level where a tool stop for safety reasons is changed (e.g. after a frame)
+		/// </summary>
+		D25Mode = 2,
+
+		/// <summary>
+		/// Special mode for "3D" mode. Like 25D except that it does not use the original base clearance and the user
+		/// can specify a custom base clearance absolutely through the extra app that generates the .th file.
+		/// </summary>
+		D3Mode = 3,
+
+		/// <summary>
+		/// This mode is for the cutting with the pcb camera head
+		/// With this mode the depth additive and offset are not applied additionally to the working height (ramp etc.). The settings for working height, depth additive and offset are used as the
+		/// working height itselves upper layers. Additionally the diving is done with a constant velocity instead of the depending on the milling depth.
+		/// </summary>
+		IncrementalMillingMode = 4,
+		
+		/// <summary>
+		/// same like incremental milling but with drilling feedrate
+		/// </summary>
+		IncrementalDrillingMode = 5,
+
+		/// <summary>
+		/// Like IncrementalDrillingMode, for the 2.5D case.
+		/// </summary>
+		IncrementalDrillingMode25D = 6,
+
+		/// <summary>
+		/// Unknown mode
+		/// </summary>
+		Unknown = 7
+
+	}
+
+	/// <summary>
+	/// Mode the application is running in
+	/// </summary>
+	[System.Runtime.InteropServices.ComVisible( true )]
+	public enum ApplicationMode
+	{
+		UNKNWOWN = 0,
+		NORMAL = 1,
+		SERVICE = 2
+	}
+
+	/// <summary>
+	/// Source of the calibration data
+	/// </summary>
+	[System.Runtime.InteropServices.ComVisible( true )]
+	public enum CalibrationReadState
+	{
+		Unknown = 0,
+		CalibrationReadFromMachine = 1,
+		NoCalibrationFound = 2,
+		CalibrationFromFile = 3
+	}
+
+	/// <summary>
+	/// Information codes reported by the camera
+	/// </summary>
+	[System.Runtime.InteropServices.ComVisible( true )]
+	public enum CameraInfoCodes
+	{
+		Unknown = 0,
+		OperationAbortedBecauseOfError = 1,
+		ConnectionLost = 2,
+		CameraConnected = 3,
+		CameraViewHidden = 4
+	}
+
+	/// <summary>
+	/// Kind of position to be reported
+	/// </summary>
+	[System.Runtime.InteropServices.ComVisible( false )]
+	public enum CurrentPosition
+	{
+		Physical = 0,
+		Expected = 1
+	}
+
+	/// <summary>
+	/// Axis a mirroring is done about
+	/// </summary>
+	[System.Runtime.InteropServices.ComVisible( true )]
+	public enum MirroringAxisType
+	{
+		XAxis = 0,
+		YAxis = 1,
+		Other = 2
+	}
+}
