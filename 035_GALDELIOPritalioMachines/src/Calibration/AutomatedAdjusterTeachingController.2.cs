@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.UI;
 using GALDELIO.Pritalio.Machines;
-using GALDELIO.Pritalio.Machines.Imaging;
-using GALDELIO.Pritalio.Machines.Manipulation;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.Pritalio.Machines.UI;
 using Type = GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolShapeType;

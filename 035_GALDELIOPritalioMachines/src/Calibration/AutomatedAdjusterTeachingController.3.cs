@@ -5,10 +5,8 @@ using System.Windows.Forms;
 using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
-using GALDELIO.CPro2DBase.Machines.Measurements;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
-using GALDELIO.Pritalio.Machines.Properties;
 using GALDELIO.Pritalio.Machines.UI;
 #endregion Using Directives
 

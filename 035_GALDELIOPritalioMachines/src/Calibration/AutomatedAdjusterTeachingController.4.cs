@@ -5,9 +5,6 @@ using System.Windows.Forms;
 
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
-using GALDELIO.Core.Client.IContracts.Interfaces;
-using GALDELIO.Core.Device.Infrastructure.Common;
-using GALDELIO.Core.MachineOperation.AutomatedSetup.Calibration;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Maths;
 using GALDELIO.Core.Utility.UI;

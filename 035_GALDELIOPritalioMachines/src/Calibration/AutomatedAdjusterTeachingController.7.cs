@@ -1,23 +1,14 @@
 using System;
 using GALDELIO.CPro2DBase.Machines;
-using GALDELIO.CPro2DBase.Machines.MachineControl;
-using GALDELIO.CPro2DBase.Machines.MachineMonitoring;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.UI.Common.CoreResources.Properties;
-using GALDELIO.Core.Utility.Interfaces;
-using GALDELIO.Core.Utility.Services;
-using GALDELIO.Pritalio.Machines.SettingsManagement.DataContainers;
 using GALDELIO.Pritalio.Machines.ToolControlling;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.Laser;
 using GALDELIO.Core.Utility;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
-using GALDELIO.Core.Client.ContracmacFiles.ToolLibrary;
-using GALDELIO.Core.Client.IContracts.DataContracts;
 using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Pritalio.Machines.Auxiliaries;
 using GALDELIO.Pritalio.Machines.UI;
-using GALDELIO.Pritalio.Machines.SettingsManagement.ManualProcessControlling;
 
 
 namespace GALDELIO.Pritalio.Machines.Calibration

@@ -6,7 +6,6 @@ using GALDELIO.Pritalio.Machines.UI;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase.Machines;
-using GALDELIO.Core.UI.CalibrationCommon;
 
 namespace GALDELIO.Pritalio.Machines.Calibration
 {

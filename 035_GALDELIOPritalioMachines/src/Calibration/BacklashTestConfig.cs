@@ -1,8 +1,6 @@
 using GALDELIO.Core.Laser;
 using GALDELIO.Core.Utility.UI;
 using GALDELIO.Core.Utility;
-using GALDELIO.Core.ClientUI.Forms;
-using GALDELIO.CPro2DBase.Machines.Calibration;
 
 namespace GALDELIO.Pritalio.Machines.Calibration
 {

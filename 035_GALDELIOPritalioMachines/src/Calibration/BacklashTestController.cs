@@ -7,7 +7,6 @@ using GALDELIO.Core.Utility.Maths;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.CPro2DBase.Machines.Settings;
-using GALDELIO.CPro2DBase.Machines.Settings.Enumerations;
 using GALDELIO.Pritalio.Machines.Common;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.SettingsManagement;

@@ -5,18 +5,14 @@ using System.ComponentModel;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.ID;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
-using GALDELIO.Core.Client.Library;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.MotionIO;
 
-using GALDELIO.CPro2DBase.Machines.DataAccessLayer;
-using GALDELIO.CPro2DBase.Machines.View;
 using GALDELIO.CPro2DBase.Machines.Controller;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.Pritalio.Machines.StateControlling;
 using GALDELIO.Pritalio.Machines.StateControlling.Messages;
-using GALDELIO.Pritalio.Machines.StateControlling.States;
 using GALDELIO.Core.Laser;
 
 namespace GALDELIO.Pritalio.Machines.Calibration

@@ -13,38 +13,19 @@ using System.Text.RegularExpressions;
 
 using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.Client.IContracts.Enumerations.Parameter;
 using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.Core.Laser;
 using GALDELIO.Core.Device.ErrorHandling;
-using GALDELIO.CAAManager.Msg.Device;
-using GALDELIO.CAAManager.Msg.Tools.ToolChange;
-using GALDELIO.CAAManager.Msg.Beam;
-using GALDELIO.CAAManager.Msg.Commands;
-using GALDELIO.CAAManager.Msg.Motion;
-using GALDELIO.Core.Hardware.StepperMotor;
 
 using GALDELIO.CPro2DBase.Machines;
-using GALDELIO.CPro2DBase.Machines.Devices;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.Laser;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.Motions;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.Vacuums;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.Tools;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.Caches;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.CoverSwitches;
 using GALDELIO.CPro2DBase.Machines.Controller;
-using GALDELIO.CPro2DBase.Machines.Frames;
 
-using GALDELIO.Pritalio.Machines.Machine.Devices;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.Auxiliaries;
-using GALDELIO.Pritalio.Machines.Auxiliaries.Spindle;
-using GALDELIO.Pritalio.Machines.Auxiliaries.Tools;
 using GALDELIO.Pritalio.Machines.Auxiliaries.Laser;
 using GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting;
 using GALDELIO.Pritalio.Machines.ToolControlling;
-using GALDELIO.Pritalio.Machines.Machine.Packagings;
-using GALDELIO.Pritalio.Machines.Auxiliaries.Gantries;
 
 using GALDELIO.Pritalio.Machines.UI;
 

@@ -7,7 +7,6 @@ using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.UI;
 using GALDELIO.Pritalio.Machines.Auxiliaries.Laser;
 using GALDELIO.Core.Utility.EventArgs;
-using GALDELIO.Core.Client.IContracts.Codes;
 using System.Text.RegularExpressions;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using System.Drawing;

@@ -2,10 +2,7 @@ using System;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.UI;
-using GALDELIO.Core.Recipes;
 using GALDELIO.Core.Device.SyreDex;
-using GALDELIO.Core.UI.Common.Recipes;
-using GALDELIO.Core.Hardware.Tools;
 using GALDELIO.Pritalio.Machines.Operations;
 using GALDELIO.Pritalio.Machines.Production_SetUp;
 

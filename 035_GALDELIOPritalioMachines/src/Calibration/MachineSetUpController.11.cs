@@ -3,20 +3,13 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using IContracts.Client;
-using GALDELIO.CPro2DBase.Machines.Access;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
-using GALDELIO.CPro2DBase.Machines.Interfaces;
-using GALDELIO.Core.BaseTypes;
-using GALDELIO.Core.ToolLibrary.Interface;
 using GALDELIO.Core.UI.Common.CoreResources.Resources;
-using GALDELIO.Core.UI.ResourceManager;
 using GALDELIO.Core.Utility;
 using GALDELIO.Pritalio.Machines.Enumerations;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.Pritalio.Machines.UI;
-using GALDELIO.Pritalio.Machines.Utility;
 
 #endregion
 

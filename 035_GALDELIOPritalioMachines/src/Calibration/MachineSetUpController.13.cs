@@ -5,7 +5,6 @@ using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.ID;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
-using GALDELIO.Core.Client.IContracts.Interfaces.Communication;
 using GALDELIO.Core.Device.ErrorHandling;
 using GALDELIO.Core.Laser;
 using GALDELIO.Core.MotionIO.Enumerations;

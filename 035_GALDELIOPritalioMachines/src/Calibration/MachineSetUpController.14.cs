@@ -1,13 +1,7 @@
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.Calibration;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.Calibration.Calculations;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.Utility;
 using GALDELIO.Core;
 using GALDELIO.Core.Device.ErrorHandling;
-using GALDELIO.Core.Utility.Errorhandling;
-using GALDELIO.Core.Utility.Log.LogEntry;
 using GALDELIO.Pritalio.Machines.Machine;
-using GALDELIO.Pritalio.Machines.Motion;
 using GALDELIO.Pritalio.Machines.UI;
 using System.Windows.Forms;
 

@@ -11,7 +11,6 @@ using GALDELIO.Core.Utility.UI;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.UI;
-using GALDELIO.Pritalio.Machines.UI.Engrave;
 
 namespace GALDELIO.Pritalio.Machines.Calibration
 {

@@ -1,16 +1,9 @@
 using GALDELIO.Core.MotionIO;
-using GALDELIO.Core.Structures;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
-using GALDELIO.CPro2DBase.Machines.Hardware;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.UI;
-using GALDELIO.Pritalio.Machines.UI.Service;
-using GALDELIO.Pritalio.Machines.UI.SetUp;
-using GALDELIO.Pritalio.Machines.UI.TestAndSetUp;
-using GALDELIO.Pritalio.Machines.UI.ToolAdjustment;
-using GALDELIO.Core.ClientUI.ServiceLocator;
 using GALDELIO.Core.UI.Common.CoreResources;
 using System;
 using System.Collections.Generic;

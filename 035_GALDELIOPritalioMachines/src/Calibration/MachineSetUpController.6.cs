@@ -3,20 +3,14 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using GALDELIO.Pritalio.Machines.Machine;
-using GALDELIO.Pritalio.Machines.Properties;
 using GALDELIO.Pritalio.Machines.UI;
 
-using GALDELIO.Core.Analyzer;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.MotionIO;
-using GALDELIO.Core.MotionIO.Infrastructure;
 using GALDELIO.Core.Laser;
-using GALDELIO.Core.Laser.MicroLaser;
-using GALDELIO.Core.Client.Interfaces;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.CAAManager;
-using GALDELIO.Core.CAAManager.Exceptions;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 
 namespace GALDELIO.Pritalio.Machines.Calibration

@@ -1,22 +1,11 @@
 using System;
 using System.Resources;
 using System.Windows.Forms;
-using GALDELIO.Core.Base;
-using GALDELIO.Core.Client.Exceptions;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
-using GALDELIO.Core.Logging;
 using GALDELIO.Core.UI.Common;
-using GALDELIO.Core.UI.Common.Resources;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.EventArgs;
-using GALDELIO.Core.Utility.ExceptionHandling;
-using GALDELIO.CPro2DBase.ClientUI.DocumentUI;
-using GALDELIO.CPro2DBase.IContracts;
-using GALDELIO.CPro2DBase.IContracts.Enumerations;
-using GALDELIO.GALDELIOImagingBase.Client.Common.Enumerations;
-using GALDELIO.GALDELIOImagingBase.Client.Common.EventArgs;
-using GALDELIO.GALDELIOImagingBase.Client.Common.IContracts;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.UI;
 

@@ -5,14 +5,10 @@ using System.Windows.Forms;
 using GALDELIO.Core.Utility;
 using GALDELIO.Machines.Pritalio.Calibration;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.VacuumCleaner;
-using LPKFMKLaserStructuringBase.Machines.Calibration;
-using LPKFMKDrillingBase.Machines.Calibration;
 using GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage;
 using GALDELIO.Pritalio.Machines.Machine;
-using GALDELIO.Pritalio.Machines.Algorithms.CornerFiducialDetection;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.Pritalio.Machines.UI;
-using GALDELIO.Pritalio.Machines.DispensingHead;
 using GALDELIO.Pritalio.Machines.ToolControlling;
 
 namespace GALDELIO.Pritalio.Machines.Calibration

@@ -12,8 +12,6 @@ using System.Drawing;
 using System.Threading;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using GALDELIO.Pritalio.Machines.Messages;
-using GALDELIO.CPro2DBase.Machines.Types;
 using System.Timers;
 
 namespace GALDELIO.Pritalio.Machines.Calibration {

@@ -2,7 +2,6 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 {
     using GALDELIO.Core.Client.IContracts.Enumerations.State;
     using GALDELIO.CPro2DBase.Machines.Enumerations;
-    using GALDELIO.CPro2DBase.Machines.SetUpAssistant;
     using GALDELIO.Pritalio.Machines.UI;
     using System.Windows.Forms;
 

@@ -19,25 +19,19 @@ namespace GALDELIO.Pritalio.Machines.Calibration
     using GALDELIO.Core.Contracts;
     using GALDELIO.Core.Device.ErrorHandling;
     using GALDELIO.Core.Device.Infrastructure;
-    using GALDELIO.Core.Device.Infrastructure.Devices;
-    using GALDELIO.Core.Device.Infrastructure.Enumerations;
     using GALDELIO.Core.Device.SyreDex;
     using GALDELIO.Core.ToolLibrary;
     using GALDELIO.Core.Utility;
     using GALDELIO.Core.Utility.Maths;
-    using GALDELIO.IOC;
     using GALDELIO.Pritalio.Machines.Auxiliaries.Laser;
     using GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting;
     using GALDELIO.Pritalio.Machines.Auxiliaries.PenController;
     using GALDELIO.Pritalio.Machines.Auxiliaries.PressureController;
     using GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor;
     using GALDELIO.Pritalio.Machines.Common;
-    using GALDELIO.Pritalio.Machines.DataLegacy;
     using GALDELIO.Pritalio.Machines.Machine;
-    using GALDELIO.Pritalio.Machines.Properties;
     using GALDELIO.Pritalio.Machines.ToolControlling;
     using GALDELIO.Pritalio.Machines.UI;
-    using GALDELIO.Pritalio.Model;
     using GALDELIO.CPro2DBase.Machines.Auxiliaries;
     using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
     using GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling;
@@ -46,7 +40,6 @@ namespace GALDELIO.Pritalio.Machines.Calibration
     using GALDELIO.CPro2DBase.Machines.Controller;
     using GALDELIO.CPro2DBase.Machines.Enumerations;
     using GALDELIO.CPro2DBase.Machines.Settings;
-    using GALDELIO.Utility.Prism.MVC;
 
     /// <summary>
     /// A controller for measuring a pattern of points 

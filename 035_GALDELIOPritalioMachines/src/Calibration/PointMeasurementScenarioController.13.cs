@@ -1,26 +1,13 @@
 using System;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.CalibrationData;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.Resources.Calibration;
 using GALDELIO.CPro2DBase.Machines.Controller;
-using GALDELIO.CPro2DBase.Machines.Controller.ControlModes;
-using GALDELIO.CPro2DBase.Machines.Controller.Helper;
-using GALDELIO.CPro2DBase.Machines.EventArguments;
-using GALDELIO.CPro2DBase.Machines.Resources;
 using GALDELIO.CPro2DBase.Machines.Settings;
-using GALDELIO.CPro2DBase.Machines.Wizards.Interfaces;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
-using GALDELIO.Core.Device.Service.MotionIO;
 using GALDELIO.Core.Utility;
-using GALDELIO.Core.Utility.ExtensionMethods;
-using GALDELIO.Core.Utility.Geometry;
 using GALDELIO.Core.Utility.Maths;
 using GALDELIO.Core.Utility.Resources;
-using GALDELIO.Core.Utility.Translation;
 using GALDELIO.Core.Utility.UI;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.Grid;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.Grid.EventArguments;
 using GALDELIO.Pritalio.Machines.Auxiliaries;
 using GALDELIO.Pritalio.Machines.UI;
 

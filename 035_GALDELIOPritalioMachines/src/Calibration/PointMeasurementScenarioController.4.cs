@@ -6,14 +6,7 @@ using MotionIOToolLib = GALDELIO.Core.ToolLibrary.MotionIO;
 
 using GALDELIO.Core;
 using GALDELIO.Core.Calibration;
-using GALDELIO.Core.Calibration.Scenarios;
-using GALDELIO.Core.Calibration.Controllers;
-using GALDELIO.Core.Device.Pritalio;
 using GALDELIO.Core.MotionIO;
-using GALDELIO.Core.UI.CalibrationControls;
-using GALDELIO.Core.Addons.Calibration;
-using GALDELIO.Drilling.Enumerations;
-using GALDELIO.CPro2DBase.Machines.Drilling.Enumerations;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Maths;
 using GALDELIO.Core.CAAManager;

@@ -8,10 +8,6 @@ namespace GALDELIO.Pritalio.Machines.Calibration
   using GALDELIO.Core.Client.IContracts.Enumerations.State;
   using GALDELIO.CPro2DBase.Machines.Enumerations;
   using GALDELIO.Pritalio.Machines.Common;
-  using GALDELIO.Pritalio.Machines.Hardware;
-  using GALDELIO.Pritalio.Machines.HAL;
-  using Machines.UI;
-  using Utilities;
 
   /// <summary>
   /// This controller manages the tests from PointMeasurementScenario.

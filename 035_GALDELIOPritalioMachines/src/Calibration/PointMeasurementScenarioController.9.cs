@@ -9,7 +9,6 @@ using GALDELIO.Core.ClientUI;
 using GALDELIO.Core.Laser;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Maths;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.PCB;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.Pritalio.Machines.UI;

@@ -8,13 +8,10 @@ using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Device.Infrastructure;
-using GALDELIO.Core.Devices;
 using GALDELIO.Core.Device.ErrorHandling;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.CAAManager;
-using GALDELIO.Core.Laser.Dialogs;
-using GALDELIO.Pritalio.Machines.Configuration.Serialization;
 using GALDELIO.Pritalio.Machines.UI;
 
 

@@ -7,14 +7,11 @@ using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.Core.Utility.UI;
-using GALDELIO.Core.Utility.Log;
 using GALDELIO.Core.Utility.Maths;
-using GALDELIO.Core.Utility.YieldOptimizationBase;
 using GALDELIO.CPro2DBase.Machines.Common;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.UI;
-using GALDELIO.CPro2DBase.Machines.Controller.Steps.SetupStep;
 
 
 namespace GALDELIO.Pritalio.Machines.Calibration

@@ -6,11 +6,8 @@ using System.Windows.Forms;
 using GALDELIO.Core.CAAManager;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Device.ErrorHandling;
-using GALDELIO.Core.ImagingBase;
-using GALDELIO.Core.ProcessingBase;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Maths;
-using GALDELIO.Core.CAAManager.Enumerations;
 using GALDELIO.Core.UI;
 using GALDELIO.Pritalio.Machines.UI;
 using GALDELIO.Core.MotionIO.Enumerations;
@@ -19,7 +16,6 @@ using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Pritalio.Machines.Auxiliaries.Dispensing;
 using GALDELIO.Pritalio.Machines.Common;
 using Utility = GALDELIO.Core.Utility.Utility;
-using GALDELIO.Core.CPro2D.ClientUI;
 
 namespace GALDELIO.Pritalio.Machines.Calibration
 {

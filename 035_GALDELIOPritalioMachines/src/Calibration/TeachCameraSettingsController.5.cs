@@ -4,10 +4,8 @@ using System.Linq;
 using System.Windows.Forms;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
 using GALDELIO.Core.Device.ErrorHandling;
-using GALDELIO.Core.UI.Common.BaseForms;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling;
-using GALDELIO.Core.Machines.Calibration;
 using GALDELIO.Core.Utility;
 using GALDELIO.Pritalio.Machines.UI;
 

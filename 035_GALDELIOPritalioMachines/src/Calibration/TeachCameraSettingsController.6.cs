@@ -1,24 +1,15 @@
 namespace GALDELIO.Pritalio.Machines.Calibration
 {
-    using EmguImaging;
-    using GALDELIO.Core.Client.Interfaces;
     using GALDELIO.Core.Client.IContracts.Enumerations;
     using GALDELIO.Core.Client.IContracts.Enumerations.State;
-    using GALDELIO.Core.Context;
-    using GALDELIO.Core.Context.Enumerations;
-    using GALDELIO.Core.CoreCommon.Enumerations;
-    using GALDELIO.Core.ExceptionClasses;
-    using GALDELIO.Core.Psm.Metadatabase.IContracts;
     using GALDELIO.Core.ToolLibrary;
     using GALDELIO.Core.Utility;
     using GALDELIO.Core.Utility.EventArgs;
     using GALDELIOImagingBase;
-    using GALDELIO.Core.MotionIO.IContracts.Interfaces;
     using GALDELIO.CPro2DBase.Machines;
     using GALDELIO.CPro2DBase.Machines.Auxiliaries;
     using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
     using GALDELIO.CPro2DBase.Machines.Auxiliaries.ZAxes;
-    using GALDELIO.CPro2DBase.Machines.Errors;
     using GALDELIO.CPro2DBase.Machines.Settings;
     using GALDELIO.Pritalio.Machines.Machine;
     using GALDELIO.Pritalio.Machines.Settings;
@@ -29,7 +20,6 @@ namespace GALDELIO.Pritalio.Machines.Calibration
     using System.Windows.Forms;
     using GALDELIO.CPro2DBase.Machines.Auxiliaries.CoverSwitches;
     using GALDELIO.CPro2DBase.Machines.Enumerations;
-    using GALDELIO.Core.Client.ErrorHandling;
 
     public partial class TeachCameraSettingsController : SetUpStepController
     {

@@ -15,9 +15,7 @@ using GALDELIO.Core.MotionIO;
 using GALDELIO.Core.MotionIO.Enumerations;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.Auxiliaries;
-using GALDELIO.CPro2DBase.Machines.StepAndProcess.UI;
 using GALDELIO.CPro2DBase.Machines.Controller;
-using GALDELIO.CPro2DBase.Machines.StepAndProcess.UI.Plugin.WiringMachineCameraSettingsPlugin;
 using GALDELIO.Pritalio.Machines.UI;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
 

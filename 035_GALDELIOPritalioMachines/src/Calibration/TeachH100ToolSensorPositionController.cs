@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using Core.UI.Common.CoreResources;
 
 using GALDELIO.Core;
 using GALDELIO.Core.Client.IContracts.Enumerations;

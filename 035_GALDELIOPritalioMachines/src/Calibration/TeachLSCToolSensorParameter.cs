@@ -4,7 +4,6 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
     using GALDELIO.Core.ClientUI;
     using GALDELIO.Core.ToolLibrary;
-    using GALDELIO.Core.UI.Common.CoreResources.Properties;
     using GALDELIO.Core.Utility;
 
     /// <summary> TeachLSCToolSensorParameter description</summary>

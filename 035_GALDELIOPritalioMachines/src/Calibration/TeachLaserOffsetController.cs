@@ -9,7 +9,6 @@ using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase.Machines.Alignment;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.Laser;
 using GALDELIO.Pritalio.Machines.Alignment;
 
 namespace GALDELIO.Pritalio.Machines.Calibration

@@ -19,18 +19,14 @@ using GALDELIO.Core.Utility.UI;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.CoverSwitches;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.EventsAndMessages;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.ZAxes;
 using GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting;
 using GALDELIO.CPro2DBase.Machines.Controller;
-using GALDELIO.CPro2DBase.Machines.Controller.Switchable;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
-using GALDELIO.CPro2DBase.Machines.Setup_Structures;
 using GALDELIO.Pritalio.Machines.Auxiliaries.ToolBoxControlling;
 using GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers;
 using GALDELIO.Pritalio.Machines.Common;
-using GALDELIO.Pritalio.Machines.MiddleLayerInterfaces;
 using GALDELIO.Pritalio.Machines.ToolControlling;
 using GALDELIO.Pritalio.Machines.UI;
 

@@ -1,7 +1,5 @@
 using GALDELIO.Core.ToolLibrary;
-using GALDELIO.Core.Client.IContracts.Enumerations.Board;
 using GALDELIO.Core.Client.IContracts.Enumerations.Mode;
-using GALDELIO.Core.Client.IContracts.ToolLibrary;
 
 namespace GALDELIO.Pritalio.Machines.Common
 {

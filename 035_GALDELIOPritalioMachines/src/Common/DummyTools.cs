@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
-using GALDELIO.Core.Common;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Pritalio.Machines.Machine;
 

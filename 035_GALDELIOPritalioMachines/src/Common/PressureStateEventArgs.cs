@@ -1,21 +1,13 @@
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.CameraLightControlling;
 using GALDELIO.Core.Device.SyreDex;
 using GALDELIO.Core.IContracts.EventArgs;
-using GALDELIO.Core.Laser.Management;
-using GALDELIO.Core.MotionIO.Axes;
 using GALDELIO.Core.MotionIO.Enumerations;
 using GALDELIO.Core.Utility.Maths;
 using GALDELIO.CPro2DBase.Machines.Controller;
-using GALDELIO.CPro2DBase.Machines.ParameterList;
 using GALDELIO.CPro2DBase.Machines.Settings;
 using GALDELIO.Pritalio.Machines.Auxiliaries;
 using GALDELIO.Pritalio.Machines.Auxiliaries.CoverSwitches;
-using GALDELIO.Pritalio.Machines.Auxiliaries.DustSensorEntry;
-using GALDELIO.Pritalio.Machines.Auxiliaries.RotationEncoders;
 using GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor;
-using GALDELIO.Pritalio.Machines.Communication.USB;
-using GALDELIO.Pritalio.Machines.Communication.USB.UrlBrickSupply;
-using GALDELIO.Pritalio.Machines.Communication.USB.UrlErrorHandling;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using System.Runtime.CompilerServices;
 

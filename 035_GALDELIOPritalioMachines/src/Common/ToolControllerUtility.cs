@@ -2,7 +2,6 @@ using GALDELIO.CPro2DBase.Machines.Settings;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.Utility;
-using GALDELIO.Pritalio.Machines.Auxiliaries.Communication;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.Machine.SMCU4;
 using GALDELIO.Pritalio.Machines.SettingsManagement;

@@ -1,6 +1,4 @@
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Pritalio.Machines.Calibration.ToolHolderArea;
-using GALDELIO.Pritalio.Machines.Machine.DisplayArea;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 

@@ -10,30 +10,21 @@ namespace GALDELIO.Pritalio.Machines.Machine {
     using System.Security;
 
     using GALDELIO.Core.ClientUI;
-    using GALDELIO.Core.ClientUI.Controls;
-    using GALDELIO.Core.ClientUI.Dialog;
     using GALDELIO.Core.Client;
     using GALDELIO.Core.Client.IContracts;
     using GALDELIO.Core.Client.IContracts.Enumerations;
     using GALDELIO.Core.Client.IContracts.Enumerations.ID;
     using GALDELIO.Core.Client.IContracts.Enumerations.State;
     using GALDELIO.Core.Client.IContracts.Enumerations.Type;
-    using GALDELIO.Core.Client.IContracts.Interfaces;
     using GALDELIO.Core.MotionIO;
     using GALDELIO.Core.MotionIO.Enumerations;
     using GALDELIO.Core.Laser;
-    using GALDELIO.Core.Laser.Core;
-    using GALDELIO.Core.Laser.Core.Parameters;
-    using GALDELIO.Core.Laser.Enumerations;
-    using GALDELIO.Core.Laser.DXF;
-    using GALDELIO.Core.Laser.DXF.Entities;
     using GALDELIO.Core.Utility;
 
     using GALDELIO.CPro2DBase.Machines;
     using GALDELIO.CPro2DBase.Machines.Controller;
     using GALDELIO.CPro2DBase.Machines.Enumerations;
 
-using GALDELIO.Pritalio.Machines.Resources;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.Pritalio.Machines.Auxiliaries;
 using GALDELIO.Pritalio.Machines.Auxiliaries.PenController;

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.Laser.Enumerations;
 
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Maths;
@@ -12,24 +11,17 @@ using GALDELIO.Core.Client;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 
 using GALDELIO.Core.ToolLibrary;
-using GALDELIO.Core.ToolLibrary.Layers;
-using GALDELIO.Core.ToolLibrary.Tools;
 
 using GALDELIO.Core.MotionIO.Enumerations;
 
-using GALDELIO.CPro.ApplicationFrame;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.Laser;
 using GALDELIO.CPro2DBase.Machines.Controller;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Beam;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.CPGs;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.Scanner;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.TransactionHandling;
 
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.Pritalio.Machines.StateControlling.Connecting;
 using GALDELIO.Pritalio.Machines.StateControlling.Initializing;
-using GALDELIO.Pritalio.Machines.StateControlling.Errors;
 using GALDELIO.Pritalio.Machines.Auxiliaries.Laser;
 using GALDELIO.Pritalio.Machines.Auxiliaries.CoverSwitches;
 using GALDELIO.Pritalio.Machines.Auxiliaries.PressureController;

@@ -6,33 +6,23 @@ namespace GALDELIO.Pritalio.Machines.Machine {
     using GALDELIO.Core.Client.IContracts;
     using GALDELIO.Core.Client.IContracts.Enumerations;
     using GALDELIO.Core.Client.IContracts.Enumerations.ID;
-    using GALDELIO.Core.Client.IContracts.LoggingCommon;
     using GALDELIO.Core.Utility;
-    using GALDELIOProcessingBase.StripeGeneration;
-    using GALDELIOProcessingBase.Vectorization;
-    using GALDELIOImagingBase.MilRecognition;
 
     using GALDELIO.Core.Utility.UI;
     using GALDELIO.Core.MotionIO;
     using GALDELIO.CPro2DBase.Machines.Controller;
-    using GALDELIO.CPro2DBase.Machines.Data;
-    using GALDELIO.Core.UI.Common.Common.UI;
 
     using GALDELIO.Pritalio.Machines.Common;
-    using GALDELIO.Pritalio.Machines.DriverController;
-    using GALDELIO.Pritalio.Machines.IOControl;
     using GALDELIO.Pritalio.Machines.ToolControlling;
     using GALDELIO.Pritalio.Machines.StateControlling;
     using GALDELIO.Pritalio.Machines.StateControlling.Messages;
     using GALDELIO.Pritalio.Machines.StateControlling.TransactionHandling;
     using GALDELIO.Pritalio.Machines.SettingsManagement;
-    using GALDELIO.Pritalio.Machines.PritalioMachine.Settings;
     using GALDELIO.Pritalio.Machines.UI;
     using GALDELIO.Pritalio.Machines.Calibration;
     using GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor;
     using GALDELIO.Core.Device.ErrorHandling;
 
-    using GALDELIO.Core.Client.UI.Enumerations;
     using System.Windows.Forms;
     using GALDELIO.CPro2DBase.Machines.Common;
 

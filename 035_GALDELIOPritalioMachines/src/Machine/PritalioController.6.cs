@@ -12,7 +12,7 @@ namespace GALDELIO.Pritalio.Machines.Machine
   using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 
   using GALDELIO.Core.MotionIO;
-  using GALDELIO.Core.MotionIO.Enumerations.MotionIOConstants;
+  using static GALDELIO.Core.MotionIO.Enumerations.MotionIOConstants;
 
   using GALDELIO.CPro2DBase.Machines.Controller;
   using GALDELIO.CPro2DBase.Machines.Enumerations;
@@ -25,7 +25,6 @@ namespace GALDELIO.Pritalio.Machines.Machine
   using GALDELIO.Pritalio.Machines.ToolControlling;
   using GALDELIO.Pritalio.Machines.StateControlling.Messages;
   using GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor;
-  using GALDELIO.Pritalio.Machines.Auxiliaries.ChuckVision;
 
 
   public abstract partial class PritalioController : Machine2D

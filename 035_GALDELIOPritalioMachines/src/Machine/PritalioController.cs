@@ -10,30 +10,23 @@ using GALDELIO.Core.Client.IContracts.Enumerations.Mode;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Core.Utility;
-using GALDELIO.Core.Utility.Diagnostics;
 using GALDELIO.Core.Utility.Maths;
-using GALDELIO.CPro2DBase.Machines.Controller.Machine;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.Pritalio.Machines.Auxiliaries.AxisRangeControllers;
 using GALDELIO.Pritalio.Machines.Auxiliaries.Dispensing;
 using GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage;
 using GALDELIO.Pritalio.Machines.Auxiliaries.LifeTimeCounting;
-using GALDELIO.Pritalio.Machines.Auxiliaries.MovementController;
 using GALDELIO.Pritalio.Machines.Auxiliaries.PenController;
 using GALDELIO.Pritalio.Machines.Auxiliaries.PressureController;
 using GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers;
 using GALDELIO.Pritalio.Machines.Auxiliaries.ToolBoxControlling;
 using GALDELIO.Pritalio.Machines.Calibration;
 using GALDELIO.Pritalio.Machines.Common;
-using GALDELIO.Pritalio.Machines.DataHandlers.ProxyClasses;
 using GALDELIO.Pritalio.Machines.Machine.DeviceInfoControlling;
-using GALDELIO.Pritalio.Machines.Properties;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.Pritalio.Machines.StateControlling.Messages;
 using GALDELIO.Pritalio.Machines.ToolControlling;
 using GALDELIO.Pritalio.Machines.UI;
-using GALDELIO.Pritalio.Machines.UI.DiagnosisView;
-using GALDELIO.Pritalio.Machines.UI.Forms;
 
 
 

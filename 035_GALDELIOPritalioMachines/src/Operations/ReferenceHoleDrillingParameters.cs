@@ -3,13 +3,7 @@ using System;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 
-using GALDELIO.Core.Remoting;
 using GALDELIO.Core.Utility;
-using GALDELIO.Core.Devices;
-using GALDELIO.Core.Logging;
-using GALDELIO.Core.Scheduling;
-using GALDELIO.Core.MachineJobs;
-using GALDELIO.Core.Hardware;
 using GALDELIO.Core.ToolLibrary;
 
 using GALDELIO.CPro2DBase.Machines;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Core.Device.ErrorHandling;
 using GALDELIO.Pritalio.Machines.Calibration;
-using GALDELIO.CPro2DBase.Machines.Machine.Control;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.UI;
 using GALDELIO.Pritalio.Machines.ToolControlling;

@@ -4,9 +4,7 @@ using System.Windows.Forms;
 using System.Drawing.Printing;
 using System.Runtime.InteropServices;
 
-using GALDELIO.Core.Client.Interfaces;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.ToolLibrary.Containers;
 using GALDELIO.Core.ClientUI;
 
 using GALDELIO.CPro2DBase.Machines.Enumerations;

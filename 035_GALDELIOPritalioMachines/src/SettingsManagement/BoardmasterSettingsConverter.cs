@@ -6,7 +6,6 @@ using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.CPro2DBase.Machines.Settings;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.ToolControlling;
-using GALDELIO.Pritalio.Machines.Utility;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Maths;

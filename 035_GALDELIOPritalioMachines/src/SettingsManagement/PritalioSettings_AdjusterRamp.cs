@@ -3,8 +3,6 @@ using GALDELIO.CPro2DBase.Machines;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using GALDELIO.Pritalio.Machines.Enumerations;
-using GALDELIO.Core.ToolLibrary.Interfaces;
-using GALDELIO.Core.ToolLibrary.ToolData;
 using System.Windows.Forms;
 
 namespace GALDELIO.Pritalio.Machines.SettingsManagement

@@ -8,20 +8,12 @@ using GALDELIO.Pritalio.Machines.Auxiliaries.Dispensing;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Maths;
-using GALDELIO.Pritalio.Machines.ErrorHandling;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using GALDELIO.Core.ErrorHandling;
-using GALDELIO.Pritalio.Machines.Laser;
 using System.Drawing.Design;
 using GALDELIO.Core.ToolLibrary;
-using GALDELIO.Pritalio.Machines.Laser.Standard;
-using GALDELIO.Pritalio.Machines.ToolLibrary.Laser;
 using GALDELIO.Core.Device.SyreDex;
-using GALDELIO.Core.Device.SyreDex.Logentry;
 using GALDELIO.Core.Device.ErrorHandling;
-using GALDELIO.Core.Device.ErrorHandling.Exceptions;
-using GALDELIO.Core.Device.ErrorHandling.Exceptions.Recoveries;
 
 namespace GALDELIO.Pritalio.Machines.SettingsManagement
 {

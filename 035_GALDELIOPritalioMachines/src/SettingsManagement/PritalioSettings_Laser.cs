@@ -4,7 +4,7 @@ using GALDELIO.Core.Utility;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Pritalio.Machines.Machine;
 using System.ComponentModel;
-using GALDELIO.Pritalio.Machines.Auxiliaries.Laser.Beam_Pritalio;
+using static GALDELIO.Pritalio.Machines.Auxiliaries.Laser.Beam_Pritalio;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling;
 
 

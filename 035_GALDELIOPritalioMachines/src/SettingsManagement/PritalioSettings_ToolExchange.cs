@@ -1,13 +1,10 @@
 using System.Collections.Generic;
 using System.ComponentModel;
-using GALDELIO.Core.UI.TypeConverter;
 using GALDELIO.Core.Utility;
 using System.Windows.Forms;
 using GALDELIO.Pritalio.Machines.Machine;
-using GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting.MicroCutterMap;
+using static GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting.MicroCutterMap;
 using System.Drawing.Design;
-using GALDELIO.Core.UI.Application;
-using GALDELIO.Core.UI.PropertyEditors;
 
 namespace GALDELIO.Pritalio.Machines.SettingsManagement
 {

@@ -4,10 +4,8 @@ using System.Drawing.Design;
 using System.Windows.Forms.Design;
 using System.Xml.Serialization;
 
-using GALDELIO.Core.Base;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Data;
-using GALDELIO.Core.Configuration;
 
 using GALDELIO.Core.ToolLibrary;
 

@@ -4,7 +4,6 @@ using GALDELIO.Core.Utility.UI;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.Pritalio.Machines.Calibration;
 using GALDELIO.Pritalio.Machines.Machine;
-using GALDELIO.Pritalio.Machines.SettingsManagement.LegacyBackwardCompatibility;
 using GALDELIO.Pritalio.Machines.ToolControlling;
 using System;
 using System.ComponentModel;

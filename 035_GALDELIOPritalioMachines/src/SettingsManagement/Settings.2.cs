@@ -5,17 +5,10 @@ using System.ComponentModel;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.Client.IContracts.Logging;
-using GALDELIO.Core.ClientUI.Controls;
 using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase.Machines.Settings;
-using GALDELIO.CPro2DBase.Machines.Settings.MachineSettings;
 using GALDELIO.Pritalio.Machines.Auxiliaries.LifeTimeCounting;
-using GALDELIO.Pritalio.Machines.Processes;
 using GALDELIO.Pritalio.Machines.ToolControlling;
-using GALDELIO.Pritalio.Machines.Types.Dispenser;
-using GALDELIO.Core.Client.IContracts.UICommands;
-using GALDELIO.Core.UI.Common.CoreResources.Language;
 using GALDELIO.Core.Localization;
 
 namespace GALDELIO.Pritalio.Machines.SettingsManagement

@@ -7,7 +7,6 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
 
 	using GALDELIO.Core.Client.IContracts.Enumerations.State;
 	using GALDELIO.Core.MotionIO.Enumerations;
-	using GALDELIO.Core.Utility.Globalization;
 	using GALDELIO.Core.Utility.Maths;
 	using GALDELIO.CPro2DBase.Machines.Settings;
 	using GALDELIO.Core.Client.IContracts.Enumerations.ID;

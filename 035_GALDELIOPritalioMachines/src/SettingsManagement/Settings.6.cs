@@ -9,10 +9,9 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
   using System.ComponentModel;
   using GALDELIO.Core.Utility.UI;
   using System.Drawing.Design;
-  using GALDELIO.CPro2DBase.GALDELIOStandardTypeEditor;
   using GALDELIO.Pritalio.Machines.Machine;
   using GALDELIO.Pritalio.Machines.Auxiliaries.LifeTimeCounting;
-  using GALDELIO.Pritalio.Machines.Calibration.SetUpStepController;
+  using static GALDELIO.Pritalio.Machines.Calibration.SetUpStepController;
 
   public partial class Settings : MachineSettings
   {

@@ -15,7 +15,6 @@ using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.MotionIO.Enumerations;
 using GALDELIO.Pritalio.Machines.Common;
 using GALDELIO.Pritalio.Machines.Machine;
-using GALDELIO.Pritalio.Machines.Machine.CorneredMovementControlling;
 using GALDELIO.Pritalio.Machines.Machine.DeviceInfoControlling;
 using GALDELIO.Pritalio.Machines.ToolControlling;
 using BaseSettings = GALDELIO.CPro2DBase.Machines.Settings;

@@ -6,7 +6,7 @@ using GALDELIO.Pritalio.Machines.ToolControlling;
 using GALDELIO.Pritalio.Machines.Auxiliaries.LifeTimeCounting;
 using GALDELIO.Pritalio.Machines.Common;
 using GALDELIO.Core.Utility;
-using GALDELIO.Pritalio.Machines.Calibration.SetUpStepController;
+using static GALDELIO.Pritalio.Machines.Calibration.SetUpStepController;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.CPro2DBase.Machines.Settings;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using GALDELIO.Core;
 using GALDELIO.Core.Application;
-using GALDELIO.Core.Base;
 using GALDELIO.Core.ClientUI;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.IContracts;
@@ -14,7 +13,6 @@ using GALDELIO.Core.Device;
 using GALDELIO.Pritalio.Machines.Machine;
 using System.Xml.Schema;
 using System.Xml.Linq;
-using GALDELIO.Pritalio.Machines.Machine.Laser;
 
 namespace GALDELIO.Pritalio.Machines.SettingsManagement
 {

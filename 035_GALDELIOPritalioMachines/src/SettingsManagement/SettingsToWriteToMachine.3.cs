@@ -10,14 +10,11 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
     using GALDELIO.Core.Client.IContracts.Enumerations;
     using GALDELIO.Core.Device.ErrorHandling;
     using GALDELIO.Core.Device.Infrastructure;
-    using GALDELIO.Core.Device.SettingsManagement;
     using GALDELIO.Core.MotionIO;
-    using GALDELIO.Core.SyreDex;
     using GALDELIO.Core.Utility;
-    using GALDELIO.Core.Utility.Exceptions;
     using GALDELIO.Core.Utility.Maths;
     using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
-    using GALDELIO.Pritalio.Machines.Auxiliaries.Laser.Beam_Pritalio;
+    using static GALDELIO.Pritalio.Machines.Auxiliaries.Laser.Beam_Pritalio;
     using GALDELIO.Pritalio.Machines.Machine;
     using GALDELIO.Pritalio.Machines.ToolControlling;
     using Message_IDs = GALDELIO.Core.Device.Infrastructure.Message_IDs;

@@ -1,20 +1,11 @@
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.Information;
-using GALDELIO.Core.Motion.Settings;
-using GALDELIO.Core.Tasks;
 using GALDELIO.CPro2DBase.Machines.Settings;
-using GALDELIO.Pritalio.MachineServices;
-using GALDELIO.Pritalio.MachineServices.Settings;
-using GALDELIO.Pritalio.SubServices;
-using GALDELIO.SrcResources.Properties;
-using GALDELIO.Core.Logging;
 using GALDELIO.Pritalio.Machines.Settings;
-using GALDELIO.CPro2DBase.Machines.Interfaces;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
 using GALDELIO.Core.Utility;
 using System;
 using GALDELIO.CPro2DBase.Machines;
-using GALDELIO.Pritalio.Machines.ToolExchange;
+using static GALDELIO.Pritalio.Machines.ToolExchange;
 
 namespace GALDELIO.Pritalio.Machines.SettingsManagement
 {

@@ -10,7 +10,7 @@ using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase.Machines.Settings;
 using GALDELIO.Pritalio.Machines.Auxiliaries.Laser;
-using GALDELIO.Pritalio.Machines.Auxiliaries.Laser.Beam_Pritalio;
+using static GALDELIO.Pritalio.Machines.Auxiliaries.Laser.Beam_Pritalio;
 using GALDELIO.Core.Utility.Maths;
 
 namespace GALDELIO.Pritalio.Machines.SettingsManagement

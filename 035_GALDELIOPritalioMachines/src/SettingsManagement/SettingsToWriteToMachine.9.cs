@@ -7,22 +7,13 @@ using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Maths;
 using GALDELIO.CPro2DBase.Machines.Settings;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
-using GALDELIO.Core.Utility.UnitConverter;
-using GALDELIO.Core.Device.Command;
-using GALDELIO.Core.Device.Response;
 using GALDELIO.CPro2DBase.Machines.Controller;
-using GALDELIO.CPro2DBase.Machines.Controller.Utility;
-using GALDELIO.CPro2DBase.Machines.SettingsManagement;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.ToolControlling;
-using GALDELIO.Pritalio.Machines.ToolControlling.ToolHolderMagazineLoading;
 using GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting;
-using GALDELIO.Pritalio.Machines.Auxiliaries.MillingWidthAdjusting;
-using GALDELIO.Pritalio.Machines.ToolControlling.ToolExchanging;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Pritalio.Machines.Common;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.Calibration;
 using GALDELIO.Pritalio.Machines.Machine.SMCU4;
 
 namespace GALDELIO.Pritalio.Machines.SettingsManagement

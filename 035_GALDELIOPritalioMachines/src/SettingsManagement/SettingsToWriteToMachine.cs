@@ -13,7 +13,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
     using GALDELIO.CPro2DBase.Machines.Enumerations;
     using GALDELIO.Core.Utility;
     using GALDELIO.Core.Utility.Maths;
-    using GALDELIO.Pritalio.Machines.Auxiliaries.Laser.Beam_Pritalio;
+    using static GALDELIO.Pritalio.Machines.Auxiliaries.Laser.Beam_Pritalio;
     using GALDELIO.Pritalio.Machines.Machine;
     using GALDELIO.Pritalio.Machines.Machine.SMCU4;
     

@@ -6,7 +6,6 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
   using System.Xml.Serialization;
   using GALDELIO.Core.Client.IContracts.Enumerations;
   using GALDELIO.CPro2DBase.Machines.Settings;
-  using GALDELIO.CPro2DBase.GALDELIOStandardTypeEditor;
   using GALDELIO.Core.MotionIO;
   using GALDELIO.Core.Utility;
   using GALDELIO.Core.Utility.Maths;

@@ -1,4 +1,3 @@
-using Infrastructure.Services.Diagnostics;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 

@@ -2,28 +2,14 @@ using System;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.Client.IContracts.Settings;
 using GALDELIO.Core.ClientUI;
 using GALDELIO.CPro2DBase.Machines;
-using GALDELIO.Core.IContracts.Exceptions;
 using GALDELIO.Core.Laser;
-using GALDELIO.Core.Server.ToolLibrary;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
-using GALDELIO.Pritalio.Machines.Types;
 using GALDELIO.Pritalio.Machines.Machine;
-using GALDELIO.Pritalio.Machines.Auxiliaries.MillingManager;
-using GALDELIO.Pritalio.Machines.Processing;
 using GALDELIO.Core.MotionIO;
 using System.IO;
-using GALDELIO.Pritalio.Machines.Auxiliaries.DamageDetection;
 using GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting;
-using GALDELIO.Pritalio.Machines.PlcProtocolLogging;
-using GALDELIO.Pritalio.Machines.PlcProtocolLogging.TapeCreater;
-using GALDELIO.Pritalio.Machines.Auxiliaries.RoutineProcedure;
-using GALDELIO.Pritalio.Machines.Auxiliaries.Processing.MultipleMillingTools;
-using GALDELIO.Pritalio.Machines.TypesHandler;
-using GALDELIO.Pritalio.Machines.MachineParts;
-using GALDELIO.CPro2DBase.Machines.Types;
 
 namespace GALDELIO.Pritalio.Machines.ToolControlling
 {

@@ -3,7 +3,6 @@
 
 using GALDELIO.Pritalio.Machines.UI;
 using GALDELIO.Pritalio.Machines.Machine;
-using GALDELIO.Pritalio.Machines.ToolControlling.ToolClampingSupport;
 
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Client.IContracts.Enumerations;

@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.CPro2D.Base.Machines;
 using GALDELIO.Core.MotionIO;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.Utility;
 using GALDELIO.Pritalio.Machines.Common;
-using GALDELIO.Pritalio.Machines.MachineStatus;
 using GALDELIO.Pritalio.Machines.UI;
 using GALDELIO.Pritalio.Machines.Machine;
 

@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 using GALDELIO.Core;
 using GALDELIO.Core.ClientUI;
-using GALDELIO.Core.ClientUIServices;
-using GALDELIO.Core.ClientUIServices.Mvp;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client.IContracts.Enumerations;
@@ -14,22 +12,15 @@ using GALDELIO.Core.Client.IContracts.Enumerations.Mode;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.IContracts;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication;
-using GALDELIO.Core.MotionIO.Interfaces;
 using GALDELIO.Core.MotionIO.Enumerations;
-using GALDELIO.Core.Device.Utility;
 using GALDELIO.Core.Laser;
 using GALDELIO.Core.ToolLibrary;
-using GALDELIO.Core.ToolLibrary.Plugin;
-using GALDELIO.Core.ToolLibrary.Machining;
 using GALDELIO.CPro2DBase.Machines.Machine;
-using GALDELIO.CPro2DBase.Machines.ToolControlling;
-using GALDELIO.CPro2DBase.Machines.Tasks;
 using GALDELIO.CPro2DBase.Machines.Common;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Core.Utility;
 using System.ServiceModel;
 using GALDELIO.Pritalio.Machines.Common;
-using GALDELIO.Pritalio.Machines.CPRO.MachineView.T103;
 
 namespace GALDELIO.Pritalio.Machines.ToolControlling
 {

@@ -2,12 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.AliveManagement;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.TransactionHandling;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
-using GALDELIO.CPro2DBase.Machines.Properties;
-using GALDELIO.Core.Diagnostics.Report;
-using GALDELIO.Core.EventsAndMessages;
 
 namespace GALDELIO.Pritalio.Machines.ToolControlling {
     public partial class ToolController {

@@ -2,30 +2,10 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 {
     using System.Runtime.CompilerServices;
 
-    using Auxiliaries;
-    using Auxiliaries.MillingDepthAdjusting;
-    using Auxiliaries.ToolClampControllers;
-    using Common;
-    using Controller;
-    using CPro2DBase.Machines.Controller;
-    using CPro2DBase.Machines.Settings;
-    using Client;
-    using DataTransferObjects.WorkpieceSetups;
-    using Machine;
-    using SettingsManagement;
     using StateControlling;
-    using StateControlling.Messages;
-
-    using Core.UI.Common.CoreResources;
-    using Core.ToolLibrary;
-    using Core.MotionIO;
-    using Core.Client.IContracts.Enumerations;
-    using Core.Client.IContracts.Enumerations.Mode;
-    using Core.Client.IContracts.Enumerations.State;
-    using Core.Client.IContracts.EnumeratorValue;
 
 
-    using GALDELIO.Core.Client.IContracts.Enumerations.Tasks;
+
 
     /// <summary>
     /// Controls the behaviour of the PRITALIO's tools.

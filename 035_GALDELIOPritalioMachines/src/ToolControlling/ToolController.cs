@@ -4,14 +4,11 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Schema;
 using GALDELIO.Core.Client;
-using GALDELIO.Core.Client.Core.Utility;
-using GALDELIO.Core.Client.IContracts.Communication.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting;
-using GALDELIO.Pritalio.Machines.EntitiesM;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.StateControlling.Messages;
 

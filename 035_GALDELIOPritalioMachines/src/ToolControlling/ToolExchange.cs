@@ -9,7 +9,6 @@ using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Maths;
-using GALDELIO.Core.ToolLibrary.Support;
 
 namespace GALDELIO.Pritalio.Machines.ToolControlling
 {

@@ -8,7 +8,6 @@ using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Core.Device.ErrorHandling;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.Utility;
-using GALDELIO.CPro2DBase.Machines.ToolControlling;
 using GALDELIO.Pritalio.Machines.Common;
 
 #endregion

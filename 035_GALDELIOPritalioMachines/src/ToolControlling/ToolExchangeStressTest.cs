@@ -7,7 +7,7 @@ using GALDELIO.Core.Utility;
 using GALDELIO.Pritalio.Machines.Auxiliaries.PenController;
 using GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers;
 using GALDELIO.Pritalio.Machines.Auxiliaries.LifeTimeCounting;
-using GALDELIO.Pritalio.Machines.Calibration.SetUpStepController;
+using static GALDELIO.Pritalio.Machines.Calibration.SetUpStepController;
 using GALDELIO.Pritalio.Machines.Common;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.StateControlling.Messages;

@@ -1,4 +1,4 @@
-using GALDELIO.Pritalio.Machines.Common.DummyTools;
+using static GALDELIO.Pritalio.Machines.Common.DummyTools;
 using System.ComponentModel;
 
 namespace GALDELIO.Pritalio.Machines.ToolControlling

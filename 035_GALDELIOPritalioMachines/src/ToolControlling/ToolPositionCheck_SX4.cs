@@ -1,9 +1,6 @@
 using System;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.Client.IContracts.Enumerations.SensorSyreDex;
-using GALDELIO.Core.Client.Communication.ComponentManagement;
-using GALDELIO.Core.Client.IContracts.Interfaces.Controller;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
 using System.Xml.Serialization;
 using GALDELIO.Pritalio.Machines;

@@ -4,13 +4,10 @@ using System.Drawing;
 using System.Windows.Forms;
 using GALDELIO.Core;
 using GALDELIO.Core.Utility.UI;
-using GALDELIO.Core.Client.IContracts.Application;
-using GALDELIO.Core.Client.IContracts.Service;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Pritalio.Machines.Calibration;
 using GALDELIO.Core;
-using GALDELIO.Core.ClientUI.Extensions;
 using GALDELIO.CPro2DBase.Machines;
 
 namespace GALDELIO.Pritalio.Machines.UI

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core.Utility.UI;
 using GALDELIO.Pritalio.Machines.ToolControlling;
-using GALDELIO.Pritalio.Machines.Common.DummyTools;
+using static GALDELIO.Pritalio.Machines.Common.DummyTools;
 
 namespace GALDELIO.Pritalio.Machines.UI
 {

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using GALDELIO.Core.Utility.EventArgs;
-using GALDELIO.Core.UtilityUI;
 
 namespace GALDELIO.Pritalio.Machines.UI;
 

@@ -1,6 +1,5 @@
 #region Using directives
 
-using GALDELIO.Core.UI.CoreResources.Properties;
 using GALDELIO.Core.Utility.EventArgs;
 using System;
 using System.Collections.Generic;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.Pritalio.Machines.ToolControlling;
-using GALDELIO.CPro2DBase.Machines.AuxiliariesAndErrors.DialogAPI;
 using Dialogs = GALDELIO.CPro2DBase.Machines.StateControlling.Messages.EventsAndMessages.Dialogs;
 using GALDELIO.CPro2DBase.Machines.Controller;
 using GALDELIO.Core.Client.IContracts.Enumerations;

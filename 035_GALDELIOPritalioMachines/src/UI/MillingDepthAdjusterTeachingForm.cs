@@ -2,12 +2,10 @@ namespace GALDELIO.Pritalio.Machines.UI
 {
     using GALDELIO.Core.Client.IContracts.Enumerations;
     using GALDELIO.Core.Client.IContracts.Enumerations.Type;
-    using GALDELIO.Core.UI.Common.Help;
     using GALDELIO.Core.Utility;
     using GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting;
     using GALDELIO.Pritalio.Machines.Common;
     using GALDELIO.Pritalio.Machines.Machine;
-    using GALDELIO.Pritalio.Machines.Resources;
     using GALDELIO.Pritalio.Machines.ToolControlling;
     using System;
     using System.Windows.Forms;

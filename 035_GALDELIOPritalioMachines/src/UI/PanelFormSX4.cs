@@ -3,30 +3,20 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using GALDELIO.Core;
-using GALDELIO.Core.Document;
-using GALDELIO.Core.Collections;
-using GALDELIO.Core.Common.Drawing.Primitives;
 using GALDELIO.Core.IO;
-using GALDELIO.Core.Processing;
-using GALDELIO.Core.Logging;
-using GALDELIO.Core.Frda;
-using GALDELIO.Core.Xml;
 using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.Core.Device.SyreDex;
 using GALDELIO.Core.Device.ErrorHandling;
 using GALDELIO.Core.Device;
 using GALDELIO.Core.Device.Infrastructure;
-using GALDELIO.Core.ClientUI.Logging;
 using GALDELIO.Core.UI.Common.CoreResources;
 
 using GALDELIO.CPro2DBase.Machines;
-using GALDELIO.CPro2DBase.Machine.UI;
-using GALDELIO.CPro2DBase.Document;
+using static GALDELIO.CPro2DBase.Document;
 
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Machine;
 
-using GALDELIO.System.Collections;
 
 using Emgu.CV;
 using Emgu.CV.CvEnum;
@@ -34,13 +24,9 @@ using Emgu.CV.UI;
 using Emgu.Util;
 using Emgu.CV.Structure;
 using Emgu.CV.Util;
-using GALDELIOImagingProcessing;
 
-using CameraComponent;
-using CalibrationComponent;
 
 using GALDELIO.Core.MotionIO;
-using Multicast;
 
 namespace GALDELIO.Pritalio.Machines.UI
 {

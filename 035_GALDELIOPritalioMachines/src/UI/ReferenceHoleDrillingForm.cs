@@ -1,7 +1,7 @@
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core.Utility.UI;
 using GALDELIO.Pritalio.Machines.Operations;
-using GALDELIO.Pritalio.Machines.Operations.ReferenceHoleDrillingController;
+using static GALDELIO.Pritalio.Machines.Operations.ReferenceHoleDrillingController;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;

@@ -4,7 +4,6 @@ using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core.Utility.UI;
 using GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting;
 using GALDELIO.Pritalio.Machines.Common;
-using GALDELIO.Pritalio.Machines.Common.EventArguments;
 using GALDELIO.Pritalio.Machines.Machine;
 using System;
 using System.Collections.Generic;

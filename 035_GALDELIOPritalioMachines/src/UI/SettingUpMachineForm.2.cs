@@ -4,7 +4,6 @@ using GALDELIO.Core.Device.Infrastructure;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.UI;
-using GALDELIO.CPro2DBase.Machines.Calibration;
 using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Pritalio.Machines.UI;

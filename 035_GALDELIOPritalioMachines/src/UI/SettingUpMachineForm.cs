@@ -2,17 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using GALDELIO.CPro2DBase.Machines.Projects.Evaluation;
-using GALDELIO.CPro2DBase.Machines.Projects.Plane;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.Device.ErrorHandling;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
-using GALDELIO.Core.Device.Infrastructure.Eventing;
-using GALDELIO.Core.Client.EventArguments;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.CPro2DBase.Machines.Projects.ToolHandling;
 using GALDELIO.Pritalio.Machines.Calibration;
 using TripleState = GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState;
 

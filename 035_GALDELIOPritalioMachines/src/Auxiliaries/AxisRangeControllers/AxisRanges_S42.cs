@@ -4,8 +4,6 @@ using GALDELIO.Core.Client.IContracts.Enumerations.ID;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.MotionIO;
-using GALDELIO.Core.MotionIO.CommandTypes;
-using GALDELIO.Core.MotionIO.ContextData;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 
 namespace GALDELIO.Pritalio.Machines.Auxiliaries.AxisRangeControllers

@@ -1,7 +1,5 @@
 using System;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.AxisRangeControllers;
 using GALDELIO.CPro2DBase.Machines.Controller;
-using GALDELIO.CPro2DBase.Machines.Processes;
 using GALDELIO.CPro2DBase.Machines.Settings;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.ID;

@@ -4,22 +4,11 @@ using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.ID;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
-using GALDELIO.Core.DeviceInterface;
 using GALDELIO.Core.Utility;
-using GALDELIO.Pritalio.Machines.CanInterface;
 using GALDELIO.Pritalio.Machines.Machine;
-using GALDELIO.Pritalio.Machines.Exceptions;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
-using GALDELIO.Core.Units;
-using GALDELIO.CPro2DBase.Machines.Tools.Paths;
-using GALDELIO.Core.Kernel.Data.Units;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
-using GALDELIO.Pritalio.Machines.SettingsManagement.SettingsDocument;
-using GALDELIO.Core.Client.IContracts.Configuration;
-using GALDELIO.Pritalio.Machines.SettingsManagement.SettingsGroup;
-using GALDELIO.Core.Client.IContracts.Configuration.Feature;
-using GALDELIO.Pritalio.Machines.SettingsManagement.SettingsGroup.AxisSettings;
 #endregion
 
 namespace GALDELIO.Pritalio.Machines.Auxiliaries.AxisRangeControllers

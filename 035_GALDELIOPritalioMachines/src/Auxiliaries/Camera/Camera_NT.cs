@@ -1,8 +1,6 @@
-using GALDELIO.Core.ClientUI.Device.SMCU4_E44;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
 using GALDELIO.Pritalio.Machines.Machine;
 using System.Runtime.InteropServices;
-using GALDELIO.CPro2DBase.Util;
 
 namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
 {

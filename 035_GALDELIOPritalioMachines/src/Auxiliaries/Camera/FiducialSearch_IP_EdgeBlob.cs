@@ -12,7 +12,6 @@ using GALDELIO.CPro2DBase.Machines.Common;
 using GALDELIO.CPro2DBase.Machines.Controller;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.CPro2DBase.Machines.Settings;
-using GALDELIO.CPro2DBase.Machines.UI;
 using JallaNex;
 using ValmeVan;
 

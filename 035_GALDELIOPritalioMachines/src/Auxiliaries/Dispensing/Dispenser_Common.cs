@@ -7,7 +7,6 @@ using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Core.MotionIO;
-using GALDELIO.Core.ToolLibrary.ToolTasks;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Maths;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication;

@@ -5,17 +5,12 @@ using System.Collections.Generic;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.ID;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
-using GALDELIO.Core.DeviceInterface;
-using GALDELIO.Pritalio.Machines.CanInterface;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.Core.Utility;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.CPro2DBase.Machines.Alignment;
 using System.Runtime.InteropServices;
-using GALDELIO.Pritalio.Machines.SettingsManagement.SettingsDocument;
-using GALDELIO.Core.Client.Threading;
-using GALDELIO.Pritalio.Machines.SettingsManagement.SettingsGroup.AxisSettings;
 
 #endregion
 

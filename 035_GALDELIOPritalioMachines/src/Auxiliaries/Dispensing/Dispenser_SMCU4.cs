@@ -10,10 +10,8 @@ using GALDELIO.CPro2DBase.Machines.Alignment;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.VacuumCleaner;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.CPro2DBase.Machines.Settings;
-using GALDELIO.CPro2DBase.Machines.SettingsManagement.FormatSpecific;
 using GALDELIO.Core.CAAManager;
 using GALDELIO.Core.Utility;
-using GALDELIO.Calralix.SETUPPinAlignment;
 using GALDELIO.Pritalio.Machines.Auxiliaries.LifeTimeCounting;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 

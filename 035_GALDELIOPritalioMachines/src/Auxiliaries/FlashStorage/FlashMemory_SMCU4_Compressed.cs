@@ -5,18 +5,13 @@ using System.Xml.Serialization;
 using GALDELIO.Core.Localization;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.CPro2DBase.Machines.Common;
-using GALDELIO.CPro2DBase.MessageTracer;
 using GALDELIO.CPro2DBase.Machines.Controller;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.Core.Device.ErrorHandling;
 using GALDELIO.Core.Utility;
-using GALDELIO.Core.Taskbar;
-using GALDELIO.Core.ClientUI.Common;
-using GALDELIO.Pritalio.Machines.Auxiliaries.GuiInteraction;
 using GALDELIO.Core.Device.SyreDex;
 
 using CoreLicense = GALDELIO.Core.Utility.License;
-using GALDELIO.Core.Hardware;
 using GALDELIO.Pritalio.Machines.Common;
 
 namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage

@@ -2,10 +2,7 @@ using GALDELIO.Core.Utility;
 using System.Runtime.CompilerServices;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Pritalio.Machines.Machine;
-using GALDELIO.Pritalio.Machines.Exceptions;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
-using GALDELIO.Pritalio.Machines.PluginInformationsCreation;
-using GALDELIO.Pritalio.Machines.CWErrorHandling;
 
 namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Beam;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
-using GALDELIO.Core.Client.Machine.Machine.Enumerations;
 using GALDELIO.Pritalio.Machines.Machine;
 
 namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser

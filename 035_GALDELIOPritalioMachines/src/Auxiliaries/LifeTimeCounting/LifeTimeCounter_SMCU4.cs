@@ -10,7 +10,6 @@ using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage;
-using GALDELIO.Pritalio.Machines.Auxiliaries.TemperatureChecking;
 using GALDELIO.Pritalio.Machines.UI;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.UI;

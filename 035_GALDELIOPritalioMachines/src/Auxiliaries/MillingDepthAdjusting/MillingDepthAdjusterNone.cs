@@ -5,8 +5,6 @@ using MACHINE_LIMITS = GALDELIO.Pritalio.Machines.Machine.MachineLimits;
 using Trace = GALDELIO.CORE.Utility.LogFile;
 using CoreSystemResources = GALDELIO.CoreResources.StringResources.SystemResources;
 using SystemResources = GALDELIO.CoreResources.StringResources.SystemResources;
-using GALDELIO.Core.UI.Common.CoreResources.StringResources;
-using GALDELIO.Core.UI.Common.CoreResources.Dialogs;
 using Resources = GALDELIO.CoreResources.StringResources.SystemResources;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.IContracts;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using GALDELIO.Core.Utility;
-using GALDELIO.Pritalio.Machines.Assistants.IsolationAssistant.MillingTest;
 
 namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 {

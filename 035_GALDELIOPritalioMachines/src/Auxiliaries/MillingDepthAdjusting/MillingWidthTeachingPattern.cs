@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Xml.Serialization;
 
 using GALDELIO.Core.Utility;
-using GALDELIO.Core.Utility.Parameters;
 using GALDELIO.Core.Utility.UI;
 
 namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting

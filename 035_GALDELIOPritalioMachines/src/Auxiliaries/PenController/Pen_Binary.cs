@@ -7,9 +7,7 @@ using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.TransactionHandling;
 using System.Windows.Forms;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
-using GALDELIO.Core.Drawing;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries;
-using GALDELIO.Pritalio.Machines.Axes;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 
 namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController

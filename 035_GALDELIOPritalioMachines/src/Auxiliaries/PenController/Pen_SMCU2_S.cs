@@ -6,7 +6,6 @@ using GALDELIO.Core.Client.IContracts.Enumerations.ID;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.MotionIO;
 using GALDELIO.Core.MotionIO.Enumerations;
-using GALDELIO.CPro2DBase.AxisLimits;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.Core.Utility.Maths;
 using GALDELIO.Pritalio.Machines.Enumerations;

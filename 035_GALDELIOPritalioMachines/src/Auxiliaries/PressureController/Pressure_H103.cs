@@ -3,7 +3,6 @@ using GALDELIO.Core.IContracts;
 using GALDELIO.Core.MotionIO.Enumerations;
 using GALDELIO.Pritalio.Machines.Machine;
 using System;
-using GALDELIO.CoreResources.StringResources;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using MotionIO = GALDELIO.Core.MotionIO.Enumerations.MotionIOConstants;
 

@@ -3,7 +3,6 @@ using GALDELIO.Pritalio.Machines.Machine;
 
 using Enumerations = GALDELIO.Core.Client.IContracts.Enumerations;
 
-using GALDELIO.Pritalio.Machines.Properties;
 
 namespace GALDELIO.Pritalio.Machines.Auxiliaries.PressureController
 {

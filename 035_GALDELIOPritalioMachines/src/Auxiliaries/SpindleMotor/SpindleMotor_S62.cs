@@ -4,13 +4,8 @@ using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Pritalio.Machines.Machine;
 using System.Threading;
-using GALDELIO.Pritalio.Machines.Tools.ToolDataFile;
-using GALDELIO.Pritalio.Machines.Tools;
 using GALDELIO.Pritalio.Machines.StateControlling;
 using System.Windows.Forms;
-using GALDELIO.Pritalio.Machines.CWErrorHandling;
-using GALDELIO.Pritalio.Machines.Sequences;
-using GALDELIO.Pritalio.Machines.Properties;
 
 
 namespace GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor

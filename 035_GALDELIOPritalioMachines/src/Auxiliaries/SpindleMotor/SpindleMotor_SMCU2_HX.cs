@@ -4,14 +4,12 @@ using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client.IContracts.Enumerations.ID;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
-using GALDELIO.Core.Client.Library;
 using GALDELIO.Core.MotionIO;
 using GALDELIO.Core.ClientUI;
 using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase.Machines.Controller;
 using GALDELIO.Pritalio.Machines.StateControlling;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
-using GALDELIO.Pritalio.Machines.StateControlling.States;
 using GALDELIO.Pritalio.Machines.StateControlling.Messages;
 using GALDELIO.Pritalio.Machines.Machine;
 

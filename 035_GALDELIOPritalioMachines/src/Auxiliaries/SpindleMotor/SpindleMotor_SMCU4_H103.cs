@@ -1,7 +1,6 @@
 namespace GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor
 {
     using System;
-    using GALDELIO.Core.Client.IContracts.Embedded.SMCU4;
     using GALDELIO.Core.Client.IContracts.Enumerations;
     using GALDELIO.Core.Utility;
     using GALDELIO.Pritalio.Machines.StateControlling.Messages;

@@ -1,7 +1,6 @@
 using System.Runtime.CompilerServices;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Pritalio.Machines.Machine;
-using GALDELIO.Pritalio.Machines.Tools;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 
 namespace GALDELIO.Pritalio.Machines.Auxiliaries.ToolBoxControlling

@@ -1,24 +1,15 @@
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.MotionIO;
 using GALDELIO.Core.MotionIO.Enumerations;
-using GALDELIO.CPro2DBase.Machines.MachineMonitoring;
-using GALDELIO.CPro2DBase.Machines.MachineControl;
-using GALDELIO.Core.Utility.Services;
-using GALDELIO.Core.Client.ContracmacFiles.ToolLibrary;
-using GALDELIO.Core.Client.IContracts.Services;
 using GALDELIO.Core.Client.IContracts;
-using GALDELIO.Core.Utility.Interfaces;
-using GALDELIO.Core.MotionIO.SystemIoController;
 
 using GALDELIO.Pritalio.Machines.ToolControlling;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.Pritalio.Machines.Calibration;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Core.Client;
-using GALDELIO.Core.UI.Common.CoreResources.Properties;
 using System.Windows.Forms;
 using GALDELIO.Pritalio.Machines.Auxiliaries.LifeTimeCounting;
-using GALDELIO.Pritalio.Machines.SettingsManagement.ManualProcessControlling;
 
 
 namespace GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers

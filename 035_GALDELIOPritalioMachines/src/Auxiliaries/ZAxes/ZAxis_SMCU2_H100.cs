@@ -1,5 +1,4 @@
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.Instance;
 using GALDELIO.Pritalio.Machines.Machine;
 
 namespace GALDELIO.Pritalio.Machines.Auxiliaries.ZAxes

@@ -1,5 +1,4 @@
 using GALDELIO.Pritalio.Machines.Machine;
-using GALDELIO.Pritalio.Machines.Base;
 using GALDELIO.Pritalio.Machines.Auxiliaries;
 
 using GALDELIO.Core.Utility;

@@ -4,7 +4,6 @@ using System.Windows.Forms; //form
 using GALDELIO.Core.Utility.UI;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Maths;
-using GALDELIO.Core.Utility.Soft;
 
 using GALDELIO.CPro2DBase.Machines.Settings;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.ZAxes;
@@ -19,9 +18,6 @@ using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;//InfoType
 using GALDELIO.Core.Client.IContracts.Enumerations.ID;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.Utility.Soft.Enumerations;
-using GALDELIO.Core.Utility.Digital;
-using GALDELIO.Core.Utility.Digital.Helpers;
 
 using GALDELIO.CPro2DBase.Machines.Common;
 

@@ -3,22 +3,10 @@ using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.ZAxes;
 using GALDELIO.CPro2DBase.Machines.Controller;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.ClientUI.Interfaces;
 using GALDELIO.Pritalio.Machines.Auxiliaries.ZAxes;
 using GALDELIO.Pritalio.Machines.Calibration;
-using GALDELIO.Pritalio.Machines.Machine.BoardMapping;
-using GALDELIO.Pritalio.Machines.Machine.COMControlling;
-using GALDELIO.Pritalio.Machines.Machine.ConfigurationControlling;
-using GALDELIO.Pritalio.Machines.Machine.JobControlling;
-using GALDELIO.Pritalio.Machines.Machine.PumpAndFilterControlling;
-using GALDELIO.Pritalio.Machines.Machine.RouterSensorControlling;
-using GALDELIO.Pritalio.Machines.Machine.ScriptingControlling;
-using GALDELIO.Pritalio.Machines.Machine.SyringeControlling;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.Pritalio.Machines.StateControlling.Initializing;
-using GALDELIO.Core.CAAManager.Interfaces;
-using GALDELIO.Core.Device.ErrorHandling.Interfaces;
-using GALDELIO.Core.Laser.Interfaces;
 
 namespace GALDELIO.Pritalio.Machines.Machine.SMCU2
 {

@@ -1,13 +1,8 @@
 using System;
-using GALDELIO.Core.Client.IContracts.Client;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Utility;
-using GALDELIO.Core.Utility.Exceptions;
 
-using GALDELIO.Pritalio.Machines.Auxiliaries.Dialogs.CostumizedDialogs;
 using GALDELIO.Pritalio.Machines.Auxiliaries.ToolBoxControlling;
-using GALDELIO.Pritalio.Machines.Auxiliaries.HVac;
-using GALDELIO.Pritalio.Machines.Auxiliaries.LoadControl;
 using GALDELIO.Pritalio.Machines.Calibration;
 using GALDELIO.Pritalio.Machines.Common;
 

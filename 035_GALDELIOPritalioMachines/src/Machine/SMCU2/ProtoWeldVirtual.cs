@@ -6,7 +6,6 @@ using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.ID;
 using GALDELIO.Core.Client.IContracts.Enumerations.Mode;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
-using GALDELIO.Core.IContracts.Enumerations;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Maths;
 using GALDELIO.Pritalio.Machines.Auxiliaries;

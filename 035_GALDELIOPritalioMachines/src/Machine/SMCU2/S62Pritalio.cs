@@ -11,7 +11,6 @@ using GALDELIO.CPro2DBase.Machines.Auxiliaries.ZAxes;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.StatusLightControlling;
 using GALDELIO.Pritalio.Machines.Auxiliaries.ZAxes;
 using GALDELIO.Pritalio.Machines.Auxiliaries.AxisRangeControllers;
-using GALDELIO.CPro2DBase.Machines.StateControlling.Initializing;
 using GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers;
 using GALDELIO.Pritalio.Machines.Auxiliaries.ToolBoxControlling;
 using GALDELIO.Pritalio.Machines.Auxiliaries.PenController;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using GALDELIO.CPro2DBase.Machines.Enumerations;
-using GALDELIO.CPro2DBase.Machines.Reader;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.CameraLightControlling;
 
 using GALDELIO.Core.Client.IContracts.Enumerations.ID;
@@ -13,7 +12,6 @@ using GALDELIO.Core.Client.IContracts.Enumerations.Mode;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Maths;
 
-using GALDELIO.Pritalio.Machines.Auxiliaries.Controller;
 using GALDELIO.Pritalio.Machines.Auxiliaries.Laser;
 using GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage;
 using GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers;
@@ -23,7 +21,6 @@ using GALDELIO.Pritalio.Machines.Auxiliaries.ZAxes;
 using GALDELIO.Pritalio.Machines.Auxiliaries.Dispensing;
 using GALDELIO.Pritalio.Machines.Calibration;
 using GALDELIO.Pritalio.Machines.Common;
-using GALDELIO.Pritalio.Machines.Initialization;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 
 namespace GALDELIO.Pritalio.Machines.Machine.SMCU2

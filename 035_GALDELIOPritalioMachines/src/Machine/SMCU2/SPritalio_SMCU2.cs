@@ -14,7 +14,6 @@ using GALDELIO.Pritalio.Machines.Auxiliaries.CoverSwitches;
 using GALDELIO.CPro2DBase.Machines.Settings;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.ZAxes;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.StatusLightControlling;
-using GALDELIO.CPro2DBase.Machines.StateControlling.Initializing;
 using GALDELIO.Pritalio.Machines.Auxiliaries.ZAxes;
 using GALDELIO.Pritalio.Machines.Auxiliaries.AxisRangeControllers;
 using GALDELIO.Pritalio.Machines.Auxiliaries.ToolBoxControlling;

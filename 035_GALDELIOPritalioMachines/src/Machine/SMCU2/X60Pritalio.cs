@@ -8,7 +8,6 @@ using GALDELIO.Pritalio.Machines.Auxiliaries.ToolBoxControlling;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.Core.Client.IContracts.Enumerations.Mode;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
-using GALDELIO.CPro2DBase.Machines.SettingsManagement;
 using GALDELIO.Core.Utility;
 using GALDELIO.Pritalio.Machines.StateControlling.Initializing;
 using GALDELIO.CPro2DBase.Machines.Settings;

@@ -13,9 +13,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU3
 	using GALDELIO.Pritalio.Machines.Settings;
 	using GALDELIO.Pritalio.Machines.StateControlling;
 
-	using GALDELIO.CPro2DBase.Machines.Machine.FlashStorage;
 	using GALDELIO.Pritalio.Machines.Machine.DeviceInfoControlling;
-	using GALDELIO.Pritalio.Machines.Machine.GenericMachineController;
 
 	using GALDELIO.Core.Client.IContracts.Enumerations;
 	using GALDELIO.Core.Client.IContracts.Enumerations.ID;
@@ -24,7 +22,6 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU3
 	using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
 	using GALDELIO.CPro2DBase.Machines.Enumerations;
 	using GALDELIO.CPro2DBase.Machines.Auxiliaries.ZAxes;
-	using GALDELIO.Core.Client.IContracts.Enumerations.Availability;
 	using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 	using GALDELIO.CPro2DBase.Machines.Auxiliaries.VacuumCleaner;
 

@@ -5,7 +5,6 @@ using GALDELIO.Core.Client.IContracts.Enumerations.Mode;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Pritalio.Machines.Calibration;
 using GALDELIO.Pritalio.Machines.Machine.DeviceInfoControlling;
-using GALDELIO.Pritalio.Machines.Resources;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using System.Runtime.InteropServices;
 

@@ -3,22 +3,9 @@ using GALDELIO.Core.Client.IContracts.Enumerations.Mode;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.CameraLightControlling;
-using GALDELIO.CPro2DBase.Machines.Controller.Motion;
-using GALDELIO.CPro2DBase.Machines.MotorDrivingStrategy.Spindle.ToolSpindle;
 using GALDELIO.Pritalio.Machines.Calibration;
-using GALDELIO.Pritalio.Machines.ComponentsMapping;
-using GALDELIO.Pritalio.Machines.DataContract.Common;
-using GALDELIO.Pritalio.Machines.DataContract.Machines;
-using GALDELIO.Pritalio.Machines.DistanceMeasurement.Infos;
 using GALDELIO.Pritalio.Machines.Machine.DeviceInfoControlling;
-using GALDELIO.Pritalio.Machines.Machine.HardwareChecker.SMCU4;
-using GALDELIO.Pritalio.Machines.MachineMessaging.RequestingContent.UserRequests.TeachToolHolderPositions;
-using GALDELIO.Pritalio.Machines.MachineMessaging.RequestingContent.UserRequests.WorkingPositionHandling;
-using GALDELIO.Pritalio.Machines.PritalioToolDeviceController;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
-using GALDELIO.Pritalio.Machines.StringGeneration;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.ParallelPort;
-using GALDELIO.Pritalio.Machines.MachineMessaging.RequestingContent.UserRequests.TeachBooleanWorkingPosition;
 
 namespace GALDELIO.Pritalio.Machines.Machine.SMCU4
 {

@@ -13,15 +13,12 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU4
   //*******************************************************************
 
 
-  using CPro2DBase.Machines.Controller;
   using GALDELIO.CPro2DBase.Machines.Auxiliaries.CameraLightControlling;
   using GALDELIO.Core.Client.IContracts.Enumerations;
   using GALDELIO.Pritalio.Machines.Auxiliaries.Camera;
   using GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor;
-  using GALDELIO.Pritalio.Machines.Auxiliaries.X_Y_Table;
   using GALDELIO.Pritalio.Machines.Calibration;
   using GALDELIO.Pritalio.Machines.Machine.DeviceInfoControlling;
-  using GALDELIO.Pritalio.Machines.Machine.SMCU4.X_Y_TableController;
   using GALDELIO.Pritalio.Machines.SettingsManagement;
 
 

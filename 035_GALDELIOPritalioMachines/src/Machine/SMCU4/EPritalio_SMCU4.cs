@@ -2,7 +2,7 @@ using System;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.ID;
-using GALDELIO.Core.Client.IContracts.Enumerations.Result;
+using static GALDELIO.Core.Client.IContracts.Enumerations.Result;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Maths;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.StatusLightControlling;

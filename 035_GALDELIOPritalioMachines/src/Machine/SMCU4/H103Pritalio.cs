@@ -20,9 +20,7 @@ using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.ID;
 using GALDELIO.Core.Client.IContracts.Enumerations.Mode;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
-using GALDELIO.Pritalio.Machines.Core.Enumerations;
 using GALDELIO.Pritalio.Machines.Auxiliaries.CoverSwitches;
-using GALDELIO.Pritalio.Machines.Core.Descriptions;
 using GALDELIO.Pritalio.Machines.Auxiliaries.ZAxes;
 
 namespace GALDELIO.Pritalio.Machines.Machine.SMCU4

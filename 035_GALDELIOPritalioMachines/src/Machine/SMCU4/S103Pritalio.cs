@@ -1,21 +1,15 @@
 using GALDELIO.Core;
-using GALDELIO.Core.Assertions;
-using GALDELIO.Core.CAAManager.Base;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Device.ErrorHandling;
 using GALDELIO.Core.Device.Infrastructure;
 using GALDELIO.Core.Device.SyreDex;
-using GALDELIO.Core.IContracts.Extensions;
 using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.CPro2DBase.Machines.Settings;
 using GALDELIO.Pritalio.Machines.Auxiliaries.CoverSwitches;
 using GALDELIO.Pritalio.Machines.Auxiliaries.PressureController;
 using GALDELIO.Pritalio.Machines.Machine.DeviceInfoControlling;
-using GALDELIO.Pritalio.Machines.Machine.Infrastructure;
-using GALDELIO.Pritalio.Machines.Machine.LMTMotion;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
-using GALDELIO.Pritalio.Machines.Utility.Extensions;
 
 namespace GALDELIO.Pritalio.Machines.Machine.SMCU4
 {

@@ -1,4 +1,3 @@
-using GALDELIO.Client.Pritalio.Extension;
 
 using GALDELIO.CPro2DBase.Machines.Settings;
 using GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor;
@@ -8,7 +7,6 @@ using GALDELIO.Core.Client.IContracts.Types;
 using GALDELIO.Core.Utility.Maths;
 using GALDELIO.Pritalio.Machines.Machine.DeviceInfoControlling;
 using GALDELIO.Pritalio.Machines.Machine.SMCU4;
-using GALDELIO.Pritalio.Machines.Platform;
 
 namespace GALDELIO.Pritalio.Machines.Machine.SMCU4
 {

@@ -3,8 +3,6 @@ using GALDELIO.Core.Client.IContracts.Enumerations.Mode;
 using GALDELIO.Core.MotionIO;
 using GALDELIO.Pritalio.Machines.Auxiliaries.Laser;
 using GALDELIO.Pritalio.Machines.Machine.DeviceInfoControlling;
-using GALDELIO.Pritalio.Machines.Parameters;
-using GALDELIO.Pritalio.Machines.Parameters.ControllerParameters;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.CPro2DBase.Machines.Settings;
 using GALDELIO.Pritalio.Machines.Machine.SMCU1;

@@ -1,11 +1,9 @@
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.SpindleMotor;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.StatusLightControlling;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.CPro2DBase.Machines.Settings;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.ID;
-using GALDELIO.Core.Device.Infrastructure.Devices;
 using GALDELIO.Core.UI.CoreResources;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Maths;

@@ -2,47 +2,26 @@ using System;
 
 using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.Client.IContracts.Enumerations.Jobs;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.Utility;
-using GALDELIO.Core.Utility.Laser;
-using GALDELIO.Core.Utility.Log;
 using GALDELIO.Core.Utility.Maths;
 using GALDELIO.Core.Device.SyreDex;
 using GALDELIO.Core.Device.ErrorHandling;
-using GALDELIO.Processing.Utility;
-using GALDELIO.Core.ClientUI.Utility;
 
 using GALDELIO.CPro2DBase.Machines;
-using GALDELIO.CPro2DBase.Machines.Baseitems;
 using GALDELIO.CPro2DBase.Machines.Controller;
-using GALDELIO.CPro2DBase.Machines.Displaying.TouchScreenSymbols;
-using GALDELIO.CPro2DBase.Machines.ErrorHandling;
 using GALDELIO.CPro2DBase.Machines.Settings;
 
-using GALDELIO.Pritalio.Machines.Auxiliaries.ToolMagazineControllers;
 using GALDELIO.Pritalio.Machines.Calibration;
-using GALDELIO.Pritalio.Machines.ErrorHandling;
-using GALDELIO.Pritalio.Machines.Services;
-using GALDELIO.Pritalio.Machines.Processing;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.Pritalio.Machines.Auxiliaries.AxisRangeControllers;
-using GALDELIO.Pritalio.Machines.Tools;
-using GALDELIO.Pritalio.Machines.Auxiliaries.MachineRelais;
-using GALDELIO.Pritalio.Machines.Auxiliaries.AxisBreakController;
-using GALDELIO.Pritalio.Machines.Auxiliaries.CollisionController;
 
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.VacuumControlling;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.AtmosphericPressureControlling;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.CameraLightControlling;
 
 using GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers;
 
-using GALDELIO.Pritalio.Machines.Auxiliaries.ToolMagazineControllers.SMCU4;
 
-using GALDELIO.Pritalio.Machines.Baseitems;
 
-using GALDELIO.CPro2DBase.Machines.Displaying;
 
 
 namespace GALDELIO.Pritalio.Machines.Machine.SMCU4

@@ -3,18 +3,10 @@ using System.Runtime.InteropServices;
 using System.Diagnostics.CodeAnalysis;
 using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Connecting;
-using GALDELIO.CPro2DBase.ToolLibrary;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.MotionIO;
-using GALDELIO.Core.UI.ViewModels.Interfaces;
 using GALDELIO.Core.UI.Common.CoreResources;
-using GALDELIO.Core.UI.Common.ViewModels.Interfaces;
-using GALDELIO.Pritalio.Machines.History;
 using GALDELIO.Pritalio.Machines.Machine;
-using GALDELIO.Pritalio.Machines.StateControlling.OperationsStates;
-using GALDELIO.Pritalio.Machines.StateControlling.States;
-using GALDELIO.Pritalio.Machines.StateControlling.StatusIndications;
-using GALDELIO.Pritalio.Machines.StateControlling.StatusIndications.IndicationMessages.Enumerations;
 
 namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
 {

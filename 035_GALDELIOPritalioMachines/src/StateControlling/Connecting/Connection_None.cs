@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Pritalio.Machines.Common;
-using GALDELIO.Pritalio.Machines.Common.ConnectionDescription;
+using static GALDELIO.Pritalio.Machines.Common.ConnectionDescription;
 using GALDELIO.Pritalio.Machines.Machine;
 
 namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting

@@ -1,6 +1,5 @@
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.Utility.Improvements;
 
 
 namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting

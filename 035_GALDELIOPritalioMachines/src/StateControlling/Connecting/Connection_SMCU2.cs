@@ -1,26 +1,17 @@
 using System.Runtime.InteropServices;
 using GALDELIO.CPro2DBase.Machines.Controller;
 using GALDELIO.Pritalio.Machines.Machine;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.AutomaticExecutionControlling;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.AutomaticExecutionControlling.AutomaticExecutionSteps;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.SpindleControlling;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.ID;
 using GALDELIO.Core.MotionIO;
 using GALDELIO.Core.Utility;
-using GALDELIO.Pritalio.Machines.Auxiliaries.ExtendedSpindle;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.Core.CAAManager;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries;
 using GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor;
 using GALDELIO.Core.ClientUI;
-using GALDELIO.Core.ClientUI.Language;
-using GALDELIO.Core.Device.Infrastructure.Parameter;
-using GALDELIO.Core.Client.IContracts.Bases.Models;
-using GALDELIO.Core.Client.IContracts.Bases.ToolLibrary;
-using GALDELIO.Core.Utility.Extensions;
 
 namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
 {

@@ -1,8 +1,7 @@
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Pritalio.Machines.Common;
-using GALDELIO.Pritalio.Machines.Common.ConnectionDescription;
+using static GALDELIO.Pritalio.Machines.Common.ConnectionDescription;
 using GALDELIO.Pritalio.Machines.Machine;
-using GALDELIO.Pritalio.Machines.Machine.ConfigurationStorage.FlashStorage;
 
 namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
 {

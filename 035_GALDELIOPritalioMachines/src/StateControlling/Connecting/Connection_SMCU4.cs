@@ -6,17 +6,10 @@ using GALDELIO.Pritalio.Machines.Calibration;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.Machine.DeviceInfoControlling;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Pritalio.Machines.Utilities;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.Pritalio.Machines.UI;
 using GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage;
-using GALDELIO.Pritalio.Machines.PanelData;
 using GALDELIO.Core.Client.IContracts;
-using GALDELIO.Core.Client.IContracts.DeviceInformation;
-using GALDELIO.Core.Utility.Enumerations;
-using GALDELIO.Core.MotionIO.IContracts;
-using GALDELIO.Core.MotionIO.IContracts.Enumerations;
-using GALDELIO.Core.MotionIO.IContracts.Structures;
 
 namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
 {

@@ -9,7 +9,6 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Initializing
     using GALDELIO.Core.Client.IContracts.Enumerations.ID;
 
     using GALDELIO.Pritalio.Machines.Machine;
-    using GALDELIO.Pritalio.Machines.StateControlling.Initializing.InitStates;
     using System.Linq;
     #endregion
 

@@ -1,7 +1,6 @@
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Utility.Maths;
-using GALDELIO.Core.Client.IContracts.Logging.Messages;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.Pritalio.Machines.Auxiliaries.ToolBoxControlling;
 using GALDELIO.Core.MotionIO;

@@ -1,6 +1,5 @@
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.UserFramework;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 
 namespace GALDELIO.Pritalio.Machines.StateControlling.Initializing

@@ -16,7 +16,6 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Messages
    using GALDELIO.Core.ToolLibrary;
    using GALDELIO.Core.Utility.UI;
    using GALDELIO.Pritalio.Machines.Common;
-   using GALDELIO.Pritalio.Machines.Controller;
    using GALDELIO.Pritalio.Machines.Machine;
    using GALDELIO.Pritalio.Machines.ToolControlling;
    using GALDELIO.Pritalio.Machines.UI;

@@ -1,7 +1,7 @@
 using System;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication;
-using GALDELIO.Pritalio.Machines.Common.ConnectionDescription;
+using static GALDELIO.Pritalio.Machines.Common.ConnectionDescription;
 using GALDELIO.Pritalio.Machines.UI;
 using InfoType = GALDELIO.Core.Client.IContracts.Enumerations.Type.InfoType;
 

@@ -5,12 +5,10 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.TransactionHandling
     using System.Runtime.CompilerServices;
 
     using GALDELIO.Core.Client.IContracts.Enumerations;
-    using GALDELIO.CPro2DBase.Machines.Auxiliaries.Handshaking;
     using GALDELIO.CPro2DBase.Machines.Auxiliaries.TransactionHandling;
     using GALDELIO.Core.IContracts;
     using GALDELIO.Pritalio.Machines;
     using GALDELIO.Pritalio.Machines.Machine;
-    using GALDELIO.Pritalio.Machines.Properties;
 
     using InfoType = GALDELIO.Core.Client.IContracts.Enumerations.Type.InfoType;
     using State = GALDELIO.Core.Client.IContracts.Enumerations.State;

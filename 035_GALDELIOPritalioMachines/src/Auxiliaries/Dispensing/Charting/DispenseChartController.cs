@@ -5,7 +5,6 @@ using System.Resources;
 
 using System.Windows.Forms;
 using GALDELIO.Core.Localization;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.Dispensing.LineParameters;
 using GALDELIO.CPro2DBase.Machines.Common;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Utility;

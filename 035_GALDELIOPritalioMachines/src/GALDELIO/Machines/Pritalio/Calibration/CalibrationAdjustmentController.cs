@@ -10,7 +10,6 @@ using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.Operations;
-using GALDELIO.Pritalio.Machines.Resources;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.CPro2DBase.Machines.Common;
 using GALDELIO.Pritalio.Machines.UI;
