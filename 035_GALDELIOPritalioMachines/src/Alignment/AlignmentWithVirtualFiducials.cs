@@ -8,7 +8,7 @@ using GALDELIO.CPro2DBase.Machines.Controller;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.ClientUI;
-using GALDELIO.Core.Device.ErrorHandling;
+using DeviceError;
 using GALDELIO.Core.Device.SyreDex;
 using GALDELIO.Core.Utility;
 using GALDELIO.Pritalio.Machines.Machine;

@@ -3,7 +3,7 @@ using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Pritalio.Machines.ToolControlling;
 using GALDELIO.Core.Client;
-using GALDELIO.Core.Laser;
+using Laser;
 using GALDELIO.Core.Utility;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.Core.Client.IContracts;

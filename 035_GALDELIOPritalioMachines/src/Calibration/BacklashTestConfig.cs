@@ -1,4 +1,4 @@
-using GALDELIO.Core.Laser;
+using Laser;
 using GALDELIO.Core.Utility.UI;
 using GALDELIO.Core.Utility;
 

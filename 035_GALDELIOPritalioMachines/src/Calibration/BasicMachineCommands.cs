@@ -1,5 +1,5 @@
 using GALDELIO.Core;
-using GALDELIO.Core.Device.Infrastructure;
+using Infrastructure;
 
 namespace GALDELIO.Pritalio.Machines.Calibration
 {

@@ -13,7 +13,7 @@ using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.Pritalio.Machines.StateControlling;
 using GALDELIO.Pritalio.Machines.StateControlling.Messages;
-using GALDELIO.Core.Laser;
+using Laser;
 
 namespace GALDELIO.Pritalio.Machines.Calibration
 {

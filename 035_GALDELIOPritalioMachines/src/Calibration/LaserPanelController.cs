@@ -14,8 +14,8 @@ using System.Text.RegularExpressions;
 using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Utility.EventArgs;
-using GALDELIO.Core.Laser;
-using GALDELIO.Core.Device.ErrorHandling;
+using Laser;
+using DeviceError;
 
 using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.CoverSwitches;

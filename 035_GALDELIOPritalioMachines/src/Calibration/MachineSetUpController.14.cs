@@ -1,6 +1,6 @@
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication;
 using GALDELIO.Core;
-using GALDELIO.Core.Device.ErrorHandling;
+using DeviceError;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.UI;
 using System.Windows.Forms;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.Device.ErrorHandling;
+using DeviceError;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.Utility.UI;
 using GALDELIO.CPro2DBase.Machines;

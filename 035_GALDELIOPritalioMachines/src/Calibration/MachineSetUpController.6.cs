@@ -8,7 +8,7 @@ using GALDELIO.Pritalio.Machines.UI;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.MotionIO;
-using GALDELIO.Core.Laser;
+using Laser;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.CAAManager;
 using GALDELIO.CPro2DBase.Machines.Enumerations;

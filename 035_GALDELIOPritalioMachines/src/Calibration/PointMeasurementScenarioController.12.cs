@@ -17,8 +17,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
     using GALDELIO.Core.Client.IContracts.Enumerations.State;
     using GALDELIO.Core.Client.IContracts.Enumerations.Type;
     using GALDELIO.Core.Contracts;
-    using GALDELIO.Core.Device.ErrorHandling;
-    using GALDELIO.Core.Device.Infrastructure;
+    using DeviceError;
+    using Infrastructure;
     using GALDELIO.Core.Device.SyreDex;
     using GALDELIO.Core.ToolLibrary;
     using GALDELIO.Core.Utility;

@@ -1,8 +1,8 @@
 using GALDELIO.Core.CAAManager;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.Device.ErrorHandling;
-using GALDELIO.Core.Laser;
+using DeviceError;
+using Laser;
 using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase.Machines;

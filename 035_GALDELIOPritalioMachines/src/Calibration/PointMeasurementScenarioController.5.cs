@@ -8,7 +8,7 @@ using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.Laser;
+using Laser;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.UI.Common.CoreResources.Resources;
 using GALDELIO.Core.Utility;

@@ -6,7 +6,7 @@ using GALDELIO.Core.Client;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.CAAManager;
 using GALDELIO.Core.ClientUI;
-using GALDELIO.Core.Laser;
+using Laser;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Maths;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;

@@ -5,7 +5,7 @@ using System.Threading;
 using System.Windows.Forms;
 using GALDELIO.Core.CAAManager;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.Device.ErrorHandling;
+using DeviceError;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Maths;
 using GALDELIO.Core.UI;

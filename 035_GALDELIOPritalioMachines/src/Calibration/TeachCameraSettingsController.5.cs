@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
-using GALDELIO.Core.Device.ErrorHandling;
+using DeviceError;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling;
 using GALDELIO.Core.Utility;

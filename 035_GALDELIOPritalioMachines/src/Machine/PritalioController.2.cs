@@ -2,7 +2,7 @@ using GALDELIO.Core;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.Device.ErrorHandling;
+using DeviceError;
 using GALDELIO.Core.MotionIO;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.Utility;

@@ -18,7 +18,7 @@ namespace GALDELIO.Pritalio.Machines.Machine {
     using GALDELIO.Core.Client.IContracts.Enumerations.Type;
     using GALDELIO.Core.MotionIO;
     using GALDELIO.Core.MotionIO.Enumerations;
-    using GALDELIO.Core.Laser;
+    using Laser;
     using GALDELIO.Core.Utility;
 
     using GALDELIO.CPro2DBase.Machines;

@@ -21,7 +21,7 @@ namespace GALDELIO.Pritalio.Machines.Machine {
     using GALDELIO.Pritalio.Machines.UI;
     using GALDELIO.Pritalio.Machines.Calibration;
     using GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor;
-    using GALDELIO.Core.Device.ErrorHandling;
+    using DeviceError;
 
     using System.Windows.Forms;
     using GALDELIO.CPro2DBase.Machines.Common;

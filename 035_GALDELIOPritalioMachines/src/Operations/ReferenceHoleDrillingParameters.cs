@@ -9,8 +9,8 @@ using GALDELIO.Core.ToolLibrary;
 using GALDELIO.CPro2DBase.Machines;
 
 using GALDELIO.Core.Device;
-using GALDELIO.Core.Device.Infrastructure;
-using GALDELIO.Core.Device.ErrorHandling;
+using Infrastructure;
+using DeviceError;
 
 using GALDELIO.Core.Client;
 

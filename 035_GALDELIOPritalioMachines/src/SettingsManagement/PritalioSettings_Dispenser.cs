@@ -13,7 +13,7 @@ using System.Windows.Forms;
 using System.Drawing.Design;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.Device.SyreDex;
-using GALDELIO.Core.Device.ErrorHandling;
+using DeviceError;
 
 namespace GALDELIO.Pritalio.Machines.SettingsManagement
 {

@@ -8,8 +8,8 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
     using GALDELIO.Pritalio.Machines.Auxiliaries.Laser;
     using GALDELIO.CPro2DBase.Machines.Settings;
     using GALDELIO.Core.Client.IContracts.Enumerations;
-    using GALDELIO.Core.Device.ErrorHandling;
-    using GALDELIO.Core.Device.Infrastructure;
+    using DeviceError;
+    using Infrastructure;
     using GALDELIO.Core.MotionIO;
     using GALDELIO.Core.Utility;
     using GALDELIO.Core.Utility.Maths;
@@ -18,7 +18,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
     using GALDELIO.Pritalio.Machines.Machine;
     using GALDELIO.Pritalio.Machines.ToolControlling;
     using Message_IDs = GALDELIO.Core.Device.Infrastructure.Message_IDs;
-    using GALDELIO.Core.Laser;
+    using Laser;
 
     public partial class SettingsToWriteToMachine
     {

@@ -4,7 +4,7 @@ using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.ClientUI;
 using GALDELIO.CPro2DBase.Machines;
-using GALDELIO.Core.Laser;
+using Laser;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Core.MotionIO;

@@ -13,7 +13,7 @@ using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.IContracts;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication;
 using GALDELIO.Core.MotionIO.Enumerations;
-using GALDELIO.Core.Laser;
+using Laser;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.CPro2DBase.Machines.Machine;
 using GALDELIO.CPro2DBase.Machines.Common;

@@ -14,7 +14,7 @@ using GALDELIO.CPro2DBase.Machines.Auxiliaries.ZAxes;
 using GALDELIO.CPro2DBase.Machines.Controller;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 
-using GALDELIO.Core.Device.ErrorHandling;
+using DeviceError;
 
 using GALDELIO.Pritalio.Machines.Auxiliaries.LifeTimeCounting;
 using GALDELIO.Pritalio.Machines.Auxiliaries.PenController;

@@ -12,7 +12,7 @@ using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
 using GALDELIO.Core.CAAManager;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
-using GALDELIO.Core.Device.ErrorHandling;
+using DeviceError;
 using GALDELIO.Core.Utility.UI;
 
 

@@ -6,9 +6,9 @@ using GALDELIO.Core;
 using GALDELIO.Core.IO;
 using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.Core.Device.SyreDex;
-using GALDELIO.Core.Device.ErrorHandling;
+using DeviceError;
 using GALDELIO.Core.Device;
-using GALDELIO.Core.Device.Infrastructure;
+using Infrastructure;
 using GALDELIO.Core.UI.Common.CoreResources;
 
 using GALDELIO.CPro2DBase.Machines;

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
-using GALDELIO.Core.Device.ErrorHandling;
-using GALDELIO.Core.Device.Infrastructure;
+using DeviceError;
+using Infrastructure;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.UI;

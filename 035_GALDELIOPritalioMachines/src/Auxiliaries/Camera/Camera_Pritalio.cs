@@ -14,7 +14,7 @@ using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.Pritalio.Machines.Common;
 using GALDELIO.Pritalio.Machines.Machine;
 using JallaNex;
-using GALDELIO.Core.Device.ErrorHandling;
+using DeviceError;
 using ValmeVan;
 using CameraOperationController = GALDELIO.Pritalio.Machines.UIControllers.CameraOperationController;
 using DeviceError = GALDELIO.Core.Device.ErrorHandling;

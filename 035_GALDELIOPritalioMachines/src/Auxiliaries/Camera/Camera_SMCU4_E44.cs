@@ -4,7 +4,7 @@ using GALDELIO.Core.Client;
 using GALDELIO.Core.CAAManager;
 using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Device;
-using GALDELIO.Core.Device.ErrorHandling;
+using DeviceError;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.Utility;
 using GALDELIO.Pritalio.Machines.Machine;

@@ -17,7 +17,7 @@ using LocalResources = GALDELIO.Core.ClientUI.Properties.LocalResources;
 using Result = GALDELIO.Core.Client.IContracts.Enumerations.Result;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.CoverSwitches;
 using GALDELIO.Core.MotionIO;
-using GALDELIO.Core.Laser;
+using Laser;
 
 namespace GALDELIO.Pritalio.Machines.Auxiliaries.CoverSwitches
 {

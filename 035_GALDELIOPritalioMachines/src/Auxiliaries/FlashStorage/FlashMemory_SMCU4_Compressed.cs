@@ -7,7 +7,7 @@ using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.CPro2DBase.Machines.Common;
 using GALDELIO.CPro2DBase.Machines.Controller;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
-using GALDELIO.Core.Device.ErrorHandling;
+using DeviceError;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Device.SyreDex;
 

@@ -22,7 +22,7 @@ using GALDELIO.CPro2DBase.Machines.Auxiliaries.Beam;
 using Laser;
 using System.Runtime.InteropServices;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.ZAxes;
-using GALDELIO.Core.Laser;
+using Laser;
 
 #endregion using
 

@@ -2,7 +2,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers
 {
     using GALDELIO.Core.Client.IContracts.Enumerations;
     using GALDELIO.Core.Client.IContracts.Enumerations.Type;
-    using GALDELIO.Core.Device.ErrorHandling;
+    using DeviceError;
     using GALDELIO.Core.Device.SyreDex;
     using GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication;
     using BaseResources = GALDELIO.Core.UI.Common.CoreResources.Resources;

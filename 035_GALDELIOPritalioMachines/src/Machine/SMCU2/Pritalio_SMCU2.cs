@@ -21,7 +21,7 @@ using GALDELIO.Pritalio.Machines.Auxiliaries.Movements;
 using GALDELIO.Pritalio.Machines.StateControlling.Connecting;
 using GALDELIO.Pritalio.Machines.StateControlling.Messages;
 using GALDELIO.Pritalio.Machines.Machine.DeviceInfoControlling;
-using GALDELIO.Core.Device.ErrorHandling;
+using DeviceError;
 using GALDELIO.Pritalio.Machines.Auxiliaries.LifeTimeCounting;
 using GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage;
 using GALDELIO.Pritalio.Machines.Calibration;
@@ -32,7 +32,7 @@ using static GALDELIO.Pritalio.Machines.Auxiliaries.Drilling;
 using GALDELIO.Core.Utility.Resources;
 using GALDELIO.Pritalio.Machines.ToolControlling;
 using GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers;
-using GALDELIO.Core.Device.Infrastructure;
+using Infrastructure;
 
 namespace GALDELIO.Pritalio.Machines.Machine.SMCU2
 {

@@ -1,8 +1,8 @@
 using GALDELIO.Core;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.Device.ErrorHandling;
-using GALDELIO.Core.Device.Infrastructure;
+using DeviceError;
+using Infrastructure;
 using GALDELIO.Core.Device.SyreDex;
 using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.CPro2DBase.Machines.Settings;

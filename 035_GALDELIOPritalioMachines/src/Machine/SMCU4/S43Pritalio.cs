@@ -11,7 +11,7 @@ using GALDELIO.Core.Client.IContracts.Enumerations.Mode;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.Contracts;
 using GALDELIO.Core.Device;
-using GALDELIO.Core.Device.ErrorHandling;
+using DeviceError;
 using GALDELIO.Core.Device.SyreDex;
 using GALDELIO.Core.MotionIO;
 using GALDELIO.Core.Utility;

@@ -6,7 +6,7 @@ using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Maths;
 using GALDELIO.Core.Device.SyreDex;
-using GALDELIO.Core.Device.ErrorHandling;
+using DeviceError;
 
 using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.CPro2DBase.Machines.Controller;

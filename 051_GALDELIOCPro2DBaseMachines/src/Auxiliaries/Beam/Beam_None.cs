@@ -1,0 +1,6 @@
+namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Beam
+{
+    public class Beam_None
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace GALDELIO.CPro2DBase.Machines.Auxiliaries
+{
+    public static class Utilities
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace GALDELIO.CPro2DBase.Machines.Common
+{
+    public static class Machines2DUtility
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace GALDELIO.CPro2DBase.Machines.Controller
+{
+    public class Machine2D
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace GALDELIO.CPro2DBase.Machines.Settings
+{
+    public class Settings_Calibration
+    {
+    }
+}
