@@ -81,7 +81,9 @@ namespace GALDELIO.CPro2DBase.Machines.Enumerations
 	public enum ProcessingMode
 	{
 		SYNCHRONOUS = 0,
-		ASYNCHRONOUS = 1
+		ASYNCHRONOUS = 1,
+		Synchronous = SYNCHRONOUS,
+		Asynchronous = ASYNCHRONOUS
 	}
 
 	/// <summary>

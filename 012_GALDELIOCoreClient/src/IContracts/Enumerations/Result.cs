@@ -407,6 +407,28 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations
 
         #endregion
 
+        #region Names the machines layer uses
+
+        Succeeded = OK,
+
+        NoAction = 1,
+
+        PritalioCoverIsOpenOrFailsafeTriggered = 3400,
+
+        IO_NOT_OPERATABLE = 3410,
+
+        NOT_FOUND = 3420,
+
+        SUCCESS = OK,
+
+        Success = OK,
+
+        NotConnected = 3430,
+
+        ParameterError = 3440,
+
+        #endregion
+
         #region UNKNOWN
 
         /// <summary>

@@ -1,8 +1,8 @@
-namespace GALDELIO.Machines.Pritalio.Common
+namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.CoverSwitches
 {
 	using System;
 	using EventArgs = GALDELIO.Core.IContracts.EventArgs.EventArgs;
-	using GALDELIO.Core.Client;
+	using GALDELIO.Core.Client.IContracts.Enumerations.State;
 	
 	[System.Runtime.InteropServices.ComVisible(false)]
 	public class CoverStateEventArgs : EventArgs

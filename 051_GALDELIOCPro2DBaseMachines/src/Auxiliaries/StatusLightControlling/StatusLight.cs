@@ -1,9 +1,12 @@
-namespace GALDELIO.Machines.Pritalio.Auxiliaries
+namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.StatusLightControlling
 {
   #region Using Directives
 
   using System.Collections.Generic;
-  using Client.IContracts;
+  using GALDELIO.Core.MotionIO.Enumerations;
+  using GALDELIO.CPro2DBase.Machines.Auxiliaries.Initializing;
+  using GALDELIO.CPro2DBase.Machines.Controller;
+  using GALDELIO.CPro2DBase.Machines.Enumerations;
 
   using System.Runtime.InteropServices;
 
@@ -18,7 +21,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries
     /// <summary>
     /// Machine (to get and handle access to port).
     /// </summary>
-    protected Machine.PritalioController m_Pritalio;
+    protected Machine2D m_Machine;
 
     /// <summary>
     /// Available colors.
@@ -75,7 +78,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries
     {
       // Call periodically; a port write happens only when the derived color differs from the
       // cached one.
-      if (false == m_Pritalio.IsConnected)
+      if (false == m_Machine.IsConnected)
       {
         return GALDELIO.Core.Client.IContracts.Enumerations.Result.NotConnected;
       }
@@ -83,11 +86,11 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries
       StatusLightColor color = StatusLightColor.Unknown;
       // Priority order: errors or not started give red, fast stop or starting up give yellow, else
       // green.
-      if (m_Pritalio.HasUnclearedError || GALDELIO.Machines.Pritalio.StateControlling.Initializing.Startup.StartupState.NotStartedUp == m_Pritalio.Startup.IsMachineReady)
+      if (m_Machine.HasUnclearedError || Startup2DBase.StartupState.NotStartedUp == m_Machine.Startup.IsMachineReady)
       {
         color = StatusLightColor.Red;
       }
-      else if (m_Pritalio.Cover.IsFastStopActive || GALDELIO.Machines.Pritalio.StateControlling.Initializing.Startup.StartupState.StartingUp == m_Pritalio.Startup.IsMachineReady)
+      else if (m_Machine.Cover.IsFastStopActive || Startup2DBase.StartupState.StartingUp == m_Machine.Startup.IsMachineReady)
       {
         color = StatusLightColor.Yellow;
       }
@@ -114,7 +117,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries
     /// <returns>Success or error value.</returns>
     protected GALDELIO.Core.Client.IContracts.Enumerations.Result executeLightChange(StatusLightColor theStatusLightColor, bool theForceAsynchronous)
     {
-      if (false == m_Pritalio.IsConnected)
+      if (false == m_Machine.IsConnected)
       {
         return GALDELIO.Core.Client.IContracts.Enumerations.Result.NotConnected;
       }
@@ -152,7 +155,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries
         // cached color is kept.
         if (GALDELIO.Core.Client.IContracts.Enumerations.Result.Success == err)
         {
-          err = m_Pritalio.SetIOPort(pair.Key, pair.Value);
+          err = m_Machine.SetIOPort((MotionIOConstants.DigitalPorts)pair.Key, pair.Value);
         }
       }
 
@@ -163,9 +166,9 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries
 
       {
         // Waits only when not forced and the machine runs synchronously.
-        if (false == theForceAsynchronous && MachineProcessingMode.Synchronous == m_Pritalio.ProcessingMode)
+        if (false == theForceAsynchronous && ProcessingMode.Synchronous == m_Machine.ProcessingMode)
         {
-          GALDELIO.Core.Client.IContracts.Enumerations.Result syncResult = m_Pritalio.SynchronizeMachine();
+          GALDELIO.Core.Client.IContracts.Enumerations.Result syncResult = m_Machine.SynchronizeMachine();
           if (GALDELIO.Core.Client.IContracts.Enumerations.Result.Success != syncResult)
           {
             return syncResult;
@@ -195,9 +198,9 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries
     /// constructor
     /// </summary>
     /// <param name="thePritalio"></param>
-    protected StatusLight(Machine.PritalioController thePritalio)
+    protected StatusLight(Machine2D theMachine)
     {
-      m_Pritalio = thePritalio;
+      m_Machine = theMachine;
       // Unknown ensures the first update always writes the ports.
       m_CurrentLight = StatusLightColor.Unknown;
       m_PortId_Green = 0;
