@@ -6,6 +6,12 @@ namespace GALDELIO.Core.Utility
 {
 	public class LocalizedCategoryAttribute : CategoryAttribute
 	{
+		public LocalizedCategoryAttribute(string theLocalizationKey, string theContext) : base(theLocalizationKey)
+		{
+			myLocalizationKey = theLocalizationKey;
+			myContext = theContext;
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override string GetLocalizedString(string theValue)
 		{

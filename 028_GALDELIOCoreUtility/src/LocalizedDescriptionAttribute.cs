@@ -5,6 +5,15 @@ namespace GALDELIO.Core.Utility
     public class LocalizedDescriptionAttribute : DescriptionAttribute
     {        
         private string myContext = null;
+
+        public LocalizedDescriptionAttribute(string theDescription, string theContext) : base(theDescription)
+        {
+            myContext = theContext;
+        }
+
+        public LocalizedDescriptionAttribute(string theDescription, System.Type theContext) : this(theDescription, theContext.FullName)
+        {
+        }
         
         public override string Description 
         { 

@@ -5,6 +5,11 @@ namespace GALDELIO.Core.Utility
     public class LocalizedDisplayNameAttribute : DisplayNameAttribute
     {
         private string myContext = null; 
+
+        public LocalizedDisplayNameAttribute(string theDisplayName, string theContext) : base(theDisplayName)
+        {
+            myContext = theContext;
+        }
         
         public override string DisplayName 
         { 

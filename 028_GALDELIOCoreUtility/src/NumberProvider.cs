@@ -529,7 +529,7 @@ namespace GALDELIO.Core.Utility {
                     myAllowedSeparators.Add( myDecimalSeparator );
 
                 if( changed && myDecimalSeparatorChanged != null )
-                    myDecimalSeparatorChanged( myDecimalSeparator, EventArgs.Empty );
+                    myDecimalSeparatorChanged( myDecimalSeparator, System.EventArgs.Empty );
             }
         }
 

@@ -1,11 +1,13 @@
 using System;
 using System.Xml.Serialization;
+using GALDELIO.Core.Utility.Maths;
 
 namespace GALDELIO.Core.Utility
 {
     /// <summary>
     /// A point with two coordinates; a new point without coordinates is not valid (NaN).
     /// </summary>
+    [System.ComponentModel.TypeConverter(typeof(Properties.PointTypeConverter))]
     public class Point2D
     {
         protected double m_X;
@@ -33,6 +35,10 @@ namespace GALDELIO.Core.Utility
         }
 
         public Point2D(Point2D thePoint) : this(thePoint.X, thePoint.Y) { }
+
+        public Point2D(Point3D thePoint) : this(thePoint.X, thePoint.Y) { }
+
+        public Point2D(Point4D thePoint) : this(thePoint.X, thePoint.Y) { }
 
         public double X
         {
@@ -153,6 +159,22 @@ namespace GALDELIO.Core.Utility
         public double DistanceToLine(double theSlope, double theIntercept)
         {
             return Math.Abs(theSlope * m_X - m_Y + theIntercept) / Math.Sqrt(theSlope * theSlope + 1.0);
+        }
+
+        /// <summary>Mirrors thePoint on the axis through theAxisPoint1 and theAxisPoint2.</summary>
+        public static Point2D MirrorPoint(Point2D thePoint, Point2D theAxisPoint1, Point2D theAxisPoint2)
+        {
+            return new Segment2D(theAxisPoint1, theAxisPoint2).MirrorPoint(thePoint);
+        }
+
+        public Point2D Translated(Vector2D theVector)
+        {
+            return this + theVector;
+        }
+
+        public static Point2D operator +(Point2D thePoint, Vector2D theVector)
+        {
+            return new Point2D(thePoint.X + theVector.X, thePoint.Y + theVector.Y);
         }
 
         public static Point2D operator +(Point2D thePoint1, Point2D thePoint2)

@@ -116,7 +116,7 @@ namespace GALDELIO.Core.Utility {
         void raiseModified() {
             // With no subscribers, a change is silent.
             if (Modified != null)
-                Modified(this, new EventArgs());
+                Modified(this, new System.EventArgs());
         }
 
         /// <summary>

@@ -177,7 +177,7 @@ namespace GALDELIO.Core.Utility
         public EventHandler Modified;
         private void raiseModified()
         {
-            if (Modified != null) Modified(this, new EventArgs());
+            if (Modified != null) Modified(this, new System.EventArgs());
         }
 
         /// <summary>

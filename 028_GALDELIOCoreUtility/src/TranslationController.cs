@@ -307,6 +307,13 @@ namespace GALDELIO.Core.Utility {
 			return true;
 		}
 
+		/// <summary>
+		/// Translates theKey in theContext, or in the shared context when theContext is null.
+		/// </summary>
+		public static string TranslateInContext( string theKey, string theContext ) {
+			return theContext == null ? tr( theKey ) : tr( theKey, theContext );
+		}
+
 		[ MethodImplAttribute( MethodImplOptions.NoInlining ) ]
 		public static string tr( string theKey ) {
 			string aResultStr;
@@ -460,7 +467,7 @@ namespace GALDELIO.Core.Utility {
 		[ MethodImplAttribute( MethodImplOptions.NoInlining ) ]
 		public static bool IsLocalizableObjectName( ObjectType theType, string theObjectName ) {
 			bool isLocalizableObjectName = false;
-			if ( theType == ObjectType.Object && theObjectName != null ) {
+			if ( theType == ObjectType.GeomObject && theObjectName != null ) {
 				if ( theObjectName.Equals( "@" ) || theObjectName.Equals( "#" ) || theObjectName.StartsWith( "mySignal" )
 					|| theObjectName.StartsWith( tr( "DefaultObjectName" ).Split( new char[] { '[' } )[ 0 ] ) ) {
 					isLocalizableObjectName = false;
@@ -511,9 +518,9 @@ namespace GALDELIO.Core.Utility {
 		[ MethodImplAttribute( MethodImplOptions.NoInlining ) ]
 		static TranslationController() {
 			myDefaultCultureInfo = new CultureInfo( "en-US" );
-			// This pattern has no {0}, so String.Format returns "#!#" for any key. Every missing
-			// text therefore looks the same, and IsTranslated compares against exactly that.
-			myNotFoundKeyPref = "#!#";
+			// A missing text shows as its key behind this prefix, and IsTranslated compares against
+			// exactly that.
+			myNotFoundKeyPref = "#!#{0}";
 			myCultureFiles = new Dictionary<string, ArrayList>();
 			myCultureList = new List<string>();
 			myLocalizationDir = string.Empty;

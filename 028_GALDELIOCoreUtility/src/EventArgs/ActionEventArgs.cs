@@ -1,7 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using GALDELIO.Core.Utility.Drawing;
-using GALDELIO.Core.Utility.Events;
 
 namespace GALDELIO.Core.Utility.EventArgs
 {
@@ -12,6 +10,11 @@ namespace GALDELIO.Core.Utility.EventArgs
   public class ActionEventArgs : IdEventArgs
   {
     private TransformAction myAction;
+
+    public ActionEventArgs(int theAction) : base(theAction)
+    {
+      this.myAction = (TransformAction)theAction;
+    }
     public TransformAction Action { get { return this.myAction; } }
   }
 }

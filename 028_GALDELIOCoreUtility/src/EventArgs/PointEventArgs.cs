@@ -1,7 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using GALDELIO.Core.Utility.Drawing;
-using GALDELIO.Core.Utility.Events;
 
 namespace GALDELIO.Core.Utility.EventArgs
 {
@@ -13,6 +11,11 @@ namespace GALDELIO.Core.Utility.EventArgs
   public class PointEventArgs : ActionEventArgs
   {
     private Point3D myPoint;
+
+    public PointEventArgs(Point3D thePoint, int theAction) : base(theAction)
+    {
+      this.myPoint = thePoint;
+    }
 
     public double X
     {

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using GALDELIO.Core.Utility.Events;
 
 namespace GALDELIO.Core.Utility.EventArgs
 {
@@ -11,6 +10,11 @@ namespace GALDELIO.Core.Utility.EventArgs
   public class RecentFileEventArgs : IdEventArgs
   {
     private string myFileName;    
+
+    public RecentFileEventArgs(int theID, string theFileName) : base(theID)
+    {
+      this.myFileName = theFileName;
+    }
     public string FileName { get { return this.myFileName; } }
   }
 }

@@ -1,7 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using GALDELIO.Core.Utility.Drawing;
-using GALDELIO.Core.Utility.Events;
 
 namespace GALDELIO.Core.Utility.EventArgs
 {
@@ -13,6 +11,11 @@ namespace GALDELIO.Core.Utility.EventArgs
     /// and Z read the base one.
     /// </summary>
     private Point3D myPoint;
+
+    public VectorEventArgs(Point3D theStartPoint, Point3D theEndPoint, int theAction) : base(theStartPoint, theAction)
+    {
+      this.myPoint = theEndPoint;
+    }
 
     public double EndX
     {

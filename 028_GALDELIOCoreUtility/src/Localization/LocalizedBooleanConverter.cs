@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Globalization;
 using System.Runtime.CompilerServices;
 
-using GALDELIO.Core.Utility.Logging;
 
 namespace GALDELIO.Core.Utility.Localization
 {

@@ -19,6 +19,20 @@ namespace GALDELIO.Core.Utility.Maths
             myVector[0] = 0;
             myVector[1] = 0;
         }
+
+        public Vector2D(double theX, double theY)
+        {
+            myVector = new double[] { theX, theY };
+        }
+
+        public Vector2D(Vector2D theVector) : this(theVector.X, theVector.Y)
+        {
+        }
+
+        /// <summary>The vector from theStart to theEnd.</summary>
+        public Vector2D(Point2D theStart, Point2D theEnd) : this(theEnd.X - theStart.X, theEnd.Y - theStart.Y)
+        {
+        }
         //-------------------------------------------------------------------------
 
         public Vector2D Clone()

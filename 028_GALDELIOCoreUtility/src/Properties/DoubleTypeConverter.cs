@@ -1,5 +1,4 @@
 using System;
-using GALDELIO.Core.Utility.Unit;
 using System.ComponentModel;
 using System.Globalization;
 using GALDELIO.Core.Utility;

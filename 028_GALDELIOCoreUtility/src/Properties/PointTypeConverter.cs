@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Globalization;
 using System.Collections;
 using System.Reflection;
-using GALDELIO.Core.Data;
 using GALDELIO.Core.Client;
 using System.Collections.Generic;
 

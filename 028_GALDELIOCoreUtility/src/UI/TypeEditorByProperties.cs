@@ -34,6 +34,7 @@ namespace GALDELIO.Core.Utility.UI
 
                     //// Setup the PropertyGrid
                     form.SetPropertyGridContent(theObjectToChange);
+                    wfes.ShowDialog(form);
                     // The grid edits the passed object in place, so the value is read back only
                     // after the modal dialog closes.
                     wfes.ShowDialog(form);                                             //// Shows the form as a modal dialog box
