@@ -5,7 +5,6 @@ namespace GALDELIO.Core.Client
 
   using GALDELIO.Core.Client.IContracts.Enumerations;
 
-  using GALDELIO.Core.Client.IContracts.Enumerations.ActionID;
   using GALDELIO.Core.Client.IContracts.Enumerations.ID;
   using GALDELIO.Core.Client.IContracts.Enumerations.State;
   using GALDELIO.Core.Client.IContracts.Enumerations.Type;

@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.Client.IContracts.Enumerations.ID;
-using GALDELIO.Core.Client.IContracts.Enumerations.Status;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Core.Utility.Text;
 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
+using CAAFileType = GALDELIO.Core.Client.IContracts.Enumerations.Type.CAAFileType;
 
 namespace GALDELIO.Core.Client.IContracts
 {

@@ -3,6 +3,8 @@ using System.Linq;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.ID;
 using Type = GALDELIO.Core.Client.IContracts.Enumerations.Type;
+using State = GALDELIO.Core.Client.IContracts.Enumerations.State;
+using Mode = GALDELIO.Core.Client.IContracts.Enumerations.Mode;
 
 namespace GALDELIO.Core.Client.IContracts
 {

@@ -41,13 +41,17 @@ namespace GALDELIO.Core.MotionIO.Enumerations
       Send               = 0,
       Device             = 1,
       Recv               = 2,
-      Input              = 3
+      Input              = 3,
+      Bufferless         = 4,
+      BitmapBuffer       = 5
     }
 
     public enum WorkingMode
     {
       DRILLING           = 0,
-      MILLING            = 1
+      MILLING            = 1,
+      NormalMode         = 2,
+      SpecialHead        = 3
     }
 
     /// <summary>
@@ -89,7 +93,8 @@ namespace GALDELIO.Core.MotionIO.Enumerations
       DOWN               = 1,
       USER1              = 2,
       USER2              = 3,
-      USER3              = 4
+      USER3              = 4,
+      Up = UP, Down = DOWN, PenUp = UP, PEN_UP = UP, PEN_DOWN = DOWN, Unknown = UNKNOWN
     }
 
     public enum EventTypes

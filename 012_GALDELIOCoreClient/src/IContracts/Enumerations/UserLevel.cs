@@ -32,6 +32,13 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations
         LEVEL_8 = 8,
 
         LEVEL_9 = 9,
+        Expert = 10,
+        GALDELIO = 11,
+        Get = 12,
+        NONE = 13,
+        New = 14,
+        Service = 15,
+        Set = 16,
     }
     
     #endregion

@@ -67,6 +67,28 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.ID
         Axis_Rotate_Shuttle4 = 24,
 
         Axis_All = 25,
+        NoAxis = Axis_None,
+        X = Axis_X, Y = Axis_Y, Z = Axis_Z, Z1 = Axis_Z1, Z2 = Axis_Z2, Z3 = Axis_Z3,
+        AXIS_Z = Axis_Z,
+        XAxis = Axis_X, YAxis = Axis_Y, ZAxis = Axis_Z,
+        AxisX = Axis_X, AxisY = Axis_Y, AxisZ = Axis_Z, AxisZ2 = Axis_Z2,
+        AS = 26,
+        AXIS_LINEAR_U = 27,
+        AXIS_LINEAR_V = 28,
+        AXIS_LINEAR_Z = 29,
+        Axis3 = 30,
+        FIFTH_AXIS = 31,
+        FOURTH_AXIS = 32,
+        Invalid = 33,
+        ToolRetract = 34,
+        UpperAxis = 35,
+        VIRTUAL_PEN_AXIS = 36,
+        X1 = 37,
+        Y1 = 38,
+        ZAxisID = 39,
+        Z_Cam = 40,
+        Z_SPINDLE = 41,
+        eXY = 42,
     }
     
     #endregion

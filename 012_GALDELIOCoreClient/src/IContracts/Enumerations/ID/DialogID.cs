@@ -57,7 +57,17 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.ID
 
         TOOLLIBRARY = 16000,
         
-        CONVERSION = 17000
+        CONVERSION = 17000,
+
+        MOTIONIO_ID_CONNECT_DIALOG = 18000,
+        ClientConsole = 18001,
+        ClientDeviceSettings = 18002,
+        ClientSettings = 18003,
+        DialogClient = 18004,
+        FAULT_MONITOR = 18005,
+        FAULT_MONITOR_SETTINGS = 18006,
+        ImportSaveData = 18007,
+        None = 18008,
     }
     
     #endregion

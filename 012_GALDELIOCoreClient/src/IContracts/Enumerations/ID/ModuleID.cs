@@ -74,6 +74,23 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.ID
         CLIENT_MOTION_MOTIONIO = 140000,
 
         CLIENT_PROTOLASER_MACHINES = 150000,
+        Archive = 150001,
+        CLIENT_PLUGIN = 150002,
+        Driver = 150003,
+        ELM_DialogService = 150004,
+        HeadController = 150005,
+        IPG_YLP_B1 = 150006,
+        LaserIO = 150007,
+        MOD_PRITALIO = 150008,
+        MotionIO = CLIENT_MOTION_MOTIONIO,
+        NA = 150010,
+        NONE = -1,
+        PRITALIO = 150012,
+        PS = 150013,
+        Pritalio_1 = 150014,
+        Rotation = 150015,
+        ShowDialog = 150016,
+        Unknown = 150017,
     }
     
     #endregion

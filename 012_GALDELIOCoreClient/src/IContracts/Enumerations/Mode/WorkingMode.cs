@@ -18,7 +18,18 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.Mode
         
         Normal = 2,
         
-        Fast = 3
+        Fast = 3,
+        Automatic = 4,
+        Drilling = 5,
+        DrillingAndMilling = 6,
+        Everywhere = 7,
+        Expert = 8,
+        HighSpeed = 9,
+        Lighting = 10,
+        Manual = 11,
+        NormalMode = 12,
+        ProcessToolNearSurface = 13,
+        SpecialHead = 14,
     }
     
     #endregion

@@ -17,6 +17,19 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.State
         OPEN = 1,
 
         CLOSED = 2,
+        Close = 3,
+        Closed = CLOSED,
+        CoverClose = 4,
+        CoverClosed = 5,
+        CoverOpen = 6,
+        GatedCoverOpened = 7,
+        Locked = 8,
+        OK = 9,
+        Open = OPEN,
+        Opened = 10,
+        Transition = 11,
+        Undefined = 12,
+        Unknown = UNKNOWN,
     }
     
     #endregion

@@ -24,6 +24,22 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.State
         SIMULATION_ON = 300,
 
         SIMULATION_OFF = 301,
+        Connected = CONNECTED,
+        DISCONNECTED = 302,
+        Disabled = 303,
+        Disconnected = 304,
+        Enabled = 305,
+        Invalid = 306,
+        NotConnected = NOT_CONNECTED,
+        ON_LINE = 307,
+        Offline = 308,
+        On = 309,
+        SIMULATION = 310,
+        STATE_INIT = 311,
+        STATE_NONE = 312,
+        Simulation = 313,
+        Undefined = 314,
+        Unknown = 315,
     }
     
     #endregion

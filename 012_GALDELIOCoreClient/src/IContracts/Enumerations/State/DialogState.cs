@@ -17,6 +17,15 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.State
         SHOW = 1,
 
         SHOWMODAL = 2,
+
+        CONNECT_ONLY = 3,
+        Hidden = 4,
+        INVISIBLE = 5,
+        Input = 6,
+        MODAL = 7,
+        NORMAL = 8,
+        StateRestoreDefault = 9,
+        Visible = 10,
     }
     
     #endregion

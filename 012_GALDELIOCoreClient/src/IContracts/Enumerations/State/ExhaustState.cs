@@ -15,6 +15,22 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.State
         OFF = 0,
 
         ON = 1,
+        Active = 2,
+        Auto = 3,
+        Automatic = 4,
+        Away = 5,
+        CLOSED = 6,
+        Close = 7,
+        EXH_COOLDOWN = 8,
+        ExhaustMonitored = 9,
+        FullExhaust = 10,
+        High = 11,
+        Inactive = 12,
+        Low = 13,
+        Off = OFF,
+        On = ON,
+        Open = 14,
+        VacuumClean = 15,
     }
     
     #endregion

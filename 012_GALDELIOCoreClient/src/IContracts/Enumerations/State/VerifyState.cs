@@ -15,6 +15,12 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.State
         OFF = 0,
 
         ON = 1,
+        Affirmative = 2,
+        NoVerify = 3,
+        On = ON,
+        VERIFY = 4,
+        Verify = 5,
+        Wait = 6,
     }
     
     #endregion

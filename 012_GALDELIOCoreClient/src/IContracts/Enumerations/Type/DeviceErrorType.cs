@@ -30,6 +30,15 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.Type
         STATUS_5 = 105,
 
         STATUS_6 = 106,
+        DEVICE_ERROR_CLEARABLE = 107,
+        DEVICE_ERROR_FATAL = 108,
+        DEVICE_ERROR_INVALID_PROCESS_DATA = 109,
+        DEVICE_ERROR_NONE = 110,
+        DEVICE_ERROR_NOT_CLEARABLE = 111,
+        DEVICE_ERROR_PROCESSING = 112,
+        DEVICE_ERROR_PROCESSING_ACTIVE = 113,
+        DEVICE_ERROR_SENSOR = 114,
+        DEVICE_ERROR_TOOL_FAILURE = 115,
     }
     
     #endregion

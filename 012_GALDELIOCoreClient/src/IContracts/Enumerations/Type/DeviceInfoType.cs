@@ -16,6 +16,15 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.Type
         GENERAL = 0,
 
         COUNTER_BACKREFLECTION = 1,
+        AdditionalInfo = 2,
+        ArticleNumber = 3,
+        DeviceType = 4,
+        HardwareVersion = 5,
+        InternalProductionDataDate = 6,
+        ManufacturerName = 7,
+        NumberOfPulses = 8,
+        SoftwareVersion = 9,
+        UniqueProductionNumber = 10,
     }
     
     #endregion

@@ -35,7 +35,16 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.Type
 
         SPOT = 700,
         
-        UV = 800
+        UV = 800,
+        PowerOnTime = 801,
+        ProductionTime = 802,
+        RuntimeErrorCounter = 803,
+        RuntimeErrorsInSeconds = 804,
+        RuntimeWarningCounter = 805,
+        RuntimeWarningsInSeconds = 806,
+        SimulationTime = 807,
+        StatusCounterError = 808,
+        StatusCounterWarning = 809,
     }
     
     #endregion

@@ -39,6 +39,24 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.Type
         TEMP_SERVO_TIGHT_LOCK = 700,
 
         THG_SERVO = 800,
+        ActualStatus = 801,
+        DEVICE_STATUS_ERROR = 802,
+        DEVICE_STATUS_GOHOME = 803,
+        DEVICE_STATUS_IDLE = 804,
+        DEVICE_STATUS_LIFT_MOTOR = 805,
+        DEVICE_STATUS_MACHINING = 806,
+        DEVICE_STATUS_NONE = 807,
+        DEVICE_STATUS_SERVICE_PUNCHING_RETRACT = 808,
+        DEVICE_STATUS_TOOL_CHANGE = 809,
+        DEVICE_STATUS_WARNING = 810,
+        DeviceStatus = 811,
+        DigitalInterface = DIGITAL_INTERFACE,
+        ExtendedStatus = EXTENDED_STATUS,
+        LASER_CONTROL_STATUS = 812,
+        LASER_MACHINE_STATUS = 813,
+        Laser = 814,
+        OverTemperatureWarning = 815,
+        ServiceMode = 816,
     }
     
     #endregion

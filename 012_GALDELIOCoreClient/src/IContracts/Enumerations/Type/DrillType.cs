@@ -24,7 +24,13 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.Type
         Spiral = 3,
         
         [Description("PR_FROMFILE_DESCR")]
-        FromFile = 4
+        FromFile = 4,
+        Laser = 5,
+        LaserAndMill = 6,
+        Mill = 7,
+        ScannerMillingStd = 8,
+        Step = 9,
+        geometric = 10,
     }
     
     #endregion

@@ -41,6 +41,19 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.Type
         /// Unknown is 1000, so the default value 0 is Fusion_3D_1000, not Unknown.
         /// </summary>
         Unknown = 1000,
+        NotConfigured = 1001,
+        ProtoLaser_H = 1002,
+        ProtoLaser_H_SF4 = 1003,
+        ProtoLaser_LD = 1004,
+        ProtoLaser_R = 1005,
+        ProtoLaser_S = 1006,
+        ProtoLaser_ST = 1007,
+        ProtoLaser_SV = 1008,
+        ProtoLaser_TD2 = 1009,
+        ProtoLaser_U = 1010,
+        ProtoMill_S = 1011,
+        Standard = 1012,
+        SystemConfigPritalio = 1013,
     }
     
     #endregion

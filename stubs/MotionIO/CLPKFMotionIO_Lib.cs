@@ -1,0 +1,234 @@
+// Stand-in for the native motion library of the machine's controller (CLPKFMotionIO_Lib and the
+// ATL strings it hands out), which 021 GALDELIO.Core.MotionIO.GALDELIOMotionIO wraps. The machine
+// is not here: the library answers as a connected, idle machine would. Axes hold their positions
+// and move when told, script commands are accepted, and after each command the position and
+// transaction callbacks fire on the library's own thread, as the controller's do.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using System.Threading;
+
+namespace ATL
+{
+    internal struct _WCHAR { public char Value; }
+
+    internal struct CString { public IntPtr Buffer; }
+}
+
+internal unsafe struct CLPKFMotionIO_Lib
+{
+    internal delegate void PositionChanged(IntPtr theArg, int theMask, double theX, double theY, double theZ, double theZ1, double theZ2, double theZ3);
+    internal delegate void TransactionFinished(IntPtr theArg, uint theTransactionId);
+
+    internal const int OK = 0, NO_CONNECTION = 3030, WRONG_PARAMETER = -2;
+
+    private int m_Id;
+
+    private sealed class Machine
+    {
+        internal bool Connected;
+        internal readonly double[] Position = new double[26];
+        internal readonly double[] Min = new double[26], Max = new double[26], Velocity = new double[26], Resolution = new double[26];
+        internal int PenState, WorkingMode, LastError, PenAxis;
+        internal double PenHub, PenSpeed;
+        internal uint Transaction;
+        internal string Response = string.Empty;
+        internal IntPtr StringBuffer;
+        internal IntPtr Arg, OnEvent, OnChanging, OnChanged, OnTransaction;
+        internal readonly BlockingCollection<Action> Queue = new BlockingCollection<Action>();
+        internal int Pending;
+    }
+
+    private static readonly Dictionary<int, Machine> s_Machines = new Dictionary<int, Machine>();
+    private static int s_NextId;
+
+    private static Machine Of(CLPKFMotionIO_Lib* theLib)
+    {
+        lock (s_Machines) return s_Machines[theLib->m_Id];
+    }
+
+    internal static CLPKFMotionIO_Lib* New()
+    {
+        var lib = (CLPKFMotionIO_Lib*)Marshal.AllocHGlobal(sizeof(CLPKFMotionIO_Lib));
+        var m = new Machine();
+        for (int i = 0; i < 26; i++) { m.Min[i] = -1e9; m.Max[i] = 1e9; m.Velocity[i] = 10; m.Resolution[i] = 1; }
+        lock (s_Machines) { lib->m_Id = ++s_NextId; s_Machines[lib->m_Id] = m; }
+        var worker = new Thread(() => { foreach (var a in m.Queue.GetConsumingEnumerable()) { a(); Interlocked.Decrement(ref m.Pending); } });
+        worker.IsBackground = true;
+        worker.Start();
+        return lib;
+    }
+
+    internal static void Delete(CLPKFMotionIO_Lib* theLib)
+    {
+        Machine m;
+        lock (s_Machines) { m = s_Machines[theLib->m_Id]; s_Machines.Remove(theLib->m_Id); }
+        m.Queue.CompleteAdding();
+        if (m.StringBuffer != IntPtr.Zero) Marshal.FreeHGlobal(m.StringBuffer);
+        Marshal.FreeHGlobal((IntPtr)theLib);
+    }
+
+    internal static void SetCallbacks(CLPKFMotionIO_Lib* theLib, IntPtr theArg, IntPtr theEventTriggered, IntPtr thePositionChanging, IntPtr thePositionChanged, IntPtr theTransactionFinished)
+    {
+        Machine m = Of(theLib);
+        m.Arg = theArg; m.OnEvent = theEventTriggered; m.OnChanging = thePositionChanging; m.OnChanged = thePositionChanged; m.OnTransaction = theTransactionFinished;
+    }
+
+    private static void Post(Machine m, Action theAction)
+    {
+        Interlocked.Increment(ref m.Pending);
+        m.Queue.Add(theAction);
+    }
+
+    /// <summary>Reports the axes of theMask moved and the command finished, as the controller does.</summary>
+    private static int Finish(Machine m, int theMask)
+    {
+        uint id = ++m.Transaction;
+        double[] p = (double[])m.Position.Clone();
+        Post(m, () =>
+        {
+            if (theMask != 0)
+            {
+                Call(m.OnChanging, typeof(PositionChanged), m.Arg, theMask, p[1], p[2], p[3], p[4], p[5], p[6]);
+                Call(m.OnChanged, typeof(PositionChanged), m.Arg, theMask, p[1], p[2], p[3], p[4], p[5], p[6]);
+            }
+            Call(m.OnTransaction, typeof(TransactionFinished), m.Arg, id);
+        });
+        return OK;
+    }
+
+    /// <summary>Calls a callback function pointer that the library was given.</summary>
+    private static void Call(IntPtr theFunction, Type theSignature, params object[] theArgs)
+    {
+        if (theFunction != IntPtr.Zero) Marshal.GetDelegateForFunctionPointer(theFunction, theSignature).DynamicInvoke(theArgs);
+    }
+
+    private static bool Valid(Machine m, int theAxis) => m.Connected && theAxis > 0 && theAxis < 26;
+
+    private static int Mask(int theAxis) => theAxis >= 1 && theAxis <= 6 ? 1 << (theAxis - 1) : 0;
+
+    internal static int Connect(CLPKFMotionIO_Lib* theLib, bool theIsConnect)
+    {
+        Machine m = Of(theLib);
+        m.Connected = theIsConnect;
+        return Finish(m, theIsConnect ? 0x3F : 0);
+    }
+
+    internal static int IsConnected(CLPKFMotionIO_Lib* theLib) => Of(theLib).Connected ? 1 : 0;
+
+    internal static int GetPort(CLPKFMotionIO_Lib* theLib, ATL.CString* thePort) => Text(Of(theLib), "NET:127.0.0.1", thePort);
+
+    internal static int MoveAxis(CLPKFMotionIO_Lib* theLib, int theAxis, double thePosition, bool theIsRelative)
+    {
+        Machine m = Of(theLib);
+        if (!Valid(m, theAxis)) return m.Connected ? WRONG_PARAMETER : NO_CONNECTION;
+        double target = theIsRelative ? m.Position[theAxis] + thePosition : thePosition;
+        if (target < m.Min[theAxis] || target > m.Max[theAxis]) return WRONG_PARAMETER;
+        m.Position[theAxis] = target;
+        return Finish(m, Mask(theAxis));
+    }
+
+    internal static int MoveToReference(CLPKFMotionIO_Lib* theLib, int theAxis) => MoveAxis(theLib, theAxis, 0, false);
+
+    /// <summary>Measuring the motion range finds the limits the machine holds (type 0: both).</summary>
+    internal static int MeasureRange(CLPKFMotionIO_Lib* theLib, int theAxis, int theType)
+    {
+        Machine m = Of(theLib);
+        if (!Valid(m, theAxis)) return m.Connected ? WRONG_PARAMETER : NO_CONNECTION;
+        m.Position[theAxis] = theType == 2 ? m.Max[theAxis] : m.Min[theAxis];
+        return Finish(m, Mask(theAxis));
+    }
+
+    /// <summary>Value kinds of an axis: 0 lower limit, 1 upper limit, 2 velocity, 3 resolution.</summary>
+    internal static int SetAxisValue(CLPKFMotionIO_Lib* theLib, int theAxis, int theKind, double theValue)
+    {
+        Machine m = Of(theLib);
+        if (!Valid(m, theAxis)) return m.Connected ? WRONG_PARAMETER : NO_CONNECTION;
+        (theKind == 0 ? m.Min : theKind == 1 ? m.Max : theKind == 2 ? m.Velocity : m.Resolution)[theAxis] = theValue;
+        return OK;
+    }
+
+    internal static int GetAxisValue(CLPKFMotionIO_Lib* theLib, int theAxis, int theKind, double* theValue)
+    {
+        Machine m = Of(theLib);
+        if (!Valid(m, theAxis)) return m.Connected ? WRONG_PARAMETER : NO_CONNECTION;
+        *theValue = (theKind == 0 ? m.Min : theKind == 1 ? m.Max : theKind == 2 ? m.Velocity : theKind == 3 ? m.Resolution : m.Position)[theAxis];
+        return OK;
+    }
+
+    internal static int SetPen(CLPKFMotionIO_Lib* theLib, int theState)
+    {
+        Machine m = Of(theLib);
+        if (!m.Connected) return NO_CONNECTION;
+        m.PenState = theState;
+        return Finish(m, 0);
+    }
+
+    internal static int GetPen(CLPKFMotionIO_Lib* theLib, int* theState) { Machine m = Of(theLib); *theState = m.PenState; return m.Connected ? OK : NO_CONNECTION; }
+
+    internal static int SetWorkingMode(CLPKFMotionIO_Lib* theLib, int theMode) { Of(theLib).WorkingMode = theMode; return OK; }
+
+    internal static int GetWorkingMode(CLPKFMotionIO_Lib* theLib, int* theMode) { *theMode = Of(theLib).WorkingMode; return OK; }
+
+    internal static int SetPenAxis(CLPKFMotionIO_Lib* theLib, int theAxis, double theHub, double theSpeed)
+    {
+        Machine m = Of(theLib);
+        m.PenAxis = theAxis; m.PenHub = theHub; m.PenSpeed = theSpeed;
+        return OK;
+    }
+
+    internal static int GetPenAxis(CLPKFMotionIO_Lib* theLib, int* theAxis, double* theHub, double* theSpeed)
+    {
+        Machine m = Of(theLib);
+        *theAxis = m.PenAxis; *theHub = m.PenHub; *theSpeed = m.PenSpeed;
+        return OK;
+    }
+
+    /// <summary>An idle machine has empty buffers.</summary>
+    internal static int GetBufferFillSize(CLPKFMotionIO_Lib* theLib, int theBuffer, int* theSize) { *theSize = Of(theLib).Pending; return OK; }
+
+    /// <summary>The controller answers every script command; the answer of a query is "0" (no error).</summary>
+    internal static int PutScript(CLPKFMotionIO_Lib* theLib, string theCommand)
+    {
+        Machine m = Of(theLib);
+        if (!m.Connected) return NO_CONNECTION;
+        m.Response = theCommand.TrimEnd().EndsWith("?") ? "0" : string.Empty;
+        return Finish(m, 0);
+    }
+
+    internal static int GetScriptResponse(CLPKFMotionIO_Lib* theLib, ATL.CString* theResponse) { Machine m = Of(theLib); return Text(m, m.Response, theResponse); }
+
+    internal static int Wait(CLPKFMotionIO_Lib* theLib, int theTimeout_ms)
+    {
+        Machine m = Of(theLib);
+        var until = DateTime.Now.AddMilliseconds(theTimeout_ms <= 0 ? int.MaxValue : theTimeout_ms);
+        while (Volatile.Read(ref m.Pending) > 0 && DateTime.Now < until) Thread.Sleep(1);
+        return OK;
+    }
+
+    internal static int GetLastError(CLPKFMotionIO_Lib* theLib, int* theCode) { *theCode = Of(theLib).LastError; return OK; }
+
+    internal static int ClearError(CLPKFMotionIO_Lib* theLib, int theCode) { Of(theLib).LastError = 0; return OK; }
+
+    internal static int GetErrorDescription(CLPKFMotionIO_Lib* theLib, int theCode, ATL.CString* theText) => Text(Of(theLib), theCode.ToString(), theText);
+
+    private static int Text(Machine m, string theText, ATL.CString* theString)
+    {
+        if (m.StringBuffer != IntPtr.Zero) Marshal.FreeHGlobal(m.StringBuffer);
+        m.StringBuffer = Marshal.StringToHGlobalUni(theText);
+        theString->Buffer = m.StringBuffer;
+        return OK;
+    }
+}
+
+internal unsafe partial class Module1
+{
+    internal static char* GetStringBuffer(ATL._WCHAR* theString) => (char*)((ATL.CString*)theString)->Buffer;
+
+    internal static void* DeletingDestructor(CLPKFMotionIO_Lib* theLib, uint theFlags)
+    {
+        CLPKFMotionIO_Lib.Delete(theLib);
+        return theLib;
+    }
+}
