@@ -6,9 +6,6 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using GALDELIO.Core.Device.SyreDex.Properties;
 using GALDELIO.Core.Device.SyreDex.Settings;
-using GALDELIO.IgnisFoundation;
-using GALDELIO.IgnisFoundation.ChartHelper;
-using GALDELIO.IgnisFoundation.Device.MSR;
 
 namespace GALDELIO.Core.Device.SyreDex;
 

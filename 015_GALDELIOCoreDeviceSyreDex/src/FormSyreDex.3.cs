@@ -4,8 +4,6 @@ using System.Drawing.Text;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
-using GALDELIO.Core.Wizards.WizardFramework;
-using GALDELIO.Core.Devices.Interfaces;
 namespace GALDELIO.Core.Device.SyreDex
 {
     public partial class FormSyreDex : Form, IGUI

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
-using GALDELIO.Core.Device.Common;
 using GALDELIO.Core.Device.SyreDex.Settings;
 
 namespace GALDELIO.Core.Device.SyreDex

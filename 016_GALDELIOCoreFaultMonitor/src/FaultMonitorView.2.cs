@@ -10,7 +10,6 @@ using GALDELIO.Core.Utility;
 using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client.IContracts.Enumerations.ID;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.Client.DataModel;
 
 namespace GALDELIO.Core.FaultMonitor
 {

@@ -4,19 +4,12 @@ using System.Windows.Forms;
 
 using GALDELIO.Core.UI.Common.CoreResources;
 
-using GALDELIO.Core.Client.IClient;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Core.Client.IContracts.Enumerations.ID;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
-using GALDELIO.Core.Client.IContracts.Forms;
 
-using GALDELIO.Core.Utility.FileName;
-using GALDELIO.Core.Utility.Files;
-using GALDELIO.Core.Utility.Language;
 
-using GALDELIO.Core.Utility.Database;
-using GALDELIO.Core.Utility.GenericDbMapper;
 using GALDELIO.Core.Utility;
 
 namespace GALDELIO.Core.FaultMonitor

@@ -8,11 +8,8 @@ namespace GALDELIO.Core.FaultMonitor
   using GALDELIO.Core.Client.IContracts.Enumerations;
   using GALDELIO.Core.Client.IContracts.Enumerations.State;
   using GALDELIO.Core.Client.IContracts.Enumerations.Type;
-  using GALDELIO.Core.Client.IContracts.Interfaces.Machine.Activator;
-  using GALDELIO.Core.Client.IContracts.Interfaces.Machine.Device;
   using GALDELIO.Core.UI.Common.CoreResources.Properties;
   using GALDELIO.Core.Utility;
-  using GALDELIO.Core.Views;
 
   /// <summary>
   /// Class implements a DataGridView for displaying faults from the machine or drives.

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using GALDELIO.Core.Client.IContracts.DataClasses.BoardStructure;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Core.Utility;

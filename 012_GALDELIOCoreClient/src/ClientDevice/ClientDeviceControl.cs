@@ -8,7 +8,6 @@ using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Core.Client.IContracts;
 
-using GALDELIO.Core.UI.CoreControls;
 
 namespace GALDELIO.Core.Client.ClientDevice
 {

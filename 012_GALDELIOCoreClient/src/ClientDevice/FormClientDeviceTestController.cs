@@ -1,8 +1,6 @@
 using System;
-using GALDELIO.Core.Client.Helper;
 using GALDELIO.Core.Client.UI;
 using GALDELIO.Core.UI.Common.CoreResources;
-using GALDELIO.Core.Client.IContracts.Delegates;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using System.Runtime.CompilerServices;
 using Type = GALDELIO.Core.Client.IContracts.Enumerations.Type;

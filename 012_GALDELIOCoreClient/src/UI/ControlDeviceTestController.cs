@@ -1,11 +1,7 @@
 using System.Windows.Forms;
 
-using GALDELIO.Core.Client.ClientApplication;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.Client.IContracts.Strings;
-using GALDELIO.Core.Client.Contracts;
 using GALDELIO.Core.Client.IContracts;
-using GALDELIO.Core.Utility.Message;
 
 namespace GALDELIO.Core.Client.UI
 {

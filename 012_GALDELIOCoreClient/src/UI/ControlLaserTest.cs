@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using GALDELIO.Core.Client.IContracts.Enumerations.Mode;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
-using GALDELIO.Core.Client.Implementation.Controls;
 
 namespace GALDELIO.Core.Client.UI
 {

@@ -1,4 +1,3 @@
-using GALDELIO.Core.Client.ClientApplication;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 
 namespace GALDELIO.Core.Client.UI

@@ -2,12 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Text;
-using GALDELIO.Core.Client.ClientApplication;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.Client.IContracts.Strings;
-using GALDELIO.Core.Client.Contracts;
 using GALDELIO.Core.Client.IContracts;
-using GALDELIO.Core.Utility.Message;
 
 namespace GALDELIO.Core.Client.UI
 {

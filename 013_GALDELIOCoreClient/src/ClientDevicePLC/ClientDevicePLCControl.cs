@@ -7,8 +7,6 @@ using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.Mode;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
-using GALDELIO.Core.Client.IContracts.Messages;
-using GALDELIO.Core.Client.IContracts.UI;
 using GALDELIO.Core.UI.Common.Resources;
 using GALDELIO.Core.Client.ClientDevice;
 

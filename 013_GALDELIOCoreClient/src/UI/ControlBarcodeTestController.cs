@@ -1,5 +1,4 @@
 using GALDELIO.Core.Client.IContracts;
-using GALDELIO.Core.MWin;
 
 namespace GALDELIO.Core.Client.UI
 {

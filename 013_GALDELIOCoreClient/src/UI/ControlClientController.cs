@@ -1,10 +1,5 @@
 using System.ComponentModel;
 using GALDELIO.Core.Client.IContracts;
-using GALDELIO.Core.Client.ViewController;
-using GALDELIO.Core.MWin.IContracts;
-using GALDELIO.Core.MWin;
-using GALDELIO.Core.NLog;
-using GALDELIO.Core.GALDELIOException;
 
 namespace GALDELIO.Core.Client.UI
 {

@@ -8,8 +8,6 @@ using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.ID;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
-using GALDELIO.Core.Client.IContracts.Parameter;
-using GALDELIO.Core.Client.IContracts.Parameter.Status;
 
 #endregion
 

@@ -2,11 +2,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using GALDELIO.Core.Client.IContracts;
-using GALDELIO.Core.Client.ViewController;
-using GALDELIO.Core.GALDELIOException;
-using GALDELIO.Core.MWin;
-using GALDELIO.Core.MWin.IContracts;
-using GALDELIO.Core.NLog;
 
 namespace GALDELIO.Core.Client.UI
 {

@@ -1,0 +1,9 @@
+namespace GALDELIO.Core.Client.IContracts
+{
+    /// <summary>
+    /// Marks a GALDELIO client.
+    /// </summary>
+    public interface IClientBase
+    {
+    }
+}
