@@ -10,7 +10,7 @@ public class CLPKFBAResult : IDisposable
 
 	public double m_fScore;
 	public CLPKFBlobFeatures m_pFeat;
-	public CLPKFBlobMoments Moments;
+	public CLPKFBlobMoments m_pMom;
 	public PointF[] m_ContourPixels;
 
 	public CLPKFBAResult()
@@ -18,7 +18,7 @@ public class CLPKFBAResult : IDisposable
 	{
 		m_fScore = 0.0;
 		m_pFeat = new CLPKFBlobFeatures();
-		Moments = new CLPKFBlobMoments();
+		m_pMom = new CLPKFBlobMoments();
 		m_ContourPixels = null;
 	}
 	/// <summary>
@@ -32,7 +32,7 @@ public class CLPKFBAResult : IDisposable
 		{
 			f.Dispose();
 		}
-		f = Moments as IDisposable;
+		f = m_pMom as IDisposable;
 		if (f != null)
 		{
 			f.Dispose();
