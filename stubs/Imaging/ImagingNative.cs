@@ -15,6 +15,13 @@ namespace ValmeVan
 
 unsafe partial class Module1
 {
+    // The C runtime's memcpy, used by the imaging parts to fill native records.
+    public static void* memcpy(void* pDest, void* pSrc, uint nCount)
+    {
+        System.Buffer.MemoryCopy(pSrc, pDest, nCount, nCount);
+        return pDest;
+    }
+
     private static ValmeVan.COverlayOpList* s_pGlobalOverlayOpList;
 
     public static ValmeVan.COverlayOpList* LPKFIP_GetGlobalOverlayOpList()

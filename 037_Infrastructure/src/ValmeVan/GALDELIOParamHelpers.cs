@@ -9,7 +9,7 @@ namespace ValmeVan
     /// marshalled size must equal the native size given; this is only checked by Debug.Assert, so
     /// release builds copy nsize bytes unchecked.
     /// </summary>
-    internal class GALDELIOParamHelpers
+    internal partial class GALDELIOParamHelpers
     {
         public unsafe static void CopyToNativeCalibFactors(System.ValueType pStruct, BACalibFactors* pNative, Int32 nSizeOfNative)
         {

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 
 namespace ValmeVan
 {
-    internal class GALDELIOParamHelpers
+    internal partial class GALDELIOParamHelpers
     {
         /// <summary>
         /// Marshals a managed struct into caller-owned native memory. The managed layout size must

@@ -5,7 +5,7 @@ using Infrastructure;
 namespace ValmeVan
 {
     #region Helpers
-    internal class GALDELIOParamHelpers
+    internal partial class GALDELIOParamHelpers
     {
         public unsafe static void CopyToNativeCalibParams(ValueType pStruct, BAIMPL_CalibParams* pNative, int nSizeOfNative)
         {
