@@ -384,44 +384,7 @@ public class PersistentParamSet2 : System.IDisposable {
 		System.GC.SuppressFinalize(this);
 	}
 }
-/// <summary>
-/// Base for storage back ends that read and write one section of one file, given by the constructor
-/// arguments.
-/// </summary>
-internal abstract class PersistStrategy : ILPKFPersistStrat {
-	public abstract string LoadAsString(string strKey);
-
-	public abstract System.ValueType Load(string strKey, System.ValueType defVal, int nSizeData, ref bool ret);
-
-	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	public abstract bool Save(string strKey, System.ValueType pData, int nSizeData);
-
-	public PersistStrategy(string strFileName, string strSection): base(strFileName, strSection) {
-	}
-
-	private void ReleaseResources() {
-	}
-
-	private void DisposeManaged() {
-		ReleaseResources();
-	}
-
-	protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing) {
-		if(disposing) {
-			try {
-				DisposeManaged();
-			}finally {
-				base.Dispose(true);
-			}
-		}else {
-			try {
-				ReleaseResources();
-			}finally {
-				base.Dispose(false);
-			}
-		}
-	}
-}
+// PersistStrategy (this file's repeat of it) is built from 040's Infrastructure/PersistStrategy.cs.
 internal partial class PersistStrategyXml : PersistStrategy {
 	private string m_strXmlRoot;
 
@@ -515,6 +478,14 @@ internal partial class PersistStrategyXml : PersistStrategy {
 		}
 
 		return strResult;
+	}
+
+	// Reads back what Save wrote into the section; ret is false (and null comes back) when there is none.
+	public override System.ValueType Load(string strKey, System.ValueType defVal, int nSizeData, ref bool ret)
+	{
+		string strXml = LoadAsString(strKey);
+		ret = !string.IsNullOrEmpty(strXml);
+		return ret ? (System.ValueType)new System.Xml.Serialization.XmlSerializer(typeof(ValmeVan.GALDELIOEdgeBlobParams)).Deserialize(new System.IO.StringReader(strXml)) : null;
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.Runtime.InteropServices;
 using JallaNex;
-using GALDELIOGraphicsHelper;
 using Infrastructure;
 using EvreBex;
 using System.IO;

@@ -133,6 +133,16 @@ namespace Infrastructure
 		}
 		#endregion
 
+		#region public override ValueType Load(string strKey, ValueType defVal, int nSizeData, ref bool ret)
+		// Reads back what Save wrote into the section; ret is false (and null comes back) when there is none.
+		public override ValueType Load(string strKey, ValueType defVal, int nSizeData, ref bool ret)
+		{
+			string strParamsXml = LoadAsString(strKey);
+			ret = !String.IsNullOrEmpty(strParamsXml);
+			return ret ? (ValueType)new XmlSerializer(typeof(GALDELIOBlobParams)).Deserialize(new StringReader(strParamsXml)) : null;
+		}
+		#endregion
+
 		#region public override bool Save(string strKey, ValueType pData, int nSizeData)
 		/// <summary>
 		/// Rewrites the whole file with the section replaced by a freshly serialized copy of pData;

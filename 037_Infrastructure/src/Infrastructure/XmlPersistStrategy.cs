@@ -128,6 +128,14 @@ namespace Infrastructure
             return strParams;
 		}
 
+		// Reads back what Save wrote into the section; ret is false (and null comes back) when there is none.
+		public override System.ValueType Load(string strKey, System.ValueType defVal, int nSizeData, ref bool ret)
+		{
+			string strXml = LoadAsString(strKey);
+			ret = !string.IsNullOrEmpty(strXml);
+			return ret ? (System.ValueType)new System.Xml.Serialization.XmlSerializer(typeof(ValmeVan.GALDELIOFidRectParams)).Deserialize(new System.IO.StringReader(strXml)) : null;
+		}
+
 		[return:MarshalAs(UnmanagedType.U1)]
 		public override bool Save(String strKey, ValueType pData, int nSizeData)
 		{

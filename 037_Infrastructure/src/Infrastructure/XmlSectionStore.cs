@@ -103,6 +103,14 @@ namespace Infrastructure
             return strData;
         }
 
+        // Reads back what Save wrote into the section; ret is false (and null comes back) when there is none.
+        public override System.ValueType Load(string strKey, System.ValueType defVal, int nSizeData, ref bool ret)
+        {
+        	string strXml = LoadAsString(strKey);
+        	ret = !string.IsNullOrEmpty(strXml);
+        	return ret ? (System.ValueType)new System.Xml.Serialization.XmlSerializer(typeof(ValmeVan.GALDELIOFidParams)).Deserialize(new System.IO.StringReader(strXml)) : null;
+        }
+
         public override bool Save(string strKey, System.ValueType pData,int nSizeData)
         {
             int i = 0;

@@ -33,7 +33,7 @@ namespace Infrastructure
         /// </summary>
         public int GetDataLen()
         {
-            ImageOperations.LPKFLFParams    intVal = new ImageOperations.LPKFLFParams();
+            ValmeVan.LPKFLFParams    intVal = new ValmeVan.LPKFLFParams();
             ValueType defVal=(ValueType)intVal;
 
             return Marshal.SizeOf(defVal.GetType());;
@@ -102,12 +102,12 @@ namespace Infrastructure
 
 
     /// <summary>
-    /// Same pattern as LineFinderParamPersist, but bound to an XmlFileStrategyBase and to the
+    /// Same pattern as LineFinderParamPersist, but bound to a PersistStrategyBase and to the
     /// GALDELIOCornerFinderParams layout.
     /// </summary>
     class CornerFinderParamPersist:ILPKFPersistParam
     {
-        public CornerFinderParamPersist(string strKeyName,XmlFileStrategyBase pPersist):base(strKeyName)
+        public CornerFinderParamPersist(string strKeyName,PersistStrategyBase pPersist):base(strKeyName)
         {
             bool   bRet=false;
             try {
@@ -129,7 +129,7 @@ namespace Infrastructure
         /// </summary>
         public int GetDataLen()
         {
-            ImageOperations.GALDELIOCornerFinderParams    intVal = new ImageOperations.GALDELIOCornerFinderParams();
+            ValmeVan.GALDELIOCornerFinderParams    intVal = new ValmeVan.GALDELIOCornerFinderParams();
             ValueType defVal=(ValueType)intVal;
 
             return Marshal.SizeOf(defVal.GetType());;
@@ -158,7 +158,7 @@ namespace Infrastructure
 				return ret;
 		}
       
-        protected XmlFileStrategyBase m_pPersist;
+        protected PersistStrategyBase m_pPersist;
         
         #region IDisposable Members
 

@@ -12,7 +12,7 @@ namespace Infrastructure
 	/// Keeps the corner finder parameters as one named section under a fixed root element, leaving
 	/// other sections in the same file untouched.
 	/// </summary>
-	internal class CornerFinderXmlStore : XmlFileStrategyBase
+	internal class CornerFinderXmlStore : PersistStrategyBase
 	{
 		string m_strXmlRoot;		// root node in xml file
 		/// <summary>
@@ -112,6 +112,14 @@ namespace Infrastructure
 			
 			return strRetVal;
 		}
+		// Reads back what Save wrote into the section; ret is false (and null comes back) when there is none.
+		public override System.ValueType Load(string strKey, System.ValueType defVal, int nSizeData, ref bool ret)
+		{
+			string strXml = LoadAsString(strKey);
+			ret = !string.IsNullOrEmpty(strXml);
+			return ret ? (System.ValueType)new System.Xml.Serialization.XmlSerializer(typeof(GALDELIOCornerFinderParams)).Deserialize(new System.IO.StringReader(strXml)) : null;
+		}
+
 		/// <summary>
 		/// Rewrites the whole file with this section replaced; any other sections under a matching
 		/// root are kept.

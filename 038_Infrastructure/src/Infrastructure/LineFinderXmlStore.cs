@@ -109,6 +109,14 @@ namespace Infrastructure
 			
 			return strRetVal;
 		}
+		// Reads back what Save wrote into the section; ret is false (and null comes back) when there is none.
+		public override System.ValueType Load(string strKey, System.ValueType defVal, int nSizeData, ref bool ret)
+		{
+			string strXml = LoadAsString(strKey);
+			ret = !string.IsNullOrEmpty(strXml);
+			return ret ? (System.ValueType)new System.Xml.Serialization.XmlSerializer(typeof(LPKFLFParams)).Deserialize(new System.IO.StringReader(strXml)) : null;
+		}
+
 		/// <summary>
 		/// Replaces this section and rewrites the file; sibling sections under the same root are
 		/// preserved.
