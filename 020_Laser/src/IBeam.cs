@@ -6,7 +6,6 @@ namespace Laser
     using Laser;
     using Infrastructure;
     using GALDELIO.Core.Client;
-    using GALDELIO.Core.Client.Contracts;
     using GALDELIO.Core.Client.IContracts.Enumerations;
     using GALDELIO.Core.Device;
 

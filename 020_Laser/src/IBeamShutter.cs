@@ -3,7 +3,6 @@ namespace Laser
     using System;
     using System.Runtime.InteropServices;
     using Laser;
-    using GALDELIO.Core.Client.Contracts;
 
     /// <summary>
     /// Shutter on a beam; the verify state chooses whether the set is read back.

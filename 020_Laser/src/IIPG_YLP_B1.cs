@@ -2,7 +2,6 @@ namespace Laser
 {
     using System;
 
-    using GALDELIO.Core.Client.Contracts;
 
     /// <summary>
     /// Operating mode per mode type; the mode and its numeric ID are read and set together.

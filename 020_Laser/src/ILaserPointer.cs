@@ -4,7 +4,6 @@ namespace Laser
     using System.Runtime.InteropServices;
        
     using Laser;
-    using GALDELIO.Core.Client.Contracts;
 
     /// <summary>
     /// Switches the visible pointer beam used to aim the laser.

@@ -3,7 +3,6 @@ namespace Laser
     using System;
     using System.Runtime.InteropServices;
 
-    using GALDELIO.Core.Client.Contracts;
 
     /// <summary>
     /// Standby and sleep are separate states, each with its own getter and setter.

@@ -1,7 +1,6 @@
 namespace Laser
 {
     using System;
-    using GALDELIO.Core.Client.Contracts;
 
     /// <summary>
     /// Raw integer set points, passed through without unit conversion.

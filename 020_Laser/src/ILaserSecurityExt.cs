@@ -4,7 +4,6 @@ namespace Laser
     using System.Runtime.InteropServices;
 
     using GALDELIO.Core.Device;
-    using GALDELIO.Core.Client.Contracts;
 
     /// <summary>
     /// Gate and shutter enable are routed through callbacks the application registers.

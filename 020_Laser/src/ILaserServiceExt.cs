@@ -4,7 +4,6 @@ namespace Laser
     using System.Runtime.InteropServices;
 
     using GALDELIO.Core.Device;
-    using GALDELIO.Core.Client.Contracts;
 
     /// <summary>
     /// Focus offset, scanner position and pointer are reached through application-supplied
