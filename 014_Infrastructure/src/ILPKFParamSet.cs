@@ -27,6 +27,7 @@ namespace Infrastructure
 
         public virtual TParamSet ParamSet
         {
+            get { return GetParamSet(); }
             set
             {
                 this.Lock();

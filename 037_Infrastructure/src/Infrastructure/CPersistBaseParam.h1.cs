@@ -112,6 +112,16 @@ public class ParamSetManager2 : System.IDisposable {
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	// Replaces the values of a known set; false for an unknown key.
+	public virtual bool SetParamSetValues(string strKey, System.ValueType pParams)
+	{
+	    PersistentParamSet2 pSet = GetParamSet(strKey);
+	    if (pSet == null)
+	        return false;
+	    pSet.ParamSetRef = pParams;
+	    return true;
+	}
+
 	public virtual bool RemoveParamsSet(string strKey) {
 		Lock();
 
@@ -238,6 +248,16 @@ public class PersistentParamSet2 : System.IDisposable {
 	private PersistStrategy m_persistXml;
 
 	private System.ValueType m_Params;
+
+	// The set is stored in the section named by its base name and class name, e.g. "Cam1" and "ICS_" give "Cam1ICS_".
+	public PersistentParamSet2(string strFileName, string strClassname, string strBaseName, System.ValueType pDef, string strRoot)
+	{
+	    m_lock = new System.IntPtr(0);
+	    m_strRoot = string.Copy(strRoot);
+	    m_Params = pDef;
+	    string strKey = strBaseName != null ? strBaseName + strClassname : "";
+	    m_persistXml = new PersistStrategyXml(strFileName, strKey, m_strRoot);
+	}
 
 	private System.ValueType ReadParams(string strKey, PersistStrategy strat, System.ValueType defVal, ref bool ret) {
 		PersistParam param = null;
@@ -480,12 +500,12 @@ internal partial class PersistStrategyXml : PersistStrategy {
 		return strResult;
 	}
 
-	// Reads back what Save wrote into the section; ret is false (and null comes back) when there is none.
+	// Reads back what Save wrote into the section; without it ret is false and the default comes back.
 	public override System.ValueType Load(string strKey, System.ValueType defVal, int nSizeData, ref bool ret)
 	{
 		string strXml = LoadAsString(strKey);
 		ret = !string.IsNullOrEmpty(strXml);
-		return ret ? (System.ValueType)new System.Xml.Serialization.XmlSerializer(typeof(ValmeVan.GALDELIOEdgeBlobParams)).Deserialize(new System.IO.StringReader(strXml)) : null;
+		return ret ? (System.ValueType)new System.Xml.Serialization.XmlSerializer(typeof(ValmeVan.GALDELIOEdgeBlobParams)).Deserialize(new System.IO.StringReader(strXml)) : defVal;
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]

@@ -33,6 +33,16 @@ namespace Infrastructure
 		/// </summary>
 		private ValueType m_Params;
 
+		// The set is stored in the section named by its base name and class name, e.g. "Cam1" and "ICS_" give "Cam1ICS_".
+		public ParamSetStore(string strFileName, string strClassname, string strBaseName, System.ValueType pDef, string strRoot)
+		{
+		    m_lock = new IntPtr(0);
+		    m_strRoot = string.Copy(strRoot);
+		    m_Params = pDef;
+		    string strKey = strBaseName != null ? strBaseName + strClassname : "";
+		    m_persistXml = new XmlRectPersistStrategy(strFileName, strKey, m_strRoot);
+		}
+
 		/// <summary>
 		/// Private helper method which reads a parameter class from the XML file.
 		/// Caller needs to call free by hand.

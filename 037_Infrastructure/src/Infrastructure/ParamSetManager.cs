@@ -159,6 +159,19 @@ namespace Infrastructure
 		/// pDef. The lookup and the add happen outside one lock, so the check and insert are not
 		/// atomic.
 		/// </summary>
+		// Adds a new set stored in this store's file; a known key is refused unless bOverwrite, which replaces its values.
+		public bool MakeAndAddParamSet(string strKey, System.ValueType pParams, bool bOverwrite)
+		{
+		    bool bRes;
+		    Lock();
+		    if (m_pLFParamMap.GetParamSet(strKey) != null)
+		        bRes = bOverwrite && m_pLFParamMap.SetParamSetValues(strKey, pParams);
+		    else
+		        bRes = m_pLFParamMap.AddParamSet(strKey, new PersistentParamSet2(MakeParamFileName(), strKey, m_strSectionBaseName, pParams, m_strRoot));
+		    Unlock();
+		    return bRes;
+		}
+
 		public bool Load(string strKey, ValueType pDef)
 		{
 			bool bRetVal = true;

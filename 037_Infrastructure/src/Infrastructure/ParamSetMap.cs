@@ -144,6 +144,16 @@ namespace Infrastructure
         /// <param name="strKey"> the key of the params to delete</param>
         /// <returns></returns>
         //----------------------------------------
+        // Replaces the values of a known set; false for an unknown key.
+        public virtual bool SetParamSetValues(string strKey, System.ValueType pParams)
+        {
+            PersistentParamSet pSet = GetParamSet(strKey);
+            if (pSet == null)
+                return false;
+            pSet.ParamSetRef = pParams;
+            return true;
+        }
+
         public virtual bool RemoveParamsSet(string strKey)
         {
             Lock();

@@ -166,6 +166,19 @@ namespace Infrastructure
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
+        // Adds a new set stored in this store's file; a known key is refused unless bOverwrite, which replaces its values.
+        public bool MakeAndAddParamSet(string strKey, System.ValueType pParams, bool bOverwrite)
+        {
+            bool bRes;
+            Lock();
+            if (m_pLFParamMap.GetParamSet(strKey) != null)
+                bRes = bOverwrite && m_pLFParamMap.SetParamSetValues(strKey, pParams);
+            else
+                bRes = m_pLFParamMap.AddParamSet(strKey, new ParamSetEntry(MakeParamFileName(), strKey, m_strSectionBaseName, pParams, m_strRoot));
+            Unlock();
+            return bRes;
+        }
+
         public bool Load(string strKey, ValueType pDef)
         {
             bool f = true;
@@ -475,6 +488,16 @@ namespace Infrastructure
          * \param [in] strKey the name by which the parameter is identified
          */
         [return: MarshalAs(UnmanagedType.U1)]
+        // Replaces the values of a known set; false for an unknown key.
+        public virtual bool SetParamSetValues(string strKey, System.ValueType pParams)
+        {
+            ParamSetEntry pSet = GetParamSet(strKey);
+            if (pSet == null)
+                return false;
+            pSet.ParamSetRef = pParams;
+            return true;
+        }
+
         public virtual bool RemoveParamsSet(string strKey)
         {
 
@@ -653,6 +676,16 @@ namespace Infrastructure
          */
         private PersistStrategyBase2 m_persistXml;
         ValueType m_Params;
+
+        // The set is stored in the section named by its base name and class name, e.g. "Cam1" and "ICS_" give "Cam1ICS_".
+        public ParamSetEntry(string strFileName, string strClassname, string strBaseName, System.ValueType pDef, string strRoot)
+        {
+            m_lock = new IntPtr(0);
+            m_strRoot = string.Copy(strRoot);
+            m_Params = pDef;
+            string strKey = strBaseName != null ? strBaseName + strClassname : "";
+            m_persistXml = new XmlSectionStore(strFileName, strKey, m_strRoot);
+        }
         /**
          * loads the parameter values, the default values are used if no settings are found
          * \param [in] strKey  the name of the section to be searched from the xml file
@@ -1222,6 +1255,19 @@ namespace Infrastructure
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
+        // Adds a new set stored in this store's file; a known key is refused unless bOverwrite, which replaces its values.
+        public bool MakeAndAddParamSet(string strKey, System.ValueType pParams, bool bOverwrite)
+        {
+            bool bRes;
+            Lock();
+            if (m_pLFParamMap.GetParamSet(strKey) != null)
+                bRes = bOverwrite && m_pLFParamMap.SetParamSetValues(strKey, pParams);
+            else
+                bRes = m_pLFParamMap.AddParamSet(strKey, new ParamSetStore(MakeParamFileName(), strKey, m_strSectionBaseName, pParams, m_strRoot));
+            Unlock();
+            return bRes;
+        }
+
         public bool Load(string strKey, ValueType pDef)
         {
             bool f = true;
@@ -1452,6 +1498,16 @@ namespace Infrastructure
          * \param [in] strKey the name by which the parameter is identified
          */
         [return: MarshalAs(UnmanagedType.U1)]
+        // Replaces the values of a known set; false for an unknown key.
+        public virtual bool SetParamSetValues(string strKey, System.ValueType pParams)
+        {
+            ParamSetStore pSet = GetParamSet(strKey);
+            if (pSet == null)
+                return false;
+            pSet.ParamSetRef = pParams;
+            return true;
+        }
+
         public virtual bool RemoveParamsSet(string strKey)
         {
             bool f;

@@ -132,6 +132,19 @@ namespace Infrastructure
 
     //   loads paramterset from hard disk, if it was not existing before
     //***
+    // Adds a new set stored in this store's file; a known key is refused unless bOverwrite, which replaces its values.
+    public bool MakeAndAddParamSet(string strKey, System.ValueType pParams, bool bOverwrite)
+    {
+        bool bRes;
+        Lock();
+        if (m_pLFParamMap.GetParamSet(strKey) != null)
+            bRes = bOverwrite && m_pLFParamMap.SetParamSetValues(strKey, pParams);
+        else
+            bRes = m_pLFParamMap.AddParamSet(strKey, new PersistentParamSet(MakeParamFileName(), strKey, m_strSectionBaseName, pParams, m_strRoot));
+        Unlock();
+        return bRes;
+    }
+
     public bool Load(string strKey, ValueType pDef)
     {
       bool bRes = true;

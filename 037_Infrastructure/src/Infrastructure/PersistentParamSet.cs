@@ -19,6 +19,16 @@ namespace Infrastructure
         private PersistStrategyBase m_persistXml;
         private System.ValueType m_Params;
 
+        // The set is stored in the section named by its base name and class name, e.g. "Cam1" and "ICS_" give "Cam1ICS_".
+        public PersistentParamSet(string strFileName, string strClassname, string strBaseName, System.ValueType pDef, string strRoot)
+        {
+            m_lock = new object();
+            m_strRoot = string.Copy(strRoot);
+            m_Params = pDef;
+            string strKey = strBaseName != null ? strBaseName + strClassname : "";
+            m_persistXml = new XmlParamPersistence(strFileName, strKey, m_strRoot);
+        }
+
         System.ValueType ReadUsingStrat(string strKey, PersistStrategyBase strat, System.ValueType defVal, ref bool ret)
         {
             PersistedParam persSect = null;

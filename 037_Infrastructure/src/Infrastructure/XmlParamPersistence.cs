@@ -134,12 +134,12 @@ namespace Infrastructure
 		#endregion
 
 		#region public override ValueType Load(string strKey, ValueType defVal, int nSizeData, ref bool ret)
-		// Reads back what Save wrote into the section; ret is false (and null comes back) when there is none.
+		// Reads back what Save wrote into the section; without it ret is false and the default comes back.
 		public override ValueType Load(string strKey, ValueType defVal, int nSizeData, ref bool ret)
 		{
 			string strParamsXml = LoadAsString(strKey);
 			ret = !String.IsNullOrEmpty(strParamsXml);
-			return ret ? (ValueType)new XmlSerializer(typeof(GALDELIOBlobParams)).Deserialize(new StringReader(strParamsXml)) : null;
+			return ret ? (ValueType)new XmlSerializer(typeof(GALDELIOBlobParams)).Deserialize(new StringReader(strParamsXml)) : defVal;
 		}
 		#endregion
 

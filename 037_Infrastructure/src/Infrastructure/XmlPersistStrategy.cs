@@ -23,13 +23,13 @@ namespace Infrastructure
 	///		</MySection_GALDELIOFidRectParams_ >
 	/// </MyRoot_GALDELIOFidRectParams_ >
 	/// </summary>
-	internal class XmlPersistStrategy  : PersistStrategy2
+	internal class XmlRectPersistStrategy  : PersistStrategy2
 	{
 
 		private String m_strXmlRoot;
 
 	
-		public XmlPersistStrategy(String strFileName, String strSection, String strXmlRoot) 
+		public XmlRectPersistStrategy(String strFileName, String strSection, String strXmlRoot) 
 			: base(strFileName, strSection)
 		{
 			bool ff = false;
@@ -128,12 +128,12 @@ namespace Infrastructure
             return strParams;
 		}
 
-		// Reads back what Save wrote into the section; ret is false (and null comes back) when there is none.
+		// Reads back what Save wrote into the section; without it ret is false and the default comes back.
 		public override System.ValueType Load(string strKey, System.ValueType defVal, int nSizeData, ref bool ret)
 		{
 			string strXml = LoadAsString(strKey);
 			ret = !string.IsNullOrEmpty(strXml);
-			return ret ? (System.ValueType)new System.Xml.Serialization.XmlSerializer(typeof(ValmeVan.GALDELIOFidRectParams)).Deserialize(new System.IO.StringReader(strXml)) : null;
+			return ret ? (System.ValueType)new System.Xml.Serialization.XmlSerializer(typeof(ValmeVan.GALDELIOFidRectParams)).Deserialize(new System.IO.StringReader(strXml)) : defVal;
 		}
 
 		[return:MarshalAs(UnmanagedType.U1)]

@@ -103,12 +103,12 @@ namespace Infrastructure
             return strData;
         }
 
-        // Reads back what Save wrote into the section; ret is false (and null comes back) when there is none.
+        // Reads back what Save wrote into the section; without it ret is false and the default comes back.
         public override System.ValueType Load(string strKey, System.ValueType defVal, int nSizeData, ref bool ret)
         {
         	string strXml = LoadAsString(strKey);
         	ret = !string.IsNullOrEmpty(strXml);
-        	return ret ? (System.ValueType)new System.Xml.Serialization.XmlSerializer(typeof(ValmeVan.GALDELIOFidParams)).Deserialize(new System.IO.StringReader(strXml)) : null;
+        	return ret ? (System.ValueType)new System.Xml.Serialization.XmlSerializer(typeof(ValmeVan.GALDELIOFidParams)).Deserialize(new System.IO.StringReader(strXml)) : defVal;
         }
 
         public override bool Save(string strKey, System.ValueType pData,int nSizeData)

@@ -112,12 +112,12 @@ namespace Infrastructure
 			
 			return strRetVal;
 		}
-		// Reads back what Save wrote into the section; ret is false (and null comes back) when there is none.
+		// Reads back what Save wrote into the section; without it ret is false and the default comes back.
 		public override System.ValueType Load(string strKey, System.ValueType defVal, int nSizeData, ref bool ret)
 		{
 			string strXml = LoadAsString(strKey);
 			ret = !string.IsNullOrEmpty(strXml);
-			return ret ? (System.ValueType)new System.Xml.Serialization.XmlSerializer(typeof(GALDELIOCornerFinderParams)).Deserialize(new System.IO.StringReader(strXml)) : null;
+			return ret ? (System.ValueType)new System.Xml.Serialization.XmlSerializer(typeof(GALDELIOCornerFinderParams)).Deserialize(new System.IO.StringReader(strXml)) : defVal;
 		}
 
 		/// <summary>

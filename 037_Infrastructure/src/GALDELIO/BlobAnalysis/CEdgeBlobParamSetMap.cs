@@ -2,7 +2,6 @@ using System;
 
 using GALDELIO.Core.Device;
 using DeviceError;
-using GALDELIO.Core.Image;
 using Infrastructure;
 
 namespace GALDELIO.BlobAnalysis
