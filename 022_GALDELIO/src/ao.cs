@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 /// <summary>
 /// Owns one reference to a native progressable handle and gives it back on dispose or finalization.
 /// </summary>
-public class ao : IDisposable
+public class ProgressableInner : IDisposable
 {
 	private unsafe Handle_DataModel_UnmanagedProgressable* myHandle;
 
@@ -45,7 +45,7 @@ public class ao : IDisposable
 	}
 
 	[SpecialName]
-	public unsafe ao op_Assign(Handle_DataModel_UnmanagedProgressable* theInst)
+	public unsafe ProgressableInner op_Assign(Handle_DataModel_UnmanagedProgressable* theInst)
 	{
 		Module1.cdu(myHandle, theInst);
 		return this;

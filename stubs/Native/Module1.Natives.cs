@@ -1,6 +1,39 @@
 // Stands in for the native functions of the OpenCascade libraries and of the maker's native kernel
 // that the C++/CLI parts (022, 027, 032) call as members of Module1. Nothing here computes geometry:
 // each function hands back the plainest value its callers handle (nothing, zero, or the object it was given).
+namespace Fr.RalreTix.GALDELIO.Qcad.Interop
+{
+internal unsafe partial class Module1
+{
+    internal static void _app_exit_callback() { }
+    internal static void _cexit() { }
+    internal static delegate*<void>* _encode_pointer(void* p0) { return default; }
+    internal static void _exit_callback() { }
+    internal static void _initialize_default_appdomain() { }
+    internal static void AddModuleUninitializerHandler(System.EventHandler p0) { }
+    internal static void AtExitLockDestruct() { }
+    internal static int AtExitLockGet() { return default; }
+    internal static void AtExitLockSet(object p0) { }
+    internal static void DataModel_ISelection_Iterator_Init(DataModel_ISelection.Iterator* p0, Handle_DataModel_ISelection* p1) { }
+    internal static double fabs(double p0) { return default; }
+    internal static void Handle_Standard_Transient_Assign(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
+    internal static void Handle_Standard_Transient_BeginScope(Handle_Standard_Transient* p0) { }
+    internal static void Handle_Standard_Transient_EndScope(Handle_Standard_Transient* p0) { }
+    internal static bool HasNative() { return default; }
+    internal static bool HasPerProcess() { return default; }
+    internal static void InitializeModule(LanguageSupport* p0) { }
+    internal static void ItemCollection_Iterator_Dtor(ItemCollection.Iterator* p0) { }
+    internal static void* NativeOperatorNew(uint p0) { return default; }
+    internal static void OperatorDelete(Handle_DataModel_UnmanagedProgressable* p0, uint p1) { }
+    internal static void TCollection_AsciiString_Destroy(TCollection_AsciiString* p0) { }
+    internal static void TCollection_BasicMapIterator_Ctor(TCollection_BasicMapIterator* p0) { }
+    internal static void TColStd_MapIteratorOfPackedMapOfInteger_Dtor(TColStd_MapIteratorOfPackedMapOfInteger* p0) { }
+    internal static TCollection_AsciiString* TDataStd_AsciiString_Get(TDataStd_AsciiString* p0) { return default; }
+    internal static void TopLoc_SListOfItemLocation_Ctor(TopLoc_SListOfItemLocation* p0, TopLoc_SListOfItemLocation* p1) { }
+    internal static void TopLoc_SListOfItemLocation_Dtor(TopLoc_SListOfItemLocation* p0) { }
+    internal static void UninitializeDefaultDomain() { }
+}
+}
 internal unsafe partial class Module1
 {
     internal static void aad(gp_Pnt* p0, float p1, double p2, double p3) { }
@@ -42,16 +75,29 @@ internal unsafe partial class Module1
     internal static void* aoa(uint p0, void* p1) { return default; }
     internal static void ara(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
     internal static void ara(Handle_Standard_Transient* p0) { }
+    internal static void arb(Handle_Standard_Transient* p0) { }
     internal static uint arc(Handle_Standard_Transient* p0) { return default; }
     internal static void* ard(Handle_Standard_Transient* p0) { return default; }
-    internal static TDF_Attribute* are(Handle_Standard_Transient* p0) { return default; }
+    internal static StdAppNative* are(Handle_Standard_Transient* p0) { return default; }
     internal static void arf(void* p0, uint p1) { }
+    internal static void arg(Handle_MMgt_TShared* p0, MMgt_TShared* p1) { }
+    internal static void arg(Handle_MMgt_TShared* p0) { }
+    internal static void ari(Handle_MMgt_TShared* p0) { }
     internal static void aro(Handle_TDF_Attribute* p0) { }
     internal static void arq(Handle_NCollection_BaseAllocator* p0, NCollection_BaseAllocator* p1) { }
     internal static void ars(Handle_NCollection_BaseAllocator* p0) { }
-    internal static void arv(Handle_DataModel_IObject* p0, DataModel_IObject* p1) { }
+    internal static void arv(Handle_DataModel_IObject* p0, Handle_DataModel_IObject* p1) { }
+    internal static void arv(Handle_DataModel_IObject* p0) { }
+    internal static void ary(Handle_DataModel_IObject* p0) { }
+    internal static void asa(Handle_DataModel_IGroupable* p0, Handle_DataModel_IGroupable* p1) { }
+    internal static void asa(Handle_DataModel_IGroupable* p0) { }
+    internal static void asb(Handle_DataModel_IGroupable* p0) { }
     internal static void asd(Handle_DataModel_ILayer* p0, Handle_DataModel_ILayer* p1) { }
     internal static void asd(Handle_DataModel_ILayer* p0) { }
+    internal static void asf(Handle_DataModel_INestable* p0) { }
+    internal static void asl(Handle_DataModel_BaseContainer* p0, Handle_DataModel_BaseContainer* p1) { }
+    internal static void asl(Handle_DataModel_BaseContainer* p0) { }
+    internal static void asn(Handle_DataModel_BaseContainer* p0) { }
     internal static void AssignNisView(Handle_NIS_View* p0, Handle_NIS_View* p1) { }
     internal static void AssignScreenDrawerHandle(Handle_AISObject_TriangulatedScreenDrawer* p0, Handle_AISObject_TriangulatedScreenDrawer* p1) { }
     internal static void AssignTriangulated(Handle_NIS_Triangulated* p0, Handle_NIS_Triangulated* p1) { }
@@ -59,11 +105,14 @@ internal unsafe partial class Module1
     internal static void asy(gp_XYZ* p0, double p1, double p2, double p3) { }
     internal static void asy(gp_XYZ* p0) { }
     internal static void asz(Handle_DataModel_ILayer* p0) { }
+    internal static void atw(Handle_TDocStd_Document* p0) { }
+    internal static void atx(Handle_Message_Printer* p0, Handle_Message_Printer* p1) { }
     internal static void aui(Handle_DataModel_UnmanagedProgressable* p0, uint p1) { }
     internal static void aup(Handle_DataModel_IAperture* p0, Handle_DataModel_IAperture* p1) { }
     internal static void avb(Handle_PhGeom_Curve* p0) { }
     internal static void avq(Handle_DataModel_IAperture* p0) { }
     internal static void avs(Handle_Standard_Type* p0) { }
+    internal static int* avx(int p0) { return default; }
     internal static int* avx(NCollection_ListNode* p0) { return default; }
     internal static void* avy(Handle_PhGeom_Curve3D* p0) { return default; }
     internal static void* avy(void* p0) { return p0; }
@@ -105,6 +154,7 @@ internal unsafe partial class Module1
     internal static void azb(Handle_DataModel_IGroupable* p0) { }
     internal static bb* azk(bb* p0, NCollection_BaseList* p1) { return p0; }
     internal static void azu(void* p0, uint p1) { }
+    internal static void azw(MMgt_TShared* p0) { }
     internal static int azy(AISObject_PartOfToolpath* p0) { return default; }
     internal static void azz(Handle_NCollection_BaseAllocator* p0, NCollection_BaseAllocator* p1) { }
     internal static void baa(Handle_NCollection_BaseAllocator* p0, Handle_NCollection_BaseAllocator* p1) { }
@@ -145,6 +195,7 @@ internal unsafe partial class Module1
     internal static void* bgl(ca* p0) { return default; }
     internal static bj* bgn(uint p0, void* p1) { return default; }
     internal static bk* bgp(uint p0, void* p1) { return default; }
+    internal static void bgy(Handle_TDocStd_Application* p0) { }
     internal static void bhs(NCollection_ListNode* p0, NCollection_ListNode* p1) { }
     internal static double bhx(gp_XYZ* p0) { return default; }
     internal static void bik(gp_XYZ* p0, double p1, double p2, double p3) { }
@@ -158,23 +209,26 @@ internal unsafe partial class Module1
     internal static void bof(BRepBuilderAPI_ModifyShape* p0) { }
     internal static void bpy(er* p0, uint p1) { }
     internal static int bqa(NCollection_BaseList* p0) { return default; }
-    internal static void bvh(Handle_DataModel_IPose* p0) { }
-    internal static void bwu(Handle_DataModel_ITool* p0) { }
-    internal static uint bxj(NCollection_BaseMap.Iterator* p0) { return default; }
+    internal static void brb(Handle_Poly_PolyCurve2d* p0) { }
+    internal static void bue(ModelNative* p0) { }
     internal static void bxk(NCollection_BaseMap.Iterator* p0) { }
-    internal static int bxl(NCollection_BaseMap* p0) { return default; }
-    internal static int bxm(NCollection_BaseMap* p0) { return default; }
-    internal static uint bxn(NCollection_BaseMap* p0) { return default; }
-    internal static uint bxp(NCollection_BaseMap* p0) { return default; }
-    internal static void bxq(NCollection_BaseMap* p0) { }
+    internal static et* byp(et* p0, NCollection_BaseList* p1) { return p0; }
+    internal static void byu(ey.Iterator* p0) { }
+    internal static eu* byv(eu* p0, NCollection_BaseList* p1) { return p0; }
+    internal static void bza(ex.Iterator* p0) { }
+    internal static void bzr(ez.Iterator* p0) { }
     internal static void cah(Handle_PenFormatData_Object* p0, PenFormatData_Object* p1) { }
     internal static void cah(Handle_PenFormatData_Object* p0) { }
+    internal static void* caj(ex* p0) { return default; }
+    internal static void* cao(ey* p0) { return default; }
+    internal static et* cap(uint p0, void* p1) { return default; }
+    internal static eu* car(uint p0, void* p1) { return default; }
     internal static void cdu(Handle_DataModel_UnmanagedProgressable* p0, Handle_DataModel_UnmanagedProgressable* p1) { }
     internal static void cff(fj.Iterator* p0) { }
-    internal static void* cfl(dt.MapNode* p0) { return default; }
+    internal static int cfl(dt.MapNode* p0) { return default; }
     internal static void cjv(ft.Iterator* p0) { }
     internal static TCollection_ExtendedString* cjx(fp* p0) { return default; }
-    internal static void* cjz(ds.DataMapNode* p0) { return default; }
+    internal static int cjz(ds.DataMapNode* p0) { return default; }
     internal static Handle_PenFormatData_Layer* ckb(ee* p0) { return default; }
     internal static int* ckg(fu* p0) { return default; }
     internal static void ckr(gp_Pnt* p0, void* p1) { }
@@ -225,6 +279,7 @@ internal unsafe partial class Module1
     internal static gp_XYZ* Curve3DPoint(void* p0, int p1) { return default; }
     internal static void* Curve3DPointsEnd(int p0) { return default; }
     internal static void cvh(gl.Iterator* p0) { }
+    internal static void cvp(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
     internal static void cvp(Handle_Standard_Transient* p0, void* p1) { }
     internal static void cvs(ds* p0, int p1) { }
     internal static void cvy(gh* p0, int p1) { }
@@ -234,6 +289,8 @@ internal unsafe partial class Module1
     internal static gh.DataMapNode* cwo(gh.DataMapNode* p0, int* p1, Handle_NIS_InteractiveContext* p2, gh.DataMapNode* p3) { return p0; }
     internal static gh.DataMapNode* cwt(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
     internal static void cwx(ds.DataMapNode* p0) { }
+    internal static void* cwx(uint p0) { return default; }
+    internal static void cyw(TCollection_BaseSequence* p0) { }
     internal static Handle_PhGeom_Curve* czf(DataModel_AttCurve* p0, int p1, Handle_PhGeom_Curve* p2, Handle_NCollection_BaseAllocator* p3) { return default; }
     internal static void czx(Handle_Standard_Transient* p0, void* p1) { }
     internal static void czz(Handle_Standard_Transient* p0) { }
@@ -245,7 +302,9 @@ internal unsafe partial class Module1
     internal static Handle_NCollection_BaseAllocator* ddb() { return default; }
     internal static void ddf(TCollection_BasicMapIterator* p0) { }
     internal static uint ddn(Standard_Transient* p0, void* p1) { return default; }
+    internal static void dej(TColStd_PackedMapOfInteger* p0) { }
     internal static void delete(AISObject_PrimitiveContext* p0) { }
+    internal static void delete(ModelNative* p0) { }
     internal static void delete(TopoDS_HShape* p0) { }
     internal static void delete(void* p0) { }
     internal static void DeleteHandle(Handle_AISObject_TriangulatedScreenDrawer* p0, uint p1) { }
@@ -253,29 +312,52 @@ internal unsafe partial class Module1
     internal static void DeleteHandle(Handle_NIS_Triangulated* p0, uint p1) { }
     internal static void* DeleteNisViewHandle(Handle_NIS_View* p0, uint p1) { return default; }
     internal static void DeltaListDestroy(TDF_DeltaList* p0) { }
+    internal static void dnb(Quantity_Color* p0, double p1, double p2, double p3, Quantity_TypeOfColor p4) { }
     internal static PCDM_ReaderStatus DocStdApplicationOpen(TDocStd_Application* p0, TCollection_ExtendedString* p1, Handle_TDocStd_Document* p2) { return default; }
+    internal static void dog(TCollection_AsciiString* p0, TCollection_AsciiString* p1) { }
+    internal static void don(TCollection_ExtendedString* p0, TCollection_ExtendedString* p1) { }
+    internal static uint dpd(TCollection_AsciiString* p0, TCollection_AsciiString* p1) { return default; }
+    internal static void dpg(TColStd_ListOfInteger* p0) { }
+    internal static uint dqb(BinMDF_TypeIdMap* p0, Handle_Standard_Type* p1) { return default; }
+    internal static int* dqc(BinMDF_TypeIdMap* p0, Handle_Standard_Type* p1) { return default; }
+    internal static void drd(TColStd_SequenceOfExtendedString* p0) { }
+    internal static TCollection_ExtendedString* drg(TColStd_SequenceOfExtendedString* p0, int p1) { return default; }
+    internal static void drh(TCollection_ExtendedString* p0, TCollection_ExtendedString* p1) { }
     internal static void drp(PhGeom_Element* p0) { }
+    internal static uint dsn(BinMDF_TypeADriverMap* p0, Handle_Standard_Type* p1) { return default; }
+    internal static Handle_BinMDF_ADriver* dso(BinMDF_TypeADriverMap* p0, Handle_Standard_Type* p1) { return default; }
     internal static uint dtb(TCollection_ExtendedString* p0, TCollection_ExtendedString* p1) { return default; }
     internal static int dtc(TCollection_ExtendedString* p0, int p1) { return default; }
     internal static Quantity_Color* dtf(Quantity_Color* p0, Quantity_Color* p1) { return p0; }
     internal static TCollection_AsciiString* dty(DataModel_IObject* p0) { return default; }
+    internal static void dup(TColStd_PackedMapOfInteger* p0, int p1) { }
     internal static void dwq(TColStd_ListOfTransient* p0) { }
     internal static void dyi(BRepMesh_DataMapOfIntegerPnt* p0) { }
     internal static int dzj(TopAbs_Orientation p0) { return default; }
     internal static void dzk(TopTools_MapOfShape* p0) { }
     internal static void dzm(TopTools_DataMapOfShapeListOfShape* p0) { }
+    internal static void ebk(OSD_MAllocHook.Callback* p0) { }
+    internal static void ebk(void* p0) { }
+    internal static OSD_MAllocHook.Callback* ebl() { return default; }
+    internal static void ebm(OSD_MAllocHook.Callback* p0) { }
+    internal static void ebo(int p0) { }
+    internal static void ebu() { }
+    internal static double ebv(Quantity_Color* p0) { return default; }
+    internal static double ebw(Quantity_Color* p0) { return default; }
+    internal static double ebx(Quantity_Color* p0) { return default; }
     internal static void ExtendedStringAssign(TCollection_ExtendedString* p0, TCollection_ExtendedString* p1) { }
     internal static void ExtendedStringDestructor(TCollection_ExtendedString* p0) { }
     internal static double fabs(double p0) { return default; }
     internal static Handle_DataModel_DocumentRetrievalDriver* GetRetrievalDriver() { return default; }
     internal static void GroupableHandleConstructor(Handle_DataModel_IGroupable* p0) { }
-    internal static int HashCode(int p0, int p1) { return default; }
-    internal static uint IsEqual(int p0, int p1) { return default; }
-    internal static uint IsEqual(void* p0, DataModel_ObjectWithSubPart* p1) { return default; }
-    internal static uint IsEqual(void* p0, TCollection_ExtendedString* p1) { return default; }
+    internal static void IncAllocator_PrintAlive() { }
+    internal static void IncAllocator_SetDebugFlag(uint p0) { }
+    internal static uint IsEqual(int p0, DataModel_ObjectWithSubPart* p1) { return default; }
+    internal static uint IsEqual(int p0, TCollection_ExtendedString* p1) { return default; }
     internal static int* ListNodeNext(NCollection_ListNode* p0) { return default; }
     internal static void ListOfShapeDestructor(TopoDS_ListOfShape* p0) { }
     internal static void ListOfShapeOperatorDelete(void* p0) { }
+    internal static Handle_Standard_Type* MessageUPrinter_Type_() { return default; }
     internal static Handle_Standard_Type* NativeSelectFilter_Type_() { return default; }
     internal static void ObjectHandleConstructor(Handle_DataModel_IObject* p0, DataModel_IObject* p1) { }
     internal static void ObjectHandleConstructor(Handle_DataModel_IObject* p0) { }

@@ -224,6 +224,7 @@ public struct IntegerNode { private int _; }
 public struct IntegerToObjectListMap { private int _; public struct DataMapNode { private int _; } public struct Iterator { private int _; } }
 public struct IntegerToStringMap { private int _; public struct DataMapNode { private int _; } public struct Iterator { private int _; } }
 public struct IntegerToTransientMap { private int _; public struct DataMapNode { private int _; } public struct Iterator { private int _; } }
+public struct ItemCollection { private int _; public struct Iterator { private int _; } }
 public struct ItemCollectionIterator { private int _; }
 public struct LanguageSupport { private int _; }
 public struct MMgt_TShared { private int _; }
@@ -270,6 +271,7 @@ public struct NIS_Triangulated { private int _; public enum PolygonType {  } }
 public struct NIS_TriangulatedDrawer { private int _; }
 public struct NIS_View { private int _; }
 public struct NativeSelectFilter { private int _; }
+public struct OSD_MAllocHook { private int _; public struct Callback { private int _; } }
 public struct ObjectList { private int _; }
 public struct ObjectListNode { private int _; }
 public struct ObjectMap { private int _; public struct Iterator { private int _; } public struct MapNode { private int _; } }
@@ -300,6 +302,7 @@ public struct PhGeom_Element { private int _; }
 public struct PhGeom_Seg3DIterator { private int _; public enum Sense {  } }
 public struct PhGeom_Segment3D { private int _; }
 public struct Quantity_Color { private int _; }
+public enum Quantity_TypeOfColor { Quantity_TOC_RGB, Quantity_TOC_HLS }
 public struct SelectedObjectsCollection { private int _; public struct Iterator { private int _; } }
 public struct SelectedObjectsMap { private int _; public struct DataMapNode { private int _; } public struct Iterator { private int _; } }
 public struct SelectionStamp { private int _; }

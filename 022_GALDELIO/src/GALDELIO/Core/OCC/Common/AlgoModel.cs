@@ -7,7 +7,7 @@ namespace GALDELIO.Core.OCC.Common
 	/// Base for models that own machining algorithms; subclasses register their algorithms in
 	/// registerSpecificAlgos.
 	/// </summary>
-	public abstract class AlgoModel : BaseModel
+	public abstract partial class AlgoModel : BaseModel
 	{
 		/// <summary>
 		/// Attaching a new document registers the algorithms again, so they are always bound to the

@@ -8,7 +8,7 @@ namespace GALDELIO.Core.OCC.Common
   /// <summary>
   /// This class represents an essential part of the model.
   /// </summary>
-  public class BaseModel : IDisposable
+  public partial class BaseModel : IDisposable
   {
     /// <summary>
     /// Wrapped member that is link to hold the representation of an occ document that holds all data about a occ model.
@@ -41,7 +41,7 @@ namespace GALDELIO.Core.OCC.Common
     /// <summary>
     /// Gets or sets document that should be linked with the new content model.
     /// </summary>
-    public OccDocument Document
+    public virtual OccDocument Document
     {
       get
       {

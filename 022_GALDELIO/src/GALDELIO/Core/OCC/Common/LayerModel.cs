@@ -2,7 +2,7 @@ namespace GALDELIO.Core.OCC.Common
 {
     using GALDELIO.Core.Drawing;
 
-    public class LayerModel : BaseModel
+    public partial class LayerModel : BaseModel
     {
         public LayerModel(OccDocument theDocument) : base(theDocument)
         {

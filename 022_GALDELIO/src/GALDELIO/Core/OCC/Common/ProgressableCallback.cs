@@ -9,7 +9,7 @@ namespace GALDELIO.Core.OCC.Common
   /// <summary>
   /// Progressable consumer implementation - forwards getting requests to outer implementation.
   /// </summary>
-  public class ProgressableCallback : IDisposable
+  public partial class ProgressableCallback : IDisposable
   {
     // delegates for reset and set value methods
     public ResetHandler DoReset;

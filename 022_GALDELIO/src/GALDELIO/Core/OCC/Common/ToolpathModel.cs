@@ -6,7 +6,7 @@ namespace GALDELIO.Core.OCC.Common
     /// <summary>
     /// This class provides functions to manage toolpaths.
     /// </summary>
-    public class ToolpathModel : BaseModel
+    public partial class ToolpathModel : BaseModel
     {
         #region Constructor/Destructor
         public ToolpathModel(OccDocument theDocument)
