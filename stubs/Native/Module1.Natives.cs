@@ -50,6 +50,11 @@ internal unsafe partial class Module1
     internal static void abi(Handle_NIS_SelectFilter* p0, Handle_NIS_SelectFilter* p1) { }
     internal static double Abs(double p0) { return default; }
     internal static void abz(Handle_NIS_InteractiveObject* p0) { }
+    internal static void AdvanceDataMapBaseIterator(DataMapBase.Iterator* p0) { }
+    internal static void AdvanceMapIterator(NCollection_BaseMap.Iterator* p0) { }
+    internal static void AdvanceObjectMapBaseIterator(ObjectMapBase.Iterator* p0) { }
+    internal static void AdvanceShapeEnumListIterator(ShapeEnumList.Iterator* p0) { }
+    internal static void AdvanceStringMapIterator(StringKeyMapBase.Iterator* p0) { }
     internal static NIS_InteractiveObject* aes(Handle_NIS_InteractiveObject* p0) { return default; }
     internal static gp_XYZ* afy(NCollection_BaseVector* p0, int p1) { return default; }
     internal static void agc(TopLoc_SListOfItemLocation* p0) { }
@@ -60,7 +65,10 @@ internal unsafe partial class Module1
     internal static void* AISObject_PartOfToolpath_Type_() { return default; }
     internal static void ajv(dd.Iterator* p0) { }
     internal static void alk(NIS_View* p0, Handle_NIS_InteractiveObject* p1) { }
+    internal static DataMap.DataMapNode* AllocateDataMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
+    internal static ShapeEnumIterator* AllocateIterator(uint p0, void* p1) { return default; }
     internal static IntegerToObjectListMap.DataMapNode* AllocateObjectListMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
+    internal static ObjectMap.MapNode* AllocateObjectMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
     internal static ObjectWithSubPartMap.MapNode* AllocateObjectWithSubPartMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
     internal static IntegerToTransientMap.DataMapNode* AllocateTransientMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
     internal static dg* amo(dg* p0, NCollection_BaseList* p1) { return p0; }
@@ -73,6 +81,7 @@ internal unsafe partial class Module1
     internal static void anr(dh.Iterator* p0) { }
     internal static dk* anv(dk* p0, NCollection_BaseList* p1) { return p0; }
     internal static void* aoa(uint p0, void* p1) { return default; }
+    internal static void AppendShapeListItems(TopoDS_ListOfShape* p0, TopoDS_ListOfShape* p1) { }
     internal static void ara(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
     internal static void ara(Handle_Standard_Transient* p0) { }
     internal static void arb(Handle_Standard_Transient* p0) { }
@@ -98,9 +107,9 @@ internal unsafe partial class Module1
     internal static void asl(Handle_DataModel_BaseContainer* p0, Handle_DataModel_BaseContainer* p1) { }
     internal static void asl(Handle_DataModel_BaseContainer* p0) { }
     internal static void asn(Handle_DataModel_BaseContainer* p0) { }
-    internal static void AssignNisView(Handle_NIS_View* p0, Handle_NIS_View* p1) { }
-    internal static void AssignScreenDrawerHandle(Handle_AISObject_TriangulatedScreenDrawer* p0, Handle_AISObject_TriangulatedScreenDrawer* p1) { }
-    internal static void AssignTriangulated(Handle_NIS_Triangulated* p0, Handle_NIS_Triangulated* p1) { }
+    internal static TopLoc_SListOfItemLocation* AssignItemLocations(TopLoc_SListOfItemLocation* p0, TopLoc_SListOfItemLocation* p1) { return p0; }
+    internal static void AssignSharedHandle(Handle_MMgt_TShared* p0, MMgt_TShared* p1) { }
+    internal static void AssignTransient(Handle_Standard_Transient* p0, void* p1) { }
     internal static void asx(Handle_DataModel_ITool* p0, Handle_DataModel_ITool* p1) { }
     internal static void asy(gp_XYZ* p0, double p1, double p2, double p3) { }
     internal static void asy(gp_XYZ* p0) { }
@@ -237,6 +246,11 @@ internal unsafe partial class Module1
     internal static void* cku(void* p0) { return p0; }
     internal static void* ckx(ay* p0) { return default; }
     internal static void* cky(ay* p0) { return default; }
+    internal static void ClearExtendedStringData(TCollection_ExtendedString* p0) { }
+    internal static void ClearObjectMapData(ObjectMap* p0) { }
+    internal static void ClearShapeListItems(TopoDS_ListOfShape* p0) { }
+    internal static void ClearSharedHandle(Handle_MMgt_TShared* p0) { }
+    internal static void ClearTransientHandle(Handle_Standard_Transient* p0) { }
     internal static void* clz(cm* p0) { return default; }
     internal static void* cma(cm* p0) { return default; }
     internal static Handle_PhGeom_Curve* cmb(cm* p0, Handle_PhGeom_Curve* p1) { return default; }
@@ -253,6 +267,7 @@ internal unsafe partial class Module1
     internal static IntegerToObjectListMap.DataMapNode* ConstructObjectListMapNode(IntegerToObjectListMap.DataMapNode* p0, int* p1, ObjectList* p2, NCollection_ListNode* p3) { return p0; }
     internal static void ConstructObjectWithSubPartNode(ObjectWithSubPartNode* p0, DataModel_ObjectWithSubPart* p1, NCollection_ListNode* p2) { }
     internal static IntegerToTransientMap.DataMapNode* ConstructTransientMapNode(IntegerToTransientMap.DataMapNode* p0, int* p1, Handle_Standard_Transient* p2, NCollection_ListNode* p3) { return p0; }
+    internal static Quantity_Color* CopyColor(Quantity_Color* p0, Quantity_Color* p1) { return p0; }
     internal static void cov(Mill2D_Measurement* p0) { }
     internal static gd* cpq(gd* p0, NCollection_BaseList* p1) { return p0; }
     internal static void cpv(BRepPrim_GWedge* p0) { }
@@ -303,7 +318,11 @@ internal unsafe partial class Module1
     internal static void ddf(TCollection_BasicMapIterator* p0) { }
     internal static uint ddn(Standard_Transient* p0, void* p1) { return default; }
     internal static void dej(TColStd_PackedMapOfInteger* p0) { }
+    internal static void delete(AISObject_DisplayContext* p0) { }
     internal static void delete(AISObject_PrimitiveContext* p0) { }
+    internal static void delete(AISObject_SurfaceContext* p0) { }
+    internal static void delete(AISSelect_SelectionContext* p0) { }
+    internal static void delete(DataMap.DataMapNode* p0) { }
     internal static void delete(ModelNative* p0) { }
     internal static void delete(TopoDS_HShape* p0) { }
     internal static void delete(void* p0) { }
@@ -312,10 +331,14 @@ internal unsafe partial class Module1
     internal static void DeleteHandle(Handle_NIS_Triangulated* p0, uint p1) { }
     internal static void* DeleteNisViewHandle(Handle_NIS_View* p0, uint p1) { return default; }
     internal static void DeltaListDestroy(TDF_DeltaList* p0) { }
+    internal static void DestroyDisplayContext(AISObject_DisplayContext* p0) { }
+    internal static void DestroySelectionContext(AISSelect_SelectionContext* p0) { }
+    internal static void DestroySurfaceContext(AISObject_SurfaceContext* p0) { }
     internal static void dnb(Quantity_Color* p0, double p1, double p2, double p3, Quantity_TypeOfColor p4) { }
     internal static PCDM_ReaderStatus DocStdApplicationOpen(TDocStd_Application* p0, TCollection_ExtendedString* p1, Handle_TDocStd_Document* p2) { return default; }
     internal static void dog(TCollection_AsciiString* p0, TCollection_AsciiString* p1) { }
     internal static void don(TCollection_ExtendedString* p0, TCollection_ExtendedString* p1) { }
+    internal static double DotProduct(gp_XYZ* p0, gp_XYZ* p1) { return default; }
     internal static uint dpd(TCollection_AsciiString* p0, TCollection_AsciiString* p1) { return default; }
     internal static void dpg(TColStd_ListOfInteger* p0) { }
     internal static uint dqb(BinMDF_TypeIdMap* p0, Handle_Standard_Type* p1) { return default; }
@@ -348,12 +371,23 @@ internal unsafe partial class Module1
     internal static void ExtendedStringAssign(TCollection_ExtendedString* p0, TCollection_ExtendedString* p1) { }
     internal static void ExtendedStringDestructor(TCollection_ExtendedString* p0) { }
     internal static double fabs(double p0) { return default; }
+    internal static void* GetListAllocator(ShapeEnumList* p0) { return default; }
+    internal static int GetListSize(NCollection_BaseList* p0) { return default; }
+    internal static int* GetNextNode(NCollection_ListNode* p0) { return default; }
     internal static Handle_DataModel_DocumentRetrievalDriver* GetRetrievalDriver() { return default; }
+    internal static void* GetTransientAccess(Handle_Standard_Transient* p0) { return default; }
+    internal static DataModel_IMachineEntity* GetTransientObject(Handle_Standard_Transient* p0) { return default; }
     internal static void GroupableHandleConstructor(Handle_DataModel_IGroupable* p0) { }
     internal static void IncAllocator_PrintAlive() { }
     internal static void IncAllocator_SetDebugFlag(uint p0) { }
+    internal static DataMap.DataMapNode* InitDataMapNode(DataMap.DataMapNode* p0, int* p1, TopoDS_ListOfShape* p2, NCollection_ListNode* p3) { return p0; }
+    internal static void InitListNode(NCollection_ListNode* p0, NCollection_ListNode* p1) { }
+    internal static void InitObjectWithSubPartNode(ObjectWithSubPartNode* p0, DataModel_ObjectWithSubPart* p1, NCollection_ListNode* p2) { }
+    internal static void InitShape(TopoDS_Shape* p0) { }
+    internal static ShapeEnumIterator* InitShapeEnumIterator(ShapeEnumIterator* p0, NCollection_BaseList* p1) { return p0; }
     internal static uint IsEqual(int p0, DataModel_ObjectWithSubPart* p1) { return default; }
     internal static uint IsEqual(int p0, TCollection_ExtendedString* p1) { return default; }
+    internal static uint IsTransientNull(Handle_Standard_Transient* p0) { return default; }
     internal static int* ListNodeNext(NCollection_ListNode* p0) { return default; }
     internal static void ListOfShapeDestructor(TopoDS_ListOfShape* p0) { }
     internal static void ListOfShapeOperatorDelete(void* p0) { }
@@ -371,11 +405,25 @@ internal unsafe partial class Module1
     internal static void ObjectWithSubPartMapDestructor(ObjectWithSubPartMap* p0) { }
     internal static void ObjectWithSubPartMapReSize(ObjectWithSubPartMap* p0, int p1) { }
     internal static void OperatorDeleteSized(void* p0, uint p1) { }
+    internal static double pow(double p0, double p1) { return default; }
     internal static void ProgressIndicatorHandleConstructor(Handle_Message_ProgressIndicator* p0, Message_ProgressIndicator* p1) { }
     internal static void ReferencesListDestroy(CDM_ListOfReferences* p0) { }
+    internal static void ReleaseBaseViewer(Handle_Viewer_Viewer* p0) { }
+    internal static void ReleaseDrawerBase(NIS_Drawer* p0) { }
+    internal static void ReleaseItemLocations(TopLoc_SListOfItemLocation* p0) { }
+    internal static void ReleaseShapeBase(TopoDS_Shape* p0) { }
+    internal static void ReleaseSharedHandle(Handle_MMgt_TShared* p0) { }
+    internal static void ReleaseStructureManager(Handle_Graphic3d_StructureManager* p0) { }
+    internal static void ReleaseTShapeBase(TopoDS_TShape* p0) { }
+    internal static void ResizeDataMap(DataMap* p0, int p1) { }
+    internal static void ResizeObjectMap(ObjectMap* p0, int p1) { }
     internal static void RetrievalDriverSetResource(DataModel_DocumentRetrievalDriver* p0, char* p1, char* p2) { }
     internal static void RetrievalDriverSetResource(DataModel_DocumentRetrievalDriver* p0, void* p1, void* p2) { }
     internal static void SelectedObjectsCollectionIteratorDestructor(SelectedObjectsCollection.Iterator* p0) { }
+    internal static void SetCoord(gp_XYZ* p0, double p1, double p2, double p3) { }
+    internal static void SetXCoord(gp_XYZ* p0, double p1) { }
+    internal static void SetYCoord(gp_XYZ* p0, double p1) { }
+    internal static void SetZCoord(gp_XYZ* p0, double p1) { }
     internal static void SharedHandleConstructor(Handle_MMgt_TShared* p0) { }
     internal static void SharedHandleDestructor(Handle_MMgt_TShared* p0) { }
     internal static double sqrt(double p0) { return default; }
@@ -410,4 +458,11 @@ internal unsafe partial class Module1
     internal static int zt(gp_XYZ* p0) { return default; }
     internal static int zu(gp_XYZ* p0) { return default; }
     internal static void zx(gp_XYZ* p0, gp_XYZ* p1, gp_XYZ* p2) { }
+}
+internal static unsafe partial class Occ
+{
+    internal static GALDELIO.Core.OCC.UnmanagedCommon.NativeModel native_getModel(void* p0) { return default; }
+    internal static Handle_DataModel_Document* native_getModelFromDoc(void* p0) { return default; }
+    internal static PCDM_ReaderStatus native_loadDocument(void* p0, string p1) { return default; }
+    internal static int native_saveDocument(void* p0, string p1) { return default; }
 }

@@ -33,6 +33,7 @@ public struct CDM_ListOfReferences { private int _; }
 public struct CDM_MessageDriver { private int _; }
 public struct ColorCookie { private int _; public struct Iterator { private int _; } public struct MemBlock { private int _; } }
 public struct DataMap { private int _; public struct DataMapNode { private int _; } public struct Iterator { private int _; } }
+public struct DataMapBase { private int _; public struct Iterator { private int _; } }
 public struct DataModel_AttCurve { private int _; }
 public struct DataModel_AttCurve3D { private int _; }
 public struct DataModel_AttCurve3dDriver { private int _; }
@@ -218,6 +219,7 @@ public struct Handle_V3d_OrthographicView { private int _; }
 public struct Handle_V3d_View { private int _; }
 public struct Handle_V3d_Viewer { private int _; }
 public struct Handle_Viewer_View { private int _; }
+public struct Handle_Viewer_Viewer { private int _; }
 public struct Handle_Visual3d_ViewManager { private int _; }
 public struct Handle_WNT_Window { private int _; }
 public struct IntegerNode { private int _; }
@@ -275,6 +277,7 @@ public struct OSD_MAllocHook { private int _; public struct Callback { private i
 public struct ObjectList { private int _; }
 public struct ObjectListNode { private int _; }
 public struct ObjectMap { private int _; public struct Iterator { private int _; } public struct MapNode { private int _; } }
+public struct ObjectMapBase { private int _; public struct Iterator { private int _; } }
 public struct ObjectReferenceNode { private int _; }
 public struct ObjectWithSubPartCollection { private int _; public struct Iterator { private int _; } }
 public struct ObjectWithSubPartMap { private int _; public struct Iterator { private int _; } public struct MapNode { private int _; } }
@@ -317,6 +320,7 @@ public struct Standard_Type { private int _; }
 public struct StdAppNative { private int _; }
 public struct StringCollection { private int _; public struct Iterator { private int _; } }
 public struct StringKeyMap { private int _; public struct Iterator { private int _; } }
+public struct StringKeyMapBase { private int _; public struct Iterator { private int _; } }
 public struct TColStd_Array1OfReal { private int _; }
 public struct TColStd_DataMapOfIntegerReal { private int _; }
 public struct TColStd_HArray1OfReal { private int _; }

@@ -1,0 +1,3 @@
+// Namespaces that the files of this part import and that hold no type the part uses.
+namespace GALDELIO.Core.UI.View3D.Interface { }
+namespace GALDELIO.Core.UI.View3D.Interface.UIInternal { }
