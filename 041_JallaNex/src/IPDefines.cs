@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 
 using GALDELIO.Core.Device;
-using GALDELIO.Core.ErrorHandling;
-using GALDELIO.Core.Device.Infrastructure;
+using DeviceError;
+using Infrastructure;
 
 namespace JallaNex
 {
