@@ -302,7 +302,7 @@ namespace GALDELIO.Core.UI
         /// Read availability settings of the user level
         /// </summary>
         /// <param name="thePreferencesController">Controller of user settings</param>
-        public override void ReadSettings(PreferencesController thePreferencesController)
+        protected override void readSettings(PreferencesController thePreferencesController)
         {
             // Without an access controller the values stay as they were: false after construction,
             // or the last values read or edited.
@@ -335,7 +335,7 @@ namespace GALDELIO.Core.UI
         /// Stores Availability settings and, if requested, the default layout
         /// </summary>
         /// <param name="thePreferencesController">Controller of user setting save</param>
-        public override void WriteSettings(PreferencesController thePreferencesController)
+        protected override void writeSettings(PreferencesController thePreferencesController)
         {
             // Nothing is written when no access controller exists, but the default layout below is
             // still saved if requested.
