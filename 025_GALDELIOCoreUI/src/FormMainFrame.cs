@@ -72,11 +72,21 @@ namespace GALDELIO.Core.UI
         }
 
         /// <summary>
+        /// The operation that runs in the frame, null when none runs.
+        /// </summary>
+        public IOperationController CurrentOperationController { get; private set; }
+
+        /// <summary>
         /// Called when the user changed the docking of the views.
         /// </summary>
         public EventHandler LayoutModifiedEventHandler { get; set; }
 
         #endregion
+
+        public void SetActiveOperation(IOperationController theOperation)
+        {
+            CurrentOperationController = theOperation;
+        }
 
         #region Initialization
 
@@ -164,6 +174,19 @@ namespace GALDELIO.Core.UI
 
         public virtual void UpdateViewUnit()
         {
+        }
+
+        /// <summary>
+        /// Translates the texts of the status bar and of the views.
+        /// </summary>
+        public void UpdateLanguage()
+        {
+            foreach (ToolStripItem anItem in myStatusStrip.Items)
+            {
+                if (anItem is ILocalizableForm)
+                    ((ILocalizableForm)anItem).LocalizeObject();
+            }
+            UpdateDockWindows();
         }
 
         /// <summary>

@@ -138,7 +138,7 @@ namespace GALDELIO.Core.UI
    }
    internal static void SetAvailabilityOfView(FormMainFrame e, bool theIsEnabled, ViewType theViewType)
    {
-      e.SetAvailabilityOfView(theIsEnabled, theViewType);
+      e.UpdateOperationsInView(theIsEnabled, theViewType);
    }
    internal static bool IsMenuItemChecked(ToolStripMenuItem e)
    {
