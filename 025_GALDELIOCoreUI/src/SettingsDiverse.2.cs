@@ -216,7 +216,7 @@ namespace GALDELIO.Core.UI
 			myIsCriticalValuesChanged = false;
 		}
 
-		public override void ReadSettings(PreferencesController thePreferencesController)
+		protected override void readSettings(PreferencesController thePreferencesController)
 		{
 			if (thePreferencesController != null)
 			{
@@ -283,7 +283,7 @@ namespace GALDELIO.Core.UI
 			myIsCriticalValuesChanged = false;
 		}
 
-		public override void WriteSettings(PreferencesController thePreferencesController)
+		protected override void writeSettings(PreferencesController thePreferencesController)
 		{
 			// Every value is written, whether it has changed or is still at its default.
 			if (thePreferencesController != null)
