@@ -211,5 +211,49 @@ namespace GALDELIO.Core.UI
 				mySaveForbidden = value;
 			}
 		}
+
+		/// <summary>
+		/// Set document name to title bar.
+		/// </summary>
+		public static void SetDocumentNameToTitleBar()
+		{
+			Int32 MaxLen = 128;
+
+			var text = GetMainFrameText( MaxLen );
+			UILogicController.MainFrame.Text = text;
+
+			// The title may come back shortened; if so, retry with a path budget 8 smaller, stopping at
+			// 64 (128, 120, ... 64).
+			while ( UILogicController.MainFrame.Text.Length != text.Length && MaxLen > 60 )
+			{
+				MaxLen -= 8;
+
+				text = GetMainFrameText( MaxLen );
+				UILogicController.MainFrame.Text = text;
+			}
+		}
+
+		public static string GetMainFrameText( Int32 MaxLen )
+		{
+			const string domain = "GALDELIO.Core.UI.OperationDocument";
+
+			// Get document name.
+			var name = UILogicController.Document.FileName;
+			// A document without a file name shows the translated untitled name.
+			if ( String.IsNullOrEmpty( name ) )
+			{
+				name = TranslationController.tr( Strings.Main.MSG_DOC_NAME_UNTITLED, domain );
+			}
+			var MSG_DOC_NAME_TITLE = TranslationController.tr( Strings.Main.MSG_DOC_NAME_TITLE, domain );
+
+			var ApplicationName = UILogicController.Instance.GetApplicationName();
+			var ApplicationVersion = OperationAbout.GetVersionInfo();
+
+			var DocumentName = IOUtilities.GetShortFilePath( name, MaxLen );
+
+			// The translated title format receives application name, version and the shortened document
+			// path as {0}, {1} and {2}.
+			return String.Format( MSG_DOC_NAME_TITLE, ApplicationName, ApplicationVersion, DocumentName );
+		}
 	}
 }
