@@ -415,8 +415,6 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations
 
         #region Names the machines layer uses
 
-        Succeeded = OK,
-
         NoAction = 1,
 
         PritalioCoverIsOpenOrFailsafeTriggered = 3400,
@@ -424,14 +422,6 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations
         IO_NOT_OPERATABLE = 3410,
 
         NOT_FOUND = 3420,
-
-        SUCCESS = OK,
-
-        Success = OK,
-
-        NotConnected = 3430,
-
-        ParameterError = 3440,
 
         #endregion
 
