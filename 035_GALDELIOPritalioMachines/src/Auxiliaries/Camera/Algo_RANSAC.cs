@@ -149,8 +149,9 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
                     getCircle(p1, p2, p3, out p_center, out p_radius);
 
                     // The bounds are exclusive here, but inclusive in the checks below, so a
-                    // radius exactly at a limit is never accepted.
-                    if ((p_radius >= maxFidRadius) || (p_radius <= minFidRadius))
+                    // radius exactly at a limit is never accepted; a NaN radius (collinear
+                    // points) fails both comparisons and is rejected explicitly.
+                    if ((p_radius >= maxFidRadius) || (p_radius <= minFidRadius) || float.IsNaN(p_radius))
                         continue;
 
                     List<PointF> inlierSet = new List<PointF>();

@@ -3,13 +3,12 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Xml.Serialization;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
-using GALDELIO.Machines.Pritalio.Exceptions;
 using GALDELIO.Core;
 using GALDELIO.Core.Utility;
-using Sv = GALDELIO.Core.Utility.StringValidator;
+using GALDELIO.Core.Utility.Maths;
 
 
-namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
+namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
 {
 	/// <summary>
 	/// Plain settings holder for the fiducial search. No setter checks its value, so ranges such as
@@ -24,7 +23,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 		/// Attribute arguments must be compile-time constants, so the full type name is spelled out
 		/// as a literal. If the class is renamed or moved, this string does not follow on its own.
 		/// </summary>
-		private const string m_ClassName = "GALDELIO.Machines.Pritalio.Auxiliaries.Camera.FiducialSearchConfiguration";
+		private const string m_ClassName = "GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera.FiducialSearchConfiguration";
 
 		private double m_FiducialCircleDiameter = 1.0;
 
@@ -191,6 +190,39 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
             }
 			set { m_MaxFiducialDiameter = value; }
 		}
+
+        /// <summary>
+        /// Upper threshold of the Canny edge filter.
+        /// </summary>
+        [Browsable(false)]
+        public double CannyFilterThreshold { get; set; }
+
+        /// <summary>
+        /// Lower threshold of the Canny edge filter, down to which edges are linked.
+        /// </summary>
+        [Browsable(false)]
+        public double CannyFilterThresholdLinking { get; set; }
+
+        /// <summary>
+        /// Number of dilations of the edge image; 0 or less for none.
+        /// </summary>
+        [Browsable(false)]
+        public int DilateFilter { get; set; }
+
+        /// <summary>
+        /// Aperture of the median filter.
+        /// </summary>
+        [Browsable(false)]
+        public int MedianFilter { get; set; }
+
+        /// <summary>
+        /// Cap of the circle fit's iterations.
+        /// </summary>
+        [Browsable(false)]
+        public int MaxNumberIterations { get; set; }
+
+        [Browsable(false)]
+        public double MinContourLengthFactor { get; set; }
 
 		#endregion
 
