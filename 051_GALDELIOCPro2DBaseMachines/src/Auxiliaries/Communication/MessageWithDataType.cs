@@ -2,5 +2,30 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication
 {
     public enum MessageWithDataType
     {
+        Alignment_WrongNumberOfFiducials,
+        DispenserMaxIDError,
+        ExecCouldNotMatchReference,
+        ExecData,
+        ExecDataInt,
+        ExecFailedToLoadLogicBoard,
+        ExecInvalidParameterCast,
+        ExecLineMeasureImageFailed,
+        ExecMeasureError,
+        ExecProgress,
+        ExecSmemFileLoadFailed,
+        ExecText,
+        FIDUCIAL_INFO_MULTIPLE,
+        FOUND_CONNECTION_OPTIONS,
+        Laser_ECError,
+        Laser_External_Err,
+        ManualCentering,
+        MaterialTable,
+        NoFiducialFound,
+        NoSuchAction,
+        ProcessFiducialSearch,
+        SkipWarmUp,
+        WRONG_MACHINE_TYPE,
+        WrongQuerry,
+        error,
     }
 }

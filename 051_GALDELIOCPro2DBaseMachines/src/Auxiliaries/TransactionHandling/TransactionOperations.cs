@@ -14,6 +14,12 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.TransactionHandling
         MappedTransaction,
         RotationChanged,
         PenStateChanged,
-        ToolExchange
+        ToolExchange,
+        OpenClamp,
+        PenUpDown,
+        SPINDLE_ROTATION,
+        SendData,
+        TurnOff,
+        TurnOn,
     }
 }
