@@ -1,6 +1,21 @@
 namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
 {
-    public class CameraController
+    /// <summary>
+    /// Base of the machine cameras: the focus controller and the searches that run on the camera image.
+    /// </summary>
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public abstract class CameraController
     {
+        protected Focus m_Focus;
+
+        protected FiducialSearch m_FiducialSearch;
+
+        protected Imaging_Base m_Imaging;
+
+        public abstract Focus FocusController { get; }
+
+        public abstract FiducialSearch SearchController { get; set; }
+
+        public abstract Imaging_Base SearchControllerNT { get; }
     }
 }

@@ -1,6 +1,9 @@
 namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
 {
-    public class CameraOperationController2DBase
+    public abstract class CameraOperationController2DBase
     {
+        protected abstract void executeSpiralSearch();
+        protected abstract void pickOverlayColor();
+        protected abstract void setCurrentHeightAsFocusHeight();
     }
 }

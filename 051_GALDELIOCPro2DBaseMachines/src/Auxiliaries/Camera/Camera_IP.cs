@@ -1,6 +1,47 @@
+using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.Core.Utility;
+
 namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
 {
-    public class Camera_IP : CameraController
+    /// <summary>
+    /// Camera whose images are processed by an image-processing plug-in.
+    /// </summary>
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public abstract class Camera_IP : CameraController
     {
+        public override FiducialSearch SearchController
+        {
+            get { return m_FiducialSearch; }
+            set { m_FiducialSearch = value; }
+        }
+
+        public override Imaging_Base SearchControllerNT
+        {
+            get { return m_Imaging; }
+        }
+
+        public abstract bool KeepToolInClamp { get; set; }
+
+        public abstract void CopySettingsToWorkingFolder();
+
+        public abstract void OverwriteWithDefaultSettings();
+
+        public abstract Result InWorkingAreaInFocus(double theZPosition_mm, out bool theIsIn);
+
+        public abstract Result RemoveToolIfNecessary();
+
+        public abstract Result RemoveToolIfNecessary(Point2D thePosition);
+
+        protected abstract CameraOperationController2DBase createCameraOpController();
+
+        protected abstract void createIPManager();
+
+        protected abstract Result executeInitCamera();
+
+        protected abstract bool executeSettingsHandling(string theIniFile);
+
+        protected abstract string getDefaultCamParamsName();
+
+        internal abstract string getSettingsFileLocation();
     }
 }
