@@ -1,3 +1,5 @@
+using GALDELIO.CPro2DBase.Machines.Controller;
+
 namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
 {
     /// <summary>
@@ -6,6 +8,18 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
     [System.Runtime.InteropServices.ComVisible(false)]
     public abstract class CameraController
     {
+        protected Machine2D m_Machine;
+
+        protected CameraController(Machine2D theMachine)
+        {
+            m_Machine = theMachine;
+        }
+
+        internal Machine2D Machine
+        {
+            get { return m_Machine; }
+        }
+
         protected Focus m_Focus;
 
         protected FiducialSearch m_FiducialSearch;

@@ -1,5 +1,6 @@
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Utility;
+using GALDELIO.CPro2DBase.Machines.Controller;
 
 namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
 {
@@ -9,6 +10,11 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
     [System.Runtime.InteropServices.ComVisible(false)]
     public abstract class Camera_IP : CameraController
     {
+        protected Camera_IP(Machine2D theMachine)
+            : base(theMachine)
+        {
+        }
+
         public override FiducialSearch SearchController
         {
             get { return m_FiducialSearch; }
