@@ -7,7 +7,7 @@ using eFA9rssiBlScN2ilnW;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.UI.Common.CoreResources;
 
-using GALDELIO.Machines.Pritalio.Calibration;
+using GALDELIO.Pritalio.Machines.Calibration;
 using GALDELIO.Pritalio.Machines.Alignment;
 using GALDELIO.Pritalio.Machines.Auxiliaries.Dispensing;
 using GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using GALDELIO.Core.Utility;
-using GALDELIO.Machines.Pritalio.Calibration;
+using GALDELIO.Pritalio.Machines.Calibration;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.VacuumCleaner;
 using GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage;
 using GALDELIO.Pritalio.Machines.Machine;

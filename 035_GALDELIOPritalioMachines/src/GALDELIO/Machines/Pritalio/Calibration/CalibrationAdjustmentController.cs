@@ -14,7 +14,7 @@ using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.CPro2DBase.Machines.Common;
 using GALDELIO.Pritalio.Machines.UI;
 
-namespace GALDELIO.Machines.Pritalio.Calibration
+namespace GALDELIO.Pritalio.Machines.Calibration
 {
 	public class CalibrationAdjustmentController
 	{
