@@ -153,12 +153,14 @@ namespace GALDELIO.Core.Utility {
 
 			foreach ( FileInfo aFileName in aFileList ) {
 				string aFileNameStr = aFileName.Name;
+				// "Core-uilocal.xml" is a file of the default culture, "Core.de-DE-uilocal.xml" one of
+				// de-DE: the culture stands between the first dot and the file name ending.
 				int aPoint1stIndex = aFileNameStr.IndexOf( '.' );
-				int aPointLastIndex = aFileNameStr.LastIndexOf( '.' );
-				string CultureFileName = aFileNameStr.Substring( 0, aFileNameStr.IndexOf( aFileName.Extension ) );
+				int aPointLastIndex = aFileNameStr.Length - myLocalizationFimeExt.Length;
+				string CultureFileName = aFileNameStr.Substring( 0, aPointLastIndex );
 
-				// A name with a single dot is registered under the default culture.
-				if ( aPoint1stIndex == aPointLastIndex ) {
+				// A name without a culture part is registered under the default culture.
+				if ( aPoint1stIndex >= aPointLastIndex ) {
 					string aDefaultName = DefaultCultureInfo.NativeName;
 					if ( !myCultureFiles.ContainsKey( aDefaultName ) ) {
 						myCultureFiles[ aDefaultName ] = new ArrayList();
@@ -176,7 +178,7 @@ namespace GALDELIO.Core.Utility {
 					continue;
 				}
 
-				// The text between the first and last dot must equal a culture Name or IETF tag,
+				// The text between the first dot and the ending must equal a culture Name or IETF tag,
 				// ignoring case. Otherwise the file is named in the error box and skipped.
 				string aCultureName = aFileNameStr.Substring( aPoint1stIndex + 1, aPointLastIndex - aPoint1stIndex - 1 );
 				bool aIsFoundInMsCulture = aCultures.Any( aCulture =>

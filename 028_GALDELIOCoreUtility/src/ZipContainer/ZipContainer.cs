@@ -248,9 +248,9 @@ namespace GALDELIO.Core.Utility.ZipContainer
                             string aTempDir;
                             ContainerGetTempDirectory(theZipContainerFile, out aTempDir);
                             // The entry name is the file path with the temp folder and its
-                            // trailing backslash removed. For example, <folder>\docs\a.txt becomes
+                            // trailing separator removed. For example, <folder>\docs\a.txt becomes
                             // docs\a.txt. Only files are listed, so empty folders are not stored.
-                            string aZipFilePath = aFile.Replace(aTempDir + @"\", "");
+                            string aZipFilePath = aFile.Replace(aTempDir + Path.DirectorySeparatorChar, "");
 
                             aZipEntry = new ICSharpCode.SharpZipLib.Zip.ZipEntry(aZipFilePath);
                             // Every entry gets the time of packing, not the time the file was last
