@@ -1,0 +1,99 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using GALDELIO.CAAManager;
+using GALDELIO.Core.CAAManager;
+using GALDELIO.Core.Layer;
+using Xunit;
+
+namespace GALDELIO.Tests.CAAManager
+{
+    public class CAACorrectionTests
+    {
+        private static string writeData()
+        {
+            string aFile = Path.Combine(Path.GetTempPath(), "galdelio-caa-" + Path.GetRandomFileName() + ".txt");
+            File.WriteAllLines(aFile, new[]
+            {
+                "X_mm;Y_mm;XNew_mm;YNew_mm",
+                "0;0;0.1;0",
+                "100;0;100.3;0.4",
+                "0 100 0 99.8",
+                "100,100,103,104",
+            });
+            return aFile;
+        }
+
+        [Fact]
+        public void FinetuneCalibrationCorrectsByTheClosestMeasuredPointAndRevertsIt()
+        {
+            var aCalibration = new AdjustWithFinetuneCalibration
+            {
+                Factor = 0.5,
+                FinetuneOperation = FinetuningOperation.Subtracting,
+                FileWithData = writeData(),
+            };
+            Assert.True(aCalibration.IsDataLoaded);
+
+            double x = 98, y = 2, xNew = 98, yNew = 2;
+            Assert.True(aCalibration.TransformSinglePoint(ref x, ref y, ref xNew, ref yNew));
+            Assert.Equal(97.85, xNew, 9);
+            Assert.Equal(1.8, yNew, 9);
+            Assert.True(aCalibration.RevertTransformSinglePoint(ref x, ref y, ref xNew, ref yNew));
+            Assert.Equal(98, xNew, 9);
+            Assert.Equal(2, yNew, 9);
+
+            var aBoard = new CAAManagerData();
+            aBoard.AddDataPoint(new CAADataPoint(1, 99, 1, 99));
+            aCalibration.FinetuneOperation = FinetuningOperation.Adding;
+            Assert.True(aCalibration.Transform(aBoard));
+            Assert.Equal(98.9, aBoard.DataPoints.Single().YNew_mm, 9);
+
+            aCalibration.FileWithData = Path.Combine(Path.GetTempPath(), "missing-" + Path.GetRandomFileName());
+            Assert.False(aCalibration.IsDataLoaded);
+            Assert.False(aCalibration.Transform(aBoard));
+        }
+
+        [Fact]
+        public void StatisticsOfLoadedDataAreShownAndItsLayersListed()
+        {
+            var aData = new CAAManagerData();
+            Assert.True(CAAFileReaderWriter.LoadDataFromFile(writeData(), ref aData));
+            Assert.Equal(4, aData.DataPointsSize);
+
+            var aStatistics = new StatisticsObject(aData.DataPoints, new StatisticsInput { MaxLength_mm = 1.0 });
+            Assert.Equal(4, aStatistics.NumberOfPoints);
+            Assert.Equal(1, aStatistics.NumberOutOfRange);
+            Assert.Equal((0.1 + 0.3 + 0) / 3, aStatistics.MeanDeltaX_mm, 9);
+            Assert.Equal((0 + 0.4 - 0.2) / 3, aStatistics.MeanDeltaY_mm, 9);
+            Assert.Equal(5, aStatistics.MaxLength_mm, 9);
+
+            using (var aView = new ControlStatisticsForSelectedData())
+            {
+                aView.Statistics = aStatistics;
+                Assert.Contains(allControls(aView).OfType<PropertyGrid>(), aGrid => aGrid.SelectedObject == aStatistics);
+            }
+
+            var aLayers = MainFrameController.Instance.LayerCollection;
+            aLayers.Layers.Add(new CAADataLayer("measured", aData));
+            aLayers.Layers.Add(new CAADataLayer("verified", new CAAManagerData()));
+            using (var aView = new ControlLayerSettings())
+            {
+                aView.UpdateView();
+                ListView aList = allControls(aView).OfType<ListView>().Single();
+                Assert.Equal(new[] { "measured", "verified" }, aList.Items.Cast<ListViewItem>().Select(anItem => anItem.SubItems[2].Text));
+            }
+            aLayers.Layers.Clear();
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> allControls(Control theParent)
+        {
+            foreach (Control aChild in theParent.Controls)
+            {
+                yield return aChild;
+                foreach (Control aGrandChild in allControls(aChild))
+                    yield return aGrandChild;
+            }
+        }
+    }
+}
