@@ -1,6 +1,39 @@
 // Stands in for the native functions of the OpenCascade libraries and of the maker's native kernel
 // that the C++/CLI parts (022, 027, 032) call as members of Module1. Nothing here computes geometry:
 // each function hands back the plainest value its callers handle (nothing, zero, or the object it was given).
+namespace Fr.RalreTix.GALDELIO.Qcad.Interop
+{
+internal unsafe partial class Module1
+{
+    internal static void _app_exit_callback() { }
+    internal static void _cexit() { }
+    internal static delegate*<void>* _encode_pointer(void* p0) { return default; }
+    internal static void _exit_callback() { }
+    internal static void _initialize_default_appdomain() { }
+    internal static void AddModuleUninitializerHandler(System.EventHandler p0) { }
+    internal static void AtExitLockDestruct() { }
+    internal static int AtExitLockGet() { return default; }
+    internal static void AtExitLockSet(object p0) { }
+    internal static void DataModel_ISelection_Iterator_Init(DataModel_ISelection.Iterator* p0, Handle_DataModel_ISelection* p1) { }
+    internal static double fabs(double p0) { return default; }
+    internal static void Handle_Standard_Transient_Assign(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
+    internal static void Handle_Standard_Transient_BeginScope(Handle_Standard_Transient* p0) { }
+    internal static void Handle_Standard_Transient_EndScope(Handle_Standard_Transient* p0) { }
+    internal static bool HasNative() { return default; }
+    internal static bool HasPerProcess() { return default; }
+    internal static void InitializeModule(LanguageSupport* p0) { }
+    internal static void ItemCollection_Iterator_Dtor(ItemCollection.Iterator* p0) { }
+    internal static void* NativeOperatorNew(uint p0) { return default; }
+    internal static void OperatorDelete(Handle_DataModel_UnmanagedProgressable* p0, uint p1) { }
+    internal static void TCollection_AsciiString_Destroy(TCollection_AsciiString* p0) { }
+    internal static void TCollection_BasicMapIterator_Ctor(TCollection_BasicMapIterator* p0) { }
+    internal static void TColStd_MapIteratorOfPackedMapOfInteger_Dtor(TColStd_MapIteratorOfPackedMapOfInteger* p0) { }
+    internal static TCollection_AsciiString* TDataStd_AsciiString_Get(TDataStd_AsciiString* p0) { return default; }
+    internal static void TopLoc_SListOfItemLocation_Ctor(TopLoc_SListOfItemLocation* p0, TopLoc_SListOfItemLocation* p1) { }
+    internal static void TopLoc_SListOfItemLocation_Dtor(TopLoc_SListOfItemLocation* p0) { }
+    internal static void UninitializeDefaultDomain() { }
+}
+}
 internal unsafe partial class Module1
 {
     internal static void aad(gp_Pnt* p0, float p1, double p2, double p3) { }
@@ -17,6 +50,11 @@ internal unsafe partial class Module1
     internal static void abi(Handle_NIS_SelectFilter* p0, Handle_NIS_SelectFilter* p1) { }
     internal static double Abs(double p0) { return default; }
     internal static void abz(Handle_NIS_InteractiveObject* p0) { }
+    internal static void AdvanceDataMapBaseIterator(DataMapBase.Iterator* p0) { }
+    internal static void AdvanceMapIterator(NCollection_BaseMap.Iterator* p0) { }
+    internal static void AdvanceObjectMapBaseIterator(ObjectMapBase.Iterator* p0) { }
+    internal static void AdvanceShapeEnumListIterator(ShapeEnumList.Iterator* p0) { }
+    internal static void AdvanceStringMapIterator(StringKeyMapBase.Iterator* p0) { }
     internal static NIS_InteractiveObject* aes(Handle_NIS_InteractiveObject* p0) { return default; }
     internal static gp_XYZ* afy(NCollection_BaseVector* p0, int p1) { return default; }
     internal static void agc(TopLoc_SListOfItemLocation* p0) { }
@@ -27,7 +65,10 @@ internal unsafe partial class Module1
     internal static void* AISObject_PartOfToolpath_Type_() { return default; }
     internal static void ajv(dd.Iterator* p0) { }
     internal static void alk(NIS_View* p0, Handle_NIS_InteractiveObject* p1) { }
+    internal static DataMap.DataMapNode* AllocateDataMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
+    internal static ShapeEnumIterator* AllocateIterator(uint p0, void* p1) { return default; }
     internal static IntegerToObjectListMap.DataMapNode* AllocateObjectListMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
+    internal static ObjectMap.MapNode* AllocateObjectMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
     internal static ObjectWithSubPartMap.MapNode* AllocateObjectWithSubPartMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
     internal static IntegerToTransientMap.DataMapNode* AllocateTransientMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
     internal static dg* amo(dg* p0, NCollection_BaseList* p1) { return p0; }
@@ -40,30 +81,47 @@ internal unsafe partial class Module1
     internal static void anr(dh.Iterator* p0) { }
     internal static dk* anv(dk* p0, NCollection_BaseList* p1) { return p0; }
     internal static void* aoa(uint p0, void* p1) { return default; }
+    internal static void AppendShapeListItems(TopoDS_ListOfShape* p0, TopoDS_ListOfShape* p1) { }
     internal static void ara(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
     internal static void ara(Handle_Standard_Transient* p0) { }
+    internal static void arb(Handle_Standard_Transient* p0) { }
     internal static uint arc(Handle_Standard_Transient* p0) { return default; }
     internal static void* ard(Handle_Standard_Transient* p0) { return default; }
-    internal static TDF_Attribute* are(Handle_Standard_Transient* p0) { return default; }
+    internal static StdAppNative* are(Handle_Standard_Transient* p0) { return default; }
     internal static void arf(void* p0, uint p1) { }
+    internal static void arg(Handle_MMgt_TShared* p0, MMgt_TShared* p1) { }
+    internal static void arg(Handle_MMgt_TShared* p0) { }
+    internal static void ari(Handle_MMgt_TShared* p0) { }
     internal static void aro(Handle_TDF_Attribute* p0) { }
     internal static void arq(Handle_NCollection_BaseAllocator* p0, NCollection_BaseAllocator* p1) { }
     internal static void ars(Handle_NCollection_BaseAllocator* p0) { }
-    internal static void arv(Handle_DataModel_IObject* p0, DataModel_IObject* p1) { }
+    internal static void arv(Handle_DataModel_IObject* p0, Handle_DataModel_IObject* p1) { }
+    internal static void arv(Handle_DataModel_IObject* p0) { }
+    internal static void ary(Handle_DataModel_IObject* p0) { }
+    internal static void asa(Handle_DataModel_IGroupable* p0, Handle_DataModel_IGroupable* p1) { }
+    internal static void asa(Handle_DataModel_IGroupable* p0) { }
+    internal static void asb(Handle_DataModel_IGroupable* p0) { }
     internal static void asd(Handle_DataModel_ILayer* p0, Handle_DataModel_ILayer* p1) { }
     internal static void asd(Handle_DataModel_ILayer* p0) { }
-    internal static void AssignNisView(Handle_NIS_View* p0, Handle_NIS_View* p1) { }
-    internal static void AssignScreenDrawerHandle(Handle_AISObject_TriangulatedScreenDrawer* p0, Handle_AISObject_TriangulatedScreenDrawer* p1) { }
-    internal static void AssignTriangulated(Handle_NIS_Triangulated* p0, Handle_NIS_Triangulated* p1) { }
+    internal static void asf(Handle_DataModel_INestable* p0) { }
+    internal static void asl(Handle_DataModel_BaseContainer* p0, Handle_DataModel_BaseContainer* p1) { }
+    internal static void asl(Handle_DataModel_BaseContainer* p0) { }
+    internal static void asn(Handle_DataModel_BaseContainer* p0) { }
+    internal static TopLoc_SListOfItemLocation* AssignItemLocations(TopLoc_SListOfItemLocation* p0, TopLoc_SListOfItemLocation* p1) { return p0; }
+    internal static void AssignSharedHandle(Handle_MMgt_TShared* p0, MMgt_TShared* p1) { }
+    internal static void AssignTransient(Handle_Standard_Transient* p0, void* p1) { }
     internal static void asx(Handle_DataModel_ITool* p0, Handle_DataModel_ITool* p1) { }
     internal static void asy(gp_XYZ* p0, double p1, double p2, double p3) { }
     internal static void asy(gp_XYZ* p0) { }
     internal static void asz(Handle_DataModel_ILayer* p0) { }
+    internal static void atw(Handle_TDocStd_Document* p0) { }
+    internal static void atx(Handle_Message_Printer* p0, Handle_Message_Printer* p1) { }
     internal static void aui(Handle_DataModel_UnmanagedProgressable* p0, uint p1) { }
     internal static void aup(Handle_DataModel_IAperture* p0, Handle_DataModel_IAperture* p1) { }
     internal static void avb(Handle_PhGeom_Curve* p0) { }
     internal static void avq(Handle_DataModel_IAperture* p0) { }
     internal static void avs(Handle_Standard_Type* p0) { }
+    internal static int* avx(int p0) { return default; }
     internal static int* avx(NCollection_ListNode* p0) { return default; }
     internal static void* avy(Handle_PhGeom_Curve3D* p0) { return default; }
     internal static void* avy(void* p0) { return p0; }
@@ -105,6 +163,7 @@ internal unsafe partial class Module1
     internal static void azb(Handle_DataModel_IGroupable* p0) { }
     internal static bb* azk(bb* p0, NCollection_BaseList* p1) { return p0; }
     internal static void azu(void* p0, uint p1) { }
+    internal static void azw(MMgt_TShared* p0) { }
     internal static int azy(AISObject_PartOfToolpath* p0) { return default; }
     internal static void azz(Handle_NCollection_BaseAllocator* p0, NCollection_BaseAllocator* p1) { }
     internal static void baa(Handle_NCollection_BaseAllocator* p0, Handle_NCollection_BaseAllocator* p1) { }
@@ -145,6 +204,7 @@ internal unsafe partial class Module1
     internal static void* bgl(ca* p0) { return default; }
     internal static bj* bgn(uint p0, void* p1) { return default; }
     internal static bk* bgp(uint p0, void* p1) { return default; }
+    internal static void bgy(Handle_TDocStd_Application* p0) { }
     internal static void bhs(NCollection_ListNode* p0, NCollection_ListNode* p1) { }
     internal static double bhx(gp_XYZ* p0) { return default; }
     internal static void bik(gp_XYZ* p0, double p1, double p2, double p3) { }
@@ -158,23 +218,26 @@ internal unsafe partial class Module1
     internal static void bof(BRepBuilderAPI_ModifyShape* p0) { }
     internal static void bpy(er* p0, uint p1) { }
     internal static int bqa(NCollection_BaseList* p0) { return default; }
-    internal static void bvh(Handle_DataModel_IPose* p0) { }
-    internal static void bwu(Handle_DataModel_ITool* p0) { }
-    internal static uint bxj(NCollection_BaseMap.Iterator* p0) { return default; }
+    internal static void brb(Handle_Poly_PolyCurve2d* p0) { }
+    internal static void bue(ModelNative* p0) { }
     internal static void bxk(NCollection_BaseMap.Iterator* p0) { }
-    internal static int bxl(NCollection_BaseMap* p0) { return default; }
-    internal static int bxm(NCollection_BaseMap* p0) { return default; }
-    internal static uint bxn(NCollection_BaseMap* p0) { return default; }
-    internal static uint bxp(NCollection_BaseMap* p0) { return default; }
-    internal static void bxq(NCollection_BaseMap* p0) { }
+    internal static et* byp(et* p0, NCollection_BaseList* p1) { return p0; }
+    internal static void byu(ey.Iterator* p0) { }
+    internal static eu* byv(eu* p0, NCollection_BaseList* p1) { return p0; }
+    internal static void bza(ex.Iterator* p0) { }
+    internal static void bzr(ez.Iterator* p0) { }
     internal static void cah(Handle_PenFormatData_Object* p0, PenFormatData_Object* p1) { }
     internal static void cah(Handle_PenFormatData_Object* p0) { }
+    internal static void* caj(ex* p0) { return default; }
+    internal static void* cao(ey* p0) { return default; }
+    internal static et* cap(uint p0, void* p1) { return default; }
+    internal static eu* car(uint p0, void* p1) { return default; }
     internal static void cdu(Handle_DataModel_UnmanagedProgressable* p0, Handle_DataModel_UnmanagedProgressable* p1) { }
     internal static void cff(fj.Iterator* p0) { }
-    internal static void* cfl(dt.MapNode* p0) { return default; }
+    internal static int cfl(dt.MapNode* p0) { return default; }
     internal static void cjv(ft.Iterator* p0) { }
     internal static TCollection_ExtendedString* cjx(fp* p0) { return default; }
-    internal static void* cjz(ds.DataMapNode* p0) { return default; }
+    internal static int cjz(ds.DataMapNode* p0) { return default; }
     internal static Handle_PenFormatData_Layer* ckb(ee* p0) { return default; }
     internal static int* ckg(fu* p0) { return default; }
     internal static void ckr(gp_Pnt* p0, void* p1) { }
@@ -183,6 +246,11 @@ internal unsafe partial class Module1
     internal static void* cku(void* p0) { return p0; }
     internal static void* ckx(ay* p0) { return default; }
     internal static void* cky(ay* p0) { return default; }
+    internal static void ClearExtendedStringData(TCollection_ExtendedString* p0) { }
+    internal static void ClearObjectMapData(ObjectMap* p0) { }
+    internal static void ClearShapeListItems(TopoDS_ListOfShape* p0) { }
+    internal static void ClearSharedHandle(Handle_MMgt_TShared* p0) { }
+    internal static void ClearTransientHandle(Handle_Standard_Transient* p0) { }
     internal static void* clz(cm* p0) { return default; }
     internal static void* cma(cm* p0) { return default; }
     internal static Handle_PhGeom_Curve* cmb(cm* p0, Handle_PhGeom_Curve* p1) { return default; }
@@ -199,6 +267,7 @@ internal unsafe partial class Module1
     internal static IntegerToObjectListMap.DataMapNode* ConstructObjectListMapNode(IntegerToObjectListMap.DataMapNode* p0, int* p1, ObjectList* p2, NCollection_ListNode* p3) { return p0; }
     internal static void ConstructObjectWithSubPartNode(ObjectWithSubPartNode* p0, DataModel_ObjectWithSubPart* p1, NCollection_ListNode* p2) { }
     internal static IntegerToTransientMap.DataMapNode* ConstructTransientMapNode(IntegerToTransientMap.DataMapNode* p0, int* p1, Handle_Standard_Transient* p2, NCollection_ListNode* p3) { return p0; }
+    internal static Quantity_Color* CopyColor(Quantity_Color* p0, Quantity_Color* p1) { return p0; }
     internal static void cov(Mill2D_Measurement* p0) { }
     internal static gd* cpq(gd* p0, NCollection_BaseList* p1) { return p0; }
     internal static void cpv(BRepPrim_GWedge* p0) { }
@@ -225,6 +294,7 @@ internal unsafe partial class Module1
     internal static gp_XYZ* Curve3DPoint(void* p0, int p1) { return default; }
     internal static void* Curve3DPointsEnd(int p0) { return default; }
     internal static void cvh(gl.Iterator* p0) { }
+    internal static void cvp(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
     internal static void cvp(Handle_Standard_Transient* p0, void* p1) { }
     internal static void cvs(ds* p0, int p1) { }
     internal static void cvy(gh* p0, int p1) { }
@@ -234,6 +304,8 @@ internal unsafe partial class Module1
     internal static gh.DataMapNode* cwo(gh.DataMapNode* p0, int* p1, Handle_NIS_InteractiveContext* p2, gh.DataMapNode* p3) { return p0; }
     internal static gh.DataMapNode* cwt(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
     internal static void cwx(ds.DataMapNode* p0) { }
+    internal static void* cwx(uint p0) { return default; }
+    internal static void cyw(TCollection_BaseSequence* p0) { }
     internal static Handle_PhGeom_Curve* czf(DataModel_AttCurve* p0, int p1, Handle_PhGeom_Curve* p2, Handle_NCollection_BaseAllocator* p3) { return default; }
     internal static void czx(Handle_Standard_Transient* p0, void* p1) { }
     internal static void czz(Handle_Standard_Transient* p0) { }
@@ -245,7 +317,13 @@ internal unsafe partial class Module1
     internal static Handle_NCollection_BaseAllocator* ddb() { return default; }
     internal static void ddf(TCollection_BasicMapIterator* p0) { }
     internal static uint ddn(Standard_Transient* p0, void* p1) { return default; }
+    internal static void dej(TColStd_PackedMapOfInteger* p0) { }
+    internal static void delete(AISObject_DisplayContext* p0) { }
     internal static void delete(AISObject_PrimitiveContext* p0) { }
+    internal static void delete(AISObject_SurfaceContext* p0) { }
+    internal static void delete(AISSelect_SelectionContext* p0) { }
+    internal static void delete(DataMap.DataMapNode* p0) { }
+    internal static void delete(ModelNative* p0) { }
     internal static void delete(TopoDS_HShape* p0) { }
     internal static void delete(void* p0) { }
     internal static void DeleteHandle(Handle_AISObject_TriangulatedScreenDrawer* p0, uint p1) { }
@@ -253,29 +331,67 @@ internal unsafe partial class Module1
     internal static void DeleteHandle(Handle_NIS_Triangulated* p0, uint p1) { }
     internal static void* DeleteNisViewHandle(Handle_NIS_View* p0, uint p1) { return default; }
     internal static void DeltaListDestroy(TDF_DeltaList* p0) { }
+    internal static void DestroyDisplayContext(AISObject_DisplayContext* p0) { }
+    internal static void DestroySelectionContext(AISSelect_SelectionContext* p0) { }
+    internal static void DestroySurfaceContext(AISObject_SurfaceContext* p0) { }
+    internal static void dnb(Quantity_Color* p0, double p1, double p2, double p3, Quantity_TypeOfColor p4) { }
     internal static PCDM_ReaderStatus DocStdApplicationOpen(TDocStd_Application* p0, TCollection_ExtendedString* p1, Handle_TDocStd_Document* p2) { return default; }
+    internal static void dog(TCollection_AsciiString* p0, TCollection_AsciiString* p1) { }
+    internal static void don(TCollection_ExtendedString* p0, TCollection_ExtendedString* p1) { }
+    internal static double DotProduct(gp_XYZ* p0, gp_XYZ* p1) { return default; }
+    internal static uint dpd(TCollection_AsciiString* p0, TCollection_AsciiString* p1) { return default; }
+    internal static void dpg(TColStd_ListOfInteger* p0) { }
+    internal static uint dqb(BinMDF_TypeIdMap* p0, Handle_Standard_Type* p1) { return default; }
+    internal static int* dqc(BinMDF_TypeIdMap* p0, Handle_Standard_Type* p1) { return default; }
+    internal static void drd(TColStd_SequenceOfExtendedString* p0) { }
+    internal static TCollection_ExtendedString* drg(TColStd_SequenceOfExtendedString* p0, int p1) { return default; }
+    internal static void drh(TCollection_ExtendedString* p0, TCollection_ExtendedString* p1) { }
     internal static void drp(PhGeom_Element* p0) { }
+    internal static uint dsn(BinMDF_TypeADriverMap* p0, Handle_Standard_Type* p1) { return default; }
+    internal static Handle_BinMDF_ADriver* dso(BinMDF_TypeADriverMap* p0, Handle_Standard_Type* p1) { return default; }
     internal static uint dtb(TCollection_ExtendedString* p0, TCollection_ExtendedString* p1) { return default; }
     internal static int dtc(TCollection_ExtendedString* p0, int p1) { return default; }
     internal static Quantity_Color* dtf(Quantity_Color* p0, Quantity_Color* p1) { return p0; }
     internal static TCollection_AsciiString* dty(DataModel_IObject* p0) { return default; }
+    internal static void dup(TColStd_PackedMapOfInteger* p0, int p1) { }
     internal static void dwq(TColStd_ListOfTransient* p0) { }
     internal static void dyi(BRepMesh_DataMapOfIntegerPnt* p0) { }
     internal static int dzj(TopAbs_Orientation p0) { return default; }
     internal static void dzk(TopTools_MapOfShape* p0) { }
     internal static void dzm(TopTools_DataMapOfShapeListOfShape* p0) { }
+    internal static void ebk(OSD_MAllocHook.Callback* p0) { }
+    internal static void ebk(void* p0) { }
+    internal static OSD_MAllocHook.Callback* ebl() { return default; }
+    internal static void ebm(OSD_MAllocHook.Callback* p0) { }
+    internal static void ebo(int p0) { }
+    internal static void ebu() { }
+    internal static double ebv(Quantity_Color* p0) { return default; }
+    internal static double ebw(Quantity_Color* p0) { return default; }
+    internal static double ebx(Quantity_Color* p0) { return default; }
     internal static void ExtendedStringAssign(TCollection_ExtendedString* p0, TCollection_ExtendedString* p1) { }
     internal static void ExtendedStringDestructor(TCollection_ExtendedString* p0) { }
     internal static double fabs(double p0) { return default; }
+    internal static void* GetListAllocator(ShapeEnumList* p0) { return default; }
+    internal static int GetListSize(NCollection_BaseList* p0) { return default; }
+    internal static int* GetNextNode(NCollection_ListNode* p0) { return default; }
     internal static Handle_DataModel_DocumentRetrievalDriver* GetRetrievalDriver() { return default; }
+    internal static void* GetTransientAccess(Handle_Standard_Transient* p0) { return default; }
+    internal static DataModel_IMachineEntity* GetTransientObject(Handle_Standard_Transient* p0) { return default; }
     internal static void GroupableHandleConstructor(Handle_DataModel_IGroupable* p0) { }
-    internal static int HashCode(int p0, int p1) { return default; }
-    internal static uint IsEqual(int p0, int p1) { return default; }
-    internal static uint IsEqual(void* p0, DataModel_ObjectWithSubPart* p1) { return default; }
-    internal static uint IsEqual(void* p0, TCollection_ExtendedString* p1) { return default; }
+    internal static void IncAllocator_PrintAlive() { }
+    internal static void IncAllocator_SetDebugFlag(uint p0) { }
+    internal static DataMap.DataMapNode* InitDataMapNode(DataMap.DataMapNode* p0, int* p1, TopoDS_ListOfShape* p2, NCollection_ListNode* p3) { return p0; }
+    internal static void InitListNode(NCollection_ListNode* p0, NCollection_ListNode* p1) { }
+    internal static void InitObjectWithSubPartNode(ObjectWithSubPartNode* p0, DataModel_ObjectWithSubPart* p1, NCollection_ListNode* p2) { }
+    internal static void InitShape(TopoDS_Shape* p0) { }
+    internal static ShapeEnumIterator* InitShapeEnumIterator(ShapeEnumIterator* p0, NCollection_BaseList* p1) { return p0; }
+    internal static uint IsEqual(int p0, DataModel_ObjectWithSubPart* p1) { return default; }
+    internal static uint IsEqual(int p0, TCollection_ExtendedString* p1) { return default; }
+    internal static uint IsTransientNull(Handle_Standard_Transient* p0) { return default; }
     internal static int* ListNodeNext(NCollection_ListNode* p0) { return default; }
     internal static void ListOfShapeDestructor(TopoDS_ListOfShape* p0) { }
     internal static void ListOfShapeOperatorDelete(void* p0) { }
+    internal static Handle_Standard_Type* MessageUPrinter_Type_() { return default; }
     internal static Handle_Standard_Type* NativeSelectFilter_Type_() { return default; }
     internal static void ObjectHandleConstructor(Handle_DataModel_IObject* p0, DataModel_IObject* p1) { }
     internal static void ObjectHandleConstructor(Handle_DataModel_IObject* p0) { }
@@ -289,11 +405,25 @@ internal unsafe partial class Module1
     internal static void ObjectWithSubPartMapDestructor(ObjectWithSubPartMap* p0) { }
     internal static void ObjectWithSubPartMapReSize(ObjectWithSubPartMap* p0, int p1) { }
     internal static void OperatorDeleteSized(void* p0, uint p1) { }
+    internal static double pow(double p0, double p1) { return default; }
     internal static void ProgressIndicatorHandleConstructor(Handle_Message_ProgressIndicator* p0, Message_ProgressIndicator* p1) { }
     internal static void ReferencesListDestroy(CDM_ListOfReferences* p0) { }
+    internal static void ReleaseBaseViewer(Handle_Viewer_Viewer* p0) { }
+    internal static void ReleaseDrawerBase(NIS_Drawer* p0) { }
+    internal static void ReleaseItemLocations(TopLoc_SListOfItemLocation* p0) { }
+    internal static void ReleaseShapeBase(TopoDS_Shape* p0) { }
+    internal static void ReleaseSharedHandle(Handle_MMgt_TShared* p0) { }
+    internal static void ReleaseStructureManager(Handle_Graphic3d_StructureManager* p0) { }
+    internal static void ReleaseTShapeBase(TopoDS_TShape* p0) { }
+    internal static void ResizeDataMap(DataMap* p0, int p1) { }
+    internal static void ResizeObjectMap(ObjectMap* p0, int p1) { }
     internal static void RetrievalDriverSetResource(DataModel_DocumentRetrievalDriver* p0, char* p1, char* p2) { }
     internal static void RetrievalDriverSetResource(DataModel_DocumentRetrievalDriver* p0, void* p1, void* p2) { }
     internal static void SelectedObjectsCollectionIteratorDestructor(SelectedObjectsCollection.Iterator* p0) { }
+    internal static void SetCoord(gp_XYZ* p0, double p1, double p2, double p3) { }
+    internal static void SetXCoord(gp_XYZ* p0, double p1) { }
+    internal static void SetYCoord(gp_XYZ* p0, double p1) { }
+    internal static void SetZCoord(gp_XYZ* p0, double p1) { }
     internal static void SharedHandleConstructor(Handle_MMgt_TShared* p0) { }
     internal static void SharedHandleDestructor(Handle_MMgt_TShared* p0) { }
     internal static double sqrt(double p0) { return default; }
@@ -328,4 +458,11 @@ internal unsafe partial class Module1
     internal static int zt(gp_XYZ* p0) { return default; }
     internal static int zu(gp_XYZ* p0) { return default; }
     internal static void zx(gp_XYZ* p0, gp_XYZ* p1, gp_XYZ* p2) { }
+}
+internal static unsafe partial class Occ
+{
+    internal static GALDELIO.Core.OCC.UnmanagedCommon.NativeModel native_getModel(void* p0) { return default; }
+    internal static Handle_DataModel_Document* native_getModelFromDoc(void* p0) { return default; }
+    internal static PCDM_ReaderStatus native_loadDocument(void* p0, string p1) { return default; }
+    internal static int native_saveDocument(void* p0, string p1) { return default; }
 }

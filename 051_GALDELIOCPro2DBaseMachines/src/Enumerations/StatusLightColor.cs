@@ -1,0 +1,7 @@
+namespace GALDELIO.CPro2DBase.Machines.Enumerations
+{
+    /// <summary>
+    /// variants of the status light
+    /// </summary>
+    public enum StatusLightColor { Red = 0, Yellow = 1, Green = 2, Off = 3, Unknown = 4 };
+}
