@@ -1,0 +1,4 @@
+namespace GALDELIO.Core.ParameterServer
+{
+    public delegate void ExceptionEventHandler(object sender, ExceptionEventArgs e);
+}
