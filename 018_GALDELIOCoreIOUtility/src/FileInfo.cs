@@ -143,7 +143,7 @@ namespace GALDELIO.Core.IOUtility
             return Directory.Exists(myPath);
         }
 
-        public System.IO.DirectoryInfo Parent()
+        public DirectoryInfo Parent()
         {
             return Directory.GetParent(myPath);
         }
@@ -174,7 +174,7 @@ namespace GALDELIO.Core.IOUtility
             return directoryName;
         }
 
-        public System.IO.DirectoryInfo Create()
+        public DirectoryInfo Create()
         {
             return Directory.CreateDirectory(myPath);
         }

@@ -8,6 +8,8 @@ namespace GALDELIO.Core.IOUtility
 {
 	internal class Path
 	{
+		public static readonly char DirectorySeparatorChar = System.IO.Path.DirectorySeparatorChar;
+
 		/// <summary>
 		/// Returns an empty string when the path cannot be resolved. A folder path is returned as
 		/// is; a file path loses its last segment, e.g. "C:\a\f.txt" gives "C:\a".
