@@ -20,6 +20,11 @@ namespace GALDELIO.Core.CAAManager
             SetCoordinates(theX_mm, theY_mm, theXNew_mm, theYNew_mm);
         }
 
+        /// <summary>A point measured where it should be.</summary>
+        public CAADataPoint(Point2D thePoint) : this(thePoint.X, thePoint.Y, thePoint.X, thePoint.Y)
+        {
+        }
+
         public int Number { get; set; }
 
         public int UniqueID { get; set; }

@@ -26,6 +26,22 @@ namespace GALDELIO.Core.CAAManager
             get { return myDataPoints.Count; }
         }
 
+        public int Count
+        {
+            get { return myDataPoints.Count; }
+        }
+
+        /// <summary>The point with the smallest original X and, among those, the smallest Y.</summary>
+        public ICAADataPoint GetLowerLeftPoint()
+        {
+            return myDataPoints.OrderBy(aPoint => aPoint.X_mm).ThenBy(aPoint => aPoint.Y_mm).FirstOrDefault();
+        }
+
+        public bool SaveToCSVFile(CAAFileType theFileType, string theFileName)
+        {
+            return CAAFileReaderWriter.SaveDataToFile(this, theFileType, theFileName);
+        }
+
         /// <summary>Adds the point with the next free id and number.</summary>
         public void AddDataPoint(ICAADataPoint theDataPoint)
         {

@@ -5,6 +5,7 @@ using GALDELIO.CAAManager;
 using GALDELIO.Core.CAAManager;
 using GALDELIO.Core.Layer;
 using Xunit;
+using GALDELIO.Core.Utility;
 
 namespace GALDELIO.Tests.CAAManager
 {
@@ -52,6 +53,31 @@ namespace GALDELIO.Tests.CAAManager
             aCalibration.FileWithData = Path.Combine(Path.GetTempPath(), "missing-" + Path.GetRandomFileName());
             Assert.False(aCalibration.IsDataLoaded);
             Assert.False(aCalibration.Transform(aBoard));
+        }
+
+        [Fact]
+        public void TheTransformationChainOfAClientWorksOnItsDataInOrder()
+        {
+            var aClient = new CAAManagerClient();
+            Assert.Equal(GALDELIO.Core.Client.IContracts.Enumerations.Result.OK, aClient.LoadDataFromFile(writeData(), false));
+            ICAADataPoint aLowerLeft = aClient.ManagerData.GetLowerLeftPoint();
+            Assert.Equal(0, aLowerLeft.X_mm + aLowerLeft.Y_mm);
+
+            aClient.TransformationBuilder.AddRotationAroundCenter(System.Math.PI / 2, 0, 0);
+            aClient.AddScalingAlgorithm(-1.0);
+            aClient.TransformationBuilder.AddTranslationAlgorithm(true, 10, 0);
+            Assert.True(aClient.TransformationBuilder.Transform(aClient.Data));
+
+            ICAADataPoint aPoint = aClient.Data.DataPoints.ElementAt(1); // (100;0) -> (100.3;0.4)
+            Assert.Equal(10, aPoint.X_mm, 9);
+            Assert.Equal(100, aPoint.Y_mm, 9);
+            Assert.Equal(10.4, aPoint.XNew_mm, 9);
+            Assert.Equal(99.7, aPoint.YNew_mm, 9);
+
+            var aProbe = new Point2D(1, 0);
+            Assert.True(aClient.TransformationBuilder.Transform(aProbe));
+            Assert.Equal(10, aProbe.X, 9);
+            Assert.Equal(1, aProbe.Y, 9);
         }
 
         [Fact]

@@ -1,0 +1,41 @@
+using System.Runtime.InteropServices;
+using GALDELIO.Core.Client.IContracts.Enumerations;
+
+namespace GALDELIO.Core.CAAManager
+{
+    /// <summary>
+    /// The CAA data a machine function works on, with the transformations for it.
+    /// </summary>
+    [ComVisible(false)]
+    public class CAAManagerClient
+    {
+        private CAAManagerData myData = new CAAManagerData();
+        private readonly CAATransformationBuilder myTransformationBuilder = new CAATransformationBuilder();
+
+        public CAAManagerData Data
+        {
+            get { return myData; }
+            set { myData = value ?? new CAAManagerData(); }
+        }
+
+        public CAAManagerData ManagerData
+        {
+            get { return myData; }
+        }
+
+        public CAATransformationBuilder TransformationBuilder
+        {
+            get { return myTransformationBuilder; }
+        }
+
+        public void AddScalingAlgorithm(double theScalingFactor)
+        {
+            myTransformationBuilder.AddScalingAlgorithm(theScalingFactor);
+        }
+
+        public Result LoadDataFromFile(string theFileName, bool isShowErrorMessages)
+        {
+            return CAAFileReaderWriter.LoadDataFromFile(theFileName, ref myData) ? Result.OK : Result.FAILURE_LOAD_CORRECTION_FILE;
+        }
+    }
+}
