@@ -17,6 +17,10 @@ namespace GALDELIO.Core.Utility.EventArgs
       this.myPoint = thePoint;
     }
 
+    public PointEventArgs(Point2D thePoint, int theAction) : this(new Point3D(thePoint.X, thePoint.Y, 0.0), theAction)
+    {
+    }
+
     public double X
     {
       get { return this.myPoint.X; }

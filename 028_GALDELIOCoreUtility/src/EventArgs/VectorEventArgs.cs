@@ -17,6 +17,11 @@ namespace GALDELIO.Core.Utility.EventArgs
       this.myPoint = theEndPoint;
     }
 
+    public VectorEventArgs(Point2D theStartPoint, Point2D theEndPoint, int theAction)
+      : this(new Point3D(theStartPoint.X, theStartPoint.Y, 0.0), new Point3D(theEndPoint.X, theEndPoint.Y, 0.0), theAction)
+    {
+    }
+
     public double EndX
     {
       get { return this.myPoint.X; }
