@@ -1,4 +1,6 @@
+using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using GALDELIO.Core.Utility.Profiler;
 using Xunit;
 using Res = GALDELIO.Core.Utility.Profiler.Profiler.MyTimeResolutionFormatInfo;
@@ -32,6 +34,22 @@ namespace GALDELIO.Tests.Utility
             Assert.InRange(aSnapshot.Median(Res.Milliseconds), 19, aSnapshot.Maximum(Res.Milliseconds));
             Assert.InRange(aSnapshot.Total(Res.Milliseconds), 59, 500);
             Assert.Equal(aSnapshot.Total(Res.Milliseconds) / 3, aSnapshot.Mean(Res.Milliseconds), 6);
+
+            // The view lists every profiler but the controller's own, one row a name.
+            ListView aList = findList(aController.ProfilingView);
+            Assert.Contains("TEST_PROFILER", aList.Items.Cast<ListViewItem>().Select(anItem => anItem.Name));
+            Assert.DoesNotContain("VISIBLE_MAIN_WINDOW", aList.Items.Cast<ListViewItem>().Select(anItem => anItem.Name));
+        }
+
+        private static ListView findList(Control theParent)
+        {
+            foreach (Control aChild in theParent.Controls)
+            {
+                ListView aList = aChild as ListView ?? findList(aChild);
+                if (aList != null)
+                    return aList;
+            }
+            return null;
         }
     }
 }
