@@ -1,0 +1,28 @@
+using GALDELIO.Core.UI.Common.CoreResources.Controls;
+
+namespace GALDELIO.Core.UI.Common.CoreResources
+{
+    /// <summary>A value shown in a list by the translation of its key.</summary>
+    public class CProTranslatedItem<T>
+    {
+        private readonly string myKey;
+        private readonly object myContext;
+        private string myText;
+
+        public CProTranslatedItem(T theValue, string theKey) : this(theValue, theKey, null) { }
+
+        public CProTranslatedItem(T theValue, string theKey, object theContext)
+        {
+            Value = theValue;
+            myKey = theKey;
+            myContext = theContext;
+            UpdateTranslation();
+        }
+
+        public T Value { get; private set; }
+
+        public void UpdateTranslation() { myText = CoreTranslation.GetTranslation(myKey, myContext); }
+
+        public override string ToString() { return myText; }
+    }
+}

@@ -1,0 +1,40 @@
+namespace GALDELIO.Core.UI.Common.CoreResources.Controls
+{
+    /// <summary>Standard widths of the kit's buttons.</summary>
+    public enum CProButtonStdWidth
+    {
+        Width160,
+        Width120,
+        Width80,
+        Medium,
+        Width200,
+        ButtonStd_Width120,
+        Double,
+        Standard,
+        px160,
+        Fixed,
+        C50,
+        ButtonStd_Medium,
+        ControlExtended,
+        Width_50,
+        Extended,
+        w120px,
+        Narrow,
+        C120,
+        Std160,
+        Width_160,
+        WIDTH160,
+        LayStdButtonWidth120,
+        DefaultWidth,
+        Program,
+        Width160px,
+        Small,
+        User,
+        C80,
+        ButtonStd_Medium_2,
+        Width_80,
+        Wide,
+        SingleStdSize,
+        None
+    }
+}

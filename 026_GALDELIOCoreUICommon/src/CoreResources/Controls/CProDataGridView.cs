@@ -1,0 +1,21 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using GALDELIO.Core.Utility;
+
+namespace GALDELIO.Core.UI.Common.CoreResources.Controls
+{
+    /// <summary>Grid of the kit.</summary>
+    public class CProDataGridView : DataGridView
+    {
+        /// <summary>Combo box cell whose list is filled once for all rows.</summary>
+        public static class EditableFormattedComboBoxCell
+        {
+            public static void PreparePerformanceCombobox(DataGridViewComboBoxCell theCell)
+            {
+                if (theCell != null) theCell.DisplayStyleForCurrentCellOnly = true;
+            }
+        }
+    }
+}

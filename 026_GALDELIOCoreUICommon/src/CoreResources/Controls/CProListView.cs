@@ -1,0 +1,21 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using GALDELIO.Core.Utility;
+
+namespace GALDELIO.Core.UI.Common.CoreResources.Controls
+{
+    /// <summary>List view of the kit: header colours and theme.</summary>
+    public class CProListView : ListView
+    {
+        public StyleTheme VisualTheme { get; set; }
+        public StyleTheme Theme { get { return VisualTheme; } set { VisualTheme = value; } }
+        public Color HeaderBackColor { get; set; }
+        public Color HeaderBorderColor { get; set; }
+        public Color HeaderForeColor { get; set; }
+        public Color SelectionBackColor { get; set; }
+        public int LongLine { get; set; }
+        public string LocKey { get; set; }
+    }
+}

@@ -1,0 +1,68 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using GALDELIO.Core.Utility;
+using GALDELIO.Core.Utility.UI;
+
+namespace GALDELIO.Core.UI.Common.CoreResources.Controls
+{
+    /// <summary>Numeric input of the kit: the value and its range are doubles; the value is kept within the range.</summary>
+    public class CProNumericUpDown : NumericUpDown
+    {
+        public StyleTheme VisualTheme { get; set; }
+        public StyleTheme StyleTheme { get { return VisualTheme; } set { VisualTheme = value; } }
+        public MeasureType MeasureType { get; set; }
+        public MeasureType RealUnitType { get { return MeasureType; } set { MeasureType = value; } }
+        public ValueRangeType ValueRangeType { get; set; }
+        public ValueRangeType ValueType { get { return ValueRangeType; } set { ValueRangeType = value; } }
+        public string UserUnit { get; set; }
+        public string SuffixNotation { get; set; }
+        public bool FixedUnitSystem { get; set; }
+        public bool ConvertUnits { get; set; }
+        public List<double> StepValues { get; set; }
+        public double DefaultValue { get; set; }
+        public double MinValue { get { return Minimum; } set { Minimum = value; } }
+        public double MaxValue { get { return Maximum; } set { Maximum = value; } }
+        public double UserValue { get { return Value; } set { Value = value; } }
+
+        public new double Value
+        {
+            get { return (double)base.Value; }
+            set { base.Value = Math.Max(base.Minimum, Math.Min(base.Maximum, (decimal)value)); }
+        }
+
+        public new double Minimum { get { return (double)base.Minimum; } set { base.Minimum = (decimal)value; } }
+        public new double Maximum { get { return (double)base.Maximum; } set { base.Maximum = (decimal)value; } }
+        public new double Increment { get { return (double)base.Increment; } set { base.Increment = (decimal)value; } }
+
+        public double getValue() { return Value; }
+        public void SetToMinimum() { Value = Minimum; }
+        public void SelectAll() { Select(0, Text.Length); }
+        public void UpdateUnits() { UpdateEditText(); }
+        public void SetContext(object theContext) { Tag = theContext; }
+        public void InvokeIfRequired(Action theAction) { ThreadSafeAccess.InvokeIfRequired(this, theAction); }
+
+        public void FocusByKey(Action theDone)
+        {
+            Focus();
+            SelectAll();
+            theDone();
+        }
+
+        public void SetRangeForUnit(LengthUnits theUnit, double theMin, double theMax, double theIncrement, bool isCurrent)
+        {
+            if (!isCurrent) return;
+            Minimum = theMin;
+            Maximum = theMax;
+            Increment = theIncrement;
+        }
+
+        public static void SetValue(CProNumericUpDown theControl, double theValue)
+        {
+            ThreadSafeAccess.InvokeIfRequired(theControl, () => theControl.Value = theValue);
+        }
+
+        public static void SetUserUnit(CProNumericUpDown theControl, string theUnit) { theControl.UserUnit = theUnit; }
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Text;
+using System.Windows.Forms;
+using GALDELIO.Core.Utility;
+using GALDELIO.Core.Utility.UI;
+
+namespace GALDELIO.Core.UI.Common.CoreResources.Controls
+{
+    /// <summary>Radio button of the kit: gradient colours, theme and translation key.</summary>
+    public class CProRadioButton : RadioButton, ILocalizable
+    {
+        public StyleTheme VisualTheme { get; set; }
+        public Color GradientTop { get; set; }
+        public Color GradientBottom { get; set; }
+        public Color DisableForeColor { get; set; }
+        public TextRenderingHint TextRendering { get; set; }
+        public string LocKey { get; set; }
+        public bool IsLocalizable { get; set; }
+
+        public void SetColor(Color theColor) { ForeColor = theColor; }
+
+        public bool LocalizeObject(object theContext)
+        {
+            if (!IsLocalizable || string.IsNullOrEmpty(LocKey)) return false;
+            Text = CoreTranslation.GetTranslation(LocKey, theContext);
+            return true;
+        }
+    }
+}

@@ -1,0 +1,41 @@
+namespace GALDELIO.Core.UI.Common.CoreResources.Controls
+{
+    /// <summary>Kinds of labels of the kit (caption, normal, bold ...).</summary>
+    public enum LabelType
+    {
+        Normal,
+        Label,
+        Standard,
+        Default,
+        NormalLabel,
+        TEXT,
+        Dialog,
+        PLAIN_TEXT,
+        bold,
+        Static,
+        H3_Label,
+        General,
+        LtPlain,
+        Flat,
+        Undefined,
+        Caption,
+        Normla_label,
+        LabelStandard,
+        Bold,
+        Name,
+        OnlySingle,
+        GenericLabel,
+        High,
+        Large,
+        Heading1Normal,
+        Centre,
+        Attention,
+        DialogTextXsize,
+        NormalText,
+        Auto,
+        STANDARD,
+        Headline,
+        Small,
+        Control
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using GALDELIO.Core.Utility;
+
+namespace GALDELIO.Core.UI.Common.CoreResources.Controls.Menu
+{
+    /// <summary>Menu strip of the kit.</summary>
+    public class CProMenuStrip : MenuStrip
+    {
+
+    }
+}

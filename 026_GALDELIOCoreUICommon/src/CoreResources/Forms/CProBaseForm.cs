@@ -1,0 +1,59 @@
+using System;
+using System.Windows.Forms;
+using GALDELIO.Core.Utility;
+using GALDELIO.Core.UI.Common.CoreResources.Controls;
+
+namespace GALDELIO.Core.UI.Common.CoreResources.Forms
+{
+    /// <summary>Form of the kit: its controls stand on the main panel; its title and controls are translated by key.</summary>
+    public class CProBaseForm : Form, ILocalizableForm
+    {
+        public Panel myBaseMainPanel;
+
+        public CProBaseForm()
+        {
+            myBaseMainPanel = new Panel { Dock = DockStyle.Fill, Name = "myBaseMainPanel" };
+            Controls.Add(myBaseMainPanel);
+            CloseIconVisible = true;
+        }
+
+        public string LocKey { get; set; }
+        public string LangKey { get { return LocKey; } set { LocKey = value; } }
+        public bool IsLocalizable { get; set; }
+        public bool IsMainForm { get; set; }
+        public bool CloseIconVisible { get { return ControlBox; } set { ControlBox = value; } }
+
+        /// <summary>The user closed the form by its close box.</summary>
+        public event EventHandler<EventArgs> CloserPressed;
+
+        protected override void OnLoad(EventArgs e)
+        {
+            CProStyleManager.RegisterForm(this);
+            base.OnLoad(e);
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            if (e.CloseReason == CloseReason.UserClosing && DialogResult == DialogResult.None) CloserPressed?.Invoke(this, EventArgs.Empty);
+            base.OnFormClosing(e);
+        }
+
+        public virtual bool LocalizeObject()
+        {
+            if (!string.IsNullOrEmpty(LocKey)) Text = CoreTranslation.GetTranslation(LocKey, this);
+            return localize(Controls);
+        }
+
+        private bool localize(Control.ControlCollection theControls)
+        {
+            bool isLocalized = true;
+            foreach (Control aControl in theControls)
+            {
+                ILocalizable aLocalizable = aControl as ILocalizable;
+                if (aLocalizable != null) isLocalized &= aLocalizable.LocalizeObject(this);
+                isLocalized &= localize(aControl.Controls);
+            }
+            return isLocalized;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace GALDELIO.Core.UI.Common.CoreResources.Forms
+{
+    /// <summary>Identifiers of the operations that open kit forms.</summary>
+    public enum EnumOperationID
+    {
+        BPWizard,
+        Protocol,
+        Log,
+        MeasureDispenserOffset
+    }
+}
