@@ -1,9 +1,8 @@
 using System;
 
 using GALDELIO.Core.Device;
-using GALDELIO.Core.Device.ErrorHandling;
-using GALDELIO.Core.Image;
-using GALDELIO.Core.Device.Infrastructure;
+using DeviceError;
+using Infrastructure;
 
 namespace GALDELIO.BlobAnalysis
 {
