@@ -1,10 +1,11 @@
+using GALDELIO.Core.Utility;
+
 namespace GALDELIO.Core.UI.Common.CoreResources.Controls
 {
     /// <summary>Translations of the kit's texts; every control of the kit translates its key here.</summary>
     public static class CoreTranslation
     {
-        /// <summary>The text of the key in the given context. Until the program's translator (Core.Utility.TranslationController) is in the build, a text is its key.</summary>
-        public static string GetTranslation(string theKey, object theContext) { return theKey; }
+        public static string GetTranslation(string theKey, object theContext) { return TranslationController.tr(theKey, theContext); }
 
         /// <summary>A text given by its number is a hidden string (PLAN 4): the number is returned as text.</summary>
         public static string Get(int theId, params object[] theArgs) { return theId.ToString(); }
