@@ -17,6 +17,8 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         public ValueRangeType ValueRangeType { get; set; }
         public ValueRangeType ValueType { get { return ValueRangeType; } set { ValueRangeType = value; } }
         public string UserUnit { get; set; }
+        public UnitSystemInfo UserUnits { get; set; }
+        public UnitSystemInfo UnitSystem { get { return UserUnits; } set { UserUnits = value; } }
         public string SuffixNotation { get; set; }
         public bool FixedUnitSystem { get; set; }
         public bool ConvertUnits { get; set; }
