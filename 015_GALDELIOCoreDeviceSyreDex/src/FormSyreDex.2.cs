@@ -117,7 +117,7 @@ namespace GALDELIO.Core.Device.SyreDex
             this.myFileBindingSource.DataSource = aRecord;
 
             //Bind the message in the container.
-            this.myViewerMessageContainerBindingSource.DataSource = aRecord.MessageContainer;
+            this.myViewerMessageContainerBindingSource.DataSource = aRecord.Messages;
 
             //Refresh the series
             for (int i = 0; i < 6; i++)
@@ -128,7 +128,7 @@ namespace GALDELIO.Core.Device.SyreDex
 
                 // The record is indexed by channel 0..5 and each entry must be a double[rows, 2]
                 // with X in column 0 and Y in column 1; another type makes this cast throw.
-                aValues = (double[,])aRecord[i];
+                aValues = aRecord.GetChannelPointList(i);
                 aRows = aValues.GetLength(0);
 
                 // An empty channel disables its series and unchecks its list entry; a channel with
@@ -238,7 +238,7 @@ namespace GALDELIO.Core.Device.SyreDex
             this.myRecordBindingSource.DataSource = aRecordData;
 
             //Bind the Message container for getting the errors
-            this.myReaderMessageBindingSource.DataSource = aRecordData.MessageContainer;
+            this.myReaderMessageBindingSource.DataSource = aRecordData.Messages;
 
             for (int i = 0; i < 6; i++)
             {
@@ -246,7 +246,7 @@ namespace GALDELIO.Core.Device.SyreDex
 
                 // Same layout as the file view: channel 0..5, rows of X in column 0 and Y in
                 // column 1.
-                aArray = (double[,])aRecordData[i];
+                aArray = aRecordData.GetChannelPointList(i);
                 aRows = aArray.GetLength(0);
 
                 if (aRows > 0)

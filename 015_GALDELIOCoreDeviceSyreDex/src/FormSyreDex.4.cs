@@ -82,7 +82,7 @@ namespace GALDELIO.Core.Device.SyreDex
             this.ChartData.Add(item);
             // Scrolls the X axis to the new sample's time so the latest reading stays in view as
             // old points fall off the front.
-            myOnlineChart.ChartAreas[0].AxisX.ScaleView.Scroll(item.Time);
+            myOnlineChart.ChartAreas[0].AxisX.ScaleView.Scroll(item.TimeStamp);
             myOnlineChart.DataSource = this.ChartData;
             myOnlineChart.DataBind();
 
@@ -133,7 +133,7 @@ namespace GALDELIO.Core.Device.SyreDex
 
             tbRhOnline.Text = "Rh:" + item.Humidity;
 
-            tbOnlineTime.Text = item.Time.ToString();
+            tbOnlineTime.Text = item.TimeStamp.ToString();
         }
 
         void refresh_button_Click(object sender, EventArgs e) {

@@ -55,19 +55,19 @@ namespace GALDELIO.Core.Device.SyreDex
             {
                 // Only bit 0 of RingBuffer sets the checkbox, and the getter writes back only 0 or
                 // 1.
-                checkBoxRingBuffer.Checked = (value.RingBuffer & 0x01) != 0;
+                checkBoxRingBuffer.Checked = (value.BufferOpt & 0x01) != 0;
 
-                if (value.StartFlags == 1)
+                if (value.StartOption == 1)
                 {
                     rbStartNow.Checked = true;
                 }
-                else if (value.StartFlags == 2)
+                else if (value.StartOption == 2)
                 {
                     rbStartAt.Checked = true;
                     dtpStart.Value = value.StartTime.Date;
                     dtpStartTime.Value = new DateTime(value.StartTime.Ticks);
 
-                    if (value.StopFlags == 2)
+                    if (value.StopOption == 2)
                     {
                         checkBoxStopAt.Checked = true;
                         dtpStop.Value = value.StopTime.Date;
@@ -76,8 +76,8 @@ namespace GALDELIO.Core.Device.SyreDex
                 }
                 else
                 {
-                    rbtnStartWithBtn.Checked = value.StartFlags == 3;
-                    checkBoxStpWithBtn.Checked = value.StopFlags == 3;
+                    rbtnStartWithBtn.Checked = value.StartOption == 3;
+                    checkBoxStpWithBtn.Checked = value.StopOption == 3;
                 }
             }
         }

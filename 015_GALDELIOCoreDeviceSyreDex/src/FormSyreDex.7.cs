@@ -2,7 +2,6 @@ using System;
 
 using System.Windows.Forms;
 using GALDELIO.Core.Device.SyreDex.Settings;
-using GALDELIO.Core.Device.SyreDex.V1;
 namespace GALDELIO.Core.Device.SyreDex
 {
 	public partial class FormSyreDex : Form, IGUI
@@ -47,7 +46,7 @@ namespace GALDELIO.Core.Device.SyreDex
 				double onlineTimerRate = (double)cbOnlineTimerRate.Value;
 				string setupRemindDate = "";
 				bool isTwoGModel = myRbtnIsTwoG.Checked;
-				return new Setting(array, rateACC, rateRH, rateTemperature, onlineTimerRate, setupRemindDate, isTwoGModel);
+				return new Setting(array[0], array[1], array[2], array[3], array[4], array[5], rateACC, rateRH, rateTemperature, onlineTimerRate, setupRemindDate, isTwoGModel);
 			}
 			set
 			{

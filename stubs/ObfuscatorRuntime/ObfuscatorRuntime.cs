@@ -60,7 +60,10 @@ namespace AppConfig
 
 namespace Localization
 {
-    public class StringTable : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC { }
+    public class StringTable : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC
+    {
+        public static string GetString(int theOffset) => eddZd7xLc(theOffset);
+    }
 }
 
 namespace GALDELIO.Core.Client

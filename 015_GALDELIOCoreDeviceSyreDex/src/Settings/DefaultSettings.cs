@@ -10,6 +10,11 @@ namespace GALDELIO.Core.Device.SyreDex.Settings
 	public class DefaultSettings : BindingList<Setting>
 	{
 		/// <summary>
+		/// Text of the download button while no download runs.
+		/// </summary>
+		public static readonly string BTN_DOWNLOAD_TXT = Localization.StringTable.GetString(19132);
+
+		/// <summary>
 		/// Constructor
 		/// </summary>
 		public DefaultSettings()

@@ -141,6 +141,11 @@ namespace GALDELIO.Core.Device.SyreDex
         /// at a call site compiles silently. Any channel may be null when it was not measured.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
+        public MeasuredDataItem(DateTime theTimeStamp)
+        {
+            myTimeStamp = theTimeStamp;
+        }
+
         public MeasuredDataItem(DateTime theTimeStamp,
                                 double? theAccX,
                                 double? theAccY,
@@ -583,6 +588,10 @@ namespace GALDELIO.Core.Device.SyreDex.Settings
         /// from Rates. Limits come in channel order X, Y, Z, humidity, humidity-sensor temperature,
         /// temperature. No argument is checked, so null limits or a null name are stored as given.
         /// </summary>
+        public Setting()
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Setting(Limit theAccXLimit,
                        Limit theAccYLimit,
