@@ -1,0 +1,186 @@
+using System;
+using System.Runtime.InteropServices;
+using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.Core.Client.IContracts.Enumerations.ID;
+using GALDELIO.Core.Client.IContracts.Enumerations.State;
+using GALDELIO.Core.MotionIO.Enumerations;
+
+namespace GALDELIO.Core.MotionIO
+{
+    /// <summary>
+    /// The device methods of the control: each forwards to the native motion library that the
+    /// control owns and hands back its result code.
+    /// </summary>
+    public unsafe partial class GALDELIOMotionIO
+    {
+        public GALDELIOMotionIO()
+        {
+            m_pMotionIO_Lib = CLPKFMotionIO_Lib.New();
+            m_CallbackEventTriggered = new DelegateEventTriggered(CBEventTriggered);
+            m_GCHandleEventTriggered = GCHandle.Alloc(m_CallbackEventTriggered);
+            m_CallbackInlineProcessControlFinished = new DelegateInlineProcessControlFinished(CBInlineProcessControlFinished);
+            m_GCHandleInlineProcessControlFinished = GCHandle.Alloc(m_CallbackInlineProcessControlFinished);
+            m_CallbackItemValueChanged = new DelegateItemValueChanged(CBItemValueChanged);
+            m_GCHandleItemValueChanged = GCHandle.Alloc(m_CallbackItemValueChanged);
+            m_CallbackPositionChanging = new DelegatePositionChanging(CBPositionChanging);
+            m_GCHandlePositionChanging = GCHandle.Alloc(m_CallbackPositionChanging);
+            m_CallbackPositionChanged = new DelegatePositionChanged(CBPositionChanged);
+            m_GCHandlePositionChanged = GCHandle.Alloc(m_CallbackPositionChanged);
+            m_CallbackTransactionFinished = new DelegateTransactionFinished(CBTransactionFinished);
+            m_GCHandleTransactionFinished = GCHandle.Alloc(m_CallbackTransactionFinished);
+            CLPKFMotionIO_Lib.SetCallbacks(m_pMotionIO_Lib, IntPtr.Zero,
+                                           Marshal.GetFunctionPointerForDelegate(m_CallbackEventTriggered),
+                                           Marshal.GetFunctionPointerForDelegate(m_CallbackPositionChanging),
+                                           Marshal.GetFunctionPointerForDelegate(m_CallbackPositionChanged),
+                                           Marshal.GetFunctionPointerForDelegate(m_CallbackTransactionFinished));
+        }
+
+        public Result ConnectDevice() => (Result)CLPKFMotionIO_Lib.Connect(m_pMotionIO_Lib, true);
+
+        public Result DisconnectDevice() => (Result)CLPKFMotionIO_Lib.Connect(m_pMotionIO_Lib, false);
+
+        /// <summary>
+        /// The connect dialog connects the device; other dialogs have nothing to show here.
+        /// </summary>
+        public Result ShowDialog(DialogID theDialogID, DialogState theDialogState)
+        {
+            return theDialogID == DialogID.MOTIONIO_ID_CONNECT_DIALOG ? ConnectDevice() : Result.OK;
+        }
+
+        public Result GetConnectionState(ref bool theIsConnected)
+        {
+            theIsConnected = CLPKFMotionIO_Lib.IsConnected(m_pMotionIO_Lib) != 0;
+            return Result.OK;
+        }
+
+        public Result GetConnectionPort(ref string thePort)
+        {
+            ATL.CString text;
+            Result result = (Result)CLPKFMotionIO_Lib.GetPort(m_pMotionIO_Lib, &text);
+            thePort = CStringToString(&text);
+            return result;
+        }
+
+        public Result PutScriptCommand(string theCommand) => (Result)CLPKFMotionIO_Lib.PutScript(m_pMotionIO_Lib, theCommand);
+
+        public Result GetScriptResponse(ref string theResponse)
+        {
+            ATL.CString text;
+            Result result = (Result)CLPKFMotionIO_Lib.GetScriptResponse(m_pMotionIO_Lib, &text);
+            theResponse = CStringToString(&text);
+            return result;
+        }
+
+        public Result MoveAxisAbsolute(AxisID theAxis, double thePosition) => (Result)CLPKFMotionIO_Lib.MoveAxis(m_pMotionIO_Lib, (int)theAxis, thePosition, false);
+
+        public Result MoveAxisToReference(AxisID theAxis) => (Result)CLPKFMotionIO_Lib.MoveToReference(m_pMotionIO_Lib, (int)theAxis);
+
+        public Result MoveMeasureAxisMotionRange(AxisID theAxis, MotionIOConstants.MeasureTypes theType) => (Result)CLPKFMotionIO_Lib.MeasureRange(m_pMotionIO_Lib, (int)theAxis, (int)theType);
+
+        public Result SetAxisLimits(AxisID theAxis, double theMin, double theMax)
+        {
+            int result = CLPKFMotionIO_Lib.SetAxisValue(m_pMotionIO_Lib, (int)theAxis, 0, theMin);
+            return (Result)(result != 0 ? result : CLPKFMotionIO_Lib.SetAxisValue(m_pMotionIO_Lib, (int)theAxis, 1, theMax));
+        }
+
+        /// <summary>
+        /// Reads the lower and upper limit, then the velocity and the resolution of the axis.
+        /// </summary>
+        public Result GetAxisLimits(AxisID theAxis, ref double theMin, ref double theMax, ref double theVelocity, ref double theResolution)
+        {
+            double min, max, velocity, resolution;
+            int result = CLPKFMotionIO_Lib.GetAxisValue(m_pMotionIO_Lib, (int)theAxis, 0, &min);
+            CLPKFMotionIO_Lib.GetAxisValue(m_pMotionIO_Lib, (int)theAxis, 1, &max);
+            CLPKFMotionIO_Lib.GetAxisValue(m_pMotionIO_Lib, (int)theAxis, 2, &velocity);
+            CLPKFMotionIO_Lib.GetAxisValue(m_pMotionIO_Lib, (int)theAxis, 3, &resolution);
+            if (result == 0)
+            {
+                theMin = min; theMax = max; theVelocity = velocity; theResolution = resolution;
+            }
+            return (Result)result;
+        }
+
+        public Result SetAxisVelocity(AxisID theAxis, double theVelocity) => (Result)CLPKFMotionIO_Lib.SetAxisValue(m_pMotionIO_Lib, (int)theAxis, 2, theVelocity);
+
+        public Result GetAxisVelocity(AxisID theAxis, out double theVelocity)
+        {
+            double value = 0;
+            Result result = (Result)CLPKFMotionIO_Lib.GetAxisValue(m_pMotionIO_Lib, (int)theAxis, 2, &value);
+            theVelocity = value;
+            return result;
+        }
+
+        public Result GetAxisResolution(AxisID theAxis, out double theResolution)
+        {
+            double value = 0;
+            Result result = (Result)CLPKFMotionIO_Lib.GetAxisValue(m_pMotionIO_Lib, (int)theAxis, 3, &value);
+            theResolution = value;
+            return result;
+        }
+
+        public Result SetPenState(MotionIOConstants.PenState theState) => (Result)CLPKFMotionIO_Lib.SetPen(m_pMotionIO_Lib, (int)theState);
+
+        public Result GetPenState(ref MotionIOConstants.PenState theState)
+        {
+            int state;
+            Result result = (Result)CLPKFMotionIO_Lib.GetPen(m_pMotionIO_Lib, &state);
+            theState = (MotionIOConstants.PenState)state;
+            return result;
+        }
+
+        public Result SetWorkingMode(MotionIOConstants.WorkingMode theMode) => (Result)CLPKFMotionIO_Lib.SetWorkingMode(m_pMotionIO_Lib, (int)theMode);
+
+        public Result GetWorkingMode(ref MotionIOConstants.WorkingMode theMode)
+        {
+            int mode;
+            Result result = (Result)CLPKFMotionIO_Lib.GetWorkingMode(m_pMotionIO_Lib, &mode);
+            theMode = (MotionIOConstants.WorkingMode)mode;
+            return result;
+        }
+
+        public Result SetSimulatePenWithAxis(AxisID theAxis, double theHub, double theSpeed) => (Result)CLPKFMotionIO_Lib.SetPenAxis(m_pMotionIO_Lib, (int)theAxis, theHub, theSpeed);
+
+        public Result GetSimulatePenWithAxis(ref AxisID theAxis, ref double theHub, ref double theSpeed)
+        {
+            int axis;
+            double hub, speed;
+            Result result = (Result)CLPKFMotionIO_Lib.GetPenAxis(m_pMotionIO_Lib, &axis, &hub, &speed);
+            theAxis = (AxisID)axis; theHub = hub; theSpeed = speed;
+            return result;
+        }
+
+        public Result GetBufferFillSize(MotionIOConstants.BufferType theBuffer, ref int theSize)
+        {
+            int size;
+            Result result = (Result)CLPKFMotionIO_Lib.GetBufferFillSize(m_pMotionIO_Lib, (int)theBuffer, &size);
+            theSize = size;
+            return result;
+        }
+
+        public Result WaitExecutionFinished(int theTimeout_ms) => (Result)CLPKFMotionIO_Lib.Wait(m_pMotionIO_Lib, theTimeout_ms);
+
+        public Result TimeToWait(int theTime_ms)
+        {
+            System.Threading.Thread.Sleep(theTime_ms);
+            return Result.OK;
+        }
+
+        public Result GetLastError(ref int theErrorCode)
+        {
+            int code;
+            Result result = (Result)CLPKFMotionIO_Lib.GetLastError(m_pMotionIO_Lib, &code);
+            theErrorCode = code;
+            return result;
+        }
+
+        public Result GetErrorDescription(int theErrorCode, ref string theDescription)
+        {
+            ATL.CString text;
+            Result result = (Result)CLPKFMotionIO_Lib.GetErrorDescription(m_pMotionIO_Lib, theErrorCode, &text);
+            theDescription = CStringToString(&text);
+            return result;
+        }
+
+        public Result ClearFault(int theErrorCode) => (Result)CLPKFMotionIO_Lib.ClearError(m_pMotionIO_Lib, theErrorCode);
+    }
+}
