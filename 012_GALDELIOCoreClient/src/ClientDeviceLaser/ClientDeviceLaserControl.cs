@@ -7,6 +7,10 @@ using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Core.Client.IContracts.Enumerations.Mode;
 using GALDELIO.Core.Client.ClientDevice;
 using System.Reflection;
+using LaserModeType = GALDELIO.Core.Client.IContracts.Enumerations.Type.LaserModeType;
+using LaserOperatingMode = GALDELIO.Core.Client.IContracts.Enumerations.Mode.LaserOperatingMode;
+using LaserPulseMode = GALDELIO.Core.Client.IContracts.Enumerations.Mode.LaserPulseMode;
+using LaserTemperatureType = GALDELIO.Core.Client.IContracts.Enumerations.Type.LaserTemperatureType;
 
 namespace GALDELIO.Core.Client.ClientDeviceLaser
 {

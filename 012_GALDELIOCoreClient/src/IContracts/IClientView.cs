@@ -1,4 +1,5 @@
 using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.Core.Client.IContracts.Enumerations.State;
 
 namespace GALDELIO.Core.Client.IContracts
 {
@@ -7,6 +8,8 @@ namespace GALDELIO.Core.Client.IContracts
     /// </summary>
     public interface IClientView
     {
+        DialogState State { get; }
+
         Result ShowView();
 
         void HideView();
