@@ -132,6 +132,27 @@ namespace Infrastructure
 
     //   loads paramterset from hard disk, if it was not existing before
     //***
+    // Adds and loads every set that the parameter file holds under this store's section base name; returns how many.
+    public int InitMapFromFile(System.ValueType pDef)
+    {
+        string strFile = MakeParamFileName();
+        if (!CheckIfFileExists(strFile))
+            return 0;
+        uint nFound = 0;
+        string[] astrSections = raise_SectionNamesRequest(0, strFile, ref nFound);
+        int nKeys = 0;
+        if (astrSections != null)
+            foreach (string strSection in astrSections)
+            {
+                if (!strSection.StartsWith(m_strSectionBaseName) || strSection.Length == m_strSectionBaseName.Length)
+                    continue;
+                string strKey = strSection.Substring(m_strSectionBaseName.Length);
+                if (MakeAndAddParamSet(strKey, pDef, true) && Load(strKey, pDef))
+                    nKeys++;
+            }
+        return nKeys;
+    }
+
     // Adds a new set stored in this store's file; a known key is refused unless bOverwrite, which replaces its values.
     public bool MakeAndAddParamSet(string strKey, System.ValueType pParams, bool bOverwrite)
     {

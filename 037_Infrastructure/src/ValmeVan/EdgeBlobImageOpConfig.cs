@@ -2,6 +2,7 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Infrastructure;
+using GALDELIO.BlobAnalysis;
 
 namespace ValmeVan
 {
@@ -516,6 +517,37 @@ namespace ValmeVan
 		protected virtual int SaveAll_SpecificHandling()
 		{
 			return IImageOpBaseErrors.IMGOP_NOERR;
+		}
+
+		// The stored set as a parameter class; null for an unknown key.
+		public virtual JallaNex.LPKFIPParamSet<GALDELIOEdgeBlobParams> get_ParamClass(string strKey)
+		{
+		    Lock();
+		    var pSet = m_pParamSetMap.Get(strKey);
+		    Unlock();
+		    if (pSet == null)
+		        return null;
+		    CLPKFEdgeBlobParams pParams = new CLPKFEdgeBlobParams();
+		    pParams.ParamSet = (GALDELIOEdgeBlobParams)pSet.ParamSetRef;
+		    return pParams;
+		}
+
+		// Hands the set to the operation and makes it the active one; the change is announced when the key changes.
+		public virtual int ActivateParams(string strKey)
+		{
+		    if (null == imageOp)
+		        return IImageOpBaseErrors.IMGOP_NOT_INITIALIZED;
+		    JallaNex.LPKFIPParamSet<GALDELIOEdgeBlobParams> pParams = get_ParamClass(strKey);
+		    if (pParams == null)
+		        return IImageOpBaseErrors.IMGOP_INVALID_PARAMETER;
+		    Lock();
+		    imageOp.SetIPOpParams(pParams);
+		    bool bChanged = m_strActParamsKey != strKey;
+		    m_strActParamsKey = string.Copy(strKey);
+		    Unlock();
+		    if (bChanged)
+		        raise_EvActiveParamSetChanged(strKey);
+		    return ActivateParams_SpecificHandling(strKey);
 		}
 
 		protected virtual int ActivateParams_SpecificHandling(string strKey)

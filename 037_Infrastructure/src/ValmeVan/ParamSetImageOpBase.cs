@@ -540,6 +540,37 @@ namespace ValmeVan
             return IImageOpBaseErrors.IMGOP_NOERR;
         }   // SaveAll_SpecificHandling()
 
+        // The stored set as a parameter class; null for an unknown key.
+        public virtual JallaNex.LPKFIPParamSet<GALDELIOBlobParams> get_ParamClass(string strKey)
+        {
+            Lock();
+            var pSet = m_pParamSetMap.Get(strKey);
+            Unlock();
+            if (pSet == null)
+                return null;
+            CLPKFBlobParams pParams = new CLPKFBlobParams();
+            pParams.ParamSet = (GALDELIOBlobParams)pSet.ParamSetRef;
+            return pParams;
+        }
+
+        // Hands the set to the operation and makes it the active one; the change is announced when the key changes.
+        public virtual int ActivateParams(string strKey)
+        {
+            if (null == m_pOp)
+                return IImageOpBaseErrors.IMGOP_NOT_INITIALIZED;
+            JallaNex.LPKFIPParamSet<GALDELIOBlobParams> pParams = get_ParamClass(strKey);
+            if (pParams == null)
+                return IImageOpBaseErrors.IMGOP_INVALID_PARAMETER;
+            Lock();
+            m_pOp.SetIPOpParams(pParams);
+            bool bChanged = m_strActParamsKey != strKey;
+            m_strActParamsKey = string.Copy(strKey);
+            Unlock();
+            if (bChanged)
+                raise_EvActiveParamSetChanged(strKey);
+            return ActivateParams_SpecificHandling(strKey);
+        }
+
         protected virtual Int32 ActivateParams_SpecificHandling(string strKey)
         {
             return IImageOpBaseErrors.IMGOP_NOERR;

@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using JallaNex;
-using GALDELIOGraphicsHelper;
 using Infrastructure;
 using EvreBex;
 
@@ -600,6 +599,37 @@ namespace ValmeVan
 		protected virtual int SaveAll_SpecificHandling()
 		{
 			return IImageOpBaseErrors.IMGOP_NOERR;
+		}
+
+		// The stored set as a parameter class; null for an unknown key.
+		public virtual JallaNex.LPKFIPParamSet<GALDELIOFidRectParams> get_ParamClass(string strKey)
+		{
+		    Lock();
+		    var pSet = m_pParamSetMap.Get(strKey);
+		    Unlock();
+		    if (pSet == null)
+		        return null;
+		    CLPKFFidRectParams pParams = new CLPKFFidRectParams();
+		    pParams.ParamSet = (GALDELIOFidRectParams)pSet.ParamSetRef;
+		    return pParams;
+		}
+
+		// Hands the set to the operation and makes it the active one; the change is announced when the key changes.
+		public virtual int ActivateParams(string strKey)
+		{
+		    if (null == op)
+		        return IImageOpBaseErrors.IMGOP_NOT_INITIALIZED;
+		    JallaNex.LPKFIPParamSet<GALDELIOFidRectParams> pParams = get_ParamClass(strKey);
+		    if (pParams == null)
+		        return IImageOpBaseErrors.IMGOP_INVALID_PARAMETER;
+		    Lock();
+		    op.SetIPOpParams(pParams);
+		    bool bChanged = m_strActParamsKey != strKey;
+		    m_strActParamsKey = string.Copy(strKey);
+		    Unlock();
+		    if (bChanged)
+		        raise_EvActiveParamSetChanged(strKey);
+		    return ActivateParams_SpecificHandling(strKey);
 		}
 
 		protected virtual int ActivateParams_SpecificHandling(String strKey)
