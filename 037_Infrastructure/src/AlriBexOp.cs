@@ -202,6 +202,7 @@ public partial class AlriBexOp : ParamSetImageOpBase, IBlobAnalysis
 
 	public virtual IIPDisplayProps.EDisplayUnit DisplayUnit
 	{
+		get { return DisplayUnit_; }
 		set
 		{
 			DisplayUnit_ = value;

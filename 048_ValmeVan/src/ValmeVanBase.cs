@@ -117,6 +117,11 @@ namespace ValmeVan
                 Unlock();
                 return bTemp;
             }
+            [param: MarshalAs(UnmanagedType.U1)]set {
+                Lock();
+                m_bShowSizeParams = value;
+                Unlock();
+            }
         }
 
         public virtual Boolean IsAnalysisOp  {
@@ -398,6 +403,11 @@ namespace ValmeVan
             Unlock();
         }
         private Color m_ColorDraw;
+        // The unit the display shows lengths in.
+        protected IIPDisplayProps.EDisplayUnit DisplayUnit_;
+        public virtual Color DrawColor {
+            set { Lock(); m_ColorDraw = value; Unlock(); }
+        }
         private unsafe CIPOpNativeIF* m_pNativeOpImpl;
         private Boolean m_bShowSizeParams;
         protected IIPPanAndZoom m_pPanAndZoomProvider;

@@ -1,0 +1,63 @@
+using System;
+using System.IO;
+using EvreBex;
+using Infrastructure;
+using ValmeVan;
+using Xunit;
+
+namespace GALDELIO.Tests.Imaging
+{
+    /// <summary>
+    /// The blob analysis operation as the imaging manager runs it: initialised from its init
+    /// data, it analyses an image with its active parameter set and reports the blobs.
+    /// </summary>
+    public class BlobAnalysisTests
+    {
+        [Fact]
+        public void TwoBrightSquaresOnADarkImageAreTwoBlobsAtTheirCentres()
+        {
+            string strDir = Path.Combine(Path.GetTempPath(), "Blob_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(strDir);
+            try
+            {
+                SyriZa aImage = GALDELIOCreateImage.CreateGALDELIOGreyImage(40, 30, 1);
+                unsafe
+                {
+                    byte* p = (byte*)aImage.ImgBuffer.ToPointer();
+                    for (int i = 0; i < 40 * 30; i++) p[i] = 0;
+                    for (int y = 5; y < 10; y++) for (int x = 4; x < 9; x++) p[y * 40 + x] = 255;
+                    for (int y = 20; y < 24; y++) for (int x = 30; x < 34; x++) p[y * 40 + x] = 255;
+                }
+                using (AlriBexOp aOp = new AlriBexOp())
+                {
+                    int nReady = 0;
+                    string strExecID = null;
+                    aOp.OnInitReady += e => nReady++;
+                    aOp.OnNewResults += (op, img, id) => strExecID = id;
+                    aOp.Init(new GALDELIOImagingPluginInitParamBase { m_ParamFilePath = strDir });
+                    Assert.Equal(1, nReady);
+                    Assert.Equal("default", aOp.ActKey);
+
+                    aOp.Execute(aImage, null, "snap1");
+
+                    Assert.Equal("snap1", strExecID);
+                    IBAResults aResults = aOp.IPResults;
+                    Assert.Equal(2, aResults.BlobCount);
+                    Assert.Equal(25, aResults.get_Moments(0).Area);
+                    Assert.Equal(6.0, aResults.get_Moments(0).COGX);
+                    Assert.Equal(7.0, aResults.get_Moments(0).COGY);
+                    Assert.Equal(31.5, aResults.get_Moments(1).COGX);
+                    Assert.Equal(21.5, aResults.get_Moments(1).COGY);
+                    Assert.Equal(4.0, aResults.get_Features(1).RectWidth);
+
+                    aOp.ClearResults();
+                    Assert.Equal(0, aResults.BlobCount);
+                }
+            }
+            finally
+            {
+                Directory.Delete(strDir, true);
+            }
+        }
+    }
+}
