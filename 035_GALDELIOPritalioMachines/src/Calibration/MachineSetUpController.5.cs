@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 using System.IO;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.Device.ErrorHandling;
+using DeviceError;
 using GALDELIO.Core.UI.Common;
-using GALDELIO.Core.Utility.Extensions;
 using GALDELIO.Core.Utility.UI;
 using GALDELIO.CPro2DBase.Machines;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.GlasMasterMeasurement;
 using GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.ToolControlling;

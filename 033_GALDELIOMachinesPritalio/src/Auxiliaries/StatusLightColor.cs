@@ -1,7 +1,0 @@
-namespace GALDELIO.Machines.Pritalio.Auxiliaries
-{
-    /// <summary>
-    /// variants of the status light
-    /// </summary>
-    public enum StatusLightColor { Red = 0, Yellow = 1, Green = 2, Off = 3, Unknown = 4 };
-}
