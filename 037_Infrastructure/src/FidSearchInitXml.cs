@@ -1,7 +1,6 @@
 using Infrastructure;
 using System.Xml.Serialization;
 using System.Windows.Forms;
-using GALDELIOKernel;
 
 public class FidSearchInitXml : ImgOpInitXml
 {

@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 
 using JallaNex;
-using ImageOperations;
+using ValmeVan;
 
 public class CLPKFCFResultSet : ICircleFinderResult
 {
@@ -35,11 +35,9 @@ public class CLPKFCFResultSet : ICircleFinderResult
         return iPCircle;
     }
 
-    /// <summary>
-    /// Write-only; the stored circle is read back through GetCircle.
-    /// </summary>
     public virtual IPCircle Circle
     {
+        get { return GetCircle(); }
         set
         {
             ref IPCircle tCircle = ref m_result.m_tCircle;

@@ -3,7 +3,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Collections.Generic;
 using System.Threading;
-using ImageOperations;
+using ValmeVan;
 
 [ComVisible(true)]
 public class CLPKFCFResults : ICircleFinderResults, IDisposable

@@ -1,13 +1,14 @@
 using System;
 using DeviceError;
 using Infrastructure;
+using ValmeVan;
 
 #region GALDELIOLineFinder -Implementation
 
 /// <summary>
 /// Wraps one TLFResult. Every property reads or writes a field of m_result directly.
 /// </summary>
-public class CLPKFLFResultSet : ImageOperations.ILineFinderResult
+public class CLPKFLFResultSet : ValmeVan.ILineFinderResult
 {
     private TLFResult m_result;
 
@@ -35,7 +36,7 @@ public class CLPKFLFResultSet : ImageOperations.ILineFinderResult
 }
 
 [System.Runtime.InteropServices.ComVisible(true)]
-public class CLPKFLFResults : ImageOperations.ILineFinderResults, IDisposable
+public class CLPKFLFResults : ValmeVan.ILineFinderResults, IDisposable
 {
     /// <summary>
     /// IntPtr.Zero is boxed once, at construction. Lock and Unlock then always pass this same
@@ -55,11 +56,11 @@ public class CLPKFLFResults : ImageOperations.ILineFinderResults, IDisposable
     /// instead of throwing.
     /// </summary>
     [System.Runtime.CompilerServices.IndexerName("Result")]
-    public virtual ImageOperations.ILineFinderResult this[int index]
+    public virtual ValmeVan.ILineFinderResult this[int index]
     {
         get
         {
-            ImageOperations.ILineFinderResult retResult = null;
+            ValmeVan.ILineFinderResult retResult = null;
 
             if (index >= Count || index < 0)
             {
@@ -89,16 +90,16 @@ public class CLPKFLFResults : ImageOperations.ILineFinderResults, IDisposable
     /// Each element is a new CLPKFLFResultSet filled by CopyDeep, so the returned array holds
     /// objects separate from the list.
     /// </summary>
-    public virtual ImageOperations.ILineFinderResult[] AllLineFinderResults
+    public virtual ValmeVan.ILineFinderResult[] AllLineFinderResults
     {
         get
         {
             int i = 0;
             CLPKFLFResultSet result = null;
-            ImageOperations.ILineFinderResult[] retResult = null;
+            ValmeVan.ILineFinderResult[] retResult = null;
             int nCount = Count;
             Lock();
-            retResult = new ImageOperations.ILineFinderResult[nCount];
+            retResult = new ValmeVan.ILineFinderResult[nCount];
 
             for (i = 0; i < nCount; i++)
             {
@@ -211,7 +212,7 @@ public class CLPKFLFResults : ImageOperations.ILineFinderResults, IDisposable
 #region GALDELIOCornerFinder -Impl
 
 //ICornerFinderResults
-public class CLPKFCornerFinderResultSet : ImageOperations.ICornerFinderResult
+public class CLPKFCornerFinderResultSet : ValmeVan.ICornerFinderResult
 {
     /// <summary>
     /// Holds one measured corner with its two angles and a validity flag.
@@ -227,7 +228,7 @@ public class CLPKFCornerFinderResultSet : ImageOperations.ICornerFinderResult
         return m_result.m_CornerPoint;
     }
 
-    public virtual JallaNex.IPDblPoint Corner { set { m_result.m_CornerPoint = value; } }
+    public virtual JallaNex.IPDblPoint Corner { get { return GetCorner(); } set { m_result.m_CornerPoint = value; } }
 
     public virtual double PointX
     {

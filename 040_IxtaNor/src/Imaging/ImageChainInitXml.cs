@@ -3,6 +3,7 @@ using System.Linq;
 using GALDELIO.Core;
 using DeviceError;
 using JallaNex;
+using Infrastructure;
 
 namespace Imaging
 {

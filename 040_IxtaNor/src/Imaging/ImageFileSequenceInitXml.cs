@@ -1,6 +1,5 @@
 using GALDELIO.Core;
 using JallaNex;
-using JallaNex.ImageSource;
 
 namespace Imaging
 {
