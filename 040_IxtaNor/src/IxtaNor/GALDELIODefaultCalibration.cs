@@ -100,6 +100,13 @@ namespace IxtaNor
 			return hr;
 		}
 
+		// The default calibration measures no calibration pattern itself; it only takes the data a
+		// CalibrationRequest handler supplies (Calibrate).
+		public virtual int Calibrate_Simple(ref TCalibData tData, IImgChain pImgChain, double fMinEstimatedDiam, double fMaxEstimatedDiam, double fNomDiam)
+		{
+			return IImgChainErrors.CAMCTRL_NOT_SUPPORTED;
+		}
+
 		public virtual event IImgCalibration.DoCalibrationDelegate CalibrationRequest
 		{
 			add
@@ -166,7 +173,9 @@ namespace IxtaNor
 				// data and the set stay in step.
 				key = m_pParamSets.ActKey;
 				sets = m_pParamSets.get_ParamClass(key);
-				sets.ParamSet.calibData = tData;
+				TImgChainParams tParams = sets.ParamSet;
+				tParams.calibData = tData;
+				sets.ParamSet = tParams;
 				m_pParamSets.set_ParamClass(key, sets);
 			}
 			Unlock();
