@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using JallaNex;
-using GALDELIOGraphicsHelper;
 using Infrastructure;
 using EvreBex;
 using ValmeVan;
@@ -263,7 +262,7 @@ public  partial class GALDELIOFidRectSearchOp : ParamSetImgOp, IFiducialRectSear
 
     public virtual ValmeVan.IIPDisplayProps.EDisplayUnit DisplayUnit
     {
-        // Write-only. It stores the unit for the display code.
+        get { return DisplayUnit_; }
         set { DisplayUnit_ = value; }
     }
 

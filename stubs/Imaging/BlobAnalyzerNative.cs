@@ -1,7 +1,7 @@
 // Stand-in for the native blob analyzer behind 037 AlriBexOp. It thresholds a grey image at the
 // threshold factor times the mean grey value (dark regions when inverted) and labels the
 // 4-connected regions; per region it keeps area, centre of gravity, bounding box and the border
-// pixels. Colour images are read through their first channel.
+// pixels and the orientation of its main axis. Colour images are read through their first channel.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -16,7 +16,7 @@ namespace GALDELIOProcessingBase
 
     public class BlobRecord
     {
-        public double fArea, fCogX, fCogY, fLeft, fTop, fWidth, fHeight;
+        public double fArea, fCogX, fCogY, fLeft, fTop, fWidth, fHeight, fAngle;
         public PointF[] aContour;
     }
 
@@ -73,13 +73,14 @@ namespace GALDELIOProcessingBase
                     continue;
                 BlobRecord b = new BlobRecord();
                 List<PointF> contour = new List<PointF>();
+                double sxx = 0, syy = 0, sxy = 0;
                 int minX = nWidth, minY = nHeight, maxX = -1, maxY = -1;
                 label[start] = blobs.Count + 1;
                 todo.Push(start);
                 while (todo.Count > 0)
                 {
                     int p = todo.Pop(), x = p % nWidth, y = p / nWidth;
-                    b.fArea++; b.fCogX += x; b.fCogY += y;
+                    b.fArea++; b.fCogX += x; b.fCogY += y; sxx += (double)x * x; syy += (double)y * y; sxy += (double)x * y;
                     minX = Math.Min(minX, x); maxX = Math.Max(maxX, x); minY = Math.Min(minY, y); maxY = Math.Max(maxY, y);
                     bool bBorder = false;
                     int[] nx = { x - 1, x + 1, x, x }, ny = { y, y, y - 1, y + 1 };
@@ -101,6 +102,8 @@ namespace GALDELIOProcessingBase
                         contour.Add(new PointF(x, y));
                 }
                 b.fCogX /= b.fArea; b.fCogY /= b.fArea;
+                double mu20 = sxx / b.fArea - b.fCogX * b.fCogX, mu02 = syy / b.fArea - b.fCogY * b.fCogY, mu11 = sxy / b.fArea - b.fCogX * b.fCogY;
+                b.fAngle = 0.5 * Math.Atan2(2 * mu11, mu20 - mu02) * 180.0 / Math.PI;
                 b.fLeft = minX; b.fTop = minY; b.fWidth = maxX - minX + 1; b.fHeight = maxY - minY + 1;
                 b.aContour = contour.ToArray();
                 blobs.Add(b);
