@@ -6,19 +6,15 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Threading;
 using System.Runtime.InteropServices;
-using GALDELIOUtils;
 using POINTF = System.Drawing.PointF;
 using EvreBex;
 
-// define explicitly, since already used by SegmentationOp
-using POINTFLPKF = LANSATO.POINTF;
-using ITUPLE = LANSATO.Parameters.GALDELIOTuple<int>;
 
 using JallaNex;
 using Infrastructure;
 
 [ComVisible(true)]
-public class GALDELIOEdgeBlobOp : EdgeBlobImageOpConfig, IEdgeBlobOp
+public partial class GALDELIOEdgeBlobOp : EdgeBlobImageOpConfig, IEdgeBlobOp
 {
     //Methods.
 
@@ -47,7 +43,7 @@ public class GALDELIOEdgeBlobOp : EdgeBlobImageOpConfig, IEdgeBlobOp
 
             galdelioRegionAndResults = new GALDELIORegionAndResults(nIndex, fAngle, fScore, fScale, pt, null);
             
-            points = m_pBADistRes[nIndex];
+            points = ((CLPKFBAResBase)m_pBADistRes)[nIndex];
             if (points != null)
             {
                 int nCount = points.Length;
@@ -273,6 +269,7 @@ public class GALDELIOEdgeBlobOp : EdgeBlobImageOpConfig, IEdgeBlobOp
 
     public virtual IIPDisplayProps.EDisplayUnit DisplayUnit 
     { 
+        get { return DisplayUnit_; }
         set
         {
             DisplayUnit_ =value;

@@ -3,7 +3,7 @@ namespace ValmeVan
     /// <summary>
     /// The circle finder operation of the image processing manager.
     /// </summary>
-    public interface ICircleFinder : IImageOpBase
+    public interface ICircleFinder : IImageAnalysisOp<LPKFCFParams, ICircleFinderResults>
     {
     }
 }

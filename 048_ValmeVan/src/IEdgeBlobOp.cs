@@ -1,9 +1,9 @@
 namespace ValmeVan
 {
     /// <summary>
-    /// The edge blob analysis operation of the image processing manager.
+    /// The edge blob analysis operation: blobs found along edges, with their distances.
     /// </summary>
-    public interface IEdgeBlobOp : IImageOpBase
+    public interface IEdgeBlobOp : IImageAnalysisOp<GALDELIOEdgeBlobParams, IBADistResults>
     {
     }
 }

@@ -1,0 +1,60 @@
+using System;
+using System.IO;
+using EvreBex;
+using Infrastructure;
+using ValmeVan;
+using Xunit;
+
+namespace GALDELIO.Tests.Imaging
+{
+    /// <summary>
+    /// The edge blob operation as the fiducial search reads it: blobs with their centres, boxes
+    /// and diameters, and with a parameter set that asks for them, the line through close blobs.
+    /// </summary>
+    public class EdgeBlobTests
+    {
+        [Fact]
+        public void BlobsAndTheLineThroughTwoCloseBlobsComeFromTheActivatedSet()
+        {
+            string strDir = Path.Combine(Path.GetTempPath(), "EdgeBlob_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(strDir);
+            try
+            {
+                SyriZa aImage = GALDELIOCreateImage.CreateGALDELIOGreyImage(40, 30, 1);
+                unsafe
+                {
+                    byte* p = (byte*)aImage.ImgBuffer.ToPointer();
+                    for (int i = 0; i < 40 * 30; i++) p[i] = 10;
+                    for (int y = 10; y < 15; y++) for (int x = 10; x < 15; x++) { p[y * 40 + x] = 250; p[y * 40 + x + 20] = 250; }
+                }
+                using (GALDELIOEdgeBlobOp aOp = new GALDELIOEdgeBlobOp())
+                {
+                    aOp.Init(new GALDELIOImagingPluginInitParamBase { m_ParamFilePath = strDir });
+                    CLPKFEdgeBlobParams aSet = new CLPKFEdgeBlobParams();
+                    GALDELIOEdgeBlobParams aParams = aSet.ParamSet;
+                    aParams.nCalcBlobToBlobDist = 100;
+                    aSet.ParamSet = aParams;
+                    Assert.Equal(IImageOpBaseErrors.IMGOP_NOERR, aOp.AddParamSet("pairs", aSet));
+                    Assert.Equal(IImageOpBaseErrors.IMGOP_NOERR, aOp.ActivateParams("pairs"));
+
+                    aOp.Execute(aImage, null, "edge");
+
+                    IBADistResults aResults = aOp.IPResults;
+                    Assert.Equal(2, aResults.BlobCount);
+                    Assert.Equal(12.0, aResults.get_Moments(0).COGX);
+                    Assert.Equal(32.0, aResults.get_Moments(1).COGX);
+                    Assert.Equal(1.0, aResults.AllBlobsFeatures[1].RectHeight / aResults.AllBlobsFeatures[1].RectWidth);
+                    Assert.Equal(1, aResults.BlobDistanceCount);
+                    IBlobToBlobDist aLine = aResults.AllBlobToBlobDists[0];
+                    Assert.Equal(90.0, aLine.LineFitAngle, 6);
+                    Assert.Equal(12.0, aLine.LineFitRadius, 6);
+                    Assert.Equal(2.5, aLine.DistToImgCenter, 6);
+                }
+            }
+            finally
+            {
+                Directory.Delete(strDir, true);
+            }
+        }
+    }
+}
