@@ -323,6 +323,7 @@ internal unsafe partial class Module1
     internal static void delete(AISObject_SurfaceContext* p0) { }
     internal static void delete(AISSelect_SelectionContext* p0) { }
     internal static void delete(DataMap.DataMapNode* p0) { }
+    internal static void delete(DraveLor.CLPKFGrabberCallbacks* p0) { }
     internal static void delete(ModelNative* p0) { }
     internal static void delete(TopoDS_HShape* p0) { }
     internal static void delete(void* p0) { }
@@ -458,11 +459,4 @@ internal unsafe partial class Module1
     internal static int zt(gp_XYZ* p0) { return default; }
     internal static int zu(gp_XYZ* p0) { return default; }
     internal static void zx(gp_XYZ* p0, gp_XYZ* p1, gp_XYZ* p2) { }
-}
-internal static unsafe partial class Occ
-{
-    internal static GALDELIO.Core.OCC.UnmanagedCommon.NativeModel native_getModel(void* p0) { return default; }
-    internal static Handle_DataModel_Document* native_getModelFromDoc(void* p0) { return default; }
-    internal static PCDM_ReaderStatus native_loadDocument(void* p0, string p1) { return default; }
-    internal static int native_saveDocument(void* p0, string p1) { return default; }
 }
