@@ -113,7 +113,7 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
 
     #endregion
 
-    public class ContourRoutingAlgo : AlgoModel
+    public partial class ContourRoutingAlgo : AlgoModel
     {
         #region Constructor
 

@@ -126,12 +126,6 @@ internal partial class Module1
         return return_value;
     }
     
-    internal static unsafe int PackedMapExtent(global::TColStd_PackedMapOfInteger* e)
-    {
-        var return_value = *(int*) ((byte*) e + 24);
-        return return_value;
-    }
-    
     internal static void InitPrecision2()
     {
         xp = bdf();
@@ -664,12 +658,6 @@ internal partial class Module1
         return return_value;
     }
     
-    internal static unsafe void InitListIterator(global::NCollection_BaseList.Iterator* e, global::NCollection_BaseList* theList)
-    {
-        *(int*) (e) = *(int*) (theList);
-        *(int*) ((byte*) e + 4) = 0;
-    }
-    
     internal static void InitPrecision5()
     {
         aaq = bdf();
@@ -852,23 +840,6 @@ internal partial class Module1
     internal static unsafe global::DataModel_IGroupsContainer* GroupsContainerOf(global::Handle_DataModel_IGroupsContainer* e)
     {
         var return_value = (global::DataModel_IGroupsContainer*) (axo((global::Handle_Standard_Transient*) (e)));
-        return return_value;
-    }
-    
-    internal static unsafe int HashCode(global::DataModel_ObjectWithSubPart* theObj, int theUpper)
-    {
-        int v = *(int*) (theObj);
-        v = v + (int)((*(int*) ((byte*) theObj + 4)) << 10);
-        v = v ^ (int)(v >> 6);
-        v = v + (int)((*(int*) ((byte*) theObj + 8)) << 5);
-        v = v ^ (int)(v >> 11);
-        var return_value = (int)(((v & int.MaxValue)) % theUpper);
-        return return_value;
-    }
-    
-    internal static unsafe uint IsEqual(global::DataModel_ObjectWithSubPart* theOne, global::DataModel_ObjectWithSubPart* theTwo)
-    {
-        var return_value = (uint)(*(int*) (theOne) == *(int*) (theTwo) && *(int*) ((byte*) theOne + 4) == *(int*) ((byte*) theTwo + 4) && *(int*) ((byte*) theOne + 8) == *(int*) ((byte*) theTwo + 8) ? 1 : 0);
         return return_value;
     }
     

@@ -34,6 +34,16 @@ internal unsafe partial class Module1
     internal static void UninitializeDefaultDomain() { }
 }
 }
+namespace GALDELIO.CPro2DBase.OCC.Algo
+{
+internal static unsafe partial class UnsafeNativeMethods
+{
+    internal static void delete(MachData_Transformation* p0) { }
+    internal static void MachData_ViewTransformation_Add2DRotation(MachData_Transformation* p0, double p1, double p2, double p3, double p4, double p5, double p6, double p7) { }
+    internal static void MachData_ViewTransformation_Add2DTranslation(MachData_Transformation* p0, double p1, double p2, double p3) { }
+    internal static void MachData_ViewTransformation_Clear(MachData_Transformation* p0) { }
+}
+}
 internal unsafe partial class Module1
 {
     internal static void aad(gp_Pnt* p0, float p1, double p2, double p3) { }
@@ -406,6 +416,7 @@ internal unsafe partial class Module1
     internal static void ObjectWithSubPartMapDestructor(ObjectWithSubPartMap* p0) { }
     internal static void ObjectWithSubPartMapReSize(ObjectWithSubPartMap* p0, int p1) { }
     internal static void OperatorDeleteSized(void* p0, uint p1) { }
+    internal static void penimportfilter(PenFormatData_Model* p0, double p1) { }
     internal static double pow(double p0, double p1) { return default; }
     internal static void ProgressIndicatorHandleConstructor(Handle_Message_ProgressIndicator* p0, Message_ProgressIndicator* p1) { }
     internal static void ReferencesListDestroy(CDM_ListOfReferences* p0) { }

@@ -383,6 +383,7 @@ public struct bm { private int _; }
 public struct bn { private int _; public struct Iterator { private int _; } }
 public struct bo { private int _; public struct Selector { private int _; } public struct TreeNode { private int _; } }
 public struct br { private int _; public struct Selector { private int _; } public struct TreeNode { private int _; } }
+public struct bx { private int _; public struct Iterator { private int _; } }
 public struct bz { private int _; }
 public struct ca { private int _; public struct Iterator { private int _; } }
 public struct cb { private int _; public struct Iterator { private int _; } public struct MemBlock { private int _; } }
@@ -407,6 +408,7 @@ public struct dh { private int _; public struct Iterator { private int _; } }
 public struct dj { private int _; }
 public struct dk { private int _; }
 public struct dl { private int _; public struct Iterator { private int _; } }
+public struct dn { private int _; public struct Iterator { private int _; } }
 public struct dp { private int _; }
 public struct ds { private int _; public struct DataMapNode { private int _; } }
 public struct dt { private int _; public struct MapNode { private int _; } }
