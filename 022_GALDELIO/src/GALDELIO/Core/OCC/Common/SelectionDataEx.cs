@@ -7,7 +7,7 @@ namespace GALDELIO.Core.OCC.Common {
 	/// <summary>
 	/// Stores an extended selection.
 	/// </summary>
-	public class SelectionDataEx : GALDELIO.Core.OCC.Common.SelectionData {
+	public partial class SelectionDataEx : GALDELIO.Core.OCC.Common.SelectionData {
 
 		#region Attribute
 
@@ -122,7 +122,7 @@ namespace GALDELIO.Core.OCC.Common {
 			converted = new int[this.myRefList.Count];
 			this.myRefList.CopyTo(converted, 0);
 			for(indefiant = 0; indefiant < converted.Length; indefiant++) {
-				if (!theFilters.IsOk(converted[indefiant])) {
+				if (!Module1.IsOk(theFilters, converted[indefiant])) {
 					// Filtering changes the cached list itself, so later calls see the narrowed
 					// list until it is recomputed. Remove drops one occurrence per failing entry
 					// in the snapshot.
