@@ -1,7 +1,7 @@
 // Stands in for the maker's native document kernel (the DataModel_Document / DataModel_IDataModel
 // classes on top of OpenCascade's document framework): it holds a model's objects, their layer,
 // phase, tool and toolpath links, the document comments, transactions with undo and redo, and
-// writes the model to a file and reads it back. It keeps no geometry.
+// the document parameters, and writes the model to a file and reads it back. It keeps no geometry.
 namespace GALDELIO.Core.OCC.UnmanagedCommon
 {
     using System;
@@ -37,6 +37,9 @@ namespace GALDELIO.Core.OCC.UnmanagedCommon
         public int NextID = 1;
         public SortedDictionary<int, NativeObject> Objects = new SortedDictionary<int, NativeObject>();
         public Dictionary<int, string> Comments = new Dictionary<int, string>();
+
+        /// <summary>The document's parameters by group and name.</summary>
+        public Dictionary<string, string> Parameters = new Dictionary<string, string>();
     }
 
     /// <summary>

@@ -52,6 +52,7 @@ namespace GALDELIO.Tests.OCC
                     layer = new LayerModel(document).CreateNewLayer("Drill");
                     new LayerModel(document).SetTechnology(layer, LayerModel.TD_DRILLING);
                     document.Version = "2.0";
+                    new PreferencesModel(document).SetValue(0.25, "Milling", "Depth");
                     document.AddCustomData(2, screenshot);
                     document.SetAttachedFile(1, "tools.xml");
                     document.FileName = file;
@@ -69,6 +70,10 @@ namespace GALDELIO.Tests.OCC
                     Assert.Equal("picture", File.ReadAllText(loaded.GetCustomData(2)));
                     Assert.Equal(string.Empty, loaded.GetCustomData(1));
                     Assert.Equal("tools.xml", loaded.GetAttachedFile(1));
+                    var parameters = new PreferencesModel(loaded);
+                    Assert.Equal(0.25, parameters.GetDoubleValue("Milling", "Depth"));
+                    Assert.False(parameters.IsValueFound("Milling", "Speed"));
+                    Assert.Equal(System.Drawing.Color.Empty, parameters.GetColorValue("Milling", "Colour"));
                 }
 
                 using (var missing = new OccDocument())
