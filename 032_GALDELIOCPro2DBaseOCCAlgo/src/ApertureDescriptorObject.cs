@@ -21,7 +21,7 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
         /// Set only through the constructor or by copying, because the Contour property has no
         /// setter.
         /// </summary>
-        private et             myContour;
+        private CurveHandle    myContour;
 
         /// <summary>
         /// Copy Constructor
@@ -49,7 +49,7 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
         /// <param name="theCnt">Aperture contour</param>
         public ApertureDescriptorObject(int theID, String theName, ApertureType theType,
                                         ApertureMode theMode, bool theIsTool, double theRot,
-                                        IList<double> theDim, int theApertureListID, et theCnt)
+                                        IList<double> theDim, int theApertureListID, CurveHandle theCnt)
             : base(theID, theName)
         {
             this.Type           = theType;
@@ -132,7 +132,7 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
         /// <summary>
         /// Get the contour form the aperture.
         /// </summary>
-        public et Contour
+        public CurveHandle Contour
         {
             get { return myContour; }
         }

@@ -5,7 +5,7 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
 {
     class ChainData : IDisposable
     {
-        public readonly et curve;
+        public readonly CurveHandle curve;
         public int objID;
         public IList<int> removeObjIDs;
         public int layerID;
