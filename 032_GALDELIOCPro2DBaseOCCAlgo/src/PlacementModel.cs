@@ -10,7 +10,7 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
     /// @addtogroup GALDELIO_CPro2DBase_OCC_Algo
     /// @{
     /// @brief Algorithmic model of base class for all OCC objects
-    public class PlacementModel : GALDELIO.Core.OCC.Common.BaseModel
+    public partial class PlacementModel : GALDELIO.Core.OCC.Common.BaseModel
     {
         /// @brief Body part of MachData_Placement model class
         private unsafe MachData_Placement* myData;

@@ -36,6 +36,19 @@ internal unsafe partial class Module1
 }
 namespace GALDELIO.CPro2DBase.OCC.Algo
 {
+internal static unsafe partial class NativeMethods
+{
+    internal static MachData_Placement* MachData_Placement_Create() { return default; }
+    internal static void* MachData_Placement_Delete(MachData_Placement* p0, int p1) { return default; }
+    internal static int MachData_Placement_SetMultiplication(MachData_Placement* p0, int p1, int p2, double p3, int p4, double p5) { return default; }
+    internal static void MachData_Placement_SetPhaseMirroringAxis(MachData_Placement* p0, double p1, double p2, double p3, double p4) { }
+    internal static int MachData_Placement_SetRotation(MachData_Placement* p0, int p1, double p2, double p3, double p4) { return default; }
+    internal static int MachData_Placement_SetTranslation(MachData_Placement* p0, int p1, double p2, double p3) { return default; }
+    internal static void MachData_Placement_Synchronize(MachData_Placement* p0) { }
+}
+}
+namespace GALDELIO.CPro2DBase.OCC.Algo
+{
 internal static unsafe partial class UnsafeNativeMethods
 {
     internal static void delete(MachData_Transformation* p0) { }
