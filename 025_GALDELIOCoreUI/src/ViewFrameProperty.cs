@@ -31,6 +31,18 @@ namespace GALDELIO.Core.UI
     public string LocKey
     { get { return myLocKey; } set { myLocKey = value; } }
 
+    /// <summary>
+    /// The first title becomes the key; the title is then translated from the key.
+    /// </summary>
+    public bool LocalizeObject()
+    {
+      if( myLocKey == string.Empty && Text != string.Empty )
+        myLocKey = Text;
+      if( myLocKey != string.Empty )
+        Text = TranslationController.tr( myLocKey, this );
+      return TranslationController.IsTranslated( myLocKey, Text );
+    }
+
     protected override void Dispose( bool disposing )
     {
       if( disposing && components != null )

@@ -19,11 +19,11 @@ namespace GALDELIO.Tests.CoreUI
             {
                 myViews[ViewType.View2D] = new UserTabbedDocument { Text = "2D" };
                 myViews[ViewType.LayerView] = new UserDockableWindow { Text = "Layers" };
-                myViews[ViewType.MessageView] = new UserDockableWindow { Text = "Messages" };
+                myViews[ViewType.PropertyView] = new ViewFrameProperty { Text = "Properties" };
                 SizeF aSize = new SizeF(1f, 1f);
                 DockContainer aLeft = createDockContainer(DockStyle.Left);
                 aLeft.ContentSize = 150;
-                DockControl[] aTools = { myViews[ViewType.LayerView], myViews[ViewType.MessageView] };
+                DockControl[] aTools = { myViews[ViewType.LayerView], myViews[ViewType.PropertyView] };
                 aLeft.Controls.AddRange(aTools);
                 aLeft.LayoutSystem = new SplitLayoutSystem(aSize, Orientation.Horizontal,
                     new LayoutSystemBase[] { new ControlLayoutSystem(aSize, aTools, myViews[ViewType.LayerView]) });
@@ -58,13 +58,13 @@ namespace GALDELIO.Tests.CoreUI
                 string aLayout = aFrame.GetLayout();
 
                 aFrame.GetView(ViewType.LayerView).Close();
-                aFrame.GetView(ViewType.MessageView).Open(WindowOpenMethod.OnScreenFloating);
+                aFrame.GetView(ViewType.PropertyView).Open(WindowOpenMethod.OnScreenFloating);
                 Assert.False(aLayersItem.Checked);
-                Assert.Equal(DockSituation.Floating, aFrame.GetView(ViewType.MessageView).DockSituation);
+                Assert.Equal(DockSituation.Floating, aFrame.GetView(ViewType.PropertyView).DockSituation);
 
                 aFrame.SetLayout(aLayout);
                 Assert.Equal(DockSituation.Docked, aFrame.GetView(ViewType.LayerView).DockSituation);
-                Assert.False(aFrame.GetView(ViewType.MessageView).IsOpen);
+                Assert.False(aFrame.GetView(ViewType.PropertyView).IsOpen);
                 Assert.True(aFrame.GetView(ViewType.View2D).IsOpen);
                 Assert.True(aLayersItem.Checked);
             }
