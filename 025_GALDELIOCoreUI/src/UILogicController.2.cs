@@ -32,7 +32,7 @@ namespace GALDELIO.Core.UI
         {
             myMainFrame = theMainFrame;
 
-            mySettingsController = getNewSettingsController(getApplicationType());
+            mySettingsController = getNewSettingsController(GetApplicationType());
 
             myPrefController = new PreferencesController(mySettingsController);
 
@@ -54,7 +54,7 @@ namespace GALDELIO.Core.UI
                     if (string.Empty != theFormMerger.Decision)
                     {
                         SettingsMerger theSettingsMerger = getNewSettingsMerger();
-                        theSettingsMerger.SetApplicationType(getApplicationType());
+                        theSettingsMerger.SetApplicationType(GetApplicationType());
 
                         string thePresetId = theFormMerger.Decision;
 
