@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Windows.Forms.Layout;
 
-using SandDock;
 
 using GALDELIO.Core.Client;
 using GALDELIO.Core.Model;

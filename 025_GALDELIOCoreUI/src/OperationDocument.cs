@@ -6,7 +6,6 @@ using System.IO;
 
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
-using GALDELIO.Core.UI.Common.Controls.SandDock;
 using GALDELIO.Core.UI.View3D;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.IContracts;

@@ -67,7 +67,6 @@ namespace GALDELIO.Core.UI
     using IContracts.Operations.Library;
     using ToolLibrary.Types;
     using View3D;
-    using SandDock;
     using UI.Common.Controls;
     using UI.Controller;
     using UI.Controller.Application;
