@@ -116,6 +116,44 @@ namespace GALDELIO.Core.ToolLibrary
 
         #endregion
 
+        #region Constructors
+
+        /// <summary>
+        /// Creates the filter, material and add-tool controllers, the overwrite question and the
+        /// tree view's context menu.
+        /// </summary>
+        public ControllerFormPritalio(ToolDataHandler theToolDataHandler)
+            : base(theToolDataHandler)
+        {
+            ToolInstanceCountCache = new Dictionary<string, int>();
+            myFilterController = new ControllerPritalioFilter(theToolDataHandler);
+            myMaterialController = new ControllerAddMaterial(theToolDataHandler);
+            myMaterialController.MaterialChanged += onMaterialChanged;
+            myControllerAddTool = new ControllerAddTool(myFilterController, theToolDataHandler);
+            myControllerAddTool.AddedToolTask += onToolTaskAdded;
+            myMultyCopyMessageBox = new CProMessageBox();
+
+            myContextMenuItems = new Dictionary<ContextMenuItem, LocalizedToolStripItem>();
+            myContextMenu = new ContextMenuStrip();
+            CreateContextMenuItem(ContextMenuItem.CopyItemId, false, "Copy", null, Keys.C | Keys.Control);
+            CreateContextMenuItem(ContextMenuItem.PasteItemId, false, "Paste", null, Keys.V | Keys.Control);
+            CreateContextMenuItem(ContextMenuItem.RenameItemId, false, "Rename", null, Keys.R | Keys.Control);
+            CreateContextMenuItem(ContextMenuItem.RemoveItemId, false, "Remove", null, Keys.Delete);
+            LocalizedToolStripItem aSortItem = CreateContextMenuItem(ContextMenuItem.SortItemId, false, "Sort", null, Keys.None);
+            aSortItem.DropDownItems.Add(CreateContextMenuItem(ContextMenuItem.SortByNameItemId, true, "By name", null, Keys.None));
+            aSortItem.DropDownItems.Add(CreateContextMenuItem(ContextMenuItem.SortByTypeItemId, true, "By type", null, Keys.None));
+            aSortItem.DropDownItems.Add(CreateContextMenuItem(ContextMenuItem.SortByDiameterItemId, true, "By diameter", null, Keys.None));
+            aSortItem.DropDownItems.Add(new ToolStripSeparator());
+            aSortItem.DropDownItems.Add(CreateContextMenuItem(ContextMenuItem.SortByAscItemId, true, "Ascending", null, Keys.None));
+            aSortItem.DropDownItems.Add(CreateContextMenuItem(ContextMenuItem.SortByDescItemId, true, "Descending", null, Keys.None));
+            CreateContextMenuItem(ContextMenuItem.AddStandardToolItemId, false, "Add standard tool", null, Keys.None);
+            CreateContextMenuItem(ContextMenuItem.AddCustomToolItemId, false, "Add custom tool", null, Keys.None);
+            CreateContextMenuItem(ContextMenuItem.AddDispenseToolItemId, false, "Add dispense tool", null, Keys.None);
+            CreateContextMenuItem(ContextMenuItem.AddMaterial, false, "Add material", null, Keys.None);
+        }
+
+        #endregion
+
         #region Methods
 
         /// <summary>Shows main window, calls after constructor.</summary>

@@ -57,14 +57,14 @@ namespace GALDELIO.Core.ToolLibrary
 
 		public void InitMaterials()
 		{
-			myFilterForm.UpdateAvailableMaterials(myToolDataHandler.GetAvailableMaterials(), theIsInputForced: true);
+			myFilterForm.UpdateAvailableMaterials(myToolDataHandler.GetAvailableMaterials(), IsDefault: true);
 		}
 
 		public bool ShowDialog(System.Windows.Forms.Form theParentFonm)
 		{
 			// The material list is refreshed each time the dialog opens, so it reflects the data
 			// handler at that moment.
-			myFilterForm.UpdateAvailableMaterials(myToolDataHandler.GetAvailableMaterials(), theIsInputForced: false);
+			myFilterForm.UpdateAvailableMaterials(myToolDataHandler.GetAvailableMaterials(), IsDefault: false);
 			// Only OK counts as accepted; Cancel or closing the dialog returns false.
 			return myFilterForm.ShowDialog(theParentFonm) == System.Windows.Forms.DialogResult.OK;
 		}

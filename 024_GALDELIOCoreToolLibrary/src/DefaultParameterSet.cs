@@ -18,6 +18,18 @@ namespace GALDELIO.Core.ToolLibrary
 		{
 			return myDriverInstance;
 		}
+		public DefaultParameterSet()
+		{
+		}
+
+		/// <summary>
+		/// A default parameter set with the values of the given set.
+		/// </summary>
+		public DefaultParameterSet(ParameterSet theParameterSet)
+		{
+			Copy(theParameterSet);
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		static DefaultParameterSet()
 		{

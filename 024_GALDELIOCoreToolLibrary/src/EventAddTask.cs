@@ -1,6 +1,5 @@
 using System;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.Client.IContracts.Interfaces.Tool;
 
 
 namespace GALDELIO.Core.ToolLibrary

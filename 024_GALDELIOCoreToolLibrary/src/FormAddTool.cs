@@ -6,8 +6,6 @@ namespace GALDELIO.Core.ToolLibrary
     using System.Collections.Generic;
     using System.Linq;
     using System.Windows.Forms;
-    using GALDELIO.Core.Client.GuiState;
-    using GALDELIO.Core.Client.IContracts.Classes;
     using GALDELIO.Core.Client.IContracts.Enumerations.Type;
     using GALDELIO.Core.UI.Common.CoreResources;
     using GALDELIO.Core.UI.Common.CoreResources.Controls;

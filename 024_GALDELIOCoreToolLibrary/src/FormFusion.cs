@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
-using GALDELIO.Core.DataModel;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.ToolLibrary.Events;
 using System.Drawing;
@@ -24,6 +23,12 @@ namespace GALDELIO.Core.ToolLibrary {
     public FormFusion()
       : this(null) {
 
+    }
+
+    public FormFusion(ControllerFormFusion theController)
+      : base(theController) {
+      InitializeComponent();
+      installToolPanel();
     }
     /*---------------------------------------------------------------------------------------------------*/
     protected override ToolPanel ToolPanel {

@@ -9,8 +9,6 @@ using GALDELIO.Core.UI.Common.CoreResources.Forms;
 
 using GALDELIO.Core;
 using GALDELIO.Core.Utility;
-using GALDELIO.Core.Engine;
-using GALDELIO.Core.ToolLibrary.Filter;
 using GALDELIO.Core.Client.IContracts.Enumerations.Mode;
 
 namespace GALDELIO.Core.ToolLibrary
@@ -38,6 +36,12 @@ namespace GALDELIO.Core.ToolLibrary
     public FormLaserBase()
       : this(null)
     {
+    }
+
+    protected FormLaserBase(ControllerFormLaser theController)
+      : base(theController)
+    {
+      InitializeComponent();
     }
 
     protected new ControllerFormLaser LaserController 

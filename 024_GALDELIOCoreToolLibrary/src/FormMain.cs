@@ -269,6 +269,12 @@ namespace GALDELIO.Core.ToolLibrary
         /// <remarks></remarks>
         public virtual void UpdateTreeView() { }
 
+        public virtual void OnAddToolRequested() { }
+
+        public virtual void OnDeleteToolRequested() { }
+
+        public virtual bool SaveAsNewTool(ToolTask theToolTask) { return false; }
+
         /// <summary>Gets or sets the tool task which is selected at the moment.</summary>
         ///
         /// <value> The selected tool task.</value>

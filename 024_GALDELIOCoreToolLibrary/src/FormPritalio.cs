@@ -8,13 +8,11 @@ using System.Text;
 using System.Windows.Forms;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.Utility;
-using GALDELIO.Core.ClientUI;
 using GALDELIO.Core.ToolLibrary.GUIs;
 using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using System.Linq;
-using GALDELIO.Core.Client.Data.Material;
 
 namespace GALDELIO.Core.ToolLibrary
 {
@@ -275,6 +273,18 @@ namespace GALDELIO.Core.ToolLibrary
         public FormPritalio()
             : this((ControllerFormPritalio)null)
         { }
+
+        /// <summary>
+        /// Ctor; the tool tree is sorted by the form's sorter.
+        /// </summary>
+        public FormPritalio(ControllerFormPritalio theController)
+            : base(theController)
+        {
+            InitializeComponent();
+            myTreeViewSorter = new ToolsViewSorter();
+            myToolsTreeView.TreeViewNodeSorter = myTreeViewSorter;
+            installToolPanel();
+        }
 
         /// <summary>
         /// Sorting order for the tools view.

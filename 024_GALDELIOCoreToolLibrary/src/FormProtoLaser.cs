@@ -22,6 +22,13 @@ namespace GALDELIO.Core.ToolLibrary
 		/// </summary>
 		private ProtoLaserToolPanel myToolPanel;
 
+		public FormProtoLaser(ControllerFormProtoLaser theController)
+			: base(theController)
+		{
+			InitializeComponent();
+			installToolPanel();
+		}
+
 		/// <summary>
 		/// Clean up any resources being used.
 		/// </summary>

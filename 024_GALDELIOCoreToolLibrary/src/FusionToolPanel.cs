@@ -13,6 +13,11 @@ namespace GALDELIO.Core.ToolLibrary
         private string[] myTaskProperties = new[] { GALDELIO.CoreLocalization.Strings.ToolLibrary.PowerOut, GALDELIO.CoreLocalization.Strings.ToolLibrary.ScanningSpeed, GALDELIO.CoreLocalization.Strings.ToolLibrary.Direction };
         private IContainer components = null;
 
+        public FusionToolPanel()
+        {
+            InitializeComponent();
+        }
+
         protected ToolTask TaskCopyBuffer { get; set; }
         
         protected override string[] TaskProperties => myTaskProperties;

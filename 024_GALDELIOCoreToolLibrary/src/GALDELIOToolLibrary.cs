@@ -4,10 +4,8 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.Client.IContracts.Interfaces.Tool;
 using GALDELIO.Core.Client.IContracts.Enumerations.Mode;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
-using GALDELIO.Core.Client.IContracts.Interfaces.Tool.Initializer;
 using GALDELIO.Core.Utility.Xml;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using System.IO;

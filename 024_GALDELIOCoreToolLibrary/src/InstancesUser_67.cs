@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 
-using GALDELIO.Core.UI.CoreResources;
 
 
 namespace GALDELIO.Core.ToolLibrary

@@ -1,6 +1,6 @@
 namespace GALDELIO.Core.ToolLibrary
 {
-    class LaserFactory : ToolLibraryFactory
+    class ProtoLaserFactory : ToolLibraryFactory
     {
         /// <summary>
         /// Never assigned here; CreateToolValidator returns a new validator on each call.
@@ -8,7 +8,7 @@ namespace GALDELIO.Core.ToolLibrary
         public LaserValidator m_LaserValidator;
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public LaserFactory()
+        public ProtoLaserFactory()
         {
         }
 
@@ -16,7 +16,7 @@ namespace GALDELIO.Core.ToolLibrary
         public override ControllerFormMain CreateControllerFormMain(ToolDataHandler theToolDataHandler)
         {
             // The laser controller receives the handler unchanged and owns its data access.
-            return new ControllerFormLaser(theToolDataHandler);
+            return new ControllerFormProtoLaser(theToolDataHandler);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -1,5 +1,4 @@
 using System;
-using GALDELIO.Core.Utility.Types;
 using GALDELIO.Core.Utility.Xml;
 
 /*

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Globalization;
 using System.Windows.Forms;
 
-using GALDELIO.Core.Common;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 
 #endregion Using Directives

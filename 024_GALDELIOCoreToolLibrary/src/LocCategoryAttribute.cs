@@ -16,6 +16,8 @@ namespace GALDELIO.Core.ToolLibrary
 	[AttributeUsage(AttributeTargets.Property)]
 	public class LocCategoryAttribute : CategoryAttribute
 	{
+		public LocCategoryAttribute(string theKey) : base(theKey) { }
+
 		/// <summary>
 		/// Searches the localized category text, from the current culture up to its parents.
 		/// </summary>

@@ -12,6 +12,13 @@ namespace GALDELIO.Core.ToolLibrary
 	[AttributeUsage(AttributeTargets.Property)]
 	public partial class LocDescriptionAttribute : DescriptionAttribute
 	{
+		public LocDescriptionAttribute(string theKey) : base(theKey) { }
+
+		/// <summary>
+		/// Display name of the property this description belongs to.
+		/// </summary>
+		public string DisplayName { get; set; }
+
         /// <summary>
         /// This dictionary is used to store the new description for a given displayname, 
         /// because the resource managers GetString method has problem with properties 

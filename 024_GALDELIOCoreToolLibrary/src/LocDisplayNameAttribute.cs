@@ -11,6 +11,8 @@ namespace GALDELIO.Core.ToolLibrary
     [AttributeUsage(AttributeTargets.Property)]
     public class LocDisplayNameAttribute : DisplayNameAttribute
     {
+        public LocDisplayNameAttribute(string theKey) : base(theKey) { }
+
         /// <summary>
         /// Get the display name for the property
         /// </summary>

@@ -11,7 +11,7 @@ namespace GALDELIO.Core.ToolLibrary
 	/// <summary>
 	/// Defines the parameters of a material contained in a tool.
 	/// </summary>
-	public class Material : XmlSerializableObject, IComparable
+	public class Material : XmlSerializableObject, IComparable, Deprecated.IMaterial
 	{
 		#region fields
                 
@@ -233,6 +233,27 @@ namespace GALDELIO.Core.ToolLibrary
 			// Every field except Name is given a default, so a new material has a null Name until
 			// it is set.
 			this.SurfaceThickness = 0;
+		}
+
+		public Material(Material theOtherInstance) : this()
+		{
+			Copy(theOtherInstance);
+		}
+
+		/// <summary>
+		/// A material that only names its GUID, as stored in the XML files.
+		/// </summary>
+		public Material(MaterialXMLKey theKey) : this()
+		{
+			this.GUID = theKey.GUID;
+		}
+
+		public Material(string theGUID, string theName, bool isAvailable, bool isCustom) : this()
+		{
+			this.GUID = theGUID;
+			this.Name = theName;
+			this.Available = isAvailable;
+			this.Custom = isCustom;
 		}
 		
 		/// <summary>

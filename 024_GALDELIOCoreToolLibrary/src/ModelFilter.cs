@@ -1,20 +1,7 @@
 namespace GALDELIO.Core.ToolLibrary
 {
 	using GALDELIO.Core.Client;
-	using GALDELIO.Core.Client.BE_Extensions;
-	using GALDELIO.Core.Client.Contracts;
-	using GALDELIO.Core.Client.IContracts.BE;
-	using GALDELIO.Core.Client.IContracts.BE.Fields;
-	using GALDELIO.Core.Client.IContracts.BEX;
-	using GALDELIO.Core.Client.IContracts.DB;
-	using GALDELIO.Core.Client.IContracts.DB.LocalDB;
-	using GALDELIO.Core.Client.IContracts.DBEX;
 	using GALDELIO.Core.Client.IContracts.Enumerations.Type;
-	using GALDELIO.Core.Client.IContracts.Service;
-	using GALDELIO.Core.Client.Server;
-	using GALDELIO.Core.Client.Utility.IContracts.Exceptions;
-	using GALDELIO.Core.Client.Utility.IContracts.Logging;
-	using GALDELIO.Core.Client.Utility.Services;
 
 	public abstract class ModelFilter
 	{

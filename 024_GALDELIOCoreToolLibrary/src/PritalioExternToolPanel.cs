@@ -2,11 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
-using GALDELIO.Core.ToolLibrary.Controls;
 using GALDELIO.Core.ToolLibrary.Events;
-using GALDELIO.Core.ToolLibrary.Settings;
 using GALDELIO.Core.Utility;
-using GALDELIO.Core.Utility.Types;
 
 /* <summary>
  * This represents the user control for permanent tool editing.
@@ -24,6 +21,11 @@ namespace GALDELIO.Core.ToolLibrary
         private IContainer components;
 
         public event EventHandler<EventArgs> TaskSaveRequested;
+
+        public PritalioExternToolPanel ()
+        {
+            InitializeComponent ();
+        }
 
 #endregion
 #region Methods

@@ -3,8 +3,8 @@ using GALDELIO.Core.ToolLibrary.Deprecated;
 namespace GALDELIO.Core.ToolLibrary
 {
     /// <summary>
-    /// Passes both operations to its own in-memory loader, so data saved here is what a later Load
-    /// returns.
+    /// Passes both operations to the loader it wraps: the one it is given, else its own in-memory
+    /// loader, so data saved here is what a later Load returns.
     /// </summary>
     internal class PritalioLoader : ToolLoader
     {
@@ -16,6 +16,11 @@ namespace GALDELIO.Core.ToolLibrary
         private ToolLoader m_ToolLoader = new InMemoryLoader();
 
         #endregion Private Fields
+
+        public PritalioLoader(ToolLoader theToolLoader)
+        {
+            m_ToolLoader = theToolLoader;
+        }
 
         #region Public Methods
 

@@ -61,7 +61,8 @@ namespace GALDELIO.Core.ToolLibrary
         /// <summary>
         /// Pritalio S104 
         /// </summary>
-        PritalioMachineType_S104 = 13
-
+        PritalioMachineType_S104 = 13,
+        None = PritalioMachineType_Undefined,
+        PritalioMachineType_NoPritalio = 24000,
     };
 }

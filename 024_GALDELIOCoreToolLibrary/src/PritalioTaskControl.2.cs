@@ -1,4 +1,3 @@
-using GALDELIO.Core.ClientUI;
 using System.Windows.Forms;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.UI.Common.CoreResources;
@@ -576,55 +575,6 @@ namespace GALDELIO.Core.ToolLibrary
 			this.PerformLayout();
 		}
 
-		CProLabel m_lblFeedSpeed;
-		CProLabel m_lblRotationSpeed;
-		CProLabel m_lblZSpeed ;
-		CProLabel m_lblMaxLifeCycle;
-		CProLabel m_txtFeedSpeed;
-		CProLabel m_txtRotationSpeed;
-		CProLabel m_txtZSpeed;
-		CProLabel m_txtMaxLifeCycle;
-		/// <summary>
-		/// The repetition speed labels are created but never added to the layout, so they do not
-		/// show on the panel.
-		/// </summary>
-		CProLabel m_RepetitionSpeed1;
-		CProLabel m_RepetitionSpeedLbl1;
-		CProLabel m_RepetitionSpeed2;
-		CProLabel m_RepetitionSpeedLbl2;
-		CProLabel m_RepetitionSpeed3;
-		CProLabel m_RepetitionSpeedLbl3;
-
-		CProLabel m_LaserEnergyOffset;
-		CProLabel m_LblLaserEnergyOffset;
-
-		CProLabel m_LaserGain;
-		CProLabel m_LblLaserGain;
-
-		CProLabel myZPenetrationOffsetLbl;
-		CProLabel myLaserOnDelay;
-		CProLabel myLaserOffDelay;
-		CProLabel myRepetition;
-		CProLabel myMaxPenetrationLbl;
-		CProLabel myLaserPower;
-		CProLabel myDiameter;
-		CProLabel myDispPressure;
-		CProLabel myDispMinTempr;
-		CProLabel myDispTime;
-		CProLabel myDispMaxTempr;
-
-		CProLabel myZPenetrationDescrOffsetLbl;
-		CProLabel myLaserOnDelayLbl;
-		CProLabel myLaserOffDelayLbl;
-		CProLabel myRepetitionLbl;
-		CProLabel myMaxPenetrationDescrLbl;
-		CProLabel myLaserPowerLbl;
-		CProLabel myDiameterLbl;
-		CProLabel myDispPressureLbl;
-		CProLabel myDispMinTemprLbl;
-		CProLabel myDispTimeLbl;
-		CProLabel myDispMaxTemprLbl;
-		TableLayoutPanel m_MainLayout;
 		#endregion
 
 	}

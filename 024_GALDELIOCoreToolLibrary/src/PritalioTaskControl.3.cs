@@ -1,4 +1,3 @@
-using GALDELIO.Core.ToolLibrary.Pritalio;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
 using GALDELIO.Core.Utility;
 using System;
@@ -50,30 +49,30 @@ namespace GALDELIO.Core.ToolLibrary
                     // ones. T50HF shows only the repetition set. The ST, SF and SR kinds show Z
                     // speed instead of feed speed. Any other non-dispensing kind gets the general
                     // milling and drilling set.
-                    var boolDispenser = value.ToolType == GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType.PritalioT50DR;
+                    var boolDispenser = value.ToolClass.Type == GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType.PritalioT50DR;
 
-                    var boolRepetition = value.ToolType == GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType.PritalioT50HF || value.ToolType == GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType.PritalioT50LB;
+                    var boolRepetition = value.ToolClass.Type == GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType.PritalioT50HF || value.ToolClass.Type == GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType.PritalioT50LB;
 
-                    var boolLaser = value.ToolType == GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType.PritalioT50LB;
+                    var boolLaser = value.ToolClass.Type == GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType.PritalioT50LB;
 
-                    var boolZSpeed = value.ToolType == GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType.PritalioT50ST || value.ToolType == GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType.PritalioT50SF || value.ToolType == GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType.PritalioT50SR;
+                    var boolZSpeed = value.ToolClass.Type == GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType.PritalioT50ST || value.ToolClass.Type == GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType.PritalioT50SF || value.ToolClass.Type == GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType.PritalioT50SR;
 
-                    updateParameter(myDispMaxTemprLbl, myDispMaxTempr, boolDispenser, value.DispensingMaximumTemperature.ToString());
+                    updateParameter(myDispMaxTemprLbl, myDispMaxTempr, boolDispenser, value.MaxTemperature.ToString());
 
                     updateParameter(myDispMinTemprLbl,
                                     myDispMinTempr,
                                     boolDispenser,
-                                    value.DispensingMinimumTemperature.ToString());
+                                    value.MinTemperature.ToString());
 
                     updateParameter(myDispPressureLbl,
                                     myDispPressure,
                                     boolDispenser,
-                                    value.DispensingPressure.ToString());
+                                    value.Pressure.ToString());
 
                     updateParameter(myDispTimeLbl,
                                     myDispTime,
                                     boolDispenser,
-                                    value.DispensingTime.ToString());
+                                    value.DispenseTime.ToString());
 
                     updateParameter(myLaserPowerLbl,
                                     myLaserPower,
@@ -95,22 +94,21 @@ namespace GALDELIO.Core.ToolLibrary
                                     boolRepetition,
                                     value.Repetition.ToString());
 
-                    // The same RepetitionSpeed value is shown in three label pairs, and all three
-                    // follow the repetition flag.
+                    // The three repetition speeds follow the repetition flag.
                     updateParameter(m_RepetitionSpeedLbl1,
                                     m_RepetitionSpeed1,
                                     boolRepetition,
-                                    value.RepetitionSpeed.ToString());
+                                    value.RepetitionSpeed1.ToString());
 
                     updateParameter(m_RepetitionSpeedLbl2,
                                     m_RepetitionSpeed2,
                                     boolRepetition,
-                                    value.RepetitionSpeed.ToString());
+                                    value.RepetitionSpeed2.ToString());
 
                     updateParameter(m_RepetitionSpeedLbl3,
                                     m_RepetitionSpeed3,
                                     boolRepetition,
-                                    value.RepetitionSpeed.ToString());
+                                    value.RepetitionSpeed3.ToString());
 
                     updateParameter(m_LblLaserEnergyOffset,
                                     m_LaserEnergyOffset,
@@ -139,7 +137,7 @@ namespace GALDELIO.Core.ToolLibrary
                     updateParameterConverted(m_lblZSpeed,
                                              m_txtZSpeed,
                                              (!boolDispenser) && boolZSpeed,
-                                             value.Z_Speed);
+                                             value.ZSpeed);
 
                     // For Z-speed tools this converted text is replaced further down by the raw
                     // value.
@@ -156,7 +154,7 @@ namespace GALDELIO.Core.ToolLibrary
                     updateParameterConverted(myMaxPenetrationDescrLbl,
                                              myMaxPenetrationLbl,
                                              (!boolDispenser) && (!boolLaser),
-                                             value.MaxPenetration);
+                                             value.MaxPenetrationDepth);
 
                     updateParameterConverted(myZPenetrationDescrOffsetLbl,
                                              myZPenetrationOffsetLbl,
@@ -263,10 +261,6 @@ namespace GALDELIO.Core.ToolLibrary
         }
 
         #endregion
-        /// <summary>
-        /// Keeps current tool task object
-        /// </summary>
-        private ToolTask myToolTask;
 
         #region ILocalizable implementation
 

@@ -1,14 +1,9 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using GALDELIO.Core.IContracts.Tooling;
 using GALDELIO.Core.ToolLibrary.Events;
-using GALDELIO.Core.UI.Admin;
-using GALDELIO.Core.UI.Controls;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
 using GALDELIO.Core.Utility;
-using GALDELIO.Resources.ToolLib.Strings;
-using GALDELIO.Core.IContracts.Admin;
 
 namespace GALDELIO.Core.ToolLibrary
 {

@@ -7,7 +7,6 @@ namespace GALDELIO.Core.ToolLibrary {
 
 	using GALDELIO.Core.Client;
 	using GALDELIO.Core.Client.IContracts.Enumerations.Type;
-	using GALDELIO.Core.ClientUI;
 
     using GALDELIO.Core.UI.Common.CoreResources.Controls;
 	using GALDELIO.Core.UI.Common.CoreResources;
@@ -47,6 +46,19 @@ namespace GALDELIO.Core.ToolLibrary {
 		#endregion
 
 		#region Object LifeCycle/Entry/Exit
+
+        /// <summary>
+        /// Builds the panel; the property lists name the task parameters that the editable grid
+        /// shows for each kind of tool.
+        /// </summary>
+        public PritalioToolPanel() {
+            InitializeComponent();
+            myNormalProperties = new[] { "FeedSpeed", "RotationSpeed", "ZSpeed", "ZPenetrationOffset", "MaxPenetrationDepth", "MaxLifeCycle" };
+            myDrillProperties = new[] { "RotationSpeed", "ZSpeed", "HeadDownTime", "ZPenetrationOffset", "MaxLifeCycle" };
+            myDispenseProperties = new[] { "MinTemperature", "MaxTemperature", "DispenseTime", "Pressure", "DispenceDistance" };
+            myLaserProperties = new[] { "LaserPower", "LaserOnDelay", "LaserOffDelay", "Repetition", "RepetitionSpeed1", "RepetitionSpeed2", "RepetitionSpeed3", "LaserEnergyOffset", "LaserGain" };
+            myProtoWeldLaserProperties = new[] { "LaserPower", "LaserOnDelay", "LaserOffDelay", "Repetition" };
+        }
 
         protected override void Dispose(bool disposing) {
             if (disposing) {

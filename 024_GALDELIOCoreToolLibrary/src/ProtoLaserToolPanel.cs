@@ -25,6 +25,11 @@ namespace GALDELIO.Core.ToolLibrary
 
 		private System.ComponentModel.IContainer components;
 
+		public ProtoLaserToolPanel()
+		{
+			InitializeComponent();
+		}
+
 		/// <summary>
 		/// Implementation with supported properties
 		/// </summary>

@@ -1,5 +1,4 @@
 using GALDELIO.Core.Client;
-using GALDELIO.Core.Client.IContracts.Service;
 using System.Windows.Forms;
 
 namespace GALDELIO.Core.ToolLibrary

@@ -304,6 +304,23 @@ namespace GALDELIO.Core.ToolLibrary
 			DefaultParameterSet = new DefaultParameterSet();
 		} // C'tor
 
+		/**
+		 * A copy of the given tool class.
+		 */
+		public ToolClass(ToolClass theOtherInstance) : this()
+		{
+			Copy(theOtherInstance);
+		}
+
+		/**
+		 * A tool class that only names its class ID, as stored in the XML files; the model fills
+		 * in the rest.
+		 */
+		public ToolClass(ToolClassXMLKey theKey) : this()
+		{
+			ClassID = theKey.ClassID;
+		}
+
 
 		/**
 		 * Compares the given ToolClass obj to this based on the classID.

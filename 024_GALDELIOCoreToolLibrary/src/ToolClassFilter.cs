@@ -3,26 +3,32 @@ namespace GALDELIO.Core.ToolLibrary
 	using System.Collections.Generic;
 
 	using GALDELIO.Core.Client;
-	using GALDELIO.Core.Client.BE_Extensions;
-	using GALDELIO.Core.Client.Contracts;
-	using GALDELIO.Core.Client.IContracts.BE;
-	using GALDELIO.Core.Client.IContracts.BE.Fields;
-	using GALDELIO.Core.Client.IContracts.BEX;
-	using GALDELIO.Core.Client.IContracts.DB;
-	using GALDELIO.Core.Client.IContracts.DB.LocalDB;
-	using GALDELIO.Core.Client.IContracts.DBEX;
 	using GALDELIO.Core.Client.IContracts.Enumerations.Type;
-	using GALDELIO.Core.Client.IContracts.Service;
-	using GALDELIO.Core.Client.Server;
-	using GALDELIO.Core.Client.Utility.IContracts.Exceptions;
-	using GALDELIO.Core.Client.Utility.IContracts.Logging;
-	using GALDELIO.Core.Client.Utility.Services;
 
 	public class ToolClassFilter : ModelFilter
 	{
 		public List<ToolType> ToolTypeList;
 		public FilterOption IsAvailable;
 		public FilterOption IsCustom;
+
+		/// <summary>
+		/// No type list and undefined options: every tool passes.
+		/// </summary>
+		public ToolClassFilter()
+		{
+			ToolTypeList = new List<ToolType>();
+		}
+
+		public ToolClassFilter(ToolType theToolType) : this()
+		{
+			ToolTypeList.Add(theToolType);
+		}
+
+		public ToolClassFilter(FilterOption theIsCustom, FilterOption theIsAvailable) : this()
+		{
+			IsCustom = theIsCustom;
+			IsAvailable = theIsAvailable;
+		}
 
 		/// <summary>
 		/// Merges another filter into this one in place. A null filter leaves this one unchanged,

@@ -2,17 +2,11 @@ using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Core.Utility.Xml;
 using System;
 using System.Xml.Serialization;
-using GALDELIO.Core.Client.ClientUI.WinForms;
-using GALDELIO.Core.Client.ClientUI;
 using System.Drawing;
 using System.Collections.Generic;
 using System.ComponentModel;
-using GALDELIO.Core.Client.ClientUI.Design;
 using System.Windows.Forms.Design;
 using System.Windows.Forms;
-using GALDELIO.Core.Client.IContracts.Compatibility;
-using GALDELIO.Core.ToolLibrary.Interpolations;
-using GALDELIO.Core.Client.IContracts.Compatibility.Enums;
 
 namespace GALDELIO.Core.ToolLibrary
 {

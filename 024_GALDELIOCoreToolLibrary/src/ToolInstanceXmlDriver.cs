@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GALDELIO.Core.Machine;
 using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Xml;

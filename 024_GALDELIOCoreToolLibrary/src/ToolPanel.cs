@@ -115,6 +115,11 @@ namespace GALDELIO.Core.ToolLibrary
         /// sets the information of several tasks
         /// </summary>
         /// <param name="theSelectedTask">the ToolTask infos</param>
+        protected virtual ITaskControl CreateTaskControl(ToolTask theToolTask)
+        {
+            return null;
+        }
+
         public virtual void SetSelectedTasks(List<ToolTask> theSelectedTask)
         {
             // Several tasks never count as one selection, so SelectedTask is cleared here;

@@ -128,6 +128,26 @@ namespace GALDELIO.Core.ToolLibrary
       InitPritalioValues ();
     } // ctor
 
+    /// <summary>
+    /// A task with its own copies of the given task's class, material and parameters.
+    /// </summary>
+    public ToolTask (ToolTask theToolTask) : this ()
+    {
+      Copy (theToolTask);
+    } // ctor
+
+    /// <summary>
+    /// A task that only names its class, material, spindle type and diameter, as stored in the
+    /// tool instance file; the model fills in the rest.
+    /// </summary>
+    public ToolTask (ToolTaskXMLKey theKey) : this ()
+    {
+      ToolClass.ClassID = theKey.ClassID;
+      Material.GUID = theKey.MaterialGUID;
+      SpindleType = theKey.SpindleType;
+      CurrentParameterSet.Diameter = theKey.Diameter;
+    } // ctor
+
     #endregion Constructors
 
     #region Properties
@@ -1928,9 +1948,10 @@ namespace GALDELIO.Core.ToolLibrary
       PropertyDescriptor descriptor = TypeDescriptor.GetProperties(this.GetType())[thePropertyKey];
       ReadOnlyAttribute attribute = (ReadOnlyAttribute)descriptor.Attributes[typeof(ReadOnlyAttribute)];
       // Sets the private field of ReadOnlyAttribute through reflection, since the attribute has no
-      // public setter. It depends on that field keeping the name "isReadOnly" and on the property
-      // carrying a ReadOnly attribute.
-      FieldInfo field = attribute.GetType().GetField("isReadOnly", BindingFlags.Instance | BindingFlags.NonPublic);
+      // public setter. The field is named "isReadOnly" in .NET Framework and is the property's
+      // backing field in Mono; the property must carry a ReadOnly attribute.
+      FieldInfo field = attribute.GetType().GetField("isReadOnly", BindingFlags.Instance | BindingFlags.NonPublic)
+        ?? attribute.GetType().GetField("<IsReadOnly>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic);
       field.SetValue(attribute, theIsReadOnly);
     } // setReadOnly
 

@@ -3,21 +3,8 @@ namespace GALDELIO.Core.ToolLibrary
 	using System.Collections.Generic;
 
 	using GALDELIO.Core.Client;
-	using GALDELIO.Core.Client.BE_Extensions;
-	using GALDELIO.Core.Client.Contracts;
-	using GALDELIO.Core.Client.IContracts.BE;
-	using GALDELIO.Core.Client.IContracts.BE.Fields;
-	using GALDELIO.Core.Client.IContracts.BEX;
-	using GALDELIO.Core.Client.IContracts.DB;
-	using GALDELIO.Core.Client.IContracts.DB.LocalDB;
-	using GALDELIO.Core.Client.IContracts.DBEX;
 	using GALDELIO.Core.Client.IContracts.Enumerations.Mode;
 	using GALDELIO.Core.Client.IContracts.Enumerations.Type;
-	using GALDELIO.Core.Client.IContracts.Service;
-	using GALDELIO.Core.Client.Server;
-	using GALDELIO.Core.Client.Utility.IContracts.Exceptions;
-	using GALDELIO.Core.Client.Utility.IContracts.Logging;
-	using GALDELIO.Core.Client.Utility.Services;
 
 	public class ToolTaskFilter : ModelFilter
 	{
@@ -27,6 +14,32 @@ namespace GALDELIO.Core.ToolLibrary
 		public List<ParameterSet> ParameterSetList;
 		public FilterOption IsAvailable;
 		public FilterOption IsEnabled;
+
+		/// <summary>
+		/// Empty lists and undefined options: every task passes.
+		/// </summary>
+		public ToolTaskFilter()
+		{
+			ToolClassList = new List<ToolClass>();
+			SpindleTypeList = new List<SpindleType>();
+			MaterialList = new List<Material>();
+			ParameterSetList = new List<ParameterSet>();
+		}
+
+		public ToolTaskFilter(ToolClass theToolClass) : this()
+		{
+			ToolClassList.Add(theToolClass);
+		}
+
+		public ToolTaskFilter(SpindleType theSpindleType) : this()
+		{
+			SpindleTypeList.Add(theSpindleType);
+		}
+
+		public ToolTaskFilter(ToolClass theToolClass, Material theMaterial) : this(theToolClass)
+		{
+			MaterialList.Add(theMaterial);
+		}
 
 		/// <summary>
 		/// Merges another filter into this one in place. A null filter leaves this one unchanged,

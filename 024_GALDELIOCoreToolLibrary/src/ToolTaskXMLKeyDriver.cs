@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Utility.Xml;
+using Mode = GALDELIO.Core.Client.IContracts.Enumerations.Mode;
 
 namespace GALDELIO.Core.ToolLibrary
 {

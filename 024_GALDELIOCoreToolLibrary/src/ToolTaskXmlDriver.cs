@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
 
-using GALDELIO.Core.Client.IContracts.Base;
-using GALDELIO.Core.Utility.Distance;
 using GALDELIO.Core.ToolLibrary.Langcodes;
 using GALDELIO.Core.Utility.Xml;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Core.Client.IContracts.Enumerations.Mode;
-using GALDELIO.Core.Utility.Examination;
 using GALDELIO.Core.ToolLibrary.Xml;
 
 namespace GALDELIO.Core.ToolLibrary

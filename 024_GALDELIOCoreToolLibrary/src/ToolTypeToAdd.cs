@@ -18,6 +18,7 @@ namespace GALDELIO.Core.ToolLibrary
         /// <summary>
         /// Dispense tool.
         /// </summary>
-        DispenseTool
+        DispenseTool,
+        CUSTOM = CustomTool,
     }
 }

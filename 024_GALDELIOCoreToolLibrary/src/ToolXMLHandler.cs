@@ -200,6 +200,9 @@ namespace GALDELIO.Core.ToolLibrary
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool LoadToolInstanceData(string theToolInstanceFilePath)
         {
+            // Like the tool data, the instances are read into an empty list, so loading a file
+            // again does not add its instances twice.
+            this.myToolInstanceXmlModel.ToolInstances.Clear();
             return this.LoadXmlModel(this.myToolInstanceXmlModel, theToolInstanceFilePath);
         }
 

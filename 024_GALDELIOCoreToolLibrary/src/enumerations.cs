@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using GALDELIO.Core.UI.CoreResources;
 
 namespace GALDELIO.Core.ToolLibrary
 {

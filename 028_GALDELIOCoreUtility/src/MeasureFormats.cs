@@ -11,7 +11,8 @@ namespace GALDELIO.Core.Utility
                               [System.ComponentModel.Description("IT_MILLIMETERS")]   Millimeters,      
                               [System.ComponentModel.Description("IT_MICROMETERS")]  Micrometers, 
                               [System.ComponentModel.Description("IT_INCHES")]        Inches,        
-                              [System.ComponentModel.Description("IT_MILS")]          Mils };
+                              [System.ComponentModel.Description("IT_MILS")]          Mils,
+                              Meter = Meters, Centimeter = Centimeters, Millimeter = Millimeters, mm = Millimeters, Mil = Mils };
 
     /// <summary>
     /// Define the unit of Time
@@ -36,7 +37,8 @@ namespace GALDELIO.Core.Utility
                               Percent,
                               Speed,
                               Pressure,
-                              Time};
+                              Time,
+                              MET_METRIC = Length};
 
     /// <summary>
     /// Flags to convert values in string representations.

@@ -32,6 +32,12 @@ namespace GALDELIO.Core.ToolLibrary.Deprecated
     private Double m_ThresholdLifeCycle_AdjustmentIncrease;
     private Double m_AdjustmentIncrease_Step;
 
+    /// <summary>
+    /// An unnamed tool without tasks; the XML reader fills it in.
+    /// </summary>
+    public Tool() : this(null, false) {
+    }
+
     public Tool(String theName, bool isWithTask) {
       myName = theName;
       m_ToolShapeAngle = ToolShapeType.StandardToolAngle;

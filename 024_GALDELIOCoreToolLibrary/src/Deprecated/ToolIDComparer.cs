@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using GALDELIO.Core.Client.Base;
 
 namespace GALDELIO.Core.ToolLibrary.Deprecated
 {

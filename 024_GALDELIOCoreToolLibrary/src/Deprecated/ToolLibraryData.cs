@@ -7,7 +7,6 @@ namespace GALDELIO.Core.ToolLibrary.Deprecated
 
     using Client.IContracts;
     using Client.IContracts.Enumerations;
-    using CoreResources.Properties;
     using Utility;
     using GALDELIO.Core.Utility;
     using System.ComponentModel;
@@ -323,7 +322,7 @@ namespace GALDELIO.Core.ToolLibrary.Deprecated
             IEnumerable<Material> materials = this.GetAvailableMaterials();
             foreach (Material aMaterial in materials)
             {
-              foreach (SpindleType aSpindleType in Enum.GetValues(typeof (CoreUnit)))
+              foreach (SpindleType aSpindleType in Enum.GetValues(typeof (SpindleType)))
               {
                 if (aSpindleType != SpindleType.NONE)
                 {

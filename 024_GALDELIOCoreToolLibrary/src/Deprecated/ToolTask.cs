@@ -5,7 +5,6 @@ using GALDELIO.Core.Client.IContracts.Enumerations.Mode;
 using System.Xml.Serialization;
 using System.Drawing.Design;
 using System.ComponentModel;
-using GALDELIO.Core.Client.ToolLibrary.Properties;
 
 
 namespace GALDELIO.Core.ToolLibrary.Deprecated

@@ -75,6 +75,11 @@ namespace GALDELIO.Core.ToolLibrary.GUIs
         private CProCheckBox m_chk_DefaultMaterial;
         private TableLayoutPanel tableLayoutPanel1;
 
+        /// <summary>
+        /// Prefix of a tool type's translation key, as in the add-tool dialog.
+        /// </summary>
+        private const string PRITALIO_TOOL_PREFIX = "tooltype-";
+
         private List<ToolType> mySelectedTypes;
         private List<Material> mySelectedMaterials;
         private bool myIsDefaultTypeFilter;

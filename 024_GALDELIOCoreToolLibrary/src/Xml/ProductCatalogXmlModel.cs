@@ -18,6 +18,20 @@ namespace GALDELIO.Core.ToolLibrary.Xml
         internal GALDELIOToolSet GALDELIOToolSet { get; set; }
         internal GALDELIOToolSetRF GALDELIOToolSetRF { get; set; }
 
+        public ProductCatalogXmlModel()
+        {
+            FileName = "ProductCatalog.xml";
+            myRootObject = new ProductCatalogXmlModelObject();
+            LaserValidators = new List<LaserValidator>();
+            PritalioValidators = new List<PritalioValidator>();
+            RegisterDriver(new ProductCatalogXmlModelDriver());
+            RegisterDriver(new LaserValidatorXmlDriver());
+            RegisterDriver(new PritalioValidatorXmlDriver());
+            RegisterDriver(new GALDELIOToolSetDriver());
+            RegisterDriver(new GALDELIOToolSetRFDriver());
+            RegisterDriver(new PritalioToolSetNodeDriver());
+        }
+
         protected override XmlSerializableObject RootObject
         {
             get { return myRootObject; }

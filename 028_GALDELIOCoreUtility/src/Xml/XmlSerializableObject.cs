@@ -16,6 +16,19 @@ namespace GALDELIO.Core.Utility.Xml
 		public abstract XmlSerializeDriver GetXmlDriver();
 		#endregion
 
+		/// <summary>
+		/// Whether changes of this object are recorded for undo; Init switches it on.
+		/// </summary>
+		protected bool IsUndoEnabled { get; set; }
+
+		/// <summary>
+		/// Puts the object into its starting state.
+		/// </summary>
+		protected void Init()
+		{
+			IsUndoEnabled = true;
+		}
+
 		#region[Constructor]
 		/// <summary>
 		/// The constructor is protected, so only derived classes can create instances, and each

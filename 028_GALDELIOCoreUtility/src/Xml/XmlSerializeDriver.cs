@@ -20,6 +20,18 @@ namespace GALDELIO.Core.Utility.Xml {
 
 		protected XmlSerializeDriver () { }
 
+		/// <summary>
+		/// The drivers that registered themselves, by node name.
+		/// </summary>
+		private static readonly Dictionary<string, XmlSerializeDriver> myRegisteredDrivers = new Dictionary<string, XmlSerializeDriver> ();
+
+		/// <summary>
+		/// Registers a driver under its node name; a later driver of the same name replaces it.
+		/// </summary>
+		protected static void Register (XmlSerializeDriver theDriver) {
+			myRegisteredDrivers[theDriver.GetNodeName ()] = theDriver;
+		}
+
 		static XmlSerializeDriver () {
 			NullValue = string.Empty;
 			// A fixed en-US culture keeps float text independent of the machine culture. 1.5f is
@@ -106,7 +118,7 @@ namespace GALDELIO.Core.Utility.Xml {
 			} else if (theType == typeof (Version)) {
 				Version d = theValue as Version;
 				logResult = d.ToString (3);
-			} else if (theType == typeof (Bitmap) || theType == typeof (float)) {
+			} else if (theType == typeof (Bitmap) || theType == typeof (float) || theType == typeof (double)) {
 				logResult = Convert.ToString (theValue, myUsCulture);
 			} else if (theType == typeof (bool) || theType == typeof (string) || theType == typeof (int)) {
 				// bool gives "True" or "False", which Convert.ToBoolean accepts in any letter

@@ -15,7 +15,8 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.Type
     {
         Xml = 0,
 
-        Database = 1
+        Database = 1,
+        XML = Xml,
     }
     
     #endregion

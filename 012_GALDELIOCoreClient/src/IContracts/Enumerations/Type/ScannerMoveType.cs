@@ -19,6 +19,9 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.Type
 
         [Description("PR_MARK_DESCR")]
         MARK = 1,
+        AbsoluteMove = 24000,
+        EmcoMove = 24001,
+        Line = 24002,
     }
     
     #endregion

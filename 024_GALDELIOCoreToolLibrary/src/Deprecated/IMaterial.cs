@@ -1,0 +1,9 @@
+namespace GALDELIO.Core.ToolLibrary.Deprecated
+{
+    /// <summary>
+    /// A material as the deprecated tool library data hands it on.
+    /// </summary>
+    public interface IMaterial
+    {
+    }
+}

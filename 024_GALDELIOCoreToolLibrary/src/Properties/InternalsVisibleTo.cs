@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+
+// The tests drive the tool library's controllers, which are internal.
+[assembly: InternalsVisibleTo("GALDELIO.Tests")]
