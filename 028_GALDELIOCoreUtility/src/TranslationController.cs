@@ -153,12 +153,14 @@ namespace GALDELIO.Core.Utility {
 
 			foreach ( FileInfo aFileName in aFileList ) {
 				string aFileNameStr = aFileName.Name;
+				// "Core-uilocal.xml" is a file of the default culture, "Core.de-DE-uilocal.xml" one of
+				// de-DE: the culture stands between the first dot and the file name ending.
 				int aPoint1stIndex = aFileNameStr.IndexOf( '.' );
-				int aPointLastIndex = aFileNameStr.LastIndexOf( '.' );
-				string CultureFileName = aFileNameStr.Substring( 0, aFileNameStr.IndexOf( aFileName.Extension ) );
+				int aPointLastIndex = aFileNameStr.Length - myLocalizationFimeExt.Length;
+				string CultureFileName = aFileNameStr.Substring( 0, aPointLastIndex );
 
-				// A name with a single dot is registered under the default culture.
-				if ( aPoint1stIndex == aPointLastIndex ) {
+				// A name without a culture part is registered under the default culture.
+				if ( aPoint1stIndex >= aPointLastIndex ) {
 					string aDefaultName = DefaultCultureInfo.NativeName;
 					if ( !myCultureFiles.ContainsKey( aDefaultName ) ) {
 						myCultureFiles[ aDefaultName ] = new ArrayList();
@@ -176,7 +178,7 @@ namespace GALDELIO.Core.Utility {
 					continue;
 				}
 
-				// The text between the first and last dot must equal a culture Name or IETF tag,
+				// The text between the first dot and the ending must equal a culture Name or IETF tag,
 				// ignoring case. Otherwise the file is named in the error box and skipped.
 				string aCultureName = aFileNameStr.Substring( aPoint1stIndex + 1, aPointLastIndex - aPoint1stIndex - 1 );
 				bool aIsFoundInMsCulture = aCultures.Any( aCulture =>
@@ -305,6 +307,13 @@ namespace GALDELIO.Core.Utility {
 			}
 
 			return true;
+		}
+
+		/// <summary>
+		/// Translates theKey in theContext, or in the shared context when theContext is null.
+		/// </summary>
+		public static string TranslateInContext( string theKey, string theContext ) {
+			return theContext == null ? tr( theKey ) : tr( theKey, theContext );
 		}
 
 		[ MethodImplAttribute( MethodImplOptions.NoInlining ) ]
@@ -460,7 +469,7 @@ namespace GALDELIO.Core.Utility {
 		[ MethodImplAttribute( MethodImplOptions.NoInlining ) ]
 		public static bool IsLocalizableObjectName( ObjectType theType, string theObjectName ) {
 			bool isLocalizableObjectName = false;
-			if ( theType == ObjectType.Object && theObjectName != null ) {
+			if ( theType == ObjectType.GeomObject && theObjectName != null ) {
 				if ( theObjectName.Equals( "@" ) || theObjectName.Equals( "#" ) || theObjectName.StartsWith( "mySignal" )
 					|| theObjectName.StartsWith( tr( "DefaultObjectName" ).Split( new char[] { '[' } )[ 0 ] ) ) {
 					isLocalizableObjectName = false;
@@ -511,9 +520,9 @@ namespace GALDELIO.Core.Utility {
 		[ MethodImplAttribute( MethodImplOptions.NoInlining ) ]
 		static TranslationController() {
 			myDefaultCultureInfo = new CultureInfo( "en-US" );
-			// This pattern has no {0}, so String.Format returns "#!#" for any key. Every missing
-			// text therefore looks the same, and IsTranslated compares against exactly that.
-			myNotFoundKeyPref = "#!#";
+			// A missing text shows as its key behind this prefix, and IsTranslated compares against
+			// exactly that.
+			myNotFoundKeyPref = "#!#{0}";
 			myCultureFiles = new Dictionary<string, ArrayList>();
 			myCultureList = new List<string>();
 			myLocalizationDir = string.Empty;

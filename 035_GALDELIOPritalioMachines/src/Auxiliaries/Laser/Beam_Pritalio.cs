@@ -14,18 +14,15 @@ using GALDELIO.CPro2DBase.Machines.Auxiliaries;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling;
 using GALDELIO.CPro2DBase.Machines.Controller;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
-using GALDELIO.CPro2DBase.Machines.Streams.Default;
 using GALDELIO.Pritalio.Machines.Common;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.Pritalio.Machines.Machine;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.Benchmark;
 using GALDELIO.Core.Utility.Maths;
-using GALDELIO.Pritalio.Machines.Exceptions;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Beam;
 using Laser;
 using System.Runtime.InteropServices;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.ZAxes;
-using GALDELIO.Core.Laser;
+using Laser;
 
 #endregion using
 
