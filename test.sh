@@ -8,7 +8,7 @@ export MONO_REGISTRY_PATH="$(mktemp -d)"
 trap 'rm -rf "$MONO_REGISTRY_PATH"' EXIT
 dotnet build GALDELIO.sln -c Release -v q -clp:NoSummary
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
-xvfb-run -a mono "$runner" tests/GALDELIO.Tests/bin/Release/net48/GALDELIO.Tests.dll -noshadow -parallel none -xml tests/results.xml
+xvfb-run -a -n $((100 + RANDOM % 5000)) mono "$runner" tests/GALDELIO.Tests/bin/Release/net48/GALDELIO.Tests.dll -noshadow -parallel none -xml tests/results.xml
 python3 - <<'PY'
 import xml.etree.ElementTree as ET
 a = ET.parse("tests/results.xml").getroot().find("assembly")
