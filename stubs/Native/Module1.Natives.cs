@@ -34,6 +34,29 @@ internal unsafe partial class Module1
     internal static void UninitializeDefaultDomain() { }
 }
 }
+namespace GALDELIO.CPro2DBase.OCC.Algo
+{
+internal static unsafe partial class NativeMethods
+{
+    internal static MachData_Placement* MachData_Placement_Create() { return default; }
+    internal static void* MachData_Placement_Delete(MachData_Placement* p0, int p1) { return default; }
+    internal static int MachData_Placement_SetMultiplication(MachData_Placement* p0, int p1, int p2, double p3, int p4, double p5) { return default; }
+    internal static void MachData_Placement_SetPhaseMirroringAxis(MachData_Placement* p0, double p1, double p2, double p3, double p4) { }
+    internal static int MachData_Placement_SetRotation(MachData_Placement* p0, int p1, double p2, double p3, double p4) { return default; }
+    internal static int MachData_Placement_SetTranslation(MachData_Placement* p0, int p1, double p2, double p3) { return default; }
+    internal static void MachData_Placement_Synchronize(MachData_Placement* p0) { }
+}
+}
+namespace GALDELIO.CPro2DBase.OCC.Algo
+{
+internal static unsafe partial class UnsafeNativeMethods
+{
+    internal static void delete(MachData_Transformation* p0) { }
+    internal static void MachData_ViewTransformation_Add2DRotation(MachData_Transformation* p0, double p1, double p2, double p3, double p4, double p5, double p6, double p7) { }
+    internal static void MachData_ViewTransformation_Add2DTranslation(MachData_Transformation* p0, double p1, double p2, double p3) { }
+    internal static void MachData_ViewTransformation_Clear(MachData_Transformation* p0) { }
+}
+}
 internal unsafe partial class Module1
 {
     internal static void aad(gp_Pnt* p0, float p1, double p2, double p3) { }
@@ -323,6 +346,7 @@ internal unsafe partial class Module1
     internal static void delete(AISObject_SurfaceContext* p0) { }
     internal static void delete(AISSelect_SelectionContext* p0) { }
     internal static void delete(DataMap.DataMapNode* p0) { }
+    internal static void delete(DraveLor.CLPKFGrabberCallbacks* p0) { }
     internal static void delete(ModelNative* p0) { }
     internal static void delete(TopoDS_HShape* p0) { }
     internal static void delete(void* p0) { }
@@ -405,6 +429,7 @@ internal unsafe partial class Module1
     internal static void ObjectWithSubPartMapDestructor(ObjectWithSubPartMap* p0) { }
     internal static void ObjectWithSubPartMapReSize(ObjectWithSubPartMap* p0, int p1) { }
     internal static void OperatorDeleteSized(void* p0, uint p1) { }
+    internal static void penimportfilter(PenFormatData_Model* p0, double p1) { }
     internal static double pow(double p0, double p1) { return default; }
     internal static void ProgressIndicatorHandleConstructor(Handle_Message_ProgressIndicator* p0, Message_ProgressIndicator* p1) { }
     internal static void ReferencesListDestroy(CDM_ListOfReferences* p0) { }
@@ -458,11 +483,4 @@ internal unsafe partial class Module1
     internal static int zt(gp_XYZ* p0) { return default; }
     internal static int zu(gp_XYZ* p0) { return default; }
     internal static void zx(gp_XYZ* p0, gp_XYZ* p1, gp_XYZ* p2) { }
-}
-internal static unsafe partial class Occ
-{
-    internal static GALDELIO.Core.OCC.UnmanagedCommon.NativeModel native_getModel(void* p0) { return default; }
-    internal static Handle_DataModel_Document* native_getModelFromDoc(void* p0) { return default; }
-    internal static PCDM_ReaderStatus native_loadDocument(void* p0, string p1) { return default; }
-    internal static int native_saveDocument(void* p0, string p1) { return default; }
 }
