@@ -29,6 +29,24 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.CoverSwitches
 
 		#endregion
 
+		#region Port values of the machine type
+
+		protected abstract uint CommandParameterForCover { get; }
+
+		protected abstract uint CommandParameterForPressure { get; }
+
+		protected abstract uint FastStopValueForCoverOff { get; }
+
+		protected abstract uint FastStopValueForCoverOn { get; }
+
+		protected abstract uint FastStopValueForPressureOff { get; }
+
+		protected abstract uint FastStopValueForPressureOn { get; }
+
+		protected abstract bool PressureOkIfPort0 { get; }
+
+		#endregion
+
 		#region Properties
 
 		/// <summary>

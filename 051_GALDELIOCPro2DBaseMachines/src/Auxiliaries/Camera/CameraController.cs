@@ -30,6 +30,6 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
 
         public abstract FiducialSearch SearchController { get; set; }
 
-        public abstract Imaging_Base SearchControllerNT { get; }
+        public abstract Imaging_Base SearchControllerNT { get; set; }
     }
 }

@@ -24,6 +24,7 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
         public override Imaging_Base SearchControllerNT
         {
             get { return m_Imaging; }
+            set { m_Imaging = value; }
         }
 
         public abstract bool KeepToolInClamp { get; set; }
