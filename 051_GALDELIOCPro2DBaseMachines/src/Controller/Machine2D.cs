@@ -5,6 +5,7 @@ using GALDELIO.Core.Client.IContracts.Enumerations.ID;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Core.Utility;
+using GALDELIO.Core.MotionIO;
 using GALDELIO.Core.MotionIO.Enumerations;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Connecting;
@@ -81,9 +82,72 @@ namespace GALDELIO.CPro2DBase.Machines.Controller
         public ProcessingMode ProcessingMode { get; set; }
 
         /// <summary>
+        /// The motion controller of the machine; null while no device is attached.
+        /// </summary>
+        protected GALDELIOMotionIO m_MotionIO;
+
+        public GALDELIOMotionIO MotionIO
+        {
+            get { return m_MotionIO; }
+        }
+
+        public const int INFINITE = Int32.MaxValue;
+
+        /// <summary>
         /// Waits until the machine has executed the queued commands.
         /// </summary>
-        public abstract Result SynchronizeMachine();
+        public Result SynchronizeMachine()
+        {
+            return this.SynchronizeMachine(-1, -1);
+        }
+
+        public Result SynchronizeMachine(int theWaitTime_ms, int theInterval_ms)
+        {
+            int Timeout_ms = 0;
+            if (!this.IsConnected)
+                return Result.CONNECTION_FAILED;
+            // With no motion component the result is PEN_DOWN, not a connection error, so callers that
+            // check the code should be aware of this.
+            if (m_MotionIO == null)
+                return Result.PEN_DOWN;
+            // A negative wait time with no positive interval means one unbounded wait. If that single
+            // wait still reports -3, the method returns TIMEOUT instead of looping.
+            Boolean infiniteWaitingPeriodExpected = ((theWaitTime_ms < 0) && (!(theInterval_ms > 0)));
+
+            while (true)
+            {
+                // Each pass waits for one segment, capped at the interval and at the time left, and
+                // never less than 1 ms.
+                int aSegmentTimeout = theWaitTime_ms - Timeout_ms;
+                if (theInterval_ms > 0)
+                {
+                    if (theWaitTime_ms >= 0)
+                        aSegmentTimeout = Math.Max(1, Math.Min(theWaitTime_ms - Timeout_ms, theInterval_ms));
+                    else
+                        aSegmentTimeout = theInterval_ms;
+                }
+
+                if (infiniteWaitingPeriodExpected)
+                    aSegmentTimeout = INFINITE;
+
+                int aResultOfWaitExecutionFinished = (int)m_MotionIO.WaitExecutionFinished(aSegmentTimeout);
+
+                // Only the value -3 means the segment ran out of time. Any other negative value ends the
+                // wait at once as a failure, and zero or above means execution has finished.
+                if ((aResultOfWaitExecutionFinished < 0) && (aResultOfWaitExecutionFinished != -3))
+                    return Result.NOT_SUCCEEDED;
+                if (aResultOfWaitExecutionFinished >= 0)
+                    return Result.NO_ERROR;
+
+                Timeout_ms += aSegmentTimeout;
+                if (infiniteWaitingPeriodExpected || (Timeout_ms > theWaitTime_ms && theWaitTime_ms >= 0))
+                    return Result.TIMEOUT;
+
+                // Between segments the message loop keeps running, so the UI stays responsive while the
+                // machine finishes.
+                System.Windows.Forms.Application.DoEvents();
+            }
+        }
 
         public abstract Result GetIOPort(MotionIOConstants.DigitalPorts thePortId, out int thePortValue);
 

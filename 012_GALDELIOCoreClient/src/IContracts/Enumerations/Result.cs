@@ -423,6 +423,10 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations
 
         NOT_FOUND = 3420,
 
+        PEN_DOWN = 3430,
+
+        NOT_SUCCEEDED = 3440,
+
         #endregion
 
         #region UNKNOWN
