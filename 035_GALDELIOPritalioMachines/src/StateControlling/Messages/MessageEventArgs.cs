@@ -1,4 +1,6 @@
 using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication;
 
 namespace GALDELIO.Pritalio.Machines.StateControlling.Messages
@@ -9,6 +11,14 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Messages
   [ComVisible(false)]
   public class MessageEventArgs : MessageArgsBase
   {
+    private MessageEventType m_MessageType;
+
+    public MessageEventArgs(Control theControlToInvoke, MessageEventType theEventType, InfoType theInfoType, MessageBoxButtons theButtonTypes)
+      : base(theControlToInvoke, theControlToInvoke, theInfoType, theButtonTypes)
+    {
+      m_MessageType = theEventType;
+    }
+
     //! get or set the message type
     public MessageEventType MessageType
     {

@@ -1,3 +1,5 @@
+using System.Windows.Forms;
+using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication;
 
 namespace GALDELIO.Pritalio.Machines.StateControlling.Messages
@@ -14,6 +16,12 @@ public class MessageWithDataParent : MessageArgsBase
 	{
 	#region Construction
 
+	public MessageWithDataParent(Control theControlToInvoke, InfoType theInfoType, MessageBoxButtons theButtonTypes, params object[] theParameters)
+		: base(theControlToInvoke, theControlToInvoke, theInfoType, theButtonTypes)
+	{
+		Parameters = theParameters;
+	}
+
 	#endregion //Construction
 
 	#region public
@@ -26,6 +34,8 @@ public class MessageWithDataParent : MessageArgsBase
 	#endregion //internal
 
 	#region protected
+
+	protected MessageWithDataType m_MessageType;
 
 	#endregion //protected
 

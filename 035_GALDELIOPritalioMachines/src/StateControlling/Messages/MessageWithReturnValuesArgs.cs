@@ -5,6 +5,8 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Messages
 #region Using
 
 using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 
 #endregion //Using
 
