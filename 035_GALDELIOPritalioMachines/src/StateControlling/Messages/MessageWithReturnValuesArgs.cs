@@ -7,6 +7,8 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Messages
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
+using System.Windows.Forms;
+using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 
 #endregion //Using
 
@@ -27,7 +29,22 @@ public class MessageWithReturnValuesArgs : MessageWithDataParent
         /// <summary>
         /// Tags a message that belongs to a state transition rather than an ordinary call.
         /// </summary>
-        StateTransition
+        StateTransition,
+        AskForMountedDispenseTool,
+        AskMachineforToolClass,
+        CameraPicking,
+        ComboboxConnectTo,
+        ComboboxConnectToMultiple,
+        ComboboxInsertToolAti,
+        ConnectionFailed_AskHowToProceed,
+        LEAVING,
+        ToolParameterSetExchange
+    }
+
+    public MessageWithReturnValuesArgs(Control theControlToInvoke, InfoType theInfoType, MessageBoxButtons theButtonTypes, Type theType, params object[] theParameters)
+        : base(theControlToInvoke, theInfoType, theButtonTypes, theParameters)
+    {
+        MessageType = theType;
     }
     
 	#endregion //Construction
