@@ -48,6 +48,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.LifeTimeCounting
         EndStageHFECCurrent,
         EndStageClampMin,
         EndStageClampMax,
-        EndStageClampCurrent
+        EndStageClampCurrent,
+        None
     }
 }
