@@ -1,4 +1,4 @@
-namespace GALDELIO.Core.UI.Common.Wizard
+namespace GALDELIO.Core.UI.Common.CoreResources.Wizard
 {
    #region Using directives
 

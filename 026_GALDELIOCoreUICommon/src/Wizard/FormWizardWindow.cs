@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 
-namespace GALDELIO.Core.UI.Common.Wizard
+namespace GALDELIO.Core.UI.Common.CoreResources.Wizard
 {
 	/// <summary>
 	/// this is a base class for the GALDELIOWizard

@@ -9,6 +9,10 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls.Menu
     /// <summary>Tool strip of the kit that takes a click even when its form is not active.</summary>
     public class CProFocusThroughToolStrip : ToolStrip
     {
+        public CProFocusThroughToolStrip() { }
+
+        public CProFocusThroughToolStrip(System.Drawing.Size theSize) { Size = theSize; }
+
         public string LocKey { get; set; }
         private const int WM_MOUSEACTIVATE = 0x21;
 
