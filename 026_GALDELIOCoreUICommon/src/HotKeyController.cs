@@ -8,6 +8,13 @@ namespace GALDELIO.Core.UI.Common
    {
       private Dictionary<System.Windows.Forms.Keys,EventHandler> myHotKeysMap;
       private static Type aEditorType;
+
+      public HotKeyController(PreferencesController thePrefController, OperationTracker theTracker, Control theForm)
+         : base(thePrefController, theTracker, theForm)
+      {
+         this.myHotKeysMap = new Dictionary<System.Windows.Forms.Keys, EventHandler>();
+      }
+
       public bool RegisterHotKey(System.Windows.Forms.Keys key, EventHandler hotKeyPressed)
       {
          // An existing key keeps its handler; SetNewHandler is the only way to replace it.

@@ -21,6 +21,9 @@ namespace GALDELIO.Core.UI.Common
         public const string CustomLayoutsPrefix = "CustomLayout_";
         public const string RecentFilesGroupPrefix = "RecentFiles_";
         public const string RecentFileItemPrefix = "RecentFile";
+        /// <summary>The group of an operation's recent files: String.Format(PCB_FILE_BASE_SPACE, PCB_FILE_SECTION, operation id).</summary>
+        public const string PCB_FILE_SECTION = RecentFilesGroupPrefix;
+        public const string PCB_FILE_BASE_SPACE = "{0}{1}";
         public const char Delimeter = ':';
         public const char PathDelimeter = '|';
         /// <summary>

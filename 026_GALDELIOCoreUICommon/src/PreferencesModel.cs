@@ -156,7 +156,7 @@ namespace GALDELIO.Core.UI.Common {
 
 			settingsData.Version = theVersion;
 
-			return SettingsResult.NoError;
+			return SettingsResult.ok;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -164,10 +164,10 @@ namespace GALDELIO.Core.UI.Common {
 			if (SettingsExist(theSettingsName)) {
 				myData.Remove(theSettingsName);
 
-				return SettingsResult.NoError;
+				return SettingsResult.ok;
 
 			} else {
-				return SettingsResult.InvalidSettingsName;
+				return SettingsResult.settings_dont_exist;
 			}
 		}
 
@@ -176,10 +176,10 @@ namespace GALDELIO.Core.UI.Common {
 			if (SectionExists(theSettingsName, theSectionName)) {
 				myData[theSettingsName].Sections.Remove(theSectionName);
 
-				return SettingsResult.NoError;
+				return SettingsResult.ok;
 
 			} else {
-				return SettingsResult.InvalidSection;
+				return SettingsResult.section_doesnt_exist;
 			}
 		}
 
@@ -188,10 +188,10 @@ namespace GALDELIO.Core.UI.Common {
 			if (KeyExists(theSettingsName, theSectionName, theKey)) {
 				myData[theSettingsName].Sections[theSectionName].Remove(theKey);
 
-				return SettingsResult.NoError;
+				return SettingsResult.ok;
 
 			} else {
-				return SettingsResult.InvalidKey;
+				return SettingsResult.key_doesnt_exist;
 			}
 		}
 
@@ -224,7 +224,7 @@ namespace GALDELIO.Core.UI.Common {
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public SettingsResult GetVal(String theSettingsName, String theSectionName, String theKey, out object theObj) {
-			SettingsResult retResult = SettingsResult.NoError;
+			SettingsResult retResult = SettingsResult.ok;
 			// The lock object is static, so GetVal and SetVal on every PreferencesModel instance
 			// wait on one another. Only these two methods take it.
 			lock (myLockObj) {
@@ -238,13 +238,13 @@ namespace GALDELIO.Core.UI.Common {
 						if (myData[theSettingsName].Sections[theSectionName].ContainsKey(theKey)) {
 							theObj = myData[theSettingsName].Sections[theSectionName][theKey];
 						} else {
-							retResult = SettingsResult.InvalidKey;
+							retResult = SettingsResult.key_doesnt_exist;
 						}
 					} else {
-						retResult = SettingsResult.InvalidSection;
+						retResult = SettingsResult.section_doesnt_exist;
 					}
 				} else {
-					retResult = SettingsResult.InvalidSettingsName;
+					retResult = SettingsResult.settings_dont_exist;
 				}
 				return retResult;
 			}
@@ -259,13 +259,13 @@ namespace GALDELIO.Core.UI.Common {
 
 			theBool = false;
 
-			if (settingsResult == SettingsResult.NoError) {
+			if (settingsResult == SettingsResult.ok) {
 				try {
 					// Unboxing needs the exact stored type, so a value written by SetInt or
 					// SetString makes this return WrongObject rather than being converted.
 					theBool = (Boolean)obj;						//The conversion!
 				} catch (InvalidCastException) {
-					return SettingsResult.WrongObject;
+					return SettingsResult.wrong_type;
 				}
 			}
 			return settingsResult;
@@ -280,13 +280,13 @@ namespace GALDELIO.Core.UI.Common {
 
 			theInt = 0;
 
-			if (settingsResult == SettingsResult.NoError) {
+			if (settingsResult == SettingsResult.ok) {
 				try {
 					// Only a boxed Int32 passes. A stored Int64 or Double gives WrongObject even
 					// when the number would fit.
 					theInt = (Int32)obj; //The conversion!
 				} catch (InvalidCastException) {
-					return SettingsResult.WrongObject;
+					return SettingsResult.wrong_type;
 				}
 			}
 			return settingsResult;
@@ -301,13 +301,13 @@ namespace GALDELIO.Core.UI.Common {
 
 			theFloat = 0.0f;
 
-			if (settingsResult == SettingsResult.NoError) {
+			if (settingsResult == SettingsResult.ok) {
 				try {
 					// Only a stored Single passes. A Double written by SetDouble reads back here
 					// as WrongObject.
 					theFloat = (Single)obj; //The conversion!
 				} catch (InvalidCastException) {
-					return SettingsResult.WrongObject;
+					return SettingsResult.wrong_type;
 				}
 			}
 			return settingsResult;
@@ -322,12 +322,12 @@ namespace GALDELIO.Core.UI.Common {
 
 			theDouble = 0.0d;
 
-			if (settingsResult == SettingsResult.NoError) {
+			if (settingsResult == SettingsResult.ok) {
 				try {
 					// Only a stored Double passes. An Int32 of 3 gives WrongObject, not 3.0.
 					theDouble = (Double)obj; //The conversion!
 				} catch (InvalidCastException) {
-					return SettingsResult.WrongObject;
+					return SettingsResult.wrong_type;
 				}
 			}
 			return settingsResult;
@@ -342,13 +342,13 @@ namespace GALDELIO.Core.UI.Common {
 
 			theString = null;
 
-			if (settingsResult == SettingsResult.NoError) {
+			if (settingsResult == SettingsResult.ok) {
 				try {
 					// A stored null passes this cast, so the caller gets null together with
 					// NoError.
 					theString = (String)obj; //The conversion!
 				} catch (InvalidCastException) {
-					return SettingsResult.WrongObject;
+					return SettingsResult.wrong_type;
 				}
 			}
 			return settingsResult;
@@ -365,7 +365,7 @@ namespace GALDELIO.Core.UI.Common {
 
 			// Any other stored type, null included, leaves theList null while the result stays
 			// NoError.
-			if (settingsResult == SettingsResult.NoError) {
+			if (settingsResult == SettingsResult.ok) {
 				try {
 					// A list stored through SetObject is returned as the same instance, so changes
 					// the caller makes show up in the model.
@@ -380,7 +380,7 @@ namespace GALDELIO.Core.UI.Common {
 						theList = new List<String>(strings);
 					}
 				} catch (InvalidCastException) {
-					return SettingsResult.WrongObject;
+					return SettingsResult.wrong_type;
 				}
 			}
 			return settingsResult;
@@ -395,11 +395,11 @@ namespace GALDELIO.Core.UI.Common {
 
 			theColor = Color.Empty;
 
-			if (settingsResult == SettingsResult.NoError) {
+			if (settingsResult == SettingsResult.ok) {
 				try {
 					theColor = (Color)obj; //The conversion!
 				} catch (InvalidCastException) {
-					return SettingsResult.WrongObject;
+					return SettingsResult.wrong_type;
 				}
 			}
 			return settingsResult;
@@ -415,13 +415,13 @@ namespace GALDELIO.Core.UI.Common {
 
 			theDataTable = null;
 
-			if (settingsResult == SettingsResult.NoError) {
+			if (settingsResult == SettingsResult.ok) {
 				try {
 					// The stored DataTable itself is returned, so edits to it change the model.
 					theDataTable = (DataTable)obj;		//The conversion!
 
 				} catch (InvalidCastException) {
-					return SettingsResult.WrongObject;
+					return SettingsResult.wrong_type;
 				}
 			}
 			return settingsResult;
@@ -447,7 +447,7 @@ namespace GALDELIO.Core.UI.Common {
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public Int32 GetIntegerValue(String theSetting, String theGroupName, String theParameterName) {
 			Int32 ret;
-			if (GetInt(theSetting, theGroupName, theParameterName, out ret) == SettingsResult.NoError) {
+			if (GetInt(theSetting, theGroupName, theParameterName, out ret) == SettingsResult.ok) {
 				return ret;
 			}
 			// A stored Int32.MinValue returns the same value as a missing key, so the two cannot
@@ -463,7 +463,7 @@ namespace GALDELIO.Core.UI.Common {
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public Double GetDoubleValue(String theSetting, String theGroupName, String theParameterName) {
 			Double ret;
-			if (GetDouble(theSetting, theGroupName, theParameterName, out ret) == SettingsResult.NoError) {
+			if (GetDouble(theSetting, theGroupName, theParameterName, out ret) == SettingsResult.ok) {
 				return ret;
 			}
 			// NaN never equals itself, so callers must test this result with Double.IsNaN, not ==.
@@ -478,7 +478,7 @@ namespace GALDELIO.Core.UI.Common {
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public String GetStringValue(String theSettings, String theGroupName, String theParameterName) {
 			String ret;
-			if (GetString(theSettings, theGroupName, theParameterName, out ret) == SettingsResult.NoError) {
+			if (GetString(theSettings, theGroupName, theParameterName, out ret) == SettingsResult.ok) {
 				return ret;
 			}
 			// A missing key and a stored empty string both yield String.Empty. A stored null is
@@ -497,7 +497,7 @@ namespace GALDELIO.Core.UI.Common {
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public Color GetColorValue(String theSettings, String theGroupName, String theParameterName) {
 			Color ret;
-			if (GetColor(theSettings, theGroupName, theParameterName, out ret) == SettingsResult.NoError) {
+			if (GetColor(theSettings, theGroupName, theParameterName, out ret) == SettingsResult.ok) {
 				return ret;
 			}
 			return NothingFoundColor;
@@ -522,10 +522,10 @@ namespace GALDELIO.Core.UI.Common {
 						myData[theSettingsName].Sections[theSection].Add(theKey, theObj);
 					}
 				} else {
-					return SettingsResult.InvalidSettingsName;
+					return SettingsResult.settings_dont_exist;
 				}
 			}
-			return SettingsResult.NoError;
+			return SettingsResult.ok;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -635,7 +635,7 @@ namespace GALDELIO.Core.UI.Common {
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public SettingsResult GetSettingsCount(out int theCount) {
 			theCount = myData.Count;
-			return SettingsResult.NoError;
+			return SettingsResult.ok;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -643,12 +643,12 @@ namespace GALDELIO.Core.UI.Common {
 			if (SettingsExist(theSettingsName)) {
 				theCount = myData[theSettingsName].Sections.Count;
 
-				return SettingsResult.NoError;
+				return SettingsResult.ok;
 
 			} else {
 				theCount = 0;
 
-				return SettingsResult.InvalidSettingsName;
+				return SettingsResult.settings_dont_exist;
 			}
 		}
 
@@ -657,12 +657,12 @@ namespace GALDELIO.Core.UI.Common {
 			if (SectionExists(theSettingsName, theSectionsName)) {
 				theCount = myData[theSettingsName].Sections[theSectionsName].Count;
 
-				return SettingsResult.NoError;
+				return SettingsResult.ok;
 
 			} else {
 				theCount = 0;
 
-				return SettingsResult.InvalidSection;
+				return SettingsResult.section_doesnt_exist;
 			}
 		}
 
@@ -675,7 +675,7 @@ namespace GALDELIO.Core.UI.Common {
 				theNames.Add(key);
 			}
 
-			return SettingsResult.NoError;
+			return SettingsResult.ok;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -693,10 +693,10 @@ namespace GALDELIO.Core.UI.Common {
 				// An unknown name yields the enum's zero value alongside InvalidSettingsName.
 				theOptions = (SettingsSerializerOptions)0;
 
-				return SettingsResult.InvalidSettingsName;
+				return SettingsResult.settings_dont_exist;
 			}
 
-			return SettingsResult.NoError;
+			return SettingsResult.ok;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -714,10 +714,10 @@ namespace GALDELIO.Core.UI.Common {
 				theUsers.InsertRange(0, settingsData.Users);
 
 			} else {
-				return SettingsResult.InvalidSettingsName;
+				return SettingsResult.settings_dont_exist;
 			}
 
-			return SettingsResult.NoError;
+			return SettingsResult.ok;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -734,10 +734,10 @@ namespace GALDELIO.Core.UI.Common {
 			} else {
 				theVersion = String.Empty;
 
-				return SettingsResult.InvalidSettingsName;
+				return SettingsResult.settings_dont_exist;
 			}
 
-			return SettingsResult.NoError;
+			return SettingsResult.ok;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -756,10 +756,10 @@ namespace GALDELIO.Core.UI.Common {
 				}
 
 			} else {
-				return SettingsResult.InvalidSettingsName;
+				return SettingsResult.settings_dont_exist;
 			}
 
-			return SettingsResult.NoError;
+			return SettingsResult.ok;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -770,10 +770,10 @@ namespace GALDELIO.Core.UI.Common {
 				theKeys.InsertRange(0, myData[theSettingsName].Sections[theSectionsName].Keys);
 
 			} else {
-				return SettingsResult.InvalidSection;
+				return SettingsResult.section_doesnt_exist;
 			}
 
-			return SettingsResult.NoError;
+			return SettingsResult.ok;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -791,10 +791,10 @@ namespace GALDELIO.Core.UI.Common {
 					theKeyValuePairs.Add(new KeyValuePair<String,Object>(keyValuePair.Key, keyValuePair.Value));
 				}
 			} else {
-				return SettingsResult.InvalidSection;
+				return SettingsResult.section_doesnt_exist;
 			}
 
-			return SettingsResult.NoError;
+			return SettingsResult.ok;
 		}
 		#endregion Get And Set
 		#endregion Interface IPreferencesModelBase

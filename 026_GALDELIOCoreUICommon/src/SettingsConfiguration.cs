@@ -21,6 +21,12 @@ namespace GALDELIO.Core.UI.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get { return "SettingsCore.xml"; }
         }
+
+        /// <summary>A template in the default configuration folder that replaces the global settings file at start (the replaced file is kept as .bak).</summary>
+        public static string ATemplateFileName
+        {
+            get { return "Template" + GlobalSettingsFileName; }
+        }
         
         private static string myConfigDirectoryName;
         private static string myLogDirectoryName;

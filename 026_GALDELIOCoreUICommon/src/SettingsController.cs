@@ -73,7 +73,7 @@ namespace GALDELIO.Core.UI.Common
       PreferencesModel previousModel = new PreferencesModel();
 
       SettingsResult res = mySettingsSerializer.Deserialize(previousModel, mySettingsConfiguration);
-      if (res != SettingsResult.Successful)
+      if (res != SettingsResult.ok)
       {
         throw new Exception("The deserialisation of the modified settings failed");
       }
@@ -173,12 +173,12 @@ namespace GALDELIO.Core.UI.Common
 
         // These two results are not failures. Otherwise myRecoverFiles keeps its previous value,
         // which is null after construction.
-        if ((result == SettingsResult.NoDeviceSpecificSettingsFile) ||
-        (result == SettingsResult.RecoverFilesAvailable))
+        if ((result == SettingsResult.xml_deserialization_from_default) ||
+        (result == SettingsResult.xml_deserialization_from_bak))
         {
           myRecoverFiles = mySettingsSerializer.GetRecoverFiles();
         }
-        else if (result != SettingsResult.Successful)
+        else if (result != SettingsResult.ok)
         {
           throw new Exception("Unable to reset the global settings file");
         }

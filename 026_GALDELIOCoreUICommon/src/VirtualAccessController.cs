@@ -14,6 +14,13 @@ namespace GALDELIO.Core.UI.Common
         private Dictionary<int, bool> myOperationsAvailability;
         private Dictionary<ViewType, bool> myViewsAvailability;
 
+        /// <summary>Starts with every view and operation unavailable; it reads no preferences.</summary>
+        public VirtualAccessController() : base(null)
+        {
+            myOperationsAvailability = new Dictionary<int, bool>();
+            myViewsAvailability = new Dictionary<ViewType, bool>();
+        }
+
         /// <summary>
         /// Gets the view's availability
         /// </summary>

@@ -250,7 +250,7 @@ namespace GALDELIO.Core.UI.Common
                         theModel.GetSettingsOptions(aSettings, out anOptions);
 
                         // Settings without an own file stay in the global settings document
-                        if (anOptions == SettingsSerializerOptions.None)
+                        if (anOptions == SettingsSerializerOptions.SingleEnttity)
                         {
                             aSettingsNode.AppendChild(aSetting);
                             if (aSettings == "Application" && theModel.MenuNode != null)
@@ -301,10 +301,10 @@ namespace GALDELIO.Core.UI.Common
                 catch (Exception ex)
                 {
                     myLastError = myLastError + ex.ToString() + "\r\n";
-                    return SettingsResult.SerializeError;
+                    return SettingsResult.xml_serialization_failed;
                 }
             }
-            return SettingsResult.Success;
+            return SettingsResult.ok;
         }
 
         protected void ReadSettingsNode(IPreferencesModelBase theModel, XmlNode theNode)
@@ -563,7 +563,7 @@ namespace GALDELIO.Core.UI.Common
                     foreach (XmlNode aNode in aNodeList)
                     {
                         var anOptions = (SettingsSerializerOptions)Enum.Parse(typeof(SettingsSerializerOptions), aNode.Attributes["Options"].Value);
-                        if (anOptions == SettingsSerializerOptions.None)
+                        if (anOptions == SettingsSerializerOptions.SingleEnttity)
                         {
                             ReadSettingsNode(theModel, aNode);
                             continue;
@@ -621,13 +621,13 @@ namespace GALDELIO.Core.UI.Common
                 catch (Exception ex)
                 {
                     myLastError = myLastError + ex.ToString() + "\r\n";
-                    return SettingsResult.DeserializeError;
+                    return SettingsResult.xml_deserialization_failed;
                 }
             }
 
             if (myRecoverFiles.Count > 0)
-                return SettingsResult.SomeConfigurationDefect;
-            return SettingsResult.Success;
+                return SettingsResult.xml_deserialization_from_bak;
+            return SettingsResult.ok;
         }
         
         private bool getVersion(string theFileName, string theVersionNodeName, out int theVersion)
