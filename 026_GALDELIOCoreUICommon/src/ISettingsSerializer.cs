@@ -330,6 +330,8 @@ namespace GALDELIO.Core.UI.Common
         /// Значение хранится только в машине в отличии от пользовательских значений
         /// </summary>
         Machine,
+
+        Device,
     }
 
     /// <summary>

@@ -1,0 +1,77 @@
+using System;
+using System.IO;
+using GALDELIO.Core.IContracts;
+using GALDELIO.Core.UI.Common;
+using Xunit;
+
+namespace GALDELIO.Tests.UICommon
+{
+    /// <summary>
+    /// The settings store of the program: the shipped default settings file is the global settings file
+    /// of a first start; preferences are changed, saved and read back by a new controller.
+    /// </summary>
+    public class SettingsAndAccessTests : IDisposable
+    {
+        private const int CurrentUserLevel = 1, ViewsOfLevel = 22, OperationsOfLevel = 23, WindowTitle = 500, StartCount = 501;
+
+        public SettingsAndAccessTests()
+        {
+            string aDefault = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ConfigWindows", "DefaultSettingsCore.xml");
+            File.Copy(aDefault, Path.Combine(SettingsConfiguration.GetGlobalConfigPath(), SettingsConfiguration.GlobalSettingsFileName), true);
+            File.Delete(Path.Combine(SettingsConfiguration.GetUserConfigPath(), "UserOnly.config"));
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(SettingsConfiguration.GetGlobalProfilePath(), true);
+            Directory.Delete(SettingsConfiguration.GetUserProfilePath(), true);
+        }
+
+        private static PreferencesController newPreferences()
+        {
+            var aPreferences = new PreferencesController(new SettingsController(ApplicationType.Pritalio));
+            aPreferences.RegisterParameter(WindowTitle, "MainWindow", "Title", ParameterScope.UserOnly);
+            aPreferences.RegisterParameter(StartCount, "MainWindow", "Starts", ParameterScope.Global);
+            aPreferences.RegisterParameter(CurrentUserLevel, "UserLevel", "Current", ParameterScope.UserOnly);
+            aPreferences.RegisterParameter(ViewsOfLevel, "Access", "Views", ParameterScope.Global);
+            aPreferences.RegisterParameter(OperationsOfLevel, "Access", "Operations", ParameterScope.Global);
+            return aPreferences;
+        }
+
+        [Fact]
+        public void PreferencesChangedAndSavedAreReadBackFromTheSettingsFile()
+        {
+            var aPreferences = newPreferences();
+            Assert.False(aPreferences.IsValueFound(null, WindowTitle));
+            aPreferences.SetValue(null, WindowTitle, "TITLE");
+            aPreferences.SetValue(null, StartCount, 3);
+            aPreferences.SynchronizeToTransientValues(false);
+
+            var aReloaded = newPreferences();
+            Assert.Equal("TITLE", aReloaded.GetStringValue(null, WindowTitle));
+            Assert.Equal(3, aReloaded.GetIntegerValue(null, StartCount));
+        }
+
+        [Fact]
+        public void RightsAreKeptPerUserLevelAndTheCurrentLevelDecides()
+        {
+            var aPreferences = newPreferences();
+            var anAccess = new AccessController(aPreferences);
+            Assert.False(anAccess.IsOperationValid(7));
+
+            aPreferences.SetValue(null, CurrentUserLevel, "Expert");
+            anAccess.SetOperationValid(7, true);
+            anAccess.SetOperationValid(12, true, "Beginner");
+            anAccess.SetViewValid(ViewType.PropertyView, true);
+            Assert.True(anAccess.IsOperationValid(7));
+            Assert.False(anAccess.IsOperationValid(12));
+            Assert.True(anAccess.IsOperationValid(12, "Beginner"));
+            Assert.False(anAccess.IsOperationValid(1, "Beginner"));
+            Assert.True(anAccess.IsViewValid(ViewType.PropertyView));
+            Assert.False(anAccess.IsViewValid(ViewType.PropertyView, "Beginner"));
+
+            anAccess.SetOperationValid(7, false);
+            Assert.False(anAccess.IsOperationValid(7));
+        }
+    }
+}
