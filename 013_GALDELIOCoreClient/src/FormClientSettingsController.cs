@@ -15,6 +15,13 @@ namespace GALDELIO.Core.Client
     private ClientSettings m_ClientSettings;
     #endregion
 
+    public FormClientSettingsController(FormClientSettings theForm, ClientSettings theClientSettings) : base(theForm)
+    {
+      m_FormClientSettings = theForm;
+      m_ClientSettings = theClientSettings;
+      m_FormClientSettings.OnViewActivated += m_FormClientSettings_OnViewActivated;
+    }
+
     private void m_FormClientSettings_OnViewActivated(object theSender, EventArgs theArgs)
     {
       // The list is rebuilt from scratch each time the view activates, so repeated activations

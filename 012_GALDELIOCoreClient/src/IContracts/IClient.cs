@@ -1,4 +1,6 @@
 using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.Core.Client.IContracts.Enumerations.ID;
+using GALDELIO.Core.Client.IContracts.Enumerations.State;
 
 namespace GALDELIO.Core.Client.IContracts
 {
@@ -22,5 +24,7 @@ namespace GALDELIO.Core.Client.IContracts
         Result SaveClientSettings(string theConfigFile);
 
         Result SetUserLevel(UserLevel theUserLevel);
+
+        Result ShowDialog(DialogID theDialogID, DialogState theDialogState);
     }
 }
