@@ -3,6 +3,7 @@ using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.ID;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.Client.UI;
+using GALDELIO.Core.Resources;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

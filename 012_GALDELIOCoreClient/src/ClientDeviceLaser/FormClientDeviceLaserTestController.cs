@@ -4,6 +4,8 @@ using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.Mode;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
+using LaserOperatingMode = GALDELIO.Core.Client.IContracts.Enumerations.Mode.LaserOperatingMode;
+using LaserPulseMode = GALDELIO.Core.Client.IContracts.Enumerations.Mode.LaserPulseMode;
 
 namespace GALDELIO.Core.Client.ClientDeviceLaser
 {

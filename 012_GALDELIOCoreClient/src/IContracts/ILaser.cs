@@ -3,10 +3,6 @@ using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.Mode;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
-using LaserModeType = GALDELIO.Core.Client.IContracts.Enumerations.Type.LaserModeType;
-using LaserOperatingMode = GALDELIO.Core.Client.IContracts.Enumerations.Mode.LaserOperatingMode;
-using LaserPulseMode = GALDELIO.Core.Client.IContracts.Enumerations.Mode.LaserPulseMode;
-using LaserTemperatureType = GALDELIO.Core.Client.IContracts.Enumerations.Type.LaserTemperatureType;
 
 namespace GALDELIO.Core.Client.IContracts
 {
@@ -44,17 +40,17 @@ namespace GALDELIO.Core.Client.IContracts
 
         Result GetMinPower(out double thePower);
 
-        Result GetOperatingMode(LaserModeType theType, out LaserOperatingMode theMode, out int theModeID);
+        Result GetOperatingMode(Enumerations.Type.LaserModeType theType, out Enumerations.Mode.LaserOperatingMode theMode, out int theModeID);
 
         Result GetPower(out double thePower);
 
-        Result GetPulseMode(out LaserPulseMode theMode);
+        Result GetPulseMode(out Enumerations.Mode.LaserPulseMode theMode);
 
         Result GetShutterState(out LaserShutterState theState);
 
         Result GetStandbyState(out LaserStandbyState theState);
 
-        Result GetTemperature(LaserTemperatureType theType, out double theTemperature_C);
+        Result GetTemperature(Enumerations.Type.LaserTemperatureType theType, out double theTemperature_C);
 
         Result GetToolParameters(out double theCurrent, out double theFrequency);
 
@@ -72,17 +68,17 @@ namespace GALDELIO.Core.Client.IContracts
 
         Result SetLaserPointerState(LaserPointerState theState, VerifyState theVerifyState);
 
-        Result SetOperatingMode(LaserModeType theType, LaserOperatingMode theMode, int theModeID, VerifyState theVerifyState);
+        Result SetOperatingMode(Enumerations.Type.LaserModeType theType, Enumerations.Mode.LaserOperatingMode theMode, int theModeID, VerifyState theVerifyState);
 
         Result SetPower(double thePower, VerifyState theVerifyState);
 
-        Result SetPulseMode(LaserPulseMode theMode, VerifyState theVerifyState);
+        Result SetPulseMode(Enumerations.Mode.LaserPulseMode theMode, VerifyState theVerifyState);
 
         Result SetShutterState(LaserShutterState theState, VerifyState theVerifyState);
 
         Result SetStandbyState(LaserStandbyState theState, VerifyState theVerifyState);
 
-        Result SetTemperature(LaserTemperatureType theType, double theTemperature_C, VerifyState theVerifyState);
+        Result SetTemperature(Enumerations.Type.LaserTemperatureType theType, double theTemperature_C, VerifyState theVerifyState);
 
         Result SetToolParameters(double theCurrent, double theFrequency, VerifyState theVerifyState);
 

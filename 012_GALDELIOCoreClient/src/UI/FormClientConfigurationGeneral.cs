@@ -1,0 +1,9 @@
+namespace GALDELIO.Core.Client.UI
+{
+    /// <summary>
+    /// The general configuration dialog of a client.
+    /// </summary>
+    public class FormClientConfigurationGeneral : FormClientView
+    {
+    }
+}
