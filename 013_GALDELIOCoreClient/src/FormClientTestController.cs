@@ -18,6 +18,21 @@ namespace GALDELIO.Core.Client {
         protected ControlClientTest m_ControlClientTest;
         protected ControlStatusLog m_ControlStatusLog;
 
+        public FormClientTestController(ControlClientTest theControlClientTest, ControlStatusLog theControlStatusLog) {
+            m_ControlClientTest = theControlClientTest;
+            m_ControlStatusLog = theControlStatusLog;
+
+            m_ControlClientTest.OnButtonGetVersion_Click += ControlClientTest_OnButtonGetVersion_Click;
+            m_ControlClientTest.OnButtonShowDialog_Click += m_ControlClientTest_OnButtonShowDialog_Click;
+            m_ControlClientTest.OnButtonGetClientStatus_Click += m_ControlClientTest_OnButtonGetClientStatus_Click;
+            m_ControlClientTest.OnButtonInitClient_Click += m_ControlClientTest_OnButtonInitClient_Click;
+            m_ControlClientTest.OnButtonExitClient_Click += m_ControlClientTest_OnButtonExitClient_Click;
+            m_ControlClientTest.OnButtonSetUserLevel_Click += m_ControlClientTest_OnButtonSetUserLevel_Click;
+            m_ControlClientTest.OnButtonGetUserLevel_Click += m_ControlClientTest_OnButtonGetUserLevel_Click;
+            m_ControlClientTest.OnButtonSaveClientSettings_Click += m_ControlClientTest_OnButtonSaveClientSettings_Click;
+            m_ControlClientTest.OnButtonLoadClientSettings_Click += m_ControlClientTest_OnButtonLoadClientSettings_Click;
+        }
+
         /// <summary>
         /// Method calls GetVersion of the client.
         /// </summary>

@@ -1,0 +1,10 @@
+namespace GALDELIO.Core.Client.UI
+{
+	public class ControlClientTestController : ControlClientController
+	{
+		public ControlClientTestController()
+		{
+
+		}
+	}
+}
