@@ -1,0 +1,32 @@
+using System.Windows.Forms;
+using GALDELIO.Core.Client.ClientDevice;
+using GALDELIO.Core.Client.ClientDeviceBarcode;
+using GALDELIO.Core.Client.ClientDeviceLaser;
+using GALDELIO.Core.Client.UI;
+using Xunit;
+
+namespace GALDELIO.Tests.Client
+{
+    public class DeviceDialogsTests
+    {
+        [Fact]
+        public void TheDeviceServiceDialogsOpenWithTheirControllers()
+        {
+            var deviceTest = new FormClientDeviceTest();
+            new FormClientDeviceTestController(deviceTest.ControlDeviceTest, deviceTest.ControlClientTest, deviceTest.ControlStatusLog);
+            var console = new FormClientConsole();
+            new FormClientConsoleController(console);
+            var settings = new FormClientSettings();
+            new FormClientSettingsController(settings);
+            var forms = new Form[] { deviceTest, console, settings, new FormClientDeviceBarcodeTest(), new FormClientDeviceLaserTest(), new FormClientSerialPortMonitor() };
+
+            foreach (Form form in forms)
+            {
+                form.Show();
+                Application.DoEvents();
+                Assert.True(form.Visible, form.GetType().Name);
+                form.Close();
+            }
+        }
+    }
+}
