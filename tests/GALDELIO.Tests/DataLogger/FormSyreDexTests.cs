@@ -1,0 +1,43 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms.DataVisualization.Charting;
+using GALDELIO.Core.Device.SyreDex;
+using Xunit;
+using Record = GALDELIO.Core.Device.SyreDex.Record;
+
+namespace GALDELIO.Tests.DataLogger
+{
+    public class FormSyreDexTests
+    {
+        [Fact]
+        public void TheViewerShowsASavedLog()
+        {
+            var start = new DateTime(2026, 1, 5, 8, 0, 0);
+            var record = new Record(start, 0, 1, new BindingList<MeasuredDataItem>());
+            for (byte channel = 2; channel <= 7; channel++)
+                record.SetLimits(0, channel, -100, 100);
+            for (int i = 0; i < 5; i++)
+            {
+                record.AddMeasuring(start.AddSeconds(i), 2, 0.1 * i);
+                record.AddMeasuring(start.AddSeconds(i), 5, 40 + i);
+            }
+            string file = Path.GetTempFileName();
+            using (var form = new FormSyreDex())
+            {
+                form.Show();
+                var op = new Operating(form);
+                op.SerializeRecord(record, file);
+                op.DeserializeRecord(file);
+
+                var chart = (Chart)typeof(FormSyreDex).GetField("myChartFile", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                Assert.Equal(5, chart.Series[0].Points.Count);
+                Assert.Equal(0.4, chart.Series[0].Points[4].YValues[0], 6);
+                Assert.Equal(5, chart.Series[3].Points.Count);
+                Assert.Empty(chart.Series[1].Points);
+            }
+            File.Delete(file);
+        }
+    }
+}
