@@ -5,7 +5,7 @@ using GALDELIO.Core.OCC.Common;
 
 namespace GALDELIO.CPro2DBase.OCC.Algo
 {
-    public class DocumentUpdater : IDocumentUpdater
+    public partial class DocumentUpdater : IDocumentUpdater
     {
         public DocumentUpdater()
         {

@@ -90,6 +90,19 @@ namespace GALDELIO.Tests.OCC
         }
 
         [Fact]
+        public void TheAlgorithmLayersUpdaterAsksTheNativeModelAndUpdatesADocument()
+        {
+            var updater = new GALDELIO.CPro2DBase.OCC.Algo.DocumentUpdater();
+            using (var document = new OccDocument())
+            {
+                Assert.False(updater.IsBackupNeeded(document));
+                Assert.True(updater.Update(document));
+                Assert.False(document.IsModified());
+            }
+            Assert.False(updater.Update(null));
+        }
+
+        [Fact]
         public void TransactionsAreUndoneRedoneAndAborted()
         {
             using (var document = new OccDocument())
