@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.Utility;
+using CoreResources = GALDELIO.Core.UI.Common.CoreResources;
 
 namespace GALDELIO.Core.UI.View3D
 {
@@ -12,7 +13,7 @@ namespace GALDELIO.Core.UI.View3D
     /// into view modes, actions and projections. The projection and rotation items exist only when
     /// the ViewPort is not a ViewPort2D.
     /// </summary>
-    public class ViewWindow : UserControl, IControlWithToolstrip, ILocalizableForm
+    public partial class ViewWindow : UserControl, IControlWithToolstrip, ILocalizableForm
     {
         #region Declaration
         #endregion
