@@ -254,7 +254,7 @@ public struct Mill2D_PLDrillsAlgo { private int _; }
 public struct Mill2D_ProtoLaserAlgo { private int _; }
 public struct Mill2D_Tool { private int _; }
 public struct Mill2D_ZLevelAlgo { private int _; }
-public struct ModelNative { private int _; }
+public unsafe struct ModelNative { private int _; public bool IsNull() { fixed (ModelNative* self = &this) return *(void**)self == null; } }
 public struct NCollection_BaseAllocator { private int _; }
 public struct NCollection_BaseList { private int _; public struct Iterator { private int _; } }
 public struct NCollection_BaseMap { private int _; public struct Iterator { private int _; } }
@@ -460,6 +460,6 @@ public struct gp_Trsf2d { private int _; }
 public enum gp_TrsfForm { gp_Identity, gp_Rotation, gp_Translation, gp_PntMirror, gp_Ax1Mirror, gp_Ax2Mirror, gp_Scale, gp_CompoundTrsf, gp_Other }
 public struct gp_Vec { private int _; }
 public struct gp_Vec2d { private int _; }
-public struct gp_XY { private int _; }
-public struct gp_XYZ { private int _; }
+public struct gp_XY { private double x, y; }
+public struct gp_XYZ { private double x, y, z; public double GetX() { return x; } public double GetY() { return y; } public double GetZ() { return z; } public void SetCoord(double theX, double theY, double theZ) { x = theX; y = theY; z = theZ; } }
 public struct hc { private int _; public struct DataMapNode { private int _; } }

@@ -105,7 +105,7 @@ using GALDELIO.Core.IContracts.ModelContract;
 		/// <param name="theImportMode"></param>
 		/// <param name="theOutNewObjectIDs"> Out. Object IDs of objects, added to data model. </param>
 		/// <returns> True, if succeed. </returns>
-		public bool FillDataModel(ImportMode theImportMode, out IList<int> theOutNewObjectIDs)
+		public unsafe bool FillDataModel(ImportMode theImportMode, out IList<int> theOutNewObjectIDs)
 		{
 			bool bResult = false;
 			theOutNewObjectIDs = null;
@@ -123,7 +123,7 @@ using GALDELIO.Core.IContracts.ModelContract;
                 return bResult;
             }
 
-            if (Document.Model() == null || Document.Model().IsNull())
+            if (Document.Model() == null || Document.Model()->IsNull())
             {
                 myErrorMessage = TranslationController.tr("MSG_FAILED_IMPORT_INVALID_DATA", this);
                 return bResult;
