@@ -413,6 +413,18 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations
 
         #endregion
 
+        #region Names the machines layer uses
+
+        NoAction = 1,
+
+        PritalioCoverIsOpenOrFailsafeTriggered = 3400,
+
+        IO_NOT_OPERATABLE = 3410,
+
+        NOT_FOUND = 3420,
+
+        #endregion
+
         #region UNKNOWN
 
         /// <summary>
