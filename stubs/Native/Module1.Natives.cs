@@ -137,6 +137,7 @@ internal unsafe partial class Module1
     internal static void asy(gp_XYZ* p0, double p1, double p2, double p3) { }
     internal static void asy(gp_XYZ* p0) { }
     internal static void asz(Handle_DataModel_ILayer* p0) { }
+    internal static void AttachView(NIS_InteractiveContext* p0, Handle_NIS_View* p1) { }
     internal static void atw(Handle_TDocStd_Document* p0) { }
     internal static void atx(Handle_Message_Printer* p0, Handle_Message_Printer* p1) { }
     internal static void aui(Handle_DataModel_UnmanagedProgressable* p0, uint p1) { }
@@ -395,12 +396,17 @@ internal unsafe partial class Module1
     internal static void ExtendedStringAssign(TCollection_ExtendedString* p0, TCollection_ExtendedString* p1) { }
     internal static void ExtendedStringDestructor(TCollection_ExtendedString* p0) { }
     internal static double fabs(double p0) { return default; }
+    internal static void FitAll(V3d_View* p0, double p1, uint p2, uint p3) { }
+    internal static void FitAll3d(V3d_View* p0, double p1) { }
     internal static void* GetListAllocator(ShapeEnumList* p0) { return default; }
     internal static int GetListSize(NCollection_BaseList* p0) { return default; }
     internal static int* GetNextNode(NCollection_ListNode* p0) { return default; }
+    internal static double GetPrecision() { return default; }
     internal static Handle_DataModel_DocumentRetrievalDriver* GetRetrievalDriver() { return default; }
+    internal static double GetScale(V3d_View* p0) { return default; }
     internal static void* GetTransientAccess(Handle_Standard_Transient* p0) { return default; }
     internal static DataModel_IMachineEntity* GetTransientObject(Handle_Standard_Transient* p0) { return default; }
+    internal static V3d_View* GetViewPtr(Handle_NIS_View* p0) { return default; }
     internal static void GroupableHandleConstructor(Handle_DataModel_IGroupable* p0) { }
     internal static void IncAllocator_PrintAlive() { }
     internal static void IncAllocator_SetDebugFlag(uint p0) { }
@@ -416,6 +422,7 @@ internal unsafe partial class Module1
     internal static void ListOfShapeDestructor(TopoDS_ListOfShape* p0) { }
     internal static void ListOfShapeOperatorDelete(void* p0) { }
     internal static Handle_Standard_Type* MessageUPrinter_Type_() { return default; }
+    internal static void MustBeResized(V3d_View* p0) { }
     internal static Handle_Standard_Type* NativeSelectFilter_Type_() { return default; }
     internal static void ObjectHandleConstructor(Handle_DataModel_IObject* p0, DataModel_IObject* p1) { }
     internal static void ObjectHandleConstructor(Handle_DataModel_IObject* p0) { }
@@ -429,9 +436,12 @@ internal unsafe partial class Module1
     internal static void ObjectWithSubPartMapDestructor(ObjectWithSubPartMap* p0) { }
     internal static void ObjectWithSubPartMapReSize(ObjectWithSubPartMap* p0, int p1) { }
     internal static void OperatorDeleteSized(void* p0, uint p1) { }
+    internal static void Pan(V3d_View* p0, int p1, int p2) { }
     internal static void penimportfilter(PenFormatData_Model* p0, double p1) { }
     internal static double pow(double p0, double p1) { return default; }
     internal static void ProgressIndicatorHandleConstructor(Handle_Message_ProgressIndicator* p0, Message_ProgressIndicator* p1) { }
+    internal static void Redraw(V3d_View* p0, int p1, int p2, int p3, int p4) { }
+    internal static void Redraw(V3d_View* p0) { }
     internal static void ReferencesListDestroy(CDM_ListOfReferences* p0) { }
     internal static void ReleaseBaseViewer(Handle_Viewer_Viewer* p0) { }
     internal static void ReleaseDrawerBase(NIS_Drawer* p0) { }
@@ -440,21 +450,37 @@ internal unsafe partial class Module1
     internal static void ReleaseSharedHandle(Handle_MMgt_TShared* p0) { }
     internal static void ReleaseStructureManager(Handle_Graphic3d_StructureManager* p0) { }
     internal static void ReleaseTShapeBase(TopoDS_TShape* p0) { }
+    internal static void RemoveObject(NIS_InteractiveContext* p0, Handle_NIS_InteractiveObject* p1, uint p2) { }
+    internal static void Reset(V3d_View* p0, uint p1) { }
     internal static void ResizeDataMap(DataMap* p0, int p1) { }
     internal static void ResizeObjectMap(ObjectMap* p0, int p1) { }
     internal static void RetrievalDriverSetResource(DataModel_DocumentRetrievalDriver* p0, char* p1, char* p2) { }
     internal static void RetrievalDriverSetResource(DataModel_DocumentRetrievalDriver* p0, void* p1, void* p2) { }
     internal static void SelectedObjectsCollectionIteratorDestructor(SelectedObjectsCollection.Iterator* p0) { }
+    internal static void SetAt(V3d_View* p0, double p1, double p2, double p3) { }
+    internal static void SetCenter(V3d_View* p0, double p1, double p2) { }
+    internal static void SetCenter(V3d_View* p0, int p1, int p2) { }
     internal static void SetCoord(gp_XYZ* p0, double p1, double p2, double p3) { }
+    internal static void SetEye(V3d_View* p0, double p1, double p2, double p3) { }
+    internal static uint SetImmediateUpdate(Viewer_View* p0, uint p1) { return default; }
+    internal static void SetProj(V3d_View* p0, double p1, double p2, double p3) { }
+    internal static void SetProj(V3d_View* p0, V3d_TypeOfOrientation p1) { }
+    internal static void SetScale(V3d_View* p0, double p1) { }
+    internal static void SetTopFlag(V3d_View* p0, uint p1) { }
+    internal static void SetTransparency(NIS_InteractiveObject* p0, double p1) { }
+    internal static void SetUp(V3d_View* p0, double p1, double p2, double p3) { }
     internal static void SetXCoord(gp_XYZ* p0, double p1) { }
     internal static void SetYCoord(gp_XYZ* p0, double p1) { }
     internal static void SetZCoord(gp_XYZ* p0, double p1) { }
+    internal static void SetZSize(V3d_View* p0, double p1) { }
     internal static void SharedHandleConstructor(Handle_MMgt_TShared* p0) { }
     internal static void SharedHandleDestructor(Handle_MMgt_TShared* p0) { }
     internal static double sqrt(double p0) { return default; }
     internal static void* StandardAllocate(uint p0) { return default; }
+    internal static void StartRotation(V3d_View* p0, int p1, int p2, double p3) { }
     internal static Handle_Standard_Type* StdAppNative_Type_() { return default; }
     internal static void StringCollectionIteratorDestructor(StringCollection.Iterator* p0) { }
+    internal static void SyncProjection(V3d_View* p0, V3d_View* p1) { }
     internal static void ToolHandleDestructor(Handle_DataModel_ITool* p0) { }
     internal static void ToolpathHandleDestructor(Handle_DataModel_IToolpath* p0) { }
     internal static void TransientCollectionIteratorDestructor(TransientCollection.Iterator* p0) { }
@@ -468,10 +494,12 @@ internal unsafe partial class Module1
     internal static void TransientHandleDestructor(Handle_Standard_Transient* p0) { }
     internal static uint TransientHandleIsNull(Handle_Standard_Transient* p0) { return default; }
     internal static void TransientMapReSize(IntegerToTransientMap* p0, int p1) { }
+    internal static void WindowFit(V3d_View* p0, int p1, int p2, int p3, int p4) { }
     internal static void XYConstructor(gp_XY* p0, double p1, double p2) { }
     internal static void ze(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
     internal static void ze(Handle_Standard_Transient* p0) { }
     internal static void zf(Handle_Standard_Transient* p0) { }
+    internal static void ZFitAll(V3d_View* p0, double p1) { }
     internal static int zg(Handle_Standard_Transient* p0) { return default; }
     internal static void* zh(Handle_Standard_Transient* p0) { return default; }
     internal static NCollection_IncAllocator* zi(Handle_Standard_Transient* p0) { return default; }

@@ -13,7 +13,7 @@ namespace GALDELIO.Core.UI.View3D
     /// action is the operation in progress; once an action ends, the action that belongs to the
     /// current mode takes over again.
     /// </summary>
-    public class ViewPort :
+    public partial class ViewPort :
             ViewControl, ILocalizableForm
     {
         public ViewPort ()

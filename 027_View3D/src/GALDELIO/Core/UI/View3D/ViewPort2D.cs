@@ -22,9 +22,9 @@ namespace GALDELIO.Core.UI.View3D
       }
     }
 
-    public override void ResetView()
+    public override unsafe void ResetView()
     {
-      IntPtr aView = GetView();
+      IntPtr aView = (IntPtr)GetView();
       // Nothing is done until the native handle and view exist; OnHandleCreated applies the
       // projection later.
       if (IsHandleCreated && occ.IsNull(aView) == 0)

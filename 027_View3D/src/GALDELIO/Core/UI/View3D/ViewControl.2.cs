@@ -1,0 +1,92 @@
+using System;
+using System.Drawing;
+
+namespace GALDELIO.Core.UI.View3D
+{
+    public partial class ViewControl
+    {
+        /// <summary>
+        /// Initializes a new view control; its native view is set by InitView.
+        /// </summary>
+        public ViewControl()
+        {
+            myView = new NisViewHandle();
+        }
+
+        /// <summary>
+        /// Gets the handle of the native view; it is empty until InitView.
+        /// </summary>
+        public unsafe Handle_NIS_View* GetView()
+        {
+            return myView.Inst();
+        }
+
+        /// <summary>
+        /// Zoom by the scale value around a point of the control.
+        /// </summary>
+        public unsafe void SetZoom(double theScale, Point theCenter)
+        {
+            if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u && AllowZoom && theScale > 0.0)
+            {
+                V3d_View* aView = (V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection());
+                Module1.SetCenter(aView, theCenter.X, theCenter.Y);
+                Module1.SetScale(aView, Module1.GetScale(aView) * theScale);
+                raise_ViewScaleChanged(this, new EventArgs());
+            }
+        }
+
+        /// <summary>
+        /// Starts a rotation at a point of the control.
+        /// </summary>
+        public unsafe void StartRotation(Point theStart)
+        {
+            if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u && AllowRotate)
+            {
+                myRStartX = theStart.X;
+                myRStartY = theStart.Y;
+                Module1.StartRotation((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), theStart.X, theStart.Y, 0.0);
+            }
+        }
+
+        /// <summary>
+        /// Fits the view to a rectangle of the control.
+        /// </summary>
+        public unsafe void FitRect(Rectangle theRect)
+        {
+            if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u && AllowZoom && theRect.Width > 0 && theRect.Height > 0)
+            {
+                Module1.WindowFit((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), theRect.Left, theRect.Top, theRect.Right, theRect.Bottom);
+                raise_ViewScaleChanged(this, new EventArgs());
+            }
+        }
+
+        /// <summary>
+        /// Centres the view at a point of the control.
+        /// </summary>
+        public void PlaceAt(Point thePoint)
+        {
+            SetCenter(thePoint);
+            raise_ViewCenterChanged(this, new EventArgs());
+        }
+
+        /// <summary>
+        /// Moves the view by a number of pixels.
+        /// </summary>
+        public unsafe void Pan(int theDX, int theDY)
+        {
+            if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u && AllowPan)
+            {
+                Module1.Pan((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), theDX, theDY);
+                raise_ViewCenterChanged(this, new EventArgs());
+            }
+        }
+
+        /// <summary>
+        /// Releases the view's native display context on explicit disposal.
+        /// </summary>
+        private unsafe void dispose(bool theIsExplicit)
+        {
+            myContext = null;
+        }
+    }
+}
