@@ -137,6 +137,7 @@ internal unsafe partial class Module1
     internal static void asy(gp_XYZ* p0, double p1, double p2, double p3) { }
     internal static void asy(gp_XYZ* p0) { }
     internal static void asz(Handle_DataModel_ILayer* p0) { }
+    internal static void AttachContextView(AISObject_PrimitiveContext* p0, Handle_NIS_View* p1) { }
     internal static void AttachView(NIS_InteractiveContext* p0, Handle_NIS_View* p1) { }
     internal static void atw(Handle_TDocStd_Document* p0) { }
     internal static void atx(Handle_Message_Printer* p0, Handle_Message_Printer* p1) { }
@@ -270,6 +271,7 @@ internal unsafe partial class Module1
     internal static void* cku(void* p0) { return p0; }
     internal static void* ckx(ay* p0) { return default; }
     internal static void* cky(ay* p0) { return default; }
+    internal static void ClearContext(AISObject_PrimitiveContext* p0) { }
     internal static void ClearExtendedStringData(TCollection_ExtendedString* p0) { }
     internal static void ClearObjectMapData(ObjectMap* p0) { }
     internal static void ClearShapeListItems(TopoDS_ListOfShape* p0) { }
@@ -291,6 +293,7 @@ internal unsafe partial class Module1
     internal static IntegerToObjectListMap.DataMapNode* ConstructObjectListMapNode(IntegerToObjectListMap.DataMapNode* p0, int* p1, ObjectList* p2, NCollection_ListNode* p3) { return p0; }
     internal static void ConstructObjectWithSubPartNode(ObjectWithSubPartNode* p0, DataModel_ObjectWithSubPart* p1, NCollection_ListNode* p2) { }
     internal static IntegerToTransientMap.DataMapNode* ConstructTransientMapNode(IntegerToTransientMap.DataMapNode* p0, int* p1, Handle_Standard_Transient* p2, NCollection_ListNode* p3) { return p0; }
+    internal static int ConvertLengthToPixels(V3d_View* p0, double p1) { return default; }
     internal static Quantity_Color* CopyColor(Quantity_Color* p0, Quantity_Color* p1) { return p0; }
     internal static void cov(Mill2D_Measurement* p0) { }
     internal static gd* cpq(gd* p0, NCollection_BaseList* p1) { return p0; }
@@ -301,6 +304,7 @@ internal unsafe partial class Module1
     internal static void cqj(fy* p0, int p1) { }
     internal static fy.DataMapNode* cqp(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
     internal static void crc(MachData_Placement* p0) { }
+    internal static int CreateContextTemporary(AISObject_PrimitiveContext* p0, AISObject_PrimitiveType p1, int p2) { return default; }
     internal static dz* crp(dz* p0, NCollection_BaseList* p1) { return p0; }
     internal static void cru(dl.Iterator* p0) { }
     internal static void* csg(dl* p0) { return default; }
@@ -359,6 +363,9 @@ internal unsafe partial class Module1
     internal static void DestroyDisplayContext(AISObject_DisplayContext* p0) { }
     internal static void DestroySelectionContext(AISSelect_SelectionContext* p0) { }
     internal static void DestroySurfaceContext(AISObject_SurfaceContext* p0) { }
+    internal static void DetachContextView(AISObject_PrimitiveContext* p0, Handle_NIS_View* p1) { }
+    internal static int DisplayContextPrimitive(AISObject_PrimitiveContext* p0, AISObject_PrimitiveType p1, double* p2, int p3, Quantity_Color* p4, int p5, double p6) { return default; }
+    internal static void DisplayContextTemporary(AISObject_PrimitiveContext* p0, int p1, double* p2, int p3, Quantity_Color* p4, double p5, int p6) { }
     internal static void dnb(Quantity_Color* p0, double p1, double p2, double p3, Quantity_TypeOfColor p4) { }
     internal static PCDM_ReaderStatus DocStdApplicationOpen(TDocStd_Application* p0, TCollection_ExtendedString* p1, Handle_TDocStd_Document* p2) { return default; }
     internal static void dog(TCollection_AsciiString* p0, TCollection_AsciiString* p1) { }
@@ -393,6 +400,7 @@ internal unsafe partial class Module1
     internal static double ebv(Quantity_Color* p0) { return default; }
     internal static double ebw(Quantity_Color* p0) { return default; }
     internal static double ebx(Quantity_Color* p0) { return default; }
+    internal static void EraseContextTemporary(AISObject_PrimitiveContext* p0, int p1) { }
     internal static void ExtendedStringAssign(TCollection_ExtendedString* p0, TCollection_ExtendedString* p1) { }
     internal static void ExtendedStringDestructor(TCollection_ExtendedString* p0) { }
     internal static double fabs(double p0) { return default; }
@@ -401,6 +409,7 @@ internal unsafe partial class Module1
     internal static void* GetListAllocator(ShapeEnumList* p0) { return default; }
     internal static int GetListSize(NCollection_BaseList* p0) { return default; }
     internal static int* GetNextNode(NCollection_ListNode* p0) { return default; }
+    internal static V3d_View* GetNisView(Handle_NIS_View* p0) { return default; }
     internal static double GetPrecision() { return default; }
     internal static Handle_DataModel_DocumentRetrievalDriver* GetRetrievalDriver() { return default; }
     internal static double GetScale(V3d_View* p0) { return default; }
@@ -450,6 +459,7 @@ internal unsafe partial class Module1
     internal static void ReleaseSharedHandle(Handle_MMgt_TShared* p0) { }
     internal static void ReleaseStructureManager(Handle_Graphic3d_StructureManager* p0) { }
     internal static void ReleaseTShapeBase(TopoDS_TShape* p0) { }
+    internal static void RemoveContextTemporary(AISObject_PrimitiveContext* p0, int p1) { }
     internal static void RemoveObject(NIS_InteractiveContext* p0, Handle_NIS_InteractiveObject* p1, uint p2) { }
     internal static void Reset(V3d_View* p0, uint p1) { }
     internal static void ResizeDataMap(DataMap* p0, int p1) { }
@@ -460,6 +470,9 @@ internal unsafe partial class Module1
     internal static void SetAt(V3d_View* p0, double p1, double p2, double p3) { }
     internal static void SetCenter(V3d_View* p0, double p1, double p2) { }
     internal static void SetCenter(V3d_View* p0, int p1, int p2) { }
+    internal static void SetContextHasBndBox(AISObject_PrimitiveContext* p0, uint p1) { }
+    internal static void SetContextSelectable(AISObject_PrimitiveContext* p0, int p1, uint p2) { }
+    internal static void SetContextZRange(AISObject_PrimitiveContext* p0, double p1, double p2) { }
     internal static void SetCoord(gp_XYZ* p0, double p1, double p2, double p3) { }
     internal static void SetEye(V3d_View* p0, double p1, double p2, double p3) { }
     internal static uint SetImmediateUpdate(Viewer_View* p0, uint p1) { return default; }
@@ -494,6 +507,7 @@ internal unsafe partial class Module1
     internal static void TransientHandleDestructor(Handle_Standard_Transient* p0) { }
     internal static uint TransientHandleIsNull(Handle_Standard_Transient* p0) { return default; }
     internal static void TransientMapReSize(IntegerToTransientMap* p0, int p1) { }
+    internal static void UpdateContext(AISObject_PrimitiveContext* p0, uint p1) { }
     internal static void WindowFit(V3d_View* p0, int p1, int p2, int p3, int p4) { }
     internal static void XYConstructor(gp_XY* p0, double p1, double p2) { }
     internal static void ze(Handle_Standard_Transient* p0, Standard_Transient* p1) { }

@@ -304,7 +304,7 @@ public struct PhGeom_ElemIterator { private int _; public enum Sense { Forward }
 public struct PhGeom_Element { private int _; }
 public struct PhGeom_Seg3DIterator { private int _; public enum Sense {  } }
 public struct PhGeom_Segment3D { private int _; }
-public struct Quantity_Color { private int _; }
+public struct Quantity_Color { private double r, g, b; private int _; }
 public enum Quantity_TypeOfColor { Quantity_TOC_RGB, Quantity_TOC_HLS }
 public struct SelectedObjectsCollection { private int _; public struct Iterator { private int _; } }
 public struct SelectedObjectsMap { private int _; public struct DataMapNode { private int _; } public struct Iterator { private int _; } }

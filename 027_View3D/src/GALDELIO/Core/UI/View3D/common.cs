@@ -21,7 +21,8 @@ namespace GALDELIO.Core.UI.View3D
   {
     Immediate,
     Postponed,
-    NoUpdate
+    NoUpdate,
+    ForcedUpdate
   }
 
   /// <summary>
