@@ -138,6 +138,16 @@ namespace GALDELIO.Core.OCC.UnmanagedCommon
             }
         }
 
+        /// <summary>
+        /// Transforms the geometry of objects (translate, rotate, scale, mirror, copy, invert) or
+        /// measures it (box, centre, inertia axes); 1 when done. The stand-in kernel holds no
+        /// geometry, so nothing is done and no measure is given.
+        /// </summary>
+        public static int native_geometryOperation(ModelNative* theModel, string theOperation, int[] theObjectIDs, double[] theValues)
+        {
+            return 0;
+        }
+
         // The format version of a model made here is always the current one.
         public static DataModel_IDataModel* native_getdataModelVersionFromDataModel(Handle_DataModel_IDataModel* theHandle)
         {
