@@ -33,7 +33,9 @@ namespace GALDELIO.Core.IContracts
 	Geom25DObject = 17,
 	AxisObject = 18,
     FixtureObject = 19, 
-    SlotObject = 20
+    SlotObject = 20,
+    Workplane = 21,
+    RESULT_MODEL_OBJ = 22
         #endregion
     }
 }

@@ -42,6 +42,18 @@ namespace GALDELIO.Core.IContracts
         UserView17,
         UserView18,
         UserView19,
-        UserView20
+        UserView20,
+
+        // Names under which the OCC layer's property and display code names the views it updates.
+        None = Undefined,
+        ViewGeom = GeometricalView,
+        eD3 = View3D,
+        PCB = UserView20 + 1,
+        ModelView,
+        ViewISO,
+        ViewGraphic,
+        eOCC_AXO,
+        eOCC_TEXT_PROPERTIES,
+        View3DOr2DAnd3DProperty
     }
 }

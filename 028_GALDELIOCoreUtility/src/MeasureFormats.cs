@@ -38,6 +38,7 @@ namespace GALDELIO.Core.Utility
                               Speed,
                               Pressure,
                               Time,
+                              CoordinateCoordinates,
                               MET_METRIC = Length};
 
     /// <summary>

@@ -2,7 +2,7 @@ using GALDELIO.Core.IContracts;
 using GALDELIO.Core.OCC.Common;
 
 namespace GALDELIO.CPro2DBase.OCC.Algo {
-	internal class PropertyContourRouting : PropertyIObject {
+	internal partial class PropertyContourRouting : PropertyIObject {
 		#region Constructors
 
 		/// <summary>

@@ -9,7 +9,7 @@ using GALDELIO.Core.Utility.Properties;
 namespace GALDELIO.CPro2DBase.OCC.Algo
 {
   [TypeConverter(typeof(RuntimePropertyConverter))]
-  public class PropertyGeomObject25D:PropertyIObject,ISortable
+  public partial class PropertyGeomObject25D:PropertyIObject,ISortable
   {
     /// <summary>
     /// constructor of a PropertyGeomObject25D

@@ -229,7 +229,7 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
     /// </summary>
     [TypeConverter(typeof(RuntimePropertyConverter))]
     [DefaultProperty("Type")]
-    public class PropertyText : PropertyIObject, ISortable
+    public partial class PropertyText : PropertyIObject, ISortable
     {
         public PropertyText()
             : base(GALDELIO.Core.IContracts.ViewType.eOCC_TEXT_PROPERTIES)

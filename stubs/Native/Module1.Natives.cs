@@ -38,6 +38,7 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
 {
 internal static unsafe partial class NativeMethods
 {
+    internal static void DeleteMeasurement(System.IntPtr p0) { }
     internal static MachData_Placement* MachData_Placement_Create() { return default; }
     internal static void* MachData_Placement_Delete(MachData_Placement* p0, int p1) { return default; }
     internal static int MachData_Placement_SetMultiplication(MachData_Placement* p0, int p1, int p2, double p3, int p4, double p5) { return default; }
@@ -166,12 +167,13 @@ internal unsafe partial class Module1
     internal static uint axm(Handle_Standard_Transient* p0) { return default; }
     internal static void* axm(uint p0) { return default; }
     internal static void* axn(Handle_Standard_Transient* p0) { return default; }
-    internal static PhGeom_Curve3D* axo(Handle_Standard_Transient* p0) { return default; }
+    internal static DataModel_IAperturesContainer* axo(Handle_Standard_Transient* p0) { return default; }
     internal static void axp(Handle_MMgt_TShared* p0, Handle_MMgt_TShared* p1) { }
     internal static void axp(Handle_MMgt_TShared* p0, MMgt_TShared* p1) { }
     internal static void axp(Handle_MMgt_TShared* p0) { }
     internal static void axr(Handle_MMgt_TShared* p0) { }
     internal static double* axs(NCollection_BaseVector* p0, int p1) { return default; }
+    internal static sbyte* axv(TCollection_AsciiString* p0) { return default; }
     internal static void axx(Handle_TDF_Attribute* p0) { }
     internal static ay* axy(void* p0) { return default; }
     internal static void axz(Handle_NCollection_BaseAllocator* p0) { }
@@ -186,6 +188,7 @@ internal unsafe partial class Module1
     internal static void aym(TCollection_AsciiString* p0) { }
     internal static void ayt(Handle_DataModel_BaseContainer* p0) { }
     internal static void azb(Handle_DataModel_IGroupable* p0) { }
+    internal static void aze(Handle_DataModel_IGroupable* p0) { }
     internal static bb* azk(bb* p0, NCollection_BaseList* p1) { return p0; }
     internal static void azu(void* p0, uint p1) { }
     internal static void azw(MMgt_TShared* p0) { }
@@ -198,7 +201,7 @@ internal unsafe partial class Module1
     internal static void baf(AISObject_PrimitiveContext* p0) { }
     internal static uint bam(NCollection_BaseVector.Iterator* p0) { return default; }
     internal static void ban(NCollection_BaseVector.Iterator* p0) { }
-    internal static bh.MemBlock* bao(NCollection_BaseVector.Iterator* p0) { return default; }
+    internal static cb.MemBlock* bao(NCollection_BaseVector.Iterator* p0) { return default; }
     internal static void BaseContainerHandleConstructor(Handle_DataModel_BaseContainer* p0) { }
     internal static void BaseContainerHandleDestructor(Handle_DataModel_BaseContainer* p0) { }
     internal static void* BaseListFirst(NCollection_BaseList* p0) { return default; }
@@ -217,6 +220,11 @@ internal unsafe partial class Module1
     internal static int bbd(NCollection_BaseList* p0) { return default; }
     internal static void bbj(Handle_DataModel_IAlgo* p0) { }
     internal static void bbq(gp_XY* p0, double p1, double p2) { }
+    internal static void bbq(gp_XY* p0) { }
+    internal static double bbr(gp_XY* p0) { return default; }
+    internal static double bbs(gp_XY* p0) { return default; }
+    internal static void bci(Handle_PhGeom_Curve* p0, Handle_PhGeom_Curve* p1) { }
+    internal static PhGeom_Curve* bcj(Handle_PhGeom_Curve* p0) { return default; }
     internal static void bcx(Handle_Mill2D_BaseAlgo* p0) { }
     internal static double bcz(gp_Pnt* p0, gp_Pnt* p1) { return default; }
     internal static void bdw(Handle_V3d_OrthographicView* p0) { }
@@ -239,17 +247,24 @@ internal unsafe partial class Module1
     internal static PhGeom_Curve* bjr(Handle_PhGeom_Curve* p0) { return default; }
     internal static PhGeom_Curve* bjr(void* p0) { return default; }
     internal static gp_XY* bju(PhGeom_Element* p0, int p1) { return default; }
+    internal static void bjv(bx.Iterator* p0) { }
     internal static void ble(TCollection_ExtendedString* p0) { }
+    internal static void bnz(gp_XY* p0, gp_XY* p1, double p2) { }
     internal static void bof(BRepBuilderAPI_ModifyShape* p0) { }
     internal static void bpy(er* p0, uint p1) { }
     internal static int bqa(NCollection_BaseList* p0) { return default; }
     internal static void brb(Handle_Poly_PolyCurve2d* p0) { }
+    internal static void buc(gp_XY* p0, gp_XY* p1, gp_XY* p2) { }
     internal static void bue(ModelNative* p0) { }
+    internal static int bup(NCollection_BaseVector* p0) { return default; }
+    internal static int* bur(NCollection_BaseVector* p0, int p1) { return default; }
     internal static void bxk(NCollection_BaseMap.Iterator* p0) { }
+    internal static void byg(gp_Trsf2d* p0, gp_Trsf2d* p1, gp_Trsf2d* p2) { }
     internal static et* byp(et* p0, NCollection_BaseList* p1) { return p0; }
     internal static void byu(ey.Iterator* p0) { }
     internal static eu* byv(eu* p0, NCollection_BaseList* p1) { return p0; }
     internal static void bza(ex.Iterator* p0) { }
+    internal static void bzh(ev.Iterator* p0) { }
     internal static void bzr(ez.Iterator* p0) { }
     internal static void cah(Handle_PenFormatData_Object* p0, PenFormatData_Object* p1) { }
     internal static void cah(Handle_PenFormatData_Object* p0) { }
@@ -258,6 +273,7 @@ internal unsafe partial class Module1
     internal static et* cap(uint p0, void* p1) { return default; }
     internal static eu* car(uint p0, void* p1) { return default; }
     internal static void cdu(Handle_DataModel_UnmanagedProgressable* p0, Handle_DataModel_UnmanagedProgressable* p1) { }
+    internal static void cdz(dn.Iterator* p0) { }
     internal static void cff(fj.Iterator* p0) { }
     internal static int cfl(dt.MapNode* p0) { return default; }
     internal static void cjv(ft.Iterator* p0) { }
@@ -335,13 +351,16 @@ internal unsafe partial class Module1
     internal static void* cwx(uint p0) { return default; }
     internal static void cyw(TCollection_BaseSequence* p0) { }
     internal static Handle_PhGeom_Curve* czf(DataModel_AttCurve* p0, int p1, Handle_PhGeom_Curve* p2, Handle_NCollection_BaseAllocator* p3) { return default; }
+    internal static void czx(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
     internal static void czx(Handle_Standard_Transient* p0, void* p1) { }
     internal static void czz(Handle_Standard_Transient* p0) { }
+    internal static void dai(Standard_Transient* p0) { }
     internal static void dar(TColStd_MapIteratorOfPackedMapOfInteger* p0) { }
     internal static void* DataModel_IGeomObject_Type_() { return default; }
     internal static void* DataModel_IToolpath_Type_() { return default; }
     internal static void DataModelHandleDestructor(Handle_DataModel_IDataModel* p0) { }
     internal static void dav(DataModel_ISelection.Iterator* p0, Handle_DataModel_ISelection* p1) { }
+    internal static void* dbd(uint p0) { return default; }
     internal static Handle_NCollection_BaseAllocator* ddb() { return default; }
     internal static void ddf(TCollection_BasicMapIterator* p0) { }
     internal static uint ddn(Standard_Transient* p0, void* p1) { return default; }
@@ -364,8 +383,14 @@ internal unsafe partial class Module1
     internal static void DestroySelectionContext(AISSelect_SelectionContext* p0) { }
     internal static void DestroySurfaceContext(AISObject_SurfaceContext* p0) { }
     internal static void DetachContextView(AISObject_PrimitiveContext* p0, Handle_NIS_View* p1) { }
+    internal static int* dhz(NCollection_BaseVector* p0, int p1) { return default; }
+    internal static void diq(TColStd_DataMapOfIntegerReal* p0) { }
     internal static int DisplayContextPrimitive(AISObject_PrimitiveContext* p0, AISObject_PrimitiveType p1, double* p2, int p3, Quantity_Color* p4, int p5, double p6) { return default; }
     internal static void DisplayContextTemporary(AISObject_PrimitiveContext* p0, int p1, double* p2, int p3, Quantity_Color* p4, double p5, int p6) { }
+    internal static void dit(gp_Pnt2d* p0, double p1, gp_Ax22d* p2, double p3) { }
+    internal static void dku(TCollection_AsciiString* p0, sbyte* p1) { }
+    internal static void dku(TCollection_AsciiString* p0, TCollection_AsciiString* p1) { }
+    internal static void dlt(TCollection_ExtendedString* p0, TCollection_ExtendedString* p1) { }
     internal static void dnb(Quantity_Color* p0, double p1, double p2, double p3, Quantity_TypeOfColor p4) { }
     internal static PCDM_ReaderStatus DocStdApplicationOpen(TDocStd_Application* p0, TCollection_ExtendedString* p1, Handle_TDocStd_Document* p2) { return default; }
     internal static void dog(TCollection_AsciiString* p0, TCollection_AsciiString* p1) { }

@@ -286,7 +286,7 @@ public enum PCDM_ReaderStatus { PCDM_RS_OK, PCDM_RS_UnknownFileDriver }
 public struct PenFormatData_Aperture { private int _; }
 public enum PenFormatData_ApertureType { PenFormatData_ApertureType_NONE, PenFormatData_ApertureType_CIRCLE, PenFormatData_ApertureType_RECTANGLE, PenFormatData_ApertureType_OVAL, PenFormatData_ApertureType_REGULAR_POLYGON, PenFormatData_ApertureType_CUSTOM, PenFormatData_ApertureType_OCTAGON, PenFormatData_ApertureType_ROUND_RECT, PenFormatData_ApertureType_RECTANGLE_VAR, PenFormatData_ApertureType_LINE, PenFormatData_ApertureType_THERMAL, penimp_Invalid, penimp_Circle, penimp_Square, penimp_Rectangle, penimp_Oval, penimp_Regularpolygon, penimp_Userdefined, penimp_Octagon, penimp_Roundrectangle, penimp_Bevelrectangle, penimp_Segment }
 public enum PenFormatData_ApertureUse { PenFormatData_ApertureUse_NONE, PenFormatData_ApertureUse_FLASH, PenFormatData_ApertureUse_DRAW, PenFormatData_ApertureUse_FLASH_AND_DRAW, penimp_None, penimp_Flash, penimp_Draw, penimp_Flash_and_Draw }
-public struct PenFormatData_DimensionUnit { private int _; }
+public enum PenFormatData_DimensionUnit { }
 public struct PenFormatData_HSequenceOfExtendedString { private int _; }
 public struct PenFormatData_IProgressable { private int _; }
 public struct PenFormatData_Layer { private int _; }

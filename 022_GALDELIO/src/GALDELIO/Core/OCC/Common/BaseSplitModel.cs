@@ -35,12 +35,12 @@ namespace GALDELIO.Core.OCC.Common
 		/// <param name="theWidth">Target width.</param>
 		/// <param name="thePlanes">List of result planes.</param>
 		/// <returns>True, if secant planes were created.</returns>
-		public bool BuildSecantFacePlanes(System.Collections.Generic.IEnumerable<int> theSrcObjs, IList<Point3D> thePolygon, IList<Point3D> theNormals, double theWidth, ref IList<SecantPlane> thePlanes)
+		public unsafe bool BuildSecantFacePlanes(System.Collections.Generic.IEnumerable<int> theSrcObjs, IList<Point3D> thePolygon, IList<Point3D> theNormals, double theWidth, ref IList<SecantPlane> thePlanes)
 		{
 			bool result;
 			// Any missing document, missing or null model, or null source list yields false before
 			// planes are computed, so thePlanes is left as passed in.
-			if (Document == null || Document.Model() == null || Document.Model().IsNull() || theSrcObjs == null)
+			if (Document == null || Document.Model() == null || Document.Model()->IsNull() || theSrcObjs == null)
 			{
 				result = false;
 			}

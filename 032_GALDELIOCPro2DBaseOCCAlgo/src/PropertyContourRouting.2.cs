@@ -1,0 +1,5 @@
+namespace GALDELIO.CPro2DBase.OCC.Algo {
+	internal partial class PropertyContourRouting {
+		private ContourRoutingAlgo myModel;
+	}
+}

@@ -1,0 +1,9 @@
+namespace GALDELIO.CPro2DBase.OCC.Algo
+{
+  public partial class PropertyGeomObject25D
+  {
+    /// <summary>Number of selected objects the property shows.</summary>
+    private int eeh;
+    private double myZValue;
+  }
+}
