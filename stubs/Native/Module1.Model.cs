@@ -7,4 +7,5 @@ internal unsafe partial class Module1
 
     // A handle is one pointer slot; it is null when the slot is empty.
     internal static uint IsNull(Handle_Standard_Transient* handle) { return handle == null || *(void**)handle == null ? 1u : 0u; }
+    internal static uint IsTransientNull(Handle_Standard_Transient* handle) { return IsNull(handle); }
 }

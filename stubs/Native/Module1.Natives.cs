@@ -139,6 +139,7 @@ internal unsafe partial class Module1
     internal static void asy(gp_XYZ* p0) { }
     internal static void asz(Handle_DataModel_ILayer* p0) { }
     internal static void AttachContextView(AISObject_PrimitiveContext* p0, Handle_NIS_View* p1) { }
+    internal static void AttachView(AISObject_SurfaceContext* p0, Handle_NIS_View* p1) { }
     internal static void AttachView(NIS_InteractiveContext* p0, Handle_NIS_View* p1) { }
     internal static void atw(Handle_TDocStd_Document* p0) { }
     internal static void atx(Handle_Message_Printer* p0, Handle_Message_Printer* p1) { }
@@ -383,10 +384,16 @@ internal unsafe partial class Module1
     internal static void DestroySelectionContext(AISSelect_SelectionContext* p0) { }
     internal static void DestroySurfaceContext(AISObject_SurfaceContext* p0) { }
     internal static void DetachContextView(AISObject_PrimitiveContext* p0, Handle_NIS_View* p1) { }
+    internal static void DetachView(AISObject_SurfaceContext* p0, Handle_NIS_View* p1) { }
     internal static int* dhz(NCollection_BaseVector* p0, int p1) { return default; }
     internal static void diq(TColStd_DataMapOfIntegerReal* p0) { }
     internal static int DisplayContextPrimitive(AISObject_PrimitiveContext* p0, AISObject_PrimitiveType p1, double* p2, int p3, Quantity_Color* p4, int p5, double p6) { return default; }
     internal static void DisplayContextTemporary(AISObject_PrimitiveContext* p0, int p1, double* p2, int p3, Quantity_Color* p4, double p5, int p6) { }
+    internal static int DisplayCurve(AISObject_SurfaceContext* p0, TopoDS_Shape* p1, Quantity_Color* p2, double p3, int p4, uint p5) { return default; }
+    internal static int DisplayObjectCurve(AISObject_SurfaceContext* p0, ModelNative* p1, int p2, Quantity_Color* p3, double p4, int p5) { return default; }
+    internal static int DisplayObjectSurface(AISObject_SurfaceContext* p0, ModelNative* p1, int p2, Quantity_Color* p3, Quantity_Color* p4, double p5) { return default; }
+    internal static int DisplaySurface(AISObject_SurfaceContext* p0, Handle_Poly_Triangulation* p1, Quantity_Color* p2, Quantity_Color* p3, double p4) { return default; }
+    internal static int DisplaySurface(AISObject_SurfaceContext* p0, TopoDS_Shape* p1, Quantity_Color* p2, Quantity_Color* p3, double p4) { return default; }
     internal static void dit(gp_Pnt2d* p0, double p1, gp_Ax22d* p2, double p3) { }
     internal static void dku(TCollection_AsciiString* p0, sbyte* p1) { }
     internal static void dku(TCollection_AsciiString* p0, TCollection_AsciiString* p1) { }
@@ -425,6 +432,8 @@ internal unsafe partial class Module1
     internal static double ebv(Quantity_Color* p0) { return default; }
     internal static double ebw(Quantity_Color* p0) { return default; }
     internal static double ebx(Quantity_Color* p0) { return default; }
+    internal static void Erase(AISObject_SurfaceContext* p0, int p1, int p2) { }
+    internal static void EraseAll(AISObject_SurfaceContext* p0) { }
     internal static void EraseContextTemporary(AISObject_PrimitiveContext* p0, int p1) { }
     internal static void ExtendedStringAssign(TCollection_ExtendedString* p0, TCollection_ExtendedString* p1) { }
     internal static void ExtendedStringDestructor(TCollection_ExtendedString* p0) { }
@@ -451,7 +460,6 @@ internal unsafe partial class Module1
     internal static ShapeEnumIterator* InitShapeEnumIterator(ShapeEnumIterator* p0, NCollection_BaseList* p1) { return p0; }
     internal static uint IsEqual(int p0, DataModel_ObjectWithSubPart* p1) { return default; }
     internal static uint IsEqual(int p0, TCollection_ExtendedString* p1) { return default; }
-    internal static uint IsTransientNull(Handle_Standard_Transient* p0) { return default; }
     internal static int* ListNodeNext(NCollection_ListNode* p0) { return default; }
     internal static void ListOfShapeDestructor(TopoDS_ListOfShape* p0) { }
     internal static void ListOfShapeOperatorDelete(void* p0) { }

@@ -11,6 +11,14 @@ namespace GALDELIO.Core.OCC.Common
     private readonly List<System.IntPtr> myShapes = new List<System.IntPtr>();
 
     /// <summary>
+    /// Gets the collected shapes, in the order they were added.
+    /// </summary>
+    internal IList<System.IntPtr> Shapes
+    {
+      get { return myShapes; }
+    }
+
+    /// <summary>
     /// Adds a shape.
     /// </summary>
     public void AddShape(TopoDS_HShape* theShape)
