@@ -52,7 +52,10 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
 {
 internal static unsafe partial class UnsafeNativeMethods
 {
+    internal static void clearData() { }
     internal static void delete(MachData_Transformation* p0) { }
+    internal static void dispose(bool p0) { }
+    internal static int LoadPartOfModel(System.IntPtr p0, System.IntPtr p1, System.IntPtr p2, GALDELIO.Core.OCC.Common.ProgressableCallback p3) { return default; }
     internal static void MachData_ViewTransformation_Add2DRotation(MachData_Transformation* p0, double p1, double p2, double p3, double p4, double p5, double p6, double p7) { }
     internal static void MachData_ViewTransformation_Add2DTranslation(MachData_Transformation* p0, double p1, double p2, double p3) { }
     internal static void MachData_ViewTransformation_Clear(MachData_Transformation* p0) { }
