@@ -254,7 +254,7 @@ public struct Mill2D_PLDrillsAlgo { private int _; }
 public struct Mill2D_ProtoLaserAlgo { private int _; }
 public struct Mill2D_Tool { private int _; }
 public struct Mill2D_ZLevelAlgo { private int _; }
-public struct ModelNative { private int _; }
+public unsafe struct ModelNative { private int _; public bool IsNull() { fixed (ModelNative* self = &this) return *(void**)self == null; } }
 public struct NCollection_BaseAllocator { private int _; }
 public struct NCollection_BaseList { private int _; public struct Iterator { private int _; } }
 public struct NCollection_BaseMap { private int _; public struct Iterator { private int _; } }
@@ -286,7 +286,7 @@ public enum PCDM_ReaderStatus { PCDM_RS_OK, PCDM_RS_UnknownFileDriver }
 public struct PenFormatData_Aperture { private int _; }
 public enum PenFormatData_ApertureType { PenFormatData_ApertureType_NONE, PenFormatData_ApertureType_CIRCLE, PenFormatData_ApertureType_RECTANGLE, PenFormatData_ApertureType_OVAL, PenFormatData_ApertureType_REGULAR_POLYGON, PenFormatData_ApertureType_CUSTOM, PenFormatData_ApertureType_OCTAGON, PenFormatData_ApertureType_ROUND_RECT, PenFormatData_ApertureType_RECTANGLE_VAR, PenFormatData_ApertureType_LINE, PenFormatData_ApertureType_THERMAL, penimp_Invalid, penimp_Circle, penimp_Square, penimp_Rectangle, penimp_Oval, penimp_Regularpolygon, penimp_Userdefined, penimp_Octagon, penimp_Roundrectangle, penimp_Bevelrectangle, penimp_Segment }
 public enum PenFormatData_ApertureUse { PenFormatData_ApertureUse_NONE, PenFormatData_ApertureUse_FLASH, PenFormatData_ApertureUse_DRAW, PenFormatData_ApertureUse_FLASH_AND_DRAW, penimp_None, penimp_Flash, penimp_Draw, penimp_Flash_and_Draw }
-public struct PenFormatData_DimensionUnit { private int _; }
+public enum PenFormatData_DimensionUnit { }
 public struct PenFormatData_HSequenceOfExtendedString { private int _; }
 public struct PenFormatData_IProgressable { private int _; }
 public struct PenFormatData_Layer { private int _; }
@@ -304,7 +304,7 @@ public struct PhGeom_ElemIterator { private int _; public enum Sense { Forward }
 public struct PhGeom_Element { private int _; }
 public struct PhGeom_Seg3DIterator { private int _; public enum Sense {  } }
 public struct PhGeom_Segment3D { private int _; }
-public struct Quantity_Color { private int _; }
+public struct Quantity_Color { private double r, g, b; private int _; }
 public enum Quantity_TypeOfColor { Quantity_TOC_RGB, Quantity_TOC_HLS }
 public struct SelectedObjectsCollection { private int _; public struct Iterator { private int _; } }
 public struct SelectedObjectsMap { private int _; public struct DataMapNode { private int _; } public struct Iterator { private int _; } }
@@ -460,6 +460,6 @@ public struct gp_Trsf2d { private int _; }
 public enum gp_TrsfForm { gp_Identity, gp_Rotation, gp_Translation, gp_PntMirror, gp_Ax1Mirror, gp_Ax2Mirror, gp_Scale, gp_CompoundTrsf, gp_Other }
 public struct gp_Vec { private int _; }
 public struct gp_Vec2d { private int _; }
-public struct gp_XY { private int _; }
-public struct gp_XYZ { private int _; }
+public struct gp_XY { private double x, y; }
+public struct gp_XYZ { private double x, y, z; public double GetX() { return x; } public double GetY() { return y; } public double GetZ() { return z; } public void SetCoord(double theX, double theY, double theZ) { x = theX; y = theY; z = theZ; } }
 public struct hc { private int _; public struct DataMapNode { private int _; } }
