@@ -76,6 +76,12 @@ namespace GALDELIO.Core.UI {
             private int myType;
             private string myKey;
 
+            public Node(string text, int type, string key) : base(text) {
+                myType = type;
+                myKey = key;
+                myValues = new Dictionary<int, string>();
+            }
+
             public int Type {
                 get { return myType; }
                 set { myType = value; }

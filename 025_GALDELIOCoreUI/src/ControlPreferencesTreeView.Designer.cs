@@ -1,0 +1,16 @@
+namespace GALDELIO.Core.UI {
+    partial class ControlPreferencesTreeView {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing) {
+            if (disposing && (components != null)) {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent() {
+            components = new System.ComponentModel.Container();
+        }
+    }
+}
