@@ -1762,8 +1762,8 @@ namespace GALDELIO.Core.UI.Print
 
             aString = string.Format("{0} {1} x {2}",
                 aString,
-                NumberProvider.DoubleToString(this.myXRect, MeasureType.LEN),
-                NumberProvider.DoubleToString(this.myYRect, MeasureType.LEN));
+                NumberProvider.DoubleToString(this.myXRect, MeasureType.Length),
+                NumberProvider.DoubleToString(this.myYRect, MeasureType.Length));
 
             aGraphics.DrawString(aString, this.Font, Brushes.Black, aPS.Location);
 

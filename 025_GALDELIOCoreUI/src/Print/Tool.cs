@@ -1,0 +1,47 @@
+using System;
+using System.Drawing;
+using System.Drawing.Printing;
+
+namespace GALDELIO.Core.UI.Print
+{
+    /// <summary>
+    /// Page geometry for printing: millimetres of the document in the printer's hundredths of an
+    /// inch, the printable area of a page as it lies on the paper, and the default calibration
+    /// rectangle.
+    /// </summary>
+    internal static class Tool
+    {
+        private const double MillimetresPerPrinterUnit = 0.254;
+
+        /// <summary>
+        /// Room left around the calibration rectangle for its label, in millimetres.
+        /// </summary>
+        private const double CalibrationBorder = 20.0;
+
+        public static double DocToPrinterUnits(double theMillimetres)
+        {
+            return theMillimetres / MillimetresPerPrinterUnit;
+        }
+
+        /// <summary>
+        /// The printable area, turned with the page when it prints in landscape.
+        /// </summary>
+        public static RectangleF PrintableArea(PageSettings thePage)
+        {
+            RectangleF anArea = thePage.PrintableArea;
+            return thePage.Landscape ? new RectangleF(anArea.Y, anArea.X, anArea.Height, anArea.Width) : anArea;
+        }
+
+        /// <summary>
+        /// The calibration rectangle, in whole millimetres: the printable area less the border on
+        /// each side.
+        /// </summary>
+        public static SizeF InitCalibrationRect(PageSettings thePage)
+        {
+            RectangleF anArea = PrintableArea(thePage);
+            double aWidth = Math.Floor(anArea.Width * MillimetresPerPrinterUnit - 2 * CalibrationBorder);
+            double aHeight = Math.Floor(anArea.Height * MillimetresPerPrinterUnit - 2 * CalibrationBorder);
+            return new SizeF((float)Math.Max(aWidth, 0.0), (float)Math.Max(aHeight, 0.0));
+        }
+    }
+}
