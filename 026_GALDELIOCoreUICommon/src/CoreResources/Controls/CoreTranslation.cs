@@ -1,0 +1,13 @@
+using GALDELIO.Core.Utility;
+
+namespace GALDELIO.Core.UI.Common.CoreResources.Controls
+{
+    /// <summary>Translations of the kit's texts; every control of the kit translates its key here.</summary>
+    public static class CoreTranslation
+    {
+        public static string GetTranslation(string theKey, object theContext) { return TranslationController.tr(theKey, theContext); }
+
+        /// <summary>A text given by its number is a hidden string (PLAN 4): the number is returned as text.</summary>
+        public static string Get(int theId, params object[] theArgs) { return theId.ToString(); }
+    }
+}
