@@ -7,9 +7,7 @@ using GALDELIO.CPro2DBase.ATE.Controls;
 using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
 using GALDELIO.Core.UI.Common.CoreResources.Controls.Menu;
-using GALDELIO.Core.UI.Common.CoreResources.Dialog;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
-using GALDELIO.Core.UI.Common.CoreResources.Images;
 using GALDELIO.Core.Utility;
 
 namespace GALDELIO.CPro2DBase.ATE

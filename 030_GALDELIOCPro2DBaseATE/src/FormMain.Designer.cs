@@ -4,7 +4,6 @@ namespace GALDELIO.CPro2DBase.ATE
     using System.Windows.Forms;
     using GALDELIO.Core;
     using GALDELIO.Core.UI.Common.CoreResources.Controls;
-    using GALDELIO.Core.UI.Common.CoreResources.Controls.Helper;
     using GALDELIO.Core.UI.Common.CoreResources.Controls.Menu;
     using GALDELIO.Core.UI.Common.CoreResources.Forms;
     using GALDELIO.CPro2DBase.ATE.Controls;

@@ -7,7 +7,6 @@ using GALDELIO.CPro2DBase.ATE.Core;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core;
-using GALDELIO.CPro2DBase.ATE.Translators;
 
 
 namespace GALDELIO.CPro2DBase.ATE

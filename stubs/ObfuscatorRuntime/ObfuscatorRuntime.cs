@@ -55,7 +55,10 @@ namespace LocalizationHelper
 
 namespace AppConfig
 {
-    public class FeatureFlags : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC { }
+    public class FeatureFlags : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC
+    {
+        public static string GetString(int theOffset) => eddZd7xLc(theOffset);
+    }
 }
 
 namespace Localization

@@ -2,10 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using GALDELIO.Core.UI.Controls;
 using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase.ATE.Controls;
-using GALDELIO.CPro2DBase.ATE.Core.TemplateObject;
+using static GALDELIO.CPro2DBase.ATE.Core.TemplateObject;
 
 namespace GALDELIO.CPro2DBase.ATE.Controls
 {

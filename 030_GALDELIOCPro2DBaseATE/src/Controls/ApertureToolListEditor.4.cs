@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 using GALDELIO.CPro2DBase.ATE.Controls;
 using GALDELIO.CPro2DBase.ATE.Core;
-using GALDELIO.CPro2DBase.ATE.Core.TemplateObject;
+using static GALDELIO.CPro2DBase.ATE.Core.TemplateObject;
 namespace GALDELIO.CPro2DBase.ATE.Controls
 {
 	public partial class ApertureToolListEditor : UserControl, GALDELIO.Core.Utility.ILocalizable

@@ -11,7 +11,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Windows.Forms.Layout;
 using GALDELIO.CPro2DBase.ATE.Core;
-using GALDELIO.CPro2DBase.ATE.Core.TemplateObject;
+using static GALDELIO.CPro2DBase.ATE.Core.TemplateObject;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;

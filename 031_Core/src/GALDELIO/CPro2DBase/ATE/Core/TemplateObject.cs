@@ -200,6 +200,11 @@ namespace GALDELIO.CPro2DBase.ATE.Core
                 get { return this.m_Format; }
                 set { this.m_Format = value; }
             }
+
+            public void SetValue(string theFormat)
+            {
+                this.m_Format = theFormat;
+            }
         }
     }
 }
