@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 using System.Diagnostics;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.ClientUI;
 
 namespace GALDELIO.Pritalio.Machines
 {

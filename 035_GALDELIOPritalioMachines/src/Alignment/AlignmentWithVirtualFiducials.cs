@@ -7,7 +7,6 @@ using GALDELIO.CPro2DBase.Machines.Alignment;
 using GALDELIO.CPro2DBase.Machines.Controller;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.Core.Client.IContracts;
-using GALDELIO.Core.ClientUI;
 using DeviceError;
 using GALDELIO.Core.Device.SyreDex;
 using GALDELIO.Core.Utility;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.CAAManager;
-using GALDELIO.Core.ClientUI;
 using Laser;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Maths;

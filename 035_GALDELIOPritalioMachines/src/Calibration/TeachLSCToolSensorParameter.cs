@@ -2,7 +2,6 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 {
     using System;
 
-    using GALDELIO.Core.ClientUI;
     using GALDELIO.Core.ToolLibrary;
     using GALDELIO.Core.Utility;
 

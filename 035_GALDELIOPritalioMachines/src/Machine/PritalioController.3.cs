@@ -9,7 +9,6 @@ namespace GALDELIO.Pritalio.Machines.Machine {
     using System.Windows.Forms;
     using System.Security;
 
-    using GALDELIO.Core.ClientUI;
     using GALDELIO.Core.Client;
     using GALDELIO.Core.Client.IContracts;
     using GALDELIO.Core.Client.IContracts.Enumerations;

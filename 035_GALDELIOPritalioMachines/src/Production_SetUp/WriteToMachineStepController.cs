@@ -5,7 +5,6 @@ using System.Drawing.Printing;
 using System.Runtime.InteropServices;
 
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.ClientUI;
 
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 

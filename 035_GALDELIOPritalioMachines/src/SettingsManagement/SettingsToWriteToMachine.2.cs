@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using GALDELIO.Core;
 using GALDELIO.Core.Application;
-using GALDELIO.Core.ClientUI;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.Utility;

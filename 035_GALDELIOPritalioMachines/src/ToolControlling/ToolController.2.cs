@@ -2,7 +2,6 @@ using System;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.ClientUI;
 using GALDELIO.CPro2DBase.Machines;
 using Laser;
 using GALDELIO.CPro2DBase.Machines.Enumerations;

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 using GALDELIO.Core;
-using GALDELIO.Core.ClientUI;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client.IContracts.Enumerations;

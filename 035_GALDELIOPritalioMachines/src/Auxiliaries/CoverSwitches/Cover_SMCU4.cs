@@ -7,7 +7,6 @@ using GALDELIO.Core.MotionIO.Enumerations;
 using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.StatusLightControlling;
 using System.Windows.Forms;
-using GALDELIO.Core.ClientUI;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.Client;
 using GALDELIO.Pritalio.Machines.Machine;

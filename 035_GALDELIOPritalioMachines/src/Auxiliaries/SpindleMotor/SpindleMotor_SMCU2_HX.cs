@@ -5,7 +5,6 @@ using GALDELIO.Core.Client.IContracts.Enumerations.ID;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.MotionIO;
-using GALDELIO.Core.ClientUI;
 using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase.Machines.Controller;
 using GALDELIO.Pritalio.Machines.StateControlling;

@@ -11,7 +11,6 @@ using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.Core.CAAManager;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries;
 using GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor;
-using GALDELIO.Core.ClientUI;
 
 namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
 {

@@ -12,7 +12,6 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Messages
    using GALDELIO.Core.Client;
    using GALDELIO.Core.Client.IContracts.Enumerations;
    using GALDELIO.Core.Client.IContracts.Enumerations.ID;
-   using GALDELIO.Core.ClientUI;
    using GALDELIO.Core.ToolLibrary;
    using GALDELIO.Core.Utility.UI;
    using GALDELIO.Pritalio.Machines.Common;
