@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
-using GALDELIO.Core.UI.Common.CoreResources.Resources;
 using GALDELIO.Core.Utility;
 using GALDELIO.Pritalio.Machines.Enumerations;
 using GALDELIO.Pritalio.Machines.Machine;

@@ -16,7 +16,6 @@ namespace GALDELIO.Pritalio.Machines.Calibration
     using GALDELIO.Core.Client.IContracts.Enumerations;
     using GALDELIO.Core.Client.IContracts.Enumerations.State;
     using GALDELIO.Core.Client.IContracts.Enumerations.Type;
-    using GALDELIO.Core.Contracts;
     using DeviceError;
     using Infrastructure;
     using GALDELIO.Core.Device.SyreDex;

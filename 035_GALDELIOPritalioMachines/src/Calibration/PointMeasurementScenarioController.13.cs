@@ -6,7 +6,6 @@ using GALDELIO.CPro2DBase.Machines.Settings;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Maths;
-using GALDELIO.Core.Utility.Resources;
 using GALDELIO.Core.Utility.UI;
 using GALDELIO.Pritalio.Machines.Auxiliaries;
 using GALDELIO.Pritalio.Machines.UI;

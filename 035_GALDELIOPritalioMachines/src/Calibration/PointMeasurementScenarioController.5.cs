@@ -10,7 +10,6 @@ using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using Laser;
 using GALDELIO.Core.ToolLibrary;
-using GALDELIO.Core.UI.Common.CoreResources.Resources;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Maths;
 using GALDELIO.Pritalio.Machines.Alignment;

@@ -5,7 +5,6 @@ namespace GALDELIO.Pritalio.Machines.Calibration
     using GALDELIO.Core.ToolLibrary;
     using GALDELIO.Core.Utility;
     using GALDELIO.Core.Utility.EventArgs;
-    using GALDELIOImagingBase;
     using GALDELIO.CPro2DBase.Machines;
     using GALDELIO.CPro2DBase.Machines.Auxiliaries;
     using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;

@@ -9,7 +9,6 @@ using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase.Machines.Settings;
 using GALDELIO.Pritalio.Machines.Auxiliaries.LifeTimeCounting;
 using GALDELIO.Pritalio.Machines.ToolControlling;
-using GALDELIO.Core.Localization;
 
 namespace GALDELIO.Pritalio.Machines.SettingsManagement
 {

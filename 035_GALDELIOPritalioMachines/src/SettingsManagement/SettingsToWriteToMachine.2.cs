@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using GALDELIO.Core;
-using GALDELIO.Core.Application;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.Utility;

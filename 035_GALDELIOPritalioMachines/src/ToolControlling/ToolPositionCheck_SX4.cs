@@ -5,7 +5,6 @@ using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
 using System.Xml.Serialization;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Common;
-using GALDELIOImagingBase;
 using Emgu.CV;
 using Emgu.CV.Structure;
 

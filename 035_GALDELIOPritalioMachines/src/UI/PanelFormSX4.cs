@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using GALDELIO.Core;
-using GALDELIO.Core.IO;
 using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.Core.Device.SyreDex;
 using DeviceError;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
-using GALDELIO.Core.Utility.Resources;
 using GALDELIO.Core.Utility.UI;
 
 namespace GALDELIO.Pritalio.Machines.UI

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using GALDELIO.Core.Localization;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.CPro2DBase.Machines.Common;
 using GALDELIO.CPro2DBase.Machines.Controller;

@@ -29,7 +29,6 @@ using System.ComponentModel.Design;
 using GALDELIO.Pritalio.Machines.Auxiliaries.PenController;
 using GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor;
 using static GALDELIO.Pritalio.Machines.Auxiliaries.Drilling;
-using GALDELIO.Core.Utility.Resources;
 using GALDELIO.Pritalio.Machines.ToolControlling;
 using GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers;
 using Infrastructure;

@@ -4,7 +4,6 @@ using System.IO;
 using System.Resources;
 
 using System.Windows.Forms;
-using GALDELIO.Core.Localization;
 using GALDELIO.CPro2DBase.Machines.Common;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Utility;
