@@ -8,7 +8,6 @@ namespace GALDELIO.Pritalio.Machines.Calibration
     using GALDELIO.Core.Utility.UI;
     using GALDELIO.CPro2DBase.Machines.Alignment;
     using GALDELIO.CPro2DBase.Machines.Common;
-    using GALDELIO.CPro2DBase.Machines.Machine;
     using GALDELIO.Pritalio.Machines.Machine;
     using GALDELIO.Pritalio.Machines.SettingsManagement;
     using GALDELIO.Pritalio.Machines.UI;

@@ -26,7 +26,6 @@ using GALDELIO.CPro2DBase.Machines.Settings;
 using GALDELIO.Core.Client;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Initializing;
-using GALDELIO.CPro2DBase.Machines.Machine;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Connecting;
 using GALDELIO.Pritalio.Machines.Auxiliaries.LifeTimeCounting;

@@ -9,7 +9,6 @@ using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Properties;
 using GALDELIO.Core.Utility.UI;
 using GALDELIO.CPro2DBase.Machines.Common;
-using GALDELIO.CPro2DBase.Machines.Machine;
 using GALDELIO.CPro2DBase.Machines.Settings;
 using GALDELIO.Pritalio.Machines.Auxiliaries.PenController;
 using GALDELIO.Pritalio.Machines.Machine;

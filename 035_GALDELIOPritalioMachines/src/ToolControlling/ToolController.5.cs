@@ -14,7 +14,6 @@ using GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication;
 using GALDELIO.Core.MotionIO.Enumerations;
 using Laser;
 using GALDELIO.Core.ToolLibrary;
-using GALDELIO.CPro2DBase.Machines.Machine;
 using GALDELIO.CPro2DBase.Machines.Common;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Core.Utility;

@@ -1,7 +1,6 @@
 #region Using Directives
 
 using System.Runtime.InteropServices;
-using GALDELIO.CPro2DBase.Machines.Machine;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Pritalio.Machines.Machine;
