@@ -49,6 +49,14 @@ namespace Laser
         void StartWaitForLaserReady();
         
         void AbortAsyncFunctions();
+
+        GALDELIO.Core.Client.IContracts.Enumerations.Result EnableLaser([MarshalAs(UnmanagedType.U1)] bool bEnable, GALDELIO.Core.Client.IContracts.Enumerations.State.VerifyState theVerifyState);
+
+        GALDELIO.Core.Client.IContracts.Enumerations.Result IsLaserEnabled(out bool bEnabled);
+
+        GALDELIO.Core.Client.IContracts.Enumerations.Result GetGateState(out bool bOpen);
+
+        GALDELIO.Core.Client.IContracts.Enumerations.Result SetGateState([MarshalAs(UnmanagedType.U1)] bool bOpen, GALDELIO.Core.Client.IContracts.Enumerations.State.VerifyState theVerifyState);
         #endregion
 
         #region Events

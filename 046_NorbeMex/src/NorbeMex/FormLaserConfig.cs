@@ -1177,6 +1177,42 @@ namespace NorbeMex
             this.m_bLoaded = true;
         } //LoadConfig
 
+        private void SaveConfig()
+        {
+            XmlDocument xmlPluginDescr = null;
+            XmlDocument xmlPluginData = null;
+            PluginDescriptions pluginDescrList = new PluginDescriptions();
+            int nInstanceIndex = 0;
+
+            if (String.IsNullOrEmpty(this.m_strConfigFilePath) == true)
+            {
+                MessageBox.Show(String.Format("Config path {0} is empty or invalid!", this.m_strConfigFilePath));
+                return;
+            }
+
+            foreach (ConfigSet configSet in m_pConfigSetMap.Values)
+            {
+                pluginDescrList.Add(configSet.m_pDescr);
+                xmlPluginData = InitXmlBaseCreatorHelper.AddElement(xmlPluginData, configSet.m_pData,
+                    String.Format("PluginInitRoot/{0}_{1}", configSet.m_pDescr.Role, nInstanceIndex));
+            }
+            xmlPluginDescr = InitXmlBaseCreatorHelper.AddElement(xmlPluginDescr, pluginDescrList,
+                String.Format("GALDELIOPluginManager/GALDELIOPlugins_{0}", nInstanceIndex));
+
+            try
+            {
+                InitXmlBaseCreatorHelper.Save(xmlPluginDescr, String.Format("{0}\\Plugins.xml", this.m_strConfigFilePath));
+                InitXmlBaseCreatorHelper.Save(xmlPluginData, String.Format("{0}\\GALDELIOPluginInit.xml", this.m_strConfigFilePath));
+            }
+            catch (System.Exception exc)
+            {
+                System.Windows.Forms.MessageBox.Show(exc.Message);
+                return;
+            }
+
+            this.m_bSaved = true;
+        } //SaveConfig
+
         #endregion
 
         #region Events

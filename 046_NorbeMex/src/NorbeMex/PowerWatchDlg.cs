@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
 
-using DeviceInterface;
 using Infrastructure;
 using GALDELIO.Core.Utility;
 using Laser;

@@ -186,6 +186,26 @@ namespace NorbeMex
 			pDlg.SetPowerParamNames(m_pBeam.Laser.PowerParam1Name, m_pBeam.Laser.PowerParam2Name);
 		}
 
+		/// <summary>
+		///  Response to the node request event: the nodes of the beam's power map.
+		/// </summary>
+		protected ValueType[] DialogGetNodesHandler()
+		{
+			int nCount = 0;
+			if(m_pPMBuilder == null)
+				return new ValueType[0];
+
+			m_pPMBuilder.GetNodeCount(ref nCount);
+			ValueType[] nodes = new ValueType[nCount];
+			for(int i = 0; i < nCount; i++)
+			{
+				Laser.PowermapNode node = new Laser.PowermapNode();
+				m_pPMBuilder.GetNode(i, ref node);
+				nodes[i] = node;
+			}
+			return nodes;
+		}
+
 		#region IDisposable implementation
 		/// <summary>
 		/// Releases the resources of this object.

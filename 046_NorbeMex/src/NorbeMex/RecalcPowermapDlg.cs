@@ -8,17 +8,15 @@ using System.Windows.Forms;
 using System.Reflection;
 using System.Resources;
 using Laser;
-using GALDELIO.Core.Technology;
 using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core.Utility;
-using GALDELIO.Core.Infrastructure;
 using GALDELIO.Core.Client;
-using GALDELIO.Core.Client.ErrorHandling;
-using GALDELIO.Core.Client.Infrastructure;
+using Infrastructure;
 using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client.IContracts.Enumerations;
+using State = GALDELIO.Core.Client.IContracts.Enumerations.State;
 
 
 namespace NorbeMex
@@ -707,6 +705,44 @@ namespace NorbeMex
 		{
 			if(EvLoad != null)
 				EvLoad(this);
+		}
+		#endregion
+
+		//------------------------------------------------------------------------------------------
+		#region "ShownHandler()"
+		private void ShownHandler()
+		{
+			if(EvGetParamNames != null)
+				EvGetParamNames(this);
+
+			listViewNodes.Items.Clear();
+			listViewNodes.Columns.Clear();
+			listViewNodes.Columns.Add(m_strParam1Name, 150);
+			listViewNodes.Columns.Add(m_strParam2Name, 150);
+			listViewNodes.Columns.Add(labelPower.Text, 150);
+
+			ValueType[] nodes = (m_pGetNodesDelegate != null) ? m_pGetNodesDelegate() : null;
+			if(nodes != null) {
+				foreach(PowermapNode node in nodes) {
+					ListViewItem item = new ListViewItem(String.Format("{0:F2}", node.fFreq));
+					item.SubItems.Add(String.Format("{0:F2}", node.fParam2));
+					item.SubItems.Add(String.Format("{0:F2}", node.fPower));
+					listViewNodes.Items.Add(item);
+				}
+			}
+
+			if(m_pBeam != null) {
+				m_fOldFocusOffset = m_pBeam.Laser.Service.GetFocusOffset();
+				double fOffset = m_pCtrlr.GetDefFocusOffset();
+				m_pBeam.Laser.Service.SetFocusOffset(fOffset);
+				labelCurrentFocusOffset.Text = String.Format("{0:F2}", fOffset);
+			}
+
+			if(m_pCtrlr.IsPowerMeasurementActive()) {
+				if(m_pPSExt != null) {
+					m_pPSExt.Enabled = true;
+				}
+			}
 		}
 		#endregion
 
