@@ -185,7 +185,7 @@ namespace ValmeVan
                 finally
                 {
                     // In finally so the base cleanup still runs if releasing a strategy throws.
-                    base.Dispose(disposing: true);
+                    base.Dispose(bDisposing: true);
                 }
             }
             else
@@ -197,7 +197,7 @@ namespace ValmeVan
                 }
                 finally
                 {
-                    base.Dispose(disposing: false);
+                    base.Dispose(bDisposing: false);
                 }
             }
         }
