@@ -21,6 +21,12 @@ namespace GALDELIO.Core.UI.Common
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get { return "SettingsCore.xml"; }
         }
+
+        /// <summary>A template in the default configuration folder that replaces the global settings file at start (the replaced file is kept as .bak).</summary>
+        public static string ATemplateFileName
+        {
+            get { return "Template" + GlobalSettingsFileName; }
+        }
         
         private static string myConfigDirectoryName;
         private static string myLogDirectoryName;
@@ -97,6 +103,10 @@ namespace GALDELIO.Core.UI.Common
             if (!Directory.Exists(theOwnDir))
             {
                 Directory.CreateDirectory(theOwnDir);
+
+                // The access rule for all users is a Windows ACL; other platforms have no such rule.
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+                    return theOwnDir;
 
                 // The ACL runs only when this call creates the folder. A shared folder that
                 // already exists keeps its permissions.

@@ -38,6 +38,7 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
 {
 internal static unsafe partial class NativeMethods
 {
+    internal static void DeleteMeasurement(System.IntPtr p0) { }
     internal static MachData_Placement* MachData_Placement_Create() { return default; }
     internal static void* MachData_Placement_Delete(MachData_Placement* p0, int p1) { return default; }
     internal static int MachData_Placement_SetMultiplication(MachData_Placement* p0, int p1, int p2, double p3, int p4, double p5) { return default; }
@@ -51,7 +52,10 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
 {
 internal static unsafe partial class UnsafeNativeMethods
 {
+    internal static void clearData() { }
     internal static void delete(MachData_Transformation* p0) { }
+    internal static void dispose(bool p0) { }
+    internal static int LoadPartOfModel(System.IntPtr p0, System.IntPtr p1, System.IntPtr p2, GALDELIO.Core.OCC.Common.ProgressableCallback p3) { return default; }
     internal static void MachData_ViewTransformation_Add2DRotation(MachData_Transformation* p0, double p1, double p2, double p3, double p4, double p5, double p6, double p7) { }
     internal static void MachData_ViewTransformation_Add2DTranslation(MachData_Transformation* p0, double p1, double p2, double p3) { }
     internal static void MachData_ViewTransformation_Clear(MachData_Transformation* p0) { }
@@ -137,6 +141,9 @@ internal unsafe partial class Module1
     internal static void asy(gp_XYZ* p0, double p1, double p2, double p3) { }
     internal static void asy(gp_XYZ* p0) { }
     internal static void asz(Handle_DataModel_ILayer* p0) { }
+    internal static void AttachContextView(AISObject_PrimitiveContext* p0, Handle_NIS_View* p1) { }
+    internal static void AttachView(AISObject_SurfaceContext* p0, Handle_NIS_View* p1) { }
+    internal static void AttachView(NIS_InteractiveContext* p0, Handle_NIS_View* p1) { }
     internal static void atw(Handle_TDocStd_Document* p0) { }
     internal static void atx(Handle_Message_Printer* p0, Handle_Message_Printer* p1) { }
     internal static void aui(Handle_DataModel_UnmanagedProgressable* p0, uint p1) { }
@@ -164,12 +171,13 @@ internal unsafe partial class Module1
     internal static uint axm(Handle_Standard_Transient* p0) { return default; }
     internal static void* axm(uint p0) { return default; }
     internal static void* axn(Handle_Standard_Transient* p0) { return default; }
-    internal static PhGeom_Curve3D* axo(Handle_Standard_Transient* p0) { return default; }
+    internal static DataModel_IAperturesContainer* axo(Handle_Standard_Transient* p0) { return default; }
     internal static void axp(Handle_MMgt_TShared* p0, Handle_MMgt_TShared* p1) { }
     internal static void axp(Handle_MMgt_TShared* p0, MMgt_TShared* p1) { }
     internal static void axp(Handle_MMgt_TShared* p0) { }
     internal static void axr(Handle_MMgt_TShared* p0) { }
     internal static double* axs(NCollection_BaseVector* p0, int p1) { return default; }
+    internal static sbyte* axv(TCollection_AsciiString* p0) { return default; }
     internal static void axx(Handle_TDF_Attribute* p0) { }
     internal static ay* axy(void* p0) { return default; }
     internal static void axz(Handle_NCollection_BaseAllocator* p0) { }
@@ -184,6 +192,7 @@ internal unsafe partial class Module1
     internal static void aym(TCollection_AsciiString* p0) { }
     internal static void ayt(Handle_DataModel_BaseContainer* p0) { }
     internal static void azb(Handle_DataModel_IGroupable* p0) { }
+    internal static void aze(Handle_DataModel_IGroupable* p0) { }
     internal static bb* azk(bb* p0, NCollection_BaseList* p1) { return p0; }
     internal static void azu(void* p0, uint p1) { }
     internal static void azw(MMgt_TShared* p0) { }
@@ -196,7 +205,7 @@ internal unsafe partial class Module1
     internal static void baf(AISObject_PrimitiveContext* p0) { }
     internal static uint bam(NCollection_BaseVector.Iterator* p0) { return default; }
     internal static void ban(NCollection_BaseVector.Iterator* p0) { }
-    internal static bh.MemBlock* bao(NCollection_BaseVector.Iterator* p0) { return default; }
+    internal static cb.MemBlock* bao(NCollection_BaseVector.Iterator* p0) { return default; }
     internal static void BaseContainerHandleConstructor(Handle_DataModel_BaseContainer* p0) { }
     internal static void BaseContainerHandleDestructor(Handle_DataModel_BaseContainer* p0) { }
     internal static void* BaseListFirst(NCollection_BaseList* p0) { return default; }
@@ -215,6 +224,11 @@ internal unsafe partial class Module1
     internal static int bbd(NCollection_BaseList* p0) { return default; }
     internal static void bbj(Handle_DataModel_IAlgo* p0) { }
     internal static void bbq(gp_XY* p0, double p1, double p2) { }
+    internal static void bbq(gp_XY* p0) { }
+    internal static double bbr(gp_XY* p0) { return default; }
+    internal static double bbs(gp_XY* p0) { return default; }
+    internal static void bci(Handle_PhGeom_Curve* p0, Handle_PhGeom_Curve* p1) { }
+    internal static PhGeom_Curve* bcj(Handle_PhGeom_Curve* p0) { return default; }
     internal static void bcx(Handle_Mill2D_BaseAlgo* p0) { }
     internal static double bcz(gp_Pnt* p0, gp_Pnt* p1) { return default; }
     internal static void bdw(Handle_V3d_OrthographicView* p0) { }
@@ -237,17 +251,24 @@ internal unsafe partial class Module1
     internal static PhGeom_Curve* bjr(Handle_PhGeom_Curve* p0) { return default; }
     internal static PhGeom_Curve* bjr(void* p0) { return default; }
     internal static gp_XY* bju(PhGeom_Element* p0, int p1) { return default; }
+    internal static void bjv(bx.Iterator* p0) { }
     internal static void ble(TCollection_ExtendedString* p0) { }
+    internal static void bnz(gp_XY* p0, gp_XY* p1, double p2) { }
     internal static void bof(BRepBuilderAPI_ModifyShape* p0) { }
     internal static void bpy(er* p0, uint p1) { }
     internal static int bqa(NCollection_BaseList* p0) { return default; }
     internal static void brb(Handle_Poly_PolyCurve2d* p0) { }
+    internal static void buc(gp_XY* p0, gp_XY* p1, gp_XY* p2) { }
     internal static void bue(ModelNative* p0) { }
+    internal static int bup(NCollection_BaseVector* p0) { return default; }
+    internal static int* bur(NCollection_BaseVector* p0, int p1) { return default; }
     internal static void bxk(NCollection_BaseMap.Iterator* p0) { }
+    internal static void byg(gp_Trsf2d* p0, gp_Trsf2d* p1, gp_Trsf2d* p2) { }
     internal static et* byp(et* p0, NCollection_BaseList* p1) { return p0; }
     internal static void byu(ey.Iterator* p0) { }
     internal static eu* byv(eu* p0, NCollection_BaseList* p1) { return p0; }
     internal static void bza(ex.Iterator* p0) { }
+    internal static void bzh(ev.Iterator* p0) { }
     internal static void bzr(ez.Iterator* p0) { }
     internal static void cah(Handle_PenFormatData_Object* p0, PenFormatData_Object* p1) { }
     internal static void cah(Handle_PenFormatData_Object* p0) { }
@@ -256,6 +277,7 @@ internal unsafe partial class Module1
     internal static et* cap(uint p0, void* p1) { return default; }
     internal static eu* car(uint p0, void* p1) { return default; }
     internal static void cdu(Handle_DataModel_UnmanagedProgressable* p0, Handle_DataModel_UnmanagedProgressable* p1) { }
+    internal static void cdz(dn.Iterator* p0) { }
     internal static void cff(fj.Iterator* p0) { }
     internal static int cfl(dt.MapNode* p0) { return default; }
     internal static void cjv(ft.Iterator* p0) { }
@@ -269,6 +291,7 @@ internal unsafe partial class Module1
     internal static void* cku(void* p0) { return p0; }
     internal static void* ckx(ay* p0) { return default; }
     internal static void* cky(ay* p0) { return default; }
+    internal static void ClearContext(AISObject_PrimitiveContext* p0) { }
     internal static void ClearExtendedStringData(TCollection_ExtendedString* p0) { }
     internal static void ClearObjectMapData(ObjectMap* p0) { }
     internal static void ClearShapeListItems(TopoDS_ListOfShape* p0) { }
@@ -290,6 +313,7 @@ internal unsafe partial class Module1
     internal static IntegerToObjectListMap.DataMapNode* ConstructObjectListMapNode(IntegerToObjectListMap.DataMapNode* p0, int* p1, ObjectList* p2, NCollection_ListNode* p3) { return p0; }
     internal static void ConstructObjectWithSubPartNode(ObjectWithSubPartNode* p0, DataModel_ObjectWithSubPart* p1, NCollection_ListNode* p2) { }
     internal static IntegerToTransientMap.DataMapNode* ConstructTransientMapNode(IntegerToTransientMap.DataMapNode* p0, int* p1, Handle_Standard_Transient* p2, NCollection_ListNode* p3) { return p0; }
+    internal static int ConvertLengthToPixels(V3d_View* p0, double p1) { return default; }
     internal static Quantity_Color* CopyColor(Quantity_Color* p0, Quantity_Color* p1) { return p0; }
     internal static void cov(Mill2D_Measurement* p0) { }
     internal static gd* cpq(gd* p0, NCollection_BaseList* p1) { return p0; }
@@ -300,6 +324,7 @@ internal unsafe partial class Module1
     internal static void cqj(fy* p0, int p1) { }
     internal static fy.DataMapNode* cqp(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
     internal static void crc(MachData_Placement* p0) { }
+    internal static int CreateContextTemporary(AISObject_PrimitiveContext* p0, AISObject_PrimitiveType p1, int p2) { return default; }
     internal static dz* crp(dz* p0, NCollection_BaseList* p1) { return p0; }
     internal static void cru(dl.Iterator* p0) { }
     internal static void* csg(dl* p0) { return default; }
@@ -330,13 +355,16 @@ internal unsafe partial class Module1
     internal static void* cwx(uint p0) { return default; }
     internal static void cyw(TCollection_BaseSequence* p0) { }
     internal static Handle_PhGeom_Curve* czf(DataModel_AttCurve* p0, int p1, Handle_PhGeom_Curve* p2, Handle_NCollection_BaseAllocator* p3) { return default; }
+    internal static void czx(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
     internal static void czx(Handle_Standard_Transient* p0, void* p1) { }
     internal static void czz(Handle_Standard_Transient* p0) { }
+    internal static void dai(Standard_Transient* p0) { }
     internal static void dar(TColStd_MapIteratorOfPackedMapOfInteger* p0) { }
     internal static void* DataModel_IGeomObject_Type_() { return default; }
     internal static void* DataModel_IToolpath_Type_() { return default; }
     internal static void DataModelHandleDestructor(Handle_DataModel_IDataModel* p0) { }
     internal static void dav(DataModel_ISelection.Iterator* p0, Handle_DataModel_ISelection* p1) { }
+    internal static void* dbd(uint p0) { return default; }
     internal static Handle_NCollection_BaseAllocator* ddb() { return default; }
     internal static void ddf(TCollection_BasicMapIterator* p0) { }
     internal static uint ddn(Standard_Transient* p0, void* p1) { return default; }
@@ -358,6 +386,21 @@ internal unsafe partial class Module1
     internal static void DestroyDisplayContext(AISObject_DisplayContext* p0) { }
     internal static void DestroySelectionContext(AISSelect_SelectionContext* p0) { }
     internal static void DestroySurfaceContext(AISObject_SurfaceContext* p0) { }
+    internal static void DetachContextView(AISObject_PrimitiveContext* p0, Handle_NIS_View* p1) { }
+    internal static void DetachView(AISObject_SurfaceContext* p0, Handle_NIS_View* p1) { }
+    internal static int* dhz(NCollection_BaseVector* p0, int p1) { return default; }
+    internal static void diq(TColStd_DataMapOfIntegerReal* p0) { }
+    internal static int DisplayContextPrimitive(AISObject_PrimitiveContext* p0, AISObject_PrimitiveType p1, double* p2, int p3, Quantity_Color* p4, int p5, double p6) { return default; }
+    internal static void DisplayContextTemporary(AISObject_PrimitiveContext* p0, int p1, double* p2, int p3, Quantity_Color* p4, double p5, int p6) { }
+    internal static int DisplayCurve(AISObject_SurfaceContext* p0, TopoDS_Shape* p1, Quantity_Color* p2, double p3, int p4, uint p5) { return default; }
+    internal static int DisplayObjectCurve(AISObject_SurfaceContext* p0, ModelNative* p1, int p2, Quantity_Color* p3, double p4, int p5) { return default; }
+    internal static int DisplayObjectSurface(AISObject_SurfaceContext* p0, ModelNative* p1, int p2, Quantity_Color* p3, Quantity_Color* p4, double p5) { return default; }
+    internal static int DisplaySurface(AISObject_SurfaceContext* p0, Handle_Poly_Triangulation* p1, Quantity_Color* p2, Quantity_Color* p3, double p4) { return default; }
+    internal static int DisplaySurface(AISObject_SurfaceContext* p0, TopoDS_Shape* p1, Quantity_Color* p2, Quantity_Color* p3, double p4) { return default; }
+    internal static void dit(gp_Pnt2d* p0, double p1, gp_Ax22d* p2, double p3) { }
+    internal static void dku(TCollection_AsciiString* p0, sbyte* p1) { }
+    internal static void dku(TCollection_AsciiString* p0, TCollection_AsciiString* p1) { }
+    internal static void dlt(TCollection_ExtendedString* p0, TCollection_ExtendedString* p1) { }
     internal static void dnb(Quantity_Color* p0, double p1, double p2, double p3, Quantity_TypeOfColor p4) { }
     internal static PCDM_ReaderStatus DocStdApplicationOpen(TDocStd_Application* p0, TCollection_ExtendedString* p1, Handle_TDocStd_Document* p2) { return default; }
     internal static void dog(TCollection_AsciiString* p0, TCollection_AsciiString* p1) { }
@@ -392,15 +435,24 @@ internal unsafe partial class Module1
     internal static double ebv(Quantity_Color* p0) { return default; }
     internal static double ebw(Quantity_Color* p0) { return default; }
     internal static double ebx(Quantity_Color* p0) { return default; }
+    internal static void Erase(AISObject_SurfaceContext* p0, int p1, int p2) { }
+    internal static void EraseAll(AISObject_SurfaceContext* p0) { }
+    internal static void EraseContextTemporary(AISObject_PrimitiveContext* p0, int p1) { }
     internal static void ExtendedStringAssign(TCollection_ExtendedString* p0, TCollection_ExtendedString* p1) { }
     internal static void ExtendedStringDestructor(TCollection_ExtendedString* p0) { }
     internal static double fabs(double p0) { return default; }
+    internal static void FitAll(V3d_View* p0, double p1, uint p2, uint p3) { }
+    internal static void FitAll3d(V3d_View* p0, double p1) { }
     internal static void* GetListAllocator(ShapeEnumList* p0) { return default; }
     internal static int GetListSize(NCollection_BaseList* p0) { return default; }
     internal static int* GetNextNode(NCollection_ListNode* p0) { return default; }
+    internal static V3d_View* GetNisView(Handle_NIS_View* p0) { return default; }
+    internal static double GetPrecision() { return default; }
     internal static Handle_DataModel_DocumentRetrievalDriver* GetRetrievalDriver() { return default; }
+    internal static double GetScale(V3d_View* p0) { return default; }
     internal static void* GetTransientAccess(Handle_Standard_Transient* p0) { return default; }
     internal static DataModel_IMachineEntity* GetTransientObject(Handle_Standard_Transient* p0) { return default; }
+    internal static V3d_View* GetViewPtr(Handle_NIS_View* p0) { return default; }
     internal static void GroupableHandleConstructor(Handle_DataModel_IGroupable* p0) { }
     internal static void IncAllocator_PrintAlive() { }
     internal static void IncAllocator_SetDebugFlag(uint p0) { }
@@ -411,11 +463,11 @@ internal unsafe partial class Module1
     internal static ShapeEnumIterator* InitShapeEnumIterator(ShapeEnumIterator* p0, NCollection_BaseList* p1) { return p0; }
     internal static uint IsEqual(int p0, DataModel_ObjectWithSubPart* p1) { return default; }
     internal static uint IsEqual(int p0, TCollection_ExtendedString* p1) { return default; }
-    internal static uint IsTransientNull(Handle_Standard_Transient* p0) { return default; }
     internal static int* ListNodeNext(NCollection_ListNode* p0) { return default; }
     internal static void ListOfShapeDestructor(TopoDS_ListOfShape* p0) { }
     internal static void ListOfShapeOperatorDelete(void* p0) { }
     internal static Handle_Standard_Type* MessageUPrinter_Type_() { return default; }
+    internal static void MustBeResized(V3d_View* p0) { }
     internal static Handle_Standard_Type* NativeSelectFilter_Type_() { return default; }
     internal static void ObjectHandleConstructor(Handle_DataModel_IObject* p0, DataModel_IObject* p1) { }
     internal static void ObjectHandleConstructor(Handle_DataModel_IObject* p0) { }
@@ -429,9 +481,12 @@ internal unsafe partial class Module1
     internal static void ObjectWithSubPartMapDestructor(ObjectWithSubPartMap* p0) { }
     internal static void ObjectWithSubPartMapReSize(ObjectWithSubPartMap* p0, int p1) { }
     internal static void OperatorDeleteSized(void* p0, uint p1) { }
+    internal static void Pan(V3d_View* p0, int p1, int p2) { }
     internal static void penimportfilter(PenFormatData_Model* p0, double p1) { }
     internal static double pow(double p0, double p1) { return default; }
     internal static void ProgressIndicatorHandleConstructor(Handle_Message_ProgressIndicator* p0, Message_ProgressIndicator* p1) { }
+    internal static void Redraw(V3d_View* p0, int p1, int p2, int p3, int p4) { }
+    internal static void Redraw(V3d_View* p0) { }
     internal static void ReferencesListDestroy(CDM_ListOfReferences* p0) { }
     internal static void ReleaseBaseViewer(Handle_Viewer_Viewer* p0) { }
     internal static void ReleaseDrawerBase(NIS_Drawer* p0) { }
@@ -440,21 +495,41 @@ internal unsafe partial class Module1
     internal static void ReleaseSharedHandle(Handle_MMgt_TShared* p0) { }
     internal static void ReleaseStructureManager(Handle_Graphic3d_StructureManager* p0) { }
     internal static void ReleaseTShapeBase(TopoDS_TShape* p0) { }
+    internal static void RemoveContextTemporary(AISObject_PrimitiveContext* p0, int p1) { }
+    internal static void RemoveObject(NIS_InteractiveContext* p0, Handle_NIS_InteractiveObject* p1, uint p2) { }
+    internal static void Reset(V3d_View* p0, uint p1) { }
     internal static void ResizeDataMap(DataMap* p0, int p1) { }
     internal static void ResizeObjectMap(ObjectMap* p0, int p1) { }
     internal static void RetrievalDriverSetResource(DataModel_DocumentRetrievalDriver* p0, char* p1, char* p2) { }
     internal static void RetrievalDriverSetResource(DataModel_DocumentRetrievalDriver* p0, void* p1, void* p2) { }
     internal static void SelectedObjectsCollectionIteratorDestructor(SelectedObjectsCollection.Iterator* p0) { }
+    internal static void SetAt(V3d_View* p0, double p1, double p2, double p3) { }
+    internal static void SetCenter(V3d_View* p0, double p1, double p2) { }
+    internal static void SetCenter(V3d_View* p0, int p1, int p2) { }
+    internal static void SetContextHasBndBox(AISObject_PrimitiveContext* p0, uint p1) { }
+    internal static void SetContextSelectable(AISObject_PrimitiveContext* p0, int p1, uint p2) { }
+    internal static void SetContextZRange(AISObject_PrimitiveContext* p0, double p1, double p2) { }
     internal static void SetCoord(gp_XYZ* p0, double p1, double p2, double p3) { }
+    internal static void SetEye(V3d_View* p0, double p1, double p2, double p3) { }
+    internal static uint SetImmediateUpdate(Viewer_View* p0, uint p1) { return default; }
+    internal static void SetProj(V3d_View* p0, double p1, double p2, double p3) { }
+    internal static void SetProj(V3d_View* p0, V3d_TypeOfOrientation p1) { }
+    internal static void SetScale(V3d_View* p0, double p1) { }
+    internal static void SetTopFlag(V3d_View* p0, uint p1) { }
+    internal static void SetTransparency(NIS_InteractiveObject* p0, double p1) { }
+    internal static void SetUp(V3d_View* p0, double p1, double p2, double p3) { }
     internal static void SetXCoord(gp_XYZ* p0, double p1) { }
     internal static void SetYCoord(gp_XYZ* p0, double p1) { }
     internal static void SetZCoord(gp_XYZ* p0, double p1) { }
+    internal static void SetZSize(V3d_View* p0, double p1) { }
     internal static void SharedHandleConstructor(Handle_MMgt_TShared* p0) { }
     internal static void SharedHandleDestructor(Handle_MMgt_TShared* p0) { }
     internal static double sqrt(double p0) { return default; }
     internal static void* StandardAllocate(uint p0) { return default; }
+    internal static void StartRotation(V3d_View* p0, int p1, int p2, double p3) { }
     internal static Handle_Standard_Type* StdAppNative_Type_() { return default; }
     internal static void StringCollectionIteratorDestructor(StringCollection.Iterator* p0) { }
+    internal static void SyncProjection(V3d_View* p0, V3d_View* p1) { }
     internal static void ToolHandleDestructor(Handle_DataModel_ITool* p0) { }
     internal static void ToolpathHandleDestructor(Handle_DataModel_IToolpath* p0) { }
     internal static void TransientCollectionIteratorDestructor(TransientCollection.Iterator* p0) { }
@@ -468,10 +543,13 @@ internal unsafe partial class Module1
     internal static void TransientHandleDestructor(Handle_Standard_Transient* p0) { }
     internal static uint TransientHandleIsNull(Handle_Standard_Transient* p0) { return default; }
     internal static void TransientMapReSize(IntegerToTransientMap* p0, int p1) { }
+    internal static void UpdateContext(AISObject_PrimitiveContext* p0, uint p1) { }
+    internal static void WindowFit(V3d_View* p0, int p1, int p2, int p3, int p4) { }
     internal static void XYConstructor(gp_XY* p0, double p1, double p2) { }
     internal static void ze(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
     internal static void ze(Handle_Standard_Transient* p0) { }
     internal static void zf(Handle_Standard_Transient* p0) { }
+    internal static void ZFitAll(V3d_View* p0, double p1) { }
     internal static int zg(Handle_Standard_Transient* p0) { return default; }
     internal static void* zh(Handle_Standard_Transient* p0) { return default; }
     internal static NCollection_IncAllocator* zi(Handle_Standard_Transient* p0) { return default; }
