@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using Laser;
@@ -7,7 +8,6 @@ namespace PowermapGraphic
 {
 	/// <summary>
 	/// Chart of the beam's power map: one line per frequency, power over the second parameter.
-	/// Clicking a node reports its values through EvUpdateValue.
 	/// </summary>
 	public class FormGraphic : Form
 	{
@@ -21,7 +21,6 @@ namespace PowermapGraphic
 			m_pChart = new Chart();
 			m_pChart.Dock = DockStyle.Fill;
 			m_pChart.ChartAreas.Add(new ChartArea());
-			m_pChart.MouseClick += Chart_MouseClick;
 			Controls.Add(m_pChart);
 			Text = pBeam.Laser.PowerParam2Name;
 
@@ -32,24 +31,14 @@ namespace PowermapGraphic
 				PowermapNode node = new PowermapNode();
 				pBeam.Powermap.GetNode(i, ref node);
 				string strName = String.Format("{0:F2}", node.fFreq);
-				Series series = m_pChart.Series.FindByName(strName);
+				Series series = m_pChart.Series.FirstOrDefault(x => x.Name == strName);
 				if(series == null)
 				{
 					series = m_pChart.Series.Add(strName);
 					series.ChartType = SeriesChartType.Line;
-					series.MarkerStyle = MarkerStyle.Circle;
 				}
-				series.Points.Add(new DataPoint(node.fParam2, node.fPower) { Tag = node });
+				series.Points.AddXY(node.fParam2, node.fPower);
 			}
-		}
-
-		private void Chart_MouseClick(object sender, MouseEventArgs e)
-		{
-			HitTestResult hit = m_pChart.HitTest(e.X, e.Y);
-			if(hit.ChartElementType != ChartElementType.DataPoint || EvUpdateValue == null)
-				return;
-			PowermapNode node = (PowermapNode)hit.Series.Points[hit.PointIndex].Tag;
-			EvUpdateValue(node.fFreq, node.fParam2, node.fPower);
 		}
 	}
 }
