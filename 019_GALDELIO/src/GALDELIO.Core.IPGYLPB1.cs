@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
-using GALDELIO.Core.Hardware.SerialComm;
 using Result = GALDELIO.Core.Client.IContracts.Enumerations.Result;
+namespace GALDELIO.Core.IPGYLPB1;
 
 public partial class IpgYlpB1Laser : GALDELIO.Core.Client.ClientDevice.ClientDeviceControl, Infrastructure.IPlugin, Laser.ILaserIO, GALDELIO.Core.Client.IContracts.ILaser, Laser.ILaserPointer, Laser.IIPG_YLP_B1
 {

@@ -1,26 +1,13 @@
 using System;
 using System.Windows.Forms;
 using GALDELIO.Core.Client.ClientDevice;
-using GALDELIO.Core.Client.Communication.Slave;
-using GALDELIO.Core.Client.Defaults;
 using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
-using GALDELIO.Core.Client.IContracts.Events;
-using GALDELIO.Core.Client.IContracts.Factory;
-using GALDELIO.Core.Client.Management;
-using GALDELIO.Core.Client.SubscriptionObjects.EventBridge;
-using GALDELIO.Core.Client.SubscriptionObjects.EventBridge.Interests.ItemUpdated;
-using GALDELIO.Core.Communication.Streams.Control;
-using GALDELIO.Core.Communication.Streams.Laser;
-using GALDELIO.Core.Device.Generic;
 using Infrastructure;
-using GALDELIO.Core.HardwareDriverInterface;
 using Laser;
 using GALDELIO.Core.Utility;
-using GALDELIO.Core.Utility.Jobs;
-using GALDELIO.Core.Utility.Messaging;
-using Resources = GALDELIO.Core.UI.Common.CoreResources.Properties.Resources;
+namespace GALDELIO.Core.IPGYLPB1;
 
 public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, GALDELIO.Core.Client.IContracts.ILaser, ILaserPointer, IIPG_YLP_B1
 {

@@ -12,11 +12,12 @@ using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Core.Client.UI;
 using Infrastructure;
 using Laser;
-using GALDELIO.Core.SerialComm;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core.Utility;
 using Infrastructure;
 using Laser;
+using GALDELIO.Core.SerialComm;
+namespace GALDELIO.Core.IPGYLPB1;
 
 public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, ILaser, ILaserPointer, IIPG_YLP_B1
 {

@@ -4,22 +4,18 @@ using System.Text.RegularExpressions;
 using System.Threading;
 
 using GALDELIO.Core.Client;
-using GALDELIO.Core.Client.ClientProcess;
 using GALDELIO.Core.Client.IContracts;
-using GALDELIO.Core.Client.IContracts.ClientDevice;
-using GALDELIO.Core.Client.IContracts.ClientDevice.Information;
-using GALDELIO.Core.Client.IContracts.ServiceID;
 using Laser;
 using GALDELIO.Core.Utility;
 using DevInfra = Infrastructure;
-using GALDELIO.Core.SerialComm;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.ID;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
-using GALDELIO.Core.Client.IContracts.Component;
 using System.Windows.Forms;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
+using GALDELIO.Core.SerialComm;
+namespace GALDELIO.Core.IPGYLPB1;
 
 
 

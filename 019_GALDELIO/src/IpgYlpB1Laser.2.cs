@@ -7,15 +7,11 @@ using GALDELIO.Core.Client;
 using GALDELIO.Core.Client.ClientDevice;
 using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.Client.IContracts.Enumerations.Device;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
-using Laser.LpAPI;
-using Laser.LpAPI.Output.Constants;
 using Infrastructure;
 using GALDELIO.Core.SerialComm;
-using GALDELIO.Core.Utility.LPhAPI.PublicData.Output;
-using GALDELIO.Core.UI.CommonResources.Resources;
+namespace GALDELIO.Core.IPGYLPB1;
 
 public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, ILaser, ILaserPointer, IIPG_YLP_B1
 {

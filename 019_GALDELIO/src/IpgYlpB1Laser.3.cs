@@ -5,11 +5,11 @@ using GALDELIO.Core.Client;
 using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using Laser;
-using GALDELIO.Core.SerialComm;
 using GALDELIO.Core.Utility;
-using Laser = GALDELIO.Core.Device.Laser;
 using State = GALDELIO.Core.Client.IContracts.Enumerations.State;
 using DeviceStatusType = GALDELIO.Core.Client.IContracts.Enumerations.Type.DeviceStatusType;
+using GALDELIO.Core.SerialComm;
+namespace GALDELIO.Core.IPGYLPB1;
 
 public partial class IpgYlpB1Laser : GALDELIO.Core.Client.ClientDevice.ClientDeviceControl, Infrastructure.IPlugin, Laser.ILaserIO, ILaser, Laser.ILaserPointer, Laser.IIPG_YLP_B1
 {

@@ -3,9 +3,9 @@ using System.Windows.Forms;
 using GALDELIO.Core.Client.ClientDevice;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts;
-using GALDELIO.Core.Device.Constants;
 using Infrastructure;
 using Laser;
+namespace GALDELIO.Core.IPGYLPB1;
 
 public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, ILaser, ILaserPointer, IIPG_YLP_B1
 {

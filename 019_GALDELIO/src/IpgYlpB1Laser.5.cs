@@ -3,11 +3,12 @@ using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using Infrastructure;
-using GALDELIO.Core.Device.Laser;
 using System;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
+using Laser;
+namespace GALDELIO.Core.IPGYLPB1;
 
 public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, ILaser, ILaserPointer, IIPG_YLP_B1
 {

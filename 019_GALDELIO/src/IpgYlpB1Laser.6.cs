@@ -9,6 +9,7 @@ using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.IPGYLPB1;
 
 using Infrastructure;
+namespace GALDELIO.Core.IPGYLPB1;
 
 public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, ILaser, ILaserPointer, IIPG_YLP_B1
 {

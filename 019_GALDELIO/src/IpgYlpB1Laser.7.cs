@@ -3,31 +3,13 @@ using System.Windows.Forms;
 using GALDELIO.Core;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.Client.ClientDevice;
-using GALDELIO.Core.Client.ClientDevice.Command;
-using GALDELIO.Core.Client.Connections;
-using GALDELIO.Core.Client.Connections.Encapsulation;
-using GALDELIO.Core.Client.Connections.Parameters;
-using GALDELIO.Core.Client.Connections.Subscriptions;
 using GALDELIO.Core.Client.IContracts;
-using GALDELIO.Core.Client.IContracts.Command;
-using GALDELIO.Core.Client.IContracts.Connections;
-using GALDELIO.Core.Client.IContracts.Connections.Encapsulation;
-using GALDELIO.Core.Client.IContracts.Connections.Parameters;
-using GALDELIO.Core.Client.IContracts.Connections.Subscriptions;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.Client.IContracts.Enumerations.ClientDevice;
 using GALDELIO.Core.Client.IContracts.Enumerations.ID;
-using GALDELIO.Core.Client.Subscriptions;
-using GALDELIO.Core.Commands;
-using GALDELIO.Core.Connection;
-using GALDELIO.Core.Connection.Encapsulation;
-using GALDELIO.Core.Connection.Parameters;
 using Infrastructure;
-using Infrastructure.Basic;
-using Infrastructure.Extended;
-using GALDELIO.Core.Enumerations;
 using Laser;
 using GALDELIO.Core.SerialComm;
+namespace GALDELIO.Core.IPGYLPB1;
 
 
 

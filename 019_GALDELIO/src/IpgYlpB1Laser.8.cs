@@ -4,11 +4,12 @@ using System.Windows.Forms;
 using System.Threading;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.Client.IContracts;
-using GALDELIO.Core.SerialComm;
 using GALDELIO.Core.Utility;
 using Laser;
 using Infrastructure;
 using common = GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.Core.SerialComm;
+namespace GALDELIO.Core.IPGYLPB1;
 
 public partial class IpgYlpB1Laser : GALDELIO.Core.Client.ClientDevice.ClientDeviceControl, IPlugin, Laser.ILaserIO, ILaser, Laser.ILaserPointer, Laser.IIPG_YLP_B1
 {

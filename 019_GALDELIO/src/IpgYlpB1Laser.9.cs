@@ -14,6 +14,7 @@ using Word = System.UInt16;
 using GALDELIO.Core.Client.ClientDevice;
 using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client.IContracts.Enumerations;
+namespace GALDELIO.Core.IPGYLPB1;
 
 public partial class IpgYlpB1Laser
 {

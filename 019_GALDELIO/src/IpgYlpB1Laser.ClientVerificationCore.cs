@@ -2,6 +2,7 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using GALDELIO.Core.Client.IContracts.Enumerations;
+namespace GALDELIO.Core.IPGYLPB1;
 
 public partial class IpgYlpB1Laser
 {

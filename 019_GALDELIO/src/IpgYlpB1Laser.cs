@@ -5,12 +5,13 @@ using System.Runtime.CompilerServices;
 using Infrastructure;
 using Laser;
 using GALDELIO.Core.Client.ClientDevice;
-using GALDELIO.Core.SerialComm;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.ID;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
+using GALDELIO.Core.SerialComm;
+namespace GALDELIO.Core.IPGYLPB1;
 
 public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, ILaser, ILaserPointer, IIPG_YLP_B1
 {

@@ -6,6 +6,7 @@ using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
+namespace GALDELIO.Core.IPGYLPB1;
 
 /// <summary>
 /// The IPG YLP-B1 ytterbium fiber laser class.

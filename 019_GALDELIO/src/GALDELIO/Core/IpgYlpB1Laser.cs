@@ -13,16 +13,16 @@ using GALDELIO.Core.Client.IContracts.Enumerations.ID;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 
-using GALDELIO.Core.Model.Resources;
 using GALDELIO.Core.Utility.Text;
-using GALDELIO.Core.SerialComm;
 
 using Laser;
 using Infrastructure;
 using GALDELIO.Core.IPGYLPB1;
+using LaserTemperatureType = GALDELIO.Core.Client.IContracts.Enumerations.Type.LaserTemperatureType;
 
 
-namespace GALDELIO.Core
+using GALDELIO.Core.SerialComm;
+namespace GALDELIO.Core.IPGYLPB1
 {
 	public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, ILaser, ILaserPointer, IIPG_YLP_B1
 	{

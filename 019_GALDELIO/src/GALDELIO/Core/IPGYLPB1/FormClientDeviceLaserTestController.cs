@@ -1,9 +1,7 @@
 using System;
-using GALDELIO.Core.Client.ControlProxy;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Core.Client.UI;
-using GALDELIO.Core.ClientUI.Controls;
 using GALDELIO.Core.UI.Common.CoreResources;
 
 namespace GALDELIO.Core.IPGYLPB1

@@ -13,14 +13,14 @@ using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.ID;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
-using GALDELIO.Core.Infrastructure;
-using GALDELIO.Core.SerialComm;
 using GALDELIO.Core.Utility.Text;
 using Laser;
 using GALDELIO.Core.Client.ClientDevice;
 
 //#############################################################################
 
+using Infrastructure;
+using GALDELIO.Core.SerialComm;
 namespace GALDELIO.Core.IPGYLPB1 {
 	public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, ILaser, ILaserPointer, IIPG_YLP_B1 {
 

@@ -6,7 +6,6 @@ using System.Globalization;
 
 using GALDELIO.Core;
 using GALDELIO.Core.Utility;
-using GALDELIO.Core.SerialComm;
 using Laser;
 
 using GALDELIO.Core.Client.IContracts;
@@ -16,6 +15,7 @@ using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Core.Client.ClientDevice;
 using Infrastructure;
 
+using GALDELIO.Core.SerialComm;
 namespace GALDELIO.Core.IPGYLPB1
 {
   /// <summary>Implementation of the fiber laser device.</summary>

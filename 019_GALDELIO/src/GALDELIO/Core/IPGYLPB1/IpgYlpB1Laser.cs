@@ -6,24 +6,22 @@ using Infrastructure;
 
 using GALDELIO.Core;
 using GALDELIO.Core.Client;
-using GALDELIO.Core.SerialComm;
 
 using Laser;
 
-using GALDELIO.Core.Device.Utility;
 
 using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.Client.Device.Utility;
-using GALDELIO.Core.Client.Device.IContracts;
 
-using GALDELIO.Core.Utility.MessageBoxEx;
 using GALDELIO.Core.UI.Common;
 
 using GALDELIO.Core.Client.ClientDevice;
 
+using ID = GALDELIO.Core.Client.IContracts.Enumerations.ID;
+using GALDELIO.Core.SerialComm;
+
 namespace GALDELIO.Core.IPGYLPB1 {
-  public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, IContracts.ILaser, ILaserPointer, IIPG_YLP_B1 {
+  public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, Client.IContracts.ILaser, ILaserPointer, IIPG_YLP_B1 {
     // ------------------ variables-------------------
     private int m_ReadTimeOut_ms;
 
