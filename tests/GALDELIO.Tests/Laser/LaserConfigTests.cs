@@ -1,0 +1,66 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Infrastructure;
+using Laser;
+using NorbeMex;
+using Xunit;
+
+namespace GALDELIO.Tests.Laser
+{
+    /// <summary>
+    /// The laser configuration dialog writes the beam list and its init data where the laser
+    /// manager reads them: Plugins.xml and GALDELIOPluginInit.xml of the chosen folder.
+    /// </summary>
+    public class LaserConfigTests
+    {
+        private static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        private static void Click(object o, string handler)
+        {
+            o.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { o, EventArgs.Empty });
+        }
+
+        [Fact]
+        public void ASavedBeamEntryIsReadBackAsTheLaserManagerReadsIt()
+        {
+            string strDir = Path.Combine(Path.GetTempPath(), "LaserConfig_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(strDir);
+            try
+            {
+                using (FormLaserConfig aForm = new FormLaserConfig())
+                {
+                    aForm.Show();
+                    aForm.GetType().GetField("m_strConfigFilePath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(aForm, strDir);
+                    ((Control)Field(aForm, "textBoxBeamRole")).Text = "Beam1";
+                    ((Control)Field(aForm, "textBoxLaserRole")).Text = "Laser1";
+                    ((ComboBox)Field(aForm, "comboBoxLaserType")).SelectedItem = "LPKFIPGYLPB1";
+                    Click(aForm, "buttonAddEntry_Click");
+                    Click(aForm, "buttonSaveConfig_Click");
+                }
+
+                PluginManagerInitXmlBase<ILaserManager>.XmlFile = Path.Combine(strDir, "Plugins.xml");
+                PluginManagerInitXmlBase<ILaserManager>.Parent = "GALDELIOPluginManager";
+                PluginDescriptions aList = (PluginDescriptions)new GALDELIOPluginManagerInitXml<ILaserManager>("GALDELIOPlugins", 0).Read();
+                Assert.Single(aList);
+                Assert.Equal("Beam1", aList[0].Role);
+                Assert.Equal("GALDELIOBeamInLaser", aList[0].TypeName);
+                Assert.Equal("BeamInitXml", aList[0].ConfigClass);
+
+                PluginConfigurationXML<ILaserManager>.Filename = Path.Combine(strDir, "GALDELIOPluginInit.xml");
+                GALDELIOLaserPluginInitParam aData = PluginConfigurationXMLHelper<ILaserManager>.GetElement<GALDELIOLaserPluginInitParam>("PluginInitRoot", "Beam1_0");
+                Assert.Equal("Beam1", aData.m_BeamName);
+                Assert.Equal("Laser1", aData.m_pLaserPluginDescr.Role);
+                Assert.Equal("LPKFIPGYLPB1", aData.m_pLaserPluginDescr.TypeName);
+            }
+            finally
+            {
+                Directory.Delete(strDir, true);
+            }
+        }
+    }
+}
