@@ -8,7 +8,11 @@ export MONO_REGISTRY_PATH="$(mktemp -d)"
 trap 'rm -rf "$MONO_REGISTRY_PATH"' EXIT
 dotnet build GALDELIO.sln -c Release -v q -clp:NoSummary
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
-xvfb-run -a mono "$runner" tests/GALDELIO.Tests/bin/Release/net48/GALDELIO.Tests.dll -noshadow -parallel none -xml tests/results.xml
+# The runner runs from the test output folder, so the program's data files that the build copies
+# there lie beside the executable (Application.ExecutablePath) as they do beside GALDELIO.exe.
+out=tests/GALDELIO.Tests/bin/Release/net48
+cp -u "$(dirname "$runner")"/* "$out"/
+xvfb-run -a mono "$out/xunit.console.exe" "$out/GALDELIO.Tests.dll" -noshadow -parallel none -xml tests/results.xml
 python3 - <<'PY'
 import xml.etree.ElementTree as ET
 a = ET.parse("tests/results.xml").getroot().find("assembly")

@@ -18,6 +18,14 @@ namespace GALDELIO.Core.ToolLibrary
             return theBool ? 1 : 0;
         }
 
+        /// <summary>
+        /// The class ID of a standard tool.
+        /// </summary>
+        public static string ToolToClassID(this StandardTools theTool)
+        {
+            return StandardToolIDs.ToolToClassID(theTool);
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Boolean AlwaysTrue() { return true; }
 

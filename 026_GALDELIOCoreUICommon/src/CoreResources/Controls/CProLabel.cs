@@ -25,6 +25,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         public string LocKey { get; set; }
         public string LanguageKey { get { return LocKey; } set { LocKey = value; } }
         public string LocalizationKey { get { return LocKey; } set { LocKey = value; } }
+        public string Translate { get { return LocKey; } set { LocKey = value; } }
         public bool IsLocalizable { get; set; }
         public bool IsLocalized { get; set; }
         public bool AutoTranslate { get; set; }

@@ -17,5 +17,6 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
 
         public ListViewItem Item { get; private set; }
         public CProListViewEditableTextSubItem SubItem { get; private set; }
+        public CProListViewEditableTextSubItem Entity { get { return SubItem; } }
     }
 }

@@ -22,6 +22,8 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Forms
         public bool IsLocalizable { get; set; }
         public bool IsMainForm { get; set; }
         public bool CloseIconVisible { get { return ControlBox; } set { ControlBox = value; } }
+        public bool MaximizeIconVisible { get { return MaximizeBox; } set { MaximizeBox = value; } }
+        public bool Resizable { get { return FormBorderStyle == FormBorderStyle.Sizable; } set { FormBorderStyle = value ? FormBorderStyle.Sizable : FormBorderStyle.FixedDialog; } }
 
         /// <summary>The user closed the form by its close box.</summary>
         public event EventHandler<EventArgs> CloserPressed;
