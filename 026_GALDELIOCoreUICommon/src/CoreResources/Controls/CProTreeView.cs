@@ -45,6 +45,13 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
             Nodes.Clear();
         }
 
+        /// <summary>An owner-drawn tree draws its nodes as the plain tree does.</summary>
+        protected override void OnDrawNode(DrawTreeNodeEventArgs e)
+        {
+            e.DrawDefault = true;
+            base.OnDrawNode(e);
+        }
+
         protected override void OnNodeMouseClick(TreeNodeMouseClickEventArgs e)
         {
             LastClickedNode = e.Node;
