@@ -12,7 +12,7 @@ runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.conso
 # there lie beside the executable (Application.ExecutablePath) as they do beside GALDELIO.exe.
 out=tests/GALDELIO.Tests/bin/Release/net48
 cp -u "$(dirname "$runner")"/* "$out"/
-xvfb-run -a mono "$out/xunit.console.exe" "$out/GALDELIO.Tests.dll" -noshadow -parallel none -xml tests/results.xml
+xvfb-run -a -n $((100 + RANDOM % 5000)) mono "$out/xunit.console.exe" "$out/GALDELIO.Tests.dll" -noshadow -parallel none -xml tests/results.xml
 python3 - <<'PY'
 import xml.etree.ElementTree as ET
 a = ET.parse("tests/results.xml").getroot().find("assembly")
