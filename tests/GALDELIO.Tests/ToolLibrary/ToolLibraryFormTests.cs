@@ -124,6 +124,23 @@ namespace GALDELIO.Tests.ToolLibrary
         }
 
         [Fact]
+        public void TheInstallDialogInstallsToolsOfTheSelectedClass()
+        {
+            ToolDataHandler aData = ToolLibraryTests.Start(ToolLibraryTests.NewDirectory()).ToolDataHandler;
+            ToolClass aDrill = aData.FindToolClass(Drill);
+
+            Drive<GALDELIO.Core.ToolLibrary.GUIs.FormInstallPritalioTool>(() => new GALDELIO.Core.ToolLibrary.GUIs.FormInstallPritalioTool(new ControllerFormPritalio(aData), aDrill).ShowDialog(), aForm =>
+            {
+                Button aInstall = (Button)aForm.Controls.Find("myBtnInstallTool", true).Single();
+                aInstall.PerformClick();
+                aInstall.PerformClick();
+                Assert.Equal(2, ((ListView)aForm.Controls.Find("myToolListView", true).Single()).Items.Count);
+            });
+
+            Assert.Equal(2, aData.FindToolInstancesByClass(aDrill).Count);
+        }
+
+        [Fact]
         public void TheMaterialDialogAddsANamedMaterialOnly()
         {
             ToolDataHandler aData = ToolLibraryTests.Start(ToolLibraryTests.NewDirectory()).ToolDataHandler;
