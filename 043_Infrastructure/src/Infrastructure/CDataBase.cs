@@ -21,9 +21,9 @@ namespace Infrastructure
         #region Helpers
         ValueType ReadParam(string strKey, PersistStrategyBase strat, ValueType defVal, ref bool ret)
         {
-            PersistParam2 param = null;
+            PersistedParam param = null;
             ValueType val;
-            param = new PersistParam2(strKey, strat);
+            param = new PersistedParam(strKey, strat);
             try
             {
                 val = param.Read(defVal, ref ret);
@@ -36,10 +36,10 @@ namespace Infrastructure
         }
         void WriteParam(ValueType pParam, string strKey, PersistStrategyBase strat)
         {
-            PersistParam2 param = null;
+            PersistedParam param = null;
             string strMsg = null;
             bool blSaveOk;
-            param = new PersistParam2(strKey, strat);
+            param = new PersistedParam(strKey, strat);
             try
             {
                 blSaveOk = param.Write(pParam);
@@ -153,60 +153,6 @@ namespace Infrastructure
     #region Persistency - TXT
     #endregion
     #region Persistency - XML
-    abstract class PersistStrategyBase : ILPKFPersistStrat
-    {
-        public abstract string LoadAsString(
-            [MarshalAs(UnmanagedType.LPStr)] string strKey);
-        public abstract ValueType Load([MarshalAs(UnmanagedType.LPStr)] string strKey,
-            ValueType defVal, int nSizeData,
-            ref bool ret);
-        [return: MarshalAs(UnmanagedType.U1)]
-        public abstract bool Save(
-                [MarshalAs(UnmanagedType.LPStr)] string strKey,
-                    ValueType pData, int nSizeData);
-    #region Constructor/Destructor
-        public PersistStrategyBase(
-                               [MarshalAs(UnmanagedType.LPStr)] string strFileName,
-                               [MarshalAs(UnmanagedType.LPStr)] string strSection)
-            : base(strFileName, strSection)
-        {
-        }
-        void CleanUp()
-        {
-            // nothing to do
-        }
-        void Dispose2()
-        {
-            CleanUp();
-        }
-        protected override void Dispose(
-            [MarshalAs(UnmanagedType.U1)] bool disposing)
-        {
-            if (disposing)
-            {
-                try
-                {
-                    Dispose2();
-                }
-                finally
-                {
-                    base.Dispose(true);
-                }
-            }
-            else
-            {
-                try
-                {
-                    CleanUp();
-                }
-                finally
-                {
-                    base.Dispose(false);
-                }
-            }
-        }
-        #endregion
-    } // PersistStrategyBase
     class XmlPersistStrategy2 : PersistStrategyBase
     {
         [MarshalAs(UnmanagedType.LPStr)]
@@ -383,6 +329,27 @@ namespace Infrastructure
             }
             return true;
         }
+        public override ValueType Load([MarshalAs(UnmanagedType.LPStr)] string strKey, ValueType defVal, int nSizeData, ref bool ret)
+        {
+            ret = false;
+            string strSection = LoadAsString(strKey);
+            if (string.IsNullOrEmpty(strSection))
+                return defVal;
+            try
+            {
+                var serializer = new System.Xml.Serialization.XmlSerializer(typeof(GALDELIOBlobCalibParams));
+                serializer.UnknownNode += new XmlNodeEventHandler(this.UnkownXmlNodeHandler);
+                serializer.UnknownAttribute += new XmlAttributeEventHandler(this.UnkownXmlAttributeHandler);
+                ValueType val = (ValueType)serializer.Deserialize(new StringReader(strSection));
+                ret = true;
+                return val;
+            }
+            catch (System.Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+                return defVal;
+            }
+        }
         protected void UnkownXmlNodeHandler(System.Object sender, XmlNodeEventArgs args)
         {
             MessageBox.Show(
@@ -422,101 +389,6 @@ namespace Infrastructure
     #endregion
     #region Generic Persistency
 
-    // general persistency class
-    class PersistParam2 : ILPKFPersistParam
-    {
-        protected PersistStrategyBase m_pPersist;
-        public PersistParam2([MarshalAs(UnmanagedType.LPStr)] string strKeyName,
-                             PersistStrategyBase pPersist)
-            : base(strKeyName)
-        {
-            bool blAllMemoryAllocated = false;
-            try
-            {
-                m_pPersist = pPersist;
-                blAllMemoryAllocated = true;
-            }
-            finally
-            {
-                if (!blAllMemoryAllocated)
-                    base.Dispose(true);
-            }
-        }
-        private void CleanUp()
-        {
-        }
-
-        private void Dispose2()
-        {
-            CleanUp();
-        }
-        public int GetDataLen()
-        {
-            ValueType pObj = null;
-            GALDELIOBlobCalibParams pDummy = new GALDELIOBlobCalibParams();
-            pObj = pDummy;
-            // The length is always the marshaled size of GALDELIOBlobCalibParams, whatever value
-            // is being read or written.
-            int nSize = Marshal.SizeOf(pObj.GetType());
-
-            // free all memory
-            IDisposable p = pObj as IDisposable;
-            if (p != null)
-            {
-                p.Dispose();
-            }
-            return nSize;
-        }
-
-        [return: MarshalAs(UnmanagedType.U1)]
-        public virtual bool Write(ValueType val)
-        {
-            bool blOk;
-            blOk = m_pPersist.Save(m_strKeyName, val, GetDataLen());
-            return blOk;
-        }
-        public virtual ValueType Read(ValueType defVal, ref bool ret)
-        {
-            ValueType val;
-            // ret is passed by reference so the strategy can report whether a stored value was
-            // found or the default was used.
-            val = m_pPersist.Load(m_strKeyName, defVal, GetDataLen(), ref ret);
-            return val;
-        }
-        public virtual string ReadAsString()
-        {
-            string strVal;
-            strVal = m_pPersist.LoadAsString(m_strKeyName);
-            return strVal;
-        }
-        protected override void Dispose(
-                                    [MarshalAs(UnmanagedType.U1)] bool disposing)
-        {
-            if (disposing)
-            {
-                try
-                {
-                    Dispose2();
-                }
-                finally
-                {
-                    base.Dispose(true);
-                }
-            }
-            else
-            {
-                try
-                {
-                    CleanUp();
-                }
-                finally
-                {
-                    base.Dispose(false);
-                }
-            }
-        }
-
-    }
     #endregion
     #endregion
 }
