@@ -37,6 +37,7 @@ namespace GALDELIO.Tests.Laser
                     aForm.Show();
                     aForm.GetType().GetField("m_strConfigFilePath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(aForm, strDir);
                     ((Control)Field(aForm, "textBoxBeamRole")).Text = "Beam1";
+                    ((Control)Field(aForm, "textBoxBeamAssembly")).Text = typeof(FormLaserConfig).Assembly.Location;
                     ((Control)Field(aForm, "textBoxLaserRole")).Text = "Laser1";
                     ((ComboBox)Field(aForm, "comboBoxLaserType")).SelectedItem = "LPKFIPGYLPB1";
                     Click(aForm, "buttonAddEntry_Click");
@@ -49,10 +50,12 @@ namespace GALDELIO.Tests.Laser
                 Assert.Single(aList);
                 Assert.Equal("Beam1", aList[0].Role);
                 Assert.Equal("GALDELIOBeamInLaser", aList[0].TypeName);
-                Assert.Equal("BeamInitXml", aList[0].ConfigClass);
 
+                // The plug-in manager creates the entry's config reader by assembly and class name.
                 PluginConfigurationXML<ILaserManager>.Filename = Path.Combine(strDir, "GALDELIOPluginInit.xml");
-                GALDELIOLaserPluginInitParam aData = PluginConfigurationXMLHelper<ILaserManager>.GetElement<GALDELIOLaserPluginInitParam>("PluginInitRoot", "Beam1_0");
+                PluginConfigurationXML<ILaserManager>.Parent = "PluginInitRoot";
+                IInitDataReader aReader = new GALDELIOPluginFactoryGen<IInitDataReader>().CreateObject(aList[0].ConfigAssembly, aList[0].ConfigClass);
+                GALDELIOLaserPluginInitParam aData = (GALDELIOLaserPluginInitParam)aReader.Read("Beam1_0");
                 Assert.Equal("Beam1", aData.m_BeamName);
                 Assert.Equal("Laser1", aData.m_pLaserPluginDescr.Role);
                 Assert.Equal("LPKFIPGYLPB1", aData.m_pLaserPluginDescr.TypeName);
