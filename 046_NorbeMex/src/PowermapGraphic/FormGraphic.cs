@@ -20,9 +20,10 @@ namespace PowermapGraphic
 		{
 			m_pChart = new Chart();
 			m_pChart.Dock = DockStyle.Fill;
-			m_pChart.ChartAreas.Add(new ChartArea());
+			ChartArea area = new ChartArea();
+			area.AxisX.Title = pBeam.Laser.PowerParam2Name;
+			m_pChart.ChartAreas.Add(area);
 			Controls.Add(m_pChart);
-			Text = pBeam.Laser.PowerParam2Name;
 
 			int nCount = 0;
 			pBeam.Powermap.GetNodeCount(ref nCount);
