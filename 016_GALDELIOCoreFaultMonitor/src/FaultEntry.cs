@@ -191,60 +191,56 @@ namespace GALDELIO.Core.FaultMonitor
             // returned node, for example under a NodesName element.
             XmlNode lNode = theDocument.CreateNode(XmlNodeType.Element, NodeName, "");
 
-            // Element names are the translated captions with spaces removed, so "Fault ID" becomes
-            // "FaultID" and "Accept Time" becomes "AcceptTime". The exported tags therefore depend
-            // on the language active when the type was first used. A caption that is not a valid
-            // XML name after this step makes CreateNode throw.
-            XmlNode lClientIDNode = theDocument.CreateNode(XmlNodeType.Element, (ClientIDNameTranslated).Replace(" ", ""), "");
+            // Element names are the fixed names (ClientIDName, FaultIDName, ...) that reading the
+            // file looks for, whatever language is active.
+            XmlNode lClientIDNode = theDocument.CreateNode(XmlNodeType.Element, ClientIDName, "");
             lClientIDNode.InnerText = string.Format("{0}", this.ClientID);
             lNode.AppendChild(lClientIDNode);
 
-            XmlNode lClientDescriptionNode = theDocument.CreateNode(XmlNodeType.Element, (ClientDescriptionNameTranslated).Replace(" ", ""), "");
+            XmlNode lClientDescriptionNode = theDocument.CreateNode(XmlNodeType.Element, ClientDescriptionName, "");
             lClientDescriptionNode.InnerText = string.Format("{0}", this.ClientDescription);
             lNode.AppendChild(lClientDescriptionNode);
 
-            XmlNode lUnitIDNode = theDocument.CreateNode(XmlNodeType.Element, (UnitIDNameTranslated).Replace(" ", ""), "");
+            XmlNode lUnitIDNode = theDocument.CreateNode(XmlNodeType.Element, UnitIDName, "");
             lUnitIDNode.InnerText = string.Format("{0}", this.UnitID);
             lNode.AppendChild(lUnitIDNode);
 
-            XmlNode lUnitDescriptionNode = theDocument.CreateNode(XmlNodeType.Element, (UnitDescriptionNameTranslated).Replace(" ", ""), "");
+            XmlNode lUnitDescriptionNode = theDocument.CreateNode(XmlNodeType.Element, UnitDescriptionName, "");
             lUnitDescriptionNode.InnerText = string.Format("{0}", this.UnitDescription);
             lNode.AppendChild(lUnitDescriptionNode);
 
-            XmlNode lFaultIDNode = theDocument.CreateNode(XmlNodeType.Element, (FaultIDNameTranslated).Replace(" ", ""), "");
+            XmlNode lFaultIDNode = theDocument.CreateNode(XmlNodeType.Element, FaultIDName, "");
             lFaultIDNode.InnerText = string.Format("{0}", this.FaultID);
             lNode.AppendChild(lFaultIDNode);
 
-            XmlNode lFaultTypeNode = theDocument.CreateNode(XmlNodeType.Element, (FaultTypeNameTranslated).Replace(" ", ""), "");
-            // An enum formats as its member name, or as the plain number when the value has no
-            // named member.
-            lFaultTypeNode.InnerText = string.Format("{0}", this.FaultType);
+            XmlNode lFaultTypeNode = theDocument.CreateNode(XmlNodeType.Element, FaultTypeName, "");
+            // The type is written as its integer value, which is what reading the file parses.
+            lFaultTypeNode.InnerText = string.Format("{0}", (int)this.FaultType);
             lNode.AppendChild(lFaultTypeNode);
 
-            XmlNode lFaultTimeNode = theDocument.CreateNode(XmlNodeType.Element, (FaultTimeNameTranslated).Replace(" ", ""), "");
+            XmlNode lFaultTimeNode = theDocument.CreateNode(XmlNodeType.Element, FaultTimeName, "");
             lFaultTimeNode.InnerText = string.Format("{0}", this.FaultTime);
             lNode.AppendChild(lFaultTimeNode);
 
-            XmlNode lFaultCodeNode = theDocument.CreateNode(XmlNodeType.Element, (FaultCodeNameTranslated).Replace(" ", ""), "");
-            // Written the same way as FaultType: the Result member name, or the number when
-            // unnamed.
-            lFaultCodeNode.InnerText = string.Format("{0}", this.FaultCode);
+            XmlNode lFaultCodeNode = theDocument.CreateNode(XmlNodeType.Element, FaultCodeName, "");
+            // Written the same way as FaultType: the integer value of the Result.
+            lFaultCodeNode.InnerText = string.Format("{0}", (int)this.FaultCode);
             lNode.AppendChild(lFaultCodeNode);
 
-            XmlNode lFaultDescriptionNode = theDocument.CreateNode(XmlNodeType.Element, (FaultDescriptionNameTranslated).Replace(" ", ""), "");
+            XmlNode lFaultDescriptionNode = theDocument.CreateNode(XmlNodeType.Element, FaultDescriptionName, "");
             lFaultDescriptionNode.InnerText = string.Format("{0}", this.FaultDescription);
             lNode.AppendChild(lFaultDescriptionNode);
 
-            XmlNode lIsAcceptedNode = theDocument.CreateNode(XmlNodeType.Element, (IsAcceptedNameTranslated).Replace(" ", ""), "");
+            XmlNode lIsAcceptedNode = theDocument.CreateNode(XmlNodeType.Element, IsAcceptedName, "");
             // Booleans format as "True" or "False", not as 1 and 0.
             lIsAcceptedNode.InnerText = string.Format("{0}", this.IsAccepted);
             lNode.AppendChild(lIsAcceptedNode);
 
-            XmlNode lAcceptTimeNode = theDocument.CreateNode(XmlNodeType.Element, (AcceptTimeNameTranslated).Replace(" ", ""), "");
+            XmlNode lAcceptTimeNode = theDocument.CreateNode(XmlNodeType.Element, AcceptTimeName, "");
             lAcceptTimeNode.InnerText = string.Format("{0}", this.AcceptTime);
             lNode.AppendChild(lAcceptTimeNode);
 
-            XmlNode lIsVisibleNode = theDocument.CreateNode(XmlNodeType.Element, (IsVisibleNameTranslated).Replace(" ", ""), "");
+            XmlNode lIsVisibleNode = theDocument.CreateNode(XmlNodeType.Element, IsVisibleName, "");
             lIsVisibleNode.InnerText = string.Format("{0}", this.IsVisible);
             lNode.AppendChild(lIsVisibleNode);
 

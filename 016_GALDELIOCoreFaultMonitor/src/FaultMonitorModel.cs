@@ -1068,7 +1068,7 @@ namespace GALDELIO.Core.FaultMonitor
                     TimeSpan aStamp = aDateTime - File.GetLastWriteTime(myArchiveBaseName);
 
                     // Datensatz neuer als das Archiv?
-                    if (aStamp.Milliseconds > 0)
+                    if (aStamp.TotalMilliseconds > 0)
                     {
                         // Datensatz ins Archiv verschieben
                         aFaultList.Add(FaultData[e]);
