@@ -2,6 +2,7 @@ using System.Windows.Forms;
 using GALDELIO.Core.Client.ClientDevice;
 using GALDELIO.Core.Client.ClientDeviceBarcode;
 using GALDELIO.Core.Client.ClientDeviceLaser;
+using GALDELIO.Core.Client.ClientDevicePLC;
 using GALDELIO.Core.Client.UI;
 using Xunit;
 
@@ -18,7 +19,7 @@ namespace GALDELIO.Tests.Client
             new FormClientConsoleController(console);
             var settings = new FormClientSettings();
             new FormClientSettingsController(settings);
-            var forms = new Form[] { deviceTest, console, settings, new FormClientDeviceBarcodeTest(), new FormClientDeviceLaserTest(), new FormClientSerialPortMonitor() };
+            var forms = new Form[] { deviceTest, console, settings, new FormClientDeviceBarcodeTest(), new FormClientDeviceLaserTest(), new FormClientSerialPortMonitor(), new FormClientDevicePLCTest() };
 
             foreach (Form form in forms)
             {
