@@ -1,6 +1,35 @@
+using GALDELIO.CPro2DBase.Machines.Controller;
+
 namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
 {
-    public class CameraController
+    /// <summary>
+    /// Base of the machine cameras: the focus controller and the searches that run on the camera image.
+    /// </summary>
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public abstract class CameraController
     {
+        protected Machine2D m_Machine;
+
+        protected CameraController(Machine2D theMachine)
+        {
+            m_Machine = theMachine;
+        }
+
+        internal Machine2D Machine
+        {
+            get { return m_Machine; }
+        }
+
+        protected Focus m_Focus;
+
+        protected FiducialSearch m_FiducialSearch;
+
+        protected Imaging_Base m_Imaging;
+
+        public abstract Focus FocusController { get; }
+
+        public abstract FiducialSearch SearchController { get; set; }
+
+        public abstract Imaging_Base SearchControllerNT { get; set; }
     }
 }
