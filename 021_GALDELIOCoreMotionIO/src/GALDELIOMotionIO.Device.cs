@@ -182,5 +182,66 @@ namespace GALDELIO.Core.MotionIO
         }
 
         public Result ClearFault(int theErrorCode) => (Result)CLPKFMotionIO_Lib.ClearError(m_pMotionIO_Lib, theErrorCode);
+
+        public Result ClearError(int theErrorCode) => (Result)CLPKFMotionIO_Lib.ClearError(m_pMotionIO_Lib, theErrorCode);
+
+        public Result MoveLineAbsolute(double theX, double theY) => (Result)CLPKFMotionIO_Lib.MoveLine(m_pMotionIO_Lib, theX, theY);
+
+        public Result ExecuteMotionStop() => (Result)CLPKFMotionIO_Lib.Stop(m_pMotionIO_Lib);
+
+        public Result SetAxisAcceleration(AxisID theAxis, double theAcceleration) => (Result)CLPKFMotionIO_Lib.SetAxisValue(m_pMotionIO_Lib, (int)theAxis, 4, theAcceleration);
+
+        public Result SetAxisResolution(AxisID theAxis, double theResolution) => (Result)CLPKFMotionIO_Lib.SetAxisValue(m_pMotionIO_Lib, (int)theAxis, 3, theResolution);
+
+        public Result SetTrajectoryVelocityPenUp(double theVelocity) => SetValue("VelocityPenUp", theVelocity);
+
+        public Result SetTrajectoryVelocityPenDown(double theVelocity) => SetValue("VelocityPenDown", theVelocity);
+
+        public Result GetTrajectoryVelocityPenUp(out double theVelocity) => GetValue("VelocityPenUp", out theVelocity);
+
+        public Result GetTrajectoryVelocityPenDown(out double theVelocity) => GetValue("VelocityPenDown", out theVelocity);
+
+        public Result SetTimesForDrilling(double thePenDown, double theDwellOn, double thePenUp, double theDwellOff) => SetTimes("Drilling", thePenDown, theDwellOn, thePenUp, theDwellOff);
+
+        public Result SetTimesForMilling(double thePenDown, double theDwellOn, double thePenUp, double theDwellOff) => SetTimes("Milling", thePenDown, theDwellOn, thePenUp, theDwellOff);
+
+        public Result GetTimesForDrilling(out double thePenDown, out double theDwellOn, out double thePenUp, out double theDwellOff)
+        {
+            GetValue("Drilling0", out thePenDown);
+            GetValue("Drilling1", out theDwellOn);
+            GetValue("Drilling2", out thePenUp);
+            return GetValue("Drilling3", out theDwellOff);
+        }
+
+        public Result SetIOPort(MotionIOConstants.DigitalPorts thePortId, int thePortValue) => SetValue("Port" + (int)thePortId, thePortValue);
+
+        public Result GetIOPort(MotionIOConstants.DigitalPorts thePortId, out int thePortValue)
+        {
+            Result result = GetValue("Port" + (int)thePortId, out double value);
+            thePortValue = (int)value;
+            return result;
+        }
+
+        public Result SetSimulatePenWithPort(uint thePort, int theValue) => SetValue("PenPort" + thePort, theValue);
+
+        public Result EnableLaser(bool theSwitch, int theMode) => SetValue("Laser" + theMode, theSwitch ? 1 : 0);
+
+        private Result SetTimes(string theKind, double thePenDown, double theDwellOn, double thePenUp, double theDwellOff)
+        {
+            SetValue(theKind + "0", thePenDown);
+            SetValue(theKind + "1", theDwellOn);
+            SetValue(theKind + "2", thePenUp);
+            return SetValue(theKind + "3", theDwellOff);
+        }
+
+        private Result SetValue(string theName, double theValue) => (Result)CLPKFMotionIO_Lib.SetValue(m_pMotionIO_Lib, theName, theValue);
+
+        private Result GetValue(string theName, out double theValue)
+        {
+            double value;
+            Result result = (Result)CLPKFMotionIO_Lib.GetValue(m_pMotionIO_Lib, theName, &value);
+            theValue = value;
+            return result;
+        }
     }
 }

@@ -29,7 +29,8 @@ internal unsafe struct CLPKFMotionIO_Lib
     {
         internal bool Connected;
         internal readonly double[] Position = new double[26];
-        internal readonly double[] Min = new double[26], Max = new double[26], Velocity = new double[26], Resolution = new double[26];
+        internal readonly double[] Min = new double[26], Max = new double[26], Velocity = new double[26], Resolution = new double[26], Acceleration = new double[26];
+        internal readonly Dictionary<string, double> Values = new Dictionary<string, double>();
         internal int PenState, WorkingMode, LastError, PenAxis;
         internal double PenHub, PenSpeed;
         internal uint Transaction;
@@ -140,12 +141,12 @@ internal unsafe struct CLPKFMotionIO_Lib
         return Finish(m, Mask(theAxis));
     }
 
-    /// <summary>Value kinds of an axis: 0 lower limit, 1 upper limit, 2 velocity, 3 resolution.</summary>
+    /// <summary>Value kinds of an axis: 0 lower limit, 1 upper limit, 2 velocity, 3 resolution, 4 acceleration.</summary>
     internal static int SetAxisValue(CLPKFMotionIO_Lib* theLib, int theAxis, int theKind, double theValue)
     {
         Machine m = Of(theLib);
         if (!Valid(m, theAxis)) return m.Connected ? WRONG_PARAMETER : NO_CONNECTION;
-        (theKind == 0 ? m.Min : theKind == 1 ? m.Max : theKind == 2 ? m.Velocity : m.Resolution)[theAxis] = theValue;
+        (theKind == 0 ? m.Min : theKind == 1 ? m.Max : theKind == 2 ? m.Velocity : theKind == 3 ? m.Resolution : m.Acceleration)[theAxis] = theValue;
         return OK;
     }
 
@@ -154,6 +155,34 @@ internal unsafe struct CLPKFMotionIO_Lib
         Machine m = Of(theLib);
         if (!Valid(m, theAxis)) return m.Connected ? WRONG_PARAMETER : NO_CONNECTION;
         *theValue = (theKind == 0 ? m.Min : theKind == 1 ? m.Max : theKind == 2 ? m.Velocity : theKind == 3 ? m.Resolution : m.Position)[theAxis];
+        return OK;
+    }
+
+    /// <summary>Moves X and Y together to the given position.</summary>
+    internal static int MoveLine(CLPKFMotionIO_Lib* theLib, double theX, double theY)
+    {
+        Machine m = Of(theLib);
+        if (!m.Connected) return NO_CONNECTION;
+        if (theX < m.Min[1] || theX > m.Max[1] || theY < m.Min[2] || theY > m.Max[2]) return WRONG_PARAMETER;
+        m.Position[1] = theX;
+        m.Position[2] = theY;
+        return Finish(m, 0x03);
+    }
+
+    /// <summary>Every move has already ended on an idle machine, so there is nothing left to stop.</summary>
+    internal static int Stop(CLPKFMotionIO_Lib* theLib) => Of(theLib).Connected ? OK : NO_CONNECTION;
+
+    /// <summary>Settings the controller keeps by name (times, trajectory velocities, ports, laser).</summary>
+    internal static int SetValue(CLPKFMotionIO_Lib* theLib, string theName, double theValue)
+    {
+        Of(theLib).Values[theName] = theValue;
+        return OK;
+    }
+
+    internal static int GetValue(CLPKFMotionIO_Lib* theLib, string theName, double* theValue)
+    {
+        Of(theLib).Values.TryGetValue(theName, out double value);
+        *theValue = value;
         return OK;
     }
 
