@@ -8,7 +8,7 @@ namespace GALDELIO.Core.Client.ClientDevicePLC
 	/// <summary>
 	/// UI test form for the client, device and PLC test controls.
 	/// </summary>
-	public class FormClientDevicePLCTest : FormClientView
+	public partial class FormClientDevicePLCTest : FormClientView
 	{
 		#region fields
 
