@@ -39,6 +39,7 @@ internal unsafe struct CLPKFMotionIO_Lib
         internal IntPtr Arg, OnEvent, OnChanging, OnChanged, OnTransaction;
         internal readonly BlockingCollection<Action> Queue = new BlockingCollection<Action>();
         internal int Pending;
+        internal volatile bool Deleted;
     }
 
     private static readonly Dictionary<int, Machine> s_Machines = new Dictionary<int, Machine>();
@@ -55,7 +56,7 @@ internal unsafe struct CLPKFMotionIO_Lib
         var m = new Machine();
         for (int i = 0; i < 26; i++) { m.Min[i] = -1e9; m.Max[i] = 1e9; m.Velocity[i] = 10; m.Resolution[i] = 1; }
         lock (s_Machines) { lib->m_Id = ++s_NextId; s_Machines[lib->m_Id] = m; }
-        var worker = new Thread(() => { foreach (var a in m.Queue.GetConsumingEnumerable()) { a(); Interlocked.Decrement(ref m.Pending); } });
+        var worker = new Thread(() => { foreach (var a in m.Queue.GetConsumingEnumerable()) { if (!m.Deleted) a(); Interlocked.Decrement(ref m.Pending); } });
         worker.IsBackground = true;
         worker.Start();
         return lib;
@@ -65,6 +66,7 @@ internal unsafe struct CLPKFMotionIO_Lib
     {
         Machine m;
         lock (s_Machines) { m = s_Machines[theLib->m_Id]; s_Machines.Remove(theLib->m_Id); }
+        m.Deleted = true;
         m.Queue.CompleteAdding();
         if (m.StringBuffer != IntPtr.Zero) Marshal.FreeHGlobal(m.StringBuffer);
         Marshal.FreeHGlobal((IntPtr)theLib);
