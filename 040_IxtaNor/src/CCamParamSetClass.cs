@@ -10,7 +10,7 @@ public partial class CCamParamSet : IDisposable
 		System.ValueType GetParamsValueType(String strKey, Infrastructure.XmlPersistStrategy2 strat, System.ValueType defVal, ref bool ret)
 		{
             System.ValueType ret_val;
-            Infrastructure.ParamReader hParam = new Infrastructure.ParamReader(strKey, strat);
+            Infrastructure.PersistedParam hParam = new Infrastructure.PersistedParam(strKey, strat);
 
             try
             {
@@ -22,6 +22,19 @@ public partial class CCamParamSet : IDisposable
                 hParam.Dispose();
             }
             return ret_val;
+		}
+
+		bool SetParamsValueType(System.ValueType pParams, String strKey, Infrastructure.XmlPersistStrategy2 strat)
+		{
+            Infrastructure.PersistedParam hParam = new Infrastructure.PersistedParam(strKey, strat);
+            try
+            {
+                return hParam.Write(pParams);
+            }
+            finally
+            {
+                hParam.Dispose();
+            }
 		}
 
         private void FreeParamsCam()
