@@ -6,7 +6,6 @@ namespace IxtaNor
     using GALDELIO.Core.UI.Common.CoreResources;
     using GALDELIO.Core.UI.Common.CoreResources.Controls;
     using GALDELIO.Core.UI.Common.CoreResources.Forms;
-    using GALDELIO.Core.Utilities;
     using System;
     using System.ComponentModel;
     using System.Drawing;

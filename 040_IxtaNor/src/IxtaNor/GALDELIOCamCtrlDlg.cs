@@ -593,13 +593,5 @@ namespace IxtaNor
         /// <summary>
         /// Clean up any resources being used.
         /// </summary>
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing)
-            {
-                DisposeComponents();
-            }
-            base.Dispose(disposing);
-        }
     }
 }

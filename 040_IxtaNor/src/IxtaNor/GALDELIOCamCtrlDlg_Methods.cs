@@ -5,7 +5,6 @@ using System.Drawing.Imaging;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Infrastructure;
-using Infrastructure.Services.Translation;
 using DeviceDelegates;
 using JallaNex;
 using GALDELIO.Core.UI.Common.CoreResources;
