@@ -155,9 +155,10 @@ namespace GALDELIO.Core.UI.Common
             // or null, sets the value to false without throwing.
             bool.TryParse(this.myCheckable, out this.myCheckableValue);
             bool.TryParse(this.myChecked, out this.myCheckedValue);
-            // An empty shortcut string comes back null, so the value stays Keys.None. Text the
-            // converter cannot read throws instead of falling back.
-            object tans = this.myKeyConverter.ConvertFromString(theShortCut);
+            // An empty shortcut string comes back null, so the value stays Keys.None (Mono's
+            // converter throws on it, so it is not handed an empty string). Text the converter
+            // cannot read throws instead of falling back.
+            object tans = string.IsNullOrEmpty(theShortCut) ? null : this.myKeyConverter.ConvertFromString(theShortCut);
 
             if (tans != null)
             {

@@ -8,7 +8,7 @@ using System.Xml;
 
 namespace GALDELIO.Core.UI.Common
 {
-	public class UICustomizationController : UICustomazationBase
+	public partial class UICustomizationController : UICustomazationBase
 	{
         public delegate bool IsItemOk(string theItemName);
 		public static MenuItemGaldelio Separator;			//separator
