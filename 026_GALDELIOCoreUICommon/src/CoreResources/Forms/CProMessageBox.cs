@@ -33,8 +33,9 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Forms
                 Button aControl = new Button { Name = ourNames[i], Text = ourNames[i], DialogResult = resultOf(ourOrder[i]), Visible = false };
                 aControl.Click += onButtonClick;
                 myButtons[ourOrder[i]] = aControl;
-                myButtonPanel.Controls.Add(aControl);
             }
+            // The panel fills from the right, so the buttons are added last first to read in their order.
+            for (int i = ourOrder.Length - 1; i >= 0; i--) myButtonPanel.Controls.Add(myButtons[ourOrder[i]]);
             UpdateButtons(CProStdButton.OK);
         }
 
