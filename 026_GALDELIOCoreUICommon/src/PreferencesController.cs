@@ -65,6 +65,13 @@ namespace GALDELIO.Core.UI.Common
         /// <param name="theName"></param> 
         /// <param name="theScope"></param>
         /// 
+        /// <summary>The menu definition kept in the settings (written into the settings file with them).</summary>
+        public System.Xml.XmlNode MenuNode
+        {
+            get { return mySettingsModel.MenuNode; }
+            set { mySettingsModel.MenuNode = value; }
+        }
+
         public void RegisterParameter(int theParameterId, string theGroup, string theName, ParameterScope theScope)
         {
             // Registering an id again replaces its group, name and scope, so the last registration
