@@ -12,7 +12,7 @@ namespace GALDELIO.Core.UI.Common
   /// <summary>
   /// Class for handling a dynamic menu items.
   /// </summary>
-  public class MenuStripController : UICustomazationBase
+  public partial class MenuStripController : UICustomazationBase
   {
     #region private fields
 

@@ -147,6 +147,12 @@ namespace GALDELIO.Core.UI.Common
       #endregion Preferences
 
       #region Connection connectItemToOperation
+      /// <summary>Connects an item that is not a toggle.</summary>
+      protected void connectItemToOperation(ToolStripItem theItem, CommandBinding theCommandBinding, int theOperationID, String theParameter)
+      {
+         connectItemToOperation(theItem, theCommandBinding, theOperationID, theParameter, false);
+      }
+
       protected void connectItemToOperation(ToolStripItem theItem, CommandBinding theCommandBinding, int theOperationID, String theParameter, bool aIsToggle)
       {
          // Tag is set before the switch, so it holds the parameter even when the binding connects
