@@ -16,7 +16,7 @@ namespace GALDELIO.Core.UI.Common
 		/// </summary>
 		/// <param name="theId">the id of the operation</param>
 		protected OperationController(int theId)
-			: this (theId, TransactionSupport.Forbidden)
+			: this (theId, TransactionSupport.None)
 		{}
 
 		/// <summary>
@@ -30,7 +30,7 @@ namespace GALDELIO.Core.UI.Common
 			myView = null;
 			myId = theId;
 
-			State = OperationState.Ready;
+			State = OperationState.Inactive;
 			// Canceled is the default result. An operation that never reaches Commit reports
 			// Canceled, and only Commit sets Commited.
 			ExecutionStatus = ExecutionStatus.Canceled;
@@ -372,7 +372,7 @@ namespace GALDELIO.Core.UI.Common
 		{
 			// State and status are set before the view is hidden and the hooks run. If HideView or
 			// a hook throws, the operation still reports Ready with the given status.
-			State = OperationState.Ready;
+			State = OperationState.Inactive;
 			ExecutionStatus = theStatus;
 
 			if (OperationView != null)
@@ -393,7 +393,7 @@ namespace GALDELIO.Core.UI.Common
 		/// </summary>
 		public virtual void Commit()
 		{
-			State = OperationState.Ready;
+			State = OperationState.Inactive;
 			ExecutionStatus = ExecutionStatus.Commited;
 
 			if (OperationView != null)
