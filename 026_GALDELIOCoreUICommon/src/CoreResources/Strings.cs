@@ -105,5 +105,16 @@ namespace GALDELIO.Core.UI.Common.CoreResources
         public static string _BtnNext { get { return ResourceManager.GetString("_BtnNext"); } }
         public static string _Msg0070 { get { return ResourceManager.GetString("_Msg0070"); } }
         public static string stringsColumnIconHeader { get { return ResourceManager.GetString("stringsColumnIconHeader"); } }
+        public static string FormMillingParameter_UserInforMsg { get { return ResourceManager.GetString("FormMillingParameter_UserInforMsg"); } }
+        public static string LayerView_DockId { get { return ResourceManager.GetString("LayerView_DockId"); } }
+        public static string id_itm_LayerViewTools { get { return ResourceManager.GetString("id_itm_LayerViewTools"); } }
+        public static string ttt_layer_new { get { return ResourceManager.GetString("ttt_layer_new"); } }
+        public static string ttt_del_marked_layers { get { return ResourceManager.GetString("ttt_del_marked_layers"); } }
+        public static string ttt_layerviewOrderbyZ { get { return ResourceManager.GetString("ttt_layerviewOrderbyZ"); } }
+        public static string ttt_layerup { get { return ResourceManager.GetString("ttt_layerup"); } }
+        public static string ttt_layerdwon { get { return ResourceManager.GetString("ttt_layerdwon"); } }
+        public static string idmShowHide { get { return ResourceManager.GetString("idmShowHide"); } }
+        public static string idmUnshow { get { return ResourceManager.GetString("idmUnshow"); } }
+        public static string idmShow { get { return ResourceManager.GetString("idmShow"); } }
     }
 }

@@ -11,6 +11,10 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
     {
         private readonly Dictionary<Control, string> myKeys = new Dictionary<Control, string>();
 
+        public CProToolTip() { }
+
+        public CProToolTip(System.ComponentModel.IContainer theContainer) : base(theContainer) { }
+
         public void SetToolTipLocKey(Control theControl, string theKey) { myKeys[theControl] = theKey; }
 
         public bool LocalizeObject(object theContext)
