@@ -7,17 +7,21 @@ namespace GALDELIO.Tests.View3D
     public class ViewPortTests
     {
         [Fact]
-        public void The2DViewPortOpensEmptyAndRefusesRotation()
+        public void The2DViewWindowOpensEmptyWithItsToolsAndRefusesRotation()
         {
             using (var form = new Form())
             {
-                var port = new ViewPort2D { Dock = DockStyle.Fill };
-                form.Controls.Add(port);
+                var port = new ViewPort2D();
+                var window = new ViewWindow(port) { Dock = DockStyle.Fill };
+                form.Controls.Add(window);
                 form.Show();
                 Application.DoEvents();
 
                 Assert.True(port.IsHandleCreated);
                 Assert.Equal(0.0, port.Scale());
+                Assert.True(window.IsActionVisible(ViewWindow.ViewWindowAction.FitAll));
+                Assert.False(window.IsActionVisible(ViewWindow.ViewWindowAction.ProjTop));
+                Assert.True(window.LocalizeObject());
 
                 port.StartAction(enViewAction.Action_Rotate);
                 Assert.False(port.IsActionActive);

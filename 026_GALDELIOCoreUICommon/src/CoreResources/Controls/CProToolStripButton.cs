@@ -11,6 +11,9 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
     {
         public CProToolStripButton() { }
 
+        /// <summary>A button without image whose name and caption key is the given key.</summary>
+        public CProToolStripButton(string theKey) : this(theKey, null) { }
+
         /// <summary>A button whose name and caption key is the given key.</summary>
         public CProToolStripButton(string theKey, Image theImage) : base(theKey, theImage)
         {
