@@ -1,11 +1,22 @@
+using System;
+using System.Windows.Forms;
 using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.Core.Client.IContracts.Enumerations.ID;
+using GALDELIO.Core.Client.IContracts.Enumerations.State;
+using GALDELIO.Core.Client.IContracts.Enumerations.Type;
+using GALDELIO.Core.Utility;
+using GALDELIO.Core.MotionIO;
 using GALDELIO.Core.MotionIO.Enumerations;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Connecting;
+using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.CoverSwitches;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Initializing;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.StatusLightControlling;
+using GALDELIO.CPro2DBase.Machines.Auxiliaries.TransactionHandling;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
+using GALDELIO.CPro2DBase.Machines.Settings;
+using GALDELIO.Pritalio.Machines.Calibration;
 
 namespace GALDELIO.CPro2DBase.Machines.Controller
 {
@@ -71,12 +82,114 @@ namespace GALDELIO.CPro2DBase.Machines.Controller
         public ProcessingMode ProcessingMode { get; set; }
 
         /// <summary>
+        /// The motion controller of the machine; null while no device is attached.
+        /// </summary>
+        protected GALDELIOMotionIO m_MotionIO;
+
+        public GALDELIOMotionIO MotionIO
+        {
+            get { return m_MotionIO; }
+        }
+
+        public const int INFINITE = Int32.MaxValue;
+
+        /// <summary>
         /// Waits until the machine has executed the queued commands.
         /// </summary>
-        public abstract Result SynchronizeMachine();
+        public Result SynchronizeMachine()
+        {
+            return this.SynchronizeMachine(-1, -1);
+        }
+
+        public Result SynchronizeMachine(int theWaitTime_ms, int theInterval_ms)
+        {
+            int Timeout_ms = 0;
+            if (!this.IsConnected)
+                return Result.CONNECTION_FAILED;
+            // With no motion component the result is PEN_DOWN, not a connection error, so callers that
+            // check the code should be aware of this.
+            if (m_MotionIO == null)
+                return Result.PEN_DOWN;
+            // A negative wait time with no positive interval means one unbounded wait. If that single
+            // wait still reports -3, the method returns TIMEOUT instead of looping.
+            Boolean infiniteWaitingPeriodExpected = ((theWaitTime_ms < 0) && (!(theInterval_ms > 0)));
+
+            while (true)
+            {
+                // Each pass waits for one segment, capped at the interval and at the time left, and
+                // never less than 1 ms.
+                int aSegmentTimeout = theWaitTime_ms - Timeout_ms;
+                if (theInterval_ms > 0)
+                {
+                    if (theWaitTime_ms >= 0)
+                        aSegmentTimeout = Math.Max(1, Math.Min(theWaitTime_ms - Timeout_ms, theInterval_ms));
+                    else
+                        aSegmentTimeout = theInterval_ms;
+                }
+
+                if (infiniteWaitingPeriodExpected)
+                    aSegmentTimeout = INFINITE;
+
+                int aResultOfWaitExecutionFinished = (int)m_MotionIO.WaitExecutionFinished(aSegmentTimeout);
+
+                // Only the value -3 means the segment ran out of time. Any other negative value ends the
+                // wait at once as a failure, and zero or above means execution has finished.
+                if ((aResultOfWaitExecutionFinished < 0) && (aResultOfWaitExecutionFinished != -3))
+                    return Result.NOT_SUCCEEDED;
+                if (aResultOfWaitExecutionFinished >= 0)
+                    return Result.NO_ERROR;
+
+                Timeout_ms += aSegmentTimeout;
+                if (infiniteWaitingPeriodExpected || (Timeout_ms > theWaitTime_ms && theWaitTime_ms >= 0))
+                    return Result.TIMEOUT;
+
+                // Between segments the message loop keeps running, so the UI stays responsive while the
+                // machine finishes.
+                System.Windows.Forms.Application.DoEvents();
+            }
+        }
 
         public abstract Result GetIOPort(MotionIOConstants.DigitalPorts thePortId, out int thePortValue);
 
         public abstract Result SetIOPort(MotionIOConstants.DigitalPorts thePortId, int thePortValue);
+
+        public abstract OptionState DefaultCameraAvailability { get; }
+        public abstract CameraType DefaultCameraType { get; }
+        public abstract OptionState DefaultLaserAvailability { get; }
+        public abstract OptionState DefaultMillDrillAvailability { get; }
+        public abstract OptionState DefaultPowerSensorAvailability { get; }
+        internal abstract bool HasAxis(AxisID theAxis);
+        public abstract AxisID InvertedAxis { get; }
+        public abstract bool IsVirtual { get; }
+        public abstract double MaxMaterialThickness2D_mm { get; }
+        public abstract double MaxSurfaceThickness2D_mm { get; }
+        public abstract MirroringAxisType MirroringAxis { get; }
+        public abstract Point3D PackingPosition_mm { get; }
+        public abstract bool RequiresCalibrationWithKey { get; }
+        public abstract void SetDepthLimiterMounted(TripleState tripleState);
+        public abstract Result SetMotionIOConfig();
+        public abstract MachineSettings Settings2D { get; }
+        public abstract bool SupportsRemovingDepthLimiter { get; }
+        public abstract bool SupportsStandby { get; }
+        public abstract MotionIOConstants.SystemType SystemType { get; }
+        protected abstract void connectToMotionIOEvents();
+        protected abstract Transaction2DBase createTransactions();
+        protected abstract String getSettingsFilename();
+        internal abstract void initCameraDialog();
+        protected abstract Result initMachineComponent_Camera();
+        protected abstract Result initMachineComponent_CameraLight();
+        protected abstract Result initMachineComponent_Communication();
+        protected abstract Result initMachineComponent_Connection();
+        protected abstract Result initMachineComponent_Cover();
+        protected abstract Result initMachineComponent_LaserBeam();
+        protected abstract Result initMachineComponent_Movement();
+        protected abstract Result initMachineComponent_Scanner();
+        protected abstract Result initMachineComponent_Startup();
+        protected abstract Result initMachineComponent_StatusLight();
+        protected abstract Result initMachineComponent_VacuumCleaner();
+        protected abstract Result initMachineComponent_ZAxis();
+        protected abstract Result internalExitClient();
+        protected abstract Result internalInit();
+        protected abstract void setMainApplicationForm(Form theForm);
     }
 }
