@@ -77,6 +77,8 @@ internal unsafe partial class Module1
     internal static void abi(Handle_NIS_SelectFilter* p0, Handle_NIS_SelectFilter* p1) { }
     internal static double Abs(double p0) { return default; }
     internal static void abz(Handle_NIS_InteractiveObject* p0) { }
+    internal static void AddSelect(NIS_InteractiveContext* p0, Handle_NIS_InteractiveObject* p1, uint p2) { }
+    internal static void AddSelectPoint(NIS_PolygonSelector* p0, int p1, int p2) { }
     internal static void AdvanceDataMapBaseIterator(DataMapBase.Iterator* p0) { }
     internal static void AdvanceMapIterator(NCollection_BaseMap.Iterator* p0) { }
     internal static void AdvanceObjectMapBaseIterator(ObjectMapBase.Iterator* p0) { }
@@ -108,6 +110,7 @@ internal unsafe partial class Module1
     internal static void anr(dh.Iterator* p0) { }
     internal static dk* anv(dk* p0, NCollection_BaseList* p1) { return p0; }
     internal static void* aoa(uint p0, void* p1) { return default; }
+    internal static void AppendSelected(NIS_InteractiveContext* p0, Handle_NIS_InteractiveObject* p1, uint p2) { }
     internal static void AppendShapeListItems(TopoDS_ListOfShape* p0, TopoDS_ListOfShape* p1) { }
     internal static void ara(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
     internal static void ara(Handle_Standard_Transient* p0) { }
@@ -148,6 +151,7 @@ internal unsafe partial class Module1
     internal static void atx(Handle_Message_Printer* p0, Handle_Message_Printer* p1) { }
     internal static void aui(Handle_DataModel_UnmanagedProgressable* p0, uint p1) { }
     internal static void aup(Handle_DataModel_IAperture* p0, Handle_DataModel_IAperture* p1) { }
+    internal static void AutoSelectPolygon(NIS_PolygonSelector* p0, uint p1, uint p2, uint p3) { }
     internal static void avb(Handle_PhGeom_Curve* p0) { }
     internal static void avq(Handle_DataModel_IAperture* p0) { }
     internal static void avs(Handle_Standard_Type* p0) { }
@@ -245,6 +249,7 @@ internal unsafe partial class Module1
     internal static void bhs(NCollection_ListNode* p0, NCollection_ListNode* p1) { }
     internal static double bhx(gp_XYZ* p0) { return default; }
     internal static void bik(gp_XYZ* p0, double p1, double p2, double p3) { }
+    internal static void BindViewer(NIS_InteractiveContext* p0, Handle_NIS_View* p1) { }
     internal static void biq(Handle_PenFormatData_Object* p0) { }
     internal static uint biq(NCollection_BaseList* p0) { return default; }
     internal static gp_Mat* bjk(gp_Trsf* p0) { return default; }
@@ -292,8 +297,10 @@ internal unsafe partial class Module1
     internal static void* ckx(ay* p0) { return default; }
     internal static void* cky(ay* p0) { return default; }
     internal static void ClearContext(AISObject_PrimitiveContext* p0) { }
+    internal static void ClearContext(NIS_InteractiveContext* p0) { }
     internal static void ClearExtendedStringData(TCollection_ExtendedString* p0) { }
     internal static void ClearObjectMapData(ObjectMap* p0) { }
+    internal static void ClearSelected(NIS_InteractiveContext* p0) { }
     internal static void ClearShapeListItems(TopoDS_ListOfShape* p0) { }
     internal static void ClearSharedHandle(Handle_MMgt_TShared* p0) { }
     internal static void ClearTransientHandle(Handle_Standard_Transient* p0) { }
@@ -325,6 +332,7 @@ internal unsafe partial class Module1
     internal static fy.DataMapNode* cqp(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
     internal static void crc(MachData_Placement* p0) { }
     internal static int CreateContextTemporary(AISObject_PrimitiveContext* p0, AISObject_PrimitiveType p1, int p2) { return default; }
+    internal static Handle_NIS_PolygonSelector* CreatePolygonSelector(NIS_InteractiveContext* p0, AISObject_DisplayContext* p1) { return default; }
     internal static dz* crp(dz* p0, NCollection_BaseList* p1) { return p0; }
     internal static void cru(dl.Iterator* p0) { }
     internal static void* csg(dl* p0) { return default; }
@@ -381,6 +389,7 @@ internal unsafe partial class Module1
     internal static void DeleteHandle(Handle_AISObject_TriangulatedScreenDrawer* p0, uint p1) { }
     internal static void DeleteHandle(Handle_NIS_InteractiveContext* p0, uint p1) { }
     internal static void DeleteHandle(Handle_NIS_Triangulated* p0, uint p1) { }
+    internal static void DeleteLastPoint(NIS_PolygonSelector* p0) { }
     internal static void* DeleteNisViewHandle(Handle_NIS_View* p0, uint p1) { return default; }
     internal static void DeltaListDestroy(TDF_DeltaList* p0) { }
     internal static void DestroyDisplayContext(AISObject_DisplayContext* p0) { }
@@ -388,6 +397,7 @@ internal unsafe partial class Module1
     internal static void DestroySurfaceContext(AISObject_SurfaceContext* p0) { }
     internal static void DetachContextView(AISObject_PrimitiveContext* p0, Handle_NIS_View* p1) { }
     internal static void DetachView(AISObject_SurfaceContext* p0, Handle_NIS_View* p1) { }
+    internal static int DetectObjects(AISObject_DisplayContext* p0, Handle_NIS_View* p1, int p2, int p3) { return default; }
     internal static int* dhz(NCollection_BaseVector* p0, int p1) { return default; }
     internal static void diq(TColStd_DataMapOfIntegerReal* p0) { }
     internal static int DisplayContextPrimitive(AISObject_PrimitiveContext* p0, AISObject_PrimitiveType p1, double* p2, int p3, Quantity_Color* p4, int p5, double p6) { return default; }
@@ -443,6 +453,8 @@ internal unsafe partial class Module1
     internal static double fabs(double p0) { return default; }
     internal static void FitAll(V3d_View* p0, double p1, uint p2, uint p3) { }
     internal static void FitAll3d(V3d_View* p0, double p1) { }
+    internal static int GetDetectedObject(AISObject_DisplayContext* p0, int p1) { return default; }
+    internal static Handle_NIS_InteractiveObject* GetInteractiveObject(NIS_InteractiveContext* p0, int p1) { return default; }
     internal static void* GetListAllocator(ShapeEnumList* p0) { return default; }
     internal static int GetListSize(NCollection_BaseList* p0) { return default; }
     internal static int* GetNextNode(NCollection_ListNode* p0) { return default; }
@@ -463,10 +475,13 @@ internal unsafe partial class Module1
     internal static ShapeEnumIterator* InitShapeEnumIterator(ShapeEnumIterator* p0, NCollection_BaseList* p1) { return p0; }
     internal static uint IsEqual(int p0, DataModel_ObjectWithSubPart* p1) { return default; }
     internal static uint IsEqual(int p0, TCollection_ExtendedString* p1) { return default; }
+    internal static int IsSelected(NIS_InteractiveContext* p0, Handle_NIS_InteractiveObject* p1) { return default; }
     internal static int* ListNodeNext(NCollection_ListNode* p0) { return default; }
     internal static void ListOfShapeDestructor(TopoDS_ListOfShape* p0) { }
     internal static void ListOfShapeOperatorDelete(void* p0) { }
+    internal static int MapContains(TColStd_PackedMapOfInteger* p0, int p1) { return default; }
     internal static Handle_Standard_Type* MessageUPrinter_Type_() { return default; }
+    internal static void MoveSelectPoint(NIS_PolygonSelector* p0, int p1, int p2) { }
     internal static void MustBeResized(V3d_View* p0) { }
     internal static Handle_Standard_Type* NativeSelectFilter_Type_() { return default; }
     internal static void ObjectHandleConstructor(Handle_DataModel_IObject* p0, DataModel_IObject* p1) { }
@@ -498,6 +513,7 @@ internal unsafe partial class Module1
     internal static void RemoveContextTemporary(AISObject_PrimitiveContext* p0, int p1) { }
     internal static void RemoveObject(NIS_InteractiveContext* p0, Handle_NIS_InteractiveObject* p1, uint p2) { }
     internal static void Reset(V3d_View* p0, uint p1) { }
+    internal static void ResetViewInteractiveObject(V3d_View* p0) { }
     internal static void ResizeDataMap(DataMap* p0, int p1) { }
     internal static void ResizeObjectMap(ObjectMap* p0, int p1) { }
     internal static void RetrievalDriverSetResource(DataModel_DocumentRetrievalDriver* p0, char* p1, char* p2) { }
