@@ -5,3 +5,5 @@ namespace GALDELIO.Core.CAAManager { }
 namespace GALDELIO.CPro2DBase.Backend { }
 namespace GALDELIO.CPro2DBase.Machines { }
 namespace GALDELIO.CPro2DBase.OCC.Common { }
+namespace GALDELIO.CPro2DBase.Backend.Machines { }
+namespace GALDELIO.CPro2DBase.Machines.VirtualMachine { }
