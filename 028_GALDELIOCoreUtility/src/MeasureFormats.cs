@@ -39,7 +39,9 @@ namespace GALDELIO.Core.Utility
                               Pressure,
                               Time,
                               CoordinateCoordinates,
-                              MET_METRIC = Length};
+                              MET_METRIC = Length,
+                              OneDimensional = Length,
+                              Percentage = Percent};
 
     /// <summary>
     /// Flags to convert values in string representations.

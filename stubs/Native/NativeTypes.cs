@@ -60,7 +60,7 @@ public struct DataModel_IMachineEntity { private int _; }
 public struct DataModel_IMachineEntityContainer { private int _; }
 public struct DataModel_INest { private int _; }
 public struct DataModel_INestsContainer { private int _; }
-public struct DataModel_IObject { private int _; }
+public unsafe struct DataModel_IObject { private int _; public static DataModel_IObject* CastToIObject(DataModel_ITool* theTool) { return (DataModel_IObject*)theTool; } public static sbyte* GetName(DataModel_IObject* theObject) { return null; } public static int GetID(DataModel_IObject* theObject) { return -1; } }
 public struct DataModel_IParameter { private int _; }
 public struct DataModel_IParametersContainer { private int _; }
 public struct DataModel_IPhase { private int _; }

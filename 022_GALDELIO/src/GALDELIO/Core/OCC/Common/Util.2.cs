@@ -5,6 +5,24 @@ namespace GALDELIO.Core.OCC.Common
 	public partial class Util
 	{
 		/// <summary>
+		/// Reads a zero-terminated UTF-8 native string; empty for none.
+		/// </summary>
+		public unsafe static string ConvertFromUTF8(sbyte* theSrc)
+		{
+			return theSrc == null ? string.Empty : new string(theSrc, 0, lengthOf(theSrc), System.Text.Encoding.UTF8);
+		}
+
+		private unsafe static int lengthOf(sbyte* theSrc)
+		{
+			int length = 0;
+			while (theSrc[length] != 0)
+			{
+				length++;
+			}
+			return length;
+		}
+
+		/// <summary>
 		/// Copies a string into a native wide-character buffer of theDestSize characters and ends
 		/// it with a zero; a string that does not fit is not copied.
 		/// </summary>
