@@ -210,6 +210,7 @@ internal unsafe partial class Module1
     internal static uint bam(NCollection_BaseVector.Iterator* p0) { return default; }
     internal static void ban(NCollection_BaseVector.Iterator* p0) { }
     internal static cb.MemBlock* bao(NCollection_BaseVector.Iterator* p0) { return default; }
+    internal static void bar(DataModel_IAlgo* p0, uint p1) { }
     internal static void BaseContainerHandleConstructor(Handle_DataModel_BaseContainer* p0) { }
     internal static void BaseContainerHandleDestructor(Handle_DataModel_BaseContainer* p0) { }
     internal static void* BaseListFirst(NCollection_BaseList* p0) { return default; }
@@ -235,6 +236,7 @@ internal unsafe partial class Module1
     internal static PhGeom_Curve* bcj(Handle_PhGeom_Curve* p0) { return default; }
     internal static void bcx(Handle_Mill2D_BaseAlgo* p0) { }
     internal static double bcz(gp_Pnt* p0, gp_Pnt* p1) { return default; }
+    internal static DataModel_IAlgo* bdi(Handle_Mill2D_InsulationAlgo* p0) { return default; }
     internal static void bdw(Handle_V3d_OrthographicView* p0) { }
     internal static void bfi(bl.Iterator* p0) { }
     internal static bj* bfj(bj* p0, NCollection_BaseList* p1) { return p0; }
@@ -411,7 +413,28 @@ internal unsafe partial class Module1
     internal static void dku(TCollection_AsciiString* p0, sbyte* p1) { }
     internal static void dku(TCollection_AsciiString* p0, TCollection_AsciiString* p1) { }
     internal static void dlt(TCollection_ExtendedString* p0, TCollection_ExtendedString* p1) { }
+    internal static void dms(DataModel_IAlgo* p0, Handle_DataModel_ITool* p1) { }
+    internal static void dmt(DataModel_IAlgo* p0, Handle_DataModel_ISelection* p1) { }
+    internal static void dmv(DataModel_IAlgo* p0, Handle_DataModel_ISelection* p1) { }
+    internal static void dmw(DataModel_IAlgo* p0, Handle_DataModel_ISelection* p1) { }
+    internal static void dmy(DataModel_IAlgo* p0, double p1) { }
+    internal static void dna(DataModel_IAlgo* p0, double p1) { }
     internal static void dnb(Quantity_Color* p0, double p1, double p2, double p3, Quantity_TypeOfColor p4) { }
+    internal static void dnc(DataModel_IAlgo* p0, double p1) { }
+    internal static void dnd(DataModel_IAlgo* p0, double p1) { }
+    internal static void dnf(DataModel_IAlgo* p0, double p1) { }
+    internal static void dng(DataModel_IAlgo* p0, double p1) { }
+    internal static void dnh(DataModel_IAlgo* p0, double p1) { }
+    internal static void dni(DataModel_IAlgo* p0, double p1) { }
+    internal static void dnj(DataModel_IAlgo* p0, Mill2D_InsulationBaseAlgo.RuboutType p1) { }
+    internal static void dnl(DataModel_IAlgo* p0, uint p1) { }
+    internal static void dnn(DataModel_IAlgo* p0, uint p1) { }
+    internal static void dnp(DataModel_IAlgo* p0, uint p1) { }
+    internal static void dnr(DataModel_IAlgo* p0, double p1) { }
+    internal static void dns(DataModel_IAlgo* p0, uint p1) { }
+    internal static void dnu(DataModel_IAlgo* p0, uint p1) { }
+    internal static void dnv(DataModel_IAlgo* p0, Handle_DataModel_ITool* p1) { }
+    internal static void dnw(DataModel_IAlgo* p0, int p1) { }
     internal static PCDM_ReaderStatus DocStdApplicationOpen(TDocStd_Application* p0, TCollection_ExtendedString* p1, Handle_TDocStd_Document* p2) { return default; }
     internal static void dog(TCollection_AsciiString* p0, TCollection_AsciiString* p1) { }
     internal static void don(TCollection_ExtendedString* p0, TCollection_ExtendedString* p1) { }

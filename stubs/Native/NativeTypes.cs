@@ -248,6 +248,7 @@ public struct Mill2D_DispenseAlgo { private int _; }
 public struct Mill2D_DrillsAlgo { private int _; }
 public struct Mill2D_ElemOffset { private int _; }
 public struct Mill2D_InsulationAlgo { private int _; }
+public struct Mill2D_InsulationBaseAlgo { private int _; public enum RuboutType {  } }
 public struct Mill2D_Measurement { private int _; }
 public struct Mill2D_PLContourRouting { private int _; }
 public struct Mill2D_PLDrillsAlgo { private int _; }

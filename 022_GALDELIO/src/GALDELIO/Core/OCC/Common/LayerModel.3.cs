@@ -133,6 +133,30 @@ namespace GALDELIO.Core.OCC.Common
             return getValue(getObject(theLayerID, ObjectType.LayerObject), KeyVisible, 1) != 0;
         }
 
+        public bool SetIsVisible(int theLayerID, bool theIsVisible)
+        {
+            return setLayerValue(theLayerID, KeyVisible, theIsVisible ? 1 : 0);
+        }
+
+        /// <summary>
+        /// Sets whether the objects of a layer can be selected.
+        /// </summary>
+        public bool SetIsSelectable(int theLayerID, bool theIsSelectable)
+        {
+            return setLayerValue(theLayerID, "IsSelectable", theIsSelectable ? 1 : 0);
+        }
+
+        private bool setLayerValue(int theLayerID, string theKey, int theValue)
+        {
+            NativeObject layer = getObject(theLayerID, ObjectType.LayerObject);
+            if (layer == null)
+            {
+                return false;
+            }
+            setValue(layer, theKey, theValue);
+            return true;
+        }
+
         public bool GetIsVisible(int theLayerID)
         {
             return IsVisible(theLayerID);
