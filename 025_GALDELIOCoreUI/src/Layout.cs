@@ -113,31 +113,31 @@ namespace GALDELIO.Core.UI
 			// before that point keep the loaded values.
 			SettingsResult res = myPrefCont.GetString(VIEW_DOMAIN_USERONLY,
 				myKey, "CustomLayoutName", out myName);
-			if (res != SettingsResult.Succeeded)
+			if (res != SettingsResult.ok)
 				return false;
 			res = myPrefCont.GetString(VIEW_DOMAIN_USERONLY,
 				myKey, "CustomLayout", out mySanddockLayout);
-			if (res != SettingsResult.Succeeded)
+			if (res != SettingsResult.ok)
 				return false;
 			res = myPrefCont.GetStringList(VIEW_DOMAIN_USERONLY,
 				myKey, "Menus", out myMenus);
-			if (res != SettingsResult.Succeeded)
+			if (res != SettingsResult.ok)
 				return false;
 			res = myPrefCont.GetStringList(VIEW_DOMAIN_USERONLY,
 				myKey, "Toolbars", out myToolbars);
-			if (res != SettingsResult.Succeeded)
+			if (res != SettingsResult.ok)
 				return false;
 			// Invisible Toolbar-Items
 			res = myPrefCont.GetStringList(VIEW_DOMAIN_USERONLY,
 				myKey, "CustomLayoutInvisibleToolbarItems", out myInvisibleToolbarItems);
 			// Hidden toolbar items are optional. A layout stored without them still loads with an
 			// empty list, while any other missing value makes Load fail.
-			if (res != SettingsResult.Succeeded)
+			if (res != SettingsResult.ok)
 				myInvisibleToolbarItems = new List<string>();
 
 			res = myPrefCont.GetBool(VIEW_DOMAIN_USERONLY,
 				myKey, "Default", out myDefault);
-			if (res != SettingsResult.Succeeded)
+			if (res != SettingsResult.ok)
 				return false;
 
 			return true;
@@ -152,19 +152,19 @@ namespace GALDELIO.Core.UI
 			// any values before it stay written.
 			SettingsResult res = myPrefCont.SetString(VIEW_DOMAIN_USERONLY,
 				myKey, "CustomLayoutName", myName);
-			if (res != SettingsResult.Succeeded)
+			if (res != SettingsResult.ok)
 				return false;
 			res = myPrefCont.SetString(VIEW_DOMAIN_USERONLY,
 				myKey, "CustomLayout", mySanddockLayout);
-			if (res != SettingsResult.Succeeded)
+			if (res != SettingsResult.ok)
 				return false;
 			res = myPrefCont.SetStringList(VIEW_DOMAIN_USERONLY,
 				myKey, "Menus", myMenus);
-			if (res != SettingsResult.Succeeded)
+			if (res != SettingsResult.ok)
 				return false;
 			res = myPrefCont.SetStringList(VIEW_DOMAIN_USERONLY,
 				myKey, "Toolbars", myToolbars);
-			if (res != SettingsResult.Succeeded)
+			if (res != SettingsResult.ok)
 				return false;
 
 			// Invisible Toolbar-Items
@@ -172,7 +172,7 @@ namespace GALDELIO.Core.UI
 				myKey, "CustomLayoutInvisibleToolbarItems", myInvisibleToolbarItems);
 			res = myPrefCont.SetBool(VIEW_DOMAIN_USERONLY,
 				myKey, "Default", myDefault);
-			if (res != SettingsResult.Succeeded)
+			if (res != SettingsResult.ok)
 				return false;
 
 			return true;
