@@ -493,8 +493,9 @@ namespace GALDELIO.Core.UI.Common
                continue;
             int anIndex = aPair.Value.Mode;
             ToolStripItem anItem = (ToolStripItem)aPair.Key;
-            anItem.Visible = anIndex >= 1 && anIndex <= myRecentFiles.Count;
-            if (anItem.Visible)
+            // Available, not Visible: Visible reads false while the menu is closed.
+            anItem.Available = anIndex >= 1 && anIndex <= myRecentFiles.Count;
+            if (anItem.Available)
                anItem.Text = anIndex + " " + myRecentFiles[anIndex - 1].Value;
          }
       }
