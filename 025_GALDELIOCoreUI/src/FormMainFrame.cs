@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 
 using GALDELIO.Core.IContracts;
+using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.Utility;
 using TD.SandDock;
 
@@ -77,11 +78,21 @@ namespace GALDELIO.Core.UI
         public IOperationController CurrentOperationController { get; private set; }
 
         /// <summary>
+        /// The customizable hot keys, asked first for every key pressed in the frame.
+        /// </summary>
+        public HotKeyController HotKeyController { get; set; }
+
+        /// <summary>
         /// Called when the user changed the docking of the views.
         /// </summary>
         public EventHandler LayoutModifiedEventHandler { get; set; }
 
         #endregion
+
+        public void AddHotKeyController(HotKeyController theHotKeyController)
+        {
+            HotKeyController = theHotKeyController;
+        }
 
         public void SetActiveOperation(IOperationController theOperation)
         {
@@ -367,10 +378,13 @@ namespace GALDELIO.Core.UI
         #region Keys
 
         /// <summary>
-        /// The special keys act in the main window, except while a text is edited.
+        /// The hot keys act first; the special keys act in the main window, except while a text is
+        /// edited.
         /// </summary>
         protected override bool ProcessCmdKey(ref Message theMessage, Keys theKeyData)
         {
+            if (HotKeyController != null && HotKeyController.TriggerKeys(ref theMessage, theKeyData))
+                return true;
             Control aFocused = ActiveControl;
             while (aFocused is ContainerControl && ((ContainerControl)aFocused).ActiveControl != null)
                 aFocused = ((ContainerControl)aFocused).ActiveControl;

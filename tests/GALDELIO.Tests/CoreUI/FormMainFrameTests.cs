@@ -1,7 +1,9 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.UI;
+using GALDELIO.Core.UI.Common;
 using TD.SandDock;
 using Xunit;
 
@@ -36,6 +38,12 @@ namespace GALDELIO.Tests.CoreUI
                     aView.Close();
                 base.CreateViews();
             }
+
+            public bool Press(Keys theKeys, Control theTarget)
+            {
+                Message aMessage = Message.Create(theTarget.Handle, 0x0100, (IntPtr)(int)theKeys, IntPtr.Zero);
+                return ProcessCmdKey(ref aMessage, theKeys);
+            }
         }
 
         [Fact]
@@ -67,6 +75,28 @@ namespace GALDELIO.Tests.CoreUI
                 Assert.False(aFrame.GetView(ViewType.PropertyView).IsOpen);
                 Assert.True(aFrame.GetView(ViewType.View2D).IsOpen);
                 Assert.True(aLayersItem.Checked);
+            }
+        }
+
+        [Fact]
+        public void HotKeysAndTheDeleteKeyActInTheFrameButNotWhileTypingInATextBox()
+        {
+            using (Frame aFrame = new Frame())
+            using (TextBox aText = new TextBox())
+            {
+                aFrame.Controls.Add(aText);
+                int aRefreshes = 0, aDeletes = 0;
+                HotKeyController aHotKeys = new HotKeyController(null, new OperationTracker(), aFrame);
+                aHotKeys.RegisterHotKey(Keys.F5, (s, e) => aRefreshes++);
+                aFrame.AddHotKeyController(aHotKeys);
+                KeyManager.Instance.registerSpecialKey(Keys.Delete, (s, e) => aDeletes++);
+
+                Assert.True(aFrame.Press(Keys.F5, aFrame));
+                Assert.False(aFrame.Press(Keys.F5, aText));
+                Assert.True(aFrame.Press(Keys.Delete, aFrame));
+                Assert.False(aFrame.Press(Keys.F6, aFrame));
+                Assert.Equal(1, aRefreshes);
+                Assert.Equal(1, aDeletes);
             }
         }
     }
