@@ -120,6 +120,7 @@ namespace TD.SandDock
             Dock = DockStyle.Fill;
             myFloatingForm.Controls.Add(this);
             myFloatingForm.FormClosing += (s, e) => { if (e.CloseReason == CloseReason.UserClosing) { e.Cancel = true; Close(); } };
+            myFloatingForm.Activated += (s, e) => Manager?.OnDockControlActivated(this);
             mySituation = DockSituation.Floating;
             LayoutSystem?.Container?.UpdateVisibility();
             myFloatingForm.Show();
