@@ -9,6 +9,7 @@ namespace GALDELIO.Core.UI
   using System.ComponentModel;
   using System.Drawing;
   using TD.SandDock;
+  using Controls = GALDELIO.Core.UI.Common.CoreResources.Controls;
 
   public abstract class ViewFrameCamera : UserDockableWindow, ICameraView, ILocalizableForm
   {

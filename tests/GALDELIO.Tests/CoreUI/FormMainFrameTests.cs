@@ -99,5 +99,35 @@ namespace GALDELIO.Tests.CoreUI
                 Assert.Equal(1, aDeletes);
             }
         }
+
+        private sealed class Camera : ViewFrameCamera
+        {
+            public override bool IsLightChangePossible { set { } }
+            public override CameraMeasureMode CurrentMeasureMode { get; set; }
+        }
+
+        [Fact]
+        public void TheCameraViewShowsInItsTabAndReportsItsClosingAsAFormWould()
+        {
+            using (Camera aCamera = new Camera { Text = "Camera" })
+            {
+                SizeF aSize = new SizeF(1f, 1f);
+                DockContainer aLeft = new DockContainer { Manager = new SandDockManager(), Dock = DockStyle.Left };
+                aLeft.LayoutSystem = new SplitLayoutSystem(aSize, Orientation.Horizontal,
+                    new LayoutSystemBase[] { new ControlLayoutSystem(aSize, new DockControl[] { aCamera }, aCamera) });
+                aCamera.Close();
+                int aShown = 0, aClosings = 0;
+                aCamera.EvFormShown += (s, e) => aShown++;
+                aCamera.FormClosing += (s, e) => aClosings++;
+
+                aCamera.Show(null);
+                Assert.True(aCamera.IsOpen);
+                Assert.Equal(1, aShown);
+                aCamera.Close();
+                Assert.False(aCamera.IsOpen);
+                Assert.False(aCamera.IsDisposed);
+                Assert.Equal(1, aClosings);
+            }
+        }
     }
 }
