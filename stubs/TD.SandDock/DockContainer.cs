@@ -133,28 +133,35 @@ namespace TD.SandDock
         {
             if (myTabs == null)
                 return;
-            if (!myTabs.TabPages.Contains(theControl.Page))
-            {
-                int anIndex = 0;
-                foreach (DockControl aControl in myControls.TakeWhile(c => c != theControl))
-                    if (myTabs.TabPages.Contains(aControl.Page))
-                        anIndex++;
-                if (theControl.Parent != theControl.Page)
-                {
-                    theControl.Dock = DockStyle.Fill;
-                    theControl.Page.Controls.Add(theControl);
-                }
-                myTabs.TabPages.Insert(anIndex, theControl.Page);
-            }
+            // Tabs put in, taken out or selected here are no user activation.
             myIsSelecting = true;
-            try { myTabs.SelectedTab = theControl.Page; }
+            try
+            {
+                if (!myTabs.TabPages.Contains(theControl.Page))
+                {
+                    int anIndex = 0;
+                    foreach (DockControl aControl in myControls.TakeWhile(c => c != theControl))
+                        if (myTabs.TabPages.Contains(aControl.Page))
+                            anIndex++;
+                    if (theControl.Parent != theControl.Page)
+                    {
+                        theControl.Dock = DockStyle.Fill;
+                        theControl.Page.Controls.Add(theControl);
+                    }
+                    myTabs.TabPages.Insert(anIndex, theControl.Page);
+                }
+                myTabs.SelectedTab = theControl.Page;
+            }
             finally { myIsSelecting = false; }
         }
 
         internal void Hide(DockControl theControl)
         {
-            if (myTabs != null && myTabs.TabPages.Contains(theControl.Page))
-                myTabs.TabPages.Remove(theControl.Page);
+            if (myTabs == null || !myTabs.TabPages.Contains(theControl.Page))
+                return;
+            myIsSelecting = true;
+            try { myTabs.TabPages.Remove(theControl.Page); }
+            finally { myIsSelecting = false; }
         }
 
         internal override bool UpdateVisibility()

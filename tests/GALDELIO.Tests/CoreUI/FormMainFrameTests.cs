@@ -65,7 +65,9 @@ namespace GALDELIO.Tests.CoreUI
                 Assert.Equal(DockSituation.Document, aFrame.GetView(ViewType.View2D).DockSituation);
                 string aLayout = aFrame.GetLayout();
 
+                aFrame.GetView(ViewType.PropertyView).Open();
                 aFrame.GetView(ViewType.LayerView).Close();
+                Assert.Equal(ViewType.View2D, aFrame.ActiveViewType);
                 aFrame.GetView(ViewType.PropertyView).Open(WindowOpenMethod.OnScreenFloating);
                 Assert.False(aLayersItem.Checked);
                 Assert.Equal(DockSituation.Floating, aFrame.GetView(ViewType.PropertyView).DockSituation);
