@@ -1,7 +1,9 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.UI;
+using GALDELIO.Core.UI.Common;
 using TD.SandDock;
 using Xunit;
 
@@ -36,6 +38,12 @@ namespace GALDELIO.Tests.CoreUI
                     aView.Close();
                 base.CreateViews();
             }
+
+            public bool Press(Keys theKeys, Control theTarget)
+            {
+                Message aMessage = Message.Create(theTarget.Handle, 0x0100, (IntPtr)(int)theKeys, IntPtr.Zero);
+                return ProcessCmdKey(ref aMessage, theKeys);
+            }
         }
 
         [Fact]
@@ -57,7 +65,9 @@ namespace GALDELIO.Tests.CoreUI
                 Assert.Equal(DockSituation.Document, aFrame.GetView(ViewType.View2D).DockSituation);
                 string aLayout = aFrame.GetLayout();
 
+                aFrame.GetView(ViewType.PropertyView).Open();
                 aFrame.GetView(ViewType.LayerView).Close();
+                Assert.Equal(ViewType.View2D, aFrame.ActiveViewType);
                 aFrame.GetView(ViewType.PropertyView).Open(WindowOpenMethod.OnScreenFloating);
                 Assert.False(aLayersItem.Checked);
                 Assert.Equal(DockSituation.Floating, aFrame.GetView(ViewType.PropertyView).DockSituation);
@@ -67,6 +77,58 @@ namespace GALDELIO.Tests.CoreUI
                 Assert.False(aFrame.GetView(ViewType.PropertyView).IsOpen);
                 Assert.True(aFrame.GetView(ViewType.View2D).IsOpen);
                 Assert.True(aLayersItem.Checked);
+            }
+        }
+
+        [Fact]
+        public void HotKeysAndTheDeleteKeyActInTheFrameButNotWhileTypingInATextBox()
+        {
+            using (Frame aFrame = new Frame())
+            using (TextBox aText = new TextBox())
+            {
+                aFrame.Controls.Add(aText);
+                int aRefreshes = 0, aDeletes = 0;
+                HotKeyController aHotKeys = new HotKeyController(null, new OperationTracker(), aFrame);
+                aHotKeys.RegisterHotKey(Keys.F5, (s, e) => aRefreshes++);
+                aFrame.AddHotKeyController(aHotKeys);
+                KeyManager.Instance.registerSpecialKey(Keys.Delete, (s, e) => aDeletes++);
+
+                Assert.True(aFrame.Press(Keys.F5, aFrame));
+                Assert.False(aFrame.Press(Keys.F5, aText));
+                Assert.True(aFrame.Press(Keys.Delete, aFrame));
+                Assert.False(aFrame.Press(Keys.F6, aFrame));
+                Assert.Equal(1, aRefreshes);
+                Assert.Equal(1, aDeletes);
+            }
+        }
+
+        private sealed class Camera : ViewFrameCamera
+        {
+            public override bool IsLightChangePossible { set { } }
+            public override CameraMeasureMode CurrentMeasureMode { get; set; }
+        }
+
+        [Fact]
+        public void TheCameraViewShowsInItsTabAndReportsItsClosingAsAFormWould()
+        {
+            using (Camera aCamera = new Camera { Text = "Camera" })
+            {
+                SizeF aSize = new SizeF(1f, 1f);
+                DockContainer aLeft = new DockContainer { Manager = new SandDockManager(), Dock = DockStyle.Left };
+                aLeft.LayoutSystem = new SplitLayoutSystem(aSize, Orientation.Horizontal,
+                    new LayoutSystemBase[] { new ControlLayoutSystem(aSize, new DockControl[] { aCamera }, aCamera) });
+                aCamera.Close();
+                int aShown = 0, aClosings = 0;
+                aCamera.EvFormShown += (s, e) => aShown++;
+                aCamera.FormClosing += (s, e) => aClosings++;
+
+                aCamera.Show(null);
+                Assert.True(aCamera.IsOpen);
+                Assert.Equal(1, aShown);
+                aCamera.Close();
+                Assert.False(aCamera.IsOpen);
+                Assert.False(aCamera.IsDisposed);
+                Assert.Equal(1, aClosings);
             }
         }
     }
