@@ -11,7 +11,6 @@ namespace GALDELIO.Pritalio.Machines.Calibration
     using GALDELIO.CPro2DBase.Machines.Auxiliaries.ZAxes;
     using GALDELIO.CPro2DBase.Machines.Settings;
     using GALDELIO.Pritalio.Machines.Machine;
-    using GALDELIO.Pritalio.Machines.Settings;
     using GALDELIO.Pritalio.Machines.UI;
     using System;
     using System.Collections.Generic;

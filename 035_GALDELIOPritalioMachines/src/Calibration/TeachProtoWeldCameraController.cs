@@ -1,6 +1,5 @@
 using GALDELIO.Pritalio.Machines.Auxiliaries.Laser;
 using GALDELIO.Pritalio.Machines.Machine;
-using GALDELIO.Pritalio.Machines.Settings;
 using GALDELIO.Pritalio.Machines.UI;
 
 namespace GALDELIO.Pritalio.Machines.Calibration

@@ -1,6 +1,5 @@
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.CPro2DBase.Machines.Settings;
-using GALDELIO.Pritalio.Machines.Settings;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
 using GALDELIO.Core.Utility;
 using System;

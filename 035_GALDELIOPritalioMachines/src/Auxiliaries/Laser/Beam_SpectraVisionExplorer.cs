@@ -15,6 +15,7 @@ using GALDELIO.CPro2DBase.Machines.Controller;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.ToolControlling;
 using GALDELIO.Pritalio.Machines.StateControlling.Messages;
+using State = GALDELIO.Core.Client.IContracts.Enumerations.State;
 
 namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
 {

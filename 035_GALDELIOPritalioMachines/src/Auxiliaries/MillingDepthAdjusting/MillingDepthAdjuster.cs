@@ -10,7 +10,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
   using GALDELIO.Core.Client.IContracts.Enumerations;
   using GALDELIO.Core.Client.IContracts.Enumerations.Type;
   using GALDELIO.Pritalio.Machines.Common;
-  using GALDELIO.Pritalio.Machines.ToolControlling.ToolExchange;
+  using static GALDELIO.Pritalio.Machines.ToolControlling.ToolExchange;
 
   [ComVisible( false )]
   public abstract class MillingDepthAdjuster

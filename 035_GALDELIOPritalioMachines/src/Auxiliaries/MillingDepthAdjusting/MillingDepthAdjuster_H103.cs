@@ -15,7 +15,7 @@ using GALDELIO.Pritalio.Machines.Calibration;
 using GALDELIO.Pritalio.Machines.Common;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.Pritalio.Machines.ToolControlling;
-using GALDELIO.Pritalio.Machines.ToolControlling.ToolExchange;
+using static GALDELIO.Pritalio.Machines.ToolControlling.ToolExchange;
 
 namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 {

@@ -6,6 +6,7 @@ using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.CPro2DBase.Machines.Controller;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.StateControlling.Messages;
+using State = GALDELIO.Core.Client.IContracts.Enumerations.State;
 
 
 

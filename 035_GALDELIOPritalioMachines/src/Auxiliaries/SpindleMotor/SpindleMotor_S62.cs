@@ -6,6 +6,7 @@ using GALDELIO.Pritalio.Machines.Machine;
 using System.Threading;
 using GALDELIO.Pritalio.Machines.StateControlling;
 using System.Windows.Forms;
+using State = GALDELIO.Core.Client.IContracts.Enumerations.State;
 
 
 namespace GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor

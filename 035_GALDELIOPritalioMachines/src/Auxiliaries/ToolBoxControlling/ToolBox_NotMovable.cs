@@ -2,6 +2,7 @@ using System.Runtime.CompilerServices;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
+using State = GALDELIO.Core.Client.IContracts.Enumerations.State;
 
 namespace GALDELIO.Pritalio.Machines.Auxiliaries.ToolBoxControlling
 {

@@ -1,5 +1,7 @@
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Pritalio.Machines.Machine;
+using ID = GALDELIO.Core.Client.IContracts.Enumerations.ID;
+using State = GALDELIO.Core.Client.IContracts.Enumerations.State;
 
 namespace GALDELIO.Pritalio.Machines.Auxiliaries.ZAxes
 {

@@ -4,6 +4,7 @@ using GALDELIO.Pritalio.Machines.Auxiliaries;
 using GALDELIO.Core.Utility;
 
 using GALDELIO.Core.Client.IContracts.Enumerations;
+using ID = GALDELIO.Core.Client.IContracts.Enumerations.ID;
 
 namespace GALDELIO.Pritalio.Machines.Auxiliaries.ZAxes
 {

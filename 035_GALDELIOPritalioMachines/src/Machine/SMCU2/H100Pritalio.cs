@@ -7,6 +7,8 @@ using GALDELIO.Pritalio.Machines.Auxiliaries.ZAxes;
 using GALDELIO.Pritalio.Machines.Calibration;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.Pritalio.Machines.StateControlling.Initializing;
+using Mode = GALDELIO.Core.Client.IContracts.Enumerations.Mode;
+using State = GALDELIO.Core.Client.IContracts.Enumerations.State;
 
 namespace GALDELIO.Pritalio.Machines.Machine.SMCU2
 {

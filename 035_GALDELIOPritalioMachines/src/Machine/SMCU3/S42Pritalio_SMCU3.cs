@@ -10,7 +10,6 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU3
 
 	using GALDELIO.Pritalio.Machines.Common;
 	using GALDELIO.Pritalio.Machines.Auxiliaries;
-	using GALDELIO.Pritalio.Machines.Settings;
 	using GALDELIO.Pritalio.Machines.StateControlling;
 
 	using GALDELIO.Pritalio.Machines.Machine.DeviceInfoControlling;

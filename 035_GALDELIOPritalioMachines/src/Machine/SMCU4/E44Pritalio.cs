@@ -20,6 +20,8 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU4
   using GALDELIO.Pritalio.Machines.Calibration;
   using GALDELIO.Pritalio.Machines.Machine.DeviceInfoControlling;
   using GALDELIO.Pritalio.Machines.SettingsManagement;
+  using Mode = GALDELIO.Core.Client.IContracts.Enumerations.Mode;
+  using State = GALDELIO.Core.Client.IContracts.Enumerations.State;
 
 
   ////*******************************************************************

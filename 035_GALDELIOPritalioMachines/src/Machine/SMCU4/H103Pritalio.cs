@@ -9,7 +9,7 @@ using GALDELIO.Pritalio.Machines.Calibration;
 using GALDELIO.Pritalio.Machines.Machine.DeviceInfoControlling;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.Pritalio.Machines.StateControlling.Connecting;
-using GALDELIO.Pritalio.Machines.ToolControlling.ToolExchange;
+using static GALDELIO.Pritalio.Machines.ToolControlling.ToolExchange;
 using GALDELIO.Core.Utility.Maths;
 using System;
 using System.Collections.Generic;

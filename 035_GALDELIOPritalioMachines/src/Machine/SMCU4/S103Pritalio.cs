@@ -10,6 +10,7 @@ using GALDELIO.Pritalio.Machines.Auxiliaries.CoverSwitches;
 using GALDELIO.Pritalio.Machines.Auxiliaries.PressureController;
 using GALDELIO.Pritalio.Machines.Machine.DeviceInfoControlling;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
+using Mode = GALDELIO.Core.Client.IContracts.Enumerations.Mode;
 
 namespace GALDELIO.Pritalio.Machines.Machine.SMCU4
 {

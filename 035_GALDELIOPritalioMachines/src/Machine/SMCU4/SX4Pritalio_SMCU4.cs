@@ -23,7 +23,7 @@ using GALDELIO.Pritalio.Machines.Machine.DeviceInfoControlling;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.Pritalio.Machines.StateControlling.Connecting;
 using GALDELIO.Pritalio.Machines.ToolControlling;
-using GALDELIO.Pritalio.Machines.ToolControlling.ToolExchange;
+using static GALDELIO.Pritalio.Machines.ToolControlling.ToolExchange;
 using Timer = System.Timers.Timer;
 
 namespace GALDELIO.Pritalio.Machines.Machine.SMCU4
