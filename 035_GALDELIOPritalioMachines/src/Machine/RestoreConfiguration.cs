@@ -4,12 +4,10 @@ using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Xml.Serialization;
 
-using GALDELIO.Machines.Pritalio.CommunicationLevel2;
-using GALDELIO.Machines.Pritalio.Machine;
 
 using C2 = GALDELIO.Core.Client.IContracts.Enumerations;
 
-namespace GALDELIO.Machines.Pritalio
+namespace GALDELIO.Pritalio.Machines.Machine
 {
     /// <summary>
     /// Holds the active tool and adjustment values that are written to and read from the XML
