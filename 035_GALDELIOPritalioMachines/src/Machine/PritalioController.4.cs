@@ -37,7 +37,6 @@ using GALDELIO.Pritalio.Machines.Auxiliaries.AxisRangeControllers;
 
 using GALDELIO.Pritalio.Machines.StateControlling.Messages;
 
-using GALDELIOProcessing = GALDELIO.CPro2DBase.Processing.ProcessObjects;
 
 
 #pragma warning disable 162
