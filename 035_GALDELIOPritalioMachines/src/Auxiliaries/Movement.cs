@@ -17,6 +17,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
 {
    public abstract class Movement : Movement2DMachines
    {
+      protected Movement(Machine.PritalioController thePritalio)
+         : base(thePritalio)
+      {
+      }
+
       protected new Machine.PritalioController m_Pritalio
          {
          [MethodImpl(MethodImplOptions.NoInlining)]

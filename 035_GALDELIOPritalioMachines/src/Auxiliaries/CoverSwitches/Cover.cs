@@ -17,6 +17,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.CoverSwitches
   [ComVisible(false)]
   public abstract class Cover : Cover2DBase
   {
+    protected Cover(PritalioController thePritalio)
+        : base(thePritalio)
+    {
+    }
+
 
     protected PritalioController m_Pritalio { get { return m_Machine as PritalioController; } }
 

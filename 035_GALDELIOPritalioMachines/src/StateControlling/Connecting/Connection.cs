@@ -16,6 +16,11 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
 	[ComVisible(false)]
 	public abstract class Connection : Connection2DBase
 	{
+		protected Connection(PritalioController thePritalio)
+		    : base(thePritalio)
+		{
+		}
+
 		/// <summary>
 		/// The connected machine as Pritalio controller
 		/// </summary>

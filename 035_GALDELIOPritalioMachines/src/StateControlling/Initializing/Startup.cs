@@ -27,6 +27,11 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Initializing
     /// </summary>
     public abstract class Startup : Startup2DBase
     {
+        protected Startup(PritalioController thePritalio)
+            : base(thePritalio)
+        {
+        }
+
         #region properties
 
         public bool FirstMachineStartup { get; private set; }
