@@ -298,6 +298,35 @@ namespace GALDELIO.Core.FaultMonitor
             FaultData = new List<FaultEntry>();
         }
         
+        internal const string ACCEPT_ALL = "*";
+
+        /// <summary>
+        /// The view hands its settings and opens the database; calls reach the data only while it is open.
+        /// </summary>
+        internal void RegisterEventSink(FaultMonitorSettings theSettings)
+        {
+            CurrentSettings = theSettings;
+            InitModel();
+        }
+
+        internal bool IsEventSinkRegistered
+        {
+            get { return CurrentSettings.IsDatabaseOpen; }
+        }
+
+        /// <summary>
+        /// Writes the faults, archives them when auto archiving is on, and closes the database.
+        /// </summary>
+        internal void UnregisterEventSink()
+        {
+            save();
+            if (CurrentSettings.IsAutoArchive)
+            {
+                AutoArchive();
+            }
+            CurrentSettings.IsDatabaseOpen = false;
+        }
+
         /// <summary>
         /// Function to initialize the model
         /// </summary>

@@ -62,5 +62,7 @@ namespace GALDELIO.Core.FaultMonitor
         internal static string SETTING_TIME_TO_STABILIZE => ResourceManager.GetString("SETTING_TIME_TO_STABILIZE", Culture);
 
         internal static string SETTING_USER_LEVEL => ResourceManager.GetString("SETTING_USER_LEVEL", Culture);
+
+        internal static string STRING_MINOR_VERSION_NUM => ResourceManager.GetString("STRING_MINOR_VERSION_NUM", Culture);
     }
 }

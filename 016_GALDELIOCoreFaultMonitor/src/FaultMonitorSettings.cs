@@ -627,6 +627,29 @@ namespace GALDELIO.Core.FaultMonitor
             return theBoolValue;
         }
 
+        internal long ClientStatus { get; set; }
+        internal double CurrentFaultID { get; set; }
+        internal string TextOfCurrentFault { get; set; } = string.Empty;
+        internal long ActiveLanguageID { get; set; }
+        internal Exception ErrorInfo { get; set; }
+        internal bool DL1121 { get; set; }
+
+        /// <summary>
+        /// Records the result of a client call, with the version it was answered by and its error text.
+        /// </summary>
+        internal void SendResultEvent(Result theResult, string theVersion, string theErrorMessage = "")
+        {
+            this.LastError = theResult;
+            this.LastErrorAddInfo = string.Format("{0} {1}", theVersion, theErrorMessage).Trim();
+        }
+
+        /// <summary>
+        /// The store is written by SaveToIniFile itself, so no change is left pending.
+        /// </summary>
+        internal void AcceptChanges()
+        {
+        }
+
         private ClientSettings myClientSettings;   
     }
 }

@@ -30,7 +30,7 @@ namespace GALDELIO.Core.FaultMonitor
                 {
                     // The sink is unregistered only after Initialize has marked the client ready,
                     // so a failed or skipped initialization is not undone here.
-                    if (myCurrentSettings.IsInitialized)
+                    if (myCurrentSettings.IsControlInitialized)
                     {
                         myDataModel.UnregisterEventSink();
                     }
@@ -117,7 +117,7 @@ namespace GALDELIO.Core.FaultMonitor
                 {
                     case SubVersion.Minor:
                         {
-                            theVersion = Resources.STRING_MINOR_VERSION_NUM;
+                            theVersion = FaultMonitorResources.STRING_MINOR_VERSION_NUM;
                             result = Result.Okay;
                             break;
                         }
@@ -130,7 +130,7 @@ namespace GALDELIO.Core.FaultMonitor
 
                 // The result event carries the minor version converted by
                 // DecCommaSeparatedValueToHex, even when the requested sub-version is rejected.
-                myCurrentSettings.SendResultEvent(result, GALDELIO.Core.Utility.FormUtil.DecCommaSeparatedValueToHex(GALDELIO.Core.FaultMonitor.Resources.STRING_MINOR_VERSION_NUM));
+                myCurrentSettings.SendResultEvent(result, FormUtil.DecCommaSeparatedValueToHex(FaultMonitorResources.STRING_MINOR_VERSION_NUM));
 
                 endTimeMeasurement();
             }
@@ -168,7 +168,7 @@ namespace GALDELIO.Core.FaultMonitor
                     // Load may overwrite the module ID, so it is set again below along with the
                     // caller's user level, file and error state; moving these assignments above
                     // Load lets the ini values win.
-                    clientReady = myCurrentSettings.Load();
+                    clientReady = myCurrentSettings.LoadFromIniFile();
 
                     myCurrentSettings.ModuleID = (ModuleID)theModuleID;
                     // The active language is reset to 0 so that only a successful setLanguage
@@ -195,9 +195,9 @@ namespace GALDELIO.Core.FaultMonitor
                     // unchanged.
                     setLanguage(myCurrentSettings.LanguageID);
 
-                    // IsInitialized gates UnregisterEventSink in ExitClient, so it must be true
+                    // IsControlInitialized gates UnregisterEventSink in ExitClient, so it must be true
                     // only when the sink was registered.
-                    myCurrentSettings.IsInitialized = clientReady;
+                    myCurrentSettings.IsControlInitialized = clientReady;
                     sendClientReadyEvent(clientReady);
 
                     result = clientReady ? Result.Okay : Result.ClientSettingsIniError;
@@ -210,7 +210,7 @@ namespace GALDELIO.Core.FaultMonitor
                     errMsg = e.ToString();
                 }
 
-                myCurrentSettings.SendResultEvent(result, FormUtil.DecCommaSeparatedValueToHex(Resources.STRING_MINOR_VERSION_NUM), errMsg);
+                myCurrentSettings.SendResultEvent(result, FormUtil.DecCommaSeparatedValueToHex(FaultMonitorResources.STRING_MINOR_VERSION_NUM), errMsg);
                 endTimeMeasurement();
             }
             // The view is updated outside the lock, after the result event has been sent, whether
@@ -246,7 +246,7 @@ namespace GALDELIO.Core.FaultMonitor
                         // A failed Load is reported as ClientSettingsIniError, but column
                         // visibility, AcceptChanges and the language are still applied from
                         // whatever the settings hold.
-                        if (!myCurrentSettings.Load())
+                        if (!myCurrentSettings.LoadFromIniFile())
                         {
                             result = Result.ClientSettingsIniError;
                         }
@@ -275,7 +275,7 @@ namespace GALDELIO.Core.FaultMonitor
                     }
                 }
 
-                myCurrentSettings.SendResultEvent(result, FormUtil.DecCommaSeparatedValueToHex(Resources.STRING_MINOR_VERSION_NUM), errorMessage);
+                myCurrentSettings.SendResultEvent(result, FormUtil.DecCommaSeparatedValueToHex(FaultMonitorResources.STRING_MINOR_VERSION_NUM), errorMessage);
                 endTimeMeasurement();
             }
 
@@ -288,17 +288,17 @@ namespace GALDELIO.Core.FaultMonitor
         {
             // Each named column must exist in Columns, or the indexer throws; when called from
             // LoadClientSettings that exception becomes ClientException.
-            Columns[FaultEntry.IsAcceptedName].Visible = myCurrentSettings.GetColumnVisibility(FaultEntry.IsAcceptedName);
-            Columns[FaultEntry.ClientDescriptionName].Visible = myCurrentSettings.GetColumnVisibility(FaultEntry.ClientDescriptionName);
-            Columns[FaultEntry.FaultCodeName].Visible = myCurrentSettings.GetColumnVisibility(FaultEntry.FaultCodeName);
-            Columns[FaultEntry.FaultIDName].Visible = myCurrentSettings.GetColumnVisibility(FaultEntry.FaultIDName);
-            Columns[FaultEntry.ClientIDName].Visible = myCurrentSettings.GetColumnVisibility(FaultEntry.ClientIDName);
-            Columns[FaultEntry.UnitIDName].Visible = myCurrentSettings.GetColumnVisibility(FaultEntry.UnitIDName);
-            Columns[FaultEntry.UnitDescriptionName].Visible = myCurrentSettings.GetColumnVisibility(FaultEntry.UnitDescriptionName);
-            Columns[FaultEntry.FaultTimeName].Visible = myCurrentSettings.GetColumnVisibility(FaultEntry.FaultTimeName);
-            Columns[FaultEntry.FaultTypeName].Visible = myCurrentSettings.GetColumnVisibility(FaultEntry.FaultTypeName);
-            Columns[FaultEntry.FaultDescriptionName].Visible = myCurrentSettings.GetColumnVisibility(FaultEntry.FaultDescriptionName);
-            Columns[FaultEntry.AcceptTimeName].Visible = myCurrentSettings.GetColumnVisibility(FaultEntry.AcceptTimeName);
+            Columns[FaultEntry.IsAcceptedName].Visible = myCurrentSettings.IsColumnVisible(FaultEntry.IsAcceptedName);
+            Columns[FaultEntry.ClientDescriptionName].Visible = myCurrentSettings.IsColumnVisible(FaultEntry.ClientDescriptionName);
+            Columns[FaultEntry.FaultCodeName].Visible = myCurrentSettings.IsColumnVisible(FaultEntry.FaultCodeName);
+            Columns[FaultEntry.FaultIDName].Visible = myCurrentSettings.IsColumnVisible(FaultEntry.FaultIDName);
+            Columns[FaultEntry.ClientIDName].Visible = myCurrentSettings.IsColumnVisible(FaultEntry.ClientIDName);
+            Columns[FaultEntry.UnitIDName].Visible = myCurrentSettings.IsColumnVisible(FaultEntry.UnitIDName);
+            Columns[FaultEntry.UnitDescriptionName].Visible = myCurrentSettings.IsColumnVisible(FaultEntry.UnitDescriptionName);
+            Columns[FaultEntry.FaultTimeName].Visible = myCurrentSettings.IsColumnVisible(FaultEntry.FaultTimeName);
+            Columns[FaultEntry.FaultTypeName].Visible = myCurrentSettings.IsColumnVisible(FaultEntry.FaultTypeName);
+            Columns[FaultEntry.FaultDescriptionName].Visible = myCurrentSettings.IsColumnVisible(FaultEntry.FaultDescriptionName);
+            Columns[FaultEntry.AcceptTimeName].Visible = myCurrentSettings.IsColumnVisible(FaultEntry.AcceptTimeName);
         }
 
         /// <summary>Saves client settings in a specified location.</summary>
@@ -322,7 +322,7 @@ namespace GALDELIO.Core.FaultMonitor
                     {
                         myCurrentSettings.ConfigFile = theConfigFile;
 
-                        if (!myCurrentSettings.Save())
+                        if (!myCurrentSettings.SaveToIniFile())
                         {
                             result = Result.ClientSettingsIniError;
                         }
@@ -338,7 +338,7 @@ namespace GALDELIO.Core.FaultMonitor
 
                     // Unlike loading, the result event is sent only when a path was given; an
                     // empty path returns ClientErrorValueNotFound without any event.
-                    myCurrentSettings.SendResultEvent(result, FormUtil.DecCommaSeparatedValueToHex(Resources.STRING_MINOR_VERSION_NUM), errorMessage);
+                    myCurrentSettings.SendResultEvent(result, FormUtil.DecCommaSeparatedValueToHex(FaultMonitorResources.STRING_MINOR_VERSION_NUM), errorMessage);
                 }
 
                 endTimeMeasurement();
@@ -382,7 +382,7 @@ namespace GALDELIO.Core.FaultMonitor
 
                 result = Result.Okay;
             }
-            myCurrentSettings.SendResultEvent(result, FormUtil.DecCommaSeparatedValueToHex(Resources.STRING_MINOR_VERSION_NUM));
+            myCurrentSettings.SendResultEvent(result, FormUtil.DecCommaSeparatedValueToHex(FaultMonitorResources.STRING_MINOR_VERSION_NUM));
 
             return result;
         }

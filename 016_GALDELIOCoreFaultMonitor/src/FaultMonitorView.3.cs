@@ -48,13 +48,13 @@ namespace GALDELIO.Core.FaultMonitor
             {
                 startTimeMeasurement();
 
-                myCurrentSettings.InitializeUserLevel(theUserLevel);
+                myCurrentSettings.UserLevel = theUserLevel;
 
                 endTimeMeasurement();
 
                 // The layout change runs after the time measurement ends, so it is not included in
                 // the measured time.
-                rc = myCurrentSettings.changeDataViewLayout();
+                setColumnVisibilityFromSettings();
             }
 
             return rc;
@@ -87,7 +87,7 @@ namespace GALDELIO.Core.FaultMonitor
 
                                         // The settings dialog is not opened here; the current
                                         // settings are only synchronised.
-                                        theData.Sync();
+                                        theData.SaveToIniFile();
 
                                         break;
 
@@ -111,10 +111,10 @@ namespace GALDELIO.Core.FaultMonitor
                 {
                     rc = Result.INTERNALERROR;
 
-                    ClientSettings.logFaultException(e);
+                    e.ToString();
                 }
 
-                myCurrentSettings.storeInfoItem(rc, MethodBase.GetCurrentMethod().Name);
+                myCurrentSettings.SetLastError(rc, MethodBase.GetCurrentMethod().Name);
 
                 endTimeMeasurement();
             }
@@ -140,7 +140,7 @@ namespace GALDELIO.Core.FaultMonitor
             if (string.IsNullOrEmpty(theFaultTime))
                 theFaultTime = FaultMonitorModel.ACCEPT_ALL;
 
-            if (myCurrentSettings.OpenState)
+            if (myCurrentSettings.IsDatabaseOpen)
             {
                 try
                 {
@@ -152,7 +152,7 @@ namespace GALDELIO.Core.FaultMonitor
                     {
                         theCommand = "AcceptAll";
 
-                        rc = myDataModel.acceptAll();
+                        rc = myDataModel.AcceptAll();
                     }
                     else
                     {
@@ -162,7 +162,7 @@ namespace GALDELIO.Core.FaultMonitor
                         if (0 == string.Compare(theFaultTime, FaultMonitorModel.ACCEPT_ALL))
                             theFaultTime = string.Empty;
 
-                        rc = myDataModel.accept(theClientID, theUnitID, theFaultType, theFaultTime, theFaultCode);
+                        rc = myDataModel.Accept(theClientID, theUnitID, theFaultType, theFaultTime, theFaultCode);
                     }
                 }
 
@@ -170,7 +170,7 @@ namespace GALDELIO.Core.FaultMonitor
                 {
                     rc = Result.INTERNALERROR;
 
-                    theErrorMsg = ClientSettings.logFaultException(e);
+                    theErrorMsg = e.ToString();
                 }
             }
             else
@@ -178,7 +178,7 @@ namespace GALDELIO.Core.FaultMonitor
                 rc = Result.FAULT_MONITOR_NOT_AVAILABLE;
             }
 
-            myCurrentSettings.storeInfoItem(rc, theCommand, theErrorMsg);
+            myCurrentSettings.SetLastError(rc, theCommand, theErrorMsg);
 
             return rc;
         }
@@ -227,22 +227,22 @@ namespace GALDELIO.Core.FaultMonitor
             {
                 startTimeMeasurement();
 
-                if (myCurrentSettings.OpenState)
+                if (myCurrentSettings.IsDatabaseOpen)
                 {
                     try
                     {
-                        rc = myDataModel.acceptByFaultCode(theFaultCode, theFaultTime);
+                        rc = myDataModel.AcceptByFaultCode(theFaultCode, theFaultTime);
                     }
 
                     catch (System.Exception e)
                     {
                         rc = Result.INTERNALERROR;
 
-                        theErrorMsg = ClientSettings.logFaultException(e);
+                        theErrorMsg = e.ToString();
                     }
                 }
 
-                myCurrentSettings.storeInfoItem(rc, MethodBase.GetCurrentMethod().Name, theErrorMsg);
+                myCurrentSettings.SetLastError(rc, MethodBase.GetCurrentMethod().Name, theErrorMsg);
 
                 endTimeMeasurement();
             }
@@ -296,13 +296,13 @@ namespace GALDELIO.Core.FaultMonitor
                     {
                         rc = Result.INTERNALERROR;
 
-                        theErrorMsg = ClientSettings.logFaultException(e);
+                        theErrorMsg = e.ToString();
                     }
                 }
 
-                // storeInfoItem runs here as well as inside accept, so a selected accept records
+                // SetLastError runs here as well as inside accept, so a selected accept records
                 // two entries: one for accept and one for AcceptSelected.
-                myCurrentSettings.storeInfoItem(rc, MethodBase.GetCurrentMethod().Name, theErrorMsg);
+                myCurrentSettings.SetLastError(rc, MethodBase.GetCurrentMethod().Name, theErrorMsg);
 
                 endTimeMeasurement();
             }
@@ -324,7 +324,7 @@ namespace GALDELIO.Core.FaultMonitor
             {
                 startTimeMeasurement();
 
-                if (myCurrentSettings.OpenState)
+                if (myCurrentSettings.IsDatabaseOpen)
                 {
                     // DONE entries are always stored as not accepted, whatever the caller passed.
                     if (InfoType.DONE == theFaultType)
@@ -334,7 +334,7 @@ namespace GALDELIO.Core.FaultMonitor
 
                     try
                     {
-                        rc = myDataModel.add(theClientID, theClientDescription, theUnitID, theUnitDescription,
+                        rc = myDataModel.AddFault(theClientID, theClientDescription, theUnitID, theUnitDescription,
                                              theFaultID, theFaultType, theFaultTime, theFaultCode, theFaultDescription, theIsAccepted, theAcceptTime, theIsVisible);
                     }
 
@@ -342,11 +342,11 @@ namespace GALDELIO.Core.FaultMonitor
                     {
                         rc = Result.INTERNALERROR;
 
-                        theErrorMsg = ClientSettings.logFaultException(e);
+                        theErrorMsg = e.ToString();
                     }
                 }
 
-                myCurrentSettings.storeInfoItem(rc, MethodBase.GetCurrentMethod().Name, theErrorMsg);
+                myCurrentSettings.SetLastError(rc, MethodBase.GetCurrentMethod().Name, theErrorMsg);
 
                 endTimeMeasurement();
             }
@@ -369,19 +369,19 @@ namespace GALDELIO.Core.FaultMonitor
                 try
                 {
                     // A false return from clear becomes FAILED; exceptions become INTERNALERROR.
-                    // Unlike the other commands this does not check OpenState and does not refresh
+                    // Unlike the other commands this does not check IsDatabaseOpen and does not refresh
                     // the view.
-                    if (!myDataModel.clear()) rc = Result.FAILED;
+                    if (!myDataModel.ClearArchive()) rc = Result.FAILED;
                 }
 
                 catch (System.Exception e)
                 {
                     rc = Result.INTERNALERROR;
 
-                    theErrorMsg = ClientSettings.logFaultException(e);
+                    theErrorMsg = e.ToString();
                 }
 
-                myCurrentSettings.storeInfoItem(rc, MethodBase.GetCurrentMethod().Name, theErrorMsg);
+                myCurrentSettings.SetLastError(rc, MethodBase.GetCurrentMethod().Name, theErrorMsg);
 
                 endTimeMeasurement();
             }

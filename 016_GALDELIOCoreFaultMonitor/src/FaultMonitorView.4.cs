@@ -31,9 +31,9 @@ namespace GALDELIO.Core.FaultMonitor
 
         // The bool setting is mapped onto the two-state enum; no error path exists here, so Ok is
         // always returned.
-        theState = myCurrentSettings.AutoArchive ? GeneralState.GE_STATE_ON : GeneralState.GE_STATE_OFF;
+        theState = myCurrentSettings.IsAutoArchive ? GeneralState.ON : GeneralState.OFF;
 
-        LogMethod(myCurrentSettings, res, MethodBase.GetCurrentMethod().Name);
+        myCurrentSettings.SetLastError(res, MethodBase.GetCurrentMethod().Name);
 
         endTimeMeasurement();
       }
@@ -54,11 +54,11 @@ namespace GALDELIO.Core.FaultMonitor
       {
         startTimeMeasurement();
 
-        // The value is taken as whatever TimeUntilRetire returns; no range check is made here, so
+        // The value is taken as whatever StorageTime holds; no range check is made here, so
         // Ok is always returned.
-        theTimeDays = myCurrentSettings.TimeUntilRetire();
+        theTimeDays = myCurrentSettings.StorageTime;
 
-        LogMethod(myCurrentSettings, res, MethodBase.GetCurrentMethod().Name);
+        myCurrentSettings.SetLastError(res, MethodBase.GetCurrentMethod().Name);
 
         endTimeMeasurement();
       }
@@ -87,9 +87,9 @@ namespace GALDELIO.Core.FaultMonitor
       {
         startTimeMeasurement();
 
-        // When notMaxLog is false the data model is not queried, so res stays Err_NotSpecified and
+        // When the database is not open the data model is not queried, so res stays Err_NotSpecified and
         // theCount stays 0.
-        if (notMaxLog(myCurrentSettings))
+        if (myCurrentSettings.IsDatabaseOpen)
         {
           try
           {
@@ -104,7 +104,7 @@ namespace GALDELIO.Core.FaultMonitor
 
         // The log entry is written even when the query was skipped or failed; param carries the
         // exception text only on failure.
-        LogMethod(myCurrentSettings, res, MethodBase.GetCurrentMethod().Name, param);
+        myCurrentSettings.SetLastError(res, MethodBase.GetCurrentMethod().Name, param);
 
         endTimeMeasurement();
       }
@@ -139,7 +139,7 @@ namespace GALDELIO.Core.FaultMonitor
       {
         startTimeMeasurement();
 
-        if (notMaxLog(myCurrentSettings))
+        if (myCurrentSettings.IsDatabaseOpen)
         {
           try
           {
@@ -163,7 +163,7 @@ namespace GALDELIO.Core.FaultMonitor
           }
           catch (Exception e)
           {
-            // Besides being passed to LogMethod, the exception is written to the debug output,
+            // Besides being passed to SetLastError, the exception is written to the debug output,
             // which Hide alone does.
             System.Diagnostics.Debug.WriteLine(e.Source);
             System.Diagnostics.Debug.WriteLine(e.ToString());
@@ -172,7 +172,7 @@ namespace GALDELIO.Core.FaultMonitor
           }
         }
 
-        LogMethod(myCurrentSettings, res, MethodBase.GetCurrentMethod().Name, param);
+        myCurrentSettings.SetLastError(res, MethodBase.GetCurrentMethod().Name, param);
 
         endTimeMeasurement();
       }
@@ -215,7 +215,7 @@ namespace GALDELIO.Core.FaultMonitor
       {
         startTimeMeasurement();
 
-        if (notMaxLog(myCurrentSettings))
+        if (myCurrentSettings.IsDatabaseOpen)
         {
           try
           {
@@ -228,7 +228,7 @@ namespace GALDELIO.Core.FaultMonitor
           }
         }
 
-        LogMethod(myCurrentSettings, res, MethodBase.GetCurrentMethod().Name, param);
+        myCurrentSettings.SetLastError(res, MethodBase.GetCurrentMethod().Name, param);
 
         endTimeMeasurement();
       }
@@ -252,7 +252,7 @@ namespace GALDELIO.Core.FaultMonitor
       {
         startTimeMeasurement();
 
-        // Unlike the other methods, HideSelected does not check notMaxLog before calling the data
+        // Unlike the other methods, HideSelected does not check IsDatabaseOpen before calling the data
         // model.
         try
         {
@@ -287,7 +287,7 @@ namespace GALDELIO.Core.FaultMonitor
           param = e.ToString();
         }
 
-        LogMethod(myCurrentSettings, res, MethodBase.GetCurrentMethod().Name, param);
+        myCurrentSettings.SetLastError(res, MethodBase.GetCurrentMethod().Name, param);
 
         endTimeMeasurement();
       }
@@ -322,7 +322,7 @@ namespace GALDELIO.Core.FaultMonitor
       {
         startTimeMeasurement();
 
-        if (notMaxLog(myCurrentSettings))
+        if (myCurrentSettings.IsDatabaseOpen)
         {
           try
           {
@@ -335,7 +335,7 @@ namespace GALDELIO.Core.FaultMonitor
           }
         }
 
-        LogMethod(myCurrentSettings, res, MethodBase.GetCurrentMethod().Name, param);
+        myCurrentSettings.SetLastError(res, MethodBase.GetCurrentMethod().Name, param);
 
         endTimeMeasurement();
       }
@@ -357,7 +357,7 @@ namespace GALDELIO.Core.FaultMonitor
         theFaultTime = string.Empty;
       }
 
-      if (notMaxLog(myCurrentSettings))
+      if (myCurrentSettings.IsDatabaseOpen)
       {
         try
         {
@@ -385,7 +385,7 @@ namespace GALDELIO.Core.FaultMonitor
         }
       }
 
-      LogMethod(myCurrentSettings, res, MethodBase.GetCurrentMethod().Name, param);
+      myCurrentSettings.SetLastError(res, MethodBase.GetCurrentMethod().Name, param);
 
       return res;
     }

@@ -39,20 +39,20 @@ namespace GALDELIO.Core.FaultMonitor
             {
                 startTimeMeasurement();
 
-                if (IsAllowed(myCurrentSettings))
+                if (myCurrentSettings.IsDatabaseOpen)
                 {
                     try
                     {
-                        result = RemoveByFaultTimeAndFaultCode(myDataModel, theFaultTime, theFaultCode);
+                        result = myDataModel.RemoveByFaultCode(theFaultTime, theFaultCode);
                     }
                     catch (Exception ex)
                     {
                         result = Result.SystemException;
-                        error = ExtractNestedErrorMessages(ex);
+                        error = ex.ToString();
                     }
                 }
 
-                logDataTrace(myCurrentSettings, result, SystemClock.Instance.GetTimestamp(), error);
+                myCurrentSettings.SetLastError(result, System.Reflection.MethodBase.GetCurrentMethod().Name, error);
                 endTimeMeasurement();
             }
 
@@ -92,10 +92,10 @@ namespace GALDELIO.Core.FaultMonitor
                 catch (Exception ex)
                 {
                     result = Result.SystemException;
-                    error = ExtractNestedErrorMessages(ex);
+                    error = ex.ToString();
                 }
 
-                logDataTrace(myCurrentSettings, result, SystemClock.Instance.GetTimestamp(), error);
+                myCurrentSettings.SetLastError(result, System.Reflection.MethodBase.GetCurrentMethod().Name, error);
 
                 endTimeMeasurement();
             }
@@ -113,7 +113,7 @@ namespace GALDELIO.Core.FaultMonitor
             lock (myLockObj)
             {
                 startTimeMeasurement();
-                if (!IsAllowed(myCurrentSettings))
+                if (!myCurrentSettings.IsDatabaseOpen)
                 {
                     // Action not allowed
                     result = Result.InvalidCommand;
@@ -127,16 +127,16 @@ namespace GALDELIO.Core.FaultMonitor
                 {
                     try
                     {
-                        result = resetAll(myDataModel);
+                        result = myDataModel.ResetAll();
                     }
                     catch (Exception ex)
                     {
                         result = Result.SystemException;
-                        error = ExtractNestedErrorMessages(ex);
+                        error = ex.ToString();
                     }
                 }
 
-                logDataTrace(myCurrentSettings, result, SystemClock.Instance.GetTimestamp(), error);
+                myCurrentSettings.SetLastError(result, System.Reflection.MethodBase.GetCurrentMethod().Name, error);
 
                 endTimeMeasurement();
             }
@@ -160,7 +160,7 @@ namespace GALDELIO.Core.FaultMonitor
                 startTimeMeasurement();
                 result = makeRowSelectedAndVisible(0);
 
-                logDataTrace(myCurrentSettings, result, SystemClock.Instance.GetTimestamp());
+                myCurrentSettings.SetLastError(result, System.Reflection.MethodBase.GetCurrentMethod().Name);
 
                 endTimeMeasurement();
             }
@@ -180,7 +180,7 @@ namespace GALDELIO.Core.FaultMonitor
                 startTimeMeasurement();
                 // On an empty grid this passes -1, which the bounds check turns into InvalidArg.
                 result = makeRowSelectedAndVisible(RowCount - 1);
-                logDataTrace(myCurrentSettings, result, SystemClock.Instance.GetTimestamp());
+                myCurrentSettings.SetLastError(result, System.Reflection.MethodBase.GetCurrentMethod().Name);
 
                 endTimeMeasurement();
             }
@@ -202,7 +202,7 @@ namespace GALDELIO.Core.FaultMonitor
                 if (RowCount > 0 && SelectedRows[0].Index != RowCount - 1)
                     result = makeRowSelectedAndVisible(SelectedRows[0].Index + 1);
 
-                logDataTrace(myCurrentSettings, result, SystemClock.Instance.GetTimestamp());
+                myCurrentSettings.SetLastError(result, System.Reflection.MethodBase.GetCurrentMethod().Name);
                 endTimeMeasurement();
             }
 
@@ -223,7 +223,7 @@ namespace GALDELIO.Core.FaultMonitor
                 if (RowCount > 0 && SelectedRows[0].Index != 0)
                     result = makeRowSelectedAndVisible(SelectedRows[0].Index - 1);
 
-                logDataTrace(myCurrentSettings, result, SystemClock.Instance.GetTimestamp());
+                myCurrentSettings.SetLastError(result, System.Reflection.MethodBase.GetCurrentMethod().Name);
                 endTimeMeasurement();
             }
 
@@ -282,10 +282,10 @@ namespace GALDELIO.Core.FaultMonitor
                 catch (Exception ex)
                 {
                     result = Result.SystemException;
-                    errorMessage = ExtractNestedErrorMessages(ex);
+                    errorMessage = ex.ToString();
                 }
 
-                logDataTrace(myCurrentSettings, result, SystemClock.Instance.GetTimestamp(), errorMessage);
+                myCurrentSettings.SetLastError(result, System.Reflection.MethodBase.GetCurrentMethod().Name, errorMessage);
 
                 endTimeMeasurement();
             }
@@ -316,7 +316,7 @@ namespace GALDELIO.Core.FaultMonitor
             {
                 // Each fault is sent before the abort flag is checked, so at least one fault goes
                 // out even when an abort was already requested.
-                ak(this, new InfoEventArgs(myCurrentSettings.UnitId, date, myfaultInfoType, faultDictionary[message],
+                OnInfoEventHandler(this, new InfoEventArgs(myCurrentSettings.ModuleID, date, myfaultInfoType, faultDictionary[message],
                     message));
 
                 if (myAbortSendingAllFaults)

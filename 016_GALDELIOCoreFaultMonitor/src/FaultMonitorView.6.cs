@@ -67,7 +67,7 @@ namespace GALDELIO.Core.FaultMonitor
                     anExceptionMessage = ex.Message;
                 }
                 // Logging runs on both success and failure, so every call produces one log entry.
-                MonitoringLogger.LogCommandDuration(myCurrentSettings, aResult, DateTime.Now, anExceptionMessage);
+                myCurrentSettings.SetLastError(aResult, System.Reflection.MethodBase.GetCurrentMethod().Name, anExceptionMessage);
                 endTimeMeasurement();
             }
             return aResult;
@@ -102,7 +102,7 @@ namespace GALDELIO.Core.FaultMonitor
                 {
                     if (aFaultCode == (int)theFaultCode)
                     {
-                        ak.Invoke(this, new InfoEventArgs(aModuleID, aFaultTime, aLogType, aFaultCode, aMessage));
+                        OnInfoEventHandler.Invoke(this, new InfoEventArgs(aModuleID, aFaultTime, aLogType, aFaultCode, aMessage));
                     }
                 }
             }
@@ -134,7 +134,7 @@ namespace GALDELIO.Core.FaultMonitor
                     try
                     {
                         aMessage = getFaultInfoByIndex(this.SelectedRows[0].Index, ref aFaultCode, ref aFaultTime);
-                        ak.Invoke(this, new InfoEventArgs(aModuleID, aFaultTime, aLogType, aFaultCode, aMessage));
+                        OnInfoEventHandler.Invoke(this, new InfoEventArgs(aModuleID, aFaultTime, aLogType, aFaultCode, aMessage));
                     }
                     catch (Exception exception)
                     {
@@ -142,7 +142,7 @@ namespace GALDELIO.Core.FaultMonitor
                         anExceptionMessage = exception.Message;
                     }
                 }
-                MonitoringLogger.LogCommandDuration(myCurrentSettings, aResult, DateTime.Now, anExceptionMessage);
+                myCurrentSettings.SetLastError(aResult, System.Reflection.MethodBase.GetCurrentMethod().Name, anExceptionMessage);
                 endTimeMeasurement();
             }
             return aResult;
@@ -154,8 +154,8 @@ namespace GALDELIO.Core.FaultMonitor
             lock (myLockObj)
             {
                 startTimeMeasurement();
-                myCurrentSettings.AutoArchive = theState;
-                MonitoringLogger.LogCommandDuration(myCurrentSettings, aResult, DateTime.Now);
+                myCurrentSettings.IsAutoArchive = theState;
+                myCurrentSettings.SetLastError(aResult, System.Reflection.MethodBase.GetCurrentMethod().Name);
                 endTimeMeasurement();
             }
             return aResult;
@@ -174,7 +174,7 @@ namespace GALDELIO.Core.FaultMonitor
                 {
                     try
                     {
-                        myDataModel.DatabaseID = theDatabaseID;
+                        myDataModel.SetDatabaseID(theDatabaseID);
 
                         aResult = Result.OK;
                     }
@@ -184,7 +184,7 @@ namespace GALDELIO.Core.FaultMonitor
                         anExceptionMessage = exception.Message;
                     }
                 }
-                MonitoringLogger.LogCommandDuration(myCurrentSettings, aResult, DateTime.Now, anExceptionMessage);
+                myCurrentSettings.SetLastError(aResult, System.Reflection.MethodBase.GetCurrentMethod().Name, anExceptionMessage);
                 endTimeMeasurement();
             }
             return aResult;
@@ -201,11 +201,11 @@ namespace GALDELIO.Core.FaultMonitor
                 // INVALID_COMMAND_PARAMETER and leave the setting unchanged.
                 if (theTimeDays > 1)
                 {
-                    myCurrentSettings.MillisecondsUntilAutoAccept = theTimeDays;
+                    myCurrentSettings.StorageTime = theTimeDays;
                     aResult = Result.OK;
                 }
 
-                MonitoringLogger.LogCommandDuration(myCurrentSettings, aResult, DateTime.Now);
+                myCurrentSettings.SetLastError(aResult, System.Reflection.MethodBase.GetCurrentMethod().Name);
                 endTimeMeasurement();
             }
 
@@ -228,7 +228,7 @@ namespace GALDELIO.Core.FaultMonitor
         {
             lock (myLockObj)
             {
-                this.DataSource = myDataModel.faultDataTable; 
+                this.RowCount = myDataModel.ActualFaultCount;
             }
             // Resizing runs after the lock is released and works only on the grid, not on the data
             // model.
@@ -257,7 +257,7 @@ namespace GALDELIO.Core.FaultMonitor
             bool aBool = false;
             lock(myLockObj)
             {
-                aBool = myDataModel.HasAcceptedFaults;
+                aBool = myDataModel.HasAcceptedItems();
             }
             return aBool;
         }
@@ -267,7 +267,7 @@ namespace GALDELIO.Core.FaultMonitor
             bool aBool = false;
             lock (myLockObj)
             {
-                aBool = myDataModel.HasNotAcceptedFaults;
+                aBool = myDataModel.HasNotAcceptedItems();
             }
             return aBool;
         }
@@ -302,7 +302,7 @@ namespace GALDELIO.Core.FaultMonitor
         {
             // This must follow startTimeMeasurement under the same lock. Otherwise the duration
             // would span another command's start.
-            myCurrentSettings.MillisecondsUsed = (DateTime.Now - myTimer).TotalMilliseconds;
+            myCurrentSettings.LastDuration = (DateTime.Now - myTimer).TotalMilliseconds;
         }
 
         #endregion

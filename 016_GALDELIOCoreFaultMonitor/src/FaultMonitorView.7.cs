@@ -32,7 +32,7 @@ namespace GALDELIO.Core.FaultMonitor
 			// the key "ClientStatus__5".
 			aInfoKey = theStatus.ToString().Replace('-', '_');
 
-			return (CLIENT_STATUS_KEY_PREFIX + aInfoKey).Localize(this);
+			return TranslationController.tr(CLIENT_STATUS_KEY_PREFIX + aInfoKey, this);
 		}
 
 		/// <summary>
@@ -44,7 +44,7 @@ namespace GALDELIO.Core.FaultMonitor
 			Client.IContracts.Enumerations.ID.ModuleID aClientID;
 			Client.IContracts.Enumerations.Type.InfoType anInfoType;
 
-			aClientID = myCurrentSettings.GALDELIO_ClientID;
+			aClientID = myCurrentSettings.ModuleID;
 			anInfoType = Core.Client.IContracts.Enumerations.Type.InfoType.ClientInfo;
 
 			String aStatus = string.Empty;
@@ -57,9 +57,9 @@ namespace GALDELIO.Core.FaultMonitor
 
 			// With no handler attached the event is dropped, so an early readiness report before
 			// subscription is lost.
-			if (ak != null)
+			if (OnInfoEventHandler != null)
 			{
-				ak(this,
+				OnInfoEventHandler(this,
 						   new Client.InfoEventArgs(aClientID, aStatus, anInfoType, aLine, anInfoKey));
 
 			}
@@ -103,7 +103,7 @@ namespace GALDELIO.Core.FaultMonitor
 				// its end are left blank instead of throwing.
 				if (theArgs.RowIndex < myDataModel.FaultData.Count)
 				{
-					aDataEntry = myDataModel[theArgs.RowIndex];
+					aDataEntry = myDataModel.ActualFaultEntry(theArgs.RowIndex);
 				}
 			}
 
@@ -121,19 +121,20 @@ namespace GALDELIO.Core.FaultMonitor
 			switch (theArgs.ColumnIndex)
 			{
 			case 0:     //icon
+				// Given as images: Mono's image cells cannot size a row from an icon value.
 				// Information is checked before acceptance, so an accepted information entry keeps
 				// the information icon.
 				if (aFaultType == InfoType.ClientInfo ||
 					aFaultType == InfoType.Information)
 				{
-					theArgs.Value = myInformationIcon;
+					theArgs.Value = myInformationIcon.ToBitmap();
 					break;
 				}
 
 				//check for accepted faults
 				if (aDataEntry.IsAccepted)
 				{
-					theArgs.Value = myAcceptedIcon;
+					theArgs.Value = myAcceptedIcon.ToBitmap();
 					break;
 				}
 
@@ -145,18 +146,18 @@ namespace GALDELIO.Core.FaultMonitor
 					if (aFaultType == InfoType.Error ||
 						aFaultType == InfoType.FatalError)
 					{
-						theArgs.Value = myFaultIcon;
+						theArgs.Value = myFaultIcon.ToBitmap();
 					}
 					break;
 				}
 				else if (aFaultType == InfoType.Warning)
 				{
-					theArgs.Value = myWarningIcon;
+					theArgs.Value = myWarningIcon.ToBitmap();
 					break;
 				}
 				else if (aFaultType == InfoType.ExternalStop)
 				{
-					theArgs.Value = myFaultIcon;
+					theArgs.Value = myFaultIcon.ToBitmap();
 					break;
 				}
 				else
@@ -239,9 +240,9 @@ namespace GALDELIO.Core.FaultMonitor
 		/// </summary>
 		private void raiseChangeEvent()
 		{
-			if (aj != null)
+			if (FaultDataChangedEvent != null)
 			{
-				aj(this, new System.EventArgs());
+				FaultDataChangedEvent(this, new System.EventArgs());
 			}
 		}
 		private void updateAndScrollView()

@@ -184,7 +184,7 @@ namespace GALDELIO.Core.FaultMonitor
 
             // This must be set before InitComponents runs, because the icon column takes its Name
             // from it.
-            this.iconColumnName = CoreResourceStrings.stringsColumnIconHeader;
+            this.iconColumnName = Strings.stringsColumnIconHeader;
 
             InitializeComponent();
             // This runs after InitializeComponent, so the columns and model are built on a grid
