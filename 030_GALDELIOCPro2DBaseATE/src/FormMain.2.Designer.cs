@@ -380,7 +380,7 @@ namespace GALDELIO.CPro2DBase.ATE
             this.myScale.TabIndex = 18;
             this.myScale.TextAlign = HorizontalAlignment.Right;
             this.myScale.Value = 1D;
-            this.myScale.ValueRangeType = ValueRangeType.Scale;
+            this.myScale.ValueRangeType = ValueRangeType.Factor;
             // 
             // myNDigits
             // 
@@ -391,7 +391,7 @@ namespace GALDELIO.CPro2DBase.ATE
             this.myNDigits.Size = new Size(55, 20);
             this.myNDigits.TabIndex = 14;
             this.myNDigits.TextAlign = HorizontalAlignment.Right;
-            this.myNDigits.ValueRangeType = ValueRangeType.Digits;
+            this.myNDigits.ValueRangeType = ValueRangeType.Count;
             // 
             // myCoordUnits
             // 
@@ -418,7 +418,7 @@ namespace GALDELIO.CPro2DBase.ATE
             this.myMDigits.Size = new Size(55, 20);
             this.myMDigits.TabIndex = 13;
             this.myMDigits.TextAlign = HorizontalAlignment.Right;
-            this.myMDigits.ValueRangeType = ValueRangeType.Digits;
+            this.myMDigits.ValueRangeType = ValueRangeType.Count;
             // 
             // myZeros
             // 

@@ -181,7 +181,7 @@ using System.ComponentModel;
                 myTablePanel.Enabled = true;
                 myConfig.SelectedItem = parms.Config;
                 myApertUnits.SelectedItem = parms.ApertureUnits;
-                myScale.Value = Convert.ToDecimal(parms.CoordStepWidth);
+                myScale.Value = Convert.ToDouble(parms.CoordStepWidth);
                 myCoordMode.SelectedItem = parms.Mode;
                 myZeros.SelectedItem = parms.Zeros;
                 myCoordUnits.SelectedItem = parms.CoordUnits;

@@ -73,7 +73,7 @@ namespace GALDELIO.CPro2DBase.ATE
 		{
 			IList<TemplateObject.TemplateApertureFormat> myFormatList = new List<TemplateObject.TemplateApertureFormat>();
 			
-			myFormatList.Add(myApertureToolEditor.GetApertureFormat());
+			myFormatList.Add(myApertureToolEditor.ApertureFormatTemplate);
 			// The table is updated first, because saveFormat reads the formats back from it.
 			addApertureFormatsToTable(myFormatList, true);
 			saveFormat();
@@ -89,7 +89,7 @@ namespace GALDELIO.CPro2DBase.ATE
 		
 		void onApertureFileOpened(object sender, EventArgs e)
 		{
-			myEncodingCombo.SelectedItem = myApertureToolEditor.ActiveEncoding;
+			myEncodingCombo.SelectedItem = myApertureToolEditor.FileEncoding;
 			
 			onParamValueChanged(sender, e);
 			raiseCheckMatched();
@@ -99,7 +99,7 @@ namespace GALDELIO.CPro2DBase.ATE
 			if (checkMatched!=null){
 				// Matching is skipped while the editor holds no file, so listeners never check
 				// against an empty list.
-				if (!myApertureToolEditor.IsEmpty){
+				if (!myApertureToolEditor.IsEmpty()){
 					checkMatched(this, EventArgs.Empty);
 				}
 			}

@@ -7,6 +7,8 @@ using GALDELIO.CPro2DBase.ATE.Core;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core;
+using ApertureFlash = GALDELIO.CPro2DBase.ATE.Core.ApertureType;
+using ApertureDraw = GALDELIO.CPro2DBase.ATE.Core.ApertureType;
 
 
 namespace GALDELIO.CPro2DBase.ATE
@@ -51,8 +53,8 @@ namespace GALDELIO.CPro2DBase.ATE
 			myEncodingCombo.Sorted = true;
 			myEncodingCombo.EndUpdate();
 			this.CloserPressed += new EventHandler<EventArgs>(onCloserPressed);
-			myApertureToolEditor.ApertureFileOpened += onApertureFileOpened;
-			myApertureToolEditor.CommitPressed += onCommitClicked;
+			myApertureToolEditor.FileOpened += onApertureFileOpened;
+			myApertureToolEditor.CommitClicked += onCommitClicked;
 			myApertureToolEditor.RequiredStringChanged += onRequiredStringChanged;
 			myTablePanel.Enabled = false;
 			myRemoveBtn.Enabled = false;

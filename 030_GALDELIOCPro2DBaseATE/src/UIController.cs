@@ -23,6 +23,14 @@ namespace GALDELIO.CPro2DBase.ATE
         public static int InvalidInd = -1;
         #endregion
 
+        /// <summary>
+        /// Shows an exception that a user action ran into.
+        /// </summary>
+        public static void ShowException(Exception theException)
+        {
+            CProMessageBox.ShowError(theException.Message, theException.GetType().Name);
+        }
+
         #region Class Members
 
         /// <summary>

@@ -61,6 +61,14 @@ namespace AppConfig
     }
 }
 
+namespace RuntimeGuard
+{
+    public static class StartupInitializer
+    {
+        public static void Yah2IrszSANyy() { }
+    }
+}
+
 namespace Localization
 {
     public class StringTable : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC

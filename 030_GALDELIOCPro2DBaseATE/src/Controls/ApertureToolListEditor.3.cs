@@ -22,7 +22,7 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
 
                 if (aMarked != null)
                 {
-                    myTextBox.SetRangeColor(aMarked.StartIndex, aMarked.Length, EditableColor);
+                    myTextBox.ChangeBackground(aMarked.StartIndex, aMarked.Length, EditableColor);
 
                     myMarkedObjs.Remove(aMarked);
                 }
@@ -39,12 +39,24 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
 
                 myMarkedObjs.Add(aMarked);
 
-                myTextBox.SelectionBackColor = aCheckedBtn.SelectionColor;
+                myTextBox.SelectionBackColor = aCheckedBtn.Color;
 
                 // The sender is kept with the entry so the undo step knows which button created
                 // the mark.
                 myUndoStack.Push(new KeyValuePair<object, MarkedEntry>(sender, aMarked));
             }
+        }
+
+        // The undo step selects the range of the entry it takes back: the entry lies within the
+        // selection or ends where the selection ends.
+        private bool widthIn(MarkedEntry theEntry)
+        {
+            return theEntry.StartIndex >= myTextBox.SelectionStart && theEntry.EndIndex < myTextBox.SelectionStart + myTextBox.SelectionLength;
+        }
+
+        private bool intendEnd(MarkedEntry theEntry)
+        {
+            return theEntry.EndIndex == myTextBox.SelectionStart + myTextBox.SelectionLength - 1;
         }
 
         private void onRequiredClicked(object sender, EventArgs e)
@@ -57,7 +69,7 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
                 aResult = System.Windows.Forms.MessageBox.Show(Strings.THE_EDITED_APERTURE + "./" + Strings.OVERWRITE_REQUIRED, Strings.ERROR_DESCRIPTION, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question);
 
             if (aResult == System.Windows.Forms.DialogResult.Yes)
-                RequiredString = (myTextBox.LinesText as String[])[myCurrentLineInd];
+                RequiredString = (myTextBox.Lines as String[])[myCurrentLineInd];
         }
         
         public string RequiredString
@@ -67,7 +79,7 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
                 string aRequiredString;
 
                 if (myRequiredLineInd != UIController.InvalidInd)
-                    aRequiredString = (myTextBox.LinesText as String[])[myRequiredLineInd];
+                    aRequiredString = (myTextBox.Lines as String[])[myRequiredLineInd];
                 else
                     aRequiredString = String.Empty;
 
@@ -77,9 +89,9 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
             {
                 // The previous required line is reset to the default color before the index is
                 // replaced.
-                myTextBox.SetLineColor(myRequiredLineInd, DefaultColor);
+                myTextBox.ChangeLineBackground(myRequiredLineInd, DefaultColor);
 
-                myRequiredLineInd = myTextBox.SetBufferValuesFromRow(value);
+                myRequiredLineInd = myTextBox.FindLineIndex(value);
 
                 // Marking is allowed only on the required line or when none is set, so the tool
                 // menu is disabled in that case and enabled otherwise, and the checked tool is
@@ -91,7 +103,7 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
 
                 enableToolMenu(!editingEnabled);
 
-                myTextBox.SetLineColor(myRequiredLineInd, RequiredStringColor);
+                myTextBox.ChangeLineBackground(myRequiredLineInd, RequiredStringColor);
 
                 if (requiredStringChangedHandler != null)
                     requiredStringChangedHandler(this, new EventArgs());

@@ -188,7 +188,7 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
 			double sample;
 			// Only digits and a decimal point are accepted. A sign, exponent or thousands
 			// separator makes the selection not numeric.
-			return double.TryParse(theString, NumberStyles.AllowDecimalPoint, GALDELIO.Core.Utility.NumberFormat.EnglishFormat, out sample);
+			return double.TryParse(theString, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out sample);
 		}
 
 		/// <summary>

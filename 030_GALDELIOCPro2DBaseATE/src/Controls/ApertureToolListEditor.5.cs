@@ -194,7 +194,7 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object TranslateText(object text, object context)
+		internal static string TranslateText(object text, object context)
 		{
 			return TranslationController.tr((string)text, context);
 		}
@@ -382,7 +382,7 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object GetDiameterImage()
+		internal static Image GetDiameterImage()
 		{
 			return Pictures.diameter;
 		}
@@ -394,43 +394,43 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object GetBArgumentImage()
+		internal static Image GetBArgumentImage()
 		{
 			return Pictures.B_Argument;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object GetCArgumentImage()
+		internal static Image GetCArgumentImage()
 		{
 			return Pictures.C_Argument;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object GetDArgumentImage()
+		internal static Image GetDArgumentImage()
 		{
 			return Pictures.D_Argument;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object GetXArgumentImage()
+		internal static Image GetXArgumentImage()
 		{
 			return Pictures.X_Argument;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object GetYArgumentImage()
+		internal static Image GetYArgumentImage()
 		{
 			return Pictures.Y_Argument;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object GetRadiusImage()
+		internal static Image GetRadiusImage()
 		{
 			return Pictures.radius;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object GetAArgumentImage()
+		internal static Image GetAArgumentImage()
 		{
 			return Pictures.A_Argument;
 		}
@@ -641,7 +641,7 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void DisposeControl(object control, bool flag)
 		{
-			((ContainerControl)control).Dispose(flag);
+			((ApertureToolListEditor)control).Dispose(flag);
 		}
 
 		/// <summary>

@@ -136,7 +136,7 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
             this.myCircleBtn.Name = "myCircleBtn";
             this.myCircleBtn.Size = new System.Drawing.Size(32, 32);
             this.myCircleBtn.ToolTipText = "Circle Aperture";
-            this.myCircleBtn.ApertureType = GALDELIO.CPro2DBase.ATE.Core.ApertureType.Round;
+            this.myCircleBtn.ToolType = GALDELIO.CPro2DBase.ATE.Core.ApertureType.Round;
             // 
             // myOvalBtn
             // 
@@ -147,7 +147,7 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
             this.myOvalBtn.Name = "myOvalBtn";
             this.myOvalBtn.Size = new System.Drawing.Size(32, 32);
             this.myOvalBtn.ToolTipText = "Oval Aperture";
-            this.myOvalBtn.ApertureType = GALDELIO.CPro2DBase.ATE.Core.ApertureType.Oval;
+            this.myOvalBtn.ToolType = GALDELIO.CPro2DBase.ATE.Core.ApertureType.Oval;
             // 
             // mySquareBtn
             // 
@@ -158,7 +158,7 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
             this.mySquareBtn.Name = "mySquareBtn";
             this.mySquareBtn.Size = new System.Drawing.Size(32, 32);
             this.mySquareBtn.ToolTipText = "Square Aperture";
-            this.mySquareBtn.ApertureType = GALDELIO.CPro2DBase.ATE.Core.ApertureType.Square;
+            this.mySquareBtn.ToolType = GALDELIO.CPro2DBase.ATE.Core.ApertureType.Square;
             // 
             // myRectangleBtn
             // 
@@ -169,7 +169,7 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
             this.myRectangleBtn.Name = "myRectangleBtn";
             this.myRectangleBtn.Size = new System.Drawing.Size(32, 32);
             this.myRectangleBtn.ToolTipText = "Rectangle Aperture";
-            this.myRectangleBtn.ApertureType = GALDELIO.CPro2DBase.ATE.Core.ApertureType.Rectangle;
+            this.myRectangleBtn.ToolType = GALDELIO.CPro2DBase.ATE.Core.ApertureType.Rectangle;
             // 
             // myRoundedRectBtn
             // 
@@ -180,7 +180,7 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
             this.myRoundedRectBtn.Name = "myRoundedRectBtn";
             this.myRoundedRectBtn.Size = new System.Drawing.Size(32, 32);
             this.myRoundedRectBtn.ToolTipText = "Rounded Rectangle Aperture";
-            this.myRoundedRectBtn.ApertureType = GALDELIO.CPro2DBase.ATE.Core.ApertureType.RoundedRectangle;
+            this.myRoundedRectBtn.ToolType = GALDELIO.CPro2DBase.ATE.Core.ApertureType.RoundedRectangle;
             // 
             // myBeveledRectBtn
             // 
@@ -191,7 +191,7 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
             this.myBeveledRectBtn.Name = "myBeveledRectBtn";
             this.myBeveledRectBtn.Size = new System.Drawing.Size(32, 32);
             this.myBeveledRectBtn.ToolTipText = "Beveled Rectangle Aperture";
-            this.myBeveledRectBtn.ApertureType = GALDELIO.CPro2DBase.ATE.Core.ApertureType.BeveledRectangle;
+            this.myBeveledRectBtn.ToolType = GALDELIO.CPro2DBase.ATE.Core.ApertureType.BeveledRectangle;
             // 
             // myOctagonBtn
             // 
@@ -202,7 +202,7 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
             this.myOctagonBtn.Name = "myOctagonBtn";
             this.myOctagonBtn.Size = new System.Drawing.Size(32, 32);
             this.myOctagonBtn.ToolTipText = "Octagon Aperture";
-            this.myOctagonBtn.ApertureType = GALDELIO.CPro2DBase.ATE.Core.ApertureType.Octagon;
+            this.myOctagonBtn.ToolType = GALDELIO.CPro2DBase.ATE.Core.ApertureType.Octagon;
             // 
             // myMarkerBtn
             // 
@@ -213,7 +213,7 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
             this.myMarkerBtn.Name = "myMarkerBtn";
             this.myMarkerBtn.Size = new System.Drawing.Size(32, 32);
             this.myMarkerBtn.ToolTipText = "Marker Aperture";
-            this.myMarkerBtn.ApertureType = GALDELIO.CPro2DBase.ATE.Core.ApertureType.Marker;
+            this.myMarkerBtn.ToolType = GALDELIO.CPro2DBase.ATE.Core.ApertureType.Marker;
             // 
             // mySpecialBtn
             // 
@@ -224,7 +224,7 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
             this.mySpecialBtn.Name = "mySpecialBtn";
             this.mySpecialBtn.Size = new System.Drawing.Size(32, 32);
             this.mySpecialBtn.ToolTipText = "Special Aperture";
-            this.mySpecialBtn.ApertureType = GALDELIO.CPro2DBase.ATE.Core.ApertureType.Special;
+            this.mySpecialBtn.ToolType = GALDELIO.CPro2DBase.ATE.Core.ApertureType.Special;
             // 
             // toolStripSeparator2
             // 
@@ -242,7 +242,7 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
             this.myDCodeBtn.Size = new System.Drawing.Size(32, 32);
             this.myDCodeBtn.ToolTipText = "D-Code";
             this.myDCodeBtn.BackColor = System.Drawing.Color.PaleGreen;
-            this.myDCodeBtn.ArgumentType = ArgumentTypedToolStripButton.ArgumentType.DCode;
+            this.myDCodeBtn.Type = ArgumentTypedToolStripButton.ArgumentType.DCode;
             this.myDCodeBtn.CheckedChanged += new System.EventHandler(this.onArgumentBtnCheckedChanged);
             // 
             // myAArgumentBtn
@@ -256,7 +256,7 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
             this.myAArgumentBtn.Size = new System.Drawing.Size(32, 32);
             this.myAArgumentBtn.ToolTipText = "A-Value";
             this.myAArgumentBtn.BackColor = System.Drawing.Color.LightBlue;
-            this.myAArgumentBtn.ArgumentType = ArgumentTypedToolStripButton.ArgumentType.AArgument;
+            this.myAArgumentBtn.Type = ArgumentTypedToolStripButton.ArgumentType.AArgument;
             this.myAArgumentBtn.CheckedChanged += new System.EventHandler(this.onArgumentBtnCheckedChanged);
             // 
             // myBArgumentBtn
@@ -270,7 +270,7 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
             this.myBArgumentBtn.Size = new System.Drawing.Size(32, 32);
             this.myBArgumentBtn.ToolTipText = "B-Value";
             this.myBArgumentBtn.BackColor = System.Drawing.Color.LightCyan;
-            this.myBArgumentBtn.ArgumentType = ArgumentTypedToolStripButton.ArgumentType.BArgument;
+            this.myBArgumentBtn.Type = ArgumentTypedToolStripButton.ArgumentType.BArgument;
             this.myBArgumentBtn.CheckedChanged += new System.EventHandler(this.onArgumentBtnCheckedChanged);
             // 
             // myCArgumentBtn
@@ -284,7 +284,7 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
             this.myCArgumentBtn.Size = new System.Drawing.Size(32, 32);
             this.myCArgumentBtn.ToolTipText = "C-Value";
             this.myCArgumentBtn.BackColor = System.Drawing.Color.LightYellow;
-            this.myCArgumentBtn.ArgumentType = ArgumentTypedToolStripButton.ArgumentType.CArgument;
+            this.myCArgumentBtn.Type = ArgumentTypedToolStripButton.ArgumentType.CArgument;
             this.myCArgumentBtn.CheckedChanged += new System.EventHandler(this.onArgumentBtnCheckedChanged);
             // 
             // myDArgumentBtn
@@ -298,7 +298,7 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
             this.myDArgumentBtn.Size = new System.Drawing.Size(32, 32);
             this.myDArgumentBtn.ToolTipText = "D-Value";
             this.myDArgumentBtn.BackColor = System.Drawing.Color.Lavender;
-            this.myDArgumentBtn.ArgumentType = ArgumentTypedToolStripButton.ArgumentType.DArgument;
+            this.myDArgumentBtn.Type = ArgumentTypedToolStripButton.ArgumentType.DArgument;
             this.myDArgumentBtn.CheckedChanged += new System.EventHandler(this.onArgumentBtnCheckedChanged);
             // 
             // myTextBtn
@@ -311,7 +311,7 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
             this.myTextBtn.Size = new System.Drawing.Size(32, 32);
             this.myTextBtn.ToolTipText = "Description";
             this.myTextBtn.BackColor = System.Drawing.Color.Wheat;
-            this.myTextBtn.ArgumentType = ArgumentTypedToolStripButton.ArgumentType.Text;
+            this.myTextBtn.Type = ArgumentTypedToolStripButton.ArgumentType.Text;
             this.myTextBtn.Click += new System.EventHandler(this.onDescriptionOrSkipClicked);
             // 
             // mySkipBtn
@@ -324,7 +324,7 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
             this.mySkipBtn.Size = new System.Drawing.Size(32, 32);
             this.mySkipBtn.ToolTipText = "Skip";
             this.mySkipBtn.BackColor = System.Drawing.Color.LightGray;
-            this.mySkipBtn.ArgumentType = ArgumentTypedToolStripButton.ArgumentType.Skip;
+            this.mySkipBtn.Type = ArgumentTypedToolStripButton.ArgumentType.Skip;
             this.mySkipBtn.Click += new System.EventHandler(this.onDescriptionOrSkipClicked);
             // 
             // toolStripSeparator3

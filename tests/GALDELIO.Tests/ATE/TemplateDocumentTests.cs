@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using GALDELIO.CPro2DBase.ATE;
 using GALDELIO.CPro2DBase.ATE.Core;
 using Xunit;
 

@@ -96,6 +96,12 @@ namespace GALDELIO.CPro2DBase.ATE.Core
                 set { this.m_Configuration = value; }
             }
 
+            public Config Config
+            {
+                get { return this.m_Configuration; }
+                set { this.m_Configuration = value; }
+            }
+
             /// \brief Specify units for aperture apertureSizes
             public Units ApertureUnits
             {
@@ -135,6 +141,12 @@ namespace GALDELIO.CPro2DBase.ATE.Core
             public double Scale
             {
                 // A multiplier, so 1.0 leaves sizes unchanged and 0.5 halves them.
+                get { return this.m_Scale; }
+                set { this.m_Scale = value; }
+            }
+
+            public double CoordStepWidth
+            {
                 get { return this.m_Scale; }
                 set { this.m_Scale = value; }
             }

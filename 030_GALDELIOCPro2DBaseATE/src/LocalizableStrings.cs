@@ -1,7 +1,7 @@
 using System.Text;
 using System.Text.RegularExpressions;
 
-namespace GALDELIO.CPro2DBase.ATE.Core
+namespace GALDELIO.CPro2DBase.ATE
 {
     /// <summary>
     /// The tokens of an aperture format pattern: the editor writes them for the marked parts of a
