@@ -68,6 +68,8 @@ using System.ComponentModel;
         private void disableEvents()
         {
             myNDigits.ValueChanged -= new EventHandler(onParamValueChanged);
+            foreach (ComboBox aCombo in new ComboBox[] { myConfig, myApertUnits, myCoordUnits, myCoordMode, myZeros })
+                aCombo.SelectedIndexChanged -= onParamValueChanged;
             myScale.ValueChanged -= new EventHandler(onParamValueChanged);
             myMDigits.ValueChanged -= new EventHandler(onParamValueChanged);
             myFormatTbl.RowStateChanged -= new DataGridViewRowStateChangedEventHandler(onFormatTableChanged);

@@ -75,7 +75,10 @@ namespace GALDELIO.CPro2DBase.ATE
 			
 			myFormatList.Add(myApertureToolEditor.ApertureFormatTemplate);
 			// The table is updated first, because saveFormat reads the formats back from it.
+			// As in onAddRowPressed, filling the new row's cells is not a user edit of the table.
+			myFormatTbl.CellValueChanged -= onFormatTableChanged;
 			addApertureFormatsToTable(myFormatList, true);
+			myFormatTbl.CellValueChanged += onFormatTableChanged;
 			saveFormat();
 		}
 		

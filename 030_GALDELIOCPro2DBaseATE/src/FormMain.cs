@@ -70,6 +70,11 @@ namespace GALDELIO.CPro2DBase.ATE
 			myScale.ValueChanged += onParamValueChanged;
 			myMDigits.ValueChanged += onParamValueChanged;
 			myNDigits.ValueChanged += onParamValueChanged;
+			foreach (ComboBox aCombo in new ComboBox[] { myConfig, myApertUnits, myCoordUnits, myCoordMode, myZeros })
+			{
+				aCombo.SelectedIndexChanged -= onParamValueChanged;
+				aCombo.SelectedIndexChanged += onParamValueChanged;
+			}
 			myFormatTbl.CellValueChanged += onFormatTableChanged;
 			myFormatTbl.RowStateChanged += onFormatTableChanged;
 		}
