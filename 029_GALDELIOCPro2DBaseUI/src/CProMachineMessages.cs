@@ -3,20 +3,12 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
-using GALDELIO.Core.Application;
-using GALDELIO.Core.DataModel;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.UI;
-using GALDELIO.Core.UI.Properties;
-using GALDELIO.Core.UI.ApplicationManager;
-using GALDELIO.CPro2DBase.TwinCAT;
-using GALDELIO.Core.Hardware;
 using GALDELIO.Core.Client;
 
 using TCAT = GALDELIO.CPro2DBase.TwinCAT;
 using System.Timers;
-using GALDELIO.Core.Contracts;
-using GALDELIO.Core.UndoRedo;
 
 namespace GALDELIO.CPro2DBase.UI
 {

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using GALDELIO.Core.Client;
-using GALDELIO.Core.Units;
 using GALDELIO.Core.Utility;
 
 using GALDELIO.Core.UI.Common;

@@ -6,7 +6,6 @@ using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
-using GALDELIO.Core.UI.Common.Properties;
 using GALDELIO.Core.Utility;
 
 namespace GALDELIO.CPro2DBase.UI {

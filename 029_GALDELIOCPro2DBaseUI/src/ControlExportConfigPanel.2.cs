@@ -5,18 +5,11 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 
-using SandDock;
-using SandDock.Docking;
-
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
-using GALDELIO.Core.UI.Common.CoreResources.DataMasks;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI;
-using GALDELIO.Core.Graphics;
 using GALDELIO.Core.UI.View3D;
-using GALDELIO.Core.Application;
-using GALDELIO.Core.Contracts;
 
 using GALDELIO.Core.Utility;
 

@@ -3,19 +3,11 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using System.IO;
-using GALDELIO.Core.UI.Common.BasicControls;
-using GALDELIO.Core.UI.Common.TaskTree;
 
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.Common.CoreResources;
-using GALDELIO.Core.UI.Common.DataItems;
-using GALDELIO.Core.UI.Common.CoreResources.Cells;
-using GALDELIO.Core.UI.Common.CoreResources.ActionTasks;
 using GALDELIO.Core.Utility;
-using GALDELIO.Core.UI.Common.DataItems.PropertyBag;
-using GALDELIO.Core.Base;
-using GALDELIO.Core.UI.Common.CoreResources.ActionTasks.Tasks;
 using GALDELIO.Core.OCC.Common;
 
 namespace GALDELIO.CPro2DBase.UI

@@ -1,8 +1,5 @@
 namespace GALDELIO.CPro2DBase.UI {
-    using GALDELIO.Core.Global;
-    using GALDELIO.CPro2DBase.Client;
     using GALDELIO.Core.UI.Common.CoreResources.Controls;
-    using GALDELIO.Core.UI.Common.ToolResources;
     using System;
     using System.Collections.Generic;
     using System.Drawing;

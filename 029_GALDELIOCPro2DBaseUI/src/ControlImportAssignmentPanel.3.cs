@@ -10,7 +10,6 @@ using GALDELIO.Core.Utility;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.CPro2DBase;
-using GALDELIO.Core.Base;
 
 
 namespace GALDELIO.CPro2DBase.UI

@@ -1,8 +1,5 @@
 using System.Windows.Forms;
-using GALDELIO.CPro2DBase.OCC.Algo.Machines.PCBProduction;
-using GALDELIO.Core.Application;
 using GALDELIO.Core.IContracts;
-using GALDELIO.Core.OCC.CollectionTranslators;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;

@@ -1,14 +1,10 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
-using GALDELIO.CPro2DBase.OCC.Algo.Machines.PCBProduction;
-using GALDELIO.Core.Application;
 using GALDELIO.Core.IContracts;
-using GALDELIO.Core.OCC.CollectionTranslators;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
-using GALDELIO.Core.UI.View3D.Model.Context;
 using GALDELIO.Core.Utility;
 
 namespace GALDELIO.CPro2DBase.UI

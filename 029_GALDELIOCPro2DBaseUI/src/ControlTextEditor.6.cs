@@ -1,4 +1,3 @@
-using GALDELIO.CPro2DBase.OCC.Services;
 using System;
 
 

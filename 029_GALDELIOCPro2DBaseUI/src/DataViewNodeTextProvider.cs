@@ -6,7 +6,6 @@ using GALDELIO.Core.IContracts;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase.OCC.Algo;
-using GALDELIO.Core.UI.Common.DataViewController;
 using GALDELIO.Core.UI;
 
 namespace GALDELIO.CPro2DBase.UI

@@ -1,4 +1,3 @@
-using GALDELIO.CPro2DBase.WorkArea;
 using System.Windows.Forms;
 using GALDELIO.Core.UI.Common;
 

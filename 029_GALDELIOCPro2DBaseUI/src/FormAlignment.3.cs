@@ -6,29 +6,16 @@ using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-
-using GALDELIO.Core.ATE;
 using GALDELIO.Core.Data;
 using GALDELIO.Core.FaultMonitor;
 using GALDELIO.Core.IContracts;
-using GALDELIO.Core.SystemCore;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.UI.Common;
-using GALDELIO.Core.UI.Common.Events;
-using GALDELIO.Core.UI.Common.OperationsManager;
 using GALDELIO.Core.UI.View3D;
-using GALDELIO.Core.UI.View3D.Events;
-using GALDELIO.Core.UI.View3D.Gizmos;
-using GALDELIO.Core.UI.View3D.Rendering;
-using GALDELIO.Core.UI.View3D.Rendering.Resources;
-using GALDELIO.Core.UI.View3D.Settings;
-using GALDELIO.Core.UI.View3D.Tools;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.UI;
 
 using GALDELIO.CPro2DBase.ATE;
-using GALDELIO.CPro2DBase.Data;
-using GALDELIO.CPro2DBase.UI.View3D.Gizmos;
 
 #endregion
 

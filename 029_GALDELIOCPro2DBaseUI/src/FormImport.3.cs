@@ -1,6 +1,5 @@
 namespace GALDELIO.CPro2DBase.UI
 {
-    using GALDELIO.CPro2DBase.Client;
     using GALDELIO.CPro2DBase.Machines;
     using GALDELIO.CPro2DBase.OCC.Algo;
     using GALDELIO.Core;

@@ -7,22 +7,15 @@ using ImportTestResult = GALDELIO.CPro2DBase.OCC.Algo.ImportTester.ImportTestRes
 using ImportTester = GALDELIO.CPro2DBase.OCC.Algo.ImportTester;
 
 using GALDELIO.Core;
-using GALDELIO.Core.OCC.Common.Placement;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.Common.CoreResources;
-using GALDELIO.Core.Utility.KDOC;
-using GALDELIO.Core.Contracts;
 using GALDELIO.CPro2DBase.OCC.Algo;
-using GALDELIO.ATE;
 using GALDELIO.Core.FaultMonitor;
 using GALDELIO.Core.Utility;
 
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
 using GALDELIO.Core.ToolLibrary;
-using GALDELIO.Core.Client.UpdateManagement;
-using GALDELIO.Core.Utility.SharedAssemblies;
-using GALDELIO.Core.ToolLibrary.Lists;
 using GALDELIO.CPro2DBase.Machines;
 
 namespace GALDELIO.CPro2DBase.UI

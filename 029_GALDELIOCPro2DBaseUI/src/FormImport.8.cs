@@ -10,8 +10,6 @@ namespace GALDELIO.CPro2DBase.UI {
     using CPro2DBase_CoreResources = GALDELIO.Core.UI.Common.CoreResources;
     using GALDELIO.Core.UI.Common.CoreResources.Controls;
     using GALDELIO.Core.UI.Common.CoreResources.Forms;
-    using GALDELIO.Core.UI.Common.CoreResources.Images;
-    using GALDELIO.Core.UI.Views.ConfirmView;
     using GALDELIO.Core.Utility;
     using GALDELIO.Core.ToolLibrary;
     using GALDELIO.CPro2DBase.OCC.Algo;

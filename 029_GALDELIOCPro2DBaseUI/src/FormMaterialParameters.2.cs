@@ -1,22 +1,14 @@
 namespace GALDELIO.CPro2DBase.UI
 {
-  using GALDELIO.CPro.Unit;
   using GALDELIO.Core;
-  using GALDELIO.Core.Contracts;
-  using GALDELIO.Core.Datatypes;
-  using GALDELIO.Core.ExtensionMethods;
-  using GALDELIO.Core.Logging;
   using GALDELIO.Core.Utility;
   using System;
   using GALDELIO.Core.UI.Common.CoreResources.Controls;
   using GALDELIO.Core.UI.Common;
-  using GALDELIO.Core.UI.Generic.Converters;
   using System.Globalization;
   using System.Linq;
   using System.Windows.Forms;
   using GALDELIO.CPro2DBase.OCC.Algo;
-  using GALDELIO.CPro.Framework;
-  using GALDELIO.Core.UI.Generic.ToolLibrary;
 
   /// <summary>
   /// Form for the material parameters

@@ -4,7 +4,6 @@ using GALDELIO.Core.Utility;
 using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
 using GALDELIO.CPro2DBase.Machines;
-using GALDELIO.CPro2DBase.Properties;
 
 namespace GALDELIO.CPro2DBase.UI
 {

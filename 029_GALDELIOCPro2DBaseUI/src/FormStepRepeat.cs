@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using GALDELIO.Core.Client;
-using GALDELIO.Core.Client.Proxies;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.OCC.Common;

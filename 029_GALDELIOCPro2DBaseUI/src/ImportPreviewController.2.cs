@@ -8,13 +8,11 @@ using GALDELIO.Core.Data;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.OCC;
 using GALDELIO.Core.OCC.Common;
-using GALDELIO.Core.OCC.StCoreGeometry;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
 using GALDELIO.CPro2DBase.Machines;
-using GALDELIO.CPro2DBase.UI.Resources.UIIcons;
 
 namespace GALDELIO.CPro2DBase.UI
 {

@@ -6,8 +6,6 @@ using GALDELIO.Core.Client;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.OCC.Common;
-using GALDELIO.Core.Client.MessageService;
-using GALDELIO.Core.Client.Resource;
 
 using GALDELIO.CPro2DBase.OCC.Algo;
 

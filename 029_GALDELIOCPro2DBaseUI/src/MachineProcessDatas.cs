@@ -12,7 +12,6 @@ using GALDELIO.CPro2DBase.OCC.Algo;
 using GALDELIO.Core.Utility.Maths;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
-using GALDELIO.Core.Exceptions;
 using GALDELIO.CPro2DBase.Machines;
 
 

@@ -8,12 +8,10 @@ namespace GALDELIO.CPro2DBase.UI
 	using GALDELIO.Core.UI;
 	using GALDELIO.Core.UI.View3D;
 	using GALDELIO.Core.Utility;
-	using CPro2DBase.OCC.Algo;
 	using GALDELIO.Core.ToolLibrary;
 	using GALDELIO.Core.IContracts;
 	using GALDELIO.Core.UI.Common;
 	using GALDELIO.Core.Client.IContracts.Enumerations.Type;
-	using Ate;
 
 	internal class OperationCreateDrillHole : OperationGeomBase
 	{

@@ -2,7 +2,6 @@ using GALDELIO.Core;
 using GALDELIO.Core.Drawing;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.OCC.Common;
-using GALDELIO.Core.Settings;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common;

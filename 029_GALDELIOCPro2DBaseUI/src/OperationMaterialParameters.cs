@@ -11,7 +11,7 @@ using GALDELIO.Core.UI.View3D;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Maths;
-using GALDELIO.Core.Utility.UI.ThreadSafeAccess;
+using static GALDELIO.Core.Utility.UI.ThreadSafeAccess;
 using GALDELIO.CPro2DBase.Machines.Controller;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries;

@@ -9,7 +9,6 @@ using GALDELIO.Core.IContracts;
 using GALDELIO.Core.IContracts.EventArgs;
 using GALDELIO.Core.ToolLibrary.Enumerations;
 using GALDELIO.Core.UI;
-using GALDELIO.Core.UI.View2D;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Profiler;
 using GALDELIO.Core.OCC.Common;

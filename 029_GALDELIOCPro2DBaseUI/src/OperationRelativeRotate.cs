@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using GALDELIO.Core.IContracts;
-using GALDELIO.Core.Messages;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common;
-using GALDELIO.Core.UI.Common.Selection;
 using GALDELIO.Core.Utility;
 
 using TranslationController = GALDELIO.Core.Utility.TranslationController;

@@ -1,4 +1,3 @@
-#if PCB || EP || BASE
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -14,7 +13,6 @@ using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.Core.Utility.Maths;
 using UILogicController = GALDELIO.CPro2DBase.UI.UILogicController;
-#endif
 
 namespace GALDELIO.CPro2DBase.UI
 {

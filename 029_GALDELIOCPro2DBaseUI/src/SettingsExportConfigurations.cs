@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.Utility;
-using GALDELIO.CPro2DBase.UI.Common;
 using GALDELIO.CPro2DBase;
 using GALDELIO.CPro2DBase.UI;
 

@@ -4,8 +4,6 @@ using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.IContracts;
-using GALDELIO.Core.Definition;
-using GALDELIO.Core.Machine;
 
 namespace GALDELIO.CPro2DBase.UI
 {

@@ -1,4 +1,3 @@
-using GALDELIO.CPro_Base;
 
 namespace GALDELIO.CPro2DBase.UI
 {

@@ -7,10 +7,9 @@ using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common;
-using GALDELIO.Core.UI.Execution;
 using GALDELIO.Core.UI.View3D;
 using GALDELIO.Core.Utility;
-using GALDELIO.Core.Utility.UI.ThreadSafeAccess;
+using static GALDELIO.Core.Utility.UI.ThreadSafeAccess;
 
 namespace GALDELIO.CPro2DBase.UI
 {

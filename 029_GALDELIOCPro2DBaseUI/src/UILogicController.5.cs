@@ -13,12 +13,7 @@ using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.View3D;
 using GALDELIO.Core.OCC.Common;
-using GALDELIO.Core.UI.ToolLibrary;
-using GALDELIO.Core.UI.Dialogs;
-using GALDELIO.Core.Utility.Geometry;
 using GALDELIO.Core.Utility.Maths;
-
-using GALDELIO.CPro2DBase.OCC.UI;
 using GALDELIO.CPro2DBase.OCC.Algo;
 using GALDELIO.CPro2DBase.Machines.Controller;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;

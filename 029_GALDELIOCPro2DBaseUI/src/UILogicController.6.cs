@@ -2,7 +2,6 @@ using GALDELIO.Core.IContracts;
 using GALDELIO.Core.IContracts.EventArgs;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.UI;
-using GALDELIO.Core.UI.PropertyView;
 using GALDELIO.Core.UI.View3D;
 using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase.Machines;

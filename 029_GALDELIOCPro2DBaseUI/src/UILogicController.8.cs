@@ -17,7 +17,6 @@ using GALDELIO.Core.Utility.SystemInfo;
 using GALDELIO.CPro2DBase.ATE;
 using GALDELIO.CPro2DBase.OCC.Algo;
 using GALDELIO.CPro2DBase;
-using SandDock;
 using EventArgs=System.EventArgs;
 using IContracts=GALDELIO.Core.IContracts;
 

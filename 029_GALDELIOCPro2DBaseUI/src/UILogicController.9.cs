@@ -1,6 +1,5 @@
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.Client;
-using GALDELIO.Core.IContracts.Interface;
 using GALDELIO.Core.ToolLibrary;
 using System;
 using System.IO;
@@ -9,7 +8,6 @@ using System.Windows.Forms;
 using GALDELIO.Core;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.OCC.Common;
-using GALDELIO.Core.OCC.Common.MachineComponent;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.View3D;

@@ -4,26 +4,17 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Drawing;
 using GALDELIO.Core;
-using GALDELIO.Core.Algo;
-using GALDELIO.Core.Base;
-using GALDELIO.Core.ErrorHandling;
-using GALDELIO.Core.Occ;
 using GALDELIO.Core.Utility;
-using GALDELIO.Core.IO;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.View3D;
-using GALDELIO.Cpro.Base;
 using GALDELIO.CPro2DBase.OCC.Algo;
 using GALDELIO.CPro2DBase.ATE;
 using ApplicationException = GALDELIO.Core.ApplicationException;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.Client;
-using GALDELIO.Core.Plugin;
 using GALDELIO.Core.ToolLibrary;
-using GALDELIO.Core.UI.Common.TreeView;
 using GALDELIO.Core.IContracts;
-using GALDELIO.Core.UI.PartProcessing;
 
 namespace GALDELIO.CPro2DBase.UI
 {
