@@ -1,0 +1,42 @@
+using System.Resources;
+
+namespace GALDELIO.CPro2DBase.UI
+{
+    /// <summary>Texts of this layer, read from Strings.resx.</summary>
+    internal static class Strings
+    {
+        private static ResourceManager ourResourceManager;
+
+        internal static ResourceManager ResourceManager
+        {
+            get { return ourResourceManager ?? (ourResourceManager = new ResourceManager("GALDELIO.CPro2DBase.UI.Strings", typeof(Strings).Assembly)); }
+        }
+
+        internal static string Back { get { return ResourceManager.GetString("Back"); } }
+        internal static string Controls_ControlExportConfigPanel_FormatWarning { get { return ResourceManager.GetString("Controls_ControlExportConfigPanel_FormatWarning"); } }
+        internal static string Controls_ControlExportConfigPanel_Layer { get { return ResourceManager.GetString("Controls_ControlExportConfigPanel_Layer"); } }
+        internal static string Controls_ControlExportConfigPanel_Phase { get { return ResourceManager.GetString("Controls_ControlExportConfigPanel_Phase"); } }
+        internal static string Controls_ControlExportConfigPanel_Selection { get { return ResourceManager.GetString("Controls_ControlExportConfigPanel_Selection"); } }
+        internal static string Controls_ControlExportConfigPanel_SourceWarning { get { return ResourceManager.GetString("Controls_ControlExportConfigPanel_SourceWarning"); } }
+        internal static string FMT { get { return ResourceManager.GetString("FMT"); } }
+        internal static string FMT_3D { get { return ResourceManager.GetString("FMT_3D"); } }
+        internal static string FMT_CIRCUITPRO { get { return ResourceManager.GetString("FMT_CIRCUITPRO"); } }
+        internal static string FMT_EXCELLON { get { return ResourceManager.GetString("FMT_EXCELLON"); } }
+        internal static string FMT_GERBER { get { return ResourceManager.GetString("FMT_GERBER"); } }
+        internal static string FMT_GERBER_X2 { get { return ResourceManager.GetString("FMT_GERBER_X2"); } }
+        internal static string FMT_ODB { get { return ResourceManager.GetString("FMT_ODB"); } }
+        internal static string FOLDER_NOT_CREATED { get { return ResourceManager.GetString("FOLDER_NOT_CREATED"); } }
+        internal static string IdAmbtableFileNotAvailable { get { return ResourceManager.GetString("IdAmbtableFileNotAvailable"); } }
+        internal static string IdApertureListNotRemoved { get { return ResourceManager.GetString("IdApertureListNotRemoved"); } }
+        internal static string IdApertureListPartlyRemoved { get { return ResourceManager.GetString("IdApertureListPartlyRemoved"); } }
+        internal static string IdAperturesNotRemoved { get { return ResourceManager.GetString("IdAperturesNotRemoved"); } }
+        internal static string IdCopyToDocumentNewName { get { return ResourceManager.GetString("IdCopyToDocumentNewName"); } }
+        internal static string IdCopyToLibraryNewName { get { return ResourceManager.GetString("IdCopyToLibraryNewName"); } }
+        internal static string IdCouldNotOpenFile { get { return ResourceManager.GetString("IdCouldNotOpenFile"); } }
+        internal static string IdCouldNotSaveToLibraryFile { get { return ResourceManager.GetString("IdCouldNotSaveToLibraryFile"); } }
+        internal static string IdNoLibraryFileName { get { return ResourceManager.GetString("IdNoLibraryFileName"); } }
+        internal static string IdNotAssigned { get { return ResourceManager.GetString("IdNotAssigned"); } }
+        internal static string IdTraceStackParam { get { return ResourceManager.GetString("IdTraceStackParam"); } }
+        internal static string OperationMillAndVisualize { get { return ResourceManager.GetString("OperationMillAndVisualize"); } }
+    }
+}
