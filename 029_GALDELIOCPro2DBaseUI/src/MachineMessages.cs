@@ -14,6 +14,8 @@ namespace GALDELIO.CPro2DBase.UI
 	using GALDELIO.Core.Utility;
 	using GALDELIO.Core.Client.IContracts.Enumerations;
 
+	using Machines.Auxiliaries.Communication;
+
 	/// <summary>This class reacts on messages from LogicController and MachineController</summary>
 	public class MachineMessages
 	{

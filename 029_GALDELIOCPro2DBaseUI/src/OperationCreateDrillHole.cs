@@ -8,6 +8,7 @@ namespace GALDELIO.CPro2DBase.UI
 	using GALDELIO.Core.UI;
 	using GALDELIO.Core.UI.View3D;
 	using GALDELIO.Core.Utility;
+	using CPro2DBase.OCC.Algo;
 	using GALDELIO.Core.ToolLibrary;
 	using GALDELIO.Core.IContracts;
 	using GALDELIO.Core.UI.Common;

@@ -22,6 +22,16 @@ namespace GALDELIO.CPro2DBase.UI
 	public partial class OperationGeomBase : OperationTransaction, IObjectsCreator, IObjectsModifier
 	{
 		/// <summary>
+		/// The phase, tool and kind of one toolpath that the created geometry gets.
+		/// </summary>
+		protected class ToolpathParams
+		{
+			public int PhaseID;
+			public ToolClass Tool;
+			public ToolpathType Type;
+		}
+
+		/// <summary>
 		/// thickness of geometry
 		/// </summary>
 		public int LineWidth

@@ -28,6 +28,18 @@ namespace GALDELIO.CPro2DBase.UI
     /// </summary>
     public partial class OperationGeomEditor : OperationTransaction, IVariform, IParameterizable, IObjectsModifier, IObjectsCreator
     {     
+        public enum EditAction
+        {
+            None = 0,
+            MovePoint = 1,
+            AddPoint = 2,
+            MoveArc = 3,
+            MakeLine = 4,
+            Cut = 5,
+            Delete = 6,
+            MoveObject = 7
+        }
+
         #region Properties
 
 		/// <summary>

@@ -1097,6 +1097,19 @@ namespace GALDELIO.CPro2DBase.UI
       }
 
 #endregion
+
+      private ImportFileDefinition[] myFilesDescrs;
+
+      /// <summary>
+      /// Definition for one file, which should be quiet imported.
+      /// </summary>
+      public struct ImportFileDefinition
+      {
+        public string FileName;
+        public string FormatName;
+        public ApertureListDescriptorObject ApertureList;
+        public string Layer;
+      }
     }
 #endregion
   }

@@ -12,6 +12,25 @@ namespace GALDELIO.CPro2DBase.UI
 {
 	internal sealed partial class OperationSelectionFilters : OperationController, IVariform
 	{
+		/// <summary>
+		/// Bit flags, one per selectable kind. All sets every bit including Other, so All minus
+		/// Other means every named kind is on.
+		/// </summary>
+		[System.Flags]
+		public enum FilterType
+		{
+			None = 0,
+			OpenOrClosedPath = 0x01,
+			Polygon = 0x02,
+			Circle = 0x04,
+			Rectangle = 0x08,
+			Text = 0x10,
+			Flash = 0x20,
+			Toolpath = 0x40,
+			Other = 0x80,
+			All = 0xFF
+		}
+
 		public partial class TypeSelectionFilter : ISelectionFilter
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
