@@ -11,7 +11,6 @@ using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.View3D;
 using GALDELIO.Core.Utility;
-using GALDELIO.CPro2DBase.UI.Properties;
 
 namespace GALDELIO.CPro2DBase.UI
 {

@@ -10,6 +10,7 @@ using GALDELIO.Core.IContracts;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Profiler;
 using GALDELIO.CPro2DBase.OCC.Algo;
+using GALDELIO.Core.OCC.Common;
 using GALDELIO.CPro2DBase.Machines;
 using Timer = GALDELIO.Core.Utility.Profiler.Timer;
 #endregion

@@ -10,7 +10,6 @@ using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.CPro2DBase.ATE;
 using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.CPro2DBase.UI;
-using GALDELIO.CPro2DBase.UI.Properties;
 using GALDELIO.CPro2DBase.OCC.Algo;
 using System.Collections.Generic;
 using GALDELIO.Core;

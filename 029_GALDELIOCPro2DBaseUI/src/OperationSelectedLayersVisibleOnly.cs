@@ -5,7 +5,6 @@ using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.CPro2DBase.Machines;
-using GALDELIO.CPro2DBase.UI.Properties;
 
 namespace GALDELIO.CPro2DBase.UI
 {
