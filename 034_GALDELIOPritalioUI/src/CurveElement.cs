@@ -4,7 +4,7 @@ namespace GALDELIO.Pritalio.UI
   using GALDELIO.Core.Utility;
   using System.Runtime.CompilerServices;
 
-  using GALDELIO.Pritalio.OCC.Algo;
+  using GALDELIO.CPro2DBase.OCC.Algo;
 
   /// <summary>
   /// A 2D curve piece that is either a straight segment or an arc. The center and the direction

@@ -1,3 +1,4 @@
+using GALDELIO.CPro2DBase.UI;
 using System.Collections.Generic;
 using System.Drawing.Design;
 using System.Windows.Forms;

@@ -1,3 +1,4 @@
+using GALDELIO.CPro2DBase.UI;
 using GALDELIO.Core.UI.View3D;
 using System.ComponentModel;
 using System.Drawing;

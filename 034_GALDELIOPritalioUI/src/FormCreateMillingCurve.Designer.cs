@@ -1,3 +1,4 @@
+using GALDELIO.CPro2DBase.UI;
 namespace GALDELIO.Pritalio.UI
 {
     partial class FormCreateMillingCurve
@@ -34,11 +35,11 @@ namespace GALDELIO.Pritalio.UI
             // 
             // myGeomControl
             // 
-            this.myGeomControl.LayoutParameters = ((GALDELIO.Pritalio.UI.GeomLayoutParametes)((((((GALDELIO.Pritalio.UI.GeomLayoutParametes.LayerSelector | GALDELIO.Pritalio.UI.GeomLayoutParametes.PhaseSelector) 
-            | GALDELIO.Pritalio.UI.GeomLayoutParametes.ToolSelector) 
-            | GALDELIO.Pritalio.UI.GeomLayoutParametes.CoordinatSystem) 
-            | GALDELIO.Pritalio.UI.GeomLayoutParametes.StartPointInput) 
-            | GALDELIO.Pritalio.UI.GeomLayoutParametes.ElementType)));
+            this.myGeomControl.LayoutParameters = ((GALDELIO.CPro2DBase.UI.GeomLayoutParametes)((((((GALDELIO.CPro2DBase.UI.GeomLayoutParametes.LayerSelector | GALDELIO.CPro2DBase.UI.GeomLayoutParametes.PhaseSelector) 
+            | GALDELIO.CPro2DBase.UI.GeomLayoutParametes.ToolSelector) 
+            | GALDELIO.CPro2DBase.UI.GeomLayoutParametes.CoordinatSystem) 
+            | GALDELIO.CPro2DBase.UI.GeomLayoutParametes.StartPointInput) 
+            | GALDELIO.CPro2DBase.UI.GeomLayoutParametes.ElementType)));
             this.myGeomControl.Size = new System.Drawing.Size(460, 264);
             // 
             // myMainPanel

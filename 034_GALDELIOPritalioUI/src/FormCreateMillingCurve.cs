@@ -1,3 +1,4 @@
+using GALDELIO.CPro2DBase.UI;
 #region Using directives
 
 using System.Windows.Forms;
@@ -6,7 +7,7 @@ using System.Windows.Forms;
 
 namespace GALDELIO.Pritalio.UI {
 
-  public partial class FormCreateMillingCurve : GALDELIO.Pritalio.UI.FormCreatePolyline {
+  public partial class FormCreateMillingCurve : GALDELIO.CPro2DBase.UI.FormCreatePolyline {
 
 
     /// <summary>

@@ -1,3 +1,4 @@
+using GALDELIO.CPro2DBase.UI;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

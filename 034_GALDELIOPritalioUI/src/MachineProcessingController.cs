@@ -1,3 +1,4 @@
+using GALDELIO.CPro2DBase.UI;
 using System;
 using GALDELIO.Core.Client;
 using System.Windows.Forms;

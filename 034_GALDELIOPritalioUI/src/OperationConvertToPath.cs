@@ -5,7 +5,7 @@ using GALDELIO.Core.IContracts.EventArgs;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.Utility;
-using GALDELIO.Pritalio.OCC.Algo;
+using GALDELIO.CPro2DBase.OCC.Algo;
 
 namespace GALDELIO.Pritalio.UI
 {

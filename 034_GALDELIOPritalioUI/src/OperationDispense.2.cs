@@ -12,7 +12,7 @@ using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.UI.View3D;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Profiler;
-using GALDELIO.Pritalio.OCC.Algo;
+using GALDELIO.CPro2DBase.OCC.Algo;
 
 #endregion
 

@@ -9,7 +9,7 @@ using GALDELIO.Core.IContracts.EventArgs;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.Core.Utility;
-using GALDELIO.Pritalio.OCC.Algo;
+using GALDELIO.CPro2DBase.OCC.Algo;
 using GALDELIO.Core.UI.View3D;
 using GALDELIO.Core.UI.Common;
 

@@ -1,3 +1,4 @@
+using GALDELIO.CPro2DBase.UI;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.UI.Common;
 

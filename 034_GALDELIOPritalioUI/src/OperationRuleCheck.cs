@@ -11,7 +11,7 @@ namespace GALDELIO.Pritalio.UI
     using GALDELIO.Core.Utility;
     using GALDELIO.Core.UI;
     using GALDELIO.Core.IContracts.EventArgs;
-    using GALDELIO.Pritalio.OCC.Algo;
+    using GALDELIO.CPro2DBase.OCC.Algo;
 
 	#endregion Using directives
 

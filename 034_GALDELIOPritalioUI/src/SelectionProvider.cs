@@ -1,7 +1,7 @@
 #region Usings
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.UI.Common.DataViewController;
-using GALDELIO.Pritalio.OCC.Algo;
+using GALDELIO.CPro2DBase.OCC.Algo;
 
 #endregion
 

@@ -10,7 +10,7 @@ using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Localization;
 using GALDELIO.Core.Utility.Properties;
 using GALDELIO.Core.Utility.Warning;
-using GALDELIO.Machines.Pritalio;
+using GALDELIO.Pritalio.Machines;
 
 #endregion Using directwrite
 namespace GALDELIO.Pritalio.UI

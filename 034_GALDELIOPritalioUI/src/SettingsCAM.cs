@@ -1,3 +1,4 @@
+using GALDELIO.CPro2DBase.UI;
 using global::System;
 using global::System.Collections.Generic;
 using global::System.Drawing;

@@ -4,7 +4,7 @@ using GALDELIO.Core.Utility;
 using System.Drawing.Design;
 using GALDELIO.Core.Utility.Properties;
 using GALDELIO.Core.Utility.Localization;
-using GALDELIO.Machines.Pritalio.Auxiliaries.Camera;
+using GALDELIO.Pritalio.Machines.Auxiliaries.Camera;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
@@ -54,7 +54,7 @@ namespace GALDELIO.Pritalio.UI
                 thePritalio.Pritalio.SettingsForPrefController != null && 
                 thePritalio.Pritalio.SettingsForPrefController.PritalioSettings != null)
             {
-                GALDELIO.Machines.Pritalio.SettingsManagement.Settings theSettings = thePritalio.Pritalio.SettingsForPrefController.PritalioSettings;
+                GALDELIO.Pritalio.Machines.SettingsManagement.Settings theSettings = thePritalio.Pritalio.SettingsForPrefController.PritalioSettings;
                 
 
                 // The backing field is set directly so the setter's dialog is not shown while
@@ -90,7 +90,7 @@ namespace GALDELIO.Pritalio.UI
 
             if (thePritalio != null && thePritalio.Pritalio != null && thePritalio.Pritalio.SettingsForPrefController != null && thePritalio.Pritalio.SettingsForPrefController.PritalioSettings != null)
             {
-                GALDELIO.Machines.Pritalio.SettingsManagement.Settings theSettings = thePritalio.Pritalio.SettingsForPrefController.PritalioSettings;
+                GALDELIO.Pritalio.Machines.SettingsManagement.Settings theSettings = thePritalio.Pritalio.SettingsForPrefController.PritalioSettings;
 
                 // Toggling the vacuum table sets the stored camera focus distance to -1 whichever
                 // way it changes. Height or thickness changes alone leave it as it is.

@@ -1,3 +1,4 @@
+using GALDELIO.CPro2DBase.UI;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Core.MotionIO;

@@ -1,3 +1,4 @@
+using GALDELIO.CPro2DBase.UI;
 using System;
 using System.Windows.Forms;
 using GALDELIO.Core.Utility;

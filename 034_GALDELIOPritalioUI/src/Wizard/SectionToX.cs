@@ -1,3 +1,4 @@
+using GALDELIO.CPro2DBase.UI;
 using GALDELIO.CPro2DBase.UI.Wizard;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Core.ToolLibrary;
