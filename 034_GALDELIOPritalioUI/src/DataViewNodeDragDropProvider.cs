@@ -3,7 +3,6 @@ namespace GALDELIO.Pritalio.UI
     using GALDELIO.Core.IContracts;
     using GALDELIO.Core.OCC.Common;
     using GALDELIO.Core.UI;
-    using GALDELIO.Core.UI.Common.DataViewController;
     using GALDELIO.CPro2DBase.OCC.Algo;
     using GALDELIO.CPro2DBase.UI;
 

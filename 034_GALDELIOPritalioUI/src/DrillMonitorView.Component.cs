@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using GALDELIO.Core.OCC.Common.ElementDescriptors;
-using GALDELIO.Core.OCC.Common.PrimitiveDescriptors;
-using GALDELIO.Core.OCC.Common.ToolDescriptors;
 
 // ReSharper disable once CheckNamespace
 namespace GALDELIO.Pritalio.UI
@@ -16,25 +13,16 @@ namespace GALDELIO.Pritalio.UI
     using System.Windows.Forms;
     using GALDELIO.Core.Client;
     using GALDELIO.Core.Client.IContracts.Enumerations;
-    using GALDELIO.Core.OCC.Client;
     using GALDELIO.Core.OCC.Common;
-    using GALDELIO.Core.OCC.Common.ElementDescriptors;
-    using GALDELIO.Core.OCC.Common.Point;
-    using GALDELIO.Core.OCC.Common.PrimitiveDescriptors;
-    using GALDELIO.Core.OCC.Common.ToolDescriptors;
     using GALDELIO.Core.ToolLibrary;
     using GALDELIO.Core.UI;
     using GALDELIO.Core.UI.Common;
     using GALDELIO.Core.UI.Common.CoreResources;
     using GALDELIO.Core.UI.Common.CoreResources.Controls;
-    using GALDELIO.Core.UI.Controls;
     using GALDELIO.CPro2DBase.Machines;
     using GALDELIO.CPro2DBase.OCC.Common;
     using GALDELIO.Pritalio.Machines;
-    using GALDELIO.Pritalio.Machines.MachineAxis;
-    using GALDELIO.Pritalio.Machines.Operations.Machining;
     using GALDELIO.Pritalio.Machines.ToolControlling;
-    using GALDELIO.Pritalio.Properties;
     using TripleState = GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState;
 
     /// <summary>

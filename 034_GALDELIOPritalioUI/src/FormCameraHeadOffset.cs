@@ -10,9 +10,6 @@ using GALDELIO.Core.Utility;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.Common.CoreResources;
-using GALDELIO.Core.ClientUI;
-using GALDELIO.Core.ClientUI.View;
-using GALDELIO.Core.FaultMonitor.Common;
 
 
 using GALDELIO.Core.UI.Common.CoreResources.Controls;

@@ -15,7 +15,6 @@ using GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
 using System.Drawing.Text;
-using GALDELIO.Pritalio.Machines.MillingHead;
 using GALDELIO.CPro2DBase.Machines;
 
 namespace GALDELIO.Pritalio.UI

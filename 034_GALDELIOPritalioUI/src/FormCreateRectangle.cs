@@ -4,7 +4,6 @@ namespace GALDELIO.Pritalio.UI {
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
-    using GALDELIO.Pritalio.UI.GeomPrimitives;
     using GALDELIO.Core.Utility;
 
     /// <summary>

@@ -6,7 +6,6 @@ using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase.OCC.Algo;
-using GALDELIO.CPro2DBase.Utility;
 using GALDELIO.Core.ToolLibrary;
 
 namespace GALDELIO.Pritalio.UI

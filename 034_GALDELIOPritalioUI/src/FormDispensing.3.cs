@@ -8,7 +8,6 @@ using System.Runtime.CompilerServices;
 
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Client;
-using GALDELIO.Core.ClientUI;
 using GALDELIO.CPro2DBase;
 using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.Core.ParameterServer;

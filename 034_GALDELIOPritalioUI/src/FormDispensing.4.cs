@@ -9,7 +9,6 @@ using GALDELIO.Core.UI.Common;
 using GALDELIO.CPro2DBase;
 using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.Utility;
-using GALDELIO.Core.ClientUI;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 
 using GALDELIO.Core.ToolLibrary;

@@ -5,11 +5,7 @@ namespace GALDELIO.Pritalio.UI
     using System.Collections.Generic;
     using GALDELIO.Core.Data;
     using GALDELIO.Core.Device;
-    using GALDELIO.Core.Geometry;
     using GALDELIO.Core.UI.Common;
-    using GALDELIO.Core.UI.Solids3d;
-    using GALDELIO.Core.UI.View3D.Data;
-    using GALDELIO.Core.UI.View3D.Primitives;
     using GALDELIO.Core.Utility;
     using GALDELIO.Pritalio.UI.Properties;
     using GALDELIO.Pritalio.Machines;

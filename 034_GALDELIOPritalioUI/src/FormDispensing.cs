@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using GALDELIO.Core.Client;
 using GALDELIO.Core.CAAManager;
-using GALDELIO.Core.ClientUI;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common;

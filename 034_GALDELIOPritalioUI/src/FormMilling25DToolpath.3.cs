@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using GALDELIO.Core;
-using GALDELIO.Core.AppUtility;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.Remoting;
@@ -11,15 +10,9 @@ using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
-using GALDELIO.Core.UI.Common.CoreResources.Services;
-using GALDELIO.Core.UI.Common.CoreResources.WinFormUI;
-using GALDELIO.Core.UI.Common.Help;
 using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase;
 using GALDELIO.CPro2DBase.Machines;
-using GALDELIO.Pritalio.Core;
-using GALDELIO.Pritalio.Core.ClientValueClass;
-using GALDELIO.Pritalio.UI.Utility;
 namespace GALDELIO.Pritalio.UI
 {
     /// <summary>

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.Utility;
-using GALDELIO.Pritalio.Machines.ToolControlling.ToolExchangeWithAuxiliaryClamp;
 
 namespace GALDELIO.Pritalio.UI
 {

@@ -3,12 +3,7 @@ namespace GALDELIO.Pritalio.UI {
 	using System;
 	using System.Drawing;
 	using System.Windows.Forms;
-	using GALDELIO.Core.ClientServices.Waiting;
-	using GALDELIO.Core.ClientUI;
-	using GALDELIO.Core.ClientUI.CloseWorkspace;
 	using GALDELIO.Core.OCC;
-	using GALDELIO.Core.Platform.LicenseEntries;
-	using GALDELIO.Core.Platform.View2D;
 	using GALDELIO.Core.UI.Common.CoreResources.Controls;
 	using GALDELIO.Core.UI.Common.CoreResources.Forms;
 	using GALDELIO.Core.Client;

@@ -1,4 +1,3 @@
-using GALDELIO.Core.ClientUI;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
 using GALDELIO.Core.Utility;
 

@@ -6,18 +6,12 @@ using System.Resources;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
-using GALDELIO.Core.ClientUI;
-using GALDELIO.Core.CPro2DLayout.CPro2DBase;
-using GALDELIO.Core.IContracts.DeviceCommunication;
-using GALDELIO.Core.Tools;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
-using GALDELIO.Core.UI.Common.CoreResources.Enums;
 using GALDELIO.Core.Utility;
 using GALDELIO.Pritalio.Machines.ToolControlling;
-using GALDELIO.Pritalio.Properties;
 
 namespace GALDELIO.Pritalio.UI
 {

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using GALDELIO.Core.Client;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
-using GALDELIO.Core.IContracts.Enumeration;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.UI;
@@ -15,7 +14,6 @@ using GALDELIO.Core.Utility;
 using GALDELIO.Pritalio.Machines.ToolControlling;
 using System.Drawing;
 
-using GALDELIO.Core.UI.Common.CoreResources.Controls.ToolControlling;
 using GALDELIO.Pritalio.Machines;
 
 namespace GALDELIO.Pritalio.UI

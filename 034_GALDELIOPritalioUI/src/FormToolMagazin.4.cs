@@ -8,11 +8,8 @@ using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
-using GALDELIO.Core.UI.GroupOperations;
 using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.CPro2DBase;
-using GALDELIO.CPro2DBase.WorkbenchTools.Interface;
-using GALDELIO.CPro2DBase.OCC.Algo.Milling;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.ToolControlling;
 

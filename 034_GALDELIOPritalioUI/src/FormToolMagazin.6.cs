@@ -1,5 +1,3 @@
-using M2Kclassic.UI;
-using SandDock;
 using System;
 using System.Windows.Forms;
 using GALDELIO.Core.CAAManager;

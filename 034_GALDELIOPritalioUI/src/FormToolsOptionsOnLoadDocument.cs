@@ -3,22 +3,12 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using GALDELIO.Core.Xml;
-using GALDELIO.Core.Boards;
-using GALDELIO.Core.Generic;
-using GALDELIO.Core.Generic.Legacy;
-using GALDELIO.Core.Generic.UI.View3D;
 using GALDELIO.Core.Utility;
-using GALDELIO.Core.UI.View3D.Tools.Grid;
-using GALDELIO.Core.UI.View3D.Tools;
 using GALDELIO.Core.UI.View3D;
-using GALDELIO.Core.Parameter;
-using GALDELIO.Core.Parameter.ViewModel;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
-using GALDELIO.Core.UI.View;
 
 
 namespace GALDELIO.Pritalio.UI

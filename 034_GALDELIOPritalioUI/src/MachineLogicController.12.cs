@@ -3,26 +3,15 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Text;
 using GALDELIO.Core.ToolLibrary;
-using GALDELIO.Core.ToolLibrary.Tools;
 
 using GALDELIO.CPro2DBase.Machines.Services;
 
 using GALDELIO.Core;
 using GALDELIO.Core.Client;
-using GALDELIO.Core.Client.Services;
-using GALDELIO.Core.Client.UI.Controls;
-using GALDELIO.Core.Client.UI.Dialogs;
-using GALDELIO.Core.Client.UI.Controls.LayoutViewer;
-using GALDELIO.Core.Client.UI.Documents;
-using GALDELIO.Core.Client.UI.Controls.ProductWall;
 using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.Client.IContracts.Pipeline;
-using GALDELIO.Core.Client.IContracts.Documents;
-using GALDELIO.Core.Client.IContracts.Shapes;
 
 using GALDELIO.Core.Utility;
-using GALDELIO.Core.Utility.Exceptions;
 
 using GALDELIO.CPro2DBase;
 using GALDELIO.CPro2DBase.UI;
@@ -31,17 +20,14 @@ using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries;
 using GALDELIO.CPro2DBase.Machines.Messages.Arguments;
-using GALDELIO.CPro2DBase.ProcessPipelines;
 
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.Common.CoreResources;
-using GALDELIO.Core.ClientUI;
 using GALDELIO.Core.FaultMonitor;
 
 using GALDELIO.Pritalio.Machines.Common;
 using GALDELIO.Pritalio.Machines.ToolControlling;
 using GALDELIO.Core.Device.SyreDex;
-using GALDELIO.Core.Device.SyreDex.EventArguments;
 
 namespace GALDELIO.Pritalio.UI
 {

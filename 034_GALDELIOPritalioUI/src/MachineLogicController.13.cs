@@ -1,27 +1,14 @@
 using System;
 
 using GALDELIO.Core.Client;
-using GALDELIO.Core.ClientUI;
 using GALDELIO.Core.Utility;
 
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
-using GALDELIO.Core.ClientUI.Documents;
-using GALDELIO.Core.ClientUI.Configuration;
-using GALDELIO.Core.Client.IContracts.Ocl;
-using GALDELIO.Core.ClientUI.ModalPanels;
 using System.Windows.Forms;
-using GALDELIO.Core.Client.IContracts.Exceptions;
-using GALDELIO.Core.Client.IContracts.Utility;
-using GALDELIO.Core.ClientUI.ManualMovePanels;
-using GALDELIO.Core.CPro.CAAEngine.CAAObject;
-using GALDELIO.CPro2DBase.UI.MachineWorkspace.DlgProperties;
-using GALDELIO.CPro2DBase.UI.MachineWorkspace;
 using System.Drawing;
 using GALDELIO.Core.Device.SyreDex;
-using GALDELIO.Core.Faults;
 using GALDELIO.Core.ToolLibrary;
-using GALDELIO.Core.UI.Commands;
 using GALDELIO.Core.UI.View3D;
 using GALDELIO.Core.ParameterServer;
 using GALDELIO.CPro2DBase.Machines.Enumerations;

@@ -11,7 +11,6 @@ using GALDELIO.CPro2DBase.UI;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
-using GALDELIO.Core.ClientUI;
 using GALDELIO.Core.ParameterServer;
 using GALDELIO.Core.UI;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries;

@@ -4,38 +4,21 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using GALDELIO.Core.ParameterServer;
 using FilePath = System.String;
-using GALDELIO.Core.Utility.FileOperations;
 using GALDELIO.CPro2DBase.UI;
 using GALDELIO.CPro2DBase.OCC.Algo;
-using GALDELIO.CPro2DBase.Devices;
-using GALDELIO.CPro2DBase.Devices.Machines;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.CAAManager;
 using GALDELIO.Core.Client.IContracts;
-using GALDELIO.Core.Client.IContracts.Interfaces;
-using GALDELIO.Core.Client.IContracts.Enumerations.Config;
-using GALDELIO.Core.Client.IContracts.Enumerations.Machine;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
-using GALDELIO.Core.Client.IContracts.Messages.Machine;
 using GALDELIO.Core.Device.SyreDex;
-using GALDELIO.Core.Hardware;
-using GALDELIO.Core.Log;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.CPro2DBase;
-using GALDELIO.Core.UI.CommonDialogs;
-using GALDELIO.Core.UI.LoggingPanel;
-using GALDELIO.CPro2DBase.Algo;
 using GALDELIO.CPro2DBase.OCC.Common;
-using GALDELIO.Core.Shapes.OCC.Common;
 using GALDELIO.Core.Utility;
-using GALDELIO.Core.Utility.Log;
 using ProcessTool = GALDELIO.CPro2DBase.Devices.Tools.ProcessTool;
-using GALDELIO.UI.Language;
 
 using GALDELIO.Core.UI;
-using GALDELIO.Core.CPro;
 using LocalizingResources = GALDELIO.Core.UI.Resources.Resources;
-using GALDELIO.CPro2DBase.Devices.Machines.Machine;
 
 
 namespace GALDELIO.Pritalio.UI

@@ -1,8 +1,6 @@
 namespace GALDELIO.Pritalio.UI
 {
 	using System.Collections.Generic;
-	using GALDELIO.Core.Device.MessageManagement;
-	using GALDELIO.Core.Forms;
 	using GALDELIO.Core.IContracts;
 	using GALDELIO.CPro2DBase.Machines.Enumerations;
 	using GALDELIO.Pritalio.Machines;

@@ -8,9 +8,7 @@ using GALDELIO.Core.Utility.Maths;
 
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.UI;
-using GALDELIO.Core.UI.Docking;
 using GALDELIO.Core.OCC.Common;
-using GALDELIO.Core.KeyProtection;
 
 using GALDELIO.CPro2DBase.Machines.Controller;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
@@ -22,18 +20,12 @@ using GALDELIO.CPro2DBase.UI;
 
 using GALDELIO.Core;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
-using GALDELIO.Core.UI.Enums.Interaction;
-using GALDELIO.Core.UI.Enums.Trigger;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.CPro2DBase.Machines;
-using GALDELIO.Core.UI.Docking.Control;
 using GALDELIO.CPro2DBase.Machines.JobManager;
-using GALDELIO.Core.Machine.MechanicCoolingOption;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts;
 using GALDELIO.CPro2DBase.Machines.Device;
-using GALDELIO.CPro2DBase.OCC.Algo.Readout;
-using GALDELIO.CPro2DBase.UI.Machining;
 using GALDELIO.CPro2DBase.Machines.Device._3DMixingAndMeasurement;
 
 namespace GALDELIO.Pritalio.UI

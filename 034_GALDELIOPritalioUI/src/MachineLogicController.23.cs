@@ -4,14 +4,11 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using GALDELIO.CPro2DBase.UI;
-using GALDELIO.Core.UI.View3D.Entities;
 using GALDELIO.Core;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.UI;
-using GALDELIO.CPro2DBase.UI.Forms;
-using GALDELIO.CPro2DBase.Base;
 using GALDELIO.Core.Client;
 using GALDELIO.CPro2DBase;
 using GALDELIO.Core.Client.IContracts.Enumerations;
@@ -25,11 +22,8 @@ using GALDELIO.Core.CAAManager;
 
 using PhaseCollection = System.Collections.Generic.IList<GALDELIO.Core.OCC.Common.PhaseDescriptorObject>;
 using GALDELIO.CPro2DBase.Machines.Calculation.ExtensionMethods;
-using GALDELIO.CPro2DBase.UI.Forms.StateController;
-using GALDELIO.CPro2DBase.UI.ManualDrawingControls;
 using GALDELIO.CPro2DBase.Machines.CuttingStrategy;
 using GALDELIO.CPro2DBase.Machines.Calculation;
-using GALDELIO.CPro2DBase.VmClipperProcessor;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 
 

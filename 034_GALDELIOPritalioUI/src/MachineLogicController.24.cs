@@ -13,13 +13,11 @@ namespace GALDELIO.Pritalio.UI
     using GALDELIO.CPro2DBase.OCC.Algo;
     using GALDELIO.CPro2DBase.UI;
 
-    using Core.Event;
     using Core.Utility;
 
     using Machines;
     using Machines.Machine;
 
-    using TraceLog;
 
     /// <summary>
 	/// Implementation der Pritalio spezifischen Prozess Ablaufsteuerung.

@@ -12,7 +12,6 @@ using GALDELIO.CPro2DBase.Machines.Alignment;
 using GALDELIO.CPro2DBase.UI;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Alignment;
-using SandDock;
 
 namespace GALDELIO.Pritalio.UI
 {

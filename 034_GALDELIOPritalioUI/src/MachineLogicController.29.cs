@@ -1,7 +1,6 @@
 namespace GALDELIO.Pritalio.UI
 {
     using GALDELIO.Core;
-    using GALDELIO.Core.Actions;
     using GALDELIO.Core.CAAManager;
     using GALDELIO.Core.Client;
     using GALDELIO.Core.Client.IContracts.Enumerations;
@@ -11,14 +10,11 @@ namespace GALDELIO.Pritalio.UI
     using GALDELIO.Core.UI;
     using GALDELIO.Core.UI.Common;
     using GALDELIO.Core.Utility;
-    using GALDELIO.Core.Utility.Events;
     using GALDELIO.Core.Utility.Maths;
     using GALDELIO.CPro2DBase.Machines.Enumerations;
     using GALDELIO.CPro2DBase.UI;
     using GALDELIO.Pritalio.Machines;
-    using GALDELIO.Pritalio.Machines.Toolheads;
     using GALDELIO.Pritalio.Machines.ToolControlling;
-    using GALDELIO.Pritalio.UI.Contracts;
     using System;
     using System.Collections.Generic;
     using System.Windows.Forms;

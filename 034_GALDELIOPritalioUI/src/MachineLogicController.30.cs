@@ -7,7 +7,6 @@ using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.UI;
-using GALDELIO.Core.UI.Dialogs;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Maths;
 using GALDELIO.CPro2DBase.Machines.Enumerations;

@@ -6,21 +6,17 @@ namespace GALDELIO.Pritalio.UI
 	using GALDELIO.Core;
 	using GALDELIO.Core.Client;
 	using GALDELIO.Core.Client.IContracts.Enumerations;
-	using GALDELIO.Core.Client.IContracts.Enumerations.MeliorConstants;
 	using GALDELIO.Core.OCC.Common;
 	using GALDELIO.Core.Utility;
 	using GALDELIO.Core.Utility.EventArgs;
 	using GALDELIO.CPro2DBase;
 	using GALDELIO.CPro2DBase.Machines;
 	using GALDELIO.CPro2DBase.UI;
-	using GALDELIO.CPro2DBase.UI.Dialogs;
 	using GALDELIO.Core.IContracts;
 	using GALDELIO.Core.UI.Common;
 	using GALDELIO.Core.UI.View3D;
 	using GALDELIO.Pritalio.Machines;
-	using GALDELIO.Pritalio.Machines.Engraving;
 	using GALDELIO.Pritalio.Machines.ToolControlling;
-	using GALDELIO.Core.UI.Common.Dialogs;
 
 	/// <summary>
 	/// A MachineLogicController that handles the user menue requests and the transaction events.

@@ -5,11 +5,8 @@ namespace GALDELIO.Pritalio.UI
     using System.Drawing;
     using System.Runtime.CompilerServices;
     using GALDELIO.Core.Client.IContracts.Enumerations;
-    using GALDELIO.Core.Client.Processing;
-    using GALDELIO.Core.Client.Processing.Generic;
     using GALDELIO.Core.IContracts;
     using GALDELIO.Core.OCC.Common;
-    using GALDELIO.Core.OCC.Common.Enumerations;
     using GALDELIO.Core.ParameterServer;
     using GALDELIO.Core.ToolLibrary;
     using GALDELIO.Core.Utility;
@@ -17,7 +14,6 @@ namespace GALDELIO.Pritalio.UI
     using GALDELIO.CPro2DBase.Machines.Enumerations;
     using GALDELIO.Pritalio.Machines;
     using GALDELIO.Pritalio.Machines.ToolControlling;
-    using GALDELIO.Pritalio.UI.LanguageResources;
 
     public partial class MachineLogicController : GALDELIO.CPro2DBase.UI.MachineLogicController
     {

@@ -1,29 +1,18 @@
 using System;
 using System.Windows.Forms;
-using GALDELIO.ClientUI.UI;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.Client.IContracts.Services;
-using GALDELIO.Core.CPro2DContracts;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.OCC.Common;
-using GALDELIO.Core.OCC.Common.Interfaces;
 using GALDELIO.Core.UI.Common;
-using GALDELIO.Core.UI.Common.ControlElements;
-using GALDELIO.Core.UI.Common.Framework;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
-using GALDELIO.Pritalio.UI.Language;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Common;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.StateControlling.Messages;
-using GALDELIO.Pritalio.UI.Common;
-using GALDELIO.Pritalio.UI.Measuring;
-using GALDELIO.Pritalio.UI.StateControlling;
 using GALDELIO.Core.ToolLibrary;
-using GALDELIO.CPro2DBase.OCC.Algo.ChannelToolMillingWidth;
 
 namespace GALDELIO.Pritalio.UI
 {

@@ -8,16 +8,12 @@ using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.StatusLightControlling;
-using GALDELIO.Core.Client.IObjectAccess;
-using GALDELIO.Core.Client.IObjectAccess.Enumerations;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using GALDELIO.Pritalio.Machines;
-using GALDELIO.Core.Client.IObjectAccess.Attributes;
 using GALDELIO.CPro2DBase;
 using GALDELIO.Core.Utility.Maths;
-using GALDELIO.Pritalio.Machines.Auxiliaries.Laser.Beam_Pritalio;
 using GALDELIO.Core.Device.SyreDex;
 
 namespace GALDELIO.Pritalio.UI

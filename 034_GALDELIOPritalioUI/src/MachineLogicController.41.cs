@@ -18,10 +18,8 @@ using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.View3D;
 
 using GALDELIO.Core.Utility;
-using GALDELIO.Core.Utility.CaptionHelper;
 using GALDELIO.Core.Device.SyreDex;
 using GALDELIO.Core.Utility.EventArgs;
-using GALDELIO.Core.Utility.MissionHandler;
 
 using GALDELIO.Core.OCC.Common;
 
@@ -35,20 +33,15 @@ using GALDELIO.CPro2DBase.OCC.Algo;
 
 using GALDELIO.CPro2DBase.UI;
 
-using GALDELIO.CPro2DBase.UI.MaterialSelection;
 
-using GALDELIO.Core.ClientUI;
 using GALDELIO.Core.ToolLibrary;
 
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
-using GALDELIO.Pritalio.Machines.FileImportExport;
 
-using GALDELIO.CPro2DBase.UI.Properties;
 
 using GALDELIO.Core.ParameterServer;
-using GALDELIO.Core.UI.Common.BaseStyles;
 
 namespace GALDELIO.Pritalio.UI
 {

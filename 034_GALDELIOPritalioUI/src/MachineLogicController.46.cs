@@ -10,7 +10,6 @@ using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 
-using GALDELIO.ClientUI;
 using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication;
 using GALDELIO.CPro2DBase.UI;

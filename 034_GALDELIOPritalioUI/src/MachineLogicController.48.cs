@@ -10,36 +10,26 @@ using System.Windows.Forms.Design;
 using System.Xml.Serialization;
 
 
-using GALDELIO.Core.Licensing;
 using GALDELIO.Core.Remoting;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.UI;
-using GALDELIO.Core.UI.Forms;
-using GALDELIO.Core.UI.Forms.Appl;
 using GALDELIO.Core.OCC.Common;
 
 using GALDELIO.CPro2DBase;
 using GALDELIO.CPro2DBase.UI;
-using GALDELIO.CPro2DBase.UI.Forms;
 using GALDELIO.CPro2DBase.OCC.Algo;
 
 using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 
-using GALDELIO.Pritalio.MachineDataContracts;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Auxiliaries.Dispensing;
-using GALDELIO.Pritalio.Machines.DeviceController;
 using GALDELIO.Pritalio.Machines.StateControlling.Messages;
-using GALDELIO.Core.IContracts.Enumerations;
-using GALDELIO.Pritalio.Machines.Files.Settings;
 using GALDELIO.Core.IContracts;
-using GALDELIO.CPro2DBase.OCC.MachToPla;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.STM32;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Calculations;
-using GALDELIO.Pritalio.Machines.Auxiliaries.Calculations;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 
 #endregion

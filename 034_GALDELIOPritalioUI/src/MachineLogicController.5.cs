@@ -7,10 +7,8 @@ using System.Xml;
 
 using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
-using GALDELIO.Core.Client.IContracts.Navigation;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.UI;
-using GALDELIO.Core.Utility.Log;
 using GALDELIO.Core.Device.SyreDex;
 using GALDELIO.CPro2DBase;
 using GALDELIO.CPro2DBase.Machines;
@@ -21,23 +19,9 @@ using GALDELIO.CPro2DBase.Machines.Auxiliaries.Tooling.Eject;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Illumination;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Lens;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Hold;
-using GALDELIO.CPro2DBase.DataModels.Jobs;
-using GALDELIO.CPro2DBase.DataModels.Reports;
-using GALDELIO.CPro2DBase.Parameters.ManualToolMeasurement;
-using GALDELIO.CPro2DBase.Exceptions;
-using GALDELIO.CPro2DBase.Parameters;
-using GALDELIO.CPro2DBase.Variables;
-using GALDELIO.CPro2DBase.Variables.Machine;
-using GALDELIO.CPro2DBase.Algorithm;
-using GALDELIO.CPro2DBase.Parameters.Drilling;
-using GALDELIO.CPro2DBase.Parameters.Milling;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Tooling.Eject;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Rotary;
-using GALDELIO.CPro2DBase.Algorithm.Placement.Parameters;
 using GALDELIO.Pritalio.Machines;
-using GALDELIO.Pritalio.Parameters;
-using GALDELIO.Pritalio.Variables;
-using GALDELIO.CPro2DBase.Parameters.ManualToolMeasurement;
 
 namespace GALDELIO.Pritalio.UI
 {

@@ -5,16 +5,11 @@ using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.Utility;
-using GALDELIO.CPro2DBase.Client;
-using GALDELIO.CPro2DBase.Client.UI.ToolController;
 using GALDELIO.CPro2DBase.Machines.ToolController;
 using GALDELIO.CPro2DBase.UI;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Common;
 using GALDELIO.Pritalio.Machines.Machine;
-using GALDELIO.Pritalio.UI.Dialogs;
-using GALDELIO.Pritalio.UI.GuiMessages;
-using GALDELIO.Core.Client.IContracts.Helper;
 using GALDELIO.Core.IContracts.EventArgs;
 using GALDELIO.Core.UI.View3D;
 using GALDELIO.CPro2DBase.Machines;
@@ -25,18 +20,11 @@ using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.CoverSwitches;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication;
 using Message = GALDELIO.Pritalio.Machines.Common.Message;
-using GALDELIO.Core.IContracts.Interfaces.Service;
-using GALDELIO.Core.Client.IContracts.Interfaces.Execution;
 using GALDELIO.CPro2DBase.Machines.StateControlling;
 using GALDELIO.CPro2DBase.Machines.DeviceControlling;
 using GALDELIO.CPro2DBase.Machines.Executions.Communication.DLL.CommunicationSharedLib.Commands;
-using GALDELIO.Pritalio.Machines.StateControlling.Messages.Logs;
-using GALDELIO.Pritalio.Machines.ToolController;
 using GALDELIO.Pritalio.Machines.StateControlling.Messages;
-using GALDELIO.CPro2DBase.Client.UI.Dialogs;
-using GALDELIO.CPro2DBase.Client.UI;
 using GALDELIO.CPro2DBase.Machines.Executions.Workflow;
-using GALDELIO.Core.Utility.ExtensionMethods;
 
 namespace GALDELIO.Pritalio.UI
 {

@@ -8,13 +8,10 @@ using GALDELIO.Pritalio.Machines;
 using GALDELIO.Core;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.Client.IContracts;
-using GALDELIO.Core.Client.IContracts.Machines;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
-using GALDELIO.Core.Client.IContracts.Helper;
 using GALDELIO.Core.FaultMonitor;
 using GALDELIO.Core.UI.Common;
-using GALDELIO.Core.Ramses.Utility;
 using GALDELIO.Core.ParameterServer;
 
 using GALDELIO.Core.Utility;

@@ -15,7 +15,6 @@ using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.CPro2DBase.Machines.Positions;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries;
-using GALDELIO.CPro2DBase.CAA.Documents;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 
@@ -24,9 +23,6 @@ using GALDELIO.Pritalio.Machines;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.Client.IContracts;
-using GALDELIO.Core.Client.Settings;
-using GALDELIO.Core.ClientUI;
-using GALDELIO.Core.Client.IContracts.Enumerations.Data;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 
 namespace GALDELIO.Pritalio.UI

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using GALDELIO.Core.CAAManager;
-using GALDELIO.Core.ClientUI;
 using GALDELIO.Core.IContracts;
-using GALDELIO.Core.MotionIO.Motion.dispense;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.Utility;

@@ -4,7 +4,6 @@ namespace GALDELIO.Pritalio.UI
   using System.Collections.Generic;
   using GALDELIO.Core.CAAManager;
   using GALDELIO.Core.OCC.Common;
-  using GALDELIO.Core.OCC.Common.Enumerations;
   using GALDELIO.CPro2DBase.Machines.Common;
 
   /// <summary>

@@ -5,7 +5,6 @@ using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Core.UI.Common.CoreResources;
 
-using GALDELIO.CPro2DBase.Algo;
 using GALDELIO.CPro2DBase.UI;
 
 namespace GALDELIO.Pritalio.UI

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using GALDELIO.Core.Client;
-using GALDELIO.Core.ClientUI;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.IContracts.EventArgs;
 using GALDELIO.Core.OCC.Common;

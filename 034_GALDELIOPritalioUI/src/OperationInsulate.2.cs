@@ -14,7 +14,6 @@ using GALDELIO.CPro2DBase;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.CPro2DBase.OCC.Algo;
 using GALDELIO.CPro2DBase.UI;
-using GALDELIO.CPro2DBase.UI.FormReport;
 using GALDELIO.Core.OCC.Common;
 
 namespace GALDELIO.Pritalio.UI

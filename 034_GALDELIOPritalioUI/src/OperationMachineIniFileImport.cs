@@ -1,5 +1,4 @@
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.Client.IContracts.Utilities;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication;
 using GALDELIO.CPro2DBase.UI;

@@ -10,28 +10,17 @@ using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Maths;
 using GALDELIO.CPro2DBase.UI;
 using GALDELIO.Pritalio.Machines.Common;
-using GALDELIO.Pritalio.Machines.Common.ToolTasks;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Core.Utility.UI;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.Client.IContracts.Roots;
 using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
-using GALDELIO.Core.Client.IContracts.Enumerations.Parameters;
-using GALDELIO.Core.Client.IContracts.Enumerations.State.Device;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
-using GALDELIO.Pritalio.Machines.Common.Views.Main;
-using GALDELIO.Core.OCC.Common.Enumerations;
-using GALDELIO.Core.Utility.Enumerations;
 using GALDELIO.CPro2DBase.Machines.Settings.Settings_SubClasses;
-using GALDELIO.Core.ClientUI.Presentation;
 using GALDELIO.Core.Device;
 using GALDELIO.CPro2DBase.OCC.Algo;
-using GALDELIO.Pritalio.Machines.Managers;
-using GALDELIO.Pritalio.Machines.OCC.Algo;
 using GALDELIO.Pritalio.Machines.ToolControlling;
-using GALDELIO.Pritalio.Machines.UI.Controls;
 
 namespace GALDELIO.Pritalio.UI
 {

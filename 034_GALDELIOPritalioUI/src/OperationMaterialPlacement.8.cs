@@ -16,21 +16,16 @@ using GALDELIO.CPro2DBase.Machines.Controller;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.CPro2DBase.Machines.Settings;
 using GALDELIO.CPro2DBase.UI;
-using GALDELIO.CPro2DBase.UI.Dialogs;
-using GALDELIO.Core.Calibration;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
-using GALDELIO.Core.UI.Dialogs;
 using GALDELIO.Core.UI.View3D;
-using GALDELIO.Core.UI.View3D.Common;
 using GALDELIO.Core.Utility;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Calibration;
-using GALDELIO.Pritalio.Machines.Settings;
 using GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor;
 		
 		#endregion

@@ -13,17 +13,13 @@ using GALDELIO.Core.IContracts;
 using GALDELIO.Core.Layer;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.ParameterServer;
-using GALDELIO.Core.ParameterServer.Enumerations;
-using GALDELIO.Core.Serializer;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.Client;
-using GALDELIO.Core.Utility.Logger;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Maths;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Calibration;
-using GALDELIO.Pritalio.UI.Log;
 
 namespace GALDELIO.Pritalio.UI
 {

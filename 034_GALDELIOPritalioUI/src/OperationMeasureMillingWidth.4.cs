@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
-using GALDELIO.Core.IContracts.Enumerations.Modifications;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using System.Windows.Forms;
 using GALDELIO.Core.IContracts;
@@ -13,7 +12,6 @@ using GALDELIO.Core.Utility;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Auxiliaries;
 using GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting;
-using GALDELIO.Pritalio.Machines.EquipmentBase.Enumerations;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.Pritalio.Machines.ToolControlling;
 using Result = GALDELIO.Core.Client.IContracts.Enumerations.Result;

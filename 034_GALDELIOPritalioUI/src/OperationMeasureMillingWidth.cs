@@ -11,7 +11,6 @@ using GALDELIO.Core.Device.SyreDex;
 using GALDELIO.Core.FaultMonitor;
 using GALDELIO.Core.ParameterServer;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
-using GALDELIO.Core.HelperClasses;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.Client.IContracts.Enumerations;

@@ -4,7 +4,6 @@ using GALDELIO.Core.Client;
 using GALDELIO.Core.Client.IContracts.Enumerations.Mode;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Core.IContracts;
-using GALDELIO.Core.IContracts.Exceptions;
 using GALDELIO.Core.MotionIO;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.ToolLibrary;

@@ -4,16 +4,12 @@ using GALDELIO.Pritalio.Machines;
 
 using GALDELIO.Pritalio.Machines.Common;
 using GALDELIO.Core.UI;
-using GALDELIO.Core.ParameterServer.Interfaces;
 using GALDELIO.Core.ParameterServer;
-using GALDELIO.Pritalio.UI.Services;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core.UI.View3D;
-using GALDELIO.Core.UI.View3D.Common3d;
 using Visualizer3d = GALDELIO.Pritalio.UI.VisualizeControl.Visualizer3d;
 using GALDELIO.CPro2DBase.UI;
-using GALDELIO.Pritalio.Machines.AxisControlling;
 
 namespace GALDELIO.Pritalio.UI
 {

@@ -1,12 +1,10 @@
 using System.Windows.Forms;
 
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.ClientUI;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.UI;
-using GALDELIO.CPro2DBase.UI.PCB.View2D;
 using GALDELIO.CPro2DBase.UI;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Pritalio.Machines.Operations;

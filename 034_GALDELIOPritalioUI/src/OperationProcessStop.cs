@@ -3,7 +3,6 @@ using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Common;
-using GALDELIO.Pritalio.UI.Services;
 using GALDELIO.Core.UI;
 using GALDELIO.Pritalio.Machines.UI;
 using GALDELIO.Core.Device.SyreDex;

@@ -1,5 +1,4 @@
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.Client.IContracts.Interfaces;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.Utility;

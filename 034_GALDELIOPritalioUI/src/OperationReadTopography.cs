@@ -24,7 +24,6 @@ using GALDELIO.Pritalio.Machines.Auxiliaries;
 using GALDELIO.Pritalio.Machines.Auxiliaries.Dispensing;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
-using GALDELIO.Pritalio.UI.Forms;
 using System.Linq;
 
 namespace GALDELIO.Pritalio.UI

@@ -7,7 +7,6 @@ namespace GALDELIO.Pritalio.UI {
     using GALDELIO.Core.Client.IContracts.Enumerations;
     using GALDELIO.Core.UI.Common;
     using GALDELIO.Core.UI.Common.CoreResources.Forms;
-    using GALDELIO.Core.UI.Common.CoreResources.Resources;
     using GALDELIO.Core.Utility;
     using GALDELIO.Pritalio.Machines.SettingsManagement;
 

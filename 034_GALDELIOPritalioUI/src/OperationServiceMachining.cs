@@ -11,7 +11,6 @@ using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core;
 using GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting;
-using GALDELIO.Pritalio.UI.Services;
 
 namespace GALDELIO.Pritalio.UI
 {

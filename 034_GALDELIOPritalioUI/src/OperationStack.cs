@@ -10,9 +10,7 @@ using GALDELIO.Core.UI.Common.CoreResources;
 
 using GALDELIO.CPro2DBase;
 using GALDELIO.CPro2DBase.UI;
-using GALDELIO.CPro2DBase.Algo;
 using GALDELIO.CPro2DBase.Machines;
-using GALDELIO.CPro2DBase.MachineTool;
 
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Core.ToolLibrary;

@@ -3,24 +3,18 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using GALDELIO.Core.Client;
-using GALDELIO.Core.ClientUI;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
-using GALDELIO.Core.UI.Common.CoreResources.Forms.MessageBoxes;
-using GALDELIO.Core.UI.Common.CoreResources.Labels;
-using GALDELIO.Core.UI.Common.CoreResources.PropertyGridEditors;
-using GALDELIO.Core.UI.Common.CoreResources.UserControls;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.EventArgs;
 
 using GALDELIO.CPro2DBase.UI;
 
 using GALDELIO.Pritalio.Machines;
-using GALDELIO.Pritalio.Machines.Settings;
 
 using BreakOutTabPosition = GALDELIO.CPro2DBase.OCC.Algo.BreakOutTabPosition;
 using ToolpathGroup = GALDELIO.CPro2DBase.OCC.Algo.ToolpathGroup;

@@ -18,16 +18,12 @@ using GALDELIO.CPro2DBase.Machines.Auxilliaries;
 using GALDELIO.CPro2DBase.UI;
 using GALDELIO.CPro2DBase;
 using GALDELIO.CPro2DBase.OCC.Algo;
-using GALDELIO.CPro2DBase.CAA;
-using GALDELIO.CPro2DBase.Drawing;
-using GALDELIO.CPro2DBase.Drawing.Drawings;
 
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting;
 using GALDELIO.Pritalio.Machines.Auxiliaries.ToolBoxControlling;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.ToolControlling;
-using GALDELIO.Pritalio.Machines.ToolControlling.ToolExchangeWithAuxiliaryClamp;
 using ToolChange = GALDELIO.Pritalio.Machines.ToolControlling.ToolChange;
 
 using GALDELIO.Core.Utility.Maths;

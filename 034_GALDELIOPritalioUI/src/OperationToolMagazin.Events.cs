@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
-using GALDELIO.Core.Client.IContracts.Interfaces.Provider;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.UI.Common;
@@ -13,12 +12,9 @@ using GALDELIO.Core.Utility.UI;
 using GALDELIO.CPro2DBase.Machines.Controller;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.CPro2DBase.UI;
-using GALDELIO.CPro2DBase.CAA;
-using GALDELIO.CPro2DBase.Drawing;
 
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.ToolControlling;
-using GALDELIO.Pritalio.Machines.ToolControlling.ToolExchangeWithAuxiliaryClamp;
 
 
 namespace GALDELIO.Pritalio.UI

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GALDELIO.Core.Device.MotionIO;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.ToolLibrary;
@@ -11,13 +10,9 @@ using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.Device.SyreDex;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common;
-using GALDELIO.CPro2DBase.DataManagement;
-using GALDELIO.CPro2DBase.DataManagement.Container;
 using GALDELIO.CPro2DBase.Machines;
-using GALDELIO.CPro2DBase.OCC.LogicController;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Machine;
-using GALDELIO.Pritalio.Machines.Settings;
 using GALDELIO.Pritalio.Machines.ToolControlling;
 
 namespace GALDELIO.Pritalio.UI

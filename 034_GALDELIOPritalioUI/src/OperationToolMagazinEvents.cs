@@ -6,20 +6,17 @@ using System.Windows.Forms;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
-using GALDELIO.Core.Client.IContracts.Interfaces.Provider;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.Core.Utility.UI;
-using GALDELIO.CPro2DBase.CAA;
 using GALDELIO.CPro2DBase.Machines.Controller;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.CPro2DBase.UI;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.ToolControlling;
-using GALDELIO.Pritalio.Machines.ToolControlling.ToolExchangeWithAuxiliaryClamp;
 
 
 namespace GALDELIO.Pritalio.UI

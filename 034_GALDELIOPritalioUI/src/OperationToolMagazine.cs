@@ -1,14 +1,9 @@
 using GALDELIO.Core;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
-using GALDELIO.Core.Device.CompensateStructure;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.ToolLibrary;
-using GALDELIO.Core.UI.Commands;
 using GALDELIO.Core.UI.Common;
-using GALDELIO.Core.UI.Common.Notifications;
-using GALDELIO.Core.UI.Common.OperationProcessor;
-using GALDELIO.Core.UI.CoreResources;
 using GALDELIO.Core.Utility;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Machine;

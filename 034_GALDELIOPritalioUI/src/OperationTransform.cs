@@ -4,9 +4,7 @@ namespace GALDELIO.Pritalio.UI
 	using System.Windows.Forms;
 
 	using GALDELIO.Core.UI;
-	using GALDELIO.Core.UI.XPM;
 	using GALDELIO.Core.Utility.Maths;
-	using GALDELIO.ProcessControl.UI;
 
 	/// <summary>
 	/// This is a operation transform class for coordinate transformations

@@ -3,7 +3,6 @@ namespace GALDELIO.Pritalio.UI {
     using GALDELIO.Core.UI;
     using GALDELIO.Core.UI.Common;
     using GALDELIO.CPro2DBase.OCC.Algo;
-    using GALDELIO.Core.UI.Properties;
     using System;
     using System.Collections.Generic;
     using System.Drawing;

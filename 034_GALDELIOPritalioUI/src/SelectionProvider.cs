@@ -1,6 +1,5 @@
 #region Usings
 using GALDELIO.Core.IContracts;
-using GALDELIO.Core.UI.Common.DataViewController;
 using GALDELIO.CPro2DBase.OCC.Algo;
 
 #endregion

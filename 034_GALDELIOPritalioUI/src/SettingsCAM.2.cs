@@ -3,13 +3,10 @@
 using System;
 using System.ComponentModel;
 
-using GALDELIO.Core.Base;
 using GALDELIO.Core.UI.Common;
-using GALDELIO.Core.UI.Common.Measurement;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Localization;
 using GALDELIO.Core.Utility.Properties;
-using GALDELIO.Core.Utility.Warning;
 using GALDELIO.Pritalio.Machines;
 
 #endregion Using directwrite

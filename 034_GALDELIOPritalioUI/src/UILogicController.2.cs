@@ -2,7 +2,6 @@ using System.Drawing;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.Device.SyreDex;
 using GALDELIO.CPro2DBase.UI;
-using GALDELIO.Pritalio.UI.Operations;
 
 namespace GALDELIO.Pritalio.UI
 {

@@ -10,16 +10,11 @@ using GALDELIO.Core.IContracts;
 using GALDELIO.Core.IContracts.EventArgs;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common;
-using GALDELIO.Core.UI.Wizards;
 using GALDELIO.Core.UI.View3D;
 using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.CPro2DBase.UI;
 using GALDELIO.Pritalio.Machines;
-using GALDELIO.Pritalio.Machines.Algorithm;
-using GALDELIO.CPro2DBase.UI.Machines;
-using GALDELIO.Core.Preferences;
 using GALDELIO.Core.Utility;
-using GALDELIO.Pritalio.Documents;
 
 namespace GALDELIO.Pritalio.UI
 {

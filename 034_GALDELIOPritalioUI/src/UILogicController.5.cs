@@ -5,35 +5,14 @@ using System.Collections.Generic;
 using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.Core.Client;
-using GALDELIO.Core.Client.Documents;
-using GALDELIO.Core.Client.Helpers;
-using GALDELIO.Core.Multilingual;
 using GALDELIO.Core.UI.Common;
-using GALDELIO.Core.UI.Common.Interfaces;
 using GALDELIO.Core.UI.View3D;
-using GALDELIO.Core.Utility.Structure;
-using GALDELIO.CPro2DBase.UI.UserInputProcessor.PointInput;
-using GALDELIO.Core.UI.View3D.Actions;
-using GALDELIO.Core.Client.InstallationManager;
 using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase.UI;
-using GALDELIO.CPro2DBase.UI.Actions;
-using GALDELIO.CPro2DBase.Client;
-using GALDELIO.Core.Client.Export;
-using GALDELIO.Core.UI.Common.Dialogs;
-using GALDELIO.Core.UI.Common.Controls;
-using GALDELIO.Core.UI.Common.BarManager;
-using GALDELIO.CPro2DBase.UI.View3D;
-using GALDELIO.Core.Server;
-using GALDELIO.Core.Client.Exceptions;
-using GALDELIO.Core.Client.ExportFilters;
 
 using MultilingualTools = GALDELIO.Core.Multilingual.Tools;
 using UIPreferences = GALDELIO.CPro2DBase.UI.UIPreferences;
 using Common = GALDELIO.CPro2DBase.Trace;
-using GALDELIO.CPro2DBase.UI.PreProcessor.MachineAreaManager;
-using ViewModelBase.MessageBridge;
-using GALDELIO.Core.UI.CommonDialogs;
 
 namespace GALDELIO.Pritalio.UI
 {

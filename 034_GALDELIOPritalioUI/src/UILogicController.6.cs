@@ -1,16 +1,11 @@
 #region Using Directives
 
-using GALDELIO.CPro2DBase.Dialogs.Board;
 using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
-using GALDELIO.CPro2DBase.OCC.Algo.Utility;
-using GALDELIO.Core.Base;
-using GALDELIO.Core.ClientUI;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.View3D;
 using GALDELIO.Core.Utility;
-using GALDELIO.Core.Utility.ComWrapper;
 using GALDELIO.Core.Utility.Maths;
 using GALDELIO.Pritalio.Machines;
 using System;

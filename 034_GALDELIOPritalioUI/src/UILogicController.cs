@@ -4,8 +4,6 @@ using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Core.MotionIO;
 using GALDELIO.Core.ParameterServer;
 using GALDELIO.Core.Utility;
-using GALDELIO.CPro2DBase.Documents;
-using GALDELIO.Pritalio.Machines.Internal;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.View3D;
@@ -16,7 +14,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using GALDELIO.Core.Utility.CircleCenterPath;
 using System.Diagnostics.Eventing;
 
 

@@ -4,8 +4,6 @@ using System.Runtime.CompilerServices;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.CPro2DBase.Machines;
-using GALDELIO.Core.Client.IContracts.ComponentContracts.Common;
-using GALDELIO.Core.Client.IContracts.Delegates;
 using GALDELIO.CPro2DBase.UI;
 using GALDELIO.Core.Utility;
 using GALDELIO.Pritalio.Machines;

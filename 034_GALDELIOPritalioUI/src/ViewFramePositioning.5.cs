@@ -9,14 +9,9 @@ using GALDELIO.Core.ToolLibrary;
 #endif
 using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.Core.OCC.Common;
-using GALDELIO.Core.Access;
-using GALDELIO.Core.Licenses;
 
 using GALDELIO.Core.UI.Common;
-using GALDELIO.Core.UI.Common.UILib;
-using GALDELIO.Core.UI.Common.UILib.Utilities.Keyboard;
 using GALDELIO.Core.UI.Common.CoreResources;
-using GALDELIO.Core.UI.PropertyView;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.UI.Properties;
 using System.Drawing;

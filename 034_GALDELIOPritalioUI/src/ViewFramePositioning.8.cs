@@ -6,7 +6,6 @@ using GALDELIO.Core.Utility;
 using System.Runtime.CompilerServices;
 using GALDELIO.Core;
 using GALDELIO.Core.Client;
-using GALDELIO.Core.ClientUI;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using GALDELIO.Core;
-using GALDELIO.Core.ClientUI;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common;
 using System.Xml.Serialization;
@@ -8,9 +7,7 @@ using GALDELIO.Core.Utility;
 using GALDELIO.Core.MotionIO;
 using GALDELIO.Core.Utility.Maths;
 
-using GALDELIO.CPro2DBase.OCC.JobPhases;
 
-using GALDELIO.Core.ClientUI.JobPhases;
 using GALDELIO.CPro2DBase.UI;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.ZAxes;
 using GALDELIO.Pritalio.Machines.Machine;

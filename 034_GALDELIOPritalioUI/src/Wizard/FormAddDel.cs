@@ -8,7 +8,6 @@ using System.Windows.Forms;
 
 using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
-using GALDELIO.Core.UI.Common.Wizard;
 
 namespace GALDELIO.Pritalio.UI.Wizard
 {

@@ -8,19 +8,14 @@ using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.CPro2DBase;
 using GALDELIO.CPro2DBase.UI;
-using GALDELIO.CPro2DBase.PCBUtil;
 using GALDELIO.Pritalio.Machines;
 
-using GALDELIO.Core.Client.IContracts.Abstracts;
 using GALDELIO.Core.Utility.UI;
 using GALDELIO.Core.CAAManager;
 
 using GALDELIO.Core.UI;
 
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.CPro2DBase.PCBUtil.Drills;
-using GALDELIO.CPro2DBase.OCC.Contract.BoardTree;
-using GALDELIO.CPro2DBase.OCC.Contract.CAM;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.Auxiliaries.Dispensing;
 

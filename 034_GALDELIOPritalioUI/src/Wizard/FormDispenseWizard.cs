@@ -2,7 +2,6 @@ namespace GALDELIO.Pritalio.UI.Wizard
 {
   using System;
   using System.Windows.Forms;
-  using GALDELIO.Core.OCC.Common.Enumerations;
   using GALDELIO.Core.UI.Common.CoreResources.Forms;
   using GALDELIO.Pritalio.Machines.Machine;
 

@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using TD.SandDock;
 
 using GALDELIO.Core;
-using GALDELIO.Core.Base;
-using GALDELIO.Core.ClientUI;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.Common.CoreResources;

@@ -9,7 +9,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using GALDELIO.Core.CAAManager;
-using GALDELIO.Core.CAAManager.AlignmentCreation;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.UI.Common;

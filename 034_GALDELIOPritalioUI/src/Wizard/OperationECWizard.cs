@@ -13,14 +13,12 @@ namespace GALDELIO.Pritalio.UI.Wizard
   using GALDELIO.Core.ToolLibrary.Enumerations;
   using GALDELIO.Core.UI.Common;
   using GALDELIO.Core.UI.Common.CoreResources.Forms;
-  using GALDELIO.Core.UI.Common.UserControls.GroupBoxes;
   using GALDELIO.Core.Utility;
   using GALDELIO.Core.Utility.EventArgs;
   using GALDELIO.CPro2DBase.Machines.Enumerations;
 
   using GALDELIO.Pritalio.Machines;
   using GALDELIO.Pritalio.Machines.Machine;
-  using GALDELIO.Pritalio.UI.Wizard.Enumerations;
 	
   #endregion
 	

@@ -5,27 +5,20 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 
-using GALDELIO.Core.Utility.SystemTest;
 
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.Client.IContracts.ParameterServer;
-using GALDELIO.Core.Client.IContracts.PreProcessing;
 
 using GALDELIO.Core.Device;
 using GALDELIO.Core.Device.SyreDex;
 
 using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common;
-using GALDELIO.Core.UI.Common.Forms;
-using GALDELIO.Core.UI.Common.Ribbon;
 using GALDELIO.Core.UI.View3D;
 using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.UI.Common.CoreResources;
-using GALDELIO.Core.UI.ScreenMessages;
 
-using GALDELIO.CPro2DBase.UI.ControlPush;
 using GALDELIO.CPro2DBase.UI;
 
 using GALDELIO.Core.ToolLibrary;

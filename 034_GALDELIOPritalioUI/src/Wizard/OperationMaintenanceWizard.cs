@@ -1,7 +1,6 @@
 using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers;
-using GALDELIO.Pritalio.UI.Runtime;
 
 namespace GALDELIO.Pritalio.UI.Wizard;
 

@@ -1,5 +1,4 @@
 using GALDELIO.CPro2DBase.UI;
-using GALDELIO.CPro2DBase.UI.Wizard;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.ToolLibrary.Enumerations;

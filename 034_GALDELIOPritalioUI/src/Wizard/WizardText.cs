@@ -5,7 +5,6 @@ using GALDELIO.CPro2DBase.UI;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.UI.Common;
-using GALDELIO.Core.UI.Interfaces;
 
 namespace GALDELIO.Pritalio.UI.Wizard
 {
