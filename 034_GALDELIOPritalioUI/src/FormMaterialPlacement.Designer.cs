@@ -6,42 +6,6 @@ namespace GALDELIO.Pritalio.UI
 
     partial class FormMaterialPlacement
     {
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProGroupBox myLocationGB;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProGroupBox cProGroupBox1;
-
-        private GALDELIO.CPro2DBase.UI.ControlPush mySurfaceBtn;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel myCorners;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel cProLabel2;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel cProLabel3;
-        private System.Windows.Forms.TableLayoutPanel myMainTableLayout;
-        private System.Windows.Forms.TableLayoutPanel tableLayoutPanel4;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel mySideLbl;
-
-        private GALDELIO.CPro2DBase.UI.ControlPush myUpperRightButton;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel myAngle;
-        private System.Windows.Forms.TableLayoutPanel tableLayoutPanel3;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLineControl cProLineControl2;
-        private System.Windows.Forms.TableLayoutPanel tableLayoutPanel6;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLineControl cProLineControl1;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel cProLabel1;
-        private GALDELIO.CPro2DBase.UI.ControlPush myTeachOffsetButton;
-        private GALDELIO.CPro2DBase.UI.ControlPush myLowerLeftButton;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProGroupBox myPropGB;
-        private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel labelMaterialType;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel labelMaterialThickness;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel labelUnderlayPlateThickness;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel labelSurfaceThickness;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel myMaterialWidthLbl;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel myMaterialHeightLbl;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel myMaterialDepthLbl;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel mySurfaceLabel;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel myMaterialTypeLbl;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel labelPosition;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel labelMachineAction;
-        private System.Windows.Forms.TableLayoutPanel tableLayoutPanel2;
-        private System.Windows.Forms.TableLayoutPanel tableLayoutPanel5;
-
         #region Vom Komponenten-Designer generierter Code
 
         /// <summary>

@@ -20,12 +20,6 @@ namespace GALDELIO.Pritalio.UI
     /// </summary>
     public partial class FormMilling25DToolpath : OperationView
     {
-        public FormMilling25DToolpath()
-       
-        {
-            InitializeComponent();
-        }
-
         internal static Color GetWhiteColor()
         {
             return Color.White;

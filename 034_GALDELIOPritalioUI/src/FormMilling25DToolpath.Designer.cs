@@ -524,31 +524,6 @@ namespace GALDELIO.Pritalio.UI
 
 		#region uiDeclaration
 
-		private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
-		private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel label1;
-		private GALDELIO.Core.UI.Common.CoreResources.Controls.CProCheckedListBox mySourceObjects;
-		private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel1;
-		private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel mySourceLbl;
-		private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel mySourceLblValue;
-		private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel3;
-		private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel myPhaseLbl;
-		private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel myPhaseLblValue;
-		private System.Windows.Forms.TableLayoutPanel tableLayoutPanel2;
-		private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel label3;
-		private GALDELIO.Core.UI.Common.CoreResources.Controls.CProCheckBox myGenerateBoth;
-		private GALDELIO.Core.UI.Common.CoreResources.Controls.CProCheckedListBox myTools;
-		private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel2;
-		private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel myToolLbl;
-		private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel4;
-		private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel5;
-		private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel myToleranceLBL;
-		private GALDELIO.Core.UI.Common.CoreResources.Controls.CProNumericUpDown myTolSpn;
-		private GALDELIO.Core.UI.Common.CoreResources.Controls.CProComboBox myFiducialTools;
-		private GALDELIO.Core.UI.Common.CoreResources.Controls.CProRadioButton myTopRadio;
-		private GALDELIO.Core.UI.Common.CoreResources.Controls.CProRadioButton myBottomRadio;
-		private GALDELIO.Core.UI.Common.CoreResources.Controls.CProCheckBox myIsReplaceExisting;
-		private GALDELIO.Core.UI.Common.CoreResources.Controls.CProCheckBox myIsDoStartDrills;
-		private GALDELIO.Core.UI.Common.CoreResources.Controls.CProCheckBox myIsGenerateFiducials;
 		#endregion
 	}
 }

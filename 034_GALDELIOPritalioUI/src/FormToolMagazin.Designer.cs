@@ -420,27 +420,7 @@ namespace GALDELIO.Pritalio.UI
 
 		}
 		#region Automatisch von Klassenassistenten generierter Code
-		private GALDELIO.Core.UI.Common.CoreResources.Controls.CProToolTip myMainToolTip;
 
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProButton myButtonApply;
-        private System.Windows.Forms.TableLayoutPanel myMainDialogPanel;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProGroupBox myMachineToolsGB;
-        private System.Windows.Forms.TableLayoutPanel myMachineLayout;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProButton myCheckMillingWidthButton;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProButton myDiscardToolBtn;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProButton myDropToolButton;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel myMachineInfoLbl;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProGroupBox myReqiredToolsGB;
-        private System.Windows.Forms.TableLayoutPanel myRequiredToolsLayout;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProCheckBox cProCheckBox1;
-        private System.Windows.Forms.TableLayoutPanel myMainToolLayout;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel myToolLabel;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel myToolLifeLabel;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel myMainInfoLbl;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLineControl cProLineControl1;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLineControl cProLineControl2;
-        private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel1;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel myFunctionInforLabel;
         #endregion
 	}
 }

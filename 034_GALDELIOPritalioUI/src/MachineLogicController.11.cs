@@ -21,7 +21,7 @@ using ProjectSettings = GALDELIO.CPro2DBase.Common.Settings;
 
 namespace GALDELIO.Pritalio.UI
 {
-    public class MachineLogicController : GALDELIO.CPro2DBase.UI.MachineLogicController
+    public partial class MachineLogicController : GALDELIO.CPro2DBase.UI.MachineLogicController
     {
         private Result myMachineError;
         private Point4D myLastPos;

@@ -22,7 +22,7 @@ namespace GALDELIO.Pritalio.UI
 	/// Fills solder paste pads with dispensing toolpaths, using the dispensing tools from the
 	/// library and a source chosen in the dialog.
 	/// </summary>
-	internal sealed class OperationDispense : OperationMillingBase
+	internal sealed partial class OperationDispense : OperationMillingBase
 	{
 		#region ... constants
 

@@ -19,7 +19,7 @@ using GALDELIO.Core.Device.SyreDex;
 
 namespace GALDELIO.Pritalio.UI
 {
-  sealed class OperationDispense : GALDELIO.CPro2DBase.UI.OperationMillingBase
+  sealed partial class OperationDispense : GALDELIO.CPro2DBase.UI.OperationMillingBase
   {
     protected override void startOperation()
     {

@@ -21,7 +21,7 @@ namespace GALDELIO.Pritalio.UI
     /// <summary>
     /// Implementation of operation insulate.
     /// </summary>
-    sealed class OperationInsulate : OperationMillingBase
+    sealed partial class OperationInsulate : OperationMillingBase
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         private Material getCurrentMaterial(Settings theMainSettings)

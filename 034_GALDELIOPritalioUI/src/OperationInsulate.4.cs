@@ -16,7 +16,7 @@ using GALDELIO.Pritalio.UI;
 
 namespace GALDELIO.Pritalio.UI
 {
-	internal sealed class OperationInsulate : OperationMillingBase
+	internal sealed partial class OperationInsulate : OperationMillingBase
 	{
 		/// <summary>
 		/// Loads the settings.

@@ -23,7 +23,7 @@ using GALDELIO.Core.IContracts;
 
 namespace GALDELIO.Pritalio.UI
 {
-	internal sealed class OperationInsulate : OperationMillingBase
+	internal sealed partial class OperationInsulate : OperationMillingBase
 	{
 		#region Properties
 		public bool IsRfApplication

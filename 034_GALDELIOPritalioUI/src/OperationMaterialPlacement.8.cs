@@ -38,7 +38,7 @@ namespace GALDELIO.Pritalio.UI
     /// Operation shell with no members of its own; all behaviour comes from OperationTransaction,
     /// and declaring IParameterizable obliges it to satisfy that contract through the base class.
     /// </summary>
-    public class OperationMaterialPlacement : OperationTransaction, IParameterizable
+    public partial class OperationMaterialPlacement : OperationTransaction, IParameterizable
     {
 
         #region public members

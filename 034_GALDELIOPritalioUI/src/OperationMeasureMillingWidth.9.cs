@@ -28,7 +28,7 @@ using CoreResources = GALDELIO.Core.UI.Common.CoreResources.Forms;
 
 namespace GALDELIO.Pritalio.UI
 {
-    internal class OperationMeasureMillingWidth : OperationController, IParameterizable
+    internal partial class OperationMeasureMillingWidth : OperationController, IParameterizable
     {
         private static MachineLogicController _machineController;
         private static UILogicController      _uiController;

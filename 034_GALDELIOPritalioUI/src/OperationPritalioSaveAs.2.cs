@@ -7,7 +7,7 @@ namespace GALDELIO.Pritalio.UI
   /// <summary>
   /// This class implements save as operation for pritalio.
   /// </summary>
-  class OperationPritalioSaveAs : OperationSaveAs
+  partial class OperationPritalioSaveAs : OperationSaveAs
   {
     /// <summary>
     /// Primary constructor of this class.

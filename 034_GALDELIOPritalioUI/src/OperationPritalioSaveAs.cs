@@ -10,7 +10,7 @@ namespace GALDELIO.Pritalio.UI
 	/// <summary>
 	/// Save as operation that keeps machine specific data out of the pritalio template
 	/// </summary>
-	internal class OperationPritalioSaveAs : OperationSaveAs
+	internal partial class OperationPritalioSaveAs : OperationSaveAs
 	{
 		#region method getNonTemplatePreferences
 

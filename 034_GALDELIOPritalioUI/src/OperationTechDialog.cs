@@ -26,6 +26,50 @@ namespace GALDELIO.Pritalio.UI
   /// </summary>
   public sealed partial class OperationTechDialog : OperationTransaction, IParameterizable, IObjectsModifier
   {
+    public enum ContourRoutingModes
+    {
+      RoutingFull = 0,
+      RoutingVerticalSides = 1,
+      RoutingHorizontalSides = 2,
+      RoutingCorners = 3,
+      RoutingSides = 4,
+      RoutingFixedDistance = 5,
+      Undefined = 6
+    }
+
+    public enum InsulateMode
+    {
+      Thin = 0,
+      Normal = 1,
+      Precise = 2,
+      Full = 3,
+      Undefined = 4
+    }
+
+    private delegate Boolean IsPerformDefaultSorting(int thePhaseTechnology);
+
+    public class InsulateTranslation
+    {
+      public string Title;
+      public string Info;
+    }
+
+    public class ContourTranslation
+    {
+      public string Title;
+      public string Info;
+    }
+
+    private enum ToolGroup
+    {
+      NotDefined,
+      DrillingTools,
+      EndMillTools,
+      EndMillLongTools,
+      EndMillRFTools,
+      ContourRouterTools,
+      ConicalTools
+    }
 
     /// <summary>
     /// ObjectsModified event handling

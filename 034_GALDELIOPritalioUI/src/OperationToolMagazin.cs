@@ -20,7 +20,7 @@ namespace GALDELIO.Pritalio.UI
 	/// <summary>
 	/// The <see cref="OperationToolMagazin"/> contains actions for the tool magazine assignment.
 	/// </summary>
-	public class OperationToolMagazin : OperationController, IParameterizable
+	public partial class OperationToolMagazin : OperationController, IParameterizable
 	{
 		#region Methods
 		/// <summary>

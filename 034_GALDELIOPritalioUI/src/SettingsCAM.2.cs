@@ -12,7 +12,7 @@ using GALDELIO.Pritalio.Machines;
 #endregion Using directwrite
 namespace GALDELIO.Pritalio.UI
 {
-   internal class SettingsCAM : SettingsObjectBase
+   internal partial class SettingsCAM : SettingsObjectBase
    {
       #region Fields
       private double m_RampDistance;

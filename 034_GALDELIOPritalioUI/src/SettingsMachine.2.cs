@@ -15,7 +15,7 @@ namespace GALDELIO.Pritalio.UI
 	/// <summary>
 	/// Shows all settings that are m/k3 model dependend in the settings panel
 	/// </summary>
-	internal class SettingsMachine : SettingsObjectBase
+	internal partial class SettingsMachine : SettingsObjectBase
 	{
 		#region Ctors
 		/// <summary>

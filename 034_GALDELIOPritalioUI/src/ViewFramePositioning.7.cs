@@ -10,7 +10,7 @@ namespace GALDELIO.Pritalio.UI
 	/// </summary>
 	public partial class ViewFramePositioning : TD.SandDock.UserDockableWindow, GALDELIO.Core.Utility.ILocalizableForm
 	{
-		enum Sections { XY_Positioning = 0, Z_Positioning = 1, None};
+		public enum Sections { XY_Positioning = 0, Z_Positioning = 1, None};
 
 		#region Localization
 
