@@ -60,7 +60,7 @@ public struct DataModel_IMachineEntity { private int _; }
 public struct DataModel_IMachineEntityContainer { private int _; }
 public struct DataModel_INest { private int _; }
 public struct DataModel_INestsContainer { private int _; }
-public struct DataModel_IObject { private int _; }
+public unsafe struct DataModel_IObject { private int _; public static DataModel_IObject* CastToIObject(DataModel_ITool* theTool) { return (DataModel_IObject*)theTool; } public static sbyte* GetName(DataModel_IObject* theObject) { return null; } public static int GetID(DataModel_IObject* theObject) { return -1; } }
 public struct DataModel_IParameter { private int _; }
 public struct DataModel_IParametersContainer { private int _; }
 public struct DataModel_IPhase { private int _; }
@@ -248,6 +248,7 @@ public struct Mill2D_DispenseAlgo { private int _; }
 public struct Mill2D_DrillsAlgo { private int _; }
 public struct Mill2D_ElemOffset { private int _; }
 public struct Mill2D_InsulationAlgo { private int _; }
+public struct Mill2D_InsulationBaseAlgo { private int _; public enum RuboutType {  } }
 public struct Mill2D_Measurement { private int _; }
 public struct Mill2D_PLContourRouting { private int _; }
 public struct Mill2D_PLDrillsAlgo { private int _; }
