@@ -1,9 +1,9 @@
+using GALDELIO.CPro2DBase.UI;
 namespace GALDELIO.Pritalio.UI {
     using System;
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
-    using GALDELIO.Pritalio.UI.GeomPrimitives;
     using GALDELIO.Core.Utility;
 
     /// <summary>

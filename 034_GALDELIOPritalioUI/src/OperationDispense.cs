@@ -1,3 +1,4 @@
+using GALDELIO.CPro2DBase.UI;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,7 +19,7 @@ using GALDELIO.Core.Device.SyreDex;
 
 namespace GALDELIO.Pritalio.UI
 {
-  sealed class OperationDispense : GALDELIO.CPro2DBase.UI.OperationMillingBase
+  sealed partial class OperationDispense : GALDELIO.CPro2DBase.UI.OperationMillingBase
   {
     protected override void startOperation()
     {

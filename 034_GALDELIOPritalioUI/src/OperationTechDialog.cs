@@ -3,24 +3,18 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using GALDELIO.Core.Client;
-using GALDELIO.Core.ClientUI;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
-using GALDELIO.Core.UI.Common.CoreResources.Forms.MessageBoxes;
-using GALDELIO.Core.UI.Common.CoreResources.Labels;
-using GALDELIO.Core.UI.Common.CoreResources.PropertyGridEditors;
-using GALDELIO.Core.UI.Common.CoreResources.UserControls;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.EventArgs;
 
 using GALDELIO.CPro2DBase.UI;
 
 using GALDELIO.Pritalio.Machines;
-using GALDELIO.Pritalio.Machines.Settings;
 
 using BreakOutTabPosition = GALDELIO.CPro2DBase.OCC.Algo.BreakOutTabPosition;
 using ToolpathGroup = GALDELIO.CPro2DBase.OCC.Algo.ToolpathGroup;
@@ -32,6 +26,50 @@ namespace GALDELIO.Pritalio.UI
   /// </summary>
   public sealed partial class OperationTechDialog : OperationTransaction, IParameterizable, IObjectsModifier
   {
+    public enum ContourRoutingModes
+    {
+      RoutingFull = 0,
+      RoutingVerticalSides = 1,
+      RoutingHorizontalSides = 2,
+      RoutingCorners = 3,
+      RoutingSides = 4,
+      RoutingFixedDistance = 5,
+      Undefined = 6
+    }
+
+    public enum InsulateMode
+    {
+      Thin = 0,
+      Normal = 1,
+      Precise = 2,
+      Full = 3,
+      Undefined = 4
+    }
+
+    private delegate Boolean IsPerformDefaultSorting(int thePhaseTechnology);
+
+    public class InsulateTranslation
+    {
+      public string Title;
+      public string Info;
+    }
+
+    public class ContourTranslation
+    {
+      public string Title;
+      public string Info;
+    }
+
+    private enum ToolGroup
+    {
+      NotDefined,
+      DrillingTools,
+      EndMillTools,
+      EndMillLongTools,
+      EndMillRFTools,
+      ContourRouterTools,
+      ConicalTools
+    }
 
     /// <summary>
     /// ObjectsModified event handling

@@ -3,19 +3,16 @@
 using System;
 using System.ComponentModel;
 
-using GALDELIO.Core.Base;
 using GALDELIO.Core.UI.Common;
-using GALDELIO.Core.UI.Common.Measurement;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Localization;
 using GALDELIO.Core.Utility.Properties;
-using GALDELIO.Core.Utility.Warning;
-using GALDELIO.Machines.Pritalio;
+using GALDELIO.Pritalio.Machines;
 
 #endregion Using directwrite
 namespace GALDELIO.Pritalio.UI
 {
-   internal class SettingsCAM : SettingsObjectBase
+   internal partial class SettingsCAM : SettingsObjectBase
    {
       #region Fields
       private double m_RampDistance;
