@@ -39,6 +39,8 @@ namespace GALDELIO.Tests.FaultMonitor
             view.UpdateView();
             Assert.Equal(1, view.RowCount);
             Assert.Equal("busy", view.Rows[0].Cells[FaultEntry.FaultDescriptionName].FormattedValue);
+            Assert.Equal(Result.Ok, view.AcceptAll());
+            Assert.False(view.HasNotAcceptedEntries());
 
             Assert.Equal(Result.OK, view.SetAutoArchive(true));
             Assert.Equal(Result.Okay, view.ExitClient());
