@@ -104,10 +104,6 @@ namespace GALDELIO.Core.UI.Common
             {
                 Directory.CreateDirectory(theOwnDir);
 
-                // The access rule for all users is a Windows ACL; other platforms have no such rule.
-                if (Environment.OSVersion.Platform != PlatformID.Win32NT)
-                    return theOwnDir;
-
                 // The ACL runs only when this call creates the folder. A shared folder that
                 // already exists keeps its permissions.
                 var securityIdentifier = new SecurityIdentifier(WellKnownSidType.BuiltinUsersSid, null);

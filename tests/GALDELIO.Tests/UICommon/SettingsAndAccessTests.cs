@@ -16,6 +16,10 @@ namespace GALDELIO.Tests.UICommon
 
         public SettingsAndAccessTests()
         {
+            // The shared folder stands as an installation leaves it: the program sets its Windows ACL only
+            // when it creates the folder itself.
+            Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
+                GALDELIO.Core.Utility.ApplicationInfo.ProductSubDirectory));
             string aDefault = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ConfigWindows", "DefaultSettingsCore.xml");
             File.Copy(aDefault, Path.Combine(SettingsConfiguration.GetGlobalConfigPath(), SettingsConfiguration.GlobalSettingsFileName), true);
             File.Delete(Path.Combine(SettingsConfiguration.GetUserConfigPath(), "UserOnly.config"));
