@@ -3,25 +3,14 @@ using System.Collections.Generic ;
 using System.IO ;
 using System.Linq ;
 using System.Windows.Forms ;
-using GALDELIO.CPro2DBase.DataImport;
 using GALDELIO.CPro2DBase.OCC.Algo;
 using GALDELIO.CPro2DBase.OCC.Common;
-using GALDELIO.CPro2DBase.UI.UserControls;
-using GALDELIO.Core.ExceptionHandling;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.OCC.Common;
-using GALDELIO.Core.OCC.Common.Obj3d;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common;
-using GALDELIO.Core.UI.File;
-using GALDELIO.Core.UI.Mnemonics;
-using GALDELIO.Core.UI.Procedures;
-using GALDELIO.Core.UI.Trace;
-using GALDELIO.Core.UI.UserControls;
 using GALDELIO.Core.UI.View3D;
-using GALDELIO.Core.UI.View3D.Renderer;
 using GALDELIO.Core.Utility;
-using GALDELIO.CPro2DBase.UI.Properties;
 
 namespace GALDELIO.CPro2DBase.UI
 {

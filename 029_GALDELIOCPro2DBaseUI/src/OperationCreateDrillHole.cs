@@ -13,7 +13,6 @@ namespace GALDELIO.CPro2DBase.UI
 	using GALDELIO.Core.IContracts;
 	using GALDELIO.Core.UI.Common;
 	using GALDELIO.Core.Client.IContracts.Enumerations.Type;
-	using Ate;
 
 	internal class OperationCreateDrillHole : OperationGeomBase
 	{

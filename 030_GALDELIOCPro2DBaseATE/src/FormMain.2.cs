@@ -68,6 +68,8 @@ using System.ComponentModel;
         private void disableEvents()
         {
             myNDigits.ValueChanged -= new EventHandler(onParamValueChanged);
+            foreach (ComboBox aCombo in new ComboBox[] { myConfig, myApertUnits, myCoordUnits, myCoordMode, myZeros })
+                aCombo.SelectedIndexChanged -= onParamValueChanged;
             myScale.ValueChanged -= new EventHandler(onParamValueChanged);
             myMDigits.ValueChanged -= new EventHandler(onParamValueChanged);
             myFormatTbl.RowStateChanged -= new DataGridViewRowStateChangedEventHandler(onFormatTableChanged);
@@ -181,7 +183,7 @@ using System.ComponentModel;
                 myTablePanel.Enabled = true;
                 myConfig.SelectedItem = parms.Config;
                 myApertUnits.SelectedItem = parms.ApertureUnits;
-                myScale.Value = Convert.ToDecimal(parms.CoordStepWidth);
+                myScale.Value = Convert.ToDouble(parms.CoordStepWidth);
                 myCoordMode.SelectedItem = parms.Mode;
                 myZeros.SelectedItem = parms.Zeros;
                 myCoordUnits.SelectedItem = parms.CoordUnits;

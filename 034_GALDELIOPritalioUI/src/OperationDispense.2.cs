@@ -12,7 +12,7 @@ using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.UI.View3D;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Profiler;
-using GALDELIO.Pritalio.OCC.Algo;
+using GALDELIO.CPro2DBase.OCC.Algo;
 
 #endregion
 
@@ -22,7 +22,7 @@ namespace GALDELIO.Pritalio.UI
 	/// Fills solder paste pads with dispensing toolpaths, using the dispensing tools from the
 	/// library and a source chosen in the dialog.
 	/// </summary>
-	internal sealed class OperationDispense : OperationMillingBase
+	internal sealed partial class OperationDispense : OperationMillingBase
 	{
 		#region ... constants
 

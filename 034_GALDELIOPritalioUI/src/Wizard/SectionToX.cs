@@ -1,4 +1,4 @@
-using GALDELIO.CPro2DBase.UI.Wizard;
+using GALDELIO.CPro2DBase.UI;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.ToolLibrary.Enumerations;
