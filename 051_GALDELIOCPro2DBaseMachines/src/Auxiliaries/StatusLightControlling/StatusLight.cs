@@ -40,6 +40,11 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.StatusLightControlling
     /// <summary>
     /// Gets the current light that the StatusLight class takes as being present.
     /// </summary>
+    /// <summary>
+    /// The machine state the status light's LEDs show; a light without LEDs only keeps it.
+    /// </summary>
+    public virtual LEDStatus CurrentLEDStatus { get; set; }
+
     public StatusLightColor CurrentLight
     {
       get

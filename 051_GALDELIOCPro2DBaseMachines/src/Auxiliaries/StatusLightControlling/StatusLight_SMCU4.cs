@@ -1,6 +1,7 @@
-namespace GALDELIO.Machines.Pritalio.Auxiliaries
+namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.StatusLightControlling
 {
-    using GALDELIO.Machines.Pritalio.Machine;
+    using GALDELIO.CPro2DBase.Machines.Controller;
+    using GALDELIO.CPro2DBase.Machines.Enumerations;
 
     /// <summary>
     /// Status-light class for SMCU4
@@ -16,8 +17,8 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries
         /// <param name="thePritalio">
         /// Pritalio to which the status-light is linked.
         /// </param>
-        public StatusLight_SMCU4(PritalioController thePritalio)
-            : base(thePritalio)
+        public StatusLight_SMCU4(Machine2D theMachine)
+            : base(theMachine)
         {
             // Port IDs for the yellow and green lamps on this controller; the inherited light
             // change uses them, so they must be set before any SetLight call.
