@@ -427,6 +427,8 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations
 
         NOT_SUCCEEDED = 3440,
 
+        GeneralSuccess = OK,
+
         #endregion
 
         #region UNKNOWN

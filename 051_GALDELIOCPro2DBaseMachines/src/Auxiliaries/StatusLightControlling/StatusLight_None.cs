@@ -1,7 +1,8 @@
-namespace GALDELIO.Machines.Pritalio.Auxiliaries
+namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.StatusLightControlling
 {
     using GALDELIO.Core.Client.IContracts.Enumerations;
-    using GALDELIO.Machines.Pritalio.Machine;
+    using GALDELIO.CPro2DBase.Machines.Controller;
+    using GALDELIO.CPro2DBase.Machines.Enumerations;
 
     /// <summary>
     /// This status-light class is for machines with no hardware status-light.
@@ -17,8 +18,8 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries
         /// <param name="thePritalio">
         /// Pritalio to which the status-light is linked.
         /// </param>
-        public StatusLight_None(PritalioController thePritalio)
-            : base(thePritalio)
+        public StatusLight_None(Machine2D theMachine)
+            : base(theMachine)
         {
             // Starts as Off so a read of the current light never reports a color that no lamp can
             // show.
