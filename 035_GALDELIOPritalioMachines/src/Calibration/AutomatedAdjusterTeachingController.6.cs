@@ -13,7 +13,6 @@ using System.Windows.Forms;
 #pragma warning disable SA1001, SA1011, SA1028
 namespace GALDELIO.Pritalio.Machines.Calibration
 {
-    [ComVisible(false)]
     public partial class AutomatedAdjusterTeachingController : SetUpStepController
     {
         /// <summary>

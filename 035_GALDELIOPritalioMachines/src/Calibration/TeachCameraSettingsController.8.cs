@@ -25,7 +25,6 @@ namespace GALDELIO.Pritalio.Machines.Calibration
     /// <summary>
     /// Controls the camera settings process.
     /// </summary>
-    [ComVisible(false)]
     public partial class TeachCameraSettingsController : SetUpStepController
     {
         #region Private Functions
