@@ -7,7 +7,6 @@ using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.Client;
 
-using TCAT = GALDELIO.CPro2DBase.TwinCAT;
 using System.Timers;
 
 namespace GALDELIO.CPro2DBase.UI

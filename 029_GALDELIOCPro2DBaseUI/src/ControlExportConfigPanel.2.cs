@@ -13,7 +13,6 @@ using GALDELIO.Core.UI.View3D;
 
 using GALDELIO.Core.Utility;
 
-using aka = GALDELIO.Core.Application.AppLogicalKeyAdmin;
 
 namespace GALDELIO.CPro2DBase.UI
 {

@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using GALDELIO.Core.IContracts.EventArgs;
 using GALDELIO.Core.IContracts;
 using EventArgs = System.EventArgs;
+using PopupEventArgs = GALDELIO.Core.IContracts.EventArgs.PopupEventArgs;
 
 namespace GALDELIO.CPro2DBase.UI
 {

@@ -9,7 +9,6 @@ using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.Utility;
 
-using CommonResources = GALDELIO.Core.UI.Common.CoreResources.Resources;
 
 namespace GALDELIO.CPro2DBase.UI {
   #region FormImport
