@@ -2,27 +2,18 @@ using System;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using GALDELIO.Core.ClientUI;
-using GALDELIO.Core.Client.IContracts.Auxiliaries;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.IContracts.Enumerations;
-using GALDELIO.Core.IContracts.Objects;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.Utility;
-using GALDELIO.CPro2DBase.Extensions;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.CPro2DBase.OCC.Algo;
-using GALDELIO.CPro2DBase.UI.View3DPx.EventArguments;
-using GALDELIO.CPro2DBase.UI.View3DPx.Objects;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Common;
-using GALDELIO.Pritalio.Machines.Exceptions;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries;
 using GALDELIO.CPro2DBase.Machines.NecessityCheck;
 using ComponentPlacementInterFramePhaseDataEventArgs = GALDELIO.CPro2DBase.UI.ComponentPlacement.Extensions.Helper.ComponentPlacementInterFramePhaseDataEventArgs;
 using Settings = GALDELIO.Pritalio.Machines.Settings;
-using GALDELIO.Core.Utility.Extensions;
 using System.Collections.Generic;
 using GALDELIO.CPro2DBase.Machines;
 using TimeSpan = System.TimeSpan;
@@ -30,7 +21,7 @@ using ProjectSettings = GALDELIO.CPro2DBase.Common.Settings;
 
 namespace GALDELIO.Pritalio.UI
 {
-    public class MachineLogicController : GALDELIO.CPro2DBase.UI.MachineLogicController
+    public partial class MachineLogicController : GALDELIO.CPro2DBase.UI.MachineLogicController
     {
         private Result myMachineError;
         private Point4D myLastPos;

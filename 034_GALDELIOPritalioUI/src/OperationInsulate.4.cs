@@ -1,27 +1,22 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using GALDELIO.CPro2DBase.OCC.CLI3Attribute;
-using GALDELIO.CPro2DBase.OCC.CLI3Attribute.Check;
 using GALDELIO.CPro2DBase.OCC.Algo;
 using GALDELIO.CPro2DBase.UI;
-using GALDELIO.Core.CAAManager.Common;
 using GALDELIO.Core.Client;
-using GALDELIO.Core.ClientUI;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.ParameterServer;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common;
-using GALDELIO.Core.UI.OperationTools;
 using GALDELIO.Core.Utility;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.UI;
 
 namespace GALDELIO.Pritalio.UI
 {
-	internal sealed class OperationInsulate : OperationMillingBase
+	internal sealed partial class OperationInsulate : OperationMillingBase
 	{
 		/// <summary>
 		/// Loads the settings.
