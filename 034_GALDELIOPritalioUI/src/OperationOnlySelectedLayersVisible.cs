@@ -2,12 +2,26 @@ using GALDELIO.Core.Utility;
 using GALDELIO.Core.UI.Common;
 
 using GALDELIO.Core.UI;
+using GALDELIO.Core.IContracts;
 
 namespace GALDELIO.Pritalio.UI {
 	/// <summary>
 	/// Command for making only the selected layers visible
 	/// </summary>
   internal sealed class OperationOnlySelectedLayersVisible : OperationController {
+
+    public OperationOnlySelectedLayersVisible()
+      :base(Operations.OnlySelectedLayersVisible, TransactionSupport.NoTransaction)
+    {
+    }
+
+    protected override void startOperation() {
+      foreach( IDisplayView cView in UILogicController.DisplayController.DisplayViews(ViewType.DateStructureTree))
+      {
+        ((LayerViewController)(cView)).MakeSelectedVisible();
+      }
+      Commit();
+    }
     
     protected override void abortOperation() {
 

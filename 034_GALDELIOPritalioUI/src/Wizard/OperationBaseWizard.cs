@@ -29,6 +29,37 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
 	public partial class OperationBaseWizard : GALDELIO.Core.UI.Common.OperationController
 	{
+		public OperationBaseWizard(int theOperationID)
+			: base(theOperationID)
+		{
+			myActualChapter = ChapterID.None;
+			myLastChapter = ChapterID.None;
+			myExistingSections = new System.Collections.Generic.List<SectionDescriptor>();
+		}
+
+		public static string WizardConfigGroup
+		{
+			get
+			{
+				PreferencesController prefs = UILogicController.PreferencesController;
+				int index = prefs.GetIntegerValue(null, 1000);
+				if (index <= 0)
+				{
+					index = 1;
+				}
+				return MachineConfigPrefix + index;
+			}
+		}
+
+		private const int InvalidSectionID = 2000;
+		private static string MachineConfigPrefix = "Machine_";
+		protected ChapterID myActualChapter;
+		protected ButtonID myClickButton;
+		private SectionDescriptor[] mySections;
+		private ChapterID myLastChapter;
+		private int mySectionCount;
+		private System.Collections.Generic.IList<SectionDescriptor> myExistingSections;
+
 		#region ********************** public and protected  methods ************************
 
 		#region $Header:: public               Date       Author  Description     $
