@@ -16,6 +16,13 @@ namespace GALDELIO.Pritalio.UI {
         private StringFormat aFormat;
         private float[] myTabStops;
 
+        public FormToolsRequired() {
+            InitializeComponent();
+            aFormat = new StringFormat();
+            myTabStops = new float[5];
+            myLiBoxReqTools.DrawItem += myLiBoxReqTools_DrawItem;
+        }
+
         public IList<ToolDescriptorObject> ToolsNeeded {
             get { return myToolsNeeded; } 
             // Setting either list rebuilds the rows, and they stay empty until both lists are set.
