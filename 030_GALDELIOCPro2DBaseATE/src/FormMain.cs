@@ -7,6 +7,8 @@ using GALDELIO.CPro2DBase.ATE.Core;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core;
+using ApertureFlash = GALDELIO.CPro2DBase.ATE.Core.ApertureType;
+using ApertureDraw = GALDELIO.CPro2DBase.ATE.Core.ApertureType;
 
 
 namespace GALDELIO.CPro2DBase.ATE
@@ -51,8 +53,8 @@ namespace GALDELIO.CPro2DBase.ATE
 			myEncodingCombo.Sorted = true;
 			myEncodingCombo.EndUpdate();
 			this.CloserPressed += new EventHandler<EventArgs>(onCloserPressed);
-			myApertureToolEditor.ApertureFileOpened += onApertureFileOpened;
-			myApertureToolEditor.CommitPressed += onCommitClicked;
+			myApertureToolEditor.FileOpened += onApertureFileOpened;
+			myApertureToolEditor.CommitClicked += onCommitClicked;
 			myApertureToolEditor.RequiredStringChanged += onRequiredStringChanged;
 			myTablePanel.Enabled = false;
 			myRemoveBtn.Enabled = false;
@@ -68,6 +70,11 @@ namespace GALDELIO.CPro2DBase.ATE
 			myScale.ValueChanged += onParamValueChanged;
 			myMDigits.ValueChanged += onParamValueChanged;
 			myNDigits.ValueChanged += onParamValueChanged;
+			foreach (ComboBox aCombo in new ComboBox[] { myConfig, myApertUnits, myCoordUnits, myCoordMode, myZeros })
+			{
+				aCombo.SelectedIndexChanged -= onParamValueChanged;
+				aCombo.SelectedIndexChanged += onParamValueChanged;
+			}
 			myFormatTbl.CellValueChanged += onFormatTableChanged;
 			myFormatTbl.RowStateChanged += onFormatTableChanged;
 		}
