@@ -52,6 +52,11 @@ namespace GALDELIO.Pritalio.UI
 
     public partial class MachineLogicController : GALDELIO.CPro2DBase.UI.MachineLogicController
     {
+        public const int ControlCommand_Connect = (int)OperationID.MachineConnect;
+        public const int ControlCommand_Processing = (int)OperationID.ProcessAll;
+        public const int ControlCommand_Abort = (int)OperationID.ProcessStop;
+        public const int ControlCommand_ToolLibrary = (int)GALDELIO.Core.UI.OperationID.ToolLibrary;
+
         #region private fields
 
         /// <summary>

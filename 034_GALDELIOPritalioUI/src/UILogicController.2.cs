@@ -78,15 +78,14 @@ namespace GALDELIO.Pritalio.UI
         /// <param name="isForce">run wizard anyway</param>
         public override void RunNewDocumentWizard(bool isForce)
         {
-            // Declared apart from its assignment because it is filled from the registry lookup
-            // below; the cast will throw if the registry returns a non-null object of another
-            // type.
+            // Declared apart from its assignment because it is filled from the operation stack
+            // lookup below.
             IOperationController operationController;
 
             // Refresh comes before Get so that the controller returned reflects the wizard
             // operation's current state, not one cached from an earlier run.
-            OperationRegistry.Instance.Refresh(OperationId.NewDocumentWizard);
-            operationController = (IOperationController)OperationRegistry.Instance.Get(OperationId.NewDocumentWizard);
+            myOperationTracker.RefreshOperationModes(OperationId.NewDocumentWizard);
+            operationController = myOperationStack.GetOperation(OperationId.NewDocumentWizard);
             // The wizard is queued only when its operation exists and is idle. A missing
             // controller, or one that is already running, makes this call do nothing, so repeated
             // requests never stack a second wizard.

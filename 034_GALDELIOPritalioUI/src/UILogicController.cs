@@ -425,7 +425,7 @@ namespace GALDELIO.Pritalio.UI
 
       // Options set 22 is read and applied at once. The "as" cast gives null if the stored object
       // has another type, and then Apply throws a NullReferenceException.
-      lFileOpOptions = OperationSettingsManager.Instance.Get(22) as OperationSettings;
+      lFileOpOptions = this.myOperationStack.GetOperation(22) as OperationSettings;
       lFileOpOptions.Apply();
 
       return true;
@@ -445,7 +445,7 @@ namespace GALDELIO.Pritalio.UI
     {
       // The result of this call is thrown away; only the fact that settings set 1062 is fetched
       // before the default document is built has any effect.
-      OperationSettingsManager.Instance.Get(1062);
+      this.myOperationStack.GetOperation(1062);
       // Auto-connect is requested before the base creates the document, so startConnection can
       // find the document still missing and create one itself.
       this.myMainFrame.RequestAutoConnect(new EventHandler(this.startConnection));

@@ -1,0 +1,25 @@
+namespace GALDELIO.Pritalio.UI
+{
+    /// <summary>
+    /// Translation keys of the reference hole drilling and connection messages.
+    /// </summary>
+    internal static class StringRes
+    {
+        public const string M_CANT_DRILL_ON_X_AXIS_ZERO = "M_CANT_DRILL_ON_X_AXIS_ZERO";
+        public const string M_DRILLING_OF_REFERENCE_HOLES_FAILED = "M_DRILLING_OF_REFERENCE_HOLES_FAILED";
+        public const string M_END_POSITON_REACHED = "M_END_POSITON_REACHED";
+        public const string M_ERROR_OCCURED_DURING_DRILLING = "M_ERROR_OCCURED_DURING_DRILLING";
+        public const string M_NO_REFERENCE_HOLEDRILLING_TOOL = "M_NO_REFERENCE_HOLEDRILLING_TOOL";
+        public const string M_NO_REFERENCE_HOLEDRILLING_TOOL_IN_MAGAZINE = "M_NO_REFERENCE_HOLEDRILLING_TOOL_IN_MAGAZINE";
+        public const string M_REFERENCE_HOLEDRILLING_TOOL_NOT_AVAILABLE = "M_REFERENCE_HOLEDRILLING_TOOL_NOT_AVAILABLE";
+        public const string M_REFERENCE_HOLE_DIALOG_NOT_AVAILABLE = "M_REFERENCE_HOLE_DIALOG_NOT_AVAILABLE";
+        public const string M_REFERENCE_HOLE_DRILLING = "M_REFERENCE_HOLE_DRILLING";
+        public const string M_REFERENCE_HOLE_DRILLING_ABORTED_BY_USER = "M_REFERENCE_HOLE_DRILLING_ABORTED_BY_USER";
+        public const string M_REFERENCE_HOLE_DRILLING_FAILED = "M_REFERENCE_HOLE_DRILLING_FAILED";
+        public const string M_REFERENCE_HOLE_PROCESS_FINISHED = "M_REFERENCE_HOLE_PROCESS_FINISHED";
+        public const string M_XCOULD_NOT_CONNECT = "M_XCOULD_NOT_CONNECT";
+        public const string M_ZERO_AND_REFERENCE_DRILLING_SUCCEEDED = "M_ZERO_AND_REFERENCE_DRILLING_SUCCEEDED";
+        public const string M_ZERO_AND_REFERENCE_HOLE_DRILLING_FAILED = "M_ZERO_AND_REFERENCE_HOLE_DRILLING_FAILED";
+        public const string M_ZERO_HOLE_DRILLED = "M_ZERO_HOLE_DRILLED";
+    }
+}
