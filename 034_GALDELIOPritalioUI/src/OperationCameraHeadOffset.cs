@@ -35,6 +35,489 @@ namespace GALDELIO.Pritalio.UI
     /// </summary>
     internal sealed partial class OperationCameraHeadOffset : OperationController, IParameterizable
     {
+		public enum TeachCameraMode
+		{
+			Unknown,        
+			/// <summary>
+			/// Distance between tool and camera
+			/// </summary>
+			XY,
+			/// <summary>
+			/// Distance in the Z direction between the tool and the focus point of the camera.
+			/// </summary>
+			ZFocusOffset
+		};
+
+        /// <summary>
+        /// the current status of the camera calibration operation.
+        /// </summary>
+		private TeachCameraMode myMode = TeachCameraMode.Unknown;
+
+        /// <summary>
+        /// saves the actual working area.
+        /// </summary>
+        private Rect2D myAreaRectangle;
+
+        /// <summary>
+        /// saves the actual working area color.
+        /// </summary>
+        private Color myAreaColor = Color.Transparent;
+
+        /// <summary>
+        /// current stage of the calibration run.
+        /// </summary>
+		private operationSteps myStatus;
+
+        /// <summary>
+        /// direct access to logic controller of the machine.
+        /// </summary>
+		private MachineLogicController myMachine;
+
+        /// <summary>
+        /// direct access to pritalio machine.
+        /// </summary>
+		private PritalioController myPritalio;
+
+        /// <summary>
+        /// stores whether mouse mover was already active / not shall be left in this state after
+        /// operating the calibration.
+        /// </summary>
+		private bool myWasMouseMoverActive;
+
+        /// <summary>
+        /// new camera offset value.
+        /// </summary>
+		private Point2D myNewOffset;
+
+        /// <summary>
+        /// the name of the tool with that hole should be drilled.
+        /// </summary>
+		private string myRefToolName;
+
+        /// <summary>
+        /// diameter of the tool.
+        /// </summary>
+		private double myRefToolDiameter;
+
+        /// <summary>
+        /// Id of working area rectangle.
+        /// </summary>
+        private int myRect2dId = BaseModel.InvalidID;
+
+		/// <summary>
+		/// the default constructor.
+		/// Initializes the display name of the operation
+        /// and associates the operation with its matching view.
+		/// </summary>
+		public OperationCameraHeadOffset() : base(1133)
+		{
+			OperationView = new FormCameraHeadOffset();
+			myMode = TeachCameraMode.Unknown;
+			myUSInfo.AngleUnit = AngleUnits.DEG;
+			myUSInfo.LengthUnit = LengthUnits.mm;
+		}
+		
+		/// <summary>
+		/// Teachs the Z focus offset
+		/// </summary>
+		/// <returns>Result of the teaching procedure.</returns>
+		private Result teachZFocusOffset()
+		{	
+			//Z - focus teaching is required
+			try {
+				Result res;
+
+				//pick the refinement tool
+				res = pickFittingTool ();
+				if (res != Result.Success)
+					return res;
+				
+				//ensure working head is active
+				myPritalio.Head.SetActiveHead (HeadTypes.WorkingHead, false);
+				
+				//prepare for all
+				if (myPritalio.PritalioSettings.IsVacuumTableMounted)
+					myPritalio.VacuumCleaner.SetVacuumStatus (State.ExhaustState.Off);
+				UILogicController.InstanceRP.MachineController.MouseMoverActive = true;
+				bool isRepetition = false;
+				
+				while (true) {
+					// ask user to move in free field of the measuring table
+					DialogResult aDlgResult = DialogResult.None;
+					// This dialog is shown modeless and polled with DoEvents every 100 ms, so the
+					// operator can still jog the machine to the position while it is open.
+					ThreadSafeAccess.InvokeIfRequired(UILogicController.MainFrame, delegate()
+					                                  {
+					                                  	CProMessageBox dlg = new CProMessageBox ();
+					                                  	dlg.DialogResult = DialogResult.None;
+
+							string text = TranslationController.tr ("MSG_MOVE_TO_TEACH_POS", this);
+							if (isRepetition)
+								text = TranslationController.tr ("MSG_Z_OFFSET_INVALID_POS", this) + Environment.NewLine + Environment.NewLine + text;
+							dlg.InfoText = text;
+							dlg.HeaderText = TranslationController.tr ("FRM_TEACH_OFFSET", this);
+							dlg.UpdateButtons (MessageBoxButtons.OKCancel);
+							dlg.Owner = UILogicController.MainFrame;
+							dlg.ShowOn (UILogicController.MainFrame);
+						          // wait till answer exist
+						          while (dlg.DialogResult == DialogResult.None) {
+						          	Application.DoEvents ();
+						          	Thread.Sleep (100);
+						          }
+						          aDlgResult = dlg.DialogResult;
+						          dlg.HideSafe ();
+						          dlg.Close ();
+					                                  });
+					if (aDlgResult != DialogResult.OK) {
+						return Result.GenericCanceled;
+					}
+					
+					//check current position and conditions
+					Point3D position;
+					Result posRes = myPritalio.Head.GetHeadPosition (HeadTypes.WorkingHead, CurrentPosition.Target, out position);
+					// Containment can only be checked with a known target position and a working
+					// area that has all values positive. If either is missing, the whole teaching
+					// stops instead of asking again.
+					if ((position == null) || (posRes != Result.Success) || myPritalio.PritalioSettings.WorkingArea_mm == null || !myPritalio.PritalioSettings.WorkingArea_mm.AreAllValuesPositive ()) {
+						return Result.FocusRefinementInvalidPosition;
+					}
+					// If the position lies outside the working area, the loop asks again and
+					// prepends the invalid-position notice. It keeps asking until the position is
+					// inside or the operator cancels.
+					if (myPritalio.PritalioSettings.WorkingArea_mm.IsInside (position))
+						break;
+					Application.DoEvents ();
+					Thread.Sleep (350);
+					isRepetition = true;
+				}
+				
+				//do refinement
+				res = doZPostionRefinement (out double zPosRef);
+				if (res != Result.Success)
+					return res;
+					
+				// A surface level of zero or less cannot be used as a reference. Only a positive
+				// height is stored as the material surface level.
+				if (zPosRef <= 0) {
+					return Result.FocusRefinementInvalidHeight;
+				} else
+					myPritalio.PritalioSettings.MaterialSettings.Material_SurfaceLevel_mm = zPosRef;
+
+				// Mounting25DMaterial is held only around this small relative move, which drops Z
+				// by 0.25 mm, and is removed right after. The finally block removes it again if
+				// anything throws in between.
+				if (!myPritalio.ActiveOperations.Contains (ActiveOperation.Mounting25DMaterial))
+					myPritalio.ActiveOperations.Add (ActiveOperation.Mounting25DMaterial);
+				myPritalio.ZAxis.MoveRelZ (-0.25);
+				if (myPritalio.ActiveOperations.Contains (ActiveOperation.Mounting25DMaterial))
+					myPritalio.ActiveOperations.Remove (ActiveOperation.Mounting25DMaterial);
+				
+				//ask user to close the cover and remove the paper
+				CProMessageBox.ShowDialogOn (UILogicController.MainFrame,
+                                             TranslationController.tr ("FRM_TEACH_OFFSET", this), 
+				                             TranslationController.tr ("MSG_CLOSE_COVER_AND_REMOVE_PAPER", this), 
+                                             MessageBoxButtons.OK, 
+                                             MessageBoxIcon.Asterisk);
+				// The prompt repeats while the cover can be read and is not closed. It stops if
+				// reading the cover state fails or the machine is offline.
+				while (myPritalio.Cover.GetCoverState (out CoverState cs, false) == Result.Success && cs != CoverState.Closed && myPritalio.ApplicationMode != ApplicationMode.Offline) {
+					CProMessageBox.ShowDialogOn (UILogicController.MainFrame,
+                                                 TranslationController.tr ("FRM_TEACH_OFFSET", this), 
+					                             TranslationController.tr ("MSG_CLOSE_COVER_AND_REMOVE_PAPER", this), 
+                                                 MessageBoxButtons.OK, 
+				                                 MessageBoxIcon.Asterisk);
+				}
+				
+				// The camera head is activated only after the cover is closed, and before the
+				// focus measurement moves the camera.
+				myPritalio.Head.SetActiveHead (HeadTypes.CameraHead, false);
+				
+				//measure the paper thickness
+				res = measureFocusHeight ();
+				return res;	
+			} finally {
+				if (myPritalio.ActiveOperations.Contains (ActiveOperation.Mounting25DMaterial))
+					myPritalio.ActiveOperations.Remove (ActiveOperation.Mounting25DMaterial);
+			}
+
+		}
+		
+		private enum operationSteps
+		{
+			insertToolInMagazin = 0,
+			selectPosition = 1,
+			drillAndMeasure = 2,
+			finishFault = 3,
+			finishOK = 4
+		};
+
+        /// <summary>
+        /// information about unit selection.
+        /// </summary>
+		private UnitSystemInfo myUSInfo;
+		
+		/// <summary>
+		/// Measures the focus height.
+		/// </summary>
+		private Result measureFocusHeight()
+		{
+			//disable measuring movements
+			myMachine.CoverMonitoring = true;
+			// The finally block always turns cover monitoring off again, whether the method
+			// returns early, succeeds or throws.
+			try {
+				
+				//move to high level
+				Result res = myPritalio.ZAxis.MoveAbsZ (0.0);
+				if (res != Result.Success)
+					return res;
+
+				//move camera to current position
+				res = myPritalio.Camera.MoveCameraToCurrentHeadPosition ();
+				if (res != Result.Success)
+					return res;
+				
+				//make focusing y times
+				double measuredHeight;
+				List<double> allFocusHeight;
+				int retryCount;
+				Result posRes;
+				Point3D position;
+				DialogResult hdlg;
+				// Each round rebuilds both the list and the median, so results from a rejected
+				// round never mix with the next one.
+				do {
+					//do measurement
+					measuredHeight = 0.0;
+					allFocusHeight = new List<double> ();
+					// Autofocus runs exactly five times per round, and all five readings must
+					// succeed. The first failure ends the whole measurement with that result.
+					for (retryCount = 0; retryCount < 5; retryCount++) {
+						// On a connected machine the autofocus is repeated while the cover is
+						// open, with a prompt to the operator. In offline mode there is no cover
+						// to wait for, so it is called directly.
+						if (myPritalio.ApplicationMode != ApplicationMode.Offline)
+							res = PritalioUtility.RepeatWhileCoverOpen (myPritalio.Camera.AutoFocus, myPritalio, UILogicController.MainFrame, TranslationController.tr ("MSG_NO_MOVEMENT_COVER_OPEN", myMachine), TranslationController.tr ("TITLE_NO_MOVEMENT_COVER_OPEN", myMachine));
+						else
+							res =  myPritalio.Camera.AutoFocus ();
+						if (res != Result.Success)
+							return res;
+						myPritalio.SynchronizeMachine ();
+						Application.DoEvents ();
+						
+						measuredHeight = 0.0;
+						// The reading is reset to 0.0 before every call because it is passed by
+						// ref. If the axis read fails, the actual head position is used instead,
+						// and a negative Z is rejected.
+						posRes = myPritalio.ZAxis.ReadMachinePosition (ref measuredHeight);
+						if (posRes != Result.Success) {
+							//take actual position
+							posRes = myPritalio.Head.GetHeadPosition (CurrentPosition.Actual, out position);
+							if ((posRes != Result.Success) || position == null || position.Z < 0) {
+								// A negative Z comes back with a Success status, so it is replaced
+								// by a failure code here. Otherwise the caller would treat the
+								// abort as a success.
+								if (posRes == Result.Success)
+									posRes = Result.FocusRefinementInvalidPosition;
+								return posRes;
+							}
+							//use saved value instead
+							measuredHeight = position.Z;
+						}
+						allFocusHeight.Add (measuredHeight);
+					}
+					
+					//process the values
+					if (allFocusHeight.Count > 0) {
+						//get the middle value
+						allFocusHeight.Sort ();
+						// Sorting puts the five readings in ascending order, and index (Count - 1)
+						// / 2 takes the median, so one bad autofocus run can't move the result.
+						// With 5 values the index is 2, the third smallest.
+						measuredHeight = allFocusHeight [(allFocusHeight.Count - 1) / 2];
+					} else {
+						return Result.FocusControlMeasurementError;
+					}
+					
+					//calculate the new refine value
+					double retVal = 
+                        myPritalio.PritalioSettings.MaterialSettings.Material_SurfaceLevel_mm 
+                        + myPritalio.PritalioSettings.MaterialSettings.Offset25DTeaching_SheetThickness_mm
+                        - measuredHeight;
+					if (retVal <= 0) {
+						return Result.FocusControlInconsitentValues;
+					}
+					
+					
+					StringBuilder sb = new StringBuilder ();
+					//add the previous value
+					if (myPritalio.PritalioSettings.MaterialSettings.Offset25DMaterialToCamera_mm > 0.001)
+						sb.AppendFormat (TranslationController.tr ("MSG_PREVIOUS_VALUE_{0}_{1}_", this), UnitSystem.ConvertToUserValue (myPritalio.PritalioSettings.MaterialSettings.Offset25DMaterialToCamera_mm, MeasureType.Length, myUSInfo), UnitSystem.GetUnitNotation (UnitSystem.UserUnits.LengthUnit));
+					else
+						sb.Append (TranslationController.tr ("MSG_PREVIOUS_VALUE_UNDEFINED", this));
+					sb.Append (Environment.NewLine);
+					sb.Append (Environment.NewLine);
+					
+					//process results
+					sb.Append (TranslationController.tr ("MSG_RESULTS_ARE", this));
+					foreach (double val in allFocusHeight) {
+						sb.AppendFormat (TranslationController.tr ("MSG_RESULT_{0}_{1}_{2}_{3}_", this), UnitSystem.ConvertToUserValue (val, MeasureType.Length, myUSInfo), UnitSystem.GetUnitNotation (UnitSystem.UserUnits.LengthUnit), UnitSystem.ConvertToUserValue (myPritalio.PritalioSettings.MaterialSettings.Material_SurfaceLevel_mm + myPritalio.PritalioSettings.MaterialSettings.Offset25DTeaching_SheetThickness_mm - val, MeasureType.Length, myUSInfo), UnitSystem.GetUnitNotation (UnitSystem.UserUnits.LengthUnit));
+						sb.Append (Environment.NewLine);
+					}
+                    // After the ascending sort the last element is the largest and the first the
+                    // smallest, so these names are swapped. The range line is still right, because
+                    // Math.Abs(max - min) doesn't depend on which is which.
+                    double min = allFocusHeight[allFocusHeight.Count - 1];
+                    double max = allFocusHeight[0];
+					sb.AppendFormat (TranslationController.tr ("MSG_RANGE_{0}_{1}_", this), UnitSystem.ConvertToUserValue (Math.Abs (max - min), MeasureType.Length, myUSInfo), UnitSystem.GetUnitNotation (UnitSystem.UserUnits.LengthUnit));
+					sb.Append (Environment.NewLine);
+					sb.Append (Environment.NewLine);
+					
+					sb.AppendFormat (TranslationController.tr ("MSG_NEW_OFFSET_{0}_{1}_", this), UnitSystem.ConvertToUserValue (retVal, MeasureType.Length, myUSInfo), UnitSystem.GetUnitNotation (UnitSystem.UserUnits.LengthUnit));
+					sb.Append (Environment.NewLine);
+					sb.Append (Environment.NewLine);
+					
+					sb.Append (TranslationController.tr ("MSG_INSTRUCTION", this));
+					hdlg = CProMessageBox.ShowDialogOn (UILogicController.MainFrame, TranslationController.tr ("FRM_TEACH_OFFSET", this), sb.ToString (), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+					// Only Yes stores and saves the offset. No leaves the loop condition true, so
+					// all five measurements are repeated. Only Cancel ends the loop without
+					// storing anything.
+					if (hdlg == DialogResult.Yes) {
+						//set focus to host value
+						myPritalio.PritalioSettings.MaterialSettings.Offset25DMaterialToCamera_mm = retVal;
+					
+						//save value
+						if (myPritalio.PritalioSettings.SaveSettings() == Result.Success 
+                            && myPritalio.SupportsWritingToMachineMemory 
+                            && CProMessageBox.ShowDialogOn (UILogicController.MainFrame, 
+                                                           TranslationController.tr("FRM_SAVE_MACHINE", this),
+                                                           TranslationController.tr("MSG_SAVE_MACHINE", this),
+                                                           TranslationController.tr("BTN_SAVE"),
+                                                           TranslationController.tr("BTN_CANCEL"),
+                                                           MessageBoxIcon.Question) == DialogResult.OK) {
+							//write to machine
+							myPritalio.FlashMemory.WriteSettingsToMachineMemory ();
+							myPritalio.SynchronizeMachine ();                
+						}
+						return Result.Success;
+					}
+				} while (hdlg != DialogResult.Cancel);
+				return Result.GenericCanceled;
+			} finally {
+				myMachine.CoverMonitoring = false;
+			}
+		}
+		
+		/// <summary>
+		/// Do a refinement movement for the focus height.
+		/// </summary>
+		/// <param name="theZPositionOfTool_mm">The teaching parameters.</param>
+		private Result doZPostionRefinement(out double theZPositionOfTool_mm)
+		{
+
+            ViewFramePositioning aView = ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame;
+            // -1 stays as the value only when there is no positioning view. In that case the
+            // finally block doesn't restore anything.
+            double prevMaxZStep = -1;
+            if (aView != null)
+            {
+                //Close all the sections
+                aView.UpdateSectionsAvailability(ViewFramePositioning.Sections.All, false);
+                //open only Z_Positioning section
+                aView.UpdateSectionsAvailability(ViewFramePositioning.Sections.Z_Positioning, true);
+                //disable the auto focus button
+                aView.IsAutoFocusAllowed = false;
+            	//but last user can change z-step value
+                aView.IsEnablingBlocked = (ViewFramePositioning.Sections.XY_Positioning |
+                    ViewFramePositioning.Sections.Heads |
+                    ViewFramePositioning.Sections.WorkingHeadActions |
+                    ViewFramePositioning.Sections.CameraHeadActions |
+                    ViewFramePositioning.Sections.Operating);
+
+                //now set max z-step value
+                prevMaxZStep = aView.MaxZStep;
+                // While refining, the operator's Z jog step is capped at 0.5 mm. The previous
+                // limit is put back in finally.
+                aView.MaxZStep = maxZStepForRefining;
+            }
+			if (!myPritalio.ActiveOperations.Contains (ActiveOperation.Mounting25DMaterial))
+				myPritalio.ActiveOperations.Add (ActiveOperation.Mounting25DMaterial);
+			try {
+				double actualPos = 0;
+				// If the axis is below pen-up height, it is raised to pen-up height before the
+				// operator starts jogging.
+				if (myPritalio.ZAxis.ReadMachinePosition (ref actualPos) == Result.Success && actualPos < myPritalio.Pen.PenUpHeight_mm) {
+					myPritalio.ZAxis.MoveAbsZ (myPritalio.Pen.PenUpHeight_mm);
+				}
+				//move away cover monitoring
+				myMachine.CoverMonitoring = false;
+				
+				// inform the user
+				DialogResult aDlgResult = DialogResult.None;
+				ThreadSafeAccess.InvokeIfRequired(UILogicController.MainFrame, delegate()
+				                                  {
+				                                  	CProMessageBox dlg = new CProMessageBox ();
+				                                  	dlg.DialogResult = DialogResult.None;
+
+						dlg.InfoText = TranslationController.tr ("MSG_REFINE_Z", this);
+						dlg.HeaderText = TranslationController.tr ("FRM_REFINE_Z", this);
+						dlg.UpdateButtons (MessageBoxButtons.OKCancel);
+						dlg.Owner = UILogicController.MainFrame;
+						dlg.ShowOn (UILogicController.MainFrame);
+
+						// aView is used here without the null check done above.
+						aView.FocusZStepBox ();
+						
+						// wait till answer exist
+						while (dlg.DialogResult == DialogResult.None) {
+							Application.DoEvents ();
+							Thread.Sleep (100);
+						}
+						aDlgResult = dlg.DialogResult;
+
+						dlg.HideSafe ();
+						dlg.Close ();
+				                                  });			                      
+				if (aDlgResult != DialogResult.OK) {
+					theZPositionOfTool_mm = -1.0;
+					return Result.GenericCanceled;
+				}
+				
+				//store the actual z position
+				theZPositionOfTool_mm = -1.0;
+				Result posRes = myPritalio.ZAxis.ReadMachinePosition (ref theZPositionOfTool_mm);
+				if (posRes != Result.Success) {
+					//take actual position
+					Result headRes = myPritalio.Head.GetHeadPosition (CurrentPosition.Actual, out Point3D position);
+					if ((position == null) || (headRes != Result.Success) || position.Z < 0) {
+						theZPositionOfTool_mm = -1.0;
+						return Result.FocusRefinementErroneousPos;
+					}
+					//use saved value instead
+					theZPositionOfTool_mm = position.Z;
+				}
+				return Result.Success;
+			} finally {
+				//activate Gui again
+                if (aView != null)
+                {
+                    //undo changes
+                    aView.IsEnablingBlocked = ViewFramePositioning.Sections.None;
+                    // Changes made to the view are undone in reverse order. After the sections are
+                    // re-enabled, updateNotAllowedMovings reapplies the machine's own movement
+                    // limits.
+                    aView.UpdateSectionsAvailability(ViewFramePositioning.Sections.All, true);
+                    myMachine.updateNotAllowedMovings();
+                    aView.IsAutoFocusAllowed = true;
+                    aView.MaxZStep = prevMaxZStep;
+                }
+			}
+			
+			
+			
+		}
+
+		private const double maxZStepForRefining = 0.5;
         #region - New Methods
 
         /// <summary>

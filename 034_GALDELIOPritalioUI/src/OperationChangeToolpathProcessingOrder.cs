@@ -21,11 +21,36 @@ namespace GALDELIO.Pritalio.UI
     /// </summary>
     internal class OperationChangeToolpathProcessingOrder : OperationTransaction, IParameterizable, IObjectsModifier
     {
+        #endregion Class Definitions
+
+        #region Locales
+
+        private ToolpathModelExt myToolPathModel;
+        private PhaseModel myPhaseModel;
+        private Parameters myParameters;
+
+        #endregion Locales
+
+
+
+        public OperationChangeToolpathProcessingOrder(int theOperationId)
+            : base(theOperationId)
+        {
+            myParameters = null;
+            myToolPathModel = new ToolpathModelExt(UILogicController.Document as OccDocument);
+            myPhaseModel = new PhaseModel(UILogicController.Document as OccDocument); 
+            // Keeps both models bound to the active document; a null args or a non-OCC document
+            // leaves them with a null document.
+            UILogicController.Instance.DocumentSet += OnDocumentSet;           
+        }
         /// <summary>
         /// defines the parameters of this operation.
         /// </summary>
         public class Parameters
         {
+            #region Locales
+
+            private int myToolpathID;
             /// <summary>
             /// ctor
             /// </summary>

@@ -16,6 +16,22 @@ namespace GALDELIO.Pritalio.UI {
     /// The operation connection.
     /// </summary>
     internal sealed partial class OperationConnection : OperationController, IParameterizable {
+    /// <summary>
+    /// Constructs a new instance of OperationConnection
+    /// </summary>
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public OperationConnection(): base((int)OperationID.MachineConnect)
+    {
+      // The view has to be a FormConnection, because every handler below casts OperationView to it
+      // and uses the result without a null check.
+      OperationView = new FormConnection();
+
+      (OperationView as FormConnection).Connect +=
+        new EventHandler<GALDELIO.Core.IContracts.EventArgs.EventArgs>(connect);
+
+      (OperationView as FormConnection).Disconnect +=
+        new EventHandler<GALDELIO.Core.IContracts.EventArgs.EventArgs>(disconnect);
+    }
         /// <summary>
         /// Sets the information.
         /// </summary>

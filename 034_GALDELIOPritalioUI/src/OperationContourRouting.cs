@@ -19,6 +19,38 @@ namespace GALDELIO.Pritalio.UI
 {
   internal sealed class OperationContourRouting : OperationMillingBase
     {
+        private FormContourRoutingBase myParametersPanel;
+
+        public OperationContourRouting()
+            : base(OperationID.CONTOUR_ROUTING)
+        {
+            AlgoModel = new ContourRoutingAlgo(UILogicController.Document as OccDocument);
+        }
+
+        /// <summary>
+        /// Returns the first library drill whose diameter check accepts the router's default
+        /// diameter, or null without a router or a match.
+        /// </summary>
+        private ToolClass getDrillingTool(ToolClass theRoutingTool)
+        {
+            double aDiameter;
+
+            if (theRoutingTool != null)
+            {
+                aDiameter = theRoutingTool.DefaultParameterSet.Diameter;
+            }
+            else
+            {
+                return null;
+            }
+
+            foreach (ToolClass aToolClass in OperationTools.LibraryTools)
+            {
+                if (ToolType.DRILL == aToolClass.Type && aToolClass.CheckDiameter(aDiameter))
+                    return aToolClass;
+            }
+            return null;
+        }
       #region Properties
 
       /// <summary>

@@ -11,6 +11,36 @@ namespace GALDELIO.Pritalio.UI
 {
     public partial class OperationConvertTo25D : OperationTransaction, IObjectsCreator, IObjectsModifier
     {
+		protected ConvertInto25DAlgo myConvertModel;
+
+		protected LayerModel myLayerModel;
+
+		protected PhaseModel myPhaseModel;
+
+		protected BRepModel myBRepModel;
+
+		private FilterObjectType myFilter;
+
+		/// <summary>
+		/// All models share the current document. They are re-pointed in onDocumentSet, so a
+		/// document switch after construction does not leave them bound to a stale document.
+		/// </summary>
+		protected OperationConvertTo25D(int theOperationID)
+			: base(theOperationID)
+		{
+			// set the operation view
+			OperationView = new FormConvertTo25D();
+
+			myConvertModel = new ConvertInto25DAlgo(UILogicController.Document as OccDocument);
+			myLayerModel = new LayerModel(UILogicController.Document as OccDocument);
+			myPhaseModel = new PhaseModel(UILogicController.Document as OccDocument);
+			myBRepModel = new BRepModel(UILogicController.Document as OccDocument);
+			myFilter = new FilterObjectType(ObjectType.Ot_Line, ObjectType.Ot_Polygon, UILogicController.Document);
+
+			// Subscribed once per instance and never removed here, so the handler lives as long as
+			// the controller keeps the instance alive.
+			UILogicController.Instance.DocumentSet += onDocumentSet;
+		}
         public event EventHandler<GALDELIO.Core.IContracts.EventArgs.ObjectCollectionEventArgs> NewObjectsCreated;
         public event EventHandler<GALDELIO.Core.IContracts.EventArgs.ObjectModifiedEventArgs> ObjectsModified;
 

@@ -19,6 +19,30 @@ namespace GALDELIO.Pritalio.UI
     /// </summary>
     internal partial class OperationConvertTo2D : OperationTransaction, IDropDown, IParameterizable, IObjectsCreator
     {
+		#region Members
+
+		protected	ConvertInto2DAlgo	myConvertModel;
+		protected	LayerModel			myLayerModel;
+		protected	PhaseModel			myPhaseModel;
+		protected	BRepModel			myBRepModel;
+		private		int					myLayerID;
+
+		#endregion Members
+
+		#region Construction
+
+		/// <summary>
+		/// All four models are bound to the current document here and rebound in onDocumentSet, so
+		/// they follow document switches.
+		/// </summary>
+		public OperationConvertTo2D( int theOperationID ) : base( theOperationID )
+		{
+			myConvertModel = new ConvertInto2DAlgo( UILogicController.Document as OccDocument );
+			myLayerModel	= new LayerModel( UILogicController.Document as OccDocument );
+			myPhaseModel	= new PhaseModel( UILogicController.Document as OccDocument );
+			myBRepModel		= new BRepModel( UILogicController.Document as OccDocument );
+			UILogicController.Instance.DocumentSet += new EventHandler<GALDELIO.Core.Utility.EventArgs.DocumentEventArgs>( onDocumentSet );
+		}
         #region IObjectsCreator
         public event EventHandler<ObjectCollectionEventArgs> NewObjectsCreated;
         #endregion

@@ -18,6 +18,26 @@ namespace GALDELIO.Pritalio.UI
 {
   internal sealed partial class OperationConvertToToolpath : OperationMillingBase
   {
+        /// <summary>
+        /// Parameter panel used for conversion
+        /// </summary>
+        private FormConvertToToolpathBase myParametersPanel;
+
+        #endregion
+
+        #region Constructor
+
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        public OperationConvertToToolpath()
+            : base((int)OP_TYPE.OP_CONVERT_TO_TOOLPATH)
+        {
+            // The document is cast without a null check, so the algo may be built with a null
+            // document when the active one is not an OccDocument.
+            OccDocument doc = UILogicController.Document as OccDocument;
+            AlgoModel = new ConvertToolpathAlgo(doc);
+        }
     /// <summary>
     /// Null when AlgoModel is not a ConvertToolpathAlgo; every caller dereferences the result
     /// directly.

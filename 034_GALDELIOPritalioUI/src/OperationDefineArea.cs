@@ -25,6 +25,117 @@ namespace GALDELIO.Pritalio.UI
 	/// </summary>
 	public partial class OperationDefineArea : OperationController
 	{
+		#endregion // Constants
+
+		#region Member
+		///<summary>
+		/// A description or a helping tip for the operation.
+		/// </summary>
+		private string myInformationText = string.Empty;
+		
+		/// <summary>
+		/// The message box that will be displayed when the core operation starts
+		/// </summary>
+		private CProMessageBox myMessageBox;
+
+		/// <summary>
+		/// Defining rectangle
+		/// </summary>
+		private Rect2D myAreaRectangle = new Rect2D();
+
+		/// <summary>
+		/// Defining rectangle displayed color
+		/// </summary>
+		private Color myAreaColor;
+
+		/// <summary>
+		/// Boundary rectangle to limit moving of defining rectangle
+		/// </summary>
+		private Rect2D myBoundaryRectangle = new Rect2D();
+
+		/// <summary>
+		/// Flag is set when mouse down inside the rectangle and it should be dragged.
+		/// </summary>
+		private bool myIsDragProcess;
+
+		/// <summary>
+		/// Display id of the defining rectangle
+		/// </summary>
+		private int myDragRect2dId = BaseModel.InvalidID;
+
+		/// <summary>
+		/// Display id of the boundary rectangle
+		/// </summary>
+		private int myBoundaryRect2dId = BaseModel.InvalidID;
+
+		/// <summary>
+		/// Drag start mouse position
+		/// </summary>
+		private Point2D myDragStartMousePos = new Point2D();
+
+		/// <summary>
+		/// Drag destination mouse position
+		/// </summary>
+		private Point2D myDragFinalMousePos = new Point2D();
+
+		/// <summary>
+		/// was mouse mover active before define operation started
+		/// </summary>
+		private bool myWasMouseMoverActive;
+
+		/// <summary>
+		/// was joystick active before define operation started
+		/// </summary>
+		private bool myWasJoystickActive;
+
+		/// <summary>
+		/// constructor of OperationDefineArea.
+		/// </summary>
+		/// <param name="OperationId">Operation ID</param>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public OperationDefineArea(int OperationId)
+			: base(OperationId)
+		{
+			// create message box instance
+			myMessageBox = CProMessageBox.CreateInstance(UILogicController.MainFrame);
+
+			// update button (standard)
+			myMessageBox.UpdateButtons(CProStdButton.OK | CProStdButton.Cancel);
+
+			// add event handler for ok and cancel
+			myMessageBox.OKPressed += onViewOk;
+			// Handlers are attached once per instance and never detached, so the message box
+			// buttons stay bound to this operation for its whole lifetime.
+			myMessageBox.CancelPressed += onViewCancel;
+
+			// initialize member methods
+			myMouseDownHandler = new MouseEventHandler(onMouseDown);
+			// The delegates are kept in fields so the same instances can be added and later
+			// removed; a fresh delegate would not match on removal.
+			myMouseUpHandler = new MouseEventHandler(onMouseUp);
+			myMouseMoveHandler = new MouseEventHandler(onMouseMove);
+			myMouseLeaveHandler = new EventHandler(onMouseLeave);
+		}
+
+		/// <summary>
+		/// event handler method for mouse down
+		/// </summary>
+		private MouseEventHandler myMouseDownHandler;
+
+		/// <summary>
+		/// event handler method for mouse up
+		/// </summary>
+		private MouseEventHandler myMouseUpHandler;
+
+		/// <summary>
+		/// event handler method for mouse move
+		/// </summary>
+		private MouseEventHandler myMouseMoveHandler;
+
+		/// <summary>
+		/// event handler method for mouse leave
+		/// </summary>
+		private EventHandler myMouseLeaveHandler;
 		#region Construction
 		/// <summary>
 		/// Constructs an operation controller object that can be used to define the transformation

@@ -17,6 +17,16 @@ namespace GALDELIO.Pritalio.UI
   /// </summary>
   internal partial class OperationDispenseToolpath : OperationController, IParameterizable
   {
+		private OperationResult myOperationResult;
+		private Dictionary<GALDELIO.Core.OCC.Common.PhaseDescriptorObject, bool> myBackupOfPhaseStates;
+		private PhaseModel myPhaseModel;
+		private ToolpathSelectionMode myPrevSelectionMode;
+		private GALDELIO.Core.OCC.Common.PhaseDescriptorObject myCurrentDispensePhase;
+
+		public OperationDispenseToolpath () : base(1129)
+		{
+			myBackupOfPhaseStates = new Dictionary<GALDELIO.Core.OCC.Common.PhaseDescriptorObject, bool>();
+		}
     #region operation result
     public OperationResult Result
     {
@@ -28,6 +38,8 @@ namespace GALDELIO.Pritalio.UI
 
     public partial class OperationResult
     {
+			public Point2D ElementLocation;
+			public double Diameter;
       public bool isValid ()
       {
         // A diameter below zero means no element or no tool was found; the constructor starts at

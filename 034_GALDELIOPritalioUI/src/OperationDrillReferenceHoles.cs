@@ -27,6 +27,49 @@ namespace GALDELIO.Pritalio.UI
     // ReSharper disable once ClassNeverInstantiated.Global
     public partial class OperationDrillReferenceHoles : OperationController
     {
+        #region Attributes
+
+        /// <summary>
+        /// Instance of Pritalio.
+        /// </summary>
+        private PritalioController myPritalio;
+        /// <summary>
+        /// Tool Library
+        /// </summary>
+        private GALDELIOToolLibrary myToolLibrary;
+        /// <summary>
+        /// Instance of myDrillingController.
+        /// </summary>
+        private ReferenceHoleDrillingController myDrillingController;
+
+        private int myIsDrillBothStep;
+
+        #endregion
+
+        #region Methods
+
+        /// <summary>
+        /// Konstructor of the OperationDrillReferenceHoles Class <c>OperationDrillReferenceHoles</c>.
+        /// Initializes the first subview.
+        /// </summary>
+        public OperationDrillReferenceHoles()
+            : base(1061)
+        {
+            initOperationView();
+            //
+            // final setting of all fields
+            // Important: If there is no pritalio connected, there are no initial values set.
+            // By extracting the initialize stuff in an extra function we can call that function
+            // again, whenever another Pritalio is connected (connect event).
+            if (initMachine())
+            {
+                // Defaults are applied only if a machine is already connected at construction
+                // time; otherwise startOperation calls initMachine again.
+                setParametersToDefault();
+            }
+            myIsDrillBothStep = 0;
+            
+        }
         /// <summary>
         /// if this operation is valid to be started when the other operation is running
         /// as this operation is running, the other operations must not be allowed to run

@@ -23,6 +23,105 @@ namespace GALDELIO.Pritalio.UI
 	/// </summary>
 	internal sealed partial class OperationDrilling : OperationMillingBase, IObjectsModifier
 	{
+		public OperationDrilling.DrillParametersPanelCollection ParametersPanel;
+
+		public OperationDrilling()
+			: base(1153)
+		{
+			DrillingAlgo algoModel = new DrillingAlgo(UILogicController.Document as OccDocument);
+			this.AlgoModel = algoModel;
+			this.ParametersPanel = new OperationDrilling.DrillParametersPanelCollection(this);
+		}
+
+		/// <summary>
+		/// Deletes earlier toolpaths when requested, runs the algorithm, then shows the new
+		/// toolpaths only on success.
+		/// </summary>
+		private AlgoResult perform(ToolpathGroup theAlgoType, DrillingParameter theParameters, out IList<int> theRemovedObjectIDs)
+		{
+			Profiler profiler;
+			ProfilingController.Instance.CreateProfilerByName(string.Concat("Drilling"), out profiler);
+			profiler.StartMeasurement();
+
+			AlgoResult algoResult = AlgoResult.Failed;
+			int drillingOpID = BaseModel.InvalidID;
+			IList<int> refreshPreview = null;
+			IList<int> refreshObeject = null;
+			theRemovedObjectIDs = null;
+
+			try
+			{
+				if (theParameters.IsRemoveExisting)
+				{
+					List<int> objectsOfGroup = this.getObjectsOfGroup(theAlgoType);
+					// Replacing user drilling also removes objects of the Cut group, so both are
+					// regenerated together.
+					if (theAlgoType == ToolpathGroup.UserDrilling)
+					{
+						objectsOfGroup.AddRange(this.getObjectsOfGroup(ToolpathGroup.Cut));
+					}
+					theRemovedObjectIDs = objectsOfGroup;
+					// A refused or failed deletion aborts with an empty message, and the algorithm
+					// does not run.
+					if (!this.deleteObjectsOfGroup(theRemovedObjectIDs))
+					{
+						base.myErrorMessage = string.Empty;
+						return AlgoResult.Aborted;
+					}
+				}
+
+				algoResult = this.drillingAlgo().PerformDrilling(ref drillingOpID, theParameters, out refreshObeject, out refreshPreview);
+				this.myErrorMessage = this.drillingAlgo().ErrorMessage;
+			}
+			catch (Exception ex)
+			{
+				algoResult = AlgoResult.Exception;
+				UILogicController.MessageController.AddMessage(MSG_TYPE.MSG_ERROR, TranslationController.tr("MSG_ALGO_EXCEPTION", this), ex);
+			}
+
+			// Progress is reset on every path that reaches this point, including after an
+			// exception.
+			UILogicController.Progressable.Reset();
+
+			base.myResultToolpaths.Clear();
+			if (algoResult == AlgoResult.Success)
+			{
+				base.myResultToolpaths.AddRange(this.AlgoModel.GetToolpaths(drillingOpID));
+				if (refreshPreview != null && refreshPreview.Count > 0)
+				{
+					// The preview objects reported by the algorithm are erased before the new
+					// objects are displayed, so they are not shown twice.
+					UILogicController.DisplayController.EraseObjects(refreshPreview);
+				}
+				base.displayNewObjects(drillingOpID, profiler, refreshObeject);
+			}
+
+			return algoResult;
+		}
+
+		/// <summary>
+		/// Returns the first library DRILL whose diameter check accepts the diameter of the given
+		/// tool, or null when there is none or the tool is null.
+		/// </summary>
+		private ToolClass getDrillingTool(ToolClass theRoutingTool)
+		{
+			if (theRoutingTool != null)
+			{
+				double currDrillDiameter = ((ParameterSet)theRoutingTool.DefaultParameterSet).Diameter;
+				// find best suiting tool
+				foreach (ToolClass tool in OperationTools.LibraryTools)
+				{
+					if (ToolType.DRILL == tool.Type)
+					{
+						if (tool.CheckDiameter(currDrillDiameter))
+						{
+							return tool;
+						}
+					}
+				}
+			}
+			return null;
+		}
 		#region IObjectsModifier Member
 
 		/// <summary>
@@ -1004,6 +1103,9 @@ namespace GALDELIO.Pritalio.UI
 		/// </summary>
 		public partial class DrillParametersPanelCollection
 		{
+			private OperationDrilling myOperation;
+
+			private Dictionary<ToolpathGroup, FormDrillToolpath> myForms;
 			#region Constructor 
 			internal DrillParametersPanelCollection(OperationDrilling theOperation)
 			{

@@ -25,6 +25,118 @@ namespace GALDELIO.Pritalio.UI
     /// </summary>
     partial class OperationEditBreakOutTabs : OperationTransaction, IObjectsCreator
     {
+        // algo data model object
+        private ContourRoutingAlgo myAlgoModel = null;
+
+        // currently active edit break out tab algo object
+        private int myEditObjID = BaseModel.InvalidID;
+
+        // 2d view
+        private ViewController myView = null;
+
+        // our displayer class for points
+        private HotPointDisplayer myDisplayer = null;
+
+        // currently displayed outlines
+        private IList<int> myOutlineIDs = null;
+
+        // map for temp. created points
+        private Dictionary<int, HotPoint3D> myTempObjMap = null;
+
+        // currently active point
+        private int myActivePointID = BaseModel.InvalidID;
+
+        // modified state
+        private bool myModified = false;
+
+        // show toolpath state
+        private bool myDisplayed = false;
+
+        // just to avoid calling display and re-engaging for every algo object
+        private bool myInit = true;
+
+		// on point dragged handler
+        private EventHandler<ClickEventArgs> myPointDraggedHandler = null;
+
+		// on mouse down handler
+        private MouseEventHandler myMouseDownHandler = null;
+
+        // on mouse up handler
+        private MouseEventHandler myMouseUpHandler = null;
+
+        // on mouse move handler
+        private MouseEventHandler myMouseMoveHandler = null;
+
+        // dragging mode: if true, we are currently moving a point 
+        private bool myDragging = false;
+
+        //------
+        // MyCtor
+        //------
+        /// <summary>
+        /// standard ctor
+        /// </summary>
+        public OperationEditBreakOutTabs()
+            : base(1076)
+        {
+            myEditObjID = BaseModel.InvalidID;
+            myActivePointID = BaseModel.InvalidID;
+
+			// create the algo object 
+            myAlgoModel = new ContourRoutingAlgo(UILogicController.Document as OccDocument);
+
+            // set up the default dialog
+            var theDlg = new FormEditBreakOutTabs();
+            theDlg.ProjectPoint += onProjectPoint;
+            theDlg.RemovePoint += onRemovePoint;
+            theDlg.AddPoint += onAddPoint;
+            theDlg.AlgoChanged += onAlgoChanged;
+
+            // OperationView must be set before any handler below casts it to FormEditBreakOutTabs.
+            OperationView = theDlg;
+
+            myTempObjMap = new Dictionary<int, HotPoint3D>();
+
+            // listener when document gets set
+            UILogicController.Instance.DocumentSet += OnDocumentSet;
+
+            // all our handler
+            myMouseDownHandler = onMouseDown;
+            myPointDraggedHandler = OnPointDragged;
+            myMouseUpHandler = onMouseUp;
+            myMouseMoveHandler = onMouseMove;
+
+            // No drag can be in progress until a left mouse-down picks a point.
+            myDragging = false;
+
+            OutlineColor = Color.LightGreen;
+            OutlineLineWidth = 2;
+
+            PointColor = Color.Red;
+            PointSize = 10;
+            PointMarker = HotPointDisplayer.MT_CIRCLE;
+            ActivePointColor = Color.White;
+
+            myDisplayed = false;
+            myInit = true;
+        }
+
+        /// <summary>
+        /// Display a point and remember it
+        /// </summary>
+        private int displayPoint(HotPoint3D thePoint)
+        {
+            int theID = myDisplayer.DisplayPoint(
+                        thePoint.Location.X, thePoint.Location.Y, thePoint.Location.Z, PointColor, PointSize);
+
+            // the marker type
+            myDisplayer.SetPointType(theID, PointMarker);
+
+            // remember by id
+            myTempObjMap.Add(theID, thePoint);
+
+            return theID;
+        }
         #region Properties
 
         /// <summary>

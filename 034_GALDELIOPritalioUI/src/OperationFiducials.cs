@@ -26,6 +26,91 @@ namespace GALDELIO.Pritalio.UI
 	/// </summary>
 	sealed internal partial class OperationFiducials : OperationTransaction, IObjectsCreator, IObjectsModifier
 	{
+      ///
+      /// <summary>
+      /// Constructor of class OperationFiducials
+      /// </summary>
+	   public OperationFiducials() : base(OSD.CAP_FIDUCIAL)
+      { 
+         // InvalidID means no fiducial toolpath exists yet. Positions are then based on the
+         // default placement.
+         myObjectID = BaseModel.InvalidID;
+         myHilightColor = Color.White;
+
+         FormFiducials fiducialsView = new FormFiducials();
+         fiducialsView.ModeChanged += onModeChanged;
+         fiducialsView.SetPoint    += onSetPoint;
+         fiducialsView.RemovePoint += onRemovePoint;
+         fiducialsView.ToolChanged += onToolChanged;
+         
+         OperationView = fiducialsView;
+
+         OccDocument doc = UILogicController.Document as OccDocument;
+         myPhaseModel   = new PhaseModel(doc);
+         myToolModel    = new ToolModel(doc);
+         myModel        = new ToolpathModelExt(doc);
+         
+         UILogicController.Instance.DocumentSet += onDocumentSet;
+         // Mirror changes must remap the displayed points, because their UI positions depend on
+         // the mirror axis and home position.
+         UILogicController.InstanceRP.MachiningDisplay.MirrorStateChanged += onMirroringChanged;
+
+         myMouseDownHandler = onMouseDown;
+         myMouseUpHandler   = onMouseUp;
+         myMouseMoveHandler = onMouseMove;
+
+         myPoints = new List<Point2D>();
+         myPointPrs = new List<int>();
+         myPointIndex = -1;
+
+         myMachineData = new MachineData();
+         myMachineData.NeedUpdate = true;
+      }
+
+      #region Fiducials
+
+      public static string FiducialGroupName = "Fiducials";  // Predefined translation model (machining display) fiducial project name
+      #endregion
+
+      #region Attributes
+      // Client objects
+      private PhaseModel myPhaseModel;
+      private ToolModel myToolModel;
+      private ToolpathModelExt myModel;
+
+      private int myObjectID;
+      private PlacementData myPlacement;
+      
+      // User interface fiducial data
+      private IList<Point2D> myPoints;
+      private IList<int> myPointPrs;
+      private int myPointIndex;
+      private Color myPointColor;
+      private double myPointSize;
+      private Color myHilightColor;
+      private bool isDisplayed;
+      // Translation model (machining display) related parameters
+      private ViewController myView;
+      private MouseEventHandler myMouseDownHandler;
+      private MouseEventHandler myMouseUpHandler;
+      private MouseEventHandler myMouseMoveHandler;
+      private ViewUpdateMode mySavedMode;
+      private bool myDragging;
+      private Point myPickPoint;
+      private Point myOffset;
+      private MachineData myMachineData;
+
+      /// <summary>
+      /// Cached machine state for the coordinate conversions. NeedUpdate set to true means the
+      /// cache must be filled again before use.
+      /// </summary>
+      private struct MachineData
+      {
+         public bool NeedUpdate;
+         public bool IsMirror;
+         public Point2D HomePosition;
+         public MirroringAxisType MirrorAxis;
+      };
 		/// <summary>
 		/// Event that is triggered when new objects were created.
 		/// </summary>

@@ -25,6 +25,415 @@ namespace GALDELIO.Pritalio.UI
 {
 	internal sealed partial class OperationInsulate : OperationMillingBase
 	{
+    #region Fields.
+
+    /// <summary>
+    /// The insulation parameters panel.
+    /// </summary>
+    private FormInsulateBase myParametersPanel;
+
+    #endregion // Fields.
+
+    #region Constructors.
+
+    /// <summary>
+    /// Constructs the class.
+    /// </summary>
+    public OperationInsulate()
+            : base(1001)
+    {
+      // The algorithm takes the document as an OccDocument. If the document is not one, it
+      // receives null.
+      GALDELIO.Core.OCC.Common.OccDocument occDocument = UILogicController.Document as OccDocument;
+      AlgoModel = new InsulationAlgo(occDocument);
+    }
+
+    /// <summary>
+    /// Checking the combined rubout layers
+    /// </summary>
+    /// <param name="theRuboutLayers">The combined rubout layers</param>
+    /// <param name="theEmptyRuboutLayers"></param>
+    /// <param name="theIsulationMode">The insulation mode</param>
+    /// <returns>returns true, if at least one isn't empty</returns>
+    private bool checkRuboutLayers(IList<int> theRuboutLayers, out string theEmptyRuboutLayers, OperationTechDialog.InsulateMode theIsulationMode)
+    {
+      bool isCorrectResult = true;
+      theEmptyRuboutLayers = string.Empty;
+
+      // In Full mode every rubout layer must reference objects, and each empty layer is named in
+      // the result. In the other modes the first non-empty layer ends the loop with true, even if
+      // empty layers were found before it. Those names stay in the output, but the caller only
+      // shows them when the result is false. An empty list returns true.
+      foreach (int rubout in theRuboutLayers)
+      {
+        // A layer counts as empty when it references no objects or returns null.
+        IList<int> referencedObjects = LayerModel.GetReferencedObjects(rubout);
+
+        if (referencedObjects == null || referencedObjects.Count == 0)
+        {
+          isCorrectResult = false;
+          if (string.IsNullOrEmpty(theEmptyRuboutLayers))
+            theEmptyRuboutLayers = UILogicController.Document.GetObjectName(rubout);
+          else
+            theEmptyRuboutLayers = theEmptyRuboutLayers + ", " + UILogicController.Document.GetObjectName(rubout);
+        }
+        else if (theIsulationMode != OperationTechDialog.InsulateMode.Full)
+        {
+          isCorrectResult = true;
+          break;
+        }
+      }
+
+      // Return the result
+      return isCorrectResult;
+    }
+        private void selectTools(bool isRfApplication, OperationTechDialog.InsulateMode theMode)
+        {
+            List<StandardTools> lSearchTools = new List<StandardTools>();
+
+            StandardTools lPrimaryTool = getPrimaryTool(isRfApplication);
+
+            if (isRfApplication)
+            {
+                lSearchTools.Add(lPrimaryTool);
+                lSearchTools.Add(StandardTools.RfCutter);
+
+                // With standard material in Normal mode (or mode value 0), RF use offers only the
+                // primary tool and the RF cutter. Every other combination also adds the mills and
+                // thickeners.
+                if (!((theMode == 0 || theMode == OperationTechDialog.InsulateMode.Normal)
+                    && this.MaterialType == StandardMaterials.Standard))
+                {
+                    lSearchTools.Add(StandardTools.RfMill);
+                    lSearchTools.Add(StandardTools.SmallMill);
+                    lSearchTools.Add(StandardTools.StandardMill);
+                    lSearchTools.Add(StandardTools.Thickener1);
+                    lSearchTools.Add(StandardTools.Thickener2);
+                }
+            }
+            else
+            {
+                switch (theMode)
+                {
+                    case OperationTechDialog.InsulateMode.Thin:
+                    case OperationTechDialog.InsulateMode.Normal:
+                        lSearchTools.Add(lPrimaryTool);
+
+                        if (checkMicCutter())
+                        {
+                            lSearchTools.Add(StandardTools.MicroCutter);
+                        }
+
+                        break;
+                    case OperationTechDialog.InsulateMode.Precise:
+                    case OperationTechDialog.InsulateMode.Full:
+                        lSearchTools.Add(lPrimaryTool);
+
+                        if (checkMicCutter())
+                        {
+                            lSearchTools.Add(StandardTools.MicroCutter);
+                        }
+
+                        lSearchTools.Add(StandardTools.SmallMill);
+                        lSearchTools.Add(StandardTools.StandardMill);
+                        lSearchTools.Add(StandardTools.Thickener1);
+                        lSearchTools.Add(StandardTools.Thickener2);
+                        break;
+                    default:
+                        // An unknown mode leaves the panel's tools unchanged.
+                        return;
+                }
+            }
+
+            // The tool lists are built before this check, but nothing is applied while no
+            // parameters panel exists.
+            if (this.myParametersPanel == null)
+            {
+                return;
+            }
+
+            OperationTools operationTools = new OperationPritalioTools();
+            ToolClass lPrimaryClass = operationTools.StandardToolToClass(lPrimaryTool, true);
+
+            IList<ToolClass> lToolsTranslated = operationTools.StandardToolsToClasses(
+                        lSearchTools, true);
+            IList<ToolClass> lToolsNormal = OperationPritalioTools.ApplicableTools(this.MaterialType);
+
+            // Only tools that are both in the search list and applicable to the material are
+            // offered.
+            HashSet<ToolClass> lTools = new HashSet<ToolClass>(lToolsTranslated);
+            lTools.IntersectWith(lToolsNormal);
+
+            // Outside RF use, if the preferred primary tool is not allowed for the material, the
+            // first remaining tool becomes primary. HashSet order is not defined, so which tool
+            // that is may vary. With an empty set the unavailable tool stays primary.
+            if ((!IsRfApplication) && ((lTools.Contains(lPrimaryClass)) == false))
+            {
+                foreach (ToolClass t in lTools)
+                {
+                    lPrimaryClass = t;
+                    break;
+                }
+            }
+
+            ((FormInsulateBase)this.myParametersPanel).PrimaryTool = lPrimaryClass;
+            ((FormInsulateBase)this.myParametersPanel).SelectedTools = new List<ToolClass>(lTools);
+        }
+
+        private void onPrimaryToolChanged(object sender, ObjectEventArgs theArgs)
+        {
+            if (theArgs == null)
+            {
+                return;
+            }
+
+            ToolClass lTool = theArgs.Value as ToolClass;
+
+            if (lTool == null)
+            {
+                return;
+            }
+
+            FormInsulateBase lPanel = (FormInsulateBase)this.myParametersPanel;
+            // The primary width always follows the diameter of the newly chosen tool.
+            lPanel.PrimaryWidth = lTool.Diameter;
+
+            // A standard mill uses no overlap, and the pad clearance is fixed at two channels
+            // instead of being derived from the width.
+            if (lTool.Type.IsStandardMill())
+            {
+                lPanel.PadsChannels = 2;
+                return;
+            }
+
+            this.setPadsChannels();
+        }
+
+        private void onPadsWidthChanged(object sender, System.EventArgs theArgs)
+        {
+            this.setPadsChannels();
+        }
+
+        private void onPadsChannelsChanged(object sender, System.EventArgs theArgs)
+        {
+            FormInsulateBase lPanel = (FormInsulateBase)this.myParametersPanel;
+
+            if (lPanel.PrimaryTool == null)
+            {
+                return;
+            }
+
+            // To avoid this becoming recursive.
+            lPanel.PadsWidthChanged -= (this.onPadsWidthChanged);
+
+            ToolClass lTool = (lPanel.PrimaryTool as ToolClass);
+            double lToolMinOverlap = this.getToolOverlap(lTool);
+
+            // Inverse of the channel count: width = overlap*D + (1 - overlap)*channels*D. Example:
+            // D = 0.2, overlap 0.15, 3 channels gives (0.15 + 0.85*3)*0.2 = 0.54.
+            lPanel.PadsWidth = (lToolMinOverlap + (1 - lToolMinOverlap) * lPanel.PadsChannels) * lTool.Diameter;
+
+            lPanel.PadsWidthChanged += (this.onPadsWidthChanged);            
+        }
+
+        protected override void onMaterialChanged()
+        {
+            if (myParametersPanel != null)
+            {
+                ((FormInsulateBase)this.myParametersPanel).SetAvailableTools(OperationPritalioTools.GetMapToolsToCurrentMaterial(getAvailableTools(), this.MaterialType));
+
+                // Select the correct primary tool.
+                this.selectTools(this.IsRfApplication, ((FormInsulateBase)this.myParametersPanel).InsulationMode);
+            }
+        }
+        private bool checkMicCutter()
+        {
+            // The micro cutter is not offered for ceramic or high-frequency material.
+            if (this.MaterialType == StandardMaterials.Ceramic
+                || this.MaterialType == StandardMaterials.HighFrequency)
+            {
+                return false;
+            }
+
+            return true;
+        }
+        /// <summary>
+        /// Silver always gets the standard mill. Under RF use, ceramic and high-frequency material
+        /// get it too, and other materials get the RF engraving cutter. Everything else uses the
+        /// engraving cutter.
+        /// </summary>
+        private StandardTools getPrimaryTool(bool isRfApplication)
+        {
+            StandardTools primaryTool = StandardTools.EngravingCutter;
+
+            if (isRfApplication == true)
+            {
+                if (this.MaterialType == StandardMaterials.Silver
+                    || this.MaterialType == StandardMaterials.Ceramic
+                    || this.MaterialType == StandardMaterials.HighFrequency)
+                {
+                    primaryTool = StandardTools.StandardMill;
+                }
+                else
+                {
+                    primaryTool = StandardTools.RfEngravingCutter;
+                }
+            }
+            else if (this.MaterialType == StandardMaterials.Silver)
+            {
+                primaryTool = StandardTools.StandardMill;
+            }
+
+            return primaryTool;
+        }
+
+        private void setPadsChannels()
+        {
+            FormInsulateBase lPanel = (FormInsulateBase)this.myParametersPanel;
+
+            if (lPanel.PrimaryTool == null)
+            {
+                return;
+            }
+
+            // To avoid this becoming recursive.
+            lPanel.PadsChannelsChanged -= (this.onPadsChannelsChanged);
+
+            ToolClass lTool = (lPanel.PrimaryTool as ToolClass);
+            double lDiameter = lTool.Diameter;
+            double lToolMinOverlap = getToolOverlap(lTool);
+
+            // Number of passes needed to cover PadsWidth when each pass after the first adds (1 -
+            // overlap) of the diameter. Example: width 0.54, D 0.2, overlap 0.15 gives (0.54 -
+            // 0.03)/0.17 = 3. With overlap 1 or diameter 0 the divisor is zero.
+            double lChannels = (lPanel.PadsWidth - lToolMinOverlap * lDiameter) /
+                ((1 - lToolMinOverlap) * lDiameter);
+
+            // A value within a small tolerance above an integer counts as that integer.
+            lPanel.PadsChannels = (lChannels - (int)lChannels < 0.0000001)
+                ? (int)(lChannels)
+                : (int)(lChannels) + 1;
+
+            lPanel.PadsChannelsChanged += (this.onPadsChannelsChanged);
+        }
+
+        private double getToolOverlap(ToolClass theTool)
+        {
+            // Overlap is a fraction of the diameter: 0.15 by default, 0.25 for the listed drill
+            // types, and 0 for standard mills.
+            double toolOverlap = 0.15;
+
+            switch (theTool.Type)
+            {
+                case ToolType.DrillEP113:
+                case ToolType.DrillEP112:
+                case ToolType.DrillEP117:
+                    toolOverlap = 0.25;
+                    break;
+
+                default:
+                    if (theTool.Type.IsStandardMill())
+                    {
+                        toolOverlap = 0;
+                    }
+                    break;
+            }
+
+            return toolOverlap;
+        }
+        private void refillDataModelObjects() {
+            IList<BaseDescriptorObject> aDataModelObjektLayers;
+            BaseDescriptorObject[] aParameterDataModelObjects;
+            BaseDescriptorObject[] aMultiViewDataModelObjects;
+            int aShift;
+
+            UpdateTools(true); // Rebuild datagrids
+            aDataModelObjektLayers = GALDELIO.CPro2DBase.UI.OperationUtilities.GetDocumentSortedLayers(true);
+
+            // Layers
+            aShift = 2;
+            // The two fixed contour descriptors take indices 0 and 1, so document layers start at
+            // index aShift; the array is sized layer count plus aShift.
+            aParameterDataModelObjects = new BaseDescriptorObject[aDataModelObjektLayers.Count + aShift];
+
+            // Set well know Descriptors
+            aParameterDataModelObjects[0] = new BaseDescriptorObject(-5, StringTables.StrBottomOuterContour);
+            aParameterDataModelObjects[1] = new BaseDescriptorObject(-4, StringTables.StrTopOuterContour);
+
+            // upper layers after the two descriptors
+            GALDELIO.CPro2DBase.UI.OperationUtilities.AddStandardObjectDescriptors(aDataModelObjektLayers, aParameterDataModelObjects, aShift);
+
+            if (myParametersPanel != null) {
+                ((FormPadDescriptorBasedObjects)myParametersPanel).DescriptorGridRefresh(aParameterDataModelObjects);
+            }
+
+            // MultiView
+            aShift = 3;
+            // The multi view list has three fixed entries, so its layers start at index 3.
+            aMultiViewDataModelObjects = new BaseDescriptorObject[aDataModelObjektLayers.Count + aShift];
+
+            aMultiViewDataModelObjects[0] = new BaseDescriptorObject(-1, StringTables.StrAllVisibleLayers); // etc object
+            aMultiViewDataModelObjects[1] = new BaseDescriptorObject(-5, StringTables.StrMultiViewBottomLayers);
+            aMultiViewDataModelObjects[2] = new BaseDescriptorObject(-4, StringTables.StrMultiViewTopLayers);
+
+            // upper layers after the three descriptors
+            GALDELIO.CPro2DBase.UI.OperationUtilities.AddStandardObjectDescriptors(aDataModelObjektLayers, aMultiViewDataModelObjects, aShift);
+
+            if (myParametersPanel != null) {
+                ((FormPadDescriptorBasedObjects)myParametersPanel).SetDataGridMultiView(aMultiViewDataModelObjects);
+            }
+        }
+
+        /// <summary>
+        /// Sets tab state -5 only when the selected source is a mechanical layer with no objects
+        /// and at least one rubout layer references objects.
+        /// </summary>
+        private void checkOutlineRubout() {
+            int sMechanicalLayerID;
+            IList<int> aRuboutLayer = null;
+            List<int> aRubbedOutObjectIDs;
+            IList<int> aCheckObjects;
+
+            if (myParametersPanel == null) {
+                return;
+            }
+
+            sMechanicalLayerID = myParametersPanel.GetSelectedDataSource();
+            if (((LayerModel)myDataModel).GetLayerDescriptor(sMechanicalLayerID) != LayerModel.TD_MECHANICAL) {
+                return;
+            }
+
+            aCheckObjects = ((LayerModel)myDataModel).GetReferencedObjects(sMechanicalLayerID);
+            // A mechanical layer that already has objects leaves the tab state unchanged.
+            if (aCheckObjects != null && aCheckObjects.Count != 0) {
+                return;
+            }
+
+            aRubbedOutObjectIDs = new List<int>();
+            aRuboutLayer = base.getLayersWithDescriptor((IDocument)myDataModel, LayerModel.TD_RUBOUT);
+
+            #region Search referenced objects of the different rubout layers
+            if (aRuboutLayer != null && aRuboutLayer.Count > 0) {
+                foreach (int aRuboutLayerID in aRuboutLayer) {
+                    aRubbedOutObjectIDs.AddRange(((LayerModel)myDataModel).GetReferencedObjects(aRuboutLayerID));
+                }
+            }
+            #endregion
+
+            if (aRubbedOutObjectIDs.Count <= 0) {
+                return;
+            }
+            myParametersPanel.SetTabState(-5);
+        }
+
+        /// <summary>
+        /// The event Id is cast to an insulate mode; a null argument is ignored.
+        /// </summary>
+        private void onInsulateModeChanged(object theSender, IdEventArgs theArgs) {
+            if (theArgs != null) {
+                setDefaultValues((OperationTechDialog.InsulateMode)theArgs.Id);
+            }
+        }
 		#region Properties
 		public bool IsRfApplication
 		{

@@ -21,6 +21,19 @@ namespace GALDELIO.Pritalio.UI
    /// </summary>
    partial class OperationMaterialProperties : OperationTransaction, IParameterizable
    {
+        private FormMaterialProperties myForm;
+        private int myMaterialPrsCAMView;
+        private GALDELIOToolLibrary myToolLibrary;
+
+        public OperationMaterialProperties()
+            : base((int)SpecialOperations.MaterialProperties)
+        {
+            // -1 marks that no outline primitive exists yet.
+            myMaterialPrsCAMView = -1;
+
+            myForm = new FormMaterialProperties();
+            myToolLibrary = UILogicController.InstanceRP.ToolLibrary;
+        }
       #region public methods
 
       /// <summary>

@@ -13,6 +13,57 @@ namespace GALDELIO.Pritalio.UI
 	{
 	public partial class OperationMeasureDispenserOffset : GALDELIO.Core.UI.Common.OperationController, IParameterizable
 		{
+      public enum Commands
+      {
+         MoveUp = 0,
+         MoveDown,
+         Apply,
+         Cancel,
+      }
+
+      public interface IMeasureDispenserOffsetZView
+      {
+         event EventHandler<MeasureOffsetCommandArgs> CommandCalled;
+         void ShowMessage(Messages theMessage);
+         void SetMovementStep(double theValue_mm);
+      }
+
+      public enum Messages
+      {
+         ClientNotInitialized = 0,
+         NoConnection,
+         DispenseHeadNotActive,
+         UnknownMode,
+         ServiceAreaNotDefined,
+         ErrorInMovement,
+         ErrorReceivingPosition,
+      }
+
+      private enum Mode
+      {
+         Unknown = 0,
+         OffsetXY,
+         OffsetZ,
+         CleanDispenser,
+      }
+
+      private object myParameter;
+      private Mode myMode;
+      private bool myEnableFastStopAtEnd;
+
+      private EventHandler<MeasureOffsetCommandArgs> myMeasureOffsetCommandArgsHandler;
+
+      private Machines.Pritalio.Machine.PritalioController myPritalio;
+
+      public OperationMeasureDispenserOffset()
+         : base((int)EnumOperationID.MeasureDispenserOffset)
+      {
+         OperationView = null;
+         myParameter = null;
+         myMode = Mode.Unknown;
+         myMeasureOffsetCommandArgsHandler = new EventHandler<MeasureOffsetCommandArgs>(DispenserOffsetZView_CommandCalled);
+         myPritalio = null;
+      }
 		public void SetParameter(object theParameter)
 			{
 			myParameter = theParameter;
@@ -369,6 +420,7 @@ namespace GALDELIO.Pritalio.UI
 
 		public partial class MeasureOffsetCommandArgs : GALDELIO.Core.IContracts.EventArgs.EventArgs
 			{
+         private Commands m_Command;
 			public Commands Command
 				{
 				get { return this.m_Command; }

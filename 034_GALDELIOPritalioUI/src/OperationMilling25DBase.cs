@@ -22,6 +22,111 @@ namespace GALDELIO.Pritalio.UI
     /// </summary>
     internal class OperationMilling25DBase : OperationMillingBase
     {
+        #region -- attributes --
+        /// <summary>
+        /// Model for phases.
+        /// </summary>
+        private PhaseModel myPhaseModel;
+
+        /// <summary>
+        /// Model for brep.
+        /// </summary>
+        private BRepModel myBrepModel;
+
+        /// <summary>
+        /// Model measure.
+        /// </summary>
+        private TransformModel myMeasureModel;
+        #endregion
+
+
+        #region -- methods --
+        /// <summary>
+        /// Initializes a new instance of the <see cref="OperationMilling25DBase"/> class.
+        /// </summary>
+        /// <param name="theOperationID">Operation ID</param>
+        public OperationMilling25DBase(int theOperationID)
+            : base(theOperationID)
+        {
+            OccDocument lDocument = UILogicController.Document as OccDocument;
+
+            // Create models
+            AlgoModel = new Milling25DToolpathAlgo(lDocument);
+            myPhaseModel = new PhaseModel(lDocument);
+            myBrepModel = new BRepModel(lDocument);
+            myMeasureModel = new TransformModel(lDocument);
+        }
+
+        /// <summary>
+        ///  Convert into tools used in Milling25D 
+        /// </summary>
+        /// <param name="theTools"> List of tools from the DIALOG </param>
+        /// <returns> Tools with the ZStep and DepthPenetration </returns>
+        protected IList<Milling25DTool> convertToMilling25DTools(IList<ToolClass> theTools)
+        {
+            IList<Milling25DTool> lMillTools = new List<Milling25DTool>();
+            Milling25DTool lMillTool = null;
+
+            ToolDataHandler lDataHandler = UILogicController.InstanceRP.ToolLibrary.ToolDataHandler;
+            Material lCurrentMaterial = getCurrentMaterial();
+            SpindleType lCurrentMaterialMode = getCurrentSpindleType();
+
+            double lMaxPenetrateDepth;
+            double lMinZStepDepth;
+
+            foreach (ToolClass lToolClass in theTools)
+            {
+                lMillTool = new Milling25DTool();
+                // Start values that any matching task replaces. If no task matches the current
+                // material, or FindTasks returns null, the tool keeps ZStep double.MaxValue and
+                // DepthPenetration double.MinValue.
+                lMaxPenetrateDepth = double.MinValue;
+                lMinZStepDepth = double.MaxValue;
+                IEnumerable<ToolTask> lTasks = lDataHandler.FindTasks(lToolClass);
+
+                if (lTasks != null)
+                {
+                    foreach (ToolTask lToolTask in lTasks)
+                    {
+                        // Over all tasks for the current material, keep the largest penetration
+                        // depth and the smallest Z step. The two values may come from different
+                        // tasks.
+                        if (lToolTask.Material.Equals(lCurrentMaterial) && (lToolTask.MaxPenetrationDepth > lMaxPenetrateDepth))
+                            lMaxPenetrateDepth = lToolTask.MaxPenetrationDepth;
+                        if (lToolTask.Material.Equals(lCurrentMaterial) && (lToolTask.ZPenetrationOffset < lMinZStepDepth))
+                            lMinZStepDepth = lToolTask.ZPenetrationOffset;
+
+                        // A task matching the current spindle type takes precedence
+                        if (lCurrentMaterialMode != SpindleType.Undefined && lToolTask.Material.Equals(lCurrentMaterial) && lToolTask.SpindleType == lCurrentMaterialMode)
+                        {
+                            lMinZStepDepth = lToolTask.ZPenetrationOffset;
+                            lMaxPenetrateDepth = lToolTask.MaxPenetrationDepth;
+                            break;
+                        }
+                    }
+                }
+
+                // The tool is registered or updated in the tool model, and the returned ID links
+                // the Milling25D tool to it.
+                lMillTool.ID = ToolModel.UpdateTool(lToolClass, true);
+                lMillTool.ZStep = lMinZStepDepth;
+                lMillTool.DepthPenetration = lMaxPenetrateDepth;
+                lMillTools.Add(lMillTool);
+            }
+
+            return lMillTools;
+        }
+
+        /// <summary>
+        /// Returns the current project material
+        /// </summary>
+        /// <returns></returns>
+        private Material getCurrentMaterial()
+        {
+            Material lMaterial = null;
+            OperationMaterialProperties.GetProjectMaterial(out lMaterial);
+            return lMaterial;
+        }
         #region Constants
 
         private const int PrefRampDistance = 2001;

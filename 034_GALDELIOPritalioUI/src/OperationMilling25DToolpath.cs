@@ -31,6 +31,58 @@ namespace GALDELIO.Pritalio.UI
     /// </summary>
     class OperationMilling25DToolpath : OperationMilling25DBase, IObjectsModifier
     {
+        #region Fields
+
+        /// <summary>
+        /// helper model for model value determination
+        /// </summary>
+        private BRepModel myBrepModel = null;
+
+        #endregion Fields
+
+        #region Constructors
+
+        /// <summary>
+        /// Default constructor.
+        /// </summary>
+        public OperationMilling25DToolpath() :
+            base(LauncherOperationIDs.ID_MILLINGTP_OPERATION)
+        {
+            FormMilling25DToolpath view = new FormMilling25DToolpath();
+            base.OperationView = view;
+
+            // set data model in view
+            fillDataModelObjects();
+            initDefaultValues();
+            view.SaveSelectedParameters();
+
+            //Initialize model after the UI, because UI may need to add some models.
+            myBrepModel = new BRepModel(UILogicController.Document as OccDocument);
+        }
+
+        /// <summary>
+        /// Determines that the given objects are used in appropriate layers for designed technologies. 
+        /// Use the logic that exists in the check analysis towards reference point and also more for blind holes.
+        /// </summary>
+        /// <param name="theTechnologies"></param>
+        /// <returns></returns>
+        private bool isObjectsOnLayer(int[] theTechnologies)
+        {
+            foreach (int iTech in theTechnologies)
+            {
+                foreach (int iLayer in LayerModel.GetLayersByTech(iTech))
+                {
+                    foreach (int iObject in LayerModel.GetReferencedObjects(iLayer))
+                    {
+                        // One wire on any layer of the given technologies is enough to return
+                        // true; other object types are ignored.
+                        if (ObjectType.WIRE == LayerModel.Document.GetObjectType(iObject))
+                            return true;
+                    }
+                }
+            }
+            return false;
+        }
         #region ObjectModified event
 
         /// <summary>

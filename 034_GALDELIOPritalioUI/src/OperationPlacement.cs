@@ -19,6 +19,78 @@ namespace GALDELIO.Pritalio.UI
 {
     partial class OperationPlacement : OperationTransaction, IParameterizable
     {
+        //{{ Construction
+
+        public OperationPlacement() : base((int)OperationsUID.PLACEMENT)
+        {
+            myHilighted = NoneProjectID;
+            myDragStartMousePos = new Point2D();
+            myDragFinalMousePos = new Point2D();
+            myProjectID = GALDELIO.Core.OCC.Common.BaseModel.InvalidID;
+            myFiducialProjectID = GALDELIO.Core.OCC.Common.BaseModel.InvalidID;
+            myHaftPrsID = GALDELIO.Core.OCC.Common.BaseModel.InvalidID;
+            myPointPrsID = GALDELIO.Core.OCC.Common.BaseModel.InvalidID;
+            myRotationTolerance = 4; // 4 pixel
+            myProductionMode = ProcessTask.None;
+            
+            FormPlacement formPlacement = new FormPlacement();
+            formPlacement.SetPreviousSpacingClicked += new EventHandler(onSetPreviousSpacing);
+            formPlacement.SetCenterBtnClicked += new EventHandler(onSetCenter);
+            formPlacement.RotateBtnClicked += new EventHandler(onRotate);
+            formPlacement.ProjectChanged += new EventHandler(onProjectChanged);
+            OperationView = formPlacement;
+            
+            myMouseDownHandler = new MouseEventHandler(onMouseDown);
+            myMouseUpHandler = new MouseEventHandler(onMouseUp);
+            myMouseMoveHandler = new MouseEventHandler(onMouseMove);
+            myMouseLeaveHandler = new EventHandler(onMouseLeave);
+			UILogicController.InstanceRP.MachiningDisplay.MirrorStateChanged += onMirroringChanged;
+
+            LastDetected = GALDELIO.Core.OCC.Common.BaseModel.InvalidID;
+
+            RotationPointColor = System.Drawing.Color.Yellow;
+            RotationPointSize = 7;
+            RotationPointMarker = MarkerType.diamond;
+        }
+
+
+        // Operation data
+        
+        private bool myIsAborted;
+
+        private ProcessTask myProductionMode;
+
+        private System.Windows.Forms.MouseEventHandler myMouseDownHandler;
+        private System.Windows.Forms.MouseEventHandler myMouseUpHandler;
+        private System.Windows.Forms.MouseEventHandler myMouseMoveHandler;
+        private System.EventHandler myMouseLeaveHandler;
+
+        private int myHilighted;
+
+        private bool myIsDragProcess; // Is it a drag process or a hilight operation?
+        private bool myIsRotating;
+        private Point2D myDragStartMousePos; // the world mouse position on start
+        private Point2D myDragFinalMousePos; // the world mouse position on end
+        double myDragStartAngle;
+        double myDragFinalAngle;
+        Point2D myDragProjectCenter;
+
+        private int myProjectID;
+        public int LastDetected;
+
+        private int myFiducialProjectID;
+        public bool CheckFiducialEcho;
+
+        private MachViewController myView;
+        private ViewUpdateMode mySavedMode;
+        private Point2D myRotatePoint;
+        private int myHaftPrsID;
+        private int myPointPrsID;
+        private int myRotationTolerance; // tolerance in pixel
+        /// <summary>
+        /// This value marks "nothing highlighted" and is kept separate from BaseModel.InvalidID.
+        /// </summary>
+        const int NoneProjectID = -101;
         #region Parameters
         /// <summary>
         /// Defines the color of the point around which rotations are performed.

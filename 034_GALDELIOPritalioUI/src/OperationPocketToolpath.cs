@@ -20,6 +20,9 @@ namespace GALDELIO.Pritalio.UI
     /// </summary>
     sealed internal class OperationPocketToolpath : OperationMilling25DBase
     {
+        #region Private Members
+
+        private FormConvertToToolpathPockets myParametersPanel;
         #region Constants
 
         /// <summary>

@@ -17,6 +17,24 @@ namespace GALDELIO.Pritalio.UI
 {
     internal sealed class OperationPritalioTools : OperationTools
     {
+		#region Construction
+
+		/// <summary>
+		/// Constructor
+		/// </summary>
+		/// <param name="theToolLibrary"> the base tool library </param>
+		/// <param name="theDefaultToolType"> the default tool type </param>
+		/// <param name="theToolModel"> the base tool model </param>
+		/// <param name="theUpdateViewType"> the view that is to update if needed </param>
+		public OperationPritalioTools(
+			GALDELIOToolLibrary					theToolLibrary,
+			GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType			theDefaultToolType,
+			ToolModel						theToolModel,
+			GALDELIO.Core.IContracts.ViewType							theUpdateViewType
+		)
+			: base( theToolLibrary, theDefaultToolType, theToolModel, theUpdateViewType )
+		{
+		}
         /// <summary>
         /// returns a list of all tools that are applicable to the given material
         /// </summary>

@@ -34,6 +34,93 @@ namespace GALDELIO.Pritalio.UI
 	/// </summary>
 	internal partial class OperationReadTopography : OperationController
     {
+		#region member
+		private bool mySilentMode;
+		private FormReadTopography myDialog;
+		private PhaseDescriptorObject myActualPhase;
+		private CAATransformationBuilder myTransformationBuilder;
+		private Area myAreaToMeasure;
+		private IList<FiducialDescription> myFiducials;
+		private MachineLogicController myMachine;
+		#endregion
+		#region enum for areas
+		/// <summary>
+		/// areas in wich we measure
+		/// </summary>
+		public enum Area
+		{
+			NextPhase,
+			Service
+		}
+		#endregion
+		#region constructor
+		/// <summary>
+		/// initialises the class with a symbol and a controller
+		/// </summary>
+		public OperationReadTopography()
+			: base((int)Ids2.OperationReadTopography)
+		{
+			myDialog = new FormReadTopography();
+			OperationView = myDialog;
+
+			myDialog.OkPressed += new EventHandler(onOkPressed);
+			myDialog.CancelPressed += new EventHandler(onCancelPressed);
+			myDialog.StartMeasuring += new EventHandler<IdEventArgs>(onStartMeasuring);
+			myDialog.SelectedTestPointChanged += new EventHandler<IdEventArgs>(onSelectedTestPointChanged);
+			
+			// not yet given
+			myActualPhase = null;
+
+			// we are not in silentmode
+			mySilentMode = false;
+
+			// we alignment next phase
+			myAreaToMeasure = Area.NextPhase;
+		}
+
+		/// <summary>
+		/// process a silent mode read topography
+		/// </summary>
+		private void processReadTopography()
+		{
+			// get active phase
+			if (myAreaToMeasure == Area.NextPhase)
+			{
+				// get set topography operation
+				OperationSetTopography aSTO = null;
+				IOperationController aController = UILogicController.OperationStack.GetOperation((int)Ids2.OperationSetTopography);
+				if (aController is OperationSetTopography)
+					aSTO = aController as OperationSetTopography;
+
+				// prove
+				if (!aSTO.IsTopographyPhase(myActualPhase.ID))
+				{
+					// message
+					UILogicController.MessageController.AddMessage(MSG_TYPE.Error,
+																   TranslationController.tr("MSG_FAULTY_PHASE", this));
+
+					// return
+					return;
+				}
+			}
+
+			// create builder
+			TopographyAlignmentWithAutoFocus aExecutor = new TopographyAlignmentWithAutoFocus(myMachine.Pritalio);
+			aExecutor.AlignmentProgress += alignmentExecutor_AlignmentProgress;
+
+			// create triangulation
+			Result aResult = aExecutor.CalculateTriangulation(myFiducials, out myTransformationBuilder);
+			if ((aResult != Result.NoError) ||
+				(myTransformationBuilder == null))
+			{
+				// message
+				UILogicController.MessageController.AddMessage(MSG_TYPE.Error,
+				                                               TranslationController.tr("MSG_READ_TOPOGRAPHY_FAILED", this));
+
+				// make sure no builder is used
+				myTransformationBuilder = null;
+			}
+		}
         #region Public methods
         /// <summary>
         /// Operation mode (silent or interactive) and mode to test the service area are given via this method

@@ -25,6 +25,10 @@ namespace GALDELIO.Pritalio.UI
     // ReSharper disable once IdentifierTypo
     internal class OperationTeachToolHolder : OperationController
     {
+		public OperationTeachToolHolder () : base (1048)
+		{
+			myController = null;
+		}
         #region Fields
 
         private TeachToolHolderPositionsController myController;

@@ -26,6 +26,18 @@ namespace GALDELIO.Pritalio.UI
   /// </summary>
   public sealed partial class OperationTechDialog : OperationTransaction, IParameterizable, IObjectsModifier
   {
+    private IFormTechDialog myDialog = null;
+
+    #endregion
+
+    /// <summary>
+    /// Constructor of OperationTechDialog.
+    /// </summary>
+    public OperationTechDialog()
+      : base(1065)
+    {
+
+    }
     public enum ContourRoutingModes
     {
       RoutingFull = 0,

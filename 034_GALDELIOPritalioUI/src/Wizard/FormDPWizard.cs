@@ -26,6 +26,56 @@ namespace GALDELIO.Pritalio.UI.Wizard
   /// </summary>
   public partial class FormDPWizard : FormBaseWizard
   {
+		/// <summary>
+		/// Chapters and sections are added in pairs and in the order the operator walks through
+		/// them. Reordering these calls changes the wizard sequence.
+		/// </summary>
+		public FormDPWizard ()
+		{
+			SuspendLayout ();
+
+			this.LocKey = "FRM_DPW_HEADLINE";
+			this.Icon = GALDELIO.Core.UI.Common.CoreResources.Icons.Operate_ProzessAll;
+		
+			AddChapter (ChapterID.DPWStartUp);
+			AddInstruction (SectionID.DPWStartUp);
+
+			AddChapter (ChapterID.MountDispenser);
+			AddInstruction (SectionID.MountDispenser);
+
+			AddChapter (ChapterID.DefineServiceArea);
+			// Kept so that ServiceBlockHeight can read the value the operator typed in this step.
+			myServiceBlock = AddInstructionInput (SectionID.DefineServiceArea);
+
+			AddChapter (ChapterID.SetServiceAreaPosition);
+			AddInstruction (SectionID.SetServiceAreaPosition);
+
+			AddChapter (ChapterID.ServiceAreaHeightProfile);
+			AddProgressControl (SectionID.ServiceAreaHeightProfile, GALDELIO.Core.UI.Common.CoreResources.Pictures.DispenseHead);
+
+			AddChapter (ChapterID.DispenseTipHeight);
+			// The up/down control is wired before anything can call ShowMessage or
+			// SetMovementStep, which use myUpDown without a null check.
+			connectToUpDown (AddInstructionUpDown (SectionID.DispenseTipHeight));
+
+			AddChapter (ChapterID.DispenserPreCleaning);
+			connectButton (AddInstructionButton (SectionID.DispenserPreCleaning));
+
+			AddChapter (ChapterID.DispenserCameraOffset);
+			AddInstruction (SectionID.DispenserCameraOffset);
+
+			AddChapter (ChapterID.DispensePreparationFinished);
+			AddInstruction (SectionID.DispensePreparationFinished);
+			
+			ResumeLayout (false);
+			PerformLayout ();
+		}
+		#endregion
+
+		private ControlInstructionInput myServiceBlock;
+		private ControlInstructionUpDown myUpDown;
+		private ControlInstructionButton myCleanButton;
+		private IContainer components;
     #region "Form Members"
     
 	/// <summary>

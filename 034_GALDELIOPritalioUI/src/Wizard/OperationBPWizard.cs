@@ -15,6 +15,10 @@ namespace GALDELIO.Pritalio.UI.Wizard
   /// </summary>
   public class OperationBPWizard : OperationBaseWizard
   {
+      private FormBPWizard myForm;
+      private PhaseID      myActualPhase;
+      private double       myCompleteProcessingCycle;
+      private ChapterID    myNextChapter;
     #region CTOR
 
     /// <summary>

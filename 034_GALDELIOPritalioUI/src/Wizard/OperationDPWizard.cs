@@ -27,6 +27,25 @@ namespace GALDELIO.Pritalio.UI.Wizard
     /// </summary>
     internal partial class OperationDPWizard : OperationBaseWizard
     {
+		/// <summary>
+		/// Processing state
+		/// </summary>
+		private processState myCheckServiceHeightState;
+
+		/// <summary>
+		/// Max steps for readTopography
+		/// </summary>
+		private int myMaxSteps;
+
+		/// <summary>
+		/// Save the actual dialog
+		/// </summary>
+		private FormDPWizard myForm;
+
+		/// <summary>
+		/// is set to true if the tip height is currently checked
+		/// </summary>
+		private bool myIsCheckTipHeightRunning;
 
         #region Constants
 

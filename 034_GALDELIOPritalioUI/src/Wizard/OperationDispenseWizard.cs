@@ -29,6 +29,36 @@ namespace GALDELIO.Pritalio.UI.Wizard
 {
 	internal partial class OperationDispenseWizard : OperationBaseWizard
 	{
+        /// <summary>
+        /// To Manage processing status of OperationDispenseWizard.ProcessingCheckBoardHeight
+        /// </summary>
+        private enum processState : int { startUp = 0, running = 1, inactive = 2 }
+
+        /// <summary>
+        /// Toolpath element picked in the current reference-hole step. It is null until the user
+        /// selects one, and it is cleared again in initValues.
+        /// </summary>
+        private OperationDispenseToolpath.OperationResult mySelectedToolPathElement;
+        /// <summary>
+        /// Alignment from the first reference hole. It stays null until the first hole is centered,
+        /// and it is reset each time the wizard enters ManualMoveCenter1.
+        /// </summary>
+        private CAATransformationBuilder myFirstResult;
+        private FiducialDescription myFirstFiducialDescription;
+        /// <summary>
+        /// Fiducial count from the first topography progress event, kept as the 100 % mark of the
+        /// height bar.
+        /// </summary>
+        private int myMaxSteps;
+        private processState myCheckServiceHeightState;
+        private GALDELIO.Core.OCC.Common.PhaseDescriptorObject myCurrentDispensePhase;
+        private FormDispenseWizard myForm;
+        /// <summary>
+        /// Total dispense cycle of the running job. It is seeded by runDispensing and replaced
+        /// whenever a progress event carries a new total.
+        /// </summary>
+        private double myCompleteProcessingCycle;
+        private ChapterID myNextChapter;
 		#region constructor
     //-------------------------------------------------------
     /// <summary>

@@ -27,6 +27,46 @@ namespace GALDELIO.Pritalio.UI.Wizard
   /// </summary>
   internal partial class OperationECWizard : OperationBaseWizard
 	{
+		FormECWizard myForm;
+
+        /// <summary>
+        /// Records whether the user had mounted the vacuum table.
+        /// </summary>
+        bool myIsVacuumTableMounted;
+
+        /// <summary>
+        /// Records whether the user has mounted the MKHP plate instead of a vacuum table.
+        /// </summary>
+        bool myIsMKHPPlateMounted;
+
+        /// <summary>
+        /// Records whether the user has mounted the camera.
+        /// </summary>
+        bool myIsCameraMounted;
+				
+		#region constructors
+		/// <summary>
+		/// Constructor
+		/// </summary>
+		public OperationECWizard()
+			: base(1040)
+		{
+		}
+
+        /// <summary>
+        /// Enables the possible selection of all machines.
+        /// </summary>
+        void enableMachineChapter()
+        {
+            SectionID sid;
+            foreach (Machines.Pritalio.PritalioTypes item in Enum.GetValues(typeof(Machines.Pritalio.PritalioTypes)))
+            {
+                if (SectionToEnum.MachineTypeToSectionId.TryGetValue(item, out sid))
+                {
+                    EnableSection(sid, true);
+                }
+            }
+        }
     #region Constants
 
     private const int cPreferenceWizardExecuted = 1000;

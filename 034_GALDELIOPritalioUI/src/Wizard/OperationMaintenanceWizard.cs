@@ -7,6 +7,15 @@ namespace GALDELIO.Pritalio.UI.Wizard;
 
 internal class OperationMaintenanceWizard : OperationController
 {
+		#region Construction
+
+		/// <summary>
+		/// Default constructor
+		/// </summary>
+		public OperationMaintenanceWizard()
+			: base( 1156 )
+		{
+		}
 	protected override void startOperation()
 	{
 		// Switches the help context before the clamp check runs, so help shown during the check

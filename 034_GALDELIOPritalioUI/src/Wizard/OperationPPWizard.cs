@@ -21,6 +21,16 @@ namespace GALDELIO.Pritalio.UI.Wizard
     /// </summary>
     internal class OperationPPWizard : OperationBaseWizard
     {
+		
+		private FormPPWizard myForm;
+		private IList<int> myDisabledChapters;
+			
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public OperationPPWizard()
+			:base(1041)
+		{
+			myDisabledChapters = new List<int>();
+		}		
         #region Functions
 
         /// <summary>
