@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.UI.Common;
-using GALDELIO.Core.UI.Common.PopupController;
+using static GALDELIO.Core.UI.Common.PopupController;
 using GALDELIO.Core.UI.View3D;
 using GALDELIO.Core.Utility.EventArgs;
 

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.CompilerServices;
 using GALDELIO.Core.UI.Common;
 using System.Windows.Forms;
-using GALDELIO.Core.UI.Common.Common;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.Core.UI.View3D;

@@ -3,10 +3,6 @@ using System.Windows.Forms;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.Core.UI.Common;
-using GALDELIO.Core.UI.Common.Toolbars;
-using GALDELIO.Core.IContracts.View;
-using GALDELIO.Core.Utility.Collections;
-using GALDELIO.Core.Utility.DataTypes;
 
 namespace GALDELIO.Core.UI
 {

@@ -6,12 +6,9 @@ using System.Windows.Forms.Layout;
 
 
 using GALDELIO.Core.Client;
-using GALDELIO.Core.Model;
 
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
-using GALDELIO.Core.UI.Common.FaultMonitor;
-using GALDELIO.Core.UI.Style;
 using GALDELIO.Core.UI.View3D;
 using GALDELIO.Core.Utility;
 using Point2D = GALDELIO.Core.Utility.Point2D;

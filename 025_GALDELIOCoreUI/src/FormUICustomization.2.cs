@@ -7,16 +7,10 @@ using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.Utility.EventArgs;
-using GALDELIO.Core.Utility.General;
 using GALDELIO.Core.UI.View3D;
 using System.Drawing;
-using GALDELIO.Core.UI.Common.Config;
-using GALDELIO.Core.Utility.Loader;
-using GALDELIO.Core.UI.Common.StatusBar;
 using GALDELIO.Core.Utility;
-using GALDELIO.Core.UI.Common.Loader;
 using GALDELIO.Core.Client;
-using GALDELIO.Core.UI.Common.Layouts;
 using GALDELIO.Core.FaultMonitor;
 
 namespace GALDELIO.Core.UI

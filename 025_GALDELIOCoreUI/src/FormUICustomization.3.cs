@@ -10,7 +10,7 @@ using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.EventArgs;
-using CoreResourcesStrings = GALDELIO.Core.UI.Common.CoreResources.Languages.Strings;
+using CoreResourcesStrings = GALDELIO.Core.UI.Common.CoreResources.Strings;
 using EventArgs = System.EventArgs;
 using Timer = System.Windows.Forms.Timer;
 

@@ -10,7 +10,6 @@ namespace GALDELIO.Core.UI
   using UI.Common.CoreResources;
   using UI.View3D;
   using OCC.Common;
-  using IO.Resources;
 
   //***********************************************************************
   /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using GALDELIO.Core.UI.Common;
-using GALDELIO.Core.Hardware.Common;
 using System.Windows.Forms;
 using GALDELIO.Core.Utility;
 using System.Collections;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Core.IContracts;
-using GALDELIO.Core.IContracts.Enumerations;
 using GALDELIO.Core.IContracts.EventArgs;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.UI.Common;

@@ -10,8 +10,6 @@ using GALDELIO.Core.UI.View3D;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.IContracts.EventArgs;
-using GALDELIO.Core.IContracts.Layout;
-using GALDELIO.Core.IContracts.Scan;
 using GALDELIO.Core.Client;
 
 #endregion

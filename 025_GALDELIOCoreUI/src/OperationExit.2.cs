@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core.Utility.Watchdog;
-using GALDELIO.Core.Utility.Preferences;
 
 namespace GALDELIO.Core.UI
 {

@@ -4,7 +4,6 @@ using System.IO;
 using System.Reflection;
 
 using GALDELIO.Core.IContracts;
-using GALDELIO.Core.IContracts.Enumerations;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;

@@ -15,9 +15,7 @@ using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.Utility.EventArgs;
-using GALDELIO.Core.UI.Common.CoreResources.Language;
 using GALDELIO.Core.Utility;
-using GALDELIO.Core.Utility.Progress;
 
 namespace GALDELIO.Core.UI
 {

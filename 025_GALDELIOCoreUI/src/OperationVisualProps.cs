@@ -10,7 +10,6 @@ using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.View3D;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.EventArgs;
-using GALDELIO.Core.Utility.Log;
 
 
 namespace GALDELIO.Core.UI {

@@ -65,7 +65,7 @@ namespace GALDELIO.Core.UI
 		[LocalizedCategory("CAT_TOOLPATH_GENERATION", THIS_NAMESPACE)]
         [LocalizedDisplayName("PR_DEFAULT_TOLERANCE_NAME", THIS_NAMESPACE)]
         [Precision(6)]
-        [MeasureType(MeasureType.MetricSmall)]
+        [MeasureType(MeasureType.Length)]
         [TypeConverter(typeof(DoubleTypeConverter))]
         [LocalizedDescription("PR_DEFAULT_TOLERANCE_DESCR", THIS_NAMESPACE)]
 		public double DefaultPrecision

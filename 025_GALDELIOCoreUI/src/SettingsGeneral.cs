@@ -2,11 +2,9 @@ using System;
 using System.Xml.Xsl;
 using System.ComponentModel;
 using GALDELIO.Core.Utility;
-using GALDELIO.Core.Utility.UnitConversion;
 using GALDELIO.Core.Utility.Properties;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.Utility.Localization;
-using GALDELIO.Core.IContracts.Components;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 
 namespace GALDELIO.Core.UI

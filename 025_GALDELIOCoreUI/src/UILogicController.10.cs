@@ -6,7 +6,6 @@ using System.Threading;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.View3D;
 using GALDELIO.Core.IContracts;
-using GALDELIO.Core.CoreResources;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.FaultMonitor;
 using GALDELIO.Core.Client;

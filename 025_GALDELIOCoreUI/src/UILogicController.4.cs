@@ -4,9 +4,7 @@ namespace GALDELIO.Core.UI
     using System.Collections.Generic;
     using System.IO;
     using System.Windows.Forms;
-    using GALDELIO.Core.CoreResources;
     using GALDELIO.Core.IContracts;
-    using GALDELIO.Core.IContracts.Cartesian;
     using GALDELIO.Core.UI.Common;
     using GALDELIO.Core.Utility;
 

@@ -3,17 +3,9 @@ using System.Windows.Forms;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.Common.CoreResources;
-using GALDELIO.Core.UI.Common.CoreResources.Drawing;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
-using GALDELIO.Core.UI.Common.CoreResources.Controls.StatusIndicator;
-using GALDELIO.Core.UI.Common.CoreResources.Markup.Objects.Controls;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.IContracts.EventArgs;
-using GALDELIO.Core.IContracts.Analysis;
-using GALDELIO.Core.IContracts.ToolLibrary;
-using GALDELIO.Core.IContracts.Error;
-using GALDELIO.Core.OCC.Common.Analysis;
-using GALDELIO.Core.UI.View3D.Controller;
 using GALDELIO.Core.UI.View3D;
 
 namespace GALDELIO.Core.UI

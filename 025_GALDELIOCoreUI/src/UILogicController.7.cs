@@ -5,14 +5,10 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using GALDELIO.Core.IContracts;
-using GALDELIO.Core.IContracts.Attributes;
-using GALDELIO.Core.IContracts.Enumerations;
 using GALDELIO.Core.IContracts.EventArgs;
-using GALDELIO.Core.OCC.Common.OccDocument;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.Core.Client;
-using GALDELIO.Core.Client.Common;
 using GALDELIO.Core.Client.IContracts;
 using AR=GALDELIO.Core.UI.Common.CoreResources.AR;
 using GALDELIO.Core.UI.Common.CoreResources;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.IContracts.EventArgs;
-using GALDELIO.Core.IContracts.View3D;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.UI.Common;
 

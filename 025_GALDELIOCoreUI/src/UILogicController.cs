@@ -1,40 +1,9 @@
 using Client = GALDELIO.Core.Client;
-using Commands = GALDELIO.Core.UI.Commands;
 using Common = GALDELIO.Core.UI.Common;
 using Contracts = GALDELIO.Core.IContracts;
-using ContractsCommon = GALDELIO.Core.IContracts.Common;
-using ContractsEnumMach = GALDELIO.Core.IContracts.Common.EnumMach;
-using ContractsEnumOper = GALDELIO.Core.IContracts.Common.EnumOper;
-using ContractsEnumProc = GALDELIO.Core.IContracts.Common.EnumProc;
-using ContractsEnums = GALDELIO.Core.IContracts.Enumerations;
 using ContractsEvents = GALDELIO.Core.IContracts.EventArgs;
-using ContractsOperations = GALDELIO.Core.IContracts.Operations;
-using ContractsOperationsBed = GALDELIO.Core.IContracts.Operations.BED;
-using ContractsOperationsCircuitry = GALDELIO.Core.IContracts.Operations.Circuitry;
-using ContractsOperationsCommon = GALDELIO.Core.IContracts.Operations.Common;
-using ContractsOperationsContour = GALDELIO.Core.IContracts.Operations.Contour;
-using ContractsOperationsDocument = GALDELIO.Core.IContracts.Operations.Document;
-using ContractsOperationsDrill = GALDELIO.Core.IContracts.Operations.DrillInfo;
-using ContractsOperationsLayer = GALDELIO.Core.IContracts.Operations.Layer;
-using ContractsOperationsLib = GALDELIO.Core.IContracts.Operations.Library;
-using ContractsOperationsMeasure = GALDELIO.Core.IContracts.Operations.Measurement;
-using ContractsOperationsNetlist = GALDELIO.Core.IContracts.Operations.Netlist;
-using ContractsOperationsOc = GALDELIO.Core.IContracts.Operations.OC;
-using ContractsOperationsPanel = GALDELIO.Core.IContracts.Operations.Panel;
-using ContractsOperationsPrototyping = GALDELIO.Core.IContracts.Operations.Prototyping;
-using ContractsOperationsRec = GALDELIO.Core.IContracts.Operations.Rectangle;
-using ContractsOperationsSelection = GALDELIO.Core.IContracts.Operations.Selection;
-using ContractsOperationsSelectLayer = GALDELIO.Core.IContracts.Operations.SelectLayer;
-using ContractsOperationsSmd = GALDELIO.Core.IContracts.Operations.SMD;
-using ContractsOperationsStopper = GALDELIO.Core.IContracts.Operations.Stopper;
-using ContractsOperationsTc = GALDELIO.Core.IContracts.Operations.TC;
-using ContractsOperationsTp = GALDELIO.Core.IContracts.Operations.TP;
-using ContractsOperationsTracks = GALDELIO.Core.IContracts.Operations.Tracks;
-using ContractsOperationsUtils = GALDELIO.Core.IContracts.Operations.Utils;
 using UL = GALDELIO.Core.UI.Common;
 using UIView3D = GALDELIO.Core.UI.View3D;
-using Controls = GALDELIO.Core.UI.Common.Controls;
-using GALDELIO.Core.UI.BED3D;
 
 namespace GALDELIO.Core.UI
 {
@@ -44,36 +13,15 @@ namespace GALDELIO.Core.UI
     using System.Runtime.CompilerServices;    
     using System.Windows.Forms;
 
-    using Contracts.Common.Vector3D;
     using Utility;
     using IContracts;
     using IContracts.EventArgs;
-    using IContracts.Enumerations;
     using UI.View3D;
-    using UI.Commands;
-    using UI.Dialogs;
-    using UI.Dialogs.Processing;
-    using UI.Dialogs.Prototyping;
-    using UI.Dialogs.ToolSelection;
     using UI.Common;
-    using Infos = IContracts.Objects.Infos;
-    using Geometry = View3D.OpenGL.Geometry;
     using Client.IContracts.Enumerations.Type;
     using ToolLibrary;
-    using Contracts.Operations.Circuitry;
-    using Models = Objects.Models;
     using Microsoft.Win32;
-    using ToolLibrary.Circuitry;
-    using IContracts.Operations.Library;
-    using ToolLibrary.Types;
     using View3D;
-    using UI.Common.Controls;
-    using UI.Controller;
-    using UI.Controller.Application;
-    using UI.Common.LayoutExceptions;
-    using UI.Controller.Panel;
-    using UI.Controller.Workspace;
-    using UI.Controller.Operation;
 
     #region Documentation
 

@@ -52,6 +52,13 @@ namespace GALDELIO.Core.UI
             }
         }
 
+        public bool LocalizeObject()
+        {
+            if (myLocKey != string.Empty)
+                Text = TranslationController.tr(myLocKey, this);
+            return TranslationController.IsTranslated(myLocKey, Text);
+        }
+
         // overriding virtual method, which is necessary for doing on-the-fly translation
         protected override void OnVisibleChanged(EventArgs theArgs)
         {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Drawing.Printing;
 using System.Drawing;
 
-using GALDELIO.Core.UI.Common.CoreResources.Dialogs;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 
 #endregion

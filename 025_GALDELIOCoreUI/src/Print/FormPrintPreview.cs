@@ -8,10 +8,8 @@ namespace GALDELIO.Core.UI.Print
 	using System.ComponentModel;
 
     using GALDELIO.Core.UI.Common.CoreResources.Controls;
-    using GALDELIO.Core.UI.Print.Renderers;
     using GALDELIO.Core.UI.Common.CoreResources.Controls.Menu;
     using GALDELIO.Core.IContracts;
-    using GALDELIO.Core.UI.View;
     using GALDELIO.Core.Utility;
     using GALDELIO.Core.UI.Common.CoreResources.Forms;
     using GALDELIO.Core.UI.Common.CoreResources;
