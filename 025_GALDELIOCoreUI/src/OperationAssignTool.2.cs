@@ -11,6 +11,7 @@ using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.EventArgs;
+using EventArgs = System.EventArgs;
 
 namespace GALDELIO.Core.UI
 {

@@ -13,6 +13,7 @@ namespace GALDELIO.Core.UI
   using GALDELIO.Core.UI.View3D;
   using GALDELIO.Core.Utility;
   using GALDELIO.Core.Utility.EventArgs;
+  using EventArgs = System.EventArgs;
 
   /// <summary>
   /// The <see cref="OperationTransform"/> defines the main opertation for

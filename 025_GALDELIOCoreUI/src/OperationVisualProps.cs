@@ -10,6 +10,7 @@ using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.View3D;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.EventArgs;
+using EventArgs = System.EventArgs;
 
 
 namespace GALDELIO.Core.UI {

@@ -26,6 +26,7 @@ namespace GALDELIO.Core.UI
       /// </summary>
       private enum demoModeState
       {
+         Uninitialized,
          NoDemo,
          DemoRunning,
          DemoExpired,

@@ -7,6 +7,7 @@ using GALDELIO.Core.UI.Common.CoreResources.Controls;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.IContracts.EventArgs;
 using GALDELIO.Core.UI.View3D;
+using EventArgs = System.EventArgs;
 
 namespace GALDELIO.Core.UI
 {

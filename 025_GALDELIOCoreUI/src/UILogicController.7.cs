@@ -12,6 +12,7 @@ using GALDELIO.Core.Client;
 using GALDELIO.Core.Client.IContracts;
 using AR=GALDELIO.Core.UI.Common.CoreResources.AR;
 using GALDELIO.Core.UI.Common.CoreResources;
+using PopupEventArgs = GALDELIO.Core.IContracts.EventArgs.PopupEventArgs;
 
 namespace GALDELIO.Core.UI
 {

@@ -513,11 +513,10 @@ namespace GALDELIO.Core.UI
 
         /// <summary>
         /// Starts as Uninitialized, so code reading it must treat that state separately from
-        /// DemoModeOn and DemoModeOff.
+        /// NoDemo and DemoRunning.
         /// </summary>
         UILogicController.demoModeState myIsDemoMode = demoModeState.Uninitialized;
 
-        enum demoModeState { Uninitialized, DemoModeOn, DemoModeOff, DemoExpired };
 
         IList<int> myOperationsDisabledInDemo;
 
