@@ -17,6 +17,9 @@ namespace GALDELIO.Core.IContracts
         WARNING,
         INFO,
         SERVICE,
-        TASK
+        TASK,
+
+        // Names under which the message view (026) and its callers write the same types.
+        MSG_ERROR = ERROR, MSG_WARNING = WARNING, MSG_NOTE = INFO, MSG_NOTE2 = SERVICE, MSG_INTERNAL = TASK, MSG_RECOGNIZED = CRITICAL
     }
 }

@@ -54,6 +54,12 @@ namespace GALDELIO.Core.IContracts
         ViewGraphic,
         eOCC_AXO,
         eOCC_TEXT_PROPERTIES,
-        View3DOr2DAnd3DProperty
+        View3DOr2DAnd3DProperty,
+
+        // Names under which the UI common views (026) name the same views; Unknown and View_All are the wildcard.
+        Unknown = Undefined, View_All = Undefined, Propertyview = PropertyView, VT_MESSAGEPOPUP = MessageView, View_Pcb = PCB, View_Pcb3D = View3D,
+        // View kinds the UI common views name that had no value.
+        VT_MESSAGE_TEMP = View3DOr2DAnd3DProperty + 1, VT_MESSAGE_TEMP_SELECTED, Board, ContourMode, DrillMode, ElementMode, EtchMode, EtchModeLayout,
+        Layout, Machine, RoughMode
     }
 }

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using GALDELIO.Core.Utility.Controllers;
 using System.Drawing;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.Utility.EventArgs;
-using GALDELIO.Core.Miscellaneous;
 
 namespace GALDELIO.Core.UI.Common
 {

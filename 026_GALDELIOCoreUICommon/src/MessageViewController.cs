@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
-using GALDELIO.Core.UI.Common.CoreResources.Strings;
+using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.UI;
 

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.Core.IContracts;
+using GALDELIO.Core.UI.Common.CoreResources;
 using EventArgs = GALDELIO.Core.IContracts.EventArgs.EventArgs;
 
 namespace GALDELIO.Core.UI.Common

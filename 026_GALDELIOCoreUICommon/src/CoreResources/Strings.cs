@@ -116,5 +116,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources
         public static string idmShowHide { get { return ResourceManager.GetString("idmShowHide"); } }
         public static string idmUnshow { get { return ResourceManager.GetString("idmUnshow"); } }
         public static string idmShow { get { return ResourceManager.GetString("idmShow"); } }
+        public static string selectiondatatype_is_invalid { get { return ResourceManager.GetString("selectiondatatype_is_invalid"); } }
+        public static string theType { get { return ResourceManager.GetString("theType"); } }
     }
 }
