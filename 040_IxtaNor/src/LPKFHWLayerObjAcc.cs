@@ -1,16 +1,15 @@
 using System;
 using System.Data.SqlClient;
 
-using GALDELIO.ImageAccess;
 using System.Drawing.Imaging;
 
 internal class LPKFHWLayerObjAcc : IDisposable
 {
-	private SyriZaAccess.EvreBexChainSync m_lock;
+	private EvreBexChainSync m_lock;
 
 	public LPKFHWLayerObjAcc()
 	{
-		m_lock = new SyriZaAccess.EvreBexChainSync();
+		m_lock = new EvreBexChainSync();
 	}
 
 	private void ReleaseUnmanaged()

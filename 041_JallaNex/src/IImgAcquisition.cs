@@ -370,7 +370,8 @@ namespace JallaNex
             IMGCHAIN_CM_RGB24 = 4,
             IMGCHAIN_CM_RGB32 = 5,
             IMGCHAIN_CM_YC = 6,
-            IMGCHAIN_CM_DEFAULT = 7
+            IMGCHAIN_CM_DEFAULT = 7,
+            EICC_ERROR = -1
         };
 
         /// <summary>

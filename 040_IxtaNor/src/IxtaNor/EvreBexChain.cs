@@ -8,6 +8,7 @@ using System.Resources;
 using DeviceError;
 using Infrastructure;
 using DeviceDelegates;
+using DraveLor;
 
 namespace IxtaNor
 {
@@ -1271,33 +1272,35 @@ namespace IxtaNor
 
             // A reference conversion of cip, so the values read below land in the caller's object.
             Infrastructure.ILPKFParamSet<JallaNex.TImgChainParams> oParams = cip;
+            JallaNex.TImgChainParams oParamSet = oParams.ParamSet;
             
-            GetAcqMode(ref oParams.ParamSet.nAcqMode);
-            GetFps(ref oParams.ParamSet.fFrameRate);
-            GetAperture(ref oParams.ParamSet.fAperture);
-            GetDigitalGain(ref oParams.ParamSet.nDigitalGain);
+            GetAcqMode(ref oParamSet.nAcqMode);
+            GetFps(ref oParamSet.fFrameRate);
+            GetAperture(ref oParamSet.fAperture);
+            GetDigitalGain(ref oParamSet.nDigitalGain);
 
-            oParams.ParamSet.nGainMaster = m_pIFAnalogGrabberSettings.ADGain;
-            oParams.ParamSet.nBrightness = m_pIFAnalogGrabberSettings.ADOffset;
+            oParamSet.nGainMaster = m_pIFAnalogGrabberSettings.ADGain;
+            oParamSet.nBrightness = m_pIFAnalogGrabberSettings.ADOffset;
             
-            GetContrast(ref oParams.ParamSet.nContrast);
+            GetContrast(ref oParamSet.nContrast);
 
             bool bIsSupportedBlCompOffset = false;
      		bool bbIsSupportedBlCompEnable	= false;
 
-            GetBacklightCompOffset(ref oParams.ParamSet.nBlCompOffset, ref bIsSupportedBlCompOffset, ref bbIsSupportedBlCompEnable);
+            GetBacklightCompOffset(ref oParamSet.nBlCompOffset, ref bIsSupportedBlCompOffset, ref bbIsSupportedBlCompEnable);
             nBlCompEnable = (bbIsSupportedBlCompEnable == true ? 1 : 0);
-            oParams.ParamSet.nBlCompEnable = nBlCompEnable;
-            GetExposure(ref oParams.ParamSet.nExposure, ref bIsSupportedBlCompOffset);
-            GetWhiteBalance(ref oParams.ParamSet.nWhiteBalance, ref bIsSupportedBlCompOffset);
-            GetSharpness(ref oParams.ParamSet.nSharpness);
-            GetGammaCorr(ref oParams.ParamSet.nGammaCorr);
+            oParamSet.nBlCompEnable = nBlCompEnable;
+            GetExposure(ref oParamSet.nExposure, ref bIsSupportedBlCompOffset);
+            GetWhiteBalance(ref oParamSet.nWhiteBalance, ref bIsSupportedBlCompOffset);
+            GetSharpness(ref oParamSet.nSharpness);
+            GetGammaCorr(ref oParamSet.nGammaCorr);
 
             gainRGB.red = 0; gainRGB.green = 0; gainRGB.blue = 0;
             GetGainRGB(ref gainRGB);
-            oParams.ParamSet.nGainRed = gainRGB.red;
-            oParams.ParamSet.nGainGreen = gainRGB.green;
-            oParams.ParamSet.nGainBlue = gainRGB.blue;
+            oParamSet.nGainRed = gainRGB.red;
+            oParamSet.nGainGreen = gainRGB.green;
+            oParamSet.nGainBlue = gainRGB.blue;
+            oParams.ParamSet = oParamSet;
         }
 
 
@@ -1442,8 +1445,10 @@ namespace IxtaNor
             Infrastructure.ILPKFParamSet<JallaNex.TImgChainParams> oParams = pImgChainParams;
             // Inclusive right and bottom index: GrabSizeX 1280 gives nROI_r 1279, while a size of
             // 0 or 1 gives 1.
-            oParams.ParamSet.nROI_r = GrabSizeX-1 > 0 ? GrabSizeX-1 : 1;
-            oParams.ParamSet.nROI_b = GrabSizeY-1 > 0 ? GrabSizeY-1 : 1;
+            JallaNex.TImgChainParams oParamSet = oParams.ParamSet;
+            oParamSet.nROI_r = GrabSizeX-1 > 0 ? GrabSizeX-1 : 1;
+            oParamSet.nROI_b = GrabSizeY-1 > 0 ? GrabSizeY-1 : 1;
+            oParams.ParamSet = oParamSet;
 
             return AddParamSet(strKey, pImgChainParams);
         }
@@ -1453,7 +1458,9 @@ namespace IxtaNor
             Infrastructure.ILPKFParamSet<JallaNex.TImgChainParams> oParams = pParamClass;
             // Every set added here gets MirrorAndRotateDefault, whatever the passed set held.
             // Changing the default later leaves sets already added unchanged.
-            oParams.ParamSet.nMirrorAndRotate = m_nMirrorAndRotateDefault;
+            JallaNex.TImgChainParams oParamSet = oParams.ParamSet;
+            oParamSet.nMirrorAndRotate = m_nMirrorAndRotateDefault;
+            oParams.ParamSet = oParamSet;
             if (m_pCamParamSetMap.MakeAndAddParamSet(strKey, oParams.ParamSet, false))
                 return JallaNex.IImgChainErrors.CAMCTRL_NOERR;
             else
@@ -1671,7 +1678,9 @@ namespace IxtaNor
             // Obtain the structure ...
             iClass = get_ParamClass(strActParamKey);
             // Store the lightning value in the structure
-            ((Infrastructure.ILPKFParamSet<JallaNex.TImgChainParams>)iClass).ParamSet.fLighting = fLighting;
+            JallaNex.TImgChainParams oParamSet = iClass.ParamSet;
+            oParamSet.fLighting = fLighting;
+            iClass.ParamSet = oParamSet;
             // Write back to configuration ...
             set_ParamClass(strActParamKey, iClass);
 
@@ -1797,6 +1806,23 @@ namespace IxtaNor
                 if (pImg == null)
                     raise_OnImgChainError(GenerateErrorCont((int)JallaNex.IImgChainErrors.CAMCTRL_ERROR_ACCESS));
                 return nRes;
+            }
+            set
+            {
+                CLPKFPreProcImage* pImg;
+                if (!IsInitialized())
+                {
+                    raise_OnImgChainError(GenerateErrorCont((int)JallaNex.IImgChainErrors.CAMCTRL_NOT_INITIALIZED));
+                    return;
+                }
+                pImg = CLPKFGrabberBase_GetPreProcessing(m_poGrabber);
+                if (pImg == null)
+                {
+                    raise_OnImgChainError(GenerateErrorCont((int)JallaNex.IImgChainErrors.CAMCTRL_ERROR_ACCESS));
+                    return;
+                }
+                CLPKFPreProcImage_SetMirrorAndRotate(pImg, value);
+                raise_EvMirrorAndRotateChanged(value);
             }
         }
 
@@ -2188,7 +2214,7 @@ namespace IxtaNor
 
                     if (ContinousAcqRuns == true)
                     {
-                        raise_OnAcqStateChanged(JallaNex.IImgAcquisition.EAcqState.CONT_ACQ_STOPPED);
+                        raise_OnAcqStateChanged(JallaNex.IImgAcquisition.EAcqState.IMGCHAIN_ACQSTATE_STOPPED);
                     }
                 }
             }

@@ -1,0 +1,77 @@
+using System;
+using System.IO;
+using DeviceError;
+using Infrastructure;
+using IxtaNor;
+using JallaNex;
+using Xunit;
+
+namespace GALDELIO.Tests.Imaging
+{
+    /// <summary>
+    /// The camera's image chain as the imaging plug-in manager starts it: initialised from its init
+    /// data, it grabs frames of its region of interest from the frame grabber.
+    /// </summary>
+    public class ImageChainTests
+    {
+        internal static EvreBexChain InitChain(string strDir)
+        {
+            EvreBexChain oChain = new EvreBexChain();
+            IErrorContainer pInitErr = null;
+            oChain.OnInitReady += delegate (IErrorContainer e) { pInitErr = e; };
+            GALDELIOImagingPluginInitParamBase oInit = new GALDELIOImagingPluginInitParamBase();
+            oInit.m_nININo = 0;
+            oInit.m_Name = "FrameGrabberStandIn";
+            oInit.m_ParamFilePath = strDir;
+            oChain.Init(oInit);
+            Assert.False(pInitErr.IsError());
+            return oChain;
+        }
+
+        [Fact]
+        public void AnInitialisedChainGrabsABlankFrameOfItsRegionOfInterest()
+        {
+            string strDir = Path.Combine(Path.GetTempPath(), "Chain_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(strDir);
+            EvreBexChain oChain = InitChain(strDir);
+            try
+            {
+                Assert.Equal("Default", oChain.ActKey);
+                Assert.Equal(IImgChainErrors.CAMCTRL_NOERR, oChain.SetROI(10, 20, 64, 48));
+                IntPtr pFrame = oChain.Snap(false);
+                Assert.NotEqual(IntPtr.Zero, pFrame);
+                Assert.Equal(64, oChain.GrabSizeX);
+                Assert.Equal(48, oChain.GrabSizeY);
+                Assert.Equal(1u, oChain.LastFrameNumber);
+            }
+            finally
+            {
+                oChain.DeInit();
+                Directory.Delete(strDir, true);
+            }
+        }
+
+        [Fact]
+        public void ASingleGrabIsRefusedWhileContinuousAcquisitionRuns()
+        {
+            string strDir = Path.Combine(Path.GetTempPath(), "Chain_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(strDir);
+            EvreBexChain oChain = InitChain(strDir);
+            try
+            {
+                IErrorContainer pErr = null;
+                oChain.OnImgChainError += delegate (IErrorContainer e) { pErr = e; };
+                oChain.StartContinousAcq(false);
+                Assert.Equal(IntPtr.Zero, oChain.Snap(false));
+                Assert.True(pErr.IsError());
+                oChain.SuspendContinousAcq();
+                Assert.NotEqual(IntPtr.Zero, oChain.Snap(false));
+            }
+            finally
+            {
+                oChain.DeInit();
+                Directory.Delete(strDir, true);
+            }
+        }
+    }
+}
