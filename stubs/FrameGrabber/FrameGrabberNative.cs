@@ -13,7 +13,7 @@ public struct CLPKFPreProcImage { public int nMirrorAndRotate; public double dRo
 public struct CLPKFCameraControlBase { public double dFps, dAperture; public int nAcqMode, nDigitalGain, nContrast, nExposure, nWhiteBalance, nSharpness, nGammaCorr, nBlCompOffset; public bool bBlCompEnable; }
 public unsafe struct CLPKFGrabberBase
 {
-    public int nWidth, nHeight, nOffsX, nOffsY, nChannel;
+    public int nWidth, nHeight, nOffsX, nOffsY, nChannel, nADGain, nADOffset;
     public bool bContinuous, bPause;
     public uint nFrameNum;
     public byte* pBuffer;

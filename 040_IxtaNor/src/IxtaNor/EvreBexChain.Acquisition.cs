@@ -49,6 +49,8 @@ namespace IxtaNor
             m_poCameraControl = CLPKFCameraControlContainer_CreateCameraControl(pContainer, nChannel);
             m_poGrabber = CLPKFCameraControlContainer_CreateGrabber(pContainer, nChannel, m_poGrabberCBObject);
             m_pCamParamSetMap = new CCamParamSetMap(strParamFilePath, strName + ".xml");
+            m_pROI = new EvreBex.SyriZaROI();
+            m_pIFAnalogGrabberSettings = new GALDELIOAnalogGrabberSettings(m_poGrabber, m_poCameraControl, this);
             m_pCalib = new GALDELIODefaultCalibration(this);
             m_pCalib.OnCalibrationChanged += new JallaNex.IImgCalibration.CalibrationChanged(onCalibChanged);
             m_bInitialized = true;
@@ -245,6 +247,7 @@ namespace IxtaNor
                 return JallaNex.IImgChainErrors.IMGGRAB_ERROR_BUSY;
             Lock();
             CLPKFGrabberBase_SetGrabRect(m_poGrabber, nOffsX, nOffsY, nSizeX, nSizeY);
+            m_pROI.Set(nOffsX, nOffsY, nSizeX, nSizeY, nSizeX, nSizeY);
             Unlock();
             return JallaNex.IImgChainErrors.CAMCTRL_NOERR;
         }

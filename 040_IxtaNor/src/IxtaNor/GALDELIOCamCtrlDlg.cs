@@ -159,7 +159,7 @@ namespace IxtaNor
 
             for (iParamSet = 0; iParamSet < m_pParamSets.NumParamSets; iParamSet++)
             {
-                m_comboBoxParamSet.Items.Add(string.Copy(m_pParamSets.get_Key(iParamSet)));
+                m_comboBoxParamSet.Items.Add(string.Copy(m_pParamSets[iParamSet]));
             }
 
             // The combo box holds copies of the keys in map order, so a key match is used rather

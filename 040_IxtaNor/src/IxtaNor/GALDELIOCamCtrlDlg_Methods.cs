@@ -560,7 +560,7 @@ namespace IxtaNor
 				{
 					for (int i = 0; i < m_pParamSets.NumParamSets; i++)
 					{
-						this.m_comboBoxParamSet.Items.Add(m_pParamSets.get_Key(i));
+						this.m_comboBoxParamSet.Items.Add(m_pParamSets[i]);
 					}
 				}
 				SetCamParamSetComboBoxEntry(0);
@@ -724,6 +724,13 @@ namespace IxtaNor
 		private void buttonSelectDSCam_Click(object sender, System.EventArgs e)
 		{
 			SelectDSCam__();
+		}
+
+		private void m_btnCalibrate_Click(object sender, System.EventArgs e)
+		{
+			TCalibData calibstruct = this.m_pImgCalib.CalibrationData;
+			if (this.m_pImgCalib.Calibrate(ref calibstruct, new GALDELIOCalibInputParameter()) == IImgChainErrors.CAMCTRL_NOERR)
+				this.UpdateCamControls();
 		}
 
 		private void buttonClose_Click(object sender, System.EventArgs e)
