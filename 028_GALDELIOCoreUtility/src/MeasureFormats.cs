@@ -39,6 +39,7 @@ namespace GALDELIO.Core.Utility
                               Pressure,
                               Time,
                               CoordinateCoordinates,
+                              Geneirc,
                               MET_METRIC = Length,
                               OneDimensional = Length,
                               Percentage = Percent};

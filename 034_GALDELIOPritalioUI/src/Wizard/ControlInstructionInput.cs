@@ -73,7 +73,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
     [System.Diagnostics.DebuggerNonUserCode]
     [System.Diagnostics.DebuggerStepThrough]
-    public ControlInstructionInput(Image theImage, string theText)
+    public ControlInstructionInput(Image theImage, string theText) : base(theImage, theText)
     {
       this.InitializeComponent();
 

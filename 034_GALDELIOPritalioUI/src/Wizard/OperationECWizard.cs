@@ -27,6 +27,8 @@ namespace GALDELIO.Pritalio.UI.Wizard
   /// </summary>
   internal partial class OperationECWizard : OperationBaseWizard
 	{
+		private enum defaulOptions { UNKNOWN, no, yes, option }
+
 		FormECWizard myForm;
 
         /// <summary>
