@@ -40,6 +40,7 @@ namespace GALDELIO.Core.Utility
                               Time,
                               CoordinateCoordinates,
                               Geneirc,
+                              Distance = Length,
                               MET_METRIC = Length,
                               OneDimensional = Length,
                               Percentage = Percent};

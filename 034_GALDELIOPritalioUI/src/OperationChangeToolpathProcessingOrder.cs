@@ -21,16 +21,13 @@ namespace GALDELIO.Pritalio.UI
     /// </summary>
     internal class OperationChangeToolpathProcessingOrder : OperationTransaction, IParameterizable, IObjectsModifier
     {
-        #endregion Class Definitions
-
-        #region Locales
-
+        
+        
         private ToolpathModelExt myToolPathModel;
         private PhaseModel myPhaseModel;
         private Parameters myParameters;
 
-        #endregion Locales
-
+        
 
 
         public OperationChangeToolpathProcessingOrder(int theOperationId)
@@ -48,8 +45,7 @@ namespace GALDELIO.Pritalio.UI
         /// </summary>
         public class Parameters
         {
-            #region Locales
-
+            
             private int myToolpathID;
             /// <summary>
             /// ctor

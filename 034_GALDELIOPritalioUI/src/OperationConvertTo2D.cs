@@ -19,18 +19,15 @@ namespace GALDELIO.Pritalio.UI
     /// </summary>
     internal partial class OperationConvertTo2D : OperationTransaction, IDropDown, IParameterizable, IObjectsCreator
     {
-		#region Members
-
+		
 		protected	ConvertInto2DAlgo	myConvertModel;
 		protected	LayerModel			myLayerModel;
 		protected	PhaseModel			myPhaseModel;
 		protected	BRepModel			myBRepModel;
 		private		int					myLayerID;
 
-		#endregion Members
-
-		#region Construction
-
+		
+		
 		/// <summary>
 		/// All four models are bound to the current document here and rebound in onDocumentSet, so
 		/// they follow document switches.

@@ -23,10 +23,8 @@ namespace GALDELIO.Pritalio.UI
         /// </summary>
         private FormConvertToToolpathBase myParametersPanel;
 
-        #endregion
-
-        #region Constructor
-
+        
+        
         /// <summary>
         /// Constructor
         /// </summary>

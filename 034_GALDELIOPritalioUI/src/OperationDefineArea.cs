@@ -25,10 +25,8 @@ namespace GALDELIO.Pritalio.UI
 	/// </summary>
 	public partial class OperationDefineArea : OperationController
 	{
-		#endregion // Constants
-
-		#region Member
-		///<summary>
+		
+				///<summary>
 		/// A description or a helping tip for the operation.
 		/// </summary>
 		private string myInformationText = string.Empty;

@@ -27,8 +27,7 @@ namespace GALDELIO.Pritalio.UI
     // ReSharper disable once ClassNeverInstantiated.Global
     public partial class OperationDrillReferenceHoles : OperationController
     {
-        #region Attributes
-
+        
         /// <summary>
         /// Instance of Pritalio.
         /// </summary>
@@ -44,10 +43,8 @@ namespace GALDELIO.Pritalio.UI
 
         private int myIsDrillBothStep;
 
-        #endregion
-
-        #region Methods
-
+        
+        
         /// <summary>
         /// Konstructor of the OperationDrillReferenceHoles Class <c>OperationDrillReferenceHoles</c>.
         /// Initializes the first subview.

@@ -67,13 +67,10 @@ namespace GALDELIO.Pritalio.UI
          myMachineData.NeedUpdate = true;
       }
 
-      #region Fiducials
-
+      
       public static string FiducialGroupName = "Fiducials";  // Predefined translation model (machining display) fiducial project name
-      #endregion
-
-      #region Attributes
-      // Client objects
+      
+            // Client objects
       private PhaseModel myPhaseModel;
       private ToolModel myToolModel;
       private ToolpathModelExt myModel;

@@ -25,17 +25,14 @@ namespace GALDELIO.Pritalio.UI
 {
 	internal sealed partial class OperationInsulate : OperationMillingBase
 	{
-    #region Fields.
-
+    
     /// <summary>
     /// The insulation parameters panel.
     /// </summary>
     private FormInsulateBase myParametersPanel;
 
-    #endregion // Fields.
-
-    #region Constructors.
-
+    
+    
     /// <summary>
     /// Constructs the class.
     /// </summary>

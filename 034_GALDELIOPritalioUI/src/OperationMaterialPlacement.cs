@@ -45,10 +45,8 @@ namespace GALDELIO.Pritalio.UI
     EventHandler<Core.Client.InfoEventArgs> myPritalioInfoHandler;
 
     Point2D myMaterialSize;
-    #endregion
-
-    #region constructor
-
+    
+    
     /// <summary>
     /// Constructor
     /// </summary>
@@ -102,9 +100,7 @@ namespace GALDELIO.Pritalio.UI
       if (myDialog != null)
         UpdateDialogData();
     }
-    #endregion
-    #region combatibility
-    protected void UpdateDialogData()
+            protected void UpdateDialogData()
     {
       if (myMachine.MaterialRegion != null)
       {

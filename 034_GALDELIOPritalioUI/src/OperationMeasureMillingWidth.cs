@@ -71,8 +71,7 @@ namespace GALDELIO.Pritalio.UI
             CheckCylindrical
         };
 
-        #region Members
-
+        
         private ToolModel myToolModel;
         private HotPointDisplayer myDisplayer;
         private PritalioController myMachine;
@@ -153,10 +152,8 @@ namespace GALDELIO.Pritalio.UI
             Commit();
         }
 
-        #endregion
-
-        #region CheckMillingWidth
-
+        
+        
         private void startCheckMillingWidth(Mode theMode)
         {
             Form theForm = UILogicController.MainFrame; // we use the mainframe as shared parent
@@ -346,8 +343,7 @@ namespace GALDELIO.Pritalio.UI
             doMeasure();
         }
 
-        #region stop operation
-
+        
         /// <summary>
         /// This method is called from the framework to stop the operation.
         /// </summary>
@@ -501,8 +497,7 @@ namespace GALDELIO.Pritalio.UI
             }
         }
 
-        #region Operation callbacks
-
+        
         /// <summary>
         /// This method is called from the framework to abort the operation.
         /// </summary>
@@ -828,10 +823,8 @@ namespace GALDELIO.Pritalio.UI
             return theForm;
         }
 
-        #endregion
-
-        #region presentation methods
-
+        
+        
         private void drawEdge(ref int thePrsID)
         {
             if (myDisplayer == null) return;
@@ -865,8 +858,7 @@ namespace GALDELIO.Pritalio.UI
             }
             myDisplayer.UpdateView();
         }
-        #endregion
-
+        
         private void doMeasure()
         {
             Point2D thePoint1 = new Point2D(myPoint1.X, myPoint1.Y);
@@ -949,10 +941,8 @@ namespace GALDELIO.Pritalio.UI
                 }
             }
         }
-        #endregion
-
-        #region helper methods
-
+        
+        
         private void clearPresentations()
         {
             // Erases by the stored IDs without resetting them, and drawPoint later reuses those

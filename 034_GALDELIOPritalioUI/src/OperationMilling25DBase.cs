@@ -22,8 +22,7 @@ namespace GALDELIO.Pritalio.UI
     /// </summary>
     internal class OperationMilling25DBase : OperationMillingBase
     {
-        #region -- attributes --
-        /// <summary>
+                /// <summary>
         /// Model for phases.
         /// </summary>
         private PhaseModel myPhaseModel;
@@ -37,11 +36,9 @@ namespace GALDELIO.Pritalio.UI
         /// Model measure.
         /// </summary>
         private TransformModel myMeasureModel;
-        #endregion
+        
 
-
-        #region -- methods --
-        /// <summary>
+                /// <summary>
         /// Initializes a new instance of the <see cref="OperationMilling25DBase"/> class.
         /// </summary>
         /// <param name="theOperationID">Operation ID</param>

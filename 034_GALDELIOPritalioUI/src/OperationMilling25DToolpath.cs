@@ -31,17 +31,14 @@ namespace GALDELIO.Pritalio.UI
     /// </summary>
     class OperationMilling25DToolpath : OperationMilling25DBase, IObjectsModifier
     {
-        #region Fields
-
+        
         /// <summary>
         /// helper model for model value determination
         /// </summary>
         private BRepModel myBrepModel = null;
 
-        #endregion Fields
-
-        #region Constructors
-
+        
+        
         /// <summary>
         /// Default constructor.
         /// </summary>

@@ -20,8 +20,7 @@ namespace GALDELIO.Pritalio.UI
     /// </summary>
     sealed internal class OperationPocketToolpath : OperationMilling25DBase
     {
-        #region Private Members
-
+        
         private FormConvertToToolpathPockets myParametersPanel;
         #region Constants
 

@@ -17,8 +17,7 @@ namespace GALDELIO.Pritalio.UI
 {
     internal sealed class OperationPritalioTools : OperationTools
     {
-		#region Construction
-
+		
 		/// <summary>
 		/// Constructor
 		/// </summary>

@@ -34,17 +34,14 @@ namespace GALDELIO.Pritalio.UI
 	/// </summary>
 	internal partial class OperationReadTopography : OperationController
     {
-		#region member
-		private bool mySilentMode;
+				private bool mySilentMode;
 		private FormReadTopography myDialog;
 		private PhaseDescriptorObject myActualPhase;
 		private CAATransformationBuilder myTransformationBuilder;
 		private Area myAreaToMeasure;
 		private IList<FiducialDescription> myFiducials;
 		private MachineLogicController myMachine;
-		#endregion
-		#region enum for areas
-		/// <summary>
+						/// <summary>
 		/// areas in wich we measure
 		/// </summary>
 		public enum Area
@@ -52,9 +49,7 @@ namespace GALDELIO.Pritalio.UI
 			NextPhase,
 			Service
 		}
-		#endregion
-		#region constructor
-		/// <summary>
+						/// <summary>
 		/// initialises the class with a symbol and a controller
 		/// </summary>
 		public OperationReadTopography()

@@ -19,18 +19,14 @@ namespace GALDELIO.Pritalio.UI
   /// </summary>
   internal sealed class OperationServiceMachining : OperationController
   {
-      #region fields
-
+      
       /// <summary>
       /// The service mode operations dialog.
       /// </summary>
       private ServiceModeOperations myDialog;
 
-      #endregion
-
-      #region methods
-      #region Constructor
-
+      
+            
       /// <summary>
       /// Initializes a new instance of the <see cref="OperationServiceMachining"/> class.
       /// </summary>

@@ -28,8 +28,7 @@ namespace GALDELIO.Pritalio.UI
   {
     private IFormTechDialog myDialog = null;
 
-    #endregion
-
+    
     /// <summary>
     /// Constructor of OperationTechDialog.
     /// </summary>

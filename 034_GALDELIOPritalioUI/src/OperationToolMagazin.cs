@@ -112,10 +112,8 @@ namespace GALDELIO.Pritalio.UI
         return availableMachineTools;
       }
     }
-    #endregion definitions
-
-    #region fields
-
+    
+    
     /// <summary>
     /// Holds the Magazine informations for showing and check issues.
     /// </summary>
@@ -128,10 +126,8 @@ namespace GALDELIO.Pritalio.UI
     private FormToolMagazin myFormToolMagazin;
     private static double aDistanceBetweenLines = 5;
 
-    #endregion fields
-
-    #region constructor
-
+    
+    
     /// <summary>
     /// Constructor.
     /// </summary>
@@ -146,10 +142,8 @@ namespace GALDELIO.Pritalio.UI
       myIsCurrentlyPickingTool = false;
     }
 
-    #endregion IParameterizable Members
-
-    #region OperationController Members
-    /// <summary>
+    
+        /// <summary>
     /// Executes the operation to start a manuell tool exchange.
     /// <remarks>Use <see cref="ExecuteToolMagazineAssignment"/> for starting.</remarks>
     /// </summary>
@@ -320,8 +314,7 @@ namespace GALDELIO.Pritalio.UI
       }
     }
 
-    #endregion SelectionCallbacks
-
+    
     /// <summary>
     /// Event handler for cover-state changed.
     /// </summary>
@@ -1429,8 +1422,7 @@ namespace GALDELIO.Pritalio.UI
       }
       return 0;
     }
-    #region definitions
-
+    
     /// <summary>
     /// Diameter of a tool holder at the tool table.
     /// </summary>
@@ -1612,10 +1604,8 @@ namespace GALDELIO.Pritalio.UI
       return Result.Success;
     }
 
-    #endregion OperationController Members
-
-    #region static methods
-
+    
+    
     /// <summary>
     /// Checks if the selected tool instance has a valid ToolTask.
     /// </summary>
@@ -1671,10 +1661,8 @@ namespace GALDELIO.Pritalio.UI
         return true;
       }
     }
-    #endregion
-
-    #region safeguards
-
+    
+    
     public static bool UpdateToolInstance(ToolInstance theTool, ToolController theToolCtrl, int theSpotToUse)
     {
       bool result = false;
@@ -2007,15 +1995,13 @@ namespace GALDELIO.Pritalio.UI
       }
       #endregion Machine Cooperation Exception Ignorance
     }
-    #region SelectionCallbacks
-    private delegate void throwExceptionDelegate(Exception anException);
+        private delegate void throwExceptionDelegate(Exception anException);
 
     private void doThrow(Exception anException)
     {
       throw anException;
     }
-		#region protected methods
-
+		
 		/// <summary>
 		/// Action call after ok button pressed on OperationView
 		/// </summary>

@@ -19,6 +19,100 @@ namespace GALDELIO.Pritalio.UI
     /// </summary>
     internal partial class SettingsMachine : SettingsObjectBase
     {
+		protected override void readSettings(PreferencesController thePreferencesController)
+		{
+            MachineLogicController thePritalio = UILogicController.InstanceRP.MachineController;
+
+            if (thePritalio != null && thePritalio.Pritalio != null && 
+                thePritalio.Pritalio.SettingsForPrefController != null && 
+                thePritalio.Pritalio.SettingsForPrefController.PritalioSettings != null)
+            {
+                GALDELIO.Pritalio.Machines.SettingsManagement.Settings theSettings = thePritalio.Pritalio.SettingsForPrefController.PritalioSettings;
+                
+
+                // The backing field is set directly so the setter's dialog is not shown while
+                // loading; the other values go through their setters, which refresh the view.
+                this.myIsVacuumTableMount = theSettings.IsVacuumTableMounted;
+                this.VacuumTableHeight = theSettings.VacuumTableHeight_mm;
+                this.UnderlayPlateThickness = theSettings.UnderlayPlateThickness_mm;
+
+                // Without material settings the clamping plate and fixture plate keep their
+                // current page values.
+                if (theSettings.MaterialSettings != null)
+                {
+                    this.IsMKHPPlateMount = theSettings.MaterialSettings.IsMKHPPlateMounted;
+                    this.MKHPPlateHeight = theSettings.MaterialSettings.MKHPPlateHeight_mm;
+                    this.FixturePlate25DThickness = theSettings.MaterialSettings.Fixture25DPlateThickness_mm;
+                }
+
+                this.LensType = theSettings.Camera.LensType;
+                
+                this.updateView();
+            }
+		}
+
+		protected override void writeSettings(PreferencesController thePreferencesController)
+		{
+            MachineLogicController thePritalio = UILogicController.InstanceRP.MachineController;
+
+            if (thePritalio != null && thePritalio.Pritalio != null && thePritalio.Pritalio.SettingsForPrefController != null && thePritalio.Pritalio.SettingsForPrefController.PritalioSettings != null)
+            {
+                GALDELIO.Pritalio.Machines.SettingsManagement.Settings theSettings = thePritalio.Pritalio.SettingsForPrefController.PritalioSettings;
+
+                // Toggling the vacuum table sets the stored camera focus distance to -1 whichever
+                // way it changes. Height or thickness changes alone leave it as it is.
+                if (IsVacuumTableMount != theSettings.IsVacuumTableMounted)
+                {
+                    theSettings.Camera.CurrentFocusDistanceToSurface_mm = -1;
+                }
+
+                // Any change in the mounting stack clears the surface level so it has to be
+                // measured again. Material values count only when material settings exist.
+                if (IsVacuumTableMount != theSettings.IsVacuumTableMounted ||
+                    VacuumTableHeight != theSettings.VacuumTableHeight_mm ||
+                    UnderlayPlateThickness != theSettings.UnderlayPlateThickness_mm ||
+                    (theSettings.MaterialSettings != null &&
+                     (FixturePlate25DThickness != theSettings.MaterialSettings.Fixture25DPlateThickness_mm ||
+                      MKHPPlateHeight != theSettings.MaterialSettings.MKHPPlateHeight_mm ||
+                      IsMKHPPlateMount != theSettings.MaterialSettings.IsMKHPPlateMounted)))
+                {
+                    UILogicController.InstanceRP.ProcessDatas.IsSurfaceLevelDefined = false;
+                }
+
+                theSettings.IsVacuumTableMounted = IsVacuumTableMount;
+                theSettings.VacuumTableHeight_mm = VacuumTableHeight;
+                theSettings.UnderlayPlateThickness_mm = UnderlayPlateThickness;
+
+                if (theSettings.MaterialSettings != null)
+                {
+                    theSettings.MaterialSettings.IsMKHPPlateMounted = IsMKHPPlateMount;
+                    theSettings.MaterialSettings.MKHPPlateHeight_mm = MKHPPlateHeight;
+                    theSettings.MaterialSettings.Fixture25DPlateThickness_mm = FixturePlate25DThickness;
+                }
+
+                // Only a changed lens is pushed to the camera and followed by SaveSettings, so an
+                // unchanged lens does not trigger either call.
+                if (theSettings.Camera.LensType != this.LensType)
+                {
+                    theSettings.Camera.LensType = this.LensType;
+                    thePritalio.Pritalio.Camera.UpdateLensType();
+                    theSettings.SaveSettings();
+                }
+            }
+		}
+
+        
+                        private bool myIsVacuumTableMount;
+        
+                private double myUnderlayPlateThickness;
+        
+                private CameraLensType myLensType;
+        
+                private double myFixturePlate25DThickness;
+        
+               private bool myIsMKHPPlateMount;
+        
+                private double myMKHPPlateHeight;
         #region Public Properties
 
         /// <summary>

@@ -70,8 +70,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 			ResumeLayout (false);
 			PerformLayout ();
 		}
-		#endregion
-
+		
 		private ControlInstructionInput myServiceBlock;
 		private ControlInstructionUpDown myUpDown;
 		private ControlInstructionButton myCleanButton;

@@ -46,8 +46,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
         /// </summary>
         bool myIsCameraMounted;
 				
-		#region constructors
-		/// <summary>
+				/// <summary>
 		/// Constructor
 		/// </summary>
 		public OperationECWizard()

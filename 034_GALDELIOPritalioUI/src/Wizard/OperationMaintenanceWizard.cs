@@ -7,8 +7,7 @@ namespace GALDELIO.Pritalio.UI.Wizard;
 
 internal class OperationMaintenanceWizard : OperationController
 {
-		#region Construction
-
+		
 		/// <summary>
 		/// Default constructor
 		/// </summary>
