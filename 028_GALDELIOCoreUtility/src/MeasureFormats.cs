@@ -39,6 +39,8 @@ namespace GALDELIO.Core.Utility
                               Pressure,
                               Time,
                               CoordinateCoordinates,
+                              Geneirc,
+                              Distance = Length,
                               MET_METRIC = Length,
                               OneDimensional = Length,
                               Percentage = Percent};
