@@ -147,7 +147,7 @@ namespace GALDELIO.Core.UI
           fmView.GetVersion(SubVersion.BUILD, out strVersion);
           //  Clear all
           fmView.RemoveAll();
-          UILogicController.MessageController.AddMessage(MSG_TYPE.INFORMATION, TranslationController.tr("Fault monitor initialized", this));
+          UILogicController.MessageController.AddMessage(MSG_TYPE.INFO, TranslationController.tr("Fault monitor initialized", this));
         }
       }
       else

@@ -101,7 +101,7 @@ namespace GALDELIO.Core.UI
                 }
 
                 OperationTools aOperationTools =
-                    UILogicController.OperationStack.GetOperation(OperationID.Tools) as OperationTools;
+                    UILogicController.OperationStack.GetOperation(OperationID.ToolLibrary) as OperationTools;
 
                 Debug.Assert(aOperationTools != null);
 
@@ -159,7 +159,7 @@ namespace GALDELIO.Core.UI
 
 			if (myToolToBeReplaced == BaseModel.InvalidID)
 			{
-				UILogicController.MessageController.AddMessage(MSG_TYPE.Warning,
+				UILogicController.MessageController.AddMessage(MSG_TYPE.WARNING,
 					TranslationController.tr("MSG_SELECT_CONTEXT_TOOL", this));
 				Abort();
 				return;
@@ -209,7 +209,7 @@ namespace GALDELIO.Core.UI
             // back.
             if (aToolToReplaceWith == BaseModel.InvalidID)
             {
-                UILogicController.MessageController.AddMessage(MSG_TYPE.Warning,
+                UILogicController.MessageController.AddMessage(MSG_TYPE.WARNING,
                     TranslationController.tr("MSG_SELECTED_TOOL_NOT_FOUND_ERROR", this));
                 Abort();
                 return;
@@ -309,7 +309,7 @@ namespace GALDELIO.Core.UI
                     else
                     {
                         OperationTools aOperationTools = (OperationTools)UILogicController.OperationStack.GetOperation(
-                            OperationID.Tools, false);
+                            OperationID.ToolLibrary, false);
 
                         // The name is read again after a successful rename so the success message
                         // shows the new name.
@@ -345,7 +345,7 @@ namespace GALDELIO.Core.UI
                         ViewType.OperationStack, ObjectModifiedEventArgs.ViewUpdateType.Modified, aAffectedToolPathIds));
 
                 // The message is tied to the new tool's ID so it refers to the tool now in use.
-                UILogicController.MessageController.AddMessage(MSG_TYPE.Info, aMessage, theToolToReplaceWith);
+                UILogicController.MessageController.AddMessage(MSG_TYPE.INFO, aMessage, theToolToReplaceWith);
             }
             else
             {
@@ -353,7 +353,7 @@ namespace GALDELIO.Core.UI
                     TranslationController.tr("MSG_FAILED_TO_REASSIGN_TOOL", this), aToolToBeReplacedName,
                     aToolToReplacedWithName);
 
-                UILogicController.MessageController.AddMessage(MSG_TYPE.Warning, aMessage, theToolToBeReplaced);
+                UILogicController.MessageController.AddMessage(MSG_TYPE.WARNING, aMessage, theToolToBeReplaced);
             }
 
             return aRetVal;

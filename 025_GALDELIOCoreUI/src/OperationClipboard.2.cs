@@ -141,7 +141,7 @@ namespace GALDELIO.Core.UI
                 // Cut returning false is expected to come with a non-null failure list, since its
                 // Count is read here.
                 UILogicController.MessageController.AddMessage(
-                    MSG_TYPE.MT_WARNING,
+                    MSG_TYPE.WARNING,
                     String.Format(TranslationController.tr("MSG_0_OBJECTS_WERE_NOT_REMOVED_DURING_CUT_OPERATION", this), failedToRemove.Count),
                     failedToRemove);
             }
@@ -208,7 +208,7 @@ namespace GALDELIO.Core.UI
             if (myModel.Paste(null, null, out newObjects) == false)
             {
                 abortTransaction();
-                messageController.AddMessage(MSG_TYPE.MT_WARNING, TranslationController.tr("MSG_FAILED_TO_PASTE_OBJECTS_FROM_CLIPBOARD", this));
+                messageController.AddMessage(MSG_TYPE.WARNING, TranslationController.tr("MSG_FAILED_TO_PASTE_OBJECTS_FROM_CLIPBOARD", this));
                 return;
             }
 
@@ -238,7 +238,7 @@ namespace GALDELIO.Core.UI
                 foreach (KeyValuePair<ObjectType, IList<int>> kvp in map)
                 {
                     string msg = String.Format(TranslationController.tr("MSG_OBJECTS_WERE_PASTED_FROM_CLIPBOARD", this), kvp.Value.Count, kvp.Key);
-                    messageController.AddMessage(MSG_TYPE.MT_INFO, msg, kvp.Value);
+                    messageController.AddMessage(MSG_TYPE.INFO, msg, kvp.Value);
                 }
             }
         }

@@ -491,7 +491,7 @@ namespace GALDELIO.Core.UI
                         (theObjectsModified == null || theObjectsModified.Count == 0))
                     {
                         // nothing was deleted at all
-                        messageController.AddMessage(MSG_TYPE.MT_ERROR, errorMsg);
+                        messageController.AddMessage(MSG_TYPE.ERROR, errorMsg);
                     }
                     else if ((theObjectsNotDeleted != null && theObjectsNotDeleted.Count > 0) ||
                         (thePartsNotDeleted != null && thePartsNotDeleted.Count > 0))
@@ -509,7 +509,7 @@ namespace GALDELIO.Core.UI
                             failedObjects.AddRange(Util.ConvertToIntList(thePartsNotDeleted));
                             UILogicController.SelectionController.SetSelectedExtended(thePartsNotDeleted, true);
                         }
-                        messageController.AddMessage(MSG_TYPE.MT_WARNING, errorMsg, failedObjects);
+                        messageController.AddMessage(MSG_TYPE.WARNING, errorMsg, failedObjects);
                     }
                 }
                 else if (theFinalCall)
@@ -518,11 +518,11 @@ namespace GALDELIO.Core.UI
                     // is read here without a null check.
                     if (theObjectsDeleted.Count > 0)
                     {
-                        messageController.AddMessage(MSG_TYPE.MT_INFORMATION, TranslationController.format("DeletionFinishedMessage", this, new object[] { theObjectsDeleted.Count }));
+                        messageController.AddMessage(MSG_TYPE.INFO, TranslationController.format("DeletionFinishedMessage", this, new object[] { theObjectsDeleted.Count }));
                     }
                     if (theObjectsModified.Count > 0)
                     {
-                        messageController.AddMessage(MSG_TYPE.MT_INFORMATION, TranslationController.format("ModificationFinishedMessage", this, new object[] { theObjectsModified.Count }));
+                        messageController.AddMessage(MSG_TYPE.INFO, TranslationController.format("ModificationFinishedMessage", this, new object[] { theObjectsModified.Count }));
                     }
                 }
             }
@@ -756,7 +756,7 @@ namespace GALDELIO.Core.UI
             }
             if (!string.IsNullOrEmpty((string)theWarningMsg) && removedObjects != null)
             {
-                UILogicController.MessageController.AddMessage(MSG_TYPE.MT_WARNING, (string)theWarningMsg, removedObjects);
+                UILogicController.MessageController.AddMessage(MSG_TYPE.WARNING, (string)theWarningMsg, removedObjects);
             }
         }/*****************************************************************************/
 
@@ -810,12 +810,12 @@ namespace GALDELIO.Core.UI
                 {
                     if (theType == ObjectType.OT_APERTURE)
                     {
-                        oms.AddMessage(MSG_TYPE.MT_WARNING,
+                        oms.AddMessage(MSG_TYPE.WARNING,
                             string.Format(TranslationController.tr("ApertureHasObjects", "GALDELIO.Core.UI.OperationDelete"), name));
                     }
                     else
                     {
-                        oms.AddMessage(MSG_TYPE.MT_WARNING,
+                        oms.AddMessage(MSG_TYPE.WARNING,
                             string.Format(TranslationController.tr("ApertureListHasObjects", "GALDELIO.Core.UI.OperationDelete"), name,
                                 theAperListName));
                     }
@@ -824,12 +824,12 @@ namespace GALDELIO.Core.UI
                 {
                     if (theType == ObjectType.OT_APERTURE)
                     {
-                        oms.AddMessage(MSG_TYPE.MT_WARNING,
+                        oms.AddMessage(MSG_TYPE.WARNING,
                                                    string.Format(TranslationController.tr("ApertureHasObjects", "GALDELIO.Core.UI.OperationDelete"), count));
                     }
                     else
                     {
-                        oms.AddMessage(MSG_TYPE.MT_WARNING,
+                        oms.AddMessage(MSG_TYPE.WARNING,
                             string.Format(TranslationController.tr("ApertureListHasObjects", "GALDELIO.Core.UI.OperationDelete"), count,
                                 theAperListName));
                     }

@@ -203,12 +203,12 @@ namespace GALDELIO.Core.UI
                 // output messages and objects to tracker-box
                 if (!string.IsNullOrEmpty(ourWarningMessage))
                 {
-                    UILogicController.MessageController.AddMessage(MSG_TYPE.MSG_INFO, ourWarningMessage);
+                    UILogicController.MessageController.AddMessage(MSG_TYPE.INFO, ourWarningMessage);
                 }
 
                 string ourMessage = TranslationController.format("ImportSuccess", this,
                     new object[] { ourNewData.FileName });
-                UILogicController.MessageController.AddMessage(MSG_TYPE.MSG_INFO, ourMessage, ourNewObjects);
+                UILogicController.MessageController.AddMessage(MSG_TYPE.INFO, ourMessage, ourNewObjects);
 
                 // check the imported objects
                 IList<int> ourInvalidObjects = new List<int>();
@@ -228,7 +228,7 @@ namespace GALDELIO.Core.UI
                     else
                     {
                         ourMessage = TranslationController.tr("ImportCheckValidity", this);
-                        UILogicController.MessageController.AddMessage(MSG_TYPE.MSG_INFO, ourMessage);
+                        UILogicController.MessageController.AddMessage(MSG_TYPE.INFO, ourMessage);
                     }
                 }
 

@@ -90,7 +90,7 @@ namespace GALDELIO.Core.UI
             {
                 if (!File.Exists(fileName))
                 {
-                    messageController.AddMessage(MSG_TYPE.MT_WARNING,
+                    messageController.AddMessage(MSG_TYPE.WARNING,
                         string.Format(TranslationController.tr("MSG_FILE_WAS_NOT_FOUND", this), fileName));
                     if (!isQuietMode)
                     {
@@ -150,7 +150,7 @@ namespace GALDELIO.Core.UI
             // without it the load cannot go on.
             if (newDocumentController == null || !(newDocumentController is OperationNewDocument))
             {
-                messageController.AddMessage(MSG_TYPE.MT_ERROR,
+                messageController.AddMessage(MSG_TYPE.ERROR,
                     TranslationController.tr("MSG_FATAL_ERROR_BY_LOADING", this));
                 Abort();
                 return;
@@ -195,7 +195,7 @@ namespace GALDELIO.Core.UI
                     UILogicController.Instance.SetDocument(this);
                     myDocument.SetModified(myDocument.IsModified() ? true : isModified);
                     string msg = string.Format(TranslationController.tr("MSG_DATA_WAS_LOADED", this), IOUtilities.GetShortFilePath(fileName));
-                    UILogicController.MessageController.AddMessage(MSG_TYPE.MT_INFO, msg);
+                    UILogicController.MessageController.AddMessage(MSG_TYPE.INFO, msg);
                     // The flag is true only while the new-object event fires, so listeners can
                     // tell a fresh load from ordinary creation.
                     UILogicController.Instance.DocumentJustLoaded = true;
@@ -210,7 +210,7 @@ namespace GALDELIO.Core.UI
                 {
                     if (!string.IsNullOrEmpty(errorMessage))
                     {
-                        messageController.AddMessage(MSG_TYPE.MT_ERROR, errorMessage);
+                        messageController.AddMessage(MSG_TYPE.ERROR, errorMessage);
                     }
 
                     // A failed document is disposed so it does not remain held by this operation.
@@ -231,7 +231,7 @@ namespace GALDELIO.Core.UI
                 string errorMessage = string.Format(
                     TranslationController.tr("MSG_THE_FILE_CAN_NOT_BE_OPENED", this),
                     fileName);
-                messageController.AddMessage(MSG_TYPE.MT_ERROR, errorMessage);
+                messageController.AddMessage(MSG_TYPE.ERROR, errorMessage);
 
                 Abort();
             }
@@ -260,7 +260,7 @@ namespace GALDELIO.Core.UI
                         string backupFileName = myDocument.FileName + ".bak";
                         File.Copy(myDocument.FileName, backupFileName, true);
                         string backupMessage = string.Format(TranslationController.tr("MSG_BACKUP_DONE", this), backupFileName);
-                        UILogicController.MessageController.AddMessage(MSG_TYPE.MT_INFO, backupMessage);
+                        UILogicController.MessageController.AddMessage(MSG_TYPE.INFO, backupMessage);
                     }
                     catch
                     {
@@ -344,7 +344,7 @@ namespace GALDELIO.Core.UI
             bool isValid = !string.IsNullOrEmpty(theFileName);
             if (!isValid)
             {
-                UILogicController.MessageController.AddMessage(MSG_TYPE.MT_ERROR, TranslationController.tr("MSG_FAILED_TO_LOAD", this));
+                UILogicController.MessageController.AddMessage(MSG_TYPE.ERROR, TranslationController.tr("MSG_FAILED_TO_LOAD", this));
             }
             return isValid;
         }

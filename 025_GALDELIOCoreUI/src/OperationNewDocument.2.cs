@@ -653,7 +653,7 @@ namespace GALDELIO.Core.UI
 
                 if (isValidTemplate)
                 {
-                    UILogicController.MessageController.AddMessage(MSG_TYPE.INFORMATION, msg);
+                    UILogicController.MessageController.AddMessage(MSG_TYPE.INFO, msg);
                     UILogicController.Instance.SetDocument(this, myQuiteMode);
 
                     // register observer and register and init view types

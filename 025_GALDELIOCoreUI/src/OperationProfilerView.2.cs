@@ -14,7 +14,7 @@ namespace GALDELIO.Core.UI
     #region ### construction ###
 
     public OperationProfilerView()
-      : base ( OperationID.SHOW_PROFILER )
+      : base ( OperationID.ProfilerView )
     {
       Err.Set ();
 

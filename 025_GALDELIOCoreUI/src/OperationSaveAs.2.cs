@@ -112,7 +112,7 @@ namespace GALDELIO.Core.UI
           return;
         }
       }
-      else if ( ID == OperationID.SAVE_AS_ACTION || ID == OperationID.SAVE_TEMPLATE_ACTION || string.IsNullOrEmpty(fileName) )
+      else if ( ID == OperationID.SaveAs || ID == OperationID.SaveAsTemplate || string.IsNullOrEmpty(fileName) )
       {
         dialog = createDialog();
 
@@ -196,7 +196,7 @@ namespace GALDELIO.Core.UI
 
       // If we're in template mode we should prevent templates to delete the tools inside. Also make sure
       // tools used by one or more drills will not be removed.
-      if ( OperationID.SAVE_TEMPLATE_ACTION == ID )
+      if ( OperationID.SaveAsTemplate == ID )
       {
         // This preference is removed for the save, and the saved value is written back in the
         // finally block, so the user setting survives.
@@ -269,7 +269,7 @@ namespace GALDELIO.Core.UI
       {
         // This runs even after the return in catch. The transaction is aborted after the save so
         // the deleted tools come back into the open document.
-        if ( OperationID.SAVE_TEMPLATE_ACTION == ID )
+        if ( OperationID.SaveAsTemplate == ID )
         {
           abortTransaction ();
         
@@ -298,7 +298,7 @@ namespace GALDELIO.Core.UI
 
       string shortFileName = IOUtilities.GetShortFilePath( theNewFileName );
 
-      if (ID == OperationID.SAVE_TEMPLATE_ACTION)
+      if (ID == OperationID.SaveAsTemplate)
       {
         if (customTemplateExists(theNewFileName))
         {

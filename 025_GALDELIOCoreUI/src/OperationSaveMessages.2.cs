@@ -127,7 +127,7 @@ namespace GALDELIO.Core.UI
                 // Any failure while opening or writing is reported as an error message naming the
                 // file, and the operation then aborts instead of committing.
                 UILogicController.MessageController.AddMessage(
-                    MSG_TYPE.Error,
+                    MSG_TYPE.ERROR,
                     String.Format(
                         TranslationController.tr("MSG_CRITICAL_ERROR_DURING_EXPORTING_MESSAGES_TO_FILE", this),
                         aFileName), anException);

@@ -60,55 +60,55 @@ namespace GALDELIO.Core.UI
         {
             switch ((OperationID)theOperationId)
             {
-                case OperationID.STACK_VIEW:
+                case OperationID.Stack:
                     return "OPERATION_STACK_VIEW";
 
-                case OperationID.NEW_DOCUMENT:
+                case OperationID.NewDocument:
                     return "OPERATION_NEW_DOCUMENT";
 
                 case OperationID.CLOSE_DOCUMENT:
                     return "OPERATION_CLOSE_DOCUMENT";
 
-                case OperationID.OPEN_DOCUMENT:
+                case OperationID.Load:
                     return "OPERATION_OPEN_DOCUMENT";
 
-                case OperationID.SAVE_DOCUMENT:
+                case OperationID.Save:
                     return "OPERATION_SAVE_DOCUMENT";
 
-                case OperationID.SAVE_AS_DOCUMENT:
+                case OperationID.SaveAs:
                     return "OPERATION_SAVE_AS_DOCUMENT";
 
-                case OperationID.MACRO:
+                case OperationID.Macro:
                     return "OPERATION_MACRO";
 
-                case OperationID.SHOW_TOOLBAR:
+                case OperationID.ShowToolbar:
                     return "OPERATION_SHOW_TOOLBAR";
 
-                case OperationID.EXIT:
+                case OperationID.ApplicationExit:
                     return "OPERATION_EXIT";
 
-                case OperationID.UNDO:
+                case OperationID.Undo:
                     return "OPERATION_UNDO";
 
-                case OperationID.REDO:
+                case OperationID.Redo:
                     return "OPERATION_REDO";
 
                 case OperationID.OBJPROPS:
                     return "OPERATION_OBJPROPS";
 
-                case OperationID.DELETE:
+                case OperationID.Delete:
                     return "OPERATION_DELETE";
 
-                case OperationID.CUT:
+                case OperationID.Cut:
                     return "OPERATION_CUT";
 
-                case OperationID.COPY:
+                case OperationID.Copy:
                     return "OPERATION_COPY";
 
-                case OperationID.PASTE:
+                case OperationID.Paste:
                     return "OPERATION_PASTE";
 
-                case OperationID.SHOW_VIEW:
+                case OperationID.ShowView:
                     return "OPERATION_SHOW_VIEW";
 
                 case OperationID.SHOW_ALL:
@@ -120,10 +120,10 @@ namespace GALDELIO.Core.UI
                 case OperationID.HIDE_ALL:
                     return "OPERATION_HIDE_ALL";
 
-                case OperationID.SET_CUSTOMLAYOUT:
+                case OperationID.SetCustomLayout:
                     return "OPERATION_SET_CUSTOMLAYOUT";
 
-                case OperationID.SELECT_CUSTOMLAYOUT:
+                case OperationID.CustomLayouts:
                     return "OPERATION_SELECT_CUSTOMLAYOUT";
 
                 case OperationID.BACKPROFILERSTEP:
@@ -135,7 +135,7 @@ namespace GALDELIO.Core.UI
                 case OperationID.ZOOM_BEST_FIT:
                     return "OPERATION_ZOOM_BEST_FIT";
 
-                case OperationID.IMPORT_3D_OUTLINE:
+                case OperationID.Import3D:
                     return "OPERAITON_IMPORT_3D_OUTLINE";
 
                 case OperationID.EXPORT_3D_OUTLINE:
@@ -144,31 +144,31 @@ namespace GALDELIO.Core.UI
                 case OperationID.SET_OUTLINELAYER:
                     return "OPERATION_SET_OUTLINELAYER";
 
-                case OperationID.CLEAR_MESSAGES:
+                case OperationID.ClearMessages:
                     return "OPERATION_CLEAR_MESSAGES";
 
-                case OperationID.SAVE_MESSAGES:
+                case OperationID.SaveMessages:
                     return "OPERATION_SAVE_MESSAGES";
 
-                case OperationID.HELP:
+                case OperationID.Help:
                     return "OPERATION_HELP";
 
-                case OperationID.ABOUT:
+                case OperationID.About:
                     return "OPERATION_ABOUT";
 
-                case OperationID.SYSTEMINFO:
+                case OperationID.SystemInfo:
                     return "OPERATION_SYSTEMINFO";
 
-                case OperationID.UI_CUSTOMIZATION:
+                case OperationID.UICustomization:
                     return "OPERATION_UI_CUSTOMIZATION";
 
-                case OperationID.PROFILER_VIEW:
+                case OperationID.ProfilerView:
                     return "OPERATION_PROFILER_VIEW";
 
-                case OperationID.LAYER_VIEW:
+                case OperationID.Layers:
                     return "OPERATION_LAYER_VIEW";
 
-                case OperationID.VISUALPROPS:
+                case OperationID.VisualProps:
                     return "OPERATION_VISUAL_PROPS";
 
                 case OperationID.HIDELOWTHRESHHOLD:
@@ -349,7 +349,7 @@ namespace GALDELIO.Core.UI
             IOperationController myOperation;
             switch ((OperationID)theOperationId)
             {
-                case OperationID.SHOW_VIEW:
+                case OperationID.ShowView:
                 {
                     myOperation = new OperationDisplay(theOperationId, ViewType.VIEW);
                     break;
@@ -375,55 +375,55 @@ namespace GALDELIO.Core.UI
                     myOperation = new OperationHide(theOperationId, ViewType.ALL);
                     break;
                 }
-                case OperationID.SET_CUSTOMLAYOUT:
+                case OperationID.SetCustomLayout:
                 {
                     myOperation = new OperationSetCustomLayout();
                     break;
                 }
-                case OperationID.NEW_DOCUMENT:
+                case OperationID.NewDocument:
                 case OperationID.CLOSE_DOCUMENT:
                 {
                     myOperation = new OperationNewDocument(theOperationId);
                     break;
                 }
-                case OperationID.OPEN_DOCUMENT:
+                case OperationID.Load:
                 {
                     myOperation = new OperationLoadDocument();
                     break;
                 }
-                case OperationID.SAVE_DOCUMENT:
-                case OperationID.SAVE_AS_DOCUMENT:
+                case OperationID.Save:
+                case OperationID.SaveAs:
                 case OperationID.EXPORT_3D_OUTLINE:
                 {
                     myOperation = new OperationSaveAs(theOperationId, false);
                     break;
                 }
-                case OperationID.IMPORT_3D_OUTLINE:
+                case OperationID.Import3D:
                 {
                     return new OperationImport3D();
                 }
-                case OperationID.MACRO:
+                case OperationID.Macro:
                 {
                     myOperation = new OperationMacro();
                     break;
                 }
-                case OperationID.SHOW_TOOLBAR:
+                case OperationID.ShowToolbar:
                 {
                     myOperation = new OperationShowToolbar();
                     break;
                 }
-                case OperationID.EXIT:
+                case OperationID.ApplicationExit:
                 {
                     myOperation = new OperationExit();
                     break;
                 }
-                case OperationID.UNDO:
-                case OperationID.REDO:
+                case OperationID.Undo:
+                case OperationID.Redo:
                 {
                     myOperation = new OperationUndoRedo(theOperationId);
                     break;
                 }
-                case OperationID.DELETE:
+                case OperationID.Delete:
                 {
                     myOperation = new OperationDelete();
                     break;
@@ -433,9 +433,9 @@ namespace GALDELIO.Core.UI
                     myOperation = new OperationVisualProps();
                     break;
                 }
-                case OperationID.CUT:
-                case OperationID.COPY:
-                case OperationID.PASTE:
+                case OperationID.Cut:
+                case OperationID.Copy:
+                case OperationID.Paste:
                 {
                     myOperation = new OperationClipboard(theOperationId);
                     break;
@@ -443,51 +443,51 @@ namespace GALDELIO.Core.UI
                 // These IDs have names and entries in the enum but no operation, so GetOperation
                 // reports them as unknown.
                 case OperationID.ZOOM_BEST_FIT:
-                case OperationID.SELECT_CUSTOMLAYOUT:
+                case OperationID.CustomLayouts:
                 case OperationID.BACKPROFILERSTEP:
                 case OperationID.NEXTPROFILERSTEP:
-                case OperationID.VISUALPROPS:
+                case OperationID.VisualProps:
                 case OperationID.HIDELOWTHRESHHOLD:
                 {
                     myOperation = null;
                     break;
                 }
-                case OperationID.CLEAR_MESSAGES:
+                case OperationID.ClearMessages:
                 {
                     myOperation = new OperationClearMessages();
                     break;
                 }
-                case OperationID.SAVE_MESSAGES:
+                case OperationID.SaveMessages:
                 {
                     myOperation = new OperationSaveMessages();
                     break;
                 }
-                case OperationID.HELP:
+                case OperationID.Help:
                 {
                     return new OperationHelp();
                 }
-                case OperationID.ABOUT:
+                case OperationID.About:
                 {
                     return new OperationAbout();
                 }
-                case OperationID.SYSTEMINFO:
+                case OperationID.SystemInfo:
                 {
                     return new OperationSystemInfo();
                 }
-                case OperationID.UI_CUSTOMIZATION:
+                case OperationID.UICustomization:
                 {
                     myOperation = new OperationUICustomization();
                     break;
                 }
-                case OperationID.PROFILER_VIEW:
+                case OperationID.ProfilerView:
                 {
                     return new OperationProfilerView();
                 }
-                case OperationID.LAYER_VIEW:
+                case OperationID.Layers:
                 {
                     return new OperationLayers();
                 }
-                case OperationID.STACK_VIEW:
+                case OperationID.Stack:
                 {
                     myOperation = new OperationStackView();
                     break;
@@ -1020,7 +1020,7 @@ namespace GALDELIO.Core.UI
                         if (!CurrentOperation.IsValid(o.ID))
                         {
                             log(string.Format("{0} wird abgelehnt weil {1} läuft!", OperationName(o.ID), OperationName(CurrentOperation.ID)));
-                            message(TranslationController.format("MACRO_ACTIVE", this, new object[1] { OperationName(CurrentOperation.ID) }), MSG_TYPE.MSG_INFORMATION);
+                            message(TranslationController.format("MACRO_ACTIVE", this, new object[1] { OperationName(CurrentOperation.ID) }), MSG_TYPE.INFO);
                             return false;
                         }
                     }

@@ -15,7 +15,7 @@ namespace GALDELIO.Core.UI
         /// Constructor.
         /// </summary>
         public OperationStackView()
-            : base(OperationID.OperationStackView)
+            : base(OperationID.Stack)
         {
             // The view is created once and reused for the whole lifetime of the operation; the
             // update button reloads its contents.

@@ -910,7 +910,7 @@ namespace GALDELIO.Core.UI
       IList<int> selectedObjs = UILogicController.SelectionController.Selected();
       if (selectedObjs == null || selectedObjs.Count == 0)
       {
-        UILogicController.MessageController.AddMessage(MSG_TYPE.Warning, TranslationController.tr("NoObjectsSelected", this));
+        UILogicController.MessageController.AddMessage(MSG_TYPE.WARNING, TranslationController.tr("NoObjectsSelected", this));
         return;
       }
 
@@ -923,7 +923,7 @@ namespace GALDELIO.Core.UI
         IList<int> selected3DObjs = this.get3DSelectedOnly(action == TransformAction.invert);
         if (selected3DObjs == null || selected3DObjs.Count == 0)
         {
-          UILogicController.MessageController.AddMessage(MSG_TYPE.Warning, TranslationController.tr("No3DObjectsSelected", this));
+          UILogicController.MessageController.AddMessage(MSG_TYPE.WARNING, TranslationController.tr("No3DObjectsSelected", this));
           return;
         }
       }
@@ -971,7 +971,7 @@ namespace GALDELIO.Core.UI
         // On failure the model's error text is reported with the action name.
         this.abortTransaction();
         UILogicController.MessageController.AddMessage(
-                MSG_TYPE.Error,
+                MSG_TYPE.ERROR,
                 TranslationController.format("TransformFailed", this, new object[] { this.getActionStr(action), this.myTransformModel.ErrorMessage }));
       }
 

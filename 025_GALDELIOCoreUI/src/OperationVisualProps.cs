@@ -126,7 +126,7 @@ namespace GALDELIO.Core.UI {
       //selection contains no suitable objects
       if (State == OperationState.View && UILogicController.SelectionController.Selected().Count > 0) {
         if (null == myObjects || 0 == myObjects.Count) {
-          UILogicController.MessageController.AddMessage(MSG_TYPE.MSG_INFORMATION, TranslationController.tr("ￄￒￆ￐ￃￏﾓﾒﾍﾒﾋ", this));
+          UILogicController.MessageController.AddMessage(MSG_TYPE.INFO, TranslationController.tr("ￄￒￆ￐ￃￏﾓﾒﾍﾒﾋ", this));
         }
       }
     }

@@ -46,7 +46,7 @@ namespace GALDELIO.Core.UI
          if (!isItemCheckRegistered)
          {
             // link the customization commands with the message view panel
-            myMessageViewController.RegisterMessageTypeToggledEventcode(MSG_TYPE.MSG_INFORMATION,
+            myMessageViewController.RegisterMessageTypeToggledEventcode(MSG_TYPE.INFO,
                                                                         myUiCustomizer.CustomizationCommands);
          }
 

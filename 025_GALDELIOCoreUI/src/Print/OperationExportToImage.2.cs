@@ -78,7 +78,7 @@ namespace GALDELIO.Core.UI.Print
                     // Cancelling the dialog aborts the operation and only logs an info message.
                     if (!dlg.ShowDialog(UILogicController.MainFrame))
                     {
-                        messageController.AddMessage(MSG_TYPE.MSG_INFO, TranslationController.tr("MSG_DIALOG_CLOSED_WITHOUT_SAVING_IMAGE", this));
+                        messageController.AddMessage(MSG_TYPE.INFO, TranslationController.tr("MSG_DIALOG_CLOSED_WITHOUT_SAVING_IMAGE", this));
                         Abort();
                         return;
                     }
@@ -112,7 +112,7 @@ namespace GALDELIO.Core.UI.Print
                                 if (File.Exists(path))
                                     File.Delete(path);
                                 File.Move(fileName, path);
-                                messageController.AddMessage(MSG_TYPE.MSG_INFO, TranslationController.tr("MSG_EXPORT_TO_IMAGE_IS_DONE", this));
+                                messageController.AddMessage(MSG_TYPE.INFO, TranslationController.tr("MSG_EXPORT_TO_IMAGE_IS_DONE", this));
                                 Commit();
                             }
                             else

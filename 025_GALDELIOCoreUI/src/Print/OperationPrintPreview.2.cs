@@ -119,7 +119,7 @@ namespace GALDELIO.Core.UI.Print
 			catch (Exception ex)
 			{
 				String aMessage = TranslationController.tr("MSG_ERROR_PREVIEW_CRITICAL_ERROR", this);
-				UILogicController.MessageController.AddMessage(MSG_TYPE.MSG_TYPE_ERROR, aMessage, ex);
+				UILogicController.MessageController.AddMessage(MSG_TYPE.ERROR, aMessage, ex);
 				Abort();
 				return;
 			}
