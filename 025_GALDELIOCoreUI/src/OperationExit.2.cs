@@ -93,7 +93,7 @@ namespace GALDELIO.Core.UI
         // for the user.
         if( ctrl != null &&
             ctrl != this &&
-            ctrl.State != OperationState.Stopped &&
+            ctrl.State != OperationState.Inactive &&
             !UILogicController.OperationStack.IsBackgroundOperation( ctrl ) )
         {
           if( pendingOps == null )
@@ -129,7 +129,7 @@ namespace GALDELIO.Core.UI
           // Background operations are aborted here as well, although they were not listed in the
           // prompt.
           if( ctrl != null && ctrl != this &&
-            ctrl.State != OperationState.Stopped )
+            ctrl.State != OperationState.Inactive )
           {
             ctrl.Abort();
           }

@@ -265,7 +265,7 @@ namespace GALDELIO.Core.UI
         [MethodImpl(MethodImplOptions.NoInlining)]
         public OperationState GetOperationState(int theOperationId)
         {
-            OperationState state = OperationState.STOPPED;
+            OperationState state = OperationState.Inactive;
             lock (myLockObject)
             {
                 // An ID that has never been created reports STOPPED, the same as an idle
@@ -621,7 +621,7 @@ namespace GALDELIO.Core.UI
                     ((IParameterizable)myOperation).SetParameter(theParameter);
 
                 /// Operation nochmal starten oder das erste mal
-                if (myOperation.State == OperationState.SUSPENDED)
+                if (myOperation.State == OperationState.Suspended)
                 {
                     myOperation.ResumeMe();
                     log(string.Format("RESTART {0}", operationName));
@@ -691,7 +691,7 @@ namespace GALDELIO.Core.UI
                     // Only operations that are INVOKED or SUSPENDED, or in any state other than
                     // STOPPED or EXECUTED, are candidates to take over. The stopped operation
                     // itself is skipped even if it appears in the queue more than once.
-                    if (node.Value != stoppedOperation && node.Value.State != OperationState.STOPPED && node.Value.State != OperationState.EXECUTED)
+                    if (node.Value != stoppedOperation && node.Value.State != OperationState.Inactive && node.Value.State != OperationState.Inactive)
                         return node.Value;
 
                     node = node.Previous;
@@ -702,13 +702,21 @@ namespace GALDELIO.Core.UI
             node = stoppedNode;
             while (node != null && node.Value != null)
             {
-                if (node.Value != stoppedOperation && node.Value.State != OperationState.STOPPED && node.Value.State != OperationState.EXECUTED)
+                if (node.Value != stoppedOperation && node.Value.State != OperationState.Inactive && node.Value.State != OperationState.Inactive)
                     return node.Value;
 
                 node = node.Next;
             }
 
             return null;
+        }
+
+        /// <summary>
+        /// Attaches the stack to a new operation: its end lets the stack go on with the next one.
+        /// </summary>
+        private void connectNewOperation(IOperationController theOperation)
+        {
+            theOperation.Stopped += new EventHandler<GALDELIO.Core.IContracts.EventArgs.EventArgs>(operation_Stopped);
         }
 
         /// <summary>
@@ -771,7 +779,7 @@ namespace GALDELIO.Core.UI
             CurrentOperation = operationToInvoke;
             switch (CurrentOperation.State)
             {
-                case OperationState.INVOKED:
+                case OperationState.Waiting:
                 {
                     log(string.Format("Operation_Stopped->{0} ({1})", OperationName(currentOperation.ID), OperationName(CurrentOperation.ID)));
                     if (CurrentOperation.IsReadyToStart())
@@ -789,7 +797,7 @@ namespace GALDELIO.Core.UI
                     }
                     break;
                 }
-                case OperationState.SUSPENDED:
+                case OperationState.Suspended:
                 {
                     log(string.Format("Operation_Stopped->{0} resumes ({1})", OperationName(currentOperation.ID), OperationName(CurrentOperation.ID)));
                     UILogicController.MainFrame.SetStatusMessage(OperationName(CurrentOperation.ID));
@@ -851,7 +859,7 @@ namespace GALDELIO.Core.UI
                     if (myOperation is GALDELIO.Core.IContracts.IParameterizable)
                         ((IParameterizable)myOperation).SetParameter(theParameter);
 
-                    if (myOperation.State == OperationState.SUSPENDED)
+                    if (myOperation.State == OperationState.Suspended)
                     {
                         myOperation.ResumeMe();
                         log(string.Format("ResumeBackgroundOperation->{0}", operationName));
@@ -903,7 +911,7 @@ namespace GALDELIO.Core.UI
                 string opName = OperationName(myBackgroundOperation.ID);
                 if (theEnable)
                 {
-                    if (myBackgroundOperation.State == OperationState.SUSPENDED)
+                    if (myBackgroundOperation.State == OperationState.Suspended)
                     {
                         myBackgroundOperation.ResumeMe();
                         log("Resume Operation " + opName);
@@ -957,7 +965,7 @@ namespace GALDELIO.Core.UI
                 {
                     // Every member must be STOPPED. A member that is already running, suspended or
                     // queued would otherwise be queued a second time.
-                    if (o.State != OperationState.STOPPED)
+                    if (o.State != OperationState.Inactive)
                     {
                         message(GALDELIO.Core.Utility.TranslationController.format("OPERATION_WRONG_STATE", this,
                             new object[2] { OperationName(o.ID), o.State }), MSG_TYPE.MSG_WARNING);
@@ -1073,10 +1081,10 @@ namespace GALDELIO.Core.UI
             if (!macro_CheckPreconditions(operationIDs, out operations, out returnResult))
                 return returnResult;
 
-            // All macro members are marked INVOKED before they are queued. The INVOKED state is
+            // All macro members are marked Waiting before they are queued. The Waiting state is
             // what lets operation_Stopped start the next member when the previous one ends.
             foreach (IOperationController i in operations)
-                i.State = OperationState.INVOKED;
+                i.State = OperationState.Waiting;
 
             /// Prüfung ob die Macros nun gestartet werden können
             isStartPossible = macro_CanStartNow(operations);

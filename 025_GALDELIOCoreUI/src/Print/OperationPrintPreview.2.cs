@@ -108,7 +108,7 @@ namespace GALDELIO.Core.UI.Print
 					// The print operation is started on its settings tab only when it exists and
 					// is idle.
 					if (op != null &&
-						op.State == OperationState.Idle)
+						op.State == OperationState.Inactive)
 					{
 						OperationPrint.PrintQuiteParams args = new OperationPrint.PrintQuiteParams();
 						args.ActiveTab = 2;
