@@ -31,7 +31,7 @@ namespace GALDELIO.Core.UI
 			if (string.IsNullOrEmpty(aDefaultCulture))
 			{
 				// no culture is set, so use the default language
-				myPrefController.SetStringValue(null, (int)SettingsConfiguration.PreferencesId.UILanguage, getDefaultLanguage());
+				myPrefController.SetValue(null, (int)SettingsConfiguration.PreferencesId.UILanguage, getDefaultLanguage());
 			}
 
 			foreach (int anOpID in myOperationStack.GetAllOperationIDs())

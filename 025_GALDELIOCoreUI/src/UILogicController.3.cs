@@ -150,27 +150,27 @@ namespace GALDELIO.Core.UI
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void updateUserUnits()
 		{
-			if (this.myPrefController.GetBooleanValue(null, 68))
+			if (this.myPrefController.GetBoolValue(null, 68))
 			{
 				// When the system-default option is set, the stored unit value is ignored.
 				International.SetDefaultUnit(International.GetSystemDefaultUnit());
 				return;
 			}
 			// The stored integer is cast to LengthUnits without a range check.
-			LengthUnits lengthUnits = (LengthUnits)this.myPrefController.GetIntValue(null, 70);
+			LengthUnits lengthUnits = (LengthUnits)this.myPrefController.GetIntegerValue(null, 70);
 			International.SetDefaultUnit(lengthUnits);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void updateAutoSaveMode()
 		{
-			if (!this.myPrefController.GetBooleanValue(null, 16))
+			if (!this.myPrefController.GetBoolValue(null, 16))
 			{
 				this.myAutoSaveTimer.Enabled = false;
 				// Turning autosave off also removes any autosave files already written.
 				this.DeleteAutoSaveFiles();
 				return;
 			}
-			int num = this.myPrefController.GetIntValue(null, 15);
+			int num = this.myPrefController.GetIntegerValue(null, 15);
 			// The stored interval is in minutes; 5 becomes 300000 milliseconds.
 			num *= 60000;
 			this.myAutoSaveTimer.Interval = num;
@@ -184,12 +184,12 @@ namespace GALDELIO.Core.UI
 		protected virtual void setupMainFrame()
 		{
 			this.restoreWindowPlacement();
-			if (this.myPrefController.HasValue(null, 73))
+			if (this.myPrefController.IsValueFound(null, 73))
 			{
 				FormMainFrame.SetCustomTitle(this.myPrefController.GetStringValue(null, 73));
 			}
 			string text = UICustomazationBase.CurrentLayoutName;
-			if (UILogicController.PreferencesController.HasValue(null, 13))
+			if (UILogicController.PreferencesController.IsValueFound(null, 13))
 			{
 				text = UILogicController.PreferencesController.GetStringValue(null, 13);
 			}
@@ -215,9 +215,9 @@ namespace GALDELIO.Core.UI
 			this.myMainFrame.SetDockState(this.myPrefController.GetStringValue(null, 11));
 			// The window stays on top unless the preferences store an explicit value.
 			bool topMost = true;
-			if (this.myPrefController.HasValue(null, 74))
+			if (this.myPrefController.IsValueFound(null, 74))
 			{
-				topMost = this.myPrefController.GetBooleanValue(null, 74);
+				topMost = this.myPrefController.GetBoolValue(null, 74);
 			}
 			this.myMainFrame.TopMost = topMost;
 			ToolStripMenuItem reference = (ToolStripMenuItem)this.myUiMenuCustomizer.GetMenuItemFromPath(ResourceManager.GetResource(779, this));

@@ -87,9 +87,9 @@ namespace GALDELIO.Core.UI
          {
             // A positive theMaxNumber always overwrites the stored count; zero or a negative value
             // keeps the stored count and writes 5 only when none is stored yet.
-            myPrefController.SetInt(null, GeneralPrefID.MAX_RECENT_FILES, theMaxNumber > 0 ? theMaxNumber : 5);
+            myPrefController.SetValue(null, GeneralPrefID.MAX_RECENT_FILES, theMaxNumber > 0 ? theMaxNumber : 5);
          }
-         int aMaxFiles = myPrefController.GetInt(null, GeneralPrefID.MAX_RECENT_FILES);
+         int aMaxFiles = myPrefController.GetIntegerValue(null, GeneralPrefID.MAX_RECENT_FILES);
          // Parameter ids start one above 300 and are numbered in the same order in
          // addRecentFilesItems; both loops must keep this base and the pre-increment, or the menu
          // reads parameters that were never registered.
@@ -121,7 +121,7 @@ namespace GALDELIO.Core.UI
          // The command is disabled here; nothing below enables it again.
          myOperationTracker.SetEnabledState(theOpID, false);
 
-         int aMaxFiles = myPrefController.GetInt(null, GeneralPrefID.MAX_RECENT_FILES);
+         int aMaxFiles = myPrefController.GetIntegerValue(null, GeneralPrefID.MAX_RECENT_FILES);
          // The parameter count follows the configured maximum, even when fewer files are stored.
          myOperationTracker.SetCommandParameterCount(aMaxFiles);
 
@@ -206,7 +206,7 @@ namespace GALDELIO.Core.UI
 
          // apply user preferences for performance quality
          aResult.SetPerformanceQuality(
-            (PerformanceQualitySettings)myPrefController.GetInt(null, GeneralPrefID.PERFORMANCE_QUALITY), null);
+            (PerformanceQualitySettings)myPrefController.GetIntegerValue(null, GeneralPrefID.PERFORMANCE_QUALITY), null);
 
          return aResult;
       }
