@@ -12,7 +12,7 @@ namespace GALDELIO.Core.UI
         /// Initializes a new instance of the <see cref="OperationSystemInfo">OperationSystemInfo</see> class.
         /// </summary>
         public OperationSystemInfo():
-            base((int)CoreOperations.SystemInformation)
+            base((int)OperationID.SystemInfo)
         {
         }
 
