@@ -10,6 +10,7 @@ using GALDELIO.Core.IContracts.EventArgs;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core.UI.Common.CoreResources;
+using EventArgs = System.EventArgs;
 
 namespace GALDELIO.Core.UI
 {
