@@ -60,55 +60,55 @@ namespace GALDELIO.Core.UI
         {
             switch ((OperationID)theOperationId)
             {
-                case OperationID.STACK_VIEW:
+                case OperationID.Stack:
                     return "OPERATION_STACK_VIEW";
 
-                case OperationID.NEW_DOCUMENT:
+                case OperationID.NewDocument:
                     return "OPERATION_NEW_DOCUMENT";
 
                 case OperationID.CLOSE_DOCUMENT:
                     return "OPERATION_CLOSE_DOCUMENT";
 
-                case OperationID.OPEN_DOCUMENT:
+                case OperationID.Load:
                     return "OPERATION_OPEN_DOCUMENT";
 
-                case OperationID.SAVE_DOCUMENT:
+                case OperationID.Save:
                     return "OPERATION_SAVE_DOCUMENT";
 
-                case OperationID.SAVE_AS_DOCUMENT:
+                case OperationID.SaveAs:
                     return "OPERATION_SAVE_AS_DOCUMENT";
 
-                case OperationID.MACRO:
+                case OperationID.Macro:
                     return "OPERATION_MACRO";
 
-                case OperationID.SHOW_TOOLBAR:
+                case OperationID.ShowToolbar:
                     return "OPERATION_SHOW_TOOLBAR";
 
-                case OperationID.EXIT:
+                case OperationID.ApplicationExit:
                     return "OPERATION_EXIT";
 
-                case OperationID.UNDO:
+                case OperationID.Undo:
                     return "OPERATION_UNDO";
 
-                case OperationID.REDO:
+                case OperationID.Redo:
                     return "OPERATION_REDO";
 
                 case OperationID.OBJPROPS:
                     return "OPERATION_OBJPROPS";
 
-                case OperationID.DELETE:
+                case OperationID.Delete:
                     return "OPERATION_DELETE";
 
-                case OperationID.CUT:
+                case OperationID.Cut:
                     return "OPERATION_CUT";
 
-                case OperationID.COPY:
+                case OperationID.Copy:
                     return "OPERATION_COPY";
 
-                case OperationID.PASTE:
+                case OperationID.Paste:
                     return "OPERATION_PASTE";
 
-                case OperationID.SHOW_VIEW:
+                case OperationID.ShowView:
                     return "OPERATION_SHOW_VIEW";
 
                 case OperationID.SHOW_ALL:
@@ -120,10 +120,10 @@ namespace GALDELIO.Core.UI
                 case OperationID.HIDE_ALL:
                     return "OPERATION_HIDE_ALL";
 
-                case OperationID.SET_CUSTOMLAYOUT:
+                case OperationID.SetCustomLayout:
                     return "OPERATION_SET_CUSTOMLAYOUT";
 
-                case OperationID.SELECT_CUSTOMLAYOUT:
+                case OperationID.CustomLayouts:
                     return "OPERATION_SELECT_CUSTOMLAYOUT";
 
                 case OperationID.BACKPROFILERSTEP:
@@ -135,7 +135,7 @@ namespace GALDELIO.Core.UI
                 case OperationID.ZOOM_BEST_FIT:
                     return "OPERATION_ZOOM_BEST_FIT";
 
-                case OperationID.IMPORT_3D_OUTLINE:
+                case OperationID.Import3D:
                     return "OPERAITON_IMPORT_3D_OUTLINE";
 
                 case OperationID.EXPORT_3D_OUTLINE:
@@ -144,31 +144,31 @@ namespace GALDELIO.Core.UI
                 case OperationID.SET_OUTLINELAYER:
                     return "OPERATION_SET_OUTLINELAYER";
 
-                case OperationID.CLEAR_MESSAGES:
+                case OperationID.ClearMessages:
                     return "OPERATION_CLEAR_MESSAGES";
 
-                case OperationID.SAVE_MESSAGES:
+                case OperationID.SaveMessages:
                     return "OPERATION_SAVE_MESSAGES";
 
-                case OperationID.HELP:
+                case OperationID.Help:
                     return "OPERATION_HELP";
 
-                case OperationID.ABOUT:
+                case OperationID.About:
                     return "OPERATION_ABOUT";
 
-                case OperationID.SYSTEMINFO:
+                case OperationID.SystemInfo:
                     return "OPERATION_SYSTEMINFO";
 
-                case OperationID.UI_CUSTOMIZATION:
+                case OperationID.UICustomization:
                     return "OPERATION_UI_CUSTOMIZATION";
 
-                case OperationID.PROFILER_VIEW:
+                case OperationID.ProfilerView:
                     return "OPERATION_PROFILER_VIEW";
 
-                case OperationID.LAYER_VIEW:
+                case OperationID.Layers:
                     return "OPERATION_LAYER_VIEW";
 
-                case OperationID.VISUALPROPS:
+                case OperationID.VisualProps:
                     return "OPERATION_VISUAL_PROPS";
 
                 case OperationID.HIDELOWTHRESHHOLD:
@@ -265,7 +265,7 @@ namespace GALDELIO.Core.UI
         [MethodImpl(MethodImplOptions.NoInlining)]
         public OperationState GetOperationState(int theOperationId)
         {
-            OperationState state = OperationState.STOPPED;
+            OperationState state = OperationState.Inactive;
             lock (myLockObject)
             {
                 // An ID that has never been created reports STOPPED, the same as an idle
@@ -349,7 +349,7 @@ namespace GALDELIO.Core.UI
             IOperationController myOperation;
             switch ((OperationID)theOperationId)
             {
-                case OperationID.SHOW_VIEW:
+                case OperationID.ShowView:
                 {
                     myOperation = new OperationDisplay(theOperationId, ViewType.VIEW);
                     break;
@@ -375,55 +375,55 @@ namespace GALDELIO.Core.UI
                     myOperation = new OperationHide(theOperationId, ViewType.ALL);
                     break;
                 }
-                case OperationID.SET_CUSTOMLAYOUT:
+                case OperationID.SetCustomLayout:
                 {
                     myOperation = new OperationSetCustomLayout();
                     break;
                 }
-                case OperationID.NEW_DOCUMENT:
+                case OperationID.NewDocument:
                 case OperationID.CLOSE_DOCUMENT:
                 {
                     myOperation = new OperationNewDocument(theOperationId);
                     break;
                 }
-                case OperationID.OPEN_DOCUMENT:
+                case OperationID.Load:
                 {
                     myOperation = new OperationLoadDocument();
                     break;
                 }
-                case OperationID.SAVE_DOCUMENT:
-                case OperationID.SAVE_AS_DOCUMENT:
+                case OperationID.Save:
+                case OperationID.SaveAs:
                 case OperationID.EXPORT_3D_OUTLINE:
                 {
                     myOperation = new OperationSaveAs(theOperationId, false);
                     break;
                 }
-                case OperationID.IMPORT_3D_OUTLINE:
+                case OperationID.Import3D:
                 {
                     return new OperationImport3D();
                 }
-                case OperationID.MACRO:
+                case OperationID.Macro:
                 {
                     myOperation = new OperationMacro();
                     break;
                 }
-                case OperationID.SHOW_TOOLBAR:
+                case OperationID.ShowToolbar:
                 {
                     myOperation = new OperationShowToolbar();
                     break;
                 }
-                case OperationID.EXIT:
+                case OperationID.ApplicationExit:
                 {
                     myOperation = new OperationExit();
                     break;
                 }
-                case OperationID.UNDO:
-                case OperationID.REDO:
+                case OperationID.Undo:
+                case OperationID.Redo:
                 {
                     myOperation = new OperationUndoRedo(theOperationId);
                     break;
                 }
-                case OperationID.DELETE:
+                case OperationID.Delete:
                 {
                     myOperation = new OperationDelete();
                     break;
@@ -433,9 +433,9 @@ namespace GALDELIO.Core.UI
                     myOperation = new OperationVisualProps();
                     break;
                 }
-                case OperationID.CUT:
-                case OperationID.COPY:
-                case OperationID.PASTE:
+                case OperationID.Cut:
+                case OperationID.Copy:
+                case OperationID.Paste:
                 {
                     myOperation = new OperationClipboard(theOperationId);
                     break;
@@ -443,51 +443,51 @@ namespace GALDELIO.Core.UI
                 // These IDs have names and entries in the enum but no operation, so GetOperation
                 // reports them as unknown.
                 case OperationID.ZOOM_BEST_FIT:
-                case OperationID.SELECT_CUSTOMLAYOUT:
+                case OperationID.CustomLayouts:
                 case OperationID.BACKPROFILERSTEP:
                 case OperationID.NEXTPROFILERSTEP:
-                case OperationID.VISUALPROPS:
+                case OperationID.VisualProps:
                 case OperationID.HIDELOWTHRESHHOLD:
                 {
                     myOperation = null;
                     break;
                 }
-                case OperationID.CLEAR_MESSAGES:
+                case OperationID.ClearMessages:
                 {
                     myOperation = new OperationClearMessages();
                     break;
                 }
-                case OperationID.SAVE_MESSAGES:
+                case OperationID.SaveMessages:
                 {
                     myOperation = new OperationSaveMessages();
                     break;
                 }
-                case OperationID.HELP:
+                case OperationID.Help:
                 {
                     return new OperationHelp();
                 }
-                case OperationID.ABOUT:
+                case OperationID.About:
                 {
                     return new OperationAbout();
                 }
-                case OperationID.SYSTEMINFO:
+                case OperationID.SystemInfo:
                 {
                     return new OperationSystemInfo();
                 }
-                case OperationID.UI_CUSTOMIZATION:
+                case OperationID.UICustomization:
                 {
                     myOperation = new OperationUICustomization();
                     break;
                 }
-                case OperationID.PROFILER_VIEW:
+                case OperationID.ProfilerView:
                 {
                     return new OperationProfilerView();
                 }
-                case OperationID.LAYER_VIEW:
+                case OperationID.Layers:
                 {
                     return new OperationLayers();
                 }
-                case OperationID.STACK_VIEW:
+                case OperationID.Stack:
                 {
                     myOperation = new OperationStackView();
                     break;
@@ -621,7 +621,7 @@ namespace GALDELIO.Core.UI
                     ((IParameterizable)myOperation).SetParameter(theParameter);
 
                 /// Operation nochmal starten oder das erste mal
-                if (myOperation.State == OperationState.SUSPENDED)
+                if (myOperation.State == OperationState.Suspended)
                 {
                     myOperation.ResumeMe();
                     log(string.Format("RESTART {0}", operationName));
@@ -691,7 +691,7 @@ namespace GALDELIO.Core.UI
                     // Only operations that are INVOKED or SUSPENDED, or in any state other than
                     // STOPPED or EXECUTED, are candidates to take over. The stopped operation
                     // itself is skipped even if it appears in the queue more than once.
-                    if (node.Value != stoppedOperation && node.Value.State != OperationState.STOPPED && node.Value.State != OperationState.EXECUTED)
+                    if (node.Value != stoppedOperation && node.Value.State != OperationState.Inactive && node.Value.State != OperationState.Inactive)
                         return node.Value;
 
                     node = node.Previous;
@@ -702,13 +702,21 @@ namespace GALDELIO.Core.UI
             node = stoppedNode;
             while (node != null && node.Value != null)
             {
-                if (node.Value != stoppedOperation && node.Value.State != OperationState.STOPPED && node.Value.State != OperationState.EXECUTED)
+                if (node.Value != stoppedOperation && node.Value.State != OperationState.Inactive && node.Value.State != OperationState.Inactive)
                     return node.Value;
 
                 node = node.Next;
             }
 
             return null;
+        }
+
+        /// <summary>
+        /// Attaches the stack to a new operation: its end lets the stack go on with the next one.
+        /// </summary>
+        private void connectNewOperation(IOperationController theOperation)
+        {
+            theOperation.Stopped += new EventHandler<GALDELIO.Core.IContracts.EventArgs.EventArgs>(operation_Stopped);
         }
 
         /// <summary>
@@ -771,7 +779,7 @@ namespace GALDELIO.Core.UI
             CurrentOperation = operationToInvoke;
             switch (CurrentOperation.State)
             {
-                case OperationState.INVOKED:
+                case OperationState.Waiting:
                 {
                     log(string.Format("Operation_Stopped->{0} ({1})", OperationName(currentOperation.ID), OperationName(CurrentOperation.ID)));
                     if (CurrentOperation.IsReadyToStart())
@@ -789,7 +797,7 @@ namespace GALDELIO.Core.UI
                     }
                     break;
                 }
-                case OperationState.SUSPENDED:
+                case OperationState.Suspended:
                 {
                     log(string.Format("Operation_Stopped->{0} resumes ({1})", OperationName(currentOperation.ID), OperationName(CurrentOperation.ID)));
                     UILogicController.MainFrame.SetStatusMessage(OperationName(CurrentOperation.ID));
@@ -851,7 +859,7 @@ namespace GALDELIO.Core.UI
                     if (myOperation is GALDELIO.Core.IContracts.IParameterizable)
                         ((IParameterizable)myOperation).SetParameter(theParameter);
 
-                    if (myOperation.State == OperationState.SUSPENDED)
+                    if (myOperation.State == OperationState.Suspended)
                     {
                         myOperation.ResumeMe();
                         log(string.Format("ResumeBackgroundOperation->{0}", operationName));
@@ -903,7 +911,7 @@ namespace GALDELIO.Core.UI
                 string opName = OperationName(myBackgroundOperation.ID);
                 if (theEnable)
                 {
-                    if (myBackgroundOperation.State == OperationState.SUSPENDED)
+                    if (myBackgroundOperation.State == OperationState.Suspended)
                     {
                         myBackgroundOperation.ResumeMe();
                         log("Resume Operation " + opName);
@@ -957,7 +965,7 @@ namespace GALDELIO.Core.UI
                 {
                     // Every member must be STOPPED. A member that is already running, suspended or
                     // queued would otherwise be queued a second time.
-                    if (o.State != OperationState.STOPPED)
+                    if (o.State != OperationState.Inactive)
                     {
                         message(GALDELIO.Core.Utility.TranslationController.format("OPERATION_WRONG_STATE", this,
                             new object[2] { OperationName(o.ID), o.State }), MSG_TYPE.MSG_WARNING);
@@ -1020,7 +1028,7 @@ namespace GALDELIO.Core.UI
                         if (!CurrentOperation.IsValid(o.ID))
                         {
                             log(string.Format("{0} wird abgelehnt weil {1} läuft!", OperationName(o.ID), OperationName(CurrentOperation.ID)));
-                            message(TranslationController.format("MACRO_ACTIVE", this, new object[1] { OperationName(CurrentOperation.ID) }), MSG_TYPE.MSG_INFORMATION);
+                            message(TranslationController.format("MACRO_ACTIVE", this, new object[1] { OperationName(CurrentOperation.ID) }), MSG_TYPE.INFO);
                             return false;
                         }
                     }
@@ -1073,10 +1081,10 @@ namespace GALDELIO.Core.UI
             if (!macro_CheckPreconditions(operationIDs, out operations, out returnResult))
                 return returnResult;
 
-            // All macro members are marked INVOKED before they are queued. The INVOKED state is
+            // All macro members are marked Waiting before they are queued. The Waiting state is
             // what lets operation_Stopped start the next member when the previous one ends.
             foreach (IOperationController i in operations)
-                i.State = OperationState.INVOKED;
+                i.State = OperationState.Waiting;
 
             /// Prüfung ob die Macros nun gestartet werden können
             isStartPossible = macro_CanStartNow(operations);
