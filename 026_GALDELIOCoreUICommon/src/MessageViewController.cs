@@ -586,6 +586,15 @@ namespace GALDELIO.Core.UI.Common
         #region private methods
 
         /// <summary>
+        /// Takes a message of the document kernel into the list; its gravity runs trace, info,
+        /// warning, alarm, fail.
+        /// </summary>
+        private void addMessageCallback(string theMessage, int theGravity)
+        {
+            AddMessage(theGravity >= 3 ? MSG_TYPE.ERROR : theGravity == 2 ? MSG_TYPE.WARNING : MSG_TYPE.INFO, theMessage);
+        }
+
+        /// <summary>
         /// Prefers a visible form whose active control has keyboard focus. Otherwise it falls back
         /// to Form.ActiveForm, which can be null when the application is not in the foreground.
         /// </summary>

@@ -328,5 +328,39 @@ namespace GALDELIO.Core.UI.Common
       if (gridPartMethod != null)
         gridPartMethod.Invoke(gridPart, null);
     }
+
+    /// <summary>
+    /// Shows the properties of the selected objects in the given grid.
+    /// </summary>
+    public PropertyViewController(PropertyGrid theGrid)
+    {
+      myPropGrid = theGrid;
+      myExpandedObjectCategories = new List<string>();
+      if (myPropGrid != null)
+      {
+        myPropGrid.VisibleChanged += onVisibleChanged;
+        myPropGrid.SelectedGridItemChanged += onSelectedGridItemChanged;
+      }
+    }
+
+    public void SetPropertyFactory(IPropertyFactory theFactory)
+    {
+      myPropertyFactory = theFactory;
+    }
+
+    /// <summary>
+    /// Detaches the property objects shown until now from their objects before others are shown.
+    /// </summary>
+    private void detachPropertyObject()
+    {
+      if (myPropGrid.SelectedObjects == null)
+        return;
+      foreach (object anObject in myPropGrid.SelectedObjects)
+      {
+        PropertyIObject aPropertyObject = anObject as PropertyIObject;
+        if (aPropertyObject != null)
+          aPropertyObject.Detach();
+      }
+    }
   }
 }
