@@ -35,7 +35,29 @@ namespace GALDELIO.Core.IContracts
     FixtureObject = 19, 
     SlotObject = 20,
     Workplane = 21,
-    RESULT_MODEL_OBJ = 22
+    RESULT_MODEL_OBJ = 22,
+
+        // Names under which the UI layers (025, 029, 034) name the same kinds.
+        OT_UNKNOWN = Undefined,
+        Geom = GeomObject, Geometry = GeomObject,
+        Layer = LayerObject, LAYER = LayerObject, OT_LAYER = LayerObject, TYPE_LAYER = LayerObject, eLayer = LayerObject,
+        OBJECT_LAYER = LayerObject,
+        Group = GroupObject, GROUP = GroupObject,
+        Tool = ToolObject, TOOL = ToolObject, OBJECT_TOOL = ToolObject, T_TOOL = ToolObject,
+        Toolpath = ToolpathObject, ToolPath = ToolpathObject, TOOLPATH = ToolpathObject, OT_TOOLPATH = ToolpathObject,
+        eToolpath = ToolpathObject,
+        Toolpath3D = Toolpath3DObject, OBJECT_TOOL_PATH_3D = Toolpath3DObject,
+        Algorithm = AlgoObject, ALGO = AlgoObject, OT_ALGO = AlgoObject,
+        BRep = BRepObject, Brep = BRepObject, OT_BREP = BRepObject, Ot_BRep = BRepObject,
+        APERTURE_LIST = ApertureList, Aperturelist = ApertureList, OT_APERTURE_LIST = ApertureList,
+        Aperture = ApertureObject, APERTURE = ApertureObject, OT_APERTURE = ApertureObject, T_APERTURE = ApertureObject,
+        eAperture = ApertureObject,
+        Text = TextObject,
+        T_NEST = NestObject,
+        Phase = PhaseObject, PHASE = PhaseObject, OT_PHASE = PhaseObject, T_PHASE = PhaseObject,
+        Fiducial = FiducialObject, FIDUCIAL = FiducialObject, OT_FIDUCIAL = FiducialObject,
+        Geom25 = Geom25DObject, OT_GEOM25 = Geom25DObject,
+        Fixture = FixtureObject
         #endregion
     }
 }

@@ -15,6 +15,11 @@ namespace GALDELIO.Core.IContracts
         Inactive,
         Waiting,
         Running,
-        Suspended
+        Suspended,
+
+        // Names under which the UI layers (025, 029, 034) read the same states.
+        Idle = Inactive,
+        Active = Running, ACTIVE = Running, InProgress = Running, Started = Running,
+        SUSPENDED = Suspended
     }
 }

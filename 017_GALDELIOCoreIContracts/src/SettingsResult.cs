@@ -27,6 +27,9 @@ namespace GALDELIO.Core.IContracts
         /// main data.
         /// </summary>
         xml_deserialization_from_default = 9,
-        xml_deserialization_from_bak = 10
+        xml_deserialization_from_bak = 10,
+
+        // Name under which 025 reads the same result.
+        OK = ok
     }
 }

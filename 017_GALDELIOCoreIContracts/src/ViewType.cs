@@ -60,6 +60,23 @@ namespace GALDELIO.Core.IContracts
         Unknown = Undefined, View_All = Undefined, Propertyview = PropertyView, VT_MESSAGEPOPUP = MessageView, View_Pcb = PCB, View_Pcb3D = View3D,
         // View kinds the UI common views name that had no value.
         VT_MESSAGE_TEMP = View3DOr2DAnd3DProperty + 1, VT_MESSAGE_TEMP_SELECTED, Board, ContourMode, DrillMode, ElementMode, EtchMode, EtchModeLayout,
-        Layout, Machine, RoughMode
+        Layout, Machine, RoughMode,
+
+        // Names under which the UI layers (025, 029, 034) name the same views; All is the wildcard as View_All is.
+        UNDEFINED = Undefined, UNKNOWN = Undefined, VT_UNKNOWN = Undefined, UndefinedView = Undefined, NONE = Undefined,
+        All = Undefined, ALL = Undefined, VT_ALL = Undefined,
+        DATA_VIEW = DataView,
+        GeometricView = GeometricalView, Geometry = GeometricalView, FrameGeometry = GeometricalView,
+        Toolpath = ToolpathView, ToolPath = ToolpathView, FrameToolpath = ToolpathView,
+        Processing = ProcessingView,
+        Property = PropertyView, FrameProperty = PropertyView, VT_PROPERTYVIEW = PropertyView,
+        Message = MessageView, FrameMessage = MessageView,
+        Layer = LayerView, Layers = LayerView, LayersView = LayerView, LAYER_VIEW = LayerView, VT_LAYER = LayerView,
+        ViewTypeLayers = LayerView, VIEWTYPE_LAYER = LayerView,
+        TwoD = View2D, TwoDView = View2D, TwoDimensionView = View2D, View2d = View2D, VIEW2D = View2D, VIEW_2D = View2D,
+        VIEWTYPE_2D = View2D, VT_VIEW2D = View2D, ViewType2D = View2D, RV_2D = View2D,
+        ThreeDView = View3D, ThreeDimensionView = View3D, View3d = View3D, VIEW_3D = View3D, VT_VIEW3D = View3D,
+        ViewType3D = View3D, V3DView = View3D, RV_3D = View3D, Frame3D = View3D,
+        Scene = ViewScene, SCENE_VIEW = ViewScene
     }
 }
