@@ -36,6 +36,8 @@ namespace GALDELIO.Core.IContracts
     SlotObject = 20,
     Workplane = 21,
     RESULT_MODEL_OBJ = 22,
+        // Kinds the data view (026) shows as attribute nodes.
+        InputPoint = 23, OutputPoint = 24, Line = 25, StartLine = 26, StopLine = 27,
 
         // Names under which the UI layers (025, 029, 034) name the same kinds.
         OT_UNKNOWN = Undefined,

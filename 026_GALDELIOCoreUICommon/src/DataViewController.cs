@@ -76,7 +76,35 @@ namespace GALDELIO.Core.UI.Common
 		#endregion
 
 		#region constructors
-
+		/// <summary>
+		/// Shows the document's objects as nodes of the given tree; the default providers name, order
+		/// and refuse to drag them until the caller sets its own.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public DataViewController(CProTreeView theTreeView, ViewType theType)
+		{
+			myTreeView = theTreeView;
+			myType = theType;
+			myKeyToNodeMap = new Dictionary<int, List<TreeNode>>();
+			myNodesToSort = new List<TreeNode>();
+			var aProvider = new DefaultNodePropertiesProvider();
+			myNodePropertyProvider = aProvider;
+			myNodeIndexProvider = aProvider;
+			myNodeDragDropProvider = new DefaultNodeDragDropProvider();
+			myConditionalDisplayDelegate = Display;
+			myEraseAllDelegate = EraseAll;
+			myConditionalEraseDelegate = EraseObjects;
+			myRedisplayDelegate = Redisplay;
+			myRedisplayListDelegate = Redisplay;
+			myUpdateViewDelegate = UpdateView;
+			myTreeView.NodesEqualityComparer = this;
+			myTreeView.ImageList = getImageList();
+			myTreeView.AfterSelect += onNodeSelectionChanged;
+			myTreeView.MouseUp += (s, e) => { if (e.Button == MouseButtons.Right) onPopupRequested(s, e); };
+			myTreeView.ItemDrag += onTreeViewItemDrag;
+			myTreeView.DragOver += onTreeViewDragOver;
+			myTreeView.DragDrop += onTreeViewDragDrop;
+		}
 		#endregion
 
 		#region methods
@@ -1514,6 +1542,13 @@ namespace GALDELIO.Core.UI.Common
 					}	
 					return myOrderKey;
 				}
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public NodeAttributes(int theObjectID, ObjectType theType, int theOrderKey)
+				: this(theObjectID, theType)
+			{
+				myOrderKey = theOrderKey;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
