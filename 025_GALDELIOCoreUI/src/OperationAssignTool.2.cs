@@ -5,13 +5,13 @@ using System.Windows.Forms;
 
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Core.IContracts;
-using GALDELIO.Core.IContracts.Enumerations;
 using GALDELIO.Core.IContracts.EventArgs;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.EventArgs;
+using EventArgs = System.EventArgs;
 
 namespace GALDELIO.Core.UI
 {
