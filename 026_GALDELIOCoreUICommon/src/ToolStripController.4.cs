@@ -285,7 +285,7 @@ namespace GALDELIO.Core.UI.Common
 		 * <para>The <see cref="DragEventArgs" /></para>
 		 * </param>
 		 */
-		private void OnToolStripItemDragOver(object theSender, DragEventArgs theArgs) 
+		private void onAnyToolStripItemDragOver(object theSender, DragEventArgs theArgs) 
 		{
 			// Any data dragged over a button is accepted as a move. The drop handlers decide what
 			// to do with it.
