@@ -12,7 +12,10 @@ namespace GALDELIO.Core.Utility
                               [System.ComponentModel.Description("IT_MICROMETERS")]  Micrometers, 
                               [System.ComponentModel.Description("IT_INCHES")]        Inches,        
                               [System.ComponentModel.Description("IT_MILS")]          Mils,
-                              Meter = Meters, Centimeter = Centimeters, Millimeter = Millimeters, mm = Millimeters, Mil = Mils };
+                              // The other names carry their unit's description, since a value's name may come back as any of them.
+                              [System.ComponentModel.Description("IT_METERS")] Meter = Meters, [System.ComponentModel.Description("IT_CENTIMETERS")] Centimeter = Centimeters,
+                              [System.ComponentModel.Description("IT_MILLIMETERS")] Millimeter = Millimeters, [System.ComponentModel.Description("IT_MILLIMETERS")] mm = Millimeters,
+                              [System.ComponentModel.Description("IT_MILS")] Mil = Mils };
 
     /// <summary>
     /// Define the unit of Time
