@@ -60,6 +60,7 @@ namespace IxtaNor
             string strKey = InitializeParamSets(ref nKeyCount);
             if (ActivateParams(strKey) != JallaNex.IImgChainErrors.CAMCTRL_NOERR)
                 pErrCont.AddErr(GenerateErrorCont(JallaNex.IImgChainErrors.CAMCTRL_INVALID_PARAMETER, strKey));
+            m_pIFCamCtrlSettingsDlg = new GALDELIOCamCtrlSettingsDlg_General(this, m_pIFAnalogGrabberSettings, m_pCalib);
             raise_OnReadyForEventRegistration();
             return pErrCont;
         }

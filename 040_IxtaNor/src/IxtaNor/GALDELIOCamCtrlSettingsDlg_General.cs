@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using GALDELIO.Core.Device;
 using JallaNex;
-using EvreBexChainUI;
-using EvreBexChainUILib;
 
 namespace IxtaNor
 {
@@ -248,8 +246,8 @@ namespace IxtaNor
 				IImgAcquisition.EImgChainColorMode imgChainColorMode = (IImgAcquisition.EImgChainColorMode)m_pImgChain.ColorMode;
 			
 				// hide color controls for mono camera
-				if(((m_pImgChain.ColorMode == (int)IImgAcquisition.EImgChainColorMode.ccmMono8)) ||
-					(m_pImgChain.ColorMode == (int)IImgAcquisition.EImgChainColorMode.ccmMono16))
+				if(((m_pImgChain.ColorMode == (int)IImgAcquisition.EImgChainColorMode.IMGCHAIN_CM_GREY8)) ||
+					(m_pImgChain.ColorMode == (int)IImgAcquisition.EImgChainColorMode.IMGCHAIN_CM_GREY16))
 				{
 					SetControlVisible(ECamControl.ccGainControls,false);
 					SetControlVisible(ECamControl.ccAutoWhiteBalance,false);
