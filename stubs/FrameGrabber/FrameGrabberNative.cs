@@ -14,7 +14,7 @@ public struct CLPKFCameraControlBase { public double dFps, dAperture; public int
 public unsafe struct CLPKFGrabberBase
 {
     public int nWidth, nHeight, nOffsX, nOffsY, nChannel, nADGain, nADOffset;
-    public bool bContinuous, bPause;
+    public bool bContinuous, bPause, bFrameDropCounting;
     public uint nFrameNum;
     public byte* pBuffer;
     public CLPKFPreProcImage* pPreProc;
@@ -23,6 +23,21 @@ public struct GALDELIODistortionParams
 {
     public double dX, dY, dZ, dRotatingHeight, dMountingAngle, dAdditionalAngle, dCameraDistance, dFThetaDist2Angle, dFThetaScale, dFThetaRef;
     [MarshalAs(UnmanagedType.U1)] public bool bFThetaCorrection;
+}
+
+public struct CLPKFFileGrabber { public uint nLoadIntervall; }
+
+// The grabber functions of the native imaging interface: the stand-in grabber drops no frames.
+internal static unsafe class IPLPKFIF_Functions
+{
+    public static bool FGC_IsFrameDropCountingSupported(CLPKFGrabberBase* g) { return true; }
+    public static bool FGC_IsFrameDropCountingEnabled(CLPKFGrabberBase* g) { return g->bFrameDropCounting; }
+    public static void FGC_EnableFrameDropCounting(CLPKFGrabberBase* g, bool bEnable) { g->bFrameDropCounting = bEnable; }
+    public static uint FGC_GetFrameDropCount(CLPKFGrabberBase* g) { return 0; }
+    public static void FGC_ResetFrameDropCount(CLPKFGrabberBase* g) { }
+    public static uint FGC_GetLoadIntervall(CLPKFFileGrabber* g) { return g->nLoadIntervall; }
+    public static void FGC_SetLoadIntervall(CLPKFFileGrabber* g, uint nIntervall) { g->nLoadIntervall = nIntervall; }
+    public static void memcpy(void* pDest, void* pSrc, uint nBytes) { Buffer.MemoryCopy(pSrc, pDest, nBytes, nBytes); }
 }
 
 internal unsafe partial class Module1
