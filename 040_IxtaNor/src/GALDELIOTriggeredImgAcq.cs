@@ -7,7 +7,7 @@ using JallaNex;
 
 //*****************************************************************************************
 
-class GALDELIOTriggeredImgAcq : ITriggeredImgAcq, IDisposable
+partial class GALDELIOTriggeredImgAcq : ITriggeredImgAcq, IDisposable
 {
 	//*************************************
 	// Methods / Properties 

@@ -14,7 +14,7 @@ public struct CLPKFCameraControlBase { public double dFps, dAperture; public int
 public unsafe struct CLPKFGrabberBase
 {
     public int nWidth, nHeight, nOffsX, nOffsY, nChannel, nADGain, nADOffset;
-    public bool bContinuous, bPause, bFrameDropCounting;
+    public bool bContinuous, bPause, bFrameDropCounting, bTrigger, bExposureTimer;
     public uint nFrameNum;
     public byte* pBuffer;
     public CLPKFPreProcImage* pPreProc;
@@ -37,6 +37,16 @@ internal static unsafe class IPLPKFIF_Functions
     public static void FGC_ResetFrameDropCount(CLPKFGrabberBase* g) { }
     public static uint FGC_GetLoadIntervall(CLPKFFileGrabber* g) { return g->nLoadIntervall; }
     public static void FGC_SetLoadIntervall(CLPKFFileGrabber* g, uint nIntervall) { g->nLoadIntervall = nIntervall; }
+    public static int FGC_EnableTrigger(CLPKFGrabberBase* g, bool bEnable, int nExposureMode, int nTrigInput, int nExposureInput, int nExposureDelay)
+    {
+        g->bTrigger = bEnable;
+        g->bExposureTimer = bEnable && nExposureMode != 0;
+        return 0;
+    }
+    public static bool FGC_IsTriggerEnabled(CLPKFGrabberBase* g) { return g->bTrigger; }
+    public static bool FGC_IsExposureTimerEnabled(CLPKFGrabberBase* g) { return g->bExposureTimer; }
+    public static void FGC_FireSoftwareTrigger(CLPKFGrabberBase* g) { if (g->bTrigger) g->nFrameNum++; }
+    public static void FGC_SimulateExposureTimer(CLPKFGrabberBase* g) { }
     public static void memcpy(void* pDest, void* pSrc, uint nBytes) { Buffer.MemoryCopy(pSrc, pDest, nBytes, nBytes); }
 }
 

@@ -51,6 +51,7 @@ namespace IxtaNor
             m_pCamParamSetMap = new CCamParamSetMap(strParamFilePath, strName + ".xml");
             m_pROI = new EvreBex.SyriZaROI();
             m_pIFFramedropCounting = new GALDELIOFramedropCounting(m_poGrabber);
+            m_pTriggeredAcq = new GALDELIOTriggeredImgAcq(m_poGrabber);
             m_pIFAnalogGrabberSettings = new GALDELIOAnalogGrabberSettings(m_poGrabber, m_poCameraControl, this);
             m_pCalib = new GALDELIODefaultCalibration(this);
             m_pCalib.OnCalibrationChanged += new JallaNex.IImgCalibration.CalibrationChanged(onCalibChanged);
