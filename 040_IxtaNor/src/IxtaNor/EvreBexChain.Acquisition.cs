@@ -52,6 +52,7 @@ namespace IxtaNor
             m_pROI = new EvreBex.SyriZaROI();
             m_pIFFramedropCounting = new GALDELIOFramedropCounting(m_poGrabber);
             m_pTriggeredAcq = new GALDELIOTriggeredImgAcq(m_poGrabber);
+            m_pIFIntensityControl = new GALDELIOIntensityControl(m_poGrabber, m_poCameraControl, this);
             m_pIFAnalogGrabberSettings = new GALDELIOAnalogGrabberSettings(m_poGrabber, m_poCameraControl, this);
             m_pCalib = new GALDELIODefaultCalibration(this);
             m_pCalib.OnCalibrationChanged += new JallaNex.IImgCalibration.CalibrationChanged(onCalibChanged);

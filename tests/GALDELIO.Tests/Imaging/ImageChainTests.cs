@@ -73,5 +73,28 @@ namespace GALDELIO.Tests.Imaging
                 Directory.Delete(strDir, true);
             }
         }
+
+        [Fact]
+        public void IntensityControlRefusesToAdjustWhenTheReferenceShowsNoLightingRange()
+        {
+            string strDir = Path.Combine(Path.GetTempPath(), "Chain_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(strDir);
+            EvreBexChain oChain = InitChain(strDir);
+            try
+            {
+                IIntensityControl pIntensity = (IIntensityControl)oChain.GetInterface(typeof(IIntensityControl));
+                IntensityControlParams p = new IntensityControlParams();
+                p.fLighting0 = 0;
+                p.fLightingMax = 100;
+                pIntensity.SetParams(ref p);
+                Assert.Equal(IImgChainErrors.CAMCTRL_NOERR, pIntensity.SaveReference());
+                Assert.Equal(IImgChainErrors.IMGGRAB_INTENSITYCONTROL_NOREF, pIntensity.DoAdjustment(3));
+            }
+            finally
+            {
+                oChain.DeInit();
+                Directory.Delete(strDir, true);
+            }
+        }
     }
 }
