@@ -25,6 +25,7 @@ public struct GALDELIODistortionParams
     [MarshalAs(UnmanagedType.U1)] public bool bFThetaCorrection;
 }
 
+public struct CLPKFMILImgAcqIF { }
 public struct CLPKFFileGrabber { public uint nLoadIntervall; }
 
 // The grabber functions of the native imaging interface: the stand-in grabber drops no frames.
@@ -106,6 +107,9 @@ namespace IxtaNor
                 g->pBuffer[i] = 0;
         }
 
+        // The stand-in grabber is neither an image file grabber nor one of the imaging library.
+        private static unsafe CLPKFFileGrabber* CLPKFGrabberBase_GetFileGrabber(CLPKFGrabberBase* g) { return null; }
+        private static unsafe CLPKFMILImgAcqIF* CLPKFGrabberBase_GetMILImgAcqIF(CLPKFGrabberBase* g) { return null; }
         private static unsafe bool CLPKFGrabberBase_IsInitialized(CLPKFGrabberBase* g) { return g->pBuffer != null; }
         private static unsafe int CLPKFGrabberBase_GetMyNumChannels(CLPKFGrabberBase* g) { return 1; }
         private static unsafe int CLPKFGrabberBase_GetActiveChannel(CLPKFGrabberBase* g) { return g->nChannel; }

@@ -53,6 +53,12 @@ namespace IxtaNor
             m_pIFFramedropCounting = new GALDELIOFramedropCounting(m_poGrabber);
             m_pTriggeredAcq = new GALDELIOTriggeredImgAcq(m_poGrabber);
             m_pIFIntensityControl = new GALDELIOIntensityControl(m_poGrabber, m_poCameraControl, this);
+            CLPKFFileGrabber* pFileGrabber = CLPKFGrabberBase_GetFileGrabber(m_poGrabber);
+            if (pFileGrabber != null)
+                m_pIFFileGrabControl = new GALDELIOFileGrabControl(pFileGrabber, m_poCameraControl);
+            CLPKFMILImgAcqIF* pMilImgAcq = CLPKFGrabberBase_GetMILImgAcqIF(m_poGrabber);
+            if (pMilImgAcq != null)
+                m_pImgAcqMILHelper = new EvreBexAcqMILHelper(pMilImgAcq);
             m_pIFAnalogGrabberSettings = new GALDELIOAnalogGrabberSettings(m_poGrabber, m_poCameraControl, this);
             m_pCalib = new GALDELIODefaultCalibration(this);
             m_pCalib.OnCalibrationChanged += new JallaNex.IImgCalibration.CalibrationChanged(onCalibChanged);
