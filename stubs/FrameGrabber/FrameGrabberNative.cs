@@ -48,6 +48,9 @@ internal static unsafe class IPLPKFIF_Functions
     public static bool FGC_IsExposureTimerEnabled(CLPKFGrabberBase* g) { return g->bExposureTimer; }
     public static void FGC_FireSoftwareTrigger(CLPKFGrabberBase* g) { if (g->bTrigger) g->nFrameNum++; }
     public static void FGC_SimulateExposureTimer(CLPKFGrabberBase* g) { }
+    // The stand-in camera has no settings dialog of its own driver.
+    public static bool CC_HasOwnSettingsDialog(CLPKFCameraControlBase* c) { return false; }
+    public static void CC_OpenSettingsDialog(CLPKFCameraControlBase* c, IntPtr hOwner) { }
     public static void memcpy(void* pDest, void* pSrc, uint nBytes) { Buffer.MemoryCopy(pSrc, pDest, nBytes, nBytes); }
 }
 

@@ -69,7 +69,10 @@ namespace IxtaNor
             string strKey = InitializeParamSets(ref nKeyCount);
             if (ActivateParams(strKey) != JallaNex.IImgChainErrors.CAMCTRL_NOERR)
                 pErrCont.AddErr(GenerateErrorCont(JallaNex.IImgChainErrors.CAMCTRL_INVALID_PARAMETER, strKey));
-            m_pIFCamCtrlSettingsDlg = new GALDELIOCamCtrlSettingsDlg_General(this, m_pIFAnalogGrabberSettings, m_pCalib);
+            if (IPLPKFIF_Functions.CC_HasOwnSettingsDialog(m_poCameraControl))
+                m_pIFCamCtrlSettingsDlg = new GALDELIOCamCtrlSettingsDlg_ThirdParty(m_poCameraControl);
+            else
+                m_pIFCamCtrlSettingsDlg = new GALDELIOCamCtrlSettingsDlg_General(this, m_pIFAnalogGrabberSettings, m_pCalib);
             raise_OnReadyForEventRegistration();
             return pErrCont;
         }

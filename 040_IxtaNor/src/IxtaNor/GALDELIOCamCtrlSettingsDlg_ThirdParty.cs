@@ -1,6 +1,5 @@
 using System;
 using GALDELIO.Core.Device;
-using EvreBexChainUILib;
 using JallaNex;
 
 namespace IxtaNor

@@ -1,0 +1,6 @@
+namespace JallaNex
+{
+    public enum ECamControlItem
+    {
+    }
+}
