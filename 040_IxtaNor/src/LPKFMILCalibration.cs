@@ -8,7 +8,7 @@ using JallaNex;
 
 //*****************************************************************************************
 
-class LPKFMILCalibration : IImgCalibration, IDisposable
+partial class LPKFMILCalibration : IImgCalibration, IDisposable
 {
 	//*************************************
 	// Methods / Properties 

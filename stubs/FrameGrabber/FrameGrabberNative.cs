@@ -25,7 +25,7 @@ public struct GALDELIODistortionParams
     [MarshalAs(UnmanagedType.U1)] public bool bFThetaCorrection;
 }
 
-public struct CLPKFMILImgAcqIF { }
+public struct CLPKFMILImgAcqIF { public JallaNex.TCalibData tCalib; public bool bCalibrated; }
 public struct CLPKFFileGrabber { public uint nLoadIntervall; }
 
 // The grabber functions of the native imaging interface: the stand-in grabber drops no frames.
@@ -51,6 +51,27 @@ internal static unsafe class IPLPKFIF_Functions
     // The stand-in camera has no settings dialog of its own driver.
     public static bool CC_HasOwnSettingsDialog(CLPKFCameraControlBase* c) { return false; }
     public static void CC_OpenSettingsDialog(CLPKFCameraControlBase* c, IntPtr hOwner) { }
+    // Imaging-library calibration: the stand-in measures no grid of dots, so a grid calibration
+    // fails; the transforms apply the calibration data (factors, angle in degrees, shift).
+    public static int MIL_CalibrateGrid(CLPKFMILImgAcqIF* p, void* pImg, int w, int h, ref JallaNex.TCalibInputData tInput, ref JallaNex.TCalibData tData)
+    {
+        return -1;
+    }
+    public static void MIL_TransformPixelToWorld(CLPKFMILImgAcqIF* p, ref double x, ref double y)
+    {
+        double a = p->tCalib.fCalibAngle * Math.PI / 180, sx = x * p->tCalib.fFactorX, sy = y * p->tCalib.fFactorY;
+        x = sx * Math.Cos(a) - sy * Math.Sin(a) + p->tCalib.fShiftX;
+        y = sx * Math.Sin(a) + sy * Math.Cos(a) + p->tCalib.fShiftY;
+    }
+    public static void MIL_TransformWorldToPixel(CLPKFMILImgAcqIF* p, ref double x, ref double y)
+    {
+        double a = p->tCalib.fCalibAngle * Math.PI / 180, dx = x - p->tCalib.fShiftX, dy = y - p->tCalib.fShiftY;
+        x = (dx * Math.Cos(a) + dy * Math.Sin(a)) / p->tCalib.fFactorX;
+        y = (-dx * Math.Sin(a) + dy * Math.Cos(a)) / p->tCalib.fFactorY;
+    }
+    public static int MIL_AssociateCalib(CLPKFMILImgAcqIF* p, int idObj) { p->tCalib.nExtCalibID = idObj; p->bCalibrated = idObj >= 0; return 0; }
+    public static string MIL_GetCalibrationFilename(CLPKFMILImgAcqIF* p) { return "Calib" + p->tCalib.nExtCalibID + ".mca"; }
+    public static bool MIL_ReloadCalibration(CLPKFMILImgAcqIF* p) { return p->bCalibrated; }
     public static void memcpy(void* pDest, void* pSrc, uint nBytes) { Buffer.MemoryCopy(pSrc, pDest, nBytes, nBytes); }
 }
 

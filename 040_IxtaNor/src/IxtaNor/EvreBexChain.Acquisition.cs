@@ -56,11 +56,15 @@ namespace IxtaNor
             CLPKFFileGrabber* pFileGrabber = CLPKFGrabberBase_GetFileGrabber(m_poGrabber);
             if (pFileGrabber != null)
                 m_pIFFileGrabControl = new GALDELIOFileGrabControl(pFileGrabber, m_poCameraControl);
+            m_pIFAnalogGrabberSettings = new GALDELIOAnalogGrabberSettings(m_poGrabber, m_poCameraControl, this);
             CLPKFMILImgAcqIF* pMilImgAcq = CLPKFGrabberBase_GetMILImgAcqIF(m_poGrabber);
             if (pMilImgAcq != null)
+            {
                 m_pImgAcqMILHelper = new EvreBexAcqMILHelper(pMilImgAcq);
-            m_pIFAnalogGrabberSettings = new GALDELIOAnalogGrabberSettings(m_poGrabber, m_poCameraControl, this);
-            m_pCalib = new GALDELIODefaultCalibration(this);
+                m_pCalib = new LPKFMILCalibration(pMilImgAcq, this);
+            }
+            else
+                m_pCalib = new GALDELIODefaultCalibration(this);
             m_pCalib.OnCalibrationChanged += new JallaNex.IImgCalibration.CalibrationChanged(onCalibChanged);
             m_bInitialized = true;
             Unlock();
