@@ -27,6 +27,8 @@ namespace GALDELIO.Pritalio.UI.Wizard
   /// </summary>
   internal partial class OperationECWizard : OperationBaseWizard
 	{
+		private enum defaulOptions { UNKNOWN, no, yes, option }
+
 		FormECWizard myForm;
 
         /// <summary>
@@ -44,8 +46,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
         /// </summary>
         bool myIsCameraMounted;
 				
-		#region constructors
-		/// <summary>
+				/// <summary>
 		/// Constructor
 		/// </summary>
 		public OperationECWizard()
