@@ -50,8 +50,21 @@ namespace IxtaNor
             m_poGrabber = CLPKFCameraControlContainer_CreateGrabber(pContainer, nChannel, m_poGrabberCBObject);
             m_pCamParamSetMap = new CCamParamSetMap(strParamFilePath, strName + ".xml");
             m_pROI = new EvreBex.SyriZaROI();
+            m_pIFFramedropCounting = new GALDELIOFramedropCounting(m_poGrabber);
+            m_pTriggeredAcq = new GALDELIOTriggeredImgAcq(m_poGrabber);
+            m_pIFIntensityControl = new GALDELIOIntensityControl(m_poGrabber, m_poCameraControl, this);
+            CLPKFFileGrabber* pFileGrabber = CLPKFGrabberBase_GetFileGrabber(m_poGrabber);
+            if (pFileGrabber != null)
+                m_pIFFileGrabControl = new GALDELIOFileGrabControl(pFileGrabber, m_poCameraControl);
             m_pIFAnalogGrabberSettings = new GALDELIOAnalogGrabberSettings(m_poGrabber, m_poCameraControl, this);
-            m_pCalib = new GALDELIODefaultCalibration(this);
+            CLPKFMILImgAcqIF* pMilImgAcq = CLPKFGrabberBase_GetMILImgAcqIF(m_poGrabber);
+            if (pMilImgAcq != null)
+            {
+                m_pImgAcqMILHelper = new EvreBexAcqMILHelper(pMilImgAcq);
+                m_pCalib = new LPKFMILCalibration(pMilImgAcq, this);
+            }
+            else
+                m_pCalib = new GALDELIODefaultCalibration(this);
             m_pCalib.OnCalibrationChanged += new JallaNex.IImgCalibration.CalibrationChanged(onCalibChanged);
             m_bInitialized = true;
             Unlock();
@@ -60,6 +73,10 @@ namespace IxtaNor
             string strKey = InitializeParamSets(ref nKeyCount);
             if (ActivateParams(strKey) != JallaNex.IImgChainErrors.CAMCTRL_NOERR)
                 pErrCont.AddErr(GenerateErrorCont(JallaNex.IImgChainErrors.CAMCTRL_INVALID_PARAMETER, strKey));
+            if (IPLPKFIF_Functions.CC_HasOwnSettingsDialog(m_poCameraControl))
+                m_pIFCamCtrlSettingsDlg = new GALDELIOCamCtrlSettingsDlg_ThirdParty(m_poCameraControl);
+            else
+                m_pIFCamCtrlSettingsDlg = new GALDELIOCamCtrlSettingsDlg_General(this, m_pIFAnalogGrabberSettings, m_pCalib);
             raise_OnReadyForEventRegistration();
             return pErrCont;
         }
