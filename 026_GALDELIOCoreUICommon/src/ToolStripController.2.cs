@@ -92,15 +92,15 @@ namespace GALDELIO.Core.UI.Common
                     MenuItemGaldelio theMenuItemGaldelio = myUICustCtrl.MenuItems[(string)theItem.Tag];
                     // An empty command tooltip leaves the item's current text, so the shortcut may
                     // be appended to whatever text the item already had.
-                    if (!string.IsNullOrEmpty(theMenuItemGaldelio.ToolTipText))
+                    if (!string.IsNullOrEmpty(theMenuItemGaldelio.Tooltip))
                     {
-                        theItem.ToolTipText = theMenuItemGaldelio.ToolTipText.Trim();
+                        theItem.ToolTipText = theMenuItemGaldelio.Tooltip.Trim();
                     }
                     if (theIsAppendShortcuts)
                     {
                         // With no shortcut assigned the conversion gives null, and the tooltip is
                         // left without the bracketed suffix.
-                        object o = theKeyConverter.ConvertFrom(theMenuItemGaldelio.ShortcutKeys);
+                        object o = theKeyConverter.ConvertFrom(theMenuItemGaldelio.ShortCut);
                         if (o != null)
                         {
                             // Appends the readable shortcut, for example "Open" becomes "Open

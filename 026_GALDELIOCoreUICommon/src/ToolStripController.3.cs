@@ -37,7 +37,7 @@ namespace GALDELIO.Core.UI.Common
 
             // The old toolbars are already removed at this point, so an unknown layout name leaves
             // the form with no toolbars and returns false.
-            if (!myUICustCtrl.Layouts.ContainsKey(theLayoutName)) { ErrorMessage = CoreResources.TranslationStrings.ToolstripNotFoundInThisForm_.ToFormat(this); return false; }
+            if (!myUICustCtrl.Layouts.ContainsKey(theLayoutName)) { ErrorMessage = TranslationController.tr(myUICustCtrl.ErrorMessageInvalidLayoutName, this); return false; }
             // The base scaling is read once and passed in for each toolbar, which can set its own
             // value by key.
             Size aSymbolScaling = getSymbolScaling();
@@ -53,7 +53,7 @@ namespace GALDELIO.Core.UI.Common
                 aNewToolStrip.Enabled = !isLayoutProtected;
                 // Join docks the toolbar in the panel for its saved side at the saved X and Y.
                 // Stretch is set only after it has a panel.
-                getParentPanel(aToolstrip.Value.Dock).Join(aNewToolStrip, new System.Drawing.Point(aToolstrip.Value.X, aToolstrip.Value.Y));
+                getParentPanel(aToolstrip.Value.DockValue).Join(aNewToolStrip, aToolstrip.Value.RowValue);
                 aNewToolStrip.Stretch = aToolstrip.Value.Stretch;
                 myToolStrips.Add(aNewToolStrip);
 
@@ -136,8 +136,8 @@ namespace GALDELIO.Core.UI.Common
             }
 
             theNewToolstripItem.Name = theName;
-            if (!string.IsNullOrEmpty(theText)) theNewToolstripItem.Text = (string)Localize(theText);
-            if (!string.IsNullOrEmpty(theToolTip)) theNewToolstripItem.ToolTipText = (string)Localize(theToolTip);
+            if (!string.IsNullOrEmpty(theText)) theNewToolstripItem.Text = TranslationController.tr(theText);
+            if (!string.IsNullOrEmpty(theToolTip)) theNewToolstripItem.ToolTipText = TranslationController.tr(theToolTip);
             if (!string.IsNullOrEmpty(theImageKey))
             {
                 var aImage = IconUtilities.GetResourceIcon(theImageKey);
@@ -161,41 +161,41 @@ namespace GALDELIO.Core.UI.Common
             }
 
             // Every entry that is not a separator must be a MenuItemGaldelio, or this cast throws.
-            MenuItemGaldelio aMenuItem = (MenuItemGaldelio)theStructure;
+            MenuItemGaldelio aMenuItem = theStructure.Item;
             bool isDropDown = false;
             bool isCheckable = false;
             ToolStripItem aNewToolbarItem;
-            CommandGaldelio aCommand = aMenuItem as CommandGaldelio;
+            CommandGaldelio aCommand = aMenuItem.CommandValue;
 
             // A missing or unparsable flag reads as false.
-            bool.TryParse(aMenuItem.IsCheckable, out isCheckable);
+            bool.TryParse(aMenuItem.Checkable, out isCheckable);
 
-            isDropDown = aCommand == null ? false : (GALDELIO.Core.IContracts.CommandBinding.DropDown == aCommand.binding);
+            isDropDown = aCommand == null ? false : (GALDELIO.Core.IContracts.CommandBinding.DropDown == aCommand.CommandBindingValue);
 
-            aNewToolbarItem = createNewItem(aMenuItem.Text, aMenuItem.ToolTip, aMenuItem.Image, isDropDown, isCheckable, aMenuItem.Name);
+            aNewToolbarItem = createNewItem(aMenuItem.Text, aMenuItem.Tooltip, aMenuItem.ImageKey, isDropDown, isCheckable, aMenuItem.Name);
             // Only names defined in DataKeys are mapped. An existing entry is replaced, so the
             // item created last for a name wins.
-            if (!string.IsNullOrEmpty(aMenuItem.Name) && Enum.IsDefined(typeof(DataKeys), aMenuItem.Name))
+            if (!string.IsNullOrEmpty(aMenuItem.Name) && Enum.IsDefined(typeof(Keys), aMenuItem.Name))
             {
                 if (myControlToolStripMap.ContainsKey(aMenuItem.Name)) myControlToolStripMap.Remove(aMenuItem.Name);
                 myControlToolStripMap.Add(aMenuItem.Name, aNewToolbarItem);
             }
 
-            if (aCommand != null) connectItemToOperation(aNewToolbarItem, aCommand.binding, aCommand.OperationId, aCommand.ClassName, isCheckable);
+            if (aCommand != null) connectItemToOperation(aNewToolbarItem, aCommand.CommandBindingValue, aCommand.OperationIDValue, aCommand.Parameter, isCheckable);
 
             // The saved checked state is read only for checkable items. A missing or unparsable
             // value leaves the button unchecked.
             if (isCheckable)
             {
                 bool IsChecked = false;
-                bool.TryParse(aMenuItem.IsChecked, out IsChecked);
+                bool.TryParse(aMenuItem.Checked, out IsChecked);
                 ((ToolStripButton)aNewToolbarItem).Checked = IsChecked;
             }
 
             // Children are built, recursively, only for drop-down buttons. Child items of other
             // entries are ignored.
-            if (!isDropDown || aMenuItem.ChildItems == null) return aNewToolbarItem;
-            foreach (MenuItemStructure aChildStructure in aMenuItem.ChildItems) ((ToolStripDropDownButton)aNewToolbarItem).DropDownItems.Add(createNewItem(aChildStructure));
+            if (!isDropDown || theStructure.ChildItems == null) return aNewToolbarItem;
+            foreach (MenuItemStructure aChildStructure in theStructure.ChildItems) ((ToolStripDropDownButton)aNewToolbarItem).DropDownItems.Add(createNewItem(aChildStructure));
             return aNewToolbarItem;
         }
 

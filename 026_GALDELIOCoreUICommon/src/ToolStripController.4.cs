@@ -124,12 +124,12 @@ namespace GALDELIO.Core.UI.Common
 
 					lNewToolStripItem = this.createNewItem(lMenuItemStructure);
 
-					CommandGaldelio lCommandGaldelio = (CommandGaldelio)lMenuItem.Command;
-					if (lCommandGaldelio != null && !string.IsNullOrEmpty(lCommandGaldelio.CommandParameter))
+					CommandGaldelio lCommandGaldelio = lMenuItem.CommandValue;
+					if (lCommandGaldelio != null && !string.IsNullOrEmpty(lCommandGaldelio.Parameter))
 					{
 						// CommandParameter must be an integer string, because int.Parse throws a
 						// FormatException on any other text.
-						Tracker.RefreshOperationModes(int.Parse(lCommandGaldelio.CommandParameter));
+						Tracker.RefreshOperationModes(int.Parse(lCommandGaldelio.Parameter));
 					}
 
 					if (lNewToolStripItem != null)

@@ -185,8 +185,8 @@ namespace GALDELIO.Core.UI.Common
                 // on the already scaled images.
                 changeSymbolSize(getSymbolScaling(), theToolStrip, true);
 
-                SetPadding(new Padding(4), theToolStrip, true);
-                SetDisplayStyle(
+                changePadding(new Padding(4), theToolStrip, true);
+                changeButtonStyle(
                     (ToolStripItemDisplayStyle) getGlobalSetting(UIGlobalSettIdx.eToolButtonLayout),
                     theToolStrip, true);
 
@@ -219,9 +219,9 @@ namespace GALDELIO.Core.UI.Common
                         {
                             theItem.Text = theMenuItem.Text;
                         }
-                        if (!string.IsNullOrEmpty(theMenuItem.TextShortCut))
+                        if (!string.IsNullOrEmpty(theMenuItem.Tooltip))
                         {
-                            theItem.ToolTipText = theMenuItem.TextShortCut;
+                            theItem.ToolTipText = theMenuItem.Tooltip;
                         }
                     }
                 }
@@ -288,7 +288,7 @@ namespace GALDELIO.Core.UI.Common
             foreach (KeyValuePair<string, LayoutGaldelio> theLayouts in myUICustCtrl.Layouts)
             {
                 // Only layouts flagged as default are offered, grouped by their group name.
-                if (theLayouts.Value.IsDefault)
+                if (theLayouts.Value.DefaultValue)
                 {
                     if (!Layouts.ContainsKey(theLayouts.Value.Group))
                     {
@@ -325,14 +325,14 @@ namespace GALDELIO.Core.UI.Common
                             // Add all items
                             CProToggleToolStripMenuItem editTheButton = new CProToggleToolStripMenuItem();
                             // Without a display name, the layout key is shown instead.
-                            if (string.IsNullOrEmpty(myUICustCtrl.Layouts[Layout].DisplayName))
+                            if (string.IsNullOrEmpty(myUICustCtrl.Layouts[Layout].Text))
                             {
                                 // Use the layout key as text attribute
                                 editTheButton.Text = Layout;
                             }
                             else
                             {
-                                editTheButton.Text = myUICustCtrl.Layouts[Layout].DisplayName;
+                                editTheButton.Text = myUICustCtrl.Layouts[Layout].Text;
                             }
                             editTheButton.ToolTipText = editTheButton.Text;
                             editTheButton.Margin = new Padding(4);
@@ -372,9 +372,9 @@ namespace GALDELIO.Core.UI.Common
                         string LayoutKey = LayoutList[0];
                         
                         // Set button text to layout readable text
-                        if ((myUICustCtrl.Layouts[LayoutKey].DisplayName != null) && (myUICustCtrl.Layouts[LayoutKey].DisplayName.Length > 0))
+                        if ((myUICustCtrl.Layouts[LayoutKey].Text != null) && (myUICustCtrl.Layouts[LayoutKey].Text.Length > 0))
                         {
-                            theButton.Text = myUICustCtrl.Layouts[LayoutKey].DisplayName;
+                            theButton.Text = myUICustCtrl.Layouts[LayoutKey].Text;
                         }
                         else
                         {

@@ -74,7 +74,7 @@ namespace GALDELIO.Core.UI.Common
 				if (toolstrip.Name.Equals(theName))
 				{
 					toolstrip.Visible = theVisible;
-					InvokeEventHandler(LayoutModifiedEventHandler, null, null);
+					LayoutModifiedEventHandler?.Invoke(null, null);
 					break;
 				}
 			}
@@ -89,7 +89,7 @@ namespace GALDELIO.Core.UI.Common
 			foreach (ToolStrip item in myToolStrips)
 			{
 				string dirk = getDockStyle(item).ToString();
-				int rowno = GetRowIndex(item);
+				int rowno = getRow(item);
 
 				var toolstrip = new ToolstripGaldelio(dirk, rowno.ToString(), item.Visible);
 
@@ -97,10 +97,10 @@ namespace GALDELIO.Core.UI.Common
 				if (!isCustomToolStrip(item.Name))
 				{
 					// add the item actions!
-					var allItems = new List<MenuItemStructure>(GetArrangedElementCount(item.Items));
+					var allItems = new List<MenuItemStructure>(item.Items.Count);
 					foreach (ToolStripItem x in item.Items)
 					{
-						var menuItem = (MenuItemStructure)CreateMenuStructureForItem(myUICustCtrl, x);
+						var menuItem = (MenuItemStructure)myUICustCtrl.createMenuStructure(x);
 						if (menuItem == null) continue;
 						allItems.Add(menuItem);
 					}

@@ -32,13 +32,13 @@ namespace GALDELIO.Core.UI.Common
         public bool ShowToolTipsOnToolbars
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get => getGlobalSetting((int)Settings.ShowToolTips) == 1;
+            get => getGlobalSetting(GSIndex_ShowTooltips) == 1;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 // The setting is stored as the text "1" or "0", and the getter compares the read
                 // value with 1.
-                changeGlobaSettings((int)Settings.ShowToolTips, value ? ("1") : ("0"));
+                changeGlobaSettings(GSIndex_ShowTooltips, value ? ("1") : ("0"));
                 UpdateTooltips();
             }
         }
@@ -47,11 +47,11 @@ namespace GALDELIO.Core.UI.Common
         {
             // Both 0 and -1 count as off, and the setter writes 3 for on.
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get => !((int)getGlobalSetting((int)Settings.ShortKeyDisplayStyle) == 0 || (int)getGlobalSetting((int)Settings.ShortKeyDisplayStyle) == -1);
+            get => !((int)getGlobalSetting(GSIndex_ShowShortCutKeysOnTooltips) == 0 || (int)getGlobalSetting(GSIndex_ShowShortCutKeysOnTooltips) == -1);
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                changeGlobaSettings((int)Settings.ShortKeyDisplayStyle, value ? "3" : "0");
+                changeGlobaSettings(GSIndex_ShowShortCutKeysOnTooltips, value ? "3" : "0");
                 UpdateTooltips();
             }
         }
@@ -59,7 +59,7 @@ namespace GALDELIO.Core.UI.Common
         public int SymbolScaling
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get => getGlobalSetting((int)Settings.SymbolSizing);
+            get => getGlobalSetting(GSIndex_Scaling);
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -74,14 +74,14 @@ namespace GALDELIO.Core.UI.Common
                     changeSymbolSize(aNewScaling, toolStrip, true);
 
 
-                changeGlobaSettings((int)Settings.SymbolSizing, value.ToString());
+                changeGlobaSettings(GSIndex_Scaling, value.ToString());
             }
         }
 
         public int ButtonStyle
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get => getGlobalSetting((int)Settings.ButtonStyle);
+            get => getGlobalSetting(GSIndex_ButtonStyle);
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -93,7 +93,7 @@ namespace GALDELIO.Core.UI.Common
                 foreach (ToolStrip toolstrip in mySecondaryToolStrips)
                     changeButtonStyle((ToolStripItemDisplayStyle)value, toolstrip, true);
 
-                changeGlobaSettings((int)Settings.ButtonStyle, value.ToString());
+                changeGlobaSettings(GSIndex_ButtonStyle, value.ToString());
 
             }
         }
@@ -302,5 +302,27 @@ namespace GALDELIO.Core.UI.Common
         DragEventHandler myItemHandlerDragDrop = null, myItemHandlerDragOver = null;
         DragEventHandler myFormHandlerDragDrop = null, myFormHandlerDragOver = null;
         private UICustomizationController myUICustCtrl;
+
+        /// <summary>
+        /// Marks the names of the toolstrips the user creates.
+        /// </summary>
+        private const string CUSTOM_TOOLSTRIP_LOCAL_NAME = "CUSTOM_TOOLSTRIP_LOCAL_NAME";
+
+        /// <summary>
+        /// Controls the toolstrips of the form by the layouts of the customization controller.
+        /// </summary>
+        public ToolStripController(UICustomizationController theUICustCtrl, PreferencesController thePrefController,
+                                   OperationTracker theTracker, Control theForm)
+            : base(thePrefController, theTracker, theForm)
+        {
+            myUICustCtrl = theUICustCtrl;
+            myStripHandlerDragDrop = OnToolStripDragDrop;
+            myStripHandlerDragOver = OnToolStripDragOver;
+            myItemHandlerMouseDown = OnToolStripItemMouseDown;
+            myItemHandlerDragDrop = OnToolStripItemDragDrop;
+            myItemHandlerDragOver = OnToolStripItemDragOver;
+            myFormHandlerDragDrop = OnFormDragDrop;
+            myFormHandlerDragOver = OnFormDragOver;
+        }
     }
 }

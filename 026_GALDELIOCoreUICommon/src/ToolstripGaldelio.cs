@@ -70,6 +70,11 @@ namespace GALDELIO.Core.UI.Common
         }
 
         /// <summary>
+        /// Whether the toolstrip fills its row; the definition does not hold it, so it stays false.
+        /// </summary>
+        public bool Stretch { get; set; }
+
+        /// <summary>
         /// <see cref="myRow"/>
         /// </summary>
         public string Row
