@@ -260,8 +260,8 @@ namespace GALDELIO.Core.UI.Print
 
         private ViewType getViewType()
         {
-            // Falls back to NoCorrection when no item is checked.
-            ViewType i_Return = ViewType.NoCorrection;
+            // Falls back to Undefined when no item is checked.
+            ViewType i_Return = ViewType.Undefined;
 
             foreach(ToolStripMenuItem i_Item in this.myViewType.DropDownItems)
             {

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
+using GALDELIO.Core.IContracts;
 
 namespace GALDELIO.Core.UI.Print
 {
@@ -42,6 +44,26 @@ namespace GALDELIO.Core.UI.Print
             double aWidth = Math.Floor(anArea.Width * MillimetresPerPrinterUnit - 2 * CalibrationBorder);
             double aHeight = Math.Floor(anArea.Height * MillimetresPerPrinterUnit - 2 * CalibrationBorder);
             return new SizeF((float)Math.Max(aWidth, 0.0), (float)Math.Max(aHeight, 0.0));
+        }
+
+        /// <summary>
+        /// The areas that can be printed, each with its text key.
+        /// </summary>
+        public static Dictionary<PrintArea, string> GetAreas()
+        {
+            Dictionary<PrintArea, string> anAreas = new Dictionary<PrintArea, string>();
+            foreach (PrintArea anArea in Enum.GetValues(typeof(PrintArea)))
+                if (anArea != PrintArea.Undefined)
+                    anAreas[anArea] = anArea.ToString();
+            return anAreas;
+        }
+
+        /// <summary>
+        /// The views that can be printed (the 2D and the 3D view), each with its text key.
+        /// </summary>
+        public static Dictionary<ViewType, string> GetViews()
+        {
+            return new Dictionary<ViewType, string> { { ViewType.View2D, ViewType.View2D.ToString() }, { ViewType.View3D, ViewType.View3D.ToString() } };
         }
     }
 }

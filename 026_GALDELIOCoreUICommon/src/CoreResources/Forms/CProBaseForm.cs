@@ -23,6 +23,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Forms
         public bool IsMainForm { get; set; }
         public bool CloseIconVisible { get { return ControlBox; } set { ControlBox = value; } }
         public bool MaximizeIconVisible { get { return MaximizeBox; } set { MaximizeBox = value; } }
+        public bool MinimizeIconVisible { get { return MinimizeBox; } set { MinimizeBox = value; } }
         public bool Resizable { get { return FormBorderStyle == FormBorderStyle.Sizable; } set { FormBorderStyle = value ? FormBorderStyle.Sizable : FormBorderStyle.FixedDialog; } }
 
         /// <summary>The user closed the form by its close box.</summary>
