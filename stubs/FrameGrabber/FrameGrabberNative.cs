@@ -14,7 +14,7 @@ public struct CLPKFCameraControlBase { public double dFps, dAperture; public int
 public unsafe struct CLPKFGrabberBase
 {
     public int nWidth, nHeight, nOffsX, nOffsY, nChannel, nADGain, nADOffset;
-    public bool bContinuous, bPause;
+    public bool bContinuous, bPause, bFrameDropCounting, bTrigger, bExposureTimer;
     public uint nFrameNum;
     public byte* pBuffer;
     public CLPKFPreProcImage* pPreProc;
@@ -23,6 +23,56 @@ public struct GALDELIODistortionParams
 {
     public double dX, dY, dZ, dRotatingHeight, dMountingAngle, dAdditionalAngle, dCameraDistance, dFThetaDist2Angle, dFThetaScale, dFThetaRef;
     [MarshalAs(UnmanagedType.U1)] public bool bFThetaCorrection;
+}
+
+public struct CLPKFMILImgAcqIF { public JallaNex.TCalibData tCalib; public bool bCalibrated; }
+public struct CLPKFFileGrabber { public uint nLoadIntervall; }
+
+// The grabber functions of the native imaging interface: the stand-in grabber drops no frames.
+internal static unsafe class IPLPKFIF_Functions
+{
+    public static bool FGC_IsFrameDropCountingSupported(CLPKFGrabberBase* g) { return true; }
+    public static bool FGC_IsFrameDropCountingEnabled(CLPKFGrabberBase* g) { return g->bFrameDropCounting; }
+    public static void FGC_EnableFrameDropCounting(CLPKFGrabberBase* g, bool bEnable) { g->bFrameDropCounting = bEnable; }
+    public static uint FGC_GetFrameDropCount(CLPKFGrabberBase* g) { return 0; }
+    public static void FGC_ResetFrameDropCount(CLPKFGrabberBase* g) { }
+    public static uint FGC_GetLoadIntervall(CLPKFFileGrabber* g) { return g->nLoadIntervall; }
+    public static void FGC_SetLoadIntervall(CLPKFFileGrabber* g, uint nIntervall) { g->nLoadIntervall = nIntervall; }
+    public static int FGC_EnableTrigger(CLPKFGrabberBase* g, bool bEnable, int nExposureMode, int nTrigInput, int nExposureInput, int nExposureDelay)
+    {
+        g->bTrigger = bEnable;
+        g->bExposureTimer = bEnable && nExposureMode != 0;
+        return 0;
+    }
+    public static bool FGC_IsTriggerEnabled(CLPKFGrabberBase* g) { return g->bTrigger; }
+    public static bool FGC_IsExposureTimerEnabled(CLPKFGrabberBase* g) { return g->bExposureTimer; }
+    public static void FGC_FireSoftwareTrigger(CLPKFGrabberBase* g) { if (g->bTrigger) g->nFrameNum++; }
+    public static void FGC_SimulateExposureTimer(CLPKFGrabberBase* g) { }
+    // The stand-in camera has no settings dialog of its own driver.
+    public static bool CC_HasOwnSettingsDialog(CLPKFCameraControlBase* c) { return false; }
+    public static void CC_OpenSettingsDialog(CLPKFCameraControlBase* c, IntPtr hOwner) { }
+    // Imaging-library calibration: the stand-in measures no grid of dots, so a grid calibration
+    // fails; the transforms apply the calibration data (factors, angle in degrees, shift).
+    public static int MIL_CalibrateGrid(CLPKFMILImgAcqIF* p, void* pImg, int w, int h, ref JallaNex.TCalibInputData tInput, ref JallaNex.TCalibData tData)
+    {
+        return -1;
+    }
+    public static void MIL_TransformPixelToWorld(CLPKFMILImgAcqIF* p, ref double x, ref double y)
+    {
+        double a = p->tCalib.fCalibAngle * Math.PI / 180, sx = x * p->tCalib.fFactorX, sy = y * p->tCalib.fFactorY;
+        x = sx * Math.Cos(a) - sy * Math.Sin(a) + p->tCalib.fShiftX;
+        y = sx * Math.Sin(a) + sy * Math.Cos(a) + p->tCalib.fShiftY;
+    }
+    public static void MIL_TransformWorldToPixel(CLPKFMILImgAcqIF* p, ref double x, ref double y)
+    {
+        double a = p->tCalib.fCalibAngle * Math.PI / 180, dx = x - p->tCalib.fShiftX, dy = y - p->tCalib.fShiftY;
+        x = (dx * Math.Cos(a) + dy * Math.Sin(a)) / p->tCalib.fFactorX;
+        y = (-dx * Math.Sin(a) + dy * Math.Cos(a)) / p->tCalib.fFactorY;
+    }
+    public static int MIL_AssociateCalib(CLPKFMILImgAcqIF* p, int idObj) { p->tCalib.nExtCalibID = idObj; p->bCalibrated = idObj >= 0; return 0; }
+    public static string MIL_GetCalibrationFilename(CLPKFMILImgAcqIF* p) { return "Calib" + p->tCalib.nExtCalibID + ".mca"; }
+    public static bool MIL_ReloadCalibration(CLPKFMILImgAcqIF* p) { return p->bCalibrated; }
+    public static void memcpy(void* pDest, void* pSrc, uint nBytes) { Buffer.MemoryCopy(pSrc, pDest, nBytes, nBytes); }
 }
 
 internal unsafe partial class Module1
@@ -81,6 +131,9 @@ namespace IxtaNor
                 g->pBuffer[i] = 0;
         }
 
+        // The stand-in grabber is neither an image file grabber nor one of the imaging library.
+        private static unsafe CLPKFFileGrabber* CLPKFGrabberBase_GetFileGrabber(CLPKFGrabberBase* g) { return null; }
+        private static unsafe CLPKFMILImgAcqIF* CLPKFGrabberBase_GetMILImgAcqIF(CLPKFGrabberBase* g) { return null; }
         private static unsafe bool CLPKFGrabberBase_IsInitialized(CLPKFGrabberBase* g) { return g->pBuffer != null; }
         private static unsafe int CLPKFGrabberBase_GetMyNumChannels(CLPKFGrabberBase* g) { return 1; }
         private static unsafe int CLPKFGrabberBase_GetActiveChannel(CLPKFGrabberBase* g) { return g->nChannel; }
