@@ -92,7 +92,7 @@ namespace GALDELIO.Core.UI
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected void DeleteOperationHandler(object sender, EventArgs e)
 		{
-			myOperationStack.Do((int)OperationId.Delete);
+			myOperationStack.StartOperation((int)OperationID.Delete);
 		}
 
 		#endregion	//application common methods
@@ -262,7 +262,7 @@ namespace GALDELIO.Core.UI
 		{
 			// The as-cast gives null if the About operation is not an OperationAbout, and the next
 			// call then throws.
-			OperationAbout anAbout = OperationStack.GetOperationByID((int)OperationId.About) as OperationAbout;
+			OperationAbout anAbout = OperationStack.GetOperation((int)OperationID.About) as OperationAbout;
 
 			anAbout.ApplicationInfo(theName, theVersion);
 		}

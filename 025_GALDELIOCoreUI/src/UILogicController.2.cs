@@ -281,11 +281,11 @@ namespace GALDELIO.Core.UI
             theAutoSaveTargetFile = checkAutoSaveDocument();
             if (false == String.IsNullOrEmpty(theAutoSaveTargetFile))
             {
-                myOperationStack.AddOperation(OperationId.OpenExistingDocument, theAutoSaveTargetFile);
+                myOperationStack.StartOperation((int)OperationID.Load, theAutoSaveTargetFile);
             }
             else
             {
-                myOperationStack.AddOperation(OperationId.NewDocument, OperationDocument.QuiteModeParameter);
+                myOperationStack.StartOperation((int)OperationID.NewDocument, OperationDocument.QuiteModeParameter);
             }
         }
 

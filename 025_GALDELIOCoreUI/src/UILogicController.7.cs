@@ -217,7 +217,7 @@ namespace GALDELIO.Core.UI
 		{
 			if (theArgs != null)
 			{
-				myOperationStack.ClearOperation(theArgs.ID);
+				myOperationStack.RemoveOperation(theArgs.ID);
 			}
 		}
 

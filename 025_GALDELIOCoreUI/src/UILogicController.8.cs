@@ -23,11 +23,11 @@ namespace GALDELIO.Core.UI {
       /// <param name="theSender">sender of the given event</param>
       /// <param name="theArgs">cancel argument</param>
       protected void mainFrameClosing(object theSender, FormClosingEventArgs theArgs) {
-         // The exit operation sits one place below the top of the stack. If it is also the top and
+         // The exit operation (id 1). If it is the current operation and
          // active, closing is already in progress, so returning here avoids running it again and
          // asking the user twice.
-         IOperationController top = myOperationStack.PeekBack(1);
-         if (top == myOperationStack.Peek() && top.IsActive) {
+         IOperationController top = myOperationStack.GetOperation(1, false);
+         if (top == myOperationStack.CurrentOperation && top.IsRunning()) {
             // the exit operation is already running
             return;
          }
@@ -38,7 +38,7 @@ namespace GALDELIO.Core.UI {
 
          // Cancel is only touched when Execute reports success. Otherwise the form closes without
          // asking for confirmation.
-         if (myOperationStack.Execute(1)) {
+         if (myOperationStack.StartOperation(1)) {
             // the user may cancel closing the application
             theArgs.Cancel = !(top as OperationExit).Confirmation();
          }
@@ -240,7 +240,7 @@ namespace GALDELIO.Core.UI {
 
          // The pictured tool library is handed over only after the path has been settled and the
          // file exists.
-         OperationTools op = myOperationStack.PeekBack(27) as OperationTools;
+         OperationTools op = myOperationStack.GetOperation(27, false) as OperationTools;
          op.SetPicturedToolLibrary(myToolLibPathName);
       }
       #endregion

@@ -117,7 +117,7 @@ namespace GALDELIO.Core.UI
 
 					myOpTools.SetDocumentLibraryMode(true);
 
-					var myExit = OperationStack.Instance.GetOperation(1) as OperationExit;
+					var myExit = OperationStack.GetOperation(1) as OperationExit;
 					myExit.SetDocumentToolLibrary(myToolFile);
 				}
 			}
@@ -207,7 +207,7 @@ namespace GALDELIO.Core.UI
 					demoExpiredMessage();
 
 					// The exit saves neither the document nor the preferences.
-					myOperationStack.ForceClose(1, OperationExit.ForceExitNoSaveDocNoSavePreferences);
+					myOperationStack.StartOperation(1, OperationExit.ForceExitNoSaveDocNoSavePreferences);
 				}
 				return;
 			}
