@@ -331,7 +331,7 @@ namespace GALDELIO.Core.UI
           this.myObjTmpKey = this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Line, objectTmpVertexes, this.myTempObjectsColor);
         }
       }
-      else if (action == TransformAction.rotateAroundUserAxis)
+      else if (action == TransformAction.RotateUserAxis)
       {
         double x = theArgs.X;
         double y = theArgs.Y;
@@ -371,7 +371,7 @@ namespace GALDELIO.Core.UI
           dialog.SetRotateUserAxisPoints(new Point3D(x, y, z));
         }
       }
-      else if (action != TransformAction.translateAbsolute3D)
+      else if (action != TransformAction.Translation3DAbsolute)
       {
         dialog.SetPointCoords(new Point2D(theArgs.X, theArgs.Y));
       }
@@ -392,7 +392,7 @@ namespace GALDELIO.Core.UI
       FormTransform dialog = this.OperationView as FormTransform;
       TransformAction action = dialog.CurrentAction;
 
-      if (action == TransformAction.translateAbsolute2D)
+      if (action == TransformAction.Translation2DAbsolute)
       {
         dialog.SetPointCoords(new Point2D(theArgs.X, theArgs.Y));
         Point2D moveByDistance;
@@ -430,7 +430,7 @@ namespace GALDELIO.Core.UI
       TransformAction action = dialog.CurrentAction;
       IList<int> selectedObjs = UILogicController.SelectionController.Selected();
 
-      if (selectedObjs != null && selectedObjs.Count > 0 && action == TransformAction.translateAbsolute2D)
+      if (selectedObjs != null && selectedObjs.Count > 0 && action == TransformAction.Translation2DAbsolute)
       {
         this.myView.ConvertScreenToWorldCoords(theArgs.X, theArgs.Y, out xActual, out yActual, out zActual);
         // The hit test uses the 2D box layout [xMin, yMin, xMax, yMax]. Hovering inside it shows
@@ -467,7 +467,7 @@ namespace GALDELIO.Core.UI
         return;
       }
 
-      if (action == TransformAction.translateAbsolute2D || action == TransformAction.translateAbsolute3D)
+      if (action == TransformAction.Translation2DAbsolute || action == TransformAction.Translation3DAbsolute)
       {
         // The drag handler and the transaction are attached only here. onMouseUp detaches the
         // handler and closes the transaction, so every opened transaction is committed or aborted
@@ -509,7 +509,7 @@ namespace GALDELIO.Core.UI
 
       FormTransform dialog = this.OperationView as FormTransform;
       TransformAction action = dialog.CurrentAction;
-      if (action == TransformAction.translateAbsolute2D)
+      if (action == TransformAction.Translation2DAbsolute)
       {
         this.translateAbsolute2D(UILogicController.SelectionController.Selected());
       }
@@ -554,7 +554,7 @@ namespace GALDELIO.Core.UI
 
       switch (action)
       {
-        case TransformAction.translateAbsolute2D:
+        case TransformAction.Translation2DAbsolute:
         case TransformAction.rotateRound2D:
           pointEventArgs = theArgs as PointEventArgs;
           objectTmpVertexes.Add(pointEventArgs.X);
@@ -562,7 +562,7 @@ namespace GALDELIO.Core.UI
           this.myObjTmpKey = this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Plus, objectTmpVertexes, this.myTempObjectsColor);
           break;
         case TransformAction.translateRelative2D:
-        case TransformAction.mirrorByVector:
+        case TransformAction.MirrorFree:
           vectorEventArgs = theArgs as VectorEventArgs;
           objectTmpVertexes.Add(vectorEventArgs.X);
           objectTmpVertexes.Add(vectorEventArgs.Y);
@@ -585,13 +585,13 @@ namespace GALDELIO.Core.UI
 
           break;
         case TransformAction.rotate2D:
-        case TransformAction.rotateCenteredGroup2D:
+        case TransformAction.RotationCenterGroup:
           // Group rotation marks the centre for any non-empty selection. Individual rotation can
           // show one centre only for a single object, because each object turns about its own
           // centre.
           if (selectedObjs != null &&
               ((action == TransformAction.rotate2D && selectedObjs.Count > 0) ||
-               (action == TransformAction.rotateCenteredGroup2D && selectedObjs.Count == 1)))
+               (action == TransformAction.RotationCenterGroup && selectedObjs.Count == 1)))
           {
             if (this.myTransformModel.GetCenter(selectedObjs, out centerX, out centerY, out centerZ))
             {
@@ -601,7 +601,7 @@ namespace GALDELIO.Core.UI
               this.myObjTmpKey = this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Plus, objectTmpVertexes, this.myTempObjectsColor);
             }
           }
-          else if (action == TransformAction.rotateCenteredGroup2D && selectedObjs != null && selectedObjs.Count > 1)
+          else if (action == TransformAction.RotationCenterGroup && selectedObjs != null && selectedObjs.Count > 1)
           {
             dialog.SetPointCoords(new Point2D(0d, 0d));
           }
@@ -677,8 +677,8 @@ namespace GALDELIO.Core.UI
 
       switch (action)
       {
-        case TransformAction.translateAbsolute3D:
-        case TransformAction.translateToCenter:
+        case TransformAction.Translation3DAbsolute:
+        case TransformAction.TranslationToCenter:
           // The centre includes 3D toolpaths as well as bodies, because translation moves both.
           if (this.myTransformModel.GetCenter(this.get3DSelectedOnly(false), out centerX, out centerY, out centerZ))
           {
@@ -689,7 +689,7 @@ namespace GALDELIO.Core.UI
           }
 
           List<double> targetVertexes = new List<double>();
-          if (action == TransformAction.translateAbsolute3D)
+          if (action == TransformAction.Translation3DAbsolute)
           {
             pointEventArgs = theArgs as PointEventArgs;
             targetVertexes.Add(pointEventArgs.X);
@@ -705,9 +705,9 @@ namespace GALDELIO.Core.UI
 
           this.myPrimitiveKeys.Add(this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Point, targetVertexes, this.myTargetPointColor));
           break;
-        case TransformAction.rotateAroundFirstAxis:
-        case TransformAction.rotateAroundSecondAxis:
-        case TransformAction.rotateAroundThirdAxis:
+        case TransformAction.RotateFirstAxis:
+        case TransformAction.RotateSecondAxis:
+        case TransformAction.RotateThirdAxis:
           // Inertia axes are taken from the first selected 3D object only, and
           // rotateAroundFirstSecondOrThirdAxis uses the same object.
           selectedObjs = this.get3DSelectedOnly(false);
@@ -744,19 +744,19 @@ namespace GALDELIO.Core.UI
           }
 
           break;
-        case TransformAction.rotateAroundXAxis:
+        case TransformAction.RotateXAxis:
           // Standard axes reuse the user axis preview, with the origin as start and the unit
           // vector as end. The return skips the tail, because the recursive call already showed
           // hidden objects and updated the context.
-          this.onAction3DChanged(theSender, new VectorEventArgs(new Point3D(0d, 0d, 0d), new Point3D(1d, 0d, 0d), (int)TransformAction.rotateAroundUserAxis));
+          this.onAction3DChanged(theSender, new VectorEventArgs(new Point3D(0d, 0d, 0d), new Point3D(1d, 0d, 0d), (int)TransformAction.RotateUserAxis));
           return;
-        case TransformAction.rotateAroundYAxis:
-          this.onAction3DChanged(theSender, new VectorEventArgs(new Point3D(0d, 0d, 0d), new Point3D(0d, 1d, 0d), (int)TransformAction.rotateAroundUserAxis));
+        case TransformAction.RotateYAxis:
+          this.onAction3DChanged(theSender, new VectorEventArgs(new Point3D(0d, 0d, 0d), new Point3D(0d, 1d, 0d), (int)TransformAction.RotateUserAxis));
           return;
-        case TransformAction.rotateAroundZAxis:
-          this.onAction3DChanged(theSender, new VectorEventArgs(new Point3D(0d, 0d, 0d), new Point3D(0d, 0d, 1d), (int)TransformAction.rotateAroundUserAxis));
+        case TransformAction.RotateZAxis:
+          this.onAction3DChanged(theSender, new VectorEventArgs(new Point3D(0d, 0d, 0d), new Point3D(0d, 0d, 1d), (int)TransformAction.RotateUserAxis));
           return;
-        case TransformAction.rotateAroundUserAxis:
+        case TransformAction.RotateUserAxis:
           vectorEventArgs = theArgs as VectorEventArgs;
           objectTmpVertexes.Add(vectorEventArgs.X);
           objectTmpVertexes.Add(vectorEventArgs.Y);
@@ -777,7 +777,7 @@ namespace GALDELIO.Core.UI
           objectTmpVertexes.Add(vectorEventArgs.Z - vectorEventArgs.EndZ);
           this.myPrimitiveKeys.Add(this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Axis, objectTmpVertexes, this.myRotateUserAxisColor));
           break;
-        case TransformAction.invert:
+        case TransformAction.Invert:
           foreach (int item in this.get3DSelectedOnly(true))
           {
             // Color.Empty records that the body was not displayed before the preview.
@@ -920,7 +920,7 @@ namespace GALDELIO.Core.UI
       if (!is2DMode)
       {
         // Invert works on bodies only, so a selection of toolpaths alone is rejected for it.
-        IList<int> selected3DObjs = this.get3DSelectedOnly(action == TransformAction.invert);
+        IList<int> selected3DObjs = this.get3DSelectedOnly(action == TransformAction.Invert);
         if (selected3DObjs == null || selected3DObjs.Count == 0)
         {
           UILogicController.MessageController.AddMessage(MSG_TYPE.WARNING, TranslationController.tr("No3DObjectsSelected", this));
@@ -1047,13 +1047,13 @@ namespace GALDELIO.Core.UI
 
       switch (theAction)
       {
-        case TransformAction.translateAbsolute2D:
+        case TransformAction.Translation2DAbsolute:
           return this.translateAbsolute2D(selectedObjs);
         case TransformAction.translateBBox2D:
           return this.translateRelativeSimple(selectedObjs);
         case TransformAction.translateRelative2D:
           return this.translateRelative(selectedObjs);
-        case TransformAction.rotateCenteredGroup2D:
+        case TransformAction.RotationCenterGroup:
           return this.rotateCenterIndividualy(selectedObjs);
         case TransformAction.rotate2D:
           return this.rotateCenterGroup(selectedObjs);
@@ -1061,9 +1061,9 @@ namespace GALDELIO.Core.UI
           return this.rotateRoundPoint(selectedObjs);
         case TransformAction.mirrorHorizontal:
         case TransformAction.mirrorVertical:
-        case TransformAction.mirrorByVector:
+        case TransformAction.MirrorFree:
           return this.mirrorObjects(selectedObjs);
-        case TransformAction.scale:
+        case TransformAction.Scale:
           return this.scaleObjects(selectedObjs, out theCreatedApertures);
       }
 
@@ -1226,26 +1226,26 @@ namespace GALDELIO.Core.UI
       IList<int> selectedObjs = UILogicController.SelectionController.Selected();
       switch (theAction)
       {
-        case TransformAction.translateToCenter:
+        case TransformAction.TranslationToCenter:
           areObjectsDefined = this.translateToCenter(selectedObjs);
           break;
-        case TransformAction.translateAbsolute3D:
+        case TransformAction.Translation3DAbsolute:
           areObjectsDefined = this.translateAbsolute3D(selectedObjs);
           break;
-        case TransformAction.rotateAroundFirstAxis:
-        case TransformAction.rotateAroundSecondAxis:
-        case TransformAction.rotateAroundThirdAxis:
+        case TransformAction.RotateFirstAxis:
+        case TransformAction.RotateSecondAxis:
+        case TransformAction.RotateThirdAxis:
           areObjectsDefined = this.rotateAroundFirstSecondOrThirdAxis(selectedObjs);
           break;
-        case TransformAction.rotateAroundXAxis:
-        case TransformAction.rotateAroundYAxis:
-        case TransformAction.rotateAroundZAxis:
+        case TransformAction.RotateXAxis:
+        case TransformAction.RotateYAxis:
+        case TransformAction.RotateZAxis:
           areObjectsDefined = this.rotateAroundStandartAxis(selectedObjs);
           break;
-        case TransformAction.rotateAroundUserAxis:
+        case TransformAction.RotateUserAxis:
           areObjectsDefined = this.rotateAroundUserAxis(selectedObjs);
           break;
-        case TransformAction.invert:
+        case TransformAction.Invert:
           IList<int> breps = this.get3DSelectedOnly(true);
           if (breps != null && breps.Count > 0)
           {
@@ -1254,13 +1254,13 @@ namespace GALDELIO.Core.UI
           }
 
           break;
-        case TransformAction.scaleSymmetric:
+        case TransformAction.ScaleSymmetric:
           double symmetricScale = (this.OperationView as FormTransform).SymmetricScale;
           IEnumerable<int> createdObjects = new List<int>();
           // The created objects of 3D scaling are not passed to listeners.
           areObjectsDefined = this.myTransformModel.Scale(selectedObjs, symmetricScale, out createdObjects);
           break;
-        case TransformAction.scaleNonSymmetric:
+        case TransformAction.ScaleNonSymmetric:
           areObjectsDefined = this.scaleNonSymmetric(selectedObjs);
           break;
       }
@@ -1308,16 +1308,16 @@ namespace GALDELIO.Core.UI
       double rotationAngle = (this.OperationView as FormTransform).Rotate3DAngle;
 
       bool isPerformed = false;
-      if (action == TransformAction.rotateAroundXAxis)
+      if (action == TransformAction.RotateXAxis)
       {
         // Standard axes pass through the origin, with unit directions along X, Y or Z.
         isPerformed = this.myTransformModel.Rotate(theSourceObjects, 0, 0, 0, 1, 0, 0, rotationAngle);
       }
-      else if (action == TransformAction.rotateAroundYAxis)
+      else if (action == TransformAction.RotateYAxis)
       {
         isPerformed = this.myTransformModel.Rotate(theSourceObjects, 0, 0, 0, 0, 1, 0, rotationAngle);
       }
-      else if (action == TransformAction.rotateAroundZAxis)
+      else if (action == TransformAction.RotateZAxis)
       {
         isPerformed = this.myTransformModel.Rotate(theSourceObjects, 0, 0, 0, 0, 0, 1, rotationAngle);
       }
@@ -1355,15 +1355,15 @@ namespace GALDELIO.Core.UI
         FormTransform dialog = this.OperationView as FormTransform;
         TransformAction action = dialog.CurrentAction;
         double rotationAngle = dialog.Rotate3DAngle;
-        if (action == TransformAction.rotateAroundFirstAxis)
+        if (action == TransformAction.RotateFirstAxis)
         {
           isPerformed = this.myTransformModel.Rotate(theSourceObjects, xRotationPoint, yRotationPoint, zRotationPoint, firstAxisX, firstAxisY, firstAxisZ, rotationAngle);
         }
-        else if (action == TransformAction.rotateAroundSecondAxis)
+        else if (action == TransformAction.RotateSecondAxis)
         {
           isPerformed = this.myTransformModel.Rotate(theSourceObjects, xRotationPoint, yRotationPoint, zRotationPoint, secondAxisX, secondAxisY, secondAxisZ, rotationAngle);
         }
-        else if (action == TransformAction.rotateAroundThirdAxis)
+        else if (action == TransformAction.RotateThirdAxis)
         {
           isPerformed = this.myTransformModel.Rotate(theSourceObjects, xRotationPoint, yRotationPoint, zRotationPoint, thirdAxisX, thirdAxisY, thirdAxisZ, rotationAngle);
         }
@@ -1520,12 +1520,12 @@ namespace GALDELIO.Core.UI
       TransformAction transformAction = action;
       switch (transformAction)
       {
-        case TransformAction.translateAbsolute2D:
+        case TransformAction.Translation2DAbsolute:
           {
             return TranslationController.tr("translate2D", this);
           }
 
-        case TransformAction.translateAbsolute3D:
+        case TransformAction.Translation3DAbsolute:
           {
             return TranslationController.tr("move", this);
           }
@@ -1540,7 +1540,7 @@ namespace GALDELIO.Core.UI
             return TranslationController.tr("translateRelative", this);
           }
 
-        case TransformAction.translateToCenter:
+        case TransformAction.TranslationToCenter:
           {
             return TranslationController.tr("translateToCenter", this);
           }
@@ -1550,7 +1550,7 @@ namespace GALDELIO.Core.UI
             return TranslationController.tr("rotate2D", this);
           }
 
-        case TransformAction.rotateCenteredGroup2D:
+        case TransformAction.RotationCenterGroup:
           {
             return TranslationController.tr("rotateAroundCenterIndividually", this);
           }
@@ -1572,62 +1572,62 @@ namespace GALDELIO.Core.UI
             return TranslationController.tr("mirror", this);
           }
 
-        case TransformAction.mirrorByVector:
+        case TransformAction.MirrorFree:
           {
             return TranslationController.tr("mirror", this);
           }
 
-        case TransformAction.invert:
+        case TransformAction.Invert:
           {
             return TranslationController.tr("invert", this);
           }
 
-        case TransformAction.rotateAroundFirstAxis:
+        case TransformAction.RotateFirstAxis:
           {
             return TranslationController.tr("rotateFirstAxis", this);
           }
 
-        case TransformAction.rotateAroundSecondAxis:
+        case TransformAction.RotateSecondAxis:
           {
             return TranslationController.tr("rotateSecondAxis", this);
           }
 
-        case TransformAction.rotateAroundThirdAxis:
+        case TransformAction.RotateThirdAxis:
           {
             return TranslationController.tr("rotateThirdAxis", this);
           }
 
-        case TransformAction.rotateAroundUserAxis:
+        case TransformAction.RotateUserAxis:
           {
             return TranslationController.tr("rotateUser", this);
           }
 
-        case TransformAction.rotateAroundXAxis:
+        case TransformAction.RotateXAxis:
           {
             return TranslationController.tr("rotateStandard", this);
           }
 
-        case TransformAction.rotateAroundYAxis:
+        case TransformAction.RotateYAxis:
           {
             return TranslationController.tr("rotateStandard", this);
           }
 
-        case TransformAction.rotateAroundZAxis:
+        case TransformAction.RotateZAxis:
           {
             return TranslationController.tr("rotateStandard", this);
           }
 
-        case TransformAction.scale:
+        case TransformAction.Scale:
           {
             return TranslationController.tr("scale", this);
           }
 
-        case TransformAction.scaleSymmetric:
+        case TransformAction.ScaleSymmetric:
           {
             return TranslationController.tr("symmetric", this);
           }
 
-        case TransformAction.scaleNonSymmetric:
+        case TransformAction.ScaleNonSymmetric:
           {
             return TranslationController.tr("scaleNonSymmetric", this);
           }
