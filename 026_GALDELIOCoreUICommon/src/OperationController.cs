@@ -477,6 +477,6 @@ namespace GALDELIO.Core.UI.Common
 		/// <summary>
 		/// User Interface for this operation.
 		/// </summary>
-		protected IOperationView myView;
+		private IOperationView myView;
 	}
 }
