@@ -1,5 +1,6 @@
 namespace GALDELIO.Pritalio.UI {
     using System;
+    using System.Runtime.CompilerServices;
     using System.Collections.Generic;
     using System.Windows.Forms;
 

@@ -1,4 +1,6 @@
 using System;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
 using System.Linq;
 using System.ComponentModel;
 

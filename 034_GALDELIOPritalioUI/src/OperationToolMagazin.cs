@@ -1,7 +1,10 @@
 using System;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Linq;
 using GALDELIO.Core.IContracts;
+using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.ToolLibrary;
 
