@@ -226,6 +226,8 @@ namespace GALDELIO.Core.MotionIO
 
         public Result EnableLaser(bool theSwitch, int theMode) => SetValue("Laser" + theMode, theSwitch ? 1 : 0);
 
+        public Result SetTransactionId(uint theTransactionId) => SetValue("TransactionId", theTransactionId);
+
         private Result SetTimes(string theKind, double thePenDown, double theDwellOn, double thePenUp, double theDwellOff)
         {
             SetValue(theKind + "0", thePenDown);

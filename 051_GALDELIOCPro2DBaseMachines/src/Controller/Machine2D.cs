@@ -37,6 +37,21 @@ namespace GALDELIO.CPro2DBase.Machines.Controller
 
         protected CommunicationController m_CommunicationController;
 
+        protected Transaction2DBase m_Transactor;
+
+        public Transaction2DBase BaseTransactionController
+        {
+            get { return m_Transactor; }
+        }
+
+        /// <summary>
+        /// The machine's transactions come from its own createTransactions.
+        /// </summary>
+        protected Machine2D()
+        {
+            m_Transactor = createTransactions();
+        }
+
         private bool m_HasUnclearedError;
 
         public Cover2DBase Cover

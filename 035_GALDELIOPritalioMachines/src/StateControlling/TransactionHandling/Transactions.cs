@@ -21,6 +21,11 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.TransactionHandling
             get { return m_Machine as PritalioController; }
         }
 
+        public Transactions(PritalioController thePritalio)
+            : base(thePritalio)
+        {
+        }
+
         #region methods
 
         /// <summary>
