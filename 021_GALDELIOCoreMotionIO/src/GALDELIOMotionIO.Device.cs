@@ -228,6 +228,8 @@ namespace GALDELIO.Core.MotionIO
 
         public Result SetTransactionId(uint theTransactionId) => SetValue("TransactionId", theTransactionId);
 
+        public Result StartAxisProcesses(AxisID theAxis) => SetValue("AxisProcesses" + (int)theAxis, 1);
+
         private Result SetTimes(string theKind, double thePenDown, double theDwellOn, double thePenUp, double theDwellOff)
         {
             SetValue(theKind + "0", thePenDown);

@@ -46,6 +46,36 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Initializing
 
         #endregion member properties
 
+        protected override Boolean isStartProcesses()
+        {
+            // Iterates every axis value but starts processes only for axes this machine has; the
+            // first failing MotionIO result aborts.
+            foreach (AxisID anAxis in Enum.GetValues(typeof(AxisID)))
+            {
+                if (m_Pritalio.HasAxis(anAxis))
+                {
+                    if (m_Pritalio.MotionIO.StartAxisProcesses(anAxis) != Result.Success)
+                    {
+                        return false;
+                    }
+
+                    // The error flag can be raised while processes start, so it is checked after
+                    // each axis, not just once at the end.
+                    if (m_HasErrorOccuredWhileInitializing)
+                    {
+                        return false;
+                    }
+                }
+            }
+
+            if (m_Pritalio.SynchronizeMachine() != Result.NO_ERROR)
+            {
+                return false;
+            }
+
+            return !m_HasErrorOccuredWhileInitializing;
+        }
+
         /// <summary>
         /// Prepare and execute the startup of the machine.
         /// </summary>    
