@@ -4,6 +4,14 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
 {
     public abstract class MachineSettings
     {
+        protected Settings_Dimensions m_Dimensions = new Settings_Dimensions();
+
+        public Settings_Dimensions Dimensions
+        {
+            get { return m_Dimensions; }
+            set { m_Dimensions = value; }
+        }
+
         public abstract Settings_LifeTimeData BaseLifeTime { get; }
         public abstract Result SaveSettings();
     }
