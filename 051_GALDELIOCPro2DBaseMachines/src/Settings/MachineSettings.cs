@@ -12,6 +12,14 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
             set { m_Dimensions = value; }
         }
 
+        protected Settings_Calibration m_Calibration = new Settings_Calibration();
+
+        public Settings_Calibration Calibration
+        {
+            get { return m_Calibration; }
+            set { m_Calibration = value; }
+        }
+
         public abstract Settings_LifeTimeData BaseLifeTime { get; }
         public abstract Result SaveSettings();
     }

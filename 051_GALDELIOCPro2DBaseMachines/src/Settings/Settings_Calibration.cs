@@ -1,6 +1,74 @@
+using GALDELIO.CPro2DBase.Machines.Enumerations;
+
 namespace GALDELIO.CPro2DBase.Machines.Settings
 {
+    /// <summary>
+    /// The machine's calibration files and which of them are in use, read and written with the
+    /// machine settings.
+    /// </summary>
     public class Settings_Calibration
     {
+        public string CalibrationFile { get; set; } = string.Empty;
+
+        public string CalibrationFileComment { get; set; } = string.Empty;
+
+        public string CalibrationKey { get; set; } = string.Empty;
+
+        public string Calibration_ExpectedKey { get; set; } = string.Empty;
+
+        public CalibrationReadState CalibrationRead { get; set; }
+
+        /// <summary>
+        /// The same state as CalibrationRead.
+        /// </summary>
+        public CalibrationReadState ReadState
+        {
+            get { return CalibrationRead; }
+            set { CalibrationRead = value; }
+        }
+
+        public bool UseCalibrationFromFile { get; set; }
+
+        public bool UseCalibrationFile { get; set; }
+
+        public string CalibrationFilePath { get; set; }
+
+        public bool UseCalibrationAdjustmentFile { get; set; }
+
+        public string CalibrationAdjustmentFilePath { get; set; }
+
+        public bool UseAdjustedCorrection { get; set; }
+
+        public string FileName_AdjustedCorrection { get; set; }
+
+        public bool UseCalibXFile { get; set; }
+
+        public string CalibXFilePath { get; set; }
+
+        public bool UseCalibYFile { get; set; }
+
+        public string CalibYFilePath { get; set; }
+
+        public bool UseSpindleCalibrationX { get; set; }
+
+        public string FileName_SpindleX { get; set; }
+
+        public bool UseSpindleCalibrationY { get; set; }
+
+        public string FileName_SpindleY { get; set; }
+
+        public bool UseReferenceGMCalibration { get; set; }
+
+        public string FileName_ReferenceGMCalibration { get; set; }
+
+        public string GMReferenceCalibFilePath { get; set; }
+
+        public bool UseCameraOffsetFile { get; set; }
+
+        public string CameraOffsetFilePath { get; set; }
+
+        public bool UseCameraOffsetGrid { get; set; }
+
+        public string FileForCameraOffsetGrid { get; set; }
     }
 }
