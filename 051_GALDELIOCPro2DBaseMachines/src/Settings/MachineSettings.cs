@@ -20,6 +20,14 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
             set { m_Calibration = value; }
         }
 
+        protected Settings_Material m_Material = new Settings_Material();
+
+        public Settings_Material Material
+        {
+            get { return m_Material; }
+            set { m_Material = value; }
+        }
+
         public abstract Settings_LifeTimeData BaseLifeTime { get; }
         public abstract Result SaveSettings();
     }
