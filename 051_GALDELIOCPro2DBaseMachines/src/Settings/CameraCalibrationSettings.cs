@@ -1,6 +1,12 @@
 namespace GALDELIO.CPro2DBase.Machines.Settings
 {
+    /// <summary>
+    /// The image scale of one camera lens.
+    /// </summary>
     public class CameraCalibrationSettings
     {
+        public double FactorX_mm_px { get; set; }
+
+        public double FactorY_mm_px { get; set; }
     }
 }

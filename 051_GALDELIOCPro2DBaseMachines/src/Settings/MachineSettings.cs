@@ -28,6 +28,14 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
             set { m_Material = value; }
         }
 
+        protected Settings_Camera m_Camera = new Settings_Camera();
+
+        public Settings_Camera Camera
+        {
+            get { return m_Camera; }
+            set { m_Camera = value; }
+        }
+
         public abstract Settings_LifeTimeData BaseLifeTime { get; }
         public abstract Result SaveSettings();
     }
