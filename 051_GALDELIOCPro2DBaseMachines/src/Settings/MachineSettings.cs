@@ -36,6 +36,8 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
             set { m_Camera = value; }
         }
 
+        public Settings_FiducialsNT FiducialSettings { get; set; } = new Settings_FiducialsNT();
+
         public abstract Settings_LifeTimeData BaseLifeTime { get; }
         public abstract Result SaveSettings();
     }
