@@ -1,4 +1,5 @@
 using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.Core.Utility.Maths;
 
 namespace GALDELIO.CPro2DBase.Machines.Settings
 {
@@ -37,6 +38,27 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
         }
 
         public Settings_FiducialsNT FiducialSettings { get; set; } = new Settings_FiducialsNT();
+
+        public bool IsVacuumTableMounted { get; set; }
+
+        /// <summary>
+        /// The working area of the mounted table; an area with no positive bounds gives way to
+        /// the soft frame.
+        /// </summary>
+        public Rect2D WorkingArea_mm
+        {
+            get
+            {
+                Rect2D returnResult = IsVacuumTableMounted ? m_Dimensions.WorkingArea_WithVacuumTable_mm : m_Dimensions.WorkingArea_NoVacuumTable_mm;
+                Rect3D softFrame = m_Dimensions.SoftFrame_mm;
+                if (softFrame != null && returnResult != null && returnResult.XMax <= 0 && returnResult.YMax <= 0)
+                {
+                    returnResult = new Rect2D(softFrame.XMin, softFrame.XMax, softFrame.YMin, softFrame.YMax);
+                }
+
+                return returnResult;
+            }
+        }
 
         public abstract Settings_LifeTimeData BaseLifeTime { get; }
         public abstract Result SaveSettings();

@@ -25,9 +25,13 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
 
         public Point3D PausePosition_mm { get; set; } = new Point3D();
 
-        public Rect2D WorkingArea_NoVacuumTable_mm { get; set; } = new Rect2D();
+        /// <summary>
+        /// Both areas start with every bound at -1, so the machine settings' WorkingArea_mm falls
+        /// back to the soft frame until real values are set.
+        /// </summary>
+        public Rect2D WorkingArea_NoVacuumTable_mm { get; set; } = new Rect2D(-1, -1, -1, -1);
 
-        public Rect2D WorkingArea_WithVacuumTable_mm { get; set; } = new Rect2D();
+        public Rect2D WorkingArea_WithVacuumTable_mm { get; set; } = new Rect2D(-1, -1, -1, -1);
 
         public Rect2D WorkingArea_RelativeCoords_mm { get; set; }
 
