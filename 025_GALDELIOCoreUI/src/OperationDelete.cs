@@ -18,6 +18,13 @@ namespace GALDELIO.Core.UI
     {
         #region Types
 
+        public enum DeleteResult
+        {
+            NoObjectsDeleted = 0,
+            SomeObjectsDeletedSomeFailed = 1,
+            AllObjectsDeleted = 2,
+        }
+
         /// <summary>Delete parameter.</summary>
         public sealed class DeleteParameter
         {

@@ -43,6 +43,18 @@ namespace GALDELIO.Core.UI
 
       #region Methods
 
+      /// <summary>
+      /// The first title becomes the key; the title is then translated from the key.
+      /// </summary>
+      public bool LocalizeObject()
+      {
+         if (LocKey == string.Empty && Text != string.Empty)
+            LocKey = Text;
+         if (LocKey != string.Empty)
+            Text = TranslationController.tr(LocKey, this);
+         return TranslationController.IsTranslated(LocKey, Text);
+      }
+
       protected override void Dispose(bool disposing)
       {
          if (disposing && (components != null))
