@@ -66,6 +66,18 @@ public enum OperationID
     ShowToolbar = 45,
     Import3D = 46,
     Reimport = 47,
+    CLOSE_DOCUMENT = 48,
+    OBJPROPS = 49,
+    SHOW_VIEWDIALOG = 50,
+    SHOW_ALL = 51,
+    HIDE_VIEW = 52,
+    HIDE_ALL = 53,
+    BACKPROFILERSTEP = 54,
+    NEXTPROFILERSTEP = 55,
+    ZOOM_BEST_FIT = 56,
+    EXPORT_3D_OUTLINE = 57,
+    SET_OUTLINELAYER = 58,
+    HIDELOWTHRESHHOLD = 59,
 }
 
 public enum DisplayMode

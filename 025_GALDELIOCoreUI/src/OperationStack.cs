@@ -395,7 +395,7 @@ namespace GALDELIO.Core.UI
                 case OperationID.SaveAs:
                 case OperationID.EXPORT_3D_OUTLINE:
                 {
-                    myOperation = new OperationSaveAs(theOperationId, false);
+                    myOperation = new OperationSaveAs(theOperationId);
                     break;
                 }
                 case OperationID.Import3D:
@@ -476,7 +476,7 @@ namespace GALDELIO.Core.UI
                 }
                 case OperationID.UICustomization:
                 {
-                    myOperation = new OperationUICustomization();
+                    myOperation = new OperationUICustomization(UILogicController.ToolStripCustomizer, UILogicController.MenuCustomizer, UILogicController.UICustomizer);
                     break;
                 }
                 case OperationID.ProfilerView:

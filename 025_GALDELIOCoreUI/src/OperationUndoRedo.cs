@@ -36,6 +36,9 @@ namespace GALDELIO.Core.UI
         public event EventHandler<CancelEventArgs> BeforeUndo;
         public event EventHandler<CancelEventArgs> BeforeRedo;
 
+        public OperationUndoRedo(int theOperationID) : base(theOperationID)
+        {
+        }
 
         protected override void startOperation()
         {

@@ -116,7 +116,7 @@ namespace GALDELIO.Core.UI
             mySelectionController = new SelectionController(myMainFrame);
             // Selection handlers run in the order they are attached: current objects first, then
             // the operation stack, then command availability.
-            mySelectionController.OnSelectionChanged += new EventHandler(this.updateCurrentObjects);
+            mySelectionController.SelectionChanged += new EventHandler(this.updateCurrentObjects);
 
             // Display controller handlers are attached before the selection controller's, so on
             // each raise they run in that order.
@@ -126,7 +126,7 @@ namespace GALDELIO.Core.UI
             ae += new EventHandler<DocumentEventArgs>(mySelectionController.OnAfterSetNewDocument);
 
             myOperationStack = this.createOperationStack();
-            mySelectionController.OnSelectionChanged += new EventHandler(myOperationStack.OnSelectionChanged);
+            mySelectionController.SelectionChanged += new EventHandler(myOperationStack.OnSelectionChanged);
 
             myPopupController = this.createPopupController(theOperationTracker);
 
@@ -204,7 +204,7 @@ namespace GALDELIO.Core.UI
 
             myCommandAvailabilityController = this.createCommandAvailabilityController();
 
-            mySelectionController.OnSelectionChanged += new EventHandler(myCommandAvailabilityController.OnSelectionChanged);
+            mySelectionController.SelectionChanged += new EventHandler(myCommandAvailabilityController.OnSelectionChanged);
             ae += new EventHandler<DocumentEventArgs>(myCommandAvailabilityController.OnDocumentSet);
 
             // Command availability is refreshed just before each popup is shown.

@@ -172,7 +172,7 @@ namespace GALDELIO.Core.UI
          }
          // The property view takes part in selection only; it is not registered with the display
          // controller.
-         mySelectionController.AddSelectionView(aResult);
+         mySelectionController.InstallSelectionView(aResult);
          return aResult;
       }
 
@@ -184,8 +184,8 @@ namespace GALDELIO.Core.UI
          if (theView != null)
          {
             aResult = new DataViewController((CProTreeView)theView.GetContainedDataTreeView(), theViewType);
-            myDisplayController.RegisterView((IDisplayView)aResult);
-            mySelectionController.AddSelectionView(aResult);
+            myDisplayController.InstallDisplayView((IDisplayView)aResult);
+            mySelectionController.InstallSelectionView(aResult);
             aResult.PopupRequested += myPopupHandlerMethod;
          }
 
@@ -232,8 +232,8 @@ namespace GALDELIO.Core.UI
 
          // Registration comes after the whole setup, so the display and selection controllers only
          // ever see a fully configured view.
-         myDisplayController.RegisterView(aResult);
-         mySelectionController.AddSelectionView(aResult);
+         myDisplayController.InstallDisplayView(aResult);
+         mySelectionController.InstallSelectionView(aResult);
 
          aResult.PopupRequested += myPopupHandlerMethod;
 

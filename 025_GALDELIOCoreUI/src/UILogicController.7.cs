@@ -85,7 +85,7 @@ namespace GALDELIO.Core.UI
 					{
 						case ObjectModifiedEventArgs.ViewUpdateType.Create:
 							myDisplayController.Display(aIDList, ((ObjectCollectionEventArgs)theArgs).ViewCategory);
-							mySelectionController.UpdateSelections(((ObjectCollectionEventArgs)theArgs).ViewCategory);
+							mySelectionController.UpdateSelection(((ObjectCollectionEventArgs)theArgs).ViewCategory);
 							break;
 
 						// Delete erases the objects from all views because no category is passed.
@@ -94,7 +94,7 @@ namespace GALDELIO.Core.UI
 						case ObjectModifiedEventArgs.ViewUpdateType.Delete:
 							myDisplayController.EraseObjects(aIDList);
 							OnSelectionChanged(this, new GALDELIO.Core.IContracts.EventArgs.ObjectCollectionEventArgs(aIDList));
-							mySelectionController.UpdateSelections(((ObjectCollectionEventArgs)theArgs).ViewCategory);
+							mySelectionController.UpdateSelection(((ObjectCollectionEventArgs)theArgs).ViewCategory);
 							break;
 
 						// Modify erases and then displays again in the same category, so old
@@ -102,7 +102,7 @@ namespace GALDELIO.Core.UI
 						case ObjectModifiedEventArgs.ViewUpdateType.Modify:
 							myDisplayController.EraseObjects(aIDList, ((ObjectCollectionEventArgs)theArgs).ViewCategory);
 							myDisplayController.Display(aIDList, ((ObjectCollectionEventArgs)theArgs).ViewCategory, myProgressable);
-							mySelectionController.UpdateSelections(((ObjectCollectionEventArgs)theArgs).ViewCategory);
+							mySelectionController.UpdateSelection(((ObjectCollectionEventArgs)theArgs).ViewCategory);
 							break;
 
 						// Redisplay only touches the views of the given category. The selection is
