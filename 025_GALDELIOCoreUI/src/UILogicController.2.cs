@@ -140,7 +140,7 @@ namespace GALDELIO.Core.UI
 
             if (false == String.IsNullOrEmpty(theRecoverMessage))
             {
-                myMessageViewController.DisplayMessage(MSG_TYPE.INFO, theRecoverMessage);
+                myMessageViewController.AddMessage(MSG_TYPE.INFO, theRecoverMessage);
             }
 
             mySelectionController.SelectionViewer2D = myMessageViewController;
@@ -191,11 +191,11 @@ namespace GALDELIO.Core.UI
             {
                 // When loading throws, both the error and the warning below are shown.
                 theToolsLoaded = false;
-                myMessageViewController.DisplayMessage(MSG_TYPE.ERROR, Translator.Translate("ToolLibraryLoadError", this), e);
+                myMessageViewController.AddMessage(MSG_TYPE.ERROR, Translator.Translate("ToolLibraryLoadError", this), e);
             }
             if ( false == theToolsLoaded ) {
                 // The warning appends the boolean text of the result.
-                myMessageViewController.DisplayMessage(MSG_TYPE.WARNING, Translator.Translate("ToolLibraryLoadResult", this) + theToolsLoaded.ToString());
+                myMessageViewController.AddMessage(MSG_TYPE.WARNING, Translator.Translate("ToolLibraryLoadResult", this) + theToolsLoaded.ToString());
             }
 
             // The standard board tool library is created whatever the load outcome was, and

@@ -16,9 +16,9 @@ namespace GALDELIO.Core.UI
 			theKey = string.Empty;
 			PreferencesController preferencesController = UILogicController.PreferencesController;
 			int num = 0;
-			if (preferencesController.HasValue(null, 9))
+			if (preferencesController.IsValueFound(null, 9))
 			{
-				num = preferencesController.GetIntValue(null, 9);
+				num = preferencesController.GetIntegerValue(null, 9);
 				// A negative stored count is treated as zero so the scan and the new index never
 				// go below zero.
 				if (num < 0)
@@ -31,7 +31,7 @@ namespace GALDELIO.Core.UI
 			for (int i = 0; i < num; i++)
 			{
 				string stringValue = ResourceManager.GetResource(769, this) + i.ToString();
-				if (preferencesController.HasValue(stringValue, 21))
+				if (preferencesController.IsValueFound(stringValue, 21))
 				{
 					string arg = preferencesController.GetStringValue(stringValue, 21);
 					if (string.Equals(arg, theFileName))
@@ -64,9 +64,9 @@ namespace GALDELIO.Core.UI
 		{
 			PreferencesController preferencesController = UILogicController.PreferencesController;
 			int num = 0;
-			if (preferencesController.HasValue(null, 9))
+			if (preferencesController.IsValueFound(null, 9))
 			{
-				num = preferencesController.GetIntValue(null, 9);
+				num = preferencesController.GetIntegerValue(null, 9);
 				if (num < 0)
 				{
 					num = 0;
@@ -77,7 +77,7 @@ namespace GALDELIO.Core.UI
 			for (int i = 0; i < num; i++)
 			{
 				string text = ResourceManager.GetResource(770, this) + i.ToString();
-				if (preferencesController.HasValue(text, 20))
+				if (preferencesController.IsValueFound(text, 20))
 				{
 					preferencesController.SetValue(text, 20, ResourceManager.GetResource(775, this));
 				}

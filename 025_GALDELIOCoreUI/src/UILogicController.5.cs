@@ -242,7 +242,7 @@ namespace GALDELIO.Core.UI
 
       protected virtual MessageViewController createMessageViewController()
       {
-         return new MessageViewController(null);
+         return new MessageViewController();
       }
 
       /// <summary>

@@ -339,7 +339,7 @@ namespace GALDELIO.Core.UI
 			bool aRightsFlag = OperationHandler.HasAccessRights(theOperationID, aUser);
 			if (!aRightsFlag)
 			{
-				myMessageViewController.AppendMessage(MSG_TYPE.MSG_WARNING, AR.S(AccessRightIds.ACCESS_DENIED) + " : " + AR.S(myOperationStack.Operations[theOperationID].OperationName));
+				myMessageViewController.AddMessage(MSG_TYPE.MSG_WARNING, AR.S(AccessRightIds.ACCESS_DENIED) + " : " + AR.S(myOperationStack.Operations[theOperationID].OperationName));
 			}
 			return aRightsFlag;
 		}

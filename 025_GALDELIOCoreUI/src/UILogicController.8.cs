@@ -34,7 +34,7 @@ namespace GALDELIO.Core.UI {
 
          // The version is recorded before the exit operation runs, so it is saved even if the user
          // cancels closing.
-         myPrefController.SetEntry(null, PreferenceKey.LastUsedVersion, Utilities.GetApplicationVersion());
+         myPrefController.SetValue(null, (int)Parameter.LastUsedVersion, Utilities.GetApplicationVersion());
 
          // Cancel is only touched when Execute reports success. Otherwise the form closes without
          // asking for confirmation.
@@ -144,16 +144,16 @@ namespace GALDELIO.Core.UI {
       protected virtual void onPreferencesChanged(bool theDocChanged) {
          // debug message reporting
          bool showDebugMessages = (bool)getPreferenceDefault(PreferenceKey.ShowDebugMessages);
-         if (myPrefController.HasEntry(null, PreferenceKey.ShowDebugMessages)) {
-            showDebugMessages = myPrefController.GetBoolEntry(null, PreferenceKey.ShowDebugMessages);
+         if (myPrefController.IsValueFound(null, (int)Parameter.ShowDebugMessages)) {
+            showDebugMessages = myPrefController.GetBoolValue(null, (int)Parameter.ShowDebugMessages);
          }
-         myMessageViewController.SetMessageTypeEnabled(MSG_TYPE.DEBUG, showDebugMessages);
+         myMessageViewController.SetMessageTypeActive(MSG_TYPE.DEBUG, showDebugMessages);
 
          if (myDocument != null) {
             // check undo/redo level
             int undoRedoLevel = (int)getPreferenceDefault(PreferenceKey.UndoRedoLevel);
-            if (myPrefController.HasEntry(null, PreferenceKey.UndoRedoLevel)) {
-               undoRedoLevel = myPrefController.GetIntegerEntry(null, PreferenceKey.UndoRedoLevel);
+            if (myPrefController.IsValueFound(null, (int)Parameter.UndoRedoLevel)) {
+               undoRedoLevel = myPrefController.GetIntegerValue(null, (int)Parameter.UndoRedoLevel);
             }
 
             // Out-of-range values are clamped, written back and reported. For example, with a
@@ -167,10 +167,10 @@ namespace GALDELIO.Core.UI {
                   undoRedoLevel = MaxUndoRedoLevel;
                }
                // write back corrected value
-               myPrefController.SetEntry(null, PreferenceKey.UndoRedoLevel, undoRedoLevel);
+               myPrefController.SetValue(null, (int)Parameter.UndoRedoLevel, undoRedoLevel);
                string msg = Strings.Res.GetString("INVALID_UNDO_REDO_USED", this, MaxUndoRedoLevel, undoRedoLevel);
                // re-use normal message reporting
-               myMessageViewController.ReportMessage(MSG_TYPE.ERROR, msg);
+               myMessageViewController.AddMessage(MSG_TYPE.ERROR, msg);
             }
 
             // now set new undo/redo level
@@ -189,13 +189,13 @@ namespace GALDELIO.Core.UI {
          updateAvailablityOfViewsAndOperations();
 
          // print error messages
-         if (myPrefController.HasEntry(null, PreferenceKey.ErrorReport)) {
+         if (myPrefController.IsValueFound(null, (int)Parameter.ErrorReport)) {
             // The stored integer is cast directly to MSG_TYPE. Without an entry, the current
             // reporting setting stays unchanged.
-            myMessageViewController.SetMessageReporting((MSG_TYPE)myPrefController.GetIntegerEntry(null, PreferenceKey.ErrorReport));
+            myMessageViewController.SetMessageReporting((MSG_TYPE)myPrefController.GetIntegerValue(null, (int)Parameter.ErrorReport));
          }
-         if (myPrefController.HasEntry(null, PreferenceKey.UserMessageReport)) {
-            myMessageViewController.SetUserMessageReporting((MSG_TYPE)myPrefController.GetIntegerEntry(null, PreferenceKey.UserMessageReport));
+         if (myPrefController.IsValueFound(null, (int)Parameter.UserMessageReport)) {
+            myMessageViewController.SetUserMessageReporting((MSG_TYPE)myPrefController.GetIntegerValue(null, (int)Parameter.UserMessageReport));
          }
 
          updateAutoSaveMode();
@@ -210,8 +210,8 @@ namespace GALDELIO.Core.UI {
          string defaultPath = Utilities.QueryFileOrPath(Utilities.GetUserDataPath(), "UNIT_LIB_LOC");
          string myToolLibPathName = string.Empty;
 
-         if (myPrefController.HasEntry(null, PreferenceKey.ToolInstanceLibraryPath)) {
-            myToolLibPathName = myPrefController.GetStringEntry(null, PreferenceKey.ToolInstanceLibraryPath);
+         if (myPrefController.IsValueFound(null, (int)Parameter.ToolInstanceLibraryPath)) {
+            myToolLibPathName = myPrefController.GetStringValue(null, (int)Parameter.ToolInstanceLibraryPath);
 
             // A configured file that no longer exists is treated like an unset path, so the
             // default is used below.
@@ -226,7 +226,7 @@ namespace GALDELIO.Core.UI {
             //Revert to the default library path
             myToolLibPathName = defaultPath;
             // Writing the default back means later reloads find a valid preference entry.
-            myPrefController.SetEntry(null, PreferenceKey.ToolInstanceLibraryPath, myToolLibPathName);
+            myPrefController.SetValue(null, (int)Parameter.ToolInstanceLibraryPath, myToolLibPathName);
          }
 
          // The library file is copied from the install template, overwriting any existing file.

@@ -24,17 +24,17 @@ namespace GALDELIO.Core.UI
 			// does the document keep its own copy of the tool library?
 
 			var myUseDocumentLibrary = false;
-			if (myPrefController.IsPreferenceSetEx(null, PreferencesController.PreferencesKeys.ToolLibraryInDocument))
+			if (myPrefController.IsValueFound(null, (int)Parameter.ToolLibraryInDocument))
 			{
-				myUseDocumentLibrary = myPrefController.GetBoolPreferenceEx(null, PreferencesController.PreferencesKeys.ToolLibraryInDocument);
+				myUseDocumentLibrary = myPrefController.GetBoolValue(null, (int)Parameter.ToolLibraryInDocument);
 			}
 
 			// read the last used tool file
 
 			var myPath = string.Empty;
-			if (myPrefController.IsPreferenceSetEx(null, PreferencesController.PreferencesKeys.LastToolFile))
+			if (myPrefController.IsValueFound(null, (int)Parameter.LastToolFile))
 			{
-				myPath = (string)myPrefController.GetPreferenceEx(null, PreferencesController.PreferencesKeys.LastToolFile);
+				myPath = myPrefController.GetStringValue(null, (int)Parameter.LastToolFile);
 			}
 
 			var myOpTools = myOperationStack.GetOperation(27) as OperationTools;
@@ -54,7 +54,7 @@ namespace GALDELIO.Core.UI
 				myPath = myDefaultPath;
 				// The default path is stored so the warning about a missing file is not shown on
 				// the next reload.
-				myPrefController.SetPreferenceEx(null, PreferencesController.PreferencesKeys.LastToolFile, myPath);
+				myPrefController.SetValue(null, (int)Parameter.LastToolFile, myPath);
 
 				if (!File.Exists(myPath))
 				{
@@ -105,7 +105,7 @@ namespace GALDELIO.Core.UI
 						if (!File.Exists(myPath))
 						{
 							var myText = StringTable.Tr("UILogicController::Load/E_NoToolLibraryFile", this, myPath);
-							myMessageViewController.ShowMessage(MSG_TYPE.ERROR, myText);
+							myMessageViewController.AddMessage(MSG_TYPE.ERROR, myText);
 							return;
 						}
 

@@ -38,6 +38,26 @@ namespace GALDELIO.Core.UI
         public const String UnitTestsDataDirectory = "F:\\Software\\QS\\TestsInput";
         #endregion
 
+        /// <summary>Ids of the preferences the core UI keeps: templates, view performance, messages, undo, tool library.</summary>
+        public enum Parameter
+        {
+            DEFAULT_TEMPLATE = 900,
+            INST_TEMPLATE_COUNT,
+            INST_TEMPLATE_NAME,
+            INST_TEMPLATE_FILE,
+            INST_TEMPLATE_ICON,
+            CUST_TEMPLATE_COUNT,
+            VIDEO_PERFORMANCE_MODE,
+            LastUsedVersion,
+            ShowDebugMessages,
+            UndoRedoLevel,
+            ErrorReport,
+            UserMessageReport,
+            ToolInstanceLibraryPath,
+            ToolLibraryInDocument,
+            LastToolFile,
+        }
+
         #region Members
 
         private static UILogicController myInstance;
@@ -108,6 +128,18 @@ namespace GALDELIO.Core.UI
             // A Windows Forms timer, created disabled. It only ticks once enabled, and only while
             // the UI thread pumps messages. Its handlers therefore run on the UI thread.
             this.myAutoSaveTimer = new Timer();
+        }
+
+        /// <summary>
+        /// Registers each parameter with its id, group, name and scope (the name serves as group and
+        /// name); derived controllers add theirs after calling this.
+        /// </summary>
+        protected virtual void registerParameters()
+        {
+            foreach (Parameter aParameter in Enum.GetValues(typeof(Parameter)))
+            {
+                myPrefController.RegisterParameter((int)aParameter, aParameter.ToString(), aParameter.ToString(), ParameterScope.Global);
+            }
         }
         #endregion
         #region Abstract Methods
