@@ -38,7 +38,7 @@ namespace GALDELIO.Pritalio.UI
                 // translated "nothing selected" text instead.
                 if(value > 0)
                 {
-                    mySelectStatus.Text = TranslationController.Format("LBL_SELECTION_STATUS_NORMAL", this.GetType(), value);
+                    mySelectStatus.Text = TranslationController.format("LBL_SELECTION_STATUS_NORMAL", this.GetType(), value);
                 }
                 else
                 {

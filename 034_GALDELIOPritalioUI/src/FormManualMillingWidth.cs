@@ -128,7 +128,7 @@ namespace GALDELIO.Pritalio.UI
                 // 0.012 mm is shown as 12 µm. Only the length unit differs between the two
                 // systems; angle and time follow the user units.
                 UnitSystemInfo wantedUnitSystem = new UnitSystemInfo(LengthUnits.Millimeter, UnitSystem.UserUnits.AngleUnit, UnitSystem.UserUnits.TimeUnit);
-                UnitSystemInfo currentUnitSystem = new UnitSystemInfo(LengthUnits.Micrometer, UnitSystem.UserUnits.AngleUnit, UnitSystem.UserUnits.TimeUnit);
+                UnitSystemInfo currentUnitSystem = new UnitSystemInfo(LengthUnits.Micrometers, UnitSystem.UserUnits.AngleUnit, UnitSystem.UserUnits.TimeUnit);
 
                 // A measured value is only evaluated with a camera and a 90 ° tool or a 60 ° tool outside the manual 60 ° mode.
                 bool measurementAvailable = HasCamera &&
