@@ -9,7 +9,7 @@ namespace GALDELIO.Tests.PritalioUI
 {
     /// <summary>
     /// Choosing the moving camera's type: every known type but Unknown, or the machine's supported
-    /// types, and the chosen one is handed back.
+    /// types, and the chosen one is handed back; the lens dialog hands back the preselected lens.
     /// </summary>
     public class FormCameraSelectionTests
     {
@@ -43,6 +43,25 @@ namespace GALDELIO.Tests.PritalioUI
                 ComboBox aBox = FindCombo(aForm);
                 aBox.SelectedIndex = 1;
                 Assert.Equal(CameraType.Color, aForm.SelectedCameraType);
+            }
+        }
+
+        [Fact]
+        public void LensDialogHandsBackThePreselectedLensAndNoneWhenNothingIsChosen()
+        {
+            foreach (CameraLensType aLens in new[] { CameraLensType.µEYE_1280x1024, CameraLensType.µEYE_1280_1024xx, CameraLensType.µEYE_1280x1024_Autofocus })
+            {
+                using (FormSelectCameraType aForm = new FormSelectCameraType())
+                {
+                    aForm.SetCameraAvailable(aLens);
+                    aForm.SetSelectedCamera(aLens);
+                    Assert.Equal(aLens, aForm.GetSelectedCamera());
+                }
+            }
+            using (FormSelectCameraType aForm = new FormSelectCameraType())
+            {
+                aForm.SetSelectedCamera(CameraLensType.NoCameraInUse);
+                Assert.Equal(CameraLensType.NoCameraInUse, aForm.GetSelectedCamera());
             }
         }
     }
