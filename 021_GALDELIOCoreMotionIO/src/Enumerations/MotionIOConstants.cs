@@ -480,7 +480,15 @@ namespace GALDELIO.Core.MotionIO.Enumerations
       SMCU4_EB_IN_4      = 444,
       SMCU4_EB_IN_5      = 445,
       SMCU4_EB_IN_6      = 446,
-      SMCU4_EB_IN_7      = 447
+      SMCU4_EB_IN_7      = 447,
+      /// <summary>
+      /// The clamp ports under the names the clamp controllers use.
+      /// </summary>
+      DigitalPort_P1     = 1,
+      Port_2_Exchange_Tool_clamp = 2,
+      Port_12_Exchange_Door = 12,
+      OUT6               = 20,
+      General_Purpose_IO_Port_1 = 20
     }
 
     /// <summary>
