@@ -158,7 +158,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.LifeTimeCounting
 
             return Result.NoException;
         }
-        public override Result ReadTemperatureFromMachine(LifeTimeCounter.Temperatures theTemperature, out double theValue_C)
+        public override Result ReadTemperatureFromMachine(Temperatures theTemperature, out double theValue_C)
         {
             // Returns absolute zero with an error code, because the device cannot report
             // temperatures.
