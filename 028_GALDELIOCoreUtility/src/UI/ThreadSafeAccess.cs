@@ -383,7 +383,7 @@ namespace GALDELIO.Core.Utility.UI
     
     //*********************************************************************
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public static void InvokeIfRequired(Control theControl, Action theAction)
+    public static void InvokeIfRequired(this Control theControl, Action theAction)
     {
       // With a null control the action runs directly on the calling thread.
       if (theControl != null && theControl.InvokeRequired)

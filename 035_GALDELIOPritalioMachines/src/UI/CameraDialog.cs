@@ -9,6 +9,7 @@ using Emgu.CV.UI;
 
 using GALDELIO.Core.IContracts;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
+using ICameraView = GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera.ICameraView;
 using GALDELIO.Core.CAAManager;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
