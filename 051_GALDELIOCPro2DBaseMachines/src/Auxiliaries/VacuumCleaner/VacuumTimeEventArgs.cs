@@ -1,10 +1,10 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace GALDELIO.Machines.Pritalio.Auxiliaries.VacuumCleaner {
+namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.VacuumCleaner {
 	/// <summary>	Event arguments of the vacuum cleaner </summary>
 	[ComVisible(false)]
-	public class VacuumEventArgs : EventArgs {
+	public class VacuumTimeEventArgs : EventArgs {
 		/// <summary>
 		/// Both values are whole seconds; nothing here checks that the current time stays within
 		/// the maximum or is non-negative.
@@ -27,7 +27,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.VacuumCleaner {
 		/// <summary>	Constructor </summary>
 		/// <param name="theCurrentVacuumTime_s">	  Elapsed vacuum time in seconds.</param>
 		/// <param name="theMaxVacuumTime_s">	  Maximum vacuum time in seconds.</param>
-		public VacuumEventArgs(int theCurrentVacuumTime_s, int theMaxVacuumTime_s) {
+		public VacuumTimeEventArgs(int theCurrentVacuumTime_s, int theMaxVacuumTime_s) {
 			// The values are stored unchanged, so a current time above the maximum or a zero
 			// maximum reaches subscribers as given.
 			m_CurrentVacuumTime_s = theCurrentVacuumTime_s;
