@@ -110,9 +110,7 @@ namespace Infrastructure
             paramRead = ReadUsingStrat("dummy", m_persistXml, pDef, ref bStatus);
             if (paramRead != null)
             {
-                // The cast ties this class to GALDELIOBlobParams; any other struct type read back
-                // throws InvalidCastException.
-                m_Params = (ValmeVan.GALDELIOBlobParams)paramRead;
+                m_Params = paramRead;
             }
             Unlock();
 

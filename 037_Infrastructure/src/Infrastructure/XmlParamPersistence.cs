@@ -139,7 +139,7 @@ namespace Infrastructure
 		{
 			string strParamsXml = LoadAsString(strKey);
 			ret = !String.IsNullOrEmpty(strParamsXml);
-			return ret ? (ValueType)new XmlSerializer(typeof(GALDELIOBlobParams)).Deserialize(new StringReader(strParamsXml)) : defVal;
+			return ret ? (ValueType)new XmlSerializer(defVal.GetType()).Deserialize(new StringReader(strParamsXml)) : defVal;
 		}
 		#endregion
 
@@ -243,7 +243,7 @@ namespace Infrastructure
 				StringWriter stringWriter = null;
 
 				XmlSerializer XmlSer = 
-					new XmlSerializer(typeof(GALDELIOBlobParams));
+					new XmlSerializer(pData.GetType());
 					
 				((XmlSerializer) XmlSer).Serialize(stringWriter = new StringWriter(), pData);
 

@@ -96,5 +96,32 @@ namespace GALDELIO.Tests.Imaging
                 Directory.Delete(strDir, true);
             }
         }
+
+        [Fact]
+        public void SavedIntensitySettingsLoadBack()
+        {
+            string strDir = Path.Combine(Path.GetTempPath(), "Chain_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(strDir);
+            EvreBexChain oChain = InitChain(strDir);
+            try
+            {
+                IIntensityControl pIntensity = (IIntensityControl)oChain.GetInterface(typeof(IIntensityControl));
+                pIntensity.SetupParamsPersistence(Path.Combine(strDir, "Intensity.xml"), "Cam1", "IntensityControl");
+                IntensityControlParams p = new IntensityControlParams();
+                p.fIlluTol = 7;
+                pIntensity.SetParams(ref p);
+                Assert.True(pIntensity.SaveParams());
+                p.fIlluTol = 1;
+                pIntensity.SetParams(ref p);
+                Assert.True(pIntensity.LoadParams());
+                pIntensity.GetParams(ref p);
+                Assert.Equal(7, p.fIlluTol);
+            }
+            finally
+            {
+                oChain.DeInit();
+                Directory.Delete(strDir, true);
+            }
+        }
     }
 }
