@@ -152,18 +152,6 @@ namespace GALDELIO.CPro2DBase.UI
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetControlName(object a, object e) {
-			((System.Windows.Forms.Control)a).Name = (string)e;
-		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetControlPadding(object a, System.Windows.Forms.Padding e) {
-			((System.Windows.Forms.Control)a).Padding = e;
-		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetControlSize(object a, System.Drawing.Size e) {
-			((System.Windows.Forms.Control)a).Size = e;
-		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void PerformControlLayout(object a) {
 			((System.Windows.Forms.Control)a).PerformLayout();
 		}
@@ -177,14 +165,6 @@ namespace GALDELIO.CPro2DBase.UI
 			((System.ComponentModel.ISupportInitialize)a).EndInit();
 		}
 
-		/// <summary>
-		/// With e true, the pending layout runs as soon as layout is resumed. With false, it waits
-		/// until the next layout request, such as PerformLayout.
-		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void ResumeControlLayout(object a, bool e) {
-			((System.Windows.Forms.Control)a).ResumeLayout(e);
-		}
 		/// <summary>
 		/// This forces a layout pass on the panel even when no layout is pending.
 		/// </summary>

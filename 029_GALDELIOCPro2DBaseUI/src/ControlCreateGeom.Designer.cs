@@ -958,48 +958,5 @@ namespace GALDELIO.CPro2DBase.UI
 
     #endregion
 
-    private System.Windows.Forms.TableLayoutPanel myMainTableLayout;
-    private Core.UI.Common.CoreResources.Controls.CProLabel myLabelStart;
-    private Core.UI.Common.CoreResources.Controls.CProLabel myLabelEnd;
-    private Core.UI.Common.CoreResources.Controls.CProLabel myLabelPhase;
-    private Core.UI.Common.CoreResources.Controls.CProLabel myLabelCenter;
-    private Core.UI.Common.CoreResources.Controls.CProLabel myLabelDiam;
-    private Core.UI.Common.CoreResources.Controls.CProLabel myLabelRadius;
-    private Core.UI.Common.CoreResources.Controls.CProLabel myLabelAngle;
-    private Core.UI.Common.CoreResources.Controls.CProNumericUpDown myStartX;
-    private Core.UI.Common.CoreResources.Controls.CProNumericUpDown myStartY;
-    private Core.UI.Common.CoreResources.Controls.CProNumericUpDown myEndX;
-    private Core.UI.Common.CoreResources.Controls.CProNumericUpDown myEndY;
-    private Core.UI.Common.CoreResources.Controls.CProNumericUpDown myCenterX;
-    private Core.UI.Common.CoreResources.Controls.CProNumericUpDown myCenterY;
-    private Core.UI.Common.CoreResources.Controls.CProNumericUpDown myArcRadius;
-    private Core.UI.Common.CoreResources.Controls.CProNumericUpDown myArcAngle;
-    private Core.UI.Common.CoreResources.Controls.CProNumericUpDown myDiameter;
-    private Core.UI.Common.CoreResources.Controls.CProComboBox myArcDirection;
-    private Core.UI.Common.CoreResources.Controls.CProCheckBox myArcChk;
-    private Core.UI.Common.CoreResources.Controls.CProLabel myLabelStartX;
-    private Core.UI.Common.CoreResources.Controls.CProLabel myLabelEndX;
-    private Core.UI.Common.CoreResources.Controls.CProLabel myLabelCenterX;
-    private Core.UI.Common.CoreResources.Controls.CProLabel myLabelTool;
-    private Core.UI.Common.CoreResources.Controls.CProLabel myLabelAperture;
-    private Core.UI.Common.CoreResources.Controls.CProLabel myLabelLayer;
-    private System.Windows.Forms.Panel myUserPanel;
-    private Core.UI.Common.CoreResources.Controls.CProLabel myLabelStartY;
-    private Core.UI.Common.CoreResources.Controls.CProLabel myLabelEndY;
-    private Core.UI.Common.CoreResources.Controls.CProLabel myLabelCenterY;
-    private Core.UI.Common.CoreResources.Controls.CProGroupBox myCurveWidthGroupBox;
-    private Core.UI.Common.CoreResources.Controls.CProComboBox myToolCombo;
-    private Core.UI.Common.CoreResources.Controls.CProRadioButton myIsRelativeChk;
-    private Core.UI.Common.CoreResources.Controls.CProRadioButton myIsAbsoluteChk;
-    private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
-    private Core.UI.Common.CoreResources.Controls.CProRadioButton myIsApertureChk;
-    private Core.UI.Common.CoreResources.Controls.CProRadioButton myIsNumericChk;
-    private TableLayoutPanel tableLayoutPanel2;
-    private Core.UI.Common.ControlObjectComboBox myPathApertures;
-    private Core.UI.Common.CoreResources.Controls.CProNumericUpDown myPathWidth;
-    private FlowLayoutPanel flowLayoutPanel1;
-    private GALDELIO.Core.UI.Common.ControlObjectComboBox myLayerCombo;
-    private GALDELIO.Core.UI.Common.ControlObjectComboBox myPhaseCombo;
-    private GALDELIO.Core.UI.Common.ControlObjectComboBox myApertureCombo;
   }
 }

@@ -240,16 +240,6 @@ namespace GALDELIO.CPro2DBase.UI
             this.PerformLayout();
         }
 
-        private System.Windows.Forms.TableLayoutPanel myMainTableLayout;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProComboBox myFontCombo;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProRichTextBox myTextArea;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProCheckBox myBoldChk;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProCheckBox myItalicChk;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProCheckBox myUnderlineChk;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProCheckBox myStrikeoutChk;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProNumericUpDown mySizeSpn;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProComboBox myEncodingCombo;
-        private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel myInfoLabel;
 
     }
 }

@@ -784,41 +784,5 @@ namespace GALDELIO.CPro2DBase.UI
     }
     #endregion
 
-		private GALDELIO.Core.UI.Common.CoreResources.Controls.CProTextBox myMessageTextBox;
-		private GALDELIO.Core.UI.Common.CoreResources.Controls.CProComboBox myFiducialsCombo;
-		private GALDELIO.Core.UI.Common.CoreResources.Controls.ControlListBox myFiducialsLst;
-		private GALDELIO.Core.UI.Common.CoreResources.Controls.CProGroupBox myGroupBox1;
-    private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
-    private GALDELIO.Core.UI.Common.CoreResources.Controls.CProButton myAcceptPositionBtn;
-    private GALDELIO.Core.UI.Common.CoreResources.Controls.CProButton myFindAndCenterBtn;
-    private GALDELIO.Core.UI.Common.CoreResources.Controls.CProButton myRestartSpiralSearchButton;
-    private System.Windows.Forms.TableLayoutPanel tableLayoutPanelAlignmentParams;
-    private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel labelSearchAreaLength;
-    private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel labelShowFidTime;
-    private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel label4;
-    private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel labelMaxCentering;
-    private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel labelMinFidQual;
-    private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel labelDiameterTolerance;
-    private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel cProLabel1;
-    private GALDELIO.Core.UI.Common.CoreResources.Controls.CProButton myAbortBtn;
-    private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel label2;
-    private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel label3;
-    private GALDELIO.Core.UI.Common.CoreResources.Controls.CProLabel labelDistanceDirect;
-    private GALDELIO.Core.UI.Common.CoreResources.Controls.CProNumericUpDown numericUpDownMinQuality;
-    private GALDELIO.Core.UI.Common.CoreResources.Controls.CProNumericUpDown numericUpDownDiameterTolerance;
-    private GALDELIO.Core.UI.Common.CoreResources.Controls.CProNumericUpDown numericUpDownShowFiducialTime;
-    private GALDELIO.Core.UI.Common.CoreResources.Controls.CProNumericUpDown numericUpDownMaxCenteringTries;
-    private GALDELIO.Core.UI.Common.CoreResources.Controls.CProNumericUpDown numericUpDownAreaLength;
-		private GALDELIO.Core.UI.Common.CoreResources.Controls.CProNumericUpDown numericUpDownDistanceDirect;
-    private GALDELIO.Core.UI.Common.CoreResources.Controls.CProNumericUpDown cProNumericUpDownMinScore;
-		private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel1;
-		private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel2;
-		private GALDELIO.Core.UI.Common.CoreResources.Controls.CProRadioButton radioButtonManualCenteringYes;
-		private GALDELIO.Core.UI.Common.CoreResources.Controls.CProRadioButton radioButtonManualCenteringNo;
-		private GALDELIO.Core.UI.Common.CoreResources.Controls.CProRadioButton radioButtonAskForAccYes;
-    private GALDELIO.Core.UI.Common.CoreResources.Controls.CProRadioButton radioButtonAskForAccNo;
-		private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel3;
-		private GALDELIO.Core.UI.Common.CoreResources.Controls.CProRadioButton radioButtonStepAndRepeatFiducialsYes;
-		private GALDELIO.Core.UI.Common.CoreResources.Controls.CProRadioButton radioButtonStepAndRepeatFiducialsNo;
 	}
 }

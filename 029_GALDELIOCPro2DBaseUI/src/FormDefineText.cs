@@ -8,6 +8,7 @@ using GALDELIO.Core.Utility;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.CPro2DBase;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
+using BaseDescriptorObject = GALDELIO.Core.Utility.BaseDescriptorObject;
 
 namespace GALDELIO.CPro2DBase.UI
 {

@@ -617,47 +617,5 @@ namespace GALDELIO.CPro2DBase.UI
 
 		}
 
-		private ApertureDefinitionPanel myAperturePage;
-		private CProTabPage myListPage;
-		private TableLayoutPanel tableLayoutPanel1;
-		private CProTabPage myTextPage;
-		private CProTabPage myMessagePage;
-		private CProTabPage myViewPage;
-		private FormTabControl myParameterTabs;
-		private ImportParametersPanel myParametersPage;
-		private ImportOptionsPanel myOptionsPage;
-		private FormTabControl myPreviewTabs;
-		private CProButton myAddBtn;
-		private CProButton myRemoveBtn;
-		private CProButton myRunATEBtn;
-		private CProDataGridViewCheckBoxColumn mySelectColumn;
-		private CProDataGridViewTextBoxColumn myOrderColumn;
-		private CProDataGridViewTextBoxColumn myFilePathColumn;
-		private CProDataGridViewTextBoxColumn myFileNameColumn;
-		private CProDataGridViewComboBoxColumn myFormatColumn;
-		private CProDataGridViewComboBoxColumn myAperturesListColumn;
-		private CProDataGridViewComboBoxColumn myLayerColumn;
-		private TableLayoutPanel tableLayoutPanel2;
-		private SplitContainer splitContainer1;
-		private SplitContainer splitContainer2;
-		private CProDataGridView myApertureTable;
-		private CProDataGridView myTableView;
-		private CProRichTextBox myTextBox;
-		private CProStatusStrip myStatusStrip;
-		private ToolStripStatusLabel myStatusLbl;
-		private ToolStripStatusLabel myStatusIcon;
-		private ControlMessageView myMessageView;
-		private CProDataGridViewImageColumn myApertureTypeColumn;
-		private CProDataGridViewTextBoxColumn myApertureNameColumn;
-		private CProDataGridViewImageColumn myApertureModeColumn;
-		private CProDataGridViewTextBoxColumn myApertureRotateColumn;
-		private CProDataGridViewTextBoxColumn myApertureDataColumn1;
-		private CProDataGridViewTextBoxColumn myApertureDataColumn2;
-		private CProDataGridViewTextBoxColumn myApertureDataColumn3;
-		private CProDataGridViewTextBoxColumn myApertureDataColumn4;
-		private CProDataGridViewCheckBoxColumn myFileLayerColumn;
-		private CProDataGridViewTextBoxColumn mySizeColumn;
-		private CProDataGridViewTextBoxColumn myEncodingColumn;
-		private ToolStripProgressBar myProgressBar;
 	}
 }

@@ -13,14 +13,6 @@ namespace GALDELIO.CPro2DBase.UI
     public partial class FormMaterialParameters : GALDELIO.Core.UI.Common.OperationView
     {
         /// <summary>
-        /// Construct object
-        /// </summary>
-        public FormMaterialParameters()
-        {
-            InitializeComponent();
-        }
-
-        /// <summary>
         /// Document Title of this view
         /// </summary>
         public override String ViewTitle
@@ -207,57 +199,6 @@ namespace GALDELIO.CPro2DBase.UI
             parameters().MaterialType.Value = newMaterial;
 
             return hasChanged;
-        }
-
-        /// <summary>
-        /// Called when a material parameter has been changed
-        /// </summary>
-        /// <param name="sender">Object, which called the event</param>
-        /// <param name="e">EventArguments</param>
-        private void onSizeChanged(object sender, EventArgs e)
-        {
-            // A size edit raises both the size event and the general parameter event, so listeners
-            // for either one are notified.
-            CallOnSizeChanged(sender, e);
-            CallOnAllParametersChanged();
-        }
-
-        /// <summary>
-        /// Applies the parameters and calls the optimize event
-        /// </summary>
-        /// <param name="sender">Object which called the event</param>
-        /// <param name="e">EventArguments</param>
-        private void onApplicationPCBCheckedChanged(object sender, EventArgs e)
-        {
-            GALDELIO.Core.UI.Common.CoreResources.Controls.CProRadioButton RadioButtonSender = sender as GALDELIO.Core.UI.Common.CoreResources.Controls.CProRadioButton;
-            // Only the PCB button is wired to this handler, but it also fires when that button is
-            // unchecked because front panel was picked. The Checked test limits the work to the
-            // button that became checked. Its state is also read when it turns unchecked, so
-            // selecting front panel is not applied from here.
-            if (RadioButtonSender.Checked)
-            {
-                // This writes to the parameters immediately instead of waiting for ApplyValues, so
-                // the layout update below sees the new application.
-                parameters().SurfaceApplication.Value = myApplicationPCBBtn.Checked ?
-                    ePcbMaterialApplication.eApplicationPcb : ePcbMaterialApplication.eApplicationFrontpanel;
-
-                CallOnAllParametersChanged();
-            }
-        }
-
-        /// <summary>
-        /// Called when a mlaterial type has been selected
-        /// </summary>
-        /// <param name="sender">Object, which called the event</param>
-        /// <param name="e">EventArguments</param>
-        private void onSelectedMaterialChanged(object sender, EventArgs e)
-        {
-            // The material-type event is raised before the size and parameter events so that
-            // listeners see the new type when they react to them.
-            CallOnMaterialTypeChanged(sender, e);
-            CallOnSizeChanged(sender, e);
-
-            CallOnAllParametersChanged();
         }
 
         /// <summary>
@@ -926,34 +867,6 @@ namespace GALDELIO.CPro2DBase.UI
             this.PerformLayout();
         }
 
-        private CProGroupBox formGroupBox1;
-        private System.Windows.Forms.TableLayoutPanel tableLayoutPanel3;
-        private CProRadioButton myApplicationPCBBtn;
-        private CProRadioButton myApplicationFrontPanelBtn;
-        private CProGroupBox myPropGB;
-        private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
-        private CProNumericUpDown myUnderlayPlateSpn;
-        private CProLabel labelUnderlayPlateThickness;
-        private CProLabel labelMaterialThickness;
-        private CProNumericUpDown myMaterialThicknessSpn;
-        private CProLabel labelSurfaceThickness;
-        private CProComboBox myMaterialTypeComboBox;
-        private NumericUpDownValueList mySurfaceThicknessSpn;
-        private CProLabel labelMaterialType;
-        private CProGroupBox myLocationGB;
-        private System.Windows.Forms.TableLayoutPanel tableLayoutPanel2;
-        private CProLabel mySurfaceLevelLbl;
-        private CProLabel labelSurfaceLevel;
-        private CProNumericUpDown mySizeY;
-        private CProNumericUpDown mySizeX;
-        private CProLabel myCorners;
-        private CProLabel labelPosition;
-        private CProLabel labelSizeY;
-        private CProLabel labelWidth;
-        private CProLineControl cProLineControl1;
-        private System.Windows.Forms.TableLayoutPanel tableLayoutPanel4;
-        private ControlCornerSetter myCornerSetter;
-        private CProLabel labelMachineAction;
 
     }
 }

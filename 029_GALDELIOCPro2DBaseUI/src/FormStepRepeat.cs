@@ -6,6 +6,7 @@ using GALDELIO.Core.Utility;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
+using BaseDescriptorObject = GALDELIO.Core.Utility.BaseDescriptorObject;
 
 namespace GALDELIO.CPro2DBase.UI
 {

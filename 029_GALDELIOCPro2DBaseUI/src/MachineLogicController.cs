@@ -8,6 +8,7 @@ using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.Utility.Maths;
 using GALDELIO.Core.IContracts;
+using Polyline2D = GALDELIO.Core.Utility.Polyline2D;
 
 
 namespace GALDELIO.CPro2DBase.UI

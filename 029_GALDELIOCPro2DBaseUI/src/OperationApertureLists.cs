@@ -11,6 +11,7 @@ using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.UI.Common;
+using BaseDescriptorObject = GALDELIO.Core.Utility.BaseDescriptorObject;
 
 namespace GALDELIO.CPro2DBase.UI {
 

@@ -12,6 +12,9 @@ using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.View3D;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.EventArgs;
+using BaseDescriptorObject = GALDELIO.Core.Utility.BaseDescriptorObject;
+using EventArgs = System.EventArgs;
+using PopupEventArgs = GALDELIO.Core.IContracts.EventArgs.PopupEventArgs;
 
 namespace GALDELIO.CPro2DBase.UI
 {

@@ -12,6 +12,7 @@ using GALDELIO.Core.UI;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.Core.IContracts.EventArgs;
+using EventArgs = System.EventArgs;
 
 namespace GALDELIO.CPro2DBase.UI
 {

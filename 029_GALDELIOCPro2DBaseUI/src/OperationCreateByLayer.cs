@@ -9,6 +9,7 @@ namespace GALDELIO.CPro2DBase.UI
     using GALDELIO.Core.UI;
     using GALDELIO.Core.Utility;
     using GALDELIO.Core.Utility.EventArgs;
+    using BaseDescriptorObject = GALDELIO.Core.Utility.BaseDescriptorObject;
 
     public abstract partial class OperationCreateByLayer : OperationTransaction, IDropDown, IParameterizable, IObjectsCreator
     {

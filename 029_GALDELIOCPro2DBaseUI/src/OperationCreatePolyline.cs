@@ -12,6 +12,8 @@ using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase.ATE;
 using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.CPro2DBase.OCC.Algo;
+using EventArgs = System.EventArgs;
+using PopupEventArgs = GALDELIO.Core.IContracts.EventArgs.PopupEventArgs;
 
 
 namespace GALDELIO.CPro2DBase.UI

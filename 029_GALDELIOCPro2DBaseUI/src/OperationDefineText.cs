@@ -15,6 +15,7 @@ namespace GALDELIO.CPro2DBase.UI {
     using GALDELIO.Core.Utility.EventArgs;
     using GALDELIO.Core.Utility.Maths;
     using GALDELIO.CPro2DBase.OCC.Algo;
+    using EventArgs = System.EventArgs;
 
     /// <summary>
     /// Define text operation.

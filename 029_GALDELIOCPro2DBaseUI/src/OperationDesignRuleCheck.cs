@@ -10,6 +10,7 @@ using GALDELIO.Core.IContracts.EventArgs;
 using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase.OCC.Algo;
+using EventArgs = System.EventArgs;
 
 namespace GALDELIO.CPro2DBase.UI
 {

@@ -9,6 +9,7 @@ using GALDELIO.Core.Utility.EventArgs;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using BaseDescriptorObject = GALDELIO.Core.Utility.BaseDescriptorObject;
 
 namespace GALDELIO.CPro2DBase.UI
 {

@@ -16,6 +16,7 @@ using ObjectModifiedEventArgs = GALDELIO.Core.IContracts.EventArgs.ObjectModifie
 using ObjectType = GALDELIO.Core.IContracts.ObjectType;
 using ObjectCollectionEventArgs = GALDELIO.Core.IContracts.EventArgs.ObjectCollectionEventArgs;
 using System.Windows.Forms;
+using EventArgs = System.EventArgs;
 
 namespace GALDELIO.CPro2DBase.UI
 {

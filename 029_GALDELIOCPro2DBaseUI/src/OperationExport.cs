@@ -13,6 +13,7 @@ using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.Utility.EventArgs;
+using BaseDescriptorObject = GALDELIO.Core.Utility.BaseDescriptorObject;
 
 #endregion
 

@@ -12,6 +12,7 @@ using GALDELIO.Core.UI.View3D;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.Core.OCC.Common;
+using EventArgs = System.EventArgs;
 
 
 namespace GALDELIO.CPro2DBase.UI

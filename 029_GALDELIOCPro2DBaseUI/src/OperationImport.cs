@@ -20,6 +20,7 @@ namespace GALDELIO.CPro2DBase.UI
   using GALDELIO.Core.Utility;
   using GALDELIO.Core.Utility.EventArgs;
   using GALDELIO.CPro2DBase.OCC.Algo;
+  using EventArgs = System.EventArgs;
 
   /// <summary>
   /// Handles import menu operation

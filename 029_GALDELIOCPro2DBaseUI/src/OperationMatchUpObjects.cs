@@ -9,6 +9,7 @@ namespace GALDELIO.CPro2DBase.UI {
   using System;
   using System.Collections.Generic;
   using System.Windows.Forms;
+  using EventArgs = System.EventArgs;
   
   public partial class OperationMatchUpObjects : OperationTransaction, IObjectsModifier {
     public event EventHandler<ObjectModifiedEventArgs> ObjectsModified;

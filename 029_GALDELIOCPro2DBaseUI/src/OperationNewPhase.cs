@@ -9,6 +9,7 @@ using GALDELIO.Core.IContracts.EventArgs;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.Core.OCC.Common;
+using EventArgs = System.EventArgs;
 
 using ResourcesLib = GALDELIO.Core.UI.Common.CoreResources;
 

@@ -7,6 +7,7 @@ using GALDELIO.Core.UI.View3D;
 using TD.SandDock;
 using GALDELIO.Core.IContracts;
 using GALDELIO.CPro2DBase.OCC.Algo;
+using BaseDescriptorObject = GALDELIO.Core.Utility.BaseDescriptorObject;
 
 namespace GALDELIO.CPro2DBase.UI
 {

@@ -12,6 +12,7 @@ using GALDELIO.Core.UI.View3D;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.Core.Utility.Maths;
+using BaseDescriptorObject = GALDELIO.Core.OCC.Common.BaseDescriptorObject;
 using UILogicController = GALDELIO.CPro2DBase.UI.UILogicController;
 
 namespace GALDELIO.CPro2DBase.UI

@@ -13,6 +13,7 @@ using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.OCC;
 using GALDELIO.Core.FaultMonitor;
 using GALDELIO.Core.Utility.EventArgs;
+using BaseDescriptorObject = GALDELIO.Core.Utility.BaseDescriptorObject;
 
 namespace GALDELIO.CPro2DBase.UI
 {

@@ -18,7 +18,7 @@ namespace GALDELIO.CPro2DBase.UI
 {
     public abstract partial class UILogicController : Core.UI.UILogicController
     {
-        protected UILogicController() 
+        private void initExampleDataSourcePaths()
         {
             UnitSystem.UnitSystemChangedEventHandler += UnitSystem_UnitSystemChangedEventHandler;
             NumberProvider.DecimalSeparatorChanged += (s, a) => { MainFrame.UpdateDisplayedValues(); };

@@ -158,6 +158,7 @@ namespace GALDELIO.CPro2DBase.UI
 		    myWorkAreaPrsID = -1;
             myMaxWorkAreaPrsID = -1;
             myMaterialAreaPrsID = -1;
+            initExampleDataSourcePaths();
 		}
 
 

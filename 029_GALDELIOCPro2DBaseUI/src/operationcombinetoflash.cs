@@ -9,6 +9,7 @@ using GALDELIO.Core.IContracts;
 using GALDELIO.Core.IContracts.EventArgs;
 using GALDELIO.CPro2DBase.OCC.Algo;
 using GALDELIO.Core.Utility.EventArgs;
+using EventArgs = System.EventArgs;
 
 
 namespace GALDELIO.CPro2DBase.UI
