@@ -71,6 +71,32 @@ namespace GALDELIO.Core.UI
         /// <summary>Progress string for the progressable.</summary>
         private static string DeletingProgressMessage;
 
+        private List<int> myObjectsToDelete;
+        private List<ObjectWithComponents> myComponentsToDelete;
+        private List<int> myDependentObjects;
+        private IList<int> myObjectsDeleted;
+        private List<int> myObjectsModified;
+        private List<int> myNotDeletedObjects;
+        private List<ObjectWithComponents> myNotDeletedComponents;
+
+        private OperationParametersContainer myParameterContainer;
+
+        private DeleteResult myLastDeleteResult;
+
+        public OperationDelete()
+            : base(20)
+        {
+            myObjectsToDelete = new List<int>();
+            myComponentsToDelete = new List<ObjectWithComponents>();
+            myDependentObjects = new List<int>();
+            myObjectsDeleted = new List<int>();
+            myObjectsModified = new List<int>();
+            myNotDeletedObjects = new List<int>();
+            myNotDeletedComponents = new List<ObjectWithComponents>();
+
+            myParameterContainer = new OperationParametersContainer();
+        }
+
         /// <summary>Gets the last delete result.</summary>
         public DeleteResult LastDeleteResult
         {

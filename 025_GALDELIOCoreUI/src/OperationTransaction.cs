@@ -31,6 +31,15 @@ namespace GALDELIO.Core.UI
 
     #endregion
 
+    /// <summary>
+    /// Contructor.
+    /// </summary>
+    /// <param name="theOperationId">Operation identifier.</param>
+    public OperationTransaction( int theOperationId )
+      : base( theOperationId, TransactionSupport.Required )
+    {
+    }
+
     #region Events
 
     /// <summary>
