@@ -35,6 +35,40 @@ namespace GALDELIO.Core.UI
 		/// </summary>
 		public event EventHandler<ObjectModifiedEventArgs> ObjectsModified;
 		#endregion
+		private ToolModel myToolModel;
+		private ToolpathModel myToolpathModel;
+		private Toolpath3DModel myToolpath3DModel;
+		private GALDELIO.Core.OCC.Common.PreferencesModel myPrefModel;
+		private Dictionary<int, string> myVirtualStandardTools;
+		private GALDELIOToolLibrary myToolLibrary;
+		private ToolType myDefaultToolType;
+		private ViewType myUpdateViewType;
+		private static SynchronizePolicy mySynchronizePolicy;
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="OperationTools" /> class.
+		/// </summary>
+		public OperationTools(GALDELIOToolLibrary theToolLibrary, ToolType theDefaultToolType, ToolModel theToolModel, ViewType theUpdateViewType)
+			: base((int)OperationID.ToolLibrary)
+		{
+			myToolModel = theToolModel;
+			myToolpathModel = new ToolpathModel(theToolModel.Document);
+			myToolpath3DModel = new Toolpath3DModel(theToolModel.Document);
+			myPrefModel = new GALDELIO.Core.OCC.Common.PreferencesModel(theToolModel.Document);
+			myVirtualStandardTools = new Dictionary<int, string>();
+
+			// The virtual-standard-tool map refers to tool IDs of one document, so it is cleared
+			// whenever another document is set.
+			UILogicController.Instance.DocumentSet += OnDocumentSet;
+			if (theToolLibrary != null)
+			{
+				theToolLibrary.NewTools += onNewTools;
+				myToolLibrary = theToolLibrary;
+			}
+
+			myDefaultToolType = theDefaultToolType;
+			myUpdateViewType = theUpdateViewType;
+		}
 		#region static
 		// -------------------------------------------------------------------
 		static OperationTools()
