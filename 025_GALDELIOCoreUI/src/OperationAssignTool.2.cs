@@ -10,6 +10,7 @@ using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core.Utility;
+using BaseDescriptorObject = GALDELIO.Core.Utility.BaseDescriptorObject;
 using GALDELIO.Core.Utility.EventArgs;
 using EventArgs = System.EventArgs;
 

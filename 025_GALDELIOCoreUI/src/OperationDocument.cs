@@ -54,6 +54,19 @@ namespace GALDELIO.Core.UI
 		/// <c>true</c>, if the operation runs without asking the user.
 		/// </summary>
 		protected bool myQuietMode;
+
+		protected string myInitialDir;
+
+		/// <summary>
+		/// Contructor.
+		/// </summary>
+		/// <param name="theOperationId">Operation ID.</param>
+		protected OperationDocument(int theOperationId)
+			: base(theOperationId)
+		{
+			myInitialDir = "..\\data";
+			myQuietMode = false;
+		}
 		
 		static OperationDocument()
 		{                                                                         
@@ -91,7 +104,7 @@ namespace GALDELIO.Core.UI
 		public override bool IsValid(int theOperationId)
 		{
 			// Of the document operations, this base handles only the save.
-			return (theOperationId == (int)eOperation.SaveDocument);
+			return (theOperationId == (int)OperationID.Save);
 		}
 		/// <summary>
 		/// Checks, if the current document has been modified. 
@@ -137,11 +150,11 @@ namespace GALDELIO.Core.UI
 				{
 					// In quiet mode the save operation also runs without asking, because the quiet
 					// parameter is passed on to it.
-					bool aResultFromSaveDocument = UILogicController.OperationStack.StartOperation((int)eOperation.SaveDocument, myQuietMode ? QuiteModeParameter : null);
+					bool aResultFromSaveDocument = UILogicController.OperationStack.StartOperation((int)OperationID.Save, myQuietMode ? QuiteModeParameter : null);
 					
 					if (aResultFromSaveDocument)
 					{
-						IOperationController aController = UILogicController.OperationStack.GetOperation((int)eOperation.SaveDocument);
+						IOperationController aController = UILogicController.OperationStack.GetOperation((int)OperationID.Save);
 						// Starting the save is not enough: a save the user abandons, such as a
 						// cancelled file dialog, leaves the status unfinished and is treated as a
 						// cancel.

@@ -190,7 +190,7 @@ namespace GALDELIO.Core.UI
       myForceExitNoSaveDocNoSavePreferences = theParameter == ForceExitNoSaveDocNoSavePreferences;
 
       // Do not ask user to save the document - simulate quite = true
-      myQuiteMode = myQuiteMode || myForceExitNoSaveDocNoSavePreferences;
+      myQuietMode = myQuietMode || myForceExitNoSaveDocNoSavePreferences;
     }
   }
 }

@@ -18,7 +18,7 @@ namespace GALDELIO.Core.UI
     // </summary>
     [MethodImpl( MethodImplOptions.NoInlining )]
     public OperationMacro ()
-        : base( OperationID.Macro )
+        : base( (int)OperationID.Macro )
     {
       // The form is created once and reused, so the list of operations is kept for this instance.
       OperationView = new FormMacroOperation ();

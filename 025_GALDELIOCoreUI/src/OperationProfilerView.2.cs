@@ -14,7 +14,7 @@ namespace GALDELIO.Core.UI
     #region ### construction ###
 
     public OperationProfilerView()
-      : base ( OperationID.ProfilerView )
+      : base ( (int)OperationID.ProfilerView )
     {
       Err.Set ();
 

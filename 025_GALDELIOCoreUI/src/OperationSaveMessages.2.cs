@@ -8,6 +8,7 @@ using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core.Utility;
+using BaseDescriptorObject = GALDELIO.Core.Utility.BaseDescriptorObject;
 
 namespace GALDELIO.Core.UI
 {
@@ -23,7 +24,7 @@ namespace GALDELIO.Core.UI
         private QuiteModeParameter myQuiteModeParameter;
 
         /// <summary>Constructor.</summary>
-        public OperationSaveMessages() : base(OperationID.SaveMessages)
+        public OperationSaveMessages() : base((int)OperationID.SaveMessages)
         {
         }
 

@@ -15,7 +15,7 @@ namespace GALDELIO.Core.UI
         /// Constructor.
         /// </summary>
         public OperationStackView()
-            : base(OperationID.Stack)
+            : base((int)OperationID.Stack)
         {
             // The view is created once and reused for the whole lifetime of the operation; the
             // update button reloads its contents.
@@ -62,7 +62,7 @@ namespace GALDELIO.Core.UI
             {
                 // The dialog decides whether duplicate operations are shown, so the list is
                 // rebuilt on each update from the current stack.
-                List<IOperationController> anOperations = anOperationStack.Operations(aStackView.NeedUniqueOperations);
+                IOperationController[] anOperations = anOperationStack.Operations(aStackView.NeedUniqueOperations);
                 aStackView.SetOperations(anOperations);
                 aStackView.SetLog(anOperationStack.Log);
             }

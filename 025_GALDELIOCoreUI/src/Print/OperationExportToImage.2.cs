@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.Utility;
+using BaseDescriptorObject = GALDELIO.Core.Utility.BaseDescriptorObject;
 
 namespace GALDELIO.Core.UI.Print
 {
