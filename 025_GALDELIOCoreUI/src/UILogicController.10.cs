@@ -132,9 +132,9 @@ namespace GALDELIO.Core.UI
 
 					// Only visible views that support the mode are changed; hidden views keep
 					// their previous selection mode.
-					if (aViewController.ViewPort.Visible && aViewController.IsSelectionModeSupported)
+					if (aViewController.VPort.Visible && aViewController.IsSupportPolygonSelection())
 					{
-						aViewController.SelectionMode = aSelectionStatus;
+						aViewController.ActivatePolygonSelection(aSelectionStatus);
 					}
 				}
 
@@ -142,9 +142,9 @@ namespace GALDELIO.Core.UI
 				{
 					ViewController aViewController = aCurrentView as ViewController;
 
-					if (aViewController.ViewPort.Visible && aViewController.IsSelectionModeSupported)
+					if (aViewController.VPort.Visible && aViewController.IsSupportPolygonSelection())
 					{
-						aViewController.SelectionMode = aSelectionStatus;
+						aViewController.ActivatePolygonSelection(aSelectionStatus);
 					}
 				}
 			}
@@ -192,7 +192,7 @@ namespace GALDELIO.Core.UI
 				{
 					// Matched by reference: the controller whose ViewPort is the selected tab's
 					// control.
-					if ((aView as ViewController).ViewPort == anActiveViewPort)
+					if ((aView as ViewController).VPort == anActiveViewPort)
 					{
 						anActiveViewController = aView as ViewController;
 						break;
@@ -201,8 +201,8 @@ namespace GALDELIO.Core.UI
 
 				if (anActiveViewController != null)
 				{
-					aSelectionEnabled = anActiveViewController.IsSelectionModeSupported;
-					aSelectionStatus = anActiveViewController.SelectionMode;
+					aSelectionEnabled = anActiveViewController.IsSupportPolygonSelection();
+					aSelectionStatus = anActiveViewController.IsPolygonSelectionActive();
 				}
 			}
 
@@ -243,7 +243,7 @@ namespace GALDELIO.Core.UI
 				{
 					// Only the check state follows the view; Enabled is left as
 					// onGraphicViewActivated set it.
-					anItem.Checked = aViewController.SelectionMode;
+					anItem.Checked = aViewController.IsPolygonSelectionActive();
 				}
 
 				mySyncSelectionMode = false;
