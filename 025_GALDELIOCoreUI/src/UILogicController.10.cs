@@ -67,7 +67,7 @@ namespace GALDELIO.Core.UI
 				myMainFrame.UpdateOperationsInView(aViewAvailability, aViewType);
 			}
 
-			myCommandAvailabilityController.Update();
+			myCommandAvailabilityController.UpdateCommandAvailability();
 
 			updateToolbarStates();
 		}

@@ -233,7 +233,7 @@ namespace GALDELIO.Core.UI
 
             // A final refresh runs after every handler is attached and the start-up operation has
             // been queued.
-            myCommandAvailabilityController.UpdateAvailability();
+            myCommandAvailabilityController.UpdateCommandAvailability();
         }
 
         /// <summary>

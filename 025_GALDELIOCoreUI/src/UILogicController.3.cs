@@ -96,7 +96,7 @@ namespace GALDELIO.Core.UI
 			ToolStripController toolStripController = UILogicController.ToolStripController;
 			if (toolStripController != null)
 			{
-				toolStripController.UpdateLanguage();
+				toolStripController.UpdateToolStripLanguage();
 			}
 			if (UILogicController.MainFrame != null)
 			{
@@ -206,7 +206,7 @@ namespace GALDELIO.Core.UI
 			// too.
 			if (!flag)
 			{
-				flag = this.myLayoutController.SetLayout(this.myUiCustomizer.GetDefaultLayoutName());
+				flag = this.myLayoutController.SetLayout(this.myUiCustomizer.GetDefaultApplicationLayoutName());
 			}
 			if (!flag)
 			{
