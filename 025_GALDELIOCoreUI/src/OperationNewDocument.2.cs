@@ -133,8 +133,8 @@ namespace GALDELIO.Core.UI
         /// <returns><c>true</c> if the specified operation id is valid; otherwise, <c>false</c>.</returns>
         public override bool IsValid(int theOperationId)
         {
-            return theOperationId == (int)UILogicController.Operation.NEW_FILE 
-                || theOperationId == (int)UILogicController.Operation.NEW_FILE_QUITE;
+            return theOperationId == (int)OperationID.NewDocument 
+                || theOperationId == (int)OperationID.NewDefaultDocument;
         }
 
         /// <summary>
@@ -165,7 +165,7 @@ namespace GALDELIO.Core.UI
         protected virtual void onStartNewDocumentWizard(object theSender, EventArgs theArgs)
         {
             ((Form)UILogicController.MainFrame).Shown -= myWizardStarter;  // release for single usage
-            UILogicController.OperationStack.StartOperation((int)UILogicController.Operation.NEW_DOCUMENT, true);    // true ... suppresses the usage of the event handler (must be done anyway)
+            UILogicController.OperationStack.StartOperation((int)OperationID.NewDocument, true);    // true ... suppresses the usage of the event handler (must be done anyway)
         }
 
         /// <summary>
@@ -207,7 +207,7 @@ namespace GALDELIO.Core.UI
             if (param is String && File.Exists(param as String))
             {
                 templateKey = (String)param;
-                myQuiteMode = true;
+                myQuietMode = true;
             }
 
             if (param is String[])
@@ -220,7 +220,7 @@ namespace GALDELIO.Core.UI
                 {
                     templateKey = parameters[0];
                     newFileName = parameters[1];
-                    myQuiteMode = true;
+                    myQuietMode = true;
 
                     String dummy;
                     // An unknown or missing template drops the key and leaves quiet mode, so the
@@ -228,23 +228,23 @@ namespace GALDELIO.Core.UI
                     if (!getTemplateData(templateKey, out dummy, out dummy))
                     {
                         templateKey = null;
-                        myQuiteMode = false;
+                        myQuietMode = false;
                     }
 
                     // An invalid target file only leaves quiet mode; newFileName keeps its value,
                     // but the dialog path overwrites it if the dialog is shown.
                     if (!isFileValid(newFileName))
                     {
-                        myQuiteMode = false;
+                        myQuietMode = false;
                     }
                 }
             }
 
             String defaultTemplate = UILogicController.PreferencesController.GetStringValue(null, (int)UILogicController.Parameter.DEFAULT_TEMPLATE);
-            if (!myQuiteMode && UILogicController.Instance.SupportDocumentTemplates) // do not show dialog for OperationNewDocumentQuite
+            if (!myQuietMode && UILogicController.Instance.SupportDocumentTemplates) // do not show dialog for OperationNewDocumentQuite
             {
                 // show dialog on normal new document operation and when a default template has not been set yet
-                if (ID == (int)UILogicController.Operation.NEW_DOCUMENT || (ID == (int)UILogicController.Operation.NEW_DOCUMENT_QUITE && String.IsNullOrEmpty(defaultTemplate)))
+                if (ID == (int)OperationID.NewDocument || (ID == (int)OperationID.NewDefaultDocument && String.IsNullOrEmpty(defaultTemplate)))
                 {
                     TemplateDialogResult result = getFileNameAndTemplate(out newFileName, out templateKey, forceDialog);
 
@@ -274,7 +274,7 @@ namespace GALDELIO.Core.UI
 
             // in quite mode no dialog will be shown to the user, however start the wizard in this case
             // because a otherwise we will swallow throw when attempting to create an empty document
-            if (myQuiteMode && UILogicController.Instance.SupportDocumentTemplates
+            if (myQuietMode && UILogicController.Instance.SupportDocumentTemplates
                 && String.IsNullOrEmpty(templateKey) && String.IsNullOrEmpty(newFileName))
             {
                 // Since LMD wants to run the wizard, but it sopports template, and the operation runs in the
@@ -598,7 +598,7 @@ namespace GALDELIO.Core.UI
                     // After close of the project this temporary file will be deleted.
                     String tempFilePath = Path.GetTempFileName();
                     File.Copy(templatePath, tempFilePath, true);
-                    IOperationController operation = UILogicController.OperationStack.GetOperation((int)UILogicController.Operation.DELETE);
+                    IOperationController operation = UILogicController.OperationStack.GetOperation((int)OperationID.Delete);
                     (operation as OperationExit).AddTemporaryPath(tempFilePath);
 
                     myDocument.FileName = tempFilePath;
@@ -654,7 +654,7 @@ namespace GALDELIO.Core.UI
                 if (isValidTemplate)
                 {
                     UILogicController.MessageController.AddMessage(MSG_TYPE.INFO, msg);
-                    UILogicController.Instance.SetDocument(this, myQuiteMode);
+                    UILogicController.Instance.SetDocument(this, myQuietMode);
 
                     // register observer and register and init view types
                     raiseNewObjectsCreated();

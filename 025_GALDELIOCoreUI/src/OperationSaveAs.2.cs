@@ -100,7 +100,7 @@ namespace GALDELIO.Core.UI
       
       // Quiet mode never shows a dialog. Without a file name it warns and still commits, so
       // nothing gets written.
-      if ( myQuiteMode ) 
+      if ( myQuietMode ) 
       {
         if ( string.IsNullOrEmpty(fileName) )
         {
@@ -112,7 +112,7 @@ namespace GALDELIO.Core.UI
           return;
         }
       }
-      else if ( ID == OperationID.SaveAs || ID == OperationID.SaveAsTemplate || string.IsNullOrEmpty(fileName) )
+      else if ( ID == (int)OperationID.SaveAs || ID == (int)OperationID.SaveAsTemplate || string.IsNullOrEmpty(fileName) )
       {
         dialog = createDialog();
 
@@ -196,7 +196,7 @@ namespace GALDELIO.Core.UI
 
       // If we're in template mode we should prevent templates to delete the tools inside. Also make sure
       // tools used by one or more drills will not be removed.
-      if ( OperationID.SaveAsTemplate == ID )
+      if ( (int)OperationID.SaveAsTemplate == ID )
       {
         // This preference is removed for the save, and the saved value is written back in the
         // finally block, so the user setting survives.
@@ -269,7 +269,7 @@ namespace GALDELIO.Core.UI
       {
         // This runs even after the return in catch. The transaction is aborted after the save so
         // the deleted tools come back into the open document.
-        if ( OperationID.SaveAsTemplate == ID )
+        if ( (int)OperationID.SaveAsTemplate == ID )
         {
           abortTransaction ();
         
@@ -298,7 +298,7 @@ namespace GALDELIO.Core.UI
 
       string shortFileName = IOUtilities.GetShortFilePath( theNewFileName );
 
-      if (ID == OperationID.SaveAsTemplate)
+      if (ID == (int)OperationID.SaveAsTemplate)
       {
         if (customTemplateExists(theNewFileName))
         {

@@ -381,6 +381,7 @@ namespace GALDELIO.Core.UI
                     break;
                 }
                 case OperationID.NewDocument:
+                case OperationID.NewDefaultDocument:
                 case OperationID.CLOSE_DOCUMENT:
                 {
                     myOperation = new OperationNewDocument(theOperationId);
