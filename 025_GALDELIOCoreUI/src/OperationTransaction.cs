@@ -36,7 +36,7 @@ namespace GALDELIO.Core.UI
     /// </summary>
     /// <param name="theOperationId">Operation identifier.</param>
     public OperationTransaction( int theOperationId )
-      : base( theOperationId, TransactionSupport.Required )
+      : base( theOperationId, TransactionSupport.Transaction )
     {
     }
 
