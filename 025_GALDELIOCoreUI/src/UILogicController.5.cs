@@ -83,13 +83,13 @@ namespace GALDELIO.Core.UI
       protected void registerRecentFiles(int theMaxNumber)
       {
          // set the number of recent files, if given, or initialize it, if not available
-         if (theMaxNumber > 0 || !myPrefController.ContainsId(null, GeneralPrefID.MAX_RECENT_FILES))
+         if (theMaxNumber > 0 || !myPrefController.IsValueFound(null, (int)Parameter.MAX_RECENT_FILES))
          {
             // A positive theMaxNumber always overwrites the stored count; zero or a negative value
             // keeps the stored count and writes 5 only when none is stored yet.
-            myPrefController.SetValue(null, GeneralPrefID.MAX_RECENT_FILES, theMaxNumber > 0 ? theMaxNumber : 5);
+            myPrefController.SetValue(null, (int)Parameter.MAX_RECENT_FILES, theMaxNumber > 0 ? theMaxNumber : 5);
          }
-         int aMaxFiles = myPrefController.GetIntegerValue(null, GeneralPrefID.MAX_RECENT_FILES);
+         int aMaxFiles = myPrefController.GetIntegerValue(null, (int)Parameter.MAX_RECENT_FILES);
          // Parameter ids start one above 300 and are numbered in the same order in
          // addRecentFilesItems; both loops must keep this base and the pre-increment, or the menu
          // reads parameters that were never registered.
@@ -104,7 +104,7 @@ namespace GALDELIO.Core.UI
             string aParameterName = String.Format(MainFrameView.PCB_FILE_RECENT_BASE_MENU,
                                                   MainFrameView.RECENT_PCB_FILES_BASE_MENU, aPcbFileIndex + 1);
             // each recent file needs its own parameter
-            myPrefController.AddParameter(aParameterId, String.Empty, aParameterName, ParameterScope.USER);
+            myPrefController.RegisterParameter(aParameterId, String.Empty, aParameterName, ParameterScope.UserOnly);
             aPcbFileIndex++;
          }
       }
@@ -121,7 +121,7 @@ namespace GALDELIO.Core.UI
          // The command is disabled here; nothing below enables it again.
          myOperationTracker.SetEnabledState(theOpID, false);
 
-         int aMaxFiles = myPrefController.GetIntegerValue(null, GeneralPrefID.MAX_RECENT_FILES);
+         int aMaxFiles = myPrefController.GetIntegerValue(null, (int)Parameter.MAX_RECENT_FILES);
          // The parameter count follows the configured maximum, even when fewer files are stored.
          myOperationTracker.SetCommandParameterCount(aMaxFiles);
 
@@ -133,7 +133,7 @@ namespace GALDELIO.Core.UI
          for (int i = 0; i < aMaxFiles; i++)
          {
             aParameterId++;
-            string aPcbFile = (string)myPrefController.GetValue(aSetting, aParameterId);
+            string aPcbFile = myPrefController.GetStringValue(aSetting, aParameterId);
 
             if (String.IsNullOrEmpty(aPcbFile))
             {
@@ -206,7 +206,7 @@ namespace GALDELIO.Core.UI
 
          // apply user preferences for performance quality
          aResult.SetPerformanceQuality(
-            (PerformanceQualitySettings)myPrefController.GetIntegerValue(null, GeneralPrefID.PERFORMANCE_QUALITY), null);
+            (PerformanceQualitySettings)myPrefController.GetIntegerValue(null, (int)Parameter.PERFORMANCE_QUALITY), null);
 
          return aResult;
       }
@@ -222,7 +222,7 @@ namespace GALDELIO.Core.UI
 
          aResult.InitializePolyLineDrawer(theView.GetContainedViewPort(), isSupportPolygonalSelection);
          aResult.SetSelectionColor(
-            PreferencesController.Instance.GetColor(null, GeneralPrefID.SELECTIONRECTANGLE_COLOR));
+            myPrefController.GetColorValue(null, (int)Parameter.SELECTIONRECTANGLE_COLOR));
 
          // Only views with polygonal selection report changes of the selection mode.
          if (isSupportPolygonalSelection)

@@ -56,6 +56,9 @@ namespace GALDELIO.Core.UI
             ToolInstanceLibraryPath,
             ToolLibraryInDocument,
             LastToolFile,
+            MAX_RECENT_FILES,
+            PERFORMANCE_QUALITY,
+            SELECTIONRECTANGLE_COLOR,
         }
 
         #region Members
