@@ -59,6 +59,9 @@ namespace GALDELIO.Core.UI
             MAX_RECENT_FILES,
             PERFORMANCE_QUALITY,
             SELECTIONRECTANGLE_COLOR,
+            General_UI_International_Startup,
+            General_UI_Language_CodeCurrent,
+            General_UI_Language_CodeSystem,
         }
 
         #region Members
@@ -142,6 +145,11 @@ namespace GALDELIO.Core.UI
             foreach (Parameter aParameter in Enum.GetValues(typeof(Parameter)))
             {
                 myPrefController.RegisterParameter((int)aParameter, aParameter.ToString(), aParameter.ToString(), ParameterScope.Global);
+            }
+            // The language codes are kept per user, as their callers set them.
+            foreach (Parameter aParameter in new[] { Parameter.General_UI_Language_CodeCurrent, Parameter.General_UI_Language_CodeSystem })
+            {
+                myPrefController.RegisterParameter((int)aParameter, aParameter.ToString(), aParameter.ToString(), ParameterScope.UserOnly);
             }
         }
         #endregion
@@ -463,25 +471,25 @@ namespace GALDELIO.Core.UI
             // happens before internalInit has assigned it, for example.
             if (this.myPrefController == null)
                 anyLanguageCode = string.Empty;
-            else if (this.myPrefController.GetParameterBool(ParameterKey.General_UI_International_Startup))
-                anyLanguageCode = this.myPrefController.GetParameterString(ParameterKey.General_UI_Language_CodeCurrent);
+            else if (this.myPrefController.GetBoolValue(null, (int)Parameter.General_UI_International_Startup))
+                anyLanguageCode = this.myPrefController.GetStringValue(null, (int)Parameter.General_UI_Language_CodeCurrent);
             else
             {
                 // If automatic language detection is not required, then the preferences English language will be used anyway
-                this.myPrefController.SetParameterString(ParameterKey.General_UI_Language_CodeCurrent, "en", ParameterScope.User);
+                this.myPrefController.SetValue(null, (int)Parameter.General_UI_Language_CodeCurrent, "en");
 
-                anyLanguageCode = this.myPrefController.GetParameterString(ParameterKey.General_UI_Language_CodeSystem);
+                anyLanguageCode = this.myPrefController.GetStringValue(null, (int)Parameter.General_UI_Language_CodeSystem);
                 // Only a missing value (null) triggers the fallback. An empty string is returned
                 // and stored as it is.
                 if (anyLanguageCode == null)
                 {
-                    this.myPrefController.SetParameterString(ParameterKey.General_UI_Language_CodeSystem, "en", ParameterScope.User);
+                    this.myPrefController.SetValue(null, (int)Parameter.General_UI_Language_CodeSystem, "en");
                     // Re-read rather than returning the literal, so the value returned is whatever
                     // the preferences controller hands back after storing it.
-                    anyLanguageCode = this.myPrefController.GetParameterString(ParameterKey.General_UI_Language_CodeSystem);
+                    anyLanguageCode = this.myPrefController.GetStringValue(null, (int)Parameter.General_UI_Language_CodeSystem);
                 }
 
-                this.myPrefController.SetParameterString(ParameterKey.General_UI_Language_CodeCurrent, anyLanguageCode, ParameterScope.User);
+                this.myPrefController.SetValue(null, (int)Parameter.General_UI_Language_CodeCurrent, anyLanguageCode);
             }
 
             return anyLanguageCode;
