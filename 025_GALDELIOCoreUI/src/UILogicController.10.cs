@@ -302,8 +302,8 @@ namespace GALDELIO.Core.UI
 			OperationStack aStack = UILogicController.OperationStack;
 			// Messages are saved before Exit runs, so the unit test file is written before the
 			// application closes.
-			aStack.Do((int)OperationId.SaveMessages, aParameter);
-			aStack.Do((int)OperationId.Exit, OperationDocument.QuiteModeParameter);
+			aStack.StartOperation((int)OperationID.SaveMessages, aParameter);
+			aStack.StartOperation((int)OperationID.ApplicationExit, OperationDocument.QuiteModeParameter);
 		}
 		
 		/// <summary>

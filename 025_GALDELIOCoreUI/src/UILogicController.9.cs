@@ -45,7 +45,7 @@ namespace GALDELIO.Core.UI
 				if (!string.IsNullOrEmpty(myPath))
 				{
 					// file does not exist
-					Common.MessageViewController.Instance.ShowMessage(MSG_TYPE.WARNING,
+					myMessageViewController.AddMessage(MSG_TYPE.WARNING,
 						StringTable.Tr("UILogicController::Load/W_NoToolLibraryFile", this, myPath));
 				}
 
@@ -66,11 +66,11 @@ namespace GALDELIO.Core.UI
 					// file is overwritten.
 					File.Copy(mySourcePath, myPath, true);
 
-					Common.MessageViewController.Instance.ShowMessage(MSG_TYPE.WARNING,
+					myMessageViewController.AddMessage(MSG_TYPE.WARNING,
 						StringTable.Tr("UILogicController::Load/W_DefaultToolLibraryCreated", this, myPath));
 				}
 
-				Common.MessageViewController.Instance.ShowMessage(MSG_TYPE.WARNING,
+				myMessageViewController.AddMessage(MSG_TYPE.WARNING,
 					StringTable.Tr("UILogicController::Load/W_DefaultToolLibraryUsed", this, myPath));
 			}
 
