@@ -120,10 +120,10 @@ namespace GALDELIO.Core.UI
 
             // Display controller handlers are attached before the selection controller's, so on
             // each raise they run in that order.
-            ad += new EventHandler<DocumentEventArgs>(myDisplayController.OnBeforeSetNewDocument);
-            ad += new EventHandler<DocumentEventArgs>(mySelectionController.OnBeforeSetNewDocument);
-            ae += new EventHandler<DocumentEventArgs>(myDisplayController.OnAfterSetNewDocument);
-            ae += new EventHandler<DocumentEventArgs>(mySelectionController.OnAfterSetNewDocument);
+            DocumentSetting += new EventHandler<DocumentEventArgs>(myDisplayController.OnBeforeSetNewDocument);
+            DocumentSetting += new EventHandler<DocumentEventArgs>(mySelectionController.OnBeforeSetNewDocument);
+            DocumentSet += new EventHandler<DocumentEventArgs>(myDisplayController.OnAfterSetNewDocument);
+            DocumentSet += new EventHandler<DocumentEventArgs>(mySelectionController.OnAfterSetNewDocument);
 
             myOperationStack = this.createOperationStack();
             mySelectionController.SelectionChanged += new EventHandler(myOperationStack.OnSelectionChanged);
@@ -205,7 +205,7 @@ namespace GALDELIO.Core.UI
             myCommandAvailabilityController = this.createCommandAvailabilityController();
 
             mySelectionController.SelectionChanged += new EventHandler(myCommandAvailabilityController.OnSelectionChanged);
-            ae += new EventHandler<DocumentEventArgs>(myCommandAvailabilityController.OnDocumentSet);
+            DocumentSet += new EventHandler<DocumentEventArgs>(myCommandAvailabilityController.OnDocumentSet);
 
             // Command availability is refreshed just before each popup is shown.
             myPopupController.BeforePopupShow += myCommandAvailabilityController.OnPopupBeforeShow;

@@ -345,15 +345,15 @@ namespace GALDELIO.Core.UI
 		}
 
 		/// <summary>
-		/// Events run in a fixed order: ad gets the new document before anything is cleared, the
-		/// old document is disposed next, and ae runs after the swap. Passing null unsets the
+		/// Events run in a fixed order: DocumentSetting gets the new document before anything is cleared, the
+		/// old document is disposed next, and DocumentSet runs after the swap. Passing null unsets the
 		/// document but still disposes the old one.
 		/// </summary>
 		void setDocumentBase(IDocument theNewDocument, bool isQuietMode)
 		{
-			if (ad != null)
+			if (DocumentSetting != null)
 			{
-				ad(this, new DocumentEventArgs(theNewDocument));
+				DocumentSetting(this, new DocumentEventArgs(theNewDocument));
 			}
 
 			clearCurrentObjects();
@@ -375,9 +375,9 @@ namespace GALDELIO.Core.UI
 
 			bool aViewsAvailable = this.SetDocumentSpecific(theNewDocument, isQuietMode);
 
-			if (ae != null)
+			if (DocumentSet != null)
 			{
-				ae(this, new DocumentEventArgs(myDocument));
+				DocumentSet(this, new DocumentEventArgs(myDocument));
 			}
 
 			// Operation 39 is cast to OperationAssignTool. Its cursor is reset and the document
