@@ -13,6 +13,7 @@ using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core.UI.View3D;
 using GALDELIO.Core.Utility.EventArgs;
+using PopupEventArgs = GALDELIO.Core.IContracts.EventArgs.PopupEventArgs;
 
 namespace GALDELIO.Core.UI
 {

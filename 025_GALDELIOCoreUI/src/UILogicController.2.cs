@@ -18,6 +18,7 @@ using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.View3D;
 
 using EventArgs = GALDELIO.Core.IContracts.EventArgs.EventArgs;
+using PopupEventArgs = GALDELIO.Core.IContracts.EventArgs.PopupEventArgs;
 
 #endregion
 
@@ -191,11 +192,11 @@ namespace GALDELIO.Core.UI
             {
                 // When loading throws, both the error and the warning below are shown.
                 theToolsLoaded = false;
-                myMessageViewController.AddMessage(MSG_TYPE.ERROR, Translator.Translate("ToolLibraryLoadError", this), e);
+                myMessageViewController.AddMessage(MSG_TYPE.ERROR, TranslationController.tr("ToolLibraryLoadError", this), e);
             }
             if ( false == theToolsLoaded ) {
                 // The warning appends the boolean text of the result.
-                myMessageViewController.AddMessage(MSG_TYPE.WARNING, Translator.Translate("ToolLibraryLoadResult", this) + theToolsLoaded.ToString());
+                myMessageViewController.AddMessage(MSG_TYPE.WARNING, TranslationController.tr("ToolLibraryLoadResult", this) + theToolsLoaded.ToString());
             }
 
             // The standard board tool library is created whatever the load outcome was, and
