@@ -186,7 +186,7 @@ namespace GALDELIO.Core.UI
             try
             {
                 myToolLibrary = new GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary();
-                theToolsLoaded = myToolLibrary.LoadAllTools(getToolLibraryPath(), GALDELIO.Core.Client.IContracts.Enumerations.Type.PersistenceType.Xml);
+                theToolsLoaded = myToolLibrary.Init(SystemConfigurationToolLibrary, GALDELIO.Core.Client.IContracts.Enumerations.Type.PersistenceType.Xml);
             }
             catch ( Exception e )
             {
