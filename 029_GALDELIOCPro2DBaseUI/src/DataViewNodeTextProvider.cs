@@ -10,7 +10,7 @@ using GALDELIO.Core.UI;
 
 namespace GALDELIO.CPro2DBase.UI
 {
-    public class DataViewNodeTextProvider : DefaultNodePropertiesProvider
+    public class DataViewNodeTextProvider : DataViewController.DefaultNodePropertiesProvider
     {
 
         protected PhaseModel myPhaseModel;

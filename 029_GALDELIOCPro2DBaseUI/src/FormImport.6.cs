@@ -102,7 +102,7 @@ namespace GALDELIO.CPro2DBase.UI
                 NumberProvider.StringToDouble(row.Cells[Resources.Application.Dimension3].Value as string, out ad.C);
                 NumberProvider.StringToDouble(row.Cells[Resources.Application.Dimension4].Value as string, out ad.D);
 
-                myAperturePage.Aperture = ad;
+                myAperturePage.Value = ad;
 
                 // Guard against adding the same tab page twice when the selection moves between
                 // aperture rows.
@@ -247,7 +247,7 @@ namespace GALDELIO.CPro2DBase.UI
             // Used without a null check, so the Tag of every row that has a shape must be an
             // ApertureDescriptorObject.
             ApertureDescriptorObject ado = row.Tag as ApertureDescriptorObject;
-            ApertureDefinitionPanel.Aperture panel = myAperturePage.Aperture;
+            ApertureDefinitionPanel.Aperture panel = myAperturePage.Value;
 
             int type = 0;
             // The index found here is cast to ApertureType, so ApertureTypeNames must keep the

@@ -10,7 +10,7 @@ using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.View3D;
 using GALDELIO.CPro2DBase.OCC.Algo;
 using GALDELIO.CPro2DBase.ATE;
-using ApplicationException = GALDELIO.Core.ApplicationException;
+using ApplicationException = System.ApplicationException;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.ToolLibrary;

@@ -7,11 +7,11 @@ using GALDELIO.Core.UI.Common.CoreResources.Controls;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Properties;
-using GALDELIO.Pritalio.UI.Properties;
+using GALDELIO.CPro2DBase.UI.Properties;
 
 #endregion
 
-namespace GALDELIO.Pritalio.UI
+namespace GALDELIO.CPro2DBase.UI
 {
     /// <summary>
     /// 
@@ -397,16 +397,16 @@ namespace GALDELIO.Pritalio.UI
             // this step must stay after SelectedIndex is set or the wrong fields would be filled.
             this.myParamEdt1.Text = this.myParamEdt1.ReadOnly
                                         ? ""
-                                        : DoubleTypeConverter.DoubleToString(this.myValue.A, 6);
+                                        : NumberProvider.DoubleToString(this.myValue.A, 6);
             this.myParamEdt2.Text = this.myParamEdt2.ReadOnly
                                         ? ""
-                                        : DoubleTypeConverter.DoubleToString(this.myValue.B, 6);
+                                        : NumberProvider.DoubleToString(this.myValue.B, 6);
             this.myParamEdt3.Text = this.myParamEdt3.ReadOnly
                                         ? ""
-                                        : DoubleTypeConverter.DoubleToString(this.myValue.C, 6);
+                                        : NumberProvider.DoubleToString(this.myValue.C, 6);
             this.myParamEdt4.Text = this.myParamEdt4.ReadOnly
                                         ? ""
-                                        : DoubleTypeConverter.DoubleToString(this.myValue.D, 6);
+                                        : NumberProvider.DoubleToString(this.myValue.D, 6);
 
             // Only cleared at the end, so no ValueChanged is raised at all for a Value set from
             // outside.
@@ -511,16 +511,16 @@ namespace GALDELIO.Pritalio.UI
 
                 this.myParamEdt1.Text = this.myParamEdt1.ReadOnly
                                             ? ""
-                                            : DoubleTypeConverter.DoubleToString(this.myValue.A, 6);
+                                            : NumberProvider.DoubleToString(this.myValue.A, 6);
                 this.myParamEdt2.Text = this.myParamEdt2.ReadOnly
                                             ? ""
-                                            : DoubleTypeConverter.DoubleToString(this.myValue.B, 6);
+                                            : NumberProvider.DoubleToString(this.myValue.B, 6);
                 this.myParamEdt3.Text = this.myParamEdt3.ReadOnly
                                             ? ""
-                                            : DoubleTypeConverter.DoubleToString(this.myValue.C, 6);
+                                            : NumberProvider.DoubleToString(this.myValue.C, 6);
                 this.myParamEdt4.Text = this.myParamEdt4.ReadOnly
                                             ? ""
-                                            : DoubleTypeConverter.DoubleToString(this.myValue.D, 6);
+                                            : NumberProvider.DoubleToString(this.myValue.D, 6);
 
                 this.myBusy = false;
             }
@@ -556,19 +556,19 @@ namespace GALDELIO.Pritalio.UI
             // The result of StringToDouble is not checked; what A holds after text that does not
             // parse depends on that method.
             if (!this.myParamEdt1.ReadOnly) {
-                DoubleTypeConverter.StringToDouble(this.myParamEdt1.Text, out this.myValue.A);
+                NumberProvider.StringToDouble(this.myParamEdt1.Text, out this.myValue.A);
             }
 
             if (!this.myParamEdt2.ReadOnly) {
-                DoubleTypeConverter.StringToDouble(this.myParamEdt2.Text, out this.myValue.B);
+                NumberProvider.StringToDouble(this.myParamEdt2.Text, out this.myValue.B);
             }
 
             if (!this.myParamEdt3.ReadOnly) {
-                DoubleTypeConverter.StringToDouble(this.myParamEdt3.Text, out this.myValue.C);
+                NumberProvider.StringToDouble(this.myParamEdt3.Text, out this.myValue.C);
             }
 
             if (!this.myParamEdt4.ReadOnly) {
-                DoubleTypeConverter.StringToDouble(this.myParamEdt4.Text, out this.myValue.D);
+                NumberProvider.StringToDouble(this.myParamEdt4.Text, out this.myValue.D);
             }
 
             if (this.ValueChanged != null) {
