@@ -13,6 +13,7 @@ using GALDELIO.Core.Utility.Maths;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.CPro2DBase.Machines;
+using BaseDescriptorObject = GALDELIO.Core.OCC.Common.BaseDescriptorObject;
 
 
 namespace GALDELIO.CPro2DBase.UI
