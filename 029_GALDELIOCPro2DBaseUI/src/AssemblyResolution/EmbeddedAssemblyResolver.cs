@@ -291,7 +291,7 @@ namespace AssemblyResolution
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object TransformBytes(object data)
         {
-            return eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eBljScN2i(data);
+            return eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eBljScN2i((byte[])data);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
