@@ -18,6 +18,7 @@ using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.View3D;
 
 using EventArgs = GALDELIO.Core.IContracts.EventArgs.EventArgs;
+using PopupEventArgs = GALDELIO.Core.IContracts.EventArgs.PopupEventArgs;
 
 #endregion
 
@@ -120,10 +121,10 @@ namespace GALDELIO.Core.UI
 
             // Display controller handlers are attached before the selection controller's, so on
             // each raise they run in that order.
-            ad += new EventHandler<DocumentEventArgs>(myDisplayController.OnBeforeSetNewDocument);
-            ad += new EventHandler<DocumentEventArgs>(mySelectionController.OnBeforeSetNewDocument);
-            ae += new EventHandler<DocumentEventArgs>(myDisplayController.OnAfterSetNewDocument);
-            ae += new EventHandler<DocumentEventArgs>(mySelectionController.OnAfterSetNewDocument);
+            DocumentSetting += new EventHandler<DocumentEventArgs>(myDisplayController.OnBeforeSetNewDocument);
+            DocumentSetting += new EventHandler<DocumentEventArgs>(mySelectionController.OnBeforeSetNewDocument);
+            DocumentSet += new EventHandler<DocumentEventArgs>(myDisplayController.OnAfterSetNewDocument);
+            DocumentSet += new EventHandler<DocumentEventArgs>(mySelectionController.OnAfterSetNewDocument);
 
             myOperationStack = this.createOperationStack();
             mySelectionController.SelectionChanged += new EventHandler(myOperationStack.OnSelectionChanged);
@@ -185,17 +186,17 @@ namespace GALDELIO.Core.UI
             try
             {
                 myToolLibrary = new GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary();
-                theToolsLoaded = myToolLibrary.LoadAllTools(getToolLibraryPath(), GALDELIO.Core.Client.IContracts.Enumerations.Type.PersistenceType.Xml);
+                theToolsLoaded = myToolLibrary.Init(SystemConfigurationToolLibrary, GALDELIO.Core.Client.IContracts.Enumerations.Type.PersistenceType.Xml);
             }
             catch ( Exception e )
             {
                 // When loading throws, both the error and the warning below are shown.
                 theToolsLoaded = false;
-                myMessageViewController.AddMessage(MSG_TYPE.ERROR, Translator.Translate("ToolLibraryLoadError", this), e);
+                myMessageViewController.AddMessage(MSG_TYPE.ERROR, TranslationController.tr("ToolLibraryLoadError", this), e);
             }
             if ( false == theToolsLoaded ) {
                 // The warning appends the boolean text of the result.
-                myMessageViewController.AddMessage(MSG_TYPE.WARNING, Translator.Translate("ToolLibraryLoadResult", this) + theToolsLoaded.ToString());
+                myMessageViewController.AddMessage(MSG_TYPE.WARNING, TranslationController.tr("ToolLibraryLoadResult", this) + theToolsLoaded.ToString());
             }
 
             // The standard board tool library is created whatever the load outcome was, and
@@ -205,7 +206,7 @@ namespace GALDELIO.Core.UI
             myCommandAvailabilityController = this.createCommandAvailabilityController();
 
             mySelectionController.SelectionChanged += new EventHandler(myCommandAvailabilityController.OnSelectionChanged);
-            ae += new EventHandler<DocumentEventArgs>(myCommandAvailabilityController.OnDocumentSet);
+            DocumentSet += new EventHandler<DocumentEventArgs>(myCommandAvailabilityController.OnDocumentSet);
 
             // Command availability is refreshed just before each popup is shown.
             myPopupController.BeforePopupShow += myCommandAvailabilityController.OnPopupBeforeShow;
@@ -233,7 +234,7 @@ namespace GALDELIO.Core.UI
 
             // A final refresh runs after every handler is attached and the start-up operation has
             // been queued.
-            myCommandAvailabilityController.UpdateAvailability();
+            myCommandAvailabilityController.UpdateCommandAvailability();
         }
 
         /// <summary>
