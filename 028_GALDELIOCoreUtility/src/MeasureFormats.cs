@@ -46,6 +46,7 @@ namespace GALDELIO.Core.Utility
                               Distance = Length,
                               MET_METRIC = Length,
                               OneDimensional = Length,
+                              Metric = Length, GeneralDim = Length, MilliMeter = Length, Milli = Length, Position = Length,
                               Percentage = Percent};
 
     /// <summary>
