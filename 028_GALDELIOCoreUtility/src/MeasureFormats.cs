@@ -78,7 +78,7 @@ namespace GALDELIO.Core.Utility
         /// <summary>
         /// These members have fixed numbers, so reordering the declarations does not change their
         /// values. Count is an ordinary member with value 6, not the number of members, which is
-        /// twelve.
+        /// eighteen.
         /// </summary>
         UserDefined = 0,
         Rational = 1,
@@ -91,6 +91,13 @@ namespace GALDELIO.Core.Utility
         Percent = 8,
         PercentFactor = 9,
         Angle360 = 10,
-        Angle180 = 11
+        Angle180 = 11,
+        // Any number; these four are not in NumberProvider's table, so their range is unlimited.
+        Double = 12,
+        Free = 13,
+        Position = 14,
+        Full = 15,
+        PositiveInteger = 16,
+        StrictlyPositive = 17
     }
 }

@@ -117,6 +117,8 @@ namespace GALDELIO.Core.Utility {
 
             /// Any integer number from [ 0 .. 100 ], precision is 0.
             myLimits.Add(ValueRangeType.Count, new ValueDefinition(ValueFormatFlags.PositiveValue | ValueFormatFlags.IntegerPrecision | ValueFormatFlags.LimitedRange, 100));
+            myLimits.Add(ValueRangeType.PositiveInteger, new ValueDefinition(ValueFormatFlags.PositiveValue | ValueFormatFlags.IntegerPrecision));
+            myLimits.Add(ValueRangeType.StrictlyPositive, new ValueDefinition(ValueFormatFlags.PositiveValue | ValueFormatFlags.ZeroNotAllowed | ValueFormatFlags.DoublePrecision));
 
             /// Any value from [ 0 .. 100 ]
             myLimits.Add(ValueRangeType.Percent, new ValueDefinition(ValueFormatFlags.PositiveValue | ValueFormatFlags.DecimalPrecision | ValueFormatFlags.LimitedRange, 100));
