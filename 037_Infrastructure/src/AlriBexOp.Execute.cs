@@ -54,17 +54,8 @@ public partial class AlriBexOp
 		for (int i = 0; i < nBlobs; i++)
 		{
 			BlobRecord b = Functions.CLPKFBA_GetBlob(m_pBA, i);
-			CLPKFBAResult pRes = new CLPKFBAResult();
-			pRes.m_pFeat.Area = b.fArea;
-			pRes.m_pFeat.CenterX = b.fLeft + (b.fWidth - 1) / 2;
-			pRes.m_pFeat.CenterY = b.fTop + (b.fHeight - 1) / 2;
-			pRes.m_pFeat.RectWidth = b.fWidth;
-			pRes.m_pFeat.RectHeight = b.fHeight;
+			CLPKFBAResult pRes = new CLPKFBAResult(b);
 			pRes.m_pFeat.Diam = Math.Sqrt(4 * b.fArea / Math.PI);
-			pRes.m_pMom.Area = b.fArea;
-			pRes.m_pMom.COGX = b.fCogX;
-			pRes.m_pMom.COGY = b.fCogY;
-			pRes.m_ContourPixels = b.aContour;
 			m_pBARes.Add(pRes);
 		}
 		Unlock();

@@ -21,6 +21,20 @@ public class CLPKFBAResult : IDisposable
 		m_pMom = new CLPKFBlobMoments();
 		m_ContourPixels = null;
 	}
+
+	/// <summary>The features, moments and contour that every blob operation reads off one found blob.</summary>
+	public CLPKFBAResult(GALDELIOProcessingBase.BlobRecord b) : this()
+	{
+		m_pFeat.Area = b.fArea;
+		m_pFeat.CenterX = b.fLeft + (b.fWidth - 1) / 2;
+		m_pFeat.CenterY = b.fTop + (b.fHeight - 1) / 2;
+		m_pFeat.RectWidth = b.fWidth;
+		m_pFeat.RectHeight = b.fHeight;
+		m_pMom.Area = b.fArea;
+		m_pMom.COGX = b.fCogX;
+		m_pMom.COGY = b.fCogY;
+		m_ContourPixels = b.aContour;
+	}
 	/// <summary>
 	/// Each block is freed through its own Dispose. The contour array is only released to the
 	/// garbage collector.

@@ -54,21 +54,12 @@ public partial class GALDELIOFidRectSearchOp
             pImgIn.BytesPerPixel, ref m_FidParams);
         foreach (BlobRecord b in candidates)
         {
-            CLPKFBAResult pRes = new CLPKFBAResult();
+            CLPKFBAResult pRes = new CLPKFBAResult(b);
             pRes.m_fScore = CLPKFBAFidRect.Quality(b);
             pRes.m_pFeat.Quality = pRes.m_fScore;
-            pRes.m_pFeat.Area = b.fArea;
-            pRes.m_pFeat.CenterX = b.fLeft + (b.fWidth - 1) / 2;
-            pRes.m_pFeat.CenterY = b.fTop + (b.fHeight - 1) / 2;
-            pRes.m_pFeat.RectWidth = b.fWidth;
-            pRes.m_pFeat.RectHeight = b.fHeight;
             pRes.m_pFeat.ScaleX = b.fWidth / m_FidParams.fDefWidth;
             pRes.m_pFeat.ScaleY = b.fHeight / m_FidParams.fDefHeight;
-            pRes.m_pMom.Area = b.fArea;
-            pRes.m_pMom.COGX = b.fCogX;
-            pRes.m_pMom.COGY = b.fCogY;
             pRes.m_pMom.OrientationAngle = b.fAngle;
-            pRes.m_ContourPixels = b.aContour;
             m_pFidRes.Add(pRes);
         }
         Valid = candidates.Count > 0;

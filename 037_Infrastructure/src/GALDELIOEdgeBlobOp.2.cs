@@ -55,18 +55,9 @@ public partial class GALDELIOEdgeBlobOp
             pImgIn.BytesPerPixel, ref m_EdgeBlobParams, out pairs);
         foreach (BlobRecord b in blobs)
         {
-            CLPKFBAResult pRes = new CLPKFBAResult();
-            pRes.m_pFeat.Area = b.fArea;
-            pRes.m_pFeat.CenterX = b.fLeft + (b.fWidth - 1) / 2;
-            pRes.m_pFeat.CenterY = b.fTop + (b.fHeight - 1) / 2;
-            pRes.m_pFeat.RectWidth = b.fWidth;
-            pRes.m_pFeat.RectHeight = b.fHeight;
+            CLPKFBAResult pRes = new CLPKFBAResult(b);
             pRes.m_pFeat.Diam = Math.Sqrt(4 * b.fArea / Math.PI);
-            pRes.m_pMom.Area = b.fArea;
-            pRes.m_pMom.COGX = b.fCogX;
-            pRes.m_pMom.COGY = b.fCogY;
             pRes.m_pMom.OrientationAngle = b.fAngle;
-            pRes.m_ContourPixels = b.aContour;
             m_pBADistRes.Add(pRes);
         }
         foreach (BlobPairRecord r in pairs)
