@@ -35,6 +35,13 @@ namespace GALDELIO.Core.IContracts
         MSG_INFORM = INFO, MSG_INFORMATION = INFO, MESSAGE_INFO = INFO, MSG_TYPE_INFO = INFO, MT_INFO = INFO, MT_INFORMATION = INFO,
         MT_Information = INFO, MTYPE_INFORMATION = INFO, eINFO = INFO, ELM_INFO = INFO,
         Service = SERVICE, SERVICE_MESSAGE = SERVICE, ELM_QUESTION = SERVICE,
-        ELM_TASK = TASK
+        ELM_TASK = TASK,
+
+        // Names under which the operations (025) write the same types.
+        NOTIFY = INFO,
+        Notice = INFO,
+        HINT = INFO,
+        LOG = SERVICE,
+        INGORE = ERROR
     }
 }

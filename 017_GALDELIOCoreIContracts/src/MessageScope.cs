@@ -23,6 +23,7 @@ namespace GALDELIO.Core.IContracts
         // Names under which the message view (026) and the save-messages operation (025) read the same scopes.
         DEFAULT = Visible, SELECTED = Selected, ALL = All, ERRORS = Error, WARNINGS = Warning, NOTIFICATIONS = Info, USR_INPUT = Service,
         VisibleMessages = Visible, SelectedMessages = Selected, AllMessages = All, ErrorMessages = Error, WarningMessages = Warning,
-        InfoMessages = Info, ServiceMessages = Service
+        InfoMessages = Info, ServiceMessages = Service,
+        Unittest = All
     }
 }

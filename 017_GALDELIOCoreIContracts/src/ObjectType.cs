@@ -59,7 +59,38 @@ namespace GALDELIO.Core.IContracts
         Phase = PhaseObject, PHASE = PhaseObject, OT_PHASE = PhaseObject, T_PHASE = PhaseObject,
         Fiducial = FiducialObject, FIDUCIAL = FiducialObject, OT_FIDUCIAL = FiducialObject,
         Geom25 = Geom25DObject, OT_GEOM25 = Geom25DObject,
-        Fixture = FixtureObject
+        Fixture = FixtureObject,
+
+        // Names under which the UI layer (025) names the same kinds.
+        VirtualTool = ToolObject,
+        ModelSolid = BRepObject,
+        Solid = BRepObject,
+        Layerdata = LayerObject,
+        // Kinds the UI layer (025) names that had no value.
+        MasterStructure = StopLine + 1,
+        Path,
+        CUSTOM_TRACE,
+        CONTOUR,
+        PATTERN,
+        GRAPHICOBJECT,
+        BITMAPFILTER,
+        ERRORLOGOUTPUT,
+        OUTLINE,
+        OT_CANVAS,
+        OT_AIR_COORD_SYSTEM,
+        OT_UV_COORD_SYSTEM,
+        OT_TEST_CUT,
+        OT_AIRY,
+        OT_CUTLAYER_GROUP,
+        OT_ARTWORK_LAYER_GROUP,
+        OT_IMAGE,
+        conductiveStructure,
+        drill,
+        technologyLayer,
+        pad,
+        symbol,
+        mark,
+        board
         #endregion
     }
 }

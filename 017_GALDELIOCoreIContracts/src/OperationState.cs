@@ -20,6 +20,12 @@ namespace GALDELIO.Core.IContracts
         // Names under which the UI layers (025, 029, 034) read the same states.
         Idle = Inactive,
         Active = Running, ACTIVE = Running, InProgress = Running, Started = Running,
-        SUSPENDED = Suspended
+        SUSPENDED = Suspended,
+        Completed = Inactive,
+        Executed = Running,
+        View = Running,
+        // States the UI layer (025) reads that no operation here enters.
+        PreviewCalculated = Suspended + 1,
+        WriteCompleted
     }
 }

@@ -77,6 +77,26 @@ namespace GALDELIO.Core.IContracts
         VIEWTYPE_2D = View2D, VT_VIEW2D = View2D, ViewType2D = View2D, RV_2D = View2D,
         ThreeDView = View3D, ThreeDimensionView = View3D, View3d = View3D, VIEW_3D = View3D, VT_VIEW3D = View3D,
         ViewType3D = View3D, V3DView = View3D, RV_3D = View3D, Frame3D = View3D,
-        Scene = ViewScene, SCENE_VIEW = ViewScene
+        Scene = ViewScene, SCENE_VIEW = ViewScene,
+
+        // Names under which the operations (025) name the same views.
+        VIEW = View2D,
+        GraphicView = View2D,
+        ViewTypeGraphics = View2D,
+        TransformViewType = View2D,
+        Mode3dViewType = View3D,
+        Geometry3D = View3D,
+        DisplayViewType_3DView = View3D,
+        DisplayViewType_GALDELIO3DView = View3D,
+        FiatVisibilityView = LayerView,
+        TreeView = DataView,
+        // Views the UI layer (025) names that had no value.
+        OperationStack = RoughMode + 1,
+        Tool,
+        VT_PIP,
+        ViewSimulationResults,
+        IllustrationView,
+        OrdersView,
+        ANALYSISVIEW
     }
 }

@@ -13,6 +13,7 @@ namespace GALDELIO.Core.UI
         CustomData7 = 7,
         CustomData8 = 8,
         CustomData9 = 9,
-        CustomData10 = 10
+        CustomData10 = 10,
+        Screenshot = 11
     }
 }

@@ -556,7 +556,7 @@ namespace GALDELIO.Core.UI
 		/// <summary>
 		/// Clears the template lists ...
 		/// </summary>
-		private void ClearTemplates()
+		public void ClearTemplates()
 		{
 			this.myDisplayListView.Items.Clear();
 			this.myProjectsListView.Items.Clear();
@@ -931,6 +931,48 @@ namespace GALDELIO.Core.UI
       /// This is the index into the Groups collection of the owning list view.
       /// </summary>
       public int myListViewGroup;
+		}
+
+		private GALDELIO.Core.UI.Common.CoreResources.Controls.CProButton myWizardBtn;
+
+		/// <summary>
+		/// The icon of the new-document wizard; setting it offers the wizard as a button.
+		/// </summary>
+		public System.Drawing.Icon WizardIcon
+		{
+			get { return this.Icon; }
+			set
+			{
+				if (this.myWizardBtn == null)
+				{
+					this.myWizardBtn = new GALDELIO.Core.UI.Common.CoreResources.Controls.CProButton { Name = "myWizardBtn", Text = "WIZARD", Size = new System.Drawing.Size(160, 29) };
+					this.myWizardBtn.Click += (theSender, theArgs) => { this.IsWizardRequested = true; this.DialogResult = DialogResult.OK; this.Close(); };
+					this.myTableLayoutPanel.Controls.Add(this.myWizardBtn);
+				}
+				this.myWizardBtn.Image = value == null ? null : value.ToBitmap();
+			}
+		}
+
+		/// <summary>
+		/// Whether the dialog was closed to start the new-document wizard.
+		/// </summary>
+		public bool IsWizardRequested { get; private set; }
+
+		/// <summary>
+		/// The file of the selected template.
+		/// </summary>
+		public string FileName
+		{
+			get { return UILogicController.PreferencesController.GetStringValue(this.SelectedTemplate, (int)UILogicController.Parameter.INST_TEMPLATE_FILE); }
+		}
+
+		/// <summary>
+		/// Whether the close button cancels the selection instead of closing the application.
+		/// </summary>
+		public bool EnableCancelButton
+		{
+			get { return !this.myForce; }
+			set { this.myForce = !value; this.IsWizardRequested = false; }
 		}
 	}
 }

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.IO;
 
 using GALDELIO.Core.UI.Common;
+using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core.UI.View3D;
 using GALDELIO.Core.Utility;

@@ -6,6 +6,7 @@ using GALDELIO.Core.Client;
 using GALDELIO.Core.OCC.Common;
 using System.Collections.Generic;
 using GALDELIO.Core.UI.Common;
+using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core.Utility.Watchdog;
 

@@ -16,6 +16,23 @@ namespace GALDELIO.Core.UI
     {
         private const int HELP_OPERATION_ID = 42;
 
+        private HelpProvider myHelpProvider;
+        private int myHelpContextID;
+        private string myAIRHelpAppDir;
+        private string myPDFHelpFileDir;
+
+        /// <summary>
+        /// F1 and the help buttons of the main window open the help of the running operation.
+        /// </summary>
+        public OperationHelp()
+            : base(HELP_OPERATION_ID)
+        {
+            if (UILogicController.MainFrame != null)
+            {
+                UILogicController.MainFrame.HelpRequested += onHelpRequested;
+            }
+        }
+
         #region Private Methods
 
         /// <summary>

@@ -50,7 +50,7 @@ namespace GALDELIO.Core.UI
     {
       // DELETE_TOOL must also be allowed, because template saving starts it while this operation
       // is still running.
-      return base.IsValid ( theOperationId ) || theOperationId == OperationID.DELETE_TOOL;
+      return base.IsValid ( theOperationId ) || theOperationId == (int)OperationID.DELETE_TOOL;
     }
     
     #region protected methods
@@ -187,10 +187,10 @@ namespace GALDELIO.Core.UI
       prepareCustomData( oldfileName, theNewFileName );
       
       PreferencesController prefController = UILogicController.PreferencesController;
-      bool arrowPosition = prefController.GetBoolValue(null, PreferencesKeys.PREF_LAYOUT_UNDO_DESTROYES_TOOLS);
+      bool arrowPosition = prefController.GetBoolValue(null, (int)UILogicController.Parameter.LAYOUT_UNDO_DESTROYS_TOOLS);
       // The preference and screenshot are captured now so the finally block can restore them after
       // template mode clears them.
-      string oldScreenShoot = document.GetCustomData(FileInfo.SCREENSHOOT);
+      string oldScreenShoot = document.GetCustomData((int)CustomDataID.Screenshot);
 
       IList<int> tools = null;
 
@@ -200,8 +200,8 @@ namespace GALDELIO.Core.UI
       {
         // This preference is removed for the save, and the saved value is written back in the
         // finally block, so the user setting survives.
-        prefController.RemoveParameter(null, PreferencesKeys.PREF_LAYOUT_UNDO_DESTROYES_TOOLS);
-        document.AddCustomData(FileInfo.SCREENSHOOT, null);
+        prefController.RemoveParameter(null, (int)UILogicController.Parameter.LAYOUT_UNDO_DESTROYS_TOOLS);
+        document.AddCustomData((int)CustomDataID.Screenshot, null);
         // Everything removed for the template happens inside this transaction, which is always
         // aborted later, so the open document gets the tools back.
         openTransaction ();
@@ -215,13 +215,13 @@ namespace GALDELIO.Core.UI
         {
           success = UILogicController.OperationStack.StartOperation 
           (
-            OperationID.DELETE_TOOL,
+            (int)OperationID.DELETE_TOOL,
             tools
           );
 
           IOperationController operation = UILogicController.OperationStack.GetOperation 
           (
-            OperationID.DELETE_TOOL,
+            (int)OperationID.DELETE_TOOL,
             false
           );
 
@@ -282,8 +282,8 @@ namespace GALDELIO.Core.UI
                 this, new GALDELIO.Core.IContracts.EventArgs.ObjectCollectionEventArgs( tools ) );
           }
 
-          prefController.SetValue(null, PreferencesKeys.PREF_LAYOUT_UNDO_DESTROYES_TOOLS, arrowPosition);
-          document.AddCustomData(FileInfo.SCREENSHOOT, oldScreenShoot);
+          prefController.SetValue(null, (int)UILogicController.Parameter.LAYOUT_UNDO_DESTROYS_TOOLS, arrowPosition);
+          document.AddCustomData((int)CustomDataID.Screenshot, oldScreenShoot);
         }
       }
 
@@ -320,7 +320,7 @@ namespace GALDELIO.Core.UI
                             string.Format(TranslationController.tr("MSG_DOCUMENT_WAS_SAVED_TO_FILE", this), shortFileName));
         // Only normal saves go into the recent-file list. Templates are recorded in the
         // preferences.
-        UILogicController.OperationTracker.AddRecentFile(DocumentType.GALDELIO_NATIVE_FILE, theNewFileName, UILogicController.PreferencesController, false);
+        UILogicController.OperationTracker.AddRecentFile((int)OperationID.Load, theNewFileName, UILogicController.PreferencesController, false);
       }
 
       OperationUndoRedo.UpdateAvailableStatus();
@@ -388,9 +388,9 @@ namespace GALDELIO.Core.UI
 
       // A missing or negative count is treated as 0, so the first template gets slot
       // "customTempl0".
-      if ( prefController.IsValueFound( null, PreferencesKeys.CUSTOM_TEMPLATE_COUNT))
+      if ( prefController.IsValueFound( null, (int)UILogicController.Parameter.CUST_TEMPLATE_COUNT))
       {
-        count = prefController.GetIntegerValue( null, PreferencesKeys.CUSTOM_TEMPLATE_COUNT );
+        count = prefController.GetIntegerValue( null, (int)UILogicController.Parameter.CUST_TEMPLATE_COUNT );
         
         if ( count < 0 )
         {
@@ -409,12 +409,12 @@ namespace GALDELIO.Core.UI
         nameWithoutExt = nameWithoutExt.Substring(0, nameWithoutExt.Length - fileInfo.Extension.Length);
       }
 
-      prefController.SetValue( prefStr, PreferencesKeys.TEMPLATE_DESCRIPTION, "Custom template" );
-      prefController.SetValue( prefStr, PreferencesKeys.CUSTOM_TEMPLATE_FILE, theFileName );
-      prefController.SetValue( prefStr, PreferencesKeys.LABEL_KEY, nameWithoutExt);
+      prefController.SetValue( prefStr, (int)UILogicController.Parameter.INST_TEMPLATE_ICON, "Custom template" );
+      prefController.SetValue( prefStr, (int)UILogicController.Parameter.INST_TEMPLATE_FILE, theFileName );
+      prefController.SetValue( prefStr, (int)UILogicController.Parameter.INST_TEMPLATE_NAME, nameWithoutExt);
       // The count is raised last, after the slot is filled, so a slot is never counted before it
       // is written.
-      prefController.SetValue( null, PreferencesKeys.CUSTOM_TEMPLATE_COUNT, count + 1 );
+      prefController.SetValue( null, (int)UILogicController.Parameter.CUST_TEMPLATE_COUNT, count + 1 );
     }
     
     /// <summary>
@@ -432,16 +432,16 @@ namespace GALDELIO.Core.UI
       PreferencesController prefController = UILogicController.PreferencesController;
       // No IsValueFound check is made here, so what a missing count returns depends on
       // GetIntegerValue.
-      int count = prefController.GetIntegerValue( null, PreferencesKeys.CUSTOM_TEMPLATE_COUNT );
+      int count = prefController.GetIntegerValue( null, (int)UILogicController.Parameter.CUST_TEMPLATE_COUNT );
     
       for ( int id = 0; id < count; id++ )
       {
         string prefStr = "customTempl" + id.ToString ();
 
         // Slots with no file entry are skipped rather than ending the search.
-        if ( prefController.IsValueFound ( prefStr, PreferencesKeys.CUSTOM_TEMPLATE_FILE) )
+        if ( prefController.IsValueFound ( prefStr, (int)UILogicController.Parameter.INST_TEMPLATE_FILE) )
         {
-          string file = prefController.GetStringValue( prefStr, PreferencesKeys.CUSTOM_TEMPLATE_FILE);
+          string file = prefController.GetStringValue( prefStr, (int)UILogicController.Parameter.INST_TEMPLATE_FILE);
 
           // The paths are compared as exact, case-sensitive strings, so another spelling of the
           // same path counts as new and gets a new slot.

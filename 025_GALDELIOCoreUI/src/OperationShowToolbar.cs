@@ -14,6 +14,16 @@ namespace GALDELIO.Core.UI
  		public partial class OperationShowToolbar : OperationController, IParameterizable
 	{
 		/// <summary>
+		/// The keys of the bars to toggle, as handed to SetParameter.
+		/// </summary>
+		private OperationParametersContainer myLayoutKeysContainer = new OperationParametersContainer();
+
+		public OperationShowToolbar()
+			: base((int)OperationID.ShowToolbar)
+		{
+		}
+
+		/// <summary>
 		/// set the granted to true for this operation.
 		/// </summary>
 		/// <returns>Toolbar is always granted.</returns>
@@ -40,7 +50,7 @@ namespace GALDELIO.Core.UI
 					((FormMainFrame)UILogicController.MainFrame).ToggleStatusBarVisibility(ref ok);
 					// The new visibility state is stored in the layout-specific preference layer,
 					// so it follows the current layout.
-					UILogicController.PreferencesController.SetValue(null, (int)PreferenceLayers.layoutSpecific, ok);
+					UILogicController.PreferencesController.SetValue(null, (int)UILogicController.Parameter.SHOW_STATUSBAR, ok);
 				}
 				else
 					UILogicController.ToolStripCustomizer.ToggleToolstripVisibility((string)toolbarKey, ref ok);
@@ -77,7 +87,7 @@ namespace GALDELIO.Core.UI
 		{
 			// The layout name goes to the global layer, unlike the status bar state above.
 			UILogicController.PreferencesController.SetValue(
-						null, (int)PreferenceLayers.global, UICustomazationBase.CurrentLayoutName);
+						null, (int)UILogicController.Parameter.CURRENT_LAYOUT, UICustomazationBase.CurrentLayoutName);
 		}
 
 		/// <summary>

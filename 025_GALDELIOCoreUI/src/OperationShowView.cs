@@ -17,6 +17,11 @@ namespace GALDELIO.Core.UI
     /// </summary>
     public class OperationShowView : OperationController, IVariform
     {
+        public OperationShowView()
+            : base((int)OperationID.SHOW_VIEWDIALOG)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void SwitchModeOnOff(int theMode, bool theOn)
         {

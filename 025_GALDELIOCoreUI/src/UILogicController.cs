@@ -62,6 +62,9 @@ namespace GALDELIO.Core.UI
             General_UI_International_Startup,
             General_UI_Language_CodeCurrent,
             General_UI_Language_CodeSystem,
+            LAYOUT_UNDO_DESTROYS_TOOLS,
+            SHOW_STATUSBAR,
+            CURRENT_LAYOUT,
         }
 
         #region Members

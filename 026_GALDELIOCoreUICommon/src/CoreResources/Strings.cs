@@ -118,5 +118,14 @@ namespace GALDELIO.Core.UI.Common.CoreResources
         public static string idmShow { get { return ResourceManager.GetString("idmShow"); } }
         public static string selectiondatatype_is_invalid { get { return ResourceManager.GetString("selectiondatatype_is_invalid"); } }
         public static string theType { get { return ResourceManager.GetString("theType"); } }
+
+        /// <summary>Keys of the main window and its document, as the shell's operations translate them.</summary>
+        public static class Main
+        {
+            public const string MSG_DOC_NAME_UNTITLED = "MSG_DOC_NAME_UNTITLED";
+            public const string MSG_DOC_NAME_TITLE = "MSG_DOC_NAME_TITLE";
+            public const string FRM_OP_RUNNING = "FRM_OP_RUNNING";
+            public const string MSG_OP_RUNNING = "MSG_OP_RUNNING";
+        }
     }
 }

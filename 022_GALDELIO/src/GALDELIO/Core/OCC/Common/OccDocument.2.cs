@@ -431,5 +431,58 @@ namespace GALDELIO.Core.OCC.Common
       }
       SetModified(true);
     }
+
+    /// <summary>
+    /// Names of the committed transactions, oldest first: those up to the undo count can be
+    /// undone, the rest redone.
+    /// </summary>
+    private readonly List<string> myTransactionNames = new List<string>();
+
+    private unsafe int undoCount()
+    {
+      return Model() == null ? 0 : Occ.native_hasAvailableUndosDocument(Occ.native_getDocument(Occ.native_getModelFromDoc(Model())));
+    }
+
+    /// <summary>
+    /// Commits the open transaction as one undo step under the given name.
+    /// </summary>
+    /// <returns>true if and only if a transaction was open.</returns>
+    public bool CommitTransaction(string theName)
+    {
+      if (!HasOpenTransaction())
+      {
+        return false;
+      }
+      int undos = undoCount();
+      if (undos < myTransactionNames.Count)
+      {
+        myTransactionNames.RemoveRange(undos, myTransactionNames.Count - undos);
+      }
+      CommitTransaction();
+      myTransactionNames.Add(theName);
+      while (myTransactionNames.Count > undoCount())
+      {
+        myTransactionNames.RemoveAt(0);
+      }
+      return true;
+    }
+
+    /// <summary>
+    /// The name of the transaction an undo would take back; empty when there is none.
+    /// </summary>
+    public string GetLastTransactionName()
+    {
+      int undos = undoCount();
+      return undos > 0 && undos <= myTransactionNames.Count ? myTransactionNames[undos - 1] : string.Empty;
+    }
+
+    /// <summary>
+    /// The name of the transaction a redo would do again; empty when there is none.
+    /// </summary>
+    public string GetNextTransactionName()
+    {
+      int undos = undoCount();
+      return HasRedos() && undos < myTransactionNames.Count ? myTransactionNames[undos] : string.Empty;
+    }
   }
 }

@@ -95,7 +95,16 @@ namespace GALDELIO.Core.UI.View3D
     Circle3d = 14,
     Wire3d = 15,
     FilledCircle2d = 16,
-    FilledRectangle2d = 17
+    FilledRectangle2d = 17,
+    // Names under which the transform operation (025) names the same primitives.
+    Point = Point2d,
+    Line = Line2d,
+    Rectangle = Rectangle2d,
+    Box = Box3d,
+    Axis = Line3d,
+    // Primitives the transform operation (025) draws that had no value.
+    Plus = 18,
+    Arrow = 19
   }
   /// <summary>
   /// Mode_Rotation is still listed although ViewPort2D ignores the rotate action.
@@ -115,7 +124,8 @@ namespace GALDELIO.Core.UI.View3D
     HighPerformance = 0,  // optimized for drawing performance, fastest possible, but view quality is lower
     Performance = 1,      // optimized for drawing performance - more performance & less details in display
     Quality = 2,          // optimized for details - more details & less performance in display
-    HighQuality = 3       // slowest display (but with all details) - but when updating display is updated by background thread 
+    HighQuality = 3,      // slowest display (but with all details) - but when updating display is updated by background thread 
+    SETTING_LOW_QUALITY = HighPerformance
   }
   
   /// <summary>
