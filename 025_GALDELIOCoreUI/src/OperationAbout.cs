@@ -11,12 +11,44 @@ using GALDELIO.Core.UI.Common;
 
 namespace GALDELIO.Core.UI
 {
+    using Resources = GALDELIO.Core.UI.Properties.Resources;
+
     /// <summary>
     /// This operation shows a form with informations about
     /// the application such as version infos
     /// </summary>
     public sealed partial class OperationAbout : OperationController
     {
+        private static bool myIsDemoVersion;
+
+        private FormAbout myViewOperation;
+
+        private FormFileView myViewFileForm;
+
+        /// <summary>
+        /// Fills the about box with the application's version and build hash and one row per
+        /// component, and lets its buttons open the licences.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public OperationAbout()
+            : base((int)OperationID.About, TransactionSupport.None)
+        {
+            myViewOperation = new FormAbout();
+            foreach (Assembly anAssembly in getMainAssimblies())
+            {
+                addAssemblyInfo(myViewOperation, anAssembly);
+            }
+            foreach (AssemblyName aName in getReferencedAssemblies())
+            {
+                addAssemblyInfo(myViewOperation, aName);
+            }
+            myViewOperation.SetApplicationVersionText(UILogicController.Instance.GetApplicationName() + ", " + GetVersionInfo().Replace("\n", ", ") + " (" + getBuildHashCode() + ")");
+            myViewOperation.ContractBtnClick += onContractBtnClick;
+            myViewOperation.ThirdPartBtnClick += onThirdPartBtnClick;
+            myViewFileForm = new FormFileView();
+            OperationView = myViewOperation;
+        }
+
         #region private methods
 
         /// <summary>
@@ -80,9 +112,9 @@ namespace GALDELIO.Core.UI
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static Assembly getMotionIOAssembly()
         {
-            // The path is relative, so it is resolved against the current working directory rather
-            // than the application folder.
-            return Assembly.LoadFrom("GALDELIO.Core.Client.dll");
+            // The client is built into the main program, so its assembly is the one holding its
+            // classes.
+            return typeof(GALDELIO.Core.Client.ClientControl).Assembly;
         }
 
         #endregion private methods
@@ -156,13 +188,13 @@ namespace GALDELIO.Core.UI
             // and the build number. For example: "<version>: 2.1\nMaintenance: 3\n<build>: 456".
             StringBuilder myBuilder = new StringBuilder();
 
-            myBuilder.Append(GALDELIO.Core.Utility.Resources.STR_SW_VERSION + ": ");
+            myBuilder.Append(Resources.STR_SW_VERSION + ": ");
             myBuilder.Append(ApplicationInfo.SpecificVersionNumber);
             myBuilder.Append("\n");
             myBuilder.Append("Maintenance: ");
             myBuilder.Append(ApplicationInfo.Version.Maintainance);
             myBuilder.Append("\n");
-            myBuilder.Append(GALDELIO.Core.Utility.Resources.STR_SW_BUILD + ": ");
+            myBuilder.Append(Resources.STR_SW_BUILD + ": ");
             myBuilder.Append(ApplicationInfo.BuildNumber);
 
             return myBuilder.ToString();

@@ -175,7 +175,7 @@ namespace GALDELIO.Core.UI {
         /// Translates the tree view nodes for this operation.
         /// </summary>
         public void TranslateOperationTtreeNodes() {
-            mySettingsController.TranslateTtree();
+            mySettingsController.TranslateTree();
         }
 
         #endregion
