@@ -28,6 +28,28 @@ namespace GALDELIO.Core.UI
         }
         #endregion
 
+        #region Private members
+
+        private ImportExportAlgo myImportAlgo;
+
+        /// <summary>
+        /// The file names handed in, or the parameters of the last run.
+        /// </summary>
+        private OperationParametersContainer myFileNameContainer = new OperationParametersContainer();
+
+        private string myInitialDir = string.Empty;
+
+        private ImportMode mySavedMode = ImportMode.Solid;
+
+        #endregion
+
+        public OperationImport3D()
+            : base((int)OperationID.Import3D)
+        {
+            myImportAlgo = new ImportExportAlgo(UILogicController.Document as OccDocument);
+            UILogicController.Instance.DocumentSet += OnDocumentSet;
+        }
+
         #region Public events
 
         public event ObjectsCreatorEventHandler NewObjectsCreated;

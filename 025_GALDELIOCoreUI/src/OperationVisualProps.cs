@@ -19,6 +19,25 @@ namespace GALDELIO.Core.UI {
   /// </summary>
   public partial class OperationVisualProps : OperationTransaction, IObjectsModifier  {
     /// <summary>
+    /// The solids of the selection whose colour the dialog shows and sets.
+    /// </summary>
+    private IList<int> myObjects;
+
+    /// <summary>
+    /// Reads and writes the colours of the solids of the current document.
+    /// </summary>
+    private BRepModel myBRepModel;
+
+    public OperationVisualProps()
+      : base((int)OperationID.VisualProps) {
+      FormVisualProperties view = new FormVisualProperties();
+      view.ColorPressed += OnColorPressed;
+      OperationView = view;
+      myBRepModel = new BRepModel(UILogicController.Document as OccDocument);
+      UILogicController.Instance.DocumentSet += OnDocumentSet;
+    }
+
+    /// <summary>
     /// Called if the selected objects have been modified.
     /// </summary>
     public event EventHandler<ObjectModifiedEventArgs> ObjectsModified;

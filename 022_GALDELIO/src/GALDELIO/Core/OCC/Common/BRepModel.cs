@@ -63,5 +63,35 @@ using GALDELIO.Core.Utility;
         }
 
         private bool myIsPoseTransformApplied;
+
+        /// <summary>
+        /// The own colour of a solid (its alpha the opacity); Color.Empty when it has none.
+        /// </summary>
+        public System.Drawing.Color GetColor(int theObjectID)
+        {
+            GALDELIO.Core.OCC.UnmanagedCommon.NativeObject obj = getObject(theObjectID, GALDELIO.Core.IContracts.ObjectType.BRepObject);
+            return obj == null || !obj.Values.ContainsKey("Color") ? System.Drawing.Color.Empty : System.Drawing.Color.FromArgb(getValue(obj, "Color", 0));
+        }
+
+        /// <summary>
+        /// Sets the own colour of a solid; Color.Empty takes it back to the default colour.
+        /// </summary>
+        public void SetColor(int theObjectID, System.Drawing.Color theColor)
+        {
+            GALDELIO.Core.OCC.UnmanagedCommon.NativeObject obj = getObject(theObjectID, GALDELIO.Core.IContracts.ObjectType.BRepObject);
+            if (obj == null)
+            {
+                return;
+            }
+            if (theColor.IsEmpty)
+            {
+                obj.Values.Remove("Color");
+                Document.ObjectModified(theObjectID);
+            }
+            else
+            {
+                setValue(obj, "Color", theColor.ToArgb());
+            }
+        }
     }
 }

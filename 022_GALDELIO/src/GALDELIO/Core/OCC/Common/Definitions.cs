@@ -118,7 +118,23 @@ namespace GALDELIO.Core.OCC.Common
 
 		/// <summary>Automatic detection.</summary>
 		[Description("IT_IMPORT_AUTO_DETECT")]
-		AutoDetect = 0
+		AutoDetect = 0,
+
+		/// <summary>Imports a 3D file as toolpaths only.</summary>
+		[Description("IT_IMPORT_TOOL_PATH_ONLY")]
+		ToolpathOnly = ToolpathOnlyEdgesWithMerge,
+
+		/// <summary>Imports a 3D file as solids with their faces.</summary>
+		[Description("IT_IMPORT_SOLID")]
+		Solid = 6,
+
+		/// <summary>Imports a 3D file as solids without their faces.</summary>
+		[Description("IT_IMPORT_SOLID_IGNORE_FACES")]
+		SolidIgnoreFaces = 7,
+
+		/// <summary>Imports a 3D file without its faces.</summary>
+		[Description("IT_IMPORT_IGNORE_FACES")]
+		IgnoreFaces = 8
 	}
 
 	/// <summary>File formats supported for import.</summary>
@@ -134,7 +150,12 @@ namespace GALDELIO.Core.OCC.Common
 		DXF = 2,
 
 		/// <summary>3D Brep file.</summary>
-		BREP = 3
+		BREP = 3,
+
+		// Names under which the 3D import (025) names the same formats.
+		Step = STEP,
+		Iges = IGES,
+		Brep = BREP
 	}
 
 	/// <summary>The type of imported object.</summary>

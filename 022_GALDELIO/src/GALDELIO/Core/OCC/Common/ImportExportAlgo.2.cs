@@ -49,5 +49,42 @@ namespace GALDELIO.Core.OCC.Common
 				theOutNewObjectIDs.Add(Document.CreateObject(ObjectType.Toolpath3DObject, aShape.Name));
 			}
 		}
+
+		/// <summary>
+		/// Whether the read file gave shapes that become toolpaths.
+		/// </summary>
+		public bool IsContainsToolpath()
+		{
+			return myShapes.Count > 0;
+		}
+
+		/// <summary>
+		/// Whether the read shapes hold faces; telling faces apart is the geometry kernel's, so
+		/// none are found.
+		/// </summary>
+		public bool IsContainsFaceCollection()
+		{
+			return false;
+		}
+
+		/// <summary>
+		/// Checks imported objects: those the document does not hold are invalid.
+		/// </summary>
+		/// <returns>true when the check ran.</returns>
+		public bool CheckOnValidity(IList<int> theObjectIDs, IList<int> theInvalidObjectIDs)
+		{
+			if (!checkModelValidity())
+			{
+				return false;
+			}
+			foreach (int id in theObjectIDs)
+			{
+				if (Document.Native.GetObject(id) == null)
+				{
+					theInvalidObjectIDs.Add(id);
+				}
+			}
+			return true;
+		}
 	}
 }
