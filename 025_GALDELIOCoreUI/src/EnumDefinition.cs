@@ -11,6 +11,7 @@ public enum SynchronizePolicy
     NoSynchronization = 0,
     CopyDefaultTools = 1,
     FullSynchronization = 2,
+    None = NoSynchronization,
 }
 
 /// <summary>

@@ -44,6 +44,10 @@ namespace GALDELIO.Core.UI
 		private ToolType myDefaultToolType;
 		private ViewType myUpdateViewType;
 		private static SynchronizePolicy mySynchronizePolicy;
+		/// <summary>
+		/// Whether SynchronizeTools ends the transaction it opens.
+		/// </summary>
+		private bool myIsEndTransaction = true;
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="OperationTools" /> class.
@@ -644,7 +648,7 @@ namespace GALDELIO.Core.UI
 			foreach (ToolClass myToolClass in myDataHandler.GetAvailableToolClasses())
 			{
 				StandardTools myStandardTool = StandardToolIDs.ClassIDToTool(myToolClass.ClassID);
-				if (StandardTools.Unknown != myStandardTool)
+				if (StandardTools.UNKNOWN != myStandardTool)
 				{
 					if (true == theNewListOfStandardTools.Contains(myStandardTool))
 					{
@@ -724,7 +728,7 @@ namespace GALDELIO.Core.UI
 				}
 				else
 				{
-					if (StandardTools.Unknown != StandardToolIDs.ClassIDToTool(myTool.ClassID) && false == myVirtualStandardTools.ContainsKey(myTool.ID))
+					if (StandardTools.UNKNOWN != StandardToolIDs.ClassIDToTool(myTool.ClassID) && false == myVirtualStandardTools.ContainsKey(myTool.ID))
 					{
 						// Remembers the standard class id before it is overwritten, so
 						// SynchronizeTools can restore the tool when the class becomes available

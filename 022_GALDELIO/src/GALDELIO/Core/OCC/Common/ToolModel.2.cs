@@ -112,6 +112,100 @@ namespace GALDELIO.Core.OCC.Common
         {
             return GetAssignedToolpaths(theToolID).Count > 0;
         }
+
+        /// <summary>
+        /// The tools of the document.
+        /// </summary>
+        public IList<ToolDescriptorObject> Tools()
+        {
+            List<ToolDescriptorObject> tools = new List<ToolDescriptorObject>();
+            if (checkModelValidity())
+            {
+                foreach (int id in Document.GetObjects(ObjectType.ToolObject))
+                {
+                    tools.Add(new ToolDescriptorObject(id, Document.GetObjectName(id), GetToolDiameter(id), 0, GetClassID(id), GetToolType(id), GetIsShowOverlap()));
+                }
+            }
+            return tools;
+        }
+
+        /// <summary>
+        /// Gives a tool the name, diameter and type of a library class.
+        /// </summary>
+        /// <returns>false for an unknown tool or no class.</returns>
+        public bool UpdateTool(int theToolID, ToolClass theToolClass, out bool theIsModified)
+        {
+            theIsModified = false;
+            NativeObject tool = getObject(theToolID, ObjectType.ToolObject);
+            if (tool == null || theToolClass == null)
+            {
+                return false;
+            }
+            double diameter = theToolClass.DefaultParameterSet == null ? 0.0 : theToolClass.DefaultParameterSet.Diameter;
+            if (tool.Name != theToolClass.Name || GetToolDiameter(theToolID) != diameter || GetToolType(theToolID) != theToolClass.Type)
+            {
+                tool.Name = theToolClass.Name;
+                setValue(tool, KeyDiameter, diameter);
+                setValue(tool, KeyToolType, (int)theToolClass.Type);
+                theIsModified = true;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Updates the document's tool of a library class, or adds one when asked to.
+        /// </summary>
+        /// <returns>ID of the tool, InvalidID when the document has none.</returns>
+        public int UpdateTool(ToolClass theToolClass, bool theIsCreateIfNotFound)
+        {
+            if (theToolClass == null)
+            {
+                return InvalidID;
+            }
+            double diameter = theToolClass.DefaultParameterSet == null ? 0.0 : theToolClass.DefaultParameterSet.Diameter;
+            int id = FindTool(theToolClass.ClassID, diameter);
+            bool isModified;
+            if (id != InvalidID)
+            {
+                UpdateTool(id, theToolClass, out isModified);
+            }
+            else if (theIsCreateIfNotFound)
+            {
+                id = CreateTool(theToolClass);
+            }
+            return id;
+        }
+
+        /// <summary>
+        /// Sets the display colour of a tool; Color.Empty leaves it without one.
+        /// </summary>
+        public void SetColor(int theToolID, System.Drawing.Color theColor)
+        {
+            NativeObject tool = getObject(theToolID, ObjectType.ToolObject);
+            if (tool != null)
+            {
+                setValue(tool, "Color", theColor.IsEmpty ? string.Empty : theColor.ToArgb().ToString(CultureInfo.InvariantCulture));
+            }
+        }
+
+        /// <summary>
+        /// Gets the toolpaths made with the document's tools of a library class.
+        /// </summary>
+        public IList<int> GetAssignedToolpaths(ToolClass theToolClass)
+        {
+            List<int> toolpaths = new List<int>();
+            if (theToolClass != null && checkModelValidity())
+            {
+                foreach (int id in Document.GetObjects(ObjectType.ToolObject))
+                {
+                    if (GetClassID(id) == theToolClass.ClassID)
+                    {
+                        toolpaths.AddRange(GetAssignedToolpaths(id));
+                    }
+                }
+            }
+            return toolpaths;
+        }
     }
 
     public partial class ToolDescriptorObject
