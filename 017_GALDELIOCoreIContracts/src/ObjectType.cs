@@ -66,6 +66,7 @@ namespace GALDELIO.Core.IContracts
         ModelSolid = BRepObject,
         Solid = BRepObject,
         Layerdata = LayerObject,
+        PLOTS = ToolpathObject,
         // Kinds the UI layer (025) names that had no value.
         MasterStructure = StopLine + 1,
         Path,

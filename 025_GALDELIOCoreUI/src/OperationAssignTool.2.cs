@@ -35,7 +35,7 @@ namespace GALDELIO.Core.UI
 
         /// <summary>Constructor.</summary>
         /// <param name="theToolModel">Tool Model that should be used in the operation.</param>
-        public OperationAssignTool(ToolModel theToolModel) : base(OperationID.AssignTool)
+        public OperationAssignTool(ToolModel theToolModel) : base((int)OperationID.AssignTool)
         {
             myToolToBeReplaced = BaseModel.InvalidID;
             myToolModel = theToolModel;
@@ -72,7 +72,7 @@ namespace GALDELIO.Core.UI
         {
             // Only the tool delete operation may run while this one is active, which replaceTool
             // depends on when it starts that operation itself.
-            return theOtherOperationID == OperationID.DeleteTool;
+            return theOtherOperationID == (int)OperationID.DeleteTool;
         }
 
         #endregion
@@ -102,7 +102,7 @@ namespace GALDELIO.Core.UI
                 }
 
                 OperationTools aOperationTools =
-                    UILogicController.OperationStack.GetOperation(OperationID.ToolLibrary) as OperationTools;
+                    UILogicController.OperationStack.GetOperation((int)OperationID.ToolLibrary) as OperationTools;
 
                 Debug.Assert(aOperationTools != null);
 
@@ -292,10 +292,10 @@ namespace GALDELIO.Core.UI
                 {
                     // Deleting a pure virtual tool runs as a nested operation; its result is read
                     // back from the stack afterwards to decide whether to rename the replacement.
-                    UILogicController.OperationStack.StartOperation(OperationID.DeleteTool, new[] {theToolToBeReplaced});
+                    UILogicController.OperationStack.StartOperation((int)OperationID.DeleteTool, new[] {theToolToBeReplaced});
 
                     IOperationController aOperationController =
-                        UILogicController.OperationStack.GetOperation(OperationID.DeleteTool, false);
+                        UILogicController.OperationStack.GetOperation((int)OperationID.DeleteTool, false);
                     OperationDelete.DeleteResult aDeleteResult =
                         ((OperationDelete)aOperationController).LastDeleteResult;
 
@@ -310,7 +310,7 @@ namespace GALDELIO.Core.UI
                     else
                     {
                         OperationTools aOperationTools = (OperationTools)UILogicController.OperationStack.GetOperation(
-                            OperationID.ToolLibrary, false);
+                            (int)OperationID.ToolLibrary, false);
 
                         // The name is read again after a successful rename so the success message
                         // shows the new name.

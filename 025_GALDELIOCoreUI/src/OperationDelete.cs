@@ -23,6 +23,7 @@ namespace GALDELIO.Core.UI
             NoObjectsDeleted = 0,
             SomeObjectsDeletedSomeFailed = 1,
             AllObjectsDeleted = 2,
+            Failure = NoObjectsDeleted,
         }
 
         /// <summary>Delete parameter.</summary>

@@ -7,6 +7,7 @@ using System.Drawing;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.IContracts.EventArgs;
 using GALDELIO.Core.IContracts;
+using data = GALDELIO.Core.IContracts.ObjectType;
 
 namespace GALDELIO.Core.UI {
     /// <summary>
@@ -296,7 +297,8 @@ namespace GALDELIO.Core.UI {
             theError = string.Empty;
             openTransaction();
             string oldName = myModel.Document.GetObjectName(theObjectID);
-            string newName = myModel.Document.SetObjectName(theObjectID, theNewName);
+            myModel.Document.SetObjectName(theObjectID, theNewName);
+            string newName = myModel.Document.GetObjectName(theObjectID);
             // SetObjectName may hand back a changed name, for example with a suffix added. A
             // result that does not start with the requested name counts as a failure, so the old
             // name is returned and the document's error message is passed out.

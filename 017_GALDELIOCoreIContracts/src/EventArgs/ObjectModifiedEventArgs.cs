@@ -15,7 +15,11 @@ namespace GALDELIO.Core.IContracts.EventArgs
             Delete,
             Modify,
             Redisplay,
-            Erase
+            Erase,
+            // A change of the phases the objects are processed in.
+            Phase,
+            // The name under which the operations (025) read the same update.
+            Modified = Modify
         }
 
         public ObjectModifiedEventArgs(ViewType theViewType, IList<int> theObjectIDs)
@@ -43,5 +47,15 @@ namespace GALDELIO.Core.IContracts.EventArgs
         public ViewUpdateType UpdateType { get; private set; }
 
         public string Message { get; private set; }
+
+        public ObjectModifiedEventArgs(ViewType theViewType, IEnumerable<int> theObjectIDs)
+            : this(theViewType, new List<int>(theObjectIDs))
+        {
+        }
+
+        public ObjectModifiedEventArgs(ViewType theViewType, ViewUpdateType theUpdateType, IEnumerable<int> theObjectIDs)
+            : this(theViewType, theUpdateType, new List<int>(theObjectIDs))
+        {
+        }
     }
 }

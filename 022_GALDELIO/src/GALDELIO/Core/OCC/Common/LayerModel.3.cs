@@ -93,11 +93,12 @@ namespace GALDELIO.Core.OCC.Common
         }
 
         /// <summary>
-        /// Gets the drawing order of a layer: its place among the document's layers.
+        /// Gets the drawing order of a layer: the one set for it, else its place among the
+        /// document's layers.
         /// </summary>
         public int GetZOrder(int theLayerID)
         {
-            return checkModelValidity() ? Document.GetObjects(ObjectType.LayerObject).IndexOf(theLayerID) : InvalidID;
+            return checkModelValidity() ? getValue(Document.Native.GetObject(theLayerID), KeyZOrder, Document.GetObjects(ObjectType.LayerObject).IndexOf(theLayerID)) : InvalidID;
         }
 
         public Color GetColor(int theLayerID)
@@ -167,6 +168,37 @@ namespace GALDELIO.Core.OCC.Common
             NativeObject layer = getObject(theLayerID, ObjectType.LayerObject);
             string value;
             return layer != null && layer.Values.TryGetValue(theKey, out value) ? Color.FromArgb(int.Parse(value, CultureInfo.InvariantCulture)) : theDefault;
+        }
+
+        private const string KeyZOrder = "ZOrder";
+
+        public bool SetZOrder(int theLayerID, int theZOrder)
+        {
+            return setLayerValue(theLayerID, KeyZOrder, theZOrder);
+        }
+
+        /// <summary>
+        /// Sets the colour of the flashed objects of a layer.
+        /// </summary>
+        public bool SetFColor(int theLayerID, Color theColor)
+        {
+            return setLayerValue(theLayerID, KeyFlashedColor, theColor.ToArgb());
+        }
+
+        /// <summary>
+        /// Sets the colour of the drawn objects of a layer.
+        /// </summary>
+        public bool SetDColor(int theLayerID, Color theColor)
+        {
+            return setLayerValue(theLayerID, KeyDrawnColor, theColor.ToArgb());
+        }
+
+        /// <summary>
+        /// Sets whether a layer is processed inverted (its objects as cut-outs).
+        /// </summary>
+        public bool SetIsInversed(int theLayerID, bool theIsInversed)
+        {
+            return setLayerValue(theLayerID, "IsInversed", theIsInversed ? 1 : 0);
         }
     }
 }

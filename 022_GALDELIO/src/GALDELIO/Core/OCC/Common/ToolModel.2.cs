@@ -130,6 +130,23 @@ namespace GALDELIO.Core.OCC.Common
         }
 
         /// <summary>
+        /// The library's tools, each with the document's tool of its class and diameter
+        /// (InvalidID when the document has none).
+        /// </summary>
+        public IList<ToolDescriptorObject> Tools(IEnumerable<ToolClass> theLibraryTools)
+        {
+            List<ToolDescriptorObject> tools = new List<ToolDescriptorObject>();
+            foreach (ToolClass toolClass in theLibraryTools)
+            {
+                double diameter = toolClass.DefaultParameterSet == null ? 0.0 : toolClass.DefaultParameterSet.Diameter;
+                ToolDescriptorObject tool = new ToolDescriptorObject(FindTool(toolClass.ClassID, diameter), toolClass.Name, diameter, 0, toolClass.ClassID, toolClass.Type, GetIsShowOverlap());
+                tool.LibraryTool = toolClass;
+                tools.Add(tool);
+            }
+            return tools;
+        }
+
+        /// <summary>
         /// Gives a tool the name, diameter and type of a library class.
         /// </summary>
         /// <returns>false for an unknown tool or no class.</returns>
