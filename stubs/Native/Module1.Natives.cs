@@ -379,10 +379,10 @@ internal unsafe partial class Module1
     internal static void ddf(TCollection_BasicMapIterator* p0) { }
     internal static uint ddn(Standard_Transient* p0, void* p1) { return default; }
     internal static void dej(TColStd_PackedMapOfInteger* p0) { }
-    internal static void delete(AISObject_DisplayContext* p0) { }
+    internal static void delete(AISObject_DisplayContext* p0) { GALDELIO.Core.OCC.UnmanagedCommon.NativeDisplayContext.Delete(p0); }
     internal static void delete(AISObject_PrimitiveContext* p0) { }
     internal static void delete(AISObject_SurfaceContext* p0) { }
-    internal static void delete(AISSelect_SelectionContext* p0) { }
+    internal static void delete(AISSelect_SelectionContext* p0) { GALDELIO.Core.OCC.UnmanagedCommon.NativeDisplayContext.Delete(p0); }
     internal static void delete(DataMap.DataMapNode* p0) { }
     internal static void delete(DraveLor.CLPKFGrabberCallbacks* p0) { }
     internal static void delete(ModelNative* p0) { }
@@ -419,7 +419,7 @@ internal unsafe partial class Module1
     internal static void dmw(DataModel_IAlgo* p0, Handle_DataModel_ISelection* p1) { }
     internal static void dmy(DataModel_IAlgo* p0, double p1) { }
     internal static void dna(DataModel_IAlgo* p0, double p1) { }
-    internal static void dnb(Quantity_Color* p0, double p1, double p2, double p3, Quantity_TypeOfColor p4) { }
+    internal static void dnb(Quantity_Color* p0, double p1, double p2, double p3, Quantity_TypeOfColor p4) { ((double*)p0)[0] = p1; ((double*)p0)[1] = p2; ((double*)p0)[2] = p3; }
     internal static void dnc(DataModel_IAlgo* p0, double p1) { }
     internal static void dnd(DataModel_IAlgo* p0, double p1) { }
     internal static void dnf(DataModel_IAlgo* p0, double p1) { }
@@ -465,9 +465,9 @@ internal unsafe partial class Module1
     internal static void ebm(OSD_MAllocHook.Callback* p0) { }
     internal static void ebo(int p0) { }
     internal static void ebu() { }
-    internal static double ebv(Quantity_Color* p0) { return default; }
-    internal static double ebw(Quantity_Color* p0) { return default; }
-    internal static double ebx(Quantity_Color* p0) { return default; }
+    internal static double ebv(Quantity_Color* p0) { return ((double*)p0)[2]; }
+    internal static double ebw(Quantity_Color* p0) { return ((double*)p0)[1]; }
+    internal static double ebx(Quantity_Color* p0) { return ((double*)p0)[0]; }
     internal static void Erase(AISObject_SurfaceContext* p0, int p1, int p2) { }
     internal static void EraseAll(AISObject_SurfaceContext* p0) { }
     internal static void EraseContextTemporary(AISObject_PrimitiveContext* p0, int p1) { }
@@ -481,7 +481,7 @@ internal unsafe partial class Module1
     internal static void* GetListAllocator(ShapeEnumList* p0) { return default; }
     internal static int GetListSize(NCollection_BaseList* p0) { return default; }
     internal static int* GetNextNode(NCollection_ListNode* p0) { return default; }
-    internal static V3d_View* GetNisView(Handle_NIS_View* p0) { return default; }
+    internal static NIS_View* GetNisView(Handle_NIS_View* p0) { return p0 == null ? null : *(NIS_View**)p0; }
     internal static double GetPrecision() { return default; }
     internal static Handle_DataModel_DocumentRetrievalDriver* GetRetrievalDriver() { return default; }
     internal static double GetScale(V3d_View* p0) { return default; }

@@ -30,6 +30,7 @@ namespace GALDELIO.Core.OCC.Common
 		Edge = 6,
 		Wire = 5,
 		Face = 4,
-		Undefined = -1
+		Undefined = -1,
+		Shape = 8
 	}
 }

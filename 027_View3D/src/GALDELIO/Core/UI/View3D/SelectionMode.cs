@@ -6,6 +6,8 @@ namespace GALDELIO.Core.UI.View3D
   public enum SelectionMode
   {
     Normal,
-    Polygon
+    Polygon,
+    SubShape,
+    Point = Normal
   }
 }

@@ -8,6 +8,26 @@ namespace GALDELIO.Core.UI.View3D
     public sealed partial class Selector
     {
         /// <summary>
+        /// A selector of the objects of a display context by clicks in the view port, or by a
+        /// polygon once its tool strip button is pressed; it starts detached, in normal mode.
+        /// </summary>
+        public unsafe Selector(AISObject_DisplayContext* theContext, ViewPort theViewPort)
+        {
+            myDispContext = theContext;
+            myViewContext = new ContextHandle();
+            myViewContext.op_Assign(Module1.GetDisplayContextHandle(theContext));
+            myPolygonSelector = new PolygonSelectorHandle();
+            myViewPort = theViewPort;
+            myDetectedList = new List<Int32>();
+            myRecentID = -1;
+            mySeparator = new ToolStripSeparator();
+            myBtnStart = new GALDELIO.Core.UI.Common.CoreResources.Controls.CProToolStripButton("IT_POLYGON");
+            myBtnStart.CheckOnClick = true;
+            myBtnStart.Click += OnClickBtnStart;
+            myViewPort.ViewInitialized += onViewInitialized;
+        }
+
+        /// <summary>
         /// Drops the polygon being drawn and, when theIsCreate is set, starts a new one in the view.
         /// </summary>
         private unsafe void renewSelector(Boolean theIsCreate)

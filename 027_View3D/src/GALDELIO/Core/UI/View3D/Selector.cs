@@ -740,6 +740,19 @@ Module1.GetInteractiveObject(Module1.GetContextPtr(Module1.GetDisplayContextHand
     /// </summary>
     public class LocalSelectionEventArgs : GALDELIO.Core.IContracts.EventArgs.EventArgs
     {
+        /// <summary>
+        /// The selected sub-shapes and the point of the view they were picked at, with its view
+        /// direction, in world coordinates.
+        /// </summary>
+        public unsafe LocalSelectionEventArgs(GALDELIO.Core.OCC.Common.ShapeCollector theShapes, Int32 theX, Int32 theY, Handle_V3d_View* theView)
+        {
+            myShapeCollector = theShapes;
+            if (Module1.IsTransientNull((Handle_Standard_Transient*)theView) == 0u)
+            {
+                Module1.ConvertWithProj(Module1.GetV3dViewPtr(theView), theX, theY, out myX, out myY, out myZ, out myDX, out myDY, out myDZ);
+            }
+        }
+
         public Double X
         {
             get

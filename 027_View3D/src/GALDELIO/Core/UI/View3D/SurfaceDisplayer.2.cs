@@ -6,6 +6,14 @@ namespace GALDELIO.Core.UI.View3D
 {
     public partial class SurfaceDisplayer
     {
+        /// <summary>
+        /// A displayer of surfaces and curves in a surface context of the display context.
+        /// </summary>
+        public unsafe SurfaceDisplayer(AISObject_DisplayContext* theContext)
+        {
+            myContext = Module1.CreateSurfaceContext(theContext);
+        }
+
         public Int32 DisplaySurface(LocalCS theCS, ShapeCollector theShapes, Color theOuterColor, Color theInnerColor, Double theTransparency)
         {
             return displayShapes(theShapes, theOuterColor, theInnerColor, theTransparency);

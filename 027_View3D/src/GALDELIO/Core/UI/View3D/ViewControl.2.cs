@@ -22,6 +22,20 @@ namespace GALDELIO.Core.UI.View3D
         }
 
         /// <summary>
+        /// The object of the display context under a point of the control, and the picked point;
+        /// -1 if none. theIsTopmost picks the topmost object only.
+        /// </summary>
+        public unsafe int GetPicked(int theX, int theY, bool theIsTopmost, out double thePickedX, out double thePickedY, out double thePickedZ)
+        {
+            thePickedX = thePickedY = thePickedZ = 0.0;
+            if (myContext == null || Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) != 0u)
+            {
+                return -1;
+            }
+            return Module1.GetPicked(myContext, Module1.GetNisView(myView.Inst()), theX, theY, theIsTopmost ? 1u : 0u, out thePickedX, out thePickedY, out thePickedZ);
+        }
+
+        /// <summary>
         /// Zoom by the scale value around a point of the control.
         /// </summary>
         public unsafe void SetZoom(double theScale, Point theCenter)

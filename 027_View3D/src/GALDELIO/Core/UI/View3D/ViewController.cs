@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
+using System.Linq;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.OCC.Common;
@@ -316,6 +317,112 @@ namespace GALDELIO.Core.UI.View3D
 			EraseObjects (theObjectIds, null);
 		}
 
+		/// <summary>
+		/// Displays the objects in the given mode and color. Until the viewport has its handle the
+		/// request waits and OnHandleCreated displays it.
+		/// </summary>
+		public virtual void Display (IList<int> theObjectIds, int theDisplayMode, Color theColor, object theParameter, IProgressable theProgress, bool theIsUpdate)
+		{
+			if (myContext == null || !myViewPort.IsHandleCreated) {
+				myPendingDisplays.Add (new PendingDisplays (theObjectIds, theDisplayMode, theColor, theParameter, theProgress));
+				return;
+			}
+			if (myViewPort.InvokeRequired) {
+				myViewPort.Invoke (new Action (() => Display (theObjectIds, theDisplayMode, theColor, theParameter, theProgress, theIsUpdate)));
+				return;
+			}
+
+			Quantity_Color aColor;
+			Util.ToQuantityColor (&aColor, theColor);
+			foreach (int anId in theObjectIds)
+				Module1.DisplayObject (myContext, anId, theDisplayMode, &aColor);
+			objectsChanged (theIsUpdate);
+		}
+
+		/// <summary>
+		/// Displays the shown objects among the given ones again, after they have changed.
+		/// </summary>
+		public virtual void Redisplay (IList<int> theObjectIds, IProgressable theProgress)
+		{
+			if (myContext == null)
+				return;
+			if (myViewPort.InvokeRequired) {
+				myViewPort.Invoke (new Action (() => Redisplay (theObjectIds, theProgress)));
+				return;
+			}
+
+			foreach (int anId in theObjectIds)
+				if (IsDisplayed (anId))
+					Module1.RedisplayObject (myContext, anId);
+			objectsChanged (true);
+		}
+
+		public virtual void EraseObjects (IList<int> theObjectIds, object theParameter)
+		{
+			// Objects still waiting for the viewport are taken out of the waiting requests.
+			foreach (PendingDisplays aPending in myPendingDisplays)
+				aPending.ObjectIDs = aPending.ObjectIDs.Where (anId => !theObjectIds.Contains (anId)).ToList ();
+			if (myContext == null)
+				return;
+			if (myViewPort.InvokeRequired) {
+				myViewPort.Invoke (new Action (() => EraseObjects (theObjectIds, theParameter)));
+				return;
+			}
+
+			foreach (int anId in theObjectIds)
+				Module1.EraseObject (myContext, anId);
+			objectsChanged (true);
+		}
+
+		public virtual bool IsDisplayed (int theObjectId)
+		{
+			return myContext != null && Module1.IsDisplayed (myContext, theObjectId) != 0;
+		}
+
+		/// <summary>
+		/// Color an object is displayed in; black if it is not displayed.
+		/// </summary>
+		public Color GetColor (int theObjectId)
+		{
+			Quantity_Color aColor;
+			Util.ToQuantityColor (&aColor, Color.Black);
+			if (myContext != null)
+				Module1.GetColor (myContext, theObjectId, &aColor);
+			return Util.ToSystemColor (&aColor);
+		}
+
+		/// <summary>
+		/// The Z range follows the displayed objects: it is updated at once, or when the last
+		/// suspension of updates ends.
+		/// </summary>
+		private void objectsChanged (bool theIsUpdate)
+		{
+			myUpdateZRange = true;
+			if (mySuspendedCount == 0) {
+				updateZRange ();
+				if (theIsUpdate)
+					UpdateView ();
+			}
+		}
+
+		private void updateZRange ()
+		{
+			myUpdateZRange = false;
+			if (myContext != null)
+				Module1.UpdateZRange (myContext);
+		}
+
+		private void clearObjects ()
+		{
+			myPendingDisplays.Clear ();
+			if (myContext != null)
+				Module1.EraseAll (myContext);
+			myUpdateZRange = true;
+			if (mySuspendedCount == 0)
+				updateZRange ();
+		}
+
+
 		public virtual void EraseAll ()
 		{
 			// Clearing objects must run on the UI thread, so the call is re-entered through
@@ -556,6 +663,23 @@ namespace GALDELIO.Core.UI.View3D
 				Module1.ResetViewInteractiveObject (Module1.GetNisView (myViewPort.GetView ()));
 				Module1.SetSecondFlag (Module1.GetNisView (myViewPort.GetView ()), 1u);
 				Module1.StartLocalSelection (mySelection, theFilter.GetFilter (), Util.ToStandardBoolean (theObjSelectable));
+			}
+		}
+
+		/// <summary>
+		/// Start local selection for shapes with color and linewidth: the shapes are shown and
+		/// their sub-shapes of the type can be selected
+		/// </summary>
+		public void StartLocalSelection (ShapeCollector theShapes, BRepShapeType theShapeType, Color theColor, double theLineWidth)
+		{
+			if (mySelection != null && Module1.IsDisplayContextNull (myContext) != 0 && theShapes != null) {
+				Module1.ResetViewInteractiveObject (Module1.GetNisView (myViewPort.GetView ()));
+				Module1.SetSecondFlag (Module1.GetNisView (myViewPort.GetView ()), 1u);
+				Quantity_Color aColor;
+				Util.ToQuantityColor (&aColor, theColor);
+				foreach (IntPtr aShape in theShapes.Shapes)
+					Module1.AddLocalSelectionShape (mySelection, (TopoDS_HShape*)aShape, &aColor, theLineWidth);
+				Module1.StartLocalSelection (mySelection, theShapeType, -1, 0u, 0u);
 			}
 		}
 
@@ -1195,6 +1319,112 @@ namespace GALDELIO.Core.UI.View3D
 		{
 			raise_Activated (this, EventArgs.Empty);
 		}
+
+		#region contexts and views
+
+		private AISObject_DisplayContext* createDisplayContext (bool theCreateNIS, bool theIsView3d)
+		{
+			AISObject_DisplayContext* aContext = Module1.CreateDisplayContext (theCreateNIS ? 1u : 0u, theIsView3d ? 1u : 0u);
+			if (aContext != null)
+				myViewPort.SetContext (aContext);
+			return aContext;
+		}
+
+		private AISSelect_SelectionContext* createSelectionContext (AISObject_DisplayContext* theContext)
+		{
+			return Module1.CreateSelectionContext (theContext);
+		}
+
+		private void setTolerancesToContext (IProgressable theProgress)
+		{
+			if (myContext != null)
+				Module1.SetTolerances (myContext, myTolerance, myAngleTol, Module1.createProgressableCallback (theProgress));
+		}
+
+		/// <summary>
+		/// A viewport or scene got its window: its native view is made on it and joined to the
+		/// context; then the displays that waited for the viewport are made.
+		/// </summary>
+		private void OnHandleCreated (object theSender, EventArgs theArgs)
+		{
+			ViewControl aControl = theSender as ViewControl;
+			if (aControl == null || myContext == null)
+				return;
+
+			aControl.SetContext (myContext);
+			aControl.InitView (Module1.CreateView (myContext, aControl.Handle));
+			Handle_NIS_View* aView = aControl.GetView ();
+			if (aControl == myViewPort && Module1.IsTransientNull ((Handle_Standard_Transient*)aView) == 0) {
+				mySurfaceDisplayer.AttachView (aView);
+				myPrimitiveDisplayer.AttachView (aView);
+			}
+			setTolerancesToContext (null);
+
+			if (aControl == myViewPort) {
+				List<PendingDisplays> aPendings = new List<PendingDisplays> (myPendingDisplays);
+				myPendingDisplays.Clear ();
+				foreach (PendingDisplays aPending in aPendings)
+					Display (aPending.ObjectIDs, aPending.DisplayMode, aPending.AColor, aPending.Parameter, aPending.Progressable, true);
+			}
+		}
+
+		/// <summary>
+		/// Re-computes the displayed objects among the given ones after they were moved or rotated.
+		/// </summary>
+		public void UpdateTransformation (IEnumerable<int> theObjectIDs, IProgressable theProgress, bool theIsFinished)
+		{
+			if (myContext == null)
+				return;
+			foreach (int anId in theObjectIDs)
+				if (IsDisplayed (anId))
+					Module1.UpdateTransformation (myContext, anId, theIsFinished ? 1u : 0u);
+			if (theIsFinished)
+				FinishTransformation ();
+			objectsChanged (true);
+		}
+
+		/// <summary>
+		/// Computes the point on top of the first of the given displayed objects that lies under
+		/// the point; thePicked is that object, -1 if none.
+		/// </summary>
+		public bool GetPointOnNisObject (IList<int> theObjectIDs, double theTolerance, ref double theX, ref double theY, ref double theZ, out int thePicked)
+		{
+			thePicked = -1;
+			if (myContext == null)
+				return false;
+			foreach (int anId in theObjectIDs) {
+				if (IsDisplayed (anId) && Module1.GetPointOnObject (myContext, anId, theTolerance, ref theX, ref theY, ref theZ) != 0) {
+					thePicked = anId;
+					return true;
+				}
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// Converts screen coordinates to world coordinates, on the grid if asked and snapping is on.
+		/// </summary>
+		public bool ConvertScreenToWorldCoords (int theScreenX, int theScreenY, out double theViewX, out double theViewY, out double theViewZ, bool theIsOnGrid)
+		{
+			theViewX = theViewY = theViewZ = 0;
+			Handle_NIS_View* aView = myViewPort.GetView ();
+			if (Module1.IsTransientNull ((Handle_Standard_Transient*)aView) != 0)
+				return false;
+			return Module1.ConvertToWorld (Module1.GetNisView (aView), theScreenX, theScreenY, theIsOnGrid && mySnapToGrid ? 1u : 0u, out theViewX, out theViewY, out theViewZ) != 0;
+		}
+
+		/// <summary>
+		/// The sub-shapes of the local selection.
+		/// </summary>
+		private ShapeCollector LocalSelected ()
+		{
+			ShapeCollector aShapes = new ShapeCollector ();
+			for (int anIndex = 0; anIndex < Module1.GetLocalSelectedCount (mySelection); anIndex++)
+				aShapes.AddShape (Module1.GetLocalSelected (mySelection, anIndex));
+			return aShapes;
+		}
+
+		#endregion contexts and views
 
 		#region private/protected data
 

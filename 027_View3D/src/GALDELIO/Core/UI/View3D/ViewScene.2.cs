@@ -34,6 +34,14 @@ namespace GALDELIO.Core.UI.View3D
         }
 
         /// <summary>
+        /// Scale of the base view, which the scene's zoom tools change; 0.0 without a base view.
+        /// </summary>
+        public double GetScale()
+        {
+            return myBaseView != null ? myBaseView.Scale() : 0.0;
+        }
+
+        /// <summary>
         /// Drags the visible-area rectangle: the base view pans with it.
         /// </summary>
         protected void OnMouseMove(object theSender, MouseEventArgs theArgs)

@@ -80,6 +80,11 @@ namespace GALDELIO.Core.UI.View3D
             {
                 return myColor;
             }
+            set
+            {
+                myColor = value;
+                SetRecomputeAll();
+            }
         }
 
         /// <summary>
