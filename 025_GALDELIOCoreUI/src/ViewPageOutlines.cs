@@ -42,7 +42,7 @@ namespace GALDELIO.Core.UI
       fillData();
       myVC.ObjectChanged += new EventHandler<EventArgs>(onRecompute);
       (UILogicController.OperationStack.GetOperation(
-        (int)OperationIdentifier.Print) as OperationPrint).SettingsChanged += onSettingsChanged;
+        (int)OperationID.Print) as OperationPrint).SettingsChanged += onSettingsChanged;
       }
 
     ///<summary>
@@ -51,7 +51,7 @@ namespace GALDELIO.Core.UI
     void fillData()
       {
       OperationPrint aPrintOp = UILogicController.OperationStack.GetOperation(
-        (int)OperationIdentifier.Print) as OperationPrint;
+        (int)OperationID.Print) as OperationPrint;
       PageSettings aPageSettings = aPrintOp.PrintDocument.DefaultPageSettings;
       myPaperSize = aPageSettings.PaperSize;
       myLandscape = aPageSettings.Landscape;
@@ -78,7 +78,7 @@ namespace GALDELIO.Core.UI
       List<double> aRes = new List<double>();
 
       OperationPrint aPrintOp = UILogicController.OperationStack.GetOperation(
-        (int)OperationIdentifier.Print) as OperationPrint;
+        (int)OperationID.Print) as OperationPrint;
 
       // Margins and paper size are taken from display units into millimetres: hundredths of a
       // millimetre divided by 100.
@@ -299,7 +299,7 @@ namespace GALDELIO.Core.UI
           {
           myVC.ObjectChanged += new EventHandler<EventArgs>(onRecompute);
           (UILogicController.OperationStack.GetOperation(
-            (int)OperationIdentifier.Print) as OperationPrint).SettingsChanged += onSettingsChanged;
+            (int)OperationID.Print) as OperationPrint).SettingsChanged += onSettingsChanged;
           isFirstView = false;
           }
         }
@@ -309,7 +309,7 @@ namespace GALDELIO.Core.UI
         // exactly once.
         myVC.ObjectChanged -= onRecompute;
         (UILogicController.OperationStack.GetOperation(
-          (int)OperationIdentifier.Print) as OperationPrint).SettingsChanged -= onSettingsChanged;
+          (int)OperationID.Print) as OperationPrint).SettingsChanged -= onSettingsChanged;
         isFirstView = true;
         }
       myVC.DisplayPageOutlines(isDisplay, aBounds, aWidthStep, aHeightStep, anOverlap);

@@ -95,7 +95,11 @@ namespace GALDELIO.Core.UI.Common
 		/// <summary>
 		/// Prohibit to change "Show ToolTips" preference
 		/// </summary>
-		ProhibitChangeShowToolTips = 0x08
+		ProhibitChangeShowToolTips = 0x08,
+		/// <summary>
+		/// The main frame does not merge the toolstrip into its own
+		/// </summary>
+		DontMerge = 0x10
     }
 
     /// <summary>

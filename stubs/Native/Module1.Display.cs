@@ -110,6 +110,9 @@ internal unsafe partial class Module1
     internal static int GetPicked(AISObject_DisplayContext* theContext, NIS_View* theView, int theX, int theY, uint theIsTopmost, out double thePickedX, out double thePickedY, out double thePickedZ) { thePickedX = thePickedY = thePickedZ = 0.0; return -1; }
     internal static AISObject_SurfaceContext* CreateSurfaceContext(AISObject_DisplayContext* theContext) { return null; }
     internal static void ConvertWithProj(V3d_View* theView, int theX, int theY, out double theWorldX, out double theWorldY, out double theWorldZ, out double theProjX, out double theProjY, out double theProjZ) { theWorldX = theWorldY = theWorldZ = theProjX = theProjY = theProjZ = 0.0; }
+    internal static void GetBndBox(AISObject_DisplayContext* theContext, NIS_View* theView, out double theLeft, out double theRight, out double theBottom, out double theTop) { theLeft = theRight = theBottom = theTop = 0.0; }
+    internal static void DisplayPageOutlines(AISObject_DisplayContext* theContext, double theLeft, double theRight, double theBottom, double theTop, double theWidthStep, double theHeightStep, double theOverlap) { }
+    internal static void ErasePageOutlines(AISObject_DisplayContext* theContext) { }
     internal static double ConvertPixelsToMil(V3d_View* theView, int theDistance) { return 0.0; }
 
     // The interactive context of the hot-point displayer: it holds no objects, so lookups find none.
@@ -119,6 +122,16 @@ internal unsafe partial class Module1
     internal static void Remove(NIS_InteractiveContext* theContext, Handle_NIS_InteractiveObject* theObject, uint theIsUpdate) { }
     internal static void RemoveAll(NIS_InteractiveContext* theContext) { }
     internal static void SetCurrentView(NIS_InteractiveContext* theContext, Handle_NIS_View* theView) { }
+    internal static Handle_NCollection_IncAllocator* CreateIncAllocator() { return null; }
+    internal static Handle_NIS_InteractiveContext* CreateInteractiveContext(Handle_NCollection_IncAllocator* theAllocator) { return null; }
+    internal static int DisplayHotPoint(NIS_InteractiveContext* theContext, double theX, double theY, double theZ, Quantity_Color* theColor, double theSize) { return ++ourHotObjects; }
+    internal static int DisplayHotEdge(NIS_InteractiveContext* theContext, int thePointCount, Quantity_Color* theColor, double theWidth) { return ++ourHotObjects; }
+    internal static void SetHotPoint(NIS_InteractiveContext* theContext, Handle_NIS_InteractiveObject* thePoint, double theX, double theY, double theZ) { }
+    internal static void SetHotEdgePoint(NIS_InteractiveContext* theContext, Handle_NIS_InteractiveObject* theEdge, int theIndex, Handle_NIS_InteractiveObject* thePoint) { }
+    internal static void UpdateHotPoints(NIS_InteractiveContext* theContext, NIS_InteractiveContext* theViewContext, uint theIsForced) { }
+
+    /// <summary>Keys of the hot points and edges drawn, one count for all contexts.</summary>
+    private static int ourHotObjects;
     internal static void Destroy(NCollection_IncAllocator* theAllocator, uint theFlags) { }
 }
 

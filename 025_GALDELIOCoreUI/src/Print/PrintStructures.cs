@@ -28,6 +28,7 @@ public enum ScalingType
     Fit = 0,
     OriSize = 1,
     Manual = 2,
+    FitIntoPages = 3,
 }
 
 public struct PrintStructure

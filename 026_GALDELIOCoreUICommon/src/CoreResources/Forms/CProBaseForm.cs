@@ -17,6 +17,17 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Forms
             CloseIconVisible = true;
         }
 
+        /// <summary>A form of the kit with its border and style, translated by key if localizable.</summary>
+        public CProBaseForm(bool theIsLocalizable, FormBorderStyle theBorderStyle, FormStyle theStyle, System.Drawing.Icon theIcon) : this()
+        {
+            IsLocalizable = theIsLocalizable;
+            FormBorderStyle = theBorderStyle;
+            Style = theStyle;
+            if (theIcon != null) Icon = theIcon;
+        }
+
+        public FormStyle Style { get; set; }
+
         public string LocKey { get; set; }
         public string LangKey { get { return LocKey; } set { LocKey = value; } }
         public bool IsLocalizable { get; set; }
@@ -58,5 +69,11 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Forms
             }
             return isLocalized;
         }
+    }
+
+    /// <summary>Style of a kit form.</summary>
+    public enum FormStyle
+    {
+        WINDOW
     }
 }

@@ -13,6 +13,118 @@ namespace GALDELIO.Core.UI.View3D
     public partial class HotPointDisplayer : IDisposable
     {
         /// <summary>
+        /// A displayer of hot points and edges over the model of a view; it joins the view's
+        /// native view once the view has one.
+        /// </summary>
+        public unsafe HotPointDisplayer(ViewController theView)
+        {
+            myPointToEdgesMap = new Dictionary<int, List<int>>();
+            myEdgeToPointsMap = new Dictionary<int, List<int>>();
+            myAllocator = Module1.CreateIncAllocator();
+            myContext = Module1.CreateInteractiveContext(myAllocator);
+            myViewContext = Module1.GetDisplayContextHandle(theView.DisplayContext);
+            myFilter = new HotPointSelectionFilter(this);
+            theView.VPort.ViewInitialized += onInitView;
+            onInitView(theView.VPort, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Draws a hot point of the given size at the coordinates; returns its key.
+        /// </summary>
+        public unsafe int DisplayPoint(double theX, double theY, double theZ, Color theColor, double theSize)
+        {
+            Quantity_Color aColor;
+            GALDELIO.Core.OCC.Common.Util.ToQuantityColor(&aColor, theColor);
+            return Module1.DisplayHotPoint(Module1.GetContextPtr(myContext), theX, theY, theZ, &aColor, theSize);
+        }
+
+        /// <summary>
+        /// Draws a 2D hot point of the given size; returns its key.
+        /// </summary>
+        public int DisplayPoint(double theX, double theY, Color theColor, double theSize)
+        {
+            return DisplayPoint(theX, theY, 0.0, theColor, theSize);
+        }
+
+        /// <summary>
+        /// Draws an arc through the three points with the given keys; returns its key.
+        /// </summary>
+        public int DisplayEdge(int thePointID1, int thePointID2, int thePointID3, Color theColor, double theWidth)
+        {
+            return displayEdge(new List<int> { thePointID1, thePointID2, thePointID3 }, theColor, theWidth);
+        }
+
+        /// <summary>
+        /// Draws a line between the points with the given keys; returns its key.
+        /// </summary>
+        public int DisplayEdge(int thePointID1, int thePointID2, Color theColor, double theWidth)
+        {
+            return displayEdge(new List<int> { thePointID1, thePointID2 }, theColor, theWidth);
+        }
+
+        /// <summary>
+        /// Moves the hot point with the given key; theIsUpdateEdges redraws its edges with it.
+        /// </summary>
+        public unsafe void SetPoint(int theKey, double theX, double theY, double theZ, bool theIsUpdateEdges)
+        {
+            if (theKey == -1)
+                return;
+            Module1.SetHotPoint(Module1.GetContextPtr(myContext), Module1.GetObjs(Module1.GetContextPtr(myContext), theKey), theX, theY, theZ);
+            if (theIsUpdateEdges)
+                updateDependedEdges(theKey);
+        }
+
+        public void SetPoint(int theKey, double theX, double theY, bool theIsUpdateEdges)
+        {
+            SetPoint(theKey, theX, theY, 0.0, theIsUpdateEdges);
+        }
+
+        /// <summary>
+        /// Redraws the view the displayer is connected with; theForce redraws it at once.
+        /// </summary>
+        public unsafe void UpdateView(bool theForce)
+        {
+            Module1.UpdateHotPoints(Module1.GetContextPtr(myContext), Module1.GetContextPtr(myViewContext), theForce ? 1u : 0u);
+        }
+
+        /// <summary>
+        /// Draws an edge through the points and registers it with them, so that moving a point
+        /// redraws it.
+        /// </summary>
+        private unsafe int displayEdge(List<int> thePoints, Color theColor, double theWidth)
+        {
+            Quantity_Color aColor;
+            GALDELIO.Core.OCC.Common.Util.ToQuantityColor(&aColor, theColor);
+            int anEdge = Module1.DisplayHotEdge(Module1.GetContextPtr(myContext), thePoints.Count, &aColor, theWidth);
+            RedisplayEdge(anEdge, thePoints);
+            myEdgeToPointsMap[anEdge] = thePoints;
+            foreach (int aPoint in thePoints)
+            {
+                if (!myPointToEdgesMap.ContainsKey(aPoint))
+                    myPointToEdgesMap[aPoint] = new List<int>();
+                if (!myPointToEdgesMap[aPoint].Contains(anEdge))
+                    myPointToEdgesMap[aPoint].Add(anEdge);
+            }
+            return anEdge;
+        }
+
+        /// <summary>
+        /// Redraws an edge through the current positions of its points.
+        /// </summary>
+        private void RedisplayEdge(int theEdgeID)
+        {
+            if (myEdgeToPointsMap.ContainsKey(theEdgeID))
+                RedisplayEdge(theEdgeID, myEdgeToPointsMap[theEdgeID]);
+        }
+
+        private unsafe void RedisplayEdge(int theEdgeID, List<int> thePoints)
+        {
+            NIS_InteractiveContext* aContext = Module1.GetContextPtr(myContext);
+            for (int anIndex = 0; anIndex < thePoints.Count; anIndex++)
+                Module1.SetHotEdgePoint(aContext, Module1.GetObjs(aContext, theEdgeID), anIndex, Module1.GetObjs(aContext, thePoints[anIndex]));
+        }
+
+        /// <summary>
         /// Explicitly disposes the resources, that HotPointDisplayer instance created
         /// </summary>
         private void ReleaseResources()

@@ -36,6 +36,18 @@ namespace GALDELIO.Core.UI.View3D
         }
 
         /// <summary>
+        /// The box of the objects shown in the view; all zero when there is none.
+        /// </summary>
+        public unsafe void GetBndBox(out double theLeft, out double theRight, out double theBottom, out double theTop)
+        {
+            theLeft = theRight = theBottom = theTop = 0.0;
+            if (myContext != null && Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u)
+            {
+                Module1.GetBndBox(myContext, Module1.GetNisView(myView.Inst()), out theLeft, out theRight, out theBottom, out theTop);
+            }
+        }
+
+        /// <summary>
         /// Zoom by the scale value around a point of the control.
         /// </summary>
         public unsafe void SetZoom(double theScale, Point theCenter)

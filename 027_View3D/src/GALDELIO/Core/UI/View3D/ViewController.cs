@@ -392,6 +392,21 @@ namespace GALDELIO.Core.UI.View3D
 		}
 
 		/// <summary>
+		/// Shows the outlines of the printed pages over the box (left, right, bottom, top), one page
+		/// a width and height step, overlapping by theOverlap; or hides them.
+		/// </summary>
+		public void DisplayPageOutlines (bool theIsDisplay, IList<double> theBounds, double theWidthStep, double theHeightStep, double theOverlap)
+		{
+			if (myContext == null)
+				return;
+			if (theIsDisplay && theBounds != null && theBounds.Count >= 4)
+				Module1.DisplayPageOutlines (myContext, theBounds[0], theBounds[1], theBounds[2], theBounds[3], theWidthStep, theHeightStep, theOverlap);
+			else
+				Module1.ErasePageOutlines (myContext);
+			UpdateView ();
+		}
+
+		/// <summary>
 		/// The Z range follows the displayed objects: it is updated at once, or when the last
 		/// suspension of updates ends.
 		/// </summary>
@@ -964,6 +979,13 @@ namespace GALDELIO.Core.UI.View3D
 		public bool IsExternalHandlerActive ()
 		{
 			return myExternalHandlerCounter > 0 ? true : false;
+		}
+
+		/// <summary>
+		/// The native display context of this view; null until CreateContexts.
+		/// </summary>
+		internal AISObject_DisplayContext* DisplayContext {
+			get { return myContext; }
 		}
 
 		public SurfaceDisplayer DisplayerSurfaces {
