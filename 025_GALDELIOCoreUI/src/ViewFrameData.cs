@@ -36,6 +36,11 @@ namespace GALDELIO.Core.UI
         {
             get { return myTreeView; }
         }
+
+        public CProTreeView GetContainedDataTreeView()
+        {
+            return myTreeView;
+        }
         #endregion props
 
         #region Processing keys

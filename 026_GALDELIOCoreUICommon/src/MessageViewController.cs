@@ -167,6 +167,22 @@ namespace GALDELIO.Core.UI.Common
         public MSG_TYPE PopupLevelWithoutView { get; set; }
 
         /// <summary>
+        /// Messages of this type and before in enum order pop up in a message box.
+        /// </summary>
+        public void SetMessageReporting(MSG_TYPE theType)
+        {
+            PopupLevel = theType;
+        }
+
+        /// <summary>
+        /// Messages of this type and before pop up in a message box while the view is hidden.
+        /// </summary>
+        public void SetUserMessageReporting(MSG_TYPE theType)
+        {
+            PopupLevelWithoutView = theType;
+        }
+
+        /// <summary>
         /// Redirection always suppresses message boxes. Otherwise a type shows a box if it is at or
         /// before PopupLevel in enum order. A later type shows one only while the list view is
         /// hidden and it is at or before PopupLevelWithoutView.

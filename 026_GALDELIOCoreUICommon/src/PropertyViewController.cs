@@ -173,6 +173,11 @@ namespace GALDELIO.Core.UI.Common
       myLastSelectedObject = myPropGrid.SelectedObjects[0];
     }
 
+    public void UpdateView()
+    {
+      Refresh();
+    }
+
     public void Refresh()
     {
       if (myPropGrid.InvokeRequired)

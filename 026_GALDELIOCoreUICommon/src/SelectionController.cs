@@ -915,5 +915,10 @@ namespace GALDELIO.Core.UI.Common
 		}
 
 		#endregion
+
+		/// <summary>
+		/// The view that shows the selection in 2D (the message view).
+		/// </summary>
+		public ISelectionView SelectionViewer2D { get; set; }
 	}
 }

@@ -113,6 +113,14 @@ internal unsafe partial class Module1
     internal static void GetBndBox(AISObject_DisplayContext* theContext, NIS_View* theView, out double theLeft, out double theRight, out double theBottom, out double theTop) { theLeft = theRight = theBottom = theTop = 0.0; }
     internal static void DisplayPageOutlines(AISObject_DisplayContext* theContext, double theLeft, double theRight, double theBottom, double theTop, double theWidthStep, double theHeightStep, double theOverlap) { }
     internal static void ErasePageOutlines(AISObject_DisplayContext* theContext) { }
+    internal static void SetBackgroundColor(V3d_View* theView, double theRed, double theGreen, double theBlue) { }
+    internal static void GetAt(V3d_View* theView, out double theX, out double theY, out double theZ) { theX = theY = theZ = 0.0; }
+    internal static void GetEye(V3d_View* theView, out double theX, out double theY, out double theZ) { theX = theY = theZ = 0.0; }
+    internal static void GetUp(V3d_View* theView, out double theX, out double theY, out double theZ) { theX = theY = theZ = 0.0; }
+    internal static void GetCenter(V3d_View* theView, out double theX, out double theY) { theX = theY = 0.0; }
+    internal static void ShowMachineModel(AISObject_DisplayContext* theContext, uint theIsShown) { }
+    internal static void SetSelectionColor(AISObject_DisplayContext* theContext, Quantity_Color* theColor) { }
+    internal static void LayerChanged(AISObject_DisplayContext* theContext, ModelNative* theModel, int theLayerID, uint theIsUpdateVisibility, uint theIsUpdateSelectability, uint theIsForceDisplay) { }
     internal static double ConvertPixelsToMil(V3d_View* theView, int theDistance) { return 0.0; }
 
     // The interactive context of the hot-point displayer: it holds no objects, so lookups find none.

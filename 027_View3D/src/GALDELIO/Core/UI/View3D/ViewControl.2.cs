@@ -48,6 +48,72 @@ namespace GALDELIO.Core.UI.View3D
         }
 
         /// <summary>
+        /// Background colour of the view.
+        /// </summary>
+        public Color Background()
+        {
+            return BackColor;
+        }
+
+        public unsafe void SetBackground(Color theColor)
+        {
+            BackColor = theColor;
+            if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u)
+            {
+                Module1.SetBackgroundColor(Module1.GetViewPtr(myView.op_MemberSelection()), theColor.R / 255.0, theColor.G / 255.0, theColor.B / 255.0);
+            }
+        }
+
+        /// <summary>
+        /// The point the view looks at, the eye, the up direction and the centre of the view; zero
+        /// without a native view.
+        /// </summary>
+        public unsafe void At(out double theX, out double theY, out double theZ)
+        {
+            theX = theY = theZ = 0.0;
+            if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u)
+            {
+                Module1.GetAt(Module1.GetViewPtr(myView.op_MemberSelection()), out theX, out theY, out theZ);
+            }
+        }
+
+        public unsafe void Eye(out double theX, out double theY, out double theZ)
+        {
+            theX = theY = theZ = 0.0;
+            if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u)
+            {
+                Module1.GetEye(Module1.GetViewPtr(myView.op_MemberSelection()), out theX, out theY, out theZ);
+            }
+        }
+
+        public unsafe void Up(out double theX, out double theY, out double theZ)
+        {
+            theX = theY = theZ = 0.0;
+            if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u)
+            {
+                Module1.GetUp(Module1.GetViewPtr(myView.op_MemberSelection()), out theX, out theY, out theZ);
+            }
+        }
+
+        public unsafe void Center(out double theX, out double theY)
+        {
+            theX = theY = 0.0;
+            if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u)
+            {
+                Module1.GetCenter(Module1.GetViewPtr(myView.op_MemberSelection()), out theX, out theY);
+            }
+        }
+
+        /// <summary>
+        /// Scaling coefficient of the view for printing: its scale, 1 without a native view.
+        /// </summary>
+        public double CalculateScaling()
+        {
+            double aScale = Scale();
+            return aScale > 0.0 ? aScale : 1.0;
+        }
+
+        /// <summary>
         /// Zoom by the scale value around a point of the control.
         /// </summary>
         public unsafe void SetZoom(double theScale, Point theCenter)

@@ -392,6 +392,102 @@ namespace GALDELIO.Core.UI.View3D
 		}
 
 		/// <summary>
+		/// Updates the display after a layer's visibility or selectability changed; theIsForceDisplay
+		/// displays its objects that are not displayed yet.
+		/// </summary>
+		public void processLayerChanged (int theLayerId, bool theIsUpdateVis, bool theIsUpdateSel, bool theIsForceDisplay, bool theIsUpdateView, object thePerformanceMapping)
+		{
+			if (myContext == null)
+				return;
+			OccDocument aDocument = Document as OccDocument;
+			Module1.LayerChanged (myContext, aDocument != null ? aDocument.Model () : null, theLayerId, theIsUpdateVis ? 1u : 0u, theIsUpdateSel ? 1u : 0u, theIsForceDisplay ? 1u : 0u);
+			if (theIsUpdateView)
+				UpdateView ();
+		}
+
+		/// <summary>
+		/// Writes the view as an image file (its format by the file's extension, else PNG) and gives
+		/// the size of the shown model; theIsWholeModel fits the whole model into the view first.
+		/// </summary>
+		public bool Export (string theFileName, bool theIsWholeModel, out double theModelWidth, out double theModelHeight)
+		{
+			if (theIsWholeModel)
+				myViewPort.FitAll ();
+			double aLeft, aRight, aBottom, aTop;
+			myViewPort.GetBndBox (out aLeft, out aRight, out aBottom, out aTop);
+			theModelWidth = aRight - aLeft;
+			theModelHeight = aTop - aBottom;
+			if (myViewPort.Width <= 0 || myViewPort.Height <= 0)
+				return false;
+
+			System.Drawing.Imaging.ImageFormat aFormat = System.Drawing.Imaging.ImageFormat.Png;
+			switch (System.IO.Path.GetExtension (theFileName).ToLowerInvariant ()) {
+			case ".bmp": aFormat = System.Drawing.Imaging.ImageFormat.Bmp; break;
+			case ".jpg":
+			case ".jpeg": aFormat = System.Drawing.Imaging.ImageFormat.Jpeg; break;
+			case ".gif": aFormat = System.Drawing.Imaging.ImageFormat.Gif; break;
+			case ".tif":
+			case ".tiff": aFormat = System.Drawing.Imaging.ImageFormat.Tiff; break;
+			}
+			using (Bitmap anImage = new Bitmap (myViewPort.Width, myViewPort.Height)) {
+				myViewPort.DrawToBitmap (anImage, new Rectangle (0, 0, anImage.Width, anImage.Height));
+				anImage.Save (theFileName, aFormat);
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// Shows the machine model in the view; it reaches the context when the contexts are made.
+		/// </summary>
+		public void ShowMachineModel (bool theIsShown)
+		{
+			myShowMachineModel = theIsShown;
+			if (myContext != null)
+				Module1.ShowMachineModel (myContext, theIsShown ? 1u : 0u);
+		}
+
+		/// <summary>
+		/// Zooming by the mouse in NIS views, around the mouse position if theIsCenterByMouse.
+		/// </summary>
+		public void SetZoomMode (bool theIsNIS, bool theIsCenterByMouse)
+		{
+			myViewPort.AllowZoom = theIsNIS;
+			myViewPort.CenterByMouse = theIsCenterByMouse;
+		}
+
+		public void SetPerformanceQuality (PerformanceQualitySettings theSettings, IProgressable theProgress)
+		{
+			SetTolerances (theSettings, theProgress);
+		}
+
+		/// <summary>
+		/// Prepares the polygon selection on the viewport; a view window shows its tools once
+		/// SupportPolygonSelection is called with it.
+		/// </summary>
+		public void InitializePolyLineDrawer (ViewPort theViewPort, bool theIsSupported)
+		{
+			mySupportPolygonSelection = theIsSupported && theViewPort == myViewPort;
+		}
+
+		/// <summary>
+		/// Color of selected objects; it reaches the context when the contexts are made.
+		/// </summary>
+		public void SetSelectionColor (Color theColor)
+		{
+			mySelectionColor = theColor;
+			if (myContext != null) {
+				Quantity_Color aColor;
+				Util.ToQuantityColor (&aColor, theColor);
+				Module1.SetSelectionColor (myContext, &aColor);
+			}
+		}
+
+		public event EventHandler ViewSelectionModeChanged {
+			add { SelectionModeChanged += value; }
+			remove { SelectionModeChanged -= value; }
+		}
+
+		/// <summary>
 		/// Shows the outlines of the printed pages over the box (left, right, bottom, top), one page
 		/// a width and height step, overlapping by theOverlap; or hides them.
 		/// </summary>
@@ -1347,8 +1443,13 @@ namespace GALDELIO.Core.UI.View3D
 		private AISObject_DisplayContext* createDisplayContext (bool theCreateNIS, bool theIsView3d)
 		{
 			AISObject_DisplayContext* aContext = Module1.CreateDisplayContext (theCreateNIS ? 1u : 0u, theIsView3d ? 1u : 0u);
-			if (aContext != null)
+			if (aContext != null) {
 				myViewPort.SetContext (aContext);
+				Module1.ShowMachineModel (aContext, myShowMachineModel ? 1u : 0u);
+				Quantity_Color aColor;
+				Util.ToQuantityColor (&aColor, mySelectionColor);
+				Module1.SetSelectionColor (aContext, &aColor);
+			}
 			return aContext;
 		}
 
@@ -1498,6 +1599,8 @@ namespace GALDELIO.Core.UI.View3D
 		int mySuspendedCount;
 		ViewUpdateMode mySuspendedUpdateMode;
 		bool myUpdateZRange;
+		bool myShowMachineModel;
+		Color mySelectionColor = Color.Red;
 
 		#endregion private/protected data
 	}
