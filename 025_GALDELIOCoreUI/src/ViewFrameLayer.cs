@@ -545,6 +545,18 @@ namespace GALDELIO.Core.UI
             }
         }
 
+        /// <summary>
+        /// The first title becomes the key; the title is then translated from the key.
+        /// </summary>
+        public bool LocalizeObject()
+        {
+            if (myLocKey == string.Empty && Text != string.Empty)
+                myLocKey = Text;
+            if (myLocKey != string.Empty)
+                Text = TranslationController.tr(myLocKey, this);
+            return TranslationController.IsTranslated(myLocKey, Text);
+        }
+
         #endregion
     }
 } // GALDELIO.Core.UI
