@@ -181,7 +181,7 @@ namespace GALDELIO.Core.UI
       if (aColumnNo == 0)
       {
         // get the name of the layer from the model
-        var aText = (string)mySetModel.Model.LayerNames[aLayerId];
+        var aText = mySetModel.Model.GetLayerNameById(aLayerId);
 
         // show the name together with the count of objects on the layer
         aRow.Cells[aColumnNo].Value =
@@ -191,7 +191,7 @@ namespace GALDELIO.Core.UI
       if (!string.IsNullOrEmpty(myValidationError))
       {
         // The error is shown once and then cleared.
-        UILogicController.MessageHandler.ShowMessage(MSG_TYPE.WARNING, myValidationError);
+        UILogicController.MessageController.AddMessage(MSG_TYPE.WARNING, myValidationError);
 
         myValidationError = string.Empty;
       }
@@ -246,7 +246,7 @@ namespace GALDELIO.Core.UI
         // changes the visMode of one layer
         case 4:
           var aNewMode = myVisModesMap[(aValue as CProTranslatedItem<string>).Value];
-          mySetModel.SetVisMode(aLayerId, aNewMode);
+          mySetModel.SetVisuMode(aLayerId, aNewMode);
           // Only a display mode change refreshes the views here. Technology and phase changes
           // update the model only.
           processPresentationChanged(aLayerId, false, false, false, true);
@@ -260,9 +260,9 @@ namespace GALDELIO.Core.UI
           // The value is either a translated item or a string left unparsed, and both are looked
           // up by key in myPhasesMap.
           if (aValue is CProTranslatedItem<string>)
-            mySetModel.SetCurrentPhase(aLayerId, myPhasesMap[(aValue as CProTranslatedItem<string>).Value]);
+            mySetModel.SetPhaseID(aLayerId, myPhasesMap[(aValue as CProTranslatedItem<string>).Value]);
           else
-            mySetModel.SetCurrentPhase(aLayerId, myPhasesMap[aValue as string]);
+            mySetModel.SetPhaseID(aLayerId, myPhasesMap[aValue as string]);
           break;
         // changes the z-order of one layer
         case 9:
@@ -336,22 +336,23 @@ namespace GALDELIO.Core.UI
         foreach (var aViewController in aViewsToUpdate)
         {
           aViewController.processLayerChanged(theLayerId, isUpdateVis, isUpdateSel,
-                                              theIsForceDisplay, isUpdateView, UILogicController.PerformanceMapping);
+                                              theIsForceDisplay, isUpdateView,
+                                              (PerformanceQualitySettings)UILogicController.PreferencesController.GetIntegerValue(null, 72));
         }
       }
       catch (OutOfMemoryException)
       {
-        var aSettings = (PerformanceQualitySettings)ResourceLoader.Instance.GetSharedResource(null, 72);
+        var aSettings = (PerformanceQualitySettings)UILogicController.PreferencesController.GetIntegerValue(null, 72);
         // The message depends on the current performance/quality setting.
         if (aSettings == PerformanceQualitySettings.Performance)
         {
-          UILogicController.MessageHandler.ShowMessage(MSG_TYPE.ERROR,
+          UILogicController.MessageController.AddMessage(MSG_TYPE.ERROR,
                                                        string.Format(UIStrings.SVC_GRAPHIC_RESOURCE_OPTIMIZATION_FAILED,
                                                                      this));
         }
         else
         {
-          UILogicController.MessageHandler.ShowMessage(MSG_TYPE.ERROR,
+          UILogicController.MessageController.AddMessage(MSG_TYPE.ERROR,
                                                        string.Format(UIStrings.SVC_GRAPHIC_RESOURCE_ENOUGH_FAILED,
                                                                      this));
         }

@@ -31,7 +31,7 @@ namespace GALDELIO.Core.UI
 
 		private void updateSelectedLayers()
 		{
-			var lIdx = getLayers(Document.GetSelectionData(0),true);
+			var lIdx = getLayers(GetSelectionController().Selected());
 			processSelected(lIdx);
 		}
 
@@ -179,7 +179,7 @@ namespace GALDELIO.Core.UI
 				{
 					if (lRow.Selected)
 					{
-						lLayerIdx = myGetModel.GetRow((int)myLayerView.SelectedCells[0].Value) + 1;
+						lLayerIdx = myGetModel.GetZOrder((int)lRow.Tag) + 1;
 						break;
 					}
 				}
@@ -218,7 +218,7 @@ namespace GALDELIO.Core.UI
 
 		public void onShowLayers(object theSender, EventArgs theArgs)
 		{
-			Control lCtrl = UILogicController.GetLastActiveForm(ViewType.LAYER_VIEW);
+			Control lCtrl = UILogicController.MainFrame.GetView(ViewType.LAYER_VIEW);
 			if (lCtrl is ViewFrameLayer lFrame)
 				lFrame.Visible = true;
 		}

@@ -185,8 +185,8 @@ namespace GALDELIO.Core.UI
           int aOtherLayerId = (int) myLayerView.Rows[aIndexNew].Tag;
 
           // Alte Werte merken
-          int aZOrder = myGetModel.GetZOrderByLayerId(aLayerId);
-          int aOtherZOrder = myGetModel.GetZOrderByLayerId(aOtherLayerId);
+          int aZOrder = myGetModel.GetZOrder(aLayerId);
+          int aOtherZOrder = myGetModel.GetZOrder(aOtherLayerId);
 
           // The Z-order has to come from aMapData when an earlier step already swapped this layer.
           // The model still holds the old value until SetZOrder runs, so reading only the model
@@ -356,7 +356,7 @@ namespace GALDELIO.Core.UI
         return;
 
       // The IDs in the selection are turned into layer IDs before the rows are marked.
-      processSelected(getLayers(theSelection, false));
+      processSelected(getLayers(theSelection.GetSelected()));
       }
 
     //---------------------------------------------------
@@ -434,7 +434,7 @@ namespace GALDELIO.Core.UI
       // both stay in step.
       aRow.Cells[8].Value = value;
     aRow.Cells[0].Value =
-      myLayerView.nameCellFormatter.Format(
+      string.Format(myLayerView.nameCellFormatter,
         myGetModel.GetLayerNameById(theLayerID), value);
       updateCellStyle(aRow, value);
       }

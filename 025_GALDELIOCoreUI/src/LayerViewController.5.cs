@@ -58,7 +58,7 @@ namespace GALDELIO.Core.UI
             if (myIdToRowMap.ContainsKey(theLayerId))
             {
                 int aZOrder = myGetModel.GetZOrder(theLayerId);
-                myIdToRowMap[theLayerId].Cells[(int)LAYER_COLUMN_TAG.ZORDER].Value = aZOrder;
+                myIdToRowMap[theLayerId].Cells[(int)LayerViewColumns.cLayerOrder].Value = aZOrder;
                 // The presentation is refreshed only when the caller asks for it, so a batch of
                 // updates can defer it.
                 if (theUpdate == true)
@@ -86,7 +86,7 @@ namespace GALDELIO.Core.UI
             String aPhaseToBeDisplayed = "-";
             if (myIdToRowMap.ContainsKey(theLayerId))
             {
-                int aPhaseId = myGetModel.GetPhase(theLayerId);
+                int aPhaseId = myGetModel.GetPhaseID(theLayerId);
                 foreach (KeyValuePair<String, int> aPair in myPhasesMap)
                 {
                     if (aPair.Value == aPhaseId)
@@ -99,13 +99,13 @@ namespace GALDELIO.Core.UI
                 // phase id is unknown falls through with the "-" default.
                 if (aPhaseToBeDisplayed != "-")
                 {
-                    myIdToRowMap[theLayerId].Cells[(int)LAYER_COLUMN_TAG.PROCESSING_PHASE].Value = aPhaseToBeDisplayed;
+                    myIdToRowMap[theLayerId].Cells[(int)LayerViewColumns.cPhase].Value = aPhaseToBeDisplayed;
                     return;
                 }
 
                 // For an unknown phase, the cell gets the combo item whose text is "-". If no item
                 // matches, the cell is set to null.
-                DataGridViewComboBoxColumn aColumn = myLayerView.Columns[(int) LAYER_COLUMN_TAG.PROCESSING_PHASE] as DataGridViewComboBoxColumn;
+                DataGridViewComboBoxColumn aColumn = myLayerView.Columns[(int) LayerViewColumns.cPhase] as DataGridViewComboBoxColumn;
                 CProTranslatedItem<String> toBeModifyValue = null;
                 foreach (CProTranslatedItem<String> anItem in aColumn.Items)
                 {
@@ -115,7 +115,7 @@ namespace GALDELIO.Core.UI
                         break;
                     }
                 }
-                myIdToRowMap[theLayerId].Cells[(int)LAYER_COLUMN_TAG.PROCESSING_PHASE].Value = toBeModifyValue;
+                myIdToRowMap[theLayerId].Cells[(int)LayerViewColumns.cPhase].Value = toBeModifyValue;
             }
         }
 
@@ -130,9 +130,9 @@ namespace GALDELIO.Core.UI
             myPhasesMap.Clear();
             //add the phases names in the dictionary
             myPhasesMap.Add(UI.LAYER.NO_PHASE, -1);
-            if (mySetModel != null && mySetModel.GetPhases() != null)
+            if (mySetModel != null && mySetModel.PhaseModel.GetPhases(true) != null)
             {
-                foreach (PhaseDescriptorObject aPhaseDescriptor in mySetModel.GetPhases())
+                foreach (PhaseDescriptorObject aPhaseDescriptor in mySetModel.PhaseModel.GetPhases(true))
                     if (!myPhasesMap.ContainsKey(aPhaseDescriptor.Name))
                         myPhasesMap.Add(aPhaseDescriptor.Name, aPhaseDescriptor.ID);
             }
@@ -176,13 +176,13 @@ namespace GALDELIO.Core.UI
             // empty order leaves the current column layout unchanged.
             try
             {
-                if (theColumnOrder.IsNotEmpty())
+                if (!string.IsNullOrEmpty(theColumnOrder))
                     myLayerView.SetDisplayedColumnsOrder(theColumnOrder);
             }
             catch (Exception)
             {
                 String anErrorMessage  = this.GetToString("Bad parameter received - <" + theColumnOrder + " > ");
-                GetLoggingInterface().LogMessage(MSG_TYPE.MSG_ERROR, anErrorMessage);
+                UILogicController.MessageController.AddMessage(MSG_TYPE.MSG_ERROR, anErrorMessage);
             }
         }
 
@@ -194,7 +194,7 @@ namespace GALDELIO.Core.UI
         [MethodImpl(MethodImplOptions.NoInlining)]
         void onPopupRequested(object theSender, MouseEventArgs theArgs)
         {
-            createContextmenu(this, theSender as Control, theArgs.Clicks, theArgs.Location);
+            raisePopupRequested(theSender as Control, theArgs.X, theArgs.Y);
         }
 
         /// <summary>

@@ -32,12 +32,13 @@ namespace GALDELIO.Core.UI
 		#region also local
 		private LayerModel myGetModel
 		{
-			get{ return (LayerModel) this.mySetModel;}
+			get{ return this.mySetModel.Model;}
 		}
 		#endregion
 
 		#region local
 
+		private OperationLayers mySetModel;
 		private ControlLayerView myLayerView;
 		private Dictionary<int, DataGridViewRow> myIdToRowMap;
 		private ViewType myMainView;
@@ -80,7 +81,7 @@ namespace GALDELIO.Core.UI
 		public LayerViewController (ControlLayerView theView)
 		{
 			this.myLayerView = theView;
-			this.mySetModel = (OperationLayers) OperationManager.Instance.GetOperation(38);
+			this.mySetModel = (OperationLayers) UILogicController.OperationStack.GetOperation(38);
 			this.myMainView = ViewType.ViewTypeGraphics;
 			this.mySecondaryViews = new List<ViewType>();
 			this.mySecondaryViews.Add(ViewType.ViewType3D);
@@ -146,7 +147,7 @@ namespace GALDELIO.Core.UI
 				base.Document = value;
 				// The model gets null when the document is not an OccDocument. Processing phases
 				// are updated only after the model holds the new document.
-				this.mySetModel.Document = value as OccDocument;
+				this.mySetModel.SetDocument(value as OccDocument);
 				this.UpdateProcessingPhases();
 			}
 		}
@@ -167,7 +168,7 @@ namespace GALDELIO.Core.UI
 			    && this.myLayerView.SelectedRows != null
 			    && this.myLayerView.SelectedRows.Count == 1)
 			{
-				this.myObjectsToAssign = ((SelectionController) this.UILogicController.SelectionController).Selected();
+				this.myObjectsToAssign = ((SelectionController) UILogicController.SelectionController).Selected();
 			}
 			this.updateCurrentLayer(true);
 		}
@@ -243,7 +244,7 @@ namespace GALDELIO.Core.UI
 
 			// The name cell is reloaded from the model before editing, so the edit starts from the
 			// stored name rather than the displayed text.
-			string name = (string) this.myGetModel.Properties[layerID];
+			string name = this.myGetModel.GetLayerNameById(layerID);
 			row.Cells[columnIndex].Value = name;
 		}
 		#endregion
@@ -264,7 +265,7 @@ namespace GALDELIO.Core.UI
 			// The destination count is refreshed even when it was also one of the source layers.
 			this.UpdateNumberOfObjects(theDestLayerID);
 			this.processPresentationChanged(theDestLayerID, false, false, isCopyMode, true);
-			this.UILogicController.SelectionController.SetSelected((IEnumerable<int>) theObjectIDs);
+			UILogicController.SelectionController.SetSelected((IEnumerable<int>) theObjectIDs);
 		}
 		#endregion
 

@@ -13,6 +13,8 @@ using GALDELIO.Core.Utility;
 
 namespace GALDELIO.Core.UI
 {
+    using Resources = GALDELIO.Core.UI.Common.CoreResources;
+
     public class ViewFrameLayer : UserDockableWindow, IControlWithToolstrip, ILocalizableForm
     {
         #region private member variables

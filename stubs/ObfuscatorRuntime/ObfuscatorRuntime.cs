@@ -77,6 +77,14 @@ namespace Localization
     }
 }
 
+namespace GALDELIO.Core.UI
+{
+    public partial class StringTable : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC
+    {
+        public static string Get(int theOffset) => eddZd7xLc(theOffset);
+    }
+}
+
 namespace GALDELIO.Core.Client
 {
     public class LockeyHolder : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC { }

@@ -168,5 +168,48 @@ namespace GALDELIO.Core.OCC.Common
             string value;
             return layer != null && layer.Values.TryGetValue(theKey, out value) ? Color.FromArgb(int.Parse(value, CultureInfo.InvariantCulture)) : theDefault;
         }
+
+        /// <summary>
+        /// Gets the name of a layer; empty without a valid document.
+        /// </summary>
+        public string GetLayerNameById(int theLayerID)
+        {
+            return checkModelValidity() ? Document.GetObjectName(theLayerID) : string.Empty;
+        }
+
+        public bool IsLayerEmpty(int theLayerID)
+        {
+            return GetReferencedObjects(theLayerID).Count == 0;
+        }
+
+        /// <summary>
+        /// Gets whether the objects of a layer can be selected; they can until it is switched off.
+        /// </summary>
+        public bool GetIsSelectable(int theLayerID)
+        {
+            return getValue(getObject(theLayerID, ObjectType.LayerObject), "IsSelectable", 1) != 0;
+        }
+
+        public int GetVisuMode(int theLayerID)
+        {
+            return getValue(getObject(theLayerID, ObjectType.LayerObject), KeyVisuMode, VM_UNKNOWN);
+        }
+
+        /// <summary>
+        /// Gets the layers the objects lie on, each once.
+        /// </summary>
+        public IList<int> GetObjectLayer(IList<int> theObjectIDs)
+        {
+            var result = new List<int>();
+            foreach (int id in theObjectIDs)
+            {
+                int layer = GetObjectLayer(id);
+                if (layer != InvalidID && !result.Contains(layer))
+                {
+                    result.Add(layer);
+                }
+            }
+            return result;
+        }
     }
 }
