@@ -39,15 +39,16 @@ namespace GALDELIO.Core.UI
         public ControlLayerView()
         {
             Columns.Add(new DataGridViewTextBoxColumn { Name = "cLayerName", HeaderText = "Name" });
-            Columns.Add(new DataGridViewCheckBoxColumn { Name = "cVisible", HeaderText = "Visible" });
-            Columns.Add(new DataGridViewCheckBoxColumn { Name = "cSelectable", HeaderText = "Selectable" });
-            Columns.Add(new DataGridViewTextBoxColumn { Name = "cColor", HeaderText = "Color", ReadOnly = true });
+            Columns.Add(new DataGridViewCheckBoxColumn { Name = "cVisible", HeaderText = "Visible", ReadOnly = true });
+            Columns.Add(new DataGridViewCheckBoxColumn { Name = "cSelectable", HeaderText = "Selectable", ReadOnly = true });
+            Columns.Add(new DataGridViewButtonColumn { Name = "cColor", HeaderText = "Color", FlatStyle = FlatStyle.Flat });
             Columns.Add(new DataGridViewComboBoxColumn { Name = "cVisMode", HeaderText = "Display" });
             Columns.Add(new DataGridViewComboBoxColumn { Name = "cTechnology", HeaderText = "Technology" });
             Columns.Add(new DataGridViewTextBoxColumn { Name = "cLayerID", HeaderText = "ID", ReadOnly = true, ValueType = typeof(int) });
             Columns.Add(new DataGridViewComboBoxColumn { Name = "cPhase", HeaderText = "Phase" });
             Columns.Add(new DataGridViewTextBoxColumn { Name = "cObjects", HeaderText = "Objects", ReadOnly = true, ValueType = typeof(int) });
             Columns.Add(new DataGridViewTextBoxColumn { Name = "cLayerOrder", HeaderText = "Z-Order", ValueType = typeof(int) });
+            // The check boxes and the color button are switched by the controller on a content click.
             // A phase or mode the lists do not hold (yet) is shown as it is, without an error box.
             DataError += (theSender, theArgs) => theArgs.ThrowException = false;
         }

@@ -8,6 +8,7 @@ using GALDELIO.Core.Client;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.UI.Common;
+using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.Utility;
 
 namespace GALDELIO.Core.UI
@@ -279,6 +280,97 @@ namespace GALDELIO.Core.UI
 		public override ViewType Type()
 		{
 			return ViewType.ViewTypeLayers;
+		}
+
+		/// <summary>
+		/// Raises the selection of the objects on the selected layers (see Selected).
+		/// </summary>
+		public void SelectLayerObjects()
+		{
+			this.raiseSelectionChanged();
+		}
+
+		private void onCellContentClick(object theSender, DataGridViewCellEventArgs theArgs)
+		{
+			if (theArgs.RowIndex < 0 || theArgs.RowIndex >= this.myLayerView.RowCount)
+				return;
+			DataGridViewRow row = this.myLayerView.Rows[theArgs.RowIndex];
+			int layerID = (int) row.Tag;
+			switch ((LayerViewColumns) theArgs.ColumnIndex)
+			{
+				case LayerViewColumns.cVisible:
+					this.updateVisPropForRow(!(bool) row.Cells[theArgs.ColumnIndex].Value, theArgs.RowIndex);
+					break;
+				case LayerViewColumns.cSelectable:
+					this.updateSelPropForRow(!(bool) row.Cells[theArgs.ColumnIndex].Value, theArgs.RowIndex);
+					break;
+				case LayerViewColumns.cColor:
+					this.myColorDialog.DrawnColor = this.myGetModel.GetDColor(layerID);
+					this.myColorDialog.FlashedColor = this.myGetModel.GetFColor(layerID);
+					if (this.myColorDialog.ShowDialog() == DialogResult.OK)
+					{
+						this.mySetModel.SetDColor(layerID, this.myColorDialog.DrawnColor);
+						this.mySetModel.SetFColor(layerID, this.myColorDialog.FlashedColor);
+						row.Cells[theArgs.ColumnIndex].Style.BackColor = this.myColorDialog.DrawnColor;
+						this.processPresentationChanged(layerID, false, false, true, true);
+					}
+					break;
+			}
+		}
+
+		/// <summary>
+		/// Creates, fills or removes the row of a layer; ids that are no layers have no row.
+		/// </summary>
+		private void redisplayImpl(int theLayerID, bool theIsSort)
+		{
+			DataGridViewRow row;
+			if (this.Document == null || this.Document.GetObjectType(theLayerID) != ObjectType.LayerObject)
+			{
+				if (this.myIdToRowMap.TryGetValue(theLayerID, out row))
+				{
+					this.myLayerView.Rows.Remove(row);
+					this.myIdToRowMap.Remove(theLayerID);
+				}
+				return;
+			}
+			this.UserChange = false;
+			if (!this.myIdToRowMap.TryGetValue(theLayerID, out row))
+			{
+				row = this.myLayerView.Rows[this.myLayerView.Rows.Add()];
+				row.Tag = theLayerID;
+				this.myIdToRowMap[theLayerID] = row;
+			}
+			row.Cells[(int) LayerViewColumns.cVisible].Value = this.myGetModel.GetIsVisible(theLayerID);
+			row.Cells[(int) LayerViewColumns.cSelectable].Value = this.myGetModel.GetIsSelectable(theLayerID);
+			row.Cells[(int) LayerViewColumns.cColor].Style.BackColor = this.myGetModel.GetDColor(theLayerID);
+			row.Cells[(int) LayerViewColumns.cVisMode].Value = this.getItem(LayerViewColumns.cVisMode, this.myVisModesMap, this.myGetModel.GetVisuMode(theLayerID));
+			row.Cells[(int) LayerViewColumns.cTechnology].Value = this.getItem(LayerViewColumns.cTechnology, this.myTechMap, this.myGetModel.GetTechnology(theLayerID));
+			row.Cells[(int) LayerViewColumns.cLayerID].Value = theLayerID;
+			row.Cells[(int) LayerViewColumns.cLayerOrder].Value = this.myGetModel.GetZOrder(theLayerID);
+			this.UpdateNumberOfObjects(theLayerID);
+			this.UpdateProcessingPhase(theLayerID);
+			row.Visible = this.myLayerView.IsRowShown(row);
+			if (theIsSort)
+				this.updateRowSorting();
+			this.UserChange = true;
+		}
+
+		/// <summary>
+		/// The entry of a combo box column whose value the map gives to the model value.
+		/// </summary>
+		private object getItem(LayerViewColumns theColumn, Dictionary<string, int> theMap, int theModelValue)
+		{
+			foreach (CProTranslatedItem<string> anItem in ((DataGridViewComboBoxColumn) this.myLayerView.Columns[(int) theColumn]).Items)
+			{
+				if (theMap.ContainsKey(anItem.Value) && theMap[anItem.Value] == theModelValue)
+					return anItem;
+			}
+			return null;
+		}
+
+		private string GetToString(string theText)
+		{
+			return this.GetType().Name + ": " + theText;
 		}
 
 		#endregion

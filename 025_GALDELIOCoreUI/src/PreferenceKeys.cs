@@ -18,5 +18,8 @@ namespace GALDELIO.Core.UI
         public const int GEOMEDITORPRECISION = 5010;
 
         public const string SHOW_STATUSBAR = "SHOW_STATUSBAR";
+
+        /// <summary>Layout a user level starts with (stored per user level).</summary>
+        public const int USERLEVEL_DEFAULT_LAYOUT = 24;
     }
 }

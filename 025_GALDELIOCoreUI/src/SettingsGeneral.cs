@@ -32,10 +32,71 @@ namespace GALDELIO.Core.UI
 
         #endregion
 
+        #region Fields and constructor
+
+        /// <summary>
+        /// Names of the properties whose attributes the page switches.
+        /// </summary>
+        private static class DataIdRefs
+        {
+            public const string PR_USER_LEVEL_NAME = "UserLevel";
+            public const string PR_LANGUAGE_NAME = "Language";
+            public const string PR_DECIMAL_SEPARATOR_NAME = "DecimalSeparator";
+            public const string PR_AUTO_SAVE_MODE = "AutoSaveMode";
+        }
+
+        // Language, units and decimal separator are kept once for the OS culture and once for the
+        // user's own choice (NonOS).
+        private string[] m_UserLevelKeys;
+        private bool m_UseOSCulture;
+        private string m_Language;
+        private string m_NonOSLanguage = string.Empty;
+        private LengthUnits m_Units;
+        private LengthUnits m_NonOSUnits = LengthUnits.Millimeter;
+        private string m_DecimalSeparator;
+        private string m_NonOSDecimalSeparator;
+        private string m_UserName = string.Empty;
+        private string m_Organization = string.Empty;
+        private string m_Location = string.Empty;
+        private string m_SerialNumber = string.Empty;
+        private string m_EnablingNumber = string.Empty;
+        private int m_UndoRedoLevel = 10;
+        private int m_AutoSaveInterval = 10;
+        private SwitchState m_AutoSaveMode = SwitchState.Off;
+
+        /// <summary>
+        /// The user levels are given by their keys; UserLevelValues gives their names.
+        /// </summary>
+        public SettingsGeneral(SettingsPanelController theController, string[] theUserLevelKeys)
+            : base(theController)
+        {
+            m_UserLevelKeys = theUserLevelKeys != null && theUserLevelKeys.Length > 0 ? theUserLevelKeys : new string[] { string.Empty };
+            m_UserLevelValues = m_UserLevelKeys;
+            m_UseOSCulture = true;
+            m_Language = TranslationController.GetOSLanguage();
+            m_Units = UnitSystem.GetOSUnitSystem().LengthUnit;
+            m_DecimalSeparatorValues = NumberProvider.AllSeparatorValues;
+            m_DecimalSeparator = NumberProvider.OSDecimalSeparator;
+            m_NonOSDecimalSeparator = m_DecimalSeparatorValues[0];
+        }
+
+        #endregion
+
         #region UserLevel event and event args
 
         public partial class UserLevelChangedEventArgs : System.ComponentModel.CancelEventArgs
         {
+            private string m_UserLevelToBeSet;
+
+            /// <summary>
+            /// theCancel is the initial Cancel value.
+            /// </summary>
+            public UserLevelChangedEventArgs(string theValueToBeSet, bool theCancel)
+                : base(theCancel)
+            {
+                m_UserLevelToBeSet = theValueToBeSet;
+            }
+
             public string UserLevelToBeSet
             {
                 get { return m_UserLevelToBeSet; }
@@ -522,7 +583,7 @@ namespace GALDELIO.Core.UI
                 if (UseOSCulture)
                 {
                     DecimalSeparator = NumberProvider.OSDecimalSeparator;
-                    Units = UnitSystem.GetOSUnitSystem();
+                    Units = UnitSystem.GetOSUnitSystem().LengthUnit;
                 }
                 else
                 {
@@ -644,7 +705,7 @@ namespace GALDELIO.Core.UI
                     if (thePreferencesController.IsValueFound(m_UserLevel, PREF_LAYOUT))
                         theLayout = thePreferencesController.GetStringValue(m_UserLevel, PREF_LAYOUT);
                     else if (thePreferencesController.IsValueFound(m_UserLevel, PREF_DEFAULT_LAYOUT))
-                        theLayout = thePreferencesController.GetStringValue(m_UserLevel, PREF_LAYOUT);
+                        theLayout = thePreferencesController.GetStringValue(m_UserLevel, PREF_DEFAULT_LAYOUT);
 
                     if (false == string.IsNullOrEmpty(theLayout))
                         UILogicController.MainFrame.SetLayout(theLayout);

@@ -382,7 +382,7 @@ namespace GALDELIO.Core.UI
                     string layout = UILogicController.MainFrame.GetLayout();
                     // The layout is stored under the selected user level, so each level has its
                     // own default layout.
-                    thePreferencesController.SetValue(myUserLevel, (Int32)PreferencesKey.USERLEVEL_DEFAULT_LAYOUT, layout);
+                    thePreferencesController.SetValue(myUserLevel, PreferenceKeys.USERLEVEL_DEFAULT_LAYOUT, layout);
                 }
             }
         }
