@@ -77,6 +77,8 @@ namespace GALDELIO.Core.IContracts
         VIEWTYPE_2D = View2D, VT_VIEW2D = View2D, ViewType2D = View2D, RV_2D = View2D,
         ThreeDView = View3D, ThreeDimensionView = View3D, View3d = View3D, VIEW_3D = View3D, VT_VIEW3D = View3D,
         ViewType3D = View3D, V3DView = View3D, RV_3D = View3D, Frame3D = View3D,
-        Scene = ViewScene, SCENE_VIEW = ViewScene
+        Scene = ViewScene, SCENE_VIEW = ViewScene,
+        ViewTypeGraphics = View2D,
+        ViewSimulationResults = View3D
     }
 }

@@ -240,7 +240,7 @@ namespace GALDELIO.Core.UI
 
 				// The outcome is read from the operation instance after StartOperation has run.
 				var lResult = lDelOp.LastDeleteResult;
-				if (lResult == OperationDelete.DeleteResult.CouldNotDeleteAnyObject)
+				if (lResult == OperationDelete.DeleteResult.NoObjectsDeleted)
 					UILogicController.MessageController.AddMessage(MSG_TYPE.WARNING, TranslationController.tr("The selected object(s) could not be deleted.",this), theObjectIDs);
 				else if (lResult == OperationDelete.DeleteResult.SomeObjectsDeletedSomeFailed)
 				{

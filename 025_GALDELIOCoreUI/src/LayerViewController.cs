@@ -368,6 +368,14 @@ namespace GALDELIO.Core.UI
 			return null;
 		}
 
+		/// <summary>
+		/// The grid of the layer view.
+		/// </summary>
+		private DataGridView DataGridView
+		{
+			get { return this.myLayerView; }
+		}
+
 		private string GetToString(string theText)
 		{
 			return this.GetType().Name + ": " + theText;
