@@ -8,6 +8,7 @@ using GALDELIO.Core.Client;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.UI.Common;
+using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.Utility;
 
 namespace GALDELIO.Core.UI
@@ -32,12 +33,13 @@ namespace GALDELIO.Core.UI
 		#region also local
 		private LayerModel myGetModel
 		{
-			get{ return (LayerModel) this.mySetModel;}
+			get{ return this.mySetModel.Model;}
 		}
 		#endregion
 
 		#region local
 
+		private OperationLayers mySetModel;
 		private ControlLayerView myLayerView;
 		private Dictionary<int, DataGridViewRow> myIdToRowMap;
 		private ViewType myMainView;
@@ -80,7 +82,7 @@ namespace GALDELIO.Core.UI
 		public LayerViewController (ControlLayerView theView)
 		{
 			this.myLayerView = theView;
-			this.mySetModel = (OperationLayers) OperationManager.Instance.GetOperation(38);
+			this.mySetModel = (OperationLayers) UILogicController.OperationStack.GetOperation(38);
 			this.myMainView = ViewType.ViewTypeGraphics;
 			this.mySecondaryViews = new List<ViewType>();
 			this.mySecondaryViews.Add(ViewType.ViewType3D);
@@ -146,7 +148,7 @@ namespace GALDELIO.Core.UI
 				base.Document = value;
 				// The model gets null when the document is not an OccDocument. Processing phases
 				// are updated only after the model holds the new document.
-				this.mySetModel.Document = value as OccDocument;
+				this.mySetModel.SetDocument(value as OccDocument);
 				this.UpdateProcessingPhases();
 			}
 		}
@@ -167,7 +169,7 @@ namespace GALDELIO.Core.UI
 			    && this.myLayerView.SelectedRows != null
 			    && this.myLayerView.SelectedRows.Count == 1)
 			{
-				this.myObjectsToAssign = ((SelectionController) this.UILogicController.SelectionController).Selected();
+				this.myObjectsToAssign = ((SelectionController) UILogicController.SelectionController).Selected();
 			}
 			this.updateCurrentLayer(true);
 		}
@@ -243,7 +245,7 @@ namespace GALDELIO.Core.UI
 
 			// The name cell is reloaded from the model before editing, so the edit starts from the
 			// stored name rather than the displayed text.
-			string name = (string) this.myGetModel.Properties[layerID];
+			string name = this.myGetModel.GetLayerNameById(layerID);
 			row.Cells[columnIndex].Value = name;
 		}
 		#endregion
@@ -264,7 +266,7 @@ namespace GALDELIO.Core.UI
 			// The destination count is refreshed even when it was also one of the source layers.
 			this.UpdateNumberOfObjects(theDestLayerID);
 			this.processPresentationChanged(theDestLayerID, false, false, isCopyMode, true);
-			this.UILogicController.SelectionController.SetSelected((IEnumerable<int>) theObjectIDs);
+			UILogicController.SelectionController.SetSelected((IEnumerable<int>) theObjectIDs);
 		}
 		#endregion
 
@@ -278,6 +280,105 @@ namespace GALDELIO.Core.UI
 		public override ViewType Type()
 		{
 			return ViewType.ViewTypeLayers;
+		}
+
+		/// <summary>
+		/// Raises the selection of the objects on the selected layers (see Selected).
+		/// </summary>
+		public void SelectLayerObjects()
+		{
+			this.raiseSelectionChanged();
+		}
+
+		private void onCellContentClick(object theSender, DataGridViewCellEventArgs theArgs)
+		{
+			if (theArgs.RowIndex < 0 || theArgs.RowIndex >= this.myLayerView.RowCount)
+				return;
+			DataGridViewRow row = this.myLayerView.Rows[theArgs.RowIndex];
+			int layerID = (int) row.Tag;
+			switch ((LayerViewColumns) theArgs.ColumnIndex)
+			{
+				case LayerViewColumns.cVisible:
+					this.updateVisPropForRow(!(bool) row.Cells[theArgs.ColumnIndex].Value, theArgs.RowIndex);
+					break;
+				case LayerViewColumns.cSelectable:
+					this.updateSelPropForRow(!(bool) row.Cells[theArgs.ColumnIndex].Value, theArgs.RowIndex);
+					break;
+				case LayerViewColumns.cColor:
+					this.myColorDialog.DrawnColor = this.myGetModel.GetDColor(layerID);
+					this.myColorDialog.FlashedColor = this.myGetModel.GetFColor(layerID);
+					if (this.myColorDialog.ShowDialog() == DialogResult.OK)
+					{
+						this.mySetModel.SetDColor(layerID, this.myColorDialog.DrawnColor);
+						this.mySetModel.SetFColor(layerID, this.myColorDialog.FlashedColor);
+						row.Cells[theArgs.ColumnIndex].Style.BackColor = this.myColorDialog.DrawnColor;
+						this.processPresentationChanged(layerID, false, false, true, true);
+					}
+					break;
+			}
+		}
+
+		/// <summary>
+		/// Creates, fills or removes the row of a layer; ids that are no layers have no row.
+		/// </summary>
+		private void redisplayImpl(int theLayerID, bool theIsSort)
+		{
+			DataGridViewRow row;
+			if (this.Document == null || this.Document.GetObjectType(theLayerID) != ObjectType.LayerObject)
+			{
+				if (this.myIdToRowMap.TryGetValue(theLayerID, out row))
+				{
+					this.myLayerView.Rows.Remove(row);
+					this.myIdToRowMap.Remove(theLayerID);
+				}
+				return;
+			}
+			this.UserChange = false;
+			if (!this.myIdToRowMap.TryGetValue(theLayerID, out row))
+			{
+				row = this.myLayerView.Rows[this.myLayerView.Rows.Add()];
+				row.Tag = theLayerID;
+				this.myIdToRowMap[theLayerID] = row;
+			}
+			row.Cells[(int) LayerViewColumns.cVisible].Value = this.myGetModel.GetIsVisible(theLayerID);
+			row.Cells[(int) LayerViewColumns.cSelectable].Value = this.myGetModel.GetIsSelectable(theLayerID);
+			row.Cells[(int) LayerViewColumns.cColor].Style.BackColor = this.myGetModel.GetDColor(theLayerID);
+			row.Cells[(int) LayerViewColumns.cVisMode].Value = this.getItem(LayerViewColumns.cVisMode, this.myVisModesMap, this.myGetModel.GetVisuMode(theLayerID));
+			row.Cells[(int) LayerViewColumns.cTechnology].Value = this.getItem(LayerViewColumns.cTechnology, this.myTechMap, this.myGetModel.GetTechnology(theLayerID));
+			row.Cells[(int) LayerViewColumns.cLayerID].Value = theLayerID;
+			row.Cells[(int) LayerViewColumns.cLayerOrder].Value = this.myGetModel.GetZOrder(theLayerID);
+			this.UpdateNumberOfObjects(theLayerID);
+			this.UpdateProcessingPhase(theLayerID);
+			row.Visible = this.myLayerView.IsRowShown(row);
+			if (theIsSort)
+				this.updateRowSorting();
+			this.UserChange = true;
+		}
+
+		/// <summary>
+		/// The entry of a combo box column whose value the map gives to the model value.
+		/// </summary>
+		private object getItem(LayerViewColumns theColumn, Dictionary<string, int> theMap, int theModelValue)
+		{
+			foreach (CProTranslatedItem<string> anItem in ((DataGridViewComboBoxColumn) this.myLayerView.Columns[(int) theColumn]).Items)
+			{
+				if (theMap.ContainsKey(anItem.Value) && theMap[anItem.Value] == theModelValue)
+					return anItem;
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// The grid of the layer view.
+		/// </summary>
+		private DataGridView DataGridView
+		{
+			get { return this.myLayerView; }
+		}
+
+		private string GetToString(string theText)
+		{
+			return this.GetType().Name + ": " + theText;
 		}
 
 		#endregion
