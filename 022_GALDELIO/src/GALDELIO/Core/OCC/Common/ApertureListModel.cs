@@ -63,5 +63,21 @@ namespace GALDELIO.Core.OCC.Common
 			}
 			base.Dispose(false);
 		}
+
+		/// <summary>
+		/// Gets the apertures of an aperture list.
+		/// </summary>
+		public System.Collections.Generic.IList<int> GetApertureIDs(int theApertureListID)
+		{
+			return checkModelValidity() ? Document.Native.GetLinked("ApertureList", theApertureListID) : new System.Collections.Generic.List<int>();
+		}
+
+		/// <summary>
+		/// Gets the objects flashed with an aperture.
+		/// </summary>
+		public System.Collections.Generic.IList<int> GetObjectsWithAperture(int theApertureID)
+		{
+			return checkModelValidity() ? Document.Native.GetLinked("Aperture", theApertureID) : new System.Collections.Generic.List<int>();
+		}
 	}
 }

@@ -65,6 +65,14 @@ using GALDELIO.Core.Utility;
         private bool myIsPoseTransformApplied;
 
         /// <summary>
+        /// The kind of a BRep object; Indefinite for an unknown object.
+        /// </summary>
+        public BRepType GetType(int theObjectID)
+        {
+            return (BRepType)getValue(getObject(theObjectID, GALDELIO.Core.IContracts.ObjectType.BRepObject), "BRepType", (int)BRepType.Indefinite);
+        }
+
+        /// <summary>
         /// The own colour of a solid (its alpha the opacity); Color.Empty when it has none.
         /// </summary>
         public System.Drawing.Color GetColor(int theObjectID)

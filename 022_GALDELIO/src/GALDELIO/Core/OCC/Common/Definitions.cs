@@ -227,7 +227,11 @@ namespace GALDELIO.Core.OCC.Common
 
 		/// <summary>The edges Brep.</summary>
 		[Description("PR_BREP_TYPE_EDGES")]
-		Edges = 1
+		Edges = 1,
+
+		/// <summary>A 3D object.</summary>
+		[Description("PR_BREP_TYPE_3DOBJ")]
+		BR_3DOBJ = 8
 	}
 
 	/// <summary>The 2D curves types.</summary>
@@ -262,7 +266,10 @@ namespace GALDELIO.Core.OCC.Common
 		Material = 3,
 
 		/// <summary>Rest material.</summary>
-		RestMaterial = 4
+		RestMaterial = 4,
+
+		/// <summary>A 3D curve.</summary>
+		CURVE_3D = 5
 	}
 
 	/// <summary>Drive callback type.</summary>

@@ -33,5 +33,48 @@ namespace GALDELIO.Core.OCC.Common
             NativeObject toolpath = getObject(theToolpathID, ObjectType.ToolpathObject);
             return toolpath == null ? InvalidID : toolpath.GetLink(LinkTool);
         }
+
+        /// <summary>
+        /// Gets how many elements a toolpath (no curve and element index) or one of its
+        /// components holds.
+        /// </summary>
+        public int GetElementsCount(ObjectWithComponents theComponent)
+        {
+            NativeObject toolpath = getObject(theComponent.ID, ObjectType.ToolpathObject);
+            if (toolpath == null)
+            {
+                return 0;
+            }
+            return theComponent.CurveIndex < 0 && theComponent.ElementIndex < 0 ? getValue(toolpath, "Elements", 0) : 1;
+        }
+
+        /// <summary>
+        /// Removes components from their toolpaths.
+        /// </summary>
+        /// <param name="theComponents">the components to remove.</param>
+        /// <param name="theModified">receives the toolpaths that lost components.</param>
+        /// <param name="theNotDeleted">receives the components that were not found.</param>
+        /// <returns>true if and only if every component was removed.</returns>
+        public bool DeleteToolpathElements(IList<ObjectWithComponents> theComponents, out IList<int> theModified, out IList<ObjectWithComponents> theNotDeleted)
+        {
+            theModified = new List<int>();
+            theNotDeleted = new List<ObjectWithComponents>();
+            foreach (ObjectWithComponents component in theComponents)
+            {
+                NativeObject toolpath = getObject(component.ID, ObjectType.ToolpathObject);
+                int count = getValue(toolpath, "Elements", 0);
+                if (count == 0)
+                {
+                    theNotDeleted.Add(component);
+                    continue;
+                }
+                setValue(toolpath, "Elements", count - 1);
+                if (!theModified.Contains(component.ID))
+                {
+                    theModified.Add(component.ID);
+                }
+            }
+            return theNotDeleted.Count == 0;
+        }
     }
 }
