@@ -501,5 +501,26 @@ namespace GALDELIO.Core.UI.Common
       }
 
       #endregion
+
+      /// <summary>
+      /// How many recent files are kept and shown.
+      /// </summary>
+      public int MaxNumberOfRecentFiles
+      {
+         get { return myRecentFileCount; }
+         set { SetCommandParameterCount(value); }
+      }
+
+      /// <summary>
+      /// Enables or disables the recent file item of an index (1 for the newest file).
+      /// </summary>
+      public void EnableRecentFile(int theIndex, bool theIsEnabled)
+      {
+         foreach (KeyValuePair<object, Connection> aPair in myConnections)
+         {
+            if (aPair.Value.Binding == Binding.RecentFile && aPair.Value.Mode == theIndex && aPair.Key is ToolStripItem)
+               ((ToolStripItem)aPair.Key).Enabled = theIsEnabled;
+         }
+      }
    }
 }
