@@ -12,6 +12,7 @@ using System.Drawing;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.FaultMonitor;
+using GALDELIO.Core.UI.Properties;
 
 namespace GALDELIO.Core.UI
 {
@@ -22,106 +23,114 @@ namespace GALDELIO.Core.UI
     {
         #region [Public Events]
 
+        private EventHandler<ListViewItemEventArgs> ToolbarItemChecked, DeleteShell, RenameShell;
+        private EventHandler<EventArgs> NewShell, KeyboardCategorySelectionChanged, KeyboardCommandsSelectionChanged;
+        private EventHandler<MsgEventArgs> CommandsCategorySelectionChanged;
+        private EventHandler<NewShortCutEventArgs> myNewShortCut;
+        private EventHandler<CheckStateEventArgs> ScreenTipOnToolbarsCheckedChanged, ShowShortCutKeysOnScreenTipsCheckedChanged;
+        private EventHandler<StateIndexEventArgs> SymbolScalingSelectedIndexChanged, ButtonStyleSelectedIndexChanged;
+        private EventHandler<LayoutEventArgs> myAddLayoutsToListBox, LayoutDeleted, RenameLayoutProcess, CreateLayout, mySaveLayoutAs;
+
         public event EventHandler<ListViewItemEventArgs> ChangeToolStripVisibility
         {
-            add { bp += value; }
-            remove { bp -= value; }
+            add { ToolbarItemChecked += value; }
+            remove { ToolbarItemChecked -= value; }
         }
 
         public event EventHandler<EventArgs> CreateNewToolStrip
         {
-            add { bq += value; }
-            remove { bq -= value; }
+            add { NewShell += value; }
+            remove { NewShell -= value; }
         }
 
         public event EventHandler<ListViewItemEventArgs> DeleteToolStrip
         {
-            add { br += value; }
-            remove { br -= value; }
+            add { DeleteShell += value; }
+            remove { DeleteShell -= value; }
         }
 
         public event EventHandler<ListViewItemEventArgs> RenameToolStrip
         {
-            add { bs += value; }
-            remove { bs -= value; }
+            add { RenameShell += value; }
+            remove { RenameShell -= value; }
         }
 
         public event EventHandler<MsgEventArgs> CategoryChanged
         {
-            add { bt += value; }
-            remove { bt -= value; }
+            add { CommandsCategorySelectionChanged += value; }
+            remove { CommandsCategorySelectionChanged -= value; }
         }
 
         public event EventHandler<EventArgs> SetKeyboardCommands
         {
-            add { bu += value; }
-            remove { bu -= value; }
+            add { KeyboardCategorySelectionChanged += value; }
+            remove { KeyboardCategorySelectionChanged -= value; }
         }
 
         public event EventHandler<NewShortCutEventArgs> SetNewShortCut
         {
-            add { bv += value; }
-            remove { bv -= value; }
+            add { myNewShortCut += value; }
+            remove { myNewShortCut -= value; }
         }
 
         public event EventHandler<EventArgs> FillShortCutTextBoxes
         {
-            add { bw += value; }
-            remove { bw -= value; }
+            add { KeyboardCommandsSelectionChanged += value; }
+            remove { KeyboardCommandsSelectionChanged -= value; }
         }
 
         public event EventHandler<CheckStateEventArgs> ShowToolTipsOnToolStrips
         {
-            add { bx += value; }
-            remove { bx -= value; }
+            add { ScreenTipOnToolbarsCheckedChanged += value; }
+            remove { ScreenTipOnToolbarsCheckedChanged -= value; }
         }
 
         public event EventHandler<CheckStateEventArgs> ShowShortCutKeysOnScreenTips
         {
-            add { bz += value; }
-            remove { bz -= value; }
+            add { ShowShortCutKeysOnScreenTipsCheckedChanged += value; }
+            remove { ShowShortCutKeysOnScreenTipsCheckedChanged -= value; }
         }
 
         public event EventHandler<StateIndexEventArgs> SymbolSizeChanged
         {
-            add { ca += value; }
-            remove { ca -= value; }
+            add { SymbolScalingSelectedIndexChanged += value; }
+            remove { SymbolScalingSelectedIndexChanged -= value; }
         }
 
         public event EventHandler<StateIndexEventArgs> ToolbarButtonStyleChanged
         {
-            add { cb += value; }
-            remove { cb -= value; }
+            add { ButtonStyleSelectedIndexChanged += value; }
+            remove { ButtonStyleSelectedIndexChanged -= value; }
         }
 
         public event EventHandler<LayoutEventArgs> AddLayoutsToListBox
         {
-            add { cc += value; }
-            remove { cc -= value; }
+            add { myAddLayoutsToListBox += value; }
+            remove { myAddLayoutsToListBox -= value; }
         }
 
         public event EventHandler<LayoutEventArgs> DeleteSelectedLayout
         {
-            add { cd += value; }
-            remove { cd -= value; }
+            add { LayoutDeleted += value; }
+            remove { LayoutDeleted -= value; }
         }
 
         public event EventHandler<LayoutEventArgs> RenameLayout
         {
-            add { ce += value; }
-            remove { ce -= value; }
+            add { RenameLayoutProcess += value; }
+            remove { RenameLayoutProcess -= value; }
         }
 
         public event EventHandler<LayoutEventArgs> SaveLayout
         {
-            add { cf += value; }
-            remove { cf -= value; }
+            add { CreateLayout += value; }
+            remove { CreateLayout -= value; }
         }
 
         public event EventHandler<LayoutEventArgs> SaveLayoutAs
         {
-            add { cg += value; }
-            remove { cg -= value; }
+            add { mySaveLayoutAs += value; }
+            remove { mySaveLayoutAs -= value; }
         }
 
         #endregion [Public Events]
@@ -130,8 +139,6 @@ namespace GALDELIO.Core.UI
         public FormUICustomization()
         {
             InitializeComponent();
-
-            ThemeApplier.Apply(this);
 
             // Starts true so the first switch to the toolbars tab is told apart from later ones.
             myFirstTabPageToolbarsSelection = true;                    // avoids duplicate saving of layout when user selects tab consecutively
@@ -146,6 +153,7 @@ namespace GALDELIO.Core.UI
             myShowScreenTipsOnToolbarsChb.CheckedChanged    += new EventHandler(onShowScreenTipsOnToolbarsChbCheckedChanged);
             myShowShortCutKeysOnScreenTipsChb.CheckedChanged += new EventHandler(onShowShortCutKeysOnScreenTipsChbCheckedChanged);
             mySymbolScalingCbb.SelectedIndexChanged         += new EventHandler(onSymbolScalingCbbSelectedIndexChanged);
+            AddItemCheckedHandler(myToolbarsLv, new ItemCheckedEventHandler(onToolbarsItemChecked));
 
             // These strings are resource keys; each item keeps the key as its value and shows the
             // translated text, so the combobox index follows this order.
@@ -174,7 +182,7 @@ namespace GALDELIO.Core.UI
                 myToolbarButtonStyleCbb.Items.Add(new CProTranslatedItem<string>(sStr, Resources.ResourceManager.GetString(sStr), this));
             }
 
-            myWarningPictureBox.Image = DisplayLoader.GetIcon("WarningIcon.png");
+            myWarningPictureBox.Image = Pictures.WarningIcon;
         }
 
         #region [Public Methods]
@@ -254,7 +262,7 @@ namespace GALDELIO.Core.UI
 
             // Only called at initialization so myLayoutsLst must be empty!
             // also fills the listbox!
-            cc(this, new LayoutEventArgs(string.Empty, myLayoutsLst));
+            myAddLayoutsToListBox(this, new LayoutEventArgs(string.Empty, myLayoutsLst));
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -323,13 +331,13 @@ namespace GALDELIO.Core.UI
 
                 // The shortcut is only passed on when someone subscribed; the selected item is
                 // looked up only in that case.
-                if (bv != null)
+                if (myNewShortCut != null)
                 {
                     aItem = ((CProTranslatedItem<MenuItemGaldelio>)myKeyboardCommandsLst.SelectedItem).Value;
 
                     if (aItem != null)
                     {
-                        bv(this, new NewShortCutEventArgs(aItem, aKeyCode));
+                        myNewShortCut(this, new NewShortCutEventArgs(aItem, aKeyCode));
                     }
                 }
             }

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.Common.CoreResources;
+using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.EventArgs;
 using CoreResourcesStrings = GALDELIO.Core.UI.Common.CoreResources.Strings;
@@ -35,17 +36,17 @@ namespace GALDELIO.Core.UI
 			string[] lParts;
 			string lStrToFind;
 
-			Dictionary<string, MenuItemGaldelio> lMenuNodesDictionary = ((UICustomizationController)pControllerBase).MenuItems;
+			Dictionary<string, MenuItemGaldelio> lMenuNodesDictionary = UILogicController.UICustomizer.MenuItems;
 			if (lMenuNodesDictionary != null)
 			{
 				foreach (MenuItemGaldelio lMenunode in lMenuNodesDictionary.Values)
 				{
-					if (lMenunode.KeyboardShortCut == Keys.None)
+					if (lMenunode.ShortCutValue == Keys.None)
 					{
 						continue;
 					}
 
-					lCurrentKeyboardShortCut = lMenunode.KeyboardShortCut.ToString();
+					lCurrentKeyboardShortCut = lMenunode.ShortCutValue.ToString();
 
 					// Keys.ToString() lists the key first and the modifiers after it, while the
 					// edit box may show them in the opposite order. The parts are therefore
@@ -68,11 +69,11 @@ namespace GALDELIO.Core.UI
 
 					// Two comparisons are made: one against the raw enum text and one against the
 					// reversed form with spaces removed.
-					if (GeneralUtils.StringsAreEqual(lCurrentKeyboardShortCut, lNewKeyboardShortCut)
-						|| GeneralUtils.StringsAreEqual(lNewKeyboardShortCutToCompare, lStrToFind))
+					if (string.Equals(lCurrentKeyboardShortCut, lNewKeyboardShortCut)
+						|| string.Equals(lNewKeyboardShortCutToCompare, lStrToFind))
 					{
 						myNewShortCutEdt.Text = "";
-						PFactoryApplicationIf.GetNotificationIf().ShowError(CoreResourcesStrings.MSG_USED_SHORTCUT_X.FillIn(this.GetType().ToString()), this.GetType().ToString());
+						CProMessageBox.ShowDialogOn(this, CoreResourcesStrings.MSG_USED_SHORTCUT_X, this.GetType().ToString(), MessageBoxButtons.OK, MessageBoxIcon.Error);
 						return false;
 					}
 				}
@@ -108,8 +109,8 @@ namespace GALDELIO.Core.UI
 		{
 			if (myLayoutsLst.SelectedIndex != -1)
 			{
-				DialogResult lDialogResult = MessageBox.Show(CoreResourcesStrings.QUEST_DELETE_LAYOUT.FillIn(this.GetType().ToString()),
-					CoreResourcesStrings.BLA_USER_ACTION.FillIn(this.GetType().ToString()),
+				DialogResult lDialogResult = MessageBox.Show(CoreResourcesStrings.QUEST_DELETE_LAYOUT,
+					CoreResourcesStrings.BLA_USER_ACTION,
 					MessageBoxButtons.YesNo,
 					MessageBoxIcon.Question);
 
@@ -148,11 +149,11 @@ namespace GALDELIO.Core.UI
 
 			if (lSelectedMenuItemGaldelio != null)
 			{
-				lSelectedMenuItemGaldelio.KeyToDelete(Keys.None);
+				lSelectedMenuItemGaldelio.ShortCutValue = Keys.None;
 
-				// DeleteProcessInvoke is raised without a null check, unlike the other events
+				// The cleared shortcut is raised without a null check, unlike the other events
 				// raised here.
-				DeleteProcessInvoke(this, new NewShortCutEventArgs(lSelectedMenuItemGaldelio, Keys.None));
+				myNewShortCut(this, new NewShortCutEventArgs(lSelectedMenuItemGaldelio, Keys.None));
 			}
 		}
 

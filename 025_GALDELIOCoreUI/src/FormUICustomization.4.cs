@@ -128,6 +128,8 @@ namespace GALDELIO.Core.UI
             {
                 //Change listview content, thus system calls the "IsChecked" event, the event must be blocked here, and push the method latter by user access
                 myToolbarsLv.ItemChecked -= new ItemCheckedEventHandler(onToolbarsItemChecked);
+                // Handed on again once the tab page has shown its items.
+                BeginInvoke(new Action(() => AddItemCheckedHandler(myToolbarsLv, new ItemCheckedEventHandler(onToolbarsItemChecked))));
                 // Cleared so the ItemChecked handler is removed only once, not on every return to
                 // this tab.
                 myFirstTabPageToolbarsSelection = false;

@@ -38,7 +38,7 @@ namespace GALDELIO.Core.UI {
         /// <summary>
         /// Standard constructor.
         /// </summary>
-        public OperationUICustomization(ToolStripController theToolStripController, MenuStripController theMenuStripController, UICustomizationController theUICustomizationController): base((int)LogicCommandStates.Id.ID_CMD_UICUSTOMIZATION) {
+        public OperationUICustomization(ToolStripController theToolStripController, MenuStripController theMenuStripController, UICustomizationController theUICustomizationController): base((int)OperationID.UICustomization) {
             myToolStripController = theToolStripController;
             myMenuStripController = theMenuStripController;
             myUICustomizationController = theUICustomizationController;
@@ -57,21 +57,24 @@ namespace GALDELIO.Core.UI {
             aFormUICust.RenameToolStrip += OnRenameToolStrip;
             aFormUICust.SaveLayout += OnSaveLayout;
             aFormUICust.SaveLayoutAs += OnSaveLayoutAs;
-            aFormUICust.SetCommands += OnSetCommands;
+            aFormUICust.CategoryChanged += OnSetCommands;
             aFormUICust.SetKeyboardCommands += OnSetKeyboardCommands;
             aFormUICust.FillShortCutTextBoxes += OnFillShortCutTextBox;
             aFormUICust.SetNewShortCut += OnSetNewShortCut;
             aFormUICust.ShowToolTipsOnToolStrips += OnShowToolTipsOnToolStrips;
+            aFormUICust.ShowShortCutKeysOnScreenTips += OnShowShortCutKeysOnScreenTips;
             aFormUICust.SymbolSizeChanged += OnSymbolSizeChanged;
             aFormUICust.ToolbarButtonStyleChanged += OnToolbarButtonStyleChanged;
 
             // Initial contents are filled from current controller state; startOperation refreshes
             // the strips and list boxes again on each start.
-            aFormUICust.FillListBoxes(myUICustomizationController.GetEditableNodes(), myUICustomizationController.Categories);
-            aFormUICust.SetShowScreenTipsOnToolbarsChb(myToolStripController.GetShowToolTipsOnToolStripsState());
-            aFormUICust.SetSymbolScalingCbb(myToolStripController.GetSymbolScaling());
-            aFormUICust.SetToolStripButtonStyleIndexCbb(myToolStripController.GetToolStripDisplayStyle());
-            aFormUICust.SetToolStripsToListView(myToolStripController.ToolStrips);
+            aFormUICust.FillCategoriesAndLayoutsListBoxes(myUICustomizationController.GetCategories());
+            aFormUICust.SetShowScreenTipsOnToolbarsChb(myToolStripController.ShowToolTipsOnToolbars);
+            aFormUICust.SetShowShortCutKeysOnScreenTipsChb(myToolStripController.ShowShortCutKeysOnToolTips);
+            aFormUICust.SetSymbolScalingCbb(myToolStripController.SymbolScaling);
+            // The form reports the button style as its combo index plus one.
+            aFormUICust.SetToolStripButtonStyleIndexCbb(myToolStripController.ButtonStyle - 1);
+            aFormUICust.SetToolStripsToListView(myToolStripController.GetToolstripNameAndVisibility());
         }
 
         #endregion Construction
@@ -84,26 +87,12 @@ namespace GALDELIO.Core.UI {
         /// <param name="theSender">The sender.</param>
         /// <param name="theArgs">The event arguments.</param>
         private void OnAddLayoutsToListBox(object theSender, LayoutEventArgs theArgs) {
-            PreferencesController aPrefController = UILogicController.PreferencesController;
             ListBox aListBox = theArgs.ListBox;
             aListBox.Items.Clear();
 
-            List<string> aLayoutKeys = UILogicController.LayoutController.LayoutKeys;
-            bool isDefaultLayoutEditable = UILogicController.LayoutController.DefaultLayoutsEditable;
-
-            // The list box holds display names, not keys; the other handlers map back through
-            // GetLayoutKey.
-            foreach (string aLayoutKey in aLayoutKeys) {
-                // default layouts are only added if default layouts are editable,
-                // else they are hidden for the enduser.
-                bool isDefaultLayout = UILogicController.LayoutController.GetLayoutDefaultFlag(aLayoutKey);
-                if (isDefaultLayout && !isDefaultLayoutEditable) {
-                    continue;
-                }
-
-                // then add the layout name which should be displayed in combobox
-                String aDisplayName = UILogicController.LayoutController.GetLayoutName(aLayoutKey);
-                aListBox.Items.Add(aDisplayName);
+            // The list box holds the names of the user layouts.
+            foreach (string aLayoutName in myUICustomizationController.GetUserLayouts()) {
+                aListBox.Items.Add(aLayoutName);
             }
         }
 
@@ -113,7 +102,7 @@ namespace GALDELIO.Core.UI {
         /// <param name="theSender">The sender.</param>
         /// <param name="theArgs">The listview item event arguments.</param>
         private void OnChangeToolStripVisibility(object TheSender, ListViewItemEventArgs theArgs) {
-            myToolStripController.ChangeToolStripVisibility(theArgs.ListViewItem);
+            myToolStripController.SetToolstripVisibility(theArgs.ListViewItem.Tag as string, theArgs.ListViewItem.Checked);
             // Notifies that the layout changed so it is treated as modified.
             myToolStripController.LayoutModifiedEventHandler(null, null);
         }
@@ -128,14 +117,10 @@ namespace GALDELIO.Core.UI {
             DialogResult aResult = aFrm.ShowDialog(UILogicController.MainFrame);
 
             if (aResult == DialogResult.OK) {
-                // Create a new Toolbar and save it under "<Name of Toolstrip>_current"
-                String aKey = aFrm.NewToolStripName + "_current"; // formatting the newToolStripName the correct way, so that it's recognizable in the Serializing methods
-                String aName = aFrm.NewToolStripName;
-                bool aSuccess = UILogicController.LayoutController.CreateNewToolbar(aKey, aName);
-                // The list view is only updated when the layout controller accepted the new
+                // The list view is only updated when the tool strip controller accepted the new
                 // toolbar, keeping both in step.
-                if (aSuccess) {
-                    ((FormUICustomization)OperationView).AddNewToolStrip(aFrm.NewToolStripName + "_current", aFrm.NewToolStripName);
+                if (myToolStripController.CreateNewToolStrip(aFrm.NewToolStripName)) {
+                    ((FormUICustomization)OperationView).AddNewToolStrip(aFrm.NewToolStripName, aFrm.NewToolStripName);
                     myToolStripController.LayoutModifiedEventHandler(null, null);
                 }
             }
@@ -150,21 +135,13 @@ namespace GALDELIO.Core.UI {
         private void OnDeleteSelectedLayout(object theSender, LayoutEventArgs theArgs) {
             String aDisplayName = theArgs.LayoutName;
 
-            // get the technical name based on display name
-            if (!UILogicController.LayoutController.LayoutNameExists(aDisplayName)) {
+            if (!UILogicController.LayoutController.IsLayoutNameExists(aDisplayName)) {
                 return;
             }
-            string aKey = UILogicController.LayoutController.GetLayoutKey(aDisplayName);
 
-            UILogicController.LayoutController.RemoveLayout(aKey);
+            myUICustomizationController.RemoveLayout(aDisplayName);
 
             theArgs.ListBox.Items.Remove(aDisplayName);
-            PreferencesController aPrefController = UILogicController.PreferencesController;
-
-            // remove layout also as last layout 
-            if (UILogicController.LayoutController.LastLayout == aKey) {
-                UILogicController.LayoutController.LastLayout = LayoutController.ModifiedLayoutKey;
-            }
 
             // Update the list of available custom layouts
             UILogicController.LayoutController.UpdateCustomLayoutsItems();
@@ -195,7 +172,8 @@ namespace GALDELIO.Core.UI {
         /// <param name="theSender">The sender.</param>
         /// <param name="theArgs">The event arguments.</param>
         private void OnFillShortCutTextBox(object theSender, EventArgs theArgs) {
-            (OperationView as FormUICustomization).FillShortCutsInTextBox(myUICustomizationController.GetEditableNodes());
+            FormUICustomization aForm = (FormUICustomization)OperationView;
+            aForm.SetShortCut(myUICustomizationController.GetShortCut(aForm.SelectedCommand));
         }
 
         /// <summary>
@@ -212,12 +190,7 @@ namespace GALDELIO.Core.UI {
             // must be non-null here.
             FormRenameLayout aFrm = new FormRenameLayout(IsLayoutNameOk, aSelectedItem.ToString());
             if (aFrm.ShowDialog() == DialogResult.OK) {
-                PreferencesController aPrefController = UILogicController.PreferencesController;
-
-                // The key is looked up by the old display name before renaming, since the new name
-                // does not map to a key yet.
-                String aLayoutKey = UILogicController.LayoutController.GetLayoutKey(aSelectedItem.ToString());
-                UILogicController.LayoutController.SetLayoutName(aLayoutKey, aFrm.LayoutName);
+                myUICustomizationController.RenameLayout(aSelectedItem.ToString(), aFrm.LayoutName);
                 int aIndex = aListBox.SelectedIndex;
 
                 // Remove and insert at the same index keeps the entry's position and reselect
@@ -260,13 +233,13 @@ namespace GALDELIO.Core.UI {
         /// </param>
         private void OnSaveLayout(object theSender, LayoutEventArgs theArgs) {
             String aLayoutName = theArgs.LayoutName;
-            // An empty name is replaced by a freshly created layout key so the layout is always
+            // An empty name is replaced by a generated custom layout name so the layout is always
             // saved under some name.
             if (string.IsNullOrEmpty(aLayoutName)) {
-                aLayoutName = UILogicController.LayoutController.CreateNewLayoutKey();
+                aLayoutName = UILogicController.LayoutController.GetCustomLayoutName();
             }
 
-            UILogicController.LayoutController.SaveCurrentLayout(aLayoutName);
+            UILogicController.LayoutController.SaveToLayout(aLayoutName);
 
             // Avoid duplicate entries when overwriting an existing layout with the same name.
             if (!theArgs.ListBox.Items.Contains(aLayoutName)) {
@@ -301,7 +274,7 @@ namespace GALDELIO.Core.UI {
         /// </returns>
         private bool IsLayoutNameOk(string theLayoutName) {
             // A name is acceptable only if non-empty and not already used by another layout.
-            return (!string.IsNullOrEmpty(theLayoutName) && !UILogicController.LayoutController.LayoutNameExists(theLayoutName));
+            return (!string.IsNullOrEmpty(theLayoutName) && !UILogicController.LayoutController.IsLayoutNameExists(theLayoutName));
         }
 
         /// <summary>
@@ -310,7 +283,7 @@ namespace GALDELIO.Core.UI {
         /// <param name="theSender">The sender.</param>
         /// <param name="theArgs">The event arguments.</param>
         private void OnSetCommands(object theSender, EventArgs theArgs) {
-            (OperationView as FormUICustomization).SetNodesInListBox(myUICustomizationController.GetEditableNodes());
+            (OperationView as FormUICustomization).SetCommandNames(myUICustomizationController.MenuItems.Values);
         }
 
         /// <summary>
@@ -319,7 +292,7 @@ namespace GALDELIO.Core.UI {
         /// <param name="theSender">The sender.</param>
         /// <param name="theArgs">The event arguments.</param>
         private void OnSetKeyboardCommands(object theSender, EventArgs theArgs) {
-            (OperationView as FormUICustomization).SetKeyboardNodesInListBox(myUICustomizationController.GetEditableNodes());
+            (OperationView as FormUICustomization).SetKeyboardNodesInListBox(myUICustomizationController.MenuItems.Values);
         }
 
         /// <summary>
@@ -328,13 +301,11 @@ namespace GALDELIO.Core.UI {
         /// <param name="theSender">The sender.</param>
         /// <param name="theArgs">The new shortcut event arguments.</param>
         private void OnSetNewShortCut(object theSender, NewShortCutEventArgs theArgs) {
-            Keys aShortCut = theArgs.ShortCut;
-            DisplayItemContainer aDisplayItemContainer = theArgs.DisplayItemContainer;
-
-            // The shortcut is stored as the Keys enum text, e.g. Keys.Control | Keys.S becomes "S,
-            // Control".
-            aDisplayItemContainer.ShortCut = aShortCut.ToString();
-            myMenuStripController.SetNewShortCut(aDisplayItemContainer);
+            myMenuStripController.SetShortCut(theArgs.Item.Name, theArgs.ShortCut);
+            // Tooltips of both menus and tool strips are refreshed because they can show the
+            // shortcut keys.
+            myMenuStripController.UpdateTooltips();
+            myToolStripController.UpdateTooltips();
         }
 
         /// <summary>
@@ -343,7 +314,17 @@ namespace GALDELIO.Core.UI {
         /// <param name="theSender">The sender.</param>
         /// <param name="theArgs">The event arguments.</param>
         private void OnShowToolTipsOnToolStrips(object theSender, CheckStateEventArgs theArgs) {
-            myToolStripController.ShowScreenTipsOnToolbars(theArgs.CheckState);
+            myToolStripController.ShowToolTipsOnToolbars = theArgs.CheckState;
+        }
+
+        /// <summary>
+        /// Shows short cut info on tool strips and menu items.
+        /// </summary>
+        /// <param name="theSender">The sender.</param>
+        /// <param name="theArgs">The check state event arguments.</param>
+        private void OnShowShortCutKeysOnScreenTips(object theSender, CheckStateEventArgs theArgs) {
+            myToolStripController.ShowShortCutKeysOnToolTips = theArgs.CheckState;
+            myMenuStripController.ShowShortCutKeysOnScreenTips(theArgs.CheckState);
         }
 
         /// <summary>
@@ -354,11 +335,12 @@ namespace GALDELIO.Core.UI {
         private void OnSymbolSizeChanged(object theSender, StateIndexEventArgs theArgs) {
             // Tool strips and menus are resized independently; each raises its own modified
             // notification only when its change succeeded.
-            bool success = myToolStripController.ChangeSymbolSize(theArgs.State);
-            if (success) {
+            // The layout-modified notification fires only when the scaling really changes.
+            if (myToolStripController.SymbolScaling != theArgs.State) {
+                myToolStripController.SymbolScaling = theArgs.State;
                 myToolStripController.LayoutModifiedEventHandler(null, null);
             }
-            success = myMenuStripController.ChangeSymbolSize(theArgs.State);
+            bool success = myMenuStripController.ChangeSymbolSize(theArgs.State);
             if (success) {
                 myMenuStripController.LayoutModifiedEventHandler(null, null);
             }
@@ -371,8 +353,8 @@ namespace GALDELIO.Core.UI {
         /// <param name="theSender">The sender.</param>
         /// <param name="theArgs">The state index event arguments.</param>
         private void OnToolbarButtonStyleChanged(object theSender, StateIndexEventArgs theArgs) {
-            bool success = myToolStripController.ChangeToolBarButtonStyle(theArgs.State);
-            if (success) {
+            if (myToolStripController.ButtonStyle != theArgs.State) {
+                myToolStripController.ButtonStyle = theArgs.State;
                 myToolStripController.LayoutModifiedEventHandler(null, null);
             }
         }
@@ -390,8 +372,8 @@ namespace GALDELIO.Core.UI {
             myToolStripController.ConnectEvents();
             myMenuStripController.ConnectEvents();
 
-            ((FormUICustomization)OperationView).SetToolStripsToListView(myToolStripController.ToolStrips);
-            ((FormUICustomization)OperationView).UpdateListBoxes(myUICustomizationController.GetEditableNodes(), myUICustomizationController.Categories);
+            ((FormUICustomization)OperationView).SetToolStripsToListView(myToolStripController.GetToolstripNameAndVisibility());
+            ((FormUICustomization)OperationView).UpdateCategoriesAndLayoutsListBoxes(myUICustomizationController.GetCategories());
             OperationView.ShowView(UILogicController.MainFrame);
         }
 
@@ -414,10 +396,8 @@ namespace GALDELIO.Core.UI {
             // All persistence happens on stop, not commit, so changes are saved whether the dialog
             // ended by commit or abort.
             UILogicController.LayoutController.Save();
-            myToolStripController.Save();
+            myUICustomizationController.Save();
             myToolStripController.DisconnectEvents();
-
-            myMenuStripController.Save();
             myMenuStripController.DisconnectEvents();
 
             // The serialized menu tree is stored in preferences before the final synchronize so it
