@@ -59,7 +59,8 @@ namespace GALDELIO.Core.IContracts
         Phase = PhaseObject, PHASE = PhaseObject, OT_PHASE = PhaseObject, T_PHASE = PhaseObject,
         Fiducial = FiducialObject, FIDUCIAL = FiducialObject, OT_FIDUCIAL = FiducialObject,
         Geom25 = Geom25DObject, OT_GEOM25 = Geom25DObject,
-        Fixture = FixtureObject
+        Fixture = FixtureObject,
+        Solid = BRepObject
         #endregion
     }
 }

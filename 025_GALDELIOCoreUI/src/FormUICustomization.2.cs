@@ -12,7 +12,6 @@ using System.Drawing;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.FaultMonitor;
-using GALDELIO.Core.UI.Properties;
 
 namespace GALDELIO.Core.UI
 {
@@ -166,7 +165,7 @@ namespace GALDELIO.Core.UI
             {
                 // Order matters: SymbolSizeChanged reports the selected index, which maps to the
                 // position in this list.
-                mySymbolScalingCbb.Items.Add(new CProTranslatedItem<string>(aStr, Resources.ResourceManager.GetString(aStr), this));
+                mySymbolScalingCbb.Items.Add(new CProTranslatedItem<string>(aStr, Properties.Resources.ResourceManager.GetString(aStr), this));
             }
 
             // toolbar button styles for tabpage: Toolbars, combobox
@@ -179,7 +178,7 @@ namespace GALDELIO.Core.UI
             {
                 // Same scheme as the symbol sizes: the index reported by ToolbarButtonStyleChanged
                 // follows this order.
-                myToolbarButtonStyleCbb.Items.Add(new CProTranslatedItem<string>(sStr, Resources.ResourceManager.GetString(sStr), this));
+                myToolbarButtonStyleCbb.Items.Add(new CProTranslatedItem<string>(sStr, Properties.Resources.ResourceManager.GetString(sStr), this));
             }
 
             myWarningPictureBox.Image = Pictures.WarningIcon;
@@ -247,8 +246,8 @@ namespace GALDELIO.Core.UI
             {
                 // The prefix plus category is upper-cased for display only; the item value stays
                 // the raw category name.
-                myCommandsCategoryLb.Items.Add(new CProTranslatedItem<string>(aCategory, (Resources.Toolbars_label_category + " " + aCategory).ToUpper(), this));
-                myKeyboardCategoryLst.Items.Add(new CProTranslatedItem<string>(aCategory, (Resources.Keyboard_category + " " + aCategory).ToUpper(), this));
+                myCommandsCategoryLb.Items.Add(new CProTranslatedItem<string>(aCategory, (Properties.Resources.Toolbars_label_category + " " + aCategory).ToUpper(), this));
+                myKeyboardCategoryLst.Items.Add(new CProTranslatedItem<string>(aCategory, (Properties.Resources.Keyboard_category + " " + aCategory).ToUpper(), this));
             }
 
             if (myCommandsCategoryLb.Items.Count > 0)
@@ -305,7 +304,7 @@ namespace GALDELIO.Core.UI
             myCurrentShortCutEdt.Text = ((CProTranslatedItem<MenuItemGaldelio>)myKeyboardCommandsLst.SelectedItem).Value.ShortCut;
             // The command text is used as a resource key; when no resource matches, GetString
             // returns null and the description box ends up empty.
-            myShortCutDescriptionEdt.Text = Resources.ResourceManager.GetString(((CProTranslatedItem<MenuItemGaldelio>)myKeyboardCommandsLst.SelectedItem).Value.Text); ;
+            myShortCutDescriptionEdt.Text = Properties.Resources.ResourceManager.GetString(((CProTranslatedItem<MenuItemGaldelio>)myKeyboardCommandsLst.SelectedItem).Value.Text); ;
         }
 
         #endregion [Public Methods]

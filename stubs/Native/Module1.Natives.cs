@@ -600,4 +600,9 @@ internal unsafe partial class Module1
     internal static int zt(gp_XYZ* p0) { return default; }
     internal static int zu(gp_XYZ* p0) { return default; }
     internal static void zx(gp_XYZ* p0, gp_XYZ* p1, gp_XYZ* p2) { }
+    internal static void At(V3d_View* p0, out double p1, out double p2, out double p3) { p1 = p2 = p3 = 0.0; }
+    internal static void Eye(V3d_View* p0, out double p1, out double p2, out double p3) { p1 = p2 = p3 = 0.0; }
+    internal static void Up(V3d_View* p0, out double p1, out double p2, out double p3) { p1 = p2 = p3 = 0.0; }
+    internal static void Center(V3d_View* p0, out double p1, out double p2) { p1 = p2 = 0.0; }
+    internal static void GetBndBox(V3d_View* p0, out double p1, out double p2, out double p3, out double p4) { p1 = p2 = p3 = p4 = 0.0; }
 }

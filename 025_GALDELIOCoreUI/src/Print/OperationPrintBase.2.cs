@@ -356,7 +356,7 @@ namespace GALDELIO.Core.UI.Print
             ViewController aViewController = new ViewController(theViewPort, myViewType);
             // Contexts and the document must be set before the camera is copied and objects are
             // displayed.
-            aViewController.CreateContexts(true, true, false);
+            aViewController.CreateContexts(true, true);
             aViewController.Document = UILogicController.Document;
 
             setViewParameters(aViewController);

@@ -71,7 +71,7 @@ namespace GALDELIO.Core.UI.Print
 				myDlg.PrintArea = PrintArea;
 
 				// Only Image mode needs a metafile before the dialog opens.
-				if (myDoc.PrintMode == ViewPrintDocument.Mode.Image)
+				if (myDoc.PrintMode == ViewPrintDocument.Mode.Metafile)
 				{
 					// The Image modus
 					String aSourceFile = getFileName();

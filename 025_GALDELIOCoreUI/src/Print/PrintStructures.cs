@@ -21,6 +21,8 @@ public enum PrintArea
     View = 1,
     All = 2,
     Selection = 3,
+    None = 4,
+    Full = 5,
 }
 
 public enum ScalingType

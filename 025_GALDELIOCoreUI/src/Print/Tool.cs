@@ -49,6 +49,11 @@ namespace GALDELIO.Core.UI.Print
         /// <summary>
         /// The areas that can be printed, each with its text key.
         /// </summary>
+        public static string ToName(Enum theValue)
+        {
+            return theValue.ToString();
+        }
+
         public static Dictionary<PrintArea, string> GetAreas()
         {
             Dictionary<PrintArea, string> anAreas = new Dictionary<PrintArea, string>();

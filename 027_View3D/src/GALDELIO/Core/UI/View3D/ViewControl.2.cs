@@ -88,5 +88,73 @@ namespace GALDELIO.Core.UI.View3D
         {
             myContext = null;
         }
+    
+
+        /// <summary>Background colour of the view.</summary>
+        public Color Background()
+        {
+            return BackColor;
+        }
+
+        /// <summary>Sets the background colour of the view.</summary>
+        public void SetBackground(Color theColor)
+        {
+            BackColor = theColor;
+            Invalidate();
+        }
+
+        /// <summary>The 'at' point of the camera (zero when no view is attached).</summary>
+        public unsafe void At(out double theX, out double theY, out double theZ)
+        {
+            theX = theY = theZ = 0.0;
+            if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u)
+                Module1.At((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), out theX, out theY, out theZ);
+        }
+
+        /// <summary>The position of the camera (zero when no view is attached).</summary>
+        public unsafe void Eye(out double theX, out double theY, out double theZ)
+        {
+            theX = theY = theZ = 0.0;
+            if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u)
+                Module1.Eye((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), out theX, out theY, out theZ);
+        }
+
+        /// <summary>The 'up' direction of the camera (zero when no view is attached).</summary>
+        public unsafe void Up(out double theVx, out double theVy, out double theVz)
+        {
+            theVx = theVy = theVz = 0.0;
+            if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u)
+                Module1.Up((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), out theVx, out theVy, out theVz);
+        }
+
+        /// <summary>The centre of the view (zero when no view is attached).</summary>
+        public unsafe void Center(out double theXc, out double theYc)
+        {
+            theXc = theYc = 0.0;
+            if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u)
+                Module1.Center((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), out theXc, out theYc);
+        }
+
+        /// <summary>The box of the displayed objects: x-min, x-max, y-min, y-max (zero when no view is attached).</summary>
+        public unsafe void GetBndBox(out double theXMin, out double theXMax, out double theYMin, out double theYMax)
+        {
+            theXMin = theXMax = theYMin = theYMax = 0.0;
+            if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u)
+                Module1.GetBndBox((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), out theXMin, out theXMax, out theYMin, out theYMax);
+        }
+
+        /// <summary>The view's current scale, the factor a print at the shown size uses.</summary>
+        public double CalculateScaling()
+        {
+            return Scale();
+        }
+
+        /// <summary>The same box in whole units.</summary>
+        public void GetBndBox(out int theXMin, out int theXMax, out int theYMin, out int theYMax)
+        {
+            double aXMin, aXMax, aYMin, aYMax;
+            GetBndBox(out aXMin, out aXMax, out aYMin, out aYMax);
+            theXMin = (int)aXMin; theXMax = (int)aXMax; theYMin = (int)aYMin; theYMax = (int)aYMax;
+        }
     }
 }

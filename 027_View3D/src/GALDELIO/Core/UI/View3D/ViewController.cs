@@ -1248,5 +1248,25 @@ namespace GALDELIO.Core.UI.View3D
 		bool myUpdateZRange;
 
 		#endregion private/protected data
+
+		/// <summary>
+		/// Writes what the view port shows as an image file, its format by the file's extension (.bmp,
+		/// .jpg/.jpeg, else .png), and gives the size of the displayed model (its box in the view).
+		/// </summary>
+		public bool Export (string theFileName, bool theIsXTol, out double theModelWidth, out double theModelHeight)
+		{
+			double aXMin, aXMax, aYMin, aYMax;
+			myViewPort.GetBndBox (out aXMin, out aXMax, out aYMin, out aYMax);
+			theModelWidth = aXMax - aXMin;
+			theModelHeight = aYMax - aYMin;
+			string anExt = System.IO.Path.GetExtension (theFileName).ToLowerInvariant ();
+			System.Drawing.Imaging.ImageFormat aFormat = anExt == ".bmp" ? System.Drawing.Imaging.ImageFormat.Bmp
+				: (anExt == ".jpg" || anExt == ".jpeg") ? System.Drawing.Imaging.ImageFormat.Jpeg : System.Drawing.Imaging.ImageFormat.Png;
+			using (Bitmap aBitmap = new Bitmap (Math.Max (1, myViewPort.Width), Math.Max (1, myViewPort.Height))) {
+				myViewPort.DrawToBitmap (aBitmap, new Rectangle (Point.Empty, aBitmap.Size));
+				aBitmap.Save (theFileName, aFormat);
+			}
+			return true;
+		}
 	}
 }
