@@ -138,10 +138,10 @@ namespace GALDELIO.Core.UI.Print
       // thousandths becomes 100 for the panel.
       margins = PrinterUnitConvert.Convert(myPageSettings.Margins, PrinterUnit.HundredthsOfAMillimeter, PrinterUnit.ThousandthsOfAnInch);
 
-      myDrawPanel.LeftMargin = (int)Math.Round(0.1 * margins.Left);
-      myDrawPanel.RightMargin = (int)Math.Round(0.1 * margins.Right);
-      myDrawPanel.TopMargin = (int)Math.Round(0.1 * margins.Top);
-      myDrawPanel.BottomMargin = (int)Math.Round(0.1 * margins.Bottom);
+      myDrawPanel.PageMarginsLeft = (int)Math.Round(0.1 * margins.Left);
+      myDrawPanel.PageMarginsRight = (int)Math.Round(0.1 * margins.Right);
+      myDrawPanel.PageMarginsTop = (int)Math.Round(0.1 * margins.Top);
+      myDrawPanel.PageMarginsBottom = (int)Math.Round(0.1 * margins.Bottom);
     }
 
     /// <summary>
@@ -243,10 +243,10 @@ namespace GALDELIO.Core.UI.Print
 
       // The stored margins are scaled by 0.01 for display. For example, the default of 75 shows as
       // 0.75.
-      myMarginLeftEdt.Value = (decimal)(margins.Left * 0.01);
-      myMarginRightEdt.Value = (decimal)(margins.Right * 0.01);
-      myMarginTopEdt.Value = (decimal)(margins.Top * 0.01);
-      myMarginBottomEdt.Value = (decimal)(margins.Bottom * 0.01);
+      myMarginLeftEdt.Value = (double)(margins.Left * 0.01);
+      myMarginRightEdt.Value = (double)(margins.Right * 0.01);
+      myMarginTopEdt.Value = (double)(margins.Top * 0.01);
+      myMarginBottomEdt.Value = (double)(margins.Bottom * 0.01);
     }
 
     /// <summary>
@@ -369,7 +369,11 @@ namespace GALDELIO.Core.UI.Print
     /// </summary>
     void savePageSettings()
     {
-      mySettings.SetDefaultPageSettings(myPageSettings);
+      PageSettings aDefaults = mySettings.DefaultPageSettings;
+      aDefaults.PaperSize = myPageSettings.PaperSize;
+      aDefaults.PaperSource = myPageSettings.PaperSource;
+      aDefaults.Landscape = myPageSettings.Landscape;
+      aDefaults.Margins = myPageSettings.Margins;
     }
   }
 }

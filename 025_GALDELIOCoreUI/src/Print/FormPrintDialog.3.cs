@@ -5,6 +5,7 @@ using System.Windows.Forms;
 
 using GALDELIO.Core;
 using GALDELIO.Core.UI.Common;
+using GALDELIO.Core.Utility;
 
 
 namespace GALDELIO.Core.UI.Print {
@@ -18,8 +19,8 @@ namespace GALDELIO.Core.UI.Print {
                 myStatusLbl.Text = "";
                 myLocationLbl.Text = "";
                 myCommentLbl.Text = "";
-                MessageBox.Show(this, CBaseApp.getLocalised("GALDELIO.Core.FormPrintDialog.DefaultPrinter"),
-                    CBaseApp.getLocalised("GALDELIO.Core.FormPrintDialog.Info"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(this, TranslationController.tr("GALDELIO.Core.FormPrintDialog.DefaultPrinter", this),
+                    TranslationController.tr("GALDELIO.Core.FormPrintDialog.Info", this), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
 
@@ -32,8 +33,8 @@ namespace GALDELIO.Core.UI.Print {
                 // form already shows the chosen printer when the error appears.
                 initSettings();
                 if (!mySettings.IsValid) {
-                    MessageBox.Show(this, String.Format(CBaseApp.getLocalised("GALDELIO.Core.FormPrintDialog.SelectPrinter"), printerName),
-                        CBaseApp.getLocalised("GALDELIO.Core.FormPrintDialog.Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(this, String.Format(TranslationController.tr("GALDELIO.Core.FormPrintDialog.SelectPrinter", this), printerName),
+                        TranslationController.tr("GALDELIO.Core.FormPrintDialog.Error", this), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
         }
@@ -96,8 +97,8 @@ namespace GALDELIO.Core.UI.Print {
         private void onPreviewPressed(object sender, EventArgs e) {
             // Preview saves with false, while print and apply save with true. Nothing is raised if
             // saving fails.
-            if (saveSettings(false) && OnPrintPreview != null) {
-                OnPrintPreview(this, new EventArgs());
+            if (saveSettings(false) && PreviewPressed != null) {
+                PreviewPressed(this, new EventArgs());
             }
         }
 
@@ -110,8 +111,8 @@ namespace GALDELIO.Core.UI.Print {
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void onApplyPressed(object sender, EventArgs e) {
-            if (saveSettings(true) && OnApply != null) {
-                OnApply(this, new EventArgs());
+            if (saveSettings(true) && ApplyPressed != null) {
+                ApplyPressed(this, new EventArgs());
             }
         }
 
@@ -145,7 +146,7 @@ namespace GALDELIO.Core.UI.Print {
             }
 
             myPageSettings.PaperSize = paperSize;
-            myDrawPanel.PaperBounds = myPageSettings.Bounds;
+            myDrawPanel.PageBounds = myPageSettings.Bounds;
             updateCalibrationRect(false, false);
         }
 
@@ -193,10 +194,10 @@ namespace GALDELIO.Core.UI.Print {
 
                 myPageSettings.Margins = margins;
                 // The panel gets a tenth of the page-setting margin. For example, 100 becomes 10.
-                myDrawPanel.MarginLeft = (int)Math.Round(0.1 * margins.Left);
-                myDrawPanel.MarginRight = (int)Math.Round(0.1 * margins.Right);
-                myDrawPanel.MarginTop = (int)Math.Round(0.1 * margins.Top);
-                myDrawPanel.MarginBottom = (int)Math.Round(0.1 * margins.Bottom);
+                myDrawPanel.PageMarginsLeft = (int)Math.Round(0.1 * margins.Left);
+                myDrawPanel.PageMarginsRight = (int)Math.Round(0.1 * margins.Right);
+                myDrawPanel.PageMarginsTop = (int)Math.Round(0.1 * margins.Top);
+                myDrawPanel.PageMarginsBottom = (int)Math.Round(0.1 * margins.Bottom);
 
                 // The four edit values move round in a cycle in the same direction as the margins
                 // above. One temporary value is enough to close the cycle.
@@ -221,7 +222,7 @@ namespace GALDELIO.Core.UI.Print {
             }
 
             // refresh GUI
-            myDrawPanel.PaperBounds = myPageSettings.Bounds;
+            myDrawPanel.PageBounds = myPageSettings.Bounds;
 
             if (landscapeChanged) {
                 updateCalibrationRect(false, true);
@@ -255,10 +256,10 @@ namespace GALDELIO.Core.UI.Print {
             margins = (Margins)PrinterUnitConvert.Convert(margins,
                 PrinterUnit.HundredthsOfAMillimeter, PrinterUnit.ThousandthsOfAnInch);
 
-            myDrawPanel.MarginLeft = (int)Math.Round(0.1 * margins.Left);
-            myDrawPanel.MarginRight = (int)Math.Round(0.1 * margins.Right);
-            myDrawPanel.MarginTop = (int)Math.Round(0.1 * margins.Top);
-            myDrawPanel.MarginBottom = (int)Math.Round(0.1 * margins.Bottom);
+            myDrawPanel.PageMarginsLeft = (int)Math.Round(0.1 * margins.Left);
+            myDrawPanel.PageMarginsRight = (int)Math.Round(0.1 * margins.Right);
+            myDrawPanel.PageMarginsTop = (int)Math.Round(0.1 * margins.Top);
+            myDrawPanel.PageMarginsBottom = (int)Math.Round(0.1 * margins.Bottom);
         }
 
         public bool EnableColors {

@@ -395,7 +395,7 @@ namespace GALDELIO.Core.UI.Print
         || ( XRect == 0.0 ) || ( YRect == 0.0 ) )
       {
         // e.g. XRect and YRect are recalculated from page size with unit mm
-        SizeF size = myPageSettings;
+        SizeF size = Tool.InitCalibrationRect(myPageSettings);
         XRect = size.Width;
         YRect = size.Height;
         XPrint = size.Width;
@@ -422,7 +422,7 @@ namespace GALDELIO.Core.UI.Print
       {
         // When only the page size changed, the existing factors are kept and the measured sizes
         // are derived from them. The first branch guarantees that neither factor is zero here.
-        SizeF size = myPageSettings;
+        SizeF size = Tool.InitCalibrationRect(myPageSettings);
         XRect = size.Width;
         YRect = size.Height;
         XPrint = XRect / XCorrect;

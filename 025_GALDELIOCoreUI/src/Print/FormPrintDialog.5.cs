@@ -548,3 +548,201 @@ namespace GALDELIO.Core.UI.Print
         #endregion Control Setup Helpers
     }
 }
+
+namespace GALDELIO.Core.UI.Print
+{
+    using System.Windows.Forms;
+    using GALDELIO.Core.UI.Common.CoreResources.Controls;
+
+    public partial class FormPrintDialog
+    {
+        /// <summary>
+        /// Creates the dialog's controls in their plainest working form: a tab per page (print, page setup,
+        /// settings, calibration), each holding its controls in a flowing layout, the buttons below, and the
+        /// handlers of the other pieces wired to them.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.tableLayoutPanel1 = new TableLayoutPanel { Name = "tableLayoutPanel1" };
+            this.myPreviewBtn = new CProButton { Name = "myPreviewBtn" };
+            this.myPrintBtn = new CProButton { Name = "myPrintBtn" };
+            this.myCancelBtn = new CProButton { Name = "myCancelBtn" };
+            this.myApplyBtn = new CProButton { Name = "myApplyBtn" };
+            this.myTabControl = new CProTabControl { Name = "myTabControl" };
+            this.myPrintPage = new CProTabPage { Name = "myPrintPage" };
+            this.myPageSetupPage = new CProTabPage { Name = "myPageSetupPage" };
+            this.mySettingsPage = new CProTabPage { Name = "mySettingsPage" };
+            this.myCalibrationPage = new CProTabPage { Name = "myCalibrationPage" };
+            this.tableLayoutPanel2 = new TableLayoutPanel { Name = "tableLayoutPanel2" };
+            this.myAreaGroup = new CProGroupBox { Name = "myAreaGroup" };
+            this.myPrinterGroup = new CProGroupBox { Name = "myPrinterGroup" };
+            this.tableLayoutPanel3 = new TableLayoutPanel { Name = "tableLayoutPanel3" };
+            this.myAllAreaBtn = new CProRadioButton { Name = "myAllAreaBtn" };
+            this.myViewAreaBtn = new CProRadioButton { Name = "myViewAreaBtn" };
+            this.myLayoutAreaBtn = new CProRadioButton { Name = "myLayoutAreaBtn" };
+            this.mySelectAreaBtn = new CProRadioButton { Name = "mySelectAreaBtn" };
+            this.myRangeGroup = new CProGroupBox { Name = "myRangeGroup" };
+            this.myCopyGroup = new CProGroupBox { Name = "myCopyGroup" };
+            this.tableLayoutPanel4 = new TableLayoutPanel { Name = "tableLayoutPanel4" };
+            this.myAllPagesBtn = new CProRadioButton { Name = "myAllPagesBtn" };
+            this.mySelectPagesBtn = new CProRadioButton { Name = "mySelectPagesBtn" };
+            this.myPageRangeBtn = new CProRadioButton { Name = "myPageRangeBtn" };
+            this.myCurrentPageBtn = new CProRadioButton { Name = "myCurrentPageBtn" };
+            this.myPageRangeEdit = new CProTextBox { Name = "myPageRangeEdit" };
+            this.myPageRangeLbl = new CProLabel { Name = "myPageRangeLbl" };
+            this.tableLayoutPanel5 = new TableLayoutPanel { Name = "tableLayoutPanel5" };
+            this.myCollateCheck = new CProCheckBox { Name = "myCollateCheck" };
+            this.myCopyNumber = new CProNumericUpDown { Name = "myCopyNumber" };
+            this.myCollatePicture = new CProPictureBox { Name = "myCollatePicture" };
+            this.tableLayoutPanel6 = new TableLayoutPanel { Name = "tableLayoutPanel6" };
+            this.myPrinterList = new CProTreeView { Name = "myPrinterList" };
+            this.myStatusLbl = new CProLabel { Name = "myStatusLbl" };
+            this.myLocationLbl = new CProLabel { Name = "myLocationLbl" };
+            this.myCommentLbl = new CProLabel { Name = "myCommentLbl" };
+            this.myPrefenceBtn = new CProButton { Name = "myPrefenceBtn" };
+            this.myPrintToFileCheck = new CProCheckBox { Name = "myPrintToFileCheck" };
+            this.myPrinterImageList = new ImageList(this.components);
+            this.tableLayoutPanel7 = new TableLayoutPanel { Name = "tableLayoutPanel7" };
+            this.tableLayoutPanel8 = new TableLayoutPanel { Name = "tableLayoutPanel8" };
+            this.myMarginLeftEdt = new CProNumericUpDown { Name = "myMarginLeftEdt" };
+            this.myMarginTopEdt = new CProNumericUpDown { Name = "myMarginTopEdt" };
+            this.myMarginRightEdt = new CProNumericUpDown { Name = "myMarginRightEdt" };
+            this.myMarginBottomEdt = new CProNumericUpDown { Name = "myMarginBottomEdt" };
+            this.myPortraitBtn = new CProRadioButton { Name = "myPortraitBtn" };
+            this.myLandscapeBtn = new CProRadioButton { Name = "myLandscapeBtn" };
+            this.myPaperGroup = new CProGroupBox { Name = "myPaperGroup" };
+            this.tableLayoutPanel9 = new TableLayoutPanel { Name = "tableLayoutPanel9" };
+            this.myPaperSizeCombo = new CProComboBox { Name = "myPaperSizeCombo" };
+            this.myPaperSourceCombo = new CProComboBox { Name = "myPaperSourceCombo" };
+            this.myDrawPanel = new PagePreviewControl { Name = "myDrawPanel" };
+            this.myViewTypeGroup = new CProGroupBox { Name = "myViewTypeGroup" };
+            this.tableLayoutPanel10 = new TableLayoutPanel { Name = "tableLayoutPanel10" };
+            this.myView2DBtn = new CProRadioButton { Name = "myView2DBtn" };
+            this.myView3DBtn = new CProRadioButton { Name = "myView3DBtn" };
+            this.anUpCustomSettingsPanel = new TableLayoutPanel { Name = "anUpCustomSettingsPanel" };
+            this.myEnableColorsChk = new CProCheckBox { Name = "myEnableColorsChk" };
+            this.myAutoRotateChk = new CProCheckBox { Name = "myAutoRotateChk" };
+            this.myMirrorYChk = new CProCheckBox { Name = "myMirrorYChk" };
+            this.myPathChk = new CProCheckBox { Name = "myPathChk" };
+            this.myInverseChk = new CProCheckBox { Name = "myInverseChk" };
+            this.myScalingGrp = new CProGroupBox { Name = "myScalingGrp" };
+            this.myScalingSpin = new CProNumericUpDown { Name = "myScalingSpin" };
+            this.myOriSizeBtn = new CProRadioButton { Name = "myOriSizeBtn" };
+            this.myScalingBtn = new CProRadioButton { Name = "myScalingBtn" };
+            this.myFitBtn = new CProRadioButton { Name = "myFitBtn" };
+            this.myPageNumGrp = new CProGroupBox { Name = "myPageNumGrp" };
+            this.myOverlapSpin = new CProNumericUpDown { Name = "myOverlapSpin" };
+            this.mySeveralPageBtn = new CProRadioButton { Name = "mySeveralPageBtn" };
+            this.myOnePageBtn = new CProRadioButton { Name = "myOnePageBtn" };
+            this.myXRect = new CProNumericUpDown { Name = "myXRect" };
+            this.myYRect = new CProNumericUpDown { Name = "myYRect" };
+            this.myXPrint = new CProNumericUpDown { Name = "myXPrint" };
+            this.myYPrint = new CProNumericUpDown { Name = "myYPrint" };
+            this.myXCorrect = new CProNumericUpDown { Name = "myXCorrect" };
+            this.myYCorrect = new CProNumericUpDown { Name = "myYCorrect" };
+            this.myUseCalibration = new CProCheckBox { Name = "myUseCalibration" };
+            this.tableLayoutPanel11 = new TableLayoutPanel { Name = "tableLayoutPanel11" };
+            this.myPrintCalibrBtn = new CProButton { Name = "myPrintCalibrBtn" };
+            this.myOrientationGroup = new CProGroupBox { Name = "myOrientationGroup" };
+            this.myMarginGroup = new CProGroupBox { Name = "myMarginGroup" };
+            foreach (CProNumericUpDown aSpin in new[] { myCopyNumber, myMarginLeftEdt, myMarginTopEdt, myMarginRightEdt, myMarginBottomEdt, myScalingSpin, myOverlapSpin, myXRect, myYRect, myXPrint, myYPrint, myXCorrect, myYCorrect })
+            {
+                aSpin.DecimalPlaces = 2;
+                aSpin.Maximum = 10000;
+            }
+            myCopyNumber.DecimalPlaces = 0;
+            myCopyNumber.Minimum = 1;
+            myPrinterList.ImageList = myPrinterImageList;
+            this.myPrinterGroup.Controls.AddRange(new Control[] { myPrinterList, myStatusLbl, myLocationLbl, myCommentLbl, myPrefenceBtn, myPrintToFileCheck });
+            this.myAreaGroup.Controls.AddRange(new Control[] { myAllAreaBtn, myViewAreaBtn, myLayoutAreaBtn, mySelectAreaBtn });
+            this.myRangeGroup.Controls.AddRange(new Control[] { myAllPagesBtn, mySelectPagesBtn, myCurrentPageBtn, myPageRangeBtn, myPageRangeEdit, myPageRangeLbl });
+            this.myCopyGroup.Controls.AddRange(new Control[] { myCopyNumber, myCollateCheck, myCollatePicture });
+            this.myViewTypeGroup.Controls.AddRange(new Control[] { myView2DBtn, myView3DBtn });
+            this.myPaperGroup.Controls.AddRange(new Control[] { myPaperSizeCombo, myPaperSourceCombo });
+            this.myOrientationGroup.Controls.AddRange(new Control[] { myPortraitBtn, myLandscapeBtn });
+            this.myMarginGroup.Controls.AddRange(new Control[] { myMarginLeftEdt, myMarginTopEdt, myMarginRightEdt, myMarginBottomEdt });
+            this.anUpCustomSettingsPanel.Controls.AddRange(new Control[] { myEnableColorsChk, myAutoRotateChk, myMirrorYChk, myPathChk, myInverseChk });
+            this.myScalingGrp.Controls.AddRange(new Control[] { myOriSizeBtn, myFitBtn, myScalingBtn, myScalingSpin });
+            this.myPageNumGrp.Controls.AddRange(new Control[] { myOnePageBtn, mySeveralPageBtn, myOverlapSpin });
+            this.tableLayoutPanel11.Controls.AddRange(new Control[] { myXRect, myYRect, myXPrint, myYPrint, myXCorrect, myYCorrect, myUseCalibration, myPrintCalibrBtn });
+            this.myPrintPage.Controls.Add(flow(myPrinterGroup, myAreaGroup, myRangeGroup, myCopyGroup, myViewTypeGroup));
+            this.myPageSetupPage.Controls.Add(flow(myPaperGroup, myOrientationGroup, myMarginGroup, myDrawPanel));
+            this.mySettingsPage.Controls.Add(flow(anUpCustomSettingsPanel, myScalingGrp, myPageNumGrp));
+            this.myCalibrationPage.Controls.Add(flow(tableLayoutPanel11));
+            foreach (Control aGroup in new Control[] { myPrinterGroup, myAreaGroup, myRangeGroup, myCopyGroup, myViewTypeGroup, myPaperGroup, myOrientationGroup, myMarginGroup, anUpCustomSettingsPanel, myScalingGrp, myPageNumGrp, tableLayoutPanel11 })
+                putInFlow(aGroup);
+            this.myTabControl.TabPages.AddRange(new TabPage[] { myPrintPage, myPageSetupPage, mySettingsPage, myCalibrationPage });
+            this.myTabControl.Dock = DockStyle.Fill;
+            this.tableLayoutPanel1.Dock = DockStyle.Bottom;
+            this.tableLayoutPanel1.AutoSize = true;
+            this.tableLayoutPanel1.ColumnCount = 4;
+            this.tableLayoutPanel1.Controls.AddRange(new Control[] { myPreviewBtn, myPrintBtn, myApplyBtn, myCancelBtn });
+            this.myBaseMainPanel.Controls.Add(this.myTabControl);
+            this.myBaseMainPanel.Controls.Add(this.tableLayoutPanel1);
+            this.myCancelBtn.DialogResult = DialogResult.Cancel;
+            this.CancelButton = this.myCancelBtn;
+            this.ClientSize = new System.Drawing.Size(640, 480);
+            this.Name = "FormPrintDialog";
+            this.LocKey = "FormPrintDialog";
+            this.myPrinterList.AfterSelect += new TreeViewEventHandler(this.onPrinterNameSelected);
+            this.myCopyNumber.ValueChanged += new System.EventHandler(this.onCopyNumberChanged);
+            this.myCollateCheck.CheckedChanged += new System.EventHandler(this.onCollateCheckedChanged);
+            this.myPageRangeEdit.Enter += new System.EventHandler(this.onPageRangeFocused);
+            this.myPreviewBtn.Click += new System.EventHandler(this.onPreviewPressed);
+            this.myPrintBtn.Click += new System.EventHandler(this.onPrintPressed);
+            this.myApplyBtn.Click += new System.EventHandler(this.onApplyPressed);
+            this.myCancelBtn.Click += new System.EventHandler(this.onCancel);
+            this.myPrefenceBtn.Click += new System.EventHandler(this.onProperties);
+            this.myPrinterList.DoubleClick += new System.EventHandler(this.onFindPrinter);
+            this.myPaperSizeCombo.SelectedIndexChanged += new System.EventHandler(this.onPaperSizeChanged);
+            this.myPaperSourceCombo.SelectedIndexChanged += new System.EventHandler(this.onPaperSourceChanged);
+            this.myPortraitBtn.CheckedChanged += new System.EventHandler(this.onOrientationChanged);
+            this.myLandscapeBtn.CheckedChanged += new System.EventHandler(this.onOrientationChanged);
+            this.myPrintCalibrBtn.Click += new System.EventHandler(this.onPrintCalibrBtn);
+            this.myXRect.ValueChanged += new System.EventHandler(this.onChangeXRectangle);
+            this.myYRect.ValueChanged += new System.EventHandler(this.onChangeYRectangle);
+            this.myXPrint.ValueChanged += new System.EventHandler(this.onChangeXPrinted);
+            this.myYPrint.ValueChanged += new System.EventHandler(this.onChangeYPrinted);
+            this.myXCorrect.ValueChanged += new System.EventHandler(this.onChangeCorrectXF);
+            this.myYCorrect.ValueChanged += new System.EventHandler(this.onChangeCorrectYF);
+            this.myEnableColorsChk.CheckedChanged += new System.EventHandler(this.onEnableColorsChanged);
+            this.myAllPagesBtn.CheckedChanged += new System.EventHandler(this.onPageRangeCheckedChanged);
+            this.mySelectPagesBtn.CheckedChanged += new System.EventHandler(this.onPageRangeCheckedChanged);
+            this.myCurrentPageBtn.CheckedChanged += new System.EventHandler(this.onPageRangeCheckedChanged);
+            this.myPageRangeBtn.CheckedChanged += new System.EventHandler(this.onPageRangeCheckedChanged);
+            this.myMarginLeftEdt.ValueChanged += new System.EventHandler(this.onMarginChanged);
+            this.myMarginLeftEdt.KeyPress += new KeyPressEventHandler(this.onNumericKeyPress);
+            this.myMarginTopEdt.ValueChanged += new System.EventHandler(this.onMarginChanged);
+            this.myMarginTopEdt.KeyPress += new KeyPressEventHandler(this.onNumericKeyPress);
+            this.myMarginRightEdt.ValueChanged += new System.EventHandler(this.onMarginChanged);
+            this.myMarginRightEdt.KeyPress += new KeyPressEventHandler(this.onNumericKeyPress);
+            this.myMarginBottomEdt.ValueChanged += new System.EventHandler(this.onMarginChanged);
+            this.myMarginBottomEdt.KeyPress += new KeyPressEventHandler(this.onNumericKeyPress);
+            this.myOriSizeBtn.CheckedChanged += new System.EventHandler(this.onScalingTypeChanged);
+            this.myScalingBtn.CheckedChanged += new System.EventHandler(this.onScalingTypeChanged);
+            this.myFitBtn.CheckedChanged += new System.EventHandler(this.onScalingTypeChanged);
+            this.myOnePageBtn.CheckedChanged += new System.EventHandler(this.onPageNumberChanged);
+            this.mySeveralPageBtn.CheckedChanged += new System.EventHandler(this.onPageNumberChanged);
+        }
+
+        private static FlowLayoutPanel flow(params Control[] theControls)
+        {
+            FlowLayoutPanel aPanel = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true };
+            aPanel.Controls.AddRange(theControls);
+            return aPanel;
+        }
+
+        /// <summary>Lets a group hold its controls in a flowing layout too.</summary>
+        private static void putInFlow(Control theGroup)
+        {
+            Control[] aControls = new Control[theGroup.Controls.Count];
+            theGroup.Controls.CopyTo(aControls, 0);
+            theGroup.Controls.Clear();
+            FlowLayoutPanel aPanel = flow(aControls);
+            aPanel.AutoSize = true;
+            theGroup.Controls.Add(aPanel);
+            theGroup.Size = new System.Drawing.Size(300, 160);
+        }
+    }
+}

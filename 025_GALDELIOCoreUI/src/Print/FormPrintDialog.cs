@@ -30,6 +30,9 @@ namespace GALDELIO.Core.UI.Print
         /// Not read or written in the code shown here.
         /// </summary>
         private bool mySyncSettings;
+        private string myCultureSeparator = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+        private System.Drawing.Image imageCollateEnabled = Resources.collate;
+        private System.Drawing.Image imageCollateDisabled = ToolStripRenderer.CreateDisabledImage(Resources.collate);
         private System.ComponentModel.IContainer components;
         private TableLayoutPanel tableLayoutPanel1;
         private CProButton myPreviewBtn;
@@ -202,7 +205,7 @@ namespace GALDELIO.Core.UI.Print
         {
             InitializeComponent();
 
-            localizeForm();
+            LocalizeObject();
             myCollatePicture.Image = global::GALDELIO.Core.UI.Print.Resources.collate;
 
             // Images are added in a fixed order that the ImageIndex values in initPrinters depend
