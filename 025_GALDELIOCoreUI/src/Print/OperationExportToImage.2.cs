@@ -59,7 +59,7 @@ namespace GALDELIO.Core.UI.Print
             objects = new BaseDescriptorObject[4];
             objects[0] = new BaseDescriptorObject((int)PrintArea.All, TranslationController.tr("MSG_ALL_VISIBLE", this));
             objects[1] = new BaseDescriptorObject((int)PrintArea.View, TranslationController.tr("MSG_VIEW", this));
-            objects[2] = new BaseDescriptorObject((int)PrintArea.Full, TranslationController.tr("MSG_FULL_LAYOUT", this));
+            objects[2] = new BaseDescriptorObject((int)PrintArea.Visible, TranslationController.tr("MSG_FULL_LAYOUT", this));
             objects[3] = new BaseDescriptorObject((int)PrintArea.Selection, TranslationController.tr("MSG_SELECTION", this));
             dlg.InitCustomObjects2(objects);
             {

@@ -370,9 +370,9 @@ namespace GALDELIO.Core.UI.Print
             IList<int> aObjs = new List<int>();
 
             PrintArea aPrintArea = this.PrintArea;
-            // None is treated like View: only solids currently displayed in the source view are
+            // Undefined is treated like View: only solids currently displayed in the source view are
             // printed.
-            if (aPrintArea == PrintArea.None ||
+            if (aPrintArea == PrintArea.Undefined ||
                 aPrintArea == PrintArea.View)
             {
                 ViewController aSrcCtrl = GetSrcViewController();

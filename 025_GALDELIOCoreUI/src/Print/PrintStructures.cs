@@ -21,8 +21,6 @@ public enum PrintArea
     View = 1,
     All = 2,
     Selection = 3,
-    None = 4,
-    Full = 5,
 }
 
 public enum ScalingType
@@ -30,6 +28,7 @@ public enum ScalingType
     Fit = 0,
     OriSize = 1,
     Manual = 2,
+    FitIntoPages = Fit,
 }
 
 public struct PrintStructure

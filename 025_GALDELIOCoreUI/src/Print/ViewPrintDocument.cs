@@ -1800,6 +1800,8 @@ namespace GALDELIO.Core.UI.Print
             /// </summary>
             Calibration = 1,
             Text = 2,
+            // The report prints its lines under this name.
+            Automatic = Text,
         }
 
         #endregion // Protected Enums
