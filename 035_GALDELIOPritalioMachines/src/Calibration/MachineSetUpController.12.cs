@@ -6,7 +6,6 @@ using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.UI;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
-using DeviceCommunicationManager = GALDELIO.Core.Client.Communication.CommunicationManager.DeviceCommunicationManager;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.VacuumCleaner;
@@ -16,8 +15,8 @@ using GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.UI;
 using GALDELIO.Core.UI.Common.CoreResources;
-using PritalioTypes = GALDELIO.Pritalio.Machines.Enumerations.PritalioTypes;
-using Result = GALDELIO.Core.Utility.Result;
+using PritalioTypes = GALDELIO.Pritalio.Machines.PritalioTypes;
+using Result = GALDELIO.Core.Client.IContracts.Enumerations.Result;
 
 namespace GALDELIO.Pritalio.Machines.Calibration
 {

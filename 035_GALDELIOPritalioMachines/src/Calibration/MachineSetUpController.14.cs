@@ -13,15 +13,4 @@ public partial class MachineSetUpController
     /// Runs a single setup step.
     /// </summary>
     private delegate void ExecuteStepDelegate(SetUpSteps theStep);
-
-    internal enum MeasurementMachineTypes : int
-    {
-        /// <summary>
-        /// Zero is the default value of an enum field, so a type never set reads as UNKNOWN rather
-        /// than as a real hardware kind.
-        /// </summary>
-        UNKNOWN = 0,
-        NORMAL = 1,
-        GLASMASTER_ONLY = 2,
-    }
 }

@@ -8,7 +8,6 @@ using GALDELIO.Core.UI.Common.CoreResources;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using StringTable = GALDELIO.Core.UI.Common.CoreResources.StringTable;
 
 /// <summary>
 /// Setup, tool matching, service and configuration of a machine. Controller part for the relevant dialogs.

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using MotionIOToolLib = GALDELIO.Core.ToolLibrary.MotionIO;
 
 using GALDELIO.Core;
-using GALDELIO.Core.Calibration;
 using GALDELIO.Core.MotionIO;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Maths;
@@ -20,7 +18,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
     /// <summary>
     /// Controller class for calibration scenario: PointMeasurementScenario
     /// </summary>
-    public partial class PointMeasurementScenarioController : GALDELIO.Core.Calibration.Controllers.SetUpStepController
+    public partial class PointMeasurementScenarioController : SetUpStepController
     {
         #region private methods
 

@@ -15,7 +15,6 @@ using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Pritalio.Machines.Auxiliaries.Dispensing;
 using GALDELIO.Pritalio.Machines.Common;
-using Utility = GALDELIO.Core.Utility.Utility;
 
 namespace GALDELIO.Pritalio.Machines.Calibration
 {

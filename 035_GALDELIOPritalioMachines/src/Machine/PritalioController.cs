@@ -555,6 +555,8 @@ namespace GALDELIO.Pritalio.Machines.Machine
         protected abstract GALDELIO.Core.Client.IContracts.Enumerations.Result initMachineComponent_Dispenser();
         protected abstract GALDELIO.Core.Client.IContracts.Enumerations.Result initMachineComponent_ToolBox();
 
+        protected abstract string getConfigPath();
+
         protected abstract bool handleMotionIOEvent(
                                                      GALDELIO.Core.Client.IContracts.Enumerations.Type.InfoType theEventType,
                                                      int theEventCode,

@@ -17,7 +17,6 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
     using static GALDELIO.Pritalio.Machines.Auxiliaries.Laser.Beam_Pritalio;
     using GALDELIO.Pritalio.Machines.Machine;
     using GALDELIO.Pritalio.Machines.ToolControlling;
-    using Message_IDs = GALDELIO.Core.Device.Infrastructure.Message_IDs;
     using Laser;
 
     public partial class SettingsToWriteToMachine

@@ -12,42 +12,6 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
     /// </summary>
     public partial class SettingsToWriteToMachine
     {
-        #region Constructors
-
-        public static string Version { get; }
-
-        #endregion
-
-        #region private types
-
-        private PritalioController m_Pritalio;
-
-        #endregion
-
-        #region private properties
-
-        private Rect2D m_WorkingArea_WithVacuumTable_mm;
-
-        private Rect2D m_WorkingArea_NoVacuumTable_mm;
-
-        private Rect3D m_SoftFrame_mm;
-
-        private Point3D m_PausePosition_mm;
-
-        /// <summary>
-        /// Gets/Sets the SPritalio object value
-        /// </summary>
-        /// <value>The pritalio.</value>
-        public PritalioController Pritalio
-        {
-            get { return this.m_Pritalio; }
-            set { this.m_Pritalio = value; }
-        }
-
-        public string SoftwareVersion { set; get; }
-
-        #endregion
-
         #region public methods
         public Result SynchronizeValuesToMachine()
         {

@@ -4,7 +4,7 @@ using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
 using GALDELIO.Core.Utility;
 using System;
 using GALDELIO.CPro2DBase.Machines;
-using static GALDELIO.Pritalio.Machines.ToolExchange;
+using static GALDELIO.Pritalio.Machines.ToolControlling.ToolExchange;
 
 namespace GALDELIO.Pritalio.Machines.SettingsManagement
 {

@@ -3,6 +3,8 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
     using System.Runtime.CompilerServices;
 
     using StateControlling;
+    using GALDELIO.Core.Client.IContracts.Enumerations;
+    using GALDELIO.Pritalio.Machines.SettingsManagement;
 
 
 

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.Pritalio.Machines.ToolControlling;
-using Dialogs = GALDELIO.CPro2DBase.Machines.StateControlling.Messages.EventsAndMessages.Dialogs;
+using Dialogs = GALDELIO.Pritalio.Machines.Dialogs;
 using GALDELIO.CPro2DBase.Machines.Controller;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;

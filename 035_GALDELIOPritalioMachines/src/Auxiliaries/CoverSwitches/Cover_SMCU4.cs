@@ -12,7 +12,6 @@ using GALDELIO.Core.Client;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.Machine.DeviceInfoControlling;
 using GALDELIO.Core.Utility;
-using LocalResources = GALDELIO.Core.ClientUI.Properties.LocalResources;
 using Result = GALDELIO.Core.Client.IContracts.Enumerations.Result;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.CoverSwitches;
 using GALDELIO.Core.MotionIO;

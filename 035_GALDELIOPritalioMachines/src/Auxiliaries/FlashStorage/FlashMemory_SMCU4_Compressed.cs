@@ -10,7 +10,6 @@ using DeviceError;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Device.SyreDex;
 
-using CoreLicense = GALDELIO.Core.Utility.License;
 using GALDELIO.Pritalio.Machines.Common;
 
 namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage

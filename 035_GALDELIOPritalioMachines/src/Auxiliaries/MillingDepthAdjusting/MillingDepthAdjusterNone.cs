@@ -1,11 +1,6 @@
 using System;
 using GALDELIO.CPro2DBase.Machines.Controller;
 using GALDELIO.Pritalio.Machines.Machine;
-using MACHINE_LIMITS = GALDELIO.Pritalio.Machines.Machine.MachineLimits;
-using Trace = GALDELIO.CORE.Utility.LogFile;
-using CoreSystemResources = GALDELIO.CoreResources.StringResources.SystemResources;
-using SystemResources = GALDELIO.CoreResources.StringResources.SystemResources;
-using Resources = GALDELIO.CoreResources.StringResources.SystemResources;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.IContracts;
 

@@ -1,11 +1,12 @@
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Pritalio.Machines.Machine;
 
-using Enumerations = GALDELIO.Core.Client.IContracts.Enumerations;
 
 
 namespace GALDELIO.Pritalio.Machines.Auxiliaries.PressureController
 {
+    using Enumerations = GALDELIO.Core.Client.IContracts.Enumerations;
+
     /// <summary>
     /// どのような圧力装置にも接続さていない状態の定義
     /// </summary>

@@ -2,7 +2,6 @@ using GALDELIO.Core.IContracts;
 using GALDELIO.Core.MotionIO.Enumerations;
 using GALDELIO.Pritalio.Machines.Machine;
 using System;
-using CoreSystemResources = GALDELIO.CoreResources.StringResources.SystemResources;
 using enums = GALDELIO.Core.Client.IContracts.Enumerations;
 using MotionIO = GALDELIO.Core.MotionIO.Enumerations.MotionIOConstants;
 

@@ -5,7 +5,6 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers
     using DeviceError;
     using GALDELIO.Core.Device.SyreDex;
     using GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication;
-    using BaseResources = GALDELIO.Core.UI.Common.CoreResources.Resources;
     using System.Windows.Forms;
 
     /// <summary>

@@ -159,7 +159,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU2
         }
         #endregion
 
-        public override GALDELIO.Pritalio.Machines.Common.PritalioTypes MachineType
+        public override GALDELIO.Pritalio.Machines.PritalioTypes MachineType
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get

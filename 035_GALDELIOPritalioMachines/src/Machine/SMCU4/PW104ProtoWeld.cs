@@ -353,7 +353,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU4 {
         /// <param name="isOffsetValidForThisMachine">return: the offset valid for machine?</param>
         /// <param name="theOffset_mm">return: the offset in mm</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public override void GetToolExchangeOffset(out bool isOffsetValidForThisMachine, out double theOffset_mm) {
+        public override void GetToolExchangeOffset(ref bool isOffsetValidForThisMachine, ref double theOffset_mm) {
             // The offset is always reported as valid with a value of 0, whatever the connected
             // hardware.
             isOffsetValidForThisMachine = true;

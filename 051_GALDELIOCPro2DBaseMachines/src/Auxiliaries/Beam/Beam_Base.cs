@@ -26,6 +26,11 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Beam
             return Result.FUNCTION_NOT_AVAILABLE;
         }
 
+        /// <summary>
+        /// The laser source's device; a beam without a source of its own holds none.
+        /// </summary>
+        public virtual global::Laser.IBeamIO Beam { get; set; }
+
         public abstract Point2D GetLaserCoordinate(Point2D theMainHeadPosition_mm);
 
         public abstract Point2D GetMachineCoordinate(Point2D theLaserCoordinate_mm);
