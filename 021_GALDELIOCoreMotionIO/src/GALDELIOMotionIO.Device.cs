@@ -247,5 +247,22 @@ namespace GALDELIO.Core.MotionIO
             theValue = value;
             return result;
         }
+    
+
+        /// <summary>
+        /// Reads the axis' position (µm).
+        /// </summary>
+        public Result GetAxisPosition(AxisID theAxis, ref double thePosition)
+        {
+            double value = 0;
+            Result result = (Result)CLPKFMotionIO_Lib.GetAxisValue(m_pMotionIO_Lib, (int)theAxis, 5, &value);
+            if (result == 0)
+            {
+                thePosition = value;
+            }
+            return result;
+        }
+
+        public Result MoveAxisRelative(AxisID theAxis, double theDistance) => (Result)CLPKFMotionIO_Lib.MoveAxis(m_pMotionIO_Lib, (int)theAxis, theDistance, true);
     }
 }

@@ -14,6 +14,8 @@ using GALDELIO.CPro2DBase.Machines.Auxiliaries.CoverSwitches;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Initializing;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.StatusLightControlling;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.TransactionHandling;
+using GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling;
+using GALDELIO.CPro2DBase.Machines.Auxiliaries.ZAxes;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.CPro2DBase.Machines.Settings;
 using GALDELIO.Pritalio.Machines.Calibration;
@@ -38,6 +40,27 @@ namespace GALDELIO.CPro2DBase.Machines.Controller
         protected CommunicationController m_CommunicationController;
 
         protected Transaction2DBase m_Transactor;
+
+        protected ZAxis2DBase m_ZAxis;
+
+        protected ZAxis2DBase m_ZAxis1;
+
+        protected Movement2DMachines m_Movement;
+
+        public ZAxis2DBase ZAxis
+        {
+            get { return m_ZAxis; }
+        }
+
+        public ZAxis2DBase ZAxis1
+        {
+            get { return m_ZAxis1; }
+        }
+
+        public Movement2DMachines Movement
+        {
+            get { return m_Movement; }
+        }
 
         public Transaction2DBase BaseTransactionController
         {

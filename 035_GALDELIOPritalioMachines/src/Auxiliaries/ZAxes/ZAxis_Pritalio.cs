@@ -33,6 +33,10 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ZAxes
         #endregion Helper
         #endregion Fields
 
+        protected ZAxis_Pritalio(PritalioController thePritalio) : base(thePritalio) { }
+
+        protected ZAxis_Pritalio(PritalioController thePritalio, GALDELIO.Core.Client.IContracts.Enumerations.ID.AxisID theAxisID) : base(thePritalio, theAxisID) { }
+
 
         #region Methods
 

@@ -16,6 +16,10 @@ public class ZAxis_SMCU4 : ZAxis_Pritalio
 		{
 		}
 
+	public ZAxis_SMCU4(PritalioController thePritalio, GALDELIO.Core.Client.IContracts.Enumerations.ID.AxisID theAxisID) : base(thePritalio, theAxisID)
+		{
+		}
+
 	#endregion //Construction
 
 	#region public

@@ -1,5 +1,6 @@
 using System;
 using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.Core.Client.IContracts.Enumerations.ID;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase.Machines.Controller;
@@ -17,6 +18,73 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling
         protected Movement2DMachines(Machine2D theMachine)
         {
             m_Machine = theMachine;
+        }
+
+        protected Point3D m_CurrentPosition_mm;
+
+        protected double m_CurrentZ2Position_mm;
+
+        /// <summary>
+        /// The position last stored by UpdateCurrentPosition.
+        /// </summary>
+        public Point3D CurrentPosition_mm
+        {
+            get { return m_CurrentPosition_mm; }
+            set { m_CurrentPosition_mm = value; }
+        }
+
+        /// <summary>
+        /// Gets the position of X and Y from the controller (µm) in mm.
+        /// </summary>
+        public virtual Result ReadPositionFromMachine(ref Point2D thePosition)
+        {
+            double aX = 0;
+            double aY = 0;
+            try
+            {
+                if (m_Machine.MotionIO.GetAxisPosition(AxisID.Axis_X, ref aX) != Result.NoError ||
+                    m_Machine.MotionIO.GetAxisPosition(AxisID.Axis_Y, ref aY) != Result.NoError)
+                {
+                    return Result.ReadCurrentPositionError;
+                }
+            }
+            catch
+            {
+                return Result.MachineLostError;
+            }
+            thePosition.X = aX / 1000;
+            thePosition.Y = aY / 1000;
+            return Result.NoError;
+        }
+
+        /// <summary>
+        /// The position read from the machine; if it cannot be read, the stored current position, else (-1, -1).
+        /// </summary>
+        public virtual Point2D GetExpectedPosition()
+        {
+            Point2D aPosition = new Point2D();
+            if (ReadPositionFromMachine(ref aPosition) != Result.NoError)
+            {
+                aPosition = m_CurrentPosition_mm != null ? new Point2D(m_CurrentPosition_mm.X, m_CurrentPosition_mm.Y) : new Point2D(-1, -1);
+            }
+            return aPosition;
+        }
+
+        /// <summary>
+        /// Stores X and Y of the expected position and the heights of both Z axes as the current position.
+        /// </summary>
+        internal virtual Result UpdateCurrentPosition()
+        {
+            Point2D aPosition = GetExpectedPosition();
+            if (aPosition == null)
+                return Result.CurrentPositionUnknown;
+            if (m_CurrentPosition_mm == null)
+                m_CurrentPosition_mm = new Point3D();
+            m_CurrentPosition_mm.X = aPosition.X;
+            m_CurrentPosition_mm.Y = aPosition.Y;
+            m_CurrentPosition_mm.Z = m_Machine.ZAxis != null ? m_Machine.ZAxis.ExpectedZPosition_mm : 0;
+            m_CurrentZ2Position_mm = m_Machine.ZAxis1 != null ? m_Machine.ZAxis1.ExpectedZPosition_mm : 0;
+            return Result.NoError;
         }
 
         protected abstract Result CheckMovementAllowed(Point2D thePosition_mm);
