@@ -263,6 +263,13 @@ namespace GALDELIO.Core.MotionIO
             return result;
         }
 
+        /// <summary>
+        /// Arc of theAngle_rad around the center (µm), absolute or relative to the position.
+        /// </summary>
+        public Result MoveArcAbsolute(double theCenterX, double theCenterY, double theAngle_rad) => (Result)CLPKFMotionIO_Lib.MoveArc(m_pMotionIO_Lib, theCenterX, theCenterY, theAngle_rad, false);
+
+        public Result MoveArcRelative(double theCenterX, double theCenterY, double theAngle_rad) => (Result)CLPKFMotionIO_Lib.MoveArc(m_pMotionIO_Lib, theCenterX, theCenterY, theAngle_rad, true);
+
         public Result MoveAxisRelative(AxisID theAxis, double theDistance) => (Result)CLPKFMotionIO_Lib.MoveAxis(m_pMotionIO_Lib, (int)theAxis, theDistance, true);
     }
 }

@@ -171,6 +171,16 @@ internal unsafe struct CLPKFMotionIO_Lib
         return Finish(m, 0x03);
     }
 
+    /// <summary>Moves X and Y on the arc of theAngle around the center (relative: to the position).</summary>
+    internal static int MoveArc(CLPKFMotionIO_Lib* theLib, double theCenterX, double theCenterY, double theAngle, bool theIsRelative)
+    {
+        Machine m = Of(theLib);
+        if (!m.Connected) return NO_CONNECTION;
+        double cx = theIsRelative ? m.Position[1] + theCenterX : theCenterX, cy = theIsRelative ? m.Position[2] + theCenterY : theCenterY;
+        double dx = m.Position[1] - cx, dy = m.Position[2] - cy;
+        return MoveLine(theLib, cx + dx * Math.Cos(theAngle) - dy * Math.Sin(theAngle), cy + dx * Math.Sin(theAngle) + dy * Math.Cos(theAngle));
+    }
+
     /// <summary>Every move has already ended on an idle machine, so there is nothing left to stop.</summary>
     internal static int Stop(CLPKFMotionIO_Lib* theLib) => Of(theLib).Connected ? OK : NO_CONNECTION;
 

@@ -97,6 +97,16 @@ namespace GALDELIO.CPro2DBase.Machines.Controller
             get { return m_CommunicationController; }
         }
 
+        public CommunicationController BaseCommunicationController
+        {
+            get { return m_CommunicationController; }
+        }
+
+        public Cover2DBase BaseCoverController
+        {
+            get { return m_Cover; }
+        }
+
         /// <summary>
         /// Whether the connection to the machine is established.
         /// </summary>

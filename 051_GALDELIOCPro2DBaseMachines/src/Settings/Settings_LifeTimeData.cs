@@ -6,11 +6,26 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
     public class Settings_LifeTimeData
     {
         /// <summary>
-        /// Copies the values this base holds to theOutput; it holds none of its own, the counters
-        /// are kept by the machine's subclass.
+        /// Distances the axes have travelled (µm).
+        /// </summary>
+        public ulong TotalDistanceX_um { get; set; }
+
+        public ulong TotalDistanceY_um { get; set; }
+
+        public ulong TotalDistanceZ_um { get; set; }
+
+        public ulong TotalDistanceZ2_um { get; set; }
+
+        /// <summary>
+        /// Copies the values this base holds to theOutput; the other counters are kept by the
+        /// machine's subclass.
         /// </summary>
         protected internal void copyBaseValuesTo(Settings_LifeTimeData theOutput)
         {
+            theOutput.TotalDistanceX_um = TotalDistanceX_um;
+            theOutput.TotalDistanceY_um = TotalDistanceY_um;
+            theOutput.TotalDistanceZ_um = TotalDistanceZ_um;
+            theOutput.TotalDistanceZ2_um = TotalDistanceZ2_um;
         }
     }
 }
