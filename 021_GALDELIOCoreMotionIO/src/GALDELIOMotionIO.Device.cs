@@ -247,5 +247,29 @@ namespace GALDELIO.Core.MotionIO
             theValue = value;
             return result;
         }
+    
+
+        /// <summary>
+        /// Reads the axis' position (µm).
+        /// </summary>
+        public Result GetAxisPosition(AxisID theAxis, ref double thePosition)
+        {
+            double value = 0;
+            Result result = (Result)CLPKFMotionIO_Lib.GetAxisValue(m_pMotionIO_Lib, (int)theAxis, 5, &value);
+            if (result == 0)
+            {
+                thePosition = value;
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Arc of theAngle_rad around the center (µm), absolute or relative to the position.
+        /// </summary>
+        public Result MoveArcAbsolute(double theCenterX, double theCenterY, double theAngle_rad) => (Result)CLPKFMotionIO_Lib.MoveArc(m_pMotionIO_Lib, theCenterX, theCenterY, theAngle_rad, false);
+
+        public Result MoveArcRelative(double theCenterX, double theCenterY, double theAngle_rad) => (Result)CLPKFMotionIO_Lib.MoveArc(m_pMotionIO_Lib, theCenterX, theCenterY, theAngle_rad, true);
+
+        public Result MoveAxisRelative(AxisID theAxis, double theDistance) => (Result)CLPKFMotionIO_Lib.MoveAxis(m_pMotionIO_Lib, (int)theAxis, theDistance, true);
     }
 }
