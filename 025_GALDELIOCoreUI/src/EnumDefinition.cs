@@ -79,8 +79,6 @@ public enum OperationID
     EXPORT_3D_OUTLINE = 57,
     SET_OUTLINELAYER = 58,
     HIDELOWTHRESHHOLD = 59,
-    DeleteTool = Delete,
-    DELETE_TOOL = Delete,
 }
 
 public enum DisplayMode

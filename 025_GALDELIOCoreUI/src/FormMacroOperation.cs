@@ -17,10 +17,10 @@ namespace GALDELIO.Core.UI
             Text = "MACRO";
             LocKey = "MACRO";
             myOperationsLb = new CheckedListBox { Name = "myOperationsLb", Dock = DockStyle.Fill, CheckOnClick = true };
-            foreach (string aName in Enum.GetNames(typeof(OperationID)))
+            foreach (OperationID anID in Enum.GetValues(typeof(OperationID)))
             {
-                if (!myOperationsLb.Items.Contains(aName))
-                    myOperationsLb.Items.Add(aName);
+                if (!myOperationsLb.Items.Contains(anID))
+                    myOperationsLb.Items.Add(anID);
             }
             myMainPanel.Controls.Add(myOperationsLb);
             ShowDialogButtons = "Ok Cancel";
@@ -31,8 +31,8 @@ namespace GALDELIO.Core.UI
         public int[] GetSelectedOperations()
         {
             List<int> aResult = new List<int>();
-            foreach (string aName in myOperationsLb.CheckedItems)
-                aResult.Add((int)Enum.Parse(typeof(OperationID), aName));
+            foreach (OperationID anID in myOperationsLb.CheckedItems)
+                aResult.Add((int)anID);
             return aResult.ToArray();
         }
     }

@@ -72,7 +72,7 @@ namespace GALDELIO.Core.UI
         {
             // Only the tool delete operation may run while this one is active, which replaceTool
             // depends on when it starts that operation itself.
-            return theOtherOperationID == (int)OperationID.DeleteTool;
+            return theOtherOperationID == (int)OperationID.Delete;
         }
 
         #endregion
@@ -292,10 +292,10 @@ namespace GALDELIO.Core.UI
                 {
                     // Deleting a pure virtual tool runs as a nested operation; its result is read
                     // back from the stack afterwards to decide whether to rename the replacement.
-                    UILogicController.OperationStack.StartOperation((int)OperationID.DeleteTool, new[] {theToolToBeReplaced});
+                    UILogicController.OperationStack.StartOperation((int)OperationID.Delete, new[] {theToolToBeReplaced});
 
                     IOperationController aOperationController =
-                        UILogicController.OperationStack.GetOperation((int)OperationID.DeleteTool, false);
+                        UILogicController.OperationStack.GetOperation((int)OperationID.Delete, false);
                     OperationDelete.DeleteResult aDeleteResult =
                         ((OperationDelete)aOperationController).LastDeleteResult;
 

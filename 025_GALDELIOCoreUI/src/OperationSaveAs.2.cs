@@ -48,9 +48,9 @@ namespace GALDELIO.Core.UI
     [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
     public override bool IsValid ( int theOperationId )
     {
-      // DELETE_TOOL must also be allowed, because template saving starts it while this operation
+      // The delete operation must also be allowed, because template saving starts it while this operation
       // is still running.
-      return base.IsValid ( theOperationId ) || theOperationId == (int)OperationID.DELETE_TOOL;
+      return base.IsValid ( theOperationId ) || theOperationId == (int)OperationID.Delete;
     }
     
     #region protected methods
@@ -215,13 +215,13 @@ namespace GALDELIO.Core.UI
         {
           success = UILogicController.OperationStack.StartOperation 
           (
-            (int)OperationID.DELETE_TOOL,
+            (int)OperationID.Delete,
             tools
           );
 
           IOperationController operation = UILogicController.OperationStack.GetOperation 
           (
-            (int)OperationID.DELETE_TOOL,
+            (int)OperationID.Delete,
             false
           );
 
