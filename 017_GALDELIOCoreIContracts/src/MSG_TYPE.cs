@@ -42,6 +42,7 @@ namespace GALDELIO.Core.IContracts
         Notice = INFO,
         HINT = INFO,
         LOG = SERVICE,
-        INGORE = ERROR
+        INGORE = ERROR,
+        DEBUG = TASK
     }
 }

@@ -89,27 +89,27 @@ namespace GALDELIO.Core.UI
             UILogicController.SelectionController.SelectedByTypes();
 
          //are any objects selected
-         bool anyObjectsSelected = selectedObjectByTypes.ContainsKey(ObjectType.conductiveStructure)
-            || selectedObjectByTypes.ContainsKey(ObjectType.drill)
-            || selectedObjectByTypes.ContainsKey(ObjectType.technologyLayer)
-            || selectedObjectByTypes.ContainsKey(ObjectType.pad)
-            || selectedObjectByTypes.ContainsKey(ObjectType.symbol);
+         bool anyObjectsSelected = selectedObjectByTypes.ContainsKey(ObjectType.BRepObject)
+            || selectedObjectByTypes.ContainsKey(ObjectType.ToolpathObject)
+            || selectedObjectByTypes.ContainsKey(ObjectType.LayerObject)
+            || selectedObjectByTypes.ContainsKey(ObjectType.GeomObject)
+            || selectedObjectByTypes.ContainsKey(ObjectType.TextObject);
 
-         // Enabled when any conductive structure, drill, technology layer, pad or symbol is
-         // selected; other types alone do not count.
+         // Enabled when any solid, toolpath, layer, geometry or text is selected; other types
+         // alone do not count.
          setIsAvailable(41, anyObjectsSelected);
 
-         // Only drills or conductive structures count as layers for this operation.
-         bool anyLayersSelected = selectedObjectByTypes.ContainsKey(ObjectType.drill)
-            || selectedObjectByTypes.ContainsKey(ObjectType.conductiveStructure);
+         // Only toolpaths or solids count for this operation.
+         bool anyLayersSelected = selectedObjectByTypes.ContainsKey(ObjectType.ToolpathObject)
+            || selectedObjectByTypes.ContainsKey(ObjectType.BRepObject);
 
          setIsAvailable(21, anyLayersSelected);
 
-         // Requires at least one selected object of any type, and none of them a mark or board; an
-         // empty selection disables this operation.
+         // Requires at least one selected object of any type, and none of them a fiducial or the
+         // workplane; an empty selection disables this operation.
          bool noBoardOrMarkSelected = selectedObjectByTypes.Count > 0
-            && !selectedObjectByTypes.ContainsKey(ObjectType.mark)
-            && !selectedObjectByTypes.ContainsKey(ObjectType.board);
+            && !selectedObjectByTypes.ContainsKey(ObjectType.FiducialObject)
+            && !selectedObjectByTypes.ContainsKey(ObjectType.Workplane);
 
          setIsAvailable(20, noBoardOrMarkSelected);
 

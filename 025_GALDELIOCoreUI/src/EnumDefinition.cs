@@ -80,6 +80,8 @@ public enum OperationID
     HIDELOWTHRESHHOLD = 59,
     DeleteTool = Delete,
     DELETE_TOOL = Delete,
+    AutoSave = 60,
+    SetManualCreate = 61,
 }
 
 public enum DisplayMode

@@ -366,6 +366,23 @@ namespace GALDELIO.Core.UI
         }
 
         /// <summary>
+        /// Shows the custom title, or the application and the document, in the title bar.
+        /// </summary>
+        public void UpdateMainFrameName()
+        {
+            if (!string.IsNullOrEmpty(ourCustomTitle))
+                Text = ourCustomTitle;
+            else if (MainFrameNameUpdating != null)
+                MainFrameNameUpdating(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Raised when the title is to show the application and the document (the logic controller
+        /// writes it).
+        /// </summary>
+        public event EventHandler MainFrameNameUpdating;
+
+        /// <summary>
         /// A title that replaces the application name in the window title.
         /// </summary>
         public static void SetCustomTitle(string theTitle)

@@ -631,10 +631,10 @@ namespace GALDELIO.Core.UI
 		{
 			theRecentFiles = new List<KeyValuePair<string, object>>();
 
-			// The preferences group key is built from the ParameterScope.GlobalScope enum name and
+			// The preferences group key is built from the ParameterScope.Global enum name and
 			// a translated format string. Any change to these translation keys changes where the
 			// recent files are read from.
-			string theKind = System.Enum.GetName(typeof(ParameterScope), ParameterScope.GlobalScope);
+			string theKind = System.Enum.GetName(typeof(ParameterScope), ParameterScope.Global);
 			string theGroup = string.Format(
 			  TranslationController.tr("LID_RecentFiles_AppName"), TranslationController.tr("LID_RecentFiles_Name"), 6);
 
@@ -931,6 +931,13 @@ namespace GALDELIO.Core.UI
       /// This is the index into the Groups collection of the owning list view.
       /// </summary>
       public int myListViewGroup;
+
+      public TemplateListViewItem(string theText, object theTemplateKey, int theListViewGroup)
+        : base(theText)
+      {
+        myTemplateKey = theTemplateKey;
+        myListViewGroup = theListViewGroup;
+      }
 		}
 
 		private GALDELIO.Core.UI.Common.CoreResources.Controls.CProButton myWizardBtn;

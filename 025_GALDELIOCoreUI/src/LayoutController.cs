@@ -83,7 +83,7 @@ namespace GALDELIO.Core.UI
 					out anOperation,
 					out anOperationsMode);
 
-				if (anOperation == (int)DaughterBoardOperation.ShowView)
+				if (anOperation == (int)OperationID.SHOW_VIEWDIALOG)
 				{
 					UILogicController.MainFrame.AddViewMenuItem((ViewType)anOperationsMode, aMenuItem);
 				}
@@ -124,7 +124,7 @@ namespace GALDELIO.Core.UI
 			// current layout.
 			myPrefCtrl.SetValue(
 				null,
-				(int)GeneralPreferences.CurrentLayoutKey,
+				(int)GALDELIO.Core.UI.Common.Parameter.LayoutName,
 				theLayoutKey);
 
 			UpdateCustomLayoutsItems();
@@ -173,7 +173,7 @@ namespace GALDELIO.Core.UI
 			if (UICustomazationBase.CurrentLayoutName
 				== UILogicController.PreferencesController.GetStringValue(
 					   null,
-					   (int)GeneralPreferences.CurrentLayoutKey))
+					   (int)GALDELIO.Core.UI.Common.Parameter.LayoutName))
 			{
 				SaveToLayout(UICustomazationBase.CurrentLayoutName);
 			}
@@ -218,7 +218,7 @@ namespace GALDELIO.Core.UI
 				// make the custom layout the current layout in the preferences.
 				UILogicController.PreferencesController.SetValue(
 					null,
-					(int)GeneralPreferences.CurrentLayoutKey,
+					(int)GALDELIO.Core.UI.Common.Parameter.LayoutName,
 					UICustomazationBase.CurrentLayoutName);
 
 				ToolStripMenuItem aLayoutMenuItem =
@@ -240,13 +240,13 @@ namespace GALDELIO.Core.UI
 			// custom layout file in the  preferences
 			string aCurrentLayoutName = UILogicController.PreferencesController.GetStringValue(
 					null,
-					(int)GeneralPreferences.CurrentLayoutKey);
+					(int)GALDELIO.Core.UI.Common.Parameter.LayoutName);
 
-			UILogicController.MenuCustomizer.CreateCustomLayoutItems((int) DaughterBoardOperation.SwitchToLayoutWithoutSaving,aCurrentLayoutName);
+			UILogicController.MenuCustomizer.CreateCustomLayoutItems((int)OperationID.SetCustomLayout,aCurrentLayoutName);
 			
-			UILogicController.ToolStripCustomizer.CreateCustomLayoutItems((int) DaughterBoardOperation.SwitchToLayoutWithoutSaving,aCurrentLayoutName);
+			UILogicController.ToolStripCustomizer.CreateCustomLayoutItems((int)OperationID.SetCustomLayout,aCurrentLayoutName);
 
-			UILogicController.MenuCustomizer.CreateViewToolbarsItems((int) DaughterBoardOperation.ShowHideViewToolbarWithoutSaving,aCurrentLayoutName);
+			UILogicController.MenuCustomizer.CreateViewToolbarsItems((int)OperationID.ShowToolbar,aCurrentLayoutName);
 
 			// The status bar is always made visible when the layout items are rebuilt.
 			UILogicController.MainFrame.StatusBarVisible = true;
@@ -301,7 +301,7 @@ namespace GALDELIO.Core.UI
 		{
 			string aCurrentLayoutName =UILogicController.PreferencesController.GetStringValue(
 				null,
-				(int)GeneralPreferences.CurrentLayoutKey);
+				(int)GALDELIO.Core.UI.Common.Parameter.LayoutName);
 			
 			// Removed from the stored layout first, then from the live toolstrips.
 			UILogicController.UICustomizer.DeleteToolbarFromLayout(aCurrentLayoutName, theToolbarName);
@@ -315,7 +315,7 @@ namespace GALDELIO.Core.UI
 		{
 			string aLayoutName = UILogicController.PreferencesController.GetStringValue(
 				null,
-				(int) GeneralPreferences.CurrentLayoutKey);
+				(int)GALDELIO.Core.UI.Common.Parameter.LayoutName);
 			// The toolstrip is renamed only when the rename in the stored layout succeeds, because
 			// && stops at the first false.
 			return UILogicController.UICustomizer.RenameToolbar(aLayoutName, theToolbarName, theNewToolbarName) &&

@@ -24,14 +24,14 @@ namespace GALDELIO.Core.UI
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void updateAvailablityOfViewsAndOperations()
 		{
-			string aDefaultCulture = myPrefController.GetStringValue(null, (int)SettingsConfiguration.PreferencesId.UILanguage);
+			string aDefaultCulture = myPrefController.GetStringValue(null, (int)GALDELIO.Core.UI.Common.Parameter.Language);
 			
 			// An empty stored language counts as unset as well as null, so a blank preference is
 			// replaced by getDefaultLanguage().
 			if (string.IsNullOrEmpty(aDefaultCulture))
 			{
 				// no culture is set, so use the default language
-				myPrefController.SetValue(null, (int)SettingsConfiguration.PreferencesId.UILanguage, getDefaultLanguage());
+				myPrefController.SetValue(null, (int)GALDELIO.Core.UI.Common.Parameter.Language, TranslationController.GetOSLanguage());
 			}
 
 			foreach (int anOpID in myOperationStack.GetAllOperationIDs())
@@ -42,7 +42,7 @@ namespace GALDELIO.Core.UI
 					continue;
 				} 
 
-				bool aNewAvailability = UpdateManager.Instance.IsAvailable(anOpID);
+				bool aNewAvailability = AccessController.IsOperationValid(anOpID);
 				bool aCommandAvailability = myCommandAvailabilityController.IsAvailable(anOpID);
 
 				// An operation is enabled only when both the update manager and the command
@@ -63,7 +63,7 @@ namespace GALDELIO.Core.UI
 			while (aViewTypeEnumerator.MoveNext())
 			{
 				ViewType aViewType = ((ViewType)aViewTypeEnumerator.Current);
-				bool aViewAvailability = UpdateManager.Instance.IsAvailable(aViewType);
+				bool aViewAvailability = AccessController.IsViewValid(aViewType);
 				myMainFrame.UpdateOperationsInView(aViewAvailability, aViewType);
 			}
 
@@ -73,6 +73,21 @@ namespace GALDELIO.Core.UI
 		}
 		#endregion
 
+		/// <summary>
+		/// Hides the separators of the menus that no longer separate available items.
+		/// </summary>
+		private void updateToolbarStates()
+		{
+			if (myMainFrame.MainMenuStrip == null)
+			{
+				return;
+			}
+			foreach (ToolStripItem anItem in myMainFrame.MainMenuStrip.Items)
+			{
+				cleanSeparators(anItem);
+			}
+		}
+
 		#region application common methods
 		/// <summary>
 		/// Returns the applications name.
@@ -81,7 +96,7 @@ namespace GALDELIO.Core.UI
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public virtual string GetApplicationName()
 		{
-			return ApplicationContracts.ApplicationName;
+			return ApplicationInfo.ProductName;
 		}
 
 		/// <summary>
@@ -173,7 +188,7 @@ namespace GALDELIO.Core.UI
 
 			if (theSender is GALDELIO.Core.UI.View3D.TabWindow)
 			{
-				ViewPort anActiveViewPort = (ViewPort)(theSender as GALDELIO.Core.UI.View3D.TabWindow).SelectedTab.Control;
+				ViewPort anActiveViewPort = (theSender as GALDELIO.Core.UI.View3D.TabWindow).View.GetViewPort();
 
 				IList<IDisplayView> aViews;
 				// Any viewport that is not 2D is looked up among the 3D views.
@@ -209,7 +224,7 @@ namespace GALDELIO.Core.UI
 			// enable the button of active view's selection mode
 			mySyncSelectionMode = true;
 
-			ToolStripMenuItem anItem = (ToolStripMenuItem)myUiMenuCustomizer.Get(ApplicationContracts.EditPolygonSelectionCommand);
+			ToolStripMenuItem anItem = myUiMenuCustomizer.GetMenuItem((int)OperationID.SelectByPolygon);
 					
 			if (anItem != null)
 			{
@@ -237,7 +252,7 @@ namespace GALDELIO.Core.UI
 			if (aViewController != null)
 			{
 				mySyncSelectionMode = true;
-				ToolStripMenuItem anItem = (ToolStripMenuItem)myUiMenuCustomizer.Get(ApplicationContracts.EditPolygonSelectionCommand);
+				ToolStripMenuItem anItem = myUiMenuCustomizer.GetMenuItem((int)OperationID.SelectByPolygon);
 
 				if (anItem != null)
 				{
@@ -264,7 +279,7 @@ namespace GALDELIO.Core.UI
 			// call then throws.
 			OperationAbout anAbout = OperationStack.GetOperation((int)OperationID.About) as OperationAbout;
 
-			anAbout.ApplicationInfo(theName, theVersion);
+			anAbout.UpdateInfoLine(theName, theVersion);
 		}
 		#endregion
 
@@ -296,8 +311,8 @@ namespace GALDELIO.Core.UI
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static void UnitTestCloseApplication()
 		{
-			string aFilename = ResourceMessages.UnittestFilename;
-			OperationSaveMessages.QuiteModeParameter aParameter = new OperationSaveMessages.QuiteModeParameter(MessageScope.Unittest, aFilename);
+			string aFilename = System.IO.Path.Combine(UnitTestsOutputDirectory, "GALDELIO.MessageLog.txt");
+			OperationSaveMessages.QuiteModeParameter aParameter = new OperationSaveMessages.QuiteModeParameter(MessageScope.All, aFilename);
 			
 			OperationStack aStack = UILogicController.OperationStack;
 			// Messages are saved before Exit runs, so the unit test file is written before the

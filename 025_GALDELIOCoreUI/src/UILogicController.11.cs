@@ -251,7 +251,7 @@ namespace GALDELIO.Core.UI
 
 		internal static void UpdateOccNativeMessages(string theFirst, string theSecond) { OccDocument.UpdateNativeMessages(theFirst, theSecond); }
 
-		internal static LengthUnits OSUnitSystem() { return UnitSystem.GetOSUnitSystem(); }
+		internal static LengthUnits OSUnitSystem() { return UnitSystem.GetOSUnitSystem().LengthUnit; }
 
 		internal static void SetUserLengthUnits(LengthUnits theUnits) { UnitSystem.SetUserUnits(theUnits); }
 

@@ -300,7 +300,7 @@ namespace GALDELIO.Core.UI
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetMaxNumberOfRecentFiles(object theTracker, int theCount)
 		{
-			((OperationTracker)theTracker).MaxNumberOfRecentFiles = theCount;
+			((OperationTracker)theTracker).SetCommandParameterCount(theCount);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -630,7 +630,7 @@ namespace GALDELIO.Core.UI
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetViewBackground(object theViewControl, Color theColor)
 		{
-			((ViewControl)theViewControl).SetBackground(theColor);
+			((ViewControl)theViewControl).BackColor = theColor;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

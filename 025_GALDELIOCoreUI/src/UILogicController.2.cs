@@ -80,7 +80,7 @@ namespace GALDELIO.Core.UI
 
                         // Reloading lets the preferences controller see the merged values before
                         // the views are built.
-                        myPrefController.Reload();
+                        myPrefController.SynchronizeToPersistentValues();
                     }
                 }
             }
@@ -99,7 +99,7 @@ namespace GALDELIO.Core.UI
                     // TrimEnd strips every trailing comma and space character, not just the last
                     // separator, so "a, b, " becomes "a, b".
                     theRecoverFiles = theRecoverFiles.TrimEnd(", ".ToCharArray());
-                    theRecoverMessage = Translator.Translate("RecoverFilesFound", this, new object[] { theRecoverFiles });
+                    theRecoverMessage = TranslationController.format("RecoverFilesFound", this, new object[] { theRecoverFiles });
                 }
             }
 
@@ -144,12 +144,12 @@ namespace GALDELIO.Core.UI
                 myMessageViewController.AddMessage(MSG_TYPE.INFO, theRecoverMessage);
             }
 
-            mySelectionController.SelectionViewer2D = myMessageViewController;
+            mySelectionController.InstallSelectionView((ISelectionView)myMessageViewController);
 
-            theOperationTracker.SetParentObject(myMessageViewController);
+            theOperationTracker.MessageViewController = myMessageViewController;
 
-            myPrefController.OverwriteSettingsForMerge(0, 0);
-            myPrefController.OverwriteSettingsForMerge(63, 1);
+            myPrefController.SetDefaultDocumentParameter(0, 0);
+            myPrefController.SetDefaultDocumentParameter(63, 1);
 
             myAccessController = new GALDELIO.Core.UI.Common.AccessController(myPrefController);
 
@@ -159,13 +159,13 @@ namespace GALDELIO.Core.UI
 
             OperationSettings theOperationSettings;
             // Fill language source here, because of an init order problem
-            theOperationSettings = myOperationStack.GetOperation(OperationId.FillLanguageSource) as OperationSettings;
+            theOperationSettings = myOperationStack.GetOperation((int)OperationID.Options) as OperationSettings;
             // The "as" cast gives null if the operation is not OperationSettings, and this call
             // would then throw.
-            theOperationSettings.SetParameterFile(myPrefController);
+            theOperationSettings.InitUserPreferences(myPrefController);
 
             // Reloading again picks up the parameter file that was just set.
-            myPrefController.Reload();
+            myPrefController.SynchronizeToPersistentValues();
 
             myOperationTracker = theOperationTracker;
 
@@ -181,6 +181,7 @@ namespace GALDELIO.Core.UI
             myOperationTracker.GetOperationModeState += new EventHandler<UserDataEventArgs>(GetOperationMode);
 
             myMainFrame.FormClosing += new FormClosingEventHandler(mainFrameClosing);
+            myMainFrame.MainFrameNameUpdating += onMainFrameNameUpdating;
 
             bool theToolsLoaded = false;
             try
@@ -201,7 +202,7 @@ namespace GALDELIO.Core.UI
 
             // The standard board tool library is created whatever the load outcome was, and
             // start-up continues.
-            CreateStandardBoardToolLibrary();
+            reloadToolInstanceLibraryFile();
 
             myCommandAvailabilityController = this.createCommandAvailabilityController();
 
@@ -222,7 +223,7 @@ namespace GALDELIO.Core.UI
 
             myAutoSaveTimer.Tick += new EventHandler(autoSave);
 
-            myOperationStack.GetOperation(OperationId.AutoSave);
+            myOperationStack.GetOperation((int)OperationID.AutoSave);
 
             initAutoSave();
 
@@ -230,11 +231,90 @@ namespace GALDELIO.Core.UI
 
             UpdateNativeMessages();
 
-            myOperationStack.AddOperation(OperationId.SetManualCreate);
+            myOperationStack.StartBackgroundOperation((int)OperationID.SetManualCreate);
 
             // A final refresh runs after every handler is attached and the start-up operation has
             // been queued.
             myCommandAvailabilityController.UpdateCommandAvailability();
+        }
+
+        /// <summary>
+        /// Makes sure a user level is in force (the default one at first start) and that a level
+        /// without stored rights may use every view and operation, as the user-levels page stores it.
+        /// </summary>
+        private void initAccessControl()
+        {
+            if (!myPrefController.IsValueFound(null, (int)GALDELIO.Core.UI.Common.Parameter.UserLevel))
+            {
+                myPrefController.SetValue(null, (int)GALDELIO.Core.UI.Common.Parameter.UserLevel, getDefaultUserLevel());
+            }
+            string aUserLevel = myPrefController.GetStringValue(null, (int)GALDELIO.Core.UI.Common.Parameter.UserLevel);
+            if (!myPrefController.IsValueFound(aUserLevel, (int)GALDELIO.Core.UI.Common.Parameter.UserLevelViews))
+            {
+                foreach (ViewType aViewType in Enum.GetValues(typeof(ViewType)))
+                {
+                    myAccessController.SetViewValid(aViewType, true, aUserLevel);
+                }
+            }
+            if (!myPrefController.IsValueFound(aUserLevel, (int)GALDELIO.Core.UI.Common.Parameter.UserLevelOperations))
+            {
+                foreach (int anOperationID in myOperationStack.GetAllOperationIDs())
+                {
+                    myAccessController.SetOperationValid(anOperationID, true, aUserLevel);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The menus, tool strips and hot keys, then the views of the derived controller (init), then
+        /// the window placement and the layout.
+        /// </summary>
+        private void initDockingLayout()
+        {
+            initUICustomazation();
+            init();
+            setupMainFrame();
+        }
+
+        /// <summary>
+        /// Derived controllers create their views and the controllers of their views here.
+        /// </summary>
+        protected virtual void init()
+        {
+        }
+
+        /// <summary>
+        /// The hot keys the user set up act in the main frame before its own keys.
+        /// </summary>
+        private void initKeyHandling()
+        {
+            myMainFrame.AddHotKeyController(myUiHotKeyController);
+        }
+
+        /// <summary>
+        /// Starts the auto-save timer as the preferences set it.
+        /// </summary>
+        private void initAutoSave()
+        {
+            updateAutoSaveMode();
+        }
+
+        /// <summary>
+        /// Lets the operation of a drop-down item (an IDropDown) fill the list when it opens.
+        /// </summary>
+        private void onListDropDownActionHandler(object theSender, UserDataEventArgs theArgs)
+        {
+            if (theArgs == null)
+            {
+                return;
+            }
+            IDropDown aDropDown = myOperationStack.GetOperation(theArgs.ID) as IDropDown;
+            ToolStripDropDownItem anItem = theArgs.UserData as ToolStripDropDownItem;
+            if (aDropDown != null && anItem != null)
+            {
+                anItem.DropDownItems.Clear();
+                aDropDown.FillDropDown(anItem);
+            }
         }
 
         /// <summary>
@@ -296,17 +376,17 @@ namespace GALDELIO.Core.UI
         /// </summary>
         public static void UpdateNumberFormat(GALDELIO.Core.UI.Common.PreferencesController thePreferences)
         {
-            String theNumberFormat = InternalSettings.DefaultNumberFormat;
-            bool theNegateSign = thePreferences.GetParameterFrom<bool>(null, ALLPreferenceParameter.NegateSignForExcellon);
+            String theNumberFormat = NumberProvider.OSDecimalSeparator;
+            bool theNegateSign = thePreferences.GetBoolValue(null, (int)GALDELIO.Core.UI.Common.Parameter.UseOSCulture);
 
             // When the sign is negated, the preferred number format is ignored and the default
             // format is kept.
             if (false == theNegateSign)
             {
-                theNumberFormat = thePreferences.GetParameterFrom<string>(null, ALLPreferenceParameter.NumberFormat);
+                theNumberFormat = thePreferences.GetStringValue(null, (int)GALDELIO.Core.UI.Common.Parameter.DecimalSeparator);
             }
-            InternalSettings.NumberFormat = theNumberFormat;
-            InternalSettings.NegateSignForExcellon = theNegateSign;
+            NumberProvider.DecimalSeparator = theNumberFormat;
+            NumberProvider.IsUseOSCulture = theNegateSign;
         }
     }
 }

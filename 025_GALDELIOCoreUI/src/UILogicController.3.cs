@@ -6,6 +6,10 @@ using System.Windows.Forms;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.Utility;
+using GALDELIO.Core.OCC.Common;
+using GALDELIO.Core.UI.Common.CoreResources;
+using GALDELIO.Core.UI.Common.CoreResources.Forms;
+using ResourceManager = ResourceStrings.ResourceManager;
 namespace GALDELIO.Core.UI
 {
 	public abstract partial class UILogicController
@@ -88,12 +92,12 @@ namespace GALDELIO.Core.UI
 		{
 			// Native messages are refreshed first, before any controller rebuilds its text.
 			this.UpdateNativeMessages();
-			MenuStripController menuStripController = UILogicController.MenuStripController;
+			MenuStripController menuStripController = UILogicController.MenuCustomizer;
 			if (menuStripController != null)
 			{
-				menuStripController.UpdateLanguage();
+				menuStripController.UpdateMenuLanguage();
 			}
-			ToolStripController toolStripController = UILogicController.ToolStripController;
+			ToolStripController toolStripController = UILogicController.ToolStripCustomizer;
 			if (toolStripController != null)
 			{
 				toolStripController.UpdateToolStripLanguage();
@@ -106,12 +110,12 @@ namespace GALDELIO.Core.UI
 			PopupController popupController = UILogicController.PopupController;
 			if (popupController != null)
 			{
-				popupController.UpdateLanguage();
+				popupController.TranslateMenuItem();
 			}
 			OperationSettings operationSettings = UILogicController.OperationStack.GetOperation(22) as OperationSettings;
 			if (operationSettings != null)
 			{
-				operationSettings.OnSelected();
+				operationSettings.TranslateOperationTtreeNodes();
 			}
 			// The status bar is refreshed after the settings operation is selected again.
 			if (UILogicController.MainFrame != null)
@@ -120,15 +124,20 @@ namespace GALDELIO.Core.UI
 			}
 			if (this.myLayoutController != null)
 			{
-				this.myLayoutController.UpdateLanguage();
+				this.myLayoutController.UpdateCustomLayoutsItems();
 			}
 			OperationHelp operationHelp = this.myOperationStack.GetOperation(42) as OperationHelp;
 			if (operationHelp != null)
 			{
-				operationHelp.DoHelp();
+				operationHelp.SwitchToCurrentLanguage();
 			}
-			UILogicController.UpdateViewLanguage();
-			UILogicController.UpdateToolTips();
+			if (UILogicController.MainFrame != null)
+			{
+				FormMainFrame.UpdateSandocToolTips(UILogicController.MainFrame);
+			}
+			FileFormatFilter.UpdateFileFilters();
+			OperationDocument.UpdateFileFilters();
+			this.updateTemplates();
 			this.updateTitle();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -144,7 +153,7 @@ namespace GALDELIO.Core.UI
 				// The first four characters of each key are dropped to form the message id; a key
 				// shorter than four characters throws.
 				string stringId = current.Key.ToString().Substring(4);
-				International.SetNativeMessage(stringId, current.Value);
+				OccDocument.UpdateNativeMessages(stringId, current.Value);
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -153,12 +162,12 @@ namespace GALDELIO.Core.UI
 			if (this.myPrefController.GetBoolValue(null, 68))
 			{
 				// When the system-default option is set, the stored unit value is ignored.
-				International.SetDefaultUnit(International.GetSystemDefaultUnit());
+				UnitSystem.SetUserUnits(UnitSystem.GetOSUnitSystem());
 				return;
 			}
 			// The stored integer is cast to LengthUnits without a range check.
 			LengthUnits lengthUnits = (LengthUnits)this.myPrefController.GetIntegerValue(null, 70);
-			International.SetDefaultUnit(lengthUnits);
+			UnitSystem.SetUserUnits(lengthUnits);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void updateAutoSaveMode()
@@ -186,7 +195,7 @@ namespace GALDELIO.Core.UI
 			this.restoreWindowPlacement();
 			if (this.myPrefController.IsValueFound(null, 73))
 			{
-				FormMainFrame.SetCustomTitle(this.myPrefController.GetStringValue(null, 73));
+				CProStyleManager.DeserializeFormGeometries(this.myPrefController.GetStringValue(null, 73));
 			}
 			string text = UICustomazationBase.CurrentLayoutName;
 			if (UILogicController.PreferencesController.IsValueFound(null, 13))
@@ -198,7 +207,7 @@ namespace GALDELIO.Core.UI
 			// the current layout is tried.
 			if (!flag && !string.Equals(text, UICustomazationBase.CurrentLayoutName))
 			{
-				International.ShowWarning(ResourceManager.GetResource(777, this), this.myLayoutController.GetLayoutPath());
+				CProMessageBox.ShowWarning(this.myLayoutController.ErrorMessage, ResourceManager.GetResource(777, this));
 				text = UICustomazationBase.CurrentLayoutName;
 				flag = this.myLayoutController.SetLayout(text);
 			}
@@ -210,32 +219,74 @@ namespace GALDELIO.Core.UI
 			}
 			if (!flag)
 			{
-				International.ShowWarning(ResourceManager.GetResource(778, this), this.myLayoutController.GetLayoutPath());
+				CProMessageBox.ShowWarning(this.myLayoutController.ErrorMessage, ResourceManager.GetResource(778, this));
 			}
-			this.myMainFrame.SetDockState(this.myPrefController.GetStringValue(null, 11));
+			this.myMainFrame.SetDockState(this.myPrefController.GetStringValue(null, 12));
 			// The window stays on top unless the preferences store an explicit value.
 			bool topMost = true;
 			if (this.myPrefController.IsValueFound(null, 74))
 			{
 				topMost = this.myPrefController.GetBoolValue(null, 74);
 			}
-			this.myMainFrame.TopMost = topMost;
-			ToolStripMenuItem reference = (ToolStripMenuItem)this.myUiMenuCustomizer.GetMenuItemFromPath(ResourceManager.GetResource(779, this));
+			this.myMainFrame.StatusBarVisible = topMost;
+			ToolStripMenuItem reference = this.myUiMenuCustomizer.GetMenuItem(ResourceManager.GetResource(779, this));
 			// The Checked state is set only when the menu and its item are found.
 			if (reference != null && reference.DropDownItems[ResourceManager.GetResource(780, this)] != null)
 			{
 				(reference.DropDownItems[ResourceManager.GetResource(781, this)] as ToolStripMenuItem).Checked = topMost;
 			}
 		}
+		/// <summary>
+		/// Puts the main window where it was (the stored geometry) and shows or hides its status bar
+		/// as it was.
+		/// </summary>
+		protected virtual void restoreWindowPlacement()
+		{
+			if (this.myPrefController.IsValueFound(null, (int)GALDELIO.Core.UI.Common.Parameter.LocSize))
+			{
+				this.myMainFrame.SetLocationSize(this.myPrefController.GetStringValue(null, (int)GALDELIO.Core.UI.Common.Parameter.LocSize));
+			}
+			if (this.myPrefController.IsValueFound(null, (int)GALDELIO.Core.UI.Common.Parameter.StatusBarVisible))
+			{
+				this.myMainFrame.StatusBarVisible = this.myPrefController.GetBoolValue(null, (int)GALDELIO.Core.UI.Common.Parameter.StatusBarVisible);
+			}
+		}
+
+		/// <summary>
+		/// Shows the application and the document in the title of the main window.
+		/// </summary>
+		protected virtual void updateTitle()
+		{
+			if (this.myMainFrame != null)
+			{
+				this.myMainFrame.UpdateMainFrameName();
+			}
+		}
+
+		/// <summary>
+		/// Writes the application and the document into the title of the main window.
+		/// </summary>
+		private void onMainFrameNameUpdating(object theSender, System.EventArgs theArgs)
+		{
+			if (this.myDocument != null)
+			{
+				OperationDocument.SetDocumentNameToTitleBar();
+			}
+			else
+			{
+				this.myMainFrame.Text = this.GetApplicationName();
+			}
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected void registerGlobalParent(Form theParent)
 		{
-			International.RegisterGlobalParent(theParent);
+			CProMessageBox.RegisterGlobalParentForm(theParent);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void DoAddRecentFilesItems()
 		{
-			string theSection = International.Translate(16777440, ParameterScope.SYSTEM);
+			string theSection = ResourceManager.GetResource(16777440, this);
 			List<string> list = new List<string>();
 			GALDELIO.Core.IContracts.SettingsResult settingsResult = this.myPrefController.GetSectionNames(theSection, out list);
 			bool flag = false;
@@ -258,7 +309,7 @@ namespace GALDELIO.Core.UI
 				// The preferences file is saved only when at least one entry was added.
 				if (flag)
 				{
-					this.myPrefController.SaveFile(false);
+					this.myPrefController.SynchronizeToTransientValues(false);
 				}
 			}
 		}

@@ -23,8 +23,8 @@ namespace GALDELIO.Core.UI
             polygonSelectionToolbutton.CheckedChanged += onPolygonalSelectionModeChanged;
 
             ViewType[] types = new ViewType[2];
-            types[0] = ViewType.IllustrationView;
-            types[1] = ViewType.OrdersView;
+            types[0] = ViewType.View2D;
+            types[1] = ViewType.View3D;
             foreach (ViewType type in types)
             {
                 Control control = myMainFrame.GetView(type);
@@ -90,10 +90,10 @@ namespace GALDELIO.Core.UI
         {
             // The working-state report decides by default; when saving on idle is set, the
             // auto-save setting decides instead.
-            bool isEnabled = myMainFrame.GetStatusInfo(WorkingStatus.ReportWorkingState) == 1;
-            if (myPrefController.Get<bool>(Settings.AutoSaveFileWhenIdle.ToString()))
+            bool isEnabled = isIdle();
+            if (myPrefController.GetBoolValue(null, (int)GALDELIO.Core.UI.Common.Parameter.WatchMode))
             {
-                isEnabled = myPrefController.Get<bool>(Settings.AutoSaveFile.ToString());
+                isEnabled = myPrefController.GetBoolValue(null, (int)GALDELIO.Core.UI.Common.Parameter.AutoSaveMode);
             }
             if (isEnabled)
             {
@@ -104,38 +104,39 @@ namespace GALDELIO.Core.UI
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void createAutoSaveFile()
         {
-            if (myUiMenuCustomizer == null)
+            if (myDocument == null)
             {
                 return;
             }
-            // Nothing is written when no process can be selected.
-            if (!myMainFrame.SelectProcess())
+            // Nothing is written for a document without changes.
+            if (!IsDocumentModified(myDocument))
             {
                 return;
             }
 
-            if (!myUiMenuCustomizer.IsAutoSaveFile(myUiMenuCustomizer.GetFileNames()))
+            if (!SettingsConfiguration.IsAutoSaveDocument((string)GetDocumentFileName(myDocument) ?? string.Empty))
             {
-                myUiMenuCustomizer.RestoreRecentDocuments(myUiMenuCustomizer.GetFileNames());
+                SetDocumentOriginalPath(myDocument, GetDocumentFileName(myDocument));
             }
             else
             {
-                myUiMenuCustomizer.RestoreRecentDocuments(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(4388));
+                SetDocumentOriginalPath(myDocument, eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(4388));
             }
 
             // Copies from this process are removed before the new one is written, so at most one
             // set exists per process.
             DeleteAutoSaveFiles();
 
-            string documentname = myUiMenuCustomizer.GetRecentDocumentName();
-            myUiMenuCustomizer.SetRecentDocumentName(documentname);
-            myUiMenuCustomizer.RestoreLastDocument();
-            myMainFrame.SaveOrdersFile(true);
-            myUiMenuCustomizer.SetRecentDocumentName(myUiMenuCustomizer.GetRecentDocumentName());
-            if (string.Equals(myUiMenuCustomizer.GetRecentDocumentName(), Settings.LastSuccessfullApplicationEvent.ToString()))
+            string documentname = (string)GetAutoSaveDocumentName(GetDocumentFileName(myDocument));
+            SetDocumentFileName(myDocument, documentname);
+            SaveDocument(myDocument);
+            SetDocumentFileName(myDocument, GetDocumentOriginalPath(myDocument));
+            if (string.Equals((string)GetDocumentFileName(myDocument), eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(4388)))
             {
-                myUiMenuCustomizer.SetRecentDocumentName(string.Empty);
+                SetDocumentFileName(myDocument, string.Empty);
             }
+            // The copy is a backup: the document itself still holds unsaved changes.
+            SetDocumentModified(myDocument, true);
 
             if (UILogicController.hasShortFileName(documentname))
             {
@@ -146,16 +147,26 @@ namespace GALDELIO.Core.UI
             }
         }
 
+        /// <summary>
+        /// True for a file name in the short 8.3 form (at most 8 characters, an extension of at most 3).
+        /// </summary>
+        private static bool hasShortFileName(string theFileName)
+        {
+            string aName = Path.GetFileNameWithoutExtension(theFileName);
+            string anExtension = Path.GetExtension(theFileName).TrimStart('.');
+            return aName.Length > 0 && aName.Length <= 8 && anExtension.Length <= 3 && aName.IndexOf(' ') < 0;
+        }
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void DeleteAutoSaveFiles()
         {
-            DirectoryInfo directoryInfo = new DirectoryInfo(SettingsConfiguration.GetAutoSavePath());
+            DirectoryInfo directoryInfo = new DirectoryInfo(SettingsConfiguration.GetUserDocumentsPath());
             // A missing save folder means no copies exist to delete.
             if (!Directory.Exists(directoryInfo.FullName))
             {
                 return;
             }
-            int processID = SettingsConfiguration.GetCurrentGALDELIOProcessID();
+            int processID = SettingsConfiguration.GetCurrentProcessID();
             string searchFiles = string.Format(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(4428), processID.ToString(), eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(4434));
             deleteFiles(directoryInfo.GetFiles(searchFiles));
         }
@@ -176,7 +187,7 @@ namespace GALDELIO.Core.UI
         private string checkAutoSaveDocument()
         {
             string documentName = string.Empty;
-            DirectoryInfo directoryInfo = new DirectoryInfo(SettingsConfiguration.GetAutoSavePath());
+            DirectoryInfo directoryInfo = new DirectoryInfo(SettingsConfiguration.GetUserDocumentsPath());
             FileInfo[] files = directoryInfo.GetFiles(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(4464));
             // With no matching files there is nothing to offer, and the empty name is returned.
             if (files == null || files.Length <= 0)
@@ -221,8 +232,8 @@ namespace GALDELIO.Core.UI
 
             if (newestFile != null)
             {
-                DialogResult decisionToRestore = MessageBox.Show(AutoSaveResource.ApplicationTerminateTime(documentName).ToString(),
-                    AutoSaveResource.AutoSaveDialogMessage(autoSaveFiles[newestFile]),
+                DialogResult decisionToRestore = MessageBox.Show(TranslationController.format("ApplicationTerminateTime", this, documentName),
+                    TranslationController.format("AutoSaveDialogMessage", this, autoSaveFiles[newestFile]),
                     MessageBoxButtons.YesNo,
                     MessageBoxIcon.Question);
                 if (decisionToRestore == DialogResult.Yes)

@@ -20,7 +20,7 @@ namespace GALDELIO.Core.UI
       {
          // The layout section is set before any controller is created, so layout changes are
          // reported under this section.
-         myMainFrame.SetLayoutSection(MainFrameView.LAYOUT_SECTION);
+         myMainFrame.SetLayoutSection(PreferencesController.CustomLayoutsPrefix);
 
          myLayoutController = new LayoutController();
 
@@ -28,7 +28,7 @@ namespace GALDELIO.Core.UI
          // layout controller created here.
          myMainFrame.LayoutModifiedEventHandler = myLayoutController.OnLayoutModified;
 
-         myLayoutController.LayoutReplacedEventHandler = onLayoutReplaced;
+         myLayoutController.LayoutReplaced += onLayoutReplaced;
 
          myUiCustomizer = new UICustomizationController(myPrefController, myOperationTracker,
                                                         myMainFrame);
@@ -46,13 +46,12 @@ namespace GALDELIO.Core.UI
          if (!isItemCheckRegistered)
          {
             // link the customization commands with the message view panel
-            myMessageViewController.RegisterMessageTypeToggledEventcode(MSG_TYPE.INFO,
-                                                                        myUiCustomizer.CustomizationCommands);
+            myMessageViewController.AddMessage(MSG_TYPE.INFO, myUiCustomizer.ErrorMessage);
          }
 
          // The customizer answers popup requests, so myPopupController must exist before this
          // method runs.
-         myPopupController.RequestPopupEventHandler = myUiCustomizer;
+         myPopupController.UICustomizer = myUiCustomizer;
 
          myUiHotKeyController = new HotKeyController(myPrefController, myOperationTracker, myMainFrame);
          // The hot key controller is created last and added to the main frame, after the menu and
@@ -101,8 +100,8 @@ namespace GALDELIO.Core.UI
             aParameterId++;
             // The menu index is one-based, so with a count of 3 the names carry 1, 2 and 3 while
             // the ids run 301, 302 and 303.
-            string aParameterName = String.Format(MainFrameView.PCB_FILE_RECENT_BASE_MENU,
-                                                  MainFrameView.RECENT_PCB_FILES_BASE_MENU, aPcbFileIndex + 1);
+            string aParameterName = String.Format(PreferencesController.PCB_FILE_BASE_SPACE,
+                                                  PreferencesController.RecentFileItemPrefix, aPcbFileIndex + 1);
             // each recent file needs its own parameter
             myPrefController.RegisterParameter(aParameterId, String.Empty, aParameterName, ParameterScope.UserOnly);
             aPcbFileIndex++;
@@ -183,7 +182,7 @@ namespace GALDELIO.Core.UI
          // A null view gives a null result, and nothing is registered or subscribed.
          if (theView != null)
          {
-            aResult = new DataViewController((CProTreeView)theView.GetContainedDataTreeView(), theViewType);
+            aResult = new DataViewController((CProTreeView)theView.TreeView, theViewType);
             myDisplayController.InstallDisplayView((IDisplayView)aResult);
             mySelectionController.InstallSelectionView(aResult);
             aResult.PopupRequested += myPopupHandlerMethod;
@@ -198,14 +197,14 @@ namespace GALDELIO.Core.UI
                                                                            bool isPritalio)
       {
          // The view is already a TabWindow, so the cast changes nothing.
-         ViewController aResult = new ViewController(((TabWindow)theView).GetContainedViewPort(), theViewType);
-         aResult.ShowMachineModel(isPritalio);
+         ViewController aResult = new ViewController(((TabWindow)theView).View.GetViewPort(), theViewType);
+         aResult.IsPritalio = isPritalio;
 
-         // Every view type except the analysis view gets true as the second zoom setting.
-         aResult.SetZoomMode(isNIS, theViewType != ViewType.ANALYSISVIEW);
+         // The Pritalio flag is set above, before the contexts are created.
+         aResult.CreateContexts(isNIS, isPritalio);
 
          // apply user preferences for performance quality
-         aResult.SetPerformanceQuality(
+         aResult.SetTolerances(
             (PerformanceQualitySettings)myPrefController.GetIntegerValue(null, (int)Parameter.PERFORMANCE_QUALITY), null);
 
          return aResult;
@@ -220,14 +219,14 @@ namespace GALDELIO.Core.UI
          ViewController aResult = (ViewController)createGraphicViewControllerInternal(theView,
                                                                                       theViewType, isNIS, isPritalio);
 
-         aResult.InitializePolyLineDrawer(theView.GetContainedViewPort(), isSupportPolygonalSelection);
-         aResult.SetSelectionColor(
+         aResult.SupportPolygonSelection(theView.View, isSupportPolygonalSelection);
+         aResult.SetRectangleColor(
             myPrefController.GetColorValue(null, (int)Parameter.SELECTIONRECTANGLE_COLOR));
 
          // Only views with polygonal selection report changes of the selection mode.
          if (isSupportPolygonalSelection)
          {
-            aResult.ViewSelectionModeChanged += new EventHandler(onViewSelectionModeChanged);
+            aResult.SelectionModeChanged += new EventHandler(onViewSelectionModeChanged);
          }
 
          // Registration comes after the whole setup, so the display and selection controllers only

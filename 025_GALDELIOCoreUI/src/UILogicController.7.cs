@@ -7,6 +7,7 @@ using System.Drawing;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.IContracts.EventArgs;
 using GALDELIO.Core.UI.Common;
+using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.Client.IContracts;
@@ -27,7 +28,7 @@ namespace GALDELIO.Core.UI
 		/// </summary>
 		public virtual IDocumentUpdater CreateDocumentUpdater()
 		{
-			return new OccDocumentUpdater();
+			return new GALDELIO.Core.OCC.Common.OccDocument.OccDocumentUpdater();
 		}
 
 		/// <summary>
@@ -93,7 +94,7 @@ namespace GALDELIO.Core.UI
 						// selections are updated.
 						case ObjectModifiedEventArgs.ViewUpdateType.Delete:
 							myDisplayController.EraseObjects(aIDList);
-							OnSelectionChanged(this, new GALDELIO.Core.IContracts.EventArgs.ObjectCollectionEventArgs(aIDList));
+							updateCurrentObjects(this, new GALDELIO.Core.IContracts.EventArgs.ObjectCollectionEventArgs(aIDList));
 							mySelectionController.UpdateSelection(((ObjectCollectionEventArgs)theArgs).ViewCategory);
 							break;
 
@@ -132,12 +133,12 @@ namespace GALDELIO.Core.UI
 		public void SetDocument(OperationLoadDocument theLoadOperation)
 		{
 			// A loaded document is always set with quiet mode off.
-			this.setDocumentBase(GALDELIO.Core.Client.ClientDocument.CreateBasicDocument(theLoadOperation), false);
+			this.setDocumentBase(theLoadOperation.Document, false);
 		}
 
 		public void SetDocument(OperationNewDocument theNewDocumentOperation, bool isQuietMode)
 		{
-			this.setDocumentBase(GALDELIO.Core.Client.ClientDocument.CreateBasicDocument(theNewDocumentOperation), isQuietMode);
+			this.setDocumentBase(theNewDocumentOperation.Document, isQuietMode);
 		}
 		
 		public void UnsetDocument()
@@ -199,10 +200,10 @@ namespace GALDELIO.Core.UI
 
 				// Only a running or executed operation is cancelled. Progress is ended and the
 				// active operation is cleared only in that case.
-				if ((aController != null) && ((aController.OperationState == OperationState.Running) || (aController.OperationState == OperationState.Executed)))
+				if ((aController != null) && ((aController.State == OperationState.Running) || (aController.State == OperationState.Executed)))
 				{
-					aController.Cancel();
-					myProgressable.EndProgress();
+					aController.Abort();
+					myProgressable.Reset();
 					myMainFrame.SetActiveOperation(null);
 				}
 			}
@@ -302,7 +303,7 @@ namespace GALDELIO.Core.UI
 				}
 			}
 			// Lets with intern popup.
-            myPopupController.Build(theSender, theArgs);
+            myPopupController.OnPopupRequested(theSender, theArgs);
 		}
 
 		private void onRecentFileActionHandler(object theSender, RecentFileEventArgs theArgs)
@@ -335,13 +336,38 @@ namespace GALDELIO.Core.UI
 		{
 			// Rights are checked for the active user from the preferences. The denial message
 			// names the operation through the Operations indexer.
-			string aUser = (string)myPrefController.GetValueEx(null, PreferencesController.AppPreferences.ActiveUser);
-			bool aRightsFlag = OperationHandler.HasAccessRights(theOperationID, aUser);
+			string aUser = myPrefController.GetStringValue(null, (int)GALDELIO.Core.UI.Common.Parameter.UserLevel);
+			bool aRightsFlag = AccessController.IsOperationValid(theOperationID, aUser);
 			if (!aRightsFlag)
 			{
-				myMessageViewController.AddMessage(MSG_TYPE.MSG_WARNING, AR.S(AccessRightIds.ACCESS_DENIED) + " : " + AR.S(myOperationStack.Operations[theOperationID].OperationName));
+				myMessageViewController.AddMessage(MSG_TYPE.MSG_WARNING, AR.S(AccessRightIds.ACCESS_DENIED) + " : " + AR.S(myOperationStack.OperationName(theOperationID)));
 			}
 			return aRightsFlag;
+		}
+
+		/// <summary>
+		/// The default of the length unit preference: the unit of the operating system.
+		/// </summary>
+		protected virtual int getDefaultWorkspaceID()
+		{
+			return (int)UnitSystem.GetOSUnitSystem().LengthUnit;
+		}
+
+		/// <summary>
+		/// Brings the availability of the commands up to date after objects have changed.
+		/// </summary>
+		protected virtual void refreshAfterObjectsModified()
+		{
+			myCommandAvailabilityController.UpdateCommandAvailability();
+		}
+
+		/// <summary>
+		/// Releases what the disposed document left behind: its undo/redo state and its memory.
+		/// </summary>
+		protected virtual void releaseDocumentResources()
+		{
+			OperationUndoRedo.UpdateAvailableStatus();
+			GC.Collect();
 		}
 
 		/// <summary>
@@ -371,9 +397,9 @@ namespace GALDELIO.Core.UI
 			// new document and never the old one.
 			myDocument = theNewDocument;
 
-            myPrefController.DispatchDocument(myDocument);
+            myPrefController.SetDocument(myDocument);
 
-			bool aViewsAvailable = this.SetDocumentSpecific(theNewDocument, isQuietMode);
+			bool aViewsAvailable = this.setDocument(theNewDocument, isQuietMode);
 
 			if (DocumentSet != null)
 			{
@@ -383,12 +409,12 @@ namespace GALDELIO.Core.UI
 			// Operation 39 is cast to OperationAssignTool. Its cursor is reset and the document
 			// state is updated before IsToolAssigned is read.
 			IOperationController aController = (IOperationController)myOperationStack.GetOperation(39, false);
-			((OperationAssignTool)aController).SetDefaultCursor(false);
-			updateDocumentState(true);
+			((OperationAssignTool)aController).AutoAssignResult = false;
+			onPreferencesChanged(true);
 
 			// Views count as available if SetDocumentSpecific reported them or if a tool is
 			// already assigned.
-			aViewsAvailable = aViewsAvailable || ((OperationAssignTool)aController).IsToolAssigned;
+			aViewsAvailable = aViewsAvailable || ((OperationAssignTool)aController).AutoAssignResult;
 
 			// When the document is unset, view availability is not set and the property view is
 			// not refreshed.
@@ -399,7 +425,7 @@ namespace GALDELIO.Core.UI
 				IList<ISelectionView> aViews = mySelectionController.SelectionViews(ViewType.Property);
 				if ((aViews != null) && (aViews.Count > 0))
 				{
-					(aViews[0] as PropertyViewController).UpdateView();
+					(aViews[0] as PropertyViewController).Refresh();
 				}
 			}
 

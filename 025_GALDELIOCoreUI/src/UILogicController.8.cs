@@ -34,13 +34,13 @@ namespace GALDELIO.Core.UI {
 
          // The version is recorded before the exit operation runs, so it is saved even if the user
          // cancels closing.
-         myPrefController.SetValue(null, (int)Parameter.LastUsedVersion, Utilities.GetApplicationVersion());
+         myPrefController.SetValue(null, (int)Parameter.LastUsedVersion, GALDELIO.Core.Utility.ApplicationInfo.Version.ToString());
 
          // Cancel is only touched when Execute reports success. Otherwise the form closes without
          // asking for confirmation.
          if (myOperationStack.StartOperation(1)) {
             // the user may cancel closing the application
-            theArgs.Cancel = !(top as OperationExit).Confirmation();
+            theArgs.Cancel = !(top as OperationExit).CanQuit;
          }
       }
 
@@ -143,7 +143,7 @@ namespace GALDELIO.Core.UI {
       /// <param name="theDocChanged">whether the document has been changed</param>
       protected virtual void onPreferencesChanged(bool theDocChanged) {
          // debug message reporting
-         bool showDebugMessages = (bool)getPreferenceDefault(PreferenceKey.ShowDebugMessages);
+         bool showDebugMessages = (bool)GetDefaultParameterValue((int)GALDELIO.Core.UI.Common.Parameter.IsVerbose);
          if (myPrefController.IsValueFound(null, (int)Parameter.ShowDebugMessages)) {
             showDebugMessages = myPrefController.GetBoolValue(null, (int)Parameter.ShowDebugMessages);
          }
@@ -151,7 +151,7 @@ namespace GALDELIO.Core.UI {
 
          if (myDocument != null) {
             // check undo/redo level
-            int undoRedoLevel = (int)getPreferenceDefault(PreferenceKey.UndoRedoLevel);
+            int undoRedoLevel = (int)GetDefaultParameterValue((int)GALDELIO.Core.UI.Common.Parameter.UndoRedoLevel);
             if (myPrefController.IsValueFound(null, (int)Parameter.UndoRedoLevel)) {
                undoRedoLevel = myPrefController.GetIntegerValue(null, (int)Parameter.UndoRedoLevel);
             }
@@ -168,7 +168,7 @@ namespace GALDELIO.Core.UI {
                }
                // write back corrected value
                myPrefController.SetValue(null, (int)Parameter.UndoRedoLevel, undoRedoLevel);
-               string msg = Strings.Res.GetString("INVALID_UNDO_REDO_USED", this, MaxUndoRedoLevel, undoRedoLevel);
+               string msg = GALDELIO.Core.Utility.TranslationController.format("INVALID_UNDO_REDO_USED", this, MaxUndoRedoLevel, undoRedoLevel);
                // re-use normal message reporting
                myMessageViewController.AddMessage(MSG_TYPE.ERROR, msg);
             }
@@ -192,10 +192,10 @@ namespace GALDELIO.Core.UI {
          if (myPrefController.IsValueFound(null, (int)Parameter.ErrorReport)) {
             // The stored integer is cast directly to MSG_TYPE. Without an entry, the current
             // reporting setting stays unchanged.
-            myMessageViewController.SetMessageReporting((MSG_TYPE)myPrefController.GetIntegerValue(null, (int)Parameter.ErrorReport));
+            myMessageViewController.PopupLevel = (MSG_TYPE)myPrefController.GetIntegerValue(null, (int)Parameter.ErrorReport);
          }
          if (myPrefController.IsValueFound(null, (int)Parameter.UserMessageReport)) {
-            myMessageViewController.SetUserMessageReporting((MSG_TYPE)myPrefController.GetIntegerValue(null, (int)Parameter.UserMessageReport));
+            myMessageViewController.PopupLevelWithoutView = (MSG_TYPE)myPrefController.GetIntegerValue(null, (int)Parameter.UserMessageReport);
          }
 
          updateAutoSaveMode();
@@ -203,11 +203,27 @@ namespace GALDELIO.Core.UI {
 
 
       /// <summary>
+      /// Applies the view preferences (performance quality, colour of the selection rectangle) to the graphic views.
+      /// </summary>
+      protected virtual void updateViewPreferences() {
+         foreach (ViewType aViewType in new ViewType[] { ViewType.View2D, ViewType.View3D }) {
+            foreach (IDisplayView aView in myDisplayController.DisplayViews(aViewType)) {
+               GALDELIO.Core.UI.View3D.ViewController aViewController = aView as GALDELIO.Core.UI.View3D.ViewController;
+               if (aViewController == null) {
+                  continue;
+               }
+               aViewController.SetTolerances((GALDELIO.Core.UI.View3D.PerformanceQualitySettings)myPrefController.GetIntegerValue(null, (int)Parameter.PERFORMANCE_QUALITY), myProgressable);
+               aViewController.SetRectangleColor(myPrefController.GetColorValue(null, (int)Parameter.SELECTIONRECTANGLE_COLOR));
+            }
+         }
+      }
+
+      /// <summary>
       /// Use preferences library path OR the default library path.
       /// </summary>
       private void reloadToolInstanceLibraryFile() {
          // The default path is computed up front so it can replace a missing or unset preference.
-         string defaultPath = Utilities.QueryFileOrPath(Utilities.GetUserDataPath(), "UNIT_LIB_LOC");
+         string defaultPath = Path.Combine(SettingsConfiguration.GetUserProfilePath(), "ToolInstances.xml");
          string myToolLibPathName = string.Empty;
 
          if (myPrefController.IsValueFound(null, (int)Parameter.ToolInstanceLibraryPath)) {
@@ -216,13 +232,13 @@ namespace GALDELIO.Core.UI {
             // A configured file that no longer exists is treated like an unset path, so the
             // default is used below.
             if (!File.Exists(myToolLibPathName)) {
-               NotificationCenter.Instance.Show(MSG_TYPE.WARNING, Strings.Res.GetString("DOCTOOLINSTANCELIB_NOT_FOUND", this, myToolLibPathName));
+               myMessageViewController.AddMessage(MSG_TYPE.WARNING, GALDELIO.Core.Utility.TranslationController.format("DOCTOOLINSTANCELIB_NOT_FOUND", this, myToolLibPathName));
                myToolLibPathName = string.Empty;
             }
          }
 
          if (string.IsNullOrEmpty(myToolLibPathName)) {
-            NotificationCenter.Instance.Show(MSG_TYPE.WARNING, Strings.Res.GetString("TOOLINSTANCELIB_NOT_FOUND", this, myToolLibPathName));
+            myMessageViewController.AddMessage(MSG_TYPE.WARNING, GALDELIO.Core.Utility.TranslationController.format("TOOLINSTANCELIB_NOT_FOUND", this, myToolLibPathName));
             //Revert to the default library path
             myToolLibPathName = defaultPath;
             // Writing the default back means later reloads find a valid preference entry.
@@ -233,15 +249,15 @@ namespace GALDELIO.Core.UI {
          // File.Copy throws if the template file does not exist.
          if (!File.Exists(myToolLibPathName)) {
             // create the library from the installed template
-            string templatePath = Utilities.QueryFileOrPath(Utilities.GetInstallPath(), "UNIT_LIB_LOC");
+            string templatePath = Path.Combine(SettingsConfiguration.GetApplicationDir(), "ToolInstances.xml");
             File.Copy(templatePath, myToolLibPathName, true);
-            NotificationCenter.Instance.Show(MSG_TYPE.WARNING, Strings.Res.GetString("TOOLINSTANCELIB_NOT_FOUND", this, myToolLibPathName));
+            myMessageViewController.AddMessage(MSG_TYPE.WARNING, GALDELIO.Core.Utility.TranslationController.format("TOOLINSTANCELIB_NOT_FOUND", this, myToolLibPathName));
          }
 
          // The pictured tool library is handed over only after the path has been settled and the
          // file exists.
          OperationTools op = myOperationStack.GetOperation(27, false) as OperationTools;
-         op.SetPicturedToolLibrary(myToolLibPathName);
+         op.UpdateToolInstances(myToolLibPathName);
       }
       #endregion
    }

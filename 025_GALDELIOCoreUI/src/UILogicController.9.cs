@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.UI.Common;
+using GALDELIO.Core.Utility;
 using Microsoft.Win32;
 
 namespace GALDELIO.Core.UI
@@ -46,7 +47,7 @@ namespace GALDELIO.Core.UI
 				{
 					// file does not exist
 					myMessageViewController.AddMessage(MSG_TYPE.WARNING,
-						StringTable.Tr("UILogicController::Load/W_NoToolLibraryFile", this, myPath));
+						TranslationController.format("UILogicController::Load/W_NoToolLibraryFile", this, myPath));
 				}
 
 				// fall back to the default tool library
@@ -67,11 +68,11 @@ namespace GALDELIO.Core.UI
 					File.Copy(mySourcePath, myPath, true);
 
 					myMessageViewController.AddMessage(MSG_TYPE.WARNING,
-						StringTable.Tr("UILogicController::Load/W_DefaultToolLibraryCreated", this, myPath));
+						TranslationController.format("UILogicController::Load/W_DefaultToolLibraryCreated", this, myPath));
 				}
 
 				myMessageViewController.AddMessage(MSG_TYPE.WARNING,
-					StringTable.Tr("UILogicController::Load/W_DefaultToolLibraryUsed", this, myPath));
+					TranslationController.format("UILogicController::Load/W_DefaultToolLibraryUsed", this, myPath));
 			}
 
 			var myToolFile = string.Empty;
@@ -79,7 +80,7 @@ namespace GALDELIO.Core.UI
 			{
 				// Without an active document the tool file stays empty and document library mode
 				// is left unchanged.
-				if (DocumentManager.ActiveDocument != null)
+				if (myDocument != null)
 				{
 					myToolFile = (string)myDocument.GetAttachedFile(1);
 					if (string.IsNullOrEmpty(myToolFile))
@@ -104,7 +105,7 @@ namespace GALDELIO.Core.UI
 						// missing, so the source file is checked again before copying.
 						if (!File.Exists(myPath))
 						{
-							var myText = StringTable.Tr("UILogicController::Load/E_NoToolLibraryFile", this, myPath);
+							var myText = TranslationController.format("UILogicController::Load/E_NoToolLibraryFile", this, myPath);
 							myMessageViewController.AddMessage(MSG_TYPE.ERROR, myText);
 							return;
 						}
@@ -115,10 +116,10 @@ namespace GALDELIO.Core.UI
 						myDocument.SetAttachedFile(1, myToolFile);
 					}
 
-					myOpTools.SetDocumentLibraryMode(true);
+					myOpTools.OverrideOldFile(true);
 
 					var myExit = OperationStack.GetOperation(1) as OperationExit;
-					myExit.SetDocumentToolLibrary(myToolFile);
+					myExit.AddTemporaryPath(myToolFile);
 				}
 			}
 			else
@@ -126,17 +127,17 @@ namespace GALDELIO.Core.UI
 				myToolFile = myPath;
 
 				// the document does not keep a tool library
-				if (DocumentManager.ActiveDocument != null)
+				if (myDocument != null)
 				{
 					// Clearing slot 1 drops any copy attached while the document mode was on.
-					DocumentManager.ActiveDocument.SetAttachedFile(1, null);
+					myDocument.SetAttachedFile(1, null);
 				}
 
-				myOpTools.SetDocumentLibraryMode(false);
+				myOpTools.OverrideOldFile(false);
 			}
 
 			// loads the tool library
-			myOpTools.LoadToolLibraryFile(myToolFile, theSync);
+			myOpTools.UpdateToolLibrary(myToolFile, theSync);
 		}
 
 		#region "Demo Mode"
@@ -156,13 +157,15 @@ namespace GALDELIO.Core.UI
 				myIsDemoMode = demoModeState.NoDemo;
 
 				Common.OperationTracker.SetDemoMode(false);
-				Tools.ToolManager.SetDemoMode(false);
+				OperationDocument.SaveForbidden = false;
+				OperationAbout.IsDemoVersion = false;
 
 				return true;
 			}
 
 			Common.OperationTracker.SetDemoMode(true);
-			Tools.ToolManager.SetDemoMode(true);
+			OperationDocument.SaveForbidden = true;
+			OperationAbout.IsDemoVersion = true;
 
 			// The registry timers are read only on the first switch into demo mode.
 			if (myIsDemoMode == demoModeState.NoDemo)
@@ -225,15 +228,15 @@ namespace GALDELIO.Core.UI
 			// The full span since prepareDemoMode is added on every call, so repeated calls in one
 			// session add the same stretch again.
 			var myUsedTime = myTimeNow.Ticks - myProgStart;
-			myUsedTime += (long)OptionsTool.ReadRegistryKey("Demo/Timer", "Used", 0L);
-			OptionsTool.WriteRegistryKey("Demo/Timer", "Used", myUsedTime, RegistryValueKind.QWord);
+			myUsedTime += (long)readDemoRegistryKey("Demo/Timer", "Used", 0L);
+			writeDemoRegistryKey("Demo/Timer", "Used", myUsedTime, RegistryValueKind.QWord);
 
 			// the used time reaches beyond the current time - end the demo period
 
 			if (myDemoStart + myUsedTime > DateTime.Now.Ticks + 72000000000L)
 			{
 				myDemoStart = 4320000000000;
-				OptionsTool.WriteRegistryKey("Demo/Timer", "Cur", myDemoStart, RegistryValueKind.QWord);
+				writeDemoRegistryKey("Demo/Timer", "Cur", myDemoStart, RegistryValueKind.QWord);
 			}
 		}
 
@@ -278,8 +281,8 @@ namespace GALDELIO.Core.UI
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void demoRunningMessage()
 		{
-			var myTitle = StringTable.Tr("UILogicController:DemoMode/Running_Title", this);
-			var myText = StringTable.Tr("UILogicController:DemoMode/Running_Text", this, DemoDaysLeft());
+			var myTitle = TranslationController.format("UILogicController:DemoMode/Running_Title", this);
+			var myText = TranslationController.format("UILogicController:DemoMode/Running_Text", this, DemoDaysLeft());
 
 			MessageBox.Show(myText, myTitle, MessageBoxButtons.OK, MessageBoxIcon.None);
 		}
@@ -290,8 +293,8 @@ namespace GALDELIO.Core.UI
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void demoExpiredMessage()
 		{
-			var myTitle = StringTable.Tr("UILogicController:DemoMode/Expired_Title", this);
-			var myText = StringTable.Tr("UILogicController:DemoMode/Expired_Text", this);
+			var myTitle = TranslationController.format("UILogicController:DemoMode/Expired_Title", this);
+			var myText = TranslationController.format("UILogicController:DemoMode/Expired_Text", this);
 
 			MessageBox.Show(myText, myTitle, MessageBoxButtons.OK, MessageBoxIcon.None);
 		}
@@ -322,20 +325,39 @@ namespace GALDELIO.Core.UI
 
 			// first start of the demo mode - initialize the registry values
 
-			if (OptionsTool.ReadRegistryKey("Demo/Timer", "Cur", null) == null)
+			if (readDemoRegistryKey("Demo/Timer", "Cur", null) == null)
 			{
-				OptionsTool.WriteRegistryKey("Demo/Timer", "Cur", DateTime.Now.Ticks, RegistryValueKind.QWord);
-				OptionsTool.WriteRegistryKey("Demo/Timer", "Used", 0L, RegistryValueKind.QWord);
-				OptionsTool.WriteRegistryKey("Demo/Timer", "TimeLength", 864000000000L, RegistryValueKind.QWord);
-				OptionsTool.WriteRegistryKey("Demo/Timer", "Count", 0, RegistryValueKind.DWord);
+				writeDemoRegistryKey("Demo/Timer", "Cur", DateTime.Now.Ticks, RegistryValueKind.QWord);
+				writeDemoRegistryKey("Demo/Timer", "Used", 0L, RegistryValueKind.QWord);
+				writeDemoRegistryKey("Demo/Timer", "TimeLength", 864000000000L, RegistryValueKind.QWord);
+				writeDemoRegistryKey("Demo/Timer", "Count", 0, RegistryValueKind.DWord);
 			}
 
-			myDemoStart = (long)OptionsTool.ReadRegistryKey("Demo/Timer", "Cur", 0L);
+			myDemoStart = (long)readDemoRegistryKey("Demo/Timer", "Cur", 0L);
 
 			// Session start used by CheckDemoMode to measure the time of this run.
 			myProgStart = DateTime.Now.Ticks;
 		}
 		#endregion
+
+		/// <summary>
+		/// Reads a value of the program's key (theKey below it) in the registry of the current user;
+		/// theDefault when the value is not set.
+		/// </summary>
+		private static object readDemoRegistryKey(string theKey, string theValueName, object theDefault)
+		{
+			return Registry.GetValue(demoRegistryKeyName(theKey), theValueName, theDefault) ?? theDefault;
+		}
+
+		private static void writeDemoRegistryKey(string theKey, string theValueName, object theValue, RegistryValueKind theKind)
+		{
+			Registry.SetValue(demoRegistryKeyName(theKey), theValueName, theValue, theKind);
+		}
+
+		private static string demoRegistryKeyName(string theKey)
+		{
+			return Registry.CurrentUser.Name + "\\Software\\" + (ApplicationInfo.ProductSubDirectory + "/" + theKey).Replace('/', '\\');
+		}
 
 		/// <summary>
 		/// Gets the user level, that is currently used as a default

@@ -257,5 +257,13 @@ namespace GALDELIO.Core.UI.Common
 		#endregion
 
 		#endregion
+
+		/// <summary>Raised when the access rights in force change (a virtual access controller is installed or removed).</summary>
+		public event System.EventHandler AccessChanged;
+
+		public void NotifyAccessChangedEvent ()
+		{
+			AccessChanged?.Invoke (this, System.EventArgs.Empty);
+		}
 	}
 }

@@ -501,5 +501,22 @@ namespace GALDELIO.Core.UI.Common
       }
 
       #endregion
+
+      /// <summary>
+      /// The message view the tracked operations report to.
+      /// </summary>
+      public GALDELIO.Core.IContracts.IMessageController MessageViewController { get; set; }
+
+      /// <summary>
+      /// Enables or disables the recent-file items of the given place in the list (1 = newest).
+      /// </summary>
+      public void EnableRecentFile(int theFileIndex, bool theIsEnabled)
+      {
+         foreach (KeyValuePair<object, Connection> aPair in myConnections)
+         {
+            if (aPair.Value.Binding == Binding.RecentFile && aPair.Value.Mode == theFileIndex && aPair.Key is ToolStripItem)
+               ((ToolStripItem)aPair.Key).Enabled = theIsEnabled;
+         }
+      }
    }
 }

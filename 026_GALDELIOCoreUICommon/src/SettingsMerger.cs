@@ -442,5 +442,33 @@ namespace GALDELIO.Core.UI.Common
         {
 
         }
+
+        private readonly System.Collections.Generic.List<string[]> myMergeList = new System.Collections.Generic.List<string[]>();
+        private readonly System.Collections.Generic.List<bool> myMergeDefFileUpdates = new System.Collections.Generic.List<bool>();
+
+        /// <summary>
+        /// Notes a settings part (by its scope name) to be merged from theSourceFile into theTargetFile
+        /// when MergeSettings runs.
+        /// </summary>
+        public void AssignMergeList(string theSourceFile, string theScopeName, string theTargetFile, bool isDefFileUpdate)
+        {
+            myMergeList.Add(new[] { theSourceFile, theScopeName, theTargetFile });
+            myMergeDefFileUpdates.Add(isDefFileUpdate);
+        }
+
+        /// <summary>
+        /// Merges every noted settings part, in the order noted, then what a derived merger adds for
+        /// the selected version.
+        /// </summary>
+        public void MergeSettings(string theSelectedVersionPath)
+        {
+            for (int i = 0; i < myMergeList.Count; i++)
+            {
+                StartMerge(Path.GetDirectoryName(myMergeList[i][0]), myMergeList[i][1], Path.GetDirectoryName(myMergeList[i][2]), myMergeDefFileUpdates[i]);
+            }
+            myMergeList.Clear();
+            myMergeDefFileUpdates.Clear();
+            PerformAdditionalMerging(theSelectedVersionPath);
+        }
     }
 }

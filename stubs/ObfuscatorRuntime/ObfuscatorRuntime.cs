@@ -46,6 +46,12 @@ namespace ResourceStrings
     public class Messages : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC { }
 
     public class StringLookup : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC { }
+
+    // Host through which 025 UILogicController.3.cs reads its hidden strings (by number, with a context).
+    public class ResourceManager : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC
+    {
+        public static string GetResource(int theOffset, object theContext) => eddZd7xLc(theOffset);
+    }
 }
 
 namespace LocalizationHelper

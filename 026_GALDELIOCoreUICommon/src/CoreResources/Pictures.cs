@@ -92,7 +92,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources
         public static Bitmap Process_25DBottom { get { return (Bitmap)ResourceManager.GetObject("Process_25DBottom"); } }
         public static Bitmap Process_25DDouble { get { return (Bitmap)ResourceManager.GetObject("Process_25DDouble"); } }
         public static Bitmap Process_25DTop { get { return (Bitmap)ResourceManager.GetObject("Process_25DTop"); } }
-        public static Bitmap ProductCode { get { return (Bitmap)ResourceManager.GetObject("ProductCode"); } }
+        public static string ProductCode { get { return ResourceManager.GetString("ProductCode"); } }
         public static Bitmap ReadFiducials { get { return (Bitmap)ResourceManager.GetObject("ReadFiducials"); } }
         public static Bitmap SelectDrillToolpath_1 { get { return (Bitmap)ResourceManager.GetObject("SelectDrillToolpath_1"); } }
         public static Bitmap SelectDrillToolpath_2 { get { return (Bitmap)ResourceManager.GetObject("SelectDrillToolpath_2"); } }

@@ -25,6 +25,9 @@ namespace GALDELIO.Core.Utility.EventArgs {
       get {
         return this.myUserData;
       }
+      set {
+        this.myUserData = value;
+      }
     }
   }
 }

@@ -69,6 +69,9 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Forms
             }
             return isLocalized;
         }
+
+        /// <summary>The title bar (caption) is shown; without it the form has no border.</summary>
+        public bool CaptionVisible { get { return FormBorderStyle != FormBorderStyle.None; } set { if (!value) FormBorderStyle = FormBorderStyle.None; else if (FormBorderStyle == FormBorderStyle.None) FormBorderStyle = FormBorderStyle.Sizable; } }
     }
 
     /// <summary>Style of a kit form.</summary>

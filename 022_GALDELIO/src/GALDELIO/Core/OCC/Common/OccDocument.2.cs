@@ -484,5 +484,18 @@ namespace GALDELIO.Core.OCC.Common
       int undos = undoCount();
       return HasRedos() && undos < myTransactionNames.Count ? myTransactionNames[undos] : string.Empty;
     }
+
+    private static readonly System.Collections.Generic.Dictionary<string, string> ourNativeMessages = new System.Collections.Generic.Dictionary<string, string>();
+
+    /// <summary>
+    /// Sets the translated text of a message of the native kernel (by its id), for the current language.
+    /// </summary>
+    public static void UpdateNativeMessages(string theMessageId, string theText)
+    {
+      lock (ourNativeMessages)
+      {
+        ourNativeMessages[theMessageId] = theText;
+      }
+    }
   }
 }
