@@ -79,6 +79,8 @@ public enum OperationID
     EXPORT_3D_OUTLINE = 57,
     SET_OUTLINELAYER = 58,
     HIDELOWTHRESHHOLD = 59,
+    AutoSave = 60,
+    SetManualCreate = 61,
 }
 
 public enum DisplayMode

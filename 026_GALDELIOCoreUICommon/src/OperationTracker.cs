@@ -503,6 +503,11 @@ namespace GALDELIO.Core.UI.Common
       #endregion
 
       /// <summary>
+      /// The message view the tracked operations report to.
+      /// </summary>
+      public GALDELIO.Core.IContracts.IMessageController MessageViewController { get; set; }
+
+      /// <summary>
       /// How many recent files are kept and shown.
       /// </summary>
       public int MaxNumberOfRecentFiles
