@@ -9,8 +9,11 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
 	/// Provides methods for manipulating visualization AIS context and
 	/// viewing the job on machine.
 	/// </summary>
-	public partial class MachViewController : ViewController
+	public unsafe partial class MachViewController : ViewController
 	{
+		private MachViewWindow myViewWindow;
+		private PlacementModel myPlacementModel;
+
 		#region Constructor
 
 		/// <summary>

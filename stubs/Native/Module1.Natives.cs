@@ -38,6 +38,11 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
 {
 internal static unsafe partial class NativeMethods
 {
+    // The machine view's display context keeps how many view transformations are assigned to it.
+    internal static void MachData_UpdatePhaseSelectability(AISObject_DisplayContext* p0, int p1) { }
+    internal static void MachData_DisplayContext_ClearTransformations(AISObject_DisplayContext* p0, bool p1) { var context = GALDELIO.Core.OCC.UnmanagedCommon.NativeDisplayContext.Find(p0); if (context != null) context.Transformations = 0; }
+    internal static void MachData_DisplayContext_AddTransformation(AISObject_DisplayContext* p0, MachData_Transformation* p1, bool p2) { var context = GALDELIO.Core.OCC.UnmanagedCommon.NativeDisplayContext.Find(p0); if (context != null && p1 != null) context.Transformations++; }
+    internal static bool MachData_DisplayContext_ContainsTransformations(AISObject_DisplayContext* p0) { var context = GALDELIO.Core.OCC.UnmanagedCommon.NativeDisplayContext.Find(p0); return context != null && context.Transformations > 0; }
     internal static void DeleteMeasurement(System.IntPtr p0) { }
     internal static MachData_Placement* MachData_Placement_Create() { return default; }
     internal static void* MachData_Placement_Delete(MachData_Placement* p0, int p1) { return default; }

@@ -28,6 +28,7 @@ namespace GALDELIO.Core.OCC.UnmanagedCommon
         public readonly SortedDictionary<int, NativeDisplayedObject> Displayed = new SortedDictionary<int, NativeDisplayedObject>();
         public readonly SortedSet<int> Selected = new SortedSet<int>();
         public bool HasLocalSelection;
+        public int Transformations;
 
         private static IntPtr allocate()
         {

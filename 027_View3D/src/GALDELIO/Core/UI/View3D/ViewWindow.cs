@@ -38,7 +38,12 @@ namespace GALDELIO.Core.UI.View3D
             Select,
             None,
             Accept,
-            Reject
+            Reject,
+            FitJobData = FitAll,
+            ZoomIn = Zoom,
+            ZoomOut = Zoom,
+            RotateXY = Rotate,
+            RotateZ = Rotate
         }
 
         public enum TypeOfOrientation

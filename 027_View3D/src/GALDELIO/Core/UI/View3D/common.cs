@@ -4,7 +4,8 @@ namespace GALDELIO.Core.UI.View3D
   public enum SelectionPolicy
   {
     Off = 0,
-    On = 1
+    On = 1,
+    Selectable = 2
   }
 
   public enum DynamicHilightPolicy
