@@ -111,6 +111,7 @@ internal unsafe partial class Module1
     internal static AISObject_SurfaceContext* CreateSurfaceContext(AISObject_DisplayContext* theContext) { return null; }
     internal static void ConvertWithProj(V3d_View* theView, int theX, int theY, out double theWorldX, out double theWorldY, out double theWorldZ, out double theProjX, out double theProjY, out double theProjZ) { theWorldX = theWorldY = theWorldZ = theProjX = theProjY = theProjZ = 0.0; }
     internal static void GetBndBox(AISObject_DisplayContext* theContext, NIS_View* theView, out double theLeft, out double theRight, out double theBottom, out double theTop) { theLeft = theRight = theBottom = theTop = 0.0; }
+    internal static void GetBndBoxPixels(AISObject_DisplayContext* theContext, NIS_View* theView, out int theLeft, out int theRight, out int theBottom, out int theTop) { theLeft = theRight = theBottom = theTop = 0; }
     internal static void DisplayPageOutlines(AISObject_DisplayContext* theContext, double theLeft, double theRight, double theBottom, double theTop, double theWidthStep, double theHeightStep, double theOverlap) { }
     internal static void ErasePageOutlines(AISObject_DisplayContext* theContext) { }
     internal static void SetBackgroundColor(V3d_View* theView, double theRed, double theGreen, double theBlue) { }

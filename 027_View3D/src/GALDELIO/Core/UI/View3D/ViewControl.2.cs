@@ -48,6 +48,19 @@ namespace GALDELIO.Core.UI.View3D
         }
 
         /// <summary>
+        /// The box of the objects shown in the view in pixels of the control; all zero when there
+        /// is none.
+        /// </summary>
+        public unsafe void GetBndBox(out int theLeft, out int theRight, out int theBottom, out int theTop)
+        {
+            theLeft = theRight = theBottom = theTop = 0;
+            if (myContext != null && Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u)
+            {
+                Module1.GetBndBoxPixels(myContext, Module1.GetNisView(myView.Inst()), out theLeft, out theRight, out theBottom, out theTop);
+            }
+        }
+
+        /// <summary>
         /// Background colour of the view.
         /// </summary>
         public Color Background()

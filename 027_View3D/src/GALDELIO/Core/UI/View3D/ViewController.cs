@@ -88,6 +88,15 @@ namespace GALDELIO.Core.UI.View3D
 			ActivateExternalPointClickedHandler (false);
 		}
 
+		/// <summary>
+		/// Create the Contexts for this view, for a toolpath write mode of Pritalio machines or not
+		/// </summary>
+		public void CreateContexts (bool createNIS, bool isView3d, bool isPritalio)
+		{
+			IsPritalio = isPritalio;
+			CreateContexts (createNIS, isView3d);
+		}
+
 		~ViewController ()
 		{
 			Dispose (false);
