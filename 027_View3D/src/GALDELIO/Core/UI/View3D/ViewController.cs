@@ -86,6 +86,10 @@ namespace GALDELIO.Core.UI.View3D
 			// is added. If the display context cannot be created, the method returns before this
 			// point and clicks keep being reported as points.
 			ActivateExternalPointClickedHandler (false);
+
+			// A viewport that has its window already gets its view now.
+			if (myViewPort.IsHandleCreated)
+				OnHandleCreated (myViewPort, EventArgs.Empty);
 		}
 
 		/// <summary>
