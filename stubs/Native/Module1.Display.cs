@@ -137,6 +137,11 @@ internal unsafe partial class Module1
     internal static int DisplayHotEdge(NIS_InteractiveContext* theContext, int thePointCount, Quantity_Color* theColor, double theWidth) { return ++ourHotObjects; }
     internal static void SetHotPoint(NIS_InteractiveContext* theContext, Handle_NIS_InteractiveObject* thePoint, double theX, double theY, double theZ) { }
     internal static void SetHotEdgePoint(NIS_InteractiveContext* theContext, Handle_NIS_InteractiveObject* theEdge, int theIndex, Handle_NIS_InteractiveObject* thePoint) { }
+    internal static void SetHotPointMarker(NIS_InteractiveContext* theContext, Handle_NIS_InteractiveObject* thePoint, int theType) { }
+    internal static void SetHotPointColor(NIS_InteractiveContext* theContext, Handle_NIS_InteractiveObject* thePoint, Quantity_Color* theColor) { }
+    internal static void SetHotObjectSelectable(NIS_InteractiveContext* theContext, Handle_NIS_InteractiveObject* theObject, uint theIsSelectable) { }
+    internal static void SetHotPointInversible(NIS_InteractiveContext* theContext, Handle_NIS_InteractiveObject* thePoint, uint theIsInversible) { }
+    internal static int DetectHotObject(NIS_InteractiveContext* theContext, Handle_NIS_View* theView, int theX, int theY) { return -1; }
     internal static void UpdateHotPoints(NIS_InteractiveContext* theContext, NIS_InteractiveContext* theViewContext, uint theIsForced) { }
 
     /// <summary>Keys of the hot points and edges drawn, one count for all contexts.</summary>

@@ -88,6 +88,60 @@ namespace GALDELIO.Core.UI.View3D
         }
 
         /// <summary>
+        /// Marker types of the hot points by number.
+        /// </summary>
+        public const int MT_POINT = (int)MarkerType.Point, MT_PLUS = (int)MarkerType.Plus, MT_CIRCLE = (int)MarkerType.Circle,
+            MT_ARROW_RIGHT = (int)MarkerType.ArrowRight, MT_ARROW_UP = (int)MarkerType.ArrowUp, MT_ARROW_LEFT = (int)MarkerType.ArrowLeft,
+            MT_ARROW_DOWN = (int)MarkerType.ArrowDown, MT_ARROW_UP_RIGHT = (int)MarkerType.ArrowUpRight, MT_ARROW_UP_LEFT = (int)MarkerType.ArrowUpLeft,
+            MT_ARROW_DOWN_LEFT = (int)MarkerType.ArrowDownLeft, MT_ARROW_DOWN_RIGHT = (int)MarkerType.ArrowDownRight;
+
+        public void SetPointType(int theKey, MarkerType theType)
+        {
+            SetPointType(theKey, (int)theType);
+        }
+
+        public unsafe void SetPointType(int theKey, int theType)
+        {
+            Module1.SetHotPointMarker(Module1.GetContextPtr(myContext), Module1.GetObjs(Module1.GetContextPtr(myContext), theKey), theType);
+        }
+
+        public unsafe void SetPointColor(int theKey, Color theColor)
+        {
+            Quantity_Color aColor;
+            GALDELIO.Core.OCC.Common.Util.ToQuantityColor(&aColor, theColor);
+            Module1.SetHotPointColor(Module1.GetContextPtr(myContext), Module1.GetObjs(Module1.GetContextPtr(myContext), theKey), &aColor);
+        }
+
+        /// <summary>
+        /// Whether the hot point can be picked.
+        /// </summary>
+        public unsafe void SetPointSelectable(int theKey, bool theIsSelectable)
+        {
+            Module1.SetHotObjectSelectable(Module1.GetContextPtr(myContext), Module1.GetObjs(Module1.GetContextPtr(myContext), theKey), theIsSelectable ? 1u : 0u);
+        }
+
+        /// <summary>
+        /// Whether the hot point is drawn inverted while it is highlighted.
+        /// </summary>
+        public unsafe void SetPointInversible(int theKey, bool theIsInversible)
+        {
+            Module1.SetHotPointInversible(Module1.GetContextPtr(myContext), Module1.GetObjs(Module1.GetContextPtr(myContext), theKey), theIsInversible ? 1u : 0u);
+        }
+
+        /// <summary>
+        /// The hot point under the pixel of the view, -1 if none; thePickedObject is the hot point or
+        /// edge found there.
+        /// </summary>
+        public unsafe int GetPointPicked(ViewControl theView, int theX, int theY, out int thePickedObject)
+        {
+            thePickedObject = -1;
+            if (theView == null || Module1.IsTransientNull((Handle_Standard_Transient*)theView.GetView()) != 0u)
+                return -1;
+            thePickedObject = Module1.DetectHotObject(Module1.GetContextPtr(myContext), theView.GetView(), theX, theY);
+            return myEdgeToPointsMap.ContainsKey(thePickedObject) ? -1 : thePickedObject;
+        }
+
+        /// <summary>
         /// Draws an edge through the points and registers it with them, so that moving a point
         /// redraws it.
         /// </summary>
