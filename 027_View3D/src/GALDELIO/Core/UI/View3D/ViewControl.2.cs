@@ -48,19 +48,6 @@ namespace GALDELIO.Core.UI.View3D
         }
 
         /// <summary>
-        /// The box of the objects shown in the view in pixels of the control; all zero when there
-        /// is none.
-        /// </summary>
-        public unsafe void GetBndBox(out int theLeft, out int theRight, out int theBottom, out int theTop)
-        {
-            theLeft = theRight = theBottom = theTop = 0;
-            if (myContext != null && Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u)
-            {
-                Module1.GetBndBoxPixels(myContext, Module1.GetNisView(myView.Inst()), out theLeft, out theRight, out theBottom, out theTop);
-            }
-        }
-
-        /// <summary>
         /// Background colour of the view.
         /// </summary>
         public Color Background()
@@ -192,6 +179,15 @@ namespace GALDELIO.Core.UI.View3D
         private unsafe void dispose(bool theIsExplicit)
         {
             myContext = null;
+        }
+    
+
+        /// <summary>The same box in whole units.</summary>
+        public void GetBndBox(out int theXMin, out int theXMax, out int theYMin, out int theYMax)
+        {
+            double aXMin, aXMax, aYMin, aYMax;
+            GetBndBox(out aXMin, out aXMax, out aYMin, out aYMax);
+            theXMin = (int)aXMin; theXMax = (int)aXMax; theYMin = (int)aYMin; theYMax = (int)aYMax;
         }
     }
 }
