@@ -14,6 +14,7 @@ namespace GALDELIO.Core.OCC.Common
         private const string KeyFlashedColor = "FlashedColor";
         private const string KeyTransparency = "Transparency";
         private const string KeyVisible = "IsVisible";
+        private const string KeyZOrder = "ZOrder";
 
         public void AssignDocument(OccDocument theDocument)
         {
@@ -93,11 +94,11 @@ namespace GALDELIO.Core.OCC.Common
         }
 
         /// <summary>
-        /// Gets the drawing order of a layer: its place among the document's layers.
+        /// Gets the drawing order of a layer: the one set, else its place among the document's layers.
         /// </summary>
         public int GetZOrder(int theLayerID)
         {
-            return checkModelValidity() ? Document.GetObjects(ObjectType.LayerObject).IndexOf(theLayerID) : InvalidID;
+            return checkModelValidity() ? getValue(getObject(theLayerID, ObjectType.LayerObject), KeyZOrder, Document.GetObjects(ObjectType.LayerObject).IndexOf(theLayerID)) : InvalidID;
         }
 
         public Color GetColor(int theLayerID)
@@ -210,6 +211,29 @@ namespace GALDELIO.Core.OCC.Common
                 }
             }
             return result;
+        }
+
+        public bool SetZOrder(int theLayerID, int theZOrder)
+        {
+            return setLayerValue(theLayerID, KeyZOrder, theZOrder);
+        }
+
+        public bool SetDColor(int theLayerID, Color theColor)
+        {
+            return setLayerValue(theLayerID, KeyDrawnColor, theColor.ToArgb());
+        }
+
+        public bool SetFColor(int theLayerID, Color theColor)
+        {
+            return setLayerValue(theLayerID, KeyFlashedColor, theColor.ToArgb());
+        }
+
+        /// <summary>
+        /// Sets whether the objects of a layer are drawn inverted (as clear areas).
+        /// </summary>
+        public bool SetIsInversed(int theLayerID, bool theIsInversed)
+        {
+            return setLayerValue(theLayerID, "IsInversed", theIsInversed ? 1 : 0);
         }
     }
 }
