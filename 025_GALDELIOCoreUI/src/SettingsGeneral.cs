@@ -65,6 +65,22 @@ namespace GALDELIO.Core.UI
         private SwitchState m_AutoSaveMode = SwitchState.Off;
 
         /// <summary>
+        /// Units of a page that keeps them apart from the culture modes (the 2D base layer's page).
+        /// </summary>
+        protected LengthUnits myUnits;
+
+        /// <summary>
+        /// Name of the property an expression reads: f => f.Units gives "Units".
+        /// </summary>
+        protected static string GetPropertyName<T>(System.Linq.Expressions.Expression<Func<T, object>> theProperty)
+        {
+            System.Linq.Expressions.Expression aBody = theProperty.Body;
+            if (aBody is System.Linq.Expressions.UnaryExpression)
+                aBody = ((System.Linq.Expressions.UnaryExpression)aBody).Operand;
+            return ((System.Linq.Expressions.MemberExpression)aBody).Member.Name;
+        }
+
+        /// <summary>
         /// The user levels are given by their keys; UserLevelValues gives their names.
         /// </summary>
         public SettingsGeneral(SettingsPanelController theController, string[] theUserLevelKeys)
