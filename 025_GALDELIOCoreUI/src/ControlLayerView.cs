@@ -112,7 +112,7 @@ namespace GALDELIO.Core.UI
         public void SetDisplayedColumnsOrder(string theOrder)
         {
             string[] anIndexes = theOrder.Split(',');
-            for (int i = 0; i < anIndexes.Length; i++)
+            for (int i = anIndexes.Length - 1; i >= 0; i--)
                 Columns[int.Parse(anIndexes[i])].DisplayIndex = i;
         }
 
