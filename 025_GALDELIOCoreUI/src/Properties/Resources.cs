@@ -49,5 +49,16 @@ namespace GALDELIO.Core.UI.Properties
         {
             get { return ResourceManager.GetString("STR_SW_BUILD", resourceCulture); }
         }
+    
+
+        internal static string Toolbars_label_category
+        {
+            get { return ResourceManager.GetString("Toolbars_label_category", resourceCulture); }
+        }
+
+        internal static string Keyboard_category
+        {
+            get { return ResourceManager.GetString("Keyboard_category", resourceCulture); }
+        }
     }
 }
