@@ -283,6 +283,17 @@ namespace GALDELIO.Core.UI
 		}
 
 		/// <summary>
+		/// Shows the document's layers again: rows of removed layers go, new layers get rows.
+		/// </summary>
+		public void Redisplay()
+		{
+			List<int> anIds = new List<int>(this.myIdToRowMap.Keys);
+			if (this.Displayed != null)
+				anIds.AddRange(this.Displayed.Where(anId => !this.myIdToRowMap.ContainsKey(anId)));
+			this.Redisplay(anIds, null);
+		}
+
+		/// <summary>
 		/// Raises the selection of the objects on the selected layers (see Selected).
 		/// </summary>
 		public void SelectLayerObjects()
