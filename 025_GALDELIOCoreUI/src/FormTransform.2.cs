@@ -108,7 +108,7 @@ namespace GALDELIO.Core.UI
             // tab and so the default action.
             myTabCtrl.TabPages.Clear();
 
-            if (theType == TypeOfTransformDialog.Structures)
+            if (theType == TypeOfTransformDialog.OnlyFor2DObjects)
             {
                 myTabCtrl.TabPages.Remove(my3DTabTranslate);
                 myTabCtrl.TabPages.Remove(my3DTabRotateAuto);
@@ -163,7 +163,7 @@ namespace GALDELIO.Core.UI
             {
                 // The dialog type, fixed in the constructor, decides which set of tabs is read; a
                 // 3D tab cannot be selected in Structures mode because it is never added.
-                if ((myType == TypeOfTransformDialog.Structures))
+                if ((myType == TypeOfTransformDialog.OnlyFor2DObjects))
                 {
                     return get2DAction();
                 }
@@ -198,7 +198,7 @@ namespace GALDELIO.Core.UI
                 return TransformAction.Scale;
             }
             // Returned when no known tab is selected, for example while the tab control is empty.
-            return TransformAction.None;
+            return TransformAction.Undefined;
         }
 
 
@@ -206,15 +206,15 @@ namespace GALDELIO.Core.UI
         {
             if (myTransAbsBtn.Checked)
             {
-                return TransformAction.TransAbsolutely;
+                return TransformAction.Translation2DAbsolute;
             }
             if (myTransRelSimpleBtn.Checked)
             {
-                return TransformAction.TransRelativelySimple;
+                return TransformAction.TranslationRelativeSimple;
             }
             // Periodic translation is the fallback when neither other option is checked, so this
             // branch also covers the case where no radio button is checked at all.
-            return TransformAction.TransRelativelyPeriodic;
+            return TransformAction.TranslationRelative;
 
         }
 
@@ -223,15 +223,15 @@ namespace GALDELIO.Core.UI
         {
             if (my2DRotateGroupCenterBtn.Checked)
             {
-                return TransformAction.RotateGroupCenter;
+                return TransformAction.RotationCenterGroup;
             }
             if (my2DRotateIndivCenterBtn.Checked)
             {
-                return TransformAction.RotateIndivCenters;
+                return TransformAction.RotationCenterIndiv;
             }
             // The user-defined center is the fallback, which also covers the case where both
             // center options are hidden or unchecked.
-            return TransformAction.RotateUserCenter;
+            return TransformAction.RotationPoint;
         }
 
 
@@ -247,7 +247,7 @@ namespace GALDELIO.Core.UI
             }
             // Mirroring about both axes is the fallback when neither single-axis option is
             // checked.
-            return TransformAction.MirrorXY;
+            return TransformAction.MirrorFree;
         }
 
         /// <summary>
@@ -270,13 +270,13 @@ namespace GALDELIO.Core.UI
             }
             if (this.myTabCtrl.SelectedTab == this.my3DTabRotateUser)
             {
-                return TransformAction.UserRotation;
+                return TransformAction.RotateUserAxis;
             }
             if (myTabCtrl.SelectedTab == this.my3DTabInvert)
             {
-                return TransformAction.InvertConductors;
+                return TransformAction.Invert;
             }
-            return TransformAction.None;
+            return TransformAction.Undefined;
         }
 
 
@@ -284,11 +284,11 @@ namespace GALDELIO.Core.UI
         {
             if (this.myMoveToCenterBtn.Checked)
             {
-                return TransformAction.PlotCenterToRef;
+                return TransformAction.TranslationToCenter;
             }
             // Moving the reference point to the center is the fallback when the move-to-center
             // option is unchecked.
-            return TransformAction.RefPointToCenter;
+            return TransformAction.Translation3DAbsolute;
         }
 
 
@@ -301,25 +301,25 @@ namespace GALDELIO.Core.UI
         {
             if (this.myRotateLocalXBtn.Checked)
             {
-                return TransformAction.Rotate90AroundLocalX;
+                return TransformAction.RotateFirstAxis;
             }
             if (myRotateLocalYBtn.Checked)
             {
-                return TransformAction.Rotate90AroundLocalY;
+                return TransformAction.RotateSecondAxis;
             }
             if (myRotateLocalZBtn.Checked)
             {
-                return TransformAction.Rotate90AroundLocalZ;
+                return TransformAction.RotateThirdAxis;
             }
             if (my3DRotateXBtn.Checked)
             {
-                return TransformAction.Rotate90AroundX;
+                return TransformAction.RotateXAxis;
             }
             if (my3DRotateYBtn.Checked)
             {
-                return TransformAction.Rotate90AroundY;
+                return TransformAction.RotateYAxis;
             }
-            return TransformAction.Rotate90AroundZ;
+            return TransformAction.RotateZAxis;
         }
 
 
@@ -329,7 +329,7 @@ namespace GALDELIO.Core.UI
             {
                 return TransformAction.ScaleSymmetric;
             }
-            return TransformAction.ScaleAsymmetric;
+            return TransformAction.ScaleNonSymmetric;
         }
 
         #endregion i_Private_Methods
@@ -374,7 +374,7 @@ namespace GALDELIO.Core.UI
         {
             // Only the 2D path is shown here; the 3D update is chosen for every dialog type other
             // than Structures.
-            if (myType == TypeOfTransformDialog.Structures)
+            if (myType == TypeOfTransformDialog.OnlyFor2DObjects)
             {
                 update2DTabsBySelectedObjs(theDescription, isMultipleSelection);
             }
@@ -389,7 +389,7 @@ namespace GALDELIO.Core.UI
         {
             // The same formatted text goes into all four 2D selection labels, one per 2D tab, so
             // the tabs stay consistent.
-            string description = String.Format(GALDELIO.Core.UI.CoreResources.Strings.ActualSelectGroup, theDescription);
+            string description = String.Format(GALDELIO.Core.UI.Common.CoreResources.Strings.ActualSelectGroup, theDescription);
             my2DSelectedObjs1.Text = description;
             my2DSelectedObjs2.Text = description;
             my2DSelectedObjs3.Text = description;

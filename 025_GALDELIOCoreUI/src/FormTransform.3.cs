@@ -174,9 +174,9 @@ namespace GALDELIO.Core.UI
       // one. A single notification follows below.
       myDontRaiseActionChanged = true;
       // Each value must lie within the control's Minimum and Maximum, otherwise setting it throws.
-      my3DTransX.Value = (decimal)theTranslation.X;
-      my3DTransY.Value = (decimal)theTranslation.Y;
-      my3DTransZ.Value = (decimal)theTranslation.Z;
+      my3DTransX.Value = theTranslation.X;
+      my3DTransY.Value = theTranslation.Y;
+      my3DTransZ.Value = theTranslation.Z;
       myDontRaiseActionChanged = false;
 
       // This is routed through the coordinate-change handler so that move-to-coordinates mode
@@ -201,8 +201,8 @@ namespace GALDELIO.Core.UI
         // The user-axis field is written only for user-axis rotation, but the automatic-axis field
         // is always written.
         if (CurrentAction == (TransformAction)(TransformAction.RotateUserAxis))
-          my3DRotateUserAngle.Value = (decimal)value;
-        my3DRotateAutoAngle.Value = (decimal)value;
+          my3DRotateUserAngle.Value = value;
+        my3DRotateAutoAngle.Value = value;
       }
     }
 
@@ -233,19 +233,19 @@ namespace GALDELIO.Core.UI
       // sets the end point and moves the mark back to the start.
       if (myFromPointLbl.Font.Bold)
       {
-        my3DRotateUserX1.Value = (decimal)theUserRotatePnt.X;
-        my3DRotateUserY1.Value = (decimal)theUserRotatePnt.Y;
-        my3DRotateUserZ1.Value = (decimal)theUserRotatePnt.Z;
-        my3DRotateUserX2.Value = (decimal)theUserRotatePnt.X;
-        my3DRotateUserY2.Value = (decimal)theUserRotatePnt.Y;
-        my3DRotateUserZ2.Value = (decimal)theUserRotatePnt.Z;
+        my3DRotateUserX1.Value = theUserRotatePnt.X;
+        my3DRotateUserY1.Value = theUserRotatePnt.Y;
+        my3DRotateUserZ1.Value = theUserRotatePnt.Z;
+        my3DRotateUserX2.Value = theUserRotatePnt.X;
+        my3DRotateUserY2.Value = theUserRotatePnt.Y;
+        my3DRotateUserZ2.Value = theUserRotatePnt.Z;
         setControlsFont(myToPointLbl, myFromPointLbl);
       }
       else
       {
-        my3DRotateUserX2.Value = (decimal)theUserRotatePnt.X;
-        my3DRotateUserY2.Value = (decimal)theUserRotatePnt.Y;
-        my3DRotateUserZ2.Value = (decimal)theUserRotatePnt.Z;
+        my3DRotateUserX2.Value = theUserRotatePnt.X;
+        my3DRotateUserY2.Value = theUserRotatePnt.Y;
+        my3DRotateUserZ2.Value = theUserRotatePnt.Z;
         setControlsFont(myFromPointLbl, myToPointLbl);
       }
       myDontRaiseActionChanged = false;

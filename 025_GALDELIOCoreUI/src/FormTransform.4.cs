@@ -22,8 +22,8 @@ namespace GALDELIO.Core.UI
 		public void GetTranslationRelativeSimpleValues( out Point2D theRelTranslationPnt )
 		{
 			theRelTranslationPnt = new Point2D();
-			theRelTranslationPnt.x = (double)my2DTransRelX.Value;
-			theRelTranslationPnt.y = (double)my2DTransRelY.Value;
+			theRelTranslationPnt.X = (double)my2DTransRelX.Value;
+			theRelTranslationPnt.Y = (double)my2DTransRelY.Value;
 		}
 
 		/// <summary>
@@ -35,7 +35,7 @@ namespace GALDELIO.Core.UI
 			// Assigning a value outside the control's Minimum/Maximum throws
 			// ArgumentOutOfRangeException. A NaN or infinite double throws OverflowException when
 			// converted to decimal.
-			set { my2DRotateAngle.Value = (decimal)value; }
+			set { my2DRotateAngle.Value = value; }
 		}
 
 		/// <summary>
@@ -45,8 +45,8 @@ namespace GALDELIO.Core.UI
 		public void GetRotationPoint( out Point2D theRotationPoint )
 		{
 			theRotationPoint = new Point2D();
-			theRotationPoint.x = (double)my2DRotateGivenPntX.Value;
-			theRotationPoint.y = (double)my2DRotateGivenPntY.Value;
+			theRotationPoint.X = (double)my2DRotateGivenPntX.Value;
+			theRotationPoint.Y = (double)my2DRotateGivenPntY.Value;
 		}
 
 		/// <summary>
@@ -57,11 +57,11 @@ namespace GALDELIO.Core.UI
 		public void GetMirrorValues( out Point2D thePnt1, out Point2D thePnt2 )
 		{
 			thePnt1 = new Point2D();
-			thePnt1.x = (double)my2DMirX1.Value;
-			thePnt1.y = (double)my2DMirY1.Value;
+			thePnt1.X = (double)my2DMirX1.Value;
+			thePnt1.Y = (double)my2DMirY1.Value;
 			thePnt2 = new Point2D();
-			thePnt2.x = (double)my2DMirX2.Value;
-			thePnt2.y = (double)my2DMirY2.Value;
+			thePnt2.X = (double)my2DMirX2.Value;
+			thePnt2.Y = (double)my2DMirY2.Value;
 		}
 
 
@@ -73,7 +73,7 @@ namespace GALDELIO.Core.UI
 			// The cast truncates a fractional control value toward zero. The setter assigns to the
 			// control, so a value outside its Minimum/Maximum throws ArgumentOutOfRangeException.
 			get { return (int)myScaleInPercent.Value; }
-			set { myScaleInPercent.Value = (decimal)value; }
+			set { myScaleInPercent.Value = value; }
 		}
 
 
@@ -91,7 +91,7 @@ namespace GALDELIO.Core.UI
 		public double TransRelYEdt
 		{
 			get { return (double)my2DTransRelY.Value; }
-			set { my2DTransRelY.Value = (decimal)value; }
+			set { my2DTransRelY.Value = value; }
 		}
 
 		/// <summary>
@@ -100,7 +100,7 @@ namespace GALDELIO.Core.UI
 		public double TransRelXEdt
 		{
 			get { return (double)my2DTransRelX.Value; }
-			set { my2DTransRelX.Value = (decimal)value; }
+			set { my2DTransRelX.Value = value; }
 		}
 		#endregion
 
@@ -164,43 +164,43 @@ namespace GALDELIO.Core.UI
 			myDontRaiseActionChanged = true;
 			switch ( CurrentAction )
 			{
-				case TransformAction.TransAbsolutePnt: // destination of absolute translation
-					my2DTransAbsX.Value = (decimal)thePointCoords.x;
-					my2DTransAbsY.Value = (decimal)thePointCoords.y;
+				case TransformAction.Translation2DAbsolute: // destination of absolute translation
+					my2DTransAbsX.Value = thePointCoords.X;
+					my2DTransAbsY.Value = thePointCoords.Y;
 					myDontRaiseActionChanged = false;
 					on2DTranslatePointChanged( my2DTransAbsY, null );
 					break;
-				case TransformAction.TransRelStartPnt:
+				case TransformAction.TranslationRelative:
 					setRelTranslationValues( thePointCoords );
 					myDontRaiseActionChanged = false;
 					on2DTranslatePointChanged( my2DTransRelYEnd, null );
 					break;
-				case TransformAction.RotationPnt:
-					my2DRotateGivenPntX.Value = (decimal)thePointCoords.x;
-					my2DRotateGivenPntY.Value = (decimal)thePointCoords.y;
+				case TransformAction.RotationPoint:
+					my2DRotateGivenPntX.Value = thePointCoords.X;
+					my2DRotateGivenPntY.Value = thePointCoords.Y;
 					myDontRaiseActionChanged = false;
 					on2DRotatePointChanged( my2DRotateGivenPntY, null );
 					break;
-				case TransformAction.MirrorFreePntEnd1:
-					my2DMirX1.Value = (decimal)thePointCoords.x;
-					my2DMirY1.Value = (decimal)thePointCoords.y;
+				case TransformAction.MirrorX:
+					my2DMirX1.Value = thePointCoords.X;
+					my2DMirY1.Value = thePointCoords.Y;
 					// The picked point becomes the first axis point and the second lies 10 units
 					// along x from it, giving a horizontal mirror axis. Example: a pick at (5, 3)
 					// sets the axis from (5, 3) to (15, 3).
-					my2DMirX2.Value = (decimal)thePointCoords.x + 10;
-					my2DMirY2.Value = (decimal)thePointCoords.y;
+					my2DMirX2.Value = thePointCoords.X + 10;
+					my2DMirY2.Value = thePointCoords.Y;
 					myDontRaiseActionChanged = false;
 					break;
-				case TransformAction.MirrorFreePntEnd2:
-					my2DMirX1.Value = (decimal)thePointCoords.x;
-					my2DMirY1.Value = (decimal)thePointCoords.y;
-					my2DMirX2.Value = (decimal)thePointCoords.x;
+				case TransformAction.MirrorY:
+					my2DMirX1.Value = thePointCoords.X;
+					my2DMirY1.Value = thePointCoords.Y;
+					my2DMirX2.Value = thePointCoords.X;
 					// The second axis point lies 10 units along y, giving a vertical mirror axis.
 					// Example: a pick at (5, 3) sets the axis from (5, 3) to (5, 13).
-					my2DMirY2.Value = (decimal)thePointCoords.y + 10;
+					my2DMirY2.Value = thePointCoords.Y + 10;
 					myDontRaiseActionChanged = false;
 					break;
-				case TransformAction.SelectMirrorPoints: // select a (new) point for mirror free
+				case TransformAction.MirrorFree: // select a (new) point for mirror free
 					setMirrorFreeValues( thePointCoords );
 					myDontRaiseActionChanged = false;
 					on2DMirrorPointChanged( my2DMirY2, null );
@@ -225,12 +225,12 @@ namespace GALDELIO.Core.UI
 			// and later picks move only the end.
 			if ( myTransRelStartXLbl.Font.Bold )
 			{
-				my2DTransRelXSt.Value = (decimal)theRelTranslationPnt.x;
-				my2DTransRelYSt.Value = (decimal)theRelTranslationPnt.y;
+				my2DTransRelXSt.Value = theRelTranslationPnt.X;
+				my2DTransRelYSt.Value = theRelTranslationPnt.Y;
 			}
 
-			my2DTransRelXEnd.Value = (decimal)theRelTranslationPnt.x;
-			my2DTransRelYEnd.Value = (decimal)theRelTranslationPnt.y;
+			my2DTransRelXEnd.Value = theRelTranslationPnt.X;
+			my2DTransRelYEnd.Value = theRelTranslationPnt.Y;
 
 			// Toggles the bold marker afterwards, so the next pick goes to the other vector point.
 			updateFontStyleForRelTranslation();
@@ -272,12 +272,12 @@ namespace GALDELIO.Core.UI
 			// pick sets both axis points, otherwise only the second point moves.
 			if ( myMirX1Lbl.Font.Bold )
 			{
-				my2DMirX1.Value = (decimal)theMirrorCoords.x;
-				my2DMirY1.Value = (decimal)theMirrorCoords.y;
+				my2DMirX1.Value = theMirrorCoords.X;
+				my2DMirY1.Value = theMirrorCoords.Y;
 			}
 
-			my2DMirX2.Value = (decimal)theMirrorCoords.x;
-			my2DMirY2.Value = (decimal)theMirrorCoords.y;
+			my2DMirX2.Value = theMirrorCoords.X;
+			my2DMirY2.Value = theMirrorCoords.Y;
 
 			updateFontStyleForMirrorFree();
 		}

@@ -20,7 +20,7 @@ namespace GALDELIO.Core.UI
         {
             // Only an UpDownBase sender can raise here, and only when the helper returns false for
             // it; any other sender is ignored.
-            if (sender is UpDownBase && !VKuBqC45eVUFGEPuyGp((UpDownBase)sender))
+            if (sender is UpDownBase && !IsReadOnly((UpDownBase)sender))
                 RaiseActionChanged();
         }
 
@@ -59,14 +59,14 @@ namespace GALDELIO.Core.UI
             my2DTransRelY.Enabled = !(myTransRelSimpleBtn.Checked);
 
             // The helper runs on every translate field, whether it was just enabled or disabled.
-            ximryL4BDVYIHfp2Z1U(my2DTransAbsX);
-            ximryL4BDVYIHfp2Z1U(my2DTransAbsY);
-            ximryL4BDVYIHfp2Z1U(my2DTransRelX);
-            ximryL4BDVYIHfp2Z1U(my2DTransRelY);
-            ximryL4BDVYIHfp2Z1U(my2DTransRelXSt);
-            ximryL4BDVYIHfp2Z1U(my2DTransRelYSt);
-            ximryL4BDVYIHfp2Z1U(my2DTransRelXEnd);
-            ximryL4BDVYIHfp2Z1U(my2DTransRelYEnd);
+            InvalidateControl(my2DTransAbsX);
+            InvalidateControl(my2DTransAbsY);
+            InvalidateControl(my2DTransRelX);
+            InvalidateControl(my2DTransRelY);
+            InvalidateControl(my2DTransRelXSt);
+            InvalidateControl(my2DTransRelYSt);
+            InvalidateControl(my2DTransRelXEnd);
+            InvalidateControl(my2DTransRelYEnd);
             // The action is raised after the fields change, so listeners see the state of the new
             // mode.
             RaiseActionChanged();
@@ -100,10 +100,10 @@ namespace GALDELIO.Core.UI
             my2DMirY1.Enabled = !(myMirLineBtn.Checked);
             my2DMirY2.Enabled = !(myMirLineBtn.Checked);
 
-            ximryL4BDVYIHfp2Z1U(my2DMirX1);
-            ximryL4BDVYIHfp2Z1U(my2DMirX2);
-            ximryL4BDVYIHfp2Z1U(my2DMirY1);
-            ximryL4BDVYIHfp2Z1U(my2DMirY2);
+            InvalidateControl(my2DMirX1);
+            InvalidateControl(my2DMirX2);
+            InvalidateControl(my2DMirY1);
+            InvalidateControl(my2DMirY2);
             RaiseActionChanged();
         }
 
@@ -135,12 +135,12 @@ namespace GALDELIO.Core.UI
                 return;
 
             // When neither the 2D nor the 3D listener is attached, nothing is computed or sent.
-            if (ch == null && ci == null)
+            if (Action2DChanged == null && Action3DChanged == null)
                 return;
 
             // Only Only2DVisible uses the 2D path. Every other dialog type goes through the 3D
             // path.
-            if (myType == TypeOfTransformDialog.Only2DVisible)
+            if (myType == TypeOfTransformDialog.OnlyFor2DObjects)
                 raise2DActionChanged();
             else
                 raise3DActionChanged();
@@ -156,53 +156,53 @@ namespace GALDELIO.Core.UI
 
             // Each action returns after raising once. An action that matches no branch raises
             // nothing.
-            if (action == TransformAction.TRANSLATE_ABSOLUTE)
+            if (action == TransformAction.Translation2DAbsolute)
             {
                 Point2D orig = new Point2D(my2DTransAbsX.getValue(), my2DTransAbsY.getValue());
-                ch(this, new PointEventArgs(orig, (int)action));
+                Action2DChanged(this, new PointEventArgs(orig, (int)action));
                 return;
             }
-            if (action == TransformAction.TRANSLATE_MOVE)
+            if (action == TransformAction.TranslationRelativeSimple)
             {
                 Point2D pt = new Point2D(my2DTransRelX.getValue(), my2DTransRelY.getValue());
                 // A move is sent as a vector from the origin. For example, an offset of (5, 3)
                 // goes out as (0, 0) to (5, 3), the same shape as a relative translation.
-                ch(this, new VectorEventArgs(new Point2D(0, 0), pt, (int)action));
+                Action2DChanged(this, new VectorEventArgs(new Point2D(0, 0), pt, (int)action));
                 return;
             }
-            if (action == TransformAction.TRANSLATE_RELATIVE)
+            if (action == TransformAction.TranslationRelative)
             {
                 // A relative translation sends the start point as the origin and the end point as
                 // the second point.
                 Point2D orig = new Point2D(my2DTransRelXSt.getValue(), my2DTransRelYSt.getValue()),
                         pt = new Point2D(my2DTransRelXEnd.getValue(), my2DTransRelYEnd.getValue());
-                ch(this, new VectorEventArgs(orig, pt, (int)action));
+                Action2DChanged(this, new VectorEventArgs(orig, pt, (int)action));
                 return;
             }
-            if (action == TransformAction.MIRROR_LINE)
+            if (action == TransformAction.MirrorFree)
             {
                 Point2D orig, dir;
                 GetMirrorValues(out orig, out dir);
-                ch(this, new VectorEventArgs(orig, dir, (int)action));
+                Action2DChanged(this, new VectorEventArgs(orig, dir, (int)action));
                 return;
             }
             // These three actions share one payload, the given rotation point.
-            if (action == TransformAction.ROT_GIVEN_PNT || action == TransformAction.LOGO || action == TransformAction.OBJECT)
+            if (action == TransformAction.RotationPoint || action == TransformAction.RotationCenterGroup || action == TransformAction.RotationCenterIndiv)
             {
                 Point2D pt = new Point2D(my2DRotateGivenPntX.getValue(), my2DRotateGivenPntY.getValue());
-                ch(this, new PointEventArgs(pt, (int)action));
+                Action2DChanged(this, new PointEventArgs(pt, (int)action));
                 return;
             }
             // Origin carries no coordinates, only the action code.
-            if (action == TransformAction.ORIGIN)
+            if (action == TransformAction.Scale)
             {
-                ch(this, new ActionEventArgs((int)action));
+                Action2DChanged(this, new ActionEventArgs((int)action));
                 return;
             }
             // Mirror and reset also carry only the action code.
-            if (action == TransformAction.MIRROR || action == TransformAction.RESET_INITIAL_VALUES)
+            if (action == TransformAction.MirrorX || action == TransformAction.MirrorY)
             {
-                ch(this, new ActionEventArgs((int)action));
+                Action2DChanged(this, new ActionEventArgs((int)action));
                 return;
             }
         }
@@ -214,24 +214,24 @@ namespace GALDELIO.Core.UI
             TransformAction action = get3DAction();
 
             // A user axis sends its two points as a vector.
-            if (action == TransformAction.ROTATE_USER)
+            if (action == TransformAction.RotateUserAxis)
             {
                 Point3D orig, dir;
                 GetRotateUserAxisPoints(out orig, out dir);
-                ci(this, new VectorEventArgs(orig, dir, (int)action));
+                Action3DChanged(this, new VectorEventArgs(orig, dir, (int)action));
                 return;
             }
             // An imbedded move sends one 3D point from the translation fields.
-            if (action == TransformAction.TRANSLATE_MOVE_IMBEDDED)
+            if (action == TransformAction.Translation3DAbsolute)
             {
                 Point3D pt;
                 Get3DTranslationCoords(out pt);
-                ci(this, new PointEventArgs(pt, (int)action));
+                Action3DChanged(this, new PointEventArgs(pt, (int)action));
                 return;
             }
 
             // Every other 3D action is sent with the action code alone.
-            ci(this, new ActionEventArgs((int)action));
+            Action3DChanged(this, new ActionEventArgs((int)action));
         }
 
         /// <summary>
@@ -255,7 +255,7 @@ namespace GALDELIO.Core.UI
                     // listener is told, and only then is the action raised, so it takes the 2D or
                     // 3D path of the new type.
                     applyDialogType(value);
-                    cj(this, new System.EventArgs());
+                    TypeChanged(this, new System.EventArgs());
                     RaiseActionChanged();
                 }
             }
@@ -267,42 +267,42 @@ namespace GALDELIO.Core.UI
         /// </summary>
         public void updateValues()
         {
-            vlUOBa4nqgBdEyMLqxO(my2DTransAbsX);
-            vlUOBa4nqgBdEyMLqxO(my2DTransAbsY);
-            vlUOBa4nqgBdEyMLqxO(my2DTransRelX);
-            vlUOBa4nqgBdEyMLqxO(my2DTransRelY);
-            vlUOBa4nqgBdEyMLqxO(my2DTransRelXSt);
-            vlUOBa4nqgBdEyMLqxO(my2DTransRelXEnd);
-            vlUOBa4nqgBdEyMLqxO(my2DTransRelYEnd);
-            vlUOBa4nqgBdEyMLqxO(my2DTransRelYSt);
+            UpdateNumericUpDown(my2DTransAbsX);
+            UpdateNumericUpDown(my2DTransAbsY);
+            UpdateNumericUpDown(my2DTransRelX);
+            UpdateNumericUpDown(my2DTransRelY);
+            UpdateNumericUpDown(my2DTransRelXSt);
+            UpdateNumericUpDown(my2DTransRelXEnd);
+            UpdateNumericUpDown(my2DTransRelYEnd);
+            UpdateNumericUpDown(my2DTransRelYSt);
 
-            vlUOBa4nqgBdEyMLqxO(my3DTransX);
-            vlUOBa4nqgBdEyMLqxO(my3DTransY);
-            vlUOBa4nqgBdEyMLqxO(my3DTransZ);
+            UpdateNumericUpDown(my3DTransX);
+            UpdateNumericUpDown(my3DTransY);
+            UpdateNumericUpDown(my3DTransZ);
 
-            vlUOBa4nqgBdEyMLqxO(my2DRotateAngle);
-            vlUOBa4nqgBdEyMLqxO(my2DRotateGivenPntX);
-            vlUOBa4nqgBdEyMLqxO(my2DRotateGivenPntY);
+            UpdateNumericUpDown(my2DRotateAngle);
+            UpdateNumericUpDown(my2DRotateGivenPntX);
+            UpdateNumericUpDown(my2DRotateGivenPntY);
 
-            vlUOBa4nqgBdEyMLqxO(my3DRotateAutoAngle);
-            vlUOBa4nqgBdEyMLqxO(my3DRotateUserAngle);
-            vlUOBa4nqgBdEyMLqxO(my3DRotateUserX1);
-            vlUOBa4nqgBdEyMLqxO(my3DRotateUserY1);
-            vlUOBa4nqgBdEyMLqxO(my3DRotateUserZ1);
-            vlUOBa4nqgBdEyMLqxO(my3DRotateUserX2);
-            vlUOBa4nqgBdEyMLqxO(my3DRotateUserY2);
-            vlUOBa4nqgBdEyMLqxO(my3DRotateUserZ2);
+            UpdateNumericUpDown(my3DRotateAutoAngle);
+            UpdateNumericUpDown(my3DRotateUserAngle);
+            UpdateNumericUpDown(my3DRotateUserX1);
+            UpdateNumericUpDown(my3DRotateUserY1);
+            UpdateNumericUpDown(my3DRotateUserZ1);
+            UpdateNumericUpDown(my3DRotateUserX2);
+            UpdateNumericUpDown(my3DRotateUserY2);
+            UpdateNumericUpDown(my3DRotateUserZ2);
 
-            vlUOBa4nqgBdEyMLqxO(my2DMirX1);
-            vlUOBa4nqgBdEyMLqxO(my2DMirY1);
-            vlUOBa4nqgBdEyMLqxO(my2DMirX2);
-            vlUOBa4nqgBdEyMLqxO(my2DMirY2);
+            UpdateNumericUpDown(my2DMirX1);
+            UpdateNumericUpDown(my2DMirY1);
+            UpdateNumericUpDown(my2DMirX2);
+            UpdateNumericUpDown(my2DMirY2);
 
-            vlUOBa4nqgBdEyMLqxO(myScaleInPercent);
-            vlUOBa4nqgBdEyMLqxO(my3DScaleSym);
-            vlUOBa4nqgBdEyMLqxO(my3DNonSymmScaleX);
-            vlUOBa4nqgBdEyMLqxO(my3DNonSymmScaleY);
-            vlUOBa4nqgBdEyMLqxO(my3DNonSymmScaleZ);
+            UpdateNumericUpDown(myScaleInPercent);
+            UpdateNumericUpDown(my3DScaleSym);
+            UpdateNumericUpDown(my3DNonSymmScaleX);
+            UpdateNumericUpDown(my3DNonSymmScaleY);
+            UpdateNumericUpDown(my3DNonSymmScaleZ);
         }
     }
 }

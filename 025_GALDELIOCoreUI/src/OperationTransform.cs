@@ -31,6 +31,74 @@ namespace GALDELIO.Core.UI
     /// </summary>
     public event EventHandler<ObjectCollectionEventArgs> NewObjectsCreated;
 
+    /// <summary>
+    /// Distance below which two coordinates count as equal
+    /// </summary>
+    private const double precision = 1e-6;
+
+    private ViewController myView;
+    private TransformModel myTransformModel;
+    private MeasureModel myMeasureModel;
+
+    /// <summary>
+    /// Selection filter of the operation; none in the base, a derived operation sets its own
+    /// </summary>
+    protected FilterObjectType mySelectionFilter;
+    private double[] myBndBox = new double[4];
+    private int myBndRecKey = -1;
+    private int myObjTmpKey = -1;
+    private List<int> myPrimitiveKeys = new List<int>();
+    private Dictionary<int, Color> mySurfaceKeys = new Dictionary<int, Color>();
+    private List<int> myCurveKeys = new List<int>();
+    private bool myDraggingIsActive;
+    private Color myTempObjectsColor = Color.Yellow;
+    private Color mySelectedFrameColor = Color.Orange;
+    private Color mySymmetryPointColor = Color.Yellow;
+    private Color myTargetPointColor = Color.Cyan;
+    private Color myRotateXColor = Color.Red;
+    private Color myRotateYColor = Color.Green;
+    private Color myRotateZColor = Color.Blue;
+    private Color myRotateUserAxisColor = Color.Magenta;
+    private Color myRotateUserAxisPoint1Color = Color.Yellow;
+    private Color myRotateUserAxisPoint2Color = Color.Cyan;
+    private Color myOuterSurfaceColor = Color.Green;
+    private Color myInnerSurfaceColor = Color.Red;
+    private MouseEventHandler myMouseDownHandler;
+    private MouseEventHandler myMouseUpHandler;
+    private MouseEventHandler myMouseMovedHandler;
+    private EventHandler<ClickEventArgs> myPointClickedHandler;
+    private EventHandler<ClickEventArgs> myPointDraggedHandler;
+
+    /// <summary>
+    /// Creates the operation with its dialog and models
+    /// </summary>
+    protected OperationTransform()
+      : base((int)OperationID.Transform)
+    {
+      OccDocument doc = UILogicController.Document as OccDocument;
+      this.myTransformModel = new TransformModel(doc);
+      this.myMeasureModel = new MeasureModel(doc);
+      this.myMouseDownHandler = this.onMouseDown;
+      this.myMouseUpHandler = this.onMouseUp;
+      this.myMouseMovedHandler = this.onMouseMoved;
+      this.myPointClickedHandler = this.onPointClicked;
+      this.myPointDraggedHandler = this.onPointDragged;
+
+      FormTransform dialog = new FormTransform(TypeOfTransformDialog.OnlyFor2DObjects);
+      dialog.SetLocalRotationColors(this.myRotateXColor, this.myRotateYColor, this.myRotateZColor);
+      dialog.Action2DChanged += this.onAction2DChanged;
+      dialog.Action3DChanged += this.onAction3DChanged;
+      dialog.TypeChanged += this.onDialogTypeChanged;
+      this.OperationView = dialog;
+      UILogicController.Instance.DocumentSet += this.OnDocumentSet;
+    }
+
+    /// <summary>
+    /// Gets the dialog type that fits the selected objects
+    /// </summary>
+    /// <returns>The tabs to show</returns>
+    protected abstract TypeOfTransformDialog defineDialogTypeBySelectedObjs();
+
     #region event handlers
 
     /// <summary>
@@ -119,12 +187,12 @@ namespace GALDELIO.Core.UI
     {
       DisplayController displayController = UILogicController.DisplayController as DisplayController;
 
-      ViewType viewType = ViewType.Mode3dViewType;
+      ViewType viewType = ViewType.View3D;
       // The 2D tab works in the transform view and the 3D tabs in the 3D view. The first view of
       // that type is used, or null if there is none.
       if ((this.OperationView as FormTransform).TypeOfVisibleTabs == TypeOfTransformDialog.OnlyFor2DObjects)
       {
-        viewType = ViewType.TransformViewType;
+        viewType = ViewType.View2D;
       }
 
       IList<IDisplayView> displayViews = displayController.DisplayViews(viewType);
@@ -195,7 +263,7 @@ namespace GALDELIO.Core.UI
       // If the box cannot be computed, the old box stays and no frame is redrawn.
       if (bNoError)
       {
-        if (this.myView.Type() == ViewType.TransformViewType)
+        if (this.myView.Type() == ViewType.View2D)
         {
           // 2D layout is min corner then max corner, matching the Rectangle primitive created in
           // onDialogTypeChanged.
@@ -272,7 +340,7 @@ namespace GALDELIO.Core.UI
       this.myView = this.getGraphicView();
       // The primitive type and the array length must match the view type. The Rectangle takes four
       // values and the Box takes six, and SelectionChanged fills exactly that many.
-      if (this.myView.Type() == ViewType.TransformViewType)
+      if (this.myView.Type() == ViewType.View2D)
       {
         this.myBndRecKey = this.myView.DisplayerPrimitives.CreateTemporary(PrimitiveType.Rectangle);
         this.myBndBox = new double[4];
@@ -297,7 +365,7 @@ namespace GALDELIO.Core.UI
 
       FormTransform dialog = this.OperationView as FormTransform;
       TransformAction action = dialog.CurrentAction;
-      if (action == TransformAction.mirrorHorizontal || action == TransformAction.mirrorVertical)
+      if (action == TransformAction.MirrorX || action == TransformAction.MirrorY)
       {
         IList<int> objects = UILogicController.SelectionController.Selected();
         double xMin;
@@ -555,13 +623,13 @@ namespace GALDELIO.Core.UI
       switch (action)
       {
         case TransformAction.Translation2DAbsolute:
-        case TransformAction.rotateRound2D:
+        case TransformAction.RotationPoint:
           pointEventArgs = theArgs as PointEventArgs;
           objectTmpVertexes.Add(pointEventArgs.X);
           objectTmpVertexes.Add(pointEventArgs.Y);
           this.myObjTmpKey = this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Plus, objectTmpVertexes, this.myTempObjectsColor);
           break;
-        case TransformAction.translateRelative2D:
+        case TransformAction.TranslationRelative:
         case TransformAction.MirrorFree:
           vectorEventArgs = theArgs as VectorEventArgs;
           objectTmpVertexes.Add(vectorEventArgs.X);
@@ -578,20 +646,20 @@ namespace GALDELIO.Core.UI
             objectTmpVertexes.Add(vectorEventArgs.EndX);
             objectTmpVertexes.Add(vectorEventArgs.EndY);
             this.myObjTmpKey = this.myView.DisplayerPrimitives.DisplayPrimitive(
-                            action == TransformAction.translateRelative2D ? PrimitiveType.Arrow : PrimitiveType.Line,
+                            action == TransformAction.TranslationRelative ? PrimitiveType.Arrow : PrimitiveType.Line,
                             objectTmpVertexes,
                             this.myTempObjectsColor);
           }
 
           break;
-        case TransformAction.rotate2D:
         case TransformAction.RotationCenterGroup:
+        case TransformAction.RotationCenterIndiv:
           // Group rotation marks the centre for any non-empty selection. Individual rotation can
           // show one centre only for a single object, because each object turns about its own
           // centre.
           if (selectedObjs != null &&
-              ((action == TransformAction.rotate2D && selectedObjs.Count > 0) ||
-               (action == TransformAction.RotationCenterGroup && selectedObjs.Count == 1)))
+              ((action == TransformAction.RotationCenterGroup && selectedObjs.Count > 0) ||
+               (action == TransformAction.RotationCenterIndiv && selectedObjs.Count == 1)))
           {
             if (this.myTransformModel.GetCenter(selectedObjs, out centerX, out centerY, out centerZ))
             {
@@ -601,24 +669,24 @@ namespace GALDELIO.Core.UI
               this.myObjTmpKey = this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Plus, objectTmpVertexes, this.myTempObjectsColor);
             }
           }
-          else if (action == TransformAction.RotationCenterGroup && selectedObjs != null && selectedObjs.Count > 1)
+          else if (action == TransformAction.RotationCenterIndiv && selectedObjs != null && selectedObjs.Count > 1)
           {
             dialog.SetPointCoords(new Point2D(0d, 0d));
           }
 
           break;
-        case TransformAction.mirrorHorizontal:
-        case TransformAction.mirrorVertical:
+        case TransformAction.MirrorX:
+        case TransformAction.MirrorY:
           if (this.myTransformModel.GetBox(selectedObjs, out xMin, out yMin, out zMin, out xMax, out yMax, out zMax))
           {
             dialog.GetMirrorValues(out firstMirrorPoint, out secondMirrorPoint);
             // A mirror line already lying on the top edge (horizontal) or right edge (vertical) of
             // the box is kept. Any other line is reset to the min corner, and the mirror values
             // are read again so the preview matches the dialog.
-            isOnTopEdge = action == TransformAction.mirrorHorizontal &&
+            isOnTopEdge = action == TransformAction.MirrorX &&
                           Math.Abs(firstMirrorPoint.Y - secondMirrorPoint.Y) < precision &&
                           Math.Abs(firstMirrorPoint.Y - yMax) < precision;
-            isOnRightEdge = action == TransformAction.mirrorVertical &&
+            isOnRightEdge = action == TransformAction.MirrorY &&
                             Math.Abs(firstMirrorPoint.X - secondMirrorPoint.X) < precision &&
                             Math.Abs(firstMirrorPoint.X - xMax) < precision;
             if (!isOnTopEdge && !isOnRightEdge)
@@ -950,9 +1018,9 @@ namespace GALDELIO.Core.UI
       // selected objects are redrawn.
       if (createdObjects != null && this.NewObjectsCreated != null)
       {
-        this.NewObjectsCreated(this, new ObjectCollectionEventArgs(createdObjects));
+        this.NewObjectsCreated(this, new ObjectCollectionEventArgs(createdObjects.ToList()));
         // Redisplay happens before commit or abort, inside the open transaction.
-        this.redisplayObjects(selectedObjs, ObjectModifiedEventArgs.ViewUpdateType.Full);
+        this.redisplayObjects(selectedObjs, ObjectModifiedEventArgs.ViewUpdateType.Modify);
       }
       else
       {
@@ -993,7 +1061,7 @@ namespace GALDELIO.Core.UI
       IEnumerable<int> _2dSelectedOnly = theSelectedObjects.Except<int>(_3dSelectedOnly);
       if (_2dSelectedOnly != null)
       {
-        this.raiseObjectsModifiedEvent(this, new ObjectModifiedEventArgs(ViewType.GraphicView, theUpdateType, _2dSelectedOnly));
+        this.raiseObjectsModifiedEvent(this, new ObjectModifiedEventArgs(ViewType.View2D, theUpdateType, _2dSelectedOnly.ToList()));
       }
 
       if (_3dSelectedOnly != null)
@@ -1009,7 +1077,7 @@ namespace GALDELIO.Core.UI
     protected virtual void redisplay3DObjects(IList<int> theSelectedObjects)
     {
       // Derived operations may override this to redraw 3D objects differently.
-      this.raiseObjectsModifiedEvent(this, new ObjectModifiedEventArgs(ViewType.Mode3dViewType, theSelectedObjects));
+      this.raiseObjectsModifiedEvent(this, new ObjectModifiedEventArgs(ViewType.View3D, theSelectedObjects));
     }
 
     /// <summary>
@@ -1049,18 +1117,18 @@ namespace GALDELIO.Core.UI
       {
         case TransformAction.Translation2DAbsolute:
           return this.translateAbsolute2D(selectedObjs);
-        case TransformAction.translateBBox2D:
+        case TransformAction.TranslationRelativeSimple:
           return this.translateRelativeSimple(selectedObjs);
-        case TransformAction.translateRelative2D:
+        case TransformAction.TranslationRelative:
           return this.translateRelative(selectedObjs);
-        case TransformAction.RotationCenterGroup:
+        case TransformAction.RotationCenterIndiv:
           return this.rotateCenterIndividualy(selectedObjs);
-        case TransformAction.rotate2D:
+        case TransformAction.RotationCenterGroup:
           return this.rotateCenterGroup(selectedObjs);
-        case TransformAction.rotateRound2D:
+        case TransformAction.RotationPoint:
           return this.rotateRoundPoint(selectedObjs);
-        case TransformAction.mirrorHorizontal:
-        case TransformAction.mirrorVertical:
+        case TransformAction.MirrorX:
+        case TransformAction.MirrorY:
         case TransformAction.MirrorFree:
           return this.mirrorObjects(selectedObjs);
         case TransformAction.Scale:
@@ -1457,7 +1525,7 @@ namespace GALDELIO.Core.UI
       IList<int> surfaceKeys;
       // The 2D view holds only the single key myObjTmpKey. The 3D collections are left untouched
       // in that case.
-      if (this.myView.Type() == ViewType.TransformViewType)
+      if (this.myView.Type() == ViewType.View2D)
       {
         this.myView.DisplayerPrimitives.ErasePrimitive(this.myObjTmpKey);
         this.myObjTmpKey = -1;
@@ -1530,12 +1598,12 @@ namespace GALDELIO.Core.UI
             return TranslationController.tr("move", this);
           }
 
-        case TransformAction.translateBBox2D:
+        case TransformAction.TranslationRelativeSimple:
           {
             return TranslationController.tr("translateBBox", this);
           }
 
-        case TransformAction.translateRelative2D:
+        case TransformAction.TranslationRelative:
           {
             return TranslationController.tr("translateRelative", this);
           }
@@ -1545,29 +1613,29 @@ namespace GALDELIO.Core.UI
             return TranslationController.tr("translateToCenter", this);
           }
 
-        case TransformAction.rotate2D:
+        case TransformAction.RotationCenterGroup:
           {
             return TranslationController.tr("rotate2D", this);
           }
 
-        case TransformAction.RotationCenterGroup:
+        case TransformAction.RotationCenterIndiv:
           {
             return TranslationController.tr("rotateAroundCenterIndividually", this);
           }
 
-        case TransformAction.rotateRound2D:
+        case TransformAction.RotationPoint:
           {
             return TranslationController.tr("rotateRound", this);
           }
 
         // All three mirror actions share one text, and the X, Y and Z axis rotations share
         // another.
-        case TransformAction.mirrorHorizontal:
+        case TransformAction.MirrorX:
           {
             return TranslationController.tr("mirror", this);
           }
 
-        case TransformAction.mirrorVertical:
+        case TransformAction.MirrorY:
           {
             return TranslationController.tr("mirror", this);
           }

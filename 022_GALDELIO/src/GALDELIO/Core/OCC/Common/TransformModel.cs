@@ -38,13 +38,13 @@ namespace GALDELIO.Core.OCC.Common
       return modify("Scale", theObjectIDs, theScaleX, theScaleY, theScaleZ);
     }
 
-    public bool Scale(IEnumerable<int> theObjectIDs, double theScale, out IList<int> theCreatedObjects)
+    public bool Scale(IEnumerable<int> theObjectIDs, double theScale, out IEnumerable<int> theCreatedObjects)
     {
       theCreatedObjects = new List<int>();
       return modify("Scale", theObjectIDs, theScale, theScale, theScale);
     }
 
-    public bool ScaleIndividually(IEnumerable<int> theObjectIDs, double theScale, out IList<int> theCreatedObjects)
+    public bool ScaleIndividually(IEnumerable<int> theObjectIDs, double theScale, out IEnumerable<int> theCreatedObjects)
     {
       theCreatedObjects = new List<int>();
       return modify("ScaleIndividually", theObjectIDs, theScale);
