@@ -338,16 +338,17 @@ namespace GALDELIO.Core.UI
       // -1 marks that no temporary primitive is held until a new one is created for the new view.
       this.myBndRecKey = -1;
       this.myView = this.getGraphicView();
+      (this.OperationView as FormTransform).Context = this.myView;
       // The primitive type and the array length must match the view type. The Rectangle takes four
       // values and the Box takes six, and SelectionChanged fills exactly that many.
       if (this.myView.Type() == ViewType.View2D)
       {
-        this.myBndRecKey = this.myView.DisplayerPrimitives.CreateTemporary(PrimitiveType.Rectangle);
+        this.myBndRecKey = this.myView.DisplayerPrimitives.CreateTemporary(PrimitiveType.Rectangle2d);
         this.myBndBox = new double[4];
       }
       else
       {
-        this.myBndRecKey = this.myView.DisplayerPrimitives.CreateTemporary(PrimitiveType.Box);
+        this.myBndRecKey = this.myView.DisplayerPrimitives.CreateTemporary(PrimitiveType.Box3d);
         this.myBndBox = new double[6];
       }
 
@@ -396,7 +397,7 @@ namespace GALDELIO.Core.UI
           objectTmpVertexes.Add(firstMirrorPoint.Y);
           objectTmpVertexes.Add(secondMirrorPoint.X);
           objectTmpVertexes.Add(secondMirrorPoint.Y);
-          this.myObjTmpKey = this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Line, objectTmpVertexes, this.myTempObjectsColor);
+          this.myObjTmpKey = this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Line2d, objectTmpVertexes, this.myTempObjectsColor);
         }
       }
       else if (action == TransformAction.RotateUserAxis)
@@ -627,7 +628,7 @@ namespace GALDELIO.Core.UI
           pointEventArgs = theArgs as PointEventArgs;
           objectTmpVertexes.Add(pointEventArgs.X);
           objectTmpVertexes.Add(pointEventArgs.Y);
-          this.myObjTmpKey = this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Plus, objectTmpVertexes, this.myTempObjectsColor);
+          this.myObjTmpKey = this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Point2d, objectTmpVertexes, this.myTempObjectsColor);
           break;
         case TransformAction.TranslationRelative:
         case TransformAction.MirrorFree:
@@ -639,14 +640,14 @@ namespace GALDELIO.Core.UI
           if (Math.Abs(vectorEventArgs.X - vectorEventArgs.EndX) < precision &&
               Math.Abs(vectorEventArgs.Y - vectorEventArgs.EndY) < precision)
           {
-            this.myObjTmpKey = this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Plus, objectTmpVertexes, this.myTempObjectsColor);
+            this.myObjTmpKey = this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Point2d, objectTmpVertexes, this.myTempObjectsColor);
           }
           else
           {
             objectTmpVertexes.Add(vectorEventArgs.EndX);
             objectTmpVertexes.Add(vectorEventArgs.EndY);
             this.myObjTmpKey = this.myView.DisplayerPrimitives.DisplayPrimitive(
-                            action == TransformAction.TranslationRelative ? PrimitiveType.Arrow : PrimitiveType.Line,
+                            action == TransformAction.TranslationRelative ? PrimitiveType.Edge2d : PrimitiveType.Line2d,
                             objectTmpVertexes,
                             this.myTempObjectsColor);
           }
@@ -666,7 +667,7 @@ namespace GALDELIO.Core.UI
               dialog.SetPointCoords(new Point2D(centerX, centerY));
               objectTmpVertexes.Add(centerX);
               objectTmpVertexes.Add(centerY);
-              this.myObjTmpKey = this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Plus, objectTmpVertexes, this.myTempObjectsColor);
+              this.myObjTmpKey = this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Point2d, objectTmpVertexes, this.myTempObjectsColor);
             }
           }
           else if (action == TransformAction.RotationCenterIndiv && selectedObjs != null && selectedObjs.Count > 1)
@@ -699,7 +700,7 @@ namespace GALDELIO.Core.UI
             objectTmpVertexes.Add(firstMirrorPoint.Y);
             objectTmpVertexes.Add(secondMirrorPoint.X);
             objectTmpVertexes.Add(secondMirrorPoint.Y);
-            this.myObjTmpKey = this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Line, objectTmpVertexes, this.myTempObjectsColor);
+            this.myObjTmpKey = this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Line2d, objectTmpVertexes, this.myTempObjectsColor);
           }
 
           break;
@@ -753,7 +754,7 @@ namespace GALDELIO.Core.UI
             objectTmpVertexes.Add(centerX);
             objectTmpVertexes.Add(centerY);
             objectTmpVertexes.Add(centerZ);
-            this.myPrimitiveKeys.Add(this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Point, objectTmpVertexes, this.mySymmetryPointColor));
+            this.myPrimitiveKeys.Add(this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Point3d, objectTmpVertexes, this.mySymmetryPointColor));
           }
 
           List<double> targetVertexes = new List<double>();
@@ -771,7 +772,7 @@ namespace GALDELIO.Core.UI
             targetVertexes.Add(0d);
           }
 
-          this.myPrimitiveKeys.Add(this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Point, targetVertexes, this.myTargetPointColor));
+          this.myPrimitiveKeys.Add(this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Point3d, targetVertexes, this.myTargetPointColor));
           break;
         case TransformAction.RotateFirstAxis:
         case TransformAction.RotateSecondAxis:
@@ -790,25 +791,25 @@ namespace GALDELIO.Core.UI
             objectTmpVertexes.Add(xRotationPoint);
             objectTmpVertexes.Add(yRotationPoint);
             objectTmpVertexes.Add(zRotationPoint);
-            this.myPrimitiveKeys.Add(this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Point, objectTmpVertexes, this.mySymmetryPointColor));
+            this.myPrimitiveKeys.Add(this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Point3d, objectTmpVertexes, this.mySymmetryPointColor));
 
             // The list now holds six values: the rotation point followed by the first axis
             // direction, the input of an Axis primitive.
             objectTmpVertexes.Add(firstAxisX);
             objectTmpVertexes.Add(firstAxisY);
             objectTmpVertexes.Add(firstAxisZ);
-            this.myPrimitiveKeys.Add(this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Axis, objectTmpVertexes, this.myRotateXColor));
+            this.myPrimitiveKeys.Add(this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Line3d, objectTmpVertexes, this.myRotateXColor));
 
             // Only entries 3 to 5 are replaced, so all three axes share the same rotation point.
             objectTmpVertexes[3] = secondAxisX;
             objectTmpVertexes[4] = secondAxisY;
             objectTmpVertexes[5] = secondAxisZ;
-            this.myPrimitiveKeys.Add(this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Axis, objectTmpVertexes, this.myRotateYColor));
+            this.myPrimitiveKeys.Add(this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Line3d, objectTmpVertexes, this.myRotateYColor));
 
             objectTmpVertexes[3] = thirdAxisX;
             objectTmpVertexes[4] = thirdAxisY;
             objectTmpVertexes[5] = thirdAxisZ;
-            this.myPrimitiveKeys.Add(this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Axis, objectTmpVertexes, this.myRotateZColor));
+            this.myPrimitiveKeys.Add(this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Line3d, objectTmpVertexes, this.myRotateZColor));
           }
 
           break;
@@ -829,21 +830,21 @@ namespace GALDELIO.Core.UI
           objectTmpVertexes.Add(vectorEventArgs.X);
           objectTmpVertexes.Add(vectorEventArgs.Y);
           objectTmpVertexes.Add(vectorEventArgs.Z);
-          this.myPrimitiveKeys.Add(this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Point, objectTmpVertexes, this.myRotateUserAxisPoint1Color));
+          this.myPrimitiveKeys.Add(this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Point3d, objectTmpVertexes, this.myRotateUserAxisPoint1Color));
 
           // The first three entries are overwritten with the end point, so the second marker sits
           // at the axis end.
           objectTmpVertexes[0] = vectorEventArgs.EndX;
           objectTmpVertexes[1] = vectorEventArgs.EndY;
           objectTmpVertexes[2] = vectorEventArgs.EndZ;
-          this.myPrimitiveKeys.Add(this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Point, objectTmpVertexes, this.myRotateUserAxisPoint2Color));
+          this.myPrimitiveKeys.Add(this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Point3d, objectTmpVertexes, this.myRotateUserAxisPoint2Color));
 
           // The direction is start minus end, appended after the end point. The axis is therefore
           // drawn from the end point toward the start.
           objectTmpVertexes.Add(vectorEventArgs.X - vectorEventArgs.EndX);
           objectTmpVertexes.Add(vectorEventArgs.Y - vectorEventArgs.EndY);
           objectTmpVertexes.Add(vectorEventArgs.Z - vectorEventArgs.EndZ);
-          this.myPrimitiveKeys.Add(this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Axis, objectTmpVertexes, this.myRotateUserAxisColor));
+          this.myPrimitiveKeys.Add(this.myView.DisplayerPrimitives.DisplayPrimitive(PrimitiveType.Line3d, objectTmpVertexes, this.myRotateUserAxisColor));
           break;
         case TransformAction.Invert:
           foreach (int item in this.get3DSelectedOnly(true))

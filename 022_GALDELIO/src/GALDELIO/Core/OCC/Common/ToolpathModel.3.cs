@@ -30,6 +30,14 @@ namespace GALDELIO.Core.OCC.Common
             return toolpath == null ? InvalidID : toolpath.GetLink(LinkGroup);
         }
 
+        /// <summary>
+        /// A toolpath is 3D when the document holds it as a 3D toolpath.
+        /// </summary>
+        public bool Is3D(int theToolpathID)
+        {
+            return checkModelValidity() && Document.GetObjectType(theToolpathID) == ObjectType.Toolpath3DObject;
+        }
+
         public bool IsGrouped(int theToolpathID)
         {
             return GetGroup(theToolpathID) != InvalidID;

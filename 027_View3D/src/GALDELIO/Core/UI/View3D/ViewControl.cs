@@ -817,5 +817,16 @@ namespace GALDELIO.Core.UI.View3D
         }
 
         #endregion
+
+        /// <summary>
+        /// Gets the direction in which the view looks.
+        /// </summary>
+        public unsafe void Projection(out double theDX, out double theDY, out double theDZ)
+        {
+            double aX, aY, aZ;
+            theDX = theDY = theDZ = 0.0;
+            if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u)
+                Module1.ConvertWithProj((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), 0, 0, out aX, out aY, out aZ, out theDX, out theDY, out theDZ);
+        }
     }
 }

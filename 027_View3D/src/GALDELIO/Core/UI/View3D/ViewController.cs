@@ -1629,5 +1629,19 @@ namespace GALDELIO.Core.UI.View3D
 			if (theIsUpdateView)
 				UpdateView ();
 		}
+
+		/// <summary>
+		/// Shows a displayed body with its outer faces in one color and its inner faces in another.
+		/// The display context keeps one color per object: the body is displayed again in its mode
+		/// in the outer color.
+		/// </summary>
+		public void RecoloredSurface (int theObjectId, Color theOuterColor, Color theInnerColor)
+		{
+			if (myContext == null)
+				return;
+			Quantity_Color aColor;
+			Util.ToQuantityColor (&aColor, theOuterColor);
+			Module1.DisplayObject (myContext, theObjectId, Module1.GetDisplayMode (myContext, theObjectId), &aColor);
+		}
 	}
 }
