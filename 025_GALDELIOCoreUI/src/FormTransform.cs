@@ -376,14 +376,19 @@ namespace GALDELIO.Core.UI
 		}
 
 		/// <summary>
-		/// A table of the given columns, filled row by row; a null leaves its cell empty
+		/// A table of the given columns, filled row by row; a null leaves its cell empty, or the cell
+		/// before it spans it
 		/// </summary>
 		private static System.Windows.Forms.TableLayoutPanel grid(string theName, int theColumns, params Control[] theCells)
 		{
 			var table = new System.Windows.Forms.TableLayoutPanel { Name = theName, Dock = DockStyle.Fill, AutoSize = true, ColumnCount = theColumns, RowCount = (theCells.Length + theColumns - 1) / theColumns };
 			for (int i = 0; i < theCells.Length; i++)
 			{
-				if (theCells[i] != null) table.Controls.Add(theCells[i], i % theColumns, i / theColumns);
+				if (theCells[i] == null) continue;
+				table.Controls.Add(theCells[i], i % theColumns, i / theColumns);
+				int span = 1;
+				while (i % theColumns + span < theColumns && i + span < theCells.Length && theCells[i + span] == null) span++;
+				table.SetColumnSpan(theCells[i], span);
 			}
 			return table;
 		}

@@ -33,7 +33,7 @@ namespace GALDELIO.CPro2DBase.UI
         /// <returns>Enum which specifies shown tabs for transform operation</returns>
         protected override GALDELIO.Core.UI.TypeOfTransformDialog defineDialogTypeBySelectedObjs()
         {
-            TypeOfTransformDialog trsnDialogType = TypeOfTransformDialog.Surface;
+            TypeOfTransformDialog trsnDialogType = TypeOfTransformDialog.OnlyFor2DObjects;
 
             IList<int> all = ((SelectionController)UILogicController.SelectionController).Selected();
             IList<int> threeDObjects = get3DSelectedOnly(false);
@@ -45,11 +45,11 @@ namespace GALDELIO.CPro2DBase.UI
             // selection holds solid items alone.
             if (twoDObjects != null && twoDObjects.Count() > 0)
             {
-                trsnDialogType = TypeOfTransformDialog.Surface;
+                trsnDialogType = TypeOfTransformDialog.OnlyFor2DObjects;
             }
             else if (threeDObjects != null && threeDObjects.Count() > 0)
             {
-                trsnDialogType = TypeOfTransformDialog.BoundingBox;
+                trsnDialogType = TypeOfTransformDialog.OnlyFor3DObjects;
             }
             else if ((OperationView as FormTransform) != null)
             {
@@ -66,7 +66,7 @@ namespace GALDELIO.CPro2DBase.UI
         {
             // in case of 2D, the  DlgTransform.Hide is called to enable the correct view update after cancel
             // the InteractiveContext::Redisplay method is called be this event when transform is finished
-            raiseObjectsModifiedEvent(this, new ObjectModifiedEventArgs(ViewType.View3D, ObjectModifiedEventArgs.ViewUpdateType.Transformed, theSelectedObjects));
+            raiseObjectsModifiedEvent(this, new ObjectModifiedEventArgs(ViewType.View3D, ObjectModifiedEventArgs.ViewUpdateType.Redisplay, theSelectedObjects));
         }
 
         protected override void getCenterOfProcessingVolume(out double x, out double y, out double z)
