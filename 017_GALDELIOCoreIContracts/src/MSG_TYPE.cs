@@ -43,6 +43,7 @@ namespace GALDELIO.Core.IContracts
         HINT = INFO,
         LOG = SERVICE,
         INGORE = ERROR,
-        MSG_SEVERE = CRITICAL
+        MSG_SEVERE = CRITICAL,
+        DEBUG = TASK
     }
 }
