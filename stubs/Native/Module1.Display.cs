@@ -120,7 +120,6 @@ internal unsafe partial class Module1
     internal static void GetCenter(V3d_View* theView, out double theX, out double theY) { theX = theY = 0.0; }
     internal static void ShowMachineModel(AISObject_DisplayContext* theContext, uint theIsShown) { }
     internal static void SetSelectionColor(AISObject_DisplayContext* theContext, Quantity_Color* theColor) { }
-    internal static void LayerChanged(AISObject_DisplayContext* theContext, ModelNative* theModel, int theLayerID, uint theIsUpdateVisibility, uint theIsUpdateSelectability, uint theIsForceDisplay) { }
     internal static double ConvertPixelsToMil(V3d_View* theView, int theDistance) { return 0.0; }
 
     // The interactive context of the hot-point displayer: it holds no objects, so lookups find none.

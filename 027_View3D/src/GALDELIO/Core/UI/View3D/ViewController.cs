@@ -405,20 +405,6 @@ namespace GALDELIO.Core.UI.View3D
 		}
 
 		/// <summary>
-		/// Updates the display after a layer's visibility or selectability changed; theIsForceDisplay
-		/// displays its objects that are not displayed yet.
-		/// </summary>
-		public void processLayerChanged (int theLayerId, bool theIsUpdateVis, bool theIsUpdateSel, bool theIsForceDisplay, bool theIsUpdateView, object thePerformanceMapping)
-		{
-			if (myContext == null)
-				return;
-			OccDocument aDocument = Document as OccDocument;
-			Module1.LayerChanged (myContext, aDocument != null ? aDocument.Model () : null, theLayerId, theIsUpdateVis ? 1u : 0u, theIsUpdateSel ? 1u : 0u, theIsForceDisplay ? 1u : 0u);
-			if (theIsUpdateView)
-				UpdateView ();
-		}
-
-		/// <summary>
 		/// Writes the view as an image file (its format by the file's extension, else PNG) and gives
 		/// the size of the shown model; theIsWholeModel fits the whole model into the view first.
 		/// </summary>
