@@ -45,10 +45,12 @@ namespace GALDELIO.Core.UI
             Columns.Add(new DataGridViewComboBoxColumn { Name = "cVisMode", HeaderText = "Display" });
             Columns.Add(new DataGridViewComboBoxColumn { Name = "cTechnology", HeaderText = "Technology" });
             Columns.Add(new DataGridViewTextBoxColumn { Name = "cLayerID", HeaderText = "ID", ReadOnly = true, ValueType = typeof(int) });
-            Columns.Add(new DataGridViewComboBoxColumn { Name = "cPhase", HeaderText = "Phase" });
+            Columns.Add(new DataGridViewComboBoxColumn { Name = "cPhase", HeaderText = "Phase", ValueMember = "Value" });
             Columns.Add(new DataGridViewTextBoxColumn { Name = "cObjects", HeaderText = "Objects", ReadOnly = true, ValueType = typeof(int) });
             Columns.Add(new DataGridViewTextBoxColumn { Name = "cLayerOrder", HeaderText = "Z-Order", ValueType = typeof(int) });
             // The check boxes and the color button are switched by the controller on a content click.
+            // A phase cell holds the phase name (the entry's Value); mode and technology cells hold
+            // their entries.
             // A phase or mode the lists do not hold (yet) is shown as it is, without an error box.
             DataError += (theSender, theArgs) => theArgs.ThrowException = false;
         }
