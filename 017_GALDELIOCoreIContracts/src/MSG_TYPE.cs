@@ -36,6 +36,13 @@ namespace GALDELIO.Core.IContracts
         MT_Information = INFO, MTYPE_INFORMATION = INFO, eINFO = INFO, ELM_INFO = INFO,
         Service = SERVICE, SERVICE_MESSAGE = SERVICE, ELM_QUESTION = SERVICE,
         ELM_TASK = TASK,
+
+        // Names under which the operations (025) write the same types.
+        NOTIFY = INFO,
+        Notice = INFO,
+        HINT = INFO,
+        LOG = SERVICE,
+        INGORE = ERROR,
         MSG_SEVERE = CRITICAL
     }
 }

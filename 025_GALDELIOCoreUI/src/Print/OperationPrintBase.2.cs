@@ -438,7 +438,7 @@ namespace GALDELIO.Core.UI.Print
                 aViewPortForm.Size = aSrcVPortForm.Size;
                 return;
             }
-            int aX, aY, aZ, aA;
+            double aX, aY, aZ, aA;
             // Out order is x-min, x-max, y-min, y-max (see getRelevantTolerance).
             aViewPort.GetBndBox(out aX, out aY, out aZ, out aA);
             // An empty or inverted box would give a zero or negative ratio below, so the size is

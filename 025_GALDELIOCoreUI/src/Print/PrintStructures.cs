@@ -28,7 +28,7 @@ public enum ScalingType
     Fit = 0,
     OriSize = 1,
     Manual = 2,
-    FitIntoPages = Fit,
+    FitIntoPages = 3,
 }
 
 public struct PrintStructure

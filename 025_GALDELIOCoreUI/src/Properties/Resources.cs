@@ -1,18 +1,63 @@
-using System.Resources;
-
 namespace GALDELIO.Core.UI.Properties
 {
-    /// <summary>Texts of the part, read from Properties/Resources.resx (a text is its key).</summary>
-    public static partial class Resources
+    /// <summary>The texts of the core UI.</summary>
+    internal class Resources
     {
-        private static ResourceManager ourResourceManager;
+        private static global::System.Resources.ResourceManager resourceMan;
 
-        public static ResourceManager ResourceManager
+        private static global::System.Globalization.CultureInfo resourceCulture;
+
+        internal static global::System.Resources.ResourceManager ResourceManager
         {
-            get { return ourResourceManager ?? (ourResourceManager = new ResourceManager("GALDELIO.Core.UI.Properties.Resources", typeof(Resources).Assembly)); }
+            get
+            {
+                if (resourceMan == null)
+                {
+                    resourceMan = new global::System.Resources.ResourceManager("GALDELIO.Core.UI.Properties.Resources", typeof(Resources).Assembly);
+                }
+                return resourceMan;
+            }
         }
 
-        public static string Toolbars_label_category { get { return ResourceManager.GetString("Toolbars_label_category"); } }
-        public static string Keyboard_category { get { return ResourceManager.GetString("Keyboard_category"); } }
+        internal static global::System.Globalization.CultureInfo Culture
+        {
+            get { return resourceCulture; }
+            set { resourceCulture = value; }
+        }
+
+        internal static string STR_CORE_UI_LIC_FILE
+        {
+            get { return ResourceManager.GetString("STR_CORE_UI_LIC_FILE", resourceCulture); }
+        }
+
+        internal static string STR_CORE_UI_THIRD_PART
+        {
+            get { return ResourceManager.GetString("STR_CORE_UI_THIRD_PART", resourceCulture); }
+        }
+
+        internal static string STR_INTERFACE_HEADER_COPY_DEMO_WORKDAYS_LEFT
+        {
+            get { return ResourceManager.GetString("STR_INTERFACE_HEADER_COPY_DEMO_WORKDAYS_LEFT", resourceCulture); }
+        }
+
+        internal static string STR_SW_VERSION
+        {
+            get { return ResourceManager.GetString("STR_SW_VERSION", resourceCulture); }
+        }
+
+        internal static string STR_SW_BUILD
+        {
+            get { return ResourceManager.GetString("STR_SW_BUILD", resourceCulture); }
+        }
+
+        internal static string Toolbars_label_category
+        {
+            get { return ResourceManager.GetString("Toolbars_label_category", resourceCulture); }
+        }
+
+        internal static string Keyboard_category
+        {
+            get { return ResourceManager.GetString("Keyboard_category", resourceCulture); }
+        }
     }
 }

@@ -22,6 +22,98 @@ namespace GALDELIO.Core.UI.View3D
         }
 
         /// <summary>
+        /// The object of the display context under a point of the control, and the picked point;
+        /// -1 if none. theIsTopmost picks the topmost object only.
+        /// </summary>
+        public unsafe int GetPicked(int theX, int theY, bool theIsTopmost, out double thePickedX, out double thePickedY, out double thePickedZ)
+        {
+            thePickedX = thePickedY = thePickedZ = 0.0;
+            if (myContext == null || Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) != 0u)
+            {
+                return -1;
+            }
+            return Module1.GetPicked(myContext, Module1.GetNisView(myView.Inst()), theX, theY, theIsTopmost ? 1u : 0u, out thePickedX, out thePickedY, out thePickedZ);
+        }
+
+        /// <summary>
+        /// The box of the objects shown in the view; all zero when there is none.
+        /// </summary>
+        public unsafe void GetBndBox(out double theLeft, out double theRight, out double theBottom, out double theTop)
+        {
+            theLeft = theRight = theBottom = theTop = 0.0;
+            if (myContext != null && Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u)
+            {
+                Module1.GetBndBox(myContext, Module1.GetNisView(myView.Inst()), out theLeft, out theRight, out theBottom, out theTop);
+            }
+        }
+
+        /// <summary>
+        /// Background colour of the view.
+        /// </summary>
+        public Color Background()
+        {
+            return BackColor;
+        }
+
+        public unsafe void SetBackground(Color theColor)
+        {
+            BackColor = theColor;
+            if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u)
+            {
+                Module1.SetBackgroundColor(Module1.GetViewPtr(myView.op_MemberSelection()), theColor.R / 255.0, theColor.G / 255.0, theColor.B / 255.0);
+            }
+        }
+
+        /// <summary>
+        /// The point the view looks at, the eye, the up direction and the centre of the view; zero
+        /// without a native view.
+        /// </summary>
+        public unsafe void At(out double theX, out double theY, out double theZ)
+        {
+            theX = theY = theZ = 0.0;
+            if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u)
+            {
+                Module1.GetAt(Module1.GetViewPtr(myView.op_MemberSelection()), out theX, out theY, out theZ);
+            }
+        }
+
+        public unsafe void Eye(out double theX, out double theY, out double theZ)
+        {
+            theX = theY = theZ = 0.0;
+            if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u)
+            {
+                Module1.GetEye(Module1.GetViewPtr(myView.op_MemberSelection()), out theX, out theY, out theZ);
+            }
+        }
+
+        public unsafe void Up(out double theX, out double theY, out double theZ)
+        {
+            theX = theY = theZ = 0.0;
+            if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u)
+            {
+                Module1.GetUp(Module1.GetViewPtr(myView.op_MemberSelection()), out theX, out theY, out theZ);
+            }
+        }
+
+        public unsafe void Center(out double theX, out double theY)
+        {
+            theX = theY = 0.0;
+            if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u)
+            {
+                Module1.GetCenter(Module1.GetViewPtr(myView.op_MemberSelection()), out theX, out theY);
+            }
+        }
+
+        /// <summary>
+        /// Scaling coefficient of the view for printing: its scale, 1 without a native view.
+        /// </summary>
+        public double CalculateScaling()
+        {
+            double aScale = Scale();
+            return aScale > 0.0 ? aScale : 1.0;
+        }
+
+        /// <summary>
         /// Zoom by the scale value around a point of the control.
         /// </summary>
         public unsafe void SetZoom(double theScale, Point theCenter)
@@ -87,74 +179,6 @@ namespace GALDELIO.Core.UI.View3D
         private unsafe void dispose(bool theIsExplicit)
         {
             myContext = null;
-        }
-    
-
-        /// <summary>Background colour of the view.</summary>
-        public Color Background()
-        {
-            return BackColor;
-        }
-
-        /// <summary>Sets the background colour of the view.</summary>
-        public void SetBackground(Color theColor)
-        {
-            BackColor = theColor;
-            Invalidate();
-        }
-
-        /// <summary>The 'at' point of the camera (zero when no view is attached).</summary>
-        public unsafe void At(out double theX, out double theY, out double theZ)
-        {
-            theX = theY = theZ = 0.0;
-            if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u)
-                Module1.At((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), out theX, out theY, out theZ);
-        }
-
-        /// <summary>The position of the camera (zero when no view is attached).</summary>
-        public unsafe void Eye(out double theX, out double theY, out double theZ)
-        {
-            theX = theY = theZ = 0.0;
-            if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u)
-                Module1.Eye((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), out theX, out theY, out theZ);
-        }
-
-        /// <summary>The 'up' direction of the camera (zero when no view is attached).</summary>
-        public unsafe void Up(out double theVx, out double theVy, out double theVz)
-        {
-            theVx = theVy = theVz = 0.0;
-            if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u)
-                Module1.Up((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), out theVx, out theVy, out theVz);
-        }
-
-        /// <summary>The centre of the view (zero when no view is attached).</summary>
-        public unsafe void Center(out double theXc, out double theYc)
-        {
-            theXc = theYc = 0.0;
-            if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u)
-                Module1.Center((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), out theXc, out theYc);
-        }
-
-        /// <summary>The box of the displayed objects: x-min, x-max, y-min, y-max (zero when no view is attached).</summary>
-        public unsafe void GetBndBox(out double theXMin, out double theXMax, out double theYMin, out double theYMax)
-        {
-            theXMin = theXMax = theYMin = theYMax = 0.0;
-            if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u)
-                Module1.GetBndBox((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), out theXMin, out theXMax, out theYMin, out theYMax);
-        }
-
-        /// <summary>The view's current scale, the factor a print at the shown size uses.</summary>
-        public double CalculateScaling()
-        {
-            return Scale();
-        }
-
-        /// <summary>The same box in whole units.</summary>
-        public void GetBndBox(out int theXMin, out int theXMax, out int theYMin, out int theYMax)
-        {
-            double aXMin, aXMax, aYMin, aYMax;
-            GetBndBox(out aXMin, out aXMax, out aYMin, out aYMax);
-            theXMin = (int)aXMin; theXMax = (int)aXMax; theYMin = (int)aYMin; theYMax = (int)aYMax;
         }
     }
 }

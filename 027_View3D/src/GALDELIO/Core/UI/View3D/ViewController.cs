@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
+using System.Linq;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.OCC.Common;
@@ -316,6 +317,223 @@ namespace GALDELIO.Core.UI.View3D
 			EraseObjects (theObjectIds, null);
 		}
 
+		/// <summary>
+		/// Displays the objects in the given mode and color. Until the viewport has its handle the
+		/// request waits and OnHandleCreated displays it.
+		/// </summary>
+		public virtual void Display (IList<int> theObjectIds, int theDisplayMode, Color theColor, object theParameter, IProgressable theProgress, bool theIsUpdate)
+		{
+			if (myContext == null || !myViewPort.IsHandleCreated) {
+				myPendingDisplays.Add (new PendingDisplays (theObjectIds, theDisplayMode, theColor, theParameter, theProgress));
+				return;
+			}
+			if (myViewPort.InvokeRequired) {
+				myViewPort.Invoke (new Action (() => Display (theObjectIds, theDisplayMode, theColor, theParameter, theProgress, theIsUpdate)));
+				return;
+			}
+
+			Quantity_Color aColor;
+			Util.ToQuantityColor (&aColor, theColor);
+			foreach (int anId in theObjectIds)
+				Module1.DisplayObject (myContext, anId, theDisplayMode, &aColor);
+			objectsChanged (theIsUpdate);
+		}
+
+		/// <summary>
+		/// Displays the shown objects among the given ones again, after they have changed.
+		/// </summary>
+		public virtual void Redisplay (IList<int> theObjectIds, IProgressable theProgress)
+		{
+			if (myContext == null)
+				return;
+			if (myViewPort.InvokeRequired) {
+				myViewPort.Invoke (new Action (() => Redisplay (theObjectIds, theProgress)));
+				return;
+			}
+
+			foreach (int anId in theObjectIds)
+				if (IsDisplayed (anId))
+					Module1.RedisplayObject (myContext, anId);
+			objectsChanged (true);
+		}
+
+		public virtual void EraseObjects (IList<int> theObjectIds, object theParameter)
+		{
+			// Objects still waiting for the viewport are taken out of the waiting requests.
+			foreach (PendingDisplays aPending in myPendingDisplays)
+				aPending.ObjectIDs = aPending.ObjectIDs.Where (anId => !theObjectIds.Contains (anId)).ToList ();
+			if (myContext == null)
+				return;
+			if (myViewPort.InvokeRequired) {
+				myViewPort.Invoke (new Action (() => EraseObjects (theObjectIds, theParameter)));
+				return;
+			}
+
+			foreach (int anId in theObjectIds)
+				Module1.EraseObject (myContext, anId);
+			objectsChanged (true);
+		}
+
+		public virtual bool IsDisplayed (int theObjectId)
+		{
+			return myContext != null && Module1.IsDisplayed (myContext, theObjectId) != 0;
+		}
+
+		/// <summary>
+		/// Color an object is displayed in; black if it is not displayed.
+		/// </summary>
+		public Color GetColor (int theObjectId)
+		{
+			Quantity_Color aColor;
+			Util.ToQuantityColor (&aColor, Color.Black);
+			if (myContext != null)
+				Module1.GetColor (myContext, theObjectId, &aColor);
+			return Util.ToSystemColor (&aColor);
+		}
+
+		/// <summary>
+		/// Updates the display after a layer's visibility or selectability changed; theIsForceDisplay
+		/// displays its objects that are not displayed yet.
+		/// </summary>
+		public void processLayerChanged (int theLayerId, bool theIsUpdateVis, bool theIsUpdateSel, bool theIsForceDisplay, bool theIsUpdateView, object thePerformanceMapping)
+		{
+			if (myContext == null)
+				return;
+			OccDocument aDocument = Document as OccDocument;
+			Module1.LayerChanged (myContext, aDocument != null ? aDocument.Model () : null, theLayerId, theIsUpdateVis ? 1u : 0u, theIsUpdateSel ? 1u : 0u, theIsForceDisplay ? 1u : 0u);
+			if (theIsUpdateView)
+				UpdateView ();
+		}
+
+		/// <summary>
+		/// Writes the view as an image file (its format by the file's extension, else PNG) and gives
+		/// the size of the shown model; theIsWholeModel fits the whole model into the view first.
+		/// </summary>
+		public bool Export (string theFileName, bool theIsWholeModel, out double theModelWidth, out double theModelHeight)
+		{
+			if (theIsWholeModel)
+				myViewPort.FitAll ();
+			double aLeft, aRight, aBottom, aTop;
+			myViewPort.GetBndBox (out aLeft, out aRight, out aBottom, out aTop);
+			theModelWidth = aRight - aLeft;
+			theModelHeight = aTop - aBottom;
+			if (myViewPort.Width <= 0 || myViewPort.Height <= 0)
+				return false;
+
+			System.Drawing.Imaging.ImageFormat aFormat = System.Drawing.Imaging.ImageFormat.Png;
+			switch (System.IO.Path.GetExtension (theFileName).ToLowerInvariant ()) {
+			case ".bmp": aFormat = System.Drawing.Imaging.ImageFormat.Bmp; break;
+			case ".jpg":
+			case ".jpeg": aFormat = System.Drawing.Imaging.ImageFormat.Jpeg; break;
+			case ".gif": aFormat = System.Drawing.Imaging.ImageFormat.Gif; break;
+			case ".tif":
+			case ".tiff": aFormat = System.Drawing.Imaging.ImageFormat.Tiff; break;
+			}
+			using (Bitmap anImage = new Bitmap (myViewPort.Width, myViewPort.Height)) {
+				myViewPort.DrawToBitmap (anImage, new Rectangle (0, 0, anImage.Width, anImage.Height));
+				anImage.Save (theFileName, aFormat);
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// Shows the machine model in the view; it reaches the context when the contexts are made.
+		/// </summary>
+		public void ShowMachineModel (bool theIsShown)
+		{
+			myShowMachineModel = theIsShown;
+			if (myContext != null)
+				Module1.ShowMachineModel (myContext, theIsShown ? 1u : 0u);
+		}
+
+		/// <summary>
+		/// Zooming by the mouse in NIS views, around the mouse position if theIsCenterByMouse.
+		/// </summary>
+		public void SetZoomMode (bool theIsNIS, bool theIsCenterByMouse)
+		{
+			myViewPort.AllowZoom = theIsNIS;
+			myViewPort.CenterByMouse = theIsCenterByMouse;
+		}
+
+		public void SetPerformanceQuality (PerformanceQualitySettings theSettings, IProgressable theProgress)
+		{
+			SetTolerances (theSettings, theProgress);
+		}
+
+		/// <summary>
+		/// Prepares the polygon selection on the viewport; a view window shows its tools once
+		/// SupportPolygonSelection is called with it.
+		/// </summary>
+		public void InitializePolyLineDrawer (ViewPort theViewPort, bool theIsSupported)
+		{
+			mySupportPolygonSelection = theIsSupported && theViewPort == myViewPort;
+		}
+
+		/// <summary>
+		/// Color of selected objects; it reaches the context when the contexts are made.
+		/// </summary>
+		public void SetSelectionColor (Color theColor)
+		{
+			mySelectionColor = theColor;
+			if (myContext != null) {
+				Quantity_Color aColor;
+				Util.ToQuantityColor (&aColor, theColor);
+				Module1.SetSelectionColor (myContext, &aColor);
+			}
+		}
+
+		public event EventHandler ViewSelectionModeChanged {
+			add { SelectionModeChanged += value; }
+			remove { SelectionModeChanged -= value; }
+		}
+
+		/// <summary>
+		/// Shows the outlines of the printed pages over the box (left, right, bottom, top), one page
+		/// a width and height step, overlapping by theOverlap; or hides them.
+		/// </summary>
+		public void DisplayPageOutlines (bool theIsDisplay, IList<double> theBounds, double theWidthStep, double theHeightStep, double theOverlap)
+		{
+			if (myContext == null)
+				return;
+			if (theIsDisplay && theBounds != null && theBounds.Count >= 4)
+				Module1.DisplayPageOutlines (myContext, theBounds[0], theBounds[1], theBounds[2], theBounds[3], theWidthStep, theHeightStep, theOverlap);
+			else
+				Module1.ErasePageOutlines (myContext);
+			UpdateView ();
+		}
+
+		/// <summary>
+		/// The Z range follows the displayed objects: it is updated at once, or when the last
+		/// suspension of updates ends.
+		/// </summary>
+		private void objectsChanged (bool theIsUpdate)
+		{
+			myUpdateZRange = true;
+			if (mySuspendedCount == 0) {
+				updateZRange ();
+				if (theIsUpdate)
+					UpdateView ();
+			}
+		}
+
+		private void updateZRange ()
+		{
+			myUpdateZRange = false;
+			if (myContext != null)
+				Module1.UpdateZRange (myContext);
+		}
+
+		private void clearObjects ()
+		{
+			myPendingDisplays.Clear ();
+			if (myContext != null)
+				Module1.EraseAll (myContext);
+			myUpdateZRange = true;
+			if (mySuspendedCount == 0)
+				updateZRange ();
+		}
+
+
 		public virtual void EraseAll ()
 		{
 			// Clearing objects must run on the UI thread, so the call is re-entered through
@@ -556,6 +774,23 @@ namespace GALDELIO.Core.UI.View3D
 				Module1.ResetViewInteractiveObject (Module1.GetNisView (myViewPort.GetView ()));
 				Module1.SetSecondFlag (Module1.GetNisView (myViewPort.GetView ()), 1u);
 				Module1.StartLocalSelection (mySelection, theFilter.GetFilter (), Util.ToStandardBoolean (theObjSelectable));
+			}
+		}
+
+		/// <summary>
+		/// Start local selection for shapes with color and linewidth: the shapes are shown and
+		/// their sub-shapes of the type can be selected
+		/// </summary>
+		public void StartLocalSelection (ShapeCollector theShapes, BRepShapeType theShapeType, Color theColor, double theLineWidth)
+		{
+			if (mySelection != null && Module1.IsDisplayContextNull (myContext) != 0 && theShapes != null) {
+				Module1.ResetViewInteractiveObject (Module1.GetNisView (myViewPort.GetView ()));
+				Module1.SetSecondFlag (Module1.GetNisView (myViewPort.GetView ()), 1u);
+				Quantity_Color aColor;
+				Util.ToQuantityColor (&aColor, theColor);
+				foreach (IntPtr aShape in theShapes.Shapes)
+					Module1.AddLocalSelectionShape (mySelection, (TopoDS_HShape*)aShape, &aColor, theLineWidth);
+				Module1.StartLocalSelection (mySelection, theShapeType, -1, 0u, 0u);
 			}
 		}
 
@@ -840,6 +1075,13 @@ namespace GALDELIO.Core.UI.View3D
 		public bool IsExternalHandlerActive ()
 		{
 			return myExternalHandlerCounter > 0 ? true : false;
+		}
+
+		/// <summary>
+		/// The native display context of this view; null until CreateContexts.
+		/// </summary>
+		internal AISObject_DisplayContext* DisplayContext {
+			get { return myContext; }
 		}
 
 		public SurfaceDisplayer DisplayerSurfaces {
@@ -1196,6 +1438,117 @@ namespace GALDELIO.Core.UI.View3D
 			raise_Activated (this, EventArgs.Empty);
 		}
 
+		#region contexts and views
+
+		private AISObject_DisplayContext* createDisplayContext (bool theCreateNIS, bool theIsView3d)
+		{
+			AISObject_DisplayContext* aContext = Module1.CreateDisplayContext (theCreateNIS ? 1u : 0u, theIsView3d ? 1u : 0u);
+			if (aContext != null) {
+				myViewPort.SetContext (aContext);
+				Module1.ShowMachineModel (aContext, myShowMachineModel ? 1u : 0u);
+				Quantity_Color aColor;
+				Util.ToQuantityColor (&aColor, mySelectionColor);
+				Module1.SetSelectionColor (aContext, &aColor);
+			}
+			return aContext;
+		}
+
+		private AISSelect_SelectionContext* createSelectionContext (AISObject_DisplayContext* theContext)
+		{
+			return Module1.CreateSelectionContext (theContext);
+		}
+
+		private void setTolerancesToContext (IProgressable theProgress)
+		{
+			if (myContext != null)
+				Module1.SetTolerances (myContext, myTolerance, myAngleTol, Module1.createProgressableCallback (theProgress));
+		}
+
+		/// <summary>
+		/// A viewport or scene got its window: its native view is made on it and joined to the
+		/// context; then the displays that waited for the viewport are made.
+		/// </summary>
+		private void OnHandleCreated (object theSender, EventArgs theArgs)
+		{
+			ViewControl aControl = theSender as ViewControl;
+			if (aControl == null || myContext == null)
+				return;
+
+			aControl.SetContext (myContext);
+			aControl.InitView (Module1.CreateView (myContext, aControl.Handle));
+			Handle_NIS_View* aView = aControl.GetView ();
+			if (aControl == myViewPort && Module1.IsTransientNull ((Handle_Standard_Transient*)aView) == 0) {
+				mySurfaceDisplayer.AttachView (aView);
+				myPrimitiveDisplayer.AttachView (aView);
+			}
+			setTolerancesToContext (null);
+
+			if (aControl == myViewPort) {
+				List<PendingDisplays> aPendings = new List<PendingDisplays> (myPendingDisplays);
+				myPendingDisplays.Clear ();
+				foreach (PendingDisplays aPending in aPendings)
+					Display (aPending.ObjectIDs, aPending.DisplayMode, aPending.AColor, aPending.Parameter, aPending.Progressable, true);
+			}
+		}
+
+		/// <summary>
+		/// Re-computes the displayed objects among the given ones after they were moved or rotated.
+		/// </summary>
+		public void UpdateTransformation (IEnumerable<int> theObjectIDs, IProgressable theProgress, bool theIsFinished)
+		{
+			if (myContext == null)
+				return;
+			foreach (int anId in theObjectIDs)
+				if (IsDisplayed (anId))
+					Module1.UpdateTransformation (myContext, anId, theIsFinished ? 1u : 0u);
+			if (theIsFinished)
+				FinishTransformation ();
+			objectsChanged (true);
+		}
+
+		/// <summary>
+		/// Computes the point on top of the first of the given displayed objects that lies under
+		/// the point; thePicked is that object, -1 if none.
+		/// </summary>
+		public bool GetPointOnNisObject (IList<int> theObjectIDs, double theTolerance, ref double theX, ref double theY, ref double theZ, out int thePicked)
+		{
+			thePicked = -1;
+			if (myContext == null)
+				return false;
+			foreach (int anId in theObjectIDs) {
+				if (IsDisplayed (anId) && Module1.GetPointOnObject (myContext, anId, theTolerance, ref theX, ref theY, ref theZ) != 0) {
+					thePicked = anId;
+					return true;
+				}
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// Converts screen coordinates to world coordinates, on the grid if asked and snapping is on.
+		/// </summary>
+		public bool ConvertScreenToWorldCoords (int theScreenX, int theScreenY, out double theViewX, out double theViewY, out double theViewZ, bool theIsOnGrid)
+		{
+			theViewX = theViewY = theViewZ = 0;
+			Handle_NIS_View* aView = myViewPort.GetView ();
+			if (Module1.IsTransientNull ((Handle_Standard_Transient*)aView) != 0)
+				return false;
+			return Module1.ConvertToWorld (Module1.GetNisView (aView), theScreenX, theScreenY, theIsOnGrid && mySnapToGrid ? 1u : 0u, out theViewX, out theViewY, out theViewZ) != 0;
+		}
+
+		/// <summary>
+		/// The sub-shapes of the local selection.
+		/// </summary>
+		private ShapeCollector LocalSelected ()
+		{
+			ShapeCollector aShapes = new ShapeCollector ();
+			for (int anIndex = 0; anIndex < Module1.GetLocalSelectedCount (mySelection); anIndex++)
+				aShapes.AddShape (Module1.GetLocalSelected (mySelection, anIndex));
+			return aShapes;
+		}
+
+		#endregion contexts and views
+
 		#region private/protected data
 
 		private class PendingDisplays
@@ -1246,27 +1599,35 @@ namespace GALDELIO.Core.UI.View3D
 		int mySuspendedCount;
 		ViewUpdateMode mySuspendedUpdateMode;
 		bool myUpdateZRange;
+		bool myShowMachineModel;
+		Color mySelectionColor = Color.Red;
 
 		#endregion private/protected data
 
 		/// <summary>
-		/// Writes what the view port shows as an image file, its format by the file's extension (.bmp,
-		/// .jpg/.jpeg, else .png), and gives the size of the displayed model (its box in the view).
+		/// Shows the change of a layer in this view: its objects are shown or erased with the layer
+		/// (theIsUpdateVis) or displayed again in its color (theIsForceDisplay), with the tolerances
+		/// of the quality setting; made selectable with the layer or not (theIsUpdateSel); and the
+		/// view is updated (theIsUpdateView).
 		/// </summary>
-		public bool Export (string theFileName, bool theIsXTol, out double theModelWidth, out double theModelHeight)
+		public void processLayerChanged (int theLayerId, bool theIsUpdateVis, bool theIsUpdateSel, bool theIsForceDisplay, bool theIsUpdateView, PerformanceQualitySettings theQuality)
 		{
-			double aXMin, aXMax, aYMin, aYMax;
-			myViewPort.GetBndBox (out aXMin, out aXMax, out aYMin, out aYMax);
-			theModelWidth = aXMax - aXMin;
-			theModelHeight = aYMax - aYMin;
-			string anExt = System.IO.Path.GetExtension (theFileName).ToLowerInvariant ();
-			System.Drawing.Imaging.ImageFormat aFormat = anExt == ".bmp" ? System.Drawing.Imaging.ImageFormat.Bmp
-				: (anExt == ".jpg" || anExt == ".jpeg") ? System.Drawing.Imaging.ImageFormat.Jpeg : System.Drawing.Imaging.ImageFormat.Png;
-			using (Bitmap aBitmap = new Bitmap (Math.Max (1, myViewPort.Width), Math.Max (1, myViewPort.Height))) {
-				myViewPort.DrawToBitmap (aBitmap, new Rectangle (Point.Empty, aBitmap.Size));
-				aBitmap.Save (theFileName, aFormat);
+			OccDocument aDocument = Document as OccDocument;
+			if (aDocument == null)
+				return;
+			LayerModel aLayers = new LayerModel (aDocument);
+			IList<int> anObjects = aLayers.GetAllReferencedObjects (theLayerId);
+			if (theIsUpdateVis && !aLayers.GetIsVisible (theLayerId))
+				EraseObjects (anObjects, null);
+			else if (theIsUpdateVis || theIsForceDisplay) {
+				SetTolerances (theQuality, null);
+				Display (anObjects, aLayers.GetVisuMode (theLayerId), aLayers.GetDColor (theLayerId), null);
 			}
-			return true;
+			if (theIsUpdateSel)
+				foreach (int anObject in anObjects)
+					SetSelectable (anObject, aLayers.GetIsSelectable (theLayerId));
+			if (theIsUpdateView)
+				UpdateView ();
 		}
 	}
 }
