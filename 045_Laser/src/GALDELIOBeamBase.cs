@@ -626,26 +626,26 @@ internal unsafe abstract partial class GALDELIOBeamBase : IBeamIO, IPowermapBuil
         // A process-wide selection overrides the configured power sensor descriptor before the
         // role string is built from it.
         pSwitcher = GALDELIOPowerSensorSwitcher.GetObj();
-        if ( GALDELIOPowerSensorSwitcher.ESelection.PhotonFMII == pSwitcher.Selection)
+        if ( GALDELIOPowerSensorSwitcher.ESelection.FIELDMAXII == pSwitcher.Selection)
         {
             pInitParam.m_pPowerSensorPluginDescr.FileName = "GALDELIOPowerSensorFieldMaxII.dll";
             pInitParam.m_pPowerSensorPluginDescr.TypeName = "GALDELIOPowerSensorFieldMaxII";
             pInitParam.m_pPowerSensorPluginDescr.Role = "PowerSensor1";
             pInitParam.m_pPowerSensorPluginDescr.Number = 0;
         }
-        else if (GALDELIOPowerSensorSwitcher.ESelection.Ophir == pSwitcher.Selection)
+        else if (GALDELIOPowerSensorSwitcher.ESelection.OPHIR == pSwitcher.Selection)
         {
             pInitParam.m_pPowerSensorPluginDescr.FileName = "TalbeTo.dll";
             pInitParam.m_pPowerSensorPluginDescr.TypeName = "GALDELIOPowerSensorOphir";
             pInitParam.m_pPowerSensorPluginDescr.Role = "PowerSensor1";
             pInitParam.m_pPowerSensorPluginDescr.Number = 0;
         }
-        else if (GALDELIOPowerSensorSwitcher.ESelection.Ext == pSwitcher.Selection)
+        else if (GALDELIOPowerSensorSwitcher.ESelection.EXTERNAL == pSwitcher.Selection)
         {
             pInitParam.m_pPowerSensorPluginDescr.FileName = "TalbeTo.dll";
             pInitParam.m_pPowerSensorPluginDescr.TypeName = "GALDELIOPowerSensorExternal";
         }
-        else if (GALDELIOPowerSensorSwitcher.ESelection.Null == pSwitcher.Selection)
+        else if (GALDELIOPowerSensorSwitcher.ESelection.NONE == pSwitcher.Selection)
         {
             // Only the role is cleared. File and type names stay as configured but are skipped by
             // the length check below.
@@ -902,7 +902,53 @@ internal unsafe abstract partial class GALDELIOBeamBase : IBeamIO, IPowermapBuil
     }
     #endregion
 
+    // Initializes the laser's client, then the beam's power map from its file (or from the
+    // laser's default points).
+    private void initClient(ClientInitParameter pClientContract)
+    {
+        IClient pClient = m_pLaserIO as IClient;
+        ISettingsPersist pPersist = m_pLaserIO as ISettingsPersist;
+        if (null != pClient)
+        {
+            pClient.InitClient(pClientContract);
+        }
+        else if (null != pPersist)
+        {
+            pPersist.InitClient(pClientContract);
+        }
+        m_pPowermap.Init(pClientContract, RoleName, m_pLaserIO.RoleName);
+        CreateInitialNodes();
+    }
+
+    private void exitClient()
+    {
+        IClient pClient = m_pLaserIO as IClient;
+        if (null != pClient)
+        {
+            pClient.ExitClient();
+        }
+        m_pPowermap.DeInit();
+    }
+
+    public static void ClearAllRegisteredLasers()
+    {
+        m_pLaserMap.Clear();
+    }
+
+    public static void ClearAllRegisteredPS()
+    {
+        m_pPSMap.Clear();
+    }
+
     #region IBeam
+    public abstract int Connect(bool bWaitForLaserReady);
+    public abstract int Disconnect();
+    public abstract bool IsConnected();
+    public abstract int GetPowerControlInput(out double fPCIVal);
+    public abstract int SetPowerControlInput(double fPCIVal, VerifyState theVerifyState);
+    public abstract int IsLaserEnabled(out bool bEnabled);
+    public abstract int EnableLaser(bool bEnable, VerifyState theVerifyState);
+    public abstract Result GetVersion(SubVersion theSubVersion, ref string theVersion);
     // IBeam
     public virtual void StartConnect([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bWaitForLaserReady)
     {

@@ -538,6 +538,34 @@ public partial class GALDELIOLaserManager : Laser.ILaserManager, IDisposable
     }
 
 
+    public virtual void Connect(bool bWaitForLaserReady)
+    {
+        bool bAllConnected = true;
+        foreach (Laser.IBeamIO pBeam in Beams)
+        {
+            int nRet = pBeam.Connect(bWaitForLaserReady);
+            Log(string.Format("GALDELIOLaserManager::Connect: {0} returned {1}", ((IPlugin)pBeam).RoleName, nRet));
+            if (nRet != 0)
+                raise_OnLaserManError(new DeviceError.CErrorContainer(new DeviceError.CError(new Exception(string.Format("Beam {0}: connect failed ({1})", ((IPlugin)pBeam).RoleName, nRet)))));
+            bAllConnected &= pBeam.IsConnected();
+        }
+        this.Lock();
+        m_bConnected = bAllConnected;
+        this.Unlock();
+    }
+
+    public virtual void Disconnect()
+    {
+        foreach (Laser.IBeamIO pBeam in Beams)
+        {
+            int nRet = pBeam.Disconnect();
+            Log(string.Format("GALDELIOLaserManager::Disconnect: {0} returned {1}", ((IPlugin)pBeam).RoleName, nRet));
+        }
+        this.Lock();
+        m_bConnected = false;
+        this.Unlock();
+    }
+
     public virtual bool Initialized
     {
         get
@@ -688,7 +716,7 @@ public partial class GALDELIOLaserManager : Laser.ILaserManager, IDisposable
         // The timestamp is local time taken when the beam reports the info, not when subscribers
         // receive it.
         Now = System.DateTime.Now;
-        Info = new DeviceError.CError(e.InfoCodeDescription, e.InfoType, e.InfoCode, "", Now, 503, ".\\GALDELIOLaserManager.cpp");
+        Info = new DeviceError.CError(e.InfoCodeDescription, DeviceError.IError.ELevel.INFO, e.InfoCode, "", Now, 503, ".\\GALDELIOLaserManager.cpp");
         InfoContainer.AddErr(Info);
 
         ThreadPool.QueueUserWorkItem(InfoHandler_Async, InfoContainer);

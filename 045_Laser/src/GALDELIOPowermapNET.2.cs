@@ -99,4 +99,46 @@ internal partial class GALDELIOPowermapNET
                 if (bFirst || f > fMax) { fMax = f; bFirst = false; }
         return fMax;
     }
+
+    /// <summary>
+    /// Power at a power control input, linear between the nodes of the frequency and held at the
+    /// end nodes outside them; 2003 if the map has no nodes at that frequency.
+    /// </summary>
+    public unsafe int GetInterpolatedValueZ(double fFreq, double fPCIVal, ref double fPower)
+    {
+        Lock();
+        CDblMap* pMap = Module1.ry(m_NodeMap, fFreq);
+        bool bFound = pMap != null && Interpolate(new List<double>(pMap->Values.Keys), new List<double>(pMap->Values.Values), fPCIVal, ref fPower);
+        Unlock();
+        return bFound ? 0 : 2003;
+    }
+
+    /// <summary>
+    /// The inverse: the power control input that gives a power at the frequency.
+    /// </summary>
+    public unsafe int GetInterpolatedValueY(double fFreq, double fPower, ref double fPCIVal)
+    {
+        Lock();
+        CDblMap* pMap = Module1.ry(m_NodeMap, fFreq);
+        bool bFound = pMap != null && Interpolate(new List<double>(pMap->Values.Values), new List<double>(pMap->Values.Keys), fPower, ref fPCIVal);
+        Unlock();
+        return bFound ? 0 : 2003;
+    }
+
+    // y at x on the line through the points (xs[i], ys[i]), xs rising.
+    private static bool Interpolate(List<double> xs, List<double> ys, double x, ref double y)
+    {
+        if (xs.Count == 0)
+            return false;
+        int i = 1;
+        while (i < xs.Count - 1 && xs[i] < x)
+            i++;
+        if (xs.Count == 1 || x <= xs[0])
+            y = ys[0];
+        else if (x >= xs[xs.Count - 1])
+            y = ys[xs.Count - 1];
+        else
+            y = ys[i - 1] + (ys[i] - ys[i - 1]) * (x - xs[i - 1]) / (xs[i] - xs[i - 1]);
+        return true;
+    }
 }

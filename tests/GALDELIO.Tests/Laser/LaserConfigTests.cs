@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using DeviceError;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -11,7 +13,8 @@ namespace GALDELIO.Tests.Laser
 {
     /// <summary>
     /// The laser configuration dialog writes the beam list and its init data where the laser
-    /// manager reads them: Plugins.xml and GALDELIOPluginInit.xml of the chosen folder.
+    /// manager reads them: Plugins.xml and GALDELIOPluginInit.xml of the chosen folder; the manager
+    /// loads the beams they name.
     /// </summary>
     public class LaserConfigTests
     {
@@ -44,16 +47,24 @@ namespace GALDELIO.Tests.Laser
                     Click(aForm, "buttonSaveConfig_Click");
                 }
 
-                PluginManagerInitXmlBase<ILaserManager>.XmlFile = Path.Combine(strDir, "Plugins.xml");
-                PluginManagerInitXmlBase<ILaserManager>.Parent = "GALDELIOPluginManager";
+                // The laser manager reads both lists from the folder and reports the beam that it
+                // cannot load (its type is not in the build).
+                List<IErrorContainer> aErrors = new List<IErrorContainer>();
+                using (GALDELIOLaserManager aManager = new GALDELIOLaserManager())
+                {
+                    aManager.OnLaserManError += e => aErrors.Add(e);
+                    aManager.Init(0, strDir);
+                    Assert.False(aManager.Initialized);
+                    Assert.Equal(0, aManager.BeamCount);
+                }
+                Assert.Contains("GALDELIOBeamInLaser", Assert.Single(Assert.Single(aErrors).Errors).Descr);
+
                 PluginDescriptions aList = (PluginDescriptions)new GALDELIOPluginManagerInitXml<ILaserManager>("GALDELIOPlugins", 0).Read();
                 Assert.Single(aList);
                 Assert.Equal("Beam1", aList[0].Role);
                 Assert.Equal("GALDELIOBeamInLaser", aList[0].TypeName);
 
                 // The plug-in manager creates the entry's config reader by assembly and class name.
-                PluginConfigurationXML<ILaserManager>.Filename = Path.Combine(strDir, "GALDELIOPluginInit.xml");
-                PluginConfigurationXML<ILaserManager>.Parent = "PluginInitRoot";
                 IInitDataReader aReader = new GALDELIOPluginFactoryGen<IInitDataReader>().CreateObject(aList[0].ConfigAssembly, aList[0].ConfigClass);
                 GALDELIOLaserPluginInitParam aData = (GALDELIOLaserPluginInitParam)aReader.Read("Beam1_0");
                 Assert.Equal("Beam1", aData.m_BeamName);
