@@ -8,7 +8,6 @@ using GALDELIO.Core.Client;
 using Infrastructure;
 using GALDELIO.Core.IContracts;
 using Laser;
-using GALDELIO.Core.SerialComm;
 
 /// <summary>
 /// External Power sensor whose power values are supplied by a registered power request callback
@@ -268,13 +267,14 @@ class GALDELIOPowerSensorExternal : Infrastructure.GALDELIOPollingNotifier<doubl
     #region GetPower
 
     /// <summary>
-    /// Returns the callback's result code, or -1 with pdPower_W left unchanged when no callback is
+    /// Returns the callback's result code, or -1 with pdPower_W at -1.0 when no callback is
     /// set. The callback runs while the lock is held, so other threads calling into this sensor
     /// wait until it returns.
     /// </summary>
-    public virtual int GetPower(ref double pdPower_W)
+    public virtual int GetPower(out double pdPower_W)
     {
         int hres = -1;
+        pdPower_W = -1.0;
         Lock();
         if (m_pPowerRequest != null)
         {
@@ -392,7 +392,7 @@ class GALDELIOPowerSensorExternal : Infrastructure.GALDELIOPollingNotifier<doubl
     override public double ReadState()
     {
         double power_W = -1.0;
-        this.GetPower(ref power_W);
+        this.GetPower(out power_W);
         return power_W;
     }
     #endregion

@@ -7,7 +7,6 @@ using GALDELIO.Core.Client;
 using Infrastructure;
 using GALDELIO.Core.IContracts;
 using Laser;
-using GALDELIO.Core.SerialComm;
 
 /// <summary>
 /// External Power sensor based on the LPKFDIODE3 laser external power measurement
@@ -241,12 +240,13 @@ class GALDELIOPowerSensorSLDP10External : Infrastructure.GALDELIOPollingNotifier
     #region GetPower
 
     /// <summary>
-    /// Returns -1 with pdPower_W untouched when no laser with external measurement is set.
+    /// Returns -1 with pdPower_W at -1.0 when no laser with external measurement is set.
     /// Otherwise it returns the laser's own result code. The laser call runs under the lock.
     /// </summary>
-    public virtual int GetPower(ref double pdPower_W)
+    public virtual int GetPower(out double pdPower_W)
     {
         int hres = -1;
+        pdPower_W = -1.0;
         Lock();
         if (m_pLaserWithExtPowerMeasurement != null)
         {
@@ -327,7 +327,7 @@ class GALDELIOPowerSensorSLDP10External : Infrastructure.GALDELIOPollingNotifier
     override public double ReadState()
     {
         double power_W = -1.0;
-        this.GetPower(ref power_W);
+        this.GetPower(out power_W);
         return power_W;
     }
     #endregion

@@ -8,7 +8,6 @@ using Infrastructure;
 using GALDELIO.Core.IContracts;
 using DeviceError;
 using Laser;
-using GALDELIO.Core.SerialComm;
 
 /// <summary>
 /// Internal Power sensor based on the LPKFDIODE3 laser internal power sensor
@@ -241,12 +240,13 @@ class GALDELIOPowerSensorSLDP10Internal : Infrastructure.GALDELIOPollingNotifier
     #region GetPower
 
     /// <summary>
-    /// Returns -1 and leaves pdPower_W unchanged when no laser with internal measurement is set.
+    /// Returns -1 with pdPower_W at -1.0 when no laser with internal measurement is set.
     /// Otherwise it passes on the laser's result code, with the lock held during the call.
     /// </summary>
-    public virtual int GetPower(ref double pdPower_W)
+    public virtual int GetPower(out double pdPower_W)
     {
         int hres = -1;
+        pdPower_W = -1.0;
         Lock();
         if (m_pLaserWithIntPowerMeasurement != null)
         {
@@ -326,7 +326,7 @@ class GALDELIOPowerSensorSLDP10Internal : Infrastructure.GALDELIOPollingNotifier
     override public double ReadState()
     {
         double power_W = -1.0;
-        this.GetPower(ref power_W);
+        this.GetPower(out power_W);
         return power_W;
     }
     #endregion
