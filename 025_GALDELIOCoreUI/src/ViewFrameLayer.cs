@@ -13,6 +13,8 @@ using GALDELIO.Core.Utility;
 
 namespace GALDELIO.Core.UI
 {
+    using Resources = GALDELIO.Core.UI.Common.CoreResources;
+
     public class ViewFrameLayer : UserDockableWindow, IControlWithToolstrip, ILocalizableForm
     {
         #region private member variables
@@ -543,6 +545,18 @@ namespace GALDELIO.Core.UI
             {
                 myLocKey = value;
             }
+        }
+
+        /// <summary>
+        /// The first title becomes the key; the title is then translated from the key.
+        /// </summary>
+        public bool LocalizeObject()
+        {
+            if (myLocKey == string.Empty && Text != string.Empty)
+                myLocKey = Text;
+            if (myLocKey != string.Empty)
+                Text = TranslationController.tr(myLocKey, this);
+            return TranslationController.IsTranslated(myLocKey, Text);
         }
 
         #endregion
