@@ -356,7 +356,7 @@ namespace GALDELIO.Core.UI.Print
             ViewController aViewController = new ViewController(theViewPort, myViewType);
             // Contexts and the document must be set before the camera is copied and objects are
             // displayed.
-            aViewController.CreateContexts(true, true, false);
+            aViewController.CreateContexts(true, true);
             aViewController.Document = UILogicController.Document;
 
             setViewParameters(aViewController);
@@ -370,9 +370,9 @@ namespace GALDELIO.Core.UI.Print
             IList<int> aObjs = new List<int>();
 
             PrintArea aPrintArea = this.PrintArea;
-            // None is treated like View: only solids currently displayed in the source view are
+            // Undefined is treated like View: only solids currently displayed in the source view are
             // printed.
-            if (aPrintArea == PrintArea.None ||
+            if (aPrintArea == PrintArea.Undefined ||
                 aPrintArea == PrintArea.View)
             {
                 ViewController aSrcCtrl = GetSrcViewController();
