@@ -261,7 +261,7 @@ internal class GALDELIOBeamIPG : GALDELIOBeamBase
     return result;
   }
 
-  public override int IsLaserEnabled(ref bool bEnabled)
+  public override int IsLaserEnabled(out bool bEnabled)
   {
     // Uses m_pIPGLaser directly, so an IPG laser must already be set.
     this.Lock();

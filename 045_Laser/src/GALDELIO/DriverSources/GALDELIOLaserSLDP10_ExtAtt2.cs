@@ -2,26 +2,15 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
 
 
-using GALDELIO.ToolsDK.Client.GUI;
-using GALDELIO.ToolsDK.Client;
-using GALDELIO.ToolsDK.Client.System;
-using GALDELIO.ToolsDK.Client.Hardware;
 
 using Infrastructure;
-using GALDELIO.Core.Client.Plugins;
 using System.Runtime.InteropServices;
 
 
-using GALDELIO.Core.Devices;
-using GALDELIO.Core.HardwareBase.DebugDevice;
-using GALDELIO.Core.SerialComm;
-using GALDELIO.DeviceID;
 
 
-using VC;
 
 
 namespace GALDELIO.DriverSources
