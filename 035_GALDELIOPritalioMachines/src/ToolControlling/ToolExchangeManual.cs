@@ -9,6 +9,7 @@ using DeviceError;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.Utility;
 using GALDELIO.Pritalio.Machines.Common;
+using Maths = GALDELIO.Core.Utility.Maths;
 
 #endregion
 
@@ -110,6 +111,22 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                                                                         out bool isAutomaticRecognitionPossible)
         {
             isAutomaticRecognitionPossible = false;
+        }
+
+        /// <summary>
+        /// The user puts the tool in by hand.
+        /// </summary>
+        protected override Result executePickUp(int theTool, PritalioToolType theToolType)
+        {
+            return ManualToolExchange(theTool, theToolType);
+        }
+
+        /// <summary>
+        /// The user takes the tool out by hand.
+        /// </summary>
+        protected override Result executeLayDown()
+        {
+            return ManualToolExchange(-1, PritalioToolType.NONE);
         }
 
         internal override Result CheckToolExchangeState()
