@@ -630,7 +630,7 @@ namespace GALDELIO.Core.UI
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetViewBackground(object theViewControl, Color theColor)
 		{
-			((ViewControl)theViewControl).BackColor = theColor;
+			((ViewControl)theViewControl).SetBackground(theColor);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

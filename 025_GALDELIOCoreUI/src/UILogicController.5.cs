@@ -182,7 +182,7 @@ namespace GALDELIO.Core.UI
          // A null view gives a null result, and nothing is registered or subscribed.
          if (theView != null)
          {
-            aResult = new DataViewController((CProTreeView)theView.TreeView, theViewType);
+            aResult = new DataViewController((CProTreeView)theView.GetContainedDataTreeView(), theViewType);
             myDisplayController.InstallDisplayView((IDisplayView)aResult);
             mySelectionController.InstallSelectionView(aResult);
             aResult.PopupRequested += myPopupHandlerMethod;
@@ -204,7 +204,7 @@ namespace GALDELIO.Core.UI
          aResult.CreateContexts(isNIS, isPritalio);
 
          // apply user preferences for performance quality
-         aResult.SetTolerances(
+         aResult.SetPerformanceQuality(
             (PerformanceQualitySettings)myPrefController.GetIntegerValue(null, (int)Parameter.PERFORMANCE_QUALITY), null);
 
          return aResult;
@@ -226,7 +226,7 @@ namespace GALDELIO.Core.UI
          // Only views with polygonal selection report changes of the selection mode.
          if (isSupportPolygonalSelection)
          {
-            aResult.SelectionModeChanged += new EventHandler(onViewSelectionModeChanged);
+            aResult.ViewSelectionModeChanged += new EventHandler(onViewSelectionModeChanged);
          }
 
          // Registration comes after the whole setup, so the display and selection controllers only

@@ -425,7 +425,7 @@ namespace GALDELIO.Core.UI
 				IList<ISelectionView> aViews = mySelectionController.SelectionViews(ViewType.Property);
 				if ((aViews != null) && (aViews.Count > 0))
 				{
-					(aViews[0] as PropertyViewController).Refresh();
+					(aViews[0] as PropertyViewController).UpdateView();
 				}
 			}
 

@@ -192,10 +192,10 @@ namespace GALDELIO.Core.UI {
          if (myPrefController.IsValueFound(null, (int)Parameter.ErrorReport)) {
             // The stored integer is cast directly to MSG_TYPE. Without an entry, the current
             // reporting setting stays unchanged.
-            myMessageViewController.PopupLevel = (MSG_TYPE)myPrefController.GetIntegerValue(null, (int)Parameter.ErrorReport);
+            myMessageViewController.SetMessageReporting((MSG_TYPE)myPrefController.GetIntegerValue(null, (int)Parameter.ErrorReport));
          }
          if (myPrefController.IsValueFound(null, (int)Parameter.UserMessageReport)) {
-            myMessageViewController.PopupLevelWithoutView = (MSG_TYPE)myPrefController.GetIntegerValue(null, (int)Parameter.UserMessageReport);
+            myMessageViewController.SetUserMessageReporting((MSG_TYPE)myPrefController.GetIntegerValue(null, (int)Parameter.UserMessageReport));
          }
 
          updateAutoSaveMode();
