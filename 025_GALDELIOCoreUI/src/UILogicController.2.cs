@@ -67,13 +67,13 @@ namespace GALDELIO.Core.UI
                         // User preferences are merged from the chosen preset folder's copy of the
                         // preferences file, which has the same file name.
                         string theMergeSource = Path.Combine(theFormMerger.Decision, Path.GetFileName(CoreApplication.PreferencesFilePath));
-                        theSettingsMerger.AssignMergeList(theMergeSource, Enum.GetName(typeof(ParameterScope), ParameterScope.User), CoreApplication.PreferencesFilePath, false);
+                        theSettingsMerger.AssignMergeList(theMergeSource, Enum.GetName(typeof(ParameterScope), ParameterScope.UserOnly), CoreApplication.PreferencesFilePath, false);
 
-                        // Default and Operation scopes both come from the .xml file next to the
+                        // The global and machine scopes both come from the .xml file next to the
                         // update path, so R\Cfg\V1.xml in the example above.
                         theMergeSource = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(CoreApplication.SettingsFilePath)), Path.GetFileName(thePresetId)) + ".xml";
-                        theSettingsMerger.AssignMergeList(theMergeSource, Enum.GetName(typeof(ParameterScope), ParameterScope.Default), CoreApplication.SettingsFilePath, false);
-                        theSettingsMerger.AssignMergeList(theMergeSource, Enum.GetName(typeof(ParameterScope), ParameterScope.Operation), CoreApplication.SettingsFilePath, false);
+                        theSettingsMerger.AssignMergeList(theMergeSource, Enum.GetName(typeof(ParameterScope), ParameterScope.Global), CoreApplication.SettingsFilePath, false);
+                        theSettingsMerger.AssignMergeList(theMergeSource, Enum.GetName(typeof(ParameterScope), ParameterScope.Machine), CoreApplication.SettingsFilePath, false);
 
                         // Merge all settings
                         theSettingsMerger.MergeSettings(thePresetId);

@@ -336,16 +336,6 @@ namespace GALDELIO.Core.UI.Common
         Machine,
 
         Device,
-
-        /// <summary>
-        /// Names of the settings parts that are merged from an earlier version: the user's part
-        /// (the same scope as UserOnly), the defaults and the operations' settings.
-        /// </summary>
-        User = UserOnly,
-
-        Default = Device + 1,
-
-        Operation,
     }
 
     /// <summary>
