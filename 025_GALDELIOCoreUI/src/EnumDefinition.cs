@@ -11,6 +11,7 @@ public enum SynchronizePolicy
     NoSynchronization = 0,
     CopyDefaultTools = 1,
     FullSynchronization = 2,
+    None = NoSynchronization,
 }
 
 /// <summary>
@@ -78,8 +79,6 @@ public enum OperationID
     EXPORT_3D_OUTLINE = 57,
     SET_OUTLINELAYER = 58,
     HIDELOWTHRESHHOLD = 59,
-    DeleteTool = Delete,
-    DELETE_TOOL = Delete,
     AutoSave = 60,
     SetManualCreate = 61,
 }

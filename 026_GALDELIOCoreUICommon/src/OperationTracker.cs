@@ -508,13 +508,22 @@ namespace GALDELIO.Core.UI.Common
       public GALDELIO.Core.IContracts.IMessageController MessageViewController { get; set; }
 
       /// <summary>
-      /// Enables or disables the recent-file items of the given place in the list (1 = newest).
+      /// How many recent files are kept and shown.
       /// </summary>
-      public void EnableRecentFile(int theFileIndex, bool theIsEnabled)
+      public int MaxNumberOfRecentFiles
+      {
+         get { return myRecentFileCount; }
+         set { SetCommandParameterCount(value); }
+      }
+
+      /// <summary>
+      /// Enables or disables the recent file item of an index (1 for the newest file).
+      /// </summary>
+      public void EnableRecentFile(int theIndex, bool theIsEnabled)
       {
          foreach (KeyValuePair<object, Connection> aPair in myConnections)
          {
-            if (aPair.Value.Binding == Binding.RecentFile && aPair.Value.Mode == theFileIndex && aPair.Key is ToolStripItem)
+            if (aPair.Value.Binding == Binding.RecentFile && aPair.Value.Mode == theIndex && aPair.Key is ToolStripItem)
                ((ToolStripItem)aPair.Key).Enabled = theIsEnabled;
          }
       }

@@ -28,7 +28,7 @@ public enum ScalingType
     Fit = 0,
     OriSize = 1,
     Manual = 2,
-    FitIntoPages = 3,
+    FitIntoPages = Fit,
 }
 
 public struct PrintStructure
