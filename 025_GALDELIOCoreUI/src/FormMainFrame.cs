@@ -323,6 +323,17 @@ namespace GALDELIO.Core.UI
                 WindowState = (FormWindowState)Enum.Parse(typeof(FormWindowState), aParts[4]);
         }
 
+        /// <summary>
+        /// The window geometry as SetLocationSize reads it (the normal bounds while minimized or
+        /// maximized).
+        /// </summary>
+        public string GetLocationSize()
+        {
+            Rectangle aBounds = WindowState == FormWindowState.Normal ? Bounds : RestoreBounds;
+            return string.Join(";", aBounds.X, aBounds.Y, aBounds.Width, aBounds.Height,
+                WindowState == FormWindowState.Minimized ? FormWindowState.Normal : WindowState);
+        }
+
         protected virtual IDictionary<ViewType, string> getCustomViewLayouts()
         {
             return new Dictionary<ViewType, string>();

@@ -42,6 +42,20 @@ namespace GALDELIO.Core.UI {
             // the user may cancel closing the application
             theArgs.Cancel = !(top as OperationExit).CanQuit;
          }
+         if (!theArgs.Cancel) {
+            storeWindowPlacement();
+         }
+      }
+
+      /// <summary>
+      /// Keeps where the main window is, its docking, its status bar and the forms' geometries, for
+      /// restoreWindowPlacement and setupMainFrame at the next start.
+      /// </summary>
+      private void storeWindowPlacement() {
+         myPrefController.SetValue(null, (int)GALDELIO.Core.UI.Common.Parameter.LocSize, myMainFrame.GetLocationSize());
+         myPrefController.SetValue(null, (int)GALDELIO.Core.UI.Common.Parameter.Layout, myMainFrame.GetLayout());
+         myPrefController.SetValue(null, (int)GALDELIO.Core.UI.Common.Parameter.StatusBarVisible, myMainFrame.StatusBarVisible);
+         myPrefController.SetValue(null, (int)GALDELIO.Core.UI.Common.Parameter.FormsGeometry, GALDELIO.Core.UI.Common.CoreResources.CProStyleManager.SerializeFormGeometries());
       }
 
       /// <summary>

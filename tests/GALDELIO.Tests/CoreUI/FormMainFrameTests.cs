@@ -102,6 +102,23 @@ namespace GALDELIO.Tests.CoreUI
             }
         }
 
+        [Fact]
+        public void TheWindowComesBackWhereItWasLeft()
+        {
+            string aPlacement;
+            using (Frame aFrame = new Frame())
+            {
+                aFrame.Bounds = new Rectangle(40, 30, 640, 480);
+                aPlacement = aFrame.GetLocationSize();
+            }
+            using (Frame aFrame = new Frame())
+            {
+                aFrame.SetLocationSize(aPlacement);
+                Assert.Equal(new Rectangle(40, 30, 640, 480), aFrame.Bounds);
+                Assert.Equal(FormWindowState.Normal, aFrame.WindowState);
+            }
+        }
+
         private sealed class Camera : ViewFrameCamera
         {
             public override bool IsLightChangePossible { set { } }
