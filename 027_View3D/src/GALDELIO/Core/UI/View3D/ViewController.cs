@@ -1616,5 +1616,31 @@ namespace GALDELIO.Core.UI.View3D
 			Util.ToQuantityColor (&aColor, theOuterColor);
 			Module1.DisplayObject (myContext, theObjectId, Module1.GetDisplayMode (myContext, theObjectId), &aColor);
 		}
+
+		/// <summary>
+		/// Shows the change of a layer in this view: its objects are shown or erased with the layer
+		/// (theIsUpdateVis) or displayed again in its color (theIsForceDisplay), with the tolerances
+		/// of the quality setting; made selectable with the layer or not (theIsUpdateSel); and the
+		/// view is updated (theIsUpdateView).
+		/// </summary>
+		public void processLayerChanged (int theLayerId, bool theIsUpdateVis, bool theIsUpdateSel, bool theIsForceDisplay, bool theIsUpdateView, PerformanceQualitySettings theQuality)
+		{
+			OccDocument aDocument = Document as OccDocument;
+			if (aDocument == null)
+				return;
+			LayerModel aLayers = new LayerModel (aDocument);
+			IList<int> anObjects = aLayers.GetAllReferencedObjects (theLayerId);
+			if (theIsUpdateVis && !aLayers.GetIsVisible (theLayerId))
+				EraseObjects (anObjects, null);
+			else if (theIsUpdateVis || theIsForceDisplay) {
+				SetTolerances (theQuality, null);
+				Display (anObjects, aLayers.GetVisuMode (theLayerId), aLayers.GetDColor (theLayerId), null);
+			}
+			if (theIsUpdateSel)
+				foreach (int anObject in anObjects)
+					SetSelectable (anObject, aLayers.GetIsSelectable (theLayerId));
+			if (theIsUpdateView)
+				UpdateView ();
+		}
 	}
 }
