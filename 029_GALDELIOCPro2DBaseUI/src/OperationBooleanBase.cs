@@ -31,6 +31,8 @@ namespace GALDELIO.CPro2DBase.UI
 
         #endregion Events
 
+        protected abstract bool createObject(out IList<int> theCreatedIDs, out IList<int> theModifiedIDs, out IList<int> theRemovedIDs, out IList<int> theBadIDs);
+
         /// <summary>Document set event handler.
         /// </summary>
         /// <param name="sender">Event sender containing a reference to the active document.</param>

@@ -13,7 +13,27 @@ namespace GALDELIO.CPro2DBase.UI
 
     public abstract partial class OperationCreateByLayer : OperationTransaction, IDropDown, IParameterizable, IObjectsCreator
     {
+        private readonly List<int> myLayerIDs;
+        protected LayerModel myLayerModel;
+        private IOperationController myWaitingOperation;
+        private EventHandler<GALDELIO.Core.IContracts.EventArgs.EventArgs> myStartedHandler;
+        private EventHandler<GALDELIO.Core.IContracts.EventArgs.EventArgs> myStoppedHandler;
+
+        protected abstract int GetLayerTechDescriptor();
+        protected abstract string GetPredefinedLayerName();
+        protected abstract string GetPredefinedLayersToolTip();
+        protected abstract IList<int> GetCreateOperations();
         public event EventHandler<ObjectCollectionEventArgs> NewObjectsCreated;
+
+        public OperationCreateByLayer(int theOperationID)
+            : base(theOperationID)
+        {
+            this.myLayerIDs = new List<int>();
+            this.myLayerModel = new LayerModel(UILogicController.Document as OccDocument);
+            this.myStartedHandler = this.onChildOperationStarted;
+            this.myStoppedHandler = this.onChildOperationStopped;
+            UILogicController.Document.OperationDocumentSet += this.OnDocumentSet;
+        }
 
         /// <summary>
         /// A document that is not an OccDocument, or missing event args, sets the layer model's

@@ -9,7 +9,7 @@ using GALDELIO.Core.Utility;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.Pritalio.UI;
-using IValConvert = GALDELIO.CoreResources.IValConvert;
+using IValConvert = GALDELIO.Core.UI.Common.CoreResources.IValConvert;
 using IObjectsCreator = GALDELIO.Core.IContracts.IObjectsCreator;
 using IObjectsModifier = GALDELIO.Core.IContracts.IObjectsModifier;
 using ObjectModifiedEventArgs = GALDELIO.Core.IContracts.EventArgs.ObjectModifiedEventArgs;
