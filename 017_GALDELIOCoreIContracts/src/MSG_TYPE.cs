@@ -44,6 +44,11 @@ namespace GALDELIO.Core.IContracts
         LOG = SERVICE,
         INGORE = ERROR,
         MSG_SEVERE = CRITICAL,
-        DEBUG = TASK
+        DEBUG = TASK,
+        // Names under which the geometry operations (029) write the same types.
+        MSG_BAD = ERROR,
+        MSG_GOOD = INFO,
+        SUCCESS = INFO,
+        eMESSAGE = INFO
     }
 }

@@ -97,6 +97,10 @@ namespace GALDELIO.Core.IContracts
         ViewSimulationResults,
         IllustrationView,
         OrdersView,
-        ANALYSISVIEW
+        ANALYSISVIEW,
+        // Names under which the geometry operations (029) name the 2D view.
+        Primitives = View2D,
+        TABVIEW_2D = View2D,
+        TABLIST_OBJECTS = DataView
     }
 }

@@ -296,5 +296,16 @@ namespace GALDELIO.Core.UI
     }
 
     #endregion
+
+    /// <summary>
+    /// Deletes the objects inside the open transaction, so an undo restores them with the rest.
+    /// </summary>
+    protected void deleteObjects(System.Collections.Generic.IList<int> theObjectIDs)
+    {
+      System.Collections.Generic.IList<int> aNotDeleted;
+      if (theObjectIDs != null && theObjectIDs.Count > 0 && UILogicController.Document is OccDocument aDoc)
+        aDoc.DeleteObjects(theObjectIDs, new System.Collections.Generic.List<int>(), out aNotDeleted);
+    }
+
   }
 }

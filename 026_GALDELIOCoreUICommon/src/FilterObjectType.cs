@@ -58,5 +58,12 @@ namespace GALDELIO.Core.UI.Common
             else
                 return false;
         }
+
+        /// <summary>
+        /// A filter without document; the document is set once it is known.
+        /// </summary>
+        public FilterObjectType() : this( null )
+        {
+        }
     }
 }

@@ -14,6 +14,15 @@ namespace GALDELIO.CPro2DBase.UI
 	/// </summary>
 	internal class OperationAnchorCenter : OperationTransaction
 	{
+		private TransformModel myTransformModel;
+
+		public OperationAnchorCenter(int theOperationID)
+			: base(theOperationID)
+		{
+			myTransformModel = new TransformModel(UILogicController.Document as OccDocument);
+			UILogicController.Instance.DocumentSet += OnDocumentSet;
+		}
+
 		#region stv2
 
 		/// <summary>

@@ -7,6 +7,12 @@ namespace GALDELIO.CPro2DBase.UI
 {
     internal class OperationAnchorPoint : OperationTransaction
     {
+        public OperationAnchorPoint()
+            : base((int)OperationID2DBase.AnchorPoint)
+        {
+            OperationView = new FormAnchorPoint();
+        }
+
         /// <summary>
         /// Is called by the operation controller after the operation was created, the view was set and 
         /// all preconditions for the operation have been validated successfully.

@@ -17,6 +17,19 @@ namespace GALDELIO.CPro2DBase.UI
     /// </summary>
     public class OperationAnchorZero : OperationTransaction, IObjectsModifier
     {
+        protected TransformModel myTransformModel;
+        protected LayerModel myLayerModel;
+        protected ObjectType[] myMovedObjectTypes;
+
+        public OperationAnchorZero(int theOperationID)
+            : base(theOperationID)
+        {
+            myTransformModel = new TransformModel(UILogicController.Document as OccDocument);
+            myLayerModel = new LayerModel(UILogicController.Document as OccDocument);
+            myMovedObjectTypes = new ObjectType[] { ObjectType.GeomObject, ObjectType.TextObject, ObjectType.ToolpathObject };
+            UILogicController.Instance.DocumentSet += OnDocumentSet;
+        }
+
         //----------------------------------------------------------------------
         private const int OPERATION_ID_PLOT = 20;
         private const int OPERATION_ID_ANCHOR_ZERO = 1055;

@@ -17,6 +17,15 @@ namespace GALDELIO.CPro2DBase.UI
 {
     public sealed partial class OperationClosePath : OperationTransaction, IObjectsModifier
     {
+        private EditPathModel myCloseAlgo;
+
+        public OperationClosePath()
+            : base((int)OperationID2DBase.CurveClose)
+        {
+            myCloseAlgo = new EditPathModel(UILogicController.Document as OccDocument);
+            UILogicController.Instance.DocumentSet += OnDocumentSet;
+        }
+
         #region Event handler for IObjectsModifier
 
         public event EventHandler<ObjectModifiedEventArgs> ObjectsModified;

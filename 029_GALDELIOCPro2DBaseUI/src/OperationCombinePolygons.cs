@@ -18,6 +18,17 @@ namespace GALDELIO.CPro2DBase.UI
     public sealed partial class OperationCombinePolygons : OperationTransaction,
         IObjectsModifier, IObjectsCreator
     {
+        private GALDELIO.CPro2DBase.OCC.Algo.EditPathModel myCombinePath;
+        private GALDELIO.CPro2DBase.OCC.Algo.ConvertGeomObjectModel myConvertToPolygons;
+
+        public OperationCombinePolygons()
+            : base((int)OperationID2DBase.PolygonCombine)
+        {
+            myCombinePath = new GALDELIO.CPro2DBase.OCC.Algo.EditPathModel(UILogicController.Document as OccDocument);
+            myConvertToPolygons = new GALDELIO.CPro2DBase.OCC.Algo.ConvertGeomObjectModel(UILogicController.Document as OccDocument);
+            UILogicController.Instance.DocumentSet += OnDocumentSet;
+        }
+
 
         // signature: object sender, ObjectModifiedEventArgs e;
         public event EventHandler<GALDELIO.Core.IContracts.EventArgs.ObjectModifiedEventArgs> ObjectsModified;

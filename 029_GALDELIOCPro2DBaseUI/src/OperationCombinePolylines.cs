@@ -12,6 +12,15 @@ namespace GALDELIO.CPro2DBase.UI
 {
 public sealed partial class OperationCombinePolylines : OperationTransaction, IObjectsModifier
 {
+	private GALDELIO.CPro2DBase.OCC.Algo.EditPathModel myCombineAlgo;
+
+	public OperationCombinePolylines()
+	    : base((int)OperationID2DBase.CurveCombine)
+	{
+	    myCombineAlgo = new GALDELIO.CPro2DBase.OCC.Algo.EditPathModel(UILogicController.Document as OccDocument);
+	    UILogicController.Instance.DocumentSet += OnDocumentSet;
+	}
+
 	public event EventHandler<ObjectModifiedEventArgs>  ObjectsModified;
 
     private void OnDocumentSet(object sender, DocumentEventArgs args)

@@ -18,6 +18,17 @@ namespace GALDELIO.CPro2DBase.UI
 {
     public partial class OperationCompareToFlash : OperationTransaction, IObjectsModifier
     {
+        private int mySelectedObjID;
+        private FlashModel myCompareModel;
+
+        public OperationCompareToFlash()
+            : base((int)OperationID2DBase.CompareToFlash)
+        {
+            myCompareModel = new FlashModel(UILogicController.Document as OccDocument);
+            mySelectedObjID = -1;
+            UILogicController.Instance.DocumentSet += OnDocumentSet;
+        }
+
         //============================================================================
         //
         public event EventHandler<ObjectModifiedEventArgs> ObjectsModified;

@@ -16,6 +16,15 @@ namespace GALDELIO.CPro2DBase.UI
 
     internal sealed partial class OperationConvertToPolygon : OperationTransaction, IObjectsCreator, IObjectsModifier
     {
+        private ConvertGeomObjectModel myAlgo;
+
+        public OperationConvertToPolygon(int theOperationID)
+            : base(theOperationID)
+        {
+            myAlgo = new ConvertGeomObjectModel(UILogicController.Document as OccDocument);
+            UILogicController.Instance.DocumentSet += OnDocumentSet;
+        }
+
         private EventHandler<ObjectModifiedEventArgs> myObjectsModified;
         private EventHandler<ObjectCollectionEventArgs> myNewObjectsCreated;
 

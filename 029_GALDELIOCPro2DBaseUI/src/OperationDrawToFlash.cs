@@ -26,6 +26,19 @@ namespace GALDELIO.CPro2DBase.UI
 	/// </summary>
 	public sealed partial class OperationDrawToFlash : OperationTransaction, IObjectsCreator, IObjectsModifier
 	{
+		private GALDELIO.CPro2DBase.OCC.Algo.FlashModel myModel;
+		private ApertureListModel myApListModel;
+		private string myDefaultApListName;
+
+		public OperationDrawToFlash()
+			: base((int)OperationID2DBase.DrawToFlash)
+		{
+			myModel = new GALDELIO.CPro2DBase.OCC.Algo.FlashModel(UILogicController.Document as OccDocument);
+			myApListModel = new ApertureListModel(UILogicController.Document as OccDocument, string.Empty);
+			myDefaultApListName = "Default";
+			UILogicController.Instance.DocumentSet += OnDocumentSet;
+		}
+
 		private EventHandler<ObjectModifiedEventArgs> objectsModified;
 		private EventHandler<ObjectCollectionEventArgs> newObjectsCreated;
 

@@ -13,6 +13,15 @@ namespace GALDELIO.CPro2DBase.UI
 {
     public sealed partial class OperationFlashExplode : OperationTransaction, IObjectsCreator
     {
+        private FlashModel myFlashModel;
+
+        public OperationFlashExplode()
+            : base((int)OperationID2DBase.FlashExplode)
+        {
+            myFlashModel = new FlashModel(UILogicController.Document as OccDocument);
+            UILogicController.Instance.DocumentSet += OnDocumentSet;
+        }
+
         public event EventHandler<ObjectCollectionEventArgs> NewObjectsCreated;
 
         /// <summary>

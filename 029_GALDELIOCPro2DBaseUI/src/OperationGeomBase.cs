@@ -13,6 +13,8 @@ using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.Core.OCC.Common;
 using EventArgs = System.EventArgs;
+using BaseDescriptorObject = GALDELIO.Core.Utility.BaseDescriptorObject;
+using GALDELIO.CPro2DBase.OCC.Algo;
 
 
 namespace GALDELIO.CPro2DBase.UI
@@ -30,6 +32,67 @@ namespace GALDELIO.CPro2DBase.UI
 			public int PhaseID;
 			public ToolClass Tool;
 			public ToolpathType Type;
+		}
+
+		private IList<ToolpathEntry> myToolpaths;
+		private List<int> myCreatedGeomIDs;
+		private int myCreatedLayerID;
+		private int myCurrentLayerID;
+		private ViewUpdateMode mySavedMode;
+		private enViewMode myInitialViewMode;
+		private int myLineWidth;
+		protected bool myFirstClick;
+		protected GeomBuildModel myModel;
+		protected ApertureListModel myApertureListModel;
+		protected ToolpathModelExt myToolpathModel;
+		protected LayerModel myLayerModel;
+		protected IList<int> myTempObjList;
+		protected IList<ApertureType> myApertureFilter;
+		protected KeyEventHandler myKeyDownHandler;
+		protected bool myMainFrameKeyPreview;
+		protected EventHandler<ClickEventArgs> myPointClickedHandler;
+		protected EventHandler<ClickEventArgs> myPointMovedHandler;
+
+		public System.Drawing.Color BuildColor;
+		public System.Drawing.Color ObjectColor;
+		public CreationType CreationMode;
+		public CreationObjectType ObjectTypeToCreate;
+
+		/// <summary>
+		/// presets of the next start, shared by all geometry operations
+		/// </summary>
+		public static BaseDescriptorObject ObjectLayer;
+		public static IList<BaseDescriptorObject> SourceLayers;
+		public static IList<ToolClass> ListTools;
+
+		/// <summary>
+		/// constructor
+		/// </summary>
+		/// <param name="theOperationID">the operation id</param>
+		public OperationGeomBase(int theOperationID)
+			: base(theOperationID)
+		{
+			OccDocument anOccDoc = UILogicController.Document as OccDocument;
+
+			myCreatedLayerID = -1;
+			myCurrentLayerID = -1;
+			LineWidth = 1;
+			myModel = new GeomBuildModel(anOccDoc);
+			myApertureListModel = new ApertureListModel(anOccDoc, string.Empty);
+			myToolpathModel = new ToolpathModelExt(anOccDoc);
+			myLayerModel = new LayerModel(anOccDoc);
+			myToolpaths = new List<ToolpathEntry>();
+			myCreatedGeomIDs = new List<int>();
+			myTempObjList = new List<int>();
+			myFirstClick = true;
+			UILogicController.Instance.DocumentSet += new EventHandler<DocumentEventArgs>(OnDocumentSet);
+			myKeyDownHandler = new KeyEventHandler(onKeyDown);
+			myPointClickedHandler = new EventHandler<ClickEventArgs>(onPointClick);
+			myPointMovedHandler = new EventHandler<ClickEventArgs>(onPointMoved);
+			BuildColor = System.Drawing.Color.LightGreen;
+			ObjectColor = System.Drawing.Color.LightYellow;
+			CreationMode = CreationType.Multiple;
+			ObjectTypeToCreate = CreationObjectType.Geometry;
 		}
 
 		/// <summary>
@@ -507,7 +570,7 @@ namespace GALDELIO.CPro2DBase.UI
 			// input and apply again.
 			if (aRes)
 			{
-				if (CreationMode == CreationMethod.Continuous)
+				if (CreationMode == CreationType.Multiple)
 				{
 					// In continuous mode the creation is restarted instead of committed, and the
 					// operation stays active for the next object.
@@ -1348,6 +1411,11 @@ namespace GALDELIO.CPro2DBase.UI
 		/// </summary>
 		public partial class ToolpathEntry
 		{
+			public int ID;
+			public int PhaseID;
+			public ToolClass Tool;
+			public ToolpathType Type;
+
 			/// <summary>
 			/// constructor
 			/// </summary>

@@ -23,6 +23,14 @@ namespace GALDELIO.CPro2DBase.UI {
     /// <seealso cref="CoreAPI.Common.ViewInterfaces.IKeyboardListener"/>
     /// <seealso cref="IOperationObjectRestricter"/>
     internal class OperationRelativeRotate : OperationTransaction, IObjectsModifier {
+        private ObjectType[] myTypes;
+
+        public OperationRelativeRotate(int theOperationID)
+            : base(theOperationID)
+        {
+            myTypes = new ObjectType[] { ObjectType.GeomObject, ObjectType.TextObject };
+        }
+
         #region IObjectsModifier Members
 
         public event EventHandler<GALDELIO.Core.IContracts.EventArgs.ObjectModifiedEventArgs> ObjectsModified;

@@ -6,11 +6,12 @@ using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common;
 
-using OCC = GALDELIO.Core.OCC.Common;
 using GALDELIO.CPro2DBase.ATE;
 
 namespace GALDELIO.CPro2DBase.UI
 {
+    using OCC = GALDELIO.Core.OCC.Common;
+
     /// <summary>
     /// Operation for creating rubout layers; the base class drives the layer selection and drawing,
     /// this class supplies the rubout-specific technology, names and blocked operations.

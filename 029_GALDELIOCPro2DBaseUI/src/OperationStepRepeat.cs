@@ -9,16 +9,30 @@ using GALDELIO.Core.IContracts;
 using GALDELIO.Core.UI;
 using GALDELIO.CPro2DBase.OCC.Algo;
 
-using OCC = GALDELIO.Core.OCC.Common;
 using LC = GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.Utility;
 
 namespace GALDELIO.CPro2DBase.UI
 {
+    using OCC = GALDELIO.Core.OCC.Common;
+
 	#region Class OperationStepRepeat
 
 	internal class OperationStepRepeat : OperationCombineToFlash, IObjectsModifier
 	{
+		private OCC.TransformModel myTransformModel;
+		private Dictionary<ObjectType, List<int>> myCreatedIDs;
+		private int myRecTmpKey = -1;
+		private System.Drawing.Color mySelectedFrameColor = System.Drawing.Color.LightGreen;
+
+		public OperationStepRepeat()
+			: base((int)OperationID2DBase.StepAndRepeat)
+		{
+			this.myTransformModel = new OCC.TransformModel(UILogicController.Document as OCC.OccDocument);
+			this.myCreatedIDs = new Dictionary<ObjectType, List<int>>();
+			UILogicController.Instance.DocumentSet += this.OnDocumentSet;
+		}
+
 
 		#region event ObjectsModified
 

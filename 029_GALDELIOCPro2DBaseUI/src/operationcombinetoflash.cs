@@ -16,6 +16,27 @@ namespace GALDELIO.CPro2DBase.UI
 {
   internal partial class OperationCombineToFlash: OperationTransaction, IObjectsCreator
   {
+      protected FlashModel myAlgoModel;
+      protected ApertureListModel myApertureModel;
+      protected LayerModel myLayerModel;
+      private FilterObjectType myFilter;
+      // Gerber aperture names are D-codes from D10 upwards.
+      private string myDefaultAperturePrefix = "D";
+      private string myDefaultListName = "Default";
+
+      public OperationCombineToFlash(int theOperationID)
+        : base(theOperationID)
+      {
+        OccDocument document = UILogicController.Document as OccDocument;
+        myAlgoModel = new FlashModel(document);
+        myApertureModel = new ApertureListModel(document, string.Empty);
+        myLayerModel = new LayerModel(document);
+        myFilter = new FilterObjectType();
+        myFilter.Document = document;
+        myFilter.ObjectTypes.Add(ObjectType.GeomObject);
+        UILogicController.Instance.DocumentSet += OnDocumentSet;
+      }
+
     /// <summary>
     /// ID of the list entry that stands for "add a new aperture list".
     /// </summary>

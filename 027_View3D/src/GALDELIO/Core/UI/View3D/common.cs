@@ -23,7 +23,9 @@ namespace GALDELIO.Core.UI.View3D
     Immediate,
     Postponed,
     NoUpdate,
-    ForcedUpdate
+    ForcedUpdate,
+    // Name under which the geometry operations (029) stop the updates while drawing.
+    Manual = NoUpdate
   }
 
   /// <summary>
@@ -115,7 +117,9 @@ namespace GALDELIO.Core.UI.View3D
     Mode_Selection = 0,
     Mode_Panning = 1,
     Mode_Zooming = 2,
-    Mode_Rotation = 3
+    Mode_Rotation = 3,
+    // Name under which the geometry operations (029) set the view for 2D input.
+    Plan = Mode_Selection
   }
 
   #region enums for compistaion of complex 3D view applications (NC program visualization)
