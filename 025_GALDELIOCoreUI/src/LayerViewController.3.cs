@@ -31,7 +31,7 @@ namespace GALDELIO.Core.UI
 
 		private void updateSelectedLayers()
 		{
-			var lIdx = getLayers(Document.GetSelectionData(0),true);
+			var lIdx = getLayers(GetSelectionController().Selected());
 			processSelected(lIdx);
 		}
 
@@ -179,7 +179,7 @@ namespace GALDELIO.Core.UI
 				{
 					if (lRow.Selected)
 					{
-						lLayerIdx = myGetModel.GetRow((int)myLayerView.SelectedCells[0].Value) + 1;
+						lLayerIdx = myGetModel.GetZOrder((int)lRow.Tag) + 1;
 						break;
 					}
 				}
@@ -218,7 +218,7 @@ namespace GALDELIO.Core.UI
 
 		public void onShowLayers(object theSender, EventArgs theArgs)
 		{
-			Control lCtrl = UILogicController.GetLastActiveForm(ViewType.LAYER_VIEW);
+			Control lCtrl = UILogicController.MainFrame.GetView(ViewType.LAYER_VIEW);
 			if (lCtrl is ViewFrameLayer lFrame)
 				lFrame.Visible = true;
 		}
@@ -240,7 +240,7 @@ namespace GALDELIO.Core.UI
 
 				// The outcome is read from the operation instance after StartOperation has run.
 				var lResult = lDelOp.LastDeleteResult;
-				if (lResult == OperationDelete.DeleteResult.CouldNotDeleteAnyObject)
+				if (lResult == OperationDelete.DeleteResult.NoObjectsDeleted)
 					UILogicController.MessageController.AddMessage(MSG_TYPE.WARNING, TranslationController.tr("The selected object(s) could not be deleted.",this), theObjectIDs);
 				else if (lResult == OperationDelete.DeleteResult.SomeObjectsDeletedSomeFailed)
 				{

@@ -49,6 +49,7 @@ namespace GALDELIO.Core.UI.Properties
         {
             get { return ResourceManager.GetString("STR_SW_BUILD", resourceCulture); }
         }
+    
 
         internal static string Toolbars_label_category
         {
