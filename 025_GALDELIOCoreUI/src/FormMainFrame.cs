@@ -323,6 +323,17 @@ namespace GALDELIO.Core.UI
                 WindowState = (FormWindowState)Enum.Parse(typeof(FormWindowState), aParts[4]);
         }
 
+        /// <summary>
+        /// The window geometry as SetLocationSize reads it (the normal bounds while minimized or
+        /// maximized).
+        /// </summary>
+        public string GetLocationSize()
+        {
+            Rectangle aBounds = WindowState == FormWindowState.Normal ? Bounds : RestoreBounds;
+            return string.Join(";", aBounds.X, aBounds.Y, aBounds.Width, aBounds.Height,
+                WindowState == FormWindowState.Minimized ? FormWindowState.Normal : WindowState);
+        }
+
         protected virtual IDictionary<ViewType, string> getCustomViewLayouts()
         {
             return new Dictionary<ViewType, string>();
@@ -364,6 +375,23 @@ namespace GALDELIO.Core.UI
             myStatusStrip.PerformLayout();
             myStatusStrip.Refresh();
         }
+
+        /// <summary>
+        /// Shows the custom title, or the application and the document, in the title bar.
+        /// </summary>
+        public void UpdateMainFrameName()
+        {
+            if (!string.IsNullOrEmpty(ourCustomTitle))
+                Text = ourCustomTitle;
+            else if (MainFrameNameUpdating != null)
+                MainFrameNameUpdating(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Raised when the title is to show the application and the document (the logic controller
+        /// writes it).
+        /// </summary>
+        public event EventHandler MainFrameNameUpdating;
 
         /// <summary>
         /// A title that replaces the application name in the window title.

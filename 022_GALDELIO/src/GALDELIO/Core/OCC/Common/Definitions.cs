@@ -118,7 +118,23 @@ namespace GALDELIO.Core.OCC.Common
 
 		/// <summary>Automatic detection.</summary>
 		[Description("IT_IMPORT_AUTO_DETECT")]
-		AutoDetect = 0
+		AutoDetect = 0,
+
+		/// <summary>Imports a 3D file as toolpaths only.</summary>
+		[Description("IT_IMPORT_TOOL_PATH_ONLY")]
+		ToolpathOnly = ToolpathOnlyEdgesWithMerge,
+
+		/// <summary>Imports a 3D file as solids with their faces.</summary>
+		[Description("IT_IMPORT_SOLID")]
+		Solid = 6,
+
+		/// <summary>Imports a 3D file as solids without their faces.</summary>
+		[Description("IT_IMPORT_SOLID_IGNORE_FACES")]
+		SolidIgnoreFaces = 7,
+
+		/// <summary>Imports a 3D file without its faces.</summary>
+		[Description("IT_IMPORT_IGNORE_FACES")]
+		IgnoreFaces = 8
 	}
 
 	/// <summary>File formats supported for import.</summary>
@@ -134,7 +150,12 @@ namespace GALDELIO.Core.OCC.Common
 		DXF = 2,
 
 		/// <summary>3D Brep file.</summary>
-		BREP = 3
+		BREP = 3,
+
+		// Names under which the 3D import (025) names the same formats.
+		Step = STEP,
+		Iges = IGES,
+		Brep = BREP
 	}
 
 	/// <summary>The type of imported object.</summary>
@@ -206,7 +227,11 @@ namespace GALDELIO.Core.OCC.Common
 
 		/// <summary>The edges Brep.</summary>
 		[Description("PR_BREP_TYPE_EDGES")]
-		Edges = 1
+		Edges = 1,
+
+		/// <summary>A 3D object.</summary>
+		[Description("PR_BREP_TYPE_3DOBJ")]
+		BR_3DOBJ = 8
 	}
 
 	/// <summary>The 2D curves types.</summary>
@@ -241,7 +266,10 @@ namespace GALDELIO.Core.OCC.Common
 		Material = 3,
 
 		/// <summary>Rest material.</summary>
-		RestMaterial = 4
+		RestMaterial = 4,
+
+		/// <summary>A 3D curve.</summary>
+		CURVE_3D = 5
 	}
 
 	/// <summary>Drive callback type.</summary>

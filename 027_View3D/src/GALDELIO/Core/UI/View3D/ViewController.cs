@@ -86,6 +86,19 @@ namespace GALDELIO.Core.UI.View3D
 			// is added. If the display context cannot be created, the method returns before this
 			// point and clicks keep being reported as points.
 			ActivateExternalPointClickedHandler (false);
+
+			// A viewport that has its window already gets its view now.
+			if (myViewPort.IsHandleCreated)
+				OnHandleCreated (myViewPort, EventArgs.Empty);
+		}
+
+		/// <summary>
+		/// Create the Contexts for this view, for a toolpath write mode of Pritalio machines or not
+		/// </summary>
+		public void CreateContexts (bool createNIS, bool isView3d, bool isPritalio)
+		{
+			IsPritalio = isPritalio;
+			CreateContexts (createNIS, isView3d);
 		}
 
 		~ViewController ()
@@ -389,20 +402,6 @@ namespace GALDELIO.Core.UI.View3D
 			if (myContext != null)
 				Module1.GetColor (myContext, theObjectId, &aColor);
 			return Util.ToSystemColor (&aColor);
-		}
-
-		/// <summary>
-		/// Updates the display after a layer's visibility or selectability changed; theIsForceDisplay
-		/// displays its objects that are not displayed yet.
-		/// </summary>
-		public void processLayerChanged (int theLayerId, bool theIsUpdateVis, bool theIsUpdateSel, bool theIsForceDisplay, bool theIsUpdateView, object thePerformanceMapping)
-		{
-			if (myContext == null)
-				return;
-			OccDocument aDocument = Document as OccDocument;
-			Module1.LayerChanged (myContext, aDocument != null ? aDocument.Model () : null, theLayerId, theIsUpdateVis ? 1u : 0u, theIsUpdateSel ? 1u : 0u, theIsForceDisplay ? 1u : 0u);
-			if (theIsUpdateView)
-				UpdateView ();
 		}
 
 		/// <summary>
@@ -1603,6 +1602,20 @@ namespace GALDELIO.Core.UI.View3D
 		Color mySelectionColor = Color.Red;
 
 		#endregion private/protected data
+
+		/// <summary>
+		/// Shows a displayed body with its outer faces in one color and its inner faces in another.
+		/// The display context keeps one color per object: the body is displayed again in its mode
+		/// in the outer color.
+		/// </summary>
+		public void RecoloredSurface (int theObjectId, Color theOuterColor, Color theInnerColor)
+		{
+			if (myContext == null)
+				return;
+			Quantity_Color aColor;
+			Util.ToQuantityColor (&aColor, theOuterColor);
+			Module1.DisplayObject (myContext, theObjectId, Module1.GetDisplayMode (myContext, theObjectId), &aColor);
+		}
 
 		/// <summary>
 		/// Shows the change of a layer in this view: its objects are shown or erased with the layer
