@@ -180,14 +180,5 @@ namespace GALDELIO.Core.UI.View3D
         {
             myContext = null;
         }
-    
-
-        /// <summary>The same box in whole units.</summary>
-        public void GetBndBox(out int theXMin, out int theXMax, out int theYMin, out int theYMax)
-        {
-            double aXMin, aXMax, aYMin, aYMax;
-            GetBndBox(out aXMin, out aXMax, out aYMin, out aYMax);
-            theXMin = (int)aXMin; theXMax = (int)aXMax; theYMin = (int)aYMin; theYMax = (int)aYMax;
-        }
     }
 }
