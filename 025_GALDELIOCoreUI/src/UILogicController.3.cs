@@ -20,9 +20,9 @@ namespace GALDELIO.Core.UI
 			theKey = string.Empty;
 			PreferencesController preferencesController = UILogicController.PreferencesController;
 			int num = 0;
-			if (preferencesController.IsValueFound(null, 9))
+			if (preferencesController.IsValueFound(null, (int)Parameter.CUST_TEMPLATE_COUNT))
 			{
-				num = preferencesController.GetIntegerValue(null, 9);
+				num = preferencesController.GetIntegerValue(null, (int)Parameter.CUST_TEMPLATE_COUNT);
 				// A negative stored count is treated as zero so the scan and the new index never
 				// go below zero.
 				if (num < 0)
@@ -34,10 +34,10 @@ namespace GALDELIO.Core.UI
 			// duplicates.
 			for (int i = 0; i < num; i++)
 			{
-				string stringValue = ResourceManager.GetResource(769, this) + i.ToString();
-				if (preferencesController.IsValueFound(stringValue, 21))
+				string stringValue = PreferencesController.CustomTemplatesPrefix + i.ToString();
+				if (preferencesController.IsValueFound(stringValue, (int)Parameter.INST_TEMPLATE_FILE))
 				{
-					string arg = preferencesController.GetStringValue(stringValue, 21);
+					string arg = preferencesController.GetStringValue(stringValue, (int)Parameter.INST_TEMPLATE_FILE);
 					if (string.Equals(arg, theFileName))
 					{
 						theKey = stringValue;
@@ -47,7 +47,7 @@ namespace GALDELIO.Core.UI
 			}
 			// The new key uses the old count as its index; with three templates stored, the new
 			// entry gets index 3 and the count becomes 4.
-			string newKey = ResourceManager.GetResource(771, this) + num.ToString();
+			string newKey = PreferencesController.CustomTemplatesPrefix + num.ToString();
 			FileInfo fileInfo = new FileInfo(theFileName);
 			string text = fileInfo.Name;
 			if (fileInfo.Extension != null && fileInfo.Extension.Length > 0)
@@ -55,12 +55,12 @@ namespace GALDELIO.Core.UI
 				// Strips the extension from the display name, so "plate.tpl" is shown as "plate".
 				text = text.Substring(0, text.Length - fileInfo.Extension.Length);
 			}
-			preferencesController.SetValue(newKey, 20, ResourceManager.GetResource(773, this));
-			preferencesController.SetValue(newKey, 21, theFileName);
-			preferencesController.SetValue(newKey, 19, text);
+			preferencesController.SetValue(newKey, (int)Parameter.INST_TEMPLATE_ICON, ResourceManager.GetResource(773, this));
+			preferencesController.SetValue(newKey, (int)Parameter.INST_TEMPLATE_FILE, theFileName);
+			preferencesController.SetValue(newKey, (int)Parameter.INST_TEMPLATE_NAME, text);
 			theKey = newKey;
 			// The count is written last, after all three values of the new entry are set.
-			preferencesController.SetValue(null, 9, num + 1);
+			preferencesController.SetValue(null, (int)Parameter.CUST_TEMPLATE_COUNT, num + 1);
 			return true;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -68,9 +68,9 @@ namespace GALDELIO.Core.UI
 		{
 			PreferencesController preferencesController = UILogicController.PreferencesController;
 			int num = 0;
-			if (preferencesController.IsValueFound(null, 9))
+			if (preferencesController.IsValueFound(null, (int)Parameter.CUST_TEMPLATE_COUNT))
 			{
-				num = preferencesController.GetIntegerValue(null, 9);
+				num = preferencesController.GetIntegerValue(null, (int)Parameter.CUST_TEMPLATE_COUNT);
 				if (num < 0)
 				{
 					num = 0;
@@ -80,10 +80,10 @@ namespace GALDELIO.Core.UI
 			// absent.
 			for (int i = 0; i < num; i++)
 			{
-				string text = ResourceManager.GetResource(770, this) + i.ToString();
-				if (preferencesController.IsValueFound(text, 20))
+				string text = PreferencesController.CustomTemplatesPrefix + i.ToString();
+				if (preferencesController.IsValueFound(text, (int)Parameter.INST_TEMPLATE_ICON))
 				{
-					preferencesController.SetValue(text, 20, ResourceManager.GetResource(775, this));
+					preferencesController.SetValue(text, (int)Parameter.INST_TEMPLATE_ICON, ResourceManager.GetResource(775, this));
 				}
 			}
 		}
