@@ -212,6 +212,9 @@ namespace GALDELIO.Core.UI
             // Command availability is refreshed just before each popup is shown.
             myPopupController.BeforePopupShow += myCommandAvailabilityController.OnPopupBeforeShow;
 
+            // The recent files' parameters are registered before the layout builds their menu items.
+            registerRecentFiles(0);
+
             initDockingLayout();
 
             registerGlobalParent(myMainFrame);

@@ -286,7 +286,7 @@ namespace GALDELIO.Core.UI
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void DoAddRecentFilesItems()
 		{
-			string theSection = ResourceManager.GetResource(16777440, this);
+			string theSection = Enum.GetName(typeof(ParameterScope), ParameterScope.UserOnly);
 			List<string> list = new List<string>();
 			GALDELIO.Core.IContracts.SettingsResult settingsResult = this.myPrefController.GetSectionNames(theSection, out list);
 			bool flag = false;
@@ -294,12 +294,12 @@ namespace GALDELIO.Core.UI
 			{
 				foreach (string current in list)
 				{
-					// Only sections whose names start with the resource prefix and end in an
-					// integer are treated as recent-file entries.
-					if (string.Compare(current, 0, ResourceManager.GetResource(776, this), 0, ResourceManager.GetResource(776, this).Length) == 0)
+					// Only sections whose names start with the recent-files prefix and end in an
+					// integer (the operation's id) are treated as recent-file entries.
+					if (string.Compare(current, 0, PreferencesController.PCB_FILE_SECTION, 0, PreferencesController.PCB_FILE_SECTION.Length) == 0)
 					{
 						int num = -1;
-						if (int.TryParse(current.Substring(ResourceManager.GetResource(776, this).Length), out num))
+						if (int.TryParse(current.Substring(PreferencesController.PCB_FILE_SECTION.Length), out num))
 						{
 							this.addRecentFilesItems(num);
 							flag = true;
