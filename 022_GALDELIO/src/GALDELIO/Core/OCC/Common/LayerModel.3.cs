@@ -14,6 +14,7 @@ namespace GALDELIO.Core.OCC.Common
         private const string KeyFlashedColor = "FlashedColor";
         private const string KeyTransparency = "Transparency";
         private const string KeyVisible = "IsVisible";
+        private const string KeyZOrder = "ZOrder";
 
         public void AssignDocument(OccDocument theDocument)
         {
@@ -93,12 +94,11 @@ namespace GALDELIO.Core.OCC.Common
         }
 
         /// <summary>
-        /// Gets the drawing order of a layer: the one set for it, else its place among the
-        /// document's layers.
+        /// Gets the drawing order of a layer: the one set, else its place among the document's layers.
         /// </summary>
         public int GetZOrder(int theLayerID)
         {
-            return checkModelValidity() ? getValue(Document.Native.GetObject(theLayerID), KeyZOrder, Document.GetObjects(ObjectType.LayerObject).IndexOf(theLayerID)) : InvalidID;
+            return checkModelValidity() ? getValue(getObject(theLayerID, ObjectType.LayerObject), KeyZOrder, Document.GetObjects(ObjectType.LayerObject).IndexOf(theLayerID)) : InvalidID;
         }
 
         public Color GetColor(int theLayerID)
@@ -170,37 +170,6 @@ namespace GALDELIO.Core.OCC.Common
             return layer != null && layer.Values.TryGetValue(theKey, out value) ? Color.FromArgb(int.Parse(value, CultureInfo.InvariantCulture)) : theDefault;
         }
 
-        private const string KeyZOrder = "ZOrder";
-
-        public bool SetZOrder(int theLayerID, int theZOrder)
-        {
-            return setLayerValue(theLayerID, KeyZOrder, theZOrder);
-        }
-
-        /// <summary>
-        /// Sets the colour of the flashed objects of a layer.
-        /// </summary>
-        public bool SetFColor(int theLayerID, Color theColor)
-        {
-            return setLayerValue(theLayerID, KeyFlashedColor, theColor.ToArgb());
-        }
-
-        /// <summary>
-        /// Sets the colour of the drawn objects of a layer.
-        /// </summary>
-        public bool SetDColor(int theLayerID, Color theColor)
-        {
-            return setLayerValue(theLayerID, KeyDrawnColor, theColor.ToArgb());
-        }
-
-        /// <summary>
-        /// Sets whether a layer is processed inverted (its objects as cut-outs).
-        /// </summary>
-        public bool SetIsInversed(int theLayerID, bool theIsInversed)
-        {
-            return setLayerValue(theLayerID, "IsInversed", theIsInversed ? 1 : 0);
-        }
-
         /// <summary>
         /// Gets the name of a layer; empty without a valid document.
         /// </summary>
@@ -242,6 +211,29 @@ namespace GALDELIO.Core.OCC.Common
                 }
             }
             return result;
+        }
+
+        public bool SetZOrder(int theLayerID, int theZOrder)
+        {
+            return setLayerValue(theLayerID, KeyZOrder, theZOrder);
+        }
+
+        public bool SetDColor(int theLayerID, Color theColor)
+        {
+            return setLayerValue(theLayerID, KeyDrawnColor, theColor.ToArgb());
+        }
+
+        public bool SetFColor(int theLayerID, Color theColor)
+        {
+            return setLayerValue(theLayerID, KeyFlashedColor, theColor.ToArgb());
+        }
+
+        /// <summary>
+        /// Sets whether the objects of a layer are drawn inverted (as clear areas).
+        /// </summary>
+        public bool SetIsInversed(int theLayerID, bool theIsInversed)
+        {
+            return setLayerValue(theLayerID, "IsInversed", theIsInversed ? 1 : 0);
         }
     }
 }
