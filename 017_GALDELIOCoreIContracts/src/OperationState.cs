@@ -24,6 +24,8 @@ namespace GALDELIO.Core.IContracts
         Completed = Inactive,
         Executed = Running,
         View = Running,
+        // Name under which the rubout operation (029) reads a successful start.
+        Done = Running,
         // States the UI layer (025) reads that no operation here enters.
         PreviewCalculated = Suspended + 1,
         WriteCompleted

@@ -9,5 +9,10 @@ namespace GALDELIO.CPro2DBase.UI
 
   public partial class FormCreateCircle : FormCreateGeomBase
   {
+      public FormCreateCircle()
+      {
+        InitializeComponent();
+      }
+
   }
 }

@@ -16,6 +16,11 @@ namespace GALDELIO.CPro2DBase.UI
     /// </summary>
     public class FormCreateCopperPouring : FormBooleanBase
     {
+        public FormCreateCopperPouring()
+        {
+          InitializeComponent();
+        }
+
 		/// <summary>
         /// Clean up any resources being used.
         /// </summary>

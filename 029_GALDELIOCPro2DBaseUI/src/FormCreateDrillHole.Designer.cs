@@ -16,6 +16,11 @@ namespace GALDELIO.CPro2DBase.UI
 {
     public class FormCreateDrillHole : FormCreateGeomBase
     {
+        public FormCreateDrillHole()
+        {
+          InitializeComponent();
+        }
+
         private System.ComponentModel.IContainer components;
         private GALDELIO.Core.UI.Common.CoreResources.Controls.CProGroupBox myMarkDrillGroupBox;
         private System.Windows.Forms.TableLayoutPanel myMarkDrillLayoutPanel;

@@ -1,5 +1,10 @@
 namespace GALDELIO.CPro2DBase.UI {
   public class FormCreatePolygon : FormCreatePolyline {
+      public FormCreatePolygon()
+      {
+        InitializeComponent();
+      }
+
     /// <summary>
     /// Required designer variable.
     /// </summary>

@@ -8,6 +8,11 @@ namespace GALDELIO.CPro2DBase.UI
     /// </summary>
     public class FormCreatePolygonWithCutouts : FormBooleanBase
     {
+        public FormCreatePolygonWithCutouts()
+        {
+          InitializeComponent();
+        }
+
         #region Methods
 
         #region Public methods

@@ -9,6 +9,11 @@ namespace GALDELIO.CPro2DBase.UI
   /// </summary>
   public class FormCreatePolyline : FormCreateGeomBase
   {
+      public FormCreatePolyline()
+      {
+        InitializeComponent();
+      }
+
     #region Set Point Handlers
     /// <summary>
     /// Raised when the remove point is clicked

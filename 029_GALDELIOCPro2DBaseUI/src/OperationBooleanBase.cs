@@ -20,6 +20,33 @@ namespace GALDELIO.CPro2DBase.UI
 {
     public abstract partial class OperationBooleanBase : OperationTransaction, IObjectsCreator, IObjectsModifier
     {
+        protected GALDELIO.CPro2DBase.OCC.Algo.GeomBuildModel myModel;
+        private PopupController myPopupController;
+        private Dictionary<int, Color> myColorObjMap;
+        private Dictionary<int, int> myModeObjMap;
+        private ViewController myView;
+        private KeyEventHandler myKeyDownHandler;
+        private EventHandler<PopupEventArgs> myPopupHandler;
+        private bool myMainFrameKeyPreview;
+        private bool myDeleteAllowed;
+        private enViewMode myInitialViewMode;
+        private ObjectType[] myTypes = { ObjectType.GeomObject };
+        protected string myOperationName;
+        public Color OuterColor = Color.Yellow;
+        public Color InnerColor = Color.Green;
+
+        public OperationBooleanBase(int theOperationID)
+            : base(theOperationID)
+        {
+            myModel = new GALDELIO.CPro2DBase.OCC.Algo.GeomBuildModel(UILogicController.Document as OccDocument);
+            myPopupController = new PopupController(this);
+            myColorObjMap = new Dictionary<int, Color>();
+            myModeObjMap = new Dictionary<int, int>();
+            UILogicController.Instance.DocumentSet += onDocumentSet;
+            myKeyDownHandler = onKeyDown;
+            myPopupHandler = onPopupRequested;
+        }
+
         #region Events
 
         /// <summary>New CPro-objects have been created or deleted.
@@ -558,6 +585,13 @@ namespace GALDELIO.CPro2DBase.UI
         /// </summary>
         private partial class PopupController : global::GALDELIO.Core.UI.Common.PopupController
         {
+            private enum CommandID
+            {
+                Delete
+            }
+
+            private OperationBooleanBase myOperation;
+
             /// <summary>Constructor of class PopupController.
             /// </summary>
             /// <param name="theOperation">Pointer to operation.

@@ -93,7 +93,7 @@ namespace GALDELIO.CPro2DBase.UI
                 return;
             }
 
-            FormCompareToFlash theView = OperationView as FormCompareToFlash;
+            GALDELIO.Pritalio.UI.FormCompareToFlash theView = OperationView as GALDELIO.Pritalio.UI.FormCompareToFlash;
 
             theView.Show(UILogicController.MainFrame);
         }
@@ -106,7 +106,7 @@ namespace GALDELIO.CPro2DBase.UI
         //============================================================================
         protected override void onViewApply(Object theSender, EventArgs theArgs)
         {
-            FormCompareToFlash theView = OperationView as FormCompareToFlash;
+            GALDELIO.Pritalio.UI.FormCompareToFlash theView = OperationView as GALDELIO.Pritalio.UI.FormCompareToFlash;
 
             IList<int> deleteList;
             IList<int> listOfObjects;

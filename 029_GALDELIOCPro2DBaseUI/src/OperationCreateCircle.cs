@@ -7,6 +7,14 @@ namespace GALDELIO.CPro2DBase.UI
 {
 	public class OperationCreateCircle: OperationGeomBase
 	{
+		public OperationCreateCircle(int theOperationID)
+			: base(theOperationID)
+		{
+			OperationView = new FormCreateCircle();
+			((FormCreateCircle)OperationView).LocKey = theOperationID == (int)OperationID2DBase.CreateCircle ? "FRM_CREATE_CIRCLE" : "FRM_CREATE_CIRCLE_PATH";
+			((FormCreateCircle)OperationView).LocalizeObject();
+		}
+
 
 		protected override void installEventsHandlers()
 		{
@@ -22,7 +30,7 @@ namespace GALDELIO.CPro2DBase.UI
 		{
 			FormCreateCircle form = OperationView as FormCreateCircle;
 			int id = myModel.CreateCircle(theLayerID, form.CenterPoint.X, form.CenterPoint.Y,
-				form.Diameter / 2, ID == (int)GlobalFormIDs.CreateCopperCircle, false);
+				form.Diameter / 2, ID == (int)OperationID2DBase.CreateCircle, false);
 			if (id != -1)
 				setAnchorPoint(new Point2D(form.CenterPoint.X + form.Diameter / 2, form.CenterPoint.Y));
 			return id;
@@ -111,9 +119,9 @@ namespace GALDELIO.CPro2DBase.UI
 		protected override string getObjectName(int theObjectID)
 		{
 			switch (ID) {
-				case (int)GlobalFormIDs.CreateMaskCircle:
+				case (int)OperationID2DBase.CreateCirclePath:
 					return TranslationController.tr((string)GlobalStrings.MaskCircle, this);
-				case (int)GlobalFormIDs.CreateCopperCircle:
+				case (int)OperationID2DBase.CreateCircle:
 					return TranslationController.tr((string)GlobalStrings.CopperCircle, this);
 				default:
 					return base.getObjectName(theObjectID);

@@ -12,6 +12,13 @@ namespace GALDELIO.CPro2DBase.UI
 {
     internal class OperationCreateCopperPouring : OperationBooleanBase
     {
+        public OperationCreateCopperPouring()
+            : base((int)OperationID2DBase.CreateCopperPouring)
+        {
+            OperationView = new FormCreateCopperPouring();
+            myOperationName = TranslationController.tr("OPERATION_NAME", this);
+        }
+
         /// <summary>
         /// Returns false if the cut fails, or if it removes any selected outer shape and the user
         /// declines the warning.

@@ -16,6 +16,12 @@ namespace GALDELIO.CPro2DBase.UI
 
 	internal class OperationCreateDrillHole : OperationGeomBase
 	{
+		public OperationCreateDrillHole()
+		    : base((int)OperationID2DBase.CreateDrillHole)
+		{
+		    OperationView = new FormCreateDrillHole();
+		}
+
         protected override void startOperation()
         {
             // Drill3Axis tools come first and Drill5Axis and Router5Axis tools are dropped, so the

@@ -13,6 +13,35 @@ namespace GALDELIO.CPro2DBase.UI
 	/// </summary>
 	internal class OperationCreateFiducial : OperationCreateByLayer
 	{
+		public OperationCreateFiducial()
+			: base((int)OperationID2DBase.CreateFiducial)
+		{
+		}
+
+		/// <summary>
+		/// The circles the fixed-circle operation creates while this one runs are mirrored.
+		/// </summary>
+		protected override void startOperation()
+		{
+			IObjectsCreator aCreator = UILogicController.OperationStack.GetOperation(1020) as IObjectsCreator;
+			if (aCreator != null)
+			{
+				aCreator.NewObjectsCreated -= onCreateNewObject;
+				aCreator.NewObjectsCreated += onCreateNewObject;
+			}
+			base.startOperation();
+		}
+
+		protected override void stopOperation()
+		{
+			IObjectsCreator aCreator = UILogicController.OperationStack.GetOperation(1020) as IObjectsCreator;
+			if (aCreator != null)
+			{
+				aCreator.NewObjectsCreated -= onCreateNewObject;
+			}
+			base.stopOperation();
+		}
+
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void onCreateNewObject(object theSender, ObjectCollectionEventArgs theArgs)

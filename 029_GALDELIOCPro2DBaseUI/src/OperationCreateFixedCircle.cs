@@ -12,6 +12,23 @@ namespace GALDELIO.CPro2DBase.UI
   //##################################################
   public partial class OperationCreateFixedCircle : OperationGeomBase, IParameterizable
   {
+      /// <summary>
+      /// The diameter and the calling operation's ID; the ID only selects the dialog title.
+      /// </summary>
+      public struct QuiteInputParams
+      {
+        public int OperationID;
+        public double Diameter;
+      }
+
+      private double myDiameter;
+
+      public OperationCreateFixedCircle()
+        : base((int)OperationID2DBase.CreateFixedCircle)
+      {
+        OperationView = new FormCreateCircle();
+      }
+
     //================================================
     public void SetParameter(object theParameter)
     {

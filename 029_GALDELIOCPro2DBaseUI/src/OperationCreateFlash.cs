@@ -12,6 +12,12 @@ namespace GALDELIO.CPro2DBase.UI
     internal class OperationCreateFlash : OperationGeomBase
 
     {
+        public OperationCreateFlash(int theOperationID)
+            : base(theOperationID)
+        {
+            OperationView = new FormCreateFlash();
+        }
+
         #region ----------  operation control methods  ----------
         protected override void startOperation()
         {

@@ -14,6 +14,13 @@ namespace GALDELIO.CPro2DBase.UI
   /// </summary>
   internal class OperationCreatePolygonWithCutouts : OperationBooleanBase
   {
+      public OperationCreatePolygonWithCutouts()
+        : base((int)OperationID2DBase.CreatePolygonWithCutouts)
+      {
+        OperationView = new FormCreatePolygonWithCutouts();
+        myOperationName = TranslationController.tr("OPERATION_NAME", this);
+      }
+
     /// <summary>
     /// Runs the cut, then asks for confirmation only if an outer shape ended up removed. Returning
     /// false cancels the operation, even though the out lists were already filled by CutObjects.

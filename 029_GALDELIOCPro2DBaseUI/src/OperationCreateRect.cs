@@ -12,6 +12,12 @@ namespace GALDELIO.CPro2DBase.UI
     /// </summary>
     class OperationCreateRect : OperationGeomBase
     {
+        public OperationCreateRect()
+            : base((int)OperationID2DBase.CreateRectangle)
+        {
+            this.OperationView = new FormCreateRectangle();
+        }
+
         protected override void  installEventsHandlers()
         {
             base.installEventsHandlers();

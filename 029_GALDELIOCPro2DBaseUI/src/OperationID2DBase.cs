@@ -161,6 +161,8 @@ namespace GALDELIO.CPro2DBase.UI
 		MachineIniFileExport = 1162,
 		ActivateToolpath = 1163,
 		DeactivateToolpath = 1164,
-		SelectCameraType = 1173
+		SelectCameraType = 1173,
+		// The core delete operation (025 OperationID.Delete) under the name the Boolean operations use.
+		DeleteObjects = 20
 	}
 }

@@ -18,6 +18,8 @@ namespace GALDELIO.CPro2DBase.UI
     /// </summary>
     class OperationRubout : OperationCreateByLayer
     {
+        private bool myStateChanged;
+
         #region public Interface
 
         public OperationRubout()
