@@ -101,6 +101,8 @@ namespace GALDELIO.Core.IContracts
         // Names under which the geometry operations (029) name the 2D view.
         Primitives = View2D,
         TABVIEW_2D = View2D,
-        TABLIST_OBJECTS = DataView
+        TABLIST_OBJECTS = DataView,
+        View2DPosSysFree = View2D,
+        View2DPosSysModel = View2D
     }
 }

@@ -15,6 +15,12 @@ namespace GALDELIO.CPro2DBase.UI
 {
     public class OperationCreateMillingCurve : OperationCreatePolyline
     {
+        public OperationCreateMillingCurve()
+            : base((int)OperationID2DBase.CreateMillingCurve)
+        {
+            this.ObjectTypeToCreate = CreationObjectType.ToolpathAndGeometry;
+        }
+
         #region Methods
 
         protected override void startOperation()

@@ -12,6 +12,7 @@ using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase.ATE;
 using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.CPro2DBase.OCC.Algo;
+using GALDELIO.CPro2DBase.UI.Properties;
 using EventArgs = System.EventArgs;
 using PopupEventArgs = GALDELIO.Core.IContracts.EventArgs.PopupEventArgs;
 
@@ -20,6 +21,37 @@ namespace GALDELIO.CPro2DBase.UI
 {
 	public partial class OperationCreatePolyline : OperationGeomBase, IVariform
 	{
+		/// <summary>
+		/// Snapping of end points: Line90 rounds the direction to multiples of 90 degrees, Line45 to 45.
+		/// </summary>
+		public enum LineMode
+		{
+			Free,
+			Line90,
+			Line45,
+		}
+
+		private List<CurveElement> myElements;
+		private CurveElement myCurrent;
+		private GeomElementPointType myPointIndex;
+		private LineMode myLineMode;
+		private PopupController myPopupController;
+		private EventHandler<PopupEventArgs> myPopupHandler;
+
+		public OperationCreatePolyline(int theOperationID)
+			: base(theOperationID)
+		{
+			// Only round and square apertures give a curve its width.
+			this.myApertureFilter = new List<ApertureType>(new[] { ApertureType.CIRCLE, ApertureType.SQUARE, ApertureType.OVAL });
+			this.myElements = new List<CurveElement>();
+			this.myCurrent = new CurveElement();
+			this.myPointIndex = GeomElementPointType.FirstPoint;
+			this.myLineMode = LineMode.Free;
+			this.myPopupController = new PopupController(this);
+			this.myPopupHandler = this.myPopupController.OnPopupRequested;
+			this.OperationView = this.createForm(theOperationID);
+		}
+
 		#region Overriden protected methods
 
 		/// <summary>Installs action event handlers.</summary>
@@ -51,6 +83,24 @@ namespace GALDELIO.CPro2DBase.UI
 
 		private partial class PopupController : GALDELIO.Core.UI.Common.PopupController
 		{
+			private enum CommandID
+			{
+				End,
+				Close,
+				Back,
+				Cancel,
+				Segment,
+				Arc,
+			}
+
+			private OperationGeomBase myOperation;
+
+			/// <summary>Starts the menu anew, before the commands are added.</summary>
+			private void fillMenuItems()
+			{
+				this.myMenuItems.Clear();
+			}
+
 			public PopupController(OperationCreatePolyline theOperation)
 			{
 				this.fillMenuItems();
@@ -791,6 +841,12 @@ namespace GALDELIO.CPro2DBase.UI
 		/// <summary>Contains description of specific geometric element.</summary>
 		protected partial class CurveElement
 		{
+			private GeomElementType myType;
+			private Point2D myStartPoint;
+			private Point2D myEndPoint;
+			private Point2D myCenterPoint;
+			private bool myCCW;
+
 			#region Properties
 
 			/// <summary>Provides and sets the element type.</summary>

@@ -15,6 +15,25 @@ namespace GALDELIO.CPro2DBase.UI
 {
     internal sealed partial class OperationDistance : OperationController
     {
+        private MeasurementModel myAlgo;
+        private int myFirstObjId;
+        private int mySecondObjId;
+        private int myCurrentMinDistId;
+        private int myCurrentCenterId;
+
+        public OperationDistance()
+            : base((int)OperationID2DBase.Distance)
+        {
+            OperationView = new FormDistance();
+            (OperationView as FormDistance).ObjectsChanged += new EventHandler(onDialogObjectModified);
+            myCurrentMinDistId = -1;
+            myCurrentCenterId = -1;
+            myFirstObjId = -1;
+            mySecondObjId = -1;
+            myAlgo = new MeasurementModel(UILogicController.Document as OccDocument);
+            UILogicController.Instance.DocumentSet += OnDocumentSet;
+        }
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnDocumentSet(object sender, DocumentEventArgs args)
         {

@@ -13,6 +13,25 @@ namespace GALDELIO.CPro2DBase.UI
 {
   internal sealed class OperationMeasure : OperationController
   {
+      private object myProperties;
+      private ViewController myActiveView;
+      private int myCurrentSegId;
+      private ViewUpdateMode mySavedMode;
+      private bool myMainFrameKeyPreview;
+      private EventHandler<ClickEventArgs> myPointClickedHandler;
+      private EventHandler<ClickEventArgs> myPointMovedHandler;
+      private KeyEventHandler myKeyDownHandler;
+
+      public OperationMeasure()
+        : base((int)OperationID2DBase.Measure)
+      {
+        this.Properties = new PropertyMeasure();
+        myPointClickedHandler = OnPointClick;
+        myPointMovedHandler = OnPointMoved;
+        myKeyDownHandler = OnKeyDown;
+        myCurrentSegId = -1;
+      }
+
     public PropertyMeasure Properties
     {
       get { return (PropertyMeasure)myProperties; }

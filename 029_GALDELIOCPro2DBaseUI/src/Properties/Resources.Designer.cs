@@ -98,5 +98,23 @@ namespace GALDELIO.CPro2DBase.UI.Properties {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+
+        internal static string STR_DRILL_PATH_NAME {
+            get {
+                return ResourceManager.GetString("STR_DRILL_PATH_NAME", resourceCulture);
+            }
+        }
+
+        internal static string STR_MARK_PATH_NAME {
+            get {
+                return ResourceManager.GetString("STR_MARK_PATH_NAME", resourceCulture);
+            }
+        }
+
+        internal static string STR_POLYGON_NAME {
+            get {
+                return ResourceManager.GetString("STR_POLYGON_NAME", resourceCulture);
+            }
+        }
     }
 }

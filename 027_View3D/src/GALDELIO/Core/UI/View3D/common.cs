@@ -24,8 +24,11 @@ namespace GALDELIO.Core.UI.View3D
     Postponed,
     NoUpdate,
     ForcedUpdate,
-    // Name under which the geometry operations (029) stop the updates while drawing.
-    Manual = NoUpdate
+    // Names under which the geometry operations (029) stop the updates while drawing, or draw at once.
+    Manual = NoUpdate,
+    UPDATE_NEVER = NoUpdate,
+    None = NoUpdate,
+    Draw = Immediate
   }
 
   /// <summary>
@@ -107,7 +110,12 @@ namespace GALDELIO.Core.UI.View3D
     Axis = Line3d,
     // Primitives the transform operation (025) draws that had no value.
     Plus = 18,
-    Arrow = 19
+    Arrow = 19,
+    // Names under which the geometry operations (029) draw the same primitives.
+    LinesContainer = WideEdge2d,
+    LineArc = WideArc2d,
+    Ellipse = Circle2d,
+    RectangleByTwoPoints = Rectangle2d
   }
   /// <summary>
   /// Mode_Rotation is still listed although ViewPort2D ignores the rotate action.

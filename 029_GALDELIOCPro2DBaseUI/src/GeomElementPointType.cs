@@ -1,4 +1,4 @@
-namespace GALDELIO.Pritalio.UI
+namespace GALDELIO.CPro2DBase.UI
 {
   /// <summary>
   /// Undefined is -1, so it does not clash with the real point indices 0 to 2.
