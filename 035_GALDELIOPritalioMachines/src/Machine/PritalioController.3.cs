@@ -341,6 +341,14 @@ using GALDELIO.Pritalio.Machines.StateControlling.Messages;
         }
 
         /// <summary>
+        /// The pritalio settings, under the name most callers use.
+        /// </summary>
+        public GALDELIO.Pritalio.Machines.SettingsManagement.Settings Settings
+        {
+            get { return m_Settings; }
+        }
+
+        /// <summary>
         /// Gets or sets the pritalio settings
         /// </summary>
         public GALDELIO.Pritalio.Machines.SettingsManagement.Settings PritalioSettings

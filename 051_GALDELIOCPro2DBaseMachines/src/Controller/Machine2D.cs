@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Windows.Forms;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.ID;
@@ -7,6 +10,7 @@ using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.MotionIO;
 using GALDELIO.Core.MotionIO.Enumerations;
+using GALDELIO.CPro2DBase.Machines.Auxiliaries.Beam;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Connecting;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
@@ -60,6 +64,102 @@ namespace GALDELIO.CPro2DBase.Machines.Controller
         public Movement2DMachines Movement
         {
             get { return m_Movement; }
+        }
+
+        protected CameraController m_Camera;
+
+        protected Beam_Base m_Laser;
+
+        public CameraController Camera
+        {
+            get { return m_Camera; }
+        }
+
+        public Beam_Base Laser
+        {
+            get { return m_Laser; }
+        }
+
+        /// <summary>
+        /// Numbers the machine and its files exchange are written and read culture-independent.
+        /// </summary>
+        public static IFormatProvider FormatProvider
+        {
+            get { return CultureInfo.InvariantCulture; }
+        }
+
+        protected HostApplication m_Host;
+
+        public HostApplication Host
+        {
+            get { return m_Host; }
+            set { m_Host = value; }
+        }
+
+        public ApplicationMode ApplicationMode { get; set; }
+
+        private HashSet<ActiveOperation> m_ActiveOperations = new HashSet<ActiveOperation>();
+
+        /// <summary>
+        /// The operations running on the machine; assigning null yields an empty set.
+        /// </summary>
+        public HashSet<ActiveOperation> ActiveOperations
+        {
+            get { return m_ActiveOperations; }
+            set { m_ActiveOperations = value ?? new HashSet<ActiveOperation>(); }
+        }
+
+        protected Form m_MainApplicationForm;
+
+        /// <summary>
+        /// The form that hosts the motion control.
+        /// </summary>
+        protected Form m_OcxHostingForm;
+
+        public Form MainApplicationForm
+        {
+            get { return m_MainApplicationForm; }
+        }
+
+        /// <summary>
+        /// Folders of the machine's configuration data and of its controller's.
+        /// </summary>
+        protected string m_ConfigurationDataPath = string.Empty;
+
+        protected string m_SmcuConfigurationDataPath = string.Empty;
+
+        public void AddPathInformation(ref String theFilename)
+        {
+            AddPathInformation(ref theFilename, string.Empty);
+        }
+
+        /// <summary>
+        /// A rooted name is returned unchanged. Otherwise the directory is taken from the explicit path
+        /// info, then the configuration path, then the folder of the settings file, and finally the
+        /// start-up directory when the settings file has no folder. A backslash is added only if
+        /// neither part already has one.
+        /// </summary>
+        public void AddPathInformation(ref String theFilename, string thePathInfo)
+        {
+            string aFilenameWithoutPathInfo = theFilename.TrimEnd(null).TrimStart(new Char[] { '\\' });
+            if (Path.IsPathRooted(aFilenameWithoutPathInfo))
+                return;
+
+            String aPathToExtend;
+            if (!string.IsNullOrEmpty(thePathInfo))
+                aPathToExtend = thePathInfo;
+            else if (!string.IsNullOrEmpty(m_ConfigurationDataPath))
+                aPathToExtend = m_ConfigurationDataPath;
+            else
+            {
+                string aSettingsFile = (getSettingsFilename() ?? string.Empty).TrimEnd(null).TrimStart(new Char[] { '\\' });
+                aPathToExtend = aSettingsFile.Contains("\\") ? Path.GetDirectoryName(aSettingsFile) : Application.StartupPath;
+            }
+            if (!string.IsNullOrEmpty(aPathToExtend))
+            {
+                string aPathSeperator = (!aPathToExtend.EndsWith(@"\") && !theFilename.StartsWith(@"\")) ? @"\" : string.Empty;
+                theFilename = string.Format("{0}{1}{2}", aPathToExtend, aPathSeperator, theFilename);
+            }
         }
 
         public Transaction2DBase BaseTransactionController

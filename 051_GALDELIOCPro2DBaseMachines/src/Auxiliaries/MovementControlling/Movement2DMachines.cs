@@ -31,6 +31,14 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling
         protected double m_CurrentZ2Position_mm;
 
         /// <summary>
+        /// The second Z axis' height stored by UpdateCurrentPosition.
+        /// </summary>
+        public double CurrentZ2Position_mm
+        {
+            get { return m_CurrentZ2Position_mm; }
+        }
+
+        /// <summary>
         /// The position last stored by UpdateCurrentPosition.
         /// </summary>
         public Point3D CurrentPosition_mm
