@@ -33,6 +33,10 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Messages
       /// </summary>
       private PleaseWaitWindow m_WindowForWarmUp;
 
+      public EventsAndMessages(PritalioController thePritalio) : base(thePritalio)
+      {
+      }
+
       private PritalioController m_Pritalio
       {
           get
