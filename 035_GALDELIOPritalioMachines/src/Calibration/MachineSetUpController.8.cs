@@ -118,7 +118,7 @@ public partial class MachineSetUpController {
             case BasicMachineCommands.SwitchVacuum:
                 // Any exhaust state other than On switches the vacuum on. The result of switching
                 // off is not checked, so only a failed switch-on is reported.
-                if (this.m_Pritalio.VacuumCleaner.ExhaustState != State.ExhaustState.On) {
+                if (this.m_Pritalio.VacuumCleaner.CurrentState != State.ExhaustState.On) {
                     result = this.m_Pritalio.VacuumCleaner.SwitchOn();
                 }
                 else {

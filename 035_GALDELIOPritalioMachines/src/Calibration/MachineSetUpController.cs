@@ -160,7 +160,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         {
             if ((null != m_MainDialog) && !m_MainDialog.IsDisposed)
             {
-                m_MainDialog.VacuumIndicator = (m_Pritalio.VacuumCleaner.VacuumState == GALDELIO.Core.Client.IContracts.Enumerations.State.ExhaustState.CLOSED);
+                m_MainDialog.VacuumIndicator = (m_Pritalio.VacuumCleaner.CurrentState == GALDELIO.Core.Client.IContracts.Enumerations.State.ExhaustState.CLOSED);
             }
         }
 

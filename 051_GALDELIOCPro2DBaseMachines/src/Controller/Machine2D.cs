@@ -18,6 +18,7 @@ using GALDELIO.CPro2DBase.Machines.Auxiliaries.CoverSwitches;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Initializing;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.StatusLightControlling;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.TransactionHandling;
+using GALDELIO.CPro2DBase.Machines.Auxiliaries.VacuumCleaner;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.ZAxes;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
@@ -69,6 +70,13 @@ namespace GALDELIO.CPro2DBase.Machines.Controller
         protected CameraController m_Camera;
 
         protected Beam_Base m_Laser;
+
+        protected Vacuum m_VacuumCleaner;
+
+        public Vacuum VacuumCleaner
+        {
+            get { return m_VacuumCleaner; }
+        }
 
         public CameraController Camera
         {

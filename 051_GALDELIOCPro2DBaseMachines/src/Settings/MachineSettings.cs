@@ -37,6 +37,22 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
             set { m_Camera = value; }
         }
 
+        protected Settings_Timing m_Timing = new Settings_Timing();
+
+        public Settings_Timing Timing
+        {
+            get { return m_Timing; }
+            set { m_Timing = value; }
+        }
+
+        /// <summary>
+        /// Time the vacuum cleaner has run since its filter was last changed, and the time after which the
+        /// machine reports that it has to be changed (s; not positive: no limit).
+        /// </summary>
+        public int CurrentVacuumTime_s { get; set; }
+
+        public int MaxVacuumTime_s { get; set; }
+
         public Settings_FiducialsNT FiducialSettings { get; set; } = new Settings_FiducialsNT();
 
         public bool IsVacuumTableMounted { get; set; }

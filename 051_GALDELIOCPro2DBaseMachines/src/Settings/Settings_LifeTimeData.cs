@@ -17,6 +17,11 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
         public ulong TotalDistanceZ2_um { get; set; }
 
         /// <summary>
+        /// Time the vacuum cleaner has run (s).
+        /// </summary>
+        public uint TotalVacuumTime_s { get; set; }
+
+        /// <summary>
         /// Copies the values this base holds to theOutput; the other counters are kept by the
         /// machine's subclass.
         /// </summary>
@@ -26,6 +31,7 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
             theOutput.TotalDistanceY_um = TotalDistanceY_um;
             theOutput.TotalDistanceZ_um = TotalDistanceZ_um;
             theOutput.TotalDistanceZ2_um = TotalDistanceZ2_um;
+            theOutput.TotalVacuumTime_s = TotalVacuumTime_s;
         }
     }
 }

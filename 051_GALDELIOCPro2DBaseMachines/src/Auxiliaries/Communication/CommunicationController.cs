@@ -7,6 +7,7 @@ using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.UI;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.CoverSwitches;
+using GALDELIO.CPro2DBase.Machines.Auxiliaries.VacuumCleaner;
 using GALDELIO.CPro2DBase.Machines.Controller;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 
@@ -41,6 +42,17 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication
             {
                 CoverStateChanged(this, new CoverStateEventArgs(theState));
             }
+        }
+
+        public event EventHandler<VacuumTimeEventArgs> VacuumTimeExceeded;
+
+        /// <summary>
+        /// The vacuum cleaner has run as long as its filter may.
+        /// </summary>
+        internal void fireVacuumTimeExceeded(int theCurrentVacuumTime_s, int theMaxVacuumTime_s)
+        {
+            if (VacuumTimeExceeded != null)
+                VacuumTimeExceeded(this, new VacuumTimeEventArgs(theCurrentVacuumTime_s, theMaxVacuumTime_s));
         }
 
         /// <summary>
