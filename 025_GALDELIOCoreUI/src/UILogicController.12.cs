@@ -300,7 +300,7 @@ namespace GALDELIO.Core.UI
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetMaxNumberOfRecentFiles(object theTracker, int theCount)
 		{
-			((OperationTracker)theTracker).MaxNumberOfRecentFiles = theCount;
+			((OperationTracker)theTracker).SetCommandParameterCount(theCount);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

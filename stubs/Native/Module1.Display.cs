@@ -120,7 +120,6 @@ internal unsafe partial class Module1
     internal static void GetCenter(V3d_View* theView, out double theX, out double theY) { theX = theY = 0.0; }
     internal static void ShowMachineModel(AISObject_DisplayContext* theContext, uint theIsShown) { }
     internal static void SetSelectionColor(AISObject_DisplayContext* theContext, Quantity_Color* theColor) { }
-    internal static void LayerChanged(AISObject_DisplayContext* theContext, ModelNative* theModel, int theLayerID, uint theIsUpdateVisibility, uint theIsUpdateSelectability, uint theIsForceDisplay) { }
     internal static double ConvertPixelsToMil(V3d_View* theView, int theDistance) { return 0.0; }
 
     // The interactive context of the hot-point displayer: it holds no objects, so lookups find none.
@@ -136,6 +135,11 @@ internal unsafe partial class Module1
     internal static int DisplayHotEdge(NIS_InteractiveContext* theContext, int thePointCount, Quantity_Color* theColor, double theWidth) { return ++ourHotObjects; }
     internal static void SetHotPoint(NIS_InteractiveContext* theContext, Handle_NIS_InteractiveObject* thePoint, double theX, double theY, double theZ) { }
     internal static void SetHotEdgePoint(NIS_InteractiveContext* theContext, Handle_NIS_InteractiveObject* theEdge, int theIndex, Handle_NIS_InteractiveObject* thePoint) { }
+    internal static void SetHotPointMarker(NIS_InteractiveContext* theContext, Handle_NIS_InteractiveObject* thePoint, int theType) { }
+    internal static void SetHotPointColor(NIS_InteractiveContext* theContext, Handle_NIS_InteractiveObject* thePoint, Quantity_Color* theColor) { }
+    internal static void SetHotObjectSelectable(NIS_InteractiveContext* theContext, Handle_NIS_InteractiveObject* theObject, uint theIsSelectable) { }
+    internal static void SetHotPointInversible(NIS_InteractiveContext* theContext, Handle_NIS_InteractiveObject* thePoint, uint theIsInversible) { }
+    internal static int DetectHotObject(NIS_InteractiveContext* theContext, Handle_NIS_View* theView, int theX, int theY) { return -1; }
     internal static void UpdateHotPoints(NIS_InteractiveContext* theContext, NIS_InteractiveContext* theViewContext, uint theIsForced) { }
 
     /// <summary>Keys of the hot points and edges drawn, one count for all contexts.</summary>
