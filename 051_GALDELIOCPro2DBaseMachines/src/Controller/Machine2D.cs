@@ -14,6 +14,7 @@ using GALDELIO.CPro2DBase.Machines.Auxiliaries.Beam;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Connecting;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
+using GALDELIO.CPro2DBase.Machines.Auxiliaries.CameraLightControlling;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.CoverSwitches;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Initializing;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.StatusLightControlling;
@@ -72,6 +73,13 @@ namespace GALDELIO.CPro2DBase.Machines.Controller
         protected Beam_Base m_Laser;
 
         protected Vacuum m_VacuumCleaner;
+
+        protected CameraLight m_CameraLight;
+
+        public CameraLight CameraLight
+        {
+            get { return m_CameraLight; }
+        }
 
         public Vacuum VacuumCleaner
         {
