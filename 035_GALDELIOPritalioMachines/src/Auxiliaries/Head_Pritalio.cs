@@ -28,6 +28,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
     /// </summary>
     public class Head_Pritalio : HeadController
     {
+        public Head_Pritalio(PritalioController thePritalio)
+            : base(thePritalio)
+        {
+        }
+
         #region Init
 
         /// <summary>

@@ -16,6 +16,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
     /// </summary>
     public class Camera_NT : Camera_Pritalio
     {
+        public Camera_NT(PritalioController thePritalio)
+            : base(thePritalio)
+        {
+        }
+
         public override FiducialSearch SearchController
         {
             get

@@ -31,6 +31,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
     /// </summary>
     public class Camera_Pritalio : Camera_IP
     {
+        public Camera_Pritalio(PritalioController thePritalio)
+            : base(thePritalio)
+        {
+        }
+
         /// <summary>
         /// Gets the FocusController.
         /// </summary>

@@ -24,6 +24,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage
 	/// </remarks>
 	public class FlashMemory_File : FlashMemory
 	{
+		public FlashMemory_File(PritalioController thePritalio)
+		    : base(thePritalio)
+		{
+		}
+
 	    ulong m_ChecksumValidSettingsCopied;
 
 	    #region Methods

@@ -6,6 +6,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
 
     public class Beam_Dummy : Beam_Pritalio
     {
+        public Beam_Dummy(PritalioController thePritalio)
+            : base(thePritalio)
+        {
+        }
+
         PritalioController aPritalio;
         public override LaserState LaserStatus
         {

@@ -19,6 +19,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
 	/// </summary>
 	public class Pen_SMCU2_S : Pen
 	{
+		public Pen_SMCU2_S(PritalioController thePritalio)
+		    : base(thePritalio)
+		{
+		}
+
 		#region Attributes
 
 		/// <summary>

@@ -1,4 +1,5 @@
 using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.Pritalio.Machines.Machine;
 
 namespace GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers
 {
@@ -7,6 +8,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers
     /// </summary>
     public class ToolClampNone : ToolClamp
     {
+        public ToolClampNone(PritalioController thePritalio)
+            : base(thePritalio)
+        {
+        }
+
         #region Protected methods
         /// <summary>
         /// do nothing but return <see cref="Result.Extended"/>

@@ -4,6 +4,7 @@ using GALDELIO.Core.MotionIO.Enumerations;
 using GALDELIO.Pritalio.Machines.Auxiliaries.LifeTimeCounting;
 using GALDELIO.Core.Client.IContracts.Enumerations.ID;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.ZAxes;
+using GALDELIO.Pritalio.Machines.Machine;
 
 namespace GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers
 {
@@ -13,6 +14,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers
     /// </summary>
     public class ToolClamp_S62 : ToolClamp
     {
+        public ToolClamp_S62(PritalioController thePritalio)
+            : base(thePritalio)
+        {
+        }
+
         /// <summary>
         /// Counts the opening and closing cycles.
         /// </summary>
