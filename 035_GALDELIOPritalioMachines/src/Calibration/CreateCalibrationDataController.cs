@@ -21,6 +21,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 {
   public class CreateCalibrationDataController : SetUpStepController
   {
+      public CreateCalibrationDataController(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio)
+          : base(thePritalio)
+      {
+      }
+
     
     #region members
     private CreateCalibrationDataParameters m_Configuration;

@@ -20,6 +20,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
     [CLSCompliant(false)]
     internal class MovementStressTestController : SetUpStepController
     {
+        public MovementStressTestController(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio)
+            : base(thePritalio)
+        {
+        }
+
         #region Members
 
         //DialogClass

@@ -20,6 +20,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
     /// </summary>
     public partial class PointMeasurementScenarioController : SetUpStepController
     {
+        public PointMeasurementScenarioController(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio)
+            : base(thePritalio)
+        {
+        }
+
         #region private methods
 
         /// <summary>

@@ -16,6 +16,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
   /// </summary>
   public class TeachH100ToolSensorPositionController : SetUpStepController
   {
+      public TeachH100ToolSensorPositionController(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio)
+          : base(thePritalio)
+      {
+      }
+
     private TeachH100ToolSensorPositionDialog m_Dialog;
     private PritalioController m_Pritalio;
 

@@ -8,6 +8,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 {
     public class TeachTableHeightController : GALDELIO.Pritalio.Machines.Calibration.SetUpStepController
     {
+        public TeachTableHeightController(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio)
+            : base(thePritalio)
+        {
+        }
+
         private GALDELIO.Pritalio.Machines.UI.TeachTableHeightDialog m_Dialog;
 
         #region Methods

@@ -38,6 +38,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 	[ComVisible(false)]
 	public class TeachToolHolderPositionsController : SetUpStepController
 	{
+		public TeachToolHolderPositionsController(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio)
+		    : base(thePritalio)
+		{
+		}
+
 		/// <summary>
 		/// The view interface, which is implemented by the Dialog
 		/// </summary>

@@ -18,6 +18,11 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
     [ComVisible(false)]
     internal class ToolExchangeManual : ToolExchange
     {
+        public ToolExchangeManual(GALDELIO.Pritalio.Machines.ToolControlling.ToolController theController)
+            : base(theController)
+        {
+        }
+
         #region Properties
 
         public override bool IsAutomaticToolExchangeSwitchedOff

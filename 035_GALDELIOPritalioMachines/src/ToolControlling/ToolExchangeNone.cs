@@ -13,6 +13,11 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 	[System.Runtime.InteropServices.ComVisibleAttribute(false)]
 	public class ToolExchangeNone : ToolExchange
 	{
+		public ToolExchangeNone(GALDELIO.Pritalio.Machines.ToolControlling.ToolController theController)
+		    : base(theController)
+		{
+		}
+
 		#region from IToolExchange interface : GALDELIO.Pritalio.Machines.ToolControlling
 
 		/// <summary>

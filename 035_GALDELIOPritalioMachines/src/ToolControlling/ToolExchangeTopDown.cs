@@ -33,6 +33,11 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling{
     /// </summary>
 	[ComVisible(false)]
 	public class ToolExchangeTopDown : ToolExchange {
+		public ToolExchangeTopDown(GALDELIO.Pritalio.Machines.ToolControlling.ToolController theController)
+		    : base(theController)
+		{
+		}
+
 
         /// <summary>
         /// Calculates whether a safety movement are done before moving to the given coordinates.

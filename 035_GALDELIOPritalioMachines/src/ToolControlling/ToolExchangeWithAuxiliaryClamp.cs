@@ -15,6 +15,11 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
     [System.Runtime.InteropServices.ComVisible(false)]
     public class ToolExchangeWithAuxiliaryClamp : ToolExchange
     {
+        public ToolExchangeWithAuxiliaryClamp(GALDELIO.Pritalio.Machines.ToolControlling.ToolController theController)
+            : base(theController)
+        {
+        }
+
         #region " Constants "
         /// <summary>
         /// Settling time at the exchange position in ms.

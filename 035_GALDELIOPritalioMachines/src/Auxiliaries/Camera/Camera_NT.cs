@@ -7,6 +7,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
     [ComVisible(false)]
     public abstract class Camera : CameraController
     {
+        protected Camera(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio)
+            : base(thePritalio)
+        {
+        }
+
         protected PritalioController m_Pritalio => m_Machine as PritalioController;
     }
 

@@ -16,6 +16,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
     /// </summary>
     public class Camera_SMCU4_E44 : Camera_Pritalio
     {
+        public Camera_SMCU4_E44(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio)
+            : base(thePritalio)
+        {
+        }
+
         /// <summary>
         /// Built on first read if nothing is set.
         /// </summary>

@@ -19,6 +19,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
 {
 	public class FiducialSearch_IP_EdgeBlob : FiducialSearch
 	{
+		public FiducialSearch_IP_EdgeBlob(GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera.CameraController theCamera)
+		    : base(theCamera)
+		{
+		}
+
 		protected Camera_IP m_CameraIP {
 			get {
 				return m_Camera as Camera_IP;

@@ -11,6 +11,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
     /// </summary>
     public class FiducialSearch_None_NT : FiducialSearch
     {
+        public FiducialSearch_None_NT(GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera.CameraController theCamera)
+            : base(theCamera)
+        {
+        }
+
 		#region Public methods
 		/// <summary>
 		/// Executes the show fiducial search configuration.

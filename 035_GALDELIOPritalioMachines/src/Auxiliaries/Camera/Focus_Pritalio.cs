@@ -30,6 +30,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
   {
     public class Focus_Pritalio : Focus
     {
+        public Focus_Pritalio(GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera.CameraController theCamera)
+            : base(theCamera)
+        {
+        }
+
 
         protected new Camera_IP m_CameraIP
           {

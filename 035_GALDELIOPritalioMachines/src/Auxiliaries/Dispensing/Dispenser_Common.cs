@@ -28,6 +28,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Dispensing
     /// </summary>
     public abstract class Dispenser_Common : Dispenser
     {
+        protected Dispenser_Common(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio)
+            : base(thePritalio)
+        {
+        }
+
         /// <summary>
         /// The last used dispense time in ms which is used to estimate a change in dispense characteristics
         /// </summary>

@@ -32,6 +32,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage
     [System.Runtime.InteropServices.ComVisible(false)]
     public class FlashMemory_SMCU4 : FlashMemory
     {
+        public FlashMemory_SMCU4(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio)
+            : base(thePritalio)
+        {
+        }
+
         #region Properties and fields
 
         /// <summary>

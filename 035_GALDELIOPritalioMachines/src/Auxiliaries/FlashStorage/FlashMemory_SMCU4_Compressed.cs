@@ -21,6 +21,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage
     [System.Runtime.InteropServices.ComVisible(false)]
     public class FlashMemory_SMCU4_Compressed : FlashMemory_SMCU4
     {
+        public FlashMemory_SMCU4_Compressed(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio)
+            : base(thePritalio)
+        {
+        }
+
         public override Result WriteSettingsToMachineMemory()
         {
             SettingsToWriteToMachine lWriteSettings;

@@ -10,6 +10,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
     /// <summary>Dummy for some DILAS lasers, which have no digital power control, only a relays power supply with boolean enable and disable functionality. The defined real DILAS behavior (e.g. mapping) are realized here. Could be also used for other lasers like Onis.</summary>
     public class Beam_DILAS_Dummy : Beam_Pritalio
     {
+        public Beam_DILAS_Dummy(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio)
+            : base(thePritalio)
+        {
+        }
+
         private bool m_LaserPowerCircuitActive;
         private List<PowerPair> m_PowerMap;
 

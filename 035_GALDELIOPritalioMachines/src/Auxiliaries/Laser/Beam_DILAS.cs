@@ -24,6 +24,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
     /// </summary>
     public class Beam_DILAS : Beam_Pritalio
     {
+        public Beam_DILAS(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio)
+            : base(thePritalio)
+        {
+        }
+
         #region Properties.
 
         /// <summary>

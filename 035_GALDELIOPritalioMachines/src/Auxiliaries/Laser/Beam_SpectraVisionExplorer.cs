@@ -21,6 +21,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
 {
     public class Beam_SpectraVisionExplorer : Beam_Pritalio
     {
+        public Beam_SpectraVisionExplorer(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio)
+            : base(thePritalio)
+        {
+        }
+
         #region Fields
 
         //digital input which mirrors the laser power circuit

@@ -19,6 +19,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.LifeTimeCounting
 	[ComVisible(false)]
 	public class LifeTimeCounter_SMCU4 : LifeTimeCounter
 	{
+		public LifeTimeCounter_SMCU4(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio)
+		    : base(thePritalio)
+		{
+		}
+
 		#region Definition of Counter Address Lists
 
 		/// <summary>

@@ -34,6 +34,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 {
 	public class MillingDepthAdjusterS63 : MillingDepthAdjuster
 	{
+		public MillingDepthAdjusterS63(GALDELIO.Pritalio.Machines.Machine.PritalioController theController)
+		    : base(theController)
+		{
+		}
+
 		private readonly object m_DictionaryLocker;
 
 		private Dictionary<uint, TransactionData> m_AdjustTransactions;

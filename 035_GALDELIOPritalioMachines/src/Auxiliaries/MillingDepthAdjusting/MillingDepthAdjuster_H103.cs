@@ -21,6 +21,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 {
 	public class MillingDepthAdjuster_H103 : MillingDepthAdjuster
 	{
+		public MillingDepthAdjuster_H103(GALDELIO.Pritalio.Machines.Machine.PritalioController theController)
+		    : base(theController)
+		{
+		}
+
 		private double m_Z2StepResolution;
 
 		private bool m_AdjustmentSuccessful;

@@ -17,6 +17,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
     /// </summary>
     public partial class Pen_SMCU4 : Pen
     {
+        public Pen_SMCU4(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio)
+            : base(thePritalio)
+        {
+        }
+
         #region Member
 
         #region private

@@ -19,6 +19,11 @@ using GALDELIO.Core.Utility;
    /// </summary>
    public partial class StatusLight_H103 : StatusLight_SMCU4
    {
+       public StatusLight_H103(GALDELIO.CPro2DBase.Machines.Controller.Machine2D theMachine)
+           : base(theMachine)
+       {
+       }
+
       /// <summary>
       /// Each channel goes out as its own script command, so for a moment the lamp can show the new
       /// red with the old green and blue.

@@ -16,6 +16,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ToolBoxControlling {
   /// Class for H100.
   /// </summary>
   public class ToolBox_H100 : ToolBox {
+      public ToolBox_H100(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio)
+          : base(thePritalio)
+      {
+      }
+
 
     #region Properties
 

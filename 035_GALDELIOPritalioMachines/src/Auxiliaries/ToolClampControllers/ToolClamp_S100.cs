@@ -7,6 +7,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers
 {
   public class ToolClamp_S100 : ToolClamp
   {
+      public ToolClamp_S100(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio)
+          : base(thePritalio)
+      {
+      }
+
     public const MotionIOConstants.DigitalPorts IO_PORT_FOR_CLAMP = MotionIOConstants.DigitalPorts.DigitalPort_P1;
     protected const int m_SettlingTime_ms = 0;
 

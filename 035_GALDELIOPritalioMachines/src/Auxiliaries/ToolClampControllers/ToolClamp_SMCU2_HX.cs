@@ -20,6 +20,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers
    /// </summary>
    public class ToolClamp_SMCU2_HX : ToolClamp
    {
+       public ToolClamp_SMCU2_HX(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio)
+           : base(thePritalio)
+       {
+       }
+
       #region Methodes
       protected override Result executeSetClampState(bool theOpen, bool theForceAsynchronous)
       {

@@ -12,6 +12,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers
     /// </summary>
     public class ToolClamp_SMCU4 : ToolClamp
     {
+        public ToolClamp_SMCU4(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio)
+            : base(thePritalio)
+        {
+        }
+
         #region const-fields
 
         /// <summary>

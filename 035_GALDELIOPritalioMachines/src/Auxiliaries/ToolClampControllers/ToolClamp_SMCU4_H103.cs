@@ -6,6 +6,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers
 {
     public class ToolClamp_SMCU4_H103 : ToolClamp_SMCU4
     {
+        public ToolClamp_SMCU4_H103(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio)
+            : base(thePritalio)
+        {
+        }
+
         protected override Result executeSetClampState(bool theOpen, bool theForceAsynchronous)
         {
             if (theOpen)

@@ -18,6 +18,11 @@ namespace GALDELIO.Pritalio.Machines.Machine.DeviceInfoControlling
   /// </summary>
   public class DeviceInfo_SMCU4 : DeviceInfo
   {
+      public DeviceInfo_SMCU4(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio)
+          : base(thePritalio)
+      {
+      }
+
     protected PritalioTypeDescriptionsFromMachine m_ConnectedTypeDescription;
 
     internal override PritalioTypeDescriptionsFromMachine ConnectedTypeDescription

@@ -44,6 +44,11 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
     [System.Runtime.InteropServices.ComVisible(false)]
     public abstract partial class Connection_Common : Connection
     {
+        protected Connection_Common(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio)
+            : base(thePritalio)
+        {
+        }
+
         /// <summary>
         /// Executes the operation no connection information.
         /// </summary>

@@ -6,6 +6,21 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
 {
     public abstract class Focus
     {
+        protected CameraController m_Camera;
+
+        protected Focus(CameraController theCamera)
+        {
+            m_Camera = theCamera;
+        }
+
+        /// <summary>
+        /// The camera as image-processing camera, if it is one.
+        /// </summary>
+        protected Camera_IP m_CameraIP
+        {
+            get { return m_Camera as Camera_IP; }
+        }
+
         public abstract Result AutoFocus();
         public abstract Result AutoFocusAroundFocusHeight(double theSearchInterval_mm);
         internal abstract Result MeasureCurrentFocusDistanceToSurface_mm(List<Point2D> theSearchPoints, Point2D theMainFocusPoint);
