@@ -138,8 +138,11 @@ namespace Infrastructure
             m_strLogFile = "";
         }
 
+        /// <summary>
+        /// The worker is stopped first, because OnDelete closes the events it waits on.
+        /// </summary>
         private void OnDestroy()
-        { OnDelete(); }
+        { StopLogging(); OnDelete(); }
 
         #region Public methods
         /// <summary>
