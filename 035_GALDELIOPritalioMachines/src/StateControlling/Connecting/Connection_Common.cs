@@ -44,6 +44,11 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
     [System.Runtime.InteropServices.ComVisible(false)]
     public abstract partial class Connection_Common : Connection
     {
+        /// <summary>
+        /// After the next failed connect the devices are searched for automatically.
+        /// </summary>
+        private bool m_StartAutoSearchAfterNextFailure;
+
         protected Connection_Common(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio)
             : base(thePritalio)
         {

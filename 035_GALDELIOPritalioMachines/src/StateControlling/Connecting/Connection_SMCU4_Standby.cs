@@ -21,6 +21,16 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
 	[System.Runtime.InteropServices.ComVisible(false)]
 	public class Connection_SMCU4_Standby : Connection_SMCU4
 	{
+		/// <summary>
+		/// The machine has been put into standby (connected, devices switched off).
+		/// </summary>
+		protected bool m_IsStandby;
+
+		public bool IsStandby
+		{
+			get { return m_IsStandby; }
+		}
+
 		#region Konstruktor
 
 		public Connection_SMCU4_Standby(PritalioController thePritalio) : base(thePritalio)

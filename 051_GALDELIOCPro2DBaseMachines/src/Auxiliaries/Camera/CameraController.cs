@@ -1,3 +1,4 @@
+using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.CPro2DBase.Machines.Controller;
 
 namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
@@ -25,6 +26,11 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
         protected FiducialSearch m_FiducialSearch;
 
         protected Imaging_Base m_Imaging;
+
+        /// <summary>
+        /// With the axis at theZPosition_mm the camera sees the working area in focus.
+        /// </summary>
+        public abstract Result InWorkingAreaInFocus(double theZPosition_mm, out bool theIsIn);
 
         public abstract Focus FocusController { get; }
 

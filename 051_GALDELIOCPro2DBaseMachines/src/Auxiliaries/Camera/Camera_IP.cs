@@ -33,8 +33,6 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
 
         public abstract void OverwriteWithDefaultSettings();
 
-        public abstract Result InWorkingAreaInFocus(double theZPosition_mm, out bool theIsIn);
-
         public abstract Result RemoveToolIfNecessary();
 
         public abstract Result RemoveToolIfNecessary(Point2D thePosition);

@@ -43,7 +43,18 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.StatusLightControlling
     /// <summary>
     /// The machine state the status light's LEDs show; a light without LEDs only keeps it.
     /// </summary>
-    public virtual LEDStatus CurrentLEDStatus { get; set; }
+    protected LEDStatus m_CurrentLEDStatus;
+
+    public virtual LEDStatus CurrentLEDStatus
+    {
+      get { return m_CurrentLEDStatus; }
+      set { m_CurrentLEDStatus = value; }
+    }
+
+    /// <summary>
+    /// The machine is going through its normal start-up (set by the tool clamp while it initialises).
+    /// </summary>
+    public bool IsNormalStartingUp { get; set; }
 
     public StatusLightColor CurrentLight
     {
