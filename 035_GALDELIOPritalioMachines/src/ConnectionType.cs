@@ -12,6 +12,7 @@ namespace GALDELIO.Pritalio.Machines
         COM,
         USB,
         ETHERNET,
-        VIRTUAL
+        VIRTUAL,
+        NONE = UNKNOWN
     }
 }

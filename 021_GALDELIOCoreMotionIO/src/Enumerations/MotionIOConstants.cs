@@ -567,7 +567,8 @@ namespace GALDELIO.Core.MotionIO.Enumerations
     {
       RANGE              = 0,
       LOWER_LIMIT        = 1,
-      UPPER_LIMIT        = 2
+      UPPER_LIMIT        = 2,
+      MEASURE_RANGE      = RANGE
     }
 
     /// <summary>

@@ -263,6 +263,7 @@ namespace GALDELIO.CPro2DBase.Machines.Enumerations
 		ASYNCHRONOUS = 1,
 		Synchronous = SYNCHRONOUS,
 		Asynchronous = ASYNCHRONOUS,
+		NORMAL_MODE = SYNCHRONOUS,
 		Automatic,
 		BDMASTER,
 		BoardFlipDetection,
