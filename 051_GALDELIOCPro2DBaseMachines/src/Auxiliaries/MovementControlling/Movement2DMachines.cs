@@ -120,6 +120,37 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling
         }
 
         /// <summary>
+        /// The grid of the camera's offset from the main head over the table; null while none is loaded.
+        /// </summary>
+        protected CAATransformationBuilder m_CameraOffset;
+
+        public bool IsCameraOffsetGridDefined
+        {
+            get { return m_CameraOffset != null && m_CameraOffset.Transformations != null && m_CameraOffset.Transformations.Count > 0; }
+        }
+
+        /// <summary>
+        /// The camera's offset from the main head at the position: where the machine uses the camera offset
+        /// grid there, the grid's shift of the position plus the set offset, else the set offset.
+        /// </summary>
+        public Result GetCameraOffset(Point2D thePosition_mm, ref Point2D theOffset_mm)
+        {
+            Point2D aSetOffset = m_Machine.Settings2D.Camera.Offset_mm ?? new Point2D();
+            if (useCameraOffsetGrid(thePosition_mm))
+            {
+                double aX = thePosition_mm.X, aY = thePosition_mm.Y, aXNew = thePosition_mm.X, aYNew = thePosition_mm.Y;
+                if (!m_CameraOffset.Transform(ref aX, ref aY, ref aXNew, ref aYNew))
+                {
+                    return Result.CoordinateCorrectionFailed;
+                }
+                theOffset_mm = (thePosition_mm - new Point2D(aXNew, aYNew)) + aSetOffset;
+                return Result.NoError;
+            }
+            theOffset_mm = new Point2D(aSetOffset.X, aSetOffset.Y);
+            return Result.NoError;
+        }
+
+        /// <summary>
         /// Starts an absolute move in x/y for the current tool length; a safe path is checked when the machine
         /// needs one (isCheckSafePathNeeded).
         /// </summary>
