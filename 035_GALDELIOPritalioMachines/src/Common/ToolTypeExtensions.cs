@@ -78,7 +78,7 @@ namespace GALDELIO.Pritalio.Machines.Common
         /// </summary>
         /// <param name="theToolType">検査するツールタイプ</param>
         /// <returns>ツールタイプはレーザツールなら<c>true</c></returns>
-        public static bool IsLaserTool(GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType theToolType)
+        public static bool IsLaserTool(this GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType theToolType)
         {
             PritalioToolType thePritalioToolType = ConvertToolType(theToolType);
 
@@ -278,7 +278,7 @@ namespace GALDELIO.Pritalio.Machines.Common
         /// </summary>
         /// <param name="theToolType">検査するツールタイプ</param>
         /// <returns>ツールタイプが長いエンドミルなら<c>true</c></returns>
-        internal static bool IsLongTool(PritalioToolType theToolType)
+        internal static bool IsLongTool(this PritalioToolType theToolType)
         {
             // The drilling types are also long tools, so a long tool is not always a milling tool.
             switch (theToolType)
@@ -303,7 +303,7 @@ namespace GALDELIO.Pritalio.Machines.Common
         /// </summary>
         /// <param name="theToolType">検査するツールタイプ</param>
         /// <returns>ツールタイプは隙間のあるフライス工具なら<c>true</c></returns>
-        internal static bool IsShortMillingTool(PritalioToolType theToolType)
+        internal static bool IsShortMillingTool(this PritalioToolType theToolType)
         {
             // Drilling tools are long tools but not milling tools, so they fail the first test.
             // Only milling tools outside the long set pass, e.g. ENDMILL_STANDARD, MILLING and
@@ -316,7 +316,7 @@ namespace GALDELIO.Pritalio.Machines.Common
         /// </summary>
         /// <param name="theType">検査するツールタイプ</param>
         /// <returns>レーザーツールなら<c>true</c></returns>
-        internal static bool IsLaserTool(PritalioToolType theType)
+        internal static bool IsLaserTool(this PritalioToolType theType)
         {
             switch (theType)
             {
@@ -336,7 +336,7 @@ namespace GALDELIO.Pritalio.Machines.Common
         /// </summary>
         /// <param name="theType">検査するツールタイプ</param>
         /// <returns>フライス工具なら<c>true</c></returns>
-        internal static bool IsMillingTool(PritalioToolType theType)
+        internal static bool IsMillingTool(this PritalioToolType theType)
         {
             switch (theType)
             {
@@ -369,7 +369,7 @@ namespace GALDELIO.Pritalio.Machines.Common
         /// </summary>
         /// <param name="theType">検査するツールタイプ</param>
         /// <returns>ドリルツールなら<c>true</c></returns>
-        internal static bool IsDrillingTool(PritalioToolType theType)
+        internal static bool IsDrillingTool(this PritalioToolType theType)
         {
             // The drilling types are the same three that IsLongTool accepts besides the milling
             // types.

@@ -71,7 +71,8 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
             FUNCTION_NOT_AVAILABLE = 5,
             NOT_INITIALIZED = 6,
             CALIBRATION = 7,
-            EMISSIONREADY = 8
+            EMISSIONREADY = 8,
+            ON = EMISSION
         }
 
         #region properties
