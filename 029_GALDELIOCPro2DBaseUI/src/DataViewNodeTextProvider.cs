@@ -7,6 +7,7 @@ using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase.OCC.Algo;
 using GALDELIO.Core.UI;
+using GALDELIO.Core.UI.Common;
 
 namespace GALDELIO.CPro2DBase.UI
 {

@@ -8,6 +8,7 @@ using System.IO;
 using System.Windows.Forms;
 using GALDELIO.Core;
 using GALDELIO.Core.FaultMonitor;
+using GALDELIO.Core.IContracts;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common;
