@@ -97,6 +97,33 @@ namespace GALDELIO.Core.IContracts
         ViewSimulationResults,
         IllustrationView,
         OrdersView,
-        ANALYSISVIEW
+        ANALYSISVIEW,
+        // Views the 2D base UI layer (029) names that had no value.
+        View2DMachine,
+        TranslationVector,
+        ProcessingRegions,
+        FaultMonitor,
+        Camera,
+        Machine3DView,
+        ObjectData,
+        DataList,
+        Custom,
+        SurfaceQualityView,
+        Parameter,
+        Operation,
+        MachineProcessView,
+        GeometryList,
+        Attributes,
+        // Names under which the 2D base UI layer (029) names views above.
+        VIEWTYPE_2DVIEW = View2D,
+        Geom2DView = View2D,
+        e2DOperating = View2D,
+        cam = View2D,
+        e3DOperating = View3D,
+        MachView = Machine,
+        Mach = Machine,
+        Machine_GDS = Machine,
+        FaultMonitorView = FaultMonitor,
+        UntransformableView = View2DMachine
     }
 }

@@ -336,6 +336,10 @@ namespace GALDELIO.Core.UI.Common
         Machine,
 
         Device,
+        // Scopes the 2D base UI layer (029) registers its parameters under.
+        Material,
+        MachineType,
+        Recipe
     }
 
     /// <summary>

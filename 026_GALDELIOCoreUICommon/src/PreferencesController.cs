@@ -1287,5 +1287,42 @@ namespace GALDELIO.Core.UI.Common
 
 
         }
+
+        // The 2D base UI layer (029) reads and writes some entries by group and name instead of by a
+        // registered id; they go to the user settings model.
+        public int GetIntegerValue(string theGroup, string theName)
+        {
+            lock (myLock) { return mySettingsModel.GetIntegerValue(theGroup, theName); }
+        }
+
+        public bool GetBoolValue(string theGroup, string theName)
+        {
+            return toBool(GetIntegerValue(theGroup, theName));
+        }
+
+        public string GetStringValue(string theGroup, string theName)
+        {
+            lock (myLock) { return mySettingsModel.GetStringValue(theGroup, theName); }
+        }
+
+        public Color GetColorValue(string theGroup, string theName)
+        {
+            lock (myLock) { return mySettingsModel.GetColorValue(theGroup, theName); }
+        }
+
+        public bool IsValueFound(string theGroup, string theName)
+        {
+            lock (myLock) { return mySettingsModel.IsValueFound(theGroup, theName); }
+        }
+
+        public void SetValue(string theGroup, string theName, int theValue)
+        {
+            lock (myLock) { mySettingsModel.SetValue(theValue, theGroup, theName); }
+        }
+
+        public void SetValue(string theGroup, string theName, string theValue)
+        {
+            lock (myLock) { mySettingsModel.SetValue(theValue, theGroup, theName); }
+        }
     }
 }

@@ -47,7 +47,9 @@ namespace GALDELIO.Core.Utility
                               MET_METRIC = Length,
                               OneDimensional = Length,
                               Metric = Length, GeneralDim = Length, MilliMeter = Length, Milli = Length, Position = Length,
-                              Percentage = Percent};
+                              Percentage = Percent,
+                              // Name under which the 2D base UI layer (029) names lengths.
+                              UnitLength = Length};
 
     /// <summary>
     /// Flags to convert values in string representations.

@@ -14,6 +14,7 @@ using GALDELIO.Core.OCC;
 using GALDELIO.Core.FaultMonitor;
 using GALDELIO.Core.Utility.EventArgs;
 using BaseDescriptorObject = GALDELIO.Core.Utility.BaseDescriptorObject;
+using CoreResources = GALDELIO.Core.UI.Common.CoreResources;
 
 namespace GALDELIO.CPro2DBase.UI
 {

@@ -78,20 +78,20 @@ namespace GALDELIO.CPro2DBase.UI
             // Each template gets its own section, named by the section prefix followed by its
             // index (0, 1, 2, ...). updateTemplates reads the same sections back.
             string templateSection = UIKeyConstants.SECTION_INFO_FILE + i.ToString();
-            myPrefController.UpdateString(templateSection,
+            myPrefController.SetValue(templateSection,
                UIKeyConstants.ENTRY_VERBOSE,
                myTemplates[i].TemplateName);
-            myPrefController.UpdateString(templateSection,
+            myPrefController.SetValue(templateSection,
                UIKeyConstants.ENTRY_FILENAME,
                myTemplates[i].FileName);
-            myPrefController.UpdateString(templateSection,
+            myPrefController.SetValue(templateSection,
                UIKeyConstants.ENTRY_DESCRIPTION,
                myTemplates[i].Description);
          }
          if (myTemplates != null)
          {
             // The stored count tells updateTemplates how many indexed sections to read.
-            myPrefController.UpdateInteger(null, UIKeyConstants.SECTION_INFO_FILE_COUNT, myTemplates.Length);
+            myPrefController.SetValue(null, UIKeyConstants.SECTION_INFO_FILE_COUNT, myTemplates.Length);
          }
       }
 
@@ -102,7 +102,7 @@ namespace GALDELIO.CPro2DBase.UI
       {
          // A count of zero means nothing has been stored yet, so the in-memory templates stay as
          // they are.
-         int templates = myPrefController.GetInteger(null, UIKeyConstants.SECTION_INFO_FILE_COUNT);
+         int templates = myPrefController.GetIntegerValue(null, UIKeyConstants.SECTION_INFO_FILE_COUNT);
          if (templates == 0 ||
             myTemplates == null)
          {
@@ -119,9 +119,9 @@ namespace GALDELIO.CPro2DBase.UI
          {
             string templateSection = UIKeyConstants.SECTION_INFO_FILE + i.ToString();
             // Only the name and description are loaded back. FileName stays as it is in memory.
-            myTemplates[i].TemplateName = myPrefController.GetString(templateSection,
+            myTemplates[i].TemplateName = myPrefController.GetStringValue(templateSection,
                UIKeyConstants.ENTRY_VERBOSE);
-            myTemplates[i].Description = myPrefController.GetString(templateSection,
+            myTemplates[i].Description = myPrefController.GetStringValue(templateSection,
                UIKeyConstants.ENTRY_DESCRIPTION);
          }
       }
@@ -151,30 +151,30 @@ namespace GALDELIO.CPro2DBase.UI
       protected virtual void updateView2D()
       {
          // Load preferences
-         Color hilightColor = myPrefController.GetColor(null, PrefView2DHilightColor);
-         bool xRayProjectionEnabled = myPrefController.GetBoolean(null, PrefXRayProjectionEnabled);
-         bool manageLayersAsOverlays = myPrefController.GetBoolean(null, PrefManageLayersAsOverlays);
-         double xRayFrontOffset = myPrefController.GetDouble(null, PrefXRayFrontOffset);
-         double xRayBackOffset = myPrefController.GetDouble(null, PrefXRayBackOffset);
+         Color hilightColor = myPrefController.GetColorValue(null, PrefView2DHilightColor);
+         bool xRayProjectionEnabled = myPrefController.GetBoolValue(null, PrefXRayProjectionEnabled);
+         bool manageLayersAsOverlays = myPrefController.GetBoolValue(null, PrefManageLayersAsOverlays);
+         double xRayFrontOffset = myPrefController.GetDoubleValue(null, PrefXRayFrontOffset);
+         double xRayBackOffset = myPrefController.GetDoubleValue(null, PrefXRayBackOffset);
          // Default x-ray colors, used when no transparency entry exists. Alpha 127 is front and
          // alpha 63 is back, on the same orange RGB.
          Color FrontXRayColor = Color.FromArgb(127, 239, 123, 0);
          Color BackXRayColor = Color.FromArgb(63, 239, 123, 0);
-         DynamicHilightPolicy dhPolicy = (DynamicHilightPolicy)myPrefController.GetInteger
+         DynamicHilightPolicy dhPolicy = (DynamicHilightPolicy)myPrefController.GetIntegerValue
             (null, UIKeyConstants.ENTRY_DYNAMIC_ON_MOUSE_OVER);
          PerformanceQualitySettings qualitySetting = (PerformanceQualitySettings)
-            myPrefController.GetInteger(null, UIKeyConstants.ENTRY_PERFORMANCE_DISPLAY);
+            myPrefController.GetIntegerValue(null, UIKeyConstants.ENTRY_PERFORMANCE_DISPLAY);
          // In 2D, antialiasing defaults to on when no entry exists. updateView3D reads the entry
          // without this fallback.
          bool layer = true;
-         if (myPrefController.HasEntry(null, UIKeyConstants.ENTRY_ANTIALIASING))
+         if (myPrefController.IsValueFound(null, UIKeyConstants.ENTRY_ANTIALIASING))
          {
-            layer = myPrefController.GetBoolean(null, UIKeyConstants.ENTRY_ANTIALIASING);
+            layer = myPrefController.GetBoolValue(null, UIKeyConstants.ENTRY_ANTIALIASING);
          }
          // The x-ray transparencies are given in percent and limited to 0..100.
-         if (myPrefController.HasEntry(null, PrefXRayBackTransparency))
+         if (myPrefController.IsValueFound(null, PrefXRayBackTransparency))
          {
-            int backTransparency = myPrefController.GetInteger(null, PrefXRayBackTransparency);
+            int backTransparency = myPrefController.GetIntegerValue(null, PrefXRayBackTransparency);
             if (backTransparency > 100)
             {
                backTransparency = 100;
@@ -188,9 +188,9 @@ namespace GALDELIO.CPro2DBase.UI
             // 128. 100 gives 255.
             BackXRayColor = Color.FromArgb(Convert.ToInt32(Convert.ToDouble(backTransparency) / 100d * 255d), BackXRayColor);
          }
-         if (myPrefController.HasEntry(null, PrefXRayFrontTransparency))
+         if (myPrefController.IsValueFound(null, PrefXRayFrontTransparency))
          {
-            int frontTransparency = myPrefController.GetInteger(null, PrefXRayFrontTransparency);
+            int frontTransparency = myPrefController.GetIntegerValue(null, PrefXRayFrontTransparency);
             if (frontTransparency > 100)
             {
                frontTransparency = 100;
@@ -222,7 +222,7 @@ namespace GALDELIO.CPro2DBase.UI
          }
 
          // Display Panel Outlines
-         bool showAllPanelOutlines = myPrefController.GetBoolean(null, UIKeyConstants.ENTRY_PANEL_OUTLINES);
+         bool showAllPanelOutlines = myPrefController.GetBoolValue(null, UIKeyConstants.ENTRY_PANEL_OUTLINES);
          // Panel outlines are handled once, after all 2D views have been updated.
          displayPageOutlines(showAllPanelOutlines);
       }
@@ -234,9 +234,9 @@ namespace GALDELIO.CPro2DBase.UI
       {
          // Load preferences
          PerformanceQualitySettings qualitySetting = (PerformanceQualitySettings)
-            myPrefController.GetInteger(null, UIKeyConstants.ENTRY_PERFORMANCE_DISPLAY);
-         bool layer = myPrefController.GetBoolean(null, UIKeyConstants.ENTRY_ANTIALIASING);
-         DynamicHilightPolicy dhPolicy = (DynamicHilightPolicy)myPrefController.GetInteger(null,
+            myPrefController.GetIntegerValue(null, UIKeyConstants.ENTRY_PERFORMANCE_DISPLAY);
+         bool layer = myPrefController.GetBoolValue(null, UIKeyConstants.ENTRY_ANTIALIASING);
+         DynamicHilightPolicy dhPolicy = (DynamicHilightPolicy)myPrefController.GetIntegerValue(null,
             UIKeyConstants.ENTRY_DYNAMIC_ON_MOUSE_OVER);
 
          // Take the values and give it to ViewController

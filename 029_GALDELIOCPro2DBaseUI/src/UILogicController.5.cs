@@ -38,20 +38,20 @@ namespace GALDELIO.CPro2DBase.UI
                 // re-initialize colors. They depends from preferences controller and machine's abilities.
                 Color boundColor = Color.Black;
                 // Black is used when the preference holds no border color.
-                if (myPrefController.Contains("Machine-BorderColor"))
-                    boundColor = myPrefController.GetColor("Machine-BorderColor");
+                if (myPrefController.IsValueFound("Machine", "BorderColor"))
+                    boundColor = myPrefController.GetColorValue("Machine", "BorderColor");
 
                 myPlacementController.BoundaryColor = boundColor;
 			    myPlacementController.RulerOrLinesOnSelected = false;
 
-                DynamicHilightPolicy    dynamicHilightPolicy = (DynamicHilightPolicy)myPrefController.GetEnum("Machine-DynamicHilightingPolicy"); 
+                DynamicHilightPolicy    dynamicHilightPolicy = (DynamicHilightPolicy)myPrefController.GetIntegerValue("Machine", "DynamicHilightingPolicy"); 
 
                 // Machine 3D View: Only the boundaries of the job should be displayed
                 bool    JobViewAllTransparent = true;
                 // Without the preference the job is shown with all objects transparent, so only
                 // its boundaries appear.
-                if (myPrefController.Contains("Machine-JobViewAllTransparent"))
-                    JobViewAllTransparent = myPrefController.GetBool("Machine-JobViewAllTransparent");
+                if (myPrefController.IsValueFound("Machine", "JobViewAllTransparent"))
+                    JobViewAllTransparent = myPrefController.GetBoolValue("Machine", "JobViewAllTransparent");
 
                 foreach (IDisplayView theView in myDisplayController.DisplayViews(ViewType.Machine3DView))
                 {
@@ -236,22 +236,22 @@ namespace GALDELIO.CPro2DBase.UI
             {
                 // Each rectangle is passed as MinX, MinY, MaxX, MaxY in this order.
                 theRectangle = myMachineController.MachineParameters.GetMaxWorkingArea();
-                machineBorderColor = myPrefController.GetColor("<unreadable>");
+                machineBorderColor = myPrefController.GetColorValue(null, "<unreadable>");
                 theView2D.PrimitiveDisplayer.DisplayTemporary(myMaxWorkAreaPrsID, new List<double>() { theRectangle.MinX, theRectangle.MinY, theRectangle.MaxX, theRectangle.MaxY }, machineBorderColor);
 
                 theRectangle = myMachineController.GetWorkingArea();
-                machineBorderColor = myPrefController.GetColor("Machine-MachineMaxWorkingColor");
+                machineBorderColor = myPrefController.GetColorValue("Machine", "MachineMaxWorkingColor");
                 theView2D.PrimitiveDisplayer.DisplayTemporary(myWorkAreaPrsID, new List<double>() { theRectangle.MinX, theRectangle.MinY, theRectangle.MaxX, theRectangle.MaxY }, machineBorderColor);
 
                 // The material area is drawn only when that preference is on and the machine
                 // controller reports a material area; otherwise its presentation stays empty.
-                if (myPrefController.GetBool("Machine-DisplayUnderWorkArea"))
+                if (myPrefController.GetBoolValue("Machine", "DisplayUnderWorkArea"))
                 {
                     theRectangle = myMachineController.GetMaterialArea();
                     if (theRectangle != null)
                     {
                         // display rectangle in the controlled machine view
-                        machineBorderColor = myPrefController.GetColor("Machine-MachineBorderColor");
+                        machineBorderColor = myPrefController.GetColorValue("Machine", "MachineBorderColor");
                         theView2D.PrimitiveDisplayer.DisplayTemporary(myMaterialAreaPrsID, new List<double>() { theRectangle.MinX, theRectangle.MinY, theRectangle.MaxX, theRectangle.MaxY }, machineBorderColor);
                     }
                 }

@@ -121,9 +121,9 @@ public abstract partial class UILogicController : GALDELIO.Core.UI.UILogicContro
     /// </summary>
     private void updateWatchMode()
     {
-        if (this.myPrefController.GetBool(null, 1050))
+        if (this.myPrefController.GetBoolValue(null, 1050))
         {
-            int vMinutes = this.myPrefController.GetInt(null, 1051);
+            int vMinutes = this.myPrefController.GetIntegerValue(null, 1051);
 
             // Example: 5 minutes gives an interval of 300000 ms.
             this.myWatchModeTimer.Interval = vMinutes * 60000; // minute * 60 sec * 1000 msec

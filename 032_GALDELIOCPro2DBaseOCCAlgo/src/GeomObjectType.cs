@@ -41,6 +41,16 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
         [Description("IT_UNDEFINED")]
         Undefined = 0,
         [Description("IT_OTHER")]
-        Other = 12
+        Other = 12,
+        // Names under which the 2D base UI layer (029) names geometry types, and the kinds it names that had no value.
+        Polyline = OpenPath,
+        Circle = OutlineCircle,
+        Text = TextObject,
+        Segment = Other + 1,
+        Arc,
+        Ellipse,
+        Drill_Mark,
+        StateMarker,
+        eBlock
     }
 }

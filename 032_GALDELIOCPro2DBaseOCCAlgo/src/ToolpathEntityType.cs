@@ -8,6 +8,9 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
         Undefined = 0,
         Toolpath = 1,
         Curve = 2,
-        Element = 3
+        Element = 3,
+        // Toolpath kinds the 2D base UI layer (029) names that had no value.
+        Milling = Element + 1,
+        Drilling
     }
 }

@@ -20,6 +20,18 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
         Welding = 5,
         Stencil = 4,
         Pockets = 3,
-        Unknown = 12
+        Unknown = 12,
+        // Names under which the 2D base UI layer (029) names toolpath groups, and the groups it names that had no value.
+        eMarkingDrills = MarkingDrills,
+        eRoutRemove = Unknown + 1,
+        eDrillRemove,
+        eV_Cut,
+        eDepthSlot,
+        eMilling3D,
+        eElectrolyser,
+        eSpecialTools,
+        ePrecision,
+        ePanelization,
+        eMultiTool
     }
 }

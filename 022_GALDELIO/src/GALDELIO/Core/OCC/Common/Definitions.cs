@@ -190,7 +190,12 @@ namespace GALDELIO.Core.OCC.Common
 		TypeJump = 4,
 
 		/// <summary>Unknown.</summary>
-		TypeUnknown = 5
+		TypeUnknown = 5,
+		// Names under which the 2D base UI layer (029) names the element types; Bore had no value.
+		Line = TypeSegment,
+		Point = TypePoint,
+		Circle = TypeArc,
+		Bore = TypeUnknown + 1
 	}
 
 	/// <summary>The types of Brep.</summary>

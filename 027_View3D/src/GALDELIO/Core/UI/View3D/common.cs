@@ -15,7 +15,11 @@ namespace GALDELIO.Core.UI.View3D
     /// <summary>
     /// Dynamic highlighting is active only while Shift is held.
     /// </summary>
-    WithShift = 2
+    WithShift = 2,
+    // Names under which the 2D base UI layer (029) names the same policies.
+    OFF = Off,
+    GENERATION_VIEW = On,
+    SELECTION_VIEW = WithShift
   }
 
   public enum ViewUpdateMode
@@ -105,7 +109,12 @@ namespace GALDELIO.Core.UI.View3D
     Axis = Line3d,
     // Primitives the transform operation (025) draws that had no value.
     Plus = 18,
-    Arrow = 19
+    Arrow = 19,
+    // Primitives the 2D base UI layer (029) draws that had no value.
+    Cross = Arrow + 1,
+    Drill,
+    Polygon,
+    Polyline
   }
   /// <summary>
   /// Mode_Rotation is still listed although ViewPort2D ignores the rotate action.
@@ -126,7 +135,13 @@ namespace GALDELIO.Core.UI.View3D
     Performance = 1,      // optimized for drawing performance - more performance & less details in display
     Quality = 2,          // optimized for details - more details & less performance in display
     HighQuality = 3,      // slowest display (but with all details) - but when updating display is updated by background thread 
-    SETTING_LOW_QUALITY = HighPerformance
+    SETTING_LOW_QUALITY = HighPerformance,
+    // Names under which the 2D base UI layer (029) names the same settings.
+    SPEED = HighPerformance,
+    BALANCED = Performance,
+    QUALITY = Quality,
+    ACCURATE = HighQuality,
+    Highest_Quality = HighQuality
   }
   
   /// <summary>
@@ -145,7 +160,11 @@ namespace GALDELIO.Core.UI.View3D
     /// <summary>
     /// Each element (segment of tool path) is selectable separately
     /// </summary>
-    ToolpathElement
+    ToolpathElement,
+    // Names under which the 2D base UI layer (029) names the same modes.
+    AllCurves = WholeToolpath,
+    SingleCurve = ToolpathCurve,
+    Element = ToolpathElement
   }
 
   
