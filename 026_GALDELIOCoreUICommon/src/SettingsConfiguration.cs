@@ -299,5 +299,7 @@ namespace GALDELIO.Core.UI.Common
             myHelpAIRSubfolderName          = "HelpAIR";
         }
 
+        /// <summary>The folders the example data is offered from; the 2D base UI layer (029) fills it at start.</summary>
+        public static string[] ExampleDataSourcePath { get; set; }
     }
 }

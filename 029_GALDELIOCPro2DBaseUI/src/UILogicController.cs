@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Drawing;
@@ -160,6 +161,59 @@ namespace GALDELIO.CPro2DBase.UI
             myMaterialAreaPrsID = -1;
             initExampleDataSourcePaths();
 		}
+
+        private void initExampleDataSourcePaths()
+        {
+            UnitSystem.UnitSystemChangedEventHandler += UnitSystem_UnitSystemChangedEventHandler;
+            NumberProvider.DecimalSeparatorChanged += (s, a) => { ((FormMainFrame)MainFrame).UpdateDisplayedValues(); };
+            // The list is reset to just the base example path on every construction, so repeated
+            // construction does not pile up duplicate entries.
+            SettingsConfiguration.ExampleDataSourcePath = new string[] { SettingsConfiguration.GetExampleDataPath() };
+            if (System.IO.Directory.Exists(SettingsConfiguration.GetExampleDataPath()))
+            {
+                var directories = System.IO.Directory.GetDirectories(SettingsConfiguration.GetExampleDataPath(), "*.*");
+                foreach (var directory in directories)
+                {
+                    // Each example subfolder becomes one more source path, placed after the base
+                    // example path set above, which stays first in the list.
+                    SettingsConfiguration.ExampleDataSourcePath = SettingsConfiguration.ExampleDataSourcePath.Concat(new[] { directory.Replace(@"Example_data", directory.Substring(directory.LastIndexOf("/")+ 1)) }).ToArray();
+                }
+            }
+            else
+            {
+                // Taken only when the example data folder is missing; a folder under common
+                // application data is used instead and is created if absent.
+                var programDataDirectory = $@"{SettingsConfiguration.GetGlobalProfilePath()}\GALDELIO_ExampleData";
+                var examplePath = Directory.CreateDirectory(programDataDirectory).FullName;
+            
+                SettingsConfiguration.ExampleDataSourcePath = SettingsConfiguration.ExampleDataSourcePath.Concat(new[] { examplePath }).ToArray();
+
+                // This reads the example data path that the branch above found missing, so it
+                // depends on that folder existing by this point.
+                string[] fileNames = Directory.GetFiles(SettingsConfiguration.GetExampleDataPath(), "*.*");
+
+                foreach (string currentFile in fileNames)
+                {
+                    var fileName = Path.GetFileName(currentFile);
+                    var destFilePath = Path.Combine(examplePath, fileName);
+                    // Files that already exist at the destination are kept, so a user's edited
+                    // copy is not overwritten.
+                    if(!File.Exists(destFilePath))
+                        File.Copy(currentFile, destFilePath, true);
+                    // Clears read-only and other attributes on every file, old or new, so the
+                    // copies can be edited and later replaced.
+                    File.SetAttributes(destFilePath, FileAttributes.Normal);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A change of the unit system refreshes the shown values as a change of the decimal separator does.
+        /// </summary>
+        private void UnitSystem_UnitSystemChangedEventHandler(object theSender, EventArgs theArgs)
+        {
+            ((FormMainFrame)MainFrame).UpdateDisplayedValues();
+        }
 
 
 		protected override GALDELIO.Core.UI.Common.MessageViewController createMessageViewController()
