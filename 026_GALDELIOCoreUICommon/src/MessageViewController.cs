@@ -69,10 +69,18 @@ namespace GALDELIO.Core.UI.Common
         /// <summary>
         /// Constructs MessageViewController
         /// </summary>
-        public MessageViewController()
+        public MessageViewController() : this(new ControlMessageView())
+        {
+        }
+
+        /// <summary>
+        /// Constructs a MessageViewController that shows its messages in the given view, as the
+        /// message window of a main frame holds it.
+        /// </summary>
+        public MessageViewController(ControlMessageView theListView)
         {
             myMessageCallback = addMessageCallback;
-            myListView = new ControlMessageView();
+            myListView = theListView;
             myRedirected = false;
             myAddMessageDelegate = myListView.AddMessage;
             myGetMessageCountDelegate = myListView.GetMessageCount;

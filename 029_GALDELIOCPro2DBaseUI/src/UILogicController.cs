@@ -218,8 +218,8 @@ namespace GALDELIO.CPro2DBase.UI
 
 		protected override GALDELIO.Core.UI.Common.MessageViewController createMessageViewController()
 		{
-            GALDELIO.Core.UI.ViewFrameMessage frame = ((FormMainFrame)myMainFrame).ViewMessage;
-            GALDELIO.Core.UI.Common.MessageViewController theMessageViewController = new GALDELIO.Core.UI.Common.MessageViewController(frame.MessageView);
+            GALDELIO.Core.UI.ViewFrameMessage frame = ((FormMainFrame)myMainFrame).MessageViewFrame;
+            GALDELIO.Core.UI.Common.MessageViewController theMessageViewController = new GALDELIO.Core.UI.Common.MessageViewController(frame.ListView);
 
 			theMessageViewController.MessageCountChanged += new EventHandler<GALDELIO.Core.UI.Common.MessageViewController.MessageEventArgs>(frame.OnMessageCountChanged);
 			theMessageViewController.MessageTypeActiveChanged += new EventHandler<GALDELIO.Core.UI.Common.MessageViewController.MessageEventArgs>(frame.OnMessageTypeActiveChanged);
@@ -233,10 +233,10 @@ namespace GALDELIO.CPro2DBase.UI
 		{
 			if (GALDELIO.Core.IContracts.ViewType.Mach == theViewType)
 			{
-                GALDELIO.CPro2DBase.OCC.Algo.MachViewWindow window = theView as GALDELIO.CPro2DBase.OCC.Algo.MachViewWindow;
+                GALDELIO.CPro2DBase.OCC.Algo.MachViewWindow window = theView.View as GALDELIO.CPro2DBase.OCC.Algo.MachViewWindow;
                 // Mach views need myProcessDatas to be set before the view is created, because its
                 // placement is read here.
-                return new GALDELIO.CPro2DBase.OCC.Algo.MachViewController(window, theViewType, myProcessDatas.MachPlacement, isPritalio);
+                return new GALDELIO.CPro2DBase.OCC.Algo.MachViewController(window, theViewType, myProcessDatas.PlacementConverter, isPritalio);
 			}
 			return base.createGraphicViewControllerInternal(theView, theViewType, isNIS, isPritalio);
 		}
@@ -247,10 +247,10 @@ namespace GALDELIO.CPro2DBase.UI
         {
             base.Init(theMainFrame, theOperationTracker);
 
-            mySelectionController.Model = new SelectionWithReferences();
-            myOperationStack.SetOperationEnabled(22, true);
+            mySelectionController.SelectionProvider = new SelectionWithReferences();
+            myOperationTracker.SetEnabledState(22, true);
 
-            GALDELIO.Core.UI.OperationClipboard copyOp = myOperationStack.GetOperation((int)GlobeUIOperationID.EditCopy) as GALDELIO.Core.UI.OperationClipboard;
+            GALDELIO.Core.UI.OperationClipboard copyOp = myOperationStack.GetOperation((int)OperationID.Copy) as GALDELIO.Core.UI.OperationClipboard;
             // The same all-false dictionary is handed to both the copy and the paste operation.
             Dictionary<ObjectType, bool> copyAvailableTypes = new Dictionary<ObjectType, bool>(7);
             copyAvailableTypes.Add(ObjectType.Toolpath, false);
@@ -266,7 +266,7 @@ namespace GALDELIO.CPro2DBase.UI
             if (copyOp != null)
                 copyOp.SetCopyAvailableTypes(copyAvailableTypes);
 
-            GALDELIO.Core.UI.OperationClipboard pasteOp = myOperationStack.GetOperation((int)GlobeUIOperationID.EditPaste) as GALDELIO.Core.UI.OperationClipboard;
+            GALDELIO.Core.UI.OperationClipboard pasteOp = myOperationStack.GetOperation((int)OperationID.Paste) as GALDELIO.Core.UI.OperationClipboard;
             if (pasteOp != null)
                 pasteOp.SetCopyAvailableTypes(copyAvailableTypes);
 
@@ -276,18 +276,18 @@ namespace GALDELIO.CPro2DBase.UI
             // setting it to any value skips both message boxes.
             if (Environment.GetEnvironmentVariable(ConstSettingsCreator.DBG) == null)
             {
-                if (!SystemRequirements.IsOperatingSystemSupported()
-                    || !SystemRequirements.HasProcessorSpeed(2000)
-                    || !SystemRequirements.HasPhysicalMemory(2000L)
-                    || !SystemRequirements.HasFreeDiskSpace(2000L)
-                    || !SystemRequirements.HasGraphicsCard(128L, minGraphicRes, bannedGraphicCards)
-                    || (SystemRequirements.GetGraphicsDeviceCount() > 0 && SystemRequirements.GetOpenGLDeviceCount() < 1))
-                    MessageBox.Show(TextProvider.GetText("", this), TextProvider.GetText("", this));
+                if (!GALDELIO.Core.Utility.SystemInfo.SystemInfo.SupportsCircuitPro
+                    || !GALDELIO.Core.Utility.SystemInfo.SystemInfo.IsCpuOK(2000)
+                    || !GALDELIO.Core.Utility.SystemInfo.SystemInfo.IsRamOk(2000L)
+                    || !GALDELIO.Core.Utility.SystemInfo.SystemInfo.IsDiskOk(2000L)
+                    || !GALDELIO.Core.Utility.SystemInfo.SystemInfo.IsGraphicCardOk(128L, minGraphicRes, bannedGraphicCards)
+                    || (GALDELIO.Core.Utility.SystemInfo.SystemInfo.GetGraphicsDeviceCount() > 0 && GALDELIO.Core.Utility.SystemInfo.SystemInfo.GetOpenGLDeviceCount() < 1))
+                    MessageBox.Show(TranslationController.tr("", this), TranslationController.tr("", this));
 
                 // A separate warning for a machine that reports no graphics device at all; it can
                 // show in addition to the first one.
-                if (SystemRequirements.GetGraphicsDeviceCount() < 1)
-                    MessageBox.Show(TextProvider.GetText("", this), TextProvider.GetText("", this));
+                if (GALDELIO.Core.Utility.SystemInfo.SystemInfo.GetGraphicsDeviceCount() < 1)
+                    MessageBox.Show(TranslationController.tr("", this), TranslationController.tr("", this));
             }
 
             myWatchModeTimer.Tick += new EventHandler(autoWatch);
@@ -297,7 +297,7 @@ namespace GALDELIO.CPro2DBase.UI
             myOperationStack.RemoveOperation(1069);
 
 			// Tracking is started and aborted right away, so no tracking stays active after Init.
-			myOperationTracker.StartTracking(false, (int)OperationId.HelpWindow);
+			myOperationTracker.StartTracking(false, (int)OperationID.Help);
             myOperationTracker.AbortTracking();
 
             myToolpathSelectionController = new ToolpathSelectionController();
@@ -306,7 +306,7 @@ namespace GALDELIO.CPro2DBase.UI
 
             // Direct cast, so an operation of another type under this id throws instead of
             // yielding null.
-            GALDELIO.Core.UI.OperationHelp helpOp = (GALDELIO.Core.UI.OperationHelp)myOperationStack.GetOperation((int)GlobeUIOperationID.DialogHelp);
+            GALDELIO.Core.UI.OperationHelp helpOp = (GALDELIO.Core.UI.OperationHelp)myOperationStack.GetOperation((int)OperationID.Help);
             helpOp.addHelpItem(myOperationStack.GetOperation((int)OperationId.MoveContours), GALDELIO.CPro2DBase.OCC.Algo.Resources.MenuMoveContourKey);
 
 			// edit the path for loading user defined template files
@@ -314,15 +314,15 @@ namespace GALDELIO.CPro2DBase.UI
 
             // Both a general setting change and a number format change refresh the status bar
             // values.
-            GALDELIO.Core.Settings.SettingsManager.SettingChanged += new EventHandler(onNumberFormatChanged);
-            GALDELIO.Core.Settings.SettingsManager.NumberFormatChanged += new EventHandler(onNumberFormatChanged);
+            UnitSystem.UnitSystemChangedEventHandler += new EventHandler(onNumberFormatChanged);
+            NumberProvider.DecimalSeparatorChanged += new EventHandler(onNumberFormatChanged);
 
 			return true;
 		}
 
         private void onNumberFormatChanged(object theSender, EventArgs theArgs)
         {
-            ((FormMainFrame)myMainFrame).updateStatusbarValues();
+            ((FormMainFrame)myMainFrame).UpdateDisplayedValues();
         }
 
         /// <summary>

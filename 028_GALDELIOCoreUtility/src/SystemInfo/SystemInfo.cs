@@ -257,5 +257,34 @@ namespace GALDELIO.Core.Utility.SystemInfo
             return theUsbPorts;
         }
 
+        /// <summary>
+        /// The number of graphics devices the system reports (WMI Win32_VideoController); 0 when the
+        /// query fails.
+        /// </summary>
+        public static int GetGraphicsDeviceCount()
+        {
+            try {
+                return ObjectCollector.GetManObjCol("Win32_VideoController").Count;
+            }
+            catch { }
+            return 0;
+        }
+
+        /// <summary>
+        /// The number of graphics devices that offer OpenGL: those the system reports with an
+        /// installed display driver; 0 when the query fails.
+        /// </summary>
+        public static int GetOpenGLDeviceCount()
+        {
+            int aCount = 0;
+            try {
+                foreach (System.Management.ManagementBaseObject aDevice in ObjectCollector.GetManObjCol("Win32_VideoController"))
+                    if (aDevice["InstalledDisplayDrivers"] != null)
+                        aCount++;
+            }
+            catch { }
+            return aCount;
+        }
+
     }//end of class SystemInfo
 }//end of namespace GALDELIO.Core.Utility.SystemInfo
