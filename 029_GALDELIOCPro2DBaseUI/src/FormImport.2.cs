@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using GALDELIO.CPro2DBase.Machines.CircuitBoardPlotter;
-using GALDELIO.CPro2DBase.Machines.VectorPlotter;
 using GALDELIO.CPro2DBase.OCC.Algo;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;

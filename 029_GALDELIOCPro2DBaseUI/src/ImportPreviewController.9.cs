@@ -12,7 +12,6 @@ using GALDELIO.Core.Utility.Profiler;
 using GALDELIO.CPro2DBase.OCC.Algo;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.CPro2DBase.Machines;
-using Timer = GALDELIO.Core.Utility.Profiler.Timer;
 #endregion
 namespace GALDELIO.CPro2DBase.UI {
 	/// <summary>
@@ -67,7 +66,7 @@ namespace GALDELIO.CPro2DBase.UI {
 					Profiler p;
 
 					ProfilingController.Instance.CreateProfilerByName("CreatePreview", out p);
-					p.Start();
+					p.StartMeasurement();
 					aHandle = myPreview.CreatePreview(myDataModelObject.DataModel, myDataModelObject.ApertureVector, myProgressable);
 
 					bool useFileLayers;
@@ -76,8 +75,8 @@ namespace GALDELIO.CPro2DBase.UI {
 					getFileDestinationLayer(theFileDescriptor, out layerName, out useFileLayers);
 					myPreview.LoadPreview(aHandle, layerName, useFileLayers);
 
-					long td = p.Stop();
-					aTimeText = Timer.FormatTime(td, Profiler.MyTimeResolutionFormatInfo.Milliseconds);
+					long td = p.StopMeasurement();
+					aTimeText = Profiler.ConvertTicksToString(td, Profiler.MyTimeResolutionFormatInfo.Milliseconds);
 				} catch (OutOfMemoryException) {
 					ApplicationController.Singleton.ShowLogMessage(MSG_TYPE.ERROR, "FormImport.LoadPreview() - " + FormImport.OutOfMemory);
 					myForm.SetProblemStatus(FormImport.ErrorIcon);
