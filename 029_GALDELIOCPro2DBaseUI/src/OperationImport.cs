@@ -27,6 +27,47 @@ namespace GALDELIO.CPro2DBase.UI
   /// </summary>
   public sealed partial class OperationImport : OperationTransaction, IParameterizable, IObjectsCreator
   {
+    #region Members
+
+    private string myInitialDir;
+    private OperationParametersContainer myFileNameContainer;
+    private bool myResizing;
+    private LayerModel myLayerAlgo;
+    private ToolModelExt myToolModel;
+    private int myLayerColor;
+    private int myLayerZOrder;
+    private ImportPreviewController myController;
+    private bool myQuietMode;
+    private QuietModeParams myParam;
+
+    #endregion
+
+    #region Constructor
+
+    public OperationImport(int theOperationId)
+      : base(theOperationId)
+    {
+      FormImport form = new FormImport();
+      OperationView = form;
+
+      form.AddFilePressed += onAddFilePressed;
+      form.PreviewTabsResized += new EventHandler(onFormResize);
+      form.VisibleChanged += new EventHandler(onFormDisplayed);
+      form.Activated += new EventHandler(onFormActivated);
+      form.ResizeBegin += new EventHandler(onFormResizeBegin);
+      form.ResizeEnd += new EventHandler(onFormSizeChanged);
+
+      myInitialDir = "..\\data";
+      OccDocument doc = UILogicController.Document as OccDocument;
+      myLayerAlgo = new LayerModel(doc);
+      myToolModel = new ToolModelExt(doc);
+      UILogicController.Instance.DocumentSet += OnDocumentSet;
+      myFileNameContainer = new OperationParametersContainer();
+      myController = new ImportPreviewController(form);
+    }
+
+    #endregion
+
     #region Event declaration
 
     public event EventHandler ImportCompleted;

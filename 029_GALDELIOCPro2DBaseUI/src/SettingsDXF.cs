@@ -12,6 +12,15 @@ namespace GALDELIO.CPro2DBase.UI
     /// </summary>
     public class SettingsDXF : SettingsObjectBase
     {
+        private string myFontName;
+
+        public SettingsDXF(SettingsPanelController theTreePanelControll)
+            : base(theTreePanelControll)
+        {
+            // Used until a saved preference is read; kept when none is stored.
+            myFontName = "Arial";
+        }
+
         [LocalizedCategory("CAT_IMPORT", "GALDELIO.CPro2DBase.UI.SettingsDXF")]
         [LocalizedDescription("PR_DXF_FONT_NAME_DESCR", "GALDELIO.CPro2DBase.UI.SettingsDXF")]
         [LocalizedDisplayName("PR_DXF_FONT_NAME_NAME", "GALDELIO.CPro2DBase.UI.SettingsDXF")]

@@ -12,6 +12,16 @@ namespace GALDELIO.CPro2DBase.UI
     /// </summary>
     public class SettingsExcellon : SettingsObjectBase
     {
+        private double myFiducialDiameter;
+        private double myPinHoleDiameter;
+
+        public SettingsExcellon(SettingsPanelController theTreePanelControll) : base(theTreePanelControll)
+        {
+            // Defaults until ReadSettings finds a stored value.
+            myFiducialDiameter = 1.0;
+            myPinHoleDiameter = 3.0;
+        }
+
         [LocalizedDisplayName("PR_FIDUCIAL_DIAMETER_NAME", "GALDELIO.CPro2DBase.UI.SettingsExcellon"),
          LocalizedDescription("PR_FIDUCIAL_DIAMETER_DESCR", "GALDELIO.CPro2DBase.UI.SettingsExcellon"),
          MeasureType(MeasureType.Length),

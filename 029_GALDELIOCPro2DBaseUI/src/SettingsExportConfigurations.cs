@@ -14,6 +14,21 @@ namespace GALDELIO.CPro2DBase.UI
 	#region SettingsExportConfigurations
 	public partial class SettingsExportConfigurations : SettingsObjectBase
 	{
+		private string myConfigFile;
+		private bool myRead;
+
+		public SettingsExportConfigurations(SettingsPanelController theTreePanelController)
+			: base(theTreePanelController)
+		{
+			// Default path used until preferences or the panel supply another file.
+			myConfigFile = ExportConfigurationController.DefaultExportConfigFile();
+			ControlExportConfigPanel expConfPanel = new ControlExportConfigPanel();
+			expConfPanel.ConfigFileChanged += new System.EventHandler(onConfigFileChanged);
+			m_CustomPanel = expConfPanel;
+			// Stays false until initConfigFile has filled the panel.
+			myRead = false;
+		}
+
 		#region Methods
 
 		#region protected

@@ -12,6 +12,14 @@ namespace GALDELIO.CPro2DBase.UI
 	/// </summary>
 	public class SettingsGerber : SettingsObjectBase
 	{
+		public SettingsGerber(SettingsPanelController theTreePanelControll) : base(theTreePanelControll)
+		{
+			// Defaults for keys the preferences store lacks: RotateSquare and UseLayerPolarity start
+			// true, the other four false.
+			RotateSquare = true;
+			UseLayerPolarity = true;
+		}
+
 		#region properties
 
 		/// <summary>

@@ -13,6 +13,22 @@ namespace GALDELIO.CPro2DBase.UI
     public partial class SettingsHPGL : SettingsObjectBase
 
     {
+        private const string PR_DATA_TYPE_NAME = "PR_DATA_TYPE_NAME";
+        private const string PR_RESOLUTION_NAME = "PR_RESOLUTION_NAME";
+        private const string PR_RESOLUTION_UNIT_NAME = "PR_RESOLUTION_UNIT_NAME";
+
+        private DataTypeHPGL myDataType;
+        private double myResolution;
+        private LengthUnits myUnit;
+
+        public SettingsHPGL(SettingsPanelController theTreePanelControll)
+            : base(theTreePanelControll)
+        {
+            // One HPGL plotter unit is 0.025 mm, used until a stored value is read.
+            myResolution = 0.025;
+            myUnit = LengthUnits.Millimeters;
+        }
+
         #region ----------  settings object methods  ----------
         protected override void readSettings(PreferencesController thePreferencesController)
         {

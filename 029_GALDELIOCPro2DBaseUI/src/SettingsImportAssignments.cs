@@ -16,6 +16,26 @@ namespace GALDELIO.CPro2DBase.UI
 	/// </summary>
 	public class SettingsImportAssignments : SettingsObjectBase
 	{
+		private string myAssignmentFile;
+		private string myApertureFile;
+		private string myCADSystem;
+		private bool myRead;
+
+		public SettingsImportAssignments(SettingsPanelController theTreePanelController)
+			: base(theTreePanelController)
+		{
+			myAssignmentFile = ImportAssignmentsController.DefaultImportAssignmentsFile();
+			myApertureFile = ImportAssignmentsController.DefaultApertureTemplatesFile();
+			myCADSystem = ImportAssignmentsController.DefaultCADSystem();
+
+			ControlImportAssignmentPanel panel = new ControlImportAssignmentPanel();
+			panel.AssignmentFileChanged += new EventHandler(onAssignmentFileChanged);
+			panel.ApertureTemplateChanged += new EventHandler(onApertureTemplateChanged);
+			m_CustomPanel = panel;
+			// Stays false until the assignment file has been read.
+			myRead = false;
+		}
+
 		protected override void readSettings(PreferencesController thePreferencesController)
 		{
 			var panel = m_CustomPanel as ControlImportAssignmentPanel;
@@ -73,10 +93,10 @@ namespace GALDELIO.CPro2DBase.UI
 			panel.ImportAssignments = null;
 			panel.InitFormats(ImportAssignmentsController.GetSupportedFormatNames());
 			System.Collections.Generic.IList<string> layers;
-			layers = GALDELIO.CPro2DBase.OCC.Algo.ImportPreviewController.GetDocumentSortedLayers();
+			layers = ImportPreviewController.GetDocumentSortedLayers();
 
 			panel.InitLayers(layers);
-			IList<int> apertureLists = GALDELIO.Core.UI.UILogicController.Document.GetObjects((ObjectType)GALDELIO.CPro2DBase.Machines.AssemblyList.LL_ApertureListMain);
+			IList<int> apertureLists = GALDELIO.Core.UI.UILogicController.Document.GetObjects(ObjectType.ApertureList);
 			List<string> listNames = new List<string>();
 			// A document with no aperture lists gives an empty name list rather than skipping the
 			// panel update.

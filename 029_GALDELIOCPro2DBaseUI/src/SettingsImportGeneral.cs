@@ -13,6 +13,22 @@ namespace GALDELIO.CPro2DBase.UI
 
     public partial class SettingsImportGeneral : SettingsObjectBase
     {
+        private Color myPreviewColor;
+        private bool myCompactData;
+        private bool myFilterCurve;
+        private int myWatchInterval;
+        private SwitchState myWatchMode;
+
+        public SettingsImportGeneral(SettingsPanelController theTreePanelControll)
+            : base(theTreePanelControll)
+        {
+            // Defaults stay in effect for any key that readSettings does not find.
+            PreviewColor = Color.White;
+            FilterCurve = true;
+            CompactData = false;
+            WatchModeInterval = 1;
+        }
+
         #region Properties
 
         #region Preview Group

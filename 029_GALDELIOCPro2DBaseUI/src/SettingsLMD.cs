@@ -14,6 +14,19 @@ namespace GALDELIO.CPro2DBase.UI
     /// </summary>
     public class SettingsLMD : SettingsObjectBase
     {
+        private string myToolConversionFile;
+        private string myFormat;
+        private bool myRead;
+
+        public SettingsLMD(SettingsPanelController theTreePanelController) : base(theTreePanelController)
+        {
+            myToolConversionFile = ImportedToolConverter.DefaultTableFile();
+            myFormat = "GALDELIO_Mill_Drill File (LMD)";
+            m_CustomPanel = new ControlToolConversionPanel();
+            ((ControlToolConversionPanel)m_CustomPanel).ToolConversionFileChanged += onConversionFileChanged;
+            myRead = false;
+        }
+
         protected override void readSettings(GALDELIO.Core.UI.Common.PreferencesController thePreferencesController)
         {
             // custom panel
