@@ -224,5 +224,73 @@ namespace GALDELIO.CPro2DBase.UI
             else
                 aBox.TextAlign = HorizontalAlignment.Left;
         }
+
+        // The panel's controls in their plainest layout: the configuration file with its browse
+        // button, the configuration list with add and remove, and the selected configuration's
+        // file name, format and sources. A control's text is its name, the key it is translated by.
+        private void InitializeComponent()
+        {
+            components = new System.ComponentModel.Container();
+            tableLayoutPanel1 = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 3, RowCount = 2 };
+            tableLayoutPanel2 = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2 };
+            tableLayoutPanel3 = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 1, RowCount = 2 };
+            tableLayoutPanel4 = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, RowCount = 4 };
+            tableLayoutPanel5 = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, AutoSize = true };
+            label1 = new CProLabel { Name = "label1", AutoSize = true };
+            CProLabel1 = new CProLabel { Name = "CProLabel1", AutoSize = true };
+            CProLabel2 = new CProLabel { Name = "CProLabel2", AutoSize = true };
+            CProLabel3 = new CProLabel { Name = "CProLabel3", AutoSize = true };
+            myConfigFileEdt = new CProTextBox { Name = "myConfigFileEdt", Dock = DockStyle.Fill, ReadOnly = true };
+            myFileNameEdt = new CProTextBox { Name = "myFileNameEdt", Dock = DockStyle.Fill };
+            myFormatCombo = new CProComboBox { Name = "myFormatCombo", Dock = DockStyle.Fill, DropDownStyle = ComboBoxStyle.DropDownList };
+            myBrowseBtn = new CProButton { Name = "myBrowseBtn" };
+            myAddBtn = new CProButton { Name = "myAddBtn" };
+            myRemoveBtn = new CProButton { Name = "myRemoveBtn" };
+            myAddSourceBtn = new CProButton { Name = "myAddSourceBtn" };
+            myRemoveSourceBtn = new CProButton { Name = "myRemoveSourceBtn" };
+            groupBox1 = new CProGroupBox { Name = "groupBox1", Dock = DockStyle.Fill };
+            myParamGroup = new CProGroupBox { Name = "myParamGroup", Dock = DockStyle.Fill };
+            myConfigTable = new CProDataGridView { Name = "myConfigTable", Dock = DockStyle.Fill, AllowUserToAddRows = false, MultiSelect = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };
+            mySourceTable = new CProDataGridView { Name = "mySourceTable", Dock = DockStyle.Fill, AllowUserToAddRows = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };
+            myConfigNameColumn = new CProDataGridViewTextBoxColumn { Name = "myConfigNameColumn" };
+            mySourceTypeColumn = new CProDataGridViewComboBoxColumn { Name = "Type" };
+            mySourceNameColumn = new CProDataGridViewComboBoxColumn { Name = "Path" };
+            foreach (Control aControl in new Control[] { label1, CProLabel1, CProLabel2, CProLabel3, myBrowseBtn, myAddBtn, myRemoveBtn, myAddSourceBtn, myRemoveSourceBtn, groupBox1, myParamGroup })
+                aControl.Text = aControl.Name;
+            myConfigTable.Columns.Add(myConfigNameColumn);
+            mySourceTable.Columns.AddRange(new DataGridViewColumn[] { mySourceTypeColumn, mySourceNameColumn });
+            foreach (DataGridView aTable in new DataGridView[] { myConfigTable, mySourceTable })
+                foreach (DataGridViewColumn aColumn in aTable.Columns)
+                    aColumn.HeaderText = aColumn.Name;
+
+            tableLayoutPanel2.Controls.AddRange(new Control[] { myAddBtn, myRemoveBtn });
+            tableLayoutPanel3.Controls.Add(myConfigTable, 0, 0);
+            tableLayoutPanel3.Controls.Add(tableLayoutPanel2, 0, 1);
+            groupBox1.Controls.Add(tableLayoutPanel3);
+            tableLayoutPanel5.Controls.AddRange(new Control[] { myAddSourceBtn, myRemoveSourceBtn });
+            tableLayoutPanel4.Controls.Add(CProLabel1, 0, 0);
+            tableLayoutPanel4.Controls.Add(myFileNameEdt, 1, 0);
+            tableLayoutPanel4.Controls.Add(CProLabel2, 0, 1);
+            tableLayoutPanel4.Controls.Add(myFormatCombo, 1, 1);
+            tableLayoutPanel4.Controls.Add(CProLabel3, 0, 2);
+            tableLayoutPanel4.Controls.Add(mySourceTable, 1, 2);
+            tableLayoutPanel4.Controls.Add(tableLayoutPanel5, 1, 3);
+            myParamGroup.Controls.Add(tableLayoutPanel4);
+            tableLayoutPanel1.Controls.Add(label1, 0, 0);
+            tableLayoutPanel1.Controls.Add(myConfigFileEdt, 1, 0);
+            tableLayoutPanel1.Controls.Add(myBrowseBtn, 2, 0);
+            tableLayoutPanel1.Controls.Add(groupBox1, 0, 1);
+            tableLayoutPanel1.Controls.Add(myParamGroup, 1, 1);
+            tableLayoutPanel1.SetColumnSpan(myParamGroup, 2);
+            Controls.Add(tableLayoutPanel1);
+
+            myBrowseBtn.Click += new EventHandler(onSelectFile);
+            myAddBtn.Click += new EventHandler(onAddConfiguration);
+            myRemoveBtn.Click += new EventHandler(onRemoveConfiguration);
+            myAddSourceBtn.Click += new EventHandler(onAddSource);
+            myRemoveSourceBtn.Click += new EventHandler(onRemoveSource);
+            myConfigFileEdt.TextChanged += new EventHandler(ensureVisible);
+            Name = "ControlExportConfigPanel";
+        }
     }
 }

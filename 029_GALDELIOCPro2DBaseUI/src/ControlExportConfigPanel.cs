@@ -19,9 +19,9 @@ namespace GALDELIO.CPro2DBase.UI
 		{
 			// The type strings are set before InitializeComponent and before the handlers are
 			// attached, because source rows are classified by these texts.
-			TypeStringSelection = Global.Strings.Controls_ControlExportConfigPanel_Selection;
-			TypeStringLayer = Global.Strings.Controls_ControlExportConfigPanel_Layer;
-			TypeStringPhase = Global.Strings.Controls_ControlExportConfigPanel_Phase;
+			TypeStringSelection = Strings.Controls_ControlExportConfigPanel_Selection;
+			TypeStringLayer = Strings.Controls_ControlExportConfigPanel_Layer;
+			TypeStringPhase = Strings.Controls_ControlExportConfigPanel_Phase;
 
 			// forward the call to the designer to initialize components
 			InitializeComponent();
@@ -149,9 +149,9 @@ namespace GALDELIO.CPro2DBase.UI
 		public void UpdateLanguage()
 		{
 			// translate the text of the nonstatic controls
-			TypeStringSelection = Global.Strings.Controls_ControlExportConfigPanel_Selection;
-			TypeStringLayer = Global.Strings.Controls_ControlExportConfigPanel_Layer;
-			TypeStringPhase = Global.Strings.Controls_ControlExportConfigPanel_Phase;
+			TypeStringSelection = Strings.Controls_ControlExportConfigPanel_Selection;
+			TypeStringLayer = Strings.Controls_ControlExportConfigPanel_Layer;
+			TypeStringPhase = Strings.Controls_ControlExportConfigPanel_Phase;
 
 			// The items are rebuilt so that the type column offers the strings of the new
 			// language. Cells that already hold old-language text then no longer match any type.
@@ -214,13 +214,13 @@ namespace GALDELIO.CPro2DBase.UI
 			// source table leaves the stored configuration as it was.
 			if (myFormatCombo.SelectedItem == null)
 			{
-				theErrorMessage = Global.Strings.Controls_ControlExportConfigPanel_FormatWarning;
+				theErrorMessage = Strings.Controls_ControlExportConfigPanel_FormatWarning;
 				return false;
 			}
 
 			if (mySourceTable.Rows.Count == 0)
 			{
-				theErrorMessage = Global.Strings.Controls_ControlExportConfigPanel_SourceWarning;
+				theErrorMessage = Strings.Controls_ControlExportConfigPanel_SourceWarning;
 				return false;
 			}
 

@@ -77,14 +77,14 @@ namespace GALDELIO.CPro2DBase.UI
           ImportAssignmentFile = selectedFile;
           // The assignment and aperture paths each raise their own notification, and only after
           // the property has been updated.
-          if ( dq != null )
-            dq( this, new EventArgs() );
+          if ( AssignmentFileChanged != null )
+            AssignmentFileChanged( this, new EventArgs() );
         }
         else
         {
           ApertureTemplatesFile = selectedFile;
-          if ( dp != null )
-            dp( this, new EventArgs() );
+          if ( ApertureTemplateChanged != null )
+            ApertureTemplateChanged( this, new EventArgs() );
         }
       }
     }
@@ -238,15 +238,15 @@ namespace GALDELIO.CPro2DBase.UI
 
       // Saves the current grid under the new name; the file edit box and the notification change
       // only when the write reports a change.
-      somethingChanged = ImportAssignmentsController.WriteAssignments( aSelectedFile, ApertureTemplatesFile, ImportAssignments );
+      somethingChanged = ImportAssignmentsController.WriteImportAssignments( aSelectedFile, ImportAssignmentsController.DefaultCADSystem(), ImportAssignments );
 
       if ( ! somethingChanged )
         return;
 
       ImportAssignmentFile = aSelectedFile;
 
-      if ( dq != null )
-        dq( this, new EventArgs() );
+      if ( AssignmentFileChanged != null )
+        AssignmentFileChanged( this, new EventArgs() );
     }
     //---------------------------------------------------------------------------
     void onCreateAssignments( object sender, EventArgs e )
@@ -267,16 +267,16 @@ namespace GALDELIO.CPro2DBase.UI
 
       // Passing null instead of the grid contents creates an assignment file without the current
       // mappings.
-      somethingChanged = ImportAssignmentsController.WriteAssignments( aSelectedFile, ApertureTemplatesFile, null );
+      somethingChanged = ImportAssignmentsController.WriteImportAssignments( aSelectedFile, ImportAssignmentsController.DefaultCADSystem(), null );
 
       if ( ! somethingChanged )
         return;
 
       ImportAssignmentFile = aSelectedFile;
 
-      if ( dq != null )
+      if ( AssignmentFileChanged != null )
       {
-        dq( this, new EventArgs() );
+        AssignmentFileChanged( this, new EventArgs() );
       }
 
     }
@@ -287,6 +287,67 @@ namespace GALDELIO.CPro2DBase.UI
         components.Dispose();
 
       base.Dispose( disposing );
+    }
+    //--------------------------------------------------------------------------
+    // The panel's controls in their plainest layout: the assignment file with its browse, new
+    // and copy buttons, the aperture template file, and the assignment table with add, remove
+    // and the adjust option. A control's text is its name, the key it is translated by.
+    void InitializeComponent()
+    {
+      components = new System.ComponentModel.Container();
+      tableLayoutPanel1 = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 1, RowCount = 3 };
+      cProGroupBox1 = new CProGroupBox { Name = "cProGroupBox1", Dock = DockStyle.Fill, AutoSize = true };
+      cProGroupBox2 = new CProGroupBox { Name = "cProGroupBox2", Dock = DockStyle.Fill, AutoSize = true };
+      cProGroupBox3 = new CProGroupBox { Name = "cProGroupBox3", Dock = DockStyle.Fill };
+      tableLayoutPanel2 = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 5, AutoSize = true };
+      tableLayoutPanel3 = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 3, AutoSize = true };
+      tableLayoutPanel4 = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 1, RowCount = 2 };
+      flowLayoutPanel1 = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoSize = true };
+      label1 = new CProLabel { Name = "label1", AutoSize = true };
+      label2 = new CProLabel { Name = "label2", AutoSize = true };
+      myAssignmentFileEdt = new CProTextBox { Name = "myAssignmentFileEdt", Dock = DockStyle.Fill, ReadOnly = true };
+      myApertureFileEdt = new CProTextBox { Name = "myApertureFileEdt", Dock = DockStyle.Fill, ReadOnly = true };
+      myBrowseAssignmentBtn = new CProButton { Name = "myBrowseAssignmentBtn" };
+      myBrowseApertureBtn = new CProButton { Name = "myBrowseApertureBtn" };
+      myNewBtn = new CProButton { Name = "myNewBtn" };
+      myCopyBtn = new CProButton { Name = "myCopyBtn" };
+      myAddBtn = new CProButton { Name = "myAddBtn" };
+      myRemoveBtn = new CProButton { Name = "myRemoveBtn" };
+      myAdjustExcellon = new CProCheckBox { Name = "myAdjustExcellon", AutoSize = true };
+      myTable = new CProDataGridView { Name = "myTable", Dock = DockStyle.Fill, AllowUserToAddRows = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };
+      myFileColumn = new CProDataGridViewTextBoxColumn { Name = "myFileColumn" };
+      myFormatColumn = new CProDataGridViewComboBoxColumn { Name = "myFormatColumn" };
+      myLayerColumn = new CProDataGridViewComboBoxColumn { Name = "myLayerColumn" };
+      myApertureColumn = new CProDataGridViewComboBoxColumn { Name = "myApertureColumn" };
+      foreach ( Control aControl in new Control[] { cProGroupBox1, cProGroupBox2, cProGroupBox3, label1, label2, myBrowseAssignmentBtn, myBrowseApertureBtn, myNewBtn, myCopyBtn, myAddBtn, myRemoveBtn, myAdjustExcellon } )
+        aControl.Text = aControl.Name;
+      // The columns' order is the one CProBaseConstants.IMP_CONFIG_* index.
+      myTable.Columns.AddRange( new DataGridViewColumn[] { myFileColumn, myFormatColumn, myLayerColumn, myApertureColumn } );
+      foreach ( DataGridViewColumn aColumn in myTable.Columns )
+        aColumn.HeaderText = aColumn.Name;
+
+      tableLayoutPanel2.Controls.AddRange( new Control[] { label1, myAssignmentFileEdt, myBrowseAssignmentBtn, myNewBtn, myCopyBtn } );
+      cProGroupBox1.Controls.Add( tableLayoutPanel2 );
+      tableLayoutPanel3.Controls.AddRange( new Control[] { label2, myApertureFileEdt, myBrowseApertureBtn } );
+      cProGroupBox2.Controls.Add( tableLayoutPanel3 );
+      flowLayoutPanel1.Controls.AddRange( new Control[] { myAddBtn, myRemoveBtn, myAdjustExcellon } );
+      tableLayoutPanel4.Controls.Add( myTable, 0, 0 );
+      tableLayoutPanel4.Controls.Add( flowLayoutPanel1, 0, 1 );
+      cProGroupBox3.Controls.Add( tableLayoutPanel4 );
+      tableLayoutPanel1.Controls.Add( cProGroupBox1, 0, 0 );
+      tableLayoutPanel1.Controls.Add( cProGroupBox2, 0, 1 );
+      tableLayoutPanel1.Controls.Add( cProGroupBox3, 0, 2 );
+      Controls.Add( tableLayoutPanel1 );
+
+      myBrowseAssignmentBtn.Click += new EventHandler( onSelectFile );
+      myBrowseApertureBtn.Click += new EventHandler( onSelectFile );
+      myNewBtn.Click += new EventHandler( onCreateAssignments );
+      myCopyBtn.Click += new EventHandler( onCopyAssignments );
+      myAddBtn.Click += new EventHandler( onAddAssignment );
+      myRemoveBtn.Click += new EventHandler( onRemoveAssignment );
+      myAssignmentFileEdt.TextChanged += new EventHandler( ensureVisible );
+      myApertureFileEdt.TextChanged += new EventHandler( ensureVisible );
+      Name = "ControlImportAssignmentPanel";
     }
   }
 }

@@ -16,6 +16,8 @@ namespace GALDELIO.CPro2DBase.UI
         /// </summary>
         public static readonly string UserDirectory;
 
+        private static Dictionary<string, ExportFormatDescriptor> mySupportedFormats;
+
         /// <summary>
         /// Class constructor
         /// </summary>

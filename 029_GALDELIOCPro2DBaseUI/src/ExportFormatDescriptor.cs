@@ -11,7 +11,23 @@ namespace GALDELIO.CPro2DBase.UI
         /// <summary>
         ///   Text between the filter description and the filter extension.
         /// </summary>
-        private const string FilterSeparator = "";
+        private const string FilterSeparator = "|";
+
+        private readonly string myFilterKey;
+        private readonly string myFilterExt;
+
+        /// <summary>
+        ///   File extension.
+        /// </summary>
+        public string FileExtension;
+
+        public ExportFormatDescriptor(string theName, string theFormat, string theFilterKey, string theExtension, string theFilterExt)
+            : base(theFormat, theName)
+        {
+            myFilterKey = theFilterKey;
+            FileExtension = theExtension;
+            myFilterExt = theFilterExt;
+        }
 
         /// <summary>
         ///   Gets the file filter.

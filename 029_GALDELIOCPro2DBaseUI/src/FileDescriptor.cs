@@ -213,6 +213,15 @@ namespace GALDELIO.CPro2DBase.UI
         private string myRealName;
 
         /// <summary>
+        ///     Describes the file theFileName, extracted from the archive theRealName.
+        /// </summary>
+        public DecompressedFileDescriptor(string theRealName, string theFileName, FormatDescriptor theFormat)
+            : base(theFileName, theFormat)
+        {
+            myRealName = theRealName;
+        }
+
+        /// <summary>
         /// Creats a file descriptor.
         /// </summary>
         /// <param name="theFileName">The the file name.</param>

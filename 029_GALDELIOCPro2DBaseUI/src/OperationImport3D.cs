@@ -7,7 +7,7 @@ namespace GALDELIO.CPro2DBase.UI
         protected override void updateView()
         {
             // Switch to the 3D view before the base refresh, so the refresh applies to it.
-            OperationUtilities.ActivateView(ViewType.Graphics3D);
+            OperationUtilities.ActivateView(ViewType.View3D);
             base.updateView();
         }
 

@@ -41,6 +41,12 @@ namespace ejJ8JWVmEnpGd95ZAx
 
 public class Global : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC { }
 
+// Host through which 029 ControlExportConfigPanel.2.cs reads a hidden string (by number).
+public class UIHelper : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC
+{
+    public static string GetString(int theOffset) => eddZd7xLc(theOffset);
+}
+
 namespace ResourceStrings
 {
     public class Messages : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC { }

@@ -14,6 +14,39 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         /// <summary>Cell of this column.</summary>
         public class CProDataGridViewComboBoxCell : DataGridViewComboBoxCell
         {
+            /// <summary>Style of the combo box that edits this cell.</summary>
+            public ComboBoxStyle DropDownStyle { get; set; } = ComboBoxStyle.DropDownList;
+
+            /// <summary>Items that are listed but cannot be chosen; null: all can be chosen.</summary>
+            public IList<object> DisabledItems { get; set; }
+
+            public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
+            {
+                base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+                ComboBox aBox = DataGridView.EditingControl as ComboBox;
+                if (aBox != null)
+                    aBox.DropDownStyle = DropDownStyle;
+            }
+
+            public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, System.ComponentModel.TypeConverter formattedValueTypeConverter, System.ComponentModel.TypeConverter valueTypeConverter)
+            {
+                object aValue = base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
+                return (DisabledItems != null && DisabledItems.Contains(aValue)) ? Value : aValue;
+            }
+
+            public override object Clone()
+            {
+                CProDataGridViewComboBoxCell aCell = (CProDataGridViewComboBoxCell)base.Clone();
+                aCell.DropDownStyle = DropDownStyle;
+                aCell.DisabledItems = DisabledItems;
+                return aCell;
+            }
+        }
+
+        /// <summary>The column's cells are the kit's combo box cells.</summary>
+        public CProDataGridViewComboBoxColumn()
+        {
+            CellTemplate = new CProDataGridViewComboBoxCell();
         }
     }
 }
