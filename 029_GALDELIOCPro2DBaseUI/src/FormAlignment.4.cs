@@ -9,7 +9,6 @@ using GALDELIO.Core.UI.Common.CoreResources.Controls;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase.Machines;
-using GALDELIO.CPro2DBase.Machines.Milling;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.CPro2DBase.ATE;
 
