@@ -79,6 +79,22 @@ namespace GALDELIO.Core.IContracts
         ViewType3D = View3D, V3DView = View3D, RV_3D = View3D, Frame3D = View3D,
         Scene = ViewScene, SCENE_VIEW = ViewScene,
 
+        // Names under which the 2D base layer's selection, layer, phase, aperture and user-level code (029) names views.
+        BOARD_VIEW = View2D,
+        View2dBase = View2D,
+        PCBDiagramm = View2D,
+        OUTLINE_VIEW = GeometricalView,
+        Explorer = DataView,
+        MaskViewC = LayerView,
+        Part3D = View3D,
+        Document = Undefined,
+        DataModel = Undefined,
+        Mach2D = ProcessingView,
+        LAYOUT = Layout,
+        MACHINING = Machine,
+        Process = Machine,
+        // The 2D toolpath view the 029 user levels name, numbered apart from the kinds appended below.
+        CPDBase2DToolpath = 1000,
         // Names under which the operations (025) name the same views.
         VIEW = View2D,
         GraphicView = View2D,

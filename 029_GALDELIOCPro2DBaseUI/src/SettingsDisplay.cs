@@ -13,6 +13,31 @@ namespace GALDELIO.CPro2DBase.UI
     /// </summary>
     public partial class SettingsDisplay : SettingsObjectBase
     {
+        private Color myBackground2D = Color.Black;
+        private bool myIsGridShown2D;
+        private bool mySnapToGrid2D;
+        private double myGridSpacingX2D = 5.0;
+        private double myGridSpacingY2D = 5.0;
+        private int myMinorLinesAlpha;
+        private int myMajorLinesAlpha;
+        private bool myIsPageOutlinesShow;
+        private Color mySceneRectangleColor = Color.White;
+        private Color myBackground2DMachining = Color.Gray;
+        private bool myIsMachAreasShown;
+        private Color myMaxProcessAreaColor = Color.Red;
+        private Color myCameraAreaColor;
+        private Color myWorkAreaColor = Color.Green;
+        private Color myMaterialAreaColor = Color.SandyBrown;
+        private Color myPlacementAreaColor = Color.Black;
+        private string myDynamicHilightPolicy;
+        private bool myIsShowTPJumps = true;
+        private string myPerformanceQualitySettings;
+
+        public SettingsDisplay(SettingsPanelController theTreePanelControll)
+            : base(theTreePanelControll)
+        {
+        }
+
         #region Properties
         #region Scene 2D
         /// <summary>

@@ -14,6 +14,19 @@ namespace GALDELIO.CPro2DBase.UI
     /// </summary>
     public class SettingsDiverse : GALDELIO.Core.UI.SettingsDiverse
     {
+        private const int SETTINGS_ID = 58;
+
+        private double myCurveCombineTol = 0.1;
+        private double myEditPrecision = 1E-3;
+        private double myFiducialDiameter = 1.5;
+        private bool myShowGeomInDataView;
+        private int myMaxDisplayedMoving = 500;
+
+        public SettingsDiverse(SettingsPanelController theTreePanelControll)
+            : base(theTreePanelControll)
+        {
+        }
+
         /// <summary>
         /// The distance attributes let the property grid convert and show this value in the user's
         /// distance unit. The setter accepts any double, including zero or negative values.

@@ -14,6 +14,11 @@ namespace GALDELIO.CPro2DBase.UI
 {
     public partial class SettingsGeneral : Core.UI.SettingsGeneral
     {
+        public SettingsGeneral(SettingsPanelController theController, string[] theUserLevelKeys)
+            : base(theController, theUserLevelKeys)
+        {
+        }
+
         #region Units
 
         /// <summary>
@@ -58,7 +63,7 @@ namespace GALDELIO.CPro2DBase.UI
                 // taken from the operating system.
                 GetPropertyAttribute(GetPropertyName<SettingsGeneral>(f => f.Units)).IsReadOnly = value;
                 if (value)
-                    Units = UnitSystem.GetOSUnitSystem();
+                    Units = UnitSystem.GetOSUnitSystem().LengthUnit;
                 base.UseOSCulture = value;
             }
         }
@@ -81,7 +86,7 @@ namespace GALDELIO.CPro2DBase.UI
                 GetPropertyAttribute(GetPropertyName<SettingsGeneral>(f => f.Units)).IsReadOnly = UseOSCulture;
 
                 if (UseOSCulture)
-                    Units = UnitSystem.GetOSUnitSystem();
+                    Units = UnitSystem.GetOSUnitSystem().LengthUnit;
                 else if (thePreferencesController.IsValueFound(null, 70))
                     Units = (LengthUnits)thePreferencesController.GetIntegerValue(null, 70);
             }

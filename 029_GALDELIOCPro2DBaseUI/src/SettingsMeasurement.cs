@@ -9,6 +9,14 @@ namespace GALDELIO.CPro2DBase.UI
 	/// </summary>
 	public class SettingsMeasurement : SettingsObjectBase
 	{
+		private int myCoordAbsolut = 0;
+		private int myCoordCartesian = 0;
+
+		public SettingsMeasurement(SettingsPanelController theTreePanelControll)
+			: base(theTreePanelControll)
+		{
+		}
+
 		[LocalizedCategory("CAT_MEASUREMENT", "GALDELIO.CPro2DBase.UI.SettingsMeasurement")]
 		[LocalizedDisplayName("PR_COORDINATES_NAME", "GALDELIO.CPro2DBase.UI.SettingsMeasurement")]
 		[LocalizedDescription("PR_COORDINATES_DESCR", "GALDELIO.CPro2DBase.UI.SettingsMeasurement")]

@@ -12,6 +12,18 @@ namespace GALDELIO.CPro2DBase.UI
 	/// </summary>
 	public class SettingsUserLevels : GALDELIO.Core.UI.SettingsUserLevels
 	{
+		/// <summary>
+		/// Every view and operation this page switches starts out unavailable; the base class reads only the keys set here.
+		/// </summary>
+		public SettingsUserLevels(SettingsPanelController theTreePanelControll, string theUserLevel)
+			: base(theTreePanelControll, theUserLevel)
+		{
+			foreach (ViewType aView in new ViewType[] { ViewType.PCBDiagramm, ViewType.CPDBase2DToolpath, ViewType.Geometry, ViewType.Toolpath, ViewType.Mach2D, ViewType.Process, ViewType.FaultMonitor, ViewType.Layer })
+				myViewsAvailability[aView] = false;
+			foreach (OperationType anOperation in System.Enum.GetValues(typeof(OperationType)))
+				myOperationsAvailability[(int)anOperation] = false;
+		}
+
 	#region Availability properties
 
 		#region Available views
