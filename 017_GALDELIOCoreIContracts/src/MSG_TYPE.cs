@@ -37,6 +37,12 @@ namespace GALDELIO.Core.IContracts
         Service = SERVICE, SERVICE_MESSAGE = SERVICE, ELM_QUESTION = SERVICE,
         ELM_TASK = TASK,
 
+        // Names under which the 2D base layer's phase, layer, camera, rule-check and report code (029) writes the same types.
+        Success = INFO,
+        V = INFO,
+        MSG_SUCCESS = INFO,
+        MSG_DEBUG = TASK,
+        MSG_TYPE_DETAIL = SERVICE,
         // Names under which the operations (025) write the same types.
         NOTIFY = INFO,
         Notice = INFO,

@@ -98,6 +98,9 @@ namespace GALDELIO.Core.Utility
         Position = 14,
         Full = 15,
         PositiveInteger = 16,
-        StrictlyPositive = 17
+        StrictlyPositive = 17,
+        // Names under which the 2D base layer's forms (029) name the same ranges.
+        Natural = PositiveInteger,
+        All = Full
     }
 }

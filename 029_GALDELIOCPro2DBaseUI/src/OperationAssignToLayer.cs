@@ -13,10 +13,25 @@ namespace GALDELIO.CPro2DBase.UI
 {
     public partial class OperationAssignToLayer : OperationTransaction, IParameterizable, IObjectsCreator
     {
+        private readonly LayerModel myModel;
+        private readonly ClipboardModel myCopyModel;
+        private readonly OperationParametersContainer myParameters = new OperationParametersContainer();
+
+        public OperationAssignToLayer(int theOperationID)
+            : base(theOperationID)
+        {
+            myModel = new LayerModel(UILogicController.Document as OccDocument);
+            myCopyModel = new ClipboardModel(UILogicController.Document as OccDocument);
+            UILogicController.Instance.DocumentSet += OnDocumentSet;
+        }
+
         #region Members
 
         public partial class AssignToLayerParameter
         {
+            public int LayerID { get; private set; }
+            public IList<int> ObjectsToAssign { get; private set; }
+
             public AssignToLayerParameter(int theLayerID, IList<int> theObjList)
             {
                 LayerID = theLayerID;

@@ -14,6 +14,16 @@ namespace GALDELIO.CPro2DBase.UI
 {
     public partial class OperationAssignToPhase : OperationTransaction, IParameterizable, IObjectsModifier
     {
+        private readonly PhaseModel myPhaseModel;
+        private readonly OperationParametersContainer myParameters = new OperationParametersContainer();
+
+        public OperationAssignToPhase()
+            : base((int)OperationID2DBase.AssignToPhase)
+        {
+            myPhaseModel = new PhaseModel(UILogicController.Document as OccDocument);
+            UILogicController.Instance.DocumentSet += OnDocumentSet;
+        }
+
         public class Parameters
         {
             public int PhaseID { get; private set; }

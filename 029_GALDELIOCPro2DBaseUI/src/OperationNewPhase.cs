@@ -12,11 +12,25 @@ using GALDELIO.Core.OCC.Common;
 using EventArgs = System.EventArgs;
 
 using ResourcesLib = GALDELIO.Core.UI.Common.CoreResources;
+using BaseDescriptorObject = GALDELIO.Core.OCC.Common.BaseDescriptorObject;
 
 namespace GALDELIO.CPro2DBase.UI
 {
     internal partial class OperationNewPhase : OperationTransaction, IParameterizable, IObjectsCreator, IObjectsModifier
     {
+        private readonly PhaseModel myPhaseModel;
+        private readonly OperationParametersContainer myParameters = new OperationParametersContainer();
+        private int myEditID = BaseModel.InvalidID;
+
+        public OperationNewPhase()
+            : base((int)OperationID2DBase.NewPhase)
+        {
+            myPhaseModel = new PhaseModel(UILogicController.Document as OccDocument);
+            UILogicController.Instance.DocumentSet += OnDocumentSet;
+            OperationView = new FormNewPhase();
+            (OperationView as FormNewPhase).LinkedPhaseChanged += onLinkPhaseChanged;
+        }
+
         /*typedef for the optional phasename input dialog*/
         private class PhaseParameters
         {

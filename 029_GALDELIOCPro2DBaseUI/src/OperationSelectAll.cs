@@ -13,6 +13,11 @@ namespace GALDELIO.CPro2DBase.UI
     /// </summary>
     internal sealed class OperationSelectAll : OperationController
     {
+        public OperationSelectAll()
+            : base((int)OperationID2DBase.SelectAll)
+        {
+        }
+
         #region ----------  operation control methods  ----------
         protected override void startOperation()
 

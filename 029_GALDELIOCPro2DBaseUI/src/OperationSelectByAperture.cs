@@ -21,6 +21,16 @@ namespace GALDELIO.CPro2DBase.UI
 	/// </summary>
 	sealed internal partial class OperationSelectByAperture : OperationController, IParameterizable
 	{
+		private readonly ApertureListModel myApertureModel;
+		private readonly OperationParametersContainer myParameters = new OperationParametersContainer();
+
+		public OperationSelectByAperture()
+			: base((int)OperationID2DBase.SelectByAperture)
+		{
+			myApertureModel = new ApertureListModel(UILogicController.Document as OccDocument, string.Empty);
+			UILogicController.Instance.DocumentSet += OnDocumentSet;
+		}
+
 		#region Event handler
 		/// <summary>
 		/// This method is called if the document within the OccApplication has changed.

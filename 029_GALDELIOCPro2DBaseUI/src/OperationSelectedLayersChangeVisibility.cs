@@ -7,10 +7,34 @@ namespace GALDELIO.CPro2DBase.UI
     using System.Collections.Generic;
 
     /// <summary>
+    /// The layer and polygon-selection commands the operations of this file serve, by their operation ids.
+    /// </summary>
+    internal enum Operation
+    {
+        VisibilityTopLayerMask = OperationID2DBase.SelectedLayersVidible,
+        VisibilityTopLayerOther = OperationID2DBase.SelectedLayersInvidible,
+        SelectTopLayerMask = OperationID2DBase.SelectedLayersSelectable,
+        SelectTopLayerOther = OperationID2DBase.SelectedLayersNotSelectable,
+        ConfirmPolygonalSelectionEscape = OperationID2DBase.PolygonSelectionRollback,
+        ConfirmPolygonalSelectionReturn = OperationID2DBase.PolygonSelectionConfirm,
+        ConfirmPolygonalSelectionDelete = OperationID2DBase.PolygonSelectionCancel
+    }
+
+    /// <summary>
     /// The operation handling visibility of selected layers.
     /// </summary>
     internal sealed class OperationSelectedLayersChangeVisibility : OperationController
     {
+        private readonly bool myNewValue;
+        private readonly int myOperationID;
+
+        public OperationSelectedLayersChangeVisibility(bool theNewValue, int theOperationID)
+            : base(theOperationID)
+        {
+            myNewValue = theNewValue;
+            myOperationID = theOperationID;
+        }
+
         /// <summary>
         /// The start operation callback.
         /// This function is called after the operation is initialized.
@@ -104,6 +128,13 @@ namespace GALDELIO.CPro2DBase.UI
     /// </summary>
     internal class OperationPolygonalSelection : OperationController, IParameterizable
     {
+        private ViewType myViewType;
+
+        public OperationPolygonalSelection(int theOperationID)
+            : base(theOperationID)
+        {
+        }
+
         #region Methods
 
         /// <summary>

@@ -6,6 +6,11 @@ namespace GALDELIO.CPro2DBase.UI
 {
     internal sealed class OperationSelectedLayersInvertSelection : OperationController
     {
+        public OperationSelectedLayersInvertSelection()
+            : base((int)OperationID2DBase.SelectedLayersInvertSelection)
+        {
+        }
+
         protected override void startOperation()
         {
             // Every layer view inverts its own selection, so several open layer views stay

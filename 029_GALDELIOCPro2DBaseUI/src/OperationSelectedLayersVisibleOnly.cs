@@ -14,6 +14,11 @@ namespace GALDELIO.CPro2DBase.UI
 	/// </summary>
 	sealed internal class OperationSelectedLayersVisibleOnly : OperationController
 	{
+		public OperationSelectedLayersVisibleOnly()
+			: base((int)OperationID2DBase.OnlySelectedLayersVisible)
+		{
+		}
+
 		#region IOperation methods
 		/// <summary>
 		/// Each view is cast to LayerViewController without a check, so any other view type listed

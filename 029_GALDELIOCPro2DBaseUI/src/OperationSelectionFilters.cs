@@ -12,6 +12,15 @@ namespace GALDELIO.CPro2DBase.UI
 {
 	internal sealed partial class OperationSelectionFilters : OperationController, IVariform
 	{
+		private FilterType myFilterType = FilterType.All;
+		private readonly TypeSelectionFilter myFilter = new TypeSelectionFilter();
+
+		public OperationSelectionFilters()
+			: base((int)OperationID2DBase.SelectionFilters)
+		{
+			UILogicController.Instance.DocumentSet += OnDocumentSet;
+		}
+
 		/// <summary>
 		/// Bit flags, one per selectable kind. All sets every bit including Other, so All minus
 		/// Other means every named kind is on.
@@ -33,6 +42,9 @@ namespace GALDELIO.CPro2DBase.UI
 
 		public partial class TypeSelectionFilter : ISelectionFilter
 		{
+			private int myType;
+			private readonly GeomEditorModel myModel;
+
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public TypeSelectionFilter()
 			{

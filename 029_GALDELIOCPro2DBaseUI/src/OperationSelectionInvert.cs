@@ -7,6 +7,14 @@ namespace GALDELIO.CPro2DBase.UI
 {
     internal sealed class OperationSelectionInvert : OperationController
     {
+        private readonly ViewType myViewType;
+
+        public OperationSelectionInvert(ViewType theViewType)
+            : base((int)OperationID2DBase.InvertSelection2D)
+        {
+            myViewType = theViewType;
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void startOperation()
         {

@@ -13,5 +13,14 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
         {
             return false;
         }
+
+        /// <summary>
+        /// The geometry type of an object. The geometry is the kernel's; the stand-in kernel holds
+        /// none, so every object reads as Undefined.
+        /// </summary>
+        public GeomObjectType GetObjectType(int theObjectID)
+        {
+            return GeomObjectType.Undefined;
+        }
     }
 }

@@ -38,6 +38,15 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
         Flash = 10,
         [Description("IT_TOOLPATH")]
         Toolpath = 11,
+        // Names under which the 2D base layer's selection filter (029) names the same types.
+        GEOM_LINE = OpenPath,
+        GEOM_ARC = ClosedPath,
+        GEOM_CIRCLE = Polygon,
+        GEOM_POLYGON = FilledCircle,
+        GEOM_PAD = OutlineCircle,
+        GEOM_DRILL = Rectangle,
+        GEOM_REPEATING_DRILL = Square,
+        GEOM_COPPER_TECH_GRID = Flash,
         [Description("IT_UNDEFINED")]
         Undefined = 0,
         [Description("IT_OTHER")]

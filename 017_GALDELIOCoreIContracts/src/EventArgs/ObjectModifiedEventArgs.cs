@@ -18,6 +18,11 @@ namespace GALDELIO.Core.IContracts.EventArgs
             Erase,
             // A change of the phases the objects are processed in.
             Phase,
+            // The names under which the 2D base layer's phase operations (029) name the same updates.
+            Rename = Modify,
+            UPDATE = Redisplay,
+            REGENERATE = Phase,
+            Layer = Phase,
             // The name under which the operations (025) read the same update.
             Modified = Modify
         }

@@ -1642,5 +1642,27 @@ namespace GALDELIO.Core.UI.View3D
 			if (theIsUpdateView)
 				UpdateView ();
 		}
+
+		/// <summary>
+		/// Shows the change of a layer as processLayerChanged does, with the view's current
+		/// tolerances: its objects are erased with a hidden layer or displayed again.
+		/// </summary>
+		public void RedisplayLayer (int theLayerId, bool theIsUpdateVis, bool theIsUpdateSel, bool theIsForceDisplay, bool theIsUpdateView, IProgressable theProgress)
+		{
+			OccDocument aDocument = Document as OccDocument;
+			if (aDocument == null)
+				return;
+			LayerModel aLayers = new LayerModel (aDocument);
+			IList<int> anObjects = aLayers.GetAllReferencedObjects (theLayerId);
+			if (theIsUpdateVis && !aLayers.GetIsVisible (theLayerId))
+				EraseObjects (anObjects, null);
+			else if (theIsUpdateVis || theIsForceDisplay)
+				Redisplay (anObjects, theProgress);
+			if (theIsUpdateSel)
+				foreach (int anObject in anObjects)
+					SetSelectable (anObject, aLayers.GetIsSelectable (theLayerId));
+			if (theIsUpdateView)
+				UpdateView ();
+		}
 	}
 }
