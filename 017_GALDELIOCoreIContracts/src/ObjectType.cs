@@ -140,7 +140,23 @@ namespace GALDELIO.Core.IContracts
         ApertureListElt = ApertureObject,
         LayerData = LayerObject,
         Contour = CONTOUR,
-        eToolpathGroup = ToolpathGroup
+        eToolpathGroup = ToolpathGroup,
+        // Names under which the geometry operations (029) name the kinds the document holds.
+        OBJECT_DEFTEXT = TextObject,
+        Any = Undefined,
+        Polyline = GeomObject,
+        POLYGON = GeomObject,
+        POLYGON_COLLECTION = GeomObject,
+        ePolygon = GeomObject,
+        eTrace = GeomObject,
+        Feature_Trace = GeomObject,
+        Flash = GeomObject,
+        FLASH = GeomObject,
+        Curve = GeomObject,
+        PadPolyline = GeomObject,
+        EditPathItem = GeomObject,
+        Surface = GeomObject,
+        Drilling = GeomObject
         #endregion
     }
 }

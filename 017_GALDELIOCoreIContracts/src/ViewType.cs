@@ -146,6 +146,18 @@ namespace GALDELIO.Core.IContracts
         TABVIEW_2D = View2D,
         TABLIST_OBJECTS = DataView,
         View2DPosSysFree = View2D,
-        View2DPosSysModel = View2D
+        View2DPosSysModel = View2D,
+        VT_2DVIEW = View2D,
+        Job2d = View2D,
+        DocumentView_OCC = View2D,
+        Planar = View2D,
+        BaseView = View2D,
+        eGerber = View2D,
+        eProduction = View2D,
+        LayoutView = View2D,
+        VIEWTYPE_ARTWORK = View2D,
+        OccView3d = View3D,
+        BaseView3D = View3D,
+        Tree = DataView
     }
 }

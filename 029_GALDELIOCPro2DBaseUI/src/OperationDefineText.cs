@@ -16,11 +16,62 @@ namespace GALDELIO.CPro2DBase.UI {
     using GALDELIO.Core.Utility.Maths;
     using GALDELIO.CPro2DBase.OCC.Algo;
     using EventArgs = System.EventArgs;
+    using BaseDescriptorObject = GALDELIO.Core.Utility.BaseDescriptorObject;
 
     /// <summary>
     /// Define text operation.
     /// </summary>
     public sealed partial class OperationDefineText : OperationTransaction, IObjectsCreator, IObjectsModifier {
+        private Color myBoxColor;
+        private Color myPointColor;
+        private int myBoxPrsID;
+        private int myPointPrsID;
+        private enViewMode myInitialViewMode;
+        private TextModel myModel;
+        private LayerModel myLayerModel;
+        private int myObjectID;
+        private bool myModified;
+        private RectangleF myTextBox;
+        private ViewController myView;
+        private EventHandler<ClickEventArgs> myPointDraggedHandler;
+        private MouseEventHandler myMouseDownHandler;
+        private MouseEventHandler myMouseUpHandler;
+        private MouseEventHandler myMouseMoveHandler;
+        private EventHandler myPropertyViewHandler;
+        private EventHandler<ObjectModifiedEventArgs> myObjectHandler;
+        private PropertyIObject myConnectedObject;
+        private ViewUpdateMode mySavedMode;
+        private bool myHandlerActivated;
+        private Point myPickPoint;
+        private Point myOffset;
+
+        public OperationDefineText()
+            : base((int)OperationID2DBase.DefineText)
+        {
+            this.myBoxColor = Color.LightGreen;
+            this.myPointColor = Color.Yellow;
+            myBoxPrsID = -1;
+            myPointPrsID = -1;
+            myObjectID = -1;
+            FormDefineText aForm = new FormDefineText();
+            OperationView = aForm;
+            aForm.FontAttributesChanged += onFontChanged;
+            aForm.PositionChanged += onTextPositionChanged;
+            aForm.SizeChanged += onTextSizeChanged;
+            aForm.TextObjectChanged += onTextObjectChanged;
+            OccDocument aDocument = UILogicController.Document as OccDocument;
+            myModel = new TextModel(aDocument);
+            myLayerModel = new LayerModel(aDocument);
+            UILogicController.Instance.DocumentSet += onDocumentSet;
+            myMouseDownHandler = new MouseEventHandler(onMouseDown);
+            myMouseUpHandler = new MouseEventHandler(onMouseUp);
+            myMouseMoveHandler = new MouseEventHandler(onMouseMove);
+            myPointDraggedHandler = new EventHandler<ClickEventArgs>(onPointDragged);
+            myPropertyViewHandler = new EventHandler(onPropertyGridSelectedObjectsChanged);
+            myObjectHandler = new EventHandler<ObjectModifiedEventArgs>(onObjectModified);
+            myHandlerActivated = false;
+        }
+
         #region properties
         
         public Color BoundaryColor {

@@ -54,7 +54,15 @@ namespace GALDELIO.Core.UI.View3D
     ArrowUpRight = 10,
     ArrowUpLeft = 11,
     ArrowDownLeft = 12,
-    ArrowDownRight = 13
+    ArrowDownRight = 13,
+    // Names under which the geometry operations (029) draw the same markers.
+    CROSS = Cross,
+    ArrowLeft1 = ArrowLeft,
+    DirectionArrowRight = ArrowRight,
+    DirectionArrowUpLeft = ArrowUpLeft,
+    DirectionArrowUpRight = ArrowUpRight,
+    DirectionArrowDwLeft = ArrowDownLeft,
+    DirectionArrowDwRight = ArrowDownRight
   }
 
   public enum LineStyle
@@ -124,7 +132,10 @@ namespace GALDELIO.Core.UI.View3D
     LinesContainer = WideEdge2d,
     LineArc = WideArc2d,
     Ellipse = Circle2d,
-    RectangleByTwoPoints = Rectangle2d
+    RectangleByTwoPoints = Rectangle2d,
+    LINES = Line2d,
+    POINTS = Point2d,
+    Points = Point2d
   }
   /// <summary>
   /// Mode_Rotation is still listed although ViewPort2D ignores the rotate action.
@@ -136,7 +147,8 @@ namespace GALDELIO.Core.UI.View3D
     Mode_Zooming = 2,
     Mode_Rotation = 3,
     // Name under which the geometry operations (029) set the view for 2D input.
-    Plan = Mode_Selection
+    Plan = Mode_Selection,
+    VIEWMODE_2D = Mode_Selection
   }
 
   #region enums for compistaion of complex 3D view applications (NC program visualization)
