@@ -10,6 +10,8 @@ namespace GALDELIO.CPro2DBase.UI
 {
 	public partial class ControlCreateGeom : CProUserControlPanel
 	{
+		private EventHandler dy, dz, ea, eb, ec, ed;
+
 		#region EVENTS
 
 		public event EventHandler ToolChanged
@@ -35,8 +37,8 @@ namespace GALDELIO.CPro2DBase.UI
 		{
 			// Layer, phase, tool and aperture notifications are suppressed the same way while the
 			// panel fills its own fields.
-			if (dw != null && !myInternalChange)
-				dw(this, EventArgs.Empty);
+			if (PhaseChanged != null && !myInternalChange)
+				PhaseChanged(this, EventArgs.Empty);
 		}
 
 
@@ -47,10 +49,10 @@ namespace GALDELIO.CPro2DBase.UI
 		/// <param name="e">additional description of the event</param>
 		private void onLayerChanged(object sender, EventArgs e)
 		{
-			if (dx != null)
+			if (LayerChanged != null)
 			{
 				if (!myInternalChange)
-					dx(this, EventArgs.Empty);
+					LayerChanged(this, EventArgs.Empty);
 			}
 		}
 

@@ -17,6 +17,8 @@ namespace GALDELIO.CPro2DBase.UI
 {
     public partial class ControlCreateGeom : CProUserControlPanel
     {
+        private EventHandler ee, ef, eg, eh;
+
         /// <summary>
         /// Converts a stored point into the values shown in the panel. In relative mode with an
         /// anchor set, the anchor is subtracted, so a point at (12, 7) with the anchor at (10, 5)

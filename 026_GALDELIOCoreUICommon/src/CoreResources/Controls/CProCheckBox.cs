@@ -46,5 +46,13 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
             Text = CoreTranslation.GetTranslation(LocKey, theContext);
             return true;
         }
+
+        public Color DisabledBorderColor { get; set; }
+        public Color FocusColor { get; set; }
+        public bool IsLocalized { get { return IsLocalizable; } set { IsLocalizable = value; } }
+        public string LocalizationKey { get { return LocKey; } set { LocKey = value; } }
+        public TextRenderingHint TextRenderingHint { get { return TextRendering; } set { TextRendering = value; } }
+        public bool ThemeColoring { get; set; }
+        public string ToolTipText { get; set; }
     }
 }

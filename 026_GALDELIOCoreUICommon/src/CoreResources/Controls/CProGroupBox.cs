@@ -40,5 +40,8 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
             Text = CoreTranslation.GetTranslation(LocKey, theContext);
             return true;
         }
+
+        public Color DisabledBorderColor { get; set; }
+        public string LocalizationKey { get { return LocKey; } set { LocKey = value; } }
     }
 }

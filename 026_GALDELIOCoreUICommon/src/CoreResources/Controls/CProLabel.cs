@@ -47,5 +47,10 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
             Text = CoreTranslation.GetTranslation(LocKey, theContext);
             return IsLocalized = true;
         }
+
+        public ContentAlignment Alignment { get { return TextAlign; } set { TextAlign = value; } }
+        public bool ThemeColoring { get; set; }
+        public string ToolTipText { get; set; }
+        public LabelType Type { get { return LabelType; } set { LabelType = value; } }
     }
 }

@@ -66,5 +66,11 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         }
 
         public static void SetUserUnit(CProNumericUpDown theControl, string theUnit) { theControl.UserUnit = theUnit; }
+
+        public ValueRangeType ValueRange { get { return ValueRangeType; } set { ValueRangeType = value; } }
+        public ValueRangeType UsedRange { get { return ValueRangeType; } set { ValueRangeType = value; } }
+        public double RealValue { get { return Value; } set { Value = value; } }
+        public event EventHandler ValueModified { add { ValueChanged += value; } remove { ValueChanged -= value; } }
+        public void SaveUnit() { UpdateEditText(); }
     }
 }

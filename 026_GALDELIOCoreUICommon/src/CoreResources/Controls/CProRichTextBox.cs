@@ -14,5 +14,9 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         public StyleTheme VisualTheme { get; set; }
         public StyleTheme Theme { get { return VisualTheme; } set { VisualTheme = value; } }
         public string LocKey { get; set; }
+
+        public StyleTheme StyleTheme { get { return VisualTheme; } set { VisualTheme = value; } }
+        public bool ThemeColoring { get; set; }
+        public string ToolTipText { get; set; }
     }
 }
