@@ -19,6 +19,7 @@ namespace GALDELIO.Core.IContracts
         Finished = Commited,
         Success = Commited,
         COMMITTED = Commited,
-        ES_COMMITTED = Commited
+        ES_COMMITTED = Commited,
+        Successful = Commited
     }
 }

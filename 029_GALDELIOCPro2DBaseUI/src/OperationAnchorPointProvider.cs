@@ -20,6 +20,48 @@ namespace GALDELIO.CPro2DBase.UI
 	/// </summary>
 	public partial class OperationAnchorPointProvider : OperationTransaction, IParameterizable
 	{
+		private GeomEditorModel myModel;
+		private ViewController myView;
+		private int myObjectID;
+		private ObjectType myObjectType;
+		private GeomObjectType myGeomObjectType;
+		private IList<HotPoint> myPoints;
+		private int myAnchorPointIndex;
+		private int myDisplayedID;
+		private KeyEventHandler myKeyDownHandler;
+		private bool myMainFrameKeyPreview;
+		private Point2D myClickedPoint;
+		private bool myProcessClick;
+		private OperationGeomEditor myEditOperation;
+		private EventHandler myStartHandler;
+		private EventHandler myFinishHandler;
+		private bool myEditMode;
+		private ObjectWithComponents myObjectDetails;
+		private EventHandler myPropertyViewHandler;
+		private EventHandler<ObjectModifiedEventArgs> myObjectHandler;
+		private PropertyIObject myConnectedObject;
+		private ObjectType[] myTypes;
+
+		public OperationAnchorPointProvider()
+			: base((int)OperationID2DBase.AnchorPointProvider)
+		{
+			myObjectID = -1;
+			myAnchorPointIndex = -1;
+			myDisplayedID = -1;
+			myTypes = new ObjectType[] { ObjectType.GeomObject, ObjectType.TextObject };
+			myModel = new GeomEditorModel(UILogicController.Document as OccDocument);
+			myKeyDownHandler = onKeyDown;
+			myStartHandler = onEditStarted;
+			myFinishHandler = onEditFinished;
+			myPropertyViewHandler = onPropertyGridSelectedObjectsChanged;
+			myObjectHandler = onObjectModified;
+			AnchorPointColor = Color.Magenta;
+			AnchorPointSize = 20.0;
+			AnchorPointMarker = MarkerType.Cross;
+			DoSetAnchorPoint = true;
+			UILogicController.Instance.DocumentSet += onDocumentSet;
+		}
+
 		public Color AnchorPointColor { get; set; }
 
 		public double AnchorPointSize { get; set; }

@@ -9,6 +9,15 @@ using GALDELIO.Core.Utility.EventArgs;
 
 namespace GALDELIO.CPro2DBase.UI {
 	public class OperationAppendPolyline : OperationCreatePolyline, IParameterizable {
+		private EventHandler<ClickEventArgs> myPointDraggedHandler;
+		private bool myPointMoved;
+
+		public OperationAppendPolyline()
+			: base((int)OperationID2DBase.AppendOpenPath) {
+			myPointDraggedHandler = new EventHandler<ClickEventArgs>(onPointDragged);
+			myKeyDownHandler = new KeyEventHandler(onKeyDown);
+		}
+
 		public event EventHandler<AppendPointEventArgs> PointAdded;
 
 		public void SetParameter(Object theParameter) {
@@ -129,6 +138,15 @@ namespace GALDELIO.CPro2DBase.UI {
 	}
 
 	public class AnchorPointEventArgs : IdEventArgs {
+		private double myX;
+		private double myY;
+
+		public AnchorPointEventArgs(int theID, double theX, double theY)
+			: base(theID) {
+			myX = theX;
+			myY = theY;
+		}
+
 		public double X {
 			get {
 				return myX;

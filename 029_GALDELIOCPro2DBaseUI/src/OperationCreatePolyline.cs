@@ -31,8 +31,8 @@ namespace GALDELIO.CPro2DBase.UI
 			Line45,
 		}
 
-		private List<CurveElement> myElements;
-		private CurveElement myCurrent;
+		protected List<CurveElement> myElements;
+		protected CurveElement myCurrent;
 		private GeomElementPointType myPointIndex;
 		private LineMode myLineMode;
 		private PopupController myPopupController;
