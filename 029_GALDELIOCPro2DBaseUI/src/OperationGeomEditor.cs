@@ -27,7 +27,92 @@ namespace GALDELIO.CPro2DBase.UI
     /// The behavior of HotPoints can be set here.
     /// </summary>
     public partial class OperationGeomEditor : OperationTransaction, IVariform, IParameterizable, IObjectsModifier, IObjectsCreator
-    {     
+    {
+        private const string PREFERENCES_GROUP = null;
+
+        private GeomEditorModel myModel;
+        private TransformModel myTrsfModel;
+        private ViewController myView;
+        private HotPointDisplayer myDisplayer;
+        private Color myPointColor;
+        private Color myFirstPointColor;
+        private double myPointSize;
+        private ObjectWithComponents myObjectID;
+        private IList<int> myObjects;
+        private IList<ObjectWithComponents> myObjComponents;
+        private bool myEditable;
+        private Dictionary<int, HotPoint> myTempObjMap;
+        private bool myIsDisplayed;
+        private int myActivePointID;
+        private bool myModified;
+        private HotPoint myModifiedPoint;
+        private double myLastX, myLastY;
+        private int myDX, myDY;
+        private double mySavedDX, mySavedDY;
+        private double[] myBoundBox;
+        private int myBoxPrsID;
+        private bool myBoxValid;
+        private double myClickedX, myClickedY;
+        private EventHandler<ClickEventArgs> myPointDraggedHandler;
+        private MouseEventHandler myMouseDownHandler;
+        private MouseEventHandler myMouseUpHandler;
+        private MouseEventHandler myMouseMoveHandler;
+        private KeyEventHandler myKeyDownHandler;
+        private bool myHandlerActivated;
+        private ViewUpdateMode mySavedMode;
+        private EventHandler<EventArgs> myObjectVisibleHandler;
+        private EventHandler<GALDELIO.Core.IContracts.EventArgs.EventArgs> myStoppedHandler;
+        private EventHandler<AppendPointEventArgs> myPointAddedHandler;
+        private bool myChildOperationStarted;
+        private EventHandler myPropertyViewHandler;
+        private EventHandler<ObjectModifiedEventArgs> myObjectHandler;
+        private PropertyGeom myConnectedObject;
+        private EditAction myAction;
+        private bool myIsActive;
+        private Color myRectColor;
+        private ObjectType[] myTypes;
+
+        public ExecutionStatus ActionResult;
+        public int MaxObjectNumber;
+
+        public OperationGeomEditor()
+            : base((int)OperationID2DBase.EditGeometry)
+        {
+            myObjectID = ObjectWithComponents.Empty;
+            myActivePointID = -1;
+            myBoxPrsID = -1;
+            myTypes = new ObjectType[] { ObjectType.GeomObject };
+            OccDocument aDocument = UILogicController.Document as OccDocument;
+            myModel = new GeomEditorModel(aDocument);
+            myTrsfModel = new TransformModel(aDocument);
+            myTempObjMap = new Dictionary<int, HotPoint>();
+            UILogicController.Instance.DocumentSet += OnDocumentSet;
+            myMouseDownHandler = new MouseEventHandler(onMouseDown);
+            myMouseUpHandler = new MouseEventHandler(onMouseUp);
+            myMouseMoveHandler = new MouseEventHandler(onMouseMove);
+            myPointDraggedHandler = new EventHandler<ClickEventArgs>(OnPointDragged);
+            myKeyDownHandler = new KeyEventHandler(OnKeyDown);
+            myObjectVisibleHandler = new EventHandler<EventArgs>(onObjectVisibleChanged);
+            myStoppedHandler = new EventHandler<GALDELIO.Core.IContracts.EventArgs.EventArgs>(OnOperationStopped);
+            myPointAddedHandler = new EventHandler<AppendPointEventArgs>(OnPointAdded);
+            myPropertyViewHandler = new EventHandler(OnPropertyGridSelectedObjectsChanged);
+            myObjectHandler = new EventHandler<ObjectModifiedEventArgs>(OnObjectModified);
+            myPointColor = Color.DarkOrange;
+            myFirstPointColor = Color.Red;
+            myPointSize = 5.0;
+            MaxObjectNumber = 500;
+            myBoundBox = new double[4];
+            myRectColor = Color.LightGreen;
+        }
+
+        /// <summary>
+        /// Deletes the edited object, inside the edit's transaction.
+        /// </summary>
+        private void deleteObject()
+        {
+            deleteObjects(new List<int> { myObjectID.ID });
+        }
+     
         public enum EditAction
         {
             None = 0,
