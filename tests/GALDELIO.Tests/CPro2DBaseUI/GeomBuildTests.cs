@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using GALDELIO.Core.OCC.Common;
+using GALDELIO.Core.Utility;
+using GALDELIO.CPro2DBase.OCC.Algo;
+using Xunit;
+
+namespace GALDELIO.Tests.CPro2DBaseUI
+{
+    public class GeomBuildTests
+    {
+        [Fact]
+        public void DrawnGeometryLandsOnItsLayerAndNeedsALayer()
+        {
+            using (var document = new OccDocument())
+            {
+                var layers = new LayerModel(document);
+                var model = new GeomBuildModel(document);
+                int layer = layers.CreateNewLayer("Top");
+
+                int circle = model.CreateCircle(layer, 1, 2, 0.5, true, false);
+                int rectangle = model.CreateRectangle(layer, 0, 0, 3, 2);
+                int path = model.CreatePolyline(layer, new List<IList<double>> { new List<double> { 0, 0, 5, 0 } }, 0.2, false, false);
+
+                Assert.Equal(new[] { circle, rectangle, path }, layers.GetReferencedObjects(layer));
+                Assert.Equal(BaseModel.InvalidID, model.CreateCircle(layer + 100, 1, 2, 0.5, true, false));
+                Assert.Equal(BaseModel.InvalidID, model.CreateCircle(layer, 1, 2, 0, true, false));
+                Assert.Equal(BaseModel.InvalidID, model.CreateRectangle(layer, 0, 0, 0, 2));
+            }
+        }
+
+        [Fact]
+        public void AnArcIsFoundTheSameByItsMiddlePointRadiusAndAngle()
+        {
+            Point2D start = new Point2D(1, 0), end = new Point2D(0, 1), middle = new Point2D(0.70710678, 0.70710678);
+            Point2D center = new Point2D(middle);
+            bool ccw;
+
+            Assert.True(GeomBuildModel.SetArcByMiddlePoint(start, end, ref center, out ccw));
+            Assert.True(ccw);
+            Assert.Equal(0.0, center.X, 6);
+            Assert.Equal(0.0, center.Y, 6);
+
+            Point2D byRadius, byAngle;
+            Assert.True(GeomBuildModel.SetArcByRadius(start, end, 1.0, true, out byRadius));
+            Assert.True(GeomBuildModel.SetArcByAngle(start, end, 90.0, true, out byAngle));
+            Assert.Equal(0.0, byRadius.Distance(center), 6);
+            Assert.Equal(0.0, byAngle.Distance(center), 6);
+
+            Point2D onLine = new Point2D(0.5, 0.5);
+            Assert.False(GeomBuildModel.SetArcByMiddlePoint(start, end, ref onLine, out ccw));
+            Assert.False(GeomBuildModel.SetArcByRadius(start, end, 0.5, true, out byRadius));
+        }
+    }
+}
