@@ -21,13 +21,17 @@ namespace GALDELIO.Core.Utility
     /// Define the unit of Time
     /// </summary>
     public enum TimeUnits { Seconds,
-                            Milliseconds};
+                            Milliseconds,
+                            // Name under which the step-and-repeat form (029) names seconds.
+                            Second = Seconds };
 
     /// <summary>
     /// Define the unit of Angles
     /// </summary>
     public enum AngleUnits { Radians,
-                             Degrees };
+                             Degrees,
+                             // Name under which the step-and-repeat form (029) names degrees.
+                             Degree = Degrees };
 
     /// <summary>
     /// Public enumeration for the measurement type.
@@ -103,6 +107,8 @@ namespace GALDELIO.Core.Utility
         StrictlyPositive = 17,
         // Names under which the 2D base layer's forms (029) name the same ranges.
         Natural = PositiveInteger,
-        All = Full
+        All = Full,
+        // Name under which the geometry forms (029) name an arc's angle.
+        Angle = Angle360
     }
 }

@@ -21,7 +21,8 @@ namespace GALDELIO.CPro2DBase.UI
 	internal class OperationStepRepeat : OperationCombineToFlash, IObjectsModifier
 	{
 		private OCC.TransformModel myTransformModel;
-		private Dictionary<ObjectType, List<int>> myCreatedIDs;
+		private Dictionary<ObjectType, IList<int>> myCreatedIDs;
+		private ObjectType[] myTypes = { ObjectType.GeomObject };
 		private int myRecTmpKey = -1;
 		private System.Drawing.Color mySelectedFrameColor = System.Drawing.Color.LightGreen;
 
@@ -29,7 +30,7 @@ namespace GALDELIO.CPro2DBase.UI
 			: base((int)OperationID2DBase.StepAndRepeat)
 		{
 			this.myTransformModel = new OCC.TransformModel(UILogicController.Document as OCC.OccDocument);
-			this.myCreatedIDs = new Dictionary<ObjectType, List<int>>();
+			this.myCreatedIDs = new Dictionary<ObjectType, IList<int>>();
 			UILogicController.Instance.DocumentSet += this.OnDocumentSet;
 		}
 

@@ -24,7 +24,11 @@ namespace GALDELIO.Core.IContracts.EventArgs
             REGENERATE = Phase,
             Layer = Phase,
             // The name under which the operations (025) read the same update.
-            Modified = Modify
+            Modified = Modify,
+            // Names under which the geometry operations (029) name a change of the geometry.
+            Geometry = Modify,
+            UPDATE_OBJECT_T = Modify,
+            VUT_MODIFIED = Modify
         }
 
         public ObjectModifiedEventArgs(ViewType theViewType, IList<int> theObjectIDs)

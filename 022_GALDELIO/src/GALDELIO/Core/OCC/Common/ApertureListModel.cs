@@ -79,5 +79,58 @@ namespace GALDELIO.Core.OCC.Common
 		{
 			return checkModelValidity() ? Document.Native.GetLinked("Aperture", theApertureID) : new System.Collections.Generic.List<int>();
 		}
+
+		/// <summary>
+		/// Creates an aperture list.
+		/// </summary>
+		/// <returns>ID of the list, InvalidID without a valid document.</returns>
+		public int CreateNewApertureList(string theName)
+		{
+			return checkModelValidity() ? Document.CreateObject(GALDELIO.Core.IContracts.ObjectType.ApertureList, theName) : InvalidID;
+		}
+
+		/// <summary>
+		/// Creates an aperture in an aperture list.
+		/// </summary>
+		/// <returns>ID of the aperture, InvalidID when the list does not exist.</returns>
+		public int CreateNewAperture(int theApertureListID, string theName)
+		{
+			if (getObject(theApertureListID, GALDELIO.Core.IContracts.ObjectType.ApertureList) == null)
+			{
+				return InvalidID;
+			}
+			int id = Document.CreateObject(GALDELIO.Core.IContracts.ObjectType.ApertureObject, theName);
+			setLink(Document.Native.GetObject(id), "ApertureList", theApertureListID);
+			return id;
+		}
+
+		/// <summary>
+		/// Gets the aperture lists of the document.
+		/// </summary>
+		public System.Collections.Generic.List<ApertureListDescriptorObject> GetApertureLists()
+		{
+			System.Collections.Generic.List<ApertureListDescriptorObject> result = new System.Collections.Generic.List<ApertureListDescriptorObject>();
+			if (checkModelValidity())
+			{
+				foreach (int id in Document.GetObjects(GALDELIO.Core.IContracts.ObjectType.ApertureList))
+				{
+					result.Add(new ApertureListDescriptorObject(id, Document.GetObjectName(id), string.Empty));
+				}
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// Gets the apertures of an aperture list.
+		/// </summary>
+		public System.Collections.Generic.IList<BaseDescriptorObject> GetApertures(int theApertureListID)
+		{
+			System.Collections.Generic.List<BaseDescriptorObject> result = new System.Collections.Generic.List<BaseDescriptorObject>();
+			foreach (int id in GetApertureIDs(theApertureListID))
+			{
+				result.Add(new BaseDescriptorObject(id, Document.GetObjectName(id)));
+			}
+			return result;
+		}
 	}
 }
