@@ -17,6 +17,13 @@ namespace GALDELIO.CPro2DBase.UI
     /// </summary>
     internal sealed class OperationFilterCurve : OperationTransaction, IObjectsModifier
     {
+        public OperationFilterCurve()
+            : base((int)OperationID2DBase.FilterCurve)
+        {
+            myAlgo.Document = UILogicController.Document as OccDocument;
+            UILogicController.Instance.DocumentSet += OnDocumentSet;
+        }
+
         #region Members
 
         /// <summary>

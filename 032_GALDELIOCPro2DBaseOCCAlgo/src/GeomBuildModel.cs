@@ -146,6 +146,7 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
             if (id != InvalidID)
             {
                 setValue(Document.Native.GetObject(id), "Width", format(theWidth));
+                setValue(Document.Native.GetObject(id), "Closed", theIsClosed);
             }
             return id;
         }
