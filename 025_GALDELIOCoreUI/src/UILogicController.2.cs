@@ -202,7 +202,7 @@ namespace GALDELIO.Core.UI
 
             // The standard board tool library is created whatever the load outcome was, and
             // start-up continues.
-            reloadToolInstanceLibraryFile();
+            CreateStandardBoardToolLibrary();
 
             myCommandAvailabilityController = this.createCommandAvailabilityController();
 
@@ -239,6 +239,19 @@ namespace GALDELIO.Core.UI
             // A final refresh runs after every handler is attached and the start-up operation has
             // been queued.
             myCommandAvailabilityController.UpdateCommandAvailability();
+        }
+
+        /// <summary>
+        /// The user's tool instance library: at the first start a copy of the installed one.
+        /// </summary>
+        protected virtual void CreateStandardBoardToolLibrary()
+        {
+            string aLibraryPath = Path.Combine(SettingsConfiguration.GetUserProfilePath(), "ToolInstances.xml");
+            string anInstalledPath = Path.Combine(SettingsConfiguration.GetApplicationDir(), "ToolInstances.xml");
+            if (!File.Exists(aLibraryPath) && File.Exists(anInstalledPath))
+            {
+                File.Copy(anInstalledPath, aLibraryPath);
+            }
         }
 
         /// <summary>

@@ -451,8 +451,8 @@ namespace GALDELIO.Core.Utility {
 		public static Dictionary<string, string> GetNativeMessages() {
 			Dictionary<string, string> aNativeMessages = new Dictionary<string, string>();
 			// The returned map is the loaded context map itself, so keys added below also appear
-			// in later lookups of that context.
-			if ( GetTranslationMap().ContainsKey( "Native Build Messages" ) ) {
+			// in later lookups of that context. Without a loaded language there is no map.
+			if ( GetTranslationMap() != null && GetTranslationMap().ContainsKey( "Native Build Messages" ) ) {
 				aNativeMessages = GetTranslationMap()[ "Native Build Messages" ];
 			}
 
