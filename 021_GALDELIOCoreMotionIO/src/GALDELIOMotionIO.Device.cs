@@ -270,6 +270,8 @@ namespace GALDELIO.Core.MotionIO
 
         public Result MoveArcRelative(double theCenterX, double theCenterY, double theAngle_rad) => (Result)CLPKFMotionIO_Lib.MoveArc(m_pMotionIO_Lib, theCenterX, theCenterY, theAngle_rad, true);
 
+        public Result StopAxisProcesses(AxisID theAxis) => SetValue("AxisProcesses" + (int)theAxis, 0);
+
         public Result MoveAxisRelative(AxisID theAxis, double theDistance) => (Result)CLPKFMotionIO_Lib.MoveAxis(m_pMotionIO_Lib, (int)theAxis, theDistance, true);
     }
 }
