@@ -348,6 +348,24 @@ using GALDELIO.Pritalio.Machines.StateControlling.Messages;
             get { return m_Settings; }
         }
 
+        internal GALDELIO.Pritalio.Machines.SettingsManagement.Settings GetSettings()
+        {
+            return m_Settings;
+        }
+
+        internal void SetSettings(GALDELIO.Pritalio.Machines.SettingsManagement.Settings theSettings)
+        {
+            m_Settings = theSettings;
+        }
+
+        /// <summary>
+        /// The machine type's settings file (getSettingsFilename), for the settings' own handling.
+        /// </summary>
+        internal string GetSettingsFileName()
+        {
+            return getSettingsFilename();
+        }
+
         /// <summary>
         /// Gets or sets the pritalio settings
         /// </summary>
