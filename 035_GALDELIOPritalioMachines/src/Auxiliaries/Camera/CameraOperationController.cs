@@ -20,6 +20,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
     /// </summary>
     public class CameraOperationController : CameraOperationController2DBase
     {
+        public CameraOperationController(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio, ICameraView theCameraView)
+            : base(thePritalio, theCameraView)
+        {
+        }
+
         /// <summary>
         /// This property returns the reference of the machine object as
         /// Pritalio machine object.

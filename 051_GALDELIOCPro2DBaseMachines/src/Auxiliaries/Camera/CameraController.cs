@@ -23,6 +23,16 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
 
         protected Focus m_Focus;
 
+        /// <summary>
+        /// The camera's view (live image and its operations).
+        /// </summary>
+        protected ICameraView m_CameraView;
+
+        public ICameraView CameraView
+        {
+            get { return m_CameraView; }
+        }
+
         protected FiducialSearch m_FiducialSearch;
 
         protected Imaging_Base m_Imaging;

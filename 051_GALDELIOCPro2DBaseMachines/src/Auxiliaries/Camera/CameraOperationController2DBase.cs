@@ -1,7 +1,22 @@
+using GALDELIO.CPro2DBase.Machines.Controller;
+
 namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
 {
+    /// <summary>
+    /// The operations the camera view starts on the machine (spiral search, overlay colour, focus height).
+    /// </summary>
     public abstract class CameraOperationController2DBase
     {
+        protected Machine2D m_Machine;
+
+        protected ICameraView m_CameraView;
+
+        protected CameraOperationController2DBase(Machine2D theMachine, ICameraView theCameraView)
+        {
+            m_Machine = theMachine;
+            m_CameraView = theCameraView;
+        }
+
         protected abstract void executeSpiralSearch();
         protected abstract void pickOverlayColor();
         protected abstract void setCurrentHeightAsFocusHeight();

@@ -11,6 +11,11 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
     public abstract class Imaging_Base
     {
         /// <summary>
+        /// The parameters of the current circle search.
+        /// </summary>
+        protected FiducialSearchConfiguration m_FiducialSearchConfig;
+
+        /// <summary>
         /// What kind of circle is searched.
         /// </summary>
         public enum CircleType
