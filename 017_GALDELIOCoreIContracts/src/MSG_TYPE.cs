@@ -37,6 +37,12 @@ namespace GALDELIO.Core.IContracts
         Service = SERVICE, SERVICE_MESSAGE = SERVICE, ELM_QUESTION = SERVICE,
         ELM_TASK = TASK,
 
+        // Names under which the 2D base layer's phase, layer, camera, rule-check and report code (029) writes the same types.
+        Success = INFO,
+        V = INFO,
+        MSG_SUCCESS = INFO,
+        MSG_DEBUG = TASK,
+        MSG_TYPE_DETAIL = SERVICE,
         // Names under which the operations (025) write the same types.
         NOTIFY = INFO,
         Notice = INFO,
@@ -44,6 +50,11 @@ namespace GALDELIO.Core.IContracts
         LOG = SERVICE,
         INGORE = ERROR,
         MSG_SEVERE = CRITICAL,
-        DEBUG = TASK
+        DEBUG = TASK,
+        // Names under which the geometry operations (029) write the same types.
+        MSG_BAD = ERROR,
+        MSG_GOOD = INFO,
+        SUCCESS = INFO,
+        eMESSAGE = INFO
     }
 }
