@@ -20,7 +20,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
     /// </summary>
     public class CameraOperationController : CameraOperationController2DBase
     {
-        public CameraOperationController(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio, ICameraView theCameraView)
+        public CameraOperationController(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio, GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera.ICameraView theCameraView)
             : base(thePritalio, theCameraView)
         {
         }
