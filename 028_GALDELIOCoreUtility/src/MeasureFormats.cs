@@ -15,7 +15,10 @@ namespace GALDELIO.Core.Utility
                               // The other names carry their unit's description, since a value's name may come back as any of them.
                               [System.ComponentModel.Description("IT_METERS")] Meter = Meters, [System.ComponentModel.Description("IT_CENTIMETERS")] Centimeter = Centimeters,
                               [System.ComponentModel.Description("IT_MILLIMETERS")] Millimeter = Millimeters, [System.ComponentModel.Description("IT_MILLIMETERS")] mm = Millimeters,
-                              [System.ComponentModel.Description("IT_MILS")] Mil = Mils };
+                              [System.ComponentModel.Description("IT_MILS")] Mil = Mils,
+                              // The names the 2D base UI layer (029) offers as resolution units.
+                              [System.ComponentModel.Description("IT_INCHES")] GUI_INCHES = Inches,
+                              [System.ComponentModel.Description("IT_MILLIMETERS")] GUI_MM = Millimeters };
 
     /// <summary>
     /// Define the unit of Time

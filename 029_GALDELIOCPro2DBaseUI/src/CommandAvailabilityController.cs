@@ -13,6 +13,13 @@ namespace GALDELIO.CPro2DBase.UI
 
     public partial class CommandAvailabilityController : Core.UI.CommandAvailabilityController
     {
+        private readonly GeomEditorModel myGeomModel = new GeomEditorModel(null);
+
+        public CommandAvailabilityController()
+            : base(UILogicController.OperationTracker)
+        {
+        }
+
         public override IDocument Document
         {
             set

@@ -14,6 +14,14 @@ namespace GALDELIO.CPro2DBase.UI
     /// </summary>
     public class PropertyFactory : OCC.Algo.PropertyFactory
     {
+        /// <summary>
+        /// The factory starts without a document; the property view hands the open one on.
+        /// </summary>
+        public PropertyFactory()
+            : base(null)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override object[] GetProperties(IList<ObjectWithComponents> theObjectIDs)
         {

@@ -10,6 +10,11 @@ namespace GALDELIO.CPro2DBase.UI
     internal class ResolutionUnitsTypeConverter : LocalizedEnumConverter
 
     {
+        public ResolutionUnitsTypeConverter()
+            : base(typeof(LengthUnits))
+        {
+        }
+
         #region ----------  overrides  ----------
         public override TypeConverter.StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
 

@@ -38,7 +38,7 @@ namespace GALDELIO.CPro2DBase.UI
                 IList<int> objectIDs = theArgs.ObjectIDs;
                 if (objectIDs != null)
                 {
-                    switch (theArgs.Type)
+                    switch (theArgs.UpdateType)
                     {
                         case ObjectModifiedEventArgs.ViewUpdateType.Move:
                             this.redisplayObjects(objectIDs, ViewType.TwoDView);
@@ -193,7 +193,7 @@ namespace GALDELIO.CPro2DBase.UI
             // Empty or null messages are not written to the console.
             if (message != null && message != string.Empty)
             {
-                CommandLine.AddMessage(MSG_TYPE.INFO, message);
+                myMessageViewController.AddMessage(MSG_TYPE.INFO, message);
             }
 
             // The base handler runs last, after all views of this tool are updated.

@@ -34,7 +34,7 @@ public abstract partial class UILogicController : GALDELIO.Core.UI.UILogicContro
     {
         // The second argument false is passed so the lookup is for the layout editor without
         // creating it.
-        OperationGeomEditor geomEditor = OperationStack.GetOperation((int) OperationMode.CreateLayoutOperation, false) as OperationGeomEditor;
+        OperationGeomEditor geomEditor = OperationStack.GetOperation((int)OperationID.GeomEditor, false) as OperationGeomEditor;
         if (geomEditor != null)
         {
             // Idle if only edit3D is open (no unfinished geometry operation).
@@ -50,7 +50,7 @@ public abstract partial class UILogicController : GALDELIO.Core.UI.UILogicContro
     }
     protected override void connectAutoSave()
     {
-        OperationGeomEditor geomEditor = OperationStack.GetOperation((int)OperationMode.CreateLayoutOperation, false) as OperationGeomEditor;
+        OperationGeomEditor geomEditor = OperationStack.GetOperation((int)OperationID.GeomEditor, false) as OperationGeomEditor;
         // Auto save fires when the geometry editor stops; without it the base hook is used.
         if (geomEditor != null)
             geomEditor.Stopped += new EventHandler<Core.IContracts.EventArgs.EventArgs>(this.autoSave);
@@ -95,10 +95,10 @@ public abstract partial class UILogicController : GALDELIO.Core.UI.UILogicContro
     /// </summary>
     protected virtual void connectAutoWatch()
     {
-        if (OperationStack.GetOperation((int) OperationMode.IsRunning) != null)
+        if (OperationStack.CurrentOperation != null)
         {
             Core.IContracts.IOperationController iOpController =
-                (Core.IContracts.IOperationController)OperationStack.GetOperation((int)OperationMode.IsRunning);
+                (Core.IContracts.IOperationController)OperationStack.CurrentOperation;
 
             // Only an active operation will raise Stopped later; hooking an inactive one would
             // leave watching stalled.

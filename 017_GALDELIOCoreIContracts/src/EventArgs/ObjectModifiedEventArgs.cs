@@ -19,7 +19,14 @@ namespace GALDELIO.Core.IContracts.EventArgs
             // A change of the phases the objects are processed in.
             Phase,
             // The name under which the operations (025) read the same update.
-            Modified = Modify
+            Modified = Modify,
+            // Updates the 2D base UI layer (029) tells apart: objects moved, copied or transformed, a machining profile changed, a phase switched, only offsets and sizes changed.
+            Move = Phase + 1,
+            Copy,
+            Profile,
+            Transformation,
+            Switch,
+            OffsetSizeOnly
         }
 
         public ObjectModifiedEventArgs(ViewType theViewType, IList<int> theObjectIDs)

@@ -236,7 +236,9 @@ namespace GALDELIO.Core.OCC.Common
 
 		/// <summary>A 3D object.</summary>
 		[Description("PR_BREP_TYPE_3DOBJ")]
-		BR_3DOBJ = 8
+		BR_3DOBJ = 8,
+		// A BRep added to the board that cannot be transformed (029 popup).
+		Additional = BR_3DOBJ + 1
 	}
 
 	/// <summary>The 2D curves types.</summary>

@@ -7,10 +7,20 @@ namespace GALDELIO.Core.OCC.Common
   /// <summary>
   /// Makes the property grid objects of a selection: one per selected object, by its type.
   /// </summary>
-  public abstract class PropertyFactory : IDisposable
+  public abstract class PropertyFactory : IDisposable, IPropertyFactory
   {
     protected OccDocument myDocument;
     protected PropertyDocument myDocumentProperty;
+
+    /// <summary>
+    /// The document the properties are read from, as the property view hands it on; a document
+    /// that is not an OccDocument leaves none.
+    /// </summary>
+    public virtual IDocument Document
+    {
+      get { return myDocument; }
+      set { myDocument = value as OccDocument; }
+    }
 
     protected PropertyFactory(OccDocument theDocument)
     {

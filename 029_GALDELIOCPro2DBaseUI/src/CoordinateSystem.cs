@@ -1,0 +1,9 @@
+namespace GALDELIO.CPro2DBase.UI
+{
+    /// <summary>How the measurement settings show coordinates: absolute only, or absolute and translated.</summary>
+    public enum CoordinateSystem
+    {
+        Absolute,
+        AbsoluteAndTranslated
+    }
+}
