@@ -124,6 +124,10 @@ namespace GALDELIO.Core.IContracts
         Mach = Machine,
         Machine_GDS = Machine,
         FaultMonitorView = FaultMonitor,
-        UntransformableView = View2DMachine
+        UntransformableView = View2DMachine,
+        // Names under which the geometry operations (029) name the 2D view.
+        Primitives = View2D,
+        TABVIEW_2D = View2D,
+        TABLIST_OBJECTS = DataView
     }
 }
