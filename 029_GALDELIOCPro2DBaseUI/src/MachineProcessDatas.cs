@@ -224,8 +224,8 @@ namespace GALDELIO.CPro2DBase.UI
                 msgBox = new CProMessageBox();
                 msgBox.UpdateButtons(CProStdButton.Yes | CProStdButton.No | CProStdButton.Cancel);
                 msgBox.UpdateButtonText(CProStdButton.Yes, TranslationController.tr("Save Project"));
-                msgBox.HeaderText = TranslationController.tr("Project not saved", null);
-                msgBox.InfoText = TranslationController.tr("Do you want to save the project before processing it?", null);
+                msgBox.HeaderText = TranslationController.tr("Project not saved");
+                msgBox.InfoText = TranslationController.tr("Do you want to save the project before processing it?");
                 result = msgBox.ShowDialog();
 
                 if (result == DialogResult.Cancel)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
@@ -146,6 +147,14 @@ namespace GALDELIO.CPro2DBase.UI
       }
 
       /// <summary>
+      /// Redisplays one root object of the data view in the given view.
+      /// </summary>
+      private void Redisplay(IDisplayView theView, int theObjectID)
+      {
+         theView.Redisplay(new List<int> { theObjectID }, myProgressable);
+      }
+
+      /// <summary>
       /// Updates all 2D viewers.
       /// </summary>
       protected virtual void updateView2D()
@@ -209,16 +218,16 @@ namespace GALDELIO.CPro2DBase.UI
             // preference entry.
             applyPreferences(viewController.ViewSettings, PrefView2DSettings);
             applyPreferences(viewController.OverlaySettings, PrefView2DSettings);
-            viewController.HilightColor(hilightColor);
+            viewController.SetSelectionColor(hilightColor);
             // The x-ray colors are passed back first, then front.
             viewController.XRayProjection(xRayProjectionEnabled, xRayFrontOffset, xRayBackOffset, 4, BackXRayColor, FrontXRayColor);
             viewController.ManageLayersAsOverlays(manageLayersAsOverlays);
-            viewController.DynamicHilightPolicy(dhPolicy);
+            viewController.DynamicHilight = dhPolicy;
             viewController.Antialiasing(layer);
-            viewController.PerformanceQualitySettings(qualitySetting, myProgressable);
+            viewController.SetPerformanceQuality(qualitySetting, myProgressable);
             // The redisplay comes last, so it runs only after all settings for this view have been
             // applied.
-            ViewControllerUtils.ReDisplay(viewController, true);
+            viewController.UpdateView(true);
          }
 
          // Display Panel Outlines
@@ -244,9 +253,9 @@ namespace GALDELIO.CPro2DBase.UI
          {
             global::GALDELIO.Core.UI.View3D.ViewController viewController = c as global::GALDELIO.Core.UI.View3D.ViewController;
             applyPreferences(viewController.ViewSettings, PrefView3DSettings);
-            viewController.DynamicHilightPolicy(dhPolicy);
+            viewController.DynamicHilight = dhPolicy;
             viewController.Antialiasing(layer);
-            viewController.PerformanceQualitySettings(qualitySetting, myProgressable);
+            viewController.SetPerformanceQuality(qualitySetting, myProgressable);
          }
       }
 

@@ -17,6 +17,7 @@ using GALDELIO.Core.Utility.Maths;
 using GALDELIO.CPro2DBase.OCC.Algo;
 using GALDELIO.CPro2DBase.Machines.Controller;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
+using BaseDescriptorObject = GALDELIO.Core.OCC.Common.BaseDescriptorObject;
 
 namespace GALDELIO.CPro2DBase.UI
 {
@@ -128,15 +129,15 @@ namespace GALDELIO.CPro2DBase.UI
                 foreach (IDisplayView theView in myDisplayController.DisplayViews(ViewType.Machine3DView))
                 {
                     ViewController          vc = theView as ViewController;
-                    PrimitiveDisplayer      primitiveDisplayer = vc.PrimitiveDisplayer;
+                    PrimitiveDisplayer      primitiveDisplayer = vc.DisplayerPrimitives;
 
                     // The head marker IDs are created lazily on the first call and then reused, so
                     // later calls only move the existing markers instead of adding new ones.
                     if (myCurrentHeadPositionPrs1 == -1)
-                        myCurrentHeadPositionPrs1  = primitiveDisplayer.CreateTemporaryPoint(PrimitiveType.Cross, 10);
+                        myCurrentHeadPositionPrs1  = primitiveDisplayer.CreateTemporary(PrimitiveType.Cross, 10);
 
                     if (myCurrentHeadPositionPrs2 == -1)
-                        myCurrentHeadPositionPrs2 = primitiveDisplayer.CreateTemporaryPoint(PrimitiveType.Cross, 10);
+                        myCurrentHeadPositionPrs2 = primitiveDisplayer.CreateTemporary(PrimitiveType.Cross, 10);
 
                     // The temporary point takes its location as a flat list, here X then Y.
                     IList<double> NewLocation = new List<double>(2);
@@ -146,7 +147,7 @@ namespace GALDELIO.CPro2DBase.UI
                     // The second marker is drawn at 80% of the head size, e.g. HeadSize 10 gives a
                     // triangle of size 8 inside the cross.
                     primitiveDisplayer.DisplayTemporaryPoint(myCurrentHeadPositionPrs2, NewLocation, HeadColor, HeadSize * 0.8, MarkerType.Tri, false);
-                    primitiveDisplayer.UpdateView();
+                    primitiveDisplayer.UpdateTemporaryContext();
 
                     // The stored position lets updateMachView redraw the head after a refresh; it
                     // is only updated when at least one machine view exists.
@@ -164,10 +165,10 @@ namespace GALDELIO.CPro2DBase.UI
         protected virtual void clearPresentationsMachineView(ViewController theView2D)
         {
             // clear the presentations
-            PrimitiveDisplayer theDisplayController = theView2D.PrimitiveDisplayer;
-            theDisplayController.RemovePresentation(myMaxWorkAreaPrsID);
-            theDisplayController.RemovePresentation(myWorkAreaPrsID);
-            theDisplayController.RemovePresentation(myMaterialAreaPrsID);
+            PrimitiveDisplayer theDisplayController = theView2D.DisplayerPrimitives;
+            theDisplayController.RemoveTemporary(myMaxWorkAreaPrsID);
+            theDisplayController.RemoveTemporary(myWorkAreaPrsID);
+            theDisplayController.RemoveTemporary(myMaterialAreaPrsID);
             // The IDs go back to -1 and the flag to false so that a later create starts fresh and
             // isPresentationsMachineViewCreated reports false.
             myMaxWorkAreaPrsID = -1;
@@ -183,7 +184,7 @@ namespace GALDELIO.CPro2DBase.UI
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void createPresentationsMachineView(ViewController theView2D)
         {
-            PrimitiveDisplayer primitiveDisplayer = theView2D.PrimitiveDisplayer;
+            PrimitiveDisplayer primitiveDisplayer = theView2D.DisplayerPrimitives;
 
             // Recreating without clearing first would leave the old presentations in the view and
             // lose their IDs.
@@ -192,9 +193,9 @@ namespace GALDELIO.CPro2DBase.UI
 
             // The second argument differs per presentation (-15, -12, -10), so the three areas are
             // created with different values and the material area is the only polygon.
-            myMaxWorkAreaPrsID  = primitiveDisplayer.CreateTemporaryPoint(PrimitiveType.Drill, -15);
-            myWorkAreaPrsID     = primitiveDisplayer.CreateTemporaryPoint(PrimitiveType.Drill, -12);
-            myMaterialAreaPrsID = primitiveDisplayer.CreateTemporaryPoint(PrimitiveType.Polygon, -10);
+            myMaxWorkAreaPrsID  = primitiveDisplayer.CreateTemporary(PrimitiveType.Drill, -15);
+            myWorkAreaPrsID     = primitiveDisplayer.CreateTemporary(PrimitiveType.Drill, -12);
+            myMaterialAreaPrsID = primitiveDisplayer.CreateTemporary(PrimitiveType.Polygon, -10);
             myMachPrsCreated = true;
         }
 
@@ -215,12 +216,12 @@ namespace GALDELIO.CPro2DBase.UI
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void erasePresentationsMachineView(ViewController theView2D)
         {
-            PrimitiveDisplayer theDisplayController = theView2D.PrimitiveDisplayer;
+            PrimitiveDisplayer theDisplayController = theView2D.DisplayerPrimitives;
             // Erasing keeps the IDs valid, unlike clearPresentationsMachineView, so
             // drawPresentationsMachineView can reuse them right after.
-            theDisplayController.ErasePresentation(myMaxWorkAreaPrsID);
-            theDisplayController.ErasePresentation(myWorkAreaPrsID);
-            theDisplayController.ErasePresentation(myMaterialAreaPrsID);
+            theDisplayController.EraseTemporary(myMaxWorkAreaPrsID);
+            theDisplayController.EraseTemporary(myWorkAreaPrsID);
+            theDisplayController.EraseTemporary(myMaterialAreaPrsID);
         }
 
         /// <summary>
@@ -237,11 +238,11 @@ namespace GALDELIO.CPro2DBase.UI
                 // Each rectangle is passed as MinX, MinY, MaxX, MaxY in this order.
                 theRectangle = myMachineController.MachineParameters.GetMaxWorkingArea();
                 machineBorderColor = myPrefController.GetColorValue(null, "<unreadable>");
-                theView2D.PrimitiveDisplayer.DisplayTemporary(myMaxWorkAreaPrsID, new List<double>() { theRectangle.MinX, theRectangle.MinY, theRectangle.MaxX, theRectangle.MaxY }, machineBorderColor);
+                theView2D.DisplayerPrimitives.DisplayTemporary(myMaxWorkAreaPrsID, new List<double>() { theRectangle.XMin, theRectangle.YMin, theRectangle.XMax, theRectangle.YMax }, machineBorderColor);
 
                 theRectangle = myMachineController.GetWorkingArea();
                 machineBorderColor = myPrefController.GetColorValue("Machine", "MachineMaxWorkingColor");
-                theView2D.PrimitiveDisplayer.DisplayTemporary(myWorkAreaPrsID, new List<double>() { theRectangle.MinX, theRectangle.MinY, theRectangle.MaxX, theRectangle.MaxY }, machineBorderColor);
+                theView2D.DisplayerPrimitives.DisplayTemporary(myWorkAreaPrsID, new List<double>() { theRectangle.XMin, theRectangle.YMin, theRectangle.XMax, theRectangle.YMax }, machineBorderColor);
 
                 // The material area is drawn only when that preference is on and the machine
                 // controller reports a material area; otherwise its presentation stays empty.
@@ -252,7 +253,7 @@ namespace GALDELIO.CPro2DBase.UI
                     {
                         // display rectangle in the controlled machine view
                         machineBorderColor = myPrefController.GetColorValue("Machine", "MachineBorderColor");
-                        theView2D.PrimitiveDisplayer.DisplayTemporary(myMaterialAreaPrsID, new List<double>() { theRectangle.MinX, theRectangle.MinY, theRectangle.MaxX, theRectangle.MaxY }, machineBorderColor);
+                        theView2D.DisplayerPrimitives.DisplayTemporary(myMaterialAreaPrsID, new List<double>() { theRectangle.XMin, theRectangle.YMin, theRectangle.XMax, theRectangle.YMax }, machineBorderColor);
                     }
                 }
             }

@@ -464,22 +464,22 @@ namespace GALDELIO.CPro2DBase.UI
           // An OutOfMemoryException gets a warning that depends on the quality preference: at
           // highest quality the message asks for lower quality, otherwise it says memory use
           // cannot be lowered.
-          PerformanceQualitySettings aQuality =  (PerformanceQualitySettings)myPrefController.GetIntegerValue(null, (int)ParamKey.UI_PREF_PERFORMANCE_QUALITY);
+          PerformanceQualitySettings aQuality =  (PerformanceQualitySettings)myPrefController.GetIntegerValue(null, (int)GALDELIO.Core.UI.Common.Parameter.PERFORMANCE_QUALITY);
 
           if (aQuality == PerformanceQualitySettings.Highest_Quality)
           {
-            WriteMessage(ReportManager, MSG_TYPE.MSG_TYPE_WARNING, Localizer.getString("MEMORY_ERR_DECREASE_QUALITY") + " " + this.GetType().ToString());
+            myMessageViewController.AddMessage(MSG_TYPE.MSG_TYPE_WARNING, TranslationController.tr("MEMORY_ERR_DECREASE_QUALITY", this) + " " + this.GetType().ToString());
           }
           else
           {
-            WriteMessage(ReportManager, MSG_TYPE.MSG_TYPE_WARNING, Localizer.getString("MEMORY_ERR_DECREASE_MEMORY_USAGE_NOT_POSSIBLE") + " " + this.GetType().ToString());
+            myMessageViewController.AddMessage(MSG_TYPE.MSG_TYPE_WARNING, TranslationController.tr("MEMORY_ERR_DECREASE_MEMORY_USAGE_NOT_POSSIBLE", this) + " " + this.GetType().ToString());
           }
         }
         catch (Exception ex)
         {
           // Any other failure is reported as an error and not rethrown, so one bad object does not
           // stop the event chain.
-          WriteMessage(ReportManager, MSG_TYPE.MSG_TYPE_ERROR, Localizer.getString(ErrorMessages.ERR_DISPLAY) + " " + this.GetType().ToString(), ex);
+          myMessageViewController.AddMessage(MSG_TYPE.MSG_TYPE_ERROR, TranslationController.tr("ERR_DISPLAY", this) + " " + this.GetType().ToString(), ex);
         }
       }
     }
