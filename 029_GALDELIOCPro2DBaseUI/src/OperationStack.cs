@@ -331,7 +331,7 @@ namespace GALDELIO.CPro2DBase.UI
                     // to the tool model. The tool type is taken from the subclass at the moment
                     // the operation is created.
                     operation = new OperationAssignTool(UILogicController.Instance2DBase.ToolLibrary,
-                        getDefaultToolType(), new Algo.ToolModelExt(UILogicController.Document as Core.OCC.Common.OccDocument), ViewType.View3d);
+                        getDefaultToolType(), new OCC.Algo.ToolModelExt(UILogicController.Document as Core.OCC.Common.OccDocument), ViewType.View3d);
                     break;
                 case OperationID.ControlPanel:
                     // The camera operation is given the ControlPanel id here, unlike CameraCaddy

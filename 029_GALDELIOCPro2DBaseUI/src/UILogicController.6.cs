@@ -464,7 +464,7 @@ namespace GALDELIO.CPro2DBase.UI
           // An OutOfMemoryException gets a warning that depends on the quality preference: at
           // highest quality the message asks for lower quality, otherwise it says memory use
           // cannot be lowered.
-          PerformanceQualitySettings aQuality =  (PerformanceQualitySettings)myPrefController.GetIntegerValue(null, (int)GALDELIO.Core.UI.Common.Parameter.PERFORMANCE_QUALITY);
+          PerformanceQualitySettings aQuality =  (PerformanceQualitySettings)myPrefController.GetIntegerValue(null, (int)GALDELIO.Core.UI.UILogicController.Parameter.PERFORMANCE_QUALITY);
 
           if (aQuality == PerformanceQualitySettings.Highest_Quality)
           {

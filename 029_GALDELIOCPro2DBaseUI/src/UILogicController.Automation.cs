@@ -280,7 +280,7 @@ namespace GALDELIO.CPro2DBase.UI
                     {
                         myPageOutlines = new Core.UI.ViewPageOutlines(theView);
                     }
-                    myPageOutlines.IsDisplay = true;
+                    myPageOutlines.DisplayOutlines(true);
                 }
             }
             else
@@ -288,7 +288,7 @@ namespace GALDELIO.CPro2DBase.UI
                 // Hiding never creates outlines; if none exist the call does nothing.
                 if (myPageOutlines != null)
                 {
-                    myPageOutlines.IsDisplay = false;
+                    myPageOutlines.DisplayOutlines(false);
                 }
             }
         }

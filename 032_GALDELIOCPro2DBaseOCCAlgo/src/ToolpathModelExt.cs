@@ -39,5 +39,23 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
         }
 
         #endregion
+
+        /// <summary>
+        /// The toolpath group of an algorithm, or of the algorithm a toolpath was computed by, as
+        /// the kernel keeps it; Unknown for an object without one.
+        /// </summary>
+        public ToolpathGroup DetectAlgoGroup(int theObjectID)
+        {
+            if (!checkModelValidity())
+            {
+                return ToolpathGroup.Unknown;
+            }
+            GALDELIO.Core.OCC.UnmanagedCommon.NativeObject anObject = Document.Native.GetObject(theObjectID);
+            if (anObject != null && anObject.Type == (int)GALDELIO.Core.IContracts.ObjectType.ToolpathObject)
+            {
+                anObject = Document.Native.GetObject(anObject.GetLink(LinkAlgo));
+            }
+            return (ToolpathGroup)getValue(anObject, "ToolpathGroup", (int)ToolpathGroup.Unknown);
+        }
     }
 }
