@@ -33,6 +33,8 @@ namespace GALDELIO.CPro2DBase.UI
 		private bool myCheckSpacingEcho;
 		public bool AutoPlacementEcho;
 		public Color BoundaryColor = Color.Black;
+		// Whether rulers or lines are drawn at the selected placement; the machine view update sets it.
+		public bool RulerOrLinesOnSelected;
 
 		/// <summary>
 		/// Constructor

@@ -113,7 +113,7 @@ namespace GALDELIO.CPro2DBase.UI
             this.myPropertyViewController.UpdateView();
 
             // update machine statusbar
-            (myMainFrame as FormMainFrame).UpdateMachineStatusbar();
+            (myMainFrame as FormMainFrame).UpdateDisplayedValues();
         }
 
         /// <summary>
@@ -240,7 +240,7 @@ namespace GALDELIO.CPro2DBase.UI
                 machineBorderColor = myPrefController.GetColorValue(null, "<unreadable>");
                 theView2D.DisplayerPrimitives.DisplayTemporary(myMaxWorkAreaPrsID, new List<double>() { theRectangle.XMin, theRectangle.YMin, theRectangle.XMax, theRectangle.YMax }, machineBorderColor);
 
-                theRectangle = myMachineController.GetWorkingArea();
+                theRectangle = myMachineController.WorkingArea;
                 machineBorderColor = myPrefController.GetColorValue("Machine", "MachineMaxWorkingColor");
                 theView2D.DisplayerPrimitives.DisplayTemporary(myWorkAreaPrsID, new List<double>() { theRectangle.XMin, theRectangle.YMin, theRectangle.XMax, theRectangle.YMax }, machineBorderColor);
 
@@ -248,7 +248,7 @@ namespace GALDELIO.CPro2DBase.UI
                 // controller reports a material area; otherwise its presentation stays empty.
                 if (myPrefController.GetBoolValue("Machine", "DisplayUnderWorkArea"))
                 {
-                    theRectangle = myMachineController.GetMaterialArea();
+                    theRectangle = myMachineController.MaterialRectangle;
                     if (theRectangle != null)
                     {
                         // display rectangle in the controlled machine view
@@ -349,7 +349,7 @@ namespace GALDELIO.CPro2DBase.UI
             }
 
             // refresh drawings 
-            myProcessDatas.InvalidateMachiningData();
+            myProcessDatas.InvalidateJobData();
         }
 
         #endregion

@@ -8,5 +8,52 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
         {
             this.myData = NativeMethods.MachData_Placement_Create();
         }
+
+        /// @brief Gets the translation of a phase. The placement data is the kernel's; the stand-in
+        /// kernel keeps none, so every phase reads as not moved and the call reports false.
+        public bool GetTranslation(int theProjectID, out double theDirX, out double theDirY)
+        {
+            theDirX = 0.0;
+            theDirY = 0.0;
+            return false;
+        }
+
+        /// @brief Gets the multiplication of a phase: one placement on each axis, no offsets, as the
+        /// stand-in kernel keeps no placement data; the call reports false.
+        public bool GetMultiplication(int theProjectID, out int theXNumber, out double theXOffset, out int theYNumber, out double theYOffset)
+        {
+            theXNumber = 1;
+            theXOffset = 0.0;
+            theYNumber = 1;
+            theYOffset = 0.0;
+            return false;
+        }
+
+        /// @brief Gets the rotation angle of a phase: not rotated, as the stand-in kernel keeps no
+        /// placement data; the call reports false.
+        public bool GetRotationAngle(int theProjectID, out double theAngle)
+        {
+            theAngle = 0.0;
+            return false;
+        }
+
+        /// @brief True when a toolpath holds no elements (the document counts them).
+        public bool IsToolpathEmpty(int theToolpathID)
+        {
+            return getValue(getObject(theToolpathID, GALDELIO.Core.IContracts.ObjectType.ToolpathObject), "Elements", 0) == 0;
+        }
+
+        /// @brief Gets the curves of a toolpath as placed. Their geometry is the kernel's; the
+        /// stand-in kernel holds none, so the list is empty.
+        public System.Collections.Generic.IList<System.Collections.Generic.IList<GALDELIO.Core.OCC.Common.Toolpath2DElement>> GetCurves(int theToolpathID)
+        {
+            return new System.Collections.Generic.List<System.Collections.Generic.IList<GALDELIO.Core.OCC.Common.Toolpath2DElement>>();
+        }
+
+        /// @brief Gets the curves of a 2.5D toolpath as placed; empty for the same reason as GetCurves.
+        public System.Collections.Generic.IList<System.Collections.Generic.IList<GALDELIO.Core.OCC.Common.Toolpath2DElement>> GetCurves25DMode(int theToolpathID)
+        {
+            return GetCurves(theToolpathID);
+        }
     }
 }
