@@ -54,6 +54,47 @@ namespace GALDELIO.CPro2DBase.UI
 
     #endregion
 
+    #region Members
+
+    private string myInitialDir;
+    private string myConfigFile;
+    private IDictionary<string, ExportConfigurationDescriptor> myCongifurations;
+    private ImportModel myExportAlgo;
+    private ExportModelDescriptor myDataModel;
+    private int myWritableCount;
+    private PreviewController myPreview;
+    private int myPreviewKey;
+    private bool myFirstActivate;
+    private bool myResizing;
+    private bool myIgnore;
+
+    #endregion
+
+    #region Constructor
+
+    public OperationExport()
+      : base((int)OperationID.Export, TransactionSupport.None)
+    {
+      myInitialDir = @"..\data";
+      myExportAlgo = new ImportModel(UILogicController.Document as OccDocument);
+      UILogicController.Instance.DocumentSet += new EventHandler<DocumentEventArgs>(OnDocumentSet);
+
+      FormExport aForm = new FormExport();
+      OperationView = aForm;
+      aForm.ConfigurationChanged += new EventHandler(onCurrentConfigurationChanged);
+      aForm.FormatChanged += new EventHandler(onExportFormatChanged);
+      aForm.SourceListChanged += new EventHandler(onSourceListChanged);
+      aForm.VisibleChanged += new EventHandler(onFormDisplayed);
+      aForm.Activated += new EventHandler(onFormActivated);
+      aForm.ResizeBegin += new EventHandler(onFormResizeBegin);
+      aForm.Resize += new EventHandler(onFormResize);
+      aForm.ResizeEnd += new EventHandler(onFormSizeChanged);
+      myCongifurations = new Dictionary<string, ExportConfigurationDescriptor>();
+      myPreview = new PreviewController(aForm.ViewPort);
+    }
+
+    #endregion
+
     #region Event handling
 
     /// <summary>
@@ -62,6 +103,16 @@ namespace GALDELIO.CPro2DBase.UI
 
     private partial class SourceReference : BaseDescriptorObject
     {
+      public SourceReference(string theName)
+        : base(-1, theName)
+      {
+      }
+
+      public SourceReference(int theID)
+        : base(theID, string.Empty)
+      {
+      }
+
 
       #region Overridden methods
 
@@ -878,7 +929,7 @@ namespace GALDELIO.CPro2DBase.UI
                     aSource.Name = aDocument.GetObjectName(anID);
                     break;
                   }
-                  case ObjectType.Drilling:
+                  case ObjectType.PhaseObject:
                   {
                     aSource.Type = ExportConfigurationDescriptor.SourceType.Phase;
                     aSource.Name = aDocument.GetObjectName(anID);

@@ -322,5 +322,49 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
 
             return myRetType;
         }
+
+        // Export goes through the native kernel's writers. Their plain stand-in (PLAN 4): the export
+        // model holds the ids of the source objects, every object counts as writable, and the
+        // written file holds no geometry.
+        public bool ExportToModel(SelectionData theSource, out ExportModelDescriptor theModel)
+        {
+            theModel = new ExportModelDescriptor();
+            System.Collections.Generic.IList<int> anIds = theSource.GetSelected();
+            if (anIds == null || anIds.Count == 0)
+            {
+                myErrorMessage = TranslationController.tr("MSG_INVALID_IMPORTED_DATA_MODEL", this);
+                return false;
+            }
+            int[] anArray = new int[anIds.Count];
+            anIds.CopyTo(anArray, 0);
+            theModel.ObjectsList = System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeof(int) * anArray.Length);
+            System.Runtime.InteropServices.Marshal.Copy(anArray, 0, theModel.ObjectsList, anArray.Length);
+            theModel.ObjectsCount = anArray.Length;
+            theModel.DataModel = theModel.ObjectsList;
+            return true;
+        }
+
+        public bool CheckWritable(ExportModelDescriptor theModel, string theFormat, out System.Collections.Generic.IList<int> theWritable, out System.Collections.Generic.IList<int> theNotWritable)
+        {
+            theWritable = exportedIds(theModel);
+            theNotWritable = new System.Collections.Generic.List<int>();
+            return theWritable.Count > 0;
+        }
+
+        public bool Write(ExportModelDescriptor theModel, string theFileName, string theFormat, System.Collections.Generic.IList<string> theOptions, out System.Collections.Generic.IList<int> theSucceeded, out System.Collections.Generic.IList<int> theFailed)
+        {
+            System.IO.File.WriteAllText(theFileName, string.Empty);
+            theSucceeded = exportedIds(theModel);
+            theFailed = new System.Collections.Generic.List<int>();
+            return true;
+        }
+
+        private static System.Collections.Generic.IList<int> exportedIds(ExportModelDescriptor theModel)
+        {
+            int[] anArray = new int[theModel == null ? 0 : theModel.ObjectsCount];
+            if (anArray.Length > 0)
+                System.Runtime.InteropServices.Marshal.Copy(theModel.ObjectsList, anArray, 0, anArray.Length);
+            return new System.Collections.Generic.List<int>(anArray);
+        }
     }
 }

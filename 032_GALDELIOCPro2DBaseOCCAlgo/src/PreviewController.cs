@@ -73,5 +73,73 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
 		private void OnResized(object sender, EventArgs args)
 		{
 		}
+
+		// The previews' bookkeeping. Building and drawing a preview is the native kernel's work,
+		// here its plain stand-in (PLAN 4): each preview is held under a key and shown on request.
+		public PreviewController(ViewControl theViewPort)
+		{
+			myViewPort = theViewPort;
+			myPreviewMap = new Dictionary<int, IntPtr>();
+			myNextKey = 10;
+			myDispKey = -1;
+		}
+
+		public int CreatePreview(IntPtr theDataModel, IntPtr theApertures, ProgressableCallback theProgressable)
+		{
+			return LoadPartOfModel(theDataModel, theApertures, IntPtr.Zero, theProgressable);
+		}
+
+		public int LoadPartOfModel(IntPtr theDataModel, IntPtr theApertures, IntPtr theObjects, ProgressableCallback theProgressable)
+		{
+			int aKey = myNextKey++;
+			myPreviewMap[aKey] = theDataModel;
+			return aKey;
+		}
+
+		public void LoadPreview(int theKey, string theLayerName, bool theUseFileLayers)
+		{
+		}
+
+		public void ShowPreview(int theKey)
+		{
+			myDispKey = myPreviewMap.ContainsKey(theKey) ? theKey : -1;
+			UpdateView();
+		}
+
+		public void DisplayModel(int theKey)
+		{
+			myDispKey = theKey;
+			UpdateView();
+		}
+
+		public void RemoveModel(int theKey)
+		{
+			myPreviewMap.Remove(theKey);
+			if (myDispKey == theKey)
+				myDispKey = -1;
+		}
+
+		public void RemoveFile(int theKey)
+		{
+			RemoveModel(theKey);
+		}
+
+		public void ClearPreviews()
+		{
+			myPreviewMap.Clear();
+			myDispKey = -1;
+		}
+
+		public void SetSelection(int theIndex)
+		{
+		}
+
+		public void SetLayer(int theKey, string theLayer, bool theDirectAliasing)
+		{
+		}
+
+		public void SetLayerColors(IList<LayerColorDescriptor> theColors)
+		{
+		}
     }
 }
