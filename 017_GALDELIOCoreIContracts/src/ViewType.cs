@@ -79,6 +79,22 @@ namespace GALDELIO.Core.IContracts
         ViewType3D = View3D, V3DView = View3D, RV_3D = View3D, Frame3D = View3D,
         Scene = ViewScene, SCENE_VIEW = ViewScene,
 
+        // Names under which the 2D base layer's selection, layer, phase, aperture and user-level code (029) names views.
+        BOARD_VIEW = View2D,
+        View2dBase = View2D,
+        PCBDiagramm = View2D,
+        OUTLINE_VIEW = GeometricalView,
+        Explorer = DataView,
+        MaskViewC = LayerView,
+        Part3D = View3D,
+        Document = Undefined,
+        DataModel = Undefined,
+        Mach2D = ProcessingView,
+        LAYOUT = Layout,
+        MACHINING = Machine,
+        Process = Machine,
+        // The 2D toolpath view the 029 user levels name, numbered apart from the kinds appended below.
+        CPDBase2DToolpath = 1000,
         // Names under which the operations (025) name the same views.
         VIEW = View2D,
         GraphicView = View2D,
@@ -97,6 +113,37 @@ namespace GALDELIO.Core.IContracts
         ViewSimulationResults,
         IllustrationView,
         OrdersView,
-        ANALYSISVIEW
+        ANALYSISVIEW,
+        // Views the 2D base UI layer (029) names that had no value.
+        View2DMachine,
+        TranslationVector,
+        ProcessingRegions,
+        FaultMonitor,
+        Camera,
+        Machine3DView,
+        ObjectData,
+        DataList,
+        Custom,
+        SurfaceQualityView,
+        Parameter,
+        Operation,
+        MachineProcessView,
+        GeometryList,
+        Attributes,
+        // Names under which the 2D base UI layer (029) names views above.
+        VIEWTYPE_2DVIEW = View2D,
+        Geom2DView = View2D,
+        e2DOperating = View2D,
+        cam = View2D,
+        e3DOperating = View3D,
+        MachView = Machine,
+        Mach = Machine,
+        Machine_GDS = Machine,
+        FaultMonitorView = FaultMonitor,
+        UntransformableView = View2DMachine,
+        // Names under which the geometry operations (029) name the 2D view.
+        Primitives = View2D,
+        TABVIEW_2D = View2D,
+        TABLIST_OBJECTS = DataView
     }
 }
