@@ -55,6 +55,9 @@ namespace GALDELIO.Core.IContracts
         MSG_BAD = ERROR,
         MSG_GOOD = INFO,
         SUCCESS = INFO,
-        eMESSAGE = INFO
+        eMESSAGE = INFO,
+        // Names under which the import operations (029) write the same types.
+        MSG_AUTO = INFO,
+        MSG_USER = INFO
     }
 }

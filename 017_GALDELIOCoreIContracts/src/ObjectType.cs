@@ -140,7 +140,12 @@ namespace GALDELIO.Core.IContracts
         ApertureListElt = ApertureObject,
         LayerData = LayerObject,
         Contour = CONTOUR,
-        eToolpathGroup = ToolpathGroup
+        eToolpathGroup = ToolpathGroup,
+        // Names under which the import operations (029) name kinds above: the groups an import
+        // creates and reimports, the tools a toolpath import brings.
+        MTGroup = GroupObject,
+        AssignmentList = GroupObject,
+        Application = ToolObject
         #endregion
     }
 }

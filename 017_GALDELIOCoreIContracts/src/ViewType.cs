@@ -144,6 +144,10 @@ namespace GALDELIO.Core.IContracts
         // Names under which the geometry operations (029) name the 2D view.
         Primitives = View2D,
         TABVIEW_2D = View2D,
-        TABLIST_OBJECTS = DataView
+        TABLIST_OBJECTS = DataView,
+        // Names under which the import operations (029) name the 2D and toolpath views.
+        OperationGraphics = View2D,
+        Viewer2D = View2D,
+        ViewerCAM = ToolpathView
     }
 }

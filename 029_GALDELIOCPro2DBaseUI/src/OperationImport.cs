@@ -723,7 +723,7 @@ namespace GALDELIO.CPro2DBase.UI
     {
       if (this.NewObjectsCreated != null)
       {
-        NewObjectsCreated(this, new ObjectCollectionEventArgs(theNewObjects));
+        NewObjectsCreated(this, new ObjectCollectionEventArgs(new List<int>(theNewObjects)));
       }
 
       // Every operation graphics view is fitted so the imported data is in sight.

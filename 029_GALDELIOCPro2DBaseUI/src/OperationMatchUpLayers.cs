@@ -42,6 +42,23 @@ namespace GALDELIO.CPro2DBase.UI
         /// </summary>
         private const string LayerMatchedKey = "";
 
+        private EventHandler<AnchorPointEventArgs> myAnchorPointHandler;
+        private int myLayerToAlign;
+        private Point2D myStartPnt;
+        private int myRefLayer;
+        private Point2D myEndPnt;
+        private OperationAnchorPointProvider myAnchorPointProvider;
+
+        public OperationMatchUpLayers()
+            : base((int)OperationID2DBase.MatchUpLayers)
+        {
+            myAnchorPointProvider = UILogicController.OperationStack.GetOperation((int)OperationID2DBase.AnchorPointProvider) as OperationAnchorPointProvider;
+            myAnchorPointHandler = new EventHandler<AnchorPointEventArgs>(onAnchorPointChanged);
+            OperationView = new FormMatchUpLayers();
+            myStartPnt = new Point2D();
+            myEndPnt = new Point2D();
+        }
+
         /// <inheritdoc />
         /// <summary>
         ///     Is the operation valid for application after certain other operation.

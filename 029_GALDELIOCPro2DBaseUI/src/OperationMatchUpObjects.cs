@@ -13,6 +13,24 @@ namespace GALDELIO.CPro2DBase.UI {
   
   public partial class OperationMatchUpObjects : OperationTransaction, IObjectsModifier {
     public event EventHandler<ObjectModifiedEventArgs> ObjectsModified;
+
+    private readonly ObjectType[] myMovedObjectTypes;
+    private IList<int> myObjectsToAlign;
+    private int myRefObject;
+    private Point2D myStartPnt;
+    private Point2D myEndPnt;
+    private TransformModel myTransformModel;
+
+    public OperationMatchUpObjects()
+      : base((int)OperationID2DBase.MatchUpObjects) {
+      // The kinds that the anchor operations move as well.
+      myMovedObjectTypes = new ObjectType[] { ObjectType.GeomObject, ObjectType.TextObject, ObjectType.ToolpathObject };
+      OperationView = new FormMatchUpObjects();
+      myStartPnt = new Point2D();
+      myEndPnt = new Point2D();
+      myTransformModel = new TransformModel(UILogicController.Document as OccDocument);
+      UILogicController.Instance.DocumentSet += onDocumentSet;
+    }
     
     #region Event raiser, Event handler
     
@@ -147,7 +165,7 @@ namespace GALDELIO.CPro2DBase.UI {
     protected void raiseModified(IList<int> aModifiedObjects) {
       if (ObjectsModified != null && aModifiedObjects != null)
        {
-        ObjectsModified((object)this, new ObjectModifiedEventArgs(ViewType.TAB_MODEL, ObjectModifiedEventArgs.ViewUpdateType.GEOMETRY, aModifiedObjects));
+        ObjectsModified((object)this, new ObjectModifiedEventArgs(ViewType.GeometricalView, ObjectModifiedEventArgs.ViewUpdateType.Modify, aModifiedObjects));
       }
     }
     #endregion

@@ -17,6 +17,20 @@ namespace GALDELIO.CPro2DBase.UI
     {
         public event EventHandler<ObjectCollectionEventArgs> NewObjectsCreated;
 
+        private string myInitialDir;
+        private ImportModel myImportModel;
+        private IList<int> myImportedTPs;
+
+        public OperationToolpathImport()
+            : base((int)OperationID.ImportToolpath)
+        {
+            myImportedTPs = new List<int>();
+            // Bound to the current document; OnDocumentSet rebinds it when the document changes.
+            myImportModel = new ImportModel(UILogicController.Document as OccDocument);
+            myInitialDir = @"..\data";
+            UILogicController.Instance.DocumentSet += OnDocumentSet;
+        }
+
         void OnDocumentSet(object sender, DocumentEventArgs args)
         {
             OccDocument doc = (args != null) ? (args.Document as OccDocument) : null;
@@ -62,7 +76,7 @@ namespace GALDELIO.CPro2DBase.UI
             IList<int> applications = UILogicController.Document.GetObjects(ObjectType.Application);
 
             IProgressable progressBar = (IProgressable)UILogicController.Progressable;
-            progressBar.Reset(TranslationController.tr(StringResources.Loading3, this), 2);
+            progressBar.Reset(TranslationController.tr(Strings.Loading3, this), 2);
             progressBar.SetValue(1);
 
             try
@@ -81,8 +95,8 @@ namespace GALDELIO.CPro2DBase.UI
                     else if (tpGroupIds.Count == allObjectsAfterImport.Count)
                     {
                         errorBox.AddMessage(MSG_TYPE.Info, 
-                            TranslationController.format(StringResources.FileNotImportableWarning, this, new object[] { fileName }), 
-                            UILogicController.OperationStack.OperationName(CProBaseIds.Operations.OperationMill));
+                            TranslationController.format(Strings.FileNotImportableWarning, this, new object[] { fileName }), 
+                            UILogicController.OperationStack.OperationName((int)OperationID2DBase.InsulateMillDrill));
                     }
                     abortTransaction();
                     Abort();
@@ -116,13 +130,13 @@ namespace GALDELIO.CPro2DBase.UI
                             continue;
 
                         toolsAlreadyAssigned.Add(applId);
-                        toolInfo = toolInfo + StringResources.ToolInfo + UILogicController.Document.GetObjectName(applId) + Environment.NewLine;
+                        toolInfo = toolInfo + Strings.ToolInfo + UILogicController.Document.GetObjectName(applId) + Environment.NewLine;
                     }
 
                     if (toolsAlreadyAssigned.Count > 0)
                     {
                         UILogicController.MessageController.AddMessage(MSG_TYPE.Info,
-                                    TranslationController.format(StringResources.NotAllToolsAreEditableWarning, this, new object[] { toolInfo }),
+                                    TranslationController.format(Strings.NotAllToolsAreEditableWarning, this, new object[] { toolInfo }),
                                     toolsAlreadyAssigned);
                     }
                 }
@@ -135,7 +149,7 @@ namespace GALDELIO.CPro2DBase.UI
             catch (Exception ex)
             {
                 string errormessage = 
-                    TranslationController.format(StringResources.CannotImportFromTPG, this, new object[] { fileName });
+                    TranslationController.format(Strings.CannotImportFromTPG, this, new object[] { fileName });
                 errorBox.AddMessage(MSG_TYPE.Error, errormessage, ex);
                 abortTransaction();
                 Abort();

@@ -38,5 +38,10 @@ namespace GALDELIO.CPro2DBase.UI
         internal static string IdNotAssigned { get { return ResourceManager.GetString("IdNotAssigned"); } }
         internal static string IdTraceStackParam { get { return ResourceManager.GetString("IdTraceStackParam"); } }
         internal static string OperationMillAndVisualize { get { return ResourceManager.GetString("OperationMillAndVisualize"); } }
+        internal static string CannotImportFromTPG { get { return ResourceManager.GetString("CannotImportFromTPG"); } }
+        internal static string FileNotImportableWarning { get { return ResourceManager.GetString("FileNotImportableWarning"); } }
+        internal static string Loading3 { get { return ResourceManager.GetString("Loading3"); } }
+        internal static string NotAllToolsAreEditableWarning { get { return ResourceManager.GetString("NotAllToolsAreEditableWarning"); } }
+        internal static string ToolInfo { get { return ResourceManager.GetString("ToolInfo"); } }
     }
 }

@@ -359,6 +359,14 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
             return true;
         }
 
+        // Reading a toolpath file is the native kernel's; its plain stand-in reads none, so no
+        // toolpath group is added and no error text is set.
+        public bool ImportToolpaths(string theFileName)
+        {
+            myErrorMessage = string.Empty;
+            return false;
+        }
+
         private static System.Collections.Generic.IList<int> exportedIds(ExportModelDescriptor theModel)
         {
             int[] anArray = new int[theModel == null ? 0 : theModel.ObjectsCount];

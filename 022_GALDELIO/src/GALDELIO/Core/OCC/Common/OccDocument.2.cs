@@ -497,5 +497,18 @@ namespace GALDELIO.Core.OCC.Common
         ourNativeMessages[theMessageId] = theText;
       }
     }
+
+    /// <summary>
+    /// Gets the object of a type by its name; InvalidID when there is none. A parent other than
+    /// InvalidID finds none: the objects the document holds have no parent.
+    /// </summary>
+    public int GetObject(ObjectType theType, int theParentID, string theName)
+    {
+      if (theParentID == BaseModel.InvalidID)
+        foreach (int anID in GetObjects(theType))
+          if (GetObjectName(anID) == theName)
+            return anID;
+      return BaseModel.InvalidID;
+    }
   }
 }
