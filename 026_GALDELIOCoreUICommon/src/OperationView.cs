@@ -738,5 +738,10 @@ namespace GALDELIO.Core.UI.Common
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}
+
+		/// <summary>
+		/// Whether the view's texts are sized to fit; a setting the derived views set.
+		/// </summary>
+		public bool AutoSizeText { get; set; }
 	}
 }

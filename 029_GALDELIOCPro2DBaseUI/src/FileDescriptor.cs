@@ -47,6 +47,21 @@ namespace GALDELIO.CPro2DBase.UI
         public bool IsValid { get { return string.IsNullOrEmpty(FileName) == false && Format != null; } }
 
         /// <summary>
+        /// True for a file whose content cannot be shown as text: its first block holds a zero byte.
+        /// </summary>
+        public bool VisuallyCorrupt
+        {
+            get
+            {
+                if (!IsValid || !File.Exists(FileName)) { return false; }
+                byte[] aBlock = new byte[4096];
+                int aCount;
+                using (FileStream aStream = File.OpenRead(FileName)) { aCount = aStream.Read(aBlock, 0, aBlock.Length); }
+                return Array.IndexOf(aBlock, (byte)0, 0, aCount) >= 0;
+            }
+        }
+
+        /// <summary>
         ///     Gets a value indicating whether a Gerber file is represented/containing by this container.
         /// </summary>
         /// <value>

@@ -9,6 +9,20 @@ namespace GALDELIO.CPro2DBase.UI
 {
 	public partial class FormImport : OperationView
 	{
+		// Handlers of the events below.
+		private EventHandler ca;
+		private EventHandler cb;
+		private EventHandler cc;
+		private EventHandler cd;
+		private EventHandler<FileFormatEventArgs> ce;
+		private EventHandler cf;
+		private EventHandler cg;
+		private EventHandler ch;
+		private EventHandler ci;
+		private EventHandler cj;
+		private EventHandler ck;
+		private EventHandler cl;
+
 		public event EventHandler AddFilePressed
 		{
 			add
@@ -169,7 +183,7 @@ namespace GALDELIO.CPro2DBase.UI
 				// all current fields keep their old values.
 				if (string.IsNullOrEmpty(this.myCurrentFile) || this.myCurrentFile != value)
 				{
-					IEnumerator enumerator = this.myTableView.Rows.GetEnumerator();
+					IEnumerator enumerator = ((IEnumerable)this.myTableView.Rows).GetEnumerator();
 					try
 					{
 						while (enumerator.MoveNext())
@@ -332,7 +346,7 @@ namespace GALDELIO.CPro2DBase.UI
 			{
 				List<string> list = new List<string>();
 				bool selected = true;
-				IEnumerator enumerator = this.myTableView.Rows.GetEnumerator();
+				IEnumerator enumerator = ((IEnumerable)this.myTableView.Rows).GetEnumerator();
 				try
 				{
 					while (enumerator.MoveNext())
@@ -369,7 +383,7 @@ namespace GALDELIO.CPro2DBase.UI
 			get
 			{
 				List<string> list = new List<string>();
-				IEnumerator enumerator = this.myTableView.Rows.GetEnumerator();
+				IEnumerator enumerator = ((IEnumerable)this.myTableView.Rows).GetEnumerator();
 				try
 				{
 					while (enumerator.MoveNext())

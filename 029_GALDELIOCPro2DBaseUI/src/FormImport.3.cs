@@ -269,7 +269,7 @@ namespace GALDELIO.CPro2DBase.UI
                         }
                         catch (System.SystemException aException)
                         {
-                            MessageView.Show(this, CoreStrings.Import_Exception_FIOReadFailed, aException.Message);
+                            CProMessageBox.ShowDialogOn(this, aException.Message, CoreStrings.Import_Exception_FIOReadFailed, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
                         finally
                         {

@@ -22,7 +22,7 @@ namespace GALDELIO.CPro2DBase.UI
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void DisplayStatus(string theMessage) {
 			myStatusLbl.Text = theMessage;
-			myStatusLbl.Refresh();
+			myStatusStrip.Refresh();
 		}
 
 		// aperture file import results
@@ -36,15 +36,15 @@ namespace GALDELIO.CPro2DBase.UI
 			theRow.Cells["Name"].Value = ap.Name;
 			// ShapeType and ApertureMode are used as indexes into the image and name arrays, so
 			// each enum value must have an entry in those arrays.
-			theRow.Cells["Bitmap"].Value = ApertureTypeImages[(int)ap.ShapeType];
-			theRow.Cells["Type"].Value = ApertureTypeNames[(int)ap.ShapeType];
-			theRow.Cells["ModeIcon"].Value = ApertureModeImages[(int)ap.ApertureMode];
-			theRow.Cells["Mode"].Value = ApertureModeNames[(int)ap.ApertureMode];
-			theRow.Cells["Angle"].Value =  ap.RotationAngle.HumanDoubleString(MeasureType.Angle) ;
+			theRow.Cells["Bitmap"].Value = ApertureTypeImages[(int)ap.Type];
+			theRow.Cells["Type"].Value = ApertureTypeNames[(int)ap.Type];
+			theRow.Cells["ModeIcon"].Value = ApertureModeImages[(int)ap.Mode];
+			theRow.Cells["Mode"].Value = ApertureModeNames[(int)ap.Mode];
+			theRow.Cells["Angle"].Value =  NumberProvider.DoubleToString(ap.Rotation, MeasureType.Angle) ;
 			int i = 1;
 			if((ap.Dimension != null) && (ap.Dimension.Count > 0)) {
 				foreach(double v in ap.Dimension) {
-					theRow.Cells["Dim" + i.ToString()].Value = v.UserDouble(MeasureType.Standard);
+					theRow.Cells["Dim" + i.ToString()].Value = NumberProvider.DoubleToString(v, MeasureType.Length);
 					++i;
 				}
 			}
@@ -202,7 +202,7 @@ namespace GALDELIO.CPro2DBase.UI
 
 			// to much magic inside FormParameters and DxfGds plugins, assuming that the returned
 			// string array size isn't modified any more 
-			string[] sopt= myOptionsPage.GetParameters(null);
+			string[] sopt= myOptionsPage.Parameters;
 			if(sopt == null)
 				return sin;
 			
@@ -226,7 +226,7 @@ namespace GALDELIO.CPro2DBase.UI
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private DataGridViewRow findFileRow(string theFileName) {
 			DataGridViewRow ret = null;
-			System.Collections.IEnumerator myEnumerator = myTableView.Rows.GetEnumerator();
+			System.Collections.IEnumerator myEnumerator = ((System.Collections.IEnumerable)myTableView.Rows).GetEnumerator();
 			while(myEnumerator.MoveNext()) {
 				DataGridViewRow r = (DataGridViewRow)myEnumerator.Current;
 				// Rows are matched on the full path kept in the cell Tag rather than on the

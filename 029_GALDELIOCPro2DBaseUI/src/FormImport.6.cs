@@ -213,7 +213,7 @@ namespace GALDELIO.CPro2DBase.UI
         private void onGerberOptionsChanged(object theSender, EventArgs theArgs)
         {
             // May the option be removed if something changed?
-            if (myOptionsPage.SupportsParameterRemoval())
+            if (myOptionsPage.ApplyAllGerber)
             {
                 if (cj != null)
                 {

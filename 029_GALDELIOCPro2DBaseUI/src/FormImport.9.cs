@@ -5,6 +5,7 @@ using System.Windows.Forms;
 
 using GALDELIO.CPro2DBase.OCC.Algo;
 using GALDELIO.Core.IContracts;
+using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.Utility;

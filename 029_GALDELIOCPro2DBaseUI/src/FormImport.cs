@@ -19,6 +19,23 @@ namespace GALDELIO.CPro2DBase.UI
     ///</summary>
     public partial class FormImport : OperationView
     {
+        /// <summary>
+        /// Indices of the file table's columns, in the order the designer adds them.
+        /// </summary>
+        private enum Columns
+        {
+            OrderNo,
+            FileSelected,
+            FileName,
+            StripFileName,
+            Format,
+            ApertureList,
+            Layer,
+            FileLayer,
+            Size,
+            Encoding
+        }
+
         #region controls
 
         /// <summary>
@@ -196,6 +213,10 @@ namespace GALDELIO.CPro2DBase.UI
         /// know whether it must reload.
         /// </summary>
         private string myDisplayedFile;
+        /// <summary>
+        /// Name of the settings section the form is stored under.
+        /// </summary>
+        private string myBaseSettingsName;
         #endregion properties
 
     }

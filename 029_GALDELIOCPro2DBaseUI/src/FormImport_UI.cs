@@ -118,7 +118,7 @@ namespace GALDELIO.CPro2DBase.UI
         myParametersPage.Parameters = value;
         if (myCurrentFormat.Filter == "Gerber")
         {
-          myOptionsPage.GerberParameters = value;
+          myOptionsPage.Parameters = value;
         }
         // With no current row the user page gets an empty string. A Layer cell that holds no
         // string gives null through the "as" cast.
@@ -214,7 +214,7 @@ namespace GALDELIO.CPro2DBase.UI
       myLayerColumn.ValueType = typeof(string);
 
       myTableView.SelectionChanged += new EventHandler(onSelectionChanged);
-      myTableView.CellValueParsing += new DataGridViewCellParsingEventHandler(onCellValueParsing);
+      myTableView.CellParsing += new DataGridViewCellParsingEventHandler(onCellValueParsing);
       myTableView.CellContentClick += new DataGridViewCellEventHandler(onCellContentClick);
       myTableView.CellValueChanged += new DataGridViewCellEventHandler(onCellValueChanged);
       myTableView.DataError += new DataGridViewDataErrorEventHandler(onDataError);
@@ -223,16 +223,16 @@ namespace GALDELIO.CPro2DBase.UI
       myApertureTable.SelectionChanged += new EventHandler(onApertureSelectionChanged);
 
       myParametersPage.ParametersChanged += new EventHandler(onParametersChanged);
-      myOptionsPage.GerberOptionsChanged += new EventHandler(onGerberOptionsChanged);
+      myOptionsPage.ValueChanged += new EventHandler(onGerberOptionsChanged);
 
-      myAperturePage.ApertureChanged += new EventHandler(onApertureChanged);
+      myAperturePage.ValueChanged += new EventHandler(onApertureChanged);
 
       myProgressable = new InternalProgressable(myStatusLbl, myProgressBar);
 
       // This copies the table's default style and changes only the text colour.
       myErrorStyle = new DataGridViewCellStyle(myTableView.DefaultCellStyle);
       myErrorStyle.ForeColor = Color.Red;
-      myMessageView.ColumnStyle = ColumnHeaderStyle.Clickable;
+      myMessageView.HeaderStyle = ColumnHeaderStyle.Clickable;
     }
 
     public override bool LocalizeObject()
@@ -263,7 +263,7 @@ namespace GALDELIO.CPro2DBase.UI
       myTableView.Rows.Clear();
       myApertureTable.Rows.Clear();
       myTextBox.Clear();
-      myMessageView.ClearMessages();
+      myMessageView.Clear();
       myCurrentFile = null;
       myCurrentFormat = null;
       myCurrentApertureList = null;

@@ -42,6 +42,11 @@ namespace GALDELIO.CPro2DBase.UI
             set { setParameters(value); }
         }
 
+        /// <summary>
+        /// Names of the data the options act on, as the designer lists them.
+        /// </summary>
+        public string[] DataSources { get; set; }
+
         public string[] DefaultParameters
         {
             get { return getDefaultParameters(); }

@@ -16,6 +16,28 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
             {
                 if (theCell != null) theCell.DisplayStyleForCurrentCellOnly = true;
             }
+
+            /// <summary>The same, with the style of the combo box that edits the cell.</summary>
+            public static void PreparePerformanceCombobox(CProDataGridViewComboBoxColumn.CProDataGridViewComboBoxCell theCell, ComboBoxStyle theStyle)
+            {
+                PreparePerformanceCombobox(theCell);
+                if (theCell != null) theCell.DropDownStyle = theStyle;
+            }
+        }
+
+        /// <summary>Runs an update of the rows with the layout suspended, then redraws the grid.</summary>
+        public void Refresh(Action theUpdate)
+        {
+            SuspendLayout();
+            try
+            {
+                theUpdate();
+            }
+            finally
+            {
+                ResumeLayout();
+                Refresh();
+            }
         }
     }
 }

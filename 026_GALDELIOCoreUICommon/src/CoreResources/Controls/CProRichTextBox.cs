@@ -14,5 +14,6 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         public StyleTheme VisualTheme { get; set; }
         public StyleTheme Theme { get { return VisualTheme; } set { VisualTheme = value; } }
         public string LocKey { get; set; }
+        public StyleTheme TheStyle { get { return VisualTheme; } set { VisualTheme = value; } }
     }
 }

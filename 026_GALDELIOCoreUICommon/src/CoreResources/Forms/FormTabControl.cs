@@ -18,5 +18,8 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Forms
             if (!Selectable) e.Cancel = true;
             base.OnSelecting(e);
         }
+
+        /// <summary>Whether the tabs are shown; a control without pages hides them.</summary>
+        public bool IsTabVisible { get { return Visible; } set { Visible = value; } }
     }
 }
