@@ -156,7 +156,12 @@ namespace GALDELIO.Core.IContracts
         PadPolyline = GeomObject,
         EditPathItem = GeomObject,
         Surface = GeomObject,
-        Drilling = GeomObject
+        Drilling = GeomObject,
+        // Names under which the import operations (029) name kinds above: the groups an import
+        // creates and reimports, the tools a toolpath import brings.
+        MTGroup = GroupObject,
+        AssignmentList = GroupObject,
+        Application = ToolObject
         #endregion
     }
 }
