@@ -9,6 +9,7 @@ using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.EventArgs;
+using GALDELIO.CPro2DBase.OCC.Algo;
 
 namespace GALDELIO.CPro2DBase.UI
 {
@@ -18,6 +19,21 @@ namespace GALDELIO.CPro2DBase.UI
     public partial class OperationConvertPathToToolpath : OperationTransaction, IParameterizable, IObjectsCreator,
         IObjectsModifier
     {
+        private readonly ConvertGeomObjectModel myConvertModel;
+        private readonly LayerModel myLayerModel;
+        private readonly ToolModel myToolModel;
+        private readonly OperationParametersContainer myParameters = new OperationParametersContainer();
+
+        public OperationConvertPathToToolpath()
+            : base((int)OperationID2DBase.ConvertPathToToolpath)
+        {
+            OccDocument aDocument = UILogicController.Document as OccDocument;
+            myConvertModel = new ConvertGeomObjectModel(aDocument);
+            myLayerModel = new LayerModel(aDocument);
+            myToolModel = new ToolModel(aDocument);
+            UILogicController.Instance.DocumentSet += OnDocumentSet;
+        }
+
         /// <summary>
         /// The new Object created event
         /// </summary>
@@ -93,7 +109,7 @@ namespace GALDELIO.CPro2DBase.UI
                 return;
             }
 
-            FormMainFrame frame = UILogicController.MainFrame;
+            FormMainFrame frame = (FormMainFrame)UILogicController.MainFrame;
             IProgressable progressable = frame.Progressable;
             // Progress has two steps: step 1 before the conversion and step 2 after the commit.
             progressable.Reset(opName, 2);

@@ -18,6 +18,18 @@ namespace GALDELIO.CPro2DBase.UI
 
     public partial class OperationToolAttachment : OperationTransaction, IParameterizable, IObjectsModifier, IObjectsCreator
     {
+        private readonly ToolpathModel myToolpathModel;
+        private readonly ToolModel myToolModel;
+        private readonly OperationParametersContainer myParameters = new OperationParametersContainer();
+
+        public OperationToolAttachment()
+            : base((int)OperationID2DBase.ToolAttachment)
+        {
+            myToolpathModel = new ToolpathModel(UILogicController.Document as OccDocument);
+            myToolModel = new ToolModel(UILogicController.Document as OccDocument);
+            UILogicController.Instance.DocumentSet += OnDocumentSet;
+        }
+
         #region IObjectsCreator
         public event EventHandler<ObjectCollectionEventArgs> NewObjectsCreated;
         #endregion
@@ -114,7 +126,7 @@ namespace GALDELIO.CPro2DBase.UI
             // enumerating that same list would break its enumerator.
             try
             {
-                ObjectWithComponents anEntry = null;
+                ObjectWithComponents anEntry = default(ObjectWithComponents);
                 while (myEnum.MoveNext())
                 {
                     anEntry = myEnum.Current;

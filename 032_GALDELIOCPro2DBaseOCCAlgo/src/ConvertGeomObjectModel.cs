@@ -22,5 +22,21 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
             : base(doc)
         {
         }
+
+        /// <summary>
+        /// Converts paths into toolpaths made with a tool. The conversion is the kernel's; the
+        /// stand-in kernel computes no toolpaths, so nothing is converted and the call reports false.
+        /// </summary>
+        public bool ConvertFromPaths(System.Collections.Generic.IList<int> thePaths, int theToolID, out System.Collections.Generic.IList<int> theToolpaths,
+            out System.Collections.Generic.IList<int> theDrillings, out System.Collections.Generic.IList<int> theFinalPaths,
+            out System.Collections.Generic.IList<int> theVoidAreas, out System.Collections.Generic.IList<int> theDrillHoles)
+        {
+            theToolpaths = new System.Collections.Generic.List<int>();
+            theDrillings = new System.Collections.Generic.List<int>();
+            theFinalPaths = new System.Collections.Generic.List<int>();
+            theVoidAreas = new System.Collections.Generic.List<int>();
+            theDrillHoles = new System.Collections.Generic.List<int>();
+            return false;
+        }
     }
 }

@@ -76,5 +76,34 @@ namespace GALDELIO.Core.OCC.Common
             }
             return theNotDeleted.Count == 0;
         }
+
+        /// <summary>
+        /// Attaches a tool to toolpaths: each toolpath is made with the tool from then on and is
+        /// selected afterwards. The elements' geometry is the kernel's, so no toolpath is split
+        /// and none is created here.
+        /// </summary>
+        /// <returns>false when the tool or one of the toolpaths is unknown.</returns>
+        public bool ToolAttachment(IList<ObjectWithComponents> theToolpaths, IList<int> theModified, IList<int> theCreated, IList<int> theSelection, int theToolID)
+        {
+            if (getObject(theToolID, ObjectType.ToolObject) == null)
+            {
+                return false;
+            }
+            foreach (ObjectWithComponents component in theToolpaths)
+            {
+                NativeObject toolpath = getObject(component.ID, ObjectType.ToolpathObject);
+                if (toolpath == null)
+                {
+                    return false;
+                }
+                setLink(toolpath, LinkTool, theToolID);
+                if (!theModified.Contains(component.ID))
+                {
+                    theModified.Add(component.ID);
+                    theSelection.Add(component.ID);
+                }
+            }
+            return true;
+        }
     }
 }
