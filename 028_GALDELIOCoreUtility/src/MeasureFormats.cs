@@ -12,6 +12,8 @@ namespace GALDELIO.Core.Utility
                               [System.ComponentModel.Description("IT_MICROMETERS")]  Micrometers, 
                               [System.ComponentModel.Description("IT_INCHES")]        Inches,        
                               [System.ComponentModel.Description("IT_MILS")]          Mils,
+                              // Name under which the 2D base layer's forms (029) name millimetres.
+                              [System.ComponentModel.Description("IT_MILLIMETERS")] milli = Millimeters,
                               // The other names carry their unit's description, since a value's name may come back as any of them.
                               [System.ComponentModel.Description("IT_METERS")] Meter = Meters, [System.ComponentModel.Description("IT_CENTIMETERS")] Centimeter = Centimeters,
                               [System.ComponentModel.Description("IT_MILLIMETERS")] Millimeter = Millimeters, [System.ComponentModel.Description("IT_MILLIMETERS")] mm = Millimeters,
@@ -21,13 +23,19 @@ namespace GALDELIO.Core.Utility
     /// Define the unit of Time
     /// </summary>
     public enum TimeUnits { Seconds,
-                            Milliseconds};
+                            Milliseconds,
+                            // Names under which the 2D base layer's forms (029) name seconds.
+                            Second = Seconds,
+                            seconds = Seconds};
 
     /// <summary>
     /// Define the unit of Angles
     /// </summary>
     public enum AngleUnits { Radians,
-                             Degrees };
+                             Degrees,
+                             // Names under which the 2D base layer's forms (029) name degrees.
+                             Degree = Degrees,
+                             degree = Degrees };
 
     /// <summary>
     /// Public enumeration for the measurement type.

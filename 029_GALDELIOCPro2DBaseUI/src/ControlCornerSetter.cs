@@ -152,5 +152,18 @@ namespace GALDELIO.CPro2DBase.UI
             }
         }
 #endregion
+
+        /// <summary>
+        /// true if the corners are set in the dialog; the dialog then shows the surface level.
+        /// </summary>
+        public bool Editable { get; set; }
+
+        /// <summary>
+        /// true while the corners are set in the dialog (Editable).
+        /// </summary>
+        public bool EditMode
+        {
+            get { return Editable; }
+        }
     }
 }

@@ -53,10 +53,10 @@ namespace GALDELIO.CPro2DBase.UI
       double upperRightX;
       double upperRightY;
 
-      UnitSystemInfo uis = ApplicationBase.Current.ApplicationSetup.CurrentUnitSystem;
+      UnitSystemInfo uis = UnitSystem.UserUnits;
       // The unit name is added to both labels so every number in the dialog reads in the current
       // unit system.
-      lengthUnitInCurSect = (string)uis.LengthUnit.ConvertTo(typeof(string));
+      lengthUnitInCurSect = UnitSystem.GetUnitNotation(uis.LengthUnit);
       this.labelPosition.SetTextThreadSave(
           GlobalStrings.PROPERTY_PROJECT_PAN_POSITION + " (" + lengthUnitInCurSect + "):");
       this.labelSurfaceLevel.SetTextThreadSave(GlobalStrings.PROPERTY_MACHINE_SURFACE_LEVEL + " (" + lengthUnitInCurSect + "):");
@@ -122,9 +122,9 @@ namespace GALDELIO.CPro2DBase.UI
     {
       // Corner changes are passed on only when something has subscribed; otherwise they are
       // dropped.
-      if (cw != null)
+      if (LowerLeftChanged != null)
       {
-        cw(theSender, theArgs);
+        LowerLeftChanged(theSender, theArgs);
       }
     }
 
@@ -135,9 +135,9 @@ namespace GALDELIO.CPro2DBase.UI
     /// <param name="theArgs"> the argurments</param>
     private void CornerSetter_UpperRightChanged(object theSender, Point4DEventArgs theArgs)
     {
-      if (cx != null)
+      if (UpperRightChanged != null)
       {
-        cx(theSender, theArgs);
+        UpperRightChanged(theSender, theArgs);
       }
     }
 
@@ -148,9 +148,9 @@ namespace GALDELIO.CPro2DBase.UI
     /// <param name="theArgs"> the argurments</param>
     private void CornerSetter_PositionChanged(object theSender, Point4DEventArgs theArgs)
     {
-      if (cy != null)
+      if (PositionChanged != null)
       {
-        cy(theSender, theArgs);
+        PositionChanged(theSender, theArgs);
       }
     }
 
@@ -225,9 +225,9 @@ namespace GALDELIO.CPro2DBase.UI
       this.labelMachineAction.SetTextThreadSave(this.labelMachineAction.Text + GlobalStrings.DEVICE_SUBSTRATE_SURFACE_DETECTION_ON);
 
       // The host is told last, after every input has been switched for the new job type.
-      if (cz != null)
+      if (ApplicationModeChanged != null)
       {
-        cz(this, new EventArgs());
+        ApplicationModeChanged(this, new EventArgs());
       }
     }
     #endregion

@@ -1,6 +1,7 @@
 using GALDELIO.Core.Client;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.UI.Common;
+using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Maths;
@@ -80,6 +81,16 @@ namespace GALDELIO.CPro2DBase.UI
         {
             // The chained constructor runs first, then the designer controls are created here.
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// Initializes the dialog's state; theIsWeldingMode tells whether it serves a welding scenario.
+        /// </summary>
+        public FormMaterialParameters(bool theIsWeldingMode)
+        {
+            myIs25DPossible = true;
+            myIsModeChangeEnabled = true;
+            m_IsWeldingMode = theIsWeldingMode;
         }
         #endregion
 
@@ -205,7 +216,7 @@ namespace GALDELIO.CPro2DBase.UI
             }
             set
             {
-                ThreadSafeAccess.SetComboBoxSelection(this, this.myMaterialTypeComboBox, value);
+                ThreadSafeAccess.SetComboBoxSelectedItem(this, this.myMaterialTypeComboBox, value);
             }
         }
 
@@ -304,7 +315,7 @@ namespace GALDELIO.CPro2DBase.UI
                 // code does not raise the corner setter's change handler; it is attached again
                 // afterwards.
                 myCornerSetter.PositionChanged -= new System.EventHandler<Point4DEventArgs>(CornerSetter_PositionChanged);
-                myCornerSetter.AssignPosition(value);
+                myCornerSetter.ActualPosition = value;
                 myCornerSetter.PositionChanged += new System.EventHandler<Point4DEventArgs>(CornerSetter_PositionChanged);
             }
         }

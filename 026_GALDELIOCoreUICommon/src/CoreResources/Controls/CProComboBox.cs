@@ -47,5 +47,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
             Text = CoreTranslation.GetTranslation(LocKey, theContext);
             return true;
         }
+
+        public StyleTheme StyleTab { get { return VisualTheme; } set { VisualTheme = value; } }
     }
 }

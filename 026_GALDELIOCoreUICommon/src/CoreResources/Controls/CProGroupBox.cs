@@ -40,5 +40,9 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
             Text = CoreTranslation.GetTranslation(LocKey, theContext);
             return true;
         }
+
+        public StyleTheme StyleTab { get { return VisualTheme; } set { VisualTheme = value; } }
+        public Color CornerColor { get; set; }
+        public Color BorderPenColor { get { return BorderColor; } set { BorderColor = value; } }
     }
 }

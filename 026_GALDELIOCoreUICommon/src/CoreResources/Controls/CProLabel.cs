@@ -47,5 +47,9 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
             Text = CoreTranslation.GetTranslation(LocKey, theContext);
             return IsLocalized = true;
         }
+
+        public string LookupKey { get { return LocKey; } set { LocKey = value; } }
+        public bool HasColon { get; set; }
+        public void SetTextThreadSave(string theText) { GALDELIO.Core.Utility.UI.ThreadSafeAccess.SetControlText(this, theText); }
     }
 }

@@ -66,5 +66,10 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         }
 
         public static void SetUserUnit(CProNumericUpDown theControl, string theUnit) { theControl.UserUnit = theUnit; }
+
+        public StyleTheme StyleTab { get { return VisualTheme; } set { VisualTheme = value; } }
+        public UnitSystemInfo UnitInfo { get { return UserUnits; } set { UserUnits = value; } }
+        public UnitSystemInfo UnitSystemInfo { get { return UserUnits; } set { UserUnits = value; } }
+        public ValueRangeType ValueRange { get { return ValueRangeType; } set { ValueRangeType = value; } }
     }
 }

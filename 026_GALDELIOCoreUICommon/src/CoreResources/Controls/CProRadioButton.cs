@@ -27,5 +27,13 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
             Text = CoreTranslation.GetTranslation(LocKey, theContext);
             return true;
         }
+
+        public StyleTheme StyleTab { get { return VisualTheme; } set { VisualTheme = value; } }
+        public TextRenderingHint TextRenderingHint { get { return TextRendering; } set { TextRendering = value; } }
+        public string LookupKey { get { return LocKey; } set { LocKey = value; } }
+        public Color CircleColor { get; set; }
+        public Color FrameColor { get; set; }
+        public Color HoverColor { get; set; }
+        public bool HoverEnabled { get; set; }
     }
 }

@@ -26,5 +26,8 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
             for (int i = StepValues.Count - 1; i >= 0; i--)
                 if ((decimal)StepValues[i] < Value) { Value = Math.Max(Minimum, (decimal)StepValues[i]); return; }
         }
+
+        public void SetRange(decimal theMinimum, decimal theMaximum) { ThreadSafeAccess.SetNumericMinMax(this, theMinimum, theMaximum); }
+        public void SetValue(decimal theValue) { ThreadSafeAccess.SetNumericValue(this, theValue); }
     }
 }

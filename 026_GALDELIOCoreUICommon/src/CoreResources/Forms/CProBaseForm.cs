@@ -72,6 +72,9 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Forms
 
         /// <summary>The title bar (caption) is shown; without it the form has no border.</summary>
         public bool CaptionVisible { get { return FormBorderStyle != FormBorderStyle.None; } set { if (!value) FormBorderStyle = FormBorderStyle.None; else if (FormBorderStyle == FormBorderStyle.None) FormBorderStyle = FormBorderStyle.Sizable; } }
+
+        public string LookupKey { get { return LocKey; } set { LocKey = value; } }
+        public string SettingsKey { get; set; }
     }
 
     /// <summary>Style of a kit form.</summary>
