@@ -263,6 +263,11 @@ namespace GALDELIO.CPro2DBase.UI
         }
 
         #endregion
+
+        /// <summary>
+        /// The machine's helper for the material parameters operation.
+        /// </summary>
+        public abstract OperationMaterialParametersHelper OperationMaterialParametersHelperObject(OperationMaterialParameters theOperation);
     }
 
     #endregion

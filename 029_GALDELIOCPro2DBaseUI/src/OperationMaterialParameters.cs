@@ -31,6 +31,30 @@ namespace GALDELIO.CPro2DBase.UI
     /// </summary>
     public partial class OperationMaterialParameters : OperationController, IParameterizable
     {
+        private MachineLogicController myMachine;
+        private Machine2D myMachineController;
+        private OperationMaterialParametersHelper myHelper;
+        private FormMaterialParameters myDialog;
+        private readonly GALDELIOToolLibrary myToolLibrary;
+        private readonly OperationParametersContainer myParameters = new OperationParametersContainer();
+        private Dictionary<string, string> myMaterialGUIDs;
+        private Rect2D myBackUpArea = new Rect2D();
+        private Rect2D myTempMaterialArea;
+        private Point2D myMaterialSize = new Point2D(0, 0);
+        private DepthProcessMode myProcessMode;
+        private bool myOldCoverMonitoring;
+        private bool myIs25DPrepared;
+        private bool myWasMouseMoverActive;
+        private bool myWasJoystickActive;
+
+        public OperationMaterialParameters()
+            : base((int)OperationID2DBase.MaterialParameters)
+        {
+            myDialog = new FormMaterialParameters();
+            OperationView = myDialog;
+            myToolLibrary = UILogicController.Instance.ToolLibrary;
+        }
+
         #region Properties
 
         /// <summary>

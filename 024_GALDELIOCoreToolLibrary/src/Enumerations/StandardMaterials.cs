@@ -53,6 +53,18 @@ namespace GALDELIO.Core.ToolLibrary.Enumerations {
         /// indistinguishable once reloaded.
         /// </summary>
         [GUID("79d49922-791f-4a9d-abf6-9ddaecb74984")]
-        NECURON_1300
+        NECURON_1300,
+        // Materials the 2D base layer (029) names that this library's list does not hold. They
+        // carry no GUID, so no stored material matches them.
+        Steel,
+        AlNi,
+        CuInvarCu,
+        Aluminium,
+        WhiteWax,
+        Defoaming,
+        FR2,
+        FR4Free,
+        HF,
+        Kapton
     }
 }

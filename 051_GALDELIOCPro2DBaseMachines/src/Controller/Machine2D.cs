@@ -355,5 +355,13 @@ namespace GALDELIO.CPro2DBase.Machines.Controller
         protected abstract Result internalExitClient();
         protected abstract Result internalInit();
         protected abstract void setMainApplicationForm(Form theForm);
+
+        protected GALDELIO.CPro2DBase.Machines.Auxiliaries.HeadController m_BaseHeadController;
+
+        /// <summary>The machine's head (its soft frame gives the working area).</summary>
+        public GALDELIO.CPro2DBase.Machines.Auxiliaries.HeadController BaseHeadController
+        {
+            get { return m_BaseHeadController; }
+        }
     }
 }
