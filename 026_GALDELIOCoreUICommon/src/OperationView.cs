@@ -738,5 +738,10 @@ namespace GALDELIO.Core.UI.Common
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}
+
+		/// <summary>
+		/// Whether the view offers finding and centering (a fiducial); views that have the command show it accordingly.
+		/// </summary>
+		public bool FindAndCenterVisible { get; set; }
 	}
 }

@@ -19,20 +19,20 @@ namespace GALDELIO.CPro2DBase.UI
                 AlignmentParameters param = new AlignmentParameters();
 
                 // Parameters concerning the image analysis
-                param.MinimumQuality = (double)numericUpDownMinQuality.Value;
-                param.AreaSizeMillimeter = (double)numericUpDownAreaLength.Value;
+                param.MinFiducialQuality_percent = (double)numericUpDownMinQuality.Value;
+                param.SearchAreaLength_mm = (double)numericUpDownAreaLength.Value;
                 // The int casts truncate any fractional part; with 0 decimal places the control
                 // holds whole numbers anyway.
-                param.MinimumScore = (int)cProNumericUpDownMinScore.Value;
-                param.DiameterTolerance = (double)numericUpDownDiameterTolerance.Value;
+                param.MinFiducialScore = (int)cProNumericUpDownMinScore.Value;
+                param.DiameterTolerance_mm = (double)numericUpDownDiameterTolerance.Value;
 
                 // Parameters concerning the alignment process
                 param.ManualCentering = radioButtonManualCenteringYes.Checked;
-                param.MaximumCenteringTries = (int)numericUpDownMaxCenteringTries.Value;
-                param.ShowFiducialTime = (int)numericUpDownShowFiducialTime.Value;
+                param.MaxCenteringTries = (int)numericUpDownMaxCenteringTries.Value;
+                param.ShowFiducialTime_s = (int)numericUpDownShowFiducialTime.Value;
                 param.AskForAcceptance = radioButtonAskForAccYes.Checked;
                 param.StepAndRepeatFiducials = radioButtonStepAndRepeatFiducialsYes.Checked;
-                param.DistanceToDirectCenter = (double)numericUpDownDistanceDirect.Value;
+                param.DistanceForDirectAcceptance_mm = (double)numericUpDownDistanceDirect.Value;
 
                 return param;
             }
@@ -45,13 +45,13 @@ namespace GALDELIO.CPro2DBase.UI
                 }
 
                 // Parameters concerning the image analysis
-                numericUpDownMinQuality.Value = (decimal)value.MinimumQuality;
+                numericUpDownMinQuality.Value = value.MinFiducialQuality_percent;
                 // Assigning a NumericUpDown value outside its Minimum..Maximum throws
                 // ArgumentOutOfRangeException, so a stored value beyond the control's range aborts
                 // loading partway, leaving earlier controls updated and later ones unchanged.
-                numericUpDownAreaLength.Value = (decimal)value.AreaSizeMillimeter;
-                cProNumericUpDownMinScore.Value = (decimal)value.MinimumScore;
-                numericUpDownDiameterTolerance.Value = (decimal)value.DiameterTolerance;
+                numericUpDownAreaLength.Value = value.SearchAreaLength_mm;
+                cProNumericUpDownMinScore.Value = value.MinFiducialScore;
+                numericUpDownDiameterTolerance.Value = value.DiameterTolerance_mm;
 
                 // Parameters concerning the alignment process
                 radioButtonManualCenteringYes.Checked = value.ManualCentering;
@@ -59,13 +59,13 @@ namespace GALDELIO.CPro2DBase.UI
                 // programmatically does not check its partner; setting only the Yes button could
                 // leave the pair with neither checked.
                 radioButtonManualCenteringNo.Checked = !value.ManualCentering;
-                numericUpDownMaxCenteringTries.Value = (decimal)value.MaximumCenteringTries;
-                numericUpDownShowFiducialTime.Value = (decimal)value.ShowFiducialTime;
+                numericUpDownMaxCenteringTries.Value = value.MaxCenteringTries;
+                numericUpDownShowFiducialTime.Value = value.ShowFiducialTime_s;
                 radioButtonAskForAccYes.Checked = value.AskForAcceptance;
                 radioButtonAskForAccNo.Checked = !value.AskForAcceptance;
                 radioButtonStepAndRepeatFiducialsYes.Checked = value.StepAndRepeatFiducials;
                 radioButtonStepAndRepeatFiducialsNo.Checked = !value.StepAndRepeatFiducials;
-                numericUpDownDistanceDirect.Value = (decimal)value.DistanceToDirectCenter;
+                numericUpDownDistanceDirect.Value = value.DistanceForDirectAcceptance_mm;
             }
         }
 

@@ -11,6 +11,7 @@ using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.CPro2DBase.ATE;
+using BaseDescriptorObject = GALDELIO.Core.OCC.Common.BaseDescriptorObject;
 
 namespace GALDELIO.CPro2DBase.UI
 {

@@ -11,6 +11,7 @@ using CoreResources = GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
 using GALDELIO.Core.Utility.UI;
+using BaseDescriptorObject = GALDELIO.Core.OCC.Common.BaseDescriptorObject;
 
 
 namespace GALDELIO.CPro2DBase.UI
@@ -164,7 +165,7 @@ namespace GALDELIO.CPro2DBase.UI
 					messageKey = "PositionMessage5";
 			}
 
-			myMessageTextBox.Text = LIBRARY_RESOURCES.GetString(messageKey);
+			myMessageTextBox.Text = ResourceUtils.GetString(messageKey);
 		}
 
 		public void InitializeFiducialLayers(Object[] theObjects)

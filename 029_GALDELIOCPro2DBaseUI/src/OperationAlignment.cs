@@ -16,6 +16,7 @@ using System.Threading;
 using System.Windows.Forms;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling;
 using Type = GALDELIO.Core.Client.IContracts.Enumerations.Type;
+using BaseDescriptorObject = GALDELIO.Core.OCC.Common.BaseDescriptorObject;
 
 namespace GALDELIO.CPro2DBase.UI
 {
@@ -24,6 +25,43 @@ namespace GALDELIO.CPro2DBase.UI
     /// </summary>
     public partial class OperationAlignment : GALDELIO.Core.UI.OperationTransaction, IParameterizable
     {
+        private readonly LayerModel myLayerModel;
+        private readonly PhaseModel myPhaseModel;
+        private readonly FilterObjectType myFilter = new FilterObjectType();
+        private readonly OperationParametersContainer myParameters = new OperationParametersContainer();
+        private bool myIsManualCenteringMode;
+        private System.Windows.Forms.DialogResult myManualCenteringResult = System.Windows.Forms.DialogResult.None;
+
+        public OperationAlignment()
+            : base((int)OperationID2DBase.Alignment)
+        {
+            OccDocument aDocument = GALDELIO.Core.UI.UILogicController.Document as OccDocument;
+            myLayerModel = new LayerModel(aDocument);
+            myPhaseModel = new PhaseModel(aDocument);
+            myFilter.Document = aDocument;
+            // The objects the fiducials are taken from (getToolpathOrGeomFiducials).
+            foreach (ObjectType aType in new ObjectType[] { ObjectType.Geom, ObjectType.Pad, ObjectType.Layer, ObjectType.Phase })
+                myFilter.ObjectTypes.Add(aType);
+            FormAlignment aForm = new FormAlignment();
+            aForm.FiducialLayerChanged += onFiducialContainerObjectChanged;
+            aForm.ManualCenteringOperationCalled += onManualCenteringOperationCalled;
+            OperationView = aForm;
+            GALDELIO.Core.UI.UILogicController.Instance.DocumentSet += OnDocumentSet;
+        }
+
+        /// <summary>
+        /// Shows the dialog with the fiducial sources and the stored parameters; while it is open
+        /// only fiducial sources are selected.
+        /// </summary>
+        private void showOperationView()
+        {
+            myManualCenteringResult = System.Windows.Forms.DialogResult.None;
+            ((FormAlignment)OperationView).InitializeFiducialLayers(getSourceFiducialContainers());
+            updateParametersInForm();
+            GALDELIO.Core.UI.UILogicController.SelectionController.InstallFilter(myFilter);
+            OperationView.ShowView(GALDELIO.Core.UI.UILogicController.MainFrame);
+        }
+
         #region methods
 
         /// <summary>
@@ -882,7 +920,7 @@ namespace GALDELIO.CPro2DBase.UI
             isFiducialFound = false;
             FiducialSearchResult searchResult = default(FiducialSearchResult);
             Result retResult = ((Imaging_Base)((CameraController)((Machine2D)((MachineLogicController)UILogicController.Instance2DBase.MachineController).Machine).Camera).SearchControllerNT)
-                .FindCircle(Imaging_Base.CircleType.Fiducial, Imaging_Base.AlgoType.Manual, ref isFiducialFound, ref searchResult);
+                .FindCircle(Imaging_Base.CircleType.Fiducial, Imaging_Base.AlgoType.Manual, out isFiducialFound, out searchResult);
             // A failed search returns its error, and "not found" returns OK with isFiducialFound
             // false, so callers must check both.
             if (retResult != Result.OK)
@@ -909,7 +947,7 @@ namespace GALDELIO.CPro2DBase.UI
                         // isFiducialFound then reflects that second search only.
                         Thread.Sleep(150);
                         retResult = ((Imaging_Base)((CameraController)((Machine2D)((MachineLogicController)UILogicController.Instance2DBase.MachineController).Machine).Camera).SearchControllerNT)
-                            .FindCircle(Imaging_Base.CircleType.Fiducial, Imaging_Base.AlgoType.Manual, ref isFiducialFound, ref searchResult);
+                            .FindCircle(Imaging_Base.CircleType.Fiducial, Imaging_Base.AlgoType.Manual, out isFiducialFound, out searchResult);
                     }
                 }
             }

@@ -114,4 +114,16 @@ namespace GALDELIO.CPro2DBase.UI
 		Auxiliary = 1,
 	}
 	#endregion
+
+	#region PhaseTDTypes
+	/// <summary>
+	/// Technologies of the phases that hold fiducials, with the values of the layer technology
+	/// descriptors (LayerModel.TD_DRILLING, LayerModel.TD_FIDUCIALS).
+	/// </summary>
+	public enum PhaseTDTypes : int
+	{
+		Drilling = 2,
+		Fiducial = 9
+	}
+	#endregion
 }
