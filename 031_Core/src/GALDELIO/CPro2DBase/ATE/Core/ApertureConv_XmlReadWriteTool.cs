@@ -38,5 +38,5 @@ namespace GALDELIO.CPro2DBase.ATE.Core
     /// Decimal means coordinates carry an explicit decimal point, so Digits is not needed to place
     /// it.
     /// </summary>
-    public enum ViewZeros { Trailing, Leading, Decimal, None };
+    public enum ViewZeros { Trailing, Leading, Decimal, None = Decimal };
 }

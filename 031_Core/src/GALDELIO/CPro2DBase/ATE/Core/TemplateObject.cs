@@ -54,6 +54,14 @@ namespace GALDELIO.CPro2DBase.ATE.Core
             set { this.m_List = value; }
         }
 
+        /// <summary>
+        /// The template shows by its name (the editor's tree node text).
+        /// </summary>
+        public override string ToString()
+        {
+            return this.m_Name;
+        }
+
         public class TemplateParameters
         {
             private Config m_Configuration;
