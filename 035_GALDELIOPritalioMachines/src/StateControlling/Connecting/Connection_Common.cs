@@ -45,6 +45,16 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
     public abstract partial class Connection_Common : Connection
     {
         /// <summary>
+        /// After the next failed connect the devices are searched for automatically.
+        /// </summary>
+        private bool m_StartAutoSearchAfterNextFailure;
+
+        protected Connection_Common(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio)
+            : base(thePritalio)
+        {
+        }
+
+        /// <summary>
         /// Executes the operation no connection information.
         /// </summary>
         /// <param name="isConnectionEstablished">if set to <c>true</c> [is connection established].</param>
