@@ -109,6 +109,15 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
         }
 
         /// <summary>
+        /// Switches the machine view to the given phase: its components become the selectable ones.
+        /// </summary>
+        /// <param name="thePhaseObjectID">Phase ID</param>
+        public void SwitchPhase(int thePhaseObjectID)
+        {
+            UpdatePhaseSelectability(thePhaseObjectID);
+        }
+
+        /// <summary>
         /// Clears the transformations.
         /// </summary>
         public void ClearTransformations(bool isRecomputePrs)
