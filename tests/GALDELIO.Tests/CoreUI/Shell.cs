@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using GALDELIO.Core.Client.IContracts.Enumerations.Type;
+using GALDELIO.Core.IContracts;
+using GALDELIO.Core.IContracts.EventArgs;
+using GALDELIO.Core.UI;
+using GALDELIO.Core.UI.Common;
+using TD.SandDock;
+
+namespace GALDELIO.Tests.CoreUI
+{
+    /// <summary>
+    /// The host a derived application gives the core UI: a main frame with a document view and a
+    /// layer view, and a logic controller holding the services the operations reach through it.
+    /// </summary>
+    internal sealed class Frame : FormMainFrame
+    {
+        public override void CreateViews()
+        {
+            myViews[ViewType.View2D] = new UserTabbedDocument { Text = "2D" };
+            myViews[ViewType.LayerView] = new UserDockableWindow { Text = "Layers" };
+            SizeF aSize = new SizeF(1f, 1f);
+            DockContainer aLeft = createDockContainer(DockStyle.Left);
+            DockControl[] aTools = { myViews[ViewType.LayerView] };
+            aLeft.Controls.AddRange(aTools);
+            aLeft.LayoutSystem = new SplitLayoutSystem(aSize, Orientation.Horizontal,
+                new LayoutSystemBase[] { new ControlLayoutSystem(aSize, aTools, aTools[0]) });
+            DockContainer aCentre = createDockContainer(DockStyle.Fill);
+            DockControl[] aDocuments = { myViews[ViewType.View2D] };
+            aCentre.Controls.AddRange(aDocuments);
+            aCentre.LayoutSystem = new SplitLayoutSystem(aSize, Orientation.Horizontal,
+                new LayoutSystemBase[] { new DocumentLayoutSystem(aSize, aDocuments, aDocuments[0]) });
+            base.CreateViews();
+        }
+    }
+
+    internal sealed class Shell : UILogicController
+    {
+        public Shell(IDocument theDocument = null)
+        {
+            // The shared settings folder stands as an installation leaves it, with the shipped defaults.
+            Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
+                GALDELIO.Core.Utility.ApplicationInfo.ProductSubDirectory));
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ConfigWindows", "DefaultSettingsCore.xml"),
+                Path.Combine(SettingsConfiguration.GetGlobalConfigPath(), SettingsConfiguration.GlobalSettingsFileName), true);
+            mySettingsController = new SettingsController(ApplicationType.Pritalio);
+            myPrefController = new PreferencesController(mySettingsController);
+            foreach (GALDELIO.Core.UI.Common.Parameter aParameter in Enum.GetValues(typeof(GALDELIO.Core.UI.Common.Parameter)))
+                myPrefController.RegisterParameter((int)aParameter, aParameter.ToString(), aParameter.ToString(), ParameterScope.Global);
+            myMainFrame = new Frame();
+            myMainFrame.InitializeComponents();
+            myMainFrame.InitializeViews();
+            myOperationTracker = new OperationTracker();
+            myMessageViewController = new MessageViewController();
+            mySelectionController = new SelectionController(myMainFrame);
+            myDisplayController = new DisplayController();
+            myOperationStack = createOperationStack();
+            myDocument = theDocument;
+        }
+
+        public override SystemConfigurationType SystemConfigurationToolLibrary { get { return default(SystemConfigurationType); } }
+        protected override void checkTemplates() { }
+        protected override void createViewControllers() { }
+        protected override bool setDocument(IDocument theNewDocument, bool isQuietMode) { myDocument = theNewDocument; return true; }
+        public override ApplicationType GetApplicationType() { return ApplicationType.Pritalio; }
+        public override void DisplayNewObjects(object theSender, ObjectCollectionEventArgs theArgs) { }
+        public override void SetObjectsNames(IList<int> theObjectIDs, Dictionary<ObjectType, IList<int>> theTypeToObjs) { }
+    }
+}

@@ -1,0 +1,45 @@
+using System.Drawing;
+using System.Windows.Forms;
+using GALDELIO.Core.IContracts;
+using GALDELIO.Core.OCC.Common;
+using GALDELIO.Core.UI.View3D;
+using Xunit;
+
+namespace GALDELIO.Tests.View3D
+{
+    public class ViewControllerTests
+    {
+        [Fact]
+        public void ObjectsShownBeforeTheViewHasItsWindowAppearWithItAndAreErasedOnRequest()
+        {
+            using (var document = new OccDocument())
+            using (var form = new Form())
+            {
+                int board = document.AddRootObjectType("Board", true), pads = document.AddRootObjectType("Pads", true);
+                var tab = new TabWindow(new ViewWindow(new ViewPort2D()), false) { Dock = DockStyle.Fill };
+                var view = new ViewController(tab.View.GetViewPort(), ViewType.View2D);
+                view.CreateContexts(false, false);
+
+                view.Display(new[] { board, pads }, 1, Color.Red, null);
+                Assert.False(view.IsDisplayed(board));
+                view.EraseObjects(new[] { pads });
+                form.Controls.Add(tab);
+                form.Show();
+                Application.DoEvents();
+                Assert.True(view.IsDisplayed(board));
+                Assert.False(view.IsDisplayed(pads));
+                Assert.Equal(Color.Red.ToArgb(), view.GetColor(board).ToArgb());
+
+                view.Redisplay(new[] { board, pads }, null);
+                Assert.False(view.IsDisplayed(pads));
+                view.Display(new[] { pads }, 1, Color.Blue, null);
+                view.EraseObjects(new[] { board });
+                Assert.False(view.IsDisplayed(board));
+                Assert.True(view.IsDisplayed(pads));
+                view.EraseAll();
+                Assert.False(view.IsDisplayed(pads));
+                form.Close();
+            }
+        }
+    }
+}
