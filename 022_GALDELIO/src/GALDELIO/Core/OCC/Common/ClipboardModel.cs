@@ -6,13 +6,14 @@ namespace GALDELIO.Core.OCC.Common
 
   /// <summary>
   /// Copies, cuts and pastes objects of a document. The clipboard keeps its own copies of the
-  /// objects, so they can be pasted after the originals changed or were removed.
+  /// objects, so they can be pasted after the originals changed or were removed. There is one
+  /// clipboard: the cut, copy and paste operations each hold a model of their own.
   /// </summary>
   public class ClipboardModel : BaseModel
   {
     private readonly Dictionary<ObjectType, bool> myAvailableTypes = new Dictionary<ObjectType, bool>();
 
-    private readonly List<NativeObject> myClipboard = new List<NativeObject>();
+    private static readonly List<NativeObject> myClipboard = new List<NativeObject>();
 
     public ClipboardModel(OccDocument theDocument)
       : base(theDocument)
