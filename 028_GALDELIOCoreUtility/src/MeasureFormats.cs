@@ -47,7 +47,9 @@ namespace GALDELIO.Core.Utility
                               MET_METRIC = Length,
                               OneDimensional = Length,
                               Metric = Length, GeneralDim = Length, MilliMeter = Length, Milli = Length, Position = Length,
-                              Percentage = Percent};
+                              Percentage = Percent,
+                              // Name under which the 2D base UI layer (029) names lengths.
+                              UnitLength = Length};
 
     /// <summary>
     /// Flags to convert values in string representations.
@@ -98,6 +100,9 @@ namespace GALDELIO.Core.Utility
         Position = 14,
         Full = 15,
         PositiveInteger = 16,
-        StrictlyPositive = 17
+        StrictlyPositive = 17,
+        // Names under which the 2D base layer's forms (029) name the same ranges.
+        Natural = PositiveInteger,
+        All = Full
     }
 }
