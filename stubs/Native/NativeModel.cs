@@ -255,5 +255,8 @@ namespace GALDELIO.Core.OCC.UnmanagedCommon
                 return (NativeModelData)formatter.Deserialize(stream);
             }
         }
+
+        /// <summary>The geometry operations handed to the kernel: name, objects and values, as given.</summary>
+        public readonly List<Tuple<string, int[], double[]>> GeometryOperations = new List<Tuple<string, int[], double[]>>();
     }
 }

@@ -141,10 +141,11 @@ namespace GALDELIO.Core.OCC.UnmanagedCommon
         /// <summary>
         /// Transforms the geometry of objects (translate, rotate, scale, mirror, copy, invert) or
         /// measures it (box, centre, inertia axes); 1 when done. The stand-in kernel holds no
-        /// geometry, so nothing is done and no measure is given.
+        /// geometry, so nothing is done and no measure is given; the model keeps what it was handed.
         /// </summary>
         public static int native_geometryOperation(ModelNative* theModel, string theOperation, int[] theObjectIDs, double[] theValues)
         {
+            NativeModel.Find(theModel)?.GeometryOperations.Add(Tuple.Create(theOperation, (int[])theObjectIDs.Clone(), (double[])theValues.Clone()));
             return 0;
         }
 

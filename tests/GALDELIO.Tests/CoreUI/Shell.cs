@@ -53,6 +53,7 @@ namespace GALDELIO.Tests.CoreUI
             myMainFrame = new Frame();
             myMainFrame.InitializeComponents();
             myMainFrame.InitializeViews();
+            myProgressable = myMainFrame.Progressable;
             myOperationTracker = new OperationTracker();
             myMessageViewController = new MessageViewController();
             mySelectionController = new SelectionController(myMainFrame);

@@ -1664,5 +1664,13 @@ namespace GALDELIO.Core.UI.View3D
 			if (theIsUpdateView)
 				UpdateView ();
 		}
+
+		/// <summary>
+		/// The kind of view given at construction: the display and selection controllers pick views by it.
+		/// </summary>
+		public override ViewType Type ()
+		{
+			return myType;
+		}
 	}
 }

@@ -1,0 +1,77 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using GALDELIO.Core.IContracts;
+using GALDELIO.Core.OCC.Common;
+using GALDELIO.Core.OCC.UnmanagedCommon;
+using GALDELIO.Core.UI;
+using GALDELIO.Core.UI.View3D;
+using GALDELIO.Core.Utility.EventArgs;
+using Xunit;
+
+namespace GALDELIO.Tests.CoreUI
+{
+    public class TransformOperationTests
+    {
+        /// <summary>The application's transform operation: it transforms 2D objects.</summary>
+        private sealed class Transform : OperationTransform
+        {
+            protected override TypeOfTransformDialog defineDialogTypeBySelectedObjs() { return TypeOfTransformDialog.OnlyFor2DObjects; }
+        }
+
+        [Fact]
+        public unsafe void TheDialogsMoveRotationAndScaleReachTheKernelForTheSelectedObjectsAndARefusalLeavesNoUndoStep()
+        {
+            using (var aDocument = new OccDocument())
+            {
+                int aBoard = aDocument.AddRootObjectType("Board", true), aPads = aDocument.AddRootObjectType("Pads", true);
+                new Shell(aDocument);
+                UILogicController.SelectionController.OnAfterSetNewDocument(null, new DocumentEventArgs(aDocument));
+                UILogicController.SelectionController.SetSelected(new[] { aBoard, aPads });
+                var aView = new ViewController(new ViewPort2D(), ViewType.View2D);
+                aView.CreateContexts(false, false);
+                UILogicController.DisplayController.InstallDisplayView(aView);
+                var aTransform = new Transform();
+                aTransform.Start();
+                var aDialog = (FormTransform)aTransform.OperationView;
+                var aTabs = (TabControl)aDialog.Controls.Find("myTabCtrl", true)[0];
+                var anApply = (Button)aDialog.Controls.Find("myApplyBtn", true)[0];
+                var aKernel = NativeModel.Find(aDocument.Model()).GeometryOperations;
+
+                // What an apply hands to the kernel first; the selection is measured again after it.
+                Func<Tuple<string, int[], double[]>> apply = () =>
+                {
+                    aKernel.Clear();
+                    anApply.PerformClick();
+                    return aKernel[0];
+                };
+
+                aTabs.SelectedTab = (TabPage)aDialog.Controls.Find("my2DTabTranslate", true)[0];
+                aDialog.TransRelXEdt = 5;
+                aDialog.TransRelYEdt = -2;
+                var aMove = apply();
+                Assert.Equal("Translate", aMove.Item1);
+                Assert.Equal(new[] { aBoard, aPads }, aMove.Item2);
+                Assert.Equal(new[] { 0.0, 0, 0, 5, -2, 0 }, aMove.Item3);
+                Assert.False(aDocument.HasUndos());
+
+                aTabs.SelectedTab = (TabPage)aDialog.Controls.Find("my2DTabRotate", true)[0];
+                aDialog.RotationAngle = 90;
+                Assert.Equal("Center", apply().Item1);
+                Assert.DoesNotContain(aKernel, k => k.Item1 == "Rotate");
+                ((RadioButton)aDialog.Controls.Find("my2DRotatePointBtn", true)[0]).Checked = true;
+                ((NumericUpDown)aDialog.Controls.Find("my2DRotateGivenPntX", true)[0]).Value = 1;
+                var aTurn = apply();
+                Assert.Equal("Rotate", aTurn.Item1);
+                Assert.Equal(new[] { 1.0, 0, 0, 0, 0, 1, 90 }, aTurn.Item3);
+
+                aTabs.SelectedTab = (TabPage)aDialog.Controls.Find("my2DTabScale", true)[0];
+                aDialog.ScaleFactor = 200;
+                var aScale = apply();
+                Assert.Equal("Scale", aScale.Item1);
+                Assert.Equal(new[] { 200.0, 200, 200 }, aScale.Item3);
+                aDialog.Close();
+            }
+        }
+    }
+}
