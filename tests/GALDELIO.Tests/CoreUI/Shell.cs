@@ -37,6 +37,21 @@ namespace GALDELIO.Tests.CoreUI
         }
     }
 
+    /// <summary>The application's transform operation: it transforms 2D objects.</summary>
+    internal sealed class Transform2D : OperationTransform
+    {
+        protected override TypeOfTransformDialog defineDialogTypeBySelectedObjs() { return TypeOfTransformDialog.OnlyFor2DObjects; }
+    }
+
+    /// <summary>The application's operation stack adds its operations to the core ones.</summary>
+    internal sealed class Stack : OperationStack
+    {
+        protected override IOperationController createOperation(int theOperationId)
+        {
+            return theOperationId == (int)OperationID.Transform ? new Transform2D() : base.createOperation(theOperationId);
+        }
+    }
+
     internal sealed class Shell : UILogicController
     {
         public Shell(IDocument theDocument = null)
@@ -62,6 +77,7 @@ namespace GALDELIO.Tests.CoreUI
             myDocument = theDocument;
         }
 
+        protected override OperationStack createOperationStack() { return new Stack(); }
         public override SystemConfigurationType SystemConfigurationToolLibrary { get { return default(SystemConfigurationType); } }
         protected override void checkTemplates() { }
         protected override void createViewControllers() { }

@@ -13,12 +13,6 @@ namespace GALDELIO.Tests.CoreUI
 {
     public class TransformOperationTests
     {
-        /// <summary>The application's transform operation: it transforms 2D objects.</summary>
-        private sealed class Transform : OperationTransform
-        {
-            protected override TypeOfTransformDialog defineDialogTypeBySelectedObjs() { return TypeOfTransformDialog.OnlyFor2DObjects; }
-        }
-
         [Fact]
         public unsafe void TheDialogsMoveRotationAndScaleReachTheKernelForTheSelectedObjectsAndARefusalLeavesNoUndoStep()
         {
@@ -31,9 +25,8 @@ namespace GALDELIO.Tests.CoreUI
                 var aView = new ViewController(new ViewPort2D(), ViewType.View2D);
                 aView.CreateContexts(false, false);
                 UILogicController.DisplayController.InstallDisplayView(aView);
-                var aTransform = new Transform();
-                aTransform.Start();
-                var aDialog = (FormTransform)aTransform.OperationView;
+                Assert.True(UILogicController.OperationStack.StartOperation((int)OperationID.Transform));
+                var aDialog = (FormTransform)((OperationTransform)UILogicController.OperationStack.GetOperation((int)OperationID.Transform)).OperationView;
                 var aTabs = (TabControl)aDialog.Controls.Find("myTabCtrl", true)[0];
                 var anApply = (Button)aDialog.Controls.Find("myApplyBtn", true)[0];
                 var aKernel = NativeModel.Find(aDocument.Model()).GeometryOperations;
