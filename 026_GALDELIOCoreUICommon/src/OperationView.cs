@@ -738,5 +738,15 @@ namespace GALDELIO.Core.UI.Common
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}
+
+		/// <summary>
+		/// Whether the view's texts are sized to fit; a setting the derived views set.
+		/// </summary>
+		public bool AutoSizeText { get; set; }
+
+		/// <summary>
+		/// Whether the view offers finding and centering (a fiducial); views that have the command show it accordingly.
+		/// </summary>
+		public bool FindAndCenterVisible { get; set; }
 	}
 }
