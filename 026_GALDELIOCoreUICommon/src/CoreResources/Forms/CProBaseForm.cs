@@ -46,10 +46,18 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Forms
             base.OnLoad(e);
         }
 
-        protected override void OnFormClosing(FormClosingEventArgs e)
+        /// <summary>
+        /// The title-bar closer raises CloserPressed instead of closing; its handler closes the window
+        /// when closing is allowed. A Close() from code does not raise it.
+        /// </summary>
+        protected override void WndProc(ref Message m)
         {
-            if (e.CloseReason == CloseReason.UserClosing && DialogResult == DialogResult.None) CloserPressed?.Invoke(this, EventArgs.Empty);
-            base.OnFormClosing(e);
+            if (m.Msg == 0x0112 && ((int)m.WParam & 0xFFF0) == 0xF060 && CloserPressed != null)
+            {
+                CloserPressed(this, EventArgs.Empty);
+                return;
+            }
+            base.WndProc(ref m);
         }
 
         public virtual bool LocalizeObject()
