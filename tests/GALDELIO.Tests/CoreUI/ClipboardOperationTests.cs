@@ -22,11 +22,21 @@ namespace GALDELIO.Tests.CoreUI
                 new Shell(aDocument);
                 OperationStack aStack = UILogicController.OperationStack;
                 UILogicController.SelectionController.OnAfterSetNewDocument(null, new DocumentEventArgs(aDocument));
-                UILogicController.SelectionController.SetSelected(new[] { aGroup });
                 var aDeleted = new List<int>();
                 var aCreated = new List<int>();
-                ((IObjectsDeleter)aStack.GetOperation((int)OperationID.Cut)).ObjectsDeleted += (s, e) => aDeleted.AddRange(e.ObjectIDs);
+                var aCut = (OperationClipboard)aStack.GetOperation((int)OperationID.Cut);
+                aCut.ObjectsDeleted += (s, e) => aDeleted.AddRange(e.ObjectIDs);
                 ((IObjectsCreator)aStack.GetOperation((int)OperationID.Paste)).NewObjectsCreated += (s, e) => aCreated.AddRange(e.ObjectIDs);
+
+                // A cut that removes nothing leaves no undo step.
+                aCut.SetCopyAvailableTypes(new Dictionary<ObjectType, bool> { { ObjectType.LayerObject, false } });
+                UILogicController.SelectionController.SetSelected(new[] { aLayer });
+                Assert.True(aStack.StartOperation((int)OperationID.Cut));
+                Assert.Equal(new[] { aLayer }, aDocument.GetObjects(ObjectType.LayerObject));
+                Assert.Empty(aDeleted);
+                Assert.False(aDocument.HasUndos());
+
+                UILogicController.SelectionController.SetSelected(new[] { aGroup });
 
                 Assert.True(aStack.StartOperation((int)OperationID.Cut));
                 Assert.Empty(aDocument.GetObjects(ObjectType.GroupObject));
