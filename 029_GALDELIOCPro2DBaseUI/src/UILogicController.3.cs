@@ -242,13 +242,13 @@ namespace GALDELIO.CPro2DBase.UI
       {
          // A null argument is ignored so that the position bar keeps its last value.
          if (theArgs != null)
-            (myMainFrame as FormMainFrame).setCursorPositionOnPos2Bar(theArgs.X, theArgs.Y);
+            (myMainFrame as FormMainFrame).SetCursorCoords(theArgs.X, theArgs.Y);
       }
 
       protected virtual void onCursorMovedUserView3(object theSender, ClickEventArgs theArgs)
       {
          if (theArgs != null)
-            (myMainFrame as FormMainFrame).setCursorPositionOnPos2Bar(theArgs.X, theArgs.Y);
+            (myMainFrame as FormMainFrame).SetCursorCoords(theArgs.X, theArgs.Y);
       }
 
       /// <summary>
@@ -276,7 +276,7 @@ namespace GALDELIO.CPro2DBase.UI
             // null.
             aDocument = theNewDocument as OccDocument;
 
-            myApertureModel.SetDocument(aDocument);
+            myApertureModel.Document = aDocument;
             myToolpathModel.SetDocument(aDocument);
             myPhaseModel.SetDocument(aDocument);
             myLayerModel.SetDocument(aDocument);
@@ -306,9 +306,9 @@ namespace GALDELIO.CPro2DBase.UI
          // The 2D area is activated unless streaming is running on a document that has at least
          // one header object; in that case the machine view keeps focus.
          if (!this.MachineController.IsStreamingActive
-            || CurrentDocument == null
-            || ((IDocument)CurrentDocument).GetObjects(ObjectType.Header).Count == 0)
-            (MainFrame as FormMainFrame).ViewArea.Activate();
+            || Document == null
+            || ((IDocument)Document).GetObjects(ObjectType.Header).Count == 0)
+            (MainFrame as FormMainFrame).ViewFrame2D.Activate();
       }
 
       /// <summary>
@@ -326,11 +326,11 @@ namespace GALDELIO.CPro2DBase.UI
 
          // The sample time is read once and passed to both the geometry editor and the property
          // factory so that they stay in agreement.
-         aSampleTime = ParameterProvider.Current.GetDoubleValue(null, 1037);
+         aSampleTime = myPrefController.GetDoubleValue(null, 1037);
 
          // maximale Anzahl Koordinaten (Operation | Geometrieeditor)
-         aNumVal = ParameterProvider.Current.GetIntValue(null, 1034);
-         aGeomEditor = (OperationGeomEditor)myOperationStack.GetEditor(1025, false);
+         aNumVal = myPrefController.GetIntegerValue(null, 1034);
+         aGeomEditor = (OperationGeomEditor)myOperationStack.GetOperation(1025, false);
          if (aGeomEditor != null)
          {
             aGeomEditor.SampleTime = aSampleTime;
