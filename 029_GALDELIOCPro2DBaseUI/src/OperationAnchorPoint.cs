@@ -5,7 +5,7 @@ using GALDELIO.Core.Utility;
 
 namespace GALDELIO.CPro2DBase.UI
 {
-    internal class OperationAnchorPoint : OperationTransaction
+    internal class OperationAnchorPoint : OperationTransaction, OperationStackLocationProvider
     {
         public OperationAnchorPoint()
             : base((int)OperationID2DBase.AnchorPoint)

@@ -16,6 +16,9 @@ namespace GALDELIO.CPro2DBase.UI
     /// </summary>
     public abstract class OperationStack : Core.UI.OperationStack
     {
+        /// <summary>The operations that provide locations, by their id.</summary>
+        private readonly Dictionary<OperationID, OperationStackLocationProvider> _locationProviders = new Dictionary<OperationID, OperationStackLocationProvider>();
+
         /// <summary>
         /// This method returns the localization key which is translated to the operation name.
         /// </summary>
