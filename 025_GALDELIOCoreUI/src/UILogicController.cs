@@ -87,9 +87,12 @@ namespace GALDELIO.Core.UI
         protected abstract void checkTemplates();
 
         /// <summary>
-        /// Create the controllers for the different views
+        /// Create the controllers for the different views; the base creates none, derived
+        /// controllers call it before creating theirs.
         /// </summary>
-        protected abstract void createViewControllers();
+        protected virtual void createViewControllers()
+        {
+        }
 
         /// <summary>
         /// Sets the document, any existing document will be closed without saving.

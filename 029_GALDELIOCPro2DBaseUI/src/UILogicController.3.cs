@@ -135,15 +135,15 @@ namespace GALDELIO.CPro2DBase.UI
          FormMainFrame aFormMainFrame = myMainFrame as FormMainFrame;
 
          // Verbindung DataView und DataViewController herstellen
-         this.createDataViewController(ViewType.ObjectData, aFormMainFrame.GetDataViewControl(ViewType.ObjectData));
-         DataViewController aDataViewController = (DataViewController)this.createDataViewController(ViewType.DataList, aFormMainFrame.GetDataViewControl(ViewType.DataList));
+         this.createDataViewController(ViewType.ObjectData, aFormMainFrame.DataViewFrame(ViewType.ObjectData));
+         DataViewController aDataViewController = (DataViewController)this.createDataViewController(ViewType.DataList, aFormMainFrame.DataViewFrame(ViewType.DataList));
          DataViewNodeTextProvider aTextProvider = new DataViewNodeTextProvider();
-         aDataViewController.AddRootTextProvider(aTextProvider);
+         aDataViewController.NodePropertyProvider = aTextProvider;
          // The text provider has to be added as a root provider before it can be selected for the
          // data list.
-         aDataViewController.SelectTextProvider(aTextProvider);
+         aDataViewController.NodeIndexProvider = aTextProvider;
 
-         ViewController aView2DViewController = (ViewController)this.createViewController(aFormMainFrame.ViewArea, ViewType.View2D, true, true, true);
+         ViewController aView2DViewController = (ViewController)this.createGraphicViewController(aFormMainFrame.ViewFrame2D, ViewType.View2D, true, true, true);
          aView2DViewController.DeleteAndMoveEnabled = aFormMainFrame.ViewBar.DeleteAndMoveToggle.Checked;
          EventHandler aInitView2DHandler = new EventHandler(onInitView2D);
          // The same handler is attached to both the control and its inner view control, so
@@ -152,13 +152,13 @@ namespace GALDELIO.CPro2DBase.UI
          ((ViewPort)aView2DViewController.Control).CursorMoved += new EventHandler<ClickEventArgs>(onCursorMovedView2D);
          aView2DViewController.ViewControl.Loaded += aInitView2DHandler;
 
-         ViewController aView3DViewController = (ViewController)this.createViewController(aFormMainFrame.ViewArea3D, ViewType.View3D, true, false, true);
+         ViewController aView3DViewController = (ViewController)this.createGraphicViewController(aFormMainFrame.ViewFrame3D, ViewType.View3D, true, false, true);
          aView3DViewController.Control.Loaded += new EventHandler(onInitView3D);
          // Both views are marked active even though only one of them gets focus when it loads.
          aView2DViewController.IsActive = true;
          aView3DViewController.IsActive = true;
 
-         ViewController aMachViewController = (ViewController)this.createViewController(aFormMainFrame.StreamingMachine, ViewType.MachView, true, true, true);
+         ViewController aMachViewController = (ViewController)this.createGraphicViewController(aFormMainFrame.ViewFrame2DMachine, ViewType.MachView, true, true, true);
          aMachViewController.Control.Loaded += new EventHandler(onInitMachView);
          ((ViewPort)aMachViewController.Control).CursorMoved += new EventHandler<ClickEventArgs>(onCursorMovedUserView3);
 
@@ -169,29 +169,29 @@ namespace GALDELIO.CPro2DBase.UI
          aMachViewController.Control.MouseSensitive = true;
 
          // Verbindung zwischen LayerView und LayerViewController herstellen
-         ViewFrameLayer aLayerView = (ViewFrameLayer)aFormMainFrame.LayerView;
-         LayerViewController aLayerViewController = new LayerViewController((ControlLayerView)aLayerView.LayerControl);
+         ViewFrameLayer aLayerView = (ViewFrameLayer)aFormMainFrame.LayerViewFrame;
+         LayerViewController aLayerViewController = new LayerViewController((ControlLayerView)aLayerView.LayerView);
          ((SelectionView)aLayerViewController).PopupRequested += myPopupHandlerMethod;
-         aLayerViewController.SetViewType(ViewType.View2D);
+         aLayerViewController.SetMainView(ViewType.View2D);
          // The layer panel follows the 3D view only when the main frame actually has a 3D view
          // area.
-         if (myMainFrame.GetViewArea(ViewType.View3D) != null)
-            aLayerViewController.AddViewType(ViewType.View3D);
+         if (myMainFrame.GetView(ViewType.View3D) != null)
+            aLayerViewController.AddSecondaryView(ViewType.View3D);
 
          // The layer controller is registered with the display and selection controllers so that
          // layer visibility and selection stay in step with the views.
-         myDisplayController.AddView(aLayerViewController);
-         mySelectionController.AddSelectionView(aLayerViewController);
-         aLayerViewController.CurrentObjectsChanged += new EventHandler(this.updateCurrentObjects);
+         myDisplayController.InstallDisplayView(aLayerViewController);
+         mySelectionController.InstallSelectionView(aLayerViewController);
+         aLayerViewController.CurrentLayerChanged += new EventHandler(this.updateCurrentObjects);
 
          aLayerView.NewLayer += new EventHandler(aLayerViewController.OnNewLayer);
-         aLayerView.DeleteLayer += new EventHandler(aLayerViewController.OnDeleteLayer);
+         aLayerView.DelLayer += new EventHandler(aLayerViewController.OnDeleteLayer);
          aLayerView.UpLayer += new EventHandler(aLayerViewController.OnUpLayer);
          aLayerView.DownLayer += new EventHandler(aLayerViewController.OnDownLayer);
          aLayerView.SelectLayerObjects += new EventHandler(aLayerViewController.OnSelectLayerObjects);
 
          // Anzeige des FaultMonitors
-         myFaultMonitorCtrl = new FaultMonitorController((Core.FaultMonitor.FaultMonitorViewPanel)aFormMainFrame.FaultMonitorWindow.Contents);
+         myFaultMonitorCtrl = new FaultMonitorController((Core.FaultMonitor.FaultMonitorViewPanel)aFormMainFrame.FaultMonitorViewFrame.FaultMonitorPanel);
          // The fault monitor starts hidden and is shown only when it is needed.
          myFaultMonitorCtrl.Visible = false;
 
@@ -200,7 +200,7 @@ namespace GALDELIO.CPro2DBase.UI
 
          // The property panel is built last with the factory from createPropertyFactory;
          // onPreferencesChanged later casts that factory back to PropertyFactory.
-         myPropertyViewController = (PropertyViewController)this.createPropertyViewController(aFormMainFrame.PropertyWindow.Contents, this.createPropertyFactory());
+         myPropertyViewController = (PropertyViewController)this.createPropertyViewController(aFormMainFrame.PropertyViewFrame.PropertyGrid, this.createPropertyFactory());
       }
 
       protected virtual IPropertyFactory createPropertyFactory()
