@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using GALDELIO.Core;
 using GALDELIO.Core.FaultMonitor;
 using GALDELIO.Core.IContracts;
+using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common;
@@ -194,8 +195,8 @@ public abstract partial class UILogicController : GALDELIO.Core.UI.UILogicContro
 
                 CProMessageBox vReloadFilesMessageBox = new CProMessageBox();
                 vReloadFilesMessageBox.MessageCaption = Core.Utility.TranslationController.tr("FORM_RELOAD_MODIFIED_FILES", this);
-                vReloadFilesMessageBox.MessageText = Core.Utility.TranslationController.tr("FORM_FILE_MODIFIED", this, vFileNames);
-                vReloadFilesMessageBox.MessageIcon = MessageBoxIcon.Question;
+                vReloadFilesMessageBox.MessageText = Core.Utility.TranslationController.format("FORM_FILE_MODIFIED", this, new object[] { vFileNames });
+                vReloadFilesMessageBox.UpdateIcon(MessageBoxIcon.Question);
                 vReloadFilesMessageBox.SetMessageBoxButtons(MessageBoxButtons.OKCancel);
                 vReloadFilesMessageBox.SetButtonText(CProStdButton.Cancel, Core.Utility.TranslationController.tr("FORM_SAVE_AS_FIRST", this));
                 if (vReloadFilesMessageBox.UIShow() == DialogResult.OK)
