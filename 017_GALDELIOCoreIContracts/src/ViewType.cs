@@ -144,6 +144,24 @@ namespace GALDELIO.Core.IContracts
         // Names under which the geometry operations (029) name the 2D view.
         Primitives = View2D,
         TABVIEW_2D = View2D,
-        TABLIST_OBJECTS = DataView
+        TABLIST_OBJECTS = DataView,
+        View2DPosSysFree = View2D,
+        View2DPosSysModel = View2D,
+        VT_2DVIEW = View2D,
+        Job2d = View2D,
+        DocumentView_OCC = View2D,
+        Planar = View2D,
+        BaseView = View2D,
+        eGerber = View2D,
+        eProduction = View2D,
+        LayoutView = View2D,
+        VIEWTYPE_ARTWORK = View2D,
+        OccView3d = View3D,
+        BaseView3D = View3D,
+        Tree = DataView,
+        // Names under which the import operations (029) name the 2D and toolpath views.
+        OperationGraphics = View2D,
+        Viewer2D = View2D,
+        ViewerCAM = ToolpathView
     }
 }
