@@ -101,7 +101,7 @@ namespace GALDELIO.CPro2DBase.UI
             // get machine2D
             Machine2D machine2D = MachineController.Machine as Machine2D;
             // Only a Machine2D with a camera gets the new length unit for its camera parameters.
-            if (machine2D != null && machine2D.HasCamera)
+            if (machine2D != null && machine2D.Camera != null)
             {
                 // set length units to camera parameteres
                 CameraController camera = machine2D.Camera as CameraController;
