@@ -51,5 +51,9 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         public string LookupKey { get { return LocKey; } set { LocKey = value; } }
         public bool HasColon { get; set; }
         public void SetTextThreadSave(string theText) { GALDELIO.Core.Utility.UI.ThreadSafeAccess.SetControlText(this, theText); }
+        public ContentAlignment Alignment { get { return TextAlign; } set { TextAlign = value; } }
+        public bool ThemeColoring { get; set; }
+        public string ToolTipText { get; set; }
+        public LabelType Type { get { return LabelType; } set { LabelType = value; } }
     }
 }
