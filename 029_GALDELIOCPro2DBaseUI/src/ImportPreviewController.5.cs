@@ -176,7 +176,7 @@ namespace GALDELIO.CPro2DBase.UI {
 
 			int aPreviewTabIndex = theTabIndex;
 			if (aPreviewTabIndex < 0)
-				aPreviewTabIndex = myForm.PreviewTabControl.SelectedIndex;
+				aPreviewTabIndex = myForm.ViewTabs.SelectedIndex;
 
 			if (aPreviewTabIndex == 0 && !myPreviewShown) {
 				int aPreviewIndex = -1;
@@ -201,7 +201,7 @@ namespace GALDELIO.CPro2DBase.UI {
 			}
 
 			if (aPreviewTabIndex == 2 && !myTextShown) {
-				myForm.DisplayText(theFileDescriptor);
+				myForm.DisplayTextFile(theFileDescriptor);
 				myTextShown = true;
 			}
 
@@ -219,13 +219,13 @@ namespace GALDELIO.CPro2DBase.UI {
 			// The tab is switched after the content is filled, so the tab-changed handler finds
 			// its flag already set.
 			if (theTabIndex >= 0)
-				myForm.PreviewTabControl.SelectedIndex = theTabIndex;
+				myForm.ViewTabs.SelectedIndex = theTabIndex;
 		}
 
 		private void clearFileContent() {
 			myPreview.SetSelection(-1);
 			myPreviewShown = false;
-			myForm.DisplayText(null);
+			myForm.DisplayTextFile(null);
 			myTextShown = false;
 			myParamShown = false;
 			myAperturesShown = false;

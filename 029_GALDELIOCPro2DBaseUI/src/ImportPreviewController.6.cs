@@ -25,7 +25,7 @@ namespace GALDELIO.CPro2DBase.UI
             Application.UseWaitCursor = true;
             Application.DoEvents();
 
-            aFileDescriptor = new FileDescriptor(myForm.File, myForm.FileFormat);
+            aFileDescriptor = new FileDescriptor(myForm.CurrentFile, myForm.CurrentFormat);
             // On a failed load nothing is refreshed or reset and only the wait cursor is cleared.
             aResult = LoadFile(aFileDescriptor, myForm.CurrentApertureList);
 
@@ -67,7 +67,7 @@ namespace GALDELIO.CPro2DBase.UI
             Application.UseWaitCursor = true;
             Application.DoEvents();
 
-            aFileDescriptor = new FileDescriptor(myForm.File, myForm.FileFormat);
+            aFileDescriptor = new FileDescriptor(myForm.CurrentFile, myForm.CurrentFormat);
             aParameters = myForm.CurrentParameters;
             aIsExcellon = false;
             aUpdateDependent = false;
@@ -169,7 +169,7 @@ namespace GALDELIO.CPro2DBase.UI
             // without adjust values.
             if (theIsAdjustExcellon)
             {
-                aExcelParam = getExcelAdjustParameters(myForm.Files);
+                aExcelParam = getExcelAdjustParameters(myForm.LoadedFiles);
             }
 
             theParamList = mergeParameters(aExcelParam, theParamList);
@@ -199,9 +199,9 @@ namespace GALDELIO.CPro2DBase.UI
             {
                 aBestCount = 0;
 
-                foreach (string aFile in myForm.Files)
+                foreach (string aFile in myForm.LoadedFiles)
                 {
-                    aFileFormat = myForm.GetFormat(aFile);
+                    aFileFormat = myForm.GetFileFormat(aFile);
                     aFileDescriptor = new FileDescriptor(aFile, aFileFormat);
 
                     if (!aFileDescriptor.IsExcellon)
@@ -296,7 +296,7 @@ namespace GALDELIO.CPro2DBase.UI
 
             foreach (string aFileListItem in theFileList)
             {
-                aFileFormat = myForm.GetFormat(aFileListItem);
+                aFileFormat = myForm.GetFileFormat(aFileListItem);
                 aFileDescriptor = new FileDescriptor(aFileListItem, aFileFormat);
 
                 if (!aFileDescriptor.IsGerber)

@@ -16,7 +16,7 @@ namespace GALDELIO.CPro2DBase.UI {
     private void onGerberOptionsChanged(object sender, EventArgs e)
     {
       // Get the selected files.
-      string[] fileNames = myForm.GetSelectedFiles();
+      string[] fileNames = myForm.SelectedFiles;
       if (fileNames == null || fileNames.Length == 0)
         return;
 
@@ -37,7 +37,7 @@ namespace GALDELIO.CPro2DBase.UI {
         // Get a filename.
         string fileName = fileNames[i];
 
-        CPro2DBase.OCC.Algo.FormatDescriptor format = myForm.GetFormat(fileName);
+        CPro2DBase.OCC.Algo.FormatDescriptor format = myForm.GetFileFormat(fileName);
 
         FileDescriptor file = new FileDescriptor(fileName, format);
 
@@ -124,14 +124,14 @@ namespace GALDELIO.CPro2DBase.UI {
 
         // The aperture list file needs to be reloaded.
         string listFileName = selectedList.FileName;
-        FileDescriptor listFile = new FileDescriptor(listFileName, myForm.GetFormat(listFileName));
+        FileDescriptor listFile = new FileDescriptor(listFileName, myForm.GetFileFormat(listFileName));
 
         string listKey = listFile.ToString();
         if (myData.ContainsKey(listKey))
           myData[listKey].PreviewLoaded = false;
       }
 
-      string[] fileNames = myForm.GetSelectedFiles();
+      string[] fileNames = myForm.SelectedFiles;
 
       if (fileNames != null && fileNames.Length > 0) {
         for (int i = 0; i < fileNames.Length; i++) {
@@ -144,7 +144,7 @@ namespace GALDELIO.CPro2DBase.UI {
           if (apertureList != selectedList)
             continue;
 
-          FileDescriptor file = new FileDescriptor(fileName, myForm.GetFormat(fileName));
+          FileDescriptor file = new FileDescriptor(fileName, myForm.GetFileFormat(fileName));
 
           string key = file.ToString();
 
@@ -179,7 +179,7 @@ namespace GALDELIO.CPro2DBase.UI {
         LoadFile(file);
         string loadedParameters = getConfiguration(file);
 
-        string[] fileNames = myForm.GetFiles();
+        string[] fileNames = myForm.LoadedFiles;
 
         if (fileNames != null && fileNames.Length > 0) {
           if (loadedParameters == parameters) {
@@ -198,7 +198,7 @@ namespace GALDELIO.CPro2DBase.UI {
               if (!string.Equals(apertureList.FileName, myForm.GetMachineFile()))
                 continue;
 
-              FileDescriptor gerberFile = new FileDescriptor(fileName, myForm.GetFormat(fileName));
+              FileDescriptor gerberFile = new FileDescriptor(fileName, myForm.GetFileFormat(fileName));
 
               // LoadFile runs before the IsGerber check, so a file that is not Gerber is still
               // loaded but is left out of UpdateLoaded.
@@ -210,7 +210,7 @@ namespace GALDELIO.CPro2DBase.UI {
               UpdateLoaded(loadedFiles);
           }
           else {
-            updateApertureLists(parameters, myForm.GetFiles(), true);
+            updateApertureLists(parameters, myForm.LoadedFiles, true);
             updateDependentFiles();
           }
         }
@@ -280,7 +280,7 @@ namespace GALDELIO.CPro2DBase.UI {
         return;
 
       string parameters = getConfiguration(file);
-      updateApertureLists(parameters, myForm.GetFiles(), true);
+      updateApertureLists(parameters, myForm.LoadedFiles, true);
     }
   }
 }

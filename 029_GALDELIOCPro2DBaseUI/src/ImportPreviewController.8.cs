@@ -37,7 +37,7 @@ namespace GALDELIO.CPro2DBase.UI
       string[] selectedItems = this.myForm.GetSelectedItems();
       foreach (string file in selectedItems)
       {
-        FileDescriptor descriptor = new FileDescriptor(file, this.myForm.GetFormat(file));
+        FileDescriptor descriptor = new FileDescriptor(file, this.myForm.GetFileFormat(file));
         if (isApertureList(descriptor))
         {
           string confFile = getConfiguration(descriptor);

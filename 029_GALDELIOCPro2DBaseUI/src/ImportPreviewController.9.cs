@@ -79,11 +79,11 @@ namespace GALDELIO.CPro2DBase.UI {
 					aTimeText = Profiler.ConvertTicksToString(td, Profiler.MyTimeResolutionFormatInfo.Milliseconds);
 				} catch (OutOfMemoryException) {
 					ApplicationController.Singleton.ShowLogMessage(MSG_TYPE.ERROR, "FormImport.LoadPreview() - " + FormImport.OutOfMemory);
-					myForm.SetProblemStatus(FormImport.ErrorIcon);
+					myForm.StatusIcon = FormImport.ErrorIcon;
 					errorImportingPicture = true;
 				} catch (Exception e) {
                     ApplicationController.Singleton.ShowLogMessage(MSG_TYPE.ERROR,"FormImport.LoadPreview() - " + FormImport.FailedImportingPicture, e);
-					myForm.SetProblemStatus(FormImport.ErrorIcon);
+					myForm.StatusIcon = FormImport.ErrorIcon;
 				}
 
 				// The handle stays -1 if CreatePreview threw or was never reached. Only a
@@ -91,10 +91,10 @@ namespace GALDELIO.CPro2DBase.UI {
 				if (aHandle != -1) {
 					myPreviewData.Add(aFileName, aHandle);
 					ApplicationController.Singleton.ShowLogMessage(MSG_TYPE.DEBUG_DEV, "FormImport.LoadPreview() - " + string.Format(CultureInfo.CurrentCulture, FormImport.PreviewImportDuration, aTimeText));
-					myForm.SetProblemStatus(FormImport.InfoIcon);
+					myForm.StatusIcon = FormImport.InfoIcon;
 				} else if (!errorImportingPicture) {
 					ApplicationController.Singleton.ShowLogMessage(MSG_TYPE.WARNING, "FormImport.LoadPreview: the current file is not in the list");
-					myForm.SetProblemStatus(FormImport.ErrorIcon);
+					myForm.StatusIcon = FormImport.ErrorIcon;
 				}
 			}
 
