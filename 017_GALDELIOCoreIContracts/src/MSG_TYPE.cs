@@ -58,6 +58,8 @@ namespace GALDELIO.Core.IContracts
         eMESSAGE = INFO,
         // Names under which the import operations (029) write the same types.
         MSG_AUTO = INFO,
-        MSG_USER = INFO
+        MSG_USER = INFO,
+        MESSAGE = INFO,
+        DEBUG_DEV = TASK
     }
 }

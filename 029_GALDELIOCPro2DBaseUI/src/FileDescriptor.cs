@@ -47,6 +47,11 @@ namespace GALDELIO.CPro2DBase.UI
         public bool IsValid { get { return string.IsNullOrEmpty(FileName) == false && Format != null; } }
 
         /// <summary>
+        /// The name shown for the file: the real name without its folder.
+        /// </summary>
+        public string FriendlyName { get { return Path.GetFileName(GetRealName()); } }
+
+        /// <summary>
         /// True for a file whose content cannot be shown as text: its first block holds a zero byte.
         /// </summary>
         public bool VisuallyCorrupt

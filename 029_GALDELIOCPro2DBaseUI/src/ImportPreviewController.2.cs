@@ -410,7 +410,7 @@ namespace GALDELIO.CPro2DBase.UI
                 FormatDescriptor format = myForm.GetFileFormat(file);
                 FileDescriptor aFileDescriptor = new FileDescriptor(file, format);
 
-                if (!aFileDescriptor.IsGerberType)
+                if (!aFileDescriptor.IsGerber)
                 {
                     continue;
                 }
@@ -517,7 +517,7 @@ namespace GALDELIO.CPro2DBase.UI
         {
             bool lResult = false; // Changed
 
-            if (!theFileDescriptor.IsGerberType)
+            if (!theFileDescriptor.IsGerber)
             {
                 return lResult;
             }

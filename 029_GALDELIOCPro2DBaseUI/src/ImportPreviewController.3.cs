@@ -69,7 +69,7 @@ namespace GALDELIO.CPro2DBase.UI {
 
          // A first load uses the default parameters of the file's format and no replacement
          // aperture list.
-         String[] theParamList = (String[]) myForm.getParameterList(theFileDescriptor.Format);
+         String[] theParamList = (String[]) myForm.GetDefaultParameters(theFileDescriptor.Format);
          return LoadFile(theFileDescriptor, theParamList, null );
 
       }
@@ -101,7 +101,7 @@ namespace GALDELIO.CPro2DBase.UI {
             theParamList = myData[theFileName].Parameters;
             }
          else
-            theParamList = (String[])myForm.getParameterList(theFileDescriptor.Format);
+            theParamList = (String[])myForm.GetDefaultParameters(theFileDescriptor.Format);
          #endregion
 
          #region ** preserve the file apertures
@@ -110,7 +110,7 @@ namespace GALDELIO.CPro2DBase.UI {
          // itself.
          if ( theApertureList != null && myApertureLists.ContainsKey(theApertureList)) {
             String theApertureListName = theApertureList.ToString();
-            FileDescriptor theApertureListDescriptor = new FileDescriptor(theApertureListName, (FormatDescriptor)myForm.getFormatDescriptor(theApertureListName));
+            FileDescriptor theApertureListDescriptor = new FileDescriptor(theApertureListName, (FormatDescriptor)myForm.GetFileFormat(theApertureListName));
             if (isApertureList(theApertureListDescriptor)) {
                String theApertureListKey = theApertureListDescriptor.ToString();
                if (myData.ContainsKey(theApertureListKey)) {
@@ -170,7 +170,7 @@ namespace GALDELIO.CPro2DBase.UI {
 
          #region ** register the file at the form
          // A file unknown to the form is registered first. The load stops if the form refuses it.
-         if (myForm.getFormatDescriptor(theFileName) == null) {
+         if (myForm.GetFileFormat(theFileName) == null) {
             if (!myForm.AddFile(theFileName, theFormat, 15, null))
                return false;
             }
@@ -368,7 +368,7 @@ namespace GALDELIO.CPro2DBase.UI {
                Message.Out(theMessageController, MSG_TYPE.WARNING, myImportAlgo.ErrorMessage);
             // Marks the file as not loaded with an empty info text, so the dialog shows the
             // failure.
-            myForm.SetFileInfo(theFileName, false, 15, "", 0);
+            myForm.DisplayFile(theFileName, false, 15, "", 0);
             return theSuccessFlag;
             }
 
@@ -403,7 +403,7 @@ namespace GALDELIO.CPro2DBase.UI {
                MeasureConverter.GetUnitName(MeasureType.Length));
             }
          // The sort order depends on the format and the info text.
-         myForm.SetFileInfo(theFileName, true, getFileOrder(theFormat, importModelDescriptor.Info), importModelDescriptor.Info, theInfoValue);
+         myForm.DisplayFile(theFileName, true, getFileOrder(theFormat, importModelDescriptor.Info), importModelDescriptor.Info, theInfoValue);
          #endregion
 
          // Gerber X2 layers are renamed only when the file actually reported layers.

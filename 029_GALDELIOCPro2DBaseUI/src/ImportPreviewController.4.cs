@@ -279,7 +279,7 @@ namespace GALDELIO.CPro2DBase.UI
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool InfoFileLayerList(FileDescriptor theFileDescriptor, string theCurrentLayer)
         {
-            if (theFileDescriptor == null || !theFileDescriptor.IsValid())
+            if (theFileDescriptor == null || !theFileDescriptor.IsValid)
                 return false;
             string key = theFileDescriptor.ToString();
             if (!myData.ContainsKey(key))
@@ -357,7 +357,7 @@ namespace GALDELIO.CPro2DBase.UI
             }
             // A matched model disables both the layer text and selection, so the match cannot be
             // overridden from the form.
-            myForm.SetLayerList(fileName, layers, theCurrentLayer, hasLayerText && !isMatched, isLayerSelectable && !isMatched, isNoApertureList);
+            myForm.DisplayFileLayers(fileName, layers, theCurrentLayer, hasLayerText && !isMatched, isLayerSelectable && !isMatched, isNoApertureList);
             return true;
         }
 
@@ -367,7 +367,7 @@ namespace GALDELIO.CPro2DBase.UI
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool collectFileLayers(FileDescriptor theFileDescriptor)
         {
-            if (theFileDescriptor == null || !theFileDescriptor.IsValid())
+            if (theFileDescriptor == null || !theFileDescriptor.IsValid)
                 return false;
             if (isApertureList(theFileDescriptor))
                 return false;
@@ -413,7 +413,7 @@ namespace GALDELIO.CPro2DBase.UI
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool InfoFileApertureLists(FileDescriptor theFileDescriptor, ApertureListDescriptorObject theCurrentApeList)
         {
-            if (theFileDescriptor == null || !theFileDescriptor.IsValid())
+            if (theFileDescriptor == null || !theFileDescriptor.IsValid)
                 return false;
             string key = theFileDescriptor.ToString();
             if (!myData.ContainsKey(key))
@@ -455,7 +455,7 @@ namespace GALDELIO.CPro2DBase.UI
                 else
                     apertureLists[0] = new ApertureListDescriptorObject(-1, Path.GetFileNameWithoutExtension(fileName), "", fileName);
             }
-            myForm.SetApertureLists(fileName, apertureLists, selectedList, isSelectable && !isMatched);
+            myForm.DisplayFileApertureLists(fileName, apertureLists, selectedList, isSelectable && !isMatched);
             return true;
         }
     }

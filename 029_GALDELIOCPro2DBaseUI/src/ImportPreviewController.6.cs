@@ -68,7 +68,7 @@ namespace GALDELIO.CPro2DBase.UI
             Application.DoEvents();
 
             aFileDescriptor = new FileDescriptor(myForm.CurrentFile, myForm.CurrentFormat);
-            aParameters = myForm.CurrentParameters;
+            aParameters = myForm.Parameters;
             aIsExcellon = false;
             aUpdateDependent = false;
 
@@ -76,7 +76,7 @@ namespace GALDELIO.CPro2DBase.UI
             if (aFileDescriptor.IsExcellon)
             {
                 // adjust gerber/excellon files
-                adjustExcelParameters(ref aParameters, myForm.IsAdjustExcellon);
+                adjustExcelParameters(ref aParameters, myForm.IsCurrentAdjustExcel);
                 aIsExcellon = true;
 
                 aFileDescription = aFileDescriptor.ToString();

@@ -29,7 +29,7 @@ namespace GALDELIO.CPro2DBase.UI {
       // that are not Gerber and are skipped.
       myForm.Progress.Start(Localizer.GetString("", myForm), fileNames.Length);
 
-      IList<string> gerberParameters = new List<string>(myForm.GetGerberParameters());
+      IList<string> gerberParameters = new List<string>(myForm.GerberOptions);
       int progress = 0;
       bool x2Layers = false;
 
@@ -59,7 +59,7 @@ namespace GALDELIO.CPro2DBase.UI {
           // once after all files are loaded.
           x2Layers |= checkGerberX2Layers(file, parameters);
 
-          LoadFile(file, parameters, (ApertureListDescriptorObject)myForm.GetGerberApertureList(fileName));
+          LoadFile(file, parameters, (ApertureListDescriptorObject)myForm.GetSelectedApertureList(fileName));
         }
 
         myForm.Progress.SetValue(++progress);
@@ -138,7 +138,7 @@ namespace GALDELIO.CPro2DBase.UI {
           string fileName = fileNames[i];
 
           // Get aperture list
-          ApertureListDescriptorObject apertureList = (ApertureListDescriptorObject)myForm.GetGerberApertureList(fileName);
+          ApertureListDescriptorObject apertureList = (ApertureListDescriptorObject)myForm.GetSelectedApertureList(fileName);
 
           // Only the files which use the selected aperture list
           if (apertureList != selectedList)
@@ -189,7 +189,7 @@ namespace GALDELIO.CPro2DBase.UI {
             for (int i = 0; i < fileNames.Length; i++) {
               string fileName = fileNames[i];
 
-              ApertureListDescriptorObject apertureList = (ApertureListDescriptorObject)myForm.GetGerberApertureList(fileName);
+              ApertureListDescriptorObject apertureList = (ApertureListDescriptorObject)myForm.GetSelectedApertureList(fileName);
 
               if (apertureList == null || !myApertureLists.ContainsKey(apertureList))
                 continue;
@@ -226,7 +226,7 @@ namespace GALDELIO.CPro2DBase.UI {
 
       if (file.IsGerber) {
         // Get the parameters to use for the import operation.
-        string[] importParameters = myForm.GetGerberParameters();
+        string[] importParameters = myForm.GerberOptions;
 
         if (importParameters != null && importParameters.Length > 0) {
           // The first Gerber parameter is taken as "name:value"; everything after the first ':'

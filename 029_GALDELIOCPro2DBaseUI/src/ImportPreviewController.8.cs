@@ -100,7 +100,7 @@ namespace GALDELIO.CPro2DBase.UI
       this.myForm.RemoveFiles(selectedItems);
       if (isApertureListRemoved)
       {
-        this.updateApertureLists(layer, this.myForm.GetAllItems(), true);
+        this.updateApertureLists(layer, this.myForm.DisplayedFiles, true);
       }
 
       if (isGerberX2Removed)

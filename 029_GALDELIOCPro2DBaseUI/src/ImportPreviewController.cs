@@ -82,8 +82,8 @@ namespace GALDELIO.CPro2DBase.UI
             // check.
             myImportAlgo.SetSchemaPath(aSchemaPath);
 
-            myForm.Clear();
-            myForm.DefaultFormat = new FormatDescriptor(string.Empty, CPro2DBaseConstants.ActRessources.GetItemStr(497));
+            myForm.InitEmpty();
+            myForm.UndefinedFormat = new FormatDescriptor(string.Empty, CPro2DBaseConstants.ActRessources.GetItemStr(497));
             myForm.AutoFormat = new FormatDescriptor(ImportModel.AutoFormatName, CPro2DBaseConstants.ActRessources.GetItemStr(498));
             myForm.DefaultApertureList = new ApertureListDescriptorObject(-1, CPro2DBaseConstants.ActRessources.GetItemStr(505), "");
 
@@ -187,7 +187,7 @@ namespace GALDELIO.CPro2DBase.UI
 
             if (StringExtension.IsNullOrWhiteSpaceOrEmpty(theFileName))
             {
-                aMsg.WriteMessage(MSG_TYPE.MSG_USER, CPro2DBaseConstants.ActRessources.GetItemStr(540));
+                aMsg.AddMessage(MSG_TYPE.MSG_USER, CPro2DBaseConstants.ActRessources.GetItemStr(540));
                 return null;
             }
 
@@ -207,7 +207,7 @@ namespace GALDELIO.CPro2DBase.UI
                             aSetFormat = true;
                         else
                         {
-                            aMsg.WriteMessage(MSG_TYPE.MSG_USER, string.Format(CPro2DBaseConstants.ActRessources.GetItemStr(541), aFile.FriendlyName));
+                            aMsg.AddMessage(MSG_TYPE.MSG_USER, string.Format(CPro2DBaseConstants.ActRessources.GetItemStr(541), aFile.FriendlyName));
                             return null;
                         }
                     }
@@ -224,7 +224,7 @@ namespace GALDELIO.CPro2DBase.UI
                 if (!aIsDialect && StringExtension.IsNullOrWhiteSpaceOrEmpty(aFormat)) aFormat = PreferencesController.DialectSuitProfile;
                 if (!aIsDialect && StringExtension.IsNullOrWhiteSpaceOrEmpty(aFormat))
                 {
-                    aMsg.WriteMessage(MSG_TYPE.MSG_USER, CPro2DBaseConstants.ActRessources.GetItemStr(554));
+                    aMsg.AddMessage(MSG_TYPE.MSG_USER, CPro2DBaseConstants.ActRessources.GetItemStr(554));
                     return null;
                 }
 
@@ -240,7 +240,7 @@ namespace GALDELIO.CPro2DBase.UI
                         if ((aFormatsForTypes != null) && (aFormatsForTypes.Count == 0))
                             aFormatsForTypes = myImportAlgo.GetSupportedFormats(aFile.FileName, ImportModel.AutoFormatName);
                         if (aFormatsForTypes == null)
-                            aMsg.WriteMessage(MSG_TYPE.MSG_USER, myImportAlgo.LastError);
+                            aMsg.AddMessage(MSG_TYPE.MSG_USER, myImportAlgo.LastError);
                     }
 
                     // For a dialect the auto format is always offered, even when no format was
@@ -255,14 +255,14 @@ namespace GALDELIO.CPro2DBase.UI
                     if ((aFormatsForTypes == null) || (aFormatsForTypes.Count == 0))
                     {
                         if (aFoundAssignments)
-                            aMsg.WriteMessage(MSG_TYPE.MSG_USER, string.Format(CPro2DBaseConstants.ActRessources.GetItemStr(555), aFile.FriendlyName));
+                            aMsg.AddMessage(MSG_TYPE.MSG_USER, string.Format(CPro2DBaseConstants.ActRessources.GetItemStr(555), aFile.FriendlyName));
                         else
-                            aMsg.WriteMessage(MSG_TYPE.MSG_USER, string.Format(CPro2DBaseConstants.ActRessources.GetItemStr(556), aFile.FriendlyName));
+                            aMsg.AddMessage(MSG_TYPE.MSG_USER, string.Format(CPro2DBaseConstants.ActRessources.GetItemStr(556), aFile.FriendlyName));
                     }
                 }
                 catch (Exception ex)
                 {
-                    aMsg.WriteMessage(MSG_TYPE.MSG_ERROR, CPro2DBaseConstants.ActRessources.GetItemStr(557), ex);
+                    aMsg.AddMessage(MSG_TYPE.MSG_ERROR, CPro2DBaseConstants.ActRessources.GetItemStr(557), ex);
                 }
 
                 // On reload the current dialog assignment is used as a FormatDescriptor, so the
@@ -278,7 +278,7 @@ namespace GALDELIO.CPro2DBase.UI
                     else if ((aFormatsForTypes != null) && (aFormatsForTypes.Count > 0))
                         aFile.Format = aFormatsForTypes[0];
                     else
-                        aFile.Format = myForm.DefaultFormat;
+                        aFile.Format = myForm.UndefinedFormat;
 
                     // Only new files are registered in the dialog; a reload keeps its existing
                     // row. A refusal from AddFile aborts the preload with null.
