@@ -157,7 +157,7 @@ namespace GALDELIO.CPro2DBase.UI
       ProfilingController.Instance.CreateProfilerByName(TranslationController.tr(ObjectInfo.Getkey(107072), this, shortName), out profiler);
       // The profiler runs across deletion of reimported objects as well as the import itself, so
       // the returned time covers both.
-      profiler.Start();
+      profiler.StartMeasurement();
 
       ImportModelDescriptor mydata = this.myData[key];
       // A reimport group of -1 means a first import; any other value means the earlier objects of
@@ -278,9 +278,9 @@ namespace GALDELIO.CPro2DBase.UI
 
       // The profiler is stopped after any failure too, so theTimeString is filled in whether or
       // not the import succeeded.
-      long longTime = profiler.Stop();
+      long longTime = profiler.StopMeasurement();
 
-      theTimeString = Profiler.GetNiceString(longTime, Profiler.MyTimeResolutionFormatInfo.PREFER_MS_WITH_THREE_DIGITS);
+      theTimeString = Profiler.ConvertTicksToString(longTime, Profiler.MyTimeResolutionFormatInfo.Milliseconds);
 
       if (!success && !outOfMemoryHappened)
       {
