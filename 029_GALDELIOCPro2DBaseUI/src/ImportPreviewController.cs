@@ -60,6 +60,44 @@ namespace GALDELIO.CPro2DBase.UI
 
         Color myDefaultLayerColor;
 
+        public ImportPreviewController(FormImport theForm)
+        {
+            myForm = theForm;
+
+            // register event handlers
+            myForm.ViewTabs.SelectedIndexChanged += new EventHandler(onPreviewTabChanged);
+            myForm.CurrentFileChanged += new EventHandler(onCurrentFileChanged);
+            myForm.CurrentFormatChanged += new EventHandler<FormImport.FileFormatEventArgs>(onCurrentFormatChanged);
+            myForm.CurrentApertureListChanged += new EventHandler(onCurrentApertureListChanged);
+            myForm.CurrentParametersChanged += new EventHandler(onCurrentParametersChanged);
+            myForm.CurrentGerberOptionsChanged += new EventHandler(onGerberOptionsChanged);
+            myForm.ApertureChanged += new EventHandler(onApertureChanged);
+            myForm.CurrentLayerChanged += new EventHandler(onCurrentLayerChanged);
+            myForm.RemoveFilePressed += new EventHandler(onRemoveFilePressed);
+            myForm.SelectedStateChanged += new EventHandler(onSelectedStateChanged);
+
+            // create controllers
+            OccDocument doc = UILogicController.Document as OccDocument;
+            myImportAlgo = new ImportModel(doc);
+            myLayerModel = new LayerModel(doc);
+            myGroupModel = new GroupModel(doc);
+            myToolpathModel = new ToolpathModel(doc);
+            myPreview = new PreviewController(myForm.ViewPort);
+
+            // create internal data structures
+            myData = new Dictionary<string, ImportModelDescriptor>();
+            myPreviewData = new Dictionary<string, int>();
+            myPatterns = new Dictionary<string, IList<ImportAssignmentDescriptor>>();
+            myApertureLists = new Dictionary<ApertureListDescriptorObject, IList<ApertureDescriptorObject>>(new ApertureListComparer());
+            myLayerColors = new Dictionary<string, LayerColorDescriptor>();
+            myLayerRenames = new Dictionary<string, string>();
+
+            // create progressable callback
+            myProgressable = new ProgressableCallback();
+            myProgressable.DoReset += new ProgressableCallback.ResetHandler(myForm.Progressable.Reset);
+            myProgressable.DoSetValue += new ProgressableCallback.SetValueHandler(myForm.Progressable.SetValue);
+        }
+
         /// <summary>
         /// Initialization
         /// </summary>
