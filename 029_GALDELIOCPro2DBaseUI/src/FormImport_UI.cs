@@ -94,7 +94,7 @@ namespace GALDELIO.CPro2DBase.UI
         // The Gerber options are appended after the page parameters. With 3 parameters and 2
         // options, the options fill slots 3 and 4 of a 5-element array. If there are no page
         // parameters, the options array is returned on its own.
-        if (myCurrentFormat.Filter == "Gerber")
+        if (myCurrentFormat.Format != null && myCurrentFormat.Format.Contains(Strings.FMT_GERBER))
         {
           string[] aOffMessage = (string[]) myOptionsPage.Parameters;
           if (aOffMessage != null) {
@@ -116,7 +116,7 @@ namespace GALDELIO.CPro2DBase.UI
 
         // The same array goes to both pages, and each page takes what it needs from it.
         myParametersPage.Parameters = value;
-        if (myCurrentFormat.Filter == "Gerber")
+        if (myCurrentFormat.Format != null && myCurrentFormat.Format.Contains(Strings.FMT_GERBER))
         {
           myOptionsPage.Parameters = value;
         }
