@@ -158,6 +158,10 @@ namespace GALDELIO.Core.IContracts
         VIEWTYPE_ARTWORK = View2D,
         OccView3d = View3D,
         BaseView3D = View3D,
-        Tree = DataView
+        Tree = DataView,
+        // Names under which the import operations (029) name the 2D and toolpath views.
+        OperationGraphics = View2D,
+        Viewer2D = View2D,
+        ViewerCAM = ToolpathView
     }
 }

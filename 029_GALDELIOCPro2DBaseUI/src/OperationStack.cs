@@ -16,6 +16,9 @@ namespace GALDELIO.CPro2DBase.UI
     /// </summary>
     public abstract class OperationStack : Core.UI.OperationStack
     {
+        /// <summary>The operations that provide locations, by their id.</summary>
+        private readonly Dictionary<OperationID, OperationStackLocationProvider> _locationProviders = new Dictionary<OperationID, OperationStackLocationProvider>();
+
         /// <summary>
         /// This method returns the localization key which is translated to the operation name.
         /// </summary>
@@ -331,7 +334,7 @@ namespace GALDELIO.CPro2DBase.UI
                     // to the tool model. The tool type is taken from the subclass at the moment
                     // the operation is created.
                     operation = new OperationAssignTool(UILogicController.Instance2DBase.ToolLibrary,
-                        getDefaultToolType(), new Algo.ToolModelExt(UILogicController.Document as Core.OCC.Common.OccDocument), ViewType.View3d);
+                        getDefaultToolType(), new OCC.Algo.ToolModelExt(UILogicController.Document as Core.OCC.Common.OccDocument), ViewType.View3d);
                     break;
                 case OperationID.ControlPanel:
                     // The camera operation is given the ControlPanel id here, unlike CameraCaddy

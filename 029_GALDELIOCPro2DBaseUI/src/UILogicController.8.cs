@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using GALDELIO.Core;
 using GALDELIO.Core.FaultMonitor;
 using GALDELIO.Core.IContracts;
+using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common;
@@ -34,7 +35,7 @@ public abstract partial class UILogicController : GALDELIO.Core.UI.UILogicContro
     {
         // The second argument false is passed so the lookup is for the layout editor without
         // creating it.
-        OperationGeomEditor geomEditor = OperationStack.GetOperation((int) OperationMode.CreateLayoutOperation, false) as OperationGeomEditor;
+        OperationGeomEditor geomEditor = OperationStack.GetOperation((int)OperationID.GeomEditor, false) as OperationGeomEditor;
         if (geomEditor != null)
         {
             // Idle if only edit3D is open (no unfinished geometry operation).
@@ -50,7 +51,7 @@ public abstract partial class UILogicController : GALDELIO.Core.UI.UILogicContro
     }
     protected override void connectAutoSave()
     {
-        OperationGeomEditor geomEditor = OperationStack.GetOperation((int)OperationMode.CreateLayoutOperation, false) as OperationGeomEditor;
+        OperationGeomEditor geomEditor = OperationStack.GetOperation((int)OperationID.GeomEditor, false) as OperationGeomEditor;
         // Auto save fires when the geometry editor stops; without it the base hook is used.
         if (geomEditor != null)
             geomEditor.Stopped += new EventHandler<Core.IContracts.EventArgs.EventArgs>(this.autoSave);
@@ -95,10 +96,10 @@ public abstract partial class UILogicController : GALDELIO.Core.UI.UILogicContro
     /// </summary>
     protected virtual void connectAutoWatch()
     {
-        if (OperationStack.GetOperation((int) OperationMode.IsRunning) != null)
+        if (OperationStack.CurrentOperation != null)
         {
             Core.IContracts.IOperationController iOpController =
-                (Core.IContracts.IOperationController)OperationStack.GetOperation((int)OperationMode.IsRunning);
+                (Core.IContracts.IOperationController)OperationStack.CurrentOperation;
 
             // Only an active operation will raise Stopped later; hooking an inactive one would
             // leave watching stalled.
@@ -194,8 +195,8 @@ public abstract partial class UILogicController : GALDELIO.Core.UI.UILogicContro
 
                 CProMessageBox vReloadFilesMessageBox = new CProMessageBox();
                 vReloadFilesMessageBox.MessageCaption = Core.Utility.TranslationController.tr("FORM_RELOAD_MODIFIED_FILES", this);
-                vReloadFilesMessageBox.MessageText = Core.Utility.TranslationController.tr("FORM_FILE_MODIFIED", this, vFileNames);
-                vReloadFilesMessageBox.MessageIcon = MessageBoxIcon.Question;
+                vReloadFilesMessageBox.MessageText = Core.Utility.TranslationController.format("FORM_FILE_MODIFIED", this, new object[] { vFileNames });
+                vReloadFilesMessageBox.UpdateIcon(MessageBoxIcon.Question);
                 vReloadFilesMessageBox.SetMessageBoxButtons(MessageBoxButtons.OKCancel);
                 vReloadFilesMessageBox.SetButtonText(CProStdButton.Cancel, Core.Utility.TranslationController.tr("FORM_SAVE_AS_FIRST", this));
                 if (vReloadFilesMessageBox.UIShow() == DialogResult.OK)

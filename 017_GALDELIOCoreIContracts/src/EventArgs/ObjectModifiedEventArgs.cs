@@ -25,6 +25,13 @@ namespace GALDELIO.Core.IContracts.EventArgs
             Layer = Phase,
             // The name under which the operations (025) read the same update.
             Modified = Modify,
+            // Updates the 2D base UI layer (029) tells apart: objects moved, copied or transformed, a machining profile changed, a phase switched, only offsets and sizes changed.
+            Move = Phase + 1,
+            Copy,
+            Profile,
+            Transformation,
+            Switch,
+            OffsetSizeOnly,
             // Names under which the geometry operations (029) name a change of the geometry.
             Geometry = Modify,
             UPDATE_OBJECT_T = Modify,

@@ -48,6 +48,9 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
             return IsLocalized = true;
         }
 
+        public string LookupKey { get { return LocKey; } set { LocKey = value; } }
+        public bool HasColon { get; set; }
+        public void SetTextThreadSave(string theText) { GALDELIO.Core.Utility.UI.ThreadSafeAccess.SetControlText(this, theText); }
         public ContentAlignment Alignment { get { return TextAlign; } set { TextAlign = value; } }
         public bool ThemeColoring { get; set; }
         public string ToolTipText { get; set; }

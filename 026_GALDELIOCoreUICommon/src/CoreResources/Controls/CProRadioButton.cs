@@ -28,11 +28,16 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
             return true;
         }
 
+        public StyleTheme StyleTab { get { return VisualTheme; } set { VisualTheme = value; } }
+        public TextRenderingHint TextRenderingHint { get { return TextRendering; } set { TextRendering = value; } }
+        public string LookupKey { get { return LocKey; } set { LocKey = value; } }
+        public Color CircleColor { get; set; }
+        public Color FrameColor { get; set; }
+        public Color HoverColor { get; set; }
+        public bool HoverEnabled { get; set; }
         public Color DisabledBorderColor { get; set; }
         public Color HighlightColor { get; set; }
-        public Color HoverColor { get; set; }
         public bool IsLocalized { get { return IsLocalizable; } set { IsLocalizable = value; } }
         public string LocalizationKey { get { return LocKey; } set { LocKey = value; } }
-        public TextRenderingHint TextRenderingHint { get { return TextRendering; } set { TextRendering = value; } }
     }
 }
