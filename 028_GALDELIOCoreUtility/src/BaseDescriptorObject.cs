@@ -111,6 +111,15 @@ namespace GALDELIO.Core.Utility
         {
         }
 
+        /// <summary>
+        /// A container of several objects: it carries the ID -2 instead of one object's ID.
+        /// </summary>
+        /// <param name="theName">The name to set.</param>
+        public BaseDescriptorContainerObject(string theName)
+            : this(-2, theName)
+        {
+        }
+
         #endregion ... Constructor ...
 
         #region ... Methods    ...       

@@ -130,6 +130,38 @@ namespace GALDELIO.Core.OCC.Common
     }
 
     /// <summary>
+    /// Copies objects with their values and links (layer, phase, aperture ...).
+    /// </summary>
+    /// <returns>The IDs of the copies, in the order of the originals; unknown IDs are skipped.</returns>
+    public IList<int> CopyObjects(IList<int> theObjectIDs)
+    {
+      List<int> copies = new List<int>();
+      if (!checkModelValidity() || theObjectIDs == null)
+      {
+        return copies;
+      }
+      foreach (int id in theObjectIDs)
+      {
+        NativeObject original = Document.Native.GetObject(id);
+        if (original == null)
+        {
+          continue;
+        }
+        NativeObject copy = Document.Native.GetObject(Document.CreateObject((ObjectType)original.Type, original.Name));
+        foreach (KeyValuePair<string, string> value in original.Values)
+        {
+          copy.Values[value.Key] = value.Value;
+        }
+        foreach (KeyValuePair<string, int> link in original.Links)
+        {
+          copy.Links[link.Key] = link.Value;
+        }
+        copies.Add(copy.ID);
+      }
+      return copies;
+    }
+
+    /// <summary>
     /// Has the kernel measure the objects' geometry into theValues.
     /// </summary>
     private bool measure(string theOperation, IEnumerable<int> theObjectIDs, double[] theValues)
