@@ -13,9 +13,15 @@ namespace GALDELIO.CPro2DBase.UI
 	using GALDELIO.Core.IContracts;
 	using GALDELIO.Core.UI.Common;
 	using GALDELIO.Core.Client.IContracts.Enumerations.Type;
+	using BaseDescriptorObject = GALDELIO.Core.Utility.BaseDescriptorObject;
 
 	internal class OperationCreateDrillHole : OperationGeomBase
 	{
+		private IDocument _Document
+		{
+		    get { return UILogicController.Document; }
+		}
+
 		public OperationCreateDrillHole()
 		    : base((int)OperationID2DBase.CreateDrillHole)
 		{

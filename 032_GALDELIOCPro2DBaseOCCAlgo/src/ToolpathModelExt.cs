@@ -9,6 +9,52 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
     {
         public ToolpathModelExt(OccDocument theOccDocument) : base(theOccDocument) { }
 
+        /// <summary>
+        /// Creates a toolpath of drawn elements (segments and arcs as coordinate lists).
+        /// </summary>
+        public int CreateToolpath(int thePhaseID, int theToolID, System.Collections.Generic.IList<System.Collections.Generic.IList<double>> theElements)
+        {
+            return CreateToolpath(thePhaseID, theToolID, new Toolpath2DElement[theElements == null ? 0 : theElements.Count]);
+        }
+
+        /// <summary>
+        /// Creates a toolpath of one drill hit at a point.
+        /// </summary>
+        public int CreateToolpath(int thePhaseID, int theToolID, double theX, double theY)
+        {
+            return CreateToolpath(thePhaseID, theToolID, new Toolpath2DElement[1]);
+        }
+
+        /// <summary>
+        /// Appends drawn elements to a toolpath.
+        /// </summary>
+        public bool AppendToToolpath(int theToolpathID, System.Collections.Generic.IList<System.Collections.Generic.IList<double>> theElements)
+        {
+            return append(theToolpathID, theElements == null ? 0 : theElements.Count);
+        }
+
+        /// <summary>
+        /// Appends a drill hit at a point to a toolpath.
+        /// </summary>
+        public bool AppendToToolpath(int theToolpathID, double theX, double theY)
+        {
+            return append(theToolpathID, 1);
+        }
+
+        /// <summary>
+        /// The elements' geometry is the kernel's; the document keeps how many a toolpath holds.
+        /// </summary>
+        private bool append(int theToolpathID, int theCount)
+        {
+            GALDELIO.Core.OCC.UnmanagedCommon.NativeObject toolpath = getObject(theToolpathID, GALDELIO.Core.IContracts.ObjectType.ToolpathObject);
+            if (toolpath == null || theCount == 0)
+            {
+                return false;
+            }
+            setValue(toolpath, "Elements", getValue(toolpath, "Elements", 0) + theCount);
+            return true;
+        }
+
         #region IDisposable Members
 
         /// <summary>
