@@ -130,7 +130,7 @@ namespace GALDELIO.CPro2DBase.UI
             this.myPosYSpn = new GALDELIO.Core.UI.Common.CoreResources.Controls.CProNumericUpDown();
             this.myModeCombo = new GALDELIO.Core.UI.Common.CoreResources.Controls.CProComboBox();
             this.myLayerCombo = new GALDELIO.Core.UI.Common.ControlObjectComboBox();
-            this.myTextEditor = new GALDELIO.Core.UI.Common.ControlTextEditor();
+            this.myTextEditor = new GALDELIO.CPro2DBase.UI.ControlTextEditor();
             this.myObjectCombo = new GALDELIO.Core.UI.Common.ControlObjectComboBox();
             this.myAlignXCombo = new GALDELIO.Core.UI.Common.CoreResources.Controls.CProComboBox();
             this.myAlignYCombo = new GALDELIO.Core.UI.Common.CoreResources.Controls.CProComboBox();

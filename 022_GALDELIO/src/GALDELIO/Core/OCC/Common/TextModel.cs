@@ -37,15 +37,15 @@ namespace GALDELIO.Core.OCC.Common
         public static int MODE_FILLED = 2;
         public static int MODE_OUTLINE = 1;
 
-        public static int ALIGN_TOP_LEFT = 1;
-        public static int ALIGN_TOP_CENTER = 2;
-        public static int ALIGN_TOP_RIGHT = 3;
-        public static int ALIGN_MIDDLE_LEFT = 4;
-        public static int ALIGN_MIDDLE_CENTER = 5;
-        public static int ALIGN_MIDDLE_RIGHT = 6;
-        public static int ALIGN_BOTTOM_LEFT = 7;
-        public static int ALIGN_BOTTOM_CENTER = 8;
-        public static int ALIGN_BOTTOM_RIGHT = 9;
+        public const int ALIGN_TOP_LEFT = 1;
+        public const int ALIGN_TOP_CENTER = 2;
+        public const int ALIGN_TOP_RIGHT = 3;
+        public const int ALIGN_MIDDLE_LEFT = 4;
+        public const int ALIGN_MIDDLE_CENTER = 5;
+        public const int ALIGN_MIDDLE_RIGHT = 6;
+        public const int ALIGN_BOTTOM_LEFT = 7;
+        public const int ALIGN_BOTTOM_CENTER = 8;
+        public const int ALIGN_BOTTOM_RIGHT = 9;
 
 
         /// <summary>
