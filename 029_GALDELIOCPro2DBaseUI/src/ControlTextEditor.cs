@@ -10,6 +10,8 @@ namespace GALDELIO.CPro2DBase.UI
 {
     public partial class ControlTextEditor : CProUserControlPanel
     {
+        private EventHandler dm, dn;
+
         public event EventHandler FontAttributesChanged
         {
             add { dm += value; }
@@ -202,6 +204,20 @@ namespace GALDELIO.CPro2DBase.UI
             public int Charset { get; set; }
 
             public Font Font { get; set; }
+
+            /// <summary>
+            /// A field-by-field copy: the copy refers to the same Font instance.
+            /// </summary>
+            internal FontDescription Copy()
+            {
+                FontDescription desc = new FontDescription();
+                desc.FontName = this.FontName;
+                desc.Size = this.Size;
+                desc.Charset = this.Charset;
+                desc.Style = this.Style;
+                desc.Font = this.Font;
+                return desc;
+            }
         }
 
         /// <summary>

@@ -706,5 +706,31 @@ namespace GALDELIO.Core.OCC.Common
         private double myAngle;
 
         #endregion
+
+        /// <summary>
+        /// The encoding under the name the text editor (029) gives it.
+        /// </summary>
+        public int Charset
+        {
+            get { return Encoding; }
+            set { Encoding = value; }
+        }
+
+        /// <summary>
+        /// The font flags as a drawing font style (bold 1, underline 2, italic 4, strike-through 8).
+        /// </summary>
+        public FontStyle Style
+        {
+            get
+            {
+                return (IsBold ? FontStyle.Bold : FontStyle.Regular) | (IsItalic ? FontStyle.Italic : FontStyle.Regular)
+                    | (IsUnderline ? FontStyle.Underline : FontStyle.Regular) | (IsStrikethrough ? FontStyle.Strikeout : FontStyle.Regular);
+            }
+            set
+            {
+                myFontFlags = ((value & FontStyle.Bold) != 0 ? 1 : 0) | ((value & FontStyle.Underline) != 0 ? 2 : 0)
+                    | ((value & FontStyle.Italic) != 0 ? 4 : 0) | ((value & FontStyle.Strikeout) != 0 ? 8 : 0);
+            }
+        }
     }
 }
