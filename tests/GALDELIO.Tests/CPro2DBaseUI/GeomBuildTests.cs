@@ -29,6 +29,27 @@ namespace GALDELIO.Tests.CPro2DBaseUI
         }
 
         [Fact]
+        public void ADefinedTextKeepsItsTextFontAndPosition()
+        {
+            using (var document = new OccDocument())
+            {
+                var texts = new TextModel(document);
+                var font = new FontParameters("Arial") { Size = 2.5, Style = System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic };
+
+                int text = texts.CreateTextObject("LOT 7", font, 10, 20);
+                Assert.True(texts.SetTextPosition(text, 12, 21));
+                double x, y;
+
+                Assert.Equal("LOT 7", texts.GetTextString(text));
+                Assert.Equal(2.5, texts.GetFontParameters(text).Size);
+                Assert.True(texts.GetTextPosition(text, out x, out y));
+                Assert.Equal(new[] { 12.0, 21.0 }, new[] { x, y });
+                Assert.True(font.IsBold && font.IsItalic && !font.IsUnderline);
+                Assert.False(texts.UpdateTextObject(text + 100, "x", font));
+            }
+        }
+
+        [Fact]
         public void AnArcIsFoundTheSameByItsMiddlePointRadiusAndAngle()
         {
             Point2D start = new Point2D(1, 0), end = new Point2D(0, 1), middle = new Point2D(0.70710678, 0.70710678);
