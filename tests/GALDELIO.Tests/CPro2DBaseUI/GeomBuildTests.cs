@@ -29,6 +29,28 @@ namespace GALDELIO.Tests.CPro2DBaseUI
         }
 
         [Fact]
+        public void TheDistanceOfTwoCirclesIsMeasuredBetweenCentresAndRims()
+        {
+            using (var document = new OccDocument())
+            {
+                var model = new GeomBuildModel(document);
+                var measure = new MeasurementModel(document);
+                int layer = new LayerModel(document).CreateNewLayer("Top");
+                int first = model.CreateCircle(layer, 0, 0, 1, true, false);
+                int second = model.CreateCircle(layer, 10, 0, 2, true, false);
+                Point2D[] centres = { new Point2D(), new Point2D() }, rims = { new Point2D(), new Point2D() };
+                double centre, min;
+
+                Assert.True(measure.ComputeDistance(first, second, out centre, out min, centres, rims));
+                Assert.Equal(10.0, centre, 6);
+                Assert.Equal(7.0, min, 6);
+                Assert.Equal(1.0, rims[0].X, 6);
+                Assert.Equal(8.0, rims[1].X, 6);
+                Assert.False(measure.ComputeDistance(first, second + 100, out centre, out min, centres, rims));
+            }
+        }
+
+        [Fact]
         public void ADefinedTextKeepsItsTextFontAndPosition()
         {
             using (var document = new OccDocument())
