@@ -24,6 +24,9 @@ namespace GALDELIO.Core.IContracts
         Completed = Inactive,
         Executed = Running,
         View = Running,
+        // Names under which the 2D base layer's aperture lists (029) read the same states.
+        LATENT = Waiting,
+        STOPPED = Inactive,
         // States the UI layer (025) reads that no operation here enters.
         PreviewCalculated = Suspended + 1,
         WriteCompleted

@@ -7,5 +7,8 @@ namespace GALDELIO.CPro2DBase.UI
         public const int PARAM_ASSIGNMENT_FILE = 1087;
         public const int PARAM_APERTURE_FILE = 1088;
         public const int PARAM_ADJUST_LAYERS = 1092;
+        public const string PREFERENCES_MEASUREMENT = "PREFERENCES_MEASUREMENT";
+        public const int PARAM_COORD_ABS = 1089;
+        public const int PARAM_COORD_CART = 1090;
     }
 }

@@ -19,6 +19,32 @@ namespace GALDELIO.CPro2DBase.UI {
 	/// Defines an operation that manages the aperture lists of the document and of the aperture library.
 	/// </summary>
 	internal sealed partial class OperationApertureLists : OperationTransaction, IObjectsCreator {
+		private readonly ApertureListModel myLocalModel;
+		private readonly ApertureListModel myLibModel;
+
+		public OperationApertureLists()
+			: base((int)OperationID2DBase.ApertureLists) {
+			FormApertureList view = new FormApertureList();
+			view.ApertureListChanged += OnApertureListChanged;
+			view.CopyList += onCopyList;
+			view.RemoveList += OnRemoveList;
+			view.RemoveApertures += OnRemoveApertures;
+			view.NewLibraryFile += OnNewLibraryFile;
+			OperationView = view;
+
+			// The document's lists carry the not-assigned prefix (isLocalModel).
+			myLocalModel = new ApertureListModel(null, Strings.IdNotAssigned);
+			myLibModel = new ApertureListModel(null, TranslationController.tr("PREFIX_LIBRARY", this));
+			UILogicController.Instance.DocumentSet += OnDocumentSet;
+			OnDocumentSet(this, new DocumentEventArgs(UILogicController.Document));
+
+			string libFileName = string.Empty;
+			if (UILogicController.PreferencesController.IsValueFound(null, 1001)) {
+				libFileName = UILogicController.PreferencesController.GetStringValue(null, 1001);
+			}
+			connectLibraryModel(libFileName);
+		}
+
 		#region event IObjectsCreator.NewObjectsCreated
 
 		/// <summary>

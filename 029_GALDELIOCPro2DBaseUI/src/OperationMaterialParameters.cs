@@ -141,7 +141,7 @@ namespace GALDELIO.CPro2DBase.UI
                 {
                     aWorkingArea = new Rect3D(0, 305.0, 0, 226.0, 0, 0);
                 }
-                else if (((HeadController)myMachineController.BaseHeadController).GetActiveHeadSoftFrame(ref aWorkingArea) !=
+                else if (((HeadController)myMachineController.BaseHeadController).GetActiveHeadSoftFrame(out aWorkingArea) !=
                     Result.Success)
                 {
                     aWorkingArea = new Rect3D(0, 305.0, 0, 226.0, 0, 0);
@@ -756,10 +756,10 @@ namespace GALDELIO.CPro2DBase.UI
         /// </summary>
         private void initHeadPosition(CurrentPosition thePosition)
         {
-            Point4D aPosition;
+            Point3D aPosition;
             if (((HeadController)myMachineController.BaseHeadController).GetHeadPosition(thePosition, out aPosition) == Result.Success)
             {
-                Dialog.ActualPosition = aPosition;
+                Dialog.ActualPosition = new Point4D(aPosition.X, aPosition.Y, aPosition.Z);
             }
         }
 
