@@ -23,6 +23,26 @@ namespace GALDELIO.CPro2DBase.UI {
 	/// Basisklasse fuer die 2D Bearbeitungsoperationen
 	/// </summary>
 	public abstract partial class OperationMillingBase : OperationTransaction, IObjectsCreator {
+		private ContourRoutingAlgo myAlgoModel;
+		private ToolModel myToolModel;
+		private LayerModel myLayerModel;
+		private PhaseModel myPhaseModel;
+		private ToolpathModelExt myToolpathModel;
+		private GALDELIO.Core.ToolLibrary.Material myMaterial;
+		protected string myErrorMessage;
+		protected string myWarningMessage;
+		protected List<int> myResultToolpaths = new List<int>();
+
+		protected OperationMillingBase(int theOperationID)
+			: base(theOperationID) {
+			OccDocument aDocument = UILogicController.Document as OccDocument;
+			myToolModel = new ToolModel(aDocument);
+			myLayerModel = new LayerModel(aDocument);
+			myPhaseModel = new PhaseModel(aDocument);
+			myToolpathModel = new ToolpathModelExt(aDocument);
+			UILogicController.Instance.DocumentSet += onDocumentSet;
+		}
+
 
 		protected ContourRoutingAlgo AlgoModel {
 			get { return myAlgoModel; }
@@ -275,7 +295,7 @@ namespace GALDELIO.CPro2DBase.UI {
 		protected void raiseNewObjectsCreated(IEnumerable<int> theNewObjectsIDs) {
 			// With no subscribers, nothing is raised and nothing is built.
 			if(NewObjectsCreated != null) {
-				NewObjectsCreated(this, new ObjectCollectionEventArgs(theNewObjectsIDs));
+				NewObjectsCreated(this, new ObjectCollectionEventArgs(new List<int>(theNewObjectsIDs)));
 			}
 		}
 

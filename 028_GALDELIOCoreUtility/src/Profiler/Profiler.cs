@@ -163,7 +163,10 @@ namespace GALDELIO.Core.Utility.Profiler
             Microseconds = 3,
 
             /// <summary>Nanoseconds format</summary>
-            Nanoseconds = 4
+            Nanoseconds = 4,
+
+            /// <summary>The name under which the 2D base layer's milling operations (029) name milliseconds.</summary>
+            MillisOnly = Milliseconds
         } 
         #endregion
 

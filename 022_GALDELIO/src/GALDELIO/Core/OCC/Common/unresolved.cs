@@ -20,7 +20,9 @@ namespace GALDELIO.Core.OCC.Common
 		PreconditionFailure = 3,
 		UnresolvedParam = 2,
 		NotDone = 1,
-		OK = 0
+		OK = 0,
+		// The name under which the 2D base layer's milling operations (029) read success.
+		Success = OK
 	}
 
 	public enum BRepShapeType
