@@ -67,12 +67,13 @@ namespace GALDELIO.Core.IContracts
         Solid = BRepObject,
         Layerdata = LayerObject,
         PLOTS = ToolpathObject,
-        // Names under which the 2D base layer's selection filter, alignment, layer and milling operations (029) name the same kinds.
+        // Names under which the 2D base layer's selection filter, alignment, rule check, layer and milling operations (029) name the same kinds.
         _AreaFill = GeomObject,
         Shape = GeomObject,
         Laminate = TextObject,
         MachineLayer = ToolpathObject,
-        Pad = FiducialObject,
+        Pad = GeomObject,
+        Track = GeomObject,
         OccObject = BRepObject,
         // Kinds the UI layer (025) names that had no value.
         MasterStructure = StopLine + 1,

@@ -11,6 +11,7 @@ using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase.OCC.Algo;
 using EventArgs = System.EventArgs;
+using BaseDescriptorObject = GALDELIO.Core.Utility.BaseDescriptorObject;
 
 namespace GALDELIO.CPro2DBase.UI
 {
@@ -23,6 +24,23 @@ namespace GALDELIO.CPro2DBase.UI
 		private const int ID_NONE = -1;
 		private const int ID_LAYER_NEW = -3;
 		private const int ID_SELECTION = -4;
+
+		private readonly ObjectType[] myTypes = new ObjectType[] { ObjectType.Pad, ObjectType.Track };
+		private readonly LayerModel myLayerModel;
+		private readonly DesignRuleCheckModel myRuleCheckModel;
+		private readonly List<int> mySourceObjectList = new List<int>();
+		private readonly List<int> myAdditionalSourceObjectList = new List<int>();
+
+		public OperationDesignRuleCheck()
+			: base((int)OperationID2DBase.DesignRuleCheck)
+		{
+			OperationView = new FormDesignRuleCheck();
+			(OperationView as FormDesignRuleCheck).SelectionSourceObjectChanged += onCurrentSoureSelectionChanged;
+			OccDocument aDocument = UILogicController.Document as OccDocument;
+			myLayerModel = new LayerModel(aDocument);
+			myRuleCheckModel = new DesignRuleCheckModel(aDocument);
+			UILogicController.Instance.DocumentSet += OnDocumentSet;
+		}
 
 		public event EventHandler<Core.IContracts.EventArgs.ObjectCollectionEventArgs> NewObjectsCreated;
 		
@@ -307,7 +325,7 @@ namespace GALDELIO.CPro2DBase.UI
 		private void fillObjects()
 		{
 			FormDesignRuleCheck aFormRuleCheck = OperationView as FormDesignRuleCheck;
-			if (ExtendedAPI)
+			if (UILogicController.ExtendedAPI)
 			{
 				return;
 			}

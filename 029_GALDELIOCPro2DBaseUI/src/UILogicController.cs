@@ -393,5 +393,11 @@ namespace GALDELIO.CPro2DBase.UI
 
         #endregion
 		#endregion ~methods
+
+		/// <summary>
+		/// true while the program is driven through its extended API: the operations then show no
+		/// dialogs and report nothing in the views.
+		/// </summary>
+		public static bool ExtendedAPI { get; set; }
 	}
 }

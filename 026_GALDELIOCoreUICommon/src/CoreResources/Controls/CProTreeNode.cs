@@ -24,5 +24,13 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
             Text = CoreTranslation.GetTranslation(Name, myContext ?? theContext);
             return true;
         }
+
+        /// <summary>A node that hosts a control (a report line's choice) below its text.</summary>
+        public CProTreeNode(string theKey, Type theContext, Control theControl) : this(theKey, theContext)
+        {
+            Control = theControl;
+        }
+
+        public Control Control { get; private set; }
     }
 }
