@@ -37,6 +37,11 @@ namespace GALDELIO.CPro2DBase.UI
         }
         #endregion
 
+        public OperationCamera(int theOperationID)
+            : base(theOperationID)
+        {
+        }
+
         #region Public Methods
         /// <summary>
         /// Changes the menu state for all cammera operations, according to the given parameter
