@@ -151,6 +151,8 @@ namespace GALDELIO.Core.UI
             myPrefController.SetDefaultDocumentParameter(0, 0);
             myPrefController.SetDefaultDocumentParameter(63, 1);
 
+            registerParameters();
+
             myAccessController = new GALDELIO.Core.UI.Common.AccessController(myPrefController);
 
             myVirtualAccessController = null;

@@ -49,6 +49,13 @@ namespace GALDELIO.Core.UI
             myMessageViewController.AddMessage(MSG_TYPE.INFO, myUiCustomizer.ErrorMessage);
          }
 
+         // Nothing names the layout that takes the user's changes: it is the application's default
+         // layout of the loaded customization.
+         if (UICustomazationBase.CurrentLayoutName == null)
+         {
+            UICustomazationBase.CurrentLayoutName = myUiCustomizer.GetDefaultApplicationLayoutName();
+         }
+
          // The customizer answers popup requests, so myPopupController must exist before this
          // method runs.
          myPopupController.UICustomizer = myUiCustomizer;

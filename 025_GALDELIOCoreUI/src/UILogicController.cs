@@ -149,6 +149,12 @@ namespace GALDELIO.Core.UI
             {
                 myPrefController.RegisterParameter((int)aParameter, aParameter.ToString(), aParameter.ToString(), ParameterScope.Global);
             }
+            // The general preferences of the core (user level and rights, layout, auto-save, window,
+            // recent files...) the same way.
+            foreach (GALDELIO.Core.UI.Common.Parameter aParameter in Enum.GetValues(typeof(GALDELIO.Core.UI.Common.Parameter)))
+            {
+                myPrefController.RegisterParameter((int)aParameter, aParameter.ToString(), aParameter.ToString(), ParameterScope.Global);
+            }
             // The language codes are kept per user, as their callers set them.
             foreach (Parameter aParameter in new[] { Parameter.General_UI_Language_CodeCurrent, Parameter.General_UI_Language_CodeSystem })
             {

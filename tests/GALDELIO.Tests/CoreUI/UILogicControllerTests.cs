@@ -1,0 +1,74 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using GALDELIO.Core.Client.IContracts.Enumerations.Type;
+using GALDELIO.Core.IContracts;
+using GALDELIO.Core.IContracts.EventArgs;
+using GALDELIO.Core.UI;
+using GALDELIO.Core.UI.Common;
+using Xunit;
+
+namespace GALDELIO.Tests.CoreUI
+{
+    /// <summary>
+    /// The UI logic started on the main frame as a first start after the installation: settings of
+    /// the shipped defaults, the default layout, the rights of the default user level.
+    /// </summary>
+    public class UILogicControllerTests : IDisposable
+    {
+        /// <summary>A derived controller as the program's are: its stack makes the settings operation.</summary>
+        private sealed class Logic : UILogicController
+        {
+            public override SystemConfigurationType SystemConfigurationToolLibrary { get { return default(SystemConfigurationType); } }
+            protected override void checkTemplates() { }
+            protected override void createViewControllers() { }
+            protected override bool setDocument(IDocument theDocument, bool isQuietMode) { return true; }
+            public override ApplicationType GetApplicationType() { return ApplicationType.Pritalio; }
+            public override void DisplayNewObjects(object theSender, ObjectCollectionEventArgs theArgs) { }
+            public override void SetObjectsNames(IList<int> theIDs, Dictionary<ObjectType, IList<int>> theTypes) { }
+            protected override OperationStack createOperationStack() { return new Stack(); }
+        }
+
+        private sealed class Settings : OperationSettings
+        {
+            public Settings() { ((FormSettings)OperationView).SettingsPanel.Tree.Nodes.Add("General"); }
+            protected override bool isDisableUserOptions(object theNodeItem) { return false; }
+        }
+
+        private sealed class Stack : OperationStack
+        {
+            protected override IOperationController createOperation(int theID)
+            {
+                return theID == (int)OperationID.Options ? new Settings() : base.createOperation(theID);
+            }
+        }
+
+        public UILogicControllerTests()
+        {
+            Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
+                GALDELIO.Core.Utility.ApplicationInfo.ProductSubDirectory));
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ConfigWindows", "DefaultSettingsCore.xml"),
+                Path.Combine(SettingsConfiguration.GetGlobalConfigPath(), SettingsConfiguration.GlobalSettingsFileName), true);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(SettingsConfiguration.GetGlobalProfilePath(), true);
+            Directory.Delete(SettingsConfiguration.GetUserProfilePath(), true);
+        }
+
+        [Fact]
+        public void AFirstStartSetsTheDefaultLayoutAndGivesTheUserLevelItsRights()
+        {
+            using (FormMainFrame aFrame = new FormMainFrame())
+            {
+                Assert.True(new Logic().Init(aFrame, new OperationTracker()));
+
+                Assert.Equal("Standard", UILogicController.PreferencesController.GetStringValue(null, (int)Parameter.LayoutName));
+                Assert.NotNull(UILogicController.MenuCustomizer.GetMenuItem("MNU_OPEN"));
+                Assert.True(UILogicController.AccessController.IsOperationValid((int)OperationID.Load));
+                Assert.True(UILogicController.AccessController.IsViewValid(ViewType.PropertyView));
+            }
+        }
+    }
+}
