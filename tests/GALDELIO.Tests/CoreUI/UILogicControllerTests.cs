@@ -49,6 +49,7 @@ namespace GALDELIO.Tests.CoreUI
                 GALDELIO.Core.Utility.ApplicationInfo.ProductSubDirectory));
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ConfigWindows", "DefaultSettingsCore.xml"),
                 Path.Combine(SettingsConfiguration.GetGlobalConfigPath(), SettingsConfiguration.GlobalSettingsFileName), true);
+            File.Delete(Path.Combine(SettingsConfiguration.GetUserConfigPath(), "UserOnly.config"));
         }
 
         public void Dispose()
@@ -68,6 +69,25 @@ namespace GALDELIO.Tests.CoreUI
                 Assert.NotNull(UILogicController.MenuCustomizer.GetMenuItem("MNU_OPEN"));
                 Assert.True(UILogicController.AccessController.IsOperationValid((int)OperationID.Load));
                 Assert.True(UILogicController.AccessController.IsViewValid(ViewType.PropertyView));
+            }
+        }
+
+        [Fact]
+        public void ALayoutSavedUnderANameIsSetAgainByThatName()
+        {
+            using (FormMainFrame aFrame = new FormMainFrame())
+            {
+                new Logic().Init(aFrame, new OperationTracker());
+                LayoutController aLayouts = UILogicController.LayoutController;
+                Assert.False(aLayouts.IsLayoutNameExists("Mine"));
+
+                aLayouts.SaveToLayout("Mine");
+                Assert.True(aLayouts.IsLayoutNameExists("Mine"));
+                Assert.True(aLayouts.SetLayout("Standard"));
+                Assert.True(aLayouts.SetLayout("Mine"));
+                Assert.Equal("Mine", UILogicController.PreferencesController.GetStringValue(null, (int)Parameter.LayoutName));
+                Assert.NotNull(UILogicController.MenuCustomizer.GetMenuItem("MNU_OPEN"));
+                Assert.False(aLayouts.SetLayout("Unknown"));
             }
         }
     }
