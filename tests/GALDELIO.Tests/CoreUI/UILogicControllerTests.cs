@@ -73,6 +73,27 @@ namespace GALDELIO.Tests.CoreUI
         }
 
         [Fact]
+        public void ARecentFileIsOfferedAgainAtTheNextStart()
+        {
+            using (FormMainFrame aFrame = new FormMainFrame())
+            {
+                OperationTracker aTracker = new OperationTracker();
+                new Logic().Init(aFrame, aTracker);
+                aTracker.AddRecentFile((int)OperationID.Load, "plate.cbf", UILogicController.PreferencesController, false);
+                UILogicController.PreferencesController.SynchronizeToTransientValues(false);
+            }
+            using (FormMainFrame aFrame = new FormMainFrame())
+            using (System.Windows.Forms.ToolStripMenuItem anItem = new System.Windows.Forms.ToolStripMenuItem())
+            {
+                OperationTracker aTracker = new OperationTracker();
+                aTracker.ConnectObjectAsRecentFileItem(1, anItem);
+                new Logic().Init(aFrame, aTracker);
+                Assert.True(anItem.Available);
+                Assert.Equal("1 plate.cbf", anItem.Text);
+            }
+        }
+
+        [Fact]
         public void ALayoutSavedUnderANameIsSetAgainByThatName()
         {
             using (FormMainFrame aFrame = new FormMainFrame())
