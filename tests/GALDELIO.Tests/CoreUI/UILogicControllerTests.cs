@@ -94,6 +94,25 @@ namespace GALDELIO.Tests.CoreUI
         }
 
         [Fact]
+        public void ADocumentSavedAsTemplateIsKeptOnceAmongTheCustomTemplates()
+        {
+            using (FormMainFrame aFrame = new FormMainFrame())
+            {
+                new Logic().Init(aFrame, new OperationTracker());
+                PreferencesController aPreferences = UILogicController.PreferencesController;
+                string aKey, anAgain;
+
+                Assert.True(UILogicController.Instance.AddCustomTemplate(Path.Combine("templates", "plate.cbf"), out aKey));
+                Assert.False(UILogicController.Instance.AddCustomTemplate(Path.Combine("templates", "plate.cbf"), out anAgain));
+                Assert.Equal(aKey, anAgain);
+                Assert.Equal(PreferencesController.CustomTemplatesPrefix + "0", aKey);
+                Assert.Equal(1, aPreferences.GetIntegerValue(null, (int)UILogicController.Parameter.CUST_TEMPLATE_COUNT));
+                Assert.Equal("plate", aPreferences.GetStringValue(aKey, (int)UILogicController.Parameter.INST_TEMPLATE_NAME));
+                Assert.Equal(Path.Combine("templates", "plate.cbf"), aPreferences.GetStringValue(aKey, (int)UILogicController.Parameter.INST_TEMPLATE_FILE));
+            }
+        }
+
+        [Fact]
         public void ALayoutSavedUnderANameIsSetAgainByThatName()
         {
             using (FormMainFrame aFrame = new FormMainFrame())
