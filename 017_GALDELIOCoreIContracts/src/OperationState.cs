@@ -24,6 +24,8 @@ namespace GALDELIO.Core.IContracts
         Completed = Inactive,
         Executed = Running,
         View = Running,
+        // Name under which the rubout operation (029) reads a successful start.
+        Done = Running,
         // Names under which the 2D base layer's aperture lists (029) read the same states.
         LATENT = Waiting,
         STOPPED = Inactive,

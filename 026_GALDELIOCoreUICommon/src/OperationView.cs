@@ -740,6 +740,11 @@ namespace GALDELIO.Core.UI.Common
 		}
 
 		/// <summary>
+		/// Whether the view's texts are sized to fit; a setting the derived views set.
+		/// </summary>
+		public bool AutoSizeText { get; set; }
+
+		/// <summary>
 		/// Whether the view offers finding and centering (a fiducial); views that have the command show it accordingly.
 		/// </summary>
 		public bool FindAndCenterVisible { get; set; }

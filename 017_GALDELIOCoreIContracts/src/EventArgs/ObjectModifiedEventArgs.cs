@@ -31,7 +31,11 @@ namespace GALDELIO.Core.IContracts.EventArgs
             Profile,
             Transformation,
             Switch,
-            OffsetSizeOnly
+            OffsetSizeOnly,
+            // Names under which the geometry operations (029) name a change of the geometry.
+            Geometry = Modify,
+            UPDATE_OBJECT_T = Modify,
+            VUT_MODIFIED = Modify
         }
 
         public ObjectModifiedEventArgs(ViewType theViewType, IList<int> theObjectIDs)

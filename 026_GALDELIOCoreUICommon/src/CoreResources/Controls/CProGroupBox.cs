@@ -44,5 +44,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         public StyleTheme StyleTab { get { return VisualTheme; } set { VisualTheme = value; } }
         public Color CornerColor { get; set; }
         public Color BorderPenColor { get { return BorderColor; } set { BorderColor = value; } }
+        public Color DisabledBorderColor { get; set; }
+        public string LocalizationKey { get { return LocKey; } set { LocKey = value; } }
     }
 }

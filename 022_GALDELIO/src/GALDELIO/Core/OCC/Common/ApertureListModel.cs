@@ -82,6 +82,30 @@ namespace GALDELIO.Core.OCC.Common
 		}
 
 		/// <summary>
+		/// Creates an aperture list.
+		/// </summary>
+		/// <returns>ID of the list, InvalidID without a valid document.</returns>
+		public int CreateNewApertureList(string theName)
+		{
+			return checkModelValidity() ? Document.CreateObject(GALDELIO.Core.IContracts.ObjectType.ApertureList, theName) : InvalidID;
+		}
+
+		/// <summary>
+		/// Creates an aperture in an aperture list.
+		/// </summary>
+		/// <returns>ID of the aperture, InvalidID when the list does not exist.</returns>
+		public int CreateNewAperture(int theApertureListID, string theName)
+		{
+			if (getObject(theApertureListID, GALDELIO.Core.IContracts.ObjectType.ApertureList) == null)
+			{
+				return InvalidID;
+			}
+			int id = Document.CreateObject(GALDELIO.Core.IContracts.ObjectType.ApertureObject, theName);
+			setLink(Document.Native.GetObject(id), "ApertureList", theApertureListID);
+			return id;
+		}
+
+		/// <summary>
 		/// Gets the aperture lists of the document, named with this model's prefix.
 		/// </summary>
 		public System.Collections.Generic.List<ApertureListDescriptorObject> GetApertureLists()
