@@ -47,5 +47,20 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
         public abstract FiducialSearch SearchController { get; set; }
 
         public abstract Imaging_Base SearchControllerNT { get; set; }
+
+        private CameraOperationController2DBase m_CameraOperationController;
+
+        /// <summary>The machine's controller of the camera dialog's operations, made on first use.</summary>
+        public CameraOperationController2DBase CameraOperationController
+        {
+            get
+            {
+                if (m_CameraOperationController == null)
+                    m_CameraOperationController = createCameraOpController();
+                return m_CameraOperationController;
+            }
+        }
+
+        protected abstract CameraOperationController2DBase createCameraOpController();
     }
 }

@@ -37,7 +37,7 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
 
         public abstract Result RemoveToolIfNecessary(Point2D thePosition);
 
-        protected abstract CameraOperationController2DBase createCameraOpController();
+        protected abstract override CameraOperationController2DBase createCameraOpController();
 
         protected abstract void createIPManager();
 
