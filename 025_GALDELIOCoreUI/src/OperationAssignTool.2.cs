@@ -507,5 +507,11 @@ namespace GALDELIO.Core.UI
         private bool myAutoAssignAllTools;
 
         #endregion
+
+        /// <summary>Constructor as the 2D layer's operation stack calls it: the tool model carries the document the tools are assigned in.</summary>
+        public OperationAssignTool(ToolLibrary.GALDELIOToolLibrary theToolLibrary, ToolType theDefaultToolType, ToolModel theToolModel, ViewType theViewType)
+            : this(theToolModel)
+        {
+        }
     }
 }
