@@ -313,5 +313,11 @@ namespace GALDELIO.Core.UI
     {
       get { return this.Visible; }
     }
+
+    /// <summary>Builds the camera window's controls; the derived window hands itself in from its constructor.</summary>
+    protected static void InitializeCameraView(ViewFrameCamera theView)
+    {
+      theView.InitializeComponent();
+    }
   }
 }

@@ -761,7 +761,7 @@ namespace GALDELIO.CPro2DBase.UI
             // takes only that type.
             foreach (ToolDescriptorObject current in allTools)
             {
-                subMenuStrings.Add(current);
+                subMenuStrings.Add(new BaseDescriptorObject(current.ID, current.Name));
             }
             addSubMenus(1060, subMenuStrings);
             thePopup.Items.Add(myMenuItems[1060]);

@@ -148,25 +148,25 @@ namespace GALDELIO.CPro2DBase.UI
          EventHandler aInitView2DHandler = new EventHandler(onInitView2D);
          // The same handler is attached to both the control and its inner view control, so
          // initView2D may run twice; onInitView2D skips activation when the sender is a ViewScene.
-         aView2DViewController.Control.Loaded += aInitView2DHandler;
-         ((ViewPort)aView2DViewController.Control).CursorMoved += new EventHandler<ClickEventArgs>(onCursorMovedView2D);
-         aView2DViewController.ViewControl.Loaded += aInitView2DHandler;
+         aView2DViewController.VPort.ViewInitialized += aInitView2DHandler;
+         ((ViewPort)aView2DViewController.VPort).CursorMoved += new EventHandler<ClickEventArgs>(onCursorMovedView2D);
+         aView2DViewController.VScene.ViewInitialized += aInitView2DHandler;
 
          ViewController aView3DViewController = (ViewController)this.createGraphicViewController(aFormMainFrame.ViewFrame3D, ViewType.View3D, true, false, true);
-         aView3DViewController.Control.Loaded += new EventHandler(onInitView3D);
+         aView3DViewController.VPort.ViewInitialized += new EventHandler(onInitView3D);
          // Both views are marked active even though only one of them gets focus when it loads.
          aView2DViewController.IsActive = true;
          aView3DViewController.IsActive = true;
 
          ViewController aMachViewController = (ViewController)this.createGraphicViewController(aFormMainFrame.ViewFrame2DMachine, ViewType.MachView, true, true, true);
-         aMachViewController.Control.Loaded += new EventHandler(onInitMachView);
-         ((ViewPort)aMachViewController.Control).CursorMoved += new EventHandler<ClickEventArgs>(onCursorMovedUserView3);
+         aMachViewController.VPort.ViewInitialized += new EventHandler(onInitMachView);
+         ((ViewPort)aMachViewController.VPort).CursorMoved += new EventHandler<ClickEventArgs>(onCursorMovedUserView3);
 
-         aView2DViewController.Control.MouseSensitive = true;
-         aView2DViewController.ViewControl.MouseSensitive = true;
+         aView2DViewController.VPort.MouseSensitive = true;
+         aView2DViewController.VScene.MouseSensitive = true;
          // The 3D view is not made mouse sensitive here, so cursor tracking only comes from the 2D
          // and machine views.
-         aMachViewController.Control.MouseSensitive = true;
+         aMachViewController.VPort.MouseSensitive = true;
 
          // Verbindung zwischen LayerView und LayerViewController herstellen
          ViewFrameLayer aLayerView = (ViewFrameLayer)aFormMainFrame.LayerViewFrame;

@@ -230,5 +230,11 @@ public abstract partial class UILogicController : GALDELIO.Core.UI.UILogicContro
                 aTypeToObjs[ObjectType.NormalObject] = aTypeToObjs[ObjectType.TextObject];
         }
     }
+
+    /// <summary>The open project's document, as the import check reads it.</summary>
+    protected OccDocument CurrentProjectDocument
+    {
+        get { return Document as OccDocument; }
+    }
 }
 }

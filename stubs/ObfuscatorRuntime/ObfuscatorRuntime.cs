@@ -39,7 +39,14 @@ namespace ejJ8JWVmEnpGd95ZAx
     }
 }
 
-public class Global : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC { }
+// Global also holds the build's switches that 029 UILogicController.6.cs reads; as guards they answer false.
+public class Global : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC
+{
+    public static readonly bool CPRO4_2DBASE_BUG_0001416 = false;
+    public static readonly bool CPRO4_2DBASE_BUG_0001420 = false;
+    public static readonly bool CPRO4_2DBASE_BUG_0001424 = false;
+    public static readonly bool CPRO4_2DBASE_BUG_0001428 = false;
+}
 
 // Host through which 029 ControlExportConfigPanel.2.cs reads a hidden string (by number).
 public class UIHelper : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC

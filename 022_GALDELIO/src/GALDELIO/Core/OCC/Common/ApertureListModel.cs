@@ -82,6 +82,15 @@ namespace GALDELIO.Core.OCC.Common
 		}
 
 		/// <summary>
+		/// Gets the aperture list that holds an aperture; InvalidID when it is in none.
+		/// </summary>
+		public int GetApertureListOfAperture(int theApertureID)
+		{
+			NativeObject aperture = checkModelValidity() ? Document.Native.GetObject(theApertureID) : null;
+			return aperture != null ? aperture.GetLink("ApertureList") : InvalidID;
+		}
+
+		/// <summary>
 		/// Creates an aperture list.
 		/// </summary>
 		/// <returns>ID of the list, InvalidID without a valid document.</returns>

@@ -276,7 +276,10 @@ namespace GALDELIO.Core.OCC.Common
 		RestMaterial = 4,
 
 		/// <summary>A 3D curve.</summary>
-		CURVE_3D = 5
+		CURVE_3D = 5,
+
+		/// <summary>A pattern (step and repeat).</summary>
+		Pattern = 6
 	}
 
 	/// <summary>Drive callback type.</summary>

@@ -1,12 +1,31 @@
+using GALDELIO.Core.OCC.UnmanagedCommon;
+
 namespace GALDELIO.Core.OCC.Common
 {
     /// <summary>
-    /// Adds nothing to BaseModel beyond binding it to a document.
+    /// The groups of a document's objects.
     /// </summary>
     public class GroupModel : BaseModel
     {
         public GroupModel(OccDocument theDocument) : base(theDocument)
         {
+        }
+
+        /// <summary>
+        /// Sorts objects by the group that holds them; objects in no group come under InvalidID.
+        /// </summary>
+        public System.Collections.Generic.IDictionary<int, System.Collections.Generic.IList<int>> GetObjectsGroup(System.Collections.Generic.IList<int> theObjectIDs, bool theIsGrouped)
+        {
+            var result = new System.Collections.Generic.Dictionary<int, System.Collections.Generic.IList<int>>();
+            foreach (int id in theObjectIDs)
+            {
+                NativeObject obj = checkModelValidity() ? Document.Native.GetObject(id) : null;
+                int group = obj != null ? obj.GetLink("Group") : InvalidID;
+                if (!result.ContainsKey(group))
+                    result[group] = new System.Collections.Generic.List<int>();
+                result[group].Add(id);
+            }
+            return result;
         }
     }
 }

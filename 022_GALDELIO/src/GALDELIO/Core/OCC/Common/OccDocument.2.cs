@@ -510,5 +510,13 @@ namespace GALDELIO.Core.OCC.Common
             return anID;
       return BaseModel.InvalidID;
     }
+
+    /// <summary>
+    /// Whether the document holds its native model and data model, as the models check before they work on it.
+    /// </summary>
+    public unsafe bool IsValid
+    {
+      get { return Model() != null && Occ.native_isHandleNull(Occ.native_getDataModelFromDoc(Model())) != 1; }
+    }
   }
 }

@@ -38,5 +38,17 @@ namespace GALDELIO.Core.UI.View3D
 			}
 			UpdateTemporaryContext();
 		}
+
+		/// <summary>
+		/// Shows a temporary marker at a location (X, Y); its size and marker kind follow the location in the parameters.
+		/// </summary>
+		public void DisplayTemporaryPoint(int theKey, IList<double> theLocation, Color theColor, double theSize, MarkerType theMarker, bool theIsSelectable)
+		{
+			List<double> aParams = new List<double>(theLocation);
+			aParams.Add(theSize);
+			aParams.Add((double)theMarker);
+			DisplayTemporary(theKey, aParams, theColor);
+			SetSelectable(theKey, theIsSelectable);
+		}
 	}
 }

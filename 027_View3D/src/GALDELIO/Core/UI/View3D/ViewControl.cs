@@ -828,5 +828,8 @@ namespace GALDELIO.Core.UI.View3D
             if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u)
                 Module1.ConvertWithProj((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), 0, 0, out aX, out aY, out aZ, out theDX, out theDY, out theDZ);
         }
+
+        /// <summary>Whether the view reports the cursor position as the mouse moves over it.</summary>
+        public bool MouseSensitive { get; set; }
     }
 }

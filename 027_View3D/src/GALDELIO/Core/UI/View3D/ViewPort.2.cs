@@ -5,7 +5,7 @@ namespace GALDELIO.Core.UI.View3D
     public partial class ViewPort
     {
         /// <summary>
-        /// Runs the started action while the left button is held and reports the cursor position.
+        /// Runs the started action while the left button is held and reports the cursor position when the view is mouse sensitive.
         /// </summary>
         protected void OnMouseMove(object theSender, MouseEventArgs theArgs)
         {
@@ -24,7 +24,7 @@ namespace GALDELIO.Core.UI.View3D
             myCurPnt = theArgs.Location;
 
             var handler = CursorMoved;
-            if (handler != null)
+            if (handler != null && MouseSensitive)
             {
                 handler(this, new ClickEventArgs(theArgs.X, theArgs.Y, 0.0, theArgs.X, theArgs.Y));
             }

@@ -55,6 +55,7 @@ namespace GALDELIO.Core.UI.View3D
     ArrowUpLeft = 11,
     ArrowDownLeft = 12,
     ArrowDownRight = 13,
+    Tri = 14,
     // Names under which the geometry operations (029) draw the same markers.
     CROSS = Cross,
     ArrowLeft1 = ArrowLeft,
