@@ -475,5 +475,12 @@ namespace GALDELIO.Core.UI
         }
       }
     }
+
+    /// <summary>Whether the fault monitor's panel is shown.</summary>
+    public bool Visible
+    {
+      get { return myPrimaryFMPanel.Visible; }
+      set { myPrimaryFMPanel.Visible = value; }
+    }
   }
 }

@@ -61,7 +61,7 @@ namespace GALDELIO.CPro2DBase.UI
                     this.setViewCaption(vc.VPort, "<unreadable>");
 
                     // update changed dynamic hilighting policy
-                    vc.ActivateDynamicHilight(dynamicHilightPolicy);
+                    vc.DynamicHilight = dynamicHilightPolicy;
 
                     vc.DisplayedAllTransparentObjects(JobViewAllTransparent);
 
@@ -75,7 +75,7 @@ namespace GALDELIO.CPro2DBase.UI
                     }
 
                     // ask for redisplay
-                    vc.Redraw();
+                    vc.UpdateView(true);
                 }
 
                 // PositiveInfinity in myActualPositionX marks that no head position has been
@@ -106,7 +106,7 @@ namespace GALDELIO.CPro2DBase.UI
                 // set length units to camera parameteres
                 CameraController camera = machine2D.Camera as CameraController;
                 if (camera != null)
-                    camera.SetCameraParametersLengthUnit(UnitController.Instance.LengthUnit);
+                    camera.SetCameraParametersLengthUnit(UnitSystem.UserUnits.LengthUnit);
             }
 
             // update property controller
