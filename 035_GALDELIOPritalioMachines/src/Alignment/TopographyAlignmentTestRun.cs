@@ -16,6 +16,7 @@ using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.UI;
 
 using GALDELIO.Core.CAAManager;
+using GALDELIO.Core.CAAManager.Algorithms.DelaunayTriangulation;
 
 namespace GALDELIO.Pritalio.Machines.Alignment
 {

@@ -6,6 +6,7 @@ using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Core.CAAManager;
+using GALDELIO.Core.CAAManager.Algorithms.ZeroStretch;
 using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
