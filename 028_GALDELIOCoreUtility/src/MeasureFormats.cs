@@ -26,19 +26,13 @@ namespace GALDELIO.Core.Utility
     /// Define the unit of Time
     /// </summary>
     public enum TimeUnits { Seconds,
-                            Milliseconds,
-                            // Names under which the 2D base layer's forms (029) name seconds.
-                            Second = Seconds,
-                            seconds = Seconds};
+                            Milliseconds};
 
     /// <summary>
     /// Define the unit of Angles
     /// </summary>
     public enum AngleUnits { Radians,
-                             Degrees,
-                             // Names under which the 2D base layer's forms (029) name degrees.
-                             Degree = Degrees,
-                             degree = Degrees };
+                             Degrees };
 
     /// <summary>
     /// Public enumeration for the measurement type.
@@ -54,6 +48,8 @@ namespace GALDELIO.Core.Utility
                               Time,
                               CoordinateCoordinates,
                               Geneirc,
+                              // A value in micrometres, shown plain: not converted to the user's units, no unit notation.
+                              PlainMicrometer,
                               Distance = Length,
                               MET_METRIC = Length,
                               OneDimensional = Length,

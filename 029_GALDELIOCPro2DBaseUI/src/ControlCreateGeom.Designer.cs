@@ -546,7 +546,7 @@ namespace GALDELIO.CPro2DBase.UI
       this.myArcAngle.Size = new System.Drawing.Size(86, 23);
       this.myArcAngle.TabIndex = 32;
       this.myArcAngle.Value = 0D;
-      this.myArcAngle.ValueRange = GALDELIO.Core.Utility.ValueRangeType.Angle;
+      this.myArcAngle.ValueRange = GALDELIO.Core.Utility.ValueRangeType.Angle360;
       this.myArcAngle.ValueModified += new System.EventHandler(this.onArcAngleChanged);
       // 
       // myDiameter

@@ -419,7 +419,7 @@ namespace GALDELIO.CPro2DBase.UI
       this.numericUpDownMinQuality.StepValues = ((System.Collections.Generic.List<double>)(resources.GetObject("numericUpDownMinQuality.StepValues")));
       this.numericUpDownMinQuality.StyleTab = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.ChargeDesign;
       this.numericUpDownMinQuality.TabIndex = 7;
-      this.numericUpDownMinQuality.UnitSystemInfo = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.milli, GALDELIO.Core.Utility.AngleUnits.degree, GALDELIO.Core.Utility.TimeUnits.seconds);
+      this.numericUpDownMinQuality.UnitSystemInfo = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.milli, GALDELIO.Core.Utility.AngleUnits.Degrees, GALDELIO.Core.Utility.TimeUnits.Seconds);
       this.numericUpDownMinQuality.Value = 0D;
       this.numericUpDownMinQuality.ValueRange = GALDELIO.Core.Utility.ValueRangeType.Percent;
       // 
@@ -438,7 +438,7 @@ namespace GALDELIO.CPro2DBase.UI
       this.numericUpDownDiameterTolerance.StepValues = ((System.Collections.Generic.List<double>)(resources.GetObject("numericUpDownDiameterTolerance.StepValues")));
       this.numericUpDownDiameterTolerance.StyleTab = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.ChargeDesign;
       this.numericUpDownDiameterTolerance.TabIndex = 3;
-      this.numericUpDownDiameterTolerance.UnitSystemInfo = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.milli, GALDELIO.Core.Utility.AngleUnits.degree, GALDELIO.Core.Utility.TimeUnits.seconds);
+      this.numericUpDownDiameterTolerance.UnitSystemInfo = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.milli, GALDELIO.Core.Utility.AngleUnits.Degrees, GALDELIO.Core.Utility.TimeUnits.Seconds);
       this.numericUpDownDiameterTolerance.Value = 0D;
       this.numericUpDownDiameterTolerance.ValueRange = GALDELIO.Core.Utility.ValueRangeType.Positive;
       // 
@@ -457,7 +457,7 @@ namespace GALDELIO.CPro2DBase.UI
       this.numericUpDownShowFiducialTime.StyleTab = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.ChargeDesign;
       this.numericUpDownShowFiducialTime.StepValues = ((System.Collections.Generic.List<double>)(resources.GetObject("numericUpDownShowFiducialTime.StepValues")));
       this.numericUpDownShowFiducialTime.TabIndex = 11;
-      this.numericUpDownShowFiducialTime.UnitSystemInfo = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.milli, GALDELIO.Core.Utility.AngleUnits.degree, GALDELIO.Core.Utility.TimeUnits.seconds);
+      this.numericUpDownShowFiducialTime.UnitSystemInfo = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.milli, GALDELIO.Core.Utility.AngleUnits.Degrees, GALDELIO.Core.Utility.TimeUnits.Seconds);
       this.numericUpDownShowFiducialTime.Value = 0D;
       this.numericUpDownShowFiducialTime.ValueRange = GALDELIO.Core.Utility.ValueRangeType.Positive;
       // 
@@ -475,7 +475,7 @@ namespace GALDELIO.CPro2DBase.UI
       this.numericUpDownMaxCenteringTries.StyleTab = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.ChargeDesign;
       this.numericUpDownMaxCenteringTries.StepValues = ((System.Collections.Generic.List<double>)(resources.GetObject("numericUpDownMaxCenteringTries.StepValues")));
       this.numericUpDownMaxCenteringTries.TabIndex = 13;
-      this.numericUpDownMaxCenteringTries.UnitSystemInfo = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.milli, GALDELIO.Core.Utility.AngleUnits.degree, GALDELIO.Core.Utility.TimeUnits.seconds);
+      this.numericUpDownMaxCenteringTries.UnitSystemInfo = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.milli, GALDELIO.Core.Utility.AngleUnits.Degrees, GALDELIO.Core.Utility.TimeUnits.Seconds);
       this.numericUpDownMaxCenteringTries.Value = 0D;
       this.numericUpDownMaxCenteringTries.ValueRange = GALDELIO.Core.Utility.ValueRangeType.PositiveInteger;
       // 
@@ -494,7 +494,7 @@ namespace GALDELIO.CPro2DBase.UI
       this.numericUpDownAreaLength.StyleTab = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.ChargeDesign;
       this.numericUpDownAreaLength.StepValues = ((System.Collections.Generic.List<double>)(resources.GetObject("numericUpDownAreaLength.StepValues")));
       this.numericUpDownAreaLength.TabIndex = 5;
-      this.numericUpDownAreaLength.UnitSystemInfo = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.milli, GALDELIO.Core.Utility.AngleUnits.degree, GALDELIO.Core.Utility.TimeUnits.seconds);
+      this.numericUpDownAreaLength.UnitSystemInfo = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.milli, GALDELIO.Core.Utility.AngleUnits.Degrees, GALDELIO.Core.Utility.TimeUnits.Seconds);
       this.numericUpDownAreaLength.Value = 0D;
       this.numericUpDownAreaLength.ValueRange = GALDELIO.Core.Utility.ValueRangeType.Positive;
       // 
@@ -513,7 +513,7 @@ namespace GALDELIO.CPro2DBase.UI
       this.numericUpDownDistanceDirect.StepValues = ((System.Collections.Generic.List<double>)(resources.GetObject("numericUpDownDistanceDirect.StepValues")));
       this.numericUpDownDistanceDirect.StyleTab = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.ChargeDesign;
       this.numericUpDownDistanceDirect.TabIndex = 9;
-      this.numericUpDownDistanceDirect.UnitSystemInfo = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.milli, GALDELIO.Core.Utility.AngleUnits.degree, GALDELIO.Core.Utility.TimeUnits.seconds);
+      this.numericUpDownDistanceDirect.UnitSystemInfo = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.milli, GALDELIO.Core.Utility.AngleUnits.Degrees, GALDELIO.Core.Utility.TimeUnits.Seconds);
       this.numericUpDownDistanceDirect.Value = 0D;
       this.numericUpDownDistanceDirect.ValueRange = GALDELIO.Core.Utility.ValueRangeType.Positive;
       // 
@@ -532,7 +532,7 @@ namespace GALDELIO.CPro2DBase.UI
       this.cProNumericUpDownMinScore.StepValues = ((System.Collections.Generic.List<double>)(resources.GetObject("cProNumericUpDownMinScore.StepValues")));
       this.cProNumericUpDownMinScore.StyleTab = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.ChargeDesign;
       this.cProNumericUpDownMinScore.TabIndex = 21;
-      this.cProNumericUpDownMinScore.UnitSystemInfo = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.milli, GALDELIO.Core.Utility.AngleUnits.degree, GALDELIO.Core.Utility.TimeUnits.seconds);
+      this.cProNumericUpDownMinScore.UnitSystemInfo = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.milli, GALDELIO.Core.Utility.AngleUnits.Degrees, GALDELIO.Core.Utility.TimeUnits.Seconds);
       this.cProNumericUpDownMinScore.Value = 1D;
       // 
       // myAcceptPositionBtn

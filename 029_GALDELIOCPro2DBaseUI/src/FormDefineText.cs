@@ -84,7 +84,7 @@ namespace GALDELIO.CPro2DBase.UI
             myAlignYCombo.SelectedIndexChanged += aTextEvent;
             myAngleValidator = new CProNumericValidator();
             myAngleValidator.MeasureType = MeasureType.Angle;
-            myAngleValidator.ValueType = ValueRangeType.Angle;
+            myAngleValidator.ValueType = ValueRangeType.Angle360;
             myAngleValidator.AttachToControl(myRotateCombo);
             myObjectCombo.SelectedIndexChanged += new System.EventHandler(onTextObjectChanged);
         }

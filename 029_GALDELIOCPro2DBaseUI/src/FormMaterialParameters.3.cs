@@ -426,7 +426,7 @@ namespace GALDELIO.CPro2DBase.UI
             this.myUnderlayPlateSpn.Size = new System.Drawing.Size(511, 23);
             this.myUnderlayPlateSpn.StepValues = ((System.Collections.Generic.List<double>)(resources.GetObject("myUnderlayPlateSpn.StepValues")));
             this.myUnderlayPlateSpn.TabIndex = 12;
-            this.myUnderlayPlateSpn.UnitInfo = new UnitSystemInfo(LengthUnits.Millimeter, AngleUnits.Degree, TimeUnits.Second);
+            this.myUnderlayPlateSpn.UnitInfo = new UnitSystemInfo(LengthUnits.Millimeter, AngleUnits.Degrees, TimeUnits.Seconds);
             this.myUnderlayPlateSpn.Value = 0D;
             this.myUnderlayPlateSpn.ValueRangeType = ValueRangeType.Positive;
             this.myUnderlayPlateSpn.VisualTheme = StyleTheme.Light;
@@ -482,7 +482,7 @@ namespace GALDELIO.CPro2DBase.UI
             this.myMaterialThicknessSpn.Size = new System.Drawing.Size(511, 23);
             this.myMaterialThicknessSpn.StepValues = ((System.Collections.Generic.List<double>)(resources.GetObject("myMaterialThicknessSpn.StepValues")));
             this.myMaterialThicknessSpn.TabIndex = 10;
-            this.myMaterialThicknessSpn.UnitInfo = new UnitSystemInfo(LengthUnits.Millimeter, AngleUnits.Degree, TimeUnits.Second);
+            this.myMaterialThicknessSpn.UnitInfo = new UnitSystemInfo(LengthUnits.Millimeter, AngleUnits.Degrees, TimeUnits.Seconds);
             this.myMaterialThicknessSpn.Value = 0D;
             this.myMaterialThicknessSpn.ValueRangeType = ValueRangeType.Positive;
             this.myMaterialThicknessSpn.VisualTheme = StyleTheme.Light;
@@ -662,7 +662,7 @@ namespace GALDELIO.CPro2DBase.UI
             this.mySizeY.Size = new System.Drawing.Size(511, 23);
             this.mySizeY.StepValues = ((System.Collections.Generic.List<double>)(resources.GetObject("mySizeY.StepValues")));
             this.mySizeY.TabIndex = 15;
-            this.mySizeY.UnitInfo = new UnitSystemInfo(LengthUnits.Millimeter, AngleUnits.Degree, TimeUnits.Second);
+            this.mySizeY.UnitInfo = new UnitSystemInfo(LengthUnits.Millimeter, AngleUnits.Degrees, TimeUnits.Seconds);
             this.mySizeY.Value = 0D;
             this.mySizeY.ValueRangeType = ValueRangeType.All;
             this.mySizeY.VisualTheme = StyleTheme.Light;
@@ -683,7 +683,7 @@ namespace GALDELIO.CPro2DBase.UI
             this.mySizeX.Size = new System.Drawing.Size(511, 23);
             this.mySizeX.StepValues = ((System.Collections.Generic.List<double>)(resources.GetObject("mySizeX.StepValues")));
             this.mySizeX.TabIndex = 14;
-            this.mySizeX.UnitInfo = new UnitSystemInfo(LengthUnits.Millimeter, AngleUnits.Degree, TimeUnits.Second);
+            this.mySizeX.UnitInfo = new UnitSystemInfo(LengthUnits.Millimeter, AngleUnits.Degrees, TimeUnits.Seconds);
             this.mySizeX.Value = 0D;
             this.mySizeX.ValueRangeType = ValueRangeType.All;
             this.mySizeX.VisualTheme = StyleTheme.Light;

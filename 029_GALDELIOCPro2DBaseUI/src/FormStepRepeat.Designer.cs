@@ -189,7 +189,7 @@ namespace GALDELIO.CPro2DBase.UI
             this.myStepXSpn.Size = new System.Drawing.Size(204, 22);
             this.myStepXSpn.StepValues = ((System.Collections.Generic.List<double>)(resources.GetObject("myStepXSpn.StepValues")));
             this.myStepXSpn.TabIndex = 7;
-            this.myStepXSpn.UserUnits = new UnitSystemInfo(LengthUnits.Millimeter, AngleUnits.Degree, TimeUnits.Second);
+            this.myStepXSpn.UserUnits = new UnitSystemInfo(LengthUnits.Millimeter, AngleUnits.Degrees, TimeUnits.Seconds);
             this.myStepXSpn.UserValue = 1D;
             this.myStepXSpn.ValueType = ValueRangeType.Double;
             this.myStepXSpn.VisualTheme = StyleTheme.Flat_White;
@@ -209,7 +209,7 @@ namespace GALDELIO.CPro2DBase.UI
             this.myStepYSpn.Size = new System.Drawing.Size(205, 22);
             this.myStepYSpn.StepValues = ((System.Collections.Generic.List<double>)(resources.GetObject("myStepYSpn.StepValues")));
             this.myStepYSpn.TabIndex = 9;
-            this.myStepYSpn.UserUnits = new UnitSystemInfo(LengthUnits.Millimeter, AngleUnits.Degree, TimeUnits.Second);
+            this.myStepYSpn.UserUnits = new UnitSystemInfo(LengthUnits.Millimeter, AngleUnits.Degrees, TimeUnits.Seconds);
             this.myStepYSpn.UserValue = 1D;
             this.myStepYSpn.ValueType = ValueRangeType.Double;
             this.myStepYSpn.VisualTheme = StyleTheme.Flat_White;
@@ -228,7 +228,7 @@ namespace GALDELIO.CPro2DBase.UI
             this.myCountYSpn.Size = new System.Drawing.Size(205, 22);
             this.myCountYSpn.StepValues = ((System.Collections.Generic.List<double>)(resources.GetObject("myCountYSpn.StepValues")));
             this.myCountYSpn.TabIndex = 4;
-            this.myCountYSpn.UserUnits = new UnitSystemInfo(LengthUnits.Millimeter, AngleUnits.Degree, TimeUnits.Second);
+            this.myCountYSpn.UserUnits = new UnitSystemInfo(LengthUnits.Millimeter, AngleUnits.Degrees, TimeUnits.Seconds);
             this.myCountYSpn.UserValue = 1D;
             this.myCountYSpn.ValueType = ValueRangeType.PositiveInteger;
             this.myCountYSpn.VisualTheme = StyleTheme.Flat_White;
@@ -271,7 +271,7 @@ namespace GALDELIO.CPro2DBase.UI
             this.myCountXSpn.Size = new System.Drawing.Size(204, 22);
             this.myCountXSpn.StepValues = ((System.Collections.Generic.List<double>)(resources.GetObject("myCountXSpn.StepValues")));
             this.myCountXSpn.TabIndex = 2;
-            this.myCountXSpn.UserUnits = new UnitSystemInfo(LengthUnits.Millimeter, AngleUnits.Degree, TimeUnits.Second);
+            this.myCountXSpn.UserUnits = new UnitSystemInfo(LengthUnits.Millimeter, AngleUnits.Degrees, TimeUnits.Seconds);
             this.myCountXSpn.UserValue = 1D;
             this.myCountXSpn.ValueType = ValueRangeType.PositiveInteger;
             this.myCountXSpn.VisualTheme = StyleTheme.Flat_White;

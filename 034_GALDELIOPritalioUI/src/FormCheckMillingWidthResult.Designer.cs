@@ -84,7 +84,7 @@ namespace GALDELIO.Pritalio.UI
             this.myCorrectionValue.Size = new System.Drawing.Size(406, 23);
             this.myCorrectionValue.StepValues = ((System.Collections.Generic.List<double>)(resources.GetObject("myCorrectionValue.StepValues")));
             this.myCorrectionValue.TabIndex = 2;
-            this.myCorrectionValue.UserUnits = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.mm, GALDELIO.Core.Utility.AngleUnits.Degree, GALDELIO.Core.Utility.TimeUnits.Second);
+            this.myCorrectionValue.UserUnits = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.mm, GALDELIO.Core.Utility.AngleUnits.Degrees, GALDELIO.Core.Utility.TimeUnits.Seconds);
             this.myCorrectionValue.UserValue = 0D;
             this.myCorrectionValue.ValueType = GALDELIO.Core.Utility.ValueRangeType.All;
             this.myCorrectionValue.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.Default;
@@ -126,7 +126,7 @@ namespace GALDELIO.Pritalio.UI
             this.myMeasuredValue.Size = new System.Drawing.Size(406, 23);
             this.myMeasuredValue.StepValues = ((System.Collections.Generic.List<double>)(resources.GetObject("myMeasuredValue.StepValues")));
             this.myMeasuredValue.TabIndex = 4;
-            this.myMeasuredValue.UserUnits = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.mm, GALDELIO.Core.Utility.AngleUnits.Degree, GALDELIO.Core.Utility.TimeUnits.Second);
+            this.myMeasuredValue.UserUnits = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.mm, GALDELIO.Core.Utility.AngleUnits.Degrees, GALDELIO.Core.Utility.TimeUnits.Seconds);
             this.myMeasuredValue.UserValue = 0D;
             this.myMeasuredValue.ValueType = GALDELIO.Core.Utility.ValueRangeType.Positive;
             this.myMeasuredValue.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.Default;

@@ -41,7 +41,7 @@ namespace GALDELIO.Pritalio.UI
             this.Icon = GALDELIO.Core.UI.Common.CoreResources.Icons.Measure_MillingWidth;
 
             //defaults:
-            myUSInfo.AngleUnit = AngleUnits.Degree;
+            myUSInfo.AngleUnit = AngleUnits.Degrees;
             // The mm values of the public properties are converted against this unit info.
             myUSInfo.LengthUnit = LengthUnits.mm;
             

@@ -292,7 +292,7 @@ namespace GALDELIO.Pritalio.UI
             this.myMinSizeEdt.Name = "myMinSizeEdt";
             this.myMinSizeEdt.Size = new System.Drawing.Size(175, 23);
             this.myMinSizeEdt.TabIndex = 1;
-            this.myMinSizeEdt.UserUnits = new UnitSystemInfo(LengthUnits.Millimeter, AngleUnits.Degree, TimeUnits.Second);
+            this.myMinSizeEdt.UserUnits = new UnitSystemInfo(LengthUnits.Millimeter, AngleUnits.Degrees, TimeUnits.Seconds);
             this.myMinSizeEdt.UserValue = 0;
             this.myMinSizeEdt.ValueType = ValueRangeType.Positive;
             this.myMinSizeEdt.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.Pritalio;
@@ -399,7 +399,7 @@ namespace GALDELIO.Pritalio.UI
             this.myMarginEdt.Name = "myMarginEdt";
             this.myMarginEdt.Size = new System.Drawing.Size(175, 23);
             this.myMarginEdt.TabIndex = 9;
-            this.myMarginEdt.UserUnits = new UnitSystemInfo(LengthUnits.Millimeter, AngleUnits.Degree, TimeUnits.Second);
+            this.myMarginEdt.UserUnits = new UnitSystemInfo(LengthUnits.Millimeter, AngleUnits.Degrees, TimeUnits.Seconds);
             this.myMarginEdt.UserValue = 0;
             this.myMarginEdt.ValueType = ValueRangeType.Positive;
             this.myMarginEdt.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.Pritalio;
@@ -422,7 +422,7 @@ namespace GALDELIO.Pritalio.UI
             this.myAngleEdt.Name = "myAngleEdt";
             this.myAngleEdt.Size = new System.Drawing.Size(175, 23);
             this.myAngleEdt.TabIndex = 7;
-            this.myAngleEdt.UserUnits = new UnitSystemInfo(LengthUnits.Millimeter, AngleUnits.Degree, TimeUnits.Second);
+            this.myAngleEdt.UserUnits = new UnitSystemInfo(LengthUnits.Millimeter, AngleUnits.Degrees, TimeUnits.Seconds);
             this.myAngleEdt.UserValue = 0;
             this.myAngleEdt.ValueType = ValueRangeType.PositiveOrNull;
             this.myAngleEdt.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.Pritalio;
@@ -444,7 +444,7 @@ namespace GALDELIO.Pritalio.UI
             this.myDistanceEdt.Name = "myDistanceEdt";
             this.myDistanceEdt.Size = new System.Drawing.Size(175, 23);
             this.myDistanceEdt.TabIndex = 5;
-            this.myDistanceEdt.UserUnits = new UnitSystemInfo(LengthUnits.Millimeter, AngleUnits.Degree, TimeUnits.Second);
+            this.myDistanceEdt.UserUnits = new UnitSystemInfo(LengthUnits.Millimeter, AngleUnits.Degrees, TimeUnits.Seconds);
             this.myDistanceEdt.UserValue = 10;
             this.myDistanceEdt.ValueType = ValueRangeType.Positive;
             this.myDistanceEdt.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.Pritalio;

@@ -248,7 +248,7 @@ namespace GALDELIO.Pritalio.UI
          this.myOffsetEdt.Name = "";
          this.myOffsetEdt.Size = new System.Drawing.Size(367, 22);
          this.myOffsetEdt.TabIndex = 2;
-         this.myOffsetEdt.UserUnits = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.Millimeter, GALDELIO.Core.Utility.AngleUnits.Degree, GALDELIO.Core.Utility.TimeUnits.Second);
+         this.myOffsetEdt.UserUnits = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.Millimeter, GALDELIO.Core.Utility.AngleUnits.Degrees, GALDELIO.Core.Utility.TimeUnits.Seconds);
          this.myOffsetEdt.UserValue = 0D;
          this.myOffsetEdt.ValueType = GALDELIO.Core.Utility.ValueRangeType.Any;
          this.myOffsetEdt.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.Light;
@@ -267,7 +267,7 @@ namespace GALDELIO.Pritalio.UI
          this.myDistanceEdt.Name = "";
          this.myDistanceEdt.Size = new System.Drawing.Size(367, 22);
          this.myDistanceEdt.TabIndex = 4;
-         this.myDistanceEdt.UserUnits = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.Millimeter, GALDELIO.Core.Utility.AngleUnits.Degree, GALDELIO.Core.Utility.TimeUnits.Second);
+         this.myDistanceEdt.UserUnits = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.Millimeter, GALDELIO.Core.Utility.AngleUnits.Degrees, GALDELIO.Core.Utility.TimeUnits.Seconds);
          this.myDistanceEdt.UserValue = 0D;
          this.myDistanceEdt.ValueType = GALDELIO.Core.Utility.ValueRangeType.Positive;
          this.myDistanceEdt.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.Light;

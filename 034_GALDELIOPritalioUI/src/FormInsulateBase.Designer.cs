@@ -320,7 +320,7 @@ namespace GALDELIO.Pritalio.UI
             this.myPrimWidthSpn.Name = "myPrimWidthSpn";
             this.myPrimWidthSpn.Size = new System.Drawing.Size(174, 23);
             this.myPrimWidthSpn.TabIndex = 66;
-            this.myPrimWidthSpn.UserUnits = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.Millimeter, GALDELIO.Core.Utility.AngleUnits.Degree, GALDELIO.Core.Utility.TimeUnits.Second);
+            this.myPrimWidthSpn.UserUnits = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.Millimeter, GALDELIO.Core.Utility.AngleUnits.Degrees, GALDELIO.Core.Utility.TimeUnits.Seconds);
             this.myPrimWidthSpn.UserValue = 0D;
             this.myPrimWidthSpn.ValueType = GALDELIO.Core.Utility.ValueRangeType.NonNegative;
             this.myPrimWidthSpn.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.Light;
@@ -339,7 +339,7 @@ namespace GALDELIO.Pritalio.UI
             this.myPadsWidthSpn.Name = "myPadsWidthSpn";
             this.myPadsWidthSpn.Size = new System.Drawing.Size(174, 23);
             this.myPadsWidthSpn.TabIndex = 67;
-            this.myPadsWidthSpn.UserUnits = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.Millimeter, GALDELIO.Core.Utility.AngleUnits.Degree, GALDELIO.Core.Utility.TimeUnits.Second);
+            this.myPadsWidthSpn.UserUnits = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.Millimeter, GALDELIO.Core.Utility.AngleUnits.Degrees, GALDELIO.Core.Utility.TimeUnits.Seconds);
             this.myPadsWidthSpn.UserValue = 0D;
             this.myPadsWidthSpn.ValueType = GALDELIO.Core.Utility.ValueRangeType.NonNegative;
             this.myPadsWidthSpn.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.Light;
@@ -380,7 +380,7 @@ namespace GALDELIO.Pritalio.UI
             this.myTolSpn.Name = "myTolSpn";
             this.myTolSpn.Size = new System.Drawing.Size(174, 23);
             this.myTolSpn.TabIndex = 71;
-            this.myTolSpn.UserUnits = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.Millimeter, GALDELIO.Core.Utility.AngleUnits.Degree, GALDELIO.Core.Utility.TimeUnits.Second);
+            this.myTolSpn.UserUnits = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.Millimeter, GALDELIO.Core.Utility.AngleUnits.Degrees, GALDELIO.Core.Utility.TimeUnits.Seconds);
             this.myTolSpn.UserValue = 0.001D;
             this.myTolSpn.ValueType = GALDELIO.Core.Utility.ValueRangeType.Positive;
             this.myTolSpn.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.Light;
@@ -563,7 +563,7 @@ namespace GALDELIO.Pritalio.UI
             this.myPadsChannels.Name = "myPadsChannels";
             this.myPadsChannels.Size = new System.Drawing.Size(54, 23);
             this.myPadsChannels.TabIndex = 78;
-            this.myPadsChannels.UserUnits = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.Millimeter, GALDELIO.Core.Utility.AngleUnits.Degree, GALDELIO.Core.Utility.TimeUnits.Second);
+            this.myPadsChannels.UserUnits = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.Millimeter, GALDELIO.Core.Utility.AngleUnits.Degrees, GALDELIO.Core.Utility.TimeUnits.Seconds);
             this.myPadsChannels.UserValue = 0D;
             this.myPadsChannels.ValueType = GALDELIO.Core.Utility.ValueRangeType.NonNegativeInteger;
             this.myPadsChannels.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.Light;

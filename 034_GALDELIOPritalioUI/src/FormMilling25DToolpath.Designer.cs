@@ -281,7 +281,7 @@ namespace GALDELIO.Pritalio.UI
 			myTolSpn.Name = "myTolSpn";
 			myTolSpn.Size = new System.Drawing.Size(170, 22);
 			myTolSpn.TabIndex = 1;
-			myTolSpn.UnitSystem = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.Millimeter, GALDELIO.Core.Utility.AngleUnits.Degree, GALDELIO.Core.Utility.TimeUnits.Second);
+			myTolSpn.UnitSystem = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.Millimeter, GALDELIO.Core.Utility.AngleUnits.Degrees, GALDELIO.Core.Utility.TimeUnits.Seconds);
 			myTolSpn.Value = 0.001D;
 			myTolSpn.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.Dark;
 			flowLayoutPanel3.AutoSize = true;

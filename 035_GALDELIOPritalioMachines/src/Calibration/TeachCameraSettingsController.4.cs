@@ -97,7 +97,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     // The drill-area limits are always formatted in millimetres, whatever the
                     // user's current length unit. The unit text still shows that current unit.
                     UnitSystemInfo unitSystemInfo = new UnitSystemInfo();
-                    unitSystemInfo.AngleUnit = AngleUnits.Degree;
+                    unitSystemInfo.AngleUnit = AngleUnits.Degrees;
                     unitSystemInfo.LengthUnit = LengthUnits.Millimeter;
                     string fieldSizeText = ResourceHelper.GetString("", this, new object[]
                     {
