@@ -87,9 +87,12 @@ namespace GALDELIO.Core.UI
         protected abstract void checkTemplates();
 
         /// <summary>
-        /// Create the controllers for the different views
+        /// Create the controllers for the different views; the base creates none, derived
+        /// controllers call it before creating theirs.
         /// </summary>
-        protected abstract void createViewControllers();
+        protected virtual void createViewControllers()
+        {
+        }
 
         /// <summary>
         /// Sets the document, any existing document will be closed without saving.
@@ -146,6 +149,12 @@ namespace GALDELIO.Core.UI
         protected virtual void registerParameters()
         {
             foreach (Parameter aParameter in Enum.GetValues(typeof(Parameter)))
+            {
+                myPrefController.RegisterParameter((int)aParameter, aParameter.ToString(), aParameter.ToString(), ParameterScope.Global);
+            }
+            // The general preferences of the core (user level and rights, layout, auto-save, window,
+            // recent files...) the same way.
+            foreach (GALDELIO.Core.UI.Common.Parameter aParameter in Enum.GetValues(typeof(GALDELIO.Core.UI.Common.Parameter)))
             {
                 myPrefController.RegisterParameter((int)aParameter, aParameter.ToString(), aParameter.ToString(), ParameterScope.Global);
             }

@@ -60,6 +60,44 @@ namespace GALDELIO.CPro2DBase.UI
 
         Color myDefaultLayerColor;
 
+        public ImportPreviewController(FormImport theForm)
+        {
+            myForm = theForm;
+
+            // register event handlers
+            myForm.ViewTabs.SelectedIndexChanged += new EventHandler(onPreviewTabChanged);
+            myForm.CurrentFileChanged += new EventHandler(onCurrentFileChanged);
+            myForm.CurrentFormatChanged += new EventHandler<FormImport.FileFormatEventArgs>(onCurrentFormatChanged);
+            myForm.CurrentApertureListChanged += new EventHandler(onCurrentApertureListChanged);
+            myForm.CurrentParametersChanged += new EventHandler(onCurrentParametersChanged);
+            myForm.CurrentGerberOptionsChanged += new EventHandler(onGerberOptionsChanged);
+            myForm.ApertureChanged += new EventHandler(onApertureChanged);
+            myForm.CurrentLayerChanged += new EventHandler(onCurrentLayerChanged);
+            myForm.RemoveFilePressed += new EventHandler(onRemoveFilePressed);
+            myForm.SelectedStateChanged += new EventHandler(onSelectedStateChanged);
+
+            // create controllers
+            OccDocument doc = UILogicController.Document as OccDocument;
+            myImportAlgo = new ImportModel(doc);
+            myLayerModel = new LayerModel(doc);
+            myGroupModel = new GroupModel(doc);
+            myToolpathModel = new ToolpathModel(doc);
+            myPreview = new PreviewController(myForm.ViewPort);
+
+            // create internal data structures
+            myData = new Dictionary<string, ImportModelDescriptor>();
+            myPreviewData = new Dictionary<string, int>();
+            myPatterns = new Dictionary<string, IList<ImportAssignmentDescriptor>>();
+            myApertureLists = new Dictionary<ApertureListDescriptorObject, IList<ApertureDescriptorObject>>(new ApertureListComparer());
+            myLayerColors = new Dictionary<string, LayerColorDescriptor>();
+            myLayerRenames = new Dictionary<string, string>();
+
+            // create progressable callback
+            myProgressable = new ProgressableCallback();
+            myProgressable.DoReset += new ProgressableCallback.ResetHandler(myForm.Progressable.Reset);
+            myProgressable.DoSetValue += new ProgressableCallback.SetValueHandler(myForm.Progressable.SetValue);
+        }
+
         /// <summary>
         /// Initialization
         /// </summary>
@@ -82,8 +120,8 @@ namespace GALDELIO.CPro2DBase.UI
             // check.
             myImportAlgo.SetSchemaPath(aSchemaPath);
 
-            myForm.Clear();
-            myForm.DefaultFormat = new FormatDescriptor(string.Empty, CPro2DBaseConstants.ActRessources.GetItemStr(497));
+            myForm.InitEmpty();
+            myForm.UndefinedFormat = new FormatDescriptor(string.Empty, CPro2DBaseConstants.ActRessources.GetItemStr(497));
             myForm.AutoFormat = new FormatDescriptor(ImportModel.AutoFormatName, CPro2DBaseConstants.ActRessources.GetItemStr(498));
             myForm.DefaultApertureList = new ApertureListDescriptorObject(-1, CPro2DBaseConstants.ActRessources.GetItemStr(505), "");
 
@@ -187,7 +225,7 @@ namespace GALDELIO.CPro2DBase.UI
 
             if (StringExtension.IsNullOrWhiteSpaceOrEmpty(theFileName))
             {
-                aMsg.WriteMessage(MSG_TYPE.MSG_USER, CPro2DBaseConstants.ActRessources.GetItemStr(540));
+                aMsg.AddMessage(MSG_TYPE.MSG_USER, CPro2DBaseConstants.ActRessources.GetItemStr(540));
                 return null;
             }
 
@@ -207,7 +245,7 @@ namespace GALDELIO.CPro2DBase.UI
                             aSetFormat = true;
                         else
                         {
-                            aMsg.WriteMessage(MSG_TYPE.MSG_USER, string.Format(CPro2DBaseConstants.ActRessources.GetItemStr(541), aFile.FriendlyName));
+                            aMsg.AddMessage(MSG_TYPE.MSG_USER, string.Format(CPro2DBaseConstants.ActRessources.GetItemStr(541), aFile.FriendlyName));
                             return null;
                         }
                     }
@@ -224,7 +262,7 @@ namespace GALDELIO.CPro2DBase.UI
                 if (!aIsDialect && StringExtension.IsNullOrWhiteSpaceOrEmpty(aFormat)) aFormat = PreferencesController.DialectSuitProfile;
                 if (!aIsDialect && StringExtension.IsNullOrWhiteSpaceOrEmpty(aFormat))
                 {
-                    aMsg.WriteMessage(MSG_TYPE.MSG_USER, CPro2DBaseConstants.ActRessources.GetItemStr(554));
+                    aMsg.AddMessage(MSG_TYPE.MSG_USER, CPro2DBaseConstants.ActRessources.GetItemStr(554));
                     return null;
                 }
 
@@ -240,7 +278,7 @@ namespace GALDELIO.CPro2DBase.UI
                         if ((aFormatsForTypes != null) && (aFormatsForTypes.Count == 0))
                             aFormatsForTypes = myImportAlgo.GetSupportedFormats(aFile.FileName, ImportModel.AutoFormatName);
                         if (aFormatsForTypes == null)
-                            aMsg.WriteMessage(MSG_TYPE.MSG_USER, myImportAlgo.LastError);
+                            aMsg.AddMessage(MSG_TYPE.MSG_USER, myImportAlgo.LastError);
                     }
 
                     // For a dialect the auto format is always offered, even when no format was
@@ -255,14 +293,14 @@ namespace GALDELIO.CPro2DBase.UI
                     if ((aFormatsForTypes == null) || (aFormatsForTypes.Count == 0))
                     {
                         if (aFoundAssignments)
-                            aMsg.WriteMessage(MSG_TYPE.MSG_USER, string.Format(CPro2DBaseConstants.ActRessources.GetItemStr(555), aFile.FriendlyName));
+                            aMsg.AddMessage(MSG_TYPE.MSG_USER, string.Format(CPro2DBaseConstants.ActRessources.GetItemStr(555), aFile.FriendlyName));
                         else
-                            aMsg.WriteMessage(MSG_TYPE.MSG_USER, string.Format(CPro2DBaseConstants.ActRessources.GetItemStr(556), aFile.FriendlyName));
+                            aMsg.AddMessage(MSG_TYPE.MSG_USER, string.Format(CPro2DBaseConstants.ActRessources.GetItemStr(556), aFile.FriendlyName));
                     }
                 }
                 catch (Exception ex)
                 {
-                    aMsg.WriteMessage(MSG_TYPE.MSG_ERROR, CPro2DBaseConstants.ActRessources.GetItemStr(557), ex);
+                    aMsg.AddMessage(MSG_TYPE.MSG_ERROR, CPro2DBaseConstants.ActRessources.GetItemStr(557), ex);
                 }
 
                 // On reload the current dialog assignment is used as a FormatDescriptor, so the
@@ -278,7 +316,7 @@ namespace GALDELIO.CPro2DBase.UI
                     else if ((aFormatsForTypes != null) && (aFormatsForTypes.Count > 0))
                         aFile.Format = aFormatsForTypes[0];
                     else
-                        aFile.Format = myForm.DefaultFormat;
+                        aFile.Format = myForm.UndefinedFormat;
 
                     // Only new files are registered in the dialog; a reload keeps its existing
                     // row. A refusal from AddFile aborts the preload with null.

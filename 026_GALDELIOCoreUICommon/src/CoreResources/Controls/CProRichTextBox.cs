@@ -15,5 +15,9 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         public StyleTheme Theme { get { return VisualTheme; } set { VisualTheme = value; } }
         public string LocKey { get; set; }
         public StyleTheme TheStyle { get { return VisualTheme; } set { VisualTheme = value; } }
+
+        public StyleTheme StyleTheme { get { return VisualTheme; } set { VisualTheme = value; } }
+        public bool ThemeColoring { get; set; }
+        public string ToolTipText { get; set; }
     }
 }
