@@ -110,8 +110,6 @@ namespace GALDELIO.Core.Utility
         StrictlyPositive = 17,
         // Names under which the 2D base layer's forms (029) name the same ranges.
         Natural = PositiveInteger,
-        All = Full,
-        // Name under which the geometry forms (029) name an arc's angle.
-        Angle = Angle360
+        All = Full
     }
 }
