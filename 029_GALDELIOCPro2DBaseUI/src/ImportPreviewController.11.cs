@@ -180,7 +180,7 @@ namespace GALDELIO.CPro2DBase.UI
 		{
 			// Everything below runs only after the aperture-table editor dialog closes, because
 			// ShowDialog blocks until then.
-			string aTempPath = GALDELIO.Core.Utility.Machines.Path.GALDELIOTemp() ; 
+			string aTempPath = ImportAssignmentsController.DefaultApertureTemplatesFile() ; 
 			var aFormMain = new GALDELIO.CPro2DBase.ATE.FormMain(aTempPath) ;
 			var aController = new GALDELIO.CPro2DBase.ATE.UIController(aFormMain) ;
 			aFormMain.ShowDialog(myForm) ;
