@@ -1366,8 +1366,8 @@ namespace GALDELIO.Pritalio.UI
                                 theRotationAlg.OffsetY = 0.5 * (theBoundingBox[1] + theBoundingBox[3]);
 
                                 // create 2 points and transform them
-                                ICAADataPoint theOldValue = new CAAManager.CAADataPoint(new Point2D(myStartPoint.X, myStartPoint.Y));
-                                ICAADataPoint theOldValue2 = new CAAManager.CAADataPoint(new Point2D(endPoint.X, endPoint.Y));
+                                Core.Utility.ICAADataPoint theOldValue = new CAAManager.CAADataPoint(new Point2D(myStartPoint.X, myStartPoint.Y));
+                                Core.Utility.ICAADataPoint theOldValue2 = new CAAManager.CAADataPoint(new Point2D(endPoint.X, endPoint.Y));
                                 theRotationAlg.TransformSinglePoint(theOldValue);
                                 theRotationAlg.TransformSinglePoint(theOldValue2);
 

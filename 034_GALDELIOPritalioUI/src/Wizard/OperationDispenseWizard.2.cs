@@ -500,7 +500,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
                     theSecondPoint.XNew_mm = x_New;
                     theSecondPoint.YNew_mm = y_New;
 
-                    List<ICAADataPoint> theMarks = new List<ICAADataPoint>();
+                    List<Core.Utility.ICAADataPoint> theMarks = new List<Core.Utility.ICAADataPoint>();
                     theMarks.Add(theFirstPoint);
                     theMarks.Add(theSecondPoint);
                     Core.Client.IContracts.Enumerations.Result myRes;
