@@ -25,6 +25,11 @@ namespace GALDELIO.Core.CAAManager
         {
         }
 
+        /// <summary>A point that should be at thePoint and was found at theNewPoint.</summary>
+        public CAADataPoint(Point2D thePoint, Point2D theNewPoint) : this(thePoint.X, thePoint.Y, theNewPoint.X, theNewPoint.Y)
+        {
+        }
+
         public int Number { get; set; }
 
         public int UniqueID { get; set; }
