@@ -33,6 +33,23 @@ namespace GALDELIO.Tests.CAAManager
         }
 
         [Fact]
+        public void FourFiducialsMakeOneCellThatExtrapolatesOnlyWhenAskedTo()
+        {
+            var aFiducials = new CAAData();
+            foreach (double[] aFid in new[] { new[] { 0, 0.0 }, new[] { 100, 0.0 }, new[] { 0, 80.0 }, new[] { 110, 90.0 } })
+                aFiducials.AddDataPoint(new CAADataPoint(aFid[0], aFid[1], 1.001 * aFid[0] + 0.5, 0.999 * aFid[1] - 0.2));
+            var aZeroStretch = new ZeroStretchAlgorithm();
+            Assert.True(aZeroStretch.CreateAlgorithm(aFiducials, true));
+
+            double x = 150, y = 120, xNew = 150, yNew = 120;
+            Assert.True(aZeroStretch.TransformSinglePoint(ref x, ref y, ref xNew, ref yNew));
+            Assert.Equal(150.65, xNew, 9);
+            Assert.Equal(119.68, yNew, 9);
+            Assert.True(aZeroStretch.CreateAlgorithm(aFiducials, false));
+            Assert.False(aZeroStretch.TransformSinglePoint(ref x, ref y, ref xNew, ref yNew));
+        }
+
+        [Fact]
         public void TriangulatedFiducialsCorrectInsideTheirTrianglesAndNotOutside()
         {
             var aResultData = new CAAData();
