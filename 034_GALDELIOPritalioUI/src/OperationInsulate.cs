@@ -635,7 +635,7 @@ namespace GALDELIO.Pritalio.UI
 		{
 			Profiler profiler;
 			ProfilingController.Instance.CreateProfilerByName("Insulate", out profiler);
-			profiler.Start();
+			profiler.StartMeasurement();
 
 			AlgoResult result = AlgoResult.Failed;
 			int groupId = -1;
