@@ -37,15 +37,15 @@ namespace GALDELIO.Core.OCC.Common
         public static int MODE_FILLED = 2;
         public static int MODE_OUTLINE = 1;
 
-        public static int ALIGN_TOP_LEFT = 1;
-        public static int ALIGN_TOP_CENTER = 2;
-        public static int ALIGN_TOP_RIGHT = 3;
-        public static int ALIGN_MIDDLE_LEFT = 4;
-        public static int ALIGN_MIDDLE_CENTER = 5;
-        public static int ALIGN_MIDDLE_RIGHT = 6;
-        public static int ALIGN_BOTTOM_LEFT = 7;
-        public static int ALIGN_BOTTOM_CENTER = 8;
-        public static int ALIGN_BOTTOM_RIGHT = 9;
+        public const int ALIGN_TOP_LEFT = 1;
+        public const int ALIGN_TOP_CENTER = 2;
+        public const int ALIGN_TOP_RIGHT = 3;
+        public const int ALIGN_MIDDLE_LEFT = 4;
+        public const int ALIGN_MIDDLE_CENTER = 5;
+        public const int ALIGN_MIDDLE_RIGHT = 6;
+        public const int ALIGN_BOTTOM_LEFT = 7;
+        public const int ALIGN_BOTTOM_CENTER = 8;
+        public const int ALIGN_BOTTOM_RIGHT = 9;
 
 
         /// <summary>
@@ -706,5 +706,31 @@ namespace GALDELIO.Core.OCC.Common
         private double myAngle;
 
         #endregion
+
+        /// <summary>
+        /// The encoding under the name the text editor (029) gives it.
+        /// </summary>
+        public int Charset
+        {
+            get { return Encoding; }
+            set { Encoding = value; }
+        }
+
+        /// <summary>
+        /// The font flags as a drawing font style (bold 1, underline 2, italic 4, strike-through 8).
+        /// </summary>
+        public FontStyle Style
+        {
+            get
+            {
+                return (IsBold ? FontStyle.Bold : FontStyle.Regular) | (IsItalic ? FontStyle.Italic : FontStyle.Regular)
+                    | (IsUnderline ? FontStyle.Underline : FontStyle.Regular) | (IsStrikethrough ? FontStyle.Strikeout : FontStyle.Regular);
+            }
+            set
+            {
+                myFontFlags = ((value & FontStyle.Bold) != 0 ? 1 : 0) | ((value & FontStyle.Underline) != 0 ? 2 : 0)
+                    | ((value & FontStyle.Italic) != 0 ? 4 : 0) | ((value & FontStyle.Strikeout) != 0 ? 8 : 0);
+            }
+        }
     }
 }
