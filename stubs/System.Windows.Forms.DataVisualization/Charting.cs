@@ -235,8 +235,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
     public class LegendCollection : ChartNamedElementCollection<Legend> { }
 
-    public class Chart : Control
+    public class Chart : Control, System.ComponentModel.ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         private static readonly Color[] ourPalette = { Color.Blue, Color.Green, Color.Red, Color.Orange, Color.Purple, Color.Brown };
 
         public ChartAreaCollection ChartAreas { get; } = new ChartAreaCollection();

@@ -1,4 +1,4 @@
-namespace GALDELIO.Machines.Pritalio.Auxiliaries.Dispensing.Charting {
+namespace GALDELIO.Pritalio.Machines.Auxiliaries.Dispensing.Charting {
     partial class FormDispenseChart {
         private System.ComponentModel.IContainer components = null;
 
@@ -12,7 +12,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Dispensing.Charting {
         private void InitializeComponent() {
             this.tableLayoutPanelMain = new System.Windows.Forms.TableLayoutPanel();
             this.buttonClose = new System.Windows.Forms.Button();
-            this.chartControl = new ChartDirector.WinChartViewer();
+            this.chartControl = new System.Windows.Forms.DataVisualization.Charting.Chart();
             this.myBaseMainPanel.SuspendLayout();
             this.tableLayoutPanelMain.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.chartControl)).BeginInit();
@@ -78,6 +78,6 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Dispensing.Charting {
 
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanelMain;
         private System.Windows.Forms.Button buttonClose;
-        private ChartDirector.WinChartViewer chartControl;
+        private System.Windows.Forms.DataVisualization.Charting.Chart chartControl;
     }
 }

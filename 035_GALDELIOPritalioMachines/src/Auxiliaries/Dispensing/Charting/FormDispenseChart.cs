@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 
-namespace GALDELIO.Machines.Pritalio.Auxiliaries.Dispensing.Charting {
+namespace GALDELIO.Pritalio.Machines.Auxiliaries.Dispensing.Charting {
     public partial class FormDispenseChart : CProBaseForm {
 
         /// <summary>
