@@ -25,6 +25,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             m_BacklashX_mm = -1;
             m_BacklashY_mm = -1;
         }
+
+        public BacklashTestConfig(Point2D theDirectionToComeFromInStep1_mm, double theLineLength, double theMarkingCircleDiameter_mm, BacklashTestMode theTestMode)
+            : this()
+        {
+            setInputValues(theDirectionToComeFromInStep1_mm, theLineLength, theMarkingCircleDiameter_mm, theTestMode);
+        }
         #endregion Constructor
 
         #region Attributes
