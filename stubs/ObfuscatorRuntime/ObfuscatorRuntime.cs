@@ -41,10 +41,23 @@ namespace ejJ8JWVmEnpGd95ZAx
 
 public class Global : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC { }
 
-// Host through which 029 ControlExportConfigPanel.2.cs reads a hidden string (by number).
-public class UIHelper : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC
+// Host through which 029 ControlExportConfigPanel.2.cs reads a hidden string (by number). It stands in
+// that file's namespace: a global UIHelper would hide 035's GALDELIO.Pritalio.Machines.UI.UIHelper.
+namespace GALDELIO.CPro2DBase.UI
 {
-    public static string GetString(int theOffset) => eddZd7xLc(theOffset);
+    public class UIHelper : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC
+    {
+        public static string GetString(int theOffset) => eddZd7xLc(theOffset);
+    }
+}
+
+// Host through which 035 Settings.4.cs reads its hidden status strings (by number).
+namespace GALDELIO.Pritalio.Machines.SettingsManagement
+{
+    public class Strings : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC
+    {
+        public static string Get(int theOffset) => eddZd7xLc(theOffset);
+    }
 }
 
 namespace ResourceStrings

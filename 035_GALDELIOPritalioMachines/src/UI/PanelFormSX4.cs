@@ -11,7 +11,7 @@ using Infrastructure;
 using GALDELIO.Core.UI.Common.CoreResources;
 
 using GALDELIO.CPro2DBase.Machines;
-using static GALDELIO.CPro2DBase.Document;
+using static GALDELIO.CPro2DBase.ATE.Core.Document;
 
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Machine;
@@ -139,7 +139,7 @@ namespace GALDELIO.Pritalio.Machines.UI
         /// The LPActions values name the laser and machine actions the service buttons can send;
         /// End is the last value in the list.
         /// </summary>
-        private enum LPActions
+        internal enum LPActions
         {
             Laser_On,
             Laser_Off,
