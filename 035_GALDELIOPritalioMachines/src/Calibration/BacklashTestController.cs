@@ -385,7 +385,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         {
             // The pattern center is taken from the current position after this move, so this fixed
             // point is the center of the first cross.
-            return this.m_PritalioController.Movement.MoveAbs(45, 30);
+            return this.m_Pritalio.Movement.MoveAbs(45, 30);
         }
 
         /// <summary>
@@ -405,11 +405,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 // Example: with the center at (45, 30), LineLength_mm = 10 and
                 // DirectionToComeFromInStep1_mm = (1, 0), the head approaches (36, 30) and then
                 // mills from (35, 30) to (45, 30).
-                theCenterOfLine = new Point2D(this.m_PritalioController.Movement.CurrentPosition_mm.X,
-                    this.m_PritalioController.Movement.CurrentPosition_mm.Y);
+                theCenterOfLine = new Point2D(this.m_Pritalio.Movement.CurrentPosition_mm.X,
+                    this.m_Pritalio.Movement.CurrentPosition_mm.Y);
 
                 // do the line milling from the left
-                this.m_PritalioController.Movement.MoveAbs(
+                this.m_Pritalio.Movement.MoveAbs(
                     theCenterOfLine.X - m_Configuration.LineLength_mm + m_Configuration.DirectionToComeFromInStep1_mm.X,
                     theCenterOfLine.Y + m_Configuration.DirectionToComeFromInStep1_mm.Y);
                 if (m_HasScenarioBeenAborted)
@@ -420,14 +420,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 // The approach point is offset from the line start by the direction vector, so the
                 // axis reaches the start moving in a known direction.
                 startDrill = new Point2D(theCenterOfLine.X - m_Configuration.LineLength_mm, theCenterOfLine.Y);
-                this.m_PritalioController.Milling.MillLine(startDrill, theCenterOfLine);
+                this.m_Pritalio.Milling.MillLine(startDrill, theCenterOfLine);
                 if (m_HasScenarioBeenAborted)
                 {
                     return Result.Aborted;
                 }
 
                 // do the line milling from the right
-                this.m_PritalioController.Movement.MoveAbs(
+                this.m_Pritalio.Movement.MoveAbs(
                     theCenterOfLine.X + m_Configuration.LineLength_mm - m_Configuration.DirectionToComeFromInStep1_mm.X,
                     theCenterOfLine.Y - m_Configuration.DirectionToComeFromInStep1_mm.Y);
                 if (m_HasScenarioBeenAborted)
@@ -436,7 +436,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 }
 
                 startDrill = new Point2D(theCenterOfLine.X + m_Configuration.LineLength_mm, theCenterOfLine.Y);
-                this.m_PritalioController.Milling.MillLine(startDrill, theCenterOfLine);
+                this.m_Pritalio.Milling.MillLine(startDrill, theCenterOfLine);
                 if (m_HasScenarioBeenAborted)
                 {
                     return Result.Aborted;
@@ -447,7 +447,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 if (m_Configuration.MarkingCircleDiameter_mm > 0)
                 {
                     // do the circle milling
-                    result = this.m_PritalioController.Milling.MillCircle(theCenterOfLine,
+                    result = this.m_Pritalio.Milling.MillCircle(theCenterOfLine,
                         new Point2D(theCenterOfLine.X + 0.5 * m_Configuration.MarkingCircleDiameter_mm, theCenterOfLine.Y),
                         -2 * Math.PI);
                     if (result != Result.Ok)
@@ -473,8 +473,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             if (theCenterOfLine == null)
             {
-                theCenterOfLine = new Point2D(this.m_PritalioController.Movement.CurrentPosition_mm.X,
-                    this.m_PritalioController.Movement.CurrentPosition_mm.Y);
+                theCenterOfLine = new Point2D(this.m_Pritalio.Movement.CurrentPosition_mm.X,
+                    this.m_Pritalio.Movement.CurrentPosition_mm.Y);
             }
             else
             {
@@ -483,7 +483,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             }
 
             // do the line milling from the top
-            this.m_PritalioController.Movement.MoveAbs(
+            this.m_Pritalio.Movement.MoveAbs(
                 theCenterOfLine.X + m_Configuration.DirectionToComeFromInStep1_mm.X,
                 theCenterOfLine.Y + m_Configuration.LineLength_mm + m_Configuration.DirectionToComeFromInStep1_mm.Y);
             if (m_HasScenarioBeenAborted)
@@ -492,14 +492,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             }
 
             startDrill = new Point2D(theCenterOfLine.X, theCenterOfLine.Y + m_Configuration.LineLength_mm);
-            this.m_PritalioController.Milling.MillLine(startDrill, theCenterOfLine);
+            this.m_Pritalio.Milling.MillLine(startDrill, theCenterOfLine);
             if (m_HasScenarioBeenAborted)
             {
                 return Result.Aborted;
             }
 
             // do the line milling from the bottom
-            this.m_PritalioController.Movement.MoveAbs(
+            this.m_Pritalio.Movement.MoveAbs(
                 theCenterOfLine.X - m_Configuration.DirectionToComeFromInStep1_mm.X,
                 theCenterOfLine.Y - m_Configuration.LineLength_mm - m_Configuration.DirectionToComeFromInStep1_mm.Y);
             if (m_HasScenarioBeenAborted)
@@ -508,7 +508,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             }
 
             startDrill = new Point2D(theCenterOfLine.X, theCenterOfLine.Y - m_Configuration.LineLength_mm);
-            this.m_PritalioController.Milling.MillLine(startDrill, theCenterOfLine);
+            this.m_Pritalio.Milling.MillLine(startDrill, theCenterOfLine);
             if (m_HasScenarioBeenAborted)
             {
                 return Result.Aborted;
@@ -517,7 +517,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             if (m_Configuration.MarkingCircleDiameter_mm > 0)
             {
                 // do the circle milling
-                result = this.m_PritalioController.Milling.MillCircle(theCenterOfLine,
+                result = this.m_Pritalio.Milling.MillCircle(theCenterOfLine,
                     new Point2D(theCenterOfLine.X + 0.5 * m_Configuration.MarkingCircleDiameter_mm, theCenterOfLine.Y),
                     -2 * Math.PI);
                 if (result != Result.Ok)

@@ -116,17 +116,17 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 m_Scenario.GridConfiguration.DistanceBetweenPointsY_mm * (m_Scenario.GridConfiguration.NumberOfPointsY - 1));
             else if (m_Scenario.GridConfiguration.UseAdjustOrigin == GridDefinition.AdjustOrigin.MirroringAxis)
             {
-              if (this.Machine.MirroringAxis == MirroringAxisType.DoMirroringObject)
+              if (this.Pritalio.MirroringAxis == MirroringAxisType.DoMirroringObject)
               {
                 // The origin snaps to the grid column nearest the home position. Convert.ToInt32
                 // rounds half to even, so 2.5 steps give 2, and a spacing of 0 makes the division
                 // infinite, which makes Convert throw.
-                int number = Convert.ToInt32((this.Machine.PritalioSettings.HomePosition_mm.X - m_Scenario.GridConfiguration.LowerLeftPoint.X) / m_Scenario.GridConfiguration.DistanceBetweenPointsX_mm);
+                int number = Convert.ToInt32((this.Pritalio.PritalioSettings.HomePosition_mm.X - m_Scenario.GridConfiguration.LowerLeftPoint.X) / m_Scenario.GridConfiguration.DistanceBetweenPointsX_mm);
                 moveToPoint = new Point2D(m_Scenario.GridConfiguration.DistanceBetweenPointsX_mm * number, 0.0);
               }
               else
               {
-                int number = Convert.ToInt32((this.Machine.PritalioSettings.HomePosition_mm.Y - m_Scenario.GridConfiguration.LowerLeftPoint.Y) / m_Scenario.GridConfiguration.DistanceBetweenPointsY_mm);
+                int number = Convert.ToInt32((this.Pritalio.PritalioSettings.HomePosition_mm.Y - m_Scenario.GridConfiguration.LowerLeftPoint.Y) / m_Scenario.GridConfiguration.DistanceBetweenPointsY_mm);
                 moveToPoint = new Point2D(0.0, m_Scenario.GridConfiguration.DistanceBetweenPointsY_mm * number);
               }
             }
@@ -156,10 +156,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
       {
         if (m_Scenario.Configuration.Mode == ScenarioMode.SpindleX)
         {
-          if (this.Machine.PritalioSettings.Calibration.UseSpindleCalibrationX && !String.IsNullOrEmpty(this.Machine.PritalioSettings.Calibration.FileName_SpindleX))
+          if (this.Pritalio.PritalioSettings.Calibration.UseSpindleCalibrationX && !String.IsNullOrEmpty(this.Pritalio.PritalioSettings.Calibration.FileName_SpindleX))
           {
             m_Configuration.AddToCurrentCalibration = true;
-            m_Configuration.OutputFileName = this.Machine.PritalioSettings.Calibration.FileName_SpindleX;
+            m_Configuration.OutputFileName = this.Pritalio.PritalioSettings.Calibration.FileName_SpindleX;
             m_Configuration.StorePreviousCalibration = true;
           }
           else
@@ -172,10 +172,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         }
         if (m_Scenario.Configuration.Mode == ScenarioMode.SpindleY)
         {
-          if (this.Machine.PritalioSettings.Calibration.UseSpindleCalibrationY && !String.IsNullOrEmpty(this.Machine.PritalioSettings.Calibration.FileName_SpindleY))
+          if (this.Pritalio.PritalioSettings.Calibration.UseSpindleCalibrationY && !String.IsNullOrEmpty(this.Pritalio.PritalioSettings.Calibration.FileName_SpindleY))
           {
             m_Configuration.AddToCurrentCalibration = true;
-            m_Configuration.OutputFileName = this.Machine.PritalioSettings.Calibration.FileName_SpindleY;
+            m_Configuration.OutputFileName = this.Pritalio.PritalioSettings.Calibration.FileName_SpindleY;
             m_Configuration.StorePreviousCalibration = true;
           }
           else
@@ -202,14 +202,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
       // The mode checks in this block assume that m_Scenario is set, even though the block is also
       // reached when it is null.
-      if (this.Machine.Movement.IsCorrectionActive)
+      if (this.Pritalio.Movement.IsCorrectionActive)
       {
         if ((m_Scenario.Configuration.Mode == ScenarioMode.CIRCLETEST_CHECK) || (m_Scenario.Configuration.Mode == ScenarioMode.STENCIL_BOARD_MEASUREMENT))
         {
-          if (this.Machine.PritalioSettings.Calibration.UseAdjustedCorrection && !String.IsNullOrEmpty(this.Machine.PritalioSettings.Calibration.FileName_AdjustedCorrection))
+          if (this.Pritalio.PritalioSettings.Calibration.UseAdjustedCorrection && !String.IsNullOrEmpty(this.Pritalio.PritalioSettings.Calibration.FileName_AdjustedCorrection))
           {
             m_Configuration.AddToCurrentCalibration = true;
-            m_Configuration.OutputFileName = this.Machine.PritalioSettings.Calibration.FileName_AdjustedCorrection;
+            m_Configuration.OutputFileName = this.Pritalio.PritalioSettings.Calibration.FileName_AdjustedCorrection;
             m_Configuration.StorePreviousCalibration = true;
           }
           else
@@ -225,7 +225,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
           // When a correction is active, the other modes merge into the main calibration file
           // itself.
           m_Configuration.AddToCurrentCalibration = true;
-          m_Configuration.OutputFileName = this.Machine.PritalioSettings.Calibration.CalibrationFile;
+          m_Configuration.OutputFileName = this.Pritalio.PritalioSettings.Calibration.CalibrationFile;
           m_Configuration.StorePreviousCalibration = true;
         }
         return;
@@ -265,10 +265,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         if (m_Configuration.CalibrationMode == CreateCalibrationDataParameters.CalibrationSpecialType.Adjusted)
         {
           string outputName = Path.GetFileNameWithoutExtension(m_Configuration.OutputFileName);
-          string calibrationName = Path.GetFileNameWithoutExtension(this.Machine.PritalioSettings.Calibration.CalibrationFile);
+          string calibrationName = Path.GetFileNameWithoutExtension(this.Pritalio.PritalioSettings.Calibration.CalibrationFile);
           if (String.Equals(outputName, calibrationName, StringComparison.InvariantCultureIgnoreCase))
           {
-            UIHelper.ShowServiceInfo(this.Machine.ApplicationMainForm, Resources.CreateCalibrationData_OutputIsCurrentCalibration);
+            UIHelper.ShowServiceInfo(this.Pritalio.ApplicationMainForm, Resources.CreateCalibrationData_OutputIsCurrentCalibration);
             return;
           }
         }
@@ -288,13 +288,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             }
             else
             {
-              UIHelper.ShowServiceInfo(this.Machine.ApplicationMainForm, Resources.CreateCalibrationData_CustomFormatFailed);
+              UIHelper.ShowServiceInfo(this.Pritalio.ApplicationMainForm, Resources.CreateCalibrationData_CustomFormatFailed);
               m_LastExecutionResult = ExecutionResult.Failed;
             }
             return;
           }
 
-          UIHelper.ShowServiceInfo(this.Machine.ApplicationMainForm, Resources.CreateCalibrationData_InputDataNotLoadable);
+          UIHelper.ShowServiceInfo(this.Pritalio.ApplicationMainForm, Resources.CreateCalibrationData_InputDataNotLoadable);
           m_LastExecutionResult = ExecutionResult.Failed;
           return;
         }
@@ -350,15 +350,15 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             ((Machine.MachineType == PritalioTypes.S103) || (Machine.MachineType == PritalioTypes.S63)))
           extrapolMode = Settings_Calibration.CalibExtrapolationMode.UseThreeClosestPointsAlways;
 
-        Result result = Settings_Calibration.SynchronizeCorrection(this.Machine, this.Machine.PritalioSettings, true, extrapolMode);
+        Result result = Settings_Calibration.SynchronizeCorrection(this.Pritalio, this.Pritalio.PritalioSettings, true, extrapolMode);
         if (result == Result.OK)
         {
-          UIHelper.ShowServiceInfo(this.Machine.ApplicationMainForm, Resources.CreateCalibrationData_Succeeded, Resources.CreateCalibrationData_Succeeded_Caption);
+          UIHelper.ShowServiceInfo(this.Pritalio.ApplicationMainForm, Resources.CreateCalibrationData_Succeeded, Resources.CreateCalibrationData_Succeeded_Caption);
           m_LastExecutionResult = ExecutionResult.Succeeded;
         }
         else
         {
-          UIHelper.ShowServiceMessageBox(this.Machine.ApplicationMainForm, String.Concat(Resources.UnaccessibleCorrectionData, result.ToString()),
+          UIHelper.ShowServiceMessageBox(this.Pritalio.ApplicationMainForm, String.Concat(Resources.UnaccessibleCorrectionData, result.ToString()),
                                          Resources.UnaccessibleCorrectionDataCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
           m_LastExecutionResult = ExecutionResult.Failed;
         }
@@ -382,29 +382,29 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
       string destinationPath = m_Configuration.OutputFileName;
       // AddPathInformation is applied to a copy, so the settings below keep the bare output name.
-      this.Machine.AddPathInformation(ref destinationPath);
+      this.Pritalio.AddPathInformation(ref destinationPath);
       bool destinationResult = Core.CAAManager.CAAFileReaderWriter.SaveDataToFile(m_CAAManager.ManagerData, Core.Utility.CAAFileType.Correction_2D_FromCamera, destinationPath);
       if (!destinationResult)
       {
-        UIHelper.ShowServiceMessageBox(this.Machine.InvokableForm, this.Machine.ApplicationMainForm, Resources.CreateCalibrationData_SaveFailed,
+        UIHelper.ShowServiceMessageBox(this.Pritalio.InvokableForm, this.Pritalio.ApplicationMainForm, Resources.CreateCalibrationData_SaveFailed,
                                        Resources.CreateCalibrationData_SaveFailed_Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
         this.m_LastExecutionResult = ExecutionResult.Failed;
         return;
       }
 
-      if (this.Machine.PritalioSettings.Calibration.UseReferenceGMCalibration &&
-          UIHelper.ShowServiceMessageBox(this.Machine.InvokableForm, this.Machine.ApplicationMainForm, Resources.CreateCalibrationData_AdjustReferenceGMCalibration_Question,
+      if (this.Pritalio.PritalioSettings.Calibration.UseReferenceGMCalibration &&
+          UIHelper.ShowServiceMessageBox(this.Pritalio.InvokableForm, this.Pritalio.ApplicationMainForm, Resources.CreateCalibrationData_AdjustReferenceGMCalibration_Question,
                                          Resources.CreateCalibrationData_AdjustReferenceGMCalibration_Caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.No)
       {
         string filename = String.Format(Resources.DefaultCameraCalibrationFileFormat,
                                         Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.Default));
-        this.Machine.AddPathInformation(ref filename);
+        this.Pritalio.AddPathInformation(ref filename);
 
-        string referenceFile = this.Machine.PritalioSettings.Calibration.FileName_ReferenceGMCalibration;
-        this.Machine.AddPathInformation(ref referenceFile);
+        string referenceFile = this.Pritalio.PritalioSettings.Calibration.FileName_ReferenceGMCalibration;
+        this.Pritalio.AddPathInformation(ref referenceFile);
 
         string pathToSaveTo = m_Configuration.OutputFileName;
-        this.Machine.AddPathInformation(ref pathToSaveTo);
+        this.Pritalio.AddPathInformation(ref pathToSaveTo);
 
         // Interpolate mode is used here, so the camera grid is zero-stretched before it is merged
         // into the reference.
@@ -413,20 +413,20 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         {
           // The reference switch is cleared only after a successful merge, so a failed merge
           // leaves the reference calibration active.
-          this.Machine.PritalioSettings.Calibration.UseReferenceGMCalibration = false;
-          this.Machine.PritalioSettings.Calibration.UseCalibrationFromFile = true;
-          this.Machine.PritalioSettings.Calibration.CalibrationFile = filename;
-          this.Machine.PritalioSettings.Calibration.CalibrationRead = CalibrationReadState.RefreshCalibration;
+          this.Pritalio.PritalioSettings.Calibration.UseReferenceGMCalibration = false;
+          this.Pritalio.PritalioSettings.Calibration.UseCalibrationFromFile = true;
+          this.Pritalio.PritalioSettings.Calibration.CalibrationFile = filename;
+          this.Pritalio.PritalioSettings.Calibration.CalibrationRead = CalibrationReadState.RefreshCalibration;
         }
       }
 
-      this.Machine.PritalioSettings.Calibration.FileForCameraOffsetGrid = m_Configuration.OutputFileName;
-      this.Machine.PritalioSettings.Calibration.UseCameraOffsetGrid = true;
+      this.Pritalio.PritalioSettings.Calibration.FileForCameraOffsetGrid = m_Configuration.OutputFileName;
+      this.Pritalio.PritalioSettings.Calibration.UseCameraOffsetGrid = true;
 
-      GALDELIO.Core.Client.IContracts.Enumerations.Result result = GALDELIO.CPro2DBase.Machines.Settings.Settings_Calibration.SynchronizeCameraOffset(this.Machine, this.Machine.PritalioSettings, true);
+      GALDELIO.Core.Client.IContracts.Enumerations.Result result = GALDELIO.CPro2DBase.Machines.Settings.Settings_Calibration.SynchronizeCameraOffset(this.Pritalio, this.Pritalio.PritalioSettings, true);
       if (result != Result.OK)
       {
-        UIHelper.ShowServiceMessageBox(this.Machine.ApplicationMainForm, String.Concat(Resources.Operation_Failed_Arguments, result.ToString()),
+        UIHelper.ShowServiceMessageBox(this.Pritalio.ApplicationMainForm, String.Concat(Resources.Operation_Failed_Arguments, result.ToString()),
                                        Resources.Operation_Failed, MessageBoxButtons.OK, MessageBoxIcon.Error);
         this.m_LastExecutionResult = ExecutionResult.Failed;
         return;
@@ -446,12 +446,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         refreshInputOutput();
 
       string filename = m_Configuration.OutputFileName;
-      this.Machine.AddPathInformation(ref filename);
+      this.Pritalio.AddPathInformation(ref filename);
 
       bool saved = Core.CAAManager.CAAFileReaderWriter.SaveDataToFile(m_CAAManager.ManagerData, Core.Utility.CAAFileType.Correction_2D_FromCamera, filename);
       if (!saved)
       {
-        UIHelper.ShowServiceMessageBox(this.Machine.InvokableForm, this.Machine.ApplicationMainForm, Resources.CreateCalibrationData_SaveFailed,
+        UIHelper.ShowServiceMessageBox(this.Pritalio.InvokableForm, this.Pritalio.ApplicationMainForm, Resources.CreateCalibrationData_SaveFailed,
                                        Resources.CreateCalibrationData_SaveFailed_Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
         this.m_LastExecutionResult = ExecutionResult.Failed;
         return;
@@ -460,10 +460,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
       Machine.PritalioSettings.Laser.FileForLaserOffsetGrid = filename;
       Machine.PritalioSettings.Laser.UseLaserOffsetGrid = true;
 
-      GALDELIO.Core.Client.IContracts.Enumerations.Result result = PritalioSettings_Laser.SynchronizeLaserOffset(this.Machine, this.Machine.PritalioSettings.Laser, true);
+      GALDELIO.Core.Client.IContracts.Enumerations.Result result = PritalioSettings_Laser.SynchronizeLaserOffset(this.Pritalio, this.Pritalio.PritalioSettings.Laser, true);
       if (result != Result.OK)
       {
-        UIHelper.ShowServiceMessageBox(this.Machine.ApplicationMainForm, String.Concat(Resources.Operation_Failed_Arguments, result.ToString()),
+        UIHelper.ShowServiceMessageBox(this.Pritalio.ApplicationMainForm, String.Concat(Resources.Operation_Failed_Arguments, result.ToString()),
                                        Resources.Operation_Failed, MessageBoxButtons.OK, MessageBoxIcon.Error);
         this.m_LastExecutionResult = ExecutionResult.Failed;
         return;
@@ -497,7 +497,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         }
 
         string destinationPath = m_Scenario.CreateCalibrationController.Configuration.OutputFileName;
-        this.Machine.AddPathInformation(ref destinationPath);
+        this.Pritalio.AddPathInformation(ref destinationPath);
 
         StreamWriter writer;
         writer = new StreamWriter(destinationPath);
@@ -554,7 +554,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         Machine.PritalioSettings.Laser.FileForLaserOffsetGrid = destinationPath;
         Machine.PritalioSettings.Laser.UseLaserOffsetGrid = true;
 
-        Result result = PritalioSettings_Laser.SynchronizeLaserOffset(this.Machine, this.Machine.PritalioSettings.Laser, true);
+        Result result = PritalioSettings_Laser.SynchronizeLaserOffset(this.Pritalio, this.Pritalio.PritalioSettings.Laser, true);
         if (result == Result.OK)
         {
           Machine.PritalioSettings.SaveSettings();
@@ -562,7 +562,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         }
         else
         {
-          UIHelper.ShowServiceMessageBox(this.Machine.ApplicationMainForm, String.Concat(Resources.Operation_Failed_Arguments, result.ToString()),
+          UIHelper.ShowServiceMessageBox(this.Pritalio.ApplicationMainForm, String.Concat(Resources.Operation_Failed_Arguments, result.ToString()),
                                          Resources.Operation_Failed, MessageBoxButtons.OK, MessageBoxIcon.Error);
           this.m_LastExecutionResult = ExecutionResult.Failed;
         }
@@ -592,7 +592,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
     {
       // This rotation runs at once on m_CAAManager.Data, which Run set to theData, so the lower
       // left point read below is the one after rotation.
-      if (this.Machine.MirroringAxis == MirroringAxisType.DoMirroringObject)
+      if (this.Pritalio.MirroringAxis == MirroringAxisType.DoMirroringObject)
       {
         Core.CAAManager.CAATransformationBuilder builder = new Core.CAAManager.CAATransformationBuilder();
         builder.AddRotationAroundCenter(-Math.PI / 2.0, 0, 0);
@@ -639,9 +639,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
       {
         // Merging needs an active correction, because it works on the calibration currently in
         // use.
-        if (!this.Machine.Movement.IsCorrectionActive)
+        if (!this.Pritalio.Movement.IsCorrectionActive)
         {
-          UIHelper.ShowServiceMessageBox(this.Machine.InvokableForm, this.Machine.ApplicationMainForm, Resources.CreateCalibrationData_CorrectionNotActive,
+          UIHelper.ShowServiceMessageBox(this.Pritalio.InvokableForm, this.Pritalio.ApplicationMainForm, Resources.CreateCalibrationData_CorrectionNotActive,
                                          Resources.CreateCalibrationData_CorrectionNotActive_Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
           this.m_LastExecutionResult = ExecutionResult.Failed;
           return;
@@ -649,16 +649,16 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
         string fileName;
         if (isGMReference)
-          fileName = this.Machine.PritalioSettings.Calibration.FileName_ReferenceGMCalibration;
+          fileName = this.Pritalio.PritalioSettings.Calibration.FileName_ReferenceGMCalibration;
         else if (m_Scenario.Configuration.Mode == ScenarioMode.CIRCLETEST_CHECK)
-          fileName = this.Machine.PritalioSettings.Calibration.FileName_AdjustedCorrection;
+          fileName = this.Pritalio.PritalioSettings.Calibration.FileName_AdjustedCorrection;
         else
-          fileName = this.Machine.PritalioSettings.Calibration.CalibrationFile;
+          fileName = this.Pritalio.PritalioSettings.Calibration.CalibrationFile;
 
-        this.Machine.AddPathInformation(ref fileName);
+        this.Pritalio.AddPathInformation(ref fileName);
         // aPreviousFile is the bare main calibration name even when a GM reference or adjusted
         // file is merged, so the backup is named after the main calibration.
-        result = addToCurrentCalibration(m_Configuration.OutputFileName, ref fileName, this.Machine.PritalioSettings.Calibration.CalibrationFile,
+        result = addToCurrentCalibration(m_Configuration.OutputFileName, ref fileName, this.Pritalio.PritalioSettings.Calibration.CalibrationFile,
                                          Core.Utility.CAAFileType.Correction_2D_FromCamera);
       }
       else
@@ -669,13 +669,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
           refreshInputOutput();
 
         string destinationPath = m_Configuration.OutputFileName;
-        this.Machine.AddPathInformation(ref destinationPath);
+        this.Pritalio.AddPathInformation(ref destinationPath);
         result = Core.CAAManager.CAAFileReaderWriter.SaveDataToFile(m_CAAManager.ManagerData, Core.Utility.CAAFileType.Correction_2D_FromCamera, destinationPath);
       }
 
       if (!result)
       {
-        UIHelper.ShowServiceMessageBox(this.Machine.InvokableForm, this.Machine.ApplicationMainForm, Resources.CreateCalibrationData_SaveFailed,
+        UIHelper.ShowServiceMessageBox(this.Pritalio.InvokableForm, this.Pritalio.ApplicationMainForm, Resources.CreateCalibrationData_SaveFailed,
                                        Resources.CreateCalibrationData_SaveFailed_Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
         this.m_LastExecutionResult = ExecutionResult.Failed;
         return;
@@ -685,19 +685,19 @@ namespace GALDELIO.Pritalio.Machines.Calibration
       // SynchronizeCorrection afterwards.
       if (isGMReference)
       {
-        this.Machine.PritalioSettings.Calibration.FileName_ReferenceGMCalibration = m_Configuration.OutputFileName;
-        this.Machine.PritalioSettings.Calibration.UseReferenceGMCalibration = true;
+        this.Pritalio.PritalioSettings.Calibration.FileName_ReferenceGMCalibration = m_Configuration.OutputFileName;
+        this.Pritalio.PritalioSettings.Calibration.UseReferenceGMCalibration = true;
       }
       else if ((m_Scenario.Configuration.Mode == ScenarioMode.CIRCLETEST_CHECK) || (m_Scenario.Configuration.Mode == ScenarioMode.STENCIL_BOARD_MEASUREMENT))
       {
-        this.Machine.PritalioSettings.Calibration.FileName_AdjustedCorrection = m_Configuration.OutputFileName;
-        this.Machine.PritalioSettings.Calibration.UseAdjustedCorrection = true;
+        this.Pritalio.PritalioSettings.Calibration.FileName_AdjustedCorrection = m_Configuration.OutputFileName;
+        this.Pritalio.PritalioSettings.Calibration.UseAdjustedCorrection = true;
       }
       else
       {
-        this.Machine.PritalioSettings.Calibration.CalibrationFile = m_Configuration.OutputFileName;
-        this.Machine.PritalioSettings.Calibration.UseCalibrationFromFile = true;
-        this.Machine.PritalioSettings.Calibration.CalibrationRead = CalibrationReadState.RefreshCalibration;
+        this.Pritalio.PritalioSettings.Calibration.CalibrationFile = m_Configuration.OutputFileName;
+        this.Pritalio.PritalioSettings.Calibration.UseCalibrationFromFile = true;
+        this.Pritalio.PritalioSettings.Calibration.CalibrationRead = CalibrationReadState.RefreshCalibration;
       }
     }
 
@@ -715,7 +715,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
       bool theInterpolateMode)
     {
       string outputName = aOutputName;
-      this.Machine.AddPathInformation(ref outputName);
+      this.Pritalio.AddPathInformation(ref outputName);
       // The backup folder sits next to the output file, so resolving the full path first keeps
       // relative names from landing in the working directory.
       string outputPath = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(outputName));
@@ -731,7 +731,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                                                   DateTime.Now.ToString(Resources.CopySourceToDestFormatDateTimeFormat), Path.GetExtension(aPreviousFile)));
 
       string finetuneFileOutputName = String.Concat(Path.GetFileNameWithoutExtension(outputName), Resources.FinetuneFileSuffix, Path.GetExtension(outputName));
-      this.Machine.AddPathInformation(ref finetuneFileOutputName);
+      this.Pritalio.AddPathInformation(ref finetuneFileOutputName);
       // The transformed measurement has to be on disk before the reload below overwrites
       // m_CAAManager.Data, because the finetune algorithm reads it back by file name.
       Core.CAAManager.CAAFileReaderWriter.SaveDataToFile(m_CAAManager.ManagerData, aFileType, finetuneFileOutputName);
@@ -744,7 +744,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         Result loadResult = m_CAAManager.LoadDataFromFile(aCalibFileFullPath, true);
         if (loadResult != Result.OK)
         {
-          UIHelper.ShowServiceMessageBox(this.Machine.ApplicationMainForm,
+          UIHelper.ShowServiceMessageBox(this.Pritalio.ApplicationMainForm,
                                          String.Concat(Resources.CreateCalibrationData_CalibDataNotLoadable_Part1, aPreviousFile,
                                                        Resources.CreateCalibrationData_CalibDataNotLoadable_Part2),
                                          Resources.CreateCalibrationData_CalibDataNotLoadable_Caption, MessageBoxButtons.OK,
@@ -755,7 +755,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
         string interpolatedFileName = String.Concat(Path.GetFileNameWithoutExtension(finetuneFileOutputName), Resources.InterpolatedFileSuffix,
                                                     Path.GetExtension(finetuneFileOutputName));
-        this.Machine.AddPathInformation(ref interpolatedFileName);
+        this.Pritalio.AddPathInformation(ref interpolatedFileName);
 
         // The builder still holds the steps from createFieldCalibration, so it must be cleared or
         // they would be applied a second time to the reloaded data.
@@ -774,7 +774,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
       Result result = m_CAAManager.LoadDataFromFile(aCalibFileFullPath, true);
       if (result != Result.OK)
       {
-        UIHelper.ShowServiceMessageBox(this.Machine.ApplicationMainForm,
+        UIHelper.ShowServiceMessageBox(this.Pritalio.ApplicationMainForm,
                                        String.Concat(Resources.CreateCalibrationData_CalibDataNotLoadable_Part1, aPreviousFile,
                                                      Resources.CreateCalibrationData_CalibDataNotLoadable_Part2),
                                        Resources.CreateCalibrationData_CalibDataNotLoadable_Caption, MessageBoxButtons.OK,
@@ -805,20 +805,20 @@ namespace GALDELIO.Pritalio.Machines.Calibration
       {
         if (!Machine.PritalioSettings.Calibration.UseSpindleCalibrationY)
         {
-          UIHelper.ShowServiceMessageBox(this.Machine.InvokableForm, this.Machine.ApplicationMainForm, Resources.CalibrationCreation_TryOpenNotAllowed,
+          UIHelper.ShowServiceMessageBox(this.Pritalio.InvokableForm, this.Pritalio.ApplicationMainForm, Resources.CalibrationCreation_TryOpenNotAllowed,
                                          Resources.CalibrationCreation_TryOpenNotAllowed_Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
           this.m_LastExecutionResult = ExecutionResult.Failed;
           return;
         }
 
         string filename = Machine.PritalioSettings.Calibration.FileName_SpindleY;
-        this.Machine.AddPathInformation(ref filename);
+        this.Pritalio.AddPathInformation(ref filename);
         result = addToCurrentCalibration(m_Configuration.OutputFileName, ref filename, Machine.PritalioSettings.Calibration.FileName_SpindleY, Core.Utility.CAAFileType.Correction_Spindle_Y);
       }
       else
       {
         string destinationPath = m_Configuration.OutputFileName;
-        this.Machine.AddPathInformation(ref destinationPath);
+        this.Pritalio.AddPathInformation(ref destinationPath);
         result = Core.CAAManager.CAAFileReaderWriter.SaveDataToFile(m_CAAManager.ManagerData, Core.Utility.CAAFileType.Correction_Spindle_Y, destinationPath);
       }
 
@@ -831,7 +831,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
       }
       else
       {
-        UIHelper.ShowServiceMessageBox(this.Machine.ApplicationMainForm, Resources.CreateCalibrationData_SaveFailed, Resources.CreateCalibrationData_SaveFailed_Caption,
+        UIHelper.ShowServiceMessageBox(this.Pritalio.ApplicationMainForm, Resources.CreateCalibrationData_SaveFailed, Resources.CreateCalibrationData_SaveFailed_Caption,
                                        MessageBoxButtons.OK, MessageBoxIcon.Error);
         this.m_LastExecutionResult = ExecutionResult.Failed;
       }
@@ -846,20 +846,20 @@ namespace GALDELIO.Pritalio.Machines.Calibration
       {
         if (!Machine.PritalioSettings.Calibration.UseSpindleCalibrationX)
         {
-          UIHelper.ShowServiceMessageBox(this.Machine.InvokableForm, this.Machine.ApplicationMainForm, Resources.CalibrationCreation_TryOpenNotAllowed,
+          UIHelper.ShowServiceMessageBox(this.Pritalio.InvokableForm, this.Pritalio.ApplicationMainForm, Resources.CalibrationCreation_TryOpenNotAllowed,
                                          Resources.CalibrationCreation_TryOpenNotAllowed_Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
           this.m_LastExecutionResult = ExecutionResult.Failed;
           return;
         }
 
         string filename = Machine.PritalioSettings.Calibration.FileName_SpindleX;
-        this.Machine.AddPathInformation(ref filename);
+        this.Pritalio.AddPathInformation(ref filename);
         result = addToCurrentCalibration(m_Configuration.OutputFileName, ref filename, Machine.PritalioSettings.Calibration.FileName_SpindleX, Core.Utility.CAAFileType.Correction_Spindle_X);
       }
       else
       {
         string destinationPath = m_Configuration.OutputFileName;
-        this.Machine.AddPathInformation(ref destinationPath);
+        this.Pritalio.AddPathInformation(ref destinationPath);
         result = Core.CAAManager.CAAFileReaderWriter.SaveDataToFile(m_CAAManager.ManagerData, Core.Utility.CAAFileType.Correction_Spindle_X, destinationPath);
       }
 
@@ -870,7 +870,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
       }
       else
       {
-        UIHelper.ShowServiceMessageBox(this.Machine.ApplicationMainForm, Resources.CreateCalibrationData_SaveFailed, Resources.CreateCalibrationData_SaveFailed_Caption,
+        UIHelper.ShowServiceMessageBox(this.Pritalio.ApplicationMainForm, Resources.CreateCalibrationData_SaveFailed, Resources.CreateCalibrationData_SaveFailed_Caption,
                                        MessageBoxButtons.OK, MessageBoxIcon.Error);
         this.m_LastExecutionResult = ExecutionResult.Failed;
       }
@@ -886,7 +886,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         string filename;
 
         filename = m_Configuration.InputFileName;
-        this.Machine.AddPathInformation(ref filename);
+        this.Pritalio.AddPathInformation(ref filename);
         m_CAAManager.LoadDataFromFile(filename, true);
 
         m_CAAManager.ShowDialog(Core.Client.IContracts.Enumerations.ID.DialogID.ImportSaveData,
@@ -910,7 +910,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         string englishname;
 
         englishname = m_Configuration.OutputFileName;
-        this.Machine.AddPathInformation(ref englishname);
+        this.Pritalio.AddPathInformation(ref englishname);
         m_CAAManager.LoadDataFromFile(englishname, true);
 
         m_CAAManager.ShowDialog(Core.Client.IContracts.Enumerations.ID.DialogID.ImportSaveData,
@@ -947,7 +947,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         if (Machine.MachineType == PritalioTypes.S103 || Machine.MachineType == PritalioTypes.S63)
           extrapolMode = Settings_Calibration.CalibExtrapolationMode.UseThreeClosestPointsAlways;
 
-        Result synchronizeResult = GALDELIO.CPro2DBase.Machines.Settings.Settings_Calibration.SynchronizeCorrection(this.Machine, this.Machine.PritalioSettings, true, extrapolMode);
+        Result synchronizeResult = GALDELIO.CPro2DBase.Machines.Settings.Settings_Calibration.SynchronizeCorrection(this.Pritalio, this.Pritalio.PritalioSettings, true, extrapolMode);
         if (synchronizeResult == Result.OK)
           m_LastExecutionResult = ExecutionResult.Succeeded;
       }

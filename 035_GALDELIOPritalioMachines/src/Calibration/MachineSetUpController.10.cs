@@ -26,9 +26,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 case SetUpSteps.CheckLaserOffset:
                     // Laser steps are only offered on models with a laser; the welding models use
                     // their own camera-based offset controller.
-                    if (Machine.PritalioModelInfo.HasLaser(m_Pritalio.PritalioType))
+                    if (Machine.PritalioModelInfo.HasLaser(m_Pritalio.MachineType))
                     {
-                        if (m_Pritalio.PritalioType == PritalioTypes.PW104 || m_Pritalio.PritalioType == PritalioTypes.VIRTUALPROTOWELD)
+                        if (m_Pritalio.MachineType == PritalioTypes.PW104 || m_Pritalio.MachineType == PritalioTypes.VIRTUALPROTOWELD)
                             theStepController = new TeachProtoWeldCameraController(m_Pritalio);
                         else
                             theStepController = new TeachLaserOffsetController(m_Pritalio);
@@ -96,7 +96,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     theStepController = createSpindleCalibController(theStep);
                     break;
                 case SetUpSteps.TeachLaserPowerMap:
-                    if (Machine.PritalioModelInfo.HasLaser(m_Pritalio.PritalioType))
+                    if (Machine.PritalioModelInfo.HasLaser(m_Pritalio.MachineType))
                     {
                         theStepController = new TeachProtoWeldPowerMap(m_Pritalio);
                         theStepController.StepDone += new EventHandler<EventArgs>(Controller_StepDone);
@@ -119,7 +119,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     theStepController = m_TeachTableHeightController;
                     break;
                 case SetUpSteps.TeachH100ToolSensor:
-                    if (m_Pritalio.PritalioType == PritalioTypes.H100)
+                    if (m_Pritalio.MachineType == PritalioTypes.H100)
                     {
                         theStepController = new TeachH100ToolSensorPositionController(m_Pritalio);
                         theStepController.StepDone += new EventHandler<EventArgs>(Controller_StepDone);
@@ -131,9 +131,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     }
                     break;
                 case SetUpSteps.TeachLaserFocusHeight:
-                    if (Machine.PritalioModelInfo.HasLaser(m_Pritalio.PritalioType))
+                    if (Machine.PritalioModelInfo.HasLaser(m_Pritalio.MachineType))
                     {
-                        if (m_Pritalio.PritalioType == PritalioTypes.PW104 || m_Pritalio.PritalioType == PritalioTypes.VIRTUALPROTOWELD)
+                        if (m_Pritalio.MachineType == PritalioTypes.PW104 || m_Pritalio.MachineType == PritalioTypes.VIRTUALPROTOWELD)
                             theStepController = new TeachProtoWeldFocusHeightController(m_Pritalio);
                         else
                             theStepController = new TeachLaserFocusHeightController(m_Pritalio);
@@ -197,9 +197,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // shared one, so its settings never affect the other measurement steps.
             PointMeasurementScenarioController thePointMeasurementController = new PointMeasurementScenarioController(m_Pritalio);
             if (theStep == SetUpSteps.SpindleCalibX)
-                thePointMeasurementController.setSpindleCalibParameters(getSpindleCalibXParameters(m_Pritalio.PritalioType));
+                thePointMeasurementController.setSpindleCalibParameters(getSpindleCalibXParameters(m_Pritalio.MachineType));
             else
-                thePointMeasurementController.setSpindleCalibParameters(getSpindleCalibYParameters(m_Pritalio.PritalioType));
+                thePointMeasurementController.setSpindleCalibParameters(getSpindleCalibYParameters(m_Pritalio.MachineType));
 
             // The tool catalog is only assigned when the whole configuration chain exists;
             // otherwise the pattern keeps its default catalog.

@@ -237,7 +237,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 						// These moves may first lower Z to MinimumZ when Z is above 10.
 						if (currentPosition.Y < m_Pritalio.Geometrics.MachineDimensions.AxisRanges.MaximumY - 10 && m_Pritalio.MotionSystemType == MotionIOConstants.SystemType.MotionControllerBoard)
 						{
-							if (m_Pritalio.PritalioType == PritalioTypes.E33)
+							if (m_Pritalio.MachineType == PritalioTypes.E33)
 							{
 								executeCommonMachineCommand(CommonMachineCommands.MoveToYMin);
 							}

@@ -133,7 +133,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     {
                         if (m_Pritalio == null || m_Pritalio.Laser == null)
                         {
-                            PritalioTypes pritalioType = m_Pritalio.PritalioType;
+                            PritalioTypes pritalioType = m_Pritalio.MachineType;
                         }
                         createAndShowLaserPanel();
                         break;
@@ -194,7 +194,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         private void createAndShowLaserPanel()
         {
             // The H100 gets its own panel. Every other type uses the SX4 panel.
-            if (m_Pritalio.PritalioType == PritalioTypes.H100)
+            if (m_Pritalio.MachineType == PritalioTypes.H100)
             {
                 // Each panel controller is created on first use and reused on later calls, so its
                 // state lasts for the life of this controller.

@@ -87,8 +87,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         && m_Pritalio.Mis5Unit.MillingWidthAdjuster.IsInstalled)
                         return true;
                     return ((m_Pritalio.Mis5Unit != null)
-                        && ((m_Pritalio.PritalioType == PritalioTypes.H103)
-                            || (m_Pritalio.PritalioType == PritalioTypes.S104)));
+                        && ((m_Pritalio.MachineType == PritalioTypes.H103)
+                            || (m_Pritalio.MachineType == PritalioTypes.S104)));
 
                 case MiscOptions.DepthLimiterGrinding:
                     return true;
@@ -126,7 +126,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 case MiscOptions.TeachCameraOffsetViaGrid:
                 case MiscOptions.CalibrationAdjustment:
                     return ((m_Pritalio.OpticalSorterState != GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Unavailable)
-                        && (m_Pritalio.PritalioType != PritalioTypes.E33));
+                        && (m_Pritalio.MachineType != PritalioTypes.E33));
 
                 case MiscOptions.MeasureCircleTest:
                     return (m_Pritalio.OpticalSorterState != GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Unavailable);
@@ -149,7 +149,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     return m_Pritalio.IsSimulation;
 
                 case MiscOptions.TeachToolSensorLSCPosition:
-                    return m_Pritalio.PritalioType == PritalioTypes.H103;
+                    return m_Pritalio.MachineType == PritalioTypes.H103;
 
                 case MiscOptions.Unknown:
                     return false;

@@ -64,7 +64,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             m_MainDialog.HeadHasBarcode = m_Pritalio != null && m_Pritalio.DrillHead != null && m_Pritalio.DrillHead.HeadIsSCX();
             m_MainDialog.IsMillMaster = EnumUtil.HasFlagMatch(m_Pritalio.HeadType, GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.LDD100);
 
-            if (m_Pritalio.PritalioType == PritalioTypes.H100)
+            if (m_Pritalio.MachineType == PritalioTypes.H100)
             {
                 m_MainDialog.ExhaustControlVisible = true;
             }
@@ -207,7 +207,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         /// </summary>
         private void checkCameraStateE33(SetUpSteps theStep)
         {
-            if (m_Pritalio.PritalioType != PritalioTypes.E33)
+            if (m_Pritalio.MachineType != PritalioTypes.E33)
             {
                 return;
             }

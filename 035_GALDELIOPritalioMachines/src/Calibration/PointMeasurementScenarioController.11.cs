@@ -46,11 +46,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         protected override void startStep(Form theParentForm)
         {
             if (this.m_Configuration.Mode == ScenarioMode.CIRCLETEST_CHECK &&
-                this.Machine.Host == GALDELIO.CPro2DBase.Machines.Enumerations.HostApplication.PritalioProto)
+                this.Pritalio.Host == GALDELIO.CPro2DBase.Machines.Enumerations.HostApplication.PritalioProto)
             {
                 // The laser head is selected only for the circle test check when the host is
                 // PritalioProto; other modes and hosts leave the head unchanged.
-                this.Machine.Head.SelectHead(HeadTypes.Laser, false);
+                this.Pritalio.Head.SelectHead(HeadTypes.Laser, false);
             }
 
             if (this.m_Configuration.Mode == ScenarioMode.MEASURE_CAMERA_OFFSET_GRID)
@@ -65,27 +65,27 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             if (this.m_Configuration.Mode == ScenarioMode.SpindleX ||
                 this.m_Configuration.Mode == ScenarioMode.SpindleY)
             {
-                if (this.Machine.Settings.CameraSettings.ShowCameraDialog != TripleState.False &&
-                    this.Machine.CameraOption != OptionState.NotAvailable)
+                if (this.Pritalio.Settings.CameraSettings.ShowCameraDialog != TripleState.False &&
+                    this.Pritalio.CameraOption != OptionState.NotAvailable)
                 {
                     // The setting is set to False before the dialog opens, so the camera dialog is
                     // shown only once rather than on every start of this step.
-                    this.Machine.Settings.CameraSettings.ShowCameraDialog = TripleState.False;
-                    this.Machine.Camera.ShowCameraDialog(this.Machine.MainApplicationForm, true);
+                    this.Pritalio.Settings.CameraSettings.ShowCameraDialog = TripleState.False;
+                    this.Pritalio.Camera.ShowCameraDialog(this.Pritalio.MainApplicationForm, true);
                 }
 
                 this.loadGlasmasterCameraParameters();
 
                 // The light value is saved after the camera parameters are loaded, so it holds the
                 // light value in effect once those parameters are applied.
-                this.m_PreviousLightValue = this.Machine.Settings.CameraSettings.LightValue;
+                this.m_PreviousLightValue = this.Pritalio.Settings.CameraSettings.LightValue;
 
                 if (this.m_Configuration.FiducialSearchConfig != null)
                 {
-                    this.Machine.Camera.SearchController.FiducialSearchConfig.SetParameters(this.m_Configuration.FiducialSearchConfig.SearchParameters);
+                    this.Pritalio.Camera.SearchController.FiducialSearchConfig.SetParameters(this.m_Configuration.FiducialSearchConfig.SearchParameters);
                     // The live view is refreshed so that it shows the new fiducial search
                     // parameters at once.
-                    this.Machine.Camera.LiveView.Refresh();
+                    this.Pritalio.Camera.LiveView.Refresh();
                 }
             }
         }

@@ -320,7 +320,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             }
 
             // S103 machines skip vacuum monitoring; all others switch it on.
-            if (this.Pritalio.PritalioType != PritalioTypes.S103)
+            if (this.Pritalio.MachineType != PritalioTypes.S103)
             {
                 Current_Pritalio.Vacuum.SwitchMonitoring(GALDELIO.Core.Client.IContracts.Enumerations.State.SwitchState.On);
             }

@@ -38,13 +38,13 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
 			// zero. This check comes first, so an S103 with a nonzero thickness takes the stored
 			// value even when HasVacuumTable is false.
 			if (this.m_Pritalio.Settings.MachineSettings.VacuumTableBaseThickness_mm == 0 &&
-				(this.m_Pritalio.PritalioType == PritalioTypes.S103 ||
-				 this.m_Pritalio.PritalioType == PritalioTypes.S63 ||
-				 this.m_Pritalio.PritalioType == PritalioTypes.S43))
+				(this.m_Pritalio.MachineType == PritalioTypes.S103 ||
+				 this.m_Pritalio.MachineType == PritalioTypes.S63 ||
+				 this.m_Pritalio.MachineType == PritalioTypes.S43))
 			{
 				this.m_VacuumTableBaseThickness_mm = -1;
 			}
-			else if (this.m_Pritalio.Settings.HasVacuumTable || this.m_Pritalio.PritalioType == PritalioTypes.S103)
+			else if (this.m_Pritalio.Settings.HasVacuumTable || this.m_Pritalio.MachineType == PritalioTypes.S103)
 			{
 				this.m_VacuumTableBaseThickness_mm = this.m_Pritalio.Settings.MachineSettings.VacuumTableBaseThickness_mm;
 			}

@@ -168,9 +168,9 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         /// </summary>
         public bool ShouldSerializeVTBT_mm()
         {
-            if (Pritalio.PritalioType == PritalioTypes.S43 ||
-                Pritalio.PritalioType == PritalioTypes.S63 ||
-                Pritalio.PritalioType == PritalioTypes.S103)
+            if (Pritalio.MachineType == PritalioTypes.S43 ||
+                Pritalio.MachineType == PritalioTypes.S63 ||
+                Pritalio.MachineType == PritalioTypes.S103)
                 return m_VacuumTableBaseThickness_mm >= 0.001;
             
             return m_VacuumTableBaseThickness_mm >= 0.000;     // For all other versions, serialize only, if it's >= 0

@@ -218,7 +218,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                     m_ToolExchange = new ToolExchangeTopDown( this );
                     // Only the H103 gets a real depth adjuster with top-down exchange; all other
                     // models use the no-op adjuster.
-                    if ( m_Pritalio.PritalioType == PritalioTypes.H103 )
+                    if ( m_Pritalio.MachineType == PritalioTypes.H103 )
                     {
                         m_MillingDepthAdjuster = new MillingDepthAdjuster_TT( m_Pritalio );
                     }
@@ -233,7 +233,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                     m_ToolExchange = new ToolExchangeFromSide( this );
                     // With side exchange, the H103 has its own adjuster and every other model uses
                     // the S63 one.
-                    if ( m_Pritalio.PritalioType == PritalioTypes.H103 )
+                    if ( m_Pritalio.MachineType == PritalioTypes.H103 )
                     {
                         m_MillingDepthAdjuster = new MillingDepthAdjuster_H103( m_Pritalio );
                     }
@@ -245,7 +245,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                
                 case ToolExchangeType.FROMSIDE_WITHHELPER:
                     m_ToolExchange = new ToolExchangeWithAuxiliaryClamp( this );
-                    if ( m_Pritalio.PritalioType == PritalioTypes.H100 )
+                    if ( m_Pritalio.MachineType == PritalioTypes.H100 )
                     {
                         m_MillingDepthAdjuster = new MillingDepthAdjuster_H100( m_Pritalio );
                     }
