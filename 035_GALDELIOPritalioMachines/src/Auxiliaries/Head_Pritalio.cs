@@ -18,6 +18,7 @@ using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.StateControlling.Messages;
 using GALDELIO.Pritalio.Machines.ToolControlling;
 using GALDELIO.Core.Utility;
+using GALDELIO.Pritalio.Machines.Properties;
 
 namespace GALDELIO.Pritalio.Machines.Auxiliaries
 {

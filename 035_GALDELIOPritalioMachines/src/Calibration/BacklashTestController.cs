@@ -119,8 +119,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // If the configuration still differs from the machine settings here, the values were
             // not stored, for example after a failed save. The user must confirm before they are
             // lost.
-            if (m_Configuration.BacklashX_mm != m_PritalioController.PritalioSettings.BacklashX_mm ||
-                m_Configuration.BacklashY_mm != m_PritalioController.PritalioSettings.BacklashY_mm)
+            if (m_Configuration.BacklashX_mm != m_Pritalio.PritalioSettings.BacklashX_mm ||
+                m_Configuration.BacklashY_mm != m_Pritalio.PritalioSettings.BacklashY_mm)
             {
                 DialogResult questionResult = UIHelper.ShowServiceMessageBox(m_Dialog, m_Dialog,
                     LocalizedStrings.Language.BacklashTestDialog.SpecialWarnings.STR_DiscardChangedBacklashSettings
@@ -169,10 +169,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         {
             // The settings object is updated before synchronization. If synchronization or saving
             // fails, it still holds the new values, and the closing check then sees no difference.
-            m_PritalioController.PritalioSettings.BacklashX_mm = m_Configuration.BacklashX_mm;
-            m_PritalioController.PritalioSettings.BacklashY_mm = m_Configuration.BacklashY_mm;
+            m_Pritalio.PritalioSettings.BacklashX_mm = m_Configuration.BacklashX_mm;
+            m_Pritalio.PritalioSettings.BacklashY_mm = m_Configuration.BacklashY_mm;
             
-            Result result = SettingSynchronization.SynchronizeBacklashValues(m_PritalioController, m_PritalioController.PritalioSettings);
+            Result result = SettingSynchronization.SynchronizeBacklashValues(m_Pritalio, m_Pritalio.PritalioSettings);
 
             if (result != Result.Ok)
             {
@@ -182,7 +182,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 return result;
             }
             // A failed save is returned without a message, unlike a failed synchronization.
-            result = m_PritalioController.PritalioSettings.SaveSettings();
+            result = m_Pritalio.PritalioSettings.SaveSettings();
             if (result != Result.Ok)
             {
                 return result;
@@ -238,7 +238,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 m_HasScenarioBeenAborted = false;
 
                 Result result;
-                if (!m_PritalioController.Pen.CurrentToolType.IsMillingTool())
+                if (!m_Pritalio.Pen.CurrentToolType.IsMillingTool())
                 {
                     UIHelper.ShowServiceInfo(m_Dialog, m_Dialog,
                         LocalizedStrings.Language.BacklashTestDialog.SpecialWarnings.STR_StartingPositionIsSet,
@@ -268,21 +268,21 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
                 // The spindle is only started, with the tool default or else the mill default,
                 // when its expected speed is below 10000 rpm. NotChanged counts as success.
-                if (m_PritalioController.SpindleMotor.ExpectedMotorRotation < 10000)
+                if (m_Pritalio.SpindleMotor.ExpectedMotorRotation < 10000)
                 {
-                    if (m_PritalioController.PritalioSettings.DefaultRotationForCurrentTool_rpm > 0)
+                    if (m_Pritalio.PritalioSettings.DefaultRotationForCurrentTool_rpm > 0)
                     {
-                        result = m_PritalioController.SpindleMotor.SetRotation(m_PritalioController.PritalioSettings.DefaultRotationForCurrentTool_rpm);
+                        result = m_Pritalio.SpindleMotor.SetRotation(m_Pritalio.PritalioSettings.DefaultRotationForCurrentTool_rpm);
                     }
                     else
                     {
-                        result = m_PritalioController.SpindleMotor.SetRotation(m_PritalioController.PritalioSettings.DefaultMotorRotationMill_rpm);
+                        result = m_Pritalio.SpindleMotor.SetRotation(m_Pritalio.PritalioSettings.DefaultMotorRotationMill_rpm);
                     }
                     if (result != Result.Ok && result != Result.NotChanged)
                     {
                         return result;
                     }
-                    m_PritalioController.VacuumCleaner.SetVacuumStatus(ExhaustState.On);
+                    m_Pritalio.VacuumCleaner.SetVacuumStatus(ExhaustState.On);
                 }
 
                 if (m_HasScenarioBeenAborted)
@@ -290,7 +290,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     return Result.Aborted;
                 }
 
-                result = m_PritalioController.SynchronizeMachine();
+                result = m_Pritalio.SynchronizeMachine();
                 if (result != Result.Ok)
                 {
                     return result;
@@ -302,12 +302,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 // With a camera fitted, the pattern must be milled where the camera can reach it
                 // afterwards. The check only applies when a valid working area with all-positive
                 // values was returned.
-                if (m_PritalioController.PritalioSettings.Camera.HasCamera == TripleState.True)
+                if (m_Pritalio.PritalioSettings.Camera.HasCamera == TripleState.True)
                 {
                     Rect2D field;
-                    result = m_PritalioController.Head.GetWorkingArea(HeadTypes.Camera, out field);
+                    result = m_Pritalio.Head.GetWorkingArea(HeadTypes.Camera, out field);
                     if (result == Result.Ok && field != null && field.AreAllValuesPositive() &&
-                        !field.IsInside(m_PritalioController.Movement.CurrentPosition_mm))
+                        !field.IsInside(m_Pritalio.Movement.CurrentPosition_mm))
                     {
                         UIHelper.ShowServiceInfo(m_Dialog, m_Dialog,
                             LocalizedStrings.Language.BacklashTestDialog.SpecialWarnings.STR_PleaseMillTheMarkFirst,
@@ -326,15 +326,15 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
                 // The spindle is stopped normally once milling is done. The forced switch-off in
                 // the finally block is kept for error and abort paths.
-                m_PritalioController.SpindleMotor.SwitchOff(false, false);
+                m_Pritalio.SpindleMotor.SwitchOff(false, false);
 
                 // prepare Camera check
-                if (centerOfLine != null && !(m_PritalioController.Camera is Camera_None))
+                if (centerOfLine != null && !(m_Pritalio.Camera is Camera_None))
                 {
                     // If the camera cannot reach the pattern, the flag stays true so the finally
                     // block parks the machine. On success the head stays over the pattern for
                     // inspection.
-                    result = m_PritalioController.Camera.MoveCameraToPosition(centerOfLine);
+                    result = m_Pritalio.Camera.MoveCameraToPosition(centerOfLine);
                     if (result != Result.Ok)
                     {
                         isMillingActivated = true;
@@ -344,7 +344,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         isMillingActivated = false;
 
                         // move Z camera
-                        m_PritalioController.Camera.FocusController.AutoFocusAroundFocusHeight();
+                        m_Pritalio.Camera.FocusController.AutoFocusAroundFocusHeight();
                     }
                 }
 
@@ -361,8 +361,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 if (isMillingActivated)
                 {
-                    m_PritalioController.SpindleMotor.SwitchOff(true, true);
-                    m_PritalioController.Movement.MoveToPause();
+                    m_Pritalio.SpindleMotor.SwitchOff(true, true);
+                    m_Pritalio.Movement.MoveToPause();
                 }
                 m_IsScenarioRunning = false;
                 // A BOTH run that ended early, through an error or an abort, marks the step as
@@ -569,7 +569,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // These are the values that a non-OK close restores. They are captured once per start,
             // before any test run changes the settings.
-            m_PreviousBacklash = new Point2D(m_PritalioController.PritalioSettings.BacklashX_mm, m_PritalioController.PritalioSettings.BacklashY_mm);
+            m_PreviousBacklash = new Point2D(m_Pritalio.PritalioSettings.BacklashX_mm, m_Pritalio.PritalioSettings.BacklashY_mm);
             this.moveToStartPosition();
         }
 

@@ -13,6 +13,7 @@ using GALDELIO.CPro2DBase.Machines.Settings;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.Pritalio.Machines.UI;
+using GALDELIO.Pritalio.Machines.Properties;
 
 using SystemIO = System.IO;
 

@@ -37,7 +37,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 // The dialog is built on the thread of theFormToInvoke, so later Invoke calls on
                 // m_MainDialog target that thread.
                 theFormToInvoke.Invoke(new Action(() => initDialog()));
-                if (m_Pritalio.HostApplication == HostApplication.MachineService)
+                if (m_Pritalio.Host == HostApplication.MachineService)
                 {
                     // Only under MachineService does a present camera option force the camera
                     // steps on before they are pushed to the dialog below.
@@ -57,7 +57,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         }
                         m_MainDialog.Show(theParent);
                     }
-                    if (m_Pritalio.HostApplication == HostApplication.MachineService)
+                    if (m_Pritalio.Host == HostApplication.MachineService)
                     {
                         // The pumping and short sleeps between steps let the attached dialog paint
                         // before the camera dialog is created and owned by it.
@@ -78,7 +78,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                             Application.DoEvents();
                             System.Threading.Thread.Sleep(10);
                             Application.DoEvents();
-                            cameraDialog.HostApplication = m_Pritalio.HostApplication;
+                            cameraDialog.HostApplication = m_Pritalio.Host;
                             m_Pritalio.UIController.SetCameraDialog(cameraDialog);
                             System.Threading.Thread.Sleep(10);
                             Application.DoEvents();
@@ -100,7 +100,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     fireSetUpControllerDone();
                 }
                 updateView();
-                if (m_Pritalio.HostApplication != HostApplication.CircuitPro && m_Pritalio.HostApplication != HostApplication.BoardMaster)
+                if (m_Pritalio.Host != HostApplication.CircuitPro && m_Pritalio.Host != HostApplication.BoardMaster)
                 {
                     // Marshalled onto the dialog's thread. The main form is switched to the set-up
                     // dialog for every host except CircuitPro and BoardMaster.

@@ -53,7 +53,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				//the DisposeNonFormHandlers method disposes all created unmanaged components, which are not a Form.
 				m_MainDialog.DisposeNonFormHandlers();
 				
-				if (m_Pritalio.HostApplication == HostApplication.CircuitPro)
+				if (m_Pritalio.Host == HostApplication.CircuitPro)
 				{
 					m_Pritalio.CameraController.closeCameraDialog(true);
 				}

@@ -11,6 +11,7 @@ using GALDELIO.Pritalio.Machines.ToolControlling;
 using GALDELIO.Pritalio.Machines.UI;
 using System;
 using System.Windows.Forms;
+using GALDELIO.Pritalio.Machines.Properties;
 
 namespace GALDELIO.Pritalio.Machines.Calibration
 {
@@ -216,7 +217,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             }
             catch (Exception theException)
             {
-                UIHelper.ServiceExceptionMessage(this, theException, CoreResources.MachineSetUpController_executeLoadCountersFromFile_wrong_file_format_detected,
+                UIHelper.ServiceExceptionMessage(this, theException, Resources.MachineSetUpController_executeLoadCountersFromFile_wrong_file_format_detected,
                                                     theResultPath);
 
                 return Result.t_InvalidData;
@@ -349,7 +350,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             }
             catch (Exception theException)
             {
-                UIHelper.ServiceExceptionMessage(this, theException, CoreResources.MachineSetUpController_executeLoadCountersFromFile_wrong_file_format_detected,
+                UIHelper.ServiceExceptionMessage(this, theException, Resources.MachineSetUpController_executeLoadCountersFromFile_wrong_file_format_detected,
                                                     theResultPath);
 
                 return Result.t_InvalidData;

@@ -270,7 +270,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 {
                     // When the host application is Remote, error boxes are suppressed so that no
                     // modal dialog blocks the remote session.
-                    if (m_Pritalio.HostApplication != GALDELIO.CPro2DBase.Machines.Enumerations.HostApplication.Remote)
+                    if (m_Pritalio.Host != GALDELIO.CPro2DBase.Machines.Enumerations.HostApplication.Remote)
                     {
                         MessageBox.Show(m_MainDialog, theEventArgs.InfoMessage, GALDELIO.gStr(10748), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
@@ -288,7 +288,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 }
                 case (int)InformationCodes.ShowFatalError:
                 {
-                    if (m_Pritalio.HostApplication != GALDELIO.CPro2DBase.Machines.Enumerations.HostApplication.Remote)
+                    if (m_Pritalio.Host != GALDELIO.CPro2DBase.Machines.Enumerations.HostApplication.Remote)
                     {
                         MessageBox.Show(m_MainDialog, theEventArgs.InfoMessage, GALDELIO.gStr(10842));
                     }

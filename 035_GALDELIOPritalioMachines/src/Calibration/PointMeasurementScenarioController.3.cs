@@ -31,7 +31,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // the loaded tool's type is not allowed for the scenario mode. In every other case the
             // checks below decide.
             if (this.Pritalio.LoadedTool != null &&
-                this.Pritalio.HostApplication == HostApplication.SERVICE &&
+                this.Pritalio.Host == HostApplication.SERVICE &&
                 !l_ToolTypes.Contains(this.Pritalio.LoadedTool.Type()))
             {
                 int l_ToolIndex = m_Configuration.MillingToolPosition;

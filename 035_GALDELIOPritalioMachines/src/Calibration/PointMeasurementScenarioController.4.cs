@@ -56,19 +56,19 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             initStatusValues();
             initFileName();
-            Current_Pritalio.ProcessingMode = GALDELIO.CPro2DBase.Machines.Enumerations.ProcessingMode.Manual;
+            Pritalio.ProcessingMode = GALDELIO.CPro2DBase.Machines.Enumerations.ProcessingMode.Manual;
             doReferencing();
 
-            if ((Current_Pritalio.ZAxis != null) &&
+            if ((Pritalio.ZAxis != null) &&
                 isMeasuringScenario() &&
-                (Current_Pritalio.PritalioType != PritalioTypes.PW104) &&
-                (Current_Pritalio.PritalioType != PritalioTypes.VIRTUALPROTOWELD))
+                (Pritalio.MachineType != PritalioTypes.PW104) &&
+                (Pritalio.MachineType != PritalioTypes.VIRTUALPROTOWELD))
             {
                 // A configured measuring height of at least 0.001 takes priority; smaller values
                 // count as unset and the height is derived from the material or focus instead.
                 if (m_Configuration.MeasuringHeight >= 0.001)
                 {
-                    Current_Pritalio.ZAxis.MoveTo(m_Configuration.MeasuringHeight);
+                    Pritalio.ZAxis.MoveTo(m_Configuration.MeasuringHeight);
                 }
                 else if ((m_Configuration.Mode == ScenarioMode.CIRCLETEST_CHECK) ||
                          (m_Configuration.Mode == ScenarioMode.STENCIL_BOARD_MEASUREMENT) ||
@@ -76,14 +76,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 {
                     // With no usable material thickness the surface height is unknown, so the
                     // focus distance is measured from the points themselves.
-                    if (Current_Pritalio.Configuration.Material.Thickness <= 0.001)
+                    if (Pritalio.Configuration.Material.Thickness <= 0.001)
                     {
                         if (m_Configuration.Mode == ScenarioMode.CIRCLETEST_CHECK)
                         {
                             // Circle test focusing starts from the first point only, so
                             // PointsToMeasure must not be empty here.
                             Point2D manStartingPoint = (Point2D)m_Configuration.PointsToMeasure[0].Position;
-                            if (Current_Pritalio.Camera.Focus.InitMovement(manStartingPoint) == Result.E_IP_NO_FOCUS)
+                            if (Pritalio.Camera.Focus.InitMovement(manStartingPoint) == Result.E_IP_NO_FOCUS)
                             {
                                 return Result.E_IP_NO_FOCUS;
                             }
@@ -117,7 +117,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                             mp.Add(new Point2D(tRect2D.Left, tRect2D.Top));
                             mp.Add(new Point2D(tRect2D.Center.X, tRect2D.Center.Y));
 
-                            if (((GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera.Focus)Current_Pritalio.Camera.Focus).MeasureCurrentFocusDistanceToSurface_mm(mp, null) == Result.E_IP_NO_FOCUS)
+                            if (((GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera.Focus)Pritalio.Camera.Focus).MeasureCurrentFocusDistanceToSurface_mm(mp, null) == Result.E_IP_NO_FOCUS)
                             {
                                 return Result.E_IP_NO_FOCUS;
                             }
@@ -127,18 +127,18 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     // Preset to the failure value so that, when there is no material thickness,
                     // autofocus runs below as the fallback.
                     GALDELIO.Core.Client.IContracts.Enumerations.Result resPositionNotValid = Result.E_WRONG_POSITION;
-                    if (Current_Pritalio.Configuration.Material.Thickness > 0.001)
+                    if (Pritalio.Configuration.Material.Thickness > 0.001)
                     {
                         // The board surface lies the material thickness off the table surface,
                         // e.g. table 30.0 and thickness 1.6 give 28.4.
-                        double surfaceHeight = Current_Pritalio.Configuration.TableSurfaceHeight - Current_Pritalio.Configuration.Material.Thickness;
-                        resPositionNotValid = Current_Pritalio.ZAxis.MoveTo(surfaceHeight);
+                        double surfaceHeight = Pritalio.Configuration.TableSurfaceHeight - Pritalio.Configuration.Material.Thickness;
+                        resPositionNotValid = Pritalio.ZAxis.MoveTo(surfaceHeight);
                     }
                     // Autofocus runs when the surface height could not be reached or was never
                     // computed.
                     if (resPositionNotValid == Result.E_WRONG_POSITION)
                     {
-                        Current_Pritalio.Camera.Focus.AutoFocus();
+                        Pritalio.Camera.Focus.AutoFocus();
                     }
                 }
                 else
@@ -172,7 +172,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // E33 machines never align, even when AlignToHoles is set, and any earlier
             // transformation is discarded.
-            if (Current_Pritalio.PritalioType == PritalioTypes.E33)
+            if (Pritalio.MachineType == PritalioTypes.E33)
             {
                 alignmentRequired = false;
                 m_TransformationForAlignment = null;
@@ -180,9 +180,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // The exhaust is started before aligning only if alignment will actually run and the
             // machine is configured to use it.
-            if (alignmentRequired && Current_Pritalio.Configuration.UseExhaust)
+            if (alignmentRequired && Pritalio.Configuration.UseExhaust)
             {
-                Current_Pritalio.ExhaustDevice.StartExhaustDeviceForAction(GALDELIO.Core.Client.IContracts.Enumerations.State.ExhaustState.ExhaustMonitored);
+                Pritalio.ExhaustDevice.StartExhaustDeviceForAction(GALDELIO.Core.Client.IContracts.Enumerations.State.ExhaustState.ExhaustMonitored);
             }
 
             // Repeats while the user chooses Retry after a failed alignment. Abort returns the
@@ -219,9 +219,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 return Result.E_SUCCESS;
             }
 
-            if ((Current_Pritalio.Document.Project != null) &&
-                (Current_Pritalio.Document.Project.DrillData != null) &&
-                Current_Pritalio.Document.Project.DrillData.Tools.Entries.HasContent &&
+            if ((Pritalio.Document.Project != null) &&
+                (Pritalio.Document.Project.DrillData != null) &&
+                Pritalio.Document.Project.DrillData.Tools.Entries.HasContent &&
                 (m_Configuration.Mode == ScenarioMode.MILL_CIRCLES_FOR_CIRCLETEST))
             {
                 // Only for milling circles while the project holds drill tools; any answer except
@@ -235,7 +235,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // A travel speed of 10000 or more ends preparation with success, leaving speed,
             // scanner, exhaust and vacuum as they are.
-            if (Current_Pritalio.MotionControl.TravelSpeed >= 10000.0)
+            if (Pritalio.MotionControl.TravelSpeed >= 10000.0)
             {
                 return Result.E_SUCCESS;
             }
@@ -244,11 +244,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // preparation continues.
             try
             {
-                if (!Current_Pritalio.Configuration.WorkingArea.Contains(Current_Pritalio.XYTable.Position))
+                if (!Pritalio.Configuration.WorkingArea.Contains(Pritalio.XYTable.Position))
                 {
                     // Z goes to 0.0 before the XY move so the table travels with the head raised.
-                    Current_Pritalio.ZAxis.MoveTo(0.0);
-                    Current_Pritalio.XYTable.MoveTo(Current_Pritalio.Configuration.WorkingArea.Center);
+                    Pritalio.ZAxis.MoveTo(0.0);
+                    Pritalio.XYTable.MoveTo(Pritalio.Configuration.WorkingArea.Center);
                 }
             }
             catch (Exception)
@@ -262,18 +262,18 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 // A measuring speed of zero or less counts as unset; the drill modes then fall
                 // back to the default speed, other modes to the positioning speed.
-                if (Current_Pritalio.Configuration.MeasuringSpeed > 0L)
+                if (Pritalio.Configuration.MeasuringSpeed > 0L)
                 {
-                    retVal = Current_Pritalio.MotionControl.SetTravelSpeed(Current_Pritalio.Configuration.MeasuringSpeed);
+                    retVal = Pritalio.MotionControl.SetTravelSpeed(Pritalio.Configuration.MeasuringSpeed);
                 }
                 else
                 {
-                    retVal = Current_Pritalio.MotionControl.SetTravelSpeed(Current_Pritalio.Configuration.DefaultSpeed);
+                    retVal = Pritalio.MotionControl.SetTravelSpeed(Pritalio.Configuration.DefaultSpeed);
                 }
             }
-            else if (Current_Pritalio.Document.Project.MillData.Entries.HasContent)
+            else if (Pritalio.Document.Project.MillData.Entries.HasContent)
             {
-                if (Current_Pritalio.Scanner == null)
+                if (Pritalio.Scanner == null)
                 {
                     retVal = Result.E_NO_SCANNER_ENVIRONMENT;
                 }
@@ -281,36 +281,36 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 {
                     // The focus axis is moved only when available and referenced, since it cannot
                     // be positioned otherwise.
-                    if (Current_Pritalio.FocusAxis.IsAvailable && Current_Pritalio.FocusAxis.IsReferenced)
+                    if (Pritalio.FocusAxis.IsAvailable && Pritalio.FocusAxis.IsReferenced)
                     {
-                        Current_Pritalio.FocusAxis.MoveTo(Current_Pritalio.Configuration.CameraSettings.FocusPosition);
+                        Pritalio.FocusAxis.MoveTo(Pritalio.Configuration.CameraSettings.FocusPosition);
                     }
-                    if (!Current_Pritalio.Scanner.IsPoweredOn)
+                    if (!Pritalio.Scanner.IsPoweredOn)
                     {
-                        Current_Pritalio.Scanner.PowerOn();
+                        Pritalio.Scanner.PowerOn();
                     }
-                    Current_Pritalio.StatusLight.Control(GALDELIO.CPro2DBase.Machines.Auxiliaries.StatusLightControlling.LEDStatus.OpticalControlRequest);
-                    retVal = Current_Pritalio.Scanner.Activate(true, 0);
+                    Pritalio.StatusLight.Control(GALDELIO.CPro2DBase.Machines.Auxiliaries.StatusLightControlling.LEDStatus.OpticalControlRequest);
+                    retVal = Pritalio.Scanner.Activate(true, 0);
                 }
             }
             else
             {
-                if (Current_Pritalio.Configuration.MeasuringSpeed > 0L)
+                if (Pritalio.Configuration.MeasuringSpeed > 0L)
                 {
-                    retVal = Current_Pritalio.MotionControl.SetTravelSpeed(Current_Pritalio.Configuration.MeasuringSpeed);
+                    retVal = Pritalio.MotionControl.SetTravelSpeed(Pritalio.Configuration.MeasuringSpeed);
                 }
                 else
                 {
-                    retVal = Current_Pritalio.MotionControl.SetTravelSpeed(Current_Pritalio.Configuration.PositioningSpeed);
+                    retVal = Pritalio.MotionControl.SetTravelSpeed(Pritalio.Configuration.PositioningSpeed);
                 }
             }
 
             if (retVal != Result.E_SUCCESS)
                 return retVal;
 
-            Current_Pritalio.ExhaustDevice.StartExhaustDeviceForAction(GALDELIO.Core.Client.IContracts.Enumerations.State.ExhaustState.ExhaustMonitored);
+            Pritalio.ExhaustDevice.StartExhaustDeviceForAction(GALDELIO.Core.Client.IContracts.Enumerations.State.ExhaustState.ExhaustMonitored);
 
-            GALDELIO.Core.Client.IContracts.Enumerations.Result switchResult = Current_Pritalio.Vacuum.Switch(GALDELIO.Core.Client.IContracts.Enumerations.State.SwitchState.On);
+            GALDELIO.Core.Client.IContracts.Enumerations.Result switchResult = Pritalio.Vacuum.Switch(GALDELIO.Core.Client.IContracts.Enumerations.State.SwitchState.On);
             // E_UNDEFINED from the vacuum switch is accepted alongside success; any other result
             // aborts with an exhaust error.
             if ((switchResult != Result.E_SUCCESS) && (switchResult != Result.E_UNDEFINED))
@@ -322,7 +322,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // S103 machines skip vacuum monitoring; all others switch it on.
             if (this.Pritalio.MachineType != PritalioTypes.S103)
             {
-                Current_Pritalio.Vacuum.SwitchMonitoring(GALDELIO.Core.Client.IContracts.Enumerations.State.SwitchState.On);
+                Pritalio.Vacuum.SwitchMonitoring(GALDELIO.Core.Client.IContracts.Enumerations.State.SwitchState.On);
             }
 
             return Result.E_SUCCESS;

@@ -14,6 +14,7 @@ using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Maths;
 using GALDELIO.Pritalio.Machines.Alignment;
 using GALDELIO.Pritalio.Machines.UI;
+using GALDELIO.Pritalio.Machines.Properties;
 
 namespace GALDELIO.Pritalio.Machines.Calibration
 {
@@ -310,7 +311,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             }
             catch (Exception ex)
             {
-                UIHelper.ServiceExceptionMessage(this, ex, CoreResources.LogFileFailureMessage);
+                UIHelper.ServiceExceptionMessage(this, ex, Resources.LogFileFailureMessage);
             }
         }
     }

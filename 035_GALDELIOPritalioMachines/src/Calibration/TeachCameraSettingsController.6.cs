@@ -18,6 +18,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
     using System.Windows.Forms;
     using GALDELIO.CPro2DBase.Machines.Auxiliaries.CoverSwitches;
     using GALDELIO.CPro2DBase.Machines.Enumerations;
+    using GALDELIO.Pritalio.Machines.Properties;
 
     public partial class TeachCameraSettingsController : SetUpStepController
     {
@@ -49,11 +50,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // limit, so an operator who never reaches the range stays here until cancelling.
             do
             {
-                aInfoText = CoreResources.TeachCameraSettingsControllerTeachZPritalioInfotext;
+                aInfoText = Resources.TeachCameraSettingsControllerTeachZPritalioInfotext;
 
                 if (theTeachMode == TeachCameraSettings.TeachCameraMode.MaterialSurfaceHeightOnly)
                 {
-                    aInfoText = CoreResources.TeachCameraSettingsControllerTeachZPritalio70Infotext;
+                    aInfoText = Resources.TeachCameraSettingsControllerTeachZPritalio70Infotext;
                 }
 
                 if (aShowInvalidPositionError)
@@ -66,11 +67,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
                 if (theTeachMode == TeachCameraSettings.TeachCameraMode.MaterialSurfaceHeightOnly)
                 {
-                    aHeaderText = CoreResources.TeachCameraSettingsControllerTeachZPritalio70Headline;
+                    aHeaderText = Resources.TeachCameraSettingsControllerTeachZPritalio70Headline;
                 }
                 else
                 {
-                    aHeaderText = CoreResources.TeachCameraSettingsControllerTeachZPritalioHeadline;
+                    aHeaderText = Resources.TeachCameraSettingsControllerTeachZPritalioHeadline;
                 }
 
                 DialogResult aMessageResult = showMoveMessage(aInfoText, aHeaderText);

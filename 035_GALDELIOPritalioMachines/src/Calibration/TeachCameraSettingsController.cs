@@ -295,13 +295,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // The first two results seed the search, so the loop below only replaces them with a
             // pair that lies strictly closer to a distance of 2.5.
             var second = fids[1];
-            double bestDistance = Main.Lib.Math.Math2D.DistancePpoint2origin(new Point2D(first.X, first.Y), new Point2D(second.X, second.Y));
+            double bestDistance = Main.Lib.Math.Math2D.DistancePpoint2origin(new Point2D(first.PosX, first.PosY), new Point2D(second.PosX, second.PosY));
 
             for (int i = 0; i < fids.Count - 1; i++)
             {
                 for (int k = i + 1; k < fids.Count; k++)
                 {
-                    double pairDistance = Main.Lib.Math.Math2D.DistancePpoint2origin(new Point2D(fids[i].X, fids[i].Y), new Point2D(fids[k].X, fids[k].Y));
+                    double pairDistance = Main.Lib.Math.Math2D.DistancePpoint2origin(new Point2D(fids[i].PosX, fids[i].PosY), new Point2D(fids[k].PosX, fids[k].PosY));
                     // With pairs at 2.4 and 2.7, the 2.4 pair wins because it is 0.1 from 2.5
                     // against 0.2; on a tie the earlier pair is kept.
                     if (Math.Abs(bestDistance - 2.5) > Math.Abs(pairDistance - 2.5))
@@ -317,7 +317,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             fids.Clear();
             // Ordering by X makes the angle below run from the left hole to the right one, so it
             // stays between -90 and 90 degrees instead of flipping by 180.
-            if (first.X < second.X)
+            if (first.PosX < second.PosX)
             {
                 fids.Add(first);
                 fids.Add(second);
@@ -329,7 +329,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             }
 
             double distance;
-            distance = Main.Lib.Math.Math2D.DistancePpoint2origin(new Point2D(fids[0].X, fids[0].Y), new Point2D(fids[1].X, fids[1].Y));
+            distance = Main.Lib.Math.Math2D.DistancePpoint2origin(new Point2D(fids[0].PosX, fids[0].PosY), new Point2D(fids[1].PosX, fids[1].PosY));
 
             // A distance outside 1.5 to 3.5 suggests a wrong pair of holes, so the operator must
             // confirm with Yes before the angle is shown.
@@ -351,7 +351,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 // Atan2 gives the slope of the line joining the holes in radians; for example, dx
                 // 2.5 and dy 0.05 give about 0.0200 rad.
-                double angle = Math.Atan2(fids[1].Y - fids[0].Y, fids[1].X - fids[0].X);
+                double angle = Math.Atan2(fids[1].PosY - fids[0].PosY, fids[1].PosX - fids[0].PosX);
 
                 // The radians are converted to degrees for display, so 0.0200 rad is shown as
                 // about 1.15 degrees.

@@ -7,6 +7,7 @@ using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.Pritalio.Machines.Auxiliaries.PenController;
 using GALDELIO.Pritalio.Machines.UI;
+using GALDELIO.Pritalio.Machines.Properties;
 
 namespace GALDELIO.Pritalio.Machines.Calibration
 {
@@ -135,8 +136,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			this.m_Z2MaxCutDefault = this.Pritalio.PritalioSettings.Dimensions.MaxZ2_mm;
 
 			// Set Values
-			this.m_Dialog.SetInfoText(CoreResources.INF_TEACH_LFH_INIT);
-			this.m_Dialog.SetZAxisName(CoreResources.DIMENSION_Z);
+			this.m_Dialog.SetInfoText(Resources.INF_TEACH_LFH_INIT);
+			this.m_Dialog.SetZAxisName(Resources.DIMENSION_Z);
 
 			// Open TextBoxes
 			this.m_Dialog.SetTextBoxEnabled(true, true, false);
@@ -239,7 +240,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			{
 				// Any unparsable or empty box aborts before the laser is switched on, but air
 				// cushion, air sealing and exhaust are already on at this point.
-				MessageBox.Show(CoreResources.ERR_TEACH_LFH_ZAXIS_WRONG);
+				MessageBox.Show(Resources.ERR_TEACH_LFH_ZAXIS_WRONG);
 				return Result.takeSetupStepController_InitFailed;
 			}
 
@@ -323,7 +324,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			}
 			catch
 			{
-				MessageBox.Show(CoreResources.ERR_TEACH_LFH_ZAXIS_WRONG);
+				MessageBox.Show(Resources.ERR_TEACH_LFH_ZAXIS_WRONG);
 				return Result.takeSetupStepController_InitFailed;
 			}
 			// The operator may type the range in either order; after this swap m_Z2MinCut is never
@@ -444,13 +445,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 					this.Pritalio.SynchronizeMachine();
 
 					this.m_Dialog.SetCommandButtonAvailable();
-					this.m_Dialog.SetInfoText(CoreResources.INF_TEACH_LFH_BEGIN);
+					this.m_Dialog.SetInfoText(Resources.INF_TEACH_LFH_BEGIN);
 
 					this.Pritalio.Movement.MoveAbs(70, 70);
 					break;
 				case TeachLaserFocusHeightSteps.LaserRoundOne:
 
-					this.m_Dialog.SetInfoText(CoreResources.INF_TEACH_LFH_LASER);
+					this.m_Dialog.SetInfoText(Resources.INF_TEACH_LFH_LASER);
 					Application.DoEvents();
 					this.m_Dialog.SetTextBoxEnabled(false, false, false);
 
@@ -465,8 +466,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
 					// The coarse step size is inserted into the prompt so the operator can map a
 					// line number to a height.
-					this.m_Dialog.SetInfoText(CoreResources.INF_TEACH_LFH_ZAXIS_MIN
-							+ this.m_Dialog.GetStepSize(false) + CoreResources.INF_TEACH_LFH_ZAXIS_MAX);
+					this.m_Dialog.SetInfoText(Resources.INF_TEACH_LFH_ZAXIS_MIN
+							+ this.m_Dialog.GetStepSize(false) + Resources.INF_TEACH_LFH_ZAXIS_MAX);
 
 					this.Pritalio.Movement.MoveToPause();
 					break;
@@ -478,13 +479,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 					// two sets of lines do not overlap.
 					this.Pritalio.Movement.MoveAbs(90, 70);
 
-					this.m_Dialog.SetInfoText(CoreResources.INF_TEACH_LFH_ZAXIS_ANALYZE);
+					this.m_Dialog.SetInfoText(Resources.INF_TEACH_LFH_ZAXIS_ANALYZE);
 
 					break;
 				case TeachLaserFocusHeightSteps.LaserRoundTwo:
 
 					this.m_Dialog.SetTextBoxEnabled(false, false, false);
-					this.m_Dialog.SetInfoText(CoreResources.INF_TEACH_LFH_LASER);
+					this.m_Dialog.SetInfoText(Resources.INF_TEACH_LFH_LASER);
 					Application.DoEvents();
 
 					result = this.exSecondRound();
@@ -495,8 +496,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 					{
 						this.m_Dialog.SetCommandButtonAvailable();
 						this.m_Dialog.SetTextBoxEnabled(false, false, true);
-						this.m_Dialog.SetInfoText(CoreResources.INF_TEACH_LFH_BEFORESAVE
-								+ this.m_Dialog.GetStepSize(true) + CoreResources.INF_TEACH_LFH_END);
+						this.m_Dialog.SetInfoText(Resources.INF_TEACH_LFH_BEFORESAVE
+								+ this.m_Dialog.GetStepSize(true) + Resources.INF_TEACH_LFH_END);
 						this.Pritalio.Movement.MoveToPause();
 					}
 					else

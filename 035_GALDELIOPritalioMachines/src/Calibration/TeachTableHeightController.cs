@@ -40,12 +40,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
         private void m_Dialog_SetVacuumTableCalled(object sender, EventArgs e)
         {
-            pritalioController.PritalioSettings.Dimensions.VacuumTableBaseThickness_mm = m_Dialog.VacuumTableThickness_mm;
+            Pritalio.PritalioSettings.Dimensions.VacuumTableBaseThickness_mm = m_Dialog.VacuumTableThickness_mm;
         }
 
         private void Dialog_MoveToSpecifiedHeight(object theSender, EventArgs theArgs)
         {
-            pritalioController.ZAxis.MoveAbsZ(m_Dialog.TableHeightInput_mm);
+            Pritalio.ZAxis.MoveAbsZ(m_Dialog.TableHeightInput_mm);
         }
 
         private void Dialog_FormClosing(object theSender, FormClosingEventArgs theArgs)
@@ -69,7 +69,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
         private void Dialog_SetCurrentZPosAsTableHeightCalled(object theSender, EventArgs theArgs)
         {
-            setTableHeight(pritalioController.Movement.CurrentPosition_mm.Z);
+            setTableHeight(Pritalio.Movement.CurrentPosition_mm.Z);
         }
 
         #endregion
@@ -80,23 +80,23 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         {
             // Without controller settings nothing is stored and the dialog stays open, so the step
             // is not finished.
-            if ((pritalioController == null) || (pritalioController.PritalioSettings == null))
+            if ((Pritalio == null) || (Pritalio.PritalioSettings == null))
                 return;
 
-            pritalioController.PritalioSettings.TableHeightLevel_mm = theHeight;
+            Pritalio.PritalioSettings.TableHeightLevel_mm = theHeight;
 
             DialogResult result = DialogResult.No;
             Settings defaultSettings = new Settings();
-            SettingsReaderWriter.GetDefaultSettings(pritalioController, ref defaultSettings);
+            SettingsReaderWriter.GetDefaultSettings(Pritalio, ref defaultSettings);
 
             bool adjusterSettingsChanged = false;
 
-            if (pritalioController.ToolController.MillingDepthAdjuster.HasAdjusterRamp)
+            if (Pritalio.ToolController.MillingDepthAdjuster.HasAdjusterRamp)
             {
                 // An offset counts as changed when it differs from its default by at least 0.001
                 // mm, so float noise from saving and reloading does not trigger the question.
-                adjusterSettingsChanged = Math.Abs(pritalioController.PritalioSettings.MillingWidthAdjusterConfig.OffsetUpwardMovingWhenClosingClamp_mm - defaultSettings.MillingWidthAdjusterConfig.OffsetUpwardMovingWhenClosingClamp_mm) >= 0.001
-                    || Math.Abs(pritalioController.PritalioSettings.MillingWidthAdjusterConfig.AdditionalOffsetDrillingTools_mm - defaultSettings.MillingWidthAdjusterConfig.AdditionalOffsetDrillingTools_mm) >= 0.001;
+                adjusterSettingsChanged = Math.Abs(Pritalio.PritalioSettings.MillingWidthAdjusterConfig.OffsetUpwardMovingWhenClosingClamp_mm - defaultSettings.MillingWidthAdjusterConfig.OffsetUpwardMovingWhenClosingClamp_mm) >= 0.001
+                    || Math.Abs(Pritalio.PritalioSettings.MillingWidthAdjusterConfig.AdditionalOffsetDrillingTools_mm - defaultSettings.MillingWidthAdjusterConfig.AdditionalOffsetDrillingTools_mm) >= 0.001;
             }
 
             if (adjusterSettingsChanged)
@@ -117,91 +117,91 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
         private void calculateDependantValues(bool additionalResetOfRelatedValues)
         {
-            if ((pritalioController == null) || (pritalioController.PritalioSettings == null))
+            if ((Pritalio == null) || (Pritalio.PritalioSettings == null))
                 return;
 
             // All dependent heights are offsets from the table height, so it must already be
             // stored before this runs.
-            double padHeight = pritalioController.PritalioSettings.TableHeightLevel_mm;
+            double padHeight = Pritalio.PritalioSettings.TableHeightLevel_mm;
             // Tool magazine change height sits 1 mm below the table on most machines and 11 mm
             // above it on an H103; with a table at 40 mm that gives 39 mm or 51 mm.
             double toolMagazineOffset = -1;
 
-            if (pritalioController.MachineType == PritalioTypes.H103)
+            if (Pritalio.MachineType == PritalioTypes.H103)
                 toolMagazineOffset = 11;
 
-            pritalioController.PritalioSettings.ToolMagazineChangeHeight_mm = padHeight + toolMagazineOffset;
+            Pritalio.PritalioSettings.ToolMagazineChangeHeight_mm = padHeight + toolMagazineOffset;
             // Read before the S43 branch below rewrites ZMax, so on an S43 the maximum change
             // height keeps the soft frame limit from before this teach.
-            pritalioController.PritalioSettings.ToolMagazineMaxChangeHeight_mm = pritalioController.PritalioSettings.Dimensions.SoftFrame_mm.ZMax;
+            Pritalio.PritalioSettings.ToolMagazineMaxChangeHeight_mm = Pritalio.PritalioSettings.Dimensions.SoftFrame_mm.ZMax;
 
-            if ((pritalioController.ToolController != null)
-                && (pritalioController.ToolController.MillingDepthAdjuster != null)
-                && pritalioController.ToolController.MillingDepthAdjuster.HasAdjusterRamp)
+            if ((Pritalio.ToolController != null)
+                && (Pritalio.ToolController.MillingDepthAdjuster != null)
+                && Pritalio.ToolController.MillingDepthAdjuster.HasAdjusterRamp)
             {
                 // A missing adjuster config is created here so the ramp heights can be written
                 // even on settings that never had one.
-                if (pritalioController.PritalioSettings.MillingWidthAdjusterConfig == null)
-                    pritalioController.PritalioSettings.MillingWidthAdjusterConfig = new PritalioSettings_AdjusterRamp();
+                if (Pritalio.PritalioSettings.MillingWidthAdjusterConfig == null)
+                    Pritalio.PritalioSettings.MillingWidthAdjusterConfig = new PritalioSettings_AdjusterRamp();
 
                 // With a table at 40 mm the drop height becomes 12.5 mm and the adjusting block 18
                 // mm.
-                pritalioController.PritalioSettings.MillingWidthAdjusterConfig.DropHeight = padHeight - 27.5;
-                pritalioController.PritalioSettings.MillingWidthAdjusterConfig.BlockHeight = padHeight - 22;
+                Pritalio.PritalioSettings.MillingWidthAdjusterConfig.DropHeight = padHeight - 27.5;
+                Pritalio.PritalioSettings.MillingWidthAdjusterConfig.BlockHeight = padHeight - 22;
 
                 if (additionalResetOfRelatedValues)
                 {
                     // Defaults are read again here rather than passed in, so the reset uses the
                     // same values that setTableHeight compared against.
                     Settings defaultSettings = new Settings();
-                    SettingsReaderWriter.GetDefaultSettings(pritalioController, ref defaultSettings);
+                    SettingsReaderWriter.GetDefaultSettings(Pritalio, ref defaultSettings);
 
-                    pritalioController.PritalioSettings.MillingWidthAdjusterConfig.OffsetUpwardMovingWhenClosingClamp_mm = defaultSettings.MillingWidthAdjusterConfig.OffsetUpwardMovingWhenClosingClamp_mm;
-                    pritalioController.PritalioSettings.MillingWidthAdjusterConfig.AdditionalOffsetDrillingTools_mm = defaultSettings.MillingWidthAdjusterConfig.AdditionalOffsetDrillingTools_mm;
+                    Pritalio.PritalioSettings.MillingWidthAdjusterConfig.OffsetUpwardMovingWhenClosingClamp_mm = defaultSettings.MillingWidthAdjusterConfig.OffsetUpwardMovingWhenClosingClamp_mm;
+                    Pritalio.PritalioSettings.MillingWidthAdjusterConfig.AdditionalOffsetDrillingTools_mm = defaultSettings.MillingWidthAdjusterConfig.AdditionalOffsetDrillingTools_mm;
                 }
             }
 
-            if (pritalioController.DeviceInfo.ConnectedType == PritalioTypes.S43)
+            if (Pritalio.DeviceInfo.ConnectedType == PritalioTypes.S43)
             {
                 // On an S43 the top of the soft frame is tied to the table, 0.5 mm above it.
-                pritalioController.PritalioSettings.Dimensions.SoftFrame_mm.ZMax = padHeight + 0.5;
+                Pritalio.PritalioSettings.Dimensions.SoftFrame_mm.ZMax = padHeight + 0.5;
             }
 
             // Saves everything at once, the new table height included, which setTableHeight only
             // wrote into memory.
-            pritalioController.PritalioSettings.SaveSettings();
+            Pritalio.PritalioSettings.SaveSettings();
         }
 
         private void updateView()
         {
-            if ((pritalioController == null) || (pritalioController.PritalioSettings == null))
+            if ((Pritalio == null) || (Pritalio.PritalioSettings == null))
                 return;
 
-            if (pritalioController.PritalioSettings.Dimensions.SoftFrame_mm != null)
+            if (Pritalio.PritalioSettings.Dimensions.SoftFrame_mm != null)
             {
                 // The input range is limited to the soft frame Z range; if no soft frame is set
                 // the dialog keeps its previous limits.
-                m_Dialog.TableHeightRangeMax_mm = pritalioController.PritalioSettings.Dimensions.SoftFrame_mm.ZMax;
-                m_Dialog.TableHeightRangeMin_mm = pritalioController.PritalioSettings.Dimensions.SoftFrame_mm.ZMin;
+                m_Dialog.TableHeightRangeMax_mm = Pritalio.PritalioSettings.Dimensions.SoftFrame_mm.ZMax;
+                m_Dialog.TableHeightRangeMin_mm = Pritalio.PritalioSettings.Dimensions.SoftFrame_mm.ZMin;
             }
 
             // Drop and block heights are shown as 0 on machines without an adjuster ramp.
             double MaximalDropHeight = 0;
             double blockHeight = 0;
 
-            if ((pritalioController.ToolController != null)
-                && (pritalioController.ToolController.MillingDepthAdjuster != null)
-                && pritalioController.ToolController.MillingDepthAdjuster.HasAdjusterRamp
-                && (pritalioController.PritalioSettings.MillingWidthAdjusterConfig != null))
+            if ((Pritalio.ToolController != null)
+                && (Pritalio.ToolController.MillingDepthAdjuster != null)
+                && Pritalio.ToolController.MillingDepthAdjuster.HasAdjusterRamp
+                && (Pritalio.PritalioSettings.MillingWidthAdjusterConfig != null))
             {
-                MaximalDropHeight = pritalioController.PritalioSettings.MillingWidthAdjusterConfig.DropHeight;
-                blockHeight = pritalioController.PritalioSettings.MillingWidthAdjusterConfig.BlockHeight;
+                MaximalDropHeight = Pritalio.PritalioSettings.MillingWidthAdjusterConfig.DropHeight;
+                blockHeight = Pritalio.PritalioSettings.MillingWidthAdjusterConfig.BlockHeight;
             }
 
-            m_Dialog.VacuumTableThickness_mm = pritalioController.PritalioSettings.Dimensions.VacuumTableBaseThickness_mm;
+            m_Dialog.VacuumTableThickness_mm = Pritalio.PritalioSettings.Dimensions.VacuumTableBaseThickness_mm;
             // The vacuum table thickness field only applies to the S103.
-            m_Dialog.ShowVacuumTableThickness_mm = pritalioController.MachineType == PritalioTypes.S103;
-            m_Dialog.TableHeightInput_mm = pritalioController.PritalioSettings.TableHeightLevel_mm;
+            m_Dialog.ShowVacuumTableThickness_mm = Pritalio.MachineType == PritalioTypes.S103;
+            m_Dialog.TableHeightInput_mm = Pritalio.PritalioSettings.TableHeightLevel_mm;
             m_Dialog.SetText(string.Format("{1}{0}{2}{0}{0}{3}", new object[]
             {
                 System.Environment.NewLine,
@@ -209,10 +209,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 "The parameters are:",
                 string.Format("Table height: {0} mm, pen up height: {1} mm, pen down height: {2} mm, tool magazine change height: {3} mm, maximal drop height: {4} mm, adjusting block: {5} mm.", new object[]
                 {
-                    pritalioController.PritalioSettings.TableHeightLevel_mm,
-                    pritalioController.PritalioSettings.PenUpHeight_mm,
-                    pritalioController.PritalioSettings.PenDownHub_mm,
-                    pritalioController.PritalioSettings.ToolMagazineChangeHeight_mm,
+                    Pritalio.PritalioSettings.TableHeightLevel_mm,
+                    Pritalio.PritalioSettings.PenUpHeight_mm,
+                    Pritalio.PritalioSettings.PenDownHub_mm,
+                    Pritalio.PritalioSettings.ToolMagazineChangeHeight_mm,
                     MaximalDropHeight,
                     blockHeight
                 })
@@ -231,14 +231,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         {
             Show(theParentForm);
 
-            if (pritalioController != null)
+            if (Pritalio != null)
             {
-                if (pritalioController.IsConnected)
+                if (Pritalio.IsConnected)
                 {
                     // On a connected machine Z goes to 0 first and only then X and Y to 70, 70, so
                     // the head is at height 0 before moving sideways.
-                    pritalioController.ZAxis.MoveAbsZ(0);
-                    pritalioController.Movement.MoveAbs(70, 70);
+                    Pritalio.ZAxis.MoveAbsZ(0);
+                    Pritalio.Movement.MoveAbs(70, 70);
                 }
             }
 

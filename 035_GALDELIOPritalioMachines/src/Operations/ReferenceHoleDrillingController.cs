@@ -12,6 +12,7 @@ using GALDELIO.Pritalio.Machines.UI;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.UI;
 using GALDELIO.Core.ToolLibrary;
+using GALDELIO.Pritalio.Machines.Properties;
 
 namespace GALDELIO.Pritalio.Machines.Operations
 {
@@ -143,7 +144,7 @@ namespace GALDELIO.Pritalio.Machines.Operations
                 return;
             }
 
-            title = CoreResources.TITLE_GENERAL;
+            title = Resources.TITLE_GENERAL;
             buttons = MessageBoxButtons.OK;
             // Only the depth limiter prompt offers Cancel. Its answer is the only one that changes
             // machine settings.

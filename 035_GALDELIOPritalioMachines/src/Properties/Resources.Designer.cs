@@ -163,5 +163,683 @@ namespace GALDELIO.Pritalio.Machines.Properties {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+        
+        internal static string Angle {
+            get {
+                return ResourceManager.GetString("Angle", resourceCulture);
+            }
+        }
+        
+        internal static string CalibrationBackupFolder {
+            get {
+                return ResourceManager.GetString("CalibrationBackupFolder", resourceCulture);
+            }
+        }
+        
+        internal static string CalibrationCheckFilePrefix {
+            get {
+                return ResourceManager.GetString("CalibrationCheckFilePrefix", resourceCulture);
+            }
+        }
+        
+        internal static string CalibrationCreation_TryOpenNotAllowed {
+            get {
+                return ResourceManager.GetString("CalibrationCreation_TryOpenNotAllowed", resourceCulture);
+            }
+        }
+        
+        internal static string CalibrationCreation_TryOpenNotAllowed_Caption {
+            get {
+                return ResourceManager.GetString("CalibrationCreation_TryOpenNotAllowed_Caption", resourceCulture);
+            }
+        }
+        
+        internal static string CalibrationCreation_UnknownError {
+            get {
+                return ResourceManager.GetString("CalibrationCreation_UnknownError", resourceCulture);
+            }
+        }
+        
+        internal static string Coordinate {
+            get {
+                return ResourceManager.GetString("Coordinate", resourceCulture);
+            }
+        }
+        
+        internal static string CopySourceToDestFormat {
+            get {
+                return ResourceManager.GetString("CopySourceToDestFormat", resourceCulture);
+            }
+        }
+        
+        internal static string CopySourceToDestFormatDateTimeFormat {
+            get {
+                return ResourceManager.GetString("CopySourceToDestFormatDateTimeFormat", resourceCulture);
+            }
+        }
+        
+        internal static string CreateCalibrationData_AdjustReferenceGMCalibration_Caption {
+            get {
+                return ResourceManager.GetString("CreateCalibrationData_AdjustReferenceGMCalibration_Caption", resourceCulture);
+            }
+        }
+        
+        internal static string CreateCalibrationData_AdjustReferenceGMCalibration_Question {
+            get {
+                return ResourceManager.GetString("CreateCalibrationData_AdjustReferenceGMCalibration_Question", resourceCulture);
+            }
+        }
+        
+        internal static string CreateCalibrationData_CalibDataNotLoadable_Caption {
+            get {
+                return ResourceManager.GetString("CreateCalibrationData_CalibDataNotLoadable_Caption", resourceCulture);
+            }
+        }
+        
+        internal static string CreateCalibrationData_CalibDataNotLoadable_Part1 {
+            get {
+                return ResourceManager.GetString("CreateCalibrationData_CalibDataNotLoadable_Part1", resourceCulture);
+            }
+        }
+        
+        internal static string CreateCalibrationData_CalibDataNotLoadable_Part2 {
+            get {
+                return ResourceManager.GetString("CreateCalibrationData_CalibDataNotLoadable_Part2", resourceCulture);
+            }
+        }
+        
+        internal static string CreateCalibrationData_CorrectionNotActive {
+            get {
+                return ResourceManager.GetString("CreateCalibrationData_CorrectionNotActive", resourceCulture);
+            }
+        }
+        
+        internal static string CreateCalibrationData_CorrectionNotActive_Caption {
+            get {
+                return ResourceManager.GetString("CreateCalibrationData_CorrectionNotActive_Caption", resourceCulture);
+            }
+        }
+        
+        internal static string CreateCalibrationData_CustomFormatFailed {
+            get {
+                return ResourceManager.GetString("CreateCalibrationData_CustomFormatFailed", resourceCulture);
+            }
+        }
+        
+        internal static string CreateCalibrationData_InputDataNotLoadable {
+            get {
+                return ResourceManager.GetString("CreateCalibrationData_InputDataNotLoadable", resourceCulture);
+            }
+        }
+        
+        internal static string CreateCalibrationData_OutputIsCurrentCalibration {
+            get {
+                return ResourceManager.GetString("CreateCalibrationData_OutputIsCurrentCalibration", resourceCulture);
+            }
+        }
+        
+        internal static string CreateCalibrationData_SaveFailed {
+            get {
+                return ResourceManager.GetString("CreateCalibrationData_SaveFailed", resourceCulture);
+            }
+        }
+        
+        internal static string CreateCalibrationData_SaveFailed_Caption {
+            get {
+                return ResourceManager.GetString("CreateCalibrationData_SaveFailed_Caption", resourceCulture);
+            }
+        }
+        
+        internal static string CreateCalibrationData_Succeeded {
+            get {
+                return ResourceManager.GetString("CreateCalibrationData_Succeeded", resourceCulture);
+            }
+        }
+        
+        internal static string CreateCalibrationData_Succeeded_Caption {
+            get {
+                return ResourceManager.GetString("CreateCalibrationData_Succeeded_Caption", resourceCulture);
+            }
+        }
+        
+        internal static string CreateSpindleData_Question {
+            get {
+                return ResourceManager.GetString("CreateSpindleData_Question", resourceCulture);
+            }
+        }
+        
+        internal static string CreateSpindleData_Question_Alt {
+            get {
+                return ResourceManager.GetString("CreateSpindleData_Question_Alt", resourceCulture);
+            }
+        }
+        
+        internal static string CreateSpindleData_Question_Caption {
+            get {
+                return ResourceManager.GetString("CreateSpindleData_Question_Caption", resourceCulture);
+            }
+        }
+        
+        internal static string DefaultAdjustedCorrectionFileFormat {
+            get {
+                return ResourceManager.GetString("DefaultAdjustedCorrectionFileFormat", resourceCulture);
+            }
+        }
+        
+        internal static string DefaultCalibrationCheckFileFormat {
+            get {
+                return ResourceManager.GetString("DefaultCalibrationCheckFileFormat", resourceCulture);
+            }
+        }
+        
+        internal static string DefaultCameraCalibrationFileFormat {
+            get {
+                return ResourceManager.GetString("DefaultCameraCalibrationFileFormat", resourceCulture);
+            }
+        }
+        
+        internal static string DefaultDateTimeFormat_Minutes {
+            get {
+                return ResourceManager.GetString("DefaultDateTimeFormat_Minutes", resourceCulture);
+            }
+        }
+        
+        internal static string DefaultLaserOffsetGridFileFormat {
+            get {
+                return ResourceManager.GetString("DefaultLaserOffsetGridFileFormat", resourceCulture);
+            }
+        }
+        
+        internal static string DefaultMeasureCameraOffsetGridFileFormat {
+            get {
+                return ResourceManager.GetString("DefaultMeasureCameraOffsetGridFileFormat", resourceCulture);
+            }
+        }
+        
+        internal static string DefaultPreviousCalibrationFileFormat {
+            get {
+                return ResourceManager.GetString("DefaultPreviousCalibrationFileFormat", resourceCulture);
+            }
+        }
+        
+        internal static string DefaultSpindleXFileFormat {
+            get {
+                return ResourceManager.GetString("DefaultSpindleXFileFormat", resourceCulture);
+            }
+        }
+        
+        internal static string DefaultSpindleYFileFormat {
+            get {
+                return ResourceManager.GetString("DefaultSpindleYFileFormat", resourceCulture);
+            }
+        }
+        
+        internal static string Defocus {
+            get {
+                return ResourceManager.GetString("Defocus", resourceCulture);
+            }
+        }
+        
+        internal static string ERROR_ILLEGAL_TRANSACTIONID {
+            get {
+                return ResourceManager.GetString("ERROR_ILLEGAL_TRANSACTIONID", resourceCulture);
+            }
+        }
+        
+        internal static string Error {
+            get {
+                return ResourceManager.GetString("Error", resourceCulture);
+            }
+        }
+        
+        internal static string FinetuneFileSuffix {
+            get {
+                return ResourceManager.GetString("FinetuneFileSuffix", resourceCulture);
+            }
+        }
+        
+        internal static string H103_SHORTNAME {
+            get {
+                return ResourceManager.GetString("H103_SHORTNAME", resourceCulture);
+            }
+        }
+        
+        internal static string InterpolatedFileSuffix {
+            get {
+                return ResourceManager.GetString("InterpolatedFileSuffix", resourceCulture);
+            }
+        }
+        
+        internal static string MSG_UNKNOWN_ACTION {
+            get {
+                return ResourceManager.GetString("MSG_UNKNOWN_ACTION", resourceCulture);
+            }
+        }
+        
+        internal static string MachineCalibError {
+            get {
+                return ResourceManager.GetString("MachineCalibError", resourceCulture);
+            }
+        }
+        
+        internal static string MachineMoveError {
+            get {
+                return ResourceManager.GetString("MachineMoveError", resourceCulture);
+            }
+        }
+        
+        internal static string Messages {
+            get {
+                return ResourceManager.GetString("Messages", resourceCulture);
+            }
+        }
+        
+        internal static string MillingDepthAdjusterResources {
+            get {
+                return ResourceManager.GetString("MillingDepthAdjusterResources", resourceCulture);
+            }
+        }
+        
+        internal static string Operation_Failed {
+            get {
+                return ResourceManager.GetString("Operation_Failed", resourceCulture);
+            }
+        }
+        
+        internal static string Operation_Failed_Arguments {
+            get {
+                return ResourceManager.GetString("Operation_Failed_Arguments", resourceCulture);
+            }
+        }
+        
+        internal static string PathPrefix_PreviousCalibrationFile {
+            get {
+                return ResourceManager.GetString("PathPrefix_PreviousCalibrationFile", resourceCulture);
+            }
+        }
+        
+        internal static string ProtoLaseSettings {
+            get {
+                return ResourceManager.GetString("ProtoLaseSettings", resourceCulture);
+            }
+        }
+        
+        internal static string ResourceErrorCommon {
+            get {
+                return ResourceManager.GetString("ResourceErrorCommon", resourceCulture);
+            }
+        }
+        
+        internal static string Separator {
+            get {
+                return ResourceManager.GetString("Separator", resourceCulture);
+            }
+        }
+        
+        internal static string SpecialErrorMessageFormatIdentifAndParam {
+            get {
+                return ResourceManager.GetString("SpecialErrorMessageFormatIdentifAndParam", resourceCulture);
+            }
+        }
+        
+        internal static string Speed {
+            get {
+                return ResourceManager.GetString("Speed", resourceCulture);
+            }
+        }
+        
+        internal static string StartMarkPointConfiguration {
+            get {
+                return ResourceManager.GetString("StartMarkPointConfiguration", resourceCulture);
+            }
+        }
+        
+        internal static string TransformationCalculationError {
+            get {
+                return ResourceManager.GetString("TransformationCalculationError", resourceCulture);
+            }
+        }
+        
+        internal static string UnaccessibleCorrectionData {
+            get {
+                return ResourceManager.GetString("UnaccessibleCorrectionData", resourceCulture);
+            }
+        }
+        
+        internal static string UnaccessibleCorrectionDataCaption {
+            get {
+                return ResourceManager.GetString("UnaccessibleCorrectionDataCaption", resourceCulture);
+            }
+        }
+        
+        internal static string ADJUSTMENT {
+            get {
+                return ResourceManager.GetString("ADJUSTMENT", resourceCulture);
+            }
+        }
+        
+        internal static string AuxClamp {
+            get {
+                return ResourceManager.GetString("AuxClamp", resourceCulture);
+            }
+        }
+        
+        internal static string CIDs {
+            get {
+                return ResourceManager.GetString("CIDs", resourceCulture);
+            }
+        }
+        
+        internal static string CommandSpindleWarmUpError {
+            get {
+                return ResourceManager.GetString("CommandSpindleWarmUpError", resourceCulture);
+            }
+        }
+        
+        internal static string CoolingLiquid {
+            get {
+                return ResourceManager.GetString("CoolingLiquid", resourceCulture);
+            }
+        }
+        
+        internal static string DIMENSION_Z {
+            get {
+                return ResourceManager.GetString("DIMENSION_Z", resourceCulture);
+            }
+        }
+        
+        internal static string ERR_TEACH_LFH_ZAXIS_WRONG {
+            get {
+                return ResourceManager.GetString("ERR_TEACH_LFH_ZAXIS_WRONG", resourceCulture);
+            }
+        }
+        
+        internal static string ExchangeOffsetDrillingTool {
+            get {
+                return ResourceManager.GetString("ExchangeOffsetDrillingTool", resourceCulture);
+            }
+        }
+        
+        internal static string ExchangeOffsetToolWithReferenceHole {
+            get {
+                return ResourceManager.GetString("ExchangeOffsetToolWithReferenceHole", resourceCulture);
+            }
+        }
+        
+        internal static string Hmi_INTERPOLATE {
+            get {
+                return ResourceManager.GetString("Hmi_INTERPOLATE", resourceCulture);
+            }
+        }
+        
+        internal static string INF_TEACH_LFH_BEFORESAVE {
+            get {
+                return ResourceManager.GetString("INF_TEACH_LFH_BEFORESAVE", resourceCulture);
+            }
+        }
+        
+        internal static string INF_TEACH_LFH_BEGIN {
+            get {
+                return ResourceManager.GetString("INF_TEACH_LFH_BEGIN", resourceCulture);
+            }
+        }
+        
+        internal static string INF_TEACH_LFH_END {
+            get {
+                return ResourceManager.GetString("INF_TEACH_LFH_END", resourceCulture);
+            }
+        }
+        
+        internal static string INF_TEACH_LFH_INIT {
+            get {
+                return ResourceManager.GetString("INF_TEACH_LFH_INIT", resourceCulture);
+            }
+        }
+        
+        internal static string INF_TEACH_LFH_LASER {
+            get {
+                return ResourceManager.GetString("INF_TEACH_LFH_LASER", resourceCulture);
+            }
+        }
+        
+        internal static string INF_TEACH_LFH_ZAXIS_ANALYZE {
+            get {
+                return ResourceManager.GetString("INF_TEACH_LFH_ZAXIS_ANALYZE", resourceCulture);
+            }
+        }
+        
+        internal static string INF_TEACH_LFH_ZAXIS_MAX {
+            get {
+                return ResourceManager.GetString("INF_TEACH_LFH_ZAXIS_MAX", resourceCulture);
+            }
+        }
+        
+        internal static string INF_TEACH_LFH_ZAXIS_MIN {
+            get {
+                return ResourceManager.GetString("INF_TEACH_LFH_ZAXIS_MIN", resourceCulture);
+            }
+        }
+        
+        internal static string LIFETIME_DATA_ELLIPSIS {
+            get {
+                return ResourceManager.GetString("LIFETIME_DATA_ELLIPSIS", resourceCulture);
+            }
+        }
+        
+        internal static string LifeTimeCounting_FormText {
+            get {
+                return ResourceManager.GetString("LifeTimeCounting_FormText", resourceCulture);
+            }
+        }
+        
+        internal static string LogFileFailureMessage {
+            get {
+                return ResourceManager.GetString("LogFileFailureMessage", resourceCulture);
+            }
+        }
+        
+        internal static string MACHINE_SETUP_ELLIPSIS {
+            get {
+                return ResourceManager.GetString("MACHINE_SETUP_ELLIPSIS", resourceCulture);
+            }
+        }
+        
+        internal static string MILLING_WIDTH_ADJUSTER_ELLIPSIS {
+            get {
+                return ResourceManager.GetString("MILLING_WIDTH_ADJUSTER_ELLIPSIS", resourceCulture);
+            }
+        }
+        
+        internal static string MSR_DATA_LOGGER {
+            get {
+                return ResourceManager.GetString("MSR_DATA_LOGGER", resourceCulture);
+            }
+        }
+        
+        internal static string MachineDynDimensions {
+            get {
+                return ResourceManager.GetString("MachineDynDimensions", resourceCulture);
+            }
+        }
+        
+        internal static string NormClamp {
+            get {
+                return ResourceManager.GetString("NormClamp", resourceCulture);
+            }
+        }
+        
+        internal static string OPERATION {
+            get {
+                return ResourceManager.GetString("OPERATION", resourceCulture);
+            }
+        }
+        
+        internal static string OfSensorZ {
+            get {
+                return ResourceManager.GetString("OfSensorZ", resourceCulture);
+            }
+        }
+        
+        internal static string OfTheDrillingToolCriticalOverlap {
+            get {
+                return ResourceManager.GetString("OfTheDrillingToolCriticalOverlap", resourceCulture);
+            }
+        }
+        
+        internal static string OfTheRefToolCriticalOverlap {
+            get {
+                return ResourceManager.GetString("OfTheRefToolCriticalOverlap", resourceCulture);
+            }
+        }
+        
+        internal static string OpticalDepthSensor {
+            get {
+                return ResourceManager.GetString("OpticalDepthSensor", resourceCulture);
+            }
+        }
+        
+        internal static string OpticalRetroWindow {
+            get {
+                return ResourceManager.GetString("OpticalRetroWindow", resourceCulture);
+            }
+        }
+        
+        internal static string Pritalio {
+            get {
+                return ResourceManager.GetString("Pritalio", resourceCulture);
+            }
+        }
+        
+        internal static string PritalioController_HARDWARE_START {
+            get {
+                return ResourceManager.GetString("PritalioController_HARDWARE_START", resourceCulture);
+            }
+        }
+        
+        internal static string PritalioController_WAKEUP_NO_CONNECTION {
+            get {
+                return ResourceManager.GetString("PritalioController_WAKEUP_NO_CONNECTION", resourceCulture);
+            }
+        }
+        
+        internal static string RegistrationAdjustment {
+            get {
+                return ResourceManager.GetString("RegistrationAdjustment", resourceCulture);
+            }
+        }
+        
+        internal static string RetriesForClampOperations {
+            get {
+                return ResourceManager.GetString("RetriesForClampOperations", resourceCulture);
+            }
+        }
+        
+        internal static string SETTINGS_ELLIPSIS {
+            get {
+                return ResourceManager.GetString("SETTINGS_ELLIPSIS", resourceCulture);
+            }
+        }
+        
+        internal static string TITLE_GENERAL {
+            get {
+                return ResourceManager.GetString("TITLE_GENERAL", resourceCulture);
+            }
+        }
+        
+        internal static string TOOL_CHANGE_ELLIPSIS {
+            get {
+                return ResourceManager.GetString("TOOL_CHANGE_ELLIPSIS", resourceCulture);
+            }
+        }
+        
+        internal static string TeachCameraSettingsControllerTeachZPritalio70Headline {
+            get {
+                return ResourceManager.GetString("TeachCameraSettingsControllerTeachZPritalio70Headline", resourceCulture);
+            }
+        }
+        
+        internal static string TeachCameraSettingsControllerTeachZPritalio70Infotext {
+            get {
+                return ResourceManager.GetString("TeachCameraSettingsControllerTeachZPritalio70Infotext", resourceCulture);
+            }
+        }
+        
+        internal static string TeachCameraSettingsControllerTeachZPritalioHeadline {
+            get {
+                return ResourceManager.GetString("TeachCameraSettingsControllerTeachZPritalioHeadline", resourceCulture);
+            }
+        }
+        
+        internal static string TeachCameraSettingsControllerTeachZPritalioInfotext {
+            get {
+                return ResourceManager.GetString("TeachCameraSettingsControllerTeachZPritalioInfotext", resourceCulture);
+            }
+        }
+        
+        internal static string ToolDepthSensor {
+            get {
+                return ResourceManager.GetString("ToolDepthSensor", resourceCulture);
+            }
+        }
+        
+        internal static string ToolMagazine {
+            get {
+                return ResourceManager.GetString("ToolMagazine", resourceCulture);
+            }
+        }
+        
+        internal static string ToolMagazineOutwardMovement_mm {
+            get {
+                return ResourceManager.GetString("ToolMagazineOutwardMovement_mm", resourceCulture);
+            }
+        }
+        
+        internal static string ToolSelection_DRIVE_TO_POSITION {
+            get {
+                return ResourceManager.GetString("ToolSelection_DRIVE_TO_POSITION", resourceCulture);
+            }
+        }
+        
+        internal static string ToolSelection_SET_POSITION_AS_CURRENT {
+            get {
+                return ResourceManager.GetString("ToolSelection_SET_POSITION_AS_CURRENT", resourceCulture);
+            }
+        }
+        
+        internal static string Tools2 {
+            get {
+                return ResourceManager.GetString("Tools2", resourceCulture);
+            }
+        }
+        
+        internal static string WithCamera {
+            get {
+                return ResourceManager.GetString("WithCamera", resourceCulture);
+            }
+        }
+        
+        internal static string WithPartslControl {
+            get {
+                return ResourceManager.GetString("WithPartslControl", resourceCulture);
+            }
+        }
+        
+        internal static string in0EZHIWK4 {
+            get {
+                return ResourceManager.GetString("in0EZHIWK4", resourceCulture);
+            }
+        }
+        
+        internal static string strPritalioS42 {
+            get {
+                return ResourceManager.GetString("strPritalioS42", resourceCulture);
+            }
+        }
+        
+        internal static string strPritalioS4ExtensionBoard {
+            get {
+                return ResourceManager.GetString("strPritalioS4ExtensionBoard", resourceCulture);
+            }
+        }
     }
 }

@@ -4,6 +4,7 @@ using GALDELIO.Core.Utility.UI;
 using GALDELIO.Pritalio.Machines.Machine;
 using System;
 using System.ComponentModel;
+using GALDELIO.Pritalio.Machines.Properties;
 
 namespace GALDELIO.Pritalio.Machines.SettingsManagement {
 	[AttributeUsage(AttributeTargets.Property)]
@@ -21,7 +22,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement {
 
 			if (isExcluded(thePritalio, theType)) {
 
-				Information = CoreResources.in0EZHIWK4;
+				Information = Resources.in0EZHIWK4;
 
 			} else {
 
@@ -47,29 +48,29 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement {
 
 			}
 
-			if ((string)theType == CoreResources.RegistrationAdjustment) {
+			if ((string)theType == Resources.RegistrationAdjustment) {
 
 				return ((PritalioController)thePritalio).MachineType != PritalioTypes.E33;
 
-			} else if ((string)theType == CoreResources.OpticalDepthSensor) {
+			} else if ((string)theType == Resources.OpticalDepthSensor) {
 
 				return ! (((PritalioController)thePritalio).TypeOfToolExchange == ToolExchangeType.FROMSIDE);
 
-			} else if ((string)theType == CoreResources.OpticalRetroWindow) {
+			} else if ((string)theType == Resources.OpticalRetroWindow) {
 
 				return ! (((PritalioController)thePritalio).TypeOfToolExchange == ToolExchangeType.TOPDOWN);
 
-			} else if ((string)theType == CoreResources.CoolingLiquid) {
+			} else if ((string)theType == Resources.CoolingLiquid) {
 
 				// Cooling liquid stays only for S62 and VIRTUAL machine types; every other type
 				// excludes it.
 				return ! (((PritalioController)thePritalio).MachineType == PritalioTypes.S62 || ((PritalioController)thePritalio).MachineType == PritalioTypes.VIRTUAL);
 
-			} else if ((string)theType == CoreResources.ToolMagazine) {
+			} else if ((string)theType == Resources.ToolMagazine) {
 
 				return ((PritalioController)thePritalio).TypeOfToolExchange == ToolExchangeType.NONE;
 
-			} else if ((string)theType == CoreResources.Tools2) {
+			} else if ((string)theType == Resources.Tools2) {
 
 				// Keyed on the motion system type rather than the machine model, unlike the other
 				// checks.

@@ -6,6 +6,7 @@ using GALDELIO.Pritalio.Machines.Machine;
 using System.ComponentModel;
 using static GALDELIO.Pritalio.Machines.Auxiliaries.Laser.Beam_Pritalio;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling;
+using GALDELIO.Pritalio.Machines.Properties;
 
 
 namespace GALDELIO.Pritalio.Machines.SettingsManagement

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using GALDELIO.Pritalio.Machines.Machine;
 using static GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting.MicroCutterMap;
 using System.Drawing.Design;
+using GALDELIO.Pritalio.Machines.Properties;
 
 namespace GALDELIO.Pritalio.Machines.SettingsManagement
 {
@@ -132,7 +133,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         {
             // The localized name is shown wherever this object appears as a single entry, such as
             // a property grid row.
-            return ApplicationContext.CurrentApplicationContext.LocalizeString(CoreResources.CIDs._l___edit_toolexchange);
+            return ApplicationContext.CurrentApplicationContext.LocalizeString(Resources.CIDs._l___edit_toolexchange);
         }
         #endregion
 

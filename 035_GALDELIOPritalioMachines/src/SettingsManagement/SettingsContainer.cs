@@ -2,6 +2,7 @@ using GALDELIO.Core.UI.Common;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.CPro2DBase.Machines.Settings;
 using GALDELIO.Pritalio.Machines.Machine;
+using GALDELIO.Pritalio.Machines.Properties;
 
 
 namespace GALDELIO.Pritalio.Machines.SettingsManagement {
@@ -41,7 +42,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement {
 			// Both remaining properties are set to editable (false), not locked.
 			Setting = false;
 
-			Attribute = CoreResources.MachineDynDimensions;
+			Attribute = Resources.MachineDynDimensions;
 			Core.Utility.UI.AttributeChanger.SetReadOnlyAttribute(theSettings.Dimensions, Attribute, theSettings.IsVacuumTableMounted);
 
 			// For S74 systems the clamp retries and Pritalio entries are left with whatever
@@ -50,10 +51,10 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement {
 				return;
 			}
 
-			Attribute = CoreResources.RetriesForClampOperations;
+			Attribute = Resources.RetriesForClampOperations;
 			Core.Utility.UI.AttributeChanger.SetReadOnlyAttribute(theSettings, Attribute, Setting);
 
-			Attribute = CoreResources.Pritalio;
+			Attribute = Resources.Pritalio;
 			Core.Utility.UI.AttributeChanger.SetReadOnlyAttribute(theSettings, Attribute, Setting);
 
 		}
@@ -64,38 +65,38 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement {
 		/// </summary>
 		internal static void checkBrowsableAttributes(Settings theSettings) {
 
-			Core.Utility.UI.AttributeChanger.SetBrowsableAttribute(theSettings, CoreResources.RetriesForClampOperations, theSettings.ShouldSerializeRetriesForClampOperations());
+			Core.Utility.UI.AttributeChanger.SetBrowsableAttribute(theSettings, Resources.RetriesForClampOperations, theSettings.ShouldSerializeRetriesForClampOperations());
 
-			Core.Utility.UI.AttributeChanger.SetBrowsableAttribute(theSettings, CoreResources.OfSensorZ, theSettings.ShouldSerializeToolMagazineChangeHeight_mm());
+			Core.Utility.UI.AttributeChanger.SetBrowsableAttribute(theSettings, Resources.OfSensorZ, theSettings.ShouldSerializeToolMagazineChangeHeight_mm());
 
-			Core.Utility.UI.AttributeChanger.SetBrowsableAttribute(theSettings, CoreResources.ExchangeOffsetDrillingTool, theSettings.ShouldSerializeToolExchangePickUpOffsetForDrillingTools_mm());
+			Core.Utility.UI.AttributeChanger.SetBrowsableAttribute(theSettings, Resources.ExchangeOffsetDrillingTool, theSettings.ShouldSerializeToolExchangePickUpOffsetForDrillingTools_mm());
 
-			Core.Utility.UI.AttributeChanger.SetBrowsableAttribute(theSettings, CoreResources.WithPartslControl, theSettings.ShouldSerializeAxisAccelerationPenDownXY_m_s());
+			Core.Utility.UI.AttributeChanger.SetBrowsableAttribute(theSettings, Resources.WithPartslControl, theSettings.ShouldSerializeAxisAccelerationPenDownXY_m_s());
 
-			Core.Utility.UI.AttributeChanger.SetBrowsableAttribute(theSettings, CoreResources.OfTheRefToolCriticalOverlap, theSettings.ShouldSerializeToolExchangeWithAdjustment_PickUpOffsetForRefHoleTools_mm());
+			Core.Utility.UI.AttributeChanger.SetBrowsableAttribute(theSettings, Resources.OfTheRefToolCriticalOverlap, theSettings.ShouldSerializeToolExchangeWithAdjustment_PickUpOffsetForRefHoleTools_mm());
 
-			Core.Utility.UI.AttributeChanger.SetBrowsableAttribute(theSettings, CoreResources.OfTheDrillingToolCriticalOverlap, theSettings.ShouldSerializeToolExchangeWithAdjustment_PickUpOffsetForDrillingTools_mm());
+			Core.Utility.UI.AttributeChanger.SetBrowsableAttribute(theSettings, Resources.OfTheDrillingToolCriticalOverlap, theSettings.ShouldSerializeToolExchangeWithAdjustment_PickUpOffsetForDrillingTools_mm());
 
-			Core.Utility.UI.AttributeChanger.SetBrowsableAttribute(theSettings, CoreResources.ExchangeOffsetToolWithReferenceHole, theSettings.ShouldSerializeToolExchangePickUpOffsetForRefHole_mm());
+			Core.Utility.UI.AttributeChanger.SetBrowsableAttribute(theSettings, Resources.ExchangeOffsetToolWithReferenceHole, theSettings.ShouldSerializeToolExchangePickUpOffsetForRefHole_mm());
 
 			// The tool magazine row is shown only when a magazine object exists, not by a
 			// ShouldSerialize check.
-			Core.Utility.UI.AttributeChanger.SetBrowsableAttribute(theSettings, CoreResources.ToolMagazine, theSettings.ToolHolderMagazine != null);
+			Core.Utility.UI.AttributeChanger.SetBrowsableAttribute(theSettings, Resources.ToolMagazine, theSettings.ToolHolderMagazine != null);
 
-			Core.Utility.UI.AttributeChanger.SetBrowsableAttribute(theSettings, CoreResources.ToolDepthSensor, theSettings.ShouldSerializeToolDepthSensor());
+			Core.Utility.UI.AttributeChanger.SetBrowsableAttribute(theSettings, Resources.ToolDepthSensor, theSettings.ShouldSerializeToolDepthSensor());
 
 			// Tool exchange settings may be null; their rows are then left with their previous
 			// visibility.
 			if (theSettings.ToolExchangeSettings != null) {
-				Core.Utility.UI.AttributeChanger.SetBrowsableAttribute(theSettings.ToolExchangeSettings, CoreResources.NormClamp, theSettings.ToolExchangeSettings.ShouldSerializeToolExchangePositionForMainClamp_mm());
-				Core.Utility.UI.AttributeChanger.SetBrowsableAttribute(theSettings.ToolExchangeSettings, CoreResources.AuxClamp, theSettings.ToolExchangeSettings.ShouldSerializeToolExchangePositionForAuxiliaryClamp_mm());
-				Core.Utility.UI.AttributeChanger.SetBrowsableAttribute(theSettings.ToolExchangeSettings, CoreResources.ToolMagazineOutwardMovement_mm, theSettings.ToolExchangeSettings.ShouldSerializeToolMagazineOutwardMovement_mm());
+				Core.Utility.UI.AttributeChanger.SetBrowsableAttribute(theSettings.ToolExchangeSettings, Resources.NormClamp, theSettings.ToolExchangeSettings.ShouldSerializeToolExchangePositionForMainClamp_mm());
+				Core.Utility.UI.AttributeChanger.SetBrowsableAttribute(theSettings.ToolExchangeSettings, Resources.AuxClamp, theSettings.ToolExchangeSettings.ShouldSerializeToolExchangePositionForAuxiliaryClamp_mm());
+				Core.Utility.UI.AttributeChanger.SetBrowsableAttribute(theSettings.ToolExchangeSettings, Resources.ToolMagazineOutwardMovement_mm, theSettings.ToolExchangeSettings.ShouldSerializeToolMagazineOutwardMovement_mm());
 			}
 
 			// The camera-mounted flag depends on the controller rather than on the camera
 			// settings, and is skipped when no camera settings exist.
 			if (theSettings.Camera != null) {
-				Core.Utility.UI.AttributeChanger.SetBrowsableAttribute(theSettings.Camera, CoreResources.WithCamera, Settings_Camera.ShouldShowIsCameraMounted(theSettings.Pritalio));
+				Core.Utility.UI.AttributeChanger.SetBrowsableAttribute(theSettings.Camera, Resources.WithCamera, Settings_Camera.ShouldShowIsCameraMounted(theSettings.Pritalio));
 			}
 		}
 

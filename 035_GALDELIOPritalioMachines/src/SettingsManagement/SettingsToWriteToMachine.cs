@@ -381,7 +381,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         public bool ShouldSerializeLensType()
         {
             // Only serialize value, if it's != default (None); in M(K)CU 4 only if the 2.5D interface is used.
-            if (m_Pritalio is S43Pritalio && m_Pritalio.HostApplication != HostApplication._25DInterface)
+            if (m_Pritalio is S43Pritalio && m_Pritalio.Host != HostApplication._25DInterface)
                 return false;
 
             return m_LensType != CameraLensType.None;
@@ -400,7 +400,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         public bool ShouldSerializeCamType()
         {
             // Only serialize value, if it's != default (None); in M(K)CU 4 only if the 2.5D interface is used.
-            if (m_Pritalio is S43Pritalio && m_Pritalio.HostApplication != HostApplication._25DInterface)
+            if (m_Pritalio is S43Pritalio && m_Pritalio.Host != HostApplication._25DInterface)
                 return false;
 
             return m_CamType != CameraType.None;
@@ -431,7 +431,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         {
             // On an S43Pritalio the camera calibration values are written only when the host
             // application is the 2.5D interface.
-            if (m_Pritalio is S43Pritalio && m_Pritalio.HostApplication != HostApplication._25DInterface)
+            if (m_Pritalio is S43Pritalio && m_Pritalio.Host != HostApplication._25DInterface)
                 return false;
 
             return m_CalibrationFactorXY_mm_px != null && m_CalibrationFactorXY_mm_px.IsValid(true);

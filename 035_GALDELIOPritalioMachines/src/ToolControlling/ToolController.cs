@@ -240,7 +240,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
         {
             m_ToolExchange = null;
             var isSilentMode = false;
-            if ((thePritalio != null) && (thePritalio.HostApplication == HostApplication.CircuitBoardPlotter))
+            if ((thePritalio != null) && (thePritalio.Host == HostApplication.CircuitBoardPlotter))
             {
                 isSilentMode = true;
             }

@@ -1,4 +1,5 @@
 using GALDELIO.Core.UI.Common.CoreResources;
+using GALDELIO.Pritalio.Machines.Properties;
 
 namespace GALDELIO.Pritalio.Machines.UI
 {
@@ -73,7 +74,7 @@ namespace GALDELIO.Pritalio.Machines.UI
             this.buttonSetCurrentPosAsHolder.Name = "buttonSetCurrentPosAsHolder";
             this.buttonSetCurrentPosAsHolder.Size = new System.Drawing.Size(181, 55);
             this.buttonSetCurrentPosAsHolder.TabIndex = 2;
-            this.buttonSetCurrentPosAsHolder.Text = CoreResources.ToolSelection_SET_POSITION_AS_CURRENT;
+            this.buttonSetCurrentPosAsHolder.Text = Resources.ToolSelection_SET_POSITION_AS_CURRENT;
             this.buttonSetCurrentPosAsHolder.UseVisualStyleBackColor = true;
             this.buttonSetCurrentPosAsHolder.Click += new System.EventHandler(this.buttonSetCurrentPosAsHolder_Click);
             // 
@@ -84,7 +85,7 @@ namespace GALDELIO.Pritalio.Machines.UI
             this.buttonInterpolate.Name = "buttonInterpolate";
             this.buttonInterpolate.Size = new System.Drawing.Size(181, 40);
             this.buttonInterpolate.TabIndex = 3;
-            this.buttonInterpolate.Text = CoreResources.Hmi_INTERPOLATE;
+            this.buttonInterpolate.Text = Resources.Hmi_INTERPOLATE;
             this.buttonInterpolate.UseVisualStyleBackColor = true;
             this.buttonInterpolate.Click += new System.EventHandler(this.buttonInterpolate_Click);
             // 
@@ -108,7 +109,7 @@ namespace GALDELIO.Pritalio.Machines.UI
             this.buttonMoveToPos.Name = "buttonMoveToPos";
             this.buttonMoveToPos.Size = new System.Drawing.Size(181, 47);
             this.buttonMoveToPos.TabIndex = 1;
-            this.buttonMoveToPos.Text = CoreResources.ToolSelection_DRIVE_TO_POSITION;
+            this.buttonMoveToPos.Text = Resources.ToolSelection_DRIVE_TO_POSITION;
             this.buttonMoveToPos.UseVisualStyleBackColor = true;
             this.buttonMoveToPos.Click += new System.EventHandler(this.buttonMoveToPos_Click);
             // 

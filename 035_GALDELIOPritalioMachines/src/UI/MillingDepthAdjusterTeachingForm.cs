@@ -9,6 +9,7 @@ namespace GALDELIO.Pritalio.Machines.UI
     using GALDELIO.Pritalio.Machines.ToolControlling;
     using System;
     using System.Windows.Forms;
+    using GALDELIO.Pritalio.Machines.Properties;
 
     /// <summary>
     /// Teaching of the milling depth adjuster

@@ -1,5 +1,6 @@
 using GALDELIO.Core.UI.Common.CoreResources;
 using System.Windows.Forms;
+using GALDELIO.Pritalio.Machines.Properties;
 
 namespace GALDELIO.Pritalio.Machines.UI
 {
@@ -75,7 +76,7 @@ namespace GALDELIO.Pritalio.Machines.UI
       this.buttonCalibrationAdjustment.Name = "buttonCalibrationAdjustment";
       this.buttonCalibrationAdjustment.Size = new System.Drawing.Size(296, 34);
       this.buttonCalibrationAdjustment.TabIndex = 5;
-      this.buttonCalibrationAdjustment.Text = CoreResources.ADJUSTMENT;
+      this.buttonCalibrationAdjustment.Text = Resources.ADJUSTMENT;
       this.buttonCalibrationAdjustment.UseVisualStyleBackColor = true;
       // 
       // buttonShowLifeTimeData
@@ -85,7 +86,7 @@ namespace GALDELIO.Pritalio.Machines.UI
       this.buttonShowLifeTimeData.Name = "buttonShowLifeTimeData";
       this.buttonShowLifeTimeData.Size = new System.Drawing.Size(296, 34);
       this.buttonShowLifeTimeData.TabIndex = 4;
-      this.buttonShowLifeTimeData.Text = CoreResources.LIFETIME_DATA_ELLIPSIS;
+      this.buttonShowLifeTimeData.Text = Resources.LIFETIME_DATA_ELLIPSIS;
       this.buttonShowLifeTimeData.UseVisualStyleBackColor = true;
       // 
       // buttonMachineSettings
@@ -95,7 +96,7 @@ namespace GALDELIO.Pritalio.Machines.UI
       this.buttonMachineSettings.Name = "buttonMachineSettings";
       this.buttonMachineSettings.Size = new System.Drawing.Size(296, 34);
       this.buttonMachineSettings.TabIndex = 3;
-      this.buttonMachineSettings.Text = CoreResources.SETTINGS_ELLIPSIS;
+      this.buttonMachineSettings.Text = Resources.SETTINGS_ELLIPSIS;
       this.buttonMachineSettings.UseVisualStyleBackColor = true;
       // 
       // buttonSetUpMachine
@@ -105,7 +106,7 @@ namespace GALDELIO.Pritalio.Machines.UI
       this.buttonSetUpMachine.Name = "buttonSetUpMachine";
       this.buttonSetUpMachine.Size = new System.Drawing.Size(296, 34);
       this.buttonSetUpMachine.TabIndex = 0;
-      this.buttonSetUpMachine.Text = CoreResources.MACHINE_SETUP_ELLIPSIS;
+      this.buttonSetUpMachine.Text = Resources.MACHINE_SETUP_ELLIPSIS;
       this.buttonSetUpMachine.UseVisualStyleBackColor = true;
       // 
       // buttonToolExchangeDialog
@@ -115,7 +116,7 @@ namespace GALDELIO.Pritalio.Machines.UI
       this.buttonToolExchangeDialog.Name = "buttonToolExchangeDialog";
       this.buttonToolExchangeDialog.Size = new System.Drawing.Size(296, 34);
       this.buttonToolExchangeDialog.TabIndex = 2;
-      this.buttonToolExchangeDialog.Text = CoreResources.TOOL_CHANGE_ELLIPSIS;
+      this.buttonToolExchangeDialog.Text = Resources.TOOL_CHANGE_ELLIPSIS;
       this.buttonToolExchangeDialog.UseVisualStyleBackColor = true;
       // 
       // buttonMillingWidthAdjusterConfig
@@ -125,7 +126,7 @@ namespace GALDELIO.Pritalio.Machines.UI
       this.buttonMillingWidthAdjusterConfig.Name = "buttonMillingWidthAdjusterConfig";
       this.buttonMillingWidthAdjusterConfig.Size = new System.Drawing.Size(296, 34);
       this.buttonMillingWidthAdjusterConfig.TabIndex = 1;
-      this.buttonMillingWidthAdjusterConfig.Text = CoreResources.MILLING_WIDTH_ADJUSTER_ELLIPSIS;
+      this.buttonMillingWidthAdjusterConfig.Text = Resources.MILLING_WIDTH_ADJUSTER_ELLIPSIS;
       this.buttonMillingWidthAdjusterConfig.UseVisualStyleBackColor = true;
       // 
       // buttonMSRDataLoggerGUI
@@ -135,7 +136,7 @@ namespace GALDELIO.Pritalio.Machines.UI
       this.buttonMSRDataLoggerGUI.Name = "buttonMSRDataLoggerGUI";
       this.buttonMSRDataLoggerGUI.Size = new System.Drawing.Size(296, 34);
       this.buttonMSRDataLoggerGUI.TabIndex = 6;
-      this.buttonMSRDataLoggerGUI.Text = CoreResources.MSR_DATA_LOGGER;
+      this.buttonMSRDataLoggerGUI.Text = Resources.MSR_DATA_LOGGER;
       this.buttonMSRDataLoggerGUI.UseVisualStyleBackColor = true;
       // 
       // ServiceModeOperations
@@ -146,7 +147,7 @@ namespace GALDELIO.Pritalio.Machines.UI
       this.Controls.Add(this.tableLayoutPanelMain);
       this.MinimumSize = new System.Drawing.Size(320, 400);
       this.Name = "ServiceModeOperations";
-      this.Text = CoreResources.OPERATION;
+      this.Text = Resources.OPERATION;
       this.tableLayoutPanelMain.ResumeLayout(false);
       this.ResumeLayout(false);
 

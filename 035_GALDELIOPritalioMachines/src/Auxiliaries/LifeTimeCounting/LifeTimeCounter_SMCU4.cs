@@ -13,6 +13,7 @@ using GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage;
 using GALDELIO.Pritalio.Machines.UI;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.UI;
+using GALDELIO.Pritalio.Machines.Properties;
 
 namespace GALDELIO.Pritalio.Machines.Auxiliaries.LifeTimeCounting
 {
@@ -797,7 +798,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.LifeTimeCounting
 			aLifeTimeDataToDisplay.PropertiesReadOnly = true;
 			GALDELIO.Core.Utility.UI.PropertyGridHost aPropertyGridHost = new PropertyGridHost();
 
-			aPropertyGridHost.SetPropertyGridContent(aLifeTimeDataToDisplay, String.Format(CoreResources.LifeTimeCounting_FormText));
+			aPropertyGridHost.SetPropertyGridContent(aLifeTimeDataToDisplay, String.Format(Resources.LifeTimeCounting_FormText));
 			DialogResult aDialogResult = aPropertyGridHost.ShowDialog(theOwner);
 
 			aLifeTimeDataToDisplay.PropertiesReadOnly = false;

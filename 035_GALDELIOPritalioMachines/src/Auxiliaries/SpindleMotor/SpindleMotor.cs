@@ -11,6 +11,7 @@ using GALDELIO.Pritalio.Machines.Common;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.StateControlling.Messages;
 using GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers;
+using GALDELIO.Pritalio.Machines.Properties;
 
 namespace GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor
 {
@@ -505,7 +506,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor
 			}
 			catch (Exception anException)
 			{
-				m_Pritalio.EventsAndMessages.ShowException(m_Pritalio.InvokableForm, m_Pritalio.ApplicationMainForm, anException, CoreResources.CommandSpindleWarmUpError);
+				m_Pritalio.EventsAndMessages.ShowException(m_Pritalio.InvokableForm, m_Pritalio.ApplicationMainForm, anException, Resources.CommandSpindleWarmUpError);
 
 				// Any exception is shown to the user and mapped to a synchronization error so the
 				// caller switches the spindle off.

@@ -1,5 +1,6 @@
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.MotionIO;
+using GALDELIO.Pritalio.Machines.Properties;
 
 namespace GALDELIO.Pritalio.Machines.Machine.DeviceInfoControlling
 {
@@ -35,7 +36,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.DeviceInfoControlling
 				return Result.ERR_NOT_CONNECTED;
 			}
 
-            res2 = m_Pritalio.MotionIO.PutScriptCommand(CoreResources.strPritalioS4ExtensionBoard + "(1)");
+            res2 = m_Pritalio.MotionIO.PutScriptCommand(Resources.strPritalioS4ExtensionBoard + "(1)");
 			if (res2 != Result.NO_ERROR)
 			{
 				theVersion = string.Empty;

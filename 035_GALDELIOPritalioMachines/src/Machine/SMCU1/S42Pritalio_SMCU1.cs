@@ -10,6 +10,7 @@ using GALDELIO.CPro2DBase.Machines.Auxiliaries.VacuumCleaner;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.Pritalio.Machines.Machine.SMCU3;
+using GALDELIO.Pritalio.Machines.Properties;
 
 namespace GALDELIO.Pritalio.Machines.Machine.SMCU1
 {
@@ -66,7 +67,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU1
 
 		public override string ShortMachineName 
 		{
-			get { return CoreResources.strPritalioS42; }
+			get { return Resources.strPritalioS42; }
 		}
 
 		public override OptionState DefaultCameraAvailability

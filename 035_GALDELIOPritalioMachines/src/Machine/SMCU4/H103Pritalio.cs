@@ -22,6 +22,7 @@ using GALDELIO.Core.Client.IContracts.Enumerations.Mode;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Pritalio.Machines.Auxiliaries.CoverSwitches;
 using GALDELIO.Pritalio.Machines.Auxiliaries.ZAxes;
+using GALDELIO.Pritalio.Machines.Properties;
 
 namespace GALDELIO.Pritalio.Machines.Machine.SMCU4
 {

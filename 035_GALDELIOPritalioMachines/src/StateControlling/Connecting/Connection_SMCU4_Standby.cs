@@ -13,6 +13,7 @@ using GALDELIO.CPro2DBase.Machines.Auxiliaries.Initializing;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage;
 using GALDELIO.Pritalio.Machines.Auxiliaries.LifeTimeCounting;
+using GALDELIO.Pritalio.Machines.Properties;
 
 
 
@@ -255,7 +256,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
 
 				aModuleID = ModuleID.Pritalio_1;
 
-				GALDELIO.Core.Client.InfoEventArgs anInfoEventArgs = new GALDELIO.Core.Client.InfoEventArgs(aModuleID, 0, "", InfoType.HARDWARE_STARTUP, 4, CoreResources.PritalioController_HARDWARE_START.ToString());
+				GALDELIO.Core.Client.InfoEventArgs anInfoEventArgs = new GALDELIO.Core.Client.InfoEventArgs(aModuleID, 0, "", InfoType.HARDWARE_STARTUP, 4, Resources.PritalioController_HARDWARE_START.ToString());
 				this.Pritalio.EventsAndMessages.firePritalioControllerInfo(this, anInfoEventArgs);
 
 
@@ -271,7 +272,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
 
 				this.Pritalio.Startup.IsMachineReady = GALDELIO.CPro2DBase.Machines.Auxiliaries.Initializing.Startup2DBase.StartupState.Idle;
 
-				aString = String.Format(CoreResources.PritalioController_WAKEUP_NO_CONNECTION.ToString());
+				aString = String.Format(Resources.PritalioController_WAKEUP_NO_CONNECTION.ToString());
 				aResult = this.Pritalio.MotionIO.PutScriptCommand(aString);
 
 

@@ -9,6 +9,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.TransactionHandling
     using GALDELIO.Core.IContracts;
     using GALDELIO.Pritalio.Machines;
     using GALDELIO.Pritalio.Machines.Machine;
+    using GALDELIO.Pritalio.Machines.Properties;
 
     using InfoType = GALDELIO.Core.Client.IContracts.Enumerations.Type.InfoType;
     using State = GALDELIO.Core.Client.IContracts.Enumerations.State;
