@@ -16,7 +16,7 @@ namespace GALDELIO.CPro2DBase.UI {
     private void onGerberOptionsChanged(object sender, EventArgs e)
     {
       // Get the selected files.
-      string[] fileNames = myForm.GetSelectedFiles();
+      string[] fileNames = myForm.SelectedFiles;
       if (fileNames == null || fileNames.Length == 0)
         return;
 
@@ -29,7 +29,7 @@ namespace GALDELIO.CPro2DBase.UI {
       // that are not Gerber and are skipped.
       myForm.Progress.Start(Localizer.GetString("", myForm), fileNames.Length);
 
-      IList<string> gerberParameters = new List<string>(myForm.GetGerberParameters());
+      IList<string> gerberParameters = new List<string>(myForm.GerberOptions);
       int progress = 0;
       bool x2Layers = false;
 
@@ -37,7 +37,7 @@ namespace GALDELIO.CPro2DBase.UI {
         // Get a filename.
         string fileName = fileNames[i];
 
-        CPro2DBase.OCC.Algo.FormatDescriptor format = myForm.GetFormat(fileName);
+        CPro2DBase.OCC.Algo.FormatDescriptor format = myForm.GetFileFormat(fileName);
 
         FileDescriptor file = new FileDescriptor(fileName, format);
 
@@ -59,7 +59,7 @@ namespace GALDELIO.CPro2DBase.UI {
           // once after all files are loaded.
           x2Layers |= checkGerberX2Layers(file, parameters);
 
-          LoadFile(file, parameters, (ApertureListDescriptorObject)myForm.GetGerberApertureList(fileName));
+          LoadFile(file, parameters, (ApertureListDescriptorObject)myForm.GetSelectedApertureList(fileName));
         }
 
         myForm.Progress.SetValue(++progress);
@@ -124,27 +124,27 @@ namespace GALDELIO.CPro2DBase.UI {
 
         // The aperture list file needs to be reloaded.
         string listFileName = selectedList.FileName;
-        FileDescriptor listFile = new FileDescriptor(listFileName, myForm.GetFormat(listFileName));
+        FileDescriptor listFile = new FileDescriptor(listFileName, myForm.GetFileFormat(listFileName));
 
         string listKey = listFile.ToString();
         if (myData.ContainsKey(listKey))
           myData[listKey].PreviewLoaded = false;
       }
 
-      string[] fileNames = myForm.GetSelectedFiles();
+      string[] fileNames = myForm.SelectedFiles;
 
       if (fileNames != null && fileNames.Length > 0) {
         for (int i = 0; i < fileNames.Length; i++) {
           string fileName = fileNames[i];
 
           // Get aperture list
-          ApertureListDescriptorObject apertureList = (ApertureListDescriptorObject)myForm.GetGerberApertureList(fileName);
+          ApertureListDescriptorObject apertureList = (ApertureListDescriptorObject)myForm.GetSelectedApertureList(fileName);
 
           // Only the files which use the selected aperture list
           if (apertureList != selectedList)
             continue;
 
-          FileDescriptor file = new FileDescriptor(fileName, myForm.GetFormat(fileName));
+          FileDescriptor file = new FileDescriptor(fileName, myForm.GetFileFormat(fileName));
 
           string key = file.ToString();
 
@@ -179,7 +179,7 @@ namespace GALDELIO.CPro2DBase.UI {
         LoadFile(file);
         string loadedParameters = getConfiguration(file);
 
-        string[] fileNames = myForm.GetFiles();
+        string[] fileNames = myForm.LoadedFiles;
 
         if (fileNames != null && fileNames.Length > 0) {
           if (loadedParameters == parameters) {
@@ -189,7 +189,7 @@ namespace GALDELIO.CPro2DBase.UI {
             for (int i = 0; i < fileNames.Length; i++) {
               string fileName = fileNames[i];
 
-              ApertureListDescriptorObject apertureList = (ApertureListDescriptorObject)myForm.GetGerberApertureList(fileName);
+              ApertureListDescriptorObject apertureList = (ApertureListDescriptorObject)myForm.GetSelectedApertureList(fileName);
 
               if (apertureList == null || !myApertureLists.ContainsKey(apertureList))
                 continue;
@@ -198,7 +198,7 @@ namespace GALDELIO.CPro2DBase.UI {
               if (!string.Equals(apertureList.FileName, myForm.GetMachineFile()))
                 continue;
 
-              FileDescriptor gerberFile = new FileDescriptor(fileName, myForm.GetFormat(fileName));
+              FileDescriptor gerberFile = new FileDescriptor(fileName, myForm.GetFileFormat(fileName));
 
               // LoadFile runs before the IsGerber check, so a file that is not Gerber is still
               // loaded but is left out of UpdateLoaded.
@@ -210,7 +210,7 @@ namespace GALDELIO.CPro2DBase.UI {
               UpdateLoaded(loadedFiles);
           }
           else {
-            updateApertureLists(parameters, myForm.GetFiles(), true);
+            updateApertureLists(parameters, myForm.LoadedFiles, true);
             updateDependentFiles();
           }
         }
@@ -226,7 +226,7 @@ namespace GALDELIO.CPro2DBase.UI {
 
       if (file.IsGerber) {
         // Get the parameters to use for the import operation.
-        string[] importParameters = myForm.GetGerberParameters();
+        string[] importParameters = myForm.GerberOptions;
 
         if (importParameters != null && importParameters.Length > 0) {
           // The first Gerber parameter is taken as "name:value"; everything after the first ':'
@@ -280,7 +280,7 @@ namespace GALDELIO.CPro2DBase.UI {
         return;
 
       string parameters = getConfiguration(file);
-      updateApertureLists(parameters, myForm.GetFiles(), true);
+      updateApertureLists(parameters, myForm.LoadedFiles, true);
     }
   }
 }

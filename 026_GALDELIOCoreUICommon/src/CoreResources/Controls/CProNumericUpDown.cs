@@ -71,5 +71,9 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         public UnitSystemInfo UnitInfo { get { return UserUnits; } set { UserUnits = value; } }
         public UnitSystemInfo UnitSystemInfo { get { return UserUnits; } set { UserUnits = value; } }
         public ValueRangeType ValueRange { get { return ValueRangeType; } set { ValueRangeType = value; } }
+        public ValueRangeType UsedRange { get { return ValueRangeType; } set { ValueRangeType = value; } }
+        public double RealValue { get { return Value; } set { Value = value; } }
+        public event EventHandler ValueModified { add { ValueChanged += value; } remove { ValueChanged -= value; } }
+        public void SaveUnit() { UpdateEditText(); }
     }
 }

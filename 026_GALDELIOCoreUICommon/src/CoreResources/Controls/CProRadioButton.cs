@@ -35,5 +35,9 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         public Color FrameColor { get; set; }
         public Color HoverColor { get; set; }
         public bool HoverEnabled { get; set; }
+        public Color DisabledBorderColor { get; set; }
+        public Color HighlightColor { get; set; }
+        public bool IsLocalized { get { return IsLocalizable; } set { IsLocalizable = value; } }
+        public string LocalizationKey { get { return LocKey; } set { LocKey = value; } }
     }
 }
