@@ -363,5 +363,56 @@ namespace GALDELIO.CPro2DBase.Machines.Controller
         {
             get { return m_BaseHeadController; }
         }
+
+        protected GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary m_ToolLibrary;
+
+        protected bool m_IsInitialized;
+
+        /// <summary>The tool library the host hands in with InitClient.</summary>
+        public GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary ToolLibrary
+        {
+            get { return m_ToolLibrary; }
+        }
+
+        /// <summary>
+        /// Called by the host to initialise the client: the main form, the folder for the
+        /// configuration files (created if missing), the tool library, then the machine's own
+        /// initialisation (settings and components). Already initialised with another path, the call
+        /// does nothing; with the same path the client is exited and initialised again.
+        /// </summary>
+        public Result InitClient(Form theMainForm, string theConfigPath, GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary theToolLibrary)
+        {
+            if (m_IsInitialized)
+            {
+                if (string.Compare(theConfigPath, m_ConfigurationDataPath, true) != 0)
+                    return Result.NoError;
+                Result anExitResult = ExitClient();
+                if (anExitResult != Result.NoError)
+                    return anExitResult;
+            }
+            m_MainApplicationForm = theMainForm;
+            setMainApplicationForm(theMainForm);
+            m_ConfigurationDataPath = theConfigPath;
+            if (!string.IsNullOrEmpty(theConfigPath))
+            {
+                if (!Directory.Exists(theConfigPath))
+                    Directory.CreateDirectory(theConfigPath);
+                if (!Directory.Exists(theConfigPath))
+                    return Result.Failed;
+            }
+            m_ToolLibrary = theToolLibrary;
+            Result aResult = internalInit();
+            m_IsInitialized = aResult == Result.NoError;
+            return aResult;
+        }
+
+        /// <summary>Called by the host to shut the client down.</summary>
+        public Result ExitClient()
+        {
+            Result aResult = internalExitClient();
+            if (aResult == Result.NoError)
+                m_IsInitialized = false;
+            return aResult;
+        }
     }
 }
