@@ -416,10 +416,5 @@ namespace GALDELIO.CPro2DBase.UI
             }
         }
         #endregion
-
-        /// <summary>The camera operation of the given camera menu entry.</summary>
-        public OperationCamera(int theCamOpId) : base(theCamOpId)
-        {
-        }
 	}
 }

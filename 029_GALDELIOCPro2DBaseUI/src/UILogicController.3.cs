@@ -210,7 +210,7 @@ namespace GALDELIO.CPro2DBase.UI
 
       private void onInitView2D(object theSender, EventArgs theArgs)
       {
-         this.initView2D();
+         this.updateView2D();
          // A ViewScene sender is skipped because only ViewControl instances can be passed to
          // ActivateView.
          if (!(theSender is ViewScene))
@@ -219,7 +219,7 @@ namespace GALDELIO.CPro2DBase.UI
 
       private void onInitView3D(object theSender, EventArgs theArgs)
       {
-         this.initView3DShaders();
+         this.updateView3D();
          if (!(theSender is ViewScene))
             this.ViewActivator.ActivateView(theSender as ViewControl);
       }
@@ -344,8 +344,8 @@ namespace GALDELIO.CPro2DBase.UI
 
          // The views are rebuilt after the base class has applied the new preferences, so they
          // pick up the updated values.
-         this.initView2D();
-         this.initView3DShaders();
+         this.updateView2D();
+         this.updateView3D();
 
          this.UpdateMachiningView();
 

@@ -18,6 +18,7 @@ namespace GALDELIO.Tests.OCC
                 int list = apertures.CreateNewApertureList("Gerber");
                 int used = apertures.CreateNewAperture(list, "D10");
                 int unused = apertures.CreateNewAperture(list, "D11");
+                Assert.Equal(list, apertures.GetApertureListOfAperture(unused));
                 int flash;
                 IList<int> deleted;
                 new FlashModel(document).CombineToFlash(new List<int> { document.AddRootObjectType("pad", true) }, used, out flash, out deleted);
