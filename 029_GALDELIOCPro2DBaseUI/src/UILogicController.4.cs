@@ -42,21 +42,21 @@ namespace GALDELIO.CPro2DBase.UI
             try
             {
                // Enum.Parse throws on an empty or unknown name. The error is then shown to the
-               // user and ToolLibraryBase.UserLevel keeps its previous value.
+               // user and the tool library's UserLevel keeps its previous value.
                UserLevel userLevel = (UserLevel)Enum.Parse(typeof(UserLevel),
                   userLevelStr);
-               ToolLibraryBase.UserLevel = userLevel;
+               ToolLibrary.UserLevel = userLevel;
             }
             catch (Exception ex)
             {
-               ExceptionBox.Show(this, ex);
+               GALDELIO.Core.UI.Common.CoreResources.Forms.CProMessageBox.ShowException(ex);
             }
          }
          else
          {
             // Without a user level entry in the configuration file, the tool library falls back to
             // the GALDELIO level.
-            ToolLibraryBase.UserLevel = UserLevel.GALDELIO;
+            ToolLibrary.UserLevel = UserLevel.GALDELIO;
          }
       }
 
