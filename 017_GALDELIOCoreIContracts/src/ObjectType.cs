@@ -162,7 +162,9 @@ namespace GALDELIO.Core.IContracts
         // creates and reimports, the tools a toolpath import brings.
         MTGroup = GroupObject,
         AssignmentList = GroupObject,
-        Application = ToolObject
+        Application = ToolObject,
+        // Name under which the import preview (029) names the toolpaths it checks.
+        ToolpathModel = ToolpathObject
         #endregion
     }
 }

@@ -14,5 +14,12 @@ namespace GALDELIO.Core.Utility
         {
             return UnitSystem.ConvertToUserValue(theValue, theType);
         }
+
+        /// <summary>Disposes an object that may be null.</summary>
+        public static void SaveAndDisposeObject(System.IDisposable theObject)
+        {
+            if (theObject != null)
+                theObject.Dispose();
+        }
     }
 }

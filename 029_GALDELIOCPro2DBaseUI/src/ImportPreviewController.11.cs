@@ -86,31 +86,31 @@ namespace GALDELIO.CPro2DBase.UI
 					aOrder += 2 ;
 				}
 			}
-			else if (theFormat.FileExtension.Contains(Strings.extApertureList))    // we got some aperture list first 
+			else if (theFormat.Format.Contains(Strings.extApertureList))    // we got some aperture list first 
 			{
 				aOrder = 5 ;
 			}
-			else if (theFormat.FileExtension.Contains(Strings.extDeviceCL))
+			else if (theFormat.Format.Contains(Strings.extDeviceCL))
 			{
 				aOrder = 6 ;
 			}
-			else if (theFormat.FileExtension.Contains(Strings.extExcellon))
+			else if (theFormat.Format.Contains(Strings.extExcellon))
 			{
 				aOrder = 8 ;
 			}
-			else if (theFormat.FileExtension.Contains(Strings.extStepRepeat))
+			else if (theFormat.Format.Contains(Strings.extStepRepeat))
 			{
 				aOrder = 9 ;
 			}
-			else if (theFormat.FileExtension.Contains(Strings.extAltiumGerber))
+			else if (theFormat.Format.Contains(Strings.extAltiumGerber))
 			{
 				aOrder = 10 ;
 			}
-			else if (theFormat.FileExtension.Contains(Strings.extPCBDoc))
+			else if (theFormat.Format.Contains(Strings.extPCBDoc))
 			{
 				aOrder = 11 ;
 			}
-			else if (theFormat.FileExtension.Contains(Strings.extAltiumIL))
+			else if (theFormat.Format.Contains(Strings.extAltiumIL))
 			{
 				aOrder = 12 ;
 			}
@@ -180,7 +180,7 @@ namespace GALDELIO.CPro2DBase.UI
 		{
 			// Everything below runs only after the aperture-table editor dialog closes, because
 			// ShowDialog blocks until then.
-			string aTempPath = GALDELIO.Core.Utility.Machines.Path.GALDELIOTemp() ; 
+			string aTempPath = ImportAssignmentsController.DefaultApertureTemplatesFile() ; 
 			var aFormMain = new GALDELIO.CPro2DBase.ATE.FormMain(aTempPath) ;
 			var aController = new GALDELIO.CPro2DBase.ATE.UIController(aFormMain) ;
 			aFormMain.ShowDialog(myForm) ;
@@ -188,13 +188,13 @@ namespace GALDELIO.CPro2DBase.UI
 			// on the UI thread.
 			Application.UseWaitCursor = true ;
 			Application.DoEvents() ;
-			var aGerberFiles = myForm.ListReloadFiles ;
+			var aGerberFiles = myForm.LoadedFiles ;
 			var aApertures = new List < string >() ;
 			if((aGerberFiles != null) && (aGerberFiles.Count() > 0))
 			{
 				foreach(var aGerber in aGerberFiles)
 				{
-					var aFile = new FileDescriptor(aGerber, myForm.DetectFormat(aGerber)) ;
+					var aFile = new FileDescriptor(aGerber, myForm.GetFileFormat(aGerber)) ;
 					if(isApertureList(aFile))
 					{
 						// Clearing the layers and setting ToReload makes LoadFiles parse the
@@ -209,7 +209,7 @@ namespace GALDELIO.CPro2DBase.UI
 				LoadFiles(aApertures.ToArray()) ;
 				foreach(var aAperture in aApertures)
 				{
-					var aFd = new FileDescriptor(aAperture, myForm.DetectFormat(aAperture)) ;
+					var aFd = new FileDescriptor(aAperture, myForm.GetFileFormat(aAperture)) ;
 					// Reset the flag so a later load does not parse these files again.
 					myData[aFd.ToString()].ToReload = false ;
 				}

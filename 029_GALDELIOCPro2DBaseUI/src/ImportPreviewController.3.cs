@@ -347,7 +347,7 @@ namespace GALDELIO.CPro2DBase.UI {
          if (myData.ContainsKey(theDataKey)) {
             // Release the preview model of the previous load before replacing the entry, so a
             // reload does not keep two native models alive for one key.
-            myImportAlgo.ReleaseModel(myData[theDataKey].DataModel);
+            myImportAlgo.DeleteModel(myData[theDataKey].DataModel);
             // A reimport group of -1 means the caller gave no group, so a reloaded file keeps the
             // group it already had.
             if (importModelDescriptor.ReimportGroup == -1)

@@ -53,7 +53,7 @@ namespace GALDELIO.CPro2DBase.UI {
 					// The old aperture vector is disposed and cleared before a new one is built,
 					// so a failed conversion never leaves a stale pointer.
 					if (myDataModelObject.ApertureVector != IntPtr.Zero) {
-						myImportAlgo.DisposeApertureVector(myDataModelObject.ApertureVector);
+						myImportAlgo.DeleteApertureListPtr(myDataModelObject.ApertureVector);
 						myDataModelObject.ApertureVector = IntPtr.Zero;
 					}
 

@@ -75,6 +75,7 @@ namespace GALDELIO.CPro2DBase.UI
             myForm.CurrentLayerChanged += new EventHandler(onCurrentLayerChanged);
             myForm.RemoveFilePressed += new EventHandler(onRemoveFilePressed);
             myForm.SelectedStateChanged += new EventHandler(onSelectedStateChanged);
+            myForm.RunATEPressed += new EventHandler(onRunATEPressed);
 
             // create controllers
             OccDocument doc = UILogicController.Document as OccDocument;
@@ -176,9 +177,9 @@ namespace GALDELIO.CPro2DBase.UI
         /// </summary>
         public void SetDocument(OccDocument theDoc)
         {
-            myImportAlgo.AssignDocument(theDoc);
+            myImportAlgo.Document = theDoc;
             myLayerModel.AssignDocument(theDoc);
-            myGroupModel.AssignDocument(theDoc);
+            myGroupModel.Document = theDoc;
             myToolpathModel.AssignDocument(theDoc);
         }
 
@@ -206,8 +207,8 @@ namespace GALDELIO.CPro2DBase.UI
             // removal.
             foreach (KeyValuePair<string, ImportModelDescriptor> aItem in myData)
             {
-                myImportAlgo.RemoveDataModel(aItem.Value.DataModel);
-                myImportAlgo.RemoveApertureVector(aItem.Value.ApertureVector);
+                myImportAlgo.DeleteModel(aItem.Value.DataModel);
+                myImportAlgo.DeleteApertureListPtr(aItem.Value.ApertureVector);
             }
             myData.Clear();
             myPatterns.Clear();
@@ -278,7 +279,7 @@ namespace GALDELIO.CPro2DBase.UI
                         if ((aFormatsForTypes != null) && (aFormatsForTypes.Count == 0))
                             aFormatsForTypes = myImportAlgo.GetSupportedFormats(aFile.FileName, ImportModel.AutoFormatName);
                         if (aFormatsForTypes == null)
-                            aMsg.AddMessage(MSG_TYPE.MSG_USER, myImportAlgo.LastError);
+                            aMsg.AddMessage(MSG_TYPE.MSG_USER, myImportAlgo.ErrorMessage);
                     }
 
                     // For a dialect the auto format is always offered, even when no format was

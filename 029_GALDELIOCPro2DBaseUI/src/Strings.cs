@@ -43,5 +43,18 @@ namespace GALDELIO.CPro2DBase.UI
         internal static string Loading3 { get { return ResourceManager.GetString("Loading3"); } }
         internal static string NotAllToolsAreEditableWarning { get { return ResourceManager.GetString("NotAllToolsAreEditableWarning"); } }
         internal static string ToolInfo { get { return ResourceManager.GetString("ToolInfo"); } }
+            internal static string extProFile { get { return ResourceManager.GetString("extProFile"); } }
+        internal static string extPCBFile { get { return ResourceManager.GetString("extPCBFile"); } }
+        internal static string extTemplate { get { return ResourceManager.GetString("extTemplate"); } }
+        internal static string extProperty { get { return ResourceManager.GetString("extProperty"); } }
+        internal static string extText { get { return ResourceManager.GetString("extText"); } }
+        internal static string extPNL { get { return ResourceManager.GetString("extPNL"); } }
+        internal static string extApertureList { get { return ResourceManager.GetString("extApertureList"); } }
+        internal static string extDeviceCL { get { return ResourceManager.GetString("extDeviceCL"); } }
+        internal static string extExcellon { get { return ResourceManager.GetString("extExcellon"); } }
+        internal static string extStepRepeat { get { return ResourceManager.GetString("extStepRepeat"); } }
+        internal static string extAltiumGerber { get { return ResourceManager.GetString("extAltiumGerber"); } }
+        internal static string extPCBDoc { get { return ResourceManager.GetString("extPCBDoc"); } }
+        internal static string extAltiumIL { get { return ResourceManager.GetString("extAltiumIL"); } }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using GALDELIO.Core.OCC;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.Utility;
@@ -365,6 +366,148 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
         {
             myErrorMessage = string.Empty;
             return false;
+        }
+
+        // Reading production data is the native kernel's. Its plain stand-in (PLAN 4): a file is
+        // recognised by its first commands (Gerber RS-274X, Excellon), its data model holds the file
+        // and format but no geometry, and saving it brings the file's group and layer into the
+        // document with the import properties that a reimport reads back.
+        public const string AutoFormatName = "AUTO";
+        private const string KeyImportFile = "ImportFile", KeyImportFormat = "ImportFormat", KeyImportLayer = "ImportLayer", KeyImportApertureList = "ImportApertureList";
+        private static readonly System.Collections.Generic.Dictionary<IntPtr, string[]> ourDataModels = new System.Collections.Generic.Dictionary<IntPtr, string[]>();
+        private string mySchemaPath;
+
+        public void SetSchemaPath(string theSchemaPath)
+        {
+            mySchemaPath = theSchemaPath;
+        }
+
+        public System.Collections.Generic.IList<FormatDescriptor> GetSupportedFormats(string theFileName, string theFormat)
+        {
+            var aFormats = new System.Collections.Generic.List<FormatDescriptor>();
+            string aText;
+            try { aText = System.IO.File.ReadAllText(theFileName); }
+            catch (Exception e) { myErrorMessage = e.Message; return null; }
+            if (aText.Contains("%FS") || aText.Contains("%MO"))
+                aFormats.Add(new FormatDescriptor("FMT_GERBER", "FMT_GERBER"));
+            else if (aText.TrimStart().StartsWith("M48"))
+                aFormats.Add(new FormatDescriptor("FMT_EXCELLON", "FMT_EXCELLON"));
+            return aFormats;
+        }
+
+        public bool Load(string theFileName, string theFormatName, string theFormat, ref System.Collections.Generic.IList<string> theParameters, out IntPtr theDataModel,
+            out System.Collections.Generic.IList<ApertureListDescriptorObject> theApertureLists, out System.Collections.Generic.IList<string> theLayers, out bool theLayerSelectable, out bool theApertureListSelectable)
+        {
+            theApertureLists = new System.Collections.Generic.List<ApertureListDescriptorObject>();
+            theLayers = new System.Collections.Generic.List<string>();
+            theLayerSelectable = true;
+            theApertureListSelectable = true;
+            theDataModel = IntPtr.Zero;
+            if (!System.IO.File.Exists(theFileName))
+            {
+                myErrorMessage = TranslationController.tr("MSG_INVALID_IMPORTED_DATA_MODEL", this);
+                return false;
+            }
+            theDataModel = System.Runtime.InteropServices.Marshal.AllocHGlobal(1);
+            ourDataModels[theDataModel] = new string[] { theFileName, theFormat };
+            return true;
+        }
+
+        public bool LoadApertureList(string theFileName, string theTemplate, out System.Collections.Generic.IList<string> theParameters, out IntPtr theDataModel,
+            out System.Collections.Generic.IList<ApertureListDescriptorObject> theApertureLists, out bool theLayerSelectable, out bool theApertureListSelectable, out string theHeaderInfo, out int theInfoValue)
+        {
+            theParameters = new System.Collections.Generic.List<string>();
+            System.Collections.Generic.IList<string> aLayers;
+            theHeaderInfo = string.Empty;
+            theInfoValue = 0;
+            return Load(theFileName, theTemplate, theTemplate, ref theParameters, out theDataModel, out theApertureLists, out aLayers, out theLayerSelectable, out theApertureListSelectable);
+        }
+
+        public System.Collections.Generic.IList<string> GetTemplates(string theFileName)
+        {
+            return new System.Collections.Generic.List<string>();
+        }
+
+        public void DeleteModel(IntPtr theDataModel)
+        {
+            if (ourDataModels.Remove(theDataModel))
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(theDataModel);
+        }
+
+        public IntPtr ConvertToApertureVector(System.Collections.Generic.IList<ApertureDescriptorObject> theApertures, IntPtr theDataModel)
+        {
+            return System.Runtime.InteropServices.Marshal.AllocHGlobal(1);
+        }
+
+        public void DeleteApertureListPtr(IntPtr theApertureVector)
+        {
+            if (theApertureVector != IntPtr.Zero)
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(theApertureVector);
+        }
+
+        public System.Collections.Generic.IList<ApertureDescriptorObject> GetApertures(IntPtr theDataModel, int theApertureListID)
+        {
+            return new System.Collections.Generic.List<ApertureDescriptorObject>();
+        }
+
+        public System.Collections.Generic.IList<ApertureDescriptorObject> GetDocumentApertures(int theApertureListID)
+        {
+            var aApertures = new System.Collections.Generic.List<ApertureDescriptorObject>();
+            if (checkModelValidity())
+                foreach (int anID in Document.Native.GetLinked("ApertureList", theApertureListID))
+                    aApertures.Add(new ApertureDescriptorObject(anID, Document.GetObjectName(anID), ApertureType.UNKNOWN, ApertureMode.NOT_USED, false, 0.0, new System.Collections.Generic.List<double>(), theApertureListID, null));
+            return aApertures;
+        }
+
+        public bool GetModelBox(IntPtr theDataModel, System.Collections.Generic.IList<ApertureDescriptorObject> theApertures, out double theX, out double theY, out double theWidth, out double theHeight)
+        {
+            theX = theY = theWidth = theHeight = 0.0;
+            return false;
+        }
+
+        public void SetResolution(IntPtr theDataModel, double theResolution) { }
+
+        public void RenameLayers(IntPtr theDataModel, System.Collections.Generic.IDictionary<string, string> theRenames) { }
+
+        public bool Save(string theFileName, string theFormat, System.Collections.Generic.IList<string> theParameters, IntPtr theDataModel, string theLayerOrTemplate,
+            bool theUseFileLayers, string theApertureList, IntPtr theApertureVector, int theReimportGroup)
+        {
+            if (!checkModelValidity() || !ourDataModels.ContainsKey(theDataModel))
+            {
+                myErrorMessage = TranslationController.tr("MSG_INVALID_IMPORTED_DATA_MODEL", this);
+                return false;
+            }
+            string aLayer = theUseFileLayers || string.IsNullOrEmpty(theLayerOrTemplate) ? System.IO.Path.GetFileName(theFileName) : theLayerOrTemplate;
+            if (!Document.GetObjects(GALDELIO.Core.IContracts.ObjectType.LayerObject).Any(anID => Document.GetObjectName(anID) == aLayer))
+                Document.CreateObject(GALDELIO.Core.IContracts.ObjectType.LayerObject, aLayer);
+            GALDELIO.Core.OCC.UnmanagedCommon.NativeObject aGroup = Document.Native.GetObject(Document.CreateObject(GALDELIO.Core.IContracts.ObjectType.GroupObject, System.IO.Path.GetFileName(theFileName)));
+            setValue(aGroup, KeyImportFile, theFileName);
+            setValue(aGroup, KeyImportFormat, theFormat);
+            setValue(aGroup, KeyImportLayer, aLayer);
+            setValue(aGroup, KeyImportApertureList, theApertureList);
+            return true;
+        }
+
+        public void GetImportProperties(int theGroupID, out string theFileName, out string theFormat, out string theInfoFile, out string theLayer, out string theApertureList, out System.Collections.Generic.IList<string> theLayerNames)
+        {
+            GALDELIO.Core.OCC.UnmanagedCommon.NativeObject aGroup = getObject(theGroupID, GALDELIO.Core.IContracts.ObjectType.GroupObject);
+            System.Collections.Generic.Dictionary<string, string> aValues = aGroup == null ? new System.Collections.Generic.Dictionary<string, string>() : aGroup.Values;
+            aValues.TryGetValue(KeyImportFile, out theFileName);
+            aValues.TryGetValue(KeyImportFormat, out theFormat);
+            aValues.TryGetValue(KeyImportLayer, out theLayer);
+            aValues.TryGetValue(KeyImportApertureList, out theApertureList);
+            theInfoFile = null;
+            theLayerNames = null;
+        }
+
+        public int GetBoundGroup(int theGroupID)
+        {
+            return 0;
+        }
+
+        public bool CompactModel(System.Collections.Generic.List<int> theObjects, double theAccuracy)
+        {
+            return true;
         }
 
         private static System.Collections.Generic.IList<int> exportedIds(ExportModelDescriptor theModel)
