@@ -150,6 +150,8 @@ namespace GALDELIO.CPro2DBase.UI
       set { myUndefinedFormat = value; }
     }
 
+    public FormatDescriptor AutoFormat { get; set; }
+
     public ApertureListDescriptorObject SelectApertureList
     {
       get { return mySelectAperture; }

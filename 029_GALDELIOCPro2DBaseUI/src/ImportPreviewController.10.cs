@@ -284,9 +284,9 @@ namespace GALDELIO.CPro2DBase.UI
                             else
                             {
                                 // A list entry with no file aperture of the same name gets ID -1
-                                // and Mode Undefined as defaults.
+                                // and Mode NOT_USED as defaults.
                                 descr.ID = -1;
-                                descr.Mode = ApertureMode.Undefined;
+                                descr.Mode = ApertureMode.NOT_USED;
                             }
 
                             // Entries of the selected list end up in front, in list order,
@@ -558,7 +558,7 @@ namespace GALDELIO.CPro2DBase.UI
         {
             // Formats are compared by name, not by reference.
             return theFileDescriptor != null && theFileDescriptor.IsValid &&
-                   theFileDescriptor.Format.Name == myForm.FormatApertureList.Name;
+                   theFileDescriptor.Format.Name == myForm.ApertureListFormat.Name;
         }
 
         /// <summary>
@@ -580,10 +580,9 @@ namespace GALDELIO.CPro2DBase.UI
 
             if (theFormat != null)
             {
-                // The indexer throws if theFormat has no configuration name. With theFormat null,
-                // thisConfig stays empty and can never match, because otherConfig must be
-                // non-empty.
-                thisConfig = myForm.FormattingController.GetAllFormatConfigurationNames(false)[theFormat];
+                // With theFormat null, thisConfig stays empty and can never match, because
+                // otherConfig must be non-empty.
+                thisConfig = ImportAssignmentsController.GetApertureConfiguration(theFormat.Name);
             }
 
             otherConfig = getConfiguration(theFileWithApList);

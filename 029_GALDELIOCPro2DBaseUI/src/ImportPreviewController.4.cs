@@ -204,7 +204,7 @@ namespace GALDELIO.CPro2DBase.UI
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool updateDependentFiles() =>
-            UpdateLoaded(new List<string>(new string[1] { myForm.SelectedFileName }));
+            UpdateLoaded(new List<string>(new string[1] { myForm.CurrentFile }));
 
         ///<summary>
         /// Updates the list of aperture lists of respective gerber/excellon files
@@ -316,7 +316,7 @@ namespace GALDELIO.CPro2DBase.UI
                     string[] layerNames = model.Layers;
                     // Renames are applied only to the text shown. The model keeps the original
                     // layer names, so rename lookups stay keyed by them.
-                    if (theFileDescriptor.HasRenamableLayers())
+                    if (theFileDescriptor.IsGerberX2)
                     {
                         layerNames = new string[model.Layers.Length];
                         for (int i = 0; i < model.Layers.Length; i++)
@@ -388,8 +388,8 @@ namespace GALDELIO.CPro2DBase.UI
                 if (!myLayerColors.ContainsKey(fileLayer))
                 {
                     LayerColorDescriptor fileLayerColor = new LayerColorDescriptor(fileLayer);
-                    fileLayerColor.Color = myDefaultLayerColor;
-                    fileLayerColor.DefaultColor = myDefaultLayerColor;
+                    fileLayerColor.DrawnColor = myDefaultLayerColor;
+                    fileLayerColor.FlashColor = myDefaultLayerColor;
                     myLayerColors[fileLayer] = fileLayerColor;
                     isAdded = true;
                 }
@@ -401,8 +401,8 @@ namespace GALDELIO.CPro2DBase.UI
                     if (myLayerColors.ContainsKey(layer))
                         continue;
                     LayerColorDescriptor layerColor = new LayerColorDescriptor(layer);
-                    layerColor.Color = myDefaultLayerColor;
-                    layerColor.DefaultColor = myDefaultLayerColor;
+                    layerColor.DrawnColor = myDefaultLayerColor;
+                    layerColor.FlashColor = myDefaultLayerColor;
                     myLayerColors[layer] = layerColor;
                     isAdded = true;
                 }
@@ -430,7 +430,7 @@ namespace GALDELIO.CPro2DBase.UI
                 {
                     apertureLists = findMatchedApertureList(theFileDescriptor, ref selectedList);
                     // aperture list matches ap list of mc
-                    if (apertureLists != null && apertureLists.Count() > 0 && string.Equals(apertureLists[0].Name, myForm.Format.Name))
+                    if (apertureLists != null && apertureLists.Count() > 0 && string.Equals(apertureLists[0].Name, myForm.CurrentFormat.Name))
                         model.IsDefined = false;
                 }
                 else

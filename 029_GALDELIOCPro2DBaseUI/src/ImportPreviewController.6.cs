@@ -362,7 +362,7 @@ namespace GALDELIO.CPro2DBase.UI
 
             // Without a usable layout bounding box no adjust parameters are produced, and the null
             // result leaves the merged list without them.
-            if (!aMinPoint.IsValid || !aMaxPoint.IsValid)
+            if (!aMinPoint.IsSet || !aMaxPoint.IsSet)
             {
                 return aAdjustParam;
             }

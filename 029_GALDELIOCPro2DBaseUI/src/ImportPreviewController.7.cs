@@ -257,8 +257,8 @@ namespace GALDELIO.CPro2DBase.UI {
       // the full colour set is pushed to the preview again.
       if (!myLayerColors.ContainsKey(layer)) {
         CPro2DBase.OCC.Algo.LayerColorDescriptor layerColor = new CPro2DBase.OCC.Algo.LayerColorDescriptor(layer);
-        layerColor.AliasedColor = myDefaultLayerColor;
-        layerColor.AliasingColor = myDefaultLayerColor;
+        layerColor.DrawnColor = myDefaultLayerColor;
+        layerColor.FlashColor = myDefaultLayerColor;
 
         myLayerColors[layer] = layerColor;
 

@@ -35,5 +35,13 @@ namespace GALDELIO.CPro2DBase.UI
         /// </summary>
         /// <param name="theToolpathID">The id of the toolpath</param>
         private delegate void ProcessToolpath(int theToolpathID);
+
+        /// <summary>
+        /// Whether the preview shows the loaded files' layers in their layer colours
+        /// </summary>
+        private bool DisplayLayerColors
+        {
+            get { return DetailSettings.Default.DisplayLayerColors; }
+        }
     }
 }

@@ -104,19 +104,19 @@ namespace GALDELIO.CPro2DBase.UI
         /// </summary>
         public void Initialize(int theLayerColorIndex)
         {
-            PreferencesController aPrefs = new PreferencesController();
+            PreferencesController aPrefs = UILogicController.PreferencesController;
             myAssignments = null;
 
             // The preferred assignment file falls back to the default one when blank. Assignments
             // stay null if both are empty.
-            string aAssignmentFile = aPrefs.GetString(null, 1041);
+            string aAssignmentFile = aPrefs.GetStringValue(null, 1041);
             if (StringExtension.IsNullOrWhiteSpaceOrEmpty(aAssignmentFile))
-                aAssignmentFile = ImportAssignmentsController.DefaultAssignmentFile;
-            string aConfigPath = PreferencesController.ConfigDirectory;
+                aAssignmentFile = ImportAssignmentsController.DefaultImportAssignmentsFile();
+            string aConfigPath = ImportAssignmentsController.DefaultCADSystem();
             if (!StringExtension.IsNullOrWhiteSpaceOrEmpty(aAssignmentFile))
-                myAssignments = ImportAssignmentsController.LoadAssignments(aAssignmentFile, aConfigPath);
+                myAssignments = ImportAssignmentsController.ReadImportAssignments(aAssignmentFile, aConfigPath);
 
-            string aSchemaPath = aPrefs.GetString(null, 1042);
+            string aSchemaPath = aPrefs.GetStringValue(null, 1042);
             // myImportAlgo must be set before Initialize, because it is used here with no null
             // check.
             myImportAlgo.SetSchemaPath(aSchemaPath);
@@ -124,7 +124,7 @@ namespace GALDELIO.CPro2DBase.UI
             myForm.InitEmpty();
             myForm.UndefinedFormat = new FormatDescriptor(string.Empty, CPro2DBaseConstants.ActRessources.GetItemStr(497));
             myForm.AutoFormat = new FormatDescriptor(ImportModel.AutoFormatName, CPro2DBaseConstants.ActRessources.GetItemStr(498));
-            myForm.DefaultApertureList = new ApertureListDescriptorObject(-1, CPro2DBaseConstants.ActRessources.GetItemStr(505), "");
+            myForm.SelectApertureList = new ApertureListDescriptorObject(-1, CPro2DBaseConstants.ActRessources.GetItemStr(505), "");
 
             DocumentApertureListPrefix = CPro2DBaseConstants.ActRessources.GetItemStr(642);
 
@@ -134,15 +134,15 @@ namespace GALDELIO.CPro2DBase.UI
             {
                 List<FormatDescriptor> aDocTypeList = new List<FormatDescriptor>(aDocTypes.Count);
                 foreach (string aType in aDocTypes)
-                    aDocTypeList.Add(new FormatDescriptor(ImportAssignmentsController.GetFormatId(aType), aType));
+                    aDocTypeList.Add(new FormatDescriptor(ImportAssignmentsController.GetSupportedFormatLibrary(aType), aType));
                 aDocTypeArray = aDocTypeList.ToArray();
             }
-            myForm.SetAssignmentFormats(aDocTypeArray);
+            myForm.InitFormats(aDocTypeArray);
 
             // Excellon adjustment is on unless the preference has been stored explicitly.
             myIsAdjustExcellon = true;
-            if (aPrefs.HasValue(null, 1043))
-                myIsAdjustExcellon = aPrefs.GetBool(null, 1043);
+            if (aPrefs.IsValueFound(null, 1043))
+                myIsAdjustExcellon = aPrefs.GetBoolValue(null, 1043);
 
             myAdjustBestFile = string.Empty;
             myAdjustErrorFiles.Clear();
@@ -152,12 +152,12 @@ namespace GALDELIO.CPro2DBase.UI
             // Existing layers seed myLayerColors by name, so imported layers with the same name
             // can reuse the document's color, transparency and visibility. A duplicate name keeps
             // the last layer's values.
-            IList<int> aID_List = DocumentController.ActiveDocument.GetObjects(ObjectType.Layer);
+            IList<int> aID_List = UILogicController.Document.GetObjects(ObjectType.Layer);
             if ((aID_List != null) && (aID_List.Count > 0))
             {
                 foreach (int aID in aID_List)
                 {
-                    string aName = (string)DocumentController.ActiveDocument.GetObjectStrValue(aID);
+                    string aName = UILogicController.Document.GetObjectName(aID);
                     LayerColorDescriptor aColorDesc = new LayerColorDescriptor(aName);
                     aColorDesc.SetColor(myLayerModel.GetColor(aID));
                     aColorDesc.SetTransparency(myLayerModel.GetTransparency(aID));
@@ -168,8 +168,8 @@ namespace GALDELIO.CPro2DBase.UI
 
             myLayerColorIndex = theLayerColorIndex;
             // myDefaultLayerColor keeps its previous value when the preference is absent.
-            if (aPrefs.HasValue(null, 1047))
-                myDefaultLayerColor = aPrefs.GetColor(null, 1047);
+            if (aPrefs.IsValueFound(null, 1047))
+                myDefaultLayerColor = aPrefs.GetColorValue(null, 1047);
         }
 
         /// <summary>
@@ -222,7 +222,7 @@ namespace GALDELIO.CPro2DBase.UI
         /// </summary>
         FileDescriptor preLoadFile(string theFileName, string theFormatName)
         {
-            IMessageController aMsg = MsgController.Instance;
+            IMessageController aMsg = UILogicController.MessageController;
 
             if (StringExtension.IsNullOrWhiteSpaceOrEmpty(theFileName))
             {
@@ -260,7 +260,7 @@ namespace GALDELIO.CPro2DBase.UI
                 // With no matching assignment and no dialect, the dialect suite profile from
                 // preferences is the fallback. If that is empty too, the file is rejected before
                 // any format detection runs.
-                if (!aIsDialect && StringExtension.IsNullOrWhiteSpaceOrEmpty(aFormat)) aFormat = PreferencesController.DialectSuitProfile;
+                if (!aIsDialect && StringExtension.IsNullOrWhiteSpaceOrEmpty(aFormat)) aFormat = ImportAssignmentsController.DefaultCADSystem();
                 if (!aIsDialect && StringExtension.IsNullOrWhiteSpaceOrEmpty(aFormat))
                 {
                     aMsg.AddMessage(MSG_TYPE.MSG_USER, CPro2DBaseConstants.ActRessources.GetItemStr(554));
@@ -307,13 +307,13 @@ namespace GALDELIO.CPro2DBase.UI
                 // On reload the current dialog assignment is used as a FormatDescriptor, so the
                 // user's earlier choice survives.
                 if(aSetFormat)
-                    aFile.Format = (FormatDescriptor)myForm.GetCurrentAssigment(aFile.FileName);
+                    aFile.Format = (FormatDescriptor)myForm.GetFileFormat(aFile.FileName);
                 else
                 {
                     // Format priority is: an explicit theFormatName, then the first detected
                     // format, then the dialog's default format.
                     if (!StringExtension.IsNullOrWhiteSpaceOrEmpty(theFormatName))
-                        aFile.Format = new FormatDescriptor(ImportAssignmentsController.GetFormatId(theFormatName), theFormatName);
+                        aFile.Format = new FormatDescriptor(ImportAssignmentsController.GetSupportedFormatLibrary(theFormatName), theFormatName);
                     else if ((aFormatsForTypes != null) && (aFormatsForTypes.Count > 0))
                         aFile.Format = aFormatsForTypes[0];
                     else
@@ -321,14 +321,13 @@ namespace GALDELIO.CPro2DBase.UI
 
                     // Only new files are registered in the dialog; a reload keeps its existing
                     // row. A refusal from AddFile aborts the preload with null.
-                    if (myForm.AddFile( aFile.FileName, aFile.Format, FORMAT_TYPE.FORMAT_ALL, aFormatsForTypes ) == false)
+                    if (myForm.AddFile( aFile.FileName, aFile.Format, (int)FileOrder.NotLoadedFile, aFormatsForTypes ) == false)
                         return null;
                 }
 
-                // The clone is what the caller gets and must dispose; the finally block disposes
-                // the local descriptor even on success, so returning aFile itself would hand back
-                // a disposed object.
-                return (FileDescriptor)aFile.Clone();
+                // The withdrawn descriptor is what the caller gets and must dispose; the finally
+                // block disposes the local descriptor even on success.
+                return aFile.Withdraw();
             }
             finally
             {

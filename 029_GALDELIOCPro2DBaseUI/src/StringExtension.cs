@@ -7,5 +7,17 @@ namespace GALDELIO.CPro2DBase.UI
         {
             return string.IsNullOrWhiteSpace(theText);
         }
+
+        /// <summary>True when the pattern matches somewhere in the text.</summary>
+        public static bool RegexIsMatch(this string theText, string thePattern)
+        {
+            return System.Text.RegularExpressions.Regex.IsMatch(theText, thePattern);
+        }
+
+        /// <summary>The text read as an integer.</summary>
+        public static int Int32Parse(this string theText)
+        {
+            return int.Parse(theText, System.Globalization.CultureInfo.InvariantCulture);
+        }
     }
 }

@@ -91,6 +91,26 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
                 this.myOrder = value;
             }
         }
+
+        public double Transparency { get; private set; }
+
+        public bool Visible { get; private set; }
+
+        public void SetColor(Color theColor)
+        {
+            DrawnColor = theColor;
+            FlashColor = theColor;
+        }
+
+        public void SetTransparency(double theTransparency)
+        {
+            Transparency = theTransparency;
+        }
+
+        public void SetVisible(bool theVisible)
+        {
+            Visible = theVisible;
+        }
     }
     /// @}
     /// @}
