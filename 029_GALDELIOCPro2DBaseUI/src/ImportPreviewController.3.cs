@@ -38,9 +38,9 @@ namespace GALDELIO.CPro2DBase.UI {
                      theResult = false;
 
                      # region *** logging info
-                     Message.Out(CommonResources.MessageController, MSG_TYPE.MESSAGE,
+                     UILogicController.MessageController.AddMessage(MSG_TYPE.MESSAGE,
                         String.Format(
-                        m_Rm.GetString("LAYER_ERROR_SELECTED"),
+                        Strings.ResourceManager.GetString("LAYER_ERROR_SELECTED"),
                         this,
                         (theFileDescriptor.FileName)));
                      #endregion
@@ -64,7 +64,7 @@ namespace GALDELIO.CPro2DBase.UI {
          #region ** check input parameter
          // Null and unsupported files are rejected before any form or import state is touched.
          if (theFileDescriptor == null) return false;
-         if (!isFileSupported(theFileDescriptor)) return false;
+         if (!IsValidFile(theFileDescriptor)) return false;
          #endregion
 
          // A first load uses the default parameters of the file's format and no replacement
@@ -89,7 +89,7 @@ namespace GALDELIO.CPro2DBase.UI {
          #region ** check input parameter
          if (theFileDescriptor == null) 
             return false;
-         if (!isFileSupported(theFileDescriptor)) 
+         if (!IsValidFile(theFileDescriptor)) 
             return false;
          #endregion
 
@@ -117,7 +117,7 @@ namespace GALDELIO.CPro2DBase.UI {
                   theParamList = mergeParameters(myData[theApertureListKey].Parameters, theParamList);
                   #region ** Excel
                   // Excel files need their merged parameters adjusted before loading.
-                  if (isExcelFile(theFileDescriptor))
+                  if (IsExcellonFile(theFileDescriptor))
                      adjustExcelParameters(ref theParamList);
                   #endregion
                   }
@@ -161,7 +161,7 @@ namespace GALDELIO.CPro2DBase.UI {
          #region ** check input parameter
          if (theFileDescriptor == null)
             return false;
-         if (!isFileSupported(theFileDescriptor))
+         if (!IsValidFile(theFileDescriptor))
             return false;
          #endregion
 
@@ -176,7 +176,7 @@ namespace GALDELIO.CPro2DBase.UI {
             }
          #endregion
 
-         IMessageController theMessageController = CommonResources.MessageController;
+         IMessageController theMessageController = UILogicController.MessageController;
 
          #region ** API import part
          Boolean theSuccessFlag = false;
@@ -216,7 +216,7 @@ namespace GALDELIO.CPro2DBase.UI {
          #region ** import the model
          // Aperture lists are loaded through a separate path. A file with no format identifier
          // that is not an aperture list is not loaded at all, so the success flag stays false.
-         if (String.IsNullOrEmpty(theFormat.FormatIdentifier) || isApertureList(theFileDescriptor)) {
+         if (String.IsNullOrEmpty(theFormat.Format) || isApertureList(theFileDescriptor)) {
             if (isApertureList(theFileDescriptor)) {
                // get layers
                if (myData.ContainsKey(theDataKey) && myData[theDataKey].Layers != null)
@@ -256,7 +256,7 @@ namespace GALDELIO.CPro2DBase.UI {
                theSuccessFlag = myImportAlgo.Load(      // dataimport here
                   theFileName,
                   theFormat.Name,
-                  theFormat.FormatIdentifier,
+                  theFormat.Format,
                   ref theParameters,
                   out theDataModel,
                   out theApertureLists,
@@ -265,8 +265,8 @@ namespace GALDELIO.CPro2DBase.UI {
                   out theApertureListSelectable);
                }
             catch (Exception theException) {
-               Message.Out(theMessageController, MSG_TYPE.ERROR,
-                  String.Format(m_Rm.GetString("SET_ERROR_RFIR"),
+               theMessageController.AddMessage(MSG_TYPE.ERROR,
+                  String.Format(Strings.ResourceManager.GetString("SET_ERROR_RFIR"),
                   this), theException);
                theSuccessFlag = false;
                }
@@ -364,8 +364,8 @@ namespace GALDELIO.CPro2DBase.UI {
 
          if (!theSuccessFlag) {
             // Files without a format identifier give no importer message to show.
-            if (!String.IsNullOrEmpty(theFormat.FormatIdentifier))
-               Message.Out(theMessageController, MSG_TYPE.WARNING, myImportAlgo.ErrorMessage);
+            if (!String.IsNullOrEmpty(theFormat.Format))
+               theMessageController.AddMessage(MSG_TYPE.WARNING, myImportAlgo.ErrorMessage);
             // Marks the file as not loaded with an empty info text, so the dialog shows the
             // failure.
             myForm.DisplayFile(theFileName, false, 15, "", 0);
@@ -377,9 +377,9 @@ namespace GALDELIO.CPro2DBase.UI {
          checkImportResult(theFileDescriptor);
 
          # region *** logging info
-         Message.Out(theMessageController, MSG_TYPE.MESSAGE,
-            String.Format(m_Rm.GetString("IMPORT_FILE_INFO"),
-            this, theFileDescriptor.Name));
+         theMessageController.AddMessage(MSG_TYPE.MESSAGE,
+            String.Format(Strings.ResourceManager.GetString("IMPORT_FILE_INFO"),
+            this, theFileDescriptor.FriendlyName));
          #endregion
 
          #region ** apertures of the file
@@ -396,18 +396,18 @@ namespace GALDELIO.CPro2DBase.UI {
          if (String.IsNullOrEmpty(importModelDescriptor.Info)) {
             Double theX, theY, theWidth, theHeight;
             myImportAlgo.GetModelBox(theDataModel, getFileApertures(theFileDescriptor, theApertureList), out theX, out theY, out theWidth, out theHeight);
-            Int32 theDecimals = MeasureConverter.GetDecimals(MeasureType.Length);
+            Int32 theDecimals = NumberProvider.GetDefaultPrecision(MeasureType.Length);
             importModelDescriptor.Info = String.Format("{0} {1} {2}",
-               Math.Round(MeasureConverter.Convert(theWidth, MeasureType.Length), theDecimals),
-               Math.Round(MeasureConverter.Convert(theHeight, MeasureType.Length), theDecimals),
-               MeasureConverter.GetUnitName(MeasureType.Length));
+               Math.Round(UnitSystem.ConvertToUserValue(theWidth, MeasureType.Length), theDecimals),
+               Math.Round(UnitSystem.ConvertToUserValue(theHeight, MeasureType.Length), theDecimals),
+               UnitSystem.GetUnitNotation(MeasureType.Length));
             }
          // The sort order depends on the format and the info text.
          myForm.DisplayFile(theFileName, true, getFileOrder(theFormat, importModelDescriptor.Info), importModelDescriptor.Info, theInfoValue);
          #endregion
 
          // Gerber X2 layers are renamed only when the file actually reported layers.
-         if (isGerberX2File(theFileDescriptor) && importModelDescriptor.Layers != null && importModelDescriptor.Layers.Length > 0) {
+         if (IsGerberX2File(theFileDescriptor) && importModelDescriptor.Layers != null && importModelDescriptor.Layers.Length > 0) {
             renameGerberX2Layers(theFileName);
             }
          InfoFileLayerList(theFileDescriptor, theSelectedLayer);

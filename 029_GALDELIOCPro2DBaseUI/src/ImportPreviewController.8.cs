@@ -34,7 +34,7 @@ namespace GALDELIO.CPro2DBase.UI
       bool isApertureListRemoved = false;
       string layer = null;
       bool isGerberX2Removed = false;
-      string[] selectedItems = this.myForm.GetSelectedItems();
+      string[] selectedItems = this.myForm.SelectedFiles;
       foreach (string file in selectedItems)
       {
         FileDescriptor descriptor = new FileDescriptor(file, this.myForm.GetFileFormat(file));
@@ -124,7 +124,7 @@ namespace GALDELIO.CPro2DBase.UI
 
       this.myPreviewShown = false;
 
-      this.displayFileContent(new FileDescriptor(this.myForm.FontFile, this.myForm.FontFormat), false);
+      this.displayFileContent(new FileDescriptor(this.myForm.CurrentFile, this.myForm.CurrentFormat), false);
     }
 
     /// <summary>
@@ -154,7 +154,7 @@ namespace GALDELIO.CPro2DBase.UI
       string shortName = Path.GetFileName(filename);
 
       Profiler profiler;
-      ProfilingController.Instance.CreateProfilerByName(TranslationController.tr(ObjectInfo.Getkey(107072), this, shortName), out profiler);
+      ProfilingController.Instance.CreateProfilerByName(TranslationController.format(ObjectInfo.Getkey(107072), this, shortName), out profiler);
       // The profiler runs across deletion of reimported objects as well as the import itself, so
       // the returned time covers both.
       profiler.StartMeasurement();
@@ -170,7 +170,8 @@ namespace GALDELIO.CPro2DBase.UI
           this.checkRelatedToolpaths(objectsToDelete, anObject => this.addRelatedToolpath(anObject, objectsToDelete));
         }
 
-        GALDELIO.Core.UI.UILogicController.ModelController.DeleteObjects(20, objectsToDelete);
+        IList<int> notDeleted;
+        ((OccDocument)GALDELIO.Core.UI.UILogicController.Document).DeleteObjects(objectsToDelete, new List<int>(), out notDeleted);
       }
 
       var parameters = new List<string>();
@@ -200,7 +201,7 @@ namespace GALDELIO.CPro2DBase.UI
       string layerOrTemplate = this.myForm.GetSelectedLayer(filename, out useFileLayers);
       // Layer stacks, projects and multilayer files always keep their own layers, whatever the
       // dialog selection says.
-      if (theFileDescriptor.HasLayerStack || theFileDescriptor.IsProject || theFileDescriptor.IsMultiLayer)
+      if (isLayerFile(theFileDescriptor) || isPlatineFile(theFileDescriptor))
       {
         useFileLayers = true;
       }
@@ -231,7 +232,7 @@ namespace GALDELIO.CPro2DBase.UI
 
       if (isMatched)
       {
-        GALDELIO.Core.UI.UILogicController.MessageController.AddMessage(MSG_TYPE.info, TranslationController.tr(ObjectInfo.Getkey(107106), this, filename, mydata.Matched));
+        GALDELIO.Core.UI.UILogicController.MessageController.AddMessage(MSG_TYPE.info, TranslationController.format(ObjectInfo.Getkey(107106), this, filename, mydata.Matched));
       }
 
       bool success = false;
@@ -242,7 +243,7 @@ namespace GALDELIO.CPro2DBase.UI
         GALDELIO.Core.UI.Common.PreferencesController preferencesController = GALDELIO.Core.UI.UILogicController.PreferencesController;
         bool pixelChanged = true;
         // The resolution is applied unless preference 1049 has been changed and is now false.
-        if (preferencesController.IsChanged(null, 1049))
+        if (preferencesController.IsValueFound(null, 1049))
         {
           pixelChanged = preferencesController.GetBoolValue(null, 1049);
         }

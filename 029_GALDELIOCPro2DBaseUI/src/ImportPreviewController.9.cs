@@ -78,11 +78,11 @@ namespace GALDELIO.CPro2DBase.UI {
 					long td = p.StopMeasurement();
 					aTimeText = Profiler.ConvertTicksToString(td, Profiler.MyTimeResolutionFormatInfo.Milliseconds);
 				} catch (OutOfMemoryException) {
-					ApplicationController.Singleton.ShowLogMessage(MSG_TYPE.ERROR, "FormImport.LoadPreview() - " + FormImport.OutOfMemory);
+					UILogicController.MessageController.AddMessage(MSG_TYPE.ERROR, "FormImport.LoadPreview() - " + Strings.OutOfMemory);
 					myForm.StatusIcon = FormImport.ErrorIcon;
 					errorImportingPicture = true;
 				} catch (Exception e) {
-                    ApplicationController.Singleton.ShowLogMessage(MSG_TYPE.ERROR,"FormImport.LoadPreview() - " + FormImport.FailedImportingPicture, e);
+                    UILogicController.MessageController.AddMessage(MSG_TYPE.ERROR,"FormImport.LoadPreview() - " + Strings.FailedImportingPicture, e);
 					myForm.StatusIcon = FormImport.ErrorIcon;
 				}
 
@@ -90,10 +90,10 @@ namespace GALDELIO.CPro2DBase.UI {
 				// successful preview is cached.
 				if (aHandle != -1) {
 					myPreviewData.Add(aFileName, aHandle);
-					ApplicationController.Singleton.ShowLogMessage(MSG_TYPE.DEBUG_DEV, "FormImport.LoadPreview() - " + string.Format(CultureInfo.CurrentCulture, FormImport.PreviewImportDuration, aTimeText));
+					UILogicController.MessageController.AddMessage(MSG_TYPE.DEBUG_DEV, "FormImport.LoadPreview() - " + string.Format(CultureInfo.CurrentCulture, Strings.PreviewImportDuration, aTimeText));
 					myForm.StatusIcon = FormImport.InfoIcon;
 				} else if (!errorImportingPicture) {
-					ApplicationController.Singleton.ShowLogMessage(MSG_TYPE.WARNING, "FormImport.LoadPreview: the current file is not in the list");
+					UILogicController.MessageController.AddMessage(MSG_TYPE.WARNING, "FormImport.LoadPreview: the current file is not in the list");
 					myForm.StatusIcon = FormImport.ErrorIcon;
 				}
 			}
@@ -120,7 +120,7 @@ namespace GALDELIO.CPro2DBase.UI {
 
 			// Aperture, platine and layer files always use the layers from the file, whatever the
 			// user selected.
-			if (isApertureFile(theFileDescriptor) || isPlatineFile(theFileDescriptor) || isLayerFile(theFileDescriptor)) {
+			if (isApertureList(theFileDescriptor) || isPlatineFile(theFileDescriptor) || isLayerFile(theFileDescriptor)) {
 				theUseFileLayers = true;
 			}
 
@@ -161,7 +161,7 @@ namespace GALDELIO.CPro2DBase.UI {
 				return true;
 			}
 
-			aController = ApplicationController.Singleton;
+			aController = UILogicController.MessageController;
 			bool result = false;
 			System.Collections.Generic.IList<ImportAssignmentDescriptor> aValidationList = new System.Collections.Generic.List<ImportAssignmentDescriptor>();
 
@@ -186,7 +186,7 @@ namespace GALDELIO.CPro2DBase.UI {
 						Match aPatternMatch = Regex.Match(aNormalizedName, regExPattern, RegexOptions.IgnoreCase);
 						if (aPatternMatch.Success) {
 							aValidationList.Add(anAssignment);
-							aController.ShowLogMessage(MSG_TYPE.DEBUG_DEV, string.Format(CultureInfo.CurrentCulture, "FormImport.FindImportAssignments() - find import assignment for {0} to {1}", theFileName, anAssignment));
+							aController.AddMessage(MSG_TYPE.DEBUG_DEV, string.Format(CultureInfo.CurrentCulture, "FormImport.FindImportAssignments() - find import assignment for {0} to {1}", theFileName, anAssignment));
 							result = true;
 						}
 					}

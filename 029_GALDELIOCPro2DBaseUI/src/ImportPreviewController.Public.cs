@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace GALDELIO.CPro2DBase.UI
 {
@@ -39,6 +40,39 @@ namespace GALDELIO.CPro2DBase.UI
         /// <summary>
         /// Whether the preview shows the loaded files' layers in their layer colours
         /// </summary>
+        /// <summary>
+        /// Files that bring their own layers (Gerber X2 attributes, an ODB++ layer matrix)
+        /// </summary>
+        private bool isLayerFile(FileDescriptor theFileDescriptor)
+        {
+            return theFileDescriptor.IsGerberX2 || theFileDescriptor.IsODB;
+        }
+
+        /// <summary>
+        /// Board files: a circuitCAM or job file holds a whole board
+        /// </summary>
+        private bool isPlatineFile(FileDescriptor theFileDescriptor)
+        {
+            return theFileDescriptor.IsCircuitCAM || theFileDescriptor.IsJOB;
+        }
+
+        /// <summary>
+        /// A preview shows the geometry of a valid file; an aperture list has none
+        /// </summary>
+        private bool canLoadPreview(FileDescriptor theFileDescriptor)
+        {
+            return theFileDescriptor.IsValid && !isApertureList(theFileDescriptor);
+        }
+
+        /// <summary>
+        /// Adds a toolpath to the objects to delete
+        /// </summary>
+        private void addRelatedToolpath(int theToolpathID, IList<int> theObjects)
+        {
+            if (!theObjects.Contains(theToolpathID))
+                theObjects.Add(theToolpathID);
+        }
+
         private bool DisplayLayerColors
         {
             get { return DetailSettings.Default.DisplayLayerColors; }

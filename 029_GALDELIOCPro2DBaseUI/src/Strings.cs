@@ -56,5 +56,8 @@ namespace GALDELIO.CPro2DBase.UI
         internal static string extAltiumGerber { get { return ResourceManager.GetString("extAltiumGerber"); } }
         internal static string extPCBDoc { get { return ResourceManager.GetString("extPCBDoc"); } }
         internal static string extAltiumIL { get { return ResourceManager.GetString("extAltiumIL"); } }
+            internal static string OutOfMemory { get { return ResourceManager.GetString("OutOfMemory"); } }
+        internal static string FailedImportingPicture { get { return ResourceManager.GetString("FailedImportingPicture"); } }
+        internal static string PreviewImportDuration { get { return ResourceManager.GetString("PreviewImportDuration"); } }
     }
 }

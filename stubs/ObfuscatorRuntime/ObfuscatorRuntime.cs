@@ -41,6 +41,12 @@ namespace ejJ8JWVmEnpGd95ZAx
 
 public class Global : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC { }
 
+// Host through which 029 ImportPreviewController.8.cs reads its hidden strings (by number).
+public class ObjectInfo : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC
+{
+    public static string Getkey(int theOffset) => eddZd7xLc(theOffset);
+}
+
 // Host through which 029 ControlExportConfigPanel.2.cs reads a hidden string (by number).
 public class UIHelper : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC
 {
