@@ -39,6 +39,12 @@ namespace ejJ8JWVmEnpGd95ZAx
     }
 }
 
+// Host through which 029 ImportPreviewController.8.cs reads its hidden strings (by number).
+public class ObjectInfo : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC
+{
+    public static string Getkey(int theOffset) => eddZd7xLc(theOffset);
+}
+
 // Global also holds the build's switches that 029 UILogicController.6.cs reads; as guards they answer false.
 public class Global : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC
 {
