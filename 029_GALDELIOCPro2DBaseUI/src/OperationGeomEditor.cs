@@ -1401,5 +1401,11 @@ namespace GALDELIO.CPro2DBase.UI
         #endregion
 
         #endregion
+
+        /// <summary>Whether a geometry is being created: the polyline operation that appends points runs for the edit.</summary>
+        public bool GeometryInCreation
+        {
+            get { return myChildOperationStarted; }
+        }
     }
 }
