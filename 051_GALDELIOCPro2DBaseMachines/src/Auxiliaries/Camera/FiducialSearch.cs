@@ -62,5 +62,31 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
         public abstract Result LoadFiducialParameterSet();
         public abstract Result SaveFiducialParameterSet(string theParameterSetName);
         internal abstract void executeShowFiducialSearchConfig();
+
+        /// <summary>
+        /// Finds the best fiducial, centres the camera on it (approaching from 1 mm off in X and Y,
+        /// so the last move always comes from the same side) and searches again.
+        /// </summary>
+        public Result FindFiducialAndCenter(ref bool isFiducialFound)
+        {
+            FiducialSearchResult aResult;
+            Result aRes = FindBestFiducial(out isFiducialFound, out aResult);
+            if (aRes != Result.OK || !isFiducialFound)
+            {
+                return aRes;
+            }
+            GALDELIO.Core.Utility.Point2D aCenter = new GALDELIO.Core.Utility.Point2D(m_Machine.Movement.CurrentPosition_mm.X + aResult.PosX, m_Machine.Movement.CurrentPosition_mm.Y + aResult.PosY);
+            aRes = m_Machine.Movement.MoveAbs(aCenter + new GALDELIO.Core.Utility.Point2D(1, 1));
+            if (aRes != Result.OK)
+            {
+                return aRes;
+            }
+            aRes = m_Machine.Movement.MoveAbs(aCenter);
+            if (aRes != Result.OK)
+            {
+                return aRes;
+            }
+            return FindBestFiducial(out isFiducialFound, out aResult);
+        }
     }
 }
