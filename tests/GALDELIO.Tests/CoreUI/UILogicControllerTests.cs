@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using GALDELIO.Core.Client.IContracts.Enumerations.Type;
+using GALDELIO.Core.IContracts;
+using GALDELIO.Core.IContracts.EventArgs;
+using GALDELIO.Core.UI;
+using GALDELIO.Core.UI.Common;
+using Xunit;
+
+namespace GALDELIO.Tests.CoreUI
+{
+    /// <summary>
+    /// The UI logic started on the main frame as a first start after the installation: settings of
+    /// the shipped defaults, the default layout, the rights of the default user level.
+    /// </summary>
+    public class UILogicControllerTests : IDisposable
+    {
+        /// <summary>A derived controller as the program's are: its stack makes the settings operation.</summary>
+        private sealed class Logic : UILogicController
+        {
+            public override SystemConfigurationType SystemConfigurationToolLibrary { get { return default(SystemConfigurationType); } }
+            protected override void checkTemplates() { }
+            protected override void createViewControllers() { }
+            protected override bool setDocument(IDocument theDocument, bool isQuietMode) { return true; }
+            public override ApplicationType GetApplicationType() { return ApplicationType.Pritalio; }
+            public override void DisplayNewObjects(object theSender, ObjectCollectionEventArgs theArgs) { }
+            public override void SetObjectsNames(IList<int> theIDs, Dictionary<ObjectType, IList<int>> theTypes) { }
+            protected override OperationStack createOperationStack() { return new Stack(); }
+        }
+
+        private sealed class Settings : OperationSettings
+        {
+            public Settings() { ((FormSettings)OperationView).SettingsPanel.Tree.Nodes.Add("General"); }
+            protected override bool isDisableUserOptions(object theNodeItem) { return false; }
+        }
+
+        private sealed class Stack : OperationStack
+        {
+            protected override IOperationController createOperation(int theID)
+            {
+                return theID == (int)OperationID.Options ? new Settings() : base.createOperation(theID);
+            }
+        }
+
+        public UILogicControllerTests()
+        {
+            Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
+                GALDELIO.Core.Utility.ApplicationInfo.ProductSubDirectory));
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ConfigWindows", "DefaultSettingsCore.xml"),
+                Path.Combine(SettingsConfiguration.GetGlobalConfigPath(), SettingsConfiguration.GlobalSettingsFileName), true);
+            File.Delete(Path.Combine(SettingsConfiguration.GetUserConfigPath(), "UserOnly.config"));
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(SettingsConfiguration.GetGlobalProfilePath(), true);
+            Directory.Delete(SettingsConfiguration.GetUserProfilePath(), true);
+        }
+
+        [Fact]
+        public void AFirstStartSetsTheDefaultLayoutAndGivesTheUserLevelItsRights()
+        {
+            using (FormMainFrame aFrame = new FormMainFrame())
+            {
+                Assert.True(new Logic().Init(aFrame, new OperationTracker()));
+
+                Assert.Equal("Standard", UILogicController.PreferencesController.GetStringValue(null, (int)Parameter.LayoutName));
+                Assert.NotNull(UILogicController.MenuCustomizer.GetMenuItem("MNU_OPEN"));
+                Assert.True(UILogicController.AccessController.IsOperationValid((int)OperationID.Load));
+                Assert.True(UILogicController.AccessController.IsViewValid(ViewType.PropertyView));
+            }
+        }
+
+        [Fact]
+        public void ARecentFileIsOfferedAgainAtTheNextStart()
+        {
+            using (FormMainFrame aFrame = new FormMainFrame())
+            {
+                OperationTracker aTracker = new OperationTracker();
+                new Logic().Init(aFrame, aTracker);
+                aTracker.AddRecentFile((int)OperationID.Load, "plate.cbf", UILogicController.PreferencesController, false);
+                UILogicController.PreferencesController.SynchronizeToTransientValues(false);
+            }
+            using (FormMainFrame aFrame = new FormMainFrame())
+            using (System.Windows.Forms.ToolStripMenuItem anItem = new System.Windows.Forms.ToolStripMenuItem())
+            {
+                OperationTracker aTracker = new OperationTracker();
+                aTracker.ConnectObjectAsRecentFileItem(1, anItem);
+                new Logic().Init(aFrame, aTracker);
+                Assert.True(anItem.Available);
+                Assert.Equal("1 plate.cbf", anItem.Text);
+            }
+        }
+
+        [Fact]
+        public void ADocumentSavedAsTemplateIsKeptOnceAmongTheCustomTemplates()
+        {
+            using (FormMainFrame aFrame = new FormMainFrame())
+            {
+                new Logic().Init(aFrame, new OperationTracker());
+                PreferencesController aPreferences = UILogicController.PreferencesController;
+                string aKey, anAgain;
+
+                Assert.True(UILogicController.Instance.AddCustomTemplate(Path.Combine("templates", "plate.cbf"), out aKey));
+                Assert.False(UILogicController.Instance.AddCustomTemplate(Path.Combine("templates", "plate.cbf"), out anAgain));
+                Assert.Equal(aKey, anAgain);
+                Assert.Equal(PreferencesController.CustomTemplatesPrefix + "0", aKey);
+                Assert.Equal(1, aPreferences.GetIntegerValue(null, (int)UILogicController.Parameter.CUST_TEMPLATE_COUNT));
+                Assert.Equal("plate", aPreferences.GetStringValue(aKey, (int)UILogicController.Parameter.INST_TEMPLATE_NAME));
+                Assert.Equal(Path.Combine("templates", "plate.cbf"), aPreferences.GetStringValue(aKey, (int)UILogicController.Parameter.INST_TEMPLATE_FILE));
+            }
+        }
+
+        [Fact]
+        public void ALayoutSavedUnderANameIsSetAgainByThatName()
+        {
+            using (FormMainFrame aFrame = new FormMainFrame())
+            {
+                new Logic().Init(aFrame, new OperationTracker());
+                LayoutController aLayouts = UILogicController.LayoutController;
+                Assert.False(aLayouts.IsLayoutNameExists("Mine"));
+
+                aLayouts.SaveToLayout("Mine");
+                Assert.True(aLayouts.IsLayoutNameExists("Mine"));
+                Assert.True(aLayouts.SetLayout("Standard"));
+                Assert.True(aLayouts.SetLayout("Mine"));
+                Assert.Equal("Mine", UILogicController.PreferencesController.GetStringValue(null, (int)Parameter.LayoutName));
+                Assert.NotNull(UILogicController.MenuCustomizer.GetMenuItem("MNU_OPEN"));
+                Assert.False(aLayouts.SetLayout("Unknown"));
+            }
+        }
+    }
+}
