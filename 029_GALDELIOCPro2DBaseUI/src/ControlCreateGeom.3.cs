@@ -238,11 +238,11 @@ namespace GALDELIO.CPro2DBase.UI
 
         public int PathApertureID
         {
-            get { return myPathApertures.UniqueID; }
+            get { return myPathApertures.SelectedID; }
             set
             {
                 myInternalChange = true;
-                myPathApertures.UniqueID = value;
+                myPathApertures.SelectedID = value;
                 myInternalChange = false;
             }
         }

@@ -440,7 +440,9 @@ namespace GALDELIO.CPro2DBase.UI
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void DisposeContainer(object container, bool disposing)
         {
-            ((System.Windows.Forms.ContainerControl)container).Dispose(disposing);
+            // Dispose(bool) is protected; from outside only the managed path (Dispose()) can run.
+            if (disposing)
+                ((System.Windows.Forms.ContainerControl)container).Dispose();
         }
 
         /// <summary>

@@ -163,21 +163,21 @@ namespace GALDELIO.CPro2DBase.UI {
 		}
 
 		public int PhaseID {
-			get => myPhaseCombo.GetSelectedDescriptor ().DescriptorID;
+			get => myPhaseCombo.SelectedID;
 			set {
 				// The flag is raised around each programmatic selection so change handling can
 				// ignore it.
 				myInternalChange = true;
-				myPhaseCombo.SelectDescriptor ( value );
+				myPhaseCombo.SelectedID = value;
 				myInternalChange = false;
 			}
 		}
 
 		public int LayerID {
-			get => myLayerCombo.GetSelectedDescriptor ().DescriptorID;
+			get => myLayerCombo.SelectedID;
 			set {
 				myInternalChange = true;
-				myLayerCombo.SelectDescriptor ( value );
+				myLayerCombo.SelectedID = value;
 				myInternalChange = false;
 			}
 		}
@@ -203,10 +203,10 @@ namespace GALDELIO.CPro2DBase.UI {
 		}
 
 		public int ApertureID {
-			get => myApertureCombo.GetSelectedDescriptor ().DescriptorID;
+			get => myApertureCombo.SelectedID;
 			set {
 				myInternalChange = true;
-				myApertureCombo.SelectDescriptor ( value );
+				myApertureCombo.SelectedID = value;
 				myInternalChange = false;
 			}
 		}
@@ -216,20 +216,20 @@ namespace GALDELIO.CPro2DBase.UI {
 
 		public void InitPhases ( BaseDescriptorObject [ ] thePhaseList ) {
 			myInternalChange = true;
-			myPhaseCombo.InitControl ( thePhaseList );
+			myPhaseCombo.InitObjects ( thePhaseList );
 			myInternalChange = false;
 		}
 
 		public void InitLayers ( BaseDescriptorObject [ ] theLayerList ) {
 			myInternalChange = true;
-			myLayerCombo.InitControl ( theLayerList );
+			myLayerCombo.InitObjects ( theLayerList );
 			myInternalChange = false;
 		}
 
 		public void AddLayer ( BaseDescriptorObject theLayer ) {
 			myInternalChange = true;
 			// The new layer is placed at index 0.
-			myLayerCombo.AddDescriptor ( theLayer, 0 );
+			myLayerCombo.AddObject ( theLayer, 0 );
 			myInternalChange = false;
 		}
 
@@ -249,9 +249,9 @@ namespace GALDELIO.CPro2DBase.UI {
 
 		public void InitApertures ( BaseDescriptorObject [ ] theObjectList ) {
 			myInternalChange = true;
-			myApertureCombo.InitControl ( theObjectList );
+			myApertureCombo.InitObjects ( theObjectList );
 			// Both aperture combos get the same list.
-			myPathApertures.InitControl ( theObjectList );
+			myPathApertures.InitObjects ( theObjectList );
 			// The flag is reset before the checkbox and IsPathWithAperture are set, so those two
 			// changes go through normal change handling.
 			myInternalChange = false;
