@@ -159,6 +159,12 @@ namespace GALDELIO.Core.IContracts
         OccView3d = View3D,
         BaseView3D = View3D,
         Tree = DataView,
+        // Views the geometry operations (029) name as the receivers of modified objects, and the Boolean dialog's popups.
+        CompositeView = View2D,
+        PreviewCAM = View2D,
+        DIRTY = View2D,
+        REDRAW = View2D,
+        Boolean = View2D,
         // Names under which the import operations (029) name the 2D and toolpath views.
         OperationGraphics = View2D,
         Viewer2D = View2D,
