@@ -41,5 +41,13 @@ namespace GALDELIO.Core.IContracts
         {
             return (ID * 397 ^ CurveIndex) * 397 ^ ElementIndex;
         }
+
+        /// <summary>
+        /// The object's ID, as the geometry editor (029) reads it.
+        /// </summary>
+        public static explicit operator int(ObjectWithComponents theObject)
+        {
+            return theObject.ID;
+        }
     }
 }
