@@ -53,7 +53,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				//the DisposeNonFormHandlers method disposes all created unmanaged components, which are not a Form.
 				m_MainDialog.DisposeNonFormHandlers();
 				
-				if (m_Pritalio.HostApplication == HostApplication.CircuitPro)
+				if (m_Pritalio.Host == HostApplication.CircuitPro)
 				{
 					m_Pritalio.CameraController.closeCameraDialog(true);
 				}
@@ -237,7 +237,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 						// These moves may first lower Z to MinimumZ when Z is above 10.
 						if (currentPosition.Y < m_Pritalio.Geometrics.MachineDimensions.AxisRanges.MaximumY - 10 && m_Pritalio.MotionSystemType == MotionIOConstants.SystemType.MotionControllerBoard)
 						{
-							if (m_Pritalio.PritalioType == PritalioTypes.E33)
+							if (m_Pritalio.MachineType == PritalioTypes.E33)
 							{
 								executeCommonMachineCommand(CommonMachineCommands.MoveToYMin);
 							}
