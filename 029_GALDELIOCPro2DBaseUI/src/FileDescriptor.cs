@@ -46,6 +46,9 @@ namespace GALDELIO.CPro2DBase.UI
         /// </value>
         public bool IsValid { get { return string.IsNullOrEmpty(FileName) == false && Format != null; } }
 
+        /// <summary>Whether the file is on disk.</summary>
+        public bool Exists { get { return File.Exists(FileName); } }
+
         /// <summary>
         /// The name shown for the file: the real name without its folder.
         /// </summary>

@@ -136,6 +136,7 @@ namespace GALDELIO.CPro2DBase.UI
     public string[] GerberOptions
     {
       get { return (string[]) myOptionsPage.Parameters; }
+      set { myOptionsPage.Parameters = value; }
     }
 
     public FormatDescriptor ApertureListFormat
@@ -151,6 +152,21 @@ namespace GALDELIO.CPro2DBase.UI
     }
 
     public FormatDescriptor AutoFormat { get; set; }
+
+    public FormatDescriptor CurrentNcDrillFormat
+    {
+      get { return new FormatDescriptor(Strings.FMT_EXCELLON, Strings.FMT_EXCELLON); }
+    }
+
+    /// <summary>The listed files that are aperture lists.</summary>
+    public string[] ApertureLists
+    {
+      get
+      {
+        string[] aFiles = DisplayedFiles;
+        return aFiles == null ? null : System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(aFiles, aFile => Equals(GetFileFormat(aFile), ApertureListFormat)));
+      }
+    }
 
     public ApertureListDescriptorObject SelectApertureList
     {

@@ -126,8 +126,8 @@ namespace GALDELIO.CPro2DBase.UI {
 			if (string.IsNullOrEmpty(theFileName))
 				return;
 
-			myForm.BlockOccUpdates(theFileName);
-			displayFileContent(new FileDescriptor(myForm.Directory, myForm.CurrentFormat), true, getPreviewTabIndex(myForm.CurrentFormat));
+			myForm.CurrentFile = theFileName;
+			displayFileContent(new FileDescriptor(myForm.CurrentFile, myForm.CurrentFormat), true, getPreviewTabIndex(myForm.CurrentFormat));
 		}
 
 		private int getPreviewTabIndex(GALDELIO.CPro2DBase.OCC.Algo.FormatDescriptor theFormat) {
@@ -135,7 +135,7 @@ namespace GALDELIO.CPro2DBase.UI {
 				return -1;
 
 			int iRes = 0;
-			if (myForm.CurrentApertureListFormat.Format == theFormat.Format) {
+			if (myForm.ApertureListFormat.Format == theFormat.Format) {
 				iRes = 1;
 			} else {
 				if (myForm.CurrentNcDrillFormat.Format == theFormat.Format) {
@@ -212,7 +212,7 @@ namespace GALDELIO.CPro2DBase.UI {
 				if (aDescr != null)
 					aParams = aDescr.Parameters;
 
-				myForm.DisplayParameters(aParams);
+				myForm.Parameters = aParams;
 				myParamShown = true;
 			}
 
@@ -233,14 +233,14 @@ namespace GALDELIO.CPro2DBase.UI {
 		}
 
 		private void onPreviewTabChanged(object sender, EventArgs e) {
-			FileDescriptor aFileDescriptor = new FileDescriptor(myForm.Directory, myForm.CurrentFormat);
+			FileDescriptor aFileDescriptor = new FileDescriptor(myForm.CurrentFile, myForm.CurrentFormat);
 			displayFileContent(aFileDescriptor, false);
 		}
 
 		private void onCurrentFileChanged(object sender, EventArgs e) {
 			FileDescriptor aFileDescriptor = null;
-			if (!string.IsNullOrEmpty(myForm.Directory)) {
-				aFileDescriptor = new FileDescriptor(myForm.Directory, myForm.CurrentFormat);
+			if (!string.IsNullOrEmpty(myForm.CurrentFile)) {
+				aFileDescriptor = new FileDescriptor(myForm.CurrentFile, myForm.CurrentFormat);
 			} else {
 				clearFileContent();
 				return;
@@ -254,7 +254,7 @@ namespace GALDELIO.CPro2DBase.UI {
 			Application.UseWaitCursor = true;
 			Application.DoEvents();
 
-			FileDescriptor aPrevFileDesc = new FileDescriptor(myForm.Directory, theArgs.PreviousFormat);
+			FileDescriptor aPrevFileDesc = new FileDescriptor(myForm.CurrentFile, theArgs.PreviousFormat);
 			// Before leaving an aperture-list file, the remaining lists are stored without it
 			// under the file's configuration.
 			if (isApertureList(aPrevFileDesc) && myForm.ApertureLists != null) {
@@ -264,7 +264,7 @@ namespace GALDELIO.CPro2DBase.UI {
 				updateApertureLists(aConfig, aList.ToArray(), true);
 			}
 
-			FileDescriptor aCurrFileDesc = new FileDescriptor(myForm.Directory, myForm.CurrentFormat);
+			FileDescriptor aCurrFileDesc = new FileDescriptor(myForm.CurrentFile, myForm.CurrentFormat);
 			if (LoadFile(aCurrFileDesc)) {
 				updateDependentFiles();
 				if (!aCurrFileDesc.IsGerberX2 && aPrevFileDesc.IsGerberX2)

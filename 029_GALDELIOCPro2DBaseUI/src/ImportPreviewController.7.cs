@@ -27,7 +27,7 @@ namespace GALDELIO.CPro2DBase.UI {
 
       // Progress is counted in files, so every selected file advances it by one, including files
       // that are not Gerber and are skipped.
-      myForm.Progress.Start(Localizer.GetString("", myForm), fileNames.Length);
+      myForm.Progressable.Reset(GALDELIO.Core.Utility.TranslationController.tr("", myForm), fileNames.Length);
 
       IList<string> gerberParameters = new List<string>(myForm.GerberOptions);
       int progress = 0;
@@ -43,7 +43,7 @@ namespace GALDELIO.CPro2DBase.UI {
 
         if (file.IsGerber) {
           // Get the parameters of the format.
-          string[] parameters = myForm.GetFormatParameters(format);
+          string[] parameters = myForm.GetDefaultParameters(format);
 
           string key = file.ToString();
           // Parameters already stored for this file take precedence over the defaults of its
@@ -62,10 +62,10 @@ namespace GALDELIO.CPro2DBase.UI {
           LoadFile(file, parameters, (ApertureListDescriptorObject)myForm.GetSelectedApertureList(fileName));
         }
 
-        myForm.Progress.SetValue(++progress);
+        myForm.Progressable.SetValue(++progress);
       }
 
-      myForm.Progress.Finish();
+      myForm.Progressable.Reset();
 
       if (x2Layers) {
         // Currently we did not found a way to perform this 
@@ -83,7 +83,7 @@ namespace GALDELIO.CPro2DBase.UI {
 
       // The preview and apertures flags were cleared first so that this call redraws the current
       // machine file from the reloaded data.
-      displayFileContent(new FileDescriptor(myForm.GetMachineFile(), myForm.GetMachineFileFormat()), false);
+      displayFileContent(new FileDescriptor(myForm.CurrentFile, myForm.CurrentFormat), false);
 
       Application.UseWaitCursor = false;
       Application.DoEvents();
@@ -102,7 +102,7 @@ namespace GALDELIO.CPro2DBase.UI {
         return;
 
       // Get the selected aperture list
-      ApertureListDescriptorObject selectedList = (ApertureListDescriptorObject)myForm.GetSelectedApertureList();
+      ApertureListDescriptorObject selectedList = (ApertureListDescriptorObject)myForm.CurrentApertureList;
 
       // An unnamed list or one not held in myApertureLists is not edited, but the files that use
       // it are still marked for reload below.
@@ -114,10 +114,8 @@ namespace GALDELIO.CPro2DBase.UI {
           if (aperture.Name != descriptor.Name)
             continue;
 
-          aperture.Shape = descriptor.Shape;
-          // The parameters are copied so that later edits of the sender do not change the stored
-          // aperture through a shared reference.
-          aperture.Parameters = descriptor.Parameters.Copy();
+          aperture.Type = descriptor.Type;
+          aperture.Rotation = descriptor.Rotation;
           aperture.Dimension = descriptor.Dimension;
           break;
         }
@@ -158,7 +156,7 @@ namespace GALDELIO.CPro2DBase.UI {
       // Reset the preview flag.
       myPreviewShown = false;
 
-      displayFileContent(new FileDescriptor(myForm.GetMachineFile(), myForm.GetMachineFileFormat()), false);
+      displayFileContent(new FileDescriptor(myForm.CurrentFile, myForm.CurrentFormat), false);
     }
 
     /// <summary>
@@ -167,7 +165,7 @@ namespace GALDELIO.CPro2DBase.UI {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     private void onCurrentLayerChanged(object sender, EventArgs e)
     {
-      FileDescriptor file = new FileDescriptor(myForm.GetMachineFile(), myForm.GetMachineFileFormat());
+      FileDescriptor file = new FileDescriptor(myForm.CurrentFile, myForm.CurrentFormat);
 
       if (isApertureList(file)) {
         Application.UseWaitCursor = true;
@@ -195,7 +193,7 @@ namespace GALDELIO.CPro2DBase.UI {
                 continue;
 
               // Only files whose aperture list comes from the current machine file are reloaded.
-              if (!string.Equals(apertureList.FileName, myForm.GetMachineFile()))
+              if (!string.Equals(apertureList.FileName, myForm.CurrentFile))
                 continue;
 
               FileDescriptor gerberFile = new FileDescriptor(fileName, myForm.GetFileFormat(fileName));
@@ -236,7 +234,7 @@ namespace GALDELIO.CPro2DBase.UI {
 
           if (Convert.ToBoolean(value)) {
             importParameters[0] = importParameters[0].Substring(0, importParameters[0].IndexOf(':') + 1) + false.ToString();
-            myForm.SetGerberParameters(importParameters);
+            myForm.GerberOptions = importParameters;
           }
         }
       }
@@ -272,7 +270,7 @@ namespace GALDELIO.CPro2DBase.UI {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     private void onSelectedStateChanged(object sender, EventArgs e)
     {
-      FileDescriptor file = new FileDescriptor(myForm.GetMachineFile(), myForm.GetMachineFileFormat());
+      FileDescriptor file = new FileDescriptor(myForm.CurrentFile, myForm.CurrentFormat);
 
       // Changing the selected state only matters for aperture list files, because it rebuilds the
       // lists that other files depend on.

@@ -123,6 +123,7 @@ namespace GALDELIO.CPro2DBase.UI
 
             myForm.InitEmpty();
             myForm.UndefinedFormat = new FormatDescriptor(string.Empty, CPro2DBaseConstants.ActRessources.GetItemStr(497));
+            myForm.ApertureListFormat = new FormatDescriptor(ImportAssignmentsController.ApertureListFormat, TranslationController.tr("DESCR_APERTURE_LIST", myForm));
             myForm.AutoFormat = new FormatDescriptor(ImportModel.AutoFormatName, CPro2DBaseConstants.ActRessources.GetItemStr(498));
             myForm.SelectApertureList = new ApertureListDescriptorObject(-1, CPro2DBaseConstants.ActRessources.GetItemStr(505), "");
 

@@ -106,10 +106,11 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
 			UpdateView();
 		}
 
-		public void DisplayModel(int theKey)
+		public bool DisplayModel(int theKey)
 		{
 			myDispKey = theKey;
 			UpdateView();
+			return myPreviewMap.ContainsKey(theKey);
 		}
 
 		public void RemoveModel(int theKey)
@@ -139,6 +140,10 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
 		}
 
 		public void SetLayerColors(IList<LayerColorDescriptor> theColors)
+		{
+		}
+
+		public void UpdateModelColors(int theKey, string theLayerName, bool theHighlighted)
 		{
 		}
     }
