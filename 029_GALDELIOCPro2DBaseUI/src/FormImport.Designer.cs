@@ -40,6 +40,8 @@ namespace GALDELIO.CPro2DBase.UI
 			this.myFileLayerColumn = new GALDELIO.Core.UI.Common.CoreResources.Controls.CProDataGridViewCheckBoxColumn();
 			this.mySizeColumn = new GALDELIO.Core.UI.Common.CoreResources.Controls.CProDataGridViewTextBoxColumn();
 			this.myEncodingColumn = new GALDELIO.Core.UI.Common.CoreResources.Controls.CProDataGridViewTextBoxColumn();
+			this.myPreprocessedColumn = new GALDELIO.Core.UI.Common.CoreResources.Controls.CProDataGridViewTextBoxColumn();
+			this.myImportedColumn = new GALDELIO.Core.UI.Common.CoreResources.Controls.CProDataGridViewTextBoxColumn();
 			this.splitContainer1 = new System.Windows.Forms.SplitContainer();
 			this.splitContainer2 = new System.Windows.Forms.SplitContainer();
 			this.myPreviewTabs = new GALDELIO.Core.UI.Common.CoreResources.Forms.FormTabControl();
@@ -246,7 +248,9 @@ namespace GALDELIO.CPro2DBase.UI
 			this.myLayerColumn,
 			this.myFileLayerColumn,
 			this.mySizeColumn,
-			this.myEncodingColumn});
+			this.myEncodingColumn,
+			this.myPreprocessedColumn,
+			this.myImportedColumn});
 			this.myTableView.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.myTableView.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
 			this.myTableView.ForeColor = System.Drawing.Color.FromArgb(19, 90, 153);
@@ -327,6 +331,20 @@ namespace GALDELIO.CPro2DBase.UI
 			this.myEncodingColumn.Name = "myEncodingColumn";
 			this.myEncodingColumn.ReadOnly = true;
 			this.myEncodingColumn.Visible = false;
+			// 
+			// preprocessedColumn
+			// 
+			this.myPreprocessedColumn.HeaderText = @"Preprocessed";
+			this.myPreprocessedColumn.Name = "myPreprocessedColumn";
+			this.myPreprocessedColumn.ReadOnly = true;
+			this.myPreprocessedColumn.Visible = false;
+			// 
+			// importedColumn
+			// 
+			this.myImportedColumn.HeaderText = @"Imported";
+			this.myImportedColumn.Name = "myImportedColumn";
+			this.myImportedColumn.ReadOnly = true;
+			this.myImportedColumn.Visible = false;
 			// 
 			// splitContainer1
 			// 

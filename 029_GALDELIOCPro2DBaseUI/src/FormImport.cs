@@ -33,7 +33,9 @@ namespace GALDELIO.CPro2DBase.UI
             Layer,
             FileLayer,
             Size,
-            Encoding
+            Encoding,
+            PreprocessedIndicator,
+            ImportedIndicator
         }
 
         #region controls
@@ -69,6 +71,8 @@ namespace GALDELIO.CPro2DBase.UI
         private CProDataGridViewCheckBoxColumn myFileLayerColumn;
         private CProDataGridViewTextBoxColumn mySizeColumn;
         private CProDataGridViewTextBoxColumn myEncodingColumn;
+        private CProDataGridViewTextBoxColumn myPreprocessedColumn;
+        private CProDataGridViewTextBoxColumn myImportedColumn;
         private CProDataGridView myApertureTable;
         private CProRichTextBox myTextBox;
         private CProDataGridViewComboBoxColumn myFormatColumn;

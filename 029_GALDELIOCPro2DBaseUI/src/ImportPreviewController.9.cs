@@ -265,7 +265,7 @@ namespace GALDELIO.CPro2DBase.UI {
 					isFileType = true;
 					break;
 				} else {
-					string aDescription = FormImport.GetFileTypeName(anAssignment.Format);
+					string aDescription = ImportAssignmentsController.GetSupportedFormatLibrary(anAssignment.Format);
 
 					// Formats with no file type description are left out of the filter.
 					if (string.IsNullOrEmpty(aDescription)) {
@@ -278,13 +278,13 @@ namespace GALDELIO.CPro2DBase.UI {
 
 			if (isFileType) {
 				// return all supported formats
-				result = FormImport.IMPORT_WILDCARD_STRING;
+				result = ImportAssignmentsController.GetSupportedFormats();
 			} else if (aListOfFileTypes.Count > 0) {
 				// build list of all format strings
 				string[] aFilterArray = new string[aListOfFileTypes.Count];
 				aListOfFileTypes.CopyTo(aFilterArray, 0);
-				// Each description fills its own placeholder in IMPORT_FILTER.
-				result = string.Format(CultureInfo.InvariantCulture, FormImport.IMPORT_FILTER, aFilterArray);
+				// The libraries are joined as the supported-format list joins them.
+				result = string.Join(",", aFilterArray);
 			}
 
 			return result;

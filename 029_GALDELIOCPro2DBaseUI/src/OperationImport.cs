@@ -739,6 +739,17 @@ namespace GALDELIO.CPro2DBase.UI
     /// <returns>
     /// Names of the layers with unknown technology
     /// </returns>
+    /// <summary>
+    /// Hands the DXF info-text layer over as the rubout-all layer
+    /// </summary>
+    /// <returns>
+    /// Flag whether the layer is the rubout-all layer now
+    /// </returns>
+    private bool splitRuboutAllLayer(int theLayerID, string theFileName)
+    {
+      return myLayerAlgo.SetTechnology(theLayerID, LayerModel.TD_RUBOUTALL);
+    }
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     private IList<string> setupCreatedLayers(IList<int> theNewObjects,string theFileName)
     {

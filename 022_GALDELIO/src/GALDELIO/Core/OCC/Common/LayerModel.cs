@@ -63,5 +63,15 @@ namespace GALDELIO.Core.OCC.Common
         public static int VM_THINLINE = 1;
         public static int VM_OUTLINE = 2;
         public static int VM_TRUEWIDTH = 3;
+
+        /// <summary>
+        /// Gets the colour of the kernel's layer palette at an index (0 to IndexedColorCount - 1).
+        /// The palette is the native kernel's; its plain stand-in (PLAN 4) answers the default
+        /// drawn colour for every index.
+        /// </summary>
+        public System.Drawing.Color GetIndexedColor(int theIndex)
+        {
+            return DefaultDrawnColor;
+        }
     }
 }
