@@ -187,7 +187,7 @@ namespace GALDELIO.CPro2DBase.UI
             layoutPanel.Controls.Add(this.myParamEdt2, 1, 3);
             layoutPanel.Controls.Add(this.myParamEdt3, 1, 4);
             layoutPanel.Controls.Add(this.myParamEdt4, 1, 5);
-            layoutPanel.Controls.Add(this.myPreviewImage, 1, 6);
+            layoutPanel.Controls.Add(this.myPreviewImage, 0, 6);
             layoutPanel.Dock = DockStyle.Fill;
             layoutPanel.Location = new System.Drawing.Point(3, 3);
             layoutPanel.Name = "tableLayoutPanel";

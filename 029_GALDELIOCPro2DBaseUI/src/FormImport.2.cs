@@ -191,17 +191,17 @@ namespace GALDELIO.CPro2DBase.UI
 							DataGridViewRow dataGridViewRow = (DataGridViewRow)enumerator.Current;
 							// The first row whose Name text matches wins, so duplicate names
 							// resolve to the topmost row.
-							if (dataGridViewRow.Cells["Name"].Value.ToString() == value)
+							if (dataGridViewRow.Cells[(int)Columns.FileName].Value.ToString() == value)
 							{
 								this.myCurrentFile = value;
-								this.myCurrentFormat = dataGridViewRow.Cells["Format"].Value as FormatDescriptor;
-								this.myCurrentApertureList = (dataGridViewRow.Cells["ApertureList"].Value as GALDELIO.Core.OCC.Common.ApertureListDescriptorObject);
+								this.myCurrentFormat = dataGridViewRow.Cells[(int)Columns.Format].Value as FormatDescriptor;
+								this.myCurrentApertureList = (dataGridViewRow.Cells[(int)Columns.ApertureList].Value as GALDELIO.Core.OCC.Common.ApertureListDescriptorObject);
 								// Runs only after both the format and the aperture list are taken
 								// from the matched row, so updateFormat sees that row's values.
 								this.updateFormat();
 								// Setting CurrentCell also makes this row the CurrentRow, which
 								// the CurrentFormat and CurrentApertureList setters read.
-								this.myTableView.CurrentCell = dataGridViewRow.Cells["Name"];
+								this.myTableView.CurrentCell = dataGridViewRow.Cells[(int)Columns.FileName];
 								break;
 							}
 						}
@@ -234,7 +234,7 @@ namespace GALDELIO.CPro2DBase.UI
 				{
 					// Works on the grid's CurrentRow, so the row of the wanted file must be
 					// current before this setter is used.
-					DataGridViewComboBoxCell dataGridViewComboBoxCell = this.myTableView.CurrentRow.Cells["Format"] as DataGridViewComboBoxCell;
+					DataGridViewComboBoxCell dataGridViewComboBoxCell = this.myTableView.CurrentRow.Cells[(int)Columns.Format] as DataGridViewComboBoxCell;
 					IEnumerator enumerator = dataGridViewComboBoxCell.Items.GetEnumerator();
 					try
 					{
@@ -276,7 +276,7 @@ namespace GALDELIO.CPro2DBase.UI
 				{
 					// Also works on the CurrentRow. A list not found in the cell's Items leaves
 					// both the cell and the stored list unchanged.
-					DataGridViewComboBoxCell dataGridViewComboBoxCell = this.myTableView.CurrentRow.Cells["ApertureList"] as DataGridViewComboBoxCell;
+					DataGridViewComboBoxCell dataGridViewComboBoxCell = this.myTableView.CurrentRow.Cells[(int)Columns.ApertureList] as DataGridViewComboBoxCell;
 					IEnumerator enumerator = dataGridViewComboBoxCell.Items.GetEnumerator();
 					try
 					{
@@ -310,7 +310,7 @@ namespace GALDELIO.CPro2DBase.UI
 			{
 				// Write-only property. Nothing is stored in a field; only the cell's Value is set
 				// when a matching item is found.
-				DataGridViewComboBoxCell dataGridViewComboBoxCell = this.myTableView.CurrentRow.Cells["ApertureList"] as DataGridViewComboBoxCell;
+				DataGridViewComboBoxCell dataGridViewComboBoxCell = this.myTableView.CurrentRow.Cells[(int)Columns.ApertureList] as DataGridViewComboBoxCell;
 				if ((string)dataGridViewComboBoxCell.Value != value)
 				{
 					IEnumerator enumerator = dataGridViewComboBoxCell.Items.GetEnumerator();
@@ -352,9 +352,9 @@ namespace GALDELIO.CPro2DBase.UI
 					while (enumerator.MoveNext())
 					{
 						DataGridViewRow dataGridViewRow = (DataGridViewRow)enumerator.Current;
-						if (selected.CompareTo(dataGridViewRow.Cells["FullName"].Value) == 0)
+						if (selected.CompareTo(dataGridViewRow.Cells[(int)Columns.FileName].Value) == 0)
 						{
-							list.Add(dataGridViewRow.Cells["FullName"].Value.ToString());
+							list.Add(dataGridViewRow.Cells[(int)Columns.FileName].Value.ToString());
 						}
 					}
 				}
@@ -391,7 +391,7 @@ namespace GALDELIO.CPro2DBase.UI
 						DataGridViewRow dataGridViewRow = (DataGridViewRow)enumerator.Current;
 						if (dataGridViewRow.Index != this.myTableView.RowCount)
 						{
-							list.Add(dataGridViewRow.Cells["FullName"].Value.ToString());
+							list.Add(dataGridViewRow.Cells[(int)Columns.FileName].Value.ToString());
 						}
 					}
 				}

@@ -58,15 +58,15 @@ namespace GALDELIO.CPro2DBase.UI
             // it set.
             myBusy = true;
 
-            aRow.Cells["ColumnLoaded"].Value = theLoaded;
-            aRow.Cells["ColumnSort"].Value = theOrder;
+            aRow.Cells[(int)Columns.PreprocessedIndicator].Value = theLoaded;
+            aRow.Cells[(int)Columns.OrderNo].Value = theOrder;
 
             // The layer list is cleared unless the file loaded and its image type is the aperture
             // list format, so an aperture list file keeps the layers it already shows across a
             // reload. The image type is compared by reference, not by value.
-            if ((theLoaded == false) || (aRow.Cells["ColumnImage"].Value != this.ApertureListFormat))
+            if ((theLoaded == false) || (aRow.Cells[(int)Columns.Format].Value != this.ApertureListFormat))
             {
-                DataGridViewComboBoxCell aLayerCell = aRow.Cells["ColumnLayer"] as DataGridViewComboBoxCell;
+                DataGridViewComboBoxCell aLayerCell = aRow.Cells[(int)Columns.Layer] as DataGridViewComboBoxCell;
                 aLayerCell.Value = null;
                 aLayerCell.Items.Clear();
                 aLayerCell.ReadOnly = true;
@@ -74,23 +74,23 @@ namespace GALDELIO.CPro2DBase.UI
 
             // Aperture lists are always reset here; DisplayFileApertureLists fills them again and
             // makes the cell selectable.
-            DataGridViewComboBoxCell aApertureListCell = aRow.Cells["ColumnApertureList"] as DataGridViewComboBoxCell;
+            DataGridViewComboBoxCell aApertureListCell = aRow.Cells[(int)Columns.ApertureList] as DataGridViewComboBoxCell;
             aApertureListCell.Value = null;
             aApertureListCell.Items.Clear();
             aApertureListCell.ReadOnly = true;
 
-            aRow.Cells["ColumnLayerNative"].Value = false;
-            aRow.Cells["ColumnSize"].Value = theSize;
+            aRow.Cells[(int)Columns.FileLayer].Value = false;
+            aRow.Cells[(int)Columns.Size].Value = theSize;
 
             // A code page of zero or less means no encoding is known, and the preview then falls
             // back to ASCII.
             if (theCodePage > 0)
             {
-                aRow.Cells["ColumnCodepage"].Value = Encoding.GetEncoding(theCodePage);
+                aRow.Cells[(int)Columns.Encoding].Value = Encoding.GetEncoding(theCodePage);
             }
             else
             {
-                aRow.Cells["ColumnCodepage"].Value = Encoding.ASCII;
+                aRow.Cells[(int)Columns.Encoding].Value = Encoding.ASCII;
             }
 
             // The parameters page shows the aperture size only for the current file, so other rows
@@ -103,15 +103,15 @@ namespace GALDELIO.CPro2DBase.UI
             if (theLoaded == true)
             {
                 aRow.DefaultCellStyle = myTableView.DefaultCellStyle;
-                aRow.Cells["ColumnStart"].ReadOnly = false;
+                aRow.Cells[(int)Columns.FileSelected].ReadOnly = false;
             }
             else
             {
                 aRow.DefaultCellStyle = myErrorStyle;
-                aRow.Cells["ColumnStart"].ReadOnly = true;
+                aRow.Cells[(int)Columns.FileSelected].ReadOnly = true;
             }
 
-            aRow.Cells["ColumnStart"].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            aRow.Cells[(int)Columns.FileSelected].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
 
             // Sorting inside the refresh keeps the rows in alphabetical file order after a row's
             // values change.
@@ -135,7 +135,7 @@ namespace GALDELIO.CPro2DBase.UI
 
             myBusy = true;
 
-            DataGridViewComboBoxCell aComboBoxCell = aRow.Cells["ColumnLayer"] as DataGridViewComboBoxCell;
+            DataGridViewComboBoxCell aComboBoxCell = aRow.Cells[(int)Columns.Layer] as DataGridViewComboBoxCell;
 
             aComboBoxCell.Value = null;
             aComboBoxCell.Items.Clear();
@@ -170,7 +170,7 @@ namespace GALDELIO.CPro2DBase.UI
                 CProDataGridView.EditableFormattedComboBoxCell.PreparePerformanceCombobox(aComboBoxCell as CProDataGridViewComboBoxColumn.CProDataGridViewComboBoxCell, ComboBoxStyle.DropDown);
             }
 
-            aRow.Cells["ColumnLayerNative"].Value = theLayerFromFile;
+            aRow.Cells[(int)Columns.FileLayer].Value = theLayerFromFile;
 
             myBusy = false;
         }
@@ -187,7 +187,7 @@ namespace GALDELIO.CPro2DBase.UI
 
             myBusy = true;
 
-            DataGridViewComboBoxCell aComboBoxCell = aRow.Cells["ColumnApertureList"] as DataGridViewComboBoxCell;
+            DataGridViewComboBoxCell aComboBoxCell = aRow.Cells[(int)Columns.ApertureList] as DataGridViewComboBoxCell;
 
             aComboBoxCell.Value = null;
             aComboBoxCell.Items.Clear();
@@ -218,12 +218,12 @@ namespace GALDELIO.CPro2DBase.UI
             aComboBoxCell.ReadOnly = !theApertureListSelectable;
             // Start is enabled first and only then locked again when the chosen list is the select
             // aperture entry, because a file bound to that entry cannot be started.
-            aRow.Cells["ColumnStart"].ReadOnly = false;
+            aRow.Cells[(int)Columns.FileSelected].ReadOnly = false;
 
             if ((theCurrentApertureList != null) && (theCurrentApertureList.Name == mySelectAperture.Name))
             {
-                aRow.Cells["ColumnStart"].Value = false;
-                aRow.Cells["ColumnStart"].ReadOnly = true;
+                aRow.Cells[(int)Columns.FileSelected].Value = false;
+                aRow.Cells[(int)Columns.FileSelected].ReadOnly = true;
             }
 
             myBusy = false;

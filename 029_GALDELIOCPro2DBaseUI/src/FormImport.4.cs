@@ -105,7 +105,7 @@ namespace GALDELIO.CPro2DBase.UI
 			if(row == null)
 				return ret;
 
-			ret = row.Cells["FormatSelect"].Value as FormatDescriptor;
+			ret = row.Cells[(int)Columns.Format].Value as FormatDescriptor;
 			return ret;
 		}
 
@@ -122,7 +122,7 @@ namespace GALDELIO.CPro2DBase.UI
 
 			// Throws if the FileSelect cell holds null or a non-bool value, because the unboxing
 			// cast is direct; only rows that are found reach this line.
-			state = (bool) (row.Cells["FileSelect"].Value);
+			state = (bool) (row.Cells[(int)Columns.FileSelected].Value);
 			return state;
 		}
 		
@@ -141,11 +141,11 @@ namespace GALDELIO.CPro2DBase.UI
 
 			// The LayersBox cell is assumed to be a combo box cell; any other cell type makes cmb
 			// null and the next line throws.
-			DataGridViewComboBoxCell cmb = row.Cells["LayersBox"] as DataGridViewComboBoxCell;
+			DataGridViewComboBoxCell cmb = row.Cells[(int)Columns.Layer] as DataGridViewComboBoxCell;
 			// return the selected layer name
 			ret = cmb.Value as string;
 			// only checked rows may use the layers of the file
-			if(true.CompareTo(row.Cells["FileSelect"].Value) != 0)
+			if(true.CompareTo(row.Cells[(int)Columns.FileSelected].Value) != 0)
 				return ret;
 			if(ret == null)
 				return ret;
@@ -168,7 +168,7 @@ namespace GALDELIO.CPro2DBase.UI
 			if(row == null)
 				return ret;
 
-			return row.Cells["ApertureList"].Value as ApertureListDescriptorObject;
+			return row.Cells[(int)Columns.ApertureList].Value as ApertureListDescriptorObject;
 		}
 
 		// get row specific encoding for row file file import
@@ -183,7 +183,7 @@ namespace GALDELIO.CPro2DBase.UI
 				return ret;
 
 			// The encoding is read from the cell Tag, not from the displayed Value.
-			ret = row.Cells["Encoding"].Tag as Encoding;
+			ret = row.Cells[(int)Columns.Encoding].Value as Encoding;
 		
 			return ret;
 		}
@@ -229,10 +229,10 @@ namespace GALDELIO.CPro2DBase.UI
 			System.Collections.IEnumerator myEnumerator = ((System.Collections.IEnumerable)myTableView.Rows).GetEnumerator();
 			while(myEnumerator.MoveNext()) {
 				DataGridViewRow r = (DataGridViewRow)myEnumerator.Current;
-				// Rows are matched on the full path kept in the cell Tag rather than on the
-				// displayed text. The first match wins, and null is returned when there is no
+				// Rows are matched on the full path in the file name cell rather than on the
+				// displayed short name. The first match wins, and null is returned when there is no
 				// match.
-				if((r.Cells["File"].Tag as string) == theFileName) {
+				if((r.Cells[(int)Columns.FileName].Value as string) == theFileName) {
 					ret = r;
 					break;
 				}

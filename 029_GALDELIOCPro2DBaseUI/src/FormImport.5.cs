@@ -140,7 +140,7 @@ namespace GALDELIO.CPro2DBase.UI
       if (aGridRow.IsNewRow)
         return;
 
-      if (myTableView.Columns[aCol].Name != "colInclude")
+      if (myTableView.Columns[aCol].Name != "mySelectColumn")
         return;
 
       DataGridViewCell aCell = aGridRow.Cells[aCol];
@@ -175,7 +175,7 @@ namespace GALDELIO.CPro2DBase.UI
       if (aGridRow.IsNewRow)
         return;
 
-      if (myTableView.Columns[aCol].Name == "colFormat")
+      if (myTableView.Columns[aCol].Name == "myFormatColumn")
       {
         var aApertureFormat = aGridRow.Cells[aCol].Value as FormatDescriptor;
 
@@ -191,7 +191,7 @@ namespace GALDELIO.CPro2DBase.UI
             ce(this, aEventArgs);
         }
       }
-      else if (myTableView.Columns[aCol].Name == "colApertureList")
+      else if (myTableView.Columns[aCol].Name == "myAperturesListColumn")
       {
         var aValue = (aGridRow.Cells[aCol].Value as ApertureListDescriptorObject);
 
@@ -208,7 +208,7 @@ namespace GALDELIO.CPro2DBase.UI
           }));
         }
       }
-      else if (myTableView.Columns[aCol].Name == "colLayer")
+      else if (myTableView.Columns[aCol].Name == "myLayerColumn")
       {
         DataGridViewComboBoxCell aCell = (aGridRow.Cells[aCol] as DataGridViewComboBoxCell);
 
@@ -244,13 +244,13 @@ namespace GALDELIO.CPro2DBase.UI
 
       // A missing selection or an empty path clears the current file, format and aperture list;
       // selecting a row with the same path keeps the current state and raises no event.
-      if (aRow != null && aRow.Cells["colPath"].Value != null)
+      if (aRow != null && aRow.Cells["myFilePathColumn"].Value != null)
       {
-        if ((aRow.Cells["colPath"].Value as string) != myCurrentFile)
+        if ((aRow.Cells["myFilePathColumn"].Value as string) != myCurrentFile)
         {
-          myCurrentFile = aRow.Cells["colPath"].Value as string;
-          myCurrentFormat = aRow.Cells["colFormat"].Value as FormatDescriptor;
-          myCurrentApertureList = aRow.Cells["colApertureList"].Value as ApertureListDescriptorObject;
+          myCurrentFile = aRow.Cells["myFilePathColumn"].Value as string;
+          myCurrentFormat = aRow.Cells["myFormatColumn"].Value as FormatDescriptor;
+          myCurrentApertureList = aRow.Cells["myAperturesListColumn"].Value as ApertureListDescriptorObject;
           aChanged = true;
         }
       }

@@ -92,6 +92,7 @@ namespace GALDELIO.CPro2DBase.UI
             myApertureLists = new Dictionary<ApertureListDescriptorObject, IList<ApertureDescriptorObject>>(new ApertureListComparer());
             myLayerColors = new Dictionary<string, LayerColorDescriptor>();
             myLayerRenames = new Dictionary<string, string>();
+            myAdjustErrorFiles = new List<string>();
 
             // create progressable callback
             myProgressable = new ProgressableCallback();

@@ -408,6 +408,9 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
                 myErrorMessage = TranslationController.tr("MSG_INVALID_IMPORTED_DATA_MODEL", this);
                 return false;
             }
+            // The parameter list a format reads with: the stand-in names the format only.
+            if (theParameters == null || theParameters.Count == 0)
+                theParameters = new System.Collections.Generic.List<string> { "Format:" + theFormat };
             theDataModel = System.Runtime.InteropServices.Marshal.AllocHGlobal(1);
             ourDataModels[theDataModel] = new string[] { theFileName, theFormat };
             return true;
