@@ -1,4 +1,7 @@
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.CPro2DBase.UI;
 using GALDELIO.Tests.CoreUI;
@@ -8,6 +11,47 @@ namespace GALDELIO.Tests.CPro2DBaseUI
 {
     public class ImportPreviewTests
     {
+        private static ImportPreviewController open(OccDocument theDocument, FormImport theForm)
+        {
+            new Shell(theDocument);
+            // the core's and the 2D base layer's settings, as their logic controllers register them
+            var aPreferences = GALDELIO.Core.UI.UILogicController.PreferencesController;
+            foreach (GALDELIO.Core.UI.UILogicController.Parameter aParameter in System.Enum.GetValues(typeof(GALDELIO.Core.UI.UILogicController.Parameter)))
+                aPreferences.RegisterParameter((int)aParameter, aParameter.ToString(), aParameter.ToString(), GALDELIO.Core.UI.Common.ParameterScope.Global);
+            foreach (Parameter2DBase aParameter in System.Enum.GetValues(typeof(Parameter2DBase)))
+                aPreferences.RegisterParameter((int)aParameter, aParameter.ToString(), aParameter.ToString(), GALDELIO.Core.UI.Common.ParameterScope.Global);
+            var aController = new ImportPreviewController(theForm);
+            aController.Initialize(0);
+            return aController;
+        }
+
+        [Fact]
+        public void TheRunAteButtonOpensTheTemplateEditorOnTheUsersApertureTemplateFile()
+        {
+            using (var aDocument = new OccDocument())
+            using (var aForm = new FormImport())
+            {
+                open(aDocument, aForm);
+                string aOpened = null;
+                var aTimer = new Timer { Interval = 200 };
+                // closes the editor (and a box it shows) once it is up
+                aTimer.Tick += (s, e) =>
+                {
+                    foreach (Form aOpen in Application.OpenForms.Cast<Form>().Where(f => f != aForm).ToArray())
+                    {
+                        var aEditor = aOpen as GALDELIO.CPro2DBase.ATE.FormMain;
+                        if (aEditor != null) aOpened = aEditor.DefTemplateFile;
+                        aOpen.Close();
+                    }
+                };
+                aTimer.Start();
+                Button aRunAte = (Button)typeof(FormImport).GetField("myRunATEBtn", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(aForm);
+                typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(aRunAte, new object[] { System.EventArgs.Empty });
+                aTimer.Dispose();
+                Assert.Equal(ImportAssignmentsController.DefaultApertureTemplatesFile(), aOpened);
+            }
+        }
+
         [Fact]
         public void TheImportDialogRecognisesGerberAndExcellonFilesAndRefusesAFileOfNoKnownFormat()
         {
@@ -22,13 +66,7 @@ namespace GALDELIO.Tests.CPro2DBaseUI
                 using (var aDocument = new OccDocument())
                 using (var aForm = new FormImport())
                 {
-                    new Shell(aDocument);
-                    // the 2D base layer's settings, as its logic controller registers them
-                    foreach (Parameter2DBase aParameter in System.Enum.GetValues(typeof(Parameter2DBase)))
-                        GALDELIO.Core.UI.UILogicController.PreferencesController.RegisterParameter((int)aParameter, aParameter.ToString(), aParameter.ToString(), GALDELIO.Core.UI.Common.ParameterScope.Global);
-                    var aController = new ImportPreviewController(aForm);
-                    aController.Initialize(0);
-
+                    var aController = open(aDocument, aForm);
                     var aLoaded = aController.LoadFiles(new[] { aGerber, aDrill, aText });
 
                     Assert.Contains(aGerber, aLoaded);
