@@ -92,6 +92,7 @@ namespace GALDELIO.CPro2DBase.UI
             myApertureLists = new Dictionary<ApertureListDescriptorObject, IList<ApertureDescriptorObject>>(new ApertureListComparer());
             myLayerColors = new Dictionary<string, LayerColorDescriptor>();
             myLayerRenames = new Dictionary<string, string>();
+            myAdjustErrorFiles = new List<string>();
 
             // create progressable callback
             myProgressable = new ProgressableCallback();
@@ -123,6 +124,7 @@ namespace GALDELIO.CPro2DBase.UI
 
             myForm.InitEmpty();
             myForm.UndefinedFormat = new FormatDescriptor(string.Empty, CPro2DBaseConstants.ActRessources.GetItemStr(497));
+            myForm.ApertureListFormat = new FormatDescriptor(ImportAssignmentsController.ApertureListFormat, TranslationController.tr("DESCR_APERTURE_LIST", myForm));
             myForm.AutoFormat = new FormatDescriptor(ImportModel.AutoFormatName, CPro2DBaseConstants.ActRessources.GetItemStr(498));
             myForm.SelectApertureList = new ApertureListDescriptorObject(-1, CPro2DBaseConstants.ActRessources.GetItemStr(505), "");
 
