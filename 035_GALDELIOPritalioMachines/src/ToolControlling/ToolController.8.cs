@@ -5,6 +5,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
     using StateControlling;
     using GALDELIO.Core.Client.IContracts.Enumerations;
     using GALDELIO.Pritalio.Machines.SettingsManagement;
+    using GALDELIO.Core.ToolLibrary;
 
 
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
-namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
+namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
 {
     /// <summary>
     /// Result of one line-detection run: the lines found, whether the run succeeded and whether a

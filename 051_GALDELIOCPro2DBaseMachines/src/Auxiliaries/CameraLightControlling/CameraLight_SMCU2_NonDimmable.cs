@@ -1,14 +1,12 @@
 #region Imports
 
-using System.Windows.Forms;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Machines.Pritalio.Common;
-using GALDELIO.Machines.Pritalio.Machine;
-using GALDELIO.Machines.Pritalio.UI;
+using GALDELIO.Core.MotionIO.Enumerations;
+using GALDELIO.CPro2DBase.Machines.Controller;
 
 #endregion Imports
 
-namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
+namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.CameraLightControlling
 {
 	///<summary>
 	/// camera light class for cameras with SMCU2 non dimmable camera light
@@ -19,7 +17,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 		private const uint CameraLightPort = 23;
 
 		#region .ctor
-		public CameraLight_SMCU2_NonDimmable(PritalioController thePritalio): base (thePritalio)
+		public CameraLight_SMCU2_NonDimmable(Machine2D theMachine): base (theMachine)
 		{
 		}
 		#endregion .ctor
@@ -47,7 +45,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 			if(theValue_Percent > 0.001)
 				intVal = 1;
 			// Port value 1 means on and 0 means off.
-			Result result = m_Pritalio.SetIOPort(CameraLightPort, intVal);
+			Result result = m_Machine.SetIOPort((MotionIOConstants.DigitalPorts)CameraLightPort, intVal);
 			return result;
 		}
 		#endregion Implementation

@@ -1,10 +1,9 @@
-namespace GALDELIO.Machines.Pritalio.Auxiliaries
+namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.StatusLightControlling
 {
   #region Using Directives
 
-  using Machine;
-  using Common;
-  using Client.IContracts;
+  using GALDELIO.CPro2DBase.Machines.Controller;
+  using GALDELIO.CPro2DBase.Machines.Enumerations;
 
   #endregion
   
@@ -18,9 +17,9 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries
     /// <summary>
     /// Construction by port id. (I don't know why, that's this port order, it's simply the way it is.)
     /// </summary>
-    /// <param name="thePritalio"></param>
-    public StatusLight_SMCU2(PritalioController thePritalio)
-      : base(thePritalio)
+    /// <param name="theMachine"></param>
+    public StatusLight_SMCU2(Machine2D theMachine)
+      : base(theMachine)
     {
       // REMARK: When testing on machine, it may first seem, that the Port Numbering is wrongly designed,
       // but NO, it's the only correct way like that!

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.UI;
 
-namespace GALDELIO.Machines.Pritalio.UI
+namespace GALDELIO.Pritalio.Machines.UI
 {
     /// <summary>
     /// Shows a dialog for picking one of many strings.
