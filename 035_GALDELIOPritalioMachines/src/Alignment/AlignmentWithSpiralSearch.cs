@@ -1,3 +1,5 @@
+using ID = GALDELIO.Core.Client.IContracts.Enumerations.ID;
+using State = GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.CPro2DBase.Machines.Alignment;
 using GALDELIO.Core.CAAManager;
 using GALDELIO.Core.Client.IContracts.Enumerations;

@@ -1,3 +1,4 @@
+using ID = GALDELIO.Core.Client.IContracts.Enumerations.ID;
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -6,6 +6,7 @@
 
 #region Using directives
 
+using State = GALDELIO.Core.Client.IContracts.Enumerations.State;
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,3 +1,4 @@
+using State = GALDELIO.Core.Client.IContracts.Enumerations.State;
 namespace GALDELIO.Pritalio.Machines.Calibration;
 using System;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using State = GALDELIO.Core.Client.IContracts.Enumerations.State;
 using System;
 using System.IO.Ports;
 using GALDELIO.Pritalio.Machines.UI;

@@ -1,3 +1,4 @@
+using ID = GALDELIO.Core.Client.IContracts.Enumerations.ID;
 using GALDELIO.Core.CAAManager;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.Client.IContracts.Enumerations;

@@ -1,3 +1,5 @@
+using ID = GALDELIO.Core.Client.IContracts.Enumerations.ID;
+using State = GALDELIO.Core.Client.IContracts.Enumerations.State;
 using System;
 using System.Windows.Forms;
 

@@ -7,7 +7,7 @@ using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.Pritalio.Machines.Auxiliaries.PenController;
 using GALDELIO.Pritalio.Machines.UI;
-using GALDELIO.Pritalio.Machines.Properties;
+using Resources = GALDELIO.Pritalio.Machines.Properties.Resources;
 
 namespace GALDELIO.Pritalio.Machines.Calibration
 {

@@ -1,5 +1,7 @@
 #region Using Directives
 
+using ID = GALDELIO.Core.Client.IContracts.Enumerations.ID;
+using State = GALDELIO.Core.Client.IContracts.Enumerations.State;
 using System;
 using System.IO;
 using System.Runtime.CompilerServices;

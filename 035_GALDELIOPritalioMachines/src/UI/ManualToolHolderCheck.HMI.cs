@@ -1,5 +1,5 @@
 using GALDELIO.Core.UI.Common.CoreResources;
-using GALDELIO.Pritalio.Machines.Properties;
+using Resources = GALDELIO.Pritalio.Machines.Properties.Resources;
 
 namespace GALDELIO.Pritalio.Machines.UI
 {

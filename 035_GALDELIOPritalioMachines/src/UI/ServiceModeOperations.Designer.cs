@@ -1,6 +1,6 @@
 using GALDELIO.Core.UI.Common.CoreResources;
 using System.Windows.Forms;
-using GALDELIO.Pritalio.Machines.Properties;
+using Resources = GALDELIO.Pritalio.Machines.Properties.Resources;
 
 namespace GALDELIO.Pritalio.Machines.UI
 {

@@ -1,3 +1,4 @@
+using ID = GALDELIO.Core.Client.IContracts.Enumerations.ID;
 using System;
 using System.Linq;
 using System.IO;

@@ -1,3 +1,4 @@
+using State = GALDELIO.Core.Client.IContracts.Enumerations.State;
 using System.Diagnostics.CodeAnalysis;
 
 

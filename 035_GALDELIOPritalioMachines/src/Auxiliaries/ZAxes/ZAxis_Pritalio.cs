@@ -1,3 +1,4 @@
+using State = GALDELIO.Core.Client.IContracts.Enumerations.State;
 using System;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.MotionIO;

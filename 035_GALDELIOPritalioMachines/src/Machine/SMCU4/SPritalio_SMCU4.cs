@@ -1,3 +1,4 @@
+using State = GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.StatusLightControlling;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
