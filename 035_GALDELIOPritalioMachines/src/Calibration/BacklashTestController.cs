@@ -87,6 +87,31 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         { }
 
         /// <summary>
+        /// Controller for the backlash test with a configuration that overrides the default values.
+        /// </summary>
+        /// <param name="thePritalio">The pritalio controller.</param>
+        /// <param name="theConfig">The configuration; it is copied, so edits in the dialog do not reach the caller's object.</param>
+        public BacklashTestController(PritalioController thePritalio, BacklashTestConfig theConfig)
+            : base(thePritalio)
+        {
+            m_Configuration = theConfig == null ? new BacklashTestConfig() : theConfig.DeepCopy();
+
+            // The backlash always starts from the current machine settings.
+            m_Configuration.BacklashX_mm = m_Pritalio.PritalioSettings.BacklashX_mm;
+            m_Configuration.BacklashY_mm = m_Pritalio.PritalioSettings.BacklashY_mm;
+
+            m_IsScenarioRunning = false;
+            m_HasScenarioBeenAborted = false;
+            m_HasScenarioBeenExecuted = false;
+
+            m_Dialog = new BacklashTestForm(this);
+            m_Dialog.TestConfig = m_Configuration;
+            m_Dialog.FormClosing += Dialog_FormClosing;
+
+            m_PreviousBacklash = null;
+        }
+
+        /// <summary>
         /// Executes the steps before the dialog is shown.
         /// </summary>
         protected override void executePreShowSteps()

@@ -139,21 +139,21 @@ namespace GALDELIO.Pritalio.Machines.Machine {
             unchecked {
                 // The low bit of Position gates the whole update: when it is clear, the event is
                 // ignored unless the active Z axis is Z1.
-                if (theEventArgs.Position % 2 != 1 && m_ZAxis != AxisID.Z1)
+                if (theEventArgs.Position % 2 != 1 && m_ZAxis.ZAxisCode != AxisID.Z1)
                     return;
 
                 if (this.WorkingPlane != null) 
                     this.WorkingPlane.ZCoordinate = -(theEventArgs.Value / 1000.0);
                 
-                if (m_ZAxis == AxisID.Z) {
+                if (m_ZAxis.ZAxisCode == AxisID.Z) {
                     if (m_SpindleMotor is SpindleMotor_SMCU2_HX)
                         this.m_SpindleMotor.ActualSpindleSpeed = theEventArgs.SpindleSpeed;
                 } else if (this.Plotter != null)
                     this.Plotter.Z1Shift = -(theEventArgs.Value / 1000.0);
                 
-                if (m_ZAxis1 == AxisID.Z) {
+                if (m_ZAxis1.ZAxisCode == AxisID.Z) {
                     this.Plotter.Z1Shift = theEventArgs.Value / 1000.0;
-                } else if (m_ZAxis == AxisID.Z1) {
+                } else if (m_ZAxis.ZAxisCode == AxisID.Z1) {
                     this.Plotter.ZBasis = theEventArgs.Value / 1000.0;
 
                 }
