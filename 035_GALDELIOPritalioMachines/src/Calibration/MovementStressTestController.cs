@@ -348,7 +348,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         /// <returns>true, if stress test was completed without errors</returns>
         public Result RunScenario()
         {
-            ProcessingMode previousProcessingMode = this.CPro.ProcessingMode;
+            ProcessingMode previousProcessingMode = this.Pritalio.ProcessingMode;
 
             // A second call during a run returns Busy. It still falls through to the common
             // cleanup below, which resets the mode and the executing flag.
@@ -366,7 +366,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
                 if (this.m_Config.SwitchOffCamera)
                 {
-                    this.CPro.Camera.CloseCamera();
+                    this.Pritalio.Camera.CloseCamera();
                 }
                 MovementStressTestConfig.MovementStressTestType type = this.m_Config.StressTestType;
 
@@ -392,20 +392,20 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 this.updateView();
                 // The processing mode is restored even if the test ended early. Both tests leave
                 // the machine in Manual or Automatic mode.
-                this.CPro.ProcessingMode = previousProcessingMode;
+                this.Pritalio.ProcessingMode = previousProcessingMode;
                 this.m_IsCurrentlyExecuting = false;
 
                 if (this.m_Config.SwitchOffCamera)
                 {
                     // The camera is reopened only if it was closed for this run.
-                    this.CPro.Camera.ShowCameraDialog(this.CPro.MainApplicationForm, true);
+                    this.Pritalio.Camera.ShowCameraDialog(this.Pritalio.MainApplicationForm, true);
                 }
             }
 
             // The same mode restore and flag reset are repeated here, so the Busy path also ends
             // in this state.
             this.updateView();
-            this.CPro.ProcessingMode = previousProcessingMode;
+            this.Pritalio.ProcessingMode = previousProcessingMode;
             this.m_IsCurrentlyExecuting = false;
             this.updateView();
             return this.m_FunctionResult;
@@ -429,11 +429,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     // the last instruction of a round is executed in automatic mode, all others in manual mode
                     if (this.m_OperationInCurrentRound < this.m_Config.Instructions.Count - 1)
                     {
-                        this.CPro.ProcessingMode = ProcessingMode.Manual;
+                        this.Pritalio.ProcessingMode = ProcessingMode.Manual;
                     }
                     else
                     {
-                        this.CPro.ProcessingMode = ProcessingMode.Automatic;
+                        this.Pritalio.ProcessingMode = ProcessingMode.Automatic;
                     }
 
                     // Undefined entries are skipped, but they still use up their place in the
@@ -466,7 +466,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         private void executeMillingStressTest()
         {
             // Only a milling tool may be used
-            if (!ToolTypeExtensions.IsMillingTool(this.CPro.Pen.CurrentToolType))
+            if (!ToolTypeExtensions.IsMillingTool(this.Pritalio.Pen.CurrentToolType))
             {
                 UIHelper.ShowServiceInfo(this.m_Dialog, Messages.MsgNoMillingTool);
                 return;
@@ -481,7 +481,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             }
 
             // Moves Z-Axis to save height
-            this.m_FunctionResult = this.CPro.ZAxis.MoveAbsZ(0.0);
+            this.m_FunctionResult = this.Pritalio.ZAxis.MoveAbsZ(0.0);
             if (this.m_FunctionResult != Result.OK)
             {
                 string ZAxisFailed = string.Format(Messages.MillPolyResultError, this.m_FunctionResult);
@@ -491,7 +491,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             }
 
             // Moves to initial position (first point in polygon)
-            this.m_FunctionResult = this.CPro.Movement.MoveAbs(this.m_Config.MillingPolygon[0]);
+            this.m_FunctionResult = this.Pritalio.Movement.MoveAbs(this.m_Config.MillingPolygon[0]);
             if (this.m_FunctionResult != Result.OK)
             {
                 string StartPositionFailed = string.Format(Messages.StartPos, this.m_FunctionResult);
@@ -501,8 +501,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             }
 
             // Starts Spindle motor
-            long rotation = this.CPro.PritalioSettings.DefaultRotationForCurrentTool_rpm;
-            this.m_FunctionResult = this.CPro.SpindleMotor.SetRotation(rotation);
+            long rotation = this.Pritalio.PritalioSettings.DefaultRotationForCurrentTool_rpm;
+            this.m_FunctionResult = this.Pritalio.SpindleMotor.SetRotation(rotation);
             if (this.m_FunctionResult != Result.OK)
             {
                 string StartSpindleMotorFailed = string.Format(Messages.SpindleMotorStartError, this.m_FunctionResult);
@@ -512,7 +512,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             }
 
             // Switches on the vacuum - an aborted request does not stop the test
-            this.m_FunctionResult = this.CPro.VacuumCleaner.SetVacuumStatus(ExhaustState.On);
+            this.m_FunctionResult = this.Pritalio.VacuumCleaner.SetVacuumStatus(ExhaustState.On);
             // An Aborted vacuum request is accepted and the test continues. Any other failure
             // stops the test.
             if (this.m_FunctionResult != Result.OK && this.m_FunctionResult != Result.Aborted)
@@ -524,7 +524,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             }
 
             // Opens Pen at the start position
-            this.m_FunctionResult = this.CPro.Pen.SetPenState(PenState.Down);
+            this.m_FunctionResult = this.Pritalio.Pen.SetPenState(PenState.Down);
             if (this.m_FunctionResult != Result.OK)
             {
                 string PenOpenFailed = string.Format(Messages.PenOpenFailed, this.m_FunctionResult);
@@ -552,7 +552,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     while (true)
                     {
                         this.updateView();
-                        this.CPro.ProcessingMode = ProcessingMode.Manual;
+                        this.Pritalio.ProcessingMode = ProcessingMode.Manual;
 
                         // Each round visits every polygon point in order from index 0. The first
                         // point was already reached before the loop starts, so each round begins
@@ -560,7 +560,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         Point2D newPosition = this.m_Config.MillingPolygon[this.m_OperationInCurrentRound];
                         if (newPosition != null)
                         {
-                            this.m_FunctionResult = this.CPro.Movement.MoveAbs(newPosition);
+                            this.m_FunctionResult = this.Pritalio.Movement.MoveAbs(newPosition);
                             if (this.m_FunctionResult != Result.OK)
                             {
                                 string MillingFailedMessage = string.Format(
@@ -597,13 +597,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             finally
             {
                 // Terminate the milling test: synchronize the machine, lift the pen, switch off spindle and vacuum and move Z to save height
-                this.m_FunctionResult = this.CPro.SynchronizeMachine();
+                this.m_FunctionResult = this.Pritalio.SynchronizeMachine();
                 this.updateView();
 
-                this.m_FunctionResult = this.CPro.Pen.SetPenState(PenState.Up);
+                this.m_FunctionResult = this.Pritalio.Pen.SetPenState(PenState.Up);
                 // The spindle is switched off only after the pen is up.
-                this.m_FunctionResult = this.CPro.SpindleMotor.SwitchOff(false, true);
-                this.m_FunctionResult = this.CPro.ZAxis.MoveAbsZ(0.0);
+                this.m_FunctionResult = this.Pritalio.SpindleMotor.SwitchOff(false, true);
+                this.m_FunctionResult = this.Pritalio.ZAxis.MoveAbsZ(0.0);
             }
         }
         #endregion
