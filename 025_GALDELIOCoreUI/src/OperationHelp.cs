@@ -458,5 +458,16 @@ namespace GALDELIO.Core.UI
         }
 
         #endregion
+
+        private readonly Dictionary<int, string> myHelpItems = new Dictionary<int, string>();
+
+        /// <summary>
+        /// Registers the help entry of an operation under its menu text key.
+        /// </summary>
+        public void addHelpItem(IOperationController theOperation, string theMenuKey)
+        {
+            if (theOperation != null)
+                myHelpItems[theOperation.ID] = theMenuKey;
+        }
     }
 }

@@ -1247,5 +1247,16 @@ namespace GALDELIO.Core.UI
 
         private delegate IOperationController GetOperationDelegate(int theOperationID, bool theForceCreate);
         private delegate bool StartDelegate(int theOperationID, object theParameter);
+
+        /// <summary>
+        /// Puts theItem into the toolbar in front of the button of the given operation; nothing
+        /// happens while no toolbar holds that operation.
+        /// </summary>
+        public void AddOperation(int theOperationId, ToolStripItem theItem)
+        {
+            ToolStripItem aButton = UILogicController.ToolStripCustomizer == null ? null : UILogicController.ToolStripCustomizer.GetToolStripItem(theOperationId);
+            if (aButton != null && aButton.Owner != null)
+                aButton.Owner.Items.Insert(aButton.Owner.Items.IndexOf(aButton), theItem);
+        }
     }
 }

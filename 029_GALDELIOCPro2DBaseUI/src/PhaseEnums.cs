@@ -72,6 +72,8 @@ namespace GALDELIO.CPro2DBase.UI
 		Milling25DBottom = 83,
 		Process25DTop = 85,
 		Process25DBottom = 86,
+		StandardFiducial = 87,
+		RFID = 88,
 	}
 	#endregion
 

@@ -307,7 +307,7 @@ namespace GALDELIO.CPro2DBase.UI
             // Direct cast, so an operation of another type under this id throws instead of
             // yielding null.
             GALDELIO.Core.UI.OperationHelp helpOp = (GALDELIO.Core.UI.OperationHelp)myOperationStack.GetOperation((int)OperationID.Help);
-            helpOp.addHelpItem(myOperationStack.GetOperation((int)OperationId.MoveContours), GALDELIO.CPro2DBase.OCC.Algo.Resources.MenuMoveContourKey);
+            helpOp.addHelpItem(myOperationStack.GetOperation((int)OperationID.CopyMove), myOperationStack.OperationLocalizationKey((int)OperationID.CopyMove));
 
 			// edit the path for loading user defined template files
 			copyUserFiles();

@@ -20,5 +20,25 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
         protected abstract void executeSpiralSearch();
         protected abstract void pickOverlayColor();
         protected abstract void setCurrentHeightAsFocusHeight();
+
+        /// <summary>
+        /// Runs a camera-dialog action that this layer has a step for; other actions are left to the
+        /// machine's controller.
+        /// </summary>
+        public virtual void ExecuteOperation(CameraDialogActions theOperation)
+        {
+            switch (theOperation)
+            {
+                case CameraDialogActions.ExecuteSpiralSearch:
+                    executeSpiralSearch();
+                    break;
+                case CameraDialogActions.SetOverlayColor:
+                    pickOverlayColor();
+                    break;
+                case CameraDialogActions.SetCurrentHeightAsFocusHeight:
+                    setCurrentHeightAsFocusHeight();
+                    break;
+            }
+        }
     }
 }
