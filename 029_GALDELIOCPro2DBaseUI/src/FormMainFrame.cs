@@ -974,5 +974,17 @@ namespace GALDELIO.CPro2DBase.UI
 
         #endregion
 
+        private ViewBar myViewBar;
+
+        /// <summary>The tool bar of the 2D view.</summary>
+        public ViewBar ViewBar
+        {
+            get
+            {
+                if (myViewBar == null)
+                    myViewBar = new ViewBar(ViewFrame2D.Toolstrip);
+                return myViewBar;
+            }
+        }
     }
 }

@@ -268,6 +268,11 @@ namespace GALDELIO.CPro2DBase.UI
         /// The machine's helper for the material parameters operation.
         /// </summary>
         public abstract OperationMaterialParametersHelper OperationMaterialParametersHelperObject(OperationMaterialParameters theOperation);
+
+        /// <summary>
+        /// Whether a job is being streamed to the machine; the machine layer sets it while it processes.
+        /// </summary>
+        public bool IsStreamingActive { get; set; }
     }
 
     #endregion

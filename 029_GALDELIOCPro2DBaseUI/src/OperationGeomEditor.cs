@@ -1407,5 +1407,11 @@ namespace GALDELIO.CPro2DBase.UI
         {
             get { return myChildOperationStarted; }
         }
+
+        /// <summary>Whether the editor is only open for editing: no point action pending and no geometry being created.</summary>
+        public bool IsEdit3D
+        {
+            get { return myActivePointID == -1 && !myChildOperationStarted; }
+        }
     }
 }

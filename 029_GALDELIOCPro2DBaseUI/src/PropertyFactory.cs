@@ -35,5 +35,8 @@ namespace GALDELIO.CPro2DBase.UI
             }
             return base.GetProperties(theObjectIDs);
         }
+
+        /// <summary>The curve precision (sample time) of the geometry editor, kept for the property panel.</summary>
+        public double SampleTime { get; set; }
     }
 }

@@ -333,7 +333,7 @@ namespace GALDELIO.CPro2DBase.UI
          aGeomEditor = (OperationGeomEditor)myOperationStack.GetOperation(1025, false);
          if (aGeomEditor != null)
          {
-            aGeomEditor.SampleTime = aSampleTime;
+            aGeomEditor.SetPrecision(aSampleTime);
             // Only a positive limit replaces the editor's maximum object count; zero or a negative
             // value keeps the current setting.
             if (aNumVal > 0)
@@ -359,5 +359,99 @@ namespace GALDELIO.CPro2DBase.UI
          this.showHideConductors();
       }
         #endregion Methods
+
+      private readonly System.Collections.Generic.Dictionary<ViewType, object> myViewHandlers = new System.Collections.Generic.Dictionary<ViewType, object>();
+      private readonly ViewActivator myViewActivator = new ViewActivator();
+
+      /// <summary>Keeps which graphic view is the active one.</summary>
+      public ViewActivator ViewActivator
+      {
+         get { return myViewActivator; }
+      }
+
+      /// <summary>
+      /// Creates the handler of a view from its type name, handing it this controller; null when the type is not found.
+      /// </summary>
+      protected static object CreateViewHandler(string theTypeName, UILogicController theController)
+      {
+         Type aType = Type.GetType(theTypeName);
+         return aType == null ? null : Activator.CreateInstance(aType, theController);
+      }
+
+      /// <summary>
+      /// Registers the handler of a view type.
+      /// </summary>
+      protected void SetViewHandler(ViewType theViewType, object theHandler)
+      {
+         myViewHandlers[theViewType] = theHandler;
+      }
+
+      /// <summary>
+      /// Brings the views up to date with the new document.
+      /// </summary>
+      protected virtual void updateDocumentViews()
+      {
+         this.updateView2D();
+         this.updateView3D();
+         this.UpdateMachiningView();
+      }
+
+      /// <summary>
+      /// Creates and draws the machine presentations (areas) of a machining view.
+      /// </summary>
+      protected virtual void initViewController(ViewController theViewController)
+      {
+         this.createPresentationsMachineView(theViewController);
+         this.drawPresentationsMachineView(theViewController);
+      }
+
+      /// <summary>
+      /// Shows or hides the conductor (geometry) objects in the geometry list when the preference changed.
+      /// </summary>
+      protected virtual void showHideConductors()
+      {
+         bool aShow = Convert.ToBoolean(GetDefaultParameterValue((int)Parameter2DBase.ShowGeomInDataView));
+         if (myPrefController.IsValueFound(null, (int)Parameter2DBase.ShowGeomInDataView))
+            aShow = myPrefController.GetBoolValue(null, (int)Parameter2DBase.ShowGeomInDataView);
+         if (aShow == myPreviousShowConductors)
+            return;
+         myPreviousShowConductors = aShow;
+         if (Document != null)
+         {
+            foreach (IDisplayView aView in myDisplayController.DisplayViews(ViewType.GeometryList))
+               aView.EraseAll();
+            DisplayNewObjects(null, new GALDELIO.Core.IContracts.EventArgs.ObjectCollectionEventArgs(((IDocument)Document).GetObjects(ObjectType.Geom25)));
+         }
+      }
+
+      /// <summary>
+      /// Hands a stored preference to a view's settings under its id.
+      /// </summary>
+      protected void applyPreferences(System.Collections.Generic.IDictionary<int, object> theSettings, int theParameter)
+      {
+         if (myPrefController.IsValueFound(null, theParameter))
+            theSettings[theParameter] = myPrefController.GetStringValue(null, theParameter);
+      }
+
+      /// <summary>
+      /// Sets the caption of the docking window that holds a view.
+      /// </summary>
+      protected void setViewCaption(System.Windows.Forms.Control theView, string theCaption)
+      {
+         for (System.Windows.Forms.Control aControl = theView; aControl != null; aControl = aControl.Parent)
+         {
+            if (aControl is TD.SandDock.DockControl)
+            {
+               aControl.Text = theCaption;
+               return;
+            }
+         }
+      }
+
+      /// <summary>Set while an operation works on objects internally.</summary>
+      public bool IsInternalOperation { get; set; }
+
+      /// <summary>Whether objects that an internal operation creates are shown.</summary>
+      public bool EnableShowObjects { get; set; }
     }
 }

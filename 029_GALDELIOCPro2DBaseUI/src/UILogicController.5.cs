@@ -236,7 +236,7 @@ namespace GALDELIO.CPro2DBase.UI
             if (SystemFunctions.IsTestRunning == false)
             {
                 // Each rectangle is passed as MinX, MinY, MaxX, MaxY in this order.
-                theRectangle = myMachineController.MachineParameters.GetMaxWorkingArea();
+                theRectangle = myMachineController.MachineArea.ToRect2D();
                 machineBorderColor = myPrefController.GetColorValue(null, "<unreadable>");
                 theView2D.DisplayerPrimitives.DisplayTemporary(myMaxWorkAreaPrsID, new List<double>() { theRectangle.XMin, theRectangle.YMin, theRectangle.XMax, theRectangle.YMax }, machineBorderColor);
 

@@ -74,12 +74,12 @@ namespace GALDELIO.CPro2DBase.UI
 
       // The preference overrides the default only when a stored value exists.
       bool aGroupGeomObjects = Convert.ToBoolean(GetDefaultParameterValue(
-        (int)ParamKey.GEOM_DATAVIEW_GROUP_SHOW));
+        (int)Parameter2DBase.ShowGeomInDataView));
 
-      if (PreferencesController.IsValueFound(null, (int)ParamKey.GEOM_DATAVIEW_GROUP_SHOW))
+      if (PreferencesController.IsValueFound(null, (int)Parameter2DBase.ShowGeomInDataView))
       {
         aGroupGeomObjects = PreferencesController.GetBoolValue(null,
-          (int)ParamKey.GEOM_DATAVIEW_GROUP_SHOW);
+          (int)Parameter2DBase.ShowGeomInDataView);
       }
 
       #region Geom Groups
@@ -397,7 +397,7 @@ namespace GALDELIO.CPro2DBase.UI
       {
         // The operation result is not used; only the pure-virtual filter decides which tools are
         // returned.
-        OperationStack.GetOperation((int)ParamKey.OPERATION_KEY_TOOL_LIST_PROGRESSBAR);
+        OperationStack.GetOperation((int)OperationID.ToolLibrary);
         foreach (int aToolID in theTypeToObjs[ObjectType.Tool])
         {
           if (aToolModel.IsPureVirtualTool(aToolID) == theIsPureVirtual)

@@ -373,7 +373,7 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
         // and format but no geometry, and saving it brings the file's group and layer into the
         // document with the import properties that a reimport reads back.
         public const string AutoFormatName = "AUTO";
-        private const string KeyImportFile = "ImportFile", KeyImportFormat = "ImportFormat", KeyImportLayer = "ImportLayer", KeyImportApertureList = "ImportApertureList";
+        private const string KeyImportFile = "ImportFile", KeyImportFormat = "ImportFormat", KeyImportLayer = "ImportLayer", KeyImportApertureList = "ImportApertureList", KeyImportFileTime = "ImportFileTime";
         private static readonly System.Collections.Generic.Dictionary<IntPtr, string[]> ourDataModels = new System.Collections.Generic.Dictionary<IntPtr, string[]>();
         private string mySchemaPath;
 
@@ -519,6 +519,16 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
             if (anArray.Length > 0)
                 System.Runtime.InteropServices.Marshal.Copy(theModel.ObjectsList, anArray, 0, anArray.Length);
             return new System.Collections.Generic.List<int>(anArray);
+        }
+
+        /// <summary>
+        /// Stores the time (ticks, as text) of the imported file's last change on its importer, so that a later change is seen.
+        /// </summary>
+        public void SetFileCreationTime(int theImporterID, string theTime)
+        {
+            GALDELIO.Core.OCC.UnmanagedCommon.NativeObject anImporter = getObject(theImporterID, GALDELIO.Core.IContracts.ObjectType.Importer);
+            if (anImporter != null)
+                setValue(anImporter, KeyImportFileTime, theTime);
         }
     }
 }

@@ -62,5 +62,13 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
         }
 
         protected abstract CameraOperationController2DBase createCameraOpController();
+
+        /// <summary>The length unit in which the camera parameters are shown and entered.</summary>
+        public GALDELIO.Core.Utility.LengthUnits CameraParametersLengthUnit { get; private set; }
+
+        public void SetCameraParametersLengthUnit(GALDELIO.Core.Utility.LengthUnits theLengthUnit)
+        {
+            CameraParametersLengthUnit = theLengthUnit;
+        }
     }
 }

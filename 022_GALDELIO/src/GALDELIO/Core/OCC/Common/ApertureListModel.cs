@@ -190,5 +190,28 @@ namespace GALDELIO.Core.OCC.Common
 				removed.Add(theApertureListID);
 			return removed;
 		}
+
+		/// <summary>
+		/// Gets the primary aperture of an aperture: the one it is linked to as its primary, else the aperture itself.
+		/// </summary>
+		public int GetPrimaryAperture(int theApertureID)
+		{
+			NativeObject aperture = getObject(theApertureID, GALDELIO.Core.IContracts.ObjectType.ApertureObject);
+			if (aperture == null)
+			{
+				return InvalidID;
+			}
+			int primary = aperture.GetLink("PrimaryAperture");
+			return primary != InvalidID ? primary : theApertureID;
+		}
+
+		/// <summary>
+		/// Gets the secondary aperture of a primary aperture: the first aperture linked to it as its primary; InvalidID when none is.
+		/// </summary>
+		public int GetSecondaryAperture(int thePrimaryApertureID)
+		{
+			System.Collections.Generic.IList<int> secondaries = checkModelValidity() ? Document.Native.GetLinked("PrimaryAperture", thePrimaryApertureID) : null;
+			return secondaries != null && secondaries.Count > 0 ? secondaries[0] : InvalidID;
+		}
 	}
 }

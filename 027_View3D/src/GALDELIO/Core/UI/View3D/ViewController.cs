@@ -1672,5 +1672,52 @@ namespace GALDELIO.Core.UI.View3D
 		{
 			return myType;
 		}
+
+		// View settings the stand-in renderer does not draw: the view controller keeps them as set.
+		public bool DeleteAndMoveEnabled { get; set; }
+
+		public bool IsActive { get; set; }
+
+		public IDictionary<int, object> ViewSettings { get; } = new Dictionary<int, object> ();
+
+		public IDictionary<int, object> OverlaySettings { get; } = new Dictionary<int, object> ();
+
+		public bool IsXRayProjection { get; private set; }
+		public double XRayFrontOffset { get; private set; }
+		public double XRayBackOffset { get; private set; }
+		public int XRayLevels { get; private set; }
+		public Color XRayBackColor { get; private set; }
+		public Color XRayFrontColor { get; private set; }
+
+		public void XRayProjection (bool theIsEnabled, double theFrontOffset, double theBackOffset, int theLevels, Color theBackColor, Color theFrontColor)
+		{
+			IsXRayProjection = theIsEnabled;
+			XRayFrontOffset = theFrontOffset;
+			XRayBackOffset = theBackOffset;
+			XRayLevels = theLevels;
+			XRayBackColor = theBackColor;
+			XRayFrontColor = theFrontColor;
+		}
+
+		public bool IsLayersAsOverlays { get; private set; }
+
+		public void ManageLayersAsOverlays (bool theIsEnabled)
+		{
+			IsLayersAsOverlays = theIsEnabled;
+		}
+
+		public bool IsAntialiasing { get; private set; }
+
+		public void Antialiasing (bool theIsEnabled)
+		{
+			IsAntialiasing = theIsEnabled;
+		}
+
+		public bool IsAllTransparentObjects { get; private set; }
+
+		public void DisplayedAllTransparentObjects (bool theIsAllTransparent)
+		{
+			IsAllTransparentObjects = theIsAllTransparent;
+		}
 	}
 }
