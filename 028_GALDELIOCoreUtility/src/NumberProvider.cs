@@ -619,9 +619,9 @@ namespace GALDELIO.Core.Utility {
             if( mySuppressTrailingZeros )
                 defaultChar = '#';
 
-            // With precision 3, this yields "{0}.###{1}" when trailing zeros are suppressed and
-            // "{0}.000{1}" otherwise. Precision 0 or less yields "{0}{1}".
-            return "{0}" + ( thePrecision > 0 ? "." + new string( defaultChar, thePrecision ) : "" ) + "{1}";
+            // With precision 3, this yields "{0:0.###}" when trailing zeros are suppressed and
+            // "{0:0.000}" otherwise. Precision 0 or less yields "{0:0}".
+            return "{0:0" + ( thePrecision > 0 ? "." + new string( defaultChar, thePrecision ) : "" ) + "}";
         }
 
         /// <summary>

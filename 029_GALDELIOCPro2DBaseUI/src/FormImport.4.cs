@@ -33,24 +33,24 @@ namespace GALDELIO.CPro2DBase.UI
 			ApertureDescriptorObject ap = theRow.Tag as ApertureDescriptorObject;
 			if(ap == null)
 				return;
-			theRow.Cells["Name"].Value = ap.Name;
+			theRow.Cells[myApertureNameColumn.Index].Value = ap.Name;
 			// ShapeType and ApertureMode are used as indexes into the image and name arrays, so
 			// each enum value must have an entry in those arrays.
-			theRow.Cells["Bitmap"].Value = ApertureTypeImages[(int)ap.Type];
-			theRow.Cells["Type"].Value = ApertureTypeNames[(int)ap.Type];
-			theRow.Cells["ModeIcon"].Value = ApertureModeImages[(int)ap.Mode];
-			theRow.Cells["Mode"].Value = ApertureModeNames[(int)ap.Mode];
-			theRow.Cells["Angle"].Value =  NumberProvider.DoubleToString(ap.Rotation, MeasureType.Angle) ;
+			theRow.Cells[myApertureTypeColumn.Index].Value = ApertureTypeImages[(int)ap.Type];
+			theRow.Cells[myApertureTypeColumn.Index].ToolTipText = ApertureTypeNames[(int)ap.Type];
+			theRow.Cells[myApertureModeColumn.Index].Value = ApertureModeImages[(int)ap.Mode];
+			theRow.Cells[myApertureModeColumn.Index].ToolTipText = ApertureModeNames[(int)ap.Mode];
+			theRow.Cells[myApertureRotateColumn.Index].Value =  NumberProvider.DoubleToString(ap.Rotation, MeasureType.Angle) ;
 			int i = 1;
 			if((ap.Dimension != null) && (ap.Dimension.Count > 0)) {
 				foreach(double v in ap.Dimension) {
-					theRow.Cells["Dim" + i.ToString()].Value = NumberProvider.DoubleToString(v, MeasureType.Length);
+					theRow.Cells["myApertureDataColumn" + i.ToString()].Value = NumberProvider.DoubleToString(v, MeasureType.Length);
 					++i;
 				}
 			}
 			// fill remaining dimension columns with nothing
 			while(i < 5) {
-				theRow.Cells["Dim" + i.ToString()].Value = string.Empty;
+				theRow.Cells["myApertureDataColumn" + i.ToString()].Value = string.Empty;
 				++i;
 			}
 		}

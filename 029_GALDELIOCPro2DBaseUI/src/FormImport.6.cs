@@ -90,17 +90,17 @@ namespace GALDELIO.CPro2DBase.UI
 
             // Rows without a Tag or without a shape are treated as having no aperture to edit, so
             // the editor page is hidden for them.
-            if ((row != null) && (row.Tag != null) && !string.IsNullOrEmpty(row.Cells[Resources.Application.Shape].Value as string))
+            if ((row != null) && (row.Tag != null) && !string.IsNullOrEmpty(row.Cells[myApertureTypeColumn.Index].ToolTipText))
             {
                 ApertureDefinitionPanel.Aperture ad = new ApertureDefinitionPanel.Aperture();
-                ad.Type = row.Cells[Resources.Application.Shape].Value as string;
+                ad.Type = row.Cells[myApertureTypeColumn.Index].ToolTipText;
                 // StringToDouble writes through out parameters, so a cell that cannot be parsed
                 // still overwrites the field with whatever value the call leaves there.
-                NumberProvider.StringToDouble(row.Cells[Resources.Application.Rotate].Value as string, out ad.Rotate);
-                NumberProvider.StringToDouble(row.Cells[Resources.Application.Dimension1].Value as string, out ad.A);
-                NumberProvider.StringToDouble(row.Cells[Resources.Application.Dimension2].Value as string, out ad.B);
-                NumberProvider.StringToDouble(row.Cells[Resources.Application.Dimension3].Value as string, out ad.C);
-                NumberProvider.StringToDouble(row.Cells[Resources.Application.Dimension4].Value as string, out ad.D);
+                NumberProvider.StringToDouble(row.Cells[myApertureRotateColumn.Index].Value as string, out ad.Rotate);
+                NumberProvider.StringToDouble(row.Cells[myApertureDataColumn1.Index].Value as string, out ad.A);
+                NumberProvider.StringToDouble(row.Cells[myApertureDataColumn2.Index].Value as string, out ad.B);
+                NumberProvider.StringToDouble(row.Cells[myApertureDataColumn3.Index].Value as string, out ad.C);
+                NumberProvider.StringToDouble(row.Cells[myApertureDataColumn4.Index].Value as string, out ad.D);
 
                 myAperturePage.Value = ad;
 

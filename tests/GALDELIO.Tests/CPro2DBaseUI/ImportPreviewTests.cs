@@ -81,5 +81,24 @@ namespace GALDELIO.Tests.CPro2DBaseUI
                 Directory.Delete(aDir, true);
             }
         }
+
+        [Fact]
+        public void TheImportDialogListsAFilesApertureWithItsNameRotationAndSizes()
+        {
+            using (var aForm = new FormImport())
+            {
+                var aAperture = new GALDELIO.CPro2DBase.OCC.Algo.ApertureDescriptorObject(1, "D10", GALDELIO.CPro2DBase.OCC.Algo.ApertureType.RECTANGLE,
+                    GALDELIO.CPro2DBase.OCC.Algo.ApertureMode.FLASH, false, 90.0, new System.Collections.Generic.List<double> { 2.0, 1.0 }, 1, null);
+                aForm.DisplayApertures(new[] { aAperture });
+
+                var aTable = (DataGridView)typeof(FormImport).GetField("myApertureTable", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(aForm);
+                DataGridViewRow aRow = aTable.Rows[0];
+                Assert.Equal("D10", aRow.Cells["myApertureNameColumn"].Value);
+                Assert.Equal(GALDELIO.Core.Utility.NumberProvider.DoubleToString(90.0, GALDELIO.Core.Utility.MeasureType.Angle), aRow.Cells["myApertureRotateColumn"].Value);
+                Assert.Equal(GALDELIO.Core.Utility.NumberProvider.DoubleToString(2.0, GALDELIO.Core.Utility.MeasureType.Length), aRow.Cells["myApertureDataColumn1"].Value);
+                Assert.Equal(GALDELIO.Core.Utility.NumberProvider.DoubleToString(1.0, GALDELIO.Core.Utility.MeasureType.Length), aRow.Cells["myApertureDataColumn2"].Value);
+                Assert.Equal(string.Empty, aRow.Cells["myApertureDataColumn3"].Value);
+            }
+        }
     }
 }
