@@ -74,6 +74,12 @@ namespace GALDELIO.Tests.CPro2DBaseUI
                     Assert.DoesNotContain(aText, aLoaded);
                     Assert.True(new FileDescriptor(aGerber, aForm.GetFileFormat(aGerber)).IsGerber);
                     Assert.True(new FileDescriptor(aDrill, aForm.GetFileFormat(aDrill)).IsExcellon);
+
+                    // importing hands the file to the kernel, which brings its group and layer into the document
+                    string aTime;
+                    Assert.True(aController.ImportFile(new FileDescriptor(aGerber, aForm.GetFileFormat(aGerber)), out aTime));
+                    Assert.Contains(aDocument.GetObjects(GALDELIO.Core.IContracts.ObjectType.GroupObject), anID => aDocument.GetObjectName(anID) == "top.gbr");
+                    Assert.NotEmpty(aDocument.GetObjects(GALDELIO.Core.IContracts.ObjectType.LayerObject));
                 }
             }
             finally
