@@ -503,6 +503,13 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
             theLayerNames = null;
         }
 
+        public void SetFileCreationTime(int theImporterID, string theTime)
+        {
+            GALDELIO.Core.OCC.UnmanagedCommon.NativeObject anImporter = checkModelValidity() ? Document.Native.GetObject(theImporterID) : null;
+            if (anImporter != null)
+                setValue(anImporter, "ImportFileTime", theTime);
+        }
+
         public int GetBoundGroup(int theGroupID)
         {
             return 0;
