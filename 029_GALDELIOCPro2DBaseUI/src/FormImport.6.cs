@@ -239,7 +239,7 @@ namespace GALDELIO.CPro2DBase.UI
             DataGridViewRow row = ((myApertureTable.SelectedRows != null) && (myApertureTable.SelectedRows.Count > 0)) ? myApertureTable.SelectedRows[0] : null;
             // Uses the same row check as the selection handler, so edits only reach a row that has
             // a descriptor in its Tag.
-            if ((row == null) || (row.Tag == null) || string.IsNullOrEmpty(row.Cells[Resources.Application.Shape].Value as string))
+            if ((row == null) || (row.Tag == null) || string.IsNullOrEmpty(row.Cells[myApertureTypeColumn.Index].ToolTipText))
             {
                 return;
             }
