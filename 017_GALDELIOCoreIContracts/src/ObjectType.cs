@@ -164,7 +164,13 @@ namespace GALDELIO.Core.IContracts
         AssignmentList = GroupObject,
         Application = ToolObject,
         // Name under which the import preview (029) names the toolpaths it checks.
-        ToolpathModel = ToolpathObject
+        ToolpathModel = ToolpathObject,
+        // Kinds the geometry operations (029) name that had no value.
+        Dip = Alaz + 1,
+        SOAP_ARC,
+        SOAP_CIRCLE,
+        SOAP_ELLIPSE,
+        PARTITION
         #endregion
     }
 }

@@ -126,11 +126,11 @@ namespace GALDELIO.CPro2DBase.UI
             // slot.
             if (operationView.IsFirstObjectSelected)
             {
-                list.Add(operationView.FirstObject.ID);
+                list.Add(((BaseDescriptorObject)operationView.FirstObject).ID);
             }
             else
             {
-                list.Add(operationView.SecondObject.ID);
+                list.Add(((BaseDescriptorObject)operationView.SecondObject).ID);
             }
             processSelected(list);
         }

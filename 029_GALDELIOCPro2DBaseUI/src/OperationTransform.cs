@@ -114,6 +114,8 @@ namespace GALDELIO.CPro2DBase.UI
 
                 return BRepType.Vertex != myBRepModel.GetType(theObjectId);
             }
+
+            private BRepModel myBRepModel = new BRepModel(null);
         }
     }
 }

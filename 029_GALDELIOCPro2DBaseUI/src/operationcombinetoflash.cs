@@ -8,7 +8,7 @@ using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.IContracts.EventArgs;
 using GALDELIO.CPro2DBase.OCC.Algo;
-using BaseDescriptorObject = GALDELIO.Core.OCC.Common.BaseDescriptorObject;
+using BaseDescriptorObject = GALDELIO.Core.Utility.BaseDescriptorObject;
 using GALDELIO.Core.Utility.EventArgs;
 using EventArgs = System.EventArgs;
 

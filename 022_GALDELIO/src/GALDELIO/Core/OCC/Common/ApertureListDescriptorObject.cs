@@ -7,7 +7,7 @@ namespace GALDELIO.Core.OCC.Common
 	/// <summary>
 	/// Describes an aperture list by ID, name, prefix and an optional source file.
 	/// </summary>
-	public class ApertureListDescriptorObject : BaseDescriptorObject
+	public class ApertureListDescriptorObject : GALDELIO.Core.Utility.BaseDescriptorObject
 	{
 		private string filename;
 
@@ -81,7 +81,7 @@ namespace GALDELIO.Core.OCC.Common
 				return false;
 			}
 			// Any other type falls back to base equality, cast to BaseDescriptorObject or null.
-			return base.Equals(other as BaseDescriptorObject);
+			return base.Equals(other as GALDELIO.Core.Utility.BaseDescriptorObject);
 		}
 
 		public ApertureListDescriptorObject Copy()

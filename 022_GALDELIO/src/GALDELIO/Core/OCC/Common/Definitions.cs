@@ -238,7 +238,9 @@ namespace GALDELIO.Core.OCC.Common
 		[Description("PR_BREP_TYPE_3DOBJ")]
 		BR_3DOBJ = 8,
 		// A BRep added to the board that cannot be transformed (029 popup).
-		Additional = BR_3DOBJ + 1
+		Additional = BR_3DOBJ + 1,
+		// A vertex B-Rep, which the 029 transform filter leaves out.
+		Vertex
 	}
 
 	/// <summary>The 2D curves types.</summary>
