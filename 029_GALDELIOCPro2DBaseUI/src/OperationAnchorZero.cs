@@ -253,7 +253,7 @@ namespace GALDELIO.CPro2DBase.UI
                 anOperationAnchorPointProvider.SetAnchorPoint(0, 0);
                 //------------------------------
                 // Set 3D-Views acc. anchor feedback movement
-                IList<IDisplayView> aDisplayViews = UILogicController.DisplayController.DisplayViews(ViewType.VIEWTYPE_SWIP_VIEW);
+                IList<IDisplayView> aDisplayViews = UILogicController.DisplayController.DisplayViews(ViewType.View3D);
 
                 // The views are panned by the same offset as the objects so the picture stays put
                 // on screen. For example, with the anchor at (12.5, 4) and the target (0, 0), each

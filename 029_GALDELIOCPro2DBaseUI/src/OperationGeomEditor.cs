@@ -433,7 +433,7 @@ namespace GALDELIO.CPro2DBase.UI
                 myObjectID.ID = myObjects[0];
                 myEditable = true;
             }
-            else if(objectType == ObjectType.Scribe)
+            else if(objectType == ObjectType.Toolpath)
             {
                 myObjectID.ID = myObjects[0];
 
@@ -549,7 +549,7 @@ namespace GALDELIO.CPro2DBase.UI
 
 						if(pointID != -1)
 						{
-							var markerType = MarkerType.None;
+							var markerType = MarkerType.Point;
 
 							if(point.Type == HotPointType.MiddlePoint)
 							{
@@ -1099,7 +1099,7 @@ namespace GALDELIO.CPro2DBase.UI
 				}
 				else
 				{
-					result = myTrsfModel.Translate(myObjComponents, 0, 0, 0, theDX, theDY, 0);
+					result = myTrsfModel.Translate(Util.ConvertToIntList(myObjComponents), 0, 0, 0, theDX, theDY, 0);
 				}
 				break;
 			}
@@ -1156,7 +1156,7 @@ namespace GALDELIO.CPro2DBase.UI
 					// nothing.
 					if (Math.Abs(mySavedDX) > 1e-7 || Math.Abs(mySavedDY) > 1e-7)
 					{
-						theCommit = myTrsfModel.Translate(myObjComponents, 0, 0, 0, mySavedDX, mySavedDY, 0);
+						theCommit = myTrsfModel.Translate(Util.ConvertToIntList(myObjComponents), 0, 0, 0, mySavedDX, mySavedDY, 0);
 
 						if (myBoxValid)
 						{
@@ -1370,7 +1370,7 @@ namespace GALDELIO.CPro2DBase.UI
                 }
                 else
                 {
-                    active.Redisplay(myObjectID.ID);
+                    active.Redisplay(new[] { myObjectID.ID }, progress);
                 }
             }
 

@@ -60,6 +60,7 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
         Ellipse,
         Drill_Mark,
         StateMarker,
-        eBlock
+        eBlock,
+        Spline
     }
 }

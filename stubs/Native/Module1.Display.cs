@@ -102,11 +102,13 @@ internal unsafe partial class Module1
     internal static void UpdateZRange(AISObject_DisplayContext* theContext) { }
     internal static void UpdateTransformation(AISObject_DisplayContext* theContext, int theID, uint theIsFinished) { }
     internal static void FinishTransformation(AISObject_DisplayContext* theContext) { }
+    internal static void CreateTransformationCopy(AISObject_DisplayContext* theContext, int theID) { }
     internal static void StartedTransform(AISObject_DisplayContext* theContext) { }
     internal static void ProjectionChanged(AISObject_DisplayContext* theContext) { }
     internal static void UpdateCurrentViewer(NIS_InteractiveContext* theContext) { }
     internal static uint GetPointOnObject(AISObject_DisplayContext* theContext, int theID, double theTolerance, ref double theX, ref double theY, ref double theZ) { return 0u; }
     internal static uint ConvertToWorld(NIS_View* theView, int theX, int theY, uint theIsOnGrid, out double theWorldX, out double theWorldY, out double theWorldZ) { theWorldX = theWorldY = theWorldZ = 0.0; return 0u; }
+    internal static uint ConvertToScreen(NIS_View* theView, double theX, double theY, double theZ, out int theScreenX, out int theScreenY) { theScreenX = theScreenY = 0; return 0u; }
     internal static int GetPicked(AISObject_DisplayContext* theContext, NIS_View* theView, int theX, int theY, uint theIsTopmost, out double thePickedX, out double thePickedY, out double thePickedZ) { thePickedX = thePickedY = thePickedZ = 0.0; return -1; }
     internal static AISObject_SurfaceContext* CreateSurfaceContext(AISObject_DisplayContext* theContext) { return null; }
     internal static void ConvertWithProj(V3d_View* theView, int theX, int theY, out double theWorldX, out double theWorldY, out double theWorldZ, out double theProjX, out double theProjY, out double theProjZ) { theWorldX = theWorldY = theWorldZ = theProjX = theProjY = theProjZ = 0.0; }
@@ -137,6 +139,7 @@ internal unsafe partial class Module1
     internal static void SetHotEdgePoint(NIS_InteractiveContext* theContext, Handle_NIS_InteractiveObject* theEdge, int theIndex, Handle_NIS_InteractiveObject* thePoint) { }
     internal static void SetHotPointMarker(NIS_InteractiveContext* theContext, Handle_NIS_InteractiveObject* thePoint, int theType) { }
     internal static void SetHotPointColor(NIS_InteractiveContext* theContext, Handle_NIS_InteractiveObject* thePoint, Quantity_Color* theColor) { }
+    internal static void SetHotPointSize(NIS_InteractiveContext* theContext, Handle_NIS_InteractiveObject* thePoint, double theSize) { }
     internal static void SetHotObjectSelectable(NIS_InteractiveContext* theContext, Handle_NIS_InteractiveObject* theObject, uint theIsSelectable) { }
     internal static void SetHotPointInversible(NIS_InteractiveContext* theContext, Handle_NIS_InteractiveObject* thePoint, uint theIsInversible) { }
     internal static int DetectHotObject(NIS_InteractiveContext* theContext, Handle_NIS_View* theView, int theX, int theY) { return -1; }

@@ -609,6 +609,11 @@ namespace GALDELIO.Core.UI.View3D
         /// The filter that helps to control displayed points and lines at the mouse-over and filter selection.
         /// </summary>
         private SelectionFilter myFilter;
+
+        public unsafe void SetPointSize(int theKey, double theSize)
+        {
+            Module1.SetHotPointSize(Module1.GetContextPtr(myContext), Module1.GetObjs(Module1.GetContextPtr(myContext), theKey), theSize);
+        }
     }
 
 

@@ -1719,5 +1719,42 @@ namespace GALDELIO.Core.UI.View3D
 		{
 			IsAllTransparentObjects = theIsAllTransparent;
 		}
+
+		/// <summary>
+		/// Displays an object in the given color, in its display mode.
+		/// </summary>
+		public void SetColor (int theObjectId, Color theColor)
+		{
+			if (myContext == null)
+				return;
+			Quantity_Color aColor;
+			Util.ToQuantityColor (&aColor, theColor);
+			Module1.DisplayObject (myContext, theObjectId, Module1.GetDisplayMode (myContext, theObjectId), &aColor);
+		}
+
+		/// <summary>
+		/// Converts world coordinates to the pixel of the view they are shown at.
+		/// </summary>
+		public bool ConvertWorldToScreenCoords (double theX, double theY, double theZ, out int theScreenX, out int theScreenY)
+		{
+			theScreenX = theScreenY = 0;
+			Handle_NIS_View* aView = myViewPort.GetView ();
+			if (Module1.IsTransientNull ((Handle_Standard_Transient*)aView) != 0)
+				return false;
+			return Module1.ConvertToScreen (Module1.GetNisView (aView), theX, theY, theZ, out theScreenX, out theScreenY) != 0;
+		}
+
+		/// <summary>
+		/// Makes the temporary copies of the displayed objects among the given ones that follow a
+		/// move until UpdateTransformation finishes it.
+		/// </summary>
+		public void CreateTempObjectsForTransformation (IEnumerable<int> theObjectIDs)
+		{
+			if (myContext == null)
+				return;
+			foreach (int anId in theObjectIDs)
+				if (IsDisplayed (anId))
+					Module1.CreateTransformationCopy (myContext, anId);
+		}
 	}
 }
