@@ -94,7 +94,7 @@ namespace GALDELIO.CPro2DBase.UI {
         aFontDesc.Charset = aCharFont.GdiCharSet;
         // Scale each pasted size so the smallest pasted character takes the size at the cursor.
         // For example, with aRefSize 10 and pasted sizes 12 and 18, the new sizes are 10 and 15.
-        aFontDesc.Size = Math.Round(aRefSize * aCharFont.Size / aMinSize, UnitConverter.getDecimals(LengthUnits.Millimeter));
+        aFontDesc.Size = Math.Round(aRefSize * aCharFont.Size / aMinSize, NumberProvider.GetDefaultPrecision(LengthUnits.Millimeter));
         aFontDesc.Style = aCharFont.Style;
         // aFont2 tracks the font currently in effect, so map entries are added only where the font
         // changes.
@@ -139,7 +139,7 @@ namespace GALDELIO.CPro2DBase.UI {
         aNewFont.Size = mySizeSpn.RealValue;
         aChanges |= FontAttributes.FontSize;
       } else if (sender == myEncodingCombo && myEncodingCombo.SelectedItem != null){
-        aNewFont.Charset = FontCombos.getCharsetValue(myEncodingCombo.SelectedItem.ToString());
+        aNewFont.Charset = TextModel.GetEncodingValue(myEncodingCombo.SelectedItem.ToString());
         aChanges |= FontAttributes.Charset;
       } else if (sender == myBoldChk){
         aChanges |= FontAttributes.FontStyle;

@@ -129,8 +129,8 @@ namespace GALDELIO.CPro2DBase.UI
             myTextArea.SelectionChanged += onTextSelectionChanged;
             myStrikeoutChk.CheckedChanged += lHandler;
             myStrikeoutChk.Font = new Font(myStrikeoutChk.Font, FontStyle.Strikeout);
-            myFontCombo.Items.AddRange(Encoding.GetFontNames());
-            myEncodingCombo.Items.AddRange(Encoding.GetEncodings());
+            myFontCombo.Items.AddRange(TextModel.GetFontStrings());
+            myEncodingCombo.Items.AddRange(TextModel.GetEncodingStrings());
             myDefFont = myTextArea.Font;
             // The visible and hidden boxes share the same 1000-character limit, which is also the
             // limit shown in the length info.
@@ -183,7 +183,7 @@ namespace GALDELIO.CPro2DBase.UI
             }
             else
             {
-                myEncodingCombo.Text = Encoding.GetEncodingName(theFontInfo.Charset);
+                myEncodingCombo.Text = TextModel.GetEncodingString(theFontInfo.Charset);
             }
             myBoldChk.Checked = (theFontInfo.Style & FontStyle.Bold) == FontStyle.Bold;
             myItalicChk.Checked = (theFontInfo.Style & FontStyle.Italic) == FontStyle.Italic;
@@ -294,7 +294,7 @@ namespace GALDELIO.CPro2DBase.UI
                 {
                     lParent = Form.ActiveForm;
                 }
-                Core.UI.UIManager.ShowErrorMessage(lParent, CoreTranslation.Get(61402, this), CoreTranslation.Get(61436, this, ex.ToString()));
+                Core.UI.Common.CoreResources.Forms.CProMessageBox.ShowErrorOn(lParent, CoreTranslation.Get(61436, this, ex.ToString()), CoreTranslation.Get(61402, this));
                 lFont = null;
             }
             if (lFont == null)

@@ -388,7 +388,7 @@ namespace GALDELIO.CPro2DBase.UI
       this.ClientSize = new System.Drawing.Size(510, 175);
       this.Name = "FormCreateGeomBase";
       this.Resizable = false;
-      this.ShowDialogButtons = CoreResources.GetResString("ButtonOk") + ";" + CoreResources.GetResString("ButtonCancel");
+      this.ShowDialogButtons = ResourceUtils.GetString("ButtonOk") + ";" + ResourceUtils.GetString("ButtonCancel");
       this.myMainPanel.ResumeLayout(false);
       this.myMainPanel.PerformLayout();
       tableLayoutPanel3.ResumeLayout(false);

@@ -110,7 +110,7 @@ namespace GALDELIO.CPro2DBase.UI
             {
                 // Pad polylines get the form-creation resource name rather than the translated
                 // drawing name.
-                return Resources.BaseResources.MillingCurveParameterFormCreate;
+                return ResourceUtils.GetString("MillingCurveParameterFormCreate");
             }
             else if (UILogicController.Document.GetObjectType(theObjectID) == ObjectType.Polyline)
             {
@@ -119,7 +119,7 @@ namespace GALDELIO.CPro2DBase.UI
             else
             {
                 // Any other object type falls back to the error string.
-                return Resources.BaseResources.Error;
+                return ResourceUtils.GetString("Error");
             }
         }
 #endregion

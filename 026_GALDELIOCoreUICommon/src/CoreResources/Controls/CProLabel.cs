@@ -55,5 +55,6 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         public bool ThemeColoring { get; set; }
         public string ToolTipText { get; set; }
         public LabelType Type { get { return LabelType; } set { LabelType = value; } }
+        public new bool DoubleBuffered { get { return base.DoubleBuffered; } set { base.DoubleBuffered = value; } }
     }
 }

@@ -33,5 +33,32 @@ namespace GALDELIO.Core.OCC.Common
             }
             return MODE_UNDEFINED;
         }
+
+        /// <summary>
+        /// Gets the charset of an encoding display string; ANSI_CHARSET for an unknown string.
+        /// </summary>
+        public static int GetEncodingValue(string theString)
+        {
+            FillEncodings();
+            foreach (var encoding in myEncodings)
+            {
+                if (encoding.Value == theString)
+                {
+                    return encoding.Key;
+                }
+            }
+            return ANSI_CHARSET;
+        }
+
+        /// <summary>
+        /// Gets the names of the installed font families.
+        /// </summary>
+        public static string[] GetFontStrings()
+        {
+            FillInstalledFonts();
+            string[] strs = new string[myFontFamilies.Count];
+            myFontFamilies.Keys.CopyTo(strs, 0);
+            return strs;
+        }
     }
 }
