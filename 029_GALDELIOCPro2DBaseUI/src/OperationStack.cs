@@ -537,6 +537,9 @@ namespace GALDELIO.CPro2DBase.UI
                 case OperationID.AssignToPatternLayer:
                     operation = new OperationAssignToLayer((int)OperationID.AssignToPatternLayer);
                     break;
+                case (OperationID)OperationID2DBase.CopyToLayer:
+                    operation = new OperationAssignToLayer(id);
+                    break;
                 case OperationID.NewPatternLayer:
                     operation = base.createOperation(id);
                     break;

@@ -37,6 +37,10 @@ namespace GALDELIO.Tests.CPro2DBaseUI
                 Assert.True(aStack.StartOperation((int)OperationID2DBase.AssignToLayer, new OperationAssignToLayer.AssignToLayerParameter(aBottom, new[] { aFirst })));
                 Assert.Equal(aBottom, aLayers.GetObjectLayer(aFirst));
                 Assert.Equal(aTop, aLayers.GetObjectLayer(aSecond));
+
+                Assert.True(aStack.StartOperation((int)OperationID2DBase.CopyToLayer, new OperationAssignToLayer.AssignToLayerParameter(aBottom, new[] { aSecond })));
+                Assert.Equal(aTop, aLayers.GetObjectLayer(aSecond));
+                Assert.Equal(2, aLayers.GetReferencedObjects(aBottom).Count);
             }
         }
     }
