@@ -81,7 +81,7 @@ namespace GALDELIO.Core.IContracts
 
         // Names under which the 2D base layer's selection, layer, phase, aperture and user-level code (029) names views.
         BOARD_VIEW = View2D,
-        View2dBase = View2D,
+        View2dBase = LayerView,
         PCBDiagramm = View2D,
         OUTLINE_VIEW = GeometricalView,
         Explorer = DataView,

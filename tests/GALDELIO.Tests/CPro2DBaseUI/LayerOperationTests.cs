@@ -1,4 +1,10 @@
+using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
+using GALDELIO.Core.IContracts;
+using GALDELIO.Core.UI;
+using GALDELIO.Core.UI.View3D;
+using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.CPro2DBase.UI;
 using GALDELIO.Tests.CoreUI;
@@ -41,6 +47,36 @@ namespace GALDELIO.Tests.CPro2DBaseUI
                 Assert.True(aStack.StartOperation((int)OperationID2DBase.CopyToLayer, new OperationAssignToLayer.AssignToLayerParameter(aBottom, new[] { aSecond })));
                 Assert.Equal(aTop, aLayers.GetObjectLayer(aSecond));
                 Assert.Equal(2, aLayers.GetReferencedObjects(aBottom).Count);
+            }
+        }
+
+        [Fact]
+        public void OnlyTheSelectedLayersStayVisibleAndHideHidesTheSelectedOnes()
+        {
+            using (var aDocument = new OccDocument())
+            using (var aFrame = new ViewFrameLayer())
+            {
+                var aLayers = new LayerModel(aDocument);
+                int aTop = aLayers.CreateNewLayer("Top"), aBottom = aLayers.CreateNewLayer("Bottom");
+                var aStack = Host(aDocument);
+                var a2DView = new ViewController(new ViewPort2D(), ViewType.View2D);
+                a2DView.CreateContexts(false, false);
+                GALDELIO.Core.UI.UILogicController.DisplayController.InstallDisplayView(a2DView);
+                ControlLayerView aGrid = aFrame.LayerView;
+                GALDELIO.Core.UI.UILogicController.DisplayController.InstallDisplayView(new LayerViewController(aGrid));
+                GALDELIO.Core.UI.UILogicController.DisplayController.OnAfterSetNewDocument(null, new DocumentEventArgs(aDocument));
+                GALDELIO.Core.UI.UILogicController.DisplayController.Display(new[] { aTop, aBottom });
+                DataGridViewRow aTopRow = aGrid.Rows.Cast<DataGridViewRow>().Single(r => !r.IsNewRow && (int)r.Tag == aTop);
+
+                aGrid.ClearSelection();
+                aTopRow.Selected = true;
+                Assert.True(aStack.StartOperation((int)OperationID2DBase.OnlySelectedLayersVisible));
+                Assert.True(aLayers.GetIsVisible(aTop));
+                Assert.False(aLayers.GetIsVisible(aBottom));
+
+                aTopRow.Selected = true;
+                Assert.True(aStack.StartOperation((int)OperationID2DBase.SelectedLayersInvidible));
+                Assert.False(aLayers.GetIsVisible(aTop));
             }
         }
     }
