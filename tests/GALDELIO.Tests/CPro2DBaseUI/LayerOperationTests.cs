@@ -50,6 +50,46 @@ namespace GALDELIO.Tests.CPro2DBaseUI
             }
         }
 
+        private static LayerViewController showLayers(OccDocument theDocument, ControlLayerView theGrid, params int[] theLayers)
+        {
+            var a2DView = new ViewController(new ViewPort2D(), ViewType.View2D);
+            a2DView.CreateContexts(false, false);
+            GALDELIO.Core.UI.UILogicController.DisplayController.InstallDisplayView(a2DView);
+            var aController = new LayerViewController(theGrid);
+            GALDELIO.Core.UI.UILogicController.DisplayController.InstallDisplayView(aController);
+            GALDELIO.Core.UI.UILogicController.DisplayController.OnAfterSetNewDocument(null, new DocumentEventArgs(theDocument));
+            GALDELIO.Core.UI.UILogicController.DisplayController.Display(theLayers);
+            return aController;
+        }
+
+        [Fact]
+        public void ANewLayerIsCreatedOrderedAndDeletedFromTheLayerView()
+        {
+            using (var aDocument = new OccDocument())
+            using (var aFrame = new ViewFrameLayer())
+            {
+                var aLayers = new LayerModel(aDocument);
+                int aTop = aLayers.CreateNewLayer("Top"), aBottom = aLayers.CreateNewLayer("Bottom");
+                Host(aDocument);
+                ControlLayerView aGrid = aFrame.LayerView;
+                var aController = showLayers(aDocument, aGrid, aTop, aBottom);
+
+                aController.OnNewLayer(null, System.EventArgs.Empty);
+                int aNew = aDocument.GetObjects(GALDELIO.Core.IContracts.ObjectType.LayerObject).Single(l => l != aTop && l != aBottom);
+                DataGridViewRow aNewRow = aGrid.Rows.Cast<DataGridViewRow>().Single(r => r.Selected);
+                Assert.Equal(aNew, (int)aNewRow.Tag);
+
+                aNewRow.Cells[9].Value = 1;
+                // the layers it passes move one step towards the place it left
+                Assert.Equal(new[] { 1, 0, 2 }, new[] { aNew, aTop, aBottom }.Select(aLayers.GetZOrder));
+
+                aGrid.ClearSelection();
+                aGrid.Rows.Cast<DataGridViewRow>().Single(r => !r.IsNewRow && (int)r.Tag == aNew).Selected = true;
+                aController.OnDeleteLayer(null, System.EventArgs.Empty);
+                Assert.Equal(new[] { aTop, aBottom }, aDocument.GetObjects(GALDELIO.Core.IContracts.ObjectType.LayerObject).OrderBy(l => l));
+            }
+        }
+
         [Fact]
         public void OnlyTheSelectedLayersStayVisibleAndHideHidesTheSelectedOnes()
         {
@@ -59,13 +99,8 @@ namespace GALDELIO.Tests.CPro2DBaseUI
                 var aLayers = new LayerModel(aDocument);
                 int aTop = aLayers.CreateNewLayer("Top"), aBottom = aLayers.CreateNewLayer("Bottom");
                 var aStack = Host(aDocument);
-                var a2DView = new ViewController(new ViewPort2D(), ViewType.View2D);
-                a2DView.CreateContexts(false, false);
-                GALDELIO.Core.UI.UILogicController.DisplayController.InstallDisplayView(a2DView);
                 ControlLayerView aGrid = aFrame.LayerView;
-                GALDELIO.Core.UI.UILogicController.DisplayController.InstallDisplayView(new LayerViewController(aGrid));
-                GALDELIO.Core.UI.UILogicController.DisplayController.OnAfterSetNewDocument(null, new DocumentEventArgs(aDocument));
-                GALDELIO.Core.UI.UILogicController.DisplayController.Display(new[] { aTop, aBottom });
+                showLayers(aDocument, aGrid, aTop, aBottom);
                 DataGridViewRow aTopRow = aGrid.Rows.Cast<DataGridViewRow>().Single(r => !r.IsNewRow && (int)r.Tag == aTop);
 
                 aGrid.ClearSelection();
