@@ -1,4 +1,7 @@
 using System.Collections.Generic;
+using System.Linq;
+using GALDELIO.Core.IContracts;
+using GALDELIO.Core.IContracts.EventArgs;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.CPro2DBase.OCC.Algo;
@@ -25,6 +28,61 @@ namespace GALDELIO.Tests.CPro2DBaseUI
 
                 Assert.True(aStack.StartOperation((int)OperationID2DBase.SelectByAperture, new IdEventArgs(aUsed)));
                 Assert.Equal(new[] { aFlash }, GALDELIO.Core.UI.UILogicController.SelectionController.Selected());
+            }
+        }
+
+        /// <summary>A view showing some objects; selecting all or inverting is the view's own work.</summary>
+        private sealed class ShowView : ISelectionView
+        {
+            private readonly ViewType myType;
+            public readonly int[] Shown;
+            public List<int> Picked = new List<int>();
+            public ShowView(ViewType theType, params int[] theShown) { myType = theType; Shown = theShown; }
+            public ViewType Type() { return myType; }
+            public bool Enabled { get; set; }
+            public bool HighlightReferenced { get; set; }
+            public bool MultiSelection { get; set; }
+            public IDocument Document { get; set; }
+            public event System.EventHandler<GALDELIO.Core.IContracts.EventArgs.EventArgs> SelectionChanged { add { } remove { } }
+            public event System.EventHandler<PopupEventArgs> PopupRequested { add { } remove { } }
+            public void Selected(ref ISelectionData theSelection, bool theAppend) { theSelection.SetSelected(Picked, theAppend); }
+            public void SetSelected(ISelectionData theSelection, ISelectionView theSource) { Picked = theSelection.GetSelected().Intersect(Shown).ToList(); }
+            public void SetSelectedWithHighlight(ISelectionData theHighlighted, ISelectionData theSelection, ISelectionView theSource) { SetSelected(theSelection, theSource); }
+            public void SetSelectedInverse(ISelectionData theSelection) { }
+            public void InvertSelection() { Picked = Shown.Except(Picked).ToList(); }
+            public void SelectAll() { Picked = Shown.ToList(); }
+        }
+
+        private static GALDELIO.Core.UI.OperationStack show(OccDocument theDocument, params ShowView[] theViews)
+        {
+            var aStack = LayerOperationTests.Host(theDocument);
+            foreach (ShowView aView in theViews)
+                GALDELIO.Core.UI.UILogicController.SelectionController.InstallSelectionView(aView);
+            return aStack;
+        }
+
+        [Fact]
+        public void SelectAllSelectsEveryObjectOfTheBoardOutlineAndSceneViewsOnly()
+        {
+            using (var aDocument = new OccDocument())
+            {
+                var aStack = show(aDocument, new ShowView(ViewType.BOARD_VIEW, 1, 2), new ShowView(ViewType.OUTLINE_VIEW, 3), new ShowView(ViewType.SCENE_VIEW, 4), new ShowView(ViewType.DataView, 5));
+
+                Assert.True(aStack.StartOperation((int)OperationID2DBase.SelectAll));
+                Assert.Equal(new[] { 1, 2, 3, 4 }, GALDELIO.Core.UI.UILogicController.SelectionController.Selected().OrderBy(i => i));
+            }
+        }
+
+        [Fact]
+        public void InvertSelectionSelectsTheOtherObjectsOfThe2DViews()
+        {
+            using (var aDocument = new OccDocument())
+            {
+                var aStack = show(aDocument, new ShowView(ViewType.View2D, 1, 2), new ShowView(ViewType.View2D, 3), new ShowView(ViewType.DataView, 1, 4));
+                GALDELIO.Core.UI.UILogicController.SelectionController.SetSelected(new[] { 1 });
+
+                Assert.True(aStack.StartOperation((int)OperationID2DBase.InvertSelection2D));
+                Assert.Equal(new[] { 2, 3 }, GALDELIO.Core.UI.UILogicController.SelectionController.Selected().OrderBy(i => i));
             }
         }
     }
