@@ -85,5 +85,23 @@ namespace GALDELIO.Tests.CPro2DBaseUI
                 Assert.Equal(new[] { 2, 3 }, GALDELIO.Core.UI.UILogicController.SelectionController.Selected().OrderBy(i => i));
             }
         }
+
+        [Fact]
+        public void ASelectionFilterSwitchedToTextsKeepsTheTextsOfASelection()
+        {
+            using (var aDocument = new OccDocument())
+            {
+                var aStack = LayerOperationTests.Host(aDocument);
+                int aText = aDocument.CreateObject(ObjectType.Laminate, "text"), aToolpath = aDocument.CreateObject(ObjectType.MachineLayer, "path");
+                Assert.True(aStack.StartOperation((int)OperationID2DBase.SelectionFilters));
+                var aFilters = (IVariform)aStack.GetOperation((int)OperationID2DBase.SelectionFilters);
+
+                aFilters.SwitchModeOnOff(0x10, true); // the texts' mode
+                GALDELIO.Core.UI.UILogicController.SelectionController.SetSelected(new[] { aText, aToolpath });
+                Assert.Equal(new[] { aText }, GALDELIO.Core.UI.UILogicController.SelectionController.Selected());
+                Assert.True(aFilters.IsModeOnOff(0x10));
+                Assert.False(aFilters.IsModeOnOff(0x40));
+            }
+        }
     }
 }
