@@ -222,10 +222,10 @@ namespace GALDELIO.Core.UI
                     newFileName = parameters[1];
                     myQuietMode = true;
 
-                    String dummy;
+                    String dummy, dummyFile;
                     // An unknown or missing template drops the key and leaves quiet mode, so the
                     // dialog is shown instead; the out values are discarded.
-                    if (!getTemplateData(templateKey, out dummy, out dummy))
+                    if (!getTemplateData(templateKey, out dummy, out dummyFile))
                     {
                         templateKey = null;
                         myQuietMode = false;
@@ -598,7 +598,7 @@ namespace GALDELIO.Core.UI
                     // After close of the project this temporary file will be deleted.
                     String tempFilePath = Path.GetTempFileName();
                     File.Copy(templatePath, tempFilePath, true);
-                    IOperationController operation = UILogicController.OperationStack.GetOperation((int)OperationID.Delete);
+                    IOperationController operation = UILogicController.OperationStack.GetOperation((int)OperationID.ApplicationExit);
                     (operation as OperationExit).AddTemporaryPath(tempFilePath);
 
                     myDocument.FileName = tempFilePath;

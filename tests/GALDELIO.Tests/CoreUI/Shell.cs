@@ -74,6 +74,7 @@ namespace GALDELIO.Tests.CoreUI
             mySelectionController = new SelectionController(myMainFrame);
             myDisplayController = new DisplayController();
             myOperationStack = createOperationStack();
+            myCurrentObjects = new Dictionary<ObjectType, int>();
             myDocument = theDocument;
         }
 
