@@ -254,7 +254,7 @@ namespace GALDELIO.Core.UI
          this.LocKey = "FormVisualProperties";
          this.MaximumSize = new Size(800, 186);
          this.Name = "FormVisualProperties";
-         this.ShowDialogButtons = "Close";
+         this.ShowDialogButtons = "Apply,Close";
          this.SizeGripStyle = SizeGripStyle.Show;
          this.myMainPanel.ResumeLayout(false);
          myTablePanel.ResumeLayout(false);
