@@ -1672,5 +1672,89 @@ namespace GALDELIO.Core.UI.View3D
 		{
 			return myType;
 		}
+
+		// View settings the stand-in renderer does not draw: the view controller keeps them as set.
+		public bool DeleteAndMoveEnabled { get; set; }
+
+		public bool IsActive { get; set; }
+
+		public IDictionary<int, object> ViewSettings { get; } = new Dictionary<int, object> ();
+
+		public IDictionary<int, object> OverlaySettings { get; } = new Dictionary<int, object> ();
+
+		public bool IsXRayProjection { get; private set; }
+		public double XRayFrontOffset { get; private set; }
+		public double XRayBackOffset { get; private set; }
+		public int XRayLevels { get; private set; }
+		public Color XRayBackColor { get; private set; }
+		public Color XRayFrontColor { get; private set; }
+
+		public void XRayProjection (bool theIsEnabled, double theFrontOffset, double theBackOffset, int theLevels, Color theBackColor, Color theFrontColor)
+		{
+			IsXRayProjection = theIsEnabled;
+			XRayFrontOffset = theFrontOffset;
+			XRayBackOffset = theBackOffset;
+			XRayLevels = theLevels;
+			XRayBackColor = theBackColor;
+			XRayFrontColor = theFrontColor;
+		}
+
+		public bool IsLayersAsOverlays { get; private set; }
+
+		public void ManageLayersAsOverlays (bool theIsEnabled)
+		{
+			IsLayersAsOverlays = theIsEnabled;
+		}
+
+		public bool IsAntialiasing { get; private set; }
+
+		public void Antialiasing (bool theIsEnabled)
+		{
+			IsAntialiasing = theIsEnabled;
+		}
+
+		public bool IsAllTransparentObjects { get; private set; }
+
+		public void DisplayedAllTransparentObjects (bool theIsAllTransparent)
+		{
+			IsAllTransparentObjects = theIsAllTransparent;
+		}
+
+		/// <summary>
+		/// Displays an object in the given color, in its display mode.
+		/// </summary>
+		public void SetColor (int theObjectId, Color theColor)
+		{
+			if (myContext == null)
+				return;
+			Quantity_Color aColor;
+			Util.ToQuantityColor (&aColor, theColor);
+			Module1.DisplayObject (myContext, theObjectId, Module1.GetDisplayMode (myContext, theObjectId), &aColor);
+		}
+
+		/// <summary>
+		/// Converts world coordinates to the pixel of the view they are shown at.
+		/// </summary>
+		public bool ConvertWorldToScreenCoords (double theX, double theY, double theZ, out int theScreenX, out int theScreenY)
+		{
+			theScreenX = theScreenY = 0;
+			Handle_NIS_View* aView = myViewPort.GetView ();
+			if (Module1.IsTransientNull ((Handle_Standard_Transient*)aView) != 0)
+				return false;
+			return Module1.ConvertToScreen (Module1.GetNisView (aView), theX, theY, theZ, out theScreenX, out theScreenY) != 0;
+		}
+
+		/// <summary>
+		/// Makes the temporary copies of the displayed objects among the given ones that follow a
+		/// move until UpdateTransformation finishes it.
+		/// </summary>
+		public void CreateTempObjectsForTransformation (IEnumerable<int> theObjectIDs)
+		{
+			if (myContext == null)
+				return;
+			foreach (int anId in theObjectIDs)
+				if (IsDisplayed (anId))
+					Module1.CreateTransformationCopy (myContext, anId);
+		}
 	}
 }
