@@ -145,6 +145,49 @@ namespace GALDELIO.Core.UI
     [Evolution()]
     [Watchdog()]
     protected override
+    void startOperation()
+    {
+      myCanQuit = false;
+      System.ComponentModel.CancelEventArgs aBeforeArgs = new System.ComponentModel.CancelEventArgs();
+      if( BeforeExit != null )
+      {
+        BeforeExit( this, aBeforeArgs );
+      }
+      // A forced exit neither asks for nor saves the document.
+      if( aBeforeArgs.Cancel || !closeRunningOperations() ||
+          ( !myForceExitNoSaveDocNoSavePreferences && !saveCurrentDocument() ) )
+      {
+        Abort();
+        return;
+      }
+      if( Exiting != null )
+      {
+        Exiting( this, EventArgs.Empty );
+      }
+      foreach( String aPath in myTemporaryPaths )
+      {
+        if( System.IO.File.Exists( aPath ) )
+        {
+          System.IO.File.Delete( aPath );
+        }
+        else if( System.IO.Directory.Exists( aPath ) )
+        {
+          System.IO.Directory.Delete( aPath, true );
+        }
+      }
+      myTemporaryPaths.Clear();
+      myCanQuit = true;
+      Commit();
+      if( AfterExit != null )
+      {
+        AfterExit( this, EventArgs.Empty );
+      }
+    }
+
+
+    [Evolution()]
+    [Watchdog()]
+    protected override
     void commitOperation()
     {
       // Do not call OperationDocument.commitOperation() -
