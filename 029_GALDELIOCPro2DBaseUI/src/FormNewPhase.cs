@@ -488,7 +488,7 @@ namespace GALDELIO.CPro2DBase.UI
 			this.LocKey = "LK_DLLCPRO_FRMNEWPHASE";
 			this.Name = "FormNewPhase";
 			this.Resizable = false;
-            this.ShowDialogButtons = "LK_DLLCPRO_BTNALT0 + LK_DLLCPRO_BTNALT3 + LK_DLLCPRO_BTNALT4";
+            this.ShowDialogButtons = "Apply;Close;";
 			this.myMainPanel.ResumeLayout(false);
 			this.myMainPanel.PerformLayout();
 			this.tableLayoutPanel1.ResumeLayout(false);
