@@ -207,11 +207,8 @@ namespace GALDELIO.CPro2DBase.UI
 
             progressable.SetValue(2);
 
-            // The format takes four counts after the name, but five values follow; drillings show
-            // newFinalPath.Count, final paths show newVoidAreas.Count, and void areas show
-            // drillHoles.Count.
             theMessage = TranslationController.format("{0:L} {1} toolpath(s) produced,\n{2} drillings,\n{3} final pathes,\n{4} void areas.",
-                this, opName, newToolpaths.Count, newFinalPath.Count, newVoidAreas.Count, drillHoles.Count);
+                this, opName, newToolpaths.Count, drillHoles.Count, newFinalPath.Count, newVoidAreas.Count);
             messages.AddMessage(MSG_TYPE.INFORMATION, theMessage, newToolpaths);
 
             // show info message box if this is the first conversion

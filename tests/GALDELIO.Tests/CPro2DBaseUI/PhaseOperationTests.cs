@@ -11,16 +11,25 @@ using CoreController = GALDELIO.Core.UI.UILogicController;
 
 namespace GALDELIO.Tests.CPro2DBaseUI
 {
-    /// <summary>The application's 2D base operation stack.</summary>
+    /// <summary>The application's 2D base operation stack, and a core test host that uses it with the 2D base main frame.</summary>
     internal sealed class Stack2D : GALDELIO.CPro2DBase.UI.OperationStack
     {
         protected override ToolType getDefaultToolType() { return default(ToolType); }
 
-        /// <summary>A core test host whose operations are started by the 2D base layer's stack.</summary>
+        /// <summary>The application's stack starts the path conversion as the 2D base layer gives it.</summary>
+        protected override GALDELIO.Core.IContracts.IOperationController createOperation(int theOperationId)
+        {
+            return theOperationId == (int)OperationID2DBase.ConvertPathToToolpath ? new OperationConvertPathToToolpath() : base.createOperation(theOperationId);
+        }
+
         internal static void Host(OccDocument theDocument)
         {
             new Shell(theDocument);
             typeof(CoreController).GetField("myOperationStack", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(CoreController.Instance, new Stack2D());
+            // the 2D base layer's main frame (its status bar holds the progress the operations report)
+            var aFrame = new GALDELIO.CPro2DBase.UI.FormMainFrame(null);
+            aFrame.InitializeComponents();
+            typeof(CoreController).GetField("myMainFrame", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(CoreController.Instance, aFrame);
         }
     }
 
