@@ -560,9 +560,7 @@ namespace GALDELIO.CPro2DBase.UI
             if (aDiag.ShowDialog(this))
             {
                 RichTextBoxStreamType aFileType = RichTextBoxStreamType.PlainText;
-                // Index 2 is plain text in the filter, yet here it selects the rich text stream
-                // type.
-                if (aDiag.FilterIndex == 2)
+                if (aDiag.FilterIndex == 1)
                 {
                     aFileType = RichTextBoxStreamType.RichText;
                 }
