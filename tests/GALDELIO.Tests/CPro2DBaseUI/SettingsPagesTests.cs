@@ -11,11 +11,12 @@ namespace GALDELIO.Tests.CPro2DBaseUI
         /// <summary>What a page shows after it was changed, stored, and read back by a page opened anew.</summary>
         private static T reopen<T>(PreferencesController thePreferences, Action<T> theChange) where T : SettingsObjectBase
         {
-            var aPage = (T)Activator.CreateInstance(typeof(T), (SettingsPanelController)null);
+            var aPanel = new SettingsPanelController(new ControlSettingsPanel());
+            var aPage = (T)Activator.CreateInstance(typeof(T), aPanel);
             aPage.ReadSettings(thePreferences);
             theChange(aPage);
             aPage.WriteSettings(thePreferences);
-            var aReopened = (T)Activator.CreateInstance(typeof(T), (SettingsPanelController)null);
+            var aReopened = (T)Activator.CreateInstance(typeof(T), aPanel);
             aReopened.ReadSettings(thePreferences);
             return aReopened;
         }
@@ -34,6 +35,12 @@ namespace GALDELIO.Tests.CPro2DBaseUI
             Assert.Equal(0.8, reopen<SettingsExcellon>(aPreferences, p => p.PinHoleDiameter = 0.8).PinHoleDiameter);
             Assert.Equal("Courier", reopen<SettingsDXF>(aPreferences, p => p.DefaultFontName = "Courier").DefaultFontName);
             Assert.Equal(0.025, reopen<SettingsHPGL>(aPreferences, p => p.Resolution = 0.025).Resolution);
+
+            // the 2D view's grid: hiding it leaves snapping to it out of reach
+            var aDisplay = reopen<SettingsDisplay>(aPreferences, p => { p.GridSpacingX2D = 2.5; p.IsGridShown2D = false; });
+            Assert.Equal(2.5, aDisplay.GridSpacingX2D);
+            Assert.False(aDisplay.IsGridShown2D);
+            Assert.True(aDisplay.GetPropertyAttribute("SnapToGrid2D").IsReadOnly);
         }
     }
 }
