@@ -552,6 +552,9 @@ namespace GALDELIO.CPro2DBase.UI
                 case OperationID.AnchorPoint:
                     operation = new OperationAnchorPoint();
                     break;
+                case (OperationID)OperationID2DBase.AnchorPointProvider:
+                    operation = new OperationAnchorPointProvider();
+                    break;
                 case OperationID.AnchorPointRef:
                     operation = new OperationAnchorCenter(id);
                     break;

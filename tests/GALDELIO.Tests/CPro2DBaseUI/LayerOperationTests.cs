@@ -20,6 +20,17 @@ namespace GALDELIO.Tests.CPro2DBaseUI
             protected override GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType getDefaultToolType() { return default(GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType); }
         }
 
+        /// <summary>The application's main frame adds its machine view to the 2D base layer's views.</summary>
+        private sealed class Frame2D : GALDELIO.CPro2DBase.UI.FormMainFrame
+        {
+            public Frame2D(GALDELIO.Core.UI.Common.OperationTracker theTracker) : base(theTracker) { }
+            public override void CreateViews()
+            {
+                myViews[ViewType.Mach2D] = new TD.SandDock.UserTabbedDocument { Text = "Mach2D" };
+                base.CreateViews();
+            }
+        }
+
         internal static GALDELIO.Core.UI.OperationStack Host(OccDocument theDocument)
         {
             var aShell = new Shell(theDocument);
@@ -112,6 +123,26 @@ namespace GALDELIO.Tests.CPro2DBaseUI
                 aTopRow.Selected = true;
                 Assert.True(aStack.StartOperation((int)OperationID2DBase.SelectedLayersInvidible));
                 Assert.False(aLayers.GetIsVisible(aTop));
+            }
+        }
+
+        [Fact]
+        public void MatchUpStartsTheAnchorPickingAndShowsItsDialog()
+        {
+            using (var aDocument = new OccDocument())
+            {
+                var aStack = Host(aDocument);
+                // the 2D base layer's own main frame, with its views
+                var aFrame = new Frame2D(GALDELIO.Core.UI.UILogicController.OperationTracker);
+                aFrame.InitializeComponents();
+                aFrame.InitializeViews();
+                typeof(GALDELIO.Core.UI.UILogicController).GetField("myMainFrame", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(GALDELIO.Core.UI.UILogicController.Instance, aFrame);
+
+                Assert.True(aStack.StartOperation((int)OperationID2DBase.MatchUpLayers));
+                var aForm = (FormMatchUpLayers)((GALDELIO.Core.UI.Common.OperationController)aStack.GetOperation((int)OperationID2DBase.MatchUpLayers)).OperationView;
+                Assert.True(aForm.Visible && aForm.IsDefineLayerToAlign);
+                Assert.Equal(OperationState.Running, aStack.GetOperation((int)OperationID2DBase.AnchorPointProvider).State);
+                aForm.Close();
             }
         }
     }
