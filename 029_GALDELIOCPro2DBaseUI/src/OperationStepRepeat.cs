@@ -29,6 +29,7 @@ namespace GALDELIO.CPro2DBase.UI
 		public OperationStepRepeat()
 			: base((int)OperationID2DBase.StepAndRepeat)
 		{
+			OperationView = new FormStepRepeat();
 			this.myTransformModel = new OCC.TransformModel(UILogicController.Document as OCC.OccDocument);
 			this.myCreatedIDs = new Dictionary<ObjectType, IList<int>>();
 			UILogicController.Instance.DocumentSet += this.OnDocumentSet;
