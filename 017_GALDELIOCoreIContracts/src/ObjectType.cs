@@ -74,10 +74,10 @@ namespace GALDELIO.Core.IContracts
         MachineLayer = ToolpathObject,
         Pad = GeomObject,
         Track = GeomObject,
+        Path = GeomObject,
         OccObject = BRepObject,
         // Kinds the UI layer (025) names that had no value.
         MasterStructure = StopLine + 1,
-        Path,
         CUSTOM_TRACE,
         CONTOUR,
         PATTERN,

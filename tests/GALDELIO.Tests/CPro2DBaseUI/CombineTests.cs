@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using System.Reflection;
+using GALDELIO.Core.OCC.Common;
+using GALDELIO.Core.Utility.EventArgs;
+using GALDELIO.CPro2DBase.OCC.Algo;
+using GALDELIO.CPro2DBase.UI;
+using GALDELIO.Tests.CoreUI;
+using Xunit;
+using Logic = GALDELIO.Core.UI.UILogicController;
+
+namespace GALDELIO.Tests.CPro2DBaseUI
+{
+    public class CombineTests
+    {
+        private sealed class Stack2D : GALDELIO.CPro2DBase.UI.OperationStack
+        {
+            protected override GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType getDefaultToolType() { return default(GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType); }
+        }
+
+        /// <summary>The 2D view as the selection sees it: it holds what is selected.</summary>
+        private sealed class View2D : GALDELIO.Core.UI.Common.SelectionView
+        {
+            private IList<int> mySelected = new List<int>();
+            public override GALDELIO.Core.IContracts.ViewType Type() { return GALDELIO.Core.IContracts.ViewType.View2D; }
+            public override void SetSelected(GALDELIO.Core.IContracts.ISelectionData theSelection, GALDELIO.Core.IContracts.ISelectionView theSource) { mySelected = theSelection.GetSelected(); }
+            public override void Selected(ref GALDELIO.Core.IContracts.ISelectionData theSelection, bool theAppend) { theSelection.SetSelected(mySelected, true); }
+        }
+
+        [Fact]
+        public void CombiningTheSelectedPolylinesKeepsTheFirstDeletesTheRestAndLeavesOneUndoStep()
+        {
+            using (var aDocument = new OccDocument())
+            {
+                var aShell = new Shell(aDocument);
+                typeof(Logic).GetField("myOperationStack", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(aShell, new Stack2D());
+                foreach (Parameter2DBase aParameter in System.Enum.GetValues(typeof(Parameter2DBase)))
+                    Logic.PreferencesController.RegisterParameter((int)aParameter, aParameter.ToString(), aParameter.ToString(), GALDELIO.Core.UI.Common.ParameterScope.Global);
+                var aLayers = new LayerModel(aDocument);
+                var aBuild = new GeomBuildModel(aDocument);
+                int aLayer = aLayers.CreateNewLayer("Top");
+                int aFirst = aBuild.CreatePolyline(aLayer, new List<IList<double>> { new List<double> { 0, 0, 5, 0 } }, 0.2, false, false);
+                int aSecond = aBuild.CreatePolyline(aLayer, new List<IList<double>> { new List<double> { 5, 0, 5, 5 } }, 0.2, false, false);
+                Logic.SelectionController.OnAfterSetNewDocument(null, new DocumentEventArgs(aDocument));
+                Logic.SelectionController.InstallSelectionView(new View2D());
+                Logic.SelectionController.SetSelected(new[] { aFirst, aSecond });
+
+                Logic.OperationStack.StartOperation((int)GALDELIO.Core.UI.OperationID.CombinePolylines);
+
+                Assert.Equal(new[] { aFirst }, aLayers.GetReferencedObjects(aLayer));
+                Assert.True(aDocument.HasUndos());
+            }
+        }
+    }
+}
