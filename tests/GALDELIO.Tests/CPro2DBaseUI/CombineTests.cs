@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.Utility.EventArgs;
@@ -47,6 +48,30 @@ namespace GALDELIO.Tests.CPro2DBaseUI
                 Logic.OperationStack.StartOperation((int)GALDELIO.Core.UI.OperationID.CombinePolylines);
 
                 Assert.Equal(new[] { aFirst }, aLayers.GetReferencedObjects(aLayer));
+                Assert.True(aDocument.HasUndos());
+            }
+        }
+
+        [Fact]
+        public void ConvertingASelectedPolylineSelectsItsFilledCopyInOneUndoStep()
+        {
+            using (var aDocument = new OccDocument())
+            {
+                var aShell = new Shell(aDocument);
+                typeof(Logic).GetField("myOperationStack", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(aShell, new Stack2D());
+                foreach (Parameter2DBase aParameter in System.Enum.GetValues(typeof(Parameter2DBase)))
+                    Logic.PreferencesController.RegisterParameter((int)aParameter, aParameter.ToString(), aParameter.ToString(), GALDELIO.Core.UI.Common.ParameterScope.Global);
+                int aLayer = new LayerModel(aDocument).CreateNewLayer("Top");
+                int aPath = new GeomBuildModel(aDocument).CreatePolyline(aLayer, new List<IList<double>> { new List<double> { 0, 0, 5, 0, 5, 5 } }, 0.2, false, false);
+                Logic.SelectionController.OnAfterSetNewDocument(null, new DocumentEventArgs(aDocument));
+                Logic.SelectionController.InstallSelectionView(new View2D());
+                Logic.SelectionController.SetSelected(new[] { aPath });
+
+                Logic.OperationStack.StartOperation((int)GALDELIO.Core.UI.OperationID.ConvertToPolygon);
+
+                int aPolygon = Logic.SelectionController.Selected().Single();
+                Assert.NotEqual(aPath, aPolygon);
+                Assert.Equal("True", aDocument.Native.GetObject(aPolygon).Values["AreaFill"]);
                 Assert.True(aDocument.HasUndos());
             }
         }
