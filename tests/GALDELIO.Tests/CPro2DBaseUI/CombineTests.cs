@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Forms;
 using System.Reflection;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.Utility.EventArgs;
@@ -73,6 +74,40 @@ namespace GALDELIO.Tests.CPro2DBaseUI
                 Assert.NotEqual(aPath, aPolygon);
                 Assert.Equal("True", aDocument.Native.GetObject(aPolygon).Values["AreaFill"]);
                 Assert.True(aDocument.HasUndos());
+            }
+        }
+
+        [Fact]
+        public void CuttingRemovesTheInnerShapesThatAreNotKeptAndLeavesTheOuterOne()
+        {
+            using (var aDocument = new OccDocument())
+            {
+                var aShell = new Shell(aDocument);
+                typeof(Logic).GetField("myOperationStack", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(aShell, new Stack2D());
+                var aView = new GALDELIO.Core.UI.View3D.ViewController(new GALDELIO.Core.UI.View3D.ViewPort2D(), GALDELIO.Core.IContracts.ViewType.View2D);
+                aView.CreateContexts(false, false);
+                Logic.DisplayController.InstallDisplayView(aView);
+                Logic.MainFrame.Views[GALDELIO.Core.IContracts.ViewType.View2D] = new GALDELIO.Core.UI.View3D.TabWindow(new GALDELIO.Core.UI.View3D.ViewWindow(new GALDELIO.Core.UI.View3D.ViewPort2D()), false);
+                var aLayers = new LayerModel(aDocument);
+                int aLayer = aLayers.CreateNewLayer("Top");
+                var aBuild = new GeomBuildModel(aDocument);
+                int anOuter = aBuild.CreateRectangle(aLayer, 0, 0, 10, 10), anInner = aBuild.CreateCircle(aLayer, 5, 5, 1, true, false);
+                Logic.SelectionController.OnAfterSetNewDocument(null, new DocumentEventArgs(aDocument));
+
+                Logic.SelectionController.SelectionChanged += Logic.OperationStack.OnSelectionChanged;
+                Assert.True(Logic.OperationStack.StartOperation((int)GALDELIO.Core.UI.OperationID.CreatePolyhole));
+                var aForm = (FormCreatePolygonWithCutouts)((OperationBooleanBase)Logic.OperationStack.GetOperation((int)GALDELIO.Core.UI.OperationID.CreatePolyhole)).OperationView;
+                System.Func<string, object> control = aName => typeof(FormBooleanBase).GetField(aName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(aForm);
+                ((RadioButton)control("myOuterBtn")).Checked = true;
+                Logic.SelectionController.SetSelected(new[] { anOuter });
+                ((RadioButton)control("myInnerBtn")).Checked = true;
+                Logic.SelectionController.SetSelected(new[] { anInner });
+                // the dialog names its buttons by a hidden string, so its Apply button is clicked unshown
+                typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(aForm.Controls.Find("myApplyBtn", true)[0], new object[] { System.EventArgs.Empty });
+
+                Assert.Equal(new[] { anOuter }, aLayers.GetReferencedObjects(aLayer));
+                Assert.True(aDocument.HasUndos());
+                aForm.Close();
             }
         }
     }
