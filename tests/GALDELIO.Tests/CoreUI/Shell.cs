@@ -48,6 +48,8 @@ namespace GALDELIO.Tests.CoreUI
     {
         protected override IOperationController createOperation(int theOperationId)
         {
+            if (theOperationId == (int)OperationID.ExportToImage)
+                return new GALDELIO.Core.UI.Print.OperationExportToImage(ViewType.View2D);
             return theOperationId == (int)OperationID.Transform ? new Transform2D() : base.createOperation(theOperationId);
         }
     }

@@ -1,0 +1,49 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using GALDELIO.Core.IContracts;
+using GALDELIO.Core.OCC.Common;
+using GALDELIO.Core.UI;
+using GALDELIO.Core.UI.View3D;
+using Xunit;
+
+namespace GALDELIO.Tests.CoreUI
+{
+    public class ExportToImageTests
+    {
+        [Fact]
+        public void TheViewIsWrittenToTheImageFileChosenInTheSaveDialog()
+        {
+            string aFile = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".png");
+            using (var aDocument = new OccDocument())
+            {
+                new Shell(aDocument);
+                var aView = new ViewController(new ViewPort2D(), ViewType.View2D);
+                aView.CreateContexts(false, false);
+                UILogicController.DisplayController.InstallDisplayView(aView);
+                // The save dialog is answered with the file name as a user types it and confirms.
+                var aTimer = new Timer { Interval = 200 };
+                aTimer.Tick += (s, e) =>
+                {
+                    Form aForm = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm" && f.Visible);
+                    if (aForm == null) return;
+                    aTimer.Stop();
+                    const BindingFlags aAll = BindingFlags.NonPublic | BindingFlags.Instance;
+                    object aDialog = aForm.GetType().GetFields(aAll).First(f => typeof(CommonDialog).IsAssignableFrom(f.FieldType)).GetValue(aForm);
+                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", aAll).GetValue(aDialog)).Text = aFile;
+                    typeof(FileDialog).GetMethod("OnClickOpenSaveButton", aAll).Invoke(aDialog, new object[] { null, EventArgs.Empty });
+                };
+                aTimer.Start();
+                UILogicController.OperationStack.StartOperation((int)OperationID.ExportToImage);
+                aTimer.Dispose();
+                Assert.True(File.Exists(aFile));
+                using (var anImage = Image.FromFile(aFile))
+                    Assert.True(anImage.Width > 0);
+                File.Delete(aFile);
+            }
+        }
+    }
+}
