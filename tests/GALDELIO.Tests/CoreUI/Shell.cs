@@ -50,6 +50,8 @@ namespace GALDELIO.Tests.CoreUI
         {
             if (theOperationId == (int)OperationID.ExportToImage)
                 return new GALDELIO.Core.UI.Print.OperationExportToImage(ViewType.View2D);
+            if (theOperationId == (int)OperationID.PrintPreview)
+                return new GALDELIO.Core.UI.Print.OperationPrintPreview(ViewType.View2D);
             return theOperationId == (int)OperationID.Transform ? new Transform2D() : base.createOperation(theOperationId);
         }
     }

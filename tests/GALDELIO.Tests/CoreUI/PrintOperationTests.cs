@@ -12,7 +12,7 @@ using Xunit;
 
 namespace GALDELIO.Tests.CoreUI
 {
-    public class ExportToImageTests
+    public class PrintOperationTests
     {
         [Fact]
         public void TheViewIsWrittenToTheImageFileChosenInTheSaveDialog()
@@ -43,6 +43,34 @@ namespace GALDELIO.Tests.CoreUI
                 using (var anImage = Image.FromFile(aFile))
                     Assert.True(anImage.Width > 0);
                 File.Delete(aFile);
+            }
+        }
+    
+        [Fact]
+        public void ThePreviewShowsThePageExportedFromTheView()
+        {
+            using (var aDocument = new OccDocument())
+            {
+                new Shell(aDocument);
+                var aView = new ViewController(new ViewPort2D(), ViewType.View2D);
+                aView.CreateContexts(false, false);
+                UILogicController.DisplayController.InstallDisplayView(aView);
+                string aPage = null;
+                var aTimer = new Timer { Interval = 200 };
+                aTimer.Tick += (s, e) =>
+                {
+                    var aForm = Application.OpenForms.OfType<GALDELIO.Core.UI.Print.FormPrintPreview>().FirstOrDefault(f => f.Visible);
+                    if (aForm == null) return;
+                    aTimer.Stop();
+                    aPage = aForm.Document.FileToPrint;
+                    Assert.True(new FileInfo(aPage).Length > 0);
+                    aForm.Close();
+                };
+                aTimer.Start();
+                UILogicController.OperationStack.StartOperation((int)OperationID.PrintPreview);
+                aTimer.Dispose();
+                Assert.NotNull(aPage);
+                Assert.False(File.Exists(aPage));
             }
         }
     }
