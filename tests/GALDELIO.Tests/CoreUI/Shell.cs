@@ -48,6 +48,10 @@ namespace GALDELIO.Tests.CoreUI
     {
         protected override IOperationController createOperation(int theOperationId)
         {
+            if (theOperationId == (int)OperationID.ExportToImage)
+                return new GALDELIO.Core.UI.Print.OperationExportToImage(ViewType.View2D);
+            if (theOperationId == (int)OperationID.PrintPreview)
+                return new GALDELIO.Core.UI.Print.OperationPrintPreview(ViewType.View2D);
             return theOperationId == (int)OperationID.Transform ? new Transform2D() : base.createOperation(theOperationId);
         }
     }
