@@ -754,5 +754,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
             return this.MillLineAndMeasureWidth(point1_theCenterOfLine, point2_theCenterOfLine, theFocusHeight_mm, out isLineFound, out theLineWidth_mm);
         }
         #endregion
+
+        /// <summary>Default spindle rotation used for milling (m1: the controller keeps it when it renews Milling).</summary>
+        internal long DefaultMotorRotationMill_rpm
+        {
+            get { return m_DefaultMotorRotationMill_rpm; }
+        }
     }
 }

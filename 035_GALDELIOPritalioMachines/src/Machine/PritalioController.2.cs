@@ -46,7 +46,7 @@ namespace GALDELIO.Pritalio.Machines.Machine
         {
             m_Settings = null;
             m_CommunicationController = new EventsAndMessages(this);
-            m_ProcessingMode = ProcessingMode.Milling;
+            ProcessingMode = ProcessingMode.Milling;
             m_WarmUpDescription = null;
             m_ConnectionChecksum = 0;
             m_DefaultMovementValues = null;
@@ -65,11 +65,11 @@ namespace GALDELIO.Pritalio.Machines.Machine
             }
             catch(Exception ex)
             {
-                string logMessage = StringTableEN.LOGTEXT_EXCEPTION_ON_LOADING_PREFERENCE_CONTROLLER_SETTINGS + ": " + Environment.NewLine + ExceptionHelper.ExceptionAsString(ex); ;
-                Exception innerException = ExceptionHelper.GetInnerException(ex);
+                string logMessage = StringTableEN.LOGTEXT_EXCEPTION_ON_LOADING_PREFERENCE_CONTROLLER_SETTINGS + ": " + Environment.NewLine + ex.ToString(); ;
+                Exception innerException = ex.InnerException;
                 if (innerException != null)
                 {
-                    logMessage += ", " + StringTableEN.LOGTEXT_EXCEPTION_INNER + ": " + ExceptionHelper.ExceptionAsString(innerException);
+                    logMessage += ", " + StringTableEN.LOGTEXT_EXCEPTION_INNER + ": " + innerException.ToString();
                 }
                 // The catch only builds the log text and rethrows with the original stack; the
                 // message is never written anywhere in this method, so a failure here still aborts
@@ -98,11 +98,11 @@ namespace GALDELIO.Pritalio.Machines.Machine
             }
             catch(Exception ex)
             {
-                string logMessage = StringTableEN.LOGTEXT_EXCEPTION_ON_LOADING_SETTINGS + ": " + Environment.NewLine + ExceptionHelper.ExceptionAsString(ex); ;
-                Exception innerException = ExceptionHelper.GetInnerException(ex);
+                string logMessage = StringTableEN.LOGTEXT_EXCEPTION_ON_LOADING_SETTINGS + ": " + Environment.NewLine + ex.ToString(); ;
+                Exception innerException = ex.InnerException;
                 if (innerException != null)
                 {
-                    logMessage += ", " + StringTableEN.LOGTEXT_EXCEPTION_INNER + ": " + ExceptionHelper.ExceptionAsString(innerException);
+                    logMessage += ", " + StringTableEN.LOGTEXT_EXCEPTION_INNER + ": " + innerException.ToString();
                 }
                 // Any failure while wiring events or creating default settings is rethrown; the
                 // built log string is discarded.
@@ -148,20 +148,31 @@ namespace GALDELIO.Pritalio.Machines.Machine
             Result aResult = Result.NoError;
             try
             {
-                aResult = initMachineComponent_BaseHead();
+                aResult = initMachineComponent_Movement();
                 // Each step runs only while every earlier step returned NoError, so the first
                 // failing step's result is the one returned and later parts keep their defaults.
                 if(aResult == Result.NoError)
                 {
                     // Milling is rebuilt after the head is ready, keeping the default speed taken
                     // from the previous Milling instance (1 at construction).
-                    m_Milling = new Milling(this, getDefaultSpeed(m_Milling));
+                    m_Milling = new Milling(this, m_Milling.DefaultMotorRotationMill_rpm);
                     aResult = initMachineComponent_AxisRanges();
                 }
 
+                // The parts the base machine declares (status light, messages, Z axes, drilling)
+                // follow the axis ranges.
+                if (aResult == Result.NoError)
+                    aResult = initMachineComponent_StatusLight();
+                if (aResult == Result.NoError)
+                    aResult = initMachineComponent_Communication();
+                if (aResult == Result.NoError)
+                    aResult = initMachineComponent_ZAxis();
+                if (aResult == Result.NoError)
+                    aResult = initMachineComponent_Drilling();
+
                 if (aResult == Result.NoError)
                 {
-                    aResult = initMachineComponent_StartupController();
+                    aResult = initMachineComponent_Startup();
                 }
 
                 if (aResult == Result.NoError)
@@ -201,7 +212,7 @@ namespace GALDELIO.Pritalio.Machines.Machine
 
                 if (aResult == Result.NoError)
                 {
-                    aResult = initMachineComponent_CoverSwitches();
+                    aResult = initMachineComponent_Cover();
                 }
 
                 if (aResult == Result.NoError)
@@ -211,8 +222,18 @@ namespace GALDELIO.Pritalio.Machines.Machine
 
                 if (aResult == Result.NoError)
                 {
-                    aResult = initMachineComponent_FlashStorage();
+                    aResult = initMachineComponent_FlashMemory();
                 }
+
+                // Camera, its light, the laser beam and the vacuum cleaner.
+                if (aResult == Result.NoError)
+                    aResult = initMachineComponent_Camera();
+                if (aResult == Result.NoError)
+                    aResult = initMachineComponent_CameraLight();
+                if (aResult == Result.NoError)
+                    aResult = initMachineComponent_LaserBeam();
+                if (aResult == Result.NoError)
+                    aResult = initMachineComponent_VacuumCleaner();
 
                 if (aResult == Result.NoError)
                 {
@@ -221,7 +242,7 @@ namespace GALDELIO.Pritalio.Machines.Machine
                     // if that controller initialised.
                     if (aResult == Result.NoError)
                     {
-                        aResult = initMachineComponent_AdditionalDataRecognition();
+                        aResult = initMachineComponent_Scanner();
                     }
                 }
 
@@ -304,7 +325,7 @@ namespace GALDELIO.Pritalio.Machines.Machine
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private Result initLanguage(string theLanguage)
         {
-            string aPath = DataPath.Session.CurrentLanguageFilePath;
+            string aPath = m_ConfigurationDataPath;
 
             // An empty or null language keeps the language already in the settings.
             if (!string.IsNullOrEmpty(theLanguage) && m_Settings != null)
@@ -321,11 +342,11 @@ namespace GALDELIO.Pritalio.Machines.Machine
 
             // The localisation path is the current language folder joined with the settings file
             // manager name, for example a folder path plus that file name.
-            aPath = Path.Combine(aPath, EventsAndMessages.SettingsFileManager);
+            aPath = Path.Combine(aPath, getSettingsFilename());
 
             // m_Settings is dereferenced without a null check from here on, so settings must exist
             // for non-import/export hosts.
-            Result aResult = InnerClient.SetLanguage(m_Settings.Language);
+            Result aResult = LanguageManager.LoadLanguage(m_Settings.Language);
             if (aResult != Result.NoError)
             {
                 return aResult;
@@ -335,7 +356,7 @@ namespace GALDELIO.Pritalio.Machines.Machine
             if (m_Host == HostApplication.BackendSimulation ||
                 m_Host == HostApplication.PritalioMachine)
             {
-                UIHelper.PropertyGridLocalization(InvokableForm, aPath);
+                LanguageManager.AddControl(InvokableForm);
             }
 
             return Result.NoError;

@@ -100,9 +100,9 @@ namespace GALDELIO.Pritalio.Machines.Machine
         {
             // The depth limiter state is stored in the pen first, so that handlers of the event
             // raised below already see the new state.
-            m_Pen.SetDepthLimterMounted(tripleState);
+            m_Pen.IsDepthLimiterMounted = tripleState;
 
-            EventsAndMessages.EventHappened(this, InfoType.CanculcateWorkingHorizon, PritalioInfoCodes.DepthLimiterStateChanged, "");
+            EventsAndMessages.firePritalioControllerInfo(this, InfoType.CanculcateWorkingHorizon, PritalioInfoCodes.DepthLimiterStateChanged, "");
         }
 
 
@@ -121,11 +121,11 @@ namespace GALDELIO.Pritalio.Machines.Machine
         /// </summary>
         protected Result cleanUpAfterAbortExecution()
         {
-            m_StatusLight.SetNormalLight();
+            m_StatusLight.UpdateStatusLight();
 
             // The mounted tool is stopped first, so it no longer runs while the pen and spindle
             // states change after it.
-            Result theResult = m_ToolController.CurrentlyMountedTool.StopAndTurnOff();
+            Result theResult = m_ToolController.ToolExchange.CheckToolExchangeState();
 
             if (theResult != Result.OKT)
                 return theResult;
@@ -135,8 +135,8 @@ namespace GALDELIO.Pritalio.Machines.Machine
             int numberOfAttempts = 0;
 
             // On the H103 the air cushion is switched on before the pen is moved into work state.
-            if (PritalioUtilitys.getPritalioTypeOfMachine(this) == PritalioTypes.H103)
-                m_Pen.SwitchAirCushion(true);
+            if (MachineType == PritalioTypes.H103)
+                m_Pressure.SwitchAirCushion(SwitchState.On);
 
             Result thePenResult = Result.OKT;
 
@@ -146,7 +146,7 @@ namespace GALDELIO.Pritalio.Machines.Machine
             {
                 numberOfAttempts++;
 
-                thePenResult = m_Pen.SetPen(PenState.Work, GALDELIO.Pritalio.Machines.Auxiliaries.PenController.Pen.ForceType.ForceAndSwitchAirCushion);
+                thePenResult = m_Pen.SetPenState(PenState.Work, GALDELIO.Pritalio.Machines.Auxiliaries.PenController.Pen.ForceType.ForceAndSwitchAirCushion);
 
                 if (thePenResult != Result.KeepTraying)
                 {
@@ -172,26 +172,26 @@ namespace GALDELIO.Pritalio.Machines.Machine
             {
                 // The PW104 turns off its laser through TurnOff; all other models with a laser use
                 // TurnAllOff.
-                if (PritalioUtilitys.getPritalioTypeOfMachine(this) == PritalioTypes.PW104)
-                    m_Laser.TurnOff();
+                if (MachineType == PritalioTypes.PW104)
+                    PritalioLaser.EnableLaser(false, 0);
                 else
-                    m_Laser.TurnAllOff();
+                    PritalioLaser.EnableLaser(false, 0, true);
             }
 
             // The spindle state is set before StopSpindle is called.
-            m_SpindleMotor.SetSpindleState(true, true);
+            m_SpindleMotor.SwitchOff(true, true);
 
-            theResult = m_SpindleMotor.StopSpindle();
+            theResult = m_SpindleMotor.setRotationValueAfterAbortExecution();
 
             if (theResult != Result.OKT)
                 return theResult;
 
             // H103 and PW104 skip the move to the tool transfer position; every other model moves
             // there in XY before the model-specific cleanup runs.
-            if (PritalioUtilitys.getPritalioTypeOfMachine(this) != PritalioTypes.H103 &&
-                PritalioUtilitys.getPritalioTypeOfMachine(this) != PritalioTypes.PW104)
+            if (MachineType != PritalioTypes.H103 &&
+                MachineType != PritalioTypes.PW104)
             {
-                theResult = ToolController.MoveToToolTransferPositionXY();
+                theResult = Movement.UpdateCurrentPosition();
 
                 if (theResult != Result.OKT)
                     return theResult;

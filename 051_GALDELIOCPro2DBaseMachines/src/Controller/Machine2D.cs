@@ -72,6 +72,14 @@ namespace GALDELIO.CPro2DBase.Machines.Controller
 
         protected Beam_Base m_Laser;
 
+        protected GALDELIO.CPro2DBase.Machines.Auxiliaries.Scanner.Scanner m_Scanner;
+
+        /// <summary>The machine's laser scanner (Scanner_None without one).</summary>
+        public GALDELIO.CPro2DBase.Machines.Auxiliaries.Scanner.Scanner Scanner
+        {
+            get { return m_Scanner; }
+        }
+
         protected Vacuum m_VacuumCleaner;
 
         protected CameraLight m_CameraLight;

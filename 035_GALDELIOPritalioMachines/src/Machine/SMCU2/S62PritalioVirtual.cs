@@ -31,7 +31,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU2
     public class S62PritalioVirtual : S62Pritalio
     {
         /// <summary>
-        /// Never assigned in this class, so it stays false unless set elsewhere. Every
+        /// Set by the constructor (the laser variant of the virtual S62). Every
         /// laser-dependent branch below (Z3 axis, H103 Z axis, laser beam, spindle type, laser
         /// availability) reads it and must stay consistent with the others.
         /// </summary>
@@ -42,6 +42,11 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU2
         /// </summary>
         internal S62PritalioVirtual() : base()
         {
+        }
+
+        internal S62PritalioVirtual(bool isLaserSupported) : base()
+        {
+            m_isLaserSupported = isLaserSupported;
         }
 
         #region Machine Specific General Settings
