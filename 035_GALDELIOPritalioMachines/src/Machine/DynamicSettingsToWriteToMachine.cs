@@ -142,6 +142,28 @@ namespace GALDELIO.Pritalio.Machines.Machine
 			}
 		}
 		
+		/// <summary>
+		/// The jump speeds come from the controller's settings; the magazine lists start empty.
+		/// </summary>
+		private void initValuesFromPritalio()
+		{
+			initWithDefaultValues();
+			m_JumpSpeedXY_mm_s = m_Pritalio.PritalioSettings.JumpSpeedXY_mm_s;
+			m_JumpSpeedZ_mm_s = m_Pritalio.PritalioSettings.JumpSpeedZ_mm_s;
+		}
+
+		/// <summary>
+		/// Empty lists and unset (zero) speeds, which are not serialized.
+		/// </summary>
+		private void initWithDefaultValues()
+		{
+			m_InternalChecksum = 0;
+			m_ToolsInMagazine = new List<string>();
+			m_Tools_PresentCycles = new List<double>();
+			m_JumpSpeedXY_mm_s = 0;
+			m_JumpSpeedZ_mm_s = 0;
+		}
+
 		public Result SynchronizeValuesToMachine()
 		{
 			return Result.OK;

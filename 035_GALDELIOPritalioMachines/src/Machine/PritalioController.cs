@@ -624,5 +624,27 @@ namespace GALDELIO.Pritalio.Machines.Machine
         public abstract bool SupportsDispenser { get; }
 
         public abstract bool NeedsSpindleWarmUp { get; }
+
+        /// <summary>
+        /// Set by the SMCU controllers when the machine reports a fast stop (event 710), cleared
+        /// when the fast stop has been handled.
+        /// </summary>
+        public bool HasUnclearedFastStop { get; set; }
+
+        /// <summary>
+        /// Sends a script command and reads the machine's answer: a blocking round trip that waits
+        /// without limit for the execution to finish.
+        /// </summary>
+        public Result SendAndGetResponse(string theCommand, ref string theResponse)
+        {
+            theResponse = string.Empty;
+            if (m_MotionIO.PutScriptCommand(theCommand) != Result.OK)
+                return Result.NOT_SUCCEEDED;
+            if ((int)m_MotionIO.WaitExecutionFinished(INFINITE) < 0)
+                return Result.NOT_SUCCEEDED;
+            if (m_MotionIO.GetScriptResponse(ref theResponse) != Result.OK)
+                return Result.NOT_SUCCEEDED;
+            return Result.OK;
+        }
     }
 }

@@ -103,7 +103,7 @@ namespace GALDELIO.Pritalio.Machines.Machine
                 }
                 catch (Exception exc)
                 {
-                    thePritalio.EventsAndMessages.ShowException(thePritalio.InvokableForm, thePritalio.ApplicationMainForm, exc);
+                    thePritalio.EventsAndMessages.ShowException(thePritalio.InvokableForm, thePritalio.ApplicationMainForm, exc, "");
                     return false;
                 }
                 finally
@@ -169,7 +169,7 @@ namespace GALDELIO.Pritalio.Machines.Machine
                     }
 
                     // the second attempt failed as well, so report the first exception
-                    thePritalio.EventsAndMessages.ShowException(thePritalio.InvokableForm, thePritalio.ApplicationMainForm, executeException);
+                    thePritalio.EventsAndMessages.ShowException(thePritalio.InvokableForm, thePritalio.ApplicationMainForm, executeException, "");
 
                     return false;
                 }

@@ -13,6 +13,7 @@ using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.UI;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Pritalio.Machines.Properties;
+using R = GALDELIO.Pritalio.Machines.Properties.Resources;
 
 namespace GALDELIO.Pritalio.Machines.Operations
 {
@@ -101,6 +102,30 @@ namespace GALDELIO.Pritalio.Machines.Operations
         #endregion
 
         #region constructor
+        /// <summary>
+        /// Creates the controller; a silent one has no dialog. updateView runs after the
+        /// parameters exist, because it writes the home position and the loaded tool type into them.
+        /// </summary>
+        public ReferenceHoleDrillingController(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio, bool theIsSilent)
+            : base(thePritalio)
+        {
+            m_IsSilent = theIsSilent;
+            m_Parameters = new ReferenceHoleDrillingParameters();
+            m_Parameters.DistanceOfReferenceHoles_mm = thePritalio.ReferenceHoleDistanceDefault_mm;
+            if (!m_IsSilent)
+            {
+                m_Dialog = new ReferenceHoleDrillingForm();
+                m_Dialog.OperationCalled += new EventHandler<ReferenceHoleDrillingOperationsEventArgs>(Dialog_OperationCalled);
+                m_Dialog.FormClosed += new FormClosedEventHandler(Dialog_FormClosed);
+            }
+            m_IsAborted = false;
+            m_IsCurrentlyRunning = false;
+            updateView();
+            m_Has1stBeenDrilled = false;
+            m_Has2ndBeenDrilled = false;
+            m_IsSinterPlatePins = false;
+        }
+
         /// <summary>
         /// Creates and initializes a new instance of the <see cref="ReferenceHoleDrillingController"/> class.
         /// </summary>
@@ -236,7 +261,7 @@ namespace GALDELIO.Pritalio.Machines.Operations
                     break;
             }
 
-            return TranslationWrapper.format(m, LocalResources.TRANSLATION_URN, args);
+            return TranslationWrapper.format(m, this, args);
         }
         #endregion
 

@@ -841,5 +841,329 @@ namespace GALDELIO.Pritalio.Machines.Properties {
                 return ResourceManager.GetString("strPritalioS4ExtensionBoard", resourceCulture);
             }
         }
+        
+        internal static string T_CLEANING_TOOL_NEEDED {
+            get {
+                return ResourceManager.GetString("T_CLEANING_TOOL_NEEDED", resourceCulture);
+            }
+        }
+        
+        internal static string T_INSERT_PE_SYSTEM {
+            get {
+                return ResourceManager.GetString("T_INSERT_PE_SYSTEM", resourceCulture);
+            }
+        }
+        
+        internal static string T_REF_HOLES_1st_IS_OUT_OF_RANGE {
+            get {
+                return ResourceManager.GetString("T_REF_HOLES_1st_IS_OUT_OF_RANGE", resourceCulture);
+            }
+        }
+        
+        internal static string T_REF_HOLES_2nd_IS_OUT_OF_RANGE {
+            get {
+                return ResourceManager.GetString("T_REF_HOLES_2nd_IS_OUT_OF_RANGE", resourceCulture);
+            }
+        }
+        
+        internal static string T_REF_HOLES_ERROR_1st {
+            get {
+                return ResourceManager.GetString("T_REF_HOLES_ERROR_1st", resourceCulture);
+            }
+        }
+        
+        internal static string T_REF_HOLES_ERROR_2nd {
+            get {
+                return ResourceManager.GetString("T_REF_HOLES_ERROR_2nd", resourceCulture);
+            }
+        }
+        
+        internal static string T_REF_HOLES_ERROR_MESSAGE {
+            get {
+                return ResourceManager.GetString("T_REF_HOLES_ERROR_MESSAGE", resourceCulture);
+            }
+        }
+        
+        internal static string T_REF_HOLES_OP {
+            get {
+                return ResourceManager.GetString("T_REF_HOLES_OP", resourceCulture);
+            }
+        }
+        
+        internal static string T_REF_HOLES_REMOVE_MATERIAL_UNDERLAY {
+            get {
+                return ResourceManager.GetString("T_REF_HOLES_REMOVE_MATERIAL_UNDERLAY", resourceCulture);
+            }
+        }
+        
+        internal static string T_REF_HOLES_REMOVE_MDL {
+            get {
+                return ResourceManager.GetString("T_REF_HOLES_REMOVE_MDL", resourceCulture);
+            }
+        }
+        
+        internal static string T_REF_HOLES_REMOVE_UNDERLAY_NOSTRIP {
+            get {
+                return ResourceManager.GetString("T_REF_HOLES_REMOVE_UNDERLAY_NOSTRIP", resourceCulture);
+            }
+        }
+        
+        internal static string T_REF_HOLES_TOOL_PICKUP_ERROR {
+            get {
+                return ResourceManager.GetString("T_REF_HOLES_TOOL_PICKUP_ERROR", resourceCulture);
+            }
+        }
+        
+        internal static string T_REF_HOLES_WRONG_TOOL {
+            get {
+                return ResourceManager.GetString("T_REF_HOLES_WRONG_TOOL", resourceCulture);
+            }
+        }
+        
+        internal static string ERROR_CAPTION_NEEDADJUSTMENT {
+            get {
+                return ResourceManager.GetString("ERROR_CAPTION_NEEDADJUSTMENT", resourceCulture);
+            }
+        }
+        
+        internal static string ERROR_LAST_CALIBRATION_DRILLING_CANCELLED {
+            get {
+                return ResourceManager.GetString("ERROR_LAST_CALIBRATION_DRILLING_CANCELLED", resourceCulture);
+            }
+        }
+        
+        internal static string ERROR_NEEDADJUSTMENT {
+            get {
+                return ResourceManager.GetString("ERROR_NEEDADJUSTMENT", resourceCulture);
+            }
+        }
+        
+        internal static string LABEL_ATTENTION {
+            get {
+                return ResourceManager.GetString("LABEL_ATTENTION", resourceCulture);
+            }
+        }
+        
+        internal static string LABEL_CIRCLE_TEST {
+            get {
+                return ResourceManager.GetString("LABEL_CIRCLE_TEST", resourceCulture);
+            }
+        }
+        
+        internal static string LABEL_CORRECTION {
+            get {
+                return ResourceManager.GetString("LABEL_CORRECTION", resourceCulture);
+            }
+        }
+        
+        internal static string LABEL_ERROR {
+            get {
+                return ResourceManager.GetString("LABEL_ERROR", resourceCulture);
+            }
+        }
+        
+        internal static string LCKM_OFFSET_CAUSE_CALIBRATION_MSG {
+            get {
+                return ResourceManager.GetString("LCKM_OFFSET_CAUSE_CALIBRATION_MSG", resourceCulture);
+            }
+        }
+        
+        internal static string MESSAGE_DEVICE_NOT_READY_TOOL_EXCHANGE {
+            get {
+                return ResourceManager.GetString("MESSAGE_DEVICE_NOT_READY_TOOL_EXCHANGE", resourceCulture);
+            }
+        }
+        
+        internal static string MESSAGE_NOT_POSSIBLE_TO_CREATE_ADJUSTED_CORRECTION_WHEN_USING_CORRECTION_WITH_MIRRORING {
+            get {
+                return ResourceManager.GetString("MESSAGE_NOT_POSSIBLE_TO_CREATE_ADJUSTED_CORRECTION_WHEN_USING_CORRECTION_WITH_MIRRORING", resourceCulture);
+            }
+        }
+        
+        internal static string MESSAGE_REFERENCE_HOLE_DRILLING_PART1 {
+            get {
+                return ResourceManager.GetString("MESSAGE_REFERENCE_HOLE_DRILLING_PART1", resourceCulture);
+            }
+        }
+        
+        internal static string MESSAGE_REFERENCE_HOLE_DRILLING_PART2 {
+            get {
+                return ResourceManager.GetString("MESSAGE_REFERENCE_HOLE_DRILLING_PART2", resourceCulture);
+            }
+        }
+        
+        internal static string MESSAGE_REFERENCE_HOLE_DRILLING_PART3 {
+            get {
+                return ResourceManager.GetString("MESSAGE_REFERENCE_HOLE_DRILLING_PART3", resourceCulture);
+            }
+        }
+        
+        internal static string MESSAGE_START_CIRCLE_TEST_MEASUREMENT {
+            get {
+                return ResourceManager.GetString("MESSAGE_START_CIRCLE_TEST_MEASUREMENT", resourceCulture);
+            }
+        }
+        
+        internal static string TEXT_PRITALIO_FRENCH_DEU {
+            get {
+                return ResourceManager.GetString("TEXT_PRITALIO_FRENCH_DEU", resourceCulture);
+            }
+        }
+        
+        internal static string g_strResSequencing2DNoPositionForHoleMeasurementSetBySystem {
+            get {
+                return ResourceManager.GetString("g_strResSequencing2DNoPositionForHoleMeasurementSetBySystem", resourceCulture);
+            }
+        }
+        
+        internal static string g_strResSequencingMach2DHasFSFailed {
+            get {
+                return ResourceManager.GetString("g_strResSequencingMach2DHasFSFailed", resourceCulture);
+            }
+        }
+        
+        internal static string g_strResSequencingMach2DHasFSSuccess {
+            get {
+                return ResourceManager.GetString("g_strResSequencingMach2DHasFSSuccess", resourceCulture);
+            }
+        }
+        
+        internal static string g_strResSequencingMach2DInvalidSettingSetByTMC {
+            get {
+                return ResourceManager.GetString("g_strResSequencingMach2DInvalidSettingSetByTMC", resourceCulture);
+            }
+        }
+        
+        internal static string g_strResSequencingMach2DSetBeamviewTryOnTable {
+            get {
+                return ResourceManager.GetString("g_strResSequencingMach2DSetBeamviewTryOnTable", resourceCulture);
+            }
+        }
+        
+        internal static string g_strResSequencingMach2DSetPenUp {
+            get {
+                return ResourceManager.GetString("g_strResSequencingMach2DSetPenUp", resourceCulture);
+            }
+        }
+        
+        internal static string g_strResSequencingMach2DSetPenUpFailed {
+            get {
+                return ResourceManager.GetString("g_strResSequencingMach2DSetPenUpFailed", resourceCulture);
+            }
+        }
+        
+        internal static string g_strResSequencingMach2DSetPenUpSuccess {
+            get {
+                return ResourceManager.GetString("g_strResSequencingMach2DSetPenUpSuccess", resourceCulture);
+            }
+        }
+        
+        internal static string g_strResSequencingMach2DSetPortForClampError {
+            get {
+                return ResourceManager.GetString("g_strResSequencingMach2DSetPortForClampError", resourceCulture);
+            }
+        }
+        
+        internal static string g_strResSequencingMach2DSetPortForDoorControl {
+            get {
+                return ResourceManager.GetString("g_strResSequencingMach2DSetPortForDoorControl", resourceCulture);
+            }
+        }
+        
+        internal static string g_strResSequencingMach2DSetPortForReferenceControl {
+            get {
+                return ResourceManager.GetString("g_strResSequencingMach2DSetPortForReferenceControl", resourceCulture);
+            }
+        }
+        
+        internal static string g_strResSequencingMach2DSetSoftFrameFailed {
+            get {
+                return ResourceManager.GetString("g_strResSequencingMach2DSetSoftFrameFailed", resourceCulture);
+            }
+        }
+        
+        internal static string g_strResSequencingMach2DSetSoftFrameSuccess {
+            get {
+                return ResourceManager.GetString("g_strResSequencingMach2DSetSoftFrameSuccess", resourceCulture);
+            }
+        }
+        
+        internal static string g_strResSequencingMach2DSetSubstrate {
+            get {
+                return ResourceManager.GetString("g_strResSequencingMach2DSetSubstrate", resourceCulture);
+            }
+        }
+        
+        internal static string g_strResSequencingMach2DSetWorkingPartByOperator {
+            get {
+                return ResourceManager.GetString("g_strResSequencingMach2DSetWorkingPartByOperator", resourceCulture);
+            }
+        }
+        
+        internal static string ErrorPowerHead {
+            get {
+                return ResourceManager.GetString("ErrorPowerHead", resourceCulture);
+            }
+        }
+        
+        internal static string PowerOnSystem {
+            get {
+                return ResourceManager.GetString("PowerOnSystem", resourceCulture);
+            }
+        }
+        
+        internal static string msgCompleteInitSteps_part1 {
+            get {
+                return ResourceManager.GetString("msgCompleteInitSteps_part1", resourceCulture);
+            }
+        }
+        
+        internal static string msgCompleteInitSteps_part2 {
+            get {
+                return ResourceManager.GetString("msgCompleteInitSteps_part2", resourceCulture);
+            }
+        }
+        
+        internal static string msgCompleteInitSteps_title {
+            get {
+                return ResourceManager.GetString("msgCompleteInitSteps_title", resourceCulture);
+            }
+        }
+        
+        internal static string COMMAND_GIVE_START_STATE {
+            get {
+                return ResourceManager.GetString("COMMAND_GIVE_START_STATE", resourceCulture);
+            }
+        }
+        
+        internal static string E33MachineType {
+            get {
+                return ResourceManager.GetString("E33MachineType", resourceCulture);
+            }
+        }
+        
+        internal static string SHORT_NAME_PW104 {
+            get {
+                return ResourceManager.GetString("SHORT_NAME_PW104", resourceCulture);
+            }
+        }
+        
+        internal static string CommunicationError_InvalidValue {
+            get {
+                return ResourceManager.GetString("CommunicationError_InvalidValue", resourceCulture);
+            }
+        }
+        
+        internal static string strtL000033 {
+            get {
+                return ResourceManager.GetString("strtL000033", resourceCulture);
+            }
+        }
+        
+        internal static string strtM000091 {
+            get {
+                return ResourceManager.GetString("strtM000091", resourceCulture);
+            }
+        }
     }
 }

@@ -62,9 +62,6 @@ namespace GALDELIO.Pritalio.Machines.StateControlling
 		/// </summary>
     public StateChangedEventArgs()
     {
-      // The parameterless constructor is the only one StateLeavingEventArgs and
-      // StateEnteringEventArgs can reach, so instances of those start with both states Undefined
-      // and must be filled through the setters.
       m_OldState = StateEnum.Undefined;
       m_NewState = StateEnum.Undefined;
 			// Description starts empty, not null, so handlers can use it without a null check
@@ -106,6 +103,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling
   [ComVisible(false)]
   public class StateLeavingEventArgs : StateChangedEventArgs
   {
+    public StateLeavingEventArgs( StateEnum theOldState, StateEnum theNewState ) : base( theOldState, theNewState ) { }
   }
 
 
@@ -116,5 +114,6 @@ namespace GALDELIO.Pritalio.Machines.StateControlling
   [ComVisible(false)]
   public class StateEnteringEventArgs : StateChangedEventArgs
   {
+    public StateEnteringEventArgs( StateEnum theOldState, StateEnum theNewState, string theDescription ) : base( theOldState, theNewState, theDescription ) { }
   }
 }

@@ -115,7 +115,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU1
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return MotionIOConstants.SystemType.PritalioSMCU1;
+                return MotionIOConstants.SystemType.SMCU1;
             }
         }
 
@@ -145,7 +145,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU1
         {
             // Starts from the device folder, and AddPathInformation extends this string in place
             // through ref.
-            string aResult = ConfigDeviceFolder;
+            string aResult = m_ConfigurationDataPath;
 
             AddPathInformation(ref aResult, m_SmcuConfigurationDataPath);
 

@@ -216,7 +216,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU1
 
 		protected override Result initMachineComponent_VacuumCleaner()
 		{
-			m_VacuumCleaner = new Vacuum_SMCU1(this);
+			m_VacuumCleaner = new Vacuum_None(this);
 			return new Result();
 		}
 

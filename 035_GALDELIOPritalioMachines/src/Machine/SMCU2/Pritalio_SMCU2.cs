@@ -127,7 +127,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU2
 		{
 			get
 			{
-				return MotionIOConstants.SystemType.SMCU;
+				return MotionIOConstants.SystemType.SMCU2;
 			}
 		}
 		

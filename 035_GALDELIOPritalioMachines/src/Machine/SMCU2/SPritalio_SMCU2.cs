@@ -70,7 +70,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU2
 
         protected override Result initMachineComponent_VacuumCleaner()
         {
-            m_VacuumCleaner = new Vacuum_SMCU2_S(this, true);
+            m_VacuumCleaner = new Vacuum_SMCU2_S(this);
             return Result.OK;
         }
 

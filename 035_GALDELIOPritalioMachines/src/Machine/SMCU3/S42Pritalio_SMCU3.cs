@@ -77,7 +77,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU3
 
 		public override GALDELIO.Core.MotionIO.Enumerations.MotionIOConstants.SystemType SystemType
 		{
-			get { return GALDELIO.Core.MotionIO.Enumerations.MotionIOConstants.SystemType.SMCU_IV; }
+			get { return GALDELIO.Core.MotionIO.Enumerations.MotionIOConstants.SystemType.SMCU3; }
 		}
 
 		public override double ReferenceHoleDepth_mm
@@ -289,8 +289,8 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU3
 				GALDELIO.Pritalio.Machines.UI.UIHelper.ShowServiceInfo(
 					this.InvokableForm,
 					this.ApplicationMainForm,
-					string.Format(GALDELIO.Pritalio.Machines.Controller.Resources.strtL000033, aResult),
-					GALDELIO.Pritalio.Machines.Controller.Resources.strtM000091);
+					string.Format(GALDELIO.Pritalio.Machines.Properties.Resources.strtL000033, aResult),
+					GALDELIO.Pritalio.Machines.Properties.Resources.strtM000091);
 			}
 
 			return aResult == Result.OK;
@@ -389,7 +389,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU3
 
 		protected override Result initMachineComponent_VacuumCleaner()
 		{
-			m_VacuumCleaner = new Vacuum_SMCU3(this);
+			m_VacuumCleaner = new Vacuum_None(this);
 			return Result.OK;
 		}
 

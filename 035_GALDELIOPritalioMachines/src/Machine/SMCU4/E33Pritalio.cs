@@ -49,7 +49,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU4
 
 		public override string ShortMachineName
 		{
-			get { return PritalioResources.E33MachineType; }
+			get { return Properties.Resources.E33MachineType; }
 		}
 
 		public override PritalioTypes MachineType

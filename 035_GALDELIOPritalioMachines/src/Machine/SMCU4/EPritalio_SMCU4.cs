@@ -264,7 +264,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU4
                 // Fallback order is pause position, then the far XY corner of the soft frame at Z
                 // 0, then the origin; the first non-null source wins.
                 if (m_Settings.Dimensions.PausePosition_mm != null)
-                    return new Point4D(m_Settings.Dimensions.PausePosition_mm);
+                    return new Point4D(m_Settings.Dimensions.PausePosition_mm.X, m_Settings.Dimensions.PausePosition_mm.Y, m_Settings.Dimensions.PausePosition_mm.Z);
 
                 // Uses the soft frame's XMax and YMax, e.g. the default frame gives (230, 315, 0).
                 if (m_Settings.Dimensions.SoftFrame_mm != null)

@@ -62,7 +62,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU4 {
         /// Returns the short machine name.
         /// </summary>
         public override string ShortMachineName {
-            get { return Pritalio_Template.SHORT_NAME_PW104; }
+            get { return Properties.Resources.SHORT_NAME_PW104; }
         }
 
         #endregion
@@ -271,7 +271,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU4 {
 				}
 
 				// read the response from the machine
-				scriptResult = m_MotionIO.GetScriptResponse(out response);
+				scriptResult = m_MotionIO.GetScriptResponse(ref response);
 				if (scriptResult != Result.NoError) {
 					return scriptResult;
 				}
@@ -288,7 +288,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU4 {
 					if (executeResult != Result.NoError) {
 						return executeResult;
 					}
-					executeResult = m_MotionIO.GetScriptResponse(out response);
+					executeResult = m_MotionIO.GetScriptResponse(ref response);
 					if (executeResult != Result.NoError) {
 						return executeResult;
 					}

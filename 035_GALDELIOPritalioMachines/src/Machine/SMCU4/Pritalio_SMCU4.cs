@@ -55,7 +55,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU4
 
         public override GALDELIO.Core.MotionIO.Enumerations.MotionIOConstants.SystemType SystemType
         {
-            get { return GALDELIO.Core.MotionIO.Enumerations.MotionIOConstants.SystemType.SMCUv4_S; }
+            get { return GALDELIO.Core.MotionIO.Enumerations.MotionIOConstants.SystemType.SMCU4; }
         }
 
         public override bool RequiresCalibrationWithKey
@@ -273,7 +273,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU4
                     m_Settings.FiducialSettings.ToolholderFiducialParameters.FiducialQuality = 25;
                     m_Settings.FiducialSettings.ToolholderFiducialParameters.MedianFilter = 41;
 
-                    m_Camera.OverwriteWithDefaultSettings();
+                    (m_Camera as GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera.Camera_IP)?.OverwriteWithDefaultSettings();
                 }
             }
 
@@ -281,7 +281,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU4
             {
                 if (this is S103Pritalio || this is S63Pritalio || this is S43Pritalio || this is H103Pritalio)
                 {
-                    m_Camera.OverwriteWithDefaultSettings();
+                    (m_Camera as GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera.Camera_IP)?.OverwriteWithDefaultSettings();
                 }
             }
 
@@ -725,7 +725,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU4
             {
                 aTrimmedResponse = string.Empty;
 
-                retVal = m_MotionIO.PutScriptCommand(TypeConverter.PritalioParameterModule.Command.getValueString(aParameterValueId));
+                retVal = m_MotionIO.PutScriptCommand(String.Format("!RV{0};", aParameterValueId));
                 if (retVal != Result.NoError)
                 {
                     return retVal;
@@ -749,9 +749,9 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU4
                 // The read is repeated at most three more times, so the controller sees the
                 // command up to four times. If the last answer is still the invalid-value
                 // response, it is trimmed and returned with NoError, not reported as a failure.
-                while (string.Equals(strResponse, TypeConverter.PritalioParameterModule.Response.CommunicationError_InvalidValue) && tryCounter < 3)
+                while (string.Equals(strResponse, Properties.Resources.CommunicationError_InvalidValue) && tryCounter < 3)
                 {
-                    retVal = m_MotionIO.PutScriptCommand(TypeConverter.PritalioParameterModule.Command.getValueString(aParameterValueId));
+                    retVal = m_MotionIO.PutScriptCommand(String.Format("!RV{0};", aParameterValueId));
                     if (retVal != Result.NoError)
                     {
                         return retVal;

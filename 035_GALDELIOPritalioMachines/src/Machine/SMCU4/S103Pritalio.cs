@@ -90,9 +90,9 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU4
 			// Accepts the plain S103 and the S103 upgrades from S43 and S63, since they all run
 			// this configuration. Any other connected type description is rejected with
 			// eMachine_DeviceTypeInvalid.
-			if (theTypeDescription == GALDELIO.Pritalio.Machines.Machine.DeviceInfoControlling.PritalioTypeDescriptionsFromMachine.S103 ||
-				theTypeDescription == GALDELIO.Pritalio.Machines.Machine.DeviceInfoControlling.PritalioTypeDescriptionsFromMachine.S103UpgradeFromS43 ||
-				theTypeDescription == GALDELIO.Pritalio.Machines.Machine.DeviceInfoControlling.PritalioTypeDescriptionsFromMachine.S103UpgradeFromS63)
+			if (theTypeDescription == GALDELIO.Pritalio.Machines.PritalioTypeDescriptionsFromMachine.S103 ||
+				theTypeDescription == GALDELIO.Pritalio.Machines.PritalioTypeDescriptionsFromMachine.S103UpgradeFromS43 ||
+				theTypeDescription == GALDELIO.Pritalio.Machines.PritalioTypeDescriptionsFromMachine.S103UpgradeFromS63)
 			{
 				return Result.eOk;
 			}

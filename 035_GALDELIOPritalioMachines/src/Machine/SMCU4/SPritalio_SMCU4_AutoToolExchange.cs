@@ -115,15 +115,15 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU4
 
             theSettings.ToolExchange_UseAdjustmentForLongTools      = true;
 
-            theSettings.DimensionsObject.UnderlayPlateThickness_mm          = 2.0;
+            theSettings.Dimensions.UnderlayPlateThickness_mm          = 2.0;
             // Home positions come from the shared SMCU4 defaults, so changing them there also
             // changes them for this machine class.
-            theSettings.DimensionsObject.HomePosition_NoVacuumTable_mm      = SPritalio_SMCU4.DefaultHomePosition_NoVacuumTable_mm;
-            theSettings.DimensionsObject.HomePosition_WithVacuumTable_mm    = SPritalio_SMCU4.DefaultHomePosition_WithVacuumTable_mm;
+            theSettings.Dimensions.HomePosition_NoVacuumTable_mm      = SPritalio_SMCU4.DefaultHomePosition_NoVacuumTable_mm;
+            theSettings.Dimensions.HomePosition_WithVacuumTable_mm    = SPritalio_SMCU4.DefaultHomePosition_WithVacuumTable_mm;
 
             // The pause position lies at the far X/Y corner of the axis range, 330 by 325, with Z
             // at 0.
-            theSettings.DimensionsObject.PausePosition_mm                   = new Point3D (330.0, 325.0, 0.0);
+            theSettings.Dimensions.PausePosition_mm                   = new Point3D (330.0, 325.0, 0.0);
             // Resets synchronization data to zero and empty strings for a fresh settings object.
             theSettings.MachineSynchronization.SetData (0, string.Empty, "");
         }

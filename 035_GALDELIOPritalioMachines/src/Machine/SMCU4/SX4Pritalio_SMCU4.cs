@@ -330,7 +330,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU4
         {
             // Each message carries the keep-alive time; with the defaults a message goes out every
             // 30 s and carries 1200 s.
-            MotionIO.PutScriptCommand(string.Format(Script.KeepAlive, PritalioSettings.KeepAliveTime_s));
+            MotionIO.PutScriptCommand(string.Format("I{0}", PritalioSettings.KeepAliveTime_s));
         }
 
 

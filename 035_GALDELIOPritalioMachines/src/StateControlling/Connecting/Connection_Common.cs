@@ -396,7 +396,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
                 // missing tool positions.
                 bool isToolPositionsMissing = this.Pritalio.ToolController.ToolHolderMagazine != null &&
                                               this.Pritalio.ToolController.ToolHolderMagazine.MaxToolPositions <= 1 &&
-                                              this.Pritalio.SystemType == SystemType.S104;
+                                              this.Pritalio.MachineType == PritalioTypes.S104;
 
                 // Machines of type VIRTUALPROTOWELD and PW104 never get this offer.
                 if (this.Pritalio.MachineType != PritalioTypes.VIRTUALPROTOWELD &&

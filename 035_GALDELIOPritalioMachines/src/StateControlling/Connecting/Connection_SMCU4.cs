@@ -10,6 +10,7 @@ using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.Pritalio.Machines.UI;
 using GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage;
 using GALDELIO.Core.Client.IContracts;
+using Errors = GALDELIO.Pritalio.Machines.Properties.Resources;
 
 namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
 {

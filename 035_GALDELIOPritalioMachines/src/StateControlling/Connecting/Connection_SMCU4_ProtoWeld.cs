@@ -20,6 +20,7 @@ using ErrorContentIDs = GALDELIOImagingBase.Imaging.CPro2Step.ErrorContentIDs;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.Auxiliaries.CoverSwitches;
+using TranslationIDs = GALDELIO.Pritalio.Machines.Properties.Resources;
 
 namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
 {
@@ -29,6 +30,9 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
     /// </summary>
     public class Connection_SMCU4_ProtoWeld : Connection_SMCU4_Standby
     {
+        public Connection_SMCU4_ProtoWeld(PritalioController thePritalio) : base(thePritalio)
+        {
+        }
 
         public override Result ConnectDevice(bool theAskIfFailed)
         {
@@ -54,9 +58,9 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
             DialogResult button = DialogResult.Retry;
             bool isZAxisUp = false;
 
-            if (((Cover)m_Pritalio.Cover) != null)
+            if (((Cover)Pritalio.Cover) != null)
             {
-                ((Cover)m_Pritalio.Cover).GetPressureState(ref isZAxisUp, true);
+                ((Cover)Pritalio.Cover).GetPressureState(ref isZAxisUp, true);
                 // Keeps prompting until the cover reports pressure; only Retry re-reads the state,
                 // and any other button ends the connection as Cancelled.
                 while (!isZAxisUp)
@@ -68,7 +72,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
                         m_IsConnected = false;
                         return Result.Cancelled;
                     }
-                    ((Cover)m_Pritalio.Cover).GetPressureState(ref isZAxisUp, true);
+                    ((Cover)Pritalio.Cover).GetPressureState(ref isZAxisUp, true);
                 }
             }
 

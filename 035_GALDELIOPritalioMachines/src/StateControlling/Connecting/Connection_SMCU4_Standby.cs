@@ -14,6 +14,7 @@ using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage;
 using GALDELIO.Pritalio.Machines.Auxiliaries.LifeTimeCounting;
 using GALDELIO.Pritalio.Machines.Properties;
+using BaseMotionFactory = GALDELIO.Pritalio.Machines.Properties.Resources;
 
 
 

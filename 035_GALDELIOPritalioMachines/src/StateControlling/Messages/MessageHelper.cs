@@ -252,5 +252,20 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Messages
             return aResultString;
         }
         #endregion
+
+        #region message keys (m1: the texts MessageWithReturnValues shows; each key stands for its text)
+        internal const string msg_UnknownMessageWithReturnValuesType = "msg_UnknownMessageWithReturnValuesType";
+        internal const string error_msg_noDeviceSearchedButNoneFound = "error_msg_noDeviceSearchedButNoneFound";
+        internal const string msg_SelectCamera = "msg_SelectCamera";
+        internal const string msg_CamerasSearchedButOnlyOneFound = "msg_CamerasSearchedButOnlyOneFound";
+        internal const string msg_HowToProceedFailedConnect = "msg_HowToProceedFailedConnect";
+        internal const string msg_IfNoRetryCanceled = "msg_IfNoRetryCanceled";
+        internal const string msg_HowToProcceed_Cancel = "msg_HowToProcceed_Cancel";
+        internal const string msg_HowToProceed_Pick = "msg_HowToProceed_Pick";
+        internal const string msg_HowToProceed_Retry = "msg_HowToProceed_Retry";
+        internal const string msg_HowToProceed_SearchDevices = "msg_HowToProceed_SearchDevices";
+        #endregion
+
+        private delegate void delegate_ShowEventMessage(MessageEventArgs theArgs);
     }
 }

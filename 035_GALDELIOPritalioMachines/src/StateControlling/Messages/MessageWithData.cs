@@ -285,5 +285,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Messages
                     break;
             }
         }
+
+        private delegate void delegate_ShowMessageWithData(MessageWithDataArgs theArgs);
     }
 }

@@ -301,5 +301,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Messages
     }
 
     #endregion
+
+    private delegate void delegate_ShowMessage( MessageWithReturnValuesArgs theArgs );
   }
 }

@@ -70,5 +70,14 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
         {
             CameraParametersLengthUnit = theLengthUnit;
         }
+
+        /// <summary>
+        /// Shuts the camera down (m1: the connection calls it on disconnect and standby); a camera
+        /// that holds nothing open has nothing to release.
+        /// </summary>
+        public virtual Result CloseCamera()
+        {
+            return Result.OK;
+        }
     }
 }

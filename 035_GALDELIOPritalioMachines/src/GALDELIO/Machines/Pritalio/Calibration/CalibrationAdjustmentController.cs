@@ -13,6 +13,7 @@ using GALDELIO.Pritalio.Machines.Operations;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.CPro2DBase.Machines.Common;
 using GALDELIO.Pritalio.Machines.UI;
+using ApplicationTexts = GALDELIO.Pritalio.Machines.Properties.Resources;
 
 namespace GALDELIO.Pritalio.Machines.Calibration
 {
@@ -183,7 +184,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 					}
 					else
 					{
-						string aFileName = string.Format("{0} {1}", ApplicationTexts.LABEL_CORRECTION, Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.DateTimeString));
+						string aFileName = string.Format("{0} {1}", ApplicationTexts.LABEL_CORRECTION, Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.FullDateAndTime));
 						m_Pritalio.AddPathInformation(ref aFileName);
 						((GALDELIO.Pritalio.Machines.Calibration.CreateCalibrationDataParameters)m_ScenarioController.CreateCalibrationController.Configuration).OutputFileName = aFileName;
 						((GALDELIO.Pritalio.Machines.Calibration.CreateCalibrationDataParameters)m_ScenarioController.CreateCalibrationController.Configuration).AddToCurrentCalibration = false;
