@@ -24,7 +24,9 @@ namespace GALDELIO.Core.MotionIO.Enumerations
       ACS_GANTRY_ML      = 8,
       SMCU4              = 9,
       SMCU2_DAC          = 10,
-      ACS_GANTRY_SM      = 11
+      ACS_GANTRY_SM      = 11,
+      Hermes,
+      NoDevice
     }
 
     public enum VersionType

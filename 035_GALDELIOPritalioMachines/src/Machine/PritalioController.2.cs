@@ -28,6 +28,8 @@ using GALDELIO.Pritalio.Machines.StateControlling.Initializing;
 using GALDELIO.Pritalio.Machines.StateControlling.Messages;
 using GALDELIO.Pritalio.Machines.ToolControlling;
 using GALDELIO.Pritalio.Machines.UI;
+using GALDELIO.Pritalio.Machines.Common;
+using StringTableEN = GALDELIO.Pritalio.Machines.Properties.Resources;
 using System;
 using System.IO;
 using System.Windows.Forms;
@@ -81,13 +83,12 @@ namespace GALDELIO.Pritalio.Machines.Machine
             {
                 m_SettingsForm = null;
                 // Simulation and import/export hosts have no live device messages, so they get
-                // default settings instead of subscribing to the message event.
+                // default settings.
                 if (m_Host != HostApplication.BackendSimulation &&
                     m_Host != HostApplication.BasicBackendSimulation &&
                     m_Host != HostApplication.ImportExport)
                 {
                     m_OcxHostingForm = null;
-                    EventsAndMessages.RelatedEvents.MachineEventBeforeNewMessage += new MachineEventBeforeNewMessageHandler(RelatedEvents_MachineEventBeforeNewMessage);
                 }
                 else
                 {
@@ -135,7 +136,6 @@ namespace GALDELIO.Pritalio.Machines.Machine
             m_ToolBox = new ToolBox_NotMovable(this);
             m_ToolController = null;
             m_MachineSetUpController = null;
-            SmcuCommands = new SmcuCommands_SMCU4_Pritalio(this);
         }
 
         /// <summary>
@@ -272,10 +272,10 @@ namespace GALDELIO.Pritalio.Machines.Machine
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override Result internalInit()
         {
-            // TwinDatePath is cleared and settings reloaded before the parts are initialised,
-            // because part initialisation reads these settings. m_Settings must be non-null here.
-            m_Settings.TwinDatePath = string.Empty;
+            // Settings are loaded before the parts are initialised, because part initialisation
+            // reads them; the firmware version is read again from the machine.
             initSettings();
+            m_Settings.FirmwareVersion = string.Empty;
 
             Result aRetVal = initMachineComponents();
 

@@ -19,6 +19,10 @@ namespace GALDELIO.Pritalio.Machines.Machine {
     using GALDELIO.Core.MotionIO.Enumerations;
     using Laser;
     using GALDELIO.Core.Utility;
+    using GALDELIO.Core.Utility.Localization;
+    using GALDELIO.Pritalio.Machines.SettingsManagement;
+    using SharedStrings = GALDELIO.Pritalio.Machines.Properties.Resources;
+    using EvreBex = GALDELIO.Pritalio.Machines.Properties.Resources;
 
     using GALDELIO.CPro2DBase.Machines;
     using GALDELIO.CPro2DBase.Machines.Controller;
@@ -67,7 +71,7 @@ using GALDELIO.Pritalio.Machines.StateControlling.Messages;
                 case SubVersion.SUBVERSION_FIRMWARE:
                     if(m_MotionIO != null)
                     {
-                        if(m_MotionIO.GetVersion(MotionIOConstants.VersionType.FIRMWARE, ref s_Version) == Result.NO_ERROR)
+                        if(m_DeviceInfo != null && m_DeviceInfo.GetFirmwareVersion(out s_Version) == Result.NO_ERROR)
                         {
                             theVersion = s_Version;
                             e_Result = Result.NO_ERROR;
@@ -224,8 +228,8 @@ using GALDELIO.Pritalio.Machines.StateControlling.Messages;
         /// <summary>
         /// Determines whether the machine is virtual or real
         /// </summary>
-        public override bool IsVirtual { get { return (this.GetMachineType() == PritalioTypes.VIRTUAL || 
-                                                      this.GetMachineType() == PritalioTypes.VIRTUALPROTOWELD); } }
+        public override bool IsVirtual { get { return (this.MachineType == PritalioTypes.VIRTUAL || 
+                                                      this.MachineType == PritalioTypes.VIRTUALPROTOWELD); } }
 
         /// <summary>
         /// Gets the reference contact plate strip thickness in millimeter
@@ -235,7 +239,7 @@ using GALDELIO.Pritalio.Machines.StateControlling.Messages;
         /// <summary>
         /// check, if depth limiter can be removed (as well whether machine provides a depth limiter at all)
         /// </summary>
-        public override bool SupportsRemovingDepthLimiter { get { return this.m_Pen.HasDepthLimiter; } }
+        public override bool SupportsRemovingDepthLimiter { get { return this.m_Pen.SupportsRemovingDepthLimiter; } }
 
         /// <summary>
         /// Gets the maximum surface thickness which can be processed by 2D machines.
@@ -254,11 +258,11 @@ using GALDELIO.Pritalio.Machines.StateControlling.Messages;
             }
             else if (this.IsMillingOrDeepSurfaceMillingEnabled)
             {
-                return this.PritalioSettings.MaxDepth25DMillMode_mm;
+                return this.PritalioSettings.MaxDepth25D_MovableZAxis_mm;
             }
             else
             {
-                return this.PritalioSettings.MaxDepth25DNonMillMode_mm;
+                return this.PritalioSettings.MaxDepth25D_RemovableDepthLimiter_mm;
             }
         }}
 
@@ -274,11 +278,11 @@ using GALDELIO.Pritalio.Machines.StateControlling.Messages;
             }
             else if (this.IsMillingOrDeepSurfaceMillingEnabled)
             {
-                return this.PritalioSettings.MaxDepthPocketingMillMode_mm;
+                return this.PritalioSettings.MaxDepthPocketing_MoveableZAxis_mm;
             }
             else
             {
-                return this.PritalioSettings.MaxDepthPocketingNonMillMode_mm;
+                return this.PritalioSettings.MaxDepthPocketing_Ramp_mm;
             }
         }
         }
@@ -295,12 +299,12 @@ using GALDELIO.Pritalio.Machines.StateControlling.Messages;
 
             // The controller is set back to remote only after a successful restart; a failed
             // restart returns its own error and no remote call is made.
-            e_Result = m_Connection.RestartRemote();
+            e_Result = m_Connection.DisconnectDevice();
 
             if(e_Result == Result.NO_ERROR)
             {
                 // set Controller back to remote
-                e_Result = m_Connection.RemoteControl();
+                e_Result = m_Connection.ConnectDevice();
             }
             
             return e_Result;
@@ -313,7 +317,7 @@ using GALDELIO.Pritalio.Machines.StateControlling.Messages;
         {
             get
             {
-                return (String.Format(Text.COMMON_TXT_PRITALIO_FORMAT, StringResources.ExtractEnumText(this.GetMachineType())));
+                return (String.Format("GALDELIO Pritalio {0}", LocalizedEnumConverter.TranslateEnumValue(this.MachineType)));
             }
         }
 
@@ -439,7 +443,7 @@ using GALDELIO.Pritalio.Machines.StateControlling.Messages;
             // cancel that copy is written back, undoing every change made in the dialog.
             Settings l_CopyOfSettings = new Settings(this);
 
-            l_CopyOfSettings.CopyFrom(m_Settings);
+            Settings.DeepCopy(m_Settings, l_CopyOfSettings);
 
             m_SettingsForm = new SettingsForm(m_Settings, this);
 
@@ -447,21 +451,21 @@ using GALDELIO.Pritalio.Machines.StateControlling.Messages;
             // restores the previous values.
             if (m_SettingsForm.ShowDialog() != DialogResult.OK)
             {
-                m_Settings.CopyFrom(l_CopyOfSettings);
+                Settings.DeepCopy(l_CopyOfSettings, m_Settings);
             }
             else
             {
                 // Settings are applied to the machine before saving, and the state-changed event
                 // is sent last, so listeners see settings that are both applied and saved.
-                ApplyMachineSettings(this.PritalioSettings, true);
+                SettingSynchronization.synchronizeAllSettingsToMachine(this, this.PritalioSettings, true);
 
-                this.PritalioSettings.Save();
+                this.PritalioSettings.SaveSettings();
 
-                EventsAndMessages.SendStateChangedEvent(this, new InfoEventArgs(ModuleID.MOD_PRITALIO, 0, "", InfoType.CPRO_STATE_CHANGED, (int)Dialogs.PritalioSettings, SharedStrings.TXT_MACHINE_SETTINGS_CHANGED));
+                EventsAndMessages.firePritalioControllerInfo(this, new InfoEventArgs(ModuleID.MOD_PRITALIO, 0, "", InfoType.CPRO_STATE_CHANGED, (int)Dialogs.PritalioSettings, SharedStrings.TXT_MACHINE_SETTINGS_CHANGED));
             }
 
             // Runs on both OK and cancel, so the open flag for the dialog is always cleared.
-            EventsAndMessages.SetDialogOpen(Dialogs.PritalioSettings, false);
+            EventsAndMessages.fireDialogClosed(Dialogs.PritalioSettings, false);
         }
 
         /// <summary>
@@ -470,8 +474,8 @@ using GALDELIO.Pritalio.Machines.StateControlling.Messages;
         override public Result SetMotionIOConfig()
         {
             //Prep
-            ConnectionType e_ConnectionType      = m_Settings.ConnectedMachine;
-            int           i_ConnectionPortID     = m_Settings.ConnectedPort;
+            ConnectionType e_ConnectionType      = m_Settings.TypeOfConnection;
+            int           i_ConnectionPortID     = m_Settings.ConnectionPortID;
 
             // Write the ini-File manually
             writeToMotionIoIni(e_ConnectionType, i_ConnectionPortID);
@@ -489,11 +493,11 @@ using GALDELIO.Pritalio.Machines.StateControlling.Messages;
 
             // Load the File
 
-            s_IniFileLocation             = m_Settings.MotionIOIniFileLocation;
+            s_IniFileLocation             = motionIoLocation;
 
             // Set configuration for MotionIO
             s_IniSection                  = EvreBex.INTERFACE;
-            s_MultiMachine                = StringResources      .ExtractEnumText(Settings2D.ConnectedMachines);
+            s_MultiMachine                = LocalizedEnumConverter.TranslateEnumValue(this.MachineType);
             // Ethernet and any unlisted connection type leave the value empty, which skips the
             // interface-type write further down and keeps the existing entry in the file.
             switch(theConnectionType)
@@ -533,32 +537,49 @@ using GALDELIO.Pritalio.Machines.StateControlling.Messages;
             // The value -12 marks a timeout that was never chosen; it is resolved once here and
             // written back into the settings, so later calls skip this branch. ProtoLaser gets
             // 10000, every other system type gets -1.
-            if (m_Settings.ConnectionTimeout == -12)
+            if (m_Settings.CommandTimeout_ms == -12)
             {
-                if (this.SystemType == MotionIOConstants.SystemType.PROTOLASER)
+                if (this.SystemType == MotionIOConstants.SystemType.SMCU4)
                 {
-                    m_Settings.ConnectionTimeout = 10000;
+                    m_Settings.CommandTimeout_ms = 10000;
                 }
                 else
                 {
-                    m_Settings.ConnectionTimeout = -1;
+                    m_Settings.CommandTimeout_ms = -1;
                 }
             }
 
             // Zero or negative timeouts, including the -1 chosen above, write no timeout key at
             // all, so whatever the file already holds stays in place.
-            if (m_Settings.ConnectionTimeout > 0)
+            if (m_Settings.CommandTimeout_ms > 0)
             {
-                e_Result         = l_IniFile.Write(s_IniFileLocation, s_IniSection, EvreBex.INTERFACETIMEOUT, m_Settings.ConnectionTimeout);
+                e_Result         = l_IniFile.Write(s_IniFileLocation, s_IniSection, EvreBex.INTERFACETIMEOUT, m_Settings.CommandTimeout_ms);
             }
 
             // These keys are written on every call no matter the connection type; both flags are
             // always reset to 0.
-            e_Result         = l_IniFile.Write(s_IniFileLocation, s_IniSection, EvreBex.INTERFACERELOADTIMEOUT, this.ReloadTimeout.ToString());
+            e_Result         = l_IniFile.Write(s_IniFileLocation, s_IniSection, EvreBex.INTERFACERELOADTIMEOUT, m_Settings.CommandTimeout_ms.ToString());
             e_Result         = l_IniFile.Write(s_IniFileLocation, s_IniSection, EvreBex.SYSTEMTYPEID, ((int)this.SystemType).ToString());
             e_Result         = l_IniFile.Write(s_IniFileLocation, s_IniSection, EvreBex.INTERFACEMODE, EvreBex.INTERFACEMODE_VALUE);
             e_Result         = l_IniFile.Write(s_IniFileLocation, s_IniSection, EvreBex.INTERFACEFLAG1, 0);
             e_Result         = l_IniFile.Write(s_IniFileLocation, s_IniSection, EvreBex.INTERFACEFLAG2, 0);
+        }
+
+        /// <summary>
+        /// The motion layer's ini file in the configuration folder; its folder is created when it
+        /// does not exist yet.
+        /// </summary>
+        private String motionIoLocation
+        {
+            get
+            {
+                String aPath = String.Empty;
+                AddPathInformation(ref aPath);
+                String aPathForMotionIo = aPath + "GALDELIOMotionIO";
+                if (!Directory.Exists(aPathForMotionIo))
+                    Directory.CreateDirectory(aPathForMotionIo);
+                return aPathForMotionIo + @"\GALDELIOMotionIO.ini";
+            }
         }
 
         /// <summary>
@@ -577,7 +598,7 @@ using GALDELIO.Pritalio.Machines.StateControlling.Messages;
         {
             get
             {
-                return (String.Format(Text.COMMON_TXT_DEFAULT_SETTINGS_FILENAME_FORMAT, StringResources.ExtractEnumText(GetMachineType())));
+                return (String.Format("Settings_{0}.xml", LocalizedEnumConverter.TranslateEnumValue(MachineType)));
             }
         }
 

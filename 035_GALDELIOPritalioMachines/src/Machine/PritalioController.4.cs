@@ -88,7 +88,7 @@ namespace GALDELIO.Pritalio.Machines.Machine
 			if (String.IsNullOrEmpty(defaultSettingsFileName) == false)
 			{
 				aSettings = new SettingsManagement.Settings(this);
-				aSettings.FileName = aSettingsFile;
+				aSettings.SettingsFile = aSettingsFile;
 
 				// Any result other than NoError, warnings included, discards the partly loaded
 				// object, so a half-read file is never used.
@@ -100,14 +100,14 @@ namespace GALDELIO.Pritalio.Machines.Machine
 			} // if (String.IsNullOrEmpty(defaultSettingsFileName) == false)
 
 			// Second stage. LoadDefaultSettings is expected to fill m_Settings, which is why
-			// applySettings runs before the object is taken from m_Settings and written back to
+			// updateOutdatedSettings runs before the object is taken from m_Settings and written back to
 			// disk. After this the next start finds a file to load.
 			if (aSettings == null)
 			{
 				Result aResult = LoadDefaultSettings(false);
 				if (aResult == Result.NoError)
 				{
-					applySettings();
+					updateOutdatedSettings();
 					aSettings = m_Settings;
 					// The result of saving is not checked, so a failed write still leaves the
 					// loaded defaults in use for this session.
@@ -122,10 +122,10 @@ namespace GALDELIO.Pritalio.Machines.Machine
 				createDefaultSettings(ref aSettings);
 			} // if (aSettings == null)
 
-			// Whatever path produced the settings, they become current and applySettings runs. In
-			// the default-load path this means applySettings runs twice.
+			// Whatever path produced the settings, they become current and updateOutdatedSettings runs. In
+			// the default-load path this means updateOutdatedSettings runs twice.
 			m_Settings = aSettings;
-			applySettings();
+			updateOutdatedSettings();
 		}
 		#endregion Settings
 
@@ -139,7 +139,7 @@ namespace GALDELIO.Pritalio.Machines.Machine
 			// This object keeps only the bare default file name, with no folder.
 			// getSettingsFilename therefore returns that bare name for settings built here.
 			aSettings = new SettingsManagement.Settings(this);
-			aSettings.FileName = defaultSettingsFileName;
+			aSettings.SettingsFile = defaultSettingsFileName;
 			initDefaultSettings(aSettings);
 		}
 
@@ -150,36 +150,17 @@ namespace GALDELIO.Pritalio.Machines.Machine
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void initDefaultSettings(SettingsManagement.Settings aSettings)
 		{
-			// The movement and process values all come from DefaultMovementValues, so changing a
-			// default there changes every newly created settings object.
-			aSettings.Source = DefaultMovementValues.Source;
-			aSettings.Milling = DefaultMovementValues.Milling;
-			aSettings.StandardSpindleSpeed = DefaultMovementValues.StandardSpindleSpeed;
-			aSettings.QuillSpeed = DefaultMovementValues.QuillSpeed;
-			aSettings.Pressure = DefaultMovementValues.Pressure;
-			aSettings.DrillingSpeed = DefaultMovementValues.DrillingSpeed;
-			aSettings.XYCompressor = DefaultMovementValues.XYCompressor;
-			aSettings.HalfCutDepth = DefaultMovementValues.HalfCutDepth;
-			aSettings.TeachingSpeed = DefaultMovementValues.TeachingSpeed;
-
-			// These offsets are in machine coordinates, with the machine offset 40 below the
-			// origin in Y and the tool change position at 100,100. They are fixed here and not
-			// read from DefaultWorkingArea.
-			aSettings.Offsets.MachineOffsetPosition = new Point2D(0.0, -40.0);
-			aSettings.Offsets.ToolChangePosition = new Point2D(100.0, 100.0);
-
-			// The working area is kept from the settings default unless DefaultWorkingArea
-			// supplies a non-null Rect3D.
-			Rect3D aWorkingArea = (Rect3D)DefaultWorkingArea;
-
-			if (aWorkingArea != null)
-			{
-				aSettings.Work.VolumeOfWork = aWorkingArea;
-			} // if (aWorkingArea != null)
-
-			// Device-specific settings are applied last, so they can override any of the general
-			// defaults set above.
-			initDeviceSettings(aSettings);
+			// The movement values all come from DefaultMovementValues, so changing a default there
+			// changes every newly created settings object; the model's own defaults follow.
+			aSettings.JumpSpeedXY_mm_s = DefaultMovementValues.JumpSpeedXY_mm_s;
+			aSettings.JumpSpeedZ_mm_s = DefaultMovementValues.JumpSpeedZ_mm_s;
+			aSettings.AxisAccelerationPenDownXY_m_s = DefaultMovementValues.AxisAccelerationXY_PenDown_m_s;
+			aSettings.AxisAccelerationXY_m_s = DefaultMovementValues.AxisAccelerationXY_m_s;
+			aSettings.AxisAccelerationZ_m_s = DefaultMovementValues.AxisAccelerationZ_m_s;
+			aSettings.MillingDepthAdjustingVelocityZ_mm_s = DefaultMovementValues.MillingDepthAdjustingVelocityZ_mm_s;
+			aSettings.ToolExchangeVelocityXY_mm_s = DefaultMovementValues.ToolExchangeVelocityXY_mm_s;
+			aSettings.ToolExchangeVelocityZ_mm_s = DefaultMovementValues.ToolExchangeVelocityZ_mm_s;
+			initDefaultSettingsForMachine(aSettings);
 		}
 
 		/// <summary>
@@ -191,9 +172,9 @@ namespace GALDELIO.Pritalio.Machines.Machine
 			// An empty string means no settings are loaded or no file name is known. Callers get
 			// an empty string rather than null.
 			if ((m_Settings != null) &&
-				(String.IsNullOrEmpty(m_Settings.FileName) == false))
+				(String.IsNullOrEmpty(m_Settings.SettingsFile) == false))
 			{
-				return m_Settings.FileName;
+				return m_Settings.SettingsFile;
 			}
 
 			return String.Empty;
@@ -209,8 +190,8 @@ namespace GALDELIO.Pritalio.Machines.Machine
 		{
 			// This forwards a spindle rotation change as a Movement info message for the Rotation
 			// module, tagged with the Rotation sub-action code.
-			this.EventsAndMessages.SendInfo(this, new InfoEventArgs((GALDELIO.Core.Client.IContracts.Enumerations.ID.ModuleID)Core.MotionIO.Enumerations.MotionIOConstants.ModuleID.Rotation, 0,
-					String.Empty, (GALDELIO.Core.Client.IContracts.Enumerations.Type.InfoType)Core.MotionIO.Enumerations.MotionIOConstants.InfoType.Movement, 2, SubActionCodes.Rotation));
+			this.EventsAndMessages.firePritalioControllerInfo(this, new InfoEventArgs(GALDELIO.Core.Client.IContracts.Enumerations.ID.ModuleID.Rotation, 0,
+					String.Empty, GALDELIO.Core.Client.IContracts.Enumerations.Type.InfoType.Movement, 2, Properties.Resources.Rotation));
 		}
 
 		#region Driver functions
@@ -234,9 +215,9 @@ namespace GALDELIO.Pritalio.Machines.Machine
 			} // if (m_MotionIO == null)
 
 			// for offline simulation
-			if (((DeviceVersion == MotionIOConstants.SystemType.Hermes) ||
-				(DeviceVersion == MotionIOConstants.SystemType.NoDevice)) &&
-				(OfflineMode == true))
+			if (((SystemType == MotionIOConstants.SystemType.Hermes) ||
+				(SystemType == MotionIOConstants.SystemType.NoDevice)) &&
+				(ApplicationMode == GALDELIO.CPro2DBase.Machines.Enumerations.ApplicationMode.Simulation))
 			{
 				return Result.WarningNoPermission;
 			} // for offline simulation
@@ -263,8 +244,8 @@ namespace GALDELIO.Pritalio.Machines.Machine
 			} // if (m_MotionIO == null)
 			
 			// for offline simulation
-			if ((DeviceVersion == MotionIOConstants.SystemType.Hermes) &&
-				(OfflineMode == true))
+			if ((SystemType == MotionIOConstants.SystemType.Hermes) &&
+				(ApplicationMode == GALDELIO.CPro2DBase.Machines.Enumerations.ApplicationMode.Simulation))
 			{
 				return Result.WarningNotAvailable;
 			} // for offline simulation
@@ -296,17 +277,17 @@ namespace GALDELIO.Pritalio.Machines.Machine
 			// startup continues.
 			if (m_Startup != null)
 			{
-				m_Startup.NeedsSwitchOn = false;
+				m_Startup.HasErrorOccuredWhileInitializing = false;
 			} // if (m_Startup != null)
 
 			// The result of clearing the local error state is what gets returned.
-			// NeedsClearErrorMessage is reset whatever that result is.
-			aResult = clearErrorState(theErrorCode);
-			NeedsClearErrorMessage = false;
+			// HasUnclearedError is reset whatever that result is.
+			aResult = CleanUpAfterError(theErrorCode);
+			HasUnclearedError = false;
 
 			// The status light is refreshed last, so it shows the state after both the device and
 			// the local error have been cleared.
-			m_StatusLight.Update();
+			m_StatusLight.UpdateStatusLight();
 
 			return aResult;
 		}
@@ -535,14 +516,14 @@ namespace GALDELIO.Pritalio.Machines.Machine
 		{
 			// No laser object is created when the option is unavailable. A Beam_None placeholder
 			// is stored instead, so m_Laser is never null after this runs.
-			if (OptionalMillingType == GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.NotAvailable)
+			if (DefaultLaserAvailability == GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.NotAvailable)
 			{
 				m_Laser = new GALDELIO.CPro2DBase.Machines.Auxiliaries.Beam.Beam_None();
-			} // if (OptionalMillingType == OptionState.NotAvailable)
+			} // if (DefaultLaserAvailability == OptionState.NotAvailable)
 			else
 			{
 				m_Laser = new GALDELIO.Pritalio.Machines.Auxiliaries.Laser.Beam_SpectraVisionExplorer(this);
-			} // else if (OptionalMillingType == OptionState.NotAvailable)
+			} // else if (DefaultLaserAvailability == OptionState.NotAvailable)
 			return Result.NoError;
 		}
 
@@ -567,14 +548,14 @@ namespace GALDELIO.Pritalio.Machines.Machine
 		{
             // The camera choice depends on the camera-with-laser option. When it is unavailable, a
             // Camera_None placeholder keeps m_Camera non-null.
-            if (this.OptionalCameraWithLaserType == GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.NotAvailable)
+            if (this.DefaultCameraAvailability == GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.NotAvailable)
             {
                 this.m_Camera = new CPro2DBase.Machines.Auxiliaries.Camera.Camera_None(this);
-            } // if (this.OptionalCameraWithLaserType == OptionState.NotAvailable)
+            } // if (this.DefaultCameraAvailability == OptionState.NotAvailable)
             else
             {
                 this.m_Camera = new Auxiliaries.Camera.Camera_Pritalio(this);
-            } // else if (this.OptionalCameraWithLaserType == OptionState.NotAvailable)
+            } // else if (this.DefaultCameraAvailability == OptionState.NotAvailable)
             return Result.NoError;
 		}
 		#endregion Creating sub classes

@@ -36,18 +36,17 @@ namespace GALDELIO.Pritalio.Machines.Machine {
             m_ToolController = new ToolController(this);
 
             // The ToolController instance exists even when no tool controller is available, and in
-            // that case the result is Success without calling Create.
-            if (!this.IsToolControllerAvailable) {
+            // that case the result is Success without loading the magazine.
+            if (!this.HasAutoToolExchange) {
                 return Result.Success;
             }
 
-            if (this.PritalioSettings.PositionController.EnableToolController) {
-                // When the tool controller is enabled, the tool library path is always replaced
-                // with the default file in the driver path.
-                this.PritalioSettings.ToolLibraryFileName = this.DefaultTlsFileName;
+            if (string.IsNullOrEmpty(this.PritalioSettings.TLSFile)) {
+                // Without a stored tool library file the machine's default file is set.
+                this.PritalioSettings.TLSFile = this.DefaultTlsFileName;
             }
 
-            result = m_ToolController.Create();
+            result = m_ToolController.LoadToolHolderMagazineSettings();
 
             return result;
         }
@@ -58,8 +57,8 @@ namespace GALDELIO.Pritalio.Machines.Machine {
 
         protected virtual string DefaultTlsFileName {
             get {
-                // DriverPath is concatenated as is, so it must already end with a path separator.
-                return this.DriverPath + "tools.tls";
+                // The machine's short name gives the default tool library file.
+                return this.ShortMachineName + ".tls";
             }
         }
 
@@ -134,116 +133,67 @@ namespace GALDELIO.Pritalio.Machines.Machine {
         }
 
         protected void motionIO_GALDELIOMotionIO_PositionChanged(object theSender, PositionChangedEventArgs theEventArgs) {
-            // All Position tests use modulo by powers of two, so each one reads a single bit
-            // without any shifting or masking.
-            unchecked {
-                // The low bit of Position gates the whole update: when it is clear, the event is
-                // ignored unless the active Z axis is Z1.
-                if (theEventArgs.Position % 2 != 1 && m_ZAxis.ZAxisCode != AxisID.Z1)
-                    return;
+            // The position mask is a bit set: bit 0 is X, bit 1 is Y, bit 2 is Z and bit 3 is Z1;
+            // the modulo tests read single bits. Coordinates come in µm and are stored in mm.
+            if (m_Movement.CurrentPosition_mm == null)
+                m_Movement.CurrentPosition_mm = new Point3D();
 
-                if (this.WorkingPlane != null) 
-                    this.WorkingPlane.ZCoordinate = -(theEventArgs.Value / 1000.0);
-                
-                if (m_ZAxis.ZAxisCode == AxisID.Z) {
-                    if (m_SpindleMotor is SpindleMotor_SMCU2_HX)
-                        this.m_SpindleMotor.ActualSpindleSpeed = theEventArgs.SpindleSpeed;
-                } else if (this.Plotter != null)
-                    this.Plotter.Z1Shift = -(theEventArgs.Value / 1000.0);
-                
-                if (m_ZAxis1.ZAxisCode == AxisID.Z) {
-                    this.Plotter.Z1Shift = theEventArgs.Value / 1000.0;
-                } else if (m_ZAxis.ZAxisCode == AxisID.Z1) {
-                    this.Plotter.ZBasis = theEventArgs.Value / 1000.0;
+            if (theEventArgs.PositionMask % 2 == 1)
+                m_Movement.CurrentPosition_mm.X = theEventArgs.X / 1000.0;
+            if (theEventArgs.PositionMask % 4 >= 2)
+                m_Movement.CurrentPosition_mm.Y = theEventArgs.Y / 1000.0;
 
-                }
+            // Z and Z1 share the Z field; only the channel of the active Z axis is taken.
+            if (theEventArgs.PositionMask % 8 >= 4 && m_ZAxis.ZAxisCode == AxisID.Z)
+                m_Movement.CurrentPosition_mm.Z = theEventArgs.Z / 1000.0;
+            if (theEventArgs.PositionMask % 16 >= 8 && m_ZAxis.ZAxisCode == AxisID.Z1)
+                m_Movement.CurrentPosition_mm.Z = theEventArgs.Z1 / 1000.0;
 
-                // Runs the initialization handling only when bit 2 of Position is set and bits 1
-                // and 4 are both clear. For example, a Position of 4 qualifies, while 6 and 20 do
-                // not.
-                if (theEventArgs.Position % 8 >= 4 && !(theEventArgs.Position % 4 >= 2 || theEventArgs.Position % 32 >= 16)) {
-                    this.handleInitializationMove();
-                }
-
-                // The warning is sent only when bit 3 of Position is set and Z1Shift has moved
-                // below -1.0.
-                if (theEventArgs.Position % 16 >= 8 && this.Plotter != null && this.Plotter.Z1Shift < -1.0)
-                    this.EventsAndMessages.InformMessage(this, new InfoEventArgs((GALDELIO.Core.Client.IContracts.Enumerations.ID.ModuleID)130000, 0, CoreResources.Resources.MovedZAsFarAsQuickstop.ToString(), (global::GALDELIO.Core.Client.IContracts.Enumerations.Type.InfoType)InfoType.Warning, 1));
-            }
+            // The warning is sent when Z has moved below -1.0 mm.
+            if (m_Movement.CurrentPosition_mm.Z < -1.0)
+                this.EventsAndMessages.firePritalioControllerInfo(this, new InfoEventArgs((GALDELIO.Core.Client.IContracts.Enumerations.ID.ModuleID)130000, 0, DateTime.Now.ToString(), GALDELIO.Core.Client.IContracts.Enumerations.Type.InfoType.Warning, 1, Properties.Resources.MovedZAsFarAsQuickstop));
         }
 
         protected void motionIO_GALDELIOMotionIO_TransactionFinished(object theSender, TransactionFinishedEventArgs theEventArgs) {
             bool definedMessage;
             uint messageCode;
 
-            Transactions.handleTransactionFinished(theEventArgs, out definedMessage, out messageCode);
+            Transactions.handleTransactionFinished(theEventArgs.TransactionId, out definedMessage, out messageCode);
             if (definedMessage) {
-                this.EventsAndMessages.InformMessage(this, messageCode);
+                this.EventsAndMessages.fireTransactionFinishedEvent(this, messageCode);
             }
         }
 
         protected void motionIO_GALDELIOMotionIO_EventTriggered(object theSender, InfoEventArgs theEventArgs) {
-            int code;
-            ErrorEventArgs.ErrorTypes type;
-            InfoType infoType;
+            // Only the low 16 bits are the event code used for classification; the full value is
+            // passed on so that handlers can see the upper bits.
+            int code = theEventArgs.InfoCode & UInt16.MaxValue;
 
-            // Only the low 16 bits identify the Fid. For example, 0x00010005 gives a code of 5.
-            // The full Id is passed on separately.
-            code = (theEventArgs.Fid & UInt16.MaxValue);
-            infoType = (theEventArgs.Type);
-
-            if (infoType == InfoType.MachineStateChanged) {
-                this.m_Startup = true;
-            }
-
-            // Info messages that handleInfoMessages consumes end the processing here, so they are
-            // never logged as a Fid.
-            if (this.handleInfoMessages(theEventArgs.Type, code, (int)theEventArgs.Id)) {
+            // A machine class can consume an event completely by returning true; the generic
+            // error and warning handling below then does not run.
+            if (this.handleMotionIOEvent(theEventArgs.InfoType, code, theEventArgs.InfoCode)) {
                 return;
             }
 
-            if (Enum.IsDefined(typeof(Fid), code)) {
-                if (code == (int)Fid.QuickstopDrivesTimeout) {
-                    //Do not log it to avoid endless loop
-                    return;
-                }
-
-                if (code == (int)Fid.QuickstopDrives) {
-                    // If the machine is in a state it cannot recover from, the quickstop is
-                    // treated as a lost connection instead of being reported as an error.
-                    if (NonRecoverMachineStates.Contains(m_Connection.MotionIO.GetState())) {
-                        handleConnectionLost();
-                        return;
-                    }
-
-                    type = ErrorEventArgs.ErrorTypes.Error;
-                    
-                } else {
-                    type = ErrorEventArgs.ErrorTypes.Warning;
-                    // Warnings also refresh the status light from the current state grouping
-                    // before the message is sent.
-                    this.m_StatusLight.StatusLightState = StateGroupMapping.GetStatusLightState();
-                }
-                this.EventsAndMessages.NotifyMessage(this, theEventArgs.Type, (int)theEventArgs.Id, code, type);
-            } else if (infoType == InfoType.InitializationStop || infoType == InfoType.QuickstopOccured) {
-                handleConnectionLost();
+            // Codes below 2000 (except 0) are errors: they mark the initialisation as failed, set
+            // the uncleared error and refresh the status light. Higher codes are warnings.
+            ErrorEventArgs.ErrorTypes type = ErrorEventArgs.ErrorTypes.Warning;
+            if (code < 2000 && code != 0) {
+                m_Startup.HasErrorOccuredWhileInitializing = true;
+                type = ErrorEventArgs.ErrorTypes.Error;
+                HasUnclearedError = true;
+                m_StatusLight.UpdateStatusLight();
             }
+            this.EventsAndMessages.fireErrorEvent(this, theEventArgs.InfoType, theEventArgs.InfoCode, code, type);
         }
 
         protected void handleConnectionLost() {
-            // The connection is dropped before the camera is closed and before the stored offsets
-            // are reset.
-            this.m_Connection.DropConnection();
+            // The connection is dropped before the camera is closed.
+            this.m_Connection.SetToDisconnectedState();
 
             if (this.m_Camera != null) {
-                m_Camera.CloseCameraSafe();
+                m_Camera.CloseCamera();
             }
-
-            // MinValue marks the last measuring or offset date as unset, and stored position
-            // offsets are cleared as well, so they are taken up again after reconnecting.
-            this.PritalioSettings.PositionController.OldLastMeasuringOrControllerVeeOffsetDate = DateTime.MinValue;
-            
-            this.PritalioSettings.ClearPositionOffsets();
         }
 
         protected override void connectToMotionIOEvents() {
@@ -259,11 +209,11 @@ namespace GALDELIO.Pritalio.Machines.Machine {
             // subscriptions do not lose handlers.
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                cr += value;
+                m_AbortExecutionEventHandler += value;
             }
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                cr -= value;
+                m_AbortExecutionEventHandler -= value;
             }
         }
 
@@ -280,14 +230,14 @@ namespace GALDELIO.Pritalio.Machines.Machine {
             try {
                 AbortExecutionEventArgs abortArgs = new AbortExecutionEventArgs(theReason, Result.Success);
 
-                if (cr != null) {
+                if (m_AbortExecutionEventHandler != null) {
                     // Subscribers can veto the abort. Any Result other than Success is returned at
                     // once and the motion stop is skipped, although the finally block still
                     // updates the status light.
-                    cr(this, abortArgs);
+                    m_AbortExecutionEventHandler(this, abortArgs);
 
-                    if (abortArgs.Result != Result.Success) {
-                        return abortArgs.Result;
+                    if (abortArgs.ReturnValue != Result.Success) {
+                        return abortArgs.ReturnValue;
                     }
                 }
 
@@ -311,7 +261,7 @@ namespace GALDELIO.Pritalio.Machines.Machine {
             } finally {
                 // This runs even when a handler throws or vetoes the abort, so the guard flag is
                 // always cleared afterwards.
-                m_StatusLight.Update();
+                m_StatusLight.UpdateStatusLight();
                 m_IsAbortExecutionRunning = false;
             }
             return returnValue;

@@ -41,7 +41,7 @@ namespace GALDELIO.Pritalio.Machines.Machine
     private void ServiceModeDialog_FormClosed(object sender, FormClosedEventArgs e)
     {
       // Closing the service mode dialog signals false for ServiceModeOperations.
-      EventsAndMessages.fireDialoggerInvokerSignal(Dialogs.ServiceModeOperations, false);
+      EventsAndMessages.fireDialogClosed(Dialogs.ServiceModeOperations, false);
     }
 
     /// <summary>
@@ -77,7 +77,7 @@ namespace GALDELIO.Pritalio.Machines.Machine
       // A missing motion IO and a failed board query both give Error_NoAccess, so callers cannot
       // tell them apart.
       if (m_MotionIO != null 
-            && m_MotionIO.GetLastError(ref theErrorCode) == Errors.Success)
+            && m_MotionIO.GetLastError(ref theErrorCode) == Result.Success)
         return Result.Success;
 
       return Result.Error_NoAccess;
@@ -92,7 +92,7 @@ namespace GALDELIO.Pritalio.Machines.Machine
     {
       // The board's own result is passed through unchanged.
       if (m_MotionIO != null)
-        return m_MotionIO.SendScriptCommand(theCommand);
+        return m_MotionIO.PutScriptCommand(theCommand);
 
       return Result.Error_NoAccess;
     }
@@ -145,8 +145,9 @@ namespace GALDELIO.Pritalio.Machines.Machine
       theName = string.Empty;
       AddPathInformation(ref theName);
 
-      // User settings are loaded before SettingsReaderWriter reads into m_Settings.
-      Load_userSettings(thePath, theName, true, true);
+      // The shipped default settings are copied over the configuration folder, overwriting the
+      // files there, before SettingsReaderWriter reads into m_Settings.
+      GALDELIO.Core.Utility.IOUtilities.DirectoryCopy(System.IO.Path.GetDirectoryName(thePath), theName, true, true);
 
       theResult = SettingsReaderWriter.LoadSettings(this, ref m_Settings, false);
 
@@ -156,24 +157,16 @@ namespace GALDELIO.Pritalio.Machines.Machine
       // The tool controller is synchronized even when doSynchronize is false. Only the camera and
       // hardware configuration below depend on the flag.
       if (m_ToolController != null)
-        m_ToolController.SynchronizeSettings();
+        m_ToolController.LoadToolHolderMagazineSettings();
 
       if (doSynchronize == false)
         return Result.Success;
 
       if (m_Camera != null)
-        m_Camera.LoadParameterSet(CameraParameterSetTypes.Default);
+        (m_Camera as GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera.Camera_IP)?.OverwriteWithDefaultSettings();
 
-      // ChuckVision and ToolController configuration are exclusive. The one chosen decides the
-      // returned result.
-      if (IsChuckVisionInstalled)
-      {
-        return ChuckVisionSettings.setConfiguration(this, m_Settings, true);
-      }
-      else
-      {
-        return ToolControllerSettings.setConfiguration(this, m_Settings, true);
-      }
+      // The loaded settings are written to the machine.
+      return SettingSynchronization.synchronizeAllSettingsToMachine(this, m_Settings, true);
     }
 
     internal string PathToDefaultSettings
@@ -187,9 +180,9 @@ namespace GALDELIO.Pritalio.Machines.Machine
 
         // Whatever base AddPathInformation writes gets the fixed subfolder appended. For example,
         // a base of "C:\App" gives "C:\App\Configuration\Application\Settings\" followed by
-        // SettingsFileName.
+        // defaultSettingsFileName.
         theName = theName + "\\Configuration\\Application\\Settings\\";
-        theName = theName + SettingsFileName;
+        theName = theName + defaultSettingsFileName;
 
         return theName;
 
@@ -206,14 +199,14 @@ namespace GALDELIO.Pritalio.Machines.Machine
       switch (theOption)
       {
         case Options.ToolWidthAdjustment:
-          // The option is hidden when there is no tool controller, no tool exchange, or the
-          // exchange reports the feature as unsupported. The depth options below follow the same
+          // The option is hidden when there is no tool controller, no milling depth adjuster, or the
+          // adjuster reports the feature as unsupported. The depth options below follow the same
           // rule.
           if (m_ToolController != null)
           {
-            if (m_ToolController.ToolExchange == null)
+            if (m_ToolController.MillingDepthAdjuster == null)
               return GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Invisible;
-            else if (m_ToolController.ToolExchange.SupportedToolWidthAdjustment == false)
+            else if (m_ToolController.MillingDepthAdjuster.SupportsWidthAdjustment == false)
               return GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Invisible;
           }
           else
@@ -226,9 +219,9 @@ namespace GALDELIO.Pritalio.Machines.Machine
         case Options.ToolDepthAdjustment_36mm:
           if (m_ToolController != null)
           {
-            if (m_ToolController.ToolExchange == null)
+            if (m_ToolController.MillingDepthAdjuster == null)
               return GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Invisible;
-            else if (m_ToolController.ToolExchange.SupportedTool36mm == false)
+            else if (m_ToolController.MillingDepthAdjuster.SupportsDepthAdjustment_36mm == false)
               return GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Invisible;
           }
           else
@@ -240,9 +233,9 @@ namespace GALDELIO.Pritalio.Machines.Machine
         case Options.ToolDepthAdjustment_38mm:
           if (m_ToolController != null)
           {
-            if (m_ToolController.ToolExchange == null)
+            if (m_ToolController.MillingDepthAdjuster == null)
               return GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Invisible;
-            else if (m_ToolController.ToolExchange.SupportedTool38mm == false)
+            else if (m_ToolController.MillingDepthAdjuster.SupportsDepthAdjustment_38mm == false)
               return GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Invisible;
           }
           else
@@ -254,14 +247,14 @@ namespace GALDELIO.Pritalio.Machines.Machine
         case Options.Camera:
           // Disabled camera availability takes precedence over the installed-camera setting, so
           // the camera option shows as disabled rather than hidden.
-          if (CameraAvailability == GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Disabled)
+          if (DefaultCameraAvailability == GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Disabled)
             return GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Disabled;
 
-          if (PritalioSettings == null || PritalioSettings.CameraSetting == null)
+          if (PritalioSettings == null || PritalioSettings.Camera == null)
             return GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Invisible;
 
           // Only TripleState.Enabled counts as installed. Every other state hides the option.
-          if (PritalioSettings.CameraSetting.IsCameraInstalled != TripleState.Enabled)
+          if (PritalioSettings.Camera.HasCamera != TripleState.Enabled)
             return GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Invisible;
 
           return GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Enabled;
@@ -355,15 +348,15 @@ namespace GALDELIO.Pritalio.Machines.Machine
     {
       Result theResult;
       // The pen is raised before any axis is released, so it is up while X and Y can move again.
-      this.Pen.SetPenState(PenState.Up);
+      this.Pen.SetPenState(GALDELIO.Core.Client.IContracts.Enumerations.State.PenState.Up);
 
       // X is released before Y. Any failure returns at once, so Y, the spindle and the position
       // update are skipped.
-      theResult = this.Movement.ReleaseStop(AxisID.X);
+      theResult = m_MotionIO.StartAxisProcesses(AxisID.X);
       if (theResult != Result.Success)
         return theResult;
 
-      theResult = this.Movement.ReleaseStop(AxisID.Y);
+      theResult = m_MotionIO.StartAxisProcesses(AxisID.Y);
       if (theResult != Result.Success)
         return theResult;
 

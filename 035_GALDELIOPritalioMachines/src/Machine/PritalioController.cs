@@ -646,5 +646,37 @@ namespace GALDELIO.Pritalio.Machines.Machine
                 return Result.NOT_SUCCEEDED;
             return Result.OK;
         }
+
+        /// <summary>
+        /// Writes the motion layer's configuration and, the first time, creates the motion layer
+        /// and subscribes to its events (ported from 033, where the motion component was made
+        /// with the machine's parts).
+        /// </summary>
+        internal Result reInitMotionIoSettings()
+        {
+            SetMotionIOConfig();
+            if (m_MotionIO == null)
+            {
+                m_MotionIO = new GALDELIO.Core.MotionIO.GALDELIOMotionIO();
+                connectToMotionIOEvents();
+            }
+            return Result.NO_ERROR;
+        }
+
+        /// <summary>
+        /// A laser machine: its laser option is available.
+        /// </summary>
+        public bool IsProtoLaser
+        {
+            get { return DefaultLaserAvailability != OptionState.NotAvailable; }
+        }
+
+        /// <summary>
+        /// Milling (or deep surface milling) is enabled on this machine.
+        /// </summary>
+        public bool IsMillingOrDeepSurfaceMillingEnabled
+        {
+            get { return DefaultMillDrillAvailability == OptionState.Enabled; }
+        }
     }
 }

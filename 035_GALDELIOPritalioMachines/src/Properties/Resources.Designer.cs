@@ -1165,5 +1165,173 @@ namespace GALDELIO.Pritalio.Machines.Properties {
                 return ResourceManager.GetString("strtM000091", resourceCulture);
             }
         }
+        
+        internal static string TXT_MACHINE_SETTINGS_CHANGED {
+            get {
+                return ResourceManager.GetString("TXT_MACHINE_SETTINGS_CHANGED", resourceCulture);
+            }
+        }
+        
+        internal static string COMMPORT {
+            get {
+                return ResourceManager.GetString("COMMPORT", resourceCulture);
+            }
+        }
+        
+        internal static string INTERFACE {
+            get {
+                return ResourceManager.GetString("INTERFACE", resourceCulture);
+            }
+        }
+        
+        internal static string INTERFACEFLAG1 {
+            get {
+                return ResourceManager.GetString("INTERFACEFLAG1", resourceCulture);
+            }
+        }
+        
+        internal static string INTERFACEFLAG2 {
+            get {
+                return ResourceManager.GetString("INTERFACEFLAG2", resourceCulture);
+            }
+        }
+        
+        internal static string INTERFACEMODE {
+            get {
+                return ResourceManager.GetString("INTERFACEMODE", resourceCulture);
+            }
+        }
+        
+        internal static string INTERFACEMODE_VALUE {
+            get {
+                return ResourceManager.GetString("INTERFACEMODE_VALUE", resourceCulture);
+            }
+        }
+        
+        internal static string INTERFACERELOADTIMEOUT {
+            get {
+                return ResourceManager.GetString("INTERFACERELOADTIMEOUT", resourceCulture);
+            }
+        }
+        
+        internal static string INTERFACETIMEOUT {
+            get {
+                return ResourceManager.GetString("INTERFACETIMEOUT", resourceCulture);
+            }
+        }
+        
+        internal static string INTERFACETYPE {
+            get {
+                return ResourceManager.GetString("INTERFACETYPE", resourceCulture);
+            }
+        }
+        
+        internal static string INTERFACETYPE_VALUE_SERIAL {
+            get {
+                return ResourceManager.GetString("INTERFACETYPE_VALUE_SERIAL", resourceCulture);
+            }
+        }
+        
+        internal static string INTERFACETYPE_VALUE_USB {
+            get {
+                return ResourceManager.GetString("INTERFACETYPE_VALUE_USB", resourceCulture);
+            }
+        }
+        
+        internal static string INTERFACETYPE_VALUE_VIRTUAL {
+            get {
+                return ResourceManager.GetString("INTERFACETYPE_VALUE_VIRTUAL", resourceCulture);
+            }
+        }
+        
+        internal static string MULTIMACHINE {
+            get {
+                return ResourceManager.GetString("MULTIMACHINE", resourceCulture);
+            }
+        }
+        
+        internal static string SYSTEMTYPE {
+            get {
+                return ResourceManager.GetString("SYSTEMTYPE", resourceCulture);
+            }
+        }
+        
+        internal static string SYSTEMTYPEID {
+            get {
+                return ResourceManager.GetString("SYSTEMTYPEID", resourceCulture);
+            }
+        }
+        
+        internal static string cFirmwareVersionMinZSpeedChange {
+            get {
+                return ResourceManager.GetString("cFirmwareVersionMinZSpeedChange", resourceCulture);
+            }
+        }
+        
+        internal static string Rotation {
+            get {
+                return ResourceManager.GetString("Rotation", resourceCulture);
+            }
+        }
+        
+        internal static string MovedZAsFarAsQuickstop {
+            get {
+                return ResourceManager.GetString("MovedZAsFarAsQuickstop", resourceCulture);
+            }
+        }
+        
+        internal static string LOGTEXT_EXCEPTION_INNER {
+            get {
+                return ResourceManager.GetString("LOGTEXT_EXCEPTION_INNER", resourceCulture);
+            }
+        }
+        
+        internal static string LOGTEXT_EXCEPTION_ON_LOADING_PREFERENCE_CONTROLLER_SETTINGS {
+            get {
+                return ResourceManager.GetString("LOGTEXT_EXCEPTION_ON_LOADING_PREFERENCE_CONTROLLER_SETTINGS", resourceCulture);
+            }
+        }
+        
+        internal static string LOGTEXT_EXCEPTION_ON_LOADING_SETTINGS {
+            get {
+                return ResourceManager.GetString("LOGTEXT_EXCEPTION_ON_LOADING_SETTINGS", resourceCulture);
+            }
+        }
+        
+        internal static string QUESTION_INITIALIZE_CONFIGURATION {
+            get {
+                return ResourceManager.GetString("QUESTION_INITIALIZE_CONFIGURATION", resourceCulture);
+            }
+        }
+        
+        internal static string Pos_X_Limit_Reached {
+            get {
+                return ResourceManager.GetString("Pos_X_Limit_Reached", resourceCulture);
+            }
+        }
+        
+        internal static string Pos_Y_Limit_Reached {
+            get {
+                return ResourceManager.GetString("Pos_Y_Limit_Reached", resourceCulture);
+            }
+        }
+        
+        internal static string Pos_Z1_Limit_Reached {
+            get {
+                return ResourceManager.GetString("Pos_Z1_Limit_Reached", resourceCulture);
+            }
+        }
+        
+        internal static string Pos_Z2_Limit_Reached {
+            get {
+                return ResourceManager.GetString("Pos_Z2_Limit_Reached", resourceCulture);
+            }
+        }
+        
+        internal static string FastStop {
+            get {
+                return ResourceManager.GetString("FastStop", resourceCulture);
+            }
+        }
     }
 }

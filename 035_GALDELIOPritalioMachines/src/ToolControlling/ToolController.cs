@@ -387,5 +387,12 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                                      Environment.UserName);
             }
         }
+
+        #region m1: set by the machine when its host application changes
+        /// <summary>
+        /// The host is the CAD application.
+        /// </summary>
+        internal bool IsCadApp { get; set; }
+        #endregion
     }
 }

@@ -508,7 +508,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU2
 					EventsAndMessages.firePritalioControllerInfo(this,
 					                                             new InfoEventArgs(ModuleID.Driver, 0, DateTime.Now.ToString(),
 					                                                               InfoType.FastStop, 1,
-					                                                               ResourceUtility.GetEventMessage(ModuleID.Driver, 0),
+					                                                               Properties.Resources.FastStop,
 					                                                               new object[0]));
 
 					// The spindle is stopped and the fast-stop flag cleared, so that the flag set
@@ -661,13 +661,13 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU2
 			switch (anAxis) 
 			{
 				case AxisID.X1:
-					return ResourceUtility.GetEventMessage(ModuleID.PS, (int)ErrorName.Pos_X_Limit_Reached);
+					return Properties.Resources.Pos_X_Limit_Reached;
 				case AxisID.Y1:
-					return ResourceUtility.GetEventMessage(ModuleID.PS, (int)ErrorName.Pos_Y_Limit_Reached);
+					return Properties.Resources.Pos_Y_Limit_Reached;
 				case AxisID.Z1:
-					return ResourceUtility.GetEventMessage(ModuleID.PS, (int)ErrorName.Pos_Z1_Limit_Reached);
+					return Properties.Resources.Pos_Z1_Limit_Reached;
 				case AxisID.Z2:
-					return ResourceUtility.GetEventMessage(ModuleID.PS, (int)ErrorName.Pos_Z2_Limit_Reached);
+					return Properties.Resources.Pos_Z2_Limit_Reached;
 				default: 
 					return string.Empty;
 			} 	

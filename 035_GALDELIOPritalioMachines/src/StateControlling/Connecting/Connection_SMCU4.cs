@@ -155,7 +155,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
             
             // If the firmware check itself fails, the version is treated as older, so the
             // older-firmware minimum speeds are applied instead of being skipped.
-            checkResult = Pritalio.DeviceInfo.CheckFirmwareNewerThan(Pritalio.cFirmwareVersionMinZSpeedChange, out newerFw);
+            checkResult = Pritalio.DeviceInfo.CheckFirmwareNewerThan(Properties.Resources.cFirmwareVersionMinZSpeedChange, out newerFw);
             if (checkResult != Result.eOK)
             {
                 newerFw = false;
