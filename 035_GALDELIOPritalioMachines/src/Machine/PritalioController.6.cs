@@ -290,7 +290,6 @@ namespace GALDELIO.Pritalio.Machines.Machine
       // instance.
       m_Camera.CameraDialog = new UI.CameraDialog();
       (m_Camera.CameraDialog as UI.CameraDialog).CallActionClicked += new EventHandler<CameraOperationEventArgs>(m_Camera.CameraDialog_CallActionClicked);
-      (m_Camera.CameraDialog as UI.CameraDialog).Camera = Camera;
     } //function initCameraDialog()
 
     #endregion Internal methods

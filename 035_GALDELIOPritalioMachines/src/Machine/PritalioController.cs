@@ -678,5 +678,13 @@ namespace GALDELIO.Pritalio.Machines.Machine
         {
             get { return DefaultMillDrillAvailability == OptionState.Enabled; }
         }
+
+        /// <summary>
+        /// The machine's device info compares the connected controller's firmware version.
+        /// </summary>
+        public override Result CheckFirmwareNewerThan(string theVersion, out bool isNewer)
+        {
+            return m_DeviceInfo.CheckFirmwareNewerThan(theVersion, out isNewer);
+        }
     }
 }

@@ -422,5 +422,15 @@ namespace GALDELIO.CPro2DBase.Machines.Controller
                 m_IsInitialized = false;
             return aResult;
         }
+
+        /// <summary>
+        /// Whether the connected controller's firmware is newer than theVersion (the camera light
+        /// asks before it dims); a machine that knows no firmware cannot say.
+        /// </summary>
+        public virtual Result CheckFirmwareNewerThan(string theVersion, out bool isNewer)
+        {
+            isNewer = false;
+            return Result.FUNCTION_NOT_AVAILABLE;
+        }
     }
 }
