@@ -155,7 +155,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			{
 				case AdjustmentOperation.DisableAdjustedCorrection:
 					m_Pritalio.PritalioSettings.Calibration.UseAdjustedCorrection = false;
-					((GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling.Movement2DMachines)m_Pritalio.Movement).SwitchCorrection(m_Pritalio.PritalioSettings.Calibration.UseCalibrationFromFile ? SwitchState.On : SwitchState.Off);
+					GALDELIO.Pritalio.Machines.SettingsManagement.SettingSynchronization.synchronizeAllSettingsToMachine(m_Pritalio, m_Pritalio.PritalioSettings, true);
 					break;
 				case AdjustmentOperation.DrillReferenceHoles:
 					// Dropping the scenario controller makes executeDrill build a new one, so
