@@ -300,6 +300,8 @@ namespace GALDELIO.CPro2DBase.Machines.Enumerations
 		ePMJog,
 		plDrilling,
 		plMilling,
+		Job = ASYNCHRONOUS,
+		Direct = SYNCHRONOUS,
 	}
 
 	/// <summary>
