@@ -153,8 +153,8 @@ namespace GALDELIO.Pritalio.Machines.Machine
                 // failing step's result is the one returned and later parts keep their defaults.
                 if(aResult == Result.NoError)
                 {
-                    // Milling is rebuilt after the head is ready, keeping the default speed taken
-                    // from the previous Milling instance (1 at construction).
+                    // Milling is rebuilt after the movement is ready, keeping the default speed
+                    // taken from the previous Milling instance (1 at construction).
                     m_Milling = new Milling(this, m_Milling.DefaultMotorRotationMill_rpm);
                     aResult = initMachineComponent_AxisRanges();
                 }
@@ -238,7 +238,7 @@ namespace GALDELIO.Pritalio.Machines.Machine
                 if (aResult == Result.NoError)
                 {
                     aResult = initMachineComponent_ToolController();
-                    // Additional data recognition depends on the tool controller, so it runs only
+                    // The scanner follows the tool controller, so it is set up only
                     // if that controller initialised.
                     if (aResult == Result.NoError)
                     {

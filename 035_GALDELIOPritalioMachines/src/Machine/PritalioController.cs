@@ -123,8 +123,7 @@ namespace GALDELIO.Pritalio.Machines.Machine
         {
             m_StatusLight.UpdateStatusLight();
 
-            // The mounted tool is stopped first, so it no longer runs while the pen and spindle
-            // states change after it.
+            // The tool exchange state is checked first, before the pen and spindle states change.
             Result theResult = m_ToolController.ToolExchange.CheckToolExchangeState();
 
             if (theResult != Result.OKT)
@@ -170,15 +169,14 @@ namespace GALDELIO.Pritalio.Machines.Machine
 
             if (m_Laser != null)
             {
-                // The PW104 turns off its laser through TurnOff; all other models with a laser use
-                // TurnAllOff.
+                // The PW104 switches its laser off; all other models with a laser force it off.
                 if (MachineType == PritalioTypes.PW104)
                     PritalioLaser.EnableLaser(false, 0);
                 else
                     PritalioLaser.EnableLaser(false, 0, true);
             }
 
-            // The spindle state is set before StopSpindle is called.
+            // The spindle is switched off before its rotation values are reset.
             m_SpindleMotor.SwitchOff(true, true);
 
             theResult = m_SpindleMotor.setRotationValueAfterAbortExecution();
@@ -186,8 +184,8 @@ namespace GALDELIO.Pritalio.Machines.Machine
             if (theResult != Result.OKT)
                 return theResult;
 
-            // H103 and PW104 skip the move to the tool transfer position; every other model moves
-            // there in XY before the model-specific cleanup runs.
+            // H103 and PW104 skip re-reading the position; every other model re-reads it before
+            // the model-specific cleanup runs.
             if (MachineType != PritalioTypes.H103 &&
                 MachineType != PritalioTypes.PW104)
             {
