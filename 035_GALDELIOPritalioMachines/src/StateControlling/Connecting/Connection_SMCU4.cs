@@ -10,6 +10,7 @@ using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.Pritalio.Machines.UI;
 using GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage;
 using GALDELIO.Core.Client.IContracts;
+using Errors = GALDELIO.Pritalio.Machines.Properties.Resources;
 
 namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
 {
@@ -154,7 +155,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
             
             // If the firmware check itself fails, the version is treated as older, so the
             // older-firmware minimum speeds are applied instead of being skipped.
-            checkResult = Pritalio.DeviceInfo.CheckFirmwareNewerThan(Pritalio.cFirmwareVersionMinZSpeedChange, out newerFw);
+            checkResult = Pritalio.DeviceInfo.CheckFirmwareNewerThan(Properties.Resources.cFirmwareVersionMinZSpeedChange, out newerFw);
             if (checkResult != Result.eOK)
             {
                 newerFw = false;
