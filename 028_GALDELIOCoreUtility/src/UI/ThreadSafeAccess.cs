@@ -54,7 +54,7 @@ namespace GALDELIO.Core.Utility.UI
 
     //*********************************************************************
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public static void SafeShow(Form theForm)
+    public static void SafeShow(this Form theForm)
     {
         // Each wrapper calls itself, or the target method, through Invoke. Invoke is synchronous,
         // so the caller blocks until the UI thread has finished.
@@ -73,7 +73,7 @@ namespace GALDELIO.Core.Utility.UI
 
     //*********************************************************************
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public static void SafeShow(Form theForm, IWin32Window theWindowOwner)
+    public static void SafeShow(this Form theForm, IWin32Window theWindowOwner)
     {
       if (theForm.InvokeRequired)
       {

@@ -19,6 +19,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         private int m_Week;
         private int m_Count;
 
+        public SetMachineNameController(PritalioController thePritalio)
+            : base(thePritalio)
+        {
+            initValues();
+        }
+
         public override SetUpSteps StepOfController { get { return SetUpSteps.SetMachineName; } }
 
         protected override void startStepCpro(Form theParentForm) { }
@@ -48,7 +54,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
         private void Dialog_BoardExchangeModeClicked(object sender, EventArgs e)
         {
-            ShowBoardExchangeModeDlg(m_Dialog, CommandProcessor, string.Empty);
+            ShowBoardExchangeModeDlg(m_Dialog, m_Pritalio, string.Empty);
             // Refreshes the dialog after the exchange dialog closes, because the stored serial
             // number it shows may have changed.
             updateView();
@@ -99,7 +105,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
                 if (dlg.ShowDialog(parentControl) == DialogResult.OK)
                 {
-                    serialNumber = (string)dlg.EnteredText;
+                    serialNumber = (string)dlg.SelectedString;
                 }
                 else
                 {
@@ -152,7 +158,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         {
             UIHelper.ShowServiceInfo(m_Dialog, string.Concat(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(99542), getCurrentSerialNumberString()));
 
-            Result res = CommandProcessor.DeviceInfo.SetMachineSerialNumber(getCurrentSerialNumberString());
+            Result res = m_Pritalio.DeviceInfo.SetMachineSerialNumber(getCurrentSerialNumberString());
 
             if (res != Result.SUCCEEDED)
             {
@@ -174,14 +180,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         /// </summary>
         private void Dialog_FormClosed(object sender, FormClosedEventArgs e)
         {
-            if (CommandProcessor.PritalioSettings != null)
+            if (m_Pritalio.PritalioSettings != null)
             {
-                CommandProcessor.PritalioSettings.SaveSettings();
+                m_Pritalio.PritalioSettings.SaveSettings();
             }
 
-            // None means Accept never succeeded, so the close counts as an abort. A Failed result
+            // Unknown means Accept never succeeded, so the close counts as an abort. A Failed result
             // from a rejected write is kept.
-            if (m_LastExecutionResult == SetUpStepController.ExecutionResult.None)
+            if (m_LastExecutionResult == SetUpStepController.ExecutionResult.Unknown)
             {
                 m_LastExecutionResult = SetUpStepController.ExecutionResult.Aborted;
             }
@@ -206,13 +212,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // With no settings, or no stored serial number, a different format is used that shows
             // only the composed number.
-            if (CommandProcessor.PritalioSettings == null || string.IsNullOrEmpty(CommandProcessor.PritalioSettings.SerialNumber))
+            if (m_Pritalio.PritalioSettings == null || string.IsNullOrEmpty(m_Pritalio.PritalioSettings.SerialNumber))
             {
                 m_Dialog.CurrentSerialNumber = string.Format(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(99848), getCurrentSerialNumberString(), eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(99890));
             }
             else
             {
-                m_Dialog.CurrentSerialNumber = string.Format(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(99806), getCurrentSerialNumberString(), CommandProcessor.PritalioSettings.SerialNumber);
+                m_Dialog.CurrentSerialNumber = string.Format(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(99806), getCurrentSerialNumberString(), m_Pritalio.PritalioSettings.SerialNumber);
             }
         }
 
@@ -224,7 +230,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         private void initValues()
         {
             // Without a processor, or with a negative type number, every part starts at zero.
-            if (CommandProcessor == null || CommandProcessor.TypeNumberForSN < 0)
+            if (m_Pritalio == null || m_Pritalio.TypeNumberForSN < 0)
             {
                 m_Count = 0;
                 m_Series = 0;
@@ -236,7 +242,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 m_Count = 1;
                 m_Series = 2;
-                m_Type = CommandProcessor.TypeNumberForSN;
+                m_Type = m_Pritalio.TypeNumberForSN;
                 m_Week = 0;
                 // Keeps the last two digits of the year and adds 10. For example, a year ending in
                 // 24 gives 34.

@@ -52,7 +52,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         {
             // Any close that did not pass through setTableHeight, such as the window close button,
             // ends the step as Aborted; a result already set is kept.
-            if (m_LastExecutionResult == ExecutionResult.NotExecuted)
+            if (m_LastExecutionResult == ExecutionResult.Unknown)
             {
                 m_LastExecutionResult = ExecutionResult.Aborted;
             }
