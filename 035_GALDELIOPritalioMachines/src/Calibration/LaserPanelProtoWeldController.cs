@@ -148,7 +148,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 // If no digits remain, nothing is read and an empty reply is logged.
                 if (myCommand.Length > 0)
                 {
-                    bool result = m_Pritalio.ReadMachineParameterValue(
+                    var result = m_Pritalio.ReadMachineParameterValue(
                         Convert.ToInt32(myCommand), out theReply);
                 }
             }

@@ -72,10 +72,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             }
             else if (theStep == SetUpSteps.CreateCalibrationFile)
             {
-                theController.CameraController.ProcessingMask.IsEnabled = false;
-                theController.CameraController.ProcessingMask.IsVisible = false;
-                theController.CameraController.ProcessingMask.Position = new Point2D(-9999, -9999);
-                theController.CameraController.ProcessingMask.EndPosition = new Point2D(-9999, -9999);
+                theController.Camera.ProcessingMask.IsEnabled = false;
+                theController.Camera.ProcessingMask.IsVisible = false;
+                theController.Camera.ProcessingMask.Position = new Point2D(-9999, -9999);
+                theController.Camera.ProcessingMask.EndPosition = new Point2D(-9999, -9999);
             }
         }
 
@@ -202,7 +202,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     break;
                 case SetUpSteps.SpindleCalibX:
                 case SetUpSteps.SpindleCalibY:
-                    m_Pritalio.CameraController.InitParameterSetSelectMask(CameraParameterSetTypes.ChamferWearCompensationWithTableMask);
+                    m_Pritalio.Camera.InitParameterSetSelectMask(CameraParameterSetTypes.ChamferWearCompensationWithTableMask);
                     break;
                 case SetUpSteps.WriteToMachine:
                     writeExecutedStepsToMachine();

@@ -37,7 +37,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 // The dialog is built on the thread of theFormToInvoke, so later Invoke calls on
                 // m_MainDialog target that thread.
                 theFormToInvoke.Invoke(new Action(() => initDialog()));
-                if (m_Pritalio.Host == HostApplication.MachineService)
+                if (m_Pritalio.Host == HostApplication.SetUpTool)
                 {
                     // Only under MachineService does a present camera option force the camera
                     // steps on before they are pushed to the dialog below.
@@ -53,33 +53,33 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         {
                             // Steps missing from PossibleSetUpSteps are disabled rather than
                             // raising KeyNotFoundException.
-                            m_MainDialog.GaldelioEnableSetUpStep(step, m_Pritalio.PossibleSetUpSteps.ContainsKey(step) ? m_Pritalio.PossibleSetUpSteps[step] : false);
+                            m_MainDialog.GaldelioSetAvailabilityOfSetUpStep(step, m_Pritalio.PossibleSetUpSteps.ContainsKey(step) ? m_Pritalio.PossibleSetUpSteps[step] : false);
                         }
                         m_MainDialog.Show(theParent);
                     }
-                    if (m_Pritalio.Host == HostApplication.MachineService)
+                    if (m_Pritalio.Host == HostApplication.SetUpTool)
                     {
                         // The pumping and short sleeps between steps let the attached dialog paint
                         // before the camera dialog is created and owned by it.
-                        m_Pritalio.AttachSetUpDialog(m_MainDialog);
+                        m_Pritalio.ApplicationMainForm = m_MainDialog;
                         m_MainDialog.Refresh();
                         Application.DoEvents();
                         System.Threading.Thread.Sleep(10);
                         Application.DoEvents();
                         // A separate camera dialog is created only when the integrated camera view
                         // is off.
-                        if (m_Pritalio.PritalioSettings.CameraSettings.IntegratedCameraView == TripleState.Off)
+                        if (m_Pritalio.PritalioSettings.Camera.HasCamera == TripleState.True)
                         {
                             CameraDialog cameraDialog = new CameraDialog();
                             // The handler is attached before the dialog is handed to the UI
                             // controller, so clicks are routed from the moment it can be shown.
-                            cameraDialog.CallActionClicked += m_Pritalio.UIController.CameraOperationHandler.CameraDialog_CallActionClicked;
+                            cameraDialog.CallActionClicked += (s, a) => m_Pritalio.Camera.CameraOperationController.ExecuteOperation(a.WantedOperation);
                             cameraDialog.Owner = m_MainDialog;
                             Application.DoEvents();
                             System.Threading.Thread.Sleep(10);
                             Application.DoEvents();
-                            cameraDialog.HostApplication = m_Pritalio.Host;
-                            m_Pritalio.UIController.SetCameraDialog(cameraDialog);
+                            cameraDialog.UpdateView(m_Pritalio.Host);
+                            m_Pritalio.Camera.CameraView = cameraDialog;
                             System.Threading.Thread.Sleep(10);
                             Application.DoEvents();
                         }
@@ -94,7 +94,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 }
                 else
                 {
-                    System.Windows.Forms.MessageBox.Show(m_Pritalio.MainWindow, eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(175684), eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(175730), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                    System.Windows.Forms.MessageBox.Show(m_Pritalio.ApplicationMainForm, eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(175684), eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(175730), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                     // When the dialog could not be created, the controller reports itself done
                     // right after the error message, yet the code below still runs.
                     fireSetUpControllerDone();
@@ -104,7 +104,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 {
                     // Marshalled onto the dialog's thread. The main form is switched to the set-up
                     // dialog for every host except CircuitPro and BoardMaster.
-                    m_MainDialog.Invoke(new Action(() => m_Pritalio.UIController.SetMainForm(m_MainDialog, true)));
+                    m_MainDialog.Invoke(new Action(() => m_Pritalio.Camera.ShowCameraDialog(m_MainDialog, true)));
                 }
                 // Added on every Show with isShown true, including the path where the dialog
                 // failed to open.
@@ -134,7 +134,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         /// </summary>
         private void correctPossibleSetUpSteps()
         {
-            if (m_Pritalio.CameraOption != OptionState.NotAvailable)
+            if (m_Pritalio.DefaultCameraAvailability != OptionState.NotAvailable)
             {
                 m_Pritalio.PossibleSetUpSteps[SetUpSteps.SetUpCamera] = true;
                 m_Pritalio.PossibleSetUpSteps[SetUpSteps.SpindleCalibX] = true;
@@ -185,9 +185,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             try
             {
                 // The serial number line is left out when it matches the compared string.
-                if (!string.Equals(m_Pritalio.DeviceInfo.SerialNumber, eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(176180)))
+                if (!string.Equals(m_Pritalio.PritalioSettings.SerialNumber, eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(176180)))
                 {
-                    m_MainDialog.GaldelioShowStatusText(string.Format(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(176198), m_Pritalio.DeviceInfo.SerialNumber));
+                    m_MainDialog.GaldelioShowStatusText(string.Format(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(176198), m_Pritalio.PritalioSettings.SerialNumber));
                 }
             }
             catch

@@ -55,7 +55,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				
 				if (m_Pritalio.Host == HostApplication.CircuitPro)
 				{
-					m_Pritalio.CameraController.closeCameraDialog(true);
+					m_Pritalio.Camera.closeCameraDialog(true);
 				}
 				else
 				{
@@ -67,9 +67,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 					{
 						Form tempdialog = dialogs[index];
 
-						if (tempdialog is CameraDialog && m_Pritalio.CameraController.CameraDialog == tempdialog)
+						if (tempdialog is CameraDialog && m_Pritalio.Camera.CameraDialog == tempdialog)
 						{
-							m_Pritalio.CameraController.CameraDialog = null;
+							m_Pritalio.Camera.CameraDialog = null;
 						}
 					}
 				}
@@ -117,9 +117,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 		{
 			DateTime timeOfMouseDownEvent = System.DateTime.Now;
 
-			if (m_Pritalio != null && m_Pritalio.CameraController != null && m_Pritalio.CameraController.CameraMovement != null)
+			if (m_Pritalio != null && m_Pritalio.Camera != null && m_Pritalio.Camera.CameraMovement != null)
 			{
-				m_Pritalio.CameraController.CameraMovement.stop(true);
+				m_Pritalio.Camera.CameraMovement.stop(true);
 			}
 
 			if (m_CurrentExecutedStep == SetUpSteps.DrillCalibrationPattern)
@@ -175,11 +175,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			// An Id that fails the conversion is logged and no command is run.
 			try
 			{
-				currentCommand = (CommonMachineCommands) e.Id;
+				currentCommand = (CommonMachineCommands) e.ID;
 			}
 			catch
 			{
-				m_MainDialog.logInformation(CommonStringLiterals.StartingOfMachineCommandFailedFirstPartOfInformation + e.Id + CommonStringLiterals.StartingOfMachineCommandFailedLastPartOfInformation);
+				m_MainDialog.logInformation(CommonStringLiterals.StartingOfMachineCommandFailedFirstPartOfInformation + e.ID + CommonStringLiterals.StartingOfMachineCommandFailedLastPartOfInformation);
 				return;
 			}
 			

@@ -92,14 +92,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 // The id is cast without a range check. Values that match no case fall through to
                 // the default message.
-                ConfigurationCommands command = (ConfigurationCommands)e.Id;
+                ConfigurationCommands command = (ConfigurationCommands)e.ID;
                 executeConfigurationCommand(command);
             }
             catch (System.Exception ex)
             {
                 // Any failure in a command is reported with the command id instead of reaching the
                 // event source.
-                UIHelper.ServiceExceptionMessage(this, ex, CoreStrings.ErrorDlgHeaderOperationFailed, e.Id);
+                UIHelper.ServiceExceptionMessage(this, ex, CoreStrings.ErrorDlgHeaderOperationFailed, e.ID);
             }
         }
         #endregion event handles

@@ -110,7 +110,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     {
                         // Deleting settings in flash is reported right away with the result text
                         // on failure, and the shared report at the end repeats the outcome.
-                        theResult = m_Pritalio.TheFlashMemory.DeleteMachineSettingsInFlashMemory();
+                        theResult = m_Pritalio.FlashMemory.DeleteMachineSettingsInFlashMemory();
 
                         if (theResult != Result.Ok)
                             m_MainDialog.FlushMessageInformation(eYIf5BMTNt9E1sp7pC.eddZd7xLc(169968) + theResult.ToString());
@@ -296,9 +296,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 {
                     // The preview is only started when both the machine and its camera control
                     // exist; otherwise nothing happens and Ok is still reported.
-                    if (m_Pritalio != null && m_Pritalio.CameraControl != null)
+                    if (m_Pritalio != null && m_Pritalio.Camera != null)
                     {
-                        m_Pritalio.CameraControl.startCameraPreview(m_MainDialog, true);
+                        m_Pritalio.Camera.startCameraPreview(m_MainDialog, true);
                     }
 
                     theResult = Result.Ok;
@@ -461,7 +461,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 theCompleteList[theStep] = false;
             }
 
-            theResult = ((FlashMemory)m_Pritalio.TheFlashMemory).WriteExecutedSetUpSteps(theCompleteList);
+            theResult = ((FlashMemory)m_Pritalio.FlashMemory).WriteExecutedSetUpSteps(theCompleteList);
 
             // If writing to flash fails, the in-memory flags are already cleared, so memory and
             // flash can disagree until the next successful write.

@@ -185,7 +185,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // Loading counters works only with FlashMemory_SMCU4 storage. Any other storage type
             // returns t_Error before a file is read.
-            FlashMemory_SMCU4 theFlashMemory = m_Pritalio.FlashStorage as FlashMemory_SMCU4;
+            FlashMemory_SMCU4 theFlashMemory = m_Pritalio.FlashMemory as FlashMemory_SMCU4;
 
             if (theFlashMemory == null)
             {
@@ -235,7 +235,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // Reading the executed set-up steps from the newly loaded counters checks whether the
             // file content can be used. The dictionary itself is not needed here.
-            theResult = ((FlashMemory)m_Pritalio.FlashStorage).ReadExecutedSetUpSteps(out theExecutedStepsDict);
+            theResult = ((FlashMemory)m_Pritalio.FlashMemory).ReadExecutedSetUpSteps(out theExecutedStepsDict);
 
             if (theResult != Result.t_OK)
             {
@@ -247,7 +247,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // The counters are written to the machine only after the readback has succeeded. On
             // any earlier return the machine's stored counters stay as they were.
-            m_Pritalio.FlashStorage.WriteCounters();
+            m_Pritalio.FlashMemory.WriteCounters();
             // Refresh the set-up step display so it reflects the executed steps from the loaded
             // counters.
             m_Pritalio.SetUpStepsInfo.Update();
@@ -332,7 +332,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 theInputStreamReader = new StreamReader(theResultPath);
 
-                FlashMemory_SMCU4 theFlashMemoryFromFile = m_Pritalio.FlashStorage as FlashMemory_SMCU4;
+                FlashMemory_SMCU4 theFlashMemoryFromFile = m_Pritalio.FlashMemory as FlashMemory_SMCU4;
 
                 // If the storage is not FlashMemory_SMCU4, the file is parsed into a separate new
                 // instance instead of the machine's storage object.

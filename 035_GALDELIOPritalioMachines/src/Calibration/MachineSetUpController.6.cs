@@ -73,22 +73,15 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
                 case MiscOptions.ShowCameraImage:
                 case MiscOptions.MeasureTopographyProfile:
-                    return (m_Pritalio.GetToolHead() == HeadTypes.HighPrecision);
+                    return m_Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.Camera);
 
                 case MiscOptions.CleanDispenser:
                 case MiscOptions.MeasureDispenserSizes:
-                    return (m_Pritalio.GetToolHead() == HeadTypes.Dispenser);
+                    return m_Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.Dispenser);
 
-                // Offered when an installed adjuster is found, or for the H103 and S104 models
-                // whenever the Mis5 unit exists, even without an adjuster.
+                // Offered when the milling depth adjuster has a ramp.
                 case MiscOptions.MillingWidthAdjusterConfig:
-                    if ((m_Pritalio.Mis5Unit != null)
-                        && (m_Pritalio.Mis5Unit.MillingWidthAdjuster != null)
-                        && m_Pritalio.Mis5Unit.MillingWidthAdjuster.IsInstalled)
-                        return true;
-                    return ((m_Pritalio.Mis5Unit != null)
-                        && ((m_Pritalio.MachineType == PritalioTypes.H103)
-                            || (m_Pritalio.MachineType == PritalioTypes.S104)));
+                    return m_Pritalio.ToolController.MillingDepthAdjuster.HasAdjusterRamp;
 
                 case MiscOptions.DepthLimiterGrinding:
                     return true;
@@ -97,17 +90,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     return true;
 
                 case MiscOptions.TeachLaserFocus:
-                    return ((m_Pritalio.LaserUnit != null)
-                        && m_Pritalio.LaserUnit.IsConnected);
+                    return (m_Pritalio.DefaultLaserAvailability != GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.NotAvailable);
 
                 case MiscOptions.TeachLaserPowerMap:
-                    return ((m_Pritalio.LaserUnit != null)
-                        && m_Pritalio.LaserUnit.IsConnected);
+                    return (m_Pritalio.DefaultLaserAvailability != GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.NotAvailable);
                
                 case MiscOptions.TeachLaserOffset:
                 case MiscOptions.TeachLaserOffsetViaGrid:
-                    return ((m_Pritalio.LaserUnit != null)
-                        && m_Pritalio.LaserUnit.IsConnected);
+                    return (m_Pritalio.DefaultLaserAvailability != GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.NotAvailable);
 
                 case MiscOptions.SendCommandToMachine:
                     return true;
@@ -115,21 +105,21 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 case MiscOptions.UpdateAndShowTemperatures:
                     return true;
 
-                // Only machines with common database compatibility hold settings or step progress
+                // Only machines that support writing to machine memory hold settings or step progress
                 // that can be deleted.
                 case MiscOptions.DeleteSettingsInMachine:
                 case MiscOptions.DeleteSetUpStepProgress:
-                    return m_Pritalio.CommonDBCompatibility;
+                    return m_Pritalio.SupportsWritingToMachineMemory;
 
-                // Needs the optical option in any state other than Unavailable and is never
+                // Needs a camera that is not NotAvailable and is never
                 // offered on the E33.
                 case MiscOptions.TeachCameraOffsetViaGrid:
                 case MiscOptions.CalibrationAdjustment:
-                    return ((m_Pritalio.OpticalSorterState != GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Unavailable)
+                    return ((m_Pritalio.DefaultCameraAvailability != GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.NotAvailable)
                         && (m_Pritalio.MachineType != PritalioTypes.E33));
 
                 case MiscOptions.MeasureCircleTest:
-                    return (m_Pritalio.OpticalSorterState != GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Unavailable);
+                    return (m_Pritalio.DefaultCameraAvailability != GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.NotAvailable);
 
                 case MiscOptions.Calib_Glasmaster:
                     return true;
@@ -142,11 +132,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
                 case MiscOptions.LoadFromStoredMachineFile:
                 case MiscOptions.LoadCountersFromFile:
-                    // Also offered in simulation, even without common database compatibility.
-                    if (m_Pritalio.CommonDBCompatibility)
+                    // Also offered on a virtual machine.
+                    if (m_Pritalio.SupportsWritingToMachineMemory)
                         return true;
 
-                    return m_Pritalio.IsSimulation;
+                    return m_Pritalio.IsVirtual;
 
                 case MiscOptions.TeachToolSensorLSCPosition:
                     return m_Pritalio.MachineType == PritalioTypes.H103;

@@ -54,7 +54,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             liListOfOptions.Add(lsPrintStatusInfo);
             // Flash tests are offered only when the machine reports flash memory. The branches
             // below cast m_Pritalio.FlashMemory without checking for that themselves.
-            if (m_Pritalio.HasFlashMemory)
+            if (m_Pritalio.SupportsWritingToMachineMemory)
             {
                 liListOfOptions.Add(lsTestFlashStorage);
                 liListOfOptions.Add(lsTestFlashMemoryWriting);

@@ -18,10 +18,10 @@ public partial class MachineSetUpController {
     /// </summary>
     private void BasicMachineCommandEventHandler(object sender, IdEventArgs e) {
         try {
-            this.executeBasicMachineCommand((BasicMachineCommands)e.Id);
+            this.executeBasicMachineCommand((BasicMachineCommands)e.ID);
         }
         catch (Exception exception) {
-            this.m_MainDialog.AppendErrorMessage("BasicMachineCommands" + e.Id.ToString());
+            this.m_MainDialog.AppendErrorMessage("BasicMachineCommands" + e.ID.ToString());
         }
     }
     private void executeBasicMachineCommand(BasicMachineCommands theCommand) {

@@ -124,11 +124,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 // A cast from an integer to an enum does not validate the value, so an Id outside
                 // SetUpSteps passes through unchanged; if the catch runs, aStep stays Unknown and
                 // is still dispatched.
-                aStep = (SetUpSteps)theEventArgs.Id;
+                aStep = (SetUpSteps)theEventArgs.ID;
             }
             catch
             {
-                UserUtility.ShowError(m_MainDialog, string.Format(LocalizedStrings.MachineSetUpController_UnableToSetSetUpStep0To1, theEventArgs.Id, LocalizedStrings.MachineSetUpController_MSUC));
+                UserUtility.ShowError(m_MainDialog, string.Format(LocalizedStrings.MachineSetUpController_UnableToSetSetUpStep0To1, theEventArgs.ID, LocalizedStrings.MachineSetUpController_MSUC));
             }
 
             //this is done so that the dialog is not blocked in this thread

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using GALDELIO.Core.Utility;
+using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.Pritalio.Machines.Calibration;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.VacuumCleaner;
 using GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage;
@@ -36,11 +37,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     // point is NORMAL.
                     if (null != m_Pritalio)
                     {
-                        if ((PritalioTypes.PW104 == m_Pritalio.PritalioTypeReal) || (PritalioTypes.VIRTUALPROTOWELD == m_Pritalio.PritalioTypeReal))
+                        if ((PritalioTypes.PW104 == m_Pritalio.MachineType) || (PritalioTypes.VIRTUALPROTOWELD == m_Pritalio.MachineType))
                         {
                             m_MeasurementMachineType = MeasurementMachineTypes.GLASMASTER_ONLY;
                         }
-                        else if (default(PritalioTypes) != m_Pritalio.PritalioTypeReal)
+                        else if (default(PritalioTypes) != m_Pritalio.MachineType)
                         {
                             m_MeasurementMachineType = MeasurementMachineTypes.NORMAL;
                         }
@@ -103,9 +104,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // Each drill calibration scenario fixes its grid origin, the column and row counts,
             // the spacing in both directions and the origin adjustment; E33 adjusts from the upper
             // right corner, while the other two mirror about an axis.
-            ConfigForDrillCalibration_D104  = new PointMeasurementScenario(new GridDefinition(new Point2D(36, 36), 16, 13, 20, 20, new Point2D(1, 1), GridDefinition.AdjustOrigin.MirroringAxis), 1, 0.0);
-            ConfigForDrillCalibration_Sxx3  = new PointMeasurementScenario(new GridDefinition(new Point2D(16, 2 ), 14, 11, 23, 23, new Point2D(1, 1), GridDefinition.AdjustOrigin.MirroringAxis), 3, 3.0);
-            ConfigForDrillCalibration_E33   = new PointMeasurementScenario(new GridDefinition(new Point2D(5,  15), 11, 14, 22, 22, new Point2D(1, 1), GridDefinition.AdjustOrigin.UpperRight),  3, 3.0);
+            ConfigForDrillCalibration_D104  = PointMeasurementScenario.CreateDrillCalibrationScenario(new GridDefinition(new Point2D(36, 36), 16, 13, 20, 20, new Point2D(1, 1), GridDefinition.AdjustOrigin.MirroringAxis), 1, 0.0);
+            ConfigForDrillCalibration_Sxx3  = PointMeasurementScenario.CreateDrillCalibrationScenario(new GridDefinition(new Point2D(16, 2 ), 14, 11, 23, 23, new Point2D(1, 1), GridDefinition.AdjustOrigin.MirroringAxis), 3, 3.0);
+            ConfigForDrillCalibration_E33   = PointMeasurementScenario.CreateDrillCalibrationScenario(new GridDefinition(new Point2D(5,  15), 11, 14, 22, 22, new Point2D(1, 1), GridDefinition.AdjustOrigin.UpperRight),  3, 3.0);
             ConfigForBacklashTest           = new BacklashTestConfig(new Point2D(-1, 1), 5, 1, BacklashTestMode.BOTH);
 
             m_CurrentExecutedStep = SetUpSteps.Unknown;
@@ -178,7 +179,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         {
             if ((null != m_MainDialog) && !m_MainDialog.IsDisposed)
             {
-                m_MainDialog.showMsg(string.Format(GALDELIO.gStr(10249), e.VacuumOnTimeMinutes, e.OfferFilterCleaning));
+                m_MainDialog.GaldelioShowStatusText(string.Format(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(10249), e.CurrentVacuumTime_s, e.MaxVacuumTime_s));
             }
         }
 
@@ -189,11 +190,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         {
             m_ExecutedSteps = new Dictionary<SetUpSteps, bool>();
 
-            if (m_Pritalio.IsConnected && m_Pritalio.HasFlashMemory)
+            if (m_Pritalio.IsConnected && m_Pritalio.SupportsWritingToMachineMemory)
             {
                 // Reading from flash replaces the empty dictionary created above, so flash data is
                 // the base and the settings entries below are layered on top of it.
-                m_Pritalio.FlashStorage.ReadExecutedSetUpSteps(out m_ExecutedSteps);
+                m_Pritalio.FlashMemory.ReadExecutedSetUpSteps(out m_ExecutedSteps);
             }
 
             if (null != m_Pritalio.Settings.ExecutedSetUpSteps)
@@ -202,9 +203,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 {
                     // Only steps marked done in the settings are merged in; a false entry in the
                     // settings never clears a step that flash reports as done.
-                    if (pair.State)
+                    if (pair.ExecutionSucceeded)
                     {
-                        m_ExecutedSteps[pair.Step] = pair.State;
+                        m_ExecutedSteps[pair.SetUpStep] = pair.ExecutionSucceeded;
                     }
                 }
             }
@@ -245,7 +246,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // only shows values that arrive after it opens.
             if ((null == m_MainDialog) || m_MainDialog.IsDisposed)   return;
 
-            switch (theEventArgs.InfoId)
+            switch (theEventArgs.InfoCode)
             {
                 case (int)GALDELIO.CPro2DBase.Machines.Enumerations.InformationCodes.SpindleParameters:
                 {
@@ -272,25 +273,25 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     // modal dialog blocks the remote session.
                     if (m_Pritalio.Host != GALDELIO.CPro2DBase.Machines.Enumerations.HostApplication.Remote)
                     {
-                        MessageBox.Show(m_MainDialog, theEventArgs.InfoMessage, GALDELIO.gStr(10748), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        MessageBox.Show(m_MainDialog, theEventArgs.InfoCodeDescription, eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(10748), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
                     break;
                 }
                 case (int)InformationCodes.ShowMessage:
                 {
-                    m_MainDialog.showMsg(theEventArgs.InfoMessage);
+                    m_MainDialog.GaldelioShowStatusText(theEventArgs.InfoCodeDescription);
                     break;
                 }
                 case (int)InformationCodes.OtherInfo:
                 {
-                    m_MainDialog.showMsg(theEventArgs.InfoMessage);
+                    m_MainDialog.GaldelioShowStatusText(theEventArgs.InfoCodeDescription);
                     break;
                 }
                 case (int)InformationCodes.ShowFatalError:
                 {
                     if (m_Pritalio.Host != GALDELIO.CPro2DBase.Machines.Enumerations.HostApplication.Remote)
                     {
-                        MessageBox.Show(m_MainDialog, theEventArgs.InfoMessage, GALDELIO.gStr(10842));
+                        MessageBox.Show(m_MainDialog, theEventArgs.InfoCodeDescription, eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(10842));
                     }
                     break;
                 }

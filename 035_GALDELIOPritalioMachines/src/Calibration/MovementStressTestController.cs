@@ -438,7 +438,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
                     // Undefined entries are skipped, but they still use up their place in the
                     // round and still refresh the view.
-                    if (this.m_Config.Instructions[this.m_OperationInCurrentRound] != CommonMachineCommands.Undefined)
+                    if (this.m_Config.Instructions[this.m_OperationInCurrentRound] != CommonMachineCommands.Unknown)
                     {
                         this.fireOperationCalled(this.m_Config.Instructions[this.m_OperationInCurrentRound]);
                     }
