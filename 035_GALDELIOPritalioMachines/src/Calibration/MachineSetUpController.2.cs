@@ -145,7 +145,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
 				if (result != Result.Success)
 				{
-					m_MainDialog.showInformation(CommonStringLiterals.StepNotCanceledInformation + m_CurrentExecutedStep.ToString());
+					m_MainDialog.GaldelioShowStatusText(CommonStringLiterals.StepNotCanceledInformation + m_CurrentExecutedStep.ToString());
 				}
 				#endregion
 			}
@@ -179,7 +179,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			}
 			catch
 			{
-				m_MainDialog.logInformation(CommonStringLiterals.StartingOfMachineCommandFailedFirstPartOfInformation + e.ID + CommonStringLiterals.StartingOfMachineCommandFailedLastPartOfInformation);
+				m_MainDialog.GaldelioShowStatusText(CommonStringLiterals.StartingOfMachineCommandFailedFirstPartOfInformation + e.ID + CommonStringLiterals.StartingOfMachineCommandFailedLastPartOfInformation);
 				return;
 			}
 			
@@ -198,7 +198,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				case CommonMachineCommands.MoveToOrigin:
 					{
 						m_Pritalio.ZAxis.moveToPosition(0);
-						m_Pritalio.Z2Axis.moveToPosition(0);
+						m_Pritalio.ZAxis1.moveToPosition(0);
 						m_Pritalio.MotionController.moveToXYPosition(0, 0);
 						break;
 					}
@@ -255,9 +255,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 					{
 						// The Z2 sensor is switched on only while Z references and is switched off
 						// again afterwards. Both ReferenceZ and ReferenceZ2 follow this order.
-						m_Pritalio.Z2Axis.setSensorState(SwitchState.On);
+						m_Pritalio.ZAxis1.setSensorState(SwitchState.On);
 						m_Pritalio.ZAxis.reference();
-						m_Pritalio.Z2Axis.setSensorState(SwitchState.Off);
+						m_Pritalio.ZAxis1.setSensorState(SwitchState.Off);
 						break;
 					}
 					
@@ -322,9 +322,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 					
 				case CommonMachineCommands.ReferenceZ2:
 					{
-						m_Pritalio.Z2Axis.setSensorState(SwitchState.On);
-						m_Pritalio.Z2Axis.reference();
-						m_Pritalio.Z2Axis.setSensorState(SwitchState.Off);
+						m_Pritalio.ZAxis1.setSensorState(SwitchState.On);
+						m_Pritalio.ZAxis1.reference();
+						m_Pritalio.ZAxis1.setSensorState(SwitchState.Off);
 						break;
 					}
 					
@@ -336,7 +336,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 					
 				default:
 					{
-						m_MainDialog.logInformation(CommonStringLiterals.MachineCommandNotFoundFirstPartOfInformationMessage + aCurrentCommand.ToString());
+						m_MainDialog.GaldelioShowStatusText(CommonStringLiterals.MachineCommandNotFoundFirstPartOfInformationMessage + aCurrentCommand.ToString());
 						break;
 					}
 			}    
@@ -353,13 +353,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			
 			// Measuring needs the spindle empty. An inserted tool (position >= 0) is put back
 			// first, and the measurement is aborted if it is still there.
-			if ((m_Pritalio.ZAxis.IsAvailable || m_Pritalio.Z2Axis.IsAvailable) && m_Pritalio.ToolChanger.CurrentToolPosition >= 0)
+			if ((m_Pritalio.ZAxis.IsAvailable || m_Pritalio.ZAxis1.IsAvailable) && m_Pritalio.ToolChanger.CurrentToolPosition >= 0)
 			{
 				m_Pritalio.ToolChanger.putBackCurrentTool();
 				
 				if (m_Pritalio.ToolChanger.CurrentToolPosition >= 0)
 				{
-					m_MainDialog.logInformation(CommonStringLiterals.AxisRangesMeasurementNotStartedInformation);
+					m_MainDialog.GaldelioShowStatusText(CommonStringLiterals.AxisRangesMeasurementNotStartedInformation);
 					return;
 				}
 			}
@@ -385,13 +385,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				textToLog = textToLog + CommonStringLiterals.AxisRangesNotAvailableInformation;
 			}
 			
-			if (m_Pritalio.Z2Axis.IsAvailable)
+			if (m_Pritalio.ZAxis1.IsAvailable)
 			{
 				// This reads Geometrics.MachineDimensions without the null check used just above.
 				textToLog = textToLog + String.Format(CommonStringLiterals.Z2AxisRangeFormat, m_Pritalio.Geometrics.MachineDimensions.Z2AxisRange);
 			}
 
-			m_MainDialog.showInformation(textToLog);
+			m_MainDialog.GaldelioShowStatusText(textToLog);
 		}
 		#endregion
 	}

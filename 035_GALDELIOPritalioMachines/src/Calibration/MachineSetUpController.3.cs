@@ -48,7 +48,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // Processing mode and clamp state are refreshed whatever the user answered, even on
             // Cancel.
             m_Pritalio.ProcessingMode = ProcessingMode.FAST;
-            m_Pritalio.ToolClampingDevice.UpdateState();
+            m_Pritalio.Clamp.ReadClampStateFromMachine(out ToolClampState _);
             // Anything but OK, including closing the box, leaves the machine where it is.
             if (messageResult != DialogResult.OK)
             {
@@ -56,15 +56,15 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             }
             // Nothing moves unless the clamp currently reports Closed, which UpdateState has just
             // refreshed. In any other state the method ends silently.
-            if (m_Pritalio.ToolClampingDevice.State == ToolClampState.Closed)
+            if (m_Pritalio.Clamp.State == ToolClampState.Closed)
             {
                 // The order matters. The tool is released first, then the changer records a blind
                 // tool, then the empty clamp is closed again, and only then does the axis move to
                 // the packing position.
-                m_Pritalio.ToolChanger.ReleaseTool(0, null);
-                m_Pritalio.ToolChanger.SetActualTool(PritalioToolType.BLIND);
-                m_Pritalio.ToolClampingDevice.Clamp();
-                m_Pritalio.MotionSystem.MoveToPackingPosition();
+                m_Pritalio.ToolController.SetCurrentlyLoadedTool(0, null);
+                m_Pritalio.ToolController.SetCurrentToolType(PritalioToolType.BLIND);
+                m_Pritalio.Clamp.Close();
+                m_Pritalio.Movement.MoveToPackingPosition();
             }
         }
         /// <summary>
@@ -74,11 +74,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         private void askForResettingLifeTimeData()
         {
             // Lifetime data is changed only on an explicit Yes. No leaves it untouched.
-            DialogResult result = DialogHelper.ShowMessageBox(m_Pritalio.Context, m_MainDialog, m_MainDialog, CoreStrings.QuestionAskForResetLifetimeData,
+            DialogResult result = m_Pritalio.EventsAndMessages.ShowMessage(m_MainDialog, m_MainDialog, CoreStrings.QuestionAskForResetLifetimeData,
                             CoreStrings.ToolTableDlgQuestion, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             if (result == DialogResult.Yes)
             {
-                m_Pritalio.LifeTimeManager.LifeTimeResetSet_t1_t2_Flags(false);
+                m_Pritalio.LifeTimeCounter.ResetValues(false);
             }
         }
         #region event handles
@@ -118,13 +118,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     {
                         if (m_Pritalio != null)
                         {
-                            m_Pritalio.ReadSettings();
+                            m_Pritalio.ShowSettings();
                         }
                         break;
                     }
                 case ConfigurationCommands.ShowSimpleToolExchange:
                     {
-                        if (m_Pritalio != null && m_Pritalio.ToolChanger != null)
+                        if (m_Pritalio != null && m_Pritalio.ToolController != null)
                         {
                             createAndShowSimpleToolExchange();
                         }
@@ -143,7 +143,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     {
                         if (m_Pritalio != null)
                         {
-                            executeMiscOption(m_MainDialog.MiscOption);
+                            executeMiscOption(m_MainDialog.SelectedMiscOption);
                         }
                         break;
                     }
@@ -169,20 +169,20 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     }
                 case ConfigurationCommands.SwitchZAxis:
                     {
-                        // Selecting the Z axis enables the setup page again, and selecting Z2
-                        // disables it. The page state always follows m_Z2AxisActive.
+                        // The dialog marks the Z button of the axis that is now active. The mark always
+                        // follows m_Z2AxisActive.
                         m_Z2AxisActive = false;
-                        m_MainDialog.EnableSetupPage(true);
+                        m_MainDialog.SetActiveZButton(m_Z2AxisActive);
                         break;
                     }
                 case ConfigurationCommands.SwitchZ2Axis:
                     {
                         m_Z2AxisActive = true;
-                        m_MainDialog.EnableSetupPage(false);
+                        m_MainDialog.SetActiveZButton(m_Z2AxisActive);
                         break;
                     }
                 default:
-                    m_MainDialog.ShowMessage(CoreStrings.UnknownConfigurationCommand + theCommand.ToString());
+                    m_MainDialog.GaldelioShowStatusText(CoreStrings.UnknownConfigurationCommand + theCommand.ToString());
                     break;
             }
             updateView();
@@ -203,7 +203,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 {
                     m_100PanelController = new H100PanelController(m_Pritalio);
                 }
-                m_100PanelController.ShowDialog();
+                m_100PanelController.StartPanel();
             }
             else
             {
@@ -211,7 +211,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 {
                     m_PanelControllerSX4 = new PanelControllerSX4(m_Pritalio);
                 }
-                m_PanelControllerSX4.ShowDialog();
+                m_PanelControllerSX4.StartPanel();
             }
         }
 

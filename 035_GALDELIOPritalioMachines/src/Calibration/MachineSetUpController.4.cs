@@ -44,7 +44,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         // Glasmaster calibration is the only option here that passes true and a
                         // real setup step to the calibration scenario; the circle test below
                         // passes false and SetUpSteps.Unknown.
-                        theResult = this.startCalibScenario((PointMeasurementScenario)ScenarioMode.GLASMASTER_CALIB, true, SetUpSteps.DrillCalibrationPattern);
+                        theResult = this.startCalibScenario(PointMeasurementScenario.CreateGlasmasterScenario(), true, SetUpSteps.DrillCalibrationPattern);
 
                         break;
                     }
@@ -59,7 +59,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
                 case MiscOptions.MeasureCircleTest:
                     {
-                        theResult = this.startCalibScenario((PointMeasurementScenario)ScenarioMode.CIRCLETEST_CHECK, false, SetUpSteps.Unknown);
+                        theResult = this.startCalibScenario(PointMeasurementScenario.CreateCircleTestScenario(ScenarioMode.CIRCLETEST_CHECK), false, SetUpSteps.Unknown);
                         break;
                     }
 
@@ -110,12 +110,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     {
                         // Deleting settings in flash is reported right away with the result text
                         // on failure, and the shared report at the end repeats the outcome.
-                        theResult = m_Pritalio.FlashMemory.DeleteMachineSettingsInFlashMemory();
+                        theResult = m_Pritalio.FlashMemory.DeleteSettingsInMachineMemory();
 
                         if (theResult != Result.Ok)
-                            m_MainDialog.FlushMessageInformation(eYIf5BMTNt9E1sp7pC.eddZd7xLc(169968) + theResult.ToString());
+                            m_MainDialog.GaldelioShowStatusText(eYIf5BMTNt9E1sp7pC.eddZd7xLc(169968) + theResult.ToString());
                         else
-                            m_MainDialog.FlushMessageInformation(eYIf5BMTNt9E1sp7pC.eddZd7xLc(169872));
+                            m_MainDialog.GaldelioShowStatusText(eYIf5BMTNt9E1sp7pC.eddZd7xLc(169872));
 
                         break;
                     }
@@ -127,11 +127,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         // NotInitialized; the neighbouring options dereference it directly.
                         if (m_Pritalio != null)
                         {
-                            theResult = m_Pritalio.SaveSettingsAsDefault(m_Pritalio.MachineSettings);
+                            theResult = SettingsReaderWriter.SaveSettingsAsDefault(m_Pritalio, m_Pritalio.PritalioSettings);
                             if (theResult == Result.Ok)
-                                m_MainDialog.FlushMessageInformation(eYIf5BMTNt9E1sp7pC.eddZd7xLc(169622));
+                                m_MainDialog.GaldelioShowStatusText(eYIf5BMTNt9E1sp7pC.eddZd7xLc(169622));
                             else
-                                m_MainDialog.FlushMessageInformation(eYIf5BMTNt9E1sp7pC.eddZd7xLc(169698) + theResult.ToString());
+                                m_MainDialog.GaldelioShowStatusText(eYIf5BMTNt9E1sp7pC.eddZd7xLc(169698) + theResult.ToString());
                         }
                         else
                             theResult = Result.NotInitialized;
@@ -147,9 +147,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         theResult = m_Pritalio.LoadDefaultSettings(true);
 
                         if (theResult != Result.Ok)
-                            m_MainDialog.FlushMessageInformation(eYIf5BMTNt9E1sp7pC.eddZd7xLc(170156) + theResult.ToString());
+                            m_MainDialog.GaldelioShowStatusText(eYIf5BMTNt9E1sp7pC.eddZd7xLc(170156) + theResult.ToString());
                         else
-                            m_MainDialog.FlushMessageInformation(eYIf5BMTNt9E1sp7pC.eddZd7xLc(170086));
+                            m_MainDialog.GaldelioShowStatusText(eYIf5BMTNt9E1sp7pC.eddZd7xLc(170086));
 
                         break;
                     }
@@ -161,7 +161,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         // The dispenser is cast to the concrete Dispenser type because cleaning
                         // and shot measurement are called on that class, not on the TheDispenser
                         // member's declared type.
-                        theResult = ((Dispenser)m_Pritalio.TheDispenser).ExcecuteCleanDispensingNeedle();
+                        theResult = ((Dispenser)m_Pritalio.Dispenser).CleanDispenser();
 
                         break;
                     }
@@ -180,7 +180,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
                         // The message is built whatever the result is, so on failure the operator
                         // still sees the average and any weights that were collected.
-                        theResult = ((Dispenser)m_Pritalio.TheDispenser).CheckDispenseShotSize(out AverageWeight, ref AllMeasuredWeights);
+                        theResult = ((Dispenser)m_Pritalio.Dispenser).CheckDispenseShotSize(out AverageWeight, ref AllMeasuredWeights);
 
                         message = eYIf5BMTNt9E1sp7pC.eddZd7xLc(170248) + theResult.ToString();
                         message += Environment.NewLine;
@@ -198,7 +198,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                             message += eYIf5BMTNt9E1sp7pC.eddZd7xLc(170410) + theValue.ToString();
                         }
 
-                        m_MainDialog.FlushMessageInformation(message);
+                        m_MainDialog.GaldelioShowStatusText(message);
 
                         break;
                     }
@@ -211,7 +211,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         // oldest files in it are deleted, keeping 35 as the limit passed to the
                         // utility.
                         m_Pritalio.AddPathInformation(ref theString);
-                        FileUtility.DeleteOldestFiles(theString, 35);
+                        Common.PritalioUtility.DeleteOldestFiles(theString, 35);
 
                         // The file deletion returns nothing here, so this option always reports
                         // Ok.
@@ -227,7 +227,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         TopographyAlignmentWithAutoFocus theAlignment = new TopographyAlignmentWithAutoFocus(m_Pritalio);
                         // The dialog is passed twice, presumably as owner and as message target,
                         // matching other calls that pass m_MainDialog in both places.
-                        theAlignment.MeasureTopographyProfile(m_MainDialog, m_MainDialog);
+                        theAlignment.ShowTestDialog(m_MainDialog, m_MainDialog);
 
                         theResult = Result.Ok;
                         break;
@@ -248,7 +248,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         // sequence, with null for both extra arguments, and its outcome is not
                         // checked, so Ok is always reported.
                         ExecuteStepDelegate theDelegate = executeStep;
-                        theDelegate(SetUpSteps.MovementStressTest, null, null);
+                        theDelegate.BeginInvoke(SetUpSteps.MovementStressTest, null, null);
 
                         theResult = Result.Ok;
                         break;
@@ -264,14 +264,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
                 case MiscOptions.UpdateAndShowTemperatures:
                     {
-                        theResult = m_Pritalio.Temperatures.UpdateTemperatures();
+                        theResult = m_Pritalio.LifeTimeCounter.ReadAndUpdateTemperatures();
 
                         // A failed temperature update is reported, but the temperatures are still
                         // shown afterwards, so the operator sees the last known values.
                         if (theResult != Result.Ok)
-                            m_MainDialog.FlushMessageInformation(eYIf5BMTNt9E1sp7pC.eddZd7xLc(169798));
+                            m_MainDialog.GaldelioShowStatusText(eYIf5BMTNt9E1sp7pC.eddZd7xLc(169798));
 
-                        m_Pritalio.Temperatures.ShowTemperatures(m_MainDialog, m_MainDialog);
+                        m_Pritalio.LifeTimeCounter.ShowDialog(m_MainDialog, m_MainDialog);
 
                         break;
                     }
@@ -298,7 +298,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     // exist; otherwise nothing happens and Ok is still reported.
                     if (m_Pritalio != null && m_Pritalio.Camera != null)
                     {
-                        m_Pritalio.Camera.startCameraPreview(m_MainDialog, true);
+                        m_Pritalio.Camera.ShowCameraDialog(m_MainDialog, true);
                     }
 
                     theResult = Result.Ok;
@@ -310,8 +310,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 case MiscOptions.MillingWidthAdjusterConfig:
                 {
                     // A missing machine or machine data yields Error instead of an exception.
-                    if (m_Pritalio != null && m_Pritalio.MachineData != null)
-                        theResult = m_Pritalio.MachineData.Configuration.ConfigureMillingWidthAdjuster(m_MainDialog);
+                    if (m_Pritalio != null && m_Pritalio.ToolController != null)
+                        theResult = m_Pritalio.ToolController.MillingDepthAdjuster.ShowConfigDialog(m_MainDialog);
                     else
                         theResult = Result.Error;
 
@@ -326,7 +326,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 case MiscOptions.TeachLaserFocus:
                 default:
                     {
-                        m_MainDialog.FlushMessageInformation(eYIf5BMTNt9E1sp7pC.eddZd7xLc(170482) + miscOptions);
+                        m_MainDialog.GaldelioShowStatusText(eYIf5BMTNt9E1sp7pC.eddZd7xLc(170482) + miscOptions);
                         theResult = Result.Error;
                         break;
                     }
@@ -337,7 +337,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // This final report is shown for every option, including those that already displayed
             // their own message.
-            m_MainDialog.FlushMessageInformation(string.Format(eYIf5BMTNt9E1sp7pC.eddZd7xLc(170524), miscOptions, theResult));
+            m_MainDialog.GaldelioShowStatusText(string.Format(eYIf5BMTNt9E1sp7pC.eddZd7xLc(170524), miscOptions, theResult));
         }
 
 
@@ -350,7 +350,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // unused.
             GrindDepthLimiter theDepthLimiter = new GrindDepthLimiter(m_Pritalio);
 
-            DialogResult theResult = m_Pritalio.MessageService.FlushMessageInformation(m_MainDialog,
+            DialogResult theResult = m_Pritalio.EventsAndMessages.ShowMessage(m_MainDialog,
                                                                                        m_MainDialog,
                                                                                        eYIf5BMTNt9E1sp7pC.eddZd7xLc(170580),
                                                                                        eYIf5BMTNt9E1sp7pC.eddZd7xLc(170732),
@@ -365,11 +365,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // Only a failed calibration gets an error box; success is left to the caller's
             // summary.
-            Result theCalibResult = theDepthLimiter.executeDepthLimiterCalibration();
+            Result theCalibResult = theDepthLimiter.Run();
 
             if (theCalibResult != Result.Ok)
             {
-                m_Pritalio.MessageService.FlushErrorInformation(m_MainDialog, eYIf5BMTNt9E1sp7pC.eddZd7xLc(170752) + theCalibResult.ToString());
+                m_Pritalio.EventsAndMessages.ShowError(m_MainDialog, eYIf5BMTNt9E1sp7pC.eddZd7xLc(170752) + theCalibResult.ToString());
             }
 
             return theCalibResult;
@@ -390,7 +390,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             if (m_CalibAdjustController == null)
                 m_CalibAdjustController = new CalibrationAdjustmentController(m_Pritalio);
 
-            return m_CalibAdjustController.Execute(theParent);
+            return m_CalibAdjustController.ExecuteCalibrationAdjustment(theParent);
         }
 
 
@@ -435,11 +435,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // The flags are cleared in three places: the settings object, the controller's own
             // step table, and flash memory. The loops skip the first two when they are null.
-            if (((Settings)m_Pritalio.MachineSettings).ExecutedSetUpSteps != null)
+            if (((Settings)m_Pritalio.PritalioSettings).ExecutedSetUpSteps != null)
             {
-                for (int i = 0; i < ((Settings)m_Pritalio.MachineSettings).ExecutedSetUpSteps.Count; i++)
+                for (int i = 0; i < ((Settings)m_Pritalio.PritalioSettings).ExecutedSetUpSteps.Count; i++)
                 {
-                    ((Settings)m_Pritalio.MachineSettings).ExecutedSetUpSteps[i] = false;
+                    ((Settings)m_Pritalio.PritalioSettings).ExecutedSetUpSteps[i].ExecutionSucceeded = false;
                 }
             }
 
@@ -467,12 +467,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // flash can disagree until the next successful write.
             if (theResult != Result.Ok)
             {
-                m_MainDialog.FlushMessageInformation(eYIf5BMTNt9E1sp7pC.eddZd7xLc(170892) + theResult.ToString());
+                m_MainDialog.GaldelioShowStatusText(eYIf5BMTNt9E1sp7pC.eddZd7xLc(170892) + theResult.ToString());
                 return theResult;
             }
 
 
-            m_MainDialog.FlushMessageInformation(eYIf5BMTNt9E1sp7pC.eddZd7xLc(170792));
+            m_MainDialog.GaldelioShowStatusText(eYIf5BMTNt9E1sp7pC.eddZd7xLc(170792));
             return Result.Ok;
         }
 

@@ -61,16 +61,16 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             }
             // Head-specific options depend on the current head type. A vision head and a
             // dispensing head are mutually exclusive, so at most one of these groups appears.
-            if (m_Pritalio.GetHeadType() == HeadTypes.VisionHead)
+            if (m_Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.Camera))
             {
                 liListOfOptions.Add(lsCreateTopography);
             }
-            if (m_Pritalio.GetHeadType() == HeadTypes.DispensingHead)
+            if (m_Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.Dispenser))
             {
                 liListOfOptions.Add(lsTestDispenser);
                 liListOfOptions.Add(lsTestShotSizes);
             }
-            if (m_Pritalio.ToolControl.ToolExchange is ToolExchangeWithAuxiliaryClamp)
+            if (m_Pritalio.ToolController.ToolExchange is ToolExchangeWithAuxiliaryClamp)
             {
                 liListOfOptions.Add(lsOpenToolBox);
                 liListOfOptions.Add(lsCloseToolBox);
@@ -93,7 +93,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // clamp branches that dereference it can only be picked in that case, because their
             // labels are listed only under the same type test above. Any new branch using
             // loToolExchange must be listed under that test too.
-            ToolExchangeWithAuxiliaryClamp loToolExchange = m_Pritalio.ToolControl.ToolExchange as ToolExchangeWithAuxiliaryClamp;
+            ToolExchangeWithAuxiliaryClamp loToolExchange = m_Pritalio.ToolController.ToolExchange as ToolExchangeWithAuxiliaryClamp;
 
             //----------------------------------------------------------------
             // do list of free options
@@ -109,7 +109,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 // Cancelling the dialog leaves the machine untouched and writes nothing.
                 return;
             }
-            string lsSelectedFeature = (string)loOptionsDialog.SelectedValue;
+            string lsSelectedFeature = (string)loOptionsDialog.SelectedString;
             // An empty or null selection is treated like a cancel.
             if (string.IsNullOrEmpty(lsSelectedFeature))
             {
@@ -122,7 +122,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 loResult = m_Pritalio.Motion.TestConnection();
                 if (loResult != Result.OK)
                 {
-                    m_MainDialog.Print("Connection test failed.");
+                    m_MainDialog.GaldelioShowStatusText("Connection test failed.");
                 }
                 // Diagnostics are printed whether or not the test passed, so a failed connection
                 // still leaves the motion details in the dialog.
@@ -135,11 +135,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 loResult = m_Pritalio.FlashMemory.CheckFlashMemory();
                 if (loResult != Result.OK)
                 {
-                    m_MainDialog.Print("Flash storage test failed: " + loResult.ToString());
+                    m_MainDialog.GaldelioShowStatusText("Flash storage test failed: " + loResult.ToString());
                 }
                 else
                 {
-                    m_MainDialog.Print("Flash storage test passed.");
+                    m_MainDialog.GaldelioShowStatusText("Flash storage test passed.");
                 }
             }
             //----------------------------------------------------------------
@@ -159,11 +159,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 loResult = ((FlashMemory)m_Pritalio.FlashMemory).WriteExecutedSetUpSteps(loSteps);
                 if (loResult != Result.OK)
                 {
-                    m_MainDialog.Print("Writing set-up steps failed: " + loResult.ToString());
+                    m_MainDialog.GaldelioShowStatusText("Writing set-up steps failed: " + loResult.ToString());
                 }
                 else
                 {
-                    m_MainDialog.Print("Set-up steps written.");
+                    m_MainDialog.GaldelioShowStatusText("Set-up steps written.");
                 }
             }
             //----------------------------------------------------------------
@@ -173,18 +173,18 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 loResult = m_Pritalio.PrintStatusInfo(true);
                 if (loResult != Result.OK)
                 {
-                    m_MainDialog.Print("Status info failed: " + loResult.ToString());
+                    m_MainDialog.GaldelioShowStatusText("Status info failed: " + loResult.ToString());
                 }
                 else
                 {
-                    m_MainDialog.Print("Status info printed.");
+                    m_MainDialog.GaldelioShowStatusText("Status info printed.");
                 }
             }
             //----------------------------------------------------------------
             else if (lsSelectedFeature.Trim() == lsCreateTopography.Trim())
             {
                 TopographyAlignmentWithAutoFocus loAlignment = new TopographyAlignmentWithAutoFocus(m_Pritalio);
-                loAlignment.CreateTopographyForMachine(m_MainDialog, m_MainDialog);
+                loAlignment.ShowTestDialog(m_MainDialog, m_MainDialog);
                 // The result is set to OK without checking the outcome, because
                 // CreateTopographyForMachine returns nothing here. Its own messages go to the
                 // dialog passed in.
@@ -194,10 +194,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             else if (lsSelectedFeature.Trim() == lsTestDispenser.Trim())
             {
                 // test dispenser
-                loResult = m_Pritalio.Dispenser.CheckDispenser();
+                loResult = m_Pritalio.Dispenser.CleanDispenser();
                 // This goes to the log instead of the dialog print, and the final log line below
                 // repeats the same result.
-                m_MainDialog.PrintLog(lsTestDispenser + ": " + loResult.ToString());
+                m_MainDialog.GaldelioShowStatusText(lsTestDispenser + ": " + loResult.ToString());
             }
             //----------------------------------------------------------------
             else if (lsSelectedFeature.Trim() == lsTestShotSizes.Trim())
@@ -219,40 +219,40 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     lsMessage = lsMessage + Environment.NewLine;
                     lsMessage = lsMessage + "  " + ldShotSize.ToString();
                 }
-                m_MainDialog.Print(lsMessage);
+                m_MainDialog.GaldelioShowStatusText(lsMessage);
             }
             //----------------------------------------------------------------
             else if (lsSelectedFeature.Trim() == lsOpenToolBox.Trim())
             {
-                loResult = m_Pritalio.ToolBox.OpenToolBox();
+                loResult = m_Pritalio.ToolBox.MoveUp();
             }
             //----------------------------------------------------------------
             else if (lsSelectedFeature.Trim() == lsCloseToolBox.Trim())
             {
-                loResult = m_Pritalio.ToolBox.CloseToolBox();
+                loResult = m_Pritalio.ToolBox.MoveDown();
             }
             //----------------------------------------------------------------
             else if (lsSelectedFeature.Trim() == lsOpenToolBoxRepeat.Trim())
             {
                 // The repeat entry calls the same method as the single open entry. Any difference
                 // lies only in the label.
-                loResult = m_Pritalio.ToolBox.OpenToolBox();
+                loResult = m_Pritalio.ToolBox.MoveUp();
             }
             //----------------------------------------------------------------
             else if (lsSelectedFeature.Trim() == lsCloseToolBoxRepeat.Trim())
             {
                 // The repeat entry calls the same method as the single close entry.
-                loResult = m_Pritalio.ToolBox.CloseToolBox();
+                loResult = m_Pritalio.ToolBox.MoveDown();
             }
             //----------------------------------------------------------------
             else if (lsSelectedFeature.Trim() == lsOpenToolClamp.Trim())
             {
-                loResult = loToolExchange.ToolClamp.Open();
+                loResult = loToolExchange.ExchangePositionClamp.Open();
             }
             //----------------------------------------------------------------
             else if (lsSelectedFeature.Trim() == lsCloseToolClamp.Trim())
             {
-                loResult = loToolExchange.ToolClamp.Close();
+                loResult = loToolExchange.ExchangePositionClamp.Close();
             }
             //----------------------------------------------------------------
             else if (lsSelectedFeature.Trim() == lsReadAuxiliaryClampState.Trim())
@@ -260,19 +260,19 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 // The state and result are printed together, so a failed read still shows whatever
                 // state came back with it.
                 loResult = ((ToolClamp)loToolExchange.AuxiliaryClamp).ReadClampStateFromMachine(out ToolClampState loClampState);
-                m_MainDialog.Print(string.Format("Auxiliary clamp state: {0} ({1})", loClampState, loResult));
+                m_MainDialog.GaldelioShowStatusText(string.Format("Auxiliary clamp state: {0} ({1})", loClampState, loResult));
             }
             //----------------------------------------------------------------
             else if (lsSelectedFeature.Trim() == lsReadToolClampState.Trim())
             {
-                loResult = ((ToolClamp)loToolExchange.ToolClamp).ReadClampStateFromMachine(out ToolClampState loClampState);
-                m_MainDialog.Print(string.Format("Tool clamp state: {0} ({1})", loClampState, loResult));
+                loResult = ((ToolClamp)loToolExchange.ExchangePositionClamp).ReadClampStateFromMachine(out ToolClampState loClampState);
+                m_MainDialog.GaldelioShowStatusText(string.Format("Tool clamp state: {0} ({1})", loClampState, loResult));
             }
             //----------------------------------------------------------------
             else if (lsSelectedFeature.Trim() == lsReadToolBoxState.Trim())
             {
                 loResult = ((ToolBox)m_Pritalio.ToolBox).GetToolBoxState(out ToolBoxState loToolBoxState);
-                m_MainDialog.Print(string.Format("Tool box state: {0} ({1})", loToolBoxState, loResult));
+                m_MainDialog.GaldelioShowStatusText(string.Format("Tool box state: {0} ({1})", loToolBoxState, loResult));
             }
             //----------------------------------------------------------------
             else if (lsSelectedFeature.Trim() == lsCloseAuxiliaryClamp.Trim())
@@ -288,7 +288,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             else if (lsSelectedFeature.Trim() == lsReadPneumaticState.Trim())
             {
                 loResult = ((ToolBox)m_Pritalio.ToolBox).GetPneumaticState(out SwitchState loState);
-                m_MainDialog.Print(string.Format("Pneumatic state: {0} ({1})", loState, loResult));
+                m_MainDialog.GaldelioShowStatusText(string.Format("Pneumatic state: {0} ({1})", loState, loResult));
             }
             //----------------------------------------------------------------
             else if (lsSelectedFeature.Trim() == lsSwitchOnPneumatics.Trim())
@@ -308,7 +308,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 loResult = Result.FunctionNotAvailable;
             }
             //----------------------------------------------------------------
-            m_MainDialog.PrintLog(string.Format("{0}: {1}", lsSelectedFeature, loResult));
+            m_MainDialog.GaldelioShowStatusText(string.Format("{0}: {1}", lsSelectedFeature, loResult));
         }
     }
 }

@@ -21,7 +21,7 @@ public partial class MachineSetUpController {
             this.executeBasicMachineCommand((BasicMachineCommands)e.ID);
         }
         catch (Exception exception) {
-            this.m_MainDialog.AppendErrorMessage("BasicMachineCommands" + e.ID.ToString());
+            this.m_MainDialog.GaldelioShowStatusText("BasicMachineCommands" + e.ID.ToString());
         }
     }
     private void executeBasicMachineCommand(BasicMachineCommands theCommand) {
@@ -36,75 +36,76 @@ public partial class MachineSetUpController {
         switch(theCommand) {
             case BasicMachineCommands.SwitchPenState:
                 // Toggles the pen: Up becomes Down, and any other state becomes Up.
-                result = this.m_Pritalio.Pen.SetPenState((State.PenState.Up == this.m_Pritalio.Pen.PenState) ? State.PenState.Down : State.PenState.Up);
+                result = this.m_Pritalio.Pen.SetPenState((State.PenState.Up == this.m_Pritalio.Pen.ExpectedState) ? State.PenState.Down : State.PenState.Up);
                 break;
             case BasicMachineCommands.SwitchPneumatic:
                 // Any pneumatic state other than On is switched On.
-                state = (this.m_Pritalio.ToolHead.PneumaticState == State.SwitchState.On) ? State.SwitchState.Off : State.SwitchState.On;
-                ioPortsResult = this.m_Pritalio.ToolHead.SwitchPneumatic(state);
+                this.m_Pritalio.ToolBox.GetPneumaticState(out state);
+                state = (state == State.SwitchState.On) ? State.SwitchState.Off : State.SwitchState.On;
+                ioPortsResult = this.m_Pritalio.ToolBox.SetPneumaticState(state);
                 if (Result.Success == ioPortsResult) {
-                    this.m_MainDialog.AppendStatusMessage("PneumaticDrive" + state.ToString());
+                    this.m_MainDialog.GaldelioShowStatusText("PneumaticDrive" + state.ToString());
                 }
                 else {
-                    this.m_MainDialog.AppendErrorMessage("Switching the pneumatic drive failed: " + ioPortsResult.ToString());
+                    this.m_MainDialog.GaldelioShowStatusText("Switching the pneumatic drive failed: " + ioPortsResult.ToString());
                 }
                 break;
             default:
                 result = Result.InvalidCommand;
-                this.m_MainDialog.AppendErrorMessage("Invalid machine command: " + theCommand.ToString());
+                this.m_MainDialog.GaldelioShowStatusText("Invalid machine command: " + theCommand.ToString());
                 break;
             case BasicMachineCommands.SwitchConnectionState:
                 result = this.executeSwitchConnectionState();
                 break;
             case BasicMachineCommands.Startup:
-                this.m_Pritalio.Device.Startup();
+                this.m_Pritalio.Startup.StartUp();
                 break;
             case BasicMachineCommands.TestIOPorts:
                 TestIOPortsController testIOPortsController = new TestIOPortsController(this.m_Pritalio);
-                testIOPortsController.ShowDialog(this.m_MainDialog);
+                testIOPortsController.Start(this.m_MainDialog);
                 break;
             case BasicMachineCommands.TestDispenser:
-                ioPortsResult = this.m_Pritalio.Dispenser.PurgeDispenser();
+                ioPortsResult = this.m_Pritalio.Dispenser.CleanWithOneShot();
                 if (Result.Success == ioPortsResult) {
-                    this.m_MainDialog.AppendStatusMessage("Dispenser purged.");
+                    this.m_MainDialog.GaldelioShowStatusText("Dispenser purged.");
                 }
                 else {
-                    this.m_MainDialog.AppendErrorMessage("PurgeDispenser" + ioPortsResult.ToString());
+                    this.m_MainDialog.GaldelioShowStatusText("PurgeDispenser" + ioPortsResult.ToString());
                 }
                 break;
             case BasicMachineCommands.SetRotation:
-                result = this.m_Pritalio.ToolHead.SetAbsoluteToolRotation(this.m_MainDialog.TxtRotationAngleInDegrees, false);
+                result = this.m_Pritalio.SpindleMotor.SetRotation(this.m_MainDialog.GaldelioWantedRpm, false);
                 break;
             case BasicMachineCommands.MoveUp:
                 // Z jogs act on the second Z axis when it is the active one, otherwise on the main
                 // Z axis.
                 if (this.m_Z2AxisActive) {
                     // Moving up is a negative relative Z step.
-                    result = this.m_Pritalio.Z2Axis.MoveRelative(0.0 - this.m_MainDialog.ZStepDistanceInMillimeter);
+                    result = this.m_Pritalio.ZAxis1.MoveRelZ(0.0 - this.m_MainDialog.GaldelioMovementStepZ_mm);
                 }
                 else {
-                    result = this.m_Pritalio.ZAxis.MoveRelative(0.0 - this.m_MainDialog.ZStepDistanceInMillimeter);
+                    result = this.m_Pritalio.ZAxis.MoveRelZ(0.0 - this.m_MainDialog.GaldelioMovementStepZ_mm);
                 }
                 break;
             case BasicMachineCommands.MoveDown:
                 if (this.m_Z2AxisActive) {
-                    result = this.m_Pritalio.Z2Axis.MoveRelative(this.m_MainDialog.ZStepDistanceInMillimeter);
+                    result = this.m_Pritalio.ZAxis1.MoveRelZ(this.m_MainDialog.GaldelioMovementStepZ_mm);
                 }
                 else {
-                    result = this.m_Pritalio.ZAxis.MoveRelative(this.m_MainDialog.ZStepDistanceInMillimeter);
+                    result = this.m_Pritalio.ZAxis.MoveRelZ(this.m_MainDialog.GaldelioMovementStepZ_mm);
                 }
                 break;
             case BasicMachineCommands.MoveXPlus:
-                result = this.m_Pritalio.XYAxes.MoveToolRelative(this.m_MainDialog.XyStepDistanceInMillimeter, 0.0);
+                result = this.m_Pritalio.Movement.MoveRel(this.m_MainDialog.GaldelioMovementStepXY_mm, 0.0);
                 break;
             case BasicMachineCommands.MoveXMinus:
-                result = this.m_Pritalio.XYAxes.MoveToolRelative(0.0 - this.m_MainDialog.XyStepDistanceInMillimeter, 0.0);
+                result = this.m_Pritalio.Movement.MoveRel(0.0 - this.m_MainDialog.GaldelioMovementStepXY_mm, 0.0);
                 break;
             case BasicMachineCommands.MoveYPlus:
-                result = this.m_Pritalio.XYAxes.MoveToolRelative(0.0, this.m_MainDialog.XyStepDistanceInMillimeter);
+                result = this.m_Pritalio.Movement.MoveRel(0.0, this.m_MainDialog.GaldelioMovementStepXY_mm);
                 break;
             case BasicMachineCommands.MoveYMinus:
-                result = this.m_Pritalio.XYAxes.MoveToolRelative(0.0, 0.0 - this.m_MainDialog.XyStepDistanceInMillimeter);
+                result = this.m_Pritalio.Movement.MoveRel(0.0, 0.0 - this.m_MainDialog.GaldelioMovementStepXY_mm);
                 break;
             case BasicMachineCommands.ClearError:
                 // errorCode is reset before the query so a failed query leaves it at zero; the
@@ -113,7 +114,7 @@ public partial class MachineSetUpController {
                 lastError = this.m_Pritalio.GetLastError(ref errorCode);
                 if (Result.Success == lastError) {
                     clearErrorResult = this.m_Pritalio.ClearError(errorCode);
-                    this.m_MainDialog.AppendStatusMessage("ClearError: " + clearErrorResult.ToString() + ", error code: " + errorCode.ToString());
+                    this.m_MainDialog.GaldelioShowStatusText("ClearError: " + clearErrorResult.ToString() + ", error code: " + errorCode.ToString());
                 }
                 break;
             case BasicMachineCommands.SwitchVacuum:
@@ -129,7 +130,7 @@ public partial class MachineSetUpController {
         }
         // Only failing results are logged; the view is refreshed after every command either way.
         if (Result.Success != result) {
-            this.m_MainDialog.AppendStatusMessage("Receive BasicCommands:" + theCommand.ToString() + " -> " + result.ToString());
+            this.m_MainDialog.GaldelioShowStatusText("Receive BasicCommands:" + theCommand.ToString() + " -> " + result.ToString());
         }
         this.updateView();
     }
@@ -138,12 +139,12 @@ public partial class MachineSetUpController {
             // Disconnecting: completed set-up steps are written to flash first, because the write
             // needs an active connection and returns NotConnected otherwise.
             this.writeExecutedStepsToMachine();
-            return this.m_Pritalio.Connection.Disconnect();
+            return this.m_Pritalio.Connection.DisconnectDevice();
         }
         // Connecting: the in-memory step record is reset before the machine is queried, so steps
         // from an earlier session are not merged into this one.
         this.m_ExecutedSteps = new Dictionary<SetUpSteps, bool>();
-        Result result = this.m_Pritalio.Connection.Connect();
+        Result result = this.m_Pritalio.Connection.ConnectDevice();
         this.getExecutedStepsFromMachine();
         return result;
     }
@@ -154,7 +155,7 @@ public partial class MachineSetUpController {
         bool writeToFlash = false;
         // Writing is allowed only while set-up mode is active; outside it the call returns Error
         // without touching flash.
-        if (!this.m_Pritalio.IsSetUpModeActive) {
+        if (!this.m_Pritalio.SupportsWritingToMachineMemory) {
             return Result.Error;
         }
         if (this.m_Pritalio == null || !this.m_Pritalio.IsConnected) {
@@ -190,37 +191,37 @@ public partial class MachineSetUpController {
         }
         // Reset the execution history.
         ((Settings)this.m_Pritalio.Settings).ExecutedSetUpSteps = new List<SetUpStepController.StepValuePair>();
-        this.m_Pritalio.Settings.Save();
+        this.m_Pritalio.Settings.SaveSettings();
         return writeResult;
     }
     private void executeClampChange() {
         GALDELIO.Core.Client.IContracts.Enumerations.Result openResult;
         GALDELIO.Core.Client.IContracts.Enumerations.Result closeResult;
-        ToolClampState currentToolClampState = this.m_Pritalio.ToolClamp.ClampState;
+        ToolClampState currentToolClampState = this.m_Pritalio.Clamp.State;
         switch(currentToolClampState) {
             case ToolClampState.Open:
-                closeResult = this.m_Pritalio.ToolClamp.Close();
+                closeResult = this.m_Pritalio.Clamp.Close();
                 if (Result.Success != closeResult) {
-                    this.m_MainDialog.AppendStatusMessage("Closing the tool clamp failed: " + closeResult.ToString());
+                    this.m_MainDialog.GaldelioShowStatusText("Closing the tool clamp failed: " + closeResult.ToString());
                 }
                 break;
             case ToolClampState.Closed:
             // An unknown clamp state is handled like Closed, so the clamp is opened.
             case ToolClampState.Unknown:
-                openResult = this.m_Pritalio.ToolClamp.Open();
+                openResult = this.m_Pritalio.Clamp.Open();
                 if (Result.Success != openResult) {
-                    this.m_MainDialog.AppendStatusMessage("executeClampChange" + openResult.ToString());
+                    this.m_MainDialog.GaldelioShowStatusText("executeClampChange" + openResult.ToString());
                 }
                 break;
             // States outside the known ones leave the clamp monitor untouched and return early.
             default:
-                this.m_MainDialog.AppendErrorMessage("VacuumCleanerOnwn");
+                this.m_MainDialog.GaldelioShowStatusText("VacuumCleanerOnwn");
                 this.updateView();
                 return;
         }
         // The clamp monitor is deactivated after each attempted open or close, even when the
         // attempt failed.
-        this.m_Pritalio.ToolClampMonitor.SetActive(false);
+        this.m_Pritalio.ToolController.ActiveToolAdjustedHeightSpecified = false;
         this.updateView();
     }
 }
