@@ -1,4 +1,5 @@
 using System;
+using UICommonTRANSLATIONS = GALDELIO.Core.UI.Common.TRANSLATIONS;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.UI;
@@ -26,7 +27,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 case SetUpSteps.CheckLaserOffset:
                     // Laser steps are only offered on models with a laser; the welding models use
                     // their own camera-based offset controller.
-                    if (Machine.PritalioModelInfo.HasLaser(m_Pritalio.MachineType))
+                    if (m_Pritalio.DefaultLaserAvailability != GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.NotAvailable)
                     {
                         if (m_Pritalio.MachineType == PritalioTypes.PW104 || m_Pritalio.MachineType == PritalioTypes.VIRTUALPROTOWELD)
                             theStepController = new TeachProtoWeldCameraController(m_Pritalio);
@@ -37,7 +38,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         // for machines without a laser.
                         break;
                     }
-                    m_MainDialog.UpdateStepController(UICommonTRANSLATIONS.MACHINE_SETUP_ERROR_LASEROFFSET + UICommonTRANSLATIONS.SPACE + m_Pritalio.Name);
+                    UIHelper.ShowServiceInfo(m_MainDialog, UICommonTRANSLATIONS.MACHINE_SETUP_ERROR_LASEROFFSET + UICommonTRANSLATIONS.SPACE + m_Pritalio.ShortMachineName);
                     theStepController = null;
                     break;
                 case SetUpSteps.AdjustToolClamp:
@@ -61,7 +62,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 case SetUpSteps.TeachBacklash:
                     // The backlash configuration is cloned so that the test can change its own
                     // copy without altering the shared configuration.
-                    theStepController = new BacklashTestController(m_Pritalio, (BacklashTestConfig)ConfigForBacklashTest.Clone());
+                    theStepController = new BacklashTestController(m_Pritalio, ConfigForBacklashTest.DeepCopy());
                     theStepController.StepDone += new EventHandler<EventArgs>(Controller_StepDone);
                     break;
                 case SetUpSteps.MovementStressTest:
@@ -96,14 +97,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     theStepController = createSpindleCalibController(theStep);
                     break;
                 case SetUpSteps.TeachLaserPowerMap:
-                    if (Machine.PritalioModelInfo.HasLaser(m_Pritalio.MachineType))
+                    if (m_Pritalio.DefaultLaserAvailability != GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.NotAvailable)
                     {
                         theStepController = new TeachProtoWeldPowerMap(m_Pritalio);
                         theStepController.StepDone += new EventHandler<EventArgs>(Controller_StepDone);
                     }
                     else
                     {
-                        m_MainDialog.UpdateStepController(UICommonTRANSLATIONS.MACHINE_SETUP_ERROR_LASERPOWERMAP + UICommonTRANSLATIONS.SPACE + m_Pritalio.Name);
+                        UIHelper.ShowServiceInfo(m_MainDialog, UICommonTRANSLATIONS.MACHINE_SETUP_ERROR_LASERPOWERMAP + UICommonTRANSLATIONS.SPACE + m_Pritalio.ShortMachineName);
                         theStepController = null;
                     }
                     break;
@@ -126,12 +127,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     }
                     else
                     {
-                        m_MainDialog.UpdateStepController(UICommonTRANSLATIONS.MACHINE_SETUP_ERROR_TOOLSENSOR + UICommonTRANSLATIONS.SPACE + m_Pritalio.Name);
+                        UIHelper.ShowServiceInfo(m_MainDialog, UICommonTRANSLATIONS.MACHINE_SETUP_ERROR_TOOLSENSOR + UICommonTRANSLATIONS.SPACE + m_Pritalio.ShortMachineName);
                         theStepController = null;
                     }
                     break;
                 case SetUpSteps.TeachLaserFocusHeight:
-                    if (Machine.PritalioModelInfo.HasLaser(m_Pritalio.MachineType))
+                    if (m_Pritalio.DefaultLaserAvailability != GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.NotAvailable)
                     {
                         if (m_Pritalio.MachineType == PritalioTypes.PW104 || m_Pritalio.MachineType == PritalioTypes.VIRTUALPROTOWELD)
                             theStepController = new TeachProtoWeldFocusHeightController(m_Pritalio);
@@ -141,7 +142,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     }
                     else
                     {
-                        m_MainDialog.UpdateStepController(UICommonTRANSLATIONS.MACHINE_SETUP_ERROR_LASERFOCUSHEIGHT + UICommonTRANSLATIONS.SPACE + m_Pritalio.Name);
+                        UIHelper.ShowServiceInfo(m_MainDialog, UICommonTRANSLATIONS.MACHINE_SETUP_ERROR_LASERFOCUSHEIGHT + UICommonTRANSLATIONS.SPACE + m_Pritalio.ShortMachineName);
                         theStepController = null;
                     }
                     break;
@@ -169,7 +170,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     }
                     else
                     {
-                        m_MainDialog.UpdateStepController(UICommonTRANSLATIONS.MACHINE_SETUP_ERROR_WRITETOMACHINE + UICommonTRANSLATIONS.SPACE + m_Pritalio.Name);
+                        UIHelper.ShowServiceInfo(m_MainDialog, UICommonTRANSLATIONS.MACHINE_SETUP_ERROR_WRITETOMACHINE + UICommonTRANSLATIONS.SPACE + m_Pritalio.ShortMachineName);
                         theStepController = null;
                     }
                     break;
@@ -207,7 +208,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 thePointMeasurementController.CalibrationPattern.ToolCatalog = m_Pritalio.MachineConfig.ToolLibrary.ToolCatalog;
 
             thePointMeasurementController.setParametersForDrillCalibrationPattern(CalibrationPattern.Roles.DRILL_CALIBRATION);
-            thePointMeasurementController.setSetUpStep(theStep);
+            thePointMeasurementController.StepOfController_set(theStep);
             thePointMeasurementController.StepDone += new EventHandler<EventArgs>(Controller_StepDone);
 
             return (thePointMeasurementController);
@@ -223,7 +224,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             m_PointMeasurementController.MeasurementActive(true);
             m_PointMeasurementController.TemperatureCompensationActive(true);
-            m_PointMeasurementController.setSetUpStep(theStep);
+            m_PointMeasurementController.StepOfController_set(theStep);
             m_PointMeasurementController.setParametersForDrillCalibrationPattern(CalibrationPattern.Roles.DRILL_CALIBRATION);
 
             // Applied after the generic drill-calibration parameters so that GlasMaster settings
@@ -266,8 +267,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             }
 
             m_PointMeasurementController.resetMeasurement();
-            m_PointMeasurementController.setSetUpStep(theStep);
-            m_PointMeasurementController.setExecutionResult(SetUpStepController.ExecutionResult.Unknown);
+            m_PointMeasurementController.StepOfController_set(theStep);
+            m_PointMeasurementController.LastExecutionResult = SetUpStepController.ExecutionResult.Unknown;
             // This step uses the physical calibration role, whereas drill calibration and spindle
             // calibration use the drill calibration role.
             m_PointMeasurementController.setParametersForDrillCalibrationPattern(CalibrationPattern.Roles.PHYSICAL_CALIB);

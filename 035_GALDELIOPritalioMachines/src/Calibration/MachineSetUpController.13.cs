@@ -50,20 +50,20 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 // On abort, switch back to the first Z axis before checking whether the pen must
                 // be raised again.
-                MachineSetUpController.GetProper2DMachine(this.theMachine).ZAxis = MachineSetUpController.GetProper2DMachine(this.theMachine).ZAxis1;
+                m_Pritalio.ZAxis = m_Pritalio.ZAxis1;
                 // Only a full 3D Z axis whose pen was lowered during pre-warm-up is moved back;
                 // otherwise the abort leaves Z where it stopped.
-                if ((MachineSetUpController.GetProper2DMachine(this.theMachine).Movement as Movement2DMachines).IsZAxis && this.theHasPenBeenLoweredInPreWarmUpProcess && (MachineSetUpController.GetProper2DMachine(this.theMachine).ZAxis as ZAxis3D).IsFullAxis)
+                if ((m_Pritalio.Movement as Movement2DMachines).IsZAxis && this.theHasPenBeenLoweredInPreWarmUpProcess && (m_Pritalio.ZAxis as ZAxis3D).IsFullAxis)
                 {
-                    double theTargetZ = (MachineSetUpController.GetProper2DMachine(this.theMachine).ZAxis as ZAxis3D).ExpectedZPosition_mm;
-                    ((Movement2DMachines)(MachineSetUpController.GetProper2DMachine(this.theMachine).Movement)).MoveAbsZ(theTargetZ);
+                    double theTargetZ = (m_Pritalio.ZAxis as ZAxis3D).ExpectedZPosition_mm;
+                    ((Movement2DMachines)(m_Pritalio.Movement)).MoveAbsZ(theTargetZ);
                     // These flags make the restore run once per lowering: a second abort event
                     // finds the pen flag cleared and skips the move.
                     this.theOperationHasBeenAbortedHasBeenTriggered = true;
                     this.theHasPenBeenLoweredInPreWarmUpProcess = false;
                 }
             }
-            if (null != this.theUI.theSettingUpMachine)
+            if (null != m_MainDialog)
             {
                 // Z-related steps also report the expected Z position; all other steps show only
                 // the XY position.
@@ -71,20 +71,20 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 {
                     // The Z value is read here, on the event thread, and captured by the lambda;
                     // the XY position is read later, when the UI thread runs the delegate.
-                    double theCurrentZ2 = (MachineSetUpController.GetProper2DMachine(this.theMachine).ZAxis as ZAxis3D).ExpectedZPosition_mm;
+                    double theCurrentZ2 = (m_Pritalio.ZAxis as ZAxis3D).ExpectedZPosition_mm;
                     // BeginInvoke marshals the update onto the form's thread without blocking the
                     // step that raised the event.
-                    this.theUI.theSettingUpMachine.BeginInvoke((System.Action)(() => this.theUI.theSettingUpMachine.GaldelioSetCurrentPositionText(
-                        (MachineSetUpController.GetProper2DMachine(this.theMachine).Movement as Movement2DMachines).CurrentPosition_mm, theCurrentZ2)));
+                    m_MainDialog.BeginInvoke((System.Action)(() => m_MainDialog.GaldelioSetCurrentPositionText(
+                        (m_Pritalio.Movement as Movement2DMachines).CurrentPosition_mm, theCurrentZ2)));
                 }
                 else
                 {
-                    this.theUI.theSettingUpMachine.BeginInvoke((System.Action)(() => this.theUI.theSettingUpMachine.GaldelioSetCurrentPositionText(
-                        (MachineSetUpController.GetProper2DMachine(this.theMachine).Movement as Movement2DMachines).CurrentPosition_mm)));
+                    m_MainDialog.BeginInvoke((System.Action)(() => m_MainDialog.GaldelioSetCurrentPositionText(
+                        (m_Pritalio.Movement as Movement2DMachines).CurrentPosition_mm)));
                 }
             }
             // Step descriptions are logged only when the host is the SetUp application.
-            if (this.theMachine.Host == HostApplication.SetUp)
+            if (m_Pritalio.Host == HostApplication.SetUp)
             {
                 this.LogMessage("SetUpStep:" + (e as InfoEventArgs).InfoCodeDescription);
             }
@@ -130,13 +130,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 {
                     // With a 3D Z axis the cleanup waits for the dynamic macro to stop. A handler
                     // is added on every abort, so repeated aborts attach it more than once.
-                    theMachine.Movement.DynamicMacro.StopEvent += new System.EventHandler(this.Machine_StopClearPen_Step);
+                    m_Pritalio.Movement.DynamicMacro.StopEvent += new System.EventHandler(this.Machine_StopClearPen_Step);
                 }
                 else
                 {
                     // Without a 3D Z axis nothing has to be moved back, so the user is told right
                     // away, on the setup form's thread.
-                    this.theUI.theSettingUpMachine.BeginInvoke(new MethodInvoker(delegate { MessageBoxForAbord(); }));
+                    m_MainDialog.BeginInvoke(new MethodInvoker(delegate { MessageBoxForAbord(); }));
                 }
             }
         }
@@ -165,11 +165,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 int nToolIndex = Convert.ToInt32(e.Value);
                 // The counters are reset only with a valid connection; the tool index is checked
                 // but not passed on, so the reset is not tied to one tool.
-                if (0 <= nToolIndex && (thePritalioMachine as PritalioController).HasValidConnection)
+                if (0 <= nToolIndex && (m_Pritalio as PritalioController).HasValidConnection)
                 {
                     try
                     {
-                        (thePritalioMachine as PritalioController).LifeTimeCounter.ResetValues(false);
+                        (m_Pritalio as PritalioController).LifeTimeCounter.ResetValues(false);
                     }
                     catch (Exception ex)
                     {
@@ -195,14 +195,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 {
                     // Choosing the tool that is already active changes nothing and skips removing
                     // the tool and closing the clamps.
-                    if (nToolIndex == this.thePritalioMachine.ToolController.ActiveToolId)
+                    if (nToolIndex == m_Pritalio.ToolController.ActiveToolId)
                     {
                         return; // nothing to do
                     }
                     // The old tool must be removed and the axis range identified before Z moves;
                     // if either fails, nothing further is done.
-                    if (Result.OK == this.thePritalioMachine.ToolController.RemoveTool()
-                        && Result.OK == this.thePritalioMachine.AxisRanges.IdentifyRange()
+                    if (Result.OK == m_Pritalio.ToolController.RemoveTool()
+                        && Result.OK == m_Pritalio.AxisRanges.IdentifyRange()
                         )
                     {// Halterung
                         // If no Z axis is present, the result stays Unknown and the clamp and tool
@@ -238,12 +238,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         // succeeded.
                         if (Result.OK == theResult)
                         {
-                            ((PritalioController)this.theMachine).ActivateCollisionDetection = false; // the Collision-Alg. is not useable here
-                            this.thePritalioMachine.Clamp.Close();
+                            ((PritalioController)m_Pritalio).ActivateCollisionDetection = false; // the Collision-Alg. is not useable here
+                            m_Pritalio.Clamp.Close();
                             // Carrier warnings apply only when tool 0 is active and the carrier
                             // was recognised from force calibration values.
                             if (0 == this.theToolController.ActiveToolId
-                                && this.thePritalioMachine.AxisRanges.CarrierInformation.HasCarrierBeenRecognizedByForceCalibrationValues
+                                && m_Pritalio.AxisRanges.CarrierInformation.HasCarrierBeenRecognizedByForceCalibrationValues
                                 )
                             {
                                 // Umsetzung der Halterung PCB Lite (Motorschaden)
@@ -251,7 +251,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                                 DialogResult theDR = DialogResult.OK;
                                 // Only Lite and NoCarrier show a dialog; the SX carriers and
                                 // unknown types keep the default message and result OK.
-                                switch (thePritalioMachine.AxisRanges.CarrierInformation.CarrierTypeFromAxis)
+                                switch (m_Pritalio.AxisRanges.CarrierInformation.CarrierTypeFromAxis)
                                 {
                                     case CarrierType.SX42:
                                     case CarrierType.SX53:
@@ -298,31 +298,31 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                             // The tool instance is looked up from only the last character of the
                             // value, so for multi-digit indices it depends on the final digit
                             // alone.
-                            this.thePritalioMachine.ToolController.SetCurrentlyLoadedTool(
+                            m_Pritalio.ToolController.SetCurrentlyLoadedTool(
                                 nToolIndex,
                                 theToolController.GetToolInstance(e.Value.Substring(e.Value.Length - 1), true)
                             );
                             // set correct tool type
-                            this.thePritalioMachine.ToolController.SetCurrentToolType(this.theToolController.GetToolTypeFromIndex(nToolIndex));
+                            m_Pritalio.ToolController.SetCurrentToolType(this.theToolController.GetToolTypeFromIndex(nToolIndex));
                             // Tools other than 0 have WarmUpBeforeCut turned off on the pen.
                             if (0 != this.theToolController.ActiveToolId)
                             {
                                 // Update Pen-Signal
-                                IMachine2D theMachine2D = thePritalioMachine as IMachine2D;
+                                IMachine2D theMachine2D = m_Pritalio as IMachine2D;
                                 theMachine2D.Pen.Attributes[PenAttribute.WarmUpBeforeCut].Value = false;
                                 // SetUp: no WarmUp because of Movement (first Movement that needs a Pen)
                             }
                             // The pen state is set to Unknown before warm-up is evaluated again
                             // for the new tool.
-                            this.theUI.theSettingUpMachine.GaldelioSetPenState(PenState.Unknown);
-                            this.theMachine.Pen.EvaluateWarmUpNeeded();
+                            m_MainDialog.GaldelioSetPenState(PenState.Unknown);
+                            m_Pritalio.Pen.EvaluateWarmUpNeeded();
 
                         }
-                        ZAxis2DBase theZAxis = MachineSetUpController.GetProper2DMachine(this.theMachine).ZAxis as ZAxis2DBase;
+                        ZAxis2DBase theZAxis = m_Pritalio.ZAxis as ZAxis2DBase;
                         // Runs even when the Z move failed: with tool 0 and a force above 4 at -1
                         // mm, the Lite carrier warning is shown.
                         if (null != theZAxis && 0 == this.theToolController.ActiveToolId
-                            && 4 < this.thePritalioMachine.AxisRanges.CarrierInformation.ForceAtMinus1et_mm)
+                            && 4 < m_Pritalio.AxisRanges.CarrierInformation.ForceAtMinus1et_mm)
                         {
                             System.Windows.Forms.MessageBox.Show(Properties.Resources.T0003423);
                         }

@@ -115,7 +115,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             SetUpSteps aStep;
             if (m_CurrentExecutedStep != SetUpSteps.Unknown)
             {
-                UserUtility.ShowWarning(m_MainDialog, LocalizedStrings.MachineSetUpController_PleaseFinishTheCurrentActionBeforeYouProceedWithTheNextOne);
+                UIHelper.ShowServiceInfo(m_MainDialog, LocalizedStrings.MachineSetUpController_PleaseFinishTheCurrentActionBeforeYouProceedWithTheNextOne);
                 return;
             }
             aStep = SetUpSteps.Unknown;
@@ -128,7 +128,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             }
             catch
             {
-                UserUtility.ShowError(m_MainDialog, string.Format(LocalizedStrings.MachineSetUpController_UnableToSetSetUpStep0To1, theEventArgs.ID, LocalizedStrings.MachineSetUpController_MSUC));
+                UIHelper.ShowServiceInfo(m_MainDialog, string.Format(LocalizedStrings.MachineSetUpController_UnableToSetSetUpStep0To1, theEventArgs.ID, LocalizedStrings.MachineSetUpController_MSUC));
             }
 
             //this is done so that the dialog is not blocked in this thread
@@ -161,7 +161,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 {
                     if (m_MainDialog != null && !m_MainDialog.IsDisposed)
                     {
-                        UserUtility.ShowWarning(m_MainDialog, string.Format(LocalizedStrings.MachineSetUpController_TakingActionDIBExecuteClampChange2, aStep));
+                        UIHelper.ShowServiceInfo(m_MainDialog, string.Format(LocalizedStrings.MachineSetUpController_TakingActionDIBExecuteClampChange2, aStep));
                     }
                     return;
                 }
@@ -174,7 +174,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     // The backlight is switched on before the step controller starts, so the step
                     // already runs with the light on.
                     checkCameraStateE33(aStep);
-                    m_LastUsedStepController.startStepExecution(m_MainDialog, m_Mode);
+                    m_LastUsedStepController.StartStep(m_MainDialog, m_Mode);
                 }
                 else if (aStep == SetUpSteps.AdjustToolClamp)
                 {
@@ -183,7 +183,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
                 if (m_LastUsedStepController != null)
                 {
-                    UserUtility.ShowWarning(m_MainDialog, string.Format(LocalizedStrings.MachineSetUpController_TakingAction_0, aStep));
+                    UIHelper.ShowServiceInfo(m_MainDialog, string.Format(LocalizedStrings.MachineSetUpController_TakingAction_0, aStep));
                 }
                 updateView();
             }
@@ -192,8 +192,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 string aMessageString = LocalizedStrings.MachineSetUpController_ErrorWhileSettingUpTheMachine;
                 // This runs on a worker thread, so the error box is marshalled to the dialog's UI
                 // thread.
-                m_MainDialog.Invoke(new Action(() => UserUtility.ShowError(
-                                                        m_MainDialog,
+                m_MainDialog.Invoke(new Action(() => UIHelper.ServiceExceptionMessage(
+                                                        this,
                                                         anException, aMessageString)));
                 // Resets the running step so the user can start another step after a failure.
                 m_CurrentExecutedStep = SetUpSteps.Unknown;
