@@ -22,7 +22,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         {
             if (theStep == SetUpSteps.DrillCalibrationPattern)
             {
-                theController.Scenario.Mode = ScenarioMode.GLASMASTER;
+                theController.Configuration.Mode = ScenarioMode.GLASMASTER;
                 theController.MeasureOnAluTable = false;
                 theController.Parameters.zTestPosition.ChangeValue(100);
                 theController.Parameters.zTestPosition.ClampValue(100);
@@ -30,8 +30,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 theController.Parameters.OffsetY = -5;
                 theController.Parameters.ColumnCount = 41;
                 theController.Parameters.RowCount = 42;
-                theController.Scenario.ValidMinDistance = 1;
-                theController.Scenario.DistanceTolerance = 0.01;
+                theController.Configuration.ValidMinDistance = 1;
+                theController.Configuration.DistanceTolerance = 0.01;
 
                 // Machine-specific blocks override the defaults set above; values not set in a
                 // block keep the defaults, e.g. PW104 keeps DistanceTolerance 0.01.
@@ -43,7 +43,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     theController.Parameters.OffsetY = 10;
                     theController.Parameters.zTestPosition.ChangeValue(5.5);
                     theController.Parameters.zTestPosition.ClampValue(72);
-                    theController.Scenario.ValidMinDistance = 0.5;
+                    theController.Configuration.ValidMinDistance = 0.5;
                 }
 
                 if ((m_Pritalio.MachineType == PritalioTypes.E44) || (m_Pritalio.MachineType == PritalioTypes.E34))
@@ -66,8 +66,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     theController.Parameters.OffsetY = 15;
                     theController.Parameters.ColumnCount = 21;
                     theController.Parameters.RowCount = 19;
-                    theController.Scenario.ValidMinDistance = 0.5;
-                    theController.Scenario.ErrorStopDistance = 2;
+                    theController.Configuration.ValidMinDistance = 0.5;
+                    theController.Configuration.ErrorStopDistance = 2;
                 }
             }
             else if (theStep == SetUpSteps.CreateCalibrationFile)
@@ -91,11 +91,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 // Mirroring on X takes precedence over the machine type when choosing the drill
                 // calibration scenario.
                 if (m_Pritalio.MirroringAxis == MirroringAxisType.X)
-                    m_PointMeasurementController.Scenario = this.ConfigForDrillCalibration_E33.Clone();
+                    m_PointMeasurementController.Configuration = this.ConfigForDrillCalibration_E33.DeepCopy();
                 else if ((m_Pritalio.MachineType == PritalioTypes.H103) || (m_Pritalio.MachineType == PritalioTypes.S104))
-                    m_PointMeasurementController.Scenario = this.ConfigForDrillCalibration_D104.Clone();
+                    m_PointMeasurementController.Configuration = this.ConfigForDrillCalibration_D104.DeepCopy();
                 else
-                    m_PointMeasurementController.Scenario = this.ConfigForDrillCalibration_Sxx3.Clone();
+                    m_PointMeasurementController.Configuration = this.ConfigForDrillCalibration_Sxx3.DeepCopy();
 
                 // Subscribed only once, when the controller is created; repeated calls leave the
                 // existing controller and its handler untouched.
@@ -117,14 +117,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 if (m_CircleTestController == null)
                 {
                     m_CircleTestController = new PointMeasurementScenarioController(m_Pritalio);
-                    m_CircleTestController.Scenario = createCircleTestConfig();
+                    m_CircleTestController.Configuration = createCircleTestConfig();
                     m_CircleTestController.StepDone += Controller_StepDone;
                 }
 
                 if (theStep == SetUpSteps.ExecuteCircleTestDrilling)
-                    m_CircleTestController.Scenario.Mode = ScenarioMode.DRILL_HOLES_FOR_CIRCLE_TEST;
+                    m_CircleTestController.Configuration.Mode = ScenarioMode.DRILL_HOLES_FOR_CIRCLE_TEST;
                 else
-                    m_CircleTestController.Scenario.Mode = ScenarioMode.MILL_CIRCLES_FOR_CIRCLETEST;
+                    m_CircleTestController.Configuration.Mode = ScenarioMode.MILL_CIRCLES_FOR_CIRCLETEST;
 
                 m_CircleTestController.MeasureOnAluTable = true;
                 m_CircleTestController.InitMode(true);
@@ -164,7 +164,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // Grid pitch is 24 in both directions; for 11 columns the span from first to last
             // point is 10 times 24, i.e. 240.
             return
-                new PointMeasurementScenario(
+                PointMeasurementScenario.CreateCircleTestScenario(
                     new GridDefinition(upperLeft, maxX, maxY, 24, 24, new Point2D(1, 1), GridDefinition.AdjustOrigin.LowerLeft),
                     1.5, true, ScenarioMode.DRILL_HOLES_FOR_CIRCLE_TEST);
         }
@@ -177,12 +177,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 // Clears the running step only when the finished controller reports the same step,
                 // so a late event from another controller does not reset a newer step.
-                if (m_CurrentExecutedStep == stepController.CurrentExecutedStep)
+                if (m_CurrentExecutedStep == stepController.StepOfController)
                 {
                     m_CurrentExecutedStep = SetUpSteps.Unknown;
                 }
 
-                executeStepDone(stepController.CurrentExecutedStep);
+                executeStepDone(stepController.StepOfController);
             }
 
             // The view is refreshed even when the sender is not a step controller.
@@ -214,7 +214,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             if (m_LastUsedStepController == null)
                 return;
 
-            SetUpStepController.ExecutionResult result = m_LastUsedStepController.CurrentExecutionResult;
+            SetUpStepController.ExecutionResult result = m_LastUsedStepController.LastExecutionResult;
 
             if (m_ExecutedSteps == null)
             {
@@ -226,7 +226,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 if (((Settings)m_Pritalio.Settings).ExecutedSetUpSteps != null)
                 {
                     foreach (var element in ((Settings)m_Pritalio.Settings).ExecutedSetUpSteps)
-                        m_ExecutedSteps.Add(element.Key, element.Value);
+                        m_ExecutedSteps.Add(element.SetUpStep, element.ExecutionSucceeded);
                 }
             }
 
@@ -245,7 +245,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 // begin with.
                 for (int i = 0; (i < ((Settings)m_Pritalio.Settings).ExecutedSetUpSteps.Count) && !found; i++)
                 {
-                    if (((Settings)m_Pritalio.Settings).ExecutedSetUpSteps[i].Key != theSetUpStep)
+                    if (((Settings)m_Pritalio.Settings).ExecutedSetUpSteps[i].SetUpStep != theSetUpStep)
                         continue;
 
                     ((Settings)m_Pritalio.Settings).ExecutedSetUpSteps[i] = new SetUpStepController.StepValuePair(theSetUpStep, true);
@@ -257,7 +257,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
                 // Persisted right after each success, so the set-up progress survives a restart
                 // even if the wizard is closed without the write-to-machine step.
-                m_Pritalio.Settings.Save();
+                m_Pritalio.Settings.SaveSettings();
             }
             else if (!m_ExecutedSteps.ContainsKey(theSetUpStep))
             {

@@ -67,7 +67,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 					{
 						Form tempdialog = dialogs[index];
 
-						if (tempdialog is CameraDialog && m_Pritalio.Camera.CameraDialog == tempdialog)
+						if (tempdialog is CameraDialog && m_Pritalio.Camera.CameraView == tempdialog)
 						{
 							m_Pritalio.Camera.CameraDialog = null;
 						}
@@ -87,7 +87,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
 				//The MachineSetUpDialog should never be opened by CircuitPro-Client because this dialogs controls the PRITALIO independent from the states of CP-Client
 				//Because of that we call here the Method closingDialog, which sets resets the state and DataMonitoringState
-				m_Pritalio.WinCCConnection.closingDialog(Dialogs.MachineSetUpDialog, true);
+				m_Pritalio.EventsAndMessages.fireDialogClosed(Dialogs.MachineSetUpDialog, true);
 			}
             catch(Exception e)
             {
@@ -105,11 +105,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			}
 
 			// Runs even when no step is active, so a stop click always reaches the machine.
-			m_Pritalio.MachineStateController.stopMachine(true);
+			m_Pritalio.SpindleMotor.AbortWarmUp(true);
 		}
 
 		/// <summary>
-		/// Cancels whatever set-up step is running. Camera movement is stopped first, then either
+		/// Cancels whatever set-up step is running. A running fiducial search is flagged as aborted first, then either
 		/// the point measurement (calibration pattern drilling) or the last used step controller is
 		/// cancelled.
 		/// </summary>
@@ -117,9 +117,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 		{
 			DateTime timeOfMouseDownEvent = System.DateTime.Now;
 
-			if (m_Pritalio != null && m_Pritalio.Camera != null && m_Pritalio.Camera.CameraMovement != null)
+			if (m_Pritalio != null && m_Pritalio.Camera != null && m_Pritalio.Camera.SpiralFiducialSearchController != null)
 			{
-				m_Pritalio.Camera.CameraMovement.stop(true);
+				m_Pritalio.Camera.SpiralFiducialSearchController.HasOperationBeenAborted = true;
 			}
 
 			if (m_CurrentExecutedStep == SetUpSteps.DrillCalibrationPattern)
@@ -127,7 +127,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				#region Reset Point Measurement (for Security Reasons)
 				if (m_PointMeasurementController != null)
 				{
-					m_PointMeasurementController.canceled();
+					m_PointMeasurementController.StopStep();
 				}
 				#endregion
 			}
@@ -140,7 +140,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
 				if (m_LastUsedStepController != null)
 				{
-					result = m_LastUsedStepController.canceled();
+					result = m_LastUsedStepController.StopStep();
 				}
 
 				if (result != Result.Success)
@@ -190,16 +190,16 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 		{
 			// Positions are read once before the switch. Recursive calls below read them again,
 			// but the outer case still uses its own earlier values.
-			Point2D currentPosition = m_Pritalio.MotionController.getXYPosition();
-			double currentZPosition = m_Pritalio.ZAxis.CurrentPosition;
+			Point2D currentPosition = m_Pritalio.Movement.GetExpectedPosition();
+			double currentZPosition = m_Pritalio.ZAxis.ExpectedZPosition_mm;
 
 			switch (aCurrentCommand)
 			{
 				case CommonMachineCommands.MoveToOrigin:
 					{
-						m_Pritalio.ZAxis.moveToPosition(0);
-						m_Pritalio.ZAxis1.moveToPosition(0);
-						m_Pritalio.MotionController.moveToXYPosition(0, 0);
+						m_Pritalio.ZAxis.MoveAbsZ(0);
+						m_Pritalio.ZAxis1.MoveAbsZ(0);
+						m_Pritalio.Movement.MoveAbs(0, 0);
 						break;
 					}
 					
@@ -211,21 +211,21 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 					
 				case CommonMachineCommands.MoveToXMin:
 					{
-						m_Pritalio.MotionController.moveToXYPosition(m_Pritalio.Geometrics.MachineDimensions.AxisRanges.MinimumX, currentPosition.Y);
+						m_Pritalio.Movement.MoveAbs(m_Pritalio.PritalioSettings.Dimensions.SoftFrame_mm.XMin, currentPosition.Y);
 						
 						break;
 					}
 					
 				case CommonMachineCommands.MoveToXMax:
 					{
-						m_Pritalio.MotionController.moveToXYPosition(m_Pritalio.Geometrics.MachineDimensions.AxisRanges.MaximumX, currentPosition.Y);
+						m_Pritalio.Movement.MoveAbs(m_Pritalio.PritalioSettings.Dimensions.SoftFrame_mm.XMax, currentPosition.Y);
 						
 						break;
 					}
 					
 				case CommonMachineCommands.MoveToZMin:
 					{
-						m_Pritalio.ZAxis.moveToPosition(m_Pritalio.Geometrics.MachineDimensions.AxisRanges.MinimumZ);
+						m_Pritalio.ZAxis.MoveAbsZ(m_Pritalio.PritalioSettings.Dimensions.SoftFrame_mm.ZMin);
 						
 						break;
 					}
@@ -235,7 +235,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 						// With a motion controller board and Y more than 10 below MaximumY, Y is
 						// first driven to an end. E33 goes to YMin, all other types go to YMax.
 						// These moves may first lower Z to MinimumZ when Z is above 10.
-						if (currentPosition.Y < m_Pritalio.Geometrics.MachineDimensions.AxisRanges.MaximumY - 10 && m_Pritalio.MotionSystemType == MotionIOConstants.SystemType.MotionControllerBoard)
+						if (currentPosition.Y < m_Pritalio.PritalioSettings.Dimensions.SoftFrame_mm.YMax - 10 && m_Pritalio is Machine.SMCU4.Pritalio_SMCU4)
 						{
 							if (m_Pritalio.MachineType == PritalioTypes.E33)
 							{
@@ -247,7 +247,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 							}
 						}
 
-						m_Pritalio.ZAxis.moveToPosition(m_Pritalio.Geometrics.MachineDimensions.AxisRanges.MaximumZ);
+						m_Pritalio.ZAxis.MoveAbsZ(m_Pritalio.PritalioSettings.Dimensions.SoftFrame_mm.ZMax);
 						break;
 					}
 
@@ -256,20 +256,20 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 						// The Z2 sensor is switched on only while Z references and is switched off
 						// again afterwards. Both ReferenceZ and ReferenceZ2 follow this order.
 						m_Pritalio.ZAxis1.setSensorState(SwitchState.On);
-						m_Pritalio.ZAxis.reference();
+						m_Pritalio.ZAxis.MoveToReference();
 						m_Pritalio.ZAxis1.setSensorState(SwitchState.Off);
 						break;
 					}
 					
 				case CommonMachineCommands.ReferenceX:
 					{
-						m_Pritalio.MotionController.referenceAxisToSensor(AxisID.AxisX);
+						m_Pritalio.Movement.MoveAxisToReference(AxisID.X);
 						break;
 					}
 					
 				case CommonMachineCommands.ReferenceY:
 					{
-						m_Pritalio.MotionController.referenceAxisToSensor(AxisID.AxisY);
+						m_Pritalio.Movement.MoveAxisToReference(AxisID.Y);
 						break;
 					}
 					
@@ -282,7 +282,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 							executeCommonMachineCommand(CommonMachineCommands.MoveToZMin);
 						}
 
-						m_Pritalio.MotionController.moveToXYPosition(currentPosition.X, m_Pritalio.Geometrics.MachineDimensions.AxisRanges.MinimumY);
+						m_Pritalio.Movement.MoveAbs(currentPosition.X, m_Pritalio.PritalioSettings.Dimensions.SoftFrame_mm.YMin);
 						break;
 					}
 					
@@ -293,24 +293,24 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 							executeCommonMachineCommand(CommonMachineCommands.MoveToZMin);
 						}
 
-						m_Pritalio.MotionController.moveToXYPosition(currentPosition.X, m_Pritalio.Geometrics.MachineDimensions.AxisRanges.MaximumY);
+						m_Pritalio.Movement.MoveAbs(currentPosition.X, m_Pritalio.PritalioSettings.Dimensions.SoftFrame_mm.YMax);
 						break;
 					}
 					
 				case CommonMachineCommands.MoveToPause:
 					{
-						m_Pritalio.MotionController.stopAllMovements();
+						m_Pritalio.Movement.MoveToPause();
 						break;
 					}
 					
 				case CommonMachineCommands.EnterSafeStateForSwitchingOff:
 					{
-						m_Pritalio.AutoMachineController.switchToSafeState();
+						m_Pritalio.Startup.EnterSafeStateForSwitchingOff();
 						break;
 					}
 					
 				case CommonMachineCommands.MoveToHome:
-					m_Pritalio.MotionController.moveToHome();
+					m_Pritalio.Movement.MoveToHome();
 					break;
 					
 				case CommonMachineCommands.MoveToPackingPosition:
@@ -323,7 +323,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				case CommonMachineCommands.ReferenceZ2:
 					{
 						m_Pritalio.ZAxis1.setSensorState(SwitchState.On);
-						m_Pritalio.ZAxis1.reference();
+						m_Pritalio.ZAxis1.MoveToReference();
 						m_Pritalio.ZAxis1.setSensorState(SwitchState.Off);
 						break;
 					}
@@ -364,7 +364,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				}
 			}
 			
-			ioResult = m_Pritalio.AxisRangeMeasurement.measureAxisRanges();
+			ioResult = m_Pritalio.AxisRanges.IdentifyRange();
 			
 			resultText = CommonStringLiterals.AxisRangesMeasurementFailedText;
 			if (ioResult == Result.Success)
@@ -376,9 +376,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			
 			// Ranges are appended only when the whole chain of objects exists. Otherwise a "not
 			// available" text is added instead.
-			if (m_Pritalio != null && m_Pritalio.Geometrics != null && m_Pritalio.Geometrics.MachineDimensions != null && m_Pritalio.Geometrics.MachineDimensions.AxisRanges != null)
+			if (m_Pritalio != null && m_Pritalio.PritalioSettings != null && m_Pritalio.PritalioSettings.Dimensions != null)
 			{
-				textToLog = textToLog + m_Pritalio.Geometrics.MachineDimensions.AxisRanges.ToString();
+				textToLog = textToLog + m_Pritalio.PritalioSettings.Dimensions.SoftFrame_mm.ToString();
 			}
 			else
 			{

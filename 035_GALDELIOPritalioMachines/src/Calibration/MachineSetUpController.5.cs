@@ -95,7 +95,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             PointMeasurementScenarioController aScenarioController;
 
             aScenarioController = new PointMeasurementScenarioController(m_Pritalio);
-            aScenarioController.Scenario = theScenario;
+            aScenarioController.Configuration = theScenario;
 
             // Reference mode sets its step parameters first and then marks the calibration data as
             // a reference, which is also saved.
