@@ -24,7 +24,13 @@ namespace GALDELIO.Core.MotionIO.Enumerations
       ACS_GANTRY_ML      = 8,
       SMCU4              = 9,
       SMCU2_DAC          = 10,
-      ACS_GANTRY_SM      = 11
+      ACS_GANTRY_SM      = 11,
+      /// <summary>
+      /// The system types whose port groups the I/O port test names.
+      /// </summary>
+      ProMat_S           = 12,
+      ProMat_X           = 13,
+      EssenceNet         = 14
     }
 
     public enum VersionType
@@ -488,7 +494,19 @@ namespace GALDELIO.Core.MotionIO.Enumerations
       Port_2_Exchange_Tool_clamp = 2,
       Port_12_Exchange_Door = 12,
       OUT6               = 20,
-      General_Purpose_IO_Port_1 = 20
+      General_Purpose_IO_Port_1 = 20,
+      /// <summary>
+      /// The port groups the I/O port test reads and switches, 8-bit blocks after the last block
+      /// above: bits at base to base + 7, whole port at base + 8.
+      /// </summary>
+      PortD1D8           = 458,
+      PortD9D12          = 468,
+      PortD1D12          = 478,
+      PortD13D15_A0A4    = 488,
+      PortD1D8_B1B8      = 498,
+      PortD9D12_B9B12    = 508,
+      PortB1B8           = 518,
+      PortB9B12          = 528
     }
 
     /// <summary>

@@ -41,14 +41,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
                 if (string.IsNullOrEmpty(m_Pritalio.MachineInfo.CommunicationObject.LastSentCommands) == false)
                 {
-                    aCommandDialog.TextBoxString = m_Pritalio.MachineInfo.CommunicationObject.LastSentCommands;
+                    aCommandDialog.SelectedString = m_Pritalio.MachineInfo.CommunicationObject.LastSentCommands;
                 }
 
-                DialogResult aCommandDialogResult = aCommandDialog.ThreadSafeShowDialog(m_MainDialog);
+                DialogResult aCommandDialogResult = aCommandDialog.ShowDialog(m_MainDialog);
 
                 if (aCommandDialogResult == DialogResult.OK)
                 {
-                    theCommand = aCommandDialog.TextBoxString;
+                    theCommand = aCommandDialog.SelectedString;
 
                     // An empty command ends the session normally.
                     if (string.IsNullOrEmpty(theCommand))
@@ -74,7 +74,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
                     string theMessage = string.Format("Error: {0} {1} {2} {3}", Environment.NewLine, theCommand, theReturn, theResult);
 
-                    m_Pritalio.MessageBoxService.Show(m_MainDialog, "Send more commands", theMessage);
+                    UIHelper.ShowServiceInfo(m_MainDialog, theMessage, "Send more commands");
 
                     // Only commands that succeeded are remembered for prefilling.
                     if (theReturn == Result.t_OK)
@@ -113,7 +113,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 aScenarioController.MeasurementPoints.SynchronizeCalibMeasPoints(m_Pritalio.CalibrationController.CalibrationData.CalibMeasOffset);
             }
 
-            aScenarioController.StartCalibScenario(m_MainDialog, m_Mode);
+            aScenarioController.StartStep(m_MainDialog, m_Mode);
 
             return Result.t_OK;
         }
@@ -128,7 +128,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // and returns that result. If the returned object is not a Result, t_OK is reported.
             if ((m_MainDialog != null) && (m_MainDialog.IsDisposed == false) && (m_MainDialog.InvokeRequired == true))
             {
-                theResultDialog = m_MainDialog.ThreadSafeInvoke(new Func<Result>(this.executeLoadCountersFromFile));
+                theResultDialog = m_MainDialog.Invoke(new Func<Result>(this.executeLoadCountersFromFile));
 
                 if (theResultDialog is Result)
                 {
@@ -155,9 +155,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // Prefer a per-machine folder named "<serial>_<type>" under the Counters folder. For
             // example, serial 1234 with type T gives "...\Counters\1234_T\".
-            if (Directory.Exists(string.Format("{0}\\{1}_{2}", theInitialDirectory, m_Pritalio.SerialNumber, m_Pritalio.MachineInfo.MachineType)))
+            if (Directory.Exists(string.Format("{0}\\{1}_{2}", theInitialDirectory, m_Pritalio.PritalioSettings.SerialNumber, m_Pritalio.MachineType)))
             {
-                theInitialDirectory = string.Format("{0}\\{1}_{2}\\", theInitialDirectory, m_Pritalio.SerialNumber, m_Pritalio.MachineInfo.MachineType);
+                theInitialDirectory = string.Format("{0}\\{1}_{2}\\", theInitialDirectory, m_Pritalio.PritalioSettings.SerialNumber, m_Pritalio.MachineType);
             }
 
             // Set the start folder only if it exists, so the dialog falls back to its own default
@@ -167,7 +167,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 aDialog.InitialDirectory = theInitialDirectory;
             }
 
-            aDialogResult = aDialog.ThreadSafeShowDialog(m_MainDialog);
+            aDialogResult = aDialog.ShowDialog(m_MainDialog);
 
             if (aDialogResult == DialogResult.OK)
             {
@@ -195,7 +195,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // Keep the counters that are currently in memory before the file overwrites them. If
             // the later readback of the set-up steps fails, this copy is written back, so the
             // machine never keeps counters that could not be checked.
-            string thePreviousCounters = theFlashMemory.Counters.GetPersistData();
+            string thePreviousCounters = theFlashMemory.Counter.CurrentCounterState;
 
             StreamReader theInputStreamReader = null;
             string theFileContent;
@@ -212,7 +212,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 }
                 else
                 {
-                    theFlashMemory.Counters.WritePersistData(theFileContent);
+                    theFlashMemory.Counter.CurrentCounterState = theFileContent;
                 }
             }
             catch (Exception theException)
@@ -241,16 +241,16 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 // Restore the previous counters so that memory matches its state before the load,
                 // then pass the readback error on.
-                theFlashMemory.Counters.WritePersistData(thePreviousCounters);
+                theFlashMemory.Counter.CurrentCounterState = thePreviousCounters;
                 return theResult;
             }
 
             // The counters are written to the machine only after the readback has succeeded. On
             // any earlier return the machine's stored counters stay as they were.
-            m_Pritalio.FlashMemory.WriteCounters();
+            m_Pritalio.FlashMemory.WriteCounters(false);
             // Refresh the set-up step display so it reflects the executed steps from the loaded
             // counters.
-            m_Pritalio.SetUpStepsInfo.Update();
+            m_Pritalio.LifeTimeCounter.ReadValues();
 
             return Result.t_OK;
         }
@@ -265,7 +265,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // flag into a pair, because ThreadSafeInvoke returns only one object.
             if ((m_MainDialog != null) && (m_MainDialog.IsDisposed == false) && (m_MainDialog.InvokeRequired == true))
             {
-                theResultFromDialogThread = m_MainDialog.ThreadSafeInvoke(new Func<KeyValuePair<Result, bool>>(() =>
+                theResultFromDialogThread = m_MainDialog.Invoke(new Func<KeyValuePair<Result, bool>>(() =>
                 {
                     bool aIsSerialNumberSet;
                     Result aResult = LoadMachineSettingsFile(out aIsSerialNumberSet);
@@ -310,7 +310,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 aDialog.InitialDirectory = theInitialDirectory;
             }
 
-            aDialogResult = aDialog.ThreadSafeShowDialog(m_MainDialog);
+            aDialogResult = aDialog.ShowDialog(m_MainDialog);
 
             if (aDialogResult == DialogResult.OK)
             {
@@ -375,7 +375,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 {
                     // When AssertTypeMatch returns nonzero, the operator decides through the
                     // serial number dialog. A zero result counts as the serial number being set.
-                    if (ExportImportHelper.AssertTypeMatch(m_Pritalio.MachineInfo.MachineType, theSeperatedFilename[1], true) != 0)
+                    if (ExportImportHelper.AssertTypeMatch(m_Pritalio.MachineType, theSeperatedFilename[1], true) != 0)
                     {
                         isSerialNumberSet = CLLCOMDevice.ShowSerialNumberDialog(m_MainDialog, m_Pritalio, theSeperatedFilename[1]);
                     }
@@ -396,7 +396,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 ThreadSafeAccess.ParameterlessVoidFunctionDelegate theParameterlessVoidFunctionDelegate = new ThreadSafeAccess.ParameterlessVoidFunctionDelegate(createAndShowSimpleToolExchange);
 
-                m_MainDialog.ThreadSafeInvoke(theParameterlessVoidFunctionDelegate);
+                m_MainDialog.Invoke(theParameterlessVoidFunctionDelegate);
                 return;
             }
 
