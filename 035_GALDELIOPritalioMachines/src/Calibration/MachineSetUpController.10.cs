@@ -32,7 +32,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         if (m_Pritalio.MachineType == PritalioTypes.PW104 || m_Pritalio.MachineType == PritalioTypes.VIRTUALPROTOWELD)
                             theStepController = new TeachProtoWeldCameraController(m_Pritalio);
                         else
-                            theStepController = new TeachLaserOffsetController(m_Pritalio);
+                            theStepController = new TeachLaserOffsetController(m_Pritalio, theStep);
                         theStepController.StepDone += new EventHandler<EventArgs>(Controller_StepDone);
                         // Leaves the case here so the unsupported-model message below runs only
                         // for machines without a laser.
@@ -81,7 +81,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 case SetUpSteps.TeachMillingWidthAdjuster:
                     // An automated width adjuster is taught by its own controller; a manual one is
                     // taught through the tool sensor.
-                    if (m_Pritalio.Hardware.MillingWidthAdjuster.IsAutomated)
+                    if (m_Pritalio.ToolController.MillingDepthAdjuster.HasAdjusterRamp)
                     {
                         theStepController = new AutomatedAdjusterTeachingController(m_Pritalio);
                         theStepController.StepDone += new EventHandler<EventArgs>(Controller_StepDone);

@@ -46,7 +46,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         protected void MachineSetUp_StepProgress(object sender, EventArgs e)
         {
             int infoCode = ((InfoEventArgs)e).InfoCode;
-            if (infoCode == CommonResults.OperationAborted)
+            if (infoCode == (int)Result.OperationAborted)
             {
                 // On abort, switch back to the first Z axis before checking whether the pen must
                 // be raised again.
@@ -124,7 +124,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         private void Machine_StopClearPen(MachineProtocolEventArgs e)
         {
             // Only an aborted result is handled; any other result leaves the exchange untouched.
-            if (e.Result == CommonResults.OperationAborted)
+            if (e.Result == Result.OperationAborted)
             {
                 if (null != z3DAxis)
                 {

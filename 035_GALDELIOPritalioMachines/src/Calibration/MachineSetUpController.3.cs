@@ -273,9 +273,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             }
 
             PickFromStringsDialog mb = new PickFromStringsDialog(CommonStrings.CommonMeasurementModes, CommonStrings.MeasurementModeMessage, theCollection.ToArray());
-            if (mb.ShowDialogOnDialog(m_MainDialog) == DialogResult.OK)
+            if (mb.ShowDialog(m_MainDialog) == DialogResult.OK)
             {
-                string theResult = (string)mb.Result;
+                string theResult = mb.SelectedString;
                 // The choice is matched by its displayed text, ignoring case. An empty result
                 // counts as Cancel. If two resource strings were equal, the first matching branch
                 // below would win.

@@ -149,11 +149,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // the dialog exists or after it has been closed and disposed.
             if ((null != m_MainDialog) && !m_MainDialog.IsDisposed)
             {
-                // Scaling by 1000, truncating to long, then dividing by 1000 with integer division
-                // yields whole milliseconds, the same value a plain cast would give; the rotation
-                // handler and the SpindleRunning case both send truncated whole milliseconds to
-                // the dialog.
-                m_MainDialog.ValveOpenTimeMs = (long)(1000 * m_Pritalio.ActuationHead.ValveOpenTimeMilliSeconds) / 1000;
+                // The rotation handler and the SpindleRunning case both show the spindle's current
+                // rotation, truncated to whole revolutions.
+                m_MainDialog.GaldelioSetCurrentRotationText((long)m_Pritalio.SpindleMotor.CurrentMotorRotation);
             }
         }
 
@@ -161,7 +159,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         {
             if ((null != m_MainDialog) && !m_MainDialog.IsDisposed)
             {
-                m_MainDialog.VacuumIndicator = (m_Pritalio.VacuumCleaner.CurrentState == GALDELIO.Core.Client.IContracts.Enumerations.State.ExhaustState.CLOSED);
+                m_MainDialog.GaldelioSetVacuumState(m_Pritalio.VacuumCleaner.CurrentState == GALDELIO.Core.Client.IContracts.Enumerations.State.ExhaustState.CLOSED);
             }
         }
 
@@ -264,7 +262,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 }
                 case (int )InformationCodes.SpindleRunning:
                 {
-                    m_MainDialog.ValveOpenTimeMs = (long)m_Pritalio.ActuationHead.ValveOpenTimeMilliSeconds;
+                    m_MainDialog.GaldelioSetCurrentRotationText((long)m_Pritalio.SpindleMotor.CurrentMotorRotation);
                     break;
                 }
                 case (int)InformationCodes.ShowExtendedError:
