@@ -3,7 +3,7 @@ namespace GALDELIO.Core.UI.Common {
     
     
     /// <summary>
-    /// The set-up texts and the calibration pattern file filter.
+    /// The set-up step texts.
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -74,46 +74,11 @@ namespace GALDELIO.Core.UI.Common {
             }
         }
 
-        public static string SUPPORTED_PATTERN_ELEMENTS {
-            get {
-                return TRANSLATIONS.ResourceManager.GetString("SUPPORTED_PATTERN_ELEMENTS", TRANSLATIONS.Culture);
-            }
-        }
 
-        public static string TEXCAL_DRL_PATTERN {
-            get {
-                return TRANSLATIONS.ResourceManager.GetString("TEXCAL_DRL_PATTERN", TRANSLATIONS.Culture);
-            }
-        }
 
-        public static string TEXCAL_DRL_PATTERN_EXTENSIONS {
-            get {
-                return TRANSLATIONS.ResourceManager.GetString("TEXCAL_DRL_PATTERN_EXTENSIONS", TRANSLATIONS.Culture);
-            }
-        }
 
-        public static string TEXCAL_LFFINVERTED_PATTERN {
-            get {
-                return TRANSLATIONS.ResourceManager.GetString("TEXCAL_LFFINVERTED_PATTERN", TRANSLATIONS.Culture);
-            }
-        }
 
-        public static string TEXCAL_LFFINVERTED_PATTERN_EXTENSIONS {
-            get {
-                return TRANSLATIONS.ResourceManager.GetString("TEXCAL_LFFINVERTED_PATTERN_EXTENSIONS", TRANSLATIONS.Culture);
-            }
-        }
 
-        public static string TEXCAL_LFF_PATTERN {
-            get {
-                return TRANSLATIONS.ResourceManager.GetString("TEXCAL_LFF_PATTERN", TRANSLATIONS.Culture);
-            }
-        }
 
-        public static string TEXCAL_LFF_PATTERN_EXTENSIONS {
-            get {
-                return TRANSLATIONS.ResourceManager.GetString("TEXCAL_LFF_PATTERN_EXTENSIONS", TRANSLATIONS.Culture);
-            }
-        }
     }
 }

@@ -222,13 +222,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // carries over from the previous step.
             createPointMeasurementControllerIfNull();
 
-            m_PointMeasurementController.MeasurementActive(true);
-            m_PointMeasurementController.TemperatureCompensationActive(true);
+            m_PointMeasurementController.IsScenarioReadOnly = true;
+            m_PointMeasurementController.IsCreateCalibrationReadOnly = true;
             m_PointMeasurementController.StepOfController_set(theStep);
-            m_PointMeasurementController.setParametersForDrillCalibrationPattern(CalibrationPattern.Roles.DRILL_CALIBRATION);
+            m_PointMeasurementController.SetActiveTab(3);
 
-            // Applied after the generic drill-calibration parameters so that GlasMaster settings
-            // take precedence.
+            // Applied after the drill-calibration set-up so that GlasMaster settings take
+            // precedence.
             if (MeasurementMachineType == MachineSetUpController.MeasurementMachineTypes.GLASMASTER_ONLY)
                 setParametersForGlasMasterMode(theStep, m_PointMeasurementController);
 
@@ -238,43 +238,38 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
         private SetUpStepController createControllerForCalibrationFile(SetUpSteps theStep)
         {
-            // Reuses the shared point-measurement controller, so this method resets the
-            // measurement and execution result below to keep results from an earlier step from
-            // leaking into this one.
+            // Reuses the shared point-measurement controller, so this method refreshes its
+            // calibration page and resets the execution result below to keep results from an
+            // earlier step from leaking into this one.
             createPointMeasurementControllerIfNull();
 
-            m_PointMeasurementController.MeasurementActive(true);
-            // Temperature compensation is switched off for the calibration file, while the
-            // drill-calibration step switches it on; the flag must be set on every reuse because
-            // the controller keeps its last value.
-            m_PointMeasurementController.TemperatureCompensationActive(false);
+            m_PointMeasurementController.IsScenarioReadOnly = true;
+            // The calibration file data stay editable here, while the drill-calibration step
+            // makes them read-only; the flag must be set on every reuse because the controller
+            // keeps its last value.
+            m_PointMeasurementController.IsCreateCalibrationReadOnly = false;
 
-            // With an external pattern the file filter is built here; with the internal pattern
-            // the pattern file name is left unchanged.
-            if (!m_Pritalio.MachineConfig.UseInternalCalibrationPattern)
+            // Without an active correction the output file name is built here; otherwise it is
+            // left unchanged.
+            if (!m_Pritalio.Movement.IsCorrectionActive)
             {
-                // The filter is a semicolon-separated list of alternating descriptions and
-                // extension masks, so entries must stay in pairs after the first element.
-                string absolutePattern = GALDELIO.Core.UI.Common.TRANSLATIONS.SUPPORTED_PATTERN_ELEMENTS + ";" +
-                                         GALDELIO.Core.UI.Common.TRANSLATIONS.TEXCAL_LFF_PATTERN + ";" + GALDELIO.Core.UI.Common.TRANSLATIONS.TEXCAL_LFF_PATTERN_EXTENSIONS +
-                                         ";" + GALDELIO.Core.UI.Common.TRANSLATIONS.TEXCAL_LFFINVERTED_PATTERN + ";" + GALDELIO.Core.UI.Common.TRANSLATIONS.TEXCAL_LFFINVERTED_PATTERN_EXTENSIONS +
-                                         ";" + GALDELIO.Core.UI.Common.TRANSLATIONS.TEXCAL_DRL_PATTERN + ";" + GALDELIO.Core.UI.Common.TRANSLATIONS.TEXCAL_DRL_PATTERN_EXTENSIONS ;
+                string absolutePattern = "Calibration.dat";
                 // The path is completed by reference, so the string is changed in place before it
-                // becomes the pattern file name.
+                // becomes the output file name.
                 m_Pritalio.AddPathInformation(ref absolutePattern);
 
-                m_PointMeasurementController.CalibrationPattern.PatternFile.FileName = absolutePattern;
+                m_PointMeasurementController.CreateCalibrationController.Configuration.OutputFileName = absolutePattern;
             }
 
-            m_PointMeasurementController.resetMeasurement();
+            m_PointMeasurementController.RefreshCreateCalibrationPage();
             m_PointMeasurementController.StepOfController_set(theStep);
             m_PointMeasurementController.LastExecutionResult = SetUpStepController.ExecutionResult.Unknown;
-            // This step uses the physical calibration role, whereas drill calibration and spindle
-            // calibration use the drill calibration role.
-            m_PointMeasurementController.setParametersForDrillCalibrationPattern(CalibrationPattern.Roles.PHYSICAL_CALIB);
+            // This step opens the calibration file tab, whereas drill calibration opens the
+            // scenario tab.
+            m_PointMeasurementController.SetActiveTab(4);
 
-            // GlasMaster-only mode is applied last so that it can override the pattern parameters
-            // set just above.
+            // GlasMaster-only mode is applied last so that it can override the settings made
+            // just above.
             if (MeasurementMachineType == MachineSetUpController.MeasurementMachineTypes.GLASMASTER_ONLY)
                 setParametersForGlasMasterMode(theStep, m_PointMeasurementController);
 

@@ -126,11 +126,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 else
                     m_CircleTestController.Configuration.Mode = ScenarioMode.MILL_CIRCLES_FOR_CIRCLETEST;
 
-                m_CircleTestController.MeasureOnAluTable = true;
-                m_CircleTestController.InitMode(true);
-                m_PointMeasurementController.PrepareStep(theStep);
-                // Three measurements are taken per circle test run.
-                m_CircleTestController.SetMeasurementCount(3);
+                m_CircleTestController.IsScenarioReadOnly = true;
+                m_CircleTestController.IsCreateCalibrationReadOnly = true;
+                m_PointMeasurementController.StepOfController_set(theStep);
+                // The circle test opens on its third tab.
+                m_CircleTestController.SetActiveTab(3);
 
                 theStepController = m_CircleTestController;
             }

@@ -236,7 +236,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // Cancel is always the first entry, so the list is never empty even when no correction
             // is active.
             theCollection.Add(cancelMs);
-            if (m_Pritalio.Settings.Corrections.WorkingAreaCorrection)
+            if (m_Pritalio.PritalioSettings.Calibration.UseSpindleCalibrationX)
             {
                 theCollection.Add(workingAreaMs);
             }
@@ -244,7 +244,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 allActive = false;
             }
-            if (m_Pritalio.Settings.Corrections.CameraCorrection)
+            if (m_Pritalio.PritalioSettings.Calibration.UseSpindleCalibrationY)
             {
                 theCollection.Add(cameraMs);
             }
@@ -252,12 +252,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 allActive = false;
             }
-            if (m_Pritalio.Settings.Corrections.HeightCorrection)
+            if (m_Pritalio.PritalioSettings.Calibration.UseCalibrationFromFile)
             {
                 // With a valid height map file there are two choices: switch height correction off
                 // completely, or drop only the map. Without a valid map there is a single height
                 // entry.
-                if (!string.IsNullOrEmpty(m_Pritalio.Settings.Corrections.HeightMapFile) && m_Pritalio.Settings.Corrections.HeightMapValid)
+                if (!string.IsNullOrEmpty(m_Pritalio.PritalioSettings.Calibration.FileName_AdjustedCorrection) && m_Pritalio.PritalioSettings.Calibration.UseAdjustedCorrection)
                 {
                     theCollection.Add(heightCompleteMs);
                     theCollection.Add(heightMapMs);
@@ -285,40 +285,40 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 }
                 if (theResult.Equals(workingAreaMs, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    m_Pritalio.Settings.Corrections.WorkingAreaCorrection = false;
+                    m_Pritalio.PritalioSettings.Calibration.UseSpindleCalibrationX = false;
                     // The working area and camera choices clear their own setting and turn the
                     // motion system's correction state off.
-                    m_Pritalio.MotionSystem.CorrectionState = State.SwitchState.Off;
+                    m_Pritalio.Movement.SwitchCorrection(State.SwitchState.Off);
                 }
                 else if (theResult.Equals(cameraMs, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    m_Pritalio.Settings.Corrections.CameraCorrection = false;
-                    m_Pritalio.MotionSystem.CorrectionState = State.SwitchState.Off;
+                    m_Pritalio.PritalioSettings.Calibration.UseSpindleCalibrationY = false;
+                    m_Pritalio.Movement.SwitchCorrection(State.SwitchState.Off);
                 }
                 else if (theResult.Equals(heightMs, StringComparison.InvariantCultureIgnoreCase))
                 {
                     // This entry turns off only the motion system's correction state. The stored
                     // HeightCorrection setting stays on.
-                    m_Pritalio.MotionSystem.CorrectionState = State.SwitchState.Off;
+                    m_Pritalio.Movement.SwitchCorrection(State.SwitchState.Off);
                 }
                 else if (theResult.Equals(allMs, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    m_Pritalio.Settings.Corrections.WorkingAreaCorrection = false;
-                    m_Pritalio.Settings.Corrections.CameraCorrection = false;
-                    m_Pritalio.Settings.Corrections.HeightCorrection = false;
-                    m_Pritalio.MotionSystem.CorrectionState = State.SwitchState.Off;
+                    m_Pritalio.PritalioSettings.Calibration.UseSpindleCalibrationX = false;
+                    m_Pritalio.PritalioSettings.Calibration.UseSpindleCalibrationY = false;
+                    m_Pritalio.PritalioSettings.Calibration.UseAdjustedCorrection = false;
+                    m_Pritalio.Movement.SwitchCorrection(State.SwitchState.Off);
                 }
                 else if (theResult.Equals(heightCompleteMs, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    m_Pritalio.Settings.Corrections.HeightCorrection = false;
-                    m_Pritalio.MotionSystem.CorrectionState = State.SwitchState.Off;
+                    m_Pritalio.PritalioSettings.Calibration.UseAdjustedCorrection = false;
+                    m_Pritalio.Movement.SwitchCorrection(State.SwitchState.Off);
                 }
                 else if (theResult.Equals(heightMapMs, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    m_Pritalio.Settings.Corrections.HeightCorrection = false;
+                    m_Pritalio.PritalioSettings.Calibration.UseAdjustedCorrection = false;
                     // Dropping only the height map clears HeightCorrection but leaves the motion
                     // system's correction state On, unlike every other branch.
-                    m_Pritalio.MotionSystem.CorrectionState = State.SwitchState.On;
+                    m_Pritalio.Movement.SwitchCorrection(State.SwitchState.On);
                 }
             }
         }
