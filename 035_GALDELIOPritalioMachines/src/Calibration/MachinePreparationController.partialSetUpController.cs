@@ -676,7 +676,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void SetCameraView(object theCameraController, object theCameraView)
     {
-      ((CameraController)theCameraController).CameraView = (GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera.ICameraView)theCameraView;
+      ((CameraController)theCameraController).CameraDialog = (Control)theCameraView;
     }
 
     #endregion Call helpers - Camera

@@ -73,13 +73,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                             CameraDialog cameraDialog = new CameraDialog();
                             // The handler is attached before the dialog is handed to the UI
                             // controller, so clicks are routed from the moment it can be shown.
-                            cameraDialog.CallActionClicked += (s, a) => m_Pritalio.Camera.CameraOperationController.ExecuteOperation(a.WantedOperation);
+                            cameraDialog.CallActionClicked += m_Pritalio.Camera.CameraDialog_CallActionClicked;
                             cameraDialog.Owner = m_MainDialog;
                             Application.DoEvents();
                             System.Threading.Thread.Sleep(10);
                             Application.DoEvents();
                             cameraDialog.UpdateView(m_Pritalio.Host);
-                            m_Pritalio.Camera.CameraView = cameraDialog;
+                            m_Pritalio.Camera.CameraDialog = cameraDialog;
                             System.Threading.Thread.Sleep(10);
                             Application.DoEvents();
                         }

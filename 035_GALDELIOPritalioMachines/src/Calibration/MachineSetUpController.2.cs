@@ -67,7 +67,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 					{
 						Form tempdialog = dialogs[index];
 
-						if (tempdialog is CameraDialog && m_Pritalio.Camera.CameraView == tempdialog)
+						if (tempdialog is CameraDialog && m_Pritalio.Camera.CameraDialog == tempdialog)
 						{
 							m_Pritalio.Camera.CameraDialog = null;
 						}

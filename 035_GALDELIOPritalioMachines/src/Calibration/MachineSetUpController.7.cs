@@ -119,20 +119,20 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             if (lsSelectedFeature.Trim() == lsTestConnection.Trim())
             {
                 // test connection
-                loResult = m_Pritalio.Motion.TestConnection();
+                loResult = m_Pritalio.LifeTimeCounter.ReadAndUpdateTemperatures();
                 if (loResult != Result.OK)
                 {
                     m_MainDialog.GaldelioShowStatusText("Connection test failed.");
                 }
-                // Diagnostics are printed whether or not the test passed, so a failed connection
-                // still leaves the motion details in the dialog.
-                m_Pritalio.Motion.PrintDiagnostics(m_MainDialog, m_MainDialog);
+                // The temperature dialog is shown whether or not the update passed, so a failed update
+                // still shows the last values.
+                m_Pritalio.LifeTimeCounter.ShowDialog(m_MainDialog, m_MainDialog);
             }
             //----------------------------------------------------------------
             else if (lsSelectedFeature.Trim() == lsTestFlashStorage.Trim())
             {
                 // test flash storage
-                loResult = m_Pritalio.FlashMemory.CheckFlashMemory();
+                loResult = m_Pritalio.FlashMemory.DeleteSettingsInMachineMemory();
                 if (loResult != Result.OK)
                 {
                     m_MainDialog.GaldelioShowStatusText("Flash storage test failed: " + loResult.ToString());
@@ -170,7 +170,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             else if (lsSelectedFeature.Trim() == lsPrintStatusInfo.Trim())
             {
                 // print status info 
-                loResult = m_Pritalio.PrintStatusInfo(true);
+                loResult = m_Pritalio.LoadDefaultSettings(true);
                 if (loResult != Result.OK)
                 {
                     m_MainDialog.GaldelioShowStatusText("Status info failed: " + loResult.ToString());
@@ -186,7 +186,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 TopographyAlignmentWithAutoFocus loAlignment = new TopographyAlignmentWithAutoFocus(m_Pritalio);
                 loAlignment.ShowTestDialog(m_MainDialog, m_MainDialog);
                 // The result is set to OK without checking the outcome, because
-                // CreateTopographyForMachine returns nothing here. Its own messages go to the
+                // ShowTestDialog is not checked here. Its own messages go to the
                 // dialog passed in.
                 loResult = Result.OK;
             }

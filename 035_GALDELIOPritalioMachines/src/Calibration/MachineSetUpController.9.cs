@@ -86,7 +86,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 aCalibrationType = SettingUpMachineForm.CalibrationType.DrillPattern;
             }
 
-            m_MainDialog.CalibrationType = aCalibrationType;
+            m_MainDialog.GaldelioSetCalibrationType(aCalibrationType);
             m_MainDialog.DrillHeadOffset = m_Pritalio.DrillHeadOffset;
 
             // Without a camera the visible light control is disabled, whatever its switch state.
