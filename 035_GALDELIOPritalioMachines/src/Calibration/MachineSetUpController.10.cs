@@ -198,16 +198,16 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // shared one, so its settings never affect the other measurement steps.
             PointMeasurementScenarioController thePointMeasurementController = new PointMeasurementScenarioController(m_Pritalio);
             if (theStep == SetUpSteps.SpindleCalibX)
-                thePointMeasurementController.setSpindleCalibParameters(getSpindleCalibXParameters(m_Pritalio.MachineType));
+                thePointMeasurementController.Configuration = PointMeasurementScenario.CreateSpindleX(m_Pritalio.MachineType);
             else
-                thePointMeasurementController.setSpindleCalibParameters(getSpindleCalibYParameters(m_Pritalio.MachineType));
+                thePointMeasurementController.Configuration = PointMeasurementScenario.CreateSpindleY(m_Pritalio.MachineType);
 
             // The tool catalog is only assigned when the whole configuration chain exists;
             // otherwise the pattern keeps its default catalog.
             if (m_Pritalio != null && m_Pritalio.MachineConfig != null && m_Pritalio.MachineConfig.ToolLibrary != null)
                 thePointMeasurementController.CalibrationPattern.ToolCatalog = m_Pritalio.MachineConfig.ToolLibrary.ToolCatalog;
 
-            thePointMeasurementController.setParametersForDrillCalibrationPattern(CalibrationPattern.Roles.DRILL_CALIBRATION);
+            thePointMeasurementController.SetActiveTab(3);
             thePointMeasurementController.StepOfController_set(theStep);
             thePointMeasurementController.StepDone += new EventHandler<EventArgs>(Controller_StepDone);
 

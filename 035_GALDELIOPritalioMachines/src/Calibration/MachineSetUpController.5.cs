@@ -106,11 +106,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 aScenarioController.Parameters.CalibrationDataParameters.SaveReferenceData = true;
             }
 
-            // Measurement points are synchronized with the stored calibration offset only when
-            // calibration data exists. Otherwise the scenario's own points are used.
-            if ((m_Pritalio != null) && (m_Pritalio.CalibrationController != null) && (m_Pritalio.CalibrationController.CalibrationData != null))
+            // The scenario's depth is taken from the current Z position only when a position is
+            // known. Otherwise the scenario's own depth is used.
+            if ((m_Pritalio != null) && (m_Pritalio.Movement != null) && (m_Pritalio.Movement.CurrentPosition_mm != null))
             {
-                aScenarioController.MeasurementPoints.SynchronizeCalibMeasPoints(m_Pritalio.CalibrationController.CalibrationData.CalibMeasOffset);
+                aScenarioController.Configuration.ZDepth_mm = m_Pritalio.Movement.CurrentPosition_mm.Z;
             }
 
             aScenarioController.StartStep(m_MainDialog, m_Mode);
