@@ -165,7 +165,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 int nToolIndex = Convert.ToInt32(e.Value);
                 // The counters are reset only with a valid connection; the tool index is checked
                 // but not passed on, so the reset is not tied to one tool.
-                if (0 <= nToolIndex && (m_Pritalio as PritalioController).HasValidConnection)
+                if (0 <= nToolIndex && (m_Pritalio as PritalioController).IsConnected)
                 {
                     try
                     {
@@ -242,7 +242,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                             m_Pritalio.Clamp.Close();
                             // Carrier warnings apply only when tool 0 is active and the carrier
                             // was recognised from force calibration values.
-                            if (0 == this.theToolController.ActiveToolId
+                            if (0 == m_Pritalio.ToolController.ActiveToolId
                                 && m_Pritalio.AxisRanges.CarrierInformation.HasCarrierBeenRecognizedByForceCalibrationValues
                                 )
                             {
@@ -300,12 +300,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                             // alone.
                             m_Pritalio.ToolController.SetCurrentlyLoadedTool(
                                 nToolIndex,
-                                theToolController.GetToolInstance(e.Value.Substring(e.Value.Length - 1), true)
+                                m_Pritalio.ToolController.GetToolInstance(e.Value.Substring(e.Value.Length - 1), true)
                             );
                             // set correct tool type
-                            m_Pritalio.ToolController.SetCurrentToolType(this.theToolController.GetToolTypeFromIndex(nToolIndex));
+                            m_Pritalio.ToolController.SetCurrentToolType(m_Pritalio.ToolController.GetToolTypeFromIndex(nToolIndex));
                             // Tools other than 0 have WarmUpBeforeCut turned off on the pen.
-                            if (0 != this.theToolController.ActiveToolId)
+                            if (0 != m_Pritalio.ToolController.ActiveToolId)
                             {
                                 // Update Pen-Signal
                                 IMachine2D theMachine2D = m_Pritalio as IMachine2D;
@@ -321,7 +321,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         ZAxis2DBase theZAxis = m_Pritalio.ZAxis as ZAxis2DBase;
                         // Runs even when the Z move failed: with tool 0 and a force above 4 at -1
                         // mm, the Lite carrier warning is shown.
-                        if (null != theZAxis && 0 == this.theToolController.ActiveToolId
+                        if (null != theZAxis && 0 == m_Pritalio.ToolController.ActiveToolId
                             && 4 < m_Pritalio.AxisRanges.CarrierInformation.ForceAtMinus1et_mm)
                         {
                             System.Windows.Forms.MessageBox.Show(Properties.Resources.T0003423);

@@ -341,7 +341,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     theFlashMemoryFromFile = new FlashMemory_SMCU4(m_Pritalio);
                 }
 
-                theResult = theFlashMemoryFromFile.ReadPersistData(theInputStreamReader, 0);
+                theResult = theFlashMemoryFromFile.ReadSettingsFromStream(theInputStreamReader, UInt64.MinValue);
 
                 if (theResult != Result.t_OK)
                 {
@@ -377,7 +377,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     // serial number dialog. A zero result counts as the serial number being set.
                     if (ExportImportHelper.AssertTypeMatch(m_Pritalio.MachineType, theSeperatedFilename[1], true) != 0)
                     {
-                        isSerialNumberSet = CLLCOMDevice.ShowSerialNumberDialog(m_MainDialog, m_Pritalio, theSeperatedFilename[1]);
+                        isSerialNumberSet = SetMachineNameController.ShowBoardExchangeModeDlg(m_MainDialog, m_Pritalio, theSeperatedFilename[1]);
                     }
                     else
                     {
