@@ -326,13 +326,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void SetFormSomeCorrectionActiveState(object theForm, bool isCorrectionActive)
     {
-      ((SettingUpMachineForm)theForm).GaldelioSetSomeCorrectionActiveState(isCorrectionActive);
+      ((SettingUpMachineForm)theForm).GaldelioSetCorrectionActiveState(isCorrectionActive);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void SetFormFieldCorrectionActiveState(object theForm, bool isCorrectionActive)
     {
-      ((SettingUpMachineForm)theForm).GaldelioSetFieldCorrectionActiveState(isCorrectionActive);
+      ((SettingUpMachineForm)theForm).GaldelioSetCorrectionActiveState(isCorrectionActive);
     }
 
     /// <summary>

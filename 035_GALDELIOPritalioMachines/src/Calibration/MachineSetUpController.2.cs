@@ -49,9 +49,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 					return;
 				}
 
-				//Dispose all UserControls, which are added to the MachineSettingUp Dialog
-				//the DisposeNonFormHandlers method disposes all created unmanaged components, which are not a Form.
-				m_MainDialog.DisposeNonFormHandlers();
+				// The dialog is hidden, not disposed, so the same instance is shown again next time.
+				m_MainDialog.Hide();
 				
 				if (m_Pritalio.Host == HostApplication.CircuitPro)
 				{

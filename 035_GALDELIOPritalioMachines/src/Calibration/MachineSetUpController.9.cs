@@ -58,7 +58,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // remain.
             m_MainDialog.LightDetectionValueVisibleLight = (long)(1000 * m_Pritalio.VisibleLight.IntensityPercent) / 1000;
             m_MainDialog.VacuumState = m_Pritalio.Vacuum.State;
-            m_MainDialog.SetUpMode = m_Mode;
+            m_MainDialog.SetMode(m_Mode);
             setMiscOptions();
 
             m_MainDialog.HeadHasBarcode = m_Pritalio != null && m_Pritalio.DrillHead != null && m_Pritalio.DrillHead.HeadIsSCX();

@@ -6,6 +6,9 @@ using GALDELIO.Core.Client;
 using DeviceError;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core.Utility;
+using GALDELIO.Core.Utility.EventArgs;
+using GALDELIO.Core.Utility.UI;
+using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Pritalio.Machines.Calibration;
@@ -73,7 +76,7 @@ namespace GALDELIO.Pritalio.Machines.UI
         {
             // The value is written unformatted through the thread-safe setter, so it may be called
             // from non-UI threads.
-            this.textBoxRPM.SetPropertyThreadSafe(() => this.textBoxRPM.Text, theRotation.ToString());
+            this.SetPropertyThreadSafe(() => this.textBoxRPM.Text, theRotation.ToString());
         }
 
         #endregion
@@ -118,21 +121,21 @@ namespace GALDELIO.Pritalio.Machines.UI
                     // NumericUpDown.StepUp adds the control's Increment and stops at Maximum, so
                     // repeated presses cannot exceed the range. StepDown likewise stops at
                     // Minimum.
-                    this.numericUpDownXYMovement.StepUp();
+                    this.numericUpDownXYMovement.UpButton();
                     e.Handled = true;
                     break;
                 case Keys.Subtract:
-                    this.numericUpDownXYMovement.StepDown();
+                    this.numericUpDownXYMovement.DownButton();
                     e.Handled = true;
                     break;
                 case Keys.PageUp:
                     // Page keys change the Z step size, while plus and minus change the XY step
                     // size.
-                    this.numericUpDownZMovement.StepUp();
+                    this.numericUpDownZMovement.UpButton();
                     e.Handled = true;
                     break;
                 case Keys.PageDown:
-                    this.numericUpDownZMovement.StepDown();
+                    this.numericUpDownZMovement.DownButton();
                     e.Handled = true;
                     break;
                 default:
@@ -282,7 +285,7 @@ namespace GALDELIO.Pritalio.Machines.UI
         {
             // The Laser, H100 and SX4 setters all share this one button. Whichever setter runs
             // last decides its caption and whether it is enabled.
-            this.buttonLaserPanel.SetPropertyThreadSafe(() => this.buttonLaserPanel.Text, @"Laser Panel");
+            this.SetPropertyThreadSafe(() => this.buttonLaserPanel.Text, @"Laser Panel");
             this.KeyUsage(this.buttonLaserPanel, theAvailable);
         }
         internal void GaldelioSetMeasureAxisAvailable(bool theAvailable)
@@ -292,13 +295,13 @@ namespace GALDELIO.Pritalio.Machines.UI
         internal void GaldelioSetH100Available(bool theAvailable)
         {
             // Same button as the laser panel, labelled for the mounting module.
-            this.buttonLaserPanel.SetPropertyThreadSafe(() => this.buttonLaserPanel.Text, @"Mounting module");
+            this.SetPropertyThreadSafe(() => this.buttonLaserPanel.Text, @"Mounting module");
             this.KeyUsage(this.buttonLaserPanel, theAvailable);
         }
         internal void GaldelioSetSX4Available(bool theAvailable)
         {
             // Same button as the laser panel, labelled for the module panel.
-            this.buttonLaserPanel.SetPropertyThreadSafe(() => this.buttonLaserPanel.Text, @"Module Panel");
+            this.SetPropertyThreadSafe(() => this.buttonLaserPanel.Text, @"Module Panel");
             this.KeyUsage(this.buttonLaserPanel, theAvailable);
         }
         internal void GaldelioSetPneumaticState(TripleState theState)
@@ -315,11 +318,11 @@ namespace GALDELIO.Pritalio.Machines.UI
             // Every state other than Off and Not_available shows the "undefined" caption.
             if (theState == TripleState.Off)
             {
-                this.buttonPneumatic.SetPropertyThreadSafe(() => this.buttonPneumatic.Text, @"Pneumatic: switched off");
+                this.SetPropertyThreadSafe(() => this.buttonPneumatic.Text, @"Pneumatic: switched off");
             }
             else
             {
-                this.buttonPneumatic.SetPropertyThreadSafe(() => this.buttonPneumatic.Text, @"Pneumatic: undefined");
+                this.SetPropertyThreadSafe(() => this.buttonPneumatic.Text, @"Pneumatic: undefined");
             }
         }
         /// <summary>
@@ -355,8 +358,455 @@ namespace GALDELIO.Pritalio.Machines.UI
                 msgText = @"2. Check/mark points";
             }
 
-            this.buttonDrillCalibrationPattern.SetPropertyThreadSafe(() => this.buttonDrillCalibrationPattern.Text, msgText);
+            this.SetPropertyThreadSafe(() => this.buttonDrillCalibrationPattern.Text, msgText);
 
         }
+
+
+        #region m2: the dialog's construction, command buttons, events and state texts (ported from 033's SettingUpMachineForm, the older copy of this class)
+
+        private Dictionary<Button, SetUpSteps> m_StepButtons;
+        private Dictionary<Button, CommonMachineCommands> m_MachineCommandButtons;
+        private Dictionary<Button, BasicMachineCommands> m_BasicMachineCommandButtons;
+        private Dictionary<Button, ConfigurationCommands> m_ConfigurationCommandsButtons;
+
+        public event EventHandler<IdEventArgs> GaldelioStartStepEvent;
+        public event EventHandler<IdEventArgs> GaldelioCommonMachineCommandEvent;
+        public event EventHandler<IdEventArgs> GaldelioBasicMachineCommandEvent;
+        public event EventHandler<IdEventArgs> GaldelioConfigurationCommandEvent;
+        public event EventHandler GaldelioStopStepEvent;
+
+        /// <summary>
+        /// Only these two steps get their number from code, and the other step buttons carry a
+        /// fixed number in their designer text. Any step not listed here returns 9999, so adding a
+        /// case is enough to renumber a step everywhere this is called.
+        /// </summary>
+        internal static int GaldelioGetStepNumber(SetUpSteps theStep)
+        {
+            switch (theStep)
+            {
+                case SetUpSteps.AdjustToolClamp:
+                    return 3;
+                case SetUpSteps.CreateCalibrationFile:
+                    return 10;
+                default:
+                    return 9999; //prominent mistake ;-)
+            }
+        }
+
+        /// <summary>
+        /// InitializeComponent must run first, because the Init methods use the buttons it creates
+        /// as dictionary keys. Each Init method also wires the Click handlers, so the maps are
+        /// filled before any click can arrive.
+        /// </summary>
+        public SettingUpMachineForm()
+        {
+            InitializeComponent();
+            galdelioInitStepButtons();
+            galdelioInitMachineOperationButtons();
+            galdelioInitBasicMachineCommandButtons();
+            galdelioInitConfigurationCommandButtons();
+
+            // Jog step sizes in millimetres, from 0.001 up to 100. The up/down controls step
+            // through these values rather than by a fixed increment. The same list is given to
+            // both the XY and the Z control.
+            var aStepCollection = new List<double>();
+            aStepCollection.Add(0.001);
+            aStepCollection.Add(0.005);
+            aStepCollection.Add(0.01);
+            aStepCollection.Add(0.05);
+            aStepCollection.Add(0.1);
+            aStepCollection.Add(0.5);
+            aStepCollection.Add(1);
+            aStepCollection.Add(5);
+            aStepCollection.Add(10);
+            aStepCollection.Add(50);
+            aStepCollection.Add(100);
+
+            numericUpDownXYMovement.StepValues = aStepCollection;
+            numericUpDownZMovement.StepValues = aStepCollection;
+
+            Icon = Icons.ModifyApplicationSettings;
+        }
+
+        /// <summary>
+        /// Each button may appear only once, because Dictionary.Add throws on a duplicate key and
+        /// would abort the constructor.
+        /// </summary>
+        private void galdelioInitConfigurationCommandButtons()
+        {
+            m_ConfigurationCommandsButtons = new Dictionary<Button, ConfigurationCommands>();
+            m_ConfigurationCommandsButtons.Add(buttonConfigurationShowSettings, ConfigurationCommands.ShowSettings);
+            m_ConfigurationCommandsButtons.Add(buttonConfigurationSimpleToolExchange, ConfigurationCommands.ShowSimpleToolExchange);
+            m_ConfigurationCommandsButtons.Add(buttonGoAdvanced, ConfigurationCommands.SwitchAdvanced);
+            m_ConfigurationCommandsButtons.Add(buttonMiscOptions, ConfigurationCommands.MiscOptions);
+            m_ConfigurationCommandsButtons.Add(buttonSwitchCorrection, ConfigurationCommands.SwitchOffCorrection);
+            m_ConfigurationCommandsButtons.Add(buttonLaserPanel, ConfigurationCommands.LaserPanel);
+            m_ConfigurationCommandsButtons.Add(buttonSwitchZ, ConfigurationCommands.SwitchZAxis);
+            m_ConfigurationCommandsButtons.Add(buttonSwitchZ2, ConfigurationCommands.SwitchZ2Axis);
+            galdelioConnectConfigurationCommandsToEvent();
+        }
+
+        private void galdelioConnectConfigurationCommandsToEvent()
+        {
+            foreach (Button aButton in m_ConfigurationCommandsButtons.Keys)
+            {
+                aButton.Click += GaldelioConfigurationCommandButton_Click;
+            }
+        }
+
+        /// <summary>
+        /// A sender that is not a Button is ignored without a message. A Button that is not in the
+        /// map shows a service info instead of firing the event.
+        /// </summary>
+        private void GaldelioConfigurationCommandButton_Click(object sender, EventArgs e)
+        {
+            if ((sender is Button))
+            {
+                if (m_ConfigurationCommandsButtons.ContainsKey(sender as Button))
+                {
+                    galdelioFireConfigurationCommandEvent(m_ConfigurationCommandsButtons[sender as Button]);
+                }
+                else
+                {
+                    UIHelper.ShowServiceInfo(this, "No operation for this machine command known.");
+                }
+            }
+        }
+
+
+        private void galdelioInitBasicMachineCommandButtons()
+        {
+            m_BasicMachineCommandButtons = new Dictionary<Button, BasicMachineCommands>();
+            m_BasicMachineCommandButtons.Add(buttonBasicCommandUp, BasicMachineCommands.MoveUp);
+            m_BasicMachineCommandButtons.Add(buttonBasicCommandDown, BasicMachineCommands.MoveDown);
+            m_BasicMachineCommandButtons.Add(buttonBasicCommandXMinus, BasicMachineCommands.MoveXMinus);
+            m_BasicMachineCommandButtons.Add(buttonBasicCommandXPlus, BasicMachineCommands.MoveXPlus);
+            m_BasicMachineCommandButtons.Add(buttonBasicCommandYForw, BasicMachineCommands.MoveYPlus);
+            m_BasicMachineCommandButtons.Add(buttonBasicCommandYMinus, BasicMachineCommands.MoveYMinus);
+            m_BasicMachineCommandButtons.Add(buttonBasicCommandSwitchConnectionState, BasicMachineCommands.SwitchConnectionState);
+            m_BasicMachineCommandButtons.Add(buttonSwitchVacuum, BasicMachineCommands.SwitchVacuum);
+            m_BasicMachineCommandButtons.Add(buttonSetRPM, BasicMachineCommands.SetRotation);
+            m_BasicMachineCommandButtons.Add(buttonSetPenState, BasicMachineCommands.SwitchPenState);
+            m_BasicMachineCommandButtons.Add(buttonStartup, BasicMachineCommands.Startup);
+            m_BasicMachineCommandButtons.Add(buttonClearError, BasicMachineCommands.ClearError);
+            m_BasicMachineCommandButtons.Add(buttonPneumatic, BasicMachineCommands.SwitchPneumatic);
+            m_BasicMachineCommandButtons.Add(buttonDispense, BasicMachineCommands.TestDispenser);
+            galdelioConnectBasicCommandsToEvent();
+        }
+
+        private void galdelioInitMachineOperationButtons()
+        {
+            m_MachineCommandButtons = new Dictionary<Button, CommonMachineCommands>();
+            m_MachineCommandButtons.Add(buttonOpenCloseClamp, CommonMachineCommands.ChangeClampState);
+            m_MachineCommandButtons.Add(buttonMoveToXMax, CommonMachineCommands.MoveToXMax);
+            m_MachineCommandButtons.Add(buttonMoveToXMin, CommonMachineCommands.MoveToXMin);
+            m_MachineCommandButtons.Add(buttonMoveToYMax, CommonMachineCommands.MoveToYMax);
+            m_MachineCommandButtons.Add(buttonMoveToYMin, CommonMachineCommands.MoveToYMin);
+            m_MachineCommandButtons.Add(buttonMoveToZMax, CommonMachineCommands.MoveToZMax);
+            m_MachineCommandButtons.Add(buttonMoveToZMin, CommonMachineCommands.MoveToZMin);
+            m_MachineCommandButtons.Add(buttonReferenceX, CommonMachineCommands.ReferenceX);
+            m_MachineCommandButtons.Add(buttonReferenceY, CommonMachineCommands.ReferenceY);
+            m_MachineCommandButtons.Add(buttonReferenceZ, CommonMachineCommands.ReferenceZ);
+            m_MachineCommandButtons.Add(buttonMoveToHome, CommonMachineCommands.MoveToHome);
+            m_MachineCommandButtons.Add(buttonMoveToOrigin, CommonMachineCommands.MoveToOrigin);
+            m_MachineCommandButtons.Add(buttonMoveToPause, CommonMachineCommands.MoveToPause);
+            m_MachineCommandButtons.Add(buttonMoveToPackingPosition, CommonMachineCommands.MoveToPackingPosition);
+            m_MachineCommandButtons.Add(buttonEnterSafeState, CommonMachineCommands.EnterSafeStateForSwitchingOff);
+            m_MachineCommandButtons.Add(buttonReferenceZ2, CommonMachineCommands.ReferenceZ2);
+            m_MachineCommandButtons.Add(buttonMeasureAxisSize, CommonMachineCommands.MeasureAxisRanges);
+            galdelioConnectCommonButtonsToEvents();
+        }
+
+        private void galdelioConnectBasicCommandsToEvent()
+        {
+            foreach (Button aButton in m_BasicMachineCommandButtons.Keys)
+            {
+                aButton.Click += GaldelioBasicCommandButton_Click;
+            }
+        }
+
+        private void galdelioConnectCommonButtonsToEvents()
+        {
+            foreach (Button aButton in m_MachineCommandButtons.Keys)
+            {
+                aButton.Click += GaldelioCommonCommandButton_Click;
+            }
+        }
+
+        /// <summary>
+        /// Follows the same pattern as the configuration handler, but looks the button up in the
+        /// common command map.
+        /// </summary>
+        private void GaldelioCommonCommandButton_Click(object sender, EventArgs e)
+        {
+            if ((sender is Button))
+            {
+                if (m_MachineCommandButtons.ContainsKey(sender as Button))
+                {
+                    galdelioFireCommonMachineCommand(m_MachineCommandButtons[sender as Button]);
+                }
+                else
+                {
+                    UIHelper.ShowServiceInfo(this, "No operation for this machine command known.");
+                }
+            }
+        }
+
+        /// <summary>
+        /// Follows the same pattern for the basic jog, connection, vacuum, spindle, pen, startup
+        /// and clear error buttons.
+        /// </summary>
+        private void GaldelioBasicCommandButton_Click(object sender, EventArgs e)
+        {
+            if ((sender is Button))
+            {
+                if (m_BasicMachineCommandButtons.ContainsKey(sender as Button))
+                {
+                    galdelioFireBasicCommand(m_BasicMachineCommandButtons[sender as Button]);
+                }
+                else
+                {
+                    UIHelper.ShowServiceInfo(this, "No operation for this machine command known.");
+                }
+            }
+        }
+
+        private void galdelioInitStepButtons()
+        {
+            m_StepButtons = new Dictionary<Button, SetUpSteps>();
+            m_StepButtons.Add(buttonSetMachineName, SetUpSteps.SetMachineName);
+            m_StepButtons.Add(buttonTeachTableHeight, SetUpSteps.TeachTableHeight);
+            m_StepButtons.Add(buttonAdjustToolClamp, SetUpSteps.AdjustToolClamp);
+            m_StepButtons.Add(buttonTeachCameraSettings, SetUpSteps.SetUpCamera);
+            m_StepButtons.Add(buttonTeachBacklash, SetUpSteps.TeachBacklash);
+            m_StepButtons.Add(buttonDrillCalibrationPattern, SetUpSteps.DrillCalibrationPattern);
+            m_StepButtons.Add(buttonCreateCalibration, SetUpSteps.CreateCalibrationFile);
+            m_StepButtons.Add(buttonCircleTest, SetUpSteps.ExecuteCircleTestDrilling);
+            m_StepButtons.Add(buttonCircleTestMilling, SetUpSteps.ExecuteCircleTestMilling);
+            m_StepButtons.Add(buttonWriteToMachine, SetUpSteps.WriteToMachine);
+            m_StepButtons.Add(buttonTeachToolHolderPositions, SetUpSteps.TeachToolHolderPositions);
+            m_StepButtons.Add(buttonCheckToolHolderPositions, SetUpSteps.CheckToolHolderPositions);
+            m_StepButtons.Add(buttonTeachMillingWidthAdjuster, SetUpSteps.TeachMillingWidthAdjuster);
+            m_StepButtons.Add(buttonDrillReferenceHole, SetUpSteps.DrillReferenceHole);
+
+            // This replaces the designer placeholder "Step x" with the number from
+            // GaldelioGetStepNumber, so that the label and the number used elsewhere stay the
+            // same.
+            buttonAdjustToolClamp.Text = 
+                "Step " + GaldelioGetStepNumber(SetUpSteps.AdjustToolClamp).ToString() + ": Adjust Tool Clamp";
+            buttonCreateCalibration.Text =
+                "Step " + GaldelioGetStepNumber(SetUpSteps.CreateCalibrationFile).ToString() + ": Create Calibration File";
+
+            galdelioConnectStepButtonsToClickEvent();
+        }
+
+
+        private void galdelioConnectStepButtonsToClickEvent()
+        {
+            foreach (Button aButton in m_StepButtons.Keys)
+            {
+                aButton.Click += galdeLioStepButton_Click;
+            }
+        }
+
+        private void galdeLioStepButton_Click(object sender, EventArgs e)
+        {
+            if ((sender is Button))
+            {
+                if (m_StepButtons.ContainsKey(sender as Button))
+                {
+                    galdelioFireStartStep(m_StepButtons[sender as Button]);
+                }
+                else
+                {
+                    UIHelper.ShowServiceInfo(this, "No operation for this Step known.");
+                }
+            }
+        }
+
+        /// <summary>
+        /// The step enum is passed as its int value, so the handler has to cast IdEventArgs back to
+        /// SetUpSteps. Nothing is sent when no one has subscribed.
+        /// </summary>
+        private void galdelioFireStartStep(SetUpSteps aStepId)
+        {
+            if (GaldelioStartStepEvent != null)
+            {
+                GaldelioStartStepEvent(this, new IdEventArgs((int) aStepId));
+            }
+        }
+
+        private void galdelioFireCommonMachineCommand(CommonMachineCommands aMachineCommand)
+        {
+            if (GaldelioCommonMachineCommandEvent != null)
+            {
+                GaldelioCommonMachineCommandEvent(this, new IdEventArgs((int) aMachineCommand));
+            }
+        }
+
+        private void galdelioFireBasicCommand(BasicMachineCommands aMachineCommand)
+        {
+            if (GaldelioBasicMachineCommandEvent != null)
+            {
+                GaldelioBasicMachineCommandEvent(this, new IdEventArgs((int) aMachineCommand));
+            }
+        }
+
+        private void galdelioFireConfigurationCommandEvent(ConfigurationCommands aCommand)
+        {
+            if (GaldelioConfigurationCommandEvent != null)
+            {
+                GaldelioConfigurationCommandEvent(this, new IdEventArgs((int)aCommand));
+            }
+        }
+
+        private void galdelioFireStopStep()
+        {
+            if (GaldelioStopStepEvent != null)
+            {
+                GaldelioStopStepEvent(this, new System.EventArgs());
+            }
+        }
+
+        /// <summary>
+        /// The decimal value of the control is converted to double millimetres. For example, a
+        /// setting of 0.005 is read as 0.005.
+        /// </summary>
+        public double GaldelioMovementStepXY_mm
+        {
+            get { return (double) numericUpDownXYMovement.Value; }
+        }
+
+        public double GaldelioMovementStepZ_mm
+        {
+            get { return (double) numericUpDownZMovement.Value; }
+        }
+
+        /// <summary>
+        /// Only the step buttons are enabled here, and machine and basic command buttons are not
+        /// touched. Enabled is set directly, so this must be called on the UI thread.
+        /// </summary>
+        public void GaldelioActivateAllButtons()
+        {
+            foreach (Button aButton in m_StepButtons.Keys)
+            {
+                aButton.Enabled = true;
+            }
+        }
+
+        /// <summary>
+        /// This enables exactly the button mapped to anActiveStep and disables every other step
+        /// button. It sets Enabled directly, so it must be called on the UI thread.
+        /// </summary>
+        public void GaldelioSetActiveStep(SetUpSteps anActiveStep)
+        {
+            foreach (Button aButton in m_StepButtons.Keys)
+            {
+                if (m_StepButtons[aButton] == anActiveStep)
+                {
+                    aButton.Enabled = true;
+                }
+                else
+                {
+                    aButton.Enabled = false;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The button text names the action a click would perform, which is the opposite of the
+        /// current state. Any state other than Open or Closed shows the neutral "Switch Clamp
+        /// State". The step 3 button text is rebuilt in full each time, so the suffix is never
+        /// added twice.
+        /// </summary>
+        public void GaldelioSetCurrentClampState(ToolClampState theState)
+        {
+            string aDescription = "";
+            if (theState == ToolClampState.Open)
+            {
+                aDescription = "Close Clamp";
+            }
+            else
+            {
+                if (theState == ToolClampState.Closed)
+                {
+                    aDescription = "Open Clamp";
+                }
+                else
+                {
+                    aDescription = "Switch Clamp State";
+                }
+            }
+            ThreadSafeAccess.SetControlText(buttonAdjustToolClamp, 
+                "Step " + GaldelioGetStepNumber(SetUpSteps.AdjustToolClamp).ToString() + ": Adjust Tool Clamp" + " ( " + aDescription + " )");
+            ThreadSafeAccess.SetControlText(buttonOpenCloseClamp, aDescription);
+        }
+
+        private void galdelioButtonStop_Click(object sender, EventArgs e)
+        {
+            galdelioFireStopStep();
+        }
+
+        /// <summary>
+        /// Each call appends a new line before the text, so the first message follows an empty
+        /// line.
+        /// </summary>
+        internal void GaldelioShowStatusText(string theDescription)
+        {
+            ThreadSafeAccess.SetControlText(textBoxStatusOutput, textBoxStatusOutput.Text + Environment.NewLine + theDescription);
+        }
+
+        /// <summary>
+        /// When correction is off, the switch button is disabled, because the only action it offers
+        /// is switching correction off.
+        /// </summary>
+        internal void GaldelioSetCorrectionActiveState(bool isCorrectionActive)
+        {
+            if (isCorrectionActive)
+            {
+                ThreadSafeAccess.SetControlText(
+                    buttonCreateCalibration, 
+                    "Step " + GaldelioGetStepNumber(SetUpSteps.CreateCalibrationFile).ToString() + ": Add Measurement Result to Calibration file");
+
+                ThreadSafeAccess.SetControlText(buttonSwitchCorrection, "Switch Off Correction");
+                ThreadSafeAccess.SetControlEnabled(buttonSwitchCorrection, true);
+            }
+            else
+            {
+                ThreadSafeAccess.SetControlText(
+                    buttonCreateCalibration, 
+                    "Step " + GaldelioGetStepNumber(SetUpSteps.CreateCalibrationFile).ToString() + ": Load and create Calibration file");
+
+                ThreadSafeAccess.SetControlText(buttonSwitchCorrection, "Correction is already switched off!");
+                ThreadSafeAccess.SetControlEnabled(buttonSwitchCorrection, false);
+            }
+        }
+
+        internal void GaldelioSetPenState(GALDELIO.Core.Client.IContracts.Enumerations.State.PenState theState)
+        {
+            if (theState == GALDELIO.Core.Client.IContracts.Enumerations.State.PenState.PenDown)
+            {
+                ThreadSafeAccess.SetControlText(buttonSetPenState, "Move Pen Up");
+            }
+            else
+            {
+                ThreadSafeAccess.SetControlText(buttonSetPenState, "Move Pen Down");
+            }
+        }
+
+        internal void GaldelioSetVacuumState(bool isOn)
+        {
+            if (isOn)
+            {
+                ThreadSafeAccess.SetControlText(buttonSwitchVacuum, "Turn Off Vac");
+            }
+            else
+            {
+                ThreadSafeAccess.SetControlText(buttonSwitchVacuum, "Turn On Vac");
+            }
+        }
+
+        #endregion
     }
 }
