@@ -25,12 +25,14 @@ namespace GALDELIO.Core.MotionIO.Enumerations
       SMCU4              = 9,
       SMCU2_DAC          = 10,
       ACS_GANTRY_SM      = 11,
+      Hermes,
+      NoDevice,
       /// <summary>
       /// The system types whose port groups the I/O port test names.
       /// </summary>
-      ProMat_S           = 12,
-      ProMat_X           = 13,
-      EssenceNet         = 14
+      ProMat_S,
+      ProMat_X,
+      EssenceNet
     }
 
     public enum VersionType
