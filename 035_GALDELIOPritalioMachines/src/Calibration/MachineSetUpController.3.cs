@@ -288,39 +288,48 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     m_Pritalio.PritalioSettings.Calibration.UseSpindleCalibrationX = false;
                     // The working area and camera choices clear their own setting and turn the
                     // motion system's correction state off.
-                    m_Pritalio.Movement.SwitchCorrection(State.SwitchState.Off);
+                    switchCorrection(State.SwitchState.Off);
                 }
                 else if (theResult.Equals(cameraMs, StringComparison.InvariantCultureIgnoreCase))
                 {
                     m_Pritalio.PritalioSettings.Calibration.UseSpindleCalibrationY = false;
-                    m_Pritalio.Movement.SwitchCorrection(State.SwitchState.Off);
+                    switchCorrection(State.SwitchState.Off);
                 }
                 else if (theResult.Equals(heightMs, StringComparison.InvariantCultureIgnoreCase))
                 {
                     // This entry turns off only the motion system's correction state. The stored
                     // HeightCorrection setting stays on.
-                    m_Pritalio.Movement.SwitchCorrection(State.SwitchState.Off);
+                    switchCorrection(State.SwitchState.Off);
                 }
                 else if (theResult.Equals(allMs, StringComparison.InvariantCultureIgnoreCase))
                 {
                     m_Pritalio.PritalioSettings.Calibration.UseSpindleCalibrationX = false;
                     m_Pritalio.PritalioSettings.Calibration.UseSpindleCalibrationY = false;
                     m_Pritalio.PritalioSettings.Calibration.UseAdjustedCorrection = false;
-                    m_Pritalio.Movement.SwitchCorrection(State.SwitchState.Off);
+                    switchCorrection(State.SwitchState.Off);
                 }
                 else if (theResult.Equals(heightCompleteMs, StringComparison.InvariantCultureIgnoreCase))
                 {
                     m_Pritalio.PritalioSettings.Calibration.UseAdjustedCorrection = false;
-                    m_Pritalio.Movement.SwitchCorrection(State.SwitchState.Off);
+                    switchCorrection(State.SwitchState.Off);
                 }
                 else if (theResult.Equals(heightMapMs, StringComparison.InvariantCultureIgnoreCase))
                 {
                     m_Pritalio.PritalioSettings.Calibration.UseAdjustedCorrection = false;
                     // Dropping only the height map clears HeightCorrection but leaves the motion
                     // system's correction state On, unlike every other branch.
-                    m_Pritalio.Movement.SwitchCorrection(State.SwitchState.On);
+                    switchCorrection(State.SwitchState.On);
                 }
             }
+        }
+        /// <summary>
+        /// Switches the correction from the calibration file on or off and hands the settings and
+        /// the correction to the machine.
+        /// </summary>
+        private Result switchCorrection(State.SwitchState theState)
+        {
+            m_Pritalio.PritalioSettings.Calibration.UseCalibrationFromFile = theState == State.SwitchState.On;
+            return SettingsManagement.SettingSynchronization.synchronizeAllSettingsToMachine(m_Pritalio, m_Pritalio.PritalioSettings, true);
         }
         #endregion other private methods
     }
