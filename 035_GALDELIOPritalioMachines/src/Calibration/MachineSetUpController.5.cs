@@ -17,6 +17,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 {
     public partial class MachineSetUpController
     {
+        /// <summary>
+        /// The last command that the machine accepted from the send-command dialog.
+        /// </summary>
+        private string m_LastSentCommand;
+
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private Result executeSendCommandToMachine()
         {
@@ -32,16 +37,16 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
                 // Offer the last successful command both as a choice and as the prefilled text, so
                 // it can be resent quickly.
-                if (string.IsNullOrEmpty(m_Pritalio.MachineInfo.CommunicationObject.LastSentCommands) == false)
+                if (string.IsNullOrEmpty(m_LastSentCommand) == false)
                 {
-                    theLastCommands.Add(m_Pritalio.MachineInfo.CommunicationObject.LastSentCommands);
+                    theLastCommands.Add(m_LastSentCommand);
                 }
 
                 aCommandDialog = new PickFromStringsDialog("Enter a command:", "Send more commands", theLastCommands.ToArray());
 
-                if (string.IsNullOrEmpty(m_Pritalio.MachineInfo.CommunicationObject.LastSentCommands) == false)
+                if (string.IsNullOrEmpty(m_LastSentCommand) == false)
                 {
-                    aCommandDialog.SelectedString = m_Pritalio.MachineInfo.CommunicationObject.LastSentCommands;
+                    aCommandDialog.SelectedString = m_LastSentCommand;
                 }
 
                 DialogResult aCommandDialogResult = aCommandDialog.ShowDialog(m_MainDialog);
@@ -69,7 +74,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     // without triggering an error reaction, so the dialog loop can go on.
                     if ((theReturn == Result.t_Timeout) || (theReturn == Result.t_CommunicationError))
                     {
-                        m_Pritalio.CheckError(ErrorAction.e_NoErrorReaction);
+                        int theErrorCode = 0;
+                        m_Pritalio.GetLastError(ref theErrorCode);
                     }
 
                     string theMessage = string.Format("Error: {0} {1} {2} {3}", Environment.NewLine, theCommand, theReturn, theResult);
@@ -79,7 +85,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     // Only commands that succeeded are remembered for prefilling.
                     if (theReturn == Result.t_OK)
                     {
-                        m_Pritalio.MachineInfo.CommunicationObject.LastSentCommands = theCommand;
+                        m_LastSentCommand = theCommand;
                     }
                 }
                 else
@@ -102,8 +108,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             if (isGlasmasterReferenceMode == true)
             {
                 setParametersForGlasMasterMode(theStep, aScenarioController);
-                aScenarioController.Parameters.CalibrationDataParameters.SpecialType = CreateCalibrationDataParameters.CalibrationSpecialType.GMReference;
-                aScenarioController.Parameters.CalibrationDataParameters.SaveReferenceData = true;
+                aScenarioController.CreateCalibrationController.Configuration.CalibrationMode = CreateCalibrationDataParameters.CalibrationSpecialType.GMReference;
+                aScenarioController.CreateCalibrationController.Configuration.StorePreviousCalibration = true;
             }
 
             // The scenario's depth is taken from the current Z position only when a position is
