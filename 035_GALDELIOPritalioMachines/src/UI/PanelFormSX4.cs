@@ -154,7 +154,18 @@ namespace GALDELIO.Pritalio.Machines.UI
             Flip_Calibration,
             Shutter,
             Motor,
-            End
+            End,
+            DisableDiode,
+            EnableDiode,
+            EnableLaser,
+            EnableLaserPowerCircuit,
+            DisableLaserGate,
+            RunLaserWarmup,
+            LaserPowerCalibration,
+            EnableLaserStationary,
+            GetLaserStatus,
+            MemoryDumpStressTest,
+            TrackCameraTemp
         }
 
         /// <summary>
