@@ -27,6 +27,9 @@ namespace GALDELIO.Core.MotionIO.Enumerations
       ACS_GANTRY_SM      = 11,
       Hermes,
       NoDevice,
+      S74,
+      S63,
+      eC70,
       /// <summary>
       /// The system types whose port groups the I/O port test names.
       /// </summary>

@@ -154,18 +154,7 @@ namespace GALDELIO.Pritalio.Machines.UI
             Flip_Calibration,
             Shutter,
             Motor,
-            End,
-            DisableDiode,
-            EnableDiode,
-            EnableLaser,
-            EnableLaserPowerCircuit,
-            DisableLaserGate,
-            RunLaserWarmup,
-            LaserPowerCalibration,
-            EnableLaserStationary,
-            GetLaserStatus,
-            MemoryDumpStressTest,
-            TrackCameraTemp
+            End
         }
 
         /// <summary>
