@@ -326,13 +326,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void SetFormSomeCorrectionActiveState(object theForm, bool isCorrectionActive)
     {
-      ((SettingUpMachineForm)theForm).GaldelioSetSomeCorrectionActiveState(isCorrectionActive);
+      ((SettingUpMachineForm)theForm).GaldelioSetCorrectionActiveState(isCorrectionActive);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void SetFormFieldCorrectionActiveState(object theForm, bool isCorrectionActive)
     {
-      ((SettingUpMachineForm)theForm).GaldelioSetFieldCorrectionActiveState(isCorrectionActive);
+      ((SettingUpMachineForm)theForm).GaldelioSetCorrectionActiveState(isCorrectionActive);
     }
 
     /// <summary>
@@ -676,7 +676,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void SetCameraView(object theCameraController, object theCameraView)
     {
-      ((CameraController)theCameraController).CameraView = (ICameraView)theCameraView;
+      ((CameraController)theCameraController).CameraDialog = (Control)theCameraView;
     }
 
     #endregion Call helpers - Camera
