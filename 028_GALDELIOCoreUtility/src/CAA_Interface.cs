@@ -25,7 +25,11 @@ namespace GALDELIO.Core.Utility
         CALDATA_NEWSON,
         BOARDMASTERPROTOCOL,
         SPINDLEX,
-        SPINDLEY
+        SPINDLEY,
+        VECTOR_DATA,
+        Correction_2D_FromCamera,
+        Correction_Spindle_X,
+        Correction_Spindle_Y
     }
 
     /// <summary>

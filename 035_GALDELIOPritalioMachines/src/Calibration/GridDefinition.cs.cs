@@ -86,6 +86,19 @@ namespace GALDELIO.Pritalio.Machines.Calibration
          m_UseAdjustOrigin = AdjustOrigin.LowerLeft;
       }
 
+      public GridDefinition( Point2D theLowerLeftPoint, int theNumberOfPointsX, int theNumberOfPointsY, double theDistanceBetweenPointsX_mm,
+                             double theDistanceBetweenPointsY_mm, Point2D theDirectionToComeFrom_mm, AdjustOrigin theUseAdjustOrigin )
+         : this()
+      {
+         theLowerLeftPoint.CopyValuesTo( ref m_LowerLeftPoint );
+         m_NumberOfPointsX = theNumberOfPointsX;
+         m_NumberOfPointsY = theNumberOfPointsY;
+         m_DistanceBetweenPointsX_mm = theDistanceBetweenPointsX_mm;
+         m_DistanceBetweenPointsY_mm = theDistanceBetweenPointsY_mm;
+         theDirectionToComeFrom_mm.CopyValuesTo( ref m_DirectionToComeFrom_mm );
+         m_UseAdjustOrigin = theUseAdjustOrigin;
+      }
+
       /// <summary>
       /// Passes the stored Point2D references to the other constructor; whether the copy shares
       /// them depends on that constructor.

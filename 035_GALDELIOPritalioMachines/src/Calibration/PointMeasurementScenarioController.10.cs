@@ -10,6 +10,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration {
 
     public partial class PointMeasurementScenarioController : SetUpStepController {
 
+        private EventHandler mo;
+
         public event EventHandler DialogClosing {
             add {
                 mo += value;
@@ -36,24 +38,24 @@ namespace GALDELIO.Pritalio.Machines.Calibration {
 
             // Without an imaging unit the search goes through the auxiliary fiducial search and
             // may report several results; otherwise the camera imaging finds at most one circle.
-            if (m_ScenarioConfiguration.Machine.Imaging is Imaging_None) {
-                ((FiducialSearch)m_ScenarioConfiguration.Machine.Aux).FindFiducials(ref fiducials);
+            if (Pritalio.Camera.SearchControllerNT is Imaging_None) {
+                Pritalio.Camera.SearchController.FindFiducials(ref fiducials);
                 for (int i = 0; i < fiducials; i++) {
                     x = y = xdev = ydev = drin = screenx = screeny = 0d;
-                    ((FiducialSearch)m_ScenarioConfiguration.Machine.Aux).GetSearchResult(i, ref x, ref y, ref xdev, ref ydev, ref drin, ref screenx, ref screeny);
+                    Pritalio.Camera.SearchController.GetSearchResult(i, ref x, ref y, ref xdev, ref ydev, ref drin, ref screenx, ref screeny);
                     message += string.Format("Isolated Circle Nr. {0} | X (stage)= {1} Y (stage)= {2} | Deviation: XDev(Cam)= {3} YDev(Cam)= {4} DStage= {5} | XScreen: {6} YScreen: {7}{8}",
                                     new object[] { i, x, y, xdev, ydev, drin, screenx, screeny, Environment.NewLine });
                 }
             } else {
-                circleType = Imaging_Base.CircleType.CircleType_Inner;
-                circlesCount = m_ScenarioConfiguration.Parameters.CircleTest.InnerCircles.Count;
+                circleType = Imaging_Base.CircleType.DIP;
+                circlesCount = (int)Pritalio.Camera.SearchController.FiducialSearchConfig.MinFiducialQuality_Percent;
                 // The camera offset grid uses the outer circles; every other mode uses the inner
                 // circles.
-                if (m_Configuration.ScenarioMode == ScenarioMode.MEASURE_CAMERA_OFFSET_GRID) {
-                    circlesCount = m_ScenarioConfiguration.Parameters.CircleTest.OuterCircles.Count;
-                    circleType = Imaging_Base.CircleType.CircleType_Outer;
+                if (m_Configuration.Mode == ScenarioMode.MEASURE_CAMERA_OFFSET_GRID) {
+                    circlesCount = (int)Pritalio.Camera.SearchController.FiducialSearchConfig.MinFiducialQuality_Percent;
+                    circleType = Imaging_Base.CircleType.Automatic;
                 }
-                ((Imaging_Base)m_ScenarioConfiguration.Machine.Imaging).FindCircle(m_ScenarioConfiguration.Machine.Aux.Camera.MaxCircles, m_ScenarioConfiguration.Machine.Aux.Camera.MinCircles, m_ScenarioConfiguration.Machine.Aux.Camera.VisibleAction, circlesCount, circleType, Imaging_Base.AlgoType.AlgoType_DefaultBlackPSCU, out circleFound, out fiducialSearchResult);
+                Pritalio.Camera.SearchControllerNT.FindCircle(Pritalio.Camera.SearchController.FiducialSearchConfig.FiducialCircleDiameter, Pritalio.Camera.SearchController.FiducialSearchConfig.MinFiducialDiameter, Pritalio.Camera.SearchController.FiducialSearchConfig.MaxFiducialDiameter, circlesCount, circleType, Imaging_Base.AlgoType.Default, out circleFound, out fiducialSearchResult);
                 // The count goes up for each camera search, whether or not a circle was found.
                 m_NumberOfMeasurements++;
 
@@ -62,21 +64,21 @@ namespace GALDELIO.Pritalio.Machines.Calibration {
                     fiducials = 1;
                     message = string.Format("Circle search ({0}):{1}", fiducials.ToString(), Environment.NewLine);
                     message += string.Format("Nr. {0} | X (stage)= {1} Y (stage)= {2} | Deviation: XDev(Cam)= {3} YDev(Cam)= {4} DStage= {5} | XScreen: {6} YScreen: {7}{8}",
-                                    new object[] { 1, fiducialSearchResult.PosX, fiducialSearchResult.PosY, fiducialSearchResult.XDev, fiducialSearchResult.YDev, fiducialSearchResult.DStage, fiducialSearchResult.XScreen, fiducialSearchResult.YScreen, Environment.NewLine });
+                                    new object[] { 1, fiducialSearchResult.PosX, fiducialSearchResult.PosY, fiducialSearchResult.Diameter, fiducialSearchResult.Angle, fiducialSearchResult.Scale, fiducialSearchResult.Score, fiducialSearchResult.Time, Environment.NewLine });
                 }
             }
 
-            m_Form.ShowMessage(m_Form, message);
+            UIHelper.ShowServiceInfo(m_Form, m_Form, message);
         }
 
         internal void SetFiducialValues() {
-            if (m_ScenarioConfiguration == null) {
+            if (Pritalio == null) {
                 return;
             }
 
-            if (m_ScenarioConfiguration.Machine != null) {
-                m_ScenarioConfiguration.Machine.Aux.ReadFiducialValues();
-                m_Form.SetFiducialValues(m_ScenarioConfiguration.Machine.Aux.Camera);
+            if (Pritalio.Camera != null) {
+                Pritalio.Camera.SearchController.SetFiducialValues();
+                m_Form.FiducialSearchConfig = Pritalio.Camera.SearchController.FiducialSearchConfig;
             }
         }
 
@@ -88,7 +90,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration {
             // Nothing is built when the start point is missing or negative, either count is zero
             // or negative, or either step is under 0.001 in size; the view is still refreshed so
             // the form shows the current state.
-            if (GridConfiguration.StartPoint == null || GridConfiguration.StartPoint.Y < 0 || GridConfiguration.StartPoint.X < 0 || GridConfiguration.NumberOfPointsInY <= 0 || GridConfiguration.NumberOfPointsInX <= 0 || Math.Abs(GridConfiguration.StepY) < 0.001 || Math.Abs(GridConfiguration.StepX) < 0.001) {
+            if (GridConfiguration.LowerLeftPoint == null || GridConfiguration.LowerLeftPoint.Y < 0 || GridConfiguration.LowerLeftPoint.X < 0 || GridConfiguration.NumberOfPointsY <= 0 || GridConfiguration.NumberOfPointsX <= 0 || Math.Abs(GridConfiguration.DistanceBetweenPointsY_mm) < 0.001 || Math.Abs(GridConfiguration.DistanceBetweenPointsX_mm) < 0.001) {
                 updateScenarioView();
                 return;
             }
@@ -97,36 +99,36 @@ namespace GALDELIO.Pritalio.Machines.Calibration {
             // any earlier points.
             m_Configuration.PointsToMeasure = new List<SinglePointToMeasure>();
             point_start = new Point2D();
-            GridConfiguration.StartPoint.CopyValuesTo(ref point_start);
+            GridConfiguration.LowerLeftPoint.CopyValuesTo(ref point_start);
 
             // Points are ordered column by column: all Y points for the first X, then the next X.
             // With a start of (10, 20), StepX 5, StepY 2 and 2 by 3 points, the order is (10,20),
             // (10,22), (10,24), (15,20), (15,22), (15,24).
-            for (int i = 0; i < GridConfiguration.NumberOfPointsInX; i++) {
+            for (int i = 0; i < GridConfiguration.NumberOfPointsY; i++) {
 
                 point_before = new Point2D();
                 point_start.CopyValuesTo(ref point_before);
 
-                for (int j = 0; j < GridConfiguration.NumberOfPointsInY; j++) {
+                for (int j = 0; j < GridConfiguration.NumberOfPointsX; j++) {
                     // Each point gets its own copy, so moving point_before afterwards does not
                     // change points already added.
                     point_current = new Point2D();
                     point_before.CopyValuesTo(ref point_current);
 
                     point = new SinglePointToMeasure();
-                    point.Point = point_current;
+                    point.PointToMeasure_mm = point_current;
 
                     // Every point gets a separate copy of the grid offset, so editing one point's
                     // offset leaves the others and the grid configuration unchanged.
                     point_offset = new Point2D();
-                    GridConfiguration.Offset.CopyValuesTo(ref point_offset);
-                    point.Offset = point_offset;
+                    GridConfiguration.DirectionToComeFrom_mm.CopyValuesTo(ref point_offset);
+                    point.PointToComeFrom_Difference_mm = point_offset;
 
                     m_Configuration.PointsToMeasure.Add(point);
 
-                    point_before.Y += GridConfiguration.StepY;
+                    point_before.X += GridConfiguration.DistanceBetweenPointsX_mm;
                 }
-                point_start.X += GridConfiguration.StepX;
+                point_start.Y += GridConfiguration.DistanceBetweenPointsY_mm;
             }
             updateScenarioView();
         }
@@ -139,43 +141,43 @@ namespace GALDELIO.Pritalio.Machines.Calibration {
         /// </warning>
         private void updateScenarioView() {
             if (m_Form != null) {
-                m_Form.ShowScenario(m_Configuration);
+                m_Form.ScenarioConfiguration = m_Configuration;
 
                 if (GridConfiguration != null) {
-                    m_Form.ShowGridConfiguration(GridConfiguration);
+                    m_Form.GridConfiguration = GridConfiguration;
                 }
 
-                m_Form.EnableGridEditing(isMeasuringScenario());
+                m_Form.FiducialSearchTabVisible = isMeasuringScenario();
                 // The start button is enabled only before any step has started or at the create
                 // calibration file step; the spindle branch below may override this.
-                m_Form.EnableStartButton(m_CurrentStartedStep == SetUpSteps.CreateCalibrationFile || m_CurrentStartedStep == SetUpSteps.Unknown);
-                m_Form.EnableCreateCalibrationButton(m_CurrentStartedStep == SetUpSteps.CreateCalibrationFile && m_Mode == SetUpControllerMode.Standard);
+                m_Form.CreateCalibrationDataVisible = (m_CurrentStartedStep == SetUpSteps.CreateCalibrationFile || m_CurrentStartedStep == SetUpSteps.Unknown);
+                m_Form.SimpleCreateView = (m_CurrentStartedStep == SetUpSteps.CreateCalibrationFile && m_Mode == SetUpControllerMode.Simple);
                 // The circle test button is disabled only while a drilling or milling circle test
                 // runs in Standard mode.
-                m_Form.EnableCircleTestButton(!(m_Mode == SetUpControllerMode.Standard && (m_CurrentStartedStep == SetUpSteps.ExecuteCircleTestDrilling || m_CurrentStartedStep == SetUpSteps.ExecuteCircleTestMilling)));
+                m_Form.ConfigVisible = (!(m_Mode == SetUpControllerMode.Simple && (m_CurrentStartedStep == SetUpSteps.ExecuteCircleTestDrilling || m_CurrentStartedStep == SetUpSteps.ExecuteCircleTestMilling)));
 
                 // During spindle calibration the start button follows the mode, replacing the
                 // value set above, and the second tab page is made visible.
                 if (m_CurrentStartedStep == SetUpSteps.SpindleCalibX || m_CurrentStartedStep == SetUpSteps.SpindleCalibY) {
-                    m_Form.SetMode(m_Mode);
-                    m_Form.EnableStartButton(m_Mode == SetUpControllerMode.Advanced);
-                    m_Configuration.Wizard.SetPageVisibility("STR_TABPAGE_2", true);
+                    m_Form.Mode = m_Mode;
+                    m_Form.CreateCalibrationDataVisible = (m_Mode == SetUpControllerMode.Advanced);
+                    m_Form.FiducialSearchTabVisible = true;
                 }
 
                 // The circle test check always keeps Next disabled and skips the drilling mode
                 // check below.
-                if (m_Configuration.ScenarioMode == ScenarioMode.CIRCLETEST_CHECK) {
-                    m_Form.EnableNextButton(false);
+                if (m_Configuration.Mode == ScenarioMode.CIRCLETEST_CHECK) {
+                    m_Form.SetScenarioReadOnlyState(false);
                     return;
                 }
-                if (m_Configuration.ScenarioMode == ScenarioMode.DRILL_HOLES_FOR_POSITION_CHECK
-                    || m_Configuration.ScenarioMode == ScenarioMode.DRILL_HOLES_FOR_CIRCLE_TEST
-                    || m_Configuration.ScenarioMode == ScenarioMode.DRILL_HOLES_FOR_LASER_OFFSET_GRID
-                    || m_Configuration.ScenarioMode == ScenarioMode.MILL_CIRCLES_FOR_CIRCLETEST
-                    || m_Configuration.ScenarioMode == ScenarioMode.DRILL_HOLES_FOR_CAMERA_OFFSET_GRID) {
+                if (m_Configuration.Mode == ScenarioMode.DRILL_HOLES_FOR_POSITION_CHECK
+                    || m_Configuration.Mode == ScenarioMode.DRILL_HOLES_FOR_CIRCLE_TEST
+                    || m_Configuration.Mode == ScenarioMode.DRILL_HOLES_FOR_LASER_OFFSET_GRID
+                    || m_Configuration.Mode == ScenarioMode.MILL_CIRCLES_FOR_CIRCLETEST
+                    || m_Configuration.Mode == ScenarioMode.DRILL_HOLES_FOR_CAMERA_OFFSET_GRID) {
                     // In the drilling and milling modes, Next is enabled only outside Advanced
                     // mode.
-                    m_Form.EnableNextButton(!(m_Mode == SetUpControllerMode.Advanced));
+                    m_Form.SetScenarioReadOnlyState(!(m_Mode == SetUpControllerMode.Advanced));
                 }
             }
         }
@@ -183,13 +185,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration {
         internal void SetCurrentPositionAsGridStart() {
             // The form is refreshed only when a start point has actually been taken from the
             // device position.
-            if (GridConfiguration == null || m_ScenarioConfiguration.Device.CurrentPosition == null) {
+            if (GridConfiguration == null || Pritalio.Movement.CurrentPosition_mm == null) {
                 return;
             }
-            GridConfiguration.StartPoint.Y = m_ScenarioConfiguration.Device.CurrentPosition.Y;
-            GridConfiguration.StartPoint.X = m_ScenarioConfiguration.Device.CurrentPosition.X;
+            GridConfiguration.LowerLeftPoint.Y = Pritalio.Movement.CurrentPosition_mm.Y;
+            GridConfiguration.LowerLeftPoint.X = Pritalio.Movement.CurrentPosition_mm.X;
             if (m_Form != null) {
-                m_Form.ShowGridConfiguration(GridConfiguration);
+                m_Form.GridConfiguration = GridConfiguration;
             }
         }
 
@@ -231,7 +233,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration {
                 return;
             }
 
-            CreateCalibrationController.RefreshPage(m_Form);
+            CreateCalibrationController.Refresh(m_Form);
         }
     }
 }

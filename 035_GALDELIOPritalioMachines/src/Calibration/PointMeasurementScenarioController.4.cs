@@ -23,6 +23,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         public PointMeasurementScenarioController(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio)
             : base(thePritalio)
         {
+            m_Configuration = new PointMeasurementScenario();
+            m_CreateCalibrationController = new CreateCalibrationDataController(thePritalio, this);
         }
 
         #region private methods
@@ -42,7 +44,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // Grid mode rebuilds the points from the grid; otherwise each point's old results are
             // cleared so earlier measurements do not mix into this run.
-            if (m_Configuration.MovementMode == MovementMode.USE_GRID_DEFINITION)
+            if (m_Configuration.ModeOfMovement == MovementMode.USE_GRID_DEFINITION)
             {
                 CreateScenarioFromGrid();
             }
@@ -66,9 +68,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 // A configured measuring height of at least 0.001 takes priority; smaller values
                 // count as unset and the height is derived from the material or focus instead.
-                if (m_Configuration.MeasuringHeight >= 0.001)
+                if (m_Configuration.ZDepth_mm >= 0.001)
                 {
-                    Pritalio.ZAxis.MoveTo(m_Configuration.MeasuringHeight);
+                    Pritalio.ZAxis.MoveAbsZ(m_Configuration.ZDepth_mm);
                 }
                 else if ((m_Configuration.Mode == ScenarioMode.CIRCLETEST_CHECK) ||
                          (m_Configuration.Mode == ScenarioMode.STENCIL_BOARD_MEASUREMENT) ||
@@ -76,14 +78,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 {
                     // With no usable material thickness the surface height is unknown, so the
                     // focus distance is measured from the points themselves.
-                    if (Pritalio.Configuration.Material.Thickness <= 0.001)
+                    if (Pritalio.PritalioSettings.CameraFocusDistanceToSurface_mm <= 0.001)
                     {
                         if (m_Configuration.Mode == ScenarioMode.CIRCLETEST_CHECK)
                         {
                             // Circle test focusing starts from the first point only, so
                             // PointsToMeasure must not be empty here.
-                            Point2D manStartingPoint = (Point2D)m_Configuration.PointsToMeasure[0].Position;
-                            if (Pritalio.Camera.Focus.InitMovement(manStartingPoint) == Result.E_IP_NO_FOCUS)
+                            Point2D manStartingPoint = (Point2D)m_Configuration.PointsToMeasure[0].PointToMeasure_mm;
+                            if (Pritalio.Camera.FocusController.MeasureCurrentFocusDistanceToSurface_mm(new List<Point2D> { manStartingPoint }, manStartingPoint) == Result.E_IP_NO_FOCUS)
                             {
                                 return Result.E_IP_NO_FOCUS;
                             }
@@ -94,30 +96,30 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                             // to the bounding box of all points; a single point gives a zero-size
                             // box.
                             Rect2D tRect2D = new Rect2D(
-                                m_Configuration.PointsToMeasure[0].Position.X,
-                                m_Configuration.PointsToMeasure[0].Position.X,
-                                m_Configuration.PointsToMeasure[0].Position.Y,
-                                m_Configuration.PointsToMeasure[0].Position.Y);
+                                m_Configuration.PointsToMeasure[0].PointToMeasure_mm.X,
+                                m_Configuration.PointsToMeasure[0].PointToMeasure_mm.X,
+                                m_Configuration.PointsToMeasure[0].PointToMeasure_mm.Y,
+                                m_Configuration.PointsToMeasure[0].PointToMeasure_mm.Y);
 
                             foreach (SinglePointToMeasure point in m_Configuration.PointsToMeasure)
                             {
-                                tRect2D.Left = Math.Min(tRect2D.Left, point.Position.X);
-                                tRect2D.Bottom = Math.Min(tRect2D.Bottom, point.Position.Y);
-                                tRect2D.Right = Math.Max(tRect2D.Right, point.Position.X);
-                                tRect2D.Top = Math.Max(tRect2D.Top, point.Position.Y);
+                                tRect2D.XMin = Math.Min(tRect2D.XMin, point.PointToMeasure_mm.X);
+                                tRect2D.YMin = Math.Min(tRect2D.YMin, point.PointToMeasure_mm.Y);
+                                tRect2D.XMax = Math.Max(tRect2D.XMax, point.PointToMeasure_mm.X);
+                                tRect2D.YMax = Math.Max(tRect2D.YMax, point.PointToMeasure_mm.Y);
                             }
 
                             // The four corners and the centre of the bounding box are sampled,
                             // e.g. points (10,20) and (50,60) give (10,20), (50,20), (50,60),
                             // (10,60) and (30,40).
                             List<Point2D> mp = new List<Point2D>();
-                            mp.Add(new Point2D(tRect2D.Left, tRect2D.Bottom));
-                            mp.Add(new Point2D(tRect2D.Right, tRect2D.Bottom));
-                            mp.Add(new Point2D(tRect2D.Right, tRect2D.Top));
-                            mp.Add(new Point2D(tRect2D.Left, tRect2D.Top));
+                            mp.Add(new Point2D(tRect2D.XMin, tRect2D.YMin));
+                            mp.Add(new Point2D(tRect2D.XMax, tRect2D.YMin));
+                            mp.Add(new Point2D(tRect2D.XMax, tRect2D.YMax));
+                            mp.Add(new Point2D(tRect2D.XMin, tRect2D.YMax));
                             mp.Add(new Point2D(tRect2D.Center.X, tRect2D.Center.Y));
 
-                            if (((GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera.Focus)Pritalio.Camera.Focus).MeasureCurrentFocusDistanceToSurface_mm(mp, null) == Result.E_IP_NO_FOCUS)
+                            if (((GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera.Focus)Pritalio.Camera.FocusController).MeasureCurrentFocusDistanceToSurface_mm(mp, null) == Result.E_IP_NO_FOCUS)
                             {
                                 return Result.E_IP_NO_FOCUS;
                             }
@@ -127,34 +129,34 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     // Preset to the failure value so that, when there is no material thickness,
                     // autofocus runs below as the fallback.
                     GALDELIO.Core.Client.IContracts.Enumerations.Result resPositionNotValid = Result.E_WRONG_POSITION;
-                    if (Pritalio.Configuration.Material.Thickness > 0.001)
+                    if (Pritalio.PritalioSettings.CameraFocusDistanceToSurface_mm > 0.001)
                     {
                         // The board surface lies the material thickness off the table surface,
                         // e.g. table 30.0 and thickness 1.6 give 28.4.
-                        double surfaceHeight = Pritalio.Configuration.TableSurfaceHeight - Pritalio.Configuration.Material.Thickness;
-                        resPositionNotValid = Pritalio.ZAxis.MoveTo(surfaceHeight);
+                        double surfaceHeight = Pritalio.PritalioSettings.SurfaceHeight_mm - Pritalio.PritalioSettings.CameraFocusDistanceToSurface_mm;
+                        resPositionNotValid = Pritalio.ZAxis.MoveAbsZ(surfaceHeight);
                     }
                     // Autofocus runs when the surface height could not be reached or was never
                     // computed.
                     if (resPositionNotValid == Result.E_WRONG_POSITION)
                     {
-                        Pritalio.Camera.Focus.AutoFocus();
+                        Pritalio.Camera.FocusController.AutoFocus();
                     }
                 }
                 else
                 {
                     // Other measuring modes have no way to find the height without a configured
                     // measuring height, so the run stops as a configuration error.
-                    m_Form.ShowMessage(m_Form, LocalizableStrings.NO_BOARD_OUTLINE_MESSAGE);
+                    UIHelper.ShowServiceInfo(m_Form, m_Form, Properties.Resources.NO_BOARD_OUTLINE_MESSAGE);
                     return Result.E_MACHINE_CONFIGURATION_INCONSISTENT;
                 }
             }
 
-            if ((m_Configuration.Mode == ScenarioMode.MILL_CIRCLES_FOR_CIRCLETEST) && m_Configuration.AlignToHoles)
+            if ((m_Configuration.Mode == ScenarioMode.MILL_CIRCLES_FOR_CIRCLETEST) && m_Configuration.UseAlignmentForCircleTest)
             {
                 alignmentRequired = true;
             }
-            else if ((m_Configuration.Mode == ScenarioMode.CIRCLETEST_CHECK) && m_Configuration.AlignToHoles)
+            else if ((m_Configuration.Mode == ScenarioMode.CIRCLETEST_CHECK) && m_Configuration.UseAlignmentForCircleTest)
             {
                 // A transformation kept from an earlier run is reused for the circle test check;
                 // alignment runs only when none exists.
@@ -180,9 +182,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // The exhaust is started before aligning only if alignment will actually run and the
             // machine is configured to use it.
-            if (alignmentRequired && Pritalio.Configuration.UseExhaust)
+            if (alignmentRequired && Pritalio.PritalioSettings.IsVacuumTableMounted)
             {
-                Pritalio.ExhaustDevice.StartExhaustDeviceForAction(GALDELIO.Core.Client.IContracts.Enumerations.State.ExhaustState.ExhaustMonitored);
+                Pritalio.VacuumCleaner.SetVacuumStatus(GALDELIO.Core.Client.IContracts.Enumerations.State.ExhaustState.ON);
             }
 
             // Repeats while the user chooses Retry after a failed alignment. Abort returns the
@@ -197,9 +199,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 GALDELIO.Core.Client.IContracts.Enumerations.Result alignResult = alignCirclesToHoles();
                 if (alignResult != Result.E_SUCCESS)
                 {
-                    string sCaption = LocalizableStrings.OUTPUT_HINT_EJECT_TOOLBOX_TITLE;
-                    string sText = LocalizableStrings.ERR_CANT_START_TOOLBOX_PROCESSING;
-                    DialogResult dr = m_Form.ShowMessage(m_Form, sText, sCaption, MessageBoxButtons.AbortRetryIgnore, MessageBoxIcon.Error);
+                    string sCaption = Properties.Resources.OUTPUT_HINT_EJECT_TOOLBOX_TITLE;
+                    string sText = Properties.Resources.ERR_CANT_START_TOOLBOX_PROCESSING;
+                    DialogResult dr = UIHelper.ShowServiceMessageBox(m_Form, m_Form, sText, sCaption, MessageBoxButtons.AbortRetryIgnore, MessageBoxIcon.Error);
                     switch (dr)
                     {
                         case DialogResult.Abort:
@@ -226,7 +228,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 // Only for milling circles while the project holds drill tools; any answer except
                 // OK cancels the run.
-                DialogResult drConfirm = m_Form.ShowMessage(m_Form, LocalizableStrings.SCANNER_IRRELEVANT, LocalizableStrings.SCANNER_IRRELEVANT_TITLE, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning);
+                DialogResult drConfirm = UIHelper.ShowServiceMessageBox(m_Form, m_Form, Properties.Resources.SCANNER_IRRELEVANT, Properties.Resources.SCANNER_IRRELEVANT_TITLE, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning);
                 if (drConfirm != DialogResult.OK)
                 {
                     return Result.E_USER_CANCELED;
@@ -235,7 +237,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // A travel speed of 10000 or more ends preparation with success, leaving speed,
             // scanner, exhaust and vacuum as they are.
-            if (Pritalio.MotionControl.TravelSpeed >= 10000.0)
+            if (Pritalio.SpindleMotor.ExpectedMotorRotation >= 10000.0)
             {
                 return Result.E_SUCCESS;
             }
@@ -244,11 +246,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // preparation continues.
             try
             {
-                if (!Pritalio.Configuration.WorkingArea.Contains(Pritalio.XYTable.Position))
+                if (!Pritalio.PritalioSettings.WorkingArea_mm.IsInside(Pritalio.Movement.CurrentPosition_mm))
                 {
                     // Z goes to 0.0 before the XY move so the table travels with the head raised.
-                    Pritalio.ZAxis.MoveTo(0.0);
-                    Pritalio.XYTable.MoveTo(Pritalio.Configuration.WorkingArea.Center);
+                    Pritalio.ZAxis.MoveAbsZ(0.0);
+                    Pritalio.Movement.MoveAbs(Pritalio.PritalioSettings.WorkingArea_mm.Center);
                 }
             }
             catch (Exception)
@@ -262,13 +264,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 // A measuring speed of zero or less counts as unset; the drill modes then fall
                 // back to the default speed, other modes to the positioning speed.
-                if (Pritalio.Configuration.MeasuringSpeed > 0L)
+                if (Pritalio.PritalioSettings.DefaultRotationForCurrentTool_rpm > 0L)
                 {
-                    retVal = Pritalio.MotionControl.SetTravelSpeed(Pritalio.Configuration.MeasuringSpeed);
+                    retVal = Pritalio.SpindleMotor.SetRotation(Pritalio.PritalioSettings.DefaultRotationForCurrentTool_rpm);
                 }
                 else
                 {
-                    retVal = Pritalio.MotionControl.SetTravelSpeed(Pritalio.Configuration.DefaultSpeed);
+                    retVal = Pritalio.SpindleMotor.SetRotation(Pritalio.PritalioSettings.DefaultMotorRotationDrill_rpm);
                 }
             }
             else if (Pritalio.Document.Project.MillData.Entries.HasContent)
@@ -295,34 +297,34 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             }
             else
             {
-                if (Pritalio.Configuration.MeasuringSpeed > 0L)
+                if (Pritalio.PritalioSettings.DefaultRotationForCurrentTool_rpm > 0L)
                 {
-                    retVal = Pritalio.MotionControl.SetTravelSpeed(Pritalio.Configuration.MeasuringSpeed);
+                    retVal = Pritalio.SpindleMotor.SetRotation(Pritalio.PritalioSettings.DefaultRotationForCurrentTool_rpm);
                 }
                 else
                 {
-                    retVal = Pritalio.MotionControl.SetTravelSpeed(Pritalio.Configuration.PositioningSpeed);
+                    retVal = Pritalio.SpindleMotor.SetRotation(Pritalio.PritalioSettings.DefaultMotorRotationMill_rpm);
                 }
             }
 
             if (retVal != Result.E_SUCCESS)
                 return retVal;
 
-            Pritalio.ExhaustDevice.StartExhaustDeviceForAction(GALDELIO.Core.Client.IContracts.Enumerations.State.ExhaustState.ExhaustMonitored);
+            Pritalio.VacuumCleaner.SetVacuumStatus(GALDELIO.Core.Client.IContracts.Enumerations.State.ExhaustState.ON);
 
-            GALDELIO.Core.Client.IContracts.Enumerations.Result switchResult = Pritalio.Vacuum.Switch(GALDELIO.Core.Client.IContracts.Enumerations.State.SwitchState.On);
+            GALDELIO.Core.Client.IContracts.Enumerations.Result switchResult = Pritalio.VacuumCleaner.SetVacuumStatus(GALDELIO.Core.Client.IContracts.Enumerations.State.ExhaustState.ON);
             // E_UNDEFINED from the vacuum switch is accepted alongside success; any other result
             // aborts with an exhaust error.
             if ((switchResult != Result.E_SUCCESS) && (switchResult != Result.E_UNDEFINED))
             {
-                m_Form.ShowMessage(m_Form, LocalizableStrings.EXHAUST_NOT_RUNNING_START_WITHOUT_MONITORING);
+                UIHelper.ShowServiceInfo(m_Form, m_Form, Properties.Resources.EXHAUST_NOT_RUNNING_START_WITHOUT_MONITORING);
                 return Result.E_EXHAUST_ERROR;
             }
 
             // S103 machines skip vacuum monitoring; all others switch it on.
             if (this.Pritalio.MachineType != PritalioTypes.S103)
             {
-                Pritalio.Vacuum.SwitchMonitoring(GALDELIO.Core.Client.IContracts.Enumerations.State.SwitchState.On);
+                Pritalio.VacuumCleaner.SwitchOn();
             }
 
             return Result.E_SUCCESS;

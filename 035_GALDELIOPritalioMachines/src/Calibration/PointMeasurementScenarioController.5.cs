@@ -32,27 +32,27 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // Cleared first so an early return never leaves a transformation from an earlier run.
             m_TransformationForAlignment = null;
 
-            if ((dk.Camera != null) && (dk.Camera.FiducialFinder.SearchConfiguration == null))
+            if ((Pritalio.Camera != null) && (Pritalio.Camera.SearchController.FiducialSearchConfig == null))
             {
-                dk.Camera.FiducialFinder.SearchConfiguration = new FiducialSearchConfiguration();
+                Pritalio.Camera.SearchController.FiducialSearchConfig = new FiducialSearchConfiguration();
             }
 
             // The finder accepts fiducials from 70 % to 130 % of the nominal size.
-            dk.Camera.FiducialFinder.SearchConfiguration.ScaleFactor = 1.0;
-            dk.Camera.FiducialFinder.SearchConfiguration.MinimumScaleFactor = 0.7;
-            dk.Camera.FiducialFinder.SearchConfiguration.MaximumScaleFactor = 1.3;
-            dk.Camera.FiducialFinder.ResetSearchArea();
-            dk.Camera.FiducialFinder.SearchConfiguration.SearchArea = new Rect2D(-1, -1, -1.1, -1.1);
-            dk.Camera.Illumination.Reset();
+            Pritalio.Camera.SearchController.FiducialSearchConfig.FiducialCircleDiameter = 1.0;
+            Pritalio.Camera.SearchController.FiducialSearchConfig.MinFiducialDiameter = 0.7;
+            Pritalio.Camera.SearchController.FiducialSearchConfig.MaxFiducialDiameter = 1.3;
+            Pritalio.Camera.SearchController.SetFiducialValues();
+            Pritalio.Camera.SearchController.FiducialSearchConfig.SearchROI = new Rect2D(-1, -1, -1.1, -1.1);
+            Pritalio.CameraLight.ChangeCameraLight(Pritalio.PritalioSettings.Camera.LastUsedLightValue_Percent);
 
             // A new alignment is created on every call, so mirroring is only set for circle test
             // check.
-            var alignScenario = new AlignmentWithSpiralSearch(dk, new SpiralSearchParameters(10, false, 0.1, 0.05, true));
+            var alignScenario = new AlignmentWithSpiralSearch(Pritalio, new SpiralSearchParameters(10, false, 0.1, 0.05, true));
             var pointsToAlign = new List<Point2D>();
 
-            if (m_Configuration.ScenarioMode == ScenarioMode.CIRCLETEST_CHECK)
+            if (m_Configuration.Mode == ScenarioMode.CIRCLETEST_CHECK)
             {
-                alignScenario.Parameters.MirrorForMilling = true;
+                alignScenario.SpiralSearchParams.AskForAcceptance = true;
             }
 
             // With fewer than four grid points no alignment is done and the transformation stays
@@ -73,7 +73,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             pointsToAlign.Add(lowerLeftCornerPosition);
 
             // Circle test check only uses the lower left and upper right corners.
-            if (m_Configuration.ScenarioMode != ScenarioMode.CIRCLETEST_CHECK)
+            if (m_Configuration.Mode != ScenarioMode.CIRCLETEST_CHECK)
             {
                 Point2D lowerRightCornerPosition;
                 result = getClosestPosition(CornerPoints.LowerRight, out lowerRightCornerPosition);
@@ -108,19 +108,19 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // The pilot hole operation is removed while aligning and added back afterwards; a
             // failed re-add is reported as a user abort.
-            if (m_Configuration.ScenarioMode == ScenarioMode.CIRCLETEST_CHECK)
+            if (m_Configuration.Mode == ScenarioMode.CIRCLETEST_CHECK)
             {
-                dk.ActiveOperations.Remove(ActiveOperation.AlignCirclesToPilotHoles);
+                Pritalio.ActiveOperations.Remove(ActiveOperation.AlignCirclesToPilotHoles);
             }
 
             // The active head is remembered so it can be restored after the camera has been used.
-            HeadTypes usedHead = dk.CPRO.ActiveHead;
-            dk.CPRO.ChangeHead(HeadTypes.Camera, false);
+            HeadTypes usedHead = Pritalio.Head.ActiveHead;
+            Pritalio.Head.SetActiveHead(HeadTypes.Camera, false);
 
             // Set the probe axis to a safe height before the holes are brought under the camera
-            if (dk.ProbeAxis.IsAvailable)
+            if (Pritalio.ZAxis.IsFullAxis)
             {
-                dk.ProbeAxis.SafeHeight = 0;
+                Pritalio.ZAxis.MoveAbsZ(0);
             }
 
             // Four points use the four-corner alignment; in circle test check mode only the two
@@ -130,7 +130,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 // The lower left corner is added first, then lower right, upper left and upper
                 // right, in the order the points are handed over here.
-                result = alignScenario.Calculate4PointAlignment(pointsToAlign, ref m_TransformationForAlignment);
+                result = alignScenario.Calculate4PointAlignment(pointsToAlign, out m_TransformationForAlignment);
             }
             else
             {
@@ -139,14 +139,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 foreach (Point2D thePoint in pointsToAlign)
                     candidateHoleFiducials.Add(new FiducialDescription(new Point2D(thePoint.X, thePoint.Y), 1.0));
 
-                result = alignScenario.CalculateTranslateScaleRotateAlignment(candidateHoleFiducials, ref m_TransformationForAlignment);
+                result = alignScenario.CalculateTranslateScaleRotateAlignment(candidateHoleFiducials, null, out m_TransformationForAlignment);
             }
 
-            dk.CPRO.ChangeHead(usedHead, false);
+            Pritalio.Head.SetActiveHead(usedHead, false);
 
             // The head is restored before this check, so an abort still leaves the original head
             // active.
-            if ((m_Configuration.ScenarioMode == ScenarioMode.CIRCLETEST_CHECK) && !dk.ActiveOperations.Add(ActiveOperation.AlignCirclesToPilotHoles))
+            if ((m_Configuration.Mode == ScenarioMode.CIRCLETEST_CHECK) && !Pritalio.ActiveOperations.Add(ActiveOperation.AlignCirclesToPilotHoles))
             {
                 return Result.UserAbort;
             }
@@ -171,12 +171,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             switch (theCornerPoint)
             {
                 case CornerPoints.UpperRight:
-                    indexX = m_Configuration.GridDimension.Columns - 1;
-                    indexY = m_Configuration.GridDimension.Rows - 1;
+                    indexX = m_Configuration.GridConfiguration.NumberOfPointsX - 1;
+                    indexY = m_Configuration.GridConfiguration.NumberOfPointsY - 1;
                     break;
 
                 case CornerPoints.UpperLeft:
-                    indexY = m_Configuration.GridDimension.Rows - 1;
+                    indexY = m_Configuration.GridConfiguration.NumberOfPointsY - 1;
                     break;
 
                 case CornerPoints.LowerLeft:
@@ -184,7 +184,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     break;
 
                 case CornerPoints.LowerRight:
-                    indexX = m_Configuration.GridDimension.Columns - 1;
+                    indexX = m_Configuration.GridConfiguration.NumberOfPointsX - 1;
                     break;
             }
 
@@ -200,7 +200,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
                 // Points are stored row by row: for a 5 x 3 grid the upper right corner (column 4,
                 // row 2) is 2 * 5 + 4 = 14.
-                int lookupIndex = indexY * m_Configuration.GridDimension.Columns + indexX;
+                int lookupIndex = indexY * m_Configuration.GridConfiguration.NumberOfPointsX + indexX;
 
                 // Stepping inward past the grid edge gives an index outside the list, which ends
                 // the search with Result.OutOfRange.
@@ -218,30 +218,30 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     return Result.Error;
                 }
 
-                Point2D cameraPosition = dk.Camera.ToCameraPosition(thePoint);
-                bool checkWorkingArea = !dk.MachineTable.IgnoreWorkingArea && !dk.MachineTable.Limits.IsDisabled;
+                Point2D cameraPosition = Pritalio.Camera.MachineToCameraCoordinate(thePoint);
+                bool checkWorkingArea = !Pritalio.PritalioSettings.IsVacuumTableMounted && !Pritalio.PritalioSettings.Material.IsMKHPPlateMounted;
                 // When the point is mirrored for milling and the machine has no mirroring axis,
                 // the grid runs the other way relative to the table, so each inward step is
                 // reversed.
-                bool invertDirection = (dk.MirroringAxis == MirroringAxisType.None) && DoCircleTestMirrorForMilling;
+                bool invertDirection = (Pritalio.MirroringAxis == MirroringAxisType.XAxis) && DoCircleTestMirrorForMilling;
 
                 // Only one axis is corrected per attempt; the point is taken once its camera
                 // position lies inside every edge of the working area or the check is switched
                 // off.
-                if (checkWorkingArea && (cameraPosition.X < dk.MachineTable.WorkingArea.Left))
+                if (checkWorkingArea && (cameraPosition.X < Pritalio.PritalioSettings.WorkingArea_mm.XMin))
                 {
                     indexX += invertDirection ? 1 : -1;
                 }
-                else if (checkWorkingArea && (cameraPosition.X > dk.MachineTable.WorkingArea.Right))
+                else if (checkWorkingArea && (cameraPosition.X > Pritalio.PritalioSettings.WorkingArea_mm.XMax))
                 {
                     indexX += invertDirection ? -1 : 1;
                 }
-                else if (checkWorkingArea && (cameraPosition.Y > dk.MachineTable.WorkingArea.Top))
+                else if (checkWorkingArea && (cameraPosition.Y > Pritalio.PritalioSettings.WorkingArea_mm.YMax))
                 {
                     // Top is treated as the larger Y bound, so a point above it steps down a row.
                     indexY += invertDirection ? 1 : -1;
                 }
-                else if (checkWorkingArea && (cameraPosition.Y < dk.MachineTable.WorkingArea.Bottom))
+                else if (checkWorkingArea && (cameraPosition.Y < Pritalio.PritalioSettings.WorkingArea_mm.YMin))
                 {
                     indexY += invertDirection ? -1 : 1;
                 }
@@ -267,22 +267,22 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         {
             try
             {
-                string fileName = MachineResources.CircleBasedMeasurements_FileName;
-                string measurementType = MachineResources.CalibrationText;
+                string fileName = Resources.CircleBasedMeasurements_FileName;
+                string measurementType = Resources.CalibrationText;
 
-                if (m_Configuration.ScenarioMode == ScenarioMode.SpindleX)
+                if (m_Configuration.Mode == ScenarioMode.SpindleX)
                 {
-                    fileName = MachineResources.TestMeasure_XSpindleFileName;
-                    measurementType = MachineResources.SpindleXMeasurementsFolder;
+                    fileName = Resources.TestMeasure_XSpindleFileName;
+                    measurementType = Resources.SpindleXMeasurementsFolder;
                 }
-                else if (m_Configuration.ScenarioMode == ScenarioMode.SpindleY)
+                else if (m_Configuration.Mode == ScenarioMode.SpindleY)
                 {
-                    fileName = MachineResources.TestMeasure_YSpindleFileName;
-                    measurementType = MachineResources.SpindleYMeasurementsFolder;
+                    fileName = Resources.TestMeasure_YSpindleFileName;
+                    measurementType = Resources.SpindleYMeasurementsFolder;
                 }
-                else if (m_Configuration.ScenarioMode == ScenarioMode.MEASURE_CAMERA_OFFSET_GRID)
+                else if (m_Configuration.Mode == ScenarioMode.MEASURE_CAMERA_OFFSET_GRID)
                 {
-                    measurementType = MachineResources.CameraOffsetMeasurementsFolder;
+                    measurementType = Resources.CameraOffsetMeasurementsFolder;
                 }
 
                 // A file name or path that is already set is kept; only empty values get the
@@ -293,21 +293,21 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 }
 
                 // The default folder gets the machine path information added before it is stored.
-                if (string.IsNullOrEmpty(m_Configuration.FilePath))
+                if (string.IsNullOrEmpty(m_Configuration.DirectoryToSaveFile))
                 {
-                    var theLogFilePath = MachineResources.MeasurementsFolder;
-                    dk.AddPathInformation(ref theLogFilePath);
-                    m_Configuration.FilePath = theLogFilePath;
+                    var theLogFilePath = Resources.MeasurementsFolder;
+                    Pritalio.AddPathInformation(ref theLogFilePath);
+                    m_Configuration.DirectoryToSaveFile = theLogFilePath;
                 }
 
-                if (!Directory.Exists(m_Configuration.FilePath))
+                if (!Directory.Exists(m_Configuration.DirectoryToSaveFile))
                 {
-                    Directory.CreateDirectory(m_Configuration.FilePath);
+                    Directory.CreateDirectory(m_Configuration.DirectoryToSaveFile);
                 }
 
                 // Trailing white space and backslashes are removed from the folder so the format
                 // string can add its own separator.
-                m_Configuration.LogFilePath = string.Format(MachineResources.LogFileNameFormat, m_Configuration.FilePath.TrimEnd(null).TrimEnd(new char[] { '\\' }), m_Configuration.FileName, DateTime.Now.ToString(MachineResources.LogFileDateFormat), measurementType);
+                m_Configuration.FileToSaveToWhenDone = string.Format(Resources.LogFileNameFormat, m_Configuration.DirectoryToSaveFile.TrimEnd(null).TrimEnd(new char[] { '\\' }), m_Configuration.FileName, DateTime.Now.ToString(Resources.LogFileDateFormat), measurementType);
             }
             catch (Exception ex)
             {

@@ -25,7 +25,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // Configuration may be null here, in which case the run is treated as not being a
             // circle-test check.
-            if (m_Configuration != null && m_Configuration.ScenarioMode == ScenarioMode.CIRCLETEST_CHECK)
+            if (m_Configuration != null && m_Configuration.Mode == ScenarioMode.CIRCLETEST_CHECK)
             {
                 m_DataCenterErrorMill = new CAAManagerData();
                 m_DataCenterErrorDrill = new CAAManagerData();
@@ -43,9 +43,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
         private void doOperationsForEndOfRound()
         {
-            if (!string.IsNullOrEmpty(m_Configuration.CsvFilePath) && m_Configuration.SaveDataAfterEachRound && isMeasuringScenario())
+            if (!string.IsNullOrEmpty(m_Configuration.FileToSaveToWhenDone) && m_Configuration.SaveDataAfterEachRound && isMeasuringScenario())
             {
-                string text = m_Configuration.CsvFilePath;
+                string text = m_Configuration.FileToSaveToWhenDone;
                 int num = text.LastIndexOf('.');
                 // Treat a dot as an extension only if it comes after the last path separator, so a
                 // dot in a folder name does not get the round number inserted into the directory
@@ -65,7 +65,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 SaveData(text, true);
                 // Record the file just written so later steps can find the newest per-round
                 // output.
-                m_Configuration.LastCsvFilePath = text;
+                m_Configuration.LastStoredData = text;
             }
 
             // Referencing runs after saving, so the round's data is already on disk even if the
@@ -74,12 +74,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // The four vector data sets are only allocated in circle-test check mode; in any other
             // mode they are null and must not be saved.
-            if (m_Configuration.ScenarioMode != ScenarioMode.CIRCLETEST_CHECK)
+            if (m_Configuration.Mode != ScenarioMode.CIRCLETEST_CHECK)
             {
                 return;
             }
 
-            string path = m_Configuration.CsvFilePath;
+            string path = m_Configuration.FileToSaveToWhenDone;
             if (string.IsNullOrEmpty(path))
             {
                 // Circle-test data is always written, so fall back to a built-in path when none is
@@ -112,7 +112,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             m_DataCenterDifferenceMillDrill.SaveToCSVFile(CAAFileType.VECTOR_DATA, text2);
             // Only the mill/drill difference file is remembered as the latest difference output;
             // the other three are written but not recorded.
-            m_Configuration.LastDifferenceCsvFilePath = text2;
+            m_Configuration.LastStoredCenterDifference = text2;
             m_DataCenterErrorDrill.SaveToCSVFile(CAAFileType.VECTOR_DATA, text3);
             m_DataCenterErrorMill.SaveToCSVFile(CAAFileType.VECTOR_DATA, text4);
             m_DataDeviation.SaveToCSVFile(CAAFileType.VECTOR_DATA, text5);
@@ -131,21 +131,21 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         /// </summary>
         private void doReferencing()
         {
-            ReferencingMode referencingMode = m_Configuration.ReferencingMode;
+            ReferencingMode referencingMode = m_Configuration.ModeOfReferencing;
             switch (referencingMode)
             {
                 case ReferencingMode.REFERENCE_X_AFTER_EACH_ROUND:
-                    Machine.MotionController.ReferenceAxis(AxisID.X);
+                    Pritalio.Movement.MoveAxisToReference(AxisID.X);
                     break;
                 case ReferencingMode.REFERENCE_Y_AFTER_EACH_ROUND:
-                    Machine.MotionController.ReferenceAxis(AxisID.Y);
+                    Pritalio.Movement.MoveAxisToReference(AxisID.Y);
                     break;
                 case ReferencingMode.REFERENCE_X_AND_Y_AFTER_EACH_ROUND:
                     // Move to (10, 10) before referencing both axes, so referencing starts from a
                     // known position.
-                    Machine.MotionController.MoveTo(10.0, 10.0);
-                    Machine.MotionController.ReferenceAxis(AxisID.X);
-                    Machine.MotionController.ReferenceAxis(AxisID.Y);
+                    Pritalio.Movement.MoveAbs(10.0, 10.0);
+                    Pritalio.Movement.MoveAxisToReference(AxisID.X);
+                    Pritalio.Movement.MoveAxisToReference(AxisID.Y);
                     break;
             }
         }
@@ -154,7 +154,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         {
             if (m_Form != null)
             {
-                m_Form.SetScenarioRunning(m_IsScenarioRunning);
+                m_Form.SetRunningState(m_IsScenarioRunning);
             }
         }
 
@@ -213,7 +213,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 }),
                 text4
             });
-            m_Form.UpdateStatusText(status);
+            m_Form.SetStateText(status);
         }
     }
 }

@@ -27,9 +27,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
       // Drilling needs a spindle of at least 10000; slower machines report a calibration error and
       // stop the run.
-      if (dk.MachineLimits.MaxSpindleSpeed < 10000d)
+      if (Pritalio.SpindleMotor.ExpectedMotorRotation < 10000d)
       {
-        m_Form.ClientInteraction(m_Form, Resources.Error, Resources.MachineCalibError);
+        UIHelper.ShowServiceInfo(m_Form, m_Form, Resources.MachineCalibError, Resources.Error);
         doContinue = false;
         return;
       }
@@ -38,8 +38,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
       {
         // When no tool is active, a dummy 1.0 spiral drill is mounted in slot 0 so the drill unit
         // has a tool to work with.
-        if (dk.ToolHolder.ActiveTool == null)
-          dk.ToolHolder.Mount(dk.ToolHolder.Slots[0], new DummyTools(DummyTools.DummyToolTypes.SpiralDrill1_0, dk));
+        if (Pritalio.ToolController.CurrentlyLoadedTool == null)
+          Pritalio.ToolController.SetCurrentlyLoadedTool(Math.Max(Pritalio.ToolController.ActiveToolId, 0), new DummyTools(DummyTools.DummyToolTypes.SpiralDrill1_0, Pritalio));
 
         if (mirrorPoint(m_DoCircleTestMirrorForDrills, aPoint, out Point2D mirroredPoint) == false)
         {
@@ -47,10 +47,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
           return;
         }
 
-        result = dk.DrillUnit.DrillAt(mirroredPoint);
+        result = Pritalio.Drilling.Drill(mirroredPoint);
         if (result != Result.SUCCESS)
         {
-          m_Form.ClientInteraction(m_Form, Resources.Error, Resources.MachineMoveError);
+          UIHelper.ShowServiceInfo(m_Form, m_Form, Resources.MachineMoveError, Resources.Error);
 
           doContinue = false;
           return;
@@ -58,27 +58,27 @@ namespace GALDELIO.Pritalio.Machines.Calibration
       }
       else
       {
-        double angle = 2.0 * Math.PI / m_Configuration.NumberOfHoles;
+        double angle = 2.0 * Math.PI / m_Configuration.NumberOfDrillPointsAroundCenter;
         int holenumber = 0;
-        while (holenumber < m_Configuration.NumberOfHoles)
+        while (holenumber < m_Configuration.NumberOfDrillPointsAroundCenter)
         {
           Point2D targetPoint = new Point2D();
           // Holes sit on a circle of diameter CommandHoleDistance, each shifted half a step off
           // the axis. With 4 holes, angle is π/2 and hole 0 lies at π/4 (45°), hole 1 at 3π/4.
           double phi = (0.5 + holenumber) * angle;
           // With Y-axis mirroring the whole ring is turned by 90°.
-          if (dk.MirroringAxis == MirroringAxisType.Y_AXIS)
+          if (Pritalio.MirroringAxis == MirroringAxisType.YAxis)
             phi += Math.PI / 2;
 
-          targetPoint.X = aPoint.ExpectedPosition.X + 0.5 * m_Configuration.CommandHoleDistance() * Math.Cos(phi);
-          targetPoint.Y = aPoint.ExpectedPosition.Y + 0.5 * m_Configuration.CommandHoleDistance() * Math.Sin(phi);
+          targetPoint.X = aPoint.PointToMeasure_mm.X + 0.5 * m_Configuration.CircleDiameterOfDrillPointsAroundCenter * Math.Cos(phi);
+          targetPoint.Y = aPoint.PointToMeasure_mm.Y + 0.5 * m_Configuration.CircleDiameterOfDrillPointsAroundCenter * Math.Sin(phi);
 
           // The head first goes to the target plus the point's offset, then to the target itself.
-          result = dk.Cmm.GotoXY(targetPoint.X + aPoint.Offset.X, targetPoint.Y + aPoint.Offset.Y);
-          result = dk.Cmm.GotoXY(targetPoint.X, targetPoint.Y);
+          result = Pritalio.Movement.MoveAbs(targetPoint.X + aPoint.PointToComeFrom_Difference_mm.X, targetPoint.Y + aPoint.PointToComeFrom_Difference_mm.Y);
+          result = Pritalio.Movement.MoveAbs(targetPoint.X, targetPoint.Y);
           if (result != Result.SUCCESS)
           {
-            m_Form.ClientInteraction(m_Form, Resources.Error, Resources.MachineMoveError);
+            UIHelper.ShowServiceInfo(m_Form, m_Form, Resources.MachineMoveError, Resources.Error);
 
             doContinue = false;
             return;
@@ -86,41 +86,41 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
           // A hole outside the working area ends this point without stopping the run, so the
           // remaining holes, the counter increment and the extra-hole check are skipped for it.
-          if (dk.AdditiveManufacturingSystem.WorkingArea.Contains(targetPoint) == false)
+          if (Pritalio.PritalioSettings.WorkingArea_mm.IsInside(targetPoint) == false)
           {
             // Only position-check and camera-offset-grid modes go on to check the tool magazine
             // and tool change areas; every other mode returns here.
             if ((m_Configuration.Mode != ScenarioMode.DRILL_HOLES_FOR_POSITION_CHECK) && (m_Configuration.Mode != ScenarioMode.DRILL_HOLES_FOR_CAMERA_OFFSET_GRID))
               return;
 
-            if (dk.HasToolChanger)
+            if (Pritalio.HasAutoToolExchange)
             {
-              if (dk.ToolHolder.MagazineInterface.IsAvailable)
+              if (Pritalio.ToolController.ToolHolderMagazine.IsMagazineDefined)
               {
                 // Holes reaching into the upper half of the tool magazine area are not drilled.
-                if (dk.AdditiveManufacturingSystem.ToolMagazineArea != null
-                  && targetPoint.Y >= dk.AdditiveManufacturingSystem.ToolMagazineArea.Top - 0.5 * dk.AdditiveManufacturingSystem.ToolMagazineArea.Height)
+                if (Pritalio.AdditiveManufacturingSystem.ToolMagazineArea != null
+                  && targetPoint.Y >= Pritalio.AdditiveManufacturingSystem.ToolMagazineArea.Top - 0.5 * Pritalio.AdditiveManufacturingSystem.ToolMagazineArea.Height)
                   return;
 
-                if (dk.AdditiveManufacturingSystem.ToolChangePositions != null
-                  && dk.AdditiveManufacturingSystem.ToolChangePositions.Count > 0
-                  && targetPoint.Y >= dk.AdditiveManufacturingSystem.ToolChangePositions[1].Position.Y)
+                if (Pritalio.ToolController.ToolHolderMagazine != null
+                  && Pritalio.ToolController.ToolHolderMagazine.Count > 0
+                  && targetPoint.Y >= Pritalio.ToolController.ToolHolderMagazine[1].Position.Y)
                   return;
               }
-              else if (dk.ToolExchangeType == ToolExchangeType.TOPDOWN
-                && dk.AdditiveManufacturingSystem.ToolChangePositions != null
-                && dk.AdditiveManufacturingSystem.ToolChangePositions.Count > 0
-                && targetPoint.Y >= dk.AdditiveManufacturingSystem.ToolChangePositions[1].Position.Y)
+              else if (Pritalio.TypeOfToolExchange == ToolExchangeType.TOPDOWN
+                && Pritalio.ToolController.ToolHolderMagazine != null
+                && Pritalio.ToolController.ToolHolderMagazine.Count > 0
+                && targetPoint.Y >= Pritalio.ToolController.ToolHolderMagazine[1].Position.Y)
               {
                 return;
               }
             }
           }
 
-          result = dk.DrillUnit.DrillAt(targetPoint);
+          result = Pritalio.Drilling.Drill(targetPoint);
           if (result != Result.SUCCESS)
           {
-            m_Form.ClientInteraction(m_Form, Resources.Error, Resources.MachineMoveError);
+            UIHelper.ShowServiceInfo(m_Form, m_Form, Resources.MachineMoveError, Resources.Error);
 
             doContinue = false;
             return;
@@ -155,31 +155,31 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         return true;
 
       // The clone keeps the original point unchanged while the extra hole's position is set.
-      point2MeasureX = (SinglePointToMeasure)aPoint.Clone();
+      point2MeasureX = aPoint.DeepCopy();
 
       // The extra hole lies half a grid step diagonally from the current point. It is drilled
       // once, at a count that depends on alignment and mirroring.
-      if (m_Configuration.GridDefinition.SelectedAlignment == GridDefinition.AdjustOrigin.UpperRight)
+      if (m_Configuration.GridConfiguration.UseAdjustOrigin == GridDefinition.AdjustOrigin.UpperRight)
       {
         // With upper-right alignment it follows the last grid point (a 3 × 4 grid triggers at
         // count 12) and is placed down and left.
-        if (m_NumberOfValuesThatWerePerfectlyCentered == m_Configuration.GridDefinition.NumberOfColumns * m_Configuration.GridDefinition.NumberOfRows)
+        if (m_NumberOfValuesThatWerePerfectlyCentered == m_Configuration.GridConfiguration.NumberOfPointsX * m_Configuration.GridConfiguration.NumberOfPointsY)
         {
-          point2MeasureX.SetPosition(new Point2D(aPoint.ExpectedPosition.X - 0.5 * m_Configuration.GridDefinition.HorizontalPositionsDistance,
-            aPoint.ExpectedPosition.Y - 0.5 * m_Configuration.GridDefinition.VerticalPositionsDistance));
+          point2MeasureX.PointToMeasure_mm = (new Point2D(aPoint.PointToMeasure_mm.X - 0.5 * m_Configuration.GridConfiguration.DistanceBetweenPointsX_mm,
+            aPoint.PointToMeasure_mm.Y - 0.5 * m_Configuration.GridConfiguration.DistanceBetweenPointsY_mm));
         }
         else
         {
           point2MeasureX = null;
         }
       }
-      else if (dk.MirroringAxis == MirroringAxisType.Y_AXIS)
+      else if (Pritalio.MirroringAxis == MirroringAxisType.YAxis)
       {
         // With Y-axis mirroring it follows point NumberOfColumns - 1 and is placed up and right.
-        if (m_NumberOfValuesThatWerePerfectlyCentered == m_Configuration.GridDefinition.NumberOfColumns - 1)
+        if (m_NumberOfValuesThatWerePerfectlyCentered == m_Configuration.GridConfiguration.NumberOfPointsX - 1)
         {
-          point2MeasureX.SetPosition(new Point2D(aPoint.ExpectedPosition.X + 0.5 * m_Configuration.GridDefinition.HorizontalPositionsDistance,
-            aPoint.ExpectedPosition.Y + 0.5 * m_Configuration.GridDefinition.VerticalPositionsDistance));
+          point2MeasureX.PointToMeasure_mm = (new Point2D(aPoint.PointToMeasure_mm.X + 0.5 * m_Configuration.GridConfiguration.DistanceBetweenPointsX_mm,
+            aPoint.PointToMeasure_mm.Y + 0.5 * m_Configuration.GridConfiguration.DistanceBetweenPointsY_mm));
         }
         else
         {
@@ -191,8 +191,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         // Otherwise it follows the first point and is placed up and right.
         if (m_NumberOfValuesThatWerePerfectlyCentered == 1)
         {
-          point2MeasureX.SetPosition(new Point2D(aPoint.ExpectedPosition.X + 0.5 * m_Configuration.GridDefinition.HorizontalPositionsDistance,
-            aPoint.ExpectedPosition.Y + 0.5 * m_Configuration.GridDefinition.VerticalPositionsDistance));
+          point2MeasureX.PointToMeasure_mm = (new Point2D(aPoint.PointToMeasure_mm.X + 0.5 * m_Configuration.GridConfiguration.DistanceBetweenPointsX_mm,
+            aPoint.PointToMeasure_mm.Y + 0.5 * m_Configuration.GridConfiguration.DistanceBetweenPointsY_mm));
         }
         else
         {
@@ -210,10 +210,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         return false;
       }
 
-      result = dk.DrillUnit.DrillAt(mirroredPoint);
+      result = Pritalio.Drilling.Drill(mirroredPoint);
       if (result != Result.SUCCESS)
       {
-        m_Form.ClientInteraction(m_Form, Resources.Error, Resources.MachineMoveError);
+        UIHelper.ShowServiceInfo(m_Form, m_Form, Resources.MachineMoveError, Resources.Error);
         doContinue = false;
         return false;
       }
@@ -233,10 +233,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
       Result result;
 
       // A slow spindle only stops milling when the active tool is not a milling tool.
-      if (dk.MachineLimits.MaxSpindleSpeed < 10000d
-        && dk.ToolHolder.ActiveTool.ToolData.Definition.ToolType.IsMillingTool == false)
+      if (Pritalio.SpindleMotor.ExpectedMotorRotation < 10000d
+        && Pritalio.Pen.CurrentToolType != PritalioToolType.MILLING)
       {
-        m_Form.ClientInteraction(m_Form, Resources.Error, Resources.MachineCalibError);
+        UIHelper.ShowServiceInfo(m_Form, m_Form, Resources.MachineCalibError, Resources.Error);
         doContinue = false;
         return;
       }
@@ -248,7 +248,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
       }
 
       // Milling starts on the rim, half the circle width to the right of the center.
-      targetPoint = new Point2D(center.X + 0.5 * m_Configuration.WidthCircle, center.Y);
+      targetPoint = new Point2D(center.X + 0.5 * m_Configuration.CircleDiameter_mm, center.Y);
 
       // The start point is recomputed from the transformed center so it stays on the rim.
       if (m_TransformationForAlignment != null)
@@ -260,70 +260,70 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
         if (m_TransformationForAlignment.Transform(ref xIn, ref yIn, ref xOut, ref yOut) == false)
         {
-          dk.ProgramErrorHandling().Handle(Resources.TransformationCalculationError);
+          UIHelper.ShowServiceInfo(Pritalio.ApplicationMainForm, Resources.TransformationCalculationError);
           doContinue = false;
           return;
         }
 
         center.X = xOut;
         center.Y = yOut;
-        targetPoint = new Point2D(center.X + 0.5 * m_Configuration.WidthCircle, center.Y);
+        targetPoint = new Point2D(center.X + 0.5 * m_Configuration.CircleDiameter_mm, center.Y);
       }
 
       // A circle whose start point or center lies outside the working area is skipped without
       // stopping the run.
-      if (dk.AdditiveManufacturingSystem.WorkingArea.Contains(targetPoint) == false)
+      if (Pritalio.PritalioSettings.WorkingArea_mm.IsInside(targetPoint) == false)
         return;
 
-      if (dk.AdditiveManufacturingSystem.WorkingArea.Contains(center) == false)
+      if (Pritalio.PritalioSettings.WorkingArea_mm.IsInside(center) == false)
         return;
 
       SinglePointToMeasure startPosition = new SinglePointToMeasure();
-      startPosition.SetPosition(targetPoint);
-      startPosition.Offset = aPoint.Offset;
+      startPosition.PointToMeasure_mm = (targetPoint);
+      startPosition.PointToComeFrom_Difference_mm = aPoint.PointToComeFrom_Difference_mm;
 
       result = moveToMeasurePoint(startPosition);
       if (result != Result.SUCCESS)
       {
-        m_Form.ClientInteraction(m_Form, Resources.MachineMoveError);
+        UIHelper.ShowServiceInfo(m_Form, m_Form, Resources.MachineMoveError);
         doContinue = false;
         return;
       }
 
       // The tool is lowered at the rim before the circular move and raised after it.
-      result = dk.Spindle.VerticalPenState(PenState.Down);
+      result = Pritalio.Pen.SetPenState(PenState.Down);
       if (result != Result.SUCCESS)
       {
-        m_Form.ClientInteraction(m_Form, Resources.MachineCalibError);
+        UIHelper.ShowServiceInfo(m_Form, m_Form, Resources.MachineCalibError);
         doContinue = false;
         return;
       }
 
       // With the laser head in circle-test mode, the plate's adjust origin is subtracted from the
       // center.
-      if ((m_Configuration.Mode == ScenarioMode.MILL_CIRCLES_FOR_CIRCLETEST) && (dk.Head.HeadType == HeadTypes.MaxiHead92Laser))
+      if ((m_Configuration.Mode == ScenarioMode.MILL_CIRCLES_FOR_CIRCLETEST) && (Pritalio.Head.ActiveHead == HeadTypes.MaxiHead92Laser))
       {
-        result = dk.Cmm.GotoXYT(center.X - dk.AdditiveManufacturingSystem.GridDefinition.PlateDataPointsAdjustOrigin.X,
-          center.Y - dk.AdditiveManufacturingSystem.GridDefinition.PlateDataPointsAdjustOrigin.Y,
+        result = Pritalio.Movement.MoveArcAbsolute(center.X - m_Configuration.GridConfiguration.LowerLeftPoint.X,
+          center.Y - m_Configuration.GridConfiguration.LowerLeftPoint.Y,
           -2.0 * Math.PI);
       }
       else
       {
         // The -2π angle makes the move one full turn around the center.
-        result = dk.Cmm.GotoXYT(center.X, center.Y, -2.0 * Math.PI);
+        result = Pritalio.Movement.MoveArcAbsolute(center.X, center.Y, -2.0 * Math.PI);
       }
 
       if (result != Result.SUCCESS)
       {
-        m_Form.ClientInteraction(m_Form, Resources.MachineMoveError);
+        UIHelper.ShowServiceInfo(m_Form, m_Form, Resources.MachineMoveError);
         doContinue = false;
         return;
       }
 
-      result = dk.Spindle.VerticalPenState(PenState.Up);
+      result = Pritalio.Pen.SetPenState(PenState.Up);
       if (result != Result.SUCCESS)
       {
-        m_Form.ClientInteraction(m_Form, Resources.MachineCalibError);
+        UIHelper.ShowServiceInfo(m_Form, m_Form, Resources.MachineCalibError);
         doContinue = false;
       }
     }

@@ -38,38 +38,38 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // Mirroring about the machine centre uses only one axis, picked by MirroringAxis. Any
             // axis other than None mirrors X; None mirrors Y.
-            if (m_Configuration.MirrorAtMachineCentre)
+            if (m_Configuration.MirrorCircleCoordinatesOnHomeAxis)
             {
-                if (Machine.PritalioSettings.MirrorCentre_mm == null)
+                if (Pritalio.PritalioSettings.HomePosition_mm == null)
                 {
-                    m_Form.LogInformation(Localization.U9001_0401_ERROR_IN_R0_T0_MIRRORING_STATE);
+                    UIHelper.ShowServiceInfo(m_Form, m_Form, Properties.Resources.U9001_0401_ERROR_IN_R0_T0_MIRRORING_STATE);
                     return false;
                 }
 
-                if (Machine.MirroringAxis != GALDELIO.CPro2DBase.Machines.Enumerations.MirroringAxisType.None)
+                if (Pritalio.MirroringAxis != GALDELIO.CPro2DBase.Machines.Enumerations.MirroringAxisType.XAxis)
                 {
                     theNewCentre.Y = aPoint.PointToMeasure_mm.Y;
                     // Reflection about the centre's X: x' = 2*cx - x. Example: with cx=100, a
                     // point at x=30 goes to 170.
-                    theNewCentre.X = aPoint.PointToMeasure_mm.X + 2 * (Machine.PritalioSettings.MirrorCentre_mm.X - aPoint.PointToMeasure_mm.X);
+                    theNewCentre.X = aPoint.PointToMeasure_mm.X + 2 * (Pritalio.PritalioSettings.HomePosition_mm.X - aPoint.PointToMeasure_mm.X);
                 }
                 else
                 {
                     theNewCentre.X = aPoint.PointToMeasure_mm.X;
-                    theNewCentre.Y = aPoint.PointToMeasure_mm.Y + 2 * (Machine.PritalioSettings.MirrorCentre_mm.Y - aPoint.PointToMeasure_mm.Y);
+                    theNewCentre.Y = aPoint.PointToMeasure_mm.Y + 2 * (Pritalio.PritalioSettings.HomePosition_mm.Y - aPoint.PointToMeasure_mm.Y);
                 }
                 return true;
             }
 
             // An invalid mirror line is not an error. The point is returned unmirrored, but still
             // with success.
-            if (!Machine.PritalioSettings.Table.Mirroring.IsMirrorLineValid(m_Configuration.MirrorLineStart_mm))
+            if (!Pritalio.PritalioSettings.WorkingArea_mm.IsInside(m_Configuration.MirroringAxis1stPoint))
             {
                 return true;
             }
 
-            a1 = m_Configuration.MirrorLineStart_mm;
-            a2 = m_Configuration.MirrorLineEnd_mm;
+            a1 = m_Configuration.MirroringAxis1stPoint;
+            a2 = m_Configuration.MirroringAxis2ndPoint;
 
             // The 0.001 mm threshold keeps the slope division from blowing up on near-vertical
             // lines. Near-vertical lines leave the slope at 0 and go through the vertical branch
@@ -157,7 +157,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             bool aOptionalIsPerfectCentered;
 
             bool aIgnoreNotFound = m_Configuration.IgnoreNotFound;
-            Point2D a2DMovedPlatePosition = new Point2D(Machine.Movement.CurrentPosition_mm.X, Machine.Movement.CurrentPosition_mm.Y);
+            Point2D a2DMovedPlatePosition = new Point2D(Pritalio.Movement.CurrentPosition_mm.X, Pritalio.Movement.CurrentPosition_mm.Y);
             bool aFoundFiducial = MoveFiducialToCenterAndMeasure(aPoint, out a2DMovedPlatePosition, 1, ref doContinue, out isMaxIteration, out aOptionalIsPerfectCentered, thePreviousResults);
             checkValidity(ref doContinue, aPoint, thePreviousResults, ref a2DMovedPlatePosition, ref isMaxIteration, ref aOptionalIsPerfectCentered, ref aIgnoreNotFound, ref aFoundFiducial, ref theGoodPointsNeeded, theGoodPointsIfFailed);
 
@@ -212,12 +212,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void measureForOffsetGrid(ref bool doContinue, SinglePointToMeasure aPoint, List<CAADataPoint> thePreviousResults, Point2D theOriginalPoint, ref int theGoodPointsNeeded, int theGoodPointsIfFailed, out CAADataPoint theResult)
         {
-            bool theOldIsSelected = Machine.Camera.SpiralFiducialSearchController.Parameters.ManualCenteringIfNotFound;
+            bool theOldIsSelected = Pritalio.Camera.SpiralFiducialSearchController.Parameters.ManualCenteringIfNotFound;
             try
             {
                 Point2D a2DMovedPlatePosition = new Point2D(9999, 9999);
-                Machine.Camera.SpiralFiducialSearchController.Parameters.ManualCenteringIfNotFound = true;
-                GALDELIO.Core.Utility.Point2D a2DCameraOffset = Machine.PritalioSettings.Camera.Offset_mm;
+                Pritalio.Camera.SpiralFiducialSearchController.Parameters.ManualCenteringIfNotFound = true;
+                GALDELIO.Core.Utility.Point2D a2DCameraOffset = Pritalio.PritalioSettings.Camera.Offset_mm;
                 // A missing camera offset, or one implausibly far from zero, falls back to (0,
                 // -40) mm.
                 if ((a2DCameraOffset == null) || (a2DCameraOffset.DistanceTo(GALDELIO.Core.Utility.Point2D.Zero) > 9999))
@@ -226,18 +226,18 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 // Subtracting the camera offset moves the head so that the camera, not the tool,
                 // sits over the target point.
                 a2DMovedHeadPosition -= a2DCameraOffset;
-                Machine.Movement.MoveAbs(a2DMovedHeadPosition);
+                Pritalio.Movement.MoveAbs(a2DMovedHeadPosition);
                 // A search that is already running counts as a failed point instead of starting a
                 // second search.
-                if (!Machine.Camera.SpiralFiducialSearchController.IsOperationRunning)
+                if (!Pritalio.Camera.SpiralFiducialSearchController.IsOperationRunning)
                 {
-                    Result resultFiduiclaSerach = Machine.Camera.SpiralFiducialSearchController.Run(null);
-                    if (resultFiduiclaSerach == Result.NoError && Machine.Camera.SpiralFiducialSearchController.IsFiducialFoundAndCentered && Machine.Camera.SpiralFiducialSearchController.MeasuredDistance_mm != null)
+                    Result resultFiduiclaSerach = Pritalio.Camera.SpiralFiducialSearchController.Run(null);
+                    if (resultFiduiclaSerach == Result.NoError && Pritalio.Camera.SpiralFiducialSearchController.IsFiducialFoundAndCentered && Pritalio.Camera.SpiralFiducialSearchController.MeasuredDistance_mm != null)
                     {
                         // The recorded difference is actual position minus commanded head position
                         // plus the distance the camera measured. Adding the target then gives the
                         // absolute plate position.
-                        a2DMovedPlatePosition = Machine.Movement.CurrentPosition_mm.ToPoint2D() - a2DMovedHeadPosition + Machine.Camera.SpiralFiducialSearchController.MeasuredDistance_mm;
+                        a2DMovedPlatePosition = Pritalio.Movement.CurrentPosition_mm.ToPoint2D() - a2DMovedHeadPosition + Pritalio.Camera.SpiralFiducialSearchController.MeasuredDistance_mm;
                         m_LastMeasuredDifference = a2DMovedPlatePosition;
                         a2DMovedPlatePosition += aPoint.PointToMeasure_mm;
                     }
@@ -258,7 +258,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             }
             finally
             {
-                Machine.Camera.SpiralFiducialSearchController.Parameters.ManualCenteringIfNotFound = theOldIsSelected;
+                Pritalio.Camera.SpiralFiducialSearchController.Parameters.ManualCenteringIfNotFound = theOldIsSelected;
             }
         }
 
@@ -288,9 +288,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             while (((aCorrectedPlateMeasurementsLst.Count < aMinNr) && (aFailedTries <= aMaxEverFailedTries)) &&
                    ((aFailedTries < 2) || (aCorrectedPlateMeasurementsLst.Count > 0)))
             {
-                GALDELIO.Core.Utility.Point4D aApoint;
+                GALDELIO.Core.Utility.Point3D aApoint;
                 GALDELIO.Core.Utility.Point2D a2DMovedHeadPosition;
-                Machine.Head.GetHeadPosition(GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.Camera, GALDELIO.CPro2DBase.Machines.Enumerations.CurrentPosition.Target, out aApoint);
+                Pritalio.Head.GetHeadPosition(GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.Camera, GALDELIO.CPro2DBase.Machines.Enumerations.CurrentPosition.Target, out aApoint);
                 a2DMovedHeadPosition = new GALDELIO.Core.Utility.Point2D(aApoint.X, aApoint.Y);
                 bool aOldMeasurement = MoveFiducialToCenterAndMeasure(aPoint, out a2DMovedHeadPosition, 1, ref doContinue, out isMaxIteration, out aOptionalIsPerfectCentered, thePreviousResults);
                 checkValidity(ref doContinue, aPoint, thePreviousResults, ref a2DMovedHeadPosition, ref isMaxIteration, ref aOptionalIsPerfectCentered, ref aIgnoreNotFound, ref aOldMeasurement, ref theGoodPointsNeeded, theGoodPointsIfFailed);
@@ -305,10 +305,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     double aDx = a2DMovedHeadPosition.X - aPoint.PointToMeasure_mm.X, aDy = a2DMovedHeadPosition.Y - aPoint.PointToMeasure_mm.Y;
                     // The fiducial search is retuned to the outer circle diameter. The min and max
                     // are set by the absolute tolerance.
-                    Machine.Camera.SearchController.FiducialSearchConfig.FiducialCircleDiameter = m_Configuration.DiameterOuterCircle_mm;
-                    Machine.Camera.SearchController.FiducialSearchConfig.MinFiducialDiameter = m_Configuration.DiameterOuterCircle_mm - Math.Abs(m_Configuration.MinDiameterTolerance_mm);
-                    Machine.Camera.SearchController.FiducialSearchConfig.MaxFiducialDiameter = m_Configuration.DiameterOuterCircle_mm + Math.Abs(m_Configuration.MinDiameterTolerance_mm);
-                    Machine.Camera.SearchController.SetFiducialValues();
+                    Pritalio.Camera.SearchController.FiducialSearchConfig.FiducialCircleDiameter = m_Configuration.DiameterOuterCircle_mm;
+                    Pritalio.Camera.SearchController.FiducialSearchConfig.MinFiducialDiameter = m_Configuration.DiameterOuterCircle_mm - Math.Abs(m_Configuration.MinDiameterTolerance_mm);
+                    Pritalio.Camera.SearchController.FiducialSearchConfig.MaxFiducialDiameter = m_Configuration.DiameterOuterCircle_mm + Math.Abs(m_Configuration.MinDiameterTolerance_mm);
+                    Pritalio.Camera.SearchController.SetFiducialValues();
                     int aOldNumberOfTriesForFindFiducial = m_Configuration.NumberOfTriesForFindFiducial;
                     // The second search (the outer circle) uses a single try. The old value is
                     // restored right after, so the configuration is left as it was.
@@ -321,7 +321,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
                     if (aIsNewMeasurementPossible)
                     {
-                        GALDELIO.Core.Client.IContracts.Enumerations.Result resultHeadPosition = Machine.Head.GetHeadPosition(GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.Camera, GALDELIO.CPro2DBase.Machines.Enumerations.CurrentPosition.Target, out aApoint);
+                        GALDELIO.Core.Client.IContracts.Enumerations.Result resultHeadPosition = Pritalio.Head.GetHeadPosition(GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.Camera, GALDELIO.CPro2DBase.Machines.Enumerations.CurrentPosition.Target, out aApoint);
                         if (resultHeadPosition != Result.NoError || aApoint == null)
                         {
                             aFailedTries++;

@@ -136,47 +136,155 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 		/// <returns></returns>
 		private Result moveToMeasurePoint(SinglePointToMeasure thePoint)
 		{
-			Result lResult = Result.SUCCESS;
-			Point2D lPositionInMillingPlane_mm;
+			Func<Point2D, Result> lMove = Pritalio.Movement.MoveAbs;
 			if (m_Configuration.Mode == ScenarioMode.CIRCLETEST_CHECK)
 			{
-				// This placement is used only for CIRCLETEST_CHECK, and only when it is set and
-				// the head is OneRotated. Every other case uses the uplook position.
-				if (m_Configuration.PlacementParameters.PositionAtHeadTypeOneRotated != null && m_Context.HeadType == HeadTypes.OneRotated)
-				{
-					lPositionInMillingPlane_mm = new Point2D(thePoint.PointToMeasure_mm +
-						m_Configuration.PlacementParameters.PositionAtHeadTypeOneRotated);
-
-					lResult = m_Context.MachineHw.Move(lPositionInMillingPlane_mm);
-					// ActualPosition_mm is the commanded machine position with the board offset
-					// removed, so it is in board coordinates.
-					thePoint.ActualPosition_mm = new Point2D(lPositionInMillingPlane_mm - thePoint.OffsetOfBoardPosition_mm);
-				}
-				else
-				{
-					lPositionInMillingPlane_mm = new Point2D(thePoint.PointToMeasure_mm +
-					m_Configuration.PlacementParameters.CirclesPlacement.UplookPosition_mm);
-
-					lResult = m_Context.MachineHw.Move(lPositionInMillingPlane_mm);
-					thePoint.ActualPosition_mm = new Point2D(lPositionInMillingPlane_mm - thePoint.OffsetOfBoardPosition_mm);
-				}
+				lMove = Pritalio.Camera.MoveCameraToPosition;
 			}
-			else if (m_Configuration.Mode == ScenarioMode.MILL_CIRCLES_FOR_CIRCLETEST)
-			{
-				lPositionInMillingPlane_mm = new Point2D(thePoint.PointToMeasure_mm + m_Configuration.PlacementParameters.CirclesPlacement.UplookPosition_mm);
 
-				lResult = m_Context.MachineHw.Move(lPositionInMillingPlane_mm);
-				thePoint.ActualPosition_mm = new Point2D(lPositionInMillingPlane_mm - thePoint.OffsetOfBoardPosition_mm);
+			// The point is approached from PointToComeFrom_Difference_mm, else from the home position.
+			Result lResult;
+			if (thePoint.PointToComeFrom_Difference_mm != null && Math.Abs(thePoint.PointToComeFrom_Difference_mm.X) > 0.001 && Math.Abs(thePoint.PointToComeFrom_Difference_mm.Y) > 0.001)
+			{
+				lResult = lMove(thePoint.PointToMeasure_mm + thePoint.PointToComeFrom_Difference_mm);
 			}
 			else
 			{
-				lPositionInMillingPlane_mm = new Point2D(thePoint.PointToMeasure_mm + m_Configuration.PlacementParameters.CirclesPlacement.UplookPosition_mm);
-
-				lResult = m_Context.MachineHw.Move(lPositionInMillingPlane_mm);
-				thePoint.ActualPosition_mm = new Point2D(lPositionInMillingPlane_mm - thePoint.OffsetOfBoardPosition_mm);
+				lResult = Pritalio.Movement.MoveAbs(Pritalio.PritalioSettings.HomePosition_mm.ToPoint2D());
 			}
 
-			return lResult;
+			if (lResult != Result.OK)
+			{
+				return lResult;
+			}
+			return lMove(thePoint.PointToMeasure_mm);
+		}
+
+		/// <summary>
+		/// Searches the fiducial at the current position, moves it to the camera centre until it is
+		/// centered or MaximumNumberOfTries is reached, and gives the measured position.
+		/// </summary>
+		private bool MoveFiducialToCenterAndMeasure(SinglePointToMeasure theCurrentPoint, out Point2D theMeasuredPoint_mm, int theIteration, ref bool doContinue, out bool isMaxIterationReached, out bool isPerfectlyCentered, List<CAADataPoint> thePreviousResults)
+		{
+			isPerfectlyCentered = false;
+			isMaxIterationReached = false;
+			theMeasuredPoint_mm = new Point2D(-9999, -9999);
+
+			writeCurrentState();
+			setFiducialDiameter();
+
+			Func<Point2D, Result> lMove = Pritalio.Movement.MoveAbs;
+			if (m_Configuration.Mode == ScenarioMode.CIRCLETEST_CHECK)
+			{
+				lMove = Pritalio.Camera.MoveCameraToPosition;
+			}
+
+			if (m_Configuration.WaitBeforeMeasuring_s > 0)
+			{
+				Thread.Sleep((int)(1000 * m_Configuration.WaitBeforeMeasuring_s));
+			}
+
+			double lDistanceFromCenterX;
+			double lDistanceFromCenterY;
+			if (!searchTheFiducialWithRetrying(ref doContinue, out lDistanceFromCenterX, out lDistanceFromCenterY, thePreviousResults))
+			{
+				return false;
+			}
+
+			if (m_Configuration.Mode == ScenarioMode.CIRCLETEST_CHECK)
+			{
+				Point3D lCameraPosition;
+				if (Pritalio.Head.GetHeadPosition(HeadTypes.Camera, CurrentPosition.Physical, out lCameraPosition) != Result.OK || lCameraPosition == null)
+				{
+					return false;
+				}
+				theMeasuredPoint_mm = new Point2D(lCameraPosition.X, lCameraPosition.Y);
+			}
+			else
+			{
+				theMeasuredPoint_mm = Pritalio.Movement.CurrentPosition_mm.ToPoint2D();
+			}
+
+			theMeasuredPoint_mm = theMeasuredPoint_mm + new Point2D(lDistanceFromCenterX, lDistanceFromCenterY);
+			m_LastMeasuredDifference = theMeasuredPoint_mm - theCurrentPoint.PointToMeasure_mm;
+
+			if (Math.Pow(lDistanceFromCenterX, 2) + Math.Pow(lDistanceFromCenterY, 2) <= Math.Pow(m_Configuration.AcceptableDistanceToCenter_mm, 2))
+			{
+				isPerfectlyCentered = true;
+				return true;
+			}
+
+			if (m_Configuration.MaximumNumberOfTries > 0 && m_Configuration.MaximumNumberOfTries <= theIteration)
+			{
+				isMaxIterationReached = true;
+				return true;
+			}
+
+			Result lMoveResult;
+			if (theCurrentPoint.PointToComeFrom_Difference_mm != null && theCurrentPoint.PointToComeFrom_Difference_mm.X >= 0 && theCurrentPoint.PointToComeFrom_Difference_mm.Y >= 0)
+			{
+				lMoveResult = lMove(theMeasuredPoint_mm + theCurrentPoint.PointToComeFrom_Difference_mm);
+			}
+			else
+			{
+				lMoveResult = Pritalio.Movement.MoveAbs(Pritalio.PritalioSettings.HomePosition_mm.ToPoint2D());
+			}
+
+			if (lMoveResult != Result.OK || lMove(theMeasuredPoint_mm) != Result.OK)
+			{
+				return true;
+			}
+
+			Point2D lNewPoint;
+			if (MoveFiducialToCenterAndMeasure(theCurrentPoint, out lNewPoint, theIteration + 1, ref doContinue, out isMaxIterationReached, out isPerfectlyCentered, thePreviousResults))
+			{
+				Point2D.DeepCopyValues(lNewPoint, theMeasuredPoint_mm);
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// Moves to the start of the grid (or the first point to measure) and to the working height.
+		/// </summary>
+		internal Result MoveToStartPosition()
+		{
+			if (Pritalio == null)
+			{
+				return Result.INVALID_ARG;
+			}
+
+			Func<Point2D, Result> lMove = Pritalio.Movement.MoveAbs;
+			if (m_Configuration.Mode == ScenarioMode.CIRCLETEST_CHECK)
+			{
+				lMove = Pritalio.Camera.MoveCameraToPosition;
+			}
+
+			if (m_Configuration.ModeOfMovement == MovementMode.USE_GRID_DEFINITION)
+			{
+				lMove(m_Configuration.GridConfiguration.LowerLeftPoint);
+			}
+			else
+			{
+				if (m_Configuration.PointsToMeasure == null || m_Configuration.PointsToMeasure.Count <= 0)
+				{
+					return Result.CAMERA_OUT_OF_RANGE;
+				}
+				lMove(m_Configuration.PointsToMeasure[0].PointToMeasure_mm);
+			}
+
+			if (Pritalio.ZAxis != null)
+			{
+				if (isMeasuringScenario())
+				{
+					Pritalio.ZAxis.MoveAbsZ(m_Configuration.ZDepth_mm);
+				}
+				else if (Pritalio.PritalioSettings.PenUpHeight_mm > 0)
+				{
+					Pritalio.ZAxis.MoveAbsZ(Pritalio.PritalioSettings.PenUpHeight_mm);
+				}
+			}
+
+			return Result.OK;
 		}
 
 		/// <summary>
@@ -188,22 +296,22 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
 			if (m_Configuration.Mode == ScenarioMode.CIRCLETEST_CHECK)
 			{
-				lFiducialDiameter = m_Configuration.HitDiameter;
+				lFiducialDiameter = m_Configuration.DiameterInnerCircle_mm;
 			}
 			else
 			{
-				lFiducialDiameter = m_Configuration.UplookParameters.Diameter;
+				lFiducialDiameter = m_Configuration.CircleDiameter_mm;
 			}
 			// A diameter of zero or less leaves the current search configuration unchanged.
 			if (lFiducialDiameter > 0)
 			{
-				m_Context.Camera.SearchController.FiducialSearchConfig.FiducialCircleDiameter = lFiducialDiameter;
+				Pritalio.Camera.SearchController.FiducialSearchConfig.FiducialCircleDiameter = lFiducialDiameter;
 				// The tolerance is taken as an absolute value, so Min is never above Max. For
 				// example, a 1.0 mm diameter with a tolerance of 0.1 gives a search range of 0.9
 				// to 1.1 mm.
-				m_Context.Camera.SearchController.FiducialSearchConfig.MinFiducialDiameter = lFiducialDiameter - Math.Abs(m_Configuration.FiducialDiameterTolerance_mm);
-				m_Context.Camera.SearchController.FiducialSearchConfig.MaxFiducialDiameter = lFiducialDiameter + Math.Abs(m_Configuration.FiducialDiameterTolerance_mm);
-				m_Context.Camera.SearchController.ApplySearchConfig();
+				Pritalio.Camera.SearchController.FiducialSearchConfig.MinFiducialDiameter = lFiducialDiameter - Math.Abs(m_Configuration.MinDiameterTolerance_mm);
+				Pritalio.Camera.SearchController.FiducialSearchConfig.MaxFiducialDiameter = lFiducialDiameter + Math.Abs(m_Configuration.MinDiameterTolerance_mm);
+				Pritalio.Camera.SearchController.SetFiducialValues();
 			}
 		}
 
@@ -241,7 +349,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			{
 				if (!m_Configuration.SilentMode)
 				{
-					DialogResult lDialogResult = UIHelper.ShowServiceMessageBox(m_Form, m_Form, string.Format("Could not find any fiducial.{0}Error code of FindFiducials was {1}.{0}{2}", Environment.NewLine, m_Context.Camera.TranslateErrorCodeToString(lFindFiducialsResult), "The movement continues."), "Fiducial not found", MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+					DialogResult lDialogResult = UIHelper.ShowServiceMessageBox(m_Form, m_Form, string.Format("Could not find any fiducial.{0}Error code of FindFiducials was {1}.{0}{2}", Environment.NewLine, (Result)lFindFiducialsResult, "The movement continues."), "Fiducial not found", MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
 					if (lDialogResult == DialogResult.Cancel)
 						doContinue = false;
 				}
@@ -284,9 +392,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				lFiducialROI.YMin += lExpected.Y;
 			}
 			// A null ROI is passed on unchanged when none is configured.
-			m_Context.Camera.SearchController.FiducialSearchConfig.SearchROI = lFiducialROI;
+			Pritalio.Camera.SearchController.FiducialSearchConfig.SearchROI = lFiducialROI;
 
 			int lNumberOfFiducials = 0;
+			double lDiam = 0d;
 
 			bool lSuccessful = false;
 			FiducialSearchResult lFiducialSearchResult = new FiducialSearchResult();
@@ -296,19 +405,19 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			// This path reports both result codes as SUCCESS ahead of the search. A failure here
 			// shows only through lSuccessful, so the dialog in searchTheFiducialWithRetrying never
 			// appears for it.
-			if (!(m_Context.Camera.SearchControllerNT is Imaging_None))
+			if (!(Pritalio.Camera.SearchControllerNT is Imaging_None))
 			{
 				aFunctionResultGetSearchResult = (int)Result.SUCCESS;
 				aFunctionResultFindFiducials = (int)Result.SUCCESS;
 
 				var lFiducialType = Imaging_Base.CircleType.DIP;
-				int lFiducialQuality = m_Context.PritalioSettings.FiducialSettings.GlasmasterFiducialParameters.FiducialQuality;
+				int lFiducialQuality = (int)Pritalio.Camera.SearchController.FiducialSearchConfig.MinFiducialQuality_Percent;
 				if (m_Configuration.Mode == ScenarioMode.MEASURE_CAMERA_OFFSET_GRID)
 				{
-					lFiducialQuality = m_Context.PritalioSettings.FiducialSettings.FiducialParameters.FiducialQuality;
+					lFiducialQuality = (int)Pritalio.Camera.SearchController.FiducialSearchConfig.MinFiducialQuality_Percent;
 					lFiducialType = Imaging_Base.CircleType.Automatic;
 				}
-				m_Context.Camera.SearchControllerNT.FindCircle(m_Context.Camera.SearchController.FiducialSearchConfig.FiducialCircleDiameter, m_Context.Camera.SearchController.FiducialSearchConfig.MinFiducialDiameter, m_Context.Camera.SearchController.FiducialSearchConfig.MaxFiducialDiameter, lFiducialQuality,
+				Pritalio.Camera.SearchControllerNT.FindCircle(Pritalio.Camera.SearchController.FiducialSearchConfig.FiducialCircleDiameter, Pritalio.Camera.SearchController.FiducialSearchConfig.MinFiducialDiameter, Pritalio.Camera.SearchController.FiducialSearchConfig.MaxFiducialDiameter, lFiducialQuality,
 					lFiducialType, Imaging_Base.AlgoType.Default, out lSuccessful, out lFiducialSearchResult);
 				// Counted for every attempt, whether or not it succeeds.
 				m_NumberOfMeasurements++;
@@ -323,7 +432,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			}
 			else
 			{
-				aFunctionResultFindFiducials = m_Context.Camera.SearchController.FindFiducials(ref lNumberOfFiducials);
+				aFunctionResultFindFiducials = Pritalio.Camera.SearchController.FindFiducials(ref lNumberOfFiducials);
 				m_NumberOfMeasurements++;
 				if (aFunctionResultFindFiducials != (int)Result.SUCCESS)
 				{
@@ -331,7 +440,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				}
 				else
 				{
-					aFunctionResultGetSearchResult = m_Context.Camera.SearchController.GetSearchResult(0, ref aDistanceFromCenterX, ref aDistanceFromCenterY);
+					aFunctionResultGetSearchResult = Pritalio.Camera.SearchController.GetSearchResult(0, ref aDistanceFromCenterX, ref aDistanceFromCenterY, ref lDiam, ref lDiam, ref lDiam, ref lDiam, ref lDiam);
 				}
 				lSuccessful = aFunctionResultFindFiducials == (int)Result.SUCCESS;
 				// FindFiducials can succeed while finding no mark, and that case is treated as not

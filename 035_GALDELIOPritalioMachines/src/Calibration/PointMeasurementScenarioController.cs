@@ -213,11 +213,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 		{
 			if (m_Form != null)
 			{
-				m_Form.SetScenarioReadOnly(m_IsScenarioReadOnly);
-				m_Form.SetCreateCalibrationReadOnly(m_IsCreateCalibrationReadOnly);
+				m_Form.SetScenarioReadOnlyState(m_IsScenarioReadOnly);
+				m_Form.SetCreateCalibrationReadOnlyState(m_IsCreateCalibrationReadOnly);
 
-				m_Form.SetGridReadOnly(m_IsGridReadOnly);
-				m_Form.SetGridDefinitionReadOnly(m_IsGridReadOnly);
+				m_Form.SetGridReadOnlyState(m_IsGridReadOnly);
+				m_Form.SetGridConfigurationReadOnly(m_IsGridReadOnly);
 			}
 		}
 
@@ -228,8 +228,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 		{
 			// Throws if no configuration has been set yet, since Configuration is read without a
 			// null check.
-			get { return Configuration.Grid; }
-			set { Configuration.Grid = value; }
+			get { return Configuration.GridConfiguration; }
+			set { Configuration.GridConfiguration = value; }
 		}
 
 		/// <summary>
@@ -259,9 +259,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 		private void initForm()
 		{
 			// the dialog has to be created by the thread of the main window
-			if (Controller != null && Controller.MainForm != null && Controller.MainForm.InvokeRequired)
+			if (Pritalio != null && Pritalio.InvokableForm != null && Pritalio.InvokableForm.InvokeRequired)
 			{
-				Controller.MainForm.Invoke(new Action(() => initForm()));
+				Pritalio.InvokableForm.Invoke(new Action(() => initForm()));
 				return;
 			}
 
@@ -270,29 +270,29 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
 			m_Form = new CalibrationScenarioForm();
 			m_Form.FormClosing += new FormClosingEventHandler(Dialog_FormClosing);
-			m_Form.SetController(this);
+			m_Form.Controller = this;
 
-			if (Controller != null && Controller.Machine != null)
-				m_Form.SetMeasurementUnit(Controller.Machine.Configuration.MeasurementUnit);
+			if (Pritalio != null && Pritalio.Camera != null)
+				m_Form.FiducialSearchConfig = Pritalio.Camera.SearchController.FiducialSearchConfig;
 
-			m_Form.DefineGridPropertyGridSelectableObjects(GridConfiguration);
+			m_Form.GridConfiguration = GridConfiguration;
 
 			// Setting the tab only matters for tabs other than the first, because tab 0 is the
 			// default selection.
 			if (m_ActiveTab > 0)
 			{
 				// the grid editor selects tab 0 by default, therefore do this first
-				m_Form.SetTabConfigurationTab(m_ActiveTab);
+				m_Form.SetActiveTab(m_ActiveTab);
 			}
 
 			UpdateView();
 
 			// Under CIRCUITPRO the camera and laser library setup is skipped.
-			if (Helpers.GetHostApplication(Controller as IExtendableMachine) != HostApplication.CIRCUITPRO)
+			if (Pritalio.Host != HostApplication.CIRCUITPRO)
 				initQLLibAndCameraImage();
 
 			// m_CreateCalibrationController must be set before the form is initialized.
-			m_CreateCalibrationController.SetView(m_Form);
+			m_CreateCalibrationController.Refresh(m_Form);
 
 			// Runs last so the read-only flags set before the form existed are applied to the
 			// newly created grids.
@@ -307,28 +307,28 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			Control theCameraImage;
 
 			// determine to which host application the machine belongs
-			if (Helpers.GetHostApplication(Controller as IExtendableMachine) ==
+			if (Pritalio.Host ==
 				HostApplication.PRITALIO_MDS)
 			{
 				// MDS: Create the camera image control
-				theCameraImage = new CameraImage();
+				theCameraImage = new CameraDialog();
 				
 				// An existing camera image is kept; the newly created control is then not used
 				// further.
-				if ((Controller as ILPKF2DMachine).CameraImage == null)
+				if (Pritalio.Camera.CameraDialog == null)
 					// set for MDS as camera image
-					(Controller as ILPKF2DMachine).CameraImage = theCameraImage;
+					Pritalio.Camera.CameraDialog = theCameraImage;
 
 				// MDS - registers the callbacks for image acquisition
-				(Controller as ILPKF2DMachine).InitQuickLaserLibSignals();
+				Pritalio.initCameraDialog();
 			}
 			else
 				// P100: Configure camera image control that is already available
-				theCameraImage = (Controller as ILPKF2DMachine).CameraImage as Control;
+				theCameraImage = Pritalio.Camera.CameraDialog as Control;
 
 			// shows the camera image on the Graphics Tab page and
 			// starts the automatic camera acquisition
-			(Controller as ILPKF2DMachine).ShowOverviewCameraImage(true);
+			Pritalio.Camera.ShowCameraDialog(Pritalio.MainApplicationForm, true);
 		}
 
 		/// <summary>
@@ -350,7 +350,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				// reset the light value to the value before the dialog was opened
 				if (m_PreviousLightValue > -0.001)
 				{
-					(Controller as ILPKF2DMachine).DirectIllumination = m_PreviousLightValue;
+					Pritalio.CameraLight.ChangeCameraLight(m_PreviousLightValue);
 					// -1 is invalid value
 					m_PreviousLightValue = -1;
 				}
@@ -382,7 +382,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			}
 			catch (Exception ex)
 			{
-				UIHelper.ServiceExceptionMessage(this, ex, LocalRessources.ERROR_SAVE_CALIBRATION_CONFIG_MESSAGE);
+				UIHelper.ServiceExceptionMessage(this, ex, Properties.Resources.ERROR_SAVE_CALIBRATION_CONFIG_MESSAGE);
 				// Any failure, including the serializer, is reported to the user and mapped to
 				// FILE_OPERATION_FAILED.
 				return Result.FILE_OPERATION_FAILED;
@@ -416,7 +416,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			}
 			catch (Exception ex)
 			{
-				UIHelper.ServiceExceptionMessage(this, ex, LocalRessources.ERROR_LOAD_CALIBRATION_CONFIG_MESSAGE);
+				UIHelper.ServiceExceptionMessage(this, ex, Properties.Resources.ERROR_LOAD_CALIBRATION_CONFIG_MESSAGE);
 				return Result.FILE_OPERATION_FAILED;
 			}
 			finally

@@ -33,8 +33,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
     public SimplePoint2D(double theX, double theY)
     {
       // Coordinates are stored in millimetres, taken as given, with no range check.
-      this.X_mm = theX;
-      this.Y_mm = theY;
+      this.X = theX;
+      this.Y = theY;
     }
 
 

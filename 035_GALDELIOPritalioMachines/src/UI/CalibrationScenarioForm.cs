@@ -279,13 +279,13 @@ namespace GALDELIO.Pritalio.Machines.UI
       {
         if (isScenarioRunning)
         {
-          buttonStart.Text = Strs.CTRL_STOP_SCENARIO;
-          buttonStartStopScenarioBelowSplitter.Text = Strs.CTRL_STOP_SCENARIO;
+          buttonStart.Text = GALDELIO.Pritalio.Machines.Properties.Resources.CTRL_STOP_SCENARIO;
+          buttonStartStopScenarioBelowSplitter.Text = GALDELIO.Pritalio.Machines.Properties.Resources.CTRL_STOP_SCENARIO;
         }
         else
         {         
-          buttonStart.Text = Strs.CTRL_START_SCENARIO;
-          buttonStartStopScenarioBelowSplitter.Text = Strs.CTRL_START_SCENARIO;
+          buttonStart.Text = GALDELIO.Pritalio.Machines.Properties.Resources.CTRL_START_SCENARIO;
+          buttonStartStopScenarioBelowSplitter.Text = GALDELIO.Pritalio.Machines.Properties.Resources.CTRL_START_SCENARIO;
         }
         // Saving or loading configuration and saving data are blocked for as long as a scenario
         // runs, so files are never read or written while one is running.
@@ -341,6 +341,17 @@ namespace GALDELIO.Pritalio.Machines.UI
       set
       {
         ThreadSafeAccess.SetTabPageAvailable(tabControl, tabPageCreateCalibrationData, value);
+      }
+    }
+
+    /// <summary>
+    /// Shows or hides the whole tab control.
+    /// </summary>
+    internal bool ConfigVisible
+    {
+      set
+      {
+        ThreadSafeAccess.InvokeIfRequired(this, () => { tabControl.Visible = value; });
       }
     }
 
