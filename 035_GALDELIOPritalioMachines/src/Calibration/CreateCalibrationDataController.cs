@@ -22,9 +22,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 {
   public class CreateCalibrationDataController : SetUpStepController
   {
-      public CreateCalibrationDataController(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio)
+      public CreateCalibrationDataController(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio, PointMeasurementScenarioController theScenario)
           : base(thePritalio)
       {
+          m_Configuration = new CreateCalibrationDataParameters();
+          m_Scenario = theScenario;
+          m_CAAManager = new GALDELIO.Core.CAAManager.CAAManagerClient();
       }
 
     
@@ -42,7 +45,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
     protected override void startStep(Form theParentForm)
     {
       if (m_Scenario != null)
-        m_Scenario.StepOfController = this.StepOfController;
+        m_Scenario.StepOfController_set(this.StepOfController);
       if (m_Scenario != null)
         m_Scenario.StartStep(theParentForm, m_Mode);
     }
@@ -196,7 +199,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         if (m_Scenario.Configuration.Mode == ScenarioMode.TEACH_LASER_OFFSET_GRID)
         {
           m_Configuration.OutputFileName = String.Format(Resources.DefaultLaserOffsetGridFileFormat,
-                                                         Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.WithSeconds));
+                                                         Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.FullDateAndTime));
           return;
         }
       }
@@ -330,7 +333,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
           createLaserOffsetCalibration(caaData);
           return;
         }
-        else if (m_Scenario.Configuration.Mode == ScenarioMode.MEASURE)
+        else if (m_Scenario.Configuration.Mode == ScenarioMode.GLASMASTER)
         {
           createFieldCalibration(caaData, m_Configuration.CalibrationMode == CreateCalibrationDataParameters.CalibrationSpecialType.GMReference);
         }
@@ -348,7 +351,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         // On S103 and S63 the Y spindle correction always extrapolates from the three closest
         // points.
         if ((m_Scenario.Configuration.Mode == ScenarioMode.SpindleY) &&
-            ((Machine.MachineType == PritalioTypes.S103) || (Machine.MachineType == PritalioTypes.S63)))
+            ((Pritalio.MachineType == PritalioTypes.S103) || (Pritalio.MachineType == PritalioTypes.S63)))
           extrapolMode = Settings_Calibration.CalibExtrapolationMode.UseThreeClosestPointsAlways;
 
         Result result = Settings_Calibration.SynchronizeCorrection(this.Pritalio, this.Pritalio.PritalioSettings, true, extrapolMode);
@@ -398,7 +401,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                                          Resources.CreateCalibrationData_AdjustReferenceGMCalibration_Caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.No)
       {
         string filename = String.Format(Resources.DefaultCameraCalibrationFileFormat,
-                                        Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.Default));
+                                        Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.DateHourMinute));
         this.Pritalio.AddPathInformation(ref filename);
 
         string referenceFile = this.Pritalio.PritalioSettings.Calibration.FileName_ReferenceGMCalibration;
@@ -458,8 +461,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         return;
       }
 
-      Machine.PritalioSettings.Laser.FileForLaserOffsetGrid = filename;
-      Machine.PritalioSettings.Laser.UseLaserOffsetGrid = true;
+      Pritalio.PritalioSettings.Laser.FileForLaserOffsetGrid = filename;
+      Pritalio.PritalioSettings.Laser.UseLaserOffsetGrid = true;
 
       GALDELIO.Core.Client.IContracts.Enumerations.Result result = PritalioSettings_Laser.SynchronizeLaserOffset(this.Pritalio, this.Pritalio.PritalioSettings.Laser, true);
       if (result != Result.OK)
@@ -470,7 +473,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         return;
       }
 
-      Machine.PritalioSettings.SaveSettings();
+      Pritalio.PritalioSettings.SaveSettings();
       this.m_LastExecutionResult = ExecutionResult.Succeeded;
     }
 
@@ -552,13 +555,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
         // Unlike the CAA path, this stores the full path with its directory, not the bare output
         // name.
-        Machine.PritalioSettings.Laser.FileForLaserOffsetGrid = destinationPath;
-        Machine.PritalioSettings.Laser.UseLaserOffsetGrid = true;
+        Pritalio.PritalioSettings.Laser.FileForLaserOffsetGrid = destinationPath;
+        Pritalio.PritalioSettings.Laser.UseLaserOffsetGrid = true;
 
         Result result = PritalioSettings_Laser.SynchronizeLaserOffset(this.Pritalio, this.Pritalio.PritalioSettings.Laser, true);
         if (result == Result.OK)
         {
-          Machine.PritalioSettings.SaveSettings();
+          Pritalio.PritalioSettings.SaveSettings();
           this.m_LastExecutionResult = ExecutionResult.Succeeded;
         }
         else
@@ -788,7 +791,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
       Core.CAAManager.AdjustWithFinetuneCalibration finetuneCalibration =
                       new Core.CAAManager.AdjustWithFinetuneCalibration();
       finetuneCalibration.FileWithData = finetuneFileOutputName;
-      finetuneCalibration.FinetuneOperation = Core.CAAManager.FinetuningOperation.CalibrationCheck;
+      finetuneCalibration.FinetuneOperation = Core.CAAManager.FinetuningOperation.Adding;
       m_CAAManager.TransformationBuilder.AddTransformation(finetuneCalibration);
       m_CAAManager.TransformationBuilder.Transform(m_CAAManager.Data);
 
@@ -804,7 +807,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
       // configured.
       if (m_Configuration.AddToCurrentCalibration)
       {
-        if (!Machine.PritalioSettings.Calibration.UseSpindleCalibrationY)
+        if (!Pritalio.PritalioSettings.Calibration.UseSpindleCalibrationY)
         {
           UIHelper.ShowServiceMessageBox(this.Pritalio.InvokableForm, this.Pritalio.ApplicationMainForm, Resources.CalibrationCreation_TryOpenNotAllowed,
                                          Resources.CalibrationCreation_TryOpenNotAllowed_Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -812,9 +815,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
           return;
         }
 
-        string filename = Machine.PritalioSettings.Calibration.FileName_SpindleY;
+        string filename = Pritalio.PritalioSettings.Calibration.FileName_SpindleY;
         this.Pritalio.AddPathInformation(ref filename);
-        result = addToCurrentCalibration(m_Configuration.OutputFileName, ref filename, Machine.PritalioSettings.Calibration.FileName_SpindleY, Core.Utility.CAAFileType.Correction_Spindle_Y);
+        result = addToCurrentCalibration(m_Configuration.OutputFileName, ref filename, Pritalio.PritalioSettings.Calibration.FileName_SpindleY, Core.Utility.CAAFileType.Correction_Spindle_Y);
       }
       else
       {
@@ -827,8 +830,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
       {
         // The bare output name is stored, and it is written through the synchronization that
         // follows in Run.
-        Machine.PritalioSettings.Calibration.FileName_SpindleY = m_Configuration.OutputFileName;
-        Machine.PritalioSettings.Calibration.UseSpindleCalibrationY = true;
+        Pritalio.PritalioSettings.Calibration.FileName_SpindleY = m_Configuration.OutputFileName;
+        Pritalio.PritalioSettings.Calibration.UseSpindleCalibrationY = true;
       }
       else
       {
@@ -845,7 +848,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
       // configured.
       if (m_Configuration.AddToCurrentCalibration)
       {
-        if (!Machine.PritalioSettings.Calibration.UseSpindleCalibrationX)
+        if (!Pritalio.PritalioSettings.Calibration.UseSpindleCalibrationX)
         {
           UIHelper.ShowServiceMessageBox(this.Pritalio.InvokableForm, this.Pritalio.ApplicationMainForm, Resources.CalibrationCreation_TryOpenNotAllowed,
                                          Resources.CalibrationCreation_TryOpenNotAllowed_Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -853,9 +856,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
           return;
         }
 
-        string filename = Machine.PritalioSettings.Calibration.FileName_SpindleX;
+        string filename = Pritalio.PritalioSettings.Calibration.FileName_SpindleX;
         this.Pritalio.AddPathInformation(ref filename);
-        result = addToCurrentCalibration(m_Configuration.OutputFileName, ref filename, Machine.PritalioSettings.Calibration.FileName_SpindleX, Core.Utility.CAAFileType.Correction_Spindle_X);
+        result = addToCurrentCalibration(m_Configuration.OutputFileName, ref filename, Pritalio.PritalioSettings.Calibration.FileName_SpindleX, Core.Utility.CAAFileType.Correction_Spindle_X);
       }
       else
       {
@@ -866,8 +869,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
       if (result)
       {
-        Machine.PritalioSettings.Calibration.FileName_SpindleX = m_Configuration.OutputFileName;
-        Machine.PritalioSettings.Calibration.UseSpindleCalibrationX = true;
+        Pritalio.PritalioSettings.Calibration.FileName_SpindleX = m_Configuration.OutputFileName;
+        Pritalio.PritalioSettings.Calibration.UseSpindleCalibrationX = true;
       }
       else
       {
@@ -945,7 +948,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
         GALDELIO.CPro2DBase.Machines.Settings.Settings_Calibration.CalibExtrapolationMode extrapolMode = Settings_Calibration.CalibExtrapolationMode.UseManyPointsAbove;
         // Unlike Run, this picks the three-point mode for any scenario mode on S103 and S63.
-        if (Machine.MachineType == PritalioTypes.S103 || Machine.MachineType == PritalioTypes.S63)
+        if (Pritalio.MachineType == PritalioTypes.S103 || Pritalio.MachineType == PritalioTypes.S63)
           extrapolMode = Settings_Calibration.CalibExtrapolationMode.UseThreeClosestPointsAlways;
 
         Result synchronizeResult = GALDELIO.CPro2DBase.Machines.Settings.Settings_Calibration.SynchronizeCorrection(this.Pritalio, this.Pritalio.PritalioSettings, true, extrapolMode);

@@ -328,6 +328,17 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             get { return m_IgnoreNotFound; }
             set { m_IgnoreNotFound = value; }
         }
+
+        /// <summary>
+        /// Fiducial search values handed to the camera when the scenario starts; null keeps the
+        /// camera's own.
+        /// </summary>
+        [Category("Validity Check Values")]
+        public GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera.FiducialSearchConfiguration FiducialSearchConfig
+        {
+            get { return m_FiducialSearchConfig; }
+            set { m_FiducialSearchConfig = value; }
+        }
         #endregion
 
         #region settings default
@@ -360,6 +371,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         Rect2D m_ROIForMeasuring;
         Point2D m_ToleranceToPreviousMeasuredValue_mm;
         bool m_IgnoreNotFound;
+        GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera.FiducialSearchConfiguration m_FiducialSearchConfig;
         #endregion
 
         #region methods
@@ -561,6 +573,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             res.m_WaitBeforeMeasuring_s = m_WaitBeforeMeasuring_s;
             res.m_ToleranceToPreviousMeasuredValue_mm = m_ToleranceToPreviousMeasuredValue_mm;
             res.m_IgnoreNotFound=m_IgnoreNotFound;
+            res.m_FiducialSearchConfig = m_FiducialSearchConfig;
 
             return res;
         }

@@ -64,7 +64,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration {
                     fiducials = 1;
                     message = string.Format("Circle search ({0}):{1}", fiducials.ToString(), Environment.NewLine);
                     message += string.Format("Nr. {0} | X (stage)= {1} Y (stage)= {2} | Deviation: XDev(Cam)= {3} YDev(Cam)= {4} DStage= {5} | XScreen: {6} YScreen: {7}{8}",
-                                    new object[] { 1, fiducialSearchResult.PosX, fiducialSearchResult.PosY, fiducialSearchResult.Diameter, fiducialSearchResult.Angle, fiducialSearchResult.Scale, fiducialSearchResult.Score, fiducialSearchResult.Time, Environment.NewLine });
+                                    new object[] { 1, fiducialSearchResult.PosX, fiducialSearchResult.PosY, fiducialSearchResult.Diameter_mm, fiducialSearchResult.Angle, fiducialSearchResult.Scale, fiducialSearchResult.Score, fiducialSearchResult.Time, Environment.NewLine });
                 }
             }
 

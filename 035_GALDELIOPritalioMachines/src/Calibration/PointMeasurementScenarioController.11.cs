@@ -50,7 +50,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 // The laser head is selected only for the circle test check when the host is
                 // PritalioProto; other modes and hosts leave the head unchanged.
-                this.Pritalio.Head.SelectHead(HeadTypes.Laser, false);
+                this.Pritalio.Head.SetActiveHead(HeadTypes.Laser, false);
             }
 
             if (this.m_Configuration.Mode == ScenarioMode.MEASURE_CAMERA_OFFSET_GRID)
@@ -65,12 +65,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             if (this.m_Configuration.Mode == ScenarioMode.SpindleX ||
                 this.m_Configuration.Mode == ScenarioMode.SpindleY)
             {
-                if (this.Pritalio.Settings.CameraSettings.ShowCameraDialog != TripleState.False &&
-                    this.Pritalio.CameraOption != OptionState.NotAvailable)
+                if (this.Pritalio.Settings.Camera.ShowCameraDialog != TripleState.False &&
+                    this.Pritalio.DefaultCameraAvailability != OptionState.NotAvailable)
                 {
                     // The setting is set to False before the dialog opens, so the camera dialog is
                     // shown only once rather than on every start of this step.
-                    this.Pritalio.Settings.CameraSettings.ShowCameraDialog = TripleState.False;
+                    this.Pritalio.Settings.Camera.ShowCameraDialog = TripleState.False;
                     this.Pritalio.Camera.ShowCameraDialog(this.Pritalio.MainApplicationForm, true);
                 }
 
@@ -78,14 +78,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
                 // The light value is saved after the camera parameters are loaded, so it holds the
                 // light value in effect once those parameters are applied.
-                this.m_PreviousLightValue = this.Pritalio.Settings.CameraSettings.LightValue;
+                this.m_PreviousLightValue = this.Pritalio.Settings.Camera.LastUsedLightValue_Percent;
 
                 if (this.m_Configuration.FiducialSearchConfig != null)
                 {
-                    this.Pritalio.Camera.SearchController.FiducialSearchConfig.SetParameters(this.m_Configuration.FiducialSearchConfig.SearchParameters);
+                    this.Pritalio.Camera.SearchController.FiducialSearchConfig = this.m_Configuration.FiducialSearchConfig;
                     // The live view is refreshed so that it shows the new fiducial search
                     // parameters at once.
-                    this.Pritalio.Camera.LiveView.Refresh();
+                    (this.Pritalio.Camera.CameraView as Control)?.Refresh();
                 }
             }
         }

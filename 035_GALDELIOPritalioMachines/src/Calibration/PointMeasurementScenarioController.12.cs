@@ -211,7 +211,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
         internal static PritalioToolType GetCurrentToolType(object thePen)
         {
-            return ((Pen)thePen).CurrentToolType;
+            return ((Auxiliaries.PenController.Pen)thePen).CurrentToolType;
         }
 
         internal static int GetToolHolderMillingTool(object theScenario)
@@ -281,7 +281,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
         internal static Result LoadCameraParameters(object theCamera, CameraParameterSetTypes theParameterSet)
         {
-            return ((CameraController)theCamera).LoadCameraParameters(theParameterSet);
+            return ((CameraController)theCamera).SearchController.LoadFiducialParameterSet(theParameterSet.ToString(), false);
         }
 
         internal static object GetFileToSaveToWhenDone(object theScenario)
@@ -371,7 +371,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
         internal static object GetImageSettings(object theCamera)
         {
-            return ((CameraController)theCamera).ImageSettings;
+            return ((CameraController)theCamera).SearchController;
         }
 
         /// <summary>
@@ -379,7 +379,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         /// </summary>
         internal static Result ForwardSearchROI(object theImageSettings)
         {
-            return ((ImageSettingsController)theImageSettings).ForwardSearchROI();
+            return ((FiducialSearch)theImageSettings).SetFiducialValues();
         }
 
         internal static CreateCalibrationDataParameters.CalibrationSpecialType GetCalibrationMode(object theParameters)
@@ -427,7 +427,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         /// </summary>
         internal static Result MeasureCurrentFocusDistanceToSurface(object theFocus, object thePoint)
         {
-            return ((Focus)theFocus).MeasureCurrentFocusDistanceToSurface_mm((Point2D)thePoint);
+            return ((Focus)theFocus).MeasureCurrentFocusDistanceToSurface_mm(new List<Point2D> { (Point2D)thePoint }, (Point2D)thePoint);
         }
 
         /// <summary>

@@ -47,7 +47,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         List<SinglePointToMeasure> thePoints = m_Configuration.PointsToMeasure;
         // Upper-axis SpindleX data is written mirrored and reversed. The configured points are not
         // touched.
-        if (m_Configuration.Mode == ScenarioMode.SpindleX && Machine.ActiveAxis == ID.AxisID.UpperAxis)
+        if (m_Configuration.Mode == ScenarioMode.SpindleX && Pritalio.InvertedAxis == ID.AxisID.X)
           thePoints = invertXAxis(thePoints);
         // Fixed decimal point and no group separator, so the files read the same under any Windows
         // culture.
@@ -86,7 +86,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
           aGlasmasterWriter.WriteLine();
         if (m_Configuration.Mode == ScenarioMode.SpindleX || m_Configuration.Mode == ScenarioMode.SpindleY)
         {
-          Result theConvertedResult = m_CreateCalibrationController.ConvertRawDataFileToTransformationMatrices(theFileName);
+          Result theConvertedResult = m_CreateCalibrationController.CreateSpindleData(theFileName);
           if (m_CreateCalibrationController.LastExecutionResult == SetUpStepController.ExecutionResult.Succeeded && theConvertedResult == Result.OK)
             m_LastExecutionResult = SetUpStepController.ExecutionResult.Succeeded;
           else
@@ -127,9 +127,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
       List<SinglePointToMeasure> thePoints)
     {
       List<SinglePointToMeasure> singlePointToMeasureList = new List<SinglePointToMeasure>();
-      if (Machine == null || Machine.PritalioSettings == null || Machine.PritalioSettings.Dimensions == null || Machine.PritalioSettings.Dimensions.SoftFrame_mm == null)
+      if (Pritalio == null || Pritalio.PritalioSettings == null || Pritalio.PritalioSettings.Dimensions == null || Pritalio.PritalioSettings.Dimensions.SoftFrame_mm == null)
         return thePoints;
-      double xMax = Machine.PritalioSettings.Dimensions.SoftFrame_mm.XMax;
+      double xMax = Pritalio.PritalioSettings.Dimensions.SoftFrame_mm.XMax;
       if (thePoints == null || thePoints.Count < 1)
         return singlePointToMeasureList;
       for (int index = thePoints.Count - 1; index >= 0; --index)
@@ -193,7 +193,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
     public GALDELIO.Core.Client.IContracts.Enumerations.Result RunScenario()
     {
-      if (Machine == null)
+      if (Pritalio == null)
         return Result.CommandDenied;
       // A second call while a run is active returns OK without starting a new run.
       if (m_IsScenarioRunning)
@@ -207,25 +207,25 @@ namespace GALDELIO.Pritalio.Machines.Calibration
           if (theLoadedToolError != Result.OK)
             return theLoadedToolError;
           if (m_Configuration.Mode == ScenarioMode.DRILL_HOLES_FOR_CAMERA_OFFSET_GRID)
-            Machine.ActiveOperations.Add(ActiveOperation.PatternRecognition);
+            Pritalio.ActiveOperations.Add(ActiveOperation.PatternRecognition);
         }
         else
         {
-          if (m_Configuration.Mode == ScenarioMode.NONE || m_Configuration.Mode == ScenarioMode.SpindleX || m_Configuration.Mode == ScenarioMode.SpindleY)
+          if (m_Configuration.Mode == ScenarioMode.GLASMASTER || m_Configuration.Mode == ScenarioMode.SpindleX || m_Configuration.Mode == ScenarioMode.SpindleY)
           {
-            Machine.ActiveOperations.Add(ActiveOperation.Detect);
+            Pritalio.ActiveOperations.Add(ActiveOperation.Detect);
             loadGlasmasterCameraParameters();
           }
           if (m_Configuration.Mode == ScenarioMode.CIRCLETEST_CHECK || m_Configuration.Mode == ScenarioMode.STENCIL_BOARD_MEASUREMENT || m_Configuration.Mode == ScenarioMode.MEASURE_CAMERA_OFFSET_GRID)
           {
             // If laser marking cannot be registered, the scenario is refused before any form or
             // state is touched.
-            bool flag = Machine.ActiveOperations.Add(ActiveOperation.LaserMarking);
+            bool flag = Pritalio.ActiveOperations.Add(ActiveOperation.LaserMarking);
             if (!flag)
               return Result.RequestedCommandCurrentlyNotAllowed;
           }
           if (m_Configuration.Mode == ScenarioMode.MEASURE_CAMERA_OFFSET_GRID)
-            Machine.ActiveOperations.Add(ActiveOperation.PatternRecognition);
+            Pritalio.ActiveOperations.Add(ActiveOperation.PatternRecognition);
         }
         if (m_Form == null || m_Form.IsDisposed)
           initForm();
@@ -237,16 +237,16 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         if (theLoadedToolError1 != Result.OK)
           return theLoadedToolError1;
         // Declining the alignment prompt marks the run as aborted, so the round loop never starts.
-        if (m_Configuration.Mode == ScenarioMode.MILL_CIRCLES_FOR_CIRCLETEST && this.m_Configuration.UsePCBForAlignment && m_TransformationForAlignment == null && UIHelper.ShowMessageBox(m_Form, m_Form, "Warning", "Align against lens. Please note that to increase repeatability the outer circle of the lens will be aligned.", MessageBoxButtons.YesNo, MessageBoxIcon.Hand) != DialogResult.Yes)
+        if (m_Configuration.Mode == ScenarioMode.MILL_CIRCLES_FOR_CIRCLETEST && this.m_Configuration.UseAlignmentForCircleTest && m_TransformationForAlignment == null && UIHelper.ShowServiceMessageBox(m_Form, m_Form, "Warning", "Align against lens. Please note that to increase repeatability the outer circle of the lens will be aligned.", MessageBoxButtons.YesNo, MessageBoxIcon.Hand) != DialogResult.Yes)
           m_HasExecutionBeenAborted = true;
         if (m_Configuration.Mode == ScenarioMode.DRILL_HOLES_FOR_POSITION_CHECK || m_Configuration.Mode == ScenarioMode.DRILL_HOLES_FOR_CAMERA_OFFSET_GRID)
         {
-          if (this.SetUpStep == SetUpSteps.DrillCalibrationPattern)
-            Machine.ActiveOperations.Add(ActiveOperation.Drilling);
+          if (this.StepOfController == SetUpSteps.DrillCalibrationPattern)
+            Pritalio.ActiveOperations.Add(ActiveOperation.Drilling);
         }
         bool flag1 = true;
         m_RoundCount = 0;
-        while (m_RoundCount < this.m_Configuration.Repeats && flag1 && !m_HasExecutionBeenAborted)
+        while (m_RoundCount < this.m_Configuration.NumberOfMeasurements && flag1 && !m_HasExecutionBeenAborted)
         {
           List<CAADataPoint> aList = new List<CAADataPoint>();
           int start = 0;
@@ -309,10 +309,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 // negative Y reading becomes an X shift, and in SpindleY mode a negative X reading
                 // becomes a Y shift. Math.Min makes the shift at least 0.001 mm, so a reading of
                 // -0.0003 shifts by -0.001.
-                if (index1 == 0 && m_Configuration.Mode == ScenarioMode.SpindleX && aPoint.Y < 0.0)
-                  theCompensatingPosition_mm = new Point2D(Math.Min(aPoint.Y, -0.001), 0.0);
-                else if (index1 == 0 && m_Configuration.Mode == ScenarioMode.SpindleY && (aPoint.X < 0.0))
-                  theCompensatingPosition_mm = new Point2D(0.0, Math.Min(aPoint.X, -0.001));
+                if (index1 == 0 && m_Configuration.Mode == ScenarioMode.SpindleX && aPoint.DeltaY_mm < 0.0)
+                  theCompensatingPosition_mm = new Point2D(Math.Min(aPoint.DeltaY_mm, -0.001), 0.0);
+                else if (index1 == 0 && m_Configuration.Mode == ScenarioMode.SpindleY && (aPoint.DeltaX_mm < 0.0))
+                  theCompensatingPosition_mm = new Point2D(0.0, Math.Min(aPoint.DeltaX_mm, -0.001));
                 else
                 {
                   aList.Add(aPoint);
@@ -331,7 +331,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                   // its cleared values.
                   --index1;
                   foreach (SinglePointToMeasure current in this.m_Configuration.PointsToMeasure)
-                    current.PointToMeasure_mm = Controller.Arithmetics.add(current.PointToMeasure_mm, theCompensatingPosition_mm);
+                    current.PointToMeasure_mm = current.PointToMeasure_mm + theCompensatingPosition_mm;
                   // This cancels the ++m_NumberOfPointsMeasured below, so the repeated point is
                   // not counted twice.
                   --m_NumberOfPointsMeasured;
@@ -345,7 +345,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
           }
           // Spindle steps and unknown steps do not set the result here. For spindle steps,
           // SaveData sets it from the matrix conversion.
-          if (SetUpStep != SetUpSteps.Unknown && SetUpStep != SetUpSteps.SpindleCalibX && SetUpStep != SetUpSteps.SpindleCalibY)
+          if (StepOfController != SetUpSteps.Unknown && StepOfController != SetUpSteps.SpindleCalibX && StepOfController != SetUpSteps.SpindleCalibY)
           {
             if (flag1 && !m_HasExecutionBeenAborted)
               m_LastExecutionResult = SetUpStepController.ExecutionResult.Succeeded;
@@ -358,7 +358,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
           ++m_RoundCount;
         }
         if (m_Configuration.Mode == ScenarioMode.DRILL_HOLES_FOR_POSITION_CHECK || m_Configuration.Mode == ScenarioMode.DRILL_HOLES_FOR_CAMERA_OFFSET_GRID)
-          Machine.ActiveOperations.Remove(ActiveOperation.Drilling);
+          Pritalio.ActiveOperations.Remove(ActiveOperation.Drilling);
         doEndOfScenarioOperations();
         writeCurrentState();
       }
@@ -366,14 +366,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
       {
         // Removes the same operations that were added at the start for the current mode. This runs
         // on every exit path.
-        if (m_Configuration.Mode == ScenarioMode.NONE || m_Configuration.Mode == ScenarioMode.SpindleX || m_Configuration.Mode == ScenarioMode.SpindleY)
-          Machine.ActiveOperations.Remove(ActiveOperation.Detect);
+        if (m_Configuration.Mode == ScenarioMode.GLASMASTER || m_Configuration.Mode == ScenarioMode.SpindleX || m_Configuration.Mode == ScenarioMode.SpindleY)
+          Pritalio.ActiveOperations.Remove(ActiveOperation.Detect);
         else if (m_Configuration.Mode == ScenarioMode.CIRCLETEST_CHECK || m_Configuration.Mode == ScenarioMode.STENCIL_BOARD_MEASUREMENT || m_Configuration.Mode == ScenarioMode.MEASURE_CAMERA_OFFSET_GRID)
-          Machine.ActiveOperations.Remove(ActiveOperation.LaserMarking);
+          Pritalio.ActiveOperations.Remove(ActiveOperation.LaserMarking);
         else if (m_Configuration.Mode == ScenarioMode.DRILL_HOLES_FOR_POSITION_CHECK || m_Configuration.Mode == ScenarioMode.DRILL_HOLES_FOR_CAMERA_OFFSET_GRID)
-          Machine.ActiveOperations.Remove(ActiveOperation.Drilling);
+          Pritalio.ActiveOperations.Remove(ActiveOperation.Drilling);
         if (m_Configuration.Mode == ScenarioMode.MEASURE_CAMERA_OFFSET_GRID || m_Configuration.Mode == ScenarioMode.DRILL_HOLES_FOR_CAMERA_OFFSET_GRID)
-          Machine.ActiveOperations.Remove(ActiveOperation.PatternRecognition);
+          Pritalio.ActiveOperations.Remove(ActiveOperation.PatternRecognition);
         m_IsScenarioRunning = false;
         updateButtonAvailability();
         m_CurrentPointToMeasure = (Point2D) null;

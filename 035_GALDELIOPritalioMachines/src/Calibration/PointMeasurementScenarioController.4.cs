@@ -12,6 +12,7 @@ using GALDELIO.Core.CAAManager;
 using GALDELIO.Core.UI.Common;
 
 using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.Pritalio.Machines.UI;
 
 namespace GALDELIO.Pritalio.Machines.Calibration
 {
@@ -221,9 +222,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 return Result.E_SUCCESS;
             }
 
-            if ((Pritalio.Document.Project != null) &&
-                (Pritalio.Document.Project.DrillData != null) &&
-                Pritalio.Document.Project.DrillData.Tools.Entries.HasContent &&
+            if ((Pritalio.Head.ActiveHead == GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.LASER) &&
                 (m_Configuration.Mode == ScenarioMode.MILL_CIRCLES_FOR_CIRCLETEST))
             {
                 // Only for milling circles while the project holds drill tools; any answer except
@@ -273,9 +272,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     retVal = Pritalio.SpindleMotor.SetRotation(Pritalio.PritalioSettings.DefaultMotorRotationDrill_rpm);
                 }
             }
-            else if (Pritalio.Document.Project.MillData.Entries.HasContent)
+            else if (Pritalio.Head.ActiveHead == GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.LASER)
             {
-                if (Pritalio.Scanner == null)
+                if (Pritalio.PritalioLaser == null)
                 {
                     retVal = Result.E_NO_SCANNER_ENVIRONMENT;
                 }
@@ -283,16 +282,16 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 {
                     // The focus axis is moved only when available and referenced, since it cannot
                     // be positioned otherwise.
-                    if (Pritalio.FocusAxis.IsAvailable && Pritalio.FocusAxis.IsReferenced)
+                    if (Pritalio.ZAxis1.IsMoveableAxis && Pritalio.ZAxis1.IsFullAxis)
                     {
-                        Pritalio.FocusAxis.MoveTo(Pritalio.Configuration.CameraSettings.FocusPosition);
+                        Pritalio.ZAxis1.MoveAbsZ(Pritalio.PritalioSettings.CameraFocusHeight_mm);
                     }
-                    if (!Pritalio.Scanner.IsPoweredOn)
+                    if (Pritalio.PritalioLaser.GetLaserCircuitPowerStatus(true) != Result.OK)
                     {
-                        Pritalio.Scanner.PowerOn();
+                        Pritalio.PritalioLaser.SetLaserCircuitPowerStatus(true);
                     }
-                    Pritalio.StatusLight.Control(GALDELIO.CPro2DBase.Machines.Auxiliaries.StatusLightControlling.LEDStatus.OpticalControlRequest);
-                    retVal = Pritalio.Scanner.Activate(true, 0);
+                    Pritalio.StatusLight.CurrentLEDStatus = GALDELIO.CPro2DBase.Machines.Auxiliaries.StatusLightControlling.LEDStatus.OpticalControlRequest;
+                    retVal = Pritalio.PritalioLaser.EnableLaser(true, 0);
                 }
             }
             else

@@ -8,6 +8,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
   using GALDELIO.Core.Client.IContracts.Enumerations.State;
   using GALDELIO.CPro2DBase.Machines.Enumerations;
   using GALDELIO.Pritalio.Machines.Common;
+  using GALDELIO.Pritalio.Machines.UI;
   using GALDELIO.Pritalio.Machines.Properties;
 
   /// <summary>

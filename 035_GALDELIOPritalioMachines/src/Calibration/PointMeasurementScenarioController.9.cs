@@ -250,7 +250,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 		{
 			if (Pritalio == null)
 			{
-				return Result.INVALID_ARG;
+				return Result.MISSING_PARAMETER;
 			}
 
 			Func<Point2D, Result> lMove = Pritalio.Movement.MoveAbs;
@@ -267,7 +267,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			{
 				if (m_Configuration.PointsToMeasure == null || m_Configuration.PointsToMeasure.Count <= 0)
 				{
-					return Result.CAMERA_OUT_OF_RANGE;
+					return Result.OutOfRange;
 				}
 				lMove(m_Configuration.PointsToMeasure[0].PointToMeasure_mm);
 			}

@@ -841,5 +841,149 @@ namespace GALDELIO.Pritalio.Machines.Properties {
                 return ResourceManager.GetString("strPritalioS4ExtensionBoard", resourceCulture);
             }
         }
+        
+        internal static string ToolChangeRequestMessageText {
+            get {
+                return ResourceManager.GetString("ToolChangeRequestMessageText", resourceCulture);
+            }
+        }
+        
+        internal static string ToolChangeRequestTitle {
+            get {
+                return ResourceManager.GetString("ToolChangeRequestTitle", resourceCulture);
+            }
+        }
+        
+        internal static string LightSourceSwitchOffFailedText {
+            get {
+                return ResourceManager.GetString("LightSourceSwitchOffFailedText", resourceCulture);
+            }
+        }
+        
+        internal static string NO_BOARD_OUTLINE_MESSAGE {
+            get {
+                return ResourceManager.GetString("NO_BOARD_OUTLINE_MESSAGE", resourceCulture);
+            }
+        }
+        
+        internal static string OUTPUT_HINT_EJECT_TOOLBOX_TITLE {
+            get {
+                return ResourceManager.GetString("OUTPUT_HINT_EJECT_TOOLBOX_TITLE", resourceCulture);
+            }
+        }
+        
+        internal static string ERR_CANT_START_TOOLBOX_PROCESSING {
+            get {
+                return ResourceManager.GetString("ERR_CANT_START_TOOLBOX_PROCESSING", resourceCulture);
+            }
+        }
+        
+        internal static string SCANNER_IRRELEVANT {
+            get {
+                return ResourceManager.GetString("SCANNER_IRRELEVANT", resourceCulture);
+            }
+        }
+        
+        internal static string SCANNER_IRRELEVANT_TITLE {
+            get {
+                return ResourceManager.GetString("SCANNER_IRRELEVANT_TITLE", resourceCulture);
+            }
+        }
+        
+        internal static string EXHAUST_NOT_RUNNING_START_WITHOUT_MONITORING {
+            get {
+                return ResourceManager.GetString("EXHAUST_NOT_RUNNING_START_WITHOUT_MONITORING", resourceCulture);
+            }
+        }
+        
+        internal static string CircleBasedMeasurements_FileName {
+            get {
+                return ResourceManager.GetString("CircleBasedMeasurements_FileName", resourceCulture);
+            }
+        }
+        
+        internal static string CalibrationText {
+            get {
+                return ResourceManager.GetString("CalibrationText", resourceCulture);
+            }
+        }
+        
+        internal static string TestMeasure_XSpindleFileName {
+            get {
+                return ResourceManager.GetString("TestMeasure_XSpindleFileName", resourceCulture);
+            }
+        }
+        
+        internal static string SpindleXMeasurementsFolder {
+            get {
+                return ResourceManager.GetString("SpindleXMeasurementsFolder", resourceCulture);
+            }
+        }
+        
+        internal static string TestMeasure_YSpindleFileName {
+            get {
+                return ResourceManager.GetString("TestMeasure_YSpindleFileName", resourceCulture);
+            }
+        }
+        
+        internal static string SpindleYMeasurementsFolder {
+            get {
+                return ResourceManager.GetString("SpindleYMeasurementsFolder", resourceCulture);
+            }
+        }
+        
+        internal static string CameraOffsetMeasurementsFolder {
+            get {
+                return ResourceManager.GetString("CameraOffsetMeasurementsFolder", resourceCulture);
+            }
+        }
+        
+        internal static string MeasurementsFolder {
+            get {
+                return ResourceManager.GetString("MeasurementsFolder", resourceCulture);
+            }
+        }
+        
+        internal static string LogFileDateFormat {
+            get {
+                return ResourceManager.GetString("LogFileDateFormat", resourceCulture);
+            }
+        }
+        
+        internal static string LogFileNameFormat {
+            get {
+                return ResourceManager.GetString("LogFileNameFormat", resourceCulture);
+            }
+        }
+        
+        internal static string U9001_0401_ERROR_IN_R0_T0_MIRRORING_STATE {
+            get {
+                return ResourceManager.GetString("U9001_0401_ERROR_IN_R0_T0_MIRRORING_STATE", resourceCulture);
+            }
+        }
+        
+        internal static string ERROR_SAVE_CALIBRATION_CONFIG_MESSAGE {
+            get {
+                return ResourceManager.GetString("ERROR_SAVE_CALIBRATION_CONFIG_MESSAGE", resourceCulture);
+            }
+        }
+        
+        internal static string ERROR_LOAD_CALIBRATION_CONFIG_MESSAGE {
+            get {
+                return ResourceManager.GetString("ERROR_LOAD_CALIBRATION_CONFIG_MESSAGE", resourceCulture);
+            }
+        }
+        
+        internal static string CTRL_STOP_SCENARIO {
+            get {
+                return ResourceManager.GetString("CTRL_STOP_SCENARIO", resourceCulture);
+            }
+        }
+        
+        internal static string CTRL_START_SCENARIO {
+            get {
+                return ResourceManager.GetString("CTRL_START_SCENARIO", resourceCulture);
+            }
+        }
     }
 }

@@ -345,17 +345,6 @@ namespace GALDELIO.Pritalio.Machines.UI
     }
 
     /// <summary>
-    /// Shows or hides the whole tab control.
-    /// </summary>
-    internal bool ConfigVisible
-    {
-      set
-      {
-        ThreadSafeAccess.InvokeIfRequired(this, () => { tabControl.Visible = value; });
-      }
-    }
-
-    /// <summary>
     /// The simple view hides the grid and stress-test tabs; false brings both back.
     /// </summary>
     public bool SimpleCreateView

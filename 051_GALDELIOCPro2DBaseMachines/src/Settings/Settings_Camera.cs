@@ -63,5 +63,12 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
                     return DefaultCalibration;
             }
         }
+
+        #region m3: calibration scenario
+        /// <summary>
+        /// Whether the camera dialog is still to be shown when a spindle calibration starts.
+        /// </summary>
+        public TripleState ShowCameraDialog { get; set; }
+        #endregion
     }
 }
