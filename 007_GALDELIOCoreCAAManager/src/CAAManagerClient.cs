@@ -1,4 +1,6 @@
+using System.Linq;
 using System.Runtime.InteropServices;
+using System.Windows.Forms;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 
 namespace GALDELIO.Core.CAAManager
@@ -36,6 +38,21 @@ namespace GALDELIO.Core.CAAManager
         public Result LoadDataFromFile(string theFileName, bool isShowErrorMessages)
         {
             return CAAFileReaderWriter.LoadDataFromFile(theFileName, ref myData) ? Result.OK : Result.FAILURE_LOAD_CORRECTION_FILE;
+        }
+
+        /// <summary>Shows the data points in a modal table.</summary>
+        public void ShowDialog()
+        {
+            ShowDialog(GALDELIO.Core.Client.IContracts.Enumerations.ID.DialogID.ImportSaveData, GALDELIO.Core.Client.IContracts.Enumerations.State.DialogState.Input);
+        }
+
+        public void ShowDialog(GALDELIO.Core.Client.IContracts.Enumerations.ID.DialogID theDialog, GALDELIO.Core.Client.IContracts.Enumerations.State.DialogState theState)
+        {
+            using (Form aForm = new Form { Text = theDialog.ToString() })
+            {
+                aForm.Controls.Add(new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, DataSource = myData.DataPoints.ToList() });
+                aForm.ShowDialog();
+            }
         }
     }
 }

@@ -99,8 +99,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
               if (Pritalio.ToolController.ToolHolderMagazine.IsMagazineDefined)
               {
                 // Holes reaching into the upper half of the tool magazine area are not drilled.
-                if (Pritalio.AdditiveManufacturingSystem.ToolMagazineArea != null
-                  && targetPoint.Y >= Pritalio.AdditiveManufacturingSystem.ToolMagazineArea.Top - 0.5 * Pritalio.AdditiveManufacturingSystem.ToolMagazineArea.Height)
+                if (Pritalio.ToolController.ToolHolderMagazine.Area != null
+                  && targetPoint.Y >= Pritalio.ToolController.ToolHolderMagazine.Area.YMax - 0.5 * Pritalio.ToolController.ToolHolderMagazine.Area.Height)
                   return;
 
                 if (Pritalio.ToolController.ToolHolderMagazine != null

@@ -514,5 +514,29 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
         }
         #endregion Overrides
 
+        #region m3: calibration scenario
+        /// <summary>
+        /// The rectangle around the positions of the spots; null when no spot has a position.
+        /// </summary>
+        [XmlIgnore]
+        public GALDELIO.Core.Utility.Maths.Rect2D Area
+        {
+            get
+            {
+                GALDELIO.Core.Utility.Maths.Rect2D anArea = null;
+                foreach (ToolHolderMagazineSpot aSpot in m_Magazine)
+                {
+                    if (aSpot == null || !GALDELIO.Core.Utility.Point2D.IsValid(aSpot.Position))
+                        continue;
+                    if (anArea == null)
+                        anArea = new GALDELIO.Core.Utility.Maths.Rect2D(aSpot.Position.X, aSpot.Position.X, aSpot.Position.Y, aSpot.Position.Y);
+                    else
+                        anArea.EnwrapThePoint(aSpot.Position);
+                }
+                return anArea;
+            }
+        }
+        #endregion
+
     }
 }
