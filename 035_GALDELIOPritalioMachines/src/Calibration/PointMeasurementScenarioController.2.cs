@@ -237,7 +237,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         if (theLoadedToolError1 != Result.OK)
           return theLoadedToolError1;
         // Declining the alignment prompt marks the run as aborted, so the round loop never starts.
-        if (m_Configuration.Mode == ScenarioMode.MILL_CIRCLES_FOR_CIRCLETEST && this.m_Configuration.UseAlignmentForCircleTest && m_TransformationForAlignment == null && UIHelper.ShowServiceMessageBox(m_Form, m_Form, "Warning", "Align against lens. Please note that to increase repeatability the outer circle of the lens will be aligned.", MessageBoxButtons.YesNo, MessageBoxIcon.Hand) != DialogResult.Yes)
+        if (m_Configuration.Mode == ScenarioMode.MILL_CIRCLES_FOR_CIRCLETEST && this.m_Configuration.UseAlignmentForCircleTest && m_TransformationForAlignment == null && UIHelper.ShowServiceMessageBox(m_Form, m_Form, "Align against lens. Please note that to increase repeatability the outer circle of the lens will be aligned.", "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Hand) != DialogResult.Yes)
           m_HasExecutionBeenAborted = true;
         if (m_Configuration.Mode == ScenarioMode.DRILL_HOLES_FOR_POSITION_CHECK || m_Configuration.Mode == ScenarioMode.DRILL_HOLES_FOR_CAMERA_OFFSET_GRID)
         {
