@@ -47,15 +47,15 @@ namespace GALDELIO.Pritalio.Machines.Calibration {
                                     new object[] { i, x, y, xdev, ydev, drin, screenx, screeny, Environment.NewLine });
                 }
             } else {
-                circleType = Imaging_Base.CircleType.DIP;
-                circlesCount = (int)Pritalio.Camera.SearchController.FiducialSearchConfig.MinFiducialQuality_Percent;
+                circleType = Imaging_Base.CircleType.CircleType_Inner;
+                circlesCount = Pritalio.PritalioSettings.FiducialSettings.GlasmasterFiducialParameters.FiducialQuality;
                 // The camera offset grid uses the outer circles; every other mode uses the inner
                 // circles.
                 if (m_Configuration.Mode == ScenarioMode.MEASURE_CAMERA_OFFSET_GRID) {
-                    circlesCount = (int)Pritalio.Camera.SearchController.FiducialSearchConfig.MinFiducialQuality_Percent;
-                    circleType = Imaging_Base.CircleType.Automatic;
+                    circlesCount = Pritalio.PritalioSettings.FiducialSettings.FiducialParameters.FiducialQuality;
+                    circleType = Imaging_Base.CircleType.CircleType_Outer;
                 }
-                Pritalio.Camera.SearchControllerNT.FindCircle(Pritalio.Camera.SearchController.FiducialSearchConfig.FiducialCircleDiameter, Pritalio.Camera.SearchController.FiducialSearchConfig.MinFiducialDiameter, Pritalio.Camera.SearchController.FiducialSearchConfig.MaxFiducialDiameter, circlesCount, circleType, Imaging_Base.AlgoType.Default, out circleFound, out fiducialSearchResult);
+                Pritalio.Camera.SearchControllerNT.FindCircle(Pritalio.Camera.SearchController.FiducialSearchConfig.FiducialCircleDiameter, Pritalio.Camera.SearchController.FiducialSearchConfig.MinFiducialDiameter, Pritalio.Camera.SearchController.FiducialSearchConfig.MaxFiducialDiameter, circlesCount, circleType, Imaging_Base.AlgoType.AlgoType_DefaultBlackPSCU, out circleFound, out fiducialSearchResult);
                 // The count goes up for each camera search, whether or not a circle was found.
                 m_NumberOfMeasurements++;
 

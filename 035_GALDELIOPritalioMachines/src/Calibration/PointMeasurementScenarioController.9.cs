@@ -411,10 +411,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				aFunctionResultFindFiducials = (int)Result.SUCCESS;
 
 				var lFiducialType = Imaging_Base.CircleType.DIP;
-				int lFiducialQuality = (int)Pritalio.Camera.SearchController.FiducialSearchConfig.MinFiducialQuality_Percent;
+				int lFiducialQuality = Pritalio.PritalioSettings.FiducialSettings.GlasmasterFiducialParameters.FiducialQuality;
 				if (m_Configuration.Mode == ScenarioMode.MEASURE_CAMERA_OFFSET_GRID)
 				{
-					lFiducialQuality = (int)Pritalio.Camera.SearchController.FiducialSearchConfig.MinFiducialQuality_Percent;
+					lFiducialQuality = Pritalio.PritalioSettings.FiducialSettings.FiducialParameters.FiducialQuality;
 					lFiducialType = Imaging_Base.CircleType.Automatic;
 				}
 				Pritalio.Camera.SearchControllerNT.FindCircle(Pritalio.Camera.SearchController.FiducialSearchConfig.FiducialCircleDiameter, Pritalio.Camera.SearchController.FiducialSearchConfig.MinFiducialDiameter, Pritalio.Camera.SearchController.FiducialSearchConfig.MaxFiducialDiameter, lFiducialQuality,

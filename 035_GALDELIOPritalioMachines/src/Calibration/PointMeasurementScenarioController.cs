@@ -317,7 +317,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				// further.
 				if (Pritalio.Camera.CameraDialog == null)
 					// set for MDS as camera image
-					Pritalio.Camera.CameraDialog = theCameraImage;
+					Pritalio.Camera.CameraDialog = (CameraDialog)theCameraImage;
 
 				// MDS - registers the callbacks for image acquisition
 				Pritalio.initCameraDialog();

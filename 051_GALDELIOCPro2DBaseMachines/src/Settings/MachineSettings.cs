@@ -78,5 +78,15 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
 
         public abstract Settings_LifeTimeData BaseLifeTime { get; }
         public abstract Result SaveSettings();
+
+        #region m3: calibration scenario
+        /// <summary>
+        /// The home position of the mounted table, as WorkingArea_mm.
+        /// </summary>
+        public GALDELIO.Core.Utility.Point3D HomePosition_mm
+        {
+            get { return IsVacuumTableMounted ? m_Dimensions.HomePosition_WithVacuumTable_mm : m_Dimensions.HomePosition_NoVacuumTable_mm; }
+        }
+        #endregion
     }
 }
