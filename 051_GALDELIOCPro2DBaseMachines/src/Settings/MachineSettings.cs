@@ -80,7 +80,7 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
         public abstract Result SaveSettings();
 
         /// <summary>
-        /// The home position of the mounted table (m1: read by the reference hole drilling and the calibration).
+        /// The home position of the mounted table (read by the reference hole drilling and the calibration).
         /// </summary>
         public GALDELIO.Core.Utility.Point3D HomePosition_mm
         {
