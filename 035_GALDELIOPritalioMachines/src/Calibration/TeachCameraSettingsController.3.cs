@@ -24,8 +24,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         /// <param name="theUsedTeachingPosition">Position of machine at teaching</param>	
         public void SetCameraOffset(Point2D theOffset, Point2D theUsedTeachingPosition)
         {
-            theOffset.CopyTo(m_Machine.Settings.Camera.Offset);
-            theUsedTeachingPosition.CopyTo(m_Machine.Settings.Camera.TeachingPosition);
+            theOffset.CopyTo(m_Pritalio.Settings.Camera.Offset);
+            theUsedTeachingPosition.CopyTo(m_Pritalio.Settings.Camera.TeachingPosition);
         }
 
         /// <summary>
@@ -49,14 +49,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             if (m_Dialog.DialogResult != System.Windows.Forms.DialogResult.OK)
             {
                 // ohne Übernahme schliessen, geänderte Werte bestätigen lassen
-                if (Math.Abs(m_Machine.Settings.CameraFocusZ - m_CameraSettings.CameraFocusZ) > 0.001 ||
-                    m_Machine.Settings.Camera.Offset.DistanceTo(m_CameraSettings.CameraOffset) > 0.002 ||
-                    m_Machine.Settings.Dispenser.Offset.DistanceTo(m_CameraSettings.DispenserOffset) > 0.002)
+                if (Math.Abs(m_Pritalio.Settings.CameraFocusZ - m_CameraSettings.CameraFocusHeight_mm) > 0.001 ||
+                    m_Pritalio.Settings.Camera.Offset.DistanceTo(m_CameraSettings.CameraOffset_mm) > 0.002 ||
+                    m_Pritalio.Settings.Dispenser.Offset.DistanceTo(m_CameraSettings.DispenserOffset_mm) > 0.002)
                 {
                     // The user is asked before discarding only if a value moved beyond tolerance:
                     // focus Z by more than 0.001, or the camera or dispenser offset by more than
                     // 0.002 in distance. Smaller drift is dropped without asking.
-                    DialogResult result = System.Windows.Forms.MessageBox.Show(m_Dialog, StringResources.LblCameraTeachValueChangedMessage, StringResources.LblCameraTeachValueChanged, System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Question);
+                    DialogResult result = System.Windows.Forms.MessageBox.Show(m_Dialog, Properties.Resources.LblCameraTeachValueChangedMessage, Properties.Resources.LblCameraTeachValueChanged, System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Question);
                     if (result == System.Windows.Forms.DialogResult.Cancel)
                     {
                         // Choosing Cancel keeps the dialog open and skips the end of the step
@@ -66,26 +66,26 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     }
                 }
             }
-            else if ((m_Machine != null) && (m_Machine.Settings != null))
+            else if ((m_Pritalio != null) && (m_Pritalio.Settings != null))
             {
                 // Eingelernte Werte übernehmen und speichern
-                if (m_CameraSettings.CurrentMode == TeachCameraSettings.Mode.DispenserOffset)
+                if (m_CameraSettings.WorkingMode == TeachCameraSettings.Mode.DispenserOffset)
                 {
                     // In dispenser mode the dispenser offset is stored both as the working offset
                     // and as the teaching offset. The camera offset is left untouched.
-                    m_Machine.Settings.Dispenser.Offset = m_CameraSettings.DispenserOffset;
-                    m_Machine.Settings.Dispenser.TeachingOffset = m_CameraSettings.DispenserOffset;
+                    m_Pritalio.Settings.Dispenser.Offset = m_CameraSettings.DispenserOffset_mm;
+                    m_Pritalio.Settings.Dispenser.TeachingOffset = m_CameraSettings.DispenserOffset_mm;
                 }
                 else
                 {
                     // In every other mode only the camera offset and the position it was taught at
                     // are written, by copying into the existing settings objects.
-                    SetCameraOffset(m_CameraSettings.CameraOffset, m_CameraSettings.TeachingPosition);
+                    SetCameraOffset(m_CameraSettings.CameraOffset_mm, m_CameraSettings.LastDrilledPosition_mm);
                 }
 
                 // Saving happens only on the OK path, after the mode-specific values have been
                 // written.
-                m_Machine.Settings.Save();
+                m_Pritalio.Settings.Save();
             }
 
             // A close that never recorded a result counts as aborted, so the step always reports
@@ -107,7 +107,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         private void Dialog_CallingCalibrateCamera(object sender, EventArgs e)
         {
             // Kalibrieren mit der Kamera
-            m_Machine.BasicPritalio.CalibrateCamera();
+            m_Pritalio.BasicPritalio.CalibrateCamera();
         }
 
         /// <summary>
@@ -117,60 +117,60 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         /// <param name="e">da</param>
         private void Dialog_CallingMoveToAutoFocus(object sender, EventArgs e)
         {
-            var originalProcessingMode = m_Machine.ProcessingMode;
+            var originalProcessingMode = m_Pritalio.ProcessingMode;
 
             try
             {
                 // The focus search runs in drilling-machine mode; the finally block restores the
                 // previous mode on every exit, including the early return on failure.
-                m_Machine.ProcessingMode = GALDELIO.CPro2DBase.Machines.Enumerations.ProcessingMode.DrillingMachine;
+                m_Pritalio.ProcessingMode = GALDELIO.CPro2DBase.Machines.Enumerations.ProcessingMode.DrillingMachine;
 
-                m_Dialog.StatusText = StringResources.LblCameraTeachMoveCameraToTop;
+                m_Dialog.StatusMessage = Properties.Resources.LblCameraTeachMoveCameraToTop;
 
                 // The search range is clamped below at 0 and above at the current tool height. For
                 // example, with a start of -2, an end of 40 and a tool height of 35, the search
                 // runs from 0 to 35.
                 double zStart = Math.Max(0d, m_CameraSettings.SearchZStart);
-                double zEnd = Math.Min(m_Machine.CurrentTool.Height, m_CameraSettings.SearchZEnd);
+                double zEnd = Math.Min(m_Pritalio.CurrentTool.Height, m_CameraSettings.SearchZEnd);
 
                 // Begrenzung nur bei echtem Werkzeug
-                if ((m_Machine.CurrentTool.ToolType != PritalioToolType.BLIND) && (m_Machine.CurrentTool.ToolType != PritalioToolType.NONE))
+                if ((m_Pritalio.CurrentTool.ToolType != PritalioToolType.BLIND) && (m_Pritalio.CurrentTool.ToolType != PritalioToolType.NONE))
                 {
                     // Only a real tool also caps the end at the Z focus limit; BLIND and NONE skip
                     // this cap.
-                    zEnd = Math.Min(zEnd, m_Machine.Settings.ZFocusLimit);
+                    zEnd = Math.Min(zEnd, m_Pritalio.Settings.ZFocusLimit);
                 }
 
                 GALDELIO.Core.Client.IContracts.Enumerations.Result liRes;
                 // The Focus_Pritalio camera takes extra arguments: the midpoint of the range as a
                 // start value, for example (0 + 35) * 0.5 = 17.5, and the auto-focus offset mode
                 // and its value.
-                if (m_Machine.BasicPritalio.Camera is Focus_Pritalio)
+                if (m_Pritalio.BasicPritalio.Camera is Focus_Pritalio)
                 {
-                    liRes = ((Focus_Pritalio)m_Machine.BasicPritalio.Camera).SearchBlobAndZTeach(zStart, zEnd, m_CameraSettings.ScanSpeed, m_CameraSettings.MoveToAutoFocusOffsetZ, (zStart + zEnd) * 0.5, m_CameraSettings.ZAutoFocusOffsetMode, m_CameraSettings.ZAutoFocusOffsetFixedOrMaxValue);
+                    liRes = ((Focus_Pritalio)m_Pritalio.BasicPritalio.Camera).SearchBlobAndZTeach(zStart, zEnd, m_CameraSettings.ScanSpeed, m_CameraSettings.MoveToAutoFocusOffsetZ, (zStart + zEnd) * 0.5, m_CameraSettings.ZAutoFocusOffsetMode, m_CameraSettings.ZAutoFocusOffsetFixedOrMaxValue);
                 }
                 else
                 {
-                    liRes = m_Machine.BasicPritalio.Camera.SearchBlobAndZTeach(zStart, zEnd, m_CameraSettings.ScanSpeed, m_CameraSettings.MoveToAutoFocusOffsetZ);
+                    liRes = m_Pritalio.BasicPritalio.Camera.SearchBlobAndZTeach(zStart, zEnd, m_CameraSettings.ScanSpeed, m_CameraSettings.MoveToAutoFocusOffsetZ);
                 }
 
                 if (liRes != GALDELIO.Core.Client.IContracts.Enumerations.Result.successful)
                 {
-                    m_Machine.UserInterface.ShowError(m_Dialog, string.Format(StringResources.LblCameraTeachAutoFocusFailed, this));
-                    m_Dialog.StatusText = string.Format(StringResources.LblCameraTeachAutoFocusFailedStatus, this);
+                    m_Pritalio.UserInterface.ShowError(m_Dialog, string.Format(Properties.Resources.LblCameraTeachAutoFocusFailed, this));
+                    m_Dialog.StatusMessage = string.Format(Properties.Resources.LblCameraTeachAutoFocusFailedStatus, this);
                     return;
                 }
 
                 // Once focus succeeds the illumination is turned off and the handler waits one
                 // second before reporting done. This blocks the calling thread.
-                m_Machine.Illumination.SetLevel(0);
+                m_Pritalio.Illumination.SetLevel(0);
                 Thread.Sleep(1000);
-                m_Dialog.StatusText = StringResources.LblCameraTeachAutoFocusDone;
+                m_Dialog.StatusMessage = Properties.Resources.LblCameraTeachAutoFocusDone;
             }
             finally
             {
                 // Machen wir wieder sauber
-                m_Machine.ProcessingMode = originalProcessingMode;
+                m_Pritalio.ProcessingMode = originalProcessingMode;
             }
         }
 
@@ -198,12 +198,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // while it still exists.
             if ((m_Dialog != null) && !m_Dialog.IsDisposed)
             {
-                m_Dialog.IsMeasuring = m_IsCurrentlyMeasuringOffset;
+                m_Dialog.IsMeasuringOffset = m_IsCurrentlyMeasuringOffset;
             }
             // Zustand klären
             if (m_CameraSettings != null)
             {
-                m_CameraSettings.CurrentMeasureStep = TeachCameraSettings.CurrentMeasureOffsetStep.Start;
+                m_CameraSettings.MeasureOffsetStep = TeachCameraSettings.CurrentMeasureOffsetStep.Start;
             }
             return Core.Client.IContracts.Enumerations.Result.successful;
         }
@@ -218,7 +218,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // The start button moves through a two-step sequence: the first press drills at the
             // current position, and once drilling is done the next press searches for the hole and
             // centres on it.
-            switch (m_CameraSettings.CurrentMeasureStep)
+            switch (m_CameraSettings.MeasureOffsetStep)
             {
                 case TeachCameraSettings.CurrentMeasureOffsetStep.Start:
                     {
@@ -232,10 +232,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     }
                 default:
                     {
-                        m_Dialog.ShowErrorMessage(string.Concat(StringResources.LblCameraTeachUnknownMeasureStep, m_CameraSettings.CurrentMeasureStep.ToString()));
+                        m_Dialog.ShowMessage(string.Concat(Properties.Resources.LblCameraTeachUnknownMeasureStep, m_CameraSettings.MeasureOffsetStep.ToString()));
                         // An unrecognised step is reported to the user and reset to Start, so the
                         // next press begins the sequence again.
-                        m_CameraSettings.CurrentMeasureStep = TeachCameraSettings.CurrentMeasureOffsetStep.Start;
+                        m_CameraSettings.MeasureOffsetStep = TeachCameraSettings.CurrentMeasureOffsetStep.Start;
                         break;
                     }
             }
@@ -254,28 +254,28 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             Point2D xySecondCheckPoint;
 
             // Ohne Bohrwerkzeug ein Ersatzwerkzeug verwenden
-            if (m_Machine.CurrentTool.ToolType != PritalioToolType.DRILLING)
+            if (m_Pritalio.CurrentTool.ToolType != PritalioToolType.DRILLING)
             {
-                m_Machine.ToolManager.SetTool(0, new DummyTools(DummyTools.DummyToolTypes.SpiralDrill1_5, m_Machine));
-                m_Machine.ToolManager.AutomaticToolChange = false;
-                if (m_Machine.ToolManager.ActiveToolIndex < 0)
+                m_Pritalio.ToolManager.SetTool(0, new DummyTools(DummyTools.DummyToolTypes.SpiralDrill1_5, m_Pritalio));
+                m_Pritalio.ToolManager.AutomaticToolChange = false;
+                if (m_Pritalio.ToolManager.ActiveToolIndex < 0)
                 {
-                    m_Machine.ToolManager.ChangeTool(1);
+                    m_Pritalio.ToolManager.ChangeTool(1);
                 }
             }
 
-            if ((m_Machine.ToolManager.ActiveTool != null) && (m_Machine.ToolManager.ActiveTool.Data != null))
+            if ((m_Pritalio.ToolManager.ActiveTool != null) && (m_Pritalio.ToolManager.ActiveTool.Data != null))
             {
-                m_CameraSettings.ToolDiameter = m_Machine.ToolManager.ActiveTool.Data.Geometry.Diameter;
+                m_CameraSettings.CurrentToolDiameter_mm = m_Pritalio.ToolManager.ActiveTool.Data.Geometry.Diameter;
             }
 
             // Mittelpunkt der Prüfbohrungen
             xyMiddle = new Point2D(30d, 45d);
             // The centre point defaults to (30, 45) unless the settings enable a configured
             // angle-check position.
-            if ((m_Machine.Settings != null) && (m_Machine.Settings.Camera != null) && m_Machine.Settings.Camera.UseAngleCheckPosition)
+            if ((m_Pritalio.Settings != null) && (m_Pritalio.Settings.Camera != null) && m_Pritalio.Settings.Camera.UseAngleCheckPosition)
             {
-                m_Machine.Settings.Camera.AngleCheckPosition.CopyTo(xyMiddle);
+                m_Pritalio.Settings.Camera.AngleCheckPosition.CopyTo(xyMiddle);
             }
 
             // Erste Prüfbohrung
@@ -283,14 +283,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // The two test holes sit symmetrically around the centre, half the check-point
             // distance on either side. The order is position, drill, then the next hole; the first
             // failure returns its result straight away.
-            result = this.m_Machine.Positioning.SetToolPosition(xyFirstCheckPoint);
+            result = this.m_Pritalio.Positioning.SetToolPosition(xyFirstCheckPoint);
             if (result != GALDELIO.Core.Client.IContracts.Enumerations.Result.successful)
             {
                 return result;
             }
 
             // Bohren
-            drillResult = this.m_Machine.DrillingUnit.DrillAt(xyFirstCheckPoint);
+            drillResult = this.m_Pritalio.DrillingUnit.DrillAt(xyFirstCheckPoint);
             if (drillResult != GALDELIO.Core.Client.IContracts.Enumerations.Result.successful)
             {
                 return drillResult;
@@ -298,14 +298,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // Zweite Prüfbohrung
             xySecondCheckPoint = xyMiddle + 0.5 * m_DistanceAngleCheckPoints_mm;
-            result = this.m_Machine.Positioning.SetToolPosition(xySecondCheckPoint);
+            result = this.m_Pritalio.Positioning.SetToolPosition(xySecondCheckPoint);
             if (result != GALDELIO.Core.Client.IContracts.Enumerations.Result.successful)
             {
                 return result;
             }
 
             // Bohren
-            drillResult = this.m_Machine.DrillingUnit.DrillAt(xySecondCheckPoint);
+            drillResult = this.m_Pritalio.DrillingUnit.DrillAt(xySecondCheckPoint);
             if (drillResult != GALDELIO.Core.Client.IContracts.Enumerations.Result.successful)
             {
                 return drillResult;
@@ -313,10 +313,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // The spindle is stopped before the machine moves to the centre point for the camera
             // check.
-            this.m_Machine.Spindle.Stop(true, true);
+            this.m_Pritalio.Spindle.Stop(true, true);
 
             // Kamera anfahren
-            result = this.m_Machine.Positioning.SetToolPosition(xyMiddle);
+            result = this.m_Pritalio.Positioning.SetToolPosition(xyMiddle);
             if (result != GALDELIO.Core.Client.IContracts.Enumerations.Result.successful)
             {
                 return result;

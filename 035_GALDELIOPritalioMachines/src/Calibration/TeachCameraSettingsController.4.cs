@@ -55,42 +55,42 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             Result result;
             // Dispenser-offset mode needs no drill, so tool placement and the tool diameter are
             // only handled for drilling.
-            if (m_CameraSettings.CurrentMode != TeachCameraSettings.Mode.DispenserOffset)
+            if (m_CameraSettings.WorkingMode != TeachCameraSettings.Mode.DispenserOffset)
             {
-                if (m_Machine.Head.ToolType != PritalioToolType.DRILLING)
+                if (m_Pritalio.Head.ToolType != PritalioToolType.DRILLING)
                 {
                     // Puts a 1.5 mm spiral dummy drill into slot 0. The tool check is switched off
                     // after this so the dummy tool is accepted.
-                    m_Machine.ToolMagazine.PlaceTool(0, new DummyTools(DummyTools.DummyToolTypes.SpiralDrill1_5, m_Machine));
-                    m_Machine.ToolMagazine.EnableToolCheck(false);
+                    m_Pritalio.ToolMagazine.PlaceTool(0, new DummyTools(DummyTools.DummyToolTypes.SpiralDrill1_5, m_Pritalio));
+                    m_Pritalio.ToolMagazine.EnableToolCheck(false);
                     // A negative index means no tool is held, so one is changed in first.
-                    if (m_Machine.ToolMagazine.CurrentToolIndex < 0)
+                    if (m_Pritalio.ToolMagazine.CurrentToolIndex < 0)
                     {
-                        m_Machine.ToolMagazine.ChangeTool(1);
+                        m_Pritalio.ToolMagazine.ChangeTool(1);
                     }
                 }
-                if (m_Machine.ToolMagazine.CurrentTool != null && m_Machine.ToolMagazine.CurrentTool.ToolDefinition != null)
+                if (m_Pritalio.ToolMagazine.CurrentTool != null && m_Pritalio.ToolMagazine.CurrentTool.ToolDefinition != null)
                 {
-                    m_CameraSettings.ToolDiameter = m_Machine.ToolMagazine.CurrentTool.ToolDefinition.Geometry.Diameter;
+                    m_CameraSettings.CurrentToolDiameter_mm = m_Pritalio.ToolMagazine.CurrentTool.ToolDefinition.Geometry.Diameter;
                 }
             }
             // The position must be read only after all motion, including a tool change, has
             // stopped.
-            result = m_Machine.WaitForMotionFinished();
+            result = m_Pritalio.WaitForMotionFinished();
             Application.DoEvents();
             if (result != Result.Success)
             {
                 return result;
             }
 
-            Point2D currentPosition = m_Machine.Motion.CurrentPosition;
+            Point2D currentPosition = m_Pritalio.Motion.CurrentPosition;
             // The range check is skipped on the simulator.
-            if (m_Machine.SystemType != MotionIOConstants.SystemType.Simulator)
+            if (m_Pritalio.SystemType != MotionIOConstants.SystemType.Simulator)
             {
                 // A null position skips the working-area test but not the drill-area test. The
                 // drill area is only enforced when drilling.
-                if ((currentPosition != null && !m_Machine.Configuration.WorkingArea.Contains(currentPosition))
-                    || (m_CameraSettings.CurrentMode != TeachCameraSettings.Mode.DispenserOffset && !DrillArea.Contains(currentPosition)))
+                if ((currentPosition != null && !m_Pritalio.Configuration.WorkingArea.Contains(currentPosition))
+                    || (m_CameraSettings.WorkingMode != TeachCameraSettings.Mode.DispenserOffset && !DrillArea.Contains(currentPosition)))
                 {
                     UnitSystemInfo currentUnitSystem = UnitSystemInfo.GetCurrent();
                     string unitText = UnitConverter.GetUnitText(currentUnitSystem.LengthUnit);
@@ -112,38 +112,38 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     });
                     // In dispenser-offset mode the drill-area text does not apply, so a different
                     // message is shown.
-                    if (m_CameraSettings.CurrentMode == TeachCameraSettings.Mode.DispenserOffset)
+                    if (m_CameraSettings.WorkingMode == TeachCameraSettings.Mode.DispenserOffset)
                     {
                         fieldSizeText = ResourceHelper.GetString("", this);
                     }
-                    m_Machine.MessageHandler.ShowError(m_Dialog, fieldSizeText);
+                    m_Pritalio.MessageHandler.ShowError(m_Dialog, fieldSizeText);
                     return Result.PositionOutOfRange;
                 }
             }
 
             // Live video is stopped before the tool touches the board.
-            m_Machine.Camera.StopLive();
+            m_Pritalio.Camera.StopLive();
             Result r;
-            if (m_CameraSettings.CurrentMode == TeachCameraSettings.Mode.DispenserOffset)
+            if (m_CameraSettings.WorkingMode == TeachCameraSettings.Mode.DispenserOffset)
             {
                 // A pen down followed by pen up leaves the dispensed reference mark. Up is only
                 // sent if down succeeded.
-                r = m_Machine.Head.SetPenState(PenState.Down);
+                r = m_Pritalio.Head.SetPenState(PenState.Down);
                 if (r == Result.Success)
                 {
-                    r = m_Machine.Head.SetPenState(PenState.Up);
+                    r = m_Pritalio.Head.SetPenState(PenState.Up);
                 }
             }
             else
             {
-                r = m_Machine.Driller.DrillHole(currentPosition);
+                r = m_Pritalio.Driller.DrillHole(currentPosition);
             }
             if (r != Result.Success)
             {
                 return r;
             }
 
-            result = m_Machine.WaitForMotionFinished();
+            result = m_Pritalio.WaitForMotionFinished();
             Application.DoEvents();
             if (result != Result.Success)
             {
@@ -152,42 +152,42 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // Copy, so shifting the camera target leaves the drilled position unchanged.
             Point2D cameraPosition = new Point2D(currentPosition);
-            if (m_CameraSettings.CurrentMode == TeachCameraSettings.Mode.DispenserOffset)
+            if (m_CameraSettings.WorkingMode == TeachCameraSettings.Mode.DispenserOffset)
             {
                 // A taught dispenser offset is used only when it lies within 100 of the origin.
                 // Otherwise the configured offset is used, e.g. a taught offset of (150, 0) falls
                 // back to the configuration.
-                if (m_CameraSettings.DispenserOffset != null && m_CameraSettings.DispenserOffset.DistanceTo(Point2D.Zero) < 100d)
+                if (m_CameraSettings.DispenserOffset_mm != null && m_CameraSettings.DispenserOffset_mm.DistanceTo(Point2D.Zero) < 100d)
                 {
-                    cameraPosition = cameraPosition + m_CameraSettings.DispenserOffset;
+                    cameraPosition = cameraPosition + m_CameraSettings.DispenserOffset_mm;
                 }
                 else
                 {
-                    cameraPosition = cameraPosition + m_Machine.Configuration.DispenserSettings.Offset;
+                    cameraPosition = cameraPosition + m_Pritalio.Configuration.DispenserSettings.Offset;
                 }
             }
-            if (m_CameraSettings.CameraOffset != null)
+            if (m_CameraSettings.CameraOffset_mm != null)
             {
                 // The camera offset is subtracted last, so in dispenser mode camera = mark +
                 // dispenser offset - camera offset.
-                cameraPosition = cameraPosition - m_CameraSettings.CameraOffset;
+                cameraPosition = cameraPosition - m_CameraSettings.CameraOffset_mm;
             }
 
             // Z is raised to 0 and the spindle stopped before the XY move, so the tool cannot drag
             // over the board. Both must succeed or the camera step is skipped, and the method
             // still returns Success.
-            Result zAxisResult = m_Machine.ZAxis.MoveTo(0d);
-            Result spindleResult = m_Machine.Spindle.Stop(true, true);
+            Result zAxisResult = m_Pritalio.ZAxis.MoveTo(0d);
+            Result spindleResult = m_Pritalio.Spindle.Stop(true, true);
             if (zAxisResult == Result.Success && spindleResult == Result.Success)
             {
                 // A new point is stored, so later changes to currentPosition do not affect the
                 // taught drill position.
-                m_CameraSettings.DrillPosition = new Point2D(currentPosition.X, currentPosition.Y);
-                m_Machine.Motion.MoveTo(cameraPosition);
-                m_Machine.Camera.ActivateParameterSet(CameraParameterSetTypes.Drilling);
+                m_CameraSettings.LastDrilledPosition_mm = new Point2D(currentPosition.X, currentPosition.Y);
+                m_Pritalio.Motion.MoveTo(cameraPosition);
+                m_Pritalio.Camera.ActivateParameterSet(CameraParameterSetTypes.Drilling);
                 focusCamera();
-                m_CameraSettings.CurrentStep = TeachCameraSettings.CurrentMeasureOffsetStep.DrillDone;
-                m_Dialog.SetStatusText("");
+                m_CameraSettings.MeasureOffsetStep = TeachCameraSettings.CurrentMeasureOffsetStep.DrillDone;
+                m_Dialog.StatusMessage = "";
                 // The flag may have been cleared while focusing ran, which counts as a cancel.
                 if (!m_IsCurrentlyMeasuringOffset)
                 {
@@ -198,7 +198,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 Result searchResult = searchDrillHoleAndCenter();
                 if (searchResult != Result.Success)
                 {
-                    result = m_Machine.WaitForMotionFinished();
+                    result = m_Pritalio.WaitForMotionFinished();
                     Application.DoEvents();
                     if (result != Result.Success)
                     {
@@ -210,7 +210,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 }
             }
 
-            result = m_Machine.WaitForMotionFinished();
+            result = m_Pritalio.WaitForMotionFinished();
             Application.DoEvents();
             if (result != Result.Success)
             {
@@ -235,20 +235,20 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // Topography comes from the dispenser head data, so it is only used when a dispenser
             // is configured and the mode is not dispenser offset.
-            if (m_CameraSettings.CurrentMode != TeachCameraSettings.Mode.DispenserOffset && m_Machine.Configuration.HasDispenser)
+            if (m_CameraSettings.WorkingMode != TeachCameraSettings.Mode.DispenserOffset && m_Pritalio.Configuration.HasDispenser)
             {
-                transformation = ((Dispenser)m_Machine.Dispenser).GetTopographyForCurrentPosition(HeadTypes.Dispenser, out globalPosTopographyLine);
+                transformation = ((Dispenser)m_Pritalio.Dispenser).GetTopographyForCurrentPosition(HeadTypes.Dispenser, out globalPosTopographyLine);
                 if (transformation != null && globalPosTopographyLine != null)
                 {
                     zPos = 0;
                     found = Dispenser.ApplyTopography(ref zPos, globalPosTopographyLine, transformation);
                     if (found)
                     {
-                        m_Machine.Camera.FocusAxis.SetTopographyOffset(zPos);
+                        m_Pritalio.Camera.FocusAxis.SetTopographyOffset(zPos);
                     }
                 }
             }
-            m_Machine.Camera.FocusAxis.Focus();
+            m_Pritalio.Camera.FocusAxis.Focus();
         }
 
         private void updateView()
@@ -256,27 +256,27 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // The dialog may already be closed when a long measurement finishes.
             if (m_Dialog is null) return;
             if (m_Dialog.IsDisposed) return;
-            m_Dialog.UpdateSettings(m_CameraSettings);
-            m_Dialog.UpdateMode(m_Mode);
+            m_Dialog.CameraSettings = m_CameraSettings;
+            m_Dialog.SetMode(m_Mode);
         }
 
         private void Dialog_SetCurrentHeightAsFocusHeightCalled(object sender, EventArgs e)
         {
             // The wait result is ignored. The one-second pause lets the axis settle before Z is
             // read.
-            m_Machine.WaitForMotionFinished();
+            m_Pritalio.WaitForMotionFinished();
             Thread.Sleep(1000);
             // Null checks come after the wait, so a missing machine here would already have failed
             // above.
-            if (m_Machine == null || m_Machine.Configuration == null || m_Machine.ZAxis == null)
+            if (m_Pritalio == null || m_Pritalio.Configuration == null || m_Pritalio.ZAxis == null)
             {
                 return;
             }
             // Only a Z that the axis accepts as valid is stored as the focus height. Otherwise the
             // call is silently ignored.
-            if (m_Machine.ZAxis.IsPositionValid(m_Machine.Motion.CurrentPosition3D.Z, false))
+            if (m_Pritalio.ZAxis.IsPositionValid(m_Pritalio.Motion.CurrentPosition3D.Z, false))
             {
-                m_Machine.Configuration.CameraFocusHeight = m_Machine.Motion.CurrentPosition3D.Z;
+                m_Pritalio.Configuration.CameraFocusHeight = m_Pritalio.Motion.CurrentPosition3D.Z;
             }
         }
 
@@ -293,14 +293,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         /// </summary>
         private void moveToFocusHeight()
         {
-            Result result = m_Machine.Camera.FocusAxis.MoveToFocusHeight();
+            Result result = m_Pritalio.Camera.FocusAxis.MoveToFocusHeight();
             if (result != Result.Success)
             {
-                m_Dialog.SetStatusText(string.Format("cwAW7L4kUbfolC11C+w=", result.ToString()));
+                m_Dialog.StatusMessage = string.Format("cwAW7L4kUbfolC11C+w=", result.ToString());
             }
             else
             {
-                m_Dialog.SetStatusText("XwsbxdQ/Ez5Dd626Rm88ddhCBvLFsfrIqA==");
+                m_Dialog.StatusMessage = "XwsbxdQ/Ez5Dd626Rm88ddhCBvLFsfrIqA==";
             }
         }
 
@@ -308,8 +308,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         {
             // The settings are re-read from the machine so the dialog shows its current values,
             // not cached ones.
-            m_CameraSettings.ReadFrom(m_Machine);
-            m_Dialog.UpdateSettings(m_CameraSettings);
+            m_CameraSettings.RefreshValues(m_Pritalio);
+            m_Dialog.CameraSettings = m_CameraSettings;
         }
         #endregion
     }

@@ -42,59 +42,59 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 return;
             }
 
-            if ((SetUpStep != SetUpSteps.SetUpCamera) && (SetUpStep != SetUpSteps.CheckCameraOffset))
+            if ((StepOfController != SetUpSteps.SetUpCamera) && (StepOfController != SetUpSteps.CheckCameraOffset))
             {
                 return;
             }
 
             // Illumination is forced off when the machine has no enabled illumination option. The
             // tool head is then refreshed so the new state reaches the hardware before drilling.
-            if ((CurrentMachine.Auxiliaries.Camera.Illumination != State.TripleState.Off) &&
-                (CurrentMachine.IlluminationOption != State.OptionState.Enabled))
+            if ((Pritalio.Auxiliaries.Camera.Illumination != State.TripleState.Off) &&
+                (Pritalio.IlluminationOption != State.OptionState.Enabled))
             {
-                CurrentMachine.Auxiliaries.Camera.Illumination = State.TripleState.Off;
-                CurrentMachine.ToolHead.Refresh(CurrentMachine.GuiAdapter, true);
+                Pritalio.Auxiliaries.Camera.Illumination = State.TripleState.Off;
+                Pritalio.ToolHead.Refresh(Pritalio.GuiAdapter, true);
             }
 
             // An installed dispenser switches the step to dispenser-offset mode. This requires the
             // dispenser to be the active tool, otherwise the step aborts.
-            if ((CurrentMachine.Dispenser != null) && CurrentMachine.Dispenser.IsInstalled)
+            if ((Pritalio.Dispenser != null) && Pritalio.Dispenser.IsInstalled)
             {
-                if (!CurrentMachine.ToolHead.IsDispenserActive)
+                if (!Pritalio.ToolHead.IsDispenserActive)
                 {
-                    MessageDialogs.Error(CurrentMachine.LogbookWrapper, theParentForm, "Internal Error occurred. " + this);
+                    MessageDialogs.Error(Pritalio.LogbookWrapper, theParentForm, "Internal Error occurred. " + this);
                     return;
                 }
 
-                m_CameraSettings.CurrentMode = TeachCameraSettings.Mode.DispenserOffset;
+                m_CameraSettings.WorkingMode = TeachCameraSettings.Mode.DispenserOffset;
 
-                if (CurrentMachine.Dispenser.ActiveCartridge != null)
+                if (Pritalio.Dispenser.ActiveCartridge != null)
                 {
                     // The needle's own offset is preferred. The cartridge type's default offset is
                     // used only when there is no needle or it has no offset. The offset is cloned
                     // so that later edits to the nominal offset leave the needle or cartridge data
                     // unchanged.
-                    if ((CurrentMachine.Dispenser.ActiveCartridge.Needle != null) &&
-                        (CurrentMachine.Dispenser.ActiveCartridge.Needle.Offset_mm != null))
+                    if ((Pritalio.Dispenser.ActiveCartridge.Needle != null) &&
+                        (Pritalio.Dispenser.ActiveCartridge.Needle.Offset_mm != null))
                     {
-                        m_CameraSettings.NominalOffset_mm = CurrentMachine.Dispenser.ActiveCartridge.Needle.Offset_mm.Clone();
+                        m_CameraSettings.NominalOffset_mm = Pritalio.Dispenser.ActiveCartridge.Needle.Offset_mm.Clone();
                     }
                     else
                     {
-                        m_CameraSettings.NominalOffset_mm = CurrentMachine.Dispenser.ActiveCartridge.CartridgeType.DefaultOffset_mm.Clone();
+                        m_CameraSettings.NominalOffset_mm = Pritalio.Dispenser.ActiveCartridge.CartridgeType.DefaultOffset_mm.Clone();
                     }
                 }
             }
             else
             {
-                m_CameraSettings.CurrentMode = TeachCameraSettings.Mode.CameraOffset;
+                m_CameraSettings.WorkingMode = TeachCameraSettings.Mode.CameraOffset;
             }
 
-            if (SetUpStep == SetUpSteps.CheckCameraOffset)
+            if (StepOfController == SetUpSteps.CheckCameraOffset)
             {
-                if (m_CameraSettings.CurrentMode == TeachCameraSettings.Mode.DispenserOffset)
+                if (m_CameraSettings.WorkingMode == TeachCameraSettings.Mode.DispenserOffset)
                 {
-                    MessageDialogs.Error(CurrentMachine.LogbookWrapper, theParentForm, "This setup step is not supported for the dispenser.");
+                    MessageDialogs.Error(Pritalio.LogbookWrapper, theParentForm, "This setup step is not supported for the dispenser.");
                     return;
                 }
 
@@ -105,17 +105,17 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 Result lResult = moveToDefaultDrillPosition();
                 if (lResult != Result.ok)
                 {
-                    MessageDialogs.Error(CurrentMachine.LogbookWrapper, theParentForm, "Could not move to default position. Result: " + lResult.ToString());
+                    MessageDialogs.Error(Pritalio.LogbookWrapper, theParentForm, "Could not move to default position. Result: " + lResult.ToString());
                 }
 
                 // Drilling must not start while the axes are still moving, even if the move
                 // reported an error.
-                CurrentMachine.WaitForMotionDone();
+                Pritalio.WaitForMotionDone();
 
                 Result lDrillResult = executeDrillingAtCurrentPos();
                 if (lDrillResult != Result.ok)
                 {
-                    MessageDialogs.Error(CurrentMachine.LogbookWrapper, theParentForm, "Error during Setup. Result: " + lDrillResult.ToString());
+                    MessageDialogs.Error(Pritalio.LogbookWrapper, theParentForm, "Error during Setup. Result: " + lDrillResult.ToString());
                 }
 
                 // The check step is reported as succeeded even when the move or the drilling
@@ -138,7 +138,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 }
 
                 m_CameraSettings.MeasuredOffset_mm = null;
-                m_CameraSettings.DrillPosition_mm = null;
+                m_CameraSettings.LastDrilledPosition_mm = null;
                 return;
             }
 
@@ -152,30 +152,30 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 Show(theParentForm);
             }
 
-            CameraLensType lLensType = CurrentMachine.Auxiliaries.Camera.Lens;
+            CameraLensType lLensType = Pritalio.Auxiliaries.Camera.Lens;
             // A color camera on the listed models counts as having a microscope lens when its lens
             // is Standard or Undefined. An Undefined lens on the E-series models counts as
             // Standard. In both cases the choice is written back to the camera so it persists.
             if (((lLensType == CameraLensType.Standard) || (lLensType == CameraLensType.Undefined)) &&
-                (CurrentMachine.Auxiliaries.Camera.CameraType == CameraType.Color) &&
-                ((CurrentMachine.System == PritalioTypes.H103) || (CurrentMachine.System == PritalioTypes.S43) ||
-                 (CurrentMachine.System == PritalioTypes.S63) || (CurrentMachine.System == PritalioTypes.S103)))
+                (Pritalio.Auxiliaries.Camera.CameraType == CameraType.Color) &&
+                ((Pritalio.System == PritalioTypes.H103) || (Pritalio.System == PritalioTypes.S43) ||
+                 (Pritalio.System == PritalioTypes.S63) || (Pritalio.System == PritalioTypes.S103)))
             {
                 lLensType = CameraLensType.Microscope;
-                CurrentMachine.Auxiliaries.Camera.Lens = CameraLensType.Microscope;
+                Pritalio.Auxiliaries.Camera.Lens = CameraLensType.Microscope;
             }
             else if ((lLensType == CameraLensType.Undefined) &&
-                     ((CurrentMachine.System == PritalioTypes.E44) || (CurrentMachine.System == PritalioTypes.E34)))
+                     ((Pritalio.System == PritalioTypes.E44) || (Pritalio.System == PritalioTypes.E34)))
             {
                 lLensType = CameraLensType.Standard;
-                CurrentMachine.Auxiliaries.Camera.Lens = CameraLensType.Standard;
+                Pritalio.Auxiliaries.Camera.Lens = CameraLensType.Standard;
             }
 
-            m_Dialog.Lens = lLensType;
+            m_Dialog.CurrentLensType = lLensType;
 
-            if (CurrentMachine.Auxiliaries.HasCamera && (m_CameraSettings.CurrentMode == TeachCameraSettings.Mode.CameraOffset))
+            if (Pritalio.Auxiliaries.HasCamera && (m_CameraSettings.WorkingMode == TeachCameraSettings.Mode.CameraOffset))
             {
-                CurrentMachine.Movement.StartManualMode();
+                Pritalio.Movement.StartManualMode();
 
                 // Polls the dialog result on its UI thread until the user closes the dialog. This
                 // blocks the calling thread, which is why it must not be the UI thread.
@@ -191,7 +191,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         
         protected override void executePreShowSteps()
         {
-            m_CameraSettings.Load(CurrentMachine);
+            m_CameraSettings.RefreshValues(Pritalio);
             updateView();
         }
 
@@ -228,13 +228,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             adaptPositionToGMReference(ref m_TeachPositionToUse_mm);
 
-            lResult = CurrentMachine.ZAxis.MoveTo(0d);
+            lResult = Pritalio.ZAxis.MoveTo(0d);
             if (lResult != Result.ok)
             {
                 return lResult;
             }
 
-            lResult = CurrentMachine.Movement.moveTo(m_TeachPositionToUse_mm);
+            lResult = Pritalio.Movement.moveTo(m_TeachPositionToUse_mm);
             if (lResult != Result.ok)
             {
                 return lResult;
@@ -245,7 +245,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 m_Dialog.StepCompleted("Position Reference");
             }
 
-            return CurrentMachine.WaitForMotionDone();
+            return Pritalio.WaitForMotionDone();
         }
 
         /// <summary>
@@ -255,26 +255,26 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         /// </summary>
         private void adaptPositionToGMReference(ref Point2D theTestPostionToMoveTo)
         {
-            if (!CurrentMachine.Auxiliaries.GMMapping.IsAvailable)
+            if (!Pritalio.Auxiliaries.GMMapping.IsAvailable)
             {
                 return;
             }
 
-            if (CurrentMachine.Auxiliaries.GMMapping.IsFileBased && !CurrentMachine.Auxiliaries.GMMapping.MappingData.IsValid)
+            if (Pritalio.Auxiliaries.GMMapping.IsFileBased && !Pritalio.Auxiliaries.GMMapping.MappingData.IsValid)
             {
                 return;
             }
 
-            if (!(CurrentMachine.Movement is Movement2DMachines))
+            if (!(Pritalio.Movement is Movement2DMachines))
             {
                 return;
             }
 
-            List<Point2D> lFiducials = ((Movement2DMachines)CurrentMachine.Movement).ComputeCorrectionGrid();
+            List<Point2D> lFiducials = ((Movement2DMachines)Pritalio.Movement).ComputeCorrectionGrid();
 
             if ((lFiducials == null) || (lFiducials.Count < 1))
             {
-                MessageDialogs.Information(CurrentMachine.LogbookWrapper, CurrentMachine.GuiAdapter, "No correction grid positions are available.");
+                MessageDialogs.Information(Pritalio.LogbookWrapper, Pritalio.GuiAdapter, "No correction grid positions are available.");
                 return;
             }
 
@@ -302,10 +302,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 // Let the user pick the manual position reference
                 PickFromStringsDialog lDialog = new PickFromStringsDialog("Position Reference", "Select the position reference:", lPositions.Keys.ToArray());
                 // Cancelling the picker keeps the current position and ends the loop.
-                if (lDialog.ShowDialog(CurrentMachine.GuiAdapter) != DialogResult.OK)
+                if (lDialog.ShowDialog(Pritalio.GuiAdapter) != DialogResult.OK)
                 {
                     lPositionFound = true;
-                    MessageDialogs.Information(CurrentMachine.LogbookWrapper, CurrentMachine.GuiAdapter, "The default position is used.");
+                    MessageDialogs.Information(Pritalio.LogbookWrapper, Pritalio.GuiAdapter, "The default position is used.");
                     continue;
                 }
 

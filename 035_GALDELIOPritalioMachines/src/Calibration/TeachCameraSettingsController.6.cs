@@ -35,13 +35,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             string aInfoText;
             string aHeaderText;
 
-            setHeadManualMode(getHeadController(this.dk), HeadTypes.CameraHead, false);
+            setHeadManualMode(getHeadController(this.Pritalio), HeadTypes.CameraHead, false);
 
             // The exhaust is switched on only when the settings say it is used; this method never
             // switches it off.
-            if (isExhaustUsed(getPritalioSettings(this.dk)))
+            if (isExhaustUsed(getPritalioSettings(this.Pritalio)))
             {
-                setExhaustState(getExhaust(this.dk), ExhaustState.On);
+                setExhaustState(getExhaust(this.Pritalio), ExhaustState.On);
             }
 
             // The prompt repeats until the camera head's drive position lies inside the teach
@@ -62,7 +62,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     // The error format receives two line breaks and then the normal info text, so
                     // the error is placed in front of the usual instructions rather than replacing
                     // them.
-                    aInfoText = string.Format(GALDELIO.Core.Context.CoreResources.TeachCameraSettingsControllerInvalidPositionError, Environment.NewLine, Environment.NewLine, aInfoText);
+                    aInfoText = string.Format(Properties.Resources.TeachCameraSettingsControllerInvalidPositionError, Environment.NewLine, Environment.NewLine, aInfoText);
                 }
 
                 if (theTeachMode == TeachCameraSettings.TeachCameraMode.MaterialSurfaceHeightOnly)
@@ -82,7 +82,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 }
 
                 GALDELIO.Core.Utility.Point4D aMachinePosition;
-                GALDELIO.Core.Client.IContracts.Enumerations.Result aRet = ((GALDELIO.CPro2DBase.Machines.Auxiliaries.HeadController)getHeadController(this.dk)).GetHeadPosition(GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.CameraHead, GALDELIO.CPro2DBase.Machines.Enumerations.CurrentPosition.Drive, out aMachinePosition);
+                GALDELIO.Core.Client.IContracts.Enumerations.Result aRet = ((GALDELIO.CPro2DBase.Machines.Auxiliaries.HeadController)getHeadController(this.Pritalio)).GetHeadPosition(GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.CameraHead, GALDELIO.CPro2DBase.Machines.Enumerations.CurrentPosition.Drive, out aMachinePosition);
 
                 // A null position is treated like a failed read, even when the call reports Ok.
                 if (aMachinePosition == null || aRet != GALDELIO.Core.Client.IContracts.Enumerations.Result.Ok)
@@ -90,7 +90,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     return GALDELIO.Core.Client.IContracts.Enumerations.Result.MachineNotReadyForStart;
                 }
 
-                object aTeachRange = getTeachRange(getPritalioSettings(this.dk));
+                object aTeachRange = getTeachRange(getPritalioSettings(this.Pritalio));
 
                 // A missing or invalid teach range ends the teach instead of prompting forever.
                 if (aTeachRange == null || !isTeachRangeValid(aTeachRange))
@@ -129,31 +129,31 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // The surface height is stored before the relative Z move and the completion message,
             // so it is kept even if those later steps throw.
-            setSurfaceHeight(getSurfaceSettings(getPritalioSettings(this.dk)), aZPosition);
+            setSurfaceHeight(getSurfaceSettings(getPritalioSettings(this.Pritalio)), aZPosition);
 
             // TeachingSetUps is active only around the relative Z move and is removed right after
             // it. The Contains checks keep the flag from being added twice or removed when absent.
-            if (!this.dk.ActiveOperations.Contains(GALDELIO.CPro2DBase.Machines.Enumerations.ActiveOperation.TeachingSetUps))
+            if (!this.Pritalio.ActiveOperations.Contains(GALDELIO.CPro2DBase.Machines.Enumerations.ActiveOperation.TeachingSetUps))
             {
-                this.dk.ActiveOperations.Add(GALDELIO.CPro2DBase.Machines.Enumerations.ActiveOperation.TeachingSetUps);
+                this.Pritalio.ActiveOperations.Add(GALDELIO.CPro2DBase.Machines.Enumerations.ActiveOperation.TeachingSetUps);
             }
 
             // Relative move of -0.25 from the position reached during refinement, made after that
             // height has been stored.
-            moveZAxisBy(getZAxis(this.dk), -0.25);
+            moveZAxisBy(getZAxis(this.Pritalio), -0.25);
 
-            if (this.dk.ActiveOperations.Contains(GALDELIO.CPro2DBase.Machines.Enumerations.ActiveOperation.TeachingSetUps))
+            if (this.Pritalio.ActiveOperations.Contains(GALDELIO.CPro2DBase.Machines.Enumerations.ActiveOperation.TeachingSetUps))
             {
-                this.dk.ActiveOperations.Remove(GALDELIO.CPro2DBase.Machines.Enumerations.ActiveOperation.TeachingSetUps);
+                this.Pritalio.ActiveOperations.Remove(GALDELIO.CPro2DBase.Machines.Enumerations.ActiveOperation.TeachingSetUps);
             }
 
             if (theTeachMode == TeachCameraSettings.TeachCameraMode.MaterialSurfaceHeightOnly)
             {
-                MessageBox.Show((IWin32Window)getAppWindow(this.dk), GALDELIO.Core.Context.CoreResources.TeachCameraSettingsControllerTeachEndPritalio70Infotext, GALDELIO.Core.Context.CoreResources.TeachCameraSettingsControllerTeachEndPritalio70Headline, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show((IWin32Window)getAppWindow(this.Pritalio), Properties.Resources.TeachCameraSettingsControllerTeachEndPritalio70Infotext, Properties.Resources.TeachCameraSettingsControllerTeachEndPritalio70Headline, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             else
             {
-                MessageBox.Show((IWin32Window)getAppWindow(this.dk), GALDELIO.Core.Context.CoreResources.TeachCameraSettingsControllerTeachEndInfotext, GALDELIO.Core.Context.CoreResources.TeachCameraSettingsControllerTeachEndHeadline, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show((IWin32Window)getAppWindow(this.Pritalio), Properties.Resources.TeachCameraSettingsControllerTeachEndInfotext, Properties.Resources.TeachCameraSettingsControllerTeachEndHeadline, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
 
             return Result.Ok;
@@ -180,19 +180,19 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     return aZRet;
                 }
 
-                aResult = ((Cover2DBase)getCoverController(this.dk)).GetCoverState(ref aCoverState, false);
+                aResult = ((Cover2DBase)getCoverController(this.Pritalio)).GetCoverState(ref aCoverState, false);
 
                 // Asks until the cover reads as closed. The loop stops on any non-Ok cover read
                 // and never prompts in simulation mode.
-                while (aResult == Result.Ok && aCoverState != CoverState.Closed && getApplicationMode(this.dk) != ApplicationMode.Simulation)
+                while (aResult == Result.Ok && aCoverState != CoverState.Closed && getApplicationMode(this.Pritalio) != ApplicationMode.Simulation)
                 {
-                    MessageBox.Show((IWin32Window)getAppWindow(this.dk), GALDELIO.Core.Context.CoreResources.TeachCameraSettingsControllerCloseCoverInfotext, GALDELIO.Core.Context.CoreResources.TeachCameraSettingsControllerCloseCoverHeadline, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                    aResult = ((Cover2DBase)getCoverController(this.dk)).GetCoverState(ref aCoverState, false);
+                    MessageBox.Show((IWin32Window)getAppWindow(this.Pritalio), Properties.Resources.TeachCameraSettingsControllerCloseCoverInfotext, Properties.Resources.TeachCameraSettingsControllerCloseCoverHeadline, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    aResult = ((Cover2DBase)getCoverController(this.Pritalio)).GetCoverState(ref aCoverState, false);
                 }
 
                 // Manual mode is switched to the Vectron head for the focus measurement; the
                 // surface teach before it used the camera head.
-                setHeadManualMode(getHeadController(this.dk), HeadTypes.VectronHead, false);
+                setHeadManualMode(getHeadController(this.Pritalio), HeadTypes.VectronHead, false);
 
                 Result aZOfRefinementRet = measureFocusHeight();
                 return aZOfRefinementRet;
@@ -201,9 +201,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 // Runs on every exit path, including early returns and exceptions, so
                 // TeachingSetUps is never left active by this method.
-                if (this.dk.ActiveOperations.Contains(GALDELIO.CPro2DBase.Machines.Enumerations.ActiveOperation.TeachingSetUps))
+                if (this.Pritalio.ActiveOperations.Contains(GALDELIO.CPro2DBase.Machines.Enumerations.ActiveOperation.TeachingSetUps))
                 {
-                    this.dk.ActiveOperations.Remove(GALDELIO.CPro2DBase.Machines.Enumerations.ActiveOperation.TeachingSetUps);
+                    this.Pritalio.ActiveOperations.Remove(GALDELIO.CPro2DBase.Machines.Enumerations.ActiveOperation.TeachingSetUps);
                 }
             }
         }
@@ -213,9 +213,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         {
             DialogResult aDlgResult = DialogResult.None;
 
-            ((Control)getAppWindow(this.dk)).Invoke((System.Action)(() =>
+            ((Control)getAppWindow(this.Pritalio)).Invoke((System.Action)(() =>
             {
-                GALDELIO.Core.Client.UI.ISmartTaskDialog aSomeForm = GALDELIO.Core.Client.UI.TaskDialog.CreateForm("LoadMaterial", this.dk.Settings.Device.DeviceId);
+                GALDELIO.Core.Client.UI.ISmartTaskDialog aSomeForm = GALDELIO.Core.Client.UI.TaskDialog.CreateForm("LoadMaterial", this.Pritalio.Settings.Device.DeviceId);
                 aSomeForm.SetTopInstruction(theInfoText);
                 aSomeForm.SetTitle(theHeaderText);
                 aSomeForm.Buttons = (uint)(GALDELIO.Core.Client.UI.TaskDialogButtons.OK | GALDELIO.Core.Client.UI.TaskDialogButtons.Cancel);
@@ -244,9 +244,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 theStartRefinementAction();
             }
 
-            if (!this.dk.ActiveOperations.Contains(GALDELIO.CPro2DBase.Machines.Enumerations.ActiveOperation.TeachingSetUps))
+            if (!this.Pritalio.ActiveOperations.Contains(GALDELIO.CPro2DBase.Machines.Enumerations.ActiveOperation.TeachingSetUps))
             {
-                this.dk.ActiveOperations.Add(GALDELIO.CPro2DBase.Machines.Enumerations.ActiveOperation.TeachingSetUps);
+                this.Pritalio.ActiveOperations.Add(GALDELIO.CPro2DBase.Machines.Enumerations.ActiveOperation.TeachingSetUps);
             }
 
             try
@@ -255,26 +255,26 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
                 // If the current Z lies below the closed position, the axis is first moved up to
                 // it. If the position cannot be read, no move is made.
-                if (((ZAxis2DBase)getZAxis(this.dk)).ReadMachinePosition(ref aCurrentZPosition) == Result.Ok)
+                if (((ZAxis2DBase)getZAxis(this.Pritalio)).ReadMachinePosition(ref aCurrentZPosition) == Result.Ok)
                 {
-                    if (aCurrentZPosition < getClosedPosition(getZAxisSettings(this.dk)))
+                    if (aCurrentZPosition < getClosedPosition(getZAxisSettings(this.Pritalio)))
                     {
-                        moveZAxisTo(getZAxis(this.dk), getClosedPosition(getZAxisSettings(this.dk)));
+                        moveZAxisTo(getZAxis(this.Pritalio), getClosedPosition(getZAxisSettings(this.Pritalio)));
                     }
                 }
 
                 // The cover lock is released so the operator can reach the head while adjusting Z
                 // by hand.
-                setCoverLock(getCoverController(this.dk), false);
-                DialogResult aDlgResult = showMoveMessage(GALDELIO.Core.Context.CoreResources.TeachCameraSettingsTeachZOffsetManualHeadlineText, GALDELIO.Core.Context.CoreResources.TeachCameraSettingsTeachZOffsetManualInfoText);
+                setCoverLock(getCoverController(this.Pritalio), false);
+                DialogResult aDlgResult = showMoveMessage(Properties.Resources.TeachCameraSettingsTeachZOffsetManualHeadlineText, Properties.Resources.TeachCameraSettingsTeachZOffsetManualInfoText);
 
                 if (aDlgResult != DialogResult.OK)
                 {
                     // On cancel the TeachingSetUps flag is cleared here; the end action still runs
                     // in the finally.
-                    if (this.dk.ActiveOperations.Contains(GALDELIO.CPro2DBase.Machines.Enumerations.ActiveOperation.TeachingSetUps))
+                    if (this.Pritalio.ActiveOperations.Contains(GALDELIO.CPro2DBase.Machines.Enumerations.ActiveOperation.TeachingSetUps))
                     {
-                        this.dk.ActiveOperations.Remove(GALDELIO.CPro2DBase.Machines.Enumerations.ActiveOperation.TeachingSetUps);
+                        this.Pritalio.ActiveOperations.Remove(GALDELIO.CPro2DBase.Machines.Enumerations.ActiveOperation.TeachingSetUps);
                     }
 
                     theZPositionOfTool_mm = -1;
@@ -285,12 +285,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 // position is only a fallback.
                 theZPositionOfTool_mm = -1;
 
-                if (((ZAxis2DBase)getZAxis(this.dk)).ReadMachinePosition(ref theZPositionOfTool_mm) == Result.Ok)
+                if (((ZAxis2DBase)getZAxis(this.Pritalio)).ReadMachinePosition(ref theZPositionOfTool_mm) == Result.Ok)
                 {
                     return Result.Ok;
                 }
 
-                Result aRetGetPos = ((GALDELIO.CPro2DBase.Machines.Auxiliaries.HeadController)getHeadController(this.dk)).GetHeadPosition(GALDELIO.CPro2DBase.Machines.Enumerations.CurrentPosition.Mean, ref aOriginalMachinePosition);
+                Result aRetGetPos = ((GALDELIO.CPro2DBase.Machines.Auxiliaries.HeadController)getHeadController(this.Pritalio)).GetHeadPosition(GALDELIO.CPro2DBase.Machines.Enumerations.CurrentPosition.Mean, ref aOriginalMachinePosition);
 
                 // The fallback is accepted only for a non-null position with Z of zero or more.
                 if (aRetGetPos == Result.Ok && aOriginalMachinePosition != null && aOriginalMachinePosition.Z >= 0)
@@ -315,7 +315,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private DialogResult showCalibrateZQuestion()
         {
-            return showQuestion(getMessageService(this.dk), m_Dialog, m_Dialog, GALDELIO.Core.Context.CoreResources.CalibrateCameraSettingsQuestionMessageZ, GALDELIO.Core.Context.CoreResources.CalibrateCameraSetUpStepHeaderZ, System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Asterisk);
+            return showQuestion(getMessageService(this.Pritalio), m_Dialog, m_Dialog, Properties.Resources.CalibrateCameraSettingsQuestionMessageZ, Properties.Resources.CalibrateCameraSetUpStepHeaderZ, System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Asterisk);
         }
 
         /// <summary>

@@ -139,16 +139,45 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         {
         }
 
+        /// <summary>
+        /// The controller of the given step (SetUpCamera or CheckCameraOffset): the dialog and the
+        /// settings are created once and reused across runs, so every dialog event gets exactly one
+        /// handler.
+        /// </summary>
+        public TeachCameraSettingsController(PritalioController thePritalio, SetUpSteps theStep)
+            : base(thePritalio)
+        {
+            this.m_SetUpStep = theStep;
+            this.m_IsCurrentlyMeasuringOffset = false;
+            // the two angle check holes lie 2.5 mm apart in X (the distance executeMeasureAngle expects)
+            this.m_DistanceAngleCheckPoints_mm = new Point2D(2.5, 0);
+            this.m_CameraSettings = new TeachCameraSettings();
+            this.m_CameraSettings.RefreshValues(thePritalio);
+            this.m_Dialog = new TeachCameraSettingsDialog();
+            this.m_Dialog.CameraSettings = this.m_CameraSettings;
+            this.m_Dialog.RefreshCalled += this.Dialog_RefreshCalled;
+            this.m_Dialog.OperationCalled += this.Dialog_OperationCalled;
+            this.m_Dialog.MoveToFocusHeightCalled += this.Dialog_MoveToFocusHeightCalled;
+            this.m_Dialog.SetCurrentHeightAsFocusHeightCalled += this.Dialog_SetCurrentHeightAsFocusHeightCalled;
+            this.m_Dialog.FormClosing += this.Dialog_FormClosing;
+            this.m_Dialog.CallingStart += this.Dialog_CallingStart;
+            this.m_Dialog.CallingStop += this.Dialog_CallingStop;
+            this.m_Dialog.CallingMoveToAutoFocus += this.Dialog_CallingMoveToAutoFocus;
+            this.m_Dialog.CallingCalibrateCamera += this.Dialog_CallingCalibrateCamera;
+            this.m_Dialog.SelectedLensTypeChanged += this.m_Dialog_SelectedLensTypeChanged;
+            this.m_Dialog.IsMeasuringOffset = this.m_IsCurrentlyMeasuringOffset;
+        }
+
         #region methods
 
         private void m_Dialog_SelectedLensTypeChanged(object sender, EventArgs e)
         {
-            this.Pritalio.MachineControl.CameraControl.Settings.TV_Mouth = this.m_Dialog.LensTipe_TV_Mouth;
+            this.Pritalio.PritalioSettings.Camera.LensType = this.m_Dialog.CurrentLensType;
 
             // A fixed lens always switches the camera to the Bright parameter set.
-            if (this.Pritalio.MachineControl.CameraControl.Settings.LensType == CameraLensType.Fixed)
+            if (this.Pritalio.PritalioSettings.Camera.LensType == CameraLensType.Fixed)
             {
-                this.Pritalio.MachineControl.CameraControl.UsedParameterSet = CameraParameterSetTypes.Bright;
+                this.Pritalio.Camera.UsedParameterSet = CameraParameterSetTypes.Bright;
             }
         }
 
@@ -169,21 +198,21 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         /// </param>
         private void Dialog_OperationCalled(object sender, IdEventArgs e)
         {
-            switch (e.Id)
+            switch (e.ID)
             {
                 case 0: // move to default position
                     moveToDefaultDrillPosition();
                     break;
 
                 case 1: // drill current position
-                    var pos = this.Pritalio.MachineControl.ExpoPositioningControl.TargetPosition_mm;
+                    var pos = this.Pritalio.Movement.TargetPosition_mm;
                     // Outside the working area the machine first returns to the default drill
                     // position.
                     if (pos != null && !this.Pritalio.WorkingArea_mm.IncludesOffset(pos))
                     {
                         moveToDefaultDrillPosition();
                     }
-                    else if (this.m_CameraSettings.CurrentOffsetMode != TeachCameraSettings.Mode.DispenserOffset && !this.DrillArea.IncludesOffset(pos))
+                    else if (this.m_CameraSettings.WorkingMode != TeachCameraSettings.Mode.DispenserOffset && !this.DrillArea.IncludesOffset(pos))
                     {
                         moveToDefaultDrillPosition();
                     }
@@ -206,8 +235,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         {
                             MessageBox.Show(
                                 this.Pritalio.GetOwner(),
-                                RscTeachCameraSettingsCtrl.Msg_AngleCheckDrillingFailed + Environment.NewLine + result,
-                                RscTeachCameraSettingsCtrl.Title_AngleCheckDrillingFailed,
+                                Properties.Resources.Msg_AngleCheckDrillingFailed + Environment.NewLine + result,
+                                Properties.Resources.Title_AngleCheckDrillingFailed,
                                 MessageBoxButtons.OK,
                                 MessageBoxIcon.Warning);
                         }
@@ -223,8 +252,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     // Any id outside 0 to 5 is reported as an exceeded drill area.
                     MessageBox.Show(
                         this.Pritalio.GetOwner(),
-                        RscTeachCameraSettingsCtrl.MsgDrillAreaExcided,
-                        RscTeachCameraSettingsCtrl.MsgDrillAreaExcided_title,
+                        Properties.Resources.MsgDrillAreaExcided,
+                        Properties.Resources.MsgDrillAreaExcided_title,
                         MessageBoxButtons.OK,
                         MessageBoxIcon.Hand);
                     break;
@@ -237,7 +266,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         private void executeMeasureAngle()
         {
             // because of loop control -> works not properly with while
-            var func = new Func<DialogResult>(() => this.Pritalio.ShowWarning(this.m_Dialog, this.m_Dialog, RscTeachCameraSettingsCtrl.AngleCheckInformation, RscTeachCameraSettingsCtrl.AngleCheckInformation_title, MessageBoxButtons.OKCancel, MessageBoxIcon.Information));
+            var func = new Func<DialogResult>(() => this.Pritalio.ShowWarning(this.m_Dialog, this.m_Dialog, Properties.Resources.AngleCheckInformation, Properties.Resources.AngleCheckInformation_title, MessageBoxButtons.OKCancel, MessageBoxIcon.Information));
             // The warning is shown through an asynchronous delegate while this thread pumps
             // messages, so the dialog window stays responsive until the operator answers.
             var iar = func.BeginInvoke(null, null);
@@ -262,7 +291,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             double startTolerance = 0.7;
             double usedTolerance = 1.3;
 
-            var seachFiducials = (FiducialSearch)this.Pritalio.MachineControl.SearchFiducial;
+            var seachFiducials = (FiducialSearch)this.Pritalio.Camera.SearchController;
             seachFiducials.Parameters.Physical2VisibleScalingFactor = this.m_CameraSettings.Physical2VisibleScalingFactor;
             seachFiducials.Parameters.MinimumTolerance = startTolerance * this.m_CameraSettings.Physical2VisibleScalingFactor;
             seachFiducials.Parameters.MaximumTolerance = usedTolerance * this.m_CameraSettings.Physical2VisibleScalingFactor;
@@ -279,14 +308,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // Any failed search ends the check, even when some holes were found.
             if (err2 != Result.OK || allsucc == false)
             {
-                this.m_Dialog.ShowAngleProgressInfo(RscTeachCameraSettingsCtrl.AngleCheckInformationFailed_search);
+                this.m_Dialog.ShowAngleProgressInfo(Properties.Resources.AngleCheckInformationFailed_search);
                 return;
             }
 
             // At least two holes are needed to form a pair for the angle.
             if (fids == null || fids.Count < 2)
             {
-                this.m_Dialog.ShowAngleProgressInfo(RscTeachCameraSettingsCtrl.AngleCheckInformationFailed);
+                this.m_Dialog.ShowAngleProgressInfo(Properties.Resources.AngleCheckInformationFailed);
                 return;
             }
 
@@ -337,8 +366,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 var answer = MessageBox.Show(
                     this.m_Dialog,
-                    string.Format(RscTeachCameraSettingsCtrl.AngleCheckInformation_distance_angle_big, distance),
-                    RscTeachCameraSettingsCtrl.AngleCheckInformation_distance_angle_big_title,
+                    string.Format(Properties.Resources.AngleCheckInformation_distance_angle_big, distance),
+                    Properties.Resources.AngleCheckInformation_distance_angle_big_title,
                     MessageBoxButtons.YesNo,
                     MessageBoxIcon.Exclamation);
 
@@ -356,8 +385,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 // The radians are converted to degrees for display, so 0.0200 rad is shown as
                 // about 1.15 degrees.
                 this.m_Dialog.ShowMessage(
-                    String.Format(RscTeachCameraSettingsCtrl.AngleCheckInformation_distance_angle, angle * 360 / (2 * Math.PI)),
-                    RscTeachCameraSettingsCtrl.AngleCheckInformation_distance_angle_title);
+                    String.Format(Properties.Resources.AngleCheckInformation_distance_angle, angle * 360 / (2 * Math.PI)),
+                    Properties.Resources.AngleCheckInformation_distance_angle_title);
             }
         }
 
@@ -371,33 +400,33 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             this.Pritalio.RefreshPositions();
 
             Point2D offset;
-            if (this.m_CameraSettings.CurrentOffsetMode == TeachCameraSettings.Mode.DispenserOffset)
+            if (this.m_CameraSettings.WorkingMode == TeachCameraSettings.Mode.DispenserOffset)
             {
                 Point4D positionUsed;
                 // In dispenser mode the offset is the drill head's target position minus the
                 // teaching position, taken from the head rather than the table.
-                var err = this.Pritalio.MachineControl.HeadController.GetHeadPosition(HeadTypes.Drill, CurrentPosition.Target, out positionUsed);
+                var err = this.Pritalio.Head.GetHeadPosition(HeadTypes.Drill, CurrentPosition.Target, out positionUsed);
                 if (err != Result.OK)
                 {
-                    this.m_Dialog.ShowMessage(RscTeachCameraSettingsCtrl.MsgHeadPositionFailed, RscTeachCameraSettingsCtrl.MsgHeadPositionFailed_title);
+                    this.m_Dialog.ShowMessage(Properties.Resources.MsgHeadPositionFailed, Properties.Resources.MsgHeadPositionFailed_title);
                     return;
                 }
 
                 // Only X and Y of the four-axis head position enter the offset.
-                offset = new Point2D(positionUsed) - this.m_CameraSettings.TeachingPosition_mm;
+                offset = new Point2D(positionUsed) - this.m_CameraSettings.LastDrilledPosition_mm;
                 offset.CopyTo(this.m_CameraSettings.DispenserOffset_mm);
             }
             else
             {
                 // In workpiece mode the sign is inverted: a current position 0.3 mm right of the
                 // teaching position stores an offset of -0.3 mm.
-                offset = -1d * (new Point2D(this.Pritalio.MachineControl.ExpoPositioningControl.CurrentPosition_mm) - this.m_CameraSettings.TeachingPosition_mm);
-                offset.CopyTo(this.m_CameraSettings.WorkpieceOffset_mm);
+                offset = -1d * (new Point2D(this.Pritalio.Movement.CurrentPosition_mm) - this.m_CameraSettings.LastDrilledPosition_mm);
+                offset.CopyTo(this.m_CameraSettings.CameraOffset_mm);
             }
 
-            this.m_Dialog.ShowOffsetInfo(RscTeachCameraSettingsCtrl.MsgOffsetAccepted + Environment.NewLine + RscTeachCameraSettingsCtrl.MsgOffsetAccepted_value + offset.ToString());
+            this.m_Dialog.ShowOffsetInfo(Properties.Resources.MsgOffsetAccepted + Environment.NewLine + Properties.Resources.MsgOffsetAccepted_value + offset.ToString());
             // Marking the step Done before updateView lets the view show the finished state.
-            this.m_CameraSettings.CurrentOffsetStep = TeachCameraSettings.CurrentMeasureOffsetStep.Done;
+            this.m_CameraSettings.MeasureOffsetStep = TeachCameraSettings.CurrentMeasureOffsetStep.Done;
             this.updateView();
             this.m_Dialog.DialogResult = DialogResult.OK;
             // The result is set before Close so that whatever reacts to the dialog closing sees a

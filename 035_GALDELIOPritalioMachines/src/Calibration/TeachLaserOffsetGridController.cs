@@ -312,7 +312,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             this.m_ScenarioController.Configuration.Mode = ScenarioMode.TEACH_LASER_OFFSET_GRID;
 
             // A timestamp with underscores gives each grid file a distinct name.
-            fileName = string.Format(MachineTexts.TEACH_SAVE_NEW_FILE_NAME_STRING, Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.UsingUnderscores));
+            fileName = string.Format(Properties.Resources.TEACH_SAVE_NEW_FILE_NAME_STRING, Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.FullDateAndTime));
             this.m_ScenarioController.CreateCalibrationController.Configuration.OutputFileName = fileName;
             // The new grid is written on its own rather than merged into the current calibration.
             this.m_ScenarioController.CreateCalibrationController.Configuration.AddToCurrentCalibration = false;

@@ -58,7 +58,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         /// <param name="theParentForm"></param>
         protected override void startStepCpro(Form theParentForm)
         {
-            base.startStep(theParentForm);
+            startStep(theParentForm);
         }
 
         /// <summary>
@@ -85,7 +85,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             string values = string.Empty;
             // Shows the current map, one pair per line, so pairs from earlier runs stay visible.
-            foreach (Beam_Pritalio.PowerPair aPair in PritalioController.PritalioSettings.Laser.PowerMap)
+            foreach (Beam_Pritalio.PowerPair aPair in Pritalio.PritalioSettings.Laser.PowerMap)
             {
                 values += aPair.ToString() + Environment.NewLine;
             }
@@ -115,7 +115,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         {
             // Settings are saved on every close, including a close by the window frame that
             // bypasses the Close action.
-            PritalioController.PritalioSettings.SaveSettings();
+            Pritalio.PritalioSettings.SaveSettings();
         }
 
         /// <summary>
@@ -156,7 +156,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
                         m_Dialog.SetMapText(string.Empty);
                         string values = string.Empty;
-                        foreach (Beam_Pritalio.PowerPair aPair in PritalioController.PritalioSettings.Laser.PowerMap)
+                        foreach (Beam_Pritalio.PowerPair aPair in Pritalio.PritalioSettings.Laser.PowerMap)
                         {
                             values += aPair.ToString() + Environment.NewLine;
                         }
@@ -165,21 +165,21 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         int currentNominalPowerValue = m_Dialog.NominalPowerValue;
                         // Sends the raised nominal power directly, without the PowerMapLinear
                         // correction that the LaserOn action applies.
-                        PritalioController.SendCommandString("PWRNC=" + currentNominalPowerValue.ToString());
+                        Pritalio.SendCommandString("PWRNC=" + currentNominalPowerValue.ToString());
                     }
                     break;
 
                 case TeachProtoWeldPowerMapUI.Actions.LaserOff:
-                    PritalioController.PritalioLaser.EnableLaser(false, 1);
+                    Pritalio.PritalioLaser.EnableLaser(false, 1);
                     break;
 
                 case TeachProtoWeldPowerMapUI.Actions.LaserOn:
                     {
-                        PritalioController.PritalioLaser.EnableLaser(true, 1);
+                        Pritalio.PritalioLaser.EnableLaser(true, 1);
                         // The laser is enabled first, then the commands are sent, and the power
                         // command comes last.
-                        PritalioController.SendCommandString("LPWON");
-                        PritalioController.SendCommandString("LWCBD=0");
+                        Pritalio.SendCommandString("LPWON");
+                        Pritalio.SendCommandString("LWCBD=0");
 
                         // Without verification the raw nominal value is sent; with it,
                         // PowerMapLinear replaces it through its out parameter. The value is
@@ -187,20 +187,20 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         double mean = m_Dialog.NominalPowerValue;
                         if (m_Dialog.ApplyPowerMapVerification)
                         {
-                            ((Beam_Pritalio)PritalioController.PritalioLaser).PowerMapLinear(m_Dialog.NominalPowerValue, out mean);
+                            ((Beam_Pritalio)Pritalio.PritalioLaser).PowerMapLinear(m_Dialog.NominalPowerValue, out mean);
                         }
 
-                        PritalioController.SendCommandString("PWRNC=" + (Int32)mean);
+                        Pritalio.SendCommandString("PWRNC=" + (Int32)mean);
                     }
                     break;
 
                 case TeachProtoWeldPowerMapUI.Actions.Close:
                     // The laser is switched off before the dialog closes so that closing the step
                     // never leaves it enabled.
-                    PritalioController.PritalioLaser.EnableLaser(false, 1);
+                    Pritalio.PritalioLaser.EnableLaser(false, 1);
                     // Fewer than two pairs leaves the result Unknown instead of Succeeded, even
                     // though the dialog still closes.
-                    if (PritalioController.PritalioSettings.Laser.PowerMap.Count < 2)
+                    if (Pritalio.PritalioSettings.Laser.PowerMap.Count < 2)
                     {
                         m_LastExecutionResult = SetUpStepController.ExecutionResult.Unknown;
                     }
@@ -246,7 +246,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 return Result.ParameterError;
             }
 
-            List<Beam_Pritalio.PowerPair> powerMap = PritalioController.PritalioSettings.Laser.PowerMap;
+            List<Beam_Pritalio.PowerPair> powerMap = Pritalio.PritalioSettings.Laser.PowerMap;
 
             // Removes every entry with this nominal, so the map holds at most one pair per nominal
             // and a repeated measurement replaces the older one.
@@ -270,7 +270,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         /// <returns></returns>
         private Result clearPowerMap()
         {
-            PritalioController.PritalioSettings.Laser.PowerMap.Clear();
+            Pritalio.PritalioSettings.Laser.PowerMap.Clear();
             return Result.NoError;
         }
 

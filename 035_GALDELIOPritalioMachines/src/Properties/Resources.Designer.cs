@@ -841,5 +841,239 @@ namespace GALDELIO.Pritalio.Machines.Properties {
                 return ResourceManager.GetString("strPritalioS4ExtensionBoard", resourceCulture);
             }
         }
+        
+        internal static string AngleCheckInformation {
+            get {
+                return ResourceManager.GetString("AngleCheckInformation", resourceCulture);
+            }
+        }
+        
+        internal static string AngleCheckInformationFailed {
+            get {
+                return ResourceManager.GetString("AngleCheckInformationFailed", resourceCulture);
+            }
+        }
+        
+        internal static string AngleCheckInformationFailed_search {
+            get {
+                return ResourceManager.GetString("AngleCheckInformationFailed_search", resourceCulture);
+            }
+        }
+        
+        internal static string AngleCheckInformation_distance_angle {
+            get {
+                return ResourceManager.GetString("AngleCheckInformation_distance_angle", resourceCulture);
+            }
+        }
+        
+        internal static string AngleCheckInformation_distance_angle_big {
+            get {
+                return ResourceManager.GetString("AngleCheckInformation_distance_angle_big", resourceCulture);
+            }
+        }
+        
+        internal static string AngleCheckInformation_distance_angle_big_title {
+            get {
+                return ResourceManager.GetString("AngleCheckInformation_distance_angle_big_title", resourceCulture);
+            }
+        }
+        
+        internal static string AngleCheckInformation_distance_angle_title {
+            get {
+                return ResourceManager.GetString("AngleCheckInformation_distance_angle_title", resourceCulture);
+            }
+        }
+        
+        internal static string AngleCheckInformation_title {
+            get {
+                return ResourceManager.GetString("AngleCheckInformation_title", resourceCulture);
+            }
+        }
+        
+        internal static string CalibrateCameraSetUpStepHeaderZ {
+            get {
+                return ResourceManager.GetString("CalibrateCameraSetUpStepHeaderZ", resourceCulture);
+            }
+        }
+        
+        internal static string CalibrateCameraSettingsQuestionMessageZ {
+            get {
+                return ResourceManager.GetString("CalibrateCameraSettingsQuestionMessageZ", resourceCulture);
+            }
+        }
+        
+        internal static string LASER_HEAD_DISTANCE_TEACH_INFORMATION {
+            get {
+                return ResourceManager.GetString("LASER_HEAD_DISTANCE_TEACH_INFORMATION", resourceCulture);
+            }
+        }
+        
+        internal static string LblCameraTeachAutoFocusDone {
+            get {
+                return ResourceManager.GetString("LblCameraTeachAutoFocusDone", resourceCulture);
+            }
+        }
+        
+        internal static string LblCameraTeachAutoFocusFailed {
+            get {
+                return ResourceManager.GetString("LblCameraTeachAutoFocusFailed", resourceCulture);
+            }
+        }
+        
+        internal static string LblCameraTeachAutoFocusFailedStatus {
+            get {
+                return ResourceManager.GetString("LblCameraTeachAutoFocusFailedStatus", resourceCulture);
+            }
+        }
+        
+        internal static string LblCameraTeachMoveCameraToTop {
+            get {
+                return ResourceManager.GetString("LblCameraTeachMoveCameraToTop", resourceCulture);
+            }
+        }
+        
+        internal static string LblCameraTeachUnknownMeasureStep {
+            get {
+                return ResourceManager.GetString("LblCameraTeachUnknownMeasureStep", resourceCulture);
+            }
+        }
+        
+        internal static string LblCameraTeachValueChanged {
+            get {
+                return ResourceManager.GetString("LblCameraTeachValueChanged", resourceCulture);
+            }
+        }
+        
+        internal static string LblCameraTeachValueChangedMessage {
+            get {
+                return ResourceManager.GetString("LblCameraTeachValueChangedMessage", resourceCulture);
+            }
+        }
+        
+        internal static string MsgDrillAreaExcided {
+            get {
+                return ResourceManager.GetString("MsgDrillAreaExcided", resourceCulture);
+            }
+        }
+        
+        internal static string MsgDrillAreaExcided_title {
+            get {
+                return ResourceManager.GetString("MsgDrillAreaExcided_title", resourceCulture);
+            }
+        }
+        
+        internal static string MsgHeadPositionFailed {
+            get {
+                return ResourceManager.GetString("MsgHeadPositionFailed", resourceCulture);
+            }
+        }
+        
+        internal static string MsgHeadPositionFailed_title {
+            get {
+                return ResourceManager.GetString("MsgHeadPositionFailed_title", resourceCulture);
+            }
+        }
+        
+        internal static string MsgOffsetAccepted {
+            get {
+                return ResourceManager.GetString("MsgOffsetAccepted", resourceCulture);
+            }
+        }
+        
+        internal static string MsgOffsetAccepted_value {
+            get {
+                return ResourceManager.GetString("MsgOffsetAccepted_value", resourceCulture);
+            }
+        }
+        
+        internal static string Msg_AngleCheckDrillingFailed {
+            get {
+                return ResourceManager.GetString("Msg_AngleCheckDrillingFailed", resourceCulture);
+            }
+        }
+        
+        internal static string TEACH_SAVE_NEW_FILE_NAME_STRING {
+            get {
+                return ResourceManager.GetString("TEACH_SAVE_NEW_FILE_NAME_STRING", resourceCulture);
+            }
+        }
+        
+        internal static string TEACH_WIZARD_CAMERA_SETTINGS__DATA {
+            get {
+                return ResourceManager.GetString("TEACH_WIZARD_CAMERA_SETTINGS__DATA", resourceCulture);
+            }
+        }
+        
+        internal static string TEACH_WIZARD_CAMERA_SETTINGS__OFFSET_FOUND {
+            get {
+                return ResourceManager.GetString("TEACH_WIZARD_CAMERA_SETTINGS__OFFSET_FOUND", resourceCulture);
+            }
+        }
+        
+        internal static string TEACH_WIZARD_CAMERA_SETTINGS__OFFSET_TO_DANGLING_POINT {
+            get {
+                return ResourceManager.GetString("TEACH_WIZARD_CAMERA_SETTINGS__OFFSET_TO_DANGLING_POINT", resourceCulture);
+            }
+        }
+        
+        internal static string TeachCameraSettingsControllerCloseCoverHeadline {
+            get {
+                return ResourceManager.GetString("TeachCameraSettingsControllerCloseCoverHeadline", resourceCulture);
+            }
+        }
+        
+        internal static string TeachCameraSettingsControllerCloseCoverInfotext {
+            get {
+                return ResourceManager.GetString("TeachCameraSettingsControllerCloseCoverInfotext", resourceCulture);
+            }
+        }
+        
+        internal static string TeachCameraSettingsControllerInvalidPositionError {
+            get {
+                return ResourceManager.GetString("TeachCameraSettingsControllerInvalidPositionError", resourceCulture);
+            }
+        }
+        
+        internal static string TeachCameraSettingsControllerTeachEndHeadline {
+            get {
+                return ResourceManager.GetString("TeachCameraSettingsControllerTeachEndHeadline", resourceCulture);
+            }
+        }
+        
+        internal static string TeachCameraSettingsControllerTeachEndInfotext {
+            get {
+                return ResourceManager.GetString("TeachCameraSettingsControllerTeachEndInfotext", resourceCulture);
+            }
+        }
+        
+        internal static string TeachCameraSettingsControllerTeachEndPritalio70Headline {
+            get {
+                return ResourceManager.GetString("TeachCameraSettingsControllerTeachEndPritalio70Headline", resourceCulture);
+            }
+        }
+        
+        internal static string TeachCameraSettingsControllerTeachEndPritalio70Infotext {
+            get {
+                return ResourceManager.GetString("TeachCameraSettingsControllerTeachEndPritalio70Infotext", resourceCulture);
+            }
+        }
+        
+        internal static string TeachCameraSettingsTeachZOffsetManualHeadlineText {
+            get {
+                return ResourceManager.GetString("TeachCameraSettingsTeachZOffsetManualHeadlineText", resourceCulture);
+            }
+        }
+        
+        internal static string TeachCameraSettingsTeachZOffsetManualInfoText {
+            get {
+                return ResourceManager.GetString("TeachCameraSettingsTeachZOffsetManualInfoText", resourceCulture);
+            }
+        }
+        
+        internal static string Title_AngleCheckDrillingFailed {
+            get {
+                return ResourceManager.GetString("Title_AngleCheckDrillingFailed", resourceCulture);
+            }
+        }
     }
 }

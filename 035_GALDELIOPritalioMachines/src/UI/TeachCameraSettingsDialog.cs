@@ -92,7 +92,7 @@ namespace GALDELIO.Pritalio.Machines.UI
         /// <summary>The simple mode hides the settings grid.</summary>
         public void SetMode(SetUpControllerMode theMode) { m_propertyGrid.Visible = theMode == SetUpControllerMode.Advanced; }
 
-        public void ShowMessage(string theText, string theCaption) { MessageBox.Show(this, theText, theCaption); }
+        public void ShowMessage(string theText, string theCaption = "") { MessageBox.Show(this, theText, theCaption); }
 
         public void ShowOffsetInfo(string theText) { m_labelOffset.Text = theText; }
 
