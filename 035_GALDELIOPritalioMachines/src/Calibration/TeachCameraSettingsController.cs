@@ -60,15 +60,15 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
                 // A stored teaching position wins over the default one, and (30, 30) is used only
                 // when neither is set.
-                if (this.Pritalio.TeachCameraSettings.HasTeachingPosition)
+                if (this.Pritalio.PritalioSettings.Camera.UsedOffsetTeachPosition_mmSpecified)
                 {
                     // The stored position is copied into a new point, so callers can change the
                     // result without touching the settings.
-                    this.Pritalio.TeachCameraSettings.TeachingPosition_mm.CopyTo(teachpostion);
+                    this.Pritalio.PritalioSettings.Camera.UsedOffsetTeachPosition_mm.CopyTo(teachpostion);
                 }
-                else if (this.Pritalio.TeachCameraSettings.HasDefaultTeachingPosition)
+                else if (this.Pritalio.PritalioSettings.Camera.DefaultTeachingPosition_mmSpecified)
                 {
-                    this.Pritalio.TeachCameraSettings.DefaultTeachingPosition_mm.CopyTo(teachpostion);
+                    this.Pritalio.PritalioSettings.Camera.DefaultTeachingPosition_mm.CopyTo(teachpostion);
                 }
                 else
                 {
@@ -177,7 +177,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // A fixed lens always switches the camera to the Bright parameter set.
             if (this.Pritalio.PritalioSettings.Camera.LensType == CameraLensType.Fixed)
             {
-                this.Pritalio.Camera.UsedParameterSet = CameraParameterSetTypes.Bright;
+                this.Pritalio.Camera.LoadCameraParameters(CameraParameterSetTypes.Bright);
             }
         }
 
@@ -205,14 +205,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     break;
 
                 case 1: // drill current position
-                    var pos = this.Pritalio.Movement.TargetPosition_mm;
+                    var pos = this.Pritalio.Movement.GetExpectedPosition();
                     // Outside the working area the machine first returns to the default drill
                     // position.
-                    if (pos != null && !this.Pritalio.WorkingArea_mm.IncludesOffset(pos))
+                    if (pos != null && !this.Pritalio.Settings2D.WorkingArea_mm.IsInside(pos))
                     {
                         moveToDefaultDrillPosition();
                     }
-                    else if (this.m_CameraSettings.WorkingMode != TeachCameraSettings.Mode.DispenserOffset && !this.DrillArea.IncludesOffset(pos))
+                    else if (this.m_CameraSettings.WorkingMode != TeachCameraSettings.Mode.DispenserOffset && !this.DrillArea.IsInside(pos))
                     {
                         moveToDefaultDrillPosition();
                     }
@@ -234,7 +234,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         if (result != Result.OK)
                         {
                             MessageBox.Show(
-                                this.Pritalio.GetOwner(),
+                                this.Pritalio.MainApplicationForm,
                                 Properties.Resources.Msg_AngleCheckDrillingFailed + Environment.NewLine + result,
                                 Properties.Resources.Title_AngleCheckDrillingFailed,
                                 MessageBoxButtons.OK,
@@ -251,7 +251,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 default:
                     // Any id outside 0 to 5 is reported as an exceeded drill area.
                     MessageBox.Show(
-                        this.Pritalio.GetOwner(),
+                        this.Pritalio.MainApplicationForm,
                         Properties.Resources.MsgDrillAreaExcided,
                         Properties.Resources.MsgDrillAreaExcided_title,
                         MessageBoxButtons.OK,
@@ -266,7 +266,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         private void executeMeasureAngle()
         {
             // because of loop control -> works not properly with while
-            var func = new Func<DialogResult>(() => this.Pritalio.ShowWarning(this.m_Dialog, this.m_Dialog, Properties.Resources.AngleCheckInformation, Properties.Resources.AngleCheckInformation_title, MessageBoxButtons.OKCancel, MessageBoxIcon.Information));
+            var func = new Func<DialogResult>(() => MessageBox.Show(this.m_Dialog, Properties.Resources.AngleCheckInformation, Properties.Resources.AngleCheckInformation_title, MessageBoxButtons.OKCancel, MessageBoxIcon.Information));
             // The warning is shown through an asynchronous delegate while this thread pumps
             // messages, so the dialog window stays responsive until the operator answers.
             var iar = func.BeginInvoke(null, null);
@@ -286,18 +286,18 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 return;
             }
 
-            // The search tolerances scale with Physical2VisibleScalingFactor, so a factor of 2
-            // gives a minimum of 1.4 and a maximum of 2.6.
+            // The accepted hole size is a band around the drilled diameter, so a 2 mm hole gives a
+            // minimum of 1.4 and a maximum of 2.6.
             double startTolerance = 0.7;
             double usedTolerance = 1.3;
 
             var seachFiducials = (FiducialSearch)this.Pritalio.Camera.SearchController;
-            seachFiducials.Parameters.Physical2VisibleScalingFactor = this.m_CameraSettings.Physical2VisibleScalingFactor;
-            seachFiducials.Parameters.MinimumTolerance = startTolerance * this.m_CameraSettings.Physical2VisibleScalingFactor;
-            seachFiducials.Parameters.MaximumTolerance = usedTolerance * this.m_CameraSettings.Physical2VisibleScalingFactor;
-            // Reset clears earlier search state so that these parameters apply to the following
+            seachFiducials.FiducialSearchConfig.FiducialCircleDiameter = this.m_CameraSettings.CurrentToolDiameter_mm;
+            seachFiducials.FiducialSearchConfig.MinFiducialDiameter = startTolerance * this.m_CameraSettings.CurrentToolDiameter_mm;
+            seachFiducials.FiducialSearchConfig.MaxFiducialDiameter = usedTolerance * this.m_CameraSettings.CurrentToolDiameter_mm;
+            // SetFiducialValues hands these values to the search, so they apply to the following
             // search.
-            seachFiducials.Reset();
+            seachFiducials.SetFiducialValues();
 
             List<FiducialSearchResult> fids;
 
@@ -324,13 +324,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // The first two results seed the search, so the loop below only replaces them with a
             // pair that lies strictly closer to a distance of 2.5.
             var second = fids[1];
-            double bestDistance = Main.Lib.Math.Math2D.DistancePpoint2origin(new Point2D(first.PosX, first.PosY), new Point2D(second.PosX, second.PosY));
+            double bestDistance = new Point2D(first.PosX, first.PosY).DistanceTo(new Point2D(second.PosX, second.PosY));
 
             for (int i = 0; i < fids.Count - 1; i++)
             {
                 for (int k = i + 1; k < fids.Count; k++)
                 {
-                    double pairDistance = Main.Lib.Math.Math2D.DistancePpoint2origin(new Point2D(fids[i].PosX, fids[i].PosY), new Point2D(fids[k].PosX, fids[k].PosY));
+                    double pairDistance = new Point2D(fids[i].PosX, fids[i].PosY).DistanceTo(new Point2D(fids[k].PosX, fids[k].PosY));
                     // With pairs at 2.4 and 2.7, the 2.4 pair wins because it is 0.1 from 2.5
                     // against 0.2; on a tie the earlier pair is kept.
                     if (Math.Abs(bestDistance - 2.5) > Math.Abs(pairDistance - 2.5))
@@ -358,7 +358,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             }
 
             double distance;
-            distance = Main.Lib.Math.Math2D.DistancePpoint2origin(new Point2D(fids[0].PosX, fids[0].PosY), new Point2D(fids[1].PosX, fids[1].PosY));
+            distance = new Point2D(fids[0].PosX, fids[0].PosY).DistanceTo(new Point2D(fids[1].PosX, fids[1].PosY));
 
             // A distance outside 1.5 to 3.5 suggests a wrong pair of holes, so the operator must
             // confirm with Yes before the angle is shown.
@@ -397,12 +397,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         {
             // Positions are refreshed first so that the offset is built from the present axis
             // values.
-            this.Pritalio.RefreshPositions();
+            this.Pritalio.Movement.UpdateCurrentPosition();
 
             Point2D offset;
             if (this.m_CameraSettings.WorkingMode == TeachCameraSettings.Mode.DispenserOffset)
             {
-                Point4D positionUsed;
+                Point3D positionUsed;
                 // In dispenser mode the offset is the drill head's target position minus the
                 // teaching position, taken from the head rather than the table.
                 var err = this.Pritalio.Head.GetHeadPosition(HeadTypes.Drill, CurrentPosition.Target, out positionUsed);

@@ -51,9 +51,17 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
 		#region Construction
 
+		public TeachLaserOffsetController(PritalioController thePritalio)
+			: this(thePritalio, SetUpSteps.CheckLaserOffset)
+		{
+		}
+
 		public TeachLaserOffsetController(PritalioController thePritalio, SetUpSteps theStep)
 			: base(thePritalio)
 		{ 
+			// the search reads the teaching settings (mode, automatic mode); nothing else hands them in
+			m_CameraSettings = new TeachCameraSettings();
+			m_CameraSettings.RefreshValues(thePritalio);
 		}
 
 		#endregion
@@ -83,7 +91,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
 				m_Dialog.FormClosed += new FormClosedEventHandler(m_Dialog_FormClosed);
 
-				m_Dialog.LaserParameters = Machine.PritalioSettings.Laser;
+				m_Dialog.LaserParameters = Pritalio.PritalioSettings.Laser;
 
 				// Reset only when a new dialog is created; reopening a live dialog keeps the
 				// earlier state.
@@ -95,7 +103,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
 			// The offset is built on the camera offset, so the step is aborted when none is
 			// defined.
-			if (!Machine.Camera.IsCameraOffsetDefined)
+			if (!Pritalio.Camera.IsCameraOffsetDefined)
 			{
 				System.Windows.Forms.MessageBox.Show("feature not available!");
 				m_LastExecutionResult = ExecutionResult.Aborted;
@@ -104,7 +112,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			}
 
 			// Requires the laser head to be active before the dialog is shown.
-			if (Machine.Head.ActiveHead != HeadTypes.Laser)
+			if (Pritalio.Head.ActiveHead != HeadTypes.Laser)
 			{
 				System.Windows.Forms.MessageBox.Show("feature not available!");
 				m_LastExecutionResult = ExecutionResult.Aborted;
@@ -130,12 +138,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 		private void updateView()
 		{
 			if ((m_Dialog != null) && (!m_Dialog.IsDisposed))
-				m_Dialog.LaserParameters = Machine.PritalioSettings.Laser;
+				m_Dialog.LaserParameters = Pritalio.PritalioSettings.Laser;
 		}
 
 		private void m_Dialog_FormClosed(object sender, FormClosedEventArgs e)
 		{
-			Machine.PritalioSettings.SaveSettings();
+			Pritalio.PritalioSettings.SaveSettings();
 		}
 
 		private void m_Dialog_ActionCalled(object sender, TeachLaserOffsetForm.ActionEventArgs e)
@@ -186,7 +194,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 					m_Dialog.SetCommandButtonAvailable();
 					break;
 				case TeachLaserOffsetSteps.End:
-					Machine.PritalioSettings.SaveSettings();
+					Pritalio.PritalioSettings.SaveSettings();
 					m_Dialog.Close();
 
 					// Alles OK -> Step is OK
@@ -200,17 +208,17 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
 		private Result exPrepareTeaching()
 		{
-			Result lResult = Machine.ToolController.RemoveTool();
+			Result lResult = Pritalio.ToolController.RemoveTool();
 			if (Result.Ok != lResult) return lResult;
 
-			lResult = Machine.Head.MoveAbs(100, 100);
+			lResult = Pritalio.Head.MoveAbs(100, 100);
 			if (Result.Ok != lResult) return lResult;
 
 			// Blocks until warm-up is done so the circle is burned with a ready laser.
-			if (!Machine.PritalioLaser.WarmUpIsReady)
-				Machine.PritalioLaser.WaitUntilWarmUpReady();
+			if (!Pritalio.PritalioLaser.WarmUpIsReady)
+				Pritalio.PritalioLaser.WaitUntilWarmUpReady();
 
-			Machine.Head.SetActiveHead(GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.Laser, true);
+			Pritalio.Head.SetActiveHead(GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.Laser, true);
 
 			return Result.Ok;
 		}
@@ -218,56 +226,56 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 		private Result exLaserCircle()
 		{
 			Result lResult;
-			Point4D aPositionInit = default(Point4D);
-			Machine.Head.GetHeadPosition(CurrentPosition.Machine, ref aPositionInit);
+			Point3D aPositionInit = default(Point3D);
+			Pritalio.Head.GetHeadPosition(CurrentPosition.Machine, out aPositionInit);
 			Point2D aStartPosition = new Point2D(aPositionInit.X, aPositionInit.Y);
 
 			// Only a warning; the head is moved to (100,100) below anyway.
 			if (aStartPosition.DistanceTo(new Point2D(100, 100)) > 0.001)
 				MessageBox.Show("The head is not at the start position.");
 
-			lResult = Machine.Head.MoveAbs(100, 100);
+			lResult = Pritalio.Head.MoveAbs(100, 100);
 			if (Result.Ok != lResult) return lResult;
 
-			Machine.PritalioLaser.EnableLaser(true, 0);
-			Machine.Pen.CurrentToolType = PritalioToolType.LASER;
+			Pritalio.PritalioLaser.EnableLaser(true, 0);
+			Pritalio.Pen.CurrentToolType = PritalioToolType.LASER;
 
-			lResult = Machine.Pen.SetPenState(GALDELIO.Core.Client.IContracts.Enumerations.State.PenState.Up);
+			lResult = Pritalio.Pen.SetPenState(GALDELIO.Core.Client.IContracts.Enumerations.State.PenState.Up);
 			if (Result.Ok != lResult) return lResult;
 
 			// Start point of the circle, read after the move; acceptCurrentPosition measures the
 			// offset from it, so it must be set before FindFiducial runs.
-			myPositionInit = new Point2D(Machine.Movement.CurrentPosition_mm.X, Machine.Movement.CurrentPosition_mm.Y);
+			myPositionInit = new Point2D(Pritalio.Movement.CurrentPosition_mm.X, Pritalio.Movement.CurrentPosition_mm.Y);
 
 			// Full 2*pi arc with the centre half a diameter away in +Y; with 1.5 mm this burns a
 			// 1.5 mm circle that starts and ends at the current point.
-			lResult = Machine.Movement.MoveArcRelative(0, myLaserCircleDiameter_mm / 2, 2 * Math.PI);
+			lResult = Pritalio.Movement.MoveArcRelative(0, myLaserCircleDiameter_mm / 2, 2 * Math.PI);
 			if (Result.Ok != lResult) return lResult;
 
 			// Laser is switched off only on success; an earlier return leaves it enabled.
-			Machine.PritalioLaser.EnableLaser(false, 0);
+			Pritalio.PritalioLaser.EnableLaser(false, 0);
 
-			lResult = Machine.Pen.SetPenState(GALDELIO.Core.Client.IContracts.Enumerations.State.PenState.Down);
+			lResult = Pritalio.Pen.SetPenState(GALDELIO.Core.Client.IContracts.Enumerations.State.PenState.Down);
 			if (Result.Ok != lResult) return lResult;
 
-			Machine.ZAxis.MoveRelZ(-5);
+			Pritalio.ZAxis.MoveRelZ(-5);
 
-			Machine.Pressure.SwitchAirCushion(GALDELIO.Core.Client.IContracts.Enumerations.State.SwitchState.Off);
-			Machine.Pressure.SwitchAirSealing(GALDELIO.Core.Client.IContracts.Enumerations.State.SwitchState.Off);
-			Machine.VacuumCleaner.SetVacuumStatus(GALDELIO.Core.Client.IContracts.Enumerations.State.ExhaustState.Off);
+			Pritalio.Pressure.SwitchAirCushion(GALDELIO.Core.Client.IContracts.Enumerations.State.SwitchState.Off);
+			Pritalio.Pressure.SwitchAirSealing(GALDELIO.Core.Client.IContracts.Enumerations.State.SwitchState.Off);
+			Pritalio.VacuumCleaner.SetVacuumStatus(GALDELIO.Core.Client.IContracts.Enumerations.State.ExhaustState.Off);
 
 			return Result.Ok;
 		}
 
 		private Result exMoveToMeasurePosition()
 		{
-			Machine.Head.SetActiveHead(GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.Camera, true);
+			Pritalio.Head.SetActiveHead(GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.Camera, true);
 			// Moves half a diameter in +Y, which is where the centre of the burned circle lies
 			// relative to the start point.
-			Machine.Movement.MoveRel(0, myLaserCircleDiameter_mm / 2);
+			Pritalio.Movement.MoveRel(0, myLaserCircleDiameter_mm / 2);
 
 			// fokus setzen 
-			Machine.Camera.FocusController.AutoFocus();
+			Pritalio.Camera.FocusController.AutoFocus();
 
 			return Result.Ok;
 		}
@@ -294,19 +302,19 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 		private void acceptCurrentPosition()
 		{
 			Point2D aPoint = default(Point2D);
-			Result aResult = Machine.Movement.GetCameraOffset(Machine.Movement.CurrentPosition_mm.ToPoint2D(), ref aPoint);
+			Result aResult = Pritalio.Movement.GetCameraOffset(Pritalio.Movement.CurrentPosition_mm.ToPoint2D(), ref aPoint);
 			// Offset = travel from the circle start point to the centred camera position, plus the
 			// camera offset, minus the circle radius in Y. Example: start (100,100), centred at
 			// (101.2,100.9), camera offset (0.3,0.1), diameter 1.5 gives (1.5-0.75... ) i.e. X
 			// 1.5, Y 0.25.
-			Point2D aOffset = new Point2D(Machine.Movement.CurrentPosition_mm) - myPositionInit;
+			Point2D aOffset = new Point2D(Pritalio.Movement.CurrentPosition_mm) - myPositionInit;
 			aOffset = aOffset + aPoint;
 			// The arc began at the start point and circled around a centre one radius away in +Y,
 			// so the radius is taken off to refer to the circle centre.
 			aOffset.Y = aOffset.Y - myLaserCircleDiameter_mm / 2;
 			// Writes into the laser settings object in place; the values are persisted only when
 			// SaveSettings runs on form close or at the End step.
-			Point2D.DeepCopyValues(aOffset, Machine.PritalioSettings.Laser.OffsetXY_mm);
+			Point2D.DeepCopyValues(aOffset, Pritalio.PritalioSettings.Laser.OffsetXY_mm);
 
 			string anInfo = "Achtung: es wurde an den aktuellen Laserinhalt addiert!!" + Environment.NewLine + "soll: " + aOffset.ToString();
 			// A failed call or a camera offset at least 9999 mm from zero is treated as no usable
@@ -346,20 +354,20 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			double aMinFactor = 0.7;
 			double aMaxFactor = 1.3;
 
-			Machine.Camera.SearchController.FiducialSearchConfig.FiducialCircleDiameter = myLaserCircleDiameter_mm;
-			Machine.Camera.SearchController.FiducialSearchConfig.MinFiducialDiameter = aMinFactor * myLaserCircleDiameter_mm;
-			Machine.Camera.SearchController.FiducialSearchConfig.MaxFiducialDiameter = aMaxFactor * myLaserCircleDiameter_mm;
-			Machine.Camera.SearchController.SetFiducialValues();
+			Pritalio.Camera.SearchController.FiducialSearchConfig.FiducialCircleDiameter = myLaserCircleDiameter_mm;
+			Pritalio.Camera.SearchController.FiducialSearchConfig.MinFiducialDiameter = aMinFactor * myLaserCircleDiameter_mm;
+			Pritalio.Camera.SearchController.FiducialSearchConfig.MaxFiducialDiameter = aMaxFactor * myLaserCircleDiameter_mm;
+			Pritalio.Camera.SearchController.SetFiducialValues();
 
 			// StepOfController always returns CheckLaserOffset in this class, so this branch does
 			// not run here; execution continues to the spiral search below.
 			if (StepOfController == SetUpSteps.CheckCameraOffset)
 			{
-				Machine.Camera.ClearOverlay();
-				Machine.Camera.ShowCircleOverlay(1, myLaserCircleDiameter_mm);
-				Machine.Camera.SetCrosshairState(true);
+				Pritalio.Camera.ClearOverlay();
+				Pritalio.Camera.ShowCircleOverlay(1, myLaserCircleDiameter_mm);
+				Pritalio.Camera.SetCrosshairState(true);
 
-				Result anOperationResult = Machine.Camera.SearchController.FindBestFiducial(out anOK, out aSearchResult);
+				Result anOperationResult = Pritalio.Camera.SearchController.FindBestFiducial(out anOK, out aSearchResult);
 
 				StringBuilder aStringBuilder = new StringBuilder();
 				if (anOperationResult == Result.Ok && anOK && aSearchResult != null)
@@ -384,7 +392,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 					aStringBuilder.Append("and repeat the measurement.");
 				}
 
-				Machine.EventsAndMessages.ShowInfo(Machine.MainApplicationForm, aStringBuilder.ToString());
+				Pritalio.EventsAndMessages.ShowInfo(Pritalio.MainApplicationForm, aStringBuilder.ToString());
 				m_IsCurrentlyMeasuringOffset = false;
 				return Result.Ok;
 			}
@@ -398,62 +406,62 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			// The spiral search covers a 10 mm area around the current position.
 			double anAreaLength_mm = 10d;
 
-			if (Machine.Camera.SpiralFiducialSearchController == null)
+			if (Pritalio.Camera.SpiralFiducialSearchController == null)
 			{
-				Machine.Camera.SpiralFiducialSearchController = new SpiralSearchControllerPritalio(Machine,
+				Pritalio.Camera.SpiralFiducialSearchController = new SpiralSearchControllerPritalio(Pritalio,
 															new SpiralSearchParameters(anAreaLength_mm, false, 0.1, 0.05, false));
 			}
-			else if (Machine.Camera.SpiralFiducialSearchController.Parameters != null)
+			else if (Pritalio.Camera.SpiralFiducialSearchController.Parameters != null)
 			{
-				Machine.Camera.SpiralFiducialSearchController.Parameters.AreaLength_mm = anAreaLength_mm;
-				Machine.Camera.SpiralFiducialSearchController.Parameters.AskForAcceptance = false;
-				Machine.Camera.SpiralFiducialSearchController.Parameters.DistanceThresholdForDirectAcceptance_mm = 0.05;
-				Machine.Camera.SpiralFiducialSearchController.Parameters.ShowFiducialTime_s = 0.1;
+				Pritalio.Camera.SpiralFiducialSearchController.Parameters.AreaLength_mm = anAreaLength_mm;
+				Pritalio.Camera.SpiralFiducialSearchController.Parameters.AskForAcceptance = false;
+				Pritalio.Camera.SpiralFiducialSearchController.Parameters.DistanceThresholdForDirectAcceptance_mm = 0.05;
+				Pritalio.Camera.SpiralFiducialSearchController.Parameters.ShowFiducialTime_s = 0.1;
 			}
 			else
 			{
-				Machine.Camera.SpiralFiducialSearchController.Parameters = new SpiralSearchParameters(anAreaLength_mm, false, 0.1, 0.05, false);
+				Pritalio.Camera.SpiralFiducialSearchController.Parameters = new SpiralSearchParameters(anAreaLength_mm, false, 0.1, 0.05, false);
 			}
 
 			// Manual centering is only switched on here, never reset, so it stays on for later
 			// searches with the same controller.
 			if (m_CameraSettings.IsAutomaticMode)
-				Machine.Camera.SpiralFiducialSearchController.Parameters.ManualCenteringIfNotFound = true;
+				Pritalio.Camera.SpiralFiducialSearchController.Parameters.ManualCenteringIfNotFound = true;
 
 			if (m_ManualCenteringDelegate != null)
-				Machine.Camera.SpiralFiducialSearchController.ManualCenteringNeeded += m_ManualCenteringDelegate;
+				Pritalio.Camera.SpiralFiducialSearchController.ManualCenteringNeeded += m_ManualCenteringDelegate;
 
 			try
 			{
 				// If a search is already running, aRunResult stays OperationFailed and the
 				// single-image search below is used.
-				if (!Machine.Camera.SpiralFiducialSearchController.IsOperationRunning)
-					aRunResult = Machine.Camera.SpiralFiducialSearchController.Run(null);
+				if (!Pritalio.Camera.SpiralFiducialSearchController.IsOperationRunning)
+					aRunResult = Pritalio.Camera.SpiralFiducialSearchController.Run(null);
 			}
 			finally
 			{
 				// Always unsubscribes, even if Run throws, so the handler does not pile up across
 				// repeated searches.
-				Machine.Camera.SpiralFiducialSearchController.ManualCenteringNeeded -= m_ManualCenteringDelegate;
+				Pritalio.Camera.SpiralFiducialSearchController.ManualCenteringNeeded -= m_ManualCenteringDelegate;
 			}
 
 			if (aRunResult == Result.Ok)
 			{
-				Point2D aMeasuredDistance = Machine.Camera.SpiralFiducialSearchController.MeasuredDistance_mm;
+				Point2D aMeasuredDistance = Pritalio.Camera.SpiralFiducialSearchController.MeasuredDistance_mm;
 				// Offsets up to 0.001 mm are ignored; the move is done only in Normal working
 				// mode.
-				if (aMeasuredDistance.DistanceTo(Point2D.Zero) > 0.001 && Parameters.WorkingMode == TeachCameraSettings.Mode.Normal)
+				if (aMeasuredDistance.DistanceTo(Point2D.Zero) > 0.001 && Parameters.WorkingMode == TeachCameraSettings.Mode.CameraOffset)
 				{
-					Point2D aTarget = new Point2D(Machine.Movement.CurrentPosition_mm.X + aMeasuredDistance.X, Machine.Movement.CurrentPosition_mm.Y + aMeasuredDistance.Y);
+					Point2D aTarget = new Point2D(Pritalio.Movement.CurrentPosition_mm.X + aMeasuredDistance.X, Pritalio.Movement.CurrentPosition_mm.Y + aMeasuredDistance.Y);
 					// Approaches the target from +1/+1 mm so the final move always comes from the
 					// same direction.
-					Machine.Movement.MoveAbs(aTarget + new Point2D(1d, 1d));
-					Machine.Movement.MoveAbs(aTarget);
+					Pritalio.Movement.MoveAbs(aTarget + new Point2D(1d, 1d));
+					Pritalio.Movement.MoveAbs(aTarget);
 				}
 			}
 			else
 			{
-				Machine.Camera.SearchController.FindBestFiducial(out anOK, out aSearchResult);
+				Pritalio.Camera.SearchController.FindBestFiducial(out anOK, out aSearchResult);
 
 				if (!anOK)
 				{
@@ -473,26 +481,26 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 					return Result.Error_OperationAborted;
 
 				// Move to nearcentre of the lasercircle
-				double aTargetX = Machine.Movement.CurrentPosition_mm.X + aSearchResult.PosX;
-				double aTargetY = Machine.Movement.CurrentPosition_mm.Y + aSearchResult.PosY;
+				double aTargetX = Pritalio.Movement.CurrentPosition_mm.X + aSearchResult.PosX;
+				double aTargetY = Pritalio.Movement.CurrentPosition_mm.Y + aSearchResult.PosY;
 				// Same +1/+1 mm approach as after the spiral search, so the final position is
 				// always reached from the same side.
-				Machine.Movement.MoveAbs(aTargetX + 1d, aTargetY + 1d);
-				Machine.Movement.MoveAbs(aTargetX, aTargetY);
+				Pritalio.Movement.MoveAbs(aTargetX + 1d, aTargetY + 1d);
+				Pritalio.Movement.MoveAbs(aTargetX, aTargetY);
 
 				if (!m_IsCurrentlyMeasuringOffset)
 					return Result.Error_OperationAborted;
 			}
 
-			Machine.Camera.ClearOverlay();
-			Machine.Camera.ShowCircleOverlay(1, m_CameraSettings.CurrentToolDiameter_mm);
-			Machine.Camera.SetCrosshairState(true);
+			Pritalio.Camera.ClearOverlay();
+			Pritalio.Camera.ShowCircleOverlay(1, m_CameraSettings.CurrentToolDiameter_mm);
+			Pritalio.Camera.SetCrosshairState(true);
 
 			if (!m_IsCurrentlyMeasuringOffset)
 				return Result.Error_OperationAborted;
 
 			// Final search only refreshes the camera view; its result is not used.
-			Machine.Camera.SearchController.FindBestFiducial(out anOK, out aSearchResult);
+			Pritalio.Camera.SearchController.FindBestFiducial(out anOK, out aSearchResult);
 			m_IsCurrentlyMeasuringOffset = false;
 
 			return Result.Ok;

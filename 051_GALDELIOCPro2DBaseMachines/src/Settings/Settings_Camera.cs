@@ -63,5 +63,12 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
                     return DefaultCalibration;
             }
         }
+
+        #region the teaching's default position (TeachCameraSettingsController)
+        public bool DefaultTeachingPosition_mmSpecified
+        {
+            get { return DefaultTeachingPosition_mm != null; }
+        }
+        #endregion
     }
 }
