@@ -26,9 +26,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // otherwise we would not be able to cancel that action
             this.m_IsCurrentlyMeasuringOffset = true;
 
-            if (!this.m_CameraSettings.DrillTool.IsAvailable(true))
+            if (!this.m_CameraSettings.LastDrilledPosition_mm.AreAllValuesPositive(true))
             {
-                MessageBox.Show(this.m_Pritalio.MainWindow, string.Empty, string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(this.m_Pritalio.MainApplicationForm, string.Empty, string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return Result.Failed;
             }
 
@@ -45,10 +45,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // These values must be set and applied before any search below, since every search
             // reads the pixel diameters from these settings.
-            this.m_Pritalio.Camera.FiducialSearch.Settings.Diameter = this.m_CameraSettings.CurrentToolDiameter_mm;
-            this.m_Pritalio.Camera.FiducialSearch.Settings.MinDiameter = minFactor * this.m_CameraSettings.CurrentToolDiameter_mm;
-            this.m_Pritalio.Camera.FiducialSearch.Settings.MaxDiameter = maxFactor * this.m_CameraSettings.CurrentToolDiameter_mm;
-            this.m_Pritalio.Camera.FiducialSearch.ApplySettings();
+            this.m_Pritalio.Camera.SearchController.FiducialSearchConfig.FiducialCircleDiameter = this.m_CameraSettings.CurrentToolDiameter_mm;
+            this.m_Pritalio.Camera.SearchController.FiducialSearchConfig.MinFiducialDiameter = minFactor * this.m_CameraSettings.CurrentToolDiameter_mm;
+            this.m_Pritalio.Camera.SearchController.FiducialSearchConfig.MaxFiducialDiameter = maxFactor * this.m_CameraSettings.CurrentToolDiameter_mm;
+            this.m_Pritalio.Camera.SearchController.SetFiducialValues();
 
             bool found;
             FiducialSearchResult fiducial;
@@ -59,11 +59,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // operator in the message.
             if (this.StepOfController == SetUpSteps.CheckCameraOffset)
             {
-                this.m_Pritalio.Camera.Activate();
-                this.m_Pritalio.Camera.AdjustLight(1, this.m_CameraSettings.CurrentToolDiameter_mm);
-                this.m_Pritalio.Camera.SetLive(true);
+                this.m_Pritalio.Camera.ClearOverlay();
+                this.m_Pritalio.Camera.ShowCircleOverlay(1, this.m_CameraSettings.CurrentToolDiameter_mm);
+                this.m_Pritalio.Camera.SetCrosshairState(true);
 
-                res = this.m_Pritalio.WaitForIdle();
+                res = this.m_Pritalio.MotionIO.WaitExecutionFinished(0);
                 if (res != Result.Success)
                 {
                     return res;
@@ -74,17 +74,17 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 Thread.Sleep(150);
 
                 Result searchResult = Result.Success;
-                if (this.m_Pritalio.Camera.Ccd is Imaging_None)
+                if (this.m_Pritalio.Camera.SearchControllerNT is Imaging_None)
                 {
-                    searchResult = ((FiducialSearch)this.m_Pritalio.Camera.FiducialSearch).FindBestFiducial(out found, out fiducial);
+                    searchResult = ((FiducialSearch)this.m_Pritalio.Camera.SearchController).FindBestFiducial(out found, out fiducial);
                 }
                 else
                 {
-                    searchResult = ((Imaging_Base)this.m_Pritalio.Camera.Ccd).FindCircle(
-                        this.m_Pritalio.Camera.FiducialSearch.Settings.DiameterPixels,
-                        this.m_Pritalio.Camera.FiducialSearch.Settings.MinDiameterPixels,
-                        this.m_Pritalio.Camera.FiducialSearch.Settings.MaxDiameterPixels,
-                        this.m_Pritalio.Settings.ImageProcessingParameters.CameraExposure.Value,
+                    searchResult = ((Imaging_Base)this.m_Pritalio.Camera.SearchControllerNT).FindCircle(
+                        this.m_Pritalio.Camera.SearchController.FiducialSearchConfig.FiducialCircleDiameter,
+                        this.m_Pritalio.Camera.SearchController.FiducialSearchConfig.MinFiducialDiameter,
+                        this.m_Pritalio.Camera.SearchController.FiducialSearchConfig.MaxFiducialDiameter,
+                        (int)this.m_Pritalio.Camera.SearchController.FiducialSearchConfig.MinFiducialQuality_Percent,
                         Imaging_Base.CircleType.Hole,
                         Imaging_Base.AlgoType.Contour,
                         out found,
@@ -94,12 +94,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 var stringBuilder = new StringBuilder();
                 if (searchResult == Result.Success && found && fiducial != null)
                 {
-                    stringBuilder.AppendFormat("{0}", fiducial.BestX);
-                    stringBuilder.AppendFormat("{0}", fiducial.BestY);
+                    stringBuilder.AppendFormat("{0}", fiducial.PosX);
+                    stringBuilder.AppendFormat("{0}", fiducial.PosY);
                     stringBuilder.Append(Environment.NewLine);
                     // The distance of the found centre from the zero point is the size of the
                     // measured offset, e.g. BestX 0.03 and BestY 0.04 give 0.05.
-                    stringBuilder.AppendFormat("{0}", Point2D.Distance(new Point2D(fiducial.BestX, fiducial.BestY), Point2D.Zero));
+                    stringBuilder.AppendFormat("{0}", Point2D.Distance(new Point2D(fiducial.PosX, fiducial.PosY), Point2D.Zero));
                     stringBuilder.Append(Environment.NewLine);
                     stringBuilder.Append(Environment.NewLine);
                     stringBuilder.Append(Properties.Resources.TEACH_WIZARD_CAMERA_SETTINGS__OFFSET_TO_DANGLING_POINT);
@@ -121,7 +121,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     stringBuilder.Append(string.Empty);
                 }
 
-                this.m_Pritalio.MessageService.ShowInformation(this.m_Pritalio.Title, stringBuilder.ToString());
+                UI.UIHelper.ShowServiceInfo(this.m_Pritalio.MainApplicationForm, stringBuilder.ToString());
                 this.m_IsCurrentlyMeasuringOffset = false;
                 return Result.Success;
             }
@@ -141,63 +141,63 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             double searchRadius = 10.0;
             bool resetManualCentering = false;
 
-            if (this.m_Pritalio.Camera.SpiralSearch == null)
+            if (this.m_Pritalio.Camera.SpiralFiducialSearchController == null)
             {
-                this.m_Pritalio.Camera.SpiralSearch = new SpiralSearchControllerPritalio(this.m_Pritalio, new SpiralSearchParameters(searchRadius, false, 0.1, 0.05, false));
+                this.m_Pritalio.Camera.SpiralFiducialSearchController = new SpiralSearchControllerPritalio(this.m_Pritalio, new SpiralSearchParameters(searchRadius, false, 0.1, 0.05, false));
             }
-            else if (this.m_Pritalio.Camera.SpiralSearch.Settings == null)
+            else if (this.m_Pritalio.Camera.SpiralFiducialSearchController.Parameters == null)
             {
-                this.m_Pritalio.Camera.SpiralSearch.Settings = new SpiralSearchParameters(searchRadius, false, 0.1, 0.05, false);
+                this.m_Pritalio.Camera.SpiralFiducialSearchController.Parameters = new SpiralSearchParameters(searchRadius, false, 0.1, 0.05, false);
             }
             else
             {
-                this.m_Pritalio.Camera.SpiralSearch.Settings.Radius = searchRadius;
-                this.m_Pritalio.Camera.SpiralSearch.Settings.IsRelative = false;
-                this.m_Pritalio.Camera.SpiralSearch.Settings.Tolerance = 0.05;
-                this.m_Pritalio.Camera.SpiralSearch.Settings.StepSize = 0.1;
+                this.m_Pritalio.Camera.SpiralFiducialSearchController.Parameters.AreaLength_mm = searchRadius;
+                this.m_Pritalio.Camera.SpiralFiducialSearchController.Parameters.AskForAcceptance = false;
+                this.m_Pritalio.Camera.SpiralFiducialSearchController.Parameters.DistanceThresholdForDirectAcceptance_mm = 0.05;
+                this.m_Pritalio.Camera.SpiralFiducialSearchController.Parameters.ShowFiducialTime_s = 0.1;
             }
 
             if (this.m_CameraSettings.WorkingMode == TeachCameraSettings.Mode.DispenserOffset)
             {
-                this.m_Pritalio.Camera.SpiralSearch.Settings.Radius = 5.0;
-                this.m_Pritalio.Camera.SpiralSearch.Settings.CheckCenter = true;
-                if (!this.m_Pritalio.Camera.SpiralSearch.Settings.AllowManualCentering)
+                this.m_Pritalio.Camera.SpiralFiducialSearchController.Parameters.AreaLength_mm = 5.0;
+                this.m_Pritalio.Camera.SpiralFiducialSearchController.Parameters.ManualCenteringIfNotFound = true;
+                if (!this.m_Pritalio.Camera.SpiralFiducialSearchController.Parameters.ForceManualCentering)
                 {
                     resetManualCentering = true;
                 }
 
-                this.m_Pritalio.Camera.SpiralSearch.Settings.AllowManualCentering = true;
+                this.m_Pritalio.Camera.SpiralFiducialSearchController.Parameters.ForceManualCentering = true;
             }
 
-            if (!this.m_CameraSettings.IsAutomaticMode)
+            if (this.m_CameraSettings.IsAutomaticMode)
             {
-                this.m_Pritalio.Camera.SpiralSearch.Settings.CheckCenter = true;
+                this.m_Pritalio.Camera.SpiralFiducialSearchController.Parameters.ManualCenteringIfNotFound = true;
             }
 
             if (this.m_ManualCenteringDelegate != null)
             {
-                ((SpiralSearchController)this.m_Pritalio.Camera.SpiralSearch).ManualCenteringNeeded += this.m_ManualCenteringDelegate;
+                ((SpiralSearchController)this.m_Pritalio.Camera.SpiralFiducialSearchController).ManualCenteringNeeded += this.m_ManualCenteringDelegate;
             }
 
             try
             {
                 // If a spiral search is already running it is not started again, and spiralResult
                 // stays Failed, so the direct circle detection below takes over.
-                if (!this.m_Pritalio.Camera.SpiralSearch.IsRunning)
+                if (!this.m_Pritalio.Camera.SpiralFiducialSearchController.IsOperationRunning)
                 {
-                    spiralResult = this.m_Pritalio.Camera.SpiralSearch.Execute(null);
+                    spiralResult = this.m_Pritalio.Camera.SpiralFiducialSearchController.Run(null);
                 }
             }
             finally
             {
-                ((SpiralSearchController)this.m_Pritalio.Camera.SpiralSearch).ManualCenteringNeeded -= this.m_ManualCenteringDelegate;
+                ((SpiralSearchController)this.m_Pritalio.Camera.SpiralFiducialSearchController).ManualCenteringNeeded -= this.m_ManualCenteringDelegate;
             }
 
             // AllowManualCentering is restored only if this method turned it on, so a setting the
             // machine already had enabled is left as it was.
             if (resetManualCentering)
             {
-                this.m_Pritalio.Camera.SpiralSearch.Settings.AllowManualCentering = false;
+                this.m_Pritalio.Camera.SpiralFiducialSearchController.Parameters.ForceManualCentering = false;
             }
 
             // When the spiral search does not succeed, the hole is looked for directly in the
@@ -205,17 +205,17 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // the current position.
             if (spiralResult != Result.Success)
             {
-                if (this.m_Pritalio.Camera.Ccd is Imaging_None)
+                if (this.m_Pritalio.Camera.SearchControllerNT is Imaging_None)
                 {
-                    ((FiducialSearch)this.m_Pritalio.Camera.FiducialSearch).FindBestFiducial(out found, out fiducial);
+                    ((FiducialSearch)this.m_Pritalio.Camera.SearchController).FindBestFiducial(out found, out fiducial);
                 }
                 else
                 {
-                    ((Imaging_Base)this.m_Pritalio.Camera.Ccd).FindCircle(
-                        this.m_Pritalio.Camera.FiducialSearch.Settings.DiameterPixels,
-                        this.m_Pritalio.Camera.FiducialSearch.Settings.MinDiameterPixels,
-                        this.m_Pritalio.Camera.FiducialSearch.Settings.MaxDiameterPixels,
-                        this.m_Pritalio.Settings.ImageProcessingParameters.CameraExposure.Value,
+                    ((Imaging_Base)this.m_Pritalio.Camera.SearchControllerNT).FindCircle(
+                        this.m_Pritalio.Camera.SearchController.FiducialSearchConfig.FiducialCircleDiameter,
+                        this.m_Pritalio.Camera.SearchController.FiducialSearchConfig.MinFiducialDiameter,
+                        this.m_Pritalio.Camera.SearchController.FiducialSearchConfig.MaxFiducialDiameter,
+                        (int)this.m_Pritalio.Camera.SearchController.FiducialSearchConfig.MinFiducialQuality_Percent,
                         Imaging_Base.CircleType.Hole,
                         Imaging_Base.AlgoType.Contour,
                         out found,
@@ -224,8 +224,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
                 if (!found)
                 {
-                    // In manual mode no text is shown here; NotFound is still returned.
-                    if (this.m_CameraSettings.IsAutomaticMode)
+                    // In automatic mode no text is shown here; NotFound is still returned.
+                    if (!this.m_CameraSettings.IsAutomaticMode)
                     {
                         this.m_Dialog.StatusMessage = string.Concat(new string[] { Properties.Resources.TEACH_WIZARD_CAMERA_SETTINGS__OFFSET_FOUND, Environment.NewLine, Properties.Resources.TEACH_WIZARD_CAMERA_SETTINGS__DATA, Environment.NewLine, Properties.Resources.LASER_HEAD_DISTANCE_TEACH_INFORMATION });
                     }
@@ -240,23 +240,23 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     return Result.Aborted;
                 }
 
-                var startPosition = this.m_Pritalio.Motion.Position.Clone() as Point3D;
+                var startPosition = this.m_Pritalio.Movement.CurrentPosition_mm.DeepCopy() as Point3D;
                 // Same two-stage approach as in the spiral branch: a point 1.0 beyond the detected
                 // centre in X and Y first, then the centre itself, so the hole is always reached
                 // from the same direction.
-                res = this.m_Pritalio.Motion.MoveTo(startPosition.X + fiducial.BestX + 1.0, startPosition.Y + fiducial.BestY + 1.0);
+                res = this.m_Pritalio.Movement.MoveAbs(startPosition.X + fiducial.PosX + 1.0, startPosition.Y + fiducial.PosY + 1.0);
                 if (res != Result.Success)
                 {
                     return res;
                 }
 
-                res = this.m_Pritalio.Motion.MoveTo(startPosition.X + fiducial.BestX, startPosition.Y + fiducial.BestY);
+                res = this.m_Pritalio.Movement.MoveAbs(startPosition.X + fiducial.PosX, startPosition.Y + fiducial.PosY);
                 if (res != Result.Success)
                 {
                     return res;
                 }
 
-                res = this.m_Pritalio.WaitForIdle();
+                res = this.m_Pritalio.MotionIO.WaitExecutionFinished(0);
                 if (res != Result.Success)
                 {
                     return res;
@@ -271,29 +271,29 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     return Result.Aborted;
                 }
             }
-            else if (this.m_Pritalio.Camera.SpiralSearch.Offset.DistanceTo(Point2D.Zero) > 0.001
-                && this.Parameters.CurrentMode == TeachCameraSettings.Mode.CameraOffset)
+            else if (this.m_Pritalio.Camera.SpiralFiducialSearchController.MeasuredDistance_mm.DistanceTo(Point2D.Zero) > 0.001
+                && this.Parameters.WorkingMode == TeachCameraSettings.Mode.CameraOffset)
             {
                 var targetPosition = new Point2D(
-                    this.m_Pritalio.Motion.Position.X + this.m_Pritalio.Camera.SpiralSearch.Offset.X,
-                    this.m_Pritalio.Motion.Position.Y + this.m_Pritalio.Camera.SpiralSearch.Offset.Y);
+                    this.m_Pritalio.Movement.CurrentPosition_mm.X + this.m_Pritalio.Camera.SpiralFiducialSearchController.MeasuredDistance_mm.X,
+                    this.m_Pritalio.Movement.CurrentPosition_mm.Y + this.m_Pritalio.Camera.SpiralFiducialSearchController.MeasuredDistance_mm.Y);
 
                 // The approach goes to a point offset by +1.0 in X and Y first, then to the
                 // target, so the final move always arrives from the same side; this keeps the
                 // stopping position consistent regardless of where the spiral search ended.
-                res = this.m_Pritalio.Motion.MoveTo(targetPosition + new Point2D(1.0, 1.0));
+                res = this.m_Pritalio.Movement.MoveAbs(targetPosition + new Point2D(1.0, 1.0));
                 if (res != Result.Success)
                 {
                     return res;
                 }
 
-                res = this.m_Pritalio.Motion.MoveTo(targetPosition);
+                res = this.m_Pritalio.Movement.MoveAbs(targetPosition);
                 if (res != Result.Success)
                 {
                     return res;
                 }
 
-                res = this.m_Pritalio.WaitForIdle();
+                res = this.m_Pritalio.MotionIO.WaitExecutionFinished(0);
                 if (res != Result.Success)
                 {
                     return res;
@@ -302,16 +302,16 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // Camera and light are set up again after the moves so the final image is taken with
             // the lighting for this hole diameter.
-            this.m_Pritalio.Camera.Activate();
-            this.m_Pritalio.Camera.AdjustLight(1, this.m_CameraSettings.CurrentToolDiameter_mm);
-            this.m_Pritalio.Camera.SetLive(true);
+            this.m_Pritalio.Camera.ClearOverlay();
+            this.m_Pritalio.Camera.ShowCircleOverlay(1, this.m_CameraSettings.CurrentToolDiameter_mm);
+            this.m_Pritalio.Camera.SetCrosshairState(true);
 
             if (!this.m_IsCurrentlyMeasuringOffset)
             {
                 return Result.Aborted;
             }
 
-            res = this.m_Pritalio.WaitForIdle();
+            res = this.m_Pritalio.MotionIO.WaitExecutionFinished(0);
             if (res != Result.Success)
             {
                 return res;
@@ -321,17 +321,17 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // This final detection is taken at the centred position; its result is not evaluated
             // here and the step reports Success once it has run.
-            if (this.m_Pritalio.Camera.Ccd is Imaging_None)
+            if (this.m_Pritalio.Camera.SearchControllerNT is Imaging_None)
             {
-                ((FiducialSearch)this.m_Pritalio.Camera.FiducialSearch).FindBestFiducial(out found, out fiducial);
+                ((FiducialSearch)this.m_Pritalio.Camera.SearchController).FindBestFiducial(out found, out fiducial);
             }
             else
             {
-                ((Imaging_Base)this.m_Pritalio.Camera.Ccd).FindCircle(
-                    this.m_Pritalio.Camera.FiducialSearch.Settings.DiameterPixels,
-                    this.m_Pritalio.Camera.FiducialSearch.Settings.MinDiameterPixels,
-                    this.m_Pritalio.Camera.FiducialSearch.Settings.MaxDiameterPixels,
-                    this.m_Pritalio.Settings.ImageProcessingParameters.CameraExposure.Value,
+                ((Imaging_Base)this.m_Pritalio.Camera.SearchControllerNT).FindCircle(
+                    this.m_Pritalio.Camera.SearchController.FiducialSearchConfig.FiducialCircleDiameter,
+                    this.m_Pritalio.Camera.SearchController.FiducialSearchConfig.MinFiducialDiameter,
+                    this.m_Pritalio.Camera.SearchController.FiducialSearchConfig.MaxFiducialDiameter,
+                    (int)this.m_Pritalio.Camera.SearchController.FiducialSearchConfig.MinFiducialQuality_Percent,
                     Imaging_Base.CircleType.Hole,
                     Imaging_Base.AlgoType.Contour,
                     out found,

@@ -24,8 +24,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         /// <param name="theUsedTeachingPosition">Position of machine at teaching</param>	
         public void SetCameraOffset(Point2D theOffset, Point2D theUsedTeachingPosition)
         {
-            theOffset.CopyTo(m_Pritalio.Settings.Camera.Offset);
-            theUsedTeachingPosition.CopyTo(m_Pritalio.Settings.Camera.TeachingPosition);
+            theOffset.CopyTo(m_Pritalio.PritalioSettings.Camera.Offset_mm);
+            theUsedTeachingPosition.CopyTo(m_Pritalio.PritalioSettings.Camera.UsedOffsetTeachPosition_mm);
         }
 
         /// <summary>
@@ -49,9 +49,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             if (m_Dialog.DialogResult != System.Windows.Forms.DialogResult.OK)
             {
                 // ohne Übernahme schliessen, geänderte Werte bestätigen lassen
-                if (Math.Abs(m_Pritalio.Settings.CameraFocusZ - m_CameraSettings.CameraFocusHeight_mm) > 0.001 ||
-                    m_Pritalio.Settings.Camera.Offset.DistanceTo(m_CameraSettings.CameraOffset_mm) > 0.002 ||
-                    m_Pritalio.Settings.Dispenser.Offset.DistanceTo(m_CameraSettings.DispenserOffset_mm) > 0.002)
+                if (Math.Abs(m_Pritalio.PritalioSettings.CameraFocusDistanceToSurface_mm - m_CameraSettings.CameraFocusHeight_mm) > 0.001 ||
+                    m_Pritalio.PritalioSettings.Camera.Offset_mm.DistanceTo(m_CameraSettings.CameraOffset_mm) > 0.002 ||
+                    m_Pritalio.PritalioSettings.Dispenser.DefaultOffsetXY_mm.DistanceTo(m_CameraSettings.DispenserOffset_mm) > 0.002)
                 {
                     // The user is asked before discarding only if a value moved beyond tolerance:
                     // focus Z by more than 0.001, or the camera or dispenser offset by more than
@@ -73,8 +73,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 {
                     // In dispenser mode the dispenser offset is stored both as the working offset
                     // and as the teaching offset. The camera offset is left untouched.
-                    m_Pritalio.Settings.Dispenser.Offset = m_CameraSettings.DispenserOffset_mm;
-                    m_Pritalio.Settings.Dispenser.TeachingOffset = m_CameraSettings.DispenserOffset_mm;
+                    m_Pritalio.PritalioSettings.Dispenser.DefaultOffsetXY_mm = m_CameraSettings.DispenserOffset_mm;
+                    m_Pritalio.PritalioSettings.Dispenser.CurrentOffsetXY_mm = m_CameraSettings.DispenserOffset_mm;
                 }
                 else
                 {
@@ -85,12 +85,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
                 // Saving happens only on the OK path, after the mode-specific values have been
                 // written.
-                m_Pritalio.Settings.Save();
+                m_Pritalio.PritalioSettings.SaveSettings();
             }
 
             // A close that never recorded a result counts as aborted, so the step always reports
             // some outcome when it finishes.
-            if (m_LastExecutionResult == ExecutionResult.None)
+            if (m_LastExecutionResult == ExecutionResult.Unknown)
             {
                 m_LastExecutionResult = ExecutionResult.Aborted;
             }
@@ -107,7 +107,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         private void Dialog_CallingCalibrateCamera(object sender, EventArgs e)
         {
             // Kalibrieren mit der Kamera
-            m_Pritalio.BasicPritalio.CalibrateCamera();
+            m_Pritalio.Camera.CalibrateCamera();
         }
 
         /// <summary>
@@ -130,40 +130,40 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 // The search range is clamped below at 0 and above at the current tool height. For
                 // example, with a start of -2, an end of 40 and a tool height of 35, the search
                 // runs from 0 to 35.
-                double zStart = Math.Max(0d, m_CameraSettings.SearchZStart);
-                double zEnd = Math.Min(m_Pritalio.CurrentTool.Height, m_CameraSettings.SearchZEnd);
+                double zStart = Math.Max(0d, m_CameraSettings.InitialStartValueAutoFocus_mm);
+                double zEnd = Math.Min(m_Pritalio.Pen.SurfaceHeight_mm, m_CameraSettings.InitialStopValueAutoFocus_mm);
 
                 // Begrenzung nur bei echtem Werkzeug
-                if ((m_Pritalio.CurrentTool.ToolType != PritalioToolType.BLIND) && (m_Pritalio.CurrentTool.ToolType != PritalioToolType.NONE))
+                if ((m_Pritalio.Pen.CurrentToolType != PritalioToolType.BLIND) && (m_Pritalio.Pen.CurrentToolType != PritalioToolType.NONE))
                 {
                     // Only a real tool also caps the end at the Z focus limit; BLIND and NONE skip
                     // this cap.
-                    zEnd = Math.Min(zEnd, m_Pritalio.Settings.ZFocusLimit);
+                    zEnd = Math.Min(zEnd, m_Pritalio.PritalioSettings.PenUpHeight_mm);
                 }
 
                 GALDELIO.Core.Client.IContracts.Enumerations.Result liRes;
                 // The Focus_Pritalio camera takes extra arguments: the midpoint of the range as a
                 // start value, for example (0 + 35) * 0.5 = 17.5, and the auto-focus offset mode
                 // and its value.
-                if (m_Pritalio.BasicPritalio.Camera is Focus_Pritalio)
+                if (m_Pritalio.Camera.FocusController is Focus_Pritalio)
                 {
-                    liRes = ((Focus_Pritalio)m_Pritalio.BasicPritalio.Camera).SearchBlobAndZTeach(zStart, zEnd, m_CameraSettings.ScanSpeed, m_CameraSettings.MoveToAutoFocusOffsetZ, (zStart + zEnd) * 0.5, m_CameraSettings.ZAutoFocusOffsetMode, m_CameraSettings.ZAutoFocusOffsetFixedOrMaxValue);
+                    liRes = ((Focus_Pritalio)m_Pritalio.Camera.FocusController).MoveToAutoFocus(zStart, zEnd, m_CameraSettings.InitialStepAutoFocus_mm, m_CameraSettings.TargetStepForAutoFocus_mm, (zStart + zEnd) * 0.5, m_CameraSettings.AutoFocusFilterType, m_CameraSettings.AutoFocusFilterSize);
                 }
                 else
                 {
-                    liRes = m_Pritalio.BasicPritalio.Camera.SearchBlobAndZTeach(zStart, zEnd, m_CameraSettings.ScanSpeed, m_CameraSettings.MoveToAutoFocusOffsetZ);
+                    liRes = m_Pritalio.Camera.FocusController.MoveToAutoFocus(zStart, zEnd, m_CameraSettings.InitialStepAutoFocus_mm, m_CameraSettings.TargetStepForAutoFocus_mm);
                 }
 
                 if (liRes != GALDELIO.Core.Client.IContracts.Enumerations.Result.successful)
                 {
-                    m_Pritalio.UserInterface.ShowError(m_Dialog, string.Format(Properties.Resources.LblCameraTeachAutoFocusFailed, this));
+                    m_Pritalio.EventsAndMessages.ShowError(m_Dialog, string.Format(Properties.Resources.LblCameraTeachAutoFocusFailed, this));
                     m_Dialog.StatusMessage = string.Format(Properties.Resources.LblCameraTeachAutoFocusFailedStatus, this);
                     return;
                 }
 
                 // Once focus succeeds the illumination is turned off and the handler waits one
                 // second before reporting done. This blocks the calling thread.
-                m_Pritalio.Illumination.SetLevel(0);
+                m_Pritalio.CameraLight.ChangeCameraLight(0);
                 Thread.Sleep(1000);
                 m_Dialog.StatusMessage = Properties.Resources.LblCameraTeachAutoFocusDone;
             }
@@ -254,19 +254,19 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             Point2D xySecondCheckPoint;
 
             // Ohne Bohrwerkzeug ein Ersatzwerkzeug verwenden
-            if (m_Pritalio.CurrentTool.ToolType != PritalioToolType.DRILLING)
+            if (m_Pritalio.Pen.CurrentToolType != PritalioToolType.DRILLING)
             {
-                m_Pritalio.ToolManager.SetTool(0, new DummyTools(DummyTools.DummyToolTypes.SpiralDrill1_5, m_Pritalio));
-                m_Pritalio.ToolManager.AutomaticToolChange = false;
-                if (m_Pritalio.ToolManager.ActiveToolIndex < 0)
+                m_Pritalio.ToolController.SetCurrentlyLoadedTool(0, new DummyTools(DummyTools.DummyToolTypes.SpiralDrill1_5, m_Pritalio));
+                m_Pritalio.ToolController.ToolExchange.IsAutomaticToolExchangeSwitchedOff = true;
+                if (m_Pritalio.ToolController.ActiveToolId < 0)
                 {
-                    m_Pritalio.ToolManager.ChangeTool(1);
+                    m_Pritalio.ToolController.SetCurrentlyLoadedTool(1);
                 }
             }
 
-            if ((m_Pritalio.ToolManager.ActiveTool != null) && (m_Pritalio.ToolManager.ActiveTool.Data != null))
+            if ((m_Pritalio.ToolController.CurrentlyLoadedTool != null) && (m_Pritalio.ToolController.CurrentlyLoadedTool.ToolClass != null))
             {
-                m_CameraSettings.CurrentToolDiameter_mm = m_Pritalio.ToolManager.ActiveTool.Data.Geometry.Diameter;
+                m_CameraSettings.CurrentToolDiameter_mm = m_Pritalio.ToolController.CurrentlyLoadedTool.ToolClass.Diameter;
             }
 
             // Mittelpunkt der Prüfbohrungen
@@ -283,14 +283,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // The two test holes sit symmetrically around the centre, half the check-point
             // distance on either side. The order is position, drill, then the next hole; the first
             // failure returns its result straight away.
-            result = this.m_Pritalio.Positioning.SetToolPosition(xyFirstCheckPoint);
+            result = this.m_Pritalio.Movement.MoveAbs(xyFirstCheckPoint);
             if (result != GALDELIO.Core.Client.IContracts.Enumerations.Result.successful)
             {
                 return result;
             }
 
             // Bohren
-            drillResult = this.m_Pritalio.DrillingUnit.DrillAt(xyFirstCheckPoint);
+            drillResult = this.m_Pritalio.Drilling.Drill(xyFirstCheckPoint);
             if (drillResult != GALDELIO.Core.Client.IContracts.Enumerations.Result.successful)
             {
                 return drillResult;
@@ -298,14 +298,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // Zweite Prüfbohrung
             xySecondCheckPoint = xyMiddle + 0.5 * m_DistanceAngleCheckPoints_mm;
-            result = this.m_Pritalio.Positioning.SetToolPosition(xySecondCheckPoint);
+            result = this.m_Pritalio.Movement.MoveAbs(xySecondCheckPoint);
             if (result != GALDELIO.Core.Client.IContracts.Enumerations.Result.successful)
             {
                 return result;
             }
 
             // Bohren
-            drillResult = this.m_Pritalio.DrillingUnit.DrillAt(xySecondCheckPoint);
+            drillResult = this.m_Pritalio.Drilling.Drill(xySecondCheckPoint);
             if (drillResult != GALDELIO.Core.Client.IContracts.Enumerations.Result.successful)
             {
                 return drillResult;
@@ -313,10 +313,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // The spindle is stopped before the machine moves to the centre point for the camera
             // check.
-            this.m_Pritalio.Spindle.Stop(true, true);
+            this.m_Pritalio.SpindleMotor.SwitchOff(true, true);
 
             // Kamera anfahren
-            result = this.m_Pritalio.Positioning.SetToolPosition(xyMiddle);
+            result = this.m_Pritalio.Movement.MoveAbs(xyMiddle);
             if (result != GALDELIO.Core.Client.IContracts.Enumerations.Result.successful)
             {
                 return result;

@@ -64,11 +64,16 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
             }
         }
 
-        #region the teaching's default position (TeachCameraSettingsController)
+        #region what the camera settings teaching reads (TeachCameraSettingsController)
         public bool DefaultTeachingPosition_mmSpecified
         {
             get { return DefaultTeachingPosition_mm != null; }
         }
+
+        // where the angle check holes are drilled when UseAngleCheckPosition is set (else the teaching's default)
+        public bool UseAngleCheckPosition { get; set; }
+
+        public Point2D AngleCheckPosition { get; set; }
         #endregion
     }
 }
