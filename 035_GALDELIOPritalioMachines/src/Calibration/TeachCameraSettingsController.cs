@@ -60,15 +60,15 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
                 // A stored teaching position wins over the default one, and (30, 30) is used only
                 // when neither is set.
-                if (this.Pritalio.TeachCameraSettings.HasTeachingPosition)
+                if (this.Pritalio.PritalioSettings.Camera.UsedOffsetTeachPosition_mmSpecified)
                 {
                     // The stored position is copied into a new point, so callers can change the
                     // result without touching the settings.
-                    this.Pritalio.TeachCameraSettings.TeachingPosition_mm.CopyTo(teachpostion);
+                    this.Pritalio.PritalioSettings.Camera.UsedOffsetTeachPosition_mm.CopyTo(teachpostion);
                 }
-                else if (this.Pritalio.TeachCameraSettings.HasDefaultTeachingPosition)
+                else if (this.Pritalio.PritalioSettings.Camera.DefaultTeachingPosition_mmSpecified)
                 {
-                    this.Pritalio.TeachCameraSettings.DefaultTeachingPosition_mm.CopyTo(teachpostion);
+                    this.Pritalio.PritalioSettings.Camera.DefaultTeachingPosition_mm.CopyTo(teachpostion);
                 }
                 else
                 {
@@ -139,16 +139,45 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         {
         }
 
+        /// <summary>
+        /// The controller of the given step (SetUpCamera or CheckCameraOffset): the dialog and the
+        /// settings are created once and reused across runs, so every dialog event gets exactly one
+        /// handler.
+        /// </summary>
+        public TeachCameraSettingsController(PritalioController thePritalio, SetUpSteps theStep)
+            : base(thePritalio)
+        {
+            this.m_SetUpStep = theStep;
+            this.m_IsCurrentlyMeasuringOffset = false;
+            // the two angle check holes lie 2.5 mm apart in X (the distance executeMeasureAngle expects)
+            this.m_DistanceAngleCheckPoints_mm = new Point2D(2.5, 0);
+            this.m_CameraSettings = new TeachCameraSettings();
+            this.m_CameraSettings.RefreshValues(thePritalio);
+            this.m_Dialog = new TeachCameraSettingsDialog();
+            this.m_Dialog.CameraSettings = this.m_CameraSettings;
+            this.m_Dialog.RefreshCalled += this.Dialog_RefreshCalled;
+            this.m_Dialog.OperationCalled += this.Dialog_OperationCalled;
+            this.m_Dialog.MoveToFocusHeightCalled += this.Dialog_MoveToFocusHeightCalled;
+            this.m_Dialog.SetCurrentHeightAsFocusHeightCalled += this.Dialog_SetCurrentHeightAsFocusHeightCalled;
+            this.m_Dialog.FormClosing += this.Dialog_FormClosing;
+            this.m_Dialog.CallingStart += this.Dialog_CallingStart;
+            this.m_Dialog.CallingStop += this.Dialog_CallingStop;
+            this.m_Dialog.CallingMoveToAutoFocus += this.Dialog_CallingMoveToAutoFocus;
+            this.m_Dialog.CallingCalibrateCamera += this.Dialog_CallingCalibrateCamera;
+            this.m_Dialog.SelectedLensTypeChanged += this.m_Dialog_SelectedLensTypeChanged;
+            this.m_Dialog.IsMeasuringOffset = this.m_IsCurrentlyMeasuringOffset;
+        }
+
         #region methods
 
         private void m_Dialog_SelectedLensTypeChanged(object sender, EventArgs e)
         {
-            this.Pritalio.MachineControl.CameraControl.Settings.TV_Mouth = this.m_Dialog.LensTipe_TV_Mouth;
+            this.Pritalio.PritalioSettings.Camera.LensType = this.m_Dialog.CurrentLensType;
 
             // A fixed lens always switches the camera to the Bright parameter set.
-            if (this.Pritalio.MachineControl.CameraControl.Settings.LensType == CameraLensType.Fixed)
+            if (this.Pritalio.PritalioSettings.Camera.LensType == CameraLensType.Fixed)
             {
-                this.Pritalio.MachineControl.CameraControl.UsedParameterSet = CameraParameterSetTypes.Bright;
+                this.Pritalio.Camera.LoadCameraParameters(CameraParameterSetTypes.Bright);
             }
         }
 
@@ -169,21 +198,21 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         /// </param>
         private void Dialog_OperationCalled(object sender, IdEventArgs e)
         {
-            switch (e.Id)
+            switch (e.ID)
             {
                 case 0: // move to default position
                     moveToDefaultDrillPosition();
                     break;
 
                 case 1: // drill current position
-                    var pos = this.Pritalio.MachineControl.ExpoPositioningControl.TargetPosition_mm;
+                    var pos = this.Pritalio.Movement.GetExpectedPosition();
                     // Outside the working area the machine first returns to the default drill
                     // position.
-                    if (pos != null && !this.Pritalio.WorkingArea_mm.IncludesOffset(pos))
+                    if (pos != null && !this.Pritalio.Settings2D.WorkingArea_mm.IsInside(pos))
                     {
                         moveToDefaultDrillPosition();
                     }
-                    else if (this.m_CameraSettings.CurrentOffsetMode != TeachCameraSettings.Mode.DispenserOffset && !this.DrillArea.IncludesOffset(pos))
+                    else if (this.m_CameraSettings.WorkingMode != TeachCameraSettings.Mode.DispenserOffset && !this.DrillArea.IsInside(pos))
                     {
                         moveToDefaultDrillPosition();
                     }
@@ -205,9 +234,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         if (result != Result.OK)
                         {
                             MessageBox.Show(
-                                this.Pritalio.GetOwner(),
-                                RscTeachCameraSettingsCtrl.Msg_AngleCheckDrillingFailed + Environment.NewLine + result,
-                                RscTeachCameraSettingsCtrl.Title_AngleCheckDrillingFailed,
+                                this.Pritalio.MainApplicationForm,
+                                Properties.Resources.Msg_AngleCheckDrillingFailed + Environment.NewLine + result,
+                                Properties.Resources.Title_AngleCheckDrillingFailed,
                                 MessageBoxButtons.OK,
                                 MessageBoxIcon.Warning);
                         }
@@ -222,9 +251,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 default:
                     // Any id outside 0 to 5 is reported as an exceeded drill area.
                     MessageBox.Show(
-                        this.Pritalio.GetOwner(),
-                        RscTeachCameraSettingsCtrl.MsgDrillAreaExcided,
-                        RscTeachCameraSettingsCtrl.MsgDrillAreaExcided_title,
+                        this.Pritalio.MainApplicationForm,
+                        Properties.Resources.MsgDrillAreaExcided,
+                        Properties.Resources.MsgDrillAreaExcided_title,
                         MessageBoxButtons.OK,
                         MessageBoxIcon.Hand);
                     break;
@@ -237,7 +266,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         private void executeMeasureAngle()
         {
             // because of loop control -> works not properly with while
-            var func = new Func<DialogResult>(() => this.Pritalio.ShowWarning(this.m_Dialog, this.m_Dialog, RscTeachCameraSettingsCtrl.AngleCheckInformation, RscTeachCameraSettingsCtrl.AngleCheckInformation_title, MessageBoxButtons.OKCancel, MessageBoxIcon.Information));
+            var func = new Func<DialogResult>(() => MessageBox.Show(this.m_Dialog, Properties.Resources.AngleCheckInformation, Properties.Resources.AngleCheckInformation_title, MessageBoxButtons.OKCancel, MessageBoxIcon.Information));
             // The warning is shown through an asynchronous delegate while this thread pumps
             // messages, so the dialog window stays responsive until the operator answers.
             var iar = func.BeginInvoke(null, null);
@@ -257,18 +286,18 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 return;
             }
 
-            // The search tolerances scale with Physical2VisibleScalingFactor, so a factor of 2
-            // gives a minimum of 1.4 and a maximum of 2.6.
+            // The accepted hole size is a band around the drilled diameter, so a 2 mm hole gives a
+            // minimum of 1.4 and a maximum of 2.6.
             double startTolerance = 0.7;
             double usedTolerance = 1.3;
 
-            var seachFiducials = (FiducialSearch)this.Pritalio.MachineControl.SearchFiducial;
-            seachFiducials.Parameters.Physical2VisibleScalingFactor = this.m_CameraSettings.Physical2VisibleScalingFactor;
-            seachFiducials.Parameters.MinimumTolerance = startTolerance * this.m_CameraSettings.Physical2VisibleScalingFactor;
-            seachFiducials.Parameters.MaximumTolerance = usedTolerance * this.m_CameraSettings.Physical2VisibleScalingFactor;
-            // Reset clears earlier search state so that these parameters apply to the following
+            var seachFiducials = (FiducialSearch)this.Pritalio.Camera.SearchController;
+            seachFiducials.FiducialSearchConfig.FiducialCircleDiameter = this.m_CameraSettings.CurrentToolDiameter_mm;
+            seachFiducials.FiducialSearchConfig.MinFiducialDiameter = startTolerance * this.m_CameraSettings.CurrentToolDiameter_mm;
+            seachFiducials.FiducialSearchConfig.MaxFiducialDiameter = usedTolerance * this.m_CameraSettings.CurrentToolDiameter_mm;
+            // SetFiducialValues hands these values to the search, so they apply to the following
             // search.
-            seachFiducials.Reset();
+            seachFiducials.SetFiducialValues();
 
             List<FiducialSearchResult> fids;
 
@@ -279,14 +308,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // Any failed search ends the check, even when some holes were found.
             if (err2 != Result.OK || allsucc == false)
             {
-                this.m_Dialog.ShowAngleProgressInfo(RscTeachCameraSettingsCtrl.AngleCheckInformationFailed_search);
+                this.m_Dialog.ShowAngleProgressInfo(Properties.Resources.AngleCheckInformationFailed_search);
                 return;
             }
 
             // At least two holes are needed to form a pair for the angle.
             if (fids == null || fids.Count < 2)
             {
-                this.m_Dialog.ShowAngleProgressInfo(RscTeachCameraSettingsCtrl.AngleCheckInformationFailed);
+                this.m_Dialog.ShowAngleProgressInfo(Properties.Resources.AngleCheckInformationFailed);
                 return;
             }
 
@@ -295,13 +324,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // The first two results seed the search, so the loop below only replaces them with a
             // pair that lies strictly closer to a distance of 2.5.
             var second = fids[1];
-            double bestDistance = Main.Lib.Math.Math2D.DistancePpoint2origin(new Point2D(first.PosX, first.PosY), new Point2D(second.PosX, second.PosY));
+            double bestDistance = new Point2D(first.PosX, first.PosY).DistanceTo(new Point2D(second.PosX, second.PosY));
 
             for (int i = 0; i < fids.Count - 1; i++)
             {
                 for (int k = i + 1; k < fids.Count; k++)
                 {
-                    double pairDistance = Main.Lib.Math.Math2D.DistancePpoint2origin(new Point2D(fids[i].PosX, fids[i].PosY), new Point2D(fids[k].PosX, fids[k].PosY));
+                    double pairDistance = new Point2D(fids[i].PosX, fids[i].PosY).DistanceTo(new Point2D(fids[k].PosX, fids[k].PosY));
                     // With pairs at 2.4 and 2.7, the 2.4 pair wins because it is 0.1 from 2.5
                     // against 0.2; on a tie the earlier pair is kept.
                     if (Math.Abs(bestDistance - 2.5) > Math.Abs(pairDistance - 2.5))
@@ -329,7 +358,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             }
 
             double distance;
-            distance = Main.Lib.Math.Math2D.DistancePpoint2origin(new Point2D(fids[0].PosX, fids[0].PosY), new Point2D(fids[1].PosX, fids[1].PosY));
+            distance = new Point2D(fids[0].PosX, fids[0].PosY).DistanceTo(new Point2D(fids[1].PosX, fids[1].PosY));
 
             // A distance outside 1.5 to 3.5 suggests a wrong pair of holes, so the operator must
             // confirm with Yes before the angle is shown.
@@ -337,8 +366,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 var answer = MessageBox.Show(
                     this.m_Dialog,
-                    string.Format(RscTeachCameraSettingsCtrl.AngleCheckInformation_distance_angle_big, distance),
-                    RscTeachCameraSettingsCtrl.AngleCheckInformation_distance_angle_big_title,
+                    string.Format(Properties.Resources.AngleCheckInformation_distance_angle_big, distance),
+                    Properties.Resources.AngleCheckInformation_distance_angle_big_title,
                     MessageBoxButtons.YesNo,
                     MessageBoxIcon.Exclamation);
 
@@ -356,8 +385,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 // The radians are converted to degrees for display, so 0.0200 rad is shown as
                 // about 1.15 degrees.
                 this.m_Dialog.ShowMessage(
-                    String.Format(RscTeachCameraSettingsCtrl.AngleCheckInformation_distance_angle, angle * 360 / (2 * Math.PI)),
-                    RscTeachCameraSettingsCtrl.AngleCheckInformation_distance_angle_title);
+                    String.Format(Properties.Resources.AngleCheckInformation_distance_angle, angle * 360 / (2 * Math.PI)),
+                    Properties.Resources.AngleCheckInformation_distance_angle_title);
             }
         }
 
@@ -368,36 +397,36 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         {
             // Positions are refreshed first so that the offset is built from the present axis
             // values.
-            this.Pritalio.RefreshPositions();
+            this.Pritalio.Movement.UpdateCurrentPosition();
 
             Point2D offset;
-            if (this.m_CameraSettings.CurrentOffsetMode == TeachCameraSettings.Mode.DispenserOffset)
+            if (this.m_CameraSettings.WorkingMode == TeachCameraSettings.Mode.DispenserOffset)
             {
-                Point4D positionUsed;
+                Point3D positionUsed;
                 // In dispenser mode the offset is the drill head's target position minus the
                 // teaching position, taken from the head rather than the table.
-                var err = this.Pritalio.MachineControl.HeadController.GetHeadPosition(HeadTypes.Drill, CurrentPosition.Target, out positionUsed);
+                var err = this.Pritalio.Head.GetHeadPosition(HeadTypes.Drill, CurrentPosition.Target, out positionUsed);
                 if (err != Result.OK)
                 {
-                    this.m_Dialog.ShowMessage(RscTeachCameraSettingsCtrl.MsgHeadPositionFailed, RscTeachCameraSettingsCtrl.MsgHeadPositionFailed_title);
+                    this.m_Dialog.ShowMessage(Properties.Resources.MsgHeadPositionFailed, Properties.Resources.MsgHeadPositionFailed_title);
                     return;
                 }
 
                 // Only X and Y of the four-axis head position enter the offset.
-                offset = new Point2D(positionUsed) - this.m_CameraSettings.TeachingPosition_mm;
+                offset = new Point2D(positionUsed) - this.m_CameraSettings.LastDrilledPosition_mm;
                 offset.CopyTo(this.m_CameraSettings.DispenserOffset_mm);
             }
             else
             {
                 // In workpiece mode the sign is inverted: a current position 0.3 mm right of the
                 // teaching position stores an offset of -0.3 mm.
-                offset = -1d * (new Point2D(this.Pritalio.MachineControl.ExpoPositioningControl.CurrentPosition_mm) - this.m_CameraSettings.TeachingPosition_mm);
-                offset.CopyTo(this.m_CameraSettings.WorkpieceOffset_mm);
+                offset = -1d * (new Point2D(this.Pritalio.Movement.CurrentPosition_mm) - this.m_CameraSettings.LastDrilledPosition_mm);
+                offset.CopyTo(this.m_CameraSettings.CameraOffset_mm);
             }
 
-            this.m_Dialog.ShowOffsetInfo(RscTeachCameraSettingsCtrl.MsgOffsetAccepted + Environment.NewLine + RscTeachCameraSettingsCtrl.MsgOffsetAccepted_value + offset.ToString());
+            this.m_Dialog.ShowOffsetInfo(Properties.Resources.MsgOffsetAccepted + Environment.NewLine + Properties.Resources.MsgOffsetAccepted_value + offset.ToString());
             // Marking the step Done before updateView lets the view show the finished state.
-            this.m_CameraSettings.CurrentOffsetStep = TeachCameraSettings.CurrentMeasureOffsetStep.Done;
+            this.m_CameraSettings.MeasureOffsetStep = TeachCameraSettings.CurrentMeasureOffsetStep.Done;
             this.updateView();
             this.m_Dialog.DialogResult = DialogResult.OK;
             // The result is set before Close so that whatever reacts to the dialog closing sees a

@@ -64,11 +64,23 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
             }
         }
 
-        #region m3: calibration scenario
+        #region calibration scenario
         /// <summary>
         /// Whether the camera dialog is still to be shown when a spindle calibration starts.
         /// </summary>
         public TripleState ShowCameraDialog { get; set; }
+        #endregion
+
+        #region what the camera settings teaching reads (TeachCameraSettingsController)
+        public bool DefaultTeachingPosition_mmSpecified
+        {
+            get { return DefaultTeachingPosition_mm != null; }
+        }
+
+        // where the angle check holes are drilled when UseAngleCheckPosition is set (else the teaching's default)
+        public bool UseAngleCheckPosition { get; set; }
+
+        public Point2D AngleCheckPosition { get; set; }
         #endregion
     }
 }
