@@ -35,8 +35,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
           m_Parameters = new AutomatedAdjusterTeachingParameters();
 
         // The micro cutter is measured by depth, and the shared width limits carry the depth band.
-        m_Parameters.MinWantedWidthForCurrentTool_mm = m_Parameters.MinWantedDepthMicroCutter_mm;
-        m_Parameters.MaxWantedWidthForCurrentTool_mm = m_Parameters.MaxWantedDepthMicroCutter_mm;
+        m_Parameters.MinWantedWidthForCurrentTool_mm = m_Parameters.MinWantedDepth_cylindrical_mm;
+        m_Parameters.MaxWantedWidthForCurrentTool_mm = m_Parameters.MaxWantedDepth_cylindrical_mm;
 
         // Runs on a thread pool thread so the dialog stays responsive; exceptions inside are
         // caught in executeTeachTool, not here.
@@ -64,8 +64,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         if (m_Parameters == null)
           m_Parameters = new AutomatedAdjusterTeachingParameters();
 
-        m_Parameters.MinWantedWidthForCurrentTool_mm = m_Parameters.MinWantedWidthUniCutter_mm;
-        m_Parameters.MaxWantedWidthForCurrentTool_mm = m_Parameters.MaxWantedWidthUniCutter_mm;
+        m_Parameters.MinWantedWidthForCurrentTool_mm = m_Parameters.MinWantedWidth_90deg_mm;
+        m_Parameters.MaxWantedWidthForCurrentTool_mm = m_Parameters.MaxWantedWidth_90deg_mm;
 
         // Holder 1 and a 3.2 mm start distance; the micro cutter uses holder 0 and 0.1 mm.
         action = () => executeTeachTool(1, Type.Degree90, 3.2, theComponent, null);
@@ -92,8 +92,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
       try
       {
         //register the setup operation
-        if (!DeviceAccess.ActiveOperations.Contains(GALDELIO.CPro2DBase.Machines.Enumerations.ActiveOperation.Setup))
-          DeviceAccess.ActiveOperations.Add(GALDELIO.CPro2DBase.Machines.Enumerations.ActiveOperation.Setup);
+        if (!Pritalio.ActiveOperations.Contains(GALDELIO.CPro2DBase.Machines.Enumerations.ActiveOperation.Setup))
+          Pritalio.ActiveOperations.Add(GALDELIO.CPro2DBase.Machines.Enumerations.ActiveOperation.Setup);
 
         if (m_IsAborted) {
           m_IsCurrentlyRunning = false;
@@ -103,7 +103,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         // Without a positive copper thickness there is nothing to teach against, so the run ends
         // after clearing the log, and the finally block still undoes the setup registration.
         if (m_Parameters.UsedCopperThickness_mm > 0d)
-          DeviceAccess.PritalioSettings.Material.SurfaceThickness_mm = m_Parameters.UsedCopperThickness_mm;
+          Pritalio.PritalioSettings.Material.SurfaceThickness_mm = m_Parameters.UsedCopperThickness_mm;
         else
         {
           ThreadSafeAccess.InvokeIfRequired(m_Dialog, () => m_Dialog.ClearLog());
@@ -187,8 +187,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         theComponent.VacuumStateAtTeaching = activityState;
         //unregister the setup operation
         m_IsCurrentlyRunning = false;
-        if (DeviceAccess.ActiveOperations.Contains(GALDELIO.CPro2DBase.Machines.Enumerations.ActiveOperation.Setup))
-          DeviceAccess.ActiveOperations.Remove(GALDELIO.CPro2DBase.Machines.Enumerations.ActiveOperation.Setup);
+        if (Pritalio.ActiveOperations.Contains(GALDELIO.CPro2DBase.Machines.Enumerations.ActiveOperation.Setup))
+          Pritalio.ActiveOperations.Remove(GALDELIO.CPro2DBase.Machines.Enumerations.ActiveOperation.Setup);
       }
     }
 
@@ -254,8 +254,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         millNextStep = extrapolatedFromPrevResults;
         // When a ramp length is set, the estimate is held just under it so the adjuster is never
         // sent to the very end of the ramp.
-        if (Math.Abs(DeviceAccess.PritalioSettings.AdjusterRamp.RampLength_mm) > 0.001)
-          millNextStep = Math.Min(millNextStep, Math.Abs(DeviceAccess.PritalioSettings.AdjusterRamp.RampLength_mm) - 0.001);
+        if (Math.Abs(Pritalio.PritalioSettings.MillingWidthAdjusterConfig.LengthOfAdjustingRamp) > 0.001)
+          millNextStep = Math.Min(millNextStep, Math.Abs(Pritalio.PritalioSettings.MillingWidthAdjusterConfig.LengthOfAdjustingRamp) - 0.001);
       }
 
       // Loops until the width lies in the band or an abort or failure clears the running flag.
@@ -267,7 +267,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         if (m_IsAborted || !m_IsCurrentlyRunning || result != GALDELIO.Core.Client.IContracts.Enumerations.Result.Success)
           break;
 
-        result = DeviceAccess.MotionControl.AdjusterRamp.MoveToDistance(millNextStep, true);
+        result = Pritalio.ToolController.MillingDepthAdjuster.AdjustAtDistance(millNextStep, true);
         if (result != GALDELIO.Core.Client.IContracts.Enumerations.Result.Success)
         {
           UIHelper.ShowServiceInfo(m_Dialog, "Could not move the adjuster to the milling distance.");
@@ -329,7 +329,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
       {
         // An extrapolated step is only taken when it lies on the ramp and moves further out;
         // otherwise the fixed step is used.
-        if (anExtrapolatedNextStep >= 0 && anExtrapolatedNextStep < Math.Abs(DeviceAccess.PritalioSettings.AdjusterRamp.RampLength_mm) && anExtrapolatedNextStep > aNextDistance_mm)
+        if (anExtrapolatedNextStep >= 0 && anExtrapolatedNextStep < Math.Abs(Pritalio.PritalioSettings.MillingWidthAdjusterConfig.LengthOfAdjustingRamp) && anExtrapolatedNextStep > aNextDistance_mm)
         {
           aLastDistanceStep = anExtrapolatedNextStep - aNextDistance_mm;
           aNextDistance_mm = anExtrapolatedNextStep;
@@ -351,7 +351,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
       {
         // Too wide means the distance must shrink, so only an extrapolation below the current
         // distance is accepted; the stored step becomes negative.
-        if (anExtrapolatedNextStep >= 0 && anExtrapolatedNextStep < Math.Abs(DeviceAccess.PritalioSettings.AdjusterRamp.RampLength_mm) && anExtrapolatedNextStep < aNextDistance_mm)
+        if (anExtrapolatedNextStep >= 0 && anExtrapolatedNextStep < Math.Abs(Pritalio.PritalioSettings.MillingWidthAdjusterConfig.LengthOfAdjustingRamp) && anExtrapolatedNextStep < aNextDistance_mm)
         {
           aLastDistanceStep = anExtrapolatedNextStep - aNextDistance_mm;
           aNextDistance_mm = anExtrapolatedNextStep;

@@ -57,8 +57,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
       // The lowest position is stored even when no usable upper position follows, and the method
       // still returns true in that case.
-      m_Parameters.LowestPositionX = lowerPosX_mm;
-      m_Parameters.LowestPositionY = lowerPosY_mm;
+      m_Parameters.WidthAtUpperPosition_mm = lowerPosX_mm;
+      m_Parameters.DistanceAtUpperTeachedPosition_mm = lowerPosY_mm;
       // The out flag becomes true only when an upper position was reported and both of its
       // coordinates are non-negative. Otherwise the previously stored highest position is left
       // unchanged.
@@ -68,8 +68,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         {
           if (upperPosX_mm >= 0)
           {
-            m_Parameters.HighestPositionX = upperPosX_mm;
-            m_Parameters.HighestPositionY = upperPosY_mm;
+            m_Parameters.WidthAtLowerPosition_mm = upperPosX_mm;
+            m_Parameters.DistanceAtLowerPosition_mm = upperPosY_mm;
             aHasLowerPosFound = true;
           }
         }
@@ -89,8 +89,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
       {
         if (!this.m_Dialog.IsDisposed)
         {
-          this.m_Dialog.UpdateView(this.m_Parameters);
-          this.m_Dialog.SetMode(this.m_Mode);
+          this.m_Dialog.AdjusterTeachingParameters = this.m_Parameters;
+          this.m_Dialog.SetControllerMode(this.m_Mode);
         }
       }
     }
@@ -118,9 +118,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
       {
         this.m_LastExecutionResult = ExecutionResult.Failed;
       }
-      else if (adjusterRampSettings.IsLowestPositionValid
-        && adjusterRampSettings.IsHighestPositionValid
-        && adjusterRampSettings.AreHeightsValid)
+      else if (adjusterRampSettings.IsRampWellDefined
+        && adjusterRampSettings.Is60DegWellDefined
+        && adjusterRampSettings.Is90DegWellDefined)
       {
         this.m_LastExecutionResult = ExecutionResult.Succeeded;
       }

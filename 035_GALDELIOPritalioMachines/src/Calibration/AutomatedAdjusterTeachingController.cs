@@ -21,6 +21,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
         private AutomatedMillingDepthAdjusterTeaching m_Dialog;
 
+        public AutomatedAdjusterTeachingController(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio)
+            : base(thePritalio)
+        {
+            m_Parameters = new AutomatedAdjusterTeachingParameters();
+            m_PreviousResults = new List<Point2D>();
+        }
+
         #region Properties
 
         public override SetUpSteps StepOfController { get { return SetUpSteps.TeachMillingWidthAdjuster; } }
@@ -33,11 +40,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
         protected override void startStepCpro(Form theParentForm)
         {
-            if (this.Pritalio.Vision.Camera.IsConnected)
+            if (this.Pritalio.Camera.IsCameraInitialized)
             {
-                if (this.Pritalio.Settings.AdjusterRamp == null)
+                if (this.Pritalio.Settings.MillingWidthAdjusterConfig == null)
                 {
-                    this.Pritalio.Settings.Add(new PritalioSettings_AdjusterRamp());
+                    this.Pritalio.Settings.MillingWidthAdjusterConfig = new PritalioSettings_AdjusterRamp();
                 }
             }
         }
@@ -53,17 +60,17 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 m_Dialog.FormClosed += Dialog_FormClosed;
             }
 
-            if (this.Pritalio.Vision.Camera.IsConnected)
+            if (this.Pritalio.Camera.IsCameraInitialized)
             {
-                if (this.Pritalio.Settings.AdjusterRamp == null)
+                if (this.Pritalio.Settings.MillingWidthAdjusterConfig == null)
                 {
-                    this.Pritalio.Settings.Add(new PritalioSettings_AdjusterRamp());
+                    this.Pritalio.Settings.MillingWidthAdjusterConfig = new PritalioSettings_AdjusterRamp();
                 }
             }
 
-            // The tool library is taken again on each start so the dialog uses the current tool
-            // management settings.
-            m_Parameters.ToolLibrary = this.Pritalio.Settings.ToolManagement.ToolLibrary;
+            // The copper thickness is taken again on each start so the dialog shows the current
+            // material setting.
+            m_Parameters.UsedCopperThickness_mm = this.Pritalio.PritalioSettings.Material.SurfaceThickness_mm;
             updateView();
             // Both flags are reset on each start so a stale abort or run state from an earlier
             // session cannot block new steps.
@@ -103,9 +110,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         {
             // Every step, including Abort and SaveAndClose, is refused when the camera is missing
             // or disconnected.
-            if (this.Pritalio.Vision == null || this.Pritalio.Vision.Camera == null || !this.Pritalio.Vision.Camera.IsConnected)
+            if (this.Pritalio.Camera == null || !this.Pritalio.Camera.IsCameraInitialized)
             {
-                m_Dialog.WarnOperator("AUTO FOCUS IS NOT OKAY");
+                m_Dialog.AddToLog("AUTO FOCUS IS NOT OKAY");
                 return;
             }
 
@@ -113,118 +120,118 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // that the running operation polls.
             if (m_IsCurrentlyRunning && theStep != AdjusterTeachingSteps.AbortOperation)
             {
-                m_Dialog.WarnOperator("OPERATION IS ALREADY RUNNING");
+                m_Dialog.AddToLog("OPERATION IS ALREADY RUNNING");
                 return;
             }
 
             // The ramp settings are created on demand, so the cast below never sees null.
-            if (this.Pritalio.Settings.AdjusterRamp == null)
+            if (this.Pritalio.Settings.MillingWidthAdjusterConfig == null)
             {
-                this.Pritalio.Settings.Add(new PritalioSettings_AdjusterRamp());
+                this.Pritalio.Settings.MillingWidthAdjusterConfig = new PritalioSettings_AdjusterRamp();
             }
-            PritalioSettings_AdjusterRamp theComponent = (PritalioSettings_AdjusterRamp)this.Pritalio.Settings.AdjusterRamp;
+            PritalioSettings_AdjusterRamp theComponent = (PritalioSettings_AdjusterRamp)this.Pritalio.Settings.MillingWidthAdjusterConfig;
 
             switch (theStep)
             {
                 case AdjusterTeachingSteps.MoveToUpperPosition:
                     {
                         // Z is moved to 0 before the XY move.
-                        this.Pritalio.ZAxis.MoveTo(0);
+                        this.Pritalio.ZAxis.MoveAbsZ(0);
                         // A negative coordinate means no upper position has been taught yet, so
                         // the axes go to the default 75, 262.
-                        if (theComponent.UpperPositionX < 0 || theComponent.UpperPositionY < 0)
+                        if (theComponent.HighestPositionX < 0 || theComponent.HighestPositionY < 0)
                         {
-                            this.Pritalio.XYAxes.MoveTo(75, 262);
+                            this.Pritalio.Movement.MoveAbs(75, 262);
                         }
                         else
                         {
-                            this.Pritalio.XYAxes.MoveTo(theComponent.UpperPositionX, theComponent.UpperPositionY);
+                            this.Pritalio.Movement.MoveAbs(theComponent.HighestPositionX, theComponent.HighestPositionY);
                         }
                         break;
                     }
                 case AdjusterTeachingSteps.SetUpperPosition:
                     {
-                        Point2D thePosition = (Point2D)this.Pritalio.XYAxes.Position;
+                        Point2D thePosition = this.Pritalio.Movement.GetExpectedPosition();
                         // Invalid positions are ignored, so the previously taught values are kept.
                         if (thePosition.IsValid(true))
                         {
-                            theComponent.UpperPositionX = thePosition.X;
-                            theComponent.UpperPositionY = thePosition.Y;
+                            theComponent.HighestPositionX = thePosition.X;
+                            theComponent.HighestPositionY = thePosition.Y;
                         }
                         break;
                     }
                 case AdjusterTeachingSteps.MoveToLowerPosition:
                     {
                         // Z is moved to 0 before the XY move, as for the upper position.
-                        this.Pritalio.ZAxis.MoveTo(0);
+                        this.Pritalio.ZAxis.MoveAbsZ(0);
                         // As with the upper position, any negative coordinate falls back to the
                         // default 250, 262.
-                        if (theComponent.LowerPositionX < 0 || theComponent.LowerPositionY < 0)
+                        if (theComponent.LowestPositionX < 0 || theComponent.LowestPositionY < 0)
                         {
-                            this.Pritalio.XYAxes.MoveTo(250, 262);
+                            this.Pritalio.Movement.MoveAbs(250, 262);
                         }
                         else
                         {
-                            this.Pritalio.XYAxes.MoveTo(theComponent.LowerPositionX, theComponent.LowerPositionY);
+                            this.Pritalio.Movement.MoveAbs(theComponent.LowestPositionX, theComponent.LowestPositionY);
                         }
                         break;
                     }
                 case AdjusterTeachingSteps.SetLowerPosition:
                     {
-                        Point2D thePosition = (Point2D)this.Pritalio.XYAxes.Position;
+                        Point2D thePosition = this.Pritalio.Movement.GetExpectedPosition();
                         if (thePosition.IsValid(true))
                         {
-                            theComponent.LowerPositionX = thePosition.X;
-                            theComponent.LowerPositionY = thePosition.Y;
+                            theComponent.LowestPositionX = thePosition.X;
+                            theComponent.LowestPositionY = thePosition.Y;
                         }
                         // A ramp width of zero or less is replaced with 2 whenever the lower
                         // position is set.
-                        if (theComponent.RampWidth <= 0)
+                        if (theComponent.LowestPositionPickHeight_mm <= 0)
                         {
-                            theComponent.RampWidth = 2;
+                            theComponent.LowestPositionPickHeight_mm = 2;
                         }
                         break;
                     }
                 case AdjusterTeachingSteps.MoveToPickHeight:
                     {
-                        this.Pritalio.ZAxis.MoveTo(theComponent.PickHeight);
+                        this.Pritalio.ZAxis.MoveAbsZ(theComponent.BlockHeight);
                         break;
                     }
                 case AdjusterTeachingSteps.MoveToDropDepth:
                     {
-                        this.Pritalio.ZAxis.MoveTo(theComponent.DropDepth);
+                        this.Pritalio.ZAxis.MoveAbsZ(theComponent.DropHeight);
                         break;
                     }
                 case AdjusterTeachingSteps.SetPickHeight:
                     {
                         // Only a positive Z position is stored; zero or negative leaves the height
                         // unchanged and warns the operator.
-                        if (this.Pritalio.ZAxis.Position > 0)
+                        if (this.Pritalio.ZAxis.ExpectedZPosition_mm > 0)
                         {
-                            theComponent.PickHeight = this.Pritalio.ZAxis.Position;
+                            theComponent.BlockHeight = this.Pritalio.ZAxis.ExpectedZPosition_mm;
                         }
                         else
                         {
-                            m_Dialog.WarnOperator("USE CURRENT Z POS as Tool Pick Height");
+                            m_Dialog.AddToLog("USE CURRENT Z POS as Tool Pick Height");
                         }
                         break;
                     }
                 case AdjusterTeachingSteps.SetDropDepth:
                     {
                         // The same positive-only rule applies to the drop depth.
-                        if (this.Pritalio.ZAxis.Position > 0)
+                        if (this.Pritalio.ZAxis.ExpectedZPosition_mm > 0)
                         {
-                            theComponent.DropDepth = this.Pritalio.ZAxis.Position;
+                            theComponent.DropHeight = this.Pritalio.ZAxis.ExpectedZPosition_mm;
                         }
                         else
                         {
-                            m_Dialog.WarnOperator("USE CURRENT Z POS as Tool Drop Height");
+                            m_Dialog.AddToLog("USE CURRENT Z POS as Tool Drop Height");
                         }
                         break;
                     }
                 case AdjusterTeachingSteps.SetCurrentPosAsNextLine:
                     {
-                        m_Parameters.AddMeasurementPoint(this.Pritalio.XYAxes.Position);
+                        m_Parameters.PositionOfNextLine_mm = this.Pritalio.Movement.GetExpectedPosition();
                         break;
                     }
                 case AdjusterTeachingSteps.TeachMicroCutter:
@@ -255,13 +262,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 case AdjusterTeachingSteps.SaveAndClose:
                     {
                         // Settings are saved before the dialog closes; closing raises FormClosed.
-                        this.Pritalio.Settings.Save();
+                        this.Pritalio.PritalioSettings.SaveSettings();
                         m_Dialog.Close();
                         break;
                     }
                 default:
                     {
-                        m_Dialog.WarnOperator("UNKNOWN OPERATION");
+                        m_Dialog.AddToLog("UNKNOWN OPERATION");
                         break;
                     }
             }
@@ -277,9 +284,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 return;
             }
 
-            if (this.Pritalio.GetOptionState(Options.Camera) != State.OptionState.Enabled || !this.Pritalio.CameraCalibration.IsCalibrated)
+            if (this.Pritalio.GetOptionAvailability(Options.Camera) != State.OptionState.Enabled || !this.Pritalio.CameraCalibration.IsCalibrated)
             {
-                m_Dialog.WarnOperator("Please get the tool in to the center of the camera. Afterwards, start the offset measurement");
+                m_Dialog.AddToLog("Please get the tool in to the center of the camera. Afterwards, start the offset measurement");
             }
 
             m_IsAborted = false;
@@ -318,7 +325,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 Result theResult = theController.Execute(() => { }, () => { }, TeachCameraSettings.TeachCameraMode.Unknown);
                 if (theResult != Result.Success)
                 {
-                    m_Dialog.WarnOperator("The teach camera settings could not loaded:" + theResult.ToString());
+                    m_Dialog.AddToLog("The teach camera settings could not loaded:" + theResult.ToString());
                 }
             }
             finally
@@ -336,30 +343,30 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             try
             {
-                // Parameters are created here if none were assigned, so the active tool can be set
+                // Parameters are created here if none were assigned, so the wanted range can be set
                 // even without a caller-provided instance.
                 if (m_Parameters == null)
                 {
                     m_Parameters = new AutomatedAdjusterTeachingParameters();
                 }
-                m_Parameters.ActiveTool = m_Parameters.EndMillTool;
-                m_Parameters.ActiveToolCassette = m_Parameters.EndMillToolCassette;
+                m_Parameters.MaxWantedWidthForCurrentTool_mm = m_Parameters.MaxWantedDepth_cylindrical_mm;
+                m_Parameters.MinWantedWidthForCurrentTool_mm = m_Parameters.MinWantedDepth_cylindrical_mm;
 
                 List<Point2D> aPreviousResults = new List<Point2D>();
                 // Earlier measurements are reused only when both stored Y values are positive;
                 // otherwise the list stays empty.
-                if (theComponent.SecondMeasurementY > 0 && theComponent.FirstMeasurementY > 0)
+                if (theComponent.MillingDepthLowest_90_deg_mm > 0 && theComponent.MillingDepthUpper_90_deg_mm > 0)
                 {
-                    Point2D theFirstPoint = new Point2D(theComponent.FirstMeasurementX, theComponent.FirstMeasurementY);
+                    Point2D theFirstPoint = new Point2D(theComponent.DistanceUpperCalibrationPoint_90deg_mm, theComponent.MillingDepthUpper_90_deg_mm);
                     aPreviousResults.Add(theFirstPoint);
-                    Point2D theSecondPoint = new Point2D(theComponent.SecondMeasurementX, theComponent.SecondMeasurementY);
+                    Point2D theSecondPoint = new Point2D(theComponent.DistanceLowerCalibrationPoint_90deg_mm, theComponent.MillingDepthLowest_90_deg_mm);
                     aPreviousResults.Add(theSecondPoint);
                 }
 
                 // Teaching continues asynchronously, so this method returns while the end mill is
                 // still being measured. m_IsCurrentlyRunning stays true here and is not reset in
                 // this method.
-                new Action(() => { teachEndMill(theComponent, aPreviousResults); }).BeginInvoke(null, null);
+                new Action(() => { executeTeachTool(m_Parameters.HolderWithEndMill, GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolShapeType.Degree180, m_Parameters.StartDistanceForEndMill, theComponent, aPreviousResults); }).BeginInvoke(null, null);
             }
             catch (Exception e)
             {

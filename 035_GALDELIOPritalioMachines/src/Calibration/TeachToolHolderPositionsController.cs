@@ -211,18 +211,18 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				}
 				// The holder count comes from MaxToolPositions, but the list is filled from the
 				// spots that exist, so the two can differ.
-				m_Parameters.NumberOfToolHolderPositions = dk.ToolController.ToolHolderMagazine.MaxToolPositions;
+				m_Parameters.NumberOfToolHolderPositions = Pritalio.ToolController.ToolHolderMagazine.MaxToolPositions;
 				m_Parameters.Positions = new List<Point2D>();
 				ToolHolderMagazineSpot aSpot;
-				for (int i = 1; i <= dk.ToolController.ToolHolderMagazine.Count; i++)
+				for (int i = 1; i <= Pritalio.ToolController.ToolHolderMagazine.Count; i++)
 				{
-					aSpot = dk.ToolController.ToolHolderMagazine[i];
+					aSpot = Pritalio.ToolController.ToolHolderMagazine[i];
 					m_Parameters.Positions.Add(new Point2D(aSpot.Position.X, aSpot.Position.Y));
 				}
 				// Check whether an offset is available for the tool holders...
 				Point2D theToolHolderOffsetForAutomaticPositioning = new Point2D();
 				bool theToolHolderPosIsValid;
-				((ToolExchange) dk.ToolController.ToolExchange).
+				((ToolExchange) Pritalio.ToolController.ToolExchange).
 					GetToolHolderOffsetForAutomaticPositioning(ref theToolHolderOffsetForAutomaticPositioning,
 															out theToolHolderPosIsValid);
 				// The stored circle offset is replaced only when the tool exchange reports a valid
@@ -258,7 +258,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 		private bool isTeachManually
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			get { return dk.TypeOfToolExchange == ToolExchangeType.FROMSIDE_WITHHELPER; }
+			get { return Pritalio.TypeOfToolExchange == ToolExchangeType.FROMSIDE_WITHHELPER; }
 		}
 
 		/// <summary>
@@ -278,25 +278,25 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			else if (m_Dialog.DialogResult == DialogResult.OK)
 			{
 				bool anApplyResult = true;
-				// Positions are written only up to dk.MaxToolPositions. A negative maximum means
+				// Positions are written only up to Pritalio.MaxToolPositions. A negative maximum means
 				// there is no limit.
 				for (int i = 1; i <= m_Parameters.Positions.Count &&
-					(i <= dk.MaxToolPositions || dk.MaxToolPositions < 0); i++)
+					(i <= Pritalio.MaxToolPositions || Pritalio.MaxToolPositions < 0); i++)
 				{
 					try
 					{
-						if (dk.ToolController.ToolHolderMagazine == null)
+						if (Pritalio.ToolController.ToolHolderMagazine == null)
 						{
 							// create new instance!
-							dk.ToolController.ToolHolderMagazine = new ToolHolderMagazine(dk.MaxToolPositions);
+							Pritalio.ToolController.ToolHolderMagazine = new ToolHolderMagazine(Pritalio.MaxToolPositions);
 						}
 
 						// Magazine spots are one-based: existing spots are updated in place and
 						// missing ones are appended.
-						if (dk.ToolController.ToolHolderMagazine.Count >= i)
+						if (Pritalio.ToolController.ToolHolderMagazine.Count >= i)
 						{
 							// Update the existing spot
-							ToolHolderMagazineSpot aSpot = dk.ToolController.ToolHolderMagazine[i];
+							ToolHolderMagazineSpot aSpot = Pritalio.ToolController.ToolHolderMagazine[i];
 							aSpot.Position.X = m_Parameters.Positions[i - 1].X;
 							aSpot.Position.Y = m_Parameters.Positions[i - 1].Y;
 						}
@@ -305,13 +305,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 							ToolHolderMagazineSpot aNewMagazineSpot = new ToolHolderMagazineSpot();
 							aNewMagazineSpot.Position.X = m_Parameters.Positions[i - 1].X;
 							aNewMagazineSpot.Position.Y = m_Parameters.Positions[i - 1].Y;
-							dk.ToolController.ToolHolderMagazine.AddMagazineSpot(aNewMagazineSpot);
+							Pritalio.ToolController.ToolHolderMagazine.AddMagazineSpot(aNewMagazineSpot);
 						}
 					}
 					catch
 					{
 						anApplyResult = false;
-						dk.EventsAndMessages.ShowError(m_Dialog.UnderlyingControl,
+						Pritalio.EventsAndMessages.ShowError(m_Dialog.UnderlyingControl,
 							TranslationWrapper.format("IDS_MAGAZINESPOT_COULD_NOT_BE_ADDED", "IDS_MAGAZINESPOT_COULD_NOT_BE_ADDED", i));
 						// The first failing spot stops the loop. Spots written before it stay
 						// changed in memory, but nothing is saved.
@@ -322,7 +322,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				if (anApplyResult)
 				{
 					// Everything went well
-					dk.ToolController.SaveToolHolderMagazineSettings();
+					Pritalio.ToolController.SaveToolHolderMagazineSettings();
 					m_LastExecutionResult = SetUpStepController.ExecutionResult.Succeeded;
 				}
 				else
@@ -335,9 +335,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
 			// Runs on every close attempt, including a cancelled one, so the pneumatics are always
 			// restored in manual mode.
-			if (isTeachManually && dk.ToolBox != null)
+			if (isTeachManually && Pritalio.ToolBox != null)
 			{
-				dk.ToolBox.SetPneumaticState(State.SwitchState.On);
+				Pritalio.ToolBox.SetPneumaticState(State.SwitchState.On);
 			}
 		}
 
@@ -374,12 +374,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			// Fast stop is switched on only if it was off, and it is switched back off at the end
 			// only in that case, which keeps the state the caller had.
 			bool aFastStopSwitchedOn = false;
-			if (dk.ApplicationMode != ApplicationMode.Stand_alone &&
-				dk.Host != HostApplication.CamManager &&
-				!dk.Cover.IsFastStopActive)
+			if (Pritalio.ApplicationMode != ApplicationMode.Stand_alone &&
+				Pritalio.Host != HostApplication.CamManager &&
+				!Pritalio.Cover.IsFastStopActive)
 			{
 				aFastStopSwitchedOn = true;
-				dk.Cover.SwitchFastStop(true);
+				Pritalio.Cover.SwitchFastStop(true);
 			}
 
 			m_IsCurrentlyRunning = true;
@@ -452,9 +452,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 						}
 						// The pneumatics switched off in executeFirstStep for manual teaching are
 						// switched back on once teaching ends.
-						if (isTeachManually && dk.ToolBox != null)
+						if (isTeachManually && Pritalio.ToolBox != null)
 						{
-							dk.ToolBox.SetPneumaticState(State.SwitchState.On);
+							Pritalio.ToolBox.SetPneumaticState(State.SwitchState.On);
 						}
 						m_Dialog.EnableSaveButton(true);
 						m_Parameters.NextStep = TeachToolHolderPositionsParameter.TeachSteps.Done;
@@ -472,9 +472,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
 				case TeachToolHolderPositionsParameter.TeachSteps.CheckAllHolder:
 					checkAllHolders();
-					if (isTeachManually && dk.ToolBox != null)
+					if (isTeachManually && Pritalio.ToolBox != null)
 					{
-						dk.ToolBox.SetPneumaticState(State.SwitchState.On);
+						Pritalio.ToolBox.SetPneumaticState(State.SwitchState.On);
 					}
 					m_Parameters.NextStep = TeachToolHolderPositionsParameter.TeachSteps.Done;
 					m_Dialog.EnableSaveButton(true);
@@ -494,7 +494,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 					break;
 
 				default:
-					dk.EventsAndMessages.ShowError(m_Dialog.UnderlyingControl,
+					Pritalio.EventsAndMessages.ShowError(m_Dialog.UnderlyingControl,
 						TranslationController.format("IDS_INVALID_NEXT_TEACH_STEP", "IDS_INVALID_NEXT_TEACH_STEP",
 						m_Parameters.NextStep));
 					aResult = Result.INVALID;
@@ -508,7 +508,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			m_IsAborted = false;
 			if (aFastStopSwitchedOn)
 			{
-				dk.Cover.SwitchFastStop(false);
+				Pritalio.Cover.SwitchFastStop(false);
 			}
 			return aResult;
 		}
@@ -524,17 +524,17 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			// A loaded tool is taken care of before moving: with a ramp adjuster only its adjusted
 			// height is marked invalid, otherwise the tool is set to 0, and in manual mode it is
 			// also dropped from the collet.
-			if (dk.ToolController.ActiveToolId >= 0)
+			if (Pritalio.ToolController.ActiveToolId >= 0)
 			{
-				if (dk.ToolController.MillingDepthAdjuster.HasAdjusterRamp)
+				if (Pritalio.ToolController.MillingDepthAdjuster.HasAdjusterRamp)
 				{
-					dk.ToolController.ActiveToolAdjustedHeightSpecified = false;
+					Pritalio.ToolController.ActiveToolAdjustedHeightSpecified = false;
 				}
 				else
 				{
-					dk.ToolController.SetCurrentlyLoadedTool(0);
+					Pritalio.ToolController.SetCurrentlyLoadedTool(0);
 					if (isTeachManually &&
-						dk.ToolController.RemoveToolByDropping(ToolExchangeWithAuxiliaryClamp.ToolLocation.Collet) != Result.SUCCESS)
+						Pritalio.ToolController.RemoveToolByDropping(ToolExchangeWithAuxiliaryClamp.ToolLocation.Collet) != Result.SUCCESS)
 					{
 						// Returning here leaves fast stop untouched, because it has not been
 						// switched yet.
@@ -544,20 +544,20 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			}
 
 			bool aFastStopSwitchedOn = false;
-			if (dk.ApplicationMode != ApplicationMode.Stand_alone &&
-				dk.Host != HostApplication.CamManager &&
-				!dk.Cover.IsFastStopActive)
+			if (Pritalio.ApplicationMode != ApplicationMode.Stand_alone &&
+				Pritalio.Host != HostApplication.CamManager &&
+				!Pritalio.Cover.IsFastStopActive)
 			{
 				aFastStopSwitchedOn = true;
-				dk.Cover.SwitchFastStop(true);
+				Pritalio.Cover.SwitchFastStop(true);
 			}
 
 			if (isTeachManually)
 			{
 				Result aResult = Result.TOOLBOX_NOT_AVAILABLE;
-				if (dk.ToolBox != null)
+				if (Pritalio.ToolBox != null)
 				{
-					aResult = dk.ToolBox.SetPneumaticState(State.SwitchState.Off);
+					aResult = Pritalio.ToolBox.SetPneumaticState(State.SwitchState.Off);
 				}
 				if (aResult != Result.SUCCESS)
 				{
@@ -569,8 +569,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			{
 				// The camera parameter set is loaded on the UI thread.
 				ThreadSafeAccess.InvokeIfRequired(m_Dialog as Control, () =>
-					dk.Camera.LoadCameraParameterSet(
-						CameraParameterSetNameSpecification.GetDefaultName(CameraParameterSetTypes.ToolHolder, dk.Host), false));
+					Pritalio.Camera.LoadCameraParameterSet(
+						CameraParameterSetNameSpecification.GetDefaultName(CameraParameterSetTypes.ToolHolder, Pritalio.Host), false));
 			}
 
 			teachOnePosition(1, false);
@@ -583,14 +583,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			else
 			{
 				m_Dialog.StatusText = TranslationController.format("IDS_TEACH_AUTOFOCUS", "IDS_TEACH_AUTOFOCUS");
-				dk.Camera.FocusController.AutoFocus();
+				Pritalio.Camera.FocusController.AutoFocus();
 				m_Dialog.StatusText = TranslationController.format("IDS_TEACH_FIRST_HOLDER", "IDS_TEACH_FIRST_HOLDER",
 					TranslationController.tr("IDS_TEACH_FIRST_HOLDER_EXPLANATION", "IDS_TEACH_FIRST_HOLDER_EXPLANATION"));
 			}
 
 			if (aFastStopSwitchedOn)
 			{
-				dk.Cover.SwitchFastStop(false);
+				Pritalio.Cover.SwitchFastStop(false);
 			}
 		}
 
@@ -658,16 +658,16 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			// closure. A failed load only raises a warning; the check still goes on.
 			ThreadSafeAccess.InvokeIfRequired(m_Dialog as Control, () =>
 			{
-				aLoadParameterSetResult = dk.Camera.LoadCameraParameterSet(
-					CameraParameterSetNameSpecification.GetDefaultName(CameraParameterSetTypes.ToolHolder, dk.Host), false);
+				aLoadParameterSetResult = Pritalio.Camera.LoadCameraParameterSet(
+					CameraParameterSetNameSpecification.GetDefaultName(CameraParameterSetTypes.ToolHolder, Pritalio.Host), false);
 			});
 			if (aLoadParameterSetResult != Result.SUCCESS)
 			{
-				dk.EventsAndMessages.ShowWarning(m_Dialog.UnderlyingControl,
+				Pritalio.EventsAndMessages.ShowWarning(m_Dialog.UnderlyingControl,
 					TranslationWrapper.format("IDS_CAMERA_PARAMETER_SET_NOT_LOADED", "IDS_CAMERA_PARAMETER_SET_NOT_LOADED",
-					CameraParameterSetNameSpecification.GetDefaultName(CameraParameterSetTypes.ToolHolder, dk.Host)));
+					CameraParameterSetNameSpecification.GetDefaultName(CameraParameterSetTypes.ToolHolder, Pritalio.Host)));
 			}
-			ThreadSafeAccess.InvokeIfRequired(m_Dialog as Control, () => dk.Camera.InitFindCirclesParams());
+			ThreadSafeAccess.InvokeIfRequired(m_Dialog as Control, () => Pritalio.Camera.InitFindCirclesParams());
 
 			String theResultString = TranslationController.format("IDS_TOOL_HOLDER_CHECK_RESULTS", "IDS_TOOL_HOLDER_CHECK_RESULTS") +
 				Environment.NewLine;
@@ -683,7 +683,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				// position; the refining pass starts from the centre the coarse pass found.
 				if (!checkSingleHolder(i, aToolHolderCheckCaa, ref aMeasuredPositionOfRing, ref theResultString, false))
 				{
-					dk.EventsAndMessages.ShowError(m_Dialog.UnderlyingControl,
+					Pritalio.EventsAndMessages.ShowError(m_Dialog.UnderlyingControl,
 						TranslationWrapper.format("IDS_CHECKING_TOOL_HOLDER_POSITION_PROBLEM",
 						"IDS_CHECKING_TOOL_HOLDER_POSITION_PROBLEM", i));
 					m_IsAborted = true;
@@ -692,7 +692,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				if (!checkSingleHolder(i, aToolHolderCheckCaa, ref aMeasuredPositionOfRing, ref theResultString, true))
 				{
 					m_IsAborted = true;
-					dk.EventsAndMessages.ShowError(m_Dialog.UnderlyingControl,
+					Pritalio.EventsAndMessages.ShowError(m_Dialog.UnderlyingControl,
 						TranslationWrapper.format("IDS_REFINING_TOOL_HOLDER_POSITION_PROBLEM",
 						"IDS_REFINING_TOOL_HOLDER_POSITION_PROBLEM", i));
 					break;
@@ -747,7 +747,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			}
 
 			String aPath = string.Empty;
-			dk.AddPathInformation(ref aPath);
+			Pritalio.AddPathInformation(ref aPath);
 			aPath = aPath + "ToolHolderCheck\\";
 			if (!Directory.Exists(aPath))
 			{
@@ -772,7 +772,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			// changed.
 			if (!MathEx.GetBestFitLine(theTeachRingPositions, out aLineSlope, out aLineIntercept))
 			{
-				dk.EventsAndMessages.ShowError(m_Dialog.UnderlyingControl,
+				Pritalio.EventsAndMessages.ShowError(m_Dialog.UnderlyingControl,
 					TranslationWrapper.tr("IDS_INTERPOLATION_FAILED_1", "IDS_INTERPOLATION_FAILED_1"));
 				return;
 			}
@@ -838,8 +838,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
 				// The service info box is skipped only when running inside the circuit board
 				// plotter host in a non-stand-alone mode.
-				if (dk.Host != HostApplication.CircuitBoardPlotter ||
-					dk.ApplicationMode == ApplicationMode.Stand_alone)
+				if (Pritalio.Host != HostApplication.CircuitBoardPlotter ||
+					Pritalio.ApplicationMode == ApplicationMode.Stand_alone)
 				{
 					UIHelper.ShowServiceInfo(m_Dialog, aBadIdStr);
 				}
@@ -876,11 +876,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			}
 
 			// Move to the next position
-			dk.Camera.MoveCameraToPosition(aCurrentRingPosition.X, aCurrentRingPosition.Y);
+			Pritalio.Camera.MoveCameraToPosition(aCurrentRingPosition.X, aCurrentRingPosition.Y);
 
 			// Show an overlay
-			dk.Camera.ClearOverlay();
-			dk.Camera.ShowCircleOverlay(1, 2 * m_Parameters.RadiusCircle_mm);
+			Pritalio.Camera.ClearOverlay();
+			Pritalio.Camera.ShowCircleOverlay(1, 2 * m_Parameters.RadiusCircle_mm);
 
 			// Show a messagebox to ask, whether the individual ring is okay or not
 			Point2D aPossibleNewToolHolderPosition = aCurrentRingPosition - aNewOffsetAxis;
@@ -894,7 +894,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				2 * m_Parameters.RadiusCircle_mm);
 
 			// Check with the user whether the position was measured correctly!
-			if (dk.EventsAndMessages.ShowMessage(m_Dialog.UnderlyingControl, m_Dialog.UnderlyingControl, aMessageString,
+			if (Pritalio.EventsAndMessages.ShowMessage(m_Dialog.UnderlyingControl, m_Dialog.UnderlyingControl, aMessageString,
 				TranslationWrapper.tr("IDS_FIT_NOT_OKAY", "IDS_FIT_NOT_OKAY"), MessageBoxButtons.YesNo, 
 				MessageBoxIcon.Question) == DialogResult.Yes)
 			{
@@ -951,10 +951,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			if (isRefining)
 			{
 				// first move over the zone around the center of the ring...
-				aResult = dk.Camera.MoveCameraToPosition(theTeachRingPosition.X + m_Parameters.DirectionToComeFrom_mm.X,
+				aResult = Pritalio.Camera.MoveCameraToPosition(theTeachRingPosition.X + m_Parameters.DirectionToComeFrom_mm.X,
 														theTeachRingPosition.Y + m_Parameters.DirectionToComeFrom_mm.Y);
 				// then move to the exact position...
-				aResult = dk.Camera.MoveCameraToPosition(theTeachRingPosition.X, theTeachRingPosition.Y);
+				aResult = Pritalio.Camera.MoveCameraToPosition(theTeachRingPosition.X, theTeachRingPosition.Y);
 			}
 			else
 			{
@@ -1004,7 +1004,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				theMessageString =
 					theMessageString +
 					TranslationController.format("IDS_NO_CIRCLE_DISALLOW_REPEAT", "IDS_NO_CIRCLE_DISALLOW_REPEAT", theHolderIndex);
-				dk.EventsAndMessages.ShowError(m_Dialog.UnderlyingControl,
+				Pritalio.EventsAndMessages.ShowError(m_Dialog.UnderlyingControl,
 					TranslationWrapper.format("IDS_NO_CIRCLE_FOUND", "IDS_NO_CIRCLE_FOUND", theHolderIndex));
 				return false;
 			}
@@ -1075,23 +1075,23 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				return;
 			}
 
-			if (!(dk.Camera.SearchControllerNT is Imaging_None))
+			if (!(Pritalio.Camera.SearchControllerNT is Imaging_None))
 			{
 				bool aSearchResult = false;
 				FiducialSearchResult aSearchCircleResult = new FiducialSearchResult();
 
 				// The expected ring diameter is searched with a window of plus or minus 0.2 mm on
 				// the diameter.
-				Result aResult = dk.Camera.SearchControllerNT.FindCircle(2*m_Parameters.RadiusCircle_mm, -0.2 + 2*m_Parameters.RadiusCircle_mm, 0.2 +2*m_Parameters.RadiusCircle_mm,
-						   dk.PritalioSettings.FiducialSettings.ToolholderFiducialParameters.FiducialQuality, Imaging_Base.CircleType.RING, Imaging_Base.AlgoType.RANSAC_IMAGJ, out aSearchResult, out aSearchCircleResult);
+				Result aResult = Pritalio.Camera.SearchControllerNT.FindCircle(2*m_Parameters.RadiusCircle_mm, -0.2 + 2*m_Parameters.RadiusCircle_mm, 0.2 +2*m_Parameters.RadiusCircle_mm,
+						   Pritalio.PritalioSettings.FiducialSettings.ToolholderFiducialParameters.FiducialQuality, Imaging_Base.CircleType.RING, Imaging_Base.AlgoType.RANSAC_IMAGJ, out aSearchResult, out aSearchCircleResult);
 
 				// A single failed search is retried once. If the retry also fails, or finds no
 				// circle, no centre is added for this image.
 				if (aResult != Result.SUCCESS || !aSearchResult)
 				{
 					// Just retry...
-					aResult = dk.Camera.SearchControllerNT.FindCircle(2*m_Parameters.RadiusCircle_mm, -0.2 + 2*m_Parameters.RadiusCircle_mm, 0.2 +2*m_Parameters.RadiusCircle_mm,
-							   dk.PritalioSettings.FiducialSettings.ToolholderFiducialParameters.FiducialQuality,
+					aResult = Pritalio.Camera.SearchControllerNT.FindCircle(2*m_Parameters.RadiusCircle_mm, -0.2 + 2*m_Parameters.RadiusCircle_mm, 0.2 +2*m_Parameters.RadiusCircle_mm,
+							   Pritalio.PritalioSettings.FiducialSettings.ToolholderFiducialParameters.FiducialQuality,
 							   Imaging_Base.CircleType.RING, Imaging_Base.AlgoType.RANSAC_IMAGJ, out aSearchResult, out aSearchCircleResult);
 					if (aResult != Result.SUCCESS)
 					{
@@ -1121,7 +1121,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				// Start a takepicture and search for a circle...
 				double aMeasuredRadius = 0.0;
 				Point2D aMeasureDistanceToCenter = new Point2D();
-				Result aResult = dk.Camera.SearchController.FindAndReturnBestCircle(ref aMeasuredRadius, ref aMeasureDistanceToCenter);
+				Result aResult = Pritalio.Camera.SearchController.FindAndReturnBestCircle(ref aMeasuredRadius, ref aMeasureDistanceToCenter);
 
 				if (aResult != Result.SUCCESS)
 				{
@@ -1154,7 +1154,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 					"IDS_STATUS_MESSAGE15",
 					calculatedTeachRingPosition + aMeasureDistanceToCenter,
 					aMeasuredRadius, theHolderIndex);
-				dk.EventsAndMessages.ShowWarning(m_Dialog.UnderlyingControl, aMessageString);
+				Pritalio.EventsAndMessages.ShowWarning(m_Dialog.UnderlyingControl, aMessageString);
 				// Ignore this point
 			}
 			else
@@ -1224,11 +1224,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			else
 			{
 				// first move over the zone around the center of the ring...
-				aResult = dk.Camera.MoveCameraToPosition(theRingCenter.X + anOffsetFromCircleCenter.X + m_Parameters.DirectionToComeFrom_mm.X,
+				aResult = Pritalio.Camera.MoveCameraToPosition(theRingCenter.X + anOffsetFromCircleCenter.X + m_Parameters.DirectionToComeFrom_mm.X,
 														theRingCenter.Y + anOffsetFromCircleCenter.Y + m_Parameters.DirectionToComeFrom_mm.Y);
 
 				// then move to the exact position...
-				aResult = dk.Camera.MoveCameraToPosition(theRingCenter.X + anOffsetFromCircleCenter.X,
+				aResult = Pritalio.Camera.MoveCameraToPosition(theRingCenter.X + anOffsetFromCircleCenter.X,
 														theRingCenter.Y + anOffsetFromCircleCenter.Y);
 			}
 
@@ -1366,7 +1366,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				moveToToolHolderPos(thePosition);
 				// The machine is synchronized before the buttons come back on, so the user cannot
 				// act during the move.
-				dk.SynchronizeMachine();
+				Pritalio.SynchronizeMachine();
 				m_Dialog.EnableButtons(true);
 			}
 			else
@@ -1393,9 +1393,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				m_Dialog.StatusText = TranslationController.format("IDS_CHECK_RING_POSITION",
 					"IDS_CHECK_RING_POSITION", thePosition,
 					TranslationController.tr("IDS_CHECK_RING_POSITION_EXPLANATION", "IDS_CHECK_RING_POSITION_EXPLANATION"));
-				dk.Camera.ClearOverlay();
-				dk.Camera.SetCrosshairState(true);
-				dk.Camera.ShowCircleOverlay(1, 2 * m_Parameters.RadiusCircle_mm);
+				Pritalio.Camera.ClearOverlay();
+				Pritalio.Camera.SetCrosshairState(true);
+				Pritalio.Camera.ShowCircleOverlay(1, 2 * m_Parameters.RadiusCircle_mm);
 			}
 
 			// Wait for the user to accept the position
@@ -1413,7 +1413,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			if (isTeachManually)
 			{
 				// The head position is the tool holder position
-				m_Parameters.Positions[thePosition - 1] = (Point2D) dk.Movement.CurrentPosition_mm.ToPoint2D();
+				m_Parameters.Positions[thePosition - 1] = (Point2D) Pritalio.Movement.CurrentPosition_mm.ToPoint2D();
 			}
 			else if (m_Parameters.NextStep == TeachToolHolderPositionsParameter.TeachSteps.TeachOnlyOnePosition &&
 				UIHelper.ShowServiceMessageBox(m_Dialog.UnderlyingControl,
@@ -1423,7 +1423,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				double aLineSlope, aLineIntercept;
 				if (!MathEx.GetBestFitLine(m_Parameters.Positions, out aLineSlope, out aLineIntercept))
 				{
-					dk.EventsAndMessages.ShowError(m_Dialog.UnderlyingControl,
+					Pritalio.EventsAndMessages.ShowError(m_Dialog.UnderlyingControl,
 						TranslationWrapper.tr("IDS_INTERPOLATION_FAILED_2", "IDS_INTERPOLATION_FAILED_2"));
 					return;
 				}
@@ -1462,11 +1462,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			get
 			{
 				Point2D CameraOffsetFromToolHolder = null;
-				((Movement2DMachines) dk.Movement).GetCameraOffset((Point2D) dk.Movement.CurrentPosition_mm.ToPoint2D(),
+				((Movement2DMachines) Pritalio.Movement).GetCameraOffset((Point2D) Pritalio.Movement.CurrentPosition_mm.ToPoint2D(),
 											ref CameraOffsetFromToolHolder);
 				// The camera offset is added to the head position to get the camera point, and
 				// then the circle offset is removed to get the holder.
-				Point2D TheNewToolHolderPosition = (Point2D) dk.Movement.CurrentPosition_mm.ToPoint2D() + CameraOffsetFromToolHolder;
+				Point2D TheNewToolHolderPosition = (Point2D) Pritalio.Movement.CurrentPosition_mm.ToPoint2D() + CameraOffsetFromToolHolder;
 				return TheNewToolHolderPosition - m_Parameters.OffsetFromCircleToToolHolderPosition;
 			}
 		}
@@ -1480,10 +1480,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			get
 			{
 				Point2D CameraOffsetFromToolHolder = null;
-				((Movement2DMachines) dk.Movement).GetCameraOffset((Point2D) dk.Movement.CurrentPosition_mm.ToPoint2D(), ref CameraOffsetFromToolHolder);
+				((Movement2DMachines) Pritalio.Movement).GetCameraOffset((Point2D) Pritalio.Movement.CurrentPosition_mm.ToPoint2D(), ref CameraOffsetFromToolHolder);
 				// Same as calculatedToolHolderPosition but without removing the circle offset,
 				// which gives the ring centre under the camera.
-				Point2D TheNewToolHolderPosition = (Point2D) dk.Movement.CurrentPosition_mm.ToPoint2D();
+				Point2D TheNewToolHolderPosition = (Point2D) Pritalio.Movement.CurrentPosition_mm.ToPoint2D();
 				return TheNewToolHolderPosition + CameraOffsetFromToolHolder;
 			}
 		}
@@ -1508,14 +1508,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 		private Result MoveCameraOverToolHolderPos(int thePosition, Point2D theAdditionalOffset, Point2D theDirectionToComeFrom_mm)
 		{
 			if (thePosition <= 0 || isInvalidMagazine() ||
-				m_Parameters.NumberOfToolHolderPositions < thePosition || dk.Camera == null)
+				m_Parameters.NumberOfToolHolderPositions < thePosition || Pritalio.Camera == null)
 			{
 				return Result.INVALID;
 			}
 
 			Point2D theToolHolderPosOffset = new Point2D();
 			Boolean theToolHolderPosIsValid;
-			((ToolExchange)dk.ToolController.ToolExchange).
+			((ToolExchange)Pritalio.ToolController.ToolExchange).
 				GetToolHolderOffsetForAutomaticPositioning(ref theToolHolderPosOffset,
 															out theToolHolderPosIsValid);
 			// The offset returned by the tool exchange is overwritten here, so only its validity
@@ -1547,7 +1547,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
 			// The processing mode is switched to ProductLineMode before every camera move and is
 			// not restored in this method.
-			dk.ProcessingMode = ProcessingMode.ProductLineMode;
+			Pritalio.ProcessingMode = ProcessingMode.ProductLineMode;
 
 			Result aResult;
 			// A pre-move to the position shifted by the approach direction is made only when that
@@ -1558,10 +1558,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				!(Math.Abs(theDirectionToComeFrom_mm.X) < 0.001 && Math.Abs(theDirectionToComeFrom_mm.Y) < 0.001))
 			{
 				// create a position from outside the bed!
-				aResult = dk.Camera.MoveCameraToPosition(aToolHolderPos.X + theDirectionToComeFrom_mm.X,
+				aResult = Pritalio.Camera.MoveCameraToPosition(aToolHolderPos.X + theDirectionToComeFrom_mm.X,
 					aToolHolderPos.Y + theDirectionToComeFrom_mm.Y);
 			}
-			aResult = dk.Camera.MoveCameraToPosition(aToolHolderPos.X, aToolHolderPos.Y);
+			aResult = Pritalio.Camera.MoveCameraToPosition(aToolHolderPos.X, aToolHolderPos.Y);
 			Thread.Sleep(1);
 			return aResult;
 		}
@@ -1573,17 +1573,17 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool isInvalidMagazine()
 		{
-			// First check for valid dk...
-			if (dk != null)
+			// First check for valid Pritalio...
+			if (Pritalio != null)
 			{
-				if (dk.ToolController != null)
+				if (Pritalio.ToolController != null)
 				{
 					// The magazine counts as invalid whenever it or its owners are missing, or
 					// when no spots are defined.
-					if (dk.ToolController.ToolHolderMagazine != null)
+					if (Pritalio.ToolController.ToolHolderMagazine != null)
 					{
 						// Exist magazine spots?
-						return !dk.ToolController.ToolHolderMagazine.IsMagazineDefined;
+						return !Pritalio.ToolController.ToolHolderMagazine.IsMagazineDefined;
 					}
 				}
 			}
@@ -1649,11 +1649,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void startStep(Form theParentForm)
 		{
-			// The error below uses dk and m_Dialog, so it only works when dk is not null and the
+			// The error below uses Pritalio and m_Dialog, so it only works when Pritalio is not null and the
 			// dialog was already created.
-			if (dk == null || dk.ToolController == null || dk.ToolController.ToolHolderMagazine == null)
+			if (Pritalio == null || Pritalio.ToolController == null || Pritalio.ToolController.ToolHolderMagazine == null)
 			{
-				dk.EventsAndMessages.ShowError(m_Dialog.UnderlyingControl,
+				Pritalio.EventsAndMessages.ShowError(m_Dialog.UnderlyingControl,
 					TranslationWrapper.tr("IDS_DK_IS_NULL", "IDS_DK_IS_NULL"));
 				fireStepDone();
 				return;
@@ -1675,16 +1675,16 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			Show(theParentForm);
 
 			// Add operation...
-			dk.ActiveOperations.Add(ActiveOperation.SetupTeachingOps);
+			Pritalio.ActiveOperations.Add(ActiveOperation.SetupTeachingOps);
 
 			// The H103 moves straight to each point without an approach direction.
-			if (dk.MachineType == PritalioTypes.H103)
+			if (Pritalio.MachineType == PritalioTypes.H103)
 			{
 				m_Parameters.DirectionToComeFrom_mm.X = 0.0;
 				m_Parameters.DirectionToComeFrom_mm.Y = 0.0;
 			}
 			// Z moves to 0 before the first teaching move.
-			dk.ZAxis.MoveAbsZ(0.0);
+			Pritalio.ZAxis.MoveAbsZ(0.0);
 
 			m_Dialog.EnableButtons(false);
 			executeFirstStep();
@@ -1758,7 +1758,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				return;
 			}
 
-			if (dk == null)
+			if (Pritalio == null)
 			{
 				return;
 			}
@@ -1771,14 +1771,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				return;
 			}
 
-			Point2D aHeadPosition = (Point2D) dk.Movement.GetExpectedPosition();
+			Point2D aHeadPosition = (Point2D) Pritalio.Movement.GetExpectedPosition();
 			// Only a head position with all values positive is taken, and then Z is moved to 0.
 			if (aHeadPosition.AreAllValuesPositive(true))
 			{
 				m_Parameters.Positions[thePosition - 1] = aHeadPosition;
 
 				// Move the Z Axis
-				dk.ZAxis.MoveAbsZ(0);
+				Pritalio.ZAxis.MoveAbsZ(0);
 			}
 		}
 
@@ -1788,7 +1788,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void interpolateHolderPositions()
 		{
-			if (m_IsCurrentlyRunning || dk == null || m_Parameters == null || m_Parameters.Positions == null) return;
+			if (m_IsCurrentlyRunning || Pritalio == null || m_Parameters == null || m_Parameters.Positions == null) return;
 
 			// Uses the actual list count, not NumberOfToolHolderPositions, so it also works when
 			// the two differ.
@@ -1819,18 +1819,18 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			if (m_Parameters == null || m_Parameters.Positions == null || m_Parameters.Positions.Count < thePosition)
 			{
 				// no valid position
-				dk.EventsAndMessages.ShowError(m_Dialog.UnderlyingControl,
+				Pritalio.EventsAndMessages.ShowError(m_Dialog.UnderlyingControl,
 					TranslationWrapper.tr("IDS_NO_VALID_POSITION_FOUND", "IDS_NO_VALID_POSITION_FOUND"));
 				return;
 			}
 
 			// Conditions are evaluated in order, so a failed clamp opening stops the Z and XY
 			// moves.
-			if (dk.Clamp.Open() != Result.SUCCESS ||
-				dk.ZAxis.MoveAbsZ(0) != Result.SUCCESS ||
-				dk.Movement.MoveAbs(m_Parameters.Positions[thePosition - 1]) != Result.SUCCESS)
+			if (Pritalio.Clamp.Open() != Result.SUCCESS ||
+				Pritalio.ZAxis.MoveAbsZ(0) != Result.SUCCESS ||
+				Pritalio.Movement.MoveAbs(m_Parameters.Positions[thePosition - 1]) != Result.SUCCESS)
 			{
-				dk.EventsAndMessages.ShowError(m_Dialog.UnderlyingControl,
+				Pritalio.EventsAndMessages.ShowError(m_Dialog.UnderlyingControl,
 					TranslationWrapper.tr("IDS_MOVEMENT_FAILED", "IDS_MOVEMENT_FAILED"));
 			}
 		}
@@ -1846,25 +1846,25 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				m_Parameters.Positions.Count < thePosition)
 			{
 				// no valid position
-				dk.EventsAndMessages.ShowError(m_Dialog.UnderlyingControl,
+				Pritalio.EventsAndMessages.ShowError(m_Dialog.UnderlyingControl,
 					TranslationWrapper.tr("IDS_NO_VALID_POSITION_FOUND", "IDS_NO_VALID_POSITION_FOUND"));
 				return;
 			}
 
 			// First remove the tool
-			if (dk.ToolController.RemoveTool() != Result.SUCCESS)
+			if (Pritalio.ToolController.RemoveTool() != Result.SUCCESS)
 			{
-				dk.EventsAndMessages.ShowError(m_Dialog.UnderlyingControl,
+				Pritalio.EventsAndMessages.ShowError(m_Dialog.UnderlyingControl,
 					TranslationWrapper.tr("IDS_TOOL_COULD_NOT_BE_REMOVED", "IDS_TOOL_COULD_NOT_BE_REMOVED"));
 				return;
 			}
 
 			// Then open the clamp, move the head up and move to the x/y position
-			if (dk.Clamp.Open() != Result.SUCCESS ||
-				dk.ZAxis.MoveAbsZ(0) != Result.SUCCESS ||
-				dk.Movement.MoveAbs(m_Parameters.Positions[thePosition - 1]) != Result.SUCCESS)
+			if (Pritalio.Clamp.Open() != Result.SUCCESS ||
+				Pritalio.ZAxis.MoveAbsZ(0) != Result.SUCCESS ||
+				Pritalio.Movement.MoveAbs(m_Parameters.Positions[thePosition - 1]) != Result.SUCCESS)
 			{
-				dk.EventsAndMessages.ShowError(m_Dialog.UnderlyingControl,
+				Pritalio.EventsAndMessages.ShowError(m_Dialog.UnderlyingControl,
 					TranslationWrapper.tr("IDS_PROBLEMS_WITH_MOVEMENT", "IDS_PROBLEMS_WITH_MOVEMENT"));
 			}
 		}
