@@ -27,11 +27,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
 			if (isLineFound)
 			{
-				m_Dialog.UpdateMeasreusedValue(Messages.TeachingLineWidth + aCurrentWidth.ToString());
+				m_Dialog.AddToLog(Messages.TeachingLineWidth + aCurrentWidth.ToString());
 			}
 			else
 			{
-				m_Dialog.UpdateMeasreusedValue(Messages.TeachingLineNotFound);
+				m_Dialog.AddToLog(Messages.TeachingLineNotFound);
 				// A missing line is recorded as width 0 so it still counts as a data point for the
 				// extrapolation.
 				aCurrentWidth = 0;
@@ -74,8 +74,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				{
 					// Only the rotated tool raises the timeout; the finally block restores it only
 					// when it was saved, so a value of -1 means nothing to restore.
-					theLastTimeout = this.DK.LS.Timeout;
-					this.DK.LS.Timeout = this.DK.LS.Timeout + 2;
+					theLastTimeout = this.Pritalio.LS.Timeout;
+					this.Pritalio.LS.Timeout = this.Pritalio.LS.Timeout + 2;
 				}
 
 				while (doRetry)
@@ -88,14 +88,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 						// marking.
 						if (doRefresh)
 						{
-							if (this.DK.Camera is Imaging_None)
+							if (this.Pritalio.Camera.SearchControllerNT is Imaging_None)
 							{
-								aResult = ((FiducialSearch)this.DK.Camera).MeasureChannelWidth(theToolAngle, ref aCurrentWidth);
+								aResult = this.Pritalio.Camera.SearchController.MeasureChannelWidth(theToolAngle, ref aCurrentWidth);
 							}
 							else
 							{
 								List<LineDescription> theLines = new List<LineDescription>();
-								aResult = ((Imaging_Base)this.DK.Camera).FindMillingLine(true, out aCurrentWidth, out theLines);
+								aResult = this.Pritalio.Camera.SearchControllerNT.FindMillingLine(true, out aCurrentWidth, out theLines);
 							}
 
 							if (aResult != Result.Success)
@@ -106,21 +106,21 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 						else if (isRotated)
 						{
 							// Mill parallel lines of 10 mm around the position
-							for (double theOffset = -1; theOffset <= 1; theOffset += 0.8 * m_Parameters.ToolDiameter)
+							for (double theOffset = -1; theOffset <= 1; theOffset += 0.8 * m_Parameters.EndMillTool_Diameter_mm)
 							{
-								Point2D theStart = m_Parameters.Position + new Point2D(0, theOffset) + new Point2D(5, 0);
-								Point2D theEnd = m_Parameters.Position + new Point2D(0, theOffset) - new Point2D(5, 0);
-								this.DK.Milling.MillLine(theStart, theEnd);
+								Point2D theStart = m_Parameters.PositionOfNextLine_mm + new Point2D(0, theOffset) + new Point2D(5, 0);
+								Point2D theEnd = m_Parameters.PositionOfNextLine_mm + new Point2D(0, theOffset) - new Point2D(5, 0);
+								this.Pritalio.Milling.MillLine(theStart, theEnd);
 							}
 
 							// The rotated tool only mills here and measures nothing; the user
 							// always has to enter or accept a value below.
-							this.DK.Spindle.Switch(false, true);
-							this.DK.Motion.WaitForIdle();
+							this.Pritalio.SpindleMotor.SwitchOff(false, true);
+							this.Pritalio.Movement.MoveToPause();
 						}
 						else
 						{
-							aResult = ((GALDELIO.Pritalio.Machines.Auxiliaries.Milling)this.DK.Milling).MillLineAndMeasureWidth(m_Parameters.Position, false, m_AutoFocusHeight, out isLineFound, out aCurrentWidth);
+							aResult = ((GALDELIO.Pritalio.Machines.Auxiliaries.Milling)this.Pritalio.Milling).MillLineAndMeasureWidth(m_Parameters.PositionOfNextLine_mm, false, m_AutoFocusHeight, out isLineFound, out aCurrentWidth);
 						}
 					}
 					else
@@ -136,13 +136,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 						}
 						else
 						{
-							aResult = markAndMeasure(m_Parameters.Position, m_AutoFocusHeight, out isLineFound, out aCurrentWidth);
+							aResult = markAndMeasure(m_Parameters.PositionOfNextLine_mm, m_AutoFocusHeight, out isLineFound, out aCurrentWidth);
 						}
 
 						// A marking at least as wide as this blend of tool and marking diameter is
 						// treated as almost no depth, e.g. tool 1.0 and marking 0.5 give a limit
 						// of 0.95.
-						if (aCurrentWidth >= 0.9 * m_Parameters.ToolDiameter + 0.1 * m_Parameters.MarkingDiameter)
+						if (aCurrentWidth >= 0.9 * m_Parameters.EndMillTool_Diameter_mm + 0.1 * m_Parameters.EndMill_ResidualCircleDiameter_mm)
 						{
 							aCurrentWidth = 0.001;
 						}
@@ -150,13 +150,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 						{
 							// A marking that was not found counts as the full tool diameter, the
 							// opposite end of the range from the width of 0.001 above.
-							aCurrentWidth = m_Parameters.ToolDiameter;
+							aCurrentWidth = m_Parameters.EndMillTool_Diameter_mm;
 						}
 					}
 
 					// The auto focus height and the next position are updated after every attempt,
 					// so a repeated mill uses fresh material.
-					m_AutoFocusHeight = this.DK.AutoFocus.Height;
+					m_AutoFocusHeight = this.Pritalio.ZAxis.ExpectedZPosition_mm;
 					updateNextPosition();
 
 					// Failures, missing lines and non-positive widths always go to the user, even
@@ -179,7 +179,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
 						aDialog = theAskForResult.EndInvoke(theAsyncResult);
 					}
-					else if (m_Parameters.AskUser)
+					else if (m_Parameters.AskForConfirmations)
 					{
 						askForResultDelegate theAskForResult = new askForResultDelegate(askForResult);
 						IAsyncResult theAsyncResult = theAskForResult.BeginInvoke(isLineFound, aCurrentWidth, null, null);
@@ -244,9 +244,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 								// needs confirmation; answering No measures again instead of
 								// accepting it.
 								if (isRotated
-									&& aDialog.ManualValue > this.DK.MaximumLineWidth
-									&& HostApplication.CircuitPro == this.DK.HostApplication
-									&& DialogResult.No == MessageBox.Show(this.ParentWindow, Messages.TeachingManualValueTooLargeStart + aDialog.ManualValue.ToString() + Messages.TeachingManualValueTooLargeEnd, Messages.TeachingManualValueCaption, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation))
+									&& aDialog.ManualValue > this.Pritalio.MaxMaterialThickness2D_mm
+									&& HostApplication.CircuitPro == this.Pritalio.Host
+									&& DialogResult.No == MessageBox.Show(this.Pritalio.ApplicationMainForm, Messages.TeachingManualValueTooLargeStart + aDialog.ManualValue.ToString() + Messages.TeachingManualValueTooLargeEnd, Messages.TeachingManualValueCaption, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation))
 								{
 									doRetry = true;
 									doRefresh = true;
@@ -266,7 +266,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 							}
 							default:
 							{
-								m_Dialog.AddMessage(string.Format(Messages.TeachingUnknownOption, aDialog.SelectedOperation));
+								m_Dialog.AddToLog(string.Format(Messages.TeachingUnknownOption, aDialog.SelectedOperation));
 								m_IsCurrentlyRunning = false;
 								doRetry = false;
 								doRefresh = false;
@@ -288,7 +288,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				// Reset the timeout
 				if (theLastTimeout >= 0)
 				{
-					this.DK.LS.Timeout = theLastTimeout;
+					this.Pritalio.LS.Timeout = theLastTimeout;
 				}
 			}
 		}
@@ -303,18 +303,18 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
 			try
 			{
-				((Imaging_Base)this.DK.Camera).FiducialSearchParameterSet.ExactDiameter = m_Parameters.MarkingDiameter;
-				((Imaging_Base)this.DK.Camera).FiducialSearchParameterSet.DiameterTolerance = 0.1;
-				((Imaging_Base)this.DK.Camera).FiducialSearchParameterSet.Brightness = 0.5;
+				this.Pritalio.Camera.SearchController.FiducialSearchConfig.FiducialCircleDiameter = m_Parameters.EndMill_ResidualCircleDiameter_mm;
+				this.Pritalio.Camera.SearchController.FiducialSearchConfig.MinFiducialDiameter = 0.1;
+				this.Pritalio.Camera.SearchController.FiducialSearchConfig.MinFiducialQuality_Percent = 0.5;
 				Result preResult = Result.Success;
 
-				if (this.DK.Camera is Imaging_None)
+				if (this.Pritalio.Camera.SearchControllerNT is Imaging_None)
 				{
-					preResult = ((FiducialSearch)this.DK.Camera).FindBestFiducial(out isLineFound, out aFsr);
+					preResult = this.Pritalio.Camera.SearchController.FindBestFiducial(out isLineFound, out aFsr);
 				}
 				else
 				{
-					preResult = ((Imaging_Base)this.DK.Camera).FindCircle(m_Parameters.MarkingDiameter, m_Parameters.MarkingDiameter - 0.1, m_Parameters.MarkingDiameter + 0.1, 25, Imaging_Base.CircleType.Fiducial, Imaging_Base.AlgoType.Normal, out isLineFound, out aFsr);
+					preResult = this.Pritalio.Camera.SearchControllerNT.FindCircle(m_Parameters.EndMill_ResidualCircleDiameter_mm, m_Parameters.EndMill_ResidualCircleDiameter_mm - 0.1, m_Parameters.EndMill_ResidualCircleDiameter_mm + 0.1, 25, Imaging_Base.CircleType.Fiducial, Imaging_Base.AlgoType.Normal, out isLineFound, out aFsr);
 				}
 
 				// Failure of the search passes its result code on; a search that succeeded without
@@ -331,7 +331,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				}
 				else
 				{
-					aCurrentWidth = aFsr.DiameterByCross;
+					aCurrentWidth = aFsr.Diameter_mm;
 				}
 			}
 			catch (Exception e)
@@ -342,7 +342,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				// caller goes on to ask the user.
 				isLineFound = false;
 				aCurrentWidth = -1;
-				result = (Result)GALDELIO.CPro2DBase.Machines.Utility.Result.HR_E_EXCEPTION;
+				result = Result.HR_E_EXCEPTION;
 			}
 
 			return result;

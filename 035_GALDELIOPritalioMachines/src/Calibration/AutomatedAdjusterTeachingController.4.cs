@@ -43,7 +43,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
       #region Mark
 
-      var result = Context.Milling.Mark(thePoint2D);
+      var result = Pritalio.Drilling.Drill(thePoint2D);
 
       #endregion
 
@@ -54,20 +54,20 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
       // Processing mode is switched off for imaging and always restored in the finally block, even
       // on an early return.
-      Context.Axes.EnableHeightFocusing(true, true);
-      var previousProcessingMode = Context.ProcessingMode;
-      Context.ProcessingMode = ProcessingMode.Off;
+      Pritalio.SpindleMotor.SwitchOff(true, true);
+      var previousProcessingMode = Pritalio.ProcessingMode;
+      Pritalio.ProcessingMode = ProcessingMode.Off;
 
       try
         {
         // Z goes to 0 before the imager travels over the marking.
-        result = Context.ZAxis.MoveTo(0);
+        result = Pritalio.ZAxis.MoveAbsZ(0);
         if (result != Result.Ok)
           {
           return result;
           }
 
-        result = Context.Imager.MoveTo(thePoint2D);
+        result = Pritalio.Camera.MoveCameraToPosition(thePoint2D);
         if (result != Result.Ok)
           {
           return result;
@@ -77,8 +77,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
         // A negative height requests a full autofocus. Otherwise the known focus height is reused.
         result = theAutoFocusHeight < 0
-          ? Context.Imager.Focus.AutoFocus()
-          : Context.Imager.Focus.MoveToHeight(theAutoFocusHeight);
+          ? Pritalio.Camera.FocusController.AutoFocus()
+          : Pritalio.Camera.FocusController.AutoFocusAround(theAutoFocusHeight);
 
         #endregion
 
@@ -90,7 +90,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         }
       finally
         {
-        Context.ProcessingMode = previousProcessingMode;
+        Pritalio.ProcessingMode = previousProcessingMode;
         }
 
       return result;
@@ -116,29 +116,29 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         {
         // A tool change is skipped when the holder is already loaded and its remaining life covers
         // the next distance.
-        if (theHolder == Context.Equipment.CurrentToolHolder
-          && !(aNextDistance_mm > Context.Equipment.RemainingToolLife_mm))
+        if (theHolder == Pritalio.ToolController.ActiveToolId
+          && !(aNextDistance_mm > Pritalio.ToolController.LastUsedDistanceForMillingDepthAdjustment_mm))
           {
           return result;
           }
 
         // The Y axis is moved to the door position before the tool is picked up.
-        result = Context.Equipment.MoveAxisYToDoorFast();
+        result = Pritalio.ToolController.RemoveTool();
         if (result != Result.Ok)
           {
-          UIHelper.ActionMessage(m_Dialog, "Pickup tool from holder");
+          UIHelper.ShowServiceInfo(m_Dialog, "Pickup tool from holder");
           // Every failure path clears the running flag and shows the pickup prompt to the
           // operator.
           m_IsCurrentlyRunning = false;
           return result;
           }
 
-        result = Context.Equipment.PickUpTool(theHolder, ToolShapeTypeHelper.GetAngle(theToolAngle));
+        result = Pritalio.ToolController.ExchangeTool(theHolder, ToolTypeExtensions.ToolTypeForAdjusterTeaching(theToolAngle));
         }
 
       if (result != Result.Ok)
         {
-        UIHelper.ActionMessage(m_Dialog, "Pickup tool from holder");
+        UIHelper.ShowServiceInfo(m_Dialog, "Pickup tool from holder");
         m_IsCurrentlyRunning = false;
         return result;
         }
@@ -146,7 +146,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
       result = loadDummyToolParameters(theToolAngle);
       if (result != Result.Ok)
         {
-        UIHelper.ActionMessage(m_Dialog, "Pickup tool from holder");
+        UIHelper.ShowServiceInfo(m_Dialog, "Pickup tool from holder");
         m_IsCurrentlyRunning = false;
         }
 
@@ -191,7 +191,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
           message += string.Format("{0}Tester decision", Environment.NewLine);
 
           // Returns null if the dialog is not created, and the caller gets null.
-          result = m_Dialog.ShowResultDialog(theMeasuredWidth_mm >= 0 && isLineFound, message);
+          result = MillingDepthAdjustmentTeachingResult.CreateDialog(m_Dialog, theMeasuredWidth_mm >= 0 && isLineFound, message);
           if (result == null)
             {
             return null;
@@ -282,12 +282,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         return Result.Error_InvalidTool_Vector;
         }
 
-      var dummyToolParameters = new DummyTools(dummyTool, Context);
+      var dummyToolParameters = new DummyTools(dummyTool, Pritalio);
 
       // Parameters must be assigned before ApplyToolParameters, which applies the current ones.
-      Context.Equipment.CuttingToolParameters = dummyToolParameters;
+      Pritalio.ToolController.CurrentlyLoadedTool = dummyToolParameters;
 
-      return Context.Equipment.ApplyToolParameters();
+      return Pritalio.ToolController.SyncToolParameters();
       }
 
     /// <summary>
@@ -386,16 +386,16 @@ namespace GALDELIO.Pritalio.Machines.Calibration
     private void updateNextPosition()
       {
       // The candidate step is checked in machine coordinates against the table's working area.
-      var nextMachinePosition = Context.Imager.ToMachineCoordinates(m_Parameters.NextPosition + new Point2D(0, m_Parameters.DeltaRow));
-      if (Context.Table.WorkingArea.Contains(nextMachinePosition))
+      var nextMachinePosition = Pritalio.Camera.MachineToCameraCoordinate(m_Parameters.PositionOfNextLine_mm + new Point2D(0, m_Parameters.DistanceBetweenLines_mm));
+      if (Pritalio.PritalioSettings.WorkingArea_mm.IsInside(nextMachinePosition))
         {
-        m_Parameters.NextPosition = m_Parameters.NextPosition + new Point2D(0, m_Parameters.DeltaRow);
+        m_Parameters.PositionOfNextLine_mm = m_Parameters.PositionOfNextLine_mm + new Point2D(0, m_Parameters.DistanceBetweenLines_mm);
         }
       else
         {
         // When the next row would leave the working area, the position moves 10 along X and
         // restarts at Y 30.
-        m_Parameters.NextPosition = new Point2D(m_Parameters.NextPosition.X + 10, 30);
+        m_Parameters.PositionOfNextLine_mm = new Point2D(m_Parameters.PositionOfNextLine_mm.X + 10, 30);
         }
       }
 

@@ -284,7 +284,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 return;
             }
 
-            if (this.Pritalio.GetOptionAvailability(Options.Camera) != State.OptionState.Enabled || !this.Pritalio.CameraCalibration.IsCalibrated)
+            if (this.Pritalio.GetOptionAvailability(Options.Camera) != State.OptionState.Enabled || !this.Pritalio.Movement.IsCameraOffsetGridDefined)
             {
                 m_Dialog.AddToLog("Please get the tool in to the center of the camera. Afterwards, start the offset measurement");
             }
@@ -308,11 +308,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 // otherwise 2.1.
                 if (this.Pritalio.Vision.Camera.IsExtendedFocusRange)
                 {
-                    theFocusResult = this.Pritalio.Vision.Camera.AutoFocus(5);
+                    theFocusResult = this.Pritalio.Camera.FocusController.AutoFocusAroundFocusHeight(5);
                 }
                 else
                 {
-                    theFocusResult = this.Pritalio.Vision.Camera.AutoFocus(2.1);
+                    theFocusResult = this.Pritalio.Camera.FocusController.AutoFocusAroundFocusHeight(2.1);
                 }
                 if (theFocusResult != Result.Success)
                 {
@@ -322,7 +322,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 TeachCameraSettingsController theController = new TeachCameraSettingsController(this.Pritalio);
 
                 // The empty callbacks mean the caller is given no progress notifications.
-                Result theResult = theController.Execute(() => { }, () => { }, TeachCameraSettings.TeachCameraMode.Unknown);
+                Result theResult = theController.TeachZOffset25D(() => { }, () => { }, TeachCameraSettings.TeachCameraMode.Unknown);
                 if (theResult != Result.Success)
                 {
                     m_Dialog.AddToLog("The teach camera settings could not loaded:" + theResult.ToString());
