@@ -237,8 +237,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             m_Form.ActionCalled += new EventHandler<TeachLSCToolSensorParameter.ActionEventArgs>(m_Form_ActionCalled);
 
             // fast stop has to be active for the movements
-            if (this.Pritalio.ApplicationMode != CPro.Enumerations.ApplicationMode.Desktop &&
-                this.Pritalio.Host != CPro.Enumerations.HostApplication.Desktop &&
+            if (this.Pritalio.ApplicationMode != CPro.Enumerations.ApplicationMode.Stand_alone &&
+                this.Pritalio.Host != CPro.Enumerations.HostApplication.CamManager &&
                 !this.Pritalio.Cover.IsFastStopActive)
             {
                 // Remembers that fast stop was switched on here, so only this method switches it
@@ -300,8 +300,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             fastStopSwitched = false;
 
             // fast stop has to be active for the movements
-            if (this.Pritalio.ApplicationMode != CPro.Enumerations.ApplicationMode.Desktop &&
-                this.Pritalio.Host != CPro.Enumerations.HostApplication.Desktop &&
+            if (this.Pritalio.ApplicationMode != CPro.Enumerations.ApplicationMode.Stand_alone &&
+                this.Pritalio.Host != CPro.Enumerations.HostApplication.CamManager &&
                 !this.Pritalio.Cover.IsFastStopActive)
             {
                 fastStopSwitched = true;

@@ -642,7 +642,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			}
 
 			// Store Data...
-			CAAFileReaderWriter.SaveDataToFile(aStressTestResults, CAAFileType.CAA_FILE_TYPE_CSVFILE_V1, "stresstest");
+			CAAFileReaderWriter.SaveDataToFile(aStressTestResults, CAAFileType.TBL, "stresstest");
 		}
 
 		/// <summary>
@@ -739,7 +739,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 		private void writeEndOfTeachingDebugData(ref String theMessageString, CAAManagerData theData)
 		{
 			// This runs only in DEBUG builds, so release builds write no file here.
-			CAAFileReaderWriter.SaveDataToFile(theData, CAAFileType.CAA_FILE_TYPE_CSVFILE_V1, "ToolHolderCheck.csv");
+			CAAFileReaderWriter.SaveDataToFile(theData, CAAFileType.TBL, "ToolHolderCheck.csv");
 
 			if (m_IsAborted)
 			{
@@ -1329,7 +1329,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 		private void Dialog_FormClosed(object sender, FormClosedEventArgs e)
 		{
 			// Closing without OK or a failure counts as aborted.
-			if (m_LastExecutionResult == ExecutionResult.NotUsed)
+			if (m_LastExecutionResult == ExecutionResult.Unknown)
 			{
 				m_LastExecutionResult = ExecutionResult.Aborted;
 			}
@@ -1661,7 +1661,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
 			if (m_Dialog == null || m_Dialog.IsDisposed)
 			{
-				m_Dialog = new TeachToolHolderPositionsDialog();
+				m_Dialog = new FormTeachToolHolderPositionsDialog();
 				m_Dialog.MoveToToolHolderCalled += Dialog_MoveToToolHolderCalled;
 				m_Dialog.StartCalled += Dialog_StartCalled;
 				m_Dialog.FormClosing += Dialog_FormClosing;

@@ -176,7 +176,7 @@ namespace GALDELIO.Pritalio.Machines.UI
             this.m_NumericDiameter.Size = new System.Drawing.Size(120, 23);
             this.m_NumericDiameter.StepValues = ((System.Collections.Generic.List<double>)(resources.GetObject("m_NumericDiameter.StepValues")));
             this.m_NumericDiameter.TabIndex = 8;
-            this.m_NumericDiameter.UserUnits = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.Metric, GALDELIO.Core.Utility.AngleUnits.Arc, GALDELIO.Core.Utility.TimeUnits.Seconds);
+            this.m_NumericDiameter.UserUnits = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.Millimeters, GALDELIO.Core.Utility.AngleUnits.Degrees, GALDELIO.Core.Utility.TimeUnits.Seconds);
             this.m_NumericDiameter.UserValue = 0D;
             this.m_NumericDiameter.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.New;
             // 
@@ -193,7 +193,7 @@ namespace GALDELIO.Pritalio.Machines.UI
             this.m_NumericY.Size = new System.Drawing.Size(120, 23);
             this.m_NumericY.StepValues = ((System.Collections.Generic.List<double>)(resources.GetObject("m_NumericY.StepValues")));
             this.m_NumericY.TabIndex = 7;
-            this.m_NumericY.UserUnits = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.Metric, GALDELIO.Core.Utility.AngleUnits.Arc, GALDELIO.Core.Utility.TimeUnits.Seconds);
+            this.m_NumericY.UserUnits = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.Millimeters, GALDELIO.Core.Utility.AngleUnits.Degrees, GALDELIO.Core.Utility.TimeUnits.Seconds);
             this.m_NumericY.UserValue = 0D;
             this.m_NumericY.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.New;
             // 
@@ -210,7 +210,7 @@ namespace GALDELIO.Pritalio.Machines.UI
             this.m_NumericX.Size = new System.Drawing.Size(120, 23);
             this.m_NumericX.StepValues = ((System.Collections.Generic.List<double>)(resources.GetObject("m_NumericX.StepValues")));
             this.m_NumericX.TabIndex = 6;
-            this.m_NumericX.UserUnits = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.Metric, GALDELIO.Core.Utility.AngleUnits.Arc, GALDELIO.Core.Utility.TimeUnits.Seconds);
+            this.m_NumericX.UserUnits = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.Millimeters, GALDELIO.Core.Utility.AngleUnits.Degrees, GALDELIO.Core.Utility.TimeUnits.Seconds);
             this.m_NumericX.UserValue = 0D;
             this.m_NumericX.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.New;
             // 
@@ -227,7 +227,7 @@ namespace GALDELIO.Pritalio.Machines.UI
             this.m_NumericDepth.Size = new System.Drawing.Size(120, 23);
             this.m_NumericDepth.StepValues = ((System.Collections.Generic.List<double>)(resources.GetObject("m_NumericDepth.StepValues")));
             this.m_NumericDepth.TabIndex = 5;
-            this.m_NumericDepth.UserUnits = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.Metric, GALDELIO.Core.Utility.AngleUnits.Arc, GALDELIO.Core.Utility.TimeUnits.Seconds);
+            this.m_NumericDepth.UserUnits = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.Millimeters, GALDELIO.Core.Utility.AngleUnits.Degrees, GALDELIO.Core.Utility.TimeUnits.Seconds);
             this.m_NumericDepth.UserValue = 0.01D;
             this.m_NumericDepth.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.New;
             // 
@@ -244,7 +244,7 @@ namespace GALDELIO.Pritalio.Machines.UI
             this.m_NumericRotation.Size = new System.Drawing.Size(120, 23);
             this.m_NumericRotation.StepValues = ((System.Collections.Generic.List<double>)(resources.GetObject("m_NumericRotation.StepValues")));
             this.m_NumericRotation.TabIndex = 11;
-            this.m_NumericRotation.UserUnits = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.Metric, GALDELIO.Core.Utility.AngleUnits.Arc, GALDELIO.Core.Utility.TimeUnits.Seconds);
+            this.m_NumericRotation.UserUnits = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.Millimeters, GALDELIO.Core.Utility.AngleUnits.Degrees, GALDELIO.Core.Utility.TimeUnits.Seconds);
             this.m_NumericRotation.UserValue = 30000D;
             this.m_NumericRotation.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.New;
             // 

@@ -285,7 +285,7 @@ namespace GALDELIO.Pritalio.Machines.UI
             this.buttonRefresh.SetVisible(isAdvancedMode);
             this.buttonRedoLastStep.SetVisible(isAdvancedMode);
             this.groupBoxmanualChecks.SetVisible(isAdvancedMode);
-            this.manualToolHolderCheck.SetVisible(isAdvancedMode);
+            ThreadSafeAccess.SetVisible(this.manualToolHolderCheck, isAdvancedMode);
             // The toggle is visible in both Simple and Advanced modes; only ForcedSimple hides it.
             this.buttonAdvanced.SetVisible(!(theMode == SetUpControllerMode.ForcedSimple));
         }

@@ -171,7 +171,7 @@ namespace GALDELIO.Pritalio.Machines.UI
             }
             else
             {
-                textBoxStatus.Text = Resources.MillingDepthAdjusterResources.ErrorStatus_UnknownToolAngle;
+                textBoxStatus.Text = MillingDepthAdjusterResources.ErrorStatus_UnknownToolAngle;
                 return;
             }
 
@@ -482,19 +482,19 @@ namespace GALDELIO.Pritalio.Machines.UI
                 out double result_mm);
             if (tempResult != Result.Success)
             {
-                UIHelper.ShowServiceInfo(this, Resources.ResourceErrorCommon.ErrorOccured + tempResult.ToString());
+                UIHelper.ShowServiceInfo(this, ResourceErrorCommon.ErrorOccured + tempResult.ToString());
                 return;
             }
             // Only a measurement flagged as correct is shown as a value. Otherwise an error is
             // reported.
             if (correctMeasured)
             {
-                UIHelper.ShowServiceInfo(this, string.Format(Resources.MillingDepthAdjusterResources.PerformMeasureQuadxMeasuredValue_mm, result_mm) );
+                UIHelper.ShowServiceInfo(this, string.Format(MillingDepthAdjusterResources.PerformMeasureQuadxMeasuredValue_mm, result_mm) );
                 return;
             }
             
             // tempResult is Success here, so its text is appended to the error message.
-            UIHelper.ShowServiceInfo(this, Resources.ResourceErrorCommon.ErrorOccured + tempResult.ToString());
+            UIHelper.ShowServiceInfo(this, ResourceErrorCommon.ErrorOccured + tempResult.ToString());
         }
         #endregion
         #region Resources
