@@ -112,7 +112,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
       // With dummy tool usage enabled, no physical pickup happens and only the tool parameters are
       // loaded.
-      if (!IoC.Resolve<IEnvironment>().GetValue<bool>(TeachingTestDummyToolUsageAdjuster_Scheme.DummyToolUsage.Id))
+      if (!m_Parameters.DummyToolUsage)
         {
         // A tool change is skipped when the holder is already loaded and its remaining life covers
         // the next distance.

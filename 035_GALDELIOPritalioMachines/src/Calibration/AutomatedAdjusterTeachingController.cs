@@ -297,7 +297,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 // thread, not the dialog's own thread.
                 m_Dialog.BeginInvoke(new Action(() => { m_Dialog.InCameraCall = true; }));
 
-                Result theReport = pickUpTool(m_Parameters.OffsetToolCassette, GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolShapeType.Endmill, 9999);
+                Result theReport = pickUpTool(m_Parameters.HolderWithEndMill, GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolShapeType.Endmill, 9999);
                 if (theReport != Result.Success)
                 {
                     return;

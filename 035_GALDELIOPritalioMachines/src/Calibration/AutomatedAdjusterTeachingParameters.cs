@@ -134,6 +134,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         public bool AskForConfirmations { get { return m_AskForConfirmations; } set { m_AskForConfirmations = value; } }
 
         [Category("(3) General")]
+        public bool DummyToolUsage { get; set; }
+
+        [Category("(3) General")]
         public double UsedCopperThickness_mm { get { return m_UsedCopperThickness_mm; } set { m_UsedCopperThickness_mm = value; } }
 
         [Category("(4) Start values")]
