@@ -20,6 +20,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
       public TeachH100ToolSensorPositionController(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio)
           : base(thePritalio)
       {
+          m_Pritalio = thePritalio;
       }
 
     private TeachH100ToolSensorPositionDialog m_Dialog;

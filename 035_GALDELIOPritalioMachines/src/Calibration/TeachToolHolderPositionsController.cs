@@ -164,7 +164,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 		/// <summary>
 		/// The parameters including the current state
 		/// </summary>
-		private TeachToolHolderPositionsParameter m_Parameters;
+		private TeachToolHolderPositionsParameter m_Parameters = new TeachToolHolderPositionsParameter();
 
 		/// <summary>
 		/// flag indicating whether currently a manual or automatic teaching process is running
