@@ -104,6 +104,32 @@ namespace GALDELIO.Pritalio.Machines.UI
       ThreadSafeAccess.SetVisible(propertyGridParameters, isAdvanced);
     }
 
+    /// <summary>
+    /// Set while a step drives the camera from this dialog; meanwhile the step buttons (all but
+    /// Abort) are off.
+    /// </summary>
+    internal bool InCameraCall
+    {
+      get => m_InCameraCall;
+      set { m_InCameraCall = value; SetControlsEnabled(!value); }
+    }
+
+    private bool m_InCameraCall;
+
+    /// <summary>
+    /// The step buttons can be switched on again while the dialog is open.
+    /// </summary>
+    internal bool CanEnableControls => !IsDisposed;
+
+    internal void SetControlsEnabled(bool isEnabled)
+    {
+      foreach (var aButton in m_Buttons.Keys)
+      {
+        if (aButton != buttonAbort)
+          this.InvokeIfRequired(() => aButton.Enabled = isEnabled);
+      }
+    }
+
     protected override void Dispose(bool disposing)
     {
       if (disposing && (components != null))
