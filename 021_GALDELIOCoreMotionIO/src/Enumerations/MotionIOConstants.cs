@@ -24,9 +24,7 @@ namespace GALDELIO.Core.MotionIO.Enumerations
       ACS_GANTRY_ML      = 8,
       SMCU4              = 9,
       SMCU2_DAC          = 10,
-      ACS_GANTRY_SM      = 11,
-      Hermes,
-      NoDevice
+      ACS_GANTRY_SM      = 11
     }
 
     public enum VersionType

@@ -78,13 +78,5 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
 
         public abstract Settings_LifeTimeData BaseLifeTime { get; }
         public abstract Result SaveSettings();
-
-        /// <summary>
-        /// The home position of the mounted table (m1: read by the reference hole drilling and the calibration).
-        /// </summary>
-        public GALDELIO.Core.Utility.Point3D HomePosition_mm
-        {
-            get { return IsVacuumTableMounted ? m_Dimensions.HomePosition_WithVacuumTable_mm : m_Dimensions.HomePosition_NoVacuumTable_mm; }
-        }
     }
 }

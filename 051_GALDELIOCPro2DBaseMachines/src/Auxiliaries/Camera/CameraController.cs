@@ -79,23 +79,5 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
         {
             return Result.OK;
         }
-
-        /// <summary>
-        /// The camera dialog the machine makes for this camera (m1: its initCameraDialog sets it);
-        /// it is the camera's view.
-        /// </summary>
-        public System.Windows.Forms.Control CameraDialog
-        {
-            get { return m_CameraView as System.Windows.Forms.Control; }
-            set { m_CameraView = value as ICameraView; }
-        }
-
-        /// <summary>
-        /// Runs the action chosen in the camera dialog through the camera's operation controller.
-        /// </summary>
-        public void CameraDialog_CallActionClicked(object theSender, CameraOperationEventArgs theEventArgs)
-        {
-            CameraOperationController.ExecuteOperation(theEventArgs.WantedOperation);
-        }
     }
 }
