@@ -42,6 +42,11 @@ namespace GALDELIO.Core.CAAManager
             AddTransformation(new RotationAroundCenterAlgorithm(theAngle_rad, theOffsetX_mm, theOffsetY_mm));
         }
 
+        public void AddScalingFromCenter(double theScalingFactor, double theCenterX_mm, double theCenterY_mm)
+        {
+            AddTransformation(new ScalingFromCenterAlgorithm(theScalingFactor, theCenterX_mm, theCenterY_mm));
+        }
+
         /// <summary>Transforms all points; false as soon as a transformation fails.</summary>
         public bool Transform(ICAAData theData)
         {

@@ -134,4 +134,29 @@ namespace GALDELIO.Core.CAAManager
             theY_mm = myCenterY_mm + dx * aSin + dy * aCos;
         }
     }
+
+    /// <summary>Scales the points (original and new coordinates) from a center.</summary>
+    [ComVisible(false)]
+    public class ScalingFromCenterAlgorithm : VectorTransformation
+    {
+        private readonly double myFactor;
+        private readonly double myCenterX_mm;
+        private readonly double myCenterY_mm;
+
+        public ScalingFromCenterAlgorithm(double theScalingFactor, double theCenterX_mm, double theCenterY_mm)
+        {
+            myFactor = theScalingFactor;
+            myCenterX_mm = theCenterX_mm;
+            myCenterY_mm = theCenterY_mm;
+        }
+
+        protected override void apply(ref double theX_mm, ref double theY_mm, ref double theXNew_mm, ref double theYNew_mm, bool isRevert)
+        {
+            double aFactor = isRevert ? 1.0 / myFactor : myFactor;
+            theX_mm = myCenterX_mm + aFactor * (theX_mm - myCenterX_mm);
+            theY_mm = myCenterY_mm + aFactor * (theY_mm - myCenterY_mm);
+            theXNew_mm = myCenterX_mm + aFactor * (theXNew_mm - myCenterX_mm);
+            theYNew_mm = myCenterY_mm + aFactor * (theYNew_mm - myCenterY_mm);
+        }
+    }
 }

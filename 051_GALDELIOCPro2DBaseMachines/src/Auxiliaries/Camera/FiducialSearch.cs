@@ -25,6 +25,7 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
         public FiducialSearchConfiguration FiducialSearchConfig
         {
             get { return m_FiducialSearchConfig; }
+            set { m_FiducialSearchConfig = value; }
         }
 
         /// <summary>

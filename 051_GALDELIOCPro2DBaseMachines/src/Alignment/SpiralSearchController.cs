@@ -2,10 +2,12 @@ using System;
 using System.Windows.Forms;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Utility;
-using GALDELIO.Machines.Pritalio.Machine;
-using GALDELIO.Machines.Pritalio.UI;
+using GALDELIO.Core.Utility.Maths;
+using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
+using GALDELIO.CPro2DBase.Machines.Controller;
+using GALDELIO.CPro2DBase.Machines.Enumerations;
 
-namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
+namespace GALDELIO.CPro2DBase.Machines.Alignment
 {
     public class SpiralSearchController
     {
@@ -13,10 +15,10 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 
         #region Private variables
 
-        private PritalioController m_Pritalio;
-        private SpiralSearchParameters m_Parameters;
+        protected Machine2D m_Machine;
+        protected SpiralSearchParameters m_Parameters;
 
-        private bool m_HasOperationBeenAborted;
+        protected bool m_HasOperationBeenAborted;
         private bool m_IsOperationRunning;
         private bool m_IsFiducialFoundAndCentered;
         private bool m_RepeatOperation;
@@ -26,7 +28,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 
         private SpiralSearchDialog m_Dialog;
 
-        private UnitSystemInfo m_SystemInfo;
+        protected UnitSystemInfo m_SystemInfo;
 
         private EventHandler<ManualCenteringNeededEventArgs> evManualCenteringNeeded;
 
@@ -34,10 +36,10 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 
         #region Public properties
 
-        public PritalioController Pritalio
+        public Machine2D Machine
         {
-            get { return m_Pritalio; }
-            set { m_Pritalio = value; }
+            get { return m_Machine; }
+            set { m_Machine = value; }
         }
 
         public SpiralSearchParameters Parameters
@@ -90,17 +92,17 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
         {
             get
             {
-                if (m_Pritalio == null)
+                if (m_Machine == null)
                 {
                     return null;
                 }
 
-                if (m_Pritalio.Camera != null)
+                if (m_Machine.Camera != null)
                 {
-                    return m_Pritalio.Camera.SubDialogOwnerWindow;
+                    return m_Machine.Camera.SubDialogOwnerControl;
                 }
 
-                return m_Pritalio.ApplicationMainForm;
+                return m_Machine.MainApplicationForm;
             }
         }
 
@@ -108,7 +110,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 
         #region Public methods
 
-        public SpiralSearchController(PritalioController thePritalio, SpiralSearchParameters theParameters)
+        public SpiralSearchController(Machine2D theMachine, SpiralSearchParameters theParameters)
         {
             m_Parameters = theParameters;
 
@@ -119,7 +121,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
             m_MeasuredDistance_mm = new Point2D(-1, -1);
             m_FoundPosition_mm = new Point2D(-1, -1);
 
-            m_Pritalio = thePritalio;
+            m_Machine = theMachine;
             m_Dialog = null;
             m_RepeatOperation = false;
 
@@ -135,19 +137,19 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 
             if (m_IsOperationRunning)
             {
-                return Result.ErrAlreadyExecuted;
+                return Result.Busy;
             }
 
-            if (! m_Pritalio.Camera.FiducialSearchAvailable)
+            if (! m_Machine.Camera.SearchController.FiducialSearchAvailable)
             {
-                return Result.ErrWrongApplicationState;
+                return Result.NotAvailable;
             }
 
             m_IsOperationRunning = false;
             m_HasOperationBeenAborted = false;
 
             bool aIsStartPointInWorkingArea = true;
-            ProcessingMode aProcessingMode = m_Pritalio.ProcessingMode;
+            ProcessingMode aProcessingMode = m_Machine.ProcessingMode;
             bool aIsFastStopSwitchedOff = false;
 
             try
@@ -162,7 +164,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 
                 // Motion runs synchronously during the search so each snapshot is taken after the
                 // move has finished. The previous mode is restored in the finally block.
-                m_Pritalio.ProcessingMode = ProcessingMode.SYNCHRONOUS;
+                m_Machine.ProcessingMode = ProcessingMode.SYNCHRONOUS;
 
                 Point2D aFiducialSearchStartPoint;
                 Point2D aStepSize;
@@ -182,9 +184,9 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
                     Result aTakeSnapshotAndFindBestFiducialResult;
 
                     // The virtual machine has no camera image.
-                    if (!(m_Pritalio is S62PritalioVirtual))
+                    if (!m_Machine.IsVirtual)
                     {
-                        aTakeSnapshotAndFindBestFiducialResult = m_Pritalio.Camera.FindBestFiducial(out isFiducialFound, out aFiducialSearchResult);
+                        aTakeSnapshotAndFindBestFiducialResult = m_Machine.Camera.SearchController.FindBestFiducial(out isFiducialFound, out aFiducialSearchResult);
                     }
                     else
                     {
@@ -202,7 +204,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
                     // Check if fiducial has been found, and if it has to be centered.
                     if (isFiducialFound)
                     {
-                        Point2D aCurrentPosition = m_Pritalio.Movement.GetExpectedPosition();
+                        Point2D aCurrentPosition = m_Machine.Movement.GetExpectedPosition();
                         Point2D aDistance_mm = new Point2D(aFiducialSearchResult.PosX, aFiducialSearchResult.PosY);
 
                         // Fiducial found!
@@ -214,7 +216,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 
                             Point2D aFoundPosition = aCurrentPosition + aDistance_mm;
 
-                            m_Pritalio.Camera.SetStatusMessage("MSG_FOUND_FIDUCIAL_{0}_X_{1}_Y_{2}_XF_{3}_YF_{4}_",
+                            m_Machine.Camera.SetStatusMessage("MSG_FOUND_FIDUCIAL_{0}_X_{1}_Y_{2}_XF_{3}_YF_{4}_",
                                                                UnitSystem.GetUnitNotation(UnitSystem.UserUnits.LengthUnit),
                                                                UnitSystem.ConvertToUserValue(aFiducialSearchStartPoint.X, MeasureType.Length, m_SystemInfo),
                                                                UnitSystem.ConvertToUserValue(aFiducialSearchStartPoint.Y, MeasureType.Length, m_SystemInfo),
@@ -270,7 +272,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
                                 // The sum of the current position and the measured offset is in
                                 // camera coordinates; it is converted here to the machine position
                                 // of the mark.
-                                m_FoundPosition_mm = m_Pritalio.Camera.CameraToMachineCoordinate(aCurrentPosition + aDistance_mm);
+                                m_FoundPosition_mm = m_Machine.Camera.CameraToMachineCoordinate(aCurrentPosition + aDistance_mm);
                                 return Result.Ok;
                             }
 
@@ -302,7 +304,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
                                 {
                                     m_IsFiducialFoundAndCentered = true;
                                     m_MeasuredDistance_mm = aDistance_mm;
-                                    m_FoundPosition_mm = m_Pritalio.Camera.CameraToMachineCoordinate(aCurrentPosition + aDistance_mm);
+                                    m_FoundPosition_mm = m_Machine.Camera.CameraToMachineCoordinate(aCurrentPosition + aDistance_mm);
                                     return Result.Ok;
                                 }
                             }
@@ -317,8 +319,8 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
                     if (m_HasOperationBeenAborted)
                     {
                         // Send message.
-                        m_Pritalio.Camera.SetStatusMessage("MSG_SPIRAL_SEARCH_ABORTED");
-                        return Result.ErrAborted;
+                        m_Machine.Camera.SetStatusMessage("MSG_SPIRAL_SEARCH_ABORTED");
+                        return Result.OperationAborted;
                     }
 
                     // Continue Operation.
@@ -342,17 +344,17 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
             }
             finally
             {
-                m_Pritalio.ProcessingMode = aProcessingMode;
+                m_Machine.ProcessingMode = aProcessingMode;
                 m_IsOperationRunning = false;
 
                 if (aIsFastStopSwitchedOff)
                 {
-                    m_Pritalio.Cover.SwitchFastStop(false);
+                    m_Machine.Cover.SwitchFastStop(false);
                 }
             }
         }
 
-        private Result centerFiducial(Point2D aFiducialSearchStartPoint, Point2D aCurrentPosition, Point2D aDistance_mm)
+        protected virtual Result centerFiducial(Point2D aFiducialSearchStartPoint, Point2D aCurrentPosition, Point2D aDistance_mm)
         {
             Point2D aFoundPosition = aCurrentPosition + aDistance_mm;
 
@@ -364,7 +366,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
                 messageTemplate = "Found fiducial, but centering is needed. Expected position: {0}, Position found: {1}";
             }
 
-            m_Pritalio.Camera.SetStatusMessage("MSG_FOUND_FIDUCIAL_CENTERING_{0}_X_{1}_Y_{2}_XF_{3}_YF_{4}_",
+            m_Machine.Camera.SetStatusMessage("MSG_FOUND_FIDUCIAL_CENTERING_{0}_X_{1}_Y_{2}_XF_{3}_YF_{4}_",
                                                UnitSystem.GetUnitNotation(UnitSystem.UserUnits.LengthUnit),
                                                UnitSystem.ConvertToUserValue(aFiducialSearchStartPoint.X, MeasureType.Length, m_SystemInfo),
                                                UnitSystem.ConvertToUserValue(aFiducialSearchStartPoint.Y, MeasureType.Length, m_SystemInfo),
@@ -374,16 +376,16 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
             // Fiducial not centered. Should operation be stopped?
             if (m_HasOperationBeenAborted)
             {
-                return Result.ErrAborted;
+                return Result.OperationAborted;
             }
 
             // A mark whose computed position lies outside the soft frame cannot be reached, so the
             // search ends with ErrOutOfRange instead of moving.
-            if (!m_Pritalio.PritalioSettings.SoftFrame_mm.IsInside(aFoundPosition))
+            if (!m_Machine.Settings2D.Dimensions.SoftFrame_mm.IsInside(aFoundPosition))
             {
                 // Show warning.
-                m_Pritalio.EventsAndMessages.ShowError(m_Pritalio.InvokableForm, TranslationController.tr("MSG_FID_OUT_OF_RANGE", this));
-                return Result.ErrOutOfRange;
+                m_Machine.BaseCommunicationController.ShowError(m_Machine.MainApplicationForm, TranslationController.tr("MSG_FID_OUT_OF_RANGE", this));
+                return Result.MOVEMENT_OUT_OF_SOFT_FRAME;
             }
 
             // The camera first goes to a point offset by DistanceMovingOutWhenCentering and then
@@ -392,9 +394,9 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
             Point2D aMoveToCenterStartPoint = aFoundPosition + m_Parameters.DistanceMovingOutWhenCentering;
 
             // Move in order to center the fiducial if possible
-            if (m_Pritalio.PritalioSettings.SoftFrame_mm.IsInside(aMoveToCenterStartPoint))
+            if (m_Machine.Settings2D.Dimensions.SoftFrame_mm.IsInside(aMoveToCenterStartPoint))
             {
-                Result moveToResult = m_Pritalio.Movement.MoveAbs(aMoveToCenterStartPoint);
+                Result moveToResult = m_Machine.Movement.MoveAbs(aMoveToCenterStartPoint);
 
                 if (moveToResult != Result.Ok)
                 {
@@ -405,10 +407,10 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
             // Fiducial not centered. Should operation be stopped?
             if (m_HasOperationBeenAborted)
             {
-                return Result.ErrAborted;
+                return Result.OperationAborted;
             }
 
-            Result aMoveToResult = m_Pritalio.Movement.MoveAbs(aFoundPosition);
+            Result aMoveToResult = m_Machine.Movement.MoveAbs(aFoundPosition);
 
             if (aMoveToResult != Result.Ok)
             {
@@ -418,38 +420,37 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
             return Result.Ok;
         }
 
-        private Result initValues(ref FiducialSearchConfiguration theSearchConfiguration,
+        protected virtual Result initValues(ref FiducialSearchConfiguration theSearchConfiguration,
                                   ref bool aIsStartPointInWorkingArea,
                                   out Point2D aFiducialSearchStartPoint,
                                   out Point2D aStepSize,
                                   out Point2D theImageSize_mm)
         {
             // Save expected position...
-            aFiducialSearchStartPoint = m_Pritalio.Movement.GetExpectedPosition();
+            aFiducialSearchStartPoint = m_Machine.Movement.GetExpectedPosition();
             // A start position with a non-positive coordinate is treated as outside the machine
             // area.
             if (!aFiducialSearchStartPoint.AreAllValuesPositive(true))
             {
                 aStepSize = new Point2D(-1.0, -1.0);
                 theImageSize_mm = new Point2D(-1.0, -1.0);
-                return Result.ErrOutOfMachineArea;
+                return Result.False;
             }
-            Rect2D aWorkingArea;
-            m_Pritalio.Head.GetWorkingArea(HeadTypes.Camera, out aWorkingArea);
+            Rect2D aWorkingArea = m_Machine.Settings2D.WorkingArea_mm;
             aIsStartPointInWorkingArea = aWorkingArea.IsInside(aFiducialSearchStartPoint);
 
             // Apply fiducial search parameter (position settings).
             if (theSearchConfiguration != null)
             {
-                m_Pritalio.Camera.FiducialSearchConfig = theSearchConfiguration;
-                m_Pritalio.Camera.SetFiducialValues();
+                m_Machine.Camera.SearchController.FiducialSearchConfig = theSearchConfiguration;
+                m_Machine.Camera.SearchController.SetFiducialValues();
             }
             else
             {
-                theSearchConfiguration = m_Pritalio.Camera.FiducialSearchConfig;
+                theSearchConfiguration = m_Machine.Camera.SearchController.FiducialSearchConfig;
             }
 
-            m_Pritalio.Camera.LoadCameraParameters(CameraParameterSetTypes.FiducialSearch);
+            m_Machine.Camera.LoadCameraParameters(CameraParameterSetTypes.FiducialSearch);
 
             aStepSize = calculateStepSize(theSearchConfiguration, out theImageSize_mm);
 
@@ -492,14 +493,14 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
                 // Fiducial not found. Should operation be stopped?
                 if (m_HasOperationBeenAborted)
                 {
-                    return Result.ErrAborted;
+                    return Result.OperationAborted;
                 }
 
                 Point2D aFoundNextPosition = aFiducialSearchStartPoint + new Point2D(aNumberOfMovesX * aStepSize.X, aNumberOfMovesY * aStepSize.Y);
 
                 // Check, in which working area the camera is allowed to move.
-                Rect2D aWorkingArea;
-                Result aGetWorkingAreaResult = m_Pritalio.Head.GetWorkingArea(HeadTypes.Camera, out aWorkingArea);
+                Rect2D aWorkingArea = m_Machine.Settings2D.WorkingArea_mm;
+                Result aGetWorkingAreaResult = aWorkingArea != null ? Result.Ok : Result.NotAvailable;
 
                 // Check, if search area is reached.
                 if (Math.Abs(aFoundNextPosition.X - aFiducialSearchStartPoint.X) >= 0.5 * (m_Parameters.AreaLength_mm + theImageSize_mm.X) ||
@@ -509,7 +510,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 
                     if (m_Parameters.ManualCenteringIfNotFound)
                     {
-                        m_Pritalio.Movement.MoveAbs(aFiducialSearchStartPoint);
+                        m_Machine.Movement.MoveAbs(aFiducialSearchStartPoint);
 
                         // Ask for manual centering.
                         Action<Point2D, double> manualCenteringDelegate = new Action<Point2D, double>(manualCentering);
@@ -531,11 +532,11 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
                         }
                     }
 
-                    return Result.ErrNotFound;
+                    return Result.FiducialNotFound;
                 }
 
                 // Search for next position.
-                if (!m_Pritalio.PritalioSettings.SoftFrame_mm.IsInside(aFoundNextPosition) ||
+                if (!m_Machine.Settings2D.Dimensions.SoftFrame_mm.IsInside(aFoundNextPosition) ||
                     aGetWorkingAreaResult == Result.Ok && aIsStartPointInWorkingArea != aWorkingArea.IsInside(aFoundNextPosition))
                 {
                     // Out of SoftFrame_mm. Check next position.
@@ -545,13 +546,13 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
                 {
                     // Position for next move found.
                     // You have to be under fast stop to move in service mode.
-                    if (m_Pritalio.ApplicationMode != ApplicationMode.SERVICE && !m_Pritalio.Cover.IsFastStopActive)
+                    if (m_Machine.ApplicationMode != ApplicationMode.SERVICE && !m_Machine.Cover.IsFastStopActive)
                     {
                         isSwitchOffFastStop = true;
-                        m_Pritalio.Cover.SwitchFastStop(true);
+                        m_Machine.Cover.SwitchFastStop(true);
                     }
 
-                    Result aMoveResult = m_Pritalio.Movement.MoveAbs(aFoundNextPosition);
+                    Result aMoveResult = m_Machine.Movement.MoveAbs(aFoundNextPosition);
                     aPositionFoundForNextMove = true;
 
                     double aFoundFiducialX = aFiducialSearchStartPoint.X;
@@ -560,7 +561,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
                     double aCurrentY = aFoundNextPosition.Y;
                     string aUnitNotation = "mm";
 
-                    if (m_Pritalio.Host == HostApplication.CircuitPro)
+                    if (m_Machine.Host == HostApplication.CircuitPro)
                     {
                         UnitSystemInfo aUnitSystemInfo = new UnitSystemInfo();
                         aUnitSystemInfo.LengthUnit = LengthUnits.Millimeter;
@@ -572,7 +573,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
                         aUnitNotation = UnitSystem.GetUnitNotation(UnitSystem.UserUnits.LengthUnit);
                     }
 
-                    m_Pritalio.Camera.SetStatusMessage("MSG_SPIRAL_SEARCH_X_{0}_Y_{1}_XC_{2}_YC_{3}_UNIT_{4}_",
+                    m_Machine.Camera.SetStatusMessage("MSG_SPIRAL_SEARCH_X_{0}_Y_{1}_XC_{2}_YC_{3}_UNIT_{4}_",
                                                        aFoundFiducialX,
                                                        aFoundFiducialY,
                                                        aCurrentX,
@@ -607,8 +608,8 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 
             ManualCenteringNeededEventArgs aDialogControllerArgs = new ManualCenteringNeededEventArgs(ref aParameterContainer);
 
-            m_Pritalio.Camera.ClearOverlay();
-            m_Pritalio.Camera.ShowCircleOverlay(1, theFiducialDiameter_mm);
+            m_Machine.Camera.ClearOverlay();
+            m_Machine.Camera.ShowCircleOverlay(1, theFiducialDiameter_mm);
 
             // Notify registered handlers.
             if (evManualCenteringNeeded != null)
@@ -619,8 +620,8 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
             // No handler answered: use the default implementation.
             if (evManualCenteringNeeded == null || aDialogControllerArgs.Parameters.ReturnedDialogResult == DialogResult.None)
             {
-                Func<DialogResult> functionPointer = () => m_Pritalio.EventsAndMessages.ShowNonModal(
-                                                                               m_Pritalio.InvokableForm,
+                Func<DialogResult> functionPointer = () => m_Machine.BaseCommunicationController.ShowNonModal(
+                                                                               m_Machine.MainApplicationForm,
                                                                                MessageWindowOwner,
                                                                                TranslationController.tr("MSG_MANUAL_CENTERING", this),
                                                                                TranslationController.tr("FRM_MANUAL_CENTERING", this),
@@ -646,23 +647,23 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
                 // distance is zero and the found position is the current position.
                 case DialogResult.OK:
                     IsFiducialFoundAndCentered = true;
-                    m_FoundPosition_mm = m_Pritalio.Camera.CameraToMachineCoordinate(m_Pritalio.Movement.GetExpectedPosition());
+                    m_FoundPosition_mm = m_Machine.Camera.CameraToMachineCoordinate(m_Machine.Movement.GetExpectedPosition());
                     m_MeasuredDistance_mm = new Point2D(0.0, 0.0);
-                    m_Pritalio.Camera.SetStatusMessage("MSG_SPIRAL_SEARCH_CENTERED_MANUALLY");
+                    m_Machine.Camera.SetStatusMessage("MSG_SPIRAL_SEARCH_CENTERED_MANUALLY");
                     break;
 
                 // Retry only sets RepeatOperation, which Run clears on its next start, so a caller
                 // has to read it before calling Run again.
                 case DialogResult.Retry:
                     //Restart:
-                    m_Pritalio.Camera.SetStatusMessage("MSG_SPIRAL_SEARCH_RESTART");
+                    m_Machine.Camera.SetStatusMessage("MSG_SPIRAL_SEARCH_RESTART");
                     m_RepeatOperation = true;
                     IsFiducialFoundAndCentered = false;
                     break;
 
                 default:
                     //Dismiss:
-                    m_Pritalio.Camera.SetStatusMessage("MSG_SPIRAL_SEARCH_FID_NOT_FOUND");
+                    m_Machine.Camera.SetStatusMessage("MSG_SPIRAL_SEARCH_FID_NOT_FOUND");
                     m_RepeatOperation = false;
                     IsFiducialFoundAndCentered = false;
                     break;
@@ -680,7 +681,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
             {
                 message = TranslationController.tr("MSG_ASK_ACCEPTANCE_MAX_RETRIES", this);
             }
-            if (m_Pritalio.EventsAndMessages.ShowMessage(m_Pritalio.InvokableForm,
+            if (m_Machine.BaseCommunicationController.ShowMessage(m_Machine.MainApplicationForm,
                                                          MessageWindowOwner,
                                                          message,
                                                          TranslationController.tr("FRM_ASK_ACCEPTANCE", this),
@@ -694,17 +695,17 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
             return false;
         }
 
-        private Point2D calculateStepSize(FiducialSearchConfiguration theSearchConfiguration, out Point2D theImageSize_mm)
+        protected Point2D calculateStepSize(FiducialSearchConfiguration theSearchConfiguration, out Point2D theImageSize_mm)
         {
             // The camera's region of interest is used when it can be read and is positive;
             // otherwise the full camera image size is used.
-            Result getROISizeResult = m_Pritalio.Camera.GetROISize(out theImageSize_mm);
+            Result getROISizeResult = m_Machine.Camera.GetROISize(out theImageSize_mm);
 
             if (getROISizeResult != Result.Ok || !theImageSize_mm.AreAllValuesPositive(false))
             {
                 double aImageSizeX_mm = 0.0;
                 double aImageSizeY_mm = 0.0;
-                m_Pritalio.Camera.ImageSettings.GetCameraImageSize(ref aImageSizeX_mm, ref aImageSizeY_mm);
+                m_Machine.Camera.ImageSettings.GetCameraImageSize(ref aImageSizeX_mm, ref aImageSizeY_mm);
                 theImageSize_mm = new Point2D(aImageSizeX_mm, aImageSizeY_mm);
             }
 
@@ -758,7 +759,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
         {
             if (theDialogOwner != null && theDialogOwner.InvokeRequired)
             {
-                UIHelper.Delegate_ShowModelessForm showModelessFormDelegate = new UIHelper.Delegate_ShowModelessForm(Show);
+                Action<Form> showModelessFormDelegate = new Action<Form>(Show);
                 theDialogOwner.Invoke(showModelessFormDelegate, new object[] { theDialogOwner });
                 return;
             }
@@ -781,7 +782,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
         {
             if (theDialogOwner != null && theDialogOwner.InvokeRequired)
             {
-                UIHelper.Delegate_ShowModelessForm showModelessFormDelegate = new UIHelper.Delegate_ShowModelessForm(initDialog);
+                Action<Form> showModelessFormDelegate = new Action<Form>(initDialog);
                 theDialogOwner.Invoke(showModelessFormDelegate, new object[] { theDialogOwner });
                 return;
             }
@@ -807,8 +808,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
         /// </summary>
         private void Dialog_StartCalled(object sender, EventArgs e)
         {
-            UIHelper.ParameterlessResultFunctionDelegate aFunction =
-                new UIHelper.ParameterlessResultFunctionDelegate(executeRunAndShowResult);
+            Func<Result> aFunction = executeRunAndShowResult;
             aFunction.BeginInvoke(null, null);
         }
 
@@ -821,13 +821,13 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
             try
             {
                 Result result = Run(null);
-                UIHelper.ShowServiceMessageBox(m_Dialog, m_Dialog, string.Format("Spiral Search: {0} Found: {1}, Aborted: {2}, Found Position: {3}, Distance {4}", Environment.NewLine, IsFiducialFoundAndCentered, HasOperationBeenAborted, FoundPosition_mm, MeasuredDistance_mm), "Result", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                m_Machine.BaseCommunicationController.ShowMessage(m_Dialog, m_Dialog, string.Format("Spiral Search: {0} Found: {1}, Aborted: {2}, Found Position: {3}, Distance {4}", Environment.NewLine, IsFiducialFoundAndCentered, HasOperationBeenAborted, FoundPosition_mm, MeasuredDistance_mm), "Result", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                 return result;
             }
             catch (Exception)
             {
-                return Result.ErrGeneral;
+                return Result.ErrorGeneral;
             }
         }
 

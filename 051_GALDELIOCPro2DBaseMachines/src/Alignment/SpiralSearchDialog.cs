@@ -4,12 +4,11 @@ using System.Drawing;
 using System.Linq.Expressions;
 using System.Windows.Forms;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
-using GALDELIO.Core.UI.Common.CoreResources.Controllers;
 using GALDELIO.Core.Utility.UI;
 using GALDELIO.Core.Utility;
-using GALDELIO.Machines.Pritalio.Auxiliaries.Camera;
 
-namespace GALDELIO.Machines.Pritalio.UI
+
+namespace GALDELIO.CPro2DBase.Machines.Alignment
 {
   /// <summary>
   /// Dialog to view and set Spiral Search parameter.

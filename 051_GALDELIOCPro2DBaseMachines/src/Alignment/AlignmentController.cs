@@ -3,31 +3,30 @@
 using System;
 using System.Collections.Generic;
 
-using GALDELIO.CAAManager;
-using GALDELIO.CAAManager.AlignmentCreation;
-using GALDELIO.CAAManager.Algorithms.DelaunayTriangulation;
-using GALDELIO.CAAManager.Algorithms.ZeroStretch;
+using GALDELIO.Core.CAAManager;
+using GALDELIO.Core.CAAManager.AlignmentCreation;
+using GALDELIO.Core.CAAManager.Algorithms.DelaunayTriangulation;
+using GALDELIO.Core.CAAManager.Algorithms.ZeroStretch;
 
 using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.Utility;
-
-using GALDELIO.Machines.Pritalio.Common;
-using GALDELIO.Machines.Pritalio.Machine;
+using GALDELIO.Core.Utility.Maths;
+using GALDELIO.CPro2DBase.Machines.Controller;
 
 #endregion
 
-namespace GALDELIO.Machines.Pritalio.Alignment
+namespace GALDELIO.CPro2DBase.Machines.Alignment
 {
   public abstract class AlignmentController
   {
     #region Construction
 
     //================================================================================
-    protected AlignmentController( PritalioController thePritalio )
+    protected AlignmentController( Machine2D theMachine )
     {
-      m_Pritalio = thePritalio;
+      m_Machine = theMachine;
     }
 
     #endregion
@@ -61,12 +60,12 @@ namespace GALDELIO.Machines.Pritalio.Alignment
       // Shift, turn and scale accepts any count from one upward. createTransformationBuilder picks
       // the model from the number of points found.
       if (theFiducials == null || theFiducials.Count < 1)
-        return Result.invalidParameter;
+        return Result.InvalidParameter;
 
       CAAData aResultsCalcData;
       // A virtual machine with a camera gets made-up results instead of a search. DeltaX counts up
       // per mark (1, 2, 3...) and DeltaY is always 1.
-      if ((m_Pritalio is S62PritalioVirtual) && (m_Pritalio.PritalioSettings.Camera.HasCamera != State.TripleState.No))
+      if (m_Machine.IsVirtual && (m_Machine.Settings2D.Camera.HasCamera != GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.No))
       {
         aResultsCalcData = new CAAData();
         double aId = 1;
@@ -84,7 +83,7 @@ namespace GALDELIO.Machines.Pritalio.Alignment
       else
       {
         Result aSearchResult = executeSearch( theFiducials, out aResultsCalcData );
-        if (aSearchResult != Result.success)
+        if (aSearchResult != Result.Success)
           return aSearchResult;
       }
 
@@ -98,10 +97,10 @@ namespace GALDELIO.Machines.Pritalio.Alignment
       // The four-mark fit needs exactly four marks. Any other count is rejected before a search
       // starts.
       if (theFiducials == null || theFiducials.Count != 4)
-        return Result.invalidParameter;
+        return Result.InvalidParameter;
 
       CAAData aResultsCalcData;
-      if ((m_Pritalio is S62PritalioVirtual) && (m_Pritalio.PritalioSettings.Camera.HasCamera != State.TripleState.No))
+      if (m_Machine.IsVirtual && (m_Machine.Settings2D.Camera.HasCamera != GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.No))
       {
         aResultsCalcData = new CAAData();
         double aId = 1;
@@ -138,15 +137,15 @@ namespace GALDELIO.Machines.Pritalio.Alignment
       else
       {
         Result aSearchResult = executeSearch( theFiducials, out aResultsCalcData );
-        if (aSearchResult != Result.success)
+        if (aSearchResult != Result.Success)
           return aSearchResult;
       }
 
       // Both a false return and a null builder count as failure.
       if (!calculateAlignment( aResultsCalcData, out theTransformation ) || theTransformation == null)
-        return Result.alignmentOrTriangulationFailed;
+        return Result.CoordinateCorrectionFailed;
 
-      return Result.success;
+      return Result.Success;
     }
 
     //================================================================================
@@ -155,7 +154,7 @@ namespace GALDELIO.Machines.Pritalio.Alignment
       theTransformation = null;
       // A triangulated mesh needs at least three marks.
       if (theFiducials == null || theFiducials.Count < 3)
-        return Result.invalidParameter;
+        return Result.InvalidParameter;
 
       // This changes the caller's list. When the marks are nearly in one line, one extra fiducial
       // is appended, so executeSearch also looks for it and the mesh has a point off that line.
@@ -163,20 +162,20 @@ namespace GALDELIO.Machines.Pritalio.Alignment
 
       CAAData aResultData;
       Result aRes = executeSearch( theFiducials, out aResultData );
-      if (aRes != Result.success)
+      if (aRes != Result.Success)
         return aRes;
 
       // A successful search can still leave the data null. That case is reported as a failed
       // triangulation.
       if (aResultData == null)
-        return Result.alignmentOrTriangulationFailed;
+        return Result.CoordinateCorrectionFailed;
 
       DelaunayAlgorithm aDelaunay = new DelaunayAlgorithm();
       aDelaunay.InputDataEnumerable = aResultData.DataPoints;
       theTransformation = new CAATransformationBuilder();
       theTransformation.AddTransformation( aDelaunay );
 
-      return Result.success;
+      return Result.Success;
     }
 
     //================================================================================
@@ -228,7 +227,7 @@ namespace GALDELIO.Machines.Pritalio.Alignment
       }
 
       double aA, aB;
-      if (!PritalioUtility.GetBestFitLine( aLocations, out aA, out aB ))
+      if (!MathEx.GetBestFitLine( aLocations, out aA, out aB ))
         return;
 
       // Hesse normal form of the fitted line y = A*x + B, written as B'*x + C'*y + D' = 0. The
@@ -278,11 +277,11 @@ namespace GALDELIO.Machines.Pritalio.Alignment
       // When the two-point fit fails, the mean of the two points is added as a third point and the
       // fit is retried with three. For example, (0,0) and (10,4) give (5,2). This point stays in
       // the caller's data.
-      if (aCreateRes != Result.success && theResultingData != null && theResultingData.DataPointsSize == 2)
+      if (aCreateRes != Result.Success && theResultingData != null && theResultingData.DataPointsSize == 2)
       {
         CAADataPoint aMittelpunkt = new CAADataPoint();
         double aPointCount = 0;
-        foreach (ICAADataPoint aPoint in theResultingData.DataPoints)
+        foreach (GALDELIO.Core.Utility.ICAADataPoint aPoint in theResultingData.DataPoints)
         {
           aMittelpunkt.X_mm += aPoint.X_mm;
           aMittelpunkt.XNew_mm += aPoint.XNew_mm;
@@ -300,7 +299,7 @@ namespace GALDELIO.Machines.Pritalio.Alignment
         aCreateRes = createTransformationBuilder( theResultingData, out aPreviousTransBuilder );
       }
 
-      if (aCreateRes == Result.success && aPreviousTransBuilder != null)
+      if (aCreateRes == Result.Success && aPreviousTransBuilder != null)
       {
         //get estimated coordinates from last iteration!
         double aX1 = aFiducial.Position_mm.X;
@@ -323,7 +322,7 @@ namespace GALDELIO.Machines.Pritalio.Alignment
       if (theResultingData == null || theResultingData.DataPointsSize < 1)
       {
         theAlgo = null;
-        return Result.invalidParameter;
+        return Result.InvalidParameter;
       }
 
       // The point count picks the model. One point gives a shift by its delta, two give shift and
@@ -334,13 +333,13 @@ namespace GALDELIO.Machines.Pritalio.Alignment
         // This loop runs exactly once, because there is one data point.
         foreach (CAADataPoint aDataPoint in theResultingData.DataPoints)
           theAlgo.AddTranslationAlgorithm( true, aDataPoint.DeltaX_mm, aDataPoint.DeltaY_mm );
-        return Result.success;
+        return Result.Success;
       }
 
       if (theResultingData.DataPointsSize == 2)
-        return AlignmentCreator.CreateTranslateAndRotate( new List<ICAADataPoint>( theResultingData.DataPoints ), out theAlgo );
+        return AlignmentCreator.CreateTranslateAndRotate( new List<GALDELIO.Core.Utility.ICAADataPoint>( theResultingData.DataPoints ), out theAlgo );
 
-      return AlignmentCreator.CreateTranslateRotateScale( new List<ICAADataPoint>( theResultingData.DataPoints ), out theAlgo );
+      return AlignmentCreator.CreateTranslateRotateScale( new List<GALDELIO.Core.Utility.ICAADataPoint>( theResultingData.DataPoints ), out theAlgo );
     }
 
     //================================================================================
@@ -375,13 +374,13 @@ namespace GALDELIO.Machines.Pritalio.Alignment
         return true;
       }
 
-      return Result.success == createTransformationBuilder( thePoints, out theTransformationForAlignment );
+      return Result.Success == createTransformationBuilder( thePoints, out theTransformationForAlignment );
     }
 
     #endregion
 
     #region Member
-    protected PritalioController m_Pritalio;
+    protected Machine2D m_Machine;
     #endregion
   }
 }
