@@ -1,8 +1,10 @@
 using System;
+using System.Threading;
 using System.Windows.Forms;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase.Machines.Alignment;
+using GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication;
 using GALDELIO.CPro2DBase.Machines.Controller;
 using GALDELIO.CPro2DBase.Machines.Settings;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
@@ -166,6 +168,212 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
             // This is the inverse of MachineToCameraCoordinate. Example: camera (70, 60) with
             // offset (30, -10) gives (100, 50).
             return theCameraCoordinate_mm + anOffset_mm;
+        }
+        protected bool m_IsCameraInitialized;
+
+        protected bool m_IsImageShownHere;
+
+        protected bool m_IsCurrentlyInitializing;
+
+        protected IWin32Window m_CameraDialogOwner;
+
+        public abstract bool IsCameraInitialized { get; }
+
+        protected abstract Result executeInitCamera();
+
+        public abstract int ImageShow(Control theControl);
+
+        public abstract int ImageLive();
+
+        public abstract int ImageHide();
+
+        /// <summary>The camera's dialog; setting it makes it the camera view.</summary>
+        public Form CameraDialog
+        {
+            get { return m_CameraView as Form; }
+            set
+            {
+                m_CameraView = value as ICameraView;
+                m_IsImageShownHere = false;
+            }
+        }
+
+        /// <summary>Runs the action clicked in the camera dialog.</summary>
+        public void CameraDialog_CallActionClicked(object theSender, CameraOperationEventArgs theArgs)
+        {
+            CameraOperationController.ExecuteOperation(theArgs.WantedOperation);
+        }
+
+        ///<summary>
+        /// Returns the parent form of the camera dialog.
+        ///</summary>
+        public Form CameraDialogOwner
+        {
+            get
+            {
+                // When a dialog exists, its Owner is returned even if that is null. The main form
+                // is used only when there is no dialog form.
+                Form aDialog = m_CameraView as Form;
+                if (aDialog != null)
+                    return aDialog.Owner;
+                return m_Machine != null ? m_Machine.MainApplicationForm : null;
+            }
+        }
+
+        public Result ShowCameraDialog(IWin32Window theWindowOwner, bool theDoShow)
+        {
+            if (m_Machine.Settings2D.Camera.HasCamera == GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.False)
+                return (Result)(-1);
+            else if (!theDoShow)
+            {
+                if (m_CameraView == null || m_CameraView.IsDisposed || !m_CameraView.Visible)
+                {
+                    return Result.OK;
+                }
+            }
+
+            if (m_IsCurrentlyInitializing)
+            {
+                return Result.NODATA;
+            }
+            createDialogIfNecessary(theWindowOwner);
+            if (m_CameraView.InvokeRequired)
+            {
+                Func<IWin32Window, bool, Result> aDelegate = ShowCameraDialog;
+                Object aRes = m_CameraView.Invoke(aDelegate, theWindowOwner, theDoShow);
+                return aRes is Result ? (Result)aRes : Result.OK;
+            }
+            if (theDoShow)
+            {
+                try
+                {
+                    m_IsCurrentlyInitializing = true;
+                    return makeCameraImageVisible(theWindowOwner);
+                }
+                finally
+                {
+                    m_IsCurrentlyInitializing = false;
+                }
+            }
+            m_CameraView.Hide();
+            return Result.OK;
+        }
+
+        private Result makeCameraImageVisible(IWin32Window theWindowOwner)
+        {
+            Result aRes = Result.NOT_INITIALIZED;
+            try
+            {
+                m_Machine.BaseCommunicationController.ExecuteTemporaryMessageNeeded(this, TemporaryMessageEventArgs.Type.WaitWhileConnectingCamera, TemporaryMessageEventArgs.Status.Starting);
+
+                m_CameraDialogOwner = theWindowOwner;
+                if (!m_IsCameraInitialized)
+                {
+                    Result aResult = InitCamera();
+                    if (aResult != Result.OK)
+                    {
+                        aRes = aResult;
+                        return aRes;
+                    }
+                }
+                if (!m_CameraView.Visible)
+                {
+                    m_CameraView.Show(theWindowOwner);
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                    Application.DoEvents();
+                }
+
+                if (m_Machine.CameraLight != null)
+                    m_CameraView.IsLightChangePossible = m_Machine.CameraLight.IsCameraLightDimmable;
+
+                if (!m_IsImageShownHere)
+                {
+                    Result aRetOK = showImageInControl();
+                    if (aRetOK != Result.OK)
+                    {
+                        aRes = aRetOK;
+                        return aRes;
+                    }
+                    executeShowLive();
+                }
+                aRes = Result.OK;
+                return aRes;
+            }
+            finally
+            {
+                m_Machine.BaseCommunicationController.ExecuteTemporaryMessageNeeded(this, TemporaryMessageEventArgs.Type.WaitWhileConnectingCamera,
+                    aRes == Result.OK ? TemporaryMessageEventArgs.Status.Succeeded : TemporaryMessageEventArgs.Status.Failed);
+            }
+        }
+
+        private void createDialogIfNecessary(IWin32Window theWindowOwner)
+        {
+            if (m_CameraView == null || m_CameraView.IsDisposed)
+            {
+                Form aOwner = theWindowOwner as Form;
+                if (aOwner == null || aOwner.IsDisposed)
+                {
+                    aOwner = m_Machine.MainApplicationForm;
+                }
+                if (aOwner != null && !aOwner.IsDisposed && aOwner.InvokeRequired)
+                {
+                    aOwner.Invoke(new Action(m_Machine.initCameraDialog));
+                    return;
+                }
+                m_Machine.initCameraDialog(); // invoke in gui thread
+            }
+        }
+
+        private Result showImageInControl()
+        {
+            if (m_CameraView != null && !m_CameraView.IsDisposed && m_CameraView.InvokeRequired)
+            {
+                Object aRes = m_CameraView.Invoke(new Func<Result>(showImageInControl));
+                return aRes is Result ? (Result)aRes : Result.InternalError;
+            }
+            if (!m_IsCameraInitialized)
+            {
+                Result aRes = InitCamera();
+                if (aRes != Result.OK)
+                {
+                    m_Machine.BaseCommunicationController.ShowError(m_Machine.MainApplicationForm, String.Format(TranslationController.tr("MSG_INIT__FAILED", this), aRes));
+                    return aRes;
+                }
+            }
+            if (ImageShow(m_CameraView.ImageControl) == 0)
+            {
+                m_IsImageShownHere = true;
+                return Result.OK;
+            }
+            ImageHide();
+            return Result.INTERNAL_ERROR;
+        }
+
+        internal Result executeShowLive()
+        {
+            if (!m_IsImageShownHere)
+            {
+                Result aRes = showImageInControl();
+                if (aRes != Result.OK) return aRes;
+            }
+            return ImageLive() != 0 ? Result.INTERNAL_ERROR : Result.OK;
+        }
+
+        public Result InitCamera()
+        {
+            bool aRunning = m_IsCurrentlyInitializing;
+            try
+            {
+                m_IsCurrentlyInitializing = true;
+                if (IsCameraInitialized)
+                    return Result.OK;
+                return executeInitCamera();
+            }
+            finally
+            {
+                m_IsCurrentlyInitializing = aRunning;
+            }
         }
     }
 }

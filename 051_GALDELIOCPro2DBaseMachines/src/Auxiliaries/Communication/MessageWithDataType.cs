@@ -27,5 +27,6 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication
         WRONG_MACHINE_TYPE,
         WrongQuerry,
         error,
+        ErrorAddingParamset,
     }
 }
