@@ -18,6 +18,14 @@ namespace GALDELIO.Pritalio.Machines.Alignment
 {
     public class AlignmentWithSpiralSearch : CPro2DBase.Machines.Alignment.AlignmentController
     {
+        private SpiralSearchParameters m_SpiralSearchParams;
+
+        public AlignmentWithSpiralSearch(PritalioController thePritalio, SpiralSearchParameters theParameters)
+            : base(thePritalio)
+        {
+            m_SpiralSearchParams = theParameters;
+        }
+
         public SpiralSearchParameters SpiralSearchParams
         {
             get { return m_SpiralSearchParams; }
@@ -568,7 +576,7 @@ namespace GALDELIO.Pritalio.Machines.Alignment
                             if (m_Pritalio.Host == HostApplication.DESIGNER)
                             {
                                 UnitSystemInfo adjustedInfo = new UnitSystemInfo();
-                                adjustedInfo.LengthUnit = LengthUnits.MM;
+                                adjustedInfo.LengthUnit = LengthUnits.Millimeters;
                                 fx = GALDELIO.Core.Utility.UnitSystem.ConvertToUserValue(fx, MeasureType.Distance, adjustedInfo);
                                 fy = GALDELIO.Core.Utility.UnitSystem.ConvertToUserValue(fy, MeasureType.Distance, adjustedInfo);
                                 UnitSystemInfo ui = GALDELIO.Core.Utility.UnitSystem.UserUnits;
@@ -823,7 +831,7 @@ namespace GALDELIO.Pritalio.Machines.Alignment
 
             // The transformation is built from whatever data points were collected, either
             // measured or synthetic.
-            return createTransformationBuilder(resultingData, ref theTransformation);
+            return createTransformationBuilder(resultingData, out theTransformation);
         }
         #endregion protected
 

@@ -17,6 +17,27 @@ namespace GALDELIO.Pritalio.Machines.Alignment
 {
     public class AlignmentWithVirtualFiducials : GALDELIO.CPro2DBase.Machines.Alignment.AlignmentController
     {
+        /// <summary>Translation keys of the status messages.</summary>
+        private static class Messages
+        {
+            public const string LookingForFiducialAt = "LookingForFiducialAt";
+            public const string MovingCameraOnFiducialMarker = "MovingCameraOnFiducialMarker";
+            public const string ActivateOffset = "ActivateOffset";
+            public const string ActivateLedItemAgain = "ActivateLedItemAgain";
+            public const string ManualCenteringCanceled = "ManualCenteringCanceled";
+        }
+
+        /// <summary>Names of the fiducial parameter sets.</summary>
+        private static class FiducialSearchController
+        {
+            public const string DetectFiducialsFid = "DetectFiducialsFid";
+        }
+
+        public AlignmentWithVirtualFiducials(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio)
+            : base(thePritalio)
+        {
+        }
+
         #region privates functions
         private GALDELIO.Pritalio.Machines.Machine.PritalioController m_Pritalio
         {

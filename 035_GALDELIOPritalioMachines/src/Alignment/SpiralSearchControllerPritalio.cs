@@ -16,6 +16,11 @@ namespace GALDELIO.Pritalio.Machines.Alignment
     /// </summary>
     public class SpiralSearchControllerPritalio : SpiralSearchController
     {
+        public SpiralSearchControllerPritalio(GALDELIO.CPro2DBase.Machines.Controller.Machine2D theMachine, SpiralSearchParameters theParameters)
+            : base(theMachine, theParameters)
+        {
+        }
+
         /// <summary>
         /// Moves the camera to the position of the found fiducial and synchronizes the machine.
         /// </summary>
@@ -99,7 +104,7 @@ namespace GALDELIO.Pritalio.Machines.Alignment
                 return Result.False;
             }
 
-            ((HeadController)((PritalioController)this.m_Pritalio).Head).GetWorkingArea(HeadTypes.Camera, out workingArea);
+            ((HeadController)((PritalioController)this.m_Machine).Head).GetWorkingArea(HeadTypes.Camera, out workingArea);
             // Only records whether the start point is inside the camera working area; the search
             // is not stopped here.
             aIsStartPointInWorkingArea = workingArea.IsInside(aFiducialSearchStartPoint);

@@ -27,6 +27,8 @@ namespace GALDELIO.Pritalio.Machines.Alignment
     /// <summary>Holds the machine controller.</summary>
     private PritalioController     m_Pritalio;
 
+    private TopographyAlignmentWithAutoFocus m_Host;
+
     private bool                  m_StartRun;
 
     private List<Point2D>         m_Points;
@@ -324,7 +326,7 @@ namespace GALDELIO.Pritalio.Machines.Alignment
 
       // The builder comes back through the ref argument. It is attached to the head only when the
       // result is ERROR_NONE and the builder is not null.
-      Result result = m_Host.CalculateTriangulation (myPoints, ref theAlgorithmTmp);
+      Result result = m_Host.CalculateTriangulation (myPoints, out theAlgorithmTmp);
 
       if (result == Result.ERROR_NONE && theAlgorithmTmp != null)
       {

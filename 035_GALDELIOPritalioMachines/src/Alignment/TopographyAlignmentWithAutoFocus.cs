@@ -35,6 +35,24 @@ namespace GALDELIO.Pritalio.Machines.Alignment
 	/// </summary>
 	public partial class TopographyAlignmentWithAutoFocus : AlignmentController
 	{
+		private TopographyAlignmentParameters m_Parameters = new TopographyAlignmentParameters();
+
+		/// <summary>Translation keys of the messages.</summary>
+		private static class TranslationKey
+		{
+			public const string TopographyAlignment_TooManySlopesDetected = "TopographyAlignment_TooManySlopesDetected";
+			public const string TopographyAlignment_Error = "TopographyAlignment_Error";
+			public const string TopographyAlignment_AutoFocusStarted = "TopographyAlignment_AutoFocusStarted";
+			public const string TopographyAlignment_AutoFocusValue = "TopographyAlignment_AutoFocusValue";
+			public const string TopographyAlignment_AutoFocusAverage = "TopographyAlignment_AutoFocusAverage";
+			public const string TopographyTest_WindowText = "TopographyTest_WindowText";
+		}
+
+		public TopographyAlignmentWithAutoFocus(PritalioController thePritalio)
+			: base(thePritalio)
+		{
+		}
+
 		#region private properties
 
 		/// <summary>
@@ -129,7 +147,7 @@ namespace GALDELIO.Pritalio.Machines.Alignment
 				{
 					if (m_Parameters.ShowErrorMessages)
 					{
-						m_Pritalio.EventsAndMessages.ShowError(m_Pritalio.InvokableForm, TranslationWrapper.tr((new ReflectionHelper()).PropertyPath(() => AlignmentResources.TopographyAlignment_TooManySlopesDetected), this));
+						m_Pritalio.EventsAndMessages.ShowError(m_Pritalio.InvokableForm, TranslationWrapper.tr(TranslationKey.TopographyAlignment_TooManySlopesDetected, this));
 					}
 					return GALDELIO.Core.Client.IContracts.Enumerations.Result.notFindTool;
 				}

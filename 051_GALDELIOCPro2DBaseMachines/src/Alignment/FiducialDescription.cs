@@ -38,6 +38,12 @@ namespace GALDELIO.CPro2DBase.Machines.Alignment
             m_Position_mm = thePosition;
         }
 
+        /// <summary>A copy that shares no position object with the original.</summary>
+        public static FiducialDescription DeepCopy(FiducialDescription theFiducial)
+        {
+            return new FiducialDescription(theFiducial.Position_mm == null ? null : new Point2D(theFiducial.Position_mm), theFiducial.Diameter_mm);
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override string ToString()
         {

@@ -375,5 +375,36 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
                 m_IsCurrentlyInitializing = aRunning;
             }
         }
+        public abstract bool KeepToolInClamp { get; set; }
+
+        public abstract void OverwriteWithDefaultSettings();
+
+        public abstract Result RemoveToolIfNecessary();
+
+        public abstract Result RemoveToolIfNecessary(Point2D thePosition);
+
+        public abstract Result SetCrosshairState(bool theDoShow);
+
+        /// <summary>
+        /// Move the camera to the given position.
+        /// </summary>
+        public Result MoveCameraToPosition(Point2D thePosition)
+        {
+            return MoveCameraToPosition(thePosition.X, thePosition.Y);
+        }
+
+        /// <summary>
+        /// Moves the camera, not the head, to the given position.
+        /// </summary>
+        public Result MoveCameraToPosition(double thePositionX_mm, double thePositionY_mm)
+        {
+            Point2D anOffset_mm = null;
+            Point2D aTarget = new Point2D(thePositionX_mm, thePositionY_mm);
+            if (m_Machine == null || m_Machine.Movement == null || m_Machine.Movement.GetCameraOffset(aTarget, ref anOffset_mm) != Result.NoError)
+            {
+                return Result.INTERNAL_ERROR;
+            }
+            return m_Machine.Movement.MoveAbs(aTarget - anOffset_mm);
+        }
     }
 }

@@ -35,15 +35,7 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
             set { m_Imaging = value; }
         }
 
-        public abstract bool KeepToolInClamp { get; set; }
-
         public abstract void CopySettingsToWorkingFolder();
-
-        public abstract void OverwriteWithDefaultSettings();
-
-        public abstract Result RemoveToolIfNecessary();
-
-        public abstract Result RemoveToolIfNecessary(Point2D thePosition);
 
         protected abstract override CameraOperationController2DBase createCameraOpController();
 
@@ -150,6 +142,31 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
                 theROISize_mm = new Point2D(0.0, 0.0);
                 return Result.Exception;
             }
+        }
+
+        private bool m_NextCrosshairOperation = true;
+
+        /// <summary>
+        /// m_NextCrosshairOperation always holds the opposite of the state just applied.
+        /// </summary>
+        public Result SwitchCrosshair()
+        {
+            if (!IsCameraInitialized)
+            {
+                return Result.NOT_CONNECTED;
+            }
+            m_ipman.IPGraphics.DrawCrosshair = m_NextCrosshairOperation;
+            m_NextCrosshairOperation = !m_NextCrosshairOperation;
+            return Result.SUCCEEDED;
+        }
+
+        public override Result SetCrosshairState(bool theDoShow)
+        {
+            if (m_NextCrosshairOperation == theDoShow)
+            {
+                SwitchCrosshair();
+            }
+            return Result.SUCCEEDED;
         }
 
         public override int ImageShow(Control theControl)
