@@ -165,6 +165,8 @@ namespace GALDELIO.Core.MotionIO
             return Result.OK;
         }
 
+        public Result TimeToWait(double theTime_ms) => TimeToWait((int)theTime_ms);
+
         public Result GetLastError(ref int theErrorCode)
         {
             int code;

@@ -755,11 +755,11 @@ namespace GALDELIO.CPro2DBase.Machines.Alignment
         /// Marshals to the owner's UI thread first. The dialog is created once and created again
         /// only after it has been disposed.
         /// </summary>
-        public void Show(Form theDialogOwner)
+        public void Show(Control theDialogOwner)
         {
             if (theDialogOwner != null && theDialogOwner.InvokeRequired)
             {
-                Action<Form> showModelessFormDelegate = new Action<Form>(Show);
+                Action<Control> showModelessFormDelegate = new Action<Control>(Show);
                 theDialogOwner.Invoke(showModelessFormDelegate, new object[] { theDialogOwner });
                 return;
             }
@@ -778,17 +778,17 @@ namespace GALDELIO.CPro2DBase.Machines.Alignment
             m_Dialog.Parameters = m_Parameters;
         }
 
-        private void initDialog(Form theDialogOwner)
+        private void initDialog(Control theDialogOwner)
         {
             if (theDialogOwner != null && theDialogOwner.InvokeRequired)
             {
-                Action<Form> showModelessFormDelegate = new Action<Form>(initDialog);
+                Action<Control> showModelessFormDelegate = new Action<Control>(initDialog);
                 theDialogOwner.Invoke(showModelessFormDelegate, new object[] { theDialogOwner });
                 return;
             }
 
             m_Dialog = new SpiralSearchDialog();
-            m_Dialog.Owner = theDialogOwner;
+            m_Dialog.Owner = theDialogOwner as Form;
             m_Dialog.StartCalled += Dialog_StartCalled;
             m_Dialog.StopCalled += Dialog_StopCalled;
         }

@@ -88,6 +88,8 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
         /// <summary>
         /// Gets or sets a boolean property which describes whether an inserted tool should be kept in it's clamp or not.
         /// </summary>
+        private bool myKeepToolInClamp;
+
         public override bool KeepToolInClamp
         {
             get

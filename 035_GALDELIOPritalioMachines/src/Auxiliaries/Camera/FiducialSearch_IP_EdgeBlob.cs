@@ -360,7 +360,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
 			// A set with no name is saved under a compact timestamp name, so the save never goes
 			// out with an empty key.
 			if (String.IsNullOrEmpty(lUsedParameterSetName)) {
-				lUsedParameterSetName = Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.Compact);
+				lUsedParameterSetName = Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.FullDateAndTime);
 			}
 
 			lResult = this.SaveFiducialParameterSet(lUsedParameterSetName);

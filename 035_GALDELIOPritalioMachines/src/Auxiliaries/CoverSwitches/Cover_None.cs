@@ -10,6 +10,13 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.CoverSwitches
   [ComVisible(false)]
   public class Cover_None : Cover
   {
+    private bool m_IsForVirtualMachine;
+
+    public Cover_None(PritalioController thePritalio, bool isForVirtualMachine) : base(thePritalio)
+    {
+      m_IsForVirtualMachine = isForVirtualMachine;
+    }
+
     #region public functions
     //! determine if cover is supported in mashine configuration (or virtal machine)
     public override bool IsRealCover { get { return m_IsForVirtualMachine; } }

@@ -11,6 +11,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.CoverSwitches
     /// </summary>
     public class Cover_SMCU2_HX : Cover_IoPort
     {
+        public Cover_SMCU2_HX(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio, bool isPressureControlNecessary) : base(thePritalio)
+        {
+            m_IsPressureControlNecessary = isPressureControlNecessary;
+        }
+
         protected override uint CommandParameterForCover
         {
             [MethodImpl(MethodImplOptions.NoInlining)]

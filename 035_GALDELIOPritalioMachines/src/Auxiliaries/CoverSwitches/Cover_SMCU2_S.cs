@@ -10,6 +10,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.CoverSwitches
 	[ComVisible(false)]
 	public class Cover_SMCU2_S : Cover_IoPort
 	{
+		public Cover_SMCU2_S(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio, bool hasSecuritySwitch) : base(thePritalio)
+		{
+			m_IsPressureControlNecessary = hasSecuritySwitch;
+		}
+
 		protected override uint CommandParameterForCover
 		{
 			get

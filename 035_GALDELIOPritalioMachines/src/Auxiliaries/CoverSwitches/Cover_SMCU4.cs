@@ -25,6 +25,30 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.CoverSwitches
     [ComVisible(false)]
     public partial class Cover_SMCU4 : Cover
     {
+        protected static int m_CoverPort;
+        protected static int m_PressurePort;
+        protected static int m_FastStopEventId;
+        protected static string m_FirmwareForDiversifiedFastStop;
+        protected static string m_DeactivateFastStop;
+        protected static string m_ActivateEventOnOpening;
+        protected static string m_EventOnOpeningAndClosing;
+        protected static string m_ActivateEventOnLowPressure;
+        protected static string m_EventChangingPressure;
+        protected static string m_ActivateFastStop;
+        protected static string m_NoEvent;
+        protected static string m_FastStopOpening_EventClosing;
+        protected static string m_FastStopLowPressure_EventNormal;
+
+        /// <summary>With an extension board the pressure input is port 442, with the opposite polarity.</summary>
+        private bool m_HasExtensionBoard;
+
+        public Cover_SMCU4( PritalioController thePritalio, bool isPressureControlNecessary, bool hasExtensionBoard )
+            : base( thePritalio )
+        {
+            m_IsPressureControlNecessary = isPressureControlNecessary;
+            m_HasExtensionBoard = hasExtensionBoard;
+        }
+
         #region Public Constructor
 
         /// <summary>
@@ -94,7 +118,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.CoverSwitches
                 // Getting the pressure state only takes effect, if pressure control is necessary.
                 if( this.m_IsPressureControlNecessary == true )
                 {
-                    command = string.Format( "{0} {1}", this.m_PressurePort, m_EventChangingPressure );
+                    command = string.Format( "{0} {1}", m_PressurePort, m_EventChangingPressure );
                     commandResult = this.m_Pritalio.MotionIO.PutScriptCommand( command );
                     if( commandResult < Result.NO_ERROR )
                     {
@@ -116,7 +140,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.CoverSwitches
                 // mirrors the activation branch so the two ports stay in step.
                 if( this.m_IsPressureControlNecessary == true )
                 {
-                    command = string.Format( "{0} {1}", this.m_PressurePort, m_NoEvent );
+                    command = string.Format( "{0} {1}", m_PressurePort, m_NoEvent );
                     commandResult = this.m_Pritalio.MotionIO.PutScriptCommand( command );
                     if( commandResult < Result.NO_ERROR )
                     {
@@ -164,7 +188,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.CoverSwitches
             // The cover input is addressed as 410 plus the cover port index. With m_CoverPort = 5
             // this is 415. If 415 is not a member of DigitalPorts, the state is reported as not
             // available and nothing is read.
-            int portNumber = 410 + this.m_CoverPort;
+            int portNumber = 410 + m_CoverPort;
             if( Enum.IsDefined( typeof( GALDELIO.Core.MotionIO.Enumerations.MotionIOConstants.DigitalPorts ), portNumber ) == false )
             {
                 return Result.COVER_STATE_NOT_AVAILABLE;
@@ -303,7 +327,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.CoverSwitches
                 }
 
                 // Deactivate the fast stop events on the ports
-                string command = string.Format( "{0} {1}", this.m_CoverPort, m_DeactivateFastStop );
+                string command = string.Format( "{0} {1}", m_CoverPort, m_DeactivateFastStop );
                 Result commandResult = this.m_Pritalio.MotionIO.PutScriptCommand( command );
                 if( commandResult < Result.NO_ERROR )
                 {
@@ -312,7 +336,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.CoverSwitches
 
                 if( m_IsPressureControlNecessary == true )
                 {
-                    command = string.Format( "{0} {1}", this.m_PressurePort, m_DeactivateFastStop );
+                    command = string.Format( "{0} {1}", m_PressurePort, m_DeactivateFastStop );
                     commandResult = this.m_Pritalio.MotionIO.PutScriptCommand( command );
                     if( commandResult < Result.NO_ERROR )
                     {
@@ -371,7 +395,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.CoverSwitches
         private Result activateOlderFastStop()
         {
             // Configure the events on the ports.
-            string command = string.Format( "{0} {1}", this.m_CoverPort, m_ActivateEventOnOpening );
+            string command = string.Format( "{0} {1}", m_CoverPort, m_ActivateEventOnOpening );
             Result commandResult = this.m_Pritalio.MotionIO.PutScriptCommand( command );
             if( commandResult < Result.NO_ERROR )
             {
@@ -379,7 +403,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.CoverSwitches
             }
 
             // If this second command fails, the opening event configured just before stays active.
-            command = string.Format( "{0} {1}", this.m_CoverPort, m_ActivateFastStop );
+            command = string.Format( "{0} {1}", m_CoverPort, m_ActivateFastStop );
             commandResult = this.m_Pritalio.MotionIO.PutScriptCommand( command );
             if( commandResult < Result.NO_ERROR )
             {
@@ -388,7 +412,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.CoverSwitches
 
             if( m_IsPressureControlNecessary == true )
             {
-                command = string.Format( "{0} {1}", this.m_PressurePort, m_ActivateEventOnLowPressure );
+                command = string.Format( "{0} {1}", m_PressurePort, m_ActivateEventOnLowPressure );
                 commandResult = this.m_Pritalio.MotionIO.PutScriptCommand( command );
                 if( commandResult < Result.NO_ERROR )
                 {
@@ -425,7 +449,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.CoverSwitches
 
             // A single command per port sets both the hardware stop and the event. On the cover
             // port, opening triggers the hardware stop and closing raises an event.
-            string command = string.Format( "{0} {1}", this.m_CoverPort, m_FastStopOpening_EventClosing );
+            string command = string.Format( "{0} {1}", m_CoverPort, m_FastStopOpening_EventClosing );
             commandResult = this.m_Pritalio.MotionIO.PutScriptCommand( command );
             if( commandResult < Result.NO_ERROR )
             {
@@ -436,7 +460,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.CoverSwitches
             {
                 // On the pressure port, low pressure triggers the normal hardware stop together
                 // with its event.
-                command = string.Format( "{0} {1}", this.m_PressurePort, m_FastStopLowPressure_EventNormal );
+                command = string.Format( "{0} {1}", m_PressurePort, m_FastStopLowPressure_EventNormal );
                 commandResult = this.m_Pritalio.MotionIO.PutScriptCommand( command );
                 if( commandResult < Result.NO_ERROR )
                 {

@@ -415,7 +415,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage
             string aPath = string.Format(@"{0}\{1}_{2}", @"D:\Counters", this.m_FlashMemory.Pritalio.ShortMachineName, this.m_FlashMemory.Pritalio.PritalioSettings.SerialNumber);
             ((Machine2D)m_FlashMemory.Pritalio).AddPathInformation(ref aPath);
 
-            string aCountersPath = string.Format(@"{0}\Counters_{1}{2}.txt", aPath, Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.forNaming), theIsWriteToMachine ? "_Read" : string.Empty);
+            string aCountersPath = string.Format(@"{0}\Counters_{1}{2}.txt", aPath, Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.FullDateAndTime), theIsWriteToMachine ? "_Read" : string.Empty);
 
             //create directory if not existing yet
             Machines2DUtility.CreateDirectoryForFile(aCountersPath);

@@ -319,7 +319,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage
                 {
                     // Without a serial number a compact timestamp takes its place, so repeated
                     // exports still get distinct names.
-                    aSerialNumber = String.Format("NoSerialNumber_{0}", Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.Compact));
+                    aSerialNumber = String.Format("NoSerialNumber_{0}", Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.FullDateAndTime));
                 }
                 else
                 {
@@ -329,7 +329,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage
                 // Example of the name pattern:
                 // <folder>\MachineSettings_<ShortMachineName>_<serial>_<time>.cpro; the time part
                 // keeps earlier exports from being overwritten.
-                String aFileName = String.Format("{0}\\{1}_{2}_{3}_{4}.cpro", new object[] { aTargetFolderPath, "MachineSettings", m_Pritalio.ShortMachineName, aSerialNumber, Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.General) });
+                String aFileName = String.Format("{0}\\{1}_{2}_{3}_{4}.cpro", new object[] { aTargetFolderPath, "MachineSettings", m_Pritalio.ShortMachineName, aSerialNumber, Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.FullDateAndTime) });
                 aStreamWriter = new StreamWriter(aFileName);
                 aStreamWriter.Write(aContentString);
                 aStreamWriter.Flush();

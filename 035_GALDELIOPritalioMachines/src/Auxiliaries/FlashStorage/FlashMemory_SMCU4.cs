@@ -492,7 +492,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage
 				(m_Pritalio.PritalioSettings.MachineSynchronization.DebugReadingFromMachine))
 			{
 				executeWriteToTempFile(m_LastRawTextFromMachine.ToString(), String.Format("{0}.{1}", "2ReadSettings",
-					Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.NoSpace)));
+					Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.FullDateAndTime)));
 			}
 
 			if (!isReadSettingsSuccessful)
@@ -500,7 +500,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage
 				if (aContent.Length > 0)
 				{
 					executeWriteToTempFile(aContent.ToString(), String.Format("{0}.{1}", "21md5mac",
-						Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.NoSpace)));
+						Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.FullDateAndTime)));
 				}
 				return showErrorReadingSettings();
 			}
@@ -553,7 +553,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage
 						(m_Pritalio.PritalioSettings.MachineSynchronization.DebugReadingFromMachine == false))
 					{
 						executeWriteToTempFile(m_LastRawTextFromMachine.ToString(), String.Format("{0}.{1}", "3StandardCode",
-							Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.NoSpace)));
+							Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.FullDateAndTime)));
 					}
 				}
 
@@ -716,7 +716,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage
 					// current time, so each such save gets a new folder.
 					if ((m_Pritalio == null) || (m_Pritalio.PritalioSettings == null) || (String.IsNullOrEmpty(m_Pritalio.PritalioSettings.SerialNumber)))
 					{
-						aMachineNameString = String.Format("Unknown_{0}", Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.WithSpace));
+						aMachineNameString = String.Format("Unknown_{0}", Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.FullDateAndTime));
 					}
 					else
 					{
@@ -754,7 +754,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage
 					}
 
 					aFileName = String.Format("{0}\\{1}.{2}.{3}.xml", new object[] { aDirectory, aFileNameCore, aMachineNameString,
-						Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.NoSpace) });
+						Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.FullDateAndTime) });
 
 					aSW = new StreamWriter(aFileName);
 					aSW.Write(aContentString);
@@ -819,7 +819,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage
                         else
                         {
                             String aFinalFileName = String.Format("{0}\\{1}.{2}.{3}.xml", new object[] { aAdditionalDirectoryMachineFiles, theFileNameCore, theSerialNumber,
-                                Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.NoSpace) });
+                                Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.FullDateAndTime) });
 
                             aSW = new StreamWriter(aFinalFileName);
                             aSW.Write(theContentString);

@@ -67,7 +67,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.LifeTimeCounting
                 else
                     aLogFile = File.AppendText(aTargetSubDir);
 
-                aLogFile.WriteLine(string.Format("{0} {1}",Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.Underscore), theMessage));
+                aLogFile.WriteLine(string.Format("{0} {1}",Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.FullDateAndTime), theMessage));
                 aLogFile.Flush();
 
                 anErrorLogCreated = true;

@@ -224,7 +224,7 @@ public class MillingDepthAdjuster_TT : MillingDepthAdjuster {
 		}
 		m_Pritalio.SynchronizeMachine();
 		double aZATB_Position_mm = 0.0;
-		m_Pritalio.ZAxis1.ReadSMCUPosition(ref aZATB_Position_mm);
+		m_Pritalio.ZAxis1.ReadMachinePosition(ref aZATB_Position_mm);
 		// The taught cylindrical offset is the negated SMCU reading at the sensor. For example, a
 		// reading of 2.35 mm is stored as -2.35 mm, so adding it to the wanted depth cancels the
 		// sensor height.
@@ -297,7 +297,7 @@ public class MillingDepthAdjuster_TT : MillingDepthAdjuster {
 				return(anOperationResult);
 			}
 			double aSMCU_Position_mm = 0.0;
-			this.m_Pritalio.ZAxis1.ReadSMCUPosition(ref aSMCU_Position_mm);
+			this.m_Pritalio.ZAxis1.ReadMachinePosition(ref aSMCU_Position_mm);
 			if(Common.ToolTypeExtensions.IsLongTool(aCurrentToolType)) {
 				// Long tools are measured 2.0 mm higher. This shifted height is what gets stored
 				// and what the depth target below is built on.
@@ -576,7 +576,7 @@ public class MillingDepthAdjuster_TT : MillingDepthAdjuster {
 		if(anOperationResult != Result.Ok) {
 			return(anOperationResult);
 		}
-		return(this.m_Pritalio.ZAxis1.ReadSMCUPosition(ref theZATBPosition));
+		return(this.m_Pritalio.ZAxis1.ReadMachinePosition(ref theZATBPosition));
 	}
 
 	/// <summary>
@@ -679,7 +679,7 @@ public class MillingDepthAdjuster_TT : MillingDepthAdjuster {
 			if(anOperationResult != Result.Ok) {
 				return(anOperationResult);
 			}
-			double aSMCU_Position_mm = this.m_Pritalio.ZAxis1.ExpectedSMCUZPosition_mm;
+			double aSMCU_Position_mm = this.m_Pritalio.ZAxis1.ExpectedZPosition_mm;
 			if(this.HasAdjustingBeenAborted) {
 				return(Result.HawAborted);
 			}

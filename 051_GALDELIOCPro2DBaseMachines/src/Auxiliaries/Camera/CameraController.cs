@@ -406,5 +406,34 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
             }
             return m_Machine.Movement.MoveAbs(aTarget - anOffset_mm);
         }
+        public abstract Result LoadCameraParameterSet(string theParameterSetName, bool theForceLoad);
+
+        public abstract Result SaveCameraParameterSet();
+
+        public abstract Result CloseCamera();
+
+        public abstract Result InitFindCirclesParams();
+
+        public abstract int SetOverlayColor(System.Drawing.Color theColor);
+
+        public abstract int SetCircleOverlayColor(System.Drawing.Color theColor);
+
+        public abstract int SetMeasureOverlayColor(System.Drawing.Color theColor);
+
+        /// <summary>
+        /// Backward compatibility: returns MachineToCameraCoordinate of the argument.
+        /// </summary>
+        public Point2D GetMachineCoordinate(Point2D theCameraPosition_mm)
+        {
+            return MachineToCameraCoordinate(theCameraPosition_mm);
+        }
+
+        /// <summary>
+        /// Backward compatibility: returns CameraToMachineCoordinate of the argument.
+        /// </summary>
+        public Point2D GetCameraCoordinate(Point2D theMainHeadPosition_mm)
+        {
+            return CameraToMachineCoordinate(theMainHeadPosition_mm);
+        }
     }
 }

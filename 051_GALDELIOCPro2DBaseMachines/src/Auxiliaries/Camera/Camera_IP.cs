@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
 using System.Windows.Forms;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Utility;
@@ -7,6 +10,7 @@ using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.CPro2DBase.Machines.Controller;
 using GALDELIO.CPro2DBase.Machines.Settings;
 using Infrastructure;
+using DeviceError;
 using JallaNex;
 using ValmeVan;
 
@@ -94,7 +98,7 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
                 return Result.NOT_CONNECTED;
             }
             m_ipman.ClearOverlays();
-            return Result.SUCCEEDED;
+            return Result.OK;
         }
 
         public override int ShowCircleOverlay(int theId, double theCircleDiameter)
@@ -102,7 +106,7 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
             if (!IsCameraInitialized || !m_CameraView.Visible)
             {
                 Result result = ShowCameraDialog(m_CameraDialogOwner, true);
-                if (result != Result.SUCCEEDED)
+                if (result != Result.OK)
                 {
                     return 9999;
                 }
@@ -135,7 +139,7 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
                     return Result.ErrorInvalidParameter;
                 }
                 theROISize_mm = new Point2D(aSizeX, aSizeY);
-                return Result.SUCCEEDED;
+                return Result.OK;
             }
             catch (Exception)
             {
@@ -157,7 +161,7 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
             }
             m_ipman.IPGraphics.DrawCrosshair = m_NextCrosshairOperation;
             m_NextCrosshairOperation = !m_NextCrosshairOperation;
-            return Result.SUCCEEDED;
+            return Result.OK;
         }
 
         public override Result SetCrosshairState(bool theDoShow)
@@ -166,7 +170,7 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
             {
                 SwitchCrosshair();
             }
-            return Result.SUCCEEDED;
+            return Result.OK;
         }
 
         public override int ImageShow(Control theControl)
@@ -267,21 +271,21 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
             {
                 string defaultName = CameraParameterSetNameSpecification.GetDefaultName(theCameraParameterSetTypes);
                 Result result = LoadCameraParameterSet(defaultName, false);
-                if (result != Result.SUCCEEDED)
+                if (result != Result.OK)
                 {
                     result = CreateCameraParameterSet(defaultName);
-                    if (result == Result.SUCCEEDED)
+                    if (result == Result.OK)
                     {
                         result = LoadCameraParameterSet(defaultName, false);
                     }
-                    if (result != Result.SUCCEEDED)
+                    if (result != Result.OK)
                     {
                         m_Machine.BaseCommunicationController.ShowWarning(SubDialogOwnerControl, string.Format(TranslationController.tr("MSG_{0}_PARAMSET_NOT_FOUND", this), defaultName));
                     }
                 }
                 return result;
             }
-            return Result.SUCCEEDED;
+            return Result.OK;
         }
 
         /// <summary>
@@ -289,7 +293,7 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
         /// only the base set exists, the lens set is created from it. The returned result is always
         /// that of the base-set load.
         /// </summary>
-        public Result LoadCameraParameterSet(string theParameterSetName, bool theForceLoad)
+        public override Result LoadCameraParameterSet(string theParameterSetName, bool theForceLoad)
         {
             if (!IsCameraInitialized)
             {
@@ -301,12 +305,12 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
                 return activateCameraParameterSet(theParameterSetName, theForceLoad);
             }
             string text = theParameterSetName + optionalEndingForParamSet;
-            if (activateCameraParameterSet(text, theForceLoad) == Result.SUCCEEDED)
+            if (activateCameraParameterSet(text, theForceLoad) == Result.OK)
             {
-                return Result.SUCCEEDED;
+                return Result.OK;
             }
             Result result2 = activateCameraParameterSet(theParameterSetName, theForceLoad);
-            if (result2 == Result.SUCCEEDED && CreateCameraParameterSet(text) == Result.SUCCEEDED)
+            if (result2 == Result.OK && CreateCameraParameterSet(text) == Result.OK)
             {
                 activateCameraParameterSet(text, theForceLoad);
             }
@@ -346,7 +350,7 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
                 }
                 if (!theForceLoad && imgChainParamObj.ActKey.TrimEnd(new char[0]) == theParameterSetName)
                 {
-                    return Result.SUCCEEDED;
+                    return Result.OK;
                 }
                 if (imgChainParamObj.ActivateParams(theParameterSetName) != IImgChainErrors.CAMCTRL_NOERR)
                 {
@@ -361,7 +365,7 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
                 {
                     SearchController.FiducialSearchConfig.SearchROI = rect2D;
                 }
-                return Result.SUCCEEDED;
+                return Result.OK;
             }
             catch (Exception)
             {
@@ -390,7 +394,294 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
             {
                 return Result.ErrorInvalidParameter;
             }
-            return Result.SUCCEEDED;
+            return Result.OK;
+        }
+        /// <summary>
+        /// Closing an uninitialised camera counts as success. The "disconnecting" message always
+        /// ends in the finally, with the same status even when an exception occurred.
+        /// </summary>
+        public override Result CloseCamera()
+        {
+            if (m_ipman == null || !IsCameraInitialized)
+            {
+                m_IsCameraInitialized = false;
+                return Result.OK;
+            }
+            if (m_CameraView != null && m_CameraView.InvokeRequired)
+            {
+                object obj = m_CameraView.Invoke(new Func<Result>(CloseCamera));
+                return obj is Result ? (Result)obj : Result.Exception;
+            }
+            try
+            {
+                m_IsCameraInitialized = false;
+                m_Machine.BaseCommunicationController.ExecuteTemporaryMessageNeeded(this, GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication.TemporaryMessageEventArgs.Type.WaitWhileDisconnectingCamera, GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication.TemporaryMessageEventArgs.Status.Starting);
+                m_actImgChain = null;
+                m_strActImageChainRoleName = string.Empty;
+                m_ipman.DeInit();
+                m_IsImageShownHere = false;
+                // Forces a collection so the released camera objects are finalised now rather
+                // than later.
+                GC.Collect();
+                return Result.OK;
+            }
+            catch (Exception)
+            {
+                return Result.Exception;
+            }
+            finally
+            {
+                m_Machine.BaseCommunicationController.ExecuteTemporaryMessageNeeded(this, GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication.TemporaryMessageEventArgs.Type.WaitWhileDisconnectingCamera, GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication.TemporaryMessageEventArgs.Status.Succeeded);
+            }
+        }
+
+        /// <summary>
+        /// CAMCTRL_NOERR gives an empty container, so listeners that check Count &gt; 0 do nothing.
+        /// </summary>
+        protected CErrorContainer GenerateErrorCont(int eErr, string strAddInfo)
+        {
+            CErrorContainer cErrorContainer = new CErrorContainer();
+            if (eErr != IImgChainErrors.CAMCTRL_NOERR)
+            {
+                cErrorContainer.AddErr(new CError(string.Format("{0} {1}", IImgChainErrors.get_Description(eErr), strAddInfo), IError.ELevel.EL_ERROR, eErr, "IImgChainControl", DateTime.Now, -1, "Camera_IP.cs"));
+            }
+            return cErrorContainer;
+        }
+
+        /// <summary>
+        /// When the connection is lost, the camera settings dialog is closed and the camera shut
+        /// down. The handler re-enters itself on the UI thread first, because CloseCamera touches
+        /// forms.
+        /// </summary>
+        protected void OnLPKFIPError(IErrorContainer error)
+        {
+            if (error.Count > 0u)
+            {
+                Form anInvokable = m_Machine.MainApplicationForm;
+                if (anInvokable != null && !anInvokable.IsDisposed && anInvokable.InvokeRequired)
+                {
+                    anInvokable.Invoke(new Action<IErrorContainer>(OnLPKFIPError), error);
+                    return;
+                }
+                int code = error.Errors[0].Code.Code;
+                if (code == IImgChainErrors.IMGGRAB_CONNECTION_LOST)
+                {
+                    if (m_actImgChain != null)
+                    {
+                        m_ipman.GetCamCtrlSettingsDlg(m_strActImageChainRoleName).CloseSettingsDlg();
+                    }
+                    CloseCamera();
+                }
+                Trace.TraceError("Camera: {0} {1}", code, error.Errors[0].Descr);
+            }
+        }
+
+        protected void OnLPKFIPInfo(IErrorContainer error)
+        {
+            // Only the first entry of the container is reported.
+            if (error.Count > 0u)
+            {
+                Trace.TraceInformation("Camera: {0} {1}", error.Errors[0].Code.Code, error.Errors[0].Descr);
+            }
+        }
+
+        /// <summary>
+        /// Lists the names of the stored parameter sets of the type; without an initialised camera
+        /// there are none.
+        /// </summary>
+        internal Result getParameterSets(CameraParameterSetTypes theType, out int theKeyCount, out List<string> theKeys)
+        {
+            theKeyCount = 0;
+            theKeys = new List<string>();
+            if (!IsCameraInitialized)
+            {
+                return Result.ErrorInvalidParameter;
+            }
+            int num = 0;
+            int num2 = -1;
+            IParamSetMapGeneric<CImgChainParams> imgChainParamObj = GetImgChainParamObj(m_strActImageChainRoleName);
+            if (theType == CameraParameterSetTypes.FiducialSearch)
+            {
+                num2 = (m_ipman.FiducialSearchParamMap.LoadAllParams(ref num) != IImageOpBaseErrors.IMGOP_NOERR) ? -1 : 0;
+            }
+            else if (theType == CameraParameterSetTypes.Camera && imgChainParamObj != null)
+            {
+                num2 = (imgChainParamObj.LoadAllParams(ref num) != IImgChainErrors.CAMCTRL_NOERR) ? -1 : 0;
+            }
+            if (num2 != 0)
+            {
+                theKeyCount = num;
+                return Result.ErrorInvalidParameter;
+            }
+            for (int i = 0; i < num; i++)
+            {
+                string text = theType == CameraParameterSetTypes.FiducialSearch ? m_ipman.FiducialSearchParamMap[i] : imgChainParamObj[i];
+                // A key ends at its first NUL character.
+                int anEnd = string.IsNullOrEmpty(text) ? -1 : text.IndexOf('\0');
+                if (anEnd >= 0)
+                {
+                    text = text.Substring(0, anEnd);
+                }
+                if (!string.IsNullOrEmpty(text))
+                {
+                    theKeys.Add(text);
+                }
+            }
+            theKeyCount = theKeys.Count;
+            return Result.OK;
+        }
+
+        /// <summary>
+        /// Loads "default" when it exists, otherwise the first set; with no sets at all (or
+        /// listing fails), "default" is created but not activated.
+        /// </summary>
+        protected void initCameraParameters()
+        {
+            int num;
+            List<string> list;
+            if (getParameterSets(CameraParameterSetTypes.Camera, out num, out list) != Result.OK || num == 0)
+            {
+                CreateCameraParameterSet("default");
+                return;
+            }
+            LoadCameraParameterSet(list.Contains("default") ? "default" : list[0], true);
+        }
+
+        /// <summary>
+        /// If no circle-finder sets load, a "Default" set is added, saved and reloaded. The first
+        /// key is then always the one activated.
+        /// </summary>
+        public override Result InitFindCirclesParams()
+        {
+            return initParams(m_ipman.CircleFinderParamMap);
+        }
+
+        /// <summary>
+        /// Like InitFindCirclesParams, for the edge-blob parameter sets.
+        /// </summary>
+        public Result InitEdgeBlobParams()
+        {
+            return initParams(m_ipman.EdgeBlobOpParamMap);
+        }
+
+        private Result initParams<T>(IParamSetMapGeneric<T> theMap)
+        {
+            try
+            {
+                int num = 0;
+                if (theMap.LoadAllParams(ref num) != IImageOpBaseErrors.IMGOP_NOERR || num <= 0)
+                {
+                    string text = "Default";
+                    if (theMap.AddDefaultParamSet(text) != IImageOpBaseErrors.IMGOP_NOERR
+                        || theMap.SaveParams(text) != IImageOpBaseErrors.IMGOP_NOERR
+                        || theMap.LoadAllParams(ref num) != IImageOpBaseErrors.IMGOP_NOERR || num <= 0)
+                    {
+                        return Result.ErrorInvalidParameter;
+                    }
+                }
+                if (theMap.ActivateParams(string.Copy(theMap[0])) != IImageOpBaseErrors.IMGOP_NOERR)
+                {
+                    return Result.ErrorInvalidParameter;
+                }
+                return Result.OK;
+            }
+            catch (Exception)
+            {
+                return Result.Exception;
+            }
+        }
+
+        public override Result SaveCameraParameterSet()
+        {
+            try
+            {
+                if (!IsCameraInitialized || m_ipman == null)
+                {
+                    return Result.NOT_INITIALIZED;
+                }
+                IParamSetMapGeneric<CImgChainParams> imgChainParamObj = GetImgChainParamObj(m_strActImageChainRoleName);
+                if (imgChainParamObj == null)
+                {
+                    return Result.ErrorInvalidParameter;
+                }
+                string text = imgChainParamObj.ActKey;
+                if (!string.IsNullOrEmpty(text))
+                {
+                    return SaveCameraParameterSet(text);
+                }
+                text = "default";
+                imgChainParamObj.AddDefaultParamSet(text);
+                imgChainParamObj.SaveAllParams();
+                imgChainParamObj.ActivateParams(text);
+                return Result.OK;
+            }
+            catch (Exception)
+            {
+                return Result.Exception;
+            }
+        }
+
+        public Result SaveCameraParameterSet(string theParameterSetName)
+        {
+            try
+            {
+                if (m_ipman == null || !IsCameraInitialized)
+                {
+                    return Result.NOT_INITIALIZED;
+                }
+                IParamSetMapGeneric<CImgChainParams> imgChainParamObj = GetImgChainParamObj(m_strActImageChainRoleName);
+                if (imgChainParamObj == null || imgChainParamObj.SaveParams(theParameterSetName) != IImgChainErrors.CAMCTRL_NOERR)
+                {
+                    return Result.ErrorInvalidParameter;
+                }
+                return Result.OK;
+            }
+            catch (Exception)
+            {
+                return Result.Exception;
+            }
+        }
+
+        private Color m_OverlayColor;
+        private Color m_CircleOverlayColor;
+        private Color m_MeasureOverlayColor;
+
+        public override int SetOverlayColor(Color theColor)
+        {
+            m_OverlayColor = theColor;
+            return syncColors();
+        }
+
+        public override int SetCircleOverlayColor(Color theColor)
+        {
+            m_CircleOverlayColor = theColor;
+            return syncColors();
+        }
+
+        public override int SetMeasureOverlayColor(Color theColor)
+        {
+            m_MeasureOverlayColor = theColor;
+            return syncColors();
+        }
+
+        /// <summary>
+        /// Hands the overlay colours to the image processing; a colour never set is yellow.
+        /// </summary>
+        protected int syncColors()
+        {
+            if (m_OverlayColor == Color.Empty)
+                m_OverlayColor = Color.Yellow;
+            if (m_MeasureOverlayColor == Color.Empty)
+                m_MeasureOverlayColor = Color.Yellow;
+            if (m_CircleOverlayColor == Color.Empty)
+                m_CircleOverlayColor = Color.Yellow;
+            if (m_ipman == null || m_ipman.IPGraphics == null)
+            {
+                return -1;
+            }
+            m_ipman.IPGraphics.ROIColor = m_OverlayColor;
+            m_ipman.IPGraphics.CircleColor = m_CircleOverlayColor;
+            return 0;
         }
     }
 }

@@ -42,7 +42,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Dispensing.Charting
         {
             // The file name is built from a format constant and the current time, so repeated
             // saves normally go to separate files.
-            string lFileName = string.Format(ApplicationInformation.FILE_OUTPUT_VALUE_CHART, Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.FileString));
+            string lFileName = string.Format(ApplicationInformation.FILE_OUTPUT_VALUE_CHART, Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.FullDateAndTime));
 
             m_Pritalio.AddPathInformation(ref lFileName);
             
