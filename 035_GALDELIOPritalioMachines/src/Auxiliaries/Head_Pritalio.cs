@@ -30,6 +30,10 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
     /// </summary>
     public class Head_Pritalio : HeadController
     {
+        /// <summary>The Z1 position stored when the mill head was left, and whether one is stored.</summary>
+        private double myPreChangeZ1Position;
+        private bool myIsPreviousZ1Stored;
+
         public Head_Pritalio(PritalioController thePritalio)
             : base(thePritalio)
         {
@@ -152,11 +156,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
                 m_Pritalio.Cover.SwitchFastStop(true);
 
                 Result myResult = Result.NoError;
-                Point4D myLastPos = null;
+                Point3D myLastPos = null;
 
                 if (true == theMoveOffset || theHead == HeadTypes.Dispenser)
                 {
-                    myResult = GetHeadPosition(CurrentPosition.ActualSoft, ref myLastPos);
+                    myResult = GetHeadPosition(CurrentPosition.ActualSoft, out myLastPos);
                 }
 
                 // Bring the dispenser into its valid area
@@ -196,7 +200,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
 
                 // Move head to the last position, if it is inside the arm borders
                 Rect3D myArmBorders = null;
-                myResult = GetActiveHeadSoftFrame(ref myArmBorders);
+                myResult = GetActiveHeadSoftFrame(out myArmBorders);
                 if (myResult != Result.NoError || myArmBorders == null || !myArmBorders.IsInside(myLastPos))
                     return Result.InvalidHeadPosition;
 
@@ -388,7 +392,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
         public Result MoveToOrigin()
         {
             Rect3D myBorders = null;
-            Result myResult = GetActiveHeadSoftFrame(ref myBorders);
+            Result myResult = GetActiveHeadSoftFrame(out myBorders);
             if (myResult != Result.NoError)
             {
                 return myResult;

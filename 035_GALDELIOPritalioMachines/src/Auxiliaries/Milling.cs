@@ -472,7 +472,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
             try
             {
                 //Check whether the camera is already above the line
-                Point4D lLastPosition;
+                Point3D lLastPosition;
                 Result lResult = lHeadController.GetHeadPosition(HeadTypes.Camera, CurrentPosition.Last, out lLastPosition);
 
                 // The camera is repositioned only when its last position is unknown or is at least

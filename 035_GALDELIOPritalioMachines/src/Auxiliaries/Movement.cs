@@ -362,7 +362,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
       [MethodImpl(MethodImplOptions.NoInlining)]
       private Result createSafePathDispenser( double theX_mm, double theY_mm, List<Point2D> aPointList, out bool isSafePathNeeded )
          {
-         Point4D aCurrentPoint;
+         Point3D aCurrentPoint;
          Result result = m_Pritalio.Head.GetHeadPosition( HeadTypes.XYStage, CurrentPosition.Current, out aCurrentPoint );
 
          if( result != Result.NoError )

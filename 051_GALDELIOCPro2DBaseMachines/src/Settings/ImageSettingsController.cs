@@ -435,6 +435,20 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
             return Result.OK;
         }
 
+        /// <summary>
+        /// Sets the fiducial search's ROI on the camera; without one the camera searches the whole
+        /// image.
+        /// </summary>
+        public Result ForwardSearchROI()
+        {
+            FiducialSearch aSearch = m_Camera.SearchController;
+            if (aSearch != null && aSearch.FiducialSearchConfig != null && aSearch.FiducialSearchConfig.SearchROI != null && !aSearch.FiducialSearchConfig.SearchROI.IsVoid())
+            {
+                return m_Camera.SetROI(aSearch.FiducialSearchConfig.SearchROI);
+            }
+            return m_Camera.RemoveROI();
+        }
+
         #endregion
    }
 }

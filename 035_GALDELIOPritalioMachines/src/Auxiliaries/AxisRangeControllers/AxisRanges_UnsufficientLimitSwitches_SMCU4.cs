@@ -26,6 +26,12 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.AxisRangeControllers
         /// </summary>
         protected Point3D m_DefaultValues = new Point3D(640, 170, -220);
 
+        public AxisRanges_UnsufficientLimitSwitches_SMCU4(PritalioController thePritalio, Point3D theDefaultValues)
+            : base(thePritalio)
+        {
+            m_DefaultValues = theDefaultValues;
+        }
+
         #region Hard Clips
 
         /// <summary>

@@ -267,7 +267,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
             theIsIn = false;
 
             Rect2D workingAreaRect;
-            Point4D currentPosition;
+            Point3D currentPosition;
             Result result;
 
             // Query the current head position

@@ -417,7 +417,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
             double t_FocusHeight_mm;
             double t_RampRange_mm;
             Point2D t_ExpectedPosition;
-            Point4D t_HeadPosition = null;
+            Point3D t_HeadPosition = null;
             Result t_Result;
 
             // Without a stored camera focus distance, or without a usable working area, a full
@@ -442,7 +442,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
                 // Outside the working area the magazine change height is the surface. If the head
                 // position cannot be read, or the head is inside the area, the lower of that
                 // height and the pen surface is used.
-                t_Result = ((HeadController)this.m_Pritalio.Head).GetHeadPosition(CurrentPosition.CURRENT, ref t_HeadPosition);
+                t_Result = ((HeadController)this.m_Pritalio.Head).GetHeadPosition(CurrentPosition.CURRENT, out t_HeadPosition);
 
                 if(t_Result == Result.SUCCESS
                    && t_HeadPosition != null
@@ -833,7 +833,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
         internal Result getFocusHeightLevel(out double aFocusHeightLevel_mm)
           {
 
-            Point4D t_RPosition;
+            Point3D t_RPosition;
             Result t_Result;
 
             if(this.m_Pritalio.PritalioSettings.CameraFocusDistanceToSurface_mm <= 0)
@@ -1139,7 +1139,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
 
 
 
-                        Point4D t_CurrentPosition;
+                        Point3D t_CurrentPosition;
 
                         t_Result = this.m_Pritalio.Head.GetHeadPosition((HeadTypes) 2, CurrentPosition.CURRENT, out t_CurrentPosition);
 

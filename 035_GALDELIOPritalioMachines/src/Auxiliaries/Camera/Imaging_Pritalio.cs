@@ -407,7 +407,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
 			Rect2D imageROI = null;
 			// The search ROI is replaced only when an active ROI can be read; otherwise the
 			// default from FiducialSearchConfiguration stays.
-			if (((ImageSettingsController)m_Pritalio.Camera.ImageSettings).GetActiveROI(ref imageROI) == Result.OK && imageROI != null)
+			if (((ImageSettingsController)m_Pritalio.Camera.ImageSettings).GetActiveROI(out imageROI) == Result.OK && imageROI != null)
 				theConfig.SearchROI = imageROI;
 		}
 

@@ -540,7 +540,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Dispensing
         internal CAATransformationBuilder GetTopographyForCurrentPosition(HeadTypes theHead, out Point2D anExpectedPosition)
         {
             Result lOperationResult = Result.ERROR_CANT_LOAD_FILE;
-            Point4D MainHeadPosition;
+            Point3D MainHeadPosition;
 
             CAATransformationBuilder lTopography;
 
@@ -643,11 +643,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Dispensing
         protected bool isInsideServiceArea()
         {
             Result lOperationResult = Result.ERROR_CANT_LOAD_FILE;
-            Point4D MainHeadPosition = null;
+            Point3D MainHeadPosition = null;
 
             // If the head position cannot be read, the position is treated as outside the service
             // area.
-            lOperationResult = m_Pritalio.Head.GetHeadPosition(CurrentPosition.Current, ref MainHeadPosition);
+            lOperationResult = m_Pritalio.Head.GetHeadPosition(CurrentPosition.Current, out MainHeadPosition);
 
             if(MainHeadPosition == null || lOperationResult != Result.OK)
             {

@@ -23,6 +23,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Dispensing
     [ComVisible(false)]
     public class Dispenser_SMCU4 : Dispenser_Common
     {
+        public Dispenser_SMCU4(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio)
+            : base(thePritalio)
+        {
+        }
+
         /// <summary>The time of the last temperature check.</summary>
         private DateTime m_LastTimeTemperatureCheck;
 
@@ -87,8 +92,8 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Dispensing
                 double aDispenserTemperature;
                 GetDispenserTemperature(out aDispenserTemperature);
 
-                Point4D aCurrentPosition = null;
-                ((GALDELIO.CPro2DBase.Machines.Auxiliaries.HeadController)m_Pritalio.Head).GetHeadPosition(CurrentPosition.Actual, ref aCurrentPosition);
+                Point3D aCurrentPosition = null;
+                ((GALDELIO.CPro2DBase.Machines.Auxiliaries.HeadController)m_Pritalio.Head).GetHeadPosition(CurrentPosition.Actual, out aCurrentPosition);
 
                 // -9999 marks a position that could not be read.
                 Point2D aLogPosition = new Point2D(-9999, -9999);

@@ -1,4 +1,5 @@
 using GALDELIO.Core.Client.IContracts.Enumerations;
+using Type = GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication;
 using GALDELIO.Pritalio.Machines.Machine;
 using System.Windows.Forms;

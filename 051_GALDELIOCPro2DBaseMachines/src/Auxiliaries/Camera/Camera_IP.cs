@@ -683,5 +683,50 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
             m_ipman.IPGraphics.CircleColor = m_CircleOverlayColor;
             return 0;
         }
+        /// <summary>
+        /// Clearing means setting the ROI to the full grab size from (0,0).
+        /// </summary>
+        public Result RemoveROI()
+        {
+            if (!IsCameraInitialized)
+            {
+                return Result.NOT_INITIALIZED;
+            }
+            try
+            {
+                IImgAcquisition anAcquisition = (IImgAcquisition)m_actImgChain;
+                return anAcquisition.SetROI(0, 0, anAcquisition.GrabSizeX, anAcquisition.GrabSizeY) != 0 ? Result.ErrorInvalidParameter : Result.OK;
+            }
+            catch (Exception)
+            {
+                return Result.Exception;
+            }
+        }
+
+        /// <summary>
+        /// The ROI goes in as the negated XMin, YMax and the absolute width and height, in world
+        /// coordinates. Rect (1,2)-(4,6) gives (-1, 6, 3, 4). A null, void or inverted rectangle
+        /// clears the ROI instead.
+        /// </summary>
+        public Result SetROI(Rect2D theROI_mm)
+        {
+            if (!IsCameraInitialized)
+            {
+                return Result.NOT_INITIALIZED;
+            }
+            try
+            {
+                if (theROI_mm == null || theROI_mm.IsVoid() || theROI_mm.XMax < theROI_mm.XMin || theROI_mm.YMax < theROI_mm.YMin)
+                {
+                    return RemoveROI();
+                }
+                int num = ((IImgAcquisition)m_actImgChain).SetROI_WorldCoord(-1.0 * theROI_mm.XMin, theROI_mm.YMax, Math.Abs(theROI_mm.XMax - theROI_mm.XMin), Math.Abs(theROI_mm.YMax - theROI_mm.YMin));
+                return num != 0 ? Result.ErrorInvalidParameter : Result.OK;
+            }
+            catch (Exception)
+            {
+                return Result.Exception;
+            }
+        }
     }
 }

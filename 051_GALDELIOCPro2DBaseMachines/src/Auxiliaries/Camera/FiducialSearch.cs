@@ -89,5 +89,25 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
             }
             return FindBestFiducial(out isFiducialFound, out aResult);
         }
+        /// <summary>
+        /// Finds circles and returns the first one: its radius and the distance from its center to
+        /// the camera image center.
+        /// </summary>
+        public Result FindAndReturnBestCircle(ref double theRadius, ref GALDELIO.Core.Utility.Point2D theDistanceToCenter)
+        {
+            int aNumberFound = 0;
+            if (FindCircles(ref aNumberFound) != 0)
+                return Result.INTERNAL_ERROR;
+            if (aNumberFound <= 0)
+                return Result.NotFound;
+            double aDistX = 0.0, aDistY = 0.0;
+            // Only the first circle (index 0) is reported. The distance point is assigned even
+            // when the read fails.
+            int aRes = GetFoundCircle(0, ref theRadius, ref aDistX, ref aDistY);
+            theDistanceToCenter = new GALDELIO.Core.Utility.Point2D(aDistX, aDistY);
+            if (aRes != 0)
+                return Result.ErrorInvalidParameter;
+            return Result.OK;
+        }
     }
 }

@@ -68,6 +68,11 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
                 AllowUserMovements(this, new IdAndBoolEventArgs(0, theAllow));
         }
 
+        public Result MoveToFocusHeight()
+        {
+            return MoveToFocusHeight(0.0);
+        }
+
         public Result AutoFocusAroundFocusHeight()
         {
             return AutoFocusAroundFocusHeight(AutoFocusRefineInterval_mm);

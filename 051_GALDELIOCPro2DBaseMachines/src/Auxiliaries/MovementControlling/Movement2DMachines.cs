@@ -213,6 +213,11 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling
             return MoveRel(theStep_mm.X, theStep_mm.Y);
         }
 
+        public Result MoveRel(Point2D theStep_mm, bool theCheckForSafePath)
+        {
+            return MoveRel(theStep_mm.X, theStep_mm.Y, theCheckForSafePath);
+        }
+
         public Result MoveRel(double theX_mm, double theY_mm)
         {
             return MoveRel(theX_mm, theY_mm, isCheckSafePathNeeded());
