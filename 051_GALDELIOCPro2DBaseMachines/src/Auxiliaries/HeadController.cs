@@ -127,5 +127,33 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries
         public abstract Result SetActiveHead(HeadTypes theHead, bool theMoveOffset);
         protected abstract Result convertMainHeadToHeadPosition(HeadTypes theHead, Point2D thePosition_mm, out Point2D theConvertedPosition_mm);
         protected abstract Result getCameraWorkingArea(out Rect2D theWorkingArea_mm);
+        /// <summary>
+        /// Finds the position that the offset moves onto the target: starting at theStart, the
+        /// position is set to target minus the offset at the position until it changes by less than
+        /// 0.1 um (at most 50 steps). The offset function marks a position it has no offset for with
+        /// (-9999, -9999).
+        /// </summary>
+        public static Result ReverseOffset(Point2D theTarget, Point2D theStart, System.Func<Point2D, Point2D> theGetOffset, ref Point2D thePosition)
+        {
+            Point2D aPosition = new Point2D(theStart.X, theStart.Y);
+            for (int i = 0; i < 50; i++)
+            {
+                Point2D anOffset = theGetOffset(aPosition);
+                if (anOffset == null || (anOffset.X == -9999 && anOffset.Y == -9999))
+                {
+                    return Result.CoordinateCorrectionFailed;
+                }
+                Point2D aNext = theTarget - anOffset;
+                bool isConverged = aNext.DistanceTo(aPosition) < 1e-4;
+                aPosition = aNext;
+                if (isConverged)
+                {
+                    thePosition = aPosition;
+                    return Result.NoError;
+                }
+            }
+            thePosition = aPosition;
+            return Result.CoordinateCorrectionFailed;
+        }
     }
 }

@@ -109,5 +109,41 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
                 return Result.ErrorInvalidParameter;
             return Result.OK;
         }
+        /// <summary>
+        /// Measures the width of a milled channel between the two best parallel lines. With a surface
+        /// thickness set, the width is taken at the bottom of the copper: the V of a 60 or 90 degree
+        /// tool narrows it by 2 * tan(half angle) * thickness.
+        /// </summary>
+        public Result MeasureChannelWidth(GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolShapeType theToolShapeType, ref double theLineWidth_mm)
+        {
+            theLineWidth_mm = -1;
+            if (!LineWidthMeasurementAvailable)
+                return (Result)(-1);
+            int aNumberFound = 0;
+            if (FindLines(ref aNumberFound) != 0 || aNumberFound < 2 || GetLineDistance(ref theLineWidth_mm) != 0)
+                return Result.NotFound;
+
+            double aSurfaceThickness_mm = m_Machine.Settings2D.Material.SurfaceThickness_mm;
+            if (theLineWidth_mm > 0 && m_Machine.Settings2D.Material.SurfaceThickness_mmSpecified)
+            {
+                double dAngle = 0d;
+                switch (theToolShapeType)
+                {
+                    case GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolShapeType.Degrees60:
+                    case GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolShapeType.Angle60:
+                    case GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolShapeType.Angle_60:
+                        dAngle = 0.5d * System.Math.PI / 3d;
+                        break;
+                    case GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolShapeType.Degrees90:
+                    case GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolShapeType.Angle90:
+                    case GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolShapeType.Angle_90:
+                        dAngle = 0.5d * System.Math.PI / 2d;
+                        break;
+                }
+                if (dAngle > 0d)
+                    theLineWidth_mm = System.Math.Max(theLineWidth_mm - 2d * System.Math.Tan(dAngle) * aSurfaceThickness_mm, 0d);
+            }
+            return Result.OK;
+        }
     }
 }

@@ -208,6 +208,20 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling
             return Result.NoError;
         }
 
+        /// <summary>
+        /// Points are sent one after another without waiting; any failed point stops the path.
+        /// </summary>
+        public Result MovePath(List<Point2D> aPointList)
+        {
+            for (int i = 0; i < aPointList.Count; i++)
+            {
+                string lMessage;
+                if (transformCoordinatesAndSendToMachine(aPointList[i].X, aPointList[i].Y, out lMessage) != Result.NoError)
+                    return Result.MovementFailed;
+            }
+            return Result.NoError;
+        }
+
         public Result MoveRel(Point2D theStep_mm)
         {
             return MoveRel(theStep_mm.X, theStep_mm.Y);
