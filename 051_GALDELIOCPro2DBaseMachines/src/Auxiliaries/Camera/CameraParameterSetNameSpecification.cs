@@ -119,6 +119,14 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
 		/// <summary>
 		/// returns the standard name for specified parameterset type. returns "default", if specified type is unknown.
 		/// </summary>
+		/// <summary>
+		/// The standard name for the host's parameterset type; no host has names of its own.
+		/// </summary>
+		internal static string GetDefaultName(CameraParameterSetTypes theCameraParameterSetTypes, HostApplication theHost)
+		{
+			return GetDefaultName(theCameraParameterSetTypes);
+		}
+
 		internal static string GetDefaultName(CameraParameterSetTypes theCameraParameterSetTypes)
 		{
 			// Unknown types fall back to "default", the same as Standard, never to an empty name.
