@@ -49,6 +49,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.LifeTimeCounting
         EndStageClampMin,
         EndStageClampMax,
         EndStageClampCurrent,
-        None
+        None,
+        Device
     }
 }

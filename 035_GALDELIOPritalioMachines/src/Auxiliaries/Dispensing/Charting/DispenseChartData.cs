@@ -14,6 +14,9 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Dispensing.Charting
         private List<DispenseChartPoint> m_Data;
         #endregion
 
+        /// <summary>Sets the fields' start values where another part of the class has any.</summary>
+        static partial void initializeFields(DispenseChartData theData);
+
         #region Construction and Destruction
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public DispenseChartData()
