@@ -14,6 +14,7 @@ using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.CPro2DBase.Machines.Settings;
 using JallaNex;
 using ValmeVan;
+using GALDELIO.Pritalio.Machines.UI;
 
 namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
 {
