@@ -88,6 +88,8 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
         /// <summary>
         /// Gets or sets a boolean property which describes whether an inserted tool should be kept in it's clamp or not.
         /// </summary>
+        private bool myKeepToolInClamp;
+
         public override bool KeepToolInClamp
         {
             get
@@ -265,7 +267,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
             theIsIn = false;
 
             Rect2D workingAreaRect;
-            Point4D currentPosition;
+            Point3D currentPosition;
             Result result;
 
             // Query the current head position
