@@ -79,8 +79,8 @@ namespace GALDELIO.Pritalio.Machines.Common
                 ToolTaskFilter filter = new ToolTaskFilter(theTool);
                 // Both the tool class and the spindle type must match before a task is returned.
                 filter.CombineWith(new ToolTaskFilter(thePritalio.SpindleMotorType));
-                filter.IsAvailable = FilterOption.FilterTrue;
-                filter.IsEnabled = FilterOption.FilterTrue;
+                filter.IsAvailable = FilterOption.True;
+                filter.IsEnabled = FilterOption.True;
 
                 foreach (ToolTask toolTask in thePritalio.ToolController.ToolLibrary.ToolDataHandler.GetFilteredToolTasks(filter))
                 {
@@ -99,8 +99,8 @@ namespace GALDELIO.Pritalio.Machines.Common
                     // Builds a new filter without the spindle condition, so a vacuum tool may also
                     // match a task for another spindle type.
                     filter = new ToolTaskFilter(theTool);
-                    filter.IsAvailable = FilterOption.FilterTrue;
-                    filter.IsEnabled = FilterOption.FilterTrue;
+                    filter.IsAvailable = FilterOption.True;
+                    filter.IsEnabled = FilterOption.True;
 
                     foreach (ToolTask toolTask in thePritalio.ToolController.ToolLibrary.ToolDataHandler.GetFilteredToolTasks(filter))
                     {
@@ -176,6 +176,14 @@ namespace GALDELIO.Pritalio.Machines.Common
             result = thePritalio.Movement.MoveAbs(center.X, center.Y);
 
             return result;
+        }
+
+        /// <summary>
+        /// Tells whether the tools of the given class are turned by the spindle (milling and drilling tools).
+        /// </summary>
+        public static bool IsSpindleTool(ToolClass theToolClass)
+        {
+            return ToolTypeExtensions.IsMillingTool(theToolClass.Type) || ToolTypeExtensions.IsDrillingTool(theToolClass.Type);
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.CPro2DBase.Machines;
 using Laser;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
@@ -26,9 +27,9 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
         {
             get
             {
-                if ((m_Pritalio != null) && (m_Pritalio.CNC_Toolbox != null) && (m_Pritalio.CNC_Toolbox.SpindleControl != null))
+                if ((m_Pritalio != null) && (m_Pritalio.PritalioSettings != null) && (m_Pritalio.PritalioSettings.ToolExchangeSettings != null))
                 {
-                    return (int)m_Pritalio.CNC_Toolbox.SpindleControl.ActiveToolId;
+                    return (int)m_Pritalio.PritalioSettings.ToolExchangeSettings.ActiveToolSpot;
                 }
                 // -1 is returned whenever the machine, toolbox or spindle control is missing, and
                 // it is the same value used as the default tool id in the restore file.
@@ -39,15 +40,14 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                 ////////////////////////////////
                 //Precondition                //
                 ////////////////////////////////
-                if ((m_Pritalio != null) && (m_Pritalio.CNC_Toolbox != null) && (m_Pritalio.CNC_Toolbox.SpindleControl != null))
+                if ((m_Pritalio != null) && (m_Pritalio.PritalioSettings != null) && (m_Pritalio.PritalioSettings.ToolExchangeSettings != null))
                 {
-                    m_Pritalio.CNC_Toolbox.SpindleControl.ActiveToolId = value;
+                    m_Pritalio.PritalioSettings.ToolExchangeSettings.ActiveToolSpot = value;
 
-                    //we loaded a new tool -> resync the ramp height
-                    if (m_Pritalio.CNC_Toolbox.SpindleControl.SyncRampHeight())
+                    if (m_Pritalio.PritalioSettings.ToolExchangeSettings.ShouldSerializeActiveToolSpot())
                     {
                         //save milling information
-                        m_Pritalio.CNC_Toolbox.SaveMillingInformation();
+                        m_Pritalio.PritalioSettings.SaveSettings();
                     }
                 }
 
@@ -98,11 +98,11 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
             // tool head is always put into the safe state.
             if (ActiveToolId < 0 && m_CurrentlyLoadedTool == null)
             {
-                m_ToolExchange.toolSafe();
+                m_ToolExchange.ToolForSafeStateNeeded();
             }
-            else if (m_Pritalio.PritalioToolType == PritalioToolType.LASER)
+            else if (m_Pritalio.Pen != null && m_Pritalio.Pen.CurrentToolType == PritalioToolType.LASER)
             {
-                m_ToolExchange.toolSafe();
+                m_ToolExchange.ToolForSafeStateNeeded();
             }
         }
 
@@ -114,25 +114,25 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                 // reset the adjusted-height flag, so it has to come before
                 // ActiveToolAdjustedHeight is restored below.
                 ActiveToolId = theConfig.ActiveToolId;
-                CurrentAdjustedWidthValue_mm = theConfig.CurrentAdjustedProbeValue_mm;   //important for the depth check of automaticTeaching
-                CurrentAdjustedDepthValue_mm = theConfig.CurrentAdjustedDepthValue_mm;   //important for the depth check
-                LastUsedDistanceForMillingDepthAdjustment_mm = theConfig.LastUsedDistanceForMillingDepthAdjustment_mm;
-                ActiveToolOffsetOnRamp_mm = theConfig.ActiveToolOffsetOnRamp_mm;
+                CurrentAdjustedWidthValue_mm = theConfig.CurrentAdjustedWidth_mm;   //important for the depth check of automaticTeaching
+                CurrentAdjustedDepthValue_mm = theConfig.CurrentAdjustedDepth_mm;   //important for the depth check
+                LastUsedDistanceForMillingDepthAdjustment_mm = theConfig.LastDistanceUsedForMillingDepthAdjustment_mm;
+                ActiveToolOffsetOnRamp_mm = theConfig.LastOffsetUsedForMillingDepthAdjustment_mm;
                 // The adjusted height is only applied when the file marks it as specified;
                 // otherwise the flag stays as the setter above left it.
                 if (theConfig.ActiveToolAdjustedHeightSpecified)
                 {
                     ActiveToolAdjustedHeight = theConfig.ActiveToolAdjustedHeight;
                 }
-                // m_Pritalio and CNC_Toolbox are used without a null check here, so callers must
+                // m_Pritalio is used without a null check here, so callers must
                 // only restore with a machine attached.
-                if (m_Pritalio.CNC_Toolbox.HeadControl != null)
+                if (m_Pritalio.Pen != null)
                 {
-                    m_Pritalio.CNC_Toolbox.HeadControl.ProbeDistance_inUnits = theConfig.ProbeDistance_inUnits;
+                    m_Pritalio.Pen.CurrentToolType = theConfig.ToolType;
                 }
                 // The exchange state is restored last, after all the tool values.
                 ToolExchangeState = theConfig.ToolExchangeState;
-                m_LastRestoredFrom = theConfig.WasRestoredFrom;
+                m_LastRestoredFrom = theConfig.TypeOfRestoring;
                 return true;
             }
             return false;
@@ -148,25 +148,25 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                 if (m_Pritalio != null)
                 {
                     m_Pritalio.AddPathInformation(ref aFullFilePath);
-                    wasSaved = theConfig.saveFile(m_Pritalio, aFullFilePath);
+                    wasSaved = theConfig.SaveRestoreFile(m_Pritalio, aFullFilePath);
                 }
                 else
                 {
                     // Without a machine the path cannot be completed, so nothing is written.
-                    return (Result)Error.E_NO_DEVICE;
+                    return Result.DEVICE_NOT_AVAILABLE;
                 }
                 if (wasSaved)
                 {
-                    return (Result)Error.S_OK;
+                    return Result.OK;
                 }
                 else
                 {
-                    return (Result)Error.E_CANNOT_WRITE_TO_FILE;
+                    return Result.FileWrite;
                 }
             }
             else
             {
-                return (Result)Error.S_OK;
+                return Result.OK;
             }
         }
 
@@ -179,7 +179,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
             aConfig.ToolExchangeState = ToolExchangeState.SAFE;
             // The blank-path save runs before the restore file is deleted, so the persisted
             // default (tool -1, SAFE) is in place even if the delete below fails.
-            aConfig.saveFile(m_Pritalio, string.Empty);
+            aConfig.SaveRestoreFile(m_Pritalio, string.Empty);
 
             string aFileToDeletePath = RestoreFileName;
             if (m_Pritalio != null)
@@ -207,7 +207,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
         {
             // Each exchange type is paired with a depth adjuster chosen by machine model. An
             // unknown type leaves both fields unchanged.
-            switch (m_Pritalio.ToolExchangeType)
+            switch (m_Pritalio.TypeOfToolExchange)
             {
                 case ToolExchangeType.NONE:
                     m_ToolExchange = new ToolExchangeNone( this );
@@ -268,7 +268,8 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 
         private void Pritalio_OnInfo( object theSender,InfoEventArgs theEventArgs )
         {
-            if ( theEventArgs.Type == InfoType.ToolHolderMagazineChanged )
+            if ( theEventArgs.InfoType == InfoType.ToolHolderMagazineChanged
+ )
             {
                 fireToolHolderMagazineUpdated();
             }
@@ -281,11 +282,11 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
         /// <returns></returns>
         public Result SaveToolHolderMagazineSettings()
         {
-            // Also rejects a missing magazine on the active profile; ActiveProcessingProfile
-            // itself is not checked for null here.
-            if(m_Pritalio == null || m_Pritalio.ActiveProcessingProfile.ToolHolderMagazine == null)
-                return (Result)Error.E_INVALID_PARAMETER;
-            return (Result)ToolHolderMagazine.WriteToTLSFile( m_Pritalio.ActiveProcessingProfile.ToolHolderMagazine);
+            // Also rejects a missing magazine in the settings; PritalioSettings itself is not
+            // checked for null here. The magazine is saved with the settings that hold it.
+            if(m_Pritalio == null || m_Pritalio.PritalioSettings.ToolHolderMagazine == null)
+                return Result.InvalidParameters;
+            return m_Pritalio.PritalioSettings.SaveSettings();
         }
 
         /// <summary>
@@ -306,10 +307,10 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
         public Result LoadToolHolderMagazineSettings(bool theForceLoadFromTLS)
         {
             // An empty or missing magazine always triggers a read, even without force.
-            if (ToolHolderMagazine == null || ToolHolderMagazine.NrOfSlots < 1 || theForceLoadFromTLS)
+            if (ToolHolderMagazine == null || ToolHolderMagazine.Count < 1 || theForceLoadFromTLS)
             {
                 Result hr = ReadTLSFile(true);
-                if (hr == Result.S_OK)
+                if (hr == Result.OK)
                 {
                     // A successful read is written back straight away; the result of that save is
                     // not returned, only the read result.
@@ -317,37 +318,37 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                 }
                 return hr;
             }
-            return Result.S_OK;
+            return Result.OK;
         }
 
         private Result ReadTLSFile(bool theForceRead)
         {
-            if (m_Pritalio == null || m_Pritalio.ActiveProcessingProfile == null) return (Result)Error.E_NO_DEVICE;
+            if (m_Pritalio == null || m_Pritalio.PritalioSettings == null) return Result.DEVICE_NOT_AVAILABLE;
 
             if (ToolHolderMagazine == null)
             {
-                ToolHolderMagazine = new ToolHolderMagazine(m_Pritalio.ActiveProcessingProfile.ToolsPath);
+                ToolHolderMagazine = new ToolHolderMagazine(m_Pritalio.MaxToolPositions);
             }
 
-            // Reloading is skipped only when the same profile file was the last one read
+            // Reloading is skipped only when the same tool list file was the last one read
             // successfully and no reload is forced.
-            if (theForceRead || m_Pritalio.ActiveProcessingProfile.Filename != m_LastLoadedTLS)
+            if (theForceRead || m_Pritalio.PritalioSettings.TLSFile != m_LastLoadedTLS)
             {
-                // Slots are numbered from 1 up to NrOfSlots inclusive; every slot is cleared
-                // before reading so tools from a previous profile do not survive a partial read.
+                // Slots are numbered from 1 up to Count inclusive; every slot is cleared
+                // before reading so tools from a previous file do not survive a partial read.
                 int i = 1;
-                while (i <= ToolHolderMagazine.NrOfSlots)
+                while (i <= ToolHolderMagazine.Count)
                 {
-                    ToolHolderMagazine.ClearTool(i);
+                    ToolHolderMagazine[i].Tool = string.Empty;
                     i++;
                 }
                 Result hr = getPathAndReadTLS();
-                if (hr != Result.S_OK)
+                if (hr != Result.OK)
                 {
                     // The remembered file name is kept after a failed read when the magazine still
                     // has slots; it is cleared only when nothing usable is loaded, so the next
                     // call reads again.
-                    if (ToolHolderMagazine.NrOfSlots <= 0)
+                    if (ToolHolderMagazine.Count <= 0)
                     {
                         m_LastLoadedTLS = string.Empty;
                     }
@@ -355,9 +356,9 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                 }
                 // Recorded only after a successful read, which is what lets the check above skip
                 // repeated reads.
-                m_LastLoadedTLS = m_Pritalio.ActiveProcessingProfile.Filename;
+                m_LastLoadedTLS = m_Pritalio.PritalioSettings.TLSFile;
             }
-            return Result.S_OK;
+            return Result.OK;
         }
 
         /// <summary>
@@ -371,12 +372,11 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
             }
             internal set
             {
-                // Once a tool is assigned while the magazine shows no loaded head, the magazine
-                // indicator is set to NotValid so it is no longer treated as correct. Setting null
-                // never touches the indicator.
-                if ((value != null) && (this.Pritalio.ToolMagazine != null) && (this.Pritalio.ToolMagazine.LoadedToolIndicator == HeadTypes.None))
+                // Loading a tool while the dispenser head is active switches back to the
+                // mill/drill head first. Setting null never touches the head.
+                if ((value != null) && (this.Pritalio.Head != null) && (this.Pritalio.Head.ActiveHead == HeadTypes.Dispenser))
                 {
-                    this.Pritalio.ToolMagazine.SetLoadedToolIndicator(HeadTypes.NotValid, false); //we set it intially not to be valid, since we can not use the value indicated in the toolmagazine anymore
+                    this.Pritalio.Head.SetActiveHead(HeadTypes.MillDrill, false);
                 }
                 m_CurrentlyLoadedTool = value;
             }
@@ -411,9 +411,10 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                 {
                     if (m_Pritalio != null)
                     {
-                        // Even with a reliable source, the tool is asked for when the spindle is
-                        // missing. Without a machine the result is true.
-                        return !m_Pritalio.CNC_Toolbox.IsSpindleMissing;
+                        // Even with a reliable source, the tool is asked for unless the machine
+                        // exchanges its tools itself. Without a machine the result is true.
+                        return !(m_Pritalio is Machine.SMCU4.SPritalio_SMCU4_AutoToolExchange);
+
                     }
                 }
                 return true;

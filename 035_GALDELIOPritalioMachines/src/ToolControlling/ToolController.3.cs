@@ -36,9 +36,9 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 				// A loaded tool instance takes precedence over the magazine entry; when neither
 				// applies, the last cached value is returned unchanged.
 				if (m_CurrentlyLoadedTool != null)
-					m_LifeCycleOfCurrentTool = m_CurrentlyLoadedTool.ToolUse;
-				else if ((ToolHolderMagazine != null) && (ActiveToolId > 0) && (ActiveToolId <= ToolHolderMagazine.Length))
-					m_LifeCycleOfCurrentTool = ToolHolderMagazine[ActiveToolId].Use;
+					m_LifeCycleOfCurrentTool = m_CurrentlyLoadedTool.LifeCycle;
+				else if ((ToolHolderMagazine != null) && (ActiveToolId > 0) && (ActiveToolId <= ToolHolderMagazine.Count))
+					m_LifeCycleOfCurrentTool = ToolHolderMagazine[ActiveToolId].PresentCycle;
 
 				return m_LifeCycleOfCurrentTool;
 			}
@@ -50,13 +50,13 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 
 				if (m_CurrentlyLoadedTool != null)
 				{
-					m_CurrentlyLoadedTool.ToolUse = m_LifeCycleOfCurrentTool;
+					m_CurrentlyLoadedTool.LifeCycle = m_LifeCycleOfCurrentTool;
 				}
 
 				// The magazine is written as well as the tool instance so that both sources of the
 				// usage value stay in step.
-				if ((ToolHolderMagazine != null) && (ActiveToolId > 0) && (ActiveToolId <= ToolHolderMagazine.Length))
-					ToolHolderMagazine[ActiveToolId].Use = m_LifeCycleOfCurrentTool;
+				if ((ToolHolderMagazine != null) && (ActiveToolId > 0) && (ActiveToolId <= ToolHolderMagazine.Count))
+					ToolHolderMagazine[ActiveToolId].PresentCycle = m_LifeCycleOfCurrentTool;
 			}
 		}
 		#endregion
@@ -130,11 +130,11 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 		{
 			Result outOfModeResult;
 
-			if (null != m_Pritalio.ProcessingObjectSystem.ActiveHead)
+			if (null != m_Pritalio.Dispenser)
 			{
-				if (m_Pritalio.ProcessingObjectSystem.ActiveHead.IsDispenseHead)
+				if (m_Pritalio.Dispenser.IsInDispenseMode)
 				{
-					outOfModeResult = m_Pritalio.RunDispenseHeadPositioning((HeadTypes.DispenseHead), false);
+					outOfModeResult = m_Pritalio.Head.SetActiveHead(HeadTypes.MillDrill, false);
 					if (outOfModeResult != Result.NO_ERROR)
 					{
 						return outOfModeResult;
@@ -294,10 +294,10 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 
 			// Machines without a tool changer need no magazine, so the magazine is neither checked
 			// nor loaded for them.
-			if (m_Pritalio.ToolChangerType == ToolChangerType.NONE)
+			if (m_Pritalio.TypeOfToolExchange == ToolExchangeType.NONE)
 				return Result.NO_ERROR;
 
-			if ((ToolHolderMagazine != null) && ToolHolderMagazine.IsValid && (ToolHolderMagazine.Length > 0))
+			if ((ToolHolderMagazine != null) && ToolHolderMagazine.IsMagazineDefined && (ToolHolderMagazine.Count > 0))
 				return Result.NO_ERROR;
 
 			loadResult = LoadToolHolderMagazineSettings();
@@ -305,7 +305,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 				return loadResult;
 			// A successful load can still leave an empty or invalid magazine, which is reported as
 			// a creation failure.
-			if (ToolHolderMagazine.IsValid && (ToolHolderMagazine.Length > 0))
+			if (ToolHolderMagazine.IsMagazineDefined && (ToolHolderMagazine.Count > 0))
 				return Result.NO_ERROR;
 			
 			return Result.INSTANCE_CREATION_FAILED;
@@ -324,36 +324,36 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 			string FileName;
 			Result result, saveResult;
 
-			if (string.IsNullOrEmpty(m_Pritalio.Settings.TlsFileName))
+			if (string.IsNullOrEmpty(m_Pritalio.PritalioSettings.TLSFile))
 			{
-				// When no file name is set, the default name under the user path is stored back
+				// When no file name is set, the machine's default name is stored back
 				// into the settings so that later runs use it.
-				m_Pritalio.Settings.TlsFileName = m_Pritalio.UserPath + PritalioConst.DefaultTlsFileName;
+				m_Pritalio.PritalioSettings.TLSFile = m_Pritalio.ShortMachineName + ".tls";
 			}
 
 			// add the path
-			FileName = m_Pritalio.Settings.TlsFileName;
+			FileName = m_Pritalio.PritalioSettings.TLSFile;
 			m_Pritalio.AddPathInformation(ref FileName);
 
 			if (ToolHolderMagazine == null)
 			{
 				// An existing magazine is reused; it is only created when none exists, sized by
 				// the available holder positions.
-				ToolHolderMagazine = new ToolHolderMagazine(m_Pritalio.ProcessingObjectSystem.ToolhouldersPositionsAvailable);
+				ToolHolderMagazine = new ToolHolderMagazine(m_Pritalio.MaxToolPositions);
 			}
 
-			result = ToolHolderMagazine.ReadFromFile(FileName);
+			result = ToolHolderMagazine.ReadTlsFile(FileName);
 
 			// A missing file is replaced by saving the current magazine contents as the default
 			// file; in that case no magazine updated event is fired.
-			if (result == Result.FILE_NOT_FOUND)
+			if (result == Result.ToolHolderTlsFileNotFound)
 			{
-				saveResult = ToolHolderMagazine.Save(FileName);
+				saveResult = ToolHolderMagazine.WriteTlsFile(FileName);
 
 				if (saveResult != Result.NO_ERROR)
 					return saveResult;
 
-				fireInfoEvent(this, InfoType.NORMAL_INFO, PritalioInfoCodes.DefaultTlsFileWritten, PritalioConst.DefaultTlsFileWrittenMsg);
+				m_Pritalio.EventsAndMessages.firePritalioControllerInfo(this, InfoType.WARNING, PritalioInfoCodes.DefaultTlsFileWritten, PritalioInfoCodes.DefaultTlsFileWritten.ToString());
 
 				return saveResult;
 			}
@@ -373,7 +373,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 			MillingDepthTestForm adjuster;
 
 			adjuster = new MillingDepthTestForm();
-			adjuster.Controller = new MillingDepthTestController(this);
+			adjuster.TestController = new MillingDepthTestController(this);
 			adjuster.ShowDialog();
 		}
 
@@ -399,7 +399,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 
 			// Depth adjustment runs only after a successful exchange, so it always applies to the
 			// newly loaded tool.
-			tmp = MillingDepthAdjuster.AdjustCurrentTool(theWantedHeight);
+			tmp = MillingDepthAdjuster.AdjustDepth(theWantedHeight);
 
 			if (tmp != Result.NO_ERROR)
 				return tmp;
@@ -428,7 +428,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 
 			// Etching mode is set before any tool motion so that the drilling and moves below run
 			// in that mode.
-			m_Pritalio.SetProcessingMode(ProcessingMode.PROCESSINGMODE_ETCHING);
+			m_Pritalio.ProcessingMode = ProcessingMode.PROCESSINGMODE_ETCHING;
 
 			// A loaded tool is removed first so that the reference hole drill is taken into an
 			// empty spindle.
@@ -447,15 +447,15 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 				return exchangeResult;
 			}
 
-			safePosition = getSafePosition(new Point2D(m_Pritalio.ProcessingObjectSystem.CurrentMcsX, m_Pritalio.ProcessingObjectSystem.CurrentMcsY));
+			safePosition = getSafePosition(new Point2D(m_Pritalio.Movement.CurrentPosition_mm.X, m_Pritalio.Movement.CurrentPosition_mm.Y));
 
-			if (m_Pritalio.ProcessingObjectSystem.CurrentMcsY > safePosition.Y)
+			if (m_Pritalio.Movement.CurrentPosition_mm.Y > safePosition.Y)
 			{
-				m_Pritalio.MoveTo(safePosition.X, m_Pritalio.ProcessingObjectSystem.CurrentMcsY);
+				m_Pritalio.Movement.MoveAbs(safePosition.X, m_Pritalio.Movement.CurrentPosition_mm.Y);
 				// The second move goes to the mirror of the current Y about safePosition.Y, so it
 				// ends as far below the safe line as it started above it; e.g. current Y 120 and
 				// safe Y 100 gives a target of 80.
-				m_Pritalio.MoveTo(safePosition.X, m_Pritalio.ProcessingObjectSystem.CurrentMcsY + 2 * (safePosition.Y - m_Pritalio.ProcessingObjectSystem.CurrentMcsY));
+				m_Pritalio.Movement.MoveAbs(safePosition.X, m_Pritalio.Movement.CurrentPosition_mm.Y + 2 * (safePosition.Y - m_Pritalio.Movement.CurrentPosition_mm.Y));
 			}
 
 			retVal = Result.NO_ERROR;
@@ -464,7 +464,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 			// that case.
 			foreach (Point2D HoleXY in theHoles)
 			{
-				retVal = m_Pritalio.DrillHole(HoleXY);
+				retVal = m_Pritalio.Drilling.DrillReferenceHole(HoleXY);
 
 				if (retVal != Result.NO_ERROR)
 				{
@@ -472,18 +472,18 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 				}
 			}
 
-			// The result of the extraction is not checked.
-			m_Pritalio.RunManualExtract(true, true);
+			// The spindle and the extraction are switched off; the result is not checked.
+			m_Pritalio.SpindleMotor.SwitchOff(true, true);
 
 			// The machine moves 30 below and then 15 above the safe Y before the tool is removed.
-			retVal = m_Pritalio.MoveTo(safePosition.X, safePosition.Y - 30);
+			retVal = m_Pritalio.Movement.MoveAbs(safePosition.X, safePosition.Y - 30);
 
 			if (retVal != Result.NO_ERROR)
 			{
 				return retVal;
 			}
 
-			retVal = m_Pritalio.MoveTo(safePosition.X, safePosition.Y + 15);
+			retVal = m_Pritalio.Movement.MoveAbs(safePosition.X, safePosition.Y + 15);
 
 			if (retVal != Result.NO_ERROR)
 			{

@@ -35,7 +35,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                 // stops at the first midpoint that lies farther away than the previous one. This
                 // treats the distance along the magazine as falling and then rising, so the result
                 // is the first local minimum, not a global search.
-                for (int id = 2; id <= ToolHolderMagazine.Count - 2 && id < m_Pritalio.NumCoordinateAxes; id++)
+                for (int id = 2; id <= ToolHolderMagazine.Count - 2 && id < m_Pritalio.MaxToolPositions; id++)
                 {
                     Point2D point = new Point2D((ToolHolderMagazine[id].Position.X + ToolHolderMagazine[id + 1].Position.X) * 0.5, (ToolHolderMagazine[id].Position.Y + ToolHolderMagazine[id + 1].Position.Y) * 0.5);
                     double test = point.DistanceTo(theClosePosition);
@@ -91,14 +91,14 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                 {
                     // The controller is sent the type that matches the tool class, and the tool
                     // parameters are synced only after the type is set.
-                    PritalioToolType type = GALDELIO.Pritalio.Machines.Common.ToolControllerUtility.GetToolType(theTool.ToolClass);
-                    m_Pritalio.SendPritalioMessageWait(ControllerMessage.SetToolType, type);
+                    PritalioToolType type = ToolTypeExtensions.ConvertToolType(theTool.ToolClass.Type);
+                    m_Pritalio.Pen.CurrentToolType = type;
                     result = SyncToolParameters();
                 }
             }
             // The exchange is completed on every path, even when the tool was not applied or the
             // sync failed. The sync result is still what is returned.
-            m_ToolExchange.CompleteToolExchange();
+            m_ToolExchange.SaveRestoreConfig();
             return result;
         }
 
@@ -113,7 +113,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
             if (thePosition != ActiveToolId)
             {
                 changeCurrentToolId(thePosition);
-                Result result = m_ToolExchange.CompleteToolExchange();
+                Result result = m_ToolExchange.SaveRestoreConfig();
                 return result;
             }
             return Result.NoError;
@@ -127,24 +127,24 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
         private void changeCurrentToolId(int thePosition)
         {
             setCurrentToolValuesToDefault();
-            // The controller is only told of the change when axes exist. The id and tool fields
+            // The pen is only told of the change when it exists. The id and tool fields
             // are reset either way.
-            if (m_Pritalio.Axes != null)
+            if (m_Pritalio.Pen != null)
             {
                 // A non-negative position means a holder is loaded whose type is not yet known. A
                 // negative one means no tool is loaded.
                 if (thePosition >= 0)
                 {
-                    m_Pritalio.SendPritalioMessageWait(ControllerMessage.SetToolType, PritalioToolType.UNKNOWN);
+                    m_Pritalio.Pen.CurrentToolType = PritalioToolType.UNKNOWN;
                 }
                 else
                 {
-                    m_Pritalio.SendPritalioMessageWait(ControllerMessage.SetToolType, PritalioToolType.NONE);
+                    m_Pritalio.Pen.CurrentToolType = PritalioToolType.NONE;
                 }
             }
             ActiveToolId = thePosition;
             CurrentlyLoadedTool = null;
-            m_ToolExchange.CompleteToolExchange();
+            m_ToolExchange.SaveRestoreConfig();
         }
 
         /// <summary>
@@ -155,15 +155,15 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Result SetCurrentToolType(PritalioToolType theToolType)
         {
-            if (m_Pritalio.Axes != null)
+            if (m_Pritalio.Pen != null)
             {
-                // Nothing is sent and the exchange is not completed when the type already matches.
+                // Nothing is set and the exchange is not completed when the type already matches.
                 // This case still returns NoError.
-                if (m_Pritalio.CurrentPritalioToolType() != theToolType)
+                if (m_Pritalio.Pen.CurrentToolType != theToolType)
                 {
-                    m_Pritalio.SendPritalioMessageWait(ControllerMessage.SetToolType, theToolType);
-                    m_Pritalio.SendPritalioMessageWait(ControllerMessage.SetToolType, theToolType);
-                    m_ToolExchange.CompleteToolExchange();
+                    m_Pritalio.Pen.CurrentToolType = theToolType;
+                    m_Pritalio.Pen.CurrentToolType = theToolType;
+                    m_ToolExchange.SaveRestoreConfig();
                 }
                 return Result.NoError;
             }
@@ -178,9 +178,9 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Result GetCurrentToolType(ref PritalioToolType theToolType)
         {
-            if ((m_Pritalio != null) && (m_Pritalio.Axes != null))
+            if ((m_Pritalio != null) && (m_Pritalio.Pen != null))
             {
-                theToolType = m_Pritalio.CurrentPritalioToolType();
+                theToolType = m_Pritalio.Pen.CurrentToolType;
                 return Result.NoError;
             }
             return Result.InvalidCoordinateSystem;
@@ -192,8 +192,8 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
             ToolExchangeStressTest stressTest = new ToolExchangeStressTest(this);
             ToolExchangeStressTestDialog dialog = new ToolExchangeStressTestDialog(stressTest, true);
             dialog.ShowDialog();
-            // The dialog is marked as shown only after the modal dialog has closed.
-            m_Pritalio.DialogSettings.SetDialogShown(Dialogs.ToolExchangeStressTest, true);
+            // The dialog is reported as closed only after the modal dialog has closed.
+            m_Pritalio.EventsAndMessages.fireDialogClosed(Dialogs.ToolExchangeStressTest, true);
             return Result.NoError;
         }
 
@@ -218,9 +218,9 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
             {
                 return Result.InvalidParameters;
             }
-            // Only a new instance of the same tool id may replace the loaded one. Swapping to a
+            // Only a new instance of the same tool (GUID) may replace the loaded one. Swapping to a
             // different tool must go through SetCurrentlyLoadedTool.
-            if (CurrentlyLoadedTool.ToolId != theTool.ToolId)
+            if (CurrentlyLoadedTool.GUID != theTool.GUID)
             {
                 return Result.InvalidParameters;
             }
@@ -239,7 +239,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                 theHasMagazine = (ToolHolderMagazine.Count > 0);
                 for (int i = 1; i <= ToolHolderMagazine.Count; i++)
                 {
-                    if (ToolHolderMagazine[i].ToolClass.Equals(theToolType))
+                    if (ToolHolderMagazine[i].ToolType_ClassId == theToolType.ClassID)
                     {
                         theToolHolderIds.Add(i);
                     }
@@ -279,25 +279,18 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
             if (theTask == null)
                 return false;
             // Each limit is checked only when it is greater than zero, so a zero or negative limit
-            // disables that bound. Spindle speed limits apply only to spindle tools that have a
+            // disables that bound. The spindle speed limit applies only to spindle tools that have a
             // known class.
-            if (m_Pritalio.ToolLimits.MinSpindleSpeed > 0 && theTask.SpindleSpeed < m_Pritalio.ToolLimits.MinSpindleSpeed && theTask.ToolClass != null && ToolControllerUtility.IsSpindleTool(theTask.ToolClass))
-                return false;
             // Cutting and plunge speeds are both checked against the same feed rate range.
-            if (m_Pritalio.ToolLimits.MinFeedRate > 0 && theTask.CutSpeed < m_Pritalio.ToolLimits.MinFeedRate)
+            if (m_Pritalio.DefaultMovementValues.MinVelocityXY_mm_s > 0 && theTask.FeedSpeed < m_Pritalio.DefaultMovementValues.MinVelocityXY_mm_s)
                 return false;
-            if (m_Pritalio.ToolLimits.MinFeedRate > 0 && theTask.PlungeSpeed < m_Pritalio.ToolLimits.MinFeedRate)
+            if (m_Pritalio.DefaultMovementValues.MinVelocityXY_mm_s > 0 && theTask.ZSpeed < m_Pritalio.DefaultMovementValues.MinVelocityXY_mm_s)
                 return false;
-            if (m_Pritalio.ToolLimits.MaxSpindleSpeed > 0 && theTask.SpindleSpeed > m_Pritalio.ToolLimits.MaxSpindleSpeed && theTask.ToolClass != null && ToolControllerUtility.IsSpindleTool(theTask.ToolClass))
+            if (m_Pritalio.PritalioSettings.MaxRotation_rpm > 0 && theTask.RotationSpeed > m_Pritalio.PritalioSettings.MaxRotation_rpm && theTask.ToolClass != null && ToolControllerUtility.IsSpindleTool(theTask.ToolClass))
                 return false;
-            if (m_Pritalio.ToolLimits.MaxFeedRate > 0 && theTask.CutSpeed > m_Pritalio.ToolLimits.MaxFeedRate)
+            if (m_Pritalio.DefaultMovementValues.MaxVelocityXY_mm_s > 0 && theTask.FeedSpeed > m_Pritalio.DefaultMovementValues.MaxVelocityXY_mm_s)
                 return false;
-            if (m_Pritalio.ToolLimits.MaxFeedRate > 0 && theTask.PlungeSpeed > m_Pritalio.ToolLimits.MaxFeedRate)
-                return false;
-            // The same maximum dwell time applies to both the down dwell and the up dwell.
-            if (m_Pritalio.DeviceLimits.MaxDwellTime > 0 && theTask.DownDwellTime > m_Pritalio.DeviceLimits.MaxDwellTime)
-                return false;
-            if (m_Pritalio.DeviceLimits.MaxDwellTime > 0 && theTask.UpDwellTime > m_Pritalio.DeviceLimits.MaxDwellTime)
+            if (m_Pritalio.DefaultMovementValues.MaxVelocityXY_mm_s > 0 && theTask.ZSpeed > m_Pritalio.DefaultMovementValues.MaxVelocityXY_mm_s)
                 return false;
 
             return true;

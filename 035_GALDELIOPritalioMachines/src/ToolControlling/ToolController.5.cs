@@ -19,6 +19,7 @@ using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Core.Utility;
 using System.ServiceModel;
 using GALDELIO.Pritalio.Machines.Common;
+using GALDELIO.Pritalio.Machines.SettingsManagement;
 
 namespace GALDELIO.Pritalio.Machines.ToolControlling
 {
@@ -42,162 +43,104 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
         {
             ToolTask aTask = null;
 
-            if ((m_Pritalio == null) || !m_Pritalio.IsInitialized)
+            if ((m_Pritalio == null) || !m_Pritalio.IsConnected)
                 return Result.DeviceNotReady;
 
             if (m_CurrentlyLoadedTool == null)
                 return Result.NoToolLoaded;
 
-            ToolType aToolType = m_CurrentlyLoadedTool.ToolData.Type;
-            if (!ToolControllerUtility.IsSupportedToolType(aToolType))
+            ToolType aToolType = m_CurrentlyLoadedTool.ToolClass.Type;
+            if (!ToolTypeExtensions.IsPritalioTool(aToolType))
                 return Result.NoToolLoaded;
 
-            aTask = (ToolTask)m_CurrentlyLoadedTool.Task;
+            aTask = m_CurrentlyLoadedTool.CurrentToolTask;
             if ((aTask == null) && (m_CurrentlyLoadedTool is DummyTools)
-                && ((m_CurrentlyLoadedTool as DummyTools).DummyToolType == DummyTools.DummyToolTypes.RefHoleDrill))
+                && ((m_CurrentlyLoadedTool as DummyTools).DummyType == DummyTools.DummyToolTypes.RefHoleDrill))
             {
-                m_CurrentlyLoadedTool.Task = new GALDELIO.Pritalio.Machines.Common.DummyPritalioTask(DummyTools.DummyToolTypes.RefHoleDrill);
-                aTask = (ToolTask)m_CurrentlyLoadedTool.Task;
+                m_CurrentlyLoadedTool.CurrentToolTask = new GALDELIO.Pritalio.Machines.Common.DummyPritalioTask(DummyTools.DummyToolTypes.RefHoleDrill);
+                aTask = m_CurrentlyLoadedTool.CurrentToolTask;
             }
 
             Result aResult = Result.OK;
-            // A task is re-resolved when none exists for a non-dummy tool, or when it is tied to a
-            // machine other than this one. If aTask is null and the tool is a dummy of another
-            // kind, aTask.IsMachineSpecific is still evaluated on the null task.
+            // A task is re-resolved when none exists for a non-dummy tool, or when it is made for
+            // another material than the inserted one. If aTask is null and the tool is a dummy of
+            // another kind, aTask.Material is still evaluated on the null task.
             if (((aTask == null) && !(m_CurrentlyLoadedTool is DummyTools))
-                || (aTask.IsMachineSpecific && (aTask.MachineData.MachineName != m_Pritalio.MotionControl.MachineData.MachineName)))
+                || (aTask.Material != null && (aTask.Material.GUID != m_Pritalio.PritalioSettings.Material.Material_InsertedType)))
             {
                 //get ToolTask of loaded tool instance
                 aResult = ToolControllerUtility.GetToolTask(m_CurrentlyLoadedTool, m_Pritalio, out aTask);
             }
 
-            if ((aTask == null) || (aResult != Result.OK))
+            if ((aTask == null) || (aResult != Result.S0K && aResult != Result.OK))
             {
-                m_Pritalio.Messenger.fireMessage(this, MessageEventType.Error, InfoType.ToolNotValid);
+                m_Pritalio.EventsAndMessages.ExecuteMessageNeeded(this, MessageEventType.NoTaskFoundForCurrentTool, InfoType.ToolNotValid);
                 return Result.ToolTaskUndefined;
             }
 
             if (!IsToolTaskValidForMachine(aTask))
             {
-                m_Pritalio.Messenger.fireMessage(this, MessageEventType.Error, InfoType.ToolNotValid);
+                m_Pritalio.EventsAndMessages.ExecuteMessageNeeded(this, MessageEventType.NoTaskFoundForCurrentTool, InfoType.ToolNotValid);
                 return Result.ToolNotValidForMachine;
             }
 
-            double lastToolSpeed = aTask.TaskToolSpeed;
-            if ((aToolType == ToolType.Milling) || (aToolType == ToolType.Drilling))
+            // The head-down time of the task goes into the drilling times for drilling tools and
+            // into the milling times for all others, and is written to the machine.
+            if (aToolType == ToolType.Drilling)
             {
-                // On the simulation system only the speed slot of the existing limits array is
-                // overwritten. On the real system the whole array is replaced, so slots 0, 2 and 3
-                // are reset to zero.
-                if (m_Pritalio.MotionSystemType == MotionIOConstants.SystemType.Simulation)
-                    m_Pritalio.MotionControl.XYTableRelativeLimits[1] = lastToolSpeed;
-                else
-                    m_Pritalio.MotionControl.XYTableRelativeLimits = new double[] { 0, lastToolSpeed, 0, 0 };
-
-                aResult = m_Pritalio.WriteXYTableLimits(m_Pritalio.MotionControl);
-                if (aResult != Result.OK)
-                    return aResult;
+                m_Pritalio.PritalioSettings.DrillingTimes_ms = new double[] { 0, aTask.HeadDownTime, 0, 0 };
+                aResult = SettingSynchronization.setDrillingTimes(m_Pritalio, m_Pritalio.PritalioSettings);
             }
             else
             {
-                if (m_Pritalio.MotionSystemType == MotionIOConstants.SystemType.Simulation)
-                    m_Pritalio.MotionControl.JoystickRelativeLimits[1] = lastToolSpeed;
-                else
-                    m_Pritalio.MotionControl.JoystickRelativeLimits = new double[] { 0, lastToolSpeed, 0, 0 };
-
-                // For a dispenser on these device types, the tool-speed limits built above are
-                // replaced by the defaults before writing. Each default is copied into a new array
-                // instead of sharing the default array.
-                if (((m_Pritalio.DeviceType == PritalioTypes.H103) || (m_Pritalio.DeviceType == PritalioTypes.VIRTUALLASER) || (m_Pritalio.DeviceType == PritalioTypes.VIRTUAL))
-                    && (aToolType == ToolType.Dispenser))
-                {
-                    m_Pritalio.MotionControl.JoystickRelativeLimits = new double[]
-                    {
-                        m_Pritalio.MotionControl.DefaultJoystickRelativeLimits[0],
-                        m_Pritalio.MotionControl.DefaultJoystickRelativeLimits[1],
-                        m_Pritalio.MotionControl.DefaultJoystickRelativeLimits[2],
-                        m_Pritalio.MotionControl.DefaultJoystickRelativeLimits[3]
-                    };
-                }
-
-                aResult = m_Pritalio.WriteJoystickLimits(m_Pritalio.MotionControl);
-                if (aResult != Result.OK)
-                    return aResult;
+                m_Pritalio.PritalioSettings.MillingTimes_ms = new double[] { 0, aTask.HeadDownTime, 0, 0 };
+                aResult = SettingSynchronization.setMillingTimes(m_Pritalio, m_Pritalio.PritalioSettings);
             }
-
-            // Speeds are reset to the defaults first, so a previous dispenser or laser tool does
-            // not leave its special speeds active. The branch below overrides them again for those
-            // tool types.
-            m_Pritalio.ActiveAxisSpeeds = m_Pritalio.MotionControl.DefaultAxisSpeeds;
-
-            if ((aToolType == ToolType.Dispenser) || (aToolType == ToolType.Laser))
-            {
-                m_Pritalio.SetToolHeadParameters(aTask.TaskHeadHeight, aTask.TaskHeadOffset);
-                m_Pritalio.ActiveAxisSpeeds = m_Pritalio.MotionControl.SpecialToolAxisSpeeds;
-                m_Pritalio.ActiveAxisAccelerations = m_Pritalio.MotionControl.SpecialToolAxisAccelerations;
-            }
-            else if (m_Pritalio.ToolHeadOptionState != OptionState.Installed)
-                m_Pritalio.ResetToolHead(m_Pritalio.MotionControl);
+            if (aResult != Result.Successfull)
+                return aResult;
 
             if (aToolType == ToolType.Laser)
             {
-                m_Pritalio.LaserPower = aTask.TaskLaserPower;
-                m_Pritalio.LaserFrequency = aTask.TaskLaserFrequency;
-                m_Pritalio.LaserSpeed = aTask.TaskLaserSpeed;
+                SettingSynchronization.setLaserPowerTarget(m_Pritalio, aTask.LaserPower);
             }
 
-            // Expert mode uses the plunge speed if it is positive and otherwise keeps the current
-            // Z speed. Other modes prefer the lift speed and fall back to the plunge speed, even
-            // when that is zero or negative.
-            if (m_Pritalio.MachineSettings.WorkingMode == WorkingMode.Expert)
-            {
-                if (aTask.TaskPlungeSpeed > 0.0)
-                    m_Pritalio.MotionControl.ZAxisSpeed = aTask.TaskPlungeSpeed;
-            }
-            else if (aTask.TaskLiftSpeed > 0.0)
-                m_Pritalio.MotionControl.ZAxisSpeed = aTask.TaskLiftSpeed;
-            else
-                m_Pritalio.MotionControl.ZAxisSpeed = aTask.TaskPlungeSpeed;
+            // Speeds of the task replace the settings' values only when they are positive.
+            if (aTask.ZSpeed > 0.0)
+                m_Pritalio.PritalioSettings.PenDownVelocity_mm = aTask.ZSpeed;
 
-            aResult = m_Pritalio.WriteZAxisSpeed(m_Pritalio.MotionControl);
-            if (aResult != Result.OK)
-                return aResult;
-
-            // The dwell time is written only when it is positive, and its write result is not
-            // checked. A zero dwell time keeps whatever value the device had before.
-            if (aTask.TaskDwellTime > 0.0)
+            if (aTask.FeedSpeed > 0.0)
             {
-                m_Pritalio.MotionControl.DwellTime = aTask.TaskDwellTime;
-                m_Pritalio.WriteDwellTime(m_Pritalio.MotionControl);
+                m_Pritalio.PritalioSettings.TrajectoryVelocity_PenDown_mm_s = aTask.FeedSpeed;
+                SettingSynchronization.setTrajectoryVelocityPenDown(m_Pritalio, m_Pritalio.PritalioSettings);
             }
 
             // A spindle speed of -1 is stored when the task defines no positive speed.
-            if (aTask.TaskSpindleSpeed > 0)
-                m_Pritalio.MotionControl.SpindleSpeed = aTask.TaskSpindleSpeed;
+            if (aTask.RotationSpeed > 0)
+                m_Pritalio.PritalioSettings.DefaultRotationForCurrentTool_rpm = aTask.RotationSpeed;
             else
-                m_Pritalio.MotionControl.SpindleSpeed = -1L;
+                m_Pritalio.PritalioSettings.DefaultRotationForCurrentTool_rpm = -1L;
 
             // Listeners are notified only after every limit and speed write has succeeded. Each
             // earlier failure returns before this point.
-            m_Pritalio.Messenger.fireToolLoaded(this, m_CurrentlyLoadedTool, aTask);
+            m_Pritalio.EventsAndMessages.fireLoadedToolTaskChanged(this, m_CurrentlyLoadedTool, aTask);
 
             if (m_CurrentlyLoadedTool != null)
             {
-                m_ActiveToolOffsetOnRamp_mm = m_CurrentlyLoadedTool.OffsetOnRamp_mm;
+                m_ActiveToolOffsetOnRamp_mm = m_CurrentlyLoadedTool.OffsetOnRamp;
                 m_LifeCycleOfCurrentTool = m_CurrentlyLoadedTool.LifeCycle;
 
-                // Only holder numbers from 1 to MaximumNumberHolders are mirrored into the
+                // Only holder numbers from 1 to MaxToolPositions are mirrored into the
                 // magazine. Zero, negative or larger IDs leave the magazine untouched.
-                if ((ToolHolderMagazine != null) && (ActiveToolId <= ToolHolderMagazine.MaximumNumberHolders) && (ActiveToolId > 0)) //operational holder
+                if ((ToolHolderMagazine != null) && (ActiveToolId <= ToolHolderMagazine.MaxToolPositions) && (ActiveToolId > 0)) //operational holder
                 {
-                    ToolHolderMagazine[ActiveToolId].ActiveToolOffSetToMachineTopBorder = m_ActiveToolOffsetOnRamp_mm;
-                    ToolHolderMagazine[ActiveToolId].ToolLifeCycle = m_LifeCycleOfCurrentTool;
+                    ToolHolderMagazine[ActiveToolId].OffsetOnRamp_mm = m_ActiveToolOffsetOnRamp_mm;
+                    ToolHolderMagazine[ActiveToolId].PresentCycle = m_LifeCycleOfCurrentTool;
                 }
             }
             else if (ActiveToolId > 0)
             {
-                if ((ToolHolderMagazine != null) && (ActiveToolId <= ToolHolderMagazine.MaximumNumberHolders)) //operational holder
-                    m_ActiveToolOffsetOnRamp_mm = ToolHolderMagazine[ActiveToolId].ActiveToolOffSetToMachineTopBorder;
+                if ((ToolHolderMagazine != null) && (ActiveToolId <= ToolHolderMagazine.MaxToolPositions)) //operational holder
+                    m_ActiveToolOffsetOnRamp_mm = ToolHolderMagazine[ActiveToolId].OffsetOnRamp_mm;
             }
             else if (ActiveToolId < 0)
                 m_ActiveToolOffsetOnRamp_mm = 0.0;
@@ -237,7 +180,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 			ToolInstance _CurrentlyLoadedBuffer;
 			double		_ActiveToolOfffsetOnRampBuffer;
 
-			_ActiveTOOLType = m_Pritalio.MachineState.ActiveToolType;
+			_ActiveTOOLType = m_Pritalio.Pen.CurrentToolType;
 			_CurrentlyLoadedBuffer = m_CurrentlyLoadedTool;
 			_ActiveToolOfffsetOnRampBuffer = this.ActiveToolOffsetOnRamp_mm;
 
@@ -271,7 +214,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
         {
             // Without a controller the info is silently dropped.
             if (m_Pritalio != null)
-                m_Pritalio.Messenger.fireInfo(this, theEventArgs);
+                m_Pritalio.EventsAndMessages.fireToolControllerInfo(this, theEventArgs);
         }
 
         /// <summary>
@@ -283,7 +226,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Result GetDefaultAdjustingDepth(ToolType theToolType, out double theDepth_mm)
         {
-            PritalioToolType aTheToolTypeCPro2Native = ToolControllerUtility.ToPritalioToolType(theToolType);
+            PritalioToolType aTheToolTypeCPro2Native = ToolTypeExtensions.ConvertToolType(theToolType);
             return GetDefaultAdjustingDepth(aTheToolTypeCPro2Native, out theDepth_mm);
         }
 
@@ -300,34 +243,34 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 
             try
             {
-                // Reference-hole drilling uses its own depth, measured from the top border of the
-                // machine. For example, a depth of 0.5 with a border distance of 10.0 gives 10.5.
+                // Reference-hole drilling uses its own depth below the material. For example, a
+                // depth of 0.5 with a material thickness of 1.5 gives 2.0.
                 if (theToolType == PritalioToolType.REFHOLEDRILLING)
                 {
-                    theDepth_mm = m_Pritalio.ReferenceHoleDrillDepth_mm + m_Pritalio.MotionControl.MachineTopBorderToCuttingGlassTop_mm;
+                    theDepth_mm = m_Pritalio.ReferenceHoleDepth_mm + m_Pritalio.PritalioSettings.Material.MaterialThickness_mm;
                     return Result.OK;
                 }
 
-                if (ToolControllerUtility.IsMillingToolType(theToolType))
+                if (theToolType.IsMillingTool())
                 {
-                    aDefault_drill_depth_mm = m_Pritalio.MotionControl.MachineData.DefaultAdjustingDepth_mm;
+                    // Below the material the tool goes 0.5 mm deep, as in the older generation.
+                    aDefault_drill_depth_mm = 0.5;
 
-                    // With the depth adjuster active, the milling depth is at least 0.8. A
-                    // configured 0.3 becomes 0.8 and then gets the border distance added, while
-                    // 1.2 stays 1.2.
-                    if (this.MillingDepthAdjuster.IsActive)
+                    // With an adjuster ramp, the milling depth is at least 0.8, and then gets the
+                    // material thickness added.
+                    if (this.MillingDepthAdjuster.HasAdjusterRamp)
                     {
                         aDefault_drill_depth_mm = Math.Max(0.8, aDefault_drill_depth_mm);  //this is to ensure that the drill is working well, we must drill deeper
                     }
 
-                    theDepth_mm = aDefault_drill_depth_mm + m_Pritalio.MotionControl.MachineTopBorderToCuttingGlassTop_mm;
+                    theDepth_mm = aDefault_drill_depth_mm + m_Pritalio.PritalioSettings.Material.MaterialThickness_mm;
                     return Result.OK;
                 }
 
-                if (ToolControllerUtility.IsLaserToolType(theToolType))
+                if (theToolType.IsLaserTool())
                 {
-                    // The laser depth is used as it stands; no border distance is added.
-                    theDepth_mm = m_Pritalio.MotionControl.MachineData.LaserAdjustingDepth_mm;
+                    // The laser focus height is used as it stands; no material thickness is added.
+                    theDepth_mm = m_Pritalio.PritalioSettings.Laser.FocusHeight_mm;
                     return Result.OK;
                 }
 

@@ -58,20 +58,20 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
             {
                 // Returns null when there is no controller or it has no magazine, so every caller
                 // of this property must handle null.
-                if ((m_Pritalio != null) && (m_Pritalio.Magazine != null))
-                    return ((ToolHolderMagazine) (m_Pritalio.Magazine));
+                if ((m_Pritalio != null) && (m_Pritalio.PritalioSettings != null))
+                    return m_Pritalio.PritalioSettings.ToolHolderMagazine;
                 else
                     return null;
             }
-            // The setter only replaces a magazine that already exists. With no controller, or with
-            // a null Magazine on the controller, assigning a value does nothing.
+            // The magazine lives in the machine settings. With no controller, or with no settings
+            // on the controller, assigning a value does nothing.
             set
             {
                 if (m_Pritalio != null)
                 {
-                    if (m_Pritalio.Magazine != null)
+                    if (m_Pritalio.PritalioSettings != null)
                     {
-                        m_Pritalio.Magazine = value;
+                        m_Pritalio.PritalioSettings.ToolHolderMagazine = value;
                     }
                 }
             }
@@ -97,14 +97,14 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
             {
                 if (m_CurrentlyLoadedTool != null)
                 {
-                    m_ActiveToolOffsetOnRamp_mm = m_CurrentlyLoadedTool.RampZOfs;
+                    m_ActiveToolOffsetOnRamp_mm = m_CurrentlyLoadedTool.OffsetOnRamp;
                 }
                 else if ((ToolHolderMagazine != null) &&
                          (ActiveToolId <= ToolHolderMagazine.Count) &&
-                         (ActiveToolId <= ToolHolderMagazine.NumberOfSpots) &&
+                         (ActiveToolId <= ToolHolderMagazine.MaxToolPositions) &&
                          (ActiveToolId > 0))
                 {
-                    m_ActiveToolOffsetOnRamp_mm = ToolHolderMagazine[ActiveToolId].RampZOfs;
+                    m_ActiveToolOffsetOnRamp_mm = ToolHolderMagazine[ActiveToolId].OffsetOnRamp_mm;
                 }
 
                 return m_ActiveToolOffsetOnRamp_mm;
@@ -117,15 +117,15 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 
                 if (CurrentlyLoadedTool != null)
                 {
-                    CurrentlyLoadedTool.RampZOfs = m_ActiveToolOffsetOnRamp_mm;
+                    CurrentlyLoadedTool.OffsetOnRamp = m_ActiveToolOffsetOnRamp_mm;
                 }
 
                 if ((ToolHolderMagazine != null) &&
                     (ActiveToolId <= ToolHolderMagazine.Count) &&
-                    (ActiveToolId <= ToolHolderMagazine.NumberOfSpots) &&
+                    (ActiveToolId <= ToolHolderMagazine.MaxToolPositions) &&
                     (ActiveToolId > 0))
                 {
-                    ToolHolderMagazine[ActiveToolId].RampZOfs = m_ActiveToolOffsetOnRamp_mm;
+                    ToolHolderMagazine[ActiveToolId].OffsetOnRamp_mm = m_ActiveToolOffsetOnRamp_mm;
                 }
             }
         }
@@ -277,7 +277,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
             }
 
             m_Pritalio = thePritalio;
-            ((EventsAndMessages) m_Pritalio.Messages).PritalioControllerInfo += new EventHandler<InfoEventArgs>(Pritalio_OnInfo);
+            m_Pritalio.EventsAndMessages.PritalioControllerInfo += new EventHandler<InfoEventArgs>(Pritalio_OnInfo);
             initToolMagazine();
 
             createToolExchange();
@@ -285,7 +285,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 
             // The clamp-closed-in-magazine state is assumed only for a connected machine under
             // CircuitBoardPlotter. Every other case starts in SAFE.
-            if (thePritalio.IsConnected && (Licensing.HostApplication == HostApplication.CircuitBoardPlotter))
+            if (thePritalio.IsConnected && (m_Pritalio.Host == HostApplication.CircuitBoardPlotter))
             {
                 m_ToolExchangeState = ToolExchangeState.InMagazineWithClampClosed;
             }
@@ -325,28 +325,26 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
         }
 
         /// <summary>
-        /// A MagazineSize of 0 means the machine has no magazine. In that case no settings are
+        /// A machine without tool exchange has no magazine. In that case no settings are
         /// loaded and m_LastLoadedTLS is cleared.
         /// </summary>
         private void initToolMagazine()
         {
-            if (m_Pritalio.MagazineSize == 0)
+            if (m_Pritalio.TypeOfToolExchange == ToolExchangeType.NONE)
             {
                 m_LastLoadedTLS = String.Empty;
                 this.ToolHolderMagazine = null;
                 return;
             }
-            // The setter ignores values while the controller's Magazine is null, so this
-            // assignment only has an effect when a magazine object already exists.
             if (this.ToolHolderMagazine == null)
-                this.ToolHolderMagazine = new ToolHolderMagazine(m_Pritalio.MagazineSize);
+                this.ToolHolderMagazine = new ToolHolderMagazine(m_Pritalio.MaxToolPositions);
             try
             {
-                if (m_Pritalio.Magazine != null)
+                if (m_Pritalio.PritalioSettings != null)
                 {
                     // On a load failure the settings path is cleared, so it is not treated as
                     // loaded.
-                    if (LoadToolHolderMagazineSettings() != ErrorCode.eOK)
+                    if (LoadToolHolderMagazineSettings() != Result.OK)
                     {
                         m_LastLoadedTLS = String.Empty;
                     }
@@ -358,8 +356,9 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
             }
             finally
             {
-                while (ToolHolderMagazine.NumberOfSpots < m_Pritalio.MagazineSize)
-                    ToolHolderMagazine.Add(new ToolHolderMagazineSpot());
+                while (ToolHolderMagazine.Count < m_Pritalio.MaxToolPositions)
+                    ToolHolderMagazine.AddMagazineSpot(new ToolHolderMagazineSpot());
+
             }
         }
 
@@ -374,17 +373,15 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
             {
                 if (m_Pritalio == null)
                     return String.Empty;
-                if (Licensing.HostApplication == HostApplication.CircuitBoardPlotter)
+                if (m_Pritalio.Host == HostApplication.CircuitBoardPlotter)
                 {
                     // string.GetHashCode is not guaranteed to be stable across .NET runtimes or
                     // processes. If it changes, a different restore file name is produced for the
                     // same path.
-                    if (!String.IsNullOrEmpty(m_Pritalio.GALDELIOToolLibrary.TLSFileAbsolutePath))
-                        return String.Format("{0}\\{1}", m_Pritalio.Magazine.VolatileDir,
-                                             m_Pritalio.GALDELIOToolLibrary.TLSFileAbsolutePath.GetHashCode().ToString());
+                    if (!String.IsNullOrEmpty(m_Pritalio.PritalioSettings.TLSFile))
+                        return m_Pritalio.PritalioSettings.TLSFile.GetHashCode().ToString();
                 }
-                return String.Format("{0}\\{1}", m_Pritalio.Magazine.VolatileDir,
-                                     Environment.UserName);
+                return Environment.UserName;
             }
         }
     }
