@@ -16,9 +16,9 @@ namespace GALDELIO.Pritalio.Machines.Common
         /// </summary>
         public DummyPritalioTask(DummyTools.DummyToolTypes theTool)
         {
-            base.SpindleType = Mode.SpindleType.Spindle60000;
+            base.SpindleType = SpindleType.Spindle60000;
             this.Enabled = (true);
-            WorkingMode = Mode.WorkingMode.ProcessToolNearSurface;
+            WorkingMode = WorkingMode.ProcessToolNearSurface;
             // Z settings start at zero for every tool kind; no case changes them.
             ZAutoTravel_mm = (0.0);
             ZPosition_mm = (0);

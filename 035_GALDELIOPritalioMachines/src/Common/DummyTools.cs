@@ -32,8 +32,8 @@ namespace GALDELIO.Pritalio.Machines.Common
 
 			ToolClass.Color    = Color.AliceBlue;
 			// The enum value is appended by name, for example "MicroCutter".
-			ToolClass.Description = CommonStrings.S10069_Unknown + " " + theType;
-			ToolClass.Name        = CommonStrings.S10012_UnloadedTool;
+			ToolClass.Description = UI.CommonResources.S10069_Unknown + " " + theType;
+			ToolClass.Name        = UI.CommonResources.S10012_UnloadedTool;
 			// Fallback flute length for kinds the switch does not handle; the default case sets no
 			// shape, diameters or tool length.
 			ToolClass.FluteLength = 0.5;
@@ -264,7 +264,7 @@ namespace GALDELIO.Pritalio.Machines.Common
 			{
                 // Derived from ToolClass.Type on each read, so it follows that field and not
                 // DummyType.
-                return ToolClass.Type.ConvertToolType();
+                return ToolTypeExtensions.ConvertToolType(ToolClass.Type);
       
 			}
 		}

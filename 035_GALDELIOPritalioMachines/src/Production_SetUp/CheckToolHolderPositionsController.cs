@@ -26,6 +26,11 @@ namespace GALDELIO.Pritalio.Machines.Production_SetUp
 
 		#endregion
 
+		public CheckToolHolderPositionsController(PritalioController thePritalio)
+			: base(thePritalio)
+		{
+		}
+
 		#region Public Properties
 
 		/// <summary>
@@ -51,11 +56,11 @@ namespace GALDELIO.Pritalio.Machines.Production_SetUp
 			// set up only once.
 			if (null != m_StressTest)
 			 { return; } // The stress test has already been prepared
-			// Without a device controller no test is made and m_StressTest stays null, so later
+			// Without a machine no test is made and m_StressTest stays null, so later
 			// code checks for null.
-			if (null == ApplicationController.Instance.DeviceManager.Device.Controller)
+			if (null == m_Pritalio)
 			 { return; }
-			m_StressTest = new ToolExchangeStressTest(( (PritalioController)ApplicationController.Instance.DeviceManager.Device.Controller).ToolController);
+			m_StressTest = new ToolExchangeStressTest(m_Pritalio.ToolController);
 			( (ToolExchangeStressTestConfiguration)m_StressTest.Configuration ).NumberOfRuns = 5;		// Run this test 5 times.
 			// Prepare tools for the stress test that shall run
 			foreach (ToolExchangeStressTestOneTool oneCurrentToolInStressTest in ( (ToolExchangeStressTestConfiguration)m_StressTest.Configuration ).StressTestToolInstructions)
@@ -101,7 +106,7 @@ namespace GALDELIO.Pritalio.Machines.Production_SetUp
 			}
 			catch (Exception e)
 			{
-				( (PritalioController)ApplicationController.Instance.DeviceManager.Device.Controller ).EventsAndMessages.ShowException(m_Dialog ,m_Dialog, e, "Failed to show Tool Exchange Stress Test dialog.");
+				m_Pritalio.EventsAndMessages.ShowException(m_Dialog ,m_Dialog, e, "Failed to show Tool Exchange Stress Test dialog.");
 			}
 		}
 

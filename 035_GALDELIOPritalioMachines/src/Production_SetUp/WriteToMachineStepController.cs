@@ -70,7 +70,7 @@ namespace GALDELIO.Pritalio.Machines.Production_SetUp
 
             // Only an explicit No cancels. Any other dialog result goes on to write the settings.
             // Button2, which is No, is the default button.
-            if (DialogResult.No != theParentForm.ShowServiceMessageBox(theParentForm, PublicResources.Header_WriteToMachine, PublicResources.Message_WriteToMachine_UserQuestion, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2))
+            if (DialogResult.No != UIHelper.ShowServiceMessageBox(theParentForm, theParentForm, Properties.Resources.Message_WriteToMachine_UserQuestion, Properties.Resources.Header_WriteToMachine, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2))
             {
                 // Writes the machine settings to flash memory; the step runs on the parent form's
                 // thread.
@@ -80,13 +80,13 @@ namespace GALDELIO.Pritalio.Machines.Production_SetUp
                 {
                     case GALDELIO.Core.Client.IContracts.Enumerations.Result.Completed:
                         // give feedback
-                        theParentForm.ShowServiceInfo(PublicResources.Message_MachineParameters_WriteToFlash_Success);
+                        UIHelper.ShowServiceInfo(theParentForm, Properties.Resources.Message_MachineParameters_WriteToFlash_Success);
                         m_LastExecutionResult = ExecutionResult.Succeeded;
                         break;
                     // Any result other than Completed counts as Failed, and the result value is
                     // added to the message.
                     default:
-                        theParentForm.ShowServiceInfo(PublicResources.Message_MachineParameters_WriteToFlash_Success + "Error: " + aCommunicationResult);
+                        UIHelper.ShowServiceInfo(theParentForm, Properties.Resources.Message_MachineParameters_WriteToFlash_Success + "Error: " + aCommunicationResult);
                         m_LastExecutionResult = ExecutionResult.Failed;
                         break;
                 }

@@ -841,5 +841,23 @@ namespace GALDELIO.Pritalio.Machines.Properties {
                 return ResourceManager.GetString("strPritalioS4ExtensionBoard", resourceCulture);
             }
         }
+        
+        internal static string Header_WriteToMachine {
+            get {
+                return ResourceManager.GetString("Header_WriteToMachine", resourceCulture);
+            }
+        }
+        
+        internal static string Message_MachineParameters_WriteToFlash_Success {
+            get {
+                return ResourceManager.GetString("Message_MachineParameters_WriteToFlash_Success", resourceCulture);
+            }
+        }
+        
+        internal static string Message_WriteToMachine_UserQuestion {
+            get {
+                return ResourceManager.GetString("Message_WriteToMachine_UserQuestion", resourceCulture);
+            }
+        }
     }
 }

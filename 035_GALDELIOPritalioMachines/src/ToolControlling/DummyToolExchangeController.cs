@@ -213,7 +213,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                 case Operations.SetCurrentTool:
                     aDefaultHolderResult = m_Controller.SetCurrentlyLoadedTool(m_Dialog.SelectedHolderForSetTool);
                     if (aDefaultHolderResult != Result.Ok)
-                        m_Dialog.ShowServiceInfo("SetCurrentTool.Result = " + aDefaultHolderResult.ToString());
+                        UIHelper.ShowServiceInfo(m_Dialog, "SetCurrentTool.Result = " + aDefaultHolderResult.ToString());
                     break;
 
                 case Operations.SetCurrentLoadedTooltype:
@@ -229,17 +229,17 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                     // exchange.
                     Result aSetCurrentToolResult = m_Controller.SetCurrentlyLoadedTool(m_Controller.ActiveToolId, aTool);
                     if (aSetCurrentToolResult != Result.Ok)
-                        m_Dialog.ShowServiceInfo("SetCurrentLoadedTooltype.Result = " + aSetCurrentToolResult.ToString());
+                        UIHelper.ShowServiceInfo(m_Dialog, "SetCurrentLoadedTooltype.Result = " + aSetCurrentToolResult.ToString());
                 }
                 }
                 else
-                    m_Dialog.ShowServiceInfo("Please Select a Dummy Type to Set Current Loaded Tool");
+                    UIHelper.ShowServiceInfo(m_Dialog, "Please Select a Dummy Type to Set Current Loaded Tool");
                     break;
 
                 case Operations.RemoveTool:
                     Result aRemoveToolResult = m_Controller.RemoveTool();
                     if (aRemoveToolResult != Result.Ok)
-                        m_Dialog.ShowServiceInfo("Remove tool result: " + aRemoveToolResult.ToString());
+                        UIHelper.ShowServiceInfo(m_Dialog, "Remove tool result: " + aRemoveToolResult.ToString());
                     break;
 
                 case Operations.Exchange:
@@ -289,7 +289,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                     break;
 
                 default:
-                    m_Dialog.ShowServiceInfo("Unexpected Operation: " + e.Operation.ToString());
+                    UIHelper.ShowServiceInfo(m_Dialog, "Unexpected Operation: " + e.Operation.ToString());
                     break;
             }
 
@@ -309,7 +309,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
             DummyTools aTool = m_Controller.CurrentlyLoadedTool as DummyTools;
             if (aTool == null)
             {
-                m_Dialog.ShowServiceInfo("Current Tool is no Dummy Tool.");
+                UIHelper.ShowServiceInfo(m_Dialog, "Current Tool is no Dummy Tool.");
                 return;
             }
 
@@ -320,7 +320,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
             Result anAdjustResult = anAdjuster.CalculateToolCompensation(aTool.ToolClass.ShapeAngle, aTool.CurrentToolTask.CurrentParameterSet.Diameter, aTool.CurrentToolTask.CurrentParameterSet.Diameter - m_Dialog.SelectedValueForChangeOffset_mm, out aDepth_mm);
             if (anAdjustResult != Result.Ok)
             {
-                m_Dialog.ShowServiceInfo("Calculate Tool Compensation failed.");
+                UIHelper.ShowServiceInfo(m_Dialog, "Calculate Tool Compensation failed.");
                 return;
             }
 
@@ -353,7 +353,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                 // moves and no message is shown.
                 if (aToolExchange.isHeadBehindMagazine(aMovement.GetExpectedPosition() + 1.05 * aMagazineTravelDistance) == true)
                 {
-                    aMovement.MoveRel(aMagazineTravelDistance, false);
+                    aMovement.MoveRel(aMagazineTravelDistance.X, aMagazineTravelDistance.Y, false);
                 }
             }
         }
@@ -370,7 +370,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                 Result aMoveDropResult = aMillingAdjuster.MoveToDropPosition(0, out aDepth_mm, out aWidth_mm);
                 // Only the result and the depth are shown. The width reported by the adjuster is
                 // not displayed.
-                m_Dialog.ShowServiceInfo(string.Format("Move to Drop Pos: {0}\nDepth: {1} mm", aMoveDropResult, aDepth_mm));
+                UIHelper.ShowServiceInfo(m_Dialog, string.Format("Move to Drop Pos: {0}\nDepth: {1} mm", aMoveDropResult, aDepth_mm));
             }
         }
 
@@ -471,7 +471,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                             aMessage = aMessage + string.Format("{0}Position of tool holder {1}: {2}", Environment.NewLine, aTool + 1, aMagazine[aTool + 1].Position);
                     }
 
-                    m_Dialog.ShowServiceMessageBox(aMessage, "Exchange Tool", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    UIHelper.ShowServiceMessageBox(m_Dialog, aMessage, "Exchange Tool", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     return;
                 }
 
@@ -488,7 +488,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                     this.executeAdjust(theAdjustWidth_mm, aNewTool);
             }
             else
-                m_Dialog.ShowServiceInfo("Please select a dummy tool type.");
+                UIHelper.ShowServiceInfo(m_Dialog, "Please select a dummy tool type.");
         }
 
         private void executeAdjust(double theAdjustWidth_mm, DummyTools aTool)
@@ -510,7 +510,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
             else if (aTool.PritalioToolType.IsLongTool() == true)
                 m_Controller.MillingDepthAdjuster.AdjustDepth(-1);
             else
-                m_Dialog.ShowServiceMessageBox("Only Milling tool allows also Milling Adjust", "Milling Adjust", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                UIHelper.ShowServiceMessageBox(m_Dialog, "Only Milling tool allows also Milling Adjust", "Milling Adjust", MessageBoxButtons.OK, MessageBoxIcon.Hand);
         }
 
         internal void ShowDialog(Form theOwner, SetUpControllerMode theMode)
@@ -527,7 +527,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
             m_Mode = theMode;
             this.updateView();
 
-            m_Dialog.SafeShow(theOwner);
+            GALDELIO.Core.Utility.UI.ThreadSafeAccess.SafeShow(m_Dialog, theOwner);
             // Owner is assigned after SafeShow has shown the form.
             m_Dialog.Owner = theOwner;
         }

@@ -15,10 +15,10 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling {
         /// Resets the last calibrated Z position of the tool base
         /// </summary>
         private void resetLastCalibratedZATB() {
-            // LastCalibratedZ_mm is cleared to -1 only when an automatic tool base is configured
-            // and available; otherwise the setting is left as it is.
-            if (m_Pritalio.MachineConfiguration.AutomaticToolBase != null && m_Pritalio.MachineConfiguration.AutomaticToolBase.IsAvailable) {
-                Pritalio.PritalioSettings.AutomaticToolBaseSettings.LastCalibratedZ_mm = -1;
+            // LastCalibratedZ2_mm (the Z at the tool base) is cleared to -1 only when a tool depth
+            // sensor is configured and the adjuster has one; otherwise the setting is left as it is.
+            if (m_Pritalio.PritalioSettings.ToolDepthSensor != null && m_MillingDepthAdjuster.HasToolSensor) {
+                Pritalio.PritalioSettings.ToolDepthSensor.LastCalibratedZ2_mm = -1;
             }
         }
 
@@ -33,7 +33,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling {
             // tool table never stops the caller; the magazine keeps whatever state it had.
             try {
                 // if active settings are not set we are in problem: because we can't read data into globalstate laser!!!
-                if (m_Pritalio == null || m_Pritalio.ToolLibrary == null || m_Pritalio.ToolLibrary.DataHandler == null ||
+                if (m_Pritalio == null || m_Pritalio.ToolLibrary == null || m_Pritalio.ToolLibrary.ToolDataHandler == null ||
                     m_Pritalio.PritalioSettings == null || m_Pritalio.PritalioSettings.ToolHolderMagazine == null) {
                     // Without the library or the magazine there is nothing to match against, so
                     // the sync is skipped and OK is still returned.
@@ -50,19 +50,19 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling {
                         }
 
                         ToolHolderMagazineSpot aSpot = (ToolHolderMagazineSpot) m_Pritalio.PritalioSettings.ToolHolderMagazine[i];
-                        if (aSpot == null || string.IsNullOrEmpty(aSpot.ToolInHolder)) { // if ther is no toolname set in global state -> ignore this one.
+                        if (aSpot == null || string.IsNullOrEmpty(aSpot.ToolInstance_GUID)) { // if ther is no toolname set in global state -> ignore this one.
                             continue;
                         }
 
                         GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState currentToolIn = GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.Undefined;
-                        GALDELIO.Core.ToolLibrary.ToolInstance aToolFromLibrary = (GALDELIO.Core.ToolLibrary.ToolInstance) m_Pritalio.ToolLibrary.DataHandler.GetByName(aSpot.ToolInHolder);
+                        GALDELIO.Core.ToolLibrary.ToolInstance aToolFromLibrary = m_Pritalio.ToolLibrary.ToolDataHandler.FindToolInstancesByGUID(aSpot.ToolInstance_GUID);
                         if (aToolFromLibrary == null) {
                             // currentToolIn is always Undefined here, so the material check always
                             // runs. The spot becomes unknown only when the library lists at least
                             // one non-null material; with no materials, or only null ones, the
                             // spot is left unchanged and is not written back.
                             if (currentToolIn == GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.Undefined) {
-                                IEnumerable<GALDELIO.Core.ToolLibrary.Material> materials = ((GALDELIO.Core.ToolLibrary.ToolDataHandler) m_Pritalio.ToolLibrary.DataHandler).GetAvailableMaterials();
+                                IEnumerable<GALDELIO.Core.ToolLibrary.Material> materials = m_Pritalio.ToolLibrary.ToolDataHandler.GetAvailableMaterials();
                                 if (materials != null) {
                                     foreach (GALDELIO.Core.ToolLibrary.Material aMaterial in materials) {
                                         if (aMaterial != null) {
@@ -75,30 +75,30 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling {
 
                             if (currentToolIn == GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.No) {
                                 // we are not allowed to add custom tools to tool-library - just use presets.
-                                aSpot.ToolInHolder = UnknownToolInToolHolder;
-                                aSpot.ToolDescription = UnknownToolInToolHolder;
-                                aSpot.ToolKeeper = UnknownToolInToolHolder;
-                                aSpot.LifeCyleOfTwin = 0;
+                                aSpot.ToolInstance_GUID = UnknownToolInToolHolder;
+                                aSpot.Tool = UnknownToolInToolHolder;
+                                aSpot.ToolType_ClassId = UnknownToolInToolHolder;
+                                aSpot.PresentCycle = 0;
                                 aSpot.OffsetOnRamp_mm = 0;
                             } else {
                                 continue;
                             }
                         } else {
-                            // A known tool copies its ramp offset and life time; the keeper is
-                            // overwritten only when the library tool has machine settings.
+                            // A known tool copies its ramp offset and life time; the class id is
+                            // overwritten only when the library tool has a class.
                             aSpot.OffsetOnRamp_mm = aToolFromLibrary.OffsetOnRamp;
-                            aSpot.LifeCyleOfTwin = aToolFromLibrary.LifeTime;
-                            if (aToolFromLibrary.MachineSettings != null) {
-                                aSpot.ToolKeeper = aToolFromLibrary.MachineSettings.ToolHolderName;
+                            aSpot.PresentCycle = aToolFromLibrary.LifeCycle;
+                            if (aToolFromLibrary.ToolClass != null) {
+                                aSpot.ToolType_ClassId = aToolFromLibrary.ToolClass.ClassID;
                             }
 
                             // everything went well - we are in symc with tll.
                             if (i == ActiveToolId) {
                                 m_ActiveToolOffsetOnRamp_mm = aToolFromLibrary.OffsetOnRamp;
-                                m_LifeCycleOfCurrentTool = aToolFromLibrary.LifeTime;
+                                m_LifeCycleOfCurrentTool = aToolFromLibrary.LifeCycle;
 
-                                if (m_CurrentlyLoadedTool != null && m_CurrentlyLoadedTool.ToolTask != null) {
-                                    GALDELIO.Core.ToolLibrary.ToolTask theCurrentTask = m_CurrentlyLoadedTool.ToolTask;
+                                if (m_CurrentlyLoadedTool != null && m_CurrentlyLoadedTool.CurrentToolTask != null) {
+                                    GALDELIO.Core.ToolLibrary.ToolTask theCurrentTask = m_CurrentlyLoadedTool.CurrentToolTask;
                                     // GetToolTask hands its task back through theCurrentTask,
                                     // which is a local, so the value it sets is not kept once this
                                     // block ends.
@@ -130,20 +130,20 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling {
 
             switch (theClamp) {
             case ClampTypes.Main:
-                clampController = (GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers.ToolClamp)m_Pritalio.MainToolClamp;
+                clampController = (GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers.ToolClamp)m_Pritalio.Clamp;
                 break;
 
             case ClampTypes.Auxiliary:
                 ToolExchangeWithAuxiliaryClamp toolExchangeWithAuxiliaryClamp = m_ToolExchange as ToolExchangeWithAuxiliaryClamp;
                 if (toolExchangeWithAuxiliaryClamp != null) {
-                    clampController = (GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers.ToolClamp)toolExchangeWithAuxiliaryClamp.AuxToolClamp;
+                    clampController = (GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers.ToolClamp)toolExchangeWithAuxiliaryClamp.AuxiliaryClamp;
                 }
                 break;
 
             case ClampTypes.ExchangePosition:
                 ToolExchangeWithAuxiliaryClamp toolExchangeWithAuxiliaryClampExchange = m_ToolExchange as ToolExchangeWithAuxiliaryClamp;
                 if (toolExchangeWithAuxiliaryClampExchange != null) {
-                    clampController = (GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers.ToolClamp)toolExchangeWithAuxiliaryClampExchange.ExchangeClamp;
+                    clampController = (GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers.ToolClamp)toolExchangeWithAuxiliaryClampExchange.ExchangePositionClamp;
                 }
                 break;
             }
@@ -156,7 +156,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling {
                 return GALDELIO.Core.Client.IContracts.Enumerations.Result.OK;
             }
 
-            theState = clampController.ClampState;
+            theState = clampController.State;
             // The cached state is trusted unless it is Unknown. Only then is the machine asked,
             // and a failed read returns its error while theState keeps whatever the read left in
             // it.
@@ -190,29 +190,29 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling {
 
             switch (theClamp) {
             case ClampTypes.Main:
-                clampController = (GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers.ToolClamp)m_Pritalio.MainToolClamp;
+                clampController = (GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers.ToolClamp)m_Pritalio.Clamp;
                 break;
 
             case ClampTypes.Auxiliary:
                 ToolExchangeWithAuxiliaryClamp toolExchangeWithAuxiliaryClamp = m_ToolExchange as ToolExchangeWithAuxiliaryClamp;
                 if (toolExchangeWithAuxiliaryClamp != null) {
-                    clampController = (GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers.ToolClamp)toolExchangeWithAuxiliaryClamp.AuxToolClamp;
+                    clampController = (GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers.ToolClamp)toolExchangeWithAuxiliaryClamp.AuxiliaryClamp;
                 }
                 break;
 
             case ClampTypes.ExchangePosition:
                 ToolExchangeWithAuxiliaryClamp toolExchangeWithAuxiliaryClampExchange = m_ToolExchange as ToolExchangeWithAuxiliaryClamp;
                 if (toolExchangeWithAuxiliaryClampExchange != null) {
-                    clampController = (GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers.ToolClamp)toolExchangeWithAuxiliaryClampExchange.ExchangeClamp;
+                    clampController = (GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers.ToolClamp)toolExchangeWithAuxiliaryClampExchange.ExchangePositionClamp;
                 }
                 break;
             }
 
             if (clampController != null) {
                 if (theState == ToolClampState.Open) {
-                    result = clampController.OpenClamp();
+                    result = clampController.Open();
                 } else if (theState == ToolClampState.Closed) {
-                    result = clampController.CloseClamp();
+                    result = clampController.Close();
                 }
                 clampController = null;
             }

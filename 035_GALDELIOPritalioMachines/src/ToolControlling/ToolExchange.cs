@@ -229,7 +229,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
             // A machine fault with a non-zero ErrorId turns an abort that is already under way
             // into WaitForAbortFailed. While nothing has been aborted, faults leave the state
             // alone.
-            if ((null != theArgs) && (GALDELIO.Pritalio.Machines.Machine.ErrorEventArgs.ErrorTypes.MachineFault == theArgs.ErrorType))
+            if ((null != theArgs) && (GALDELIO.Pritalio.Machines.Machine.ErrorEventArgs.ErrorTypes.Error == theArgs.ErrorType))
             {
                 if ((0 != theArgs.ErrorId) && (ToolExchange.AbortState.NotAborted != ExchangeAbortState))
                 {

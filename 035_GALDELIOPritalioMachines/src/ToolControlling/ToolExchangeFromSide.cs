@@ -124,6 +124,22 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling {
         }
 
         /// <summary>
+        /// Constructor with the relative step that moves the tool down out of the holder
+        /// </summary>
+        public ToolExchangeFromSide(ToolController theController, double theRelativeStepMoveDownX_mm, double theRelativeStepMoveDownY_mm)
+                : base(theController) {
+            this.m_RelativeStepMoveDownX_mm = theRelativeStepMoveDownX_mm;
+            this.m_RelativeStepMoveDownY_mm = theRelativeStepMoveDownY_mm;
+            this.m_TransactionHandler = new EventHandler<TransactionEventArgs>(this.EventsAndMessages_TransactionFinished);
+            this.m_DictionaryLocker = new object();
+            this.m_ToolExchangeTransactions = new Dictionary<uint, TransactionData>();
+            // Only the SX4 has the camera that checks the tool's position and mounting.
+            if (theController.Pritalio is Machine.SMCU4.SX4Pritalio_SMCU4) {
+                this.m_TPCController = new ToolPositionCheck_SX4(theController.Pritalio);
+            }
+        }
+
+        /// <summary>
         /// Executes a pick up sequence.
         /// </summary>
         /// <param name="theTool">The ID of the tool to exchange</param>

@@ -71,7 +71,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 
             // convert tool type
             PritalioToolType pritalioToolType = ToolTypeExtensions.ConvertToolType(theTool.ToolClass.Type);
-            if (pritalioToolType == PritalioToolType.None)
+            if (pritalioToolType == PritalioToolType.NONE)
             {
                 return Result.ToolTypeNotSupported;
             }

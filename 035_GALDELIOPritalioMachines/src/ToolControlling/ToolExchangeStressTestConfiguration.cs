@@ -38,6 +38,9 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
         /// </summary>
         int m_MotorRotationForMillingAndDrilling_rpm;
 
+        // The fields have no initializers, so this hook has no body.
+        static partial void initializeFields(ToolExchangeStressTestConfiguration theInstance);
+
         #region Construction and Destruction
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public ToolExchangeStressTestConfiguration()

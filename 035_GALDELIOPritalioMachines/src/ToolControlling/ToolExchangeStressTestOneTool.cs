@@ -34,6 +34,9 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
         /// </summary>
         double m_PickUpHeightOffset_mm;
 
+        // The fields have no initializers, so this hook has no body.
+        static partial void initializeFields(ToolExchangeStressTestOneTool theInstance);
+
         #region Construction and Destruction
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

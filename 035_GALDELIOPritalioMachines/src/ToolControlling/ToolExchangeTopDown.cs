@@ -542,9 +542,9 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling{
         /// <returns>Not defined.</returns>
         internal override GALDELIO.Core.Client.IContracts.Enumerations.Result GetCameraWorkingArea(out Rect2D theWorkingArea_mm){
             theWorkingArea_mm = null;
-            // The platform result code is cast to the client Result type. A caller has to treat
-            // Not_Defined as meaning there is no camera area, not as a failure.
-            return (GALDELIO.Core.Client.IContracts.Enumerations.Result) GALDELIO.CPro2DBase.Machines.Enumerations.Result.Not_Defined;
+            // A caller has to treat Not_Defined as meaning there is no camera area, not as a
+            // failure.
+            return GALDELIO.Core.Client.IContracts.Enumerations.Result.Not_Defined;
         }
     }// ToolExchangeTopDown
 #endregion class ToolExchangeTopDown

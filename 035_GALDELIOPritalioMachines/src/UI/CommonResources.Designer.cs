@@ -41,5 +41,47 @@ namespace GALDELIO.Pritalio.Machines.UI {
                 return ResourceManager.GetString("Complete_CameraParameterSet", resourceCulture);
             }
         }
+        
+        internal static string InfoAdjustError {
+            get {
+                return ResourceManager.GetString("InfoAdjustError", resourceCulture);
+            }
+        }
+        
+        internal static string InfoExchangeError {
+            get {
+                return ResourceManager.GetString("InfoExchangeError", resourceCulture);
+            }
+        }
+        
+        internal static string InfoInputError {
+            get {
+                return ResourceManager.GetString("InfoInputError", resourceCulture);
+            }
+        }
+        
+        internal static string InfoNumberError {
+            get {
+                return ResourceManager.GetString("InfoNumberError", resourceCulture);
+            }
+        }
+        
+        internal static string InfoToolKitInterfaceRequired {
+            get {
+                return ResourceManager.GetString("InfoToolKitInterfaceRequired", resourceCulture);
+            }
+        }
+        
+        internal static string S10012_UnloadedTool {
+            get {
+                return ResourceManager.GetString("S10012_UnloadedTool", resourceCulture);
+            }
+        }
+        
+        internal static string S10069_Unknown {
+            get {
+                return ResourceManager.GetString("S10069_Unknown", resourceCulture);
+            }
+        }
     }
 }

@@ -31,6 +31,8 @@ namespace GALDELIO.Pritalio.Machines.UI
             this.InitializeComponent();
         }
 
+        public void SetVisible(bool theValue) { GALDELIO.Core.Utility.UI.ThreadSafeAccess.InvokeIfRequired(this, () => Visible = theValue); }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))

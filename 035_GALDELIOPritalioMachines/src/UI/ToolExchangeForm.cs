@@ -177,7 +177,7 @@ namespace GALDELIO.Pritalio.Machines.UI
             }
             else
             {
-                UIHelper.ShowServiceInfo( this, CommonStrings.InfoToolKitInterfaceRequired );
+                UIHelper.ShowServiceInfo( this, CommonResources.InfoToolKitInterfaceRequired );
             }
 
             // The active tool box is refreshed after every button action, because the exchange may
@@ -206,7 +206,7 @@ namespace GALDELIO.Pritalio.Machines.UI
                 }
                 else
                 {
-                    UIHelper.ShowServiceInfo( this, CommonStrings.InfoNumberError );
+                    UIHelper.ShowServiceInfo( this, CommonResources.InfoNumberError );
                 }
             }
             else if ( m_Controller.Pritalio.TypeOfToolExchange == default( ToolExchangeType ) )
@@ -221,12 +221,12 @@ namespace GALDELIO.Pritalio.Machines.UI
                 }
                 else
                 {
-                    UIHelper.ShowServiceInfo( this, CommonStrings.InfoNumberError );
+                    UIHelper.ShowServiceInfo( this, CommonResources.InfoNumberError );
                 }
             }
             else
             {
-                UIHelper.ShowServiceInfo( this, CommonStrings.InfoToolKitInterfaceRequired );
+                UIHelper.ShowServiceInfo( this, CommonResources.InfoToolKitInterfaceRequired );
             }
 
             textBox1.Text = m_Controller.ActiveToolId.ToString();
@@ -242,7 +242,7 @@ namespace GALDELIO.Pritalio.Machines.UI
             }
             else
             {
-                UIHelper.ShowServiceInfo( this, CommonStrings.InfoNumberError );
+                UIHelper.ShowServiceInfo( this, CommonResources.InfoNumberError );
                 return;
             }
         }
@@ -268,7 +268,7 @@ namespace GALDELIO.Pritalio.Machines.UI
                 // is never called and only the exchange error is shown.
                 if ( allWentWell != Result.OK )
                 {
-                    UIHelper.ShowServiceInfo( this, CommonStrings.InfoExchangeError );
+                    UIHelper.ShowServiceInfo( this, CommonResources.InfoExchangeError );
                 }
                 else
                 {
@@ -276,13 +276,13 @@ namespace GALDELIO.Pritalio.Machines.UI
 
                     if ( allWentWell != Result.OK )
                     {
-                        UIHelper.ShowServiceInfo( this, GALDELIO.Pritalio.Machines.UI.CommonStrings.InfoAdjustError );
+                        UIHelper.ShowServiceInfo( this, GALDELIO.Pritalio.Machines.UI.CommonResources.InfoAdjustError );
                     }
                 }
             }
             else
             {
-                UIHelper.ShowServiceInfo( this, CommonStrings.InfoInputError );
+                UIHelper.ShowServiceInfo( this, CommonResources.InfoInputError );
             }
 
             textBox1.Text = m_Controller.ActiveToolId.ToString();
@@ -304,7 +304,7 @@ namespace GALDELIO.Pritalio.Machines.UI
 
                 if ( allWentWell != Result.OK )
                 {
-                    UIHelper.ShowServiceInfo( this, GALDELIO.Pritalio.Machines.UI.CommonStrings.InfoAdjustError );
+                    UIHelper.ShowServiceInfo( this, GALDELIO.Pritalio.Machines.UI.CommonResources.InfoAdjustError );
                 }
             }
 
