@@ -174,7 +174,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 			bool found = false;
 			FiducialSearchResult fiducial = new FiducialSearchResult();
 
-			if (!(m_Pritalio.Camera.SearchController is FiducialSearch_None))
+			if (!(m_Pritalio.Camera.SearchController is Auxiliaries.Camera.FiducialSearch_None_NT))
 			{
 				FiducialSearch fiducialSearch = (FiducialSearch)m_Pritalio.Camera.SearchController;
 				fiducialSearch.InitFiducialParameters();
@@ -199,7 +199,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 					else
 						searchResult = ((Imaging_Base)m_Pritalio.Camera.SearchControllerNT).FindCircle(2.5, 2.0, 2.8, quality, ToolShaftCircleType, ToolShaftAlgoType, out found, out fiducial);
 				}
-				else if (!(m_Pritalio.Camera.SearchController is FiducialSearch_None))
+				else if (!(m_Pritalio.Camera.SearchController is Auxiliaries.Camera.FiducialSearch_None_NT))
 				{
 					searchResult = ((FiducialSearch)m_Pritalio.Camera.SearchController).FindBestFiducial(out found, out fiducial);
 				}
