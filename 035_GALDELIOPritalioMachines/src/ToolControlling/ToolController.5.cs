@@ -72,7 +72,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                 aResult = ToolControllerUtility.GetToolTask(m_CurrentlyLoadedTool, m_Pritalio, out aTask);
             }
 
-            if ((aTask == null) || (aResult != Result.S0K && aResult != Result.OK))
+            if ((aTask == null) || (aResult != Result.OK))
             {
                 m_Pritalio.EventsAndMessages.ExecuteMessageNeeded(this, MessageEventType.NoTaskFoundForCurrentTool, InfoType.ToolNotValid);
                 return Result.ToolTaskUndefined;

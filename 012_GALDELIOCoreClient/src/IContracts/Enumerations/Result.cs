@@ -1055,7 +1055,7 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations
         Result_OK = 9757,
         Retry = RETRY,
         RobolaserHardwareError = 9758,
-        S0K = 9759,
+        S0K = OK,
         SCALES_MOVED = 9760,
         SCALES_UNREACABLE = 9761,
         SMALL_UNITED_MOTIONIO_BOARD_ERROR = 9763,
