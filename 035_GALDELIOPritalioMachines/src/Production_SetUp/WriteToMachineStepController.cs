@@ -78,7 +78,8 @@ namespace GALDELIO.Pritalio.Machines.Production_SetUp
 
                 switch (aCommunicationResult)
                 {
-                    case GALDELIO.Core.Client.IContracts.Enumerations.Result.Completed:
+                    case GALDELIO.Core.Client.IContracts.Enumerations.Result.OK:
+                    case GALDELIO.Core.Client.IContracts.Enumerations.Result.qOK:
                         // give feedback
                         UIHelper.ShowServiceInfo(theParentForm, Properties.Resources.Message_MachineParameters_WriteToFlash_Success);
                         m_LastExecutionResult = ExecutionResult.Succeeded;
