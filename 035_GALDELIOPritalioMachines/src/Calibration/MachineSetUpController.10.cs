@@ -1,4 +1,5 @@
 using System;
+using UICommonTRANSLATIONS = GALDELIO.Core.UI.Common.TRANSLATIONS;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.UI;
@@ -26,18 +27,18 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 case SetUpSteps.CheckLaserOffset:
                     // Laser steps are only offered on models with a laser; the welding models use
                     // their own camera-based offset controller.
-                    if (Machine.PritalioModelInfo.HasLaser(m_Pritalio.MachineType))
+                    if (m_Pritalio.DefaultLaserAvailability != GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.NotAvailable)
                     {
                         if (m_Pritalio.MachineType == PritalioTypes.PW104 || m_Pritalio.MachineType == PritalioTypes.VIRTUALPROTOWELD)
                             theStepController = new TeachProtoWeldCameraController(m_Pritalio);
                         else
-                            theStepController = new TeachLaserOffsetController(m_Pritalio);
+                            theStepController = new TeachLaserOffsetController(m_Pritalio, theStep);
                         theStepController.StepDone += new EventHandler<EventArgs>(Controller_StepDone);
                         // Leaves the case here so the unsupported-model message below runs only
                         // for machines without a laser.
                         break;
                     }
-                    m_MainDialog.UpdateStepController(UICommonTRANSLATIONS.MACHINE_SETUP_ERROR_LASEROFFSET + UICommonTRANSLATIONS.SPACE + m_Pritalio.Name);
+                    UIHelper.ShowServiceInfo(m_MainDialog, UICommonTRANSLATIONS.MACHINE_SETUP_ERROR_LASEROFFSET + UICommonTRANSLATIONS.SPACE + m_Pritalio.ShortMachineName);
                     theStepController = null;
                     break;
                 case SetUpSteps.AdjustToolClamp:
@@ -61,7 +62,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 case SetUpSteps.TeachBacklash:
                     // The backlash configuration is cloned so that the test can change its own
                     // copy without altering the shared configuration.
-                    theStepController = new BacklashTestController(m_Pritalio, (BacklashTestConfig)ConfigForBacklashTest.Clone());
+                    theStepController = new BacklashTestController(m_Pritalio, ConfigForBacklashTest.DeepCopy());
                     theStepController.StepDone += new EventHandler<EventArgs>(Controller_StepDone);
                     break;
                 case SetUpSteps.MovementStressTest:
@@ -80,7 +81,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 case SetUpSteps.TeachMillingWidthAdjuster:
                     // An automated width adjuster is taught by its own controller; a manual one is
                     // taught through the tool sensor.
-                    if (m_Pritalio.Hardware.MillingWidthAdjuster.IsAutomated)
+                    if (m_Pritalio.ToolController.MillingDepthAdjuster.HasAdjusterRamp)
                     {
                         theStepController = new AutomatedAdjusterTeachingController(m_Pritalio);
                         theStepController.StepDone += new EventHandler<EventArgs>(Controller_StepDone);
@@ -96,14 +97,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     theStepController = createSpindleCalibController(theStep);
                     break;
                 case SetUpSteps.TeachLaserPowerMap:
-                    if (Machine.PritalioModelInfo.HasLaser(m_Pritalio.MachineType))
+                    if (m_Pritalio.DefaultLaserAvailability != GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.NotAvailable)
                     {
                         theStepController = new TeachProtoWeldPowerMap(m_Pritalio);
                         theStepController.StepDone += new EventHandler<EventArgs>(Controller_StepDone);
                     }
                     else
                     {
-                        m_MainDialog.UpdateStepController(UICommonTRANSLATIONS.MACHINE_SETUP_ERROR_LASERPOWERMAP + UICommonTRANSLATIONS.SPACE + m_Pritalio.Name);
+                        UIHelper.ShowServiceInfo(m_MainDialog, UICommonTRANSLATIONS.MACHINE_SETUP_ERROR_LASERPOWERMAP + UICommonTRANSLATIONS.SPACE + m_Pritalio.ShortMachineName);
                         theStepController = null;
                     }
                     break;
@@ -126,12 +127,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     }
                     else
                     {
-                        m_MainDialog.UpdateStepController(UICommonTRANSLATIONS.MACHINE_SETUP_ERROR_TOOLSENSOR + UICommonTRANSLATIONS.SPACE + m_Pritalio.Name);
+                        UIHelper.ShowServiceInfo(m_MainDialog, UICommonTRANSLATIONS.MACHINE_SETUP_ERROR_TOOLSENSOR + UICommonTRANSLATIONS.SPACE + m_Pritalio.ShortMachineName);
                         theStepController = null;
                     }
                     break;
                 case SetUpSteps.TeachLaserFocusHeight:
-                    if (Machine.PritalioModelInfo.HasLaser(m_Pritalio.MachineType))
+                    if (m_Pritalio.DefaultLaserAvailability != GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.NotAvailable)
                     {
                         if (m_Pritalio.MachineType == PritalioTypes.PW104 || m_Pritalio.MachineType == PritalioTypes.VIRTUALPROTOWELD)
                             theStepController = new TeachProtoWeldFocusHeightController(m_Pritalio);
@@ -141,7 +142,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     }
                     else
                     {
-                        m_MainDialog.UpdateStepController(UICommonTRANSLATIONS.MACHINE_SETUP_ERROR_LASERFOCUSHEIGHT + UICommonTRANSLATIONS.SPACE + m_Pritalio.Name);
+                        UIHelper.ShowServiceInfo(m_MainDialog, UICommonTRANSLATIONS.MACHINE_SETUP_ERROR_LASERFOCUSHEIGHT + UICommonTRANSLATIONS.SPACE + m_Pritalio.ShortMachineName);
                         theStepController = null;
                     }
                     break;
@@ -169,7 +170,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     }
                     else
                     {
-                        m_MainDialog.UpdateStepController(UICommonTRANSLATIONS.MACHINE_SETUP_ERROR_WRITETOMACHINE + UICommonTRANSLATIONS.SPACE + m_Pritalio.Name);
+                        UIHelper.ShowServiceInfo(m_MainDialog, UICommonTRANSLATIONS.MACHINE_SETUP_ERROR_WRITETOMACHINE + UICommonTRANSLATIONS.SPACE + m_Pritalio.ShortMachineName);
                         theStepController = null;
                     }
                     break;
@@ -197,17 +198,17 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // shared one, so its settings never affect the other measurement steps.
             PointMeasurementScenarioController thePointMeasurementController = new PointMeasurementScenarioController(m_Pritalio);
             if (theStep == SetUpSteps.SpindleCalibX)
-                thePointMeasurementController.setSpindleCalibParameters(getSpindleCalibXParameters(m_Pritalio.MachineType));
+                thePointMeasurementController.Configuration = PointMeasurementScenario.CreateSpindleX(m_Pritalio.MachineType);
             else
-                thePointMeasurementController.setSpindleCalibParameters(getSpindleCalibYParameters(m_Pritalio.MachineType));
+                thePointMeasurementController.Configuration = PointMeasurementScenario.CreateSpindleY(m_Pritalio.MachineType);
 
             // The tool catalog is only assigned when the whole configuration chain exists;
             // otherwise the pattern keeps its default catalog.
             if (m_Pritalio != null && m_Pritalio.MachineConfig != null && m_Pritalio.MachineConfig.ToolLibrary != null)
                 thePointMeasurementController.CalibrationPattern.ToolCatalog = m_Pritalio.MachineConfig.ToolLibrary.ToolCatalog;
 
-            thePointMeasurementController.setParametersForDrillCalibrationPattern(CalibrationPattern.Roles.DRILL_CALIBRATION);
-            thePointMeasurementController.setSetUpStep(theStep);
+            thePointMeasurementController.SetActiveTab(3);
+            thePointMeasurementController.StepOfController_set(theStep);
             thePointMeasurementController.StepDone += new EventHandler<EventArgs>(Controller_StepDone);
 
             return (thePointMeasurementController);
@@ -221,13 +222,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // carries over from the previous step.
             createPointMeasurementControllerIfNull();
 
-            m_PointMeasurementController.MeasurementActive(true);
-            m_PointMeasurementController.TemperatureCompensationActive(true);
-            m_PointMeasurementController.setSetUpStep(theStep);
-            m_PointMeasurementController.setParametersForDrillCalibrationPattern(CalibrationPattern.Roles.DRILL_CALIBRATION);
+            m_PointMeasurementController.IsScenarioReadOnly = true;
+            m_PointMeasurementController.IsCreateCalibrationReadOnly = true;
+            m_PointMeasurementController.StepOfController_set(theStep);
+            m_PointMeasurementController.SetActiveTab(3);
 
-            // Applied after the generic drill-calibration parameters so that GlasMaster settings
-            // take precedence.
+            // Applied after the drill-calibration set-up so that GlasMaster settings take
+            // precedence.
             if (MeasurementMachineType == MachineSetUpController.MeasurementMachineTypes.GLASMASTER_ONLY)
                 setParametersForGlasMasterMode(theStep, m_PointMeasurementController);
 
@@ -237,43 +238,38 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
         private SetUpStepController createControllerForCalibrationFile(SetUpSteps theStep)
         {
-            // Reuses the shared point-measurement controller, so this method resets the
-            // measurement and execution result below to keep results from an earlier step from
-            // leaking into this one.
+            // Reuses the shared point-measurement controller, so this method refreshes its
+            // calibration page and resets the execution result below to keep results from an
+            // earlier step from leaking into this one.
             createPointMeasurementControllerIfNull();
 
-            m_PointMeasurementController.MeasurementActive(true);
-            // Temperature compensation is switched off for the calibration file, while the
-            // drill-calibration step switches it on; the flag must be set on every reuse because
-            // the controller keeps its last value.
-            m_PointMeasurementController.TemperatureCompensationActive(false);
+            m_PointMeasurementController.IsScenarioReadOnly = true;
+            // The calibration file data stay editable here, while the drill-calibration step
+            // makes them read-only; the flag must be set on every reuse because the controller
+            // keeps its last value.
+            m_PointMeasurementController.IsCreateCalibrationReadOnly = false;
 
-            // With an external pattern the file filter is built here; with the internal pattern
-            // the pattern file name is left unchanged.
-            if (!m_Pritalio.MachineConfig.UseInternalCalibrationPattern)
+            // Without an active correction the output file name is built here; otherwise it is
+            // left unchanged.
+            if (!m_Pritalio.Movement.IsCorrectionActive)
             {
-                // The filter is a semicolon-separated list of alternating descriptions and
-                // extension masks, so entries must stay in pairs after the first element.
-                string absolutePattern = GALDELIO.Core.UI.Common.TRANSLATIONS.SUPPORTED_PATTERN_ELEMENTS + ";" +
-                                         GALDELIO.Core.UI.Common.TRANSLATIONS.TEXCAL_LFF_PATTERN + ";" + GALDELIO.Core.UI.Common.TRANSLATIONS.TEXCAL_LFF_PATTERN_EXTENSIONS +
-                                         ";" + GALDELIO.Core.UI.Common.TRANSLATIONS.TEXCAL_LFFINVERTED_PATTERN + ";" + GALDELIO.Core.UI.Common.TRANSLATIONS.TEXCAL_LFFINVERTED_PATTERN_EXTENSIONS +
-                                         ";" + GALDELIO.Core.UI.Common.TRANSLATIONS.TEXCAL_DRL_PATTERN + ";" + GALDELIO.Core.UI.Common.TRANSLATIONS.TEXCAL_DRL_PATTERN_EXTENSIONS ;
+                string absolutePattern = "Calibration.dat";
                 // The path is completed by reference, so the string is changed in place before it
-                // becomes the pattern file name.
+                // becomes the output file name.
                 m_Pritalio.AddPathInformation(ref absolutePattern);
 
-                m_PointMeasurementController.CalibrationPattern.PatternFile.FileName = absolutePattern;
+                m_PointMeasurementController.CreateCalibrationController.Configuration.OutputFileName = absolutePattern;
             }
 
-            m_PointMeasurementController.resetMeasurement();
-            m_PointMeasurementController.setSetUpStep(theStep);
-            m_PointMeasurementController.setExecutionResult(SetUpStepController.ExecutionResult.Unknown);
-            // This step uses the physical calibration role, whereas drill calibration and spindle
-            // calibration use the drill calibration role.
-            m_PointMeasurementController.setParametersForDrillCalibrationPattern(CalibrationPattern.Roles.PHYSICAL_CALIB);
+            m_PointMeasurementController.RefreshCreateCalibrationPage();
+            m_PointMeasurementController.StepOfController_set(theStep);
+            m_PointMeasurementController.LastExecutionResult = SetUpStepController.ExecutionResult.Unknown;
+            // This step opens the calibration file tab, whereas drill calibration opens the
+            // scenario tab.
+            m_PointMeasurementController.SetActiveTab(4);
 
-            // GlasMaster-only mode is applied last so that it can override the pattern parameters
-            // set just above.
+            // GlasMaster-only mode is applied last so that it can override the settings made
+            // just above.
             if (MeasurementMachineType == MachineSetUpController.MeasurementMachineTypes.GLASMASTER_ONLY)
                 setParametersForGlasMasterMode(theStep, m_PointMeasurementController);
 

@@ -100,9 +100,9 @@ namespace GALDELIO.Pritalio.Machines.Machine
         {
             // The depth limiter state is stored in the pen first, so that handlers of the event
             // raised below already see the new state.
-            m_Pen.SetDepthLimterMounted(tripleState);
+            m_Pen.IsDepthLimiterMounted = tripleState;
 
-            EventsAndMessages.EventHappened(this, InfoType.CanculcateWorkingHorizon, PritalioInfoCodes.DepthLimiterStateChanged, "");
+            EventsAndMessages.firePritalioControllerInfo(this, InfoType.CanculcateWorkingHorizon, PritalioInfoCodes.DepthLimiterStateChanged, "");
         }
 
 
@@ -121,11 +121,10 @@ namespace GALDELIO.Pritalio.Machines.Machine
         /// </summary>
         protected Result cleanUpAfterAbortExecution()
         {
-            m_StatusLight.SetNormalLight();
+            m_StatusLight.UpdateStatusLight();
 
-            // The mounted tool is stopped first, so it no longer runs while the pen and spindle
-            // states change after it.
-            Result theResult = m_ToolController.CurrentlyMountedTool.StopAndTurnOff();
+            // The tool exchange state is checked first, before the pen and spindle states change.
+            Result theResult = m_ToolController.ToolExchange.CheckToolExchangeState();
 
             if (theResult != Result.OKT)
                 return theResult;
@@ -135,8 +134,8 @@ namespace GALDELIO.Pritalio.Machines.Machine
             int numberOfAttempts = 0;
 
             // On the H103 the air cushion is switched on before the pen is moved into work state.
-            if (PritalioUtilitys.getPritalioTypeOfMachine(this) == PritalioTypes.H103)
-                m_Pen.SwitchAirCushion(true);
+            if (MachineType == PritalioTypes.H103)
+                m_Pressure.SwitchAirCushion(SwitchState.On);
 
             Result thePenResult = Result.OKT;
 
@@ -146,7 +145,7 @@ namespace GALDELIO.Pritalio.Machines.Machine
             {
                 numberOfAttempts++;
 
-                thePenResult = m_Pen.SetPen(PenState.Work, GALDELIO.Pritalio.Machines.Auxiliaries.PenController.Pen.ForceType.ForceAndSwitchAirCushion);
+                thePenResult = m_Pen.SetPenState(PenState.Work, GALDELIO.Pritalio.Machines.Auxiliaries.PenController.Pen.ForceType.ForceAndSwitchAirCushion);
 
                 if (thePenResult != Result.KeepTraying)
                 {
@@ -170,28 +169,27 @@ namespace GALDELIO.Pritalio.Machines.Machine
 
             if (m_Laser != null)
             {
-                // The PW104 turns off its laser through TurnOff; all other models with a laser use
-                // TurnAllOff.
-                if (PritalioUtilitys.getPritalioTypeOfMachine(this) == PritalioTypes.PW104)
-                    m_Laser.TurnOff();
+                // The PW104 switches its laser off; all other models with a laser force it off.
+                if (MachineType == PritalioTypes.PW104)
+                    PritalioLaser.EnableLaser(false, 0);
                 else
-                    m_Laser.TurnAllOff();
+                    PritalioLaser.EnableLaser(false, 0, true);
             }
 
-            // The spindle state is set before StopSpindle is called.
-            m_SpindleMotor.SetSpindleState(true, true);
+            // The spindle is switched off before its rotation values are reset.
+            m_SpindleMotor.SwitchOff(true, true);
 
-            theResult = m_SpindleMotor.StopSpindle();
+            theResult = m_SpindleMotor.setRotationValueAfterAbortExecution();
 
             if (theResult != Result.OKT)
                 return theResult;
 
-            // H103 and PW104 skip the move to the tool transfer position; every other model moves
-            // there in XY before the model-specific cleanup runs.
-            if (PritalioUtilitys.getPritalioTypeOfMachine(this) != PritalioTypes.H103 &&
-                PritalioUtilitys.getPritalioTypeOfMachine(this) != PritalioTypes.PW104)
+            // H103 and PW104 skip re-reading the position; every other model re-reads it before
+            // the model-specific cleanup runs.
+            if (MachineType != PritalioTypes.H103 &&
+                MachineType != PritalioTypes.PW104)
             {
-                theResult = ToolController.MoveToToolTransferPositionXY();
+                theResult = Movement.UpdateCurrentPosition();
 
                 if (theResult != Result.OKT)
                     return theResult;
@@ -624,5 +622,67 @@ namespace GALDELIO.Pritalio.Machines.Machine
         public abstract bool SupportsDispenser { get; }
 
         public abstract bool NeedsSpindleWarmUp { get; }
+
+        /// <summary>
+        /// Set by the SMCU controllers when the machine reports a fast stop (event 710), cleared
+        /// when the fast stop has been handled.
+        /// </summary>
+        public bool HasUnclearedFastStop { get; set; }
+
+        /// <summary>
+        /// Sends a script command and reads the machine's answer: a blocking round trip that waits
+        /// without limit for the execution to finish.
+        /// </summary>
+        public Result SendAndGetResponse(string theCommand, ref string theResponse)
+        {
+            theResponse = string.Empty;
+            if (m_MotionIO.PutScriptCommand(theCommand) != Result.OK)
+                return Result.NOT_SUCCEEDED;
+            if ((int)m_MotionIO.WaitExecutionFinished(INFINITE) < 0)
+                return Result.NOT_SUCCEEDED;
+            if (m_MotionIO.GetScriptResponse(ref theResponse) != Result.OK)
+                return Result.NOT_SUCCEEDED;
+            return Result.OK;
+        }
+
+        /// <summary>
+        /// Writes the motion layer's configuration and, the first time, creates the motion layer
+        /// and subscribes to its events (ported from 033, where the motion component was made
+        /// with the machine's parts).
+        /// </summary>
+        internal Result reInitMotionIoSettings()
+        {
+            SetMotionIOConfig();
+            if (m_MotionIO == null)
+            {
+                m_MotionIO = new GALDELIO.Core.MotionIO.GALDELIOMotionIO();
+                connectToMotionIOEvents();
+            }
+            return Result.NO_ERROR;
+        }
+
+        /// <summary>
+        /// A laser machine: its laser option is available.
+        /// </summary>
+        public bool IsProtoLaser
+        {
+            get { return DefaultLaserAvailability != OptionState.NotAvailable; }
+        }
+
+        /// <summary>
+        /// Milling (or deep surface milling) is enabled on this machine.
+        /// </summary>
+        public bool IsMillingOrDeepSurfaceMillingEnabled
+        {
+            get { return DefaultMillDrillAvailability == OptionState.Enabled; }
+        }
+
+        /// <summary>
+        /// The machine's device info compares the connected controller's firmware version.
+        /// </summary>
+        public override Result CheckFirmwareNewerThan(string theVersion, out bool isNewer)
+        {
+            return m_DeviceInfo.CheckFirmwareNewerThan(theVersion, out isNewer);
+        }
     }
 }
