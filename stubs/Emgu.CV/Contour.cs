@@ -7,9 +7,8 @@ using System.Linq;
 
 namespace Emgu.CV
 {
-    public class MemStorage : IDisposable
+    public class MemStorage : Emgu.Util.DisposableObject
     {
-        public void Dispose() { }
     }
 
     public class Contour<T>

@@ -242,7 +242,7 @@ namespace Emgu.CV
         {
             var lSeen = new bool[Height, Width];
             Contour<Point> lFirst = null, lLast = null;
-            int[] ddx = { 1, 1, 0, -1, -1, -1, 0, 1 }, ddy = { 0, 1, 1, 1, 0, -1, -1, -1 };
+            int[] ddx = Emgu.CV.Util.Neighbours.Dx, ddy = Emgu.CV.Util.Neighbours.Dy;
             for (int y = 0; y < Height; y++)
                 for (int x = 0; x < Width; x++)
                 {
