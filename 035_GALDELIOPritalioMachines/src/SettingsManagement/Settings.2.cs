@@ -16,7 +16,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
   {
     public override Result SaveSettings()
     {
-      return this.save();
+      return SettingsReaderWriter.SaveSettings(this);
     }
 
     /// <summary>
@@ -46,11 +46,11 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
       if (!m_Pritalio.IsConnected)
         return false;
 
-      // The ActiveProcess getter is guarded because reading it can throw. Any exception here
+      // The MotionIO getter is guarded because reading it can throw. Any exception here
       // counts as "not readable" rather than reaching the caller.
       try
       {
-        if (m_Pritalio.ActiveProcess == null)
+        if (m_Pritalio.MotionIO == null)
           return false;
       }
       catch (Exception)
@@ -134,16 +134,16 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
       // cloned so that the two configurations never share one Point3D instance.
       theOutput.m_ScaledResolution_mm = null;
       if (theInput.m_ScaledResolution_mm != null)
-        theOutput.m_ScaledResolution_mm = (Point3D) theInput.m_ScaledResolution_mm.Clone();
+        theOutput.m_ScaledResolution_mm = (Point3D) theInput.m_ScaledResolution_mm.DeepCopy();
 
       theOutput.m_TimeToStabilizeLaser_ms = theInput.m_TimeToStabilizeLaser_ms;
       theOutput.m_AdditionalMillDrillThroughDepth_mm = theInput.m_AdditionalMillDrillThroughDepth_mm;
-      float timeToStabilize_ms = theInput.m_TimeToStabilize_ms;
+      var timeToStabilize_ms = theInput.m_TimeToStabilize_ms;
       theOutput.m_TimeToStabilize_ms = timeToStabilize_ms;
       theOutput.m_MaxRotation_rpm = theInput.m_MaxRotation_rpm;
-      float defaultMotorRotationDrill_rpm = theInput.m_DefaultMotorRotationDrill_rpm;
+      var defaultMotorRotationDrill_rpm = theInput.m_DefaultMotorRotationDrill_rpm;
       theOutput.m_DefaultMotorRotationDrill_rpm = defaultMotorRotationDrill_rpm;
-      float defaultMotorRotationMill_rpm = theInput.m_DefaultMotorRotationMill_rpm;
+      var defaultMotorRotationMill_rpm = theInput.m_DefaultMotorRotationMill_rpm;
       theOutput.m_DefaultMotorRotationMill_rpm = defaultMotorRotationMill_rpm;
       theOutput.m_DefaultRotationForCurrentTool_rpm = theInput.m_DefaultRotationForCurrentTool_rpm;
       theOutput.m_ExecutedSetUpSteps = theInput.m_ExecutedSetUpSteps;
@@ -177,7 +177,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
       // never shared between the two objects.
       theOutput.m_ToolExchangeManualPosition_mm = null;
       if (theInput.m_ToolExchangeManualPosition_mm != null)
-        theOutput.m_ToolExchangeManualPosition_mm = (Point3D) theInput.m_ToolExchangeManualPosition_mm.Clone();
+        theOutput.m_ToolExchangeManualPosition_mm = (Point3D) theInput.m_ToolExchangeManualPosition_mm.DeepCopy();
 
       // The output's current object is passed by ref to the nested DeepCopy, and the result is
       // written back afterwards, because that call may replace the instance it was given.
@@ -194,7 +194,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
       theOutput.m_DepthLimiterSettings = depthlimits;
       // These values are read through the settingsFile and TLSFile members rather than from the
       // backing fields.
-      theOutput.m_SettingsFile = (string)theInput.settingsFile;
+      theOutput.m_SettingsFile = (string)theInput.SettingsFile;
       theOutput.m_TLSFile = (string) theInput.TLSFile;
 
       // Dispenser and tool-exchange settings follow the same pattern: the existing output object

@@ -218,7 +218,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
 			m_TLSFile = String.Empty;
 			// The path is fixed once, at construction, from the application-data folder and the
 			// constant file name.
-			m_SettingsFile = System.IO.Path.Combine(Core.Device.Infrastructure.Paths.ApplicationData, Constants.settings_file_name);
+			m_SettingsFile = System.IO.Path.Combine(Core.UI.Common.SettingsConfiguration.GetGlobalProfilePath(), "Settings.xml");
 			m_ToolExchangeManualPosition_mm = new Point3D(0, 0, 0);
 
 			m_CurrentToolZHub_mm = 0;

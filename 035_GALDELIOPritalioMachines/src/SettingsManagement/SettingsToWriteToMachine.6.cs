@@ -58,7 +58,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
             }
             if (this.ShouldSerializeUsedCameraTeachPosition())
             {
-                m_Pritalio.Settings.Camera.UsedTeachPosition = UsedCameraTeachPosition;
+                m_Pritalio.Settings.Camera.UsedOffsetTeachPosition_mm = UsedCameraTeachPosition;
             }
             // As with the camera offset, a null laser offset is never written even when it is
             // flagged.
@@ -128,7 +128,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
             }
             if (this.ShouldSerializeCamType())
             {
-                m_Pritalio.Settings.Camera.CamType = CamType;
+                m_Pritalio.Settings.Camera.Type = CamType;
             }
             // A single legacy factor is used only when no XY pair is given and it is positive. For
             // example, 0.02 becomes (0.02, 0.02). A zero or negative factor is ignored. This runs

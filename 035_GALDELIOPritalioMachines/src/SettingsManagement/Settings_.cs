@@ -80,8 +80,8 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
     [Browsable(false)]
     public Point2D XmlBackwardCameraOffset_mm
     {
-      get { return this.m_Camera.CameraOffset_mm; }
-      set { this.m_Camera.CameraOffset_mm = value; }
+      get { return this.m_Camera.Offset_mm; }
+      set { this.m_Camera.Offset_mm = value; }
     }
 
     public bool ShouldSerializeXmlBackwardCameraOffset_mm()
@@ -94,8 +94,8 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
     [Browsable(false)]
     public double XmlBackwardCameraOffsetZ_mm
     {
-      get { return this.m_Camera.CameraOffsetZ_mm; }
-      set { this.m_Camera.CameraOffsetZ_mm = value; }
+      get { return this.m_Camera.OffsetZ_mm; }
+      set { this.m_Camera.OffsetZ_mm = value; }
     }
 
     public bool ShouldSerializeXmlBackwardCameraOffsetZ_mm()
@@ -111,8 +111,8 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
     [Browsable(false)]
     public double XmlBackwardCameraLastUsedLightValue_Percent
     {
-      get { return this.m_Camera.CameraLightVal; }
-      set { this.m_Camera.CameraLightVal = value; }
+      get { return this.m_Camera.LastUsedLightValue_Percent; }
+      set { this.m_Camera.LastUsedLightValue_Percent = value; }
     }
 
     public bool ShouldSerializeCameraXmlBackwardCameraLastUsedLightValue_Percent()
@@ -173,8 +173,8 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
     {
       // This reads and writes through Dispenser, so that object must exist whenever the serializer
       // or a caller touches this property.
-      get { return this.Dispenser.DispenserOffset_mm; }
-      set { this.Dispenser.DispenserOffset_mm = value; }
+      get { return this.Dispenser.CurrentOffsetXY_mm; }
+      set { this.Dispenser.CurrentOffsetXY_mm = value; }
     }
 
     /// <summary>
@@ -197,8 +197,8 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
     [Browsable(false)]
     public double DispenserOffsetZ_mmForXmlSerializer
     {
-      get { return this.Dispenser.DispenserOffsetZ_mm; }
-      set { this.Dispenser.DispenserOffsetZ_mm = value; }
+      get { return this.Dispenser.OffsetZ_mm; }
+      set { this.Dispenser.OffsetZ_mm = value; }
     }
 
     public bool ShouldSerializeDispenserOffsetZ_mmForXmlSerializer()
@@ -214,8 +214,8 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
     [Browsable(false)]
     public double DispenseNeedleDistanceToMaterial_mmForXmlSerializer
     {
-      get { return this.m_DispenserSettings.DispenseNeedleDistanceToMaterial_mm; }
-      set { this.m_DispenserSettings.DispenseNeedleDistanceToMaterial_mm = value; }
+      get { return this.m_DispenserSettings.NeedleDistanceToMaterial_mm; }
+      set { this.m_DispenserSettings.NeedleDistanceToMaterial_mm = value; }
     }
 
     public bool ShouldSerializeDispenseNeedleDistanceToMaterial_mmForXmlSerializer()
@@ -232,8 +232,8 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
     [Browsable(false)]
     public double PenDownHubDispenser_mmForXmlSerializer
     {
-      get { return this.m_DispenserSettings.PenDownHubDispenser_mm; }
-      set { this.m_DispenserSettings.PenDownHubDispenser_mm = value; }
+      get { return this.m_DispenserSettings.PenDownHub_mm; }
+      set { this.m_DispenserSettings.PenDownHub_mm = value; }
     }
 
     public bool ShouldSerializePenDownHubDispenser_mmForXmlSerializer()

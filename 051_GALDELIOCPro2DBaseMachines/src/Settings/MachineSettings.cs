@@ -76,6 +76,19 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
             }
         }
 
+        /// <summary>
+        /// Puts every part of the base settings back to its defaults.
+        /// </summary>
+        protected void Clear()
+        {
+            m_Dimensions = new Settings_Dimensions();
+            m_Calibration = new Settings_Calibration();
+            m_Material = new Settings_Material();
+            m_Camera = new Settings_Camera();
+            m_Timing = new Settings_Timing();
+            FiducialSettings = new Settings_FiducialsNT();
+        }
+
         public abstract Settings_LifeTimeData BaseLifeTime { get; }
         public abstract Result SaveSettings();
     }

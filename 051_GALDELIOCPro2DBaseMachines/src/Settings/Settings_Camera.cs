@@ -1,6 +1,8 @@
+using System.Drawing;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
+using GALDELIO.CPro2DBase.Machines.Controller;
 
 namespace GALDELIO.CPro2DBase.Machines.Settings
 {
@@ -17,9 +19,40 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
 
         public Point2D Offset_mm { get; set; }
 
+        public bool ShouldSerializeOffset_mm()
+        {
+            return Offset_mm != null;
+        }
+
+        public double OffsetZ_mm { get; set; }
+
+        public Point WindowLocation { get; set; }
+
+        public Size WindowSize { get; set; }
+
+        /// <summary>
+        /// The window location and size under the element names of older settings files.
+        /// </summary>
+        public Point XmlBackwardCameraWindowLocation
+        {
+            get { return WindowLocation; }
+            set { WindowLocation = value; }
+        }
+
+        public Size XmlBackwardCameraWindowSize
+        {
+            get { return WindowSize; }
+            set { WindowSize = value; }
+        }
+
         public double CurrentFocusDistanceToSurface_mm { get; set; }
 
         public Point2D DefaultTeachingPosition_mm { get; set; }
+
+        public bool DefaultTeachingPosition_mmSpecified
+        {
+            get { return DefaultTeachingPosition_mm != null; }
+        }
 
         public Point2D UsedOffsetTeachPosition_mm { get; set; }
 
@@ -28,7 +61,15 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
             get { return UsedOffsetTeachPosition_mm != null; }
         }
 
-        public double LastUsedLightValue_Percent { get; set; }
+        /// <summary>
+        /// The light last used (percent); -1 until one is used. Only 0 to 100 is stored.
+        /// </summary>
+        public double LastUsedLightValue_Percent { get; set; } = -1;
+
+        public bool ShouldSerializeLastUsedLightValue_Percent()
+        {
+            return LastUsedLightValue_Percent >= 0 && LastUsedLightValue_Percent <= 100;
+        }
 
         public double MinSurfaceThicknessForUsingInnerLines_mm { get; set; }
 
@@ -46,6 +87,21 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
 
         public CameraCalibrationSettings DefaultCalibration { get; set; }
 
+        public CameraCalibrationSettings Calibration_L_SV_3519 { get; set; }
+
+        public CameraCalibrationSettings Calibration_SV_3518V { get; set; }
+
+        public CameraCalibrationSettings Calibration_B3M35025 { get; set; }
+
+        /// <summary>
+        /// Whether the camera-mounted choice is offered: not where the machine excludes a camera
+        /// (without a machine, as when the type is looked at, it is offered).
+        /// </summary>
+        public static bool ShouldShowIsCameraMounted(Machine2D theMachine)
+        {
+            return theMachine == null || theMachine.DefaultCameraAvailability != OptionState.NotAvailable;
+        }
+
         /// <summary>
         /// The calibration of the lens in use; any other lens uses the default calibration.
         /// </summary>
@@ -59,6 +115,10 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
                     return ZoomLensCalibration;
                 case CameraLensType.Fixed:
                     return FixedLensCalibration;
+                case CameraLensType.L_SV_3519:
+                    return Calibration_L_SV_3519;
+                case CameraLensType.SV_3518V:
+                    return Calibration_SV_3518V;
                 default:
                     return DefaultCalibration;
             }
