@@ -273,5 +273,23 @@ namespace GALDELIO.Core.MotionIO
         public Result StopAxisProcesses(AxisID theAxis) => SetValue("AxisProcesses" + (int)theAxis, 0);
 
         public Result MoveAxisRelative(AxisID theAxis, double theDistance) => (Result)CLPKFMotionIO_Lib.MoveAxis(m_pMotionIO_Lib, (int)theAxis, theDistance, true);
+
+        #region read back by the 035 machine settings (m8)
+        public Result GetAxisAcceleration(AxisID theAxis, ref double theAcceleration)
+        {
+            double value = 0;
+            Result result = (Result)CLPKFMotionIO_Lib.GetAxisValue(m_pMotionIO_Lib, (int)theAxis, 4, &value);
+            theAcceleration = value;
+            return result;
+        }
+
+        public Result GetTimesForMilling(ref double thePenDown, ref double theDwellOn, ref double thePenUp, ref double theDwellOff)
+        {
+            GetValue("Milling0", out thePenDown);
+            GetValue("Milling1", out theDwellOn);
+            GetValue("Milling2", out thePenUp);
+            return GetValue("Milling3", out theDwellOff);
+        }
+        #endregion
     }
 }

@@ -69,18 +69,18 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
                 // A negative part marks the vacuum table as unconfigured, and 999 is reported in
                 // place of a sum. The getter is never written out, because the ShouldSerialize
                 // method below returns false.
-                if (VacuumTable.VacuumTableThickness_mm < 0 || VacuumTable.VacuumTableBaseHeight_mm < 0)
+                if (Dimensions.SinterPlateThickness_mm < 0 || Dimensions.VacuumTableBaseThickness_mm < 0)
                     return 999;
 
-                return VacuumTable.VacuumTableBaseHeight_mm + VacuumTable.VacuumTableThickness_mm;
+                return Dimensions.VacuumTableBaseThickness_mm + Dimensions.SinterPlateThickness_mm;
             }
             set
             {
                 // Legacy files stored only the combined vacuum table height, so reading it splits
                 // the value into a fixed 5 mm plate thickness and the rest as base height. For
                 // example, 30 mm becomes a base of 25 mm plus 5 mm.
-                VacuumTable.VacuumTableBaseHeight_mm = value - 5;
-                VacuumTable.VacuumTableThickness_mm = 5;
+                Dimensions.VacuumTableBaseThickness_mm = value - 5;
+                Dimensions.SinterPlateThickness_mm = 5;
             }
         }
 
@@ -94,10 +94,10 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
                 // This getter returns the combined table height rather than the thickness its name
                 // suggests. It uses the same 999 marker as the legacy property when either part is
                 // negative.
-                if (VacuumTable.VacuumTableThickness_mm < 0 || VacuumTable.VacuumTableBaseHeight_mm < 0)
+                if (Dimensions.SinterPlateThickness_mm < 0 || Dimensions.VacuumTableBaseThickness_mm < 0)
                     return 999;
 
-                return VacuumTable.VacuumTableBaseHeight_mm + VacuumTable.VacuumTableThickness_mm;
+                return Dimensions.VacuumTableBaseThickness_mm + Dimensions.SinterPlateThickness_mm;
             }
         }
 
@@ -189,8 +189,8 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         [Browsable(false)]
         public Rect2D XmlBackwardWorkingArea_WithVacuumTable_mm
         {
-            get => m_Dimensions;
-            set => m_Dimensions = value;
+            get => m_Dimensions.WorkingArea_WithVacuumTable_mm;
+            set => m_Dimensions.WorkingArea_WithVacuumTable_mm = value;
         }
 
         public bool ShouldSerializeXmlBackwardWorkingArea_WithVacuumTable_mm() => false; // necessary for XML serializer to ignore the property instead of writing out default if the getter returns null
@@ -202,8 +202,8 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         [Browsable(false)]
         public Rect2D XmlBackwardWorkingArea_NoVacuumTable_mm
         {
-            get => m_VacuumTableAreaForMillingMode;
-            set => m_VacuumTableAreaForMillingMode = value;
+            get => m_Dimensions.WorkingArea_NoVacuumTable_mm;
+            set => m_Dimensions.WorkingArea_NoVacuumTable_mm = value;
         }
 
         public bool ShouldSerializeXmlBackwardWorkingArea_NoVacuumTable_mm() => false; // necessary for XML serializer to ignore the property instead of writing out default if the getter returns null
@@ -219,21 +219,21 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
             {
                 Rect2D refRect = null;
 
-                if (ReferenceHoles_Position_mm != null && m_Dimensions != null)
+                if (HomePosition_mm != null && WorkingArea_mm != null)
                 {
-                    // The allowed strip is a band of twice ReferenceHoleMargin_mm centred on the
+                    // The allowed strip is a band of twice ReferenceHoleStripThickness_mm centred on the
                     // reference hole line. It spans the full working width when mirroring about X,
                     // and the full height when mirroring about Y.
                     if (m_Pritalio.MirroringAxis == MirroringAxisType.X_Axis)
-                        refRect = new Rect2D(m_Dimensions.Left,
-                                             m_Dimensions.Right,
-                                             ReferenceHoles_Position_mm.Y - m_Pritalio.ReferenceHoleMargin_mm,
-                                             ReferenceHoles_Position_mm.Y + m_Pritalio.ReferenceHoleMargin_mm);
+                        refRect = new Rect2D(WorkingArea_mm.XMin,
+                                             WorkingArea_mm.XMax,
+                                             HomePosition_mm.Y - m_Pritalio.ReferenceHoleStripThickness_mm,
+                                             HomePosition_mm.Y + m_Pritalio.ReferenceHoleStripThickness_mm);
                     else if (m_Pritalio.MirroringAxis == MirroringAxisType.Y_Axis)
-                        refRect = new Rect2D(ReferenceHoles_Position_mm.X - m_Pritalio.ReferenceHoleMargin_mm,
-                                             ReferenceHoles_Position_mm.X + m_Pritalio.ReferenceHoleMargin_mm,
-                                             m_Dimensions.Height,
-                                             m_Dimensions.Bottom);
+                        refRect = new Rect2D(HomePosition_mm.X - m_Pritalio.ReferenceHoleStripThickness_mm,
+                                             HomePosition_mm.X + m_Pritalio.ReferenceHoleStripThickness_mm,
+                                             WorkingArea_mm.YMin,
+                                             WorkingArea_mm.YMax);
                 }
 
                 // If the reference position or the dimensions are missing, or if the mirroring
@@ -319,7 +319,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
             if (m_Pritalio == null)
                 return true;
 
-            return !m_Pritalio.ToolExchangeType.Equals(ToolExchangeType.MANUAL);    // pritalio cannot change a tool with a manual tool exchange
+            return !m_Pritalio.TypeOfToolExchange.Equals(ToolExchangeType.MANUAL);    // pritalio cannot change a tool with a manual tool exchange
         }
 
         [Browsable(true)]
@@ -341,7 +341,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
             if (m_Pritalio == null)
                 return true;
 
-            return !m_Pritalio.ToolExchangeType.Equals(ToolExchangeType.MANUAL);	// pritalio cannot change a tool with a manual tool exchange
+            return !m_Pritalio.TypeOfToolExchange.Equals(ToolExchangeType.MANUAL);	// pritalio cannot change a tool with a manual tool exchange
         }
 
         [ReadOnly(false)]
@@ -427,7 +427,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
             if (m_Pritalio == null)
                 return true;
 
-            return m_Pritalio.ToolExchangeType == ToolExchangeType.FROMSIDE || m_Pritalio.ToolExchangeType == ToolExchangeType.FROMSIDE_WITHHELPER;
+            return m_Pritalio.TypeOfToolExchange == ToolExchangeType.FROMSIDE || m_Pritalio.TypeOfToolExchange == ToolExchangeType.FROMSIDE_WITHHELPER;
         }
 
         /// <summary>
@@ -438,7 +438,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
             if (m_Pritalio == null)
                 return true;
 
-            return m_Pritalio.ToolExchangeType == ToolExchangeType.FROMSIDE;
+            return m_Pritalio.TypeOfToolExchange == ToolExchangeType.FROMSIDE;
         }
 
         [Browsable(true)]

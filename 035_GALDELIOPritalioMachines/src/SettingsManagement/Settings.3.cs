@@ -37,7 +37,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         {
             // The reference-hole offset is written only for from-side tool exchange. With no
             // machine attached it is always written, so settings edited offline keep the value.
-            return m_Pritalio == null || m_Pritalio.MachineType == ToolExchangeType.FROMSIDE;
+            return m_Pritalio == null || m_Pritalio.TypeOfToolExchange == ToolExchangeType.FROMSIDE;
         }
 
         [Browsable(true)]
@@ -51,7 +51,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         public bool ShouldSerializeToolExchangeWithAdjustment_PickUpOffsetForDrillingTools_mm()
         {
             // Written only for from-side tool exchange, or when no machine is attached.
-            return m_Pritalio == null || m_Pritalio.MachineType == ToolExchangeType.FROMSIDE;
+            return m_Pritalio == null || m_Pritalio.TypeOfToolExchange == ToolExchangeType.FROMSIDE;
         }
 
         [Browsable(true)]
@@ -64,7 +64,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         public bool ShouldSerializeToolExchangeWithAdjustment_PickUpOffsetForRefHoleTools_mm()
         {
             // Written only for from-side tool exchange, or when no machine is attached.
-            return m_Pritalio == null || m_Pritalio.MachineType == ToolExchangeType.FROMSIDE;
+            return m_Pritalio == null || m_Pritalio.TypeOfToolExchange == ToolExchangeType.FROMSIDE;
         }
 
         [DisplayName("Configuration File for tool holder magzine")]
@@ -206,8 +206,8 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         {
             // Forwards to m_Calibration. This one has no ShouldSerialize method, so the old
             // CalibrationFile element is still written on save.
-            get { return m_Calibration.Filename; }
-            set { m_Calibration.Filename = value; }
+            get { return m_Calibration.CalibrationFile; }
+            set { m_Calibration.CalibrationFile = value; }
         }
 
 
@@ -217,8 +217,8 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         [Category("Calibration Settings")]
         public string XmlBackwardCalibrationKey
         {
-            get { return m_Calibration.Key; }
-            set { m_Calibration.Key = value; }
+            get { return m_Calibration.CalibrationKey; }
+            set { m_Calibration.CalibrationKey = value; }
         }
 
         public bool ShouldSerializeXmlBackwardCalibrationKey()
@@ -322,7 +322,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         {
             // The section is skipped when it was never created or when the attached machine has no
             // dispenser installed.
-            return (m_DispenserSettings != null && (m_Pritalio == null || m_Pritalio.IsDispenserInstalled()));
+            return (m_DispenserSettings != null && (m_Pritalio == null || m_Pritalio.SupportsDispenser));
         }
 
         [Category("Depth limiter Settings")]
@@ -372,7 +372,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         {
             // Skipped when the attached machine reports laser driving as not available. With no
             // machine attached it is always written.
-            return (m_LaserSettings != null && (m_Pritalio == null || m_Pritalio.FeatureLaserDriving != State.OptionState.NOT_AVAILABLE));
+            return (m_LaserSettings != null && (m_Pritalio == null || m_Pritalio.DefaultLaserAvailability != State.OptionState.NOT_AVAILABLE));
         }
 
         [TypeConverter(typeof(ExpandableObjectConverter))]
@@ -426,8 +426,8 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
             // This and PortID dereference m_ConnectionInfo without a null check, so it must be set
             // before these are read or written. Both are left out of the XML because
             // ConnectionInfo already carries them.
-            get { return m_ConnectionInfo.Type; }
-            set { m_ConnectionInfo.Type = value; }
+            get { return m_ConnectionInfo.TypeOfConnection; }
+            set { m_ConnectionInfo.TypeOfConnection = value; }
         }
 
         public bool ShouldSerializeTypeOfConnection()
@@ -438,8 +438,8 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         [Category("Connection Settings")]
         public int ConnectionPortID
         {
-            get { return m_ConnectionInfo.PortID; }
-            set{ m_ConnectionInfo.PortID = value; }
+            get { return m_ConnectionInfo.PortId; }
+            set{ m_ConnectionInfo.PortId = value; }
         }
 
         public bool ShouldSerializeConnectionPortID()

@@ -38,7 +38,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
                     MotionIOConstants.WorkingMode mode = new MotionIOConstants.WorkingMode();
                     // Each read of this property queries the machine. Only the result code is
                     // used; the returned mode is ignored.
-                    Result ret = m_Pritalio.GetWorkingMode(ref mode);
+                    Result ret = m_Pritalio.MotionIO.GetWorkingMode(ref mode);
                     if (ret == Result.RESULT_CONNECTION)
                     {
                         return "No Connection!";
@@ -118,7 +118,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
 				// the machine.
 				if ((m_JumpSpeedXY_mm_s <= 0) && isSettingsReadable())
 				{
-					m_Pritalio.GetTrajectoryVelocityPenUp(ref m_JumpSpeedXY_mm_s);
+					m_Pritalio.MotionIO.GetTrajectoryVelocityPenUp(out m_JumpSpeedXY_mm_s);
 				}
 
 				return m_JumpSpeedXY_mm_s;
@@ -147,7 +147,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
 				// two values differ only once one of them has been set.
 				if ((m_JumpSpeedXYService_mm_s <= 0) && isSettingsReadable())
 				{
-					m_Pritalio.GetTrajectoryVelocityPenUp(ref m_JumpSpeedXYService_mm_s);
+					m_Pritalio.MotionIO.GetTrajectoryVelocityPenUp(out m_JumpSpeedXYService_mm_s);
 				}
 				return m_JumpSpeedXYService_mm_s;
 			}
@@ -222,7 +222,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
 					double value = 0;
 					// The cache is kept only on RESULT_NOERROR, so a failed read leaves it at zero
 					// or below and the next get tries again.
-					if (m_Pritalio.GetAxisAcceleration(AxisID.eXY, ref value) == Result.RESULT_NOERROR)
+					if (m_Pritalio.MotionIO.GetAxisAcceleration(AxisID.eXY, ref value) == Result.RESULT_NOERROR)
 					{
 						m_AxisAccelerationXY_m_s = value;
 					}
@@ -319,7 +319,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
 				if ((m_AxisAccelerationZ_m_s <= 0) && isSettingsReadable())
 				{
 					double value = 0;
-					if (m_Pritalio.GetAxisAcceleration(m_Pritalio.AxisZ(), ref value) == Result.RESULT_NOERROR)
+					if (m_Pritalio.MotionIO.GetAxisAcceleration(m_Pritalio.ZAxis.ZAxisCode, ref value) == Result.RESULT_NOERROR)
 					{
 						m_AxisAccelerationZ_m_s = value;
 					}
@@ -404,9 +404,8 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
 				if ((m_AxisAccelerationZ2_m_s <= 0) && isSettingsReadable())
 				{
 					double value = 0;
-					// Only the First member of the Z axis value is queried here, while
-					// AxisAccelerationZ_m_s passes the whole AxisZ() value.
-					if (m_Pritalio.GetAxisAcceleration(m_Pritalio.AxisZ().First, ref value) == Result.RESULT_NOERROR)
+					// The second Z axis (ZAxis1), while AxisAccelerationZ_m_s reads the main one.
+					if (m_Pritalio.MotionIO.GetAxisAcceleration(m_Pritalio.ZAxis1.ZAxisCode, ref value) == Result.RESULT_NOERROR)
 					{
 						m_AxisAccelerationZ2_m_s = value;
 					}
@@ -495,7 +494,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
                             // The comparison is ">=" against RESULT_NOERROR rather than equality,
                             // so results ordered above it also count as success. On failure
                             // nothing is cached and the next read asks the machine again.
-                            if (m_Pritalio.GetTimesForMilling(ref milltime0, ref milltime1, ref milltime2, ref milltime3) >= Result.RESULT_NOERROR) 
+                            if (m_Pritalio.MotionIO.GetTimesForMilling(ref milltime0, ref milltime1, ref milltime2, ref milltime3) >= Result.RESULT_NOERROR) 
                             {
                                 double[] tmpMillingTimes = new double[4];
                                 tmpMillingTimes[0] = milltime0;

@@ -1,4 +1,5 @@
 using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Maths;
 
 namespace GALDELIO.CPro2DBase.Machines.Settings
@@ -74,6 +75,14 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
 
                 return returnResult;
             }
+        }
+
+        /// <summary>
+        /// The home position of the mounted table.
+        /// </summary>
+        public Point3D HomePosition_mm
+        {
+            get { return IsVacuumTableMounted ? m_Dimensions.HomePosition_WithVacuumTable_mm : m_Dimensions.HomePosition_NoVacuumTable_mm; }
         }
 
         /// <summary>
