@@ -40,7 +40,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
 
         public bool ShouldSerializeWorkingArea_NoVacuumTable_mm()
         {
-            return m_WorkingArea_NoVacuumTable_mm != null && m_WorkingArea_NoVacuumTable_mm.IsEmpty;
+            return m_WorkingArea_NoVacuumTable_mm != null && m_WorkingArea_NoVacuumTable_mm.AreAllValuesPositive();
         }
 
         public Rect3D SoftFrame_mm
@@ -55,7 +55,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         [System.Xml.Serialization.XmlIgnore]
         public bool SoftFrame_mmSpecified
         {
-            get { return m_SoftFrame_mm != null && m_SoftFrame_mm.IsEmpty; }
+            get { return m_SoftFrame_mm != null && m_SoftFrame_mm.AreAllValuesPositive(); }
             set { }
         }
 
@@ -229,8 +229,8 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         public bool PausePosition_mmSpecified
         {
             // The point is written only when it is non-null and every coordinate is zero or above.
-            // One negative coordinate, for example Z_mm = -1, leaves out the whole position.
-            get { return (m_PausePosition_mm != null) && (m_PausePosition_mm.X_mm >= 0) && (m_PausePosition_mm.Y_mm >= 0) && (m_PausePosition_mm.Z_mm >= 0); }
+            // One negative coordinate, for example Z = -1, leaves out the whole position.
+            get { return (m_PausePosition_mm != null) && (m_PausePosition_mm.X >= 0) && (m_PausePosition_mm.Y >= 0) && (m_PausePosition_mm.Z >= 0); }
             set { }
         }
 

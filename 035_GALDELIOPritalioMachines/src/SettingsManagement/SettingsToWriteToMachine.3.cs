@@ -38,16 +38,16 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
 			// If the stored base thickness is zero on an S103, S63 or S43, -1 is sent instead of
 			// zero. This check comes first, so an S103 with a nonzero thickness takes the stored
 			// value even when HasVacuumTable is false.
-			if (this.m_Pritalio.Settings.MachineSettings.VacuumTableBaseThickness_mm == 0 &&
+			if (this.m_Pritalio.Settings.Dimensions.VacuumTableBaseThickness_mm == 0 &&
 				(this.m_Pritalio.MachineType == PritalioTypes.S103 ||
 				 this.m_Pritalio.MachineType == PritalioTypes.S63 ||
 				 this.m_Pritalio.MachineType == PritalioTypes.S43))
 			{
 				this.m_VacuumTableBaseThickness_mm = -1;
 			}
-			else if (this.m_Pritalio.Settings.HasVacuumTable || this.m_Pritalio.MachineType == PritalioTypes.S103)
+			else if (this.m_Pritalio.Settings.IsVacuumTableMounted || this.m_Pritalio.MachineType == PritalioTypes.S103)
 			{
-				this.m_VacuumTableBaseThickness_mm = this.m_Pritalio.Settings.MachineSettings.VacuumTableBaseThickness_mm;
+				this.m_VacuumTableBaseThickness_mm = this.m_Pritalio.Settings.Dimensions.VacuumTableBaseThickness_mm;
 			}
 			else
 			{
@@ -56,13 +56,13 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
 			}
 
             this.m_MaxRotation_rpm = this.m_Pritalio.Settings.MaxRotation_rpm;
-			this.m_WorkingArea_WithVacuumTable_mm = this.m_Pritalio.Settings.MachineSettings.WorkingAreaWithTable_mm;
-			this.m_WorkingArea_NoVacuumTable_mm = this.m_Pritalio.Settings.MachineSettings.WorkingAreaNoTable_mm;
+			this.m_WorkingArea_WithVacuumTable_mm = this.m_Pritalio.Settings.Dimensions.WorkingArea_WithVacuumTable_mm;
+			this.m_WorkingArea_NoVacuumTable_mm = this.m_Pritalio.Settings.Dimensions.WorkingArea_NoVacuumTable_mm;
 			this.m_UsePneumaticPressure = this.m_Pritalio.Settings.UsePneumaticPressure;
             // The pneumatic pressure flag is always marked as specified, even when it is false.
             this.m_UsePneumaticPressureSpecified = true;
 
-			Point2D cameraOffset = this.m_Pritalio.Settings.CameraSettings.CameraOffset_mm;
+			Point2D cameraOffset = this.m_Pritalio.Settings.Camera.Offset_mm;
 			if (cameraOffset != null)
 			{
 				if (this.m_CameraOffset_mm == null)
@@ -72,7 +72,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
 				// An existing instance is reused and overwritten in place. A null source clears
 				// the field and marks it unspecified.
 				cameraOffset.CopyValuesTo(ref this.m_CameraOffset_mm);
-				this.m_CameraOffset_mmSpecified = this.m_Pritalio.Settings.CameraSettings.CameraOffset_mmSpecified;
+				this.m_CameraOffset_mmSpecified = this.m_Pritalio.Settings.Camera.ShouldSerializeOffset_mm();
 			}
 			else
 			{
@@ -80,7 +80,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
 				this.m_CameraOffset_mmSpecified = false;
 			}
 
-			Point2D teachPosition = this.m_Pritalio.Settings.CameraSettings.CameraTeachPosition_mm;
+			Point2D teachPosition = this.m_Pritalio.Settings.Camera.UsedOffsetTeachPosition_mm;
 			if (teachPosition != null)
 			{
 				// A new instance is built from the teach position rather than copied into an
@@ -92,7 +92,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
 				this.m_UsedCameraTeachPosition_mm = null;
 			}
 
-			Point2D laserOffset = this.m_Pritalio.Settings.LaserSettings.LaserOffset_mm;
+			Point2D laserOffset = this.m_Pritalio.Settings.Laser.OffsetXY_mm;
 			if (laserOffset != null)
 			{
 				if (this.m_LaserOffset_mm == null)
@@ -110,13 +110,13 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
 				this.m_LaserOffset_mmSpecified = false;
 			}
 
-			this.m_FocusHeight_mm = this.m_Pritalio.Settings.LaserSettings.PreciseFocusSettings.CenterFocusHeight_mm;
-			this.m_FocusRadius_mm = this.m_Pritalio.Settings.LaserSettings.PreciseFocusSettings.CenterFocusRadius_mm;
-			this.m_PowerCalibrationInterval_s = this.m_Pritalio.Settings.LaserSettings.PowerCalibrationInterval_s;
-			this.m_SVEOStandbyTimer_s = this.m_Pritalio.Settings.LaserSettings.StandbyTimer_s;
+			this.m_FocusHeight_mm = this.m_Pritalio.Settings.Laser.FocusHeight_mm;
+			this.m_FocusRadius_mm = this.m_Pritalio.Settings.Laser.FocusRadius_mm;
+			this.m_PowerCalibrationInterval_s = this.m_Pritalio.Settings.Laser.PowerCalibrationInterval_s;
+			this.m_SVEOStandbyTimer_s = this.m_Pritalio.Settings.Laser.SVEOStandbyTimer_s;
 			// This cast throws if LaserSettings is not a PritalioSettings_Laser.
-			this.m_PowerMap = ((PritalioSettings_Laser)this.m_Pritalio.Settings.LaserSettings).PowerMap;
-			this.m_LaserMillingTimes_ms = this.m_Pritalio.Settings.LaserMillingTimes_ms;
+			this.m_PowerMap = ((PritalioSettings_Laser)this.m_Pritalio.Settings.Laser).PowerMap;
+			this.m_LaserMillingTimes_ms = this.m_Pritalio.Settings.MillingTimesLaser_ms;
 			this.m_TimeToStabilize_ms = this.m_Pritalio.Settings.TimeToStabilize_ms;
 			this.m_TimeToStabilizeLaser_ms = this.m_Pritalio.Settings.TimeToStabilizeLaser_ms;
 
@@ -124,9 +124,9 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
             this.m_MaxLSCDeviation_mm = this.m_Pritalio.Settings.CalibrationSettings.MaxLSCDeviation_mm;
             this.m_EnableLSC = this.m_Pritalio.Settings.CalibrationSettings.EnableLSC;
 
-			if (this.m_Pritalio.Settings.Camera25DSettings != null)
+			if (this.m_Pritalio.Settings.Camera != null)
 			{
-				this.m_CameraFocusDistanceToSurface25D_mm = this.m_Pritalio.Settings.Camera25DSettings.FocusDistanceToSurface_mm;
+				this.m_CameraFocusDistanceToSurface25D_mm = this.m_Pritalio.Settings.Camera.CurrentFocusDistanceToSurface_mm;
 			}
 			else
 			{
@@ -136,7 +136,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
 
 			// Any state other than True, including an undetermined one, is treated as no camera
 			// installed. -1 and null are then sent for calibration.
-			if (this.m_Pritalio.Settings.CameraSettings.IsCameraInstalled != State.TripleState.True)
+			if (this.m_Pritalio.Settings.Camera.HasCamera != State.TripleState.True)
 			{
 				this.m_CamType = CameraType.None;
 				this.m_LensType = CameraLensType.None;
@@ -146,33 +146,20 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
 			}
 			else
 			{
-				this.m_LensType = this.m_Pritalio.Settings.CameraSettings.CameraLensType;
+				this.m_LensType = this.m_Pritalio.Settings.Camera.LensType;
 
-				CameraCalibrationSettings calibration;
-				// The lens type picks the calibration set. Any lens other than 50.5 mm or Manual
-				// uses the 2.5D calibration.
-				if (this.m_LensType == CameraLensType.Cameralens_50_5mm)
-				{
-					calibration = this.m_Pritalio.Settings.CameraSettings.Calibration50_5mm;
-				}
-				else if (this.m_LensType == CameraLensType.Cameralens_Manual)
-				{
-					calibration = this.m_Pritalio.Settings.CameraSettings.CalibrationManual;
-				}
-				else
-				{
-					calibration = this.m_Pritalio.Settings.CameraSettings.Calibration25D;
-				}
+				// The lens type picks the calibration set.
+				CameraCalibrationSettings calibration = this.m_Pritalio.Settings.Camera.GetActiveCameraCalibrationSettings();
 
 				if (calibration != null)
 				{
                     this.m_CameraCalibAngle = calibration.Angle;
 					this.m_CalibrationFactorXY_mm_px = new Point2D(
-						calibration.CalibrationFactorX_mm_px,
-						calibration.CalibrationFactorY_mm_px);
+						calibration.FactorX_mm_px,
+						calibration.FactorY_mm_px);
 					// The single factor is the mean of the X and Y factors. For example, 0.010 and
 					// 0.012 give 0.011 mm/px.
-					this.m_CalibrationFactor_mm_px = 0.5 * (calibration.CalibrationFactorX_mm_px + calibration.CalibrationFactorY_mm_px);
+					this.m_CalibrationFactor_mm_px = 0.5 * (calibration.FactorX_mm_px + calibration.FactorY_mm_px);
 				}
 				else
 				{
@@ -182,23 +169,23 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
 				}
 	            // The camera type is taken from the settings even when no calibration set exists
 	            // for the lens.
-	            this.m_CamType = this.m_Pritalio.Settings.CameraSettings.CameraType;
+	            this.m_CamType = this.m_Pritalio.Settings.Camera.Type;
 			}
 
-			this.m_ToolExchangeOffsetForRefHoleTools_mm = this.m_Pritalio.Settings.ToolExchangeOffsetForRefHoleTools_mm;
+			this.m_ToolExchangeOffsetForRefHoleTools_mm = this.m_Pritalio.Settings.ToolExchangePickUpOffsetForRefHole_mm;
             // Reference-hole and drilling offsets are always marked as specified. The adjustment
             // variants keep the flags stored in the settings.
             this.m_ToolExchangeOffsetForRefHoleTools_mmSpecified = true;
-			this.m_ToolExchangeOffsetForDrillingTools_mm = this.m_Pritalio.Settings.ToolExchangeOffsetForDrillingTools_mm;
+			this.m_ToolExchangeOffsetForDrillingTools_mm = this.m_Pritalio.Settings.ToolExchangePickUpOffsetForDrillingTools_mm;
             this.m_ToolExchangeOffsetForDrillingTools_mmSpecified = true;
-			this.m_ToolExchangeWithAdjustment_OffsetForDrillingTools_mm = this.m_Pritalio.Settings.ToolExchangeWithAdjustment_OffsetForDrillingTools_mm;
-			this.m_ToolExchangeWithAdjustment_OffsetForDrillingTools_mmSpecified = this.m_Pritalio.Settings.ToolExchangeWithAdjustment_OffsetForDrillingTools_mmSpecified;
-			this.m_ToolExchangeWithAdjustment_OffsetForRefHoleTools_mm = this.m_Pritalio.Settings.ToolExchangeWithAdjustment_OffsetForRefHoleTools_mm;
-			this.m_ToolExchangeWithAdjustment_OffsetForRefHoleTools_mmSpecified = this.m_Pritalio.Settings.ToolExchangeWithAdjustment_OffsetForRefHoleTools_mmSpecified;
+			this.m_ToolExchangeWithAdjustment_OffsetForDrillingTools_mm = this.m_Pritalio.Settings.ToolExchangeWithAdjustment_PickUpOffsetForDrillingTools_mm;
+			this.m_ToolExchangeWithAdjustment_OffsetForDrillingTools_mmSpecified = this.m_Pritalio.Settings.ShouldSerializeToolExchangeWithAdjustment_PickUpOffsetForDrillingTools_mm();
+			this.m_ToolExchangeWithAdjustment_OffsetForRefHoleTools_mm = this.m_Pritalio.Settings.ToolExchangeWithAdjustment_PickUpOffsetForRefHoleTools_mm;
+			this.m_ToolExchangeWithAdjustment_OffsetForRefHoleTools_mmSpecified = this.m_Pritalio.Settings.ShouldSerializeToolExchangeWithAdjustment_PickUpOffsetForRefHoleTools_mm();
 			this.m_ToolMagazineChangeHeight = this.m_Pritalio.Settings.ToolMagazineChangeHeight_mm;
 			this.m_ToolMagazineMaxChangeHeight = this.m_Pritalio.Settings.ToolMagazineMaxChangeHeight_mm;
-			this.m_SoftFrame_mm = this.m_Pritalio.Settings.MachineSettings.SoftFrame_mm;
-			this.m_PausePosition_mm = this.m_Pritalio.Settings.MachineSettings.PausePosition_mm;
+			this.m_SoftFrame_mm = this.m_Pritalio.Settings.Dimensions.SoftFrame_mm;
+			this.m_PausePosition_mm = this.m_Pritalio.Settings.Dimensions.PausePosition_mm;
 			this.m_MaxAxisAccelerationXY_m_s = this.m_Pritalio.Settings.MaxAxisAccelerationXY_m_s;
 			this.m_MaxAxisAccelerationZ_m_s = this.m_Pritalio.Settings.MaxAxisAccelerationZ_m_s;
 			this.m_MillingDepthAdjustingVelocityZ_mm_s = this.m_Pritalio.Settings.MillingDepthAdjustingVelocityZ_mm_s;
@@ -206,10 +193,10 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
 
 			// Clamp exchange positions only apply to side exchange with a helper. Other exchange
 			// types send null.
-			if (this.m_Pritalio.ToolExchangeType == ToolExchangeType.FROMSIDE_WITHHELPER)
+			if (this.m_Pritalio.TypeOfToolExchange == ToolExchangeType.FROMSIDE_WITHHELPER)
 			{
-				this.m_ToolExchangePositionForAuxiliaryClamp_mm = this.m_Pritalio.Settings.CalibrationSettings.ToolExchangePositionForAuxiliaryClamp_mm;
-				this.m_ToolExchangePositionForMainClamp_mm = this.m_Pritalio.Settings.CalibrationSettings.ToolExchangePositionForMainClamp_mm;
+				this.m_ToolExchangePositionForAuxiliaryClamp_mm = this.m_Pritalio.Settings.ToolExchangeSettings.ToolExchangePositionForAuxiliaryClamp_mm;
+				this.m_ToolExchangePositionForMainClamp_mm = this.m_Pritalio.Settings.ToolExchangeSettings.ToolExchangePositionForMainClamp_mm;
 			}
 			else
 			{
@@ -218,9 +205,9 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
 			}
 
 			// A second Z axis limit of zero or less is sent as -1.
-			if (this.m_Pritalio.Settings.MachineSettings.MaxZ2_mm > 0)
+			if (this.m_Pritalio.Settings.Dimensions.MaxZ2_mm > 0)
 			{
-				this.m_MaxZ2_mm = this.m_Pritalio.Settings.MachineSettings.MaxZ2_mm;
+				this.m_MaxZ2_mm = this.m_Pritalio.Settings.Dimensions.MaxZ2_mm;
 			}
 			else
 			{

@@ -129,9 +129,9 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
     {
       // Content is empty when there is no machine, no geometric calibration or no camera offset
       // path; the file extension is read but discarded.
-      if (m_Pritalio != null && m_Pritalio.GeometricCalibration != null && !String.IsNullOrEmpty(m_Pritalio.GeometricCalibration.FullPathToCameraOffsetFile))
+      if (m_Pritalio != null && m_Pritalio.Settings != null && !String.IsNullOrEmpty(m_Pritalio.Settings.Calibration.CameraOffsetFilePath))
       {
-        String tempFileFullName = m_Pritalio.GeometricCalibration.FullPathToCameraOffsetFile;
+        String tempFileFullName = m_Pritalio.Settings.Calibration.CameraOffsetFilePath;
         m_Pritalio.AddPathInformation(ref tempFileFullName);
         string theCameraOffsetFileEnding;
         readFileContent(ref tempFileFullName, out m_CameraOffsetFileContent, out theCameraOffsetFileEnding);
@@ -146,14 +146,14 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
     {
       // Same guard as for the camera offset file, written as an early return; the extension is
       // discarded here as well.
-      if (m_Pritalio == null || m_Pritalio.LaserBeam == null || String.IsNullOrEmpty(m_Pritalio.LaserBeam.FullPathToLaserOffsetFile))
+      if (m_Pritalio == null || m_Pritalio.Settings == null || String.IsNullOrEmpty(m_Pritalio.Settings.Laser.FileForLaserOffsetGrid))
       {
         m_LaserOffsetFileContent = String.Empty;
         return;
       }
-      if (m_Pritalio != null && m_Pritalio.LaserBeam != null && (!String.IsNullOrEmpty(m_Pritalio.LaserBeam.FullPathToLaserOffsetFile)))
+      if (m_Pritalio != null && m_Pritalio.Settings != null && (!String.IsNullOrEmpty(m_Pritalio.Settings.Laser.FileForLaserOffsetGrid)))
       {
-        String tempFileFullName = m_Pritalio.LaserBeam.FullPathToLaserOffsetFile;
+        String tempFileFullName = m_Pritalio.Settings.Laser.FileForLaserOffsetGrid;
         m_Pritalio.AddPathInformation(ref tempFileFullName);
         string ending;
         readFileContent(ref tempFileFullName, out m_LaserOffsetFileContent, out ending);
@@ -171,67 +171,67 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
       // empty; the && binds tighter than ||, so a path to an adjustment or X/Y file alone is then
       // not read. On this early return the file ending, GM reference and X/Y contents keep their
       // earlier values.
-      if (m_Pritalio == null || m_Pritalio.GeometricCalibration == null ||
-          (String.IsNullOrEmpty(m_Pritalio.GeometricCalibration.FullPathToCalibrationFile)) &&
-          (String.IsNullOrEmpty(m_Pritalio.GeometricCalibration.FullPathToGMReferenceCalibrationFile)))
+      if (m_Pritalio == null || m_Pritalio.Settings == null ||
+          (String.IsNullOrEmpty(m_Pritalio.Settings.Calibration.CalibrationFilePath)) &&
+          (String.IsNullOrEmpty(m_Pritalio.Settings.Calibration.GMReferenceCalibFilePath)))
       {
         return;
       }
 
       // Each file below is handled independently: an empty path clears its field, otherwise the
       // path is completed by AddPathInformation before reading.
-      if ((String.IsNullOrEmpty(m_Pritalio.GeometricCalibration.FullPathToCalibrationFile)))
+      if ((String.IsNullOrEmpty(m_Pritalio.Settings.Calibration.CalibrationFilePath)))
       {
         m_CalibrationFileEnding = String.Empty;
       }
       else
       {
-        String theCalibrationFileFullPath = m_Pritalio.GeometricCalibration.FullPathToCalibrationFile;
+        String theCalibrationFileFullPath = m_Pritalio.Settings.Calibration.CalibrationFilePath;
         m_Pritalio.AddPathInformation(ref theCalibrationFileFullPath);
         readFileContent(ref theCalibrationFileFullPath, out m_CalibrationFileContent, out m_CalibrationFileEnding);
       }
 
-      if ((String.IsNullOrEmpty(m_Pritalio.GeometricCalibration.FullPathToCalibrationAdjustmentFile)))
+      if ((String.IsNullOrEmpty(m_Pritalio.Settings.Calibration.CalibrationAdjustmentFilePath)))
       {
         m_CalibrationAdjustment = String.Empty;
         m_CalibrationAdjustmentFileType = String.Empty;
       }
       else
       {
-        String theCalibrationAdjustmentFileFullPath = m_Pritalio.GeometricCalibration.FullPathToCalibrationAdjustmentFile;
+        String theCalibrationAdjustmentFileFullPath = m_Pritalio.Settings.Calibration.CalibrationAdjustmentFilePath;
         m_Pritalio.AddPathInformation(ref theCalibrationAdjustmentFileFullPath);
         readFileContent(ref theCalibrationAdjustmentFileFullPath, out m_CalibrationAdjustment, out m_CalibrationAdjustmentFileType);
       }
       
-      if ((String.IsNullOrEmpty(m_Pritalio.GeometricCalibration.FullPathToGMReferenceCalibrationFile)))
+      if ((String.IsNullOrEmpty(m_Pritalio.Settings.Calibration.GMReferenceCalibFilePath)))
       {
         m_GMReferenceCalib = string.Empty;        
       }
       else
       {
-        String theGMReferenceCalibFileFullPath = m_Pritalio.GeometricCalibration.FullPathToGMReferenceCalibrationFile;
+        String theGMReferenceCalibFileFullPath = m_Pritalio.Settings.Calibration.GMReferenceCalibFilePath;
         m_Pritalio.AddPathInformation(ref theGMReferenceCalibFileFullPath);
         string y;
         readFileContent(ref theGMReferenceCalibFileFullPath, out m_GMReferenceCalib, out y);
       }
-      if ((String.IsNullOrEmpty(m_Pritalio.GeometricCalibration.FullPathToCalibXFile)))
+      if ((String.IsNullOrEmpty(m_Pritalio.Settings.Calibration.CalibXFilePath)))
       {
         m_CalibX = string.Empty;
       }
       else
       {
-        String theCalibXFileFullPath = m_Pritalio.GeometricCalibration.FullPathToCalibXFile;
+        String theCalibXFileFullPath = m_Pritalio.Settings.Calibration.CalibXFilePath;
         m_Pritalio.AddPathInformation(ref theCalibXFileFullPath);
         string s;
         readFileContent(ref theCalibXFileFullPath, out m_CalibX, out s);
       }
-      if ((String.IsNullOrEmpty(m_Pritalio.GeometricCalibration.FullPathToCalibYFile)))
+      if ((String.IsNullOrEmpty(m_Pritalio.Settings.Calibration.CalibYFilePath)))
       {
         m_CalibY = string.Empty;
       }
       else
       {
-        String calibFileFullPath = m_Pritalio.GeometricCalibration.FullPathToCalibYFile;
+        String calibFileFullPath = m_Pritalio.Settings.Calibration.CalibYFilePath;
         m_Pritalio.AddPathInformation(ref calibFileFullPath);
         string s;
         readFileContent(ref calibFileFullPath, out m_CalibY, out s);

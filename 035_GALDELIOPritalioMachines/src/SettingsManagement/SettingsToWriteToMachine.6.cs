@@ -19,16 +19,16 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         {
             // These three values have no presence check and are always overwritten, even when the
             // others are skipped.
-            m_Pritalio.Settings.BlX_mm = BlX_mm;
-            m_Pritalio.Settings.BlY_mm = BlY_mm;
-            m_Pritalio.Settings.BlZ_mm = BlZ_mm;
+            m_Pritalio.Settings.BacklashX_mm = BlX_mm;
+            m_Pritalio.Settings.BacklashY_mm = BlY_mm;
+            m_Pritalio.Settings.BacklashZ_mm = BlZ_mm;
             if (THL_mmSpecified)
             {
-                m_Pritalio.Settings.THL_mm = THL_mm;
+                m_Pritalio.Settings.TableHeightLevel_mm = THL_mm;
             }
             if (this.ShouldSerializeVTBT_mm())
             {
-                m_Pritalio.Settings.Geometry.VTBT_mm = VTBT_mm;
+                m_Pritalio.Settings.Dimensions.VacuumTableBaseThickness_mm = VTBT_mm;
             }
             if (MaxRotation_rpmSpecified)
             {
@@ -36,15 +36,15 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
             }
             if (this.ShouldSerializeWorkingArea_NoVacuumTable_mm())
             {
-                m_Pritalio.Settings.Geometry.WorkingArea_NoVacuumTable_mm = WorkingArea_NoVacuumTable_mm;
+                m_Pritalio.Settings.Dimensions.WorkingArea_NoVacuumTable_mm = WorkingArea_NoVacuumTable_mm;
             }
             if (this.ShouldSerializeWorkingArea_WithVacuumTable_mm())
             {
-                m_Pritalio.Settings.Geometry.WorkingArea_WithVacuumTable_mm = WorkingArea_WithVacuumTable_mm;
+                m_Pritalio.Settings.Dimensions.WorkingArea_WithVacuumTable_mm = WorkingArea_WithVacuumTable_mm;
             }
             if (this.ShouldSerializeMaxZ2_mm())
             {
-                m_Pritalio.Settings.Geometry.MaxZ2_mm = MaxZ2_mm;
+                m_Pritalio.Settings.Dimensions.MaxZ2_mm = MaxZ2_mm;
             }
             if (UsePneumaticPressureSpecified)
             {
@@ -64,7 +64,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
             // flagged.
             if (LaserOffset_mmSpecified && LaserOffset_mm != null)
             {
-                m_Pritalio.Settings.Laser.Offset_mm = LaserOffset_mm;
+                m_Pritalio.Settings.Laser.OffsetXY_mm = LaserOffset_mm;
             }
             if (FocusHeight_mmSpecified)
             {
@@ -92,7 +92,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
                 // anything holding that array sees the new values. The count comes from the
                 // destination's length, so the source must have at least that many elements or
                 // Array.Copy throws. Extra source elements are ignored.
-                Array.Copy(MillingTimesLaser_ms, m_Pritalio.Settings.LaserMillingTimes_ms, m_Pritalio.Settings.LaserMillingTimes_ms.Length);
+                Array.Copy(MillingTimesLaser_ms, m_Pritalio.Settings.MillingTimesLaser_ms, m_Pritalio.Settings.MillingTimesLaser_ms.Length);
             }
             if (this.ShouldSerializeTimeToStabilize_ms())
             {
@@ -229,19 +229,19 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
             }
             if (ToolMagazineChangeHeightSpecified)
             {
-                m_Pritalio.Settings.ToolMagazineChangeHeight = ToolMagazineChangeHeight;
+                m_Pritalio.Settings.ToolMagazineChangeHeight_mm = ToolMagazineChangeHeight;
             }
             if (ToolMagazineMaxChangeHeightSpecified)
             {
-                m_Pritalio.Settings.ToolMagazineMaxChangeHeight = ToolMagazineMaxChangeHeight;
+                m_Pritalio.Settings.ToolMagazineMaxChangeHeight_mm = ToolMagazineMaxChangeHeight;
             }
             if (SoftFrame_mmSpecified)
             {
-                m_Pritalio.Settings.Geometry.SoftFrame_mm = SoftFrame_mm;
+                m_Pritalio.Settings.Dimensions.SoftFrame_mm = SoftFrame_mm;
             }
             if (PausePosition_mmSpecified)
             {
-                m_Pritalio.Settings.Geometry.PausePosition_mm = PausePosition_mm;
+                m_Pritalio.Settings.Dimensions.PausePosition_mm = PausePosition_mm;
             }
             if (MaxAxisAccelerationXY_m_sSpecified)
             {
@@ -257,20 +257,20 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
             }
             if (ToolExchangeOffsetForDrillingTools_mmSpecified)
             {
-                m_Pritalio.Settings.ToolExchangeOffsetForDrillingTools_mm = ToolExchangeOffsetForDrillingTools_mm;
+                m_Pritalio.Settings.ToolExchangePickUpOffsetForDrillingTools_mm = ToolExchangeOffsetForDrillingTools_mm;
             }
             if (ToolExchangeWithAdjustment_OffsetForDrillingTools_mmSpecified)
             {
-                m_Pritalio.Settings.ToolExchangeWithAdjustment_OffsetForDrillingTools_mm = ToolExchangeWithAdjustment_OffsetForDrillingTools_mm;
+                m_Pritalio.Settings.ToolExchangeWithAdjustment_PickUpOffsetForDrillingTools_mm = ToolExchangeWithAdjustment_OffsetForDrillingTools_mm;
             }
             // Unlike its neighbours, this check reads the backing field directly.
             if (m_ToolExchangeOffsetForRefHoleTools_mmSpecified)
             {
-                m_Pritalio.Settings.ToolExchangeOffsetForRefHoleTools_mm = ToolExchangeOffsetForRefHoleTools_mm;
+                m_Pritalio.Settings.ToolExchangePickUpOffsetForRefHole_mm = ToolExchangeOffsetForRefHoleTools_mm;
             }
             if (ToolExchangeWithAdjustment_OffsetForRefHoleTools_mmSpecified)
             {
-                m_Pritalio.Settings.ToolExchangeWithAdjustment_OffsetForRefHoleTools_mm = ToolExchangeWithAdjustment_OffsetForRefHoleTools_mm;
+                m_Pritalio.Settings.ToolExchangeWithAdjustment_PickUpOffsetForRefHoleTools_mm = ToolExchangeWithAdjustment_OffsetForRefHoleTools_mm;
             }
             if (UseSpindleSwitchOffWaitSpecified)
             {

@@ -39,22 +39,22 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
       {
         // A failed laser offset write aborts the whole sync and leaves every later correction as
         // it was.
-        if ((int)(err = syncOneCorrection(PritalioLogging.Localization.GetString(CoreResIds.LBL_Machine_Calibration_LaserOffset), PritalioLogging.Localization.GetString(CoreResIds.LBL_Machine_Calibration_LaserOffsetFile), this.m_LaserOffsetFileContent, out calibFile)) != 0)
+        if ((int)(err = syncOneCorrection(TranslationController.tr("LBL_Machine_Calibration_LaserOffset", this), TranslationController.tr("LBL_Machine_Calibration_LaserOffsetFile", this), this.m_LaserOffsetFileContent, out calibFile)) != 0)
         {
           return err;
         }
-        m_Pritalio.PritalioSettings.Laser.UseOffsetFile = true;
-        m_Pritalio.PritalioSettings.Laser.OffsetFilePath = calibFile;
+        m_Pritalio.PritalioSettings.Laser.UseLaserOffsetGrid = true;
+        m_Pritalio.PritalioSettings.Laser.FileForLaserOffsetGrid = calibFile;
       }
       else
       {
-        m_Pritalio.PritalioSettings.Laser.UseOffsetFile = false;
+        m_Pritalio.PritalioSettings.Laser.UseLaserOffsetGrid = false;
       }
 
       // Load camOffset correction file here
       if (!String.IsNullOrEmpty(this.CameraOffsetFileContent))
       {
-        if ((int)(err = syncOneCorrection(PritalioLogging.Localization.GetString(CoreResIds.LBL_Machine_Calibration_CameraOffset), PritalioLogging.Localization.GetString(CoreResIds.LBL_Machine_Calibration_CameraOffsetFile), this.m_CameraOffsetFileContent, out calibFile)) != 0)
+        if ((int)(err = syncOneCorrection(TranslationController.tr("LBL_Machine_Calibration_CameraOffset", this), TranslationController.tr("LBL_Machine_Calibration_CameraOffsetFile", this), this.m_CameraOffsetFileContent, out calibFile)) != 0)
         {
           return err;
         }
@@ -67,7 +67,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
       }
 
       // X axis calibration, a failed sync only disables its use
-      if (!String.IsNullOrEmpty(this.m_CalibX) && (int)syncOneCorrection(PritalioLogging.Localization.GetString(CoreResIds.LBL_Machine_Calibration_CalibX), PritalioLogging.Localization.GetString(CoreResIds.LBL_Machine_Calibration_CalibXFile), this.m_CalibX, out calibFile) == 0)
+      if (!String.IsNullOrEmpty(this.m_CalibX) && (int)syncOneCorrection(TranslationController.tr("LBL_Machine_Calibration_CalibX", this), TranslationController.tr("LBL_Machine_Calibration_CalibXFile", this), this.m_CalibX, out calibFile) == 0)
       {
         m_Pritalio.PritalioSettings.Calibration.UseCalibXFile = true;
         m_Pritalio.PritalioSettings.Calibration.CalibXFilePath = calibFile;
@@ -78,7 +78,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
       }
 
       // Y axis calibration, a failed sync only disables its use
-      if (!String.IsNullOrEmpty(this.m_CalibY) && (int)syncOneCorrection(PritalioLogging.Localization.GetString(CoreResIds.LBL_Machine_Calibration_CalibY), PritalioLogging.Localization.GetString(CoreResIds.LBL_Machine_Calibration_CalibYFile), this.m_CalibY, out calibFile) == 0)
+      if (!String.IsNullOrEmpty(this.m_CalibY) && (int)syncOneCorrection(TranslationController.tr("LBL_Machine_Calibration_CalibY", this), TranslationController.tr("LBL_Machine_Calibration_CalibYFile", this), this.m_CalibY, out calibFile) == 0)
       {
         m_Pritalio.PritalioSettings.Calibration.UseCalibYFile = true;
         m_Pritalio.PritalioSettings.Calibration.CalibYFilePath = calibFile;
@@ -91,14 +91,14 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
       // calibration adjustment
       if (!String.IsNullOrEmpty(this.m_CalibrationAdjustment))
       {
-        string fileEnding = PritalioLogging.Localization.GetString(CoreResIds.LBL_Machine_Calibration_CalibrationAdjustmentFile);
+        string fileEnding = TranslationController.tr("LBL_Machine_Calibration_CalibrationAdjustmentFile", this);
         // A stored file type overrides the default ending, so the temporary file keeps the format
         // the content was saved in.
         if (!String.IsNullOrEmpty(this.m_CalibrationAdjustmentFileType))
         {
           fileEnding = this.m_CalibrationAdjustmentFileType;
         }
-        if ((int)(err = syncOneCorrection(PritalioLogging.Localization.GetString(CoreResIds.LBL_Machine_Calibration_CalibrationAdjustment), fileEnding, this.m_CalibrationAdjustment, out calibFile)) != 0)
+        if ((int)(err = syncOneCorrection(TranslationController.tr("LBL_Machine_Calibration_CalibrationAdjustment", this), fileEnding, this.m_CalibrationAdjustment, out calibFile)) != 0)
         {
           return err;
         }
@@ -113,7 +113,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
       // use global-mark reference calib
       if (!String.IsNullOrEmpty(this.m_GMReferenceCalib))
       {
-        if ((int)(err = syncOneCorrection(PritalioLogging.Localization.GetString(CoreResIds.LBL_Machine_Calibration_GMReferenceCalib), PritalioLogging.Localization.GetString(CoreResIds.LBL_Machine_Calibration_GMReferenceCalibFile), m_GMReferenceCalib, out calibFile)) != 0)
+        if ((int)(err = syncOneCorrection(TranslationController.tr("LBL_Machine_Calibration_GMReferenceCalib", this), TranslationController.tr("LBL_Machine_Calibration_GMReferenceCalibFile", this), m_GMReferenceCalib, out calibFile)) != 0)
         {
           return err;
         }
@@ -132,12 +132,12 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
       // main calibration file
       if (!String.IsNullOrEmpty(this.m_CalibrationFileContent))
       {
-        string fileEnding = PritalioLogging.Localization.GetString(CoreResIds.LBL_Machine_Calibration_CalibrationFile);
+        string fileEnding = TranslationController.tr("LBL_Machine_Calibration_CalibrationFile", this);
         if (!String.IsNullOrEmpty(this.m_CalibrationFileEnding))
         {
           fileEnding = this.m_CalibrationFileEnding;
         }
-        if ((int)(err = syncOneCorrection(PritalioLogging.Localization.GetString(CoreResIds.LBL_Machine_Calibration_Calibration), fileEnding, this.m_CalibrationFileContent, out calibFile)) != 0)
+        if ((int)(err = syncOneCorrection(TranslationController.tr("LBL_Machine_Calibration_Calibration", this), fileEnding, this.m_CalibrationFileContent, out calibFile)) != 0)
         {
           return err;
         }
@@ -158,7 +158,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         // H100 and X60 get no warning for a missing calibration file; all other types do.
         if (m_Pritalio.MachineType != PritalioTypes.H100 && m_Pritalio.MachineType != PritalioTypes.X60)
         {
-          this.m_Pritalio.TraceWarning(String.Format(PritalioLogging.Localization.GetString(LCProtoResIds.WRN_Calib_NoCalibrationFile), this));
+          this.m_Pritalio.TraceWarning(String.Format(TranslationController.tr("WRN_Calib_NoCalibrationFile", this), this));
         }
         m_Pritalio.PritalioSettings.Calibration.UseCalibrationFile = false;
 
@@ -187,7 +187,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
       {
         // The CalibX label is passed as the first part for every correction, so all temporary
         // files share it and differ by calib name, timestamp and ending.
-        theCalibFileName = m_Pritalio.GetTemporaryFileName(PritalioLogging.Localization.GetString(CoreResIds.LBL_Machine_Calibration_CalibX), theCalibName, DateTime.Now.ToString(PritalioLogging.Localization.GetString(CoreResIds.LBL_Machine_Calibration_FilenamePattern)), theFileEnding);
+        theCalibFileName = m_Pritalio.GetTemporaryFileName(TranslationController.tr("LBL_Machine_Calibration_CalibX", this), theCalibName, DateTime.Now.ToString(TranslationController.tr("LBL_Machine_Calibration_FilenamePattern", this)), theFileEnding);
         tempPath = theCalibFileName;
         // theCalibFileName keeps the name as returned, while tempPath gets the path information
         // added for writing; callers store the name without the added path.
@@ -198,7 +198,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
       }
       catch (Exception e)
       {
-        this.m_Pritalio.TraceException(e, PritalioLogging.Localization.GetString(LCProtoResIds.ERR_Calib), tempPath, PritalioLogging.Localization.GetString(CoreResIds.ERR_Machine_Calibration_PleaseNotify));
+        this.m_Pritalio.TraceException(e, TranslationController.tr("ERR_Calib", this), tempPath, TranslationController.tr("ERR_Machine_Calibration_PleaseNotify", this));
         theCalibFileName = String.Empty;
         // On failure the out name is empty and the combined flags mark both a sync failure and a
         // hardware error.

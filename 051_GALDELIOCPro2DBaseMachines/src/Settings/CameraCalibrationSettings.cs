@@ -8,5 +8,10 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
         public double FactorX_mm_px { get; set; }
 
         public double FactorY_mm_px { get; set; }
+
+        /// <summary>
+        /// The camera's rotation against the axes; null while not calibrated.
+        /// </summary>
+        public double? Angle { get; set; }
     }
 }
