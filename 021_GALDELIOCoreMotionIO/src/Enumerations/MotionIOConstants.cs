@@ -24,7 +24,10 @@ namespace GALDELIO.Core.MotionIO.Enumerations
       ACS_GANTRY_ML      = 8,
       SMCU4              = 9,
       SMCU2_DAC          = 10,
-      ACS_GANTRY_SM      = 11
+      ACS_GANTRY_SM      = 11,
+      S74,
+      S63,
+      eC70
     }
 
     public enum VersionType

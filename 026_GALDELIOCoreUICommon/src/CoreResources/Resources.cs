@@ -58,5 +58,8 @@ namespace GALDELIO.Core.UI.Common.CoreResources
             public static string Rotate { get { return ResourceManager.GetString("Rotate"); } }
             public static string Shape { get { return ResourceManager.GetString("Shape"); } }
         }
+
+        public static string CaptionStart { get { return Application.ResourceManager.GetString("CaptionStart"); } }
+        public static string CaptionStop { get { return Application.ResourceManager.GetString("CaptionStop"); } }
     }
 }

@@ -96,7 +96,7 @@ namespace GALDELIO.Core.Utility.UI
 
     //*********************************************************************
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public static void SetControlText(Control theObject, string theText)
+    public static void SetControlText(this Control theObject, string theText)
     {
       if (theObject.InvokeRequired)
       {
@@ -188,7 +188,7 @@ namespace GALDELIO.Core.Utility.UI
 
     //*********************************************************************
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public static void SetControlEnabled(Control theObject, bool isEnabled)
+    public static void SetControlEnabled(this Control theObject, bool isEnabled)
     {
       if (theObject.InvokeRequired)
       {
@@ -206,7 +206,7 @@ namespace GALDELIO.Core.Utility.UI
 
     //*********************************************************************
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public static void SetNumericValue(NumericUpDown theObject, Decimal theValue)
+    public static void SetNumericValue(this NumericUpDown theObject, Decimal theValue)
     {
       if (theObject.InvokeRequired)
       {
@@ -226,7 +226,7 @@ namespace GALDELIO.Core.Utility.UI
 
     //*********************************************************************
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public static void SetNumericMinMax(NumericUpDown theObject, Decimal theValueMin, Decimal theValueMax)
+    public static void SetNumericMinMax(this NumericUpDown theObject, Decimal theValueMin, Decimal theValueMax)
     {
       if (theObject.InvokeRequired)
       {
@@ -325,7 +325,7 @@ namespace GALDELIO.Core.Utility.UI
 
     //*********************************************************************
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public static void SetVisible(Control theControl, bool theVisibility)
+    public static void SetVisible(this Control theControl, bool theVisibility)
     {
       // A null control is silently ignored and nothing is changed.
       if (theControl == null)

@@ -852,7 +852,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         /// <param name="theNewSettings"></param>
         private static void validateWorkingArea(Settings theNewSettings)
         {
-            if (theNewSettings.Pritalio.TypeOfToolExchange != ToolExchangeType.Manual)
+            if (theNewSettings.Pritalio.TypeOfToolExchange != ToolExchangeType.MANUAL)
             {
                 if (theNewSettings.Dimensions.WorkingArea_RelativeCoords_mm != null)
                 {

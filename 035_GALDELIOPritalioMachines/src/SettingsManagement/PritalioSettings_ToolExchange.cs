@@ -133,7 +133,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         {
             // The localized name is shown wherever this object appears as a single entry, such as
             // a property grid row.
-            return ApplicationContext.CurrentApplicationContext.LocalizeString(Resources.CIDs._l___edit_toolexchange);
+            return TranslationController.tr("_l___edit_toolexchange", this);
         }
         #endregion
 

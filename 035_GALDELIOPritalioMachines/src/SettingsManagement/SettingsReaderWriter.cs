@@ -126,7 +126,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
                     // The date has only year, month and day, so a second error on the same day
                     // makes File.Copy throw (no overwrite) and the first copy is kept.
                     string errorFile = string.Format("{0}\\{1}_{2}{3}", errorFileLocation, Path.GetFileNameWithoutExtension(theSettingFileLocation),
-                        Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.YearMonthDay), Path.GetExtension(theSettingFileLocation));
+                        Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.Date), Path.GetExtension(theSettingFileLocation));
 
                     File.Copy(theSettingFileLocation, errorFile);
                 }
@@ -498,7 +498,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
                             Directory.CreateDirectory(backupDirectory);
 
                         File.Copy(file, string.Format("{0}\\{1}_{2}{3}", backupDirectory, Path.GetFileNameWithoutExtension(file),
-                            Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.DateAndTime), Path.GetExtension(file)));
+                            Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.FullDateAndTime), Path.GetExtension(file)));
                     }
                     // The source file overwrites the target even when the target is read-only, and
                     // is then made writable.

@@ -48,7 +48,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
                     // one is just deleted.
                     if (Directory.GetFiles(sourcePath).Length > 0)
                     {
-                        String backupDirectoryPath = sourcePath + "." + Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.YearMonthDay);
+                        String backupDirectoryPath = sourcePath + "." + Machines2DUtility.GetCurrentDateTime_Short(Machines2DUtility.DateTimeStringMode.Date);
                         // Throws if a folder with the same date suffix exists, so a second export
                         // on the same day fails with FAILED.
                         Directory.Move(sourcePath, backupDirectoryPath);

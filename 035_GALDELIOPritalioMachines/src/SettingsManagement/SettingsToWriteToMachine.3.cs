@@ -124,13 +124,13 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
             this.m_MaxLSCDeviation_mm = this.m_Pritalio.Settings.CalibrationSettings.MaxLSCDeviation_mm;
             this.m_EnableLSC = this.m_Pritalio.Settings.CalibrationSettings.EnableLSC;
 
-			if (this.m_Pritalio.Settings.Camera != null)
+			if (this.m_Pritalio.Settings.Material != null)
 			{
-				this.m_CameraFocusDistanceToSurface25D_mm = this.m_Pritalio.Settings.Camera.CurrentFocusDistanceToSurface_mm;
+				this.m_CameraFocusDistanceToSurface25D_mm = this.m_Pritalio.Settings.Material.Offset25DMaterialToCamera_mm;
 			}
 			else
 			{
-				// Without 2.5D camera settings, the focus distance falls back to 0.
+				// Without material settings, the focus distance falls back to 0.
 				this.m_CameraFocusDistanceToSurface25D_mm = 0;
 			}
 

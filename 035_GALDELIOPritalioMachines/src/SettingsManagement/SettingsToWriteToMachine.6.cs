@@ -114,11 +114,11 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
             {
                 m_Pritalio.Settings.LSC.Enabled = EnableLSC;
             }
-            // When the machine has no CFDTS settings, the value is dropped rather than a container
+            // When the machine has no material settings, the value is dropped rather than a container
             // being created.
-            if (this.ShouldSerializeCFDTS25D() && m_Pritalio.Settings.CFDTS != null)
+            if (this.ShouldSerializeCFDTS25D() && m_Pritalio.Settings.Material != null)
             {
-                m_Pritalio.Settings.CFDTS.Is25D = CFDTS25D;
+                m_Pritalio.Settings.Material.Offset25DMaterialToCamera_mm = CFDTS25D;
             }
             // LensType is stored before the calibration blocks run, which then pick their slot
             // from this same value.

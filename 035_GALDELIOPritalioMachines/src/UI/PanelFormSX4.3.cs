@@ -315,6 +315,27 @@ namespace GALDELIO.Pritalio.Machines.UI
             // isHighScore is never set from the search result and is always false.
             isHighScore = false;
         }
+
+        private bool m_IsFinderStopped;
+
+        /// <summary>
+        /// Searches the fiducial again and again until a search gives a high score or Stop is pressed.
+        /// </summary>
+        private void m_Button_StartParamFinder_Click(object sender, EventArgs e)
+        {
+            m_IsFinderStopped = false;
+            bool lIsFound, lIsHighScore;
+            do
+            {
+                processFinder(out lIsFound, out lIsHighScore);
+                Application.DoEvents();
+            } while (!lIsHighScore && !m_IsFinderStopped);
+        }
+
+        private void m_ButtonStopFinder_Click(object sender, EventArgs e)
+        {
+            m_IsFinderStopped = true;
+        }
         #endregion
     }
 }

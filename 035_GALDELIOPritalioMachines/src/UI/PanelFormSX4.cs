@@ -136,8 +136,7 @@ namespace GALDELIO.Pritalio.Machines.UI
         #region constructor/destructor
 
         /// <summary>
-        /// The LPActions values name the laser and machine actions the service buttons can send;
-        /// End is the last value in the list.
+        /// The LPActions values name the laser and machine actions the service buttons can send.
         /// </summary>
         internal enum LPActions
         {
@@ -154,7 +153,18 @@ namespace GALDELIO.Pritalio.Machines.UI
             Flip_Calibration,
             Shutter,
             Motor,
-            End
+            End,
+            TrackCameraTemp,
+            RunLaserWarmup,
+            GetLaserStatus,
+            EnableLaser,
+            EnableLaserStationary,
+            DisableLaserGate,
+            EnableDiode,
+            DisableDiode,
+            MemoryDumpStressTest,
+            EnableLaserPowerCircuit,
+            LaserPowerCalibration
         }
 
         /// <summary>

@@ -53,5 +53,10 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
         public bool IsPure25DMode { get; set; }
 
         public double Fixture25DPlateThickness_mm { get; set; }
+
+        /// <summary>
+        /// The distance from the material to the camera in the 2.5D mode; -1 until calibrated.
+        /// </summary>
+        public double Offset25DMaterialToCamera_mm { get; set; } = -1;
     }
 }
