@@ -184,6 +184,16 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         }
         #endregion
 
+        #region write side
+        /// <summary>
+        /// The checksum last written and the serial number of the shared storage it was written to;
+        /// empty until a write.
+        /// </summary>
+        public string LastWriteChecksum { get; set; } = string.Empty;
+
+        public string SharedStorageSerialNumber { get; set; } = string.Empty;
+        #endregion
+
         #region SerialNumberLastRead
         /// <summary>
         /// last machine serial number

@@ -442,7 +442,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
 			// example, is omitted. It is also omitted when an attached machine reports that it
 			// does not use the minimum corner angle.
 			return m_MinAngleForCorneredMovements_deg >= -0.001 &&
-				   (m_Pritalio == null || m_Pritalio.Velocities == null || m_Pritalio.Velocities.UseMinAngleForCorneredMovements);
+				   (m_Pritalio == null || m_Pritalio.Movement == null || m_Pritalio.Movement.UsesCorneredMovements);
 		}
 
 		/// <summary>
@@ -537,7 +537,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         public bool ShouldSerializeMillingTimes_ms()
         {
             // This dereferences m_Pritalio without a null check.
-            return m_Pritalio.MachineSystemType == MotionIOConstants.SystemType.eC70;
+            return m_Pritalio.SystemType == MotionIOConstants.SystemType.eC70;
         }
         #endregion
 	}

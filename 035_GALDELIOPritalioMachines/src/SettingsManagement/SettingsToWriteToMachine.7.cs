@@ -116,9 +116,9 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
             {
                 // A fresh point is assigned before copying so the collected position is not shared
                 // with the settings object.
-                this.m_Pritalio.Settings.PritalioPcbTablePneumatics.PositionToolClampAuxillary_mm = new Point2D();
+                this.m_Pritalio.Settings.ToolExchangeSettings.ToolExchangePositionForAuxiliaryClamp_mm = new Point2D();
                 this.m_ToolExchangePositionForAuxiliaryClamp_mm.CopyTo(
-                    this.m_Pritalio.Settings.PritalioPcbTablePneumatics.PositionToolClampAuxillary_mm);
+                    this.m_Pritalio.Settings.ToolExchangeSettings.ToolExchangePositionForAuxiliaryClamp_mm);
             }
 
             // main clamp
@@ -126,9 +126,9 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
             {
                 // As for the auxiliary clamp, the main clamp position is copied into a new point
                 // rather than assigned by reference.
-                this.m_Pritalio.Settings.PritalioPcbTablePneumatics.PositionToolClampMain_mm = new Point2D();
+                this.m_Pritalio.Settings.ToolExchangeSettings.ToolExchangePositionForMainClamp_mm = new Point2D();
                 this.m_ToolExchangePositionForMainClamp_mm.CopyTo(
-                    this.m_Pritalio.Settings.PritalioPcbTablePneumatics.PositionToolClampMain_mm);
+                    this.m_Pritalio.Settings.ToolExchangeSettings.ToolExchangePositionForMainClamp_mm);
             }
 
             // This always reports Ok; nothing here produces a failure result.
@@ -156,7 +156,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
             {
                 // When a milling width configuration is present, it takes precedence and a
                 // separately collected tool depth sensor is not written.
-                this.m_Pritalio.Settings.MillingWidthConfiguration =
+                this.m_Pritalio.Settings.MillingWidthAdjusterConfig =
                     this.m_MillingWidthConfiguration;
 
                 if (SoftwareVersionHelper.IsToolDepthSensorProbingSupported(this.m_SoftwareVersion))

@@ -8,6 +8,21 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
     /// </summary>
     public class Settings_Calibration
     {
+        /// <summary>
+        /// How a correction table is continued beyond its measured points.
+        /// </summary>
+        public enum CalibExtrapolationMode
+        {
+            None,
+            Extrapolated,
+            Linear,
+            Constant,
+            UseManyPointsAbove,
+            UseThreeClosestPointsAlways,
+            Real,
+            Real_and_Offset
+        }
+
         public string CalibrationFile { get; set; } = string.Empty;
 
         public string CalibrationFileComment { get; set; } = string.Empty;
