@@ -2,6 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using GALDELIO.Core.UI.Common.CoreResources;
+using GALDELIO.Core.Utility.UI;
+using GALDELIO.Core.Utility.EventArgs;
+using System.ComponentModel;
 using GALDELIO.Core.Client;
 using DeviceError;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
@@ -73,7 +77,7 @@ namespace GALDELIO.Pritalio.Machines.UI
         {
             // The value is written unformatted through the thread-safe setter, so it may be called
             // from non-UI threads.
-            this.textBoxRPM.SetPropertyThreadSafe(() => this.textBoxRPM.Text, theRotation.ToString());
+            this.SetPropertyThreadSafe(() => this.textBoxRPM.Text, theRotation.ToString());
         }
 
         #endregion
@@ -115,24 +119,23 @@ namespace GALDELIO.Pritalio.Machines.UI
                     e.Handled = true;
                     break;
                 case Keys.Add:
-                    // NumericUpDown.StepUp adds the control's Increment and stops at Maximum, so
-                    // repeated presses cannot exceed the range. StepDown likewise stops at
-                    // Minimum.
-                    this.numericUpDownXYMovement.StepUp();
+                    // UpButton and DownButton step through the control's list of step sizes and
+                    // stop at its ends.
+                    this.numericUpDownXYMovement.UpButton();
                     e.Handled = true;
                     break;
                 case Keys.Subtract:
-                    this.numericUpDownXYMovement.StepDown();
+                    this.numericUpDownXYMovement.DownButton();
                     e.Handled = true;
                     break;
                 case Keys.PageUp:
                     // Page keys change the Z step size, while plus and minus change the XY step
                     // size.
-                    this.numericUpDownZMovement.StepUp();
+                    this.numericUpDownZMovement.UpButton();
                     e.Handled = true;
                     break;
                 case Keys.PageDown:
-                    this.numericUpDownZMovement.StepDown();
+                    this.numericUpDownZMovement.DownButton();
                     e.Handled = true;
                     break;
                 default:
@@ -282,7 +285,7 @@ namespace GALDELIO.Pritalio.Machines.UI
         {
             // The Laser, H100 and SX4 setters all share this one button. Whichever setter runs
             // last decides its caption and whether it is enabled.
-            this.buttonLaserPanel.SetPropertyThreadSafe(() => this.buttonLaserPanel.Text, @"Laser Panel");
+            this.SetPropertyThreadSafe(() => this.buttonLaserPanel.Text, @"Laser Panel");
             this.KeyUsage(this.buttonLaserPanel, theAvailable);
         }
         internal void GaldelioSetMeasureAxisAvailable(bool theAvailable)
@@ -292,13 +295,13 @@ namespace GALDELIO.Pritalio.Machines.UI
         internal void GaldelioSetH100Available(bool theAvailable)
         {
             // Same button as the laser panel, labelled for the mounting module.
-            this.buttonLaserPanel.SetPropertyThreadSafe(() => this.buttonLaserPanel.Text, @"Mounting module");
+            this.SetPropertyThreadSafe(() => this.buttonLaserPanel.Text, @"Mounting module");
             this.KeyUsage(this.buttonLaserPanel, theAvailable);
         }
         internal void GaldelioSetSX4Available(bool theAvailable)
         {
             // Same button as the laser panel, labelled for the module panel.
-            this.buttonLaserPanel.SetPropertyThreadSafe(() => this.buttonLaserPanel.Text, @"Module Panel");
+            this.SetPropertyThreadSafe(() => this.buttonLaserPanel.Text, @"Module Panel");
             this.KeyUsage(this.buttonLaserPanel, theAvailable);
         }
         internal void GaldelioSetPneumaticState(TripleState theState)
@@ -315,11 +318,11 @@ namespace GALDELIO.Pritalio.Machines.UI
             // Every state other than Off and Not_available shows the "undefined" caption.
             if (theState == TripleState.Off)
             {
-                this.buttonPneumatic.SetPropertyThreadSafe(() => this.buttonPneumatic.Text, @"Pneumatic: switched off");
+                this.SetPropertyThreadSafe(() => this.buttonPneumatic.Text, @"Pneumatic: switched off");
             }
             else
             {
-                this.buttonPneumatic.SetPropertyThreadSafe(() => this.buttonPneumatic.Text, @"Pneumatic: undefined");
+                this.SetPropertyThreadSafe(() => this.buttonPneumatic.Text, @"Pneumatic: undefined");
             }
         }
         /// <summary>
@@ -355,8 +358,1412 @@ namespace GALDELIO.Pritalio.Machines.UI
                 msgText = @"2. Check/mark points";
             }
 
-            this.buttonDrillCalibrationPattern.SetPropertyThreadSafe(() => this.buttonDrillCalibrationPattern.Text, msgText);
+            this.SetPropertyThreadSafe(() => this.buttonDrillCalibrationPattern.Text, msgText);
 
         }
+
+		private Dictionary<Button, SetUpSteps> m_StepButtons;
+		private Dictionary<Button, CommonMachineCommands> m_MachineCommandButtons;
+		private Dictionary<Button, BasicMachineCommands> m_BasicMachineCommandButtons;
+		private Dictionary<Button, ConfigurationCommands> m_ConfigurationCommandsButtons;
+		private TableLayoutPanel tableLayoutPanelMain;
+		private Button buttonTeachTableHeight;
+		private Button buttonAdjustToolClamp;
+		private Button buttonTeachCameraSettings;
+		private TextBox textBoxStatusOutput;
+		private Button buttonTeachToolHolderPositions;
+		private Button buttonCheckToolHolderPositions;
+		private Button buttonTeachMillingWidthAdjuster;
+		private Button buttonCircleTestMilling;
+		private Button buttonTeachBacklash;
+		private Button buttonDrillCalibrationPattern;
+		private Button buttonCreateCalibration;
+		private Button buttonDrillReferenceHole;
+		private Button buttonCircleTest;
+		private Button buttonStop;
+		private Button buttonMoveToXMin;
+		private Button buttonMoveToXMax;
+		private Button buttonMoveToYMin;
+		private Button buttonMoveToYMax;
+		private Button buttonMoveToZMin;
+		private Button buttonMoveToZMax;
+		private Button buttonReferenceX;
+		private Button buttonReferenceY;
+		private Button buttonReferenceZ;
+		private Button buttonOpenCloseClamp;
+		private Button buttonSwitchCorrection;
+		private Button buttonSetMachineName;
+		private Button buttonMoveToPause;
+		private Button buttonMoveToHome;
+		private Button buttonMoveToOrigin;
+		private Button buttonWriteToMachine;
+		private Button buttonBasicCommandYForw;
+		private Button buttonBasicCommandXMinus;
+		private Button buttonBasicCommandXPlus;
+		private Button buttonBasicCommandYMinus;
+
+		public event EventHandler<IdEventArgs> GaldelioStartStepEvent;
+		public event EventHandler<IdEventArgs> GaldelioCommonMachineCommandEvent;
+		public event EventHandler<IdEventArgs> GaldelioBasicMachineCommandEvent;
+		public event EventHandler<IdEventArgs> GaldelioConfigurationCommandEvent;
+		public event EventHandler GaldelioStopStepEvent;
+
+		private NumericUpDownValueList numericUpDownXYMovement;
+		private IContainer components;
+		private Label labelXY;
+		private Label labelZMovement;
+		private Button buttonBasicCommandUp;
+		private Button buttonBasicCommandDown;
+		private NumericUpDownValueList numericUpDownZMovement;
+		private Label labelCurrentPos;
+		private TextBox textBoxCurrentPos;
+		private Button buttonBasicCommandSwitchConnectionState;
+		private Button buttonConfigurationShowSettings;
+		private Button buttonStartup;
+		private Button buttonClearError;
+		private Button buttonConfigurationSimpleToolExchange;
+		private Button buttonEnterSafeState;
+		private Label labelRPM;
+		private TextBox textBoxRPM;
+		private NumericUpDown numericUpDownRotation;
+		private Button buttonSetRPM;
+		private Button buttonSwitchVacuum;
+		private Button buttonSetPenState;
+		private Button buttonMiscOptions;
+		private Button buttonMoveToPackingPosition;
+		private ComboBox comboBoxMiscOptions;
+		private Button buttonGoAdvanced;
+		private Button buttonDispense;
+		private Button buttonSwitchZ;
+		private Button buttonSwitchZ2;
+		private Button buttonReferenceZ2;
+		private Button buttonLaserPanel;
+		private Button buttonMeasureAxisSize;
+		private Button buttonPneumatic;
+
+		/// <summary>
+		/// Only these two steps get their number from code, and the other step buttons carry a
+		/// fixed number in their designer text. Any step not listed here returns 9999, so adding a
+		/// case is enough to renumber a step everywhere this is called.
+		/// </summary>
+		internal static int GaldelioGetStepNumber(SetUpSteps theStep)
+		{
+			switch (theStep)
+			{
+				case SetUpSteps.AdjustToolClamp:
+					return 3;
+				case SetUpSteps.CreateCalibrationFile:
+					return 10;
+				default:
+					return 9999; //prominent mistake ;-)
+			}
+		}
+
+		/// <summary>
+		/// InitializeComponent must run first, because the Init methods use the buttons it creates
+		/// as dictionary keys. Each Init method also wires the Click handlers, so the maps are
+		/// filled before any click can arrive.
+		/// </summary>
+		public SettingUpMachineForm()
+		{
+			InitializeComponent();
+			galdelioInitStepButtons();
+			galdelioInitMachineOperationButtons();
+			galdelioInitBasicMachineCommandButtons();
+			galdelioInitConfigurationCommandButtons();
+
+			// Jog step sizes in millimetres, from 0.001 up to 100. The up/down controls step
+			// through these values rather than by a fixed increment. The same list is given to
+			// both the XY and the Z control.
+			var aStepCollection = new List<double>();
+			aStepCollection.Add(0.001);
+			aStepCollection.Add(0.005);
+			aStepCollection.Add(0.01);
+			aStepCollection.Add(0.05);
+			aStepCollection.Add(0.1);
+			aStepCollection.Add(0.5);
+			aStepCollection.Add(1);
+			aStepCollection.Add(5);
+			aStepCollection.Add(10);
+			aStepCollection.Add(50);
+			aStepCollection.Add(100);
+
+			numericUpDownXYMovement.StepValues = aStepCollection;
+			numericUpDownZMovement.StepValues = aStepCollection;
+
+			Icon = Icons.ModifyApplicationSettings;
+		}
+
+		/// <summary>
+		/// Each button may appear only once, because Dictionary.Add throws on a duplicate key and
+		/// would abort the constructor.
+		/// </summary>
+		private void galdelioInitConfigurationCommandButtons()
+		{
+			m_ConfigurationCommandsButtons = new Dictionary<Button, ConfigurationCommands>();
+			m_ConfigurationCommandsButtons.Add(buttonConfigurationShowSettings, ConfigurationCommands.ShowSettings);
+			m_ConfigurationCommandsButtons.Add(buttonConfigurationSimpleToolExchange, ConfigurationCommands.ShowSimpleToolExchange);
+			m_ConfigurationCommandsButtons.Add(buttonGoAdvanced, ConfigurationCommands.SwitchAdvanced);
+			m_ConfigurationCommandsButtons.Add(buttonMiscOptions, ConfigurationCommands.MiscOptions);
+			m_ConfigurationCommandsButtons.Add(buttonSwitchCorrection, ConfigurationCommands.SwitchOffCorrection);
+			m_ConfigurationCommandsButtons.Add(buttonSwitchZ, ConfigurationCommands.SwitchZAxis);
+			m_ConfigurationCommandsButtons.Add(buttonSwitchZ2, ConfigurationCommands.SwitchZ2Axis);
+			m_ConfigurationCommandsButtons.Add(buttonLaserPanel, ConfigurationCommands.LaserPanel);
+			galdelioConnectConfigurationCommandsToEvent();
+		}
+
+		private void galdelioConnectConfigurationCommandsToEvent()
+		{
+			foreach (Button aButton in m_ConfigurationCommandsButtons.Keys)
+			{
+				aButton.Click += GaldelioConfigurationCommandButton_Click;
+			}
+		}
+
+		/// <summary>
+		/// A sender that is not a Button is ignored without a message. A Button that is not in the
+		/// map shows a service info instead of firing the event.
+		/// </summary>
+		private void GaldelioConfigurationCommandButton_Click(object sender, EventArgs e)
+		{
+			if ((sender is Button))
+			{
+				if (m_ConfigurationCommandsButtons.ContainsKey(sender as Button))
+				{
+					galdelioFireConfigurationCommandEvent(m_ConfigurationCommandsButtons[sender as Button]);
+				}
+				else
+				{
+					UIHelper.ShowServiceInfo(this, "No operation for this machine command known.");
+				}
+			}
+		}
+
+
+		private void galdelioInitBasicMachineCommandButtons()
+		{
+			m_BasicMachineCommandButtons = new Dictionary<Button, BasicMachineCommands>();
+			m_BasicMachineCommandButtons.Add(buttonBasicCommandUp, BasicMachineCommands.MoveUp);
+			m_BasicMachineCommandButtons.Add(buttonBasicCommandDown, BasicMachineCommands.MoveDown);
+			m_BasicMachineCommandButtons.Add(buttonBasicCommandXMinus, BasicMachineCommands.MoveXMinus);
+			m_BasicMachineCommandButtons.Add(buttonBasicCommandXPlus, BasicMachineCommands.MoveXPlus);
+			m_BasicMachineCommandButtons.Add(buttonBasicCommandYForw, BasicMachineCommands.MoveYPlus);
+			m_BasicMachineCommandButtons.Add(buttonBasicCommandYMinus, BasicMachineCommands.MoveYMinus);
+			m_BasicMachineCommandButtons.Add(buttonBasicCommandSwitchConnectionState, BasicMachineCommands.SwitchConnectionState);
+			m_BasicMachineCommandButtons.Add(buttonSwitchVacuum, BasicMachineCommands.SwitchVacuum);
+			m_BasicMachineCommandButtons.Add(buttonDispense, BasicMachineCommands.TestDispenser);
+			m_BasicMachineCommandButtons.Add(buttonPneumatic, BasicMachineCommands.SwitchPneumatic);
+			m_BasicMachineCommandButtons.Add(buttonSetRPM, BasicMachineCommands.SetRotation);
+			m_BasicMachineCommandButtons.Add(buttonSetPenState, BasicMachineCommands.SwitchPenState);
+			m_BasicMachineCommandButtons.Add(buttonStartup, BasicMachineCommands.Startup);
+			m_BasicMachineCommandButtons.Add(buttonClearError, BasicMachineCommands.ClearError);
+			galdelioConnectBasicCommandsToEvent();
+		}
+
+		private void galdelioInitMachineOperationButtons()
+		{
+			m_MachineCommandButtons = new Dictionary<Button, CommonMachineCommands>();
+			m_MachineCommandButtons.Add(buttonOpenCloseClamp, CommonMachineCommands.ChangeClampState);
+			m_MachineCommandButtons.Add(buttonMoveToXMax, CommonMachineCommands.MoveToXMax);
+			m_MachineCommandButtons.Add(buttonMoveToXMin, CommonMachineCommands.MoveToXMin);
+			m_MachineCommandButtons.Add(buttonMoveToYMax, CommonMachineCommands.MoveToYMax);
+			m_MachineCommandButtons.Add(buttonMoveToYMin, CommonMachineCommands.MoveToYMin);
+			m_MachineCommandButtons.Add(buttonMoveToZMax, CommonMachineCommands.MoveToZMax);
+			m_MachineCommandButtons.Add(buttonMoveToZMin, CommonMachineCommands.MoveToZMin);
+			m_MachineCommandButtons.Add(buttonReferenceX, CommonMachineCommands.ReferenceX);
+			m_MachineCommandButtons.Add(buttonReferenceY, CommonMachineCommands.ReferenceY);
+			m_MachineCommandButtons.Add(buttonReferenceZ, CommonMachineCommands.ReferenceZ);
+			m_MachineCommandButtons.Add(buttonMoveToHome, CommonMachineCommands.MoveToHome);
+			m_MachineCommandButtons.Add(buttonMoveToOrigin, CommonMachineCommands.MoveToOrigin);
+			m_MachineCommandButtons.Add(buttonMoveToPause, CommonMachineCommands.MoveToPause);
+			m_MachineCommandButtons.Add(buttonMoveToPackingPosition, CommonMachineCommands.MoveToPackingPosition);
+			m_MachineCommandButtons.Add(buttonReferenceZ2, CommonMachineCommands.ReferenceZ2);
+			m_MachineCommandButtons.Add(buttonMeasureAxisSize, CommonMachineCommands.MeasureAxisRanges);
+			m_MachineCommandButtons.Add(buttonEnterSafeState, CommonMachineCommands.EnterSafeStateForSwitchingOff);
+			galdelioConnectCommonButtonsToEvents();
+		}
+
+		private void galdelioConnectBasicCommandsToEvent()
+		{
+			foreach (Button aButton in m_BasicMachineCommandButtons.Keys)
+			{
+				aButton.Click += GaldelioBasicCommandButton_Click;
+			}
+		}
+
+		private void galdelioConnectCommonButtonsToEvents()
+		{
+			foreach (Button aButton in m_MachineCommandButtons.Keys)
+			{
+				aButton.Click += GaldelioCommonCommandButton_Click;
+			}
+		}
+
+		/// <summary>
+		/// Follows the same pattern as the configuration handler, but looks the button up in the
+		/// common command map.
+		/// </summary>
+		private void GaldelioCommonCommandButton_Click(object sender, EventArgs e)
+		{
+			if ((sender is Button))
+			{
+				if (m_MachineCommandButtons.ContainsKey(sender as Button))
+				{
+					galdelioFireCommonMachineCommand(m_MachineCommandButtons[sender as Button]);
+				}
+				else
+				{
+					UIHelper.ShowServiceInfo(this, "No operation for this machine command known.");
+				}
+			}
+		}
+
+		/// <summary>
+		/// Follows the same pattern for the basic jog, connection, vacuum, spindle, pen, startup
+		/// and clear error buttons.
+		/// </summary>
+		private void GaldelioBasicCommandButton_Click(object sender, EventArgs e)
+		{
+			if ((sender is Button))
+			{
+				if (m_BasicMachineCommandButtons.ContainsKey(sender as Button))
+				{
+					galdelioFireBasicCommand(m_BasicMachineCommandButtons[sender as Button]);
+				}
+				else
+				{
+					UIHelper.ShowServiceInfo(this, "No operation for this machine command known.");
+				}
+			}
+		}
+
+		private void galdelioInitStepButtons()
+		{
+			m_StepButtons = new Dictionary<Button, SetUpSteps>();
+			m_StepButtons.Add(buttonSetMachineName, SetUpSteps.SetMachineName);
+			m_StepButtons.Add(buttonTeachTableHeight, SetUpSteps.TeachTableHeight);
+			m_StepButtons.Add(buttonAdjustToolClamp, SetUpSteps.AdjustToolClamp);
+			m_StepButtons.Add(buttonTeachCameraSettings, SetUpSteps.SetUpCamera);
+			m_StepButtons.Add(buttonTeachBacklash, SetUpSteps.TeachBacklash);
+			m_StepButtons.Add(buttonDrillCalibrationPattern, SetUpSteps.DrillCalibrationPattern);
+			m_StepButtons.Add(buttonCreateCalibration, SetUpSteps.CreateCalibrationFile);
+			m_StepButtons.Add(buttonCircleTest, SetUpSteps.ExecuteCircleTestDrilling);
+			m_StepButtons.Add(buttonCircleTestMilling, SetUpSteps.ExecuteCircleTestMilling);
+			m_StepButtons.Add(buttonWriteToMachine, SetUpSteps.WriteToMachine);
+			m_StepButtons.Add(buttonTeachToolHolderPositions, SetUpSteps.TeachToolHolderPositions);
+			m_StepButtons.Add(buttonCheckToolHolderPositions, SetUpSteps.CheckToolHolderPositions);
+			m_StepButtons.Add(buttonTeachMillingWidthAdjuster, SetUpSteps.TeachMillingWidthAdjuster);
+			m_StepButtons.Add(buttonDrillReferenceHole, SetUpSteps.DrillReferenceHole);
+
+			// This replaces the designer placeholder "Step x" with the number from
+			// GaldelioGetStepNumber, so that the label and the number used elsewhere stay the
+			// same.
+			buttonAdjustToolClamp.Text = 
+				"Step " + GaldelioGetStepNumber(SetUpSteps.AdjustToolClamp).ToString() + ": Adjust Tool Clamp";
+			buttonCreateCalibration.Text =
+				"Step " + GaldelioGetStepNumber(SetUpSteps.CreateCalibrationFile).ToString() + ": Create Calibration File";
+
+			galdelioConnectStepButtonsToClickEvent();
+		}
+
+
+		private void galdelioConnectStepButtonsToClickEvent()
+		{
+			foreach (Button aButton in m_StepButtons.Keys)
+			{
+				aButton.Click += galdeLioStepButton_Click;
+			}
+		}
+
+		private void galdeLioStepButton_Click(object sender, EventArgs e)
+		{
+			if ((sender is Button))
+			{
+				if (m_StepButtons.ContainsKey(sender as Button))
+				{
+					galdelioFireStartStep(m_StepButtons[sender as Button]);
+				}
+				else
+				{
+					UIHelper.ShowServiceInfo(this, "No operation for this Step known.");
+				}
+			}
+		}
+
+		/// <summary>
+		/// The step enum is passed as its int value, so the handler has to cast IdEventArgs back to
+		/// SetUpSteps. Nothing is sent when no one has subscribed.
+		/// </summary>
+		private void galdelioFireStartStep(SetUpSteps aStepId)
+		{
+			if (GaldelioStartStepEvent != null)
+			{
+				GaldelioStartStepEvent(this, new IdEventArgs((int) aStepId));
+			}
+		}
+
+		private void galdelioFireCommonMachineCommand(CommonMachineCommands aMachineCommand)
+		{
+			if (GaldelioCommonMachineCommandEvent != null)
+			{
+				GaldelioCommonMachineCommandEvent(this, new IdEventArgs((int) aMachineCommand));
+			}
+		}
+
+		private void galdelioFireBasicCommand(BasicMachineCommands aMachineCommand)
+		{
+			if (GaldelioBasicMachineCommandEvent != null)
+			{
+				GaldelioBasicMachineCommandEvent(this, new IdEventArgs((int) aMachineCommand));
+			}
+		}
+
+		private void galdelioFireConfigurationCommandEvent(ConfigurationCommands aCommand)
+		{
+			if (GaldelioConfigurationCommandEvent != null)
+			{
+				GaldelioConfigurationCommandEvent(this, new IdEventArgs((int)aCommand));
+			}
+		}
+
+		private void galdelioFireStopStep()
+		{
+			if (GaldelioStopStepEvent != null)
+			{
+				GaldelioStopStepEvent(this, new System.EventArgs());
+			}
+		}
+
+		/// <summary>
+		/// The decimal value of the control is converted to double millimetres. For example, a
+		/// setting of 0.005 is read as 0.005.
+		/// </summary>
+		public double GaldelioMovementStepXY_mm
+		{
+			get { return (double) numericUpDownXYMovement.Value; }
+		}
+
+		public double GaldelioMovementStepZ_mm
+		{
+			get { return (double) numericUpDownZMovement.Value; }
+		}
+
+		/// <summary>
+		/// Only the step buttons are enabled here, and machine and basic command buttons are not
+		/// touched. Enabled is set directly, so this must be called on the UI thread.
+		/// </summary>
+		public void GaldelioActivateAllButtons()
+		{
+			foreach (Button aButton in m_StepButtons.Keys)
+			{
+				aButton.Enabled = true;
+			}
+		}
+
+		/// <summary>
+		/// This enables exactly the button mapped to anActiveStep and disables every other step
+		/// button. It sets Enabled directly, so it must be called on the UI thread.
+		/// </summary>
+		public void GaldelioSetActiveStep(SetUpSteps anActiveStep)
+		{
+			foreach (Button aButton in m_StepButtons.Keys)
+			{
+				if (m_StepButtons[aButton] == anActiveStep)
+				{
+					aButton.Enabled = true;
+				}
+				else
+				{
+					aButton.Enabled = false;
+				}
+			}
+		}
+
+		/// <summary>
+		/// The button text names the action a click would perform, which is the opposite of the
+		/// current state. Any state other than Open or Closed shows the neutral "Switch Clamp
+		/// State". The step 3 button text is rebuilt in full each time, so the suffix is never
+		/// added twice.
+		/// </summary>
+		public void GaldelioSetCurrentClampState(ToolClampState theState)
+		{
+			string aDescription = "";
+			if (theState == ToolClampState.Open)
+			{
+				aDescription = "Close Clamp";
+			}
+			else
+			{
+				if (theState == ToolClampState.Closed)
+				{
+					aDescription = "Open Clamp";
+				}
+				else
+				{
+					aDescription = "Switch Clamp State";
+				}
+			}
+			ThreadSafeAccess.SetControlText(buttonAdjustToolClamp, 
+				"Step " + GaldelioGetStepNumber(SetUpSteps.AdjustToolClamp).ToString() + ": Adjust Tool Clamp" + " ( " + aDescription + " )");
+			ThreadSafeAccess.SetControlText(buttonOpenCloseClamp, aDescription);
+		}
+
+		private void galdelioButtonStop_Click(object sender, EventArgs e)
+		{
+			galdelioFireStopStep();
+		}
+
+		/// <summary>
+		/// Each call appends a new line before the text, so the first message follows an empty
+		/// line.
+		/// </summary>
+		internal void GaldelioShowStatusText(string theDescription)
+		{
+			ThreadSafeAccess.SetControlText(textBoxStatusOutput, textBoxStatusOutput.Text + Environment.NewLine + theDescription);
+		}
+
+		/// <summary>
+		/// When correction is off, the switch button is disabled, because the only action it offers
+		/// is switching correction off.
+		/// </summary>
+		internal void GaldelioSetCorrectionActiveState(bool isCorrectionActive)
+		{
+			if (isCorrectionActive)
+			{
+				ThreadSafeAccess.SetControlText(
+					buttonCreateCalibration, 
+					"Step " + GaldelioGetStepNumber(SetUpSteps.CreateCalibrationFile).ToString() + ": Add Measurement Result to Calibration file");
+
+				ThreadSafeAccess.SetControlText(buttonSwitchCorrection, "Switch Off Correction");
+				ThreadSafeAccess.SetControlEnabled(buttonSwitchCorrection, true);
+			}
+			else
+			{
+				ThreadSafeAccess.SetControlText(
+					buttonCreateCalibration, 
+					"Step " + GaldelioGetStepNumber(SetUpSteps.CreateCalibrationFile).ToString() + ": Load and create Calibration file");
+
+				ThreadSafeAccess.SetControlText(buttonSwitchCorrection, "Correction is already switched off!");
+				ThreadSafeAccess.SetControlEnabled(buttonSwitchCorrection, false);
+			}
+		}
+
+		internal void GaldelioSetPenState(GALDELIO.Core.Client.IContracts.Enumerations.State.PenState theState)
+		{
+			if (theState == GALDELIO.Core.Client.IContracts.Enumerations.State.PenState.PenDown)
+			{
+				ThreadSafeAccess.SetControlText(buttonSetPenState, "Move Pen Up");
+			}
+			else
+			{
+				ThreadSafeAccess.SetControlText(buttonSetPenState, "Move Pen Down");
+			}
+		}
+
+		internal void GaldelioSetVacuumState(bool isOn)
+		{
+			if (isOn)
+			{
+				ThreadSafeAccess.SetControlText(buttonSwitchVacuum, "Turn Off Vac");
+			}
+			else
+			{
+				ThreadSafeAccess.SetControlText(buttonSwitchVacuum, "Turn On Vac");
+			}
+		}
+
+		/// <summary>
+		/// This disposes the designer components container before the base form releases its
+		/// controls.
+		/// </summary>
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && (components != null))
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		private void InitializeComponent()
+		{
+			ComponentResourceManager resources = new ComponentResourceManager(typeof(SettingUpMachineForm));
+			this.tableLayoutPanelMain = new System.Windows.Forms.TableLayoutPanel();
+			this.buttonMoveToPackingPosition = new System.Windows.Forms.Button();
+			this.textBoxStatusOutput = new System.Windows.Forms.TextBox();
+			this.buttonStop = new System.Windows.Forms.Button();
+			this.buttonMoveToXMin = new System.Windows.Forms.Button();
+			this.buttonMoveToXMax = new System.Windows.Forms.Button();
+			this.buttonMoveToYMin = new System.Windows.Forms.Button();
+			this.buttonMoveToYMax = new System.Windows.Forms.Button();
+			this.buttonMoveToZMin = new System.Windows.Forms.Button();
+			this.buttonMoveToZMax = new System.Windows.Forms.Button();
+			this.buttonReferenceX = new System.Windows.Forms.Button();
+			this.buttonReferenceY = new System.Windows.Forms.Button();
+			this.buttonReferenceZ = new System.Windows.Forms.Button();
+			this.buttonOpenCloseClamp = new System.Windows.Forms.Button();
+			this.buttonSwitchCorrection = new System.Windows.Forms.Button();
+			this.buttonTeachMillingWidthAdjuster = new System.Windows.Forms.Button();
+			this.buttonCheckToolHolderPositions = new System.Windows.Forms.Button();
+			this.buttonTeachToolHolderPositions = new System.Windows.Forms.Button();
+			this.buttonTeachCameraSettings = new System.Windows.Forms.Button();
+			this.buttonAdjustToolClamp = new System.Windows.Forms.Button();
+			this.buttonTeachTableHeight = new System.Windows.Forms.Button();
+			this.buttonSetMachineName = new System.Windows.Forms.Button();
+			this.buttonTeachBacklash = new System.Windows.Forms.Button();
+			this.buttonDrillCalibrationPattern = new System.Windows.Forms.Button();
+			this.buttonCreateCalibration = new System.Windows.Forms.Button();
+			this.buttonDrillReferenceHole = new System.Windows.Forms.Button();
+			this.buttonCircleTestMilling = new System.Windows.Forms.Button();
+			this.buttonCircleTest = new System.Windows.Forms.Button();
+			this.buttonMoveToPause = new System.Windows.Forms.Button();
+			this.buttonMoveToHome = new System.Windows.Forms.Button();
+			this.buttonMoveToOrigin = new System.Windows.Forms.Button();
+			this.buttonWriteToMachine = new System.Windows.Forms.Button();
+			this.buttonBasicCommandYForw = new System.Windows.Forms.Button();
+			this.buttonBasicCommandXMinus = new System.Windows.Forms.Button();
+			this.buttonBasicCommandXPlus = new System.Windows.Forms.Button();
+			this.buttonBasicCommandYMinus = new System.Windows.Forms.Button();
+			this.numericUpDownXYMovement = new GALDELIO.Core.UI.Common.CoreResources.Controls.NumericUpDownValueList();
+			this.labelXY = new System.Windows.Forms.Label();
+			this.buttonBasicCommandDown = new System.Windows.Forms.Button();
+			this.numericUpDownZMovement = new GALDELIO.Core.UI.Common.CoreResources.Controls.NumericUpDownValueList();
+			this.buttonBasicCommandUp = new System.Windows.Forms.Button();
+			this.labelZMovement = new System.Windows.Forms.Label();
+			this.labelCurrentPos = new System.Windows.Forms.Label();
+			this.textBoxCurrentPos = new System.Windows.Forms.TextBox();
+			this.buttonBasicCommandSwitchConnectionState = new System.Windows.Forms.Button();
+			this.buttonConfigurationShowSettings = new System.Windows.Forms.Button();
+			this.buttonStartup = new System.Windows.Forms.Button();
+			this.buttonClearError = new System.Windows.Forms.Button();
+			this.buttonConfigurationSimpleToolExchange = new System.Windows.Forms.Button();
+			this.buttonEnterSafeState = new System.Windows.Forms.Button();
+			this.labelRPM = new System.Windows.Forms.Label();
+			this.textBoxRPM = new System.Windows.Forms.TextBox();
+			this.numericUpDownRotation = new System.Windows.Forms.NumericUpDown();
+			this.buttonSetRPM = new System.Windows.Forms.Button();
+			this.buttonSwitchVacuum = new System.Windows.Forms.Button();
+			this.buttonSetPenState = new System.Windows.Forms.Button();
+			this.buttonMiscOptions = new System.Windows.Forms.Button();
+			this.comboBoxMiscOptions = new System.Windows.Forms.ComboBox();
+			this.buttonGoAdvanced = new System.Windows.Forms.Button();
+			this.tableLayoutPanelMain.SuspendLayout();
+			((System.ComponentModel.ISupportInitialize)(this.numericUpDownXYMovement)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.numericUpDownZMovement)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.numericUpDownRotation)).BeginInit();
+			this.SuspendLayout();
+			// 
+			// tableLayoutPanelMain
+			// 
+			this.tableLayoutPanelMain.BackColor = System.Drawing.SystemColors.Control;
+			this.tableLayoutPanelMain.ColumnCount = 9;
+			this.tableLayoutPanelMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 5F));
+			this.tableLayoutPanelMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+			this.tableLayoutPanelMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 5F));
+			this.tableLayoutPanelMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 150F));
+			this.tableLayoutPanelMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 150F));
+			this.tableLayoutPanelMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 40F));
+			this.tableLayoutPanelMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 80F));
+			this.tableLayoutPanelMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 40F));
+			this.tableLayoutPanelMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 5F));
+			this.tableLayoutPanelMain.Controls.Add(this.buttonMoveToPackingPosition, 4, 10);
+			this.tableLayoutPanelMain.Controls.Add(this.textBoxStatusOutput, 1, 14);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonStop, 3, 0);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonMoveToXMin, 3, 4);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonMoveToXMax, 4, 4);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonMoveToYMin, 3, 5);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonMoveToYMax, 4, 5);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonMoveToZMin, 3, 6);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonMoveToZMax, 4, 6);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonReferenceX, 3, 7);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonReferenceY, 3, 8);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonReferenceZ, 3, 9);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonOpenCloseClamp, 3, 3);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonSwitchCorrection, 3, 2);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonTeachMillingWidthAdjuster, 1, 6);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonCheckToolHolderPositions, 1, 5);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonTeachToolHolderPositions, 1, 4);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonTeachCameraSettings, 1, 3);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonAdjustToolClamp, 1, 2);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonTeachTableHeight, 1, 1);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonSetMachineName, 1, 0);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonTeachBacklash, 1, 7);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonDrillCalibrationPattern, 1, 8);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonCreateCalibration, 1, 9);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonDrillReferenceHole, 1, 10);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonCircleTestMilling, 1, 12);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonCircleTest, 1, 11);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonMoveToPause, 4, 7);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonMoveToHome, 4, 8);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonMoveToOrigin, 4, 9);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonWriteToMachine, 1, 13);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonBasicCommandYForw, 6, 3);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonBasicCommandXMinus, 5, 4);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonBasicCommandXPlus, 7, 4);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonBasicCommandYMinus, 6, 5);
+			this.tableLayoutPanelMain.Controls.Add(this.numericUpDownXYMovement, 6, 4);
+			this.tableLayoutPanelMain.Controls.Add(this.labelXY, 5, 3);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonBasicCommandDown, 6, 8);
+			this.tableLayoutPanelMain.Controls.Add(this.numericUpDownZMovement, 6, 7);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonBasicCommandUp, 6, 6);
+			this.tableLayoutPanelMain.Controls.Add(this.labelZMovement, 5, 6);
+			this.tableLayoutPanelMain.Controls.Add(this.textBoxCurrentPos, 5, 10);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonBasicCommandSwitchConnectionState, 5, 0);
+			this.tableLayoutPanelMain.Controls.Add(this.labelCurrentPos, 6, 9);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonStartup, 5, 1);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonClearError, 5, 17);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonConfigurationSimpleToolExchange, 4, 11);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonConfigurationShowSettings, 3, 11);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonEnterSafeState, 5, 2);
+			this.tableLayoutPanelMain.Controls.Add(this.labelRPM, 5, 12);
+			this.tableLayoutPanelMain.Controls.Add(this.textBoxRPM, 6, 12);
+			this.tableLayoutPanelMain.Controls.Add(this.numericUpDownRotation, 6, 14);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonSetRPM, 5, 13);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonSwitchVacuum, 5, 15);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonSetPenState, 5, 16);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonMiscOptions, 4, 12);
+			this.tableLayoutPanelMain.Controls.Add(this.comboBoxMiscOptions, 3, 12);
+			this.tableLayoutPanelMain.Controls.Add(this.buttonGoAdvanced, 4, 13);
+			// The module buttons: dispenser, the two Z axes, the laser (or module) panel, axis
+			// measuring and the pneumatic.
+			this.buttonDispense = new System.Windows.Forms.Button();
+			this.buttonSwitchZ = new System.Windows.Forms.Button();
+			this.buttonSwitchZ2 = new System.Windows.Forms.Button();
+			this.buttonReferenceZ2 = new System.Windows.Forms.Button();
+			this.buttonLaserPanel = new System.Windows.Forms.Button();
+			this.buttonMeasureAxisSize = new System.Windows.Forms.Button();
+			this.buttonPneumatic = new System.Windows.Forms.Button();
+			foreach (var aModuleButton in new[] {
+				new { Button = this.buttonDispense, Name = "buttonDispense", Text = "Dispense", Column = 5, Row = 14 },
+				new { Button = this.buttonPneumatic, Name = "buttonPneumatic", Text = "Pneumatic", Column = 7, Row = 5 },
+				new { Button = this.buttonSwitchZ, Name = "buttonSwitchZ", Text = "Z", Column = 7, Row = 6 },
+				new { Button = this.buttonSwitchZ2, Name = "buttonSwitchZ2", Text = "Z2", Column = 7, Row = 7 },
+				new { Button = this.buttonLaserPanel, Name = "buttonLaserPanel", Text = "Laser Panel", Column = 7, Row = 8 },
+				new { Button = this.buttonReferenceZ2, Name = "buttonReferenceZ2", Text = "Reference Z2", Column = 3, Row = 10 },
+				new { Button = this.buttonMeasureAxisSize, Name = "buttonMeasureAxisSize", Text = "Measure Axis Size", Column = 3, Row = 13 } })
+			{
+				aModuleButton.Button.Dock = System.Windows.Forms.DockStyle.Fill;
+				aModuleButton.Button.Name = aModuleButton.Name;
+				aModuleButton.Button.Text = aModuleButton.Text;
+				aModuleButton.Button.UseVisualStyleBackColor = true;
+				this.tableLayoutPanelMain.Controls.Add(aModuleButton.Button, aModuleButton.Column, aModuleButton.Row);
+			}
+			// SetActiveZButton marks the active head by the border colour.
+			this.buttonSwitchZ.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.buttonSwitchZ2.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.tableLayoutPanelMain.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanelMain.Location = new System.Drawing.Point(0, 0);
+			this.tableLayoutPanelMain.Name = "tableLayoutPanelMain";
+			this.tableLayoutPanelMain.RowCount = 16;
+			this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 40F));
+			this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 40F));
+			this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 40F));
+			this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 40F));
+			this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 40F));
+			this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 40F));
+			this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 40F));
+			this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 40F));
+			this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 40F));
+			this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 40F));
+			this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 40F));
+			this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 40F));
+			this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 40F));
+			this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 40F));
+			this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 33F));
+			this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 33F));
+			this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 33F));
+			this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 33F));
+			this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+			this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 5F));
+			this.tableLayoutPanelMain.Size = new System.Drawing.Size(845, 698);
+			this.tableLayoutPanelMain.TabIndex = 0;
+			// 
+			// buttonMoveToPackingPosition
+			// 
+			this.buttonMoveToPackingPosition.BackColor = System.Drawing.SystemColors.ControlDark;
+			this.buttonMoveToPackingPosition.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonMoveToPackingPosition.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,  ((byte)(0)));
+			this.buttonMoveToPackingPosition.Location = new System.Drawing.Point(533, 403);
+			this.buttonMoveToPackingPosition.Name = "buttonMoveToPackingPosition";
+			this.buttonMoveToPackingPosition.Size = new System.Drawing.Size(144, 34);
+			this.buttonMoveToPackingPosition.TabIndex = 60;
+			this.buttonMoveToPackingPosition.Text = "Packing Position";
+			this.buttonMoveToPackingPosition.UseVisualStyleBackColor = false;
+			// 
+			// textBoxStatusOutput
+			// 
+			this.tableLayoutPanelMain.SetColumnSpan(this.textBoxStatusOutput, 4);
+			this.textBoxStatusOutput.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.textBoxStatusOutput.Location = new System.Drawing.Point(8, 563);
+			this.textBoxStatusOutput.Multiline = true;
+			this.textBoxStatusOutput.Name = "textBoxStatusOutput";
+			this.textBoxStatusOutput.ReadOnly = true;
+			this.tableLayoutPanelMain.SetRowSpan(this.textBoxStatusOutput, 6);
+			this.textBoxStatusOutput.ScrollBars = System.Windows.Forms.ScrollBars.Both;
+			this.textBoxStatusOutput.Size = new System.Drawing.Size(669, 132);
+			this.textBoxStatusOutput.TabIndex = 3;
+			// 
+			// buttonStop
+			// 
+			this.buttonStop.BackColor = System.Drawing.Color.Red;
+			this.tableLayoutPanelMain.SetColumnSpan(this.buttonStop, 2);
+			this.buttonStop.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonStop.Font = new System.Drawing.Font("Microsoft Sans Serif", 20F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point,  ((byte)(0)));
+			this.buttonStop.Location = new System.Drawing.Point(383, 3);
+			this.buttonStop.Name = "buttonStop";
+			this.tableLayoutPanelMain.SetRowSpan(this.buttonStop, 2);
+			this.buttonStop.Size = new System.Drawing.Size(294, 74);
+			this.buttonStop.TabIndex = 14;
+			this.buttonStop.Text = "Stop!";
+			this.buttonStop.UseVisualStyleBackColor = false;
+			this.buttonStop.Click += new System.EventHandler(this.galdelioButtonStop_Click);
+			// 
+			// buttonMoveToXMin
+			// 
+			this.buttonMoveToXMin.BackColor = System.Drawing.SystemColors.ControlDark;
+			this.buttonMoveToXMin.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonMoveToXMin.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,  ((byte)(0)));
+			this.buttonMoveToXMin.Location = new System.Drawing.Point(383, 163);
+			this.buttonMoveToXMin.Name = "buttonMoveToXMin";
+			this.buttonMoveToXMin.Size = new System.Drawing.Size(144, 34);
+			this.buttonMoveToXMin.TabIndex = 15;
+			this.buttonMoveToXMin.Text = "Move To XMin";
+			this.buttonMoveToXMin.UseVisualStyleBackColor = false;
+			// 
+			// buttonMoveToXMax
+			// 
+			this.buttonMoveToXMax.BackColor = System.Drawing.SystemColors.ControlDark;
+			this.buttonMoveToXMax.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonMoveToXMax.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,  ((byte)(0)));
+			this.buttonMoveToXMax.Location = new System.Drawing.Point(533, 163);
+			this.buttonMoveToXMax.Name = "buttonMoveToXMax";
+			this.buttonMoveToXMax.Size = new System.Drawing.Size(144, 34);
+			this.buttonMoveToXMax.TabIndex = 16;
+			this.buttonMoveToXMax.Text = "Move To XMax";
+			this.buttonMoveToXMax.UseVisualStyleBackColor = false;
+			// 
+			// buttonMoveToYMin
+			// 
+			this.buttonMoveToYMin.BackColor = System.Drawing.SystemColors.ControlDark;
+			this.buttonMoveToYMin.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonMoveToYMin.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,  ((byte)(0)));
+			this.buttonMoveToYMin.Location = new System.Drawing.Point(383, 203);
+			this.buttonMoveToYMin.Name = "buttonMoveToYMin";
+			this.buttonMoveToYMin.Size = new System.Drawing.Size(144, 34);
+			this.buttonMoveToYMin.TabIndex = 17;
+			this.buttonMoveToYMin.Text = "Move To YMin";
+			this.buttonMoveToYMin.UseVisualStyleBackColor = false;
+			// 
+			// buttonMoveToYMax
+			// 
+			this.buttonMoveToYMax.BackColor = System.Drawing.SystemColors.ControlDark;
+			this.buttonMoveToYMax.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonMoveToYMax.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,  ((byte)(0)));
+			this.buttonMoveToYMax.Location = new System.Drawing.Point(533, 203);
+			this.buttonMoveToYMax.Name = "buttonMoveToYMax";
+			this.buttonMoveToYMax.Size = new System.Drawing.Size(144, 34);
+			this.buttonMoveToYMax.TabIndex = 18;
+			this.buttonMoveToYMax.Text = "Move To YMax";
+			this.buttonMoveToYMax.UseVisualStyleBackColor = false;
+			// 
+			// buttonMoveToZMin
+			// 
+			this.buttonMoveToZMin.BackColor = System.Drawing.SystemColors.ControlDark;
+			this.buttonMoveToZMin.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonMoveToZMin.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,  ((byte)(0)));
+			this.buttonMoveToZMin.Location = new System.Drawing.Point(383, 243);
+			this.buttonMoveToZMin.Name = "buttonMoveToZMin";
+			this.buttonMoveToZMin.Size = new System.Drawing.Size(144, 34);
+			this.buttonMoveToZMin.TabIndex = 19;
+			this.buttonMoveToZMin.Text = "Move To ZTop";
+			this.buttonMoveToZMin.UseVisualStyleBackColor = false;
+			// 
+			// buttonMoveToZMax
+			// 
+			this.buttonMoveToZMax.BackColor = System.Drawing.SystemColors.ControlDark;
+			this.buttonMoveToZMax.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonMoveToZMax.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,  ((byte)(0)));
+			this.buttonMoveToZMax.Location = new System.Drawing.Point(533, 243);
+			this.buttonMoveToZMax.Name = "buttonMoveToZMax";
+			this.buttonMoveToZMax.Size = new System.Drawing.Size(144, 34);
+			this.buttonMoveToZMax.TabIndex = 20;
+			this.buttonMoveToZMax.Text = "Move To ZBottom";
+			this.buttonMoveToZMax.UseVisualStyleBackColor = false;
+			// 
+			// buttonReferenceX
+			// 
+			this.buttonReferenceX.BackColor = System.Drawing.SystemColors.ControlDark;
+			this.buttonReferenceX.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonReferenceX.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,  ((byte)(0)));
+			this.buttonReferenceX.Location = new System.Drawing.Point(383, 283);
+			this.buttonReferenceX.Name = "buttonReferenceX";
+			this.buttonReferenceX.Size = new System.Drawing.Size(144, 34);
+			this.buttonReferenceX.TabIndex = 21;
+			this.buttonReferenceX.Text = "Reference X";
+			this.buttonReferenceX.UseVisualStyleBackColor = false;
+			// 
+			// buttonReferenceY
+			// 
+			this.buttonReferenceY.BackColor = System.Drawing.SystemColors.ControlDark;
+			this.buttonReferenceY.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonReferenceY.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,  ((byte)(0)));
+			this.buttonReferenceY.Location = new System.Drawing.Point(383, 323);
+			this.buttonReferenceY.Name = "buttonReferenceY";
+			this.buttonReferenceY.Size = new System.Drawing.Size(144, 34);
+			this.buttonReferenceY.TabIndex = 22;
+			this.buttonReferenceY.Text = "Reference Y";
+			this.buttonReferenceY.UseVisualStyleBackColor = false;
+			// 
+			// buttonReferenceZ
+			// 
+			this.buttonReferenceZ.BackColor = System.Drawing.SystemColors.ControlDark;
+			this.buttonReferenceZ.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonReferenceZ.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,  ((byte)(0)));
+			this.buttonReferenceZ.Location = new System.Drawing.Point(383, 363);
+			this.buttonReferenceZ.Name = "buttonReferenceZ";
+			this.buttonReferenceZ.Size = new System.Drawing.Size(144, 34);
+			this.buttonReferenceZ.TabIndex = 23;
+			this.buttonReferenceZ.Text = "Reference Z";
+			this.buttonReferenceZ.UseVisualStyleBackColor = false;
+			// 
+			// buttonOpenCloseClamp
+			// 
+			this.tableLayoutPanelMain.SetColumnSpan(this.buttonOpenCloseClamp, 2);
+			this.buttonOpenCloseClamp.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonOpenCloseClamp.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,  ((byte)(0)));
+			this.buttonOpenCloseClamp.Location = new System.Drawing.Point(383, 123);
+			this.buttonOpenCloseClamp.Name = "buttonOpenCloseClamp";
+			this.buttonOpenCloseClamp.Size = new System.Drawing.Size(294, 34);
+			this.buttonOpenCloseClamp.TabIndex = 24;
+			this.buttonOpenCloseClamp.Text = "Switch Clamp State";
+			this.buttonOpenCloseClamp.UseVisualStyleBackColor = true;
+			// 
+			// buttonSwitchCorrection
+			// 
+			this.tableLayoutPanelMain.SetColumnSpan(this.buttonSwitchCorrection, 2);
+			this.buttonSwitchCorrection.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonSwitchCorrection.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,  ((byte)(0)));
+			this.buttonSwitchCorrection.Location = new System.Drawing.Point(383, 83);
+			this.buttonSwitchCorrection.Name = "buttonSwitchCorrection";
+			this.buttonSwitchCorrection.Size = new System.Drawing.Size(294, 34);
+			this.buttonSwitchCorrection.TabIndex = 25;
+			this.buttonSwitchCorrection.Text = "Correction State";
+			this.buttonSwitchCorrection.UseVisualStyleBackColor = true;
+			// 
+			// buttonTeachMillingWidthAdjuster
+			// 
+			this.buttonTeachMillingWidthAdjuster.BackColor = System.Drawing.SystemColors.Control;
+			this.buttonTeachMillingWidthAdjuster.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonTeachMillingWidthAdjuster.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,  ((byte)(0)));
+			this.buttonTeachMillingWidthAdjuster.Location = new System.Drawing.Point(8, 243);
+			this.buttonTeachMillingWidthAdjuster.Name = "buttonTeachMillingWidthAdjuster";
+			this.buttonTeachMillingWidthAdjuster.Size = new System.Drawing.Size(364, 34);
+			this.buttonTeachMillingWidthAdjuster.TabIndex = 6;
+			this.buttonTeachMillingWidthAdjuster.Text = "Step 7: Teach Milling Width Adjuster";
+			this.buttonTeachMillingWidthAdjuster.UseVisualStyleBackColor = false;
+			// 
+			// buttonCheckToolHolderPositions
+			// 
+			this.buttonCheckToolHolderPositions.BackColor = System.Drawing.SystemColors.Control;
+			this.buttonCheckToolHolderPositions.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonCheckToolHolderPositions.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,  ((byte)(0)));
+			this.buttonCheckToolHolderPositions.Location = new System.Drawing.Point(8, 203);
+			this.buttonCheckToolHolderPositions.Name = "buttonCheckToolHolderPositions";
+			this.buttonCheckToolHolderPositions.Size = new System.Drawing.Size(364, 34);
+			this.buttonCheckToolHolderPositions.TabIndex = 5;
+			this.buttonCheckToolHolderPositions.Text = "Step 6: Check Tool Holder Positions";
+			this.buttonCheckToolHolderPositions.UseVisualStyleBackColor = false;
+			// 
+			// buttonTeachToolHolderPositions
+			// 
+			this.buttonTeachToolHolderPositions.BackColor = System.Drawing.SystemColors.Control;
+			this.buttonTeachToolHolderPositions.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonTeachToolHolderPositions.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,  ((byte)(0)));
+			this.buttonTeachToolHolderPositions.Location = new System.Drawing.Point(8, 163);
+			this.buttonTeachToolHolderPositions.Name = "buttonTeachToolHolderPositions";
+			this.buttonTeachToolHolderPositions.Size = new System.Drawing.Size(364, 34);
+			this.buttonTeachToolHolderPositions.TabIndex = 4;
+			this.buttonTeachToolHolderPositions.Text = "Step 5: Teach Tool Holder Positions";
+			this.buttonTeachToolHolderPositions.UseVisualStyleBackColor = false;
+			// 
+			// buttonTeachCameraSettings
+			// 
+			this.buttonTeachCameraSettings.BackColor = System.Drawing.SystemColors.Control;
+			this.buttonTeachCameraSettings.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonTeachCameraSettings.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,  ((byte)(0)));
+			this.buttonTeachCameraSettings.Location = new System.Drawing.Point(8, 123);
+			this.buttonTeachCameraSettings.Name = "buttonTeachCameraSettings";
+			this.buttonTeachCameraSettings.Size = new System.Drawing.Size(364, 34);
+			this.buttonTeachCameraSettings.TabIndex = 2;
+			this.buttonTeachCameraSettings.Text = "Step 4: Teach Camera Settings";
+			this.buttonTeachCameraSettings.UseVisualStyleBackColor = false;
+			// 
+			// buttonAdjustToolClamp
+			// 
+			this.buttonAdjustToolClamp.BackColor = System.Drawing.SystemColors.Control;
+			this.buttonAdjustToolClamp.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonAdjustToolClamp.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,  ((byte)(0)));
+			this.buttonAdjustToolClamp.Location = new System.Drawing.Point(8, 83);
+			this.buttonAdjustToolClamp.Name = "buttonAdjustToolClamp";
+			this.buttonAdjustToolClamp.Size = new System.Drawing.Size(364, 34);
+			this.buttonAdjustToolClamp.TabIndex = 1;
+			this.buttonAdjustToolClamp.Text = "Step x: Adjust Tool Clamp";
+			this.buttonAdjustToolClamp.UseVisualStyleBackColor = false;
+			// 
+			// buttonTeachTableHeight
+			// 
+			this.buttonTeachTableHeight.BackColor = System.Drawing.SystemColors.Control;
+			this.buttonTeachTableHeight.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonTeachTableHeight.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,  ((byte)(0)));
+			this.buttonTeachTableHeight.Location = new System.Drawing.Point(8, 43);
+			this.buttonTeachTableHeight.Name = "buttonTeachTableHeight";
+			this.buttonTeachTableHeight.Size = new System.Drawing.Size(364, 34);
+			this.buttonTeachTableHeight.TabIndex = 0;
+			this.buttonTeachTableHeight.Text = "Step 2: Teach Table Height";
+			this.buttonTeachTableHeight.UseVisualStyleBackColor = false;
+			// 
+			// buttonSetMachineName
+			// 
+			this.buttonSetMachineName.BackColor = System.Drawing.SystemColors.Control;
+			this.buttonSetMachineName.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonSetMachineName.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,  ((byte)(0)));
+			this.buttonSetMachineName.Location = new System.Drawing.Point(8, 3);
+			this.buttonSetMachineName.Name = "buttonSetMachineName";
+			this.buttonSetMachineName.Size = new System.Drawing.Size(364, 34);
+			this.buttonSetMachineName.TabIndex = 26;
+			this.buttonSetMachineName.Text = "Step 1: Set Machine Name";
+			this.buttonSetMachineName.UseVisualStyleBackColor = false;
+			// 
+			// buttonTeachBacklash
+			// 
+			this.buttonTeachBacklash.BackColor = System.Drawing.SystemColors.Control;
+			this.buttonTeachBacklash.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonTeachBacklash.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,  ((byte)(0)));
+			this.buttonTeachBacklash.Location = new System.Drawing.Point(8, 283);
+			this.buttonTeachBacklash.Name = "buttonTeachBacklash";
+			this.buttonTeachBacklash.Size = new System.Drawing.Size(364, 34);
+			this.buttonTeachBacklash.TabIndex = 8;
+			this.buttonTeachBacklash.Text = "Step 8: Teach Backlash";
+			this.buttonTeachBacklash.UseVisualStyleBackColor = false;
+			// 
+			// buttonDrillCalibrationPattern
+			// 
+			this.buttonDrillCalibrationPattern.BackColor = System.Drawing.SystemColors.Control;
+			this.buttonDrillCalibrationPattern.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonDrillCalibrationPattern.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,  ((byte)(0)));
+			this.buttonDrillCalibrationPattern.Location = new System.Drawing.Point(8, 323);
+			this.buttonDrillCalibrationPattern.Name = "buttonDrillCalibrationPattern";
+			this.buttonDrillCalibrationPattern.Size = new System.Drawing.Size(364, 34);
+			this.buttonDrillCalibrationPattern.TabIndex = 9;
+			this.buttonDrillCalibrationPattern.Text = "Step 9: Drill Calibration Pattern";
+			this.buttonDrillCalibrationPattern.UseVisualStyleBackColor = false;
+			// 
+			// buttonCreateCalibration
+			// 
+			this.buttonCreateCalibration.BackColor = System.Drawing.SystemColors.Control;
+			this.buttonCreateCalibration.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonCreateCalibration.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,  ((byte)(0)));
+			this.buttonCreateCalibration.Location = new System.Drawing.Point(8, 363);
+			this.buttonCreateCalibration.Name = "buttonCreateCalibration";
+			this.buttonCreateCalibration.Size = new System.Drawing.Size(364, 34);
+			this.buttonCreateCalibration.TabIndex = 10;
+			this.buttonCreateCalibration.Text = "Step x: Create Calibration File";
+			this.buttonCreateCalibration.UseVisualStyleBackColor = false;
+			// 
+			// buttonDrillReferenceHole
+			// 
+			this.buttonDrillReferenceHole.BackColor = System.Drawing.SystemColors.Control;
+			this.buttonDrillReferenceHole.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonDrillReferenceHole.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.buttonDrillReferenceHole.Location = new System.Drawing.Point(8, 403);
+			this.buttonDrillReferenceHole.Name = "buttonDrillReferenceHole";
+			this.buttonDrillReferenceHole.Size = new System.Drawing.Size(364, 34);
+			this.buttonDrillReferenceHole.TabIndex = 11;
+			this.buttonDrillReferenceHole.Text = "Step 11: Drill Reference Hole";
+			this.buttonDrillReferenceHole.UseVisualStyleBackColor = false;
+			// 
+			// buttonCircleTestMilling
+			// 
+			this.buttonCircleTestMilling.BackColor = System.Drawing.SystemColors.Control;
+			this.buttonCircleTestMilling.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonCircleTestMilling.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,  ((byte)(0)));
+			this.buttonCircleTestMilling.Location = new System.Drawing.Point(8, 483);
+			this.buttonCircleTestMilling.Name = "buttonCircleTestMilling";
+			this.buttonCircleTestMilling.Size = new System.Drawing.Size(364, 34);
+			this.buttonCircleTestMilling.TabIndex = 7;
+			this.buttonCircleTestMilling.Text = "Step 13: Execute Circle Test Milling";
+			this.buttonCircleTestMilling.UseVisualStyleBackColor = false;
+			// 
+			// buttonCircleTest
+			// 
+			this.buttonCircleTest.BackColor = System.Drawing.SystemColors.Control;
+			this.buttonCircleTest.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonCircleTest.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,  ((byte)(0)));
+			this.buttonCircleTest.Location = new System.Drawing.Point(8, 443);
+			this.buttonCircleTest.Name = "buttonCircleTest";
+			this.buttonCircleTest.Size = new System.Drawing.Size(364, 34);
+			this.buttonCircleTest.TabIndex = 12;
+			this.buttonCircleTest.Text = "Step 12: Execute Circle Test Drilling";
+			this.buttonCircleTest.UseVisualStyleBackColor = false;
+			// 
+			// buttonMoveToPause
+			// 
+			this.buttonMoveToPause.BackColor = System.Drawing.SystemColors.ControlDark;
+			this.buttonMoveToPause.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonMoveToPause.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,  ((byte)(0)));
+			this.buttonMoveToPause.Location = new System.Drawing.Point(533, 283);
+			this.buttonMoveToPause.Name = "buttonMoveToPause";
+			this.buttonMoveToPause.Size = new System.Drawing.Size(144, 34);
+			this.buttonMoveToPause.TabIndex = 27;
+			this.buttonMoveToPause.Text = "Move To Pause";
+			this.buttonMoveToPause.UseVisualStyleBackColor = false;
+			// 
+			// buttonMoveToHome
+			// 
+			this.buttonMoveToHome.BackColor = System.Drawing.SystemColors.ControlDark;
+			this.buttonMoveToHome.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonMoveToHome.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,  ((byte)(0)));
+			this.buttonMoveToHome.Location = new System.Drawing.Point(533, 323);
+			this.buttonMoveToHome.Name = "buttonMoveToHome";
+			this.buttonMoveToHome.Size = new System.Drawing.Size(144, 34);
+			this.buttonMoveToHome.TabIndex = 28;
+			this.buttonMoveToHome.Text = "Move To Home";
+			this.buttonMoveToHome.UseVisualStyleBackColor = false;
+			// 
+			// buttonMoveToOrigin
+			// 
+			this.buttonMoveToOrigin.BackColor = System.Drawing.SystemColors.ControlDark;
+			this.buttonMoveToOrigin.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonMoveToOrigin.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,  ((byte)(0)));
+			this.buttonMoveToOrigin.Location = new System.Drawing.Point(533, 363);
+			this.buttonMoveToOrigin.Name = "buttonMoveToOrigin";
+			this.buttonMoveToOrigin.Size = new System.Drawing.Size(144, 34);
+			this.buttonMoveToOrigin.TabIndex = 29;
+			this.buttonMoveToOrigin.Text = "Move To Origin";
+			this.buttonMoveToOrigin.UseVisualStyleBackColor = false;
+			// 
+			// buttonWriteToMachine
+			// 
+			this.buttonWriteToMachine.BackColor = System.Drawing.SystemColors.Control;
+			this.buttonWriteToMachine.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonWriteToMachine.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,  ((byte)(0)));
+			this.buttonWriteToMachine.Location = new System.Drawing.Point(8, 523);
+			this.buttonWriteToMachine.Name = "buttonWriteToMachine";
+			this.buttonWriteToMachine.Size = new System.Drawing.Size(364, 34);
+			this.buttonWriteToMachine.TabIndex = 30;
+			this.buttonWriteToMachine.Text = "Step 14: Write To Machine";
+			this.buttonWriteToMachine.UseVisualStyleBackColor = false;
+			// 
+			// buttonBasicCommandYForw
+			// 
+			this.buttonBasicCommandYForw.BackColor = System.Drawing.SystemColors.ControlDark;
+			this.buttonBasicCommandYForw.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonBasicCommandYForw.Location = new System.Drawing.Point(723, 123);
+			this.buttonBasicCommandYForw.Name = "buttonBasicCommandYForw";
+			this.buttonBasicCommandYForw.Size = new System.Drawing.Size(74, 34);
+			this.buttonBasicCommandYForw.TabIndex = 31;
+			this.buttonBasicCommandYForw.Text = "Y +";
+			this.buttonBasicCommandYForw.UseVisualStyleBackColor = false;
+			// 
+			// buttonBasicCommandXMinus
+			// 
+			this.buttonBasicCommandXMinus.BackColor = System.Drawing.SystemColors.ControlDark;
+			this.buttonBasicCommandXMinus.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonBasicCommandXMinus.Location = new System.Drawing.Point(683, 163);
+			this.buttonBasicCommandXMinus.Name = "buttonBasicCommandXMinus";
+			this.buttonBasicCommandXMinus.Size = new System.Drawing.Size(34, 34);
+			this.buttonBasicCommandXMinus.TabIndex = 32;
+			this.buttonBasicCommandXMinus.Text = "X -";
+			this.buttonBasicCommandXMinus.UseVisualStyleBackColor = false;
+			// 
+			// buttonBasicCommandXPlus
+			// 
+			this.buttonBasicCommandXPlus.BackColor = System.Drawing.SystemColors.ControlDark;
+			this.buttonBasicCommandXPlus.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonBasicCommandXPlus.Location = new System.Drawing.Point(803, 163);
+			this.buttonBasicCommandXPlus.Name = "buttonBasicCommandXPlus";
+			this.buttonBasicCommandXPlus.Size = new System.Drawing.Size(34, 34);
+			this.buttonBasicCommandXPlus.TabIndex = 33;
+			this.buttonBasicCommandXPlus.Text = "X +";
+			this.buttonBasicCommandXPlus.UseVisualStyleBackColor = false;
+			// 
+			// buttonBasicCommandYMinus
+			// 
+			this.buttonBasicCommandYMinus.BackColor = System.Drawing.SystemColors.ControlDark;
+			this.buttonBasicCommandYMinus.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonBasicCommandYMinus.Location = new System.Drawing.Point(723, 203);
+			this.buttonBasicCommandYMinus.Name = "buttonBasicCommandYMinus";
+			this.buttonBasicCommandYMinus.Size = new System.Drawing.Size(74, 34);
+			this.buttonBasicCommandYMinus.TabIndex = 34;
+			this.buttonBasicCommandYMinus.Text = "Y -";
+			this.buttonBasicCommandYMinus.UseVisualStyleBackColor = false;
+			// 
+			// numericUpDownXYMovement
+			// 
+			this.numericUpDownXYMovement.Anchor = System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+			this.numericUpDownXYMovement.Location = new System.Drawing.Point(723, 170);
+			this.numericUpDownXYMovement.Maximum = new decimal(new int[] { 500, 0, 0, 0});
+			this.numericUpDownXYMovement.Name = "numericUpDownXYMovement";
+			this.numericUpDownXYMovement.Size = new System.Drawing.Size(74, 20);
+			this.numericUpDownXYMovement.StepValues = ((System.Collections.Generic.List<double>)(resources.GetObject("numericUpDownXYMovement.StepValues")));
+			this.numericUpDownXYMovement.TabIndex = 35;
+			this.numericUpDownXYMovement.Value = new decimal(new int[] { 10, 0, 0, 0});
+			// 
+			// labelXY
+			// 
+			this.labelXY.Anchor = System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+			this.labelXY.AutoSize = true;
+			this.labelXY.Location = new System.Drawing.Point(683, 133);
+			this.labelXY.Name = "labelXY";
+			this.labelXY.Size = new System.Drawing.Size(34, 13);
+			this.labelXY.TabIndex = 36;
+			this.labelXY.Text = "X/Y";
+			this.labelXY.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+			// 
+			// buttonBasicCommandDown
+			// 
+			this.buttonBasicCommandDown.BackColor = System.Drawing.SystemColors.ControlDark;
+			this.buttonBasicCommandDown.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonBasicCommandDown.Location = new System.Drawing.Point(723, 323);
+			this.buttonBasicCommandDown.Name = "buttonBasicCommandDown";
+			this.buttonBasicCommandDown.Size = new System.Drawing.Size(74, 34);
+			this.buttonBasicCommandDown.TabIndex = 39;
+			this.buttonBasicCommandDown.Text = "Down";
+			this.buttonBasicCommandDown.UseVisualStyleBackColor = false;
+			// 
+			// numericUpDownZMovement
+			// 
+			this.numericUpDownZMovement.Anchor = System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+			this.numericUpDownZMovement.Location = new System.Drawing.Point(723, 290);
+			this.numericUpDownZMovement.Name = "numericUpDownZMovement";
+			this.numericUpDownZMovement.Size = new System.Drawing.Size(74, 20);
+			this.numericUpDownZMovement.StepValues = ((System.Collections.Generic.List<double>)(resources.GetObject("numericUpDownZMovement.StepValues")));
+			this.numericUpDownZMovement.TabIndex = 40;
+			this.numericUpDownZMovement.Value = new decimal(new int[] { 5, 0, 0, 0});
+			// 
+			// buttonBasicCommandUp
+			// 
+			this.buttonBasicCommandUp.BackColor = System.Drawing.SystemColors.ControlDark;
+			this.buttonBasicCommandUp.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonBasicCommandUp.Location = new System.Drawing.Point(723, 243);
+			this.buttonBasicCommandUp.Name = "buttonBasicCommandUp";
+			this.buttonBasicCommandUp.Size = new System.Drawing.Size(74, 34);
+			this.buttonBasicCommandUp.TabIndex = 38;
+			this.buttonBasicCommandUp.Text = "Up";
+			this.buttonBasicCommandUp.UseVisualStyleBackColor = false;
+			// 
+			// labelZMovement
+			// 
+			this.labelZMovement.Anchor = System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+			this.labelZMovement.AutoSize = true;
+			this.labelZMovement.Location = new System.Drawing.Point(683, 253);
+			this.labelZMovement.Name = "labelZMovement";
+			this.labelZMovement.Size = new System.Drawing.Size(34, 13);
+			this.labelZMovement.TabIndex = 37;
+			this.labelZMovement.Text = "Z";
+			this.labelZMovement.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+			// 
+			// labelCurrentPos
+			// 
+			this.labelCurrentPos.Anchor = System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+			this.labelCurrentPos.AutoSize = true;
+			this.tableLayoutPanelMain.SetColumnSpan(this.labelCurrentPos, 3);
+			this.labelCurrentPos.Location = new System.Drawing.Point(723, 373);
+			this.labelCurrentPos.Name = "labelCurrentPos";
+			this.labelCurrentPos.Size = new System.Drawing.Size(119, 13);
+			this.labelCurrentPos.TabIndex = 41;
+			this.labelCurrentPos.Text = "Current Pos";
+			this.labelCurrentPos.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			// 
+			// textBoxCurrentPos
+			// 
+			this.tableLayoutPanelMain.SetColumnSpan(this.textBoxCurrentPos, 3);
+			this.textBoxCurrentPos.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.textBoxCurrentPos.Location = new System.Drawing.Point(683, 403);
+			this.textBoxCurrentPos.Multiline = true;
+			this.textBoxCurrentPos.Name = "textBoxCurrentPos";
+			this.textBoxCurrentPos.ReadOnly = true;
+			this.tableLayoutPanelMain.SetRowSpan(this.textBoxCurrentPos, 2);
+			this.textBoxCurrentPos.Size = new System.Drawing.Size(154, 74);
+			this.textBoxCurrentPos.TabIndex = 42;
+			// 
+			// buttonBasicCommandSwitchConnectionState
+			// 
+			this.buttonBasicCommandSwitchConnectionState.BackColor = System.Drawing.SystemColors.ControlLight;
+			this.tableLayoutPanelMain.SetColumnSpan(this.buttonBasicCommandSwitchConnectionState, 3);
+			this.buttonBasicCommandSwitchConnectionState.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonBasicCommandSwitchConnectionState.Location = new System.Drawing.Point(683, 3);
+			this.buttonBasicCommandSwitchConnectionState.Name = "buttonBasicCommandSwitchConnectionState";
+			this.buttonBasicCommandSwitchConnectionState.Size = new System.Drawing.Size(154, 34);
+			this.buttonBasicCommandSwitchConnectionState.TabIndex = 43;
+			this.buttonBasicCommandSwitchConnectionState.Text = "Connection State";
+			this.buttonBasicCommandSwitchConnectionState.UseVisualStyleBackColor = false;
+			// 
+			// buttonStartup
+			// 
+			this.buttonStartup.BackColor = System.Drawing.SystemColors.ControlLight;
+			this.tableLayoutPanelMain.SetColumnSpan(this.buttonStartup, 3);
+			this.buttonStartup.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonStartup.Location = new System.Drawing.Point(683, 43);
+			this.buttonStartup.Name = "buttonStartup";
+			this.buttonStartup.Size = new System.Drawing.Size(154, 34);
+			this.buttonStartup.TabIndex = 47;
+			this.buttonStartup.Text = "Startup";
+			this.buttonStartup.UseVisualStyleBackColor = false;
+			// 
+			// buttonClearError
+			// 
+			this.tableLayoutPanelMain.SetColumnSpan(this.buttonClearError, 3);
+			this.buttonClearError.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonClearError.Location = new System.Drawing.Point(683, 662);
+			this.buttonClearError.Name = "buttonClearError";
+			this.buttonClearError.Size = new System.Drawing.Size(154, 27);
+			this.buttonClearError.TabIndex = 48;
+			this.buttonClearError.Text = "Clear Error";
+			this.buttonClearError.UseVisualStyleBackColor = true;
+			// 
+			// buttonConfigurationSimpleToolExchange
+			// 
+			this.buttonConfigurationSimpleToolExchange.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonConfigurationSimpleToolExchange.Location = new System.Drawing.Point(533, 443);
+			this.buttonConfigurationSimpleToolExchange.Name = "buttonConfigurationSimpleToolExchange";
+			this.buttonConfigurationSimpleToolExchange.Size = new System.Drawing.Size(144, 34);
+			this.buttonConfigurationSimpleToolExchange.TabIndex = 49;
+			this.buttonConfigurationSimpleToolExchange.Text = "Simple Tool Exchange";
+			this.buttonConfigurationSimpleToolExchange.UseVisualStyleBackColor = true;
+			// 
+			// buttonConfigurationShowSettings
+			// 
+			this.buttonConfigurationShowSettings.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonConfigurationShowSettings.Location = new System.Drawing.Point(383, 443);
+			this.buttonConfigurationShowSettings.Name = "buttonConfigurationShowSettings";
+			this.buttonConfigurationShowSettings.Size = new System.Drawing.Size(144, 34);
+			this.buttonConfigurationShowSettings.TabIndex = 45;
+			this.buttonConfigurationShowSettings.Text = "Show Settings";
+			this.buttonConfigurationShowSettings.UseVisualStyleBackColor = true;
+			// 
+			// buttonEnterSafeState
+			// 
+			this.buttonEnterSafeState.BackColor = System.Drawing.SystemColors.ControlLight;
+			this.tableLayoutPanelMain.SetColumnSpan(this.buttonEnterSafeState, 3);
+			this.buttonEnterSafeState.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonEnterSafeState.Location = new System.Drawing.Point(683, 83);
+			this.buttonEnterSafeState.Name = "buttonEnterSafeState";
+			this.buttonEnterSafeState.Size = new System.Drawing.Size(154, 34);
+			this.buttonEnterSafeState.TabIndex = 50;
+			this.buttonEnterSafeState.Text = "Enter Safe State For Switching Off";
+			this.buttonEnterSafeState.UseVisualStyleBackColor = false;
+			// 
+			// labelRPM
+			// 
+			this.labelRPM.Anchor = System.Windows.Forms.AnchorStyles.Right;
+			this.labelRPM.AutoSize = true;
+			this.labelRPM.Location = new System.Drawing.Point(686, 493);
+			this.labelRPM.Name = "labelRPM";
+			this.labelRPM.Size = new System.Drawing.Size(31, 13);
+			this.labelRPM.TabIndex = 51;
+			this.labelRPM.Text = "RPM";
+			this.labelRPM.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+			// 
+			// textBoxRPM
+			// 
+			this.textBoxRPM.Anchor = System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+			this.tableLayoutPanelMain.SetColumnSpan(this.textBoxRPM, 2);
+			this.textBoxRPM.Location = new System.Drawing.Point(723, 490);
+			this.textBoxRPM.Name = "textBoxRPM";
+			this.textBoxRPM.ReadOnly = true;
+			this.textBoxRPM.Size = new System.Drawing.Size(114, 20);
+			this.textBoxRPM.TabIndex = 52;
+			// 
+			// numericUpDownRotation
+			// 
+			this.numericUpDownRotation.Anchor = System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+			this.tableLayoutPanelMain.SetColumnSpan(this.numericUpDownRotation, 2);
+			this.numericUpDownRotation.Increment = new decimal(new int[] { 1000, 0, 0, 0});
+			this.numericUpDownRotation.Location = new System.Drawing.Point(723, 566);
+			this.numericUpDownRotation.Maximum = new decimal(new int[] { 100000, 0, 0, 0});
+			this.numericUpDownRotation.Name = "numericUpDownRotation";
+			this.numericUpDownRotation.Size = new System.Drawing.Size(114, 20);
+			this.numericUpDownRotation.TabIndex = 53;
+			// 
+			// buttonSetRPM
+			// 
+			this.tableLayoutPanelMain.SetColumnSpan(this.buttonSetRPM, 3);
+			this.buttonSetRPM.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonSetRPM.Location = new System.Drawing.Point(683, 523);
+			this.buttonSetRPM.Name = "buttonSetRPM";
+			this.buttonSetRPM.Size = new System.Drawing.Size(154, 34);
+			this.buttonSetRPM.TabIndex = 54;
+			this.buttonSetRPM.Text = "Set Rotation";
+			this.buttonSetRPM.UseVisualStyleBackColor = true;
+			// 
+			// buttonSwitchVacuum
+			// 
+			this.tableLayoutPanelMain.SetColumnSpan(this.buttonSwitchVacuum, 3);
+			this.buttonSwitchVacuum.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonSwitchVacuum.Location = new System.Drawing.Point(683, 596);
+			this.buttonSwitchVacuum.Name = "buttonSwitchVacuum";
+			this.buttonSwitchVacuum.Size = new System.Drawing.Size(154, 27);
+			this.buttonSwitchVacuum.TabIndex = 55;
+			this.buttonSwitchVacuum.Text = "Switch Vacuum";
+			this.buttonSwitchVacuum.UseVisualStyleBackColor = true;
+			// 
+			// buttonSetPenState
+			// 
+			this.tableLayoutPanelMain.SetColumnSpan(this.buttonSetPenState, 3);
+			this.buttonSetPenState.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonSetPenState.Location = new System.Drawing.Point(683, 629);
+			this.buttonSetPenState.Name = "buttonSetPenState";
+			this.buttonSetPenState.Size = new System.Drawing.Size(154, 27);
+			this.buttonSetPenState.TabIndex = 56;
+			this.buttonSetPenState.Text = "Set Pen State";
+			this.buttonSetPenState.UseVisualStyleBackColor = true;
+			// 
+			// buttonMiscOptions
+			// 
+			this.buttonMiscOptions.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonMiscOptions.Location = new System.Drawing.Point(533, 483);
+			this.buttonMiscOptions.Name = "buttonMiscOptions";
+			this.buttonMiscOptions.Size = new System.Drawing.Size(144, 34);
+			this.buttonMiscOptions.TabIndex = 57;
+			this.buttonMiscOptions.Text = "Execute";
+			this.buttonMiscOptions.UseVisualStyleBackColor = true;
+			// 
+			// comboBoxMiscOptions
+			// 
+			this.comboBoxMiscOptions.Anchor = System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+			this.comboBoxMiscOptions.FormattingEnabled = true;
+			this.comboBoxMiscOptions.Location = new System.Drawing.Point(383, 489);
+			this.comboBoxMiscOptions.Name = "comboBoxMiscOptions";
+			this.comboBoxMiscOptions.Size = new System.Drawing.Size(144, 21);
+			this.comboBoxMiscOptions.TabIndex = 61;
+			// 
+			// buttonGoAdvanced
+			// 
+			this.buttonGoAdvanced.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.buttonGoAdvanced.Location = new System.Drawing.Point(533, 523);
+			this.buttonGoAdvanced.Name = "buttonGoAdvanced";
+			this.buttonGoAdvanced.Size = new System.Drawing.Size(144, 34);
+			this.buttonGoAdvanced.TabIndex = 62;
+			this.buttonGoAdvanced.Text = "Go advanced";
+			this.buttonGoAdvanced.UseVisualStyleBackColor = true;
+			// 
+			// SettingUpMachineForm
+			// 
+			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.ClientSize = new System.Drawing.Size(845, 698);
+			this.Controls.Add(this.tableLayoutPanelMain);
+			this.MinimumSize = new System.Drawing.Size(800, 600);
+			this.Name = "SettingUpMachineForm";
+			this.Text = "Pritalio Machine Setup";
+			this.KeyUp += new System.Windows.Forms.KeyEventHandler(this.galdelioSettingUpMachineForm_KeyUp);
+			this.tableLayoutPanelMain.ResumeLayout(false);
+			this.tableLayoutPanelMain.PerformLayout();
+			((System.ComponentModel.ISupportInitialize)(this.numericUpDownXYMovement)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.numericUpDownZMovement)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.numericUpDownRotation)).EndInit();
+			this.ResumeLayout(false);
+		}
     }
 }
