@@ -1,3 +1,5 @@
+using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.CPro2DBase.Machines.Controller;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 
 namespace GALDELIO.CPro2DBase.Machines.Settings
@@ -85,5 +87,15 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
         public bool UseCameraOffsetGrid { get; set; }
 
         public string FileForCameraOffsetGrid { get; set; }
+
+        /// <summary>
+        /// Hands the camera offset grid in use (none while the grid is switched off) to the
+        /// machine's motion control.
+        /// </summary>
+        public static Result SynchronizeCameraOffset(Machine2D theMachine, MachineSettings theSettings, bool isForceReload)
+        {
+            string anOffsetPath = theSettings.Calibration.UseCameraOffsetGrid ? theSettings.Calibration.FileForCameraOffsetGrid : string.Empty;
+            return theMachine.Movement.InitCameraOffsetCalibration(anOffsetPath, isForceReload);
+        }
     }
 }

@@ -539,5 +539,48 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling
         protected abstract Result moveCornered(double theXToSend_mm, double theYToSend_mm, Point2D thePosition_mm);
         protected abstract Result prepareSpecialMovement();
         protected abstract bool useCameraOffsetGrid(Point2D thePoint2D);
+
+        #region camera offset grid loading (m8, for Settings_Calibration.SynchronizeCameraOffset)
+        protected string m_LastLoadedCameraOffsetFile = string.Empty;
+
+        /// <summary>
+        /// Loads the grid of the camera's offset from the file; an empty name clears it. The file
+        /// last loaded is read again only when forced.
+        /// </summary>
+        public Result InitCameraOffsetCalibration(string theFileName, bool isForceReload)
+        {
+            if (!string.IsNullOrEmpty(theFileName) && !isForceReload && theFileName == m_LastLoadedCameraOffsetFile)
+            {
+                return Result.NoError;
+            }
+
+            m_CameraOffset = null;
+            m_LastLoadedCameraOffsetFile = string.Empty;
+            if (string.IsNullOrEmpty(theFileName))
+            {
+                return Result.NoError;
+            }
+
+            string aFileName = theFileName;
+            m_Machine.AddPathInformation(ref aFileName);
+            var aZeroStretch = new GALDELIO.Core.CAAManager.Algorithms.ZeroStretch.ZeroStretchAlgorithm();
+            if (!System.IO.File.Exists(aFileName))
+            {
+                return Result.FAILURE_LOAD_CORRECTION_FILE;
+            }
+
+            aZeroStretch.FileWithData = aFileName;
+            if (!aZeroStretch.IsCalibrated)
+            {
+                return Result.FAILURE_LOAD_CORRECTION_FILE;
+            }
+
+            var aTransformation = new CAATransformationBuilder();
+            aTransformation.AddTransformation(aZeroStretch);
+            m_CameraOffset = aTransformation;
+            m_LastLoadedCameraOffsetFile = theFileName;
+            return Result.NoError;
+        }
+        #endregion
     }
 }
