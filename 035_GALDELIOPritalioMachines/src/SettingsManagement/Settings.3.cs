@@ -512,7 +512,9 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
                 // serializer are concerned.
                 if (m_Pritalio != null)
                 {
-                    return m_Pritalio.ProductInformation.FirmwareVersion; 
+                    string aFirmwareVersion;
+                    m_Pritalio.GetVersion(SubVersion.SUBVERSION_FIRMWARE, out aFirmwareVersion);
+                    return aFirmwareVersion; 
                 }
                 return "-----";
             }
