@@ -140,20 +140,5 @@ namespace GALDELIO.Pritalio.Machines.Calibration
          else
             return new Point2D( 0, 0 );
       }
-
-      #region constructor its callers use (ported from 033, with the calibration origin)
-      public GridDefinition( Point2D theLowerLeftPoint, int theNumberOfPointsX, int theNumberOfPointsY, double theDistanceBetweenPointsX_mm,
-                             double theDistanceBetweenPointsY_mm, Point2D theDirectionToComeFrom_mm, AdjustOrigin theAdjustOrigin )
-         : this()
-      {
-         theDirectionToComeFrom_mm.CopyValuesTo( ref m_DirectionToComeFrom_mm );
-         m_DistanceBetweenPointsX_mm = theDistanceBetweenPointsX_mm;
-         m_DistanceBetweenPointsY_mm = theDistanceBetweenPointsY_mm;
-         theLowerLeftPoint.CopyValuesTo( ref m_LowerLeftPoint );
-         m_NumberOfPointsX = theNumberOfPointsX;
-         m_NumberOfPointsY = theNumberOfPointsY;
-         m_UseAdjustOrigin = theAdjustOrigin;
-      }
-      #endregion
    }
 }

@@ -107,13 +107,5 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.AxisRangeControllers
             return forwardSoftFrameViaMotionIO(theSettings);
         }
         #endregion
-
-        #region constructor (m1: the machines hand in their travel limits)
-        public AxisRanges_UnsufficientLimitSwitches_SMCU4(PritalioController thePritalio, Point3D theDefaultValues)
-            : base(thePritalio)
-        {
-            m_DefaultValues = theDefaultValues;
-        }
-        #endregion
 }
 }

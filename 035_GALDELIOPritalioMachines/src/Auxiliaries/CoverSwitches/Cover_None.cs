@@ -48,15 +48,5 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.CoverSwitches
       return Result.ErrorNotImplemented; 
     }
     #endregion
-
-    #region constructor (m1: the machines say whether it stands for a virtual machine)
-    private bool m_IsForVirtualMachine;
-
-    public Cover_None(PritalioController thePritalio, bool isForVirtualMachine)
-        : base(thePritalio)
-    {
-      m_IsForVirtualMachine = isForVirtualMachine;
-    }
-    #endregion
 }
 }
