@@ -413,5 +413,39 @@ namespace GALDELIO.Pritalio.Machines.Machine
 
     #endregion Scripting
 
+    #region Settings management: machine kind and temporary files
+
+    /// <summary>
+    /// A machine of no known type, whose motion values therefore come from no type's defaults.
+    /// </summary>
+    public bool IsMachineUntypical()
+    {
+      return MachineType == PritalioTypes.UNDEFINED;
+    }
+
+    /// <summary>
+    /// No machine type here is a PilotVision machine.
+    /// </summary>
+    public bool IsPilotVisionMachine()
+    {
+      return false;
+    }
+
+    /// <summary>
+    /// A file name made of the parts, joined by '_', with the ending as extension; characters a
+    /// file name cannot hold become '_'. The caller adds the path.
+    /// </summary>
+    public string GetTemporaryFileName(string thePrefix, string theName, string theTimeStamp, string theFileEnding)
+    {
+      string aName = string.Join("_", thePrefix, theName, theTimeStamp);
+      foreach (char anInvalid in System.IO.Path.GetInvalidFileNameChars())
+        aName = aName.Replace(anInvalid, '_');
+      if (string.IsNullOrEmpty(theFileEnding))
+        return aName;
+      return aName + (theFileEnding.StartsWith(".") ? theFileEnding : "." + theFileEnding);
+    }
+
+    #endregion Settings management: machine kind and temporary files
+
   }//Class Pritalio
 }//Namespace

@@ -139,6 +139,8 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
       theOutput.m_EnableLSC = theInput.m_EnableLSC;
       theOutput.m_ZATBStickSlipType = theInput.m_ZATBStickSlipType;
       theOutput.m_ToolSensorFinalStepSize_mm = theInput.m_ToolSensorFinalStepSize_mm;
+      theOutput.IsToolDepthSensorProbing = theInput.IsToolDepthSensorProbing;
+      theOutput.DepthMeasurementStepSize = theInput.DepthMeasurementStepSize;
 
       // D103 option
       theOutput.m_SensorReferenceMax_V = theInput.m_SensorReferenceMax_V;
@@ -660,6 +662,28 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
     }
 
     #endregion H100 - Milling Adjustment Settings
+    #region Tool depth sensor probing
+
+    /// <summary>
+    /// Whether the tool depth sensor measures by probing.
+    /// </summary>
+    [Category( "H103 - Main")]
+    public bool IsToolDepthSensorProbing { get; set; }
+
+    /// <summary>
+    /// Step size of the depth measurement in mm; not positive while none is set.
+    /// </summary>
+    [Category( "H103 - Main")]
+    public double DepthMeasurementStepSize { get; set; } = -1.0d;
+
+    [Browsable(false)]
+    [XmlIgnore]
+    public bool HasDepthMeasurementStepSize
+    {
+      get { return DepthMeasurementStepSize > 0; }
+    }
+
+    #endregion Tool depth sensor probing
 
     // H100 - all machines
     private double m_CurrentlyAdjustedWidth_mm;

@@ -149,20 +149,20 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         }
 
         /// <summary>
-        /// These heights come live from the current machining heads and are not saved. When no
+        /// These heights come live from the machine's pen controller and are not saved. When no
         /// machine or head is attached they report -1.
         /// </summary>
         [XmlIgnore]
         [Category("Height Level Parameters")]
-        public double PenDownHub_mm => m_Pritalio?.CurrentMachiningHeads?.PenDownHeight_mm ?? -1;
+        public double PenDownHub_mm => m_Pritalio?.Pen?.PenDownHub_mm ?? -1;
 
         [XmlIgnore]
         [Category("Height Level Parameters")]
-        public double PenUpHeight_mm => m_Pritalio?.CurrentMachiningHeads?.PenUpHeight_mm ?? -1;
+        public double PenUpHeight_mm => m_Pritalio?.Pen?.PenUpHeight_mm ?? -1;
 
         [XmlIgnore]
         [Category("Height Level Parameters")]
-        public double SurfaceHeight_mm => m_Pritalio?.CurrentMachiningHeads?.SurfaceHeight_mm ?? -1;
+        public double SurfaceHeight_mm => m_Pritalio?.Pen?.SurfaceHeight_mm ?? -1;
 
         [Browsable(false)]
         public List<SetUpStepController.StepValuePair> ExecutedSetUpSteps 
@@ -409,13 +409,13 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         public bool ToolExchange_UseAdjustmentForLongTools
         {
             get => m_ToolExchange_UseAdjustmentForLongTools;
-            // The setting is stored here, and an existing magazine controller has its flag set to
-            // false, whatever value was assigned.
+            // Changing the flag invalidates the adjusted height of the active tool, so it is
+            // determined again on the next tool operation.
             set
             {
                 m_ToolExchange_UseAdjustmentForLongTools = value;
-                if (m_Pritalio != null && m_Pritalio.MagazineController != null)
-                    m_Pritalio.MagazineController.UseAdjustmentForLongTools = false;
+                if (m_Pritalio != null && m_Pritalio.ToolController != null)
+                    m_Pritalio.ToolController.ActiveToolAdjustedHeightSpecified = false;
             }
         }
 

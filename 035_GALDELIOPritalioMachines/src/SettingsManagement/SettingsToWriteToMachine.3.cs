@@ -120,9 +120,9 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
 			this.m_TimeToStabilize_ms = this.m_Pritalio.Settings.TimeToStabilize_ms;
 			this.m_TimeToStabilizeLaser_ms = this.m_Pritalio.Settings.TimeToStabilizeLaser_ms;
 
-            this.m_LSCYPosition_mm = this.m_Pritalio.Settings.CalibrationSettings.LSCYPosition_mm;
-            this.m_MaxLSCDeviation_mm = this.m_Pritalio.Settings.CalibrationSettings.MaxLSCDeviation_mm;
-            this.m_EnableLSC = this.m_Pritalio.Settings.CalibrationSettings.EnableLSC;
+            this.m_LSCYPosition_mm = this.m_Pritalio.Settings.ToolExchangeSettings.LSCZPosition_mm;
+            this.m_MaxLSCDeviation_mm = this.m_Pritalio.Settings.ToolExchangeSettings.MaxLSCDeviation_mm;
+            this.m_EnableLSC = this.m_Pritalio.Settings.ToolExchangeSettings.EnableLSC;
 
 			if (this.m_Pritalio.Settings.Material != null)
 			{

@@ -99,22 +99,22 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
       // Copied unconditionally, unlike the milling width configuration, which is only taken over
       // when the tool controller setting is not null; otherwise the value left by
       // initToolControllerValuesWithDefaultValues stays.
-      m_ToolDepthSensor = (PritalioSettings_ToolDepthSensor)theToolController.ToolControllerSetting.ToolDepthSensor;
-      if (theToolController.ToolControllerSetting.MillingWidthConfiguration != null)
-        m_MillingWidthConfiguration = (PritalioSettings_AdjusterRamp)theToolController.ToolControllerSetting.MillingWidthConfiguration;
-      // A null array gives a null list and count 0, never an empty list, so readers must check for
+      m_ToolDepthSensor = (PritalioSettings_ToolDepthSensor)theToolController.Pritalio.PritalioSettings.ToolDepthSensor;
+      if (theToolController.Pritalio.PritalioSettings.MillingWidthAdjusterConfig != null)
+        m_MillingWidthConfiguration = theToolController.Pritalio.PritalioSettings.MillingWidthAdjusterConfig;
+      // A missing magazine gives a null list and count 0, never an empty list, so readers must check for
       // null.
-      if (theToolController.ToolControllerSetting.ToolExchangePositions != null)
+      if (theToolController.ToolHolderMagazine != null)
       {
-        m_ToolExchangePositionsCount = theToolController.ToolControllerSetting.ToolExchangePositions.Length;
+        m_ToolExchangePositionsCount = theToolController.ToolHolderMagazine.Count;
         // Capacity equals the source length, so with three positions the list holds indices 0 to 2
         // for positions 1 to 3.
-        m_ToolExchangePositions = new List<Point2D>(theToolController.ToolControllerSetting.ToolExchangePositions.Length);
-        // GetToolExchangePosition is addressed 1-based, so the loop runs from 1 to Length
+        m_ToolExchangePositions = new List<Point2D>(theToolController.ToolHolderMagazine.Count);
+        // The magazine is addressed 1-based, so the loop runs from 1 to Count
         // inclusive; starting at 0 would shift every position and lose the last one.
-        for (int i = 1; i <= theToolController.ToolControllerSetting.ToolExchangePositions.Length; i++)
+        for (int i = 1; i <= theToolController.ToolHolderMagazine.Count; i++)
         {
-          m_ToolExchangePositions.Add((Point2D)theToolController.ToolControllerSetting.GetToolExchangePosition(i));
+          m_ToolExchangePositions.Add(theToolController.ToolHolderMagazine[i].Position);
         }
       }
       else

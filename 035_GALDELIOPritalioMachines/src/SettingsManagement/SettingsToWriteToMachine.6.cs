@@ -104,15 +104,15 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
             }
             if (this.ShouldSerializeLSCPosition_mm())
             {
-                m_Pritalio.Settings.LSC.Position_mm = LSCPosition_mm;
+                m_Pritalio.Settings.ToolExchangeSettings.LSCZPosition_mm = LSCPosition_mm;
             }
             if (this.ShouldSerializeMaxLSCDeviation_mm())
             {
-                m_Pritalio.Settings.LSC.MaxDeviation_mm = MaxLSCDeviation_mm;
+                m_Pritalio.Settings.ToolExchangeSettings.MaxLSCDeviation_mm = MaxLSCDeviation_mm;
             }
             if (this.ShouldSerializeEnableLSC())
             {
-                m_Pritalio.Settings.LSC.Enabled = EnableLSC;
+                m_Pritalio.Settings.ToolExchangeSettings.EnableLSC = EnableLSC;
             }
             // When the machine has no material settings, the value is dropped rather than a container
             // being created.
@@ -182,12 +182,12 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
                         m_Pritalio.Settings.Camera.DefaultCalibration.FactorY_mm_px = this.m_CalibrationFactorXY_mm_px.Y;
                         break;
                 }
-                // A connected camera reloads so it starts using the new factors. A disconnected
-                // camera picks them up whenever it next loads its settings. This reload happens
+                // An initialized camera hands the new factors to its image chains. Another camera
+                // picks them up with the next settings synchronization. This happens
                 // for factor changes only; an angle change alone does not trigger it.
-                if (m_Pritalio.Camera.IsConnected)
+                if (m_Pritalio.Camera.IsCameraInitialized)
                 {
-                    m_Pritalio.Camera.ReloadSettings();
+                    m_Pritalio.Camera.UpdateCalibrationFactorForAll();
                 }
             }
 

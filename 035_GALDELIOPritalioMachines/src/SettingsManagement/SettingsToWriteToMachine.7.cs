@@ -47,10 +47,10 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private Result syncToolMagazinePositions()
         {
-            var machine = (ToolController)this.m_Pritalio.Tools;
+            var machine = (ToolController)this.m_Pritalio.ToolController;
 
             // setup machine
-            if (!this.m_Pritalio.HasToolMagazine)
+            if (this.m_Pritalio.MaxToolPositions <= 0)
             {
                 // Without a magazine, any collected positions are dropped so that no controller or
                 // magazine is built from them below.
@@ -61,8 +61,8 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
             // A tool controller is created only when there are positions to write into it.
             if (this.m_ToolExchangePositionsCount > 0 && this.m_ToolExchangePositions != null && machine == null)
             {
-                this.m_Pritalio.Tools = new ToolController(this.m_Pritalio);
-                machine = (ToolController)this.m_Pritalio.Tools;
+                this.m_Pritalio.ToolController = new ToolController(this.m_Pritalio);
+                machine = (ToolController)this.m_Pritalio.ToolController;
             }
 
             // setup modules
@@ -71,22 +71,22 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
                 if (machine.ToolHolderMagazine == null)
                 {
                     // write magazin configuration
-                    machine.ToolHolderMagazine = new ToolHolderMagazine(this.m_Pritalio.MaxMagazineCount);
+                    machine.ToolHolderMagazine = new ToolHolderMagazine(this.m_Pritalio.MaxToolPositions);
                 }
 
-                machine.ToolHolderMagazine.NumberOfMaganizeSpots = this.m_ToolExchangePositionsCount;
+                machine.ToolHolderMagazine.MaxToolPositions = this.m_ToolExchangePositionsCount;
 
                 // magazine spots
                 for (var spotIndex = 1;
                      spotIndex <= this.m_ToolExchangePositions.Count
-                     && (spotIndex <= this.m_Pritalio.MaxMagazineCount || this.m_Pritalio.MaxMagazineCount < 0);
+                     && (spotIndex <= this.m_Pritalio.MaxToolPositions || this.m_Pritalio.MaxToolPositions < 0);
                      spotIndex++)
                 {
                     // The magazine is indexed from 1, so a list whose Count equals spotIndex has
                     // no slot for it yet; one spot is appended per pass.
                     if (machine.ToolHolderMagazine.Count <= spotIndex)
                     {
-                        machine.ToolHolderMagazine.Add(new ToolHolderMagazineSpot());
+                        machine.ToolHolderMagazine.AddMagazineSpot(new ToolHolderMagazineSpot());
                     }
 
                     if (machine.ToolHolderMagazine[spotIndex] == null)
@@ -108,7 +108,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
 
                 // Tool holders are reassigned after the spots are filled, so they see the new spot
                 // count and positions.
-                machine.ToolHolderMagazine.AssignToolHolders(machine.ToolHolders);
+                machine.LoadToolHolderMagazineSettings(true);
             }
 
             // aux clamp
@@ -145,7 +145,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private Result syncMillingDepthAdjusterConfig()
         {
-            var machine = (ToolController)this.m_Pritalio.Tools;
+            var machine = (ToolController)this.m_Pritalio.ToolController;
 
             if ((this.m_MillingWidthConfiguration != null || this.m_ToolDepthSensor != null) && machine == null)
             {

@@ -145,9 +145,9 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         m_Pritalio.PritalioSettings.Calibration.CalibrationFilePath = calibFile;
         m_Pritalio.PritalioSettings.Calibration.CalibrationFileComment = String.Empty;
 
-        // LoadCalibration must run after the path and UseCalibrationFile are set, because it reads
+        // SynchronizeCorrection must run after the path and UseCalibrationFile are set, because it reads
         // them from PritalioSettings; ReadState becomes FileLoaded only when it returns zero.
-        if ((int)(err = m_Pritalio.LoadCalibration(m_Pritalio.PritalioSettings, true, extrapolationMode)) != 0)
+        if ((int)(err = Settings_Calibration.SynchronizeCorrection(m_Pritalio, m_Pritalio.PritalioSettings, true, extrapolationMode)) != 0)
         {
           return err;
         }
@@ -158,13 +158,13 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         // H100 and X60 get no warning for a missing calibration file; all other types do.
         if (m_Pritalio.MachineType != PritalioTypes.H100 && m_Pritalio.MachineType != PritalioTypes.X60)
         {
-          this.m_Pritalio.TraceWarning(String.Format(TranslationController.tr("WRN_Calib_NoCalibrationFile", this), this));
+          System.Diagnostics.Trace.TraceWarning(String.Format(TranslationController.tr("WRN_Calib_NoCalibrationFile", this), this));
         }
         m_Pritalio.PritalioSettings.Calibration.UseCalibrationFile = false;
 
         // Calibration is still loaded without a file so the extrapolation mode is applied; its
         // result is ignored and ReadState is always set to NoFile.
-        m_Pritalio.LoadCalibration(m_Pritalio.PritalioSettings, true, extrapolationMode);
+        Settings_Calibration.SynchronizeCorrection(m_Pritalio, m_Pritalio.PritalioSettings, true, extrapolationMode);
         m_Pritalio.PritalioSettings.Calibration.ReadState = CalibrationReadState.NoFile;
       }
 
@@ -198,7 +198,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
       }
       catch (Exception e)
       {
-        this.m_Pritalio.TraceException(e, TranslationController.tr("ERR_Calib", this), tempPath, TranslationController.tr("ERR_Machine_Calibration_PleaseNotify", this));
+        System.Diagnostics.Trace.TraceError("{0} {1} {2}: {3}", TranslationController.tr("ERR_Calib", this), tempPath, TranslationController.tr("ERR_Machine_Calibration_PleaseNotify", this), e);
         theCalibFileName = String.Empty;
         // On failure the out name is empty and the combined flags mark both a sync failure and a
         // hardware error.

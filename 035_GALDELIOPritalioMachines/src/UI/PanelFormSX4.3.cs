@@ -30,7 +30,7 @@ namespace GALDELIO.Pritalio.Machines.UI
         {
             if (m_Pritalio != null)
             {
-                propertyGrid1.SelectedObject = m_Pritalio.Camera.AlgoSettings;
+                propertyGrid1.SelectedObject = m_Pritalio.Camera.SearchController.FiducialSearchConfig;
                 foreach (Imaging_Base.CircleType lAlgoType in Enum.GetValues(typeof(Imaging_Base.CircleType)))
                 {
                     comboBox1.Items.Add(lAlgoType);
@@ -266,17 +266,17 @@ namespace GALDELIO.Pritalio.Machines.UI
             Imaging_Base.CircleType lCircleType = (Imaging_Base.CircleType)Enum.Parse(typeof(Imaging_Base.CircleType), comboBox1.SelectedItem.ToString());
             bool lFoundBluntObject = false;
             FiducialSearchResult lResult = new FiducialSearchResult();
-            ((Imaging_Base)m_Pritalio.Camera).FindCircle(lCircleType, Imaging_Base.AlgoType.EMGU, out lFoundBluntObject, out lResult);
+            m_Pritalio.Camera.SearchControllerNT.FindCircle(lCircleType, Imaging_Base.AlgoType.EMGU, out lFoundBluntObject, out lResult);
 
-            // Circle search runs on any camera, but drawing the result needs Imaging_Pritalio's
-            // AlgoImage and settings, so other cameras stop here with only the search done.
-            if (!(m_Pritalio.Camera is GALDELIO.Pritalio.Machines.Auxiliaries.Camera.Imaging_Pritalio))
+            // Circle search runs on any imaging, but drawing the result needs Imaging_Pritalio's
+            // AlgoImage and circle, so other imagings stop here with only the search done.
+            if (!(m_Pritalio.Camera.SearchControllerNT is GALDELIO.Pritalio.Machines.Auxiliaries.Camera.Imaging_Pritalio))
             {
                 return;
             }
 
             GALDELIO.Pritalio.Machines.Auxiliaries.Camera.Imaging_Pritalio lAlgoBmap;
-            lAlgoBmap = (m_Pritalio.Camera as GALDELIO.Pritalio.Machines.Auxiliaries.Camera.Imaging_Pritalio);
+            lAlgoBmap = (m_Pritalio.Camera.SearchControllerNT as GALDELIO.Pritalio.Machines.Auxiliaries.Camera.Imaging_Pritalio);
 
             Emgu.CV.Image<Emgu.CV.Structure.Bgr, Byte> lProcessImage;
             // A blank 100x100 image stands in when the camera has no algorithm image yet, so
@@ -299,9 +299,9 @@ namespace GALDELIO.Pritalio.Machines.UI
 
             if (lFoundBluntObject && checkBox1.Checked)
             {
-                // The circle is drawn from the stored algorithm settings, not from lResult, in
+                // The circle is drawn from the one the imaging algorithm stored, not from lResult, in
                 // green with a 2-pixel line.
-                lProcessImage.Draw(new Emgu.CV.Structure.CircleF(lAlgoBmap.AlgoSettings.Center, lAlgoBmap.AlgoSettings.Radius), new Emgu.CV.Structure.Bgr(0, 200, 0), 2);
+                lProcessImage.Draw(lAlgoBmap.AlgoCircle, new Emgu.CV.Structure.Bgr(0, 200, 0), 2);
             }
 
             imageBox1.Image = lProcessImage;
@@ -311,7 +311,7 @@ namespace GALDELIO.Pritalio.Machines.UI
         {
             FiducialSearchResult lSearchResult = new FiducialSearchResult();
             isFound = false;
-            ((GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera.FiducialSearch)m_Pritalio.Camera).FindBestFiducial(out isFound, out lSearchResult);
+            m_Pritalio.Camera.SearchController.FindBestFiducial(out isFound, out lSearchResult);
             // isHighScore is never set from the search result and is always false.
             isHighScore = false;
         }

@@ -25,7 +25,15 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
             Real_and_Offset
         }
 
-        public string CalibrationFile { get; set; } = string.Empty;
+        /// <summary>
+        /// The same file as CalibrationFilePath (the settings file's older element name).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string CalibrationFile
+        {
+            get { return CalibrationFilePath; }
+            set { CalibrationFilePath = value; }
+        }
 
         public string CalibrationFileComment { get; set; } = string.Empty;
 
@@ -44,11 +52,19 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
             set { CalibrationRead = value; }
         }
 
-        public bool UseCalibrationFromFile { get; set; }
+        /// <summary>
+        /// The same switch as UseCalibrationFile (the settings file's older element name).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public bool UseCalibrationFromFile
+        {
+            get { return UseCalibrationFile; }
+            set { UseCalibrationFile = value; }
+        }
 
         public bool UseCalibrationFile { get; set; }
 
-        public string CalibrationFilePath { get; set; }
+        public string CalibrationFilePath { get; set; } = string.Empty;
 
         public bool UseCalibrationAdjustmentFile { get; set; }
 
@@ -87,6 +103,17 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
         public bool UseCameraOffsetGrid { get; set; }
 
         public string FileForCameraOffsetGrid { get; set; }
+
+        /// <summary>
+        /// Hands the calibration file in use (none while file calibration is switched off) to the
+        /// machine's motion control as the coordinate correction; every mode but None continues
+        /// the table beyond its measured points.
+        /// </summary>
+        public static Result SynchronizeCorrection(Machine2D theMachine, MachineSettings theSettings, bool isForceReload, CalibExtrapolationMode theExtrapolationMode)
+        {
+            string aCalibrationPath = theSettings.Calibration.UseCalibrationFile ? theSettings.Calibration.CalibrationFilePath : string.Empty;
+            return theMachine.Movement.InitCorrection(aCalibrationPath, isForceReload, theExtrapolationMode != CalibExtrapolationMode.None);
+        }
 
         /// <summary>
         /// Hands the camera offset grid in use (none while the grid is switched off) to the

@@ -435,5 +435,22 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
         {
             return CameraToMachineCoordinate(theMainHeadPosition_mm);
         }
+
+        #region calibration factors for the image processing (settings synchronization)
+        /// <summary>
+        /// Hands the active calibration of the camera settings to the active image chain; a camera
+        /// without image chains has none to hand on.
+        /// </summary>
+        public virtual void UpdateCalibrationFactor()
+        {
+        }
+
+        /// <summary>
+        /// The same for every image chain of the camera.
+        /// </summary>
+        public virtual void UpdateCalibrationFactorForAll()
+        {
+        }
+        #endregion
     }
 }

@@ -728,5 +728,46 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
                 return Result.Exception;
             }
         }
+
+        #region calibration factors for the image chains (settings synchronization)
+        public override void UpdateCalibrationFactor()
+        {
+            setCalibrationFactor(m_actImgChain);
+        }
+
+        public override void UpdateCalibrationFactorForAll()
+        {
+            if (m_ipman == null || m_ipman.ImageChainRoleNames == null)
+            {
+                return;
+            }
+            foreach (string aRoleName in m_ipman.ImageChainRoleNames)
+            {
+                setCalibrationFactor(m_ipman.GetImageChain(aRoleName));
+            }
+        }
+
+        /// <summary>
+        /// The chain keeps its calibration data but takes the factors (and the angle, where one is
+        /// set) of the active lens calibration.
+        /// </summary>
+        private void setCalibrationFactor(IImgChain theChain)
+        {
+            CameraCalibrationSettings aSettings = m_Machine.Settings2D == null || m_Machine.Settings2D.Camera == null ? null : m_Machine.Settings2D.Camera.GetActiveCameraCalibrationSettings();
+            IImgCalibration aCalibration = theChain == null ? null : theChain.Calibration;
+            if (aSettings == null || aCalibration == null)
+            {
+                return;
+            }
+            TCalibData aData = aCalibration.CalibrationData;
+            aData.fFactorX = aSettings.FactorX_mm_px;
+            aData.fFactorY = aSettings.FactorY_mm_px;
+            if (aSettings.Angle.HasValue)
+            {
+                aData.fCalibAngle = aSettings.Angle.Value;
+            }
+            aCalibration.SetCalibrationData(aData);
+        }
+        #endregion
     }
 }

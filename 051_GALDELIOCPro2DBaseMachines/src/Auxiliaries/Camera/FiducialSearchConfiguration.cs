@@ -242,5 +242,21 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
                                  m_FiducialCircleDiameter, m_ThresholdFactor,m_MaxFiducialDiameter, m_FiducialFormFactor, m_MinContourLength_px);
 		}
 
+		#region blobs the search tells apart (fiducial parameter panel)
+		/// <summary>
+		/// The blobs of this configuration, one of each kind.
+		/// </summary>
+		[Browsable(false)]
+		[XmlIgnore]
+		public System.Collections.Generic.Dictionary<Blob.BlobType, Blob> Blobs { get; } = new System.Collections.Generic.Dictionary<Blob.BlobType, Blob>();
+
+		/// <summary>
+		/// Starts a blob of the kind; its Construct replaces the configuration's blob of that kind.
+		/// </summary>
+		public Blob.Builder ConstructAndReplaceBlob(Blob.BlobType theType)
+		{
+			return new Blob.Builder(this, theType);
+		}
+		#endregion
 	}
 }

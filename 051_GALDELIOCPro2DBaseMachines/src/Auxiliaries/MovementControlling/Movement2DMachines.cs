@@ -559,7 +559,7 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling
         protected abstract Result prepareSpecialMovement();
         protected abstract bool useCameraOffsetGrid(Point2D thePoint2D);
 
-        #region camera offset grid loading (m8, for Settings_Calibration.SynchronizeCameraOffset)
+        #region correction and camera offset grid loading (for Settings_Calibration's synchronization)
         protected string m_LastLoadedCameraOffsetFile = string.Empty;
 
         /// <summary>
@@ -598,6 +598,48 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling
             aTransformation.AddTransformation(aZeroStretch);
             m_CameraOffset = aTransformation;
             m_LastLoadedCameraOffsetFile = theFileName;
+            return Result.NoError;
+        }
+
+        protected string m_LastLoadedCorrectionFile = string.Empty;
+
+        /// <summary>
+        /// Loads the coordinate correction (CAA) from the calibration file; an empty name switches
+        /// it off. The file last loaded is read again only when forced. An extrapolating correction
+        /// also corrects points outside the measured table.
+        /// </summary>
+        public Result InitCorrection(string theFileName, bool isForceReload, bool isExtrapolating)
+        {
+            if (!string.IsNullOrEmpty(theFileName) && !isForceReload && theFileName == m_LastLoadedCorrectionFile)
+            {
+                return Result.NoError;
+            }
+
+            m_Correction = null;
+            m_LastLoadedCorrectionFile = string.Empty;
+            if (string.IsNullOrEmpty(theFileName))
+            {
+                return Result.NoError;
+            }
+
+            string aFileName = theFileName;
+            m_Machine.AddPathInformation(ref aFileName);
+            var aTable = new GALDELIO.Core.CAAManager.Algorithms.ZeroStretch.ZeroStretchAlgorithm();
+            if (!System.IO.File.Exists(aFileName))
+            {
+                return Result.FAILURE_LOAD_CORRECTION_FILE;
+            }
+
+            aTable.FileWithData = aFileName;
+            if (!aTable.CreateAlgorithm(aTable.LastLoadedData, isExtrapolating))
+            {
+                return Result.FAILURE_LOAD_CORRECTION_FILE;
+            }
+
+            var aTransformation = new CAATransformationBuilder();
+            aTransformation.AddTransformation(aTable);
+            m_Correction = aTransformation;
+            m_LastLoadedCorrectionFile = theFileName;
             return Result.NoError;
         }
         #endregion
