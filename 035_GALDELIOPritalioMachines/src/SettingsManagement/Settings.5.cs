@@ -409,5 +409,38 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
             } 
         }
         #endregion
+
+        #region Laser task values (handed to the active tool task by the tool controller)
+
+        [System.Xml.Serialization.XmlIgnore]
+        [Category("Laser")]
+        public int LaserOnDelay_ms { get; set; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        [Category("Laser")]
+        public int LaserOffDelay_ms { get; set; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        [Category("Laser")]
+        public double LaserEnergyOffset { get; set; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        [Category("Laser")]
+        public double LaserGain { get; set; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        [Category("Laser")]
+        public double PowerTarget_W { get; set; }
+
+        /// <summary>
+        /// Laser milling times are the milling times times this factor.
+        /// </summary>
+        [Browsable(false)]
+        public double DefaultSpeedPrecisionModeMultiplier
+        {
+            get { return 8; }
+        }
+
+        #endregion
     }
 }
