@@ -57,93 +57,93 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // only handled for drilling.
             if (m_CameraSettings.WorkingMode != TeachCameraSettings.Mode.DispenserOffset)
             {
-                if (m_Pritalio.Head.ToolType != PritalioToolType.DRILLING)
+                if (m_Pritalio.Pen.CurrentToolType != PritalioToolType.DRILLING)
                 {
                     // Puts a 1.5 mm spiral dummy drill into slot 0. The tool check is switched off
                     // after this so the dummy tool is accepted.
-                    m_Pritalio.ToolMagazine.PlaceTool(0, new DummyTools(DummyTools.DummyToolTypes.SpiralDrill1_5, m_Pritalio));
-                    m_Pritalio.ToolMagazine.EnableToolCheck(false);
+                    m_Pritalio.ToolController.SetCurrentlyLoadedTool(0, new DummyTools(DummyTools.DummyToolTypes.SpiralDrill1_5, m_Pritalio));
+                    m_Pritalio.ToolController.ActiveToolAdjustedHeightSpecified = false;
                     // A negative index means no tool is held, so one is changed in first.
-                    if (m_Pritalio.ToolMagazine.CurrentToolIndex < 0)
+                    if (m_Pritalio.ToolController.ActiveToolId < 0)
                     {
-                        m_Pritalio.ToolMagazine.ChangeTool(1);
+                        m_Pritalio.ToolController.SetCurrentlyLoadedTool(1);
                     }
                 }
-                if (m_Pritalio.ToolMagazine.CurrentTool != null && m_Pritalio.ToolMagazine.CurrentTool.ToolDefinition != null)
+                if (m_Pritalio.ToolController.CurrentlyLoadedTool != null && m_Pritalio.ToolController.CurrentlyLoadedTool.ToolClass != null)
                 {
-                    m_CameraSettings.CurrentToolDiameter_mm = m_Pritalio.ToolMagazine.CurrentTool.ToolDefinition.Geometry.Diameter;
+                    m_CameraSettings.CurrentToolDiameter_mm = m_Pritalio.ToolController.CurrentlyLoadedTool.ToolClass.Diameter;
                 }
             }
             // The position must be read only after all motion, including a tool change, has
             // stopped.
-            result = m_Pritalio.WaitForMotionFinished();
+            result = m_Pritalio.SynchronizeMachine();
             Application.DoEvents();
             if (result != Result.Success)
             {
                 return result;
             }
 
-            Point2D currentPosition = m_Pritalio.Motion.CurrentPosition;
+            Point2D currentPosition = m_Pritalio.Movement.GetExpectedPosition();
             // The range check is skipped on the simulator.
-            if (m_Pritalio.SystemType != MotionIOConstants.SystemType.Simulator)
+            if (!m_Pritalio.IsVirtual)
             {
                 // A null position skips the working-area test but not the drill-area test. The
                 // drill area is only enforced when drilling.
-                if ((currentPosition != null && !m_Pritalio.Configuration.WorkingArea.Contains(currentPosition))
-                    || (m_CameraSettings.WorkingMode != TeachCameraSettings.Mode.DispenserOffset && !DrillArea.Contains(currentPosition)))
+                if ((currentPosition != null && !m_Pritalio.Settings2D.WorkingArea_mm.IsInside(currentPosition))
+                    || (m_CameraSettings.WorkingMode != TeachCameraSettings.Mode.DispenserOffset && !DrillArea.IsInside(currentPosition)))
                 {
-                    UnitSystemInfo currentUnitSystem = UnitSystemInfo.GetCurrent();
-                    string unitText = UnitConverter.GetUnitText(currentUnitSystem.LengthUnit);
+                    UnitSystemInfo currentUnitSystem = UnitSystem.UserUnits;
+                    string unitText = UnitSystem.GetUnitNotation(currentUnitSystem.LengthUnit);
                     // The drill-area limits are always formatted in millimetres, whatever the
                     // user's current length unit. The unit text still shows that current unit.
                     UnitSystemInfo unitSystemInfo = new UnitSystemInfo();
                     unitSystemInfo.AngleUnit = AngleUnits.Degrees;
                     unitSystemInfo.LengthUnit = LengthUnits.Millimeter;
-                    string fieldSizeText = ResourceHelper.GetString("", this, new object[]
+                    string fieldSizeText = string.Format(Properties.Resources.MSG_MOVE_TO_DRILL_FIRST_AREA, new object[]
                     {
                         string.Format("", new object[]
                         {
                             unitText,
-                            UnitConverter.FormatValue(DrillArea.MinX, MeasureType.AbsoluteMetric, unitSystemInfo),
-                            UnitConverter.FormatValue(DrillArea.MinY, MeasureType.AbsoluteMetric, unitSystemInfo),
-                            UnitConverter.FormatValue(DrillArea.MaxX, MeasureType.AbsoluteMetric, unitSystemInfo),
-                            UnitConverter.FormatValue(DrillArea.MaxY, MeasureType.AbsoluteMetric, unitSystemInfo)
+                            UnitSystem.ConvertToUserValue(DrillArea.XMin, MeasureType.Length, unitSystemInfo),
+                            UnitSystem.ConvertToUserValue(DrillArea.YMin, MeasureType.Length, unitSystemInfo),
+                            UnitSystem.ConvertToUserValue(DrillArea.XMax, MeasureType.Length, unitSystemInfo),
+                            UnitSystem.ConvertToUserValue(DrillArea.YMax, MeasureType.Length, unitSystemInfo)
                         })
                     });
                     // In dispenser-offset mode the drill-area text does not apply, so a different
                     // message is shown.
                     if (m_CameraSettings.WorkingMode == TeachCameraSettings.Mode.DispenserOffset)
                     {
-                        fieldSizeText = ResourceHelper.GetString("", this);
+                        fieldSizeText = Properties.Resources.MSG_MOVE_TO_DISPENSE_FIRST;
                     }
-                    m_Pritalio.MessageHandler.ShowError(m_Dialog, fieldSizeText);
+                    m_Pritalio.EventsAndMessages.ShowError(m_Dialog, fieldSizeText);
                     return Result.PositionOutOfRange;
                 }
             }
 
             // Live video is stopped before the tool touches the board.
-            m_Pritalio.Camera.StopLive();
+            m_Pritalio.Camera.ClearOverlay();
             Result r;
             if (m_CameraSettings.WorkingMode == TeachCameraSettings.Mode.DispenserOffset)
             {
                 // A pen down followed by pen up leaves the dispensed reference mark. Up is only
                 // sent if down succeeded.
-                r = m_Pritalio.Head.SetPenState(PenState.Down);
+                r = m_Pritalio.Pen.SetPenState(PenState.Down);
                 if (r == Result.Success)
                 {
-                    r = m_Pritalio.Head.SetPenState(PenState.Up);
+                    r = m_Pritalio.Pen.SetPenState(PenState.Up);
                 }
             }
             else
             {
-                r = m_Pritalio.Driller.DrillHole(currentPosition);
+                r = m_Pritalio.Drilling.Drill(currentPosition);
             }
             if (r != Result.Success)
             {
                 return r;
             }
 
-            result = m_Pritalio.WaitForMotionFinished();
+            result = m_Pritalio.SynchronizeMachine();
             Application.DoEvents();
             if (result != Result.Success)
             {
@@ -163,7 +163,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 }
                 else
                 {
-                    cameraPosition = cameraPosition + m_Pritalio.Configuration.DispenserSettings.Offset;
+                    cameraPosition = cameraPosition + m_Pritalio.PritalioSettings.Dispenser.DefaultOffsetXY_mm;
                 }
             }
             if (m_CameraSettings.CameraOffset_mm != null)
@@ -176,15 +176,15 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // Z is raised to 0 and the spindle stopped before the XY move, so the tool cannot drag
             // over the board. Both must succeed or the camera step is skipped, and the method
             // still returns Success.
-            Result zAxisResult = m_Pritalio.ZAxis.MoveTo(0d);
-            Result spindleResult = m_Pritalio.Spindle.Stop(true, true);
+            Result zAxisResult = m_Pritalio.ZAxis.MoveAbsZ(0d);
+            Result spindleResult = m_Pritalio.SpindleMotor.SwitchOff(true, true);
             if (zAxisResult == Result.Success && spindleResult == Result.Success)
             {
                 // A new point is stored, so later changes to currentPosition do not affect the
                 // taught drill position.
                 m_CameraSettings.LastDrilledPosition_mm = new Point2D(currentPosition.X, currentPosition.Y);
-                m_Pritalio.Motion.MoveTo(cameraPosition);
-                m_Pritalio.Camera.ActivateParameterSet(CameraParameterSetTypes.Drilling);
+                m_Pritalio.Movement.MoveAbs(cameraPosition);
+                m_Pritalio.Camera.LoadCameraParameters(CameraParameterSetTypes.FiducialSearch);
                 focusCamera();
                 m_CameraSettings.MeasureOffsetStep = TeachCameraSettings.CurrentMeasureOffsetStep.DrillDone;
                 m_Dialog.StatusMessage = "";
@@ -198,7 +198,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 Result searchResult = searchDrillHoleAndCenter();
                 if (searchResult != Result.Success)
                 {
-                    result = m_Pritalio.WaitForMotionFinished();
+                    result = m_Pritalio.SynchronizeMachine();
                     Application.DoEvents();
                     if (result != Result.Success)
                     {
@@ -210,7 +210,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 }
             }
 
-            result = m_Pritalio.WaitForMotionFinished();
+            result = m_Pritalio.SynchronizeMachine();
             Application.DoEvents();
             if (result != Result.Success)
             {
@@ -235,7 +235,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // Topography comes from the dispenser head data, so it is only used when a dispenser
             // is configured and the mode is not dispenser offset.
-            if (m_CameraSettings.WorkingMode != TeachCameraSettings.Mode.DispenserOffset && m_Pritalio.Configuration.HasDispenser)
+            if (m_CameraSettings.WorkingMode != TeachCameraSettings.Mode.DispenserOffset && m_Pritalio.Dispenser.IsDispenserMounted)
             {
                 transformation = ((Dispenser)m_Pritalio.Dispenser).GetTopographyForCurrentPosition(HeadTypes.Dispenser, out globalPosTopographyLine);
                 if (transformation != null && globalPosTopographyLine != null)
@@ -244,11 +244,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     found = Dispenser.ApplyTopography(ref zPos, globalPosTopographyLine, transformation);
                     if (found)
                     {
-                        m_Pritalio.Camera.FocusAxis.SetTopographyOffset(zPos);
+                        m_Pritalio.Camera.MoveToFocusHeight(zPos);
                     }
                 }
             }
-            m_Pritalio.Camera.FocusAxis.Focus();
+            m_Pritalio.Camera.AutoFocus();
         }
 
         private void updateView()
@@ -264,19 +264,19 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         {
             // The wait result is ignored. The one-second pause lets the axis settle before Z is
             // read.
-            m_Pritalio.WaitForMotionFinished();
+            m_Pritalio.SynchronizeMachine();
             Thread.Sleep(1000);
             // Null checks come after the wait, so a missing machine here would already have failed
             // above.
-            if (m_Pritalio == null || m_Pritalio.Configuration == null || m_Pritalio.ZAxis == null)
+            if (m_Pritalio == null || m_Pritalio.PritalioSettings == null || m_Pritalio.ZAxis == null)
             {
                 return;
             }
             // Only a Z that the axis accepts as valid is stored as the focus height. Otherwise the
             // call is silently ignored.
-            if (m_Pritalio.ZAxis.IsPositionValid(m_Pritalio.Motion.CurrentPosition3D.Z, false))
+            if (m_Pritalio.ZAxis.isZPositionValid(m_Pritalio.Movement.CurrentPosition_mm.Z, false))
             {
-                m_Pritalio.Configuration.CameraFocusHeight = m_Pritalio.Motion.CurrentPosition3D.Z;
+                m_Pritalio.PritalioSettings.CameraFocusDistanceToSurface_mm = m_Pritalio.Movement.CurrentPosition_mm.Z;
             }
         }
 
@@ -293,7 +293,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         /// </summary>
         private void moveToFocusHeight()
         {
-            Result result = m_Pritalio.Camera.FocusAxis.MoveToFocusHeight();
+            Result result = m_Pritalio.Camera.MoveToFocusHeight();
             if (result != Result.Success)
             {
                 m_Dialog.StatusMessage = string.Format("cwAW7L4kUbfolC11C+w=", result.ToString());

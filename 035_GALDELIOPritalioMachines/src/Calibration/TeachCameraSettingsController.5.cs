@@ -58,11 +58,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // An installed dispenser switches the step to dispenser-offset mode. This requires the
             // dispenser to be the active tool, otherwise the step aborts.
-            if ((Pritalio.Dispenser != null) && Pritalio.Dispenser.IsInstalled)
+            if ((Pritalio.Dispenser != null) && Pritalio.Dispenser.IsDispenserMounted)
             {
                 if (!Pritalio.ToolHead.IsDispenserActive)
                 {
-                    MessageDialogs.Error(Pritalio.LogbookWrapper, theParentForm, "Internal Error occurred. " + this);
+                    Pritalio.EventsAndMessages.ShowError(theParentForm, "Internal Error occurred. " + this);
                     return;
                 }
 
@@ -94,7 +94,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 if (m_CameraSettings.WorkingMode == TeachCameraSettings.Mode.DispenserOffset)
                 {
-                    MessageDialogs.Error(Pritalio.LogbookWrapper, theParentForm, "This setup step is not supported for the dispenser.");
+                    Pritalio.EventsAndMessages.ShowError(theParentForm, "This setup step is not supported for the dispenser.");
                     return;
                 }
 
@@ -105,17 +105,17 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 Result lResult = moveToDefaultDrillPosition();
                 if (lResult != Result.ok)
                 {
-                    MessageDialogs.Error(Pritalio.LogbookWrapper, theParentForm, "Could not move to default position. Result: " + lResult.ToString());
+                    Pritalio.EventsAndMessages.ShowError(theParentForm, "Could not move to default position. Result: " + lResult.ToString());
                 }
 
                 // Drilling must not start while the axes are still moving, even if the move
                 // reported an error.
-                Pritalio.WaitForMotionDone();
+                Pritalio.SynchronizeMachine();
 
                 Result lDrillResult = executeDrillingAtCurrentPos();
                 if (lDrillResult != Result.ok)
                 {
-                    MessageDialogs.Error(Pritalio.LogbookWrapper, theParentForm, "Error during Setup. Result: " + lDrillResult.ToString());
+                    Pritalio.EventsAndMessages.ShowError(theParentForm, "Error during Setup. Result: " + lDrillResult.ToString());
                 }
 
                 // The check step is reported as succeeded even when the move or the drilling
@@ -125,10 +125,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 return;
             }
 
-            // With a fixed focus there is nothing to teach interactively. The step drills in place
+            // In automatic mode there is nothing to teach interactively. The step drills in place
             // and accepts the position on success. On failure it clears the measured offset and
             // the drill position so no stale values are kept.
-            if (m_CameraSettings.IsFocusFixed)
+            if (m_CameraSettings.IsAutomaticMode)
             {
                 Result lResult = executeDrillingAtCurrentPos();
                 if (lResult == Result.ok)
@@ -137,7 +137,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     return;
                 }
 
-                m_CameraSettings.MeasuredOffset_mm = null;
+                m_CameraSettings.CameraOffset_mm = null;
                 m_CameraSettings.LastDrilledPosition_mm = null;
                 return;
             }
@@ -158,14 +158,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // Standard. In both cases the choice is written back to the camera so it persists.
             if (((lLensType == CameraLensType.Standard) || (lLensType == CameraLensType.Undefined)) &&
                 (Pritalio.Auxiliaries.Camera.CameraType == CameraType.Color) &&
-                ((Pritalio.System == PritalioTypes.H103) || (Pritalio.System == PritalioTypes.S43) ||
-                 (Pritalio.System == PritalioTypes.S63) || (Pritalio.System == PritalioTypes.S103)))
+                ((Pritalio.MachineType == PritalioTypes.H103) || (Pritalio.MachineType == PritalioTypes.S43) ||
+                 (Pritalio.MachineType == PritalioTypes.S63) || (Pritalio.MachineType == PritalioTypes.S103)))
             {
                 lLensType = CameraLensType.Microscope;
                 Pritalio.Auxiliaries.Camera.Lens = CameraLensType.Microscope;
             }
             else if ((lLensType == CameraLensType.Undefined) &&
-                     ((Pritalio.System == PritalioTypes.E44) || (Pritalio.System == PritalioTypes.E34)))
+                     ((Pritalio.MachineType == PritalioTypes.E44) || (Pritalio.MachineType == PritalioTypes.E34)))
             {
                 lLensType = CameraLensType.Standard;
                 Pritalio.Auxiliaries.Camera.Lens = CameraLensType.Standard;
@@ -228,24 +228,24 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             adaptPositionToGMReference(ref m_TeachPositionToUse_mm);
 
-            lResult = Pritalio.ZAxis.MoveTo(0d);
+            lResult = Pritalio.ZAxis.MoveAbsZ(0d);
             if (lResult != Result.ok)
             {
                 return lResult;
             }
 
-            lResult = Pritalio.Movement.moveTo(m_TeachPositionToUse_mm);
+            lResult = Pritalio.Movement.MoveAbs(m_TeachPositionToUse_mm);
             if (lResult != Result.ok)
             {
                 return lResult;
             }
 
-            if (!m_CameraSettings.IsFocusFixed && (m_Dialog != null) && (!m_Dialog.ManualPosReferenceSelected))
+            if (!m_CameraSettings.IsAutomaticMode && (m_Dialog != null) && (!m_Dialog.ManualPosReferenceSelected))
             {
                 m_Dialog.StepCompleted("Position Reference");
             }
 
-            return Pritalio.WaitForMotionDone();
+            return Pritalio.SynchronizeMachine();
         }
 
         /// <summary>
@@ -274,7 +274,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             if ((lFiducials == null) || (lFiducials.Count < 1))
             {
-                MessageDialogs.Information(Pritalio.LogbookWrapper, Pritalio.GuiAdapter, "No correction grid positions are available.");
+                Pritalio.EventsAndMessages.ShowInfo(Pritalio.MainApplicationForm, "No correction grid positions are available.");
                 return;
             }
 
@@ -302,14 +302,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 // Let the user pick the manual position reference
                 PickFromStringsDialog lDialog = new PickFromStringsDialog("Position Reference", "Select the position reference:", lPositions.Keys.ToArray());
                 // Cancelling the picker keeps the current position and ends the loop.
-                if (lDialog.ShowDialog(Pritalio.GuiAdapter) != DialogResult.OK)
+                if (lDialog.ShowDialog(Pritalio.MainApplicationForm) != DialogResult.OK)
                 {
                     lPositionFound = true;
-                    MessageDialogs.Information(Pritalio.LogbookWrapper, Pritalio.GuiAdapter, "The default position is used.");
+                    Pritalio.EventsAndMessages.ShowInfo(Pritalio.MainApplicationForm, "The default position is used.");
                     continue;
                 }
 
-                String lPosition = (String)lDialog.Selected;
+                String lPosition = lDialog.SelectedString;
                 // A selection that is not a known key shows the picker again.
                 if (!lPositions.ContainsKey(lPosition))
                 {

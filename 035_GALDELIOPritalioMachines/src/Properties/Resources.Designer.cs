@@ -1075,5 +1075,17 @@ namespace GALDELIO.Pritalio.Machines.Properties {
                 return ResourceManager.GetString("Title_AngleCheckDrillingFailed", resourceCulture);
             }
         }
+        
+        internal static string MSG_MOVE_TO_DRILL_FIRST_AREA {
+            get {
+                return ResourceManager.GetString("MSG_MOVE_TO_DRILL_FIRST_AREA", resourceCulture);
+            }
+        }
+        
+        internal static string MSG_MOVE_TO_DISPENSE_FIRST {
+            get {
+                return ResourceManager.GetString("MSG_MOVE_TO_DISPENSE_FIRST", resourceCulture);
+            }
+        }
     }
 }
