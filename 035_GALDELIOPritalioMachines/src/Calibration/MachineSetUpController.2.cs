@@ -49,13 +49,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 					return;
 				}
 
-				//Dispose all UserControls, which are added to the MachineSettingUp Dialog
-				//the DisposeNonFormHandlers method disposes all created unmanaged components, which are not a Form.
-				m_MainDialog.DisposeNonFormHandlers();
+				// The dialog is hidden, not disposed, so the same instance is shown again next time.
+				m_MainDialog.Hide();
 				
 				if (m_Pritalio.Host == HostApplication.CircuitPro)
 				{
-					m_Pritalio.CameraController.closeCameraDialog(true);
+					m_Pritalio.Camera.closeCameraDialog(true);
 				}
 				else
 				{
@@ -67,9 +66,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 					{
 						Form tempdialog = dialogs[index];
 
-						if (tempdialog is CameraDialog && m_Pritalio.CameraController.CameraDialog == tempdialog)
+						if (tempdialog is CameraDialog && m_Pritalio.Camera.CameraDialog == tempdialog)
 						{
-							m_Pritalio.CameraController.CameraDialog = null;
+							m_Pritalio.Camera.CameraDialog = null;
 						}
 					}
 				}
@@ -87,7 +86,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
 				//The MachineSetUpDialog should never be opened by CircuitPro-Client because this dialogs controls the PRITALIO independent from the states of CP-Client
 				//Because of that we call here the Method closingDialog, which sets resets the state and DataMonitoringState
-				m_Pritalio.WinCCConnection.closingDialog(Dialogs.MachineSetUpDialog, true);
+				m_Pritalio.EventsAndMessages.fireDialogClosed(Dialogs.MachineSetUpDialog, true);
 			}
             catch(Exception e)
             {
@@ -105,11 +104,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			}
 
 			// Runs even when no step is active, so a stop click always reaches the machine.
-			m_Pritalio.MachineStateController.stopMachine(true);
+			m_Pritalio.SpindleMotor.AbortWarmUp(true);
 		}
 
 		/// <summary>
-		/// Cancels whatever set-up step is running. Camera movement is stopped first, then either
+		/// Cancels whatever set-up step is running. A running fiducial search is flagged as aborted first, then either
 		/// the point measurement (calibration pattern drilling) or the last used step controller is
 		/// cancelled.
 		/// </summary>
@@ -117,9 +116,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 		{
 			DateTime timeOfMouseDownEvent = System.DateTime.Now;
 
-			if (m_Pritalio != null && m_Pritalio.CameraController != null && m_Pritalio.CameraController.CameraMovement != null)
+			if (m_Pritalio != null && m_Pritalio.Camera != null && m_Pritalio.Camera.SpiralFiducialSearchController != null)
 			{
-				m_Pritalio.CameraController.CameraMovement.stop(true);
+				m_Pritalio.Camera.SpiralFiducialSearchController.HasOperationBeenAborted = true;
 			}
 
 			if (m_CurrentExecutedStep == SetUpSteps.DrillCalibrationPattern)
@@ -127,7 +126,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				#region Reset Point Measurement (for Security Reasons)
 				if (m_PointMeasurementController != null)
 				{
-					m_PointMeasurementController.canceled();
+					m_PointMeasurementController.StopStep();
 				}
 				#endregion
 			}
@@ -140,12 +139,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
 				if (m_LastUsedStepController != null)
 				{
-					result = m_LastUsedStepController.canceled();
+					result = m_LastUsedStepController.StopStep();
 				}
 
 				if (result != Result.Success)
 				{
-					m_MainDialog.showInformation(CommonStringLiterals.StepNotCanceledInformation + m_CurrentExecutedStep.ToString());
+					m_MainDialog.GaldelioShowStatusText(CommonStringLiterals.StepNotCanceledInformation + m_CurrentExecutedStep.ToString());
 				}
 				#endregion
 			}
@@ -175,11 +174,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			// An Id that fails the conversion is logged and no command is run.
 			try
 			{
-				currentCommand = (CommonMachineCommands) e.Id;
+				currentCommand = (CommonMachineCommands) e.ID;
 			}
 			catch
 			{
-				m_MainDialog.logInformation(CommonStringLiterals.StartingOfMachineCommandFailedFirstPartOfInformation + e.Id + CommonStringLiterals.StartingOfMachineCommandFailedLastPartOfInformation);
+				m_MainDialog.GaldelioShowStatusText(CommonStringLiterals.StartingOfMachineCommandFailedFirstPartOfInformation + e.ID + CommonStringLiterals.StartingOfMachineCommandFailedLastPartOfInformation);
 				return;
 			}
 			
@@ -190,16 +189,16 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 		{
 			// Positions are read once before the switch. Recursive calls below read them again,
 			// but the outer case still uses its own earlier values.
-			Point2D currentPosition = m_Pritalio.MotionController.getXYPosition();
-			double currentZPosition = m_Pritalio.ZAxis.CurrentPosition;
+			Point2D currentPosition = m_Pritalio.Movement.GetExpectedPosition();
+			double currentZPosition = m_Pritalio.ZAxis.ExpectedZPosition_mm;
 
 			switch (aCurrentCommand)
 			{
 				case CommonMachineCommands.MoveToOrigin:
 					{
-						m_Pritalio.ZAxis.moveToPosition(0);
-						m_Pritalio.Z2Axis.moveToPosition(0);
-						m_Pritalio.MotionController.moveToXYPosition(0, 0);
+						m_Pritalio.ZAxis.MoveAbsZ(0);
+						m_Pritalio.ZAxis1.MoveAbsZ(0);
+						m_Pritalio.Movement.MoveAbs(0, 0);
 						break;
 					}
 					
@@ -211,21 +210,21 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 					
 				case CommonMachineCommands.MoveToXMin:
 					{
-						m_Pritalio.MotionController.moveToXYPosition(m_Pritalio.Geometrics.MachineDimensions.AxisRanges.MinimumX, currentPosition.Y);
+						m_Pritalio.Movement.MoveAbs(m_Pritalio.PritalioSettings.Dimensions.SoftFrame_mm.XMin, currentPosition.Y);
 						
 						break;
 					}
 					
 				case CommonMachineCommands.MoveToXMax:
 					{
-						m_Pritalio.MotionController.moveToXYPosition(m_Pritalio.Geometrics.MachineDimensions.AxisRanges.MaximumX, currentPosition.Y);
+						m_Pritalio.Movement.MoveAbs(m_Pritalio.PritalioSettings.Dimensions.SoftFrame_mm.XMax, currentPosition.Y);
 						
 						break;
 					}
 					
 				case CommonMachineCommands.MoveToZMin:
 					{
-						m_Pritalio.ZAxis.moveToPosition(m_Pritalio.Geometrics.MachineDimensions.AxisRanges.MinimumZ);
+						m_Pritalio.ZAxis.MoveAbsZ(m_Pritalio.PritalioSettings.Dimensions.SoftFrame_mm.ZMin);
 						
 						break;
 					}
@@ -235,7 +234,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 						// With a motion controller board and Y more than 10 below MaximumY, Y is
 						// first driven to an end. E33 goes to YMin, all other types go to YMax.
 						// These moves may first lower Z to MinimumZ when Z is above 10.
-						if (currentPosition.Y < m_Pritalio.Geometrics.MachineDimensions.AxisRanges.MaximumY - 10 && m_Pritalio.MotionSystemType == MotionIOConstants.SystemType.MotionControllerBoard)
+						if (currentPosition.Y < m_Pritalio.PritalioSettings.Dimensions.SoftFrame_mm.YMax - 10 && m_Pritalio is Machine.SMCU4.Pritalio_SMCU4)
 						{
 							if (m_Pritalio.MachineType == PritalioTypes.E33)
 							{
@@ -247,7 +246,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 							}
 						}
 
-						m_Pritalio.ZAxis.moveToPosition(m_Pritalio.Geometrics.MachineDimensions.AxisRanges.MaximumZ);
+						m_Pritalio.ZAxis.MoveAbsZ(m_Pritalio.PritalioSettings.Dimensions.SoftFrame_mm.ZMax);
 						break;
 					}
 
@@ -255,21 +254,21 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 					{
 						// The Z2 sensor is switched on only while Z references and is switched off
 						// again afterwards. Both ReferenceZ and ReferenceZ2 follow this order.
-						m_Pritalio.Z2Axis.setSensorState(SwitchState.On);
-						m_Pritalio.ZAxis.reference();
-						m_Pritalio.Z2Axis.setSensorState(SwitchState.Off);
+						m_Pritalio.ZAxis1.setSensorState(SwitchState.On);
+						m_Pritalio.ZAxis.MoveToReference();
+						m_Pritalio.ZAxis1.setSensorState(SwitchState.Off);
 						break;
 					}
 					
 				case CommonMachineCommands.ReferenceX:
 					{
-						m_Pritalio.MotionController.referenceAxisToSensor(AxisID.AxisX);
+						m_Pritalio.Movement.MoveAxisToReference(AxisID.X);
 						break;
 					}
 					
 				case CommonMachineCommands.ReferenceY:
 					{
-						m_Pritalio.MotionController.referenceAxisToSensor(AxisID.AxisY);
+						m_Pritalio.Movement.MoveAxisToReference(AxisID.Y);
 						break;
 					}
 					
@@ -282,7 +281,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 							executeCommonMachineCommand(CommonMachineCommands.MoveToZMin);
 						}
 
-						m_Pritalio.MotionController.moveToXYPosition(currentPosition.X, m_Pritalio.Geometrics.MachineDimensions.AxisRanges.MinimumY);
+						m_Pritalio.Movement.MoveAbs(currentPosition.X, m_Pritalio.PritalioSettings.Dimensions.SoftFrame_mm.YMin);
 						break;
 					}
 					
@@ -293,24 +292,24 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 							executeCommonMachineCommand(CommonMachineCommands.MoveToZMin);
 						}
 
-						m_Pritalio.MotionController.moveToXYPosition(currentPosition.X, m_Pritalio.Geometrics.MachineDimensions.AxisRanges.MaximumY);
+						m_Pritalio.Movement.MoveAbs(currentPosition.X, m_Pritalio.PritalioSettings.Dimensions.SoftFrame_mm.YMax);
 						break;
 					}
 					
 				case CommonMachineCommands.MoveToPause:
 					{
-						m_Pritalio.MotionController.stopAllMovements();
+						m_Pritalio.Movement.MoveToPause();
 						break;
 					}
 					
 				case CommonMachineCommands.EnterSafeStateForSwitchingOff:
 					{
-						m_Pritalio.AutoMachineController.switchToSafeState();
+						m_Pritalio.Startup.EnterSafeStateForSwitchingOff();
 						break;
 					}
 					
 				case CommonMachineCommands.MoveToHome:
-					m_Pritalio.MotionController.moveToHome();
+					m_Pritalio.Movement.MoveToHome();
 					break;
 					
 				case CommonMachineCommands.MoveToPackingPosition:
@@ -322,9 +321,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 					
 				case CommonMachineCommands.ReferenceZ2:
 					{
-						m_Pritalio.Z2Axis.setSensorState(SwitchState.On);
-						m_Pritalio.Z2Axis.reference();
-						m_Pritalio.Z2Axis.setSensorState(SwitchState.Off);
+						m_Pritalio.ZAxis1.setSensorState(SwitchState.On);
+						m_Pritalio.ZAxis1.MoveToReference();
+						m_Pritalio.ZAxis1.setSensorState(SwitchState.Off);
 						break;
 					}
 					
@@ -336,7 +335,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 					
 				default:
 					{
-						m_MainDialog.logInformation(CommonStringLiterals.MachineCommandNotFoundFirstPartOfInformationMessage + aCurrentCommand.ToString());
+						m_MainDialog.GaldelioShowStatusText(CommonStringLiterals.MachineCommandNotFoundFirstPartOfInformationMessage + aCurrentCommand.ToString());
 						break;
 					}
 			}    
@@ -353,18 +352,18 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			
 			// Measuring needs the spindle empty. An inserted tool (position >= 0) is put back
 			// first, and the measurement is aborted if it is still there.
-			if ((m_Pritalio.ZAxis.IsAvailable || m_Pritalio.Z2Axis.IsAvailable) && m_Pritalio.ToolChanger.CurrentToolPosition >= 0)
+			if ((m_Pritalio.ZAxis.IsAvailable || m_Pritalio.ZAxis1.IsAvailable) && m_Pritalio.ToolChanger.CurrentToolPosition >= 0)
 			{
 				m_Pritalio.ToolChanger.putBackCurrentTool();
 				
 				if (m_Pritalio.ToolChanger.CurrentToolPosition >= 0)
 				{
-					m_MainDialog.logInformation(CommonStringLiterals.AxisRangesMeasurementNotStartedInformation);
+					m_MainDialog.GaldelioShowStatusText(CommonStringLiterals.AxisRangesMeasurementNotStartedInformation);
 					return;
 				}
 			}
 			
-			ioResult = m_Pritalio.AxisRangeMeasurement.measureAxisRanges();
+			ioResult = m_Pritalio.AxisRanges.IdentifyRange();
 			
 			resultText = CommonStringLiterals.AxisRangesMeasurementFailedText;
 			if (ioResult == Result.Success)
@@ -376,22 +375,22 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			
 			// Ranges are appended only when the whole chain of objects exists. Otherwise a "not
 			// available" text is added instead.
-			if (m_Pritalio != null && m_Pritalio.Geometrics != null && m_Pritalio.Geometrics.MachineDimensions != null && m_Pritalio.Geometrics.MachineDimensions.AxisRanges != null)
+			if (m_Pritalio != null && m_Pritalio.PritalioSettings != null && m_Pritalio.PritalioSettings.Dimensions != null)
 			{
-				textToLog = textToLog + m_Pritalio.Geometrics.MachineDimensions.AxisRanges.ToString();
+				textToLog = textToLog + m_Pritalio.PritalioSettings.Dimensions.SoftFrame_mm.ToString();
 			}
 			else
 			{
 				textToLog = textToLog + CommonStringLiterals.AxisRangesNotAvailableInformation;
 			}
 			
-			if (m_Pritalio.Z2Axis.IsAvailable)
+			if (m_Pritalio.ZAxis1.IsAvailable)
 			{
 				// This reads Geometrics.MachineDimensions without the null check used just above.
 				textToLog = textToLog + String.Format(CommonStringLiterals.Z2AxisRangeFormat, m_Pritalio.Geometrics.MachineDimensions.Z2AxisRange);
 			}
 
-			m_MainDialog.showInformation(textToLog);
+			m_MainDialog.GaldelioShowStatusText(textToLog);
 		}
 		#endregion
 	}

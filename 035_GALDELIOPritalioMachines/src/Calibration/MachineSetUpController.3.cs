@@ -48,7 +48,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // Processing mode and clamp state are refreshed whatever the user answered, even on
             // Cancel.
             m_Pritalio.ProcessingMode = ProcessingMode.FAST;
-            m_Pritalio.ToolClampingDevice.UpdateState();
+            m_Pritalio.Clamp.ReadClampStateFromMachine(out ToolClampState _);
             // Anything but OK, including closing the box, leaves the machine where it is.
             if (messageResult != DialogResult.OK)
             {
@@ -56,15 +56,15 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             }
             // Nothing moves unless the clamp currently reports Closed, which UpdateState has just
             // refreshed. In any other state the method ends silently.
-            if (m_Pritalio.ToolClampingDevice.State == ToolClampState.Closed)
+            if (m_Pritalio.Clamp.State == ToolClampState.Closed)
             {
                 // The order matters. The tool is released first, then the changer records a blind
                 // tool, then the empty clamp is closed again, and only then does the axis move to
                 // the packing position.
-                m_Pritalio.ToolChanger.ReleaseTool(0, null);
-                m_Pritalio.ToolChanger.SetActualTool(PritalioToolType.BLIND);
-                m_Pritalio.ToolClampingDevice.Clamp();
-                m_Pritalio.MotionSystem.MoveToPackingPosition();
+                m_Pritalio.ToolController.SetCurrentlyLoadedTool(0, null);
+                m_Pritalio.ToolController.SetCurrentToolType(PritalioToolType.BLIND);
+                m_Pritalio.Clamp.Close();
+                m_Pritalio.Movement.MoveToPackingPosition();
             }
         }
         /// <summary>
@@ -74,11 +74,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         private void askForResettingLifeTimeData()
         {
             // Lifetime data is changed only on an explicit Yes. No leaves it untouched.
-            DialogResult result = DialogHelper.ShowMessageBox(m_Pritalio.Context, m_MainDialog, m_MainDialog, CoreStrings.QuestionAskForResetLifetimeData,
+            DialogResult result = m_Pritalio.EventsAndMessages.ShowMessage(m_MainDialog, m_MainDialog, CoreStrings.QuestionAskForResetLifetimeData,
                             CoreStrings.ToolTableDlgQuestion, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             if (result == DialogResult.Yes)
             {
-                m_Pritalio.LifeTimeManager.LifeTimeResetSet_t1_t2_Flags(false);
+                m_Pritalio.LifeTimeCounter.ResetValues(false);
             }
         }
         #region event handles
@@ -92,14 +92,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 // The id is cast without a range check. Values that match no case fall through to
                 // the default message.
-                ConfigurationCommands command = (ConfigurationCommands)e.Id;
+                ConfigurationCommands command = (ConfigurationCommands)e.ID;
                 executeConfigurationCommand(command);
             }
             catch (System.Exception ex)
             {
                 // Any failure in a command is reported with the command id instead of reaching the
                 // event source.
-                UIHelper.ServiceExceptionMessage(this, ex, CoreStrings.ErrorDlgHeaderOperationFailed, e.Id);
+                UIHelper.ServiceExceptionMessage(this, ex, CoreStrings.ErrorDlgHeaderOperationFailed, e.ID);
             }
         }
         #endregion event handles
@@ -118,13 +118,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     {
                         if (m_Pritalio != null)
                         {
-                            m_Pritalio.ReadSettings();
+                            m_Pritalio.ShowSettings();
                         }
                         break;
                     }
                 case ConfigurationCommands.ShowSimpleToolExchange:
                     {
-                        if (m_Pritalio != null && m_Pritalio.ToolChanger != null)
+                        if (m_Pritalio != null && m_Pritalio.ToolController != null)
                         {
                             createAndShowSimpleToolExchange();
                         }
@@ -143,7 +143,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     {
                         if (m_Pritalio != null)
                         {
-                            executeMiscOption(m_MainDialog.MiscOption);
+                            executeMiscOption(m_MainDialog.SelectedMiscOption);
                         }
                         break;
                     }
@@ -169,20 +169,20 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     }
                 case ConfigurationCommands.SwitchZAxis:
                     {
-                        // Selecting the Z axis enables the setup page again, and selecting Z2
-                        // disables it. The page state always follows m_Z2AxisActive.
+                        // The dialog marks the Z button of the axis that is now active. The mark always
+                        // follows m_Z2AxisActive.
                         m_Z2AxisActive = false;
-                        m_MainDialog.EnableSetupPage(true);
+                        m_MainDialog.SetActiveZButton(m_Z2AxisActive);
                         break;
                     }
                 case ConfigurationCommands.SwitchZ2Axis:
                     {
                         m_Z2AxisActive = true;
-                        m_MainDialog.EnableSetupPage(false);
+                        m_MainDialog.SetActiveZButton(m_Z2AxisActive);
                         break;
                     }
                 default:
-                    m_MainDialog.ShowMessage(CoreStrings.UnknownConfigurationCommand + theCommand.ToString());
+                    m_MainDialog.GaldelioShowStatusText(CoreStrings.UnknownConfigurationCommand + theCommand.ToString());
                     break;
             }
             updateView();
@@ -203,7 +203,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 {
                     m_100PanelController = new H100PanelController(m_Pritalio);
                 }
-                m_100PanelController.ShowDialog();
+                m_100PanelController.StartPanel();
             }
             else
             {
@@ -211,7 +211,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 {
                     m_PanelControllerSX4 = new PanelControllerSX4(m_Pritalio);
                 }
-                m_PanelControllerSX4.ShowDialog();
+                m_PanelControllerSX4.StartPanel();
             }
         }
 
@@ -236,7 +236,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // Cancel is always the first entry, so the list is never empty even when no correction
             // is active.
             theCollection.Add(cancelMs);
-            if (m_Pritalio.Settings.Corrections.WorkingAreaCorrection)
+            if (m_Pritalio.PritalioSettings.Calibration.UseSpindleCalibrationX)
             {
                 theCollection.Add(workingAreaMs);
             }
@@ -244,7 +244,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 allActive = false;
             }
-            if (m_Pritalio.Settings.Corrections.CameraCorrection)
+            if (m_Pritalio.PritalioSettings.Calibration.UseSpindleCalibrationY)
             {
                 theCollection.Add(cameraMs);
             }
@@ -252,12 +252,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 allActive = false;
             }
-            if (m_Pritalio.Settings.Corrections.HeightCorrection)
+            if (m_Pritalio.PritalioSettings.Calibration.UseCalibrationFromFile)
             {
                 // With a valid height map file there are two choices: switch height correction off
                 // completely, or drop only the map. Without a valid map there is a single height
                 // entry.
-                if (!string.IsNullOrEmpty(m_Pritalio.Settings.Corrections.HeightMapFile) && m_Pritalio.Settings.Corrections.HeightMapValid)
+                if (!string.IsNullOrEmpty(m_Pritalio.PritalioSettings.Calibration.FileName_AdjustedCorrection) && m_Pritalio.PritalioSettings.Calibration.UseAdjustedCorrection)
                 {
                     theCollection.Add(heightCompleteMs);
                     theCollection.Add(heightMapMs);
@@ -273,9 +273,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             }
 
             PickFromStringsDialog mb = new PickFromStringsDialog(CommonStrings.CommonMeasurementModes, CommonStrings.MeasurementModeMessage, theCollection.ToArray());
-            if (mb.ShowDialogOnDialog(m_MainDialog) == DialogResult.OK)
+            if (mb.ShowDialog(m_MainDialog) == DialogResult.OK)
             {
-                string theResult = (string)mb.Result;
+                string theResult = mb.SelectedString;
                 // The choice is matched by its displayed text, ignoring case. An empty result
                 // counts as Cancel. If two resource strings were equal, the first matching branch
                 // below would win.
@@ -285,42 +285,51 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 }
                 if (theResult.Equals(workingAreaMs, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    m_Pritalio.Settings.Corrections.WorkingAreaCorrection = false;
+                    m_Pritalio.PritalioSettings.Calibration.UseSpindleCalibrationX = false;
                     // The working area and camera choices clear their own setting and turn the
                     // motion system's correction state off.
-                    m_Pritalio.MotionSystem.CorrectionState = State.SwitchState.Off;
+                    switchCorrection(State.SwitchState.Off);
                 }
                 else if (theResult.Equals(cameraMs, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    m_Pritalio.Settings.Corrections.CameraCorrection = false;
-                    m_Pritalio.MotionSystem.CorrectionState = State.SwitchState.Off;
+                    m_Pritalio.PritalioSettings.Calibration.UseSpindleCalibrationY = false;
+                    switchCorrection(State.SwitchState.Off);
                 }
                 else if (theResult.Equals(heightMs, StringComparison.InvariantCultureIgnoreCase))
                 {
                     // This entry turns off only the motion system's correction state. The stored
                     // HeightCorrection setting stays on.
-                    m_Pritalio.MotionSystem.CorrectionState = State.SwitchState.Off;
+                    switchCorrection(State.SwitchState.Off);
                 }
                 else if (theResult.Equals(allMs, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    m_Pritalio.Settings.Corrections.WorkingAreaCorrection = false;
-                    m_Pritalio.Settings.Corrections.CameraCorrection = false;
-                    m_Pritalio.Settings.Corrections.HeightCorrection = false;
-                    m_Pritalio.MotionSystem.CorrectionState = State.SwitchState.Off;
+                    m_Pritalio.PritalioSettings.Calibration.UseSpindleCalibrationX = false;
+                    m_Pritalio.PritalioSettings.Calibration.UseSpindleCalibrationY = false;
+                    m_Pritalio.PritalioSettings.Calibration.UseAdjustedCorrection = false;
+                    switchCorrection(State.SwitchState.Off);
                 }
                 else if (theResult.Equals(heightCompleteMs, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    m_Pritalio.Settings.Corrections.HeightCorrection = false;
-                    m_Pritalio.MotionSystem.CorrectionState = State.SwitchState.Off;
+                    m_Pritalio.PritalioSettings.Calibration.UseAdjustedCorrection = false;
+                    switchCorrection(State.SwitchState.Off);
                 }
                 else if (theResult.Equals(heightMapMs, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    m_Pritalio.Settings.Corrections.HeightCorrection = false;
+                    m_Pritalio.PritalioSettings.Calibration.UseAdjustedCorrection = false;
                     // Dropping only the height map clears HeightCorrection but leaves the motion
                     // system's correction state On, unlike every other branch.
-                    m_Pritalio.MotionSystem.CorrectionState = State.SwitchState.On;
+                    switchCorrection(State.SwitchState.On);
                 }
             }
+        }
+        /// <summary>
+        /// Switches the correction from the calibration file on or off and hands the settings and
+        /// the correction to the machine.
+        /// </summary>
+        private Result switchCorrection(State.SwitchState theState)
+        {
+            m_Pritalio.PritalioSettings.Calibration.UseCalibrationFromFile = theState == State.SwitchState.On;
+            return SettingsManagement.SettingSynchronization.synchronizeAllSettingsToMachine(m_Pritalio, m_Pritalio.PritalioSettings, true);
         }
         #endregion other private methods
     }

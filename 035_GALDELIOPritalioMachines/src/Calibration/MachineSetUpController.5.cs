@@ -17,6 +17,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 {
     public partial class MachineSetUpController
     {
+        /// <summary>
+        /// The last command that the machine accepted from the send-command dialog.
+        /// </summary>
+        private string m_LastSentCommand;
+
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private Result executeSendCommandToMachine()
         {
@@ -32,23 +37,23 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
                 // Offer the last successful command both as a choice and as the prefilled text, so
                 // it can be resent quickly.
-                if (string.IsNullOrEmpty(m_Pritalio.MachineInfo.CommunicationObject.LastSentCommands) == false)
+                if (string.IsNullOrEmpty(m_LastSentCommand) == false)
                 {
-                    theLastCommands.Add(m_Pritalio.MachineInfo.CommunicationObject.LastSentCommands);
+                    theLastCommands.Add(m_LastSentCommand);
                 }
 
                 aCommandDialog = new PickFromStringsDialog("Enter a command:", "Send more commands", theLastCommands.ToArray());
 
-                if (string.IsNullOrEmpty(m_Pritalio.MachineInfo.CommunicationObject.LastSentCommands) == false)
+                if (string.IsNullOrEmpty(m_LastSentCommand) == false)
                 {
-                    aCommandDialog.TextBoxString = m_Pritalio.MachineInfo.CommunicationObject.LastSentCommands;
+                    aCommandDialog.SelectedString = m_LastSentCommand;
                 }
 
-                DialogResult aCommandDialogResult = aCommandDialog.ThreadSafeShowDialog(m_MainDialog);
+                DialogResult aCommandDialogResult = aCommandDialog.ShowDialog(m_MainDialog);
 
                 if (aCommandDialogResult == DialogResult.OK)
                 {
-                    theCommand = aCommandDialog.TextBoxString;
+                    theCommand = aCommandDialog.SelectedString;
 
                     // An empty command ends the session normally.
                     if (string.IsNullOrEmpty(theCommand))
@@ -69,17 +74,18 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     // without triggering an error reaction, so the dialog loop can go on.
                     if ((theReturn == Result.t_Timeout) || (theReturn == Result.t_CommunicationError))
                     {
-                        m_Pritalio.CheckError(ErrorAction.e_NoErrorReaction);
+                        int theErrorCode = 0;
+                        m_Pritalio.GetLastError(ref theErrorCode);
                     }
 
                     string theMessage = string.Format("Error: {0} {1} {2} {3}", Environment.NewLine, theCommand, theReturn, theResult);
 
-                    m_Pritalio.MessageBoxService.Show(m_MainDialog, "Send more commands", theMessage);
+                    UIHelper.ShowServiceInfo(m_MainDialog, theMessage, "Send more commands");
 
                     // Only commands that succeeded are remembered for prefilling.
                     if (theReturn == Result.t_OK)
                     {
-                        m_Pritalio.MachineInfo.CommunicationObject.LastSentCommands = theCommand;
+                        m_LastSentCommand = theCommand;
                     }
                 }
                 else
@@ -95,25 +101,25 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             PointMeasurementScenarioController aScenarioController;
 
             aScenarioController = new PointMeasurementScenarioController(m_Pritalio);
-            aScenarioController.Scenario = theScenario;
+            aScenarioController.Configuration = theScenario;
 
             // Reference mode sets its step parameters first and then marks the calibration data as
             // a reference, which is also saved.
             if (isGlasmasterReferenceMode == true)
             {
                 setParametersForGlasMasterMode(theStep, aScenarioController);
-                aScenarioController.Parameters.CalibrationDataParameters.SpecialType = CreateCalibrationDataParameters.CalibrationSpecialType.GMReference;
-                aScenarioController.Parameters.CalibrationDataParameters.SaveReferenceData = true;
+                aScenarioController.CreateCalibrationController.Configuration.CalibrationMode = CreateCalibrationDataParameters.CalibrationSpecialType.GMReference;
+                aScenarioController.CreateCalibrationController.Configuration.StorePreviousCalibration = true;
             }
 
-            // Measurement points are synchronized with the stored calibration offset only when
-            // calibration data exists. Otherwise the scenario's own points are used.
-            if ((m_Pritalio != null) && (m_Pritalio.CalibrationController != null) && (m_Pritalio.CalibrationController.CalibrationData != null))
+            // The scenario's depth is taken from the current Z position only when a position is
+            // known. Otherwise the scenario's own depth is used.
+            if ((m_Pritalio != null) && (m_Pritalio.Movement != null) && (m_Pritalio.Movement.CurrentPosition_mm != null))
             {
-                aScenarioController.MeasurementPoints.SynchronizeCalibMeasPoints(m_Pritalio.CalibrationController.CalibrationData.CalibMeasOffset);
+                aScenarioController.Configuration.ZDepth_mm = m_Pritalio.Movement.CurrentPosition_mm.Z;
             }
 
-            aScenarioController.StartCalibScenario(m_MainDialog, m_Mode);
+            aScenarioController.StartStep(m_MainDialog, m_Mode);
 
             return Result.t_OK;
         }
@@ -128,7 +134,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // and returns that result. If the returned object is not a Result, t_OK is reported.
             if ((m_MainDialog != null) && (m_MainDialog.IsDisposed == false) && (m_MainDialog.InvokeRequired == true))
             {
-                theResultDialog = m_MainDialog.ThreadSafeInvoke(new Func<Result>(this.executeLoadCountersFromFile));
+                theResultDialog = m_MainDialog.Invoke(new Func<Result>(this.executeLoadCountersFromFile));
 
                 if (theResultDialog is Result)
                 {
@@ -155,9 +161,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // Prefer a per-machine folder named "<serial>_<type>" under the Counters folder. For
             // example, serial 1234 with type T gives "...\Counters\1234_T\".
-            if (Directory.Exists(string.Format("{0}\\{1}_{2}", theInitialDirectory, m_Pritalio.SerialNumber, m_Pritalio.MachineInfo.MachineType)))
+            if (Directory.Exists(string.Format("{0}\\{1}_{2}", theInitialDirectory, m_Pritalio.PritalioSettings.SerialNumber, m_Pritalio.MachineType)))
             {
-                theInitialDirectory = string.Format("{0}\\{1}_{2}\\", theInitialDirectory, m_Pritalio.SerialNumber, m_Pritalio.MachineInfo.MachineType);
+                theInitialDirectory = string.Format("{0}\\{1}_{2}\\", theInitialDirectory, m_Pritalio.PritalioSettings.SerialNumber, m_Pritalio.MachineType);
             }
 
             // Set the start folder only if it exists, so the dialog falls back to its own default
@@ -167,7 +173,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 aDialog.InitialDirectory = theInitialDirectory;
             }
 
-            aDialogResult = aDialog.ThreadSafeShowDialog(m_MainDialog);
+            aDialogResult = aDialog.ShowDialog(m_MainDialog);
 
             if (aDialogResult == DialogResult.OK)
             {
@@ -185,7 +191,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // Loading counters works only with FlashMemory_SMCU4 storage. Any other storage type
             // returns t_Error before a file is read.
-            FlashMemory_SMCU4 theFlashMemory = m_Pritalio.FlashStorage as FlashMemory_SMCU4;
+            FlashMemory_SMCU4 theFlashMemory = m_Pritalio.FlashMemory as FlashMemory_SMCU4;
 
             if (theFlashMemory == null)
             {
@@ -195,7 +201,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // Keep the counters that are currently in memory before the file overwrites them. If
             // the later readback of the set-up steps fails, this copy is written back, so the
             // machine never keeps counters that could not be checked.
-            string thePreviousCounters = theFlashMemory.Counters.GetPersistData();
+            string thePreviousCounters = theFlashMemory.Counter.CurrentCounterState;
 
             StreamReader theInputStreamReader = null;
             string theFileContent;
@@ -212,7 +218,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 }
                 else
                 {
-                    theFlashMemory.Counters.WritePersistData(theFileContent);
+                    theFlashMemory.Counter.CurrentCounterState = theFileContent;
                 }
             }
             catch (Exception theException)
@@ -235,22 +241,22 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // Reading the executed set-up steps from the newly loaded counters checks whether the
             // file content can be used. The dictionary itself is not needed here.
-            theResult = ((FlashMemory)m_Pritalio.FlashStorage).ReadExecutedSetUpSteps(out theExecutedStepsDict);
+            theResult = ((FlashMemory)m_Pritalio.FlashMemory).ReadExecutedSetUpSteps(out theExecutedStepsDict);
 
             if (theResult != Result.t_OK)
             {
                 // Restore the previous counters so that memory matches its state before the load,
                 // then pass the readback error on.
-                theFlashMemory.Counters.WritePersistData(thePreviousCounters);
+                theFlashMemory.Counter.CurrentCounterState = thePreviousCounters;
                 return theResult;
             }
 
             // The counters are written to the machine only after the readback has succeeded. On
             // any earlier return the machine's stored counters stay as they were.
-            m_Pritalio.FlashStorage.WriteCounters();
+            m_Pritalio.FlashMemory.WriteCounters(false);
             // Refresh the set-up step display so it reflects the executed steps from the loaded
             // counters.
-            m_Pritalio.SetUpStepsInfo.Update();
+            m_Pritalio.LifeTimeCounter.ReadValues();
 
             return Result.t_OK;
         }
@@ -265,7 +271,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // flag into a pair, because ThreadSafeInvoke returns only one object.
             if ((m_MainDialog != null) && (m_MainDialog.IsDisposed == false) && (m_MainDialog.InvokeRequired == true))
             {
-                theResultFromDialogThread = m_MainDialog.ThreadSafeInvoke(new Func<KeyValuePair<Result, bool>>(() =>
+                theResultFromDialogThread = m_MainDialog.Invoke(new Func<KeyValuePair<Result, bool>>(() =>
                 {
                     bool aIsSerialNumberSet;
                     Result aResult = LoadMachineSettingsFile(out aIsSerialNumberSet);
@@ -310,7 +316,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 aDialog.InitialDirectory = theInitialDirectory;
             }
 
-            aDialogResult = aDialog.ThreadSafeShowDialog(m_MainDialog);
+            aDialogResult = aDialog.ShowDialog(m_MainDialog);
 
             if (aDialogResult == DialogResult.OK)
             {
@@ -332,7 +338,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 theInputStreamReader = new StreamReader(theResultPath);
 
-                FlashMemory_SMCU4 theFlashMemoryFromFile = m_Pritalio.FlashStorage as FlashMemory_SMCU4;
+                FlashMemory_SMCU4 theFlashMemoryFromFile = m_Pritalio.FlashMemory as FlashMemory_SMCU4;
 
                 // If the storage is not FlashMemory_SMCU4, the file is parsed into a separate new
                 // instance instead of the machine's storage object.
@@ -341,7 +347,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     theFlashMemoryFromFile = new FlashMemory_SMCU4(m_Pritalio);
                 }
 
-                theResult = theFlashMemoryFromFile.ReadPersistData(theInputStreamReader, 0);
+                theResult = theFlashMemoryFromFile.ReadSettingsFromStream(theInputStreamReader, UInt64.MinValue);
 
                 if (theResult != Result.t_OK)
                 {
@@ -375,9 +381,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 {
                     // When AssertTypeMatch returns nonzero, the operator decides through the
                     // serial number dialog. A zero result counts as the serial number being set.
-                    if (ExportImportHelper.AssertTypeMatch(m_Pritalio.MachineInfo.MachineType, theSeperatedFilename[1], true) != 0)
+                    if (ExportImportHelper.AssertTypeMatch(m_Pritalio.MachineType, theSeperatedFilename[1], true) != 0)
                     {
-                        isSerialNumberSet = CLLCOMDevice.ShowSerialNumberDialog(m_MainDialog, m_Pritalio, theSeperatedFilename[1]);
+                        isSerialNumberSet = SetMachineNameController.ShowBoardExchangeModeDlg(m_MainDialog, m_Pritalio, theSeperatedFilename[1]);
                     }
                     else
                     {
@@ -396,7 +402,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 ThreadSafeAccess.ParameterlessVoidFunctionDelegate theParameterlessVoidFunctionDelegate = new ThreadSafeAccess.ParameterlessVoidFunctionDelegate(createAndShowSimpleToolExchange);
 
-                m_MainDialog.ThreadSafeInvoke(theParameterlessVoidFunctionDelegate);
+                m_MainDialog.Invoke(theParameterlessVoidFunctionDelegate);
                 return;
             }
 

@@ -64,6 +64,13 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
             }
         }
 
+        #region calibration scenario
+        /// <summary>
+        /// Whether the camera dialog is still to be shown when a spindle calibration starts.
+        /// </summary>
+        public TripleState ShowCameraDialog { get; set; }
+        #endregion
+
         #region what the camera settings teaching reads (TeachCameraSettingsController)
         public bool DefaultTeachingPosition_mmSpecified
         {
