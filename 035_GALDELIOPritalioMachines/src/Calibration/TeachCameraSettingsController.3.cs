@@ -107,7 +107,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         private void Dialog_CallingCalibrateCamera(object sender, EventArgs e)
         {
             // Kalibrieren mit der Kamera
-            m_Pritalio.Camera.CalibrateCamera();
+            m_Pritalio.Camera.CameraOperationController.ExecuteOperation(GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera.CameraDialogActions.CalibrateCamera);
         }
 
         /// <summary>

@@ -244,11 +244,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     found = Dispenser.ApplyTopography(ref zPos, globalPosTopographyLine, transformation);
                     if (found)
                     {
-                        m_Pritalio.Camera.MoveToFocusHeight(zPos);
+                        m_Pritalio.Camera.FocusController.MoveToFocusHeight(zPos);
                     }
                 }
             }
-            m_Pritalio.Camera.AutoFocus();
+            m_Pritalio.Camera.FocusController.AutoFocus();
         }
 
         private void updateView()
@@ -293,7 +293,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         /// </summary>
         private void moveToFocusHeight()
         {
-            Result result = m_Pritalio.Camera.MoveToFocusHeight();
+            Result result = m_Pritalio.Camera.FocusController.MoveToFocusHeight();
             if (result != Result.Success)
             {
                 m_Dialog.StatusMessage = string.Format("cwAW7L4kUbfolC11C+w=", result.ToString());

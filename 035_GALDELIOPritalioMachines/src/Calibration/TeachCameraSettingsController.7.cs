@@ -1011,7 +1011,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CalibrateCamera(object cameraController)
         {
-            ((CameraController)cameraController).CalibrateCamera();
+            ((CameraController)cameraController).CameraOperationController.ExecuteOperation(CameraDialogActions.CalibrateCamera);
         }
 
         #endregion Helper Methods
