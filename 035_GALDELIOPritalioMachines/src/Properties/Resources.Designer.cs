@@ -842,6 +842,24 @@ namespace GALDELIO.Pritalio.Machines.Properties {
             }
         }
         
+        internal static string Header_WriteToMachine {
+            get {
+                return ResourceManager.GetString("Header_WriteToMachine", resourceCulture);
+            }
+        }
+        
+        internal static string Message_MachineParameters_WriteToFlash_Success {
+            get {
+                return ResourceManager.GetString("Message_MachineParameters_WriteToFlash_Success", resourceCulture);
+            }
+        }
+        
+        internal static string Message_WriteToMachine_UserQuestion {
+            get {
+                return ResourceManager.GetString("Message_WriteToMachine_UserQuestion", resourceCulture);
+            }
+        }
+        
         internal static string T_CLEANING_TOOL_NEEDED {
             get {
                 return ResourceManager.GetString("T_CLEANING_TOOL_NEEDED", resourceCulture);

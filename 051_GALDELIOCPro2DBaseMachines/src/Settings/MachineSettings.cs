@@ -1,4 +1,5 @@
 using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Maths;
 
 namespace GALDELIO.CPro2DBase.Machines.Settings
@@ -76,15 +77,28 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
             }
         }
 
-        public abstract Settings_LifeTimeData BaseLifeTime { get; }
-        public abstract Result SaveSettings();
-
         /// <summary>
-        /// The home position of the mounted table (read by the reference hole drilling and the calibration).
+        /// The home position of the mounted table.
         /// </summary>
-        public GALDELIO.Core.Utility.Point3D HomePosition_mm
+        public Point3D HomePosition_mm
         {
             get { return IsVacuumTableMounted ? m_Dimensions.HomePosition_WithVacuumTable_mm : m_Dimensions.HomePosition_NoVacuumTable_mm; }
         }
+
+        /// <summary>
+        /// Puts every part of the base settings back to its defaults.
+        /// </summary>
+        protected void Clear()
+        {
+            m_Dimensions = new Settings_Dimensions();
+            m_Calibration = new Settings_Calibration();
+            m_Material = new Settings_Material();
+            m_Camera = new Settings_Camera();
+            m_Timing = new Settings_Timing();
+            FiducialSettings = new Settings_FiducialsNT();
+        }
+
+        public abstract Settings_LifeTimeData BaseLifeTime { get; }
+        public abstract Result SaveSettings();
     }
 }

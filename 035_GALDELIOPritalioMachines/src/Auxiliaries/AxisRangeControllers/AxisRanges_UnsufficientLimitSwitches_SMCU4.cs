@@ -26,6 +26,12 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.AxisRangeControllers
         /// </summary>
         protected Point3D m_DefaultValues = new Point3D(640, 170, -220);
 
+        public AxisRanges_UnsufficientLimitSwitches_SMCU4(PritalioController thePritalio, Point3D theDefaultValues)
+            : base(thePritalio)
+        {
+            m_DefaultValues = theDefaultValues;
+        }
+
         #region Hard Clips
 
         /// <summary>
@@ -99,14 +105,6 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.AxisRangeControllers
             // Saving the soft frame still goes to the machine, through the motion I/O path, even
             // though switching it is a no-op here.
             return forwardSoftFrameViaMotionIO(theSettings);
-        }
-        #endregion
-
-        #region constructor (m1: the machines hand in their travel limits)
-        public AxisRanges_UnsufficientLimitSwitches_SMCU4(PritalioController thePritalio, Point3D theDefaultValues)
-            : base(thePritalio)
-        {
-            m_DefaultValues = theDefaultValues;
         }
         #endregion
 }
