@@ -60,7 +60,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // dispenser to be the active tool, otherwise the step aborts.
             if ((Pritalio.Dispenser != null) && Pritalio.Dispenser.IsDispenserMounted)
             {
-                if (!Pritalio.ToolHead.IsDispenserActive)
+                if (Pritalio.Head.ActiveHead != GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.Dispenser)
                 {
                     Pritalio.EventsAndMessages.ShowError(theParentForm, "Internal Error occurred. " + this);
                     return;
@@ -152,28 +152,28 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 Show(theParentForm);
             }
 
-            CameraLensType lLensType = Pritalio.Auxiliaries.Camera.Lens;
+            CameraLensType lLensType = Pritalio.PritalioSettings.Camera.LensType;
             // A color camera on the listed models counts as having a microscope lens when its lens
             // is Standard or Undefined. An Undefined lens on the E-series models counts as
             // Standard. In both cases the choice is written back to the camera so it persists.
             if (((lLensType == CameraLensType.Standard) || (lLensType == CameraLensType.Undefined)) &&
-                (Pritalio.Auxiliaries.Camera.CameraType == CameraType.Color) &&
+                (Pritalio.PritalioSettings.Camera.Type == CameraType.Color) &&
                 ((Pritalio.MachineType == PritalioTypes.H103) || (Pritalio.MachineType == PritalioTypes.S43) ||
                  (Pritalio.MachineType == PritalioTypes.S63) || (Pritalio.MachineType == PritalioTypes.S103)))
             {
                 lLensType = CameraLensType.Microscope;
-                Pritalio.Auxiliaries.Camera.Lens = CameraLensType.Microscope;
+                Pritalio.PritalioSettings.Camera.LensType = CameraLensType.Microscope;
             }
             else if ((lLensType == CameraLensType.Undefined) &&
                      ((Pritalio.MachineType == PritalioTypes.E44) || (Pritalio.MachineType == PritalioTypes.E34)))
             {
                 lLensType = CameraLensType.Standard;
-                Pritalio.Auxiliaries.Camera.Lens = CameraLensType.Standard;
+                Pritalio.PritalioSettings.Camera.LensType = CameraLensType.Standard;
             }
 
             m_Dialog.CurrentLensType = lLensType;
 
-            if (Pritalio.Auxiliaries.HasCamera && (m_CameraSettings.WorkingMode == TeachCameraSettings.Mode.CameraOffset))
+            if ((Pritalio.PritalioSettings.Camera.HasCamera == State.TripleState.True) && (m_CameraSettings.WorkingMode == TeachCameraSettings.Mode.CameraOffset))
             {
                 Pritalio.Movement.StartManualMode();
 

@@ -103,7 +103,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
 			// The offset is built on the camera offset, so the step is aborted when none is
 			// defined.
-			if (!Pritalio.Camera.IsCameraOffsetDefined)
+			if (!Pritalio.PritalioSettings.Camera.ShouldSerializeOffset_mm())
 			{
 				System.Windows.Forms.MessageBox.Show("feature not available!");
 				m_LastExecutionResult = ExecutionResult.Aborted;
