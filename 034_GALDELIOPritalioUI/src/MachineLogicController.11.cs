@@ -11,8 +11,6 @@ using GALDELIO.CPro2DBase.OCC.Algo;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Common;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries;
-using GALDELIO.CPro2DBase.Machines.NecessityCheck;
-using ComponentPlacementInterFramePhaseDataEventArgs = GALDELIO.CPro2DBase.UI.ComponentPlacement.Extensions.Helper.ComponentPlacementInterFramePhaseDataEventArgs;
 using Settings = GALDELIO.Pritalio.Machines.Settings;
 using System.Collections.Generic;
 using GALDELIO.CPro2DBase.Machines;

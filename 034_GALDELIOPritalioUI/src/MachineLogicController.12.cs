@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Text;
 using GALDELIO.Core.ToolLibrary;
 
-using GALDELIO.CPro2DBase.Machines.Services;
 
 using GALDELIO.Core;
 using GALDELIO.Core.Client;
@@ -19,7 +18,6 @@ using GALDELIO.CPro2DBase.OCC.Algo;
 using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries;
-using GALDELIO.CPro2DBase.Machines.Messages.Arguments;
 
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.Common.CoreResources;

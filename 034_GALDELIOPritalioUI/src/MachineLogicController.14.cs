@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
-using GALDELIO.CPro2DBase.Machines.EventArguments;
 using GALDELIO.CPro2DBase.UI;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.IContracts;

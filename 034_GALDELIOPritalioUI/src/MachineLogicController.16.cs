@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.CoverSwitches;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.Toolholders;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.CPro2DBase.UI;
 using GALDELIO.Core.Client;

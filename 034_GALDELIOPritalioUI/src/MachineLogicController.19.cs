@@ -15,10 +15,8 @@ using GALDELIO.Core.OCC.Common;
 using GALDELIO.CPro2DBase;
 using GALDELIO.CPro2DBase.OCC.Common;
 using GALDELIO.Core.Utility;
-using ProcessTool = GALDELIO.CPro2DBase.Devices.Tools.ProcessTool;
 
 using GALDELIO.Core.UI;
-using LocalizingResources = GALDELIO.Core.UI.Resources.Resources;
 
 
 namespace GALDELIO.Pritalio.UI

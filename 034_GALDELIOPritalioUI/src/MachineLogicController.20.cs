@@ -14,7 +14,6 @@ using GALDELIO.CPro2DBase.Machines.Controller;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries;
 using GALDELIO.CPro2DBase.Machines.Alignment;
-using GALDELIO.CPro2DBase.Machines.Device.ExtendedControllerInformation;
 using GALDELIO.CPro2DBase.OCC.Algo;
 using GALDELIO.CPro2DBase.UI;
 
@@ -22,11 +21,8 @@ using GALDELIO.Core;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.CPro2DBase.Machines;
-using GALDELIO.CPro2DBase.Machines.JobManager;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts;
-using GALDELIO.CPro2DBase.Machines.Device;
-using GALDELIO.CPro2DBase.Machines.Device._3DMixingAndMeasurement;
 
 namespace GALDELIO.Pritalio.UI
 {

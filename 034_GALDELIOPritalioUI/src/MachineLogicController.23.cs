@@ -21,9 +21,6 @@ using GALDELIO.CPro2DBase.Machines.Auxiliaries.CoverSwitches;
 using GALDELIO.Core.CAAManager;
 
 using PhaseCollection = System.Collections.Generic.IList<GALDELIO.Core.OCC.Common.PhaseDescriptorObject>;
-using GALDELIO.CPro2DBase.Machines.Calculation.ExtensionMethods;
-using GALDELIO.CPro2DBase.Machines.CuttingStrategy;
-using GALDELIO.CPro2DBase.Machines.Calculation;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 
 
@@ -31,8 +28,6 @@ namespace GALDELIO.Pritalio.UI
 {
     using Machines = GALDELIO.Pritalio.Machines;
 
-    using DriveController = GALDELIO.CPro2DBase.Machines.Device.DriveController;
-    using IMachineLogicController = GALDELIO.CPro2DBase.UI.IMachineLogicController;
     using MessageCode = MachineMessages.MessageCode;
 
 

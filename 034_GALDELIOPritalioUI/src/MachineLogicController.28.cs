@@ -9,7 +9,6 @@ using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase.Machines.Alignment;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
-using GALDELIO.CPro2DBase.Machines.Processing;
 using GALDELIO.CPro2DBase.UI;
 using GALDELIO.Pritalio.Machines;
 using Type = GALDELIO.Core.Client.IContracts.Enumerations.Type;

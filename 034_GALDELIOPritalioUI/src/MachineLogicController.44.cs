@@ -1,5 +1,4 @@
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.Weld;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.CoverSwitches;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.StatusLightControlling;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
@@ -16,7 +15,6 @@ using GALDELIO.Core.ParameterServer;
 using GALDELIO.Pritalio.Machines;
 using CPro2DBaseMachineApplicationMode = GALDELIO.CPro2DBase.Machines.Enumerations.ApplicationMode;
 using System.Windows.Forms;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.Block;
 using GALDELIO.CPro2DBase.Machines.Settings;
 using GALDELIO.CPro2DBase.Machines.Alignment;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;

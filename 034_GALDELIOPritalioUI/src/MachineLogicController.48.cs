@@ -28,8 +28,6 @@ using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Auxiliaries.Dispensing;
 using GALDELIO.Pritalio.Machines.StateControlling.Messages;
 using GALDELIO.Core.IContracts;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.STM32;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.Calculations;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 
 #endregion

@@ -12,15 +12,7 @@ using GALDELIO.Core.Utility.UI;
 using GALDELIO.Core.Device.SyreDex;
 using GALDELIO.CPro2DBase;
 using GALDELIO.CPro2DBase.Machines;
-using GALDELIO.CPro2DBase.Machines.DataModels.MachineConfiguration;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.Tooling;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.Tooling.Eject;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.Illumination;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.Lens;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.Hold;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.Tooling.Eject;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.Rotary;
 using GALDELIO.Pritalio.Machines;
 
 namespace GALDELIO.Pritalio.UI

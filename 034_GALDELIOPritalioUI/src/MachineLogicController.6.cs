@@ -5,7 +5,6 @@ using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.Utility;
-using GALDELIO.CPro2DBase.Machines.ToolController;
 using GALDELIO.CPro2DBase.UI;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Common;
@@ -13,18 +12,11 @@ using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Core.IContracts.EventArgs;
 using GALDELIO.Core.UI.View3D;
 using GALDELIO.CPro2DBase.Machines;
-using GALDELIO.CPro2DBase.Machines.MachineObjects;
-using GALDELIO.CPro2DBase.Machines.MachineObjects.StagesOrHeads;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.CoverSwitches;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication;
-using Message = GALDELIO.Pritalio.Machines.Common.Message;
-using GALDELIO.CPro2DBase.Machines.StateControlling;
-using GALDELIO.CPro2DBase.Machines.DeviceControlling;
-using GALDELIO.CPro2DBase.Machines.Executions.Communication.DLL.CommunicationSharedLib.Commands;
 using GALDELIO.Pritalio.Machines.StateControlling.Messages;
-using GALDELIO.CPro2DBase.Machines.Executions.Workflow;
 
 namespace GALDELIO.Pritalio.UI
 {

@@ -13,7 +13,6 @@ using GALDELIO.Core.Utility;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
-using GALDELIO.CPro2DBase.Machines.Positions;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;

@@ -17,7 +17,6 @@ using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
-using GALDELIO.CPro2DBase.Machines.Settings.Settings_SubClasses;
 using GALDELIO.Core.Device;
 using GALDELIO.CPro2DBase.OCC.Algo;
 using GALDELIO.Pritalio.Machines.ToolControlling;

@@ -16,7 +16,6 @@ using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
-using GALDELIO.CPro2DBase.Machines.Enumerations.Camera;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.ToolLibrary;
 

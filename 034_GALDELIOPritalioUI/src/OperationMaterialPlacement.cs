@@ -7,7 +7,6 @@ using System.ComponentModel;
 #pragma warning disable 1591
 using GALDELIO.CPro2DBase.Machines.Auxiliaries;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
-using GALDELIO.CPro2DBase.Machines.Enumerations.Camera;
 using GALDELIO.CPro2DBase.OCC.Algo;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;

@@ -8,7 +8,6 @@ using GALDELIO.Core.ParameterServer;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core.UI.View3D;
-using Visualizer3d = GALDELIO.Pritalio.UI.VisualizeControl.Visualizer3d;
 using GALDELIO.CPro2DBase.UI;
 
 namespace GALDELIO.Pritalio.UI

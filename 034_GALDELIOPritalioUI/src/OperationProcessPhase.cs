@@ -8,7 +8,6 @@ using GALDELIO.Core.UI;
 using GALDELIO.CPro2DBase.UI;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Pritalio.Machines.Operations;
-using GALDELIO.CPro2DBase.Machines.OCC;
 
 namespace GALDELIO.Pritalio.UI
 {

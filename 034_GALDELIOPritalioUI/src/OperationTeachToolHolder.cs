@@ -15,10 +15,6 @@ using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Calibration;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.Swap;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.Teaching;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.ToolChanger;
-using GALDELIO.CPro2DBase.Machines.Auxiliaries.FlashStorage;
 
 namespace GALDELIO.Pritalio.UI
 {

@@ -14,7 +14,6 @@ using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase.Machines.Controller;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
-using GALDELIO.CPro2DBase.Machines.Auxilliaries;
 using GALDELIO.CPro2DBase.UI;
 using GALDELIO.CPro2DBase;
 using GALDELIO.CPro2DBase.OCC.Algo;
@@ -24,7 +23,6 @@ using GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting;
 using GALDELIO.Pritalio.Machines.Auxiliaries.ToolBoxControlling;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.ToolControlling;
-using ToolChange = GALDELIO.Pritalio.Machines.ToolControlling.ToolChange;
 
 using GALDELIO.Core.Utility.Maths;
 using GALDELIO.Core.Utility.UI;

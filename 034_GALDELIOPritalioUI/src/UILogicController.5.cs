@@ -10,8 +10,6 @@ using GALDELIO.Core.UI.View3D;
 using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase.UI;
 
-using MultilingualTools = GALDELIO.Core.Multilingual.Tools;
-using UIPreferences = GALDELIO.CPro2DBase.UI.UIPreferences;
 using Common = GALDELIO.CPro2DBase.Trace;
 
 namespace GALDELIO.Pritalio.UI

@@ -18,7 +18,6 @@ using Microsoft.Win32;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using Machine = GALDELIO.Pritalio.Machines.Machine.Machine;
 using GALDELIO.CPro2DBase.Machines.Settings;
-using MachineSetting = GALDELIO.Pritalio.Machines.Machine.MachineSetting;
 using ObjectType = GALDELIO.Core.IContracts.ObjectType;
 
 namespace GALDELIO.Pritalio.UI {

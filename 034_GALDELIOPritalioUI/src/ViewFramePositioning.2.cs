@@ -25,7 +25,6 @@ using GALDELIO.Core.UI.Common.CoreResources.Controls;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.Pritalio.Machines;
-using Position2D = GALDELIO.Core.Utility.Position2D;
 
 namespace GALDELIO.Pritalio.UI
 {

@@ -17,7 +17,6 @@ using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.Pritalio.Machines;
 using TD.SandDock;
-using Text = GALDELIO.CPro2DBase.UI.Text;
 
 namespace GALDELIO.Pritalio.UI
 {
