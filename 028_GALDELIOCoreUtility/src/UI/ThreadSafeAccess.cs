@@ -54,7 +54,7 @@ namespace GALDELIO.Core.Utility.UI
 
     //*********************************************************************
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public static void SafeShow(Form theForm)
+    public static void SafeShow(this Form theForm)
     {
         // Each wrapper calls itself, or the target method, through Invoke. Invoke is synchronous,
         // so the caller blocks until the UI thread has finished.
@@ -73,7 +73,7 @@ namespace GALDELIO.Core.Utility.UI
 
     //*********************************************************************
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public static void SafeShow(Form theForm, IWin32Window theWindowOwner)
+    public static void SafeShow(this Form theForm, IWin32Window theWindowOwner)
     {
       if (theForm.InvokeRequired)
       {
@@ -96,7 +96,7 @@ namespace GALDELIO.Core.Utility.UI
 
     //*********************************************************************
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public static void SetControlText(Control theObject, string theText)
+    public static void SetControlText(this Control theObject, string theText)
     {
       if (theObject.InvokeRequired)
       {
@@ -188,7 +188,7 @@ namespace GALDELIO.Core.Utility.UI
 
     //*********************************************************************
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public static void SetControlEnabled(Control theObject, bool isEnabled)
+    public static void SetControlEnabled(this Control theObject, bool isEnabled)
     {
       if (theObject.InvokeRequired)
       {
@@ -206,7 +206,7 @@ namespace GALDELIO.Core.Utility.UI
 
     //*********************************************************************
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public static void SetNumericValue(NumericUpDown theObject, Decimal theValue)
+    public static void SetNumericValue(this NumericUpDown theObject, Decimal theValue)
     {
       if (theObject.InvokeRequired)
       {
@@ -226,7 +226,7 @@ namespace GALDELIO.Core.Utility.UI
 
     //*********************************************************************
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public static void SetNumericMinMax(NumericUpDown theObject, Decimal theValueMin, Decimal theValueMax)
+    public static void SetNumericMinMax(this NumericUpDown theObject, Decimal theValueMin, Decimal theValueMax)
     {
       if (theObject.InvokeRequired)
       {
@@ -325,7 +325,7 @@ namespace GALDELIO.Core.Utility.UI
 
     //*********************************************************************
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public static void SetVisible(Control theControl, bool theVisibility)
+    public static void SetVisible(this Control theControl, bool theVisibility)
     {
       // A null control is silently ignored and nothing is changed.
       if (theControl == null)

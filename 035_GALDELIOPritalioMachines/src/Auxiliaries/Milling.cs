@@ -472,7 +472,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
             try
             {
                 //Check whether the camera is already above the line
-                Point4D lLastPosition;
+                Point3D lLastPosition;
                 Result lResult = lHeadController.GetHeadPosition(HeadTypes.Camera, CurrentPosition.Last, out lLastPosition);
 
                 // The camera is repositioned only when its last position is unknown or is at least
@@ -754,5 +754,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
             return this.MillLineAndMeasureWidth(point1_theCenterOfLine, point2_theCenterOfLine, theFocusHeight_mm, out isLineFound, out theLineWidth_mm);
         }
         #endregion
+
+        /// <summary>Default spindle rotation used for milling (m1: the controller keeps it when it renews Milling).</summary>
+        internal long DefaultMotorRotationMill_rpm
+        {
+            get { return m_DefaultMotorRotationMill_rpm; }
+        }
     }
 }

@@ -72,6 +72,14 @@ namespace GALDELIO.CPro2DBase.Machines.Controller
 
         protected Beam_Base m_Laser;
 
+        protected GALDELIO.CPro2DBase.Machines.Auxiliaries.Scanner.Scanner m_Scanner;
+
+        /// <summary>The machine's laser scanner (Scanner_None without one).</summary>
+        public GALDELIO.CPro2DBase.Machines.Auxiliaries.Scanner.Scanner Scanner
+        {
+            get { return m_Scanner; }
+        }
+
         protected Vacuum m_VacuumCleaner;
 
         protected CameraLight m_CameraLight;
@@ -413,6 +421,16 @@ namespace GALDELIO.CPro2DBase.Machines.Controller
             if (aResult == Result.NoError)
                 m_IsInitialized = false;
             return aResult;
+        }
+
+        /// <summary>
+        /// Whether the connected controller's firmware is newer than theVersion (the camera light
+        /// asks before it dims); a machine that knows no firmware cannot say.
+        /// </summary>
+        public virtual Result CheckFirmwareNewerThan(string theVersion, out bool isNewer)
+        {
+            isNewer = false;
+            return Result.FUNCTION_NOT_AVAILABLE;
         }
     }
 }
