@@ -130,13 +130,9 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
                 switch (theToolShapeType)
                 {
                     case GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolShapeType.Degrees60:
-                    case GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolShapeType.Angle60:
-                    case GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolShapeType.Angle_60:
                         dAngle = 0.5d * System.Math.PI / 3d;
                         break;
                     case GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolShapeType.Degrees90:
-                    case GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolShapeType.Angle90:
-                    case GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolShapeType.Angle_90:
                         dAngle = 0.5d * System.Math.PI / 2d;
                         break;
                 }
