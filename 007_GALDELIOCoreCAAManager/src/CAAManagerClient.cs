@@ -54,5 +54,27 @@ namespace GALDELIO.Core.CAAManager
                 aForm.ShowDialog();
             }
         }
+
+        #region Loading and saving through a file dialog
+
+        /// <summary>Loads the data from a file the user selects.</summary>
+        public Result LoadDataFromFile()
+        {
+            using (OpenFileDialog aDialog = new OpenFileDialog())
+                return aDialog.ShowDialog() == DialogResult.OK ? LoadDataFromFile(aDialog.FileName, true) : Result.CANCELED;
+        }
+
+        /// <summary>Saves the data to a file the user selects.</summary>
+        public Result SaveDataToFile()
+        {
+            using (SaveFileDialog aDialog = new SaveFileDialog())
+            {
+                if (aDialog.ShowDialog() != DialogResult.OK)
+                    return Result.CANCELED;
+                return CAAFileReaderWriter.SaveDataToFile(myData, myData.CurrentFileType, aDialog.FileName) ? Result.OK : Result.eERR_CAN_NOT_WRITE_FILE;
+            }
+        }
+
+        #endregion
     }
 }

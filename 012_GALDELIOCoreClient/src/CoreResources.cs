@@ -52,5 +52,19 @@ namespace GALDELIO.Core.Client
         internal static string strCPIOLaserSetFrequencyErrorFormat => ResourceManager.GetString("strCPIOLaserSetFrequencyErrorFormat", Culture);
 
         internal static string strCPIOLaserSetPulseModeErrorFormat => ResourceManager.GetString("strCPIOLaserSetPulseModeErrorFormat", Culture);
+
+        internal static string Messages_Error => ResourceManager.GetString("Messages_Error", Culture);
+
+        internal static string GenericSendCameraData_InformDisassemble => ResourceManager.GetString("GenericSendCameraData_InformDisassemble", Culture);
+
+        internal static string GenericSendCameraDataFocus_WrongTool => ResourceManager.GetString("GenericSendCameraDataFocus_WrongTool", Culture);
+
+        internal static string Messages_ContinueFocussing_Question => ResourceManager.GetString("Messages_ContinueFocussing_Question", Culture);
+
+        internal static string GenericSendCameraDataFocus_SafeFocus => ResourceManager.GetString("GenericSendCameraDataFocus_SafeFocus", Culture);
+
+        internal static string Messages_MessageBoxCameraChange => ResourceManager.GetString("Messages_MessageBoxCameraChange", Culture);
+
+        internal static string Messages_MessageBox_DoesOldFocusFit => ResourceManager.GetString("Messages_MessageBox_DoesOldFocusFit", Culture);
     }
 }

@@ -293,5 +293,13 @@ namespace GALDELIO.Core.MotionIO
             return GetValue("Milling3", out theDwellOff);
         }
         #endregion
+
+        #region Script variables
+        /// <summary>The prefix of a script variable in a script command (a name's value is the name itself).</summary>
+        public const string SCTVariable = "SCTVariable";
+
+        /// <summary>The script variable of the spindle's PWM.</summary>
+        public const string SCT_Spindle = "SCT_Spindle";
+        #endregion
     }
 }

@@ -35,7 +35,8 @@ namespace GALDELIO.Core.MotionIO.Enumerations
       /// </summary>
       ProMat_S,
       ProMat_X,
-      EssenceNet
+      EssenceNet,
+      Pritalio_R3
     }
 
     public enum VersionType
@@ -511,7 +512,22 @@ namespace GALDELIO.Core.MotionIO.Enumerations
       PortD1D8_B1B8      = 498,
       PortD9D12_B9B12    = 508,
       PortB1B8           = 518,
-      PortB9B12          = 528
+      PortB9B12          = 528,
+      /// <summary>
+      /// Single ports the machine parts name: Port_N is port N as above; the named ones are the
+      /// bits of the next 8-bit block (530 to 537).
+      /// </summary>
+      Port15             = 15,
+      Port16             = 16,
+      Port_21            = 21,
+      Port_430_Rampg_Valve = 430,
+      Port_431_Vacuum    = 431,
+      InSt800_SafetyCircuitFeedback_PGOOD = 530,
+      LASER_CHARGE       = 531,
+      ToolDepthSensor    = 532,
+      AirSealing         = 533,
+      PORT_AF_LIFT_INOUT = 534,
+      PORT_AF_LIFT_STATE = 535
     }
 
     /// <summary>
@@ -591,7 +607,8 @@ namespace GALDELIO.Core.MotionIO.Enumerations
       RANGE              = 0,
       LOWER_LIMIT        = 1,
       UPPER_LIMIT        = 2,
-      MEASURE_RANGE      = RANGE
+      MEASURE_RANGE      = RANGE,
+      Normal             = RANGE
     }
 
     /// <summary>

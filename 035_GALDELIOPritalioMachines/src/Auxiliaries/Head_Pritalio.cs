@@ -193,7 +193,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
                     0, DateTime.Now.ToString(),
                     GALDELIO.Core.Client.IContracts.Enumerations.Type.InfoType.headactivated,
                     Priority.debugBlueInformation,
-                    String.Format(Resources.Messages.Head_ActivateHead, theHead)));
+                    String.Format(Resources.Head_ActivateHead, theHead)));
 
                 if (!theMoveOffset || myLastPos == null || myResult != Result.NoError)
                     return Result.NoError;

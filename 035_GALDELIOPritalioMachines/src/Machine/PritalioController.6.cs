@@ -413,5 +413,17 @@ namespace GALDELIO.Pritalio.Machines.Machine
 
     #endregion Scripting
 
+    #region Heads
+
+    /// <summary>
+    /// The given head is the camera.
+    /// </summary>
+    public bool ActiveHeadIsCamera(HeadTypes theHead)
+    {
+      return theHead == HeadTypes.Camera;
+    }
+
+    #endregion Heads
+
   }//Class Pritalio
 }//Namespace

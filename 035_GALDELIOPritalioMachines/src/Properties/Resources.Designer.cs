@@ -1717,5 +1717,23 @@ namespace GALDELIO.Pritalio.Machines.Properties {
             }
         }
         
+        internal static string Head_ActivateHead {
+            get {
+                return ResourceManager.GetString("Head_ActivateHead", resourceCulture);
+            }
+        }
+        
+        internal static string LASER_ON_1 {
+            get {
+                return ResourceManager.GetString("LASER_ON_1", resourceCulture);
+            }
+        }
+        
+        internal static string LASER_TEMPERATURE_SETPOINT_INTERPOLATION_EXCEPTION {
+            get {
+                return ResourceManager.GetString("LASER_TEMPERATURE_SETPOINT_INTERPOLATION_EXCEPTION", resourceCulture);
+            }
+        }
+        
     }
 }

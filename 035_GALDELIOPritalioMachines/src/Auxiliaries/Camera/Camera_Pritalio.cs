@@ -403,7 +403,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
             try
             {
                 string settingsDir = getCameraSettingsFolder(m_Pritalio.MachineType, m_Pritalio.PritalioSettings.Camera.Type);
-                string paramPath = settingsDir + ValmeVan.IIPManagerBase.CC_CONFIG_FILE_NAME;
+                string paramPath = settingsDir + ValmeVan.IIPManagerCore.CC_CONFIG_FILE_NAME;
 
                 // Because executeSettingsHandling always returns true, the existing IP manager is
                 // always torn down and recreated, so changed settings files are reloaded.
@@ -573,9 +573,9 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
             // The plug-in is loaded from the folder of this assembly, not from the current
             // directory.
             string pluginPath = Path.Combine(bDir, "ipCam.dll");
-            var factory = new JallaNex.GALDELIOImagingPluginFactory<ValmeVan.IIPManager>();
+            var factory = new Infrastructure.GALDELIOPluginFactoryGen<ValmeVan.IIPManager>();
             m_ipman = factory.CreateObject(pluginPath, "CameraPluginFactoryMethod");
-            m_ipman.SetParamFilePath(getCameraSettingsFolder(m_Pritalio.MachineType, m_Pritalio.PritalioSettings.Camera.Type) + IIPManagerCore.CC_CONFIG_FILE_NAME);
+            m_ipman.SetParamFilePath(getCameraSettingsFolder(m_Pritalio.MachineType, m_Pritalio.PritalioSettings.Camera.Type) + ValmeVan.IIPManagerCore.CC_CONFIG_FILE_NAME);
             // Events are subscribed once per new manager; a manager is only created when m_ipman
             // was null.
             m_ipman.OnIPManError += OnLPKFIPError;

@@ -25,6 +25,8 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
 		{
 		}
 
+		private SetFiducialConfigForm m_EdgeBlobConfigForm;
+
 		protected Camera_IP m_CameraIP {
 			get {
 				return m_Camera as Camera_IP;
@@ -340,6 +342,41 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
 			m_FiducialSearchConfig.MinContourLengthFactor = lMinContourLengthFactor;
 			m_FiducialSearchConfig.MedianFilter = lMedianFilter;
 		} //	updateFiducialValues()
+		//--------------------------------------------------------------------------
+		/// <summary>
+		/// Reads the active edge-blob parameter set: its name, threshold factor and median filter; the
+		/// values the set does not hold come from the search configuration.
+		/// </summary>
+		private Result getCurrentFiducialValues(out string theName, out double theNominalDiameter, out double theMinQuality,
+			out double theMinContourLengthFactor, out int theFiducialCount, out int theFidOnlyBiggestFitting,
+			out double theThresholdFactor, out double theMinDiameter, out double theMaxDiameter, out double theFormFactor,
+			out int theUnusedValue1, out int theMedianFilter, out int theUnusedValue2) {
+			theName = m_FiducialSearchConfig.ParameterSetName;
+			theNominalDiameter = m_FiducialSearchConfig.FiducialCircleDiameter;
+			theMinQuality = m_FiducialSearchConfig.MinFiducialQuality_Percent;
+			theMinContourLengthFactor = m_FiducialSearchConfig.MinContourLengthFactor;
+			theFiducialCount = m_FiducialSearchConfig.FiducialCount;
+			theFidOnlyBiggestFitting = m_FiducialSearchConfig.SetBiggestFittingFiducialOnly ? 1 : 0;
+			theThresholdFactor = m_FiducialSearchConfig.ThresholdFactor;
+			theMinDiameter = m_FiducialSearchConfig.MinFiducialDiameter;
+			theMaxDiameter = m_FiducialSearchConfig.MaxFiducialDiameter;
+			theFormFactor = m_FiducialSearchConfig.FiducialFormFactor;
+			theMedianFilter = m_FiducialSearchConfig.MedianFilter;
+			theUnusedValue1 = 0;
+			theUnusedValue2 = 0;
+			if ((m_CameraIP == null) || (m_CameraIP.Ipman == null) || (m_CameraIP.Ipman.EdgeBlobOpParamMap == null)) {
+				return Result.CameraNotAvailable;
+			}
+			Infrastructure.IParamSetMapGeneric<LPKFIPParamSet<GALDELIOEdgeBlobParams>> lMap = m_CameraIP.Ipman.EdgeBlobOpParamMap;
+			LPKFIPParamSet<GALDELIOEdgeBlobParams> lSet = String.IsNullOrEmpty(lMap.ActKey) ? null : lMap.get_ParamClass(lMap.ActKey);
+			if (lSet == null) {
+				return Result.NotFound;
+			}
+			theName = lMap.ActKey;
+			theThresholdFactor = lSet.ParamSet.blobParams.fThrFactor;
+			theMedianFilter = lSet.ParamSet.blobParams.nMedianFilterSize;
+			return Result.MACHINE_ERROR_NOERROR;
+		}
 		//--------------------------------------------------------------------------
 		protected void EdgeBlobConfigForm_SetEdgeBlobConfigCalled(object sender, EventArgs e) {
 			SetFiducialValues();

@@ -11,6 +11,8 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
     /// </summary>
     public class FiducialSearch_None_NT : FiducialSearch
     {
+        private FormImagingAlgoParams m_Form;
+
         public FiducialSearch_None_NT(GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera.CameraController theCamera)
             : base(theCamera)
         {

@@ -207,11 +207,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 
       // When the pen reports an unknown type, the loaded tool's class supplies it. If no tool is
       // loaded, the type stays Unknown and the short-tool check below rejects it.
-      if (aPritalioTool == PritalioToolType.Unknown)
+      if (aPritalioTool == PritalioToolType.UNKNOWN)
       {
         if (this.m_Pritalio.ToolController.CurrentlyLoadedTool != null)
         {
-          aPritalioTool = this.m_Pritalio.ToolController.CurrentlyLoadedTool.ToolClass.Type.ConvertToolType();
+          aPritalioTool = ToolTypeExtensions.ConvertToolType(this.m_Pritalio.ToolController.CurrentlyLoadedTool.ToolClass.Type);
         }
       }
 

@@ -210,7 +210,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
                         if (aToolInstance.ToolClass.ShapeAngle == ToolShapeType.Angle_60)
                         {
                             aToolInstance.OffsetOnRamp = 0.0;
-                            this.m_Pritalio.ToolLibrary.ToolDataHandler.UpdateToolInstance(aToolInstance, ToolInstanceParams.Frame);
+                            this.m_Pritalio.ToolLibrary.ToolDataHandler.UpdateToolInstance(aToolInstance, ToolInstanceParams.OffsetOnRamp);
                         }
                     }
                     else if (aCurrentToolType == ToolShapeType.Angle_90)
@@ -218,7 +218,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
                         if (aToolInstance.ToolClass.ShapeAngle == ToolShapeType.Angle_90)
                         {
                             aToolInstance.OffsetOnRamp = 0.0;
-                            this.m_Pritalio.ToolLibrary.ToolDataHandler.UpdateToolInstance(aToolInstance, ToolInstanceParams.Frame);
+                            this.m_Pritalio.ToolLibrary.ToolDataHandler.UpdateToolInstance(aToolInstance, ToolInstanceParams.OffsetOnRamp);
                         }
                     }
                     else if (aCurrentToolType == ToolShapeType.Angle_180)
@@ -226,7 +226,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
                         if (aToolInstance.ToolClass.ShapeAngle == ToolShapeType.Angle_180)
                         {
                             aToolInstance.OffsetOnRamp = 0.0;
-                            this.m_Pritalio.ToolLibrary.ToolDataHandler.UpdateToolInstance(aToolInstance, ToolInstanceParams.Frame);
+                            this.m_Pritalio.ToolLibrary.ToolDataHandler.UpdateToolInstance(aToolInstance, ToolInstanceParams.OffsetOnRamp);
                         }
                     }
                 }

@@ -187,19 +187,19 @@ public class MillingDepthAdjuster_TT : MillingDepthAdjuster {
 					case GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolShapeType.ToolShape60:
 						if(anInstance.ToolClass.ShapeAngle == GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolShapeType.ToolShape60) {
 							anInstance.OffsetOnRamp = 0.0;
-							m_Pritalio.ToolLibrary.ToolDataHandler.UpdateToolInstance(anInstance, ToolInstanceParams.Offset);
+							m_Pritalio.ToolLibrary.ToolDataHandler.UpdateToolInstance(anInstance, ToolInstanceParams.OffsetOnRamp);
 						}
 						break;
 					case GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolShapeType.ToolShape90:
 						if(anInstance.ToolClass.ShapeAngle == GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolShapeType.ToolShape90) {
 							anInstance.OffsetOnRamp = 0.0;
-							m_Pritalio.ToolLibrary.ToolDataHandler.UpdateToolInstance(anInstance, ToolInstanceParams.Offset);
+							m_Pritalio.ToolLibrary.ToolDataHandler.UpdateToolInstance(anInstance, ToolInstanceParams.OffsetOnRamp);
 						}
 						break;
 					case GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolShapeType.ToolShape180:
 						if(anInstance.ToolClass.ShapeAngle == GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolShapeType.ToolShape180) {
 							anInstance.OffsetOnRamp = 0.0;
-							m_Pritalio.ToolLibrary.ToolDataHandler.UpdateToolInstance(anInstance, ToolInstanceParams.Offset);
+							m_Pritalio.ToolLibrary.ToolDataHandler.UpdateToolInstance(anInstance, ToolInstanceParams.OffsetOnRamp);
 						}
 						break;
 					default:

@@ -32,6 +32,18 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Movements
         {
         }
 
+        /// <summary>
+        /// The constructor with the area the machine hands to its movement (none: null).
+        /// </summary>
+        public Movement_SMCUIV_H103(PritalioController thePritalio, Rect2D theArea_mm)
+            : base(thePritalio)
+        {
+            m_Area_mm = theArea_mm;
+        }
+
+        /// <summary>The area handed in by the machine.</summary>
+        protected readonly Rect2D m_Area_mm;
+
 		#endregion
 
 		#region public methods

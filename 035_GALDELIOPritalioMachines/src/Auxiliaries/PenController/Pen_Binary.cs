@@ -72,7 +72,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
             Result aTemp = Core.Client.IContracts.Enumerations.Result.SUCCESS;
 
             // The pen starts as Up, so any state other than PenState.Down sends the pen up.
-            MotionIO.Enumerations.MotionIOConstants.PenState aTargetPenState = MotionIOConstants.PenState.Up;
+            MotionIOConstants.PenState aTargetPenState = MotionIOConstants.PenState.Up;
 
             // The transaction has to be registered and its id passed to MotionIO before the pen
             // command is sent, so that the command is tied to this transaction.

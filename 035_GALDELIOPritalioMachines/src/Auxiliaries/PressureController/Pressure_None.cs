@@ -21,7 +21,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PressureController
         {
             // Creating this controller writes false to the shared AirSealing setting, so the
             // stored setting matches a machine that has no air sealing.
-            Settings.Default.AirSealing = false;
+            Properties.Settings.Default.AirSealing = false;
         }
 
         /// <summary>

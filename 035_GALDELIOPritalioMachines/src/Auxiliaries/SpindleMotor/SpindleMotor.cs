@@ -308,8 +308,8 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor
 
 		private void EventsAndMessages_ErrorOccured(object theSender, ErrorEventArgs theArgs)
 		{
-			// Only fatal errors end a running warm-up; other errors leave it running.
-			if (theArgs.ErrorType == ErrorEventArgs.ErrorTypes.FatalError
+			// Only errors end a running warm-up; warnings leave it running.
+			if (theArgs.ErrorType == ErrorEventArgs.ErrorTypes.Error
 				&& m_IsCurrentlyWarmingUp == WarmUpState.Running)
 			{
 				m_IsCurrentlyWarmingUp = WarmUpState.Error;

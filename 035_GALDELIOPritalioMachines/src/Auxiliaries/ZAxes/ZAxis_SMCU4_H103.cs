@@ -230,7 +230,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ZAxes
             {
                 if (m_Machine.Host == HostApplication.HDPWCMD || m_Machine.BaseCommunicationController == null)
                 {
-                    DebugUtility.ShowServiceInfo(m_Machine.MainApplicationForm, "" + theZ_mm + "");
+                    UI.UIHelper.ShowServiceInfo(m_Machine.MainApplicationForm, "" + theZ_mm + "");
                 }
                 else
                 {

@@ -435,5 +435,11 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
         {
             return CameraToMachineCoordinate(theMainHeadPosition_mm);
         }
+
+        /// <summary>The camera's current image; a machine without camera image has none (null).</summary>
+        public virtual System.Drawing.Image GetCurrentImage()
+        {
+            return null;
+        }
     }
 }

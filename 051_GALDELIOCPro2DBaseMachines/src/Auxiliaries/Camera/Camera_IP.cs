@@ -728,5 +728,28 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
                 return Result.Exception;
             }
         }
+
+        /// <summary>
+        /// Grabs a new image of the active image chain and hands it back as a bitmap (through the
+        /// image file writer); null when the camera is not initialized or the grab fails.
+        /// </summary>
+        public override Image GetCurrentImage()
+        {
+            if (!IsCameraInitialized || m_actImgChain == null)
+                return null;
+            EvreBex.SyriZa aGrabbed = m_ipman.GrabNewImage(m_actImgChain, EGrabType.ENew, 5000);
+            string aFile = System.IO.Path.GetTempFileName();
+            try
+            {
+                if (aGrabbed == null || !new EvreBex.GALDELIODefImgSerializer("bmp").SaveImage(aGrabbed, aFile))
+                    return null;
+                using (Bitmap aBitmap = new Bitmap(aFile))
+                    return new Bitmap(aBitmap);
+            }
+            finally
+            {
+                System.IO.File.Delete(aFile);
+            }
+        }
     }
 }

@@ -31,6 +31,7 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.State
         On = ON,
         Open = 14,
         VacuumClean = 15,
+        ExhaustOn = ON,
     }
     
     #endregion
