@@ -755,7 +755,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
         }
         #endregion
 
-        /// <summary>Default spindle rotation used for milling (m1: the controller keeps it when it renews Milling).</summary>
+        /// <summary>Default spindle rotation used for milling (the controller keeps it when it renews Milling).</summary>
         internal long DefaultMotorRotationMill_rpm
         {
             get { return m_DefaultMotorRotationMill_rpm; }

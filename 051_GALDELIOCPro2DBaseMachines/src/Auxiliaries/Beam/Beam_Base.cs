@@ -36,7 +36,7 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Beam
         public abstract Point2D GetMachineCoordinate(Point2D theLaserCoordinate_mm);
 
         /// <summary>
-        /// Whether the beam has a laser source (m1: the standby and the machine's error handling ask
+        /// Whether the beam has a laser source (the standby and the machine's error handling ask
         /// before they switch it).
         /// </summary>
         public virtual bool IsAvailable()

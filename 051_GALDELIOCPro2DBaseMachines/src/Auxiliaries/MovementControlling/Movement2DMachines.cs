@@ -559,7 +559,7 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling
         protected abstract Result prepareSpecialMovement();
         protected abstract bool useCameraOffsetGrid(Point2D thePoint2D);
 
-        #region camera offset grid loading (m8, for Settings_Calibration.SynchronizeCameraOffset)
+        #region camera offset grid loading (for Settings_Calibration.SynchronizeCameraOffset)
         protected string m_LastLoadedCameraOffsetFile = string.Empty;
 
         /// <summary>
