@@ -447,5 +447,17 @@ namespace GALDELIO.Pritalio.Machines.Machine
 
     #endregion Settings management: machine kind and temporary files
 
+    #region Heads
+
+    /// <summary>
+    /// The given head is the camera.
+    /// </summary>
+    public bool ActiveHeadIsCamera(HeadTypes theHead)
+    {
+      return theHead == HeadTypes.Camera;
+    }
+
+    #endregion Heads
+
   }//Class Pritalio
 }//Namespace

@@ -452,5 +452,11 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
         {
         }
         #endregion
+
+        /// <summary>The camera's current image; a machine without camera image has none (null).</summary>
+        public virtual System.Drawing.Image GetCurrentImage()
+        {
+            return null;
+        }
     }
 }
