@@ -20,6 +20,7 @@ namespace GALDELIO.Pritalio.Machines
         NONE = -1,
         REFHOLEDRILLING = 4,
         UNI_CUTTER = 13,
-        UNKNOWN = 0
+        UNKNOWN = 0,
+        Plotter = 0x64
     }
 }

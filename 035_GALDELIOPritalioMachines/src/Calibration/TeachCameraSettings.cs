@@ -148,6 +148,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         }
 
         /// <summary>
+        /// Least height above the surface at which the autofocus starts (at least 2 mm are kept).
+        /// </summary>
+        public double SurfaceOffsetForAutoFocus_mm { get; set; }
+
+        /// <summary>
         /// Defaults used until RefreshValues runs: -1 for focus height and auto-focus start, and
         /// (-1, -1) for the last drilled position, mark values not yet measured.
         /// </summary>

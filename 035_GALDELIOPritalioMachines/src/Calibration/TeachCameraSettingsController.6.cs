@@ -35,13 +35,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             string aInfoText;
             string aHeaderText;
 
-            setHeadManualMode(getHeadController(this.Pritalio), HeadTypes.CameraHead, false);
+            this.Pritalio.Head.SetActiveHead(HeadTypes.CameraHead, false);
 
             // The exhaust is switched on only when the settings say it is used; this method never
             // switches it off.
-            if (isExhaustUsed(getPritalioSettings(this.Pritalio)))
+            if (this.Pritalio.PritalioSettings.IsVacuumTableMounted)
             {
-                setExhaustState(getExhaust(this.Pritalio), ExhaustState.On);
+                this.Pritalio.VacuumCleaner.SetVacuumStatus(ExhaustState.On);
             }
 
             // The prompt repeats until the camera head's drive position lies inside the teach
@@ -81,8 +81,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     return Result.TeachingAbortedByUser;
                 }
 
-                GALDELIO.Core.Utility.Point4D aMachinePosition;
-                GALDELIO.Core.Client.IContracts.Enumerations.Result aRet = ((GALDELIO.CPro2DBase.Machines.Auxiliaries.HeadController)getHeadController(this.Pritalio)).GetHeadPosition(GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.CameraHead, GALDELIO.CPro2DBase.Machines.Enumerations.CurrentPosition.Drive, out aMachinePosition);
+                GALDELIO.Core.Utility.Point3D aMachinePosition;
+                GALDELIO.Core.Client.IContracts.Enumerations.Result aRet = this.Pritalio.Head.GetHeadPosition(GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.CameraHead, GALDELIO.CPro2DBase.Machines.Enumerations.CurrentPosition.Drive, out aMachinePosition);
 
                 // A null position is treated like a failed read, even when the call reports Ok.
                 if (aMachinePosition == null || aRet != GALDELIO.Core.Client.IContracts.Enumerations.Result.Ok)
@@ -90,15 +90,15 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     return GALDELIO.Core.Client.IContracts.Enumerations.Result.MachineNotReadyForStart;
                 }
 
-                object aTeachRange = getTeachRange(getPritalioSettings(this.Pritalio));
+                GALDELIO.Core.Utility.Maths.Rect2D aTeachRange = this.Pritalio.PritalioSettings.WorkingArea_mm;
 
                 // A missing or invalid teach range ends the teach instead of prompting forever.
-                if (aTeachRange == null || !isTeachRangeValid(aTeachRange))
+                if (aTeachRange == null || !aTeachRange.AreAllValuesPositive())
                 {
                     return GALDELIO.Core.Client.IContracts.Enumerations.Result.MachineNotReadyForStart;
                 }
 
-                if (isPositionInTeachRange(aTeachRange, aMachinePosition))
+                if (aTeachRange.IsInside(aMachinePosition))
                 {
                     break;
                 }
@@ -106,8 +106,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 // Pumping GUI events and pausing 350 ms before the next prompt lets the window
                 // repaint between dialogs. From the second pass on, the prompt carries the
                 // invalid-position text.
-                processGuiEvents();
-                waitMilliseconds(350);
+                DoEvents();
+                Sleep(350);
                 aShowInvalidPositionError = true;
             }
             while (true);
@@ -129,7 +129,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // The surface height is stored before the relative Z move and the completion message,
             // so it is kept even if those later steps throw.
-            setSurfaceHeight(getSurfaceSettings(getPritalioSettings(this.Pritalio)), aZPosition);
+            this.Pritalio.PritalioSettings.Material.Material_SurfaceLevel_mm = aZPosition;
 
             // TeachingSetUps is active only around the relative Z move and is removed right after
             // it. The Contains checks keep the flag from being added twice or removed when absent.
@@ -140,7 +140,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // Relative move of -0.25 from the position reached during refinement, made after that
             // height has been stored.
-            moveZAxisBy(getZAxis(this.Pritalio), -0.25);
+            this.Pritalio.ZAxis.MoveRelZ(-0.25);
 
             if (this.Pritalio.ActiveOperations.Contains(GALDELIO.CPro2DBase.Machines.Enumerations.ActiveOperation.TeachingSetUps))
             {
@@ -149,11 +149,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             if (theTeachMode == TeachCameraSettings.TeachCameraMode.MaterialSurfaceHeightOnly)
             {
-                MessageBox.Show((IWin32Window)getAppWindow(this.Pritalio), Properties.Resources.TeachCameraSettingsControllerTeachEndPritalio70Infotext, Properties.Resources.TeachCameraSettingsControllerTeachEndPritalio70Headline, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show((IWin32Window)GetApplicationMainForm(this.Pritalio), Properties.Resources.TeachCameraSettingsControllerTeachEndPritalio70Infotext, Properties.Resources.TeachCameraSettingsControllerTeachEndPritalio70Headline, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             else
             {
-                MessageBox.Show((IWin32Window)getAppWindow(this.Pritalio), Properties.Resources.TeachCameraSettingsControllerTeachEndInfotext, Properties.Resources.TeachCameraSettingsControllerTeachEndHeadline, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show((IWin32Window)GetApplicationMainForm(this.Pritalio), Properties.Resources.TeachCameraSettingsControllerTeachEndInfotext, Properties.Resources.TeachCameraSettingsControllerTeachEndHeadline, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
 
             return Result.Ok;
@@ -180,19 +180,19 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     return aZRet;
                 }
 
-                aResult = ((Cover2DBase)getCoverController(this.Pritalio)).GetCoverState(ref aCoverState, false);
+                aResult = this.Pritalio.Cover.GetCoverState(ref aCoverState, false);
 
                 // Asks until the cover reads as closed. The loop stops on any non-Ok cover read
                 // and never prompts in simulation mode.
-                while (aResult == Result.Ok && aCoverState != CoverState.Closed && getApplicationMode(this.Pritalio) != ApplicationMode.Simulation)
+                while (aResult == Result.Ok && aCoverState != CoverState.Closed && this.Pritalio.ApplicationMode != ApplicationMode.Simulation)
                 {
-                    MessageBox.Show((IWin32Window)getAppWindow(this.Pritalio), Properties.Resources.TeachCameraSettingsControllerCloseCoverInfotext, Properties.Resources.TeachCameraSettingsControllerCloseCoverHeadline, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                    aResult = ((Cover2DBase)getCoverController(this.Pritalio)).GetCoverState(ref aCoverState, false);
+                    MessageBox.Show((IWin32Window)GetApplicationMainForm(this.Pritalio), Properties.Resources.TeachCameraSettingsControllerCloseCoverInfotext, Properties.Resources.TeachCameraSettingsControllerCloseCoverHeadline, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    aResult = this.Pritalio.Cover.GetCoverState(ref aCoverState, false);
                 }
 
                 // Manual mode is switched to the Vectron head for the focus measurement; the
                 // surface teach before it used the camera head.
-                setHeadManualMode(getHeadController(this.Pritalio), HeadTypes.VectronHead, false);
+                this.Pritalio.Head.SetActiveHead(HeadTypes.VectronHead, false);
 
                 Result aZOfRefinementRet = measureFocusHeight();
                 return aZOfRefinementRet;
@@ -213,16 +213,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         {
             DialogResult aDlgResult = DialogResult.None;
 
-            ((Control)getAppWindow(this.Pritalio)).Invoke((System.Action)(() =>
+            ((Control)GetApplicationMainForm(this.Pritalio)).Invoke((System.Action)(() =>
             {
-                GALDELIO.Core.Client.UI.ISmartTaskDialog aSomeForm = GALDELIO.Core.Client.UI.TaskDialog.CreateForm("LoadMaterial", this.Pritalio.Settings.Device.DeviceId);
-                aSomeForm.SetTopInstruction(theInfoText);
-                aSomeForm.SetTitle(theHeaderText);
-                aSomeForm.Buttons = (uint)(GALDELIO.Core.Client.UI.TaskDialogButtons.OK | GALDELIO.Core.Client.UI.TaskDialogButtons.Cancel);
-                aSomeForm.Description = string.Empty;
                 // Callers compare only against OK, so Cancel, closing the dialog or any other
                 // result counts as an abort.
-                aDlgResult = (DialogResult)(aSomeForm.ShowDialog());
+                aDlgResult = GALDELIO.Core.UI.Common.CoreResources.Forms.CProMessageBox.ShowDialogOn((Control)GetApplicationMainForm(this.Pritalio), theInfoText, theHeaderText, MessageBoxButtons.OKCancel);
             }));
 
             return aDlgResult;
@@ -235,7 +230,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private Result doZPostionRefinement(out double theZPositionOfTool_mm, Action theStartRefinementAction, Action theEndRefinementAction)
         {
-            GALDELIO.Core.Utility.Point4D aOriginalMachinePosition = null;
+            GALDELIO.Core.Utility.Point3D aOriginalMachinePosition = null;
 
             // The start action runs outside the try, so the end action in the finally runs only
             // when the start action did not throw.
@@ -253,20 +248,20 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 double aCurrentZPosition = 0;
 
-                // If the current Z lies below the closed position, the axis is first moved up to
-                // it. If the position cannot be read, no move is made.
-                if (((ZAxis2DBase)getZAxis(this.Pritalio)).ReadMachinePosition(ref aCurrentZPosition) == Result.Ok)
+                // If the current Z lies below the pen-up height, the axis is first moved up to it.
+                // If the position cannot be read, no move is made.
+                if (this.Pritalio.ZAxis.ReadMachinePosition(ref aCurrentZPosition) == Result.Ok)
                 {
-                    if (aCurrentZPosition < getClosedPosition(getZAxisSettings(this.Pritalio)))
+                    if (aCurrentZPosition < this.Pritalio.Pen.PenUpHeight_mm)
                     {
-                        moveZAxisTo(getZAxis(this.Pritalio), getClosedPosition(getZAxisSettings(this.Pritalio)));
+                        this.Pritalio.ZAxis.MoveAbsZ(this.Pritalio.Pen.PenUpHeight_mm);
                     }
                 }
 
-                // The cover lock is released so the operator can reach the head while adjusting Z
-                // by hand.
-                setCoverLock(getCoverController(this.Pritalio), false);
-                DialogResult aDlgResult = showMoveMessage(Properties.Resources.TeachCameraSettingsTeachZOffsetManualHeadlineText, Properties.Resources.TeachCameraSettingsTeachZOffsetManualInfoText);
+                // The cover control is switched off so the operator can reach the head while
+                // adjusting Z by hand.
+                this.Pritalio.Cover.SwitchCoverControl(false);
+                DialogResult aDlgResult = showMoveMessage(Properties.Resources.TeachCameraSettingsTeachZOffsetManualInfoText, Properties.Resources.TeachCameraSettingsTeachZOffsetManualHeadlineText);
 
                 if (aDlgResult != DialogResult.OK)
                 {
@@ -285,12 +280,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 // position is only a fallback.
                 theZPositionOfTool_mm = -1;
 
-                if (((ZAxis2DBase)getZAxis(this.Pritalio)).ReadMachinePosition(ref theZPositionOfTool_mm) == Result.Ok)
+                if (this.Pritalio.ZAxis.ReadMachinePosition(ref theZPositionOfTool_mm) == Result.Ok)
                 {
                     return Result.Ok;
                 }
 
-                Result aRetGetPos = ((GALDELIO.CPro2DBase.Machines.Auxiliaries.HeadController)getHeadController(this.Pritalio)).GetHeadPosition(GALDELIO.CPro2DBase.Machines.Enumerations.CurrentPosition.Mean, ref aOriginalMachinePosition);
+                Result aRetGetPos = this.Pritalio.Head.GetHeadPosition(GALDELIO.CPro2DBase.Machines.Enumerations.CurrentPosition.Mean, out aOriginalMachinePosition);
 
                 // The fallback is accepted only for a non-null position with Z of zero or more.
                 if (aRetGetPos == Result.Ok && aOriginalMachinePosition != null && aOriginalMachinePosition.Z >= 0)
@@ -315,7 +310,39 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private DialogResult showCalibrateZQuestion()
         {
-            return showQuestion(getMessageService(this.Pritalio), m_Dialog, m_Dialog, Properties.Resources.CalibrateCameraSettingsQuestionMessageZ, Properties.Resources.CalibrateCameraSetUpStepHeaderZ, System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Asterisk);
+            return this.Pritalio.CommunicationController.ShowMessage(m_Dialog, m_Dialog, Properties.Resources.CalibrateCameraSettingsQuestionMessageZ, Properties.Resources.CalibrateCameraSetUpStepHeaderZ, System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Asterisk);
+        }
+
+        /// <summary>
+        /// Autofocuses the camera and stores the distance from the taught surface level to the
+        /// focus height as the 2.5D material-to-camera offset; only a positive distance is kept.
+        /// </summary>
+        private Result measureFocusHeight()
+        {
+            Result aResult = this.Pritalio.Camera.FocusController.AutoFocus();
+
+            if (aResult != Result.Ok)
+            {
+                return aResult;
+            }
+
+            double aFocusHeight_mm = 0;
+            aResult = this.Pritalio.ZAxis.ReadMachinePosition(ref aFocusHeight_mm);
+
+            if (aResult != Result.Ok)
+            {
+                return aResult;
+            }
+
+            double anOffset_mm = this.Pritalio.PritalioSettings.Material.Material_SurfaceLevel_mm - aFocusHeight_mm;
+
+            if (anOffset_mm <= 0)
+            {
+                return Result.FocusControlInconsitentValues;
+            }
+
+            this.Pritalio.PritalioSettings.Material.Offset25DMaterialToCamera_mm = anOffset_mm;
+            return Result.Ok;
         }
 
         /// <summary>
@@ -347,11 +374,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static bool copyPointValues(object theSource, object theTarget)
+        internal static void copyPointValues(object theSource, object theTarget)
         {
-            // Returns whatever Point2D.DeepCopyValues reports; the values are copied from the
-            // source into the target.
-            return GALDELIO.Core.Utility.Point2D.DeepCopyValues((GALDELIO.Core.Utility.Point2D)theSource, (GALDELIO.Core.Utility.Point2D)theTarget);
+            // The values are copied from the source into the target.
+            GALDELIO.Core.Utility.Point2D.DeepCopyValues((GALDELIO.Core.Utility.Point2D)theSource, (GALDELIO.Core.Utility.Point2D)theTarget);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -70,7 +70,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // The surface height is subtracted here, so the third argument is relative to the
             // surface while theMinPos stays absolute.
-            Result theResult = ((PritalioController)this.Pritalio).Focus.MoveToAutoFocus(theMinPos, ((PritalioController)this.Pritalio).Settings.PenUpHeight_mm, theStartHeightForAutoFocus - ((PritalioController)this.Pritalio).Pen.SurfaceHeight_mm,
+            Result theResult = ((GALDELIO.Pritalio.Machines.Auxiliaries.Camera.Focus_Pritalio)((PritalioController)this.Pritalio).Camera.FocusController).MoveToAutoFocus(theMinPos, ((PritalioController)this.Pritalio).Settings.PenUpHeight_mm, theStartHeightForAutoFocus - ((PritalioController)this.Pritalio).Pen.SurfaceHeight_mm,
                 theSettings.TargetStepForAutoFocus_mm * ((PritalioController)this.Pritalio).Pen.DistancePerStep_mm, theChosenInitiallyGuessedFocusHeight, theSettings.AutoFocusFilterType, theSettings.AutoFocusFilterSize);
 
             return theResult;

@@ -798,5 +798,17 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
             Forced,
             ForceAndSwitchAirCushion
         }
+
+        #region Autofocus step
+
+        /// <summary>
+        /// Z distance of one autofocus step (10 um, the focus measurement's precision).
+        /// </summary>
+        public double DistancePerStep_mm
+        {
+            get { return 0.01; }
+        }
+
+        #endregion
     }
 }
