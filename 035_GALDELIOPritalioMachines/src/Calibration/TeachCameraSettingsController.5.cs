@@ -48,12 +48,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             }
 
             // Illumination is forced off when the machine has no enabled illumination option. The
-            // tool head is then refreshed so the new state reaches the hardware before drilling.
-            if ((Pritalio.Auxiliaries.Camera.Illumination != State.TripleState.Off) &&
+            // machine is then synchronized so the new state reaches the hardware before drilling.
+            if ((Pritalio.Camera.Illumination != State.TripleState.Off) &&
                 (Pritalio.IlluminationOption != State.OptionState.Enabled))
             {
-                Pritalio.Auxiliaries.Camera.Illumination = State.TripleState.Off;
-                Pritalio.ToolHead.Refresh(Pritalio.GuiAdapter, true);
+                Pritalio.Camera.Illumination = State.TripleState.Off;
+                Pritalio.SynchronizeMachine();
             }
 
             // An installed dispenser switches the step to dispenser-offset mode. This requires the
@@ -68,20 +68,19 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
                 m_CameraSettings.WorkingMode = TeachCameraSettings.Mode.DispenserOffset;
 
-                if (Pritalio.Dispenser.ActiveCartridge != null)
+                if (Pritalio.PritalioSettings.Dispenser != null)
                 {
-                    // The needle's own offset is preferred. The cartridge type's default offset is
-                    // used only when there is no needle or it has no offset. The offset is cloned
-                    // so that later edits to the nominal offset leave the needle or cartridge data
-                    // unchanged.
-                    if ((Pritalio.Dispenser.ActiveCartridge.Needle != null) &&
-                        (Pritalio.Dispenser.ActiveCartridge.Needle.Offset_mm != null))
+                    // The dispenser's current offset is preferred. Its default offset is used only
+                    // when there is no current one. The offset is cloned so that later edits to the
+                    // taught offset leave the dispenser settings unchanged.
+                    if ((Pritalio.PritalioSettings.Dispenser != null) &&
+                        (Pritalio.PritalioSettings.Dispenser.CurrentOffsetXY_mm != null))
                     {
-                        m_CameraSettings.NominalOffset_mm = Pritalio.Dispenser.ActiveCartridge.Needle.Offset_mm.Clone();
+                        m_CameraSettings.DispenserOffset_mm = new Point2D(Pritalio.PritalioSettings.Dispenser.CurrentOffsetXY_mm);
                     }
                     else
                     {
-                        m_CameraSettings.NominalOffset_mm = Pritalio.Dispenser.ActiveCartridge.CartridgeType.DefaultOffset_mm.Clone();
+                        m_CameraSettings.DispenserOffset_mm = new Point2D(Pritalio.PritalioSettings.Dispenser.DefaultOffsetXY_mm);
                     }
                 }
             }
@@ -175,7 +174,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             if ((Pritalio.PritalioSettings.Camera.HasCamera == State.TripleState.True) && (m_CameraSettings.WorkingMode == TeachCameraSettings.Mode.CameraOffset))
             {
-                Pritalio.Movement.StartManualMode();
+                Pritalio.Camera.FocusController.fireAllowUserMovements(true);
 
                 // Polls the dialog result on its UI thread until the user closes the dialog. This
                 // blocks the calling thread, which is why it must not be the UI thread.
@@ -255,12 +254,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         /// </summary>
         private void adaptPositionToGMReference(ref Point2D theTestPostionToMoveTo)
         {
-            if (!Pritalio.Auxiliaries.GMMapping.IsAvailable)
+            if (string.IsNullOrEmpty(Pritalio.PritalioSettings.Calibration.GMReferenceCalibFilePath))
             {
                 return;
             }
 
-            if (Pritalio.Auxiliaries.GMMapping.IsFileBased && !Pritalio.Auxiliaries.GMMapping.MappingData.IsValid)
+            if (Pritalio.Movement.ComputeCorrectionGrid() == null)
             {
                 return;
             }

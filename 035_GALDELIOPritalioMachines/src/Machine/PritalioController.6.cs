@@ -413,5 +413,17 @@ namespace GALDELIO.Pritalio.Machines.Machine
 
     #endregion Scripting
 
+    #region Camera illumination
+
+    /// <summary>
+    /// The camera illumination is an option of the machines with a camera light.
+    /// </summary>
+    public OptionState IlluminationOption
+    {
+      get { return CameraLight != null ? OptionState.Enabled : OptionState.NOT_AVAILABLE; }
+    }
+
+    #endregion Camera illumination
+
   }//Class Pritalio
 }//Namespace

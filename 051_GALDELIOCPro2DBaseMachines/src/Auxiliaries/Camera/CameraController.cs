@@ -435,5 +435,26 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
         {
             return CameraToMachineCoordinate(theMainHeadPosition_mm);
         }
+
+        #region Illumination
+
+        /// <summary>
+        /// The camera light: On while the machine has one and the last light value used is above
+        /// 0; setting it switches the light off (0 %) or on (100 %) and keeps that value.
+        /// </summary>
+        public GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState Illumination
+        {
+            get { return m_Machine.CameraLight != null && m_Machine.Settings2D.Camera.LastUsedLightValue_Percent > 0 ? GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.On : GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.Off; }
+            set
+            {
+                double aValue_Percent = value == GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.Off ? 0 : 100;
+                if (m_Machine.CameraLight.ChangeCameraLight(aValue_Percent) == Result.Ok)
+                {
+                    m_Machine.Settings2D.Camera.LastUsedLightValue_Percent = aValue_Percent;
+                }
+            }
+        }
+
+        #endregion
     }
 }

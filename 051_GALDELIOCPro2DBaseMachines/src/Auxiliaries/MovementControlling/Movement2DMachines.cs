@@ -601,5 +601,34 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling
             return Result.NoError;
         }
         #endregion
+
+        #region Correction grid
+
+        /// <summary>
+        /// The grid positions of the GM reference calibration: the original points of its CAA file;
+        /// null when no such file is set or it cannot be read.
+        /// </summary>
+        public List<Point2D> ComputeCorrectionGrid()
+        {
+            string aFileName = m_Machine.Settings2D.Calibration.GMReferenceCalibFilePath;
+            if (string.IsNullOrEmpty(aFileName))
+            {
+                return null;
+            }
+            m_Machine.AddPathInformation(ref aFileName);
+            CAAManagerData aData = new CAAManagerData();
+            if (!CAAFileReaderWriter.LoadDataFromFile(aFileName, ref aData))
+            {
+                return null;
+            }
+            List<Point2D> aGrid = new List<Point2D>();
+            foreach (var aPoint in aData.DataPoints)
+            {
+                aGrid.Add(new Point2D(aPoint.X_mm, aPoint.Y_mm));
+            }
+            return aGrid;
+        }
+
+        #endregion
     }
 }
