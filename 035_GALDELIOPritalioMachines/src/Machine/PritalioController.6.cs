@@ -459,5 +459,17 @@ namespace GALDELIO.Pritalio.Machines.Machine
 
     #endregion Heads
 
+    #region Camera illumination
+
+    /// <summary>
+    /// The camera illumination is an option of the machines with a camera light.
+    /// </summary>
+    public OptionState IlluminationOption
+    {
+      get { return CameraLight != null ? OptionState.Enabled : OptionState.NOT_AVAILABLE; }
+    }
+
+    #endregion Camera illumination
+
   }//Class Pritalio
 }//Namespace
