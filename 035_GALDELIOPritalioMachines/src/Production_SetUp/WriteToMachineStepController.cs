@@ -79,12 +79,11 @@ namespace GALDELIO.Pritalio.Machines.Production_SetUp
                 switch (aCommunicationResult)
                 {
                     case GALDELIO.Core.Client.IContracts.Enumerations.Result.OK:
-                    case GALDELIO.Core.Client.IContracts.Enumerations.Result.qOK:
                         // give feedback
                         UIHelper.ShowServiceInfo(theParentForm, Properties.Resources.Message_MachineParameters_WriteToFlash_Success);
                         m_LastExecutionResult = ExecutionResult.Succeeded;
                         break;
-                    // Any result other than Completed counts as Failed, and the result value is
+                    // Any result other than OK counts as Failed, and the result value is
                     // added to the message.
                     default:
                         UIHelper.ShowServiceInfo(theParentForm, Properties.Resources.Message_MachineParameters_WriteToFlash_Success + "Error: " + aCommunicationResult);
