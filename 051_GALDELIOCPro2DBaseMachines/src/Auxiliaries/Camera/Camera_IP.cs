@@ -728,5 +728,69 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
                 return Result.Exception;
             }
         }
+
+        #region calibration factors for the image chains (settings synchronization)
+        public override void UpdateCalibrationFactor()
+        {
+            setCalibrationFactor(m_actImgChain);
+        }
+
+        public override void UpdateCalibrationFactorForAll()
+        {
+            if (m_ipman == null || m_ipman.ImageChainRoleNames == null)
+            {
+                return;
+            }
+            foreach (string aRoleName in m_ipman.ImageChainRoleNames)
+            {
+                setCalibrationFactor(m_ipman.GetImageChain(aRoleName));
+            }
+        }
+
+        /// <summary>
+        /// The chain keeps its calibration data but takes the factors (and the angle, where one is
+        /// set) of the active lens calibration.
+        /// </summary>
+        private void setCalibrationFactor(IImgChain theChain)
+        {
+            CameraCalibrationSettings aSettings = m_Machine.Settings2D == null || m_Machine.Settings2D.Camera == null ? null : m_Machine.Settings2D.Camera.GetActiveCameraCalibrationSettings();
+            IImgCalibration aCalibration = theChain == null ? null : theChain.Calibration;
+            if (aSettings == null || aCalibration == null)
+            {
+                return;
+            }
+            TCalibData aData = aCalibration.CalibrationData;
+            aData.fFactorX = aSettings.FactorX_mm_px;
+            aData.fFactorY = aSettings.FactorY_mm_px;
+            if (aSettings.Angle.HasValue)
+            {
+                aData.fCalibAngle = aSettings.Angle.Value;
+            }
+            aCalibration.SetCalibrationData(aData);
+        }
+        #endregion
+
+        /// <summary>
+        /// Grabs a new image of the active image chain and hands it back as a bitmap (through the
+        /// image file writer); null when the camera is not initialized or the grab fails.
+        /// </summary>
+        public override Image GetCurrentImage()
+        {
+            if (!IsCameraInitialized || m_actImgChain == null)
+                return null;
+            EvreBex.SyriZa aGrabbed = m_ipman.GrabNewImage(m_actImgChain, EGrabType.ENew, 5000);
+            string aFile = System.IO.Path.GetTempFileName();
+            try
+            {
+                if (aGrabbed == null || !new EvreBex.GALDELIODefImgSerializer("bmp").SaveImage(aGrabbed, aFile))
+                    return null;
+                using (Bitmap aBitmap = new Bitmap(aFile))
+                    return new Bitmap(aBitmap);
+            }
+            finally
+            {
+                System.IO.File.Delete(aFile);
+            }
+        }
     }
 }

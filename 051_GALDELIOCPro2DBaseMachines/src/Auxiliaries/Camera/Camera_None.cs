@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Windows.Forms;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Utility;
@@ -8,35 +9,21 @@ using GALDELIO.CPro2DBase.Machines.Settings;
 namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
 {
     ///<summary>
-    /// The camera of a machine without camera module (moved from 033): nothing is initialised,
-    /// shown or found, and the calls that a camera-less workflow passes through report OK.
+    ///Implementation of <see cref="CameraController"/> for machines without a camera module
     ///</summary>
     [System.Runtime.InteropServices.ComVisible(false)]
     public class Camera_None : CameraController
     {
-        #region Construction
-
         public Camera_None(Machine2D theMachine)
             : base(theMachine)
         {
             m_Imaging = new Imaging_None();
         }
 
-        #endregion
-
-        #region Properties
-
-        /// <summary>
-        /// No camera, so no image settings.
-        /// </summary>
-        public override ImageSettingsController ImageSettings
+        public override Result InWorkingAreaInFocus(double theZPosition_mm, out bool theIsIn)
         {
-            get { return null; }
-        }
-
-        public override bool IsCameraInitialized
-        {
-            get { return m_IsCameraInitialized; }
+            theIsIn = false;
+            return Result.OK;
         }
 
         public override Focus FocusController
@@ -56,35 +43,14 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
             set { m_Imaging = value; }
         }
 
-        public override bool KeepToolInClamp { get; set; }
-
-        #endregion
-
-        #region Implementation
-
-        protected override Result executeInitCamera()
-        {
-            // Initialization always fails, so IsCameraInitialized stays false.
-            return Result.CameraNotAvailable;
-        }
-
         protected override CameraOperationController2DBase createCameraOpController()
         {
             return null;
         }
 
-        public override Result InWorkingAreaInFocus(double theZPosition_mm, out bool theIsIn)
+        public override ImageSettingsController ImageSettings
         {
-            theIsIn = false;
-            return Result.CameraNotAvailable;
-        }
-
-        public override Result GetROISize(out Point2D theROISize_mm)
-        {
-            // The ROI size is set to 0 x 0 mm so the out parameter is assigned, but the result
-            // still says no camera is present.
-            theROISize_mm = new Point2D(0d, 0d);
-            return Result.CameraNotAvailable;
+            get { return null; }
         }
 
         public override Result ClearOverlay()
@@ -92,10 +58,30 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
             return Result.OK;
         }
 
-        public override int ImageHide()
+        public override int ShowCircleOverlay(int theId, double theCircleDiameter)
         {
-            // The display calls return 0 because no image window exists.
             return 0;
+        }
+
+        public override Result GetROISize(out Point2D theROISize_mm)
+        {
+            theROISize_mm = new Point2D(0d, 0d);
+            return Result.CameraNotAvailable;
+        }
+
+        internal override Result LoadCameraParameters(CameraParameterSetTypes theCameraParameterSetTypes)
+        {
+            return Result.CameraNotAvailable;
+        }
+
+        public override bool IsCameraInitialized
+        {
+            get { return m_IsCameraInitialized; }
+        }
+
+        protected override Result executeInitCamera()
+        {
+            return Result.CameraNotAvailable;
         }
 
         public override int ImageShow(Control theControl)
@@ -108,29 +94,25 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
             return 0;
         }
 
-        public override int ShowCircleOverlay(int theId, double theCircleDiameter)
+        public override int ImageHide()
         {
             return 0;
         }
 
-        public override Result InitFindCirclesParams()
+        public override bool KeepToolInClamp { get; set; }
+
+        public override void OverwriteWithDefaultSettings()
+        {
+        }
+
+        public override Result RemoveToolIfNecessary()
         {
             return Result.OK;
         }
 
-        public override int SetOverlayColor(System.Drawing.Color theColor)
+        public override Result RemoveToolIfNecessary(Point2D thePosition)
         {
-            return 0;
-        }
-
-        public override int SetCircleOverlayColor(System.Drawing.Color theColor)
-        {
-            return 0;
-        }
-
-        public override int SetMeasureOverlayColor(System.Drawing.Color theColor)
-        {
-            return 0;
+            return Result.OK;
         }
 
         public override Result SetCrosshairState(bool theDoShow)
@@ -148,32 +130,29 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
             return Result.CameraNotAvailable;
         }
 
-        internal override Result LoadCameraParameters(CameraParameterSetTypes theCameraParameterSetTypes)
-        {
-            return Result.CameraNotAvailable;
-        }
-
-        public override void OverwriteWithDefaultSettings()
-        {
-        }
-
-        public override Result RemoveToolIfNecessary()
-        {
-            // No camera, so no tool is in its way.
-            return Result.OK;
-        }
-
-        public override Result RemoveToolIfNecessary(Point2D thePosition)
-        {
-            return Result.OK;
-        }
-
         public override Result CloseCamera()
         {
-            // Closing succeeds because there is nothing to release.
             return Result.OK;
         }
 
-        #endregion
+        public override Result InitFindCirclesParams()
+        {
+            return Result.OK;
+        }
+
+        public override int SetOverlayColor(Color theColor)
+        {
+            return 0;
+        }
+
+        public override int SetCircleOverlayColor(Color theColor)
+        {
+            return 0;
+        }
+
+        public override int SetMeasureOverlayColor(Color theColor)
+        {
+            return 0;
+        }
     }
 }
