@@ -1489,6 +1489,12 @@ namespace GALDELIO.Pritalio.Machines.Properties {
             }
         }
         
+        internal static string CTRL_START_SCENARIO {
+            get {
+                return ResourceManager.GetString("CTRL_START_SCENARIO", resourceCulture);
+            }
+        }
+        
         internal static string AngleCheckInformation {
             get {
                 return ResourceManager.GetString("AngleCheckInformation", resourceCulture);
