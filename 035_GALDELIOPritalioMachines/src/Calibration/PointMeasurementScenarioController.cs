@@ -272,7 +272,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			m_Form.FormClosing += new FormClosingEventHandler(Dialog_FormClosing);
 			m_Form.Controller = this;
 
-			if (Pritalio != null && Pritalio.Camera != null)
+			if (Pritalio != null && Pritalio.Camera != null && Pritalio.Camera.SearchController != null)
 				m_Form.FiducialSearchConfig = Pritalio.Camera.SearchController.FiducialSearchConfig;
 
 			m_Form.GridConfiguration = GridConfiguration;
