@@ -514,7 +514,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
         }
         #endregion Overrides
 
-        #region m3: calibration scenario
+        #region tool magazine area
         /// <summary>
         /// The rectangle around the positions of the spots; null when no spot has a position.
         /// </summary>
