@@ -198,11 +198,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     break;
                 case SetUpSteps.SetUpCamera:
                 case SetUpSteps.CheckCameraOffset:
-                    m_Pritalio.ControlBoard.UpdateCameraOffsetSensorCorrection();
+                    GALDELIO.CPro2DBase.Machines.Settings.Settings_Calibration.SynchronizeCameraOffset(m_Pritalio, m_Pritalio.Settings2D, true);
                     break;
                 case SetUpSteps.SpindleCalibX:
                 case SetUpSteps.SpindleCalibY:
-                    m_Pritalio.Camera.InitParameterSetSelectMask(CameraParameterSetTypes.ChamferWearCompensationWithTableMask);
+                    m_Pritalio.Camera.LoadCameraParameters(CameraParameterSetTypes.ChamferWearCompensationWithTableMask);
                     break;
                 case SetUpSteps.WriteToMachine:
                     writeExecutedStepsToMachine();

@@ -54,7 +54,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				
 				if (m_Pritalio.Host == HostApplication.CircuitPro)
 				{
-					m_Pritalio.Camera.closeCameraDialog(true);
+					m_Pritalio.Camera.ShowCameraDialog(m_MainDialog, false);
 				}
 				else
 				{
@@ -352,11 +352,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			
 			// Measuring needs the spindle empty. An inserted tool (position >= 0) is put back
 			// first, and the measurement is aborted if it is still there.
-			if ((m_Pritalio.ZAxis.IsAvailable || m_Pritalio.ZAxis1.IsAvailable) && m_Pritalio.ToolChanger.CurrentToolPosition >= 0)
+			if ((m_Pritalio.ZAxis.IsMoveableAxis || m_Pritalio.ZAxis1.IsMoveableAxis) && m_Pritalio.ToolController.ActiveToolId >= 0)
 			{
-				m_Pritalio.ToolChanger.putBackCurrentTool();
+				m_Pritalio.ToolController.RemoveTool();
 				
-				if (m_Pritalio.ToolChanger.CurrentToolPosition >= 0)
+				if (m_Pritalio.ToolController.ActiveToolId >= 0)
 				{
 					m_MainDialog.GaldelioShowStatusText(CommonStringLiterals.AxisRangesMeasurementNotStartedInformation);
 					return;
@@ -384,10 +384,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				textToLog = textToLog + CommonStringLiterals.AxisRangesNotAvailableInformation;
 			}
 			
-			if (m_Pritalio.ZAxis1.IsAvailable)
+			if (m_Pritalio.ZAxis1.IsMoveableAxis)
 			{
 				// This reads Geometrics.MachineDimensions without the null check used just above.
-				textToLog = textToLog + String.Format(CommonStringLiterals.Z2AxisRangeFormat, m_Pritalio.Geometrics.MachineDimensions.Z2AxisRange);
+				textToLog = textToLog + String.Format(CommonStringLiterals.Z2AxisRangeFormat, m_Pritalio.PritalioSettings.Dimensions.MaxZ2_mm);
 			}
 
 			m_MainDialog.GaldelioShowStatusText(textToLog);

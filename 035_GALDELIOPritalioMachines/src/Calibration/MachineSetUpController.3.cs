@@ -221,7 +221,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void switchOffCorrection()
         {
-            string cancelMs = CommonStrings.CommonCancel;
+            string cancelMs = GALDELIO.Core.UI.Common.CoreResources.Strings.CommonCancel;
             string workingAreaMs = CoreStrings.SwitchOffWorkingAreaCorrection;
             string cameraMs = CoreStrings.SwitchOffCameraCorrection;
             string heightMs = CoreStrings.SwitchOffHeightCorrection;
@@ -272,7 +272,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 theCollection.Add(allMs);
             }
 
-            PickFromStringsDialog mb = new PickFromStringsDialog(CommonStrings.CommonMeasurementModes, CommonStrings.MeasurementModeMessage, theCollection.ToArray());
+            PickFromStringsDialog mb = new PickFromStringsDialog(GALDELIO.Core.UI.Common.CoreResources.Strings.CommonMeasurementModes, GALDELIO.Core.UI.Common.CoreResources.Strings.MeasurementModeMessage, theCollection.ToArray());
             if (mb.ShowDialog(m_MainDialog) == DialogResult.OK)
             {
                 string theResult = mb.SelectedString;

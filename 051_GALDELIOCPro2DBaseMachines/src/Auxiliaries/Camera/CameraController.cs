@@ -435,5 +435,23 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
         {
             return CameraToMachineCoordinate(theMainHeadPosition_mm);
         }
+
+        #region camera presence and sensor temperature
+        /// <summary>
+        /// The machine has a camera (its settings do not say it has none).
+        /// </summary>
+        public bool IsAvailable
+        {
+            get { return m_Machine.Settings2D.Camera.HasCamera != GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.False; }
+        }
+
+        /// <summary>
+        /// Reads the temperature of the camera's image sensor in °C. This camera has no readable sensor temperature.
+        /// </summary>
+        public virtual Result ReadCameraSensorTemperature(ref double theTemperature_C)
+        {
+            return Result.CommandNotAvailable;
+        }
+        #endregion
     }
 }

@@ -217,5 +217,18 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication
 
             CProMessageBox.ShowDialogTopMost(aMessage, TranslationController.tr("FRM_UNHANDLED_EXCEPTION", this), MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
+
+        #region vacuum state
+        public event EventHandler VacuumStateChanged;
+
+        /// <summary>
+        /// The vacuum cleaner was switched on or off.
+        /// </summary>
+        internal void fireVacuumStateChanged()
+        {
+            if (VacuumStateChanged != null)
+                VacuumStateChanged(this, EventArgs.Empty);
+        }
+        #endregion
     }
 }

@@ -601,5 +601,40 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling
             return Result.NoError;
         }
         #endregion
+
+        #region moves to the home and packing positions
+        /// <summary>
+        /// Moves to the home position of the mounted table.
+        /// </summary>
+        public Result MoveToHome()
+        {
+            if (m_Machine.Settings2D == null || m_Machine.Settings2D.HomePosition_mm == null)
+                return Result.InvalidSetting;
+            return moveWithZUp(m_Machine.Settings2D.HomePosition_mm);
+        }
+
+        /// <summary>
+        /// Moves to the machine's packing position.
+        /// </summary>
+        public Result MoveToPackingPosition()
+        {
+            return moveWithZUp(m_Machine.PackingPosition_mm);
+        }
+
+        /// <summary>
+        /// As the pause move: the tool is made safe, a full Z axis goes up, X/Y move, then Z goes to the position's height.
+        /// </summary>
+        private Result moveWithZUp(Point3D thePosition_mm)
+        {
+            Result aResult = prepareSpecialMovement();
+            if (aResult == Result.NoError && m_Machine.ZAxis.IsFullAxis)
+                aResult = m_Machine.ZAxis.MoveAbsZ(0.0);
+            if (aResult == Result.NoError)
+                aResult = MoveAbs(thePosition_mm.X, thePosition_mm.Y);
+            if (aResult == Result.NoError && m_Machine.ZAxis.IsFullAxis)
+                aResult = m_Machine.ZAxis.MoveAbsZ(thePosition_mm.Z);
+            return aResult != Result.NoError ? aResult : m_Machine.SynchronizeMachine();
+        }
+        #endregion
     }
 }

@@ -40,6 +40,7 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.VacuumCleaner
                 if (myResult == Result.OK)
                 {
                     m_CurrentVacuumState = ExhaustState.ON;
+                    m_Machine.BaseCommunicationController.fireVacuumStateChanged();
                     // Checked before counting resumes, so an already reached maximum is reported at switch-on.
                     checkTime();
                     ContinueTimer();
@@ -84,6 +85,7 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.VacuumCleaner
             if (myResult == Result.OK)
             {
                 m_CurrentVacuumState = ExhaustState.OFF;
+                m_Machine.BaseCommunicationController.fireVacuumStateChanged();
                 if (m_VacuumTimer != null)
                 {
                     m_VacuumTimer.Enabled = false;

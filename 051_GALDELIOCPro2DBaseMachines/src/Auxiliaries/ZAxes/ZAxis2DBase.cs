@@ -69,5 +69,15 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.ZAxes
             return aPosition;
          }
       }
+
+      #region switchable axis sensor
+      /// <summary>
+      /// Switches the axis' reference sensor. This axis has no switchable sensor.
+      /// </summary>
+      public virtual Result setSensorState(SwitchState theState)
+      {
+         return Result.CommandNotAvailable;
+      }
+      #endregion
    }
 }
