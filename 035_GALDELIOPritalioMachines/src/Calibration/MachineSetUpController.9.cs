@@ -38,7 +38,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // phantom or is connected.
             m_MainDialog.BarcodeEntered = m_Pritalio.BarcodeScanner.IsPresent || m_Pritalio.Camera.HdmiCamera.IsPhantom || m_Pritalio.Camera.HdmiCamera.IsConnected;
             m_MainDialog.BarcodeScannerPresent = m_Pritalio.BarcodeScanner.IsPresent;
-            m_MainDialog.ToolChangeDepthMM = m_Pritalio.ToolChangeHeightMm;
+            m_MainDialog.ToolChangeDepthMM = m_Pritalio.PritalioSettings.ToolMagazineChangeHeight_mm;
 
             // Only SCX heads also pass the scanned barcode text to the dialog; other heads show
             // only the scanner state.
@@ -52,17 +52,17 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             }
 
             m_MainDialog.ZoomValue = m_Pritalio.Camera.Zoom;
-            m_MainDialog.ExhaustControlOn = m_Pritalio.ExhaustControl.ExhaustState == ExhaustState.On;
+            m_MainDialog.ExhaustControlOn = m_Pritalio.VacuumCleaner.CurrentState == ExhaustState.On;
             // Multiplying by 1000 and casting to long drops the fraction before the integer
             // division by 1000; for example 42.7 becomes 42700 and then 42, so only whole percent
             // remain.
-            m_MainDialog.LightDetectionValueVisibleLight = (long)(1000 * m_Pritalio.VisibleLight.IntensityPercent) / 1000;
-            m_MainDialog.VacuumState = m_Pritalio.Vacuum.State;
+            m_MainDialog.LightDetectionValueVisibleLight = (long)(1000 * m_Pritalio.Settings2D.Camera.LastUsedLightValue_Percent) / 1000;
+            m_MainDialog.VacuumState = m_Pritalio.VacuumCleaner.CurrentState;
             m_MainDialog.SetMode(m_Mode);
             setMiscOptions();
 
             m_MainDialog.HeadHasBarcode = m_Pritalio != null && m_Pritalio.DrillHead != null && m_Pritalio.DrillHead.HeadIsSCX();
-            m_MainDialog.IsMillMaster = EnumUtil.HasFlagMatch(m_Pritalio.HeadType, GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.LDD100);
+            m_MainDialog.IsMillMaster = m_Pritalio.Head.ActiveHead == GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.LDD100;
 
             if (m_Pritalio.MachineType == PritalioTypes.H100)
             {
@@ -94,7 +94,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 m_MainDialog.CameraVisibleLightEnabled = TripleState.Disabled;
             }
-            else if (m_Pritalio.VisibleLight.SwitchState != SwitchState.Off)
+            else if (m_Pritalio.Settings2D.Camera.LastUsedLightValue_Percent > 0)
             {
                 m_MainDialog.CameraVisibleLightEnabled = TripleState.On;
             }
@@ -211,7 +211,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 return;
             }
-            if (m_Pritalio.Camera.BackLight.State != TripleState.Off)
+            if (m_Pritalio.Settings2D.Camera.LastUsedLightValue_Percent > 0)
             {
                 return;
             }
@@ -221,8 +221,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 || theStep == SetUpSteps.TeachBacklash
                 || theStep == SetUpSteps.DrillReferenceHole)
             {
-                m_Pritalio.Camera.BackLight.State = TripleState.On;
-                m_Pritalio.CameraLights.UpdateLightState(m_MainDialog, false);
+                m_Pritalio.Settings2D.Camera.LastUsedLightValue_Percent = 100;
+                m_Pritalio.CameraLight.ChangeCameraLight(100);
             }
         }
 

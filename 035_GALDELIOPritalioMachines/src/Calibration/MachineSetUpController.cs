@@ -252,11 +252,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     // otherwise the dialog gets the frequency alone.
                     if (m_Pritalio.CurrentSensor.IsAvailable)
                     {
-                        m_MainDialog.setSpindleParameters(m_Pritalio.Spindle.RotationFrequencyHz, m_Pritalio.CurrentSensor.CurrentInMilliAmpere);
+                        m_MainDialog.setSpindleParameters(m_Pritalio.SpindleMotor.CurrentMotorRotation, m_Pritalio.CurrentSensor.CurrentInMilliAmpere);
                     }
                     else
                     {
-                        m_MainDialog.setSpindleParameters(m_Pritalio.Spindle.RotationFrequencyHz);
+                        m_MainDialog.setSpindleParameters(m_Pritalio.SpindleMotor.CurrentMotorRotation);
                     }
                     break;
                 }

@@ -413,5 +413,36 @@ namespace GALDELIO.Pritalio.Machines.Machine
 
     #endregion Scripting
 
+    #region set-up view: options these machines do not have
+
+    /// <summary>
+    /// A device option the set-up view asks about that these machines do not have: never present,
+    /// its state not available, nothing measured.
+    /// </summary>
+    public sealed class AbsentOption
+    {
+      internal static readonly AbsentOption Instance = new AbsentOption();
+
+      public bool IsPresent { get { return false; } }
+      public bool IsAvailable { get { return false; } }
+      public TripleState State { get { return TripleState.Not_available; } }
+      public string Barcode { get { return string.Empty; } }
+      public double CurrentInMilliAmpere { get { return 0; } }
+      public double CurrentAirPressureInBar { get { return 0; } }
+      public bool HeadIsSCX() { return false; }
+    }
+
+    public AbsentOption Air { get { return AbsentOption.Instance; } }
+    public AbsentOption BarcodeScanner { get { return AbsentOption.Instance; } }
+    public AbsentOption FumeExtractor { get { return AbsentOption.Instance; } }
+    public AbsentOption CurrentSensor { get { return AbsentOption.Instance; } }
+    public AbsentOption Pneumatics { get { return AbsentOption.Instance; } }
+    /// <summary>No separate drill head: drilling is done by the main head.</summary>
+    public AbsentOption DrillHead { get { return null; } }
+    /// <summary>The drill head is the main head, so its offset is zero.</summary>
+    public GALDELIO.Core.Utility.Point2D DrillHeadOffset { get { return new GALDELIO.Core.Utility.Point2D(0, 0); } }
+
+    #endregion
+
   }//Class Pritalio
 }//Namespace

@@ -808,5 +808,54 @@ namespace GALDELIO.Pritalio.Machines.UI
         }
 
         #endregion
+
+        #region states the set-up controller passes in
+
+        // The dialog keeps these machine states; it has no control of its own for most of them.
+        internal TripleState AirState { get; set; }
+        internal bool BarcodeEntered { get; set; }
+        internal bool BarcodeScannerPresent { get; set; }
+        internal TripleState BarcodeScannerState { get; set; }
+        internal string Barcode { get; private set; }
+        internal double ToolChangeDepthMM { get; set; }
+        internal double ZoomValue { get; set; }
+        internal bool ExhaustControlOn { get; set; }
+        internal bool ExhaustControlVisible { get; set; }
+        internal bool ToolChangerLabelVisible { get; set; }
+        internal long LightDetectionValueVisibleLight { get; set; }
+        internal bool HeadHasBarcode { get; set; }
+        internal bool IsMillMaster { get; set; }
+        internal TripleState FumeExtractorState { get; set; }
+        internal Point2D DrillHeadOffset { get; set; }
+        internal TripleState CameraVisibleLightEnabled { get; set; }
+        internal double AirPressureInBar { get; set; }
+
+        internal void SetBarcodeScannerState(TripleState theState, string theBarcode)
+        {
+            BarcodeScannerState = theState;
+            Barcode = theBarcode;
+        }
+
+        /// <summary>
+        /// The vacuum button shows the vacuum as on only in state ON.
+        /// </summary>
+        internal GALDELIO.Core.Client.IContracts.Enumerations.State.ExhaustState VacuumState
+        {
+            set { GaldelioSetVacuumState(value == GALDELIO.Core.Client.IContracts.Enumerations.State.ExhaustState.ON); }
+        }
+
+        /// <summary>
+        /// Shows the spindle's rotation and, where the machine measures it, the spindle current.
+        /// </summary>
+        internal void setSpindleParameters(double theRotation, double theCurrent_mA = double.NaN)
+        {
+            GaldelioSetCurrentRotationText((long)theRotation);
+            if (!double.IsNaN(theCurrent_mA))
+            {
+                GaldelioShowStatusText(theCurrent_mA.ToString() + " mA");
+            }
+        }
+
+        #endregion
     }
 }

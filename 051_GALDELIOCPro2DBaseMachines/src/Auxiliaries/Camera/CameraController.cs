@@ -436,7 +436,7 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
             return CameraToMachineCoordinate(theMainHeadPosition_mm);
         }
 
-        #region camera presence and sensor temperature
+        #region camera presence, sensor temperature, HDMI camera and zoom
         /// <summary>
         /// The machine has a camera (its settings do not say it has none).
         /// </summary>
@@ -452,6 +452,22 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
         {
             return Result.CommandNotAvailable;
         }
+
+        /// <summary>
+        /// An HDMI camera beside the machine's camera: these machines have none.
+        /// </summary>
+        public sealed class HdmiCameraState
+        {
+            public bool IsPhantom { get { return false; } }
+            public bool IsConnected { get { return false; } }
+        }
+
+        public HdmiCameraState HdmiCamera { get; } = new HdmiCameraState();
+
+        /// <summary>
+        /// The lens' zoom factor: the lens is not zoomed by the machine, so 1.
+        /// </summary>
+        public double Zoom { get { return 1.0; } }
         #endregion
     }
 }
