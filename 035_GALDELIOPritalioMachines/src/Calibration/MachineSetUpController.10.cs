@@ -204,8 +204,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // The tool catalog is only assigned when the whole configuration chain exists;
             // otherwise the pattern keeps its default catalog.
-            if (m_Pritalio != null && m_Pritalio.MachineConfig != null && m_Pritalio.MachineConfig.ToolLibrary != null)
-                thePointMeasurementController.CalibrationPattern.ToolCatalog = m_Pritalio.MachineConfig.ToolLibrary.ToolCatalog;
+            if (m_Pritalio != null && m_Pritalio.ToolLibrary != null)
+                thePointMeasurementController.CalibrationPattern.ToolCatalog = m_Pritalio.ToolLibrary.ToolDataHandler;
 
             thePointMeasurementController.SetActiveTab(3);
             thePointMeasurementController.StepOfController_set(theStep);

@@ -26,10 +26,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 theController.MeasureOnAluTable = false;
                 theController.Parameters.zTestPosition.ChangeValue(100);
                 theController.Parameters.zTestPosition.ClampValue(100);
-                theController.Parameters.OffsetX = -5;
-                theController.Parameters.OffsetY = -5;
-                theController.Parameters.ColumnCount = 41;
-                theController.Parameters.RowCount = 42;
+                theController.GridConfiguration.LowerLeftPoint.X = -5;
+                theController.GridConfiguration.LowerLeftPoint.Y = -5;
+                theController.GridConfiguration.NumberOfPointsX = 41;
+                theController.GridConfiguration.NumberOfPointsY = 42;
                 theController.Configuration.ValidMinDistance = 1;
                 theController.Configuration.DistanceTolerance = 0.01;
 
@@ -37,10 +37,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 // block keep the defaults, e.g. PW104 keeps DistanceTolerance 0.01.
                 if ((m_Pritalio.MachineType == PritalioTypes.PW104) || (m_Pritalio.MachineType == PritalioTypes.VIRTUALPROTOWELD))
                 {
-                    theController.Parameters.ColumnCount = 10;
-                    theController.Parameters.RowCount = 10;
-                    theController.Parameters.OffsetX = 10;
-                    theController.Parameters.OffsetY = 10;
+                    theController.GridConfiguration.NumberOfPointsX = 10;
+                    theController.GridConfiguration.NumberOfPointsY = 10;
+                    theController.GridConfiguration.LowerLeftPoint.X = 10;
+                    theController.GridConfiguration.LowerLeftPoint.Y = 10;
                     theController.Parameters.zTestPosition.ChangeValue(5.5);
                     theController.Parameters.zTestPosition.ClampValue(72);
                     theController.Configuration.ValidMinDistance = 0.5;
@@ -50,10 +50,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 {
                     theController.Parameters.zTestPosition.ChangeValue(0);
                     theController.Parameters.zTestPosition.ClampValue(0);
-                    theController.Parameters.OffsetX = 15;
-                    theController.Parameters.OffsetY = 15;
-                    theController.Parameters.ColumnCount = 16;
-                    theController.Parameters.RowCount = 22;
+                    theController.GridConfiguration.LowerLeftPoint.X = 15;
+                    theController.GridConfiguration.LowerLeftPoint.Y = 15;
+                    theController.GridConfiguration.NumberOfPointsX = 16;
+                    theController.GridConfiguration.NumberOfPointsY = 22;
                 }
 
                 if (m_Pritalio.MachineType == PritalioTypes.H103)
@@ -62,20 +62,20 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     // Here the test position is changed to 30 while the clamp value is 0, unlike
                     // the other machine types where both are set together.
                     theController.Parameters.zTestPosition.ClampValue(0);
-                    theController.Parameters.OffsetX = 15;
-                    theController.Parameters.OffsetY = 15;
-                    theController.Parameters.ColumnCount = 21;
-                    theController.Parameters.RowCount = 19;
+                    theController.GridConfiguration.LowerLeftPoint.X = 15;
+                    theController.GridConfiguration.LowerLeftPoint.Y = 15;
+                    theController.GridConfiguration.NumberOfPointsX = 21;
+                    theController.GridConfiguration.NumberOfPointsY = 19;
                     theController.Configuration.ValidMinDistance = 0.5;
                     theController.Configuration.ErrorStopDistance = 2;
                 }
             }
             else if (theStep == SetUpSteps.CreateCalibrationFile)
             {
-                theController.Camera.ProcessingMask.IsEnabled = false;
-                theController.Camera.ProcessingMask.IsVisible = false;
-                theController.Camera.ProcessingMask.Position = new Point2D(-9999, -9999);
-                theController.Camera.ProcessingMask.EndPosition = new Point2D(-9999, -9999);
+                m_Pritalio.Camera.ProcessingMask.IsEnabled = false;
+                m_Pritalio.Camera.ProcessingMask.IsVisible = false;
+                m_Pritalio.Camera.ProcessingMask.Position = new Point2D(-9999, -9999);
+                m_Pritalio.Camera.ProcessingMask.EndPosition = new Point2D(-9999, -9999);
             }
         }
 

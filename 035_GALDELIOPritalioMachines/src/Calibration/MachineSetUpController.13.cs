@@ -50,13 +50,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 // On abort, switch back to the first Z axis before checking whether the pen must
                 // be raised again.
-                m_Pritalio.ZAxis = m_Pritalio.ZAxis1;
+                m_Z2AxisActive = false;
                 // Only a full 3D Z axis whose pen was lowered during pre-warm-up is moved back;
                 // otherwise the abort leaves Z where it stopped.
-                if ((m_Pritalio.Movement as Movement2DMachines).IsZAxis && this.theHasPenBeenLoweredInPreWarmUpProcess && (m_Pritalio.ZAxis as ZAxis3D).IsFullAxis)
+                if (m_Pritalio.ZAxis.IsMoveableAxis && this.theHasPenBeenLoweredInPreWarmUpProcess && m_Pritalio.ZAxis.IsFullAxis)
                 {
-                    double theTargetZ = (m_Pritalio.ZAxis as ZAxis3D).ExpectedZPosition_mm;
-                    ((Movement2DMachines)(m_Pritalio.Movement)).MoveAbsZ(theTargetZ);
+                    double theTargetZ = m_Pritalio.ZAxis.ExpectedZPosition_mm;
+                    m_Pritalio.ZAxis.MoveAbsZ(theTargetZ);
                     // These flags make the restore run once per lowering: a second abort event
                     // finds the pen flag cleared and skips the move.
                     this.theOperationHasBeenAbortedHasBeenTriggered = true;
@@ -71,7 +71,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 {
                     // The Z value is read here, on the event thread, and captured by the lambda;
                     // the XY position is read later, when the UI thread runs the delegate.
-                    double theCurrentZ2 = (m_Pritalio.ZAxis as ZAxis3D).ExpectedZPosition_mm;
+                    double theCurrentZ2 = m_Pritalio.ZAxis.ExpectedZPosition_mm;
                     // BeginInvoke marshals the update onto the form's thread without blocking the
                     // step that raised the event.
                     m_MainDialog.BeginInvoke((System.Action)(() => m_MainDialog.GaldelioSetCurrentPositionText(
@@ -86,7 +86,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // Step descriptions are logged only when the host is the SetUp application.
             if (m_Pritalio.Host == HostApplication.SetUp)
             {
-                this.LogMessage("SetUpStep:" + (e as InfoEventArgs).InfoCodeDescription);
+                System.Diagnostics.Trace.WriteLine("SetUpStep:" + (e as InfoEventArgs).InfoCodeDescription);
             }
         }
         #region Methods
@@ -128,9 +128,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 if (null != z3DAxis)
                 {
-                    // With a 3D Z axis the cleanup waits for the dynamic macro to stop. A handler
-                    // is added on every abort, so repeated aborts attach it more than once.
-                    m_Pritalio.Movement.DynamicMacro.StopEvent += new System.EventHandler(this.Machine_StopClearPen_Step);
+                    // With a 3D Z axis the movement has already stopped when the abort is
+                    // reported, so the cleanup step runs at once.
+                    this.Machine_StopClearPen_Step(this, EventArgs.Empty);
                 }
                 else
                 {
@@ -148,7 +148,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         {
             this.ShowServiceInfo(Form.ActiveForm, "You can continue your work!", "Operation Aborted");
             // Marks the current setup step as done so the setup can go on after the abort.
-            ResultChangedCurrentSetUpStep(CommonResults.Done);
+            m_CurrentExecutedStep = SetUpSteps.Unknown;
         }
 
         /// <summary>
@@ -214,13 +214,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         if (null != z3DAxis)
                         {
                             // workaround, wegen anschließendem ExpectedPosition-Move
-                            theMaxZ2Speed_mm_Sek = z3DAxis.MaximalMoveSpeedZ2_mm_Sec;
+                            theMaxZ2Speed_mm_Sek = m_Pritalio.PritalioSettings.JumpSpeedZ2_mm_s;
                         }
                         // The speed read above is written back unchanged before the move to -1.0
                         // mm.
                         if (null != z3DAxis)
                         {
-                            z3DAxis.MaximalMoveSpeedZ2_mm_Sec = theMaxZ2Speed_mm_Sek;
+                            m_Pritalio.PritalioSettings.JumpSpeedZ2_mm_s = theMaxZ2Speed_mm_Sek;
                             theResult = z3DAxis.MoveAbsZ(
                                     -1.0
                                 );
@@ -329,6 +329,26 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     }
                 }
             }
+        }
+        #endregion
+
+        #region abort and tool change handling state
+        /// <summary>The Z axis when it is a full (3D) axis, else null.</summary>
+        private ZAxis2DBase z3DAxis { get { return m_Pritalio.ZAxis.IsFullAxis ? m_Pritalio.ZAxis : null; } }
+
+        /// <summary>The Z axis when it is not a full axis, else null.</summary>
+        private ZAxis2DBase z2DAxis { get { return m_Pritalio.ZAxis.IsFullAxis ? null : m_Pritalio.ZAxis; } }
+
+        private bool theHasPenBeenLoweredInPreWarmUpProcess;
+        private bool theOperationHasBeenAbortedHasBeenTriggered;
+        private string lastSetUpAxis = string.Empty;
+
+        /// <summary>
+        /// The movement has stopped after an abort: tells the user, on the dialog's thread.
+        /// </summary>
+        private void Machine_StopClearPen_Step(object theSender, EventArgs theArgs)
+        {
+            m_MainDialog.BeginInvoke(new MethodInvoker(delegate { MessageBoxForAbord(); }));
         }
         #endregion
     }

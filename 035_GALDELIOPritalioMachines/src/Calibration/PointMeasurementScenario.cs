@@ -738,5 +738,16 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             return createSpindleCalibration(ScenarioMode.SpindleY,theMachineType);
         }
         #endregion
+
+        #region GlasMaster distance checks
+        [Category("Validity Check Values")]
+        public double ValidMinDistance { get; set; }
+
+        [Category("Validity Check Values")]
+        public double DistanceTolerance { get; set; }
+
+        [Category("Validity Check Values")]
+        public double ErrorStopDistance { get; set; }
+        #endregion
     }
 }

@@ -430,5 +430,43 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 		#endregion
 
 		#endregion
+
+		#region GlasMaster pattern parameters
+		/// <summary>
+		/// A test height and the height it is clamped at.
+		/// </summary>
+		public sealed class TestHeight
+		{
+			public double Value { get; private set; }
+			public double ClampedAt { get; private set; }
+			public void ChangeValue(double theValue) { Value = theValue; }
+			public void ClampValue(double theValue) { ClampedAt = theValue; }
+		}
+
+		/// <summary>
+		/// The test height of the drilled pattern.
+		/// </summary>
+		public sealed class PatternParameters
+		{
+			public TestHeight zTestPosition { get; } = new TestHeight();
+		}
+
+		public PatternParameters Parameters { get; } = new PatternParameters();
+
+		/// <summary>
+		/// Whether the drill depth is measured on the aluminium table.
+		/// </summary>
+		public bool MeasureOnAluTable { get; set; } = true;
+
+		/// <summary>
+		/// The tools the drilled calibration pattern is made with.
+		/// </summary>
+		public sealed class PatternTools
+		{
+			public GALDELIO.Core.ToolLibrary.ToolDataHandler ToolCatalog { get; set; }
+		}
+
+		public PatternTools CalibrationPattern { get; } = new PatternTools();
+		#endregion
 	}
 }

@@ -436,7 +436,7 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
             return CameraToMachineCoordinate(theMainHeadPosition_mm);
         }
 
-        #region camera presence, sensor temperature, HDMI camera and zoom
+        #region camera presence, sensor temperature, HDMI camera, zoom and processing mask
         /// <summary>
         /// The machine has a camera (its settings do not say it has none).
         /// </summary>
@@ -468,6 +468,19 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
         /// The lens' zoom factor: the lens is not zoomed by the machine, so 1.
         /// </summary>
         public double Zoom { get { return 1.0; } }
+
+        /// <summary>
+        /// The area of the image that image processing is limited to, from its position to its end position.
+        /// </summary>
+        public sealed class ImageProcessingMask
+        {
+            public bool IsEnabled { get; set; }
+            public bool IsVisible { get; set; }
+            public Point2D Position { get; set; }
+            public Point2D EndPosition { get; set; }
+        }
+
+        public ImageProcessingMask ProcessingMask { get; } = new ImageProcessingMask();
         #endregion
     }
 }
