@@ -15,6 +15,7 @@ namespace GALDELIO.Pritalio.Machines
         MillingDepthAdjusterTeaching,
         ToolExchangeStressTest,
         ServiceModeOperations,
-        MachineSetUpDialog
+        MachineSetUpDialog,
+        NoCarrierOnAxis
     }
 }

@@ -261,7 +261,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                                     case CarrierType.Lite:
                                         strMessage = Properties.Resources.T0003423;
                                         theDR = UIHelper.ShowServiceMessageBox(
-                                                        (UIHelper.MCUKernelForm as IWin32Window),
+                                                        m_Pritalio.MainApplicationForm,
                                                         strMessage,
                                                         Properties.Resources.T0002095, //"Warning",
                                                         MessageBoxButtons.OKCancel,
@@ -270,7 +270,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                                     case CarrierType.NoCarrier:
                                         strMessage = Properties.Resources.T0003422;
                                         theDR = UIHelper.ShowServiceMessageBox(
-                                                        (UIHelper.MCUKernelForm as IWin32Window),
+                                                        m_Pritalio.MainApplicationForm,
                                                         strMessage,
                                                         Properties.Resources.T0003029, //"Warning",
                                                         MessageBoxButtons.OK,
@@ -281,7 +281,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                                 }
                                 // The dialog message is sent for every carrier type, including SX
                                 // carriers, carrying whichever message text was chosen.
-                                EventsAndMessages.GetInstance().fireDialogMessage(Dialogs.NoCarrierOnAxis, strMessage);
+                                m_Pritalio.EventsAndMessages.fireDialogMessage(Dialogs.NoCarrierOnAxis, strMessage);
 
                                 // The clamp-clearing prompt appears only when the CarrierClampBack
                                 // bit is set in the options.
@@ -289,19 +289,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                                     == (UInt64)PritalioOptions.CarrierClampBack)
                                 {
                                     // auf diese Weise sollte das Schließen nur im Fall des NoCarrierOnAxis Dialogs ausgeführt werden: CarrierController::ag_OnDialogClosed
-                                    EventsAndMessages.GetInstance().AlignToobackTriggoggle = true;
+                                    m_Pritalio.EventsAndMessages.AlignToobackTriggoggle = true;
                                     theDR = UIHelper.ShowServiceInfo(
                                         System.Windows.Forms.Form.ActiveForm,
                                         Properties.Resources.T0003116/* ("Please clear the Tool clamps." */);
                                 }
                             }
-                            // The tool instance is looked up from only the last character of the
-                            // value, so for multi-digit indices it depends on the final digit
-                            // alone.
-                            m_Pritalio.ToolController.SetCurrentlyLoadedTool(
-                                nToolIndex,
-                                m_Pritalio.ToolController.GetToolInstance(e.Value.Substring(e.Value.Length - 1), true)
-                            );
+                            // The tool controller takes the tool of that holder as the loaded one.
+                            m_Pritalio.ToolController.SetCurrentlyLoadedTool(nToolIndex);
                             // set correct tool type
                             m_Pritalio.ToolController.SetCurrentToolType(m_Pritalio.ToolController.GetToolTypeFromIndex(nToolIndex));
                             // Tools other than 0 have WarmUpBeforeCut turned off on the pen.

@@ -441,6 +441,8 @@ namespace GALDELIO.Pritalio.Machines.Machine
     public AbsentOption DrillHead { get { return null; } }
     /// <summary>The drill head is the main head, so its offset is zero.</summary>
     public GALDELIO.Core.Utility.Point2D DrillHeadOffset { get { return new GALDELIO.Core.Utility.Point2D(0, 0); } }
+    /// <summary>Whether collision detection is to watch the moves; the tool change from the set-up view switches it off.</summary>
+    public bool ActivateCollisionDetection { get; set; } = true;
 
     #endregion
 

@@ -315,5 +315,16 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
         }
 
         #endregion Accessors for external tools
+
+        #region tool type of a holder
+        /// <summary>
+        /// The tool type a holder number tells: a holder (0 or more) holds a tool of a type not yet known, a negative
+        /// number none (as when the loaded tool is changed).
+        /// </summary>
+        public PritalioToolType GetToolTypeFromIndex(int theToolHolderId)
+        {
+            return theToolHolderId >= 0 ? PritalioToolType.UNKNOWN : PritalioToolType.NONE;
+        }
+        #endregion
     }
 }

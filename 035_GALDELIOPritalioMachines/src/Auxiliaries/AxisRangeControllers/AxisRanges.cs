@@ -421,5 +421,12 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.AxisRangeControllers
 
             return Result._0_OK;
         }
+
+        #region carrier
+        /// <summary>
+        /// The tool carrier the axis range measurement found.
+        /// </summary>
+        public CarrierDescription CarrierInformation { get; } = new CarrierDescription();
+        #endregion
     }
 }

@@ -666,5 +666,20 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Messages
             DiodeTemperatureHigh(this, new EventArgs());
       }
       #endregion
+      #region DialogMessage
+
+      /// <summary>
+      /// Set when the tool clamps are to be cleared once the carrier dialog closes.
+      /// </summary>
+      public bool AlignToobackTriggoggle { get; set; }
+
+      /// <summary>
+      /// Tells the listeners a message that belongs to a dialog, as a machine info with the dialog's id.
+      /// </summary>
+      internal void fireDialogMessage(Dialogs theDialog, string theMessage)
+      {
+         firePritalioControllerInfo(m_Pritalio, new InfoEventArgs(ModuleID.MOD_PRITALIO, 0, "", InfoType.Message, (int)theDialog, theMessage));
+      }
+      #endregion
    }
 }
