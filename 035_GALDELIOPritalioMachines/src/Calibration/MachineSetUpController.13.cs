@@ -303,8 +303,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                             if (0 != m_Pritalio.ToolController.ActiveToolId)
                             {
                                 // Update Pen-Signal
-                                IMachine2D theMachine2D = m_Pritalio as IMachine2D;
-                                theMachine2D.Pen.Attributes[PenAttribute.WarmUpBeforeCut].Value = false;
+                                m_Pritalio.Pen.WarmUpBeforeCut = false;
                                 // SetUp: no WarmUp because of Movement (first Movement that needs a Pen)
                             }
                             // The pen state is set to Unknown before warm-up is evaluated again

@@ -798,5 +798,20 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
             Forced,
             ForceAndSwitchAirCushion
         }
+
+        #region warm-up before cut
+        /// <summary>
+        /// Whether the spindle is to be warmed up before the pen goes down to cut.
+        /// </summary>
+        public bool WarmUpBeforeCut { get; set; } = true;
+
+        /// <summary>
+        /// Whether a warm-up is needed before the next cut: wanted for this pen and needed by the machine.
+        /// </summary>
+        public bool EvaluateWarmUpNeeded()
+        {
+            return WarmUpBeforeCut && m_Pritalio != null && m_Pritalio.NeedsSpindleWarmUp;
+        }
+        #endregion
     }
 }
