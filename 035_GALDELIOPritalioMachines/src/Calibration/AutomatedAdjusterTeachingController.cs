@@ -306,7 +306,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 Result theFocusResult;
                 // The autofocus range depends on the camera: 5 with an extended focus range,
                 // otherwise 2.1.
-                if (this.Pritalio.Vision.Camera.IsExtendedFocusRange)
+                if (this.Pritalio.Camera.IsExtendedFocusRange)
                 {
                     theFocusResult = this.Pritalio.Camera.FocusController.AutoFocusAroundFocusHeight(5);
                 }

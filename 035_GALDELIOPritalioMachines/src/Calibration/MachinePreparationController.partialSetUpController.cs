@@ -676,7 +676,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void SetCameraView(object theCameraController, object theCameraView)
     {
-      ((CameraController)theCameraController).CameraDialog = (Control)theCameraView;
+      ((CameraController)theCameraController).CameraDialog = (Form)theCameraView;
     }
 
     #endregion Call helpers - Camera

@@ -684,5 +684,18 @@ namespace GALDELIO.Pritalio.Machines.Machine
         {
             return m_DeviceInfo.CheckFirmwareNewerThan(theVersion, out isNewer);
         }
+
+        #region timeout the milling depth teaching raises for a rotated tool
+        /// <summary>
+        /// Holds the timeout (s) that the milling depth teaching raises while a rotated tool mills and
+        /// then restores; it is 0 or more, since a saved value below 0 means nothing to restore.
+        /// </summary>
+        public sealed class TimeoutSetting
+        {
+            public double Timeout { get; set; }
+        }
+
+        public TimeoutSetting LS { get; } = new TimeoutSetting();
+        #endregion
     }
 }

@@ -435,5 +435,16 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
         {
             return CameraToMachineCoordinate(theMainHeadPosition_mm);
         }
+
+        #region focus range of the camera's lens
+        /// <summary>
+        /// The lens focuses over an extended range (the autofocus then searches a wider range).
+        /// No lens in the camera settings has one.
+        /// </summary>
+        public bool IsExtendedFocusRange
+        {
+            get { return false; }
+        }
+        #endregion
     }
 }
