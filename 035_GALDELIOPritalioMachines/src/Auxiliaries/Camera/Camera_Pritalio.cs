@@ -411,7 +411,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
                 {
                     // Deinitialize before dropping the reference so the plug-in releases the
                     // camera before a new manager connects.
-                    if (m_ipman.Initialized)
+                    if (m_ipman != null && m_ipman.Initialized)
                     {
                         m_ipman.DeInit();
                     }

@@ -1,0 +1,53 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.CPro2DBase.Machines.Enumerations;
+using GALDELIO.Pritalio.Machines;
+using GALDELIO.Pritalio.Machines.Auxiliaries.Laser;
+using GALDELIO.Pritalio.Machines.Calibration;
+using GALDELIO.Pritalio.Machines.Machine;
+using GALDELIO.Pritalio.Machines.UI;
+using Xunit;
+
+namespace GALDELIO.Tests.Machines
+{
+    /// <summary>
+    /// Jobs on the program's virtual machine (S62 virtual, connected through the motion library stand-in).
+    /// </summary>
+    public class VirtualMachineJobsTests
+    {
+        private static PritalioController connected(PritalioTypes theType)
+        {
+            PritalioController aMachine;
+            Assert.Equal(Result.Ok, PritalioController.CreatePritalioController(theType, out aMachine, HostApplication.CircuitPro));
+            Assert.Equal(Result.Ok, aMachine.InitClient((IWin32Window)null, Path.Combine(Path.GetTempPath(), "VirtualMachine" + theType), null, null));
+            Assert.Equal(Result.Ok, aMachine.Connection.ConnectDevice());
+            return aMachine;
+        }
+
+        [Fact]
+        public void TheLaserPanelSwitchesTheLaserOfTheVirtualLaserMachineOnAndOff()
+        {
+            var aMachine = connected(PritalioTypes.VIRTUALLASER);
+            new LaserPanelController(aMachine).StartPanel();
+            var aPanel = Application.OpenForms.OfType<LaserPanelForm>().Single();
+            try
+            {
+                ((Button)aPanel.Controls.Find("buttonEL", true).Single()).PerformClick();
+                Assert.Equal(Beam_Pritalio.LaserState.EMISSIONREADY, aMachine.PritalioLaser.LaserStatus);
+                ((Button)aPanel.Controls.Find("buttonDL", true).Single()).PerformClick();
+                Assert.Equal(Beam_Pritalio.LaserState.NOT_INITIALIZED, aMachine.PritalioLaser.LaserStatus);
+
+                string[] aConsole = aPanel.Controls.OfType<RichTextBox>().Single().Lines;
+                Assert.Equal("1: EnableLaser: " + Result.Ok, aConsole[0]);
+                Assert.Equal("2: DisableLaserGate: " + Result.Ok, aConsole[1]);
+            }
+            finally
+            {
+                aPanel.Close();
+                aMachine.Connection.DisconnectDevice();
+            }
+        }
+    }
+}
