@@ -281,7 +281,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
         internal static Result LoadCameraParameters(object theCamera, CameraParameterSetTypes theParameterSet)
         {
-            return ((CameraController)theCamera).SearchController.LoadFiducialParameterSet(theParameterSet.ToString(), false);
+            return ((CameraController)theCamera).LoadCameraParameters(theParameterSet);
         }
 
         internal static object GetFileToSaveToWhenDone(object theScenario)
@@ -371,7 +371,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
         internal static object GetImageSettings(object theCamera)
         {
-            return ((CameraController)theCamera).SearchController;
+            return ((CameraController)theCamera).ImageSettings;
         }
 
         /// <summary>
@@ -379,7 +379,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         /// </summary>
         internal static Result ForwardSearchROI(object theImageSettings)
         {
-            return ((FiducialSearch)theImageSettings).SetFiducialValues();
+            return ((ImageSettingsController)theImageSettings).ForwardSearchROI();
         }
 
         internal static CreateCalibrationDataParameters.CalibrationSpecialType GetCalibrationMode(object theParameters)
@@ -427,7 +427,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         /// </summary>
         internal static Result MeasureCurrentFocusDistanceToSurface(object theFocus, object thePoint)
         {
-            return ((Focus)theFocus).MeasureCurrentFocusDistanceToSurface_mm(new List<Point2D> { (Point2D)thePoint }, (Point2D)thePoint);
+            return ((Focus)theFocus).MeasureCurrentFocusDistanceToSurface_mm((Point2D)thePoint);
         }
 
         /// <summary>

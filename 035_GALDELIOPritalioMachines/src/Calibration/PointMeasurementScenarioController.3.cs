@@ -111,7 +111,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
         private void loadGlasmasterCameraParameters()
         {
-            Pritalio.Camera.SearchController.LoadFiducialParameterSet(CameraParameterSetTypes.GLASMASTER.ToString(), false);
+            Pritalio.Camera.LoadCameraParameters(CameraParameterSetTypes.GLASMASTER);
         }
 
         private bool isMeasuringScenario()

@@ -86,7 +86,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                             // Circle test focusing starts from the first point only, so
                             // PointsToMeasure must not be empty here.
                             Point2D manStartingPoint = (Point2D)m_Configuration.PointsToMeasure[0].PointToMeasure_mm;
-                            if (Pritalio.Camera.FocusController.MeasureCurrentFocusDistanceToSurface_mm(new List<Point2D> { manStartingPoint }, manStartingPoint) == Result.E_IP_NO_FOCUS)
+                            if (Pritalio.Camera.FocusController.MeasureCurrentFocusDistanceToSurface_mm(manStartingPoint) == Result.E_IP_NO_FOCUS)
                             {
                                 return Result.E_IP_NO_FOCUS;
                             }
