@@ -276,7 +276,7 @@ namespace GALDELIO.Core.MotionIO
 
         public Result MoveAxisRelative(AxisID theAxis, double theDistance) => (Result)CLPKFMotionIO_Lib.MoveAxis(m_pMotionIO_Lib, (int)theAxis, theDistance, true);
 
-        #region read back by the 035 machine settings (m8)
+        #region read back by the 035 machine settings
         public Result GetAxisAcceleration(AxisID theAxis, ref double theAcceleration)
         {
             double value = 0;

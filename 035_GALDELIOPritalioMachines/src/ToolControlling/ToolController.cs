@@ -385,7 +385,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
             }
         }
 
-        #region m1: set by the machine when its host application changes
+        #region set by the machine when its host application changes
         /// <summary>
         /// The host is the CAD application.
         /// </summary>

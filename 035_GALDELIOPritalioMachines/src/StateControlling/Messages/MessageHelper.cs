@@ -253,7 +253,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Messages
         }
         #endregion
 
-        #region message keys (m1: the texts MessageWithReturnValues shows; each key stands for its text)
+        #region message keys (the texts MessageWithReturnValues shows; each key stands for its text)
         internal const string msg_UnknownMessageWithReturnValuesType = "msg_UnknownMessageWithReturnValuesType";
         internal const string error_msg_noDeviceSearchedButNoneFound = "error_msg_noDeviceSearchedButNoneFound";
         internal const string msg_SelectCamera = "msg_SelectCamera";
