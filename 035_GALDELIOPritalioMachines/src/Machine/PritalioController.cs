@@ -697,5 +697,16 @@ namespace GALDELIO.Pritalio.Machines.Machine
 
         public TimeoutSetting LS { get; } = new TimeoutSetting();
         #endregion
+
+        #region motion controller parameter block
+        /// <summary>
+        /// Hands a parameter block to the motion controller. These machines take their values by
+        /// name and by script command and have no parameter block: not available.
+        /// </summary>
+        public Result SetParameters(ref MC_PARAMS theParameters)
+        {
+            return Result.CommandNotAvailable;
+        }
+        #endregion
     }
 }

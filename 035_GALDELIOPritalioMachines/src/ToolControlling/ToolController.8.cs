@@ -2,6 +2,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 {
     using System.Runtime.CompilerServices;
 
+    using Common;
     using StateControlling;
     using GALDELIO.Core.Client.IContracts.Enumerations;
     using GALDELIO.Pritalio.Machines.SettingsManagement;
@@ -51,14 +52,14 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 
             // While the spindle is moving out, the speed table is not synced and the change counts
             // as successful.
-            if (Pritalio.SpindleController.SpindleState == SpindleState.MovingOut)
+            if (Pritalio.SpindleMotor.SpindleState == SpindleState.MovingOut)
             {
                 return Result.Ok;
             }
 
             // Any failure from the speed table sync is reported as ErrMachineBusy, so the original
             // error code is lost.
-            return (Pritalio.SpindleController.SyncSpeedTable() == Result.Ok) ? Result.Ok : Result.ErrMachineBusy;
+            return (Pritalio.SpindleMotor.SyncSpeedTable() == Result.Ok) ? Result.Ok : Result.ErrMachineBusy;
         }
 
         /// <summary>
@@ -91,12 +92,12 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                 theSettingsToChange.MillingTimes_ms[i] = theSettingsToChange.MillingTimesLaser_ms[i] / theSettingsToChange.DefaultSpeedPrecisionModeMultiplier;
             }
 
-            if (Pritalio.SpindleController.SpindleState == SpindleState.MovingOut)
+            if (Pritalio.SpindleMotor.SpindleState == SpindleState.MovingOut)
             {
                 return Result.Ok;
             }
 
-            return (Pritalio.SpindleController.SyncSpeedTable() == Result.Ok) ? Result.Ok : Result.ErrMachineBusy;
+            return (Pritalio.SpindleMotor.SyncSpeedTable() == Result.Ok) ? Result.Ok : Result.ErrMachineBusy;
         }
 
         private Result setPulseToStabilize(Settings theSettingsToChange)
@@ -110,7 +111,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 
         private Result setLaserOnOffDelay(Settings theSettingsToChange)
         {
-            ToolTask theCurrentTask = ToolLibrary.ActivatedToolInstance.ActiveTaskInstance;
+            ToolTask theCurrentTask = CurrentlyLoadedTool.CurrentToolTask;
 
             // The active task is changed before the machine call, so it keeps the new delays even
             // when the sync fails.
@@ -190,8 +191,8 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 
         private Result setLaserEnergyOffset(Settings theSettingsToChange)
         {
-            ToolInstance theActualToolInstance = ToolLibrary.ActivatedToolInstance;
-            ToolTask theCurrentTask = theActualToolInstance.ActiveTaskInstance;
+            ToolInstance theActualToolInstance = CurrentlyLoadedTool;
+            ToolTask theCurrentTask = theActualToolInstance.CurrentToolTask;
 
             // The task is updated before the machine call and is not reverted if the call fails.
             theCurrentTask.LaserEnergyOffset = theSettingsToChange.LaserEnergyOffset;
@@ -201,9 +202,9 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
             // The tool is only written back to the database when the machine accepted the value,
             // the tool is a precision tool and a data handler exists; otherwise the change stays
             // only on the task in memory.
-            if ((theResult == Result.Ok) && (theActualToolInstance.IsPrecisionTool) && (null != Pritalio.ToolController.ToolLibrary.ToolDataHandler))
+            if ((theResult == Result.Ok) && (theActualToolInstance.ToolClass.Type.IsLaserTool()) && (null != Pritalio.ToolController.ToolLibrary.ToolDataHandler))
             {
-                Pritalio.ToolController.ToolLibrary.ToolDataHandler.UpdateToolInstance(theActualToolInstance);
+                Pritalio.ToolController.ToolLibrary.ToolDataHandler.UpdateToolTask(theCurrentTask);
             }
 
             return theResult;
@@ -211,17 +212,17 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 
         private Result setLaserGain(Settings theSettingsToChange)
         {
-            ToolInstance theActualToolInstance = ToolLibrary.ActivatedToolInstance;
-            ToolTask theCurrentTask = theActualToolInstance.ActiveTaskInstance;
+            ToolInstance theActualToolInstance = CurrentlyLoadedTool;
+            ToolTask theCurrentTask = theActualToolInstance.CurrentToolTask;
 
             theCurrentTask.LaserGain = theSettingsToChange.LaserGain;
 
             Result theResult = SettingSynchronization.setLaserGain(Pritalio, theCurrentTask.LaserGain);
 
             // The same persistence rule as for the energy offset applies here.
-            if ((theResult == Result.Ok) && (theActualToolInstance.IsPrecisionTool) && (null != Pritalio.ToolController.ToolLibrary.ToolDataHandler))
+            if ((theResult == Result.Ok) && (theActualToolInstance.ToolClass.Type.IsLaserTool()) && (null != Pritalio.ToolController.ToolLibrary.ToolDataHandler))
             {
-                Pritalio.ToolController.ToolLibrary.ToolDataHandler.UpdateToolInstance(theActualToolInstance);
+                Pritalio.ToolController.ToolLibrary.ToolDataHandler.UpdateToolTask(theCurrentTask);
             }
 
             return theResult;
@@ -229,17 +230,17 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 
         private Result setLaserPowerTarget(Settings theSettingsToChange)
         {
-            ToolInstance theActualToolInstance = ToolLibrary.ActivatedToolInstance;
-            ToolTask theCurrentTask = theActualToolInstance.ActiveTaskInstance;
+            ToolInstance theActualToolInstance = CurrentlyLoadedTool;
+            ToolTask theCurrentTask = theActualToolInstance.CurrentToolTask;
 
             theCurrentTask.LaserPower = theSettingsToChange.PowerTarget_W;
 
             Result theResult = SettingSynchronization.setLaserPowerTarget(Pritalio, theCurrentTask.LaserPower);
 
             // The same persistence rule as for the energy offset applies here.
-            if ((theResult == Result.Ok) && (theActualToolInstance.IsPrecisionTool) && (null != Pritalio.ToolController.ToolLibrary.ToolDataHandler))
+            if ((theResult == Result.Ok) && (theActualToolInstance.ToolClass.Type.IsLaserTool()) && (null != Pritalio.ToolController.ToolLibrary.ToolDataHandler))
             {
-                Pritalio.ToolController.ToolLibrary.ToolDataHandler.UpdateToolInstance(theActualToolInstance);
+                Pritalio.ToolController.ToolLibrary.ToolDataHandler.UpdateToolTask(theCurrentTask);
             }
 
             return theResult;

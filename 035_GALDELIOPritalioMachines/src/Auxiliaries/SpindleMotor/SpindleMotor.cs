@@ -844,5 +844,24 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor
 			checkTime();
 		}
 		#endregion
+
+		#region state and speed table for the tool controller
+		/// <summary>
+		/// The state the spindle reports; this spindle motor reports none.
+		/// </summary>
+		public GALDELIO.Pritalio.Machines.SpindleState? SpindleState
+		{
+			get { return null; }
+		}
+
+		/// <summary>
+		/// Hands the speed table to the spindle. This spindle motor has no table of its own (its
+		/// times go to the machine with the settings): not available.
+		/// </summary>
+		public Result SyncSpeedTable()
+		{
+			return Result.CommandNotAvailable;
+		}
+		#endregion
 	}
 }
