@@ -273,6 +273,29 @@ namespace GALDELIO.CPro2DBase.UI
         /// Whether a job is being streamed to the machine; the machine layer sets it while it processes.
         /// </summary>
         public bool IsStreamingActive { get; set; }
+
+        #region Machine events and commands the machine families override
+
+        protected virtual void OnWarmUpInformation(object theSender, GALDELIO.Pritalio.Machines.StateControlling.Messages.WarmUpArgs theEArgs) { }
+        protected virtual void OnMachineToolExchange(object theSender, GALDELIO.Pritalio.Machines.Machine.ToolExchangeNeededEventArgs theEArgs) { }
+        protected virtual bool ConnectionStarted() { return false; }
+        protected virtual void OnTemporaryMessage(object theSender, GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication.TemporaryMessageEventArgs theECallback) { }
+        protected virtual void OnMachineMessageWithData(object theSender, GALDELIO.Pritalio.Machines.StateControlling.Messages.MessageWithDataArgs theMessage) { }
+        protected virtual void OnMachineMessageWithDataAndReturn(object theSender, GALDELIO.Pritalio.Machines.StateControlling.Messages.MessageWithReturnValuesArgs theMessage) { }
+        protected virtual GALDELIO.Core.Client.IContracts.Enumerations.Result OnStartSafeToolDropEvent(object theSender, GALDELIO.Pritalio.Machines.Machine.SafeToolDropEventArgs theEArgs) { return GALDELIO.Core.Client.IContracts.Enumerations.Result.Failure; }
+        protected virtual bool IsZATBPositionChanged(double rotationAngle) { return false; }
+        protected virtual void ChangeZATBPosition(double rotationAngle) { }
+        public virtual void SynchronizeMachine() { }
+        public virtual void CameraSelect(bool convert = false) { }
+        public virtual void PlugInCamera(bool convert = false) { }
+        internal virtual void CameraSelectNecessary() { }
+        public virtual bool GetCoverMonitoringSetting() { return false; }
+        public virtual void SetCoverMonitoringSetting(bool setting) { }
+        internal virtual void InitVacuumCleaner() { }
+        public virtual void UpdateJobCursorPosition(double x, double y, double z1, double z2) { }
+        public virtual void UpdateJobCursorCameraPosition(double x, double y, double z) { }
+
+        #endregion
     }
 
     #endregion

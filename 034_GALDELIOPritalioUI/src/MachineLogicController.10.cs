@@ -13,7 +13,6 @@ using GALDELIO.CPro2DBase.UI;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.Utility;
 using GALDELIO.Pritalio.Machines;
-using GALDELIO.Pritalio.OCC;
 using GALDELIO.Core.Device.SyreDex;
 using GALDELIO.Core.Client.IContracts;
 using GALDELIO.CPro2DBase.Machines.Controller;

@@ -11,29 +11,16 @@ using GALDELIO.CPro2DBase.OCC.Algo;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Common;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries;
-using Settings = GALDELIO.Pritalio.Machines.Settings;
+using Settings = GALDELIO.Pritalio.Machines.SettingsManagement.Settings;
 using System.Collections.Generic;
 using GALDELIO.CPro2DBase.Machines;
 using TimeSpan = System.TimeSpan;
-using ProjectSettings = GALDELIO.CPro2DBase.Common.Settings;
+using ProjectSettings = GALDELIO.Pritalio.Machines.SettingsManagement.Settings;
 
 namespace GALDELIO.Pritalio.UI
 {
     public partial class MachineLogicController : GALDELIO.CPro2DBase.UI.MachineLogicController
     {
-        private Result myMachineError;
-        private Point4D myLastPos;
-
-        #region [Properties]
-
-        public Machine.PritalioController Pritalio
-        {
-            get { return (Machine.PritalioController)MachineController; }
-
-        }
-
-        #endregion
-
         #region [Methods]
 
         [MethodImpl(MethodImplOptions.NoInlining)]

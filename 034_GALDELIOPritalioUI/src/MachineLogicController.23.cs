@@ -28,7 +28,6 @@ namespace GALDELIO.Pritalio.UI
 {
     using Machines = GALDELIO.Pritalio.Machines;
 
-    using MessageCode = MachineMessages.MessageCode;
 
 
 

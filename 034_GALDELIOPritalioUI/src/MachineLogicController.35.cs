@@ -5,7 +5,6 @@ using TaskTrace = GALDELIO.Core.OCC.Common.TaskTrace;
 
 using Pritalio = GALDELIO.Pritalio.Machines.Machine.PritalioController;
 
-using ToolLibrary = GALDELIO.Core.ToolLibrary.Library;
 using ToolInstance = GALDELIO.Core.ToolLibrary.ToolInstance;
 using ToolClass = GALDELIO.Core.ToolLibrary.ToolClass;
 

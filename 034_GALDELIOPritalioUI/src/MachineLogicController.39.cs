@@ -13,7 +13,7 @@ using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.CPro2DBase.UI;
 using GALDELIO.Pritalio.Machines;
-using Document = GALDELIO.Core.ClientUI.Document;
+using Document = GALDELIO.Core.UI.UILogicController;
 
 namespace GALDELIO.Pritalio.UI
 {
@@ -34,8 +34,8 @@ namespace GALDELIO.Pritalio.UI
       bool theIsOperating = theIsMachineCompatible && IsMachineOperating;
       bool theIsCameraAvailable = IsCameraAvailable;
       bool theIsToolHolderMounted = (Pritalio != null) && Pritalio.IsToolHolderMounted;
-      bool theBoolIsJob = (Document.ActiveDocument != null) &&
-                          (Document.ActiveDocument.GetObjects(GALDELIO.Core.IContracts.ObjectType.Job).Count() > 0);
+      bool theBoolIsJob = (Document.Document != null) &&
+                          (Document.Document.GetObjects(GALDELIO.Core.IContracts.ObjectType.Job).Count() > 0);
       bool theIsCamera = theIsMachineCompatible && theIsCameraAvailable;
       bool theIsToolpath = theIsMachineCompatible && theBoolIsJob;
       bool theToolHolder = theIsCamera && theIsToolHolderMounted;

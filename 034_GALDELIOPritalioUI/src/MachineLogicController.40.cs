@@ -74,7 +74,7 @@ namespace GALDELIO.Pritalio.UI
             }
         }
 
-        public override GALDELIO.Core.Utility.Maths.Polyline2D MaterialRegion
+        public override GALDELIO.Core.Utility.Polyline2D MaterialRegion
         {
             get
             {

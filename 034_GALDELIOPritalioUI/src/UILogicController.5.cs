@@ -10,7 +10,6 @@ using GALDELIO.Core.UI.View3D;
 using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase.UI;
 
-using Common = GALDELIO.CPro2DBase.Trace;
 
 namespace GALDELIO.Pritalio.UI
 {

@@ -16,7 +16,6 @@ using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Pritalio.Machines.ToolControlling;
 using Microsoft.Win32;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
-using Machine = GALDELIO.Pritalio.Machines.Machine.Machine;
 using GALDELIO.CPro2DBase.Machines.Settings;
 using ObjectType = GALDELIO.Core.IContracts.ObjectType;
 

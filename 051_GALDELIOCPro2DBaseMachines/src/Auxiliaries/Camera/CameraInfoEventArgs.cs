@@ -1,15 +1,8 @@
-using System;
 using System.Runtime.InteropServices;
 using GALDELIO.Core.Client;
-using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.Devices.BaseCameraControl;
-using GALDELIO.Core.Devices.BaseCameraControl.Enums;
-using GALDELIO.Core.ToolLibrary;
-using GALDELIO.Machines.Pritalio.Auxiliaries.Camera;
-using GALDELIO.Machines.Pritalio.Auxiliaries.Camera.LinearCameraControl_Video;
-using GALDELIO.Machines.Pritalio.Common.Imaging;
+using GALDELIO.CPro2DBase.Machines.Enumerations;
 
-namespace GALDELIO.Machines.Pritalio.Common
+namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
 {
 	///<summary>
 	/// Additional EventArgs for events of PritalioController class.
