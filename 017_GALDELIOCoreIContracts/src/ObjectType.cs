@@ -170,7 +170,9 @@ namespace GALDELIO.Core.IContracts
         SOAP_ARC,
         SOAP_CIRCLE,
         SOAP_ELLIPSE,
-        PARTITION
+        PARTITION,
+        // The tools a document uses (034).
+        OT_Used_Tool_Class = ToolObject
         #endregion
     }
 }

@@ -168,6 +168,9 @@ namespace GALDELIO.Core.IContracts
         // Names under which the import operations (029) name the 2D and toolpath views.
         OperationGraphics = View2D,
         Viewer2D = View2D,
-        ViewerCAM = ToolpathView
+        ViewerCAM = ToolpathView,
+        // Views the product UI layer (034) names that had no value.
+        PositioningViewFrame = Attributes + 1,
+        ToolInfo
     }
 }

@@ -339,7 +339,10 @@ namespace GALDELIO.Core.UI.Common
         // Scopes the 2D base UI layer (029) registers its parameters under.
         Material,
         MachineType,
-        Recipe
+        Recipe,
+        // Scopes the product UI layer (034) registers its parameters under.
+        User,
+        Factory
     }
 
     /// <summary>

@@ -5,12 +5,18 @@ using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.Utility;
 using GALDELIO.Pritalio.Machines;
+using CoreResources = GALDELIO.Core.UI.Common.CoreResources;
 
 namespace GALDELIO.Pritalio.UI
 {
 	public sealed class FormMainFrame
 		: GALDELIO.CPro2DBase.UI.FormMainFrame
 	{
+		public FormMainFrame(OperationTracker theOperationTracker)
+			: base(theOperationTracker)
+		{
+		}
+
 		#region Properties
 
 		/// <summary>

@@ -24,6 +24,11 @@ namespace eFA9rssiBlScN2ilnW
         {
             return theData;
         }
+
+        public static string eddZd7xLc(long theOffset)
+        {
+            return theOffset.ToString(CultureInfo.InvariantCulture);
+        }
     }
 }
 
