@@ -128,9 +128,9 @@ namespace GALDELIO.Pritalio.UI
       if (theArgs.TransactionID != myTransactionID)
         return;
 
-      mainFrame.PositioningView.SetMachineSpoolerState('X', Result.OK);
-      mainFrame.PositioningView.SetMachineSpoolerState('Y', Result.OK);
-      mainFrame.PositioningView.SetMachineSpoolerState('Z', Result.OK);
+      mainFrame.PositioningViewFrame.SetMachineSpoolerState('X', Result.OK);
+      mainFrame.PositioningViewFrame.SetMachineSpoolerState('Y', Result.OK);
+      mainFrame.PositioningViewFrame.SetMachineSpoolerState('Z', Result.OK);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -138,7 +138,7 @@ namespace GALDELIO.Pritalio.UI
     {
       // The cast assumes the parent form is a FormMainFrame; any other parent would throw here.
       // The checkbox is updated asynchronously because the event may arrive off the UI thread.
-      ViewFramePositioning form = (ViewFramePositioning)(GetParentForm() as FormMainFrame).PositioningView;
+      ViewFramePositioning form = (ViewFramePositioning)(GetParentForm() as FormMainFrame).PositioningViewFrame;
       void forUI()
       {
         form.ButtonVacuumDispenser.Checked = this.vacuumState;
@@ -161,7 +161,7 @@ namespace GALDELIO.Pritalio.UI
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void onMachineInfo(object theSender, InfoEventArgs theArgs)
     {
-      ViewFramePositioning form = (ViewFramePositioning)(GetParentForm() as FormMainFrame).PositioningView;
+      ViewFramePositioning form = (ViewFramePositioning)(GetParentForm() as FormMainFrame).PositioningViewFrame;
       void forUI()
       {
         GALDELIO.CPro2DBase.UI.DisplayReport reportObject;
@@ -186,7 +186,7 @@ namespace GALDELIO.Pritalio.UI
       {
         // The setter updates the visible indicator before storing the flag, and it needs a
         // FormMainFrame parent.
-        ViewFramePositioning form = (ViewFramePositioning)(GetParentForm() as FormMainFrame).PositioningView;
+        ViewFramePositioning form = (ViewFramePositioning)(GetParentForm() as FormMainFrame).PositioningViewFrame;
         form.WaitingForDispenserDismountingVisible = value;
         this.myIsWaitingForDispenserDismount = value;
       }

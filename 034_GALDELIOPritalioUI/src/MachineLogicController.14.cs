@@ -116,7 +116,7 @@ namespace GALDELIO.Pritalio.UI
             // if a spindle tool is active and the spindle ended up off.
             setCoverMonitoring(true);
 
-            positioning = (getMainForm() as FormMainFrame).PositioningView;
+            positioning = (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
             // The positioning view stays busy only while startSpindle runs. The later rotation
             // wait happens after it is released.
             positioning.SetBusy(true);
@@ -145,7 +145,7 @@ namespace GALDELIO.Pritalio.UI
 
         private void onRotationChanged(object theSender, EventArgs theArgs)
         {
-            FormMainFrame aForm = getMainForm() as FormMainFrame;
+            FormMainFrame aForm = UILogicController.MainFrame as FormMainFrame;
             // Event handlers may fire on a machine thread, so the toolbar update is marshalled to
             // the main form's UI thread.
             aForm.Invoke(new Action(delegate

@@ -41,7 +41,7 @@ namespace GALDELIO.Pritalio.UI
             time = timeConvert.ToString() + "." + timeConvert.Millisecond.ToString();
             // save the origin of the error
             client = errorClient.Pritalio;
-            tbSideBar = (DockControl)((FormMainFrame)MainFrame).sideBar;
+            tbSideBar = (DockControl)((FormMainFrame)UILogicController.MainFrame).sideBar;
             if (!tbSideBar.IsOpen)
                 tbSideBar.Open();
             tbSideBar.Activate();
@@ -135,7 +135,7 @@ namespace GALDELIO.Pritalio.UI
             }
             else
             {
-                ((FormMainFrame)MainFrame).sideBar.Parent.Parent.Visible = true;
+                ((FormMainFrame)UILogicController.MainFrame).sideBar.Parent.Parent.Visible = true;
                 Pritalio.StatusLight.SetColor(StatusLightColor.Red);
             }
             // The reset result is logged as a new fault entry with unit Reset, including when it

@@ -111,7 +111,7 @@ namespace GALDELIO.Pritalio.UI
           return lightResult;
         }
 
-        ViewFramePositioning positioning = (ViewFramePositioning)(Form.ActiveForm as FormMainFrame).PositioningView;
+        ViewFramePositioning positioning = (ViewFramePositioning)(Form.ActiveForm as FormMainFrame).PositioningViewFrame;
         positioning.EnableControls(false);
         CoreConnector.Instance.ErrorHistory.SetErrorResolved(myFastStopErrorTime, Result.SmcuFaststop);
 

@@ -108,7 +108,7 @@ namespace GALDELIO.Pritalio.UI
             // Initialize runs only while the connection lock is held; lockConnection, Initialize,
             // UpdateMaterialParameters and releaseConnection keep this order so the lock is
             // released before the result is checked.
-            myMachineError = Pritalio.Initialize(MainFrame, HostInterface, ClientServices.ErrorHandling);
+            myMachineError = Pritalio.Initialize(UILogicController.MainFrame, HostInterface, ClientServices.ErrorHandling);
             UpdateMaterialParameters();
             releaseConnection();
 
@@ -172,7 +172,7 @@ namespace GALDELIO.Pritalio.UI
                 connectCameraView();
 
                 // get last known error
-                myMachineError = Pritalio.Initialize(MainFrame, HostInterface, ClientServices.ErrorHandling);
+                myMachineError = Pritalio.Initialize(UILogicController.MainFrame, HostInterface, ClientServices.ErrorHandling);
                 UpdateMaterialParameters();
                 releaseConnection();
 
@@ -194,7 +194,7 @@ namespace GALDELIO.Pritalio.UI
             ICameraView myCam = null;
 
             // The cast throws if MainFrame is not a FormMainFrame.
-            myCam = ((FormMainFrame)MainFrame).CameraView as ICameraView;
+            myCam = ((FormMainFrame)UILogicController.MainFrame).CameraViewFrame as ICameraView;
             // The camera view is assigned only when it differs from the main frame's current view;
             // a null CameraView from the frame is also assigned.
             if (Pritalio.Camera.CameraView != myCam)

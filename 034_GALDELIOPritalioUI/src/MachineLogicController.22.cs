@@ -280,7 +280,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 // Alignments are reset on every attempt, so a failed attempt leaves none behind.
                 myAlignments = new Dictionary<PhaseID, CAATransformationBuilder>();
-                ((FormMainFrame)GetMainForm()).MachineControl.Enabled = false;
+                ((FormMainFrame)UILogicController.MainFrame).MachineControl.Enabled = false;
 
                 ((CameraFocus)Pritalio.Machine.GetFocus()).AllowUserMovements +=
                     new EventHandler<IdAndBoolEventArgs>(onAllowUserMovements);
@@ -296,7 +296,7 @@ namespace GALDELIO.Pritalio.UI
 
                 ((CameraFocus)Pritalio.Machine.GetFocus()).AllowUserMovements -=
                     new EventHandler<IdAndBoolEventArgs>(onAllowUserMovements);
-                ((FormMainFrame)GetMainForm()).MachineControl.Enabled = true;
+                ((FormMainFrame)UILogicController.MainFrame).MachineControl.Enabled = true;
 
                 if (lResult == Result.OK)
                 {
@@ -320,7 +320,7 @@ namespace GALDELIO.Pritalio.UI
 
         private void onAllowUserMovements(object theSender, IdAndBoolEventArgs theArgs)
         {
-            ((FormMainFrame)GetMainForm()).MachineControl.Enabled = theArgs.Value;
+            ((FormMainFrame)UILogicController.MainFrame).MachineControl.Enabled = theArgs.Value;
         }
     }
 }

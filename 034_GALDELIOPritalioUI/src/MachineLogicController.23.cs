@@ -184,8 +184,8 @@ namespace GALDELIO.Pritalio.UI
             // drive wait.
             switchCoverMonitoringOffIfSpindleOff();
 
-            (NormalMainFrame as FormMainFrame).PositioningView.UnlockMenus(false);
-            (NormalMainFrame as FormMainFrame).PositioningView.RefreshView();
+            (NormalMainFrame as FormMainFrame).PositioningViewFrame.UnlockMenus(false);
+            (NormalMainFrame as FormMainFrame).PositioningViewFrame.RefreshView();
 
             Point4D thePointData = new Point4D();
 
@@ -287,7 +287,7 @@ namespace GALDELIO.Pritalio.UI
                     myOldMirroredSide = mirroringOfNextPhase;
 
                     ViewFramePositioning viewFramePosModul =
-                        (ViewFramePositioning)((FormMainFrame)NormalMainFrame).PositioningView;
+                        (ViewFramePositioning)((FormMainFrame)NormalMainFrame).PositioningViewFrame;
 
                     if (viewFramePosModul != null)
                         viewFramePosModul.SetActivePhase(nextPhase.ID);

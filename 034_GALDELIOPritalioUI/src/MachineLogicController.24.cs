@@ -53,7 +53,7 @@ namespace GALDELIO.Pritalio.UI
 				}
 			}
 
-			var theMainFrame = (ViewFramePositioning)((FormMainFrame)MainFrame).ActiveView;
+			var theMainFrame = (ViewFramePositioning)((FormMainFrame)UILogicController.MainFrame).ActiveView;
 
 			PhaseDescriptorObject startPhase = null;
 

@@ -33,7 +33,7 @@ namespace GALDELIO.Pritalio.UI
             }
 
             // May be null. Phase selection in the positioning frame is then skipped.
-            ViewFramePositioning positioning = (ViewFramePositioning)((FormMainFrame)UILogicController.MainForm).PositioningFrame;
+            ViewFramePositioning positioning = (ViewFramePositioning)((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame;
 
             foreach (PhaseDescriptorObject phase in ((PhaseModel)ProcessDatas.PhaseModel).GetPhases(false))
             {

@@ -152,10 +152,10 @@ namespace GALDELIO.Pritalio.UI
         private DialogResult startAlignment(bool theIsManualCentering)
         {
             DialogResult aDialogRes = DialogResult.Abort;
-            if (MainForm.InvokeRequired)
+            if (UILogicController.MainFrame.InvokeRequired)
             {
                 startAlignmentDelegate aStartAlignment = startAlignment;
-                object aInvokeResult = MainForm.Invoke(aStartAlignment, new object[] { theIsManualCentering });
+                object aInvokeResult = UILogicController.MainFrame.Invoke(aStartAlignment, new object[] { theIsManualCentering });
                 if (aInvokeResult is DialogResult)
                 {
                     aDialogRes = (DialogResult)aInvokeResult;
@@ -188,10 +188,10 @@ namespace GALDELIO.Pritalio.UI
         /// </summary>
         internal IOperationController GetOperation(int theOperationId)
         {
-            if (MainForm.InvokeRequired)
+            if (UILogicController.MainFrame.InvokeRequired)
             {
                 getOperationDelegate aGetOperation = GetOperation;
-                object aOperation = MainForm.Invoke(aGetOperation, new object[] { theOperationId });
+                object aOperation = UILogicController.MainFrame.Invoke(aGetOperation, new object[] { theOperationId });
                 return aOperation as IOperationController;
             }
             return (IOperationController)MachineOperationContainer.Singleton.GetOperationById(theOperationId);
@@ -214,7 +214,7 @@ namespace GALDELIO.Pritalio.UI
                 // Layers are forced visible and move controls are disabled during centering. Both
                 // are restored afterwards, but that restore is not in the finally block, so an
                 // exception from startAlignment skips it.
-                ViewFramePositioning aViewForm = (ViewFramePositioning)(MainForm as FormMainFrame).PositioningView;
+                ViewFramePositioning aViewForm = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
                 bool aLayersVisible = false;
                 if (aViewForm != null)
                 {

@@ -99,7 +99,7 @@ namespace GALDELIO.Pritalio.UI
       // uint.MaxValue means no pause is pending; any other value holds the spooler until it is
       // cleared.
       mySpoolerPauseID = uint.MaxValue;
-      ViewFramePositioning viewFramePositioning = (ViewFramePositioning)(UIManager.MainForm as FormMainFrame).PositioningView;
+      ViewFramePositioning viewFramePositioning = (ViewFramePositioning)(UIManager.MainForm as FormMainFrame).PositioningViewFrame;
       // Assumes at least one toolpath element; an empty list throws here.
       Point3D startPoint = new Point3D(myToolpathElements[0].Point1.X, myToolpathElements[0].Point1.Y, 0d);
       viewFramePositioning.SetModal(true);
@@ -143,7 +143,7 @@ namespace GALDELIO.Pritalio.UI
       saveCurrentLifeCycle(true);
       lockNonProcessingOperations(TripleState.Off);
       ProcessVisualizer.Instance.Clear();
-      ViewFramePositioning viewFramePositioning = (ViewFramePositioning)(UIManager.MainForm as FormMainFrame).PositioningView;
+      ViewFramePositioning viewFramePositioning = (ViewFramePositioning)(UIManager.MainForm as FormMainFrame).PositioningViewFrame;
       viewFramePositioning.SetAxisState('X', Result.Ok);
       viewFramePositioning.SetAxisState('Y', Result.Ok);
       viewFramePositioning.SetAxisState('Z', Result.Ok);

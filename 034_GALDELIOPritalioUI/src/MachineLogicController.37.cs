@@ -169,7 +169,7 @@ namespace GALDELIO.Pritalio.UI
                 Messages.StartWarmup(theArgs.Duration, theArgs.MaxDuration);
             }
 
-            FormMainFrame formMainFrame = MainFrame as FormMainFrame;
+            FormMainFrame formMainFrame = UILogicController.MainFrame as FormMainFrame;
             // A duration under 0.1 ends the warm-up, and the dialog closes whether or not the
             // duration started above zero, as long as it was running.
             if (myWarmUpRunning && theArgs.Duration < 0.1)
@@ -327,7 +327,7 @@ namespace GALDELIO.Pritalio.UI
             request.theArgs = theArgs;
             request.Controller = this;
             ViewFramePositioning positioningView =
-                (ViewFramePositioning)(MainFrame as FormMainFrame).PositioningView;
+                (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
             // The request is shown on the positioning view's UI thread; it carries this controller
             // for its response handling.
             positioningView.Invoke(new Action(request.Show));

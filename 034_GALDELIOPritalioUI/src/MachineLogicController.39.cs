@@ -264,7 +264,7 @@ namespace GALDELIO.Pritalio.UI
     {
       // The cast requires MainFrame.Instance to be a FormMainFrame whose CameraView is a
       // ViewFrameCamera; otherwise it throws InvalidCastException.
-      var theFrame = (ViewFrameCamera)((FormMainFrame)MainFrame.Instance).CameraView;
+      var theFrame = (ViewFrameCamera)((FormMainFrame)UILogicController.MainFrame).CameraViewFrame;
 
       // Open is called only if the frame is closed, and Activate is called in both cases.
       if (!theFrame.IsOpen)

@@ -97,7 +97,7 @@ namespace GALDELIO.Pritalio.UI
                 setWaitCursor(true);
                 // MachineType is set before Initialize, so code running during initialization
                 // already sees the requested type.
-                myMachineError = this.Pritalio.Initialize(MainFrame, ToolLibrary, ProjectManager.ActiveProject);
+                myMachineError = this.Pritalio.Initialize(UILogicController.MainFrame, ToolLibrary, ProjectManager.ActiveProject);
                 if (myMachineError != Result.Ok)
                 {
                     faultMonitoring(errorUnit.Connect, myMachineError, myWindowName + GlobalStrings.IDS_mes_connection_failed,
@@ -133,10 +133,10 @@ namespace GALDELIO.Pritalio.UI
 
                     clearAlignmentAndTopography();
 
-                    FormMainFrame lMainFrame = (FormMainFrame)MainFrame;
-                    if (lMainFrame != null && lMainFrame.PositioningView != null)
+                    FormMainFrame lMainFrame = (FormMainFrame)UILogicController.MainFrame;
+                    if (lMainFrame != null && lMainFrame.PositioningViewFrame != null)
                     {
-                        ViewFramePositioning lPositioningView = (ViewFramePositioning)lMainFrame.PositioningView;
+                        ViewFramePositioning lPositioningView = (ViewFramePositioning)lMainFrame.PositioningViewFrame;
                         lPositioningView.Machine = this.Pritalio;
                     }
 
@@ -145,7 +145,7 @@ namespace GALDELIO.Pritalio.UI
                     // low or the table is open.
                     myMachineError =
                         PritalioUtility.RepeatWhileCoverOpenOrPressureLowOrTableOpen(this.Pritalio.Controller.StartUp, this.Pritalio,
-                                                                                     (Control)MainFrame,
+                                                                                     (Control)UILogicController.MainFrame,
                                                                                      myWindowName + GlobalStrings.IDS_mes_StartUp_Failure,
                                                                                      myWindowName + GlobalStrings.IDS_mes_StartUp_Failure);
                     if (myMachineError != Result.Ok)
@@ -154,7 +154,7 @@ namespace GALDELIO.Pritalio.UI
                         // is then reported by the shared block below.
                         MachineDisconnect();
                         ProjectManager.IsMachineConnected = false;
-                        (MainFrame as FormMainFrame).PositioningView.Enabled = false;
+                        (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame.Enabled = false;
                     }
                 }
 
@@ -167,7 +167,7 @@ namespace GALDELIO.Pritalio.UI
                     // someone is present.
                     if (!IsUnattendedMode)
                     {
-                        MessageBox.Show(MainFrame, GlobalStrings.IDS_mes_CheckMachineConnection,
+                        MessageBox.Show(UILogicController.MainFrame, GlobalStrings.IDS_mes_CheckMachineConnection,
                                         myWindowName + GlobalStrings.IDS_mes_connection_failed);
                     }
                     MachineType = PritalioTypes.Undefined;
@@ -233,7 +233,7 @@ namespace GALDELIO.Pritalio.UI
                 // none is mounted, no head is switched.
                 if (this.Pritalio.Head.CurrentHeadType != HeadTypes.Undefined)
                 {
-                    ViewFramePositioning lHeadView = (ViewFramePositioning)(MainFrame as FormMainFrame).PositioningView;
+                    ViewFramePositioning lHeadView = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
                     lHeadView.SetHeadType(this.Pritalio.Head.CurrentHeadType);
                 }
                 else if (this.Pritalio.Head.IsHeadTypeMounted(HeadTypes.Drilling))

@@ -57,7 +57,7 @@ namespace GALDELIO.Pritalio.UI
                     // The age is measured from midnight today, so a check done on an earlier day
                     // counts whole days; for example an interval of 30 days is due when the last
                     // check was 30 or more days before today.
-                    TimeSpan diff = DateTime.Today - this.Pritalio.SettingsManager.Settings.LifeTimeData.LastDepthLimiterCheck;
+                    TimeSpan diff = DateTime.Today - this.Pritalio.Settings.LifeTimeData.LastDepthLimiterCheck;
                     if (diff >= span)
                     {
                         isDepLimitCheckNeeded = true;
@@ -113,7 +113,7 @@ namespace GALDELIO.Pritalio.UI
                                 // Clearing the interval and resetting the date stops the check
                                 // from being requested again on the next initialization.
                                 Pritalio.DepthLimiterCheckNeededTime = null;
-                                this.Pritalio.SettingsManager.Settings.LifeTimeData.resetDateLastDepthLimiterCheck();
+                                this.Pritalio.Settings.LifeTimeData.resetDateLastDepthLimiterCheck();
                                 isDepLimiterReplaced = true;
                             }
                             else
@@ -215,7 +215,7 @@ namespace GALDELIO.Pritalio.UI
                 // instances, so UpdateToolLibrary can detect a change of spindle.
                 SpindleType orgSpindleType = this.Pritalio.SpindleMotorType;
 
-                Pritalio.Init(Machine.SettingsManager.Settings.ToolChangerType, Machine.SettingsManager.Settings.HasMillCompensation); //recreate instances that are dependant on machine type
+                Pritalio.Init(Pritalio.Settings.ToolChangerType, Pritalio.Settings.HasMillCompensation); //recreate instances that are dependant on machine type
                 // Autocorrection --> Repair reference point > 50 % and unknown angle
                 if (null != Pritalio.Cover && Pritalio.Cover.CanCoverBeMonitored)
                 {
@@ -417,7 +417,7 @@ namespace GALDELIO.Pritalio.UI
             var mmPerRound = Pritalio.AxisMovedmmPerRound;
 
             double relaxAngleDefined = Pritalio.Angle_Y_ref_trigger;
-            var signOfCalibratedZValue = Machine.SettingsManager.Settings.ToolDepthSensor.CalculateSignOfLastCalibratedZ2Value(relaxAngleDefined);
+            var signOfCalibratedZValue = Pritalio.Settings.ToolDepthSensor.CalculateSignOfLastCalibratedZ2Value(relaxAngleDefined);
             // The offset is multiplied by the sign of the last calibrated Z2 value, so its
             // comparison with LastCalibratedZ2_mm uses the same sign.
             var newzATBOffset = mda.CalculateZATBOffset(rotationAngle, false, mmPerRound) * signOfCalibratedZValue;
@@ -436,7 +436,7 @@ namespace GALDELIO.Pritalio.UI
             // A move also needs a change: orientation, machine type, tab size, or a new signed
             // offset that differs from the last calibrated Z2 value. The final OR with
             // moveNecessary is already true whenever this point is reached with a true value.
-            moveNecessary = moveNecessary && (orientationChanged || pritalioTypeHasChanged || tabSizeHasChanged || newzATBOffset != Machine.SettingsManager.Settings.ToolDepthSensor.LastCalibratedZ2_mm) && (isZAxisFullAxis || moveNecessary);
+            moveNecessary = moveNecessary && (orientationChanged || pritalioTypeHasChanged || tabSizeHasChanged || newzATBOffset != Pritalio.Settings.ToolDepthSensor.LastCalibratedZ2_mm) && (isZAxisFullAxis || moveNecessary);
 
             return moveNecessary;
         }
@@ -507,11 +507,11 @@ namespace GALDELIO.Pritalio.UI
 
             // During a wizard connection an undefined camera state is stored as Off and the user
             // is told to configure the camera; the method then returns without selecting a lens.
-            if (OperationECWizard.WizardTrysToConnect && (Machine.SettingsManager.Settings.HasCamera == TripleState.Undefined))
+            if (OperationECWizard.WizardTrysToConnect && (Pritalio.Settings.HasCamera == TripleState.Undefined))
             {
-                Machine.SettingsManager.Settings.HasCamera = TripleState.Off;
-                Machine.SettingsManager.Settings.Type = CameraType.Off;
-                Result res = Machine.SettingsManager.Settings.SaveSettings();
+                Pritalio.Settings.HasCamera = TripleState.Off;
+                Pritalio.Settings.Type = CameraType.Off;
+                Result res = Pritalio.Settings.SaveSettings();
                 // Inform user of unkmown camera state...
                 MessageController mc = new MessageController(CommunicationManager.Instance);
                 string title = GALDELIO.Core.Utility.TranslationController.tr("Camera");
@@ -521,15 +521,15 @@ namespace GALDELIO.Pritalio.UI
             }
 
             // Nothing is done when the camera is switched off or no camera type is stored.
-            if ((Machine.SettingsManager.Settings.HasCamera == TripleState.Off) || (Machine.SettingsManager.Settings.Type == null))
+            if ((Pritalio.Settings.HasCamera == TripleState.Off) || (Pritalio.Settings.Type == null))
                 return;
             if (Machine.Camera == null)
             {
-                if (!Machine.InitCamera(Machine.SettingsManager.Settings.Type))
+                if (!Machine.InitCamera(Pritalio.Settings.Type))
                 {
                     MessageController mc = new MessageController(CommunicationManager.Instance);
                     string title = GALDELIO.Core.Utility.TranslationController.tr("Error");
-                    string text = string.Format(GALDELIO.Core.Utility.TranslationController.tr("The camera type {0} is not supported."), Machine.SettingsManager.Settings.Type);
+                    string text = string.Format(GALDELIO.Core.Utility.TranslationController.tr("The camera type {0} is not supported."), Pritalio.Settings.Type);
                     mc.AddMessage(MSG_TYPE.ERROR_MESSAGE, text, title, false);
                 }
             }
@@ -562,7 +562,7 @@ namespace GALDELIO.Pritalio.UI
                         return;
 
                     this.Machine.Camera.Lens = cameraSelection.SelectedCameraLensType; // should be moved here, escpecially because NeedCameraTable is called below
-                    Machine.SettingsManager.Settings.SaveSettings();
+                    Pritalio.Settings.SaveSettings();
 
                     // The camera is configured only when a camera table is needed and the type is
                     // HZKPritalio; otherwise the user is told a separate table is required.
@@ -600,10 +600,10 @@ namespace GALDELIO.Pritalio.UI
         {
             StartupStateHandling();
 
-            if (Machine.SettingsManager.Settings.HasCamera == TripleState.Off)
+            if (Pritalio.Settings.HasCamera == TripleState.Off)
                 return;
 
-            switch (Machine.SettingsManager.Settings.Type)
+            switch (Pritalio.Settings.Type)
             {
                 case CameraType.HZKPritalio:
                     // Stops if the user does not confirm the camera mount or the camera fails to
@@ -617,16 +617,16 @@ namespace GALDELIO.Pritalio.UI
             }
 
             Machine.Camera.Lens = CameraLensType.Block;
-            Machine.SettingsManager.Settings.LensType = CameraLensType.Block;
+            Pritalio.Settings.LensType = CameraLensType.Block;
 
             // Without a camera table and without a mounted vacuum table, the tool is kept in the
             // clamp while the camera is used.
-            if (NeedCameraTable() == TripleState.Off && !Machine.SettingsManager.Settings.IsVacuumTableMounted) // in case of camera mounted on g80 waitng robot
+            if (NeedCameraTable() == TripleState.Off && !Pritalio.Settings.IsVacuumTableMounted) // in case of camera mounted on g80 waitng robot
             {
                 Machine.Camera.KeepToolInClamp = true;
             }
 
-            Result res = Machine.SettingsManager.Settings.SaveSettings();
+            Result res = Pritalio.Settings.SaveSettings();
             if (res != Result.Ok)
             {
                 MessageController mc = new MessageController(CommunicationManager.Instance);
@@ -641,14 +641,14 @@ namespace GALDELIO.Pritalio.UI
             if (activateDevice)
             {
                 Machine.Camera.Lens = CameraLensType.Block;
-                Machine.SettingsManager.Settings.LensType = CameraLensType.Block;
-                Machine.SettingsManager.Settings.SaveSettings();
+                Pritalio.Settings.LensType = CameraLensType.Block;
+                Pritalio.Settings.SaveSettings();
             }
             OperationView dialog;
 
             // The camera type is inserted before translation, so the translated lookup uses the
             // formatted text.
-            dialog = new OperationView("Camera", GALDELIO.Core.Utility.TranslationController.tr(string.Format("Is camera mount in camera slot (#H##{0}#/H##)?", Machine.SettingsManager.Settings.Type.ToString())));
+            dialog = new OperationView("Camera", GALDELIO.Core.Utility.TranslationController.tr(string.Format("Is camera mount in camera slot (#H##{0}#/H##)?", Pritalio.Settings.Type.ToString())));
             
             ((OperationView)dialog).ShowDialogButtons = "Yes;No";
 

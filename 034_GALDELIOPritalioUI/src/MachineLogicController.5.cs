@@ -207,8 +207,8 @@ namespace GALDELIO.Pritalio.UI
 
             // Falls back to the first open form when no main form is set; with no open forms the
             // indexer throws rather than yielding null.
-            if (MainForm != null)
-                control = MainForm;
+            if (UILogicController.MainFrame != null)
+                control = UILogicController.MainFrame;
             else
                 control = Application.OpenForms[0];
             if (control != null && control.InvokeRequired)
@@ -242,8 +242,8 @@ namespace GALDELIO.Pritalio.UI
         {
             Control control;
 
-            if (MainForm != null)
-                control = MainForm;
+            if (UILogicController.MainFrame != null)
+                control = UILogicController.MainFrame;
             else
                 control = Application.OpenForms[0];
             if (control != null && control.InvokeRequired)

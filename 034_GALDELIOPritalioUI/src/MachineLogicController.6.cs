@@ -279,7 +279,7 @@ namespace GALDELIO.Pritalio.UI
                 // a fixed state instead of reading DepthLimiter from a missing controller.
                 state = TripleState.True;
             }
-            ((FormMainFrame)MainForm).StatusPanel.SetDepthLimiterState(state); 
+            ((FormMainFrame)UILogicController.MainFrame).StatusPanel.SetDepthLimiterState(state); 
         }
 
         // Tool of holder

@@ -37,7 +37,7 @@ namespace GALDELIO.Pritalio.UI
 		{
 			Pritalio.Status.RefreshRequired = true;
 
-			ViewFramePositioning form = (ViewFramePositioning)(Helpers.GetMainForm() as FormMainFrame).PositioningView;
+			ViewFramePositioning form = (ViewFramePositioning)(Helpers.GetMainForm() as FormMainFrame).PositioningViewFrame;
 
 			if (Pritalio.Status.PenState == PenState.PEN_DOWN)
 			{
@@ -79,7 +79,7 @@ namespace GALDELIO.Pritalio.UI
 					&& !Pritalio.GetLaserController().IsInitialized)
 			{
 				lockNonProcessingOperations(TripleState.YES);
-				ViewFramePositioning positioningForm = (ViewFramePositioning)(Helpers.GetMainForm() as FormMainFrame).PositioningView;
+				ViewFramePositioning positioningForm = (ViewFramePositioning)(Helpers.GetMainForm() as FormMainFrame).PositioningViewFrame;
 				positioningForm.SetBusy(true);
 				Pritalio.GetLaserController().Initialize();
 				positioningForm.SetBusy(false);

@@ -224,5 +224,8 @@ namespace GALDELIO.Pritalio.UI {
                 thePopup.Items.Add(getSeparator(theSepCounter++));
             }
         }
+
+        public PopupController(OperationTracker theTracker) : base(theTracker) {
+        }
     }
 }

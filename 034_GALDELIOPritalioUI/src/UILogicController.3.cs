@@ -162,7 +162,7 @@ namespace GALDELIO.Pritalio.UI
         /// </summary>
         private static void registerParameter(object controller, int id, string name, string description, GALDELIO.Core.UI.Common.ParameterScope scope)
         {
-            ((IParameterController)controller).RegisterParameter(id, name, description, scope);
+            ((PreferencesController)controller).RegisterParameter(id, name, description, scope);
         }
     }
 }

@@ -397,7 +397,7 @@ namespace GALDELIO.Pritalio.UI
       // The command states are set from whether the machine is operating at this moment, so Tool
       // library, Processing and Abort are right from the first frame and do not wait for the next
       // state change.
-      this.IsMachineOperating = this.MachineControllerPritalio.IsOperatingP();
+      this.IsMachineOperating = this.MachineControllerPritalio.IsMachineOperating;
 
       // Faults reported by the fault monitor are passed to the machine controller. The handler is
       // added here and is not removed again in this class.
@@ -465,11 +465,11 @@ namespace GALDELIO.Pritalio.UI
       // A connection needs an active document, so one is created if there is none yet.
       if (this.myDocument == null)
       {
-        this.NewDocument(false);
+        base.CreateDefaultDocument();
       }
 
       // If the machine is already connected, a second connect command is never sent.
-      if (this.MachineControllerPritalio.IsConnected())
+      if (this.MachineControllerPritalio.IsMachineConnected)
       {
         return;
       }
@@ -481,10 +481,10 @@ namespace GALDELIO.Pritalio.UI
         return;
       }
 
-      this.myOperationStack.Execute(MachineLogicController.ControlCommand_Connect);
+      this.myOperationStack.StartOperation(MachineLogicController.ControlCommand_Connect);
       // The view is refreshed through the singleton instance, so it shows the connection state
       // after the connect command has run.
-      UILogicController.InstanceRP.MachineControllerPritalio.RefreshView();
+      MachineLogicController.RefreshView(this.myMachiningDisplayCtrl);
     }
 
     #endregion
