@@ -106,7 +106,7 @@ namespace GALDELIO.Pritalio.UI
 
       // A spindle still turning above 1.0 at this point aborts an active job and switches the
       // vacuum off. Outside a job the spindle is only stopped.
-      if (!Pritalio.SpindleState.IsStopped && Pritalio.Spindle.Speed > 1.0)
+      if (!Pritalio.SpindleState.IsStopped && Pritalio.SpindleMotor.Speed > 1.0)
       {
         if (IsMachineOperating && IsMachineActive)
         {
@@ -268,7 +268,7 @@ namespace GALDELIO.Pritalio.UI
             (myLastPos.X > myWorkingArea.Width) || (myLastPos.Y > myWorkingArea.Height))
           return Result.OK;
 
-        if (Pritalio.Spindle.Speed > 0.0)
+        if (Pritalio.SpindleMotor.Speed > 0.0)
           return Result.OK;
 
         // This upper limit test applies only while the encoder reads a negative relative position.
@@ -298,7 +298,7 @@ namespace GALDELIO.Pritalio.UI
         ij(this, new EventArgs());
 
         isMovingDown = false;
-        if ((Pritalio.Spindle.Speed < 0.001) && (Pritalio.ZEncoder.RelativePosition >= 0) &&
+        if ((Pritalio.SpindleMotor.Speed < 0.001) && (Pritalio.ZEncoder.RelativePosition >= 0) &&
             (theZPosition > 0.001) && (theZPosition > Pritalio.ToolHeights.PenUpHeight))
           isMovingDown = !((Machine2D)Pritalio).ActiveOperations.Contains(ActiveOperation.MachineInitialize);
       }

@@ -165,7 +165,7 @@ namespace GALDELIO.Pritalio.UI
 
             Machine aMachine = (Machine)MachineController.Machine;
 
-            ((CPro2DBase.Machines.Auxiliaries.HeadController)Pritalio.HeadController).GetHeadPosition(CurrentPosition.DestinationPosition, out myLastPos);
+            ((CPro2DBase.Machines.Auxiliaries.HeadController)Pritalio.Head).GetHeadPosition(CurrentPosition.DestinationPosition, out myLastPos);
 
             Pritalio.ProcessingMode = aData2;
 
@@ -233,7 +233,7 @@ namespace GALDELIO.Pritalio.UI
                             Pritalio, this.MachineController.FormProcess.ParentForm,
                             _M.RS(_M.StringId.Error_move_to_pause), _M.RS(_M.StringId.Error_move_to_pause_too_low3));
 
-            ((CPro2DBase.Machines.Auxiliaries.HeadController)Pritalio.HeadController).GetHeadPosition(CurrentPosition.DestinationPosition, out myLastPos);
+            ((CPro2DBase.Machines.Auxiliaries.HeadController)Pritalio.Head).GetHeadPosition(CurrentPosition.DestinationPosition, out myLastPos);
 
             Pritalio.ProcessingMode = aData2;
 
@@ -293,11 +293,11 @@ namespace GALDELIO.Pritalio.UI
 
             // The zero move goes through the head controller's MoveToOrigin, with its own error
             // texts, inside the same retry loop.
-            myMachineError = PritalioUtility.RepeatWhileCoverOpenOrPressureLowOrTableOpen(Pritalio.HeadController.MoveToOrigin,
+            myMachineError = PritalioUtility.RepeatWhileCoverOpenOrPressureLowOrTableOpen(Pritalio.Head.MoveToOrigin,
                     Pritalio, this.MachineController.FormProcess.ParentForm,
                     _M.RS(_M.StringId.Error_move_to_zero), _M.RS(_M.StringId.Error_move_to_zero_too_low3));
 
-            ((HeadController)Pritalio.HeadController).GetHeadPosition(CurrentPosition.DestinationPosition, out myLastPos);
+            ((HeadController)Pritalio.Head).GetHeadPosition(CurrentPosition.DestinationPosition, out myLastPos);
 
             Pritalio.ProcessingMode = aData2;
 

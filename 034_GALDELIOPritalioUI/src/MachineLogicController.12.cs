@@ -159,7 +159,7 @@ namespace GALDELIO.Pritalio.UI
 
                 // The pen may not be moved while it is already down or while the head is over the
                 // tool magazine ramp.
-                if ((Pritalio.PenController.PenState == GALDELIO.Core.Client.IContracts.Enumerations.State.PenState.On) ||
+                if ((Pritalio.Pen.PenState == GALDELIO.Core.Client.IContracts.Enumerations.State.PenState.On) ||
                     isOverRamp)
                 {
                     aForm.PenMovingEnabled = false;
@@ -255,12 +255,12 @@ namespace GALDELIO.Pritalio.UI
         {
             // Requesting the state the pen already has succeeds without sending a command or
             // consuming a transaction ID.
-            if (theState == Pritalio.PenController.PenState)
+            if (theState == Pritalio.Pen.PenState)
                 return GALDELIO.Core.Client.IContracts.Enumerations.Result.Success;
 
             Pritalio.PenMachine.TransactionID = ++myTransactionID;
 
-            myMachineError = Pritalio.PenController.SetPenState(theState);
+            myMachineError = Pritalio.Pen.SetPenState(theState);
 
             updatePenStateView();
 

@@ -191,7 +191,7 @@ namespace GALDELIO.Pritalio.UI
       double aNewZ = 0.0;
       double aDepth;
 
-      if (this.Pritalio.PenController.OperatingMode == GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.Off
+      if (this.Pritalio.Pen.OperatingMode == GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.Off
           && (theMode == DepthProcessMode.Drill || theMode == DepthProcessMode.Scratch))
       {
         aDepth = this.Pritalio.DrillZAxis2D.DrillZDepth;
@@ -210,7 +210,7 @@ namespace GALDELIO.Pritalio.UI
       // Each pen move gets a new transaction id; setPenStateInSteps decrements the counter
       // beforehand so that all intermediate steps reuse the same id.
       this.Pritalio.MotionController.TransactionId = ++this.myTransactionID;
-      this.myMachineError = this.Pritalio.PenController.MovePen(theState, aOldZ, aNewZ);
+      this.myMachineError = this.Pritalio.Pen.MovePen(theState, aOldZ, aNewZ);
 
       this.myProcessingZPos = theZPos;
       if (theState == PenState.Down)
@@ -258,7 +258,7 @@ namespace GALDELIO.Pritalio.UI
       // also ends the sequence with a 25D move to the maximum position instead of setPenState.
       if (theMode == DepthProcessMode.Scratch
           && (Environment.UserInteractive
-              || this.Pritalio.PenController.OperatingMode == GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.On))
+              || this.Pritalio.Pen.OperatingMode == GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.On))
       {
         theMode = GALDELIO.CPro2DBase.Machines.Enumerations.DepthProcessMode.Radout;
       }
@@ -323,7 +323,7 @@ namespace GALDELIO.Pritalio.UI
         return;
       }
 
-      GALDELIO.Core.Client.IContracts.Enumerations.State.PenState aState = this.Pritalio.PenController.PenState;
+      GALDELIO.Core.Client.IContracts.Enumerations.State.PenState aState = this.Pritalio.Pen.PenState;
       aMainFrame.StatusBar.SetPenState(aState);
       // Sets both the state display and the down indicator that is derived from it.
       aMainFrame.StatusBar.SetPenState(aState == PenState.Down);

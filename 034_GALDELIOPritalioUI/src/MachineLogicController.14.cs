@@ -11,6 +11,7 @@ using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.Utility;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Machine;
+using State = GALDELIO.Core.Client.IContracts.Enumerations.State;
 
 namespace GALDELIO.Pritalio.UI
 {
@@ -127,11 +128,11 @@ namespace GALDELIO.Pritalio.UI
             {
                 // Only a missing-parameters result from startSpindle leads here; waits up to 15000
                 // ms (15 s) for the spindle to report rotation, and laser tools are left out.
-                result = Pritalio.Spindle.WaitForRotation(15000L);
+                result = Pritalio.SpindleMotor.WaitForRotation(15000L);
                 // A wait that returns Ok while the spindle is still not rotating is treated as a
                 // spindle fault: the spindle is stopped, a message is shown and ErrSpindle is
                 // returned.
-                if (result == Result.Ok && !Pritalio.Spindle.IsRotating)
+                if (result == Result.Ok && !Pritalio.SpindleMotor.IsRotating)
                 {
                     stopSpindleOrDisableLaser();
                     raiseMessage(StringResources.Get(128260), this);

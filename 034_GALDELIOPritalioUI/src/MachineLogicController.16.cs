@@ -57,7 +57,7 @@ namespace GALDELIO.Pritalio.UI
           // and pressure states.
           if (!errorReset)
           {
-            Pritalio.Communication.SendTemporaryMessage(this, TemporaryMessageEventArgs.Type.ErrorReset, TemporaryMessageEventArgs.Status.Started);
+            Pritalio.CommunicationController.ExecuteTemporaryMessageNeeded(this, TemporaryMessageEventArgs.Type.ErrorReset, TemporaryMessageEventArgs.Status.Started);
           }
           Application.DoEvents();
           resetResult = Result.Success;
@@ -66,12 +66,12 @@ namespace GALDELIO.Pritalio.UI
             resetResult = Pritalio.ResetError(710);
             if (resetResult != Result.Success)
             {
-              Pritalio.Communication.SendTemporaryMessage(this, TemporaryMessageEventArgs.Type.ErrorReset, TemporaryMessageEventArgs.Status.Failed);
+              Pritalio.CommunicationController.ExecuteTemporaryMessageNeeded(this, TemporaryMessageEventArgs.Type.ErrorReset, TemporaryMessageEventArgs.Status.Failed);
               m_SMCUFaststopCleanupActive = false;
               return Result.ErrorResetFailed;
             }
             errorReset = true;
-            Pritalio.Communication.SendTemporaryMessage(this, TemporaryMessageEventArgs.Type.ErrorReset, TemporaryMessageEventArgs.Status.Succeeded);
+            Pritalio.CommunicationController.ExecuteTemporaryMessageNeeded(this, TemporaryMessageEventArgs.Type.ErrorReset, TemporaryMessageEventArgs.Status.Succeeded);
           }
 
           // Each Sleep is preceded by DoEvents so the UI keeps repainting during the 100 ms pauses
@@ -152,15 +152,15 @@ namespace GALDELIO.Pritalio.UI
         dialogResult = Messages.ShowCompressedAirErrorMessage();
         if (dialogResult == DialogResult.Retry)
         {
-          Pritalio.Communication.SendTemporaryMessage(this, TemporaryMessageEventArgs.Type.ErrorReset, TemporaryMessageEventArgs.Status.Started);
+          Pritalio.CommunicationController.ExecuteTemporaryMessageNeeded(this, TemporaryMessageEventArgs.Type.ErrorReset, TemporaryMessageEventArgs.Status.Started);
           Application.DoEvents();
           resetResult = Pritalio.ResetError(232);
           if (resetResult != Result.Success)
           {
-            Pritalio.Communication.SendTemporaryMessage(this, TemporaryMessageEventArgs.Type.ErrorReset, TemporaryMessageEventArgs.Status.Failed);
+            Pritalio.CommunicationController.ExecuteTemporaryMessageNeeded(this, TemporaryMessageEventArgs.Type.ErrorReset, TemporaryMessageEventArgs.Status.Failed);
             return Result.ErrorResetFailed;
           }
-          Pritalio.Communication.SendTemporaryMessage(this, TemporaryMessageEventArgs.Type.ErrorReset, TemporaryMessageEventArgs.Status.Succeeded);
+          Pritalio.CommunicationController.ExecuteTemporaryMessageNeeded(this, TemporaryMessageEventArgs.Type.ErrorReset, TemporaryMessageEventArgs.Status.Succeeded);
 
           pressureResult = ((Cover)Pritalio.Cover).GetPressureState(ref pressureOk, true);
           if (pressureResult != Result.Success)
@@ -183,19 +183,19 @@ namespace GALDELIO.Pritalio.UI
 
       // A second reset follows the successful pressure check. If it fails, the job is ended here,
       // unlike the reset failure inside the loop.
-      Pritalio.Communication.SendTemporaryMessage(this, TemporaryMessageEventArgs.Type.ErrorReset, TemporaryMessageEventArgs.Status.Started);
+      Pritalio.CommunicationController.ExecuteTemporaryMessageNeeded(this, TemporaryMessageEventArgs.Type.ErrorReset, TemporaryMessageEventArgs.Status.Started);
       Application.DoEvents();
       resetResult = Pritalio.ResetError(232);
       if (resetResult != Result.Success)
       {
-        Pritalio.Communication.SendTemporaryMessage(this, TemporaryMessageEventArgs.Type.ErrorReset, TemporaryMessageEventArgs.Status.Failed);
+        Pritalio.CommunicationController.ExecuteTemporaryMessageNeeded(this, TemporaryMessageEventArgs.Type.ErrorReset, TemporaryMessageEventArgs.Status.Failed);
         endOfProcessActions();
         return resetResult;
       }
       // The resolved entry is keyed by myFastStopErrorTime, which is the same field the fast stop
       // handler uses.
       CoreConnector.Instance.ErrorHistory.SetErrorResolved(myFastStopErrorTime, Result.CompressedAirError);
-      Pritalio.Communication.SendTemporaryMessage(this, TemporaryMessageEventArgs.Type.ErrorReset, TemporaryMessageEventArgs.Status.Succeeded);
+      Pritalio.CommunicationController.ExecuteTemporaryMessageNeeded(this, TemporaryMessageEventArgs.Type.ErrorReset, TemporaryMessageEventArgs.Status.Succeeded);
 
       MachineProcessDatas processData = (MachineProcessDatas)CoreConnector.Instance.CurrentProcessData;
       if (processData.IsProcessRunning)
@@ -229,7 +229,7 @@ namespace GALDELIO.Pritalio.UI
         case CoverState.Locked:
           statusType = MachineStatusType.Ok;
           // Only BiColor machines refresh the toolholder when the cover locks.
-          if (Pritalio.PritalioType == PritalioTypes.BiColor)
+          if (Pritalio.MachineType == PritalioTypes.BiColor)
           {
             Pritalio.Toolholder.RefreshState();
           }

@@ -282,7 +282,7 @@ namespace GALDELIO.Pritalio.UI
                 myAlignments = new Dictionary<PhaseID, CAATransformationBuilder>();
                 ((FormMainFrame)UILogicController.MainFrame).MachineControl.Enabled = false;
 
-                ((CameraFocus)Pritalio.Machine.GetFocus()).AllowUserMovements +=
+                ((CameraFocus)Pritalio.GetFocus()).AllowUserMovements +=
                     new EventHandler<IdAndBoolEventArgs>(onAllowUserMovements);
 
                 // While reading, manual machine control is disabled; the focus event may enable it
@@ -294,7 +294,7 @@ namespace GALDELIO.Pritalio.UI
                 else
                     lResult = processReadFiducials(thePhase, thePhase.IsMirrored);
 
-                ((CameraFocus)Pritalio.Machine.GetFocus()).AllowUserMovements -=
+                ((CameraFocus)Pritalio.GetFocus()).AllowUserMovements -=
                     new EventHandler<IdAndBoolEventArgs>(onAllowUserMovements);
                 ((FormMainFrame)UILogicController.MainFrame).MachineControl.Enabled = true;
 
@@ -303,7 +303,7 @@ namespace GALDELIO.Pritalio.UI
                     IsProcessing = lOldIsProcessing;
                     // The cover must be closed before the machine moves to park position.
                     WaitUntilCoverClosed();
-                    Pritalio.Machine.MoveToParkPosition();
+                    Pritalio.MoveToParkPosition();
                     return DialogResult.OK;
                 }
 
@@ -312,7 +312,7 @@ namespace GALDELIO.Pritalio.UI
                 if (lResult == Result.DEVICE_recover || Messages.AskRetry("") == DialogResult.Cancel)
                 {
                     IsProcessing = lOldIsProcessing;
-                    Pritalio.Machine.MoveToParkPosition();
+                    Pritalio.MoveToParkPosition();
                     return DialogResult.Cancel;
                 }
             }

@@ -173,8 +173,8 @@ namespace GALDELIO.Pritalio.UI
                             WaitUntilCoverClosed();
                     }
 
-                    if (Pritalio.Spindle.IsRunning)
-                        Pritalio.Spindle.SetSpeed(0d);
+                    if (Pritalio.SpindleMotor.IsRunning)
+                        Pritalio.SpindleMotor.SetSpeed(0d);
 
                     MoveToPause();
                 }

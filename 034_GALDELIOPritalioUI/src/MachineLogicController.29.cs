@@ -361,7 +361,7 @@ namespace GALDELIO.Pritalio.UI
                 // On the S103_T the holders are compared along X, and a point left of any holder
                 // minus the tool depth is rejected. Other types compare along Y and reject a point
                 // above it.
-                if (Pritalio.PritalioType == PritalioTypes.S103_T)
+                if (Pritalio.MachineType == PritalioTypes.S103_T)
                 {
                     double aPrismaRightToolPosition =
                           GetToolFromHolder(i).Position.LengthX - Pritalio.ToolDepth;

@@ -113,7 +113,7 @@ namespace GALDELIO.Pritalio.UI
       isSpoolerActive = false;
       mySpoolerPauseID = uint.MaxValue;
       myElementNumber = -1;
-      myMachineError = Pritalio.PenController.SetState(PenState.Up);
+      myMachineError = Pritalio.Pen.SetState(PenState.Up);
       // Spindle and vacuum are shut off only after the last toolpath; continuous tasks keep vacuum
       // running.
       if (myToolpathInProcess >= myToolpathIDs.Count)

@@ -148,7 +148,7 @@ namespace GALDELIO.Pritalio.UI
         }
       }
 
-      bool oldState = this.Pritalio.Machine.IsToolChanging;
+      bool oldState = this.Pritalio.IsToolChanging;
       this.isToolChanging = true;
 
       try

@@ -101,7 +101,7 @@ namespace GALDELIO.Pritalio.UI
 
                 // With the limiter enabled and Z lowered, the operator is asked instead of
                 // adjusting; the depth is then not adjusted in this call at all.
-                if (Pritalio.MachineState.IsReady && Pritalio.ToolController.DepthLimiter.IsEnabled && Pritalio.Machine.ZAxis.IsLowered)
+                if (Pritalio.MachineState.IsReady && Pritalio.ToolController.DepthLimiter.IsEnabled && Pritalio.ZAxis.IsLowered)
                 {
                     DialogResult dr = MessageBox.Show(Form.ActiveForm,
                         Properties.Resources.MessageBox_MillingToolIsMounted,
@@ -113,7 +113,7 @@ namespace GALDELIO.Pritalio.UI
                     if (dr != DialogResult.Yes)
                         return Result.Successfull;
 
-                    result = moveAbsZ2(Pritalio.Machine.ZAxis.PositionToolLifted, true);
+                    result = moveAbsZ2(Pritalio.ZAxis.PositionToolLifted, true);
                     // Axis states are refreshed after the lift so the lowered state is current
                     // before the next call.
                     Pritalio.RefreshAxisStates();
@@ -126,10 +126,10 @@ namespace GALDELIO.Pritalio.UI
 
             // Working height is only adjusted on a referenced machine and with a non-negative
             // depth; skipping still reports success.
-            if (!adjustWorkingHeight || !Pritalio.Machine.IsReferenced || !isDepthValid)
+            if (!adjustWorkingHeight || !Pritalio.IsReferenced || !isDepthValid)
                 return Result.Successfull;
 
-            if (Pritalio.MachineState.IsReady && Pritalio.ToolController.DepthLimiter.IsEnabled && Pritalio.Machine.ZAxis.IsLowered
+            if (Pritalio.MachineState.IsReady && Pritalio.ToolController.DepthLimiter.IsEnabled && Pritalio.ZAxis.IsLowered
                 && Pritalio.DepthSensor.State == TripleState.Off)
             {
                 DialogResult dr = MessageBox.Show(Form.ActiveForm,
@@ -140,7 +140,7 @@ namespace GALDELIO.Pritalio.UI
                 if (dr != DialogResult.Yes)
                     return Result.Successfull;
 
-                result = moveAbsZ2(Pritalio.Machine.ZAxis.PositionToolLifted, true);
+                result = moveAbsZ2(Pritalio.ZAxis.PositionToolLifted, true);
                 Pritalio.RefreshAxisStates();
                 return result;
             }

@@ -77,7 +77,7 @@ namespace GALDELIO.Pritalio.UI
         {
             // Starts from the cycle stored on the process tool instance, so wear tracked elsewhere
             // for that tool is kept before the increase is added.
-            myToolInUseCycle = Pritalio.HeadController.ProcessToolInstance.CurrentLifeCycle;
+            myToolInUseCycle = Pritalio.Head.ProcessToolInstance.CurrentLifeCycle;
             increaseCurrentLifeCycle(theIncreaseValue_mm_or_number_drills);
             saveCurrentLifeCycle(isSaveConfigFiles: true);
         }
@@ -93,7 +93,7 @@ namespace GALDELIO.Pritalio.UI
             get
             {
                 bool hasFurtherProcessTools = false;
-                ToolInstance toolInstance = (ToolInstance)Pritalio.HeadController.ProcessToolInstance;
+                ToolInstance toolInstance = (ToolInstance)Pritalio.Head.ProcessToolInstance;
                 if (toolInstance.IsValid)
                 {
                     hasFurtherProcessTools = ProcessTools.GetToolCount(toolInstance.ToolClass) > 1;
@@ -122,16 +122,16 @@ namespace GALDELIO.Pritalio.UI
         {
             // The head controller is updated before the tool-instance sections are saved so the
             // saved parameters carry the new cycle value.
-            Pritalio.HeadController.SetCurrentLifeCycle(myToolInUseCycle);
+            Pritalio.Head.SetCurrentLifeCycle(myToolInUseCycle);
             ToolInstanceMemberHelper.Save(LogInfoApp.Instance.CurrentJob.ToolInstanceSects,
-                Pritalio.HeadController.ProcessToolInstance,
+                Pritalio.Head.ProcessToolInstance,
                 ToolInstanceParams.SAVE_PARAMS_EXCEPT_HEADORHEADSECT);
             // Only the full save writes the tool parameters and section files; without it the new
             // value is only held in memory.
             if (isSaveConfigFiles)
             {
                 // save sect
-                Pritalio.HeadController.SaveToolParameters();
+                Pritalio.Head.SaveToolParameters();
                 LogInfoApp.Instance.CurrentJob.ToolInstanceSects.Save();
             }
         }

@@ -203,7 +203,7 @@ namespace GALDELIO.Pritalio.UI
                 return;
 
             // The assistant is offered only on SC105, whatever isOn says.
-            bool t_IsAssistantSupported = Pritalio.PritalioType == PritalioTypes.SC105;
+            bool t_IsAssistantSupported = Pritalio.MachineType == PritalioTypes.SC105;
 
             updateCommandStatus( isOn && t_IsAssistantSupported, OperationID2DBase.UserAssistant );
             updateCommandStatus( isOn, OperationID2DBase.MachiningManual );
@@ -214,11 +214,11 @@ namespace GALDELIO.Pritalio.UI
                 // Refreshing the milling image also needs a mill connection.
                 updateCommandStatus( Pritalio.HasMillConnection && isOn, OperationID2DBase.ActualizeMillingImage );
                 updateCommandStatus(
-                    isOn && ( Pritalio.PritalioType == PritalioTypes.SC105
-                           || Pritalio.PritalioType == PritalioTypes.LPKFST103
-                           || Pritalio.PritalioType == PritalioTypes.LPKFSC98
-                           || Pritalio.PritalioType == PritalioTypes.LPKFST62
-                           || Pritalio.PritalioType == PritalioTypes.LPKFST64 ),
+                    isOn && ( Pritalio.MachineType == PritalioTypes.SC105
+                           || Pritalio.MachineType == PritalioTypes.LPKFST103
+                           || Pritalio.MachineType == PritalioTypes.LPKFSC98
+                           || Pritalio.MachineType == PritalioTypes.LPKFST62
+                           || Pritalio.MachineType == PritalioTypes.LPKFST64 ),
                     OperationID2DBase.CalibrateCamera
                 );
             }

@@ -112,7 +112,7 @@ namespace GALDELIO.Pritalio.UI
       //
       if (theIsConnectionChanged)
       {
-        bool theIsSpecialType = theIsMachineCompatible && (Pritalio.PritalioMachineType == PritalioTypes.ProtoMilling3S52S);
+        bool theIsSpecialType = theIsMachineCompatible && (Pritalio.MachineType == PritalioTypes.ProtoMilling3S52S);
         updateCommandStatus(theIsMachineReady && theIsSpecialType, OperationID2DBase.MachineSpecificOptions);
         updateCommandStatus(theIsMachineReady && !theIsBusy, OperationID2DBase.DeviceInformation);
       }
@@ -188,18 +188,18 @@ namespace GALDELIO.Pritalio.UI
       //
       // Load Scorelines Job:
       //
-      updateCommandVisibility((Pritalio != null) && ((Pritalio.PritalioMachineType == PritalioTypes.ProtoMilling3S52S) ||
-                                                     (Pritalio.PritalioMachineType == PritalioTypes.ProtoMilling4S) ||
-                                                     (Pritalio.PritalioMachineType == PritalioTypes.ProtoMilling3UV62) ||
-                                                     (Pritalio.PritalioMachineType == PritalioTypes.ProtoMilling3M40) ||
-                                                     (Pritalio.PritalioMachineType == PritalioTypes.ProtoMilling3S42)), OperationID2DBase.LoadScoreLinesJob);
+      updateCommandVisibility((Pritalio != null) && ((Pritalio.MachineType == PritalioTypes.ProtoMilling3S52S) ||
+                                                     (Pritalio.MachineType == PritalioTypes.ProtoMilling4S) ||
+                                                     (Pritalio.MachineType == PritalioTypes.ProtoMilling3UV62) ||
+                                                     (Pritalio.MachineType == PritalioTypes.ProtoMilling3M40) ||
+                                                     (Pritalio.MachineType == PritalioTypes.ProtoMilling3S42)), OperationID2DBase.LoadScoreLinesJob);
       // The visibility line above checks Pritalio for null, but this line reads
       // PritalioMachineType without that check.
-      updateCommandStatus(theIsMachineReady && ((Pritalio.PritalioMachineType == PritalioTypes.ProtoMilling3S52S) ||
-                                                (Pritalio.PritalioMachineType == PritalioTypes.ProtoMilling4S) ||
-                                                (Pritalio.PritalioMachineType == PritalioTypes.ProtoMilling3UV62) ||
-                                                (Pritalio.PritalioMachineType == PritalioTypes.ProtoMilling3M40) ||
-                                                (Pritalio.PritalioMachineType == PritalioTypes.ProtoMilling3S42)), OperationID2DBase.LoadScoreLinesJob);
+      updateCommandStatus(theIsMachineReady && ((Pritalio.MachineType == PritalioTypes.ProtoMilling3S52S) ||
+                                                (Pritalio.MachineType == PritalioTypes.ProtoMilling4S) ||
+                                                (Pritalio.MachineType == PritalioTypes.ProtoMilling3UV62) ||
+                                                (Pritalio.MachineType == PritalioTypes.ProtoMilling3M40) ||
+                                                (Pritalio.MachineType == PritalioTypes.ProtoMilling3S42)), OperationID2DBase.LoadScoreLinesJob);
 
       //
       // Load job / Load Drill Job:

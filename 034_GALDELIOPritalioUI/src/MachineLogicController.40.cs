@@ -113,7 +113,7 @@ namespace GALDELIO.Pritalio.UI
                 {
                     // Skipped for the ProtoLaser LDS, for height changes of 0.001 or less, and
                     // when no clamping thickness is set.
-                    if (Pritalio.PritalioType != PritalioTypes.GALDELIO_ProtoLaser_LDS
+                    if (Pritalio.MachineType != PritalioTypes.GALDELIO_ProtoLaser_LDS
                         && Math.Abs(Pritalio.Geometry.ClampingParameters.Height - materialHeight) > 0.001
                         && Pritalio.Geometry.ClampingParameters.Thickness > 0)
                     {
@@ -224,7 +224,7 @@ namespace GALDELIO.Pritalio.UI
 
                     if (theResult1 != GALDELIO.Core.Client.IContracts.Enumerations.Result.OK) return theResult1;
                 }
-                else if (Pritalio.PritalioType == PritalioTypes.GALDELIO_ProtoLaser_S || Pritalio.PritalioType == PritalioTypes.GALDELIO_ProtoLaser_U)
+                else if (Pritalio.MachineType == PritalioTypes.GALDELIO_ProtoLaser_S || Pritalio.MachineType == PritalioTypes.GALDELIO_ProtoLaser_U)
                 {
                     //move to focus position
                     GALDELIO.Core.Client.IContracts.Enumerations.Result theResult1 = moveAbsZ(Pritalio.Geometry.SafePosition.Z + Pritalio.LaserGeometry.ClampingParameters.Height, true);

@@ -29,6 +29,7 @@ using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.Pritalio.Machines.ToolControlling;
 using GALDELIO.Pritalio.UI.Properties;
 using GALDELIO.Pritalio.UI.Wizard;
+using State = GALDELIO.Core.Client.IContracts.Enumerations.State;
 
 #endregion
 
@@ -235,9 +236,9 @@ namespace GALDELIO.Pritalio.UI
                         // with the cover open and a spindle present, lead to the Y reference being
                         // recalibrated.
                         int relaxY_refPos = Pritalio.DAQ.Input.RelaxYref; // 0 - 100(%)
-                        if (Pritalio.Cover.IsOpen && relaxY_refPos > 50 && null != Pritalio.Spindle)
+                        if (Pritalio.Cover.IsOpen && relaxY_refPos > 50 && null != Pritalio.SpindleMotor)
                         {
-                            if (Pritalio.Spindle.HardwareMode == HardwareMode.Off)
+                            if (Pritalio.SpindleMotor.HardwareMode == HardwareMode.Off)
                             {
                                 // NaN marks "angle not measured": a failed read leaves this value
                                 // unchanged, and the NaN branch shows the recalibration warning

@@ -47,35 +47,35 @@ namespace GALDELIO.Pritalio.UI
                     {
                         // Skip-off first sets the texts and shows the skip control disabled; a
                         // later WarmupSkipOn only enables it.
-                        messages.SetWarmUpTexts(theEArgs.Description, theEArgs.Description_LongFormat);
-                        messages.SetWarmupSkipVisible = true;
-                        messages.SetWarmupSkipEnabled = false;
+                        myMessages.SetWarmUpTexts(theEArgs.Description, theEArgs.Description_LongFormat);
+                        myMessages.SetWarmupSkipVisible = true;
+                        myMessages.SetWarmupSkipEnabled = false;
                         break;
                     }
 
                 case WarmUpArgs.WarmupTypes.WarmupSkipOn:
                     {
-                        messages.SetWarmupSkipEnabled = true;
+                        myMessages.SetWarmupSkipEnabled = true;
                         break;
                     }
 
                 case WarmUpArgs.WarmupTypes.WarmupRunning:
                     {
                         // Both values are in seconds; the UI uses them for time left out of total.
-                        messages.WarmUpShow(theEArgs.TimeLeft_s/*sec*/, theEArgs.TotalTime_s/*sec*/);
+                        myMessages.WarmUpShow(theEArgs.TimeLeft_s/*sec*/, theEArgs.TotalTime_s/*sec*/);
                         break;
                     }
 
                 case WarmUpArgs.WarmupTypes.WarmupTurnedOff:
                     {
-                        messages.WarmUpHide();
+                        myMessages.WarmUpHide();
                         break;
                     }
 
                 default:
                     {
                         // Send literally seconds left, so the UI can do its own conversion
-                        messages.WarmUpSecondsLeft = theEArgs.TimeLeft_s;
+                        myMessages.WarmUpSecondsLeft = theEArgs.TimeLeft_s;
                         break;
                     }
             }
@@ -143,7 +143,7 @@ namespace GALDELIO.Pritalio.UI
         {
             // The cast requires messages to be a MachineMessages instance; any other type throws
             // InvalidCastException.
-            return ((MachineMessages)messages).ConnectionStarted;
+            return ((MachineMessages)myMessages).ConnectionStarted;
         }
 
         #endregion
@@ -157,7 +157,7 @@ namespace GALDELIO.Pritalio.UI
         /// <param name="theECallback">The event argumenst.</param>
         protected override void OnTemporaryMessage(System.Object theSender, TemporaryMessageEventArgs theECallback)
         {
-            ((MachineMessages)messages).ConnectMessages(theECallback.MessageType, theECallback.State);
+            ((MachineMessages)myMessages).ConnectMessages(theECallback.MessageType, theECallback.State);
         }
 
         /// <summary>
@@ -167,7 +167,7 @@ namespace GALDELIO.Pritalio.UI
         /// <param name="theECallback">The event argumenst.</param>
         private void Pritalio_OnTemporaryMessage(object theSender, TemporaryMessageEventArgs theECallback)
         {
-            messages.TemporaryMachineMessage(theECallback.MessageType, theECallback.State);
+            myMessages.TemporaryMachineMessage(theECallback.MessageType, theECallback.State);
         }
 
         /// <summary>
@@ -215,7 +215,7 @@ namespace GALDELIO.Pritalio.UI
         {
             // The user picks which tool class is on the holder; the cast assumes the dialog
             // returns a string.
-            string toolClassOnHolder = (string)((MachineMessages)messages).SelectToolInClamp(theRequestedTool, theToolClassArray);
+            string toolClassOnHolder = (string)((MachineMessages)myMessages).SelectToolInClamp(theRequestedTool, theToolClassArray);
 
             // The chosen class is mapped to the indices of the tool to load within the given class
             // array.

@@ -61,8 +61,8 @@ namespace GALDELIO.Pritalio.UI
 
             Pritalio.Parameters.Camera.Disabled = TripleState.No;
             Pritalio.Parameters.Camera.Camera = formCameraSelection.GetCurrentCameraType();
-            if (Pritalio.PritalioType == PritalioTypes.ProtoPiXcel || Pritalio.PritalioType == PritalioTypes.BoardCoater ||
-                Pritalio.PritalioType == PritalioTypes.AutoPiXcel || Pritalio.PritalioType == PritalioTypes.E40)
+            if (Pritalio.MachineType == PritalioTypes.ProtoPiXcel || Pritalio.MachineType == PritalioTypes.BoardCoater ||
+                Pritalio.MachineType == PritalioTypes.AutoPiXcel || Pritalio.MachineType == PritalioTypes.E40)
             {
                 // On these models a near-field camera is stored without a lens.
                 if (formCameraSelection.GetCurrentCameraType() == CameraType.NearField)

@@ -130,8 +130,8 @@ namespace GALDELIO.Pritalio.UI
                     return false;
                 // Both the controller and its communication handler are checked because either can
                 // be null even while IsConnected is true; in that case no camera is reported.
-                if (this.Pritalio != null && this.Pritalio.CommunicationHandler != null)
-                    return this.Pritalio.CommunicationHandler.IsHeadTypeAvailable(HeadTypes.Camera);
+                if (this.Pritalio != null && this.Pritalio.CommunicationController != null)
+                    return this.Pritalio.CommunicationController.IsHeadTypeAvailable(HeadTypes.Camera);
                 return false;
             }
         }
@@ -176,11 +176,11 @@ namespace GALDELIO.Pritalio.UI
 			// These subscriptions are on the communication handler rather than the controller, so
 			// swapping the handler without calling this method again leaves these events
 			// unhandled.
-			thePritalio.CommunicationHandler.TemporaryMessageNeeded -= new EventHandler<TemporaryMessageEventArgs>(onTemporaryMessageOccured);
+			thePritalio.CommunicationController.TemporaryMessageNeeded -= new EventHandler<TemporaryMessageEventArgs>(onTemporaryMessageOccured);
 			thePritalio.AskingForCurrentToolNeeded -= new EventHandler<GALDELIO.Core.IContracts.EventArgs.EventArgs>(onCurrentToolNeeded);
 
 			// Doors
-			thePritalio.CommunicationHandler.CoverStateChanged -= new EventHandler<CoverStateEventArgs>(onCoverStateChanged);
+			thePritalio.CommunicationController.CoverStateChanged -= new EventHandler<CoverStateEventArgs>(onCoverStateChanged);
 
 			// Info stuff
 			thePritalio.PritalioControllerInfo -= new EventHandler<InfoEventArgs>(onMachineInfo);
@@ -211,7 +211,7 @@ namespace GALDELIO.Pritalio.UI
 			thePritalio.DiodeTemperatureHigh -= new EventHandler(onDiodeTemperatureHigh);
 
 			// Camera info
-			thePritalio.CommunicationHandler.CameraInfo -= new EventHandler<CameraInfoEventArgs>(onCameraInfo);
+			thePritalio.CommunicationController.CameraInfo -= new EventHandler<CameraInfoEventArgs>(onCameraInfo);
 
 			// Warmup done
 			thePritalio.WarmUpDone += new EventHandler(onWarmupDone);
@@ -220,11 +220,11 @@ namespace GALDELIO.Pritalio.UI
 			thePritalio.MessageNeeded += new EventHandler<GALDELIO.Pritalio.Machines.StateControlling.Messages.MessageEventArgs>(onMachineMessageNeeded);
 			thePritalio.MessageWithDataNeeded += new EventHandler<MessageWithDataArgs>(onMachineMessageWithDataNeeded);
 			thePritalio.MessageWithReturnValuesNeeded += new EventHandler<MessageWithReturnValuesArgs>(onMessageWithReturnValuesNeeded);
-			thePritalio.CommunicationHandler.TemporaryMessageNeeded += new EventHandler<TemporaryMessageEventArgs>(onTemporaryMessageOccured);
+			thePritalio.CommunicationController.TemporaryMessageNeeded += new EventHandler<TemporaryMessageEventArgs>(onTemporaryMessageOccured);
 			thePritalio.AskingForCurrentToolNeeded += new EventHandler<GALDELIO.Core.IContracts.EventArgs.EventArgs>(onCurrentToolNeeded);
 
 			// Doors
-			thePritalio.CommunicationHandler.CoverStateChanged += new EventHandler<CoverStateEventArgs>(onCoverStateChanged);
+			thePritalio.CommunicationController.CoverStateChanged += new EventHandler<CoverStateEventArgs>(onCoverStateChanged);
 
 			// Info stuff
 			thePritalio.PritalioControllerInfo += new EventHandler<InfoEventArgs>(onMachineInfo);
@@ -255,7 +255,7 @@ namespace GALDELIO.Pritalio.UI
 			thePritalio.DiodeTemperatureHigh += new EventHandler(onDiodeTemperatureHigh);
 
             // Camera
-            thePritalio.CommunicationHandler.CameraInfo += new EventHandler<CameraInfoEventArgs>(onCameraInfo);
+            thePritalio.CommunicationController.CameraInfo += new EventHandler<CameraInfoEventArgs>(onCameraInfo);
 		}
 
         //===========================================================================================================

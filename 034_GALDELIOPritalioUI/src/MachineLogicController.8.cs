@@ -75,7 +75,7 @@ namespace GALDELIO.Pritalio.UI
 			// locked and the view busy for the duration.
 			if (MachineSettings.Laser.InitializeOnPenDown
 					&& Pritalio.GetLaserController() != null
-					&& Pritalio.GetHeadController().SelectedHead == HeadTypes.NF_HEAD
+					&& Pritalio.Head.SelectedHead == HeadTypes.NF_HEAD
 					&& !Pritalio.GetLaserController().IsInitialized)
 			{
 				lockNonProcessingOperations(TripleState.YES);
@@ -123,9 +123,9 @@ namespace GALDELIO.Pritalio.UI
 			}
 
 			// Raising the pen stops a running spindle by setting its speed to zero.
-			if (Pritalio.Spindle.IsRunning)
+			if (Pritalio.SpindleMotor.IsRunning)
 			{
-				Pritalio.Spindle.SetSpeed(0.0);
+				Pritalio.SpindleMotor.SetSpeed(0.0);
 			}
 		}
 
@@ -158,7 +158,7 @@ namespace GALDELIO.Pritalio.UI
 		void switchHeadTypePenUp(HeadTypes theHeadType)
 		{
 			// Moving away from the laser head requests a status refresh.
-			if (Pritalio.GetHeadController().SelectedHead == HeadTypes.NF_HEAD
+			if (Pritalio.Head.SelectedHead == HeadTypes.NF_HEAD
 					&& theHeadType != HeadTypes.NF_HEAD)
 			{
 				Pritalio.Status.RefreshRequired = true;
@@ -229,19 +229,19 @@ namespace GALDELIO.Pritalio.UI
 				return res;
 			}
 
-			if (!Pritalio.GetHeadController().IsHeadAvailable(theHeadType))
+			if (!Pritalio.Head.IsHeadAvailable(theHeadType))
 			{
 				return false;
 			}
 
-			curHeadType = Pritalio.GetHeadController().SelectedHead;
+			curHeadType = Pritalio.Head.SelectedHead;
 			// The previous busy flag is restored at the end rather than cleared, so a caller that
 			// was already busy stays busy after a nested head change.
 			wasBusy = IsBusy;
 			IsBusy = true;
 
 			// Headtype setzen:
-			result = Pritalio.GetHeadController().SelectHead(theHeadType, theMoveOffset);
+			result = Pritalio.Head.SelectHead(theHeadType, theMoveOffset);
 			if (result == Result.LPMERR_OK)
 			{
 				if (theHeadType == HeadTypes.NF_HEAD)
@@ -279,7 +279,7 @@ namespace GALDELIO.Pritalio.UI
 					Pritalio.GetLaserController().UpdateState();
 				}
 			}
-			else if (Pritalio.GetHeadController().SelectedHead == theHeadType)
+			else if (Pritalio.Head.SelectedHead == theHeadType)
 			{
 				try
 				{
@@ -311,7 +311,7 @@ namespace GALDELIO.Pritalio.UI
 
 			// Movement limits are recomputed from the processing position whether or not the head
 			// change succeeded, so restrictions follow the head actually in place.
-			result = ((GALDELIO.CPro2DBase.Machines.Auxiliaries.HeadController)Pritalio.GetHeadController()).GetHeadPosition(GALDELIO.CPro2DBase.Machines.Enumerations.CurrentPosition.Processing, ref curPos);
+			result = ((GALDELIO.CPro2DBase.Machines.Auxiliaries.HeadController)Pritalio.Head).GetHeadPosition(GALDELIO.CPro2DBase.Machines.Enumerations.CurrentPosition.Processing, ref curPos);
 			if (result == Result.LPMERR_OK)
 			{
 				disableNotAllowedMovings(curPos);

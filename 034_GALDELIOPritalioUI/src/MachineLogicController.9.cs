@@ -110,7 +110,7 @@ namespace GALDELIO.Pritalio.UI
       if (theWaitForCoverClosing && !((GALDELIO.CPro2DBase.Machines.Controller.Machine2D)this.Pritalio).ActiveOperations.Contains(CPro2DBase.Machines.Enumerations.ActiveOperation.BondWireTop))
       {
         Point4D currentPosition = new Point4D();
-        if (((GALDELIO.CPro2DBase.Machines.Auxiliaries.HeadController)this.Pritalio.HeadController).GetHeadPosition(CurrentPosition.Machine, ref currentPosition) == Result.NoError
+        if (((GALDELIO.CPro2DBase.Machines.Auxiliaries.HeadController)this.Pritalio.Head).GetHeadPosition(CurrentPosition.Machine, ref currentPosition) == Result.NoError
             && currentPosition.ToPoint2D().DistanceTo(targetPosition) < POSITIONTOLERANCE)
         {
           // Within 0.001 of the target counts as arrived: a head at (10.0004, 5.0) with target
@@ -124,13 +124,13 @@ namespace GALDELIO.Pritalio.UI
           // result.
           this.myMachineError = GALDELIO.Pritalio.Machines.Common.PritalioUtility.RepeatWhileCoverOpenOrPressureLowOrTableOpen(() =>
           {
-            return this.Pritalio.HeadController.SetAbsoluteMovement(targetPosition, true, myTransactionID);
+            return this.Pritalio.Head.SetAbsoluteMovement(targetPosition, true, myTransactionID);
           }, this.Pritalio, this.Form, Resources.Pritalio.GALDELIO_Pritalio_UI_MachineLogicController.size_MachineMoveErrorMessage, Resources.Pritalio.GALDELIO_Pritalio_UI_MachineLogicController.caption_MachineMoveErrorMessage);
         }
       }
       else
       {
-        this.myMachineError = this.Pritalio.HeadController.SetAbsoluteMovement(targetPosition);
+        this.myMachineError = this.Pritalio.Head.SetAbsoluteMovement(targetPosition);
       }
 
       // Every move result goes through faultMonitoring with its own error unit, including the
@@ -163,7 +163,7 @@ namespace GALDELIO.Pritalio.UI
       this.Pritalio.Communication.TransactionID = ++this.myTransactionID;
 
       // The arc goes out once, with no cover retry, and only its end point is range checked.
-      this.myMachineError = ((GALDELIO.CPro2DBase.Machines.Auxiliaries.HeadController)this.Pritalio.HeadController).SetAbsoluteArcMovement(theCenter, theAngle);
+      this.myMachineError = ((GALDELIO.CPro2DBase.Machines.Auxiliaries.HeadController)this.Pritalio.Head).SetAbsoluteArcMovement(theCenter, theAngle);
 
       return faultMonitoring(this.myMachineError, errorUnit.MoveArc);
     }
@@ -199,7 +199,7 @@ namespace GALDELIO.Pritalio.UI
         }
         else
         {
-          return ((GALDELIO.CPro2DBase.Machines.Auxiliaries.HeadController)this.Pritalio.HeadController).SetAbsoluteZ(theZ, true, myTransactionID);
+          return ((GALDELIO.CPro2DBase.Machines.Auxiliaries.HeadController)this.Pritalio.Head).SetAbsoluteZ(theZ, true, myTransactionID);
         }
       };
 
@@ -245,7 +245,7 @@ namespace GALDELIO.Pritalio.UI
         {
           // Unlike moveAbsZ, UInt16.MaxValue is passed as an extra argument, and moveAbsZ2 does
           // not update the position display.
-          return ((GALDELIO.CPro2DBase.Machines.Auxiliaries.HeadController)this.Pritalio.HeadController).SetAbsoluteZ(theZ, true, myTransactionID, UInt16.MaxValue);
+          return ((GALDELIO.CPro2DBase.Machines.Auxiliaries.HeadController)this.Pritalio.Head).SetAbsoluteZ(theZ, true, myTransactionID, UInt16.MaxValue);
         }
       };
 

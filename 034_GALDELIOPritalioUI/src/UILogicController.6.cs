@@ -51,7 +51,7 @@ namespace GALDELIO.Pritalio.UI
                 // type.
                 if (headtype == GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.Drill)
                 {
-                    switch (MachineControllerPritalio.Type)
+                    switch (MachineControllerPritalio.ConnectedMachine)
                     {
                         case PritalioTypes.E33:
                         case PritalioTypes.E34:
@@ -121,7 +121,7 @@ namespace GALDELIO.Pritalio.UI
                 return;
             if (MachineControllerPritalio.Machine == null)
                 return;
-            if (MachineControllerPritalio.Machine.Settings == null)
+            if (MachineControllerPritalio.Pritalio.Settings == null)
                 return;
             if (MachineControllerPritalio.Machine.ToolChanger == null)
                 return;
@@ -129,15 +129,15 @@ namespace GALDELIO.Pritalio.UI
                 return;
             if (!MachineControllerPritalio.Machine.ToolChanger.Pipette.IsAvailable)
                 return;
-            if (MachineControllerPritalio.Machine.Settings.AdjusterRamp == null)
+            if (MachineControllerPritalio.Pritalio.Settings.AdjusterRamp == null)
                 return;
-            var pipette = (GALDELIO.Pritalio.Machines.SettingsManagement.PritalioSettings_AdjusterRamp)MachineControllerPritalio.Machine.Settings.AdjusterRamp;
+            var pipette = (GALDELIO.Pritalio.Machines.SettingsManagement.PritalioSettings_AdjusterRamp)MachineControllerPritalio.Pritalio.Settings.AdjusterRamp;
             System.Drawing.Color color = myPrefController.GetColor(null, (int)ColorSettingsID.IDColorsMachRamp);
             List<double> points;
             double gr;
 
             // Rampe
-            gr = MachineControllerPritalio.Machine.Settings.AdjusterRamp.PipetteWidth;
+            gr = MachineControllerPritalio.Pritalio.Settings.AdjusterRamp.PipetteWidth;
             // A width of zero or less skips the ramp, while the block is still handled separately
             // below.
             if (gr > 0)
@@ -157,13 +157,13 @@ namespace GALDELIO.Pritalio.UI
             }
 
             // Block
-            gr = MachineControllerPritalio.Machine.Settings.AdjusterRamp.PipetteBlockWidth;
+            gr = MachineControllerPritalio.Pritalio.Settings.AdjusterRamp.PipetteBlockWidth;
             // A zero or negative block width skips the block only.
             if (gr > 0)
             {
                 // The ToolRamp settings are read here without a null check, unlike AdjusterRamp
                 // above.
-                Rect2D rampArea = MachineControllerPritalio.Machine.Settings.ToolRamp.Extent;
+                Rect2D rampArea = MachineControllerPritalio.Pritalio.Settings.ToolRamp.Extent;
                 double[] ptsrect = new double[4];
                 // The block uses the ramp extent inset by 2 on each side in X, but takes its Y
                 // range from the pipette's begin and end, widened by half the block width.
@@ -213,12 +213,12 @@ namespace GALDELIO.Pritalio.UI
                 return;
             if (MachineControllerPritalio.Machine == null)
                 return;
-            if (MachineControllerPritalio.Machine.Settings == null)
+            if (MachineControllerPritalio.Pritalio.Settings == null)
                 return;
-            if (MachineControllerPritalio.Machine.Settings.ServiceArea == null)
+            if (MachineControllerPritalio.Pritalio.Settings.ServiceArea == null)
                 return;
             // Service Area
-            rectangle = (Rect2D)MachineControllerPritalio.Machine.Settings.ServiceArea.Extent;
+            rectangle = (Rect2D)MachineControllerPritalio.Pritalio.Settings.ServiceArea.Extent;
             // An absent or empty extent draws nothing, and any service area already shown stays on
             // screen.
             if (rectangle == null)

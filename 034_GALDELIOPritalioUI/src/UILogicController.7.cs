@@ -43,16 +43,16 @@ namespace GALDELIO.Pritalio.UI
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void drawReferenceHoleCollisionArea(ViewController aView2d)
         {
-            if ((myMachineController == null) || (MachineControllerPritalio.Machine == null) || (MachineControllerPritalio.Machine.Settings == null))
+            if ((myMachineController == null) || (MachineControllerPritalio.Machine == null) || (MachineControllerPritalio.Pritalio.Settings == null))
             {
                 return;
             }
-            if (MachineControllerPritalio.Machine.Settings.IsEmpty || (MachineControllerPritalio.PritalioType == PritalioTypes.H100))
+            if (MachineControllerPritalio.Pritalio.Settings.IsEmpty || (MachineControllerPritalio.PritalioType == PritalioTypes.H100))
             {
                 return;
             }
             Color _color = myPrefController.GetColor(null, PreferenceID.ReferenceHoleColor);
-            Settings machineConfigSettings = (Settings) MachineControllerPritalio.Machine.Settings;
+            Settings machineConfigSettings = (Settings) MachineControllerPritalio.Pritalio.Settings;
             if (machineConfigSettings.IsReferenceHole1Used)
             {
                 Point2D _rh1 = machineConfigSettings.ReferenceHole1Position;

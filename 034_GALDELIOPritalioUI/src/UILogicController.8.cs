@@ -15,6 +15,7 @@ using GALDELIO.Core.UI.View3D;
 using GALDELIO.Core.Utility;
 using GALDELIO.Pritalio.Machines;
 using CoreResources = GALDELIO.Core.UI.Common.CoreResources;
+using State = GALDELIO.Core.Client.IContracts.Enumerations.State;
 
 namespace GALDELIO.Pritalio.UI
 {

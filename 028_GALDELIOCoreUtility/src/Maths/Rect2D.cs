@@ -256,5 +256,12 @@ namespace GALDELIO.Core.Utility.Maths
                 CenterY = value.Y;
             }
         }
+
+        #region Edge names the product UI layer (034) reads
+        public double Left { get { return XMin; } }
+        public double Right { get { return XMax; } }
+        public double Bottom { get { return YMin; } }
+        public double Top { get { return YMax; } }
+        #endregion
     }
 }
