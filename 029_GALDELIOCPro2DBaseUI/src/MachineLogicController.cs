@@ -277,6 +277,7 @@ namespace GALDELIO.CPro2DBase.UI
         #region Machine events and commands the machine families override
 
         protected virtual void OnWarmUpInformation(object theSender, GALDELIO.Pritalio.Machines.StateControlling.Messages.WarmUpArgs theEArgs) { }
+        protected virtual void OnMachineDecisionNeeded(object theSender, GALDELIO.Pritalio.Machines.StateControlling.Messages.EventsAndMessages theEArgs) { }
         protected virtual void OnMachineToolExchange(object theSender, GALDELIO.Pritalio.Machines.Machine.ToolExchangeNeededEventArgs theEArgs) { }
         protected virtual bool ConnectionStarted() { return false; }
         protected virtual void OnTemporaryMessage(object theSender, GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication.TemporaryMessageEventArgs theECallback) { }

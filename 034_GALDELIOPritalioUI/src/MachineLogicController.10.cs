@@ -102,7 +102,7 @@ namespace GALDELIO.Pritalio.UI
         myAtomicTransaction = false;
       }
       else
-        ((HeadController)Pritalio.Head).GetHeadPosition(CurrentPosition.Actual, ref headPosition);
+        ((HeadController)Pritalio.Head).GetHeadPosition(CurrentPosition.Actual, out headPosition);
 
       // A spindle still turning above 1.0 at this point aborts an active job and switches the
       // vacuum off. Outside a job the spindle is only stopped.

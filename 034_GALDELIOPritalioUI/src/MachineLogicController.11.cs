@@ -26,7 +26,7 @@ namespace GALDELIO.Pritalio.UI
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void showReading(double theNewX, double theNewY, double theNewZ)
         {
-            FormMainFrame aMainframe = MachineController.FormProcess.ParentForm as FormMainFrame;
+            FormMainFrame aMainframe = UILogicController.MainFrame as FormMainFrame;
 
             switch (Pritalio.ProcessingMode)
             {
@@ -111,9 +111,9 @@ namespace GALDELIO.Pritalio.UI
             // Both branches cast the same parent form, so the chipless setting has no effect here;
             // a parent that is not a ViewFramePositioning skips the button update.
             if (Settings.Instance.UseChiplessMachine)
-                aViewFramePositioning = MachineController.FormProcess.ParentForm as ViewFramePositioning;
+                aViewFramePositioning = UILogicController.MainFrame as ViewFramePositioning;
             else
-                aViewFramePositioning = MachineController.FormProcess.ParentForm as ViewFramePositioning;
+                aViewFramePositioning = UILogicController.MainFrame as ViewFramePositioning;
 
             if (aViewFramePositioning == null)
                 return;
@@ -131,9 +131,9 @@ namespace GALDELIO.Pritalio.UI
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Result MoveToHome()
         {
-            FormMainFrame aMainframe = MachineController.FormProcess.ParentForm as FormMainFrame;
+            FormMainFrame aMainframe = UILogicController.MainFrame as FormMainFrame;
 
-            MachineController.FormProcess.Cursor = Cursors.WaitCursor;
+            UILogicController.MainFrame.Cursor = Cursors.WaitCursor;
 
             // The axis panels show "?" while the head moves, because the position is unknown until
             // GetHeadPosition reads it after the move.
@@ -145,10 +145,10 @@ namespace GALDELIO.Pritalio.UI
             aMainframe.StatusBarPanel[SPAxisIndex + 3].Text = "";
             aMainframe.StatusBarPanel[SPAxisIndex + 4].Text = "";
 
-            bool aData = MachineController.FormProcess.Enabled;
-            MachineController.FormProcess.Enabled = false;
+            bool aData = UILogicController.MainFrame.Enabled;
+            UILogicController.MainFrame.Enabled = false;
 
-            MachineController.FormProcess.Enabled = aData;
+            UILogicController.MainFrame.Enabled = aData;
 
             // The processing mode is stored and set to Inactive for the duration of the move, then
             // restored, so that showReading does not update panels from a mode-specific branch
@@ -160,10 +160,10 @@ namespace GALDELIO.Pritalio.UI
             // the table is open; its result is kept in myMachineError and passed to
             // faultMonitoring at the end.
             myMachineError = PritalioUtility.RepeatWhileCoverOpenOrPressureLowOrTableOpen(Pritalio.MoveToHome,
-                            Pritalio, this.MachineController.FormProcess.ParentForm,
+                            Pritalio, UILogicController.MainFrame,
                             _M.RS(_M.StringId.Error_move_to_home), _M.RS(_M.StringId.Error_move_to_home_too_low3));
 
-            Machine aMachine = (Machine)MachineController.Machine;
+            PritalioController aMachine = Pritalio;
 
             ((CPro2DBase.Machines.Auxiliaries.HeadController)Pritalio.Head).GetHeadPosition(CurrentPosition.DestinationPosition, out myLastPos);
 
@@ -203,18 +203,18 @@ namespace GALDELIO.Pritalio.UI
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Result MoveToPause()
         {
-            FormMainFrame aMainframe = MachineController.FormProcess.ParentForm as FormMainFrame;
+            FormMainFrame aMainframe = UILogicController.MainFrame as FormMainFrame;
 
-            Machine aMachine = Pritalio;
+            PritalioController aMachine = Pritalio;
 
-            MachineController.FormProcess.Cursor = Cursors.WaitCursor;
+            UILogicController.MainFrame.Cursor = Cursors.WaitCursor;
 
-            MachineController.FormProcess.Enabled = false;
+            UILogicController.MainFrame.Enabled = false;
 
-            MachineController.FormProcess.Enabled = true;
+            UILogicController.MainFrame.Enabled = true;
 
-            bool aData = MachineController.FormProcess.Enabled;
-            MachineController.FormProcess.Enabled = false;
+            bool aData = UILogicController.MainFrame.Enabled;
+            UILogicController.MainFrame.Enabled = false;
 
             set2Movings();
 
@@ -222,7 +222,7 @@ namespace GALDELIO.Pritalio.UI
             aMainframe.StatusBarPanel[SPAxisIndex + 1].Text = "Y:?";
             aMainframe.StatusBarPanel[SPAxisIndex + 2].Text = "Z:?";
 
-            MachineController.FormProcess.Enabled = aData;
+            UILogicController.MainFrame.Enabled = aData;
 
             // Same pattern as MoveToHome: the mode is saved, set to Inactive during the move and
             // restored afterwards.
@@ -230,7 +230,7 @@ namespace GALDELIO.Pritalio.UI
             Pritalio.ProcessingMode = ProcessingMode.Inactive;
 
             myMachineError = PritalioUtility.RepeatWhileCoverOpenOrPressureLowOrTableOpen(Pritalio.MoveToPause,
-                            Pritalio, this.MachineController.FormProcess.ParentForm,
+                            Pritalio, UILogicController.MainFrame,
                             _M.RS(_M.StringId.Error_move_to_pause), _M.RS(_M.StringId.Error_move_to_pause_too_low3));
 
             ((CPro2DBase.Machines.Auxiliaries.HeadController)Pritalio.Head).GetHeadPosition(CurrentPosition.DestinationPosition, out myLastPos);
@@ -265,18 +265,18 @@ namespace GALDELIO.Pritalio.UI
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Result MoveToZero()
         {
-            FormMainFrame aMainframe = MachineController.FormProcess.ParentForm as FormMainFrame;
+            FormMainFrame aMainframe = UILogicController.MainFrame as FormMainFrame;
 
-            Machine aMachine = this.Pritalio;
+            PritalioController aMachine = this.Pritalio;
 
-            MachineController.FormProcess.Cursor = Cursors.WaitCursor;
+            UILogicController.MainFrame.Cursor = Cursors.WaitCursor;
 
-            MachineController.FormProcess.Enabled = false;
+            UILogicController.MainFrame.Enabled = false;
 
-            MachineController.FormProcess.Enabled = true;
+            UILogicController.MainFrame.Enabled = true;
 
-            bool aData = MachineController.FormProcess.Enabled;
-            MachineController.FormProcess.Enabled = false;
+            bool aData = UILogicController.MainFrame.Enabled;
+            UILogicController.MainFrame.Enabled = false;
 
             set2Movings();
 
@@ -286,7 +286,7 @@ namespace GALDELIO.Pritalio.UI
             aMainframe.StatusBarPanel[SPAxisIndex + 3].Text = "";
             aMainframe.StatusBarPanel[SPAxisIndex + 4].Text = "";
 
-            MachineController.FormProcess.Enabled = aData;
+            UILogicController.MainFrame.Enabled = aData;
 
             ProcessingMode aData2 = Pritalio.ProcessingMode;
             Pritalio.ProcessingMode = ProcessingMode.Inactive;
@@ -294,7 +294,7 @@ namespace GALDELIO.Pritalio.UI
             // The zero move goes through the head controller's MoveToOrigin, with its own error
             // texts, inside the same retry loop.
             myMachineError = PritalioUtility.RepeatWhileCoverOpenOrPressureLowOrTableOpen(Pritalio.Head.MoveToOrigin,
-                    Pritalio, this.MachineController.FormProcess.ParentForm,
+                    Pritalio, UILogicController.MainFrame,
                     _M.RS(_M.StringId.Error_move_to_zero), _M.RS(_M.StringId.Error_move_to_zero_too_low3));
 
             ((HeadController)Pritalio.Head).GetHeadPosition(CurrentPosition.DestinationPosition, out myLastPos);

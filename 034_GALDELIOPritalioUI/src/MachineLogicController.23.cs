@@ -189,7 +189,7 @@ namespace GALDELIO.Pritalio.UI
 
             Point4D thePointData = new Point4D();
 
-            theRes = ((HeadController)Pritalio.Head).GetHeadPosition(CurrentPosition.Target, ref thePointData);
+            theRes = ((HeadController)Pritalio.Head).GetHeadPosition(CurrentPosition.Target, out thePointData);
 
             // Movement limits are updated only when the target head position could be read.
             if (theRes == Result.OK)

@@ -86,7 +86,7 @@ namespace GALDELIO.Pritalio.UI
     {
       Pritalio.SetProcessingMode(ProcessingMode.Automatic);
       Point4D point4D = new Point4D();
-      Pritalio.Head.GetHeadPosition(CurrentPosition.Actual, ref point4D);
+      Pritalio.Head.GetHeadPosition(CurrentPosition.Actual, out point4D);
       myLastProcessPos = new Point2D(point4D);
       if (Pritalio.Vacuum.IsAvailable)
         vacuumState = true;

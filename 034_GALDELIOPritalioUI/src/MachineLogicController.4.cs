@@ -180,7 +180,7 @@ namespace GALDELIO.Pritalio.UI
                 this.Pritalio.ProcessingMode = ProcessingMode.Standard;
                 setWaitCursor(false);
 
-                ((HeadController)this.Pritalio.Head).GetHeadPosition(CurrentPosition.Actual, ref myLastPos);
+                ((HeadController)this.Pritalio.Head).GetHeadPosition(CurrentPosition.Actual, out myLastPos);
                 ProjectManager.ActiveProject.Board.Material.SetMachineParameters(this.Pritalio.MaterialParameters);
                 setWaitCursor(false);
 

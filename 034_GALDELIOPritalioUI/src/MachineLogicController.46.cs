@@ -88,7 +88,7 @@ namespace GALDELIO.Pritalio.UI
         /// </summary>
         /// <param name="theSender">Sender of the event data</param>
         /// <param name="theEArgs">Event arguments for the temporary message.</param>
-        protected virtual void OnMachineDecisionNeeded(object theSender, EventsAndMessages theEArgs)
+        protected override void OnMachineDecisionNeeded(object theSender, EventsAndMessages theEArgs)
         {
             // The decision is shown through the delegate carried in the arguments, and its answer
             // is written back so the machine can read it once the handler returns.

@@ -447,7 +447,7 @@ namespace GALDELIO.Pritalio.UI
 
             // The current position is read fresh before every jog, so the deltas are added to the
             // real position and not to a stale one.
-            res = this.Pritalio.Head_Pritalio.GetHeadPosition(CurrentPosition.REFERENCE, ref myLastPos);
+            res = this.Pritalio.Head_Pritalio.GetHeadPosition(CurrentPosition.REFERENCE, out myLastPos);
 
             // If the position cannot be read, no move is sent, because the target would be
             // computed from a wrong base.

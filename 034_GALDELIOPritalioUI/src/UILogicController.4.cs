@@ -261,7 +261,7 @@ namespace GALDELIO.Pritalio.UI
 
             if (MachineControllerPritalio != null)
             {
-                IsMachineOperating = MachineControllerPritalio.IsMachineOperating();
+                IsMachineOperating = MachineControllerPritalio.IsMachineOperating;
                 // Refreshing preferences marks the machine as already validated so the current
                 // state is kept without another validation.
                 MachineControllerPritalio.WasAlreadyValidated = true;

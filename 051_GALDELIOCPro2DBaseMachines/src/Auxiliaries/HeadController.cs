@@ -155,5 +155,15 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries
             thePosition = aPosition;
             return Result.CoordinateCorrectionFailed;
         }
+
+        #region Head position as the product UI layer (034) reads it
+        public Result GetHeadPosition(CurrentPosition thePositionDescription, out Point4D thePosition_mm)
+        {
+            Point3D aPosition;
+            Result aResult = GetHeadPosition(thePositionDescription, out aPosition);
+            thePosition_mm = new Point4D(aPosition.X, aPosition.Y, aPosition.Z);
+            return aResult;
+        }
+        #endregion
     }
 }
