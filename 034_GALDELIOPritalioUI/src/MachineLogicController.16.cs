@@ -63,7 +63,7 @@ namespace GALDELIO.Pritalio.UI
           resetResult = Result.Success;
           if (!errorReset)
           {
-            resetResult = Pritalio.ResetError(710);
+            resetResult = Pritalio.ClearError(710);
             if (resetResult != Result.Success)
             {
               Pritalio.CommunicationController.ExecuteTemporaryMessageNeeded(this, TemporaryMessageEventArgs.Type.ErrorReset, TemporaryMessageEventArgs.Status.Failed);
@@ -154,7 +154,7 @@ namespace GALDELIO.Pritalio.UI
         {
           Pritalio.CommunicationController.ExecuteTemporaryMessageNeeded(this, TemporaryMessageEventArgs.Type.ErrorReset, TemporaryMessageEventArgs.Status.Started);
           Application.DoEvents();
-          resetResult = Pritalio.ResetError(232);
+          resetResult = Pritalio.ClearError(232);
           if (resetResult != Result.Success)
           {
             Pritalio.CommunicationController.ExecuteTemporaryMessageNeeded(this, TemporaryMessageEventArgs.Type.ErrorReset, TemporaryMessageEventArgs.Status.Failed);
@@ -185,7 +185,7 @@ namespace GALDELIO.Pritalio.UI
       // unlike the reset failure inside the loop.
       Pritalio.CommunicationController.ExecuteTemporaryMessageNeeded(this, TemporaryMessageEventArgs.Type.ErrorReset, TemporaryMessageEventArgs.Status.Started);
       Application.DoEvents();
-      resetResult = Pritalio.ResetError(232);
+      resetResult = Pritalio.ClearError(232);
       if (resetResult != Result.Success)
       {
         Pritalio.CommunicationController.ExecuteTemporaryMessageNeeded(this, TemporaryMessageEventArgs.Type.ErrorReset, TemporaryMessageEventArgs.Status.Failed);

@@ -74,9 +74,9 @@ namespace GALDELIO.Pritalio.UI
 
             if (lPositionFrame != null)
             {
-                lPositionFrame.IsMillingSpindleAvailable = this.Pritalio.Heads.IsAvailable(HeadTypes.MillingSpindle);
-                lPositionFrame.IsMillSpindleBAvailable = this.Pritalio.Heads.IsAvailable(HeadTypes.MillSpindleB);
-                lPositionFrame.IsMillingSpindle3DAvailable = this.Pritalio.Heads.IsAvailable(HeadTypes.MillingSpindle3D);
+                lPositionFrame.IsMillingSpindleAvailable = this.Pritalio.Head.IsAvailable(HeadTypes.MillingSpindle);
+                lPositionFrame.IsMillSpindleBAvailable = this.Pritalio.Head.IsAvailable(HeadTypes.MillSpindleB);
+                lPositionFrame.IsMillingSpindle3DAvailable = this.Pritalio.Head.IsAvailable(HeadTypes.MillingSpindle3D);
                 lPositionFrame.IsMachineConnected = true;
                 // Assigning the selected head to itself re-runs the setter so the frame
                 // re-evaluates it against the head availability flags set just above.

@@ -146,7 +146,7 @@ namespace GALDELIO.Pritalio.UI
 
 			// With the laser unit active, the spindle is stopped instead of started, so the
 			// spindle does not run while the laser works.
-			if (Pritalio.LaserUnit.IsActive)
+			if (Pritalio.Laser.IsActive)
 			{
 				GALDELIO.Core.Client.IContracts.Enumerations.Result stopResult = stopSpindle(false);
 				if (stopResult != GALDELIO.Core.Client.IContracts.Enumerations.Result.Success){
@@ -290,7 +290,7 @@ namespace GALDELIO.Pritalio.UI
 			// the tool controller.
 			if (toolType == GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType.ToolTypeLaser)
 			{
-				toolInstance = (GALDELIO.Core.ToolLibrary.ToolInstance)Pritalio.LaserUnit.ToolInstance;
+				toolInstance = (GALDELIO.Core.ToolLibrary.ToolInstance)Pritalio.Laser.ToolInstance;
 			}
 			bool result = true;
 

@@ -156,9 +156,9 @@ namespace GALDELIO.Pritalio.UI
             // provided the machine has a laser unit.
             if (!ToolTypeHelper.IsLaserTool(toolClass.ToolType))
             {
-                if (this.Pritalio.LaserUnit != null)
+                if (this.Pritalio.Laser != null)
                 {
-                    this.Pritalio.LaserUnit.SwitchLaser(false, 0);
+                    this.Pritalio.Laser.SwitchLaser(false, 0);
                 }
             }
 

@@ -45,7 +45,7 @@ namespace GALDELIO.Pritalio.UI
 
       myIgnoreToolChange = false;
 
-      pritalio = (GALDELIO.Pritalio.Machines.ToolControlling.ToolController)this.Pritalio.ToolChanging;
+      pritalio = (GALDELIO.Pritalio.Machines.ToolControlling.ToolController)this.Pritalio.ToolController;
       pritalio.Refresh();
 
       toolInHolder = (ToolInstance)pritalio.CurrentTool;
@@ -100,9 +100,9 @@ namespace GALDELIO.Pritalio.UI
       actualPos = 1;
       // Magazine positions are 1-based and run up to Count inclusive. If no holder carries the
       // tool's Id, holderPos stays -1 and the tool is changed by hand below.
-      while (actualPos <= this.Pritalio.ToolChanging.Magazine.Count)
+      while (actualPos <= this.Pritalio.ToolController.Magazine.Count)
       {
-        if (preferedTool.Id == this.Pritalio.ToolChanging.Magazine[actualPos].ToolId)
+        if (preferedTool.Id == this.Pritalio.ToolController.Magazine[actualPos].ToolId)
         {
           holderPos = actualPos;
           break;

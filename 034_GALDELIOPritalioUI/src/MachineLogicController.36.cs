@@ -271,8 +271,8 @@ namespace GALDELIO.Pritalio.UI
             // Laser power and cooling are switched on only while the machine is active.
             if (IsMachineActive)
             {
-                this.Pritalio.LaserUnit.PowerSupply = SwitchState.On;
-                this.Pritalio.LaserUnit.Cooling = SwitchState.On;
+                this.Pritalio.Laser.PowerSupply = SwitchState.On;
+                this.Pritalio.Laser.Cooling = SwitchState.On;
             }
 
             return ToolChangeResult.OK_ToolWasChanged;

@@ -214,7 +214,7 @@ namespace GALDELIO.Pritalio.UI
 
             if (Pritalio.PHead.HeadType == GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.Laser)
             {
-                theActiveTask = (GALDELIO.Core.ToolLibrary.ToolInstance)Pritalio.LaserInstrument.ActiveTool;
+                theActiveTask = (GALDELIO.Core.ToolLibrary.ToolInstance)Pritalio.Laser.ActiveTool;
 
                 // A lowered pen is first raised to the safe Z height before the laser is enabled.
                 if (Pritalio.ZAxis.IsReferenced && Pritalio.Pen.State == GALDELIO.Core.Client.IContracts.Enumerations.State.PenState.Down)
@@ -239,7 +239,7 @@ namespace GALDELIO.Pritalio.UI
 
             if (theActiveTask.Tool.Definition.IsLaserTool)
             {
-                if (!Pritalio.LaserInstrument.IsLaserOn)
+                if (!Pritalio.Laser.IsLaserOn)
                 {
                     // lockNonProcessingOperations is called around the preparation only when
                     // myIsLocked is not False. If preparation fails, the method returns before the
@@ -253,7 +253,7 @@ namespace GALDELIO.Pritalio.UI
                     // The positioning frame shows busy only while PrepareLaser runs.
                     aPosFrame.IsBusy = true;
 
-                    GALDELIO.Core.Client.IContracts.Enumerations.Result thePrepareResult = Pritalio.LaserInstrument.PrepareLaser();
+                    GALDELIO.Core.Client.IContracts.Enumerations.Result thePrepareResult = Pritalio.Laser.PrepareLaser();
 
                     aPosFrame.IsBusy = false;
 
@@ -275,7 +275,7 @@ namespace GALDELIO.Pritalio.UI
 
                 Pritalio.StatusLight.SetStatus(LEDStatus.LaserOn);
 
-                return Pritalio.LaserInstrument.SwitchLaser(true, 0, false);
+                return Pritalio.Laser.SwitchLaser(true, 0, false);
             }
 
             //switch on spindle
@@ -341,7 +341,7 @@ namespace GALDELIO.Pritalio.UI
                 FormMainFrame aForm = GALDELIO.Core.UI.UILogicController.MainFrame as FormMainFrame;
                 aForm.Invoke(new System.Action(() => aForm.InstrumentBar.UpdateLaserState()));
 
-                return Pritalio.LaserInstrument.SwitchLaser(false, 0);
+                return Pritalio.Laser.SwitchLaser(false, 0);
             }
 
             //switch off spindle
@@ -361,7 +361,7 @@ namespace GALDELIO.Pritalio.UI
                 // With a laser head, any laser state other than On counts as off. For the spindle,
                 // an actual speed below 1 rpm counts as off.
                 if (Pritalio.PHead.HeadType == GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.Laser)
-                    return (Pritalio.LaserInstrument.State != GALDELIO.Pritalio.Machines.Auxiliaries.Laser.Beam_Pritalio.LaserState.On);
+                    return (Pritalio.Laser.State != GALDELIO.Pritalio.Machines.Auxiliaries.Laser.Beam_Pritalio.LaserState.On);
                 else
                     return (Pritalio.SpindleInstrument.ActualSpeedRpm) < 1;
 

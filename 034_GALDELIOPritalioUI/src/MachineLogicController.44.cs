@@ -374,7 +374,7 @@ namespace GALDELIO.Pritalio.UI
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CallQuickInfo(object theController, object theText, object theSender)
         {
-            ((GALDELIO.CPro2DBase.UI.MachineLogicController)theController).quickInfo((string)theText, theSender);
+            ((MachineLogicController)theController).quickInfo((string)theText, theSender);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -640,7 +640,7 @@ namespace GALDELIO.Pritalio.UI
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CallQuickWarning(object theController, object theText, object theSender)
         {
-            ((GALDELIO.CPro2DBase.UI.MachineLogicController)theController).quickWarning((string)theText, theSender);
+            ((MachineLogicController)theController).quickWarning((string)theText, theSender);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -25,7 +25,7 @@ namespace GALDELIO.Pritalio.UI
             // A camera the operator disabled stays disabled, and no selection is offered.
             if (Pritalio.Parameters.Camera.Disabled == TripleState.Yes)
             {
-                Pritalio.CameraHandler.SetCameraAvailable(Helper.GetMachineTopLevelControl(), false);
+                Pritalio.Camera.SetCameraAvailable(Helper.GetMachineTopLevelControl(), false);
                 Pritalio.Parameters.Camera.Disabled = TripleState.Yes;
                 return;
             }
@@ -38,11 +38,11 @@ namespace GALDELIO.Pritalio.UI
                     Pritalio.Parameters.Camera.Disabled = TripleState.No;
                     Pritalio.Parameters.Camera.Camera = Pritalio.GetSupportedCameraTypes()[0];
                     Pritalio.Parameters.Save();
-                    Pritalio.CameraHandler.SetCameraAvailable(Helper.GetMachineTopLevelControl(), true);
+                    Pritalio.Camera.SetCameraAvailable(Helper.GetMachineTopLevelControl(), true);
                 }
                 else
                 {
-                    Pritalio.CameraHandler.SetCameraAvailable(Helper.GetMachineTopLevelControl(), false);
+                    Pritalio.Camera.SetCameraAvailable(Helper.GetMachineTopLevelControl(), false);
                     Pritalio.Parameters.Camera.Disabled = TripleState.Yes;
                 }
                 return;
@@ -69,7 +69,7 @@ namespace GALDELIO.Pritalio.UI
                     Pritalio.Parameters.Camera.Lens = CameraLensType.None;
             }
             Pritalio.Parameters.Save();
-            Pritalio.CameraHandler.SetCameraAvailable(Helper.GetMachineTopLevelControl(), true);
+            Pritalio.Camera.SetCameraAvailable(Helper.GetMachineTopLevelControl(), true);
         }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]

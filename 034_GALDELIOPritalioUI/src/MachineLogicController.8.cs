@@ -74,14 +74,14 @@ namespace GALDELIO.Pritalio.UI
 			// The laser is initialized on pen down only once, with non-processing operations
 			// locked and the view busy for the duration.
 			if (MachineSettings.Laser.InitializeOnPenDown
-					&& Pritalio.GetLaserController() != null
+					&& Pritalio.Laser != null
 					&& Pritalio.Head.SelectedHead == HeadTypes.NF_HEAD
-					&& !Pritalio.GetLaserController().IsInitialized)
+					&& !Pritalio.Laser.IsInitialized)
 			{
 				lockNonProcessingOperations(TripleState.YES);
 				ViewFramePositioning positioningForm = (ViewFramePositioning)(Helpers.GetMainForm() as FormMainFrame).PositioningViewFrame;
 				positioningForm.SetBusy(true);
-				Pritalio.GetLaserController().Initialize();
+				Pritalio.Laser.Initialize();
 				positioningForm.SetBusy(false);
 				lockNonProcessingOperations(TripleState.UNDEFINED);
 			}
@@ -251,19 +251,19 @@ namespace GALDELIO.Pritalio.UI
 						// Every model except the D104 must connect the laser when its head is
 						// selected; a failed connection is reported but the head change still
 						// counts as successful.
-						if (Pritalio.GetLaserController().Connect(true) != Result.LPMERR_LASER_CONNECTED)
+						if (Pritalio.Laser.Connect(true) != Result.LPMERR_LASER_CONNECTED)
 						{
-							Pritalio.GetLaserController().ReportConnectionFailure();
+							Pritalio.Laser.ReportConnectionFailure();
 						}
 					}
 
-					tools = ProcessTools.GetAllToolClasses(Pritalio.GetLaserController().GetToolType());
+					tools = ProcessTools.GetAllToolClasses(Pritalio.Laser.GetToolType());
 
 					// The laser state is refreshed only when coming from another head, not when
 					// the laser head was already selected.
 					if (curHeadType != HeadTypes.NF_HEAD)
 					{
-						Pritalio.GetLaserController().UpdateState();
+						Pritalio.Laser.UpdateState();
 					}
 
 					// The first tool class for the laser's tool type is applied; with no tool
@@ -276,7 +276,7 @@ namespace GALDELIO.Pritalio.UI
 				else if ((curHeadType == HeadTypes.NF_HEAD)
 						&& (theHeadType != HeadTypes.Laser_SPINDLE_HEAD))
 				{
-					Pritalio.GetLaserController().UpdateState();
+					Pritalio.Laser.UpdateState();
 				}
 			}
 			else if (Pritalio.Head.SelectedHead == theHeadType)

@@ -415,7 +415,7 @@ namespace GALDELIO.Pritalio.UI
 
             // The check runs on the main-head equivalent of the target, so a camera, dispenser or
             // laser offset is taken into account before testing the zone.
-            var result = Pritalio.Head_Pritalio.ConvertToMainHeadPosition(new Point2D(theTargetPoint), out adjustedHeadPosition);
+            var result = Pritalio.Head.ConvertToMainHeadPosition(new Point2D(theTargetPoint), out adjustedHeadPosition);
 
             // If the position cannot be converted to main-head coordinates the move is refused, so
             // an unknown position is never let through.
@@ -447,7 +447,7 @@ namespace GALDELIO.Pritalio.UI
 
             // The current position is read fresh before every jog, so the deltas are added to the
             // real position and not to a stale one.
-            res = this.Pritalio.Head_Pritalio.GetHeadPosition(CurrentPosition.REFERENCE, out myLastPos);
+            res = this.Pritalio.Head.GetHeadPosition(CurrentPosition.REFERENCE, out myLastPos);
 
             // If the position cannot be read, no move is sent, because the target would be
             // computed from a wrong base.
@@ -615,7 +615,7 @@ namespace GALDELIO.Pritalio.UI
                 case SpecialTask.Switch2DispenserHead:
                     // The current head type is saved before switching, so it can be put back if
                     // the dispenser tool change does not finish with an OK status.
-                    HeadTypes headType = Pritalio.Head_Pritalio.HeadType;
+                    HeadTypes headType = Pritalio.Head.HeadType;
 
                     switchHeadTypePenUp(HeadTypes.DISPENSER);
 
@@ -645,7 +645,7 @@ namespace GALDELIO.Pritalio.UI
 
                     // Switching the spindle selects the mill/drill head first, except when the
                     // laser head is active; in that case the toggle is applied to the laser head.
-                    if (Pritalio.Head_Pritalio.HeadType != HeadTypes.LASER)
+                    if (Pritalio.Head.HeadType != HeadTypes.LASER)
                     {
                         switchHeadType(HeadTypes.MILDRILL);
                     }
