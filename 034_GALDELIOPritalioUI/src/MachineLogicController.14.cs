@@ -11,6 +11,7 @@ using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.Utility;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Machine;
+using State = GALDELIO.Core.Client.IContracts.Enumerations.State;
 
 namespace GALDELIO.Pritalio.UI
 {
@@ -116,7 +117,7 @@ namespace GALDELIO.Pritalio.UI
             // if a spindle tool is active and the spindle ended up off.
             setCoverMonitoring(true);
 
-            positioning = (getMainForm() as FormMainFrame).PositioningView;
+            positioning = (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
             // The positioning view stays busy only while startSpindle runs. The later rotation
             // wait happens after it is released.
             positioning.SetBusy(true);
@@ -127,11 +128,11 @@ namespace GALDELIO.Pritalio.UI
             {
                 // Only a missing-parameters result from startSpindle leads here; waits up to 15000
                 // ms (15 s) for the spindle to report rotation, and laser tools are left out.
-                result = Pritalio.Spindle.WaitForRotation(15000L);
+                result = Pritalio.SpindleMotor.WaitForRotation(15000L);
                 // A wait that returns Ok while the spindle is still not rotating is treated as a
                 // spindle fault: the spindle is stopped, a message is shown and ErrSpindle is
                 // returned.
-                if (result == Result.Ok && !Pritalio.Spindle.IsRotating)
+                if (result == Result.Ok && !Pritalio.SpindleMotor.IsRotating)
                 {
                     stopSpindleOrDisableLaser();
                     raiseMessage(StringResources.Get(128260), this);
@@ -145,7 +146,7 @@ namespace GALDELIO.Pritalio.UI
 
         private void onRotationChanged(object theSender, EventArgs theArgs)
         {
-            FormMainFrame aForm = getMainForm() as FormMainFrame;
+            FormMainFrame aForm = UILogicController.MainFrame as FormMainFrame;
             // Event handlers may fire on a machine thread, so the toolbar update is marshalled to
             // the main form's UI thread.
             aForm.Invoke(new Action(delegate

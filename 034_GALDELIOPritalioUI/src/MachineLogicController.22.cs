@@ -280,9 +280,9 @@ namespace GALDELIO.Pritalio.UI
             {
                 // Alignments are reset on every attempt, so a failed attempt leaves none behind.
                 myAlignments = new Dictionary<PhaseID, CAATransformationBuilder>();
-                ((FormMainFrame)GetMainForm()).MachineControl.Enabled = false;
+                ((FormMainFrame)UILogicController.MainFrame).MachineControl.Enabled = false;
 
-                ((CameraFocus)Pritalio.Machine.GetFocus()).AllowUserMovements +=
+                ((CameraFocus)Pritalio.GetFocus()).AllowUserMovements +=
                     new EventHandler<IdAndBoolEventArgs>(onAllowUserMovements);
 
                 // While reading, manual machine control is disabled; the focus event may enable it
@@ -294,16 +294,16 @@ namespace GALDELIO.Pritalio.UI
                 else
                     lResult = processReadFiducials(thePhase, thePhase.IsMirrored);
 
-                ((CameraFocus)Pritalio.Machine.GetFocus()).AllowUserMovements -=
+                ((CameraFocus)Pritalio.GetFocus()).AllowUserMovements -=
                     new EventHandler<IdAndBoolEventArgs>(onAllowUserMovements);
-                ((FormMainFrame)GetMainForm()).MachineControl.Enabled = true;
+                ((FormMainFrame)UILogicController.MainFrame).MachineControl.Enabled = true;
 
                 if (lResult == Result.OK)
                 {
                     IsProcessing = lOldIsProcessing;
                     // The cover must be closed before the machine moves to park position.
                     WaitUntilCoverClosed();
-                    Pritalio.Machine.MoveToParkPosition();
+                    Pritalio.MoveToParkPosition();
                     return DialogResult.OK;
                 }
 
@@ -312,7 +312,7 @@ namespace GALDELIO.Pritalio.UI
                 if (lResult == Result.DEVICE_recover || Messages.AskRetry("") == DialogResult.Cancel)
                 {
                     IsProcessing = lOldIsProcessing;
-                    Pritalio.Machine.MoveToParkPosition();
+                    Pritalio.MoveToParkPosition();
                     return DialogResult.Cancel;
                 }
             }
@@ -320,7 +320,7 @@ namespace GALDELIO.Pritalio.UI
 
         private void onAllowUserMovements(object theSender, IdAndBoolEventArgs theArgs)
         {
-            ((FormMainFrame)GetMainForm()).MachineControl.Enabled = theArgs.Value;
+            ((FormMainFrame)UILogicController.MainFrame).MachineControl.Enabled = theArgs.Value;
         }
     }
 }

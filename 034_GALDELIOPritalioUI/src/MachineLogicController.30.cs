@@ -86,7 +86,7 @@ namespace GALDELIO.Pritalio.UI
     {
       Pritalio.SetProcessingMode(ProcessingMode.Automatic);
       Point4D point4D = new Point4D();
-      Pritalio.Head.GetHeadPosition(CurrentPosition.Actual, ref point4D);
+      Pritalio.Head.GetHeadPosition(CurrentPosition.Actual, out point4D);
       myLastProcessPos = new Point2D(point4D);
       if (Pritalio.Vacuum.IsAvailable)
         vacuumState = true;
@@ -99,7 +99,7 @@ namespace GALDELIO.Pritalio.UI
       // uint.MaxValue means no pause is pending; any other value holds the spooler until it is
       // cleared.
       mySpoolerPauseID = uint.MaxValue;
-      ViewFramePositioning viewFramePositioning = (ViewFramePositioning)(UIManager.MainForm as FormMainFrame).PositioningView;
+      ViewFramePositioning viewFramePositioning = (ViewFramePositioning)(UIManager.MainForm as FormMainFrame).PositioningViewFrame;
       // Assumes at least one toolpath element; an empty list throws here.
       Point3D startPoint = new Point3D(myToolpathElements[0].Point1.X, myToolpathElements[0].Point1.Y, 0d);
       viewFramePositioning.SetModal(true);
@@ -113,7 +113,7 @@ namespace GALDELIO.Pritalio.UI
       isSpoolerActive = false;
       mySpoolerPauseID = uint.MaxValue;
       myElementNumber = -1;
-      myMachineError = Pritalio.PenController.SetState(PenState.Up);
+      myMachineError = Pritalio.Pen.SetState(PenState.Up);
       // Spindle and vacuum are shut off only after the last toolpath; continuous tasks keep vacuum
       // running.
       if (myToolpathInProcess >= myToolpathIDs.Count)
@@ -143,7 +143,7 @@ namespace GALDELIO.Pritalio.UI
       saveCurrentLifeCycle(true);
       lockNonProcessingOperations(TripleState.Off);
       ProcessVisualizer.Instance.Clear();
-      ViewFramePositioning viewFramePositioning = (ViewFramePositioning)(UIManager.MainForm as FormMainFrame).PositioningView;
+      ViewFramePositioning viewFramePositioning = (ViewFramePositioning)(UIManager.MainForm as FormMainFrame).PositioningViewFrame;
       viewFramePositioning.SetAxisState('X', Result.Ok);
       viewFramePositioning.SetAxisState('Y', Result.Ok);
       viewFramePositioning.SetAxisState('Z', Result.Ok);
