@@ -6,7 +6,7 @@ namespace GALDELIO.Pritalio.UI
     using GALDELIO.CPro2DBase.OCC.Algo;
     using GALDELIO.CPro2DBase.UI;
 
-    internal class DataViewNodeDragDropProvider : DefaultNodeDragDropProvider
+    internal class DataViewNodeDragDropProvider : GALDELIO.Core.UI.Common.DataViewController.DefaultNodeDragDropProvider
     {
         private PhaseModel myPhaseModel;
         private ToolpathModel myToolpathModel;

@@ -16,6 +16,7 @@ using GALDELIO.CPro2DBase.Machines;
 
 namespace GALDELIO.Pritalio.UI
 {
+    using ProcessTask = GALDELIO.CPro2DBase.UI.ProcessTask;
     /// <summary>
     /// Verwaltung der Einträge, die für den Maschinenprozess in der 
     /// Phasenliste aufgeführt werden sollen

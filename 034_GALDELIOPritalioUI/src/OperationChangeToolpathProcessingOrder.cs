@@ -9,6 +9,8 @@ using GALDELIO.Core.UI;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.IContracts.EventArgs;
+using GALDELIO.Core.Utility.EventArgs;
+using GALDELIO.CPro2DBase.OCC.Algo;
 using GALDELIO.CPro2DBase.Machines;
 
 

@@ -15,6 +15,7 @@ using GALDELIO.CPro2DBase.OCC.Common;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.UI;
 using GALDELIO.Core.IContracts.EventArgs;
+using EventArgs = System.EventArgs;
 
 //----------------------------------------------------------------------------------
 namespace GALDELIO.Pritalio.UI

@@ -6,6 +6,8 @@ using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.Utility;
+using GALDELIO.CPro2DBase.OCC.Algo;
+using BaseDescriptorObject = GALDELIO.Core.Utility.BaseDescriptorObject;
 
 namespace GALDELIO.Pritalio.UI
 {

@@ -11,6 +11,7 @@ using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.CPro2DBase.OCC.Algo;
 using GALDELIO.Pritalio.Machines;
+using BaseDescriptorObject = GALDELIO.Core.Utility.BaseDescriptorObject;
 
 namespace GALDELIO.Pritalio.UI
 {

@@ -13,6 +13,7 @@ using GALDELIO.Core.UI.View3D;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Profiler;
 using GALDELIO.CPro2DBase.OCC.Algo;
+using GALDELIO.CPro2DBase.UI;
 
 #endregion
 

@@ -140,12 +140,12 @@ namespace GALDELIO.Pritalio.UI
         /// Generate the report items for milling the material.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override IList<Message> GenerateReport(AlgoResult theResult, ToolpathGroup theAlgoType, string theGroupName)
+        public override IList<FormReport.Message> GenerateReport(AlgoResult theResult, ToolpathGroup theAlgoType, string theGroupName)
         {
-            List<Message> aReportList = new List<Message>();
+            List<FormReport.Message> aReportList = new List<FormReport.Message>();
             // Messages from the base report come first, followed by the insulation-specific
             // warnings.
-            IList<Message> aResult = base.GenerateReport(theResult, theAlgoType, theGroupName);
+            IList<FormReport.Message> aResult = base.GenerateReport(theResult, theAlgoType, theGroupName);
             if (aResult != null && aResult.Count > 0)
             {
                 aReportList.AddRange(aResult);

@@ -21,6 +21,9 @@ using GALDELIO.Core.Utility.Maths;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Calibration;
+using GALDELIO.Pritalio.Machines.Machine;
+using GALDELIO.Core.UI.Common;
+using Polyline2D = GALDELIO.Core.Utility.Polyline2D;
 
 namespace GALDELIO.Pritalio.UI
 {
@@ -557,7 +560,7 @@ namespace GALDELIO.Pritalio.UI
 
             myMaterialSize = new Point2D(myMaterialRect.Width, myMaterialRect.Height);
 
-            myParameterObject = myParameters.Value;
+            myParameterObject = myParameters.GetLastParameter();
 
             // Without parameters the head cannot be chosen in the dialog.
             if (myParameterObject == null)
@@ -1249,5 +1252,10 @@ namespace GALDELIO.Pritalio.UI
 
 #pragma warning restore 1591
         #endregion
+
+        public void SetParameter(object theParameter)
+        {
+            myParameters.AddParameter(theParameter);
+        }
     }
 }

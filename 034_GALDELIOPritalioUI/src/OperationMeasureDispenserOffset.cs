@@ -53,7 +53,7 @@ namespace GALDELIO.Pritalio.UI
 
       private EventHandler<MeasureOffsetCommandArgs> myMeasureOffsetCommandArgsHandler;
 
-      private Machines.Pritalio.Machine.PritalioController myPritalio;
+      private Machines.Machine.PritalioController myPritalio;
 
       public OperationMeasureDispenserOffset()
          : base((int)EnumOperationID.MeasureDispenserOffset)

@@ -19,6 +19,8 @@ using GALDELIO.Core.UI.View3D;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.Utility;
 using GALDELIO.Pritalio.Machines;
+using GALDELIO.Pritalio.Machines.Machine;
+using GALDELIO.Core.Client.IContracts.Enumerations.ID;
 using GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting;
 using TD.SandDock;
 
@@ -567,6 +569,19 @@ namespace GALDELIO.Pritalio.UI
             {
                 executePostClickAndMill();
             }
+        }
+
+        /// <summary>
+        /// Result of executePreWaitCheckMillingWidth
+        /// </summary>
+        protected class FunctionReturn
+        {
+            /// <summary>The Form property</summary>
+            internal FormCheckMillingWidthResult Form { get; set; }
+            /// <summary>The MeasuredWidth_mm property</summary>
+            internal double MeasuredWidth_mm { get; set; }
+            /// <summary>The ToolShape property</summary>
+            internal ToolShapeType ToolShape { get; set; }
         }
 
         private FunctionReturn executePreWaitCheckMillingWidth(Mode theMode)
@@ -1208,7 +1223,7 @@ namespace GALDELIO.Pritalio.UI
             // A non-null parameter means this operation was re-entered (from the tool magazine, or
             // as a string command) rather than started fresh, and it takes the shortcut branch
             // below.
-            object theObject = myParameters.Value;
+            object theObject = myParameters.GetLastParameter();
             Utility.Controllers.Selection.Clear();
 
             if (theObject != null)
@@ -1379,5 +1394,10 @@ namespace GALDELIO.Pritalio.UI
         }
 
         #endregion Misc
+
+        public void SetParameter(object theParameter)
+        {
+            myParameters.AddParameter(theParameter);
+        }
     }
 }

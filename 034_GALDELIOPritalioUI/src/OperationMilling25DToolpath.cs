@@ -19,6 +19,7 @@ using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
 
 using ToolType = GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType;
+using EventArgs = System.EventArgs;
 
 #endregion
 

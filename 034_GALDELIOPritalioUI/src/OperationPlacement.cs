@@ -81,7 +81,7 @@ namespace GALDELIO.Pritalio.UI
         private int myFiducialProjectID;
         public bool CheckFiducialEcho;
 
-        private MachViewController myView;
+        private GALDELIO.CPro2DBase.OCC.Algo.MachViewController myView;
         private ViewUpdateMode mySavedMode;
         private Point2D myRotatePoint;
         private int myHaftPrsID;

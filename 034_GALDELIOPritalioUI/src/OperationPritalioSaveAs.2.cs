@@ -24,8 +24,8 @@ namespace GALDELIO.Pritalio.UI
     /// <param name="aDocument"></param>
     protected override void RemoveNonTemplatePreferences(IDocument aDocument)
     {
-      // The base removes its own non-template preferences first; these eight are removed in
-      // addition.
+      // The base removes its own non-template preferences first; these eight and the
+      // simulation ones of getNonTemplatePreferences are removed in addition.
       base.RemoveNonTemplatePreferences(aDocument);
 
       PreferencesController prefs = UILogicController.PreferencesController;
@@ -42,6 +42,10 @@ namespace GALDELIO.Pritalio.UI
         prefs.RemoveParameter(null, (int)PreparationPreferenceIds.ConvertOptions);
         prefs.RemoveParameter(null, (int)PreparationPreferenceIds.ConvertCenterType);
         prefs.RemoveParameter(null, (int)PreparationPreferenceIds.Mirror);
+        foreach (int aPreference in getNonTemplatePreferences(aDocument))
+        {
+          prefs.RemoveParameter(null, aPreference);
+        }
       }
     }
   }

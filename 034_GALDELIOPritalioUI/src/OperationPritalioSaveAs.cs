@@ -19,7 +19,7 @@ namespace GALDELIO.Pritalio.UI
 		/// </summary>
 		/// <param name="aDocument"></param>
 		/// <returns></returns>
-		protected override IList<int> getNonTemplatePreferences(IDocument aDocument)
+		protected IList<int> getNonTemplatePreferences(IDocument aDocument)
 		{
 			IList<int> nonTemplatePreferences = new List<int>();
             // Simulation speed, move, selection and mode are kept per user rather than per

@@ -12,6 +12,7 @@ namespace GALDELIO.Pritalio.UI
     using GALDELIO.Core.UI;
     using GALDELIO.Core.IContracts.EventArgs;
     using GALDELIO.CPro2DBase.OCC.Algo;
+using EventArgs = System.EventArgs;
 
 	#endregion Using directives
 

@@ -17,6 +17,10 @@ using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.ToolControlling;
+using GALDELIO.CPro2DBase.Machines.Auxiliaries.CoverSwitches;
+using GALDELIO.Core.Utility.EventArgs;
+using GALDELIO.Core.Utility.Maths;
+using CancelEventArgs = System.ComponentModel.CancelEventArgs;
 
 namespace GALDELIO.Pritalio.UI
 {
@@ -699,7 +703,7 @@ namespace GALDELIO.Pritalio.UI
     /// </summary>
     /// <param name="theSender"></param>
     /// <param name="theArgs"></param>
-    private void onMeasureMillingWidth(object theSender, Machines.Pritalio.Machine.ToolExchangeNeededEventArgs theArgs)
+    private void onMeasureMillingWidth(object theSender, Machines.Machine.ToolExchangeNeededEventArgs theArgs)
     {
       myMeasureMillingWidth = true;
     }
@@ -1220,6 +1224,66 @@ namespace GALDELIO.Pritalio.UI
           UILogicController.InstanceRP.MachineController.UpdateToolHolderView();
         }
       }
+    }
+
+    /// <summary>
+    /// Shows the Dialog to check the Milling width.
+    /// </summary>
+    public static Result CheckMillingWidth()
+    {
+
+      Result result = Result.Success;
+      ToolController toolCtrl = UILogicController.InstanceRP.MachineController.Pritalio.ToolController;
+
+      var toolType = ToolShapeType.Default;
+      double diameter = 0.0;
+      if (toolCtrl.CurrentlyLoadedTool != null)
+      {
+        diameter = toolCtrl.CurrentlyLoadedTool.CurrentToolTask.CurrentParameterSet.Diameter;
+        toolType = toolCtrl.CurrentlyLoadedTool.ToolClass.ShapeAngle;
+      }
+
+      if (diameter > 0.0 && toolType != ToolShapeType.Default)
+      {
+        result = toolCtrl.MillingDepthAdjuster.AdjustWidth(diameter, toolType);
+      }
+
+      if (result == Result.Success)
+      {
+        object param = null;
+        // The value "Ramp" tells the measurement operation that an adjuster ramp is present.
+        if (toolCtrl.MillingDepthAdjuster.HasAdjusterRamp)
+        {
+          param = "Ramp";
+        }
+        UILogicController.OperationStack.StartOperation(
+          (int)OperationIDs.OperationMeasureMillingWidth, param);
+      }
+
+      return result;
+    }
+
+    public static int GetToolHolderNumber(double thePosX, double thePosY)
+    {
+
+      if (HasMagazin)
+      {
+        // get the magazine information and update views accordingly
+        PritalioController prot = UILogicController.InstanceRP.MachineController.Pritalio;
+        ToolHolderMagazine toolHolderMagazine = prot.ToolController.ToolHolderMagazine;
+
+        for (int i = 1; i <= toolHolderMagazine.LastDefinedPos; ++i)
+        {
+          // A click counts for a holder when it lies inside the 5 mm Chebyshev square around that
+          // holder. The first matching holder, from spot 1 upward, wins.
+          if (toolHolderMagazine[i].Position.ChebyshevDistanceTo(thePosX, thePosY) < ToolHolderDiameter)
+          {
+            return i;
+          }
+        }
+      }
+
+      return -1;
     }
 
     public static Result PickTool(int theSpotNumber)

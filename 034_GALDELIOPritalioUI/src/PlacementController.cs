@@ -13,6 +13,7 @@ using GALDELIO.Core.Device.SyreDex;
 
 namespace GALDELIO.Pritalio.UI
 {
+    using PlacementData = GALDELIO.CPro2DBase.UI.PlacementData;
     /*! \defgroup UI User Interface
      * \ingroup Use
      * \brief All user interface modules for Pritalio X600 

@@ -10,7 +10,7 @@ namespace GALDELIO.Pritalio.UI {
     /// <summary>
     /// Determines the objects which have to be selected depending on the selected document object.
     /// </summary>
-    internal class SelectionProvider : DefaultSelectionProvider {
+    internal class SelectionProvider : GALDELIO.Core.UI.Common.SelectionController.DefaultSelectionProvider {
 
         /// <summary>
         /// Initializes a new instance of the SelectionProvider class.

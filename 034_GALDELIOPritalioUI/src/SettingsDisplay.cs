@@ -20,9 +20,9 @@ namespace GALDELIO.Pritalio.UI
 		/// <summary>
 		/// The background color of the 3D view
 		/// </summary>
-		[LocalizedCategory("CAT_3D_VIEW", typeof(SettingsDisplay))]
-		[LocalizedDescription("PR_BACKGROUND_COLOR_3D_DESCR", typeof(global::GALDELIO.CPro2DBase.UI.SettingsDisplay))]
-		[LocalizedDisplayName("PR_BACKGROUND_COLOR_NAME", typeof(global::GALDELIO.CPro2DBase.UI.SettingsDisplay))]
+		[LocalizedCategory("CAT_3D_VIEW", "GALDELIO.Pritalio.UI.SettingsDisplay")]
+		[LocalizedDescription("PR_BACKGROUND_COLOR_3D_DESCR", "GALDELIO.CPro2DBase.UI.SettingsDisplay")]
+		[LocalizedDisplayName("PR_BACKGROUND_COLOR_NAME", "GALDELIO.CPro2DBase.UI.SettingsDisplay")]
 		public Color Background3D
 		{
 			// Plain field-backed properties; values are held until writeSettings stores them.
@@ -42,9 +42,9 @@ namespace GALDELIO.Pritalio.UI
 		/// <summary>
 		/// The ramp up color of the tool
 		/// </summary>
-		[LocalizedCategory("CAT_2D_MACHINING_VIEW", typeof(global::GALDELIO.CPro2DBase.UI.SettingsDisplay))]
-		[LocalizedDescription("PR_TOOL_RAMP_COLOR_DESCR", typeof(SettingsDisplay))]
-		[LocalizedDisplayName("PR_TOOL_RAMP_COLOR_NAME", typeof(SettingsDisplay))]
+		[LocalizedCategory("CAT_2D_MACHINING_VIEW", "GALDELIO.CPro2DBase.UI.SettingsDisplay")]
+		[LocalizedDescription("PR_TOOL_RAMP_COLOR_DESCR", "GALDELIO.Pritalio.UI.SettingsDisplay")]
+		[LocalizedDisplayName("PR_TOOL_RAMP_COLOR_NAME", "GALDELIO.Pritalio.UI.SettingsDisplay")]
 		public Color ToolRampColor
 		{
 			get
@@ -63,9 +63,9 @@ namespace GALDELIO.Pritalio.UI
 		/// <summary>
 		/// The topography point color
 		/// </summary>
-		[LocalizedCategory("CAT_2D_MACHINING_VIEW", typeof(global::GALDELIO.CPro2DBase.UI.SettingsDisplay))]
-		[LocalizedDescription("PR_READ_TOPOGRAPHY_DISPLAY_COLOR_DESCR", typeof(SettingsDisplay))]
-		[LocalizedDisplayName("PR_READ_TOPOGRAPHY_DISPLAY_COLOR_NAME", typeof(SettingsDisplay))]
+		[LocalizedCategory("CAT_2D_MACHINING_VIEW", "GALDELIO.CPro2DBase.UI.SettingsDisplay")]
+		[LocalizedDescription("PR_READ_TOPOGRAPHY_DISPLAY_COLOR_DESCR", "GALDELIO.Pritalio.UI.SettingsDisplay")]
+		[LocalizedDisplayName("PR_READ_TOPOGRAPHY_DISPLAY_COLOR_NAME", "GALDELIO.Pritalio.UI.SettingsDisplay")]
 		public Color TopographyPointColor
 		{
 			get
@@ -84,9 +84,9 @@ namespace GALDELIO.Pritalio.UI
 		/// <summary>
 		/// Describes the property ReferenceHoleColor
 		/// </summary>
-		[LocalizedCategory("CAT_2D_MACHINING_VIEW", typeof(global::GALDELIO.CPro2DBase.UI.SettingsDisplay))]
-		[LocalizedDisplayName("PR_REFERENCE_HOLE_COLOR_NAME", typeof(SettingsDisplay))]
-		[LocalizedDescription("PR_REFERENCE_HOLE_COLOR_DESCR", typeof(SettingsDisplay))]
+		[LocalizedCategory("CAT_2D_MACHINING_VIEW", "GALDELIO.CPro2DBase.UI.SettingsDisplay")]
+		[LocalizedDisplayName("PR_REFERENCE_HOLE_COLOR_NAME", "GALDELIO.Pritalio.UI.SettingsDisplay")]
+		[LocalizedDescription("PR_REFERENCE_HOLE_COLOR_DESCR", "GALDELIO.Pritalio.UI.SettingsDisplay")]
 		public Color ReferenceHoleColor
 		{
 			get
@@ -103,9 +103,9 @@ namespace GALDELIO.Pritalio.UI
 		/// <summary>
 		/// Service area color
 		/// </summary>
-		[LocalizedCategory("CAT_2D_MACHINING_VIEW", typeof(global::GALDELIO.CPro2DBase.UI.SettingsDisplay))]
-		[LocalizedDisplayName("PR_SERVICE_AREA_COLOR_NAME", typeof(SettingsDisplay))]
-		[LocalizedDescription("PR_SERVICE_AREA_COLOR_DESCR", typeof(SettingsDisplay))]
+		[LocalizedCategory("CAT_2D_MACHINING_VIEW", "GALDELIO.CPro2DBase.UI.SettingsDisplay")]
+		[LocalizedDisplayName("PR_SERVICE_AREA_COLOR_NAME", "GALDELIO.Pritalio.UI.SettingsDisplay")]
+		[LocalizedDescription("PR_SERVICE_AREA_COLOR_DESCR", "GALDELIO.Pritalio.UI.SettingsDisplay")]
 		public Color ServiceAreaColor
 		{
 			get
@@ -121,11 +121,11 @@ namespace GALDELIO.Pritalio.UI
 		/// <summary>
 		/// Service area width
 		/// </summary>
-		[LocalizedCategory("CAT_2D_MACHINING_VIEW", typeof(global::GALDELIO.CPro2DBase.UI.SettingsDisplay))]
-		[LocalizedDisplayName("PR_SERVICE_AREA_WIDTH_NAME", typeof(SettingsDisplay))]
-		[LocalizedDescription("PR_SERVICE_AREA_WIDTH_DESCR", typeof(SettingsDisplay))]
+		[LocalizedCategory("CAT_2D_MACHINING_VIEW", "GALDELIO.CPro2DBase.UI.SettingsDisplay")]
+		[LocalizedDisplayName("PR_SERVICE_AREA_WIDTH_NAME", "GALDELIO.Pritalio.UI.SettingsDisplay")]
+		[LocalizedDescription("PR_SERVICE_AREA_WIDTH_DESCR", "GALDELIO.Pritalio.UI.SettingsDisplay")]
 		[TypeConverter(typeof(DoubleTypeConverter))]
-		[MeasureType(MeasureType.Normal)]
+		[MeasureType(MeasureType.Length)]
 		public double ServiceAreaWidth
 		{
 			get
@@ -141,11 +141,11 @@ namespace GALDELIO.Pritalio.UI
 		/// <summary>
 		/// Service area height, shown and converted the same way as the width.
 		/// </summary>
-		[LocalizedCategory("CAT_2D_MACHINING_VIEW", typeof(global::GALDELIO.CPro2DBase.UI.SettingsDisplay))]
-		[LocalizedDisplayName("PR_SERVICE_AREA_HEIGHT_NAME", typeof(SettingsDisplay))]
+		[LocalizedCategory("CAT_2D_MACHINING_VIEW", "GALDELIO.CPro2DBase.UI.SettingsDisplay")]
+		[LocalizedDisplayName("PR_SERVICE_AREA_HEIGHT_NAME", "GALDELIO.Pritalio.UI.SettingsDisplay")]
 		[TypeConverter(typeof(DoubleTypeConverter))]
-		[LocalizedDescription("PR_SERVICE_AREA_HEIGHT_DESCR", typeof(SettingsDisplay))]
-		[MeasureType(MeasureType.Normal)]
+		[LocalizedDescription("PR_SERVICE_AREA_HEIGHT_DESCR", "GALDELIO.Pritalio.UI.SettingsDisplay")]
+		[MeasureType(MeasureType.Length)]
 		public double ServiceAreaHeight
 		{
 			get

@@ -215,7 +215,7 @@ namespace GALDELIO.Pritalio.UI
 		/// This method refreshes the world machine type.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void SetMachineConfiguration(Machine.PritalioController thePritalio)
+		public void SetMachineConfiguration(Machines.Machine.PritalioController thePritalio)
 		{
             // Any state except Unavailable counts as fitted.
             IsLaserExistent = thePritalio.GetHardwareExactState(Laser) != OptionState.Unavailable;

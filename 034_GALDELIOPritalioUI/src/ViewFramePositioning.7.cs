@@ -22,6 +22,15 @@ namespace GALDELIO.Pritalio.UI
 			set { myLocKey = value; }
 		}
 
+		public bool LocalizeObject()
+		{
+			if (myLocKey == string.Empty && Text != string.Empty)
+				myLocKey = Text;
+			if (myLocKey != string.Empty)
+				Text = Core.Utility.TranslationController.tr(myLocKey, this);
+			return Core.Utility.TranslationController.IsTranslated(myLocKey, Text);
+		}
+
 		#endregion
 
 		#region Hotkey modifiers

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.CPro2DBase;

@@ -48,5 +48,32 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         {
             CellTemplate = new CProDataGridViewComboBoxCell();
         }
+
+        #region Single-click cells (the editable combo box columns derive from them)
+
+        /// <summary>Editing control of the single-click cells: its list opens as soon as the edit starts.</summary>
+        public class DataGridViewComboBoxSingleClick : DataGridViewComboBoxEditingControl
+        {
+            public override void PrepareEditingControlForEdit(bool selectAll)
+            {
+                base.PrepareEditingControlForEdit(selectAll);
+                DroppedDown = true;
+            }
+        }
+
+        /// <summary>Combo box cell that starts editing on the first click.</summary>
+        public class DataGridViewComboBoxCellSingleClick : DataGridViewComboBoxCell
+        {
+            public override Type EditType { get { return typeof(DataGridViewComboBoxSingleClick); } }
+
+            protected override void OnClick(DataGridViewCellEventArgs e)
+            {
+                base.OnClick(e);
+                if (DataGridView != null && !DataGridView.IsCurrentCellInEditMode)
+                    DataGridView.BeginEdit(false);
+            }
+        }
+
+        #endregion
     }
 }
