@@ -16,7 +16,6 @@ using GALDELIO.CPro2DBase.Machines;
 
 namespace GALDELIO.Pritalio.UI
 {
-    using ProcessTask = GALDELIO.CPro2DBase.UI.ProcessTask;
     /// <summary>
     /// Verwaltung der Einträge, die für den Maschinenprozess in der 
     /// Phasenliste aufgeführt werden sollen
@@ -42,7 +41,7 @@ namespace GALDELIO.Pritalio.UI
         /// Abbruchmeldung wird in den Einstellungen gespeichert und das Dokument als 
         /// geändert markiert
         /// </summary>
-        public override void SaveAbortStatus(ProcessTask theTask, PhaseDescriptorObject thePhase,
+        public override void SaveAbortStatus(CPro2DBase.UI.ProcessTask theTask, PhaseDescriptorObject thePhase,
             int theToolpath, int theElement, uint theTransactionID, double theCurrentDepth)
         {
             base.SaveAbortStatus(theTask, thePhase, theToolpath,

@@ -13,7 +13,6 @@ using GALDELIO.Core.Device.SyreDex;
 
 namespace GALDELIO.Pritalio.UI
 {
-    using PlacementData = GALDELIO.CPro2DBase.UI.PlacementData;
     /*! \defgroup UI User Interface
      * \ingroup Use
      * \brief All user interface modules for Pritalio X600 
@@ -60,7 +59,7 @@ namespace GALDELIO.Pritalio.UI
         #region Public Methods
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public override Point2D ComputeCenterPoint(int theProjectID, PlacementData thePlacement, out bool theWorkingArea)
+        public override Point2D ComputeCenterPoint(int theProjectID, CPro2DBase.UI.PlacementData thePlacement, out bool theWorkingArea)
         {
             Point2D aCenterPoint = new Point2D();
             theWorkingArea = false;

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 
 using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
+using GALDELIO.Core.UI.Common.CoreResources.Wizard;
 
 namespace GALDELIO.Pritalio.UI.Wizard
 {

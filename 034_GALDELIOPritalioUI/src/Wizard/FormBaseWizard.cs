@@ -743,6 +743,12 @@ namespace GALDELIO.Pritalio.UI.Wizard
       /// Adds a static text to the current chapter. The section selector returns an ID, and the
       /// descriptor is appended in step with it.
       /// </summary>
+      /// <summary>Adds a chapter of the plain list: no head node, no parent chapter.</summary>
+      protected void AddChapter(ChapterID theChapter)
+      {
+         AddChapterDescriptor(false, false, true, (int)theChapter, -1);
+      }
+
       protected void AddText(SectionID theSection)
       {
          int myID;
