@@ -477,7 +477,64 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
                 }
             }
         }
+        #endregion
 
+        #region camera presence, sensor temperature, HDMI camera, zoom and processing mask
+        /// <summary>
+        /// The machine has a camera (its settings do not say it has none).
+        /// </summary>
+        public bool IsAvailable
+        {
+            get { return m_Machine.Settings2D.Camera.HasCamera != GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.False; }
+        }
+
+        /// <summary>
+        /// Reads the temperature of the camera's image sensor in °C. This camera has no readable sensor temperature.
+        /// </summary>
+        public virtual Result ReadCameraSensorTemperature(ref double theTemperature_C)
+        {
+            return Result.CommandNotAvailable;
+        }
+
+        /// <summary>
+        /// An HDMI camera beside the machine's camera: these machines have none.
+        /// </summary>
+        public sealed class HdmiCameraState
+        {
+            public bool IsPhantom { get { return false; } }
+            public bool IsConnected { get { return false; } }
+        }
+
+        public HdmiCameraState HdmiCamera { get; } = new HdmiCameraState();
+
+        /// <summary>
+        /// The lens' zoom factor: the lens is not zoomed by the machine, so 1.
+        /// </summary>
+        public double Zoom { get { return 1.0; } }
+
+        /// <summary>
+        /// The area of the image that image processing is limited to, from its position to its end position.
+        /// </summary>
+        public sealed class ImageProcessingMask
+        {
+            public bool IsEnabled { get; set; }
+            public bool IsVisible { get; set; }
+            public Point2D Position { get; set; }
+            public Point2D EndPosition { get; set; }
+        }
+
+        public ImageProcessingMask ProcessingMask { get; } = new ImageProcessingMask();
+        #endregion
+
+        #region focus range of the camera's lens
+        /// <summary>
+        /// The lens focuses over an extended range (the autofocus then searches a wider range).
+        /// No lens in the camera settings has one.
+        /// </summary>
+        public bool IsExtendedFocusRange
+        {
+            get { return false; }
+        }
         #endregion
     }
 }
