@@ -27,6 +27,7 @@ using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.Auxiliaries;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Common;
+using GALDELIO.Core.UI.Common;
 
 namespace GALDELIO.Pritalio.UI
 {

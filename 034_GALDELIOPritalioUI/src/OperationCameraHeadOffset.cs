@@ -26,6 +26,9 @@ using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Calibration;
 using GALDELIO.Pritalio.Machines.Common;
 using GALDELIO.Pritalio.Machines.Machine;
+using GALDELIO.Core.Client.IContracts.Enumerations.State;
+using GALDELIO.Core.OCC.Common;
+using GALDELIO.Core.Utility.UI;
 
 
 namespace GALDELIO.Pritalio.UI
@@ -201,7 +204,7 @@ namespace GALDELIO.Pritalio.UI
 				if (zPosRef <= 0) {
 					return Result.FocusRefinementInvalidHeight;
 				} else
-					myPritalio.PritalioSettings.MaterialSettings.Material_SurfaceLevel_mm = zPosRef;
+					myPritalio.PritalioSettings.Material.Material_SurfaceLevel_mm = zPosRef;
 
 				// Mounting25DMaterial is held only around this small relative move, which drops Z
 				// by 0.25 mm, and is removed right after. The finally block removes it again if
@@ -341,8 +344,8 @@ namespace GALDELIO.Pritalio.UI
 					
 					//calculate the new refine value
 					double retVal = 
-                        myPritalio.PritalioSettings.MaterialSettings.Material_SurfaceLevel_mm 
-                        + myPritalio.PritalioSettings.MaterialSettings.Offset25DTeaching_SheetThickness_mm
+                        myPritalio.PritalioSettings.Material.Material_SurfaceLevel_mm 
+                        + myPritalio.PritalioSettings.Material.Offset25DTeaching_SheetThickness_mm
                         - measuredHeight;
 					if (retVal <= 0) {
 						return Result.FocusControlInconsitentValues;
@@ -351,8 +354,8 @@ namespace GALDELIO.Pritalio.UI
 					
 					StringBuilder sb = new StringBuilder ();
 					//add the previous value
-					if (myPritalio.PritalioSettings.MaterialSettings.Offset25DMaterialToCamera_mm > 0.001)
-						sb.AppendFormat (TranslationController.tr ("MSG_PREVIOUS_VALUE_{0}_{1}_", this), UnitSystem.ConvertToUserValue (myPritalio.PritalioSettings.MaterialSettings.Offset25DMaterialToCamera_mm, MeasureType.Length, myUSInfo), UnitSystem.GetUnitNotation (UnitSystem.UserUnits.LengthUnit));
+					if (myPritalio.PritalioSettings.Material.Offset25DMaterialToCamera_mm > 0.001)
+						sb.AppendFormat (TranslationController.tr ("MSG_PREVIOUS_VALUE_{0}_{1}_", this), UnitSystem.ConvertToUserValue (myPritalio.PritalioSettings.Material.Offset25DMaterialToCamera_mm, MeasureType.Length, myUSInfo), UnitSystem.GetUnitNotation (UnitSystem.UserUnits.LengthUnit));
 					else
 						sb.Append (TranslationController.tr ("MSG_PREVIOUS_VALUE_UNDEFINED", this));
 					sb.Append (Environment.NewLine);
@@ -361,7 +364,7 @@ namespace GALDELIO.Pritalio.UI
 					//process results
 					sb.Append (TranslationController.tr ("MSG_RESULTS_ARE", this));
 					foreach (double val in allFocusHeight) {
-						sb.AppendFormat (TranslationController.tr ("MSG_RESULT_{0}_{1}_{2}_{3}_", this), UnitSystem.ConvertToUserValue (val, MeasureType.Length, myUSInfo), UnitSystem.GetUnitNotation (UnitSystem.UserUnits.LengthUnit), UnitSystem.ConvertToUserValue (myPritalio.PritalioSettings.MaterialSettings.Material_SurfaceLevel_mm + myPritalio.PritalioSettings.MaterialSettings.Offset25DTeaching_SheetThickness_mm - val, MeasureType.Length, myUSInfo), UnitSystem.GetUnitNotation (UnitSystem.UserUnits.LengthUnit));
+						sb.AppendFormat (TranslationController.tr ("MSG_RESULT_{0}_{1}_{2}_{3}_", this), UnitSystem.ConvertToUserValue (val, MeasureType.Length, myUSInfo), UnitSystem.GetUnitNotation (UnitSystem.UserUnits.LengthUnit), UnitSystem.ConvertToUserValue (myPritalio.PritalioSettings.Material.Material_SurfaceLevel_mm + myPritalio.PritalioSettings.Material.Offset25DTeaching_SheetThickness_mm - val, MeasureType.Length, myUSInfo), UnitSystem.GetUnitNotation (UnitSystem.UserUnits.LengthUnit));
 						sb.Append (Environment.NewLine);
 					}
                     // After the ascending sort the last element is the largest and the first the
@@ -384,7 +387,7 @@ namespace GALDELIO.Pritalio.UI
 					// storing anything.
 					if (hdlg == DialogResult.Yes) {
 						//set focus to host value
-						myPritalio.PritalioSettings.MaterialSettings.Offset25DMaterialToCamera_mm = retVal;
+						myPritalio.PritalioSettings.Material.Offset25DMaterialToCamera_mm = retVal;
 					
 						//save value
 						if (myPritalio.PritalioSettings.SaveSettings() == Result.Success 

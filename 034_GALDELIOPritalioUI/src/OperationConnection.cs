@@ -1,3 +1,4 @@
+using GALDELIO.CPro2DBase.UI;
 namespace GALDELIO.Pritalio.UI {
     using System;
     using System.Runtime.CompilerServices;

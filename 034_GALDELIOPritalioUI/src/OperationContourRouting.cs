@@ -12,6 +12,8 @@ using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.Core.Utility.Profiler;
 using GALDELIO.CPro2DBase.OCC.Algo;
 using GALDELIO.CPro2DBase.UI;
+using GALDELIO.Core.Client.IContracts.Enumerations.Type;
+using BaseDescriptorObject = GALDELIO.Core.Utility.BaseDescriptorObject;
 using Type = GALDELIO.Core.Client.IContracts.Enumerations.Type;
 
 

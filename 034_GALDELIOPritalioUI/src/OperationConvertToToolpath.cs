@@ -13,6 +13,7 @@ using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.Utility.Profiler;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Pritalio.Machines.Common;
+using BaseDescriptorObject = GALDELIO.Core.Utility.BaseDescriptorObject;
 
 namespace GALDELIO.Pritalio.UI
 {

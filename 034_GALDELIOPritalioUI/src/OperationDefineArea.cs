@@ -16,6 +16,7 @@ using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.CPro2DBase.UI;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.StateControlling.Messages;
+using GALDELIO.Core.OCC.Common;
 
 namespace GALDELIO.Pritalio.UI
 {

@@ -17,6 +17,7 @@ using GALDELIO.Core.Utility.Profiler;
 using GALDELIO.CPro2DBase.OCC.Algo;
 using GALDELIO.CPro2DBase.UI;
 using GALDELIO.Pritalio.Machines;
+using BaseDescriptorObject = GALDELIO.Core.Utility.BaseDescriptorObject;
 using EventArgs = System.EventArgs;
 
 namespace GALDELIO.Pritalio.UI

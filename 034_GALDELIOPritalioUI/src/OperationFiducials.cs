@@ -18,6 +18,7 @@ using GALDELIO.CPro2DBase.Machines.Controller;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Pritalio.Machines;
+using BaseDescriptorObject = GALDELIO.Core.OCC.Common.BaseDescriptorObject;
 
 namespace GALDELIO.Pritalio.UI
 {

@@ -20,6 +20,9 @@ using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.Core.Utility;
 using System.Diagnostics.CodeAnalysis;
 using GALDELIO.Core.IContracts;
+using GALDELIO.Core.Client.IContracts.Enumerations.Type;
+using GALDELIO.Core.ToolLibrary.Enumerations;
+using BaseDescriptorObject = GALDELIO.Core.Utility.BaseDescriptorObject;
 
 namespace GALDELIO.Pritalio.UI
 {

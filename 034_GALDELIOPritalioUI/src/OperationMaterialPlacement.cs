@@ -23,6 +23,10 @@ using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Calibration;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Core.UI.Common;
+using GALDELIO.Core.UI.Common.CoreResources.Forms;
+using GALDELIO.Core.UI.View3D;
+using GALDELIO.Pritalio.Machines.StateControlling.Messages;
+using TD.SandDock;
 using Polyline2D = GALDELIO.Core.Utility.Polyline2D;
 
 namespace GALDELIO.Pritalio.UI
@@ -117,7 +121,7 @@ namespace GALDELIO.Pritalio.UI
         var Xaxis = new Vector2D(myDialog.MaterialLowerCorner, myMachine.MaterialRegion.Points[3]);
         Xaxis.Normalize();
         myDialog.MaterialAngle = Math.Asin(Xaxis.Y);
-        myDialog.MaterialSurfaceLevel = myPritalio.PritalioSettings.MaterialSettings.Material_SurfaceLevel_mm;
+        myDialog.MaterialSurfaceLevel = myPritalio.PritalioSettings.Material.Material_SurfaceLevel_mm;
       }
       else
       {
@@ -166,7 +170,7 @@ namespace GALDELIO.Pritalio.UI
       //If on camera, add the offset between camera focus and material surface
       if (actZ > 0 && myMachine.Pritalio.Head.ActiveHead == HeadTypes.Camera)
       {
-        myDialog.MaterialSurfaceLevel += myMachine.Pritalio.PritalioSettings.MaterialSettings.Offset25DMaterialToCamera_mm;
+        myDialog.MaterialSurfaceLevel += myMachine.Pritalio.PritalioSettings.Material.Offset25DMaterialToCamera_mm;
       }
     }
 

@@ -23,6 +23,11 @@ using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Core.Client.IContracts.Enumerations.ID;
 using GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting;
 using TD.SandDock;
+using GALDELIO.CPro2DBase.UI;
+using GALDELIO.Core.UI.Common.CoreResources.Forms;
+using GALDELIO.Core.Utility.Maths;
+using GALDELIO.Core.Utility.UI;
+using BaseDescriptorObject = GALDELIO.Core.Utility.BaseDescriptorObject;
 
 namespace GALDELIO.Pritalio.UI
 {
@@ -739,9 +744,9 @@ namespace GALDELIO.Pritalio.UI
                                 myShouldBeWidth_mm = 0.5 * theMillingDepthComponent.DeriveCylindricalFrom90degWidthEquivalent_mm;
                             }
                         }
-                        if (myMachine.PritalioSettings.MaterialSettings.Material_SurfaceThickness_mmSpecified)
+                        if (myMachine.PritalioSettings.Material.Material_SurfaceThickness_mmSpecified)
                         {
-                            myShouldBeWidth_mm += myMachine.PritalioSettings.MaterialSettings.Material_SurfaceThickness_mm;
+                            myShouldBeWidth_mm += myMachine.PritalioSettings.Material.Material_SurfaceThickness_mm;
                         }
                     }
                 }

@@ -17,6 +17,7 @@ using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Profiler;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Core.UI.Common.CoreResources.Controls;
+using BaseDescriptorObject = GALDELIO.Core.Utility.BaseDescriptorObject;
 
 using ToolType = GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType;
 using EventArgs = System.EventArgs;

@@ -25,6 +25,7 @@ using GALDELIO.Pritalio.Machines.Auxiliaries.Dispensing;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.SettingsManagement;
 using System.Linq;
+using GALDELIO.Pritalio.Machines.Alignment;
 
 namespace GALDELIO.Pritalio.UI
 {

@@ -1,3 +1,4 @@
+using GALDELIO.CPro2DBase.UI;
 namespace GALDELIO.Pritalio.UI
 {
 	#region Using directives
@@ -13,6 +14,7 @@ namespace GALDELIO.Pritalio.UI
     using GALDELIO.Core.IContracts.EventArgs;
     using GALDELIO.CPro2DBase.OCC.Algo;
 using EventArgs = System.EventArgs;
+using BaseDescriptorObject = GALDELIO.Core.Utility.BaseDescriptorObject;
 
 	#endregion Using directives
 

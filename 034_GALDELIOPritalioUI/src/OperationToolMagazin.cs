@@ -20,6 +20,14 @@ using GALDELIO.Pritalio.Machines.ToolControlling;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.CoverSwitches;
 using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.Core.Utility.Maths;
+using GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication;
+using GALDELIO.CPro2DBase.Machines.Enumerations;
+using GALDELIO.CPro2DBase.Machines.Settings;
+using GALDELIO.CPro2DBase.UI;
+using GALDELIO.Core.Client.IContracts.Enumerations.Type;
+using GALDELIO.Core.UI.Common.CoreResources.Forms;
+using GALDELIO.Core.Utility;
+using GALDELIO.Core.Utility.UI;
 using CancelEventArgs = System.ComponentModel.CancelEventArgs;
 
 namespace GALDELIO.Pritalio.UI
@@ -267,7 +275,7 @@ namespace GALDELIO.Pritalio.UI
             OperationView = myFormToolMagazin;
           }
 
-          myFormToolMagazin.CurrentMaterialGUID = logic.Pritalio.PritalioSettings.MaterialSettings.Material_InsertedType;
+          myFormToolMagazin.CurrentMaterialGUID = logic.Pritalio.PritalioSettings.Material.Material_InsertedType;
           myFormToolMagazin.ToolsNeeded = UILogicController.InstanceRP.ProcessTools.GetProcessingToolsForToolpaths(null).Values.ToList();
           myFormToolMagazin.ToolsNeededAmount = UILogicController.InstanceRP.ProcessTools.AmountOfTools;
           List<ToolClass> toolClasses;
@@ -1693,7 +1701,7 @@ namespace GALDELIO.Pritalio.UI
           ToolDataHandler dataHandler = UILogicController.InstanceRP.ToolLibrary.ToolDataHandler;
 
           Material unInsertedMaterial =
-            dataHandler.FindMaterial(machine.Pritalio.PritalioSettings.MaterialSettings.Material_InsertedType);
+            dataHandler.FindMaterial(machine.Pritalio.PritalioSettings.Material.Material_InsertedType);
 
           // find a toolTask with toolClass
           ToolTaskFilter filter = new ToolTaskFilter(theToolInstance.ToolClass);

@@ -38,11 +38,11 @@ namespace GALDELIO.Pritalio.UI
 
                 // Without material settings the clamping plate and fixture plate keep their
                 // current page values.
-                if (theSettings.MaterialSettings != null)
+                if (theSettings.Material != null)
                 {
-                    this.IsMKHPPlateMount = theSettings.MaterialSettings.IsMKHPPlateMounted;
-                    this.MKHPPlateHeight = theSettings.MaterialSettings.MKHPPlateHeight_mm;
-                    this.FixturePlate25DThickness = theSettings.MaterialSettings.Fixture25DPlateThickness_mm;
+                    this.IsMKHPPlateMount = theSettings.Material.IsMKHPPlateMounted;
+                    this.MKHPPlateHeight = theSettings.Material.MKHPPlateHeight_mm;
+                    this.FixturePlate25DThickness = theSettings.Material.Fixture25DPlateThickness_mm;
                 }
 
                 this.LensType = theSettings.Camera.LensType;
@@ -71,10 +71,10 @@ namespace GALDELIO.Pritalio.UI
                 if (IsVacuumTableMount != theSettings.IsVacuumTableMounted ||
                     VacuumTableHeight != theSettings.VacuumTableHeight_mm ||
                     UnderlayPlateThickness != theSettings.UnderlayPlateThickness_mm ||
-                    (theSettings.MaterialSettings != null &&
-                     (FixturePlate25DThickness != theSettings.MaterialSettings.Fixture25DPlateThickness_mm ||
-                      MKHPPlateHeight != theSettings.MaterialSettings.MKHPPlateHeight_mm ||
-                      IsMKHPPlateMount != theSettings.MaterialSettings.IsMKHPPlateMounted)))
+                    (theSettings.Material != null &&
+                     (FixturePlate25DThickness != theSettings.Material.Fixture25DPlateThickness_mm ||
+                      MKHPPlateHeight != theSettings.Material.MKHPPlateHeight_mm ||
+                      IsMKHPPlateMount != theSettings.Material.IsMKHPPlateMounted)))
                 {
                     UILogicController.InstanceRP.ProcessDatas.IsSurfaceLevelDefined = false;
                 }
@@ -83,11 +83,11 @@ namespace GALDELIO.Pritalio.UI
                 theSettings.VacuumTableHeight_mm = VacuumTableHeight;
                 theSettings.UnderlayPlateThickness_mm = UnderlayPlateThickness;
 
-                if (theSettings.MaterialSettings != null)
+                if (theSettings.Material != null)
                 {
-                    theSettings.MaterialSettings.IsMKHPPlateMounted = IsMKHPPlateMount;
-                    theSettings.MaterialSettings.MKHPPlateHeight_mm = MKHPPlateHeight;
-                    theSettings.MaterialSettings.Fixture25DPlateThickness_mm = FixturePlate25DThickness;
+                    theSettings.Material.IsMKHPPlateMounted = IsMKHPPlateMount;
+                    theSettings.Material.MKHPPlateHeight_mm = MKHPPlateHeight;
+                    theSettings.Material.Fixture25DPlateThickness_mm = FixturePlate25DThickness;
                 }
 
                 // Only a changed lens is pushed to the camera and followed by SaveSettings, so an

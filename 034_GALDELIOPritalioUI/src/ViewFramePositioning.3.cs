@@ -8,6 +8,7 @@ using GALDELIO.CPro2DBase.UI;
 using GALDELIO.Core.Utility;
 using GALDELIO.Pritalio.Machines;
 using TD.SandDock;
+using GALDELIO.Pritalio.Machines.Auxiliaries.Camera;
 
 namespace GALDELIO.Pritalio.UI
 {

@@ -15,6 +15,7 @@ using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.UI.Properties;
 using System.Drawing;
+using BaseDescriptorObject = GALDELIO.Core.OCC.Common.BaseDescriptorObject;
 using Images = GALDELIO.CPro2DBase.UI.ControlPush.PushImage;
 using HeadTypes = GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes;
 

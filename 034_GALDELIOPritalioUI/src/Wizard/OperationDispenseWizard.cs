@@ -24,6 +24,7 @@ using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.CPro2DBase.UI;
 using GALDELIO.Pritalio.Machines.Alignment;
 using GALDELIO.Pritalio.Machines.Machine;
+using BaseDescriptorObject = GALDELIO.Core.OCC.Common.BaseDescriptorObject;
 
 namespace GALDELIO.Pritalio.UI.Wizard
 {
