@@ -511,14 +511,14 @@ namespace GALDELIO.Pritalio.UI
 			{
 				// should never reach here
 				myErrorMessage = Strings.sMessageOP_BoardNotFound;
-				return AlgoResult.ParameterError;
+				return AlgoResult.UnresolvedParam;
 			}
 
 			if (Document == null)
 			{
 				// should never reach here
 				myErrorMessage = Strings.sMessageOP_BoardNotFound;
-				return AlgoResult.ParameterError;
+				return AlgoResult.UnresolvedParam;
 			}
 
 			IList<int> sourceObjectIDs = getSourceObjects(Document, theForm.SourceLayerID, LayerModel.TD_WIRING);
@@ -532,7 +532,7 @@ namespace GALDELIO.Pritalio.UI
 			if (theParameters.PrimaryToolID == -1)
 			{
 				myErrorMessage = Strings.sMessageOP_NoPrimaryTool;
-				return AlgoResult.ParameterError;
+				return AlgoResult.UnresolvedParam;
 			}
 
 			bool isRS232 = false;
@@ -549,7 +549,7 @@ namespace GALDELIO.Pritalio.UI
 					if (lToolId == -1)
 					{
 						myErrorMessage = Strings.sMessageOP_INVALID_TOOL;
-						return AlgoResult.ParameterError;
+						return AlgoResult.UnresolvedParam;
 					}
 
 					if (ToolClass.IsRS232Tool(tool.ToolType))
@@ -599,7 +599,7 @@ namespace GALDELIO.Pritalio.UI
 			if ((theParameters.SourceObjectIDs == null) || (theParameters.SourceObjectIDs.Count == 0))
 			{
 				myWarningMessage = Strings.tbMessageOP_NoSourceObject;
-				return AlgoResult.ParameterError;
+				return AlgoResult.UnresolvedParam;
 			}
 
 			// The value -4 is treated as "no rubout layer chosen"; in that case the rubout layer
@@ -611,7 +611,7 @@ namespace GALDELIO.Pritalio.UI
 				if (!checkRuboutLayers(theParameters.SourceObjectIDs, theParameters.RuboutObjectIDs, theForm.InsulateMode != OperationTechDialog.InsulateMode.Full, out id))
 				{
 					myWarningMessage = Strings.sWarningOP_WrongRuboutLayer + id;
-					return AlgoResult.ParameterError;
+					return AlgoResult.UnresolvedParam;
 				}
 			}
 
@@ -620,7 +620,7 @@ namespace GALDELIO.Pritalio.UI
 			if (theParameters.PrimaryToolID == -1)
 			{
 				myErrorMessage = Strings.sMessageOP_NoIsolationTool;
-				return AlgoResult.ParameterError;
+				return AlgoResult.UnresolvedParam;
 			}
 
 			// The isolation width must be at least the primary tool's width; a narrower setting is
@@ -628,7 +628,7 @@ namespace GALDELIO.Pritalio.UI
 			if (theParameters.InsulationWidth < Tools.GetWidth(theParameters.PrimaryToolID))
 			{
 				myErrorMessage = Strings.sMessageOP_ToolTooWide;
-				return AlgoResult.ParameterError;
+				return AlgoResult.UnresolvedParam;
 			}
 			return AlgoResult.OK;
 		}

@@ -318,7 +318,7 @@ namespace GALDELIO.Pritalio.UI
 
             // Validation happens before any transaction is opened, so a failed check leaves the
             // document untouched.
-            if (checkConditions(out param) == AlgoResult.Fail)
+            if (checkConditions(out param) == AlgoResult.AlgorithmFailure)
             {
                 msgCtrl.AddMessage(MSG_TYPE.Error, myErrorMessage);
                 return;
@@ -522,7 +522,7 @@ namespace GALDELIO.Pritalio.UI
                 // The missing-cross text goes into the warning message, while missing tools below
                 // set the error message.
                 myWarningMessage = GALDELIO.Core.Utility.TranslationController.tr(Strings.PRO2_S75_12304_FIDUCIAL_CROSS_MISSING, this);
-                return AlgoResult.Fail;
+                return AlgoResult.AlgorithmFailure;
             }
 
             PreferencesController pc = (PreferencesController)UILogicController.PreferencesController;
@@ -541,7 +541,7 @@ namespace GALDELIO.Pritalio.UI
             if ((baseTools == null || baseTools.Count == 0) && (drillTools == null || drillTools.Count == 0))
             {
                 myErrorMessage = GALDELIO.Core.Utility.TranslationController.tr(Strings.DES5_S60_6828_FIDUCIAL_TOOLS, this);
-                return AlgoResult.Fail;
+                return AlgoResult.AlgorithmFailure;
             }
 
             theParameters.BaseTools = baseTools;
@@ -816,7 +816,7 @@ namespace GALDELIO.Pritalio.UI
 
             if (!checkMachine())
             {
-                return AlgoResult.Fail;
+                return AlgoResult.AlgorithmFailure;
             }
 
             setDefault25DParameters(ref theParams);
@@ -827,7 +827,7 @@ namespace GALDELIO.Pritalio.UI
             if (initialSrc == null || initialSrc.Length == 0)
             {
                 myErrorMessage = GALDELIO.Core.Utility.TranslationController.tr(Strings.PRO2MIL_S7_58_SOURCE_LASER, this);
-                return AlgoResult.Fail;
+                return AlgoResult.AlgorithmFailure;
             }
 
             tools = f.SelectedTools;
@@ -835,7 +835,7 @@ namespace GALDELIO.Pritalio.UI
             if (tools == null || tools.Length == 0)
             {
                 myErrorMessage = GALDELIO.Core.Utility.TranslationController.tr(Strings.PRO2MIL_S7_55_TOOL_LASER, this);
-                return AlgoResult.Fail;
+                return AlgoResult.AlgorithmFailure;
             }
 
             // With start drills on, at least one spiral drill must be selected, but it is not
@@ -856,7 +856,7 @@ namespace GALDELIO.Pritalio.UI
                 if (!hasDrill)
                 {
                     myErrorMessage = GALDELIO.Core.Utility.TranslationController.tr("No spiral drill selected for the start drills.", this);
-                    return AlgoResult.Fail;
+                    return AlgoResult.AlgorithmFailure;
                 }
             }
 
@@ -870,7 +870,7 @@ namespace GALDELIO.Pritalio.UI
             if (phases == null || phases.Count == 0)
             {
                 myErrorMessage = GALDELIO.Core.Utility.TranslationController.tr("No target phase available for milling 2.5D.", this);
-                return AlgoResult.Fail;
+                return AlgoResult.AlgorithmFailure;
             }
 
             foreach (KeyValuePair<PhaseID, int> _pair in phases)
@@ -878,7 +878,7 @@ namespace GALDELIO.Pritalio.UI
                 if (-1 == _pair.Value)
                 {
                     myErrorMessage = GALDELIO.Core.Utility.TranslationController.format(Strings.PRO2_S7_56_NO_MILLING_PHASE, this, _pair.Key);
-                    return AlgoResult.Fail;
+                    return AlgoResult.AlgorithmFailure;
                 }
             }
 

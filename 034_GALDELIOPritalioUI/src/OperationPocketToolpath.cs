@@ -192,21 +192,21 @@ namespace GALDELIO.Pritalio.UI
             // The machine check runs before the form and document are checked, so a failing
             // machine cancels with no message set here.
             if (!checkMachine())
-                return AlgoResult.Canceled;
+                return AlgoResult.PreconditionFailure;
 
             document = GALDELIO.Core.UI.UILogicController.Document;
 
             if (theForm == null || document == null)
             {
                 myErrorMessage = TranslationController.tr(Resources.Messages8.ErrorConversionNotPossible, this);
-                return AlgoResult.Canceled;
+                return AlgoResult.PreconditionFailure;
             }
 
             objectids = document.GetObjects(GALDELIO.Core.IContracts.ObjectType.CutLayer);
             if (objectids == null || objectids.Count == 0)
             {
                 myWarningMessage = TranslationController.tr(Resources.Messages8.ErrorNoObjectsOnLayersFound, this);
-                return AlgoResult.Canceled;
+                return AlgoResult.PreconditionFailure;
             }
 
             BRepModel brep = new BRepModel((GALDELIO.Core.OCC.Common.OccDocument)((BaseModel)AlgoModel).Document);
@@ -226,7 +226,7 @@ namespace GALDELIO.Pritalio.UI
             if (layerid == -1)
             {
                 myErrorMessage = TranslationController.tr(Resources.Messages8.ErrorMilling25DNoLayers, this);
-                return AlgoResult.Canceled;
+                return AlgoResult.PreconditionFailure;
             }
 
 
@@ -237,14 +237,14 @@ namespace GALDELIO.Pritalio.UI
                 // The top case sets the warning text while the bottom case sets the error text.
                 myWarningMessage =
                         string.Format(TranslationController.tr(Resources.Messages8.ErrorMilling25DNoLayersSelected, this), PhaseID.Phase82);
-                return AlgoResult.Canceled;
+                return AlgoResult.PreconditionFailure;
             }
 
             if (this.isObjectsOnLayer(new int[] { LayerModel.TD_MILL25DBOTTOM }) && getPhase(PhaseID.Phase74B) == -1)
             {
                 myErrorMessage =
                         string.Format(TranslationController.tr(Resources.Messages8.ErrorMilling25DBottomNoLayersSelected, this), PhaseID.Phase83);
-                return AlgoResult.Canceled;
+                return AlgoResult.PreconditionFailure;
             }
 
             IList<object> toolsobj = theForm.SelectedTools;
@@ -253,7 +253,7 @@ namespace GALDELIO.Pritalio.UI
             if (toolsobj == null || toolsobj.Count == 0)
             {
                 myErrorMessage = TranslationController.tr(Resources.Messages8.ErrorNoToolsSelected, this);
-                return AlgoResult.Canceled;
+                return AlgoResult.PreconditionFailure;
             }
 
             // Non-tool entries in the selection are skipped; if none remain, the check fails with
@@ -267,7 +267,7 @@ namespace GALDELIO.Pritalio.UI
             if (tools.Count == 0)
             {
                 myErrorMessage = TranslationController.tr(Resources.Messages8.ErrorNoValidToolsSelected, this);
-                return AlgoResult.Canceled;
+                return AlgoResult.PreconditionFailure;
             }
 
             // Defaults are applied first so the explicit assignments below override them.

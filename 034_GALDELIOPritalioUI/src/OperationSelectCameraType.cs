@@ -16,6 +16,9 @@ namespace GALDELIO.Pritalio.UI {
     /// </summary>
     //*****************************************************************************
     public partial class OperationSelectCameraType : OperationController {
+        private PritalioController m_Pritalio;
+        private FormSelectCameraType m_Form;
+
         #region Methods.
 
         //*****************************************************************************

@@ -10,7 +10,18 @@ namespace GALDELIO.Pritalio.UI
 	/// </summary>
 	public partial class ViewFramePositioning : TD.SandDock.UserDockableWindow, GALDELIO.Core.Utility.ILocalizableForm
 	{
-		public enum Sections { XY_Positioning = 0, Z_Positioning = 1, None};
+		[Flags]
+		public enum Sections
+		{
+			None = 0,
+			XY_Positioning = 1,
+			Z_Positioning = 2,
+			Heads = 4,
+			WorkingHeadActions = 8,
+			CameraHeadActions = 16,
+			Operating = 32,
+			All = XY_Positioning | Z_Positioning | Heads | WorkingHeadActions | CameraHeadActions | Operating
+		}
 
 		#region Localization
 

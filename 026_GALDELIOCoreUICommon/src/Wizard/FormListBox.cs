@@ -16,7 +16,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Wizard
       public bool theChildrenVisible = true;
       public int theChapterId;
       public int theParentChapterID;
-      public int theBranchID;
+      public int theBranchID = -1;
       public string theName;
    }
 
@@ -85,7 +85,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Wizard
          refill();
       }
 
-      /// <summary>Hides the chapters of the given branches (a chapter counts by its own or its branch id).</summary>
+      /// <summary>Hides the given branches: a chapter added with a branch counts by its branch id, any other by its chapter id.</summary>
       public void HideBranches(IList<int> theBranches)
       {
          myHiddenBranches = theBranches ?? new List<int>();
@@ -170,7 +170,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Wizard
 
       private bool isVisible(FormListBoxNodeDescriptor theNode)
       {
-         if (myHiddenBranches.Contains(theNode.theChapterId) || (theNode.theBranchID != 0 && myHiddenBranches.Contains(theNode.theBranchID))) return false;
+         if (myHiddenBranches.Contains(theNode.theBranchID >= 0 ? theNode.theBranchID : theNode.theChapterId)) return false;
          if (theNode.isHeadNode) return true;
          FormListBoxNodeDescriptor aHead = myNodes.Find(n => n.isHeadNode && n.theChapterId == theNode.theParentChapterID);
          return aHead == null || aHead.theChildrenVisible;

@@ -30,6 +30,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 		private enum defaulOptions { UNKNOWN, no, yes, option }
 
 		FormECWizard myForm;
+		private System.Collections.Generic.IList<int> myHiddenChapters = new System.Collections.Generic.List<int>();
 
         /// <summary>
         /// Records whether the user had mounted the vacuum table.

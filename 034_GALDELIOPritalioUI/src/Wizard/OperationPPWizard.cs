@@ -25,6 +25,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 		
 		private FormPPWizard myForm;
 		private IList<int> myDisabledChapters;
+		private IList<int> myDisabledBranches = new List<int>();
 			
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public OperationPPWizard()
