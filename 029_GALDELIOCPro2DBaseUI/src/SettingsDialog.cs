@@ -253,5 +253,24 @@ namespace GALDELIO.CPro2DBase.UI
         {
             return myPref.IsValueFound(null, aPara);
         }
+
+        #region Setting keys of the operations' last dialog values
+
+        /// <summary>Preference keys under which contour routing keeps its last dialog values (a block of its own above the other preference ids).</summary>
+        public static class Settings
+        {
+            public const int cContourRoutingSavedEnd = 61000;
+            public const int cContourRoutingFillFieldsEnd = 61001;
+            public const int cContourRoutingIsUseStartDrillEnd = 61002;
+            public const int cContourRoutingSourceObjectEnd = 61003;
+            public const int cBreakOutTabPositionEnd = 61004;
+            public const int cContourRoutingDistanceEnd = 61005;
+            public const int cContourRoutingIsInsideEnd = 61006;
+            public const int cContourRoutingOptFillEnd = 61007;
+            public const int cContourRoutingToleranceEnd = 61008;
+            public const int cContourRoutingToolsend = 61009;
+        }
+
+        #endregion
     }
 }

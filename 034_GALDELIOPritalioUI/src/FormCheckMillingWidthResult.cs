@@ -263,7 +263,7 @@ namespace GALDELIO.Pritalio.UI
                         ||  
                              (UILogicController.InstanceRP.MachineControllerPritalio.MachineType == PritalioTypes.PRITALIO_E44)  
                         ||
-                             (UILogicController.InstanceRP.MachineControllerPritalio.MachineType == PritalioTypes.PRITALIO_S103)
+                             (UILogicController.InstanceRP.MachineControllerPritalio.MachineType == PritalioTypes.S103)
                         ||
                              (UILogicController.InstanceRP.MachineControllerPritalio.MachineType == PritalioTypes.PRITALIO_S64H));
             }

@@ -56,10 +56,10 @@ namespace GALDELIO.Pritalio.UI
 
             aList.Add(TranslationController.tr("FormConnection.myMachinesBox.PritalioSFamily.item", this));
             break;
-          case PritalioTypes.PritalioS100:
+          case PritalioTypes.S100:
             aList.Add(TranslationController.tr("FormConnection.myMachinesBox.PritalioS100.item", this));
             break;
-          case PritalioTypes.PritalioS103:
+          case PritalioTypes.S103:
             // These captions are fixed text and are not translated, unlike the two cases above.
             aList.Add("PritaLio E44");
             break;
@@ -103,9 +103,9 @@ namespace GALDELIO.Pritalio.UI
       for (int i = 0; i < theTypes.Count; i++)
       {
         if ((theTypes[i] != PritalioTypes.PritalioC30) &&
-            (theTypes[i] != PritalioTypes.PritalioS100) &&
+            (theTypes[i] != PritalioTypes.S100) &&
             (theTypes[i] != PritalioTypes.PritalioM60) &&
-            (theTypes[i] != PritalioTypes.PritalioS103))
+            (theTypes[i] != PritalioTypes.S103))
         {
           // A type listed twice makes Add throw ArgumentException, so the caller must pass each
           // type only once.
@@ -113,7 +113,7 @@ namespace GALDELIO.Pritalio.UI
         }
         else
         {
-          if (theTypes[i] == PritalioTypes.PritalioS100)
+          if (theTypes[i] == PritalioTypes.S100)
           {
             S100idx = i;
           }
@@ -121,7 +121,7 @@ namespace GALDELIO.Pritalio.UI
           {
             M60idx = i;
           }
-          if (theTypes[i] == PritalioTypes.PritalioS103)
+          if (theTypes[i] == PritalioTypes.S103)
           {
             M103idx = i;
           }
@@ -139,11 +139,11 @@ namespace GALDELIO.Pritalio.UI
       {
         dict.Add(theTypes[C30idx], names[C30idx]);
       }
-      if (theTypes.Contains(PritalioTypes.PritalioS100))
+      if (theTypes.Contains(PritalioTypes.S100))
       {
         dict.Add(theTypes[S100idx], names[S100idx]);
       }
-      if (theTypes.Contains(PritalioTypes.PritalioS103))
+      if (theTypes.Contains(PritalioTypes.S103))
       {
         dict.Add(theTypes[M103idx], names[M103idx]);
       }

@@ -71,8 +71,8 @@ namespace GALDELIO.Pritalio.UI {
                 case PritalioTypes.PritalioE610:
                 case PritalioTypes.PritalioE910:
                 case PritalioTypes.PritalioS60:
-                case PritalioTypes.PritalioS62:
-                case PritalioTypes.PritalioS63:
+                case PritalioTypes.S62:
+                case PritalioTypes.S63:
                 case PritalioTypes.PritalioS97:
                 case PritalioTypes.PritalioM70:
                     return true;

@@ -165,7 +165,7 @@ namespace GALDELIO.Pritalio.UI
 			pars.IsSmooth = dlg.IsSmooth;
 
 			string errMessage = null;
-			AlgoResult result = AlgoResult.Failed;
+			AlgoResult result = AlgoResult.AlgorithmFailure;
 			
 			Profiler profiler;
 			ProfilingController.Instance.CreateProfilerByName("Dispensing", out profiler);

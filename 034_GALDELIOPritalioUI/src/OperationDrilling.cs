@@ -45,7 +45,7 @@ namespace GALDELIO.Pritalio.UI
 			ProfilingController.Instance.CreateProfilerByName(string.Concat("Drilling"), out profiler);
 			profiler.StartMeasurement();
 
-			AlgoResult algoResult = AlgoResult.Failed;
+			AlgoResult algoResult = AlgoResult.AlgorithmFailure;
 			int drillingOpID = BaseModel.InvalidID;
 			IList<int> refreshPreview = null;
 			IList<int> refreshObeject = null;
@@ -353,7 +353,7 @@ namespace GALDELIO.Pritalio.UI
 					if (!base.deleteObjectsOfGroup(theRemovedObjectIDs))
 					{
 						myErrorMessage = String.Empty;
-						return AlgoResult.Failed;
+						return AlgoResult.AlgorithmFailure;
 					}
 				}
 

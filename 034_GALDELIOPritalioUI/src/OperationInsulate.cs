@@ -640,7 +640,7 @@ namespace GALDELIO.Pritalio.UI
 			ProfilingController.Instance.CreateProfilerByName("Insulate", out profiler);
 			profiler.StartMeasurement();
 
-			AlgoResult result = AlgoResult.Failed;
+			AlgoResult result = AlgoResult.AlgorithmFailure;
 			int groupId = -1;
 			IList<int> erasedObjectIDs = null;
 			theRemovedObjectIDs = null;

@@ -695,10 +695,10 @@ namespace GALDELIO.Pritalio.UI
 
             // Stops the spindle if it is turning or has been asked to turn, and sets its speed
             // target to zero first.
-            if ((myPritalio.Spindle.CurrentSpeed > 0d) || (myPritalio.Spindle.TargetSpeed > 0d))
+            if ((myPritalio.SpindleMotor.CurrentMotorRotation > 0d) || (myPritalio.SpindleMotor.ExpectedMotorRotation > 0d))
             {
                 myPritalio.SpindleSpeedControl.SetSpeed(0d);
-                myPritalio.Spindle.Stop(true, true);
+                myPritalio.SpindleMotor.SwitchOff(true, true);
             }
 
             myPritalio.Exhaust.State = ExhaustState.Inactive;

@@ -17,7 +17,7 @@ namespace GALDELIO.Pritalio.UI {
         private bool hasCameraAndScaledMicrometerScrew {
             get {
                 return myMachine.HeadType.HasFlag(HeadTypes.Camera) &&
-                       ((myMachine.PritalioType == PritalioTypes.PritalioS103) ||
+                       ((myMachine.PritalioType == PritalioTypes.S103) ||
                         (myMachine.PritalioType == PritalioTypes.PritalioE103) || myMachine.HasScaledMicrometerScrew);
             }
         }
@@ -137,7 +137,7 @@ namespace GALDELIO.Pritalio.UI {
 
                 if (_result == Result.Success) {
                     // The spindle motor is switched off only after a successful mill.
-                    myMachine.Spindle.SwitchMotor(false, true);
+                    myMachine.SpindleMotor.SwitchMotor(false, true);
                 }
                 else if (_result == Result.AbortedByUser) {
                     MessageLogger.Instance.AddMessage(MSG_TYPE.Info,

@@ -1189,8 +1189,8 @@ namespace GALDELIO.Pritalio.UI
             }
 
             bool isToolAllowed = false;
-            if (myMachine != null && myMachine.Spindle != null && myMachine.Spindle.Tool != null)
-                isToolAllowed = IsToolTypeAllowed(myMachine.Spindle.Tool.ToolClass, myMachine);
+            if (myMachine != null && myMachine.SpindleMotor != null && myMachine.SpindleMotor.Tool != null)
+                isToolAllowed = IsToolTypeAllowed(myMachine.SpindleMotor.Tool.ToolClass, myMachine);
 
             if (!isToolAllowed)
             {
@@ -1214,7 +1214,7 @@ namespace GALDELIO.Pritalio.UI
                 return;
             }
 
-            if (myMachine.Spindle.Tool == null)
+            if (myMachine.SpindleMotor.Tool == null)
             {
                 endOperation();
                 return;
@@ -1237,13 +1237,13 @@ namespace GALDELIO.Pritalio.UI
                 {
                     // return from magazin
                     myMachine.MachiningData.MillingWidthData.Offset = -1.0;
-                    myMachine.Spindle.RefreshTool(myMachine.Spindle.Tool);
+                    myMachine.SpindleMotor.RefreshTool(myMachine.SpindleMotor.Tool);
 
                     Mode theMode = Mode.ChangeOffset;
-                    if (myMachine.Spindle.Tool.ToolClass.ShapeType == ToolShapeType.Cylindrical)
+                    if (myMachine.SpindleMotor.Tool.ToolClass.ShapeType == ToolShapeType.Cylindrical)
                     {
                         theMode = Mode.ChangeOffsetCylindrical;
-                        MillingDepthAdjuster theAdjuster = (MillingDepthAdjuster)myMachine.Spindle.DepthAdjuster;
+                        MillingDepthAdjuster theAdjuster = (MillingDepthAdjuster)myMachine.SpindleMotor.DepthAdjuster;
                         if (theAdjuster.IsActive)
                         {
                             double theCompensation;
@@ -1271,13 +1271,13 @@ namespace GALDELIO.Pritalio.UI
 
                 // This branch returns without opening the measuring window or setting up the hot
                 // point displayer.
-                myMachine.Spindle.RefreshTool(myMachine.Spindle.Tool);
+                myMachine.SpindleMotor.RefreshTool(myMachine.SpindleMotor.Tool);
                 return;
             }
 
             // A tool with at least 1.0 of used length gets a warning; pressing OK ends the
             // operation, and only Cancel goes on with the measurement.
-            if (myMachine.Spindle.Tool.UsedLength >= 1.0)
+            if (myMachine.SpindleMotor.Tool.UsedLength >= 1.0)
             {
                 if (MessageBoxEx.Show(Utility.MainFrame,
                     Resources.UsedToolQuestion, Resources.UsedToolCaption,
@@ -1314,14 +1314,14 @@ namespace GALDELIO.Pritalio.UI
             myDisplayedIDs[0] = -1;
             myDisplayedIDs[1] = -1;
             myDisplayedIDs[2] = -1;
-            myMachine.Spindle.RefreshTool(myMachine.Spindle.Tool);
+            myMachine.SpindleMotor.RefreshTool(myMachine.SpindleMotor.Tool);
 
             // An automatic check needs a SubMin head with an available depth adjuster; other
             // machines fall back to the manual procedure.
-            if (myMachine.HeadType.HasFlag(HeadTypes.SubMinHead) && myMachine.Spindle.DepthAdjuster.IsAvailable)
+            if (myMachine.HeadType.HasFlag(HeadTypes.SubMinHead) && myMachine.SpindleMotor.DepthAdjuster.IsAvailable)
             {
                 Mode theMode = Mode.CheckWidth;
-                if (myMachine.Spindle.Tool.ToolClass.ShapeType == ToolShapeType.Cylindrical)
+                if (myMachine.SpindleMotor.Tool.ToolClass.ShapeType == ToolShapeType.Cylindrical)
                     theMode = Mode.CheckCylindrical;
                 startCheckMillingWidth(theMode);
             }
@@ -1330,7 +1330,7 @@ namespace GALDELIO.Pritalio.UI
                 startManual();
             }
 
-            myMachine.Spindle.RefreshTool(myMachine.Spindle.Tool);
+            myMachine.SpindleMotor.RefreshTool(myMachine.SpindleMotor.Tool);
         }
         #endregion Object update
 

@@ -119,7 +119,7 @@ namespace GALDELIO.Pritalio.UI
                     // On a failed delete the error text is left empty, so the caller gets Failed
                     // without a message.
                     myErrorMessage = string.Empty;
-                    return AlgoResult.Failed;
+                    return AlgoResult.AlgorithmFailure;
                 }
             }
 

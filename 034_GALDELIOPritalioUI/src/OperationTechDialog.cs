@@ -502,7 +502,7 @@ namespace GALDELIO.Pritalio.UI
       // never reads as OK. Each step runs in its own transaction, so a failure rolls back only
       // that step.
       processOn = myDialog.InsulateProcessOn;
-      result = AlgoResult.ERROR;
+      result = AlgoResult.AlgorithmFailure;
       methodName = (string)TranslationController.format(Constants.FeatureTranslationKey + "17124", this,
         new object[] { myDialog.GetInsulateMethodName() });
 
@@ -526,7 +526,7 @@ namespace GALDELIO.Pritalio.UI
 
       // contour routing
       processOn = myDialog.ContourProcessOn;
-      result = AlgoResult.ERROR;
+      result = AlgoResult.AlgorithmFailure;
       methodName = (string)TranslationController.format(Constants.FeatureTranslationKey + "17122", this,
         new object[] { myDialog.GetContourMethodName() });
 
@@ -546,7 +546,7 @@ namespace GALDELIO.Pritalio.UI
 
       // convert drill holes
       processOn = myDialog.DrillProcessOn;
-      result = AlgoResult.ERROR;
+      result = AlgoResult.AlgorithmFailure;
       // Drills, fiducials and pockets have no method line, so the empty name suppresses the title
       // message that insertInfo would otherwise add.
       methodName = string.Empty;
@@ -567,7 +567,7 @@ namespace GALDELIO.Pritalio.UI
 
       // convert fiducials
       processOn = myDialog.FiducialProcessOn;
-      result = AlgoResult.ERROR;
+      result = AlgoResult.AlgorithmFailure;
 
       if (processOn)
       {
@@ -585,7 +585,7 @@ namespace GALDELIO.Pritalio.UI
 
       // convert pockets
       processOn = myDialog.PocketsProcessOn;
-      result = AlgoResult.ERROR;
+      result = AlgoResult.AlgorithmFailure;
 
       if (processOn)
       {

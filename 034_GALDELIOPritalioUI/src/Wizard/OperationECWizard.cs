@@ -187,7 +187,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
       if (myMachineController != null
           && myMachineController.IsMachineConnected
-          && myMachineController.ConnectedMachine != PritalioTypes.PRITALIO_UNDEFINED)
+          && myMachineController.ConnectedMachine != PritalioTypes.UNDEFINED)
       {
         this.resetMachineChapter();
 
@@ -405,7 +405,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
       {
         // M702 and undefined results do not overwrite the machine chapter, which then stays
         // editable.
-        if (myMachineController.MachineType != PritalioTypes.PRITALIO_UNDEFINED && myMachineController.MachineType != PritalioTypes.PRITALIO_M702)
+        if (myMachineController.MachineType != PritalioTypes.UNDEFINED && myMachineController.MachineType != PritalioTypes.PRITALIO_M702)
         {
           this.resetMachineChapter();
 
@@ -457,10 +457,10 @@ namespace GALDELIO.Pritalio.UI.Wizard
         // S60/X60 is shown as the S103 section.
         if (value == PritalioTypes.PRITALIO_s60_x60)
         {
-          value = PritalioTypes.PRITALIO_S103;
+          value = PritalioTypes.S103;
         }
 
-        if (value == PritalioTypes.PRITALIO_INVALID || value == PritalioTypes.PRITALIO_UNDEFINED)
+        if (value == PritalioTypes.PRITALIO_INVALID || value == PritalioTypes.UNDEFINED)
         {
           return;
         }
@@ -488,7 +488,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
         PritalioTypes myMachineType = ((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).MachineType;
 
         // S60/X60 and S103 machines may leave Tools with nothing selected and no question.
-        if (myMachineType == PritalioTypes.PRITALIO_s60_x60 || myMachineType == PritalioTypes.PRITALIO_S103)
+        if (myMachineType == PritalioTypes.PRITALIO_s60_x60 || myMachineType == PritalioTypes.S103)
         {
           return true;
         }

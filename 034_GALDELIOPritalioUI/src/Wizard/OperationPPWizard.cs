@@ -70,7 +70,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
             {
                 // Only the S63 and S103 types count as 2D-only; this selects PCB mode and hides
                 // the process-type choice.
-                return OperationECWizard.MachineSelected == PritalioTypes.PritalioS63 || OperationECWizard.MachineSelected == PritalioTypes.PritalioS103;
+                return OperationECWizard.MachineSelected == PritalioTypes.S63 || OperationECWizard.MachineSelected == PritalioTypes.S103;
             }
         }
 
