@@ -15,6 +15,8 @@ using GALDELIO.Core.UI.Common;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Profiler;
+using GALDELIO.Core.Client.IContracts.Enumerations.Type;
+using BaseDescriptorObject = GALDELIO.Core.Utility.BaseDescriptorObject;
 
 namespace GALDELIO.Pritalio.UI
 {
@@ -43,7 +45,7 @@ namespace GALDELIO.Pritalio.UI
 			ProfilingController.Instance.CreateProfilerByName(string.Concat("Drilling"), out profiler);
 			profiler.StartMeasurement();
 
-			AlgoResult algoResult = AlgoResult.Failed;
+			AlgoResult algoResult = AlgoResult.AlgorithmFailure;
 			int drillingOpID = BaseModel.InvalidID;
 			IList<int> refreshPreview = null;
 			IList<int> refreshObeject = null;
@@ -351,7 +353,7 @@ namespace GALDELIO.Pritalio.UI
 					if (!base.deleteObjectsOfGroup(theRemovedObjectIDs))
 					{
 						myErrorMessage = String.Empty;
-						return AlgoResult.Failed;
+						return AlgoResult.AlgorithmFailure;
 					}
 				}
 

@@ -8,6 +8,7 @@ using GALDELIO.CPro2DBase.UI;
 using GALDELIO.Core.Utility;
 using GALDELIO.Pritalio.Machines;
 using TD.SandDock;
+using GALDELIO.Pritalio.Machines.Auxiliaries.Camera;
 
 namespace GALDELIO.Pritalio.UI
 {
@@ -215,7 +216,7 @@ namespace GALDELIO.Pritalio.UI
 		/// This method refreshes the world machine type.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void SetMachineConfiguration(Machine.PritalioController thePritalio)
+		public void SetMachineConfiguration(Machines.Machine.PritalioController thePritalio)
 		{
             // Any state except Unavailable counts as fitted.
             IsLaserExistent = thePritalio.GetHardwareExactState(Laser) != OptionState.Unavailable;
