@@ -151,10 +151,10 @@ namespace GALDELIO.Pritalio.UI
             // the main form's UI thread.
             aForm.Invoke(new Action(delegate
                                     {
-                                        if (FormMainFrame.Instance.ToolbarManager.ActiveDefault is FormMainFrame.Toolbox)
+                                        if (((FormMainFrame)UILogicController.MainFrame).ToolbarManager.ActiveDefault is FormMainFrame.Toolbox)
                                         {
-                                            FormMainFrame.Instance.GetToolbox().EnableDisableToolbarButtons();
-                                            FormMainFrame.Instance.ToolbarManager.Update();
+                                            ((FormMainFrame)UILogicController.MainFrame).GetToolbox().EnableDisableToolbarButtons();
+                                            ((FormMainFrame)UILogicController.MainFrame).ToolbarManager.Update();
                                         }
                                     }));
         }

@@ -74,14 +74,14 @@ namespace GALDELIO.Pritalio.UI
                 // update fault monitor messages
                 while (myFastStopError)
                 {
-                    GALDELIO.Core.UI.FaultMonitorController faultMonitorController = (GALDELIO.Core.UI.FaultMonitorController) FormMainFrame.Instance.FaultMonitorController;
+                    GALDELIO.Core.UI.FaultMonitorController faultMonitorController = (GALDELIO.Core.UI.FaultMonitorController) ((FormMainFrame)UILogicController.MainFrame).FaultMonitorController;
                     faultMonitorController.ShowFault(myFastStopErrorTime, GALDELIO.Core.Client.IContracts.Enumerations.Result.FastStop);
                     CoverMonitoring = false;
                     System.Windows.Forms.Application.DoEvents();
                     System.Threading.Thread.Sleep(100);
                 }
 
-                CPro2DBase.UI.MachineProcessDatas datas = (CPro2DBase.UI.MachineProcessDatas) FormMainFrame.Instance.Datas;
+                CPro2DBase.UI.MachineProcessDatas datas = (CPro2DBase.UI.MachineProcessDatas) ((FormMainFrame)UILogicController.MainFrame).Datas;
                 // The flag is cleared before the dialog so a second close event during the prompt
                 // does not ask again.
                 if (datas.IsProcessActive && isCoverOpenUnderProcess)
@@ -124,7 +124,7 @@ namespace GALDELIO.Pritalio.UI
             myMachineError = GALDELIO.Pritalio.Machines.Common.PritalioUtility.RepeatWhileCoverOpenOrPressureLowOrTableOpen(
                 new System.Func<GALDELIO.Core.Client.IContracts.Enumerations.Result>(getCoverStateAsError),
                 this.Pritalio,
-                FormMainFrame.Instance,
+                ((FormMainFrame)UILogicController.MainFrame),
                 m_uiLocalizer.Translate("WAIT_COVER_CLOSED_TEXT", this),
                 m_uiLocalizer.Translate("WAIT_COVER_CLOSED_CAPTION", this));
             return myMachineError;
@@ -161,7 +161,7 @@ namespace GALDELIO.Pritalio.UI
                 // discarded.
                 if (myMachine.Vacuum.Sensor.State != GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.On)
                     clearAlignmentAndTopography();
-                userResponse = GALDELIO.CPro2DBase.UI.UseCases.MachineTaskUseCases.AskVacuumError(FormMainFrame.Instance,
+                userResponse = GALDELIO.CPro2DBase.UI.UseCases.MachineTaskUseCases.AskVacuumError(((FormMainFrame)UILogicController.MainFrame),
                     m_uiLocalizer.Translate("PAUSE_DIALOG_TEXT", "GALDELIO.Pritalio.UI.Wizard.OperationBPWizard"),
                     m_uiLocalizer.Translate("PAUSE_DIALOG_CAPTION", "GALDELIO.Pritalio.UI.Wizard.OperationBPWizard"),
                     m_uiLocalizer.Translate("PAUSE_DIALOG_BUTTON_1"),
@@ -179,7 +179,7 @@ namespace GALDELIO.Pritalio.UI
 
             // If the last tool change did not succeed, resuming is deferred to the pause timer,
             // which first waits out the motion.
-            if (((CPro2DBase.UI.MachineProcessDatas) FormMainFrame.Instance.Datas).IsProcessActive && !myWasLastToolChangeOK)
+            if (((CPro2DBase.UI.MachineProcessDatas) ((FormMainFrame)UILogicController.MainFrame).Datas).IsProcessActive && !myWasLastToolChangeOK)
             {
                 myWaitOnToolExchange = true;
                 // wait a litte to be sure 
@@ -229,7 +229,7 @@ namespace GALDELIO.Pritalio.UI
         /// </summary>
         private void pauseFinished()
         {
-            CPro2DBase.UI.MachineProcessDatas datas = (CPro2DBase.UI.MachineProcessDatas) FormMainFrame.Instance.Datas;
+            CPro2DBase.UI.MachineProcessDatas datas = (CPro2DBase.UI.MachineProcessDatas) ((FormMainFrame)UILogicController.MainFrame).Datas;
             if (datas.IsProcessActive && myIsPause)
             {
                 // Resuming requires vacuum; otherwise only the toolbar is enabled so the operator
@@ -240,7 +240,7 @@ namespace GALDELIO.Pritalio.UI
                     continueActualProcess();
                 }
                 else
-                    FormMainFrame.Instance.ProcessToolbar.Enabled = true;
+                    ((FormMainFrame)UILogicController.MainFrame).ProcessToolbar.Enabled = true;
             }
             myIsPause = false;
             //  Prevents unwanted movings with user hardware controls
@@ -338,12 +338,12 @@ namespace GALDELIO.Pritalio.UI
 
             if (myProcessTask != CPro2DBase.UI.ProcessTask.DispensingProcessing)
             {
-                ViewFramePositioning positioning = FormMainFrame.Instance.FramePositioning;
+                ViewFramePositioning positioning = ((FormMainFrame)UILogicController.MainFrame).FramePositioning;
                 // Only milling switches to view 1002 and hides the process status bar; dispensing
                 // is excluded outright.
                 if (positioning != null && myProcessTask == CPro2DBase.UI.ProcessTask.MillingProcessing)
                 {
-                    FormMainFrame.Instance.ProcessStatusBar.Visible = false;
+                    ((FormMainFrame)UILogicController.MainFrame).ProcessStatusBar.Visible = false;
                     positioning.SelectView(1002);
                 }
             }

@@ -38,7 +38,7 @@ namespace GALDELIO.Pritalio.UI
                 return true;
             }
 
-            FormMainFrame frame = MDIContainer as FormMainFrame;
+            FormMainFrame frame = UILogicController.MainFrame as FormMainFrame;
 
             Cursor theCurrentCursor = frame.Cursor;
             frame.Cursor = Cursors.WaitCursor;
@@ -50,7 +50,7 @@ namespace GALDELIO.Pritalio.UI
             //do some memory cleaning before loading the new machine components
             GC.Collect(1);
 
-            FormWindowState theWindowState = MDIContainer.WindowState;
+            FormWindowState theWindowState = UILogicController.MainFrame.WindowState;
 
             // A minimized main window is brought back maximized, both on failure and on success,
             // so the operator sees the outcome of the connect.
@@ -65,12 +65,12 @@ namespace GALDELIO.Pritalio.UI
             // library stay untouched and the caller gets false.
             if (!machineConnect(theMachine, theAskIfConnectionFailed))
             {
-                MDIContainer.WindowState = theWindowState;
+                UILogicController.MainFrame.WindowState = theWindowState;
                 frame.Cursor = theCurrentCursor;
                 return false;
             }
 
-            ViewFramePositioning lPositionFrame = frame.ViewFramePositioning;
+            ViewFramePositioning lPositionFrame = frame.PositioningViewFrame;
 
             if (lPositionFrame != null)
             {
@@ -258,7 +258,7 @@ namespace GALDELIO.Pritalio.UI
 
             updateNotAllowedMovings();
 
-            MDIContainer.WindowState = theWindowState;
+            UILogicController.MainFrame.WindowState = theWindowState;
 
             return true;
         }

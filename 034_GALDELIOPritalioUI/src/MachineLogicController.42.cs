@@ -29,6 +29,7 @@ using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.Pritalio.Machines.ToolControlling;
 using GALDELIO.Pritalio.UI.Properties;
 using GALDELIO.Pritalio.UI.Wizard;
+using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
 using State = GALDELIO.Core.Client.IContracts.Enumerations.State;
 
 #endregion
@@ -286,9 +287,9 @@ namespace GALDELIO.Pritalio.UI
                 if (null != Pritalio.ToolController)
                 {
                     bool figureControl = false;
-                    if (null != Settings)
+                    if (null != Pritalio.Settings)
                     {
-                        if ((Settings.HasFigureControl == TripleState.On)) figureControl = true;
+                        if ((Pritalio.Settings.HasFigureControl == TripleState.On)) figureControl = true;
                     }
 
                     Pritalio.ToolController.MillingDepthAdjuster.IsFigureControl = figureControl;
@@ -296,7 +297,7 @@ namespace GALDELIO.Pritalio.UI
                     SpindleType sType = SettingsMachine.GetSpindleType(SettingsMachine.MachineConfigGroup);
                     // A motor setting of On uses tool holder insert mode 2; Off and Undefined use
                     // mode 1.
-                    if (Settings.Motor == TripleState.On)
+                    if (Pritalio.Settings.Motor == TripleState.On)
                     {
                         Pritalio.ToolController.ToolHolderMagazine.ToolHandling.ToolHolderChanging_ForInsertingMode = 2;
                     }
