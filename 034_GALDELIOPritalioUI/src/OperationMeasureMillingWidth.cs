@@ -19,8 +19,15 @@ using GALDELIO.Core.UI.View3D;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.Utility;
 using GALDELIO.Pritalio.Machines;
+using GALDELIO.Pritalio.Machines.Machine;
+using GALDELIO.Core.Client.IContracts.Enumerations.ID;
 using GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting;
 using TD.SandDock;
+using GALDELIO.CPro2DBase.UI;
+using GALDELIO.Core.UI.Common.CoreResources.Forms;
+using GALDELIO.Core.Utility.Maths;
+using GALDELIO.Core.Utility.UI;
+using BaseDescriptorObject = GALDELIO.Core.Utility.BaseDescriptorObject;
 
 namespace GALDELIO.Pritalio.UI
 {
@@ -569,6 +576,19 @@ namespace GALDELIO.Pritalio.UI
             }
         }
 
+        /// <summary>
+        /// Result of executePreWaitCheckMillingWidth
+        /// </summary>
+        protected class FunctionReturn
+        {
+            /// <summary>The Form property</summary>
+            internal FormCheckMillingWidthResult Form { get; set; }
+            /// <summary>The MeasuredWidth_mm property</summary>
+            internal double MeasuredWidth_mm { get; set; }
+            /// <summary>The ToolShape property</summary>
+            internal ToolShapeType ToolShape { get; set; }
+        }
+
         private FunctionReturn executePreWaitCheckMillingWidth(Mode theMode)
         {
 
@@ -724,9 +744,9 @@ namespace GALDELIO.Pritalio.UI
                                 myShouldBeWidth_mm = 0.5 * theMillingDepthComponent.DeriveCylindricalFrom90degWidthEquivalent_mm;
                             }
                         }
-                        if (myMachine.PritalioSettings.MaterialSettings.Material_SurfaceThickness_mmSpecified)
+                        if (myMachine.PritalioSettings.Material.Material_SurfaceThickness_mmSpecified)
                         {
-                            myShouldBeWidth_mm += myMachine.PritalioSettings.MaterialSettings.Material_SurfaceThickness_mm;
+                            myShouldBeWidth_mm += myMachine.PritalioSettings.Material.Material_SurfaceThickness_mm;
                         }
                     }
                 }
@@ -1169,8 +1189,8 @@ namespace GALDELIO.Pritalio.UI
             }
 
             bool isToolAllowed = false;
-            if (myMachine != null && myMachine.Spindle != null && myMachine.Spindle.Tool != null)
-                isToolAllowed = IsToolTypeAllowed(myMachine.Spindle.Tool.ToolClass, myMachine);
+            if (myMachine != null && myMachine.SpindleMotor != null && myMachine.SpindleMotor.Tool != null)
+                isToolAllowed = IsToolTypeAllowed(myMachine.SpindleMotor.Tool.ToolClass, myMachine);
 
             if (!isToolAllowed)
             {
@@ -1194,7 +1214,7 @@ namespace GALDELIO.Pritalio.UI
                 return;
             }
 
-            if (myMachine.Spindle.Tool == null)
+            if (myMachine.SpindleMotor.Tool == null)
             {
                 endOperation();
                 return;
@@ -1208,7 +1228,7 @@ namespace GALDELIO.Pritalio.UI
             // A non-null parameter means this operation was re-entered (from the tool magazine, or
             // as a string command) rather than started fresh, and it takes the shortcut branch
             // below.
-            object theObject = myParameters.Value;
+            object theObject = myParameters.GetLastParameter();
             Utility.Controllers.Selection.Clear();
 
             if (theObject != null)
@@ -1217,13 +1237,13 @@ namespace GALDELIO.Pritalio.UI
                 {
                     // return from magazin
                     myMachine.MachiningData.MillingWidthData.Offset = -1.0;
-                    myMachine.Spindle.RefreshTool(myMachine.Spindle.Tool);
+                    myMachine.SpindleMotor.RefreshTool(myMachine.SpindleMotor.Tool);
 
                     Mode theMode = Mode.ChangeOffset;
-                    if (myMachine.Spindle.Tool.ToolClass.ShapeType == ToolShapeType.Cylindrical)
+                    if (myMachine.SpindleMotor.Tool.ToolClass.ShapeType == ToolShapeType.Cylindrical)
                     {
                         theMode = Mode.ChangeOffsetCylindrical;
-                        MillingDepthAdjuster theAdjuster = (MillingDepthAdjuster)myMachine.Spindle.DepthAdjuster;
+                        MillingDepthAdjuster theAdjuster = (MillingDepthAdjuster)myMachine.SpindleMotor.DepthAdjuster;
                         if (theAdjuster.IsActive)
                         {
                             double theCompensation;
@@ -1251,13 +1271,13 @@ namespace GALDELIO.Pritalio.UI
 
                 // This branch returns without opening the measuring window or setting up the hot
                 // point displayer.
-                myMachine.Spindle.RefreshTool(myMachine.Spindle.Tool);
+                myMachine.SpindleMotor.RefreshTool(myMachine.SpindleMotor.Tool);
                 return;
             }
 
             // A tool with at least 1.0 of used length gets a warning; pressing OK ends the
             // operation, and only Cancel goes on with the measurement.
-            if (myMachine.Spindle.Tool.UsedLength >= 1.0)
+            if (myMachine.SpindleMotor.Tool.UsedLength >= 1.0)
             {
                 if (MessageBoxEx.Show(Utility.MainFrame,
                     Resources.UsedToolQuestion, Resources.UsedToolCaption,
@@ -1294,14 +1314,14 @@ namespace GALDELIO.Pritalio.UI
             myDisplayedIDs[0] = -1;
             myDisplayedIDs[1] = -1;
             myDisplayedIDs[2] = -1;
-            myMachine.Spindle.RefreshTool(myMachine.Spindle.Tool);
+            myMachine.SpindleMotor.RefreshTool(myMachine.SpindleMotor.Tool);
 
             // An automatic check needs a SubMin head with an available depth adjuster; other
             // machines fall back to the manual procedure.
-            if (myMachine.HeadType.HasFlag(HeadTypes.SubMinHead) && myMachine.Spindle.DepthAdjuster.IsAvailable)
+            if (myMachine.HeadType.HasFlag(HeadTypes.SubMinHead) && myMachine.SpindleMotor.DepthAdjuster.IsAvailable)
             {
                 Mode theMode = Mode.CheckWidth;
-                if (myMachine.Spindle.Tool.ToolClass.ShapeType == ToolShapeType.Cylindrical)
+                if (myMachine.SpindleMotor.Tool.ToolClass.ShapeType == ToolShapeType.Cylindrical)
                     theMode = Mode.CheckCylindrical;
                 startCheckMillingWidth(theMode);
             }
@@ -1310,7 +1330,7 @@ namespace GALDELIO.Pritalio.UI
                 startManual();
             }
 
-            myMachine.Spindle.RefreshTool(myMachine.Spindle.Tool);
+            myMachine.SpindleMotor.RefreshTool(myMachine.SpindleMotor.Tool);
         }
         #endregion Object update
 
@@ -1379,5 +1399,10 @@ namespace GALDELIO.Pritalio.UI
         }
 
         #endregion Misc
+
+        public void SetParameter(object theParameter)
+        {
+            myParameters.AddParameter(theParameter);
+        }
     }
 }
