@@ -13,7 +13,6 @@ using GALDELIO.CPro2DBase.UI;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.Utility;
 using GALDELIO.Pritalio.Machines;
-using GALDELIO.Pritalio.OCC;
 using GALDELIO.Core.Device.SyreDex;
 using GALDELIO.Core.Client.IContracts;
 using GALDELIO.CPro2DBase.Machines.Controller;
@@ -103,11 +102,11 @@ namespace GALDELIO.Pritalio.UI
         myAtomicTransaction = false;
       }
       else
-        ((HeadController)Pritalio.Head).GetHeadPosition(CurrentPosition.Actual, ref headPosition);
+        ((HeadController)Pritalio.Head).GetHeadPosition(CurrentPosition.Actual, out headPosition);
 
       // A spindle still turning above 1.0 at this point aborts an active job and switches the
       // vacuum off. Outside a job the spindle is only stopped.
-      if (!Pritalio.SpindleState.IsStopped && Pritalio.Spindle.Speed > 1.0)
+      if (!Pritalio.SpindleState.IsStopped && Pritalio.SpindleMotor.Speed > 1.0)
       {
         if (IsMachineOperating && IsMachineActive)
         {
@@ -129,9 +128,9 @@ namespace GALDELIO.Pritalio.UI
       if (theArgs.TransactionID != myTransactionID)
         return;
 
-      mainFrame.PositioningView.SetMachineSpoolerState('X', Result.OK);
-      mainFrame.PositioningView.SetMachineSpoolerState('Y', Result.OK);
-      mainFrame.PositioningView.SetMachineSpoolerState('Z', Result.OK);
+      mainFrame.PositioningViewFrame.SetMachineSpoolerState('X', Result.OK);
+      mainFrame.PositioningViewFrame.SetMachineSpoolerState('Y', Result.OK);
+      mainFrame.PositioningViewFrame.SetMachineSpoolerState('Z', Result.OK);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -139,7 +138,7 @@ namespace GALDELIO.Pritalio.UI
     {
       // The cast assumes the parent form is a FormMainFrame; any other parent would throw here.
       // The checkbox is updated asynchronously because the event may arrive off the UI thread.
-      ViewFramePositioning form = (ViewFramePositioning)(GetParentForm() as FormMainFrame).PositioningView;
+      ViewFramePositioning form = (ViewFramePositioning)(GetParentForm() as FormMainFrame).PositioningViewFrame;
       void forUI()
       {
         form.ButtonVacuumDispenser.Checked = this.vacuumState;
@@ -162,7 +161,7 @@ namespace GALDELIO.Pritalio.UI
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void onMachineInfo(object theSender, InfoEventArgs theArgs)
     {
-      ViewFramePositioning form = (ViewFramePositioning)(GetParentForm() as FormMainFrame).PositioningView;
+      ViewFramePositioning form = (ViewFramePositioning)(GetParentForm() as FormMainFrame).PositioningViewFrame;
       void forUI()
       {
         GALDELIO.CPro2DBase.UI.DisplayReport reportObject;
@@ -187,7 +186,7 @@ namespace GALDELIO.Pritalio.UI
       {
         // The setter updates the visible indicator before storing the flag, and it needs a
         // FormMainFrame parent.
-        ViewFramePositioning form = (ViewFramePositioning)(GetParentForm() as FormMainFrame).PositioningView;
+        ViewFramePositioning form = (ViewFramePositioning)(GetParentForm() as FormMainFrame).PositioningViewFrame;
         form.WaitingForDispenserDismountingVisible = value;
         this.myIsWaitingForDispenserDismount = value;
       }
@@ -269,7 +268,7 @@ namespace GALDELIO.Pritalio.UI
             (myLastPos.X > myWorkingArea.Width) || (myLastPos.Y > myWorkingArea.Height))
           return Result.OK;
 
-        if (Pritalio.Spindle.Speed > 0.0)
+        if (Pritalio.SpindleMotor.Speed > 0.0)
           return Result.OK;
 
         // This upper limit test applies only while the encoder reads a negative relative position.
@@ -299,7 +298,7 @@ namespace GALDELIO.Pritalio.UI
         ij(this, new EventArgs());
 
         isMovingDown = false;
-        if ((Pritalio.Spindle.Speed < 0.001) && (Pritalio.ZEncoder.RelativePosition >= 0) &&
+        if ((Pritalio.SpindleMotor.Speed < 0.001) && (Pritalio.ZEncoder.RelativePosition >= 0) &&
             (theZPosition > 0.001) && (theZPosition > Pritalio.ToolHeights.PenUpHeight))
           isMovingDown = !((Machine2D)Pritalio).ActiveOperations.Contains(ActiveOperation.MachineInitialize);
       }

@@ -38,7 +38,7 @@ namespace GALDELIO.Pritalio.UI
                 return true;
             }
 
-            FormMainFrame frame = MDIContainer as FormMainFrame;
+            FormMainFrame frame = UILogicController.MainFrame as FormMainFrame;
 
             Cursor theCurrentCursor = frame.Cursor;
             frame.Cursor = Cursors.WaitCursor;
@@ -50,7 +50,7 @@ namespace GALDELIO.Pritalio.UI
             //do some memory cleaning before loading the new machine components
             GC.Collect(1);
 
-            FormWindowState theWindowState = MDIContainer.WindowState;
+            FormWindowState theWindowState = UILogicController.MainFrame.WindowState;
 
             // A minimized main window is brought back maximized, both on failure and on success,
             // so the operator sees the outcome of the connect.
@@ -65,18 +65,18 @@ namespace GALDELIO.Pritalio.UI
             // library stay untouched and the caller gets false.
             if (!machineConnect(theMachine, theAskIfConnectionFailed))
             {
-                MDIContainer.WindowState = theWindowState;
+                UILogicController.MainFrame.WindowState = theWindowState;
                 frame.Cursor = theCurrentCursor;
                 return false;
             }
 
-            ViewFramePositioning lPositionFrame = frame.ViewFramePositioning;
+            ViewFramePositioning lPositionFrame = frame.PositioningViewFrame;
 
             if (lPositionFrame != null)
             {
-                lPositionFrame.IsMillingSpindleAvailable = this.Pritalio.Heads.IsAvailable(HeadTypes.MillingSpindle);
-                lPositionFrame.IsMillSpindleBAvailable = this.Pritalio.Heads.IsAvailable(HeadTypes.MillSpindleB);
-                lPositionFrame.IsMillingSpindle3DAvailable = this.Pritalio.Heads.IsAvailable(HeadTypes.MillingSpindle3D);
+                lPositionFrame.IsMillingSpindleAvailable = this.Pritalio.Head.IsAvailable(HeadTypes.MillingSpindle);
+                lPositionFrame.IsMillSpindleBAvailable = this.Pritalio.Head.IsAvailable(HeadTypes.MillSpindleB);
+                lPositionFrame.IsMillingSpindle3DAvailable = this.Pritalio.Head.IsAvailable(HeadTypes.MillingSpindle3D);
                 lPositionFrame.IsMachineConnected = true;
                 // Assigning the selected head to itself re-runs the setter so the frame
                 // re-evaluates it against the head availability flags set just above.
@@ -258,7 +258,7 @@ namespace GALDELIO.Pritalio.UI
 
             updateNotAllowedMovings();
 
-            MDIContainer.WindowState = theWindowState;
+            UILogicController.MainFrame.WindowState = theWindowState;
 
             return true;
         }

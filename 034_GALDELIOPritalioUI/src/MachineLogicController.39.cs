@@ -13,7 +13,7 @@ using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.CPro2DBase.UI;
 using GALDELIO.Pritalio.Machines;
-using Document = GALDELIO.Core.ClientUI.Document;
+using Document = GALDELIO.Core.UI.UILogicController;
 
 namespace GALDELIO.Pritalio.UI
 {
@@ -34,8 +34,8 @@ namespace GALDELIO.Pritalio.UI
       bool theIsOperating = theIsMachineCompatible && IsMachineOperating;
       bool theIsCameraAvailable = IsCameraAvailable;
       bool theIsToolHolderMounted = (Pritalio != null) && Pritalio.IsToolHolderMounted;
-      bool theBoolIsJob = (Document.ActiveDocument != null) &&
-                          (Document.ActiveDocument.GetObjects(GALDELIO.Core.IContracts.ObjectType.Job).Count() > 0);
+      bool theBoolIsJob = (Document.Document != null) &&
+                          (Document.Document.GetObjects(GALDELIO.Core.IContracts.ObjectType.Job).Count() > 0);
       bool theIsCamera = theIsMachineCompatible && theIsCameraAvailable;
       bool theIsToolpath = theIsMachineCompatible && theBoolIsJob;
       bool theToolHolder = theIsCamera && theIsToolHolderMounted;
@@ -112,7 +112,7 @@ namespace GALDELIO.Pritalio.UI
       //
       if (theIsConnectionChanged)
       {
-        bool theIsSpecialType = theIsMachineCompatible && (Pritalio.PritalioMachineType == PritalioTypes.ProtoMilling3S52S);
+        bool theIsSpecialType = theIsMachineCompatible && (Pritalio.MachineType == PritalioTypes.ProtoMilling3S52S);
         updateCommandStatus(theIsMachineReady && theIsSpecialType, OperationID2DBase.MachineSpecificOptions);
         updateCommandStatus(theIsMachineReady && !theIsBusy, OperationID2DBase.DeviceInformation);
       }
@@ -188,18 +188,18 @@ namespace GALDELIO.Pritalio.UI
       //
       // Load Scorelines Job:
       //
-      updateCommandVisibility((Pritalio != null) && ((Pritalio.PritalioMachineType == PritalioTypes.ProtoMilling3S52S) ||
-                                                     (Pritalio.PritalioMachineType == PritalioTypes.ProtoMilling4S) ||
-                                                     (Pritalio.PritalioMachineType == PritalioTypes.ProtoMilling3UV62) ||
-                                                     (Pritalio.PritalioMachineType == PritalioTypes.ProtoMilling3M40) ||
-                                                     (Pritalio.PritalioMachineType == PritalioTypes.ProtoMilling3S42)), OperationID2DBase.LoadScoreLinesJob);
+      updateCommandVisibility((Pritalio != null) && ((Pritalio.MachineType == PritalioTypes.ProtoMilling3S52S) ||
+                                                     (Pritalio.MachineType == PritalioTypes.ProtoMilling4S) ||
+                                                     (Pritalio.MachineType == PritalioTypes.ProtoMilling3UV62) ||
+                                                     (Pritalio.MachineType == PritalioTypes.ProtoMilling3M40) ||
+                                                     (Pritalio.MachineType == PritalioTypes.ProtoMilling3S42)), OperationID2DBase.LoadScoreLinesJob);
       // The visibility line above checks Pritalio for null, but this line reads
       // PritalioMachineType without that check.
-      updateCommandStatus(theIsMachineReady && ((Pritalio.PritalioMachineType == PritalioTypes.ProtoMilling3S52S) ||
-                                                (Pritalio.PritalioMachineType == PritalioTypes.ProtoMilling4S) ||
-                                                (Pritalio.PritalioMachineType == PritalioTypes.ProtoMilling3UV62) ||
-                                                (Pritalio.PritalioMachineType == PritalioTypes.ProtoMilling3M40) ||
-                                                (Pritalio.PritalioMachineType == PritalioTypes.ProtoMilling3S42)), OperationID2DBase.LoadScoreLinesJob);
+      updateCommandStatus(theIsMachineReady && ((Pritalio.MachineType == PritalioTypes.ProtoMilling3S52S) ||
+                                                (Pritalio.MachineType == PritalioTypes.ProtoMilling4S) ||
+                                                (Pritalio.MachineType == PritalioTypes.ProtoMilling3UV62) ||
+                                                (Pritalio.MachineType == PritalioTypes.ProtoMilling3M40) ||
+                                                (Pritalio.MachineType == PritalioTypes.ProtoMilling3S42)), OperationID2DBase.LoadScoreLinesJob);
 
       //
       // Load job / Load Drill Job:
@@ -264,7 +264,7 @@ namespace GALDELIO.Pritalio.UI
     {
       // The cast requires MainFrame.Instance to be a FormMainFrame whose CameraView is a
       // ViewFrameCamera; otherwise it throws InvalidCastException.
-      var theFrame = (ViewFrameCamera)((FormMainFrame)MainFrame.Instance).CameraView;
+      var theFrame = (ViewFrameCamera)((FormMainFrame)UILogicController.MainFrame).CameraViewFrame;
 
       // Open is called only if the frame is closed, and Activate is called in both cases.
       if (!theFrame.IsOpen)

@@ -37,7 +37,7 @@ namespace GALDELIO.Pritalio.UI
 		{
 			Pritalio.Status.RefreshRequired = true;
 
-			ViewFramePositioning form = (ViewFramePositioning)(Helpers.GetMainForm() as FormMainFrame).PositioningView;
+			ViewFramePositioning form = (ViewFramePositioning)(Helpers.GetMainForm() as FormMainFrame).PositioningViewFrame;
 
 			if (Pritalio.Status.PenState == PenState.PEN_DOWN)
 			{
@@ -74,14 +74,14 @@ namespace GALDELIO.Pritalio.UI
 			// The laser is initialized on pen down only once, with non-processing operations
 			// locked and the view busy for the duration.
 			if (MachineSettings.Laser.InitializeOnPenDown
-					&& Pritalio.GetLaserController() != null
-					&& Pritalio.GetHeadController().SelectedHead == HeadTypes.NF_HEAD
-					&& !Pritalio.GetLaserController().IsInitialized)
+					&& Pritalio.Laser != null
+					&& Pritalio.Head.SelectedHead == HeadTypes.NF_HEAD
+					&& !Pritalio.Laser.IsInitialized)
 			{
 				lockNonProcessingOperations(TripleState.YES);
-				ViewFramePositioning positioningForm = (ViewFramePositioning)(Helpers.GetMainForm() as FormMainFrame).PositioningView;
+				ViewFramePositioning positioningForm = (ViewFramePositioning)(Helpers.GetMainForm() as FormMainFrame).PositioningViewFrame;
 				positioningForm.SetBusy(true);
-				Pritalio.GetLaserController().Initialize();
+				Pritalio.Laser.Initialize();
 				positioningForm.SetBusy(false);
 				lockNonProcessingOperations(TripleState.UNDEFINED);
 			}
@@ -123,9 +123,9 @@ namespace GALDELIO.Pritalio.UI
 			}
 
 			// Raising the pen stops a running spindle by setting its speed to zero.
-			if (Pritalio.Spindle.IsRunning)
+			if (Pritalio.SpindleMotor.IsRunning)
 			{
-				Pritalio.Spindle.SetSpeed(0.0);
+				Pritalio.SpindleMotor.SetSpeed(0.0);
 			}
 		}
 
@@ -158,7 +158,7 @@ namespace GALDELIO.Pritalio.UI
 		void switchHeadTypePenUp(HeadTypes theHeadType)
 		{
 			// Moving away from the laser head requests a status refresh.
-			if (Pritalio.GetHeadController().SelectedHead == HeadTypes.NF_HEAD
+			if (Pritalio.Head.SelectedHead == HeadTypes.NF_HEAD
 					&& theHeadType != HeadTypes.NF_HEAD)
 			{
 				Pritalio.Status.RefreshRequired = true;
@@ -229,19 +229,19 @@ namespace GALDELIO.Pritalio.UI
 				return res;
 			}
 
-			if (!Pritalio.GetHeadController().IsHeadAvailable(theHeadType))
+			if (!Pritalio.Head.IsHeadAvailable(theHeadType))
 			{
 				return false;
 			}
 
-			curHeadType = Pritalio.GetHeadController().SelectedHead;
+			curHeadType = Pritalio.Head.SelectedHead;
 			// The previous busy flag is restored at the end rather than cleared, so a caller that
 			// was already busy stays busy after a nested head change.
 			wasBusy = IsBusy;
 			IsBusy = true;
 
 			// Headtype setzen:
-			result = Pritalio.GetHeadController().SelectHead(theHeadType, theMoveOffset);
+			result = Pritalio.Head.SelectHead(theHeadType, theMoveOffset);
 			if (result == Result.LPMERR_OK)
 			{
 				if (theHeadType == HeadTypes.NF_HEAD)
@@ -251,19 +251,19 @@ namespace GALDELIO.Pritalio.UI
 						// Every model except the D104 must connect the laser when its head is
 						// selected; a failed connection is reported but the head change still
 						// counts as successful.
-						if (Pritalio.GetLaserController().Connect(true) != Result.LPMERR_LASER_CONNECTED)
+						if (Pritalio.Laser.Connect(true) != Result.LPMERR_LASER_CONNECTED)
 						{
-							Pritalio.GetLaserController().ReportConnectionFailure();
+							Pritalio.Laser.ReportConnectionFailure();
 						}
 					}
 
-					tools = ProcessTools.GetAllToolClasses(Pritalio.GetLaserController().GetToolType());
+					tools = ProcessTools.GetAllToolClasses(Pritalio.Laser.GetToolType());
 
 					// The laser state is refreshed only when coming from another head, not when
 					// the laser head was already selected.
 					if (curHeadType != HeadTypes.NF_HEAD)
 					{
-						Pritalio.GetLaserController().UpdateState();
+						Pritalio.Laser.UpdateState();
 					}
 
 					// The first tool class for the laser's tool type is applied; with no tool
@@ -276,10 +276,10 @@ namespace GALDELIO.Pritalio.UI
 				else if ((curHeadType == HeadTypes.NF_HEAD)
 						&& (theHeadType != HeadTypes.Laser_SPINDLE_HEAD))
 				{
-					Pritalio.GetLaserController().UpdateState();
+					Pritalio.Laser.UpdateState();
 				}
 			}
-			else if (Pritalio.GetHeadController().SelectedHead == theHeadType)
+			else if (Pritalio.Head.SelectedHead == theHeadType)
 			{
 				try
 				{
@@ -311,7 +311,7 @@ namespace GALDELIO.Pritalio.UI
 
 			// Movement limits are recomputed from the processing position whether or not the head
 			// change succeeded, so restrictions follow the head actually in place.
-			result = ((GALDELIO.CPro2DBase.Machines.Auxiliaries.HeadController)Pritalio.GetHeadController()).GetHeadPosition(GALDELIO.CPro2DBase.Machines.Enumerations.CurrentPosition.Processing, ref curPos);
+			result = ((GALDELIO.CPro2DBase.Machines.Auxiliaries.HeadController)Pritalio.Head).GetHeadPosition(GALDELIO.CPro2DBase.Machines.Enumerations.CurrentPosition.Processing, out curPos);
 			if (result == Result.LPMERR_OK)
 			{
 				disableNotAllowedMovings(curPos);

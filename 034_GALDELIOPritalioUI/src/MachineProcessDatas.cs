@@ -41,7 +41,7 @@ namespace GALDELIO.Pritalio.UI
         /// Abbruchmeldung wird in den Einstellungen gespeichert und das Dokument als 
         /// geändert markiert
         /// </summary>
-        public override void SaveAbortStatus(ProcessTask theTask, PhaseDescriptorObject thePhase,
+        public override void SaveAbortStatus(CPro2DBase.UI.ProcessTask theTask, PhaseDescriptorObject thePhase,
             int theToolpath, int theElement, uint theTransactionID, double theCurrentDepth)
         {
             base.SaveAbortStatus(theTask, thePhase, theToolpath,

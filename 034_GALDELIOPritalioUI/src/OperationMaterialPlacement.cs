@@ -21,6 +21,13 @@ using GALDELIO.Core.Utility.Maths;
 using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Calibration;
+using GALDELIO.Pritalio.Machines.Machine;
+using GALDELIO.Core.UI.Common;
+using GALDELIO.Core.UI.Common.CoreResources.Forms;
+using GALDELIO.Core.UI.View3D;
+using GALDELIO.Pritalio.Machines.StateControlling.Messages;
+using TD.SandDock;
+using Polyline2D = GALDELIO.Core.Utility.Polyline2D;
 
 namespace GALDELIO.Pritalio.UI
 {
@@ -114,7 +121,7 @@ namespace GALDELIO.Pritalio.UI
         var Xaxis = new Vector2D(myDialog.MaterialLowerCorner, myMachine.MaterialRegion.Points[3]);
         Xaxis.Normalize();
         myDialog.MaterialAngle = Math.Asin(Xaxis.Y);
-        myDialog.MaterialSurfaceLevel = myPritalio.PritalioSettings.MaterialSettings.Material_SurfaceLevel_mm;
+        myDialog.MaterialSurfaceLevel = myPritalio.PritalioSettings.Material.Material_SurfaceLevel_mm;
       }
       else
       {
@@ -163,7 +170,7 @@ namespace GALDELIO.Pritalio.UI
       //If on camera, add the offset between camera focus and material surface
       if (actZ > 0 && myMachine.Pritalio.Head.ActiveHead == HeadTypes.Camera)
       {
-        myDialog.MaterialSurfaceLevel += myMachine.Pritalio.PritalioSettings.MaterialSettings.Offset25DMaterialToCamera_mm;
+        myDialog.MaterialSurfaceLevel += myMachine.Pritalio.PritalioSettings.Material.Offset25DMaterialToCamera_mm;
       }
     }
 
@@ -557,7 +564,7 @@ namespace GALDELIO.Pritalio.UI
 
             myMaterialSize = new Point2D(myMaterialRect.Width, myMaterialRect.Height);
 
-            myParameterObject = myParameters.Value;
+            myParameterObject = myParameters.GetLastParameter();
 
             // Without parameters the head cannot be chosen in the dialog.
             if (myParameterObject == null)
@@ -688,10 +695,10 @@ namespace GALDELIO.Pritalio.UI
 
             // Stops the spindle if it is turning or has been asked to turn, and sets its speed
             // target to zero first.
-            if ((myPritalio.Spindle.CurrentSpeed > 0d) || (myPritalio.Spindle.TargetSpeed > 0d))
+            if ((myPritalio.SpindleMotor.CurrentMotorRotation > 0d) || (myPritalio.SpindleMotor.ExpectedMotorRotation > 0d))
             {
                 myPritalio.SpindleSpeedControl.SetSpeed(0d);
-                myPritalio.Spindle.Stop(true, true);
+                myPritalio.SpindleMotor.SwitchOff(true, true);
             }
 
             myPritalio.Exhaust.State = ExhaustState.Inactive;
@@ -1249,5 +1256,10 @@ namespace GALDELIO.Pritalio.UI
 
 #pragma warning restore 1591
         #endregion
+
+        public void SetParameter(object theParameter)
+        {
+            myParameters.AddParameter(theParameter);
+        }
     }
 }

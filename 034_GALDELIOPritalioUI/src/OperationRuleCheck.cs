@@ -1,3 +1,4 @@
+using GALDELIO.CPro2DBase.UI;
 namespace GALDELIO.Pritalio.UI
 {
 	#region Using directives
@@ -12,6 +13,8 @@ namespace GALDELIO.Pritalio.UI
     using GALDELIO.Core.UI;
     using GALDELIO.Core.IContracts.EventArgs;
     using GALDELIO.CPro2DBase.OCC.Algo;
+using EventArgs = System.EventArgs;
+using BaseDescriptorObject = GALDELIO.Core.Utility.BaseDescriptorObject;
 
 	#endregion Using directives
 
