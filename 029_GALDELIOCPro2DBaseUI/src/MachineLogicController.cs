@@ -293,8 +293,6 @@ namespace GALDELIO.CPro2DBase.UI
         public virtual bool GetCoverMonitoringSetting() { return false; }
         public virtual void SetCoverMonitoringSetting(bool setting) { }
         internal virtual void InitVacuumCleaner() { }
-        public virtual void UpdateJobCursorPosition(double x, double y, double z1, double z2) { }
-        public virtual void UpdateJobCursorCameraPosition(double x, double y, double z) { }
 
         #endregion
     }
