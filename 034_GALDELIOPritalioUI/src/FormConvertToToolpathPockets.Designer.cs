@@ -70,7 +70,7 @@ namespace GALDELIO.Pritalio.UI
             this.myTolSpn.Increment = 0D;
             this.myTolSpn.Location = new System.Drawing.Point(106, 88);
             this.myTolSpn.Maximum = 0.1D;
-            this.myTolSpn.MeasureType = GALDELIO.Core.Utility.MeasureType.Linear;
+            this.myTolSpn.MeasureType = GALDELIO.Core.Utility.MeasureType.Length;
             this.myTolSpn.Minimum = 0.001D;
             this.myTolSpn.Name = "myTolSpn";
             this.myTolSpn.Size = new System.Drawing.Size(189, 23);

@@ -62,11 +62,11 @@ namespace GALDELIO.Pritalio.UI
             {
                 t2Minus3 = 10.7;
             }
-            // The precision comes from the LengthSmall default, so the shown number is rounded the
+            // The precision comes from the Length default, so the shown number is rounded the
             // same way as other small lengths.
-            t2MinusPrec = GALDELIO.Core.Utility.NumberProvider.GetDefaultPrecision(GALDELIO.Core.Utility.MeasureType.LengthSmall);
+            t2MinusPrec = GALDELIO.Core.Utility.NumberProvider.GetDefaultPrecision(GALDELIO.Core.Utility.MeasureType.Length);
 
-            this.cProTextBoxExplanation.Text = GALDELIO.Core.Utility.TranslationController.format("%1 %2 = %3 %4 - %5 %4", this, new object[] { GALDELIO.Core.Utility.NumberProvider.DoubleToString(GALDELIO.Core.Utility.UnitSystem.ConvertToUserValue(t2Minus3, GALDELIO.Core.Utility.MeasureType.LengthSmall), t2MinusPrec), GALDELIO.Core.Utility.UnitSystem.GetUnitNotation(GALDELIO.Core.Utility.MeasureType.LengthSmall) });
+            this.cProTextBoxExplanation.Text = GALDELIO.Core.Utility.TranslationController.format("%1 %2 = %3 %4 - %5 %4", this, new object[] { GALDELIO.Core.Utility.NumberProvider.DoubleToString(GALDELIO.Core.Utility.UnitSystem.ConvertToUserValue(t2Minus3, GALDELIO.Core.Utility.MeasureType.Length), t2MinusPrec), GALDELIO.Core.Utility.UnitSystem.GetUnitNotation(GALDELIO.Core.Utility.MeasureType.Length) });
         }
 
         /// <summary>

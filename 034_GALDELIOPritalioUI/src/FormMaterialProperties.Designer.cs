@@ -191,7 +191,7 @@ namespace GALDELIO.Pritalio.UI
 			this.myWidthUpDown.Increment = 1D;
 			this.myWidthUpDown.Location = new System.Drawing.Point(103, 121);
 			this.myWidthUpDown.Maximum = 1000D;
-			this.myWidthUpDown.MeasureType = GALDELIO.Core.Utility.MeasureType.mm;
+			this.myWidthUpDown.MeasureType = GALDELIO.Core.Utility.MeasureType.Length;
 			this.myWidthUpDown.Minimum = 0D;
 			this.myWidthUpDown.Name = "myWidthUpDown";
 			this.myWidthUpDown.Size = new System.Drawing.Size(226, 22);
@@ -209,7 +209,7 @@ namespace GALDELIO.Pritalio.UI
 			this.myDepthUpDown.Increment = 1D;
 			this.myDepthUpDown.Location = new System.Drawing.Point(103, 149);
 			this.myDepthUpDown.Maximum = 1000D;
-			this.myDepthUpDown.MeasureType = GALDELIO.Core.Utility.MeasureType.mm;
+			this.myDepthUpDown.MeasureType = GALDELIO.Core.Utility.MeasureType.Length;
 			this.myDepthUpDown.Minimum = 0D;
 			this.myDepthUpDown.Name = "myDepthUpDown";
 			this.myDepthUpDown.Size = new System.Drawing.Size(226, 22);
@@ -227,7 +227,7 @@ namespace GALDELIO.Pritalio.UI
 			this.myHeightUpDown.Increment = 1D;
 			this.myHeightUpDown.Location = new System.Drawing.Point(103, 93);
 			this.myHeightUpDown.Maximum = 1000D;
-			this.myHeightUpDown.MeasureType = GALDELIO.Core.Utility.MeasureType.mm;
+			this.myHeightUpDown.MeasureType = GALDELIO.Core.Utility.MeasureType.Length;
 			this.myHeightUpDown.Minimum = 0D;
 			this.myHeightUpDown.Name = "myHeightUpDown";
 			this.myHeightUpDown.Size = new System.Drawing.Size(226, 22);

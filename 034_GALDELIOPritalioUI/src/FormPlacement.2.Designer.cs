@@ -155,7 +155,7 @@ namespace GALDELIO.Pritalio.UI
       this.myDeltaX.Increment = 0D;
       this.myDeltaX.Location = new System.Drawing.Point(57, 3);
       this.myDeltaX.Maximum = 1000000D;
-      this.myDeltaX.MeasureType = GALDELIO.Core.Utility.MeasureType.Millimeter;
+      this.myDeltaX.MeasureType = GALDELIO.Core.Utility.MeasureType.Length;
       this.myDeltaX.Minimum = -1000000D;
       this.myDeltaX.Name = "";
       this.myDeltaX.Size = new System.Drawing.Size(164, 22);
@@ -173,7 +173,7 @@ namespace GALDELIO.Pritalio.UI
       this.myDeltaY.Increment = 0D;
       this.myDeltaY.Location = new System.Drawing.Point(281, 3);
       this.myDeltaY.Maximum = 1000000D;
-      this.myDeltaY.MeasureType = GALDELIO.Core.Utility.MeasureType.Millimeter;
+      this.myDeltaY.MeasureType = GALDELIO.Core.Utility.MeasureType.Length;
       this.myDeltaY.Minimum = -1000000D;
       this.myDeltaY.Name = "";
       this.myDeltaY.Size = new System.Drawing.Size(165, 22);
@@ -396,7 +396,7 @@ namespace GALDELIO.Pritalio.UI
       this.myXDistance.Increment = 0D;
       this.myXDistance.Location = new System.Drawing.Point(49, 85);
       this.myXDistance.Maximum = 1000000D;
-      this.myXDistance.MeasureType = GALDELIO.Core.Utility.MeasureType.Millimeter;
+      this.myXDistance.MeasureType = GALDELIO.Core.Utility.MeasureType.Length;
       this.myXDistance.Minimum = -1000000D;
       this.myXDistance.Name = "";
       this.myXDistance.Size = new System.Drawing.Size(172, 22);
@@ -477,7 +477,7 @@ namespace GALDELIO.Pritalio.UI
       this.myYDistance.Increment = 0D;
       this.myYDistance.Location = new System.Drawing.Point(273, 85);
       this.myYDistance.Maximum = 1000000D;
-      this.myYDistance.MeasureType = GALDELIO.Core.Utility.MeasureType.Millimeter;
+      this.myYDistance.MeasureType = GALDELIO.Core.Utility.MeasureType.Length;
       this.myYDistance.Minimum = -1000000D;
       this.myYDistance.Name = "";
       this.myYDistance.Size = new System.Drawing.Size(173, 22);
@@ -645,7 +645,7 @@ namespace GALDELIO.Pritalio.UI
       this.myAngle.Increment = 0D;
       this.myAngle.Location = new System.Drawing.Point(78, 9);
       this.myAngle.Maximum = 3.6D;
-      this.myAngle.MeasureType = GALDELIO.Core.Utility.MeasureType.Degree;
+      this.myAngle.MeasureType = GALDELIO.Core.Utility.MeasureType.Angle;
       this.myAngle.Minimum = 0D;
       this.myAngle.Name = "";
       this.myAngle.Size = new System.Drawing.Size(240, 22);

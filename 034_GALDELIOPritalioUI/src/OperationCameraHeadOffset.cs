@@ -352,7 +352,7 @@ namespace GALDELIO.Pritalio.UI
 					}
 					
 					
-					StringBuilder sb = new StringBuilder ();
+					System.Text.StringBuilder sb = new System.Text.StringBuilder ();
 					//add the previous value
 					if (myPritalio.PritalioSettings.Material.Offset25DMaterialToCamera_mm > 0.001)
 						sb.AppendFormat (TranslationController.tr ("MSG_PREVIOUS_VALUE_{0}_{1}_", this), UnitSystem.ConvertToUserValue (myPritalio.PritalioSettings.Material.Offset25DMaterialToCamera_mm, MeasureType.Length, myUSInfo), UnitSystem.GetUnitNotation (UnitSystem.UserUnits.LengthUnit));

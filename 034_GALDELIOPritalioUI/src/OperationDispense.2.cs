@@ -189,7 +189,7 @@ namespace GALDELIO.Pritalio.UI
 				// Delete if the flag is set.
 				if (pars.IsRemoveExisting)
 				{
-					cleanUpObjects = getObjectsOfGroup(ToolpathGroup.PRITALIO_DISPENSING);
+					cleanUpObjects = getObjectsOfGroup(ToolpathGroup.Dispense);
 
 					// If the old dispensing toolpaths cannot be deleted, the whole run is rolled
 					// back and the algorithm does not run.

@@ -176,7 +176,7 @@ namespace GALDELIO.Pritalio.UI
 
 			// Only the drilling run records its algorithm id, because AssignDrillTools works on
 			// drilled holes only; a fiducial run leaves the stored id untouched.
-			if (theAlgoType == ToolpathGroup.Drilling)
+			if (theAlgoType == ToolpathGroup.Drills)
 				myDrillAlgoID = res_algo_ID;
 
 			return algos_result;
@@ -231,7 +231,7 @@ namespace GALDELIO.Pritalio.UI
 			Int32 source_objects_type = LayerModel.TD_UNKNOWN;
 			switch (theAlgoType)
 			{
-				case ToolpathGroup.Drilling:
+				case ToolpathGroup.Drills:
 					algo_type = DrillingAlgo.DRILLS;
 					source_objects_type = LayerModel.TD_DRILLING;
 					break;
@@ -343,8 +343,8 @@ namespace GALDELIO.Pritalio.UI
 					List<Int32> ids = getObjectsOfGroup(theAlgoType);
 
 					//when deleting drillings, delete also the drill markings
-					if (theAlgoType == ToolpathGroup.Drilling)
-						ids.AddRange(getObjectsOfGroup(ToolpathGroup.DrillingMarkings));
+					if (theAlgoType == ToolpathGroup.Drills)
+						ids.AddRange(getObjectsOfGroup(ToolpathGroup.MarkingDrills));
 
 					// The deleted ids go to the caller even when the deletion fails, so the
 					// display can still erase whatever was removed.
@@ -743,7 +743,7 @@ namespace GALDELIO.Pritalio.UI
 					msgLayer = Messages.SELFIDUCIALLAYERSTRSHORT;
 					break;
 
-				case ToolpathGroup.Drilling:
+				case ToolpathGroup.Drills:
 					msgLayer = Messages.SELDRILLLAYERSTRSHORT;
 					break;
 			}
@@ -808,7 +808,7 @@ namespace GALDELIO.Pritalio.UI
 				}
 				res |= theSettings.SaveSetting(2074, form.SourceObjectID);
 			}
-			else if (theAlgoType == ToolpathGroup.Drilling)
+			else if (theAlgoType == ToolpathGroup.Drills)
 			{
 				theSettings.SaveSetting(2035, true);
 				res |= theSettings.SaveSetting(2078, form.IsRemoveExisting);
@@ -878,7 +878,7 @@ namespace GALDELIO.Pritalio.UI
 				}
 				form.SourceObjectID = theSettings.LoadSetting(2074);
 			}
-			else if (theAlgoType == ToolpathGroup.Drilling)
+			else if (theAlgoType == ToolpathGroup.Drills)
 			{
 				form.DoMarkDrills = theSettings.LoadSettingBool(2075);
 				form.MarkPhaseID = theSettings.LoadSetting(2076);
@@ -1076,7 +1076,7 @@ namespace GALDELIO.Pritalio.UI
 			{
 				return;
 			}
-			setInitTools(ToolpathGroup.Drilling);
+			setInitTools(ToolpathGroup.Drills);
 			setInitTools(ToolpathGroup.Fiducials);
 		}
 

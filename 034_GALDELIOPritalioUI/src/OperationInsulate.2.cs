@@ -163,7 +163,7 @@ namespace GALDELIO.Pritalio.UI
 
                 }
                 string aMessage = TranslationController.tr(LocsicFramework.Modules.Resources.ZeroWidthObjectsTitle, this);
-                aReportList.Add(new Message(MSG_TYPE.MSG_WARNING, theGroupName, getMultiLineMessage(aMessage, aDescriptions)));
+                aReportList.Add(new FormReport.Message(MSG_TYPE.MSG_WARNING, theGroupName, getMultiLineMessage(aMessage, aDescriptions)));
             }
             
             IList<String> aRuboutErrors = null;
@@ -181,15 +181,15 @@ namespace GALDELIO.Pritalio.UI
                     // A closing line pointing to the job window is always appended after the error
                     // lines.
                     aMessageList.Add(TranslationController.tr(LocsicFramework.Modules.Resources.MoreErrorsInJobWindow, this));
-                    aReportList.Add(new Message(MSG_TYPE.MSG_WARNING, theGroupName, aMessageList.ToArray()));
+                    aReportList.Add(new FormReport.Message(MSG_TYPE.MSG_WARNING, theGroupName, aMessageList.ToArray()));
                 }
                 if (aRuboutWarnings != null && aRuboutWarnings.Count > 0)
                 {
-                    aReportList.Add(new Message(MSG_TYPE.MSG_WARNING, theGroupName, getMultiLineMessage(TranslationController.tr(LocsicFramework.Modules.Resources.RuboutWarnings, this), aRuboutWarnings)));
+                    aReportList.Add(new FormReport.Message(MSG_TYPE.MSG_WARNING, theGroupName, getMultiLineMessage(TranslationController.tr(LocsicFramework.Modules.Resources.RuboutWarnings, this), aRuboutWarnings)));
                 }
                 if (aConfigWarnings != null && aConfigWarnings.Count > 0)
                 {
-                    aReportList.Add(new Message(MSG_TYPE.MSG_WARNING, theGroupName, getMultiLineMessage(TranslationController.tr(LocsicFramework.Modules.Resources.ConfigWarnings, this), aConfigWarnings)));
+                    aReportList.Add(new FormReport.Message(MSG_TYPE.MSG_WARNING, theGroupName, getMultiLineMessage(TranslationController.tr(LocsicFramework.Modules.Resources.ConfigWarnings, this), aConfigWarnings)));
                 }
 
             }
@@ -212,7 +212,7 @@ namespace GALDELIO.Pritalio.UI
                 string aMessage = TranslationController.format(LocsicFramework.Modules.Resources.TinyObjectsNotExecuted,
                                                              this, aCount) 
                                     + " " + LocsicFramework.Modules.Resources.TinyObjectLayers;
-                aReportList.Add(new Message(MSG_TYPE.MSG_WARNING, theGroupName, getMultiLineMessage(aMessage, aLayerNames)));
+                aReportList.Add(new FormReport.Message(MSG_TYPE.MSG_WARNING, theGroupName, getMultiLineMessage(aMessage, aLayerNames)));
             }
             return aReportList; 
         }

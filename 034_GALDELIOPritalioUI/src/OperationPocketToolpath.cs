@@ -112,7 +112,7 @@ namespace GALDELIO.Pritalio.UI
             if ((myParametersPanel as FormConvertToToolpathPockets).IsRemoveExisting)
             {
                 //store old objects
-                theRemovedObjectIDs = getObjectsOfGroup(ToolpathGroup.Pocketing);
+                theRemovedObjectIDs = getObjectsOfGroup(ToolpathGroup.Pockets);
                 //Clear all previous toolpaths
                 if (!deleteObjectsOfGroup(theRemovedObjectIDs))
                 {
@@ -330,7 +330,7 @@ namespace GALDELIO.Pritalio.UI
         protected override bool getProcessedLayers(ToolpathGroup theAlgoType, out IList<string> theSuccessLayers,
             out IList<string> theEmptyLayers, out IList<string> theIgnoredLayers, out bool theGeomByLayers)
         {
-            if (theAlgoType != ToolpathGroup.Pocketing)
+            if (theAlgoType != ToolpathGroup.Pockets)
             {
                 return base.getProcessedLayers(theAlgoType, out theSuccessLayers, out theEmptyLayers,
                     out theIgnoredLayers, out theGeomByLayers);

@@ -274,11 +274,11 @@ namespace GALDELIO.Pritalio.UI
       settingChanged |= operationPocketToolpath.saveSettings(mySettings);
 
       // save drilling settings
-      settingChanged |= operationDrilling.saveSettings(mySettings, ToolpathGroup.ConvertingFiducials);
+      settingChanged |= operationDrilling.saveSettings(mySettings, ToolpathGroup.Fiducials);
 
       // The drilling operation stores two independent groups, fiducials and drills, each under its
       // own ToolpathGroup key.
-      settingChanged |= operationDrilling.saveSettings(mySettings, ToolpathGroup.ConvertingDrills);
+      settingChanged |= operationDrilling.saveSettings(mySettings, ToolpathGroup.Drills);
 
       // The document is marked modified only if some stored value actually changed. saveMaterial
       // marks it separately when the material changes.
@@ -319,9 +319,9 @@ namespace GALDELIO.Pritalio.UI
       operationPocketToolpath.loadSettings(mySettings);
 
       // load drilling settings
-      operationDrilling.loadSettings(mySettings, ToolpathGroup.ConvertingFiducials);
+      operationDrilling.loadSettings(mySettings, ToolpathGroup.Fiducials);
 
-      operationDrilling.loadSettings(mySettings, ToolpathGroup.ConvertingDrills);
+      operationDrilling.loadSettings(mySettings, ToolpathGroup.Drills);
 
       // load material
       loadMaterial();
@@ -425,9 +425,9 @@ namespace GALDELIO.Pritalio.UI
 
         operationContourRouting.ContourRoutingParametersPanel = (FormContourRoutingBase)myDialog.ContourRoutingBaseDialog;
 
-        operationDrilling.ParametersPanel[ToolpathGroup.ConvertingDrills] = (FormDrillToolpath)myDialog.ConvertDrillsBaseDialog;
+        operationDrilling.ParametersPanel[ToolpathGroup.Drills] = (FormDrillToolpath)myDialog.ConvertDrillsBaseDialog;
 
-        operationDrilling.ParametersPanel[ToolpathGroup.ConvertingFiducials] = (FormDrillToolpath)myDialog.ConvertFiducialsBaseDialog;
+        operationDrilling.ParametersPanel[ToolpathGroup.Fiducials] = (FormDrillToolpath)myDialog.ConvertFiducialsBaseDialog;
 
         operationPocketToolpath.PocketsParametersPanel = (FormConvertToToolpathPockets)myDialog.ConvertPocketsDialog;
 
@@ -448,9 +448,9 @@ namespace GALDELIO.Pritalio.UI
 
         operationContourRouting.UpdateTools(false);
 
-        operationDrilling.UpdateTools(ToolpathGroup.ConvertingDrills, false);
+        operationDrilling.UpdateTools(ToolpathGroup.Drills, false);
 
-        operationDrilling.UpdateTools(ToolpathGroup.ConvertingFiducials, false);
+        operationDrilling.UpdateTools(ToolpathGroup.Fiducials, false);
 
         operationPocketToolpath.UpdateTools(false);
       }
@@ -555,13 +555,13 @@ namespace GALDELIO.Pritalio.UI
       {
         openTransaction();
 
-        result = operationDrilling.RunDrilling(ToolpathGroup.ConvertingDrills, out removedObjects);
+        result = operationDrilling.RunDrilling(ToolpathGroup.Drills, out removedObjects);
 
         commitOrAbort(result, new IsPerformDefaultSorting(isDrillTechnology), removedObjects);
       }
 
       insertInfo(formReport, operationDrilling, (string)TranslationController.tr(Constants.FeatureTranslationKey + "17028", this),
-        processOn, result, methodName, ref usedTools, ToolpathGroup.ConvertingDrills);
+        processOn, result, methodName, ref usedTools, ToolpathGroup.Drills);
 
       formReport.Refresh();
 
@@ -573,13 +573,13 @@ namespace GALDELIO.Pritalio.UI
       {
         openTransaction();
 
-        result = operationDrilling.RunDrilling(ToolpathGroup.ConvertingFiducials, out removedObjects);
+        result = operationDrilling.RunDrilling(ToolpathGroup.Fiducials, out removedObjects);
 
         commitOrAbort(result, new IsPerformDefaultSorting(isFiducialTechnology), removedObjects);
       }
 
       insertInfo(formReport, operationDrilling, (string)TranslationController.tr(Constants.FeatureTranslationKey + "17066", this),
-        processOn, result, methodName, ref usedTools, ToolpathGroup.ConvertingFiducials);
+        processOn, result, methodName, ref usedTools, ToolpathGroup.Fiducials);
 
       formReport.Refresh();
 
@@ -716,7 +716,7 @@ namespace GALDELIO.Pritalio.UI
       OperationDrilling operDrill = (OperationDrilling)UILogicController.OperationStack.GetOperation(1153);
 
       // The drill tools are refreshed for the current material before the new assignment is made.
-      operDrill.UpdateTools(ToolpathGroup.ConvertingDrills, false);
+      operDrill.UpdateTools(ToolpathGroup.Drills, false);
       openTransaction();
 
       AlgoResult result = operDrill.AssignDrillTools(theToolClassToolpathMap);
@@ -1110,7 +1110,7 @@ namespace GALDELIO.Pritalio.UI
       Dictionary<int, IList<ToolProps>> usedTools = new Dictionary<int, IList<ToolProps>>();
 
       insertInfo(formReport, operationDrilling, (string)TranslationController.tr(Constants.FeatureTranslationKey + "17054", this),
-        true, aFinalResult, methodName, ref usedTools, ToolpathGroup.ConvertingDrills);
+        true, aFinalResult, methodName, ref usedTools, ToolpathGroup.Drills);
 
       if (usedTools.Count > 0)
       {
@@ -1225,7 +1225,7 @@ namespace GALDELIO.Pritalio.UI
           }
 
           return string.Format(Constants.FeatureTranslationKey + "16822",
-              UnitSystem.ConvertToUserValue(MillingValue, MeasureType.LENGTH))
+              UnitSystem.ConvertToUserValue(MillingValue, MeasureType.Length))
             + UnitSystem.GetUnitNotation(UnitSystem.UserUnits.LengthUnit) + ")";
         }
       }

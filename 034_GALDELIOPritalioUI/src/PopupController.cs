@@ -44,7 +44,7 @@ namespace GALDELIO.Pritalio.UI {
 
                 if (myMachine.IsMachineConnected
                  && myMachine.IsMachineOperating == false) {
-                    if (theSelected.ContainsKey(ObjectType.Toolpaths)) {
+                    if (theSelected.ContainsKey(ObjectType.Toolpath)) {
                         thePopup.Items.Add(myMenuItems[(Int32)MenuIndex.MEASURE_H_BOARD]);
                         thePopup.Items.Add(getSeparator(theSepCounter++));
                         (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame.SetSelectedPhase(1002);
@@ -146,16 +146,16 @@ namespace GALDELIO.Pritalio.UI {
             // Only a selection of exactly one object type, either toolpaths or isolations,
             // qualifies. Anything else adds nothing.
             if (theSelected == null || theSelected.Count != 1
-                             || !theSelected.ContainsKey(ObjectType.Toolpaths) && !theSelected.ContainsKey(ObjectType.Isolation)) {
+                             || !theSelected.ContainsKey(ObjectType.Toolpath) && !theSelected.ContainsKey(ObjectType.Isolation)) {
                 return;                  // machine should have at least one selected operation
             }
 
             IList<Int32> selTpIDs = new List<Int32>();
 
-            if (theSelected.ContainsKey(ObjectType.Toolpaths)) {
+            if (theSelected.ContainsKey(ObjectType.Toolpath)) {
                 // This uses the caller's list directly and never adds to it. Only the isolation
                 // branch builds a new list.
-                selTpIDs = theSelected[ObjectType.Toolpaths];
+                selTpIDs = theSelected[ObjectType.Toolpath];
             } else if (theSelected.ContainsKey(ObjectType.Isolation)) { // invisible isolations may also appear here
                 IList<Int32> selIsoIDs = theSelected[ObjectType.Isolation];
                 foreach (Int32 isoID in selIsoIDs) {

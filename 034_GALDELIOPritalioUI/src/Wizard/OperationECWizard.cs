@@ -61,7 +61,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
         void enableMachineChapter()
         {
             SectionID sid;
-            foreach (Machines.Pritalio.PritalioTypes item in Enum.GetValues(typeof(Machines.Pritalio.PritalioTypes)))
+            foreach (Machines.PritalioTypes item in Enum.GetValues(typeof(Machines.PritalioTypes)))
             {
                 if (SectionToEnum.MachineTypeToSectionId.TryGetValue(item, out sid))
                 {
