@@ -27,7 +27,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.CoverSwitches
     {
       // The out value is set to closed even though the result is an error.
       isCoverOpen = false;
-      return Result.ErrorNotImplemented; 
+      return Result.ERROR;
     }
 
     //! enable or disable cover control depending on <B>isControlled</B>
@@ -45,7 +45,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.CoverSwitches
     {
       // Pressure is reported as OK alongside the not-implemented result.
       isPressureOK = true;
-      return Result.ErrorNotImplemented; 
+      return Result.ERROR;
     }
     #endregion
 }

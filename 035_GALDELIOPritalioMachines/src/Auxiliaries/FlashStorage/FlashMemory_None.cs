@@ -397,7 +397,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage
         /// <returns></returns>
         internal override Result WriteCounters(bool isForceNewReadingAtNextOperation)
         {
-            return Result.ERR;
+            return Result.NotSupported;
         }
 
         /// <summary>
@@ -408,7 +408,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage
         /// <returns></returns>
         internal override Result WriteConnectionChecksum(bool theCheckValidity, ref ulong theValueToWrite)
         {
-            return Result.ERR;
+            return Result.NotSupported;
         }
         #endregion
     }

@@ -1,0 +1,34 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.CPro2DBase.Machines.Enumerations;
+using GALDELIO.Pritalio.Machines;
+using GALDELIO.Pritalio.Machines.Machine;
+using Xunit;
+
+namespace GALDELIO.Tests.Machines
+{
+    /// <summary>
+    /// The program's virtual machine type, created and initialised as the machine logic controller does
+    /// it, on a settings folder of its own; messages the machine asks for are answered with Yes.
+    /// </summary>
+    internal static class VirtualMachine
+    {
+        public static PritalioController Create(string theConfigPath)
+        {
+            Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
+                GALDELIO.Core.Utility.ApplicationInfo.ProductSubDirectory));
+            PritalioController aMachine;
+            Assert.Equal(Result.Ok, PritalioController.CreatePritalioController(PritalioTypes.VIRTUAL, out aMachine, HostApplication.CircuitPro));
+            Assert.Equal(Result.Ok, aMachine.InitClient(new Form(), theConfigPath, null));
+            aMachine.EventsAndMessages.MessageNeeded += (s, m) => m.MessageResult = DialogResult.Yes;
+            return aMachine;
+        }
+
+        public static string NewConfigPath()
+        {
+            return Path.Combine(Path.GetTempPath(), "VirtualMachine" + Guid.NewGuid().ToString("N"));
+        }
+    }
+}
