@@ -5,13 +5,13 @@ namespace GALDELIO.CPro2DBase.Machines.Enumerations
     /// </summary>
     public enum StatusLightColor { Red = 0, Yellow = 1, Green = 2, Off = 3, Unknown = 4,
 		AllesOK,
-		GREEN,
 		KeinStift,
-		RED,
 		RedAndYellowBlinking,
 		StatusLightColor_IsOperating,
 		StatusLightColor_Off,
 		StatusLightColor_On,
-		YELLOW,
+		GREEN = Green,
+		RED = Red,
+		YELLOW = Yellow,
 	};
 }

@@ -1,4 +1,6 @@
 using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.CPro2DBase.Machines.Auxiliaries.Initializing;
+using GALDELIO.CPro2DBase.Machines.Enumerations;
 using Xunit;
 
 namespace GALDELIO.Tests.Machines
@@ -20,6 +22,21 @@ namespace GALDELIO.Tests.Machines
             Assert.False(machine.IsConnected);
             machine.MotionIO.GetConnectionState(ref isLibraryConnected);
             Assert.False(isLibraryConnected);
+        }
+    
+        [Fact]
+        public void TheFirstStartUpOfAFreshMachineReferencesTheAxesAndReportsTheMachineReady()
+        {
+            var machine = VirtualMachine.Create(VirtualMachine.NewConfigPath());
+            Assert.Equal(Result.Ok, machine.Connection.ConnectDevice(true));
+            Assert.NotEqual(Startup2DBase.StartupState.Startup_Done, machine.Startup.IsMachineReady);
+
+            Assert.Equal(Result.Ok, machine.Startup.StartUp());
+
+            Assert.Equal(Startup2DBase.StartupState.Startup_Done, machine.Startup.IsMachineReady);
+            StatusLightColor light = StatusLightColor.Unknown;
+            Assert.Equal(Result.Ok, machine.StatusLight.GetStatusLightColor(ref light));
+            Assert.Equal(StatusLightColor.Green, light);
         }
     }
 }

@@ -21,8 +21,17 @@ namespace GALDELIO.Tests.Machines
                 GALDELIO.Core.Utility.ApplicationInfo.ProductSubDirectory));
             PritalioController aMachine;
             Assert.Equal(Result.Ok, PritalioController.CreatePritalioController(PritalioTypes.VIRTUAL, out aMachine, HostApplication.CircuitPro));
-            Assert.Equal(Result.Ok, aMachine.InitClient(new Form(), theConfigPath, null));
             aMachine.EventsAndMessages.MessageNeeded += (s, m) => m.MessageResult = DialogResult.Yes;
+            Assert.Equal(Result.Ok, aMachine.InitClient(new Form(), theConfigPath, null));
+            return aMachine;
+        }
+
+        /// <summary>Connects and starts the machine up, as the host does before any job.</summary>
+        public static PritalioController Connected()
+        {
+            var aMachine = Create(NewConfigPath());
+            Assert.Equal(Result.Ok, aMachine.Connection.ConnectDevice(true));
+            Assert.Equal(Result.Ok, aMachine.Startup.StartUp());
             return aMachine;
         }
 
