@@ -85,7 +85,7 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.ID
         VIRTUAL_PEN_AXIS = 36,
         X1 = 37,
         Y1 = 38,
-        ZAxisID = 39,
+        ZAxisID = Axis_Z,
         Z_Cam = 40,
         Z_SPINDLE = 41,
         eXY = 42,
