@@ -376,7 +376,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                 // mill/drill head first. Setting null never touches the head.
                 if ((value != null) && (this.Pritalio.Head != null) && (this.Pritalio.Head.ActiveHead == HeadTypes.Dispenser))
                 {
-                    this.Pritalio.Head.SetActiveHead(HeadTypes.MillDrill, false);
+                    this.Pritalio.Head.SetActiveHead(HeadTypes.Mill, false);
                 }
                 m_CurrentlyLoadedTool = value;
             }

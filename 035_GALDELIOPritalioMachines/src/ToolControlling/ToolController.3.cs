@@ -134,7 +134,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 			{
 				if (m_Pritalio.Dispenser.IsInDispenseMode)
 				{
-					outOfModeResult = m_Pritalio.Head.SetActiveHead(HeadTypes.MillDrill, false);
+					outOfModeResult = m_Pritalio.Head.SetActiveHead(HeadTypes.Mill, false);
 					if (outOfModeResult != Result.NO_ERROR)
 					{
 						return outOfModeResult;

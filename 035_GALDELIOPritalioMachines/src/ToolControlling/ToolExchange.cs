@@ -419,7 +419,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                 }
                 else
                 {
-                    res = m_Controller.Pritalio.Head.SetActiveHead(HeadTypes.CleanMill, false);
+                    res = m_Controller.Pritalio.Head.SetActiveHead(HeadTypes.Mill, false);
                 }
                 if (Result.None != res)
                 {
