@@ -28,7 +28,6 @@ namespace GALDELIO.Pritalio.UI
 {
     using Machines = GALDELIO.Pritalio.Machines;
 
-    using MessageCode = MachineMessages.MessageCode;
 
 
 
@@ -174,8 +173,8 @@ namespace GALDELIO.Pritalio.UI
                             WaitUntilCoverClosed();
                     }
 
-                    if (Pritalio.Spindle.IsRunning)
-                        Pritalio.Spindle.SetSpeed(0d);
+                    if (Pritalio.SpindleMotor.IsRunning)
+                        Pritalio.SpindleMotor.SetSpeed(0d);
 
                     MoveToPause();
                 }
@@ -185,12 +184,12 @@ namespace GALDELIO.Pritalio.UI
             // drive wait.
             switchCoverMonitoringOffIfSpindleOff();
 
-            (NormalMainFrame as FormMainFrame).PositioningView.UnlockMenus(false);
-            (NormalMainFrame as FormMainFrame).PositioningView.RefreshView();
+            (NormalMainFrame as FormMainFrame).PositioningViewFrame.UnlockMenus(false);
+            (NormalMainFrame as FormMainFrame).PositioningViewFrame.RefreshView();
 
             Point4D thePointData = new Point4D();
 
-            theRes = ((HeadController)Pritalio.Head).GetHeadPosition(CurrentPosition.Target, ref thePointData);
+            theRes = ((HeadController)Pritalio.Head).GetHeadPosition(CurrentPosition.Target, out thePointData);
 
             // Movement limits are updated only when the target head position could be read.
             if (theRes == Result.OK)
@@ -288,7 +287,7 @@ namespace GALDELIO.Pritalio.UI
                     myOldMirroredSide = mirroringOfNextPhase;
 
                     ViewFramePositioning viewFramePosModul =
-                        (ViewFramePositioning)((FormMainFrame)NormalMainFrame).PositioningView;
+                        (ViewFramePositioning)((FormMainFrame)NormalMainFrame).PositioningViewFrame;
 
                     if (viewFramePosModul != null)
                         viewFramePosModul.SetActivePhase(nextPhase.ID);

@@ -5,7 +5,6 @@ using TaskTrace = GALDELIO.Core.OCC.Common.TaskTrace;
 
 using Pritalio = GALDELIO.Pritalio.Machines.Machine.PritalioController;
 
-using ToolLibrary = GALDELIO.Core.ToolLibrary.Library;
 using ToolInstance = GALDELIO.Core.ToolLibrary.ToolInstance;
 using ToolClass = GALDELIO.Core.ToolLibrary.ToolClass;
 
@@ -46,7 +45,7 @@ namespace GALDELIO.Pritalio.UI
 
       myIgnoreToolChange = false;
 
-      pritalio = (GALDELIO.Pritalio.Machines.ToolControlling.ToolController)this.Pritalio.ToolChanging;
+      pritalio = (GALDELIO.Pritalio.Machines.ToolControlling.ToolController)this.Pritalio.ToolController;
       pritalio.Refresh();
 
       toolInHolder = (ToolInstance)pritalio.CurrentTool;
@@ -101,9 +100,9 @@ namespace GALDELIO.Pritalio.UI
       actualPos = 1;
       // Magazine positions are 1-based and run up to Count inclusive. If no holder carries the
       // tool's Id, holderPos stays -1 and the tool is changed by hand below.
-      while (actualPos <= this.Pritalio.ToolChanging.Magazine.Count)
+      while (actualPos <= this.Pritalio.ToolController.Magazine.Count)
       {
-        if (preferedTool.Id == this.Pritalio.ToolChanging.Magazine[actualPos].ToolId)
+        if (preferedTool.Id == this.Pritalio.ToolController.Magazine[actualPos].ToolId)
         {
           holderPos = actualPos;
           break;
@@ -149,7 +148,7 @@ namespace GALDELIO.Pritalio.UI
         }
       }
 
-      bool oldState = this.Pritalio.Machine.IsToolChanging;
+      bool oldState = this.Pritalio.IsToolChanging;
       this.isToolChanging = true;
 
       try

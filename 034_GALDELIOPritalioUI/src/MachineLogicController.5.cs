@@ -25,7 +25,7 @@ namespace GALDELIO.Pritalio.UI
             // A camera the operator disabled stays disabled, and no selection is offered.
             if (Pritalio.Parameters.Camera.Disabled == TripleState.Yes)
             {
-                Pritalio.CameraHandler.SetCameraAvailable(Helper.GetMachineTopLevelControl(), false);
+                Pritalio.Camera.SetCameraAvailable(Helper.GetMachineTopLevelControl(), false);
                 Pritalio.Parameters.Camera.Disabled = TripleState.Yes;
                 return;
             }
@@ -38,11 +38,11 @@ namespace GALDELIO.Pritalio.UI
                     Pritalio.Parameters.Camera.Disabled = TripleState.No;
                     Pritalio.Parameters.Camera.Camera = Pritalio.GetSupportedCameraTypes()[0];
                     Pritalio.Parameters.Save();
-                    Pritalio.CameraHandler.SetCameraAvailable(Helper.GetMachineTopLevelControl(), true);
+                    Pritalio.Camera.SetCameraAvailable(Helper.GetMachineTopLevelControl(), true);
                 }
                 else
                 {
-                    Pritalio.CameraHandler.SetCameraAvailable(Helper.GetMachineTopLevelControl(), false);
+                    Pritalio.Camera.SetCameraAvailable(Helper.GetMachineTopLevelControl(), false);
                     Pritalio.Parameters.Camera.Disabled = TripleState.Yes;
                 }
                 return;
@@ -61,15 +61,15 @@ namespace GALDELIO.Pritalio.UI
 
             Pritalio.Parameters.Camera.Disabled = TripleState.No;
             Pritalio.Parameters.Camera.Camera = formCameraSelection.GetCurrentCameraType();
-            if (Pritalio.PritalioType == PritalioTypes.ProtoPiXcel || Pritalio.PritalioType == PritalioTypes.BoardCoater ||
-                Pritalio.PritalioType == PritalioTypes.AutoPiXcel || Pritalio.PritalioType == PritalioTypes.E40)
+            if (Pritalio.MachineType == PritalioTypes.ProtoPiXcel || Pritalio.MachineType == PritalioTypes.BoardCoater ||
+                Pritalio.MachineType == PritalioTypes.AutoPiXcel || Pritalio.MachineType == PritalioTypes.E40)
             {
                 // On these models a near-field camera is stored without a lens.
                 if (formCameraSelection.GetCurrentCameraType() == CameraType.NearField)
                     Pritalio.Parameters.Camera.Lens = CameraLensType.None;
             }
             Pritalio.Parameters.Save();
-            Pritalio.CameraHandler.SetCameraAvailable(Helper.GetMachineTopLevelControl(), true);
+            Pritalio.Camera.SetCameraAvailable(Helper.GetMachineTopLevelControl(), true);
         }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -207,8 +207,8 @@ namespace GALDELIO.Pritalio.UI
 
             // Falls back to the first open form when no main form is set; with no open forms the
             // indexer throws rather than yielding null.
-            if (MainForm != null)
-                control = MainForm;
+            if (UILogicController.MainFrame != null)
+                control = UILogicController.MainFrame;
             else
                 control = Application.OpenForms[0];
             if (control != null && control.InvokeRequired)
@@ -242,8 +242,8 @@ namespace GALDELIO.Pritalio.UI
         {
             Control control;
 
-            if (MainForm != null)
-                control = MainForm;
+            if (UILogicController.MainFrame != null)
+                control = UILogicController.MainFrame;
             else
                 control = Application.OpenForms[0];
             if (control != null && control.InvokeRequired)

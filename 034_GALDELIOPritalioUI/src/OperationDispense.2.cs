@@ -13,6 +13,7 @@ using GALDELIO.Core.UI.View3D;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.Profiler;
 using GALDELIO.CPro2DBase.OCC.Algo;
+using GALDELIO.CPro2DBase.UI;
 
 #endregion
 
@@ -164,7 +165,7 @@ namespace GALDELIO.Pritalio.UI
 			pars.IsSmooth = dlg.IsSmooth;
 
 			string errMessage = null;
-			AlgoResult result = AlgoResult.Failed;
+			AlgoResult result = AlgoResult.AlgorithmFailure;
 			
 			Profiler profiler;
 			ProfilingController.Instance.CreateProfilerByName("Dispensing", out profiler);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.CPro2DBase;
@@ -24,6 +25,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 		
 		private FormPPWizard myForm;
 		private IList<int> myDisabledChapters;
+		private IList<int> myDisabledBranches = new List<int>();
 			
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public OperationPPWizard()
@@ -68,7 +70,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
             {
                 // Only the S63 and S103 types count as 2D-only; this selects PCB mode and hides
                 // the process-type choice.
-                return OperationECWizard.MachineSelected == PritalioTypes.PritalioS63 || OperationECWizard.MachineSelected == PritalioTypes.PritalioS103;
+                return OperationECWizard.MachineSelected == PritalioTypes.S63 || OperationECWizard.MachineSelected == PritalioTypes.S103;
             }
         }
 

@@ -1,56 +1,53 @@
-using System;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using GALDELIO.Core.Client.IContracts.Enumerations;
-using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.Pritalio.Machines;
+using GALDELIO.Pritalio.Machines.Auxiliaries.Laser;
+using GALDELIO.Pritalio.Machines.Calibration;
 using GALDELIO.Pritalio.Machines.Machine;
+using GALDELIO.Pritalio.Machines.UI;
 using Xunit;
 
 namespace GALDELIO.Tests.Machines
 {
     /// <summary>
-    /// Machine jobs on the program's virtual machine type, connected through the device stand-ins as the
-    /// machine logic connects it: create, initialise, connect, start up.
+    /// Jobs on the program's virtual machine (S62 virtual, connected through the motion library stand-in).
     /// </summary>
-    public class VirtualMachineJobsTests : IDisposable
+    public class VirtualMachineJobsTests
     {
-        private readonly string myConfigPath = Path.Combine(Path.GetTempPath(), "virtual-" + Guid.NewGuid().ToString("N"));
-        private readonly PritalioController myMachine;
-
-        public VirtualMachineJobsTests()
+        private static PritalioController connected(PritalioTypes theType)
         {
-            Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
-                GALDELIO.Core.Utility.ApplicationInfo.ProductSubDirectory));
-            Assert.Equal(Result.OKT, PritalioController.CreatePritalioController(PritalioTypes.VIRTUAL, out myMachine, HostApplication.CircuitPro));
-            Assert.Equal(Result.NoError, myMachine.InitClient(null, myConfigPath, ToolLibrary.ToolLibraryTests.Start(ToolLibrary.ToolLibraryTests.NewDirectory()), "en"));
-            Assert.Equal(Result.NoError, myMachine.Connection.ConnectDevice(false));
-            Assert.Equal(Result.NoError, myMachine.Startup.StartUp());
-            // The spindle ran a moment ago: no warm-up before the jobs.
-            myMachine.PritalioSettings.WarmUpInfo.LastMotorSwitchOffTime = DateTime.Now;
-        }
-
-        public void Dispose()
-        {
-            myMachine.Connection.DisconnectDevice(true);
-            Directory.Delete(myConfigPath, true);
+            PritalioController aMachine;
+            Assert.Equal(Result.Ok, PritalioController.CreatePritalioController(theType, out aMachine, HostApplication.CircuitPro));
+            Assert.Equal(Result.Ok, aMachine.InitClient((IWin32Window)null, Path.Combine(Path.GetTempPath(), "VirtualMachine" + theType), null, null));
+            Assert.Equal(Result.Ok, aMachine.Connection.ConnectDevice());
+            return aMachine;
         }
 
         [Fact]
-        public void AToolpathLineIsMilledThenTheMachinePausesAndStops()
+        public void TheLaserPanelSwitchesTheLaserOfTheVirtualLaserMachineOnAndOff()
         {
-            Assert.Equal(Result.Ok, myMachine.Milling.MillLine(new Point2D(10, 10), new Point2D(30, 20)));
-            Point2D anAt = myMachine.Movement.GetExpectedPosition();
-            Assert.Equal(30, anAt.X, 3);
-            Assert.Equal(20, anAt.Y, 3);
+            var aMachine = connected(PritalioTypes.VIRTUALLASER);
+            new LaserPanelController(aMachine).StartPanel();
+            var aPanel = Application.OpenForms.OfType<LaserPanelForm>().Single();
+            try
+            {
+                ((Button)aPanel.Controls.Find("buttonEL", true).Single()).PerformClick();
+                Assert.Equal(Beam_Pritalio.LaserState.EMISSIONREADY, aMachine.PritalioLaser.LaserStatus);
+                ((Button)aPanel.Controls.Find("buttonDL", true).Single()).PerformClick();
+                Assert.Equal(Beam_Pritalio.LaserState.NOT_INITIALIZED, aMachine.PritalioLaser.LaserStatus);
 
-            Assert.Equal(Result.NoError, myMachine.Movement.MoveToPause());
-            Assert.Equal(myMachine.PritalioSettings.Dimensions.PausePosition_mm.X, myMachine.Movement.GetExpectedPosition().X, 3);
-
-            AbortReason aReason = AbortReason.Unknown;
-            myMachine.AbortExecutionCalled += (theSender, theArgs) => aReason = theArgs.Reason;
-            Assert.Equal(Result.Success, myMachine.AbortExecution(AbortReason.AbortByUser));
-            Assert.Equal(AbortReason.AbortByUser, aReason);
+                string[] aConsole = aPanel.Controls.OfType<RichTextBox>().Single().Lines;
+                Assert.Equal("1: EnableLaser: " + Result.Ok, aConsole[0]);
+                Assert.Equal("2: DisableLaserGate: " + Result.Ok, aConsole[1]);
+            }
+            finally
+            {
+                aPanel.Close();
+                aMachine.Connection.DisconnectDevice();
+            }
         }
     }
 }
