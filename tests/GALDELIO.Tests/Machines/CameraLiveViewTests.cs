@@ -1,0 +1,42 @@
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.CPro2DBase.Machines.Enumerations;
+using GALDELIO.Pritalio.Machines;
+using GALDELIO.Pritalio.Machines.Machine;
+using Xunit;
+
+namespace GALDELIO.Tests.Machines
+{
+    /// <summary>
+    /// The camera of the virtual machine, initialised through its image-processing plug-in on the frame-grabber stand-in.
+    /// </summary>
+    public class CameraLiveViewTests
+    {
+        [Fact]
+        public void TheCameraInitialisesAndGrabsABlankFrameOfItsSize()
+        {
+            PritalioController aMachine;
+            Assert.Equal(Result.Ok, PritalioController.CreatePritalioController(PritalioTypes.VIRTUAL, out aMachine, HostApplication.CircuitPro));
+            Assert.Equal(Result.Ok, aMachine.InitClient((IWin32Window)null, Path.Combine(Path.GetTempPath(), "VirtualMachineCamera"), null, null));
+            Assert.Equal(Result.Ok, aMachine.Connection.ConnectDevice());
+            try
+            {
+                Assert.Equal(Result.OK, aMachine.Camera.InitCamera());
+                var aChain = ((GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera.Camera_IP)aMachine.Camera).Ipman.GetImageChain("Quadcode.ipchain");
+                int x = 0, y = 0, w = 0, h = 0;
+                aChain.GetGrabRect(ref x, ref y, ref w, ref h);
+                using (var anImage = (Bitmap)aMachine.Camera.GetCurrentImage())
+                {
+                    Assert.Equal(new Size(w, h), anImage.Size);
+                    Assert.Equal(Color.FromArgb(0, 0, 0).ToArgb(), anImage.GetPixel(w / 2, h / 2).ToArgb());
+                }
+            }
+            finally
+            {
+                aMachine.Connection.DisconnectDevice();
+            }
+        }
+    }
+}
