@@ -143,7 +143,7 @@ namespace IxtaNor
         private static unsafe bool CLPKFGrabberBase_GetContinuousSnap(CLPKFGrabberBase* g) { return g->bContinuous; }
         private static unsafe bool CLPKFGrabberBase_GetSnapPause(CLPKFGrabberBase* g) { return g->bPause; }
         private static unsafe void CLPKFGrabberBase_SetSnapPause(CLPKFGrabberBase* g, bool bPause) { g->bPause = bPause; }
-        private static unsafe void CLPKFGrabberBase_StartContinuousSnap(CLPKFGrabberBase* g) { g->bContinuous = true; g->bPause = false; }
+        private static unsafe void CLPKFGrabberBase_StartContinuousSnap(CLPKFGrabberBase* g) { g->bContinuous = true; g->bPause = false; g->nFrameNum++; }
         private static unsafe int CLPKFGrabberBase_Abort(CLPKFGrabberBase* g, bool bAbort) { g->bContinuous = false; g->bPause = false; return 0; }
         private static unsafe void CLPKFGrabberBase_SetSnapEvent(CLPKFGrabberBase* g, void* hEvent) { }
         private static unsafe int CLPKFGrabberBase_ChangeSnapThreadPriority(CLPKFGrabberBase* g, int nPriority) { return 0; }

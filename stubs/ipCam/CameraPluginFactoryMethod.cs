@@ -1,7 +1,7 @@
 // Stand-in for the camera's image-processing plug-in (ipCam.dll, outside code that is not in the tree): a manager of
 // one image chain (the first the camera configuration names), the program's own camera chain on the frame-grabber stand-in, whose frames are blank images of the
 // chain's size. Parameter sets are kept per key for the session; image operators, overlays, display, calibration and
-// the other services of the plug-in answer as a manager with nothing to offer.
+// the other services of the plug-in answer as a manager with nothing to offer; the overlay keeps what is to be drawn.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -88,12 +88,21 @@ public class CameraPluginFactoryMethod : IIPManager
     public unsafe EvreBex.SyriZa GrabNewImage(IImgAcquisition pImgChain, EGrabType eGrabType, uint nTimeout)
     {
         if (pImgChain == null) return null;
-        IntPtr aBuffer = pImgChain.ContinousAcqRuns ? pImgChain.GetLastBufferSynced((int)nTimeout) : pImgChain.Snap(false);
-        int x = 0, y = 0, w = 0, h = 0;
-        if (aBuffer == IntPtr.Zero || pImgChain.GetGrabRect(ref x, ref y, ref w, ref h) != IImgChainErrors.CAMCTRL_NOERR) return null;
-        var anImage = new EvreBex.ByteImage();
-        anImage.CreateImg((uint)w, (uint)h, (byte*)aBuffer.ToPointer());
-        return anImage;
+        bool aLive = pImgChain.ContinousAcqRuns;
+        IntPtr aBuffer = aLive ? pImgChain.GetLastBufferSynced((int)nTimeout) : pImgChain.Snap(false);
+        if (aBuffer == IntPtr.Zero) return null;
+        try
+        {
+            int x = 0, y = 0, w = 0, h = 0;
+            if (pImgChain.GetGrabRect(ref x, ref y, ref w, ref h) != IImgChainErrors.CAMCTRL_NOERR) return null;
+            var anImage = new EvreBex.ByteImage();
+            anImage.CreateImg((uint)w, (uint)h, (byte*)aBuffer.ToPointer());
+            return anImage;
+        }
+        finally
+        {
+            if (aLive) pImgChain.ReleaseBuffer();
+        }
     }
 
     public EvreBex.SyriZa SnapImage(IImgChain pImgChain) { return GrabNewImage(pImgChain, EGrabType.ENew, 5000); }
@@ -119,7 +128,7 @@ public class CameraPluginFactoryMethod : IIPManager
     public int StartDisplay(IImgChain pImgChain) { return IImgChainErrors.CAMCTRL_NOERR; }
     public int StopDisplay() { return IImgChainErrors.CAMCTRL_NOERR; }
     public IImgDisplay IPDisplay { get { return null; } }
-    public IIPGraphics IPGraphics { get { return null; } }
+    public IIPGraphics IPGraphics { get; } = new Overlay();
     public IIPManualMeasure ManualMeasure { get { return null; } }
     public IIPDrawWindow IPDrawWindow { get { return null; } }
     public void ClearOverlays() { }
@@ -220,5 +229,47 @@ public class CameraPluginFactoryMethod : IIPManager
         public int SaveParams(string strKey) { return LoadParams(strKey); }
         public int LoadAllParams(ref int nKeyCount) { nKeyCount = m_Keys.Count; return IImageOpBaseErrors.IMGOP_NOERR; }
         public int SaveAllParams() { return IImageOpBaseErrors.IMGOP_NOERR; }
+    }
+
+    /// <summary>The overlay settings of the display; it draws the crosshair, the rest needs the plug-in's window.</summary>
+    private class Overlay : IIPGraphics
+    {
+        public event DeviceDelegates.ValueChangedDelegate<System.Drawing.Rectangle> EvImgCopyRegionChanged;
+        public IIPDrawWindow DrawWin { get; set; }
+        public TCalibData CalibData { get; set; }
+        public int StartChangeROI() { return IImageOpBaseErrors.IMGOP_UNKNOWN_ERROR; }
+        public int EndChangeROI() { return IImageOpBaseErrors.IMGOP_UNKNOWN_ERROR; }
+        public bool IsSettingROI() { return false; }
+        public IROI ROIRef { get; set; }
+        public bool DrawROI { get; set; }
+        public int StartCopyImgRegion() { return IImageOpBaseErrors.IMGOP_UNKNOWN_ERROR; }
+        public void AbortCopyImgRegion() { }
+        public System.Drawing.Rectangle GetImgCopyRegion() { return System.Drawing.Rectangle.Empty; }
+        public bool DrawCrosshair { get; set; }
+        public double[] DrawCircleDiams { get; set; } = new double[0];
+        public double this[int nIndex] { get { return DrawCircleDiams[nIndex]; } set { DrawCircleDiams[nIndex] = value; } }
+        public void AddDrawCircle(double fDiam, double fXpos, double fYpos) { AddDrawCircle(fDiam); }
+        public void AddDrawCircle(double fDiam) { DrawCircleDiams = DrawCircleDiams.Concat(new[] { fDiam }).ToArray(); }
+        public void ClearDrawCircles() { DrawCircleDiams = new double[0]; }
+        public void AddAddPoint(IPDblPoint pt) { }
+        public void ClearAddPoints() { }
+        public System.Drawing.Color ROIColor { get; set; }
+        public System.Drawing.Color CircleColor { get; set; }
+        public void SaveSettings() { }
+        public void LoadSettings() { }
+        public string SettingsFile { get; set; }
+        public System.Drawing.Color DrawColor { set { ROIColor = value; } }
+        public IIPDisplayProps.EDisplayUnit DisplayUnit { get; set; }
+
+        public void DrawOverlay(System.Drawing.Graphics pGraphics)
+        {
+            if (!DrawCrosshair) return;
+            System.Drawing.RectangleF r = pGraphics.VisibleClipBounds;
+            using (var aPen = new System.Drawing.Pen(ROIColor))
+            {
+                pGraphics.DrawLine(aPen, r.Left, r.Top + r.Height / 2, r.Right, r.Top + r.Height / 2);
+                pGraphics.DrawLine(aPen, r.Left + r.Width / 2, r.Top, r.Left + r.Width / 2, r.Bottom);
+            }
+        }
     }
 }

@@ -15,7 +15,7 @@ namespace GALDELIO.Tests.Machines
     public class CameraLiveViewTests
     {
         [Fact]
-        public void TheCameraInitialisesAndGrabsABlankFrameOfItsSize()
+        public void TheCameraInitialisesAndItsLiveImageIsABlankFrameOfItsSize()
         {
             PritalioController aMachine;
             Assert.Equal(Result.Ok, PritalioController.CreatePritalioController(PritalioTypes.VIRTUAL, out aMachine, HostApplication.CircuitPro));
@@ -27,6 +27,7 @@ namespace GALDELIO.Tests.Machines
                 var aChain = ((GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera.Camera_IP)aMachine.Camera).Ipman.GetImageChain("Quadcode.ipchain");
                 int x = 0, y = 0, w = 0, h = 0;
                 aChain.GetGrabRect(ref x, ref y, ref w, ref h);
+                Assert.Equal(0, aMachine.Camera.ImageLive());
                 using (var anImage = (Bitmap)aMachine.Camera.GetCurrentImage())
                 {
                     Assert.Equal(new Size(w, h), anImage.Size);
