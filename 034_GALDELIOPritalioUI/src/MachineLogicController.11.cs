@@ -159,7 +159,7 @@ namespace GALDELIO.Pritalio.UI
             // The retry helper repeats the move while the cover is open, the pressure is low or
             // the table is open; its result is kept in myMachineError and passed to
             // faultMonitoring at the end.
-            myMachineError = PritalioUtility.RepeatWhileCoverOpenOrPressureLowOrTableOpen(Pritalio.MoveToHome,
+            myMachineError = PritalioUtility.RepeatWhileCoverOpenOrPressureLowOrTableOpen(Pritalio.Movement.MoveToHome,
                             Pritalio, UILogicController.MainFrame,
                             _M.RS(_M.StringId.Error_move_to_home), _M.RS(_M.StringId.Error_move_to_home_too_low3));
 
@@ -180,9 +180,9 @@ namespace GALDELIO.Pritalio.UI
             {
                 try
                 {
-                    Pritalio.Movings.SetReturnSpeedToNormal();
+                    Pritalio.Movement.SetReturnSpeedToNormal();
                     GALDELIO.Core.Data.PositionProperties aPosProps;
-                    Pritalio.Movings.GetCorrectedPosition(out aPosProps);
+                    Pritalio.Movement.GetCorrectedPosition(out aPosProps);
                     MoveAbsXYZ(0, 0, 0);
                 }
                 catch (Exception ex)
@@ -229,7 +229,7 @@ namespace GALDELIO.Pritalio.UI
             ProcessingMode aData2 = Pritalio.ProcessingMode;
             Pritalio.ProcessingMode = ProcessingMode.Inactive;
 
-            myMachineError = PritalioUtility.RepeatWhileCoverOpenOrPressureLowOrTableOpen(Pritalio.MoveToPause,
+            myMachineError = PritalioUtility.RepeatWhileCoverOpenOrPressureLowOrTableOpen(Pritalio.Movement.MoveToPause,
                             Pritalio, UILogicController.MainFrame,
                             _M.RS(_M.StringId.Error_move_to_pause), _M.RS(_M.StringId.Error_move_to_pause_too_low3));
 

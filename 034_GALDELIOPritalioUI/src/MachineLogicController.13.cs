@@ -121,7 +121,7 @@ namespace GALDELIO.Pritalio.UI
         // Placeholder value, overwritten by the position read from the machine; it is used
         // afterwards to return the head to where it was.
         Point2D aCurrentPoint = new Point2D(-1.0, -1.0); // dummy
-        ((Movement2DMachines)this.Pritalio.MovementController2D).ReadPositionFromMachine(ref aCurrentPoint);
+        ((Movement2DMachines)this.Pritalio.Movement).ReadPositionFromMachine(ref aCurrentPoint);
 
         double aX = 0;
         ((ZAxis2DBase)this.Pritalio.ZAxis2DBase).ReadMachinePosition(ref aX);
@@ -150,7 +150,7 @@ namespace GALDELIO.Pritalio.UI
         // Errors are reset before and after the return moves so that a failed readjustment does
         // not block restoring the XY and Z position.
         this.Pritalio.ResetError();
-        this.Pritalio.MovementController2D.MoveToPosition2D(aCurrentPoint);
+        this.Pritalio.Movement.MoveToPosition2D(aCurrentPoint);
         this.Pritalio.ZAxis2DBase.MoveZAxisAbsIntern(aX);
         this.Pritalio.ResetError();
         CPro2DBase.UI.MainManager.Instance.ViewManager.UpdateViews();

@@ -31,7 +31,7 @@ namespace GALDELIO.Pritalio.UI
             CoverState coverState;
             Result result;
             DateTime timeConvert;
-            faultMonitor = (FaultMonitorController)CoreClient.Instance.FaultMonitor;
+            faultMonitor = UILogicController.Instance2DBase.FaultMonitor;
             // get and format time for the fault monitoring
             timeConvert = DateTime.Now;
             // The millisecond is appended separately because the default DateTime.ToString()
@@ -70,7 +70,7 @@ namespace GALDELIO.Pritalio.UI
                     result = ((Cover2DBase)Pritalio.Covers).GetCoverState(out coverState, true);
                     if ((result != Result.NoError) || (coverState == CoverState.Open))
                     {
-                        Messages.CoverOpenHintVisible = true;
+                        Messages.CoverOpenMessage(true);
                         // DoEvents lets the hint repaint before the handlers below, which may
                         // block on modal dialogs.
                         Application.DoEvents();
@@ -108,16 +108,16 @@ namespace GALDELIO.Pritalio.UI
             // left unchanged because only Error-level faults increment it.
             if (splitString[2].IndexOf(InfoType.Warning.ToString()) > -1)
             {
-                CoreClient.Instance.FaultMonitor.AcknowledgeFaultEntry(splitString[3], (Result)theInfo.ErrorID);
+                UILogicController.Instance2DBase.FaultMonitor.AcceptByFaultCode(splitString[3], (Result)theInfo.InfoCode);
                 return;
             }
             // A fault is acknowledged only after the reset succeeds. If the reset fails, the side
             // bar is shown and the status light is set to red instead.
-            r = Pritalio.resetDCCommands(theInfo.ErrorID);
+            r = Pritalio.ClearError(theInfo.InfoCode);
             if (r == Result.NoError)
             {
-                faultMonitor = (FaultMonitorController)CoreClient.Instance.FaultMonitor;
-                faultMonitor.AcknowledgeFaultEntry(splitString[3], (Result)theInfo.ErrorID);
+                faultMonitor = UILogicController.Instance2DBase.FaultMonitor;
+                faultMonitor.AcceptByFaultCode(splitString[3], (Result)theInfo.InfoCode);
                 myMachineErrorCount--;
                 // The count is clamped at zero because Error-level faults are also acknowledged
                 // outside this path, for example through insufficientVacuumErrorOccurred.
@@ -125,18 +125,18 @@ namespace GALDELIO.Pritalio.UI
                     myMachineErrorCount = 0;
                 // InsufficientVacuum is not in this list, so a vacuum fault acknowledged here
                 // leaves myFastStopError set.
-                if ((theInfo.ErrorID == (int)Result.FastStop) || (theInfo.ErrorID == (int)Result.CompressedAirTooLow) ||
-                    (theInfo.ErrorID == (int)Result.SafetyRelaisIsNotSet))
+                if ((theInfo.InfoCode == (int)Result.FastStop) || (theInfo.InfoCode == (int)Result.CompressedAirTooLow) ||
+                    (theInfo.InfoCode == (int)Result.SafetyRelaisIsNotSet))
                 {
                     myFastStopError = false;
-                    Messages.CoverOpenHintVisible = false;
+                    Messages.CoverOpenMessage(false);
                     Messages.FastStopHintVisible = false;
                 }
             }
             else
             {
                 ((FormMainFrame)UILogicController.MainFrame).sideBar.Parent.Parent.Visible = true;
-                Pritalio.StatusLight.SetColor(StatusLightColor.Red);
+                Pritalio.StatusLight.SetLight(StatusLightColor.Red);
             }
             // The reset result is logged as a new fault entry with unit Reset, including when it
             // is NoError.
@@ -146,7 +146,7 @@ namespace GALDELIO.Pritalio.UI
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void onPressureStateChanged(object theSender, PressureStateEventArgs theArgs)
         {
-            myPressureState = theArgs.State;
+            myPressureState = theArgs.CurrentPressureState;
         }
 
         /// <summary>
@@ -160,39 +160,39 @@ namespace GALDELIO.Pritalio.UI
             MachineProcessDatas processChain;
             DialogResult decissionMessageBox;
             Result continueAtError;
-            processChain = (MachineProcessDatas)CoreClient.Instance.ProcessDatas;
-            decissionMessageBox = Messages.ShowInsufficientVacuumQuery();
+            processChain = ProcessDatas;
+            decissionMessageBox = Messages.InsufficientVacuumMessageWithButtons();
             if (decissionMessageBox == DialogResult.Retry)
             {
                 if (processChain.IsRunning)
                 {
-                    Pritalio.MessageServer.RaiseTemporaryMessage(this, TemporaryMessageEventArgs.Type.MachineReset, TemporaryMessageEventArgs.Status.Show);
+                    Pritalio.CommunicationController.ExecuteTemporaryMessageNeeded(this, TemporaryMessageEventArgs.Type.MachineReset, TemporaryMessageEventArgs.Status.Show);
                     // DoEvents lets the reset message appear before resetDCCommands blocks the UI
                     // thread.
                     Application.DoEvents();
-                    continueAtError = Pritalio.resetDCCommands((int)Result.InsufficientVacuum);   // reset of machine or axes
+                    continueAtError = Pritalio.ClearError((int)Result.InsufficientVacuum);   // reset of machine or axes
                     // The current step is reset so that continueActualProcess repeats the step the
                     // vacuum failure interrupted.
                     processChain.ResetCurrentStep();
-                    Pritalio.MessageServer.RaiseTemporaryMessage(this, TemporaryMessageEventArgs.Type.MachineReset, TemporaryMessageEventArgs.Status.Hide);
+                    Pritalio.CommunicationController.ExecuteTemporaryMessageNeeded(this, TemporaryMessageEventArgs.Type.MachineReset, TemporaryMessageEventArgs.Status.Hide);
                     continueActualProcess();
                 }
                 else
                 {
-                    Pritalio.MessageServer.RaiseTemporaryMessage(this, TemporaryMessageEventArgs.Type.MachineReset, TemporaryMessageEventArgs.Status.Show);
+                    Pritalio.CommunicationController.ExecuteTemporaryMessageNeeded(this, TemporaryMessageEventArgs.Type.MachineReset, TemporaryMessageEventArgs.Status.Show);
                     Application.DoEvents();
-                    continueAtError = Pritalio.resetDCCommands((int)Result.InsufficientVacuum);   // reset of machine or axes
-                    Pritalio.MessageServer.RaiseTemporaryMessage(this, TemporaryMessageEventArgs.Type.MachineReset, TemporaryMessageEventArgs.Status.Hide);
+                    continueAtError = Pritalio.ClearError((int)Result.InsufficientVacuum);   // reset of machine or axes
+                    Pritalio.CommunicationController.ExecuteTemporaryMessageNeeded(this, TemporaryMessageEventArgs.Type.MachineReset, TemporaryMessageEventArgs.Status.Hide);
                 }
                 if (continueAtError == Result.NoError)
-                    CoreClient.Instance.FaultMonitor.AcknowledgeFaultEntry(myFastStopErrorTime, Result.InsufficientVacuum);
+                    UILogicController.Instance2DBase.FaultMonitor.AcceptByFaultCode(myFastStopErrorTime, Result.InsufficientVacuum);
             }
             else if (processChain.IsRunning)
             {
                 processChain.ResetCurrentStep();
                 // On cancel the fault is acknowledged whatever the reset result is.
-                Pritalio.resetDCCommands((int)Result.InsufficientVacuum);
-                CoreClient.Instance.FaultMonitor.AcknowledgeFaultEntry(myFastStopErrorTime, Result.InsufficientVacuum);
+                Pritalio.ClearError((int)Result.InsufficientVacuum);
+                UILogicController.Instance2DBase.FaultMonitor.AcceptByFaultCode(myFastStopErrorTime, Result.InsufficientVacuum);
                 endOfProcessActions();
             }
             return Result.NoError;

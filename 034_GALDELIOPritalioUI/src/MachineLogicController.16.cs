@@ -50,7 +50,7 @@ namespace GALDELIO.Pritalio.UI
       // the dialog with anything other than Retry.
       while (dialogResult == DialogResult.Retry && (!pressureOk || coverState != CoverState.Locked))
       {
-        dialogResult = Messages.ShowSmcuFaststopMessage();
+        dialogResult = Messages.Smcu2FaststopMessageWithButtons();
         if (dialogResult == DialogResult.Retry)
         {
           // The fault is reset only once per cleanup; later Retry presses only re-read the cover
@@ -104,7 +104,7 @@ namespace GALDELIO.Pritalio.UI
       if (pressureOk && coverState == CoverState.Locked)
       {
         Application.DoEvents();
-        Result lightResult = myMachine.StatusLight.SetColor(StatusLightColor.Green);
+        Result lightResult = myMachine.StatusLight.SetLight(StatusLightColor.Green);
         if (lightResult != Result.Success)
         {
           m_SMCUFaststopCleanupActive = false;
@@ -113,12 +113,12 @@ namespace GALDELIO.Pritalio.UI
 
         ViewFramePositioning positioning = (ViewFramePositioning)(Form.ActiveForm as FormMainFrame).PositioningViewFrame;
         positioning.EnableControls(false);
-        CoreConnector.Instance.ErrorHistory.SetErrorResolved(myFastStopErrorTime, Result.SmcuFaststop);
+        UILogicController.Instance2DBase.FaultMonitor.AcceptByFaultCode(myFastStopErrorTime, Result.SmcuFaststop);
 
-        MachineProcessDatas processData = (MachineProcessDatas)CoreConnector.Instance.CurrentProcessData;
+        MachineProcessDatas processData = ProcessDatas;
         if (processData.IsProcessRunning)
         {
-          DialogResult continueResult = Messages.ShowContinueProcessQuestion(string.Format("", this));
+          DialogResult continueResult = Messages.AskContinueProcessing(string.Format("", this));
           // The process state is restored before branching, so both continuing and ending start
           // from the saved state.
           processData.RestoreProcessState();
@@ -149,7 +149,7 @@ namespace GALDELIO.Pritalio.UI
 
       while (dialogResult == DialogResult.Retry && !pressureOk)
       {
-        dialogResult = Messages.ShowCompressedAirErrorMessage();
+        dialogResult = Messages.PressureLowMessageWithButtons();
         if (dialogResult == DialogResult.Retry)
         {
           Pritalio.CommunicationController.ExecuteTemporaryMessageNeeded(this, TemporaryMessageEventArgs.Type.ErrorReset, TemporaryMessageEventArgs.Status.Started);
@@ -172,7 +172,7 @@ namespace GALDELIO.Pritalio.UI
 
       // Pressure is read again outside simulation, even after a successful loop, so a drop since
       // the last Retry still aborts. In simulation the value from the loop is used.
-      if (!Pritalio.IsSimulation)
+      if (!Pritalio.IsVirtual)
       {
         pressureResult = ((Cover)Pritalio.Cover).GetPressureState(ref pressureOk, true);
       }
@@ -194,13 +194,13 @@ namespace GALDELIO.Pritalio.UI
       }
       // The resolved entry is keyed by myFastStopErrorTime, which is the same field the fast stop
       // handler uses.
-      CoreConnector.Instance.ErrorHistory.SetErrorResolved(myFastStopErrorTime, Result.CompressedAirError);
+      UILogicController.Instance2DBase.FaultMonitor.AcceptByFaultCode(myFastStopErrorTime, Result.CompressedAirError);
       Pritalio.CommunicationController.ExecuteTemporaryMessageNeeded(this, TemporaryMessageEventArgs.Type.ErrorReset, TemporaryMessageEventArgs.Status.Succeeded);
 
-      MachineProcessDatas processData = (MachineProcessDatas)CoreConnector.Instance.CurrentProcessData;
+      MachineProcessDatas processData = ProcessDatas;
       if (processData.IsProcessRunning)
       {
-        DialogResult continueResult = Messages.ShowContinueProcessQuestion(string.Format("", this));
+        DialogResult continueResult = Messages.AskContinueProcessing(string.Format("", this));
         processData.RestoreProcessState();
         if (continueResult == DialogResult.OK)
         {
@@ -220,14 +220,14 @@ namespace GALDELIO.Pritalio.UI
       MachineStatusType statusType;
       // The state is stored so that the timer path can deliver it later, once the tool exchange
       // has finished.
-      myCoverState = theArgs.CoverState;
+      myCoverState = theArgs.CurrentCoverState;
       switch (myCoverState)
       {
         case CoverState.Open:
           statusType = MachineStatusType.Error;
           break;
         case CoverState.Locked:
-          statusType = MachineStatusType.Ok;
+          statusType = MachineStatusType.OK;
           // Only BiColor machines refresh the toolholder when the cover locks.
           if (Pritalio.MachineType == PritalioTypes.BiColor)
           {
@@ -253,7 +253,7 @@ namespace GALDELIO.Pritalio.UI
         myCoverTimer.Start();
         return;
       }
-      coverStateChanged(theArgs.CoverState);
+      coverStateChanged(theArgs.CurrentCoverState);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -64,28 +64,28 @@ namespace GALDELIO.Pritalio.UI
 			ProcessTools.SetToolsVerified(false);
 			ProcessEnvironment.Instance.ProgressDisplay.Reset();
 
-			if (ProcessDatas.HasAbortedProcess())
+			if (ProcessDatas.WasProcessAborted)
 			{
 				if (theForceContinueAbortedProcess)
 				{
 					// A forced resume replaces both the requested task and phase with the aborted
 					// job's, without asking the user.
-					theTask = ProcessDatas.GetAbortedProcessTask();
-					thePhase = ProcessDatas.GetAbortedProcessPhase();
+					theTask = (ProcessTask)ProcessDatas.AbortedTask;
+					thePhase = ProcessDatas.AbortedPhase;
 				}
 				else
 				{
-					newProcessState = Messages.ConfirmContinueAbortedProcess(ProcessDatas.GetAbortedProcessName());
+					newProcessState = Messages.ConfirmContinueAbortedProcess(ProcessDatas.AbortInfos);
 					switch (newProcessState)
 					{
 						case DialogResult.OK:
-							theTask = ProcessDatas.GetAbortedProcessTask();
-							thePhase = ProcessDatas.GetAbortedProcessPhase();
+							theTask = (ProcessTask)ProcessDatas.AbortedTask;
+							thePhase = ProcessDatas.AbortedPhase;
 							break;
 						// Ignore drops the aborted job and keeps the requested task and phase; any
 						// other answer cancels the start.
 						case DialogResult.Ignore:
-							ProcessDatas.DiscardAbortedProcess();
+							ProcessDatas.ClearAbortStaus();
 							break;
 						default:
 							endOfProcessActions();

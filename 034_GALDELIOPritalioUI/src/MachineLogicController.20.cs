@@ -615,7 +615,7 @@ namespace GALDELIO.Pritalio.UI
 
         #region Process Properties
 
-        protected MachineProcessDatas ProcessDatas { get { return InstanceRP.ProcessData as MachineProcessDatas; } }
+        protected MachineProcessDatas ProcessDatas { get { return UILogicController.Instance2DBase.ProcessDatas as MachineProcessDatas; } }
 
         /// <summary>
         /// Get the current ProcessTools of the MachineLogicController.

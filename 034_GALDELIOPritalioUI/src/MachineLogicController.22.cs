@@ -320,7 +320,7 @@ namespace GALDELIO.Pritalio.UI
 
         private void onAllowUserMovements(object theSender, IdAndBoolEventArgs theArgs)
         {
-            ((FormMainFrame)UILogicController.MainFrame).MachineControl.Enabled = theArgs.Value;
+            ((FormMainFrame)UILogicController.MainFrame).MachineControl.Enabled = theArgs.State;
         }
     }
 }
