@@ -163,7 +163,7 @@ namespace GALDELIO.Pritalio.UI
                             Pritalio, UILogicController.MainFrame,
                             _M.RS(_M.StringId.Error_move_to_home), _M.RS(_M.StringId.Error_move_to_home_too_low3));
 
-            PritalioController aMachine = Pritalio;
+            Machines.Machine.PritalioController aMachine = Pritalio;
 
             ((CPro2DBase.Machines.Auxiliaries.HeadController)Pritalio.Head).GetHeadPosition(CurrentPosition.DestinationPosition, out myLastPos);
 
@@ -205,7 +205,7 @@ namespace GALDELIO.Pritalio.UI
         {
             FormMainFrame aMainframe = UILogicController.MainFrame as FormMainFrame;
 
-            PritalioController aMachine = Pritalio;
+            Machines.Machine.PritalioController aMachine = Pritalio;
 
             UILogicController.MainFrame.Cursor = Cursors.WaitCursor;
 

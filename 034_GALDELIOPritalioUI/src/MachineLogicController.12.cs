@@ -40,13 +40,13 @@ namespace GALDELIO.Pritalio.UI
         /// </summary>
         public Result MoveToToolChangePosition()
         {
-            FormMainFrame form = ApplicationBase.ActiveMainForm as FormMainFrame;
+            FormMainFrame form = UILogicController.MainFrame as FormMainFrame;
 
-            form.BottomToolWindowViewFraming.SetAxisState('X', Result.Busy);
-            form.BottomToolWindowViewFraming.SetAxisState('Y', Result.Busy);
-            form.BottomToolWindowViewFraming.SetAxisState('Z', Result.Busy);
+            form.PositioningViewFrame.SetErrorReading('X', Result.Busy);
+            form.PositioningViewFrame.SetErrorReading('Y', Result.Busy);
+            form.PositioningViewFrame.SetErrorReading('Z', Result.Busy);
 
-            form.BottomToolWindowViewFraming.Enabled = false;
+            form.PositioningViewFrame.Enabled = false;
 
             bool wasHeadLifted = IsHeadLifted;
             IsHeadLifted = true;
@@ -60,17 +60,17 @@ namespace GALDELIO.Pritalio.UI
                 PritalioUtility.RepeatWhileCoverOpenOrPressureLowOrTableOpen(
                     moveToToolChangePosHelper,
                     Pritalio,
-                    ApplicationBase.ActiveMainForm,
-                    LanguageManager.GetString("UnreadableText1", this),
-                    LanguageManager.GetString("UnreadableText2", this));
+                    UILogicController.MainFrame,
+                    TranslationController.tr("UnreadableText1", this),
+                    TranslationController.tr("UnreadableText2", this));
 
             // Reads the new position so the allowed manual moves can be recomputed for where the
             // head ended up.
             Pritalio.Head.GetHeadPosition(CurrentPosition.Axis, out myLastPos);
 
-            form.BottomToolWindowViewFraming.SetAxisState('X', Result.Success);
-            form.BottomToolWindowViewFraming.SetAxisState('Y', Result.Success);
-            form.BottomToolWindowViewFraming.SetAxisState('Z', Result.Success);
+            form.PositioningViewFrame.SetErrorReading('X', Result.Success);
+            form.PositioningViewFrame.SetErrorReading('Y', Result.Success);
+            form.PositioningViewFrame.SetErrorReading('Z', Result.Success);
 
             Pritalio.ProcessingMode = oldProcessingMode;
 
@@ -124,7 +124,7 @@ namespace GALDELIO.Pritalio.UI
         {
             Point4D aPoint;
 
-            if (((GALDELIO.Pritalio.Machines.Machine.PritalioController)(MachineController)) != null)
+            if (Pritalio != null)
             {
                 Result err = Pritalio.Head.GetHeadPosition(CurrentPosition.Axis, out aPoint);
 
@@ -144,7 +144,7 @@ namespace GALDELIO.Pritalio.UI
             bool isNotAllowed;
             ViewFramePositioning aForm;
 
-            aForm = (ApplicationBase.ActiveMainForm as FormMainFrame).BottomToolWindowViewFraming;
+            aForm = (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
             if (aForm != null)
             {
                 bool isOverRamp = isPointOverToolMagazinRamp(thePosition);
@@ -153,48 +153,48 @@ namespace GALDELIO.Pritalio.UI
                 isNotAllowed |= isOverRamp;
 
                 aForm.Enabled = true;
-                aForm.XYMovingEnabled = true;
-                aForm.ZMovingEnabled = true;
-                aForm.PenMovingEnabled = true;
+                aForm.UpdateSectionsAvailability(ViewFramePositioning.Sections.XY_Positioning, true);
+                aForm.UpdateSectionsAvailability(ViewFramePositioning.Sections.Z_Positioning, true);
+                aForm.UpdateSectionsAvailability(ViewFramePositioning.Sections.WorkingHeadActions, true);
 
                 // The pen may not be moved while it is already down or while the head is over the
                 // tool magazine ramp.
-                if ((Pritalio.Pen.PenState == GALDELIO.Core.Client.IContracts.Enumerations.State.PenState.On) ||
+                if ((Pritalio.Pen.CurrentState == GALDELIO.Core.Client.IContracts.Enumerations.State.PenState.On) ||
                     isOverRamp)
                 {
-                    aForm.PenMovingEnabled = false;
+                    aForm.UpdateSectionsAvailability(ViewFramePositioning.Sections.WorkingHeadActions, false);
                 }
 
                 if (isNotAllowed)
                 {
-                    aForm.XYMovingEnabled = false;
-                    aForm.ZMovingEnabled = false;
-                    aForm.PenMovingEnabled = false;
+                    aForm.UpdateSectionsAvailability(ViewFramePositioning.Sections.XY_Positioning, false);
+                    aForm.UpdateSectionsAvailability(ViewFramePositioning.Sections.Z_Positioning, false);
+                    aForm.UpdateSectionsAvailability(ViewFramePositioning.Sections.WorkingHeadActions, false);
                 }
 
                 // On a combi head, Z moves need the spindle or laser running and any move needs a
                 // model tool. On other heads, Z needs an encoder reading of at least 1.0 and any
                 // move needs a tool number above zero.
-                if (Pritalio.Head.HeadType == GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.Combi)
+                if (Pritalio.Head.ActiveHead == GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.Combi)
                 {
                     if (isSpindleOrLaserOff)
-                        aForm.ZMovingEnabled = false;
+                        aForm.UpdateSectionsAvailability(ViewFramePositioning.Sections.Z_Positioning, false);
 
-                    if (Pritalio.ToolModelMgr.ModelTool == null)
+                    if (Pritalio.ToolController.CurrentlyLoadedTool == null)
                     {
-                        aForm.XYMovingEnabled = false;
-                        aForm.ZMovingEnabled = false;
+                        aForm.UpdateSectionsAvailability(ViewFramePositioning.Sections.XY_Positioning, false);
+                        aForm.UpdateSectionsAvailability(ViewFramePositioning.Sections.Z_Positioning, false);
                     }
                 }
                 else
                 {
-                    if (Pritalio.Zaxis.Encoder < 1.0)
-                        aForm.ZMovingEnabled = false;
+                    if (Pritalio.ZAxis.Encoder < 1.0)
+                        aForm.UpdateSectionsAvailability(ViewFramePositioning.Sections.Z_Positioning, false);
 
-                    if (Pritalio.ToolModelMgr.CurrentToolNumber <= 0)
+                    if (Pritalio.ToolController.ActiveToolId <= 0)
                     {
-                        aForm.XYMovingEnabled = false;
-                        aForm.ZMovingEnabled = false;
+                        aForm.UpdateSectionsAvailability(ViewFramePositioning.Sections.XY_Positioning, false);
+                        aForm.UpdateSectionsAvailability(ViewFramePositioning.Sections.Z_Positioning, false);
                     }
                 }
 
@@ -203,13 +203,13 @@ namespace GALDELIO.Pritalio.UI
 
             // A positive Z position always marks the head as lifted, even when the panel is
             // absent. This method never clears that flag.
-            if (Pritalio.Zaxis.Position > 0.0)
+            if (Pritalio.ZAxis.ExpectedZPosition_mm > 0.0)
                 IsHeadLifted = true;
         }
 
         void updateHeadAvailability()
         {
-            ViewFramePositioning aForm = (ApplicationBase.ActiveMainForm as FormMainFrame).BottomToolWindowViewFraming;
+            ViewFramePositioning aForm = (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
 
             if (aForm != null)
             {
@@ -255,7 +255,7 @@ namespace GALDELIO.Pritalio.UI
         {
             // Requesting the state the pen already has succeeds without sending a command or
             // consuming a transaction ID.
-            if (theState == Pritalio.Pen.PenState)
+            if (theState == Pritalio.Pen.CurrentState)
                 return GALDELIO.Core.Client.IContracts.Enumerations.Result.Success;
 
             Pritalio.PenMachine.TransactionID = ++myTransactionID;
@@ -317,12 +317,12 @@ namespace GALDELIO.Pritalio.UI
             stopSpindle();
 
             GALDELIO.Pritalio.Machines.ToolControlling.ToolController modelMgr =
-                (GALDELIO.Pritalio.Machines.ToolControlling.ToolController)Pritalio.ToolModelMgr;
+                (GALDELIO.Pritalio.Machines.ToolControlling.ToolController)Pritalio.ToolController;
 
             modelMgr.UpdateMachineProperties();
 
             GALDELIO.Core.ToolLibrary.ToolInstance machineTool =
-                (GALDELIO.Core.ToolLibrary.ToolInstance)modelMgr.ModelTool;
+                (GALDELIO.Core.ToolLibrary.ToolInstance)modelMgr.CurrentlyLoadedTool;
 
             opeResult = readjustMillingDepth(machineTool, theZPos);
 
@@ -338,7 +338,7 @@ namespace GALDELIO.Pritalio.UI
             // increments it afterwards.
             Pritalio.PenMachine.TransactionID = myTransactionID;
 
-            myMachineError = Pritalio.Head.SetHeadPositionXY(currentPosition.X, currentPosition.Y);
+            myMachineError = Pritalio.Head.MoveAbs(currentPosition.X, currentPosition.Y);
 
             if (myMachineError != Result.Success)
             {

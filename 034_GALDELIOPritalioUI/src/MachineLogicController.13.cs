@@ -39,7 +39,7 @@ namespace GALDELIO.Pritalio.UI
       {
         // The old joystick and mouse settings are saved here and restored by
         // ManualMoveResetActivation, so a second set overwrites the saved values.
-        ViewFramePositioning aViewFramePositioning = (ViewFramePositioning)(FindForm() as FormMainFrame).StatusBar;
+        ViewFramePositioning aViewFramePositioning = (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
         if (null != aViewFramePositioning)
         {
           this.myOldJoystickActive = aViewFramePositioning.JoystickActive;
@@ -59,7 +59,7 @@ namespace GALDELIO.Pritalio.UI
     /// </summary>
     public void ManualMoveResetActivation()
     {
-      ViewFramePositioning aViewFramePositioning = (ViewFramePositioning)(FindForm() as FormMainFrame).StatusBar;
+      ViewFramePositioning aViewFramePositioning = (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
       if (null != aViewFramePositioning)
       {
         aViewFramePositioning.SetJoystickActiveState(myOldJoystickActive);
@@ -75,7 +75,7 @@ namespace GALDELIO.Pritalio.UI
     {
       set
       {
-        ViewFramePositioning aViewFramePositioning = (ViewFramePositioning)(FindForm() as FormMainFrame).StatusBar;
+        ViewFramePositioning aViewFramePositioning = (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
         if (null != aViewFramePositioning)
         {
           aViewFramePositioning.MouseMoveActive = value;
@@ -105,7 +105,7 @@ namespace GALDELIO.Pritalio.UI
     /// <returns>Das Ergebnis der Nachjustierung.</returns>
     private GALDELIO.Core.Client.IContracts.Enumerations.Result manualReadjustTool()
     {
-      ViewFramePositioning aViewFramePositioning = (ViewFramePositioning)(FindForm() as FormMainFrame).StatusBar;
+      ViewFramePositioning aViewFramePositioning = (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
       aViewFramePositioning.ReadjustmentMode = true;
 
       GALDELIO.Core.Client.IContracts.Enumerations.Result aResult = GALDELIO.Core.Client.IContracts.Enumerations.Result.Success;
@@ -124,14 +124,14 @@ namespace GALDELIO.Pritalio.UI
         ((Movement2DMachines)this.Pritalio.Movement).ReadPositionFromMachine(ref aCurrentPoint);
 
         double aX = 0;
-        ((ZAxis2DBase)this.Pritalio.ZAxis2DBase).ReadMachinePosition(ref aX);
+        ((ZAxis2DBase)this.Pritalio.ZAxis).ReadMachinePosition(ref aX);
 
         ToolController aToolController = (ToolController)this.Pritalio.ToolController;
         aToolController.UpdateToolState();
         // Passed on as the machine Z for readjustment; it is never assigned a measured value here.
         double aMachinenZ = Double.PositiveInfinity;
 
-        if (aToolController.SelectedToolInstance == null)
+        if (aToolController.CurrentlyLoadedTool == null)
         {
           aResult = Result.NoToolSelected;
         }
@@ -144,20 +144,20 @@ namespace GALDELIO.Pritalio.UI
             this.ManualMoveActive = true;
           }
 
-          aResult = this.readjustMillingDepth((ToolInstance)aToolController.SelectedToolInstance, aMachinenZ, true);
+          aResult = this.readjustMillingDepth((ToolInstance)aToolController.CurrentlyLoadedTool, aMachinenZ, true);
         }
 
         // Errors are reset before and after the return moves so that a failed readjustment does
         // not block restoring the XY and Z position.
         this.Pritalio.ResetError();
         this.Pritalio.Movement.MoveToPosition2D(aCurrentPoint);
-        this.Pritalio.ZAxis2DBase.MoveZAxisAbsIntern(aX);
+        this.Pritalio.ZAxis.MoveAbsZ(aX);
         this.Pritalio.ResetError();
         CPro2DBase.UI.MainManager.Instance.ViewManager.UpdateViews();
 
-        FormMainFrame aMainFrame = FindForm() as FormMainFrame;
+        FormMainFrame aMainFrame = UILogicController.MainFrame as FormMainFrame;
         // This also runs when no tool was selected, where the tool instance is null.
-        aMainFrame.StatusBar.SetToolName(aToolController.SelectedToolInstance.Name);
+        aMainFrame.StatusBar.SetToolName(aToolController.CurrentlyLoadedTool.Name);
       }
 
       // Readjustment mode and manual move state are restored on every path, including when not
@@ -301,7 +301,7 @@ namespace GALDELIO.Pritalio.UI
     /// </summary>
     private void updatePenStateView()
     {
-      FormMainFrame aMainFrame = FindForm() as FormMainFrame;
+      FormMainFrame aMainFrame = UILogicController.MainFrame as FormMainFrame;
       if (aMainFrame == null)
       {
         return;
@@ -323,7 +323,7 @@ namespace GALDELIO.Pritalio.UI
         return;
       }
 
-      GALDELIO.Core.Client.IContracts.Enumerations.State.PenState aState = this.Pritalio.Pen.PenState;
+      GALDELIO.Core.Client.IContracts.Enumerations.State.PenState aState = this.Pritalio.Pen.CurrentState;
       aMainFrame.StatusBar.SetPenState(aState);
       // Sets both the state display and the down indicator that is derived from it.
       aMainFrame.StatusBar.SetPenState(aState == PenState.Down);
@@ -343,7 +343,7 @@ namespace GALDELIO.Pritalio.UI
         return;
       }
 
-      ViewFramePositioning aViewFramePositioning = (ViewFramePositioning)(FindForm() as FormMainFrame).StatusBar;
+      ViewFramePositioning aViewFramePositioning = (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
       if (aViewFramePositioning == null)
       {
         return;
@@ -395,18 +395,18 @@ namespace GALDELIO.Pritalio.UI
       // overlapping moves, then reattached once it finishes.
       aController.ViewControl.MouseClick -= new MouseEventHandler(this.onPointClick);
 
-      aViewFramePositioning = (ViewFramePositioning)(FindForm() as FormMainFrame).StatusBar;
+      aViewFramePositioning = (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
 
-      aViewFramePositioning.SetAxisState('X', Result.Busy);
-      aViewFramePositioning.SetAxisState('Y', Result.Busy);
-      aViewFramePositioning.SetAxisState('Z', Result.Busy);
+      aViewFramePositioning.SetErrorReading('X', Result.Busy);
+      aViewFramePositioning.SetErrorReading('Y', Result.Busy);
+      aViewFramePositioning.SetErrorReading('Z', Result.Busy);
 
       // Only X and Y are used as the target; the world Z from the click is discarded.
       this.MoveToAbsPos(theSender, aX, aY);
 
-      aViewFramePositioning.SetAxisState('X', Result.Success);
-      aViewFramePositioning.SetAxisState('Y', Result.Success);
-      aViewFramePositioning.SetAxisState('Z', Result.Success);
+      aViewFramePositioning.SetErrorReading('X', Result.Success);
+      aViewFramePositioning.SetErrorReading('Y', Result.Success);
+      aViewFramePositioning.SetErrorReading('Z', Result.Success);
 
       aController.ViewControl.MouseClick += new MouseEventHandler(this.onPointClick);
     }

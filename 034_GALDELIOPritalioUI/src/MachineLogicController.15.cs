@@ -45,7 +45,7 @@ namespace GALDELIO.Pritalio.UI
             if (!tbSideBar.IsOpen)
                 tbSideBar.Open();
             tbSideBar.Activate();
-            FormMainFrame.UpdateStatusBar();
+            UILogicController.MainFrame.UpdateStatusBar();
             CoreClient.Instance.ParameterServer.AddMachineStatus(new MachineStatus(DateTime.Now, MachineStatusType.Error, MachineStatusOriginCP.Pritalio,
                             "Pritalio; Error code: " + theErrorID + "; Unit: " + theUnit + "; Message: " + theErrorText));
             faultMonitor.AddNewFaultEntry((Int32)client, client.ToString(),
@@ -67,7 +67,7 @@ namespace GALDELIO.Pritalio.UI
                 {
                     // The cover hint is shown when the cover is open and also when its state
                     // cannot be read.
-                    result = ((Cover2DBase)Pritalio.Covers).GetCoverState(out coverState, true);
+                    result = ((Cover2DBase)Pritalio.Cover).GetCoverState(ref coverState, true);
                     if ((result != Result.NoError) || (coverState == CoverState.Open))
                     {
                         Messages.CoverOpenMessage(true);

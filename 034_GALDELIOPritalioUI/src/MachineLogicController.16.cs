@@ -112,7 +112,7 @@ namespace GALDELIO.Pritalio.UI
         }
 
         ViewFramePositioning positioning = (ViewFramePositioning)(Form.ActiveForm as FormMainFrame).PositioningViewFrame;
-        positioning.EnableControls(false);
+        positioning.LockPositioningView(true);
         UILogicController.Instance2DBase.FaultMonitor.AcceptByFaultCode(myFastStopErrorTime, Result.SmcuFaststop);
 
         MachineProcessDatas processData = ProcessDatas;
@@ -246,7 +246,7 @@ namespace GALDELIO.Pritalio.UI
       // While a tool exchange runs, the handling is deferred. The timer first ticks after 20 ms;
       // processCoverThread then slows it to 1000 ms and handles the latest stored state only after
       // the exchange has ended.
-      if (Pritalio.ToolExchange.Sequence.IsActive)
+      if (Pritalio.ToolController.ToolExchangeState != GALDELIO.Pritalio.Machines.ToolExchangeState.SAFE)
       {
         myCoverTimer.Interval = 20;
         myWaitOnToolExchange = true;
@@ -260,7 +260,7 @@ namespace GALDELIO.Pritalio.UI
     private void processCoverThread(object theSender, EventArgs theArgs)
     {
       // The timer keeps running while the exchange is still active.
-      if (Pritalio.ToolExchange.Sequence.IsActive)
+      if (Pritalio.ToolController.ToolExchangeState != GALDELIO.Pritalio.Machines.ToolExchangeState.SAFE)
       {
         return;
       }

@@ -71,7 +71,7 @@ namespace GALDELIO.Pritalio.UI
 
             if (!ProcessDatas.HasAbortValues)
             {
-                NotifyGUI("IERR_CANT_PROCESS", this);
+                quickError("IERR_CANT_PROCESS", this);
                 endOfProcessActions();
                 return;
             }
@@ -98,14 +98,14 @@ namespace GALDELIO.Pritalio.UI
             }
             // An alignment phase is also skipped, so at most two phases are stepped over and the
             // next phase must exist in myPhases.
-            if (isPhaseWithAlignment((PhaseID)p.Type))
+            if (isPhaseWithAlignment((PhaseID)p.Technology))
             {
                 myToolpathInProcess++;
                 p = myPhases[myToolpathInProcess - 1];
             }
 
             ((FormMainFrame)AppV).FramePositioning.SetFramePosition(p.ID);
-            myOldMirroredSide = p.MirroredSide;
+            myOldMirroredSide = p.IsMirrored;
             md.SetToolpathNumber(toolpathNoOfPhase(myToolpathInProcess - 1));
             bpwPrepareResume(p);
 
@@ -113,7 +113,7 @@ namespace GALDELIO.Pritalio.UI
             // number is the last element that was finished.
             if (!prepareProcessingToolpath(myToolpathInProcess - 1, myOldElementNumber + 1))
             {
-                NotifyGUI("IERR_CANT_PROCESS", this);
+                quickError("IERR_CANT_PROCESS", this);
                 endOfProcessActions();
                 return;
             }
@@ -143,7 +143,7 @@ namespace GALDELIO.Pritalio.UI
                 if (myMachineError != Result.Success)
                 {
                     // the process was aborted
-                    NotifyGUI("IERR_CANT_PROCESS", this);
+                    quickError("IERR_CANT_PROCESS", this);
                     IsMachineActive = false;
                     endOfProcessActions();
                     return;
@@ -159,7 +159,7 @@ namespace GALDELIO.Pritalio.UI
             myTransactionID = myOldTransactionID;
             if (!retryProcessToolChange())
             {
-                NotifyGUI("IERR_CANT_PROCESS", this);
+                quickError("IERR_CANT_PROCESS", this);
                 IsMachineActive = false;
                 endOfProcessActions();
                 return;

@@ -175,7 +175,7 @@ namespace GALDELIO.Pritalio.UI
 				// search for the first phase that belongs to a workflow step
 				foreach (PhaseDescriptorObject aPhase in userSelectedPhases)
 				{
-					frontFlipIndex = ProcessDatas.IndexOfWorkflowID((PhaseID)aPhase.PhaseID);
+					frontFlipIndex = ProcessDatas.IndexOfWorkflowID((PhaseID)aPhase.Technology);
 					if (frontFlipIndex >= 0)
 					{
 						break;
@@ -187,7 +187,7 @@ namespace GALDELIO.Pritalio.UI
 				// all selected phases must belong to the same workflow step
 				foreach (PhaseDescriptorObject pdo in userSelectedPhases)
 				{
-					int actualPhaseworkFlowIndex = ProcessDatas.IndexOfWorkflowID((PhaseID)pdo.PhaseID);
+					int actualPhaseworkFlowIndex = ProcessDatas.IndexOfWorkflowID((PhaseID)pdo.Technology);
 					// Mixing phases from different workflow steps is refused with an error box.
 					if (actualPhaseworkFlowIndex != frontFlipIndex)
 					{

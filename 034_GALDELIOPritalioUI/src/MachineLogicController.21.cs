@@ -153,7 +153,7 @@ namespace GALDELIO.Pritalio.UI
 				{
 					stopSpindle();
 					endOfProcessActions();
-					NotifyUI("MachineLogicControlBase.MsgNext", this);
+					quickInfo("MachineLogicControlBase.MsgNext", this);
 					return;
 				}
 				startSpooler();
@@ -203,13 +203,13 @@ namespace GALDELIO.Pritalio.UI
 			{
 				stopSpindle();
 				endOfProcessActions();
-				NotifyUI("MachineLogicControlBase.MsgNext", this);
+				quickInfo("MachineLogicControlBase.MsgNext", this);
 				return;
 			}
 			if (!checkAndPrepareDispense(myToolpathInProcess))
 			{
 				endOfProcessActions();
-				NotifyUI("MachineLogicControlBase.MsgNext", this);
+				quickInfo("MachineLogicControlBase.MsgNext", this);
 				return;
 			}
 			if (!prepareProcessingToolpath(myToolpathInProcess, -1))
@@ -223,21 +223,21 @@ namespace GALDELIO.Pritalio.UI
 					iniToolpathLinkNumbers();
 					((MachineViewDisplayer)base.MachineViewDisplayer).PrepareProcessedPresentations(myToolpathElements);
 				}
-				NotifyUI("MachineLogicControlBase.MsgNext", this);
+				quickInfo("MachineLogicControlBase.MsgNext", this);
 				return;
 			}
 			if (!setToolpathRepeatModeValues(myToolpathInProcess))
 			{
 				stopSpindle();
 				endOfProcessActions();
-				NotifyUI("MachineLogicControlBase.MsgNext", this);
+				quickInfo("MachineLogicControlBase.MsgNext", this);
 				return;
 			}
 			if (myIsProcessAborted)
 			{
 				stopSpindle();
 				endOfProcessActions();
-				NotifyUI("MachineLogicControlBase.MsgNext", this);
+				quickInfo("MachineLogicControlBase.MsgNext", this);
 				return;
 			}
 			// The index advances only after every check has passed. A failed check leaves it on

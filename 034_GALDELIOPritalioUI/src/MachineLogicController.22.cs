@@ -95,13 +95,13 @@ namespace GALDELIO.Pritalio.UI
 
             // Drill phases skip this check, and a null phase means no fiducial reading is needed;
             // an existing alignment for the reading phase is reused.
-            if ((PhaseID)myPhases[theToolpathNumber].Type != PhaseID.DRILL
+            if ((PhaseID)myPhases[theToolpathNumber].Technology != PhaseID.DRILL
                 && lPhase != null
-                && !myAlignments.ContainsKey((PhaseID)lPhase.Type))
+                && !myAlignments.ContainsKey((PhaseID)lPhase.Technology))
             {
                 // A mandatory alignment that is still missing stops the job here instead of
                 // offering to read it.
-                if (isAlignmentMandatory(myPhases[theToolpathNumber].Type))
+                if (isAlignmentMandatory(myPhases[theToolpathNumber].Technology))
                 {
                     bpwError("", this);
                     endOfProcessActions();
@@ -199,7 +199,7 @@ namespace GALDELIO.Pritalio.UI
             if (lDistance < 0.001)
                 return null;
 
-            PhaseID lPhaseType = (PhaseID)thePhase.Type;
+            PhaseID lPhaseType = (PhaseID)thePhase.Technology;
             if (lPhaseType == PhaseID.READFIDUCIALS || lPhaseType == PhaseID.DRILLPREP_READFIDUCIALS)
             {
                 // Reading-fiducial phases take their ID and mirror state from the phase of the
@@ -216,7 +216,7 @@ namespace GALDELIO.Pritalio.UI
             IList<PhaseDescriptorObject> lPhases = ((PhaseModel)ProcessDatas.Phases).GetPhases(false);
             foreach (PhaseDescriptorObject lPhase in lPhases)
             {
-                if (lPhase.Type == (int)lCorrespondingReadFiducialPhase)
+                if (lPhase.Technology == (int)lCorrespondingReadFiducialPhase)
                     return lPhase;
             }
 
@@ -258,11 +258,11 @@ namespace GALDELIO.Pritalio.UI
             // otherwise the user is asked.
             if (!isFirstPhase && thePhase.IsMirrored == myOldMirroredSide)
             {
-                bpwInfoPhase((PhaseID)thePhase.Type);
+                bpwInfoPhase((PhaseID)thePhase.Technology);
             }
             else
             {
-                DialogResult lDialogResult = bpwInteraction((PhaseID)thePhase.Type, thePhase.Name);
+                DialogResult lDialogResult = bpwInteraction((PhaseID)thePhase.Technology, thePhase.Name);
 
                 if (lDialogResult == DialogResult.Cancel)
                     return DialogResult.Cancel;

@@ -43,7 +43,7 @@ namespace GALDELIO.Pritalio.UI
 
             // Topography is measured only on machines with a laser head. Other machines report OK
             // without measuring.
-            if (!Pritalio.Head.HasHeadType(HeadTypes.Laser))
+            if (!Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.Laser))
                 return DialogResult.OK;
 
             PhaseID id = (PhaseID)ProcessDatas.PhaseIDs[thePhase.ID];
@@ -94,7 +94,7 @@ namespace GALDELIO.Pritalio.UI
 
                 thePhaseOperation.doOperation();
 
-                if (Pritalio.Head.GetHead(HeadTypes.Tombstone) != null)
+                if (Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.Tombstone))
                     return DialogResult.OK;
 
                 if (Messages.ShowWarningMessage("No need to measure the topography on tombstone machine again.\n" +
@@ -329,7 +329,7 @@ namespace GALDELIO.Pritalio.UI
                 return true;
 
             // Without a tombstone head the operator decides whether to go on.
-            if (Pritalio.Head.GetHead(HeadTypes.Tombstone) == null)
+            if (!Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.Tombstone))
             {
                 if (!Messages.AskContinueWithoutHead())
                     return false;

@@ -88,9 +88,9 @@ namespace GALDELIO.Pritalio.UI
                 // Only phases ordered before the target phase are run here. Phases already covered
                 // by the last data order are skipped, and the view zoom is saved once before the
                 // first one that runs.
-                if (currentPhase.DataOrder < thePhase.DataOrder)
+                if (currentPhase.Order < thePhase.Order)
                 {
-                    if (currentPhase.DataOrder <= theLastDataOrder)
+                    if (currentPhase.Order <= theLastDataOrder)
                     {
                         isFirstPhase = false;
                         continue;
