@@ -59,7 +59,7 @@ namespace GALDELIO.Pritalio.UI
             }
 
             myIsProcessAborted = false;
-            md = (GALDELIO.CPro2DBase.UI.MachineProcessDatas)Document.ProcessData;
+            md = ProcessDatas;
             // Data that was not changed from the view model has no saved progress to restore, so a
             // fresh run starts from the next phase with repeat mode reset.
             if (!md.ModifiedFromViewModel)
@@ -104,7 +104,7 @@ namespace GALDELIO.Pritalio.UI
                 p = myPhases[myToolpathInProcess - 1];
             }
 
-            ((FormMainFrame)AppV).FramePositioning.SetFramePosition(p.ID);
+            ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame.SetFramePosition(p.ID);
             myOldMirroredSide = p.IsMirrored;
             md.SetToolpathNumber(toolpathNoOfPhase(myToolpathInProcess - 1));
             bpwPrepareResume(p);
@@ -223,7 +223,7 @@ namespace GALDELIO.Pritalio.UI
             checkIfProcessIsPossible();
             UpdateMachineAndCameraMenus();
             forward25DModeToMachine();
-            ViewFramePositioning fm = (ViewFramePositioning)(AppV as FormMainFrame).FramePositioning;
+            ViewFramePositioning fm = (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
             if (fm == null)
                 return;
             // The frame is always reset to position 1001 when new data arrives, so any earlier

@@ -65,7 +65,7 @@ namespace GALDELIO.Pritalio.UI
             PhaseDescriptorObject theReadTopographyPhaseDescriptor = null;
             IDictionary<Int32, IList<Toolpath2DElement>> theToolpath2DElements;
             var totalToolpathCount = 0;
-            var localManipulator = MachineLogicController.InstanceRP.MachiningDisplay.MachiningView;
+            var localManipulator = UILogicController.InstanceRP.MachiningDisplay.MachiningView;
             if (theTask == ProcessTask.Process && localManipulator == null)
             {
                 GALDELIO.Core.UI.UILogicController.MessageController.AddMessage(MSG_TYPE.Error, TranslationController.tr("Processing not possible.",this));
@@ -93,8 +93,8 @@ namespace GALDELIO.Pritalio.UI
                 // other count it is skipped and processing goes on.
                 if (fiduDescrList != null && fiduDescrList.Count == 4)
                 {
-                    PlacementController localPlacementController = MachineLogicController.InstanceRP.PlacementController;
-                    IList<BaseDescriptorObject> selectedToolpathProjects = MachineLogicController.InstanceRP.PlacementController.GetToolpathProjects();
+                    PlacementController localPlacementController = UILogicController.InstanceRP.PlacementController;
+                    IList<BaseDescriptorObject> selectedToolpathProjects = UILogicController.InstanceRP.PlacementController.GetToolpathProjects();
                     BaseDescriptorObject[] projectDescriptor = null;
                     if (selectedToolpathProjects != null && selectedToolpathProjects.Count > 0)
                     {
@@ -296,7 +296,7 @@ namespace GALDELIO.Pritalio.UI
 
             // An all-processing cycle below 0.001 is treated as no machine being present, and
             // processing stops.
-            if (InstanceRP.ProcessDatas.AllProcessingCycle < 0.001)
+            if (UILogicController.InstanceRP.ProcessDatas.AllProcessingCycle < 0.001)
             {
                 CProMessageBox.ShowDialogOn(
                     (Control)GALDELIO.Core.UI.UILogicController.MainFrame,
@@ -482,7 +482,7 @@ namespace GALDELIO.Pritalio.UI
             if (theStartPhase != null)
             {
                 // determine the first toolpath to be processed when starting the job
-                IList<PhaseDescriptorObject> phases = MachineLogicController.InstanceRP.ProcessDatas.PhaseModel.GetPhases(false);
+                IList<PhaseDescriptorObject> phases = UILogicController.InstanceRP.ProcessDatas.PhaseModel.GetPhases(false);
                 foreach (PhaseDescriptorObject phase in phases)
                 {
                     if (phase.ID == theStartPhase.ID)
@@ -526,7 +526,7 @@ namespace GALDELIO.Pritalio.UI
                 bool addToolpath = false;
 
                 // determine the first toolpath to be processed when starting the job
-                IList<PhaseDescriptorObject> phases = MachineLogicController.InstanceRP.ProcessDatas.PhaseModel.GetPhases(false);
+                IList<PhaseDescriptorObject> phases = UILogicController.InstanceRP.ProcessDatas.PhaseModel.GetPhases(false);
                 int toolPathId = 0;
                 foreach (PhaseDescriptorObject phase in phases)
                 {
@@ -615,12 +615,12 @@ namespace GALDELIO.Pritalio.UI
 
         #region Process Properties
 
-        protected MachineProcessDatas ProcessDatas { get { return UILogicController.Instance2DBase.ProcessDatas as MachineProcessDatas; } }
+        protected MachineProcessDatas ProcessDatas { get { return UILogicController.InstanceRP.ProcessDatas as MachineProcessDatas; } }
 
         /// <summary>
         /// Get the current ProcessTools of the MachineLogicController.
         /// </summary>
-        public MachineProcessTools ProcessTools { get { return (MachineProcessTools)InstanceRP.ProcessToolData; } }
+        public MachineProcessTools ProcessTools { get { return (MachineProcessTools)UILogicController.InstanceRP.ProcessToolData; } }
         #endregion
         #endregion
     }

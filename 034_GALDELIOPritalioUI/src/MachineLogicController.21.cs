@@ -265,7 +265,7 @@ namespace GALDELIO.Pritalio.UI
 				return;
 			}
 			PhaseID phaseID = (PhaseID)myPhases[myToolpathInProcess - 1].Technology;
-			if (phaseID != PhaseID.DrillingFiducial && phaseID != PhaseID.DrillingFiducialBack && phaseID != PhaseID.DrillingFiducialFront)
+			if (phaseID != PhaseID.DrillFiducial && phaseID != PhaseID.DrillingFiducialBack && phaseID != PhaseID.DrillingFiducialFront)
 			{
 				return;
 			}

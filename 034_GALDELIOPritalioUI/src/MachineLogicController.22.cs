@@ -133,7 +133,7 @@ namespace GALDELIO.Pritalio.UI
 
             if (isOutOfWorkingArea)
             {
-                DialogResult lAnswer = Messages.AskToolpathOutOfWorkingArea();
+                DialogResult lAnswer = Messages.AskOutOfWorkingArea();
                 // OK re-places the job, Ignore aborts, and any other answer continues with the job
                 // where it is.
                 if (lAnswer == DialogResult.OK)
@@ -232,7 +232,7 @@ namespace GALDELIO.Pritalio.UI
             if (thePhase == null)
                 return DialogResult.Cancel;
 
-            if (!Pritalio.Configuration.HasHead(HeadTypes.CAMERAHEAD))
+            if (!Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.CAMERAHEAD))
                 return DialogResult.OK;
 
             if (!myDoReadFiducials)
@@ -280,23 +280,23 @@ namespace GALDELIO.Pritalio.UI
             {
                 // Alignments are reset on every attempt, so a failed attempt leaves none behind.
                 myAlignments = new Dictionary<PhaseID, CAATransformationBuilder>();
-                ((FormMainFrame)UILogicController.MainFrame).MachineControl.Enabled = false;
+                ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame.Enabled = false;
 
-                ((CameraFocus)Pritalio.GetFocus()).AllowUserMovements +=
+                Pritalio.Camera.FocusController.AllowUserMovements +=
                     new EventHandler<IdAndBoolEventArgs>(onAllowUserMovements);
 
                 // While reading, manual machine control is disabled; the focus event may enable it
                 // again, and it is unsubscribed and re-enabled after each attempt.
                 Result lResult;
                 // CONDOR and HORSE machines read virtual fiducials; the others read physical ones.
-                if (Pritalio.PritaLioType == PritalioTypes.CONDOR || Pritalio.PritaLioType == PritalioTypes.HORSE)
+                if (Pritalio.MachineType == PritalioTypes.CONDOR || Pritalio.MachineType == PritalioTypes.HORSE)
                     lResult = processReadVirtualFiducials(thePhase, thePhase.IsMirrored);
                 else
                     lResult = processReadFiducials(thePhase, thePhase.IsMirrored);
 
-                ((CameraFocus)Pritalio.GetFocus()).AllowUserMovements -=
+                Pritalio.Camera.FocusController.AllowUserMovements -=
                     new EventHandler<IdAndBoolEventArgs>(onAllowUserMovements);
-                ((FormMainFrame)UILogicController.MainFrame).MachineControl.Enabled = true;
+                ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame.Enabled = true;
 
                 if (lResult == Result.OK)
                 {
@@ -320,7 +320,7 @@ namespace GALDELIO.Pritalio.UI
 
         private void onAllowUserMovements(object theSender, IdAndBoolEventArgs theArgs)
         {
-            ((FormMainFrame)UILogicController.MainFrame).MachineControl.Enabled = theArgs.State;
+            ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame.Enabled = theArgs.State;
         }
     }
 }

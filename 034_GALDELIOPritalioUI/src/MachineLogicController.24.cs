@@ -53,7 +53,7 @@ namespace GALDELIO.Pritalio.UI
 				}
 			}
 
-			var theMainFrame = (ViewFramePositioning)((FormMainFrame)UILogicController.MainFrame).ActiveView;
+			var theMainFrame = ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame;
 
 			PhaseDescriptorObject startPhase = null;
 
@@ -61,7 +61,7 @@ namespace GALDELIO.Pritalio.UI
 			// the entry point and every phase before it in the table is skipped.
 			if (myProcessTask == ProcessTask.ProcessFromPhase && thePhase.ID == myFirstPhase.ID)
 			{
-				startPhase = (PhaseDescriptorObject)theMainFrame.CenterPanel;
+				startPhase = theMainFrame.GetSelectedPhase();
 			}
 
 			myIsAutozoomed = false;
@@ -69,7 +69,7 @@ namespace GALDELIO.Pritalio.UI
 			bool hasExecuted = false;
 
             // Process loop for all Phases in the Table
-            foreach (PhaseDescriptorObject currentPhase in ((PhaseModel)ProcessDatas.Model).GetPhases(false))
+            foreach (PhaseDescriptorObject currentPhase in ProcessDatas.PhaseModel.GetPhases(false))
             {
                 myCurrentPhase = currentPhase;
 
@@ -139,32 +139,32 @@ namespace GALDELIO.Pritalio.UI
 
                 if (theMainFrame != null)
                 {
-                    theMainFrame.SelectPhase(currentPhase.ID);
+                    theMainFrame.SetSelectedPhase(currentPhase.ID);
                 }
 
                 switch (phaseId)
                 {
                     case PhaseID.Pause:
-                    case PhaseID.TurnBoard:
-                    case PhaseID.ChangeMaterial:
+                    case PhaseID.FlipMaterial:
+                    case PhaseID.MountMaterial:
                     {
                         // The motion controller may be absent, so parking is skipped rather than
                         // failing. The operator must not be asked to touch the board while the
                         // head is away from its park position.
-                        if (this.Pritalio.MotionController != null)
+                        if (this.Pritalio.Movement != null)
                         {
-                            this.Pritalio.MotionController.Park();
+                            this.Pritalio.Movement.MoveToPause();
                         }
 
                         // The status origin tells the three waiting phases apart: MC100 for a
                         // pause, MC101 for turning the board and MC102 for a material change.
                         MachineStatusOriginCP origin = phaseId == PhaseID.Pause
                                                        ? MachineStatusOriginCP.MC100
-                                                       : phaseId == PhaseID.TurnBoard
+                                                       : phaseId == PhaseID.FlipMaterial
                                                          ? MachineStatusOriginCP.MC101
                                                          : MachineStatusOriginCP.MC102;
 
-                        ClientManager.Instance.StatusManager.ExecuteStatusPacket(new MachineStatus(Environment.MachineName, MachineStatusType.Warning, origin, Resources.STATUS_WAITING_FOR_USER));
+                        UILogicController.InstanceRP.StatusServer.SendMachineStatus(new MachineStatus(Environment.MachineName, MachineStatusType.Warning, origin, Properties.Resources.STATUS_WAITING_FOR_USER));
                         // The vacuum is released and any alignment or topography data is
                         // discarded. After the board is handled, earlier fiducial and height
                         // readings no longer match its position.
@@ -177,22 +177,22 @@ namespace GALDELIO.Pritalio.UI
                         // method stops without calling endOfProcessActions.
                         if (bpwInteraction(phaseId, currentPhase.Name) != DialogResult.OK)
                         {
-                            ClientManager.Instance.StatusManager.ExecuteStatusPacket(new MachineStatus(Environment.MachineName, MachineStatusType.Error, origin, Resources.STATUS_USER_ABORT));
+                            UILogicController.InstanceRP.StatusServer.SendMachineStatus(new MachineStatus(Environment.MachineName, MachineStatusType.Error, origin, Properties.Resources.STATUS_USER_ABORT));
                             return false;
                         }
 
-                        ClientManager.Instance.StatusManager.ExecuteStatusPacket(new MachineStatus(Environment.MachineName, MachineStatusType.Info, origin, Resources.STATUS_USER_CONTINUE));
+                        UILogicController.InstanceRP.StatusServer.SendMachineStatus(new MachineStatus(Environment.MachineName, MachineStatusType.Info, origin, Properties.Resources.STATUS_USER_CONTINUE));
                         break;
                     }
 
-                    case PhaseID.ReadFiducial:
-                    case PhaseID.ReadFiducial2:
-                    case PhaseID.ReadFiducial3:
-                    case PhaseID.ReadFiducial4:
-                    case PhaseID.ReadFiducial5:
-                    case PhaseID.ReadFiducial6:
-                    case PhaseID.ReadFiducial7:
-                    case PhaseID.ReadFiducial8:
+                    case PhaseID.ReadFiducialsTop:
+                    case PhaseID.ReadFiducialLayer2:
+                    case PhaseID.ReadFiducialLayer3:
+                    case PhaseID.ReadFiducialLayer4:
+                    case PhaseID.ReadFiducialLayer5:
+                    case PhaseID.ReadFiducialLayer6:
+                    case PhaseID.ReadFiducialLayer7:
+                    case PhaseID.ReadFiducialsBottom:
                         // The vacuum holds the board during fiducial reading and is released again
                         // if the reading does not finish with OK.
                         vacuumState = true;
@@ -204,14 +204,14 @@ namespace GALDELIO.Pritalio.UI
                         }
                         break;
 
-                    case PhaseID.ReadTopography:
-                    case PhaseID.ReadTopography2:
-                    case PhaseID.ReadTopography3:
-                    case PhaseID.ReadTopography4:
-                    case PhaseID.ReadTopography5:
-                    case PhaseID.ReadTopography6:
-                    case PhaseID.ReadTopography7:
-                    case PhaseID.ReadTopography8:
+                    case PhaseID.ReadTopographyTop:
+                    case PhaseID.ReadTopographyLayer2:
+                    case PhaseID.ReadTopographyLayer3:
+                    case PhaseID.ReadTopographyLayer4:
+                    case PhaseID.ReadTopographyLayer5:
+                    case PhaseID.ReadTopographyLayer6:
+                    case PhaseID.ReadTopographyLayer7:
+                    case PhaseID.ReadTopographyBottom:
                         // Height reading also needs the board held, with the same release on
                         // failure.
                         vacuumState = true;
@@ -232,23 +232,23 @@ namespace GALDELIO.Pritalio.UI
                     case PhaseID.Aperture7:
                     case PhaseID.Aperture8:
                     case PhaseID.Laser:
-                        ClientManager.Instance.StatusManager.ExecuteStatusPacket(new MachineStatus(Environment.MachineName, MachineStatusType.Warning, MachineStatusOriginCP.MC103, Resources.STATUS_AUTOMATIC_TOOL_CHANGE));
+                        UILogicController.InstanceRP.StatusServer.SendMachineStatus(new MachineStatus(Environment.MachineName, MachineStatusType.Warning, MachineStatusOriginCP.MC103, Properties.Resources.STATUS_AUTOMATIC_TOOL_CHANGE));
                         vacuumState = false;
                         actionForNonDataPhase();
 
                         if (bpwInteraction(phaseId, currentPhase.Name) != DialogResult.OK)
                         {
-                            ClientManager.Instance.StatusManager.ExecuteStatusPacket(new MachineStatus(Environment.MachineName, MachineStatusType.Error, MachineStatusOriginCP.MC103, Resources.STATUS_USER_ABORT));
+                            UILogicController.InstanceRP.StatusServer.SendMachineStatus(new MachineStatus(Environment.MachineName, MachineStatusType.Error, MachineStatusOriginCP.MC103, Properties.Resources.STATUS_USER_ABORT));
                             return false;
                         }
 
-                        ClientManager.Instance.StatusManager.ExecuteStatusPacket(new MachineStatus(Environment.MachineName, MachineStatusType.Info, MachineStatusOriginCP.MC103, Resources.STATUS_USER_CONTINUE));
+                        UILogicController.InstanceRP.StatusServer.SendMachineStatus(new MachineStatus(Environment.MachineName, MachineStatusType.Info, MachineStatusOriginCP.MC103, Properties.Resources.STATUS_USER_CONTINUE));
                         break;
 
-                    case PhaseID.Finish:
-                        if (this.Pritalio.MotionController != null)
+                    case PhaseID.BoardProductionFinished:
+                        if (this.Pritalio.Movement != null)
                         {
-                            this.Pritalio.MotionController.Park();
+                            this.Pritalio.Movement.MoveToPause();
                         }
 
                         vacuumState = false;

@@ -56,5 +56,29 @@ namespace GALDELIO.Pritalio.UI.Properties {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+        
+        internal static string STATUS_AUTOMATIC_TOOL_CHANGE {
+            get {
+                return ResourceManager.GetString("STATUS_AUTOMATIC_TOOL_CHANGE", resourceCulture);
+            }
+        }
+        
+        internal static string STATUS_USER_ABORT {
+            get {
+                return ResourceManager.GetString("STATUS_USER_ABORT", resourceCulture);
+            }
+        }
+        
+        internal static string STATUS_USER_CONTINUE {
+            get {
+                return ResourceManager.GetString("STATUS_USER_CONTINUE", resourceCulture);
+            }
+        }
+        
+        internal static string STATUS_WAITING_FOR_USER {
+            get {
+                return ResourceManager.GetString("STATUS_WAITING_FOR_USER", resourceCulture);
+            }
+        }
     }
 }
