@@ -150,7 +150,7 @@ namespace GALDELIO.Pritalio.UI
         // Errors are reset before and after the return moves so that a failed readjustment does
         // not block restoring the XY and Z position.
         this.Pritalio.ResetError();
-        this.Pritalio.Movement.MoveToPosition2D(aCurrentPoint);
+        this.Pritalio.Movement.MoveAbs(aCurrentPoint);
         this.Pritalio.ZAxis.MoveAbsZ(aX);
         this.Pritalio.ResetError();
         CPro2DBase.UI.MainManager.Instance.ViewManager.UpdateViews();

@@ -124,7 +124,7 @@ namespace GALDELIO.Pritalio.UI
 					break;
 				#endregion
 				#region AllPhases/SelectedPhases
-				case ProcessTask.ProcessAllPhases:
+				case ProcessTask.AllPhases:
 				case ProcessTask.ProcessToMachineAndAllowAbort:
 					esOK = prepareProcessing(ProcessDatas.PhaseModel.GetPhases(true), null, theTask);
 					break;
@@ -191,7 +191,7 @@ namespace GALDELIO.Pritalio.UI
 					// Mixing phases from different workflow steps is refused with an error box.
 					if (actualPhaseworkFlowIndex != frontFlipIndex)
 					{
-						System.Windows.Forms.MessageBox.Show(ApplicationDataAccess.Accessor, Messages.MachinePhasesNoFlip.msg(this), Messages.MachinePhasesNoFlip.msg(this), MessageBoxButtons.OK, MessageBoxIcon.Error);
+						System.Windows.Forms.MessageBox.Show(UILogicController.MainFrame, Messages.MachinePhasesNoFlip.msg(this), Messages.MachinePhasesNoFlip.msg(this), MessageBoxButtons.OK, MessageBoxIcon.Error);
 						return false;
 					}
 				}

@@ -23,6 +23,7 @@ using GALDELIO.Pritalio.Machines;
 using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts;
+using BaseDescriptorObject = GALDELIO.Core.OCC.Common.BaseDescriptorObject;
 
 namespace GALDELIO.Pritalio.UI
 {
@@ -93,7 +94,7 @@ namespace GALDELIO.Pritalio.UI
                 // other count it is skipped and processing goes on.
                 if (fiduDescrList != null && fiduDescrList.Count == 4)
                 {
-                    PlacementController localPlacementController = UILogicController.InstanceRP.PlacementController;
+                    PlacementController localPlacementController = (PlacementController)UILogicController.InstanceRP.PlacementController;
                     IList<BaseDescriptorObject> selectedToolpathProjects = UILogicController.InstanceRP.PlacementController.GetToolpathProjects();
                     BaseDescriptorObject[] projectDescriptor = null;
                     if (selectedToolpathProjects != null && selectedToolpathProjects.Count > 0)
@@ -264,7 +265,7 @@ namespace GALDELIO.Pritalio.UI
                     // Other tasks queue every non-empty toolpath.
                     if (!(theTask == ProcessTask.Process) || totalToolpathCount > 0)
                     {
-                        if (ProcessDatas.Is3DPhase((PhaseID)ProcessDatas.PhaseModel.GetTechDescriptor(p.ID)) && !ProcessDatas.ToolpathModel.Is3D(ToolPathId))
+                        if (ProcessDatas.Is3DPhase((CPro2DBase.UI.PhaseID)ProcessDatas.PhaseModel.GetTechDescriptor(p.ID)) && !ProcessDatas.ToolpathModel.Is3D(ToolPathId))
                         {
                             this.PritalioMessages.ErrAbort(TranslationController.tr("You have selected a 3D phase which contains 2D toolpaths. Please convert tool assignments or use the 3D toolpath option in your selected tools.", this));
                             return false;
@@ -620,7 +621,7 @@ namespace GALDELIO.Pritalio.UI
         /// <summary>
         /// Get the current ProcessTools of the MachineLogicController.
         /// </summary>
-        public MachineProcessTools ProcessTools { get { return (MachineProcessTools)UILogicController.InstanceRP.ProcessToolData; } }
+        public MachineProcessTools ProcessTools { get { return (MachineProcessTools)UILogicController.InstanceRP.ProcessTools; } }
         #endregion
         #endregion
     }

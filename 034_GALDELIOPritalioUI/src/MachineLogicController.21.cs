@@ -88,9 +88,9 @@ namespace GALDELIO.Pritalio.UI
 				bool flag2 = true;
 				foreach (PhaseDescriptorObject thePhase in thePhases)
 				{
-					if (ProcessDatas.IsPhaseUsable((PhaseID)thePhase.Technology))
+					if (ProcessDatas.IsPhaseUsable((CPro2DBase.UI.PhaseID)thePhase.Technology))
 					{
-						if (ProcessDatas.Is3DPhase((PhaseID)thePhase.Technology))
+						if (ProcessDatas.Is3DPhase((CPro2DBase.UI.PhaseID)thePhase.Technology))
 						{
 							flag = true;
 						}
@@ -127,7 +127,7 @@ namespace GALDELIO.Pritalio.UI
 				{
 					foreach (PhaseDescriptorObject thePhase2 in thePhases)
 					{
-						if (!ProcessDatas.Is3DPhase((PhaseID)thePhase2.Technology))
+						if (!ProcessDatas.Is3DPhase((CPro2DBase.UI.PhaseID)thePhase2.Technology))
 						{
 							list.Add(thePhase2);
 						}
@@ -167,7 +167,7 @@ namespace GALDELIO.Pritalio.UI
 			// asked about again.
 			while (isNextPhaseNotVisibleExecutable())
 			{
-				string text = TranslationController.tr("#msgBox_ProcessHasBeenTerminated", this, myPhases[myToolpathInProcess].Name);
+				string text = TranslationController.format("#msgBox_ProcessHasBeenTerminated", this, myPhases[myToolpathInProcess].Name);
 				DialogResult dialogResult = CProMessageBox.ShowDialog(TranslationController.tr("#msgBox_Warning", this), text, TranslationController.tr("#msgBox_btnOk_Text", this), TranslationController.tr("#msgBox_btnSkipPhase_Text", this), MessageBoxIcon.Asterisk);
 				if (DialogResult.Cancel == dialogResult)
 				{

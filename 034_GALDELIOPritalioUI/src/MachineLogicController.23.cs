@@ -46,7 +46,7 @@ namespace GALDELIO.Pritalio.UI
             if (!Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.Laser))
                 return DialogResult.OK;
 
-            PhaseID id = (PhaseID)ProcessDatas.PhaseIDs[thePhase.ID];
+            PhaseID id = (PhaseID)thePhase.Technology;
 
             // Vacuum is switched on before the operator dialog and the head moves, so the board is
             // held during measurement.
@@ -58,7 +58,7 @@ namespace GALDELIO.Pritalio.UI
 
             MoveToPause();
 
-            bool mirroringOfNextPhase = ProcessDatas.PhaseIDs.IsMirrored(thePhase.ID);
+            bool mirroringOfNextPhase = ProcessDatas.PhaseModel.IsMirrored(thePhase.ID);
 
             // The operator is asked to place or turn the board for the first phase or when the
             // board side changes. Cancel ends the run.
@@ -164,7 +164,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 if (theRes == Result.OK)
                 {
-                    ((Cover2DBase)Pritalio.CoverMonitor).GetCoverState(ref theCoverState, true);
+                    ((Cover2DBase)Pritalio.Cover).GetCoverState(ref theCoverState, true);
 
                     // In Automatik mode the run does not wait for an open cover to close.
                     if (Pritalio.ApplicationMode != ApplicationMode.Automatik)
@@ -173,8 +173,8 @@ namespace GALDELIO.Pritalio.UI
                             WaitUntilCoverClosed();
                     }
 
-                    if (Pritalio.SpindleMotor.IsRunning)
-                        Pritalio.SpindleMotor.SetSpeed(0d);
+                    if ((Pritalio.SpindleMotor.CurrentMotorRotation > 0))
+                        Pritalio.SpindleMotor.SetRotation(0);
 
                     MoveToPause();
                 }
@@ -184,8 +184,8 @@ namespace GALDELIO.Pritalio.UI
             // drive wait.
             switchCoverMonitoringOffIfSpindleOff();
 
-            (NormalMainFrame as FormMainFrame).PositioningViewFrame.UnlockMenus(false);
-            (NormalMainFrame as FormMainFrame).PositioningViewFrame.RefreshView();
+            (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame.UnlockMenus(false);
+            (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame.RefreshView();
 
             Point4D thePointData = new Point4D();
 
@@ -239,7 +239,7 @@ namespace GALDELIO.Pritalio.UI
             bool anotherPhase;
 
             nextPhase = myPhases[theActualToolpath];
-            phaseMode = (PhaseID)ProcessDatas.PhaseIDs[nextPhase.ID];
+            phaseMode = (PhaseID)nextPhase.Technology;
 
             anotherPhase = this.isNewPhase(theActualToolpath);
             // Toolpaths inside the current phase need no preparation. A false result from this
@@ -268,7 +268,7 @@ namespace GALDELIO.Pritalio.UI
                     myCurrentPhase = nextPhase;
                     IsMachineActive = true;
 
-                    mirroringOfNextPhase = ProcessDatas.PhaseIDs.IsMirrored(nextPhase.ID);
+                    mirroringOfNextPhase = ProcessDatas.PhaseModel.IsMirrored(nextPhase.ID);
 
                     // The board-side dialog appears only between phases. The first phase has its
                     // side settled before it starts.
@@ -287,10 +287,10 @@ namespace GALDELIO.Pritalio.UI
                     myOldMirroredSide = mirroringOfNextPhase;
 
                     ViewFramePositioning viewFramePosModul =
-                        (ViewFramePositioning)((FormMainFrame)NormalMainFrame).PositioningViewFrame;
+                        (ViewFramePositioning)((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame;
 
                     if (viewFramePosModul != null)
-                        viewFramePosModul.SetActivePhase(nextPhase.ID);
+                        viewFramePosModul.SetSelectedPhase(nextPhase.ID);
 
                     bpwInfoPhase(phaseMode);
                     return true;
@@ -319,7 +319,7 @@ namespace GALDELIO.Pritalio.UI
                 return true;
 
             nextPhase = myPhases[theActualToolpath];
-            phaseMode = (PhaseID)ProcessDatas.PhaseIDs[nextPhase.ID];
+            phaseMode = (PhaseID)nextPhase.Technology;
 
             if (theActualToolpath == 0 && string.Equals(nextPhase.Name, PhaseNames.Dispense))
                 phaseMode = PhaseID.Dispense;
@@ -344,7 +344,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 if (!isOKStatus(processToolChange(theActualToolNr1, 1.0, double.PositiveInfinity)))
                 {
-                    MessageLogger.Instance.AddMessage(MSG_TYPE.Warning, string.Format("Dispenser tool change failed: {0}", this));
+                    GALDELIO.Core.UI.UILogicController.MessageController.AddMessage(MSG_TYPE.Warning, string.Format("Dispenser tool change failed: {0}", this));
                     return false;
                 }
                 else
@@ -352,8 +352,8 @@ namespace GALDELIO.Pritalio.UI
             }
             else
             {
-                MessageLogger.Instance.AddMessage(MSG_TYPE.Warning, string.Format("Dispenser couldn't be sucked at phase {0}, toolnr: {1}!", (object)theDispenserPhaseID, (object)theActualToolNr1));
-                MessageLogger.Instance.AddMessage(MSG_TYPE.Warning, string.Format("No Tool for Phase {0}!", this));
+                GALDELIO.Core.UI.UILogicController.MessageController.AddMessage(MSG_TYPE.Warning, string.Format("Dispenser couldn't be sucked at phase {0}, toolnr: {1}!", (object)theDispenserPhaseID, (object)theActualToolNr1));
+                GALDELIO.Core.UI.UILogicController.MessageController.AddMessage(MSG_TYPE.Warning, string.Format("No Tool for Phase {0}!", this));
                 return false;
             }
         }

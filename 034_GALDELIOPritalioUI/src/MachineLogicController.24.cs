@@ -47,7 +47,7 @@ namespace GALDELIO.Pritalio.UI
 			{
 				isFirstPhase = true;
 
-				if (myProcessTask == ProcessTask.ProcessPhase)
+				if (myProcessTask == ProcessTask.SinglePhase)
 				{
 					return true;
 				}
@@ -59,7 +59,7 @@ namespace GALDELIO.Pritalio.UI
 
 			// When processing starts from a chosen phase, the phase shown in the center panel is
 			// the entry point and every phase before it in the table is skipped.
-			if (myProcessTask == ProcessTask.ProcessFromPhase && thePhase.ID == myFirstPhase.ID)
+			if (myProcessTask == ProcessTask.FollowingPhases && thePhase.ID == myFirstPhase.ID)
 			{
 				startPhase = theMainFrame.GetSelectedPhase();
 			}

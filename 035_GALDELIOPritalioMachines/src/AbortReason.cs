@@ -10,6 +10,7 @@ namespace GALDELIO.Pritalio.Machines
         MachineFault,
         SoftwareError,
         CoverOpen,
-        SafetyCircuit
+        SafetyCircuit,
+        Stopped
     }
 }
