@@ -111,9 +111,9 @@ namespace GALDELIO.Pritalio.UI
             // Both branches cast the same parent form, so the chipless setting has no effect here;
             // a parent that is not a ViewFramePositioning skips the button update.
             if (Settings.Instance.UseChiplessMachine)
-                aViewFramePositioning = UILogicController.MainFrame as ViewFramePositioning;
+                aViewFramePositioning = ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame;
             else
-                aViewFramePositioning = UILogicController.MainFrame as ViewFramePositioning;
+                aViewFramePositioning = ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame;
 
             if (aViewFramePositioning == null)
                 return;
@@ -267,7 +267,7 @@ namespace GALDELIO.Pritalio.UI
         {
             FormMainFrame aMainframe = UILogicController.MainFrame as FormMainFrame;
 
-            PritalioController aMachine = this.Pritalio;
+            Machines.Machine.PritalioController aMachine = this.Pritalio;
 
             UILogicController.MainFrame.Cursor = Cursors.WaitCursor;
 

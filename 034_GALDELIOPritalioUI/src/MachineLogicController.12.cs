@@ -32,6 +32,12 @@ namespace GALDELIO.Pritalio.UI
     public partial class MachineLogicController: CPro2DBase.UI.MachineLogicController
     {
         #region Move methods
+        /// <summary>
+        /// Whether the head counts as lifted; set while moving to the tool-change position and
+        /// when the Z axis stands above zero.
+        /// </summary>
+        private bool IsHeadLifted { get; set; }
+
 
         /// <summary>
         /// Moves the head to the tool-change position with the head flagged as lifted and
@@ -84,7 +90,7 @@ namespace GALDELIO.Pritalio.UI
 
         Result moveToToolChangePosHelper()
         {
-            return Pritalio.MoveToToolChangePosition();
+            return ToolControllerUtility.MoveToManualToolExchangePosition(Pritalio);
         }
 
         #endregion

@@ -120,7 +120,7 @@ namespace GALDELIO.Pritalio.UI
 
             iniToolpathLinkNumbers();
             // prepare the presentation of the toolpath (scratching process)
-            ((MachineViewDisplayer)Document.ViewDisplayer).PrepareProcessedPresentations(myToolpathElements);
+            UILogicController.InstanceRP.MachiningDisplay.PrepareProcessedPresentations(myToolpathElements);
             // Repeat mode is restored after the presentations are prepared, using the counter read
             // from the abort values for the same toolpath index.
             resumeToolpathRepeatMode(oldToolpathRepeatCounter, myToolpathInProcess - 1);

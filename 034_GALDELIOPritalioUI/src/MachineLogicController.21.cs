@@ -148,7 +148,7 @@ namespace GALDELIO.Pritalio.UI
 				setPenState(PenState.Up);
 				myElementNumber = 0;
 				iniToolpathLinkNumbers();
-				((MachineViewDisplayer)base.MachineViewDisplayer).PrepareProcessedPresentations(myToolpathElements);
+				UILogicController.InstanceRP.MachiningDisplay.PrepareProcessedPresentations(myToolpathElements);
 				if (myIsProcessAborted)
 				{
 					stopSpindle();
@@ -221,7 +221,7 @@ namespace GALDELIO.Pritalio.UI
 					myToolpathInProcess++;
 					myElementNumber = 0;
 					iniToolpathLinkNumbers();
-					((MachineViewDisplayer)base.MachineViewDisplayer).PrepareProcessedPresentations(myToolpathElements);
+					UILogicController.InstanceRP.MachiningDisplay.PrepareProcessedPresentations(myToolpathElements);
 				}
 				quickInfo("MachineLogicControlBase.MsgNext", this);
 				return;
@@ -245,7 +245,7 @@ namespace GALDELIO.Pritalio.UI
 			myToolpathInProcess++;
 			myElementNumber = 0;
 			iniToolpathLinkNumbers();
-			((MachineViewDisplayer)base.MachineViewDisplayer).PrepareProcessedPresentations(myToolpathElements);
+			UILogicController.InstanceRP.MachiningDisplay.PrepareProcessedPresentations(myToolpathElements);
 			startSpooler();
 		}
 
