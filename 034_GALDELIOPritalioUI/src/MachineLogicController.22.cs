@@ -138,7 +138,7 @@ namespace GALDELIO.Pritalio.UI
                 // where it is.
                 if (lAnswer == DialogResult.OK)
                 {
-                    OperationPlacement lPlacement = substitutor.GetObject(1052) as OperationPlacement;
+                    OperationPlacement lPlacement = UILogicController.OperationStack.GetOperation(1052) as OperationPlacement;
                     lPlacement.ProcessTask = myProcessTask;
                     lPlacement.Execute();
                     if (lPlacement.Status == ExecutionStatus.Cancelled)
@@ -204,16 +204,16 @@ namespace GALDELIO.Pritalio.UI
             {
                 // Reading-fiducial phases take their ID and mirror state from the phase of the
                 // first toolpath.
-                int lPhaseID = ProcessDatas.Phases.GetPhaseID(myToolpathIDs[0]);
+                int lPhaseID = ProcessDatas.PhaseModel.GetPhaseID(myToolpathIDs[0]);
                 thePhase.ID = lPhaseID;
-                thePhase.IsMirrored = ProcessDatas.Phases.IsMirrored(lPhaseID);
+                thePhase.IsMirrored = ProcessDatas.PhaseModel.IsMirrored(lPhaseID);
             }
 
             PhaseID lCorrespondingReadFiducialPhase = getCorrespondingFiducialPhase(thePhase);
             if (lCorrespondingReadFiducialPhase == PhaseID.NOFIDUCIALS)
                 return null;
 
-            IList<PhaseDescriptorObject> lPhases = ((PhaseModel)ProcessDatas.Phases).GetPhases(false);
+            IList<PhaseDescriptorObject> lPhases = ((PhaseModel)ProcessDatas.PhaseModel).GetPhases(false);
             foreach (PhaseDescriptorObject lPhase in lPhases)
             {
                 if (lPhase.Technology == (int)lCorrespondingReadFiducialPhase)
@@ -238,11 +238,11 @@ namespace GALDELIO.Pritalio.UI
             if (!myDoReadFiducials)
                 return DialogResult.OK;
 
-            IOperationController lOperation = (IOperationController)substitutor.GetObject(1062);
+            IOperationController lOperation = (IOperationController)UILogicController.OperationStack.GetOperation(1062);
             if (lOperation is OperationAlignment)
             {
                 bool lFiducialIsOnTheOtherSide = false;
-                int lCount = ((OperationAlignment)lOperation).GetFiducialDescriptions(thePhase, thePhase.IsMirrored, ref lFiducialIsOnTheOtherSide).Length;
+                int lCount = ((OperationAlignment)lOperation).GetFiducialDescriptions(thePhase, thePhase.IsMirrored, ref lFiducialIsOnTheOtherSide).Count;
                 // A phase with no fiducial descriptions has nothing to read and counts as success.
                 if (lCount <= 0)
                     return DialogResult.OK;
@@ -303,16 +303,16 @@ namespace GALDELIO.Pritalio.UI
                     IsProcessing = lOldIsProcessing;
                     // The cover must be closed before the machine moves to park position.
                     WaitUntilCoverClosed();
-                    Pritalio.MoveToParkPosition();
+                    Pritalio.Movement.MoveToPause();
                     return DialogResult.OK;
                 }
 
                 // A device recovery result ends without asking; otherwise the user chooses between
                 // retrying and cancelling.
-                if (lResult == Result.DEVICE_recover || Messages.AskRetry("") == DialogResult.Cancel)
+                if (lResult == Result.DEVICE_recover || Messages.AskRetryCancelAfterError("") == DialogResult.Cancel)
                 {
                     IsProcessing = lOldIsProcessing;
-                    Pritalio.MoveToParkPosition();
+                    Pritalio.Movement.MoveToPause();
                     return DialogResult.Cancel;
                 }
             }
