@@ -258,7 +258,7 @@ namespace GALDELIO.Pritalio.UI
                 return; //Kein Umschalten notwendig
 
             aView = null;
-            Control cc = (Control)AppV.GetView(ViewType.MachProcessingViewLock);
+            Control cc = (Control)UILogicController.MainFrame.GetView(ViewType.MachProcessingViewLock);
             // The view is used only when it is hosted in a TabWindow; otherwise aView stays null
             // and is passed on as null.
             if (cc is TabWindow)
@@ -267,16 +267,16 @@ namespace GALDELIO.Pritalio.UI
             if (theIsLocked == TripleState.False)                            //Umschalten auf Aus
             {
                 VirtualAccessController vac = new VirtualAccessController();
-                vac.SetAccess(1047, true);
-                vac.SetAccess(ViewType.TableImage, true);
-                vac.SetAccess(ViewType.TableView, true);
-                vac.SetAccess(ViewType.ConsoleTerminalLock, true);
-                vac.SetAccess(ViewType.MachProcessingViewLock, true);
-                vac.SetAccess(ViewType.MachAdministration, true);
+                vac.SetOperationValid(1047, true);
+                vac.SetViewValid(ViewType.TableImage, true);
+                vac.SetViewValid(ViewType.TableView, true);
+                vac.SetViewValid(ViewType.ConsoleTerminalLock, true);
+                vac.SetViewValid(ViewType.MachProcessingViewLock, true);
+                vac.SetViewValid(ViewType.MachAdministration, true);
                 // The NCP view is opened only in 2.5D mode and is otherwise left as it was.
                 if (is25DModeActive())
                 {
-                    vac.SetAccess(ViewType.MachNCPViewLock, true);
+                    vac.SetViewValid(ViewType.MachNCPViewLock, true);
                 }
                 vac.Apply();
                 enableExecutionElements(aView, false);
@@ -293,7 +293,7 @@ namespace GALDELIO.Pritalio.UI
                     hideNonProcessingViews();
                     if (myBeforeProductionLayout != null)
                     {
-                        AppV.SetCurrentLayout(myBeforeProductionLayout);
+                        UILogicController.MainFrame.SetLayout(myBeforeProductionLayout);
                         updateProcessingLayout();
                     }
                     // turn on the internal elements for execution

@@ -148,7 +148,7 @@ namespace GALDELIO.Pritalio.UI
 				// Setup for production happens only after preparation succeeded; a failure goes
 				// through endOfProcessActions instead.
 				Pritalio.CommunicationModule.ClearOutputCache();
-				this.myBeforeProductionLayout = ApplicationDataAccess.Accessor.CurrentOpenedID;
+				this.myBeforeProductionLayout = UILogicController.MainFrame.GetLayout();
 				// Other operations stay locked until the process ends.
 				lockNonProcessingOperations(TripleState.False);
 				resumeOldOrStartNewProcess();
