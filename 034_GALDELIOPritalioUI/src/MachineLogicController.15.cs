@@ -28,7 +28,7 @@ namespace GALDELIO.Pritalio.UI
             String time;
             errorClient client;
             DockControl tbSideBar;
-            CoverState coverState;
+            CoverState coverState = CoverState.UNKNOWN;
             Result result;
             DateTime timeConvert;
             faultMonitor = UILogicController.Instance2DBase.FaultMonitor;

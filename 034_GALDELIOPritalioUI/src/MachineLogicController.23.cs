@@ -75,7 +75,7 @@ namespace GALDELIO.Pritalio.UI
 
             // Operation 1120 comes from the factory. If it is missing or of another type, the run
             // is cancelled.
-            thePhaseOperation = DeviceOperationFactory.Instance.GetOperation(1120) as OperationReadTopography;
+            thePhaseOperation = UILogicController.OperationStack.GetOperation(1120) as OperationReadTopography;
 
             if (thePhaseOperation == null)
                 return DialogResult.Cancel;
@@ -110,13 +110,13 @@ namespace GALDELIO.Pritalio.UI
         {
             // While a job runs, its stored alignments and topography must stay, so nothing is
             // cleared.
-            if (IsMachineRunning)
+            if (IsMachineActive)
                 return;
 
             // All phases lose their alignment at once, because the dictionary is replaced.
             myAlignments = new Dictionary<PhaseID, CAATransformationBuilder>();
 
-            OperationReadTopography operationReadTopography = DeviceOperationFactory.Instance.GetOperation(1120) as OperationReadTopography;
+            OperationReadTopography operationReadTopography = UILogicController.OperationStack.GetOperation(1120) as OperationReadTopography;
 
             if (operationReadTopography != null)
                 operationReadTopography.PleaseRead(true);
