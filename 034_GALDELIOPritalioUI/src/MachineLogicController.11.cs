@@ -161,7 +161,7 @@ namespace GALDELIO.Pritalio.UI
             // faultMonitoring at the end.
             myMachineError = PritalioUtility.RepeatWhileCoverOpenOrPressureLowOrTableOpen(Pritalio.Movement.MoveToHome,
                             Pritalio, UILogicController.MainFrame,
-                            _M.RS(_M.StringId.Error_move_to_home), _M.RS(_M.StringId.Error_move_to_home_too_low3));
+                            TranslationController.tr("Error_move_to_home", this), TranslationController.tr("Error_move_to_home_too_low3", this));
 
             Machines.Machine.PritalioController aMachine = Pritalio;
 
@@ -231,7 +231,7 @@ namespace GALDELIO.Pritalio.UI
 
             myMachineError = PritalioUtility.RepeatWhileCoverOpenOrPressureLowOrTableOpen(Pritalio.Movement.MoveToPause,
                             Pritalio, UILogicController.MainFrame,
-                            _M.RS(_M.StringId.Error_move_to_pause), _M.RS(_M.StringId.Error_move_to_pause_too_low3));
+                            TranslationController.tr("Error_move_to_pause", this), TranslationController.tr("Error_move_to_pause_too_low3", this));
 
             ((CPro2DBase.Machines.Auxiliaries.HeadController)Pritalio.Head).GetHeadPosition(CurrentPosition.DestinationPosition, out myLastPos);
 
@@ -295,7 +295,7 @@ namespace GALDELIO.Pritalio.UI
             // texts, inside the same retry loop.
             myMachineError = PritalioUtility.RepeatWhileCoverOpenOrPressureLowOrTableOpen(Pritalio.Head.MoveToOrigin,
                     Pritalio, UILogicController.MainFrame,
-                    _M.RS(_M.StringId.Error_move_to_zero), _M.RS(_M.StringId.Error_move_to_zero_too_low3));
+                    TranslationController.tr("Error_move_to_zero", this), TranslationController.tr("Error_move_to_zero_too_low3", this));
 
             ((HeadController)Pritalio.Head).GetHeadPosition(CurrentPosition.DestinationPosition, out myLastPos);
 
