@@ -111,9 +111,9 @@ namespace GALDELIO.Pritalio.UI
             // Both branches cast the same parent form, so the chipless setting has no effect here;
             // a parent that is not a ViewFramePositioning skips the button update.
             if (Settings.Instance.UseChiplessMachine)
-                aViewFramePositioning = UILogicController.MainFrame as ViewFramePositioning;
+                aViewFramePositioning = ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame;
             else
-                aViewFramePositioning = UILogicController.MainFrame as ViewFramePositioning;
+                aViewFramePositioning = ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame;
 
             if (aViewFramePositioning == null)
                 return;
@@ -159,11 +159,11 @@ namespace GALDELIO.Pritalio.UI
             // The retry helper repeats the move while the cover is open, the pressure is low or
             // the table is open; its result is kept in myMachineError and passed to
             // faultMonitoring at the end.
-            myMachineError = PritalioUtility.RepeatWhileCoverOpenOrPressureLowOrTableOpen(Pritalio.MoveToHome,
+            myMachineError = PritalioUtility.RepeatWhileCoverOpenOrPressureLowOrTableOpen(Pritalio.Movement.MoveToHome,
                             Pritalio, UILogicController.MainFrame,
-                            _M.RS(_M.StringId.Error_move_to_home), _M.RS(_M.StringId.Error_move_to_home_too_low3));
+                            TranslationController.tr("Error_move_to_home", this), TranslationController.tr("Error_move_to_home_too_low3", this));
 
-            PritalioController aMachine = Pritalio;
+            Machines.Machine.PritalioController aMachine = Pritalio;
 
             ((CPro2DBase.Machines.Auxiliaries.HeadController)Pritalio.Head).GetHeadPosition(CurrentPosition.DestinationPosition, out myLastPos);
 
@@ -180,9 +180,9 @@ namespace GALDELIO.Pritalio.UI
             {
                 try
                 {
-                    Pritalio.Movings.SetReturnSpeedToNormal();
+                    Pritalio.Movement.SetReturnSpeedToNormal();
                     GALDELIO.Core.Data.PositionProperties aPosProps;
-                    Pritalio.Movings.GetCorrectedPosition(out aPosProps);
+                    Pritalio.Movement.GetCorrectedPosition(out aPosProps);
                     MoveAbsXYZ(0, 0, 0);
                 }
                 catch (Exception ex)
@@ -205,7 +205,7 @@ namespace GALDELIO.Pritalio.UI
         {
             FormMainFrame aMainframe = UILogicController.MainFrame as FormMainFrame;
 
-            PritalioController aMachine = Pritalio;
+            Machines.Machine.PritalioController aMachine = Pritalio;
 
             UILogicController.MainFrame.Cursor = Cursors.WaitCursor;
 
@@ -229,9 +229,9 @@ namespace GALDELIO.Pritalio.UI
             ProcessingMode aData2 = Pritalio.ProcessingMode;
             Pritalio.ProcessingMode = ProcessingMode.Inactive;
 
-            myMachineError = PritalioUtility.RepeatWhileCoverOpenOrPressureLowOrTableOpen(Pritalio.MoveToPause,
+            myMachineError = PritalioUtility.RepeatWhileCoverOpenOrPressureLowOrTableOpen(Pritalio.Movement.MoveToPause,
                             Pritalio, UILogicController.MainFrame,
-                            _M.RS(_M.StringId.Error_move_to_pause), _M.RS(_M.StringId.Error_move_to_pause_too_low3));
+                            TranslationController.tr("Error_move_to_pause", this), TranslationController.tr("Error_move_to_pause_too_low3", this));
 
             ((CPro2DBase.Machines.Auxiliaries.HeadController)Pritalio.Head).GetHeadPosition(CurrentPosition.DestinationPosition, out myLastPos);
 
@@ -267,7 +267,7 @@ namespace GALDELIO.Pritalio.UI
         {
             FormMainFrame aMainframe = UILogicController.MainFrame as FormMainFrame;
 
-            PritalioController aMachine = this.Pritalio;
+            Machines.Machine.PritalioController aMachine = this.Pritalio;
 
             UILogicController.MainFrame.Cursor = Cursors.WaitCursor;
 
@@ -295,7 +295,7 @@ namespace GALDELIO.Pritalio.UI
             // texts, inside the same retry loop.
             myMachineError = PritalioUtility.RepeatWhileCoverOpenOrPressureLowOrTableOpen(Pritalio.Head.MoveToOrigin,
                     Pritalio, UILogicController.MainFrame,
-                    _M.RS(_M.StringId.Error_move_to_zero), _M.RS(_M.StringId.Error_move_to_zero_too_low3));
+                    TranslationController.tr("Error_move_to_zero", this), TranslationController.tr("Error_move_to_zero_too_low3", this));
 
             ((HeadController)Pritalio.Head).GetHeadPosition(CurrentPosition.DestinationPosition, out myLastPos);
 

@@ -59,7 +59,7 @@ namespace GALDELIO.Pritalio.UI
             }
 
             myIsProcessAborted = false;
-            md = (GALDELIO.CPro2DBase.UI.MachineProcessDatas)Document.ProcessData;
+            md = ProcessDatas;
             // Data that was not changed from the view model has no saved progress to restore, so a
             // fresh run starts from the next phase with repeat mode reset.
             if (!md.ModifiedFromViewModel)
@@ -71,7 +71,7 @@ namespace GALDELIO.Pritalio.UI
 
             if (!ProcessDatas.HasAbortValues)
             {
-                NotifyGUI("IERR_CANT_PROCESS", this);
+                quickError("IERR_CANT_PROCESS", this);
                 endOfProcessActions();
                 return;
             }
@@ -98,14 +98,14 @@ namespace GALDELIO.Pritalio.UI
             }
             // An alignment phase is also skipped, so at most two phases are stepped over and the
             // next phase must exist in myPhases.
-            if (isPhaseWithAlignment((PhaseID)p.Type))
+            if (isPhaseWithAlignment((PhaseID)p.Technology))
             {
                 myToolpathInProcess++;
                 p = myPhases[myToolpathInProcess - 1];
             }
 
-            ((FormMainFrame)AppV).FramePositioning.SetFramePosition(p.ID);
-            myOldMirroredSide = p.MirroredSide;
+            ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame.SetFramePosition(p.ID);
+            myOldMirroredSide = p.IsMirrored;
             md.SetToolpathNumber(toolpathNoOfPhase(myToolpathInProcess - 1));
             bpwPrepareResume(p);
 
@@ -113,14 +113,14 @@ namespace GALDELIO.Pritalio.UI
             // number is the last element that was finished.
             if (!prepareProcessingToolpath(myToolpathInProcess - 1, myOldElementNumber + 1))
             {
-                NotifyGUI("IERR_CANT_PROCESS", this);
+                quickError("IERR_CANT_PROCESS", this);
                 endOfProcessActions();
                 return;
             }
 
             iniToolpathLinkNumbers();
             // prepare the presentation of the toolpath (scratching process)
-            ((MachineViewDisplayer)Document.ViewDisplayer).PrepareProcessedPresentations(myToolpathElements);
+            UILogicController.InstanceRP.MachiningDisplay.PrepareProcessedPresentations(myToolpathElements);
             // Repeat mode is restored after the presentations are prepared, using the counter read
             // from the abort values for the same toolpath index.
             resumeToolpathRepeatMode(oldToolpathRepeatCounter, myToolpathInProcess - 1);
@@ -143,7 +143,7 @@ namespace GALDELIO.Pritalio.UI
                 if (myMachineError != Result.Success)
                 {
                     // the process was aborted
-                    NotifyGUI("IERR_CANT_PROCESS", this);
+                    quickError("IERR_CANT_PROCESS", this);
                     IsMachineActive = false;
                     endOfProcessActions();
                     return;
@@ -159,7 +159,7 @@ namespace GALDELIO.Pritalio.UI
             myTransactionID = myOldTransactionID;
             if (!retryProcessToolChange())
             {
-                NotifyGUI("IERR_CANT_PROCESS", this);
+                quickError("IERR_CANT_PROCESS", this);
                 IsMachineActive = false;
                 endOfProcessActions();
                 return;
@@ -223,7 +223,7 @@ namespace GALDELIO.Pritalio.UI
             checkIfProcessIsPossible();
             UpdateMachineAndCameraMenus();
             forward25DModeToMachine();
-            ViewFramePositioning fm = (ViewFramePositioning)(AppV as FormMainFrame).FramePositioning;
+            ViewFramePositioning fm = (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
             if (fm == null)
                 return;
             // The frame is always reset to position 1001 when new data arrives, so any earlier
@@ -258,7 +258,7 @@ namespace GALDELIO.Pritalio.UI
                 return; //Kein Umschalten notwendig
 
             aView = null;
-            Control cc = (Control)AppV.GetView(ViewType.MachProcessingViewLock);
+            Control cc = (Control)UILogicController.MainFrame.GetView(ViewType.MachProcessingViewLock);
             // The view is used only when it is hosted in a TabWindow; otherwise aView stays null
             // and is passed on as null.
             if (cc is TabWindow)
@@ -267,16 +267,16 @@ namespace GALDELIO.Pritalio.UI
             if (theIsLocked == TripleState.False)                            //Umschalten auf Aus
             {
                 VirtualAccessController vac = new VirtualAccessController();
-                vac.SetAccess(1047, true);
-                vac.SetAccess(ViewType.TableImage, true);
-                vac.SetAccess(ViewType.TableView, true);
-                vac.SetAccess(ViewType.ConsoleTerminalLock, true);
-                vac.SetAccess(ViewType.MachProcessingViewLock, true);
-                vac.SetAccess(ViewType.MachAdministration, true);
+                vac.SetOperationValid(1047, true);
+                vac.SetViewValid(ViewType.TableImage, true);
+                vac.SetViewValid(ViewType.TableView, true);
+                vac.SetViewValid(ViewType.ConsoleTerminalLock, true);
+                vac.SetViewValid(ViewType.MachProcessingViewLock, true);
+                vac.SetViewValid(ViewType.MachAdministration, true);
                 // The NCP view is opened only in 2.5D mode and is otherwise left as it was.
                 if (is25DModeActive())
                 {
-                    vac.SetAccess(ViewType.MachNCPViewLock, true);
+                    vac.SetViewValid(ViewType.MachNCPViewLock, true);
                 }
                 vac.Apply();
                 enableExecutionElements(aView, false);
@@ -293,7 +293,7 @@ namespace GALDELIO.Pritalio.UI
                     hideNonProcessingViews();
                     if (myBeforeProductionLayout != null)
                     {
-                        AppV.SetCurrentLayout(myBeforeProductionLayout);
+                        UILogicController.MainFrame.SetLayout(myBeforeProductionLayout);
                         updateProcessingLayout();
                     }
                     // turn on the internal elements for execution

@@ -64,28 +64,28 @@ namespace GALDELIO.Pritalio.UI
 			ProcessTools.SetToolsVerified(false);
 			ProcessEnvironment.Instance.ProgressDisplay.Reset();
 
-			if (ProcessDatas.HasAbortedProcess())
+			if (ProcessDatas.WasProcessAborted)
 			{
 				if (theForceContinueAbortedProcess)
 				{
 					// A forced resume replaces both the requested task and phase with the aborted
 					// job's, without asking the user.
-					theTask = ProcessDatas.GetAbortedProcessTask();
-					thePhase = ProcessDatas.GetAbortedProcessPhase();
+					theTask = (ProcessTask)ProcessDatas.AbortedTask;
+					thePhase = ProcessDatas.AbortedPhase;
 				}
 				else
 				{
-					newProcessState = Messages.ConfirmContinueAbortedProcess(ProcessDatas.GetAbortedProcessName());
+					newProcessState = Messages.ConfirmContinueAbortedProcess(ProcessDatas.AbortInfos);
 					switch (newProcessState)
 					{
 						case DialogResult.OK:
-							theTask = ProcessDatas.GetAbortedProcessTask();
-							thePhase = ProcessDatas.GetAbortedProcessPhase();
+							theTask = (ProcessTask)ProcessDatas.AbortedTask;
+							thePhase = ProcessDatas.AbortedPhase;
 							break;
 						// Ignore drops the aborted job and keeps the requested task and phase; any
 						// other answer cancels the start.
 						case DialogResult.Ignore:
-							ProcessDatas.DiscardAbortedProcess();
+							ProcessDatas.ClearAbortStaus();
 							break;
 						default:
 							endOfProcessActions();
@@ -124,7 +124,7 @@ namespace GALDELIO.Pritalio.UI
 					break;
 				#endregion
 				#region AllPhases/SelectedPhases
-				case ProcessTask.ProcessAllPhases:
+				case ProcessTask.AllPhases:
 				case ProcessTask.ProcessToMachineAndAllowAbort:
 					esOK = prepareProcessing(ProcessDatas.PhaseModel.GetPhases(true), null, theTask);
 					break;
@@ -148,7 +148,7 @@ namespace GALDELIO.Pritalio.UI
 				// Setup for production happens only after preparation succeeded; a failure goes
 				// through endOfProcessActions instead.
 				Pritalio.CommunicationModule.ClearOutputCache();
-				this.myBeforeProductionLayout = ApplicationDataAccess.Accessor.CurrentOpenedID;
+				this.myBeforeProductionLayout = UILogicController.MainFrame.GetLayout();
 				// Other operations stay locked until the process ends.
 				lockNonProcessingOperations(TripleState.False);
 				resumeOldOrStartNewProcess();
@@ -175,7 +175,7 @@ namespace GALDELIO.Pritalio.UI
 				// search for the first phase that belongs to a workflow step
 				foreach (PhaseDescriptorObject aPhase in userSelectedPhases)
 				{
-					frontFlipIndex = ProcessDatas.IndexOfWorkflowID((PhaseID)aPhase.PhaseID);
+					frontFlipIndex = ProcessDatas.IndexOfWorkflowID((PhaseID)aPhase.Technology);
 					if (frontFlipIndex >= 0)
 					{
 						break;
@@ -187,11 +187,11 @@ namespace GALDELIO.Pritalio.UI
 				// all selected phases must belong to the same workflow step
 				foreach (PhaseDescriptorObject pdo in userSelectedPhases)
 				{
-					int actualPhaseworkFlowIndex = ProcessDatas.IndexOfWorkflowID((PhaseID)pdo.PhaseID);
+					int actualPhaseworkFlowIndex = ProcessDatas.IndexOfWorkflowID((PhaseID)pdo.Technology);
 					// Mixing phases from different workflow steps is refused with an error box.
 					if (actualPhaseworkFlowIndex != frontFlipIndex)
 					{
-						System.Windows.Forms.MessageBox.Show(ApplicationDataAccess.Accessor, Messages.MachinePhasesNoFlip.msg(this), Messages.MachinePhasesNoFlip.msg(this), MessageBoxButtons.OK, MessageBoxIcon.Error);
+						System.Windows.Forms.MessageBox.Show(UILogicController.MainFrame, Messages.MachinePhasesNoFlip.msg(this), Messages.MachinePhasesNoFlip.msg(this), MessageBoxButtons.OK, MessageBoxIcon.Error);
 						return false;
 					}
 				}

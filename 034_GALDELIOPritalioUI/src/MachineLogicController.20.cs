@@ -23,6 +23,7 @@ using GALDELIO.Pritalio.Machines;
 using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts;
+using BaseDescriptorObject = GALDELIO.Core.OCC.Common.BaseDescriptorObject;
 
 namespace GALDELIO.Pritalio.UI
 {
@@ -65,7 +66,7 @@ namespace GALDELIO.Pritalio.UI
             PhaseDescriptorObject theReadTopographyPhaseDescriptor = null;
             IDictionary<Int32, IList<Toolpath2DElement>> theToolpath2DElements;
             var totalToolpathCount = 0;
-            var localManipulator = MachineLogicController.InstanceRP.MachiningDisplay.MachiningView;
+            var localManipulator = UILogicController.InstanceRP.MachiningDisplay.MachiningView;
             if (theTask == ProcessTask.Process && localManipulator == null)
             {
                 GALDELIO.Core.UI.UILogicController.MessageController.AddMessage(MSG_TYPE.Error, TranslationController.tr("Processing not possible.",this));
@@ -93,8 +94,8 @@ namespace GALDELIO.Pritalio.UI
                 // other count it is skipped and processing goes on.
                 if (fiduDescrList != null && fiduDescrList.Count == 4)
                 {
-                    PlacementController localPlacementController = MachineLogicController.InstanceRP.PlacementController;
-                    IList<BaseDescriptorObject> selectedToolpathProjects = MachineLogicController.InstanceRP.PlacementController.GetToolpathProjects();
+                    PlacementController localPlacementController = (PlacementController)UILogicController.InstanceRP.PlacementController;
+                    IList<BaseDescriptorObject> selectedToolpathProjects = UILogicController.InstanceRP.PlacementController.GetToolpathProjects();
                     BaseDescriptorObject[] projectDescriptor = null;
                     if (selectedToolpathProjects != null && selectedToolpathProjects.Count > 0)
                     {
@@ -264,7 +265,7 @@ namespace GALDELIO.Pritalio.UI
                     // Other tasks queue every non-empty toolpath.
                     if (!(theTask == ProcessTask.Process) || totalToolpathCount > 0)
                     {
-                        if (ProcessDatas.Is3DPhase((PhaseID)ProcessDatas.PhaseModel.GetTechDescriptor(p.ID)) && !ProcessDatas.ToolpathModel.Is3D(ToolPathId))
+                        if (ProcessDatas.Is3DPhase((CPro2DBase.UI.PhaseID)ProcessDatas.PhaseModel.GetTechDescriptor(p.ID)) && !ProcessDatas.ToolpathModel.Is3D(ToolPathId))
                         {
                             this.PritalioMessages.ErrAbort(TranslationController.tr("You have selected a 3D phase which contains 2D toolpaths. Please convert tool assignments or use the 3D toolpath option in your selected tools.", this));
                             return false;
@@ -296,7 +297,7 @@ namespace GALDELIO.Pritalio.UI
 
             // An all-processing cycle below 0.001 is treated as no machine being present, and
             // processing stops.
-            if (InstanceRP.ProcessDatas.AllProcessingCycle < 0.001)
+            if (UILogicController.InstanceRP.ProcessDatas.AllProcessingCycle < 0.001)
             {
                 CProMessageBox.ShowDialogOn(
                     (Control)GALDELIO.Core.UI.UILogicController.MainFrame,
@@ -482,7 +483,7 @@ namespace GALDELIO.Pritalio.UI
             if (theStartPhase != null)
             {
                 // determine the first toolpath to be processed when starting the job
-                IList<PhaseDescriptorObject> phases = MachineLogicController.InstanceRP.ProcessDatas.PhaseModel.GetPhases(false);
+                IList<PhaseDescriptorObject> phases = UILogicController.InstanceRP.ProcessDatas.PhaseModel.GetPhases(false);
                 foreach (PhaseDescriptorObject phase in phases)
                 {
                     if (phase.ID == theStartPhase.ID)
@@ -526,7 +527,7 @@ namespace GALDELIO.Pritalio.UI
                 bool addToolpath = false;
 
                 // determine the first toolpath to be processed when starting the job
-                IList<PhaseDescriptorObject> phases = MachineLogicController.InstanceRP.ProcessDatas.PhaseModel.GetPhases(false);
+                IList<PhaseDescriptorObject> phases = UILogicController.InstanceRP.ProcessDatas.PhaseModel.GetPhases(false);
                 int toolPathId = 0;
                 foreach (PhaseDescriptorObject phase in phases)
                 {
@@ -615,12 +616,12 @@ namespace GALDELIO.Pritalio.UI
 
         #region Process Properties
 
-        protected MachineProcessDatas ProcessDatas { get { return InstanceRP.ProcessData as MachineProcessDatas; } }
+        protected MachineProcessDatas ProcessDatas { get { return UILogicController.InstanceRP.ProcessDatas as MachineProcessDatas; } }
 
         /// <summary>
         /// Get the current ProcessTools of the MachineLogicController.
         /// </summary>
-        public MachineProcessTools ProcessTools { get { return (MachineProcessTools)InstanceRP.ProcessToolData; } }
+        public MachineProcessTools ProcessTools { get { return (MachineProcessTools)UILogicController.InstanceRP.ProcessTools; } }
         #endregion
         #endregion
     }

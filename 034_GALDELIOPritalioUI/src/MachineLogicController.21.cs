@@ -88,9 +88,9 @@ namespace GALDELIO.Pritalio.UI
 				bool flag2 = true;
 				foreach (PhaseDescriptorObject thePhase in thePhases)
 				{
-					if (ProcessDatas.IsPhaseUsable((PhaseID)thePhase.Technology))
+					if (ProcessDatas.IsPhaseUsable((CPro2DBase.UI.PhaseID)thePhase.Technology))
 					{
-						if (ProcessDatas.Is3DPhase((PhaseID)thePhase.Technology))
+						if (ProcessDatas.Is3DPhase((CPro2DBase.UI.PhaseID)thePhase.Technology))
 						{
 							flag = true;
 						}
@@ -127,7 +127,7 @@ namespace GALDELIO.Pritalio.UI
 				{
 					foreach (PhaseDescriptorObject thePhase2 in thePhases)
 					{
-						if (!ProcessDatas.Is3DPhase((PhaseID)thePhase2.Technology))
+						if (!ProcessDatas.Is3DPhase((CPro2DBase.UI.PhaseID)thePhase2.Technology))
 						{
 							list.Add(thePhase2);
 						}
@@ -148,12 +148,12 @@ namespace GALDELIO.Pritalio.UI
 				setPenState(PenState.Up);
 				myElementNumber = 0;
 				iniToolpathLinkNumbers();
-				((MachineViewDisplayer)base.MachineViewDisplayer).PrepareProcessedPresentations(myToolpathElements);
+				UILogicController.InstanceRP.MachiningDisplay.PrepareProcessedPresentations(myToolpathElements);
 				if (myIsProcessAborted)
 				{
 					stopSpindle();
 					endOfProcessActions();
-					NotifyUI("MachineLogicControlBase.MsgNext", this);
+					quickInfo("MachineLogicControlBase.MsgNext", this);
 					return;
 				}
 				startSpooler();
@@ -167,7 +167,7 @@ namespace GALDELIO.Pritalio.UI
 			// asked about again.
 			while (isNextPhaseNotVisibleExecutable())
 			{
-				string text = TranslationController.tr("#msgBox_ProcessHasBeenTerminated", this, myPhases[myToolpathInProcess].Name);
+				string text = TranslationController.format("#msgBox_ProcessHasBeenTerminated", this, myPhases[myToolpathInProcess].Name);
 				DialogResult dialogResult = CProMessageBox.ShowDialog(TranslationController.tr("#msgBox_Warning", this), text, TranslationController.tr("#msgBox_btnOk_Text", this), TranslationController.tr("#msgBox_btnSkipPhase_Text", this), MessageBoxIcon.Asterisk);
 				if (DialogResult.Cancel == dialogResult)
 				{
@@ -203,13 +203,13 @@ namespace GALDELIO.Pritalio.UI
 			{
 				stopSpindle();
 				endOfProcessActions();
-				NotifyUI("MachineLogicControlBase.MsgNext", this);
+				quickInfo("MachineLogicControlBase.MsgNext", this);
 				return;
 			}
 			if (!checkAndPrepareDispense(myToolpathInProcess))
 			{
 				endOfProcessActions();
-				NotifyUI("MachineLogicControlBase.MsgNext", this);
+				quickInfo("MachineLogicControlBase.MsgNext", this);
 				return;
 			}
 			if (!prepareProcessingToolpath(myToolpathInProcess, -1))
@@ -221,23 +221,23 @@ namespace GALDELIO.Pritalio.UI
 					myToolpathInProcess++;
 					myElementNumber = 0;
 					iniToolpathLinkNumbers();
-					((MachineViewDisplayer)base.MachineViewDisplayer).PrepareProcessedPresentations(myToolpathElements);
+					UILogicController.InstanceRP.MachiningDisplay.PrepareProcessedPresentations(myToolpathElements);
 				}
-				NotifyUI("MachineLogicControlBase.MsgNext", this);
+				quickInfo("MachineLogicControlBase.MsgNext", this);
 				return;
 			}
 			if (!setToolpathRepeatModeValues(myToolpathInProcess))
 			{
 				stopSpindle();
 				endOfProcessActions();
-				NotifyUI("MachineLogicControlBase.MsgNext", this);
+				quickInfo("MachineLogicControlBase.MsgNext", this);
 				return;
 			}
 			if (myIsProcessAborted)
 			{
 				stopSpindle();
 				endOfProcessActions();
-				NotifyUI("MachineLogicControlBase.MsgNext", this);
+				quickInfo("MachineLogicControlBase.MsgNext", this);
 				return;
 			}
 			// The index advances only after every check has passed. A failed check leaves it on
@@ -245,7 +245,7 @@ namespace GALDELIO.Pritalio.UI
 			myToolpathInProcess++;
 			myElementNumber = 0;
 			iniToolpathLinkNumbers();
-			((MachineViewDisplayer)base.MachineViewDisplayer).PrepareProcessedPresentations(myToolpathElements);
+			UILogicController.InstanceRP.MachiningDisplay.PrepareProcessedPresentations(myToolpathElements);
 			startSpooler();
 		}
 
@@ -265,7 +265,7 @@ namespace GALDELIO.Pritalio.UI
 				return;
 			}
 			PhaseID phaseID = (PhaseID)myPhases[myToolpathInProcess - 1].Technology;
-			if (phaseID != PhaseID.DrillingFiducial && phaseID != PhaseID.DrillingFiducialBack && phaseID != PhaseID.DrillingFiducialFront)
+			if (phaseID != PhaseID.DrillFiducial && phaseID != PhaseID.DrillingFiducialBack && phaseID != PhaseID.DrillingFiducialFront)
 			{
 				return;
 			}

@@ -95,13 +95,13 @@ namespace GALDELIO.Pritalio.UI
 
             // Drill phases skip this check, and a null phase means no fiducial reading is needed;
             // an existing alignment for the reading phase is reused.
-            if ((PhaseID)myPhases[theToolpathNumber].Type != PhaseID.DRILL
+            if ((PhaseID)myPhases[theToolpathNumber].Technology != PhaseID.DRILL
                 && lPhase != null
-                && !myAlignments.ContainsKey((PhaseID)lPhase.Type))
+                && !myAlignments.ContainsKey((PhaseID)lPhase.Technology))
             {
                 // A mandatory alignment that is still missing stops the job here instead of
                 // offering to read it.
-                if (isAlignmentMandatory(myPhases[theToolpathNumber].Type))
+                if (isAlignmentMandatory(myPhases[theToolpathNumber].Technology))
                 {
                     bpwError("", this);
                     endOfProcessActions();
@@ -133,12 +133,12 @@ namespace GALDELIO.Pritalio.UI
 
             if (isOutOfWorkingArea)
             {
-                DialogResult lAnswer = Messages.AskToolpathOutOfWorkingArea();
+                DialogResult lAnswer = Messages.AskOutOfWorkingArea();
                 // OK re-places the job, Ignore aborts, and any other answer continues with the job
                 // where it is.
                 if (lAnswer == DialogResult.OK)
                 {
-                    OperationPlacement lPlacement = substitutor.GetObject(1052) as OperationPlacement;
+                    OperationPlacement lPlacement = UILogicController.OperationStack.GetOperation(1052) as OperationPlacement;
                     lPlacement.ProcessTask = myProcessTask;
                     lPlacement.Execute();
                     if (lPlacement.Status == ExecutionStatus.Cancelled)
@@ -199,24 +199,24 @@ namespace GALDELIO.Pritalio.UI
             if (lDistance < 0.001)
                 return null;
 
-            PhaseID lPhaseType = (PhaseID)thePhase.Type;
+            PhaseID lPhaseType = (PhaseID)thePhase.Technology;
             if (lPhaseType == PhaseID.READFIDUCIALS || lPhaseType == PhaseID.DRILLPREP_READFIDUCIALS)
             {
                 // Reading-fiducial phases take their ID and mirror state from the phase of the
                 // first toolpath.
-                int lPhaseID = ProcessDatas.Phases.GetPhaseID(myToolpathIDs[0]);
+                int lPhaseID = ProcessDatas.PhaseModel.GetPhaseID(myToolpathIDs[0]);
                 thePhase.ID = lPhaseID;
-                thePhase.IsMirrored = ProcessDatas.Phases.IsMirrored(lPhaseID);
+                thePhase.IsMirrored = ProcessDatas.PhaseModel.IsMirrored(lPhaseID);
             }
 
             PhaseID lCorrespondingReadFiducialPhase = getCorrespondingFiducialPhase(thePhase);
             if (lCorrespondingReadFiducialPhase == PhaseID.NOFIDUCIALS)
                 return null;
 
-            IList<PhaseDescriptorObject> lPhases = ((PhaseModel)ProcessDatas.Phases).GetPhases(false);
+            IList<PhaseDescriptorObject> lPhases = ((PhaseModel)ProcessDatas.PhaseModel).GetPhases(false);
             foreach (PhaseDescriptorObject lPhase in lPhases)
             {
-                if (lPhase.Type == (int)lCorrespondingReadFiducialPhase)
+                if (lPhase.Technology == (int)lCorrespondingReadFiducialPhase)
                     return lPhase;
             }
 
@@ -232,17 +232,17 @@ namespace GALDELIO.Pritalio.UI
             if (thePhase == null)
                 return DialogResult.Cancel;
 
-            if (!Pritalio.Configuration.HasHead(HeadTypes.CAMERAHEAD))
+            if (!Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.CAMERAHEAD))
                 return DialogResult.OK;
 
             if (!myDoReadFiducials)
                 return DialogResult.OK;
 
-            IOperationController lOperation = (IOperationController)substitutor.GetObject(1062);
+            IOperationController lOperation = (IOperationController)UILogicController.OperationStack.GetOperation(1062);
             if (lOperation is OperationAlignment)
             {
                 bool lFiducialIsOnTheOtherSide = false;
-                int lCount = ((OperationAlignment)lOperation).GetFiducialDescriptions(thePhase, thePhase.IsMirrored, ref lFiducialIsOnTheOtherSide).Length;
+                int lCount = ((OperationAlignment)lOperation).GetFiducialDescriptions(thePhase, thePhase.IsMirrored, ref lFiducialIsOnTheOtherSide).Count;
                 // A phase with no fiducial descriptions has nothing to read and counts as success.
                 if (lCount <= 0)
                     return DialogResult.OK;
@@ -258,11 +258,11 @@ namespace GALDELIO.Pritalio.UI
             // otherwise the user is asked.
             if (!isFirstPhase && thePhase.IsMirrored == myOldMirroredSide)
             {
-                bpwInfoPhase((PhaseID)thePhase.Type);
+                bpwInfoPhase((PhaseID)thePhase.Technology);
             }
             else
             {
-                DialogResult lDialogResult = bpwInteraction((PhaseID)thePhase.Type, thePhase.Name);
+                DialogResult lDialogResult = bpwInteraction((PhaseID)thePhase.Technology, thePhase.Name);
 
                 if (lDialogResult == DialogResult.Cancel)
                     return DialogResult.Cancel;
@@ -280,39 +280,39 @@ namespace GALDELIO.Pritalio.UI
             {
                 // Alignments are reset on every attempt, so a failed attempt leaves none behind.
                 myAlignments = new Dictionary<PhaseID, CAATransformationBuilder>();
-                ((FormMainFrame)UILogicController.MainFrame).MachineControl.Enabled = false;
+                ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame.Enabled = false;
 
-                ((CameraFocus)Pritalio.GetFocus()).AllowUserMovements +=
+                Pritalio.Camera.FocusController.AllowUserMovements +=
                     new EventHandler<IdAndBoolEventArgs>(onAllowUserMovements);
 
                 // While reading, manual machine control is disabled; the focus event may enable it
                 // again, and it is unsubscribed and re-enabled after each attempt.
                 Result lResult;
                 // CONDOR and HORSE machines read virtual fiducials; the others read physical ones.
-                if (Pritalio.PritaLioType == PritalioTypes.CONDOR || Pritalio.PritaLioType == PritalioTypes.HORSE)
+                if (Pritalio.MachineType == PritalioTypes.CONDOR || Pritalio.MachineType == PritalioTypes.HORSE)
                     lResult = processReadVirtualFiducials(thePhase, thePhase.IsMirrored);
                 else
                     lResult = processReadFiducials(thePhase, thePhase.IsMirrored);
 
-                ((CameraFocus)Pritalio.GetFocus()).AllowUserMovements -=
+                Pritalio.Camera.FocusController.AllowUserMovements -=
                     new EventHandler<IdAndBoolEventArgs>(onAllowUserMovements);
-                ((FormMainFrame)UILogicController.MainFrame).MachineControl.Enabled = true;
+                ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame.Enabled = true;
 
                 if (lResult == Result.OK)
                 {
                     IsProcessing = lOldIsProcessing;
                     // The cover must be closed before the machine moves to park position.
                     WaitUntilCoverClosed();
-                    Pritalio.MoveToParkPosition();
+                    Pritalio.Movement.MoveToPause();
                     return DialogResult.OK;
                 }
 
                 // A device recovery result ends without asking; otherwise the user chooses between
                 // retrying and cancelling.
-                if (lResult == Result.DEVICE_recover || Messages.AskRetry("") == DialogResult.Cancel)
+                if (lResult == Result.DEVICE_recover || Messages.AskRetryCancelAfterError("") == DialogResult.Cancel)
                 {
                     IsProcessing = lOldIsProcessing;
-                    Pritalio.MoveToParkPosition();
+                    Pritalio.Movement.MoveToPause();
                     return DialogResult.Cancel;
                 }
             }
@@ -320,7 +320,7 @@ namespace GALDELIO.Pritalio.UI
 
         private void onAllowUserMovements(object theSender, IdAndBoolEventArgs theArgs)
         {
-            ((FormMainFrame)UILogicController.MainFrame).MachineControl.Enabled = theArgs.Value;
+            ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame.Enabled = theArgs.State;
         }
     }
 }

@@ -43,10 +43,10 @@ namespace GALDELIO.Pritalio.UI
 
             // Topography is measured only on machines with a laser head. Other machines report OK
             // without measuring.
-            if (!Pritalio.Head.HasHeadType(HeadTypes.Laser))
+            if (!Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.Laser))
                 return DialogResult.OK;
 
-            PhaseID id = (PhaseID)ProcessDatas.PhaseIDs[thePhase.ID];
+            PhaseID id = (PhaseID)thePhase.Technology;
 
             // Vacuum is switched on before the operator dialog and the head moves, so the board is
             // held during measurement.
@@ -58,7 +58,7 @@ namespace GALDELIO.Pritalio.UI
 
             MoveToPause();
 
-            bool mirroringOfNextPhase = ProcessDatas.PhaseIDs.IsMirrored(thePhase.ID);
+            bool mirroringOfNextPhase = ProcessDatas.PhaseModel.IsMirrored(thePhase.ID);
 
             // The operator is asked to place or turn the board for the first phase or when the
             // board side changes. Cancel ends the run.
@@ -75,7 +75,7 @@ namespace GALDELIO.Pritalio.UI
 
             // Operation 1120 comes from the factory. If it is missing or of another type, the run
             // is cancelled.
-            thePhaseOperation = DeviceOperationFactory.Instance.GetOperation(1120) as OperationReadTopography;
+            thePhaseOperation = UILogicController.OperationStack.GetOperation(1120) as OperationReadTopography;
 
             if (thePhaseOperation == null)
                 return DialogResult.Cancel;
@@ -94,7 +94,7 @@ namespace GALDELIO.Pritalio.UI
 
                 thePhaseOperation.doOperation();
 
-                if (Pritalio.Head.GetHead(HeadTypes.Tombstone) != null)
+                if (Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.Tombstone))
                     return DialogResult.OK;
 
                 if (Messages.ShowWarningMessage("No need to measure the topography on tombstone machine again.\n" +
@@ -110,13 +110,13 @@ namespace GALDELIO.Pritalio.UI
         {
             // While a job runs, its stored alignments and topography must stay, so nothing is
             // cleared.
-            if (IsMachineRunning)
+            if (IsMachineActive)
                 return;
 
             // All phases lose their alignment at once, because the dictionary is replaced.
             myAlignments = new Dictionary<PhaseID, CAATransformationBuilder>();
 
-            OperationReadTopography operationReadTopography = DeviceOperationFactory.Instance.GetOperation(1120) as OperationReadTopography;
+            OperationReadTopography operationReadTopography = UILogicController.OperationStack.GetOperation(1120) as OperationReadTopography;
 
             if (operationReadTopography != null)
                 operationReadTopography.PleaseRead(true);
@@ -164,7 +164,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 if (theRes == Result.OK)
                 {
-                    ((Cover2DBase)Pritalio.CoverMonitor).GetCoverState(ref theCoverState, true);
+                    ((Cover2DBase)Pritalio.Cover).GetCoverState(ref theCoverState, true);
 
                     // In Automatik mode the run does not wait for an open cover to close.
                     if (Pritalio.ApplicationMode != ApplicationMode.Automatik)
@@ -173,8 +173,8 @@ namespace GALDELIO.Pritalio.UI
                             WaitUntilCoverClosed();
                     }
 
-                    if (Pritalio.SpindleMotor.IsRunning)
-                        Pritalio.SpindleMotor.SetSpeed(0d);
+                    if ((Pritalio.SpindleMotor.CurrentMotorRotation > 0))
+                        Pritalio.SpindleMotor.SetRotation(0);
 
                     MoveToPause();
                 }
@@ -184,8 +184,8 @@ namespace GALDELIO.Pritalio.UI
             // drive wait.
             switchCoverMonitoringOffIfSpindleOff();
 
-            (NormalMainFrame as FormMainFrame).PositioningViewFrame.UnlockMenus(false);
-            (NormalMainFrame as FormMainFrame).PositioningViewFrame.RefreshView();
+            (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame.UnlockMenus(false);
+            (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame.RefreshView();
 
             Point4D thePointData = new Point4D();
 
@@ -239,7 +239,7 @@ namespace GALDELIO.Pritalio.UI
             bool anotherPhase;
 
             nextPhase = myPhases[theActualToolpath];
-            phaseMode = (PhaseID)ProcessDatas.PhaseIDs[nextPhase.ID];
+            phaseMode = (PhaseID)nextPhase.Technology;
 
             anotherPhase = this.isNewPhase(theActualToolpath);
             // Toolpaths inside the current phase need no preparation. A false result from this
@@ -268,7 +268,7 @@ namespace GALDELIO.Pritalio.UI
                     myCurrentPhase = nextPhase;
                     IsMachineActive = true;
 
-                    mirroringOfNextPhase = ProcessDatas.PhaseIDs.IsMirrored(nextPhase.ID);
+                    mirroringOfNextPhase = ProcessDatas.PhaseModel.IsMirrored(nextPhase.ID);
 
                     // The board-side dialog appears only between phases. The first phase has its
                     // side settled before it starts.
@@ -287,10 +287,10 @@ namespace GALDELIO.Pritalio.UI
                     myOldMirroredSide = mirroringOfNextPhase;
 
                     ViewFramePositioning viewFramePosModul =
-                        (ViewFramePositioning)((FormMainFrame)NormalMainFrame).PositioningViewFrame;
+                        (ViewFramePositioning)((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame;
 
                     if (viewFramePosModul != null)
-                        viewFramePosModul.SetActivePhase(nextPhase.ID);
+                        viewFramePosModul.SetSelectedPhase(nextPhase.ID);
 
                     bpwInfoPhase(phaseMode);
                     return true;
@@ -319,7 +319,7 @@ namespace GALDELIO.Pritalio.UI
                 return true;
 
             nextPhase = myPhases[theActualToolpath];
-            phaseMode = (PhaseID)ProcessDatas.PhaseIDs[nextPhase.ID];
+            phaseMode = (PhaseID)nextPhase.Technology;
 
             if (theActualToolpath == 0 && string.Equals(nextPhase.Name, PhaseNames.Dispense))
                 phaseMode = PhaseID.Dispense;
@@ -329,7 +329,7 @@ namespace GALDELIO.Pritalio.UI
                 return true;
 
             // Without a tombstone head the operator decides whether to go on.
-            if (Pritalio.Head.GetHead(HeadTypes.Tombstone) == null)
+            if (!Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.Tombstone))
             {
                 if (!Messages.AskContinueWithoutHead())
                     return false;
@@ -344,7 +344,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 if (!isOKStatus(processToolChange(theActualToolNr1, 1.0, double.PositiveInfinity)))
                 {
-                    MessageLogger.Instance.AddMessage(MSG_TYPE.Warning, string.Format("Dispenser tool change failed: {0}", this));
+                    GALDELIO.Core.UI.UILogicController.MessageController.AddMessage(MSG_TYPE.Warning, string.Format("Dispenser tool change failed: {0}", this));
                     return false;
                 }
                 else
@@ -352,8 +352,8 @@ namespace GALDELIO.Pritalio.UI
             }
             else
             {
-                MessageLogger.Instance.AddMessage(MSG_TYPE.Warning, string.Format("Dispenser couldn't be sucked at phase {0}, toolnr: {1}!", (object)theDispenserPhaseID, (object)theActualToolNr1));
-                MessageLogger.Instance.AddMessage(MSG_TYPE.Warning, string.Format("No Tool for Phase {0}!", this));
+                GALDELIO.Core.UI.UILogicController.MessageController.AddMessage(MSG_TYPE.Warning, string.Format("Dispenser couldn't be sucked at phase {0}, toolnr: {1}!", (object)theDispenserPhaseID, (object)theActualToolNr1));
+                GALDELIO.Core.UI.UILogicController.MessageController.AddMessage(MSG_TYPE.Warning, string.Format("No Tool for Phase {0}!", this));
                 return false;
             }
         }
