@@ -11,26 +11,26 @@ namespace GALDELIO.Pritalio.UI
         private PhaseID getCorrespondingFiducialPhase(PhaseDescriptorObject theCurrentPhase)
         {
             PhaseID aFiducialPhase = (PhaseID)NoFiducialPhase;
-            int aPhaseType = theCurrentPhase.Type;
+            int aPhaseType = theCurrentPhase.Technology;
 
             // For phase types 1000 and 1002 the real type comes from the phase owning the first
             // toolpath, so myToolpathIDs must not be empty. The caller's descriptor is overwritten
             // with that phase's ID and type.
             if (aPhaseType == 1000 || aPhaseType == 1002)
             {
-                int aPhaseID = ProcessDatas.Phases.GetPhaseForToolpathID(myToolpathIDs[0]);
-                aPhaseType = ProcessDatas.Phases.GetPhaseTypeForID(aPhaseID);
+                int aPhaseID = ProcessDatas.PhaseModel.GetPhaseOfToolpath(myToolpathIDs[0]);
+                aPhaseType = ProcessDatas.PhaseModel.GetPhaseInfo(aPhaseID).Technology;
                 theCurrentPhase.ID = aPhaseID;
-                theCurrentPhase.Type = aPhaseType;
+                theCurrentPhase.Technology = aPhaseType;
             }
 
-            IList<PhaseDescriptorObject> aPhases = ((PhaseModel)ProcessDatas.Phases).GetPhases(false);
+            IList<PhaseDescriptorObject> aPhases = ProcessDatas.PhaseModel.GetPhases(false);
 
             // the fiducial phase directly preceding the first phase of the same type
             int aPreviousFiducial = NoFiducialPhase;
             foreach (PhaseDescriptorObject aPhase in aPhases)
             {
-                int aType = aPhase.Type;
+                int aType = aPhase.Technology;
                 if (aType == aPhaseType)
                 {
                     // A fiducial phase counts only if it sits directly before the first phase of
@@ -107,7 +107,7 @@ namespace GALDELIO.Pritalio.UI
                 case 84:
                     // These shared types depend on the side. A bottom phase gets 42 and a top
                     // phase gets 34.
-                    aFiducialType = theCurrentPhase.IsBottom ? 42 : 34;
+                    aFiducialType = theCurrentPhase.IsMirrored ? 42 : 34;
                     break;
             }
 
@@ -120,10 +120,10 @@ namespace GALDELIO.Pritalio.UI
             bool aCurrentPhasePassed = false;
             foreach (PhaseDescriptorObject aPhase in aPhases)
             {
-                int aType = aPhase.Type;
+                int aType = aPhase.Technology;
                 // Once the current phase has been passed, only phases on the same side are
                 // checked. The first phase that maps to a fiducial decides the result.
-                if (aCurrentPhasePassed && aPhase.IsBottom == theCurrentPhase.IsBottom)
+                if (aCurrentPhasePassed && aPhase.IsMirrored == theCurrentPhase.IsMirrored)
                 {
                     int aFollowingFiducialType = NoFiducialPhase;
                     switch (aType)
@@ -169,7 +169,7 @@ namespace GALDELIO.Pritalio.UI
                         case 51:
                             // Types 54 and 84 are not part of this mapping, so they do not stop
                             // the forward search.
-                            aFollowingFiducialType = theCurrentPhase.IsBottom ? 42 : 34;
+                            aFollowingFiducialType = theCurrentPhase.IsMirrored ? 42 : 34;
                             break;
                     }
 
@@ -187,9 +187,9 @@ namespace GALDELIO.Pritalio.UI
                 {
                     // This is checked after the phase itself, so the current phase is never taken
                     // as its own following phase.
-                    aCurrentPhasePassed |= theCurrentPhase.Type == 1;
-                    aCurrentPhasePassed |= theCurrentPhase.Type == 61;
-                    aCurrentPhasePassed |= theCurrentPhase.Type == 56;
+                    aCurrentPhasePassed |= theCurrentPhase.Technology == 1;
+                    aCurrentPhasePassed |= theCurrentPhase.Technology == 61;
+                    aCurrentPhasePassed |= theCurrentPhase.Technology == 56;
                 }
             }
 

@@ -31,11 +31,11 @@ namespace GALDELIO.Pritalio.UI
 
             // The flip confirmation is asked for only in manual mode. In automatic mode a flip is
             // accepted without asking.
-            if (isObverseFlip && !this.IsAutomaticMode)
+            if (isObverseFlip && this.Pritalio.ProcessingMode != ProcessingMode.Automatic)
             {
                 caption = TranslationController.tr("", (object)this);
                 tr = TranslationController.tr("", (object)this);
-                dialogResult = MessageBoxController.Show(tr, caption, TranslationController.tr(""), TranslationController.tr(""), MessageBoxIcon.Exclamation);
+                dialogResult = GALDELIO.Core.UI.Common.CoreResources.Forms.CProMessageBox.ShowDialog(caption, tr, TranslationController.tr(""), TranslationController.tr(""), MessageBoxIcon.Exclamation);
                 if (dialogResult == DialogResult.Cancel)
                     return FiducialSearchResult.INVALID_DATA;
             }
@@ -137,7 +137,7 @@ namespace GALDELIO.Pritalio.UI
                     {
                         length = el2.Point2.DistanceTo(el2.Point1);
                     }
-                    else if (el2.Type == Toolpath2DElementType.Arc)
+                    else if (el2.Type == Toolpath2DElementType.TypeArc)
                     {
                         double num =
                             Math.Abs(el2.StartAngle - el2.EndAngle);
@@ -166,7 +166,7 @@ namespace GALDELIO.Pritalio.UI
             int theID = this.myToolpathIDs[theToolpathIndex];
             // A toolpath counts as 3D when its ID is a key in the 3D dictionary. Only then are the
             // Z extremes measured. For 2D paths both extremes stay at 0.0.
-            if (this.ProcessDatas.Dictionary_CurvesIsIn3d.ContainsKey(theID))
+            if (this.ProcessDatas.Is3DPhase(theID))
             {
                 theElements = this.getToolpath3DElements(theToolpathIndex);
                 lowestPos = this.getLowestPosOfElements(theElements);
@@ -175,7 +175,7 @@ namespace GALDELIO.Pritalio.UI
             else if (this.ProcessDatas.IsDrillPhase(thePhaseID))
             {
                 theElements = null;
-                this.Messages.InfProcessFinished(TranslationController.tr("There is nothing to drill in job ({0}).", (object)this));
+                UILogicController.MessageController.AddMessage(GALDELIO.Core.IContracts.MSG_TYPE.INF_GENERAL, TranslationController.tr("There is nothing to drill in job ({0}).", (object)this));
                 return DepthProcessMode.LaserArea;
             }
             else
@@ -224,23 +224,23 @@ namespace GALDELIO.Pritalio.UI
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void adaptToMaxMaterialThickess(ref IList<IList<Toolpath2DElement>> theElements, int aToolpathID)
         {
-            Type.ToolType aTool = this.ProcessDatas.ToolLibrary.getToolType(this.ProcessDatas.PlacementConverter.GetToolID(aToolpathID));
+            Type.ToolType aTool = this.ProcessDatas.ToolModel.GetToolType(this.ProcessDatas.ToolpathModel.GetTool(aToolpathID));
             // Drill tools keep their programmed heights.
-            if (Type.hasToolTypeDrillProperty(aTool))
+            if (GALDELIO.Pritalio.Machines.Common.ToolTypeExtensions.IsDrillingTool(aTool))
                 return;
-            if (this.Pritalio == null || this.Pritalio.PritalioTecSettings == null)
+            if (this.Pritalio == null || this.Pritalio.PritalioSettings == null)
                 return;
             // Heights are rewritten when the global setting requests it, or when the laser
             // material thickness exceeds the machine maximum by more than 0.001 microns.
-            if (!Machine.PritalioController.AdaptZToMaterialThickness
-                && !(this.Pritalio.PritalioTecSettings.Laser.MaterialThickness_Microns > this.Pritalio.MaxMaterialThickness_Microns + 0.001))
+            if (!GALDELIO.Pritalio.Machines.Machine.PritalioController.AdaptZToMaterialThickness
+                && !(this.Pritalio.PritalioSettings.Material.MaterialThickness_mm * 1000 > this.Pritalio.MaxMaterialThickness2D_mm * 1000 + 0.001))
                 return;
 
             // Every element is placed at the material thickness plus the focal length. For
             // example, 1500 + 200 gives 1700 microns.
-            double num1 = this.Pritalio.PritalioTecSettings.Laser.MaterialThickness_Microns
+            double num1 = this.Pritalio.PritalioSettings.Material.MaterialThickness_mm * 1000
                 
-                + this.Pritalio.PritalioTecSettings.FocalLength_Microns;
+                + this.Pritalio.PritalioSettings.Laser.FocusHeight_mm * 1000;
             
             for (int i = 0; i < theElements.Count; i++)
             {

@@ -243,5 +243,13 @@ namespace GALDELIO.Pritalio.UI
         }
 
         #endregion
+
+        #region drill phases
+        /// <summary>Whether the phase drills holes (plated or unplated).</summary>
+        public bool IsDrillPhase(PhaseID thePhase)
+        {
+            return thePhase == PhaseID.DrillingPlated || thePhase == PhaseID.DrillingUnplated;
+        }
+        #endregion
     }
 }

@@ -18,5 +18,6 @@ namespace GALDELIO.Pritalio.UI
     WizardAll = 100,
     WizardSingle,
     None = 1000,
+    WITH_MF_AUTOSPLIT,
   }
 }

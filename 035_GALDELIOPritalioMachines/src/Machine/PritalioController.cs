@@ -708,5 +708,13 @@ namespace GALDELIO.Pritalio.Machines.Machine
             return Result.CommandNotAvailable;
         }
         #endregion
+
+        #region laser toolpath heights
+        /// <summary>
+        /// When set, laser toolpath heights are placed at the material thickness plus the focus
+        /// height for every job, not only when the material is thicker than the machine maximum.
+        /// </summary>
+        public static bool AdaptZToMaterialThickness { get; set; }
+        #endregion
     }
 }
