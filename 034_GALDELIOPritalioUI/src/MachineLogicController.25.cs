@@ -105,9 +105,9 @@ namespace GALDELIO.Pritalio.UI
             {
                 // On the first match the wizard is set to the time spent so far and the loop
                 // stops. If no phase info matches, the elapsed time is never set.
-                if ((int)info.PhaseID == thePhase.PhaseType)
+                if ((int)info.PhaseID == thePhase.Technology)
                 {
-                    bpwInfoPhase((PhaseID)thePhase.PhaseType);
+                    bpwInfoPhase((PhaseID)thePhase.Technology);
                     UILogicController.InstanceRP.BoardProductionWizard.SetElapsedTime(elapsed);
                     break;
                 }
@@ -116,7 +116,7 @@ namespace GALDELIO.Pritalio.UI
 
             // This runs whether or not a match was found, so a matched phase is reported to the
             // wizard twice.
-            bpwInfoPhase((PhaseID)thePhase.PhaseType);
+            bpwInfoPhase((PhaseID)thePhase.Technology);
             // Records the mirrored side of the resumed phase so that later phases are compared
             // against it.
             myOldMirroredSide = ProcessDatas.PhaseModel.IsMirrored(thePhase.ID);

@@ -84,7 +84,7 @@ namespace GALDELIO.Pritalio.UI
 
     private void startSpooler()
     {
-      Pritalio.SetProcessingMode(ProcessingMode.Automatic);
+      Pritalio.ProcessingMode = ProcessingMode.Automatic;
       Point4D point4D = new Point4D();
       Pritalio.Head.GetHeadPosition(CurrentPosition.Actual, out point4D);
       myLastProcessPos = new Point2D(point4D);
@@ -193,7 +193,7 @@ namespace GALDELIO.Pritalio.UI
         return;
       if (myIsProcessAborted)
       {
-        abortProcessing(GALDELIO.Pritalio.Machines.AbortReason.User);
+        abortProcessing(GALDELIO.Pritalio.Machines.AbortReason.AbortByUser);
         return;
       }
       if (myElementNumber < myToolpathElements.Count)
@@ -203,21 +203,21 @@ namespace GALDELIO.Pritalio.UI
         MachineLogicController.sToolpathElement el = myToolpathElements[myElementNumber++];
         switch (el.Type)
         {
-          case Toolpath2DElementType.eToolpath2DElementType_Arc:
+          case Toolpath2DElementType.TypeArc:
             // The sweep passed on is EndAngle minus StartAngle, e.g. 90 to 180 gives 90; its sign
             // follows the stored angle order.
             result = millingArc(el.Point1, el.Point2, el.Center, el.EndAngle - el.StartAngle, el.Z, el.ZMode);
             break;
-          case Toolpath2DElementType.eToolpath2DElementType_Segment:
+          case Toolpath2DElementType.TypeSegment:
             result = millingSegment(el.Point1, el.Point2, el.Z, el.ZMode);
             break;
-          case Toolpath2DElementType.eToolpath2DElementType_Drilling:
+          case Toolpath2DElementType.TypePoint:
             result = drillingHole(el.Point1, el.Z, el.ZMode);
             break;
-          case Toolpath2DElementType.eToolpath2DElementType_Ramp:
+          case Toolpath2DElementType.TypeRamp:
             result = rampMove(el.Point1, el.Point2, el.Z, el.ZMode);
             break;
-          case Toolpath2DElementType.eToolpath2DElementType_Jump:
+          case Toolpath2DElementType.TypeJump:
             result = jumpMove(el.Point1, el.Point2, el.Z, el.ZMode);
             break;
           default:
@@ -243,7 +243,7 @@ namespace GALDELIO.Pritalio.UI
           Application.DoEvents();
           Thread.Sleep(90);
         }
-        abortProcessing(GALDELIO.Pritalio.Machines.AbortReason.Error);
+        abortProcessing(GALDELIO.Pritalio.Machines.AbortReason.MachineFault);
         return;
       }
       // In these loop modes the last element does not stop the spooler, so machine state is left

@@ -294,7 +294,7 @@ namespace GALDELIO.Pritalio.UI
 			}
 			bool result = true;
 
-			bool isMillingPhase = ProcessDatas.IsMillingPhaseID((GALDELIO.CPro2DBase.UI.PhaseID)myPhases[theToolpathIndex].Kind);
+			bool isMillingPhase = ProcessDatas.IsMillingPhaseID((GALDELIO.CPro2DBase.UI.PhaseID)myPhases[theToolpathIndex].Technology);
 			bool isDepthAdjustmentAvailable = Pritalio.DepthAdjustment.IsAvailable;
 
 			// Depth steps apply only to adjustable tool types outside milling phases, and only
@@ -344,7 +344,7 @@ namespace GALDELIO.Pritalio.UI
 
 			// Dust extraction applies only to contour routing with route or cut tools, and only
 			// when machine parameter flag 2083 is set.
-			if (myPhases[theToolpathIndex].Kind == (int)GALDELIO.CPro2DBase.Machines.Enumerations.MillingProgramPhases.ContourRouting
+			if (myPhases[theToolpathIndex].Technology == (int)GALDELIO.CPro2DBase.Machines.Enumerations.MillingProgramPhases.ContourRouting
 				&& (toolType == GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType.ToolTypeRoute
 					|| toolType == GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType.ToolTypeCut)
 				&& GALDELIO.Core.ParameterServer.ParameterStore.Instance.GetFlag(GALDELIO.Core.ParameterServer.ParameterStore.MachineSection, 2083))

@@ -11,6 +11,7 @@ namespace GALDELIO.Pritalio.UI
 	using GALDELIO.Core.Utility.EventArgs;
 	using GALDELIO.CPro2DBase;
 	using GALDELIO.CPro2DBase.Machines;
+	using GALDELIO.Pritalio.Machines.Common;
 	using GALDELIO.CPro2DBase.UI;
 	using GALDELIO.Core.IContracts;
 	using GALDELIO.Core.UI.Common;
@@ -61,7 +62,7 @@ namespace GALDELIO.Pritalio.UI
 			}
 			// The pass number is the count of passes already started: with 3 repetitions and 2
 			// remaining, pass 1 is synced.
-			syncLaserRepetitionSpeed(this.Pritalio.ToolController.Instance.LaserCharacteristics.Repetitions - myToolRepetitionCount);
+			syncLaserRepetitionSpeed(this.Pritalio.ToolController.CurrentlyLoadedTool.CurrentToolTask.Repetition - myToolRepetitionCount);
 		}
 
 		/// <summary>
@@ -72,7 +73,7 @@ namespace GALDELIO.Pritalio.UI
 		{
 			if (theTool != null)
 			{
-                myToolRepetitionCount = theTool.LaserCharacteristics.Repetitions;
+                myToolRepetitionCount = theTool.CurrentToolTask.Repetition;
                 if (myToolRepetitionCount < 1)
                     myToolRepetitionCount = 1;
                 return true;
@@ -99,25 +100,25 @@ namespace GALDELIO.Pritalio.UI
 		private void setTempFastSpeed(bool isFastSpeed)
 		{
 			GALDELIO.Core.ToolLibrary.ToolInstance oTool;
-			oTool = this.Pritalio.ToolController.Instance;
-			if ((oTool != null) && (oTool.LaserCharacteristics != null))
+			oTool = this.Pritalio.ToolController.CurrentlyLoadedTool;
+			if ((oTool != null) && (oTool.CurrentToolTask != null))
 			{
 				if (isFastSpeed)
 				{
 					if (myContourSpeed < 0)
 					{
-						myContourSpeed = oTool.LaserCharacteristics.Speed;
+						myContourSpeed = oTool.CurrentToolTask.FeedSpeed;
 						// Fast speed is ten times the current speed, so 5 mm/s becomes 50 mm/s
 						// until it is restored.
-						oTool.LaserCharacteristics.Speed = oTool.LaserCharacteristics.Speed * 10;
-						this.Pritalio.ToolController.NotifyToolCharacteristicChanged(oTool);
+						oTool.CurrentToolTask.FeedSpeed = oTool.CurrentToolTask.FeedSpeed * 10;
+						this.Pritalio.ToolController.SyncToolParameters(oTool);
 						return;
 					}
 				}
 				else if (myContourSpeed > 0)
 				{
-					oTool.LaserCharacteristics.Speed = myContourSpeed;
-					this.Pritalio.ToolController.NotifyToolCharacteristicChanged(oTool);
+					oTool.CurrentToolTask.FeedSpeed = myContourSpeed;
+					this.Pritalio.ToolController.SyncToolParameters(oTool);
 				}
 			}
 			// Reached on every path except a fresh switch to fast speed, so the saved speed is
@@ -131,35 +132,35 @@ namespace GALDELIO.Pritalio.UI
 		{
 			GALDELIO.Core.ToolLibrary.ToolInstance oTool;
 			theSpeed_mms = -1;
-            oTool = this.Pritalio.ToolController.Instance;
-			if ((oTool == null) || (oTool.LaserCharacteristics == null))
+            oTool = this.Pritalio.ToolController.CurrentlyLoadedTool;
+			if ((oTool == null) || (oTool.CurrentToolTask == null))
                 return;
-            if (!oTool.Class.ToolType.IsLaser())
+            if (!oTool.ToolClass.Type.IsLaserTool())
                 return;
             // Pass 0 uses Speed, pass 1 FastSpeed, pass 2 Repetition3Speed and pass 3
             // TrenchingSpeed; other passes or unset speeds leave -1.
             if (theRepetition == 3)
             {
-                if (oTool.LaserCharacteristics.TrenchingSpeed > 0)
-                    theSpeed_mms = oTool.LaserCharacteristics.TrenchingSpeed;
+                if (oTool.CurrentToolTask.RepetitionSpeed3 > 0)
+                    theSpeed_mms = oTool.CurrentToolTask.RepetitionSpeed3;
                 return;
             }
             if (theRepetition == 0)
             {
-                if (oTool.LaserCharacteristics.Speed > 0)
-                    theSpeed_mms = oTool.LaserCharacteristics.Speed;
+                if (oTool.CurrentToolTask.FeedSpeed > 0)
+                    theSpeed_mms = oTool.CurrentToolTask.FeedSpeed;
                 return;
             }
             if (theRepetition == 2)
             {
-                if (oTool.LaserCharacteristics.Repetition3Speed > 0)
-                    theSpeed_mms = oTool.LaserCharacteristics.Repetition3Speed;
+                if (oTool.CurrentToolTask.RepetitionSpeed2 > 0)
+                    theSpeed_mms = oTool.CurrentToolTask.RepetitionSpeed2;
                 return;
             }
             if (theRepetition == 1)
             {
-                if (oTool.LaserCharacteristics.FastSpeed > 0)
-                    theSpeed_mms = oTool.LaserCharacteristics.FastSpeed;
+                if (oTool.CurrentToolTask.RepetitionSpeed1 > 0)
+                    theSpeed_mms = oTool.CurrentToolTask.RepetitionSpeed1;
             }
         }
 
@@ -167,44 +168,44 @@ namespace GALDELIO.Pritalio.UI
 		{
 			double speed_mms;
 			GALDELIO.Core.ToolLibrary.ToolInstance oTool;
-            oTool = this.Pritalio.ToolController.Instance;
-            if ((oTool == null) || (oTool.LaserCharacteristics == null))
+            oTool = this.Pritalio.ToolController.CurrentlyLoadedTool;
+            if ((oTool == null) || (oTool.CurrentToolTask == null))
                 return GALDELIO.Core.Client.IContracts.Enumerations.Result.ToolNotFound;
             // Pass 0, or a tool with more than four repetitions, runs at the default speed instead
             // of a per-pass speed.
-            if ((theRepetition == 0) || (oTool.LaserCharacteristics.Repetitions > 4))
+            if ((theRepetition == 0) || (oTool.CurrentToolTask.Repetition > 4))
             {
                 setDefaultLaserFeedSpeed();
                 return GALDELIO.Core.Client.IContracts.Enumerations.Result.OK;
             }
             getLaserRepetitionSpeed(theRepetition, out speed_mms);
             if (speed_mms < 0)
-                speed_mms = oTool.LaserCharacteristics.Speed;
-            if (!oTool.Class.ToolType.IsLaser())
+                speed_mms = oTool.CurrentToolTask.FeedSpeed;
+            if (!oTool.ToolClass.Type.IsLaserTool())
                 return GALDELIO.Core.Client.IContracts.Enumerations.Result.OK;
             // The first pass-specific speed saves the current speed as the default; later passes
             // keep that first saved value.
-            if (oTool.LaserCharacteristics.DefaultSpeed <= 0)
-                oTool.LaserCharacteristics.DefaultSpeed = oTool.LaserCharacteristics.Speed;
-            oTool.LaserCharacteristics.Speed = speed_mms;
-            return this.Pritalio.ToolController.NotifyToolCharacteristicChanged(oTool);
+            if (oTool.CurrentToolTask.RepetitionSpeedOld <= 0)
+                oTool.CurrentToolTask.RepetitionSpeedOld = oTool.CurrentToolTask.FeedSpeed;
+            oTool.CurrentToolTask.FeedSpeed = speed_mms;
+            return this.Pritalio.ToolController.SyncToolParameters(oTool);
         }
 
 		private void setDefaultLaserFeedSpeed()
 		{
 			GALDELIO.Core.ToolLibrary.ToolInstance oTool;
-			oTool = this.Pritalio.ToolController.Instance;
-			if ((oTool == null) || (oTool.LaserCharacteristics == null))
+			oTool = this.Pritalio.ToolController.CurrentlyLoadedTool;
+			if ((oTool == null) || (oTool.CurrentToolTask == null))
                 return;
-            if (oTool.Class.ToolType != GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType.Laser)
+            if (oTool.ToolClass.Type != GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType.Laser)
                 return;
             // DefaultSpeed of -1 marks that no speed was saved, so the restore runs only once per
             // saved value.
-            if (oTool.LaserCharacteristics.DefaultSpeed >= 0)
+            if (oTool.CurrentToolTask.RepetitionSpeedOld >= 0)
             {
-                oTool.LaserCharacteristics.Speed = oTool.LaserCharacteristics.DefaultSpeed;
-                oTool.LaserCharacteristics.DefaultSpeed = -1;
-                this.Pritalio.ToolController.NotifyToolCharacteristicChanged(oTool);
+                oTool.CurrentToolTask.FeedSpeed = oTool.CurrentToolTask.RepetitionSpeedOld;
+                oTool.CurrentToolTask.RepetitionSpeedOld = -1;
+                this.Pritalio.ToolController.SyncToolParameters(oTool);
                 TestWindowForClearNotify();
             }
         }
@@ -277,8 +278,8 @@ namespace GALDELIO.Pritalio.UI
 			theController = (GALDELIO.Pritalio.Machines.ToolControlling.ToolController)this.Pritalio.ToolController;
             if (theController != null)
             {
-                theController.UpdateMagazine();
-                theController.NotifyMagazineChanged();
+                theController.LoadToolHolderMagazineSettings();
+                theController.fireToolHolderMagazineUpdated();
             }
         }
 
@@ -295,10 +296,10 @@ namespace GALDELIO.Pritalio.UI
             UpdateToolMagazine();
             UpdateToolHolderView();
             // Without a current tool there is no class to search, so only the views are refreshed.
-            if (Pritalio.ToolController.Instance == null)
+            if (Pritalio.ToolController.CurrentlyLoadedTool == null)
                 return;
-            toolInstances = App.Instance.DataHandler.Tools.FindToolInstancesByClass
-                (Pritalio.ToolController.Instance.Class);
+            toolInstances = Pritalio.ToolLibrary.ToolDataHandler.FindToolInstancesByClass
+                (Pritalio.ToolController.CurrentlyLoadedTool.ToolClass);
             if (toolInstances != null && toolInstances.Count >= 1)
             {
                 newTool = toolInstances[0];
@@ -307,10 +308,10 @@ namespace GALDELIO.Pritalio.UI
             {
                 // When no instance of the class exists yet, a new one is created so the controller
                 // always gets a tool of the same class.
-                App.Instance.DataHandler.Tools.CreateToolInstance
-                    (Pritalio.ToolController.Instance.Class, out newTool);
+                Pritalio.ToolLibrary.ToolDataHandler.CreateToolInstance
+                    (Pritalio.ToolController.CurrentlyLoadedTool.ToolClass, out newTool);
             }
-            Pritalio.ToolController.Instance = newTool;
+            Pritalio.ToolController.CurrentlyLoadedTool = newTool;
         }
 
 		#endregion Methods
