@@ -242,7 +242,7 @@ namespace GALDELIO.Pritalio.UI
                     return true;
                 }
 
-                if (myProcessTask != ProcessTask.Selection)
+                if (myProcessTask != ProcessTask.SelectedElements)
                 {
                     return false;
                 }
@@ -280,8 +280,8 @@ namespace GALDELIO.Pritalio.UI
         {
             // An empty area is inverted, with minimum at Double.MaxValue and maximum at
             // Double.MinValue, so the first point updated sets all four bounds.
-            myProcessingArea.MinimumX = myProcessingArea.MinimumY = Double.MaxValue;
-            myProcessingArea.MaximumX = myProcessingArea.MaximumY = Double.MinValue;
+            myProcessingArea.XMin = myProcessingArea.YMin = Double.MaxValue;
+            myProcessingArea.XMax = myProcessingArea.YMax = Double.MinValue;
         }
 
         /// <summary>
@@ -291,24 +291,24 @@ namespace GALDELIO.Pritalio.UI
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void updateProcessingArea(Point2D thePoint)
         {
-            if (thePoint.X < myProcessingArea.MinimumX)
+            if (thePoint.X < myProcessingArea.XMin)
             {
-                myProcessingArea.MinimumX = thePoint.X;
+                myProcessingArea.XMin = thePoint.X;
             }
 
-            if (thePoint.X > myProcessingArea.MaximumX)
+            if (thePoint.X > myProcessingArea.XMax)
             {
-                myProcessingArea.MaximumX = thePoint.X;
+                myProcessingArea.XMax = thePoint.X;
             }
 
-            if (thePoint.Y < myProcessingArea.MinimumY)
+            if (thePoint.Y < myProcessingArea.YMin)
             {
-                myProcessingArea.MinimumY = thePoint.Y;
+                myProcessingArea.YMin = thePoint.Y;
             }
 
-            if (thePoint.Y > myProcessingArea.MaximumY)
+            if (thePoint.Y > myProcessingArea.YMax)
             {
-                myProcessingArea.MaximumY = thePoint.Y;
+                myProcessingArea.YMax = thePoint.Y;
             }
         }
 
@@ -317,10 +317,10 @@ namespace GALDELIO.Pritalio.UI
         {
             // The bounds are inclusive. A point lying exactly on the working area edge counts as
             // inside.
-            if (thePoint.X < myWorkingArea.MinimumX ||
-                thePoint.X > myWorkingArea.MaximumX ||
-                thePoint.Y < myWorkingArea.MinimumY ||
-                thePoint.Y > myWorkingArea.MaximumY)
+            if (thePoint.X < myWorkingArea.XMin ||
+                thePoint.X > myWorkingArea.XMax ||
+                thePoint.Y < myWorkingArea.YMin ||
+                thePoint.Y > myWorkingArea.YMax)
             {
                 return true;
             }

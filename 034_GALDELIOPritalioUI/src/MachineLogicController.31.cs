@@ -146,7 +146,7 @@ namespace GALDELIO.Pritalio.UI
 
 			// With the laser unit active, the spindle is stopped instead of started, so the
 			// spindle does not run while the laser works.
-			if (Pritalio.Laser.IsActive)
+			if (Pritalio.Head.ActiveHead == GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.Laser)
 			{
 				GALDELIO.Core.Client.IContracts.Enumerations.Result stopResult = stopSpindle(false);
 				if (stopResult != GALDELIO.Core.Client.IContracts.Enumerations.Result.Success){
@@ -284,13 +284,13 @@ namespace GALDELIO.Pritalio.UI
 			resetToolpathRepeatMode();
 
 			int toolNumber = myToolpathIDs[theToolpathIndex];
-			GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType toolType = ProcessDatas.GetToolTypeOfToolNumber(toolNumber);
-			GALDELIO.Core.ToolLibrary.ToolInstance toolInstance = (GALDELIO.Core.ToolLibrary.ToolInstance)Pritalio.ToolController.ActualToolInstance;
+			GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType toolType = ProcessDatas.ToolModel.GetToolType(ProcessDatas.ToolpathModel.GetTool(toolNumber));
+			GALDELIO.Core.ToolLibrary.ToolInstance toolInstance = (GALDELIO.Core.ToolLibrary.ToolInstance)Pritalio.ToolController.CurrentlyLoadedTool;
 			// A laser toolpath takes its technology from the laser unit, not from the tool held by
 			// the tool controller.
 			if (toolType == GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType.ToolTypeLaser)
 			{
-				toolInstance = (GALDELIO.Core.ToolLibrary.ToolInstance)Pritalio.Laser.ToolInstance;
+				toolInstance = (Pritalio.Laser as GALDELIO.Pritalio.Machines.Auxiliaries.Laser.Beam_Pritalio)?.ActiveLaserTool;
 			}
 			bool result = true;
 
@@ -305,10 +305,10 @@ namespace GALDELIO.Pritalio.UI
 				double defaultDepth;
 				if (((GALDELIO.Pritalio.Machines.ToolControlling.ToolController)Pritalio.ToolController).GetDefaultAdjustingDepth(toolType, out defaultDepth) == GALDELIO.Core.Client.IContracts.Enumerations.Result.Success
 					&& null != toolInstance
-					&& defaultDepth > toolInstance.ToolTechnology.Depth)
+					&& defaultDepth > toolInstance.CurrentToolTask.MaxPenetrationDepth)
 				{
 					myDepthToolpath = defaultDepth;
-					myDepthSteps = toolInstance.ToolTechnology.Depth;
+					myDepthSteps = toolInstance.CurrentToolTask.MaxPenetrationDepth;
 					myCurrentDepth = myDepthSteps;
 					// A step of 0.001 or less would loop forever or not advance, so it is reported
 					// as not found.
@@ -327,7 +327,7 @@ namespace GALDELIO.Pritalio.UI
 			{
 				// In milling phases the step comes from the tool technology. toolInstance is
 				// dereferenced here without a null check.
-				myDepthSteps = toolInstance.ToolTechnology.Depth;
+				myDepthSteps = toolInstance.CurrentToolTask.MaxPenetrationDepth;
 				result = myDepthSteps > 0.001;
 			}
 
@@ -335,19 +335,19 @@ namespace GALDELIO.Pritalio.UI
 			// the returned result.
 			if (!result)
 			{
-				GALDELIO.Core.UI.Common.MessageHandler.Show(GALDELIO.Core.UI.Common.UICommon.MainForm,
-					GALDELIO.Core.UI.Common.UICommon.GetText("", this),
-					GALDELIO.Core.UI.Common.UICommon.GetFormattedText("", this, new object[] { toolInstance.ToolDefinition.Name }),
-					GALDELIO.Core.UI.Common.UICommon.GetText(""),
+				GALDELIO.Core.UI.Common.CoreResources.Forms.CProMessageBox.ShowDialogOn(UILogicController.MainFrame as Control,
+					TranslationController.tr("", this),
+					TranslationController.format("", this, new object[] { toolInstance.ToolClass.Name }),
+					TranslationController.tr(""),
 					MessageBoxIcon.Hand);
 			}
 
 			// Dust extraction applies only to contour routing with route or cut tools, and only
 			// when machine parameter flag 2083 is set.
-			if (myPhases[theToolpathIndex].Technology == (int)GALDELIO.CPro2DBase.Machines.Enumerations.MillingProgramPhases.ContourRouting
+			if (myPhases[theToolpathIndex].Technology == (int)PhaseID.ContourRouting
 				&& (toolType == GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType.ToolTypeRoute
 					|| toolType == GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType.ToolTypeCut)
-				&& GALDELIO.Core.ParameterServer.ParameterStore.Instance.GetFlag(GALDELIO.Core.ParameterServer.ParameterStore.MachineSection, 2083))
+				&& UILogicController.PreferencesController.GetBoolValue(null, 2083))
 			{
 				myDoDustBuster = true;
 			}
