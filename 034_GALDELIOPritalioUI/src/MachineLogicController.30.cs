@@ -52,13 +52,13 @@ namespace GALDELIO.Pritalio.UI
       {
         // Without a camera head there is nothing to check against, so the fiducials count as
         // inside.
-        if (!Pritalio.Head.HasHead(HeadTypes.Camera))
+        if (!Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.Camera))
           return true;
         Rect2D cameraArea = default(Rect2D);
-        if (Pritalio.Head.GetWorkingArea(HeadTypes.Camera, ref cameraArea) != Result.Ok)
+        if (Pritalio.Head.GetWorkingArea(HeadTypes.Camera, out cameraArea) != Result.Ok)
           return false;
-        Rect2D fiducialArea = (Rect2D)ProcessDatas.GetFiducialsArea(ActivePhase);
-        return cameraArea.Contains(fiducialArea);
+        Rect2D fiducialArea = ProcessDatas.GetFiducialRect();
+        return cameraArea.IsInside(fiducialArea);
       }
     }
 
@@ -99,7 +99,7 @@ namespace GALDELIO.Pritalio.UI
       // uint.MaxValue means no pause is pending; any other value holds the spooler until it is
       // cleared.
       mySpoolerPauseID = uint.MaxValue;
-      ViewFramePositioning viewFramePositioning = (ViewFramePositioning)(UIManager.MainForm as FormMainFrame).PositioningViewFrame;
+      ViewFramePositioning viewFramePositioning = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
       // Assumes at least one toolpath element; an empty list throws here.
       Point3D startPoint = new Point3D(myToolpathElements[0].Point1.X, myToolpathElements[0].Point1.Y, 0d);
       viewFramePositioning.SetModal(true);
@@ -113,7 +113,7 @@ namespace GALDELIO.Pritalio.UI
       isSpoolerActive = false;
       mySpoolerPauseID = uint.MaxValue;
       myElementNumber = -1;
-      myMachineError = Pritalio.Pen.SetState(PenState.Up);
+      myMachineError = Pritalio.Pen.SetPenState(PenState.Up);
       // Spindle and vacuum are shut off only after the last toolpath; continuous tasks keep vacuum
       // running.
       if (myToolpathInProcess >= myToolpathIDs.Count)
@@ -137,13 +137,13 @@ namespace GALDELIO.Pritalio.UI
       IsMachineOperating = false;
       mySpoolerPauseID = uint.MaxValue;
       myElementNumber = -1;
-      faultMonitoring(Pritalio.Abort(theAbortReason), MachineLogicController.errorUnit.AbortExcecution);
+      faultMonitoring(Pritalio.AbortExecution(theAbortReason), MachineLogicController.errorUnit.AbortExcecution);
       raiseProcessEvent("", this);
       ProcessVisualizer.Instance.SetActive(false);
       saveCurrentLifeCycle(true);
       lockNonProcessingOperations(TripleState.Off);
       ProcessVisualizer.Instance.Clear();
-      ViewFramePositioning viewFramePositioning = (ViewFramePositioning)(UIManager.MainForm as FormMainFrame).PositioningViewFrame;
+      ViewFramePositioning viewFramePositioning = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
       viewFramePositioning.SetAxisState('X', Result.Ok);
       viewFramePositioning.SetAxisState('Y', Result.Ok);
       viewFramePositioning.SetAxisState('Z', Result.Ok);
@@ -221,7 +221,7 @@ namespace GALDELIO.Pritalio.UI
             result = jumpMove(el.Point1, el.Point2, el.Z, el.ZMode);
             break;
           default:
-            Logger.Instance.Log(MSG_TYPE.Warning, string.Format("", this));
+            UILogicController.MessageController.AddMessage(MSG_TYPE.Warning, string.Format("", this));
             break;
         }
         // Recording the transaction ID as pause ID keeps the timer stopped until the tool change
