@@ -25,7 +25,7 @@ namespace GALDELIO.Pritalio.UI
         /// </summary>
         private Result processReadFiducials(PhaseDescriptorObject thePhase, bool theIsMirroredPhase)
         {
-            PhaseID aPhaseId = (PhaseID)thePhase;
+            PhaseID aPhaseId = (PhaseID)thePhase.Technology;
             IList<FiducialDescription> aFiducialDescriptionList;
             OperationAlignment aOperationAlignment = null;
             CAATransformationBuilder aCAATransformation = null;
@@ -35,14 +35,14 @@ namespace GALDELIO.Pritalio.UI
             // Operation 1062 must be an OperationAlignment. If it is missing or of another type, a
             // fault is reported and the method returns COMMUNICATION_ERROR before any machine
             // movement.
-            IOperationController aOpCtrl = (IOperationController)MachineOperationContainer.Singleton.GetOperationById(1062);
+            IOperationController aOpCtrl = (IOperationController)UILogicController.OperationStack.GetOperation(1062);
             if (aOpCtrl is OperationAlignment)
             {
                 aOperationAlignment = aOpCtrl as OperationAlignment;
             }
             if (aOperationAlignment == null)
             {
-                faultMonitoring(errorUnit.ReadFiducials, Result.NOTHING, LocalizationHelper.GetText("Pritalio-Read_Fiducials", this), InfoType.Error);
+                faultMonitoring(errorUnit.ReadFiducials, Result.NOTHING, TranslationController.tr("Pritalio-Read_Fiducials", this), InfoType.Error);
                 return Result.COMMUNICATION_ERROR;
             }
 
@@ -85,11 +85,11 @@ namespace GALDELIO.Pritalio.UI
             // translate/scale/rotate.
             if (aFiducialDescriptionList.Count == 4)
             {
-                aResult = aAlignment.Calculate4PointAlignment(aFiducialDescriptionList, ref aCAATransformation);
+                aResult = aAlignment.Calculate4PointAlignment(aFiducialDescriptionList, out aCAATransformation);
             }
             else
             {
-                aResult = aAlignment.CalculateTranslateScaleRotateAlignment(aFiducialDescriptionList, ref aCAATransformation);
+                aResult = aAlignment.CalculateTranslateScaleRotateAlignment(aFiducialDescriptionList, out aCAATransformation);
             }
 
             // An abort set during the alignment overrides whatever result the calculation
@@ -117,7 +117,7 @@ namespace GALDELIO.Pritalio.UI
             // A user abort is not reported as a fault.
             if (aResult != Result.USER_ABORT)
             {
-                faultMonitoring(errorUnit.ReadFiducials, aResult, LocalizationHelper.GetText("Pritalio-Read_Fiducials ", this) + aResult.ToString(), InfoType.Error);
+                faultMonitoring(errorUnit.ReadFiducials, aResult, TranslationController.tr("Pritalio-Read_Fiducials ", this) + aResult.ToString(), InfoType.Error);
             }
             return aResult;
         }
@@ -130,14 +130,14 @@ namespace GALDELIO.Pritalio.UI
         /// </summary>
         internal static void forwardAlignmentParameters(object aSpiralSearchParams)
         {
-            PreferencesController aPreferences = PreferencesController.Singleton;
+            PreferencesController aPreferences = UILogicController.PreferencesController;
             SpiralSearchParameters aParams = (SpiralSearchParameters)aSpiralSearchParams;
 
             aParams.MaximumSearchRadius = aPreferences.GetDoubleValue(null, 1100);
             aParams.StepWidth = aPreferences.GetDoubleValue(null, 1101);
             aParams.Delta = aPreferences.GetDoubleValue(null, 1103);
             aParams.ToleranceRadius = aPreferences.GetDoubleValue(null, 1104);
-            aParams.CallingBackInterval = aPreferences.GetIntValue(null, 1102);
+            aParams.CallingBackInterval = aPreferences.GetIntegerValue(null, 1102);
             aParams.StopAtConnection = aPreferences.GetBoolValue(null, 1105);
             aParams.ForceCallingBackScanImage = aPreferences.GetBoolValue(null, 1106);
             aParams.CenteringTolerance = aPreferences.GetDoubleValue(null, 1107);
@@ -165,9 +165,9 @@ namespace GALDELIO.Pritalio.UI
 
             // Returns Cancel when the alignment operation cannot be selected. A message is shown
             // only if a different operation is active.
-            if (MachineOperationContainer.Singleton.SelectOperation(1062, true))
+            if (UILogicController.OperationStack.StartOperation(1062))
             {
-                OperationAlignment aOperAlignment = MachineOperationContainer.Singleton.GetOperationById(1062) as OperationAlignment;
+                OperationAlignment aOperAlignment = UILogicController.OperationStack.GetOperation(1062) as OperationAlignment;
                 return aOperAlignment.StartAlignment();
             }
 
@@ -194,7 +194,7 @@ namespace GALDELIO.Pritalio.UI
                 object aOperation = UILogicController.MainFrame.Invoke(aGetOperation, new object[] { theOperationId });
                 return aOperation as IOperationController;
             }
-            return (IOperationController)MachineOperationContainer.Singleton.GetOperationById(theOperationId);
+            return (IOperationController)UILogicController.OperationStack.GetOperation(theOperationId);
         }
         #endregion
 
@@ -208,8 +208,8 @@ namespace GALDELIO.Pritalio.UI
             OperationAlignment aOperAlignment = null;
             try
             {
-                theEventArgs.Data.Result = DialogResult.None;
-                MessageController.Singleton.SendMessage(MSG_TYPE.INFO, "");
+                theEventArgs.Parameters.ReturnedDialogResult = DialogResult.None;
+                UILogicController.MessageController.AddMessage(MSG_TYPE.INFO, "");
 
                 // Layers are forced visible and move controls are disabled during centering. Both
                 // are restored afterwards, but that restore is not in the finally block, so an
@@ -225,8 +225,8 @@ namespace GALDELIO.Pritalio.UI
                 MoveControlsEnabled = false;
 
                 DialogResult aDialogRes = startAlignment(true);
-                theEventArgs.Data.Result = aDialogRes;
-                MessageController.Singleton.SendMessage(MSG_TYPE.INFO, string.Format("", aDialogRes));
+                theEventArgs.Parameters.ReturnedDialogResult = aDialogRes;
+                UILogicController.MessageController.AddMessage(MSG_TYPE.INFO, string.Format("", aDialogRes));
 
                 MoveControlsEnabled = aMoveControlsEnabled;
                 if (aViewForm != null)
@@ -264,7 +264,7 @@ namespace GALDELIO.Pritalio.UI
                     AlignmentWithSpiralSearch aAlignment = theSender as AlignmentWithSpiralSearch;
                     if (aAlignment != null)
                     {
-                        aSpiralSearchParams = (SpiralSearchParameters)aAlignment.SpiralSearchParameters;
+                        aSpiralSearchParams = (SpiralSearchParameters)aAlignment.SpiralSearchParams;
                     }
                     if (aSpiralSearchParams == null)
                     {
@@ -286,8 +286,8 @@ namespace GALDELIO.Pritalio.UI
                 {
                     aOperAlignment.SetLayersVisible = false;
                 }
-                // Cancel is always set, including on the early return and on exceptions.
-                theEventArgs.Data.Cancel = true;
+                // The listener is always marked finished, including on the early return and on exceptions.
+                theEventArgs.Parameters.IsListenerFinished = true;
             }
         }
         #endregion
