@@ -154,7 +154,7 @@ namespace GALDELIO.Pritalio.UI
 
             // Any tool other than a laser switches the laser unit off before the change starts,
             // provided the machine has a laser unit.
-            if (!ToolTypeHelper.IsLaserTool(toolClass.ToolType))
+            if (!ToolTypeHelper.IsLaserTool(toolClass.Type))
             {
                 if (this.Pritalio.Laser != null)
                 {
@@ -166,7 +166,7 @@ namespace GALDELIO.Pritalio.UI
 
             // Dispenser and laser changes return early and never use the magazine, its
             // reinitialisation or fine adjustment.
-            if (toolClass.ToolType == Core.Client.IContracts.Enumerations.Type.ToolType.Dispenser)
+            if (toolClass.Type == Core.Client.IContracts.Enumerations.Type.ToolType.Dispenser)
             {
                 // The status handler gets a Running entry before the dispenser change and an Idle
                 // entry after it, even when the change fails.
@@ -176,7 +176,7 @@ namespace GALDELIO.Pritalio.UI
                 return toolChangeResult;
             }
 
-            if (ToolTypeHelper.IsLaserTool(toolClass.ToolType))
+            if (ToolTypeHelper.IsLaserTool(toolClass.Type))
             {
                 // Manual moves are turned off for the duration of the change and reactivated by
                 // ManualMoveResetActivation once it ends.

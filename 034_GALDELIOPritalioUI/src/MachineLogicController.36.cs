@@ -76,7 +76,7 @@ namespace GALDELIO.Pritalio.UI
 
             // The depth limiter tool type switches to working height only when a depth limiter is
             // present; otherwise the class flags stand.
-            if ((int)toolClass.ToolType == DepthLimiterToolTypeCode && Pritalio.ToolController.DepthLimiter.IsAvailable)
+            if ((int)toolClass.Type == DepthLimiterToolTypeCode && Pritalio.ToolController.DepthLimiter.IsAvailable)
             {
                 adjustMillingDepth = false;
                 adjustWorkingHeight = true;
@@ -120,7 +120,7 @@ namespace GALDELIO.Pritalio.UI
                     return result;
                 }
 
-                result = toolController.DepthLimiter.AdjustMillingDepth(millingDepth, toolClass.ToolType, forceAdjustment);
+                result = toolController.DepthLimiter.AdjustMillingDepth(millingDepth, toolClass.Type, forceAdjustment);
                 return result;
             }
 
@@ -160,7 +160,7 @@ namespace GALDELIO.Pritalio.UI
             // chosen, else the first dispenser class listed.
             if (theToolToUse == null)
             {
-                filteredToolClasses = ((ToolDataHandler)this.ToolDataHandler).GetFilteredToolClasses(new ToolClassFilter(ToolType.Dispenser));
+                filteredToolClasses = ((ToolDataHandler)Pritalio.ToolLibrary.ToolDataHandler).GetFilteredToolClasses(new ToolClassFilter(ToolType.Dispenser));
                 if (filteredToolClasses != null)
                 {
                     foreach (ToolClass current in filteredToolClasses)
@@ -169,7 +169,7 @@ namespace GALDELIO.Pritalio.UI
                         if (theToolToUse == null)
                             theToolToUse = current;
 
-                        toolInstanceList = ((ToolDataHandler)this.ToolDataHandler).FindToolInstancesByClass(current);
+                        toolInstanceList = ((ToolDataHandler)Pritalio.ToolLibrary.ToolDataHandler).FindToolInstancesByClass(current);
                         if (toolInstanceList != null && toolInstanceList.Count > 0)
                         {
                             theToolToUse = current;
@@ -189,7 +189,7 @@ namespace GALDELIO.Pritalio.UI
             mountedToolInstance = this.Pritalio.Dispenser.MountedToolInstance;
             // Tool classes are compared by Id, so an equal class already mounted needs no needle
             // change.
-            if (mountedToolInstance != null && mountedToolInstance.ToolClass.Id == theToolToUse.Id)
+            if (mountedToolInstance != null && mountedToolInstance.ToolClass.ClassID == theToolToUse.ClassID)
             {
                 updateHeadAvailability();
                 return ToolChangeResult.OK_ToolWasNotChanged;
@@ -198,12 +198,12 @@ namespace GALDELIO.Pritalio.UI
             // The list is reused only when found during the search; a caller-given tool is looked
             // up here.
             if (toolInstanceList == null)
-                toolInstanceList = ((ToolDataHandler)this.ToolDataHandler).FindToolInstancesByClass(theToolToUse);
+                toolInstanceList = ((ToolDataHandler)Pritalio.ToolLibrary.ToolDataHandler).FindToolInstancesByClass(theToolToUse);
 
             if (toolInstanceList != null && toolInstanceList.Count >= 1)
                 toolInstance = toolInstanceList[0];
             else
-                ((ToolDataHandler)this.ToolDataHandler).CreateToolInstance(theToolToUse, out toolInstance);
+                ((ToolDataHandler)Pritalio.ToolLibrary.ToolDataHandler).CreateToolInstance(theToolToUse, out toolInstance);
 
             // A needle is only selected when an instance exists, and head availability is
             // refreshed on every exit path.
@@ -232,17 +232,17 @@ namespace GALDELIO.Pritalio.UI
 
             // The instance is looked up or created before checking the mounted tool so it can
             // update the mounted instance data.
-            toolInstanceList = ((ToolDataHandler)this.ToolDataHandler).FindToolInstancesByClass(theToolToUse);
+            toolInstanceList = ((ToolDataHandler)Pritalio.ToolLibrary.ToolDataHandler).FindToolInstancesByClass(theToolToUse);
 
             if (toolInstanceList != null && toolInstanceList.Count >= 1)
                 toolInstance = toolInstanceList[0];
             else
-                result = ((ToolDataHandler)this.ToolDataHandler).CreateToolInstance(theToolToUse, out toolInstance);
+                result = ((ToolDataHandler)Pritalio.ToolLibrary.ToolDataHandler).CreateToolInstance(theToolToUse, out toolInstance);
 
             mountedToolInstance = this.Pritalio.Laser.MountedToolInstance;
             // The same class already mounted still reports a change, since its instance data is
             // updated.
-            if (mountedToolInstance != null && mountedToolInstance.ToolClass.Id == theToolToUse.Id)
+            if (mountedToolInstance != null && mountedToolInstance.ToolClass.ClassID == theToolToUse.ClassID)
             {
                 result = this.Pritalio.ToolController.UpdateMountedToolInstance(toolInstance);
 
