@@ -52,13 +52,13 @@ namespace GALDELIO.Pritalio.UI
       {
         // Without a camera head there is nothing to check against, so the fiducials count as
         // inside.
-        if (!Pritalio.Head.HasHead(HeadTypes.Camera))
+        if (!Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.Camera))
           return true;
         Rect2D cameraArea = default(Rect2D);
-        if (Pritalio.Head.GetWorkingArea(HeadTypes.Camera, ref cameraArea) != Result.Ok)
+        if (Pritalio.Head.GetWorkingArea(HeadTypes.Camera, out cameraArea) != Result.Ok)
           return false;
-        Rect2D fiducialArea = (Rect2D)ProcessDatas.GetFiducialsArea(ActivePhase);
-        return cameraArea.Contains(fiducialArea);
+        Rect2D fiducialArea = ProcessDatas.GetFiducialRect();
+        return cameraArea.IsInside(fiducialArea);
       }
     }
 
@@ -84,7 +84,7 @@ namespace GALDELIO.Pritalio.UI
 
     private void startSpooler()
     {
-      Pritalio.SetProcessingMode(ProcessingMode.Automatic);
+      Pritalio.ProcessingMode = ProcessingMode.Automatic;
       Point4D point4D = new Point4D();
       Pritalio.Head.GetHeadPosition(CurrentPosition.Actual, out point4D);
       myLastProcessPos = new Point2D(point4D);
@@ -99,7 +99,7 @@ namespace GALDELIO.Pritalio.UI
       // uint.MaxValue means no pause is pending; any other value holds the spooler until it is
       // cleared.
       mySpoolerPauseID = uint.MaxValue;
-      ViewFramePositioning viewFramePositioning = (ViewFramePositioning)(UIManager.MainForm as FormMainFrame).PositioningViewFrame;
+      ViewFramePositioning viewFramePositioning = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
       // Assumes at least one toolpath element; an empty list throws here.
       Point3D startPoint = new Point3D(myToolpathElements[0].Point1.X, myToolpathElements[0].Point1.Y, 0d);
       viewFramePositioning.SetModal(true);
@@ -113,7 +113,7 @@ namespace GALDELIO.Pritalio.UI
       isSpoolerActive = false;
       mySpoolerPauseID = uint.MaxValue;
       myElementNumber = -1;
-      myMachineError = Pritalio.Pen.SetState(PenState.Up);
+      myMachineError = Pritalio.Pen.SetPenState(PenState.Up);
       // Spindle and vacuum are shut off only after the last toolpath; continuous tasks keep vacuum
       // running.
       if (myToolpathInProcess >= myToolpathIDs.Count)
@@ -137,13 +137,13 @@ namespace GALDELIO.Pritalio.UI
       IsMachineOperating = false;
       mySpoolerPauseID = uint.MaxValue;
       myElementNumber = -1;
-      faultMonitoring(Pritalio.Abort(theAbortReason), MachineLogicController.errorUnit.AbortExcecution);
+      faultMonitoring(Pritalio.AbortExecution(theAbortReason), MachineLogicController.errorUnit.AbortExcecution);
       raiseProcessEvent("", this);
       ProcessVisualizer.Instance.SetActive(false);
       saveCurrentLifeCycle(true);
       lockNonProcessingOperations(TripleState.Off);
       ProcessVisualizer.Instance.Clear();
-      ViewFramePositioning viewFramePositioning = (ViewFramePositioning)(UIManager.MainForm as FormMainFrame).PositioningViewFrame;
+      ViewFramePositioning viewFramePositioning = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
       viewFramePositioning.SetAxisState('X', Result.Ok);
       viewFramePositioning.SetAxisState('Y', Result.Ok);
       viewFramePositioning.SetAxisState('Z', Result.Ok);
@@ -193,7 +193,7 @@ namespace GALDELIO.Pritalio.UI
         return;
       if (myIsProcessAborted)
       {
-        abortProcessing(GALDELIO.Pritalio.Machines.AbortReason.User);
+        abortProcessing(GALDELIO.Pritalio.Machines.AbortReason.AbortByUser);
         return;
       }
       if (myElementNumber < myToolpathElements.Count)
@@ -203,25 +203,25 @@ namespace GALDELIO.Pritalio.UI
         MachineLogicController.sToolpathElement el = myToolpathElements[myElementNumber++];
         switch (el.Type)
         {
-          case Toolpath2DElementType.eToolpath2DElementType_Arc:
+          case Toolpath2DElementType.TypeArc:
             // The sweep passed on is EndAngle minus StartAngle, e.g. 90 to 180 gives 90; its sign
             // follows the stored angle order.
             result = millingArc(el.Point1, el.Point2, el.Center, el.EndAngle - el.StartAngle, el.Z, el.ZMode);
             break;
-          case Toolpath2DElementType.eToolpath2DElementType_Segment:
+          case Toolpath2DElementType.TypeSegment:
             result = millingSegment(el.Point1, el.Point2, el.Z, el.ZMode);
             break;
-          case Toolpath2DElementType.eToolpath2DElementType_Drilling:
+          case Toolpath2DElementType.TypePoint:
             result = drillingHole(el.Point1, el.Z, el.ZMode);
             break;
-          case Toolpath2DElementType.eToolpath2DElementType_Ramp:
+          case Toolpath2DElementType.TypeRamp:
             result = rampMove(el.Point1, el.Point2, el.Z, el.ZMode);
             break;
-          case Toolpath2DElementType.eToolpath2DElementType_Jump:
+          case Toolpath2DElementType.TypeJump:
             result = jumpMove(el.Point1, el.Point2, el.Z, el.ZMode);
             break;
           default:
-            Logger.Instance.Log(MSG_TYPE.Warning, string.Format("", this));
+            UILogicController.MessageController.AddMessage(MSG_TYPE.Warning, string.Format("", this));
             break;
         }
         // Recording the transaction ID as pause ID keeps the timer stopped until the tool change
@@ -243,7 +243,7 @@ namespace GALDELIO.Pritalio.UI
           Application.DoEvents();
           Thread.Sleep(90);
         }
-        abortProcessing(GALDELIO.Pritalio.Machines.AbortReason.Error);
+        abortProcessing(GALDELIO.Pritalio.Machines.AbortReason.MachineFault);
         return;
       }
       // In these loop modes the last element does not stop the spooler, so machine state is left
