@@ -721,7 +721,7 @@ namespace GALDELIO.Pritalio.UI {
       myCopperThickSpn.Name = "";
       myCopperThickSpn.Size = new System.Drawing.Size(120, 23);
       myCopperThickSpn.TabIndex = 4;
-      myCopperThickSpn.UnitSystem = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.Micrometer, GALDELIO.Core.Utility.AngleUnits.Degrees, GALDELIO.Core.Utility.TimeUnits.Seconds);
+      myCopperThickSpn.UnitSystem = new GALDELIO.Core.Utility.UnitSystemInfo(GALDELIO.Core.Utility.LengthUnits.Micrometers, GALDELIO.Core.Utility.AngleUnits.Degrees, GALDELIO.Core.Utility.TimeUnits.Seconds);
       myCopperThickSpn.Value = 18D;
       myCopperThickSpn.ValueRangeType = GALDELIO.Core.Utility.ValueRangeType.Positive;
       myCopperThickSpn.StyleTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.Black;

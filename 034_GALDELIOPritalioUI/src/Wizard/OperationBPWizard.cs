@@ -16,7 +16,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
   public class OperationBPWizard : OperationBaseWizard
   {
       private FormBPWizard myForm;
-      private PhaseID      myActualPhase;
+      private GALDELIO.CPro2DBase.UI.PhaseID myActualPhase;
       private double       myCompleteProcessingCycle;
       private ChapterID    myNextChapter;
     #region CTOR
@@ -25,7 +25,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
     /// Constructor of the OperationBPWizard class.
     /// </summary>
     public OperationBPWizard()
-        : base((int)CommandID.CmdCLSBPWizard)
+        : base((int)OperationID.BoardProductionWizard)
     {
     }
 
@@ -204,7 +204,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
       }
       else
       {
-        double useTime = UILogicController.InstanceRP.ProcessDatas.GetProcessingCycle(myActualPhase);
+        double useTime = UILogicController.InstanceRP.ProcessDatas.GetProcessingCycle((int)myActualPhase);
 
         this.myForm.ActualSection = SectionToX.PhaseIDToSectionID(myActualPhase);
         this.myForm.ProcessingCyclesOfActualPhases = useTime;

@@ -35,6 +35,15 @@ namespace GALDELIO.Pritalio.UI.Wizard
 {
     public partial class OperationLSCWizard : OperationBaseWizard, TeachLSCToolSensorController.ITeachLSCII
     {
+        #region Fields
+
+        private FormLSCWizard myForm;
+        private TeachLSCToolSensorController m_Controller;
+        private TeachLSCToolSensorParameter m_Parameters;
+        private bool isFiducialRead;
+
+        #endregion
+
         #region Construction and Destruction
 
         public OperationLSCWizard() : base((int)PritalioOperationIDs.LSC) { }
