@@ -28,6 +28,10 @@ using BaseDescriptorObject = GALDELIO.Core.OCC.Common.BaseDescriptorObject;
 
 namespace GALDELIO.Pritalio.UI.Wizard
 {
+  using PhaseID = GALDELIO.CPro2DBase.UI.PhaseID;
+  using PhaseInfo = GALDELIO.CPro2DBase.UI.PhaseInfo;
+  using PhaseTyp = GALDELIO.CPro2DBase.UI.PhaseTyp;
+
 	internal partial class OperationDispenseWizard : OperationBaseWizard
 	{
         /// <summary>
@@ -66,7 +70,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
     /// Constructor of the operation
     /// </summary>
     public OperationDispenseWizard ()
-      : base ((int) OperationID.DispenseWizard)
+      : base ((int) OperationID.DispenseProcessWizard)
     {
     } // OperationDispenseWizard
 		#endregion
@@ -482,7 +486,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
       ((FormBaseWizard)myForm).ActualSection = SectionID.ProcessDispensing;
 
       // calculate the processing cycles of the selected phase
-      double maxSeconds = ((CPro2DBase.UI.MachineProcessDatas)UILogicController.InstanceRP.ProcessDatas).GetProcessingCycle((PhaseID)myCurrentDispensePhase.Technology);
+      double maxSeconds = ((CPro2DBase.UI.MachineProcessDatas)UILogicController.InstanceRP.ProcessDatas).GetProcessingCycle((int)myCurrentDispensePhase.Technology);
       ((FormBaseWizard)myForm).ProcessingCyclesOfAllPhases = maxSeconds;
       ((FormBaseWizard)myForm).ProcessingCyclesOfActualPhases = maxSeconds;
       myCompleteProcessingCycle = maxSeconds;
@@ -555,20 +559,20 @@ namespace GALDELIO.Pritalio.UI.Wizard
 			Rect2D cameraArea = default(Rect2D);
 
       PritalioController pritalioController = (PritalioController)((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).Pritalio;
-			if (((HeadController)pritalioController.Head).GetWorkingArea(HeadTypes.DispenserHead, ref dispenserArea) != Result.COMPLETE)
+			if (((HeadController)pritalioController.Head).GetWorkingArea(HeadTypes.DispenserHead, out dispenserArea) != Result.COMPLETE)
 			{
 				CProMessageBox.ShowErrorOn((System.Windows.Forms.Control)UILogicController.MainFrame, TranslationController.tr(WizardText.MessDispenserWorkingArea, this), TranslationController.tr(WizardText.MessDispenserWorkingAreaTitle, this));
 				return false;
 			}
 
-			if (((HeadController)pritalioController.Head).GetWorkingArea(HeadTypes.MulticamHead, ref cameraArea) != Result.COMPLETE)
+			if (((HeadController)pritalioController.Head).GetWorkingArea(HeadTypes.MulticamHead, out cameraArea) != Result.COMPLETE)
 			{
 				CProMessageBox.ShowErrorOn((System.Windows.Forms.Control)UILogicController.MainFrame, TranslationController.tr(WizardText.MessCameraWorkingArea, this), TranslationController.tr(WizardText.MessCameraWorkingAreaTitle, this));
 				return false;
 			}
 
       CPro2DBase.UI.MachineProcessDatas myProcessDatas = (CPro2DBase.UI.MachineProcessDatas)UILogicController.InstanceRP.ProcessDatas;
-			while (!myProcessDatas.AreProcessDataInArea(PhaseID.ID_Phase_DispenseTop, dispenserArea) || !myProcessDatas.AreProcessDataInArea(PhaseID.ID_Phase_DispenseTop, cameraArea))
+			while (!myProcessDatas.AreProcessDataInArea(PhaseID.DispenseTop, dispenserArea) || !myProcessDatas.AreProcessDataInArea(PhaseID.DispenseTop, cameraArea))
 			{
 				System.Windows.Forms.DialogResult answer = CProMessageBox.ShowDialogOn((System.Windows.Forms.Control)UILogicController.MainFrame, TranslationController.tr(SafetyMessages.ToolPathProcessAndboardAreaNotSimilar, this), TranslationController.tr(SafetyMessages.FailTheSafetyChecksPlsConfirmOrAbrt, this), System.Windows.Forms.MessageBoxButtons.RetryCancel, System.Windows.Forms.MessageBoxIcon.Exclamation);
 				if (answer != System.Windows.Forms.DialogResult.Retry)
@@ -609,9 +613,9 @@ namespace GALDELIO.Pritalio.UI.Wizard
         return false;
       }
 
-      if ((!mpd.IsPhaseUsable (PhaseID.ID_Phase_DrillPlated) && !mpd.IsPhaseUsable (PhaseID.ID_Phase_DrillUnplated))
+      if ((!mpd.IsPhaseUsable (PhaseID.DrillingPlated) && !mpd.IsPhaseUsable (PhaseID.DrillingUnplated))
         || !mpd.IsReadTopographyExisting
-        || (!mpd.IsPhaseUsable (PhaseID.ID_Phase_DispenseTop) && !mpd.IsPhaseUsable (PhaseID.ID_Phase_DispenseBottom)))
+        || (!mpd.IsPhaseUsable (PhaseID.DispenseTop) && !mpd.IsPhaseUsable (PhaseID.DispenseBottom)))
       {
         CProMessageBox.ShowDialogOn ((System.Windows.Forms.Control)UILogicController.MainFrame, TranslationController.tr (WizardText.MessOnePassBeforeDispenseTitle, this), TranslationController.tr (WizardText.MessOnePassBeforeDispense, this), TranslationController.tr (WizardText.MessOnePassBeforeDispenseHead), System.Windows.Forms.MessageBoxIcon.Exclamation);
         return false;
@@ -667,7 +671,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 			{
 				if (PhaseCheck.IsDispensePhase(myPhase.Technology))
 				{
-					if (mpd.GetProcessingCycle((PhaseID)myPhase.Technology) > 0)
+					if (mpd.GetProcessingCycle((int)myPhase.Technology) > 0)
 					{
 						myCurrentDispensePhase = myPhase;
 						break;

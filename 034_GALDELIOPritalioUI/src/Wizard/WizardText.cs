@@ -1695,5 +1695,41 @@ namespace GALDELIO.Pritalio.UI.Wizard
                     return TranslationController.tr("Unknown problem (text missing)", this);
             }
         }
+
+        #region Translation keys of the wizard buttons and messages
+
+        public const string Abort = "Abort";
+        public const string Close = "Close";
+        public const string Finish = "Finish";
+        public const string MessAbortWizard = "MessAbortWizard";
+        public const string MessAlignment = "MessAlignment";
+        public const string MessCameraWorkingArea = "MessCameraWorkingArea";
+        public const string MessCameraWorkingAreaTitle = "MessCameraWorkingAreaTitle";
+        public const string MessDispenserWorkingArea = "MessDispenserWorkingArea";
+        public const string MessDispenserWorkingAreaTitle = "MessDispenserWorkingAreaTitle";
+        public const string MessIncludeBoardHeight = "MessIncludeBoardHeight";
+        public const string MessMachineNotConnected = "MessMachineNotConnected";
+        public const string MessMachineNotConnectedTitle = "MessMachineNotConnectedTitle";
+        public const string MessMaterialDefinition = "MessMaterialDefinition";
+        public const string MessMaterialDefinitionHead = "MessMaterialDefinitionHead";
+        public const string MessMaterialDefinitionTitle = "MessMaterialDefinitionTitle";
+        public const string MessNothingDispensed = "MessNothingDispensed";
+        public const string MessNothingDispensedHead = "MessNothingDispensedHead";
+        public const string MessNothingDispensedTitle = "MessNothingDispensedTitle";
+        public const string MessOnePassBeforeDispense = "MessOnePassBeforeDispense";
+        public const string MessOnePassBeforeDispenseHead = "MessOnePassBeforeDispenseHead";
+        public const string MessOnePassBeforeDispenseTitle = "MessOnePassBeforeDispenseTitle";
+        public const string MessPreparativWorks = "MessPreparativWorks";
+        public const string MessPreparativWorksHead = "MessPreparativWorksHead";
+        public const string MessPreparativWorksTitle = "MessPreparativWorksTitle";
+        public const string Next = "Next";
+        public const string Ok = "Ok";
+        public const string WaitForSelectToolpathError = "WaitForSelectToolpathError";
+        public const string WaitForSelectToolpathErrorHead = "WaitForSelectToolpathErrorHead";
+        public const string WaitForSelectToolpathErrorTitle = "WaitForSelectToolpathErrorTitle";
+        public const string WaitForSelectToolpathHead = "WaitForSelectToolpathHead";
+        public const string WaitForSelectToolpathTitle = "WaitForSelectToolpathTitle";
+
+        #endregion
     }
 }
