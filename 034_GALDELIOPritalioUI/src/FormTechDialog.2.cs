@@ -62,14 +62,14 @@ namespace GALDELIO.Pritalio.UI {
 		// event handler
 		//=======================================
 		private void startButtonClick(object theSender, EventArgs theArgs) {
-			ex(theSender, theArgs);
+			TechDialogClosing(theSender, theArgs);
 			resetDialogView();
 		}
 
 		private void closeButtonClick(object theSender, EventArgs theArgs) {
 			// Raises the same event as the start button before cancelling, so listeners are told
 			// in both cases. The detail panels are collapsed before the form closes.
-			ex(theSender, theArgs);
+			TechDialogClosing(theSender, theArgs);
 			resetDialogView();
 			DialogResult = DialogResult.Cancel;
 			Close();
@@ -91,14 +91,14 @@ namespace GALDELIO.Pritalio.UI {
 		private void onInsulateMethodeChanged(object theSender, IdEventArgs theArgs) {
 			// The event is raised only when someone is subscribed. A method change with no
 			// listener is ignored.
-			if (ew != null) {
-				ew(theSender, theArgs);
+			if (InsulateMethodeChanged != null) {
+				InsulateMethodeChanged(theSender, theArgs);
 			}
 		}
 
 		private void onContourMethodeChanged(object theSender, IdEventArgs theArgs) {
-			if (ey != null) {
-				ey(theSender, theArgs);
+			if (ContourMethodeChanged != null) {
+				ContourMethodeChanged(theSender, theArgs);
 			}
 		}
 

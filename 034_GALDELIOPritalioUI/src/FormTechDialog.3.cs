@@ -134,9 +134,9 @@ namespace GALDELIO.Pritalio.UI
         {
             // Start can only be used once a material is selected.
             myStart.Enabled = (myMaterialComboBox.SelectedItem != null);
-            if (fa != null)
+            if (MaterialChanged != null)
             {
-                fa.Invoke(this, new ObjectEventArgs(SelectedMaterial));
+                MaterialChanged.Invoke(this, new ObjectEventArgs(SelectedMaterial));
             }
         }
 
@@ -203,9 +203,9 @@ namespace GALDELIO.Pritalio.UI
 
         private void onRfApplicationCheckedChanged(object theSender, EventArgs theArgs)
         {
-            if (ez != null)
+            if (RfApplicationChanged != null)
             {
-                ez.Invoke(theSender, new IdAndBoolEventArgs(0, myRfApplCheckBox.Checked));
+                RfApplicationChanged.Invoke(theSender, new IdAndBoolEventArgs(0, myRfApplCheckBox.Checked));
             }
         }
 

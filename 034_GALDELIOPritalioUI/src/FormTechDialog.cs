@@ -108,7 +108,7 @@ namespace GALDELIO.Pritalio.UI
             insulateImages.Add(Properties.Resources.QPartial);
             insulateImages.Add(Properties.Resources.QComplete);
 
-            TechDialogIsShown += new System.EventHandler(onTechDialogIsShown);
+            Shown += new System.EventHandler(onTechDialogIsShown);
 
             myInsulateSelector.TheImageList = insulateImages;
             // The index is set before ImageChanged is subscribed, so this initial selection does

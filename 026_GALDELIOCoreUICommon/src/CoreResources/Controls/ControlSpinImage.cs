@@ -13,7 +13,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
     {
         private int myActiveIndex;
 
-        public ImageList TheImageList { get; set; }
+        public List<Image> TheImageList { get; set; }
         public Image Image { get { return BackgroundImage; } set { BackgroundImage = value; } }
         public bool ShowArrows { get; set; }
         public bool Exclusive { get; set; }
@@ -26,7 +26,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
             set
             {
                 myActiveIndex = value;
-                if (TheImageList != null && value >= 0 && value < TheImageList.Images.Count) Image = TheImageList.Images[value];
+                if (TheImageList != null && value >= 0 && value < TheImageList.Count) Image = TheImageList[value];
                 ImageChanged?.Invoke(this, new IdEventArgs(value));
             }
         }
