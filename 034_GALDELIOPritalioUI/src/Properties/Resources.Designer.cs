@@ -56,5 +56,82 @@ namespace GALDELIO.Pritalio.UI.Properties {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+        
+        internal static System.Drawing.Bitmap Q2mm {
+            get {
+                object obj = ResourceManager.GetObject("Q2mm", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Q1mm {
+            get {
+                object obj = ResourceManager.GetObject("Q1mm", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap QPartial {
+            get {
+                object obj = ResourceManager.GetObject("QPartial", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap QComplete {
+            get {
+                object obj = ResourceManager.GetObject("QComplete", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Contour {
+            get {
+                object obj = ResourceManager.GetObject("Contour", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap ContourAndCut {
+            get {
+                object obj = ResourceManager.GetObject("ContourAndCut", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap CutOnly {
+            get {
+                object obj = ResourceManager.GetObject("CutOnly", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap ContourTabs {
+            get {
+                object obj = ResourceManager.GetObject("ContourTabs", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap ContourAndCutTabs {
+            get {
+                object obj = ResourceManager.GetObject("ContourAndCutTabs", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap CutOnlyTabs {
+            get {
+                object obj = ResourceManager.GetObject("CutOnlyTabs", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Icon TechDialogIcon {
+            get {
+                object obj = ResourceManager.GetObject("TechDialogIcon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
     }
 }
