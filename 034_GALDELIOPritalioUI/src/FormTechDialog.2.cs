@@ -82,9 +82,9 @@ namespace GALDELIO.Pritalio.UI {
 		private void onTechDialogIsShown(object theSender, EventArgs theArgs) {
 			OperationTechDialog.InsulateTranslation insulateTranslation;
 			OperationTechDialog.ContourTranslation contourTranslation;
-			insulateTranslation = InsulationBaseDialog.GetInsulateTranslation();
+			insulateTranslation = OperationTechDialog.translateInsulateInfo(InsulationBaseDialog.InsulationMode);
 			SetInsulateInfos(insulateTranslation.Title, insulateTranslation.Info);
-			contourTranslation = ContourRoutingBaseDialog.GetContourTranslation();
+			contourTranslation = OperationTechDialog.translateContourInfo(ContourRoutingBaseDialog.ContourRoutingMode);
 			SetContourInfos(contourTranslation.Title, contourTranslation.Info);
 		}
 

@@ -279,7 +279,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 this.myContourSelector.ActiveIndex = value;
                 // The cast assumes the selector index equals the enum value.
-                this.ContourRoutingBaseDialog.SetContourRoutingMode((OperationTechDialog.ContourRoutingModes)value);
+                this.ContourRoutingBaseDialog.ContourRoutingMode = (OperationTechDialog.ContourRoutingModes)value;
             }
         }
 
