@@ -108,7 +108,7 @@ namespace GALDELIO.Pritalio.UI
             insulateImages.Add(Properties.Resources.QPartial);
             insulateImages.Add(Properties.Resources.QComplete);
 
-            TechDialogIsShown += new System.EventHandler(onTechDialogIsShown);
+            Shown += new System.EventHandler(onTechDialogIsShown);
 
             myInsulateSelector.TheImageList = insulateImages;
             // The index is set before ImageChanged is subscribed, so this initial selection does
@@ -279,7 +279,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 this.myContourSelector.ActiveIndex = value;
                 // The cast assumes the selector index equals the enum value.
-                this.ContourRoutingBaseDialog.SetContourRoutingMode((OperationTechDialog.ContourRoutingModes)value);
+                this.ContourRoutingBaseDialog.ContourRoutingMode = (OperationTechDialog.ContourRoutingModes)value;
             }
         }
 
