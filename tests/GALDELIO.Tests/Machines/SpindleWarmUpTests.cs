@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Utility;
-using GALDELIO.Pritalio.Machines.StateControlling.Messages;
 using Xunit;
 
 namespace GALDELIO.Tests.Machines
@@ -10,23 +10,29 @@ namespace GALDELIO.Tests.Machines
     /// <summary>The spindle warm-up that runs before a cut when the spindle has been idle.</summary>
     public class SpindleWarmUpTests
     {
-        [Fact]
-        public void AnIdleSpindleWarmsUpBeforeTheCutAndReportsTheEnd()
+        // A host that listens shows the warm-up itself; else the machine opens its own warm-up window on the
+        // host's main form (whose handle a running host has made) and closes it at the end.
+        [Theory, InlineData(true), InlineData(false)]
+        public void AnIdleSpindleWarmsUpBeforeTheCutAndReportsTheEnd(bool theHostListens)
         {
             var aMachine = VirtualMachine.Connected();
+            var aForm = (System.Windows.Forms.Form)aMachine.ApplicationMainForm;
+            Assert.NotEqual(IntPtr.Zero, aForm.Handle);
             try
             {
                 var aTimesLeft = new List<double>();
-                aMachine.EventsAndMessages.WarmingUp += (s, e) => { lock (aTimesLeft) aTimesLeft.Add(e.TimeLeft_s); };
+                if (theHostListens)
+                    aMachine.EventsAndMessages.WarmingUp += (s, e) => { lock (aTimesLeft) aTimesLeft.Add(e.TimeLeft_s); };
                 aMachine.PritalioSettings.WarmUpInfo.LastMotorSwitchOffTime = DateTime.Now.AddDays(-2);
                 aMachine.WarmUpDescription.Clear();
                 aMachine.WarmUpDescription.Add(new KeyValuePair<double, double>(0.5, 0.5));
 
                 Assert.Equal(Result.Ok, aMachine.Milling.MillLine(new Point2D(10, 10), new Point2D(20, 10)));
-                for (int i = 0; i < 50 && !aTimesLeft.Contains(-1); i++) System.Threading.Thread.Sleep(20);
-                lock (aTimesLeft)
+                for (int i = 0; i < 50 && (theHostListens ? !aTimesLeft.Contains(-1) : OpenWarmUpWindows() > 0); i++) { System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                Assert.Equal(0, OpenWarmUpWindows());
+                lock (aTimesLeft) if (theHostListens)
                 {
-                    Assert.True(aTimesLeft.Count >= 2 && aTimesLeft[0] > 0, string.Join(",", aTimesLeft));
+                    Assert.True(aTimesLeft[0] > 0, string.Join(",", aTimesLeft));
                     Assert.Contains(-1d, aTimesLeft);
                 }
             }
@@ -34,6 +40,11 @@ namespace GALDELIO.Tests.Machines
             {
                 aMachine.Connection.DisconnectDevice(true);
             }
+        }
+
+        private static int OpenWarmUpWindows()
+        {
+            return System.Windows.Forms.Application.OpenForms.OfType<GALDELIO.Core.Utility.UI.PleaseWaitWindow>().Count();
         }
     }
 }
