@@ -64,13 +64,13 @@ namespace GALDELIO.CPro2DBase.Machines.Enumerations
 		Setup,
 		SetupTeachingOps,
 		TAKE_POSITIVE_IMAGE,
-		TOOL_EXCHANGE,
 		TRACK,
 		TeachingSetUps,
-		Tooling,
 		TrackingCalibration,
 		WaitForLowPressure,
 		eAOCarriageUpDown,
+		TOOL_EXCHANGE = ToolExchange,
+		Tooling = ToolExchange,
 	}
 
 	/// <summary>
