@@ -22,7 +22,10 @@ namespace GALDELIO.Tests.Machines
             PritalioController aMachine;
             Assert.Equal(Result.Ok, PritalioController.CreatePritalioController(PritalioTypes.VIRTUAL, out aMachine, HostApplication.CircuitPro));
             aMachine.EventsAndMessages.MessageNeeded += (s, m) => m.MessageResult = DialogResult.Yes;
-            Assert.Equal(Result.Ok, aMachine.InitClient(new Form(), theConfigPath, null));
+            // the host's main form has its window before the machine invokes on it
+            Form aHostForm = new Form();
+            Assert.NotEqual(IntPtr.Zero, aHostForm.Handle);
+            Assert.Equal(Result.Ok, aMachine.InitClient(aHostForm, theConfigPath, null));
             return aMachine;
         }
 
