@@ -17,9 +17,7 @@ namespace GALDELIO.Tests.Machines
         [Fact]
         public void TheCameraInitialisesAndItsLiveImageIsABlankFrameOfItsSize()
         {
-            PritalioController aMachine;
-            Assert.Equal(Result.Ok, PritalioController.CreatePritalioController(PritalioTypes.VIRTUAL, out aMachine, HostApplication.CircuitPro));
-            Assert.Equal(Result.Ok, aMachine.InitClient((IWin32Window)null, Path.Combine(Path.GetTempPath(), "VirtualMachineCamera"), null, null));
+            PritalioController aMachine = VirtualMachine.Create(Path.Combine(Path.GetTempPath(), "VirtualMachineCamera"));
             Assert.Equal(Result.Ok, aMachine.Connection.ConnectDevice());
             try
             {

@@ -15,12 +15,12 @@ namespace GALDELIO.Tests.Machines
     /// </summary>
     internal static class VirtualMachine
     {
-        public static PritalioController Create(string theConfigPath)
+        public static PritalioController Create(string theConfigPath, PritalioTypes theType = PritalioTypes.VIRTUAL)
         {
             Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
                 GALDELIO.Core.Utility.ApplicationInfo.ProductSubDirectory));
             PritalioController aMachine;
-            Assert.Equal(Result.Ok, PritalioController.CreatePritalioController(PritalioTypes.VIRTUAL, out aMachine, HostApplication.CircuitPro));
+            Assert.Equal(Result.Ok, PritalioController.CreatePritalioController(theType, out aMachine, HostApplication.CircuitPro));
             aMachine.EventsAndMessages.MessageNeeded += (s, m) => m.MessageResult = DialogResult.Yes;
             // the host's main form has its window before the machine invokes on it
             Form aHostForm = new Form();

@@ -19,9 +19,7 @@ namespace GALDELIO.Tests.Machines
     {
         private static PritalioController connected(PritalioTypes theType)
         {
-            PritalioController aMachine;
-            Assert.Equal(Result.Ok, PritalioController.CreatePritalioController(theType, out aMachine, HostApplication.CircuitPro));
-            Assert.Equal(Result.Ok, aMachine.InitClient((IWin32Window)null, Path.Combine(Path.GetTempPath(), "VirtualMachine" + theType), null, null));
+            PritalioController aMachine = VirtualMachine.Create(Path.Combine(Path.GetTempPath(), "VirtualMachine" + theType), theType);
             Assert.Equal(Result.Ok, aMachine.Connection.ConnectDevice());
             return aMachine;
         }
