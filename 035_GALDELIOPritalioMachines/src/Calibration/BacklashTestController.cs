@@ -354,7 +354,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 m_Pritalio.SpindleMotor.SwitchOff(false, false);
 
                 // prepare Camera check
-                if (centerOfLine != null && !(m_Pritalio.Camera is Camera_None))
+                if (centerOfLine != null && m_Pritalio.Camera.IsAvailable)
                 {
                     // If the camera cannot reach the pattern, the flag stays true so the finally
                     // block parks the machine. On success the head stays over the pattern for

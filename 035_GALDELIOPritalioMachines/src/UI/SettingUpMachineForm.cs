@@ -363,7 +363,7 @@ namespace GALDELIO.Pritalio.Machines.UI
         }
 
 
-        #region m2: the dialog's construction, command buttons, events and state texts (ported from 033's SettingUpMachineForm, the older copy of this class)
+        #region the dialog's construction, command buttons, events and state texts (ported from 033's SettingUpMachineForm, the older copy of this class)
 
         private Dictionary<Button, SetUpSteps> m_StepButtons;
         private Dictionary<Button, CommonMachineCommands> m_MachineCommandButtons;
