@@ -1489,6 +1489,12 @@ namespace GALDELIO.Pritalio.Machines.Properties {
             }
         }
         
+        internal static string CTRL_START_SCENARIO {
+            get {
+                return ResourceManager.GetString("CTRL_START_SCENARIO", resourceCulture);
+            }
+        }
+        
         internal static string AngleCheckInformation {
             get {
                 return ResourceManager.GetString("AngleCheckInformation", resourceCulture);
@@ -1714,6 +1720,24 @@ namespace GALDELIO.Pritalio.Machines.Properties {
         internal static string TeachCameraSettingsTeachZOffsetManualInfoText {
             get {
                 return ResourceManager.GetString("TeachCameraSettingsTeachZOffsetManualInfoText", resourceCulture);
+            }
+        }
+        
+        internal static string Head_ActivateHead {
+            get {
+                return ResourceManager.GetString("Head_ActivateHead", resourceCulture);
+            }
+        }
+        
+        internal static string LASER_ON_1 {
+            get {
+                return ResourceManager.GetString("LASER_ON_1", resourceCulture);
+            }
+        }
+        
+        internal static string LASER_TEMPERATURE_SETPOINT_INTERPOLATION_EXCEPTION {
+            get {
+                return ResourceManager.GetString("LASER_TEMPERATURE_SETPOINT_INTERPOLATION_EXCEPTION", resourceCulture);
             }
         }
         

@@ -799,6 +799,17 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
             ForceAndSwitchAirCushion
         }
 
+        #region Autofocus step
+
+        /// <summary>
+        /// Z distance of one autofocus step (10 um, the focus measurement's precision).
+        /// </summary>
+        public double DistancePerStep_mm
+        {
+            get { return 0.01; }
+        }
+        #endregion
+
         #region warm-up before cut
         /// <summary>
         /// Whether the spindle is to be warmed up before the pen goes down to cut.

@@ -559,7 +559,7 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling
         protected abstract Result prepareSpecialMovement();
         protected abstract bool useCameraOffsetGrid(Point2D thePoint2D);
 
-        #region camera offset grid loading (m8, for Settings_Calibration.SynchronizeCameraOffset)
+        #region correction and camera offset grid loading (for Settings_Calibration's synchronization)
         protected string m_LastLoadedCameraOffsetFile = string.Empty;
 
         /// <summary>
@@ -600,6 +600,77 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling
             m_LastLoadedCameraOffsetFile = theFileName;
             return Result.NoError;
         }
+
+        protected string m_LastLoadedCorrectionFile = string.Empty;
+
+        /// <summary>
+        /// Loads the coordinate correction (CAA) from the calibration file; an empty name switches
+        /// it off. The file last loaded is read again only when forced. An extrapolating correction
+        /// also corrects points outside the measured table.
+        /// </summary>
+        public Result InitCorrection(string theFileName, bool isForceReload, bool isExtrapolating)
+        {
+            if (!string.IsNullOrEmpty(theFileName) && !isForceReload && theFileName == m_LastLoadedCorrectionFile)
+            {
+                return Result.NoError;
+            }
+
+            m_Correction = null;
+            m_LastLoadedCorrectionFile = string.Empty;
+            if (string.IsNullOrEmpty(theFileName))
+            {
+                return Result.NoError;
+            }
+
+            string aFileName = theFileName;
+            m_Machine.AddPathInformation(ref aFileName);
+            var aTable = new GALDELIO.Core.CAAManager.Algorithms.ZeroStretch.ZeroStretchAlgorithm();
+            if (!System.IO.File.Exists(aFileName))
+            {
+                return Result.FAILURE_LOAD_CORRECTION_FILE;
+            }
+
+            aTable.FileWithData = aFileName;
+            if (!aTable.CreateAlgorithm(aTable.LastLoadedData, isExtrapolating))
+            {
+                return Result.FAILURE_LOAD_CORRECTION_FILE;
+            }
+
+            var aTransformation = new CAATransformationBuilder();
+            aTransformation.AddTransformation(aTable);
+            m_Correction = aTransformation;
+            m_LastLoadedCorrectionFile = theFileName;
+            return Result.NoError;
+        }
+        #endregion
+
+        #region Correction grid
+
+        /// <summary>
+        /// The grid positions of the GM reference calibration: the original points of its CAA file;
+        /// null when no such file is set or it cannot be read.
+        /// </summary>
+        public List<Point2D> ComputeCorrectionGrid()
+        {
+            string aFileName = m_Machine.Settings2D.Calibration.GMReferenceCalibFilePath;
+            if (string.IsNullOrEmpty(aFileName))
+            {
+                return null;
+            }
+            m_Machine.AddPathInformation(ref aFileName);
+            CAAManagerData aData = new CAAManagerData();
+            if (!CAAFileReaderWriter.LoadDataFromFile(aFileName, ref aData))
+            {
+                return null;
+            }
+            List<Point2D> aGrid = new List<Point2D>();
+            foreach (var aPoint in aData.DataPoints)
+            {
+                aGrid.Add(new Point2D(aPoint.X_mm, aPoint.Y_mm));
+            }
+            return aGrid;
+        }
+
         #endregion
 
         #region moves to the home and packing positions
