@@ -255,5 +255,12 @@ namespace GALDELIO.Core.UI {
             return aList;
         }
         #endregion Helper Methods
+
+        #region Start-up
+        /// <summary>Lets every settings page read and take over the stored preferences, without showing the dialog.</summary>
+        public void Apply() {
+            loadPreferences((FormSettings)OperationView);
+        }
+        #endregion
     }
 }

@@ -319,5 +319,13 @@ namespace GALDELIO.Core.UI
     {
       theView.InitializeComponent();
     }
+
+    #region Start-up
+    /// <summary>The camera window starts hidden; it is opened when a camera is connected.</summary>
+    public void Initialize()
+    {
+      this.Hide();
+    }
+    #endregion
   }
 }

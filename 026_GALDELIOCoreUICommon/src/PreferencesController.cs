@@ -1324,5 +1324,10 @@ namespace GALDELIO.Core.UI.Common
         {
             lock (myLock) { mySettingsModel.SetValue(theValue, theGroup, theName); }
         }
+
+        #region Automatic machine connection
+        /// <summary>Name of the entry that turns the automatic machine connection at start off (a value above zero).</summary>
+        public const string Key_NoAutoConnect = "NoAutoConnect";
+        #endregion
     }
 }

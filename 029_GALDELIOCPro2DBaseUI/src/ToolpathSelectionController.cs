@@ -165,5 +165,16 @@ namespace GALDELIO.CPro2DBase.UI {
       toReturn.Text = string.Empty;
       return toReturn;
     }
+
+    #region Point picking of the polygon editor
+    /// <summary>Whether the polygon editor picks a document's third point; this build has no such picking.</summary>
+    public static bool IsPoint3PickingEnabled {
+      get { return false; }
+    }
+
+    public ToolpathSelectionMode PointSelectionMode { get; set; }
+
+    public bool IsPickingLocked { get; set; }
+    #endregion
   }
 }

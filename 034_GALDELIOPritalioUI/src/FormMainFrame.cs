@@ -83,6 +83,32 @@ namespace GALDELIO.Pritalio.UI
 		}
 
 		/// <summary>
+		/// Hands out the machining display that the logic controller made for this frame.
+		/// </summary>
+		public MachineViewDisplayer CreateMachiningDisplayCtrl()
+		{
+			return UILogicController.InstanceRP.MachiningDisplay;
+		}
+
+		/// <summary>
+		/// Hands out the camera window of this frame.
+		/// </summary>
+		public ViewFrameCamera CreateVideoViewerCtrl()
+		{
+			return CameraViewFrame;
+		}
+
+		/// <summary>
+		/// Runs the given handler once, when the frame has been shown (the automatic machine connection at start).
+		/// </summary>
+		public void RequestAutoConnect(System.EventHandler theHandler)
+		{
+			System.EventHandler aOnce = null;
+			aOnce = (theSender, theArgs) => { Shown -= aOnce; theHandler(theSender, theArgs); };
+			Shown += aOnce;
+		}
+
+		/// <summary>
 		/// InitializeComponent
 		/// </summary>
 		private void InitializeComponent()

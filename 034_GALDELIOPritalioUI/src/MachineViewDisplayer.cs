@@ -19,6 +19,7 @@ namespace GALDELIO.Pritalio.UI
     private Dictionary<int, int> myProcessedPrsIDs = null;
     private IList<int> myDisplayedToolpathIDs = null;
     private MirrorState myMirrorState;
+    private FormMainFrame myMainFrame;
 
     /// <summary>
     /// Constructor
@@ -34,6 +35,14 @@ namespace GALDELIO.Pritalio.UI
       myProcessedPrsIDs = new Dictionary<int,int>();
     }
     #region Actions, Functions
+
+    /// <summary>
+    /// Shows the whole machining view when the frame's controls are set up.
+    /// </summary>
+    public void Initialize()
+    {
+      fitMachining2DView();
+    }
 
     public MirrorState MirrorState
     {

@@ -109,5 +109,9 @@ namespace GALDELIO.Pritalio.UI
 		DrillingChipBuster,
 		KeepToolDuringOpticalAlignment,
 		VacuumCleanerMonitoring,
+		BackgroundColor3D,
+		ServiceAreaColor,
+		ServiceAreaWidth,
+		ServiceAreaHeight,
 	}
 }

@@ -22,6 +22,11 @@ namespace GALDELIO.Pritalio.UI
 
 		private int myOverlapNbLaserTracks;
 
+		public SettingsCAM(SettingsPanelController theController)
+			: base(theController)
+		{
+		}
+
 		[LocalizedCategory("CAT_2_5D_TOOLPATH_GENERATION", "GALDELIO.Pritalio.UI.SettingsCAM")]
 		[LocalizedDisplayName("PR_RAMP_DISTANCE_NAME", "GALDELIO.Pritalio.UI.SettingsCAM")]
 		[LocalizedDescription("PR_RAMP_DISTANCE_DESCR", "GALDELIO.Pritalio.UI.SettingsCAM")]

@@ -15,6 +15,27 @@ namespace GALDELIO.Pritalio.UI
 	/// </summary>	
 	internal class SettingsDisplay : global::GALDELIO.CPro2DBase.UI.SettingsDisplay
 	{
+		private Color myBackground3D;
+		private Color myToolRampColor;
+		private Color myTopographyPointColor;
+		private Color myReferenceHoleColor;
+		private Color myServiceAreaColor;
+		private double myServiceAreaWidth;
+		private double myServiceAreaHeight;
+
+		public SettingsDisplay(SettingsPanelController theTreePanelControll)
+			: base(theTreePanelControll)
+		{
+			// Defaults for any key that readSettings does not find.
+			myBackground3D = Color.Black;
+			myToolRampColor = Color.Silver;
+			myReferenceHoleColor = Color.Red;
+			myTopographyPointColor = Color.Yellow;
+			myServiceAreaColor = Color.Orange;
+			myServiceAreaWidth = 40;
+			myServiceAreaHeight = 40;
+		}
+
 		#region property Background3D
 
 		/// <summary>
@@ -177,29 +198,29 @@ namespace GALDELIO.Pritalio.UI
 
 			// Each value is applied only if the controller holds it, so a missing key keeps the
 			// current value instead of a default from the getter.
-			if(thePreferencesController.IsValueFound((string)null,(int)ResourcesPreferencesController.ePreferences.Pritalio3DBackgroundColor))
-				this.Background3D = thePreferencesController.GetColorValue((string)null,(int)ResourcesPreferencesController.ePreferences.Pritalio3DBackgroundColor);
+			if(thePreferencesController.IsValueFound((string)null,(int)ParameterPritalio.BackgroundColor3D))
+				this.Background3D = thePreferencesController.GetColorValue((string)null,(int)ParameterPritalio.BackgroundColor3D);
 
 			if (thePreferencesController.IsValueFound((string)null, (int) 
-				          ResourcesPreferencesController.ePreferences.PritalioToolRampColor))
-				this.ToolRampColor = thePreferencesController.GetColorValue((string)null,(int)ResourcesPreferencesController.ePreferences.PritalioToolRampColor);
+				          ParameterPritalio.ToolRampColor))
+				this.ToolRampColor = thePreferencesController.GetColorValue((string)null,(int)ParameterPritalio.ToolRampColor);
 
 			if(thePreferencesController.IsValueFound((string)null,(int) 
-				          ResourcesPreferencesController.ePreferences.Pritalio2DReferenceHoleColor))
-				this.ReferenceHoleColor = thePreferencesController.GetColorValue((string)null,(int)ResourcesPreferencesController.ePreferences.Pritalio2DReferenceHoleColor);
+				          ParameterPritalio.ReferenceHoleColor))
+				this.ReferenceHoleColor = thePreferencesController.GetColorValue((string)null,(int)ParameterPritalio.ReferenceHoleColor);
 
-			if(thePreferencesController.IsValueFound((string)null,(int)ResourcesPreferencesController.ePreferences.PritalioReadTopographyDisplayColor))
-				this.TopographyPointColor = thePreferencesController.GetColorValue((string)null,(int)ResourcesPreferencesController.ePreferences.PritalioReadTopographyDisplayColor);
+			if(thePreferencesController.IsValueFound((string)null,(int)ParameterPritalio.TopographyDisplayColor))
+				this.TopographyPointColor = thePreferencesController.GetColorValue((string)null,(int)ParameterPritalio.TopographyDisplayColor);
 
-			if(thePreferencesController.IsValueFound((string)null,(int) ResourcesPreferencesController.ePreferences.PritalioServiceAreaColor))
-				this.ServiceAreaColor = thePreferencesController.GetColorValue((string)null,(int)ResourcesPreferencesController.ePreferences.PritalioServiceAreaColor);
+			if(thePreferencesController.IsValueFound((string)null,(int) ParameterPritalio.ServiceAreaColor))
+				this.ServiceAreaColor = thePreferencesController.GetColorValue((string)null,(int)ParameterPritalio.ServiceAreaColor);
 			// Width and height are read as doubles and shown through DoubleTypeConverter under
 			// MeasureType.Normal; no range check is made here, so zero or negative values pass
 			// through unchanged.
-			if(thePreferencesController.IsValueFound((string)null,(int) ResourcesPreferencesController.ePreferences.PritalioServiceAreaWidth))
-				this.ServiceAreaWidth = thePreferencesController.GetDoubleValue((string)null,(int)ResourcesPreferencesController.ePreferences.PritalioServiceAreaWidth);
-			if(thePreferencesController.IsValueFound((string)null,(int) ResourcesPreferencesController.ePreferences.PritalioServiceAreaHeight))
-				this.ServiceAreaHeight = thePreferencesController.GetDoubleValue((string)null,(int)ResourcesPreferencesController.ePreferences.PritalioServiceAreaHeight);
+			if(thePreferencesController.IsValueFound((string)null,(int) ParameterPritalio.ServiceAreaWidth))
+				this.ServiceAreaWidth = thePreferencesController.GetDoubleValue((string)null,(int)ParameterPritalio.ServiceAreaWidth);
+			if(thePreferencesController.IsValueFound((string)null,(int) ParameterPritalio.ServiceAreaHeight))
+				this.ServiceAreaHeight = thePreferencesController.GetDoubleValue((string)null,(int)ParameterPritalio.ServiceAreaHeight);
 		}
 
 		#endregion
@@ -221,13 +242,13 @@ namespace GALDELIO.Pritalio.UI
 			// All seven values are written unconditionally, so the next read finds every key even
 			// if it was missing when loaded. The order of these calls does not matter, as each
 			// uses its own key.
-			thePreferencesController.SetValue((string)null,(int) ResourcesPreferencesController.ePreferences.Pritalio3DBackgroundColor, this.Background3D);	
-            thePreferencesController.SetValue((string)null,(int)ResourcesPreferencesController.ePreferences.Pritalio2DReferenceHoleColor, this.ReferenceHoleColor);
-	        thePreferencesController.SetValue((string)null,(int)ResourcesPreferencesController.ePreferences.PritalioToolRampColor, this.ToolRampColor);
-            thePreferencesController.SetValue((string)null,(int)ResourcesPreferencesController.ePreferences.PritalioServiceAreaColor, this.ServiceAreaColor);
-			thePreferencesController.SetValue((string)null,(int)ResourcesPreferencesController.ePreferences.PritalioServiceAreaHeight, this.ServiceAreaHeight);
-            thePreferencesController.SetValue((string)null,(int)ResourcesPreferencesController.ePreferences.PritalioServiceAreaWidth, this.ServiceAreaWidth);		
-	        thePreferencesController.SetValue((string)null,(int)ResourcesPreferencesController.ePreferences.PritalioReadTopographyDisplayColor, this.TopographyPointColor);		
+			thePreferencesController.SetValue((string)null,(int) ParameterPritalio.BackgroundColor3D, this.Background3D);	
+            thePreferencesController.SetValue((string)null,(int)ParameterPritalio.ReferenceHoleColor, this.ReferenceHoleColor);
+	        thePreferencesController.SetValue((string)null,(int)ParameterPritalio.ToolRampColor, this.ToolRampColor);
+            thePreferencesController.SetValue((string)null,(int)ParameterPritalio.ServiceAreaColor, this.ServiceAreaColor);
+			thePreferencesController.SetValue((string)null,(int)ParameterPritalio.ServiceAreaHeight, this.ServiceAreaHeight);
+            thePreferencesController.SetValue((string)null,(int)ParameterPritalio.ServiceAreaWidth, this.ServiceAreaWidth);		
+	        thePreferencesController.SetValue((string)null,(int)ParameterPritalio.TopographyDisplayColor, this.TopographyPointColor);		
 		}
 
 		#endregion

@@ -30,6 +30,11 @@ namespace GALDELIO.Pritalio.UI
         double myMaxRemainingSize;
         double myMaxCuttingLinkLength;
 
+        public SettingsDiverse(SettingsPanelController theTreePanelControll)
+            : base(theTreePanelControll)
+        {
+        }
+
         #region Properties
         [TypeConverter(typeof(DoubleTypeConverter)),
         MeasureType(MeasureType.Length),

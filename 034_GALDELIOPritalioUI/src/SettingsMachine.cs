@@ -10,6 +10,7 @@ using GALDELIO.Core.UI.Common.CoreResources.Forms;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
 using GALDELIO.Pritalio.Machines;
+using State = GALDELIO.Core.Client.IContracts.Enumerations.State;
 
 
 namespace GALDELIO.Pritalio.UI
@@ -21,7 +22,7 @@ namespace GALDELIO.Pritalio.UI
     {
 		protected override void readSettings(PreferencesController thePreferencesController)
 		{
-            MachineLogicController thePritalio = UILogicController.InstanceRP.MachineController;
+            MachineLogicController thePritalio = UILogicController.InstanceRP.MachineControllerPritalio;
 
             if (thePritalio != null && thePritalio.Pritalio != null && 
                 thePritalio.Pritalio.SettingsForPrefController != null && 
@@ -33,8 +34,8 @@ namespace GALDELIO.Pritalio.UI
                 // The backing field is set directly so the setter's dialog is not shown while
                 // loading; the other values go through their setters, which refresh the view.
                 this.myIsVacuumTableMount = theSettings.IsVacuumTableMounted;
-                this.VacuumTableHeight = theSettings.VacuumTableHeight_mm;
-                this.UnderlayPlateThickness = theSettings.UnderlayPlateThickness_mm;
+                this.VacuumTableHeight = theSettings.XmlBackwardVacuumTableHeight_mm;
+                this.UnderlayPlateThickness = theSettings.Dimensions.UnderlayPlateThickness_mm;
 
                 // Without material settings the clamping plate and fixture plate keep their
                 // current page values.
@@ -53,7 +54,7 @@ namespace GALDELIO.Pritalio.UI
 
 		protected override void writeSettings(PreferencesController thePreferencesController)
 		{
-            MachineLogicController thePritalio = UILogicController.InstanceRP.MachineController;
+            MachineLogicController thePritalio = UILogicController.InstanceRP.MachineControllerPritalio;
 
             if (thePritalio != null && thePritalio.Pritalio != null && thePritalio.Pritalio.SettingsForPrefController != null && thePritalio.Pritalio.SettingsForPrefController.PritalioSettings != null)
             {
@@ -69,8 +70,8 @@ namespace GALDELIO.Pritalio.UI
                 // Any change in the mounting stack clears the surface level so it has to be
                 // measured again. Material values count only when material settings exist.
                 if (IsVacuumTableMount != theSettings.IsVacuumTableMounted ||
-                    VacuumTableHeight != theSettings.VacuumTableHeight_mm ||
-                    UnderlayPlateThickness != theSettings.UnderlayPlateThickness_mm ||
+                    VacuumTableHeight != theSettings.XmlBackwardVacuumTableHeight_mm ||
+                    UnderlayPlateThickness != theSettings.Dimensions.UnderlayPlateThickness_mm ||
                     (theSettings.Material != null &&
                      (FixturePlate25DThickness != theSettings.Material.Fixture25DPlateThickness_mm ||
                       MKHPPlateHeight != theSettings.Material.MKHPPlateHeight_mm ||
@@ -80,8 +81,8 @@ namespace GALDELIO.Pritalio.UI
                 }
 
                 theSettings.IsVacuumTableMounted = IsVacuumTableMount;
-                theSettings.VacuumTableHeight_mm = VacuumTableHeight;
-                theSettings.UnderlayPlateThickness_mm = UnderlayPlateThickness;
+                theSettings.XmlBackwardVacuumTableHeight_mm = VacuumTableHeight;
+                theSettings.Dimensions.UnderlayPlateThickness_mm = UnderlayPlateThickness;
 
                 if (theSettings.Material != null)
                 {
@@ -95,7 +96,7 @@ namespace GALDELIO.Pritalio.UI
                 if (theSettings.Camera.LensType != this.LensType)
                 {
                     theSettings.Camera.LensType = this.LensType;
-                    thePritalio.Pritalio.Camera.UpdateLensType();
+                    thePritalio.Pritalio.Camera.UpdateCalibrationFactor();
                     theSettings.SaveSettings();
                 }
             }
@@ -113,6 +114,60 @@ namespace GALDELIO.Pritalio.UI
                private bool myIsMKHPPlateMount;
         
                 private double myMKHPPlateHeight;
+
+        private double myVacuumTableHeight;
+        private bool myIsVacuumCleanerMonitored;
+        private double mySinterPlateThickness;
+        private CameraType myCamType;
+        private double myEndMillOffset;
+        private double myFreeDriveHeight;
+        private double myRfEndMillOffset;
+        private bool myPerformToolFineAdjustment;
+        private double myToleranceFineAdjustment;
+        private bool myUseManualAdjustmentForMicroCutter;
+        private double myVacuumCleanerFollowUpTime;
+        private Point2D myLaserOffset;
+        private double myLaserFocusHeight;
+        private double myLaserFocusRadius;
+        private bool myTPCEnabled;
+        private bool m_ToolMountingCheckEnabled;
+        private bool myLostStepCheckEnabled;
+        private bool myLostStepCheckIIEnabled;
+        private bool myContourDustBuster;
+        private bool myKeepToolDuringOpticalAlignment;
+        private static string MachineConfigPrefix;
+
+		public SettingsMachine(SettingsPanelController theTreePanelControll)
+			:
+			base(theTreePanelControll)
+		{
+			// Defaults hold until readSettings copies the machine values in.
+			this.myIsMKHPPlateMount = false;
+            this.myMKHPPlateHeight = 6;
+
+            this.myIsVacuumTableMount = false;
+            this.myVacuumTableHeight = 15;
+            this.myUnderlayPlateThickness = 2;
+
+            this.myFixturePlate25DThickness = 0;
+
+            this.myLensType = CameraLensType.Default;
+		}
+
+        [LocalizedCategory("CAT_MACHINE_SETTINGS", "GALDELIO.Pritalio.UI.SettingsMachine")]
+        [LocalizedDisplayName("PR_VACUUM_TABLE_HEIGHT_NAME", "GALDELIO.Pritalio.UI.SettingsMachine")]
+        [LocalizedDescription("PR_VACUUM_TABLE_HEIGHT_DESCR", "GALDELIO.Pritalio.UI.SettingsMachine")]
+        [TypeConverter(typeof(DoubleTypeConverter))]
+        [MeasureType(MeasureType.Distance)]
+        public double VacuumTableHeight
+        {
+            get { return this.myVacuumTableHeight; }
+            set
+            {
+                this.myVacuumTableHeight = value;
+                this.updateView();
+            }
+        }
         #region Public Properties
 
         /// <summary>

@@ -84,13 +84,13 @@ namespace GALDELIO.Pritalio.UI
 
             // Refresh comes before Get so that the controller returned reflects the wizard
             // operation's current state, not one cached from an earlier run.
-            myOperationTracker.RefreshOperationModes(OperationId.NewDocumentWizard);
-            operationController = myOperationStack.GetOperation(OperationId.NewDocumentWizard);
+            myOperationTracker.RefreshOperationModes((int)OperationID.ProcessPlanningWizard);
+            operationController = myOperationStack.GetOperation((int)OperationID.ProcessPlanningWizard);
             // The wizard is queued only when its operation exists and is idle. A missing
             // controller, or one that is already running, makes this call do nothing, so repeated
             // requests never stack a second wizard.
             if (operationController != null && operationController.ExecutionStatus == ExecutionStatus.NotExecuting)
-                myOperationStack.Set(OperationStackEntry.NewDocumentWizard, isForce);
+                myOperationStack.StartOperation((int)OperationID.ProcessPlanningWizard, isForce);
         }
 
         /// <summary>

@@ -107,14 +107,14 @@ namespace GALDELIO.Pritalio.UI
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void onMachineMirrorStateChanged(object sender, GALDELIO.Core.IContracts.EventArgs.EventArgs e)
         {
-            if (myMachiningDisplayCtrl != null && myMachiningDisplayCtrl.View != null)
+            if (myMachiningDisplayCtrl != null && myMachiningDisplayCtrl.MachiningView != null)
             {
                 // All three area presentations are removed before redrawing, so a mirror change
                 // never leaves the previous areas on the view.
-                myMachiningDisplayCtrl.View.Presentations.Remove(myMaxWorkAreaPrsID);
-                myMachiningDisplayCtrl.View.Presentations.Remove(myWorkAreaPrsID);
-                myMachiningDisplayCtrl.View.Presentations.Remove(myMaterialAreaPrsID);
-                drawMachineAreas((GALDELIO.Core.UI.View3D.ViewController)myMachiningDisplayCtrl.View);
+                myMachiningDisplayCtrl.MachiningView.Presentations.Remove(myMaxWorkAreaPrsID);
+                myMachiningDisplayCtrl.MachiningView.Presentations.Remove(myWorkAreaPrsID);
+                myMachiningDisplayCtrl.MachiningView.Presentations.Remove(myMaterialAreaPrsID);
+                drawMachineAreas((GALDELIO.Core.UI.View3D.ViewController)myMachiningDisplayCtrl.MachiningView);
             }
         }
 
@@ -200,7 +200,7 @@ namespace GALDELIO.Pritalio.UI
                     if (CurrentPlacement != null && CurrentPlacement.IsPlaced && MachiningDisplay != null)
                     {
                         MachineControllerPritalio.RefreshMachineState();
-                        MachiningDisplay.UpdateView(true);
+                        MachiningDisplay.UpdateProcessedPresentation(true);
                     }
                     return returnValue;
                 }

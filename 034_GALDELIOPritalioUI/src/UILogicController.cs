@@ -448,7 +448,7 @@ namespace GALDELIO.Pritalio.UI
       this.myOperationStack.GetOperation(1062);
       // Auto-connect is requested before the base creates the document, so startConnection can
       // find the document still missing and create one itself.
-      this.myMainFrame.RequestAutoConnect(new EventHandler(this.startConnection));
+      ((FormMainFrame)this.myMainFrame).RequestAutoConnect(new EventHandler(this.startConnection));
       base.CreateDefaultDocument();
     }
 
@@ -476,7 +476,7 @@ namespace GALDELIO.Pritalio.UI
 
       // Any preference value above zero turns auto-connect off; a value of zero or below lets the
       // connection go ahead.
-      if (this.myPrefController.GetValue(null, PreferenceController.Key_NoAutoConnect) > 0)
+      if (this.myPrefController.GetIntegerValue(null, PreferencesController.Key_NoAutoConnect) > 0)
       {
         return;
       }
@@ -516,6 +516,15 @@ namespace GALDELIO.Pritalio.UI
           this.myOperationTracker.SetOperation(false, MachineLogicController.ControlCommand_Abort);
         }
       }
+    }
+
+    /// <summary>
+    /// Whether the tool library commands can be offered for the given machine controller: a
+    /// controller exists and the tool library is loaded.
+    /// </summary>
+    public static bool IsToolLibraryAvailable(GALDELIO.CPro2DBase.UI.MachineLogicController theController)
+    {
+      return theController != null && Instance != null && Instance.ToolLibrary != null;
     }
 
     #endregion

@@ -24,6 +24,7 @@ namespace GALDELIO.Pritalio.Machines
         VIRTUALPROTOWELD,
         E34,
         E44,
-        S104
+        S104,
+        PritalioX101_TDS
     }
 }

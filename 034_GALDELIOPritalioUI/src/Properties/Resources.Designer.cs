@@ -150,5 +150,12 @@ namespace GALDELIO.Pritalio.UI.Properties {
             }
         }
         
+        internal static System.Drawing.Icon DocumentWizard {
+            get {
+                object obj = ResourceManager.GetObject("DocumentWizard", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
     }
 }

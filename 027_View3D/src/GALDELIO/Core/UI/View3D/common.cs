@@ -189,7 +189,8 @@ namespace GALDELIO.Core.UI.View3D
     // Names under which the 2D base UI layer (029) names the same modes.
     AllCurves = WholeToolpath,
     SingleCurve = ToolpathCurve,
-    Element = ToolpathElement
+    Element = ToolpathElement,
+    SelectionOfDocumentPoint3
   }
 
   
