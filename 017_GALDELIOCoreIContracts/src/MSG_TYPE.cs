@@ -60,6 +60,11 @@ namespace GALDELIO.Core.IContracts
         MSG_AUTO = INFO,
         MSG_USER = INFO,
         MESSAGE = INFO,
-        DEBUG_DEV = TASK
+        DEBUG_DEV = TASK,
+        // Names that the product UI layer (034) uses.
+        MACHINE_MESSAGE = INFO,
+        USER_MESSAGE = INFO,
+        RPWarning = WARNING,
+        RPError = ERROR
     }
 }

@@ -172,7 +172,17 @@ namespace GALDELIO.Core.IContracts
         SOAP_ELLIPSE,
         PARTITION,
         // The tools a document uses (034).
-        OT_Used_Tool_Class = ToolObject
+        OT_Used_Tool_Class = ToolObject,
+        // Names that the product UI layer (034) uses.
+        Component = PhaseObject,
+        Polygon = GeomObject,
+        DesignPrimitive = GeomObject,
+        ToolpathBase = ToolpathObject,
+        Isolation = ToolpathObject,
+        TrackLine = GeomObject,
+        TrackOval = GeomObject,
+        TrackRectangle = GeomObject,
+        Outline = OUTLINE
         #endregion
     }
 }

@@ -171,6 +171,10 @@ namespace GALDELIO.Core.IContracts
         ViewerCAM = ToolpathView,
         // Views the product UI layer (034) names that had no value.
         PositioningViewFrame = Attributes + 1,
-        ToolInfo
+        ToolInfo,
+        // Names that the product UI layer (034) uses.
+        Machining2D = Machine,
+        Processed = ProcessingView,
+        User = View2D
     }
 }

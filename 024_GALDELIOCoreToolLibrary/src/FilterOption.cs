@@ -20,6 +20,8 @@ namespace GALDELIO.Core.ToolLibrary
         /// <summary>
         /// False.
         /// </summary>
-        False
+        False,
+        // Names that the product UI layer (034) uses.
+        Enabled = True
     }
 }

@@ -64,5 +64,19 @@ namespace GALDELIO.Core.ToolLibrary
         PritalioMachineType_S104 = 13,
         None = PritalioMachineType_Undefined,
         PritalioMachineType_NoPritalio = 24000,
+        // Tool filters that the older machine screens name.
+        BoardPlotter22,
+        BoardPlotter25,
+        BoardPlotter26,
+        BoardPlotter32,
+        BoardPlotter33,
+        BoardPlotter34,
+        ComboMac44,
+        EtchMac33,
+        EtchMac43,
+        EtchMacI43,
+        MilTech62,
+        MilTech63,
+        MilTech65
     };
 }

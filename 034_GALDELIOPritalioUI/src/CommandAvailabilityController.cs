@@ -67,8 +67,8 @@ namespace GALDELIO.Pritalio.UI
                 {
                     // Up is tested with PushFirst and down with Push, each checked against that
                     // toolpath's current position.
-                    canMoveUp = OperationChangeToolpathProcessingOrder.IsPossibleOperation(OperationID2DBase.PushFirst, toolpaths[0]);
-                    canMoveDown = OperationChangeToolpathProcessingOrder.IsPossibleOperation(OperationID2DBase.Push, toolpaths[0]);
+                    canMoveUp = OperationChangeToolpathProcessingOrder.IsPossibleOperation(OperationID2DBase.ChangeToolpathProcessingOrderBest, toolpaths[0]);
+                    canMoveDown = OperationChangeToolpathProcessingOrder.IsPossibleOperation(OperationID2DBase.ChangeToolpathProcessingOrderWorst, toolpaths[0]);
                 }
             }
 
@@ -93,6 +93,23 @@ namespace GALDELIO.Pritalio.UI
         }
         #endregion
         #region Non-accessible Methods
+        /// <summary>
+        /// The commands whose availability this controller sets: the id of the operation that
+        /// carries each; the commands that no operation of this build carries keep their
+        /// availability under keys of their own.
+        /// </summary>
+        private static class Commands
+        {
+            public const int OperationMoveToolpathUp = (int)OperationID2DBase.MoveToolpathUp;
+            public const int OperationMoveToolpathDown = (int)OperationID2DBase.MoveToolpathDown;
+            public const int EdtDisplay3D = (int)global::OperationID.Display3D;
+            public const int AlgoEditStrip = 3100;
+            public const int OperationEditContourRegionize = 3101;
+            public const int ViewReset3D = 3102;
+            public const int AlgoEditSolderStopPassesDialog = 3103;
+            public const int FileMachineRestoreVBoardRegistration = 3104;
+        }
+
         //--------------------------------------------------
         private bool checkIsContourRoutingAlgo()
         {

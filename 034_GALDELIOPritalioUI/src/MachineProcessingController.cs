@@ -7,12 +7,9 @@ using Math = System.Math;
 
 namespace GALDELIO.Pritalio.UI
 {
-  using UILogicController = GALDELIO.CPro2DBase.UI.UILogicController;
   using GALDELIO.Core.Utility;
-  using MachineLogicController = GALDELIO.CPro2DBase.UI.MachineLogicController;
   using GALDELIO.Core.Utility.EventArgs;
   using PhaseID = GALDELIO.CPro2DBase.UI.PhaseID;
-  using MachineProcessDatas = GALDELIO.CPro2DBase.UI.MachineProcessDatas;
 
   public class MachineProcessingController
   {
@@ -102,7 +99,7 @@ namespace GALDELIO.Pritalio.UI
       if (MachineProcessingController.ProcessErrors.NoError != myLastError)
         return false;
       ok = aMachine.StartProcessing(
-        GALDELIO.CPro2DBase.UI.ProcessTask.GoTask,
+        GALDELIO.CPro2DBase.UI.ProcessTask.AllPhases,
         null,
         theForceContinueAborted);
       // Any refusal by StartProcessing is recorded as UserAbort.

@@ -18,6 +18,16 @@ namespace GALDELIO.Pritalio.UI {
     /// The operation connection.
     /// </summary>
     internal sealed partial class OperationConnection : OperationController, IParameterizable {
+        /// <summary>
+        /// The machine type that SetParameter hands in for a connection without the dialog.
+        /// </summary>
+        private PritalioTypes mySelectedType;
+
+        /// <summary>
+        /// Whether the next start connects without showing the dialog.
+        /// </summary>
+        private bool myQuietMode;
+
     /// <summary>
     /// Constructs a new instance of OperationConnection
     /// </summary>
@@ -93,7 +103,7 @@ namespace GALDELIO.Pritalio.UI {
             switch (theOtherOperationID) {
                 // The closing operation may always start while this dialog is active; every other
                 // operation is decided by the base rules.
-                case (int)Operation.CLOSING:
+                case (int)global::OperationID.ApplicationExit:
                     return true;
                 default:
                     return base.IsValid(theOtherOperationID);

@@ -368,5 +368,7 @@ namespace GALDELIO.Pritalio.UI
 
     ComputePocketToolpath  = 1152,
     ComputeDrillToolpath = 1153,
+    // Name under which the popup menu names the placement operation.
+    CAPTURE_TILE = Placement
   }
 }

@@ -34,7 +34,7 @@ namespace GALDELIO.Pritalio.UI {
         /// need a connected machine that is idle.
         /// </summary>
         protected override void createMachiningViewMenu(ContextMenuStrip thePopup, ref Int32 theSepCounter, IDictionary<ObjectType, IList<Int32>> theSelected, Int32 theCount) {
-            if (Settings.Default.ShowMachiningViewMenue)
+            if (Properties.Settings.Default.ShowMachiningViewMenue)
             {
                 MachineLogicController    myMachine = UILogicController.InstanceRP.MachineControllerPritalio;
                 OperationPlacement        placement;
@@ -112,7 +112,7 @@ namespace GALDELIO.Pritalio.UI {
         }
 
         protected override void createGeom25Menu(ContextMenuStrip thePopup, ref Int32 theSepCounter, IDictionary<ObjectType, IList<Int32>> theSelected) {
-            if (!Settings.Default.Show3DCreateMenu)
+            if (!Properties.Settings.Default.Show3DCreateMenu)
             {
                 return;
             }
@@ -138,7 +138,7 @@ namespace GALDELIO.Pritalio.UI {
         /// active. A mixed selection gets both.
         /// </summary>
         protected void createActivateToolpathMenu(ContextMenuStrip thePopup, ref Int32 theSepCounter, IDictionary<ObjectType, IList<Int32>> theSelected) {
-            if (!Settings.Default.ShowActivateMenu)
+            if (!Properties.Settings.Default.ShowActivateMenu)
             {
                 return;
             }
@@ -226,6 +226,7 @@ namespace GALDELIO.Pritalio.UI {
         }
 
         public PopupController(OperationTracker theTracker) : base(theTracker) {
+            createMenuItem((Int32)MenuIndex.GEOMETRY_PARAMETER, "MNU_GEOMETRY_PARAMETER", (Bitmap)null, theTracker, false);
         }
     }
 }

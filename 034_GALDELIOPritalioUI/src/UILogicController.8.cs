@@ -224,7 +224,7 @@ namespace GALDELIO.Pritalio.UI
         {
             // Without a loaded tool library no filter is set and the previous machine parameter
             // stays in place.
-            if (ToolingLibrary == null)
+            if (ToolLibrary == null)
             {
                 return;
             }
@@ -233,41 +233,41 @@ namespace GALDELIO.Pritalio.UI
             {
                 case PritalioTypes.S42:
                 case PritalioTypes.E33:
-                    ToolDatabase.SetMachineParameter(PritalioMachineType.BoardPlotter33);
+                    GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.BoardPlotter33;
                     break;
                 case PritalioTypes.M70:
-                    ToolDatabase.SetMachineParameter(PritalioMachineType.BoardPlotter25);
+                    GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.BoardPlotter25;
                     break;
                 case PritalioTypes.S63:
                 case PritalioTypes.S100:
-                    ToolDatabase.SetMachineParameter(PritalioMachineType.MilTech63);
+                    GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.MilTech63;
                     break;
                 case PritalioTypes.C60:
-                    ToolDatabase.SetMachineParameter(PritalioMachineType.BoardPlotter26);
+                    GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.BoardPlotter26;
                     break;
                 case PritalioTypes.M40:
-                    ToolDatabase.SetMachineParameter(PritalioMachineType.BoardPlotter22);
+                    GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.BoardPlotter22;
                     break;
                 case PritalioTypes.PritaLio3000:
-                    ToolDatabase.SetMachineParameter(PritalioMachineType.EtchMac33);
+                    GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.EtchMac33;
                     break;
                 case PritalioTypes.ProMat4000:
-                    ToolDatabase.SetMachineParameter(PritalioMachineType.EtchMac43);
+                    GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.EtchMac43;
                     break;
                 case PritalioTypes.ComboMac44:
-                    ToolDatabase.SetMachineParameter(PritalioMachineType.ComboMac44);
+                    GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.ComboMac44;
                     break;
                 case PritalioTypes.ProMat_I43:
-                    ToolDatabase.SetMachineParameter(PritalioMachineType.EtchMacI43);
+                    GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.EtchMacI43;
                     break;
                 case PritalioTypes.E34:
-                    ToolDatabase.SetMachineParameter(PritalioMachineType.BoardPlotter34);
+                    GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.BoardPlotter34;
                     break;
                 case PritalioTypes.S62:
-                    ToolDatabase.SetMachineParameter(PritalioMachineType.BoardPlotter32);
+                    GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.BoardPlotter32;
                     break;
                 case PritalioTypes.S62L:
-                    ToolDatabase.SetMachineParameter(PritalioMachineType.MilTech62);
+                    GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.MilTech62;
                     break;
                 // Machine types without a case of their own, including any added to the
                 // enumeration later, fall back to the MilTech65 filter.
@@ -277,7 +277,7 @@ namespace GALDELIO.Pritalio.UI
                 case PritalioTypes.S63Ultra:
                 case PritalioTypes.M60Speciality:
                 default:
-                    ToolDatabase.SetMachineParameter(PritalioMachineType.MilTech65);
+                    GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.MilTech65;
                     break;
             }
         }

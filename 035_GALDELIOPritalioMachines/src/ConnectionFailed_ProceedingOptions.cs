@@ -10,6 +10,11 @@ namespace GALDELIO.Pritalio.Machines
         CANCEL,
         SEARCH_DEVICES,
         RETRY,
-        PICK
+        PICK,
+        // Names that the product UI layer (034) uses.
+        Cancel = CANCEL,
+        Retry = RETRY,
+        None,
+        CloseTryConnect
     }
 }

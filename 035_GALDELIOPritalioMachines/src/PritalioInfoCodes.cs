@@ -26,6 +26,9 @@ namespace GALDELIO.Pritalio.Machines
         PenStateChanged,
         AskingForCurrentTool,
         DepthLimiterStateChanged,
-        AdditionalSettingsDirRequested
+        AdditionalSettingsDirRequested,
+        // Names that the product UI layer (034) uses.
+        PossibleDirtPen,
+        WaitingForPen
     }
 }

@@ -21,6 +21,8 @@ namespace GALDELIO.Pritalio.Machines
         REFHOLEDRILLING = 4,
         UNI_CUTTER = 13,
         UNKNOWN = 0,
-        Plotter = 0x64
+        Plotter = 0x64,
+        // Names that the product UI layer (034) uses.
+        None = NONE
     }
 }

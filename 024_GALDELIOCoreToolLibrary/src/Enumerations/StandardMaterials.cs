@@ -65,6 +65,8 @@ namespace GALDELIO.Core.ToolLibrary.Enumerations {
         FR2,
         FR4Free,
         HF,
-        Kapton
+        Kapton,
+        // Names that the product UI layer (034) uses.
+        PRESSPAN
     }
 }

@@ -19,6 +19,30 @@ namespace GALDELIO.Pritalio.UI.Properties {
         [global::System.Runtime.CompilerServices.MethodImplAttribute(((global::System.Runtime.CompilerServices.MethodImplOptions)(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)))]
         public Settings() {
         }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool ShowMachiningViewMenue {
+            get {
+                return ((bool)(this["ShowMachiningViewMenue"]));
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool Show3DCreateMenu {
+            get {
+                return ((bool)(this["Show3DCreateMenu"]));
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool ShowActivateMenu {
+            get {
+                return ((bool)(this["ShowActivateMenu"]));
+            }
+        }
     }
 }
 

@@ -195,7 +195,11 @@ namespace GALDELIO.Core.OCC.Common
 		Line = TypeSegment,
 		Point = TypePoint,
 		Circle = TypeArc,
-		Bore = TypeUnknown + 1
+		Bore = TypeUnknown + 1,
+		// Names that the product UI layer (034) uses.
+		Arc = TypeArc,
+		LineCircle,
+		PointMat
 	}
 
 	/// <summary>The types of Brep.</summary>

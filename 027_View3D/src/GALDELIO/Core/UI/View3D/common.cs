@@ -32,7 +32,9 @@ namespace GALDELIO.Core.UI.View3D
     Manual = NoUpdate,
     UPDATE_NEVER = NoUpdate,
     None = NoUpdate,
-    Draw = Immediate
+    Draw = Immediate,
+    // Names that the product UI layer (034) uses.
+    Suppressed = NoUpdate
   }
 
   /// <summary>
@@ -136,7 +138,11 @@ namespace GALDELIO.Core.UI.View3D
     RectangleByTwoPoints = Rectangle2d,
     LINES = Line2d,
     POINTS = Point2d,
-    Points = Point2d
+    Points = Point2d,
+    // Names that the product UI layer (034) uses.
+    Arc = Arc2d,
+    Circle = Circle2d,
+    PRIMITIVE_POINT = Point2d
   }
   /// <summary>
   /// Mode_Rotation is still listed although ViewPort2D ignores the rotate action.
