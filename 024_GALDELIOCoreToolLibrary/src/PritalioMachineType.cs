@@ -64,5 +64,14 @@ namespace GALDELIO.Core.ToolLibrary
         PritalioMachineType_S104 = 13,
         None = PritalioMachineType_Undefined,
         PritalioMachineType_NoPritalio = 24000,
+        C60,
+        C30,
+        C43,
+        U23,
+        CircuitViser,
+        C20,
+        LM34,
+        S626,
+        CircuitBoardPlotter3,
     };
 }

@@ -20,23 +20,23 @@ namespace GALDELIO.Pritalio.UI
             bool myResult = false;
             // Message handling is on only for the connect attempt and is switched off again
             // afterwards. If the inner call throws, it stays on.
-            Messages.SetHandleMessages(true);
+            Messages.ConnectionStarted = true;
             myResult = machineConnectFirstFound();
-            Messages.SetHandleMessages(false);
+            Messages.ConnectionStarted = false;
             return myResult;
         }
 
         public bool MachineConnectToPreselected()
         {
             bool myResult = false;
-            Messages.SetHandleMessages(true);
+            Messages.ConnectionStarted = true;
             myResult = machineConnectToPreselected();
-            Messages.SetHandleMessages(false);
+            Messages.ConnectionStarted = false;
             if (myResult)
             {
                 // The views are refreshed only after a successful connect. The first-found and
                 // set-views wrappers do not refresh.
-                ClientServices.ViewController.Refresh();
+                CPro2DBase.UI.OperationUtilities.GetActiveView().UpdateView(true);
             }
             return myResult;
         }
@@ -44,9 +44,9 @@ namespace GALDELIO.Pritalio.UI
         public bool MachineConnectSetViews(PritalioTypes theMachine, bool theAskIfConnectionFailed)
 		{
             bool myResult = false;
-            Messages.SetHandleMessages(true);
+            Messages.ConnectionStarted = true;
             myResult = machineConnectSetViews(theMachine, theAskIfConnectionFailed);
-            Messages.SetHandleMessages(false);
+            Messages.ConnectionStarted = false;
             return myResult;
         }
 
@@ -77,7 +77,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 // With no machine yet, an S63 controller is created only so the device search
                 // below has a connection object to run on.
-                MachineType = PritalioTypes.GALDELIO_PritalioS63;
+                MachineType = PritalioTypes.S63;
                 myProto = null;
 				PritalioController.CreatePritalioController(MachineType, out myProto, HostApplication.Pritalio);
 
@@ -91,7 +91,7 @@ namespace GALDELIO.Pritalio.UI
             if (myMachine == null)
             {
                 // This should not happen. If it actually did then Pritalio is not created
-                MachineType = PritalioTypes.None;
+                MachineType = PritalioTypes.UNDEFINED;
                 return false;
             }
 
@@ -99,7 +99,7 @@ namespace GALDELIO.Pritalio.UI
             // None.
             if (!lockConnection())
             {
-                MachineType = PritalioTypes.None;
+                MachineType = PritalioTypes.UNDEFINED;
                 return false;
             }
 
@@ -108,13 +108,13 @@ namespace GALDELIO.Pritalio.UI
             // Initialize runs only while the connection lock is held; lockConnection, Initialize,
             // UpdateMaterialParameters and releaseConnection keep this order so the lock is
             // released before the result is checked.
-            myMachineError = Pritalio.Initialize(UILogicController.MainFrame, HostInterface, ClientServices.ErrorHandling);
+            myMachineError = Pritalio.InitClient(UILogicController.MainFrame, GetConfigPath(), UILogicController.Instance.ToolLibrary);
             UpdateMaterialParameters();
             releaseConnection();
 
             if (myMachineError != Result.OK)
             {
-                MachineType = PritalioTypes.None;
+                MachineType = PritalioTypes.UNDEFINED;
                 return false;
             }
 
@@ -129,14 +129,14 @@ namespace GALDELIO.Pritalio.UI
                     // The S63 controller created above exists only to search for devices, so it is
                     // disconnected, disposed and cleared before machineConnectSetViews builds the
                     // controller for the type that was found.
-                    Pritalio.Disconnect();
-                    Pritalio.Dispose();
+                    Pritalio.Connection.DisconnectDevice();
+                    Pritalio.ExitClient();
                     myMachine = null;
                     return machineConnectSetViews(MachineType, true);
                 }
             }
 
-            MachineType = PritalioTypes.None;
+            MachineType = PritalioTypes.UNDEFINED;
             return false;
         }
 
@@ -160,7 +160,7 @@ namespace GALDELIO.Pritalio.UI
             }
 
             // connect to preselected machine
-            if (myMachineType == PritalioTypes.None || myMachineType == PritalioTypes.Unknown)
+            if (myMachineType == PritalioTypes.UNDEFINED)
             {
                 // no machine preselected -> abort
                 return false;
@@ -172,7 +172,7 @@ namespace GALDELIO.Pritalio.UI
                 connectCameraView();
 
                 // get last known error
-                myMachineError = Pritalio.Initialize(UILogicController.MainFrame, HostInterface, ClientServices.ErrorHandling);
+                myMachineError = Pritalio.InitClient(UILogicController.MainFrame, GetConfigPath(), UILogicController.Instance.ToolLibrary);
                 UpdateMaterialParameters();
                 releaseConnection();
 
@@ -200,7 +200,7 @@ namespace GALDELIO.Pritalio.UI
             if (Pritalio.Camera.CameraView != myCam)
             {
                 // Assign camera here
-                Pritalio.Camera.CameraView = myCam;
+                Pritalio.Camera.CameraDialog = myCam as System.Windows.Forms.Form;
             }
         }
 

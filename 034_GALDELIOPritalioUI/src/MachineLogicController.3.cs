@@ -179,61 +179,61 @@ namespace GALDELIO.Pritalio.UI
             switch (theMachine)
             {
                 case PritalioTypes.Pritalio_C60:
-                    GALDELIOToolLibrary.SetMachineType(PritalioMachineType.C60);
+                    GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.C60;
                     break;
 
-                case PritalioTypes.Pritalio_S43:
-                    GALDELIOToolLibrary.SetMachineType(PritalioMachineType.S43);
+                case PritalioTypes.S43:
+                    GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.PritalioMachineType_S43;
                     break;
 
                 case PritalioTypes.Pritalio_C30:
-                    GALDELIOToolLibrary.SetMachineType(PritalioMachineType.C30);
+                    GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.C30;
                     break;
 
                 // The SSC43 model uses the S43 tool library machine type, and SC62_ZE maps to
                 // S626.
                 case PritalioTypes.Pritalio_SSC43:
-                    GALDELIOToolLibrary.SetMachineType(PritalioMachineType.S43);
+                    GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.PritalioMachineType_S43;
                     break;
 
                 case PritalioTypes.Pritalio_C43:
-                    GALDELIOToolLibrary.SetMachineType(PritalioMachineType.C43);
+                    GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.C43;
                     break;
 
-                case PritalioTypes.Pritalio_S63:
-                    GALDELIOToolLibrary.SetMachineType(PritalioMachineType.S63);
+                case PritalioTypes.S63:
+                    GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.PritalioMachineType_S63;
                     break;
 
-                case PritalioTypes.Pritalio_E34:
-                    GALDELIOToolLibrary.SetMachineType(PritalioMachineType.E34);
+                case PritalioTypes.E34:
+                    GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.PritalioMachineType_E34;
                     break;
 
                 case PritalioTypes.Pritalio_U23:
-                    GALDELIOToolLibrary.SetMachineType(PritalioMachineType.U23);
+                    GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.U23;
                     break;
 
                 case PritalioTypes.Pritalio_CircuitViser:
-                    GALDELIOToolLibrary.SetMachineType(PritalioMachineType.CircuitViser);
+                    GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.CircuitViser;
                     break;
 
                 case PritalioTypes.Pritalio_C20:
-                    GALDELIOToolLibrary.SetMachineType(PritalioMachineType.C20);
+                    GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.C20;
                     break;
 
                 case PritalioTypes.Pritalio_LM34:
-                    GALDELIOToolLibrary.SetMachineType(PritalioMachineType.LM34);
+                    GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.LM34;
                     break;
 
                 case PritalioTypes.Pritalio_SC62_ZE:
-                    GALDELIOToolLibrary.SetMachineType(PritalioMachineType.S626);
+                    GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.S626;
                     break;
 
                 case PritalioTypes.Pritalio_CircuitBoardPlotter3:
-                    GALDELIOToolLibrary.SetMachineType(PritalioMachineType.CircuitBoardPlotter3);
+                    GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.CircuitBoardPlotter3;
                     break;
 
-                case PritalioTypes.Pritalio_S104:
-                    GALDELIOToolLibrary.SetMachineType(PritalioMachineType.S104);
+                case PritalioTypes.S104:
+                    GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.PritalioMachineType_S104;
                     break;
 
                 // Any other model leaves the tool library machine type as it was.

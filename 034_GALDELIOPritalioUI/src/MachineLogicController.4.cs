@@ -45,7 +45,7 @@ namespace GALDELIO.Pritalio.UI
             myFastStopError = false;
             try
             {
-                if (theType == PritalioTypes.Undefined)
+                if (theType == PritalioTypes.UNDEFINED)
                 {
                     return false;
                 }
@@ -65,8 +65,8 @@ namespace GALDELIO.Pritalio.UI
                     {
                         // The old controller is disconnected and disposed before the reference is
                         // dropped, so its resources are released before a new one is created.
-                        this.Pritalio.Disconnect();
-                        this.Pritalio.Dispose();
+                        this.Pritalio.Connection.DisconnectDevice();
+                        this.Pritalio.ExitClient();
                         myMachine = null;
                     }
 
@@ -75,7 +75,7 @@ namespace GALDELIO.Pritalio.UI
                     {
                         faultMonitoring(errorUnit.Connect, myMachineError, myWindowName + GlobalStrings.IDS_mes_connection_failed,
                                         InfoType.ErrorWithRetryCancel);
-                        MachineType = PritalioTypes.Undefined;
+                        MachineType = PritalioTypes.UNDEFINED;
                         return false;
                     }
 
@@ -102,7 +102,7 @@ namespace GALDELIO.Pritalio.UI
                 {
                     faultMonitoring(errorUnit.Connect, myMachineError, myWindowName + GlobalStrings.IDS_mes_connection_failed,
                                     InfoType.ErrorWithRetryCancel);
-                    MachineType = PritalioTypes.Undefined;
+                    MachineType = PritalioTypes.UNDEFINED;
                     setWaitCursor(false);
                     return false;
                 }
@@ -170,7 +170,7 @@ namespace GALDELIO.Pritalio.UI
                         MessageBox.Show(UILogicController.MainFrame, GlobalStrings.IDS_mes_CheckMachineConnection,
                                         myWindowName + GlobalStrings.IDS_mes_connection_failed);
                     }
-                    MachineType = PritalioTypes.Undefined;
+                    MachineType = PritalioTypes.UNDEFINED;
                     setWaitCursor(false);
                     return false;
                 }
@@ -259,7 +259,7 @@ namespace GALDELIO.Pritalio.UI
                 // Exceptions are logged and not rethrown. The type is reset so that the next call
                 // creates a new controller.
                 InfoManager.Add(messageManager, MSG_TYPE.Error, myWindowName + GlobalStrings.IDS_mes_ErrorOccured, ex);
-                MachineType = PritalioTypes.Undefined;
+                MachineType = PritalioTypes.UNDEFINED;
                 setWaitCursor(false);
             }
             return false;

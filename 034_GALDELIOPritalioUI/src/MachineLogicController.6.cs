@@ -63,10 +63,10 @@ namespace GALDELIO.Pritalio.UI
                 // configured machine type.
                 string id = (string)prefsMgr.GetValue(systemId, 1072);
                 // A missing preference for this system gives null, which is reported as
-                // PritalioTypes.Null, the same result as an unparseable id.
+                // PritalioTypes.UNDEFINED, the same result as an unparseable id.
                 if (id == null)
                 {
-                    return PritalioTypes.Null;
+                    return PritalioTypes.UNDEFINED;
                 }
                 // A stored id equal to this decoded string is read as S63 before the enum parse is
                 // tried, because Enum.Parse alone would not map it to that member.
@@ -87,7 +87,7 @@ namespace GALDELIO.Pritalio.UI
                     // Any id that is not a member name, such as an empty string or unknown text,
                     // throws inside Enum.Parse and falls back to Null instead of surfacing an
                     // exception from the getter.
-                    return PritalioTypes.Null;
+                    return PritalioTypes.UNDEFINED;
                 }
             }
             set
@@ -115,7 +115,7 @@ namespace GALDELIO.Pritalio.UI
                     return this.Pritalio.MachineType;
                 }
 				// Without a connection there is no live machine to ask, so Null is returned.
-				return PritalioTypes.Null;
+				return PritalioTypes.UNDEFINED;
 			}
 		}
 

@@ -156,8 +156,8 @@ namespace GALDELIO.Pritalio.UI
             {
                 //--- Inform user that movement has to be done ---
 
-                if ((Pritalio.MachineType == PritalioTypes.ePritalioS63) ||
-                     (Pritalio.MachineType == PritalioTypes.ePritalioS100) ||
+                if ((Pritalio.MachineType == PritalioTypes.S63) ||
+                     (Pritalio.MachineType == PritalioTypes.S100) ||
                      (Pritalio.MachineType == PritalioTypes.ePritalioPRE103) ||
                      (Pritalio.MachineType == PritalioTypes.ePritalio_BT200) ||
                      (Pritalio.MachineType == PritalioTypes.ePritalio_BT103))
@@ -215,7 +215,7 @@ namespace GALDELIO.Pritalio.UI
             //--- Axis is moved to new Y start position ---
             if (anAxisYHasToMove)
             {
-                if (Pritalio.MachineType != PritalioTypes.ePritalioS100 && Pritalio.MachineType != PritalioTypes.ePritalioS63 && Pritalio.MachineType != PritalioTypes.ePritalioPRE103)
+                if (Pritalio.MachineType != PritalioTypes.S100 && Pritalio.MachineType != PritalioTypes.S63 && Pritalio.MachineType != PritalioTypes.ePritalioPRE103)
                 {
                     aOpRes = moveAbsY(thePos.X, true);
 
@@ -243,7 +243,7 @@ namespace GALDELIO.Pritalio.UI
                         Pritalio.ProcessingMode = aSetProcessingMode; return aOpRes;
                     }
                 }
-                else if (Pritalio.MachineType == PritalioTypes.ePritalioS100)
+                else if (Pritalio.MachineType == PritalioTypes.S100)
                 {
                     Pritalio.MachiningBedHeight = thePos.X - Pritalio.ToolDiameter;
                     aOpRes = Pritalio.MoveAbsYForBottomToDown(thePos.X);

@@ -748,7 +748,7 @@ namespace GALDELIO.Pritalio.UI
 
                 // Disconnect is called even when IsConnected is false, and the reference is
                 // cleared afterwards, so later checks on myMachine see no machine.
-                Pritalio.Disconnect();
+                Pritalio.Connection.DisconnectDevice();
                 myMachine = null;
             }
         }
