@@ -9,6 +9,9 @@ namespace GALDELIO.Core.ParameterServer
         MC100,
         MC101,
         MC102,
-        MC103
+        MC103,
+        Pritalio,
+        Machine,
+        ProcessFinished
     }
 }

@@ -11,6 +11,7 @@ using GALDELIO.Core.ToolLibrary;
 using GALDELIO.Core.Utility;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Machine;
+using GALDELIO.Pritalio.Machines.Common;
 using State = GALDELIO.Core.Client.IContracts.Enumerations.State;
 
 namespace GALDELIO.Pritalio.UI
@@ -25,7 +26,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 // True only when a machine exists, it is connected and the head is the UV head;
                 // any other head type reports no camera.
-                return myMachine != null && Pritalio.IsConnected && Pritalio.Worker0.ToolInformation.HeadType == HeadTypes.GaldelioUvHead;
+                return myMachine != null && Pritalio.IsConnected && Pritalio.Head.ActiveHead == HeadTypes.GaldelioUvHead;
             }
         }
 
@@ -43,7 +44,7 @@ namespace GALDELIO.Pritalio.UI
             // Checks run in this order: mouse mover inactive, then a blocked move, then the tool
             // holder safety zone. Only the safety-zone case shows a message; the others return
             // silently.
-            bool isBlocked = isMoveBlocked(theX, theY);
+            bool isBlocked = isPointOutsideWorkingArea(new Point4D(theX, theY, 0));
 
             if (!myIsMouseMoverActiv)
             {
@@ -57,7 +58,7 @@ namespace GALDELIO.Pritalio.UI
 
             if (isMoveIntoToolHolderSafetyZone(new Point4D(theX, theY, 0)))
             {
-                raiseMessage(StringResources.Get(128206), this);
+                GALDELIO.Core.UI.UILogicController.MessageController.AddMessage(MSG_TYPE.MT_WARNING, TranslationController.tr(StringResources.Get(128206), this));
                 return;
             }
 
@@ -90,13 +91,13 @@ namespace GALDELIO.Pritalio.UI
                 return stopResult;
             }
 
-            activeTool = Pritalio.Worker0.ToolInformation.ActiveTool;
+            activeTool = Pritalio.ToolController.CurrentlyLoadedTool;
             // A tool with wear of 1 or more counts as worn. Laser heads are exempt. Confirming the
             // dialog aborts the start; any other answer carries on with the worn tool.
-            if (activeTool != null && activeTool.Wear >= 1d &&
-                Pritalio.Worker0.ToolInformation.HeadType != HeadTypes.LaserHead)
+            if (activeTool != null && activeTool.LifeCycle >= 1d &&
+                Pritalio.Head.ActiveHead != HeadTypes.LaserHead)
             {
-                if (Messages.ShowToolWornQuestion() == DialogResult.OK)
+                if (Messages.AskToolLifeTime() == DialogResult.OK)
                 {
                     // Refreshes the toolbar buttons after the abort, even though the spindle state
                     // has not changed.
@@ -115,16 +116,16 @@ namespace GALDELIO.Pritalio.UI
 
             // Cover monitoring is switched on before the start and is switched off afterwards only
             // if a spindle tool is active and the spindle ended up off.
-            setCoverMonitoring(true);
+            CoverMonitoring = true;
 
             positioning = (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
             // The positioning view stays busy only while startSpindle runs. The later rotation
             // wait happens after it is released.
-            positioning.SetBusy(true);
+            positioning.LockPositioningView(true);
             result = startSpindle();
-            positioning.SetBusy(false);
+            positioning.LockPositioningView(false);
 
-            if (result == Result.ErrMissingParameters && activeTool != null && !activeTool.Definition.Type.IsLaser)
+            if (result == Result.ErrMissingParameters && activeTool != null && !activeTool.ToolClass.Type.IsLaserTool())
             {
                 // Only a missing-parameters result from startSpindle leads here; waits up to 15000
                 // ms (15 s) for the spindle to report rotation, and laser tools are left out.
@@ -135,7 +136,7 @@ namespace GALDELIO.Pritalio.UI
                 if (result == Result.Ok && !Pritalio.SpindleMotor.IsRotating)
                 {
                     stopSpindleOrDisableLaser();
-                    raiseMessage(StringResources.Get(128260), this);
+                    GALDELIO.Core.UI.UILogicController.MessageController.AddMessage(MSG_TYPE.MT_WARNING, TranslationController.tr(StringResources.Get(128260), this));
                     result = Result.ErrSpindle;
                 }
             }
@@ -151,11 +152,7 @@ namespace GALDELIO.Pritalio.UI
             // the main form's UI thread.
             aForm.Invoke(new Action(delegate
                                     {
-                                        if (((FormMainFrame)UILogicController.MainFrame).ToolbarManager.ActiveDefault is FormMainFrame.Toolbox)
-                                        {
-                                            ((FormMainFrame)UILogicController.MainFrame).GetToolbox().EnableDisableToolbarButtons();
-                                            ((FormMainFrame)UILogicController.MainFrame).ToolbarManager.Update();
-                                        }
+                                        UILogicController.CommandAvailabilityController.UpdateCommandAvailability();
                                     }));
         }
 
@@ -167,7 +164,7 @@ namespace GALDELIO.Pritalio.UI
         {
             MSG_TYPE theType = MSG_TYPE.Information;
 
-            switch (theInfo.InfoCode)
+            switch ((CameraInfoCodes)theInfo.InfoCode)
             {
                 case CameraInfoCodes.NotConnected:
                     theType = MSG_TYPE.Warning;
@@ -201,7 +198,7 @@ namespace GALDELIO.Pritalio.UI
                     switchCamera(State.SwitchState.AlwaysOff);
                 }
             }
-            getLogger().MessageExchange(theType, theInfo.ToString());
+            GALDELIO.Core.UI.UILogicController.MessageController.AddMessage(theType, theInfo.ToString());
             UpdateMachineAndCameraMenus();
         }
 
@@ -217,30 +214,30 @@ namespace GALDELIO.Pritalio.UI
             {
                 // A fault during processing aborts the job and marks it as interrupted before the
                 // error is reported.
-                abortProcessing(AbortReason.MachineFaultOutsideProcess);
+                abortProcessing(AbortReason.MachineFault);
                 isCoverOpenUnderProcess = true;
             }
 
             errDesc = string.Empty;
 
             // If no description can be looked up, the raw error code is shown as the text.
-            if (this.Pritalio.GetErrorDescription(theError.ErrorCode, out errDesc) != Result.Ok)
+            if (this.Pritalio.GetErrorDescription(theError.ShortErrorCode, out errDesc) != Result.Ok)
             {
-                errDesc = theError.ErrorCode.ToString();
+                errDesc = theError.ShortErrorCode.ToString();
             }
 
             if (myMachine.SystemType == MotionIOConstants.SystemType.PritalioC45)
             {
-                theError.SetErrorNumber((short)theError.ErrorCode);
+                theError.ShortErrorCode = (short)theError.ShortErrorCode;
                 // On the PritalioC45, error code 38 is dropped after its number is set and never
                 // reaches the fault display.
-                if (theError.ErrorCode == 38)
+                if (theError.ShortErrorCode == 38)
                 {
                     return;
                 }
             }
 
-            faultMonitoring(errorUnit.Interrupt, (Result)theError.ErrorCode, errDesc, GALDELIO.Core.Client.IContracts.Enumerations.Type.InfoType.Error);
+            faultMonitoring(errorUnit.Interrupt, (Result)theError.ShortErrorCode, errDesc, GALDELIO.Core.Client.IContracts.Enumerations.Type.InfoType.Error);
         }
 
         /// <summary>
@@ -270,11 +267,11 @@ namespace GALDELIO.Pritalio.UI
 
         private void switchCoverMonitoringOffIfSpindleOff()
         {
-            if (myMachine != null && Pritalio.Worker0.ToolInformation.ActiveTool != null)
+            if (myMachine != null && Pritalio.ToolController.CurrentlyLoadedTool != null)
             {
-                if (Pritalio.Worker0.ToolInformation.ActiveTool.IsSpindleTool && isSpindleOrLaserOff)
+                if (ToolControllerUtility.IsSpindleTool(Pritalio.ToolController.CurrentlyLoadedTool.ToolClass) && isSpindleOrLaserOff)
                 {
-                    setCoverMonitoring(false);
+                    CoverMonitoring = false;
                 }
 
             }
@@ -329,23 +326,21 @@ namespace GALDELIO.Pritalio.UI
             // offered the placement dialog, and placement is checked again after it closes.
             if (Pritalio.MaterialPlacement.State != State.TripleState.Off && !ProcessDatas.IsMaterialPlacementValid)
             {
-                if (DialogResult.OK != FormMessageBox.Show(Translation.Get(StringResources.Get(128308), this), Translation.Get(StringResources.Get(128354), this), Translation.Get(StringResources.Get(128444), "GALDELIO.Pritalio.UI.FormPlacement"), Translation.Get(StringResources.Get(128470)), MessageBoxIcon.Hand))
+                if (DialogResult.OK != GALDELIO.Core.UI.Common.CoreResources.Forms.CProMessageBox.ShowDialog(TranslationController.tr(StringResources.Get(128308), this), TranslationController.tr(StringResources.Get(128354), this), TranslationController.tr(StringResources.Get(128444), "GALDELIO.Pritalio.UI.FormPlacement"), TranslationController.tr(StringResources.Get(128470)), MessageBoxIcon.Hand))
                 {
                     return Result.ErrMaterialPlacement;
                 }
 
-                if (FormMainFrame.IsMaterialPlacementActive)
+                if (IsPlacementActive())
                 {
-                    OperationMaterialPlacement matplacementdlg = FormMainFrame.Pages[
-                        StringResources.Get(1150)] as OperationMaterialPlacement;
-                    matplacementdlg.Open();
+                    OperationMaterialPlacement matplacementdlg = UILogicController.OperationStack.GetOperation(1150) as OperationMaterialPlacement;
+                    UILogicController.OperationStack.StartOperation(1150, matplacementdlg);
                 }
                 else
                 {
                     GALDELIO.CPro2DBase.UI.OperationMaterialParameters placementdlg =
-                        FormMainFrame.Pages[
-                        StringResources.Get(1059)] as GALDELIO.CPro2DBase.UI.OperationMaterialParameters;
-                    placementdlg.Open();
+                        UILogicController.OperationStack.GetOperation(1059) as GALDELIO.CPro2DBase.UI.OperationMaterialParameters;
+                    UILogicController.OperationStack.StartOperation(1059, placementdlg);
                 }
 
                 if (!ProcessDatas.IsMaterialPlacementValid)
@@ -354,32 +349,32 @@ namespace GALDELIO.Pritalio.UI
                 }
             }
 
-            if (Pritalio.Worker0.ToolInformation.HeadType == HeadTypes.MillingHead)
+            if (Pritalio.Head.ActiveHead == HeadTypes.MillingHead)
             {
-                activeTool = Pritalio.Worker0.ToolInformation.ActiveTool;
+                activeTool = Pritalio.ToolController.CurrentlyLoadedTool;
                 // If the tool number is positive but no tool object is loaded, the tool info is
                 // reloaded from the machine before checking parameters.
-                reloadActiveTool = activeTool == null && Pritalio.Worker0.ToolInformation.ActiveToolNumber > 0;
+                reloadActiveTool = activeTool == null && Pritalio.ToolController.ActiveToolId > 0;
 
                 if (reloadActiveTool)
                 {
                     Application.DoEvents();
-                    onMachineActiveToolInfo(this, new ActiveToolInfoEventArgs(Pritalio.Worker0.ToolInformation.ActiveToolNumber));
-                    activeTool = Pritalio.Worker0.ToolInformation.ActiveTool;
+                    onMachineActiveToolInfo(this, new ActiveToolInfoEventArgs(Pritalio.ToolController.ActiveToolId));
+                    activeTool = Pritalio.ToolController.CurrentlyLoadedTool;
                 }
 
-                if (activeTool != null && activeTool.Parameters == null)
+                if (activeTool != null && activeTool.CurrentToolTask == null)
                 {
-                    Pritalio.Worker0.ToolInformation.ActiveTool = activeTool;
+                    Pritalio.ToolController.CurrentlyLoadedTool = activeTool;
                 }
 
-                if (activeTool == null || activeTool.Parameters == null)
+                if (activeTool == null || activeTool.CurrentToolTask == null)
                 {
                     // A negative tool number returns ErrMissingParameters without showing a
                     // message.
-                    if (Pritalio.Worker0.ToolInformation.ActiveToolNumber >= 0)
+                    if (Pritalio.ToolController.ActiveToolId >= 0)
                     {
-                        PritalioMessages.ShowErrorWithoutMessagePage(Translation.Get(Pritalio.DeviceInformation.ToolMessageKey));
+                        PritalioMessages.ErrAbort(TranslationController.tr("ToolMessageKey", this));
                     }
                     return Result.ErrMissingParameters;
                 }

@@ -41,14 +41,14 @@ namespace GALDELIO.Pritalio.UI
             time = timeConvert.ToString() + "." + timeConvert.Millisecond.ToString();
             // save the origin of the error
             client = errorClient.Pritalio;
-            tbSideBar = (DockControl)((FormMainFrame)UILogicController.MainFrame).sideBar;
+            tbSideBar = (DockControl)((FormMainFrame)UILogicController.MainFrame).FaultMonitorViewFrame;
             if (!tbSideBar.IsOpen)
                 tbSideBar.Open();
             tbSideBar.Activate();
             UILogicController.MainFrame.UpdateStatusBar();
-            CoreClient.Instance.ParameterServer.AddMachineStatus(new MachineStatus(DateTime.Now, MachineStatusType.Error, MachineStatusOriginCP.Pritalio,
+            UILogicController.InstanceRP.StatusServer.SendMachineStatus(new MachineStatus(DateTime.Now, MachineStatusType.Error, MachineStatusOriginCP.Pritalio,
                             "Pritalio; Error code: " + theErrorID + "; Unit: " + theUnit + "; Message: " + theErrorText));
-            faultMonitor.AddNewFaultEntry((Int32)client, client.ToString(),
+            faultMonitor.AddFault((Int32)client, client.ToString(),
                                        (Int32)theUnit, theUnit.ToString(),
                                        myFaultID++, theLevel, time, theErrorID, theErrorText, false, "", true);
             // Only Error-level faults count toward myMachineErrorCount, which OnNewFaultInfo
@@ -62,7 +62,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 myFastStopError = true;
                 myFastStopErrorTime = time;
-                IsProcessAlive = false;
+                IsMachineActive = false;
                 if (theErrorID == Result.FastStop)
                 {
                     // The cover hint is shown when the cover is open and also when its state
@@ -84,7 +84,7 @@ namespace GALDELIO.Pritalio.UI
                     insufficientVacuumErrorOccurred();
             }
             if ((theErrorID == Result.DoorOpened) || (theErrorID == Result.ProcessIsActual) || (theErrorID == Result.TeachProcessIsActual))
-                Messages.RefreshMessages();
+                Messages.CoverOpenMessageToFront();
         }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -93,7 +93,7 @@ namespace GALDELIO.Pritalio.UI
             String[] splitString;
             Result r;
             FaultMonitorController faultMonitor;
-            splitString = theInfo.Message.Split(new char[] { ';' });
+            splitString = theInfo.InfoCodeDescription.Split(new char[] { ';' });
             if (splitString.Length < 7)
                 return;
             // Information messages are never acknowledged. This check has to run before the
@@ -130,12 +130,12 @@ namespace GALDELIO.Pritalio.UI
                 {
                     myFastStopError = false;
                     Messages.CoverOpenMessage(false);
-                    Messages.FastStopHintVisible = false;
+                    Messages.PressureLowMessage(false);
                 }
             }
             else
             {
-                ((FormMainFrame)UILogicController.MainFrame).sideBar.Parent.Parent.Visible = true;
+                ((FormMainFrame)UILogicController.MainFrame).FaultMonitorViewFrame.Parent.Parent.Visible = true;
                 Pritalio.StatusLight.SetLight(StatusLightColor.Red);
             }
             // The reset result is logged as a new fault entry with unit Reset, including when it
@@ -164,7 +164,7 @@ namespace GALDELIO.Pritalio.UI
             decissionMessageBox = Messages.InsufficientVacuumMessageWithButtons();
             if (decissionMessageBox == DialogResult.Retry)
             {
-                if (processChain.IsRunning)
+                if (IsMachineActive)
                 {
                     Pritalio.CommunicationController.ExecuteTemporaryMessageNeeded(this, TemporaryMessageEventArgs.Type.MachineReset, TemporaryMessageEventArgs.Status.Show);
                     // DoEvents lets the reset message appear before resetDCCommands blocks the UI
@@ -187,7 +187,7 @@ namespace GALDELIO.Pritalio.UI
                 if (continueAtError == Result.NoError)
                     UILogicController.Instance2DBase.FaultMonitor.AcceptByFaultCode(myFastStopErrorTime, Result.InsufficientVacuum);
             }
-            else if (processChain.IsRunning)
+            else if (IsMachineActive)
             {
                 processChain.ResetCurrentStep();
                 // On cancel the fault is acknowledged whatever the reset result is.

@@ -116,7 +116,7 @@ namespace GALDELIO.Pritalio.UI
         UILogicController.Instance2DBase.FaultMonitor.AcceptByFaultCode(myFastStopErrorTime, Result.SmcuFaststop);
 
         MachineProcessDatas processData = ProcessDatas;
-        if (processData.IsProcessRunning)
+        if (IsMachineActive)
         {
           DialogResult continueResult = Messages.AskContinueProcessing(string.Format("", this));
           // The process state is restored before branching, so both continuing and ending start
@@ -198,7 +198,7 @@ namespace GALDELIO.Pritalio.UI
       Pritalio.CommunicationController.ExecuteTemporaryMessageNeeded(this, TemporaryMessageEventArgs.Type.ErrorReset, TemporaryMessageEventArgs.Status.Succeeded);
 
       MachineProcessDatas processData = ProcessDatas;
-      if (processData.IsProcessRunning)
+      if (IsMachineActive)
       {
         DialogResult continueResult = Messages.AskContinueProcessing(string.Format("", this));
         processData.RestoreProcessState();
@@ -228,10 +228,10 @@ namespace GALDELIO.Pritalio.UI
           break;
         case CoverState.Locked:
           statusType = MachineStatusType.OK;
-          // Only BiColor machines refresh the toolholder when the cover locks.
-          if (Pritalio.MachineType == PritalioTypes.BiColor)
+          // Machines with a tool box refresh its state when the cover locks.
+          if (Pritalio.ToolBox != null)
           {
-            Pritalio.Toolholder.RefreshState();
+            Pritalio.ToolBox.CheckToolBoxState(out bool _);
           }
           break;
         case CoverState.Close:
@@ -241,7 +241,7 @@ namespace GALDELIO.Pritalio.UI
       }
 
       // The cover status is published immediately, even when the handling below is postponed.
-      CoreConnector.Instance.MachineValues.AddMachineStatus(new MachineStatus(PritalioController.CoverStatusName, statusType, MachineStatusOriginCP.Machine, myCoverState.ToString()));
+      UILogicController.InstanceRP.StatusServer.SendMachineStatus(new MachineStatus(Environment.MachineName, statusType, MachineStatusOriginCP.Machine, myCoverState.ToString()));
 
       // While a tool exchange runs, the handling is deferred. The timer first ticks after 20 ms;
       // processCoverThread then slows it to 1000 ms and handles the latest stored state only after

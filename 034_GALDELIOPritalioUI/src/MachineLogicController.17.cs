@@ -2,6 +2,8 @@ using GALDELIO.CPro2DBase.UI;
 using System;
 using System.Windows.Forms;
 using GALDELIO.Pritalio.Machines;
+using GALDELIO.Core.Utility;
+using GALDELIO.Core.IContracts;
 
 namespace GALDELIO.Pritalio.UI
 {
@@ -18,7 +20,7 @@ namespace GALDELIO.Pritalio.UI
                 myApplicationMode = value;
                 if (myMachine != null)
                 {
-                    ((GALDELIO.Pritalio.Machines.Controller.MachineController)myMachine).InitializeCoverStates(value);
+                    myMachine.ApplicationMode = value;
                     // Setup mode always turns cover monitoring off after the cover states are set
                     // up for the new mode.
                     if (myApplicationMode == CPro2DBase.Machines.Enumerations.ApplicationMode.Setup)
@@ -32,7 +34,7 @@ namespace GALDELIO.Pritalio.UI
         {
             get
             {
-                return this.Pritalio.Settings.CoverMonitoring;
+                return GetCoverMonitoringSetting();
             }
             set
             {
@@ -43,13 +45,13 @@ namespace GALDELIO.Pritalio.UI
                 if (myApplicationMode != GALDELIO.CPro2DBase.Machines.Enumerations.ApplicationMode.Process ||
                     myMachine.ActiveOperations.Contains(GALDELIO.CPro2DBase.Machines.Enumerations.ActiveOperation.Process))
                 {
-                    this.Pritalio.Settings.CoverMonitoring = false;
+                    SetCoverMonitoringSetting(false);
                     return;
                 }
                 // Switching on when already on changes nothing, so the setting is left untouched.
-                if (value && this.Pritalio.Settings.CoverMonitoring)
+                if (value && GetCoverMonitoringSetting())
                     return;
-                this.Pritalio.Settings.CoverMonitoring = value;
+                SetCoverMonitoringSetting(value);
             }
         }
 
@@ -74,25 +76,25 @@ namespace GALDELIO.Pritalio.UI
                 // update fault monitor messages
                 while (myFastStopError)
                 {
-                    GALDELIO.Core.UI.FaultMonitorController faultMonitorController = (GALDELIO.Core.UI.FaultMonitorController) ((FormMainFrame)UILogicController.MainFrame).FaultMonitorController;
-                    faultMonitorController.ShowFault(myFastStopErrorTime, GALDELIO.Core.Client.IContracts.Enumerations.Result.FastStop);
+                    GALDELIO.Core.UI.FaultMonitorController faultMonitorController = UILogicController.Instance2DBase.FaultMonitor;
+                    faultMonitorController.SendInfoByFaultCode(myFastStopErrorTime, GALDELIO.Core.Client.IContracts.Enumerations.Result.FastStop);
                     CoverMonitoring = false;
                     System.Windows.Forms.Application.DoEvents();
                     System.Threading.Thread.Sleep(100);
                 }
 
-                CPro2DBase.UI.MachineProcessDatas datas = (CPro2DBase.UI.MachineProcessDatas) ((FormMainFrame)UILogicController.MainFrame).Datas;
+                CPro2DBase.UI.MachineProcessDatas datas = ProcessDatas;
                 // The flag is cleared before the dialog so a second close event during the prompt
                 // does not ask again.
-                if (datas.IsProcessActive && isCoverOpenUnderProcess)
+                if (IsMachineOperating && isCoverOpenUnderProcess)
                 {
                     isCoverOpenUnderProcess = false;
                     System.Windows.Forms.DialogResult userResponse =
-                        Messages.Show(m_uiLocalizer.Translate("CONFIRM_STOP_ERROR", this));
+                        Messages.AskContinueProcessing(TranslationController.tr("CONFIRM_STOP_ERROR", this));
                     switch(userResponse)
                     {
                         case DialogResult.OK:
-                            datas.ResumeProcess();
+                            datas.RestoreProcessState();
                             continueActualProcess();
                             break;
                         case DialogResult.Cancel:
@@ -125,8 +127,8 @@ namespace GALDELIO.Pritalio.UI
                 new System.Func<GALDELIO.Core.Client.IContracts.Enumerations.Result>(getCoverStateAsError),
                 this.Pritalio,
                 ((FormMainFrame)UILogicController.MainFrame),
-                m_uiLocalizer.Translate("WAIT_COVER_CLOSED_TEXT", this),
-                m_uiLocalizer.Translate("WAIT_COVER_CLOSED_CAPTION", this));
+                TranslationController.tr("WAIT_COVER_CLOSED_TEXT", this),
+                TranslationController.tr("WAIT_COVER_CLOSED_CAPTION", this));
             return myMachineError;
         }
 
@@ -156,16 +158,16 @@ namespace GALDELIO.Pritalio.UI
             // go out of workflow
             if (IsMachineOperating)
             {
-                abortProcessing(AbortReason.UserAbort);
+                abortProcessing(AbortReason.AbortByUser);
                 // Without vacuum the board may have moved, so alignment and topography data are
                 // discarded.
-                if (myMachine.Vacuum.Sensor.State != GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.On)
+                if (!vacuumState)
                     clearAlignmentAndTopography();
-                userResponse = GALDELIO.CPro2DBase.UI.UseCases.MachineTaskUseCases.AskVacuumError(((FormMainFrame)UILogicController.MainFrame),
-                    m_uiLocalizer.Translate("PAUSE_DIALOG_TEXT", "GALDELIO.Pritalio.UI.Wizard.OperationBPWizard"),
-                    m_uiLocalizer.Translate("PAUSE_DIALOG_CAPTION", "GALDELIO.Pritalio.UI.Wizard.OperationBPWizard"),
-                    m_uiLocalizer.Translate("PAUSE_DIALOG_BUTTON_1"),
-                    m_uiLocalizer.Translate("PAUSE_DIALOG_BUTTON_2"),
+                userResponse = GALDELIO.Core.UI.Common.CoreResources.Forms.CProMessageBox.ShowDialog(
+                    TranslationController.tr("PAUSE_DIALOG_CAPTION", "GALDELIO.Pritalio.UI.Wizard.OperationBPWizard"),
+                    TranslationController.tr("PAUSE_DIALOG_TEXT", "GALDELIO.Pritalio.UI.Wizard.OperationBPWizard"),
+                    TranslationController.tr("PAUSE_DIALOG_BUTTON_1"),
+                    TranslationController.tr("PAUSE_DIALOG_BUTTON_2"),
                     MessageBoxIcon.Asterisk);
             }
 
@@ -179,7 +181,7 @@ namespace GALDELIO.Pritalio.UI
 
             // If the last tool change did not succeed, resuming is deferred to the pause timer,
             // which first waits out the motion.
-            if (((CPro2DBase.UI.MachineProcessDatas) ((FormMainFrame)UILogicController.MainFrame).Datas).IsProcessActive && !myWasLastToolChangeOK)
+            if (IsMachineOperating && !myWasLastToolChangeOK)
             {
                 myWaitOnToolExchange = true;
                 // wait a litte to be sure 
@@ -208,7 +210,7 @@ namespace GALDELIO.Pritalio.UI
         private void processPauseThread(object theSender, System.EventArgs theArgs)
         {
             // The timer keeps ticking until the axes stand still.
-            if (this.Pritalio.Motion.Status.IsMoving)
+            if (this.Pritalio.IsBufferFilled)
                 return;
             // task in process
             if (myWaitOnToolExchange)
@@ -229,18 +231,18 @@ namespace GALDELIO.Pritalio.UI
         /// </summary>
         private void pauseFinished()
         {
-            CPro2DBase.UI.MachineProcessDatas datas = (CPro2DBase.UI.MachineProcessDatas) ((FormMainFrame)UILogicController.MainFrame).Datas;
-            if (datas.IsProcessActive && myIsPause)
+            CPro2DBase.UI.MachineProcessDatas datas = ProcessDatas;
+            if (IsMachineOperating && myIsPause)
             {
                 // Resuming requires vacuum; otherwise only the toolbar is enabled so the operator
                 // can continue manually.
-                if (myMachine.Vacuum.Sensor.State == GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.On)
+                if (vacuumState)
                 {
-                    datas.ResumeProcess();
+                    datas.RestoreProcessState();
                     continueActualProcess();
                 }
                 else
-                    ((FormMainFrame)UILogicController.MainFrame).ProcessToolbar.Enabled = true;
+                    ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame.IsStartAllowed = true;
             }
             myIsPause = false;
             //  Prevents unwanted movings with user hardware controls
@@ -260,11 +262,11 @@ namespace GALDELIO.Pritalio.UI
             // instead of aborting the spooler.
             if (!isAlignmentActive)
             {
-                abortProcessing(AbortReason.UserAbort);
+                abortProcessing(AbortReason.AbortByUser);
                 return;
             }
-            if (this.Pritalio.Camera.ActiveRecognition != null)
-                this.Pritalio.Camera.ActiveRecognition.AbortRequested = true;
+            if (this.Pritalio.Camera.SpiralFiducialSearchController != null)
+                this.Pritalio.Camera.SpiralFiducialSearchController.HasOperationBeenAborted = true;
             isAlignmentAborted = true;
         }
 
@@ -298,13 +300,13 @@ namespace GALDELIO.Pritalio.UI
 
                 // Alignment is kept after abort only when vacuum is on or the settings ask to keep
                 // it.
-                if (myMachine.Vacuum.Sensor.State != GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.On &&
-                    !this.Pritalio.Settings.KeepAlignmentOnAbort)
+                if (!vacuumState &&
+                    !GALDELIO.Core.UI.UILogicController.PreferencesController.GetBoolValue(SettingsMachine.MachineConfigGroup, "KeepAlignmentOnAbort"))
                     clearAlignmentAndTopography();
             }
 
             // Marked as aborted even when the machine was not operating.
-            if (theAbortReason == AbortReason.UserAbort)
+            if (theAbortReason == AbortReason.AbortByUser)
                 myIsProcessAborted = true;
         }
 
@@ -325,7 +327,7 @@ namespace GALDELIO.Pritalio.UI
 
             // A running, non-pause phase is the one actually aborted, so it replaces the default
             // and the toolpath count is raised to include it before the log segment is written.
-            if (myCurrentPhase != null && !myCurrentPhase.IsPause)
+            if (myCurrentPhase != null && myCurrentPhase.IsDataPhase)
             {
                 lastPhase = myCurrentPhase;
                 this.myToolpathInProcess++;
@@ -333,18 +335,18 @@ namespace GALDELIO.Pritalio.UI
 
             // With a count of 0 no toolpath was started and no segment is logged.
             if (myToolpathInProcess > 0)
-                ProcessDatas.WriteCAALogSegment(myProcessTask, lastPhase, myOldElementNumber, myToolpathInProcess,
+                ProcessDatas.SaveAbortStatus((CPro2DBase.UI.ProcessTask)myProcessTask, lastPhase, myOldElementNumber, myToolpathInProcess,
                                                 myOldTransactionID, millingLoopModeCurrentDepth);
 
-            if (myProcessTask != CPro2DBase.UI.ProcessTask.DispensingProcessing)
+            if (myProcessTask != ProcessTask.DispensingProcessing)
             {
-                ViewFramePositioning positioning = ((FormMainFrame)UILogicController.MainFrame).FramePositioning;
+                ViewFramePositioning positioning = ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame;
                 // Only milling switches to view 1002 and hides the process status bar; dispensing
                 // is excluded outright.
-                if (positioning != null && myProcessTask == CPro2DBase.UI.ProcessTask.MillingProcessing)
+                if (positioning != null && myProcessTask == ProcessTask.MillingProcessing)
                 {
-                    ((FormMainFrame)UILogicController.MainFrame).ProcessStatusBar.Visible = false;
-                    positioning.SelectView(1002);
+                    positioning.ResetEstimation();
+                    positioning.Activate();
                 }
             }
 
@@ -358,13 +360,13 @@ namespace GALDELIO.Pritalio.UI
             DateTime abortTime = new DateTime(now.Ticks - myProcessingTicks);
             string abortTimeString = abortTime.ToLongTimeString();
 
-            string infoText = m_uiLocalizer.Translate("UI_ABORT_LOGWRITING", this, abortTimeString);
+            string infoText = string.Format(TranslationController.tr("UI_ABORT_LOGWRITING", this), abortTimeString);
 
-            MessageService.MsgService.WriteText(GALDELIO.Core.IContracts.MSG_TYPE.InfoFile, infoText);
+            GALDELIO.Core.UI.UILogicController.MessageController.AddMessage(MSG_TYPE.MSG_INFO, infoText);
 
             // Only user aborts and invalid positions show message 1158 to the operator.
-            if (theAbortReason == AbortReason.UserAbort || theAbortReason == AbortReason.InvalidPosition)
-                MessageCenter.Instance.Show(1158);
+            if (theAbortReason == AbortReason.AbortByUser || theAbortReason == AbortReason.InvalidPosition)
+                GALDELIO.Core.UI.UILogicController.MessageController.AddMessage(MSG_TYPE.MSG_INFO, TranslationController.tr("1158", this));
         #endregion LogFiles
         }
     #endregion

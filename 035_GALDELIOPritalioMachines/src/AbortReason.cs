@@ -11,6 +11,7 @@ namespace GALDELIO.Pritalio.Machines
         SoftwareError,
         CoverOpen,
         SafetyCircuit,
-        Stopped
+        Stopped,
+        InvalidPosition
     }
 }

@@ -78,6 +78,15 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
     }
 }
 
+// Host through which 034 MachineLogicController.14.cs reads its hidden strings (by number).
+namespace GALDELIO.Pritalio.UI
+{
+    public class StringResources : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC
+    {
+        public static string Get(int theOffset) => eddZd7xLc(theOffset);
+    }
+}
+
 namespace ResourceStrings
 {
     public class Messages : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC { }

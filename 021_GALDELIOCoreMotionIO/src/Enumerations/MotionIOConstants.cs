@@ -36,7 +36,8 @@ namespace GALDELIO.Core.MotionIO.Enumerations
       ProMat_S,
       ProMat_X,
       EssenceNet,
-      Pritalio_R3
+      Pritalio_R3,
+      PritalioC45
     }
 
     public enum VersionType

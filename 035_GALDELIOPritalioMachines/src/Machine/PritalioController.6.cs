@@ -504,5 +504,10 @@ namespace GALDELIO.Pritalio.Machines.Machine
 
     #endregion
 
+    #region material placement for the spindle start
+    /// <summary>These machines have no material placement unit.</summary>
+    public AbsentOption MaterialPlacement { get { return AbsentOption.Instance; } }
+    #endregion
+
   }//Class Pritalio
 }//Namespace

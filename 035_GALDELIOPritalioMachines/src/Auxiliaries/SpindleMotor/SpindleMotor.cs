@@ -863,5 +863,24 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor
 			return Result.CommandNotAvailable;
 		}
 		#endregion
+
+		#region rotation wait for the manual spindle start
+		/// <summary>True while the spindle reports a rotation.</summary>
+		public bool IsRotating
+		{
+			get { return m_CurrentMotorRotation > 0; }
+		}
+
+		/// <summary>Waits until the spindle reports a rotation or the time is up; the caller checks <see cref="IsRotating"/>.</summary>
+		public Result WaitForRotation(long theTimeout_ms)
+		{
+			System.Diagnostics.Stopwatch aWatch = System.Diagnostics.Stopwatch.StartNew();
+			while (!IsRotating && aWatch.ElapsedMilliseconds < theTimeout_ms)
+			{
+				System.Threading.Thread.Sleep(100);
+			}
+			return Result.Ok;
+		}
+		#endregion
 	}
 }
