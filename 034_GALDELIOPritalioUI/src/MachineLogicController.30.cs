@@ -26,11 +26,10 @@ namespace GALDELIO.Pritalio.UI
         myIsMachineActive = value;
         // The flag is stored even without a laser; the laser only follows it when one is
         // available.
-        if (!Pritalio.Options.Laser.IsAvailable)
+        if (!Pritalio.Laser.IsAvailable())
           return;
         SwitchState state = value ? SwitchState.On : SwitchState.Off;
-        Pritalio.Laser.SetState(state);
-        Pritalio.Laser.Switch(state);
+        Pritalio.PritalioLaser.EnableLaser(state == SwitchState.On, 0);
       }
     }
     #endregion
@@ -68,10 +67,10 @@ namespace GALDELIO.Pritalio.UI
       // true.
       while (!areFiducialsInCameraArea)
       {
-        switch (Messages.ShowFiducialsOutsideCameraArea())
+        switch (Messages.AskOutOfCameraArea())
         {
           case DialogResult.OK:
-            CommandRouter.Instance.Execute(1052, myProcessTask);
+            UILogicController.OperationStack.StartOperation(1052, myProcessTask);
             break;
           case DialogResult.Ignore:
             return false;
@@ -88,10 +87,10 @@ namespace GALDELIO.Pritalio.UI
       Point4D point4D = new Point4D();
       Pritalio.Head.GetHeadPosition(CurrentPosition.Actual, out point4D);
       myLastProcessPos = new Point2D(point4D);
-      if (Pritalio.Vacuum.IsAvailable)
+      if (!(Pritalio.VacuumCleaner is GALDELIO.CPro2DBase.Machines.Auxiliaries.VacuumCleaner.Vacuum_None))
         vacuumState = true;
       // Index 0 means no phase yet; otherwise the previous phase decides whether vacuum stays on.
-      if (myToolpathInProcess > 0 && !myPhases[myToolpathInProcess - 1].Settings.IsVacuumOff)
+      if (myToolpathInProcess > 0 && Pritalio.Settings2D.IsVacuumTableMounted)
         vacuumState = true;
       lockNonProcessingOperations(TripleState.On);
       isSpoolerActive = true;
@@ -102,7 +101,7 @@ namespace GALDELIO.Pritalio.UI
       ViewFramePositioning viewFramePositioning = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
       // Assumes at least one toolpath element; an empty list throws here.
       Point3D startPoint = new Point3D(myToolpathElements[0].Point1.X, myToolpathElements[0].Point1.Y, 0d);
-      viewFramePositioning.SetModal(true);
+      viewFramePositioning.LockPositioningView(true);
       ProcessVisualizer.Instance.SetStartPosition(startPoint.X, startPoint.Y);
       ProcessVisualizer.Instance.SetActive(true);
       mySpoolerTimer.Start();
@@ -119,7 +118,7 @@ namespace GALDELIO.Pritalio.UI
       if (myToolpathInProcess >= myToolpathIDs.Count)
       {
         stopSpindle();
-        if (myProcessTask != ProcessTask.Continuous)
+        if (myProcessTask != ProcessTask.FollowingPhases)
           vacuumState = false;
       }
       moveAbsZ(0d, false);
@@ -138,16 +137,16 @@ namespace GALDELIO.Pritalio.UI
       mySpoolerPauseID = uint.MaxValue;
       myElementNumber = -1;
       faultMonitoring(Pritalio.AbortExecution(theAbortReason), MachineLogicController.errorUnit.AbortExcecution);
-      raiseProcessEvent("", this);
+      Messages.MsgHideTemporary();
       ProcessVisualizer.Instance.SetActive(false);
       saveCurrentLifeCycle(true);
       lockNonProcessingOperations(TripleState.Off);
       ProcessVisualizer.Instance.Clear();
       ViewFramePositioning viewFramePositioning = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
-      viewFramePositioning.SetAxisState('X', Result.Ok);
-      viewFramePositioning.SetAxisState('Y', Result.Ok);
-      viewFramePositioning.SetAxisState('Z', Result.Ok);
-      viewFramePositioning.SetModal(false);
+      viewFramePositioning.SetErrorReading('X', Result.Ok);
+      viewFramePositioning.SetErrorReading('Y', Result.Ok);
+      viewFramePositioning.SetErrorReading('Z', Result.Ok);
+      viewFramePositioning.LockPositioningView(false);
     }
 
     private void waitUntilAtomicTransactionReady()
@@ -181,7 +180,7 @@ namespace GALDELIO.Pritalio.UI
       TimeSpan timeSpan = new TimeSpan(0, 1, 0);
       // Waits at most one minute for the machine to leave the busy state, pumping messages every
       // 100 ms so the UI and an abort request stay responsive.
-      while (Pritalio.IsBusy && DateTime.Now - dateTime < timeSpan)
+      while (Pritalio.IsBufferFilled && DateTime.Now - dateTime < timeSpan)
       {
         Application.DoEvents();
         Thread.Sleep(100);

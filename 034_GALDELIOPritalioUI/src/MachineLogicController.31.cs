@@ -295,12 +295,12 @@ namespace GALDELIO.Pritalio.UI
 			bool result = true;
 
 			bool isMillingPhase = ProcessDatas.IsMillingPhaseID((GALDELIO.CPro2DBase.UI.PhaseID)myPhases[theToolpathIndex].Technology);
-			bool isDepthAdjustmentAvailable = Pritalio.DepthAdjustment.IsAvailable;
+			bool isDepthAdjustmentAvailable = null != Pritalio.ToolController.MillingDepthAdjuster;
 
 			// Depth steps apply only to adjustable tool types outside milling phases, and only
 			// when depth adjustment is available. The total depth must be deeper than one step,
 			// otherwise a single pass is enough.
-			if (GALDELIO.Pritalio.Machines.ToolControlling.ToolController.IsDepthAdjustableToolType(toolType) && !isMillingPhase && isDepthAdjustmentAvailable)
+			if (GALDELIO.Pritalio.Machines.Common.ToolTypeExtensions.IsMillingTool(toolType) && !isMillingPhase && isDepthAdjustmentAvailable)
 			{
 				double defaultDepth;
 				if (((GALDELIO.Pritalio.Machines.ToolControlling.ToolController)Pritalio.ToolController).GetDefaultAdjustingDepth(toolType, out defaultDepth) == GALDELIO.Core.Client.IContracts.Enumerations.Result.Success

@@ -206,7 +206,7 @@ namespace GALDELIO.Pritalio.UI
                 oTool.CurrentToolTask.FeedSpeed = oTool.CurrentToolTask.RepetitionSpeedOld;
                 oTool.CurrentToolTask.RepetitionSpeedOld = -1;
                 this.Pritalio.ToolController.SyncToolParameters(oTool);
-                TestWindowForClearNotify();
+                UpdateToolInfo();
             }
         }
 
@@ -266,7 +266,7 @@ namespace GALDELIO.Pritalio.UI
 		public void UpdateToolHolderView()
 		{
 			iniToolHolder();
-			App.Instance.InvalidateMachineControls();
+			UILogicController.MainFrame.Invalidate(true);
 		}
 
 		public void UpdateToolMagazine()

@@ -26,40 +26,40 @@ namespace GALDELIO.Pritalio.UI
 
             if (myMachine != null)
             {
-                if (this.Pritalio.CurrentToolHolder != null)
+                if (this.Pritalio.ToolController.ToolHolderMagazine != null)
                 {
-                    ToolHolderMagazine SpotsHolder = (ToolHolderMagazine)this.Pritalio.CurrentToolHolder;
+                    ToolHolderMagazine SpotsHolder = this.Pritalio.ToolController.ToolHolderMagazine;
                     if (SpotsHolder != null)
                     {
                         // Tool classes are mapped to their colours by GUID, and if a GUID appears
                         // twice the first colour is kept.
                         Dictionary<string, Color> dicToolColors = new Dictionary<string, Color>();
-                        foreach (ToolClass aToolClass in ToolHandler.ToolDataHandler.GetAvailableToolClasses())
+                        foreach (ToolClass aToolClass in Pritalio.ToolController.ToolLibrary.ToolDataHandler.GetAvailableToolClasses())
                         {
-                            if (dicToolColors.ContainsKey(aToolClass.GUID) == false)
+                            if (dicToolColors.ContainsKey(aToolClass.ClassID) == false)
                             {
-                                dicToolColors[aToolClass.GUID] = aToolClass.Color;
+                                dicToolColors[aToolClass.ClassID] = aToolClass.Color;
                             }
                         }
 
                         // Magazine spots are numbered from 1, and the loop stops at whichever
                         // limit is lower: total spots or available spots. Entry n-1 of
                         // myToolInHolder therefore describes spot n.
-                        for (int iSpot = 1; iSpot <= SpotsHolder.NumberOfToolSpots && iSpot <= SpotsHolder.NumberOfAvailableToolSpots; iSpot++)
+                        for (int iSpot = 1; iSpot <= SpotsHolder.MaxToolPositions && iSpot <= SpotsHolder.Count; iSpot++)
                         {
-                            ToolHolderMagazineSpot toolHolderMagazineSpot = (ToolHolderMagazineSpot)SpotsHolder.ToolHolderSpotDataList[iSpot];
+                            ToolHolderMagazineSpot toolHolderMagazineSpot = SpotsHolder[iSpot];
                             ToolOfToolHolder currentToolOfToolHolder = new ToolOfToolHolder();
 
                             // Spots whose tool class is unknown get Color.Empty as their colour
                             // mark.
                             currentToolOfToolHolder.ColorMark = Color.Empty;
-                            if (dicToolColors.ContainsKey(toolHolderMagazineSpot.ToolClassGUID))
+                            if (dicToolColors.ContainsKey(toolHolderMagazineSpot.ToolType_ClassId))
                             {
-                                currentToolOfToolHolder.ColorMark = dicToolColors[toolHolderMagazineSpot.ToolClassGUID];
+                                currentToolOfToolHolder.ColorMark = dicToolColors[toolHolderMagazineSpot.ToolType_ClassId];
                             }
 
                             currentToolOfToolHolder.IsActiv = false;
-                            if (iSpot == this.Pritalio.CurrentToolHolder.CurrentToolSpot)
+                            if (iSpot == this.Pritalio.ToolController.ActiveToolId)
                             {
                                 currentToolOfToolHolder.IsActiv = true;
                             }
@@ -67,13 +67,13 @@ namespace GALDELIO.Pritalio.UI
                             currentToolOfToolHolder.IsFilled = true;
                             // A spot counts as empty when its GUID is null, empty, or
                             // ToolController.EmptyToolHolder.
-                            if (string.IsNullOrEmpty(toolHolderMagazineSpot.ToolClassGUID) || toolHolderMagazineSpot.ToolClassGUID == ToolController.EmptyToolHolder)
+                            if (string.IsNullOrEmpty(toolHolderMagazineSpot.ToolType_ClassId) || toolHolderMagazineSpot.ToolType_ClassId == ToolController.EmptyToolHolder)
                             {
                                 currentToolOfToolHolder.IsFilled = false;
                             }
 
-                            currentToolOfToolHolder.Name = toolHolderMagazineSpot.ToolClassGUID;
-                            currentToolOfToolHolder.Position = new Point3D(toolHolderMagazineSpot.X, toolHolderMagazineSpot.Y, toolHolderMagazineSpot.Z);
+                            currentToolOfToolHolder.Name = toolHolderMagazineSpot.ToolType_ClassId;
+                            currentToolOfToolHolder.Position = new Point3D(toolHolderMagazineSpot.Position.X, toolHolderMagazineSpot.Position.Y, toolHolderMagazineSpot.Opt_ZPosition);
 
                             myToolInHolder.Add(currentToolOfToolHolder);
                         }
@@ -85,7 +85,7 @@ namespace GALDELIO.Pritalio.UI
         [MethodImpl(MethodImplOptions.NoInlining)]
         private GALDELIO.Core.ToolLibrary.Material getMaterial(string theMaterialGUID)
         {
-            return ToolHandler.ToolDataHandler.GetMaterial(theMaterialGUID);
+            return Pritalio.ToolController.ToolLibrary.ToolDataHandler.FindMaterial(theMaterialGUID);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -116,7 +116,7 @@ namespace GALDELIO.Pritalio.UI
                         myToolInHolder[iControlTool] = currentToolOfToolHolder;
                     }
 
-                    int currentSpot = this.Pritalio.CurrentToolHolder.CurrentToolSpot;
+                    int currentSpot = this.Pritalio.ToolController.ActiveToolId;
                     if (currentSpot > 0)
                     {
                         ToolOfToolHolder toolOfCurrentToolHolder = myToolInHolder[currentSpot - 1];
@@ -125,7 +125,7 @@ namespace GALDELIO.Pritalio.UI
                     }
 
                     // Once the view shows the new spot, the client's current tool is removed.
-                    ClientCore.Instance.RemoveCurrentTool();
+                    UpdateToolInfo();
                 }
             }
         }
@@ -145,20 +145,20 @@ namespace GALDELIO.Pritalio.UI
             myAbortedToolCycle = theCycle;
             myAbortedToolDepth = theDepth;
 
-            ToolClass toolClass = ToolHandler.ToolDataHandler.GetToolClass(ProcessDatas.GetToolClassGuid(theToolID));
+            ToolClass toolClass = Pritalio.ToolController.ToolLibrary.ToolDataHandler.FindToolClass(ProcessDatas.ToolModel.GetClassID(theToolID));
             if (toolClass == null)
             {
-                Logger.Instance.Write(MSG_TYPE.ERROR, string.Format("", this));
+                UILogicController.MessageController.AddMessage(MSG_TYPE.ERROR, string.Format("", this));
                 return ToolChangeResult.ERROR_Internal;
             }
 
             // Any tool other than a laser switches the laser unit off before the change starts,
             // provided the machine has a laser unit.
-            if (!ToolTypeHelper.IsLaserTool(toolClass.Type))
+            if (!GALDELIO.Pritalio.Machines.Common.ToolTypeExtensions.IsLaserTool(toolClass.Type))
             {
                 if (this.Pritalio.Laser != null)
                 {
-                    this.Pritalio.Laser.SwitchLaser(false, 0);
+                    this.Pritalio.PritalioLaser.EnableLaser(false, 0);
                 }
             }
 
@@ -170,13 +170,13 @@ namespace GALDELIO.Pritalio.UI
             {
                 // The status handler gets a Running entry before the dispenser change and an Idle
                 // entry after it, even when the change fails.
-                ClientCore.Instance.MachineStatusHandler.Add(new MachineStatus(DateTime.Now, MachineStatusType.Running, MachineStatusOriginCP.DispenserToolChange, ""));
+                this.Pritalio.ActiveOperations.Add(ActiveOperation.ToolExchange);
                 toolChangeResult = processDispenserToolChange(toolClass);
-                ClientCore.Instance.MachineStatusHandler.Add(new MachineStatus(DateTime.Now, MachineStatusType.Idle, MachineStatusOriginCP.DispenserToolChange, ""));
+                this.Pritalio.ActiveOperations.Remove(ActiveOperation.ToolExchange);
                 return toolChangeResult;
             }
 
-            if (ToolTypeHelper.IsLaserTool(toolClass.Type))
+            if (GALDELIO.Pritalio.Machines.Common.ToolTypeExtensions.IsLaserTool(toolClass.Type))
             {
                 // Manual moves are turned off for the duration of the change and reactivated by
                 // ManualMoveResetActivation once it ends.
@@ -191,11 +191,11 @@ namespace GALDELIO.Pritalio.UI
 
             // Without automatic tool change the manual path is taken, with an infinite depth
             // instead of the requested one.
-            if (!ToolChangerSettings.IsAutomaticToolChangeEnabled)
+            if (!this.Pritalio.HasAutoToolExchange)
             {
-                ClientCore.Instance.MachineStatusHandler.Add(new MachineStatus(DateTime.Now, MachineStatusType.Running, MachineStatusOriginCP.ManualToolChange, ""));
+                this.Pritalio.ActiveOperations.Add(ActiveOperation.ToolExchange);
                 toolChangeResult = processMillDrillToolChange_Manual(toolClass, theToolID, theCycle, double.PositiveInfinity);
-                ClientCore.Instance.MachineStatusHandler.Add(new MachineStatus(DateTime.Now, MachineStatusType.Idle, MachineStatusOriginCP.ManualToolChange, ""));
+                this.Pritalio.ActiveOperations.Remove(ActiveOperation.ToolExchange);
                 return toolChangeResult;
             }
 
@@ -207,11 +207,11 @@ namespace GALDELIO.Pritalio.UI
                 // Initialisation runs as a background operation, and the caller's previous
                 // BackgroundOperation value is put back afterwards whatever the result.
                 this.BackgroundOperation = true;
-                Result toolHolderInitResult = this.Pritalio.CurrentToolHolder.Initialize();
+                Result toolHolderInitResult = this.Pritalio.ToolController.LoadToolHolderMagazineSettings();
                 this.BackgroundOperation = previousBackgroundOperation;
                 if (toolHolderInitResult != Result.Ok)
                 {
-                    PritalioMessages.ShowError(toolHolderInitResult);
+                    PritalioMessages.ErrToolChange(toolHolderInitResult);
                     return ToolChangeResult.ERROR_Internal;
                 }
             }
@@ -261,14 +261,14 @@ namespace GALDELIO.Pritalio.UI
         private Result performToolFineAdjustment(ToolClass theToolClass, int theToolID)
         {
             // Fine adjustment is skipped while the current phase is at collection index 56.
-            if (myCurrentPhase != null && myCurrentPhase.CurrentCollectionIndex == 56)
+            if (myCurrentPhase != null && myCurrentPhase.Technology == (int)GALDELIO.CPro2DBase.UI.PhaseID.MarkingDrills)
             {
                 return Result.Ok;
             }
 
             // With no fine-adjustment sensor, or one that is unavailable, the change is treated as
             // complete.
-            if (this.Pritalio.CurrentToolHolder.FineAdjustmentSensor == null || !this.Pritalio.CurrentToolHolder.FineAdjustmentSensor.IsAvailable)
+            if (this.Pritalio.ToolController.MillingDepthAdjuster == null || !this.Pritalio.ToolController.MillingDepthAdjuster.HasToolSensor)
             {
                 return Result.Ok;
             }
@@ -292,10 +292,10 @@ namespace GALDELIO.Pritalio.UI
                 // when the adjustment reports success, so a failed adjustment is tried again next
                 // time.
                 if (
-                    theToolClass.ToolShapeType == Core.Client.IContracts.Enumerations.Type.ToolShapeType.MillingToolForPlotting ||
-                    theToolClass.ToolShapeType == Core.Client.IContracts.Enumerations.Type.ToolShapeType.MillingToolV)
+                    theToolClass.ShapeAngle == Core.Client.IContracts.Enumerations.Type.ToolShapeType.MillingToolForPlotting ||
+                    theToolClass.ShapeAngle == Core.Client.IContracts.Enumerations.Type.ToolShapeType.MillingToolV)
                 {
-                    bool fineAdjustmentDone = ToolFineAdjustment.Execute();
+                    bool fineAdjustmentDone = CheckMillingWidthToolFineAdjustment();
                     if (fineAdjustmentDone)
                     {
                         myLastFineAdjustedToolID = theToolID;
@@ -306,7 +306,7 @@ namespace GALDELIO.Pritalio.UI
             myIsCurrentlyPerformingFineAdjustment = false;
 
             // The head is always returned to Mill afterwards, whether or not an adjustment ran.
-            if (this.Pritalio.ServiceContainer.HeadType != HeadTypes.Mill)
+            if (this.Pritalio.Head.ActiveHead != HeadTypes.Mill)
             {
                 switchHeadTypePenUp(HeadTypes.Mill);
             }
@@ -321,5 +321,11 @@ namespace GALDELIO.Pritalio.UI
             // started.
             return myWasLastToolChangeOK || isOKStatus(processToolChange(myAbortedToolID, myAbortedToolCycle, myAbortedToolDepth));
         }
+
+        /// <summary>Whether the tool change runs as a background operation of the machine.</summary>
+        internal bool BackgroundOperation { get; set; }
+
+        /// <summary>Whether a tool change is in progress.</summary>
+        internal bool IsToolChangeActive { get; set; }
     }
 }

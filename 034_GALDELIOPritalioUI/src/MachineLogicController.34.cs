@@ -39,17 +39,17 @@ namespace GALDELIO.Pritalio.UI
             // ignored.
             Result lResult;
             var lTLControl = Pritalio.ToolController;
-            lTLControl.Refresh();
+            lTLControl.SyncWithToolLibrary();
 
             // On the first change the tool in use is cleared, so the tool found below never equals
             // it and the change is always carried out.
             if (isFirstToolChange)
             {
-                lTLControl.ToolInUseIndex = -1;
+                lTLControl.ActiveToolId = -1;
             }
 
-            ToolInstance lToolLastUsed = lTLControl.ToolInUse;
-            var lNextToolChangeTool = ProcessTools.getFirstToolWithLifeTimeCycleLessThan(theToolClass, theCycle);
+            ToolInstance lToolLastUsed = lTLControl.CurrentlyLoadedTool;
+            var lNextToolChangeTool = ProcessTools.GetNextToolInstance(theToolClass, theCycle);
             Boolean lWasMachineActive;
             double toolLifeTimeCycleMax;
             DialogResult lContinue;
@@ -58,9 +58,9 @@ namespace GALDELIO.Pritalio.UI
             {
                 // Same tool as before: keep its life time as the current cycle count before any
                 // early return.
-                myToolInUseCycle = lToolLastUsed.LifeTime;
+                myToolInUseCycle = lToolLastUsed.LifeCycle;
 
-                if (lNextToolChangeTool.IsUsed && (ProcessTools.IsToolLifeTimeIgnored || myIgnoreToolChange))
+                if (lNextToolChangeTool.LifeCycle > 0 && (ProcessTools.IgnoreToolLifeTime || myIgnoreToolChange))
                 {
                     return ToolChangeResult.OK_ToolWasNotChanged;
                 }
@@ -71,7 +71,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 stopSpindle();
 
-                if (PritalioMessages.ToolWasNotFoundQuestion(theToolClass.ToString()) == DialogResult.Cancel)
+                if (PritalioMessages.ErrInsertMissingTool(theToolClass.ToString()) == DialogResult.Cancel)
                 {
                     return ToolChangeResult.ERROR_ToolChangeWasAborted;
                 }
@@ -80,12 +80,12 @@ namespace GALDELIO.Pritalio.UI
                 // restored afterwards.
                 Boolean lWasToolChangeActive = IsToolChangeActive;
                 IsToolChangeActive = false;
-                string lToastMessageText = CoreResources.GetString("", this, new object[] { theToolClass.ToString() });
+                string lToastMessageText = GALDELIO.Core.Utility.TranslationController.format("", this, new object[] { theToolClass.ToString() });
                 MessageBox.Show(lToastMessageText);
-                lTLControl.Refresh();
+                lTLControl.SyncWithToolLibrary();
                 IsToolChangeActive = lWasToolChangeActive;
 
-                lNextToolChangeTool = ProcessTools.getFirstToolWithLifeTimeCycleLessThan(theToolClass, theCycle);
+                lNextToolChangeTool = ProcessTools.GetNextToolInstance(theToolClass, theCycle);
             }
 
             // Both flags are cleared during operator dialogs; IsMachineActive is restored on every
@@ -94,19 +94,19 @@ namespace GALDELIO.Pritalio.UI
             lWasMachineActive = IsMachineActive;
             IsMachineActive = false;
 
-            if (!ProcessTools.IsToolLifeTimeIgnored)
+            if (!ProcessTools.IgnoreToolLifeTime)
             {
-                toolLifeTimeCycleMax = lNextToolChangeTool.Definition.LifeTimeCycleMax;
+                toolLifeTimeCycleMax = ProcessTools.MaxLifeTimeOfTool(lNextToolChangeTool.ToolClass);
 
-                if (lNextToolChangeTool.IsUsed)
+                if (lNextToolChangeTool.LifeCycle > 0)
                 {
                     stopSpindle();
 
                     // The first percentage is the requested cycle over the maximum, e.g. 30 of 150
                     // gives 20; the second is LifeTime times 100.
-                    lContinue = PritalioMessages.insertToolConfirmationMsg(theToolClass,
+                    lContinue = PritalioMessages.MsgToolLifetimeEnded(theToolClass,
                                                         100.0 * theCycle / toolLifeTimeCycleMax,
-                                                        lNextToolChangeTool.LifeTime * 100.0);
+                                                        lNextToolChangeTool.LifeCycle * 100.0);
                     switch (lContinue)
                     {
                         case DialogResult.Ignore:
@@ -118,9 +118,9 @@ namespace GALDELIO.Pritalio.UI
                             // Yes locks the old tools, adds a new one and forces a real change
                             // through isFirstToolChange.
                             isFirstToolChange = true;
-                            ProcessTools.lockToolsWithToolClass(theToolClass);
-                            ProcessTools.addNewToolWithToolClass(theToolClass);
-                            lNextToolChangeTool = ProcessTools.getFirstToolWithLifeTimeCycleLessThan(theToolClass, theCycle);
+                            ProcessTools.DeleteOldestToolInstance(theToolClass);
+                            ProcessTools.CreateToolInstanceIfNone(theToolClass);
+                            lNextToolChangeTool = ProcessTools.GetNextToolInstance(theToolClass, theCycle);
                             break;
                         default:
                             IsMachineActive = lWasMachineActive;
@@ -137,11 +137,11 @@ namespace GALDELIO.Pritalio.UI
                 saveCurrentLifeCycle(true);
                 isFirstToolChange = false;
 
-                lResult = lTLControl.ChangeTool(lNextToolChangeTool);
+                lResult = lTLControl.ExchangeTool(lNextToolChangeTool);
                 if (lResult != Result.OK)
                 {
                     IsMachineActive = lWasMachineActive;
-                    myMessages.ErrorOccured(lResult);
+                    myMessages.ErrToolChange(lResult);
                     return ToolChangeResult.ERROR_Internal;
                 }
 
@@ -150,7 +150,7 @@ namespace GALDELIO.Pritalio.UI
                     // The width check runs only on the first change after it was requested, since
                     // the flag is cleared here.
                     isCheckMillingWidth = false;
-                    HTerminal.Instance.ShowDialog(1049, null);
+                    UILogicController.OperationStack.StartOperation(1049, null);
 
                     if (isMeasureManualMillingWidthNecessary && ManualToolChangeActive != null)
                     {
@@ -160,16 +160,16 @@ namespace GALDELIO.Pritalio.UI
                     }
                 }
 
-                faultMonitoring(lTLControl.CheckTool(lNextToolChangeTool), errorUnit.ToolUpdate);
+                faultMonitoring(lTLControl.UpdateToolParameters(lNextToolChangeTool), errorUnit.ToolUpdate);
             }
 
             IsToolChangeActive = true;
             IsMachineActive = lWasMachineActive;
 
             // These fields describe the tool now in use whether or not a change took place.
-            myToolInUseID = lNextToolChangeTool.IDStr;
-            myToolInUseCycle = lNextToolChangeTool.LifeTime;
-            myToolInUseMaxCycle = lNextToolChangeTool.Definition.LifeTimeCycleMax;
+            myToolInUseID = lNextToolChangeTool.GUID;
+            myToolInUseCycle = lNextToolChangeTool.LifeCycle;
+            myToolInUseMaxCycle = ProcessTools.MaxLifeTimeOfTool(lNextToolChangeTool.ToolClass);
 
             lResult = readjustMillingDepth(lNextToolChangeTool, theDepth);
 
@@ -181,7 +181,7 @@ namespace GALDELIO.Pritalio.UI
 
             if (lResult != Result.OK)
             {
-                myMessages.ProcessResult(lResult);
+                myMessages.ErrAdjustMillingDepth(lResult);
                 return ToolChangeResult.ERROR_Internal;
             }
 

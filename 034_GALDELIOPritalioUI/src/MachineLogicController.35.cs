@@ -46,21 +46,21 @@ namespace GALDELIO.Pritalio.UI
       myIgnoreToolChange = false;
 
       pritalio = (GALDELIO.Pritalio.Machines.ToolControlling.ToolController)this.Pritalio.ToolController;
-      pritalio.Refresh();
+      pritalio.SyncWithToolLibrary();
 
-      toolInHolder = (ToolInstance)pritalio.CurrentTool;
-      preferedTool = (ToolInstance)ProcessTools.GetTool(theToolClass, theCycle);
+      toolInHolder = (ToolInstance)pritalio.CurrentlyLoadedTool;
+      preferedTool = (ToolInstance)ProcessTools.GetNextToolInstance(theToolClass, theCycle);
 
       // The prefered tool is already in the spindle
-      if (preferedTool.IsValid && preferedTool.Equals(toolInHolder))
+      if (ToolInstance.IsValid(preferedTool) && preferedTool.Equals(toolInHolder))
       {
-        myToolInUseCycle = toolInHolder.Cycles;
+        myToolInUseCycle = toolInHolder.LifeCycle;
 
-        if (preferedTool.IsWorn)
+        if (preferedTool.IsExpired)
         {
           // With the trust check on, a worn tool that is already in the spindle is kept without
           // asking the operator.
-          if (ProcessTools.UseTrustCheck)
+          if (ProcessTools.IgnoreToolLifeTime)
             return ToolChangeResult.OK_ToolWasNotChanged;
 
           // myIgnoreToolChange was set to false at the start of this call, so this check never
@@ -71,38 +71,38 @@ namespace GALDELIO.Pritalio.UI
       }
 
       // Ask for a tool of the requested class until one is available
-      while (!preferedTool.IsValid)
+      while (!ToolInstance.IsValid(preferedTool))
       {
         stopSpindle();
 
-        if (PritalioMessages.ShowInstallToolInstructionWarning(theToolClass.ToString()) == DialogResult.Cancel)
+        if (PritalioMessages.ErrInsertMissingTool(theToolClass.ToString()) == DialogResult.Cancel)
           return ToolChangeResult.ERROR_ToolChangeWasAborted;
 
         // The flag is cleared while the operator inserts the tool by hand and the magazine is
         // refreshed, then put back unchanged, so the refresh does not run as part of a tool
         // change.
-        bool toolChanging = this.isToolChanging;
-        this.isToolChanging = false;
+        bool toolChanging = this.IsToolChangeActive;
+        this.IsToolChangeActive = false;
 
-        string message = GetString("machineLogicController.message.ChangeToolViaHandAll", this, theToolClass.ToString());
+        string message = GALDELIO.Core.Utility.TranslationController.format("machineLogicController.message.ChangeToolViaHandAll", this, theToolClass.ToString());
         TaskTrace.WriteLine(message);
 
-        pritalio.Refresh();
-        this.isToolChanging = toolChanging;
+        pritalio.SyncWithToolLibrary();
+        this.IsToolChangeActive = toolChanging;
 
-        preferedTool = (ToolInstance)ProcessTools.GetTool(theToolClass, theCycle);
+        preferedTool = (ToolInstance)ProcessTools.GetNextToolInstance(theToolClass, theCycle);
       }
 
       holderPos = -1;
-      maxCycle = preferedTool.Info.Maxcycles;
+      maxCycle = ProcessTools.MaxLifeTimeOfTool(preferedTool.ToolClass);
 
       // Search the holder position of the prefered tool
       actualPos = 1;
       // Magazine positions are 1-based and run up to Count inclusive. If no holder carries the
       // tool's Id, holderPos stays -1 and the tool is changed by hand below.
-      while (actualPos <= this.Pritalio.ToolController.Magazine.Count)
+      while (actualPos <= this.Pritalio.ToolController.ToolHolderMagazine.Count)
       {
-        if (preferedTool.Id == this.Pritalio.ToolController.Magazine[actualPos].ToolId)
+        if (preferedTool.GUID == this.Pritalio.ToolController.ToolHolderMagazine[actualPos].ToolInstance_GUID)
         {
           holderPos = actualPos;
           break;
@@ -114,11 +114,11 @@ namespace GALDELIO.Pritalio.UI
       // any tool is moved.
       saveCurrentLifeCycle(true);
 
-      if (!ProcessTools.UseTrustCheck && preferedTool.IsWorn)
+      if (!ProcessTools.IgnoreToolLifeTime && preferedTool.IsExpired)
       {
         // Shows the predicted use as a percentage of the tool's life, e.g. theCycle 30 with
         // Maxcycles 120 gives 25.0, and the used cycles scaled by 100.
-        DialogResult dialogResult = PritalioMessages.ShowSkipToolChangeWarning(theToolClass, 100.0 * theCycle / maxCycle, preferedTool.Cycles * 100.0);
+        DialogResult dialogResult = PritalioMessages.MsgToolLifetimeEnded(theToolClass, 100.0 * theCycle / maxCycle, preferedTool.LifeCycle * 100.0);
 
         switch (dialogResult)
         {
@@ -126,7 +126,7 @@ namespace GALDELIO.Pritalio.UI
           // ManualToolChangeActive.
           case DialogResult.Yes:
             toolChangeActive(theToolID, true);
-            isReplaced = ProcessTools.ReplaceWornTool(theToolClass);
+            isReplaced = ProcessTools.InsertToolInMagazine(theToolClass);
             toolChangeActive(theToolID, false);
 
             if (!isReplaced)
@@ -134,7 +134,7 @@ namespace GALDELIO.Pritalio.UI
 
             // maxCycle and holderPos still refer to the worn tool, so the magazine position found
             // above is used for the replacement as well.
-            preferedTool = (ToolInstance)ProcessTools.GetTool(theToolClass, theCycle);
+            preferedTool = (ToolInstance)ProcessTools.GetNextToolInstance(theToolClass, theCycle);
             break;
           case DialogResult.Ignore:
             myIgnoreToolChange = true;
@@ -148,18 +148,18 @@ namespace GALDELIO.Pritalio.UI
         }
       }
 
-      bool oldState = this.Pritalio.IsToolChanging;
-      this.isToolChanging = true;
+      bool oldState = this.Pritalio.ActiveOperations.Contains(GALDELIO.CPro2DBase.Machines.Enumerations.ActiveOperation.ToolExchange);
+      this.IsToolChangeActive = true;
 
       try
       {
         // Only when the clamp check is enabled, the clamp is not reported closed and the machine
         // has a clamp. The operator must then confirm, or the change is aborted.
         if (ToolChangeOptions.CheckToolClamp
-          && this.Pritalio.ToolClamp.State != TripleState.Closed
-          && this.Pritalio.HasToolClamp)
+          && this.Pritalio.Clamp.State != GALDELIO.Pritalio.Machines.ToolClampState.Closed
+          && !(this.Pritalio.Clamp is GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers.ToolClampNone))
         {
-          error = pritalio.OpenToolClamp();
+          error = this.Pritalio.Clamp.Open();
           if (error != 0)
             return ToolChangeResult.ERROR_Internal;
 
@@ -167,7 +167,7 @@ namespace GALDELIO.Pritalio.UI
             return ToolChangeResult.ERROR_ToolChangeWasAborted;
         }
 
-        currentPos = pritalio.HolderPosition;
+        currentPos = pritalio.ActiveToolId;
 
         // Change the tool if it is not in the spindle yet
         if (holderPos < 0 || currentPos != holderPos)
@@ -179,18 +179,18 @@ namespace GALDELIO.Pritalio.UI
             // The pen is raised before the magazine pick, and the pick only runs if that succeeds.
             error = setPenState(PenState.Up);
             if (error == 0)
-              error = pritalio.GetTool(holderPos, preferedTool);
+              error = pritalio.ExchangeTool(holderPos, preferedTool);
           }
           else
           {
-            error = pritalio.ChangeToolManually(preferedTool);
+            error = pritalio.ExchangeTool(preferedTool);
 
             // The milling width check runs once after a manual change, because the flag is cleared
             // here.
             if (error == 0 && isCheckMillingWidth)
             {
               isCheckMillingWidth = false;
-              CommandDispatcher.GetInstance().Execute(1049, null);
+              UILogicController.OperationStack.StartOperation(1049, null);
 
               if (isMeasureManualMillingWidthNecessary && ManualToolChangeActive != null)
                 ManualToolChangeActive(new object(), new GALDELIO.Core.Utility.EventArgs.IdAndBoolEventArgs(theToolID, false));
@@ -202,27 +202,27 @@ namespace GALDELIO.Pritalio.UI
             // The error dialog is suppressed while the cover is open or the process is paused, but
             // the change still fails.
             if (!isCoverOpenUnderProcess && !myIsPause)
-              PritalioMessages.ShowToolChangeError(error);
+              PritalioMessages.ErrToolChange(error);
 
             return ToolChangeResult.ERROR_Internal;
           }
 
-          pritalio.Refresh();
+          pritalio.SyncWithToolLibrary();
           // Resets the fine adjustment, so the new tool is adjusted again.
           myLastFineAdjustedToolID = -1;
         }
 
-        faultMonitoring(pritalio.GetToolData(preferedTool), errorUnit.ToolUpdate);
+        faultMonitoring(pritalio.UpdateToolParameters(preferedTool), errorUnit.ToolUpdate);
 
-        myToolInUseID = preferedTool.Id;
-        myToolInUseCycle = preferedTool.Cycles;
-        myToolInUseMaxCycle = preferedTool.Info.Maxcycles;
+        myToolInUseID = preferedTool.GUID;
+        myToolInUseCycle = preferedTool.LifeCycle;
+        myToolInUseMaxCycle = ProcessTools.MaxLifeTimeOfTool(preferedTool.ToolClass);
 
         // The milling depth is readjusted only after the tool-in-use fields point at the new tool.
         error = readjustMillingDepth(preferedTool, theDepth);
         if (error != 0)
         {
-          PritalioMessages.ShowMillingDepthError(error);
+          PritalioMessages.ErrAdjustMillingDepth(error);
           return ToolChangeResult.ERROR_Internal;
         }
 
@@ -236,7 +236,7 @@ namespace GALDELIO.Pritalio.UI
       {
         // Restores the machine's own tool-changing state read before the flag was set, not the
         // field's earlier value, on every return path including aborts and errors.
-        this.isToolChanging = oldState;
+        this.IsToolChangeActive = oldState;
       }
     }
 

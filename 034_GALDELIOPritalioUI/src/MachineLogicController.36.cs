@@ -260,10 +260,10 @@ namespace GALDELIO.Pritalio.UI
 
             // The previous progress flag is restored rather than cleared so nested tool changes
             // keep their own state.
-            wasToolChangeInProgress = this.IsToolChangeInProgress;
-            this.IsToolChangeInProgress = true;
+            wasToolChangeInProgress = this.IsToolChangeActive;
+            this.IsToolChangeActive = true;
             result = this.Pritalio.Laser.ChangeTool(toolInstance);
-            this.IsToolChangeInProgress = wasToolChangeInProgress;
+            this.IsToolChangeActive = wasToolChangeInProgress;
 
             if (result != Result.Successfull)
                 return ToolChangeResult.ERROR_Internal;

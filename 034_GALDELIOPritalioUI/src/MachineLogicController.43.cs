@@ -165,7 +165,7 @@ namespace GALDELIO.Pritalio.UI
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static double GetRemainingCycle(object theDatas, PhaseID thePhaseId)
         {
-            return ((MachineProcessDatas)theDatas).GetRemainingProcessingCycle(thePhaseId);
+            return ((MachineProcessDatas)theDatas).GetRemainingProcessingCycle((GALDELIO.CPro2DBase.UI.PhaseID)thePhaseId);
         }
 
         /// <summary>

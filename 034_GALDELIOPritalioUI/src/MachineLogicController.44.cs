@@ -331,7 +331,7 @@ namespace GALDELIO.Pritalio.UI
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CallSaveAbortStatus(object theDatas, ProcessTask theTask, object thePhase, int theToolpathIndex, int theIndex, uint theCount, double theValue)
         {
-            ((MachineProcessDatas)theDatas).SaveAbortStatus(theTask, (PhaseDescriptorObject)thePhase, theToolpathIndex, theIndex, theCount, theValue);
+            ((MachineProcessDatas)theDatas).SaveAbortStatus((GALDELIO.CPro2DBase.UI.ProcessTask)theTask, (PhaseDescriptorObject)thePhase, theToolpathIndex, theIndex, theCount, theValue);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -501,7 +501,7 @@ namespace GALDELIO.Pritalio.UI
         {
             // AbortedTask, AbortedPhase and AbortInfos together describe where the last aborted
             // job stopped. Read them together with CallGetWasProcessAborted.
-            return ((MachineProcessDatas)theDatas).AbortedTask;
+            return (ProcessTask)((MachineProcessDatas)theDatas).AbortedTask;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -541,7 +541,7 @@ namespace GALDELIO.Pritalio.UI
         internal static int CallGetPhysicalLayer(object theDatas, PhaseID thePhase)
         {
             // This maps a phase to its physical layer number as held in the process data.
-            return ((MachineProcessDatas)theDatas).GetPhysicalLayer(thePhase);
+            return ((MachineProcessDatas)theDatas).GetPhysicalLayer((GALDELIO.CPro2DBase.UI.PhaseID)thePhase);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -251,5 +251,13 @@ namespace GALDELIO.Pritalio.UI
             return thePhase == PhaseID.DrillingPlated || thePhase == PhaseID.DrillingUnplated;
         }
         #endregion
+
+        #region milling phases
+        /// <summary>Whether the phase mills a copper layer (top, inner layers or bottom).</summary>
+        public bool IsMillingPhaseID(CPro2DBase.UI.PhaseID thePhase)
+        {
+            return thePhase >= CPro2DBase.UI.PhaseID.MillingTop && thePhase <= CPro2DBase.UI.PhaseID.MillingBottom;
+        }
+        #endregion
     }
 }

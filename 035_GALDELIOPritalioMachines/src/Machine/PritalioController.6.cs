@@ -488,6 +488,8 @@ namespace GALDELIO.Pritalio.Machines.Machine
       public double CurrentInMilliAmpere { get { return 0; } }
       public double CurrentAirPressureInBar { get { return 0; } }
       public bool HeadIsSCX() { return false; }
+      /// <summary>Nothing to reset on an absent option.</summary>
+      public void Reset() { }
     }
 
     public AbsentOption Air { get { return AbsentOption.Instance; } }

@@ -716,5 +716,15 @@ namespace GALDELIO.Pritalio.Machines.Machine
         /// </summary>
         public static bool AdaptZToMaterialThickness { get; set; }
         #endregion
+
+        #region licensed features
+        /// <summary>The machine's licensable features.</summary>
+        public FeatureBook FeatureBook { get; } = new FeatureBook();
+        #endregion
+
+        #region tool length sensor
+        /// <summary>No separate tool length sensor: the tool is measured by the depth adjuster.</summary>
+        public AbsentOption ToolLengthSensor { get { return null; } }
+        #endregion
     }
 }
