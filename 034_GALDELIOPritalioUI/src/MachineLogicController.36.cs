@@ -39,12 +39,12 @@ namespace GALDELIO.Pritalio.UI
             isDepthGiven = !double.IsNaN(theDepth);
             if (isDepthGiven)
             {
-                if (Pritalio.DepthSensor.State == TripleState.On)
+                if (Pritalio.ToolController.MillingDepthAdjuster.HasToolSensor)
                 {
                     // While the depth sensor is on, the requested depth is replaced by 2.1, or by
                     // 5 when a depth limiter is available.
                     theDepth = 2.1;
-                    if (Pritalio.ToolController.DepthLimiter.IsAvailable)
+                    if (Pritalio.Pen.IsDepthLimiterMounted == TripleState.On)
                         theDepth = 5d;
                 }
 
@@ -63,12 +63,12 @@ namespace GALDELIO.Pritalio.UI
 
             toolController = (Machines.ToolControlling.ToolController)Pritalio.ToolController;
             toolClass = (ToolClass)theToolInstance.ToolClass;
-            adjustMillingDepth = toolClass.Properties.AdjustMillingDepth;
-            adjustWorkingHeight = toolClass.Properties.AdjustWorkingHeight;
+            adjustMillingDepth = GALDELIO.Pritalio.Machines.Common.ToolTypeExtensions.IsMillingTool(toolClass.Type);
+            adjustWorkingHeight = GALDELIO.Pritalio.Machines.Common.ToolTypeExtensions.IsDrillingTool(toolClass.Type);
 
             // A given depth overrides the tool class flags when the class prefers working height,
             // so milling depth is not adjusted.
-            if (isDepthGiven && toolClass.Properties.PreferWorkingHeight)
+            if (isDepthGiven && GALDELIO.Pritalio.Machines.Common.ToolTypeExtensions.IsSurfaceTool(toolClass.Type))
             {
                 adjustMillingDepth = false;
                 adjustWorkingHeight = true;
@@ -76,7 +76,7 @@ namespace GALDELIO.Pritalio.UI
 
             // The depth limiter tool type switches to working height only when a depth limiter is
             // present; otherwise the class flags stand.
-            if ((int)toolClass.Type == DepthLimiterToolTypeCode && Pritalio.ToolController.DepthLimiter.IsAvailable)
+            if ((int)toolClass.Type == DepthLimiterToolTypeCode && Pritalio.Pen.IsDepthLimiterMounted == TripleState.On)
             {
                 adjustMillingDepth = false;
                 adjustWorkingHeight = true;
@@ -93,15 +93,15 @@ namespace GALDELIO.Pritalio.UI
 
             if (adjustMillingDepth)
             {
-                millingDepth = theToolInstance.Data.MillingDepth.Value;
+                millingDepth = theToolInstance.CurrentToolTask.MaxPenetrationDepth;
                 // Once the tool has run more cycles than its lifetime, the correction is added
                 // once per call, not per excess cycle.
-                if (myToolInUseCycle > toolClass.LifetimeCycles)
-                    millingDepth += toolClass.LifetimeDepthCorrection;
+                if (myToolInUseCycle > toolClass.ThresholdLifeCycle_AdjustmentIncrease)
+                    millingDepth += toolClass.AdjustmentIncrease_Step;
 
                 // With the limiter enabled and Z lowered, the operator is asked instead of
                 // adjusting; the depth is then not adjusted in this call at all.
-                if (Pritalio.MachineState.IsReady && Pritalio.ToolController.DepthLimiter.IsEnabled && Pritalio.ZAxis.IsLowered)
+                if (Pritalio.IsConnected && Pritalio.Pen.IsDepthLimiterMounted == TripleState.On && Pritalio.Pen.CurrentState == PenState.Down)
                 {
                     DialogResult dr = MessageBox.Show(Form.ActiveForm,
                         Properties.Resources.MessageBox_MillingToolIsMounted,
@@ -113,24 +113,25 @@ namespace GALDELIO.Pritalio.UI
                     if (dr != DialogResult.Yes)
                         return Result.Successfull;
 
-                    result = moveAbsZ2(Pritalio.ZAxis.PositionToolLifted, true);
+                    result = moveAbsZ2(Pritalio.Pen.PenUpHeight_mm, true);
                     // Axis states are refreshed after the lift so the lowered state is current
                     // before the next call.
-                    Pritalio.RefreshAxisStates();
+                    double aZ_mm = 0d;
+                    Pritalio.ZAxis.ReadMachinePosition(ref aZ_mm);
                     return result;
                 }
 
-                result = toolController.DepthLimiter.AdjustMillingDepth(millingDepth, toolClass.Type, forceAdjustment);
+                result = toolController.MillingDepthAdjuster.AdjustDepth(millingDepth, forceAdjustment);
                 return result;
             }
 
             // Working height is only adjusted on a referenced machine and with a non-negative
             // depth; skipping still reports success.
-            if (!adjustWorkingHeight || !Pritalio.IsReferenced || !isDepthValid)
+            if (!adjustWorkingHeight || !Pritalio.IsConnected || !isDepthValid)
                 return Result.Successfull;
 
-            if (Pritalio.MachineState.IsReady && Pritalio.ToolController.DepthLimiter.IsEnabled && Pritalio.ZAxis.IsLowered
-                && Pritalio.DepthSensor.State == TripleState.Off)
+            if (Pritalio.IsConnected && Pritalio.Pen.IsDepthLimiterMounted == TripleState.On && Pritalio.Pen.CurrentState == PenState.Down
+                && !Pritalio.ToolController.MillingDepthAdjuster.HasToolSensor)
             {
                 DialogResult dr = MessageBox.Show(Form.ActiveForm,
                     Properties.Resources.MessageBox_WorkingHeightToolIsMounted,
@@ -140,12 +141,13 @@ namespace GALDELIO.Pritalio.UI
                 if (dr != DialogResult.Yes)
                     return Result.Successfull;
 
-                result = moveAbsZ2(Pritalio.ZAxis.PositionToolLifted, true);
-                Pritalio.RefreshAxisStates();
+                result = moveAbsZ2(Pritalio.Pen.PenUpHeight_mm, true);
+                double aZ_mm = 0d;
+                Pritalio.ZAxis.ReadMachinePosition(ref aZ_mm);
                 return result;
             }
 
-            result = toolController.DepthLimiter.AdjustWorkingHeight(theDepth, forceAdjustment);
+            result = toolController.MillingDepthAdjuster.AdjustAtDistance(theDepth, forceAdjustment);
             return result;
         }
 
@@ -180,13 +182,13 @@ namespace GALDELIO.Pritalio.UI
 
                 if (theToolToUse == null)
                 {
-                    MessageLogger.Instance.Log(MSG_TYPE.Warning, Properties.Resources.Message_NoDispenserToolFound);
+                    UILogicController.MessageController.AddMessage(MSG_TYPE.WARNING, Properties.Resources.Message_NoDispenserToolFound);
                     updateHeadAvailability();
                     return ToolChangeResult.ERROR_Internal;
                 }
             }
 
-            mountedToolInstance = this.Pritalio.Dispenser.MountedToolInstance;
+            mountedToolInstance = this.Pritalio.Dispenser.ActiveDispenseTool;
             // Tool classes are compared by Id, so an equal class already mounted needs no needle
             // change.
             if (mountedToolInstance != null && mountedToolInstance.ToolClass.ClassID == theToolToUse.ClassID)
@@ -207,7 +209,7 @@ namespace GALDELIO.Pritalio.UI
 
             // A needle is only selected when an instance exists, and head availability is
             // refreshed on every exit path.
-            if (toolInstance == null || this.Pritalio.Dispenser.SelectNeedle(toolInstance) != Result.Successfull)
+            if (toolInstance == null || this.Pritalio.Dispenser.ExchangeDispenseTool(toolInstance) != Result.Successfull)
             {
                 updateHeadAvailability();
                 return ToolChangeResult.ERROR_Internal;
@@ -227,7 +229,7 @@ namespace GALDELIO.Pritalio.UI
             ToolInstance mountedToolInstance;
             bool wasToolChangeInProgress;
 
-            if (!this.Pritalio.Cnc.IsHeadAvailable(HeadTypes.LaserHead))
+            if (!this.Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.LaserHead))
                 return ToolChangeResult.ERROR_ToolChangeWasAborted;
 
             // The instance is looked up or created before checking the mounted tool so it can
@@ -239,15 +241,15 @@ namespace GALDELIO.Pritalio.UI
             else
                 result = ((ToolDataHandler)Pritalio.ToolLibrary.ToolDataHandler).CreateToolInstance(theToolToUse, out toolInstance);
 
-            mountedToolInstance = this.Pritalio.Laser.MountedToolInstance;
+            mountedToolInstance = this.Pritalio.PritalioLaser.ActiveLaserTool;
             // The same class already mounted still reports a change, since its instance data is
             // updated.
             if (mountedToolInstance != null && mountedToolInstance.ToolClass.ClassID == theToolToUse.ClassID)
             {
-                result = this.Pritalio.ToolController.UpdateMountedToolInstance(toolInstance);
+                result = this.Pritalio.PritalioLaser.SetActiveLaserTool(toolInstance);
 
-                if (this.Pritalio.Laser.MountedToolInstance.Data == null)
-                    this.Pritalio.Laser.MountedToolInstance.Data = toolInstance.Data;
+                if (this.Pritalio.PritalioLaser.ActiveLaserTool.CurrentToolTask == null)
+                    this.Pritalio.PritalioLaser.ActiveLaserTool.CurrentToolTask = toolInstance.CurrentToolTask;
 
                 if (result != Result.Successfull)
                     return ToolChangeResult.ERROR_Internal;
@@ -262,7 +264,7 @@ namespace GALDELIO.Pritalio.UI
             // keep their own state.
             wasToolChangeInProgress = this.IsToolChangeActive;
             this.IsToolChangeActive = true;
-            result = this.Pritalio.Laser.ChangeTool(toolInstance);
+            result = this.Pritalio.PritalioLaser.ExchangeTool(toolInstance);
             this.IsToolChangeActive = wasToolChangeInProgress;
 
             if (result != Result.Successfull)
@@ -271,8 +273,8 @@ namespace GALDELIO.Pritalio.UI
             // Laser power and cooling are switched on only while the machine is active.
             if (IsMachineActive)
             {
-                this.Pritalio.Laser.PowerSupply = SwitchState.On;
-                this.Pritalio.Laser.Cooling = SwitchState.On;
+                this.Pritalio.PritalioLaser.SetLaserCircuitPowerStatus(true);
+                this.Pritalio.PritalioLaser.SetLaserCircuitPowerStatus(true); // cooling runs with the laser circuit
             }
 
             return ToolChangeResult.OK_ToolWasChanged;
@@ -294,5 +296,11 @@ namespace GALDELIO.Pritalio.UI
 
             return LaserToolChangeFailedResult;
         }
+
+        /// <summary>A pending request to force the next working height adjustment.</summary>
+        internal bool ForceWorkingHeightAdjustment { get; set; }
+
+        /// <summary>A pending request to force the next milling depth adjustment.</summary>
+        internal bool ForceMillingDepthAdjustment { get; set; }
     }
 }

@@ -13,6 +13,7 @@ using GALDELIO.Pritalio.Machines.Common;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.StateControlling.Messages;
 using GALDELIO.Core.ToolLibrary;
+using GALDELIO.Core.UI.Common.CoreResources.Forms;
 
 namespace GALDELIO.Pritalio.UI
 {
@@ -32,28 +33,25 @@ namespace GALDELIO.Pritalio.UI
 
         private void cleanDispenser()
         {
-            if (myMachine == null || !Pritalio.IsInitialized)
+            if (myMachine == null || !Pritalio.IsConnected)
             {
-                LogText(Language.Strings.MACHINENOTINITIALIZED, LogInfo.OutputDestination.MessageBoxOnly,
-                    MSG_TYPE.MSG_WARN);
+                CProMessageBox.ShowDialog(TranslationController.tr("MACHINENOTINITIALIZED", this), string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
 
-            if (Pritalio.HeadType != CPro2DBase.Machines.Enumerations.HeadTypes.LPMS_FH3_H10)
+            if (Pritalio.Head.ActiveHead != CPro2DBase.Machines.Enumerations.HeadTypes.LPMS_FH3_H10)
             {
-                LogText(Language.Strings.INTERNALERROR, LogInfo.OutputDestination.MessageBoxOnly,
-                    MSG_TYPE.MSG_WARN, this);
+                CProMessageBox.ShowDialog(TranslationController.tr("INTERNALERROR", this), string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
 
-            if (Pritalio.VisionController.VisionPcbDeviceConnectedEvaluated)
+            if (Pritalio.Dispenser.IsDispenserMounted)
             {
-                Pritalio.VisionController.CleanDispenser();
+                Pritalio.Dispenser.CleanDispenser();
             }
             else
             {
-                LogText(Language.Strings.NOVISION, LogInfo.OutputDestination.MessageBoxOnly,
-                    MSG_TYPE.MSG_WARN, this);
+                CProMessageBox.ShowDialog(TranslationController.tr("NOVISION", this), string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
         }
@@ -63,21 +61,21 @@ namespace GALDELIO.Pritalio.UI
         /// </summary>
         private void onLoadedToolTaskChanged(object theSender, LoadedToolTaskChangedEventArgs theArgs)
         {
-            if (theArgs.ToolInstance != null)
+            if (theArgs.LoadedTool != null)
             {
-                myToolInUseMaxCycle = theArgs.ToolInstance.LifeCycle;
+                myToolInUseMaxCycle = theArgs.LoadedTool.LifeCycle;
             }
 
             UpdateToolInfo();
 
-            LogInfoApp.Instance.MachineMonitoring.ReportComponents();
+            UpdateMachineAndCameraMenus();
         }
 
         public void IncreaseAndSaveCurrentLifeCycle(double theIncreaseValue_mm_or_number_drills)
         {
             // Starts from the cycle stored on the process tool instance, so wear tracked elsewhere
             // for that tool is kept before the increase is added.
-            myToolInUseCycle = Pritalio.Head.ProcessToolInstance.CurrentLifeCycle;
+            myToolInUseCycle = Pritalio.ToolController.CurrentlyLoadedTool.LifeCycle;
             increaseCurrentLifeCycle(theIncreaseValue_mm_or_number_drills);
             saveCurrentLifeCycle(isSaveConfigFiles: true);
         }
@@ -93,10 +91,10 @@ namespace GALDELIO.Pritalio.UI
             get
             {
                 bool hasFurtherProcessTools = false;
-                ToolInstance toolInstance = (ToolInstance)Pritalio.Head.ProcessToolInstance;
-                if (toolInstance.IsValid)
+                ToolInstance toolInstance = Pritalio.ToolController.CurrentlyLoadedTool;
+                if (ToolInstance.IsValid(toolInstance))
                 {
-                    hasFurtherProcessTools = ProcessTools.GetToolCount(toolInstance.ToolClass) > 1;
+                    hasFurtherProcessTools = ProcessTools.CountOfAvailableTools(toolInstance.ToolClass) > 1;
                 }
 
                 // A value at or below 0.999, or an infinite one, counts as not worn out, so no
@@ -111,7 +109,7 @@ namespace GALDELIO.Pritalio.UI
                     return true;
 
                 // With no process tools at all there is nothing to change to.
-                if (ProcessTools.IsEmpty)
+                if (ProcessTools.AmountOfTools.Count == 0)
                     return false;
 
                 return !myIgnoreToolChange;
@@ -122,17 +120,17 @@ namespace GALDELIO.Pritalio.UI
         {
             // The head controller is updated before the tool-instance sections are saved so the
             // saved parameters carry the new cycle value.
-            Pritalio.Head.SetCurrentLifeCycle(myToolInUseCycle);
-            ToolInstanceMemberHelper.Save(LogInfoApp.Instance.CurrentJob.ToolInstanceSects,
-                Pritalio.Head.ProcessToolInstance,
-                ToolInstanceParams.SAVE_PARAMS_EXCEPT_HEADORHEADSECT);
+            Pritalio.ToolController.CurrentlyLoadedTool.LifeCycle = myToolInUseCycle;
+            Pritalio.ToolController.ToolLibrary.ToolDataHandler.UpdateToolInstance(
+                Pritalio.ToolController.CurrentlyLoadedTool,
+                ToolInstanceParams.LifeCycle);
             // Only the full save writes the tool parameters and section files; without it the new
             // value is only held in memory.
             if (isSaveConfigFiles)
             {
                 // save sect
-                Pritalio.Head.SaveToolParameters();
-                LogInfoApp.Instance.CurrentJob.ToolInstanceSects.Save();
+                Pritalio.ToolController.UpdateToolParameters(Pritalio.ToolController.CurrentlyLoadedTool);
+                Pritalio.ToolController.ToolLibrary.ToolDataHandler.Save();
             }
         }
 
@@ -140,23 +138,23 @@ namespace GALDELIO.Pritalio.UI
         {
             // Only the first event with a positive duration opens the dialog; later events while
             // running just update it.
-            if (!myWarmUpRunning && theArgs.Duration > 0)
+            if (!myWarmUpRunning && theArgs.TimeLeft_s > 0)
             {
                 myWarmUpRunning = true;
-                string headerText = Language.Strings.WarmUpTextCaption;
+                string headerText = TranslationController.tr("WarmUpTextCaption", this);
                 string detailText = string.Empty;
-                if (theArgs.Type == WarmUpArgs.WarmupTypes.H7)
+                if (theArgs.WarmUpType == WarmUpArgs.WarmupTypes.Spindle)
                 {
-                    headerText = Language.Strings.WarmUpTextH7;
+                    headerText = TranslationController.tr("WarmUpTextH7", this);
                 }
-                else if (theArgs.Type == WarmUpArgs.WarmupTypes.Both)
+                else if (theArgs.WarmUpType == WarmUpArgs.WarmupTypes.SpindleInitial)
                 {
-                    detailText = Language.Strings.WarmUpTextH10_1;
+                    detailText = TranslationController.tr("WarmUpTextH10_1", this);
                 }
 
-                Messages.ShowWarmupMessage(headerText, detailText);
+                Messages.SetWarmUpTexts(headerText, detailText);
 
-                if (theArgs.Type == WarmUpArgs.WarmupTypes.H10)
+                if (theArgs.WarmUpType == WarmUpArgs.WarmupTypes.SpindleSkippable)
                 {
                     Messages.HeaderOverheadJob = true;
                 }
@@ -166,16 +164,16 @@ namespace GALDELIO.Pritalio.UI
                 }
 
                 Messages.ShowRemainingWarmupTime = false;
-                Messages.StartWarmup(theArgs.Duration, theArgs.MaxDuration);
+                Messages.WarmUpShow(theArgs.TimeLeft_s, theArgs.TotalTime_s);
             }
 
             FormMainFrame formMainFrame = UILogicController.MainFrame as FormMainFrame;
             // A duration under 0.1 ends the warm-up, and the dialog closes whether or not the
             // duration started above zero, as long as it was running.
-            if (myWarmUpRunning && theArgs.Duration < 0.1)
+            if (myWarmUpRunning && theArgs.TimeLeft_s < 0.1)
             {
                 myWarmUpRunning = false;
-                Messages.CloseWarmupMessage();
+                Messages.WarmUpHide();
                 // The views are refreshed on the main frame's UI thread because this handler may
                 // be raised from a machine thread.
                 formMainFrame.Invoke(new Action(() =>
@@ -190,12 +188,12 @@ namespace GALDELIO.Pritalio.UI
             if (!myWarmUpRunning)
                 return;
 
-            Messages.UpdateWarmup(theArgs.Duration);
+            Messages.WarmUpSecondsLeft = theArgs.TimeLeft_s;
 
             // For H10 warm-ups the remaining time is shown only once the elapsed time (MaxDuration
             // minus Duration) exceeds AcceptableWarmUpTime.
-            if (theArgs.Type == WarmUpArgs.WarmupTypes.H10 &&
-                theArgs.MaxDuration - theArgs.Duration > theArgs.AcceptableWarmUpTime)
+            if (theArgs.WarmUpType == WarmUpArgs.WarmupTypes.SpindleSkippable &&
+                theArgs.TotalTime_s - theArgs.TimeLeft_s > theArgs.MinimumTime_s)
             {
                 Messages.ShowRemainingWarmupTime = true;
             }
@@ -216,11 +214,11 @@ namespace GALDELIO.Pritalio.UI
             // CircuitTron aborts on every over-temperature report; HB aborts only while a process
             // is running and not already aborted. Other machine types neither abort nor show a
             // message.
-            if (MachineType == PritalioTypes.CircuitTron)
+            if (Pritalio.IsProtoLaser)
             {
                 AbortProcessing();
             }
-            else if (MachineType == PritalioTypes.HB && IsProcessRunning &&
+            else if (Pritalio.Laser.IsAvailable() && isSpoolerActive &&
                      (IsMachineOperating && !IsProcessAborted))
             {
                 AbortProcessing();
@@ -230,9 +228,8 @@ namespace GALDELIO.Pritalio.UI
                 return;
             }
 
-            Pritalio.Mainframe.ShowMessage(this,
+            Messages.MachineMessage(
                 MessageEventType.Diode_Temperature_Exceeded,
-                Core.Client.IContracts.Enumerations.Type.InfoType.AttentionInfoOnly,
                 MessageBoxButtons.OK);
         }
 
@@ -243,46 +240,46 @@ namespace GALDELIO.Pritalio.UI
             // the measurement event takes over.
             if (ManualToolChangeActive != null)
             {
-                ManualToolChangeActive.Invoke(theSender, new IdAndBoolEventArgs(theEventArgs.ID, true));
+                ManualToolChangeActive.Invoke(theSender, new IdAndBoolEventArgs(theEventArgs.ToolId, true));
             }
 
             ToolClass theToolClass = null;
             DialogResult theDialogResult;
-            if (theEventArgs.ToolInstance != null)
+            if (theEventArgs.ToolObject != null)
             {
-                theToolClass = (ToolClass)theEventArgs.ToolInstance.ToolClass;
+                theToolClass = (ToolClass)theEventArgs.ToolObject.ToolClass;
             }
 
-            if (theEventArgs.IsMillingWidthMeasurementRequired)
+            if (theEventArgs.MakeMillingWidthAdjustment)
             {
-                theDialogResult = Messages.OpenManualWidthMeasurementForm(theToolClass, theEventArgs.AdditionalInfo,
-                    Pritalio.VisionController.isCorrectedMeasurementAvailable != null);
+                theDialogResult = UILogicController.OperationStack.StartOperation(1049, theEventArgs)
+                    ? DialogResult.OK : DialogResult.Cancel;
             }
             else
             {
-                theDialogResult = Messages.OpenManualToolExchangeForm(
+                theDialogResult = Messages.AskManualToolExchange(
                     theToolClass,
-                    theEventArgs.AdditionalInfo,
-                    theEventArgs.ID);
+                    theEventArgs.ToolType,
+                    theEventArgs.ToolId);
             }
 
             // OK and Cancel both clear the check flags; only Ignore asks for a later manual width
             // measurement. KeepAllAfter is true for OK and Ignore and false for any other result.
             if (theDialogResult == DialogResult.OK)
             {
-                theEventArgs.KeepAllAfter = true;
+                theEventArgs.ExchangeExecuted = true;
                 isCheckMillingWidth = false;
                 isMeasureManualMillingWidthNecessary = false;
             }
             else if (theDialogResult == DialogResult.Ignore)
             {
-                theEventArgs.KeepAllAfter = true;
+                theEventArgs.ExchangeExecuted = true;
                 isCheckMillingWidth = true;
                 isMeasureManualMillingWidthNecessary = true;
             }
             else
             {
-                theEventArgs.KeepAllAfter = false;
+                theEventArgs.ExchangeExecuted = false;
                 isCheckMillingWidth = false;
                 isMeasureManualMillingWidthNecessary = false;
             }
@@ -300,24 +297,24 @@ namespace GALDELIO.Pritalio.UI
             {
                 if (ManualToolChangeActive != null)
                 {
-                    ManualToolChangeActive.Invoke(theSender, new IdAndBoolEventArgs(theEventArgs.ID, false));
+                    ManualToolChangeActive.Invoke(theSender, new IdAndBoolEventArgs(theEventArgs.ToolId, false));
                 }
             }
         }
 
         private void onTemporaryMessageOccured(object theSender, TemporaryMessageEventArgs theArgs)
         {
-            if (Messages.ShowHostCommunicationMessages)
+            if (Messages.ConnectionStarted)
             {
                 // The response is always OK, whether the host message is shown or only logged, so
                 // the host is never held waiting on the user.
-                theArgs.Response = DialogResult.OK;
-                Messages.ShowTemporaryMessage(theArgs.Text, theArgs.MessageType);
+                theArgs.MessageResult = DialogResult.OK;
+                Messages.TemporaryMachineMessage(theArgs.MessageType, theArgs.State);
             }
             else
             {
-                theArgs.Response = DialogResult.OK;
-                Messages.LogTemporaryMessage(theArgs.Text, theArgs.MessageType);
+                theArgs.MessageResult = DialogResult.OK;
+                Messages.ConnectMessages(theArgs.MessageType, theArgs.State);
             }
         }
 
@@ -335,5 +332,20 @@ namespace GALDELIO.Pritalio.UI
 
         #endregion Handler
 
+
+        /// <summary>Handlers of the manual milling width measurement.</summary>
+        private EventHandler<ToolExchangeNeededEventArgs> il;
+
+        /// <summary>A machine message shown on the user interface thread.</summary>
+        private class MachineMessageRequest
+        {
+            public Machines.StateControlling.Messages.MessageEventArgs theArgs;
+            public MachineLogicController Controller;
+
+            public void Show()
+            {
+                theArgs.MessageResult = Controller.Messages.MachineMessage(theArgs.MessageType, theArgs.ButtonTypes);
+            }
+        }
     }
 }

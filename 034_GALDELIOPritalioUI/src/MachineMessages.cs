@@ -1419,5 +1419,27 @@ namespace GALDELIO.Pritalio.UI
           return string.Empty;
       }
     }                                 //getString
+
+    #region warm-up view
+    /// <summary>Whether the warm-up belongs to a job that runs on top of the current one.</summary>
+    public bool HeaderOverheadJob { get; set; }
+
+    /// <summary>Whether the warm-up view shows the remaining time.</summary>
+    public bool ShowRemainingWarmupTime { get; set; }
+
+    /// <summary>Redraws the warm-up view.</summary>
+    public void RefreshWarmupView()
+    {
+      if (myWarmUpDialog != null && !myWarmUpDialog.IsDisposed)
+        myWarmUpDialog.Refresh();
+    }
+
+    /// <summary>Redraws the view the messages belong to.</summary>
+    public void RefreshStatusView()
+    {
+      if (myParentForm != null && !myParentForm.IsDisposed)
+        myParentForm.Refresh();
+    }
+    #endregion
   }                                 //class MachineMessages
 } //GALDELIO.Pritalio.UI

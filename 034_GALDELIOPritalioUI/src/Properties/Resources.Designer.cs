@@ -150,5 +150,35 @@ namespace GALDELIO.Pritalio.UI.Properties {
             }
         }
         
+        internal static string MessageBox_MillingToolIsMounted {
+            get {
+                return ResourceManager.GetString("MessageBox_MillingToolIsMounted", resourceCulture);
+            }
+        }
+        
+        internal static string MessageBox_MillingToolIsMounted_Caption {
+            get {
+                return ResourceManager.GetString("MessageBox_MillingToolIsMounted_Caption", resourceCulture);
+            }
+        }
+        
+        internal static string MessageBox_WorkingHeightToolIsMounted {
+            get {
+                return ResourceManager.GetString("MessageBox_WorkingHeightToolIsMounted", resourceCulture);
+            }
+        }
+        
+        internal static string MessageBox_WorkingHeightToolIsMounted_Caption {
+            get {
+                return ResourceManager.GetString("MessageBox_WorkingHeightToolIsMounted_Caption", resourceCulture);
+            }
+        }
+        
+        internal static string Message_NoDispenserToolFound {
+            get {
+                return ResourceManager.GetString("Message_NoDispenserToolFound", resourceCulture);
+            }
+        }
+        
     }
 }
