@@ -50,6 +50,7 @@ namespace GALDELIO.Pritalio.Machines
         ePritalioC4,
         ePritalioPRE103,
         ePritalio_BT103,
-        ePritalio_BT200
+        ePritalio_BT200,
+        PritalioX101_TDS
     }
 }
