@@ -14,7 +14,7 @@ namespace GALDELIO.CPro2DBase.UI
     /// </summary>
     public class SettingsDiverse : GALDELIO.Core.UI.SettingsDiverse
     {
-        private const int SETTINGS_ID = 58;
+        internal const int SETTINGS_ID = 58;
 
         private double myCurveCombineTol = 0.1;
         private double myEditPrecision = 1E-3;

@@ -119,7 +119,8 @@ namespace GALDELIO.Pritalio.UI
 
       var prefController = UILogicController.PreferencesController;
       double lPlotDiamTarget =
-        prefController.GetDoubleValue(PreferenceControllerConst.Operation.PlotFiducialsDiamTarget, 0.5d);
+        prefController.IsValueFound(GALDELIO.CPro2DBase.UI.CPCommon.SETTINGS_FIDUCIAL_DIAMETER, GALDELIO.CPro2DBase.UI.SettingsDiverse.SETTINGS_ID)
+          ? prefController.GetDoubleValue(GALDELIO.CPro2DBase.UI.CPCommon.SETTINGS_FIDUCIAL_DIAMETER, GALDELIO.CPro2DBase.UI.SettingsDiverse.SETTINGS_ID) : 0.5d;
 
       if (myPhaseCombo.Items.Count > 0)
       {
@@ -541,7 +542,7 @@ namespace GALDELIO.Pritalio.UI
       this.myCoordX.Size = new System.Drawing.Size(194, 22);
       this.myCoordX.TabIndex = 2;
       this.myCoordX.UserValue = 0D;
-      this.myCoordX.ValueType = GALDELIO.Core.Utility.ValueRangeType.UserValue;
+      this.myCoordX.ValueType = GALDELIO.Core.Utility.ValueRangeType.UserDefined;
       this.myCoordX.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.L2Round;
       // 
       // myCoordY
@@ -559,7 +560,7 @@ namespace GALDELIO.Pritalio.UI
       this.myCoordY.Size = new System.Drawing.Size(194, 22);
       this.myCoordY.TabIndex = 3;
       this.myCoordY.UserValue = 0D;
-      this.myCoordY.ValueType = GALDELIO.Core.Utility.ValueRangeType.UserValue;
+      this.myCoordY.ValueType = GALDELIO.Core.Utility.ValueRangeType.UserDefined;
       this.myCoordY.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.L2Round;
       // 
       // tableLayoutPanel4

@@ -28,6 +28,7 @@ using GALDELIO.Core.UI.View3D;
 using GALDELIO.Pritalio.Machines.StateControlling.Messages;
 using TD.SandDock;
 using Polyline2D = GALDELIO.Core.Utility.Polyline2D;
+using PlacementData = GALDELIO.CPro2DBase.UI.PlacementData;
 
 namespace GALDELIO.Pritalio.UI
 {
@@ -59,7 +60,7 @@ namespace GALDELIO.Pritalio.UI
     /// Constructor
     /// </summary>
     public OperationMaterialPlacement()
-      : base((int)UIEnumerations.OldNewOperationIDs.MATERIAL_POSITION)
+      : base((int)OperationID.MaterialPlacement)
     {
       // ---- Create the assigned view
       myDialog = new FormMaterialPlacement();
@@ -93,7 +94,7 @@ namespace GALDELIO.Pritalio.UI
     {
       // ---- only machine information needed
       var infoCode = (PritalioInfoCodes)theArgs.InfoCode;
-      if (infoCode != PritalioInfoCodes.HeadMoved)
+      if (infoCode != PritalioInfoCodes.PositionChanged)
         return;
 
       Point3D hdPos = null;
@@ -129,7 +130,7 @@ namespace GALDELIO.Pritalio.UI
         myDialog.MaterialUpperCorner = null;
         myDialog.MaterialSurfaceLevel = -1;
       }
-      myDialog.IsMirroredSide = PlacementController.IsMachineMirrored();
+      myDialog.IsMirroredSide = UILogicController.InstanceRP.PlacementController.IsMachineMirrored();
 
       myIsAskedForSurfaceLevel = false;
     }
@@ -138,6 +139,8 @@ namespace GALDELIO.Pritalio.UI
     Point3D myActualPosition = new Point3D();
 
     bool myIsAskedForSurfaceLevel;
+
+    static bool myIsOperatingMaterialPlacement;
 
     DepthProcessMode myProcessMode;
 
@@ -294,10 +297,10 @@ namespace GALDELIO.Pritalio.UI
       // Mirroring happens only for a four-point region. The first and second points are mirrored
       // and swapped, as are the third and fourth, so the point order stays lower-left-first after
       // the reflection.
-      if (PlacementController.IsMachineMirrored() && theMaterialArea.Points != null
+      if (UILogicController.InstanceRP.PlacementController.IsMachineMirrored() && theMaterialArea.Points != null
           && theMaterialArea.Points.Count == 4)
       {
-        MachineLogicController machineController = UILogicController.InstanceRP.MachineController;
+        MachineLogicController machineController = UILogicController.InstanceRP.MachineControllerPritalio;
         if (machineController != null && machineController.Pritalio != null)
         {
           materialRegion.Points[0] = MirrorPoint(theMaterialArea.Points[1]);
@@ -348,12 +351,12 @@ namespace GALDELIO.Pritalio.UI
                                              (myDialog.MaterialUpperCorner.Y + myDialog.MaterialLowerCorner.Y) / 2.0,
                                              myActualPosition.Z);
 
-        myMachine.MoveToAbsPos(myActualPosition, !(myMachine.Pritalio.Head.ActiveHead == HeadTypes.Camera));
+        myMachine.MoveToAbsPos(new Point4D(myActualPosition.X, myActualPosition.Y, myActualPosition.Z), !(myMachine.Pritalio.Head.ActiveHead == HeadTypes.Camera));
 
         //Z-Autofocus automatically with camera
         if (myMachine.Pritalio.Head.ActiveHead == HeadTypes.Camera)
         {
-          myMachine.Pritalio.Camera.AutoFocus();
+          myMachine.Pritalio.Camera.FocusController.AutoFocus();
         }
       }
       myIsAskedForSurfaceLevel = true;
@@ -383,7 +386,7 @@ namespace GALDELIO.Pritalio.UI
         // For tool heads, Z is lowered by the pen-down stroke, with 0 as the lower bound.
         myActualPosition.Z = Math.Max(0, Math.Min(myActualPosition.Z, myActualPosition.Z - myMachine.Pritalio.Pen.PenDownHub_mm));
       }
-      myMachine.MoveToAbsPos(myActualPosition, !(myMachine.Pritalio.Head.ActiveHead == HeadTypes.Camera));
+      myMachine.MoveToAbsPos(new Point4D(myActualPosition.X, myActualPosition.Y, myActualPosition.Z), !(myMachine.Pritalio.Head.ActiveHead == HeadTypes.Camera));
     }
     /// <summary>
     /// Mirrors an point and return the result
@@ -393,13 +396,13 @@ namespace GALDELIO.Pritalio.UI
     protected static Point2D MirrorPoint(Point2D thePoint)
     {
       Point2D materialPoint = new Point2D(thePoint);
-      var machine = UILogicController.InstanceRP.MachineController;
+      var machine = UILogicController.InstanceRP.MachineControllerPritalio;
       if (machine == null || machine.Pritalio == null)
       {
         return materialPoint;
       }
 
-      if (PlacementController.IsMachineMirrored())
+      if (UILogicController.InstanceRP.PlacementController.IsMachineMirrored())
       {
         // The point is reflected across the line through ReflexionAxisPoint1. A Y-axis mirroring
         // flips Y; otherwise X is flipped.
@@ -482,20 +485,19 @@ namespace GALDELIO.Pritalio.UI
             Rect2D myMaterialRect = null;
             double myMaterialThickness = 0;
             object myParameterObject = null;
-            TabWindow myTabWindow = null;
 
-            myDialog.IsOperationRunning = true;
+            myDialog.IsNotTeached = true;
             myIsOperatingMaterialPlacement = true;
 
-            myMachine = (MachineLogicController)MainController.Instance.CurrentMachine;
-            myPritalio = (PritalioController)myMachine.CurrentPritalioController;
+            myMachine = UILogicController.InstanceRP.MachineControllerPritalio;
+            myPritalio = myMachine.Pritalio;
 
             // The machine must be connected
             if ((myPritalio == null) || !myPritalio.IsConnected)
             {
-                MessageBoxHelper.ShowError(MainController.Instance.MainFrame,
-                                           LanguageManager.GetText("", this),
-                                           LanguageManager.GetText("", this));
+                CProMessageBox.ShowWarningOn(UILogicController.MainFrame,
+                                           TranslationController.tr("MSG_CANT_RUN_OPERATION", this),
+                                           TranslationController.tr("MSG_CANT_RUN_OPERATION_INFO", this));
                 // Each failed check aborts the operation and returns before any handler is
                 // attached or any setting is changed.
                 Abort();
@@ -507,40 +509,37 @@ namespace GALDELIO.Pritalio.UI
             myMachine.ToolDeeperThanPenUpHeight += myToolDeeperThanPenUpHandler;
             myMachine.MachineMovingDown         += myMachineMovingDownHandler;
 
-            // The events object is requested twice; both the check and the cast rely on the
-            // controller returning a non-null EventsAndMessages each time.
-            if ((myMachine.CurrentPritalioController != null) &&
-                (myMachine.CurrentPritalioController.RequestEventsAndMessages() != null))
+            if ((myMachine.Pritalio != null) &&
+                (myMachine.Pritalio.EventsAndMessages != null))
             {
-                ((EventsAndMessages)myMachine.CurrentPritalioController.RequestEventsAndMessages()).PritalioControllerInfo += myPritalioInfoHandler;
+                ((EventsAndMessages)myMachine.Pritalio.EventsAndMessages).PritalioControllerInfo += myPritalioInfoHandler;
             }
 
             // A material must be defined for the project
             if (!OperationMaterialProperties.GetProjectMaterial(out myMaterial) ||
-                !CProProject.HasMaterial(myMaterial))
+                !Material.IsValid(myMaterial))
             {
-                MessageBoxHelper.ShowError(MainController.Instance.MainFrame,
-                                           LanguageManager.GetText("", this),
-                                           LanguageManager.GetText("", this));
+                CProMessageBox.ShowWarningOn(UILogicController.MainFrame,
+                                           TranslationController.tr("MSG_CANT_RUN_OPERATION", this),
+                                           TranslationController.tr("MSG_CANT_LOAD_MATERIAL_INFO", this));
                 Abort();
                 return;
             }
 
-            // Not available for these machine types
-            if ((myPritalio.PritalioType == PritalioTypes.CircuitBoardPlotter) ||
-                (myPritalio.PritalioType == PritalioTypes.IndexingRouter))
+            // Not available for laser machines
+            if (myPritalio.IsProtoLaser)
             {
-                MessageBoxHelper.ShowError(MainController.Instance.MainFrame,
-                                           LanguageManager.GetText("", this),
-                                           LanguageManager.GetText("", this));
+                CProMessageBox.ShowWarningOn(UILogicController.MainFrame,
+                                           TranslationController.tr("MSG_CANT_RUN_OPERATION", this),
+                                           TranslationController.tr("MSG_MACHINE_DOES_NOT_SUPPORTED", this));
                 Abort();
                 return;
             }
 
-            // Progress is reset only after all three checks have passed.
-            ResetProgress();
+            // Resumed only after all three checks have passed.
+            resumeOperation();
 
-            myDialog.MaterialName = myMaterial.Name;
+            myDialog.MaterialType = myMaterial.Name;
 
             myMaterialRect = null;
             // Falls back to the default size and thickness when the project defines none, so the
@@ -551,71 +550,70 @@ namespace GALDELIO.Pritalio.UI
                 myMaterialThickness = OperationMaterialProperties.GetDefaultMaterialThickness();
             }
 
-            if (!MainController.Instance.Settings.KeepMaterialThickness)
+            if (!UILogicController.InstanceRP.ProcessDatas.IsSurfaceLevelDefined)
             {
-                // -1 marks the stored thickness as undefined, so the thickness is entered again
-                // unless the setting asks to keep it.
-                myMachine.CurrentPritalioController.PritalioConfig.MaterialSettings.MaterialThickness = -1d;
+                // -1 marks the stored surface level as undefined, so it is taught again.
+                myPritalio.PritalioSettings.Material.Material_SurfaceLevel_mm = -1d;
+                myMaterialThickness = -1d;
             }
 
             myDialog.MaterialWidth  = myMaterialRect.Width;
             myDialog.MaterialHeight = myMaterialRect.Height;
-            myDialog.Thickness      = myMaterialThickness;
+            myDialog.MaterialDepth  = myMaterialThickness;
 
             myMaterialSize = new Point2D(myMaterialRect.Width, myMaterialRect.Height);
 
             myParameterObject = myParameters.GetLastParameter();
 
-            // Without parameters the head cannot be chosen in the dialog.
+            // Without parameters the dialog is not in production view mode.
             if (myParameterObject == null)
             {
-                myDialog.HeadSelectionEnabled = false;
+                myDialog.ProductionViewMode = false;
             }
             else
             {
-                if ((myMachine.CurrentPritalioController != null) &&
-                    (myMachine.CurrentPritalioController.Heads.CurrentHeadType == HeadTypes.Dispenser))
+                if ((myMachine.Pritalio != null) &&
+                    (myMachine.Pritalio.Head.ActiveHead == HeadTypes.Engraving))
                 {
-                    // With a Dispenser head fitted, the Dancer head is not offered for selection.
-                    myMachine.CurrentPritalioController.Heads.SetHeadAvailable(HeadTypes.Dancer, false);
+                    // An active engraver is swapped for the router.
+                    myMachine.Pritalio.Head.SetActiveHead(HeadTypes.Mill, false);
                 }
 
-                myDialog.HeadSelectionEnabled = true;
+                myDialog.ProductionViewMode = true;
             }
 
-            // The Standard head is withheld for the whole placement, whether or not head selection
-            // is enabled.
-            myMachine.CurrentPritalioController.Heads.SetHeadAvailable(HeadTypes.Standard, false);
-            myMachine.CurrentPritalioController.Positioning.Enabled = true;
+            // The camera head is used for the whole placement.
+            myMachine.Pritalio.Head.SetActiveHead(HeadTypes.Camera, false);
+            myMachine.Pritalio.Camera.SetCrosshairState(true);
 
             checkValuesDefined();
 
-            // The positioning window is brought forward so the operator can move the head during
+            // The machine view is brought forward so the operator can follow the head during
             // placement.
-            myTabWindow = (TabWindow)((FormMainFrame)MainController.Instance.MainFrame).GetPositioningWindow();
+            var viewFrameMachine = ((FormMainFrame)UILogicController.MainFrame).ViewFrame2DMachine;
 
-            if (myTabWindow.IsOpen)
+            if (viewFrameMachine.IsOpen)
             {
-                myTabWindow.Activate();
+                viewFrameMachine.Activate();
             }
             else
             {
-                myTabWindow.Open(WindowOpenMethod.OnScreenActivate);
+                viewFrameMachine.Open(WindowOpenMethod.OnScreen);
             }
 
-            // Keeps the capable area and the default project placement so they can be put back
+            // Keeps the material region and the default project placement so they can be put back
             // once the placement ends.
-            myBackUpArea    = myMachine.CapableArea;
-            myBackPlacement = (PlacementData)MainController.Instance.PlacementController.GetProjectPlacementData(PlacementController.DefaultProjectID);
+            myBackUpArea    = myMachine.MaterialRegion;
+            myBackPlacement = UILogicController.InstanceRP.PlacementController.GetCurrentPlacement(PlacementController.DefaultProjectID);
 
             UpdateDialogData();
             updateSurfaceBlock();
 
             // The exhaust is switched on while the dialog is open; suspendOperation switches it
             // off again.
-            myMachine.CurrentPritalioController.Exhaust.State = ExhaustState.Active;
+            myMachine.Pritalio.VacuumCleaner.SetVacuumStatus(ExhaustState.Active);
 
-            myDialog.Show(MainController.Instance.MainFrame);
+            myDialog.ShowView(UILogicController.MainFrame);
             // Reset after Show so a result left over from an earlier run cannot end the wait loop
             // at once.
             myDialog.DialogResult = DialogResult.None;
@@ -629,7 +627,7 @@ namespace GALDELIO.Pritalio.UI
                 Application.DoEvents();
                 // Polls four times a second; the loop ends only when something sets DialogResult
                 // to a value other than None, such as suspendOperation setting Cancel.
-                Thread.Sleep(250);
+                System.Threading.Thread.Sleep(250);
             }
 
             // Cleared only after the wait loop ends; an early return above leaves this flag set to
@@ -646,15 +644,15 @@ namespace GALDELIO.Pritalio.UI
             myMachine.ToolDeeperThanPenUpHeight -= myToolDeeperThanPenUpHandler;
             myMachine.MachineMovingDown         -= myMachineMovingDownHandler;
 
-            if ((myMachine.CurrentPritalioController != null) &&
-                (myMachine.CurrentPritalioController.RequestEventsAndMessages() != null))
+            if ((myMachine.Pritalio != null) &&
+                (myMachine.Pritalio.EventsAndMessages != null))
             {
-                ((EventsAndMessages)myMachine.CurrentPritalioController.RequestEventsAndMessages()).PritalioControllerInfo -= myPritalioInfoHandler;
+                ((EventsAndMessages)myMachine.Pritalio.EventsAndMessages).PritalioControllerInfo -= myPritalioInfoHandler;
             }
 
             // Runs after the handlers are detached, so no machine event reaches the operation
             // while it is being cleared.
-            ClearOperation();
+            suspendOperation();
         }
 
         /// <summary>
@@ -670,8 +668,8 @@ namespace GALDELIO.Pritalio.UI
                 return;
             }
 
-            ((EventsAndMessages)myPritalio.RequestEventsAndMessages()).PritalioControllerInfo -= onMachineInfo;
-            ((MachineViewDisplayer)MainController.Instance.MachineView).MirrorStateChanged -= onMirrorStateChanged;
+            ((EventsAndMessages)myPritalio.EventsAndMessages).PritalioControllerInfo -= onMachineInfo;
+            ((MachineViewDisplayer)UILogicController.InstanceRP.MachiningDisplay).MirrorStateChanged -= onMirrorStateChanged;
 
             // Restores the values saved in resumeOperation; these fields hold meaningful values
             // only after resume has run.
@@ -682,26 +680,25 @@ namespace GALDELIO.Pritalio.UI
                 myMachine.MouseMoverActive = false;
             }
 
-            ViewFramePositioning cControls = (ViewFramePositioning)((FormMainFrame)MainController.Instance.MainFrame).GetPositioningView();
+            ViewFramePositioning cControls = (ViewFramePositioning)((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame;
             if (cControls != null)
             {
-                cControls.JoystickActive = myWasJoystickActive;
-                cControls.SetSectionsEnabled(ViewFramePositioning.Sections.WorkingHeadActions |
+                cControls.IsManualMoveActive = myWasJoystickActive;
+                cControls.UpdateSectionsAvailability(ViewFramePositioning.Sections.WorkingHeadActions |
                                              ViewFramePositioning.Sections.Operating, true);
             }
 
             // Ends the wait loop in startOperation.
             myDialog.DialogResult = DialogResult.Cancel;
 
-            // Stops the spindle if it is turning or has been asked to turn, and sets its speed
-            // target to zero first.
+            // Lifts the head and stops the spindle if it is turning or has been asked to turn.
             if ((myPritalio.SpindleMotor.CurrentMotorRotation > 0d) || (myPritalio.SpindleMotor.ExpectedMotorRotation > 0d))
             {
-                myPritalio.SpindleSpeedControl.SetSpeed(0d);
+                myPritalio.ZAxis.MoveAbsZ(0d);
                 myPritalio.SpindleMotor.SwitchOff(true, true);
             }
 
-            myPritalio.Exhaust.State = ExhaustState.Inactive;
+            myPritalio.VacuumCleaner.SetVacuumStatus(ExhaustState.OFF);
         }
 
         /// <summary>
@@ -713,10 +710,10 @@ namespace GALDELIO.Pritalio.UI
             myMachine.ToolDeeperThanPenUpHeight -= myToolDeeperThanPenUpHandler;
             myMachine.MachineMovingDown         -= myMachineMovingDownHandler;
 
-            if ((myMachine.CurrentPritalioController != null) &&
-                (myMachine.CurrentPritalioController.RequestEventsAndMessages() != null))
+            if ((myMachine.Pritalio != null) &&
+                (myMachine.Pritalio.EventsAndMessages != null))
             {
-                ((EventsAndMessages)myMachine.CurrentPritalioController.RequestEventsAndMessages()).PritalioControllerInfo -= myPritalioInfoHandler;
+                ((EventsAndMessages)myMachine.Pritalio.EventsAndMessages).PritalioControllerInfo -= myPritalioInfoHandler;
             }
         }
 
@@ -729,10 +726,10 @@ namespace GALDELIO.Pritalio.UI
             myMachine.ToolDeeperThanPenUpHeight -= myToolDeeperThanPenUpHandler;
             myMachine.MachineMovingDown         -= myMachineMovingDownHandler;
 
-            if ((myMachine.CurrentPritalioController != null) &&
-                (myMachine.CurrentPritalioController.RequestEventsAndMessages() != null))
+            if ((myMachine.Pritalio != null) &&
+                (myMachine.Pritalio.EventsAndMessages != null))
             {
-                ((EventsAndMessages)myMachine.CurrentPritalioController.RequestEventsAndMessages()).PritalioControllerInfo -= myPritalioInfoHandler;
+                ((EventsAndMessages)myMachine.Pritalio.EventsAndMessages).PritalioControllerInfo -= myPritalioInfoHandler;
             }
         }
 
@@ -747,22 +744,22 @@ namespace GALDELIO.Pritalio.UI
                 return;
             }
 
-            ((EventsAndMessages)myPritalio.RequestEventsAndMessages()).PritalioControllerInfo += onMachineInfo;
-            ((MachineViewDisplayer)MainController.Instance.MachineView).MirrorStateChanged += onMirrorStateChanged;
+            ((EventsAndMessages)myPritalio.EventsAndMessages).PritalioControllerInfo += onMachineInfo;
+            ((MachineViewDisplayer)UILogicController.InstanceRP.MachiningDisplay).MirrorStateChanged += onMirrorStateChanged;
 
-            ViewFramePositioning cControls = (ViewFramePositioning)((FormMainFrame)MainController.Instance.MainFrame).GetPositioningView();
+            ViewFramePositioning cControls = (ViewFramePositioning)((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame;
 
             if (cControls != null)
             {
                 // Only the positioning controls are usable during the placement
-                myWasJoystickActive = cControls.JoystickActive;
-                cControls.JoystickActive = true;
-                cControls.SetSectionsEnabled(ViewFramePositioning.Sections.XY_Positioning |
+                myWasJoystickActive = cControls.IsManualMoveActive;
+                cControls.IsManualMoveActive = true;
+                cControls.UpdateSectionsAvailability(ViewFramePositioning.Sections.XY_Positioning |
                                              ViewFramePositioning.Sections.Z_Positioning |
                                              ViewFramePositioning.Sections.Heads, true);
                 // Working-head actions and operating controls stay locked until suspendOperation
                 // enables them again.
-                cControls.SetSectionsEnabled(ViewFramePositioning.Sections.WorkingHeadActions |
+                cControls.UpdateSectionsAvailability(ViewFramePositioning.Sections.WorkingHeadActions |
                                              ViewFramePositioning.Sections.Operating, false);
             }
 
@@ -780,14 +777,14 @@ namespace GALDELIO.Pritalio.UI
         
         protected static bool SaveMaterialPosition(Point2D theLowerLeftPnt, Point2D theUpperRightPnt)
         {
-            var aPreferencesController = PreferencesController.GetInstance();
+            var aPreferencesController = UILogicController.PreferencesController;
             if (aPreferencesController == null)
                 return false;
             
-            aPreferencesController.SetDoubleValue(null, (int)Core.Utility.CorePreferences.PreferenceKey.machSubstatePositionX, theLowerLeftPnt.X);
-            aPreferencesController.SetDoubleValue(null, (int)Core.Utility.CorePreferences.PreferenceKey.machSubstatePositionY, theLowerLeftPnt.Y);
-            aPreferencesController.SetDoubleValue(null, (int)Core.Utility.CorePreferences.PreferenceKey.machSubstateEndPositionX, theUpperRightPnt.X);
-            aPreferencesController.SetDoubleValue(null, (int)Core.Utility.CorePreferences.PreferenceKey.machSubstateEndPositionY, theUpperRightPnt.Y);
+            aPreferencesController.SetValue(null, (int)Core.Utility.CorePreferences.PreferenceKey.machSubstatePositionX, theLowerLeftPnt.X);
+            aPreferencesController.SetValue(null, (int)Core.Utility.CorePreferences.PreferenceKey.machSubstatePositionY, theLowerLeftPnt.Y);
+            aPreferencesController.SetValue(null, (int)Core.Utility.CorePreferences.PreferenceKey.machSubstateEndPositionX, theUpperRightPnt.X);
+            aPreferencesController.SetValue(null, (int)Core.Utility.CorePreferences.PreferenceKey.machSubstateEndPositionY, theUpperRightPnt.Y);
 
             return true;
         }
@@ -824,7 +821,7 @@ namespace GALDELIO.Pritalio.UI
       // The region stays null when no preferences controller exists.
       Polyline2D region = null;
 
-      var preferencesController = (PreferencesController)CommonPritalioController.Instance.PreferencesController;
+      var preferencesController = UILogicController.PreferencesController;
 
       if (preferencesController != null)
       {
@@ -842,28 +839,28 @@ namespace GALDELIO.Pritalio.UI
         Point2D upperRight = null;
 
         // The stored corners are used only when all four preferences exist. Otherwise the corners
-        // are derived from the head devices.
-        if (preferencesController.HasStringPreference(MachinePreferences.CLAMPING_POINT_X) &&
-            preferencesController.HasStringPreference(MachinePreferences.CLAMPING_POINT_Y) &&
-            preferencesController.HasStringPreference(MachinePreferences.MATERIAL_UPPER_RIGHT_X) &&
-            preferencesController.HasStringPreference(MachinePreferences.MATERIAL_UPPER_RIGHT_Y))
+        // are derived from the machine's working area.
+        if (preferencesController.IsValueFound(null, (int)Core.Utility.CorePreferences.PreferenceKey.machSubstatePositionX) &&
+            preferencesController.IsValueFound(null, (int)Core.Utility.CorePreferences.PreferenceKey.machSubstatePositionY) &&
+            preferencesController.IsValueFound(null, (int)Core.Utility.CorePreferences.PreferenceKey.machSubstateEndPositionX) &&
+            preferencesController.IsValueFound(null, (int)Core.Utility.CorePreferences.PreferenceKey.machSubstateEndPositionY))
         {
-          lowerLeft = new Point2D(preferencesController.GetDoublePreference(MachinePreferences.CLAMPING_POINT_X), preferencesController.GetDoublePreference(MachinePreferences.CLAMPING_POINT_Y));
-          upperRight = new Point2D(preferencesController.GetDoublePreference(MachinePreferences.MATERIAL_UPPER_RIGHT_X), preferencesController.GetDoublePreference(MachinePreferences.MATERIAL_UPPER_RIGHT_Y));
+          lowerLeft = new Point2D(preferencesController.GetDoubleValue(null, (int)Core.Utility.CorePreferences.PreferenceKey.machSubstatePositionX), preferencesController.GetDoubleValue(null, (int)Core.Utility.CorePreferences.PreferenceKey.machSubstatePositionY));
+          upperRight = new Point2D(preferencesController.GetDoubleValue(null, (int)Core.Utility.CorePreferences.PreferenceKey.machSubstateEndPositionX), preferencesController.GetDoubleValue(null, (int)Core.Utility.CorePreferences.PreferenceKey.machSubstateEndPositionY));
         }
-        else if (DeviceController.Instance is MachineLogicController machineController &&
-                 null != machineController.DeviceParameters)
+        else if (UILogicController.InstanceRP.MachineControllerPritalio is MachineLogicController machineController &&
+                 null != machineController.WorkingArea)
         {
-          // The lower-left corner is taken from MaterialSize.Width and Length, and the upper-right
+          // The lower-left corner is the working area's minimum corner, and the upper-right
           // corner lies one material size further on. For example, (5, 5) with size 100 by 80
           // gives (105, 85).
-          lowerLeft = new Point2D(machineController.DeviceParameters.HeadDevices.MaterialSize.Width,
-                                  machineController.DeviceParameters.HeadDevices.MaterialSize.Length);
+          lowerLeft = new Point2D(machineController.WorkingArea.XMin,
+                                  machineController.WorkingArea.YMin);
           upperRight = new Point2D(lowerLeft.X + size.Width, lowerLeft.Y + size.Height);
         }
 
-        // If neither branch ran, both corners are still null when the polyline is built.
-        region = new Polyline2D(lowerLeft, upperRight, size.Width, size.Height);
+        // If neither branch ran, both corners are still null and no region is built.
+        region = computeRectangleByPointsAndSize(lowerLeft, upperRight, size.Width, size.Height);
       }
 
       return region;
@@ -876,7 +873,7 @@ namespace GALDELIO.Pritalio.UI
     static void updateProjectPlacement(Object theMaterialSize, Object theMaterialRegion) {
       Point2D materialSize = (Point2D)theMaterialSize;
       Polyline2D materialRegion = (Polyline2D)theMaterialRegion;
-      PlacementController placementController = UserInterfaceController.Instance.PlacementController;
+      var placementController = UILogicController.InstanceRP.PlacementController;
       // Without a placement controller the placement is left unchanged.
       if (placementController == null) {
         return;
@@ -893,37 +890,35 @@ namespace GALDELIO.Pritalio.UI
       placementData.SpacingX = 0;
       placementData.SpacingY = 0;
       placementData.Angle = angle;
-      Rect2D projectPlacement = placementController.GetProjectPlacement(PlacementController.DefaultProjectID);
-      Point2D origin = projectPlacement.Min;
+      Rect2D projectPlacement = placementController.GetProjectGeomBox(PlacementController.DefaultProjectID);
+      Point2D origin = new Point2D(projectPlacement.XMin, projectPlacement.YMin);
       // Rotates the project's minimum corner about the table origin by the same angle. The
       // difference from the unrotated corner is added to the offset, so the rotated project keeps
       // its corner on the material's first point.
       Point2D rotatedOrigin = new Point2D(origin.X * Math.Cos(angle) - origin.Y * Math.Sin(angle), origin.X * Math.Sin(angle) + origin.Y * Math.Cos(angle));
       placementData.OffsetX += rotatedOrigin.X - origin.X;
       placementData.OffsetY += rotatedOrigin.Y - origin.Y;
-      placementController.SetPlacementData(PlacementController.DefaultProjectID, placementData);
+      placementController.SetCurrentPlacement(PlacementController.DefaultProjectID, placementData);
     }
 
     protected override void onViewCancel(Object theSender, EventArgs theArgs) {
-      if (myDialog.IsModified) {
-        rollbackTransaction(theSender, theArgs);
+      if (myDialog.ProductionViewMode) {
+        base.onViewOk(theSender, theArgs);
       } else {
         base.onViewCancel(theSender, theArgs);
       }
       // Runs after either cancel path, so the material area and placement always return to the
       // backed-up values.
-      myMachine.MaterialArea = myBackUpArea;
-      UserInterfaceController.Instance.PlacementController.SetPlacementData(PlacementController.DefaultProjectID, myBackPlacement);
-      // The corner handlers enable the main view once both corners are set. Cancelling must enable
-      // it again too.
-      UserInterfaceController.Instance.MainView.Enabled = true;
+      myMachine.MaterialRegion = myBackUpArea;
+      UILogicController.InstanceRP.PlacementController.SetCurrentPlacement(PlacementController.DefaultProjectID, myBackPlacement);
+      UILogicController.InstanceRP.MachiningDisplay.UpdateProcessedPresentation(true);
     }
 
     protected override void onViewClose(Object theSender, EventArgs theArgs) {
       base.onViewClose(theSender, theArgs);
       // Closing also restores the backed-up area and placement.
-      myMachine.MaterialArea = myBackUpArea;
-      UserInterfaceController.Instance.PlacementController.SetPlacementData(PlacementController.DefaultProjectID, myBackPlacement);
+      myMachine.MaterialRegion = myBackUpArea;
+      UILogicController.InstanceRP.PlacementController.SetCurrentPlacement(PlacementController.DefaultProjectID, myBackPlacement);
     }
 # pragma warning restore 1591
 
@@ -931,163 +926,80 @@ namespace GALDELIO.Pritalio.UI
 
         private void onMachineMovingDown(object theSender, CancelEventArgs theArgs)
         {
-            HeadTypes aHead = myPritalio.HeadController.GetCurrentMillingHeadType();
+            // Only the milling head needs the spindle checks. For the camera or other heads the
+            // downward move is let through unchanged.
+            if (myPritalio.Head.ActiveHead != HeadTypes.Mill)
+            {
+                theArgs.Cancel = false;
+                return;
+            }
 
-            theArgs.Cancel = false;
+            var cameraHeadOffsetState = UILogicController.OperationStack.GetOperationState((int)OperationID.CameraHeadOffset);
+            // While camera-head-offset teaching runs on top of this operation, that operation owns
+            // the moves, so no spindle start is forced here.
+            if (cameraHeadOffsetState == OperationState.Started || cameraHeadOffsetState == OperationState.Suspended)
+            {
+                theArgs.Cancel = false;
+                return;
+            }
+
+            if (!checkToolConditions())
+            {
+                theArgs.Cancel = true;
+                return;
+            }
+
+            // Cover monitoring is switched on before the spindle starts. The previous state is
+            // restored in suspendOperation.
+            myMachine.CoverMonitoring = true;
+
+            var result = myPritalio.SpindleMotor.SetRotation(myPritalio.ToolController.CurrentlyLoadedTool.CurrentToolTask.RotationSpeed);
+            // The move is cancelled unless the spindle accepts the speed, the machine syncs, and
+            // the motor really turns. This prevents lowering a stopped tool.
+            if (result != Result.Ok
+                || myPritalio.SynchronizeMachine() != Result.Ok
+                || myPritalio.SpindleMotor.CurrentMotorRotation <= 0)
+                theArgs.Cancel = true;
         }
-#if true
 
         private bool checkToolConditions()
         {
-            HeadTypes aHead = myPritalio.HeadController.GetCurrentMillingHeadType();
-            switch (aHead)
+            switch (myPritalio.Head.ActiveHead)
             {
-                case HeadTypes.TeachCamera:
+                // The camera head cannot touch the board, so it always passes. The engraver is
+                // always refused here.
+                case HeadTypes.Camera:
                     return true;
 
-                case HeadTypes.Milling:
+                case HeadTypes.Engraving:
                     return false;
-
-                case HeadTypes.Nibbler:
-                    // Try to pick up correct tool?
-                    return pickLongToolIfNeeded();
 
                 default:
-                    return false;
+                    // A long milling tool must be loaded.
+                    if (myPritalio.ToolController.ActiveToolId < 0 || myPritalio.ToolController.CurrentlyLoadedTool == null ||
+                        myPritalio.ToolController.CurrentlyLoadedTool.ToolClass == null ||
+                        !GALDELIO.Pritalio.Machines.Common.ToolTypeExtensions.IsLongTool(myPritalio.ToolController.CurrentlyLoadedTool.ToolClass.Type))
+                    {
+                        CProMessageBox.ShowErrorOn(UILogicController.MainFrame,
+                            TranslationController.tr("MSG_NO_TOOL_FOR_SURFACE_TITLE", this),
+                            TranslationController.tr("MSG_NO_TOOL_FOR_SURFACE", this));
+                        return false;
+                    }
+
+                    return true;
             }
-        }
-
-        private bool pickLongToolIfNeeded()
-        {
-            Point4D aPosition = null;
-            Result aRes = ((HeadController)myPritalio.HeadController).GetHeadPosition(CurrentPosition.Machine, ref aPosition);
-
-            if (aRes != Result.OK)
-            {
-                placementErrorMessages(aRes);
-                return false;
-            }
-
-            if (aPosition == null)
-            {
-                placementErrorMessages(aRes);
-                return false;
-            }
-
-            if (myPritalio.Data.ToolState != TripleState.True)
-            {
-                // Get rid of the installed tool.
-                if (removeTool() != Result.OK)
-                {
-                    placementErrorMessages(Result.ToolNotInList);
-                    return false;
-                }
-
-                if (!ApplicationHelper.WaitForMachineIdle(true))
-                {
-                    placementErrorMessages(Result.ToolNotInList);
-                    return false;
-                }
-            }
-
-            if (isUsableTool((ToolInstance)myPritalio.ToolChanger.CurrentToolInstance))
-            {
-                // Current tool fine for the job. No changes neccessary.
-                return true;
-            }
-
-            ToolDataHandler aHandler = (ToolDataHandler)Application.ToolDataHandler;
-
-            // try to pickup any usable tool
-            for (int i = 1; i <= myPritalio.ToolChanger.NumberOfReferencePositions; i++)
-            {
-                string aToolname = myPritalio.ToolChanger.Positions[i].ToolIDExternal;
-
-                ToolInstance anInstance = (ToolInstance)aHandler.GetToolInstance(aToolname);
-
-                if (!isUsableTool(anInstance))
-                    continue;
-
-                if (ToolChangerHelper.PickupTool(i) != Result.OK)
-                {
-                    placementErrorMessages(Result.ToolNotInList);
-                    return false;
-                }
-
-                // Get head back to the previous position
-                aRes = myMachine.Move(aPosition, true);
-
-                if (aRes != Result.OK)
-                {
-                    placementErrorMessages(aRes);
-                    return false;
-                }
-
-                return true;
-            }
-
-            placementErrorMessages(Result.ToolNotInList);
-            return false;
-        }
-
-        private Result removeTool()
-        {
-            bool autoHomingWasOn = myMachine.EnableAutoHoming;
-            myMachine.EnableAutoHoming = true;
-
-            Result aResult = myPritalio.ToolChanger.RemoveToolWithOutUpdateToolAndTask();
-
-            myMachine.EnableAutoHoming = autoHomingWasOn;
-
-            return aResult;
-        }
-#endif
-        private void placementErrorMessages(Result theError)
-        {
-            LayoutTask.Technology.AppendErrorMessages(ApplicationHelper.GetEnum(RXU.tg.sbsbtg.bsfGshQkCGW.bstrBtAZ.sXBdAsZ(39690), this), ApplicationHelper.GetEnum(RXU.tg.sbsbtg.bsfGshQkCGW.bstrBtAZ.sXBdAsZ(39752), this));
-        }
-
-        private bool isUsableTool(ToolInstance theInstance)
-        {
-            if (theInstance == null)
-                return false;
-
-            ToolTask aTask = (ToolTask)theInstance.ToolTask;
-            if (aTask == null)
-            {
-                aTask = (ToolTask)Application.ToolList.GetTask(theInstance.Tool);
-
-                if (aTask == null)
-                    return false;
-
-                if (!aTask.IsValid)
-                    return false;
-            }
-
-            if (!theInstance.Tool.Category.IsLong())
-            {
-                return false;
-            }
-
-            if (theInstance.Tool.Geometry.Frontline < 0.8)
-                return false;
-
-            return true;
         }
 
 #pragma warning disable 1591
 
         private void onPritalioInfo(object theSender, InfoEventArgs theArgs)
         {
-            Int32 aRes;
             if (theArgs == null)
                 return;
 
-            aRes = theArgs.code;
-
-            switch (aRes)
+            switch ((PritalioInfoCodes)theArgs.InfoCode)
             {
-                case 11: //PosCalibration - Pritalio initialisiert
+                case PritalioInfoCodes.SettingsChanged:
                     updateSurfaceBlock();
                     break;
             }
@@ -1099,7 +1011,7 @@ namespace GALDELIO.Pritalio.UI
         {
             myDialog.Hide();
 
-            OperationManager.Instance.InstallOperation((int)OperationConstants.MATERIAL_SETTINGS_ZOFFSET, TeachCameraSettings.TeachCameraMode.TakeAlignmentImages);
+            UILogicController.OperationStack.StartOperation((int)OperationID.CameraHeadOffset, TeachCameraSettings.TeachCameraMode.ZFocusOffset);
 
             updateSurfaceBlock();
 
@@ -1116,14 +1028,14 @@ namespace GALDELIO.Pritalio.UI
             switch (theOtherOperationID)
             {
                 // erlaubt, soll aber das andere überschreiben
-                case (int)OperationConstants.MATERIAL_PLACEMENT:
+                case (int)OperationID.MaterialProperties:
                     return true;
                 // löst diese Aufgabe ab
-                case (int)OperationConstants.MATERIAL_SETTINGS_ZOFFSET:
+                case (int)OperationID.CameraHeadOffset:
                     return true;
 
                 default:
-                    if (OperationHelper.IsMaterialOperation(theOtherOperationID))
+                    if (GALDELIO.CPro2DBase.UI.OperationCamera.IsCameraOperation(theOtherOperationID))
                     {
                         return true;
                     }
@@ -1145,35 +1057,33 @@ namespace GALDELIO.Pritalio.UI
 
             myDialog.Invoke(new Action(() =>
         {
-            myDialog.ToolLength = myPritalio.Data.ToolData.CurrentToolLength;
+            myDialog.MaterialSurfaceLevel = myPritalio.PritalioSettings.Material.Material_SurfaceLevel_mm;
 
-            HeadTypes aHead = HeadTypes.None;
-            if (myMachine.Pritalio.HeadController != null)
-            {
-                aHead = myMachine.Pritalio.HeadController.GetCurrentMillingHeadType();
-            }
-
-            myDialog.ToolPickupOrDepositEnabled = (myMachine != null && myMachine.Pritalio != null && myMachine.Pritalio.Data != null && myMachine.Pritalio.Data.ToolData != null && myMachine.Pritalio.Data.ToolData.Count > 0) || aHead == HeadTypes.Nibbler;
-
-            myDialog.CurrentHeadType = aHead;
+            // Taking the surface with the camera is useful only with a known positive
+            // camera-to-material offset. The milling head measures directly, so it always counts
+            // as known.
+            myDialog.IsCameraFocusOffsetKnown = myMachine != null && myMachine.Pritalio != null
+                && ((myMachine.Pritalio.PritalioSettings != null && myMachine.Pritalio.PritalioSettings.Material != null
+                     && myMachine.Pritalio.PritalioSettings.Material.Offset25DMaterialToCamera_mm > 0)
+                    || (myMachine.Pritalio.Head != null && myMachine.Pritalio.Head.ActiveHead == HeadTypes.Mill));
         }));
         }
 
         private void checkValuesDefined()
         {
             //default values
-            if (myPritalio.Data.ToolData.OpSubtractFromToolLength < 0)
+            if (!myPritalio.PritalioSettings.Material.SurfaceThickness_mmSpecified)
             {
-                myPritalio.Data.ToolData.OpSubtractFromToolLength = 1.55;
+                myPritalio.PritalioSettings.Material.SurfaceThickness_mm = 0.018;
             }
 
-            if (myPritalio.Data.OperationData.OpCuttingSafetyDistance < 0)
+            if (myPritalio.PritalioSettings.Material.MaterialThickness_mm < 0)
             {
-                myPritalio.Data.OperationData.OpCuttingSafetyDistance = 2.0;
+                myPritalio.PritalioSettings.Material.MaterialThickness_mm = 1.55;
             }
-            if (!myPritalio.Data.ToolData.IsTeachCameraStartDepthDefined)
+            if (myPritalio.PritalioSettings.Dimensions.UnderlayPlateThickness_mm < 0)
             {
-                myPritalio.Data.ToolData.TeachCameraStartDepth = 0.018;
+                myPritalio.PritalioSettings.Dimensions.UnderlayPlateThickness_mm = 2.0;
             }
 
         }
@@ -1184,56 +1094,43 @@ namespace GALDELIO.Pritalio.UI
         {
             base.onViewOk(theSender, theArgs);
 
-            double aToolLengthDifference = myPritalio.Data.ToolData.CurrentToolLength - myDialog.ToolLength;
-            myMachine.DisableSurfaceCheck = Math.Abs(aToolLengthDifference) > 0.001;
+            double aSurfaceLevelDifference = myPritalio.PritalioSettings.Material.Material_SurfaceLevel_mm - myDialog.MaterialSurfaceLevel;
+            myMachine.HasMaterialSurfaceThicknessChanged = Math.Abs(aSurfaceLevelDifference) > 0.001;
 
-            myPritalio.Data.ToolData.CurrentToolLength = myDialog.ToolLength;
+            myPritalio.PritalioSettings.Material.Material_SurfaceLevel_mm = myDialog.MaterialSurfaceLevel;
 
-            myPritalio.Data.MaterialData.OpZAxisPos = -1d;
-
-            if (Math.Abs(myPritalio.Data.ToolData.CurrentToolLength - myPritalio.Data.OpMaterialWidth) > 1d && myPritalio.Data.ToolData.EnableTooledBlock)
+            if (Math.Abs(myPritalio.PritalioSettings.Material.Material_SurfaceLevel_mm - myPritalio.PritalioSettings.SurfaceHeight_mm) > 1d && myPritalio.PritalioSettings.Material.IsPure25DMode)
             {
-                // Verschiebung der X Achse zum Hotspot des Blocks
-                if (myPritalio.ToolChanger.Settings.IsLaserTest)
-                {
-                    myPritalio.Data.ToolData.OpXAxisPos += myPritalio.Data.OpMaterialWidth - myPritalio.Data.ToolData.CurrentToolLength - 5d; // Lasertest
-                }
-                else
-                {
-                    myPritalio.Data.ToolData.OpXAxisPos += myPritalio.Data.OpMaterialWidth - myPritalio.Data.ToolData.CurrentToolLength - 2.1d; // Padside
-                }
+                // Verschiebung der Fixierplatte um die Differenz abzüglich der Tiefenbegrenzer-Tiefe
+                myPritalio.PritalioSettings.Material.Fixture25DPlateThickness_mm += myPritalio.PritalioSettings.SurfaceHeight_mm - myPritalio.PritalioSettings.Material.Material_SurfaceLevel_mm - 2.1d;
             }
 
-            Application.CurrentProject.IsModified = true;
+            UILogicController.InstanceRP.ProcessDatas.IsSurfaceLevelDefined = true;
 
-            if (myPritalio.Data.OpMaterialTypeSelection != 0)
+            if (myPritalio.PritalioSettings.SaveSettings() != Result.Ok)
             {
-                ApplicationHelper.MessageService.ShowMessageDialog(MSG_TYPE.MTYPE_INFORMATION, ApplicationHelper.GetEnum(RXU.tg.sbsbtg.bsfGshQkCGW.bstrBtAZ.sXBdAsZ(39802), this));
+                UILogicController.MessageController.AddMessage(MSG_TYPE.Error, TranslationController.tr("MSG_CANT_SAVE_MATERIAL_SETTINGS", this));
             }
 
-            myMachine.ApplySettings();
+            myMachine.UpdateMachineSettings();
 
             ExecutionStatus = ExecutionStatus.Finished;
 
-            CloseView();
+            openTransaction();
 
-            ApplicationHelper.ZoomToArea(((Polyline2D)myMachine.WorkingArea).Points[0], ((Polyline2D)myMachine.WorkingArea).Points[2]);
+            SaveMaterialPosition(myMachine.MaterialRegion.Points[0], myMachine.MaterialRegion.Points[2]);
+            UpdateProjectPlacement();
 
-            ApplicationHelper.RefreshViews();
+            commitTransaction();
 
-            Finish();
-
-            Application.MainView.NeedsRedraw = true;
+            UILogicController.InstanceRP.MachiningDisplay.UpdateProcessedPresentation(true);
         }
 
         #endregion
 
         #region Static Methods
 
-        /// <summary>Callback for Integrity Checks.</summary>
-        /// <remarks>
-        ///   Called from OperationIntegrityChecks.
-        /// </remarks>
+        /// <summary>Places the project on the stored material region.</summary>
         public static void UpdateProjectPlacement()
         {
             Rect2D aMaterialSize = null;
@@ -1242,16 +1139,38 @@ namespace GALDELIO.Pritalio.UI
             double aMaterialDepth = -1;
             if (OperationMaterialProperties.GetMaterialSize(out aMaterialSize, out aMaterialDepth))
             {
-                aMaterialPosition = (Polyline2D)LayerConnectionLine.GetMaterialPosition();
+                aMaterialPosition = GetMaterialRegion();
 
-                if (aMaterialPosition == null)
+                if (aMaterialPosition == null || aMaterialPosition.IsEmpty)
                     return;
 
-                if (!LayoutTask.IsLineInsideRim(aMaterialPosition))
-                {
-                    OperationIntegrityChecks.AutomaticMaterialResizeToFitIntoMachine(new Point2D(aMaterialSize.Width, aMaterialSize.Height), aMaterialPosition);                                        // Umlagern des Materials zwecks Berührungsfreiheit 
-                }
+                updateProjectPlacement(new Point2D(aMaterialSize.Width, aMaterialSize.Height), aMaterialPosition);
             }
+        }
+
+        /// <summary>
+        /// Sets the material region to the values of the material properties
+        /// </summary>
+        public static void ResetMaterialPlacement()
+        {
+            if (UILogicController.PreferencesController == null)
+                return;
+
+            Rect2D materialSize;
+            double surfaceHeight;
+            if (!OperationMaterialProperties.GetMaterialSize(out materialSize, out surfaceHeight))
+                materialSize = new Rect2D(0, 100, 0, 100);
+
+            // The reset places the board at the working area's minimum corner, or at the origin
+            // when there is no working area.
+            Rect2D workingArea = UILogicController.InstanceRP.MachineControllerPritalio.WorkingArea;
+            Point2D lowerLeft = workingArea != null ? new Point2D(workingArea.XMin, workingArea.YMin) : new Point2D(0, 0);
+            SaveMaterialPosition(lowerLeft, new Point2D(lowerLeft.X + materialSize.Width, lowerLeft.Y + materialSize.Height));
+        }
+
+        public static bool IsMaterialPlacementActive()
+        {
+            return myIsOperatingMaterialPlacement;
         }
 
 #pragma warning restore 1591

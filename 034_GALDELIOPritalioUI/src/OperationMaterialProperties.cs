@@ -26,7 +26,7 @@ namespace GALDELIO.Pritalio.UI
         private GALDELIOToolLibrary myToolLibrary;
 
         public OperationMaterialProperties()
-            : base((int)SpecialOperations.MaterialProperties)
+            : base((int)OperationID.MaterialProperties)
         {
             // -1 marks that no outline primitive exists yet.
             myMaterialPrsCAMView = -1;
@@ -44,7 +44,7 @@ namespace GALDELIO.Pritalio.UI
       public static bool CheckMaterialProperties(bool theIsQuietMode, bool theIsUpdatePresentation)
       {
          bool lMaterialSizeValid = true;
-         OperationMaterialProperties lOperation = UILogicController.OperationStack.GetOperation((int) OperationIDs.STARTING_MATERIALPROPERTIES) as OperationMaterialProperties;
+         OperationMaterialProperties lOperation = UILogicController.OperationStack.GetOperation((int)OperationID.MaterialProperties) as OperationMaterialProperties;
          // Without a registered material operation or outside a 3D job there is nothing to check,
          // so the material counts as valid.
          if (null == lOperation || !MachineProcessDatas.Is3DJob)
@@ -136,8 +136,8 @@ namespace GALDELIO.Pritalio.UI
       public override bool IsValid(int theOtherOperationID)
       {
          // Only starting the milling and the 2.5D conversion may directly follow this operation.
-         return theOtherOperationID == (int)OperationIDs.START_MILLING ||
-                theOtherOperationID == (int)OperationIDs.STARTING_CONVERTTO25D;
+         return theOtherOperationID == (int)OperationID2DBase.ProcessAll ||
+                theOtherOperationID == (int)OperationID.ConvertInto25D;
       }
 
       // --------------------------------------------------------------------------------
@@ -233,7 +233,7 @@ namespace GALDELIO.Pritalio.UI
          }
 
          // The cast requires the 2.5D conversion operation to be registered and of this type.
-         IOperationController lOperation25D = (IOperationController) UILogicController.OperationStack.GetOperation((int)OperationIDs.STARTING_CONVERTTO25D);
+         IOperationController lOperation25D = (IOperationController) UILogicController.OperationStack.GetOperation((int)OperationID.ConvertInto25D);
          ((OperationConvertTo25D)lOperation25D).UpdateBReps(true);
 
          // Reset comes before updating the project placement, so the project is placed on the new
@@ -256,16 +256,16 @@ namespace GALDELIO.Pritalio.UI
       // -------------------- ------------------------------------------------------------
       private void updateCAMMaterialPresentation()
       {
-         foreach (GALDELIO.Core.IContracts.IDisplayView lCAMView in UILogicController.DisplayController.DisplayViews(ViewType.CAM2D_WORKPIECE_VIEW))
+         foreach (GALDELIO.Core.IContracts.IDisplayView lCAMView in UILogicController.DisplayController.DisplayViews(ViewType.View2D))
          {
             ((ViewController)lCAMView).DisplayerPrimitives.EraseTemporary(myMaterialPrsCAMView);
             ((ViewController)lCAMView).DisplayerPrimitives.RemoveTemporary(myMaterialPrsCAMView);
             // Each view gets a fresh temporary line primitive. The second loop draws into the
             // handle left here by the last view.
-            myMaterialPrsCAMView = ((ViewController)lCAMView).DisplayerPrimitives.CreateTemporary(PrimitiveType.LINE, -1);
+            myMaterialPrsCAMView = ((ViewController)lCAMView).DisplayerPrimitives.CreateTemporary(PrimitiveType.Line, -1);
          }
 
-         foreach (GALDELIO.Core.IContracts.IDisplayView lView in UILogicController.DisplayController.DisplayViews(ViewType.CAM2D_WORKPIECE_VIEW))
+         foreach (GALDELIO.Core.IContracts.IDisplayView lView in UILogicController.DisplayController.DisplayViews(ViewType.View2D))
          {
             ViewController lViewController = lView as ViewController;
 

@@ -80,7 +80,7 @@ namespace GALDELIO.Pritalio.UI
                 if (AutoPlacementEcho)
                 {
                     GALDELIO.Core.UI.UILogicController.MessageController.AddMessage(
-                       GALDELIO.Core.IContracts.MSG_TYPE.MSG_BAD_COMMAND, TranslationController.tr(GALDELIO.StringFreezer.Resources.eYIf5BMTNt9E1sp7pC.eddZd7xLc(139048), this));
+                       GALDELIO.Core.IContracts.MSG_TYPE.MSG_BAD, TranslationController.tr(GALDELIO.StringFreezer.Resources.eYIf5BMTNt9E1sp7pC.eddZd7xLc(139048), this));
                     // Clear the flag so that repeated calls do not queue the same message again.
                     AutoPlacementEcho = false;
                 }
@@ -128,7 +128,7 @@ namespace GALDELIO.Pritalio.UI
                 {
                     theWorkingArea = true;
 
-                    (machinecontroller.Pritalio.Head as GALDELIO.CPro2DBase.Machines.Auxiliaries.HeadController).GetWorkingArea(HeadTypes.Head1, ref aRectangle);
+                    (machinecontroller.Pritalio.Head as GALDELIO.CPro2DBase.Machines.Auxiliaries.HeadController).GetWorkingArea(HeadTypes.Head1, out aRectangle);
                 }
             }
             return aRectangle;

@@ -65,6 +65,8 @@ namespace GALDELIO.Core.ToolLibrary.Enumerations {
         FR2,
         FR4Free,
         HF,
-        Kapton
+        Kapton,
+        // The standard material of the product UI layer's (034) 3D material properties; no GUID.
+        CFRP_250
     }
 }

@@ -716,5 +716,13 @@ namespace GALDELIO.Pritalio.Machines.Machine
         /// </summary>
         public static bool AdaptZToMaterialThickness { get; set; }
         #endregion
+
+        #region 2.5D mode
+        /// <summary>
+        /// True when the machine can process 2.5D at all, that is when its maximum 2.5D depth is
+        /// above zero.
+        /// </summary>
+        public bool Supports25DMode { get { return this.MaxDepth25D_mm > 0; } }
+        #endregion
     }
 }

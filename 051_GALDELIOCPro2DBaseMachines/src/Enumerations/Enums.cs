@@ -390,6 +390,7 @@ namespace GALDELIO.CPro2DBase.Machines.Enumerations
 		Stepwise,
 		ThroughCut,
 		ThroughCut_Higher,
+		ParallelCalibratedDrill,
 	}
 
 	/// <summary>

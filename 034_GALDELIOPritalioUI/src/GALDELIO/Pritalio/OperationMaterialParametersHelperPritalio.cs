@@ -349,9 +349,9 @@ namespace GALDELIO.Pritalio
                     {
                         tempBestToolSoFar = currentTool;
                     }
-                    else if (currentTool.ToolClass.Type.IsLongTool())
+                    else if (ToolTypeExtensions.IsLongTool(currentTool.ToolClass.Type))
                     {
-                        if (!tempBestToolSoFar.ToolClass.Type.IsLongTool())
+                        if (!ToolTypeExtensions.IsLongTool(tempBestToolSoFar.ToolClass.Type))
                         {
                             tempBestToolSoFar = currentTool;
                         }
@@ -407,7 +407,7 @@ namespace GALDELIO.Pritalio
         private bool insertToolFor25DMode(bool theStartSpindle)
         {
             ToolInstance currentTool = (ToolInstance)myPritalio.ToolController.CurrentlyLoadedTool;
-            if (currentTool != null && currentTool.ToolClass.Type.IsLongTool())
+            if (currentTool != null && ToolTypeExtensions.IsLongTool(currentTool.ToolClass.Type))
             {
                 // If the spindle is not requested, or there is no tool task, the loaded long tool
                 // is accepted without starting the spindle.
@@ -825,8 +825,8 @@ namespace GALDELIO.Pritalio
         public override bool IsWeldingScenario()
         {
             return myPritalio != null &&
-                (myPritalio.MachineType == GALDELIO.Pritalio.Machines.PritalioTypes.CircuitBoardPlotter_6090PWExpert ||
-                myPritalio.MachineType == GALDELIO.Pritalio.Machines.PritalioTypes.CircuitBoardPlotter_6090PWExpert_19);
+                (myPritalio.MachineType == GALDELIO.Pritalio.Machines.PritalioTypes.PW104 ||
+                myPritalio.MachineType == GALDELIO.Pritalio.Machines.PritalioTypes.VIRTUALPROTOWELD);
         }
         #endregion
         #endregion
