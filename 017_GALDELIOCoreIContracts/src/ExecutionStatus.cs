@@ -20,6 +20,8 @@ namespace GALDELIO.Core.IContracts
         Success = Commited,
         COMMITTED = Commited,
         ES_COMMITTED = Commited,
-        Successful = Commited
+        Successful = Commited,
+        // The end the product UI layer's (034) placement tells apart when it is aborted.
+        TimeOut = Failed + 1
     }
 }

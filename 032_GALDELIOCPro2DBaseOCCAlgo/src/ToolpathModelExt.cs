@@ -22,7 +22,9 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
         /// </summary>
         public int CreateToolpath(int thePhaseID, int theToolID, double theX, double theY)
         {
-            return CreateToolpath(thePhaseID, theToolID, new Toolpath2DElement[1]);
+            int id = CreateToolpath(thePhaseID, theToolID, new Toolpath2DElement[1]);
+            setPoint(id, 0, theX, theY);
+            return id;
         }
 
         /// <summary>
@@ -38,7 +40,41 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
         /// </summary>
         public bool AppendToToolpath(int theToolpathID, double theX, double theY)
         {
-            return append(theToolpathID, 1);
+            if (!append(theToolpathID, 1))
+            {
+                return false;
+            }
+            setPoint(theToolpathID, getValue(getObject(theToolpathID, GALDELIO.Core.IContracts.ObjectType.ToolpathObject), "Elements", 1) - 1, theX, theY);
+            return true;
+        }
+
+        /// <summary>
+        /// Gets the points that were handed in one by one for a toolpath's elements (drill and
+        /// fiducial points), in element order; elements given otherwise hold no point here.
+        /// </summary>
+        public System.Collections.Generic.IList<GALDELIO.Core.Utility.Point2D> GetToolpathPoints(int theToolpathID)
+        {
+            var points = new System.Collections.Generic.List<GALDELIO.Core.Utility.Point2D>();
+            GALDELIO.Core.OCC.UnmanagedCommon.NativeObject toolpath = getObject(theToolpathID, GALDELIO.Core.IContracts.ObjectType.ToolpathObject);
+            string x, y;
+            for (int i = 0; toolpath != null && i < getValue(toolpath, "Elements", 0); i++)
+            {
+                if (toolpath.Values.TryGetValue("X" + i, out x) && toolpath.Values.TryGetValue("Y" + i, out y))
+                {
+                    points.Add(new GALDELIO.Core.Utility.Point2D(double.Parse(x, System.Globalization.CultureInfo.InvariantCulture), double.Parse(y, System.Globalization.CultureInfo.InvariantCulture)));
+                }
+            }
+            return points;
+        }
+
+        private void setPoint(int theToolpathID, int theIndex, double theX, double theY)
+        {
+            GALDELIO.Core.OCC.UnmanagedCommon.NativeObject toolpath = getObject(theToolpathID, GALDELIO.Core.IContracts.ObjectType.ToolpathObject);
+            if (toolpath != null)
+            {
+                setValue(toolpath, "X" + theIndex, theX);
+                setValue(toolpath, "Y" + theIndex, theY);
+            }
         }
 
         /// <summary>

@@ -161,7 +161,7 @@ namespace GALDELIO.Pritalio.UI
       this.myDeltaX.Size = new System.Drawing.Size(164, 22);
       this.myDeltaX.TabIndex = 3;
       this.myDeltaX.Value = 0D;
-      this.myDeltaX.ValueRangeType = GALDELIO.Core.Utility.ValueRangeType.NormalDistanceRange;
+      this.myDeltaX.ValueRangeType = GALDELIO.Core.Utility.ValueRangeType.Rational;
       this.myDeltaX.StyleTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.Aero;
       // 
       // myDeltaY
@@ -179,7 +179,7 @@ namespace GALDELIO.Pritalio.UI
       this.myDeltaY.Size = new System.Drawing.Size(165, 22);
       this.myDeltaY.TabIndex = 4;
       this.myDeltaY.Value = 0D;
-      this.myDeltaY.ValueRangeType = GALDELIO.Core.Utility.ValueRangeType.NormalDistanceRange;
+      this.myDeltaY.ValueRangeType = GALDELIO.Core.Utility.ValueRangeType.Rational;
       this.myDeltaY.StyleTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.Aero;
       // 
       // mySetCenterBtn
@@ -327,7 +327,7 @@ namespace GALDELIO.Pritalio.UI
       this.myYNumbers.Size = new System.Drawing.Size(173, 22);
       this.myYNumbers.TabIndex = 9;
       this.myYNumbers.Value = 1D;
-      this.myYNumbers.ValueRangeType = GALDELIO.Core.Utility.ValueRangeType.IntegerRange;
+      this.myYNumbers.ValueRangeType = GALDELIO.Core.Utility.ValueRangeType.Count;
       this.myYNumbers.StyleTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.Aero;
       // 
       // myXNumbers
@@ -344,7 +344,7 @@ namespace GALDELIO.Pritalio.UI
       this.myXNumbers.Size = new System.Drawing.Size(172, 22);
       this.myXNumbers.TabIndex = 8;
       this.myXNumbers.Value = 1D;
-      this.myXNumbers.ValueRangeType = GALDELIO.Core.Utility.ValueRangeType.IntegerRange;
+      this.myXNumbers.ValueRangeType = GALDELIO.Core.Utility.ValueRangeType.Count;
       this.myXNumbers.StyleTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.Aero;
       // 
       // xDistanceLabel
@@ -402,7 +402,7 @@ namespace GALDELIO.Pritalio.UI
       this.myXDistance.Size = new System.Drawing.Size(172, 22);
       this.myXDistance.TabIndex = 10;
       this.myXDistance.Value = 0D;
-      this.myXDistance.ValueRangeType = GALDELIO.Core.Utility.ValueRangeType.NormalDistanceRange;
+      this.myXDistance.ValueRangeType = GALDELIO.Core.Utility.ValueRangeType.Rational;
       this.myXDistance.StyleTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.Aero;
       // 
       // xNumbersLabel
@@ -483,7 +483,7 @@ namespace GALDELIO.Pritalio.UI
       this.myYDistance.Size = new System.Drawing.Size(173, 22);
       this.myYDistance.TabIndex = 11;
       this.myYDistance.Value = 0D;
-      this.myYDistance.ValueRangeType = GALDELIO.Core.Utility.ValueRangeType.NormalDistanceRange;
+      this.myYDistance.ValueRangeType = GALDELIO.Core.Utility.ValueRangeType.Rational;
       this.myYDistance.StyleTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.Aero;
       // 
       // mainTable
@@ -651,7 +651,7 @@ namespace GALDELIO.Pritalio.UI
       this.myAngle.Size = new System.Drawing.Size(240, 22);
       this.myAngle.TabIndex = 7;
       this.myAngle.Value = 0D;
-      this.myAngle.ValueRangeType = GALDELIO.Core.Utility.ValueRangeType.NormalAngleRange;
+      this.myAngle.ValueRangeType = GALDELIO.Core.Utility.ValueRangeType.Angle180;
       this.myAngle.StyleTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.Aero;
       // 
       // angleLabel
@@ -734,7 +734,7 @@ namespace GALDELIO.Pritalio.UI
       this.Name = "";
       this.OperationName = "";
       this.Text = "";
-      this.StyleTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.Aero;
+      this.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.Aero;
       this.myMainPanel.ResumeLayout(false);
       this.myMainPanel.PerformLayout();
       translationTable.ResumeLayout(false);

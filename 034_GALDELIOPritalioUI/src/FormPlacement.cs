@@ -16,33 +16,33 @@ namespace GALDELIO.Pritalio.UI
         public event EventHandler SetPreviousSpacingClicked
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { gq += value; }
+            add { myEventHandler1 += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { gq -= value; }
+            remove { myEventHandler1 -= value; }
         }
 
         public event EventHandler SetCenterBtnClicked
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { gr += value; }
+            add { myEventHandler2 += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { gr -= value; }
+            remove { myEventHandler2 -= value; }
         }
 
         public event EventHandler RotateBtnClicked
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { gs += value; }
+            add { myEventHandler3 += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { gs -= value; }
+            remove { myEventHandler3 -= value; }
         }
 
         public event EventHandler ProjectChanged
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { gt += value; }
+            add { myEventHandler4 += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { gt -= value; }
+            remove { myEventHandler4 -= value; }
         }
 
         #region construction & destruction
@@ -140,8 +140,8 @@ namespace GALDELIO.Pritalio.UI
 
             // The event fires even when no step was applied, so listeners must not assume the
             // angle changed.
-            if (gs != null)
-                gs(sender, e);
+            if (myEventHandler3 != null)
+                myEventHandler3(sender, e);
         }
 
         /// <summary>
@@ -152,9 +152,9 @@ namespace GALDELIO.Pritalio.UI
         /// <param name="e"></param>
         private void onPrevSpacingBtnClick(object sender, EventArgs e)
         {
-            if (gq != null)
+            if (myEventHandler1 != null)
             {
-                gq(sender, e);
+                myEventHandler1(sender, e);
             }
         }
 
@@ -167,9 +167,9 @@ namespace GALDELIO.Pritalio.UI
         /// <param name="e"></param>
         private void onCenterBtnClick(object sender, EventArgs e)
         {
-            if (gr != null)
+            if (myEventHandler2 != null)
             {
-                gr(sender, e);
+                myEventHandler2(sender, e);
             }
         }
 
@@ -181,11 +181,11 @@ namespace GALDELIO.Pritalio.UI
         /// <param name="e"></param>
         private void onProjectChanged(object sender, EventArgs e)
         {
-            if( gt != null )
+            if( myEventHandler4 != null )
             {
                 // This is re-raised with this form as the sender, so listeners do not see the
                 // combo itself.
-                gt(this, EventArgs.Empty);
+                myEventHandler4(this, EventArgs.Empty);
             }
         }
         
@@ -200,17 +200,17 @@ namespace GALDELIO.Pritalio.UI
             if ((int)theProcessTask < 100)
             {
                 myOkBtn.Text = "Menu.Start";
-                Translate(myOkBtn, this);
+                myOkBtn.Text = (string)Translate(myOkBtn.Text, this);
                 myCloseBtn.Text = "Menu.Close";
-                Translate(myCloseBtn, this);
-                SetTitle("FormPlacement.TitleSetup");
+                myCloseBtn.Text = (string)Translate(myCloseBtn.Text, this);
+                Text = (string)Translate("FormPlacement.TitleSetup", this);
             }
             else if ((int)theProcessTask != 1000)
             {
                 myOkBtn.Text = "Menu.Dispenser";
-                Translate(myOkBtn, this);
+                myOkBtn.Text = (string)Translate(myOkBtn.Text, this);
                 myCloseBtn.Text = "Menu.Close";
-                Translate(myCloseBtn, this);
+                myCloseBtn.Text = (string)Translate(myCloseBtn.Text, this);
 
                 // Cancel is labelled "Close" when CanCancel reports that the process cannot be
                 // cancelled.
@@ -219,14 +219,14 @@ namespace GALDELIO.Pritalio.UI
                 else
                     myCancelBtn.Text = "Menu.Close";
 
-                Translate(myCancelBtn, this);
-                SetTitle("FormPlacement.TitleProcess");
+                myCancelBtn.Text = (string)Translate(myCancelBtn.Text, this);
+                Text = (string)Translate("FormPlacement.TitleProcess", this);
             }
             else
             {
                 myOkBtn.Text = "Menu.Ok";
-                Translate(myOkBtn, this);
-                SetTitle("FormPlacement.TitleDone");
+                myOkBtn.Text = (string)Translate(myOkBtn.Text, this);
+                Text = (string)Translate("FormPlacement.TitleDone", this);
                 // In the done state only OK stays visible; the Close button stays hidden until it
                 // is made visible again.
                 myCloseBtn.Visible = false;
@@ -234,9 +234,22 @@ namespace GALDELIO.Pritalio.UI
         }
 
 
+        /// <summary>
+        /// Name of the operation this view belongs to.
+        /// </summary>
+        public string OperationName { get; set; }
+
+        /// <summary>
+        /// The running process can be cancelled while the Cancel button is enabled.
+        /// </summary>
+        private bool CanCancel()
+        {
+            return myCancelBtn.Enabled;
+        }
+
         public void InitProjects(BaseDescriptorObject[] theObjects)
         {
-            myProjectCombo.FillWithDescriptors(theObjects);
+            myProjectCombo.InitObjects(theObjects);
             // The project choice is shown only when there is more than one entry; with one or no
             // entry, both the combo and its label stay hidden.
             myProjectCombo.Visible = (myProjectCombo.Items.Count > 1);
@@ -246,8 +259,8 @@ namespace GALDELIO.Pritalio.UI
 
         public int ProjectID
         {
-            get { return myProjectCombo.SelectedDescriptorId; }
-            set { myProjectCombo.SelectedDescriptorId = value; }
+            get { return myProjectCombo.SelectedID; }
+            set { myProjectCombo.SelectedID = value; }
         }
 
         public bool IsModified
@@ -342,11 +355,11 @@ namespace GALDELIO.Pritalio.UI
             myPrevSpacingLbl.Visible = isEnable;
             // The label always uses metric precision and conversion, whatever units are being
             // displayed.
-            var aPrecision = Precision(MeasureType.Metric);
+            var aPrecision = GetDefaultPrecision(MeasureType.Metric);
 
             myPrevSpacingLbl.Text = String.Format("Prev X:{0}, Y:{1}",
-                ConvertDataValue(theX, MeasureType.Metric, aPrecision),
-                ConvertDataValue(theY, MeasureType.Metric, aPrecision));
+                DoubleToString(ConvertToUserValue(theX, MeasureType.Metric), aPrecision),
+                DoubleToString(ConvertToUserValue(theY, MeasureType.Metric), aPrecision));
 
             // The raw values are stored unconverted, so PreviousSpacing returns exactly what was
             // passed in, not the rounded label text.
@@ -363,10 +376,10 @@ namespace GALDELIO.Pritalio.UI
                     return;
 
                 myTranslationGroup.Text = String.Concat(
-                    tmp("FormPlacement.lblOffset"), string.Empty, value, String.Empty);
+                    Translate("FormPlacement.lblOffset", this), string.Empty, value, String.Empty);
 
                 mySpacingLbl.Text = String.Concat(
-                    tmp("FormPlacement.lblShift"), string.Empty, value, String.Empty);
+                    Translate("FormPlacement.lblShift", this), string.Empty, value, String.Empty);
 
                 // The text was already built from a translated key, so auto-translation is turned
                 // off to keep it from being translated a second time.

@@ -19,6 +19,7 @@ using GALDELIO.CPro2DBase.Machines.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Pritalio.Machines;
 using BaseDescriptorObject = GALDELIO.Core.OCC.Common.BaseDescriptorObject;
+using Resources = GALDELIO.Pritalio.UI.Properties.Resources;
 
 namespace GALDELIO.Pritalio.UI
 {
@@ -31,7 +32,7 @@ namespace GALDELIO.Pritalio.UI
       /// <summary>
       /// Constructor of class OperationFiducials
       /// </summary>
-	   public OperationFiducials() : base(OSD.CAP_FIDUCIAL)
+	   public OperationFiducials() : base((int)OperationID.Fiducials)
       { 
          // InvalidID means no fiducial toolpath exists yet. Positions are then based on the
          // default placement.
@@ -333,7 +334,7 @@ namespace GALDELIO.Pritalio.UI
 					((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).Pritalio != null)
 				{
 					PritalioTypes machineType = ((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).Pritalio.MachineType;
-					if (machineType == PritalioTypes.GALDELIO_ProtoLaser_U4 || machineType == PritalioTypes.GALDELIO_ProtoLaser_R4)
+					if (machineType == PritalioTypes.PW104 || machineType == PritalioTypes.VIRTUALPROTOWELD)
 					{
 						return true;
 					}
@@ -520,7 +521,7 @@ namespace GALDELIO.Pritalio.UI
 					}
 				}
 
-				IList<Point2D> points = ((ToolpathModelExt)myModel).GetToolpathPoints(myObjectID);
+				IList<Point2D> points = myModel.GetToolpathPoints(myObjectID);
 				if (points != null && points.Count > 0)
 				{
 					foreach (Point2D position in points)
@@ -538,7 +539,7 @@ namespace GALDELIO.Pritalio.UI
 				{
 					// myPointPrs is kept parallel to myPoints, with one temporary disc per point
 					// at the same index.
-					int pointPrs = ((PrimitiveDisplayer)((ViewController)myView).DisplayerPrimitives).CreateTemporary(PrimitiveType.Disc);
+					int pointPrs = ((PrimitiveDisplayer)((ViewController)myView).DisplayerPrimitives).CreateTemporary(PrimitiveType.FilledCircle2d);
 					myPointPrs.Add(pointPrs);
 				}
 				for (int i = 0; i < myPoints.Count; i++)
@@ -680,7 +681,7 @@ namespace GALDELIO.Pritalio.UI
 				myPoints.Add(thePoint);
 				if (myView != null)
 				{
-					int point = ((PrimitiveDisplayer)((ViewController)myView).DisplayerPrimitives).CreateTemporary(PrimitiveType.Disc);
+					int point = ((PrimitiveDisplayer)((ViewController)myView).DisplayerPrimitives).CreateTemporary(PrimitiveType.FilledCircle2d);
 					myPointPrs.Add(point);
 				}
 				displayPoint(myPoints.Count - 1, false, true);
@@ -1007,7 +1008,7 @@ namespace GALDELIO.Pritalio.UI
 					// not jump to the cursor while dragging.
 					myOffset.X = myPickPoint.X - x;
 					myOffset.Y = myPickPoint.Y - y;
-					((PrimitiveDisplayer)((ViewController)myView).DisplayerPrimitives).UpdateMode = ViewUpdateMode.Static;
+					((PrimitiveDisplayer)((ViewController)myView).DisplayerPrimitives).UpdateMode = ViewUpdateMode.NoUpdate;
 				}
 			}
 
@@ -1156,6 +1157,54 @@ namespace GALDELIO.Pritalio.UI
 			applyCurrentData ();
 		}
 		
+		/// <summary>
+		/// Writes the edited fiducial points, in model coordinates, as the fiducial toolpath of the
+		/// chosen phase and tool: the toolpath held so far is replaced by one of the current points.
+		/// </summary>
+		private void applyCurrentData()
+		{
+			FormFiducials form = this.OperationView as FormFiducials;
+			ToolClass tool = form.Tool;
+			int phaseID = getDestinationPhase(form.Phase);
+			if (tool == null || tool.DefaultParameterSet == null || phaseID == -1)
+			{
+				return;
+			}
+
+			int toolID = myToolModel.FindTool(tool.ClassID, tool.DefaultParameterSet.Diameter);
+			if (toolID == -1)
+			{
+				toolID = myToolModel.CreateTool(tool);
+			}
+
+			if (myObjectID != -1)
+			{
+				IList<int> notDeleted;
+				(UILogicController.Document as OccDocument).DeleteObjects(new int[] { myObjectID }, new List<int>(), out notDeleted);
+			}
+
+			int toolpathID = -1;
+			foreach (Point2D point in myPoints)
+			{
+				Point2D modelPoint = convertTranslationUiToModel(point);
+				if (toolpathID == -1)
+				{
+					toolpathID = myModel.CreateToolpath(phaseID, toolID, modelPoint.X, modelPoint.Y);
+				}
+				else
+				{
+					myModel.AppendToToolpath(toolpathID, modelPoint.X, modelPoint.Y);
+				}
+			}
+
+			myObjectID = toolpathID;
+			form.IsModified = false;
+			if (toolpathID != -1 && NewObjectsCreated != null)
+			{
+				NewObjectsCreated(this, new ObjectCollectionEventArgs(new List<int>(new int[] { toolpathID })));
+			}
+		}
+
 		/// <summary>
 		/// Determines the destination phase, creating a new phase if requested.
 		/// </summary>

@@ -21,7 +21,7 @@ namespace GALDELIO.Pritalio.UI
     {
         //{{ Construction
 
-        public OperationPlacement() : base((int)OperationsUID.PLACEMENT)
+        public OperationPlacement() : base((int)OperationID.Placement)
         {
             myHilighted = NoneProjectID;
             myDragStartMousePos = new Point2D();
@@ -59,6 +59,7 @@ namespace GALDELIO.Pritalio.UI
         private bool myIsAborted;
 
         private ProcessTask myProductionMode;
+        private enViewMode myInitialViewMode;
 
         private System.Windows.Forms.MouseEventHandler myMouseDownHandler;
         private System.Windows.Forms.MouseEventHandler myMouseUpHandler;
@@ -175,7 +176,7 @@ namespace GALDELIO.Pritalio.UI
                     // The update mode is saved and turned off for the whole drag; onMouseUp
                     // restores it once the drag or rotation ends.
                     mySavedMode = ((ViewController)myView).DisplayerPrimitives.UpdateMode;
-                    ((ViewController)myView).DisplayerPrimitives.UpdateMode = ViewUpdateMode.Off;
+                    ((ViewController)myView).DisplayerPrimitives.UpdateMode = ViewUpdateMode.NoUpdate;
 
                     aContour = aPoCont.GetBoundingBox(myProjectID);
                     if (aContour != null && aContour.Count > 3)
@@ -231,7 +232,7 @@ namespace GALDELIO.Pritalio.UI
 
             myIsDragProcess = true;
             mySavedMode = ((ViewController)myView).DisplayerPrimitives.UpdateMode;
-            ((ViewController)myView).DisplayerPrimitives.UpdateMode = ViewUpdateMode.Off;
+            ((ViewController)myView).DisplayerPrimitives.UpdateMode = ViewUpdateMode.NoUpdate;
             //switch the cursor
             (theSender as System.Windows.Forms.Control).Cursor = System.Windows.Forms.Cursors.SizeAll;
             eraseRotationData(false);
@@ -495,7 +496,7 @@ namespace GALDELIO.Pritalio.UI
         protected override void onViewApply(object theSender, EventArgs theArgs)
         {
             applyCurrentData();
-            ExecutionStatus = ExecutionStatus.Ok;
+            ExecutionStatus = ExecutionStatus.Executing;
         }
 
         private void applyCurrentData()
@@ -580,13 +581,13 @@ namespace GALDELIO.Pritalio.UI
             base.onViewOk(theSender, theArgs);
 
             // Ok in Complete mode is reported as Canceled; in every other mode it counts as Ok.
-            if (aMode == ProcessTask.Complete)
+            if (aMode == ProcessTask.None)
             {
                 ExecutionStatus = ExecutionStatus.Canceled;
             }
             else
             {
-                ExecutionStatus = ExecutionStatus.Ok;
+                ExecutionStatus = ExecutionStatus.Executing;
             }
 
             UILogicController.InstanceRP.ProcessDatas.ClearAbortStaus();
@@ -752,7 +753,7 @@ namespace GALDELIO.Pritalio.UI
             aView.UnitsLabel = UnitSystem.GetUnitNotation(UnitSystem.UserUnits.LengthUnit);
 
             // Get all toolpath projects.
-            aToolpathProjects = ((PlacementController)UILogicController.InstanceRP.PlacementController).GetToolpathProjects();
+            aToolpathProjects = ((PlacementController)UILogicController.InstanceRP.PlacementController).GetToolpathProjects().Select(p => new BaseDescriptorObject(p.ID, p.Name)).ToList();
 
             if (aToolpathProjects != null && aToolpathProjects.Count > 0)
             {
@@ -823,7 +824,7 @@ namespace GALDELIO.Pritalio.UI
 
             // Outside Complete mode a camera head is switched back to the tool head before
             // placing.
-            if (ProductionMode != ProcessTask.Complete && aPritalioController.Pritalio != null)
+            if (ProductionMode != ProcessTask.None && aPritalioController.Pritalio != null)
             {
                 if (((PritalioController)aPritalioController.Pritalio).Head.ActiveHead == HeadTypes.Camera)
                 {
@@ -956,7 +957,7 @@ namespace GALDELIO.Pritalio.UI
                 {
                     // The temporary primitives are created once and reused.
                     // eraseRotationData(false) only hides them; only stopOperation removes them.
-                    myPointPrsID = aViewer.CreateTemporary(GALDELIO.Core.UI.View3D.PrimitiveType.PointArray, -5);
+                    myPointPrsID = aViewer.CreateTemporary(GALDELIO.Core.UI.View3D.PrimitiveType.Points, -5);
                 }
                 aViewer.DisplayTemporaryPoint(myPointPrsID, aPointData, RotationPointColor, RotationPointSize, RotationPointMarker, false);
 
@@ -1042,14 +1043,14 @@ namespace GALDELIO.Pritalio.UI
 
             // Unapplied edits are applied when the form closes, except in Complete mode or after
             // an abort.
-            if (ProductionMode != ProcessTask.Complete && !myIsAborted && aView.IsModified)
+            if (ProductionMode != ProcessTask.None && !myIsAborted && aView.IsModified)
             {
                 onViewApply(aView, new EventArgs());
             }
 
             // ProductionMode is set back to Complete on every stop; a caller must pass a mode
             // again through SetParameter before the next run.
-            this.ProductionMode = ProcessTask.Complete;
+            this.ProductionMode = ProcessTask.None;
 
             myView = null;
         }

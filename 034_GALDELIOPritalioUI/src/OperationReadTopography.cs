@@ -54,7 +54,7 @@ namespace GALDELIO.Pritalio.UI
 		/// initialises the class with a symbol and a controller
 		/// </summary>
 		public OperationReadTopography()
-			: base((int)Ids2.OperationReadTopography)
+			: base((int)OperationID.ReadTopography)
 		{
 			myDialog = new FormReadTopography();
 			OperationView = myDialog;
@@ -84,7 +84,7 @@ namespace GALDELIO.Pritalio.UI
 			{
 				// get set topography operation
 				OperationSetTopography aSTO = null;
-				IOperationController aController = UILogicController.OperationStack.GetOperation((int)Ids2.OperationSetTopography);
+				IOperationController aController = UILogicController.OperationStack.GetOperation((int)OperationID.SetTopography);
 				if (aController is OperationSetTopography)
 					aSTO = aController as OperationSetTopography;
 
@@ -250,7 +250,7 @@ namespace GALDELIO.Pritalio.UI
             // the process area case.
             if (mySilentMode || myActualPhase == null)
             {
-                MachineProcessDatas aProcData = UILogicController.InstanceRP.ProcessDatas;
+                CPro2DBase.UI.MachineProcessDatas aProcData = UILogicController.InstanceRP.ProcessDatas;
 
                 if (aProcData == null)
                 {
@@ -324,7 +324,7 @@ namespace GALDELIO.Pritalio.UI
             Rect2D aWorkingArea = null;
             double aDistanceX, aDistanceY;
 
-            Result aResult = myMachine.Pritalio.Head.GetWorkingArea(HeadTypes.Material_thickness, ref aWorkingArea);
+            Result aResult = myMachine.Pritalio.Head.GetWorkingArea(HeadTypes.Material_thickness, out aWorkingArea);
 
             if (!aBoundingBox.AreAllValuesPositive())
             {
@@ -619,7 +619,7 @@ namespace GALDELIO.Pritalio.UI
                                 aPointList.Add(aPoint);
                             }
                             break;
-                        case Toolpath2DElementType.Arc:
+                        case Toolpath2DElementType.TypeArc:
                             if (anElem.CenterPoint != null)
                             {
                                 Point2D aCentPoint = new Point2D();
@@ -689,7 +689,7 @@ namespace GALDELIO.Pritalio.UI
                 return null;
             }
 
-            MachineProcessDatas aProcData = UILogicController.InstanceRP.ProcessDatas;
+            CPro2DBase.UI.MachineProcessDatas aProcData = UILogicController.InstanceRP.ProcessDatas;
             List<IList<Toolpath2DElement>> aToolpathList = new List<IList<Toolpath2DElement>>();
 
             // Extract the Exposure curves

@@ -19,6 +19,12 @@ namespace GALDELIO.Pritalio.UI {
         private PritalioController m_Pritalio;
         private FormSelectCameraType m_Form;
 
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        public OperationSelectCameraType() : base((int)GALDELIO.CPro2DBase.UI.OperationID2DBase.SelectCameraType) {
+        }
+
         #region Methods.
 
         //*****************************************************************************
@@ -142,9 +148,9 @@ namespace GALDELIO.Pritalio.UI {
             this.m_Pritalio.PritalioSettings.SaveSettings();
 
             var msg = (string) TranslationController.tr(
-                LibCoreResources.CameraLensType_Changed_Message, this);
+                "CameraLensType_Changed_Message", this);
             var caption = (string) TranslationController.tr(
-                LibCoreResources.CameraLensType_Changed_Caption, this);
+                "CameraLensType_Changed_Caption", this);
             // Only a Yes answer writes the settings into the machine memory; on No the saved
             // settings stay on the PC side alone.
             if (DialogResult.Yes == CProMessageBox.ShowDialog(

@@ -24,6 +24,10 @@ namespace GALDELIO.Pritalio.Machines
         VIRTUALPROTOWELD,
         E34,
         E44,
-        S104
+        S104,
+        // Machine types the product UI layer's (034) camera lens choice names.
+        S63I,
+        D103,
+        C200
     }
 }

@@ -150,5 +150,50 @@ namespace GALDELIO.Pritalio.UI.Properties {
             }
         }
         
+            internal static string MsgIDS_APP_OPERATION_02351 {
+            get {
+                return ResourceManager.GetString("MsgIDS_APP_OPERATION_02351", resourceCulture);
+            }
+        }
+        
+        internal static string STRID_UDF_NEW_OBJECT {
+            get {
+                return ResourceManager.GetString("STRID_UDF_NEW_OBJECT", resourceCulture);
+            }
+        }
+        
+        internal static string DEF_O_FIDUCIAL_LASER_PHASE {
+            get {
+                return ResourceManager.GetString("DEF_O_FIDUCIAL_LASER_PHASE", resourceCulture);
+            }
+        }
+        
+        internal static string STRID_MACHININGFORM_11160 {
+            get {
+                return ResourceManager.GetString("STRID_MACHININGFORM_11160", resourceCulture);
+            }
+        }
+        
+            internal static System.Drawing.Icon Rotate90 {
+            get {
+                object obj = ResourceManager.GetObject("Rotate90", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Icon Rotate180 {
+            get {
+                object obj = ResourceManager.GetObject("Rotate180", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Icon Rotate270 {
+            get {
+                object obj = ResourceManager.GetObject("Rotate270", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
     }
 }

@@ -119,6 +119,10 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
 		µEYE_1280_1024xx,
 		µEYE_1280x1024,
 		µEYE_1280x1024_Autofocus,
+		// Lenses the product UI layer's (034) lens choice offers.
+		Zoom_M60C35100_Type,
+		Normal_M10C10000_Type,
+		NewZoom_M60C50100_Type,
 	}
 
 //--------------------------------------------------------------------------------

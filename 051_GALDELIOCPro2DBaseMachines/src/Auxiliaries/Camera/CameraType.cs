@@ -26,5 +26,8 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
         UpwardTooling,
         VGA,
         WithGap,
+        // Camera types the product UI layer's (034) lens choice sets.
+        UheyeX87,
+        Standard,
     }
 }

@@ -63,7 +63,9 @@ namespace GALDELIO.Core.UI.View3D
     DirectionArrowUpLeft = ArrowUpLeft,
     DirectionArrowUpRight = ArrowUpRight,
     DirectionArrowDwLeft = ArrowDownLeft,
-    DirectionArrowDwRight = ArrowDownRight
+    DirectionArrowDwRight = ArrowDownRight,
+    // Marker the product UI layer's (034) placement draws that had no value.
+    diamond = Tri + 1
   }
 
   public enum LineStyle
@@ -149,7 +151,9 @@ namespace GALDELIO.Core.UI.View3D
     Mode_Rotation = 3,
     // Name under which the geometry operations (029) set the view for 2D input.
     Plan = Mode_Selection,
-    VIEWMODE_2D = Mode_Selection
+    VIEWMODE_2D = Mode_Selection,
+    // The mode the product UI layer's (034) placement sets for picking points in the machining view.
+    Machining = Mode_Rotation + 1
   }
 
   #region enums for compistaion of complex 3D view applications (NC program visualization)
