@@ -51,6 +51,10 @@ namespace GALDELIO.Pritalio.Machines
         ePritalioPRE103,
         ePritalio_BT103,
         ePritalio_BT200,
-        PritalioX101_TDS
+        PritalioX101_TDS,
+        // Machine types the product UI layer's (034) camera lens choice names.
+        S63I,
+        D103,
+        C200
     }
 }
