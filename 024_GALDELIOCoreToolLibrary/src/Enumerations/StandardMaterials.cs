@@ -66,6 +66,8 @@ namespace GALDELIO.Core.ToolLibrary.Enumerations {
         FR4Free,
         HF,
         Kapton,
+        // The standard material of the product UI layer's (034) 3D material properties; no GUID.
+        CFRP_250,
         // Names that the product UI layer (034) uses.
         PRESSPAN
     }
