@@ -1876,6 +1876,12 @@ namespace GALDELIO.Core.ToolLibrary
                         break;
                     }
                 }
+
+                if (result != Result.Ok && (theUpdateParams & ToolInstanceParams.Insert) != 0)
+                {
+                    Model.ToolInstances.Add(theToolInstance);
+                    result = Result.Ok;
+                }
             }
 
             return result;

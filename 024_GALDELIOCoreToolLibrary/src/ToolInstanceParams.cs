@@ -28,6 +28,8 @@ namespace GALDELIO.Core.ToolLibrary
         /// MachineID. Useful to find instances created by regular algorithms,
         /// instead of the user manually entering them.
         /// </summary>
-        MachineID = 0x0008
+        MachineID = 0x0008,
+        // An instance the model does not hold (any more) is added to it.
+        Insert = 0x0010
     }
 }

@@ -165,6 +165,12 @@ namespace GALDELIO.Core.UI
         protected virtual void onStartNewDocumentWizard(object theSender, EventArgs theArgs)
         {
             ((Form)UILogicController.MainFrame).Shown -= myWizardStarter;  // release for single usage
+            // Another start-up step (the machine's first-start teaching) may hold the new document back.
+            while (WaitOnOther)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(100);
+            }
             UILogicController.OperationStack.StartOperation((int)OperationID.NewDocument, true);    // true ... suppresses the usage of the event handler (must be done anyway)
         }
 
@@ -676,5 +682,12 @@ namespace GALDELIO.Core.UI
             }
             return false;
         }
+
+        #region Waiting for other start-up steps
+        /// <summary>
+        /// While set, the new document that the shown main frame starts waits.
+        /// </summary>
+        public static bool WaitOnOther { get; set; }
+        #endregion
     }
 }

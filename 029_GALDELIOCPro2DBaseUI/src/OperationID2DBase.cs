@@ -163,6 +163,9 @@ namespace GALDELIO.CPro2DBase.UI
 		DeactivateToolpath = 1164,
 		SelectCameraType = 1173,
 		// The core delete operation (025 OperationID.Delete) under the name the Boolean operations use.
-		DeleteObjects = 20
+		DeleteObjects = 20,
+		// Names under which the toolpath order operation (034) names moving a toolpath up and down.
+		ChangeToolpathProcessingOrderBest = MoveToolpathUp,
+		ChangeToolpathProcessingOrderWorst = MoveToolpathDown
 	}
 }

@@ -170,5 +170,16 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
 			ViewFitJobAndMachine();
 		}
 		#endregion
+
+		#region Toolpath highlighting
+		/// <summary>
+		/// This view highlights no single toolpath of a component; it answers false, so the caller
+		/// selects the toolpath's phase instead.
+		/// </summary>
+		public bool HighlightMachineToolpathWithComponentId(int theToolpathId)
+		{
+			return false;
+		}
+		#endregion
 	}
 }

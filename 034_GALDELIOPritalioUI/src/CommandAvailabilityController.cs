@@ -102,7 +102,7 @@ namespace GALDELIO.Pritalio.UI
         {
             public const int OperationMoveToolpathUp = (int)OperationID2DBase.MoveToolpathUp;
             public const int OperationMoveToolpathDown = (int)OperationID2DBase.MoveToolpathDown;
-            public const int EdtDisplay3D = (int)global::OperationID.Display3D;
+            public const int EdtDisplay3D = (int)GALDELIO.Core.UI.OperationID.Display3D;
             public const int AlgoEditStrip = 3100;
             public const int OperationEditContourRegionize = 3101;
             public const int ViewReset3D = 3102;

@@ -82,7 +82,7 @@ namespace GALDELIO.Pritalio.UI
             if (this.isDataPhaseObject(theTargetObjectID))
             {
                 var param = new OperationAssignToPhase.Parameters(theTargetObjectID, new[] { this.myDraggedId });
-                UILogicController.OperationStack.StartOperation(UIOperations.OperationAssignToPhase, param);
+                UILogicController.OperationStack.StartOperation((int)OperationID.AssignToPhase, param);
 
                 var phaseToolpaths = this.myPhaseModel.GetToolpaths(theTargetObjectID, true);
                 if (phaseToolpaths == null)
@@ -93,7 +93,7 @@ namespace GALDELIO.Pritalio.UI
                 // After the assignment the dragged toolpath is presumably in the fetched list, so
                 // moving it up by the list count pushes it to the front of the phase's order.
                 UILogicController.OperationStack.StartOperation(
-                    UIOperations.OperationChangeToolpathProcessingOrder,
+                    (int)OperationID.MoveToolpathUp,
                     new OperationChangeToolpathProcessingOrder.Parameters(this.myDraggedId, phaseToolpaths.Count));
                 return;
             }
@@ -108,7 +108,7 @@ namespace GALDELIO.Pritalio.UI
             if (draggedPhase != targetPhase && targetPhase != -1)
             {
                 var param = new OperationAssignToPhase.Parameters(targetPhase, new[] { this.myDraggedId });
-                UILogicController.OperationStack.StartOperation(UIOperations.OperationAssignToPhase, param);
+                UILogicController.OperationStack.StartOperation((int)OperationID.AssignToPhase, param);
             }
 
             // When the target's phase is -1, no reassignment happens and this lookup uses -1 as
@@ -134,13 +134,13 @@ namespace GALDELIO.Pritalio.UI
             if (steps > 0)
             {
                 UILogicController.OperationStack.StartOperation(
-                    UIOperations.OperationChangeToolpathProcessingOrder,
+                    (int)OperationID.MoveToolpathUp,
                     new OperationChangeToolpathProcessingOrder.Parameters(this.myDraggedId, steps));
             }
             else
             {
                 UILogicController.OperationStack.StartOperation(
-                    UIOperations.OperationChangeToolpathProcessingOrderDown,
+                    (int)OperationID.MoveToolpathDown,
                     new OperationChangeToolpathProcessingOrder.Parameters(this.myDraggedId, -steps));
             }
         }

@@ -68,7 +68,7 @@ namespace GALDELIO.Pritalio.UI
 
             String aMessage = TranslationController.format("ToolbreakAbortMessage", this,
                 getUserFriendlyMachineName, ProcessTaskText.GetNameOfProcessTask(theTask),
-                PhaseTexts.GetNameOfTechDescriptor((PhaseID)thePhase.Technology), aTaskString);
+                PhaseTexts.GetNameOfTechDescriptor((GALDELIO.CPro2DBase.UI.PhaseID)thePhase.Technology), aTaskString);
 
             // Stored under preference key 1084 so the abort message remains with the settings
             // after the process stops.

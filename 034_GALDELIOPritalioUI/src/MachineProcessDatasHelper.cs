@@ -58,17 +58,17 @@ namespace GALDELIO.Pritalio.UI
       {
         // A failed point forces the result to false for good, while the remaining points are still
         // transformed; a later success never resets it.
-        result = Machines2DUtility.Transform(theTransformation, theInput.CenterPoint) ? result : false;
+        result = theTransformation.Transform(theInput.CenterPoint) ? result : false;
       }
 
       if (theInput.FirstPoint != null)
       {
-        result = Machines2DUtility.Transform(theTransformation, theInput.FirstPoint) ? result : false;
+        result = theTransformation.Transform(theInput.FirstPoint) ? result : false;
       }
 
       if (theInput.SecondPoint != null)
       {
-        result = Machines2DUtility.Transform(theTransformation, theInput.SecondPoint) ? result : false;
+        result = theTransformation.Transform(theInput.SecondPoint) ? result : false;
       }
 
       // On false, some points may already have been moved, because a failure does not roll back

@@ -99,7 +99,7 @@ namespace GALDELIO.Pritalio.UI
       if (MachineProcessingController.ProcessErrors.NoError != myLastError)
         return false;
       ok = aMachine.StartProcessing(
-        GALDELIO.CPro2DBase.UI.ProcessTask.AllPhases,
+        ProcessTask.AllPhases,
         null,
         theForceContinueAborted);
       // Any refusal by StartProcessing is recorded as UserAbort.
@@ -129,7 +129,7 @@ namespace GALDELIO.Pritalio.UI
 
     public void processFinisher(int theSeconds)
     {
-      MachineProcessDatas aProcessDatas = UILogicController.Instance2DBase.ProcessDatas;
+      MachineProcessDatas aProcessDatas = (MachineProcessDatas)UILogicController.Instance2DBase.ProcessDatas;
       if (ProcessFinished != null)
         ProcessFinished(new Object(), new IdEventArgs(theSeconds));
       // Requires at least one entry in PhaseInfos. The job is rewound to the first phase after the
@@ -141,7 +141,7 @@ namespace GALDELIO.Pritalio.UI
 
     public void processAborter()
     {
-      MachineProcessDatas aProcessDatas = UILogicController.Instance2DBase.ProcessDatas;
+      MachineProcessDatas aProcessDatas = (MachineProcessDatas)UILogicController.Instance2DBase.ProcessDatas;
       if (ProcessAborted != null)
         ProcessAborted(new Object(), new IdEventArgs(1));
       aProcessDatas.ActualPhase = aProcessDatas.PhaseInfos[0].PhaseID;
@@ -151,7 +151,7 @@ namespace GALDELIO.Pritalio.UI
 
     public DialogResult phaseFinisher(GALDELIO.CPro2DBase.UI.PhaseID thePhase, bool theIsInfoOnly)
     {
-      MachineProcessDatas aProcessDatas = UILogicController.Instance2DBase.ProcessDatas;
+      MachineProcessDatas aProcessDatas = (MachineProcessDatas)UILogicController.Instance2DBase.ProcessDatas;
       aProcessDatas.ActualPhase = thePhase;
       DialogResult r = DialogResult.OK;
       if (null != PhaseFinished)
@@ -178,7 +178,7 @@ namespace GALDELIO.Pritalio.UI
     }
     public void elementFinisher(int theToolpathElementIndex)
     {
-      MachineProcessDatas aProcessDatas = UILogicController.Instance2DBase.ProcessDatas;
+      MachineProcessDatas aProcessDatas = (MachineProcessDatas)UILogicController.Instance2DBase.ProcessDatas;
       aProcessDatas.ActualToolpathElementIndex = theToolpathElementIndex;
       long aCurrentTime = DateTime.Now.Ticks;
 

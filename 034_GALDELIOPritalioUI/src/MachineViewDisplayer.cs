@@ -109,7 +109,7 @@ namespace GALDELIO.Pritalio.UI
 
         // Film phases never get a processed presentation; for every other phase the placement is
         // recomputed.
-        if ((theSelectedPhase != null) && (theSelectedPhase.Technology != (int)GALDELIO.Pritalio.OCC.Common.PhaseTechnology.GALDELIO_Pritalio_Film))
+        if ((theSelectedPhase != null) && (theSelectedPhase.Technology != (int)GALDELIO.Pritalio.UI.PhaseID.ApplyProtectionFilm))
         {
           UpdateProcessedPresentation(true);
         }
@@ -534,7 +534,7 @@ namespace GALDELIO.Pritalio.UI
 
         if (myMainFrame.PositioningViewFrame.GetSelectedPhase() != null)
         {
-          thePhaseID = ((GALDELIO.Core.Utility.BaseDescriptorObject)myMainFrame.PositioningViewFrame.GetSelectedPhase()).ID;
+          thePhaseID = myMainFrame.PositioningViewFrame.GetSelectedPhase().ID;
         }
       }
 

@@ -103,7 +103,7 @@ namespace GALDELIO.Pritalio.UI {
             switch (theOtherOperationID) {
                 // The closing operation may always start while this dialog is active; every other
                 // operation is decided by the base rules.
-                case (int)global::OperationID.ApplicationExit:
+                case (int)GALDELIO.Core.UI.OperationID.ApplicationExit:
                     return true;
                 default:
                     return base.IsValid(theOtherOperationID);

@@ -67,7 +67,7 @@ namespace GALDELIO.Pritalio.UI {
                     if (myMachine.IsMachineConnected) {
                         // Tile capture is offered only when the placement operation exists and is
                         // not already running.
-                        placement     = UILogicController.OperationStack.GetOperation(OperationID.CAPTURE_TILE, false) as OperationPlacement;
+                        placement     = UILogicController.OperationStack.GetOperation((Int32)OperationID.CAPTURE_TILE, false) as OperationPlacement;
                         if (placement != null
                          && placement.IsRunning() == false)
                         {

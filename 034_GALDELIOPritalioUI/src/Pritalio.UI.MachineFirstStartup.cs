@@ -10,6 +10,7 @@ using GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Calibration;
 using GALDELIO.Pritalio.Machines.StateControlling.Initializing;
+using CoreResources = GALDELIO.Core.UI.Common.CoreResources;
 
 namespace GALDELIO.Pritalio.UI
 {
@@ -23,6 +24,26 @@ namespace GALDELIO.Pritalio.UI
         /// </summary>
         public MachineFirstStartup()
         {
+        }
+
+        /// <summary>
+        /// Active while the first-start teaching runs.
+        /// </summary>
+        public GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState State
+        {
+            get { return myController != null ? GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Active : GALDELIO.Core.Client.IContracts.Enumerations.State.OptionState.Available; }
+        }
+
+        /// <summary>
+        /// Whether the connected machine still is at its first start.
+        /// </summary>
+        public bool IsEnabled
+        {
+            get
+            {
+                MachineLogicController aMachine = UILogicController.InstanceRP.MachineControllerPritalio;
+                return aMachine != null && aMachine.Pritalio is Machines.Machine.PritalioController && ((Machines.Machine.PritalioController)aMachine.Pritalio).Startup.FirstMachineStartup;
+            }
         }
 
         public Result CheckAndRunFirstStartup()
@@ -58,9 +79,9 @@ namespace GALDELIO.Pritalio.UI
                 case PritalioTypes.ProtoLaser_R3:
                     // An R3 needs teaching only when it has both automatic tool exchange and a
                     // camera known to be present; an unknown camera state counts as no.
-                    return myPritalio.HasAutoToolExchange && myPritalio.PritalioSettings.Camera.HasCamera == State.TripleState.Yes;
+                    return myPritalio.HasAutoToolExchange && myPritalio.PritalioSettings.Camera.HasCamera == GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.Yes;
                 case PritalioTypes.ProtoLaser_U3:
-                    return myPritalio.PritalioSettings.Camera.HasCamera == State.TripleState.Yes;
+                    return myPritalio.PritalioSettings.Camera.HasCamera == GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.Yes;
                 default:
                     return false;
             }

@@ -62,11 +62,11 @@ namespace GALDELIO.Pritalio.UI
                 if (item.Key == ObjectType.Component)
                 {
                     ViewFramePositioning aPositioningDlg =
-                        ((FormMainFrame) Instance.MainForm).PositioningViewFrame;
+                        ((FormMainFrame) MainFrame).PositioningViewFrame;
 
                     if (aPositioningDlg != null)
                     {
-                        aPositioningDlg.SelectedPosition(item.Value[0]);
+                        aPositioningDlg.SetSelectedPhase(item.Value[0]);
                     }
                     continue;
                 }
@@ -79,7 +79,7 @@ namespace GALDELIO.Pritalio.UI
                 }
 
                 ViewFramePositioning aToolpathPositioningDlg =
-                    ((FormMainFrame) Instance.MainForm).PositioningViewFrame;
+                    ((FormMainFrame) MainFrame).PositioningViewFrame;
                 if (aToolpathPositioningDlg == null)
                 {
                     continue;
@@ -95,7 +95,7 @@ namespace GALDELIO.Pritalio.UI
                 // is what the positioning view selects.
                 var aPhaseModel =
                     new PhaseModel(
-                        Instance.DocumentActivationController.ActivatedDocumentContent as OccDocument);
+                        Document as OccDocument);
                 int compId = aPhaseModel.GetPhaseOfToolpath(item.Value[0]);
 
                 bool machiningTPFound =
@@ -113,7 +113,7 @@ namespace GALDELIO.Pritalio.UI
                     continue;
                 }
 
-                aToolpathPositioningDlg.SelectedPosition(compId);
+                aToolpathPositioningDlg.SetSelectedPhase(compId);
             }
         }
 
@@ -138,8 +138,8 @@ namespace GALDELIO.Pritalio.UI
             {
                 // Every flag starts false, so with no machine controller all three stay false.
                 aFirstDataSetWizardInactive =
-                    (MachineControllerPritalio.FirstStartup != null) &&
-                    (MachineControllerPritalio.FirstStartup.State != State.OptionState.Active);
+                    (MachineStartup != null) &&
+                    (MachineStartup.State != State.OptionState.Active);
 
                 // Controls are sensitive only while a machine is connected and not operating; a
                 // disconnected machine leaves them insensitive.
@@ -149,12 +149,21 @@ namespace GALDELIO.Pritalio.UI
                 }
 
                 aFirstStartupEnabled =
-                    (MachineControllerPritalio.FirstStartup != null) &&
-                    MachineControllerPritalio.FirstStartup.IsEnabled;
+                    (MachineStartup != null) &&
+                    MachineStartup.IsEnabled;
             }
 
             SetRibbonSensitivity(aFirstDataSetWizardInactive, aFirstStartupEnabled, aSensitive);
-            Logger.Instance.Info("");
+            System.Diagnostics.Trace.TraceInformation("");
+        }
+
+        /// <summary>
+        /// Processing is offered only while the machine is connected and idle and its first-start
+        /// set-up is not running.
+        /// </summary>
+        private void SetRibbonSensitivity(bool theFirstDataSetWizardInactive, bool theFirstStartupEnabled, bool theSensitive)
+        {
+            myOperationTracker.SetOperation(theSensitive && theFirstDataSetWizardInactive, MachineLogicController.ControlCommand_Processing);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -173,15 +182,15 @@ namespace GALDELIO.Pritalio.UI
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected void updateMaterialPresentation()
         {
-            OccDocument aDoc = Instance.DocumentActivationController.ActivatedDocumentContent as OccDocument;
+            OccDocument aDoc = Document as OccDocument;
             // This returns only when there is no active document and also no document with
             // material; if either condition holds, the update goes on.
-            if (((aDoc == null) || !aDoc.HasMaterial) && !Instance.HasActiveDocument)
+            if (((aDoc == null) || !aDoc.HasMaterial) && Document == null)
             {
                 return;
             }
 
-            var aBRepModel = new BRepModel(Instance.DocumentActivationController.ActivatedDocumentContent as
+            var aBRepModel = new BRepModel(Document as
                                                OccDocument);
             var aPolysInDoc = aBRepModel.Document.GetObjects(ObjectType.Polygon);
             var aPolyList = new List<int>();
@@ -189,7 +198,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 // Only polygons whose BRep type is a face are coloured; other polygon shapes keep
                 // their colour.
-                if (aBRepModel.GetBRepType(polyId) == BRepType.Face)
+                if (aBRepModel.GetType(polyId) == BRepType.Face)
                 {
                     Color aRGB24Color = Color.Tan;
                     // With more than one polygon in the document the material is drawn with alpha
@@ -199,13 +208,13 @@ namespace GALDELIO.Pritalio.UI
                         aRGB24Color = Color.FromArgb(156, aRGB24Color);
                     }
 
-                    var aColor = aBRepModel.get_Color(polyId);
+                    var aColor = aBRepModel.GetColor(polyId);
 
                     // Only faces whose colour differs are recoloured and redisplayed, so a
                     // repeated call with nothing to change redisplays an empty list.
                     if (!aColor.Equals(aRGB24Color))
                     {
-                        aBRepModel.set_Color(polyId, aRGB24Color);
+                        aBRepModel.SetColor(polyId, aRGB24Color);
                         aPolyList.Add(polyId);
                     }
                 }

@@ -97,6 +97,8 @@ namespace GALDELIO.Pritalio.Machines
         ProtoLaser_R3,
         ProtoLaser_U3,
         E43,
-        C40
+        C40,
+        VectorWeld,
+        VectorCut
     }
 }

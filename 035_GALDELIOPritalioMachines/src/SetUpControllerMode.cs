@@ -7,6 +7,8 @@ namespace GALDELIO.Pritalio.Machines
     {
         Simple,
         Advanced,
-        ForcedSimple
+        ForcedSimple,
+        // Name under which the first-start teaching (034) runs the dialog without the advanced toggle.
+        Automatically = ForcedSimple
     }
 }

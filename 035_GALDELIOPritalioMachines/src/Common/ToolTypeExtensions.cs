@@ -34,7 +34,7 @@ namespace GALDELIO.Pritalio.Machines.Common
         /// </summary>
         /// <param name="theToolType">検査するツールタイプ</param>
         /// <returns>ツールタイプは隙間のあるフライス工具なら<c>true</c></returns>
-        public static bool IsShortMillingTool(GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType theToolType)
+        public static bool IsShortMillingTool(this GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType theToolType)
         {
             PritalioToolType thePritalioToolType = ConvertToolType(theToolType);
 

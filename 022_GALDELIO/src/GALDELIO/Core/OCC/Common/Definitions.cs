@@ -198,8 +198,8 @@ namespace GALDELIO.Core.OCC.Common
 		Bore = TypeUnknown + 1,
 		// Names that the product UI layer (034) uses.
 		Arc = TypeArc,
-		LineCircle,
-		PointMat
+		LineCircle = Bore + 1,
+		PointMat = Bore + 2
 	}
 
 	/// <summary>The types of Brep.</summary>
@@ -244,7 +244,9 @@ namespace GALDELIO.Core.OCC.Common
 		// A BRep added to the board that cannot be transformed (029 popup).
 		Additional = BR_3DOBJ + 1,
 		// A vertex B-Rep, which the 029 transform filter leaves out.
-		Vertex
+		Vertex,
+		// A face B-Rep that the product UI layer (034) colours as material; no B-Rep of this build has it.
+		Face
 	}
 
 	/// <summary>The 2D curves types.</summary>
