@@ -358,9 +358,9 @@ namespace GALDELIO.Pritalio.UI
         {
             if (!myWasMouseMoverActive)
             {
-                UILogicController.InstanceRP.MachineController.MouseMoverActive = false;
+                UILogicController.InstanceRP.MachineControllerPritalio.MouseMoverActive = false;
             }
-            UILogicController.InstanceRP.MachineController.MachiningPointClicked -= onPositionChanged;
+            UILogicController.InstanceRP.MachineControllerPritalio.MachiningPointClicked -= onPositionChanged;
 
             clearPresentations();
 
@@ -655,7 +655,7 @@ namespace GALDELIO.Pritalio.UI
             }
 
             myIsCurrentlyMillingLine = true;
-            UILogicController.InstanceRP.MachineController.CoverMonitoring = true;
+            UILogicController.InstanceRP.MachineControllerPritalio.CoverMonitoring = true;
             try
             {
 
@@ -816,7 +816,7 @@ namespace GALDELIO.Pritalio.UI
                 myMachine.SynchronizeMachine();
                 myIsCurrentlyMillingLine = false;
 
-                UILogicController.InstanceRP.MachineController.CoverMonitoring = false;
+                UILogicController.InstanceRP.MachineControllerPritalio.CoverMonitoring = false;
             }
         }
 
@@ -913,7 +913,7 @@ namespace GALDELIO.Pritalio.UI
                 }
 
                 myIsCurrentlyMillingLine = true;
-                UILogicController.InstanceRP.MachineController.CoverMonitoring = true;
+                UILogicController.InstanceRP.MachineControllerPritalio.CoverMonitoring = true;
                 try
                 {
                     bool endPointReached = false;
@@ -957,7 +957,7 @@ namespace GALDELIO.Pritalio.UI
                 {
                     myMachine.SynchronizeMachine();
                     myIsCurrentlyMillingLine = false;
-                    UILogicController.InstanceRP.MachineController.CoverMonitoring = false;
+                    UILogicController.InstanceRP.MachineControllerPritalio.CoverMonitoring = false;
                 }
             }
         }
@@ -1028,13 +1028,13 @@ namespace GALDELIO.Pritalio.UI
 
             if (!myWasMouseMoverActive)
             {
-                UILogicController.InstanceRP.MachineController.MouseMoverActive = false;
+                UILogicController.InstanceRP.MachineControllerPritalio.MouseMoverActive = false;
             }
             // Restores the operating flag and mouse-mover state saved in executePreClickAndMill.
             // It must run after every executePreClickAndMill, or the click handler stays
             // subscribed.
-            UILogicController.InstanceRP.MachineController.IsMachineOperating = myIsMachineOperatingState;
-            UILogicController.InstanceRP.MachineController.MachiningPointClicked -= onPositionChangedManual;
+            UILogicController.InstanceRP.MachineControllerPritalio.IsMachineOperating = myIsMachineOperatingState;
+            UILogicController.InstanceRP.MachineControllerPritalio.MachiningPointClicked -= onPositionChangedManual;
         }
 
         private void executePreClickAndMill()
@@ -1050,18 +1050,18 @@ namespace GALDELIO.Pritalio.UI
                 myFormManual.LineWdth = myMachine.ToolController.CurrentlyLoadedTool.CurrentToolTask.CurrentParameterSet.Diameter;
             }
 
-            myWasMouseMoverActive = UILogicController.InstanceRP.MachineController.MouseMoverActive;
+            myWasMouseMoverActive = UILogicController.InstanceRP.MachineControllerPritalio.MouseMoverActive;
 
             if (!myWasMouseMoverActive)
             {
-                UILogicController.InstanceRP.MachineController.MouseMoverActive = true;
+                UILogicController.InstanceRP.MachineControllerPritalio.MouseMoverActive = true;
             }
 
-            myIsMachineOperatingState = UILogicController.InstanceRP.MachineController.IsMachineOperating;
+            myIsMachineOperatingState = UILogicController.InstanceRP.MachineControllerPritalio.IsMachineOperating;
             // Machine operating is cleared while the user places the line, and the saved state is
             // restored in executePostClickAndMill.
-            UILogicController.InstanceRP.MachineController.IsMachineOperating = false;
-            UILogicController.InstanceRP.MachineController.MachiningPointClicked += onPositionChangedManual;
+            UILogicController.InstanceRP.MachineControllerPritalio.IsMachineOperating = false;
+            UILogicController.InstanceRP.MachineControllerPritalio.MachiningPointClicked += onPositionChangedManual;
 
             // A missing start point, or one with a negative coordinate, falls back to (10,10). A
             // start outside a non-empty material rectangle is then moved to its minimum corner.
@@ -1069,7 +1069,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 myStartPoint = new Point2D(10.0, 10.0);
             }
-            Rect2D materialArea = UILogicController.InstanceRP.MachineController.MaterialRectangle;
+            Rect2D materialArea = UILogicController.InstanceRP.MachineControllerPritalio.MaterialRectangle;
             if ((materialArea != null) && (!materialArea.IsVoid()) && (!materialArea.IsInside(myStartPoint)))
             {
                 myStartPoint = new Point2D(materialArea.XMin, materialArea.YMin);
@@ -1077,7 +1077,7 @@ namespace GALDELIO.Pritalio.UI
 
             drawMillingLine();
 
-            UILogicController.InstanceRP.MachineController.MoveToAbsPos(new Point3D(myStartPoint.X, myStartPoint.Y, 0.0));
+            UILogicController.InstanceRP.MachineControllerPritalio.MoveToAbsPos(new Point3D(myStartPoint.X, myStartPoint.Y, 0.0));
 
             if (myMachine.Head.IsHeadAvailableForMachine(HeadTypes.MicroFrezsWithGP))
             {
@@ -1115,7 +1115,7 @@ namespace GALDELIO.Pritalio.UI
             Point2D theOldStartPoint = myStartPoint;
 
             myStartPoint = new Point2D(theArgs.X, theArgs.Y);
-            Rect2D materialRect = UILogicController.InstanceRP.MachineController.MaterialRectangle;
+            Rect2D materialRect = UILogicController.InstanceRP.MachineControllerPritalio.MaterialRectangle;
             if ((materialRect != null) && (!materialRect.IsVoid()))
             {
                 // Both the start point and the resulting end point must lie in the material
@@ -1131,7 +1131,7 @@ namespace GALDELIO.Pritalio.UI
                 }
             }
 
-            materialRect = UILogicController.InstanceRP.MachineController.WorkingArea;
+            materialRect = UILogicController.InstanceRP.MachineControllerPritalio.WorkingArea;
             if ((materialRect != null) && (!materialRect.IsVoid()))
             {
                 if (!(materialRect.IsInside(myStartPoint) && materialRect.IsInside(endPoint)))

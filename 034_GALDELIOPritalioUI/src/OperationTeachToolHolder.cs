@@ -105,7 +105,7 @@ namespace GALDELIO.Pritalio.UI
         /// </summary>
         protected override void startOperation()
         {
-            if (!UILogicController.InstanceRP.MachineController.IsMachineConnected)
+            if (!UILogicController.InstanceRP.MachineControllerPritalio.IsMachineConnected)
             {
                 CProMessageBox.ShowWarningOn(GALDELIO.Core.UI.UILogicController.MainFrame,
                              TranslationController.tr("Could not connect to PritaLio", "GALDELIO.Pritalio.UI.MachineMessages"),

@@ -67,10 +67,10 @@ namespace GALDELIO.Pritalio.UI
           {
             // Same rule as for drilling and milling tools: a missing laser instance is created
             // only without a magazine and kept only once it is saved.
-            if ((listTI.Count <= 0) && (this.HasMagazin == false))
+            if ((listTI.Count <= 0) && (HasMagazin == false))
             {
               ToolInstance magSlotLaserInst = null;
-              if ((this.createNewTool(TC, out magSlotLaserInst) == ControllerResult.Success) && toolDataHandler.Save())
+              if ((toolDataHandler.CreateToolInstance(TC, out magSlotLaserInst) == Result.Success) && toolDataHandler.Save())
               {// created successful in memory AND saved persistent
                 listTI.Add(magSlotLaserInst);
               }
@@ -78,7 +78,7 @@ namespace GALDELIO.Pritalio.UI
               {
                 CProMessageBox.ShowErrorOn(
                   this.myFormToolMagazin,
-                  TranslationController.tr(this.Name, this),
+                  TranslationController.tr(GetType().Name, this),
                   TranslationController.format("CreateNoTools_InMemoryOrPersistent_MagSlotClass(s):{0}", this, TC.Name));
               }
             }
@@ -147,7 +147,7 @@ namespace GALDELIO.Pritalio.UI
     /// Constructor.
     /// </summary>
     public OperationToolMagazin() :
-      base((int)OperationIDs.OperationToolMagazin)
+      base((int)OperationID.ToolMagazinAsignment)
     {
       myMeasureWidthCoords = new List<double>();
       myMessages = new MachineMessages();
@@ -164,7 +164,7 @@ namespace GALDELIO.Pritalio.UI
     /// </summary>
     protected override void startOperation()
     {
-      MachineLogicController logic = UILogicController.InstanceRP.MachineController;
+      MachineLogicController logic = UILogicController.InstanceRP.MachineControllerPritalio;
       if (!logic.IsMachineConnected || logic.Pritalio == null ||
         logic.Pritalio.ToolController == null)
       {
@@ -184,13 +184,13 @@ namespace GALDELIO.Pritalio.UI
       // configured for manual exchange without a magazine.
       if (logic.Pritalio.ToolController.ToolHolderMagazine == null ||
         (logic.Pritalio.ToolController.ToolHolderMagazine != null && logic.Pritalio.ToolController.ToolHolderMagazine.LastDefinedPos < 0) ||
-        logic.Pritalio.TypeOfToolExchange == ToolExchangeType.ManuallyWithoutMagazine)
+        logic.Pritalio.TypeOfToolExchange == ToolExchangeType.MANUAL)
       {
         //Sync the ToolLibrary to the Machine
         logic.Pritalio.ToolController.SyncWithToolLibrary();
 
         //move to the exchange position
-        logic.MoveToAbsPos(logic.Pritalio.PritalioSettings.ToolExchangeManualPosition_mm);
+        logic.MoveToAbsPos(new Point4D(logic.Pritalio.PritalioSettings.ToolExchangeManualPosition_mm.X, logic.Pritalio.PritalioSettings.ToolExchangeManualPosition_mm.Y, logic.Pritalio.PritalioSettings.ToolExchangeManualPosition_mm.Z));
 
 
         if (myManualForm == null)
@@ -309,7 +309,7 @@ namespace GALDELIO.Pritalio.UI
     {
       // The width measurement may run on top of this operation. Every other operation falls back
       // to the base rule.
-      if (theOtherOperationID == ((int)OperationIDs.OperationMeasureMillingWidth))
+      if (theOtherOperationID == ((int)OperationID.MeasureMillingWidth))
         return true;
 
       return base.IsValid(theOtherOperationID);
@@ -346,7 +346,7 @@ namespace GALDELIO.Pritalio.UI
     /// </summary>
     protected override void commitOperation()
     {
-      MachineLogicController machine = UILogicController.InstanceRP.MachineController;
+      MachineLogicController machine = UILogicController.InstanceRP.MachineControllerPritalio;
       if (machine != null && machine.Pritalio != null &&
         machine.Pritalio.ToolController != null)
       {
@@ -365,7 +365,7 @@ namespace GALDELIO.Pritalio.UI
     private int pickToolFromMagazine(int theSpotNumber, ToolHolderMagazine theMagazine, bool theIsForceDepthLimiter)
     {
       // check for tool magazin
-      PritalioController machine = UILogicController.InstanceRP.MachineController.Pritalio;
+      PritalioController machine = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
       if (machine == null || machine.ToolController == null)
         return -1;
 
@@ -411,8 +411,8 @@ namespace GALDELIO.Pritalio.UI
       bool fastStopState = machine.Cover.IsFastStopActive;
 
       //TR: Add safety measures to users input
-      UILogicController.InstanceRP.MachineController.CoverMonitoring = true;
-      UILogicController.InstanceRP.MachineController.ManualMoveActive = false;
+      UILogicController.InstanceRP.MachineControllerPritalio.CoverMonitoring = true;
+      UILogicController.InstanceRP.MachineControllerPritalio.ManualMoveActive = false;
 
       // Blocks further picks in updateView while the machine is moving.
       myIsCurrentlyPickingTool = true;
@@ -434,7 +434,7 @@ namespace GALDELIO.Pritalio.UI
             return -1;
           }
           myIsToolRemoveNecessary = false;
-          UILogicController.InstanceRP.MachineController.UpdateToolHolderSettings(lastToolId);
+          UILogicController.InstanceRP.MachineControllerPritalio.UpdateToolHolderSettings(lastToolId);
           // A spot number below zero only removes the tool and returns 0. Any positive return
           // value is the spot that was loaded.
           if (theSpotNumber < 0)
@@ -469,7 +469,7 @@ namespace GALDELIO.Pritalio.UI
             result = machine.ToolController.RemoveTool();
             if (result != Result.Success)
               return -1;
-            if (!OperationMaterialParameters.MountDepthLimiter(true))
+            if (!OperationMaterialParametersHelperPritalio.MountDepthLimiter(true))
               return -1;
           }
         }
@@ -482,7 +482,7 @@ namespace GALDELIO.Pritalio.UI
           result = machine.ToolController.RemoveTool();
           if (result != Result.Success)
             return -1;
-          else if (!OperationMaterialParameters.DismountDepthLimiter(true))
+          else if (!OperationMaterialParametersHelperPritalio.DepthLimiterDismount(true))
           {
             //TR: show Error-Message
             return -1;
@@ -503,7 +503,7 @@ namespace GALDELIO.Pritalio.UI
         var updateResult = machine.ToolController.UpdateToolParameters(toolInstance);
         if (updateResult != Result.Success)
         {
-          UILogicController.InstanceRP.MachineController.faultMonitoring(ErrorUnit.ToolUpdate,
+          UILogicController.InstanceRP.MachineControllerPritalio.faultMonitoring(MachineLogicController.errorUnit.ToolUpdate,
               updateResult, updateResult.ToString(), InfoType.ErrorGroup);
         }
 
@@ -511,7 +511,7 @@ namespace GALDELIO.Pritalio.UI
         if (adjustResult < 0)
           return adjustResult;
 
-        UILogicController.InstanceRP.MachineController.UpdateToolHolderSettings(lastToolId);
+        UILogicController.InstanceRP.MachineControllerPritalio.UpdateToolHolderSettings(lastToolId);
 
         return theSpotNumber;
       }
@@ -520,9 +520,9 @@ namespace GALDELIO.Pritalio.UI
         // The finally block restores cover monitoring, the pause move and manual-move activation
         // on every return path, including the -1 exits. It also clears the picking flag so the
         // pick buttons come back.
-        UILogicController.InstanceRP.MachineController.CoverMonitoring = fastStopState;
-        UILogicController.InstanceRP.MachineController.MoveToPause();
-        UILogicController.InstanceRP.MachineController.ManualMoveResetActivation();
+        UILogicController.InstanceRP.MachineControllerPritalio.CoverMonitoring = fastStopState;
+        UILogicController.InstanceRP.MachineControllerPritalio.MoveToPause();
+        UILogicController.InstanceRP.MachineControllerPritalio.ManualMoveResetActivation();
 
         myIsCurrentlyPickingTool = false;
         updateView();
@@ -577,7 +577,7 @@ namespace GALDELIO.Pritalio.UI
     private void onResetCurrentTool(object theSender, System.EventArgs theArgs)
     {
       //TR: get actual tool
-      ToolController toolController = UILogicController.InstanceRP.MachineController.Pritalio.ToolController;
+      ToolController toolController = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.ToolController;
 
       ToolInstance actualToolInstance = toolController.CurrentlyLoadedTool;
       if (actualToolInstance != null)
@@ -601,7 +601,7 @@ namespace GALDELIO.Pritalio.UI
     /// <returns></returns>
     private ToolInstance resetAndGetActualToolInstance()
     {
-      ToolController toolController = UILogicController.InstanceRP.MachineController.Pritalio.ToolController;
+      ToolController toolController = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.ToolController;
       ToolInstance selectedInstance = myManualForm.SelectedToolInstance;
       ToolInstance actualInstance = toolController.CurrentlyLoadedTool;
 
@@ -647,7 +647,7 @@ namespace GALDELIO.Pritalio.UI
         return;
 
       myMeasureMillingWidth = false;
-      ToolController toolController = UILogicController.InstanceRP.MachineController.Pritalio.ToolController;
+      ToolController toolController = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.ToolController;
       toolController.SyncWithToolLibrary();
       Result result = Result.Success;
 
@@ -664,8 +664,8 @@ namespace GALDELIO.Pritalio.UI
 
       //TR if we use 3D material remove the depth limitter and measure the spindle depth.
       if (MachineProcessDatas.Is3DJob &&
-          UILogicController.InstanceRP.MachineController.Pritalio.Pen.IsDepthLimiterMounted != TripleState.IsTrue &&
-          UILogicController.InstanceRP.MachineController.Pritalio.Pen.SupportsRemovingDepthLimiter)
+          UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.Pen.IsDepthLimiterMounted != TripleState.IsTrue &&
+          UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.Pen.SupportsRemovingDepthLimiter)
       {
         //TR: remove the actual tool from the machine
         result = toolController.RemoveTool();
@@ -674,7 +674,7 @@ namespace GALDELIO.Pritalio.UI
           myMessages.ErrToolChange(result);
           return;
         }
-        else if (!OperationMaterialParameters.DismountDepthLimiter(true))
+        else if (!OperationMaterialParametersHelperPritalio.DepthLimiterDismount(true))
         {
           //TR: show Error-Message
           myMessages.ErrToolChange(Result.ExchangeProcedureHasBeenCancelled);
@@ -695,7 +695,7 @@ namespace GALDELIO.Pritalio.UI
       {
         myMeasureMillingWidth = false;
 
-        UILogicController.OperationStack.StartOperation(((int)OperationIDs.OperationMeasureMillingWidth), null);
+        UILogicController.OperationStack.StartOperation(((int)OperationID.MeasureMillingWidth), null);
       }
 
       result = toolController.UpdateToolParameters(theToolInstance);
@@ -886,7 +886,7 @@ namespace GALDELIO.Pritalio.UI
     private void onDropToolCalled(object sender, EventArgs e)
     {
       // check for machine before doing anything
-      MachineLogicController logic = UILogicController.InstanceRP.MachineController;
+      MachineLogicController logic = UILogicController.InstanceRP.MachineControllerPritalio;
       if (!logic.IsMachineConnected || logic.Pritalio == null ||
         logic.Pritalio.ToolController == null)
       {
@@ -939,7 +939,7 @@ namespace GALDELIO.Pritalio.UI
 
     private void onPickTool(object theSender, IdAndBoolEventArgs theArgs)
     {
-        var machine = UILogicController.InstanceRP.MachineController;
+        var machine = UILogicController.InstanceRP.MachineControllerPritalio;
         if (machine != null)
         {
             if (theArgs.State)
@@ -952,7 +952,7 @@ namespace GALDELIO.Pritalio.UI
 
     private void onReplaceToolInHolder(object theSender, IdAndBoolEventArgs theArgs)
     {
-      PritalioController prot = UILogicController.InstanceRP.MachineController.Pritalio;
+      PritalioController prot = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
       ToolController toolCtrl = prot.ToolController;
 
       if (prot == null || prot.ToolController == null || toolCtrl == null)
@@ -979,7 +979,7 @@ namespace GALDELIO.Pritalio.UI
       if (toolInstance.ToolClass.ShapeAngle == ToolShapeType.Cylindrical)
         return;
 
-      if (!toolInstance.ToolClass.Type.IsShortMillingTool())
+      if (!Machines.Common.ToolTypeExtensions.IsShortMillingTool(toolInstance.ToolClass.Type))
         return;
 
       startDefineCheckArea();
@@ -1002,16 +1002,16 @@ namespace GALDELIO.Pritalio.UI
         List<ToolType> types = new List<ToolType>();
         ToolClassFilter filter = new ToolClassFilter();
         foreach (ToolType toolType in Enum.GetValues(typeof(ToolType)))
-          if (toolType.IsDrillingTool() || toolType.IsMillingTool())
+          if (Machines.Common.ToolTypeExtensions.IsDrillingTool(toolType) || Machines.Common.ToolTypeExtensions.IsMillingTool(toolType))
             types.Add(toolType);
         filter.ToolTypeList = types;
 
         var toolClassList = toolDataHandler.GetFilteredToolClasses(filter);
 
         // get the current material
-        Material currentMaterial = toolDataHandler.FindMaterial(UILogicController.InstanceRP.MachineController.Pritalio.PritalioSettings.MaterialSettings.Material_InsertedType);
+        Material currentMaterial = toolDataHandler.FindMaterial(UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.PritalioSettings.Material.Material_InsertedType);
 
-        ToolTaskFilter taskFilter = new ToolTaskFilter(UILogicController.InstanceRP.MachineController.Pritalio.SpindleMotorType);
+        ToolTaskFilter taskFilter = new ToolTaskFilter(UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.SpindleMotorType);
 
         foreach (ToolClass currClass in toolClassList)
         {
@@ -1090,17 +1090,17 @@ namespace GALDELIO.Pritalio.UI
       List<ToolType> types = new List<ToolType>();
       ToolClassFilter classFilter = new ToolClassFilter();
       foreach (ToolType toolType in Enum.GetValues(typeof(ToolType)))
-        if (toolType.IsDrillingTool() || toolType.IsMillingTool())
+        if (Machines.Common.ToolTypeExtensions.IsDrillingTool(toolType) || Machines.Common.ToolTypeExtensions.IsMillingTool(toolType))
           types.Add(toolType);
       classFilter.ToolTypeList = types;
 
       var toolClasses = toolDataHandler.GetFilteredToolClasses(classFilter);
 
       // get the current material
-      Material currentMaterial = toolDataHandler.FindMaterial(UILogicController.InstanceRP.MachineController.Pritalio.PritalioSettings.MaterialSettings.Material_InsertedType);
+      Material currentMaterial = toolDataHandler.FindMaterial(UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.PritalioSettings.Material.Material_InsertedType);
 
 
-      ToolTaskFilter taskFilter = new ToolTaskFilter(UILogicController.InstanceRP.MachineController.Pritalio.SpindleMotorType);
+      ToolTaskFilter taskFilter = new ToolTaskFilter(UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.SpindleMotorType);
 
       foreach (ToolClass currClass in toolClasses)
       {
@@ -1205,7 +1205,7 @@ namespace GALDELIO.Pritalio.UI
 
     public static void PickTool(double theToolX, double theToolY)
     {
-      PritalioController prot = UILogicController.InstanceRP.MachineController.Pritalio;
+      PritalioController prot = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
       if (prot == null || prot.ToolController == null || prot.ToolController.ToolHolderMagazine == null ||
         prot.ToolController.ToolHolderMagazine.LastDefinedPos < 1)
         return;
@@ -1229,7 +1229,7 @@ namespace GALDELIO.Pritalio.UI
           {
             PickTool(i);
           }
-          UILogicController.InstanceRP.MachineController.UpdateToolHolderView();
+          UILogicController.InstanceRP.MachineControllerPritalio.UpdateToolHolderView();
         }
       }
     }
@@ -1241,7 +1241,7 @@ namespace GALDELIO.Pritalio.UI
     {
 
       Result result = Result.Success;
-      ToolController toolCtrl = UILogicController.InstanceRP.MachineController.Pritalio.ToolController;
+      ToolController toolCtrl = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.ToolController;
 
       var toolType = ToolShapeType.Default;
       double diameter = 0.0;
@@ -1265,7 +1265,7 @@ namespace GALDELIO.Pritalio.UI
           param = "Ramp";
         }
         UILogicController.OperationStack.StartOperation(
-          (int)OperationIDs.OperationMeasureMillingWidth, param);
+          (int)OperationID.MeasureMillingWidth, param);
       }
 
       return result;
@@ -1277,14 +1277,14 @@ namespace GALDELIO.Pritalio.UI
       if (HasMagazin)
       {
         // get the magazine information and update views accordingly
-        PritalioController prot = UILogicController.InstanceRP.MachineController.Pritalio;
+        PritalioController prot = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
         ToolHolderMagazine toolHolderMagazine = prot.ToolController.ToolHolderMagazine;
 
         for (int i = 1; i <= toolHolderMagazine.LastDefinedPos; ++i)
         {
           // A click counts for a holder when it lies inside the 5 mm Chebyshev square around that
           // holder. The first matching holder, from spot 1 upward, wins.
-          if (toolHolderMagazine[i].Position.ChebyshevDistanceTo(thePosX, thePosY) < ToolHolderDiameter)
+          if (toolHolderMagazine[i].Position.ChebyshevDistanceTo(new Point2D(thePosX, thePosY)) < ToolHolderDiameter)
           {
             return i;
           }
@@ -1297,7 +1297,7 @@ namespace GALDELIO.Pritalio.UI
     public static Result PickTool(int theSpotNumber)
     {
       // check for tool magazin
-      PritalioController machine = UILogicController.InstanceRP.MachineController.Pritalio;
+      PritalioController machine = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
       if (machine == null || machine.ToolController == null ||
         machine.ToolController.ToolHolderMagazine == null ||
         machine.ToolController.ToolHolderMagazine.MaxToolPositions < theSpotNumber || machine.ToolController.ToolHolderMagazine.LastDefinedPos < 1)
@@ -1335,8 +1335,8 @@ namespace GALDELIO.Pritalio.UI
       bool fastStopState = machine.Cover.IsFastStopActive;
 
       //TR: Add safety measures to users input
-      UILogicController.InstanceRP.MachineController.CoverMonitoring = true;
-      UILogicController.InstanceRP.MachineController.ManualMoveActive = false;
+      UILogicController.InstanceRP.MachineControllerPritalio.CoverMonitoring = true;
+      UILogicController.InstanceRP.MachineControllerPritalio.ManualMoveActive = false;
 
       //TR: Get the last active ToolId to update holder status view if nesccessary
       int lastToolId = machine.ToolController.ActiveToolId;
@@ -1346,11 +1346,11 @@ namespace GALDELIO.Pritalio.UI
       if (theSpotNumber < 0)
       {
         result = machine.ToolController.RemoveTool();
-        UILogicController.InstanceRP.MachineController.UpdateToolHolderSettings(lastToolId);
-        UILogicController.InstanceRP.MachineController.CoverMonitoring = fastStopState;
-        UILogicController.InstanceRP.MachineController.MoveToPause();
-        UILogicController.InstanceRP.MachineController.ManualMoveResetActivation();
-        UILogicController.InstanceRP.MachineController.UpdateToolInfo();
+        UILogicController.InstanceRP.MachineControllerPritalio.UpdateToolHolderSettings(lastToolId);
+        UILogicController.InstanceRP.MachineControllerPritalio.CoverMonitoring = fastStopState;
+        UILogicController.InstanceRP.MachineControllerPritalio.MoveToPause();
+        UILogicController.InstanceRP.MachineControllerPritalio.ManualMoveResetActivation();
+        UILogicController.InstanceRP.MachineControllerPritalio.UpdateToolInfo();
         return result;
       }
 
@@ -1367,7 +1367,7 @@ namespace GALDELIO.Pritalio.UI
         result = machine.ToolController.RemoveTool();
         if (result != Result.Success)
           return result;
-        else if (!OperationMaterialParameters.DismountDepthLimiter(true))
+        else if (!OperationMaterialParametersHelperPritalio.DepthLimiterDismount(true))
         {
           //TR: show Error-Message
           return Result.ExchangeProcedureHasBeenCancelled;
@@ -1377,26 +1377,26 @@ namespace GALDELIO.Pritalio.UI
       result = machine.ToolController.ExchangeTool(theSpotNumber, toolInstance);
       if (result != Result.Success)
       {
-        UILogicController.InstanceRP.MachineController.CoverMonitoring = fastStopState;
-        UILogicController.InstanceRP.MachineController.MoveToPause();
-        UILogicController.InstanceRP.MachineController.ManualMoveResetActivation();
-        UILogicController.InstanceRP.MachineController.UpdateToolInfo();
+        UILogicController.InstanceRP.MachineControllerPritalio.CoverMonitoring = fastStopState;
+        UILogicController.InstanceRP.MachineControllerPritalio.MoveToPause();
+        UILogicController.InstanceRP.MachineControllerPritalio.ManualMoveResetActivation();
+        UILogicController.InstanceRP.MachineControllerPritalio.UpdateToolInfo();
         return result;
       }
 
       result = machine.ToolController.UpdateToolParameters(toolInstance);
       if (result != Result.Success)
       {
-        UILogicController.InstanceRP.MachineController.faultMonitoring(ErrorUnit.ToolUpdate,
+        UILogicController.InstanceRP.MachineControllerPritalio.faultMonitoring(MachineLogicController.errorUnit.ToolUpdate,
           result, result.ToString(), InfoType.ErrorGroup);
       }
 
       // do not adjust when in 3D jobs
-      bool adjustShortTools = toolInstance.ToolClass.Type.IsShortMillingTool() &&
-        !(UILogicController.InstanceRP.MachineController.Pritalio.Pen.IsDepthLimiterMounted == TripleState.IsTrue);
+      bool adjustShortTools = Machines.Common.ToolTypeExtensions.IsShortMillingTool(toolInstance.ToolClass.Type) &&
+        !(UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.Pen.IsDepthLimiterMounted == TripleState.IsTrue);
       // do not adjust when in 3D jobs but adjust for depth limiter
-      bool adjustLongTools = toolInstance.ToolClass.Type.IsLongTool() && machine.PritalioSettings.ToolExchange_UseAdjustmentForLongTools ||
-        UILogicController.InstanceRP.MachineController.Pritalio.Pen.IsDepthLimiterMounted == TripleState.IsTrue;
+      bool adjustLongTools = Machines.Common.ToolTypeExtensions.IsLongTool(toolInstance.ToolClass.Type) && machine.PritalioSettings.ToolExchange_UseAdjustmentForLongTools ||
+        UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.Pen.IsDepthLimiterMounted == TripleState.IsTrue;
 
 
       if (adjustShortTools)
@@ -1410,10 +1410,10 @@ namespace GALDELIO.Pritalio.UI
         result = machine.ToolController.MillingDepthAdjuster.AdjustWidth(diameter, toolInstance.ToolClass.ShapeAngle);
         if (result != Result.Success)
         {
-          UILogicController.InstanceRP.MachineController.CoverMonitoring = fastStopState;
-          UILogicController.InstanceRP.MachineController.MoveToPause();
-          UILogicController.InstanceRP.MachineController.ManualMoveResetActivation();
-          UILogicController.InstanceRP.MachineController.UpdateToolInfo();
+          UILogicController.InstanceRP.MachineControllerPritalio.CoverMonitoring = fastStopState;
+          UILogicController.InstanceRP.MachineControllerPritalio.MoveToPause();
+          UILogicController.InstanceRP.MachineControllerPritalio.ManualMoveResetActivation();
+          UILogicController.InstanceRP.MachineControllerPritalio.UpdateToolInfo();
           return result;
         }
       }
@@ -1422,26 +1422,26 @@ namespace GALDELIO.Pritalio.UI
         // The value -1 is used unless the depth limiter is mounted, in which case AdjustingDepth
         // (2.1 mm) is used.
         double depth = -1;
-        if (UILogicController.InstanceRP.MachineController.Pritalio.Pen.IsDepthLimiterMounted == TripleState.IsTrue)
+        if (UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.Pen.IsDepthLimiterMounted == TripleState.IsTrue)
         {
           depth = AdjustingDepth;
         }
         result = machine.ToolController.MillingDepthAdjuster.AdjustDepth(depth);
         if (result != Result.Success)
         {
-          UILogicController.InstanceRP.MachineController.CoverMonitoring = fastStopState;
-          UILogicController.InstanceRP.MachineController.MoveToPause();
-          UILogicController.InstanceRP.MachineController.ManualMoveResetActivation();
-          UILogicController.InstanceRP.MachineController.UpdateToolInfo();
+          UILogicController.InstanceRP.MachineControllerPritalio.CoverMonitoring = fastStopState;
+          UILogicController.InstanceRP.MachineControllerPritalio.MoveToPause();
+          UILogicController.InstanceRP.MachineControllerPritalio.ManualMoveResetActivation();
+          UILogicController.InstanceRP.MachineControllerPritalio.UpdateToolInfo();
           return result;
         }
       }
 
-      UILogicController.InstanceRP.MachineController.UpdateToolHolderSettings(lastToolId);
-      UILogicController.InstanceRP.MachineController.CoverMonitoring = fastStopState;
-      UILogicController.InstanceRP.MachineController.MoveToPause();
-      UILogicController.InstanceRP.MachineController.ManualMoveResetActivation();
-      UILogicController.InstanceRP.MachineController.UpdateToolInfo();
+      UILogicController.InstanceRP.MachineControllerPritalio.UpdateToolHolderSettings(lastToolId);
+      UILogicController.InstanceRP.MachineControllerPritalio.CoverMonitoring = fastStopState;
+      UILogicController.InstanceRP.MachineControllerPritalio.MoveToPause();
+      UILogicController.InstanceRP.MachineControllerPritalio.ManualMoveResetActivation();
+      UILogicController.InstanceRP.MachineControllerPritalio.UpdateToolInfo();
       return Result.Success;
     }
 
@@ -1468,7 +1468,7 @@ namespace GALDELIO.Pritalio.UI
         return 0;
       }
 
-      if (theTool.ToolClass.Type.IsShortMillingTool())
+      if (Machines.Common.ToolTypeExtensions.IsShortMillingTool(theTool.ToolClass.Type))
       {
         double diameter = theTool.CurrentToolTask.CurrentParameterSet.Diameter;
         // Worn tools are set wider. With diameter 0.2, threshold 0.5 and step 0.02, a tool at
@@ -1484,7 +1484,7 @@ namespace GALDELIO.Pritalio.UI
           return -1;
         }
       }
-      else if (theTool.ToolClass.Type.IsLongTool() && theMachine.PritalioSettings.ToolExchange_UseAdjustmentForLongTools)
+      else if (Machines.Common.ToolTypeExtensions.IsLongTool(theTool.ToolClass.Type) && theMachine.PritalioSettings.ToolExchange_UseAdjustmentForLongTools)
       {
         // The value -1 is passed where a mounted limiter would pass AdjustingDepth.
         theError = theMachine.ToolController.MillingDepthAdjuster.AdjustDepth(-1);
@@ -1529,7 +1529,7 @@ namespace GALDELIO.Pritalio.UI
       // A throwaway instance serves only as the translation context for the message keys.
       OperationToolMagazin operation = new OperationToolMagazin();
       GALDELIOToolLibrary toolLibrary = UILogicController.InstanceRP.ToolLibrary;
-      PritalioController machine = UILogicController.InstanceRP.MachineController.Pritalio;
+      PritalioController machine = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
       List<int> successfullSpots = new List<int>();
       bool goAhead = true;
       foreach (int theSpotToReset in theSpotsToReset)
@@ -1559,7 +1559,7 @@ namespace GALDELIO.Pritalio.UI
           }
 
           //TR: lower the tool
-          UILogicController.InstanceRP.MachineController.MoveToPause();
+          UILogicController.InstanceRP.MachineControllerPritalio.MoveToPause();
 
           CProMessageBox.ShowInformationOn(theParent, TranslationController.tr("FRM_CHANGE_TOOL", operation),
             string.Format(TranslationController.tr("MSG_CHANGE_TOOL", operation), theSpotToReset));
@@ -1633,7 +1633,7 @@ namespace GALDELIO.Pritalio.UI
         return Result.ArgumentNull;
       OperationToolMagazin operation = new OperationToolMagazin();
       GALDELIOToolLibrary toolLibrary = UILogicController.InstanceRP.ToolLibrary;
-      PritalioController machine = UILogicController.InstanceRP.MachineController.Pritalio;
+      PritalioController machine = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
       foreach (int theSpotToReset in theSpotsToReset)
       {
         ToolHolderMagazineSpot toolHolderMagazineSpot = theMagazine[theSpotToReset];
@@ -1656,7 +1656,7 @@ namespace GALDELIO.Pritalio.UI
           }
 
           //TR: lower the tool
-          UILogicController.InstanceRP.MachineController.MoveToPause();
+          UILogicController.InstanceRP.MachineControllerPritalio.MoveToPause();
 
           CProMessageBox.ShowInformationOn(theParent, TranslationController.tr("FRM_DISCARD_TOOL", operation),
             string.Format(TranslationController.tr("MSG_DISCARD_{0}_TOOL", operation), theSpotToReset));
@@ -1693,7 +1693,7 @@ namespace GALDELIO.Pritalio.UI
       if (ToolInstance.IsValid(theToolInstance))
       {
         // check if toolTask is valid
-        MachineLogicController machine = UILogicController.InstanceRP.MachineController;
+        MachineLogicController machine = UILogicController.InstanceRP.MachineControllerPritalio;
         if (machine != null && machine.IsMachineConnected && machine.Pritalio != null &&
           machine.Pritalio.ToolController != null && UILogicController.InstanceRP.ToolLibrary != null
           && UILogicController.InstanceRP.ToolLibrary.ToolDataHandler != null)
@@ -1707,7 +1707,7 @@ namespace GALDELIO.Pritalio.UI
           ToolTaskFilter filter = new ToolTaskFilter(theToolInstance.ToolClass);
           filter.CombineWith(new ToolTaskFilter(machine.Pritalio.SpindleMotorType));
           if (Material.IsValid(unInsertedMaterial))
-            filter.CombineWith(new ToolTaskFilter(unInsertedMaterial));
+            filter.MaterialList.Add(unInsertedMaterial);
 
           result = dataHandler.GetFilteredToolTasks(filter).Count() > 0;
         }
@@ -1720,7 +1720,7 @@ namespace GALDELIO.Pritalio.UI
     {
       get
       {
-        MachineLogicController machineLogic = UILogicController.InstanceRP.MachineController;
+        MachineLogicController machineLogic = UILogicController.InstanceRP.MachineControllerPritalio;
         if (!machineLogic.IsMachineConnected || machineLogic.Pritalio == null ||
           machineLogic.Pritalio.ToolController == null)
         {
@@ -1785,7 +1785,7 @@ namespace GALDELIO.Pritalio.UI
       if (indexList.Count == 0)
         return;
       GALDELIOToolLibrary toolLib = UILogicController.InstanceRP.ToolLibrary;
-      PritalioController pc = UILogicController.InstanceRP.MachineController.Pritalio;
+      PritalioController pc = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
 
       Result result;
       // A pending forced removal is done before the magazine is written back, so the spindle
@@ -1804,7 +1804,7 @@ namespace GALDELIO.Pritalio.UI
       // The same write-back as before a measurement, so the define-area step and the later picks
       // see the edited assignments.
       pc.ToolController.ToolHolderMagazine = myMagazine;
-      UILogicController.InstanceRP.MachineController.UpdateToolHolderView();
+      UILogicController.InstanceRP.MachineControllerPritalio.UpdateToolHolderView();
       pc.ToolController.SaveToolHolderMagazineSettings();
       pc.ToolController.SyncWithToolLibrary();
 
@@ -1826,7 +1826,7 @@ namespace GALDELIO.Pritalio.UI
       // define area to check
       Rect2D area = new Rect2D(0, 0, 0, 0);
       OperationMeasureMillingWidth opMeasureMillingWidth =
-          UILogicController.InstanceRP.MachineController.GetOperation((int)OperationIDs.OperationMeasureMillingWidth) as OperationMeasureMillingWidth;
+          UILogicController.InstanceRP.MachineControllerPritalio.GetOperation((int)OperationID.MeasureMillingWidth) as OperationMeasureMillingWidth;
       if (opMeasureMillingWidth == null)
         return;
       // If no start point remains afterwards, a 10 mm wide strip at the material's lower-left
@@ -1865,10 +1865,10 @@ namespace GALDELIO.Pritalio.UI
       // The area is as tall as the summed offsets, so the last line still fits inside it.
       area.YMax = area.YMin + commonHeight;
       OperationDefineArea operation =
-        UILogicController.InstanceRP.MachineController.GetOperation((int)OperationIDs.OperationDefineArea) as OperationDefineArea;
+        UILogicController.InstanceRP.MachineControllerPritalio.GetOperation((int)OperationID.DefineArea) as OperationDefineArea;
       if (operation == null)
         return;
-      operation.AreaColor = Color.Yellow;
+      operation.AreaColor = System.Drawing.Color.Yellow;
       operation.AreaRectangle = area;
       operation.BoundaryRectangle = pc.PritalioSettings.WorkingArea_mm;
       operation.InformationText = TranslationController.tr("MSG_SELECT_AREA_INFO", this);
@@ -1939,16 +1939,16 @@ namespace GALDELIO.Pritalio.UI
         if (indexList.Count == 0)
           return;
 
-        PritalioController pc = UILogicController.InstanceRP.MachineController.Pritalio;
+        PritalioController pc = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
         // The measurement picks tools by spot on the machine magazine, so the edited copy must be
         // applied and saved before any pick.
         pc.ToolController.ToolHolderMagazine = myMagazine;
-        UILogicController.InstanceRP.MachineController.UpdateToolHolderView();
+        UILogicController.InstanceRP.MachineControllerPritalio.UpdateToolHolderView();
         pc.ToolController.SaveToolHolderMagazineSettings();
         pc.ToolController.SyncWithToolLibrary();
         OperationMeasureMillingWidth opMeasureMillingWidth =
-          UILogicController.InstanceRP.MachineController.GetOperation(
-          (int)OperationIDs.OperationMeasureMillingWidth) as OperationMeasureMillingWidth;
+          UILogicController.InstanceRP.MachineControllerPritalio.GetOperation(
+          (int)OperationID.MeasureMillingWidth) as OperationMeasureMillingWidth;
 
         if (opMeasureMillingWidth == null)
           return;
@@ -1980,7 +1980,7 @@ namespace GALDELIO.Pritalio.UI
             {
               // Measurement needs the limited depth mode. If switching is refused, the run stops
               // and the form returns.
-              if (UILogicController.InstanceRP.MachineController.SwitchDepthMode(DepthProcessMode.Limitted) != DepthProcessMode.Limitted)
+              if (UILogicController.InstanceRP.MachineControllerPritalio.SwitchDepthMode(DepthProcessMode.Limitted) != DepthProcessMode.Limitted)
               {
                 showOperationView();
                 return;
@@ -2260,13 +2260,13 @@ namespace GALDELIO.Pritalio.UI
 			// With no magazine given, the primary tool holder is used. The cast throws if that
 			// holder is not a ToolHolderMagazine.
 			if ((theMagazine == null) && (thePritalio.ToolController != null))
-				theMagazine = (ToolHolderMagazine)thePritalio.ToolController.PrimaryToolHolder;
+				theMagazine = thePritalio.ToolController.ToolHolderMagazine;
 
-			if ((theMagazine == null) || (theSpotNumber > theMagazine.SpotCount))
+			if ((theMagazine == null) || (theSpotNumber > theMagazine.LastDefinedPos))
 				return null;
 
 			// The tool library is not null-checked here, so the caller must pass one.
-			return theToolLibrary.ToolDataHandler.FindInstance(theMagazine[theSpotNumber].Uid);
+			return theToolLibrary.ToolDataHandler.FindToolInstancesByGUID(theMagazine[theSpotNumber].ToolInstance_GUID);
 		}
 		#endregion Methods
 
@@ -2365,5 +2365,177 @@ namespace GALDELIO.Pritalio.UI
 			myUserInfo = (string)theParameter;
 		}
 		#endregion // IParameterizable Members
+
+    /// <summary>
+    /// Updates the form to represent the current machine and tool holder state.
+    /// </summary>
+    private void updateView()
+    {
+      if (myFormToolMagazin == null || myFormToolMagazin.IsDisposed)
+        return;
+
+      bool enableToolPick = !myIsCurrentlyPickingTool;
+
+      ToolController toolController = null;
+      PritalioController machineCtrl = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
+      if (machineCtrl != null)
+      {
+        toolController = machineCtrl.ToolController;
+        enableToolPick = enableToolPick && !toolController.ToolExchange.IsCurrentlyExchanging;
+
+        if (machineCtrl.Cover != null)
+        {
+          // Outside maintenance mode, picking is allowed only while the cover is open. With no
+          // cover, or in maintenance mode, the cover is not checked.
+          if (machineCtrl.ApplicationMode != ApplicationMode.MaintenanceMode)
+          {
+            if (enableToolPick)
+            {
+              // A failed cover query counts as open.
+              var result = machineCtrl.Cover.GetCoverState(out var coverState, false);
+              if (result == Result.Error)
+                coverState = CoverState.Open;
+              enableToolPick = coverState == CoverState.Open;
+            }
+          }
+        }
+      }
+
+      myFormToolMagazin.ToolPickEnabled = enableToolPick;
+      myFormToolMagazin.CheckMillingWidthVisible = toolController != null &&
+                                                   toolController.MillingDepthAdjuster != null &&
+                                                   toolController.MillingDepthAdjuster.HasAdjusterRamp;
+
+      if (toolController != null)
+      {
+        myFormToolMagazin.ActiveToolId = toolController.ActiveToolId;
+      }
+
+      bool showDialog = toolController != null &&
+        toolController.MillingDepthAdjuster != null &&
+        toolController.MillingDepthAdjuster.HasAdjusterRamp;
+
+      GALDELIOToolLibrary library = UILogicController.InstanceRP.ToolLibrary;
+      TripleState selectionPossible = TripleState.IsUndefined;
+      bool anyToolSelectable = false;
+
+      // Holder positions are 1-based, up to LastDefinedPos inclusive.
+      for (int i = 1; i <= myMagazine.LastDefinedPos; ++i)
+      {
+        ToolInstance toolInstance = GetIToolFromSpot(i, machineCtrl, myMagazine, library);
+        if (ToolInstance.IsValid(toolInstance) &&
+          myFormToolMagazin.IsSelectedTool(i))
+        {
+          if (OperationMeasureMillingWidth.IsToolTypeAllowed(toolInstance.ToolClass, machineCtrl))
+          {
+            // IsFalse is set by the first allowed, non-warning selected tool. Any disallowed
+            // selected tool forces IsTrue for good. So the width check is offered only when every
+            // valid selection is allowed and at least one is not flagged.
+            if (selectionPossible == TripleState.IsUndefined && !myFormToolMagazin.IsWarningTool(i))
+              selectionPossible = TripleState.IsFalse;
+          }
+          else
+          {
+            selectionPossible = TripleState.IsTrue;
+          }
+
+          // Reset of lifetime only needs some valid selected tool, whatever its type.
+          anyToolSelectable = true;
+        }
+      }
+
+      myFormToolMagazin.CheckMillingWidthAvailable = showDialog && selectionPossible == TripleState.IsFalse;
+      myFormToolMagazin.ResetLifeTimeAvailable = anyToolSelectable;
+    }
+
+    /// <summary>
+    /// Event Handler for the Btn CheckOutMillingWidthAndLength
+    /// </summary>
+    /// <param name="sender"></param>
+    /// <param name="e"></param>
+    private void onCheckMillingWidthCalled(object sender, System.EventArgs e)
+    {
+      startDefineCheckArea();
+    }
+
+    private int pickToolFromMagazine(int theSpotNumber, ToolHolderMagazine theMagazine)
+    {
+      return pickToolFromMagazine(theSpotNumber, theMagazine, false);
+    }
+
+    /// <summary>
+    /// Gets the number of tools of a certain ToolClassId from magazine.
+    /// </summary>
+    /// <returns></returns>
+    public static int GetCountOfToolsInMagazine(Core.OCC.Common.ToolDescriptorObject theTool)
+    {
+      MachineLogicController machineLogic = UILogicController.InstanceRP.MachineControllerPritalio;
+      if (!machineLogic.IsMachineConnected || machineLogic.Pritalio == null ||
+        machineLogic.Pritalio.ToolController == null)
+      {
+        return 0;
+      }
+
+      // Fewer than two defined positions count as no magazine. Both counters return 0 then, and
+      // HasMagazin returns false.
+      if (machineLogic.Pritalio.ToolController.ToolHolderMagazine == null ||
+        (machineLogic.Pritalio.ToolController.ToolHolderMagazine != null && machineLogic.Pritalio.ToolController.ToolHolderMagazine.LastDefinedPos < 2))
+      {
+        return 0;
+      }
+
+      //TR: check the tools and get the Lifecylce for this tool
+      int count = 0;
+
+      ToolHolderMagazine mag = machineLogic.Pritalio.ToolController.ToolHolderMagazine;
+
+      for (int i = 1; i <= mag.LastDefinedPos; i++)
+      {
+        if (mag[i].ToolType_ClassId == theTool.LibraryTool.ClassID)
+        {
+          count++;
+        }
+      }
+
+      return count;
+    }
+
+    /// <summary>
+    /// Gets the actual Cycle of a certain ToolClassId from magazine.
+    /// </summary>
+    /// <returns></returns>
+    public static double GetActualCycleOfToolsInMagazine(Core.OCC.Common.ToolDescriptorObject theTool)
+    {
+      MachineLogicController machineLogic = UILogicController.InstanceRP.MachineControllerPritalio;
+      if (!machineLogic.IsMachineConnected || machineLogic.Pritalio == null ||
+        machineLogic.Pritalio.ToolController == null)
+      {
+        return 0;
+      }
+
+      if (machineLogic.Pritalio.ToolController.ToolHolderMagazine == null ||
+        (machineLogic.Pritalio.ToolController.ToolHolderMagazine != null && machineLogic.Pritalio.ToolController.ToolHolderMagazine.LastDefinedPos < 2))
+      {
+        return 0;
+      }
+
+      double actualCycle = 0.0;
+
+      // refresh tool holder
+      machineLogic.Pritalio.ToolController.SyncWithToolLibrary();
+
+      //TR: check the tools and get the Lifecylce for this tool
+      ToolHolderMagazine mag = machineLogic.Pritalio.ToolController.ToolHolderMagazine;
+
+      for (int i = 1; i <= mag.LastDefinedPos; i++)
+      {
+        if (mag[i].ToolType_ClassId == theTool.LibraryTool.ClassID)
+        {
+          actualCycle += mag[i].PresentCycle;
+        }
+      }
+
+      return actualCycle;
+    }
 	}
 }

@@ -159,7 +159,7 @@ namespace GALDELIO.Pritalio.UI
             // connected, no material, or no valid tool or task.
             if (IsOpen)
             {
-                if (UILogicController.InstanceRP.MachineController.IsMachineConnected)
+                if (UILogicController.InstanceRP.MachineControllerPritalio.IsMachineConnected)
                 {
                     PritalioController pritalio = (PritalioController)UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
                     string matInserted = (string)pritalio.PritalioSettings.Material.Material_InsertedType;
