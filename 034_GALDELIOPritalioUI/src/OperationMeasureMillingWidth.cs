@@ -1146,251 +1146,267 @@ namespace GALDELIO.Pritalio.UI
 
             drawMillingLine();
         }
-        public Color PointColor { get; set; }
-        public double PointSize { get; set; }
-        public MarkerType PointMarker { get; set; }
-        /// <summary>
-        /// Displayer and view are cleared first, so they stay null unless exactly one 3D view
-        /// exists and it is a ViewController.
-        /// </summary>
-        void initHotPointDisplayer()
-        {
-            myView = null;
-            myDisplayer = null;
-            IList<IDisplayView> displayViews = DisplayController.DisplayViews(ViewType.Any3D);
-            if (displayViews != null && displayViews.Count == 1)
-            {
-                if (displayViews[0] is ViewController)
-                {
-                    myView = displayViews[0] as ViewController;
-                    myDisplayer = new HotPointDisplayer((ViewController)myView);
-                }
-            }
-        }
 
         #region Object update
 
-        /// <summary>
-        /// Entry point to the command
-        /// </summary>
-        protected override void startOperation()
-        {
-            // Read straight from the machine logic controller, before the null check on myMachine
-            // below, so a missing Machine fails here rather than at the guarded check.
-            isManual60DegMode = myMachineLogicController.Machine.MachineSettings.IsManual60DegMode;
-            myIsCurrentlyMillingLine = false;
-            myMachine = myMachineLogicController.Machine;
-
-            if (myMachine == null || !myMachine.IsConnected)
-            {
-                RaiseContextMessage(new OperationContextEventArgs(CoreResources.GetString("ERR_NO_MACHINE"), MSG_TYPE.ERR_MACHINE));
-                endOperation();
-                return;
-            }
-
-            bool isToolAllowed = false;
-            if (myMachine != null && myMachine.SpindleMotor != null && myMachine.SpindleMotor.Tool != null)
-                isToolAllowed = IsToolTypeAllowed(myMachine.SpindleMotor.Tool.ToolClass, myMachine);
-
-            if (!isToolAllowed)
-            {
-                RaiseContextMessage(new OperationContextEventArgs(Resources.ToolTypeNotAllowed, MSG_TYPE.INF_GENERALTASKSET));
-                endOperation();
-                return;
-            }
-
-            if (Utility.IsFullscreenMode)
-            {
-                MessageBox.Show(Resources.LongOperationInFullscreen, Resources.Warning);
-                endOperation();
-                return;
-            }
-
-            // Any depth process mode other than None means another depth process is active, so the
-            // width check ends without a message.
-            if (myMachineLogicController.GetDepthProcessMode(DepthProcessMode.None) != DepthProcessMode.None)
-            {
-                endOperation();
-                return;
-            }
-
-            if (myMachine.SpindleMotor.Tool == null)
-            {
-                endOperation();
-                return;
-            }
-
-            if (myMachine.IsInitialized)
-                SyreDex.SetState(1049, 1003201);
-            else
-                SyreDex.ResetState(1049);
-
-            // A non-null parameter means this operation was re-entered (from the tool magazine, or
-            // as a string command) rather than started fresh, and it takes the shortcut branch
-            // below.
-            object theObject = myParameters.GetLastParameter();
-            Utility.Controllers.Selection.Clear();
-
-            if (theObject != null)
-            {
-                if (theObject is OperationToolMagazin || theObject is string)
-                {
-                    // return from magazin
-                    myMachine.MachiningData.MillingWidthData.Offset = -1.0;
-                    myMachine.SpindleMotor.RefreshTool(myMachine.SpindleMotor.Tool);
-
-                    Mode theMode = Mode.ChangeOffset;
-                    if (myMachine.SpindleMotor.Tool.ToolClass.ShapeType == ToolShapeType.Cylindrical)
-                    {
-                        theMode = Mode.ChangeOffsetCylindrical;
-                        MillingDepthAdjuster theAdjuster = (MillingDepthAdjuster)myMachine.SpindleMotor.DepthAdjuster;
-                        if (theAdjuster.IsActive)
-                        {
-                            double theCompensation;
-                            // With an active depth adjuster, a cylindrical tool needs a
-                            // compensation first, computed with the fixed arguments 0.2 and 0.1;
-                            // if it fails the width check is not started.
-                            Result theResult = theAdjuster.CalculateToolCompensation(ToolShapeType.Cylindrical, 0.2, 0.1, out theCompensation);
-                            if (theResult != Result.Ok)
-                            {
-                                RaiseContextMessage(new OperationContextEventArgs(Resources.ToolCompensationFailed, MSG_TYPE.ERR_MACHINE));
-                                endOperation();
-                                return;
-                            }
-                        }
-                    }
-
-                    // Equals on an object compares the string value, so only the exact parameter
-                    // "FineAdjustment" selects fine adjustment; any other string or a magazine
-                    // operation keeps the change-offset mode.
-                    if (theObject.Equals("FineAdjustment"))
-                        theMode = Mode.FineAdjustment;
-
-                    startCheckMillingWidth(theMode);
-                }
-
-                // This branch returns without opening the measuring window or setting up the hot
-                // point displayer.
-                myMachine.SpindleMotor.RefreshTool(myMachine.SpindleMotor.Tool);
-                return;
-            }
-
-            // A tool with at least 1.0 of used length gets a warning; pressing OK ends the
-            // operation, and only Cancel goes on with the measurement.
-            if (myMachine.SpindleMotor.Tool.UsedLength >= 1.0)
-            {
-                if (MessageBoxEx.Show(Utility.MainFrame,
-                    Resources.UsedToolQuestion, Resources.UsedToolCaption,
-                    CoreResources.GetString("BTN_OK"), CoreResources.GetString("BTN_CANCEL"),
-                    MessageBoxIcon.None) == DialogResult.OK)
-                {
-                    endOperation();
-                    return;
-                }
-            }
-
-            // The displayer is created lazily and only when exactly one 3D view exists; without it
-            // no measuring points can be shown, so the operation ends.
-            if (myDisplayer == null || myMachine == null)
-            {
-                initHotPointDisplayer();
-                if (myDisplayer == null)
-                {
-                    RaiseContextMessage(new OperationContextEventArgs(Resources.NoHotPointDisplayer, MSG_TYPE.ERR_MACHINE));
-                    endOperation();
-                    return;
-                }
-            }
-
-            FormMainFrame theMainFrame = (FormMainFrame)Utility.MainFrame;
-            TabWindow theTab = (TabWindow)theMainFrame.MeasureWindow;
-            if (theTab.IsOpen)
-                theTab.Activate();
-            else
-                theTab.Open(WindowOpenMethod.OnScreenActivate);
-
-            // -1 marks each of the three displayed point slots as empty before any new point is
-            // drawn.
-            myDisplayedIDs[0] = -1;
-            myDisplayedIDs[1] = -1;
-            myDisplayedIDs[2] = -1;
-            myMachine.SpindleMotor.RefreshTool(myMachine.SpindleMotor.Tool);
-
-            // An automatic check needs a SubMin head with an available depth adjuster; other
-            // machines fall back to the manual procedure.
-            if (myMachine.HeadType.HasFlag(HeadTypes.SubMinHead) && myMachine.SpindleMotor.DepthAdjuster.IsAvailable)
-            {
-                Mode theMode = Mode.CheckWidth;
-                if (myMachine.SpindleMotor.Tool.ToolClass.ShapeType == ToolShapeType.Cylindrical)
-                    theMode = Mode.CheckCylindrical;
-                startCheckMillingWidth(theMode);
-            }
-            else
-            {
-                startManual();
-            }
-
-            myMachine.SpindleMotor.RefreshTool(myMachine.SpindleMotor.Tool);
-        }
         #endregion Object update
 
         #region Misc
 
-        /// <summary>
-        /// Check if the current tool type is appropriate for this operation.
-        /// </summary>
-        /// <param name="theToolClass">Tool class which should be checked</param>
-        /// <param name="thePritalio">Pritalio on which the operation should be performed</param>
-        /// <returns>True if the tool is appropriate</returns>
-        internal static bool IsToolTypeAllowed(object theToolClass, object thePritalio)
-        {
-            if (theToolClass == null)
-                return false;
 
-            return IsToolTypeAllowed(theToolClass.GetType());
+
+        #endregion Misc
+
+        public void SetParameter(object theParameter)
+        {
+            myParameters.AddParameter(theParameter);
         }
 
-        void startAutomatic()
+        public OperationMeasureMillingWidth() : base(1049)
         {
-            // Only library tools whose type passes the same check as the spindle tool are offered
-            // in the form's list.
-            IList<ToolClass> theToolList = new List<ToolClass>();
-            foreach (ToolClass theTool in OperationTools.LibraryTools)
+            OperationView = new FormMeasureMillingWidth();
+            myParameters = new OperationParametersContainer();
+
+            PointColor = Color.Red;
+            PointSize = 20;
+            PointMarker = HotPointDisplayer.MT_PLUS;
+
+            myPoint1 = null;
+            myPoint2 = null;
+
+            initHotPointDisplayer();
+
+            myMessages = new MachineMessages();
+
+            // The slots hold the start point, the edge and the end point, in that order.
+            myDisplayedIDs = new int[3] { BaseModel.InvalidID, BaseModel.InvalidID, BaseModel.InvalidID };
+
+            myOldStartPoint = new Point2D(-1.0, -1.0);
+
+            myMeasuredChangedHandler = new EventHandler(onMeasuredValueChanged);
+        }
+
+        /// <summary>
+        /// Set/Get color of the above points;
+        /// must be known before operation is started
+        /// (startOperation()) to work properly!
+        /// </summary>
+        public Color PointColor { get; set; }
+
+        /// <summary>
+        /// Set/Get size of the above points:
+        /// must be known before operation is started
+        /// (startOperation()) to work properly!
+        /// </summary>
+        public double PointSize { get; set; }
+
+        /// <summary>
+        /// Set/Get type of the above points:
+        /// must be known before operation is started
+        /// (startOperation()) to work properly!
+        /// </summary>
+        public int PointMarker { get; set; }
+
+        internal Point2D StartPoint { get { return myStartPoint; } }
+
+        private void initHotPointDisplayer()
+        {
+            myView = null;
+            myDisplayer = null;
+            IList<IDisplayView> theViews = UILogicController.DisplayController.DisplayViews(ViewType.ViewType3D);
+            // A displayer is created only when exactly one 3D view exists. Otherwise drawing calls
+            // return early, since myDisplayer stays null.
+            if (theViews == null || theViews.Count != 1) return;
+            if (theViews[0] as ViewController == null) return;
+            myView = theViews[0] as ViewController;
+            if (myView == null) return;
+            myDisplayer = new HotPointDisplayer(myView);
+        }
+
+        /// <summary>
+        /// This method is called from the framework to start the operation.
+        /// </summary>
+        protected override void startOperation()
+        {
+            myIsCurrentlyMillingLine = false;
+            myMachine = UILogicController.InstanceRP.MachineController.Pritalio;
+
+            if ((myMachine == null) || (!myMachine.IsConnected))
             {
-                if (IsToolTypeAllowed(theTool.GetType()))
-                    theToolList.Add(theTool);
-            }
-            myToolModel = myMachine.MachiningData.ToolModelData;
-            IList<ToolDescriptorObject> theDesctriptors = ((ToolModel)myToolModel).Tools(theToolList);
-            if (theDesctriptors == null || theDesctriptors.Count == 0)
-            {
-                RaiseContextMessage(new OperationContextEventArgs(Resources.NoRoundTool, MSG_TYPE.ERR_MACHINE));
-                endOperation();
+                UILogicController.MessageController.AddMessage(MSG_TYPE.MT_ERROR, TranslationController.tr("MSG_ERR_NO_MACHINE"));
+                Abort();
                 return;
             }
-            ToolDescriptorObject[] theList = new ToolDescriptorObject[theDesctriptors.Count];
-            theDesctriptors.CopyTo(theList, 0);
-            FormMeasureMillingWidth theForm = OperationForm as FormMeasureMillingWidth;
-            theForm.setList(theList);
-            theForm.CorrectionWidth = 0.0;
-            theForm.MeasuredWidth = 0.0;
 
-            // The previous mouse-mover state is kept so that it can be restored when measuring
-            // ends.
-            myWasMouseMoverActive = myMachineLogicController.IsMouseMoverActive;
+            bool theToolSuitable = (myMachine != null) && (myMachine.ToolController != null) && (myMachine.ToolController.CurrentlyLoadedTool != null) && IsToolTypeAllowed(myMachine.ToolController.CurrentlyLoadedTool.ToolClass, myMachine);
+            if (!theToolSuitable)
+            {
+                UILogicController.MessageController.AddMessage(MSG_TYPE.MT_WARNING, TranslationController.tr("MSG_WRONG_TOOL_TYPE", this));
+                Abort();
+                return;
+            }
+
+            if (MachineProcessDatas.Is3DJob)
+            {
+                CProMessageBox.ShowInformation(TranslationController.tr("FRM_NOT_ALLOWED_IN_3D", this), TranslationController.tr("MSG_NOT_ALLOWED_IN_3D", this));
+                Abort();
+                return;
+            }
+
+            // switch to pcb mode
+            DepthProcessMode theMode = UILogicController.InstanceRP.MachineController.SwitchDepthMode(DepthProcessMode.PCB);
+            if (theMode != DepthProcessMode.PCB)
+            {
+                Abort();
+                return;
+            }
+
+            if (myMachine.ToolController.CurrentlyLoadedTool == null)
+            {
+                Abort();
+                return;
+            }
+
+            object theLastParameter = myParameters.GetLastParameter();
+            // show FrmMachine
+            UILogicController.InstanceRP.MachiningDisplay.ShowMachiningView();
+            // With no stored parameter the operation starts standalone: a check only on heads with
+            // width adjustment, manual mode otherwise. A tool magazine or string parameter starts
+            // the offset-changing mode.
+            if (theLastParameter == null)
+            {
+                // ask if the lifecycle was reached
+                if (myMachine.ToolController.CurrentlyLoadedTool.LifeCycle >= 1.0)
+                {
+                    // The first button is Abort and maps to OK, so OK here means the user chose to
+                    // abort because of tool life.
+                    if (CProMessageBox.ShowDialogOn(UILogicController.MainFrame, TranslationController.tr("MSG_WARTOOLLIFETIME", "GALDELIO.Pritalio.UI.MachineMessages"), TranslationController.tr("MSG_WARTOOLLIFETIMETXT", "GALDELIO.Pritalio.UI.MachineMessages"), TranslationController.tr("BTN_ABORT"), TranslationController.tr("BTN_IGNORE"), MessageBoxIcon.None) == DialogResult.OK)
+                    {
+                        Abort();
+                        return;
+                    }
+                }
+
+                if ((myDisplayer == null) || (myMachine == null))
+                {
+                    initHotPointDisplayer();
+                    if (myDisplayer == null)
+                    {
+                        UILogicController.MessageController.AddMessage(MSG_TYPE.MT_ERROR, TranslationController.tr("MSG_MACHINING_VIEW_IS_CLOSED", this));
+                        Abort();
+                        return;
+                    }
+                }
+
+                // show view
+                FormMainFrame theFrame = UILogicController.MainFrame as FormMainFrame;
+                TabWindow theView = theFrame.ViewFrame2DMachine;
+                if (theView.IsOpen == false) theView.Open(WindowOpenMethod.OnScreen);
+                else theView.Activate();
+
+                myDisplayedIDs[0] = BaseModel.InvalidID;
+                myDisplayedIDs[1] = BaseModel.InvalidID;
+                myDisplayedIDs[2] = BaseModel.InvalidID;
+                myMachine.ToolController.UpdateToolParameters(myMachine.ToolController.CurrentlyLoadedTool);
+
+                if (myMachine.Head.IsHeadAvailableForMachine(HeadTypes.MicroFrezsWithGP) && myMachine.ToolController.MillingDepthAdjuster.SupportsWidthAdjustment)
+                {
+                    Mode theExecMode = Mode.CheckWidth;
+                    if (myMachine.ToolController.CurrentlyLoadedTool.ToolClass.ShapeAngle == ToolShapeType.CylindricalTool)
+                    {
+                        theExecMode = Mode.CheckCylindrical;
+                    }
+                    startCheckMillingWidth(theExecMode);
+                }
+                else
+                {
+                    startManual();
+                }
+            }
+            else if ((theLastParameter is OperationToolMagazin) || (theLastParameter is string))
+            {
+                myMachine.ToolController.UpdateToolParameters(myMachine.ToolController.CurrentlyLoadedTool);
+                Mode theExecMode = Mode.ChangeOffset;
+                if (myMachine.ToolController.CurrentlyLoadedTool.ToolClass.ShapeAngle == ToolShapeType.CylindricalTool)
+                {
+                    theExecMode = Mode.ChangeOffsetCylindrical;
+                    bool isRampless = !myMachine.ToolController.MillingDepthAdjuster.HasAdjusterRamp;
+                    if (!isRampless)
+                    {
+                        // test bevore we call startCheckMillingWidth
+                        double theNewOffsetOnRamp_mm;
+                        // Makes a trial compensation call with fixed sample widths, only to find
+                        // out whether a cylindrical depth is set on a ramp adjuster. If it fails,
+                        // the operation aborts before any milling.
+                        Result theResult = myMachine.ToolController.MillingDepthAdjuster.CalculateToolCompensation(ToolShapeType.CylindricalTool, 0.2, 0.1, out theNewOffsetOnRamp_mm);
+
+                        if (theResult != Result.NoError)
+                        {
+                            UILogicController.MessageController.AddMessage(MSG_TYPE.MT_ERROR, TranslationController.tr("MSG_CYLINDRICAL_DEPTH_NOT_DEFINED", this));
+                            Abort();
+                            return;
+                        }
+                    }
+                }
+
+                startCheckMillingWidth(theExecMode);
+            }
+
+            myMachine.ToolController.UpdateToolParameters(myMachine.ToolController.CurrentlyLoadedTool);
+        }
+
+        internal static bool IsToolTypeAllowed(ToolClass theToolClass, PritalioController thePritalio)
+        {
+            bool bIsToolTypeAllowed = true;
+            if (theToolClass == null)
+            {
+                bIsToolTypeAllowed = false;
+            }
+            // A null tool class sets the flag to false, but the && still evaluates
+            // theToolClass.Type, so a null class must not reach this line.
+            bIsToolTypeAllowed = bIsToolTypeAllowed && theToolClass.Type.IsShortMillingTool();
+            return bIsToolTypeAllowed;
+        }
+
+        private void startAutomatic()
+        {
+            IList<ToolClass> theClasses = new List<ToolClass>();
+            foreach (ToolClass theClass in OperationTools.LibraryTools)
+            {
+                if (theClass.Type.IsMillingTool()) theClasses.Add(theClass);
+            }
+
+            myToolModel = UILogicController.InstanceRP.ProcessDatas.ToolModel;
+            IList<ToolDescriptorObject> theDescriptors = myToolModel.Tools(theClasses);
+            if ((theDescriptors == null) || (theDescriptors.Count == 0))
+            {
+                UILogicController.MessageController.AddMessage(MSG_TYPE.MT_ERROR, TranslationController.tr("MSG_THERE_ARE_NO_TOOLS_DEFINED", this));
+                Abort();
+                return;
+            }
+            ToolDescriptorObject[] theToolDescriptors = new ToolDescriptorObject[theDescriptors.Count];
+            theDescriptors.CopyTo(theToolDescriptors, 0);
+
+            FormMeasureMillingWidth theForm = OperationView as FormMeasureMillingWidth;
+            // init tools before use (of course you could do it anywhere else)
+            theForm.InitTools(theToolDescriptors);
+            theForm.SetShouldBeWidth(0.0);            // set width to display
+            theForm.SetIsWidth(0.0);
+            myWasMouseMoverActive = UILogicController.InstanceRP.MachineController.MouseMoverActive;
             if (!myWasMouseMoverActive)
-                myMachineLogicController.IsMouseMoverActive = true;
-            myMachineLogicController.MachiningPointClicked += new EventHandler<Point4DEventArgs>(onPositionChanged);
-            myPoint1 = null;
-            // Clicked machining points fill the measuring points in order, starting with the
-            // first.
-            myNextPointToSet = 1;
+            {
+                UILogicController.InstanceRP.MachineController.MouseMoverActive = true;
+            }
+            UILogicController.InstanceRP.MachineController.MachiningPointClicked += onPositionChanged;
 
-            theForm.Show(Utility.MainFrame);
-            // The form is modeless, so this loop pumps messages every 250 ms and returns only
-            // after the form sets a DialogResult; the clicked-point handler keeps running during
-            // the wait.
-            theForm.DialogResult = DialogResult.None;
+            myPoint1 = null;
+            myNextPointToSet = 1;
+            theForm.ShowView(UILogicController.MainFrame);
+            // A form shown before keeps its old DialogResult, so it is reset to make the wait loop
+            // below block.
+            theForm.DialogResult = DialogResult.None; // if we showing the form twice, the dialogResult is set automatically, so reset it here
+            // Polls with DoEvents until the form is closed. Points arrive meanwhile through
+            // onPositionChanged.
             while (theForm.DialogResult == DialogResult.None)
             {
                 Application.DoEvents();
@@ -1398,11 +1414,137 @@ namespace GALDELIO.Pritalio.UI
             }
         }
 
-        #endregion Misc
-
-        public void SetParameter(object theParameter)
+        private void execMilling()
         {
-            myParameters.AddParameter(theParameter);
+            bool theCollidesWithJob;
+            bool checkStartPointResult = checkStartPoint(out theCollidesWithJob);
+
+            if (!checkStartPointResult)
+            {
+                myMessages.ErrCheckMillingWidth();
+                return;
+            }
+
+            if (theCollidesWithJob)
+            {
+                DialogResult theResult = myMessages.ErrIgnoreAbort(TranslationController.tr("MSG_COLLIDES_WITH_JOB", this));
+                if (theResult != DialogResult.Ignore)
+                {
+                    return;
+                }
+            }
+
+            if (myIsCurrentlyMillingLine)
+            {
+                myMessages.ErrAbort(TranslationController.tr("ALREADY_ACTIVE", this));
+                return;
+            }
+
+            myIsCurrentlyMillingLine = true;
+            UILogicController.InstanceRP.MachineController.CoverMonitoring = true;
+            try
+            {
+                // do milling
+                Result theFunctionResult = Result.NoError;
+                if (myMachine.Head.IsHeadAvailableForMachine(HeadTypes.MicroFrezsWithGP))
+                {
+                    bool endPointReached;
+                    double theMeasuredWidth_mm;
+                    theFunctionResult = myMachine.Milling.MillLineAndMeasureWidth(myStartPoint, endPoint, out endPointReached, out theMeasuredWidth_mm);
+                    // In manual mode, scale errors count as a completed mill without a
+                    // measurement, so the width shown becomes 0.
+                    if (theFunctionResult == Result.SCALES_UNREACABLE ||
+                        theFunctionResult == Result.SCALES_MOVED)
+                    {
+                        // ignore these errors in manual mode
+                        endPointReached = false;
+                        theFunctionResult = Result.NoError;
+                    }
+
+                    if ((theFunctionResult == Result.NoError) && (endPointReached != false) && (theMeasuredWidth_mm > 0.0))
+                    {
+                        myLastMilledLineWidthInManualMode_mm = theMeasuredWidth_mm;
+                    }
+                    else
+                    {
+                        // 0 marks "milled but not measured", and -1 marks no line milled since the
+                        // tool change.
+                        myLastMilledLineWidthInManualMode_mm = 0.0;
+                    }
+                    myFormManual.LastMeasurementResult_mm = myLastMilledLineWidthInManualMode_mm;
+                }
+                else
+                {
+                    // fallback: machines without precision axes only mill the line
+                    theFunctionResult = myMachine.Milling.MillLine(myStartPoint, endPoint);
+                }
+                myMachine.Pen.SetPenState(PenState.Down);
+
+                // stop milling
+                if (theFunctionResult == Result.NoError)
+                {
+                    myMachine.SpindleMotor.SwitchOff(false, true);
+                }
+                else if (Result.WARMUP_ABORTED == theFunctionResult)
+                {
+                    UILogicController.MessageController.AddMessage(MSG_TYPE.MT_INFO, TranslationController.tr("MSG_WARMUP_ABORTED", this));
+                }
+                else
+                {
+                    UILogicController.MessageController.AddMessage(MSG_TYPE.MT_ERROR, TranslationController.tr("MSG_FAILED_TO_MILL_AND_MEASURE", this) + theFunctionResult + ".");
+                }
+
+                // to get the head out of the way we move it to some higher position in +y
+                if (!myMachine.Head.IsHeadAvailableForMachine(HeadTypes.MicroFrezsWithGP))
+                {
+                    // The parked head is kept 0.5 mm inside the machine area's upper Y limit.
+                    // Example: end Y 100 aims for 250, and with YMax 200 it is clamped to 199.5.
+                    double ylimit = UILogicController.InstanceRP.MachineController.MachineArea.YMax - 0.5;
+                    Point3D headPos = new Point3D(endPoint.X, endPoint.Y + HeadToLineOffset, 0.0);
+                    if (headPos.Y > ylimit) headPos.Y = ylimit;
+                    theFunctionResult = UILogicController.InstanceRP.MachineController.MoveToAbsPos(headPos);
+                    if (theFunctionResult != Result.NoError)
+                    {
+                        UILogicController.MessageController.AddMessage(MSG_TYPE.MT_ERROR, TranslationController.tr("MSG_FAILED_TO_MILL_AND_MEASURE", this) + theFunctionResult + ".");
+                    }
+                }
+                theFunctionResult = myMachine.SynchronizeMachine();
+                if (theFunctionResult != Result.NoError)
+                {
+                    UILogicController.MessageController.AddMessage(MSG_TYPE.MT_ERROR, TranslationController.tr("MSG_FAILED_TO_MILL_AND_MEASURE", this) + theFunctionResult + ".");
+                }
+
+                // The start is saved before shifting, so the next line sits LinesOffset (5 mm)
+                // away from this one.
+                Point2D.DeepCopyValues(myStartPoint, myOldStartPoint);
+                ShiftStartPoint(myFormManual.LineIsHorizontal);
+                drawMillingLine();
+            }
+            finally
+            {
+                myIsCurrentlyMillingLine = false;
+                UILogicController.InstanceRP.MachineController.CoverMonitoring = false;
+            }
+        }
+
+        /// <summary>
+        /// Defines line position to skipp that one and use the one from the measurement operation directly.
+        /// </summary>
+        public void DefineLinePosition(Point2D thePoint, double theLength, Orientation theOrientation)
+        {
+            // The point is copied, so later changes by the caller do not move the line.
+            myStartPoint = new Point2D(thePoint);
+            myLineLength = theLength;
+            myLineOrientation = theOrientation;
+            myIsLineDefined = true;
+        }
+
+        /// <summary>
+        /// Resets the line position to the default one
+        /// </summary>
+        public void ResetLinePosition()
+        {
+            myIsLineDefined = false;
         }
     }
 }

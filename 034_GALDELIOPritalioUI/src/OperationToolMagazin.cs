@@ -139,7 +139,9 @@ namespace GALDELIO.Pritalio.UI
     /// </summary>
     private string myUserInfo;
     private FormToolMagazin myFormToolMagazin;
+    private FormToolMagazin myFormLaserTools;
     private static double aDistanceBetweenLines = 5;
+    private static bool myIsToolFineAdjustmentTriggered;
 
     
     
@@ -1973,14 +1975,14 @@ namespace GALDELIO.Pritalio.UI
 
             if (!toolAllowed)
             {
-              UILogicController.MessageController.AddMessage(MSG_TYPE.MSG_ALERT,
+              UILogicController.MessageController.AddMessage(MSG_TYPE.MSG_WARNING,
                 TranslationController.tr("MSG_WRONG_TOOL_TYPE", opMeasureMillingWidth));
             }
             else
             {
               // Measurement needs the limited depth mode. If switching is refused, the run stops
               // and the form returns.
-              if (UILogicController.InstanceRP.MachineControllerPritalio.SwitchDepthMode(DepthProcessMode.Limitted) != DepthProcessMode.Limitted)
+              if (UILogicController.InstanceRP.MachineControllerPritalio.SwitchDepthMode(DepthProcessMode.Milling0_35mm) != DepthProcessMode.Milling0_35mm)
               {
                 showOperationView();
                 return;
@@ -2086,16 +2088,16 @@ namespace GALDELIO.Pritalio.UI
 		{
 			hideOperationView();
 
-			MachineLogicController machineLogicController = (MachineLogicController)UILogicController.InstanceRP.CurrentMachine;
+			MachineLogicController machineLogicController = UILogicController.InstanceRP.MachineControllerPritalio;
 			// Cold-flow heads and the listed device types have no tool holder magazine to save;
 			// the laser-tool branch below handles exactly those cases.
 			if (machineLogicController != null
-				&& machineLogicController.Controller != null
-				&& machineLogicController.Controller.HeadSettings.HeadType != HeadTypes.ColdFlow
-				&& UILogicController.InstanceRP.CurrentMachine.DeviceType != PritalioTypes.GALDELIOColdflow
-				&& UILogicController.InstanceRP.CurrentMachine.DeviceType != PritalioTypes.CmdPritaLioC100)
+				&& machineLogicController.Pritalio != null
+				&& machineLogicController.Pritalio.Head.ActiveHead != HeadTypes.ColdFlow
+				&& machineLogicController.Pritalio.MachineType != PritalioTypes.GALDELIOColdflow
+				&& machineLogicController.Pritalio.MachineType != PritalioTypes.CmdPritaLioC100)
 			{
-				PritalioController pritalioController = (PritalioController)machineLogicController.Controller;
+				PritalioController pritalioController = machineLogicController.Pritalio;
 				pritalioController.ToolController.ToolHolderMagazine = myMagazine;
 				machineLogicController.UpdateToolHolderView();
 				pritalioController.ToolController.SaveToolHolderMagazineSettings();
@@ -2103,17 +2105,17 @@ namespace GALDELIO.Pritalio.UI
 
 			if (myFormLaserTools != null && myFormLaserTools.SelectedTools.Count > 0)
 			{
-				// This reads machineLogicController.Controller without the null checks used above,
+				// This reads machineLogicController.Pritalio without the null checks used above,
 				// so it needs a current machine with a controller whenever laser tools are
 				// selected.
-				if (machineLogicController.Controller.HeadSettings.HeadType == HeadTypes.ColdFlow
-					|| UILogicController.InstanceRP.CurrentMachine.DeviceType == PritalioTypes.GALDELIOColdflow
-					|| UILogicController.InstanceRP.CurrentMachine.DeviceType == PritalioTypes.CmdPritaLioC100)
+				if (machineLogicController.Pritalio.Head.ActiveHead == HeadTypes.ColdFlow
+					|| machineLogicController.Pritalio.MachineType == PritalioTypes.GALDELIOColdflow
+					|| machineLogicController.Pritalio.MachineType == PritalioTypes.CmdPritaLioC100)
 				{
 					// SelectedTools holds indices into allMachineLaserTools; only the first
 					// selected one is applied.
 					ToolInstance sel_tool = allMachineLaserTools.ElementAt(myFormLaserTools.SelectedTools.First());
-					machineLogicController.SelectLaserTool(sel_tool.ToolClass);
+					machineLogicController.ProcessLaserToolChange(sel_tool.ToolClass);
 				}
 			}
 
@@ -2132,52 +2134,47 @@ namespace GALDELIO.Pritalio.UI
 			base.onViewClose(theSender, theArgs);
 		}
 
-		/// <summary>
-		/// Stop the currently running operation
-		/// </summary>		
-		protected override void stopOperation()
-		{
-			((MachineLogicController)UILogicController.InstanceRP.CurrentMachine).Stop();
-		}
+    /// <summary>
+    /// Performs required operations executed on stopping operation.
+    /// </summary>
+    protected override void stopOperation()
+    {
+    }
 
-		/// <summary>
-		/// Aborts the currently running operation
-		/// </summary>
-		protected override void abortOperation()
-		{
-		}
+    /// <summary>
+    /// Performs required operations executed on aborting operation.
+    /// </summary>
+    protected override void abortOperation()
+    {
+    }
 
-		/// <summary>
-		/// Resumes the device state after an error
-		/// </summary>
-		protected override void resumeOperation()
-		{
-			MachineLogicController machine = (MachineLogicController)UILogicController.InstanceRP.CurrentMachine;
-			if (machine != null)
-			{
-				if (machine.Controller != null)
-				{
-					((CommunicationController)machine.Controller.Communication).CoverStateChanged += new EventHandler<CoverStateEventArgs>(onCoverStateChanged);
-				}
-			}
-			return;
-		}
+    /// <summary>
+    /// Register event handler during execution of this operation.
+    /// </summary>
+    protected override void resumeOperation()
+    {
+      MachineLogicController machine = UILogicController.InstanceRP.MachineControllerPritalio;
 
-		/// <summary>
-		/// Suspends the currently running operation
-		/// </summary>
-		protected override void suspendOperation()
-		{
-			MachineLogicController machine = (MachineLogicController)UILogicController.InstanceRP.CurrentMachine;
-			if (machine != null)
-			{
-				if (machine.Controller != null)
-				{
-					((CommunicationController)machine.Controller.Communication).CoverStateChanged -= new EventHandler<CoverStateEventArgs>(onCoverStateChanged);
-				}
-			}
-			return;
-		}
+      if (machine != null && machine.Pritalio != null)
+      {
+        // register again to cover state changed event
+        machine.Pritalio.EventsAndMessages.CoverStateChanged += onCoverStateChanged;
+      }
+    }
+
+    /// <summary>
+    /// Unregister event handler when pausing operation.
+    /// </summary>
+    protected override void suspendOperation()
+    {
+      MachineLogicController machine = UILogicController.InstanceRP.MachineControllerPritalio;
+
+      if (machine != null && machine.Pritalio != null)
+      {
+        // unregister from cover state changed event
+        machine.Pritalio.EventsAndMessages.CoverStateChanged -= onCoverStateChanged;
+      }
+    }
 		#region Methods
 		/// <summary>
 		/// Executes this instance.
@@ -2186,25 +2183,16 @@ namespace GALDELIO.Pritalio.UI
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static bool ExecuteToolMagazineAssignment(string theInfoText)
 		{
-			bool aResult = false;
-			// Start the operation
-			if (InstanceBase.IsUiReadyForOperation)
-			{
-				aResult = InstanceBase.StartOperation(OperationMode.ManagementAdministration1051, theInfoText);
-			}
-			else
-			{
-				// If the UI is busy, the operation is not started; the method waits briefly and
-				// then waits for the state.
-				LogicController.RunOperationDelay(250);
-			}
+			// The operation stack refuses the start while the UI is busy with an operation that
+			// may not be replaced.
+			bool aResult = UILogicController.OperationStack.StartOperation((int)OperationID.ToolMagazinAsignment, theInfoText);
 
-			// Blocks until the operation reports Ready and pumps UI messages so the window stays
-			// responsive. This loop runs even when the start was skipped or failed, so the return
-			// value alone does not show that anything ran.
-			while (InstanceBase.GetState(OperationMode.ManagementAdministration1051) != OperationState.Ready)
+			// Blocks until the operation is idle again and pumps UI messages so the window stays
+			// responsive. This loop runs even when the start failed, so the return value alone
+			// does not show that anything ran.
+			while (UILogicController.OperationStack.GetOperationState((int)OperationID.ToolMagazinAsignment) != OperationState.Idle)
 			{
-				LogicController.ProcessApplicationMessages();
+				Application.DoEvents();
 			}
 
 			return aResult;
@@ -2220,20 +2208,11 @@ namespace GALDELIO.Pritalio.UI
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static bool ExecuteToolMagazineAssignment()
 		{
-			bool aResult = false;
-			// Start the operation
-			if (InstanceBase.IsUiReadyForOperation)
-			{
-				aResult = InstanceBase.StartOperation(OperationMode.ManagementAdministration1051);
-			}
-			else
-			{
-				LogicController.RunOperationDelay(250);
-			}
+			bool aResult = UILogicController.OperationStack.StartOperation((int)OperationID.ToolMagazinAsignment);
 
-			while (InstanceBase.GetState(OperationMode.ManagementAdministration1051) != OperationState.Ready)
+			while (UILogicController.OperationStack.GetOperationState((int)OperationID.ToolMagazinAsignment) != OperationState.Idle)
 			{
-				LogicController.ProcessApplicationMessages();
+				Application.DoEvents();
 			}
 
 			return aResult;
@@ -2387,12 +2366,13 @@ namespace GALDELIO.Pritalio.UI
         {
           // Outside maintenance mode, picking is allowed only while the cover is open. With no
           // cover, or in maintenance mode, the cover is not checked.
-          if (machineCtrl.ApplicationMode != ApplicationMode.MaintenanceMode)
+          if (machineCtrl.ApplicationMode != ApplicationMode.SERVICE)
           {
             if (enableToolPick)
             {
               // A failed cover query counts as open.
-              var result = machineCtrl.Cover.GetCoverState(out var coverState, false);
+              CoverState coverState = CoverState.Open;
+              var result = machineCtrl.Cover.GetCoverState(ref coverState, false);
               if (result == Result.Error)
                 coverState = CoverState.Open;
               enableToolPick = coverState == CoverState.Open;

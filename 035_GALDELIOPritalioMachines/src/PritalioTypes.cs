@@ -24,6 +24,8 @@ namespace GALDELIO.Pritalio.Machines
         VIRTUALPROTOWELD,
         E34,
         E44,
-        S104
+        S104,
+        GALDELIOColdflow,
+        CmdPritaLioC100
     }
 }
