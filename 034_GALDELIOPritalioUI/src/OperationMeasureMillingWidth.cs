@@ -42,23 +42,23 @@ namespace GALDELIO.Pritalio.UI
     public static Point2D CalculateDefaultStartPoint(object theMaterialArea, AxisID theInvertedAxis)
     {
       Point2D result = new Point2D(50, 50);
-      Rect2D invertedArea = (Rect2D)ClientController.Instance.DisplayTransformation.Transform(theMaterialArea);
-      if ((object)invertedArea == null || invertedArea.IsEmpty)
+      Rect2D invertedArea = theMaterialArea as Rect2D;
+      if ((object)invertedArea == null || invertedArea.IsVoid())
       {
         return result;
       }
 
       if (theInvertedAxis == AxisID.X)
       {
-        result = new Point2D((invertedArea.Right - 5), (invertedArea.Y + 5));
+        result = new Point2D((invertedArea.XMax - 5), (invertedArea.YMin + 5));
       }
       else if (theInvertedAxis == AxisID.Y)
       {
-        result = new Point2D((invertedArea.X + 5), (invertedArea.Bottom - 5));
+        result = new Point2D((invertedArea.XMin + 5), (invertedArea.YMax - 5));
       }
       else
       {
-        result = new Point2D((invertedArea.X + 5), (invertedArea.Y + 5));
+        result = new Point2D((invertedArea.XMin + 5), (invertedArea.YMin + 5));
       }
 
       return result;
@@ -253,7 +253,7 @@ namespace GALDELIO.Pritalio.UI
                                         myMachine.ToolController.CurrentlyLoadedTool.OffsetOnRamp = myMachine.ToolController.ActiveToolOffsetOnRamp_mm;
 
                                         // update tool instance
-                                        UILogicController.InstanceRP.ToolLibrary.ToolDataHandler.UpdateToolInstance(myMachine.ToolController.CurrentlyLoadedTool, ToolInstanceParams.ToolOffsetOnRamp);
+                                        UILogicController.InstanceRP.ToolLibrary.ToolDataHandler.UpdateToolInstance(myMachine.ToolController.CurrentlyLoadedTool, ToolInstanceParams.OffsetOnRamp);
                                         // save tool instance
                                         UILogicController.InstanceRP.ToolLibrary.ToolDataHandler.Save();
                                     }
@@ -315,7 +315,7 @@ namespace GALDELIO.Pritalio.UI
         /// </summary>
         /// <param name="theSender">Sender object</param>
         /// <param name="theArgs">Position of selected point.</param>
-        private void onPositionChanged(object theSender, Point3DEventArgs theArgs)
+        private void onPositionChanged(object theSender, Point4DEventArgs theArgs)
         {
             if (theArgs == null)
             {
@@ -403,11 +403,11 @@ namespace GALDELIO.Pritalio.UI
             }
 
             // check if the line collides with some Toolpathprojectobjects
-            IList<BaseDescriptorObject> tpp = OperationUtilities.GetToolpathProjects();
+            var tpp = UILogicController.InstanceRP.PlacementController.GetToolpathProjects();
             theCollidesWithJob = false;
             if ((tpp != null) && (tpp.Count > 0))
             {
-                foreach (BaseDescriptorObject theTPP in tpp)
+                foreach (var theTPP in tpp)
                 {
                     if (theTPP != null)
                     {
@@ -426,22 +426,18 @@ namespace GALDELIO.Pritalio.UI
                                 // approach: create rotation matrix for the index [4] value rotation,
                                 // rotate two points from the bb and create a new bounding box
                                 // Get index [4] from boundbox / it seems to be a rotation index
-                                CAAManager.RotationAlgorithm theRotationAlg = new CAAManager.RotationAlgorithm();
-                                theRotationAlg.Angle_Rad = -theBoundingBox[4];
-                                theRotationAlg.UseOffset = true;
-                                theRotationAlg.OffsetX = 0.5 * (theBoundingBox[0] + theBoundingBox[2]);
-                                theRotationAlg.OffsetY = 0.5 * (theBoundingBox[1] + theBoundingBox[3]);
+                                Point2D theCenter = new Point2D(0.5 * (theBoundingBox[0] + theBoundingBox[2]), 0.5 * (theBoundingBox[1] + theBoundingBox[3]));
 
                                 // create 2 points and transform them
-                                ICAADataPoint theOldValue = new CAAManager.CAADataPoint(new Point2D(myStartPoint.X, myStartPoint.Y));
-                                ICAADataPoint theOldValue2 = new CAAManager.CAADataPoint(new Point2D(endPoint.X, endPoint.Y));
-                                theRotationAlg.TransformSinglePoint(theOldValue);
-                                theRotationAlg.TransformSinglePoint(theOldValue2);
+                                Point2D theOldValue = new Point2D(myStartPoint.X, myStartPoint.Y);
+                                Point2D theOldValue2 = new Point2D(endPoint.X, endPoint.Y);
+                                OperationUtilities.RotatePoint(ref theOldValue, theCenter, -theBoundingBox[4]);
+                                OperationUtilities.RotatePoint(ref theOldValue2, theCenter, -theBoundingBox[4]);
 
-                                theTestRect = new Rect2D(Math.Min(theOldValue.XNew_mm, theOldValue2.XNew_mm),
-                                                    Math.Max(theOldValue.XNew_mm, theOldValue2.XNew_mm),
-                                                    Math.Min(theOldValue.YNew_mm, theOldValue2.YNew_mm),
-                                                    Math.Max(theOldValue.YNew_mm, theOldValue2.YNew_mm));
+                                theTestRect = new Rect2D(Math.Min(theOldValue.X, theOldValue2.X),
+                                                    Math.Max(theOldValue.X, theOldValue2.X),
+                                                    Math.Min(theOldValue.Y, theOldValue2.Y),
+                                                    Math.Max(theOldValue.Y, theOldValue2.Y));
                             }
                             else
                             {
@@ -535,6 +531,8 @@ namespace GALDELIO.Pritalio.UI
 
         // minimum distance between the 2 points of the edge
         private const double MinDistance = 5.0;
+        // offset of the pritalio head to the position where a line is milled
+        private const double HeadToLineOffset = 150.0;
         // distance of the line to the job
         private const double LinesOffset = 5.0;
         private Point2D myPoint2;          // save second point of edge
@@ -744,9 +742,9 @@ namespace GALDELIO.Pritalio.UI
                                 myShouldBeWidth_mm = 0.5 * theMillingDepthComponent.DeriveCylindricalFrom90degWidthEquivalent_mm;
                             }
                         }
-                        if (myMachine.PritalioSettings.Material.Material_SurfaceThickness_mmSpecified)
+                        if (myMachine.PritalioSettings.Material.SurfaceThickness_mmSpecified)
                         {
-                            myShouldBeWidth_mm += myMachine.PritalioSettings.Material.Material_SurfaceThickness_mm;
+                            myShouldBeWidth_mm += myMachine.PritalioSettings.Material.SurfaceThickness_mm;
                         }
                     }
                 }
@@ -978,7 +976,7 @@ namespace GALDELIO.Pritalio.UI
         {
             ToolInstance theTool = myMachine.ToolController.CurrentlyLoadedTool;
             if (theTool == null) return;
-            ToolControllerUtility.MoveToManualToolExchangePosition(myMachine);
+            Machines.Common.ToolControllerUtility.MoveToManualToolExchangePosition(myMachine);
 
             myLastMilledLineWidthInManualMode_mm = -1.0;
             myFormManual.LastMeasurementResult_mm = myLastMilledLineWidthInManualMode_mm;
@@ -1043,11 +1041,11 @@ namespace GALDELIO.Pritalio.UI
 
             if (myMachine.ToolController.CurrentlyLoadedTool == null)
             {
-                myFormManual.LineWdth = 0.0;
+                myFormManual.LineWidth_mm = 0.0;
             }
             else
             {
-                myFormManual.LineWdth = myMachine.ToolController.CurrentlyLoadedTool.CurrentToolTask.CurrentParameterSet.Diameter;
+                myFormManual.LineWidth_mm = myMachine.ToolController.CurrentlyLoadedTool.CurrentToolTask.CurrentParameterSet.Diameter;
             }
 
             myWasMouseMoverActive = UILogicController.InstanceRP.MachineControllerPritalio.MouseMoverActive;
@@ -1077,7 +1075,7 @@ namespace GALDELIO.Pritalio.UI
 
             drawMillingLine();
 
-            UILogicController.InstanceRP.MachineControllerPritalio.MoveToAbsPos(new Point3D(myStartPoint.X, myStartPoint.Y, 0.0));
+            UILogicController.InstanceRP.MachineControllerPritalio.MoveToAbsPos(new Point4D(myStartPoint.X, myStartPoint.Y, 0.0));
 
             if (myMachine.Head.IsHeadAvailableForMachine(HeadTypes.MicroFrezsWithGP))
             {
@@ -1092,7 +1090,7 @@ namespace GALDELIO.Pritalio.UI
 
         private void createFormManualForCheckMillingWidth()
         {
-            myFormManual = new FormManualMillingWidth(true);
+            myFormManual = new FormManualMillingWidth();
             myFormManual.MillALinePressed += onCheckMillingWidthMillALinePressed;
             myFormManual.LineLengthChanged += onLineLengthChanged;
             myFormManual.LineDirectionChanged += onLineDirectionChanged;
@@ -1110,7 +1108,7 @@ namespace GALDELIO.Pritalio.UI
             myFormManual.DialogResult = DialogResult.OK;
         }
 
-        private void onPositionChangedManual(object theSender, Point3DEventArgs theArgs)
+        private void onPositionChangedManual(object theSender, Point4DEventArgs theArgs)
         {
             Point2D theOldStartPoint = myStartPoint;
 
@@ -1229,7 +1227,7 @@ namespace GALDELIO.Pritalio.UI
         protected override void startOperation()
         {
             myIsCurrentlyMillingLine = false;
-            myMachine = UILogicController.InstanceRP.MachineController.Pritalio;
+            myMachine = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
 
             if ((myMachine == null) || (!myMachine.IsConnected))
             {
@@ -1254,8 +1252,8 @@ namespace GALDELIO.Pritalio.UI
             }
 
             // switch to pcb mode
-            DepthProcessMode theMode = UILogicController.InstanceRP.MachineController.SwitchDepthMode(DepthProcessMode.PCB);
-            if (theMode != DepthProcessMode.PCB)
+            DepthProcessMode theMode = UILogicController.InstanceRP.MachineControllerPritalio.SwitchDepthMode(DepthProcessMode.Milling0_35mm);
+            if (theMode != DepthProcessMode.Milling0_35mm)
             {
                 Abort();
                 return;
@@ -1364,7 +1362,7 @@ namespace GALDELIO.Pritalio.UI
             }
             // A null tool class sets the flag to false, but the && still evaluates
             // theToolClass.Type, so a null class must not reach this line.
-            bIsToolTypeAllowed = bIsToolTypeAllowed && theToolClass.Type.IsShortMillingTool();
+            bIsToolTypeAllowed = bIsToolTypeAllowed && Machines.Common.ToolTypeExtensions.IsShortMillingTool(theToolClass.Type);
             return bIsToolTypeAllowed;
         }
 
@@ -1373,7 +1371,7 @@ namespace GALDELIO.Pritalio.UI
             IList<ToolClass> theClasses = new List<ToolClass>();
             foreach (ToolClass theClass in OperationTools.LibraryTools)
             {
-                if (theClass.Type.IsMillingTool()) theClasses.Add(theClass);
+                if (Machines.Common.ToolTypeExtensions.IsMillingTool(theClass.Type)) theClasses.Add(theClass);
             }
 
             myToolModel = UILogicController.InstanceRP.ProcessDatas.ToolModel;
@@ -1392,12 +1390,12 @@ namespace GALDELIO.Pritalio.UI
             theForm.InitTools(theToolDescriptors);
             theForm.SetShouldBeWidth(0.0);            // set width to display
             theForm.SetIsWidth(0.0);
-            myWasMouseMoverActive = UILogicController.InstanceRP.MachineController.MouseMoverActive;
+            myWasMouseMoverActive = UILogicController.InstanceRP.MachineControllerPritalio.MouseMoverActive;
             if (!myWasMouseMoverActive)
             {
-                UILogicController.InstanceRP.MachineController.MouseMoverActive = true;
+                UILogicController.InstanceRP.MachineControllerPritalio.MouseMoverActive = true;
             }
-            UILogicController.InstanceRP.MachineController.MachiningPointClicked += onPositionChanged;
+            UILogicController.InstanceRP.MachineControllerPritalio.MachiningPointClicked += onPositionChanged;
 
             myPoint1 = null;
             myNextPointToSet = 1;
@@ -1441,7 +1439,7 @@ namespace GALDELIO.Pritalio.UI
             }
 
             myIsCurrentlyMillingLine = true;
-            UILogicController.InstanceRP.MachineController.CoverMonitoring = true;
+            UILogicController.InstanceRP.MachineControllerPritalio.CoverMonitoring = true;
             try
             {
                 // do milling
@@ -1478,7 +1476,7 @@ namespace GALDELIO.Pritalio.UI
                     // fallback: machines without precision axes only mill the line
                     theFunctionResult = myMachine.Milling.MillLine(myStartPoint, endPoint);
                 }
-                myMachine.Pen.SetPenState(PenState.Down);
+                myMachine.Pen.SetPenState(Core.Client.IContracts.Enumerations.State.PenState.Down);
 
                 // stop milling
                 if (theFunctionResult == Result.NoError)
@@ -1499,10 +1497,10 @@ namespace GALDELIO.Pritalio.UI
                 {
                     // The parked head is kept 0.5 mm inside the machine area's upper Y limit.
                     // Example: end Y 100 aims for 250, and with YMax 200 it is clamped to 199.5.
-                    double ylimit = UILogicController.InstanceRP.MachineController.MachineArea.YMax - 0.5;
-                    Point3D headPos = new Point3D(endPoint.X, endPoint.Y + HeadToLineOffset, 0.0);
+                    double ylimit = UILogicController.InstanceRP.MachineControllerPritalio.MachineArea.YMax - 0.5;
+                    Point4D headPos = new Point4D(endPoint.X, endPoint.Y + HeadToLineOffset, 0.0);
                     if (headPos.Y > ylimit) headPos.Y = ylimit;
-                    theFunctionResult = UILogicController.InstanceRP.MachineController.MoveToAbsPos(headPos);
+                    theFunctionResult = UILogicController.InstanceRP.MachineControllerPritalio.MoveToAbsPos(headPos);
                     if (theFunctionResult != Result.NoError)
                     {
                         UILogicController.MessageController.AddMessage(MSG_TYPE.MT_ERROR, TranslationController.tr("MSG_FAILED_TO_MILL_AND_MEASURE", this) + theFunctionResult + ".");
@@ -1523,7 +1521,7 @@ namespace GALDELIO.Pritalio.UI
             finally
             {
                 myIsCurrentlyMillingLine = false;
-                UILogicController.InstanceRP.MachineController.CoverMonitoring = false;
+                UILogicController.InstanceRP.MachineControllerPritalio.CoverMonitoring = false;
             }
         }
 
@@ -1545,6 +1543,19 @@ namespace GALDELIO.Pritalio.UI
         public void ResetLinePosition()
         {
             myIsLineDefined = false;
+        }
+
+        /// <summary>OnMeasuredValueChanged</summary>
+        void onMeasuredValueChanged(object sender, EventArgs e)
+        {
+            FormCheckMillingWidthResult theSubform = sender as FormCheckMillingWidthResult;
+            if (theSubform != null)
+            {
+                double theMeasuredWidth = theSubform.MeasuredWidth_mm;
+                // Keeps the proposal in step with a width the user types, using the same wanted
+                // minus measured rule as createCheckMillingWidthForm.
+                theSubform.ProposedCorrection_mm = myShouldBeWidth_mm - theMeasuredWidth;
+            }
         }
     }
 }

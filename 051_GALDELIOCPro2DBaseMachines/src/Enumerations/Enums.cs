@@ -190,6 +190,7 @@ namespace GALDELIO.CPro2DBase.Machines.Enumerations
         eUHF,
         mtCameraHead,
         mtWorkingHead,
+        MicroFrezsWithGP,
     }
 
 	/// <summary>
