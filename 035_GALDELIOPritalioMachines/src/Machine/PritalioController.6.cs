@@ -488,6 +488,8 @@ namespace GALDELIO.Pritalio.Machines.Machine
       public double CurrentInMilliAmpere { get { return 0; } }
       public double CurrentAirPressureInBar { get { return 0; } }
       public bool HeadIsSCX() { return false; }
+      /// <summary>Nothing to reset on an absent option.</summary>
+      public void Reset() { }
     }
 
     public AbsentOption Air { get { return AbsentOption.Instance; } }
@@ -502,6 +504,11 @@ namespace GALDELIO.Pritalio.Machines.Machine
     /// <summary>Whether collision detection is to watch the moves; the tool change from the set-up view switches it off.</summary>
     public bool ActivateCollisionDetection { get; set; } = true;
 
+    #endregion
+
+    #region material placement for the spindle start
+    /// <summary>These machines have no material placement unit.</summary>
+    public AbsentOption MaterialPlacement { get { return AbsentOption.Instance; } }
     #endregion
 
   }//Class Pritalio
