@@ -55,6 +55,8 @@ namespace GALDELIO.Pritalio.Machines
         // Machine types the product UI layer's (034) camera lens choice names.
         S63I,
         D103,
-        C200
+        C200,
+        GALDELIOColdflow,
+        CmdPritaLioC100
     }
 }
