@@ -711,5 +711,24 @@ namespace GALDELIO.Core.ToolLibrary
 
 			return aFoundParameterSet;
 		} // function
+
+		#region Tool check of the insulation operation
+		/// <summary>
+		/// Whether tools of this type are driven over a serial (RS232) tool head; no tool type of
+		/// this library is.
+		/// </summary>
+		public static bool IsRS232Tool(GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType theType)
+		{
+			return false;
+		}
+
+		/// <summary>
+		/// Whether the tool class is one of the retired standard tools.
+		/// </summary>
+		public bool IsObsolete
+		{
+			get { return Array.IndexOf(StandardToolIDs.DeprecatedToolIds, ClassID) >= 0; }
+		}
+		#endregion
     } // class
 }

@@ -41,6 +41,11 @@ namespace GALDELIO.Core.ToolLibrary
 			MaterialList.Add(theMaterial);
 		}
 
+		public ToolTaskFilter(Material theMaterial) : this()
+		{
+			MaterialList.Add(theMaterial);
+		}
+
 		/// <summary>
 		/// Merges another filter into this one in place. A null filter leaves this one unchanged,
 		/// and the other filter is only read.

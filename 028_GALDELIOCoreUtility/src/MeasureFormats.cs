@@ -110,6 +110,11 @@ namespace GALDELIO.Core.Utility
         StrictlyPositive = 17,
         // Names under which the 2D base layer's forms (029) name the same ranges.
         Natural = PositiveInteger,
-        All = Full
+        All = Full,
+        // Names under which the Pritalio UI forms (034) name the same ranges.
+        NonNegative = Positive,
+        NonNegativeInteger = PositiveInteger,
+        PositiveNonZero = StrictlyPositive,
+        Any = Full
     }
 }

@@ -607,6 +607,27 @@ namespace GALDELIO.CPro2DBase.UI {
 
 
 		#endregion
+
+		#region Removing a group's old toolpaths (the Pritalio milling operations)
+		/// <summary>
+		/// Deletes the given objects (old toolpaths of a group) from the document and the display.
+		/// </summary>
+		/// <returns>true if every object was deleted.</returns>
+		protected bool deleteObjectsOfGroup(IList<int> theObjectIDs) {
+			if(theObjectIDs == null || theObjectIDs.Count == 0) {
+				return true;
+			}
+			OccDocument document = UILogicController.Document as OccDocument;
+			if(document == null) {
+				return false;
+			}
+			List<int> deleted = new List<int>();
+			IList<int> notDeleted;
+			bool result = document.DeleteObjects(theObjectIDs, deleted, out notDeleted);
+			UILogicController.DisplayController.EraseObjects(deleted);
+			return result;
+		}
+		#endregion
 	}
 
 }

@@ -269,6 +269,23 @@ namespace GALDELIO.CPro2DBase.UI
             public const int cContourRoutingOptFillEnd = 61007;
             public const int cContourRoutingToleranceEnd = 61008;
             public const int cContourRoutingToolsend = 61009;
+            // Insulation's last dialog values.
+            public const int cInsulateChipFeed = 61100;
+            public const int cInsulateCreateMarginPass = 61101;
+            public const int cInsulateDisableFillUnusedBoardMaterial = 61102;
+            public const int cInsulateDrillspeeds = 61103;
+            public const int cInsulateEngravsChipFeedBoostEnabled = 61104;
+            public const int cInsulateExpandInsulatedLayers = 61105;
+            public const int cInsulateInsulationWidth = 61106;
+            public const int cInsulateIsolationOffsetEnabled = 61107;
+            public const int cInsulateIsolationOffsetWidth = 61108;
+            public const int cInsulateIsolationPasses = 61109;
+            public const int cInsulateNoOfIdleCuts = 61110;
+            public const int cInsulatePreferedLayer = 61111;
+            public const int cInsulateSelectedTools = 61112;
+            public const int cInsulateShowTravelLines = 61113;
+            public const int cInsulateShowVelocities = 61114;
+            public const int cInsulateToolZOffset = 61115;
         }
 
         #endregion

@@ -59,5 +59,15 @@ namespace GALDELIO.CPro2DBase.UI
             internal static string OutOfMemory { get { return ResourceManager.GetString("OutOfMemory"); } }
         internal static string FailedImportingPicture { get { return ResourceManager.GetString("FailedImportingPicture"); } }
         internal static string PreviewImportDuration { get { return ResourceManager.GetString("PreviewImportDuration"); } }
+        internal static string sMessageOP_BoardNotFound { get { return ResourceManager.GetString("sMessageOP_BoardNotFound"); } }
+        internal static string sMessageOP_NoPrimaryTool { get { return ResourceManager.GetString("sMessageOP_NoPrimaryTool"); } }
+        internal static string sMessageOP_INVALID_TOOL { get { return ResourceManager.GetString("sMessageOP_INVALID_TOOL"); } }
+        internal static string tbMessageOP_NoSourceObject { get { return ResourceManager.GetString("tbMessageOP_NoSourceObject"); } }
+        internal static string sWarningOP_WrongRuboutLayer { get { return ResourceManager.GetString("sWarningOP_WrongRuboutLayer"); } }
+        internal static string sMessageOP_NoIsolationTool { get { return ResourceManager.GetString("sMessageOP_NoIsolationTool"); } }
+        internal static string sMessageOP_ToolTooWide { get { return ResourceManager.GetString("sMessageOP_ToolTooWide"); } }
+        internal static string sMessageOP_InsulationFailed { get { return ResourceManager.GetString("sMessageOP_InsulationFailed"); } }
+        internal static string sLogOP_InsulationException { get { return ResourceManager.GetString("sLogOP_InsulationException"); } }
+        internal static string sWarningOP_ZeroWidthObjects { get { return ResourceManager.GetString("sWarningOP_ZeroWidthObjects"); } }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using GALDELIO.Core.OCC.Common;
+using GALDELIO.Core.IContracts;
 
 namespace GALDELIO.CPro2DBase.OCC.Algo
 {
@@ -149,6 +150,28 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
                 objInfoList.AddRange(objInfos.Values);
 
             return objInfoList;
+        }
+
+        /// <summary>
+        /// Runs the insulation of the source objects: the algorithm object that holds the new
+        /// toolpath group is created in the document; the kernel computes its toolpaths.
+        /// </summary>
+        /// <param name="theGroupID">receives the ID of the new toolpath group.</param>
+        /// <param name="theParameters">the insulation parameters.</param>
+        /// <param name="theEvaluation">the toolpath evaluation parameters, or null.</param>
+        /// <param name="theErasedObjectIDs">receives the objects the run replaced (none here).</param>
+        public AlgoResult PerformInsulation(ref int theGroupID, InsulationParameter theParameters, ToolpathEvaluationParameter theEvaluation, out IList<int> theErasedObjectIDs)
+        {
+            ClearResults();
+            theErasedObjectIDs = new List<int>();
+            if (theParameters.SourceObjectIDs == null || theParameters.SourceObjectIDs.Count == 0)
+            {
+                saveStatus((int)DataModel_IAlgo.Status.eNoPolygons);
+                return AlgoResult.PreconditionFailure;
+            }
+            theGroupID = Document.CreateObject(ObjectType.ToolpathGroup, "Insulation");
+            saveStatus((int)DataModel_IAlgo.Status.eOK);
+            return theGroupID == BaseModel.InvalidID ? AlgoResult.DataModelFailure : AlgoResult.OK;
         }
 
     }//class InsulationAlgo   

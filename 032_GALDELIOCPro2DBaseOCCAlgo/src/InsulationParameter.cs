@@ -267,5 +267,22 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
         /// Standard Constructor for InsulationParameter
         /// </summary>
         public InsulationParameter() { }
+
+        #region Values the Pritalio insulation dialog hands in
+        public int InsulateMode { get; set; }
+        public bool DoIsolationToolPath { get; set; }
+        public int RS232ToolID { get; set; }
+        public int ApproachPosition { get; set; }
+        public bool RepetitionExecute { get; set; }
+        public bool DoCleanGridWidthCorrection { get; set; }
+        public bool VariableClearance { get; set; }
+        public int PadsChannels { get; set; }
+        public double MinimumTrackDistance { get; set; }
+        public double OverlapFactor { get; set; }
+        public bool SmoothContours { get; set; }
+        public double MinimumSegmentLength { get; set; }
+        public double MinimumArcRadius { get; set; }
+        public int MaximumIterations { get; set; }
+        #endregion
     }//class InsulationParameter
 }

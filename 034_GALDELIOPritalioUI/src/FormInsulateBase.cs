@@ -30,6 +30,7 @@ namespace GALDELIO.Pritalio.UI
 
         private BaseDescriptorObject[] mySourceObjects;
         private BaseDescriptorObject[] myRuboutObjects;
+        private OperationTechDialog.InsulateMode myInsulateMethode;
 
         /// <summary>
         /// Occurs when the insulation mode changed
@@ -760,5 +761,46 @@ namespace GALDELIO.Pritalio.UI
             }
         }
 
+
+        #region Insulation settings the panel keeps for the operation (no control of their own)
+        private bool myExpandInsulatedLayers;
+        private bool myShowVelocites;
+        private bool myChipFeedLateralBoost;
+        private bool myIsolationOffset;
+        private double myToolZOffset;
+        private int myNumberOfIdleCuts;
+        private int myChipFeed;
+        private int myDrillSpeed;
+        private int myIsolationPasses;
+        private double myIsolationOffsetWidth;
+        public void SetExpandInsulatedLayers(bool theValue) { myExpandInsulatedLayers = theValue; }
+        public bool GetExpandInsulatedLayers() { return myExpandInsulatedLayers; }
+        public void SetShowVelocites(bool theValue) { myShowVelocites = theValue; }
+        public bool GetShowVelocites() { return myShowVelocites; }
+        public void SetChipFeedLateralBoost(bool theValue) { myChipFeedLateralBoost = theValue; }
+        public bool GetChipFeedLateralBoost() { return myChipFeedLateralBoost; }
+        public void SetIsolationOffset(bool theValue) { myIsolationOffset = theValue; }
+        public bool GetIsolationOffset() { return myIsolationOffset; }
+        public void SetToolZOffset(double theValue) { myToolZOffset = theValue; }
+        public double GetToolZOffset() { return myToolZOffset; }
+        public void SetNumberOfIdleCuts(int theValue) { myNumberOfIdleCuts = theValue; }
+        public int GetNumberOfIdleCuts() { return myNumberOfIdleCuts; }
+        public void SetChipFeed(int theValue) { myChipFeed = theValue; }
+        public int GetChipFeed() { return myChipFeed; }
+        public void SetDrillSpeed(int theValue) { myDrillSpeed = theValue; }
+        public int GetDrillSpeed() { return myDrillSpeed; }
+        public void SetIsolationPasses(int theValue) { myIsolationPasses = theValue; }
+        public int GetIsolationPasses() { return myIsolationPasses; }
+        public void SetIsolationOffsetWidth(double theValue) { myIsolationOffsetWidth = theValue; }
+        public double GetIsolationOffsetWidth() { return myIsolationOffsetWidth; }
+        public bool CreateMarginPass { get; set; }
+        public bool DisableFillUnusedBoardMaterial { get; set; }
+        public bool DoIsolationToolPath { get; set; }
+        public int ApproachPosition { get; set; }
+        public bool RepetitionExecute { get; set; }
+        public bool VariableClearance { get; set; }
+        public bool SmoothContours { get; set; }
+        public int TabState { get; set; }
+        #endregion
     }
 }

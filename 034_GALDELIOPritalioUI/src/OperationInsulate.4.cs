@@ -30,7 +30,7 @@ namespace GALDELIO.Pritalio.UI
 			// The ShowVelocities flag marks that settings were saved before; saveSettings always
 			// writes it as true. Without it nothing else is read, and the caller keeps its
 			// defaults.
-			if (!theSettings.LoadSettingBool(PersistenceCodes.ShowVelocities))
+			if (!theSettings.LoadSettingBool(SettingsDialog.Settings.cInsulateShowVelocities))
 			{
 				return false;
 			}
@@ -41,22 +41,22 @@ namespace GALDELIO.Pritalio.UI
 				return false;
 			}
 
-			myParametersPanel.CreateMarginPass = theSettings.LoadSettingBool(PersistenceCodes.CreateMarginPass);
-			myParametersPanel.DisableFillUnusedBoardMaterial = theSettings.LoadSettingBool(PersistenceCodes.DisableFillUnusedBoardMaterial);
-			myParametersPanel.SetExpandInsulatedLayers(theSettings.LoadSettingBool(PersistenceCodes.ExpandInsulatedLayers));
-			myParametersPanel.SetShowVelocites(theSettings.LoadSettingBool(PersistenceCodes.ShowTravelLines));
-			myParametersPanel.SetChipFeedLateralBoost(theSettings.LoadSettingBool(PersistenceCodes.EngravsChipFeedBoostEnabled));
-			myParametersPanel.SetIsolationOffset(theSettings.LoadSettingBool(PersistenceCodes.IsolationOffsetEnabled));
-			myParametersPanel.SetToolZOffset(theSettings.LoadSettingDouble(PersistenceCodes.ToolZOffset));
-			myParametersPanel.SetPreferedLayer(theSettings.LoadSettingInt(PersistenceCodes.PreferedLayer));
-			myParametersPanel.SetNumberOfIdleCuts(theSettings.LoadSettingInt(PersistenceCodes.NoOfIdleCuts));
-			myParametersPanel.SetInsulationWidth(theSettings.LoadSettingDouble(PersistenceCodes.InsulationWidth));
-			myParametersPanel.SetChipFeed(theSettings.LoadSettingInt(PersistenceCodes.ChipFeed));
+			myParametersPanel.CreateMarginPass = theSettings.LoadSettingBool(SettingsDialog.Settings.cInsulateCreateMarginPass);
+			myParametersPanel.DisableFillUnusedBoardMaterial = theSettings.LoadSettingBool(SettingsDialog.Settings.cInsulateDisableFillUnusedBoardMaterial);
+			myParametersPanel.SetExpandInsulatedLayers(theSettings.LoadSettingBool(SettingsDialog.Settings.cInsulateExpandInsulatedLayers));
+			myParametersPanel.SetShowVelocites(theSettings.LoadSettingBool(SettingsDialog.Settings.cInsulateShowTravelLines));
+			myParametersPanel.SetChipFeedLateralBoost(theSettings.LoadSettingBool(SettingsDialog.Settings.cInsulateEngravsChipFeedBoostEnabled));
+			myParametersPanel.SetIsolationOffset(theSettings.LoadSettingBool(SettingsDialog.Settings.cInsulateIsolationOffsetEnabled));
+			myParametersPanel.SetToolZOffset(theSettings.LoadSettingDouble(SettingsDialog.Settings.cInsulateToolZOffset));
+			myParametersPanel.SourceObjectID = theSettings.LoadSetting(SettingsDialog.Settings.cInsulatePreferedLayer);
+			myParametersPanel.SetNumberOfIdleCuts(theSettings.LoadSetting(SettingsDialog.Settings.cInsulateNoOfIdleCuts));
+			myParametersPanel.PrimaryWidth = theSettings.LoadSettingDouble(SettingsDialog.Settings.cInsulateInsulationWidth);
+			myParametersPanel.SetChipFeed(theSettings.LoadSetting(SettingsDialog.Settings.cInsulateChipFeed));
 
 			List<ToolClass> aAvailableTools = new List<ToolClass>();
 			foreach (ToolClass oAvailableTool in OperationTools.LibraryTools)
 			{
-				if (isAcceptableToolType((int)oAvailableTool[BuiltinPropertyID.PropertyToolType]))
+				if (isAcceptableToolType(oAvailableTool.Type))
 				{
 					aAvailableTools.Add(oAvailableTool);
 				}
@@ -64,7 +64,7 @@ namespace GALDELIO.Pritalio.UI
 			List<ToolClass> aUnavailableTools = new List<ToolClass>();
 			foreach (ToolClass oUnavailableTool in OperationTools.NotAvailableTools)
 			{
-				if (isAcceptableToolType((int)oUnavailableTool[BuiltinPropertyID.PropertyToolType]) && !oUnavailableTool.IsAvailable)
+				if (isAcceptableToolType(oUnavailableTool.Type) && !oUnavailableTool.Available)
 				{
 					aUnavailableTools.Add(oUnavailableTool);
 				}
@@ -74,13 +74,13 @@ namespace GALDELIO.Pritalio.UI
 			// stored speed is skipped and the panel keeps its current value.
 			if (aAvailableTools.Count - aUnavailableTools.Count > 0)
 			{
-				myParametersPanel.SetDrillSpeed(theSettings.LoadSettingInt(PersistenceCodes.Drillspeeds));
+				myParametersPanel.SetDrillSpeed(theSettings.LoadSetting(SettingsDialog.Settings.cInsulateDrillspeeds));
 			}
-			myParametersPanel.SetIsolationPasses(theSettings.LoadSettingInt(PersistenceCodes.IsolationPasses));
-			myParametersPanel.SetIsolationOffsetWidth(theSettings.LoadSettingDouble(PersistenceCodes.IsolationOffsetWidth));
+			myParametersPanel.SetIsolationPasses(theSettings.LoadSetting(SettingsDialog.Settings.cInsulateIsolationPasses));
+			myParametersPanel.SetIsolationOffsetWidth(theSettings.LoadSettingDouble(SettingsDialog.Settings.cInsulateIsolationOffsetWidth));
 
 			List<ToolClass> theSelectedTools = new List<ToolClass>();
-			List<string> aSelectedIds = theSettings.LoadSettingStringList(PersistenceCodes.SelectedTools);
+			List<string> aSelectedIds = theSettings.LoadSettingStringList(SettingsDialog.Settings.cInsulateSelectedTools);
 			foreach (string aSelectId in aSelectedIds)
 			{
 				foreach (ToolClass aAvailableTool in aAvailableTools)
@@ -88,7 +88,7 @@ namespace GALDELIO.Pritalio.UI
 					// A stored id is matched against every acceptable library tool, so ids that no
 					// longer match, or that belong to an unavailable tool, are dropped. Duplicate
 					// ids in the stored list add the same tool more than once.
-					if ((aAvailableTool[BuiltinPropertyID.PropertyId] as string) == aSelectId && !aUnavailableTools.Contains(aAvailableTool))
+					if (aAvailableTool.ClassID == aSelectId && !aUnavailableTools.Contains(aAvailableTool))
 					{
 						theSelectedTools.Add(aAvailableTool);
 					}
@@ -110,30 +110,30 @@ namespace GALDELIO.Pritalio.UI
 			bool isSettingSaved = false;
 			// Written unconditionally and kept out of the result, so a later loadSettings treats
 			// the stored values as present even when no other setting reported a save.
-			theSettings.SaveSetting(PersistenceCodes.ShowVelocities, true);
-			isSettingSaved |= theSettings.SaveSetting(PersistenceCodes.CreateMarginPass, this.myParametersPanel.CreateMarginPass);
-			isSettingSaved |= theSettings.SaveSetting(PersistenceCodes.DisableFillUnusedBoardMaterial, this.myParametersPanel.DisableFillUnusedBoardMaterial);
-			isSettingSaved |= theSettings.SaveSetting(PersistenceCodes.ExpandInsulatedLayers, this.myParametersPanel.GetExpandInsulatedLayers());
-			isSettingSaved |= theSettings.SaveSetting(PersistenceCodes.ShowTravelLines, this.myParametersPanel.GetShowVelocites());
-			isSettingSaved |= theSettings.SaveSetting(PersistenceCodes.EngravsChipFeedBoostEnabled, this.myParametersPanel.GetChipFeedLateralBoost());
-			isSettingSaved |= theSettings.SaveSetting(PersistenceCodes.IsolationOffsetEnabled, this.myParametersPanel.GetIsolationOffset());
-			isSettingSaved |= theSettings.SaveSetting(PersistenceCodes.ToolZOffset, this.myParametersPanel.GetToolZOffset());
-			isSettingSaved |= theSettings.SaveSetting(PersistenceCodes.PreferedLayer, this.myParametersPanel.GetPreferedLayer());
-			isSettingSaved |= theSettings.SaveSetting(PersistenceCodes.NoOfIdleCuts, this.myParametersPanel.GetNumberOfIdleCuts());
-			isSettingSaved |= theSettings.SaveSetting(PersistenceCodes.IsolationOffsetWidth, this.myParametersPanel.GetIsolationOffsetWidth());
-			isSettingSaved |= theSettings.SaveSetting(PersistenceCodes.IsolationPasses, this.myParametersPanel.GetIsolationPasses());
-			isSettingSaved |= theSettings.SaveSetting(PersistenceCodes.InsulationWidth, this.myParametersPanel.GetInsulationWidth());
-			isSettingSaved |= theSettings.SaveSetting(PersistenceCodes.ChipFeed, this.myParametersPanel.GetChipFeed());
+			theSettings.SaveSetting(SettingsDialog.Settings.cInsulateShowVelocities, true);
+			isSettingSaved |= theSettings.SaveSetting(SettingsDialog.Settings.cInsulateCreateMarginPass, this.myParametersPanel.CreateMarginPass);
+			isSettingSaved |= theSettings.SaveSetting(SettingsDialog.Settings.cInsulateDisableFillUnusedBoardMaterial, this.myParametersPanel.DisableFillUnusedBoardMaterial);
+			isSettingSaved |= theSettings.SaveSetting(SettingsDialog.Settings.cInsulateExpandInsulatedLayers, this.myParametersPanel.GetExpandInsulatedLayers());
+			isSettingSaved |= theSettings.SaveSetting(SettingsDialog.Settings.cInsulateShowTravelLines, this.myParametersPanel.GetShowVelocites());
+			isSettingSaved |= theSettings.SaveSetting(SettingsDialog.Settings.cInsulateEngravsChipFeedBoostEnabled, this.myParametersPanel.GetChipFeedLateralBoost());
+			isSettingSaved |= theSettings.SaveSetting(SettingsDialog.Settings.cInsulateIsolationOffsetEnabled, this.myParametersPanel.GetIsolationOffset());
+			isSettingSaved |= theSettings.SaveSetting(SettingsDialog.Settings.cInsulateToolZOffset, this.myParametersPanel.GetToolZOffset());
+			isSettingSaved |= theSettings.SaveSetting(SettingsDialog.Settings.cInsulatePreferedLayer, this.myParametersPanel.SourceObjectID);
+			isSettingSaved |= theSettings.SaveSetting(SettingsDialog.Settings.cInsulateNoOfIdleCuts, this.myParametersPanel.GetNumberOfIdleCuts());
+			isSettingSaved |= theSettings.SaveSetting(SettingsDialog.Settings.cInsulateIsolationOffsetWidth, this.myParametersPanel.GetIsolationOffsetWidth());
+			isSettingSaved |= theSettings.SaveSetting(SettingsDialog.Settings.cInsulateIsolationPasses, this.myParametersPanel.GetIsolationPasses());
+			isSettingSaved |= theSettings.SaveSetting(SettingsDialog.Settings.cInsulateInsulationWidth, this.myParametersPanel.PrimaryWidth);
+			isSettingSaved |= theSettings.SaveSetting(SettingsDialog.Settings.cInsulateChipFeed, this.myParametersPanel.GetChipFeed());
 			// The drill speed is always saved, although loadSettings restores it only when usable
 			// tools exist.
-			isSettingSaved |= theSettings.SaveSetting(PersistenceCodes.Drillspeeds, this.myParametersPanel.GetDrillSpeed());
+			isSettingSaved |= theSettings.SaveSetting(SettingsDialog.Settings.cInsulateDrillspeeds, this.myParametersPanel.GetDrillSpeed());
 
 			List<string> selectedTools = new List<string>();
 			foreach (ToolClass aTool in ((FormInsulateBase)this.myParametersPanel).SelectedTools)
 			{
-				selectedTools.Add((string)aTool[BuiltinPropertyID.PropertyId]);
+				selectedTools.Add(aTool.ClassID);
 			}
-			isSettingSaved |= theSettings.SaveSetting(PersistenceCodes.SelectedTools, selectedTools);
+			isSettingSaved |= theSettings.SaveSetting(SettingsDialog.Settings.cInsulateSelectedTools, selectedTools);
 			return isSettingSaved;
 		}
 
@@ -153,7 +153,7 @@ namespace GALDELIO.Pritalio.UI
 			int aNumberOfIdleCuts = -1;
 			// The tool Z offset comes from the parameter server rather than from the mode, so
 			// every mode uses the same value.
-			double aToolZOffset = ParameterServer.Instance.GetDouble(null, ParameterIds.ToolZOffset);
+			double aToolZOffset = UILogicController.PreferencesController.GetDoubleValue(null, SettingsDialog.Settings.cInsulateToolZOffset);
 			bool aExpandInsulatedLayers = false;
 			bool aShowTravellines = false;
 
@@ -210,11 +210,11 @@ namespace GALDELIO.Pritalio.UI
 				return;
 			}
 			myParametersPanel.SetChipFeed(aChipFeed);
-			myParametersPanel.SetInsulationWidth(aInsulationWidth);
+			myParametersPanel.PrimaryWidth = aInsulationWidth;
 			myParametersPanel.SetIsolationOffsetWidth(aIsolationOffsetWidth);
 			myParametersPanel.SetIsolationPasses(aIsolationPasses);
 			myParametersPanel.SetToolZOffset(aToolZOffset);
-			myParametersPanel.SetPreferedLayer(aSelectedLayer);
+			myParametersPanel.SourceObjectID = aSelectedLayer;
 			// Runs after the preferred layer is set, so the check sees the new layer.
 			checkOutlineRubout();
 			// Normal and Thin leave the idle cuts at -1, so the panel keeps its current idle cut
@@ -241,7 +241,7 @@ namespace GALDELIO.Pritalio.UI
 			int outputLayer = -1;
 			// Outline layers are those carrying the mechanical descriptor; the first one in the
 			// returned list is preferred.
-			IList<int> outlineLayers = getLayersWithDescriptor(this.CurrentDocument, LayerModel.TD_MECHANICAL);
+			IList<int> outlineLayers = getLayersWithDescriptor(UILogicController.Document, LayerModel.TD_MECHANICAL);
 			// A null or empty result both give -1.
 			if ((outlineLayers != null) && (outlineLayers.Count > 0))
 			{

@@ -22,6 +22,13 @@ using System.Diagnostics.CodeAnalysis;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Core.ToolLibrary.Enumerations;
+using GALDELIO.Pritalio.Machines;
+using GALDELIO.Pritalio.Machines.Common;
+using GALDELIO.Pritalio.Machines.Machine;
+using GALDELIO.Pritalio.Machines.SettingsManagement;
+using GALDELIO.CPro2DBase.Machines.Enumerations;
+using GALDELIO.Core.Client.IContracts.Enumerations.Mode;
+using Strings = GALDELIO.CPro2DBase.UI.Strings;
 using BaseDescriptorObject = GALDELIO.Core.Utility.BaseDescriptorObject;
 
 namespace GALDELIO.Pritalio.UI
@@ -33,6 +40,42 @@ namespace GALDELIO.Pritalio.UI
     /// The insulation parameters panel.
     /// </summary>
     private FormInsulateBase myParametersPanel;
+
+    // RF application state and copper thickness handed in by the technology dialog.
+    private bool myIsRfApplication;
+    private double myCopperThickness;
+
+    // Class IDs of the tools that are never offered as primary tool (none are listed).
+    private readonly List<string> myNonPrimaryTools = new List<string>();
+
+    /// <summary>
+    /// Selects the tools of the current insulation mode again after the tool lists changed.
+    /// </summary>
+    private void updateToolSettings()
+    {
+      if (myParametersPanel != null)
+      {
+        selectTools(IsRfApplication, myParametersPanel.InsulationMode);
+      }
+    }
+
+    /// <summary>
+    /// The standard material group of the selected material (Standard when it is none of them).
+    /// </summary>
+    private StandardMaterials MaterialType
+    {
+      get
+      {
+        foreach (StandardMaterials material in Enum.GetValues(typeof(StandardMaterials)))
+        {
+          if (SelectedMaterial != null && SelectedMaterial.IsStandard(material))
+          {
+            return material;
+          }
+        }
+        return StandardMaterials.Standard;
+      }
+    }
 
     
     
@@ -96,7 +139,7 @@ namespace GALDELIO.Pritalio.UI
             if (isRfApplication)
             {
                 lSearchTools.Add(lPrimaryTool);
-                lSearchTools.Add(StandardTools.RfCutter);
+                lSearchTools.Add(StandardTools.EndMill_RF_36mm_025mm);
 
                 // With standard material in Normal mode (or mode value 0), RF use offers only the
                 // primary tool and the RF cutter. Every other combination also adds the mills and
@@ -104,11 +147,11 @@ namespace GALDELIO.Pritalio.UI
                 if (!((theMode == 0 || theMode == OperationTechDialog.InsulateMode.Normal)
                     && this.MaterialType == StandardMaterials.Standard))
                 {
-                    lSearchTools.Add(StandardTools.RfMill);
-                    lSearchTools.Add(StandardTools.SmallMill);
-                    lSearchTools.Add(StandardTools.StandardMill);
-                    lSearchTools.Add(StandardTools.Thickener1);
-                    lSearchTools.Add(StandardTools.Thickener2);
+                    lSearchTools.Add(StandardTools.EndMill_RF_36mm_04mm);
+                    lSearchTools.Add(StandardTools.EndMill_36mm_08mm);
+                    lSearchTools.Add(StandardTools.EndMill_36mm_1mm);
+                    lSearchTools.Add(StandardTools.EndMill_36mm_2mm);
+                    lSearchTools.Add(StandardTools.EndMill_36mm_3mm);
                 }
             }
             else
@@ -121,7 +164,7 @@ namespace GALDELIO.Pritalio.UI
 
                         if (checkMicCutter())
                         {
-                            lSearchTools.Add(StandardTools.MicroCutter);
+                            lSearchTools.Add(StandardTools.MicroCutter_36mm_01mm);
                         }
 
                         break;
@@ -131,13 +174,13 @@ namespace GALDELIO.Pritalio.UI
 
                         if (checkMicCutter())
                         {
-                            lSearchTools.Add(StandardTools.MicroCutter);
+                            lSearchTools.Add(StandardTools.MicroCutter_36mm_01mm);
                         }
 
-                        lSearchTools.Add(StandardTools.SmallMill);
-                        lSearchTools.Add(StandardTools.StandardMill);
-                        lSearchTools.Add(StandardTools.Thickener1);
-                        lSearchTools.Add(StandardTools.Thickener2);
+                        lSearchTools.Add(StandardTools.EndMill_36mm_08mm);
+                        lSearchTools.Add(StandardTools.EndMill_36mm_1mm);
+                        lSearchTools.Add(StandardTools.EndMill_36mm_2mm);
+                        lSearchTools.Add(StandardTools.EndMill_36mm_3mm);
                         break;
                     default:
                         // An unknown mode leaves the panel's tools unchanged.
@@ -152,12 +195,12 @@ namespace GALDELIO.Pritalio.UI
                 return;
             }
 
-            OperationTools operationTools = new OperationPritalioTools();
+            OperationTools operationTools = OperationTools.GetInstance();
             ToolClass lPrimaryClass = operationTools.StandardToolToClass(lPrimaryTool, true);
 
             IList<ToolClass> lToolsTranslated = operationTools.StandardToolsToClasses(
                         lSearchTools, true);
-            IList<ToolClass> lToolsNormal = OperationPritalioTools.ApplicableTools(this.MaterialType);
+            IList<ToolClass> lToolsNormal = OperationPritalioTools.ApplicableTools(this.SelectedMaterial);
 
             // Only tools that are both in the search list and applicable to the material are
             // offered.
@@ -180,6 +223,242 @@ namespace GALDELIO.Pritalio.UI
             ((FormInsulateBase)this.myParametersPanel).SelectedTools = new List<ToolClass>(lTools);
         }
 
+    /// <summary>
+    /// Returns the material by it's unique key.
+    /// </summary>
+    /// <param name="theMainSettings">The parameter settings.</param>
+    /// <returns>Material by having a unique key or new Material object.</returns>
+    private Material getCurrentMaterial(Settings theMainSettings)
+    {
+      string newMaterialGUID = theMainSettings.Material.Material_InsertedType;
+      var materialList = UILogicController.InstanceRP.ToolLibrary.ToolDataHandler.GetAvailableMaterials();
+      foreach (Material material in materialList)
+      {
+        // GUIDs are compared without regard to case.
+        if (newMaterialGUID.Equals(material.GUID, StringComparison.OrdinalIgnoreCase))
+          return material;
+      }
+      // When no material matches the GUID, an empty Material is returned, so the material filter
+      // matches against a default material.
+      return new Material();
+    }
+
+    /// <summary>
+    /// Initializes the toolpath evaluator.
+    /// </summary>
+    private ToolpathEvaluationParameter initToolpathEvaluator()
+    {
+      ToolpathEvaluationParameter evalParameters = new ToolpathEvaluationParameter();
+
+      MachineLogicController machineLogic = (MachineLogicController)UILogicController.InstanceRP.MachineController;
+      PritalioController machineController = machineLogic.Pritalio;
+      // With no existing controller, one is created and initialized here. If creation fails the
+      // method returns null, and the algorithm then runs with no evaluator, just as when ordering
+      // is not optimized.
+      if (machineController == null)
+      {
+        PritalioTypes machineType = machineLogic.MachineType;
+        var machineControllerResult = PritalioController.CreatePritalioController(machineType, out machineController, HostApplication.Pritalio);
+        if (machineControllerResult == GALDELIO.Core.Client.IContracts.Enumerations.Result.Ok)
+        {
+          machineController.InitClient(UILogicController.MainFrame, MachineLogicController.GetConfigPath(), UILogicController.InstanceRP.ToolLibrary);
+          machineLogic.UpdateMaterialParameters();
+        }
+        else
+        {
+          return null;
+        }
+      }
+
+      Settings pritalioParameters = machineController.PritalioSettings;
+      DefaultMovementValues defaultMovementValues = machineController.DefaultMovementValues;
+
+      // The exchange time.
+      evalParameters.ExchangeTime = 25000.0;
+
+      // The spindle pen-up speed.
+      evalParameters.PenUpSpeed = pritalioParameters.JumpSpeedXY_mm_s;
+      // A speed of zero or less (below 1e-06) counts as unset and is replaced by the machine
+      // default. The same rule applies to the other speeds below.
+      if (evalParameters.PenUpSpeed <= 1e-06)
+        evalParameters.PenUpSpeed = defaultMovementValues.JumpSpeedXY_mm_s;
+
+      // The tool exchange position.
+      evalParameters.ToolExchagePositionX = 0.0;
+      evalParameters.ToolExchagePositionY = 0.0;
+
+      double defaultPenDownSpeed = pritalioParameters.TrajectoryVelocity_PenDown_mm_s;
+      if (defaultPenDownSpeed <= 1e-06)
+      {
+        defaultPenDownSpeed = defaultMovementValues.TrajectoryVelocity_PenDown_mm_s;
+      }
+
+      SpindleType spindleType = machineController.SpindleMotorType;
+
+      ToolTaskFilter spindleFilter = new ToolTaskFilter(spindleType);
+      Material currentMaterial = getCurrentMaterial(pritalioParameters);
+      ToolTaskFilter materialFilter = new ToolTaskFilter(currentMaterial);
+
+      Dictionary<string, ToolpathEvaluationParameter.ToolDependentParameter> toolSpecificParam = new Dictionary<string, ToolpathEvaluationParameter.ToolDependentParameter>();
+
+      foreach (ToolClass toolClass in OperationTools.LibraryTools)
+      {
+        // Keyed by ClassID, so a second library tool with the same ClassID overwrites the entry of
+        // the first.
+        toolSpecificParam[toolClass.ClassID] = new ToolpathEvaluationParameter.ToolDependentParameter();
+
+        var toolFilter = new ToolTaskFilter(toolClass);
+        {
+          toolFilter.CombineWith(spindleFilter);
+          toolFilter.CombineWith(materialFilter);
+          var matchingTasks = UILogicController.InstanceRP.ToolLibrary.ToolDataHandler.GetFilteredToolTasks(toolFilter);
+
+          // The pen-down speed.
+          bool match = false;
+          double headDownOffset = 0.0;
+          // Only the first matching tool task is used. If no task matches, the feed speed falls
+          // back to the machine pen-down speed and the offset stays 0.
+          foreach (var toolTask in matchingTasks)
+          {
+            toolSpecificParam[toolClass.ClassID].PenDownSpeed = toolTask.FeedSpeed;
+            headDownOffset = toolTask.HeadDownTime;
+            match = true;
+            break;
+          }
+
+          if (!match)
+            toolSpecificParam[toolClass.ClassID].PenDownSpeed = defaultPenDownSpeed;
+
+          // The head-up and head-down times.
+          double penDownHub = machineController.Pen.GetPenDownHub_mm(toolClass.Type);
+          double penDownSpeed = pritalioParameters.PenDownVelocity_mm;
+          if (penDownSpeed <= 1e-06)
+            penDownSpeed = defaultMovementValues.PenDownVelocity_mm_s;
+          double penUpSpeed = pritalioParameters.JumpSpeedZ_mm_s;
+          if (penUpSpeed <= 1e-06)
+            penUpSpeed = defaultMovementValues.JumpSpeedZ_mm_s;
+
+          // Stroke length in mm divided by speed in mm/s, times 1000, gives milliseconds. Example:
+          // a 2 mm stroke at 20 mm/s is 100 ms, plus the head-down offset taken from the tool
+          // task.
+          toolSpecificParam[toolClass.ClassID].HeadDownTime = penDownHub / penDownSpeed * 1000.0 + headDownOffset;
+          toolSpecificParam[toolClass.ClassID].HeadUpTime = penDownHub / penUpSpeed * 1000.0;
+        }
+
+      }
+
+      evalParameters.ToolDependent = toolSpecificParam;
+
+      return evalParameters;
+    }
+
+    /// <summary>
+    /// Update the message panel from a new Thread in Mainthread Context
+    /// Generates a report with Messages for Pads and GND calling the algos methods.
+    /// </summary>
+    /// <param name="theResult">The insulation algorithm result.</param>
+    /// <param name="theAlgoType">The insulation algorithm type.</param>
+    /// <param name="theGroupName">The insulation algorithm result group name.</param>
+    /// <returns>Messages with zero-width object info.</returns>
+    public override IList<FormReport.Message> GenerateReport(AlgoResult theResult, ToolpathGroup theAlgoType, string theGroupName)
+    {
+      List<FormReport.Message> lfrm = new List<FormReport.Message>();
+      IList<FormReport.Message> commonMessages = base.GenerateReport(theResult, theAlgoType, theGroupName);
+      // Shared messages from the base operation come first, followed by the insulation-specific
+      // warnings.
+      if (commonMessages != null && commonMessages.Count > 0)
+        lfrm.AddRange(commonMessages);
+
+      #region Thin objects
+
+      IList<ObjectsByLayersInfo> zeroWidthObjectLayers = insulationAlgo().GetZeroWidthObjectsInfo();
+      if (zeroWidthObjectLayers != null && zeroWidthObjectLayers.Count > 0)
+      {
+        IList<string> lines = new List<string>(zeroWidthObjectLayers.Count);
+        foreach (ObjectsByLayersInfo info in zeroWidthObjectLayers)
+        {
+          // One line per layer, giving the layer and how many thin objects were ignored on it.
+          lines.Add(string.Format(TranslationController.tr("MSG_IGNORED_THIN_OBJECT", this), info.Layer, info.Objects.Count));
+        }
+
+        lfrm.Add(new FormReport.Message(MSG_TYPE.Warning, theGroupName, getMultiLineMessage(TranslationController.tr("MSG_ZERO_WIDTH_OBJECTS", this), lines)));
+      }
+
+      #endregion
+
+      #region InvalidRubout
+
+      IList<string> notExistentRuboutLayers = null;
+      IList<string> ignoredRuboutLayers = null;
+      IList<string> emptyRuboutLayers = null;
+
+      // Warnings are added only when the algorithm reports a rubout error, one warning per
+      // non-empty category.
+      if (insulationAlgo().GetLastRuboutError(out notExistentRuboutLayers, out ignoredRuboutLayers, out emptyRuboutLayers))
+      {
+        if (notExistentRuboutLayers != null && notExistentRuboutLayers.Count > 0)
+        {
+          // One slot is kept for the trailing "rubout expected" line. If the multi-line message is
+          // null, the array holds only that line.
+          string[] notexistMulti = new String[1];
+          string[] multiLineMessage = getMultiLineMessage(TranslationController.tr("MSG_INVALID_RUBOUT", this), notExistentRuboutLayers);
+          if (multiLineMessage != null)
+          {
+            notexistMulti = new string[multiLineMessage.Length + 1];
+            multiLineMessage.CopyTo(notexistMulti, 0);
+          }
+          notexistMulti[notexistMulti.Length - 1] = TranslationController.tr("MSG_RUBOUT_EXPECTED", this);
+
+          lfrm.Add(new FormReport.Message(MSG_TYPE.Warning, theGroupName, notexistMulti));
+        }
+        if (ignoredRuboutLayers != null && ignoredRuboutLayers.Count > 0)
+        {
+          lfrm.Add(new FormReport.Message(MSG_TYPE.Warning, theGroupName, getMultiLineMessage(TranslationController.tr("MSG_IGNORED_RUBOUT", this), ignoredRuboutLayers)));
+        }
+        if (emptyRuboutLayers != null && emptyRuboutLayers.Count > 0)
+        {
+          lfrm.Add(new FormReport.Message(MSG_TYPE.Warning, theGroupName, getMultiLineMessage(TranslationController.tr("MSG_EMPTY_RUBOUT", this), emptyRuboutLayers)));
+        }
+      }
+
+      #endregion
+
+      return lfrm;
+    }
+
+    /// <summary>
+    /// Runs the insulation algorithm.
+    /// </summary>
+    /// <param name="theRemovedObjectIDs">Object IDs of the removed objects.</param>
+    public AlgoResult RunInsulation(out IList<int> theRemovedObjectIDs)
+    {
+      // Results from any earlier run are cleared first, so a failed check never leaves old
+      // toolpaths showing.
+      myErrorMessage = string.Empty;
+      myResultToolpaths.Clear();
+      AlgoModel.ClearResults();
+      theRemovedObjectIDs = null;
+
+      // Evaluate parameters.
+      InsulationParameter parameters;
+      // checkConditions returns Invalid for a null panel, so the panel calls below only run with a
+      // panel present.
+      AlgoResult result = checkConditions(myParametersPanel, out parameters);
+      if (result == AlgoResult.OK)
+      {
+        // Display the machine is working status.
+        myParametersPanel.SetIsRunning(true);
+
+        // Perform the algorithm.
+        result = perform(parameters, out theRemovedObjectIDs);
+
+        // Display the machine is working status.
+        myParametersPanel.SetIsRunning(false);
+      }
+
+      return result;
+    }
+
         private void onPrimaryToolChanged(object sender, ObjectEventArgs theArgs)
         {
             if (theArgs == null)
@@ -187,7 +466,7 @@ namespace GALDELIO.Pritalio.UI
                 return;
             }
 
-            ToolClass lTool = theArgs.Value as ToolClass;
+            ToolClass lTool = theArgs.Object as ToolClass;
 
             if (lTool == null)
             {
@@ -240,7 +519,7 @@ namespace GALDELIO.Pritalio.UI
         {
             if (myParametersPanel != null)
             {
-                ((FormInsulateBase)this.myParametersPanel).SetAvailableTools(OperationPritalioTools.GetMapToolsToCurrentMaterial(getAvailableTools(), this.MaterialType));
+                ((FormInsulateBase)this.myParametersPanel).SetAvailableTools(OperationPritalioTools.GetMapToolsToCurrentMaterial(getAvailableTools(), this.SelectedMaterial));
 
                 // Select the correct primary tool.
                 this.selectTools(this.IsRfApplication, ((FormInsulateBase)this.myParametersPanel).InsulationMode);
@@ -264,7 +543,7 @@ namespace GALDELIO.Pritalio.UI
         /// </summary>
         private StandardTools getPrimaryTool(bool isRfApplication)
         {
-            StandardTools primaryTool = StandardTools.EngravingCutter;
+            StandardTools primaryTool = StandardTools.UniversalCutter_36mm_02mm;
 
             if (isRfApplication == true)
             {
@@ -272,16 +551,16 @@ namespace GALDELIO.Pritalio.UI
                     || this.MaterialType == StandardMaterials.Ceramic
                     || this.MaterialType == StandardMaterials.HighFrequency)
                 {
-                    primaryTool = StandardTools.StandardMill;
+                    primaryTool = StandardTools.EndMill_36mm_1mm;
                 }
                 else
                 {
-                    primaryTool = StandardTools.RfEngravingCutter;
+                    primaryTool = StandardTools.EndMill_RF_36mm_015mm;
                 }
             }
             else if (this.MaterialType == StandardMaterials.Silver)
             {
-                primaryTool = StandardTools.StandardMill;
+                primaryTool = StandardTools.EndMill_36mm_1mm;
             }
 
             return primaryTool;
@@ -341,48 +620,66 @@ namespace GALDELIO.Pritalio.UI
 
             return toolOverlap;
         }
-        private void refillDataModelObjects() {
-            IList<BaseDescriptorObject> aDataModelObjektLayers;
-            BaseDescriptorObject[] aParameterDataModelObjects;
-            BaseDescriptorObject[] aMultiViewDataModelObjects;
-            int aShift;
+    private void refillDataModelObjects()
+    {
+      List<ToolClass> availableTools = new List<ToolClass>();
 
-            UpdateTools(true); // Rebuild datagrids
-            aDataModelObjektLayers = GALDELIO.CPro2DBase.UI.OperationUtilities.GetDocumentSortedLayers(true);
-
-            // Layers
-            aShift = 2;
-            // The two fixed contour descriptors take indices 0 and 1, so document layers start at
-            // index aShift; the array is sized layer count plus aShift.
-            aParameterDataModelObjects = new BaseDescriptorObject[aDataModelObjektLayers.Count + aShift];
-
-            // Set well know Descriptors
-            aParameterDataModelObjects[0] = new BaseDescriptorObject(-5, StringTables.StrBottomOuterContour);
-            aParameterDataModelObjects[1] = new BaseDescriptorObject(-4, StringTables.StrTopOuterContour);
-
-            // upper layers after the two descriptors
-            GALDELIO.CPro2DBase.UI.OperationUtilities.AddStandardObjectDescriptors(aDataModelObjektLayers, aParameterDataModelObjects, aShift);
-
-            if (myParametersPanel != null) {
-                ((FormPadDescriptorBasedObjects)myParametersPanel).DescriptorGridRefresh(aParameterDataModelObjects);
-            }
-
-            // MultiView
-            aShift = 3;
-            // The multi view list has three fixed entries, so its layers start at index 3.
-            aMultiViewDataModelObjects = new BaseDescriptorObject[aDataModelObjektLayers.Count + aShift];
-
-            aMultiViewDataModelObjects[0] = new BaseDescriptorObject(-1, StringTables.StrAllVisibleLayers); // etc object
-            aMultiViewDataModelObjects[1] = new BaseDescriptorObject(-5, StringTables.StrMultiViewBottomLayers);
-            aMultiViewDataModelObjects[2] = new BaseDescriptorObject(-4, StringTables.StrMultiViewTopLayers);
-
-            // upper layers after the three descriptors
-            GALDELIO.CPro2DBase.UI.OperationUtilities.AddStandardObjectDescriptors(aDataModelObjektLayers, aMultiViewDataModelObjects, aShift);
-
-            if (myParametersPanel != null) {
-                ((FormPadDescriptorBasedObjects)myParametersPanel).SetDataGridMultiView(aMultiViewDataModelObjects);
-            }
+      foreach (var toolClass in OperationTools.LibraryTools)
+      {
+        if (isAcceptableToolType(toolClass.Type))
+        {
+          availableTools.Add(toolClass);
         }
+      }
+
+      List<ToolClass> notAvailableTools = new List<ToolClass>();
+      foreach (var toolClass in OperationTools.NotAvailableTools)
+      {
+        // Custom tools are left out of the list of unavailable tools.
+        if (isAcceptableToolType(toolClass.Type) && !toolClass.Custom)
+        {
+          notAvailableTools.Add(toolClass);
+        }
+      }
+
+      if (myParametersPanel != null)
+      {
+        myParametersPanel.InitToolsObjects(OperationPritalioTools.GetMapToolsToCurrentMaterial(availableTools, SelectedMaterial), notAvailableTools);
+      }
+
+      IList<BaseDescriptorObject> objects = new List<BaseDescriptorObject>();
+      IDocument document = UILogicController.Document;
+
+      foreach (int id in document.GetObjects(ObjectType.Layer))
+      {
+        objects.Add(new BaseDescriptorObject(id, string.Format(TranslationController.tr("IT_PREFIX_LAYER", "OperationInsulate"), document.GetObjectName(id))));
+      }
+
+      int shift = 2;
+      // The list starts with two fixed entries, -105 and -103, so document layer i is at index i +
+      // 2.
+      BaseDescriptorObject[] layerObjects = new BaseDescriptorObject[objects.Count + shift];
+      layerObjects[0] = new BaseDescriptorObject(-105, TranslationController.tr("IT_WIRINGLAYERS", "OperationInsulate"));
+      layerObjects[1] = new BaseDescriptorObject(-103, TranslationController.tr("IT_CURRENTSELECTION", "OperationInsulate"));
+      objects.CopyTo(layerObjects, shift);
+      if (myParametersPanel != null)
+      {
+        myParametersPanel.InitSourceObjects(layerObjects);
+      }
+
+      shift = 3;
+      // The rubout list adds -104 in front, so layer i is at index i + 3. Keep the shift in step
+      // with the fixed entries.
+      BaseDescriptorObject[] ruboutObjects = new BaseDescriptorObject[objects.Count + shift];
+      ruboutObjects[0] = new BaseDescriptorObject(-104, TranslationController.tr("IT_NORUBOUT", "OperationInsulate"));
+      ruboutObjects[1] = new BaseDescriptorObject(-105, TranslationController.tr("IT_RUBOUTLAYERS", "OperationInsulate"));
+      ruboutObjects[2] = new BaseDescriptorObject(-103, TranslationController.tr("IT_CURRENTSELECTION", "OperationInsulate"));
+      objects.CopyTo(ruboutObjects, shift);
+      if (myParametersPanel != null)
+      {
+        myParametersPanel.InitRuboutObjects(ruboutObjects);
+      }
+    }
 
         /// <summary>
         /// Sets tab state -5 only when the selected source is a mechanical layer with no objects
@@ -398,24 +695,24 @@ namespace GALDELIO.Pritalio.UI
                 return;
             }
 
-            sMechanicalLayerID = myParametersPanel.GetSelectedDataSource();
-            if (((LayerModel)myDataModel).GetLayerDescriptor(sMechanicalLayerID) != LayerModel.TD_MECHANICAL) {
+            sMechanicalLayerID = myParametersPanel.SourceObjectID;
+            if (LayerModel.GetTechnology(sMechanicalLayerID) != LayerModel.TD_MECHANICAL) {
                 return;
             }
 
-            aCheckObjects = ((LayerModel)myDataModel).GetReferencedObjects(sMechanicalLayerID);
+            aCheckObjects = LayerModel.GetReferencedObjects(sMechanicalLayerID);
             // A mechanical layer that already has objects leaves the tab state unchanged.
             if (aCheckObjects != null && aCheckObjects.Count != 0) {
                 return;
             }
 
             aRubbedOutObjectIDs = new List<int>();
-            aRuboutLayer = base.getLayersWithDescriptor((IDocument)myDataModel, LayerModel.TD_RUBOUT);
+            aRuboutLayer = base.getLayersWithDescriptor(UILogicController.Document, LayerModel.TD_RUBOUT);
 
             #region Search referenced objects of the different rubout layers
             if (aRuboutLayer != null && aRuboutLayer.Count > 0) {
                 foreach (int aRuboutLayerID in aRuboutLayer) {
-                    aRubbedOutObjectIDs.AddRange(((LayerModel)myDataModel).GetReferencedObjects(aRuboutLayerID));
+                    aRubbedOutObjectIDs.AddRange(LayerModel.GetReferencedObjects(aRuboutLayerID));
                 }
             }
             #endregion
@@ -423,7 +720,7 @@ namespace GALDELIO.Pritalio.UI
             if (aRubbedOutObjectIDs.Count <= 0) {
                 return;
             }
-            myParametersPanel.SetTabState(-5);
+            myParametersPanel.TabState = -5;
         }
 
         /// <summary>
@@ -431,7 +728,7 @@ namespace GALDELIO.Pritalio.UI
         /// </summary>
         private void onInsulateModeChanged(object theSender, IdEventArgs theArgs) {
             if (theArgs != null) {
-                setDefaultValues((OperationTechDialog.InsulateMode)theArgs.Id);
+                setDefaultValues((OperationTechDialog.InsulateMode)theArgs.ID);
             }
         }
 		#region Properties
@@ -448,7 +745,7 @@ namespace GALDELIO.Pritalio.UI
 				myIsRfApplication = value;
 				if (myParametersPanel != null)
 				{
-					setDefaultValues(myParametersPanel.InsulateMode);
+					setDefaultValues(myParametersPanel.InsulationMode);
 				}
 			}
 		}
@@ -486,7 +783,7 @@ namespace GALDELIO.Pritalio.UI
 					refillDataModelObjects();
 					// The mode is forced to Thin after the data model objects are refilled, each
 					// time a panel is attached.
-					myParametersPanel.InsulateMode = OperationTechDialog.InsulateMode.Thin;
+					myParametersPanel.InsulationMode = OperationTechDialog.InsulateMode.Thin;
 				}
 			}
 		}
@@ -496,7 +793,7 @@ namespace GALDELIO.Pritalio.UI
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private InsulationAlgo insulationAlgo()
 		{
-			return algo as InsulationAlgo;
+			return AlgoModel as InsulationAlgo;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -504,7 +801,7 @@ namespace GALDELIO.Pritalio.UI
 		{
 			theParameters = new InsulationParameter();
 
-			IDocument Document = InputDocuments;
+			IDocument Document = UILogicController.Document;
 			// The form is checked before the document, but both cases report the same
 			// board-not-found message.
 			if (theForm == null)
@@ -521,14 +818,14 @@ namespace GALDELIO.Pritalio.UI
 				return AlgoResult.UnresolvedParam;
 			}
 
-			IList<int> sourceObjectIDs = getSourceObjects(Document, theForm.SourceLayerID, LayerModel.TD_WIRING);
+			IList<int> sourceObjectIDs = getSourceObjects(Document, theForm.SourceObjectID, LayerModel.TD_WIRING);
 			checkSourceObjects(ref sourceObjectIDs, -1);
 			theParameters.SourceObjectIDs = sourceObjectIDs;
 
-			theParameters.InsulateMode = theForm.InsulateMode;
+			theParameters.InsulateMode = (int)theForm.InsulationMode;
 			theParameters.DoIsolationToolPath = theForm.DoIsolationToolPath;
 
-			theParameters.PrimaryToolID = Tools.IndexOf((ToolClass)theForm.RS232ToolsReference, true);
+			theParameters.PrimaryToolID = ToolModel.UpdateTool((ToolClass)theForm.PrimaryTool, true);
 			if (theParameters.PrimaryToolID == -1)
 			{
 				myErrorMessage = Strings.sMessageOP_NoPrimaryTool;
@@ -545,14 +842,14 @@ namespace GALDELIO.Pritalio.UI
 				theParameters.AvailableToolIDs = new List<int>();
 				foreach (ToolClass tool in selectedTools)
 				{
-					int lToolId = Tools.IndexOf(tool, true);
+					int lToolId = ToolModel.UpdateTool(tool, true);
 					if (lToolId == -1)
 					{
 						myErrorMessage = Strings.sMessageOP_INVALID_TOOL;
 						return AlgoResult.UnresolvedParam;
 					}
 
-					if (ToolClass.IsRS232Tool(tool.ToolType))
+					if (ToolClass.IsRS232Tool(tool.Type))
 					{
 						isRS232 = true;
 					}
@@ -564,16 +861,16 @@ namespace GALDELIO.Pritalio.UI
 			// resolved; otherwise RS232ToolID stays -1 for the algorithm.
 			if (isRS232)
 			{
-				OperationTools ot = OperationTools.Instance;
-				ToolClass pt = (ToolClass)ot.GetDefaultTool(StandardTools.ISOLATION, true);
-				theParameters.RS232ToolID = Tools.IndexOf(pt, true);
+				OperationTools ot = OperationTools.GetInstance();
+				ToolClass pt = (ToolClass)ot.StandardToolToClass(StandardTools.UniversalCutter_36mm_02mm, true);
+				theParameters.RS232ToolID = ToolModel.UpdateTool(pt, true);
 			}
 			else
 			{
 				theParameters.RS232ToolID = -1;
 			}
 
-			IList<int> ruboutObjectIDs = getSourceObjects(Document, theForm.RuboutSourceLayerID, LayerModel.TD_RUBOUT);
+			IList<int> ruboutObjectIDs = getSourceObjects(Document, theForm.RuboutObjectID, LayerModel.TD_RUBOUT);
 			theParameters.ApproachPosition = theForm.ApproachPosition;
 			theParameters.RepetitionExecute = theForm.RepetitionExecute;
 			// Clean grid width correction is always requested for insulation, regardless of form
@@ -582,15 +879,15 @@ namespace GALDELIO.Pritalio.UI
 			theParameters.VariableClearance = theForm.VariableClearance;
 			theParameters.PadsWidth = theForm.PadsWidth;
 			theParameters.PadsChannels = theForm.PadsChannels;
-			theParameters.InsulationWidth = theForm.InsulationWidth;
-			theParameters.CreateInsulationTracksForRfApplications = myIsRfApplication;
-			theParameters.Tolerance = ParameterServer.Instance.GetDouble(null, 1036);
-			theParameters.MinimumTrackDistance = ParameterServer.Instance.GetDouble(null, 2008);
-			theParameters.OverlapFactor = ParameterServer.Instance.GetDouble(null, 2009);
+			theParameters.PrimaryWidth = theForm.PrimaryWidth;
+			theParameters.IsRfApplication = myIsRfApplication;
+			theParameters.Tolerance = UILogicController.PreferencesController.GetDoubleValue(null, 1036);
+			theParameters.MinimumTrackDistance = UILogicController.PreferencesController.GetDoubleValue(null, 2008);
+			theParameters.OverlapFactor = UILogicController.PreferencesController.GetDoubleValue(null, 2009);
 			theParameters.SmoothContours = theForm.SmoothContours;
-			theParameters.MinimumSegmentLength = ParameterServer.Instance.GetDouble(null, 2011);
-			theParameters.MinimumArcRadius = ParameterServer.Instance.GetDouble(null, 2012);
-			theParameters.MaximumIterations = ParameterServer.Instance.GetInt(null, 2013);
+			theParameters.MinimumSegmentLength = UILogicController.PreferencesController.GetDoubleValue(null, 2011);
+			theParameters.MinimumArcRadius = UILogicController.PreferencesController.GetDoubleValue(null, 2012);
+			theParameters.MaximumIterations = UILogicController.PreferencesController.GetIntegerValue(null, 2013);
 			checkSourceObjects(ref ruboutObjectIDs, -1);
 			theParameters.RuboutObjectIDs = ruboutObjectIDs;
 
@@ -605,10 +902,10 @@ namespace GALDELIO.Pritalio.UI
 			// The value -4 is treated as "no rubout layer chosen"; in that case the rubout layer
 			// consistency check is skipped. In Full mode the mode flag passed to checkRuboutLayers
 			// is false.
-			if (theForm.RuboutSourceLayerID != -4)
+			if (theForm.RuboutObjectID != -4)
 			{
 				string id;
-				if (!checkRuboutLayers(theParameters.SourceObjectIDs, theParameters.RuboutObjectIDs, theForm.InsulateMode != OperationTechDialog.InsulateMode.Full, out id))
+				if (!checkRuboutLayers(theParameters.SourceObjectIDs, theParameters.RuboutObjectIDs, theForm.InsulationMode != OperationTechDialog.InsulateMode.Full, out id))
 				{
 					myWarningMessage = Strings.sWarningOP_WrongRuboutLayer + id;
 					return AlgoResult.UnresolvedParam;
@@ -625,7 +922,7 @@ namespace GALDELIO.Pritalio.UI
 
 			// The isolation width must be at least the primary tool's width; a narrower setting is
 			// rejected rather than silently widened.
-			if (theParameters.InsulationWidth < Tools.GetWidth(theParameters.PrimaryToolID))
+			if (theParameters.PrimaryWidth < ToolModel.GetToolDiameter(theParameters.PrimaryToolID))
 			{
 				myErrorMessage = Strings.sMessageOP_ToolTooWide;
 				return AlgoResult.UnresolvedParam;
@@ -646,7 +943,7 @@ namespace GALDELIO.Pritalio.UI
 			theRemovedObjectIDs = null;
 			try
 			{
-				if (theParameters.RemoveExistingToolpaths)
+				if (theParameters.IsRemoveExisting)
 				{
 					theRemovedObjectIDs = getObjectsOfGroup(ToolpathGroup.Insulation);
 					// If deleting the old insulation toolpaths does not succeed, this is reported
@@ -654,12 +951,12 @@ namespace GALDELIO.Pritalio.UI
 					if (!deleteObjectsOfGroup(theRemovedObjectIDs))
 					{
 						myErrorMessage = string.Empty;
-						return AlgoResult.UserCanceled;
+						return AlgoResult.NotDone;
 					}
 				}
 
 				ToolpathEvaluationParameter evaluationParameter = null;
-				if (theParameters.EvaluateToolpaths)
+				if (theParameters.IsOptimizedInsulation)
 				{
 					evaluationParameter = initToolpathEvaluator();
 				}
@@ -674,14 +971,14 @@ namespace GALDELIO.Pritalio.UI
 			}
 			catch (Exception ex)
 			{
-				result = AlgoResult.Exception;
+				result = AlgoResult.InternalError;
 				myErrorMessage = Strings.sMessageOP_InsulationFailed;
-				SyreDex.Instance.Log(MSG_TYPE.ERROR, Strings.sLogOP_InsulationException, ex);
+				UILogicController.MessageController.AddMessage(MSG_TYPE.ERROR, Strings.sLogOP_InsulationException, ex);
 			}
 
 			// The view is refreshed and the previous result list cleared on every outcome,
 			// including failure and exceptions, so stale toolpaths are never listed.
-			ViewManager.Instance.Refresh();
+			UILogicController.DisplayController.UpdateViews();
 			myResultToolpaths.Clear();
 			if (result != AlgoResult.OK)
 			{
@@ -690,17 +987,17 @@ namespace GALDELIO.Pritalio.UI
 
 			// Objects reported as erased by the algorithm are removed from the display only after
 			// a successful run.
-			myResultToolpaths.AddRange(((AlgoModel)algo).GetToolpaths(groupId));
+			myResultToolpaths.AddRange(AlgoModel.GetToolpaths(groupId));
 			if ((erasedObjectIDs != null) && (erasedObjectIDs.Count > 0))
 			{
-				DisplayController.Instance.EraseObjects(erasedObjectIDs);
+				UILogicController.DisplayController.EraseObjects(erasedObjectIDs);
 			}
-			showResult(groupId, profiler);
+			displayNewObjects(groupId, profiler);
 
 			IList<ObjectsByLayersInfo> zeroWidthObjects = insulationAlgo().GetZeroWidthObjectsInfo();
 			if ((zeroWidthObjects != null) && (zeroWidthObjects.Count > 0))
 			{
-				string groupName = InputDocuments.GetName(groupId);
+				string groupName = UILogicController.Document.GetObjectName(groupId);
 				List<int> zeroWidthObjectIDs = new List<int>();
 				// Zero width objects from all layers are merged into one ID list so a single
 				// warning naming the new group is logged.
@@ -708,7 +1005,7 @@ namespace GALDELIO.Pritalio.UI
 				{
 					zeroWidthObjectIDs.AddRange(info.Objects);
 				}
-				SyreDex.Instance.Log(MSG_TYPE.WARNING, string.Format(Strings.sWarningOP_ZeroWidthObjects, groupName), zeroWidthObjectIDs);
+				UILogicController.MessageController.AddMessage(MSG_TYPE.WARNING, string.Format(Strings.sWarningOP_ZeroWidthObjects, groupName), zeroWidthObjectIDs);
 			}
 			return result;
 		}

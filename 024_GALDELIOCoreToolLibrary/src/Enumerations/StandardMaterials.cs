@@ -65,6 +65,11 @@ namespace GALDELIO.Core.ToolLibrary.Enumerations {
         FR2,
         FR4Free,
         HF,
-        Kapton
+        Kapton,
+        // Material groups under which the Pritalio UI's insulation (034) chooses its tools; no GUID, as above.
+        Standard,
+        Ceramic,
+        HighFrequency,
+        Silver
     }
 }

@@ -388,5 +388,15 @@ namespace GALDELIO.Pritalio.Machines.Common
         }
 
         #endregion internal
+
+        #region Standard end mill check of the insulation operation
+        /// <summary>
+        /// Whether the tool type is a standard end mill.
+        /// </summary>
+        public static bool IsStandardMill(this GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType theToolType)
+        {
+            return ConvertToolType(theToolType) == PritalioToolType.ENDMILL_STANDARD;
+        }
+        #endregion
     }
 }
