@@ -25,6 +25,7 @@ using GALDELIO.Core.UI.Common.CoreResources.Controls;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.EventArgs;
 using GALDELIO.Pritalio.Machines;
+using GALDELIO.Pritalio.Machines.Common;
 
 namespace GALDELIO.Pritalio.UI
 {
@@ -48,19 +49,19 @@ namespace GALDELIO.Pritalio.UI
 
 			InitializeComponent();
 
-			TranslationRegistration.RegisterForm(this, new Guid("FBDA5C28-697A-414B-B87E-A30BBF5BDFCB"));
+			Guid = new Guid("FBDA5C28-697A-414B-B87E-A30BBF5BDFCB");
 
 			// Maps each length unit to the step factor for the step boxes; every LengthUnits value
 			// that can be selected needs an entry here, or a lookup by unit throws
 			// KeyNotFoundException.
 			myUnitStepCoeffs = new Dictionary<LengthUnits, double> ();
-			myUnitStepCoeffs[LengthUnits.Nanometer] = 1e-6;
-			myUnitStepCoeffs[LengthUnits.Micrometer] = 1e-4;
+			myUnitStepCoeffs[LengthUnits.Meters] = 1e-6;
+			myUnitStepCoeffs[LengthUnits.Micrometers] = 1e-4;
 			myUnitStepCoeffs[LengthUnits.Millimeter] = 0.001;
 			myUnitStepCoeffs[LengthUnits.Centimeter] = 1;
 			// Inch and Mil share the millimeter step factor, so only Centimeter uses a factor of 1
 			// and the metric units below it shrink by powers of ten.
-			myUnitStepCoeffs[LengthUnits.Inch] = 0.001;
+			myUnitStepCoeffs[LengthUnits.Inches] = 0.001;
 			myUnitStepCoeffs[LengthUnits.Mil] = 0.001;
 
 			myCleanDispenserButton.Visible = false;
@@ -75,7 +76,7 @@ namespace GALDELIO.Pritalio.UI
 			UpdateToolInfo(null);
 
 			// Translated once here; a later language change does not update this cached text.
-			myEstimationLabelTranslation = TranslationService.TranslateText("WORKINGTIMEESTIMATION", this);
+			myEstimationLabelTranslation = TranslationController.tr("WORKINGTIMEESTIMATION", this);
 		}
 
         #region TimeEstimator
@@ -106,28 +107,28 @@ namespace GALDELIO.Pritalio.UI
 				// Coordinates are shown without a unit symbol. The flag is shared state, so it
 				// must be set back to true afterwards, or other formatted values lose their
 				// symbols too.
-				ValueFormatService.AppendUnitSymbol = false;
+				NumberProvider.ShowUnit = false;
 
-				myXCoord.Text = ValueFormatService.Format(myPos.X, MeasureType.Length);
-				myYCoord.Text = ValueFormatService.Format(myPos.Y, MeasureType.Length);
+				myXCoord.Text = NumberProvider.DoubleToString(myPos.X, MeasureType.Length);
+				myYCoord.Text = NumberProvider.DoubleToString(myPos.Y, MeasureType.Length);
 
 				// With both Z axes movable, Z goes to the first label and Z1 to the second. With
 				// only the ATB axis, the single Z label shows Z1 instead of Z.
 				if (isZAxisMovable && isZATBAxisMovable)
 				{
-					myZ1Coord.Text = ValueFormatService.Format(myPos.Z, MeasureType.Length);
-					myZ2Coord.Text = ValueFormatService.Format(myPos.Z1, MeasureType.Length);
+					myZ1Coord.Text = NumberProvider.DoubleToString(myPos.Z, MeasureType.Length);
+					myZ2Coord.Text = NumberProvider.DoubleToString(myPos.Z2, MeasureType.Length);
 				}
 				else if (isZATBAxisMovable)
 				{
-					myZCoord.Text = ValueFormatService.Format(myPos.Z1, MeasureType.Length);
+					myZCoord.Text = NumberProvider.DoubleToString(myPos.Z2, MeasureType.Length);
 				}
 				else
 				{
-					myZCoord.Text = ValueFormatService.Format(myPos.Z, MeasureType.Length);
+					myZCoord.Text = NumberProvider.DoubleToString(myPos.Z, MeasureType.Length);
 				}
 
-				ValueFormatService.AppendUnitSymbol = true;
+				NumberProvider.ShowUnit = true;
 			}
 		}
 		#endregion
@@ -140,7 +141,7 @@ namespace GALDELIO.Pritalio.UI
 		{
 			// The cast throws InvalidCastException if the application's tracker is not an
 			// OperationTracker.
-			OperationTracker aTracker = (OperationTracker)ApplicationState.OperationTracker;
+			OperationTracker aTracker = UILogicController.OperationTracker;
 
 			// The numbers are operation ids that the tracker ties to each button.
 			aTracker.RegisterControl(1045, myProcessAllButton, false);
@@ -161,55 +162,54 @@ namespace GALDELIO.Pritalio.UI
 
 			// Each link is checked for null, because the readjust button's visibility can be
 			// decided before a session or machine exists.
-			if (ClientContext.Instance.Session != null
-				&& ClientContext.Instance.Session.Machine != null
-				&& ClientContext.Instance.Session.Machine.ToolHolder != null)
+			if (UILogicController.InstanceRP != null
+				&& UILogicController.InstanceRP.MachineControllerPritalio.Pritalio != null
+				&& UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.ToolController != null)
 			{
-				myReAdjustToolButton.Visible = ClientContext.Instance.Session.Machine.ToolHolder.LoadedTool != null
-					&& ClientContext.Instance.Session.Machine.ToolHolder.LoadedTool.IsAdjustable;
+				myReAdjustToolButton.Visible = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.ToolController.CurrentlyLoadedTool != null
+					&& isAdjustable(UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.ToolController.CurrentlyLoadedTool.ToolClass.Type);
 			}
 
 			if (ToolTask.IsValid(theToolTask))
 			{
 				myToolNameLbl.IsLocalized = false;
 				myToolNameLbl.TextAlign = ContentAlignment.MiddleLeft;
-				myToolNameLbl.Text = theToolTask.Tool.Name;
+				myToolNameLbl.Text = theToolTask.ToolClass.Name;
 
-				myToolSpeedLbl.Text = ValueFormatService.Format(theToolTask.ToolSpeed, MeasureType.Speed);
+				myToolSpeedLbl.Text = NumberProvider.DoubleToString(theToolTask.FeedSpeed, MeasureType.Speed);
 
 				// In high-speed mode, the Z speed and spindle speed come from the high-speed
 				// values of the task.
-				if (ClientContext.Instance.Session.Machine.Settings.WorkingMode != WorkingMode.HighSpeed)
+				if (theToolTask.WorkingMode != WorkingMode.HighSpeed)
 				{
-					myToolZSpeedLbl.Text = ValueFormatService.Format(theToolTask.ZSpeed, MeasureType.Speed);
+					myToolZSpeedLbl.Text = NumberProvider.DoubleToString(theToolTask.ZSpeed, MeasureType.Speed);
 					// The unit texts are resource keys, not translated text, so the label shows
 					// the key itself.
-					myToolRpmLbl.Text = theToolTask.SpindleRotationSpeed.ToString() + ' ' + "UNIT_RPM";
+					myToolRpmLbl.Text = theToolTask.RotationSpeed.ToString() + ' ' + "UNIT_RPM";
 				}
 				else
 				{
-					myToolZSpeedLbl.Text = ValueFormatService.Format(theToolTask.HighSpeedZSpeed, MeasureType.Speed);
-					myToolRpmLbl.Text = theToolTask.HighSpeedSpindleRotationSpeed.ToString() + ' ' + "UNIT_RPM";
+					myToolZSpeedLbl.Text = NumberProvider.DoubleToString(theToolTask.ZSpeedPrecise, MeasureType.Speed);
+					myToolRpmLbl.Text = theToolTask.RotationSpeedPrecise.ToString() + ' ' + "UNIT_RPM";
 				}
 
-				myToolPressLbl.Text = ValueFormatService.Format(theToolTask.PneumaticPressure, MeasureType.Pressure);
-				myToolTimeLbl.Text = ValueFormatService.FormatTime(theToolTask.LastEstimatedTime, ValueFormatService.GetTimeFormat(TimeUnits.Minutes))
-					+ ' ' + TranslationService.GetTimeUnitSymbol(TimeUnits.Minutes);
-				myMaxPenetrationLbl.Text = ValueFormatService.Format(theToolTask.MaxPenetration, MeasureType.Length);
-				myZPenetrOffsetLbl.Text = ValueFormatService.Format(theToolTask.ZPenetrationOffset, MeasureType.Length);
+				myToolPressLbl.Text = NumberProvider.DoubleToString(theToolTask.Pressure, MeasureType.Pressure);
+				myToolTimeLbl.Text = NumberProvider.DoubleToString(theToolTask.DispenseTime, MeasureType.Time);
+				myMaxPenetrationLbl.Text = NumberProvider.DoubleToString(theToolTask.MaxPenetrationDepth, MeasureType.Length);
+				myZPenetrOffsetLbl.Text = NumberProvider.DoubleToString(theToolTask.ZPenetrationOffset, MeasureType.Length);
 
 				myLaserEnergyOffsetLbl.Text = theToolTask.LaserEnergyOffset.ToString() + ' ' + "UNIT_JOULE_PER_SQUARE_CENTIMETER";
 				myLaserGainLbl.Text = theToolTask.LaserGain.ToString() + ' ' + "PER_CENT_SYMBOL";
 				myLaserPowerLbl.Text = theToolTask.LaserPower.ToString() + ' ' + "UNIT_PERCENT";
 
-				Boolean isDispenserTool = theToolTask.Tool.Type == ToolType.Dispenser;
-				Boolean isDrillTool = theToolTask.Tool.Type == ToolType.Drill
-					|| theToolTask.Tool.Type == ToolType.HollowDrill
-					|| theToolTask.Tool.Type == ToolType.SpiralDrill;
-				Boolean isLaserTool = theToolTask.Tool.Type == ToolType.Laser;
+				Boolean isDispenserTool = theToolTask.ToolClass.Type == ToolType.Dispenser;
+				Boolean isDrillTool = theToolTask.ToolClass.Type == ToolType.Pritalio_Drilling
+					|| theToolTask.ToolClass.Type == ToolType.Pritalio_RefHoleDrilling
+					|| theToolTask.ToolClass.Type == ToolType.Pritalio_UnderlayDrilling;
+				Boolean isLaserTool = theToolTask.ToolClass.Type.IsLaserTool();
 				// These machine types never show penetration values, whatever tool is loaded.
-				Boolean hidePenetrationInfo = ClientContext.Instance.Session.Machine.Type == PritalioTypes.E22
-					|| ClientContext.Instance.Session.Machine.Type == PritalioTypes.E44L;
+				Boolean hidePenetrationInfo = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.MachineType == PritalioTypes.E22
+					|| UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.MachineType == PritalioTypes.E44L;
 
 				myToolRpmLbl.Visible = myToolRpmDescrLbl.Visible = !isDispenserTool && !isLaserTool;
 				myToolPressLbl.Visible = myToolPressDescrLbl.Visible = isDispenserTool;
@@ -229,7 +229,7 @@ namespace GALDELIO.Pritalio.UI
 				// The flag is only ever set true here and is never reset for laser or dispenser
 				// tools, so its old value can remain after a tool change; only the invalid-task
 				// branch clears it.
-				if (!ToolTypeHelper.IsLaserType(theToolTask.Tool.Type) && theToolTask.Tool.Type != ToolType.Dispenser)
+				if (isAdjustable(theToolTask.ToolClass.Type))
 				{
 					myIsAdjustableToolLoaded = true;
 					// The button is enabled only while the tool group itself is enabled.
@@ -240,7 +240,7 @@ namespace GALDELIO.Pritalio.UI
 			{
 				myToolNameLbl.IsLocalized = true;
 				myToolNameLbl.LocalizationKey = notAvailable;
-				TranslationService.TranslateControl(myToolNameLbl, this);
+				myToolNameLbl.LocalizeObject(this);
 				myToolNameLbl.TextAlign = ContentAlignment.MiddleCenter;
 
 				// Every control except the name label is hidden, so the next valid task must set
@@ -269,13 +269,21 @@ namespace GALDELIO.Pritalio.UI
         }
         #endregion
 
+        /// <summary>
+        /// A loaded tool can be readjusted unless it is a laser or a dispenser.
+        /// </summary>
+        private static bool isAdjustable(ToolType theType)
+        {
+            return !theType.IsLaserTool() && theType != ToolType.Dispenser;
+        }
+
         private void myReAdjustToolButton_Click(object sender, EventArgs e)
         {
-            if (Tab_Clicked != null)
+            if (SpecialTaskActivated != null)
             {
                 // Id 18 is the tab id raised for readjusting the tool; nothing happens if no
                 // handler is attached.
-                Tab_Clicked(sender, new IdEventArgs(18));
+                SpecialTaskActivated(sender, new IdEventArgs((int)MachineLogicController.SpecialTask.ReAdjustTool));
             }
         }
 	}

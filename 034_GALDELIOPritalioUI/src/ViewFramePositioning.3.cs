@@ -7,6 +7,7 @@ using GALDELIO.CPro2DBase.Machines;
 using GALDELIO.CPro2DBase.UI;
 using GALDELIO.Core.Utility;
 using GALDELIO.Pritalio.Machines;
+using GALDELIO.Pritalio.Machines.Machine;
 using TD.SandDock;
 using GALDELIO.Pritalio.Machines.Auxiliaries.Camera;
 
@@ -20,6 +21,13 @@ namespace GALDELIO.Pritalio.UI
 		#region Machine Control
 
 		/// <summary>
+		/// Colours of the coordinate labels: a reading without error, a warning and an error.
+		/// </summary>
+		private static readonly Color NormalColor = SystemColors.ControlText;
+		private static readonly Color WarningColor = Color.Orange;
+		private static readonly Color ErrorColor = Color.Red;
+
+		/// <summary>
 		/// This method update the position
 		/// </summary>
 		/// <param name="theNewPos">the new position</param>
@@ -30,7 +38,7 @@ namespace GALDELIO.Pritalio.UI
 			{
 				// Marshals the call to the UI thread and returns, so the fields below are only
 				// touched on that thread.
-				Invoke(new SetPositionDelegate(SetPosition), theNewPos);
+				Invoke(new Action<Point4D>(SetPosition), theNewPos);
 				return;
 			}
 
@@ -47,7 +55,7 @@ namespace GALDELIO.Pritalio.UI
 			//Test if the invoke is necessary, if yes is necessary, make the invoke
 			if (InvokeRequired == true)
 			{
-				Invoke(new SetCurrentPenStateDelegate(SetCurrentPenState), theState);
+				Invoke(new Action<PenState>(SetCurrentPenState), theState);
 				return;
 			}
 
@@ -68,16 +76,16 @@ namespace GALDELIO.Pritalio.UI
 			// it differs.
 			if (theState == PenState.Up)
 			{
-				if (myHeadUpDownButton.PushImage != ControlPush.PushImage.PenUp)
+				if (myHeadUpDownButton.ThePushImage != ControlPush.PushImage.HeadMoveUp)
 				{
-					myHeadUpDownButton.PushImage = ControlPush.PushImage.PenUp;
+					myHeadUpDownButton.ThePushImage = ControlPush.PushImage.HeadMoveUp;
 				}
 			}
 			else if (theState == PenState.Down)
 			{
-				if (myHeadUpDownButton.PushImage != ControlPush.PushImage.PenDown)
+				if (myHeadUpDownButton.ThePushImage != ControlPush.PushImage.HeadMoveDown)
 				{
-					myHeadUpDownButton.PushImage = ControlPush.PushImage.PenDown;
+					myHeadUpDownButton.ThePushImage = ControlPush.PushImage.HeadMoveDown;
 				}
 			}
 		}
@@ -100,7 +108,7 @@ namespace GALDELIO.Pritalio.UI
 			//Test if the invoke is necessary, if yes is necessary, make the invoke
 			if (InvokeRequired == true)
 			{
-				Invoke(new SetErrorReadingDelegate(SetErrorReading), theAxis, theError);
+				Invoke(new Action<Char, Result>(SetErrorReading), theAxis, theError);
 				return;
 			}
 
@@ -219,9 +227,9 @@ namespace GALDELIO.Pritalio.UI
 		public void SetMachineConfiguration(Machines.Machine.PritalioController thePritalio)
 		{
             // Any state except Unavailable counts as fitted.
-            IsLaserExistent = thePritalio.GetHardwareExactState(Laser) != OptionState.Unavailable;
- 			IsCameraExistent = thePritalio.GetHardwareExactState(Camera) != OptionState.Unavailable;
-            IsMillDrillExistent = thePritalio.GetHardwareExactState(MillDrill) != OptionState.Unavailable;
+            IsLaserExistent = thePritalio.DefaultLaserAvailability != OptionState.Unavailable;
+ 			IsCameraExistent = thePritalio.DefaultCameraAvailability != OptionState.Unavailable;
+            IsMillDrillExistent = thePritalio.DefaultMillDrillAvailability != OptionState.Unavailable;
 			// Refresh order matters: the Z layout reset hides the depth limiter, which is then set
 			// again.
 			RefreshZAxisVisibility();
@@ -232,7 +240,7 @@ namespace GALDELIO.Pritalio.UI
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void RefreshDepthLimitierVisibility()
 		{
-			MachineLogicController pritalioController = (MachineLogicController) DeviceController.Instance.Controller;
+			PritalioController pritalioController = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
 
 			// Without a controller the current visibility is left untouched.
 			if (pritalioController != null)
@@ -242,14 +250,14 @@ namespace GALDELIO.Pritalio.UI
 					myDLState.Visible = true;
 					myDLStateHeaderLbl.Visible = false;
 				}
-				else if (pritalioController.Type == PritalioTypes.Pritalio_IPG || pritalioController.Type == PritalioTypes.Pritalio_LPFA)
+				else if (pritalioController.MachineType == PritalioTypes.Pritalio_IPG || pritalioController.MachineType == PritalioTypes.Pritalio_LPFA)
 				{ 
 					myDLState.Visible = true;
 					myDLStateHeaderLbl.Visible = false;
 				}
 				else if (pritalioController.SubMachine == null
-                  && !(pritalioController.Type == PritalioTypes.Pritalio_IPG || pritalioController.Type == PritalioTypes.Pritalio_LPFA)
-				  && pritalioController.Type != PritalioTypes.Pritalio_GALDELIO_220)
+                  && !(pritalioController.MachineType == PritalioTypes.Pritalio_IPG || pritalioController.MachineType == PritalioTypes.Pritalio_LPFA)
+				  && pritalioController.MachineType != PritalioTypes.Pritalio_GALDELIO_220)
 				{
 					myDLStateHeaderLbl.Visible = true;
 					myDLState.Visible = false;
@@ -260,26 +268,26 @@ namespace GALDELIO.Pritalio.UI
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void RefreshSpecialMovementVisibility()
 		{
-			MachineLogicController pritalioController = (MachineLogicController) DeviceController.Instance.Controller;
+			PritalioController pritalioController = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
 
 			if (pritalioController != null)
 			{
                 // Types other than those named here keep their current Zero and Home button
                 // visibility.
-                if (pritalioController.Type == PritalioTypes.Pritalio_GALDELIO_220)
+                if (pritalioController.MachineType == PritalioTypes.Pritalio_GALDELIO_220)
 				{
 					myZeroButton.Visible = false;
 				}
-				else if ((pritalioController.Type == PritalioTypes.Pritalio_CCD) || (pritalioController.Type == PritalioTypes.Pritalio_IPG) || (pritalioController.Type == PritalioTypes.Pritalio_LPFA))
+				else if ((pritalioController.MachineType == PritalioTypes.Pritalio_CCD) || (pritalioController.MachineType == PritalioTypes.Pritalio_IPG) || (pritalioController.MachineType == PritalioTypes.Pritalio_LPFA))
 				{
 					myZeroButton.Visible = true;
 				}
 
-				if (pritalioController.Type == PritalioTypes.Pritalio_GALDELIO_220)
+				if (pritalioController.MachineType == PritalioTypes.Pritalio_GALDELIO_220)
 				{
 					myHomeButton.Visible = false;
 				}
-				else if (pritalioController.Type == PritalioTypes.Pritalio_LPFA)
+				else if (pritalioController.MachineType == PritalioTypes.Pritalio_LPFA)
 				{
 					myHomeButton.Visible = true;
 				}
@@ -295,10 +303,10 @@ namespace GALDELIO.Pritalio.UI
 			get
 			{
 				// Reports true only when a sub machine is present and Z2 can move.
-				if (DeviceController.Instance.Controller != null &&
-					DeviceController.Instance.Controller.Machine != null &&
-					DeviceController.Instance.Controller.SubMachine != null &&
-					DeviceController.Instance.Controller.Machine.Z2Axis.IsMovable)
+				if (UILogicController.InstanceRP.MachineControllerPritalio != null &&
+					UILogicController.InstanceRP.MachineControllerPritalio.Machine != null &&
+					UILogicController.InstanceRP.MachineControllerPritalio.Machine.ZAxis != null &&
+					UILogicController.InstanceRP.MachineControllerPritalio.Machine.ZAxis.IsMoveableAxis)
 				{
 						return true;
 				}
@@ -316,10 +324,10 @@ namespace GALDELIO.Pritalio.UI
 			get
 			{
 				// Unlike isZAxisMovable, this does not require a sub machine.
-				if (DeviceController.Instance.Controller != null &&
-					DeviceController.Instance.Controller.Machine != null &&
-					DeviceController.Instance.Controller.Machine.Z1Axis != null &&
-					DeviceController.Instance.Controller.Machine.Z1Axis.IsMovable)
+				if (UILogicController.InstanceRP.MachineControllerPritalio != null &&
+					UILogicController.InstanceRP.MachineControllerPritalio.Machine != null &&
+					UILogicController.InstanceRP.MachineControllerPritalio.Machine.ZAxis1 != null &&
+					UILogicController.InstanceRP.MachineControllerPritalio.Machine.ZAxis1.IsMoveableAxis)
 				{
 					return true;
 				}
@@ -347,12 +355,12 @@ namespace GALDELIO.Pritalio.UI
 			// movable the second, so the button order is the reverse of the axis numbering.
 			if (isZAxisMovable == true && isZATBAxisMovable == false)
 			{
-				myZ1AxisBtn.Checked = true;
+				myZ1AxisBtn.Toggled = true;
 				this.showZControlForOneAxis();
 			}
 			else if (isZAxisMovable == false && isZATBAxisMovable == true)
 			{
-				myZ2AxisBtn.Checked = true;
+				myZ2AxisBtn.Toggled = true;
 				this.showZControlForOneAxis();
 			}
 			else if (isZAxisMovable == true && isZATBAxisMovable == true)

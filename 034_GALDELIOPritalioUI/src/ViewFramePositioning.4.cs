@@ -4,6 +4,7 @@ using System.Windows.Forms;
 
 using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.Utility;
+using GALDELIO.Core.Utility.UI;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.CPro2DBase.UI;
@@ -46,7 +47,7 @@ namespace GALDELIO.Pritalio.UI
     {
       set
       {
-        myCameraButton.Do(new Action(() => myCameraButton.Visible = value));
+        myCameraButton.InvokeIfRequired(new Action(() => myCameraButton.Visible = value));
       }
     }
 
@@ -54,7 +55,7 @@ namespace GALDELIO.Pritalio.UI
     {
       set
       {
-        myMilDrillButton.Do(new Action(() => myMilDrillButton.Visible = value));
+        myMilDrillButton.InvokeIfRequired(new Action(() => myMilDrillButton.Visible = value));
       }
     }
 
@@ -62,7 +63,7 @@ namespace GALDELIO.Pritalio.UI
     {
       set
       {
-        myDispenserOrLaserButton.Do(new Action(() => myDispenserOrLaserButton.Visible = value));
+        myDispenserOrLaserButton.InvokeIfRequired(new Action(() => myDispenserOrLaserButton.Visible = value));
       }
     }
 
@@ -72,7 +73,7 @@ namespace GALDELIO.Pritalio.UI
       {
         // This shares its button with IsLaserExistent, so whichever is set last decides
         // visibility.
-        myDispenserOrLaserButton.Do(new Action(() => myDispenserOrLaserButton.Visible = value));
+        myDispenserOrLaserButton.InvokeIfRequired(new Action(() => myDispenserOrLaserButton.Visible = value));
       }
     }
     #endregion
@@ -87,7 +88,7 @@ namespace GALDELIO.Pritalio.UI
       }
       set
       {
-        myCleanDispenserButton.Do(new Action(() =>
+        myCleanDispenserButton.InvokeIfRequired(new Action(() =>
         {
           // The flag is set inside the same action as the button, so the two change together.
           myIsOperating = value;
@@ -111,7 +112,7 @@ namespace GALDELIO.Pritalio.UI
     {
       set
       {
-        myProcessStopButton.SetStateFromBackEnd(value);
+        myProcessStopButton.Enabled = value;
       }
     }
 
@@ -173,7 +174,7 @@ namespace GALDELIO.Pritalio.UI
         // pressed.
         if (!value)
         {
-          myHeadUpDownButton.ImagePush = ControlPush.PushImage.PushImage1;
+          myHeadUpDownButton.ThePushImage = ControlPush.PushImage.HeadMoveUp;
         }
       }
     }
@@ -195,7 +196,7 @@ namespace GALDELIO.Pritalio.UI
         if (myZPositioning.Enabled || value)
         {
           // Autofocus also needs a camera, whatever value says.
-          myAutoFocusButton.Enabled = value && ViewCamera.IsCameraExisting && ((myIsAllEnableChangesBlocked & Sections.Z_Positioning) != Sections.Z_Positioning || myAutoFocusButton.Enabled);
+          myAutoFocusButton.Enabled = value && UILogicController.InstanceRP.MachineControllerPritalio.IsCameraConnected && ((myIsAllEnableChangesBlocked & Sections.Z_Positioning) != Sections.Z_Positioning || myAutoFocusButton.Enabled);
         }
       }
     }
@@ -244,10 +245,10 @@ namespace GALDELIO.Pritalio.UI
       {
         if (false == value)
         {
-          mySpindleButton.ImagePush = ControlPush.PushImage.PushImage1;
+          mySpindleButton.ThePushImage = ControlPush.PushImage.SpindleOff;
           return;
         }
-        mySpindleButton.ImagePush = ControlPush.PushImage.PushImage2;
+        mySpindleButton.ThePushImage = ControlPush.PushImage.SpindleOn;
       }
     }
 
@@ -257,10 +258,10 @@ namespace GALDELIO.Pritalio.UI
       {
         if (false == value)
         {
-          myVacuumButton.ImagePush = ControlPush.PushImage.PushImage1;
+          myVacuumButton.ThePushImage = ControlPush.PushImage.VacuumOff;
           return;
         }
-        myVacuumButton.ImagePush = ControlPush.PushImage.PushImage2;
+        myVacuumButton.ThePushImage = ControlPush.PushImage.VacuumOn;
       }
     }
 
@@ -269,17 +270,17 @@ namespace GALDELIO.Pritalio.UI
       get
       {
         // Images 3 and 4 both count as active, but the setter only ever uses 3 or 1.
-        return ((myMouseMoveButton.ImagePush == ControlPush.PushImage.PushImage3) || (myMouseMoveButton.ImagePush == ControlPush.PushImage.PushImage4));
+        return ((myMouseMoveButton.ThePushImage == ControlPush.PushImage.MoveByMouse) || (myMouseMoveButton.ThePushImage == ControlPush.PushImage.MoveByMousePW));
       }
       set
       {
         if (value)
         {
-          myMouseMoveButton.Do(new Action(() => myMouseMoveButton.ImagePush = ControlPush.PushImage.PushImage3));
+          myMouseMoveButton.InvokeIfRequired(new Action(() => myMouseMoveButton.ThePushImage = ControlPush.PushImage.MoveByMouse));
         }
         else
         {
-          myMouseMoveButton.Do(new Action(() => myMouseMoveButton.ImagePush = ControlPush.PushImage.PushImage1));
+          myMouseMoveButton.InvokeIfRequired(new Action(() => myMouseMoveButton.ThePushImage = ControlPush.PushImage.MoveByMouseOff));
         }
       }
     }

@@ -30,7 +30,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 PhaseDescriptorObject oPhase = null;
                 if (myPhasesBox.Items[i] is ILocalizable)
-                    oPhase = (myPhasesBox.Items[i] as CoreResources.CProTranslatedItem<PhaseDescriptorObject>).Value;
+                    oPhase = (myPhasesBox.Items[i] as CProTranslatedItem<PhaseDescriptorObject>).Value;
                 else
                     oPhase = myPhasesBox.Items[i] as PhaseDescriptorObject;
 
@@ -40,7 +40,7 @@ namespace GALDELIO.Pritalio.UI
                     return;
                 }
 
-                if (thePhaseID == (int)PhaseDescriptorObject.PhaseDescriptorIDs.ALIGNING)
+                if (thePhaseID == (int)PhaseID.ReadFiducialsTop)
                 {
                     if ((int)oPhase.ID == thePhaseID)
                     {
@@ -48,7 +48,7 @@ namespace GALDELIO.Pritalio.UI
                         return;
                     }
                 }
-                else if (thePhaseID == (int)PhaseDescriptorObject.PhaseDescriptorIDs.CUTTING_OUT)
+                else if (thePhaseID == (int)PhaseID.ContourRouting)
                 {
                     if ((int)oPhase.ID == thePhaseID)
                     {
@@ -68,21 +68,21 @@ namespace GALDELIO.Pritalio.UI
         private void SelectedPhaseChanged(object theSender, EventArgs theArgs)
         {
             PhaseDescriptorObject oPhase = GetSelectedPhase();
-            if (((int)oPhase.ID) == (int)PhaseDescriptorObject.PhaseDescriptorIDs.CUTTING_OUT)
+            if (((int)oPhase.ID) == (int)PhaseID.ContourRouting)
             {
-                myProcessAllButton.Image = Images.All_PH5_Pressed;
+                myProcessAllButton.Toggled = true;
 
                 myProcessFollowingButton.Enabled = false;
             }
             else
             {
-                myProcessAllButton.Image = Images.All_PH5;
+                myProcessAllButton.Toggled = false;
 
                 myProcessFollowingButton.Enabled = myProcessAllButton.Enabled;
             }
 
             if (SpecialTaskActivated != null)
-                SpecialTaskActivated(theSender, new IdEventArgs((int)Core.MotionIO.eSpecialTask.CUTTING_OUT));
+                SpecialTaskActivated(theSender, new IdEventArgs((int)MachineLogicController.SpecialTask.ChangePhase));
         }
 
         /// <summary>
@@ -114,13 +114,13 @@ namespace GALDELIO.Pritalio.UI
             if (PositionChanged != null)
             {
                 if (sender == myXYLeftBtn)
-                    PositionChanged(sender, new GALDELIO.Core.UI.Common.Point4DEventArgs(new Core.Utility.Point4D(-(double)myXYStepBox.Value, 0.0, 0.0)));
+                    PositionChanged(sender, new GALDELIO.Core.UI.Common.Point4DEventArgs(-(double)myXYStepBox.Value, 0.0, 0.0, 0.0));
                 else if (sender == myXYRightBtn)
-                    PositionChanged(sender, new GALDELIO.Core.UI.Common.Point4DEventArgs(new Core.Utility.Point4D((double)myXYStepBox.Value, 0.0, 0.0)));
+                    PositionChanged(sender, new GALDELIO.Core.UI.Common.Point4DEventArgs((double)myXYStepBox.Value, 0.0, 0.0, 0.0));
                 else if (sender == myXYUpBtn)
-                    PositionChanged(sender, new GALDELIO.Core.UI.Common.Point4DEventArgs(new Core.Utility.Point4D(0.0, (double)myXYStepBox.Value, 0.0)));
+                    PositionChanged(sender, new GALDELIO.Core.UI.Common.Point4DEventArgs(0.0, (double)myXYStepBox.Value, 0.0, 0.0));
                 else if (sender == myXYDownBtn)
-                    PositionChanged(sender, new GALDELIO.Core.UI.Common.Point4DEventArgs(new Core.Utility.Point4D(0.0, -(double)myXYStepBox.Value, 0.0)));
+                    PositionChanged(sender, new GALDELIO.Core.UI.Common.Point4DEventArgs(0.0, -(double)myXYStepBox.Value, 0.0, 0.0));
             }
 
             myXYStepBox.SelectAll();
@@ -136,14 +136,14 @@ namespace GALDELIO.Pritalio.UI
 
             if (PositionChanged != null)
             {
-                if (sender == myZDownBtn && myZ2AxisBtn.Checked)
-                    PositionChanged(sender, new Point4DEventArgs(new Point4D(0.0, 0.0, 0.0, dVal)));
-                else if (sender == myZUpBtn && myZ2AxisBtn.Checked)
-                    PositionChanged(sender, new Point4DEventArgs(new Point4D(0.0, 0.0, 0.0, -dVal)));
+                if (sender == myZDownBtn && myZ2AxisBtn.Toggled)
+                    PositionChanged(sender, new Point4DEventArgs(0.0, 0.0, 0.0, dVal));
+                else if (sender == myZUpBtn && myZ2AxisBtn.Toggled)
+                    PositionChanged(sender, new Point4DEventArgs(0.0, 0.0, 0.0, -dVal));
                 else if (sender == myZDownBtn)
-                    PositionChanged(sender, new Point4DEventArgs(new Point4D(0.0, 0.0, dVal)));
+                    PositionChanged(sender, new Point4DEventArgs(0.0, 0.0, dVal, 0.0));
                 else if (sender == myZUpBtn)
-                    PositionChanged(sender, new Point4DEventArgs(new Point4D(0.0, 0.0, -dVal)));
+                    PositionChanged(sender, new Point4DEventArgs(0.0, 0.0, -dVal, 0.0));
             }
 
             myZStepBox.SelectAll();
@@ -157,19 +157,19 @@ namespace GALDELIO.Pritalio.UI
         private void onHomeButtonClick(object sender, EventArgs e)
         {
             if (SpecialTaskActivated != null)
-                SpecialTaskActivated(sender, new GALDELIO.Core.Utility.EventArgs.IdEventArgs((int)Core.MotionIO.eSpecialTask.HOME));
+                SpecialTaskActivated(sender, new GALDELIO.Core.Utility.EventArgs.IdEventArgs((int)MachineLogicController.SpecialTask.MoveHome));
         }
 
         private void onPauseButtonClick(object sender, EventArgs e)
         {
             if (SpecialTaskActivated != null)
-                SpecialTaskActivated(sender, new GALDELIO.Core.Utility.EventArgs.IdEventArgs((int)Core.MotionIO.eSpecialTask.PAUSE));
+                SpecialTaskActivated(sender, new GALDELIO.Core.Utility.EventArgs.IdEventArgs((int)MachineLogicController.SpecialTask.MovePause));
         }
 
         private void onZeroButtonClick(object sender, EventArgs e)
         {
             if (SpecialTaskActivated != null)
-                SpecialTaskActivated(sender, new GALDELIO.Core.Utility.EventArgs.IdEventArgs((int)Core.MotionIO.eSpecialTask.ZERO));
+                SpecialTaskActivated(sender, new GALDELIO.Core.Utility.EventArgs.IdEventArgs((int)MachineLogicController.SpecialTask.MoveZero));
         }
 
         private void onMouseMoveButtonClicked(object sender, EventArgs e)
@@ -177,7 +177,7 @@ namespace GALDELIO.Pritalio.UI
             IsMouseMoverActive = !IsMouseMoverActive;
 
             if (SpecialTaskActivated != null)
-                SpecialTaskActivated(sender, new GALDELIO.Core.Utility.EventArgs.IdEventArgs((int)Core.MotionIO.eSpecialTask.MOUSEMOVER));
+                SpecialTaskActivated(sender, new GALDELIO.Core.Utility.EventArgs.IdEventArgs((int)MachineLogicController.SpecialTask.MoveByMouse));
         }
 
         #endregion
@@ -187,84 +187,84 @@ namespace GALDELIO.Pritalio.UI
         private void myHeadUpDownButton_Click(object sender, EventArgs e)
         {
             if (SpecialTaskActivated != null)
-                SpecialTaskActivated(sender, new IdEventArgs((int)Core.MotionIO.eSpecialTask.UPDOWN));
+                SpecialTaskActivated(sender, new IdEventArgs((int)MachineLogicController.SpecialTask.HeadUpDown));
         }
 
         private void mySpindleButton_Click(object sender, EventArgs e)
         {
-            if (mySpindleButton.Image == Images.Head_P3)
-                mySpindleButton.Image = Images.Head_P2;
+            if (mySpindleButton.ThePushImage == Images.SpindleOn)
+                mySpindleButton.ThePushImage = Images.SpindleOff;
             else
-                mySpindleButton.Image = Images.Head_P3;
+                mySpindleButton.ThePushImage = Images.SpindleOn;
 
             if (SpecialTaskActivated != null)
-                SpecialTaskActivated(sender, new IdEventArgs((int)Core.MotionIO.eSpecialTask.SPINDLE));
+                SpecialTaskActivated(sender, new IdEventArgs((int)MachineLogicController.SpecialTask.SpindleOnOff));
         }
 
         private void myCleanDispenserButton_Click(object theSender, EventArgs theArgs)
         {
             if (SpecialTaskActivated != null)
-                SpecialTaskActivated(theSender, new GALDELIO.Core.Utility.EventArgs.IdEventArgs((int)GALDELIO.Core.MotionIO.eSpecialTask.ADD_RINSE_CYCLE));
+                SpecialTaskActivated(theSender, new GALDELIO.Core.Utility.EventArgs.IdEventArgs((int)MachineLogicController.SpecialTask.CleanDispenser));
         }
 
         private void myVacuumButton_Click(object sender, EventArgs e)
         {
-            if (myVacuumButton.Image == Images.Head_P5)
-                myVacuumButton.Image = Images.Head_P4;
+            if (myVacuumButton.ThePushImage == Images.VacuumOn)
+                myVacuumButton.ThePushImage = Images.VacuumOff;
             else
-                myVacuumButton.Image = Images.Head_P5;
+                myVacuumButton.ThePushImage = Images.VacuumOn;
 
             if (SpecialTaskActivated != null)
-                SpecialTaskActivated(sender, new GALDELIO.Core.Utility.EventArgs.IdEventArgs((int)GALDELIO.Core.MotionIO.eSpecialTask.VACUUM));
+                SpecialTaskActivated(sender, new GALDELIO.Core.Utility.EventArgs.IdEventArgs((int)MachineLogicController.SpecialTask.VacuumOnOff));
         }
 
         public void SwitchActiveHead(HeadTypes theHead)
         {
-            Images oDispenserImage = Images.Disp;
+            Images oDispenserImage = Images.DispenserHead;
 
             if (myIsLaserExistent)
-                oDispenserImage = Images.Disp_Laser;
+                oDispenserImage = Images.LaserHead;
 
             switch (theHead)
             {
                 case HeadTypes.Camera:
                     {
-                        myCameraButton.Image = Images.Camera_Rot;
-                        myDispenserOrLaserButton.Image = oDispenserImage;
-                        myMilDrillButton.Image = Images.MilDrill;
+                        myCameraButton.ThePushImage = Images.CameraHeadActive;
+                        myDispenserOrLaserButton.ThePushImage = oDispenserImage;
+                        myMilDrillButton.ThePushImage = Images.MilDrillHead;
                         break;
                     }
                 case HeadTypes.Dispenser:
                     {
-                        myCameraButton.Image = Images.Camera;
-                        myDispenserOrLaserButton.Image = Images.Disp_Sel;
-                        myMilDrillButton.Image = Images.MilDrill;
+                        myCameraButton.ThePushImage = Images.CameraHead;
+                        myDispenserOrLaserButton.ThePushImage = Images.DispenserHeadActive;
+                        myMilDrillButton.ThePushImage = Images.MilDrillHead;
                         break;
                     }
                 case HeadTypes.LaserMarking:
                     {
-                        myCameraButton.Image = Images.Camera;
-                        myDispenserOrLaserButton.Image = Images.Disp_LaserSel;
-                        myMilDrillButton.Image = Images.MilDrill;
+                        myCameraButton.ThePushImage = Images.CameraHead;
+                        myDispenserOrLaserButton.ThePushImage = Images.LaserHeadActive;
+                        myMilDrillButton.ThePushImage = Images.MilDrillHead;
                         break;
                     }
                 case HeadTypes.Milling:
                 default:
                     {
-                        myCameraButton.Image = Images.Camera;
-                        myDispenserOrLaserButton.Image = oDispenserImage;
-                        myMilDrillButton.Image = Images.MilDrill_P;
+                        myCameraButton.ThePushImage = Images.CameraHead;
+                        myDispenserOrLaserButton.ThePushImage = oDispenserImage;
+                        myMilDrillButton.ThePushImage = Images.MilDrillHeadActive;
                         break;
                     }
             }
 
             bool bCameraHead = HeadTypes.Camera == theHead;
-            myAutoFocusButton.Visible = bCameraHead && AccessProfile.Current.Rights.AutoFocus.IsEnabled;
+            myAutoFocusButton.Visible = bCameraHead && UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.SupportsAutoFocus;
             myCameraBrightMinus.Visible = bCameraHead;
             myCameraBrightPlus.Visible = bCameraHead;
 
             if (bCameraHead)
-                myCameraBrightMinus.Enabled = myCameraBrightPlus.Enabled = AccessProfile.Current.Rights.CanAdjustBrightness;
+                myCameraBrightMinus.Enabled = myCameraBrightPlus.Enabled = UILogicController.InstanceRP.MachineControllerPritalio.IsPossibleToChangeCameraLight;
 
             myHeadUpDownButton.Visible = !bCameraHead;
             myCleanDispenserButton.Visible = HeadTypes.Dispenser == theHead;

@@ -12,8 +12,8 @@ namespace GALDELIO.Pritalio.UI {
         /// </summary>
         private void millDrillButton_Click(object theSender, EventArgs theArgs) {
             // The event is raised only when a subscriber is attached.
-            if (cg != null) {
-                cg(new object(), new GALDELIO.Core.Utility.EventArgs.IdEventArgs((int)MachineLogicController.SpecialTask.Switch2MilDrilHead));
+            if (SpecialTaskActivated != null) {
+                SpecialTaskActivated(new object(), new GALDELIO.Core.Utility.EventArgs.IdEventArgs((int)MachineLogicController.SpecialTask.Switch2MilDrilHead));
             }
         }
 
@@ -21,8 +21,8 @@ namespace GALDELIO.Pritalio.UI {
         /// Event handler of the click on "use camera".
         /// </summary>
         private void cameraButton_Click(object theSender, EventArgs theArgs) {
-            if (cg != null) {
-                cg(new object(), new GALDELIO.Core.Utility.EventArgs.IdEventArgs((int)MachineLogicController.SpecialTask.Switch2CameraHead));
+            if (SpecialTaskActivated != null) {
+                SpecialTaskActivated(new object(), new GALDELIO.Core.Utility.EventArgs.IdEventArgs((int)MachineLogicController.SpecialTask.Switch2CameraHead));
             }
         }
 
@@ -33,12 +33,12 @@ namespace GALDELIO.Pritalio.UI {
             // On a machine with a laser this button selects the laser head instead of the
             // dispenser head.
             if (myIsLaserExistent) {
-                if (cg != null) {
-                    cg(new object(), new GALDELIO.Core.Utility.EventArgs.IdEventArgs((int)MachineLogicController.SpecialTask.Switch2LaserHead));
+                if (SpecialTaskActivated != null) {
+                    SpecialTaskActivated(new object(), new GALDELIO.Core.Utility.EventArgs.IdEventArgs((int)MachineLogicController.SpecialTask.Switch2LaserHead));
                 }
             } else {
-                if (cg != null) {
-                    cg(new object(), new GALDELIO.Core.Utility.EventArgs.IdEventArgs((int)MachineLogicController.SpecialTask.Switch2DispenserHead));
+                if (SpecialTaskActivated != null) {
+                    SpecialTaskActivated(new object(), new GALDELIO.Core.Utility.EventArgs.IdEventArgs((int)MachineLogicController.SpecialTask.Switch2DispenserHead));
                 }
             }
         }
@@ -196,8 +196,8 @@ namespace GALDELIO.Pritalio.UI {
             // such as '+', whose step has already changed Value. A typed digit has not reached
             // Value yet. For example, with a maximum of 2 and a value of 2.5 after '+', the value
             // becomes 2.
-            if (myMaxZStep >= 0.001 && e.Handled && myZStepBox.Value > (decimal)myMaxZStep) {
-                myZStepBox.InvokeIfRequired(() => myZStepBox.Value = (decimal)myMaxZStep);
+            if (myMaxZStep >= 0.001 && e.Handled && myZStepBox.Value > myMaxZStep) {
+                myZStepBox.InvokeIfRequired(() => myZStepBox.Value = myMaxZStep);
             }
         }
     }

@@ -53,7 +53,7 @@ namespace GALDELIO.Pritalio.UI
 		{
 			// Each step value is scaled by this unit's coefficient, so the step list, limits and
 			// default all follow the current length unit.
-			Core.Utility.LengthUnits aBaseUnit = Core.Utility.UnitSystem.Instance.LengthUnit;
+			Core.Utility.LengthUnits aBaseUnit = Core.Utility.UnitSystem.UserUnits.LengthUnit;
 
 			// XY allows positions 1..13 (1 up to 1000000 before scaling). Z stops at position 9
 			// (up to 10000).
@@ -124,8 +124,8 @@ namespace GALDELIO.Pritalio.UI
 			{
 				// The floor is myMaxZStep converted into the displayed length unit, so it compares
 				// with aValue in the same units.
-				var aMinZStep = Core.Utility.UnitSystem.Instance.LocalizeLength(myMaxZStep,
-					Core.Utility.MeasureType.Width);
+				var aMinZStep = Core.Utility.UnitSystem.ConvertToUserValue(myMaxZStep,
+					Core.Utility.MeasureType.Length);
 				aValue = Math.Max(aValue, aMinZStep);
 			}
 
@@ -291,24 +291,24 @@ namespace GALDELIO.Pritalio.UI
 		private void myAutoFocusButton_Click(object sender, EventArgs e)
 		{
 			// cg may be null; then the click does nothing.
-			if (cg != null)
-				cg.Invoke(new object(),
+			if (SpecialTaskActivated != null)
+				SpecialTaskActivated.Invoke(new object(),
 					new GALDELIO.Core.Utility.EventArgs.IdEventArgs((int)MachineLogicController.SpecialTask.CameraAutofocus));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void myCameraBrightPlus_Click(object sender, EventArgs e)
 		{
-			if (cg != null)
-				cg.Invoke(new object(),
+			if (SpecialTaskActivated != null)
+				SpecialTaskActivated.Invoke(new object(),
 					new GALDELIO.Core.Utility.EventArgs.IdEventArgs((int)MachineLogicController.SpecialTask.CameraBrightPlus));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void myCameraBrightMinus_Click(object sender, EventArgs e)
 		{
-			if (cg != null)
-				cg.Invoke(new object(),
+			if (SpecialTaskActivated != null)
+				SpecialTaskActivated.Invoke(new object(),
 					new GALDELIO.Core.Utility.EventArgs.IdEventArgs((int)MachineLogicController.SpecialTask.CameraBrightMinus));
 		}
 
@@ -321,7 +321,7 @@ namespace GALDELIO.Pritalio.UI
 
 			string aIsMontiert = Core.Client.LockeyHolder.eddZd7xLc(19200);
 
-			MachineLogicController aController = MachineLogicController.GetInstance();
+			MachineLogicController aController = UILogicController.InstanceRP.MachineControllerPritalio;
 			// An active depth limiter wins over the passed state. Mounted and MountedConstrained
 			// pick their own texts, and any other state keeps the first text.
 			if (aController != null
@@ -340,7 +340,7 @@ namespace GALDELIO.Pritalio.UI
 				aIsMontiert = Core.Client.LockeyHolder.eddZd7xLc(19296);
 			}
 
-			myDLState.Text = Core.Utility.Localization.GetText(aIsMontiert, this, new object[] { depthLimiterStatusArgument() });
+			myDLState.Text = Core.Utility.TranslationController.format(aIsMontiert, this, new object[] { depthLimiterStatusArgument() });
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -350,15 +350,15 @@ namespace GALDELIO.Pritalio.UI
 			// as a Z1 selection.
 			if (sender == myZ2AxisBtn)
 			{
-				myZ1AxisBtn.Checked = false;
-				if (cg != null)
-					cg.Invoke(new object(), new GALDELIO.Core.Utility.EventArgs.IdEventArgs((int)MachineLogicController.SpecialTask.Switch2Z2Axis));
+				myZ1AxisBtn.Toggled = false;
+				if (SpecialTaskActivated != null)
+					SpecialTaskActivated.Invoke(new object(), new GALDELIO.Core.Utility.EventArgs.IdEventArgs((int)MachineLogicController.SpecialTask.Switch2Z2Axis));
 			}
 			else
 			{
-				myZ2AxisBtn.Checked = false;
-				if (cg != null)
-					cg.Invoke(new object(), new GALDELIO.Core.Utility.EventArgs.IdEventArgs((int)MachineLogicController.SpecialTask.Switch2Z1Axis));
+				myZ2AxisBtn.Toggled = false;
+				if (SpecialTaskActivated != null)
+					SpecialTaskActivated.Invoke(new object(), new GALDELIO.Core.Utility.EventArgs.IdEventArgs((int)MachineLogicController.SpecialTask.Switch2Z1Axis));
 			}
 		}
 	}

@@ -36,13 +36,13 @@ namespace GALDELIO.Pritalio.UI
             if (theButton == 0)
             {
                 // Both states are set together so that only one axis button shows as active.
-                this.myZ1AxisBtn.State = true;
-                this.myZ2AxisBtn.State = false;
+                this.myZ1AxisBtn.Toggled = true;
+                this.myZ2AxisBtn.Toggled = false;
             }
-            else if (((PritalioClient)ClientDefinition.TheClient).MachineConfiguration.HasZ2Axis)
+            else if (UILogicController.InstanceRP.MachineControllerPritalio.Machine.ZAxis1 != null)
             {
-                this.myZ1AxisBtn.State = false;
-                this.myZ2AxisBtn.State = true;
+                this.myZ1AxisBtn.Toggled = false;
+                this.myZ2AxisBtn.Toggled = true;
             }
         }
 
@@ -54,13 +54,13 @@ namespace GALDELIO.Pritalio.UI
         {
             // Only the M60 gets the medium finger-screw image. Every other machine type gets the
             // fast one.
-            if (((PritalioClient)ClientDefinition.TheClient).MachineType != PritalioTypes.PritalioM60)
+            if (UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.MachineType != PritalioTypes.PritalioM60)
             {
-                this.myMouseMoveButton.ImageType = ControlPush.PushImage.FastFingerScrew;
+                this.myMouseMoveButton.ThePushImage = ControlPush.PushImage.MoveByMouse;
             }
             else
             {
-                this.myMouseMoveButton.ImageType = ControlPush.PushImage.MediumFingerScrew;
+                this.myMouseMoveButton.ThePushImage = ControlPush.PushImage.MoveByMousePW;
             }
         }
 
@@ -70,15 +70,15 @@ namespace GALDELIO.Pritalio.UI
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ShowMouseLiftImage()
         {
-            if (((PritalioClient)ClientDefinition.TheClient).MachineType != PritalioTypes.PritalioM60)
+            if (UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.MachineType != PritalioTypes.PritalioM60)
             {
                 // The lift image goes on the same button as the move image, so each call replaces
                 // the image the other one set.
-                this.myMouseMoveButton.ImageType = ControlPush.PushImage.FastFingerScrewLift;
+                this.myMouseMoveButton.ThePushImage = ControlPush.PushImage.MoveByMouseOff;
             }
             else
             {
-                this.myMouseMoveButton.ImageType = ControlPush.PushImage.MediumFingerScrewLift;
+                this.myMouseMoveButton.ThePushImage = ControlPush.PushImage.MoveByMousePWOff;
             }
         }
 

@@ -37,19 +37,19 @@ namespace GALDELIO.Pritalio.UI
 			{
 				// A pulse laser image is kept; any other image, including the dispenser image,
 				// becomes the plain laser image.
-				if (myDispenserOrLaserButton.ThePushImage != ControlPush.PushImage.Laser &&
-					myDispenserOrLaserButton.ThePushImage != ControlPush.PushImage.PulseLaser)
+				if (myDispenserOrLaserButton.ThePushImage != ControlPush.PushImage.LaserHead &&
+					myDispenserOrLaserButton.ThePushImage != ControlPush.PushImage.LaserHeadActive)
 				{
-					myDispenserOrLaserButton.ThePushImage = ControlPush.PushImage.Laser;
+					myDispenserOrLaserButton.ThePushImage = ControlPush.PushImage.LaserHead;
 				}
-				myDispenserOrLaserButton.LocKeyToolTip = MsgStrings.VIEWFRAMEPOSITIONING_LASER_TOOLTIP;
+				myDispenserOrLaserButton.LocKeyToolTip = "VIEWFRAMEPOSITIONING_LASER_TOOLTIP";
 				myDispenserOrLaserButton.Enabled = true;
 			}
 			else
 			{
 				// The button is not disabled here, so it stays usable for the dispenser.
-				myDispenserOrLaserButton.ThePushImage = ControlPush.PushImage.Dispenser;
-				myDispenserOrLaserButton.LocKeyToolTip = MsgStrings.VIEWFRAMEPOSITIONING_DISPENSOROLASER_TOOLTIP;
+				myDispenserOrLaserButton.ThePushImage = ControlPush.PushImage.DispenserHead;
+				myDispenserOrLaserButton.LocKeyToolTip = "VIEWFRAMEPOSITIONING_DISPENSOROLASER_TOOLTIP";
 			}
 			// Relocalize so the changed tooltip key takes effect.
 			myDispenserOrLaserButton.LocalizeObject(this);

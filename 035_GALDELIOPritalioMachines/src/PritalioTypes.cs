@@ -24,6 +24,17 @@ namespace GALDELIO.Pritalio.Machines
         VIRTUALPROTOWELD,
         E34,
         E44,
-        S104
+        S104,
+        // Machine types the positioning view and the wizards tell apart; no machine class of this tree reports them.
+        E22,
+        E44L,
+        Pritalio_IPG,
+        Pritalio_LPFA,
+        Pritalio_CCD,
+        Pritalio_GALDELIO_220,
+        PritalioM60,
+        Flyer,
+        PRITALIO_M702,
+        PRITALIO_s60_x60
     }
 }

@@ -115,7 +115,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
         if (myPreferences.IsValueFound(myGroup, cPreferenceMachine) == false)
         {
-          return PritalioTypes.PRITALIO_INVALID;
+          return PritalioTypes.UNDEFINED;
         }
 
         string mTypeString = myPreferences.GetStringValue(myGroup, cPreferenceMachine);
@@ -128,7 +128,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
         }
         catch (ArgumentException)
         {
-          return PritalioTypes.PRITALIO_INVALID;
+          return PritalioTypes.UNDEFINED;
         }
 
         PritalioTypes thePritalioType;
@@ -138,7 +138,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
           return thePritalioType;
         }
 
-        return PritalioTypes.PRITALIO_INVALID;
+        return PritalioTypes.UNDEFINED;
       }
     }
 
@@ -460,7 +460,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
           value = PritalioTypes.S103;
         }
 
-        if (value == PritalioTypes.PRITALIO_INVALID || value == PritalioTypes.UNDEFINED)
+        if (value == PritalioTypes.UNDEFINED || value == PritalioTypes.UNDEFINED)
         {
           return;
         }
