@@ -748,5 +748,14 @@ namespace GALDELIO.Core.UI.Common
 		/// Whether the view offers finding and centering (a fiducial); views that have the command show it accordingly.
 		/// </summary>
 		public bool FindAndCenterVisible { get; set; }
+
+		#region Texts the derived views' designers set
+		/// <summary>The view's title: its caption.</summary>
+		public string Title { get { return Text; } set { Text = value; } }
+		/// <summary>A short description of what the view does.</summary>
+		public string Description { get; set; }
+		/// <summary>The help topic of the view.</summary>
+		public string HelpKeyword { get; set; }
+		#endregion
 	}
 }

@@ -39,6 +39,7 @@ namespace GALDELIO.CPro2DBase.UI
 		EndPointInput = 0x200,
 		ArcInput = 0x400,
 		CurveWidthInput = 0x800,
+		ElementType = 0x1000,
 	}
 
 	public enum CreationObjectType

@@ -121,7 +121,7 @@ namespace GALDELIO.Pritalio.UI {
 			myZValue.Size = new Size(283, 22);
 			myZValue.TabIndex = 1;
 			myZValue.UserValue = 0.01D;
-			myZValue.ValueType = ValueRangeType.NoRestriction;
+			myZValue.ValueType = ValueRangeType.Free;
 			// 
 			// mySelectStatus
 			// 

@@ -296,7 +296,7 @@ namespace GALDELIO.Pritalio.UI
             this.myZValue.Size = new System.Drawing.Size(416, 22);
             this.myZValue.TabIndex = 3;
             this.myZValue.UserValue = 0.01D;
-            this.myZValue.ValueType = GALDELIO.Core.Utility.ValueRangeType.DefinedRange;
+            this.myZValue.ValueType = GALDELIO.Core.Utility.ValueRangeType.Limited;
             // 
             // FormConvertTo25D
             // 

@@ -125,7 +125,7 @@ namespace GALDELIO.Pritalio.UI
       this.myTolSpn.Size = new System.Drawing.Size(155, 23);
       this.myTolSpn.TabIndex = 7;
       this.myTolSpn.UserValue = 0.001D;
-      this.myTolSpn.ValueType = GALDELIO.Core.Utility.ValueRangeType.NormalVisible;
+      this.myTolSpn.ValueType = GALDELIO.Core.Utility.ValueRangeType.Tolerance;
       // 
       // myAssignToPhaseLabel
       // 

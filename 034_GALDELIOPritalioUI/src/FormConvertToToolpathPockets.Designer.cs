@@ -76,7 +76,7 @@ namespace GALDELIO.Pritalio.UI
             this.myTolSpn.Size = new System.Drawing.Size(189, 23);
             this.myTolSpn.TabIndex = 3;
             this.myTolSpn.UserValue = 0.001D;
-            this.myTolSpn.ValueType = GALDELIO.Core.Utility.ValueRangeType.Closed;
+            this.myTolSpn.ValueType = GALDELIO.Core.Utility.ValueRangeType.Tolerance;
             // 
             // myToolLabel
             // 

@@ -55,7 +55,7 @@ namespace GALDELIO.Pritalio.UI
       // 
       // myGeomControl
       // 
-      myGeomControl.LayoutParameters = GeomLayoutParametes.LayerSelector | GeomLayoutParametes.ApertureSelector | GeomLayoutParametes.CenterInput;
+      myGeomControl.LayoutParameters = CPro2DBase.UI.GeomLayoutParametes.LayerSelector | CPro2DBase.UI.GeomLayoutParametes.ApertureSelector | CPro2DBase.UI.GeomLayoutParametes.CenterInput;
       myGeomControl.Size = new System.Drawing.Size(481, 94);
       // 
       // myMainPanel

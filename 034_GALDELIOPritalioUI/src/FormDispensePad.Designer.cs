@@ -424,7 +424,7 @@ namespace GALDELIO.Pritalio.UI
             this.myAngleEdt.TabIndex = 7;
             this.myAngleEdt.UserUnits = new UnitSystemInfo(LengthUnits.Millimeter, AngleUnits.Degrees, TimeUnits.Seconds);
             this.myAngleEdt.UserValue = 0;
-            this.myAngleEdt.ValueType = ValueRangeType.PositiveOrNull;
+            this.myAngleEdt.ValueType = ValueRangeType.Positive;
             this.myAngleEdt.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.Pritalio;
 
             //

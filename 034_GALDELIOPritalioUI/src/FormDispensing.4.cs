@@ -426,7 +426,7 @@ namespace GALDELIO.Pritalio.UI
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void InitializeRuntime() {
-			RuntimeSupport.Loader.Initialize();
+			RuntimeSupport.Initialization.RuntimeInitializer.Initialize();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static bool LocalizeButtonObject(object e, object o) {

@@ -8,6 +8,7 @@ namespace GALDELIO.Pritalio.UI
     using GALDELIO.Core.Utility;
     using GALDELIO.Core.UI.Common;
     using GALDELIO.Core.UI.Common.CoreResources;
+    using Resources = GALDELIO.Pritalio.UI.Properties.Resources;
     
     public partial class FormDispensing
     {
@@ -178,7 +179,7 @@ namespace GALDELIO.Pritalio.UI
             label4.Font = new Font("Arial", 9F);
             label4.ForeColor = Color.Black;
             label4.Public = true;
-            label4.BorderStyle = LabelType.Flat;
+            label4.LabelType = LabelType.Flat;
             label4.Location = new Point(3, 19);
             label4.Description = Resources.TOLERANCE_DESC;
             label4.Name = "label4";
@@ -197,7 +198,7 @@ namespace GALDELIO.Pritalio.UI
             label3.Font = new Font("Arial", 9F);
             label3.ForeColor = Color.Black;
             label3.Public = true;
-            label3.BorderStyle = LabelType.Flat;
+            label3.LabelType = LabelType.Flat;
             label3.Location = new Point(3, 48);
             label3.Description = Resources.FILL_STRATEGY_DESC;
             label3.Name = "label3";
@@ -216,7 +217,7 @@ namespace GALDELIO.Pritalio.UI
             label5.Font = new Font("Arial", 9F);
             label5.ForeColor = Color.Black;
             label5.Public = true;
-            label5.BorderStyle = LabelType.Flat;
+            label5.LabelType = LabelType.Flat;
             label5.Location = new Point(3, 78);
             label5.Description = Resources.PROCESSDIRECTION_DESC;
             label5.Name = "label5";
@@ -287,7 +288,7 @@ namespace GALDELIO.Pritalio.UI
             this.label1.Font = new System.Drawing.Font("Arial", 9F);
             this.label1.ForeColor = Color.Black;
             this.label1.Public = true;
-            this.label1.BorderStyle = LabelType.Flat;
+            this.label1.LabelType = LabelType.Flat;
             this.label1.Location = new System.Drawing.Point(3, 7);
             this.label1.Description = Resources.SOURCE_DESC;
             this.label1.Name = "label1";
@@ -359,13 +360,13 @@ namespace GALDELIO.Pritalio.UI
             this.myTolerance.Increment = 0.1;
             this.myTolerance.Location = new System.Drawing.Point(154, 15);
             this.myTolerance.Maximum = 0.1;
-            this.myTolerance.RealUnitType = MeasureType.MillimeterCompletePlus;
+            this.myTolerance.RealUnitType = MeasureType.Length;
             this.myTolerance.Minimum = 0.001;
             this.myTolerance.Name = "myTolerance";
             this.myTolerance.Size = new System.Drawing.Size(267, 23);
             this.myTolerance.TabIndex = 2;
             this.myTolerance.Value = 0.001;
-            this.myTolerance.ValueRangeType = ValueRangeType.Max;
+            this.myTolerance.ValueRangeType = ValueRangeType.Tolerance;
             // 
             // myFillStrategy
             // 

@@ -35,7 +35,7 @@ namespace GALDELIO.Pritalio.UI
                     string msg = string.Format(TranslationController.tr("msg_no_tool_for_operation",
                         "GALDELIO.Pritalio.UI.OperationToolAttachment"),
                         toolTask.ToolClass.Name,
-                        NumberProvider.DoubleToString(toolTask.FeedSpeed, MeasureType.MT_POSITIVE),
+                        NumberProvider.DoubleToString(toolTask.FeedSpeed, MeasureType.Speed),
                         toolTask.LaserEnergyOffset.ToString() + " " + "msg_no_tool_for_operation_unit_laserpoweroffset",
                         toolTask.LaserGain.ToString() + " " + "msg_no_tool_for_operation_unit_lasergain",
                         toolTask.LaserPower.ToString() + " " + "msg_no_tool_for_operation_unit_laserpower");

@@ -12,14 +12,14 @@ namespace GALDELIO.Pritalio.UI
         ViewType myViewType;
 
         public OperationInvertSelection(ViewType theViewType)
-            : base(1023, TransactionSupport.UNDO_IMPOSSIBLE)
+            : base(1023, GALDELIO.Core.IContracts.TransactionSupport.None)
         {
             myViewType = theViewType;
         }
 
         protected override void startOperation()
         {
-            IDisplayController displayController = UILogicController.DisplayController;
+            DisplayController displayController = UILogicController.DisplayController;
 
             var selectionController = UILogicController.SelectionController;
             var views = selectionController.SelectionViews(myViewType);

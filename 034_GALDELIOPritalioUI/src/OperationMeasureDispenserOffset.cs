@@ -250,7 +250,7 @@ namespace GALDELIO.Pritalio.UI
 			ApplicationMode aMode;
 
 			Double aOffsetZ;
-			Point4D aPos = null;
+			Point3D aPos = null;
 			IMeasureDispenserOffsetZView aView;
 
 			aView = this.myParameter as IMeasureDispenserOffsetZView;
@@ -312,7 +312,7 @@ namespace GALDELIO.Pritalio.UI
 					aResult = this.myPritalio.Head.SetActiveHead(HeadTypes.Dispense, false);
 
 					if (aResult == Result.OK)
-						aResult = this.myPritalio.Head.GetHeadPosition(HeadTypes.Aimer, CurrentPosition.Useraxis, ref aPos);
+						aResult = this.myPritalio.Head.GetHeadPosition(HeadTypes.Aimer, CurrentPosition.Useraxis, out aPos);
 
 					if (aResult != Result.OK || aPos == null)
 						{

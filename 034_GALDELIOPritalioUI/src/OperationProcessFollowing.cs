@@ -54,17 +54,17 @@ namespace GALDELIO.Pritalio.UI
                     case 1001:
                         // Measurement and scan are started without a phase; only regular
                         // processing receives it.
-                        machineController.StartProcessing(GALDELIO.CPro2DBase.UI.ProcessTask.SurfaceMeasurement, null);
+                        machineController.StartProcessing(ProcessTask.SurfaceMeasurement, null);
                         break;
 
                     case 1002:
-                        machineController.StartProcessing(GALDELIO.CPro2DBase.UI.ProcessTask.SurfaceScan, null);
+                        machineController.StartProcessing(ProcessTask.SurfaceScan, null);
                         break;
 
                     default:
                         if (phase != null)
                         {
-                            machineController.StartProcessing(GALDELIO.CPro2DBase.UI.ProcessTask.Processing, phase);
+                            machineController.StartProcessing(ProcessTask.FollowingPhases, phase);
                         }
                         break;
                 }

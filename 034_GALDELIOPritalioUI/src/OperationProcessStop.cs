@@ -28,7 +28,7 @@ namespace GALDELIO.Pritalio.UI
     /// just sets the operation id to OP_PROCESS_STOP
     /// </summary>
     public OperationProcessStop()
-      : base(OperationID.OP_PROCESS_STOP)
+      : base((int)OperationID.ProcessStop)
     {
 
     }

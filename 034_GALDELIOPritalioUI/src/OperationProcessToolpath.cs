@@ -13,7 +13,7 @@ namespace GALDELIO.Pritalio.UI
     public sealed class OperationProcessToolpath : OperationProcessBase
     {
         public OperationProcessToolpath()
-            : base((int)OperationType.ProcessToolpath)
+            : base((int)OperationID.ProcessToolpath)
         {
         }
 
@@ -29,13 +29,13 @@ namespace GALDELIO.Pritalio.UI
 				{
 					// An unusable toolpath only produces a message; processing is never started
 					// for it.
-					UILogicController.MessageController.AddMessage(MSG_TYPE.MSG_TYPE_1, TranslationController.tr("CAfailure_114", this));
+					UILogicController.MessageController.AddMessage(MSG_TYPE.ERROR, TranslationController.tr("CAfailure_114", this));
 				}
 				else
 				{
 					MachineLogicController machineControllerPritalio = ((UILogicController)UILogicController.InstanceRP).MachineControllerPritalio;
 
-					machineControllerPritalio.StartProcessing(ProcessTask.Abrade, null);
+					machineControllerPritalio.StartProcessing(ProcessTask.SelectedToolpaths, null);
 				}
 			}
 

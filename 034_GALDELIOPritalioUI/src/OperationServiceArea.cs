@@ -132,8 +132,8 @@ namespace GALDELIO.Pritalio.UI
                 // Falls back to the machine working area when the head query fails, returns
                 // nothing, or gives a center farther than 1500 from the origin, treated as an
                 // implausible value.
-                if (pritalioController.Head.GetWorkingArea(HeadTypes.Dispenser, ref result) !=
-                   Return.Ok ||
+                if (pritalioController.Head.GetWorkingArea(HeadTypes.Dispenser, out result) !=
+                   GALDELIO.Core.Client.IContracts.Enumerations.Result.Ok ||
                    result == null ||
                    result.Center.DistanceTo(new Point2D(0d, 0d)) > 1500d)
                 {

@@ -58,5 +58,12 @@ namespace GALDELIO.Pritalio.UI
 			// The override keeps the base choice of dialog type unchanged.
 			return base.defineDialogTypeBySelectedObjs();
 		}
+	
+		/// <summary>
+		/// Designer part of the operation: it holds no components.
+		/// </summary>
+		private void InitializeComponent()
+		{
+		}
 	}
 }

@@ -19,5 +19,8 @@ namespace GALDELIO.Pritalio.UI
     WizardSingle,
     None = 1000,
     WITH_MF_AUTOSPLIT,
+    // Tasks of the measuring and scanning phases that processing the following phases starts.
+    SurfaceMeasurement,
+    SurfaceScan,
   }
 }

@@ -150,5 +150,226 @@ namespace GALDELIO.Pritalio.UI.Properties {
             }
         }
         
+        internal static string ADD_PARAM_DESC {
+            get {
+                return ResourceManager.GetString("ADD_PARAM_DESC", resourceCulture);
+            }
+        }
+        
+        internal static string DELETE_PARAM_DESC {
+            get {
+                return ResourceManager.GetString("DELETE_PARAM_DESC", resourceCulture);
+            }
+        }
+        
+        internal static string DISPENSING_DESC {
+            get {
+                return ResourceManager.GetString("DISPENSING_DESC", resourceCulture);
+            }
+        }
+        
+        internal static string DISPENSING_HELP {
+            get {
+                return ResourceManager.GetString("DISPENSING_HELP", resourceCulture);
+            }
+        }
+        
+        internal static string DISPENSING_TITLE {
+            get {
+                return ResourceManager.GetString("DISPENSING_TITLE", resourceCulture);
+            }
+        }
+        
+        internal static string EDIT_PARAM_DESC {
+            get {
+                return ResourceManager.GetString("EDIT_PARAM_DESC", resourceCulture);
+            }
+        }
+        
+        internal static string FILL_STRATEGY_DESC {
+            get {
+                return ResourceManager.GetString("FILL_STRATEGY_DESC", resourceCulture);
+            }
+        }
+        
+        internal static string LABEL_ACTIVE {
+            get {
+                return ResourceManager.GetString("LABEL_ACTIVE", resourceCulture);
+            }
+        }
+        
+        internal static string LABEL_ACTIVE_PARAMS {
+            get {
+                return ResourceManager.GetString("LABEL_ACTIVE_PARAMS", resourceCulture);
+            }
+        }
+        
+        internal static string LABEL_ACTIVE_TP {
+            get {
+                return ResourceManager.GetString("LABEL_ACTIVE_TP", resourceCulture);
+            }
+        }
+        
+        internal static string LABEL_ADD {
+            get {
+                return ResourceManager.GetString("LABEL_ADD", resourceCulture);
+            }
+        }
+        
+        internal static string LABEL_ANGLE {
+            get {
+                return ResourceManager.GetString("LABEL_ANGLE", resourceCulture);
+            }
+        }
+        
+        internal static string LABEL_ANGLE_TP {
+            get {
+                return ResourceManager.GetString("LABEL_ANGLE_TP", resourceCulture);
+            }
+        }
+        
+        internal static string LABEL_CADDATA {
+            get {
+                return ResourceManager.GetString("LABEL_CADDATA", resourceCulture);
+            }
+        }
+        
+        internal static string LABEL_CHANNELWAYS {
+            get {
+                return ResourceManager.GetString("LABEL_CHANNELWAYS", resourceCulture);
+            }
+        }
+        
+        internal static string LABEL_DELETE {
+            get {
+                return ResourceManager.GetString("LABEL_DELETE", resourceCulture);
+            }
+        }
+        
+        internal static string LABEL_DISTANCE {
+            get {
+                return ResourceManager.GetString("LABEL_DISTANCE", resourceCulture);
+            }
+        }
+        
+        internal static string LABEL_DISTANCE_TP {
+            get {
+                return ResourceManager.GetString("LABEL_DISTANCE_TP", resourceCulture);
+            }
+        }
+        
+        internal static string LABEL_EDIT {
+            get {
+                return ResourceManager.GetString("LABEL_EDIT", resourceCulture);
+            }
+        }
+        
+        internal static string LABEL_MARGIN {
+            get {
+                return ResourceManager.GetString("LABEL_MARGIN", resourceCulture);
+            }
+        }
+        
+        internal static string LABEL_MARGIN_TP {
+            get {
+                return ResourceManager.GetString("LABEL_MARGIN_TP", resourceCulture);
+            }
+        }
+        
+        internal static string LABEL_OPTIONS {
+            get {
+                return ResourceManager.GetString("LABEL_OPTIONS", resourceCulture);
+            }
+        }
+        
+        internal static string LABEL_PROCESSDIRECTION {
+            get {
+                return ResourceManager.GetString("LABEL_PROCESSDIRECTION", resourceCulture);
+            }
+        }
+        
+        internal static string LABEL_REPLACE {
+            get {
+                return ResourceManager.GetString("LABEL_REPLACE", resourceCulture);
+            }
+        }
+        
+        internal static string LABEL_SIZE {
+            get {
+                return ResourceManager.GetString("LABEL_SIZE", resourceCulture);
+            }
+        }
+        
+        internal static string LABEL_SIZE_TP {
+            get {
+                return ResourceManager.GetString("LABEL_SIZE_TP", resourceCulture);
+            }
+        }
+        
+        internal static string LABEL_SMOOTH {
+            get {
+                return ResourceManager.GetString("LABEL_SMOOTH", resourceCulture);
+            }
+        }
+        
+        internal static string LABEL_SOURCE {
+            get {
+                return ResourceManager.GetString("LABEL_SOURCE", resourceCulture);
+            }
+        }
+        
+        internal static string LABEL_TOLERANCE {
+            get {
+                return ResourceManager.GetString("LABEL_TOLERANCE", resourceCulture);
+            }
+        }
+        
+        internal static string LABEL_TOOL {
+            get {
+                return ResourceManager.GetString("LABEL_TOOL", resourceCulture);
+            }
+        }
+        
+        internal static string LABEL_TOOL_TP {
+            get {
+                return ResourceManager.GetString("LABEL_TOOL_TP", resourceCulture);
+            }
+        }
+        
+        internal static string OPTIONS_DESC {
+            get {
+                return ResourceManager.GetString("OPTIONS_DESC", resourceCulture);
+            }
+        }
+        
+        internal static string PROCESSDIRECTION_DESC {
+            get {
+                return ResourceManager.GetString("PROCESSDIRECTION_DESC", resourceCulture);
+            }
+        }
+        
+        internal static string REPLACE_DESC {
+            get {
+                return ResourceManager.GetString("REPLACE_DESC", resourceCulture);
+            }
+        }
+        
+        internal static string SMOOTH_DESC {
+            get {
+                return ResourceManager.GetString("SMOOTH_DESC", resourceCulture);
+            }
+        }
+        
+        internal static string SOURCE_DESC {
+            get {
+                return ResourceManager.GetString("SOURCE_DESC", resourceCulture);
+            }
+        }
+        
+        internal static string TOLERANCE_DESC {
+            get {
+                return ResourceManager.GetString("TOLERANCE_DESC", resourceCulture);
+            }
+        }
     }
 }

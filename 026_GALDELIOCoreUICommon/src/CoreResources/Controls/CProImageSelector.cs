@@ -13,7 +13,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
     {
         private int myActualImage;
 
-        public ImageList ImageList { get; set; }
+        public List<Image> ImageList { get; set; }
         public Image DisabledImage { get; set; }
         public bool ShowImageNumber { get; set; }
         public CProImageWidth SizePolicy { get; set; }
@@ -25,7 +25,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
             set
             {
                 myActualImage = value;
-                BackgroundImage = ImageList != null && value > 0 && value <= ImageList.Images.Count ? ImageList.Images[value - 1] : DisabledImage;
+                BackgroundImage = ImageList != null && value > 0 && value <= ImageList.Count ? ImageList[value - 1] : DisabledImage;
                 ImageChanged?.Invoke(this, new IdEventArgs(value));
             }
         }
