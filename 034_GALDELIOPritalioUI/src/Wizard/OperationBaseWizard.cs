@@ -730,6 +730,10 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
 				mySectionCount = aNumberOfItems;
 			}
+			get
+			{
+				return mySections == null ? new System.Collections.ArrayList() : new System.Collections.ArrayList(mySections);
+			}
 		}
 
         #endregion

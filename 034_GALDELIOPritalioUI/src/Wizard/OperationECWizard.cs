@@ -87,6 +87,11 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
     private const int cExcludedDispenserTool = 6;
 
+    // True while the wizard connects to the machine.
+    private static bool myWizardTrysToConnect;
+    // True until the user has answered whether the machine defaults' vacuum table is used.
+    private bool myUseDefaultValueForVacuumTable;
+
     #endregion
 
     #region Properties
