@@ -87,6 +87,11 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
     private const int cExcludedDispenserTool = 6;
 
+    // True while the wizard connects to the machine.
+    private static bool myWizardTrysToConnect;
+    // True until the user has answered whether the machine defaults' vacuum table is used.
+    private bool myUseDefaultValueForVacuumTable;
+
     #endregion
 
     #region Properties
@@ -115,7 +120,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
         if (myPreferences.IsValueFound(myGroup, cPreferenceMachine) == false)
         {
-          return PritalioTypes.PRITALIO_INVALID;
+          return PritalioTypes.UNDEFINED;
         }
 
         string mTypeString = myPreferences.GetStringValue(myGroup, cPreferenceMachine);
@@ -128,7 +133,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
         }
         catch (ArgumentException)
         {
-          return PritalioTypes.PRITALIO_INVALID;
+          return PritalioTypes.UNDEFINED;
         }
 
         PritalioTypes thePritalioType;
@@ -138,7 +143,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
           return thePritalioType;
         }
 
-        return PritalioTypes.PRITALIO_INVALID;
+        return PritalioTypes.UNDEFINED;
       }
     }
 
@@ -460,7 +465,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
           value = PritalioTypes.S103;
         }
 
-        if (value == PritalioTypes.PRITALIO_INVALID || value == PritalioTypes.UNDEFINED)
+        if (value == PritalioTypes.UNDEFINED || value == PritalioTypes.UNDEFINED)
         {
           return;
         }
