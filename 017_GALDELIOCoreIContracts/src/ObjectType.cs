@@ -182,7 +182,8 @@ namespace GALDELIO.Core.IContracts
         TrackLine = GeomObject,
         TrackOval = GeomObject,
         TrackRectangle = GeomObject,
-        Outline = OUTLINE
+        Outline = OUTLINE,
+        Material = BRepObject
         #endregion
     }
 }

@@ -113,5 +113,8 @@ namespace GALDELIO.Pritalio.UI
 		ServiceAreaColor,
 		ServiceAreaWidth,
 		ServiceAreaHeight,
+		GlobalOperationRadius,
+		RoutTecOperationRadius,
+		ToolsOptionsOnLoad,
 	}
 }

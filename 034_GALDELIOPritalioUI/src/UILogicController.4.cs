@@ -74,28 +74,28 @@ namespace GALDELIO.Pritalio.UI
             myMachiningDisplayCtrl.MirrorStateChanged += onMachineMirrorStateChanged;
 
 
-            GALDELIO.Core.UI.Common.DataViewController dtvCtrl = (GALDELIO.Core.UI.Common.DataViewController)((GALDELIO.Core.UI.Common.DisplayController)DisplayController).DisplayViews(ViewType.DataView)[0];
+            GALDELIO.Core.UI.Common.DataViewController dtvCtrl = (GALDELIO.Core.UI.Common.DataViewController)((GALDELIO.Core.UI.Common.DisplayController)DisplayController).DisplayViews(ViewType.DataList)[0];
 
             // The global operation radius takes precedence; a value of zero or below means it is
             // unset, so the routing-technology radius is used.
-            double radius = myPrefController.PM_DOUBLE(null, PreferenceName.GLOBAL_OPERATION_RADIUS);
+            double radius = myPrefController.GetDoubleValue(null, (int)ParameterPritalio.GlobalOperationRadius);
 
             if (radius <= 0)
             {
-                radius = myPrefController.PM_DOUBLE(null, PreferenceName.ROUT_TEC_OPERATION_RADIUS);
+                radius = myPrefController.GetDoubleValue(null, (int)ParameterPritalio.RoutTecOperationRadius);
             }
 
             GALDELIO.Core.UI.View3D.ViewController dc = (GALDELIO.Core.UI.View3D.ViewController)((GALDELIO.Core.UI.Common.DisplayController)DisplayController).DisplayViews(ViewType.User)[0];
 
-            dtvCtrl.Click3DDragDrop(new DataViewNodeDragDropProvider());
+            dtvCtrl.NodeDragDropProvider = new DataViewNodeDragDropProvider();
 
             dc.OperationRadius = radius;
 
-            ViewFramePositioning frame = (ViewFramePositioning)((FormMainFrame)myMainFrame).RectController;
+            ViewFramePositioning frame = ((FormMainFrame)myMainFrame).PositioningViewFrame;
             frame.PositionChanged += new EventHandler<Point4DEventArgs>(MachineControllerPritalio.OnPositionChanged);
             frame.SpecialTaskActivated += new EventHandler<GALDELIO.Core.Utility.EventArgs.IdEventArgs>(MachineControllerPritalio.OnSpecialTaskActivated);
 
-            InitToolLibraryFilter(CurrentToolLibrary);
+            InitToolLibraryFilter(MachineControllerPritalio.ConnectedMachine);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -126,7 +126,7 @@ namespace GALDELIO.Pritalio.UI
 
             if (theArgs != null)
             {
-                showToolInfo(theArgs.ToolColor, theArgs.ToolDiameter);
+                showToolInfo(theArgs.X, theArgs.Y);
             }
         }
 
@@ -146,7 +146,7 @@ namespace GALDELIO.Pritalio.UI
 
             // The tools options dialog is shown only while this preference is set; choosing the
             // option without saving in the document clears it, so the dialog is not shown again.
-            if (myPrefController.PM_BOOL(null, PreferenceName.COMMON_ERROR_GENERATE_PDF))
+            if (myPrefController.GetBoolValue(null, (int)ParameterPritalio.ToolsOptionsOnLoad))
             {
                 FormToolsOptionsOnLoadDocument formToolsOptions = new FormToolsOptionsOnLoadDocument();
 
@@ -161,7 +161,7 @@ namespace GALDELIO.Pritalio.UI
                 switch (formToolsOptions.ToolsOptionsOnLoadCheckbox)
                 {
                     case FormToolsOptionsOnLoadDocument.ToolsOptionsOnLoad.ApplicationToolsSaveInDocFalse:
-                        myPrefController.Set_ALL_PREFERENCES(null, PreferenceName.COMMON_ERROR_GENERATE_PDF, false);
+                        myPrefController.SetValue(null, (int)ParameterPritalio.ToolsOptionsOnLoad, false);
                         SaveFileToRecentList(theNewDocument, 1, string.Empty);
                         returnValue = true;
                         break;
@@ -212,9 +212,9 @@ namespace GALDELIO.Pritalio.UI
                 // here.
                 if (MachineControllerPritalio.Machine != null
                     && MachineControllerPritalio.Machine.IsConnected
-                    && GlobalPreferences.PM_IS_DEFINED(null, PreferenceName.GLOBAL_OPERATION_RADIUS))
+                    && myPrefController.IsValueFound(null, (int)ParameterPritalio.GlobalOperationRadius))
                 {
-                    MachineControllerPritalio.Machine.MotionSystem.Head.SetOperationRadius(GlobalPreferences.PM_DOUBLE(null, PreferenceName.GLOBAL_OPERATION_RADIUS));
+                    MachineControllerPritalio.Machine.MotionSystem.Head.SetOperationRadius(myPrefController.GetDoubleValue(null, (int)ParameterPritalio.GlobalOperationRadius));
                 }
 
                 // Clearing both selections before refreshing keeps the machine state from acting
@@ -312,10 +312,10 @@ namespace GALDELIO.Pritalio.UI
         protected override void updateView3D()
         {
             showProcessState();
-            double operationRadius = myPrefController.PM_DOUBLE(null, PreferenceName.GLOBAL_OPERATION_RADIUS);
+            double operationRadius = myPrefController.GetDoubleValue(null, (int)ParameterPritalio.GlobalOperationRadius);
             if (operationRadius <= 0)
             {
-                operationRadius = myPrefController.PM_DOUBLE(null, PreferenceName.ROUT_TEC_OPERATION_RADIUS);
+                operationRadius = myPrefController.GetDoubleValue(null, (int)ParameterPritalio.RoutTecOperationRadius);
             }
             // Every user view receives the same radius; the cast assumes all user views are 3D
             // view controllers.
@@ -327,5 +327,29 @@ namespace GALDELIO.Pritalio.UI
         }
 
         #endregion Methods
+
+        #region View helpers of the machine UI
+        /// <summary>
+        /// Fits every 3D view whose viewport exists to its content.
+        /// </summary>
+        private void updateZoomToFitView3Ds()
+        {
+            foreach (IDisplayView view in myDisplayController.DisplayViews(ViewType.View3D))
+            {
+                GALDELIO.Core.UI.View3D.ViewController view3DCtrl = view as GALDELIO.Core.UI.View3D.ViewController;
+                if (view3DCtrl != null && view3DCtrl.VPort != null && view3DCtrl.VPort.IsHandleCreated)
+                    view3DCtrl.VPort.FitAll();
+            }
+        }
+
+        /// <summary>
+        /// Shows the processing state: the processed presentation of the machining view.
+        /// </summary>
+        private void showProcessState()
+        {
+            if (myMachiningDisplayCtrl != null)
+                myMachiningDisplayCtrl.UpdateProcessedPresentation();
+        }
+        #endregion
     }
 }

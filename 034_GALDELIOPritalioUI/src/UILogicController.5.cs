@@ -28,24 +28,24 @@ namespace GALDELIO.Pritalio.UI
             this.clearPresentationsTopographyReferenceHoles(theView2D);
 
             // Clear Limit
-            theMachineViewManager = (PrimitiveDisplayer)theView2D;
+            theMachineViewManager = theView2D.DisplayerPrimitives;
 
-            theMachineViewManager.Clear(myServiceAreaPrsID);
-            theMachineViewManager.Clear(myMirrorAxisPrsID);
+            theMachineViewManager.RemoveTemporary(myServiceAreaPrsID);
+            theMachineViewManager.RemoveTemporary(myMirrorAxisPrsID);
 
             // Ref-Hole
-            theMachineViewManager.Clear(myRefHole1stID);
-            theMachineViewManager.Clear(myRefHole2ndID);
+            theMachineViewManager.RemoveTemporary(myRefHole1stID);
+            theMachineViewManager.RemoveTemporary(myRefHole2ndID);
 
             // Tool range
-            theMachineViewManager.Clear(myToolRampID);
-            theMachineViewManager.Clear(myToolRampBlockID);
+            theMachineViewManager.RemoveTemporary(myToolRampID);
+            theMachineViewManager.RemoveTemporary(myToolRampBlockID);
 
             // ToolHolder
             if (myToolsPrsID != null)
             {
                 foreach (var theToolSeqID in myToolsPrsID)
-                    theMachineViewManager.Clear(theToolSeqID);
+                    theMachineViewManager.RemoveTemporary(theToolSeqID);
                 // Emptying the list keeps a second clear from releasing the same IDs twice and
                 // makes a later erase skip the holder loop.
                 myToolsPrsID.Clear();
@@ -54,7 +54,7 @@ namespace GALDELIO.Pritalio.UI
             if (myToolsPrsFilledID != null)
             {
                 foreach (var theToolSeqID in myToolsPrsFilledID)
-                    theMachineViewManager.Clear(theToolSeqID);
+                    theMachineViewManager.RemoveTemporary(theToolSeqID);
                 myToolsPrsFilledID.Clear();
             }
         }
@@ -68,20 +68,20 @@ namespace GALDELIO.Pritalio.UI
             this.createPresentationsTopographyReferenceHoles(theView2D);
 
             // Create Limit
-            theMachineViewManager = (PrimitiveDisplayer)theView2D;
+            theMachineViewManager = theView2D.DisplayerPrimitives;
             // Each overlay is created with a primitive type and a second numeric argument; the
             // returned ID is kept so draw, erase and clear can address the same primitive later.
-            myServiceAreaPrsID = theMachineViewManager.Create((PrimitiveType)2, -3);
+            myServiceAreaPrsID = theMachineViewManager.CreateTemporary((PrimitiveType)2, -3);
 
-            myMirrorAxisPrsID = theMachineViewManager.Create((PrimitiveType)3, -15);
+            myMirrorAxisPrsID = theMachineViewManager.CreateTemporary((PrimitiveType)3, -15);
 
             // Ref-Hole
-            myRefHole1stID = theMachineViewManager.Create((PrimitiveType)16, -2);
-            myRefHole2ndID = theMachineViewManager.Create((PrimitiveType)16, -2);
+            myRefHole1stID = theMachineViewManager.CreateTemporary((PrimitiveType)16, -2);
+            myRefHole2ndID = theMachineViewManager.CreateTemporary((PrimitiveType)16, -2);
 
             // Tool range
-            myToolRampID = theMachineViewManager.Create((PrimitiveType)17, -3);
-            myToolRampBlockID = theMachineViewManager.Create((PrimitiveType)2, -3);
+            myToolRampID = theMachineViewManager.CreateTemporary((PrimitiveType)17, -3);
+            myToolRampBlockID = theMachineViewManager.CreateTemporary((PrimitiveType)2, -3);
 
             // ToolHolder
             for (theToolCounter = 0; theToolCounter < 30; theToolCounter++)
@@ -89,8 +89,8 @@ namespace GALDELIO.Pritalio.UI
                 // Each of the 30 holder slots gets two primitives at the same index: an outline
                 // for the active tool and a filled mark for inactive or empty holders. Both lists
                 // must stay in step, because drawing and erasing index them with the same counter.
-                myToolsPrsID.Add(theMachineViewManager.Create((PrimitiveType)1, -2));
-                myToolsPrsFilledID.Add(theMachineViewManager.Create((PrimitiveType)16, -2));
+                myToolsPrsID.Add(theMachineViewManager.CreateTemporary((PrimitiveType)1, -2));
+                myToolsPrsFilledID.Add(theMachineViewManager.CreateTemporary((PrimitiveType)16, -2));
             }
         }
 
@@ -101,7 +101,7 @@ namespace GALDELIO.Pritalio.UI
 
             this.erasePresentationsTopographyReferenceHoles(theView2D);
 
-            theMachineViewManager = (PrimitiveDisplayer)theView2D;
+            theMachineViewManager = theView2D.DisplayerPrimitives;
 
             // Ref-Hole 2D-Topo
             if (myTopographyFiducials != null)
@@ -109,21 +109,21 @@ namespace GALDELIO.Pritalio.UI
                 // Topography fiducials are released here, not just hidden, and their list is
                 // emptied, so they have to be rebuilt before they can be shown again.
                 foreach (var theTopo in myTopographyFiducials)
-                    theMachineViewManager.Clear(theTopo);
+                    theMachineViewManager.RemoveTemporary(theTopo);
                 myTopographyFiducials.Clear();
             }
 
             // Erase Limit
-            theMachineViewManager.Erase(myServiceAreaPrsID);
-            theMachineViewManager.Erase(myMirrorAxisPrsID);
+            theMachineViewManager.EraseTemporary(myServiceAreaPrsID);
+            theMachineViewManager.EraseTemporary(myMirrorAxisPrsID);
 
             // Ref-Hole
-            theMachineViewManager.Erase(myRefHole1stID);
-            theMachineViewManager.Erase(myRefHole2ndID);
+            theMachineViewManager.EraseTemporary(myRefHole1stID);
+            theMachineViewManager.EraseTemporary(myRefHole2ndID);
 
             // Tool range
-            theMachineViewManager.Erase(myToolRampID);
-            theMachineViewManager.Erase(myToolRampBlockID);
+            theMachineViewManager.EraseTemporary(myToolRampID);
+            theMachineViewManager.EraseTemporary(myToolRampBlockID);
 
             // ToolHolder
             if (myToolsPrsID == null || myToolsPrsID.Count != 30)
@@ -131,8 +131,8 @@ namespace GALDELIO.Pritalio.UI
 
             for (theToolCounter = 0; theToolCounter < 30; theToolCounter++)
             {
-                theMachineViewManager.Erase(myToolsPrsID[theToolCounter]);
-                theMachineViewManager.Erase(myToolsPrsFilledID[theToolCounter]);
+                theMachineViewManager.EraseTemporary(myToolsPrsID[theToolCounter]);
+                theMachineViewManager.EraseTemporary(myToolsPrsFilledID[theToolCounter]);
             }
         }
 
@@ -146,6 +146,45 @@ namespace GALDELIO.Pritalio.UI
             drawToolHolders(theView2D);
             drawMirroringAxis(theView2D);
             drawTopographyPoints(theView2D);
+        }
+        #endregion
+
+        /// <summary>
+        /// The mark of a tool holder without a tool has no colour of its own.
+        /// </summary>
+        private static readonly Color EmptyColor = Color.Empty;
+
+        #region Topography presentations
+        /// <summary>
+        /// Removes the topography point presentations from the view.
+        /// </summary>
+        private void clearPresentationsTopographyReferenceHoles(ViewController theView2D)
+        {
+            if (myTopographyFiducials == null)
+                return;
+            foreach (var theTopo in myTopographyFiducials)
+                theView2D.DisplayerPrimitives.RemoveTemporary(theTopo);
+            myTopographyFiducials.Clear();
+        }
+
+        /// <summary>
+        /// The topography points are created as they are drawn; only their list is prepared here.
+        /// </summary>
+        private void createPresentationsTopographyReferenceHoles(ViewController theView2D)
+        {
+            if (myTopographyFiducials == null)
+                myTopographyFiducials = new List<int>();
+        }
+
+        /// <summary>
+        /// Hides the topography point presentations.
+        /// </summary>
+        private void erasePresentationsTopographyReferenceHoles(ViewController theView2D)
+        {
+            if (myTopographyFiducials == null)
+                return;
+            foreach (var theTopo in myTopographyFiducials)
+                theView2D.DisplayerPrimitives.EraseTemporary(theTopo);
         }
         #endregion
 
@@ -165,7 +204,7 @@ namespace GALDELIO.Pritalio.UI
             List<double> theMirrorAxis;
 
             Color theAxisColor =
-                myPrefController.RetrieveColorPreference(null, PreferenceKey.MachineArea_Mirroring_Color);
+                myPrefController.GetColorValue("Machine", "MachineArea_Mirroring_Color");
 
             // create point for mirroring axis
             theMirrorAxis = new List<double>();
@@ -177,7 +216,7 @@ namespace GALDELIO.Pritalio.UI
             theMirrorAxis.Add(myMachineController.MirroringAxisEnd.Y);
 
             // draw mirroring axis
-            ((PrimitiveDisplayer)theView2d).DisplayTemporary(myMirrorAxisPrsID, theMirrorAxis, theAxisColor);
+            theView2d.DisplayerPrimitives.DisplayTemporary(myMirrorAxisPrsID, theMirrorAxis, theAxisColor);
         }
 
         private void drawToolHolders(ViewController theView2d)
@@ -189,9 +228,9 @@ namespace GALDELIO.Pritalio.UI
 
             // The loop stops at 30 even if the machine reports more holders, because only 30
             // holder primitives exist.
-            for (var i = 0; i < this.MachineControllerPritalio.ToolHolderCount && i < 30; i++)
+            for (var i = 0; i < this.MachineControllerPritalio.ToolCount && i < 30; i++)
             {
-                theToolOfToolHolder = this.MachineControllerPritalio.GetTools(i);
+                theToolOfToolHolder = this.MachineControllerPritalio.GetToolFromHolder(i);
 
                 thePosition = theToolOfToolHolder.Position;
                 theDimension[0] = thePosition.X;
@@ -207,11 +246,11 @@ namespace GALDELIO.Pritalio.UI
                 // outline primitive. The primitive not chosen is left untouched, so it can still
                 // show an earlier state.
                 if (!theToolOfToolHolder.IsActiv && theToolOfToolHolder.IsFilled)
-                    ((PrimitiveDisplayer)theView2d).DisplayTemporary(myToolsPrsFilledID[i], thePlotCoord, theToolOfToolHolder.ColorMark);
+                    theView2d.DisplayerPrimitives.DisplayTemporary(myToolsPrsFilledID[i], thePlotCoord, theToolOfToolHolder.ColorMark);
                 else if (!theToolOfToolHolder.IsFilled)
-                    ((PrimitiveDisplayer)theView2d).DisplayTemporary(myToolsPrsFilledID[i], thePlotCoord, EmptyColor);
+                    theView2d.DisplayerPrimitives.DisplayTemporary(myToolsPrsFilledID[i], thePlotCoord, EmptyColor);
                 else
-                    ((PrimitiveDisplayer)theView2d).DisplayTemporary(myToolsPrsID[i], thePlotCoord, theToolOfToolHolder.ColorMark);
+                    theView2d.DisplayerPrimitives.DisplayTemporary(myToolsPrsID[i], thePlotCoord, theToolOfToolHolder.ColorMark);
             }
             // Tool info is refreshed after every holder has been drawn, even when no holders were
             // drawn.

@@ -36,9 +36,9 @@ namespace GALDELIO.Pritalio.UI
             Point2D b;
 
             // Maximales Maschinengebiet anzeigen
-            rectangle = (Rect2D)myMachineController.Machine.MaximumArea;
-            color = myPrefController.GetColor(null, (int)ColorSettingsID.IDColorsMachMaximum);
-            (theView2d.Prims as GALDELIO.Core.UI.View3D.PrimitiveDisplayer).DisplayTemporary(myMaxWorkAreaPrsID,
+            rectangle = myMachineController.MachineArea.ToRect2D();
+            color = myPrefController.GetColorValue("Machine", "MachineMaxWorkingColor");
+            theView2d.DisplayerPrimitives.DisplayTemporary(myMaxWorkAreaPrsID,
               new List<double>(new double[] { rectangle.Left, rectangle.Bottom, rectangle.Right, rectangle.Top }),
               color);
 
@@ -70,17 +70,17 @@ namespace GALDELIO.Pritalio.UI
                     // Only the dispenser has its own colour. Every other head type, including a
                     // drill mapped to mill, uses the mill colour.
                     if (headtype == GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.Dispenser)
-                        color = myPrefController.GetColor(null, (int)ColorSettingsID.IDColorsMachWorkingAreaDispenser);
+                        color = myPrefController.GetColorValue("Machine", "MachineMaxWorkingColor");
                     else
-                        color = myPrefController.GetColor(null, (int)ColorSettingsID.IDColorsMachWorkingAreaMill);
-                    (theView2d.Prims as GALDELIO.Core.UI.View3D.PrimitiveDisplayer).DisplayTemporary(myWorkAreaPrsID,
+                        color = myPrefController.GetColorValue("Machine", "MachineMaxWorkingColor");
+                    theView2d.DisplayerPrimitives.DisplayTemporary(myWorkAreaPrsID,
                         new List<double>(new double[] { rectangle.Left, rectangle.Bottom, rectangle.Right, rectangle.Top }),
                         color);
                 }
             }
 
             // Materialbereich anzeigen
-            if (!myPrefController.GetBool(null, (int)ColorSettingsID.IDShowMaterialArea))
+            if (!myPrefController.GetBoolValue("Machine", "DisplayUnderWorkArea"))
                 return;
             // Drawing the material area needs the preference switched on and a non-null, non-empty
             // outline. Otherwise the method returns before drawing anything.
@@ -89,11 +89,11 @@ namespace GALDELIO.Pritalio.UI
             if (myMachineController.MaterialArea.IsEmpty)
                 return;
 
-            color = myPrefController.GetColor(null, (int)ColorSettingsID.IDColorsMachMaterialArea);
+            color = myPrefController.GetColorValue("Machine", "MachineBorderColor");
             List<double> points = new List<double>();
             // Each vertex is stored as an X, Y, Z triple with Z = 0, so the list length is always
             // a multiple of 3.
-            foreach (Point2D p in ((Polyline2D)myMachineController.MaterialArea).Points)
+            foreach (Point2D p in ((GALDELIO.Core.Utility.Polyline2D)myMachineController.MaterialArea).Points)
             {
                 b = (Point2D)p;
                 points.Add(b.X);
@@ -104,7 +104,7 @@ namespace GALDELIO.Pritalio.UI
             points.Add(points[0]);
             points.Add(points[1]);
             points.Add(0d);
-            (theView2d.Prims as GALDELIO.Core.UI.View3D.PrimitiveDisplayer).DisplayTemporary(myMaterialAreaPrsID, points,
+            theView2d.DisplayerPrimitives.DisplayTemporary(myMaterialAreaPrsID, points,
                 color);
         }
         #endregion drawMachineAreas
@@ -132,7 +132,7 @@ namespace GALDELIO.Pritalio.UI
             if (MachineControllerPritalio.Pritalio.Settings.AdjusterRamp == null)
                 return;
             var pipette = (GALDELIO.Pritalio.Machines.SettingsManagement.PritalioSettings_AdjusterRamp)MachineControllerPritalio.Pritalio.Settings.AdjusterRamp;
-            System.Drawing.Color color = myPrefController.GetColor(null, (int)ColorSettingsID.IDColorsMachRamp);
+            System.Drawing.Color color = myPrefController.GetColorValue(null, (int)ParameterPritalio.ToolRampColor);
             List<double> points;
             double gr;
 
@@ -152,7 +152,7 @@ namespace GALDELIO.Pritalio.UI
                 ptsramp[3] = pipette.YEnd + 0.5 * gr;
 
                 points = new List<double>(ptsramp);
-                (theView2d.Prims as GALDELIO.Core.UI.View3D.PrimitiveDisplayer).DisplayTemporary(myToolRampID, points,
+                theView2d.DisplayerPrimitives.DisplayTemporary(myToolRampID, points,
                     color, 0d);
             }
 
@@ -173,7 +173,7 @@ namespace GALDELIO.Pritalio.UI
                 ptsrect[3] = pipette.YEnd + 0.5 * gr;
 
                 points = new List<double>(ptsrect);
-                (theView2d.Prims as GALDELIO.Core.UI.View3D.PrimitiveDisplayer).DisplayTemporary(myToolRampBlockID, points,
+                theView2d.DisplayerPrimitives.DisplayTemporary(myToolRampBlockID, points,
                     color);
             }
         }
@@ -187,7 +187,7 @@ namespace GALDELIO.Pritalio.UI
             set
             {
                 GALDELIO.Core.UI.View3D.ViewController view2d;
-                view2d = MachiningDisplay.View2D;
+                view2d = MachiningDisplay.MachiningView;
                 if (view2d == null)
                     return;
                 // True draws the service area again from current settings. False erases the
@@ -195,7 +195,7 @@ namespace GALDELIO.Pritalio.UI
                 if (value == true)
                     drawServiceArea();
                 else
-                    view2d.Prims.Erase(myServiceAreaPrsID);
+                    view2d.DisplayerPrimitives.EraseTemporary(myServiceAreaPrsID);
             }
         }
 
@@ -205,7 +205,7 @@ namespace GALDELIO.Pritalio.UI
             GALDELIO.Core.UI.View3D.ViewController view2d;
             Rect2D rectangle;
 
-            view2d = MachiningDisplay.View2D;
+            view2d = MachiningDisplay.MachiningView;
             if (view2d == null)
                 return;
             // Wird vom MachineController zur Verfuegung gestellt.
@@ -215,19 +215,19 @@ namespace GALDELIO.Pritalio.UI
                 return;
             if (MachineControllerPritalio.Pritalio.Settings == null)
                 return;
-            if (MachineControllerPritalio.Pritalio.Settings.ServiceArea == null)
+            if (MachineControllerPritalio.Pritalio.Settings.Dispenser == null)
                 return;
             // Service Area
-            rectangle = (Rect2D)MachineControllerPritalio.Pritalio.Settings.ServiceArea.Extent;
+            rectangle = MachineControllerPritalio.Pritalio.Settings.Dispenser.DispenseSizeMeasurementArea_mm;
             // An absent or empty extent draws nothing, and any service area already shown stays on
             // screen.
             if (rectangle == null)
                 return;
-            if (rectangle.IsEmpty)
+            if (rectangle.IsVoid())
                 return;
-            (view2d.Prims as GALDELIO.Core.UI.View3D.PrimitiveDisplayer).DisplayTemporary(myServiceAreaPrsID,
+            view2d.DisplayerPrimitives.DisplayTemporary(myServiceAreaPrsID,
                 new List<double>(new double[] { rectangle.Left, rectangle.Bottom, rectangle.Right, rectangle.Top }),
-                myPrefController.GetColor(null, (int)ColorSettingsID.IDColorsMachServiceArea));
+                myPrefController.GetColorValue(null, (int)ParameterPritalio.ServiceAreaColor));
         }
         #endregion
 
@@ -240,7 +240,7 @@ namespace GALDELIO.Pritalio.UI
 
             // The topography operation is looked up by name. If it is absent or of another type,
             // the as-cast yields null and nothing is drawn.
-            topographyOperation = myProjectController.Project.Operations.Find("OperationReadTopography") as OperationReadTopography;
+            topographyOperation = myOperationStack.GetOperation((int)OperationID.ReadTopography, false) as OperationReadTopography;
 
             if (topographyOperation != null)
             {
@@ -251,17 +251,17 @@ namespace GALDELIO.Pritalio.UI
 
                     // Red is the fallback when the user has no colour stored for actual parts.
                     color = Color.Red;
-                    if (myPrefController.HasColor(null, (int)ColorSettingsID.IDColorsPartActual))
-                        color = myPrefController.GetColor(null, (int)ColorSettingsID.IDColorsPartActual);
+                    if (myPrefController.IsValueFound(null, (int)ParameterPritalio.TopographyDisplayColor))
+                        color = myPrefController.GetColorValue(null, (int)ParameterPritalio.TopographyDisplayColor);
 
                     foreach (var fid in topographyOperation.Fiducials)
                     {
                         // Each fiducial gets a fresh point primitive id, recorded in
                         // myTopographyFiducials. Each call adds ids to that list and never clears
                         // it here.
-                        int primitiveId = theView2d.Prims.UniquePrimitiveId(GALDELIO.Core.UI.View3D.PrimitiveType.PRIMITIVE_POINT, -5);
-                        (theView2d.Prims as GALDELIO.Core.UI.View3D.PrimitiveDisplayer).DisplayTemporary(primitiveId,
-                            new List<double>(new double[] { fid.Position.X, fid.Position.Y, 3.5 }), color);
+                        int primitiveId = theView2d.DisplayerPrimitives.CreateTemporary(GALDELIO.Core.UI.View3D.PrimitiveType.PRIMITIVE_POINT, -5);
+                        theView2d.DisplayerPrimitives.DisplayTemporary(primitiveId,
+                            new List<double>(new double[] { fid.Position_mm.X, fid.Position_mm.Y, 3.5 }), color);
                         myTopographyFiducials.Add(primitiveId);
                     }
                 }

@@ -47,11 +47,11 @@ namespace GALDELIO.Pritalio.UI
             {
                 return;
             }
-            if (MachineControllerPritalio.Pritalio.Settings.IsEmpty || (MachineControllerPritalio.PritalioType == PritalioTypes.H100))
+            if (MachineControllerPritalio.Pritalio.Settings.IsEmpty || (MachineControllerPritalio.ConnectedMachine == PritalioTypes.H100))
             {
                 return;
             }
-            Color _color = myPrefController.GetColor(null, PreferenceID.ReferenceHoleColor);
+            Color _color = myPrefController.GetColorValue(null, (int)ParameterPritalio.ReferenceHoleColor);
             Settings machineConfigSettings = (Settings) MachineControllerPritalio.Pritalio.Settings;
             if (machineConfigSettings.IsReferenceHole1Used)
             {
@@ -60,7 +60,7 @@ namespace GALDELIO.Pritalio.UI
                 // contains it. A hole outside the boundary is skipped.
                 if ((machineConfigSettings.WorkingArea.Boundary == null) || machineConfigSettings.WorkingArea.Boundary.Contains(_rh1))
                 {
-                    ((PrimitiveDisplayer) aView2d.Displayer).DisplayTemporary(myRefHole1stID, new List<double> { _rh1.X, _rh1.Y, 12.5 }, _color);
+                    aView2d.DisplayerPrimitives.DisplayTemporary(myRefHole1stID, new List<double> { _rh1.X, _rh1.Y, 12.5 }, _color);
                 }
             }
             if (machineConfigSettings.IsReferenceHole2Used)
@@ -68,7 +68,7 @@ namespace GALDELIO.Pritalio.UI
                 Point2D _rh2 = machineConfigSettings.ReferenceHole2Position;
                 if ((machineConfigSettings.WorkingArea.Boundary == null) || machineConfigSettings.WorkingArea.Boundary.Contains(_rh2))
                 {
-                    ((PrimitiveDisplayer) aView2d.Displayer).DisplayTemporary(myRefHole2ndID, new List<double> { _rh2.X, _rh2.Y, 12.5 }, _color);
+                    aView2d.DisplayerPrimitives.DisplayTemporary(myRefHole2ndID, new List<double> { _rh2.X, _rh2.Y, 12.5 }, _color);
                 }
             }
         }
@@ -157,24 +157,24 @@ namespace GALDELIO.Pritalio.UI
                 if (_toolController.CurrentToolHolder == i)
                 {
                     // The diameter is shown multiplied by 100, so a stored 0.3 appears as 30.
-                    _toolInfomation = (string) ResourceProvider.GetString("ToolInfoInUse", this, new object[] { i, _toolHolder.ToolName, _toolHolder.Diameter * 100.0 });
+                    _toolInfomation = (string) TranslationController.format("ToolInfoInUse", this, new object[] { i, _toolHolder.ToolName, _toolHolder.Diameter * 100.0 });
                 }
                 else if (_toolHolder.ToolId == ToolController.UnknownToolInToolHolder)
                 {
-                    _toolInfomation = (string) ResourceProvider.GetString("ToolInfoUnknown", this, new object[] { i, _toolHolder.ToolName, _toolHolder.Diameter * 100.0 });
+                    _toolInfomation = (string) TranslationController.format("ToolInfoUnknown", this, new object[] { i, _toolHolder.ToolName, _toolHolder.Diameter * 100.0 });
                 }
                 else if ((_toolHolder.ToolId == ToolController.EmptyToolHolder) || (_toolHolder.ToolId == string.Empty))
                 {
-                    _toolInfomation = (string) ResourceProvider.GetString("ToolInfoEmpty", this, new object[] { i });
+                    _toolInfomation = (string) TranslationController.format("ToolInfoEmpty", this, new object[] { i });
                 }
                 else
                 {
-                    _toolInfomation = (string) ResourceProvider.GetString("ToolInfo", this, new object[] { i, _toolHolder.ToolName, _toolHolder.Diameter * 100.0 });
+                    _toolInfomation = (string) TranslationController.format("ToolInfo", this, new object[] { i, _toolHolder.ToolName, _toolHolder.Diameter * 100.0 });
                 }
                 Microsoft.Win32.RegistryKey pKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("ToolTipSettingsKey");
                 ToolTip toolTip = new ToolTip();
-                toolTip.SetToolTip(theMachView.ViewPort, _toolInfomation);
-                toolTip.Tag = theMachView.ViewPort;
+                toolTip.SetToolTip(theMachView.VPort, _toolInfomation);
+                toolTip.Tag = theMachView.VPort;
                 // Zero delays and no animation let the tip appear at once while the cursor moves
                 // over the slots. Tips start inactive until showToolInfo enables one.
                 toolTip.InitialDelay = 0;
@@ -229,7 +229,7 @@ namespace GALDELIO.Pritalio.UI
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void recomputeProccessedPresentations(bool theIsNeedRecomputePlacement)
         {
-            myMachiningDisplayCtrl.UpdateAllGraphics(theIsNeedRecomputePlacement);
+            myMachiningDisplayCtrl.UpdateProcessedPresentation(theIsNeedRecomputePlacement);
         }
     }
 }

@@ -1756,5 +1756,13 @@ namespace GALDELIO.Core.UI.View3D
 				if (IsDisplayed (anId))
 					Module1.CreateTransformationCopy (myContext, anId);
 		}
+
+		#region Operation radius
+		/// <summary>
+		/// The radius of the tool operations shown in this view, in length units, as the product
+		/// UI layer (034) sets it from the preferences.
+		/// </summary>
+		public double OperationRadius { get; set; }
+		#endregion
 	}
 }
