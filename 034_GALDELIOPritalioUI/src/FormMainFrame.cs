@@ -90,5 +90,28 @@ namespace GALDELIO.Pritalio.UI
 		}
 
 		#endregion Methods
+
+		#region machine axis readouts in the status bar
+
+		private ToolStripItem[] myAxisPanels;
+
+		/// <summary>
+		/// The machine's five axis readouts in the status bar (X, Y, Z and two further axes), added
+		/// after the frame's own panels on first use.
+		/// </summary>
+		public ToolStripItem[] StatusBarPanel
+		{
+			get
+			{
+				if (myAxisPanels == null)
+				{
+					myAxisPanels = new ToolStripItem[] { new ToolStripStatusLabel(), new ToolStripStatusLabel(), new ToolStripStatusLabel(), new ToolStripStatusLabel(), new ToolStripStatusLabel() };
+					myStatusStrip.Items.AddRange(myAxisPanels);
+				}
+				return myAxisPanels;
+			}
+		}
+
+		#endregion
 	}
 }

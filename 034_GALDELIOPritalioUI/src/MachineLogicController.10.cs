@@ -36,7 +36,7 @@ namespace GALDELIO.Pritalio.UI
       if (IsMachineOperating && IsMachineActive)
       {
         // gets the actual element number
-        int elementNumber = getToolpathElementNumber(theArgs.TransactionID);
+        int elementNumber = getToolpathElementNumber(theArgs.TransactionId);
         // A negative element number means the transaction does not belong to the current toolpath,
         // so nothing is advanced. The spindle check and the screen update below are also skipped.
         if (elementNumber < 0)
@@ -48,7 +48,7 @@ namespace GALDELIO.Pritalio.UI
         // normal exit and the failure exit reset it.
         myAtomicTransaction = true;
         myOldElementNumber = elementNumber;
-        myOldTransactionID = theArgs.TransactionID;
+        myOldTransactionID = theArgs.TransactionId;
 
         // The last element, or a one-element toolpath, ends the current toolpath. The stored
         // positions are cleared so that the next toolpath starts indexing from zero.
@@ -120,12 +120,12 @@ namespace GALDELIO.Pritalio.UI
 
       MachineSpooler.Instance.SetLastPosition(headPosition.X, headPosition.Y);
 
-      FormMainFrame mainFrame = GetParentForm() as FormMainFrame;
+      FormMainFrame mainFrame = UILogicController.MainFrame as FormMainFrame;
       if (mainFrame == null)
         return;
       // Only the most recent transaction marks the X, Y and Z spooler states as OK on the
       // positioning view. Earlier transactions leave the display unchanged.
-      if (theArgs.TransactionID != myTransactionID)
+      if (theArgs.TransactionId != myTransactionID)
         return;
 
       mainFrame.PositioningViewFrame.SetMachineSpoolerState('X', Result.OK);
@@ -138,7 +138,7 @@ namespace GALDELIO.Pritalio.UI
     {
       // The cast assumes the parent form is a FormMainFrame; any other parent would throw here.
       // The checkbox is updated asynchronously because the event may arrive off the UI thread.
-      ViewFramePositioning form = (ViewFramePositioning)(GetParentForm() as FormMainFrame).PositioningViewFrame;
+      ViewFramePositioning form = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
       void forUI()
       {
         form.ButtonVacuumDispenser.Checked = this.vacuumState;
@@ -161,7 +161,7 @@ namespace GALDELIO.Pritalio.UI
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void onMachineInfo(object theSender, InfoEventArgs theArgs)
     {
-      ViewFramePositioning form = (ViewFramePositioning)(GetParentForm() as FormMainFrame).PositioningViewFrame;
+      ViewFramePositioning form = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
       void forUI()
       {
         GALDELIO.CPro2DBase.UI.DisplayReport reportObject;
@@ -186,7 +186,7 @@ namespace GALDELIO.Pritalio.UI
       {
         // The setter updates the visible indicator before storing the flag, and it needs a
         // FormMainFrame parent.
-        ViewFramePositioning form = (ViewFramePositioning)(GetParentForm() as FormMainFrame).PositioningViewFrame;
+        ViewFramePositioning form = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
         form.WaitingForDispenserDismountingVisible = value;
         this.myIsWaitingForDispenserDismount = value;
       }
@@ -209,7 +209,7 @@ namespace GALDELIO.Pritalio.UI
     private Result check4Moving(Point2D thePosition)
     {
       // check if below the lower borders
-      if ((thePosition.X < myMachineArea.X) || (thePosition.Y < myMachineArea.Y))
+      if ((thePosition.X < myMachineArea.XMin) || (thePosition.Y < myMachineArea.YMin))
       {
         DebugPrint("Position is below the lower border of the machine area", this);
         return Result.OUTOFRANGE;
@@ -241,7 +241,7 @@ namespace GALDELIO.Pritalio.UI
         if (Pritalio.ZEncoder.Parameter.HasEncoder && (theZPosition - Pritalio.ZAxis.Parameter.Parking > 0.0))
         {
           zOffset = -Pritalio.ZAxis.Parameter.Parking;
-          zOffset += myLastPos.A;
+          zOffset += myLastPos.Z2;
         }
 
         // For U and V the range check uses the raw position against 0 and the auxiliary axis upper
@@ -257,14 +257,14 @@ namespace GALDELIO.Pritalio.UI
         if (Pritalio.ZEncoder.Parameter.HasEncoder && (theZPosition - Pritalio.ZAxis.Parameter.Parking > 0.0))
           zOffset = myLastPos.Z - Pritalio.ZAxis.Parameter.Parking;
 
-        if ((theZPosition < myMachineArea.Z) || (theZPosition > myMachineArea.Depth))
+        if ((theZPosition < myMachineArea.ZMin) || (theZPosition > myMachineArea.ZMax))
         {
           DebugPrint("Z position is outside the machine area", this);
           return Result.OUTOFRANGE;
         }
 
         // head outside the working area
-        if ((myLastPos.X < myWorkingArea.X) || (myLastPos.Y < myWorkingArea.Y) ||
+        if ((myLastPos.X < myWorkingArea.XMin) || (myLastPos.Y < myWorkingArea.YMin) ||
             (myLastPos.X > myWorkingArea.Width) || (myLastPos.Y > myWorkingArea.Height))
           return Result.OK;
 

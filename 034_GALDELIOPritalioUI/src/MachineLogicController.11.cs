@@ -122,10 +122,10 @@ namespace GALDELIO.Pritalio.UI
             // no phase model or only drill toolpaths.
             if (!isStartAllowed())
             {
-                aViewFramePositioning.enableAddedButtons(false);
+                aViewFramePositioning.IsStartAllowed = false;
                 return;
             }
-            aViewFramePositioning.enableAddedButtons(true);
+            aViewFramePositioning.IsStartAllowed = true;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

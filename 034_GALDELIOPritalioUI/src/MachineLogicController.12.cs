@@ -104,19 +104,18 @@ namespace GALDELIO.Pritalio.UI
         {
             get
             {
-                return Pritalio.Table.ExhaustState == GALDELIO.Core.Client.IContracts.Enumerations.State.ExhaustState.Off ? false : true;
+                return Pritalio.VacuumCleaner.CurrentState == GALDELIO.Core.Client.IContracts.Enumerations.State.ExhaustState.Off ? false : true;
             }
 
             set
             {
                 if (value)
                 {
-                    Pritalio.Table.ExhaustState =
-                        GALDELIO.Core.Client.IContracts.Enumerations.State.ExhaustState.On;
+                    Pritalio.VacuumCleaner.SetVacuumStatus(GALDELIO.Core.Client.IContracts.Enumerations.State.ExhaustState.On);
                 }
                 else
                 {
-                    Pritalio.Table.SwitchExhaustOff();
+                    Pritalio.VacuumCleaner.SwitchOff();
 
                     myDoReadFiducials = true;
                 }
@@ -194,7 +193,7 @@ namespace GALDELIO.Pritalio.UI
                 }
                 else
                 {
-                    if (Pritalio.ZAxis.Encoder < 1.0)
+                    if (Pritalio.ZAxis.ExpectedZPosition_mm < 1.0)
                         aForm.UpdateSectionsAvailability(ViewFramePositioning.Sections.Z_Positioning, false);
 
                     if (Pritalio.ToolController.ActiveToolId <= 0)
@@ -211,6 +210,16 @@ namespace GALDELIO.Pritalio.UI
             // absent. This method never clears that flag.
             if (Pritalio.ZAxis.ExpectedZPosition_mm > 0.0)
                 IsHeadLifted = true;
+        }
+
+        /// <summary>
+        /// Shows on the positioning panel the head buttons of the heads the connected machine has.
+        /// </summary>
+        void setHeadAvailability(ViewFramePositioning theForm)
+        {
+            theForm.IsCameraExistent = Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.Camera);
+            theForm.IsMillDrillExistent = Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.MillDrill);
+            theForm.IsLaserExistent = Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.Laser);
         }
 
         void updateHeadAvailability()
@@ -264,7 +273,7 @@ namespace GALDELIO.Pritalio.UI
             if (theState == Pritalio.Pen.CurrentState)
                 return GALDELIO.Core.Client.IContracts.Enumerations.Result.Success;
 
-            Pritalio.PenMachine.TransactionID = ++myTransactionID;
+            Pritalio.BaseTransactionController.CurrentTransactionId = ++myTransactionID;
 
             myMachineError = Pritalio.Pen.SetPenState(theState);
 
@@ -336,13 +345,13 @@ namespace GALDELIO.Pritalio.UI
             // the user and returned.
             if (opeResult != Result.Success && opeResult != Result.NotNecessary)
             {
-                Messages.ShowResult(opeResult);
+                Messages.ErrAdjustMillingDepth(opeResult);
                 return opeResult;
             }
 
             // The current transaction ID is reused here without incrementing; setPenState
             // increments it afterwards.
-            Pritalio.PenMachine.TransactionID = myTransactionID;
+            Pritalio.BaseTransactionController.CurrentTransactionId = myTransactionID;
 
             myMachineError = Pritalio.Head.MoveAbs(currentPosition.X, currentPosition.Y);
 

@@ -43,10 +43,10 @@ namespace GALDELIO.Pritalio.UI
         if (null != aViewFramePositioning)
         {
           this.myOldJoystickActive = aViewFramePositioning.JoystickActive;
-          this.myOldMouseMoverEnabled = aViewFramePositioning.IsMouseMoveButtonEnabled;
+          this.myOldMouseMoverEnabled = aViewFramePositioning.IsMouseMoverEnabled;
 
           aViewFramePositioning.SetJoystickActiveState(value);
-          aViewFramePositioning.MouseMoveButtonEnabled = value;
+          aViewFramePositioning.IsMouseMoverEnabled = value;
         }
 
         this.myOldMouseMoverActive = this.MouseMoverActive;
@@ -63,7 +63,7 @@ namespace GALDELIO.Pritalio.UI
       if (null != aViewFramePositioning)
       {
         aViewFramePositioning.SetJoystickActiveState(myOldJoystickActive);
-        aViewFramePositioning.MouseMoveButtonEnabled = myOldMouseMoverEnabled;
+        aViewFramePositioning.IsMouseMoverEnabled = myOldMouseMoverEnabled;
       }
       this.MouseMoverActive = myOldMouseMoverActive;
     }
@@ -78,13 +78,12 @@ namespace GALDELIO.Pritalio.UI
         ViewFramePositioning aViewFramePositioning = (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
         if (null != aViewFramePositioning)
         {
-          aViewFramePositioning.MouseMoveActive = value;
+          aViewFramePositioning.IsMouseMoverActive = value;
         }
 
         // Keeps the machine view's mouse move state in line with the status bar; the field is
         // written even if neither is available.
-        MachViewController aMachViewController = (MachViewController)(
-          (CPro2DBase.UI.MachineWorkspace.FormMachineWorkspace)CPro2DBase.UI.MainManager.Instance.FormMachineWorkspace).MachView.Controller;
+        MachViewController aMachViewController = CPro2DBase.UI.OperationUtilities.GetMachiningView();
 
         if (null != aMachViewController)
         {
@@ -153,7 +152,7 @@ namespace GALDELIO.Pritalio.UI
         this.Pritalio.Movement.MoveAbs(aCurrentPoint);
         this.Pritalio.ZAxis.MoveAbsZ(aX);
         this.Pritalio.ResetError();
-        CPro2DBase.UI.MainManager.Instance.ViewManager.UpdateViews();
+        CPro2DBase.UI.OperationUtilities.GetActiveView().UpdateView(true);
 
         FormMainFrame aMainFrame = UILogicController.MainFrame as FormMainFrame;
         // This also runs when no tool was selected, where the tool instance is null.
@@ -209,7 +208,7 @@ namespace GALDELIO.Pritalio.UI
 
       // Each pen move gets a new transaction id; setPenStateInSteps decrements the counter
       // beforehand so that all intermediate steps reuse the same id.
-      this.Pritalio.MotionController.TransactionId = ++this.myTransactionID;
+      this.Pritalio.BaseTransactionController.CurrentTransactionId = ++this.myTransactionID;
       this.myMachineError = this.Pritalio.Pen.MovePen(theState, aOldZ, aNewZ);
 
       this.myProcessingZPos = theZPos;
@@ -312,7 +311,7 @@ namespace GALDELIO.Pritalio.UI
         return;
       }
 
-      if (aMainFrame.StatusBar == null)
+      if (aMainFrame.PositioningViewFrame == null)
       {
         return;
       }
@@ -324,7 +323,7 @@ namespace GALDELIO.Pritalio.UI
       }
 
       GALDELIO.Core.Client.IContracts.Enumerations.State.PenState aState = this.Pritalio.Pen.CurrentState;
-      aMainFrame.StatusBar.SetPenState(aState);
+      aMainFrame.PositioningViewFrame.SetCurrentPenState(aState);
       // Sets both the state display and the down indicator that is derived from it.
       aMainFrame.StatusBar.SetPenState(aState == PenState.Down);
     }
@@ -379,8 +378,7 @@ namespace GALDELIO.Pritalio.UI
         return;
       }
 
-      aController = (MachViewController)(
-        (CPro2DBase.UI.MachineWorkspace.FormMachineWorkspace)CPro2DBase.UI.MainManager.Instance.FormMachineWorkspace).MachView.Controller;
+      aController = CPro2DBase.UI.OperationUtilities.GetMachiningView();
       if (aController == null)
       {
         return;
@@ -393,7 +391,7 @@ namespace GALDELIO.Pritalio.UI
 
       // The handler is detached for the duration of the move so further clicks cannot start
       // overlapping moves, then reattached once it finishes.
-      aController.ViewControl.MouseClick -= new MouseEventHandler(this.onPointClick);
+      aController.VPort.MouseClick -= new MouseEventHandler(this.onPointClick);
 
       aViewFramePositioning = (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
 
@@ -408,7 +406,7 @@ namespace GALDELIO.Pritalio.UI
       aViewFramePositioning.SetErrorReading('Y', Result.Success);
       aViewFramePositioning.SetErrorReading('Z', Result.Success);
 
-      aController.ViewControl.MouseClick += new MouseEventHandler(this.onPointClick);
+      aController.VPort.MouseClick += new MouseEventHandler(this.onPointClick);
     }
   }
 }

@@ -74,10 +74,10 @@ namespace GALDELIO.Pritalio.UI
 
             if (lPositionFrame != null)
             {
-                lPositionFrame.IsMillingSpindleAvailable = this.Pritalio.Head.IsAvailable(HeadTypes.MillingSpindle);
-                lPositionFrame.IsMillSpindleBAvailable = this.Pritalio.Head.IsAvailable(HeadTypes.MillSpindleB);
-                lPositionFrame.IsMillingSpindle3DAvailable = this.Pritalio.Head.IsAvailable(HeadTypes.MillingSpindle3D);
-                lPositionFrame.IsMachineConnected = true;
+                lPositionFrame.IsMillingSpindleAvailable = this.Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.MillingSpindle);
+                lPositionFrame.IsMillSpindleBAvailable = this.Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.MillSpindleB);
+                lPositionFrame.IsMillingSpindle3DAvailable = this.Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.MillingSpindle3D);
+                lPositionFrame.IsConnected = true;
                 // Assigning the selected head to itself re-runs the setter so the frame
                 // re-evaluates it against the head availability flags set just above.
                 lPositionFrame.SelectedHead = lPositionFrame.SelectedHead;
@@ -92,14 +92,14 @@ namespace GALDELIO.Pritalio.UI
             // null check, so connection 1064 must be an OperationConnection.
             if (lConnection.IsActive)
             {
-                lConnection.SetStatus(Texts.Get(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124702), this));
+                lConnection.SetStatus(TranslationController.tr(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124702), this));
             }
 
             switchCamera(SwitchState.On);
 
             if (lConnection.IsActive)
             {
-                lConnection.SetStatus(Texts.Get(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124746), this));
+                lConnection.SetStatus(TranslationController.tr(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124746), this));
             }
 
             // The wait screen is refreshed before hiding so it repaints once after the camera
@@ -112,7 +112,7 @@ namespace GALDELIO.Pritalio.UI
             Framework.MachineView.Clear();
             Framework.MachineView.IsLocked = false;
 
-            GALDELIO.CPro2DBase.OCC.Algo.MachViewController machViewController = (GALDELIO.CPro2DBase.OCC.Algo.MachViewController)Framework.MachineView.Controller;
+            GALDELIO.CPro2DBase.OCC.Algo.MachViewController machViewController = CPro2DBase.UI.OperationUtilities.GetMachiningView();
 
             if (machViewController != null)
             {
@@ -120,9 +120,9 @@ namespace GALDELIO.Pritalio.UI
                 // Removing the click handler before adding it keeps a single subscription across
                 // reconnects; the key handler is added without removal, so each successful connect
                 // adds one more.
-                machViewController.ViewControl.MouseClick -= new MouseEventHandler(onPointClick);
-                machViewController.ViewControl.MouseClick += new MouseEventHandler(onPointClick);
-                machViewController.ViewControl.KeyDown += new KeyEventHandler(onMachineViewKeyDown);
+                machViewController.VPort.MouseClick -= new MouseEventHandler(onPointClick);
+                machViewController.VPort.MouseClick += new MouseEventHandler(onPointClick);
+                machViewController.VPort.KeyDown += new KeyEventHandler(onMachineViewKeyDown);
             }
 
             Framework.SetLastPosition(myLastPos.X, myLastPos.Y);
@@ -134,22 +134,22 @@ namespace GALDELIO.Pritalio.UI
             // query.
             if (this.Pritalio.GetVersion(GALDELIO.Core.Client.IContracts.Enumerations.SubVersion.SubVersion121, out toolsFilename) == EventResult.Success)
             {
-                Framework.SetInformation(Texts.Get(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124784), this), toolsFilename);
+                Framework.SetInformation(TranslationController.tr(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124784), this), toolsFilename);
             }
 
             if (this.Pritalio.GetVersion(GALDELIO.Core.Client.IContracts.Enumerations.SubVersion.SubVersion125, out toolsFilename) == EventResult.Success)
             {
-                Framework.SetInformation(Texts.Get(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124828), this), toolsFilename);
+                Framework.SetInformation(TranslationController.tr(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124828), this), toolsFilename);
             }
 
             if (this.Pritalio.GetVersion(GALDELIO.Core.Client.IContracts.Enumerations.SubVersion.SubVersion124, out toolsFilename) == EventResult.Success)
             {
-                Framework.SetInformation(Texts.Get(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124902), this), toolsFilename);
+                Framework.SetInformation(TranslationController.tr(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124902), this), toolsFilename);
             }
 
             if (this.Pritalio.GetVersion(GALDELIO.Core.Client.IContracts.Enumerations.SubVersion.SubVersion123, out toolsFilename) == EventResult.Success)
             {
-                Framework.SetInformation(Texts.Get(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124938), this), toolsFilename);
+                Framework.SetInformation(TranslationController.tr(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124938), this), toolsFilename);
             }
 
             string lMaterialName = this.Pritalio.Device.Settings.Material;
@@ -274,7 +274,7 @@ namespace GALDELIO.Pritalio.UI
             // and a last check 25 hours ago the dialog is shown; at 23 hours it is not.
             if (this.Pritalio.DepthLimiterCheckInterval > new TimeSpan(0, 0, 0, 0) && DateTime.Now - this.Pritalio.Device.DepthLimiter.LastCheck > this.Pritalio.DepthLimiterCheckInterval)
             {
-                FormDepthLimiter lFormDepth = new FormDepthLimiter((string)LocalizedResources.Get(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124976), eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(125026)), (string)LocalizedResources.Get(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(125108), eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(125158)));
+                FormDepthLimiter lFormDepth = new FormDepthLimiter(TranslationController.tr(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124976), eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(125026)), TranslationController.tr(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(125108), eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(125158)));
 
                 if (lFormDepth.ShowDialog() == DialogResult.OK)
                 {

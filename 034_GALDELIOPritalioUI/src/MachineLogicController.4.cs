@@ -137,7 +137,7 @@ namespace GALDELIO.Pritalio.UI
                     if (lMainFrame != null && lMainFrame.PositioningViewFrame != null)
                     {
                         ViewFramePositioning lPositioningView = (ViewFramePositioning)lMainFrame.PositioningViewFrame;
-                        lPositioningView.Machine = this.Pritalio;
+                        lPositioningView.SetMachineConfiguration(this.Pritalio);
                     }
 
                     setWaitCursor(true);
@@ -208,7 +208,7 @@ namespace GALDELIO.Pritalio.UI
 
                 // Without a laser head or laser source, parameter 2085 is forced to true and saved
                 // before it is read back.
-                if (!this.Pritalio.Head.IsHeadTypeMounted(HeadTypes.Laser) || !this.Pritalio.IsLaserSourceAvailable)
+                if (!this.Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.Laser) || !this.Pritalio.IsLaserSourceAvailable)
                 {
                     ParameterClient.SetBool(ParameterScope, 2085, true);
                 }
@@ -231,20 +231,20 @@ namespace GALDELIO.Pritalio.UI
                 // A head type that is already current is only shown in the view. Otherwise the
                 // first mounted head is selected, in the order drilling, laser, dispenser. When
                 // none is mounted, no head is switched.
-                if (this.Pritalio.Head.CurrentHeadType != HeadTypes.Undefined)
+                if (this.Pritalio.Head.ActiveHead != HeadTypes.Undefined)
                 {
                     ViewFramePositioning lHeadView = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
-                    lHeadView.SetHeadType(this.Pritalio.Head.CurrentHeadType);
+                    lHeadView.SwitchActiveHead(this.Pritalio.Head.ActiveHead);
                 }
-                else if (this.Pritalio.Head.IsHeadTypeMounted(HeadTypes.Drilling))
+                else if (this.Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.Drilling))
                 {
                     switchHeadTypePenUp(HeadTypes.Drilling);
                 }
-                else if (this.Pritalio.Head.IsHeadTypeMounted(HeadTypes.Laser))
+                else if (this.Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.Laser))
                 {
                     switchHeadTypePenUp(HeadTypes.Laser);
                 }
-                else if (this.Pritalio.Head.IsHeadTypeMounted(HeadTypes.Dispenser))
+                else if (this.Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.Dispenser))
                 {
                     switchHeadTypePenUp(HeadTypes.Dispenser);
                 }

@@ -108,7 +108,7 @@ namespace GALDELIO.Pritalio.UI
 		{
 			get
 			{
-                if (this.IsConnected)
+                if (this.IsMachineConnected)
                 {
                     // The type comes from the live controller, so it can differ from MachineType,
                     // which holds the configured value from the preferences.
@@ -126,7 +126,7 @@ namespace GALDELIO.Pritalio.UI
         {
             get
             {
-                if (!this.IsConnected)
+                if (!this.IsMachineConnected)
                     return false;
                 // Both the controller and its communication handler are checked because either can
                 // be null even while IsConnected is true; in that case no camera is reported.
@@ -164,95 +164,95 @@ namespace GALDELIO.Pritalio.UI
 			}
 
 			// Warmup done
-			thePritalio.WarmUpDone -= new EventHandler(onWarmupDone);
+			thePritalio.EventsAndMessages.WarmUpDone -= new EventHandler(onWarmupDone);
 
 			// Messages
-			thePritalio.MessageNeeded -= new EventHandler<GALDELIO.Pritalio.Machines.StateControlling.Messages.MessageEventArgs>(onMachineMessageNeeded);
+			thePritalio.EventsAndMessages.MessageNeeded -= new EventHandler<GALDELIO.Pritalio.Machines.StateControlling.Messages.MessageEventArgs>(onMachineMessageNeeded);
 			// Every handler is removed before it is added again, so calling this method twice for
 			// the same controller never leaves a handler attached twice and never fires it twice
 			// per event.
-			thePritalio.MessageWithDataNeeded -= new EventHandler<MessageWithDataArgs>(onMachineMessageWithDataNeeded);
-			thePritalio.MessageWithReturnValuesNeeded -= new EventHandler<MessageWithReturnValuesArgs>(onMessageWithReturnValuesNeeded);
+			thePritalio.EventsAndMessages.MessageWithDataNeeded -= new EventHandler<MessageWithDataArgs>(onMachineMessageWithDataNeeded);
+			thePritalio.EventsAndMessages.MessageWithReturnValuesNeeded -= new EventHandler<MessageWithReturnValuesArgs>(onMessageWithReturnValuesNeeded);
 			// These subscriptions are on the communication handler rather than the controller, so
 			// swapping the handler without calling this method again leaves these events
 			// unhandled.
 			thePritalio.CommunicationController.TemporaryMessageNeeded -= new EventHandler<TemporaryMessageEventArgs>(onTemporaryMessageOccured);
-			thePritalio.AskingForCurrentToolNeeded -= new EventHandler<GALDELIO.Core.IContracts.EventArgs.EventArgs>(onCurrentToolNeeded);
+			thePritalio.EventsAndMessages.AskingForCurrentToolNeeded -= new EventHandler<GALDELIO.Core.IContracts.EventArgs.EventArgs>(onCurrentToolNeeded);
 
 			// Doors
 			thePritalio.CommunicationController.CoverStateChanged -= new EventHandler<CoverStateEventArgs>(onCoverStateChanged);
 
 			// Info stuff
-			thePritalio.PritalioControllerInfo -= new EventHandler<InfoEventArgs>(onMachineInfo);
-			thePritalio.ErrorOccured -= new EventHandler<GALDELIO.Pritalio.Machines.Machine.ErrorEventArgs>(onErrorOccured);
-			thePritalio.TransactionFinished -= new EventHandler<TransactionEventArgs>(onTransactionFinished);
+			thePritalio.EventsAndMessages.PritalioControllerInfo -= new EventHandler<InfoEventArgs>(onMachineInfo);
+			thePritalio.EventsAndMessages.ErrorOccured -= new EventHandler<GALDELIO.Pritalio.Machines.Machine.ErrorEventArgs>(onErrorOccured);
+			thePritalio.EventsAndMessages.TransactionFinished -= new EventHandler<TransactionEventArgs>(onTransactionFinished);
 
 			// Tool Changing
-			thePritalio.ManualToolExchangeNeeded -= new EventHandler<ToolExchangeNeededEventArgs>(onManualToolExchangeNeeded);
-			thePritalio.ToolControllerInfo -= new EventHandler<InfoEventArgs>(onToolControllerInfo);
+			thePritalio.EventsAndMessages.ManualToolExchangeNeeded -= new EventHandler<ToolExchangeNeededEventArgs>(onManualToolExchangeNeeded);
+			thePritalio.EventsAndMessages.ToolControllerInfo -= new EventHandler<InfoEventArgs>(onToolControllerInfo);
 
 			// Actives tool
-			thePritalio.ActiveToolInfo -= new EventHandler<ActiveToolInfoEventArgs>(onMachineActiveToolInfo);
+			thePritalio.EventsAndMessages.ActiveToolInfo -= new EventHandler<ActiveToolInfoEventArgs>(onMachineActiveToolInfo);
 
 			// Loaded Tool Task
-			thePritalio.LoadedToolTaskChanged -= new EventHandler<LoadedToolTaskChangedEventArgs>(onLoadedToolTaskChanged);
+			thePritalio.EventsAndMessages.LoadedToolTaskChanged -= new EventHandler<LoadedToolTaskChangedEventArgs>(onLoadedToolTaskChanged);
 
 			// Vacuum and pressure
-			thePritalio.BlowDetected -= new EventHandler(onVacuumStateChanged);
-			thePritalio.PressureStateChanged -= new EventHandler<PressureStateEventArgs>(onPressureStateChanged);
+			thePritalio.CommunicationController.VacuumStateChanged -= new EventHandler(onVacuumStateChanged);
+			thePritalio.EventsAndMessages.PressureStateChanged -= new EventHandler<PressureStateEventArgs>(onPressureStateChanged);
 
 			// Rotation
-			thePritalio.RotationChanged -= new EventHandler<GALDELIO.Core.IContracts.EventArgs.EventArgs>(onRotationChanged);
+			thePritalio.EventsAndMessages.RotationChanged -= new EventHandler<GALDELIO.Core.IContracts.EventArgs.EventArgs>(onRotationChanged);
 
 			// Warming up
-			thePritalio.WarmingUp -= new EventHandler<Machines.StateControlling.Messages.WarmUpArgs>(onWarmingUp);
+			thePritalio.EventsAndMessages.WarmingUp -= new EventHandler<Machines.StateControlling.Messages.WarmUpArgs>(onWarmingUp);
 
 			// Diode state
-			thePritalio.DiodeTemperatureHigh -= new EventHandler(onDiodeTemperatureHigh);
+			thePritalio.EventsAndMessages.DiodeTemperatureHigh -= new EventHandler(onDiodeTemperatureHigh);
 
 			// Camera info
 			thePritalio.CommunicationController.CameraInfo -= new EventHandler<CameraInfoEventArgs>(onCameraInfo);
 
 			// Warmup done
-			thePritalio.WarmUpDone += new EventHandler(onWarmupDone);
+			thePritalio.EventsAndMessages.WarmUpDone += new EventHandler(onWarmupDone);
 
 			// Messages
-			thePritalio.MessageNeeded += new EventHandler<GALDELIO.Pritalio.Machines.StateControlling.Messages.MessageEventArgs>(onMachineMessageNeeded);
-			thePritalio.MessageWithDataNeeded += new EventHandler<MessageWithDataArgs>(onMachineMessageWithDataNeeded);
-			thePritalio.MessageWithReturnValuesNeeded += new EventHandler<MessageWithReturnValuesArgs>(onMessageWithReturnValuesNeeded);
+			thePritalio.EventsAndMessages.MessageNeeded += new EventHandler<GALDELIO.Pritalio.Machines.StateControlling.Messages.MessageEventArgs>(onMachineMessageNeeded);
+			thePritalio.EventsAndMessages.MessageWithDataNeeded += new EventHandler<MessageWithDataArgs>(onMachineMessageWithDataNeeded);
+			thePritalio.EventsAndMessages.MessageWithReturnValuesNeeded += new EventHandler<MessageWithReturnValuesArgs>(onMessageWithReturnValuesNeeded);
 			thePritalio.CommunicationController.TemporaryMessageNeeded += new EventHandler<TemporaryMessageEventArgs>(onTemporaryMessageOccured);
-			thePritalio.AskingForCurrentToolNeeded += new EventHandler<GALDELIO.Core.IContracts.EventArgs.EventArgs>(onCurrentToolNeeded);
+			thePritalio.EventsAndMessages.AskingForCurrentToolNeeded += new EventHandler<GALDELIO.Core.IContracts.EventArgs.EventArgs>(onCurrentToolNeeded);
 
 			// Doors
 			thePritalio.CommunicationController.CoverStateChanged += new EventHandler<CoverStateEventArgs>(onCoverStateChanged);
 
 			// Info stuff
-			thePritalio.PritalioControllerInfo += new EventHandler<InfoEventArgs>(onMachineInfo);
-			thePritalio.ErrorOccured += new EventHandler<GALDELIO.Pritalio.Machines.Machine.ErrorEventArgs>(onErrorOccured);
-			thePritalio.TransactionFinished += new EventHandler<TransactionEventArgs>(onTransactionFinished);
+			thePritalio.EventsAndMessages.PritalioControllerInfo += new EventHandler<InfoEventArgs>(onMachineInfo);
+			thePritalio.EventsAndMessages.ErrorOccured += new EventHandler<GALDELIO.Pritalio.Machines.Machine.ErrorEventArgs>(onErrorOccured);
+			thePritalio.EventsAndMessages.TransactionFinished += new EventHandler<TransactionEventArgs>(onTransactionFinished);
 
 			// Tool Changing
-			thePritalio.ManualToolExchangeNeeded += new EventHandler<ToolExchangeNeededEventArgs>(onManualToolExchangeNeeded);
-			thePritalio.ToolControllerInfo += new EventHandler<InfoEventArgs>(onToolControllerInfo);
+			thePritalio.EventsAndMessages.ManualToolExchangeNeeded += new EventHandler<ToolExchangeNeededEventArgs>(onManualToolExchangeNeeded);
+			thePritalio.EventsAndMessages.ToolControllerInfo += new EventHandler<InfoEventArgs>(onToolControllerInfo);
 
 			// Actives tool
-			thePritalio.ActiveToolInfo += new EventHandler<ActiveToolInfoEventArgs>(onMachineActiveToolInfo);
+			thePritalio.EventsAndMessages.ActiveToolInfo += new EventHandler<ActiveToolInfoEventArgs>(onMachineActiveToolInfo);
 
 			// Loaded Tool Task
-			thePritalio.LoadedToolTaskChanged += new EventHandler<LoadedToolTaskChangedEventArgs>(onLoadedToolTaskChanged);
+			thePritalio.EventsAndMessages.LoadedToolTaskChanged += new EventHandler<LoadedToolTaskChangedEventArgs>(onLoadedToolTaskChanged);
 
 			// Vacuum and pressure
-			thePritalio.BlowDetected += new EventHandler(onVacuumStateChanged);
-			thePritalio.PressureStateChanged += new EventHandler<PressureStateEventArgs>(onPressureStateChanged);
+			thePritalio.CommunicationController.VacuumStateChanged += new EventHandler(onVacuumStateChanged);
+			thePritalio.EventsAndMessages.PressureStateChanged += new EventHandler<PressureStateEventArgs>(onPressureStateChanged);
 
 			// Rotation
-			thePritalio.RotationChanged += new EventHandler<GALDELIO.Core.IContracts.EventArgs.EventArgs>(onRotationChanged);
+			thePritalio.EventsAndMessages.RotationChanged += new EventHandler<GALDELIO.Core.IContracts.EventArgs.EventArgs>(onRotationChanged);
 
 			// Warming up
-			thePritalio.WarmingUp += new EventHandler<Machines.StateControlling.Messages.WarmUpArgs>(onWarmingUp);
+			thePritalio.EventsAndMessages.WarmingUp += new EventHandler<Machines.StateControlling.Messages.WarmUpArgs>(onWarmingUp);
 
 			// Diode state
-			thePritalio.DiodeTemperatureHigh += new EventHandler(onDiodeTemperatureHigh);
+			thePritalio.EventsAndMessages.DiodeTemperatureHigh += new EventHandler(onDiodeTemperatureHigh);
 
             // Camera
             thePritalio.CommunicationController.CameraInfo += new EventHandler<CameraInfoEventArgs>(onCameraInfo);
@@ -267,7 +267,7 @@ namespace GALDELIO.Pritalio.UI
         public void UpdateDepthLimiterStatus()
         {
             TripleState state;
-            if (true == this.IsConnected)
+            if (true == this.IsMachineConnected)
             {
                 // The state is read from the connected machine each time, so this method must be
                 // called again whenever the limiter changes.

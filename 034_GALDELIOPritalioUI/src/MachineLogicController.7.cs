@@ -100,7 +100,7 @@ namespace GALDELIO.Pritalio.UI
             // X value. MoveAbsX below receives thePos.Y and the Y moves receive thePos.X.
             // Movements smaller than 0.001 are treated as no movement.
             anAxisXHasToMove = Math.Abs(thePos.Y - myLastPos.Y) > 0.001;
-            anAngleHasToMove = Math.Abs(thePos.Angle - myLastPos.Angle) > 0.001;
+            anAngleHasToMove = Math.Abs(thePos.Z2 - myLastPos.Z2) > 0.001;
 
             if (myMachine != null)
             {
@@ -276,12 +276,12 @@ namespace GALDELIO.Pritalio.UI
             {
                 // On the C4 the last angle is taken from the fourth axis itself, not from the last
                 // commanded value.
-                myLastPos.Angle = Pritalio.Current4thAxisPosition;
+                myLastPos.Z2 = Pritalio.Current4thAxisPosition;
             }
 
             if (anAngleHasToMove)
             {
-                aOpRes = MoveAbsAngle(thePos.Angle, true);
+                aOpRes = MoveAbsAngle(thePos.Z2, true);
 
                 //--- An error was returned ---
                 if (aOpRes != Result.eProcessed)
@@ -346,7 +346,7 @@ namespace GALDELIO.Pritalio.UI
 
             // The centre is approached at height 0 and angle 0. It goes through the public
             // overload, so listeners are notified as for a clicked point.
-            Point4D aCenterOfServiceArea = new Point4D(aServiceArea.Center().X, aServiceArea.Center().Y, 0.0, 0.0);
+            Point4D aCenterOfServiceArea = new Point4D(aServiceArea.Center.X, aServiceArea.Center.Y, 0.0, 0.0);
 
             MoveToAbsPos(aCenterOfServiceArea);
         }

@@ -37,7 +37,7 @@ namespace GALDELIO.Pritalio.UI
 		{
 			Pritalio.Status.RefreshRequired = true;
 
-			ViewFramePositioning form = (ViewFramePositioning)(Helpers.GetMainForm() as FormMainFrame).PositioningViewFrame;
+			ViewFramePositioning form = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
 
 			if (Pritalio.Status.PenState == PenState.PEN_DOWN)
 			{
@@ -75,14 +75,14 @@ namespace GALDELIO.Pritalio.UI
 			// locked and the view busy for the duration.
 			if (MachineSettings.Laser.InitializeOnPenDown
 					&& Pritalio.Laser != null
-					&& Pritalio.Head.SelectedHead == HeadTypes.NF_HEAD
+					&& Pritalio.Head.ActiveHead == HeadTypes.NF_HEAD
 					&& !Pritalio.Laser.IsInitialized)
 			{
 				lockNonProcessingOperations(TripleState.YES);
-				ViewFramePositioning positioningForm = (ViewFramePositioning)(Helpers.GetMainForm() as FormMainFrame).PositioningViewFrame;
-				positioningForm.SetBusy(true);
+				ViewFramePositioning positioningForm = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
+				positioningForm.IsOperating = true;
 				Pritalio.Laser.Initialize();
-				positioningForm.SetBusy(false);
+				positioningForm.IsOperating = false;
 				lockNonProcessingOperations(TripleState.UNDEFINED);
 			}
 
@@ -118,7 +118,7 @@ namespace GALDELIO.Pritalio.UI
 				}
 				else
 				{
-					MessageBox.Show(Helpers.GetResourceString("", this), Helpers.GetResourceString("", this));
+					MessageBox.Show(TranslationController.tr("", this), TranslationController.tr("", this));
 				}
 			}
 
@@ -148,7 +148,7 @@ namespace GALDELIO.Pritalio.UI
 				}
 				else
 				{
-					MessageBox.Show(Helpers.GetResourceString("", this), Helpers.GetResourceString("", this));
+					MessageBox.Show(TranslationController.tr("", this), TranslationController.tr("", this));
 				}
 			}
 		}
@@ -158,7 +158,7 @@ namespace GALDELIO.Pritalio.UI
 		void switchHeadTypePenUp(HeadTypes theHeadType)
 		{
 			// Moving away from the laser head requests a status refresh.
-			if (Pritalio.Head.SelectedHead == HeadTypes.NF_HEAD
+			if (Pritalio.Head.ActiveHead == HeadTypes.NF_HEAD
 					&& theHeadType != HeadTypes.NF_HEAD)
 			{
 				Pritalio.Status.RefreshRequired = true;
@@ -229,19 +229,19 @@ namespace GALDELIO.Pritalio.UI
 				return res;
 			}
 
-			if (!Pritalio.Head.IsHeadAvailable(theHeadType))
+			if (!Pritalio.Head.IsHeadAvailableForMachine(theHeadType))
 			{
 				return false;
 			}
 
-			curHeadType = Pritalio.Head.SelectedHead;
+			curHeadType = Pritalio.Head.ActiveHead;
 			// The previous busy flag is restored at the end rather than cleared, so a caller that
 			// was already busy stays busy after a nested head change.
 			wasBusy = IsBusy;
 			IsBusy = true;
 
 			// Headtype setzen:
-			result = Pritalio.Head.SelectHead(theHeadType, theMoveOffset);
+			result = Pritalio.Head.SetActiveHead(theHeadType, theMoveOffset);
 			if (result == Result.LPMERR_OK)
 			{
 				if (theHeadType == HeadTypes.NF_HEAD)
@@ -279,11 +279,11 @@ namespace GALDELIO.Pritalio.UI
 					Pritalio.Laser.UpdateState();
 				}
 			}
-			else if (Pritalio.Head.SelectedHead == theHeadType)
+			else if (Pritalio.Head.ActiveHead == theHeadType)
 			{
 				try
 				{
-					msg_log = Helpers.FormatResourceString("", this, new object[] { theHeadType });
+					msg_log = string.Format(TranslationController.tr("", this), new object[] { theHeadType });
 				}
 				catch
 				{
@@ -293,7 +293,7 @@ namespace GALDELIO.Pritalio.UI
 			}
 			else
 			{
-				msg = Helpers.FormatResourceString("", this, new object[] { theHeadType });
+				msg = string.Format(TranslationController.tr("", this), new object[] { theHeadType });
 				try
 				{
 					if (result == Result.LPMERR_HEADCHANGE_TIMEOUT

@@ -30,7 +30,7 @@ namespace GALDELIO.Pritalio.UI
     {
       // Only a dispensing head with a machine present touches the camera; in all other cases just
       // the menus are refreshed.
-      if (this.myMachine != null && this.Pritalio.HeadType == HeadTypes.Dispensing)
+      if (this.myMachine != null && this.Pritalio.Head.ActiveHead == HeadTypes.Dispensing)
       {
         if (theState == SwitchState.Switch_iLock0)
         {
@@ -38,7 +38,7 @@ namespace GALDELIO.Pritalio.UI
           // answer leaves the camera off and skips the menu update.
           if (this.myIsCameraConnectionLost)
           {
-            switch (Messages.ShowMessage(this, "Pritalio.Camera.Unplaced.Message", "Pritalio.Camera.Unplaced.Title"))
+            switch (Messages.AskRetryCancel(TranslationController.tr("Pritalio.Camera.Unplaced.Title", this), TranslationController.tr("Pritalio.Camera.Unplaced.Message", this)))
             {
               case DialogResult.Retry:
                 // The lost flag is only cleared on Retry, so a failed connect after this does not
@@ -51,23 +51,23 @@ namespace GALDELIO.Pritalio.UI
             }
           }
 
-          Result result = this.Pritalio.CameraController.Connect(this.Form, true);
+          Result result = this.Pritalio.Camera.ShowCameraDialog(UILogicController.MainFrame, true);
           if (result == Result.NoError)
           {
             activateCameraView();
           }
           else
           {
-            GALDELIO.Core.IContracts.LDebug.WriteLine(0x01, MSG_TYPE.MSG_ERROR, "{0}.switchCamera - could not read Pritalio.Camera.LightPlace! Result: {1}", this, result);
+            DebugPrint(string.Format("{0}.switchCamera - could not read Pritalio.Camera.LightPlace! Result: {1}", this, result), this);
           }
         }
         else
         {
           // Any state other than Switch_iLock0 disconnects.
-          Result result = this.Pritalio.CameraController.Disconnect();
+          Result result = this.Pritalio.Camera.CloseCamera();
           if (result != Result.NoError)
           {
-            GALDELIO.Core.IContracts.LDebug.WriteLine(0x01, MSG_TYPE.MSG_ERROR, "{0}.switchCamera - could not read Pritalio.Camera.Place! Result: {1}", this, result);
+            DebugPrint(string.Format("{0}.switchCamera - could not read Pritalio.Camera.Place! Result: {1}", this, result), this);
           }
         }
       }
@@ -103,7 +103,7 @@ namespace GALDELIO.Pritalio.UI
       myLastPos.Y = theY;
       // The transaction ID is raised before any command goes out, so each move gets a new ID even
       // when it is skipped or retried.
-      this.Pritalio.Communication.TransactionID = ++this.myTransactionID;
+      this.Pritalio.BaseTransactionController.CurrentTransactionId = ++this.myTransactionID;
 
       // With cover waiting on and no BondWireTop operation, the head position is read first so a
       // move to where the head already is sends no command and never raises the cover prompt.
@@ -124,13 +124,13 @@ namespace GALDELIO.Pritalio.UI
           // result.
           this.myMachineError = GALDELIO.Pritalio.Machines.Common.PritalioUtility.RepeatWhileCoverOpenOrPressureLowOrTableOpen(() =>
           {
-            return this.Pritalio.Head.SetAbsoluteMovement(targetPosition, true, myTransactionID);
-          }, this.Pritalio, this.Form, Resources.Pritalio.GALDELIO_Pritalio_UI_MachineLogicController.size_MachineMoveErrorMessage, Resources.Pritalio.GALDELIO_Pritalio_UI_MachineLogicController.caption_MachineMoveErrorMessage);
+            return this.Pritalio.Head.MoveAbs(targetPosition, true);
+          }, this.Pritalio, UILogicController.MainFrame, TranslationController.tr("size_MachineMoveErrorMessage", this), TranslationController.tr("caption_MachineMoveErrorMessage", this));
         }
       }
       else
       {
-        this.myMachineError = this.Pritalio.Head.SetAbsoluteMovement(targetPosition);
+        this.myMachineError = this.Pritalio.Head.MoveAbs(targetPosition);
       }
 
       // Every move result goes through faultMonitoring with its own error unit, including the
@@ -160,7 +160,7 @@ namespace GALDELIO.Pritalio.UI
       // Save last position
       myLastPos.X = theEnd.X;
       myLastPos.Y = theEnd.Y;
-      this.Pritalio.Communication.TransactionID = ++this.myTransactionID;
+      this.Pritalio.BaseTransactionController.CurrentTransactionId = ++this.myTransactionID;
 
       // The arc goes out once, with no cover retry, and only its end point is range checked.
       this.myMachineError = ((GALDELIO.CPro2DBase.Machines.Auxiliaries.HeadController)this.Pritalio.Head).SetAbsoluteArcMovement(theCenter, theAngle);
@@ -187,7 +187,7 @@ namespace GALDELIO.Pritalio.UI
 
       // Save last position
       myLastPos.Z = theZ;
-      this.Pritalio.Communication.TransactionID = ++this.myTransactionID;
+      this.Pritalio.BaseTransactionController.CurrentTransactionId = ++this.myTransactionID;
 
       Func<Result> move = () =>
       {
@@ -207,7 +207,7 @@ namespace GALDELIO.Pritalio.UI
       // theWaitForCoverClosing says.
       if (theWaitForCoverClosing && !((GALDELIO.CPro2DBase.Machines.Controller.Machine2D)this.Pritalio).ActiveOperations.Contains(CPro2DBase.Machines.Enumerations.ActiveOperation.BondWireTop))
       {
-        this.myMachineError = GALDELIO.Pritalio.Machines.Common.PritalioUtility.RepeatWhileCoverOpenOrPressureLowOrTableOpen(move, this.Pritalio, this.Form, Resources.Pritalio.GALDELIO_Pritalio_UI_MachineLogicController.size_MachineMoveErrorMessage, Resources.Pritalio.GALDELIO_Pritalio_UI_MachineLogicController.caption_MachineMoveErrorMessage);
+        this.myMachineError = GALDELIO.Pritalio.Machines.Common.PritalioUtility.RepeatWhileCoverOpenOrPressureLowOrTableOpen(move, this.Pritalio, UILogicController.MainFrame, TranslationController.tr("size_MachineMoveErrorMessage", this), TranslationController.tr("caption_MachineMoveErrorMessage", this));
       }
       else
       {
@@ -232,8 +232,8 @@ namespace GALDELIO.Pritalio.UI
       }
 
       // Save last position
-      myLastPos.W = theZ;
-      this.Pritalio.Communication.TransactionID = ++this.myTransactionID;
+      myLastPos.Z2 = theZ;
+      this.Pritalio.BaseTransactionController.CurrentTransactionId = ++this.myTransactionID;
 
       Func<Result> move = () =>
       {
@@ -251,7 +251,7 @@ namespace GALDELIO.Pritalio.UI
 
       if (theWaitForCoverClosing && !((GALDELIO.CPro2DBase.Machines.Controller.Machine2D)this.Pritalio).ActiveOperations.Contains(CPro2DBase.Machines.Enumerations.ActiveOperation.BondWireTop))
       {
-        this.myMachineError = GALDELIO.Pritalio.Machines.Common.PritalioUtility.RepeatWhileCoverOpenOrPressureLowOrTableOpen(move, this.Pritalio, this.Form, Resources.Pritalio.GALDELIO_Pritalio_UI_MachineLogicController.size_MachineMoveErrorMessage, Resources.Pritalio.GALDELIO_Pritalio_UI_MachineLogicController.caption_MachineMoveErrorMessage);
+        this.myMachineError = GALDELIO.Pritalio.Machines.Common.PritalioUtility.RepeatWhileCoverOpenOrPressureLowOrTableOpen(move, this.Pritalio, UILogicController.MainFrame, TranslationController.tr("size_MachineMoveErrorMessage", this), TranslationController.tr("caption_MachineMoveErrorMessage", this));
       }
       else
       {
@@ -286,7 +286,7 @@ namespace GALDELIO.Pritalio.UI
       double progress = myStartProcessCycles - onesRemainingCycleTime;
       if (progress > 0.0)
       {
-        (this.Form as FormMainFrame).ProgressIndicator.SetPosition(onesRemainingCycleTime / this.myStartProcessCycles * 100);
+        (UILogicController.MainFrame as FormMainFrame).ProgressIndicator.SetPosition(onesRemainingCycleTime / this.myStartProcessCycles * 100);
       }
     }
 

@@ -402,13 +402,13 @@ namespace GALDELIO.Pritalio.UI
             Point2D adjustedHeadPosition;
 
             // Without a defined machine there is nothing to protect, so no move is blocked here.
-            if (Machine.IsDefined(Pritalio) == false)
+            if (Pritalio == null)
             {
                 return false;
             }
 
             // With manual tool exchange the zone check is skipped and every target is allowed.
-            if (Pritalio.ToolExchangeType == ToolExchangeType.Manual)
+            if (Pritalio.TypeOfToolExchange == ToolExchangeType.MANUAL)
             {
                 return false;
             }
@@ -458,12 +458,12 @@ namespace GALDELIO.Pritalio.UI
             }
 
             targetZ = theArgs.Z + myLastPos.Z;
-            targetW = theArgs.W + myLastPos.W;
+            targetW = theArgs.Z2 + myLastPos.Z2;
 
             // A W delta under 0.001 counts as no W movement; positive infinity is passed as the
             // target and stands for "leave this axis where it is". Example: W delta 0.0004 leaves
             // W unchanged instead of moving it by 0.0004.
-            if (Math.Abs(theArgs.W) < 0.001)
+            if (Math.Abs(theArgs.Z2) < 0.001)
             {
                 targetW = Double.PositiveInfinity;
             }
@@ -499,15 +499,15 @@ namespace GALDELIO.Pritalio.UI
 
             // All three axes are shown busy for the time of the move and set back to OK
             // afterwards. The reset depends on MoveToAbsPos returning normally.
-            positioningView.OnViewMessage('X', Result.RESULT_BUSY);
-            positioningView.OnViewMessage('Y', Result.RESULT_BUSY);
-            positioningView.OnViewMessage('Z', Result.RESULT_BUSY);
+            positioningView.SetErrorReading('X', Result.RESULT_BUSY);
+            positioningView.SetErrorReading('Y', Result.RESULT_BUSY);
+            positioningView.SetErrorReading('Z', Result.RESULT_BUSY);
 
             MoveToAbsPos(nextPosition);
 
-            positioningView.OnViewMessage('X', Result.RESULT_OK);
-            positioningView.OnViewMessage('Y', Result.RESULT_OK);
-            positioningView.OnViewMessage('Z', Result.RESULT_OK);
+            positioningView.SetErrorReading('X', Result.RESULT_OK);
+            positioningView.SetErrorReading('Y', Result.RESULT_OK);
+            positioningView.SetErrorReading('Z', Result.RESULT_OK);
         }
         #endregion private methods
 
@@ -574,7 +574,7 @@ namespace GALDELIO.Pritalio.UI
         /// </summary>
         public void OnSpecialTaskActivated(Object theSender, IdEventArgs theArgs)
         {
-            switch ((SpecialTask)theArgs.Id)
+            switch ((SpecialTask)theArgs.ID)
             {
                 case SpecialTask.MoveHome:
                     MoveToHome();
@@ -591,7 +591,7 @@ namespace GALDELIO.Pritalio.UI
                 case SpecialTask.MoveByMouse:
                     // The mouse cursor is refreshed before the mouse mover is toggled; the view
                     // may be null, and then only the toggle happens.
-                    MachViewController machView = (MachViewController)Workspace.GetInstance().MainView.GetMachView();
+                    MachViewController machView = CPro2DBase.UI.OperationUtilities.GetMachiningView();
 
                     if (machView != null)
                     {
@@ -615,7 +615,7 @@ namespace GALDELIO.Pritalio.UI
                 case SpecialTask.Switch2DispenserHead:
                     // The current head type is saved before switching, so it can be put back if
                     // the dispenser tool change does not finish with an OK status.
-                    HeadTypes headType = Pritalio.Head.HeadType;
+                    HeadTypes headType = Pritalio.Head.ActiveHead;
 
                     switchHeadTypePenUp(HeadTypes.DISPENSER);
 
@@ -645,7 +645,7 @@ namespace GALDELIO.Pritalio.UI
 
                     // Switching the spindle selects the mill/drill head first, except when the
                     // laser head is active; in that case the toggle is applied to the laser head.
-                    if (Pritalio.Head.HeadType != HeadTypes.LASER)
+                    if (Pritalio.Head.ActiveHead != HeadTypes.LASER)
                     {
                         switchHeadType(HeadTypes.MILDRILL);
                     }
@@ -676,8 +676,8 @@ namespace GALDELIO.Pritalio.UI
                     {
                         // The focus offset is set before autofocus starts, so the run uses that
                         // offset.
-                        myMachine.CameraHead.FocusController.SetFocusOffset(-1.0);
-                        myMachine.Camera.Autofocus.Start();
+                        myMachine.Camera.FocusController.SetFocusOffset(-1.0);
+                        myMachine.Camera.FocusController.AutoFocus();
                     }
 
                     break;
@@ -740,8 +740,8 @@ namespace GALDELIO.Pritalio.UI
             {
                 if (Pritalio.IsConnected)
                 {
-                    ((EventsAndMessages)Pritalio.MachineMessages).ErrorOccured -= onErrorOccured;
-                    ((CommunicationController)Pritalio.MachineMessages).CameraInfo -= onCameraInfo;
+                    Pritalio.EventsAndMessages.ErrorOccured -= onErrorOccured;
+                    Pritalio.CommunicationController.CameraInfo -= onCameraInfo;
 
                     MachineDisconnect();
                 }
@@ -754,5 +754,43 @@ namespace GALDELIO.Pritalio.UI
         }
 
         #endregion public methods
+
+        #region members the pieces call
+
+        /// <summary>
+        /// Index of the X readout among the main frame's axis panels (X, Y, Z and two further axes follow it).
+        /// </summary>
+        private const int SPAxisIndex = 0;
+
+        /// <summary>
+        /// Caption prefix of the connection and start-up messages: the main window's title.
+        /// </summary>
+        private string myWindowName
+        {
+            get { return UILogicController.MainFrame.Text + ": "; }
+        }
+
+        /// <summary>
+        /// Set while a head switch runs.
+        /// </summary>
+        private bool IsBusy { get; set; }
+
+        /// <summary>
+        /// Shows the wait cursor on the main window, or the default cursor again.
+        /// </summary>
+        private void setWaitCursor(bool isWaiting)
+        {
+            UILogicController.MainFrame.Cursor = isWaiting ? Cursors.WaitCursor : Cursors.Default;
+        }
+
+        /// <summary>
+        /// Writes a diagnostic line of the given context to the debug output.
+        /// </summary>
+        private void DebugPrint(string theText, object theContext)
+        {
+            System.Diagnostics.Debug.WriteLine(theText, theContext.GetType().Name);
+        }
+
+        #endregion
     }
 }

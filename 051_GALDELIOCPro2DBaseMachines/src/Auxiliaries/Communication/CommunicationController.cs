@@ -230,5 +230,12 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication
                 VacuumStateChanged(this, EventArgs.Empty);
         }
         #endregion
+
+        #region camera info
+        /// <summary>
+        /// The camera's connection state changed.
+        /// </summary>
+        public event EventHandler<GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera.CameraInfoEventArgs> CameraInfo;
+        #endregion
     }
 }
