@@ -106,7 +106,7 @@ namespace GALDELIO.Pritalio.UI
 
       // A spindle still turning above 1.0 at this point aborts an active job and switches the
       // vacuum off. Outside a job the spindle is only stopped.
-      if (!Pritalio.SpindleState.IsStopped && Pritalio.SpindleMotor.Speed > 1.0)
+      if (Pritalio.SpindleMotor.IsRotating && Pritalio.SpindleMotor.CurrentMotorRotation > 1.0)
       {
         if (IsMachineOperating && IsMachineActive)
         {
@@ -128,9 +128,9 @@ namespace GALDELIO.Pritalio.UI
       if (theArgs.TransactionId != myTransactionID)
         return;
 
-      mainFrame.PositioningViewFrame.SetMachineSpoolerState('X', Result.OK);
-      mainFrame.PositioningViewFrame.SetMachineSpoolerState('Y', Result.OK);
-      mainFrame.PositioningViewFrame.SetMachineSpoolerState('Z', Result.OK);
+      mainFrame.PositioningViewFrame.SetErrorReading('X', Result.OK);
+      mainFrame.PositioningViewFrame.SetErrorReading('Y', Result.OK);
+      mainFrame.PositioningViewFrame.SetErrorReading('Z', Result.OK);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -141,9 +141,9 @@ namespace GALDELIO.Pritalio.UI
       ViewFramePositioning form = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
       void forUI()
       {
-        form.ButtonVacuumDispenser.Checked = this.vacuumState;
+        form.IsVacuumActive = this.vacuumState;
       }
-      SynchronizationExtension.AsyncInvoke(form, new Action(forUI));
+      form.BeginInvoke(new Action(forUI));
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -171,7 +171,7 @@ namespace GALDELIO.Pritalio.UI
           return;
         reportObject.StatusProgressWidgetReset();
       }
-      SynchronizationExtension.AsyncInvoke(form, new Action(forUI));
+      form.BeginInvoke(new Action(forUI));
     }
 
     private bool isWaitingForDispenserDismount
@@ -268,7 +268,7 @@ namespace GALDELIO.Pritalio.UI
             (myLastPos.X > myWorkingArea.Width) || (myLastPos.Y > myWorkingArea.Height))
           return Result.OK;
 
-        if (Pritalio.SpindleMotor.Speed > 0.0)
+        if (Pritalio.SpindleMotor.CurrentMotorRotation > 0.0)
           return Result.OK;
 
         // This upper limit test applies only while the encoder reads a negative relative position.
@@ -298,7 +298,7 @@ namespace GALDELIO.Pritalio.UI
         ij(this, new EventArgs());
 
         isMovingDown = false;
-        if ((Pritalio.SpindleMotor.Speed < 0.001) && (Pritalio.ZEncoder.RelativePosition >= 0) &&
+        if ((Pritalio.SpindleMotor.CurrentMotorRotation < 0.001) && (Pritalio.ZEncoder.RelativePosition >= 0) &&
             (theZPosition > 0.001) && (theZPosition > Pritalio.ToolHeights.PenUpHeight))
           isMovingDown = !((Machine2D)Pritalio).ActiveOperations.Contains(ActiveOperation.MachineInitialize);
       }

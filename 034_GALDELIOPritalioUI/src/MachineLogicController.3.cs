@@ -45,7 +45,7 @@ namespace GALDELIO.Pritalio.UI
 
             // Cleared here and again near the end, because the setup steps in between can mark the
             // framework as modified.
-            Framework.IsModified = false;
+            UILogicController.Document.SetModified(false);
 
             //do some memory cleaning before loading the new machine components
             GC.Collect(1);
@@ -86,26 +86,26 @@ namespace GALDELIO.Pritalio.UI
                 checkIfProcessIsPossible();
             }
 
-            OperationConnection lConnection = Connections.Get(1064) as OperationConnection;
+            OperationConnection lConnection = UILogicController.OperationStack.GetOperation(1064) as OperationConnection;
 
             // Status texts go only to an active connection; the lookup result is used without a
             // null check, so connection 1064 must be an OperationConnection.
-            if (lConnection.IsActive)
+            if (lConnection.IsRunning())
             {
-                lConnection.SetStatus(TranslationController.tr(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124702), this));
+                ((FormConnection)lConnection.OperationView).InfoText = (TranslationController.tr(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124702), this));
             }
 
             switchCamera(SwitchState.On);
 
-            if (lConnection.IsActive)
+            if (lConnection.IsRunning())
             {
-                lConnection.SetStatus(TranslationController.tr(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124746), this));
+                ((FormConnection)lConnection.OperationView).InfoText = (TranslationController.tr(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124746), this));
             }
 
             // The wait screen is refreshed before hiding so it repaints once after the camera
             // switch.
-            Framework.WaitScreen.Refresh();
-            Framework.WaitScreen.Visible = false;
+            UILogicController.MainFrame.Refresh();
+            Messages.ConnectionStarted = false;
 
             frame.Cursor = theCurrentCursor;
 
@@ -125,44 +125,44 @@ namespace GALDELIO.Pritalio.UI
                 machViewController.VPort.KeyDown += new KeyEventHandler(onMachineViewKeyDown);
             }
 
-            Framework.SetLastPosition(myLastPos.X, myLastPos.Y);
+            frame.PositioningViewFrame.SetPosition(myLastPos);
 
             string toolsFilename = string.Empty;
 
             // Each version lookup is independent; a sub-version that does not return Success
             // simply leaves its information entry unset, and the out value is reused for the next
             // query.
-            if (this.Pritalio.GetVersion(GALDELIO.Core.Client.IContracts.Enumerations.SubVersion.SubVersion121, out toolsFilename) == EventResult.Success)
+            if (this.Pritalio.GetVersion(GALDELIO.Core.Client.IContracts.Enumerations.SubVersion.SubVersion121, out toolsFilename) == GALDELIO.Core.Client.IContracts.Enumerations.Result.Success)
             {
-                Framework.SetInformation(TranslationController.tr(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124784), this), toolsFilename);
+                quickService(TranslationController.tr(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124784), this) + ": " + toolsFilename);
             }
 
-            if (this.Pritalio.GetVersion(GALDELIO.Core.Client.IContracts.Enumerations.SubVersion.SubVersion125, out toolsFilename) == EventResult.Success)
+            if (this.Pritalio.GetVersion(GALDELIO.Core.Client.IContracts.Enumerations.SubVersion.SubVersion125, out toolsFilename) == GALDELIO.Core.Client.IContracts.Enumerations.Result.Success)
             {
-                Framework.SetInformation(TranslationController.tr(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124828), this), toolsFilename);
+                quickService(TranslationController.tr(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124828), this) + ": " + toolsFilename);
             }
 
-            if (this.Pritalio.GetVersion(GALDELIO.Core.Client.IContracts.Enumerations.SubVersion.SubVersion124, out toolsFilename) == EventResult.Success)
+            if (this.Pritalio.GetVersion(GALDELIO.Core.Client.IContracts.Enumerations.SubVersion.SubVersion124, out toolsFilename) == GALDELIO.Core.Client.IContracts.Enumerations.Result.Success)
             {
-                Framework.SetInformation(TranslationController.tr(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124902), this), toolsFilename);
+                quickService(TranslationController.tr(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124902), this) + ": " + toolsFilename);
             }
 
-            if (this.Pritalio.GetVersion(GALDELIO.Core.Client.IContracts.Enumerations.SubVersion.SubVersion123, out toolsFilename) == EventResult.Success)
+            if (this.Pritalio.GetVersion(GALDELIO.Core.Client.IContracts.Enumerations.SubVersion.SubVersion123, out toolsFilename) == GALDELIO.Core.Client.IContracts.Enumerations.Result.Success)
             {
-                Framework.SetInformation(TranslationController.tr(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124938), this), toolsFilename);
+                quickService(TranslationController.tr(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124938), this) + ": " + toolsFilename);
             }
 
-            string lMaterialName = this.Pritalio.Device.Settings.Material;
+            string lMaterialName = this.Pritalio.Settings2D.Material.Material_InsertedType;
 
             // Only an empty or missing material is replaced, by the first material the tool
             // library offers; if none is available the setting stays empty.
             if (lMaterialName == null || lMaterialName == string.Empty)
             {
-                ToolDataHandler lToolDataHandler = (ToolDataHandler)Framework.ToolLibrary.ToolDataHandler;
+                ToolDataHandler lToolDataHandler = (ToolDataHandler)UILogicController.Instance.ToolLibrary.ToolDataHandler;
 
                 foreach (Material lMaterial in lToolDataHandler.GetAvailableMaterials())
                 {
-                    this.Pritalio.Device.Settings.Material = lMaterial.Name;
+                    this.Pritalio.Settings2D.Material.Material_InsertedType = lMaterial.Name;
                     break;
                 }
             }
@@ -241,14 +241,14 @@ namespace GALDELIO.Pritalio.UI
                     break;
             }
 
-            ((GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary)Framework.ToolLibrary).NewTools -= onToolLibraryInfo;
-            ((GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary)Framework.ToolLibrary).NewTools += onToolLibraryInfo;
+            UILogicController.Instance.ToolLibrary.NewTools -= onToolLibraryInfo;
+            UILogicController.Instance.ToolLibrary.NewTools += onToolLibraryInfo;
 
             // Head availability, machine status and depth limiter status are refreshed before the
             // depth limiter check so the dialog decision uses current data.
             updateHeadAvailability();
 
-            Framework.IsModified = false;
+            UILogicController.Document.SetModified(false);
 
             MachineStatus.Instance.Update();
 

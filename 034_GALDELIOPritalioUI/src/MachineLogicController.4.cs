@@ -97,7 +97,7 @@ namespace GALDELIO.Pritalio.UI
                 setWaitCursor(true);
                 // MachineType is set before Initialize, so code running during initialization
                 // already sees the requested type.
-                myMachineError = this.Pritalio.Initialize(UILogicController.MainFrame, ToolLibrary, ProjectManager.ActiveProject);
+                myMachineError = this.Pritalio.InitClient(UILogicController.MainFrame, GetConfigPath(), UILogicController.Instance.ToolLibrary);
                 if (myMachineError != Result.Ok)
                 {
                     faultMonitoring(errorUnit.Connect, myMachineError, myWindowName + GlobalStrings.IDS_mes_connection_failed,
@@ -114,7 +114,7 @@ namespace GALDELIO.Pritalio.UI
 
                 // Peripheral failures are not reported here; they fall through to the shared error
                 // report below.
-                myMachineError = this.Pritalio.Peripherals.Connect(theAskIfConnectionFailed);
+                myMachineError = this.Pritalio.Connection.ConnectDevice(theAskIfConnectionFailed);
                 if (myMachineError == Result.Ok)
                 {
                     if (this.Pritalio.IsCAACalibrationSupported)
@@ -127,7 +127,7 @@ namespace GALDELIO.Pritalio.UI
                         if (lCaaResult != Result.Ok || !isCaaKeyAllowed)
                         {
                             this.Pritalio.Movement.CAACalibration = SwitchState.Off;
-                            InfoManager.Add(messageManager, MSG_TYPE.Warning, myWindowName + GlobalStrings.IDS_mes_CAA_Key_Not_Allowed);
+                            quickWarning(myWindowName + GlobalStrings.IDS_mes_CAA_Key_Not_Allowed, this);
                         }
                     }
 
@@ -144,7 +144,7 @@ namespace GALDELIO.Pritalio.UI
                     // StartUp is retried by this helper while the cover is open, the pressure is
                     // low or the table is open.
                     myMachineError =
-                        PritalioUtility.RepeatWhileCoverOpenOrPressureLowOrTableOpen(this.Pritalio.Controller.StartUp, this.Pritalio,
+                        PritalioUtility.RepeatWhileCoverOpenOrPressureLowOrTableOpen(this.Pritalio.Startup.StartUp, this.Pritalio,
                                                                                      (Control)UILogicController.MainFrame,
                                                                                      myWindowName + GlobalStrings.IDS_mes_StartUp_Failure,
                                                                                      myWindowName + GlobalStrings.IDS_mes_StartUp_Failure);
@@ -184,7 +184,7 @@ namespace GALDELIO.Pritalio.UI
                 ProjectManager.ActiveProject.Board.Material.SetMachineParameters(this.Pritalio.MaterialParameters);
                 setWaitCursor(false);
 
-                if (this.Pritalio.Cover.IsInstalled)
+                if (this.Pritalio.Cover.IsRealCover)
                 {
                     ((Cover2DBase)this.Pritalio.Cover).GetCoverState(ref myCoverState, true);
                 }
@@ -197,7 +197,7 @@ namespace GALDELIO.Pritalio.UI
 
                 ConnectionCameraHandling(theType);
 
-                if (ParameterClient.GetBool(ParameterScope, 2084))
+                if (UILogicController.PreferencesController.GetBoolValue(factoryParameterGroup, 2084))
                 {
                     this.Pritalio.Processor.WorkingMode = WorkingMode.Automatic;
                 }
@@ -210,10 +210,10 @@ namespace GALDELIO.Pritalio.UI
                 // before it is read back.
                 if (!this.Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.Laser) || !this.Pritalio.IsLaserSourceAvailable)
                 {
-                    ParameterClient.SetBool(ParameterScope, 2085, true);
+                    UILogicController.PreferencesController.SetValue(factoryParameterGroup, 2085, true);
                 }
-                this.Pritalio.Laser.LaserMarkSurface = ParameterClient.GetBool(ParameterScope, 2085);
-                this.Pritalio.PowerMeter.IsEnabled = ParameterClient.GetBool(ParameterScope, 2086);
+                this.Pritalio.Laser.LaserMarkSurface = UILogicController.PreferencesController.GetBoolValue(factoryParameterGroup, 2085);
+                this.Pritalio.PowerMeter.IsEnabled = UILogicController.PreferencesController.GetBoolValue(factoryParameterGroup, 2086);
 
                 if (this.Pritalio.AirPressureController.PressureSensor != null &&
                     this.Pritalio.AirPressureController.PressureSensor.IsConnected &&
@@ -258,7 +258,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 // Exceptions are logged and not rethrown. The type is reset so that the next call
                 // creates a new controller.
-                InfoManager.Add(messageManager, MSG_TYPE.Error, myWindowName + GlobalStrings.IDS_mes_ErrorOccured, ex);
+                quickError(myWindowName + GlobalStrings.IDS_mes_ErrorOccured + ex.Message, this);
                 MachineType = PritalioTypes.UNDEFINED;
                 setWaitCursor(false);
             }

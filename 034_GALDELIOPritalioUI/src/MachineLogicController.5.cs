@@ -23,53 +23,53 @@ namespace GALDELIO.Pritalio.UI
             public void ConnectionCameraHandling(PritalioTypes theType)
         {
             // A camera the operator disabled stays disabled, and no selection is offered.
-            if (Pritalio.Parameters.Camera.Disabled == TripleState.Yes)
+            if (Pritalio.Settings2D.Camera.HasCamera == TripleState.No)
             {
-                Pritalio.Camera.SetCameraAvailable(Helper.GetMachineTopLevelControl(), false);
-                Pritalio.Parameters.Camera.Disabled = TripleState.Yes;
+                Pritalio.Camera.ShowCameraDialog(UILogicController.MainFrame, false);
+                Pritalio.Settings2D.Camera.HasCamera = TripleState.No;
                 return;
             }
             // With at most one supported camera there is nothing to choose: one camera is stored
             // and enabled, and none leaves the camera disabled.
-            if (Pritalio.GetSupportedCameraTypes().Length <= 1)
+            if (Pritalio.GetSupportedCameraTypes().Count <= 1)
             {
-                if (Pritalio.GetSupportedCameraTypes().Length == 1)
+                if (Pritalio.GetSupportedCameraTypes().Count == 1)
                 {
-                    Pritalio.Parameters.Camera.Disabled = TripleState.No;
-                    Pritalio.Parameters.Camera.Camera = Pritalio.GetSupportedCameraTypes()[0];
-                    Pritalio.Parameters.Save();
-                    Pritalio.Camera.SetCameraAvailable(Helper.GetMachineTopLevelControl(), true);
+                    Pritalio.Settings2D.Camera.HasCamera = TripleState.Yes;
+                    Pritalio.Settings2D.Camera.Type = Pritalio.GetSupportedCameraTypes()[0];
+                    Pritalio.Settings2D.SaveSettings();
+                    Pritalio.Camera.ShowCameraDialog(UILogicController.MainFrame, true);
                 }
                 else
                 {
-                    Pritalio.Camera.SetCameraAvailable(Helper.GetMachineTopLevelControl(), false);
-                    Pritalio.Parameters.Camera.Disabled = TripleState.Yes;
+                    Pritalio.Camera.ShowCameraDialog(UILogicController.MainFrame, false);
+                    Pritalio.Settings2D.Camera.HasCamera = TripleState.No;
                 }
                 return;
             }
             // A camera stored earlier is kept, so the selection dialog only appears while no
             // camera has been chosen.
-            if (Pritalio.Parameters.Camera.Camera != CameraType.Undefined)
+            if (Pritalio.Settings2D.Camera.Type != CameraType.Undefined)
                 return;
 
             FormCameraSelection formCameraSelection = new FormCameraSelection(Pritalio.GetSupportedCameraTypes());
             formCameraSelection.Text = "";
             // If the dialog is cancelled nothing is saved and the camera is not made available, so
             // the question comes up again on the next connection.
-            if (formCameraSelection.ShowDialog(Helper.GetMachineTopLevelControl()) != DialogResult.OK)
+            if (formCameraSelection.ShowDialog(UILogicController.MainFrame) != DialogResult.OK)
                 return;
 
-            Pritalio.Parameters.Camera.Disabled = TripleState.No;
-            Pritalio.Parameters.Camera.Camera = formCameraSelection.GetCurrentCameraType();
+            Pritalio.Settings2D.Camera.HasCamera = TripleState.Yes;
+            Pritalio.Settings2D.Camera.Type = formCameraSelection.SelectedCameraType;
             if (Pritalio.MachineType == PritalioTypes.ProtoPiXcel || Pritalio.MachineType == PritalioTypes.BoardCoater ||
                 Pritalio.MachineType == PritalioTypes.AutoPiXcel || Pritalio.MachineType == PritalioTypes.E40)
             {
                 // On these models a near-field camera is stored without a lens.
-                if (formCameraSelection.GetCurrentCameraType() == CameraType.NearField)
-                    Pritalio.Parameters.Camera.Lens = CameraLensType.None;
+                if (formCameraSelection.SelectedCameraType == CameraType.NearField)
+                    Pritalio.Settings2D.Camera.LensType = CameraLensType.None;
             }
-            Pritalio.Parameters.Save();
-            Pritalio.Camera.SetCameraAvailable(Helper.GetMachineTopLevelControl(), true);
+            Pritalio.Settings2D.SaveSettings();
+            Pritalio.Camera.ShowCameraDialog(UILogicController.MainFrame, true);
         }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -93,20 +93,20 @@ namespace GALDELIO.Pritalio.UI
                 // MachineParameterSystemConfiguration.xml_ProtoLaser.
                 if (!System.IO.File.Exists(fileName))
                     fileName = @"Configuration\" + configFileName;
-                fileName = Helper.GetModuleFile(fileName);
+                fileName = System.IO.Path.Combine(Application.StartupPath, fileName);
 
                 fileName = fileName + "_" + theType.ToString();
                 if (theType == PritalioTypes.ProtoLaser || theType == PritalioTypes.ProtoLaserU) //treat ProtoLas(e)r(U) as ProtoLaser
                 {
                     // These model groups share one override file, so the path is rebuilt from the
                     // bare name and any folder chosen above is not used.
-                    fileName = Helper.GetModuleFile(configFileName) + "_" + PritalioTypes.ProtoLaser;
+                    fileName = System.IO.Path.Combine(Application.StartupPath, configFileName) + "_" + PritalioTypes.ProtoLaser;
                 }
 
                 if (theType == PritalioTypes.ProtoPiXcel || theType == PritalioTypes.BoardCoater || theType == PritalioTypes.AutoPiXcel || theType == PritalioTypes.T60S
                     || theType == PritalioTypes.T30 || theType == PritalioTypes.E44_Compact) //treat as ProtoPiXcel
                 {
-                    fileName = Helper.GetModuleFile(configFileName) + "_" + PritalioTypes.ProtoPiXcel;
+                    fileName = System.IO.Path.Combine(Application.StartupPath, configFileName) + "_" + PritalioTypes.ProtoPiXcel;
 
                     if (theType == PritalioTypes.T60S || theType == PritalioTypes.T30 || theType == PritalioTypes.E44_Compact)
                     {

@@ -131,7 +131,7 @@ namespace GALDELIO.Pritalio.UI
                 // Both the controller and its communication handler are checked because either can
                 // be null even while IsConnected is true; in that case no camera is reported.
                 if (this.Pritalio != null && this.Pritalio.CommunicationController != null)
-                    return this.Pritalio.CommunicationController.IsHeadTypeAvailable(HeadTypes.Camera);
+                    return this.Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.Camera);
                 return false;
             }
         }
@@ -271,7 +271,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 // The state is read from the connected machine each time, so this method must be
                 // called again whenever the limiter changes.
-                state = this.Pritalio.DepthLimiter.State;
+                state = this.Pritalio.Pen.IsDepthLimiterMounted;
             }
             else
             {
@@ -279,7 +279,7 @@ namespace GALDELIO.Pritalio.UI
                 // a fixed state instead of reading DepthLimiter from a missing controller.
                 state = TripleState.True;
             }
-            ((FormMainFrame)UILogicController.MainFrame).StatusPanel.SetDepthLimiterState(state); 
+            ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame.SetIsDepthLimiterStatus(state); 
         }
 
         // Tool of holder

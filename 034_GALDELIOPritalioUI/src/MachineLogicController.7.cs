@@ -152,7 +152,7 @@ namespace GALDELIO.Pritalio.UI
 
             // The pen is lifted before any travel in the plane, so X, Y and angle moves happen
             // with the tool up.
-            if (setPenState(PenState.ePenUp))
+            if (setPenState(PenState.ePenUp) == Result.Success)
             {
                 //--- Inform user that movement has to be done ---
 
@@ -304,7 +304,7 @@ namespace GALDELIO.Pritalio.UI
 
             // After the pen is put down, automatic view scaling is allowed again, but only if it
             // was allowed before this move and the view was changed here.
-            if (setPenState(PenState.ePenDown))
+            if (setPenState(PenState.ePenDown) == Result.Success)
             {
                 if (autoScaleViewTmp)
                 {

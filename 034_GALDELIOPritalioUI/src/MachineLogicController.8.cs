@@ -39,7 +39,7 @@ namespace GALDELIO.Pritalio.UI
 
 			ViewFramePositioning form = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
 
-			if (Pritalio.Status.PenState == PenState.PEN_DOWN)
+			if (Pritalio.Pen.CurrentState == PenState.PEN_DOWN)
 			{
 				form.SetZOrientation(true);
 				setPenStateUpCmd();
@@ -51,7 +51,7 @@ namespace GALDELIO.Pritalio.UI
 			if (Pritalio.ZAxis.Limits.HasUpperLimit || Pritalio.ZAxis.Limits.HasLowerLimit)
 			{
 				// Apply the default Z positions
-				if (Pritalio.GetMachineType() == PritalioTypes.Pritalio_ProtoAssist
+				if (Pritalio.MachineType == PritalioTypes.Pritalio_ProtoAssist
 						&& Pritalio.ZAxis.SurfacePosition < 0.0
 						&& Pritalio.ZAxis.DepthPosition < 0.0)
 				{
@@ -111,7 +111,7 @@ namespace GALDELIO.Pritalio.UI
 			}
 			else
 			{
-				if (ProcessDatas.IsValid)
+				if (ProcessDatas.ProcessingDatasValid)
 				{
 					double z = Pritalio.MachineConfig.ZAxis.UpPos;
 					setPenState25D(PenState.PEN_UP, z, DepthProcessMode.Absolute);
@@ -123,9 +123,9 @@ namespace GALDELIO.Pritalio.UI
 			}
 
 			// Raising the pen stops a running spindle by setting its speed to zero.
-			if (Pritalio.SpindleMotor.IsRunning)
+			if (Pritalio.SpindleMotor.IsRotating)
 			{
-				Pritalio.SpindleMotor.SetSpeed(0.0);
+				Pritalio.SpindleMotor.SetRotation(0);
 			}
 		}
 
@@ -141,7 +141,7 @@ namespace GALDELIO.Pritalio.UI
 			}
 			else
 			{
-				if (ProcessDatas.IsValid)
+				if (ProcessDatas.ProcessingDatasValid)
 				{
 					double z = Pritalio.MachineConfig.ZAxis.UpPos;
 					setPenState25D(PenState.PEN_DOWN, z, DepthProcessMode.Absolute);
@@ -246,12 +246,12 @@ namespace GALDELIO.Pritalio.UI
 			{
 				if (theHeadType == HeadTypes.NF_HEAD)
 				{
-					if (Pritalio.GetMachineType() != PritalioTypes.Pritalio_D104)
+					if (Pritalio.MachineType != PritalioTypes.Pritalio_D104)
 					{
 						// Every model except the D104 must connect the laser when its head is
 						// selected; a failed connection is reported but the head change still
 						// counts as successful.
-						if (Pritalio.Laser.Connect(true) != Result.LPMERR_LASER_CONNECTED)
+						if (Pritalio.Laser.Connect() != Result.LPMERR_LASER_CONNECTED)
 						{
 							Pritalio.Laser.ReportConnectionFailure();
 						}

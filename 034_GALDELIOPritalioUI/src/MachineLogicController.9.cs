@@ -163,7 +163,7 @@ namespace GALDELIO.Pritalio.UI
       this.Pritalio.BaseTransactionController.CurrentTransactionId = ++this.myTransactionID;
 
       // The arc goes out once, with no cover retry, and only its end point is range checked.
-      this.myMachineError = ((GALDELIO.CPro2DBase.Machines.Auxiliaries.HeadController)this.Pritalio.Head).SetAbsoluteArcMovement(theCenter, theAngle);
+      this.myMachineError = this.Pritalio.Head.MoveArcAbsolute(theCenter, theAngle);
 
       return faultMonitoring(this.myMachineError, errorUnit.MoveArc);
     }
@@ -177,7 +177,7 @@ namespace GALDELIO.Pritalio.UI
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     private Result moveAbsZ(double theZ, bool theWaitForCoverClosing)
     {
-      if (check4Moving(theZ, ID.AxisID.Z) != Result.NoError)
+      if (check4Moving(theZ, AxisID.AXIS_LINEAR_Z) != Result.NoError)
       {
         return Result.MoveOutOfRange;
       }
@@ -199,7 +199,7 @@ namespace GALDELIO.Pritalio.UI
         }
         else
         {
-          return ((GALDELIO.CPro2DBase.Machines.Auxiliaries.HeadController)this.Pritalio.Head).SetAbsoluteZ(theZ, true, myTransactionID);
+          return this.Pritalio.ZAxis.MoveAbsZ(theZ);
         }
       };
 
@@ -226,7 +226,7 @@ namespace GALDELIO.Pritalio.UI
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     private Result moveAbsZ2(double theZ, bool theWaitForCoverClosing)
     {
-      if (check4Moving(theZ, this.Pritalio.Z2Axis.AxisID) != Result.NoError)
+      if (check4Moving(theZ, this.Pritalio.ZAxis1.ZAxisCode) != Result.NoError)
       {
         return Result.MoveOutOfRange;
       }
@@ -245,7 +245,7 @@ namespace GALDELIO.Pritalio.UI
         {
           // Unlike moveAbsZ, UInt16.MaxValue is passed as an extra argument, and moveAbsZ2 does
           // not update the position display.
-          return ((GALDELIO.CPro2DBase.Machines.Auxiliaries.HeadController)this.Pritalio.Head).SetAbsoluteZ(theZ, true, myTransactionID, UInt16.MaxValue);
+          return this.Pritalio.ZAxis1.MoveAbsZ(theZ);
         }
       };
 
@@ -269,7 +269,7 @@ namespace GALDELIO.Pritalio.UI
     private void estimateRemainingPhaseDuration(int theElementIndex)
     {
       // myToolpathInProcess is 1-based here, so it must be at least 1 when this runs.
-      double onesRemainingCycleTime = ProcessDatas.GetOnesTime((PhaseID)this.myPhases[this.myToolpathInProcess - 1].Phase);
+      double onesRemainingCycleTime = ProcessDatas.GetOnesTime((PhaseID)this.myPhases[this.myToolpathInProcess - 1].Technology);
       // Element 1 marks the start of a phase: its remaining time becomes the reference for the
       // whole phase.
       if (theElementIndex == 1)
@@ -286,7 +286,7 @@ namespace GALDELIO.Pritalio.UI
       double progress = myStartProcessCycles - onesRemainingCycleTime;
       if (progress > 0.0)
       {
-        (UILogicController.MainFrame as FormMainFrame).ProgressIndicator.SetPosition(onesRemainingCycleTime / this.myStartProcessCycles * 100);
+        (UILogicController.MainFrame as FormMainFrame).Progressable.SetValue((int)(onesRemainingCycleTime / this.myStartProcessCycles * 100));
       }
     }
 
@@ -303,8 +303,8 @@ namespace GALDELIO.Pritalio.UI
       {
         // Here myToolpathInProcess indexes the next toolpath and the entry before it is the
         // current one; a change of PhaseID between them means a new phase.
-        PhaseID current = (PhaseID)this.myPhases[this.myToolpathInProcess].Phase;
-        PhaseID previous = (PhaseID)this.myPhases[this.myToolpathInProcess - 1].Phase;
+        PhaseID current = (PhaseID)this.myPhases[this.myToolpathInProcess].Technology;
+        PhaseID previous = (PhaseID)this.myPhases[this.myToolpathInProcess - 1].Technology;
         if (current != previous)
         {
           return true;

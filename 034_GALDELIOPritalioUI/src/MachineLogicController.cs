@@ -453,7 +453,7 @@ namespace GALDELIO.Pritalio.UI
             // computed from a wrong base.
             if (Result.RESULT_OK != res)
             {
-                OnMessageReceived("", this);
+                quickError("", this);
                 return;
             }
 
@@ -491,7 +491,7 @@ namespace GALDELIO.Pritalio.UI
             // creep into the zone step by step.
             if (this.isMoveIntoToolHolderSafetyZone(nextPosition))
             {
-                OnMessageReceived("", this);
+                quickError("", this);
                 return;
             }
 
@@ -718,7 +718,7 @@ namespace GALDELIO.Pritalio.UI
                 Pritalio.IsConnected &&
                 IsMachineOperating)
             {
-                MessageWindow.GetInstance().ShowMessageWindow(MSG_TYPE.MSG_INFO, UICoreResources.GetString("Misc_File_CloseWarning", this));
+                quickInfo("Misc_File_CloseWarning", this);
 
                 // Setting Cancel stops the exit; the user sees the warning and has to stop the
                 // work first.
@@ -761,6 +761,45 @@ namespace GALDELIO.Pritalio.UI
         /// Index of the X readout among the main frame's axis panels (X, Y, Z and two further axes follow it).
         /// </summary>
         private const int SPAxisIndex = 0;
+
+        /// <summary>
+        /// Handlers of <see cref="ToolDeeperThanPenUpHeight"/>.
+        /// </summary>
+        private EventHandler ij;
+
+        /// <summary>
+        /// Handlers of <see cref="MachineMovingDown"/>.
+        /// </summary>
+        private EventHandler<CancelEventArgs> ik;
+
+        /// <summary>
+        /// True when no user works at the program (no interactive session), so no message box may block.
+        /// </summary>
+        private bool IsUnattendedMode
+        {
+            get { return !Environment.UserInteractive; }
+        }
+
+        /// <summary>
+        /// Group of the factory parameters 2083 to 2086, as UILogicController registers them.
+        /// </summary>
+        private static string factoryParameterGroup
+        {
+            get { return eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(115892L); }
+        }
+
+        /// <summary>
+        /// Disconnects the machine; the positioning panel then shows no machine.
+        /// </summary>
+        public void MachineDisconnect()
+        {
+            if (Pritalio == null)
+                return;
+            Pritalio.Connection.DisconnectDevice();
+            FormMainFrame aFrame = UILogicController.MainFrame as FormMainFrame;
+            if (aFrame != null && aFrame.PositioningViewFrame != null)
+                aFrame.PositioningViewFrame.IsConnected = false;
+        }
 
         /// <summary>
         /// Caption prefix of the connection and start-up messages: the main window's title.

@@ -26,6 +26,7 @@ namespace GALDELIO.Pritalio.Machines
         PenStateChanged,
         AskingForCurrentTool,
         DepthLimiterStateChanged,
-        AdditionalSettingsDirRequested
+        AdditionalSettingsDirRequested,
+        BB_TOOLRACKDISCONNECTED
     }
 }
