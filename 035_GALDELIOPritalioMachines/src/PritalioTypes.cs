@@ -50,6 +50,13 @@ namespace GALDELIO.Pritalio.Machines
         ePritalioC4,
         ePritalioPRE103,
         ePritalio_BT103,
-        ePritalio_BT200
+        ePritalio_BT200,
+        PritalioX101_TDS,
+        // Machine types the product UI layer's (034) camera lens choice names.
+        S63I,
+        D103,
+        C200,
+        GALDELIOColdflow,
+        CmdPritaLioC100
     }
 }
