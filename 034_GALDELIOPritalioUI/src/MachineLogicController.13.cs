@@ -156,7 +156,7 @@ namespace GALDELIO.Pritalio.UI
 
         FormMainFrame aMainFrame = UILogicController.MainFrame as FormMainFrame;
         // This also runs when no tool was selected, where the tool instance is null.
-        aMainFrame.StatusBar.SetToolName(aToolController.CurrentlyLoadedTool.Name);
+        aMainFrame.PositioningViewFrame.UpdateToolInfo(((ToolInstance)aToolController.CurrentlyLoadedTool).CurrentToolTask);
       }
 
       // Readjustment mode and manual move state are restored on every path, including when not

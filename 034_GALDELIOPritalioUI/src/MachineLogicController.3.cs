@@ -272,7 +272,7 @@ namespace GALDELIO.Pritalio.UI
         {
             // A zero or negative interval turns the reminder off. Example: with a 24 hour interval
             // and a last check 25 hours ago the dialog is shown; at 23 hours it is not.
-            if (this.Pritalio.DepthLimiterCheckInterval > new TimeSpan(0, 0, 0, 0) && DateTime.Now - this.Pritalio.Device.DepthLimiter.LastCheck > this.Pritalio.DepthLimiterCheckInterval)
+            if (this.Pritalio.DepthLimiterCheckNeededTime > new TimeSpan(0, 0, 0, 0) && DateTime.Now - this.Pritalio.PritalioSettings.LifeTimeData.LastDepthLimiterCheck > this.Pritalio.DepthLimiterCheckNeededTime)
             {
                 FormDepthLimiter lFormDepth = new FormDepthLimiter(TranslationController.tr(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124976), eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(125026)), TranslationController.tr(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(125108), eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(125158)));
 
@@ -280,7 +280,7 @@ namespace GALDELIO.Pritalio.UI
                 {
                     // Only OK confirms the check; cancelling leaves the last check time unchanged,
                     // so the reminder appears again on the next connect.
-                    this.Pritalio.Device.DepthLimiter.Confirm();
+                    this.Pritalio.PritalioSettings.LifeTimeData.LastDepthLimiterCheck = DateTime.Now;
                 }
             }
         }

@@ -57,11 +57,11 @@ namespace GALDELIO.Pritalio.UI
         {
             get
             {
-                IPreferencesService prefsMgr = GALDELIO.Core.UI.Common.PreferencesController.Instance;
+                GALDELIO.Core.UI.Common.PreferencesController prefsMgr = UILogicController.PreferencesController;
                 string systemId = (string)GetSystemNick();
                 // Preference 1072 is keyed by the system nick, so each system keeps its own
                 // configured machine type.
-                string id = (string)prefsMgr.GetValue(systemId, 1072);
+                string id = prefsMgr.GetStringValue(systemId, 1072);
                 // A missing preference for this system gives null, which is reported as
                 // PritalioTypes.UNDEFINED, the same result as an unparseable id.
                 if (id == null)
@@ -92,7 +92,7 @@ namespace GALDELIO.Pritalio.UI
             }
             set
             {
-                IPreferencesService prefsMgr = GALDELIO.Core.UI.Common.PreferencesController.Instance;
+                GALDELIO.Core.UI.Common.PreferencesController prefsMgr = UILogicController.PreferencesController;
                 string systemNick = (string)GetSystemNick();
 
                 // The enum name is stored as text, so the getter can parse it back with

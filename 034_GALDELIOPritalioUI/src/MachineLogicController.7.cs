@@ -41,7 +41,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 // Subscribers receive the target, the previous X/Y and the head state before any
                 // axis moves.
-                MachiningPointClicked(this, new Point4DEventArgs(thePos.X, thePos.Y, myLastPos.X, myLastPos.Y, (int)Pritalio.HeadState));
+                MachiningPointClicked(this, new Point4DEventArgs(thePos.X, thePos.Y, myLastPos.X, myLastPos.Y, (int)Pritalio.Head.ActiveHead));
             }
             // The single-argument overload does not force the head up during the move.
             return MoveToAbsPos(thePos, false);
@@ -75,14 +75,14 @@ namespace GALDELIO.Pritalio.UI
 
             // While the carriage up/down operation is active, only the Z move is carried out. The
             // method returns right after it.
-            if (((Machine2D)RamsesMachine).ActiveOperations.Contains(ActiveOperation.eAOCarriageUpDown))
+            if (((Machine2D)Pritalio).ActiveOperations.Contains(ActiveOperation.eAOCarriageUpDown))
             {
                 anUpPositionIsOnly = true;
             }
             //--- Show whole picture, when machine has to moved ---
-            if (MainApp.Instance.MainForm is FormMainFrame)
+            if (UILogicController.MainFrame is FormMainFrame)
             {
-                viewFramePositioning = (ViewFramePositioning)MainApp.Instance.MainForm;
+                viewFramePositioning = ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame;
                 // The view object is locked while its auto-scale flag is read and changed, so
                 // other callers see a consistent flag.
                 Monitor.Enter(viewFramePositioning);
@@ -106,7 +106,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 // A last position of all positive infinities marks an unknown head position. In
                 // that case, and for targets outside the working area, no movings are disabled.
-                if (WorkingArea.ContainsPoint(thePos) && myLastPos != new Point4D(double.PositiveInfinity, double.PositiveInfinity, double.PositiveInfinity, double.PositiveInfinity))
+                if (WorkingArea.IsInside(thePos) && myLastPos != new Point4D(double.PositiveInfinity, double.PositiveInfinity, double.PositiveInfinity, double.PositiveInfinity))
                     disableNotAllowedMovings(thePos);
             }
 
@@ -178,9 +178,9 @@ namespace GALDELIO.Pritalio.UI
 
             if (requestUserToShowManualOperationMessage)
             {
-                if (MainApp.Instance.MainForm is FormMainFrame)
+                if (UILogicController.MainFrame is FormMainFrame)
                 {
-                    viewFramePositioning = (ViewFramePositioning)MainApp.Instance.MainForm;
+                    viewFramePositioning = ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame;
                     viewFramePositioning.ShowManualOperationMessage(false);
                 }
             }
@@ -310,7 +310,7 @@ namespace GALDELIO.Pritalio.UI
                 {
                     if (aItDidShowAzesViewPort)
                     {
-                        if ((viewFramePositioning = MainApp.Instance.MainForm as FormMainFrame) != null)
+                        if ((viewFramePositioning = ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame) != null)
                         {
                             viewFramePositioning.AllowAutoScaleView = true;
                         }

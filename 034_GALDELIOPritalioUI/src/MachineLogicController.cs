@@ -521,12 +521,12 @@ namespace GALDELIO.Pritalio.UI
         {
             get
             {
-                if ((Pritalio != null) && (Pritalio.MachineConfiguration != null))
+                if ((Pritalio != null) && (Pritalio.PritalioSettings != null))
                 {
-                    if (Pritalio.MachineConfiguration.UseFirstReferenceHole &&
-                        (Pritalio.MachineConfiguration.FirstReferenceHole != Pritalio.MachineConfiguration.UndefinedReferenceHole))
+                    if (Pritalio.PritalioSettings.ReferenceHole_LastDrilled1stHole_mmSpecified &&
+                        (Pritalio.PritalioSettings.ReferenceHole_LastDrilled1stHole_mm != null))
                     {
-                        return Pritalio.MachineConfiguration.FirstReferenceHole;
+                        return Pritalio.PritalioSettings.ReferenceHole_LastDrilled1stHole_mm;
                     }
 
                     else
@@ -547,12 +547,12 @@ namespace GALDELIO.Pritalio.UI
         {
             get
             {
-                if ((Pritalio != null) && (Pritalio.MachineConfiguration != null))
+                if ((Pritalio != null) && (Pritalio.PritalioSettings != null))
                 {
-                    if (Pritalio.MachineConfiguration.UseSecondReferenceHole &&
-                        (Pritalio.MachineConfiguration.SecondReferenceHole != Pritalio.MachineConfiguration.UndefinedReferenceHole))
+                    if (Pritalio.PritalioSettings.ReferenceHole_LastDrilled2ndHole_mmSpecified &&
+                        (Pritalio.PritalioSettings.ReferenceHole_LastDrilled2ndHole_mm != null))
                     {
-                        return Pritalio.MachineConfiguration.SecondReferenceHole;
+                        return Pritalio.PritalioSettings.ReferenceHole_LastDrilled2ndHole_mm;
                     }
 
                     else
@@ -595,7 +595,7 @@ namespace GALDELIO.Pritalio.UI
 
                     if (machView != null)
                     {
-                        machView.MouseCursor.Refresh();
+                        machView.VPort.Refresh();
                     }
 
                     MouseMoverActive = !MouseMoverActive;
@@ -786,6 +786,14 @@ namespace GALDELIO.Pritalio.UI
         private static string factoryParameterGroup
         {
             get { return eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(115892L); }
+        }
+
+        /// <summary>
+        /// Name of this system (the computer), under which its own preferences are kept.
+        /// </summary>
+        private static string GetSystemNick()
+        {
+            return Environment.MachineName;
         }
 
         /// <summary>

@@ -511,5 +511,15 @@ namespace GALDELIO.Pritalio.Machines.Machine
     public AbsentOption MaterialPlacement { get { return AbsentOption.Instance; } }
     #endregion
 
+    #region clearing the last error after a manual readjustment
+    /// <summary>Clears the machine's last error.</summary>
+    public Result ResetError()
+    {
+      int aErrorCode = 0;
+      GetLastError(ref aErrorCode);
+      return ClearError(aErrorCode);
+    }
+    #endregion
+
   }//Class Pritalio
 }//Namespace
