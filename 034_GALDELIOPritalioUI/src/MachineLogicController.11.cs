@@ -188,7 +188,7 @@ namespace GALDELIO.Pritalio.UI
                 catch (Exception ex)
                 {
                     //Maschinen Homen darf nicht abbrechen
-                    ex.Log();
+                    DebugPrint(ex.Message, this);
                 }
             }
 

@@ -74,13 +74,13 @@ namespace GALDELIO.Pritalio.UI
 
             if (lPositionFrame != null)
             {
-                lPositionFrame.IsMillingSpindleAvailable = this.Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.MillingSpindle);
-                lPositionFrame.IsMillSpindleBAvailable = this.Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.MillSpindleB);
-                lPositionFrame.IsMillingSpindle3DAvailable = this.Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.MillingSpindle3D);
+                lPositionFrame.IsMillDrillExistent = this.Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.MillingSpindle)
+                    || this.Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.MillSpindleB)
+                    || this.Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.MillingSpindle3D);
                 lPositionFrame.IsConnected = true;
                 // Assigning the selected head to itself re-runs the setter so the frame
                 // re-evaluates it against the head availability flags set just above.
-                lPositionFrame.SelectedHead = lPositionFrame.SelectedHead;
+                lPositionFrame.SwitchActiveHead(this.Pritalio.Head.ActiveHead);
                 lPositionFrame.Enabled = true;
 
                 checkIfProcessIsPossible();
@@ -116,7 +116,7 @@ namespace GALDELIO.Pritalio.UI
 
             if (machViewController != null)
             {
-                machViewController.ResetView();
+                machViewController.ViewFitJobAndMachine();
                 // Removing the click handler before adding it keeps a single subscription across
                 // reconnects; the key handler is added without removal, so each successful connect
                 // adds one more.

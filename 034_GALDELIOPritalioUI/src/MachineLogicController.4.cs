@@ -176,12 +176,12 @@ namespace GALDELIO.Pritalio.UI
                 }
 
                 updateMachineParametersIfNecessary(theType);
-                applyMachineSettings();
+                UpdateMachineSettings();
                 this.Pritalio.ProcessingMode = ProcessingMode.Standard;
                 setWaitCursor(false);
 
                 ((HeadController)this.Pritalio.Head).GetHeadPosition(CurrentPosition.Actual, out myLastPos);
-                ProjectManager.ActiveProject.Board.Material.SetMachineParameters(this.Pritalio.MaterialParameters);
+                UpdateMaterialParameters();
                 setWaitCursor(false);
 
                 if (this.Pritalio.Cover.IsRealCover)
@@ -208,7 +208,7 @@ namespace GALDELIO.Pritalio.UI
 
                 // Without a laser head or laser source, parameter 2085 is forced to true and saved
                 // before it is read back.
-                if (!this.Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.Laser) || !this.Pritalio.IsLaserSourceAvailable)
+                if (!this.Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.Laser) || !this.Pritalio.Laser.IsAvailable())
                 {
                     UILogicController.PreferencesController.SetValue(factoryParameterGroup, 2085, true);
                 }

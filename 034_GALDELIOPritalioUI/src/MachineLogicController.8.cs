@@ -288,7 +288,7 @@ namespace GALDELIO.Pritalio.UI
 				catch
 				{
 				}
-				MessageLogger.GetLogger().Log(MSG_TYPE.WARNING, msg_log);
+				GALDELIO.Core.UI.UILogicController.MessageController.AddMessage(MSG_TYPE.WARNING, msg_log);
 				res = true;
 			}
 			else
@@ -305,7 +305,7 @@ namespace GALDELIO.Pritalio.UI
 				catch
 				{
 				}
-				MessageLogger.GetLogger().Log(MSG_TYPE.ERROR, msg);
+				GALDELIO.Core.UI.UILogicController.MessageController.AddMessage(MSG_TYPE.ERROR, msg);
 				res = false;
 			}
 
