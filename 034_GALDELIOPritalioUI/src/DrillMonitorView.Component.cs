@@ -64,7 +64,7 @@ namespace GALDELIO.Pritalio.UI
                 // Holders are indexed from 1 to Count inclusive.
                 for (int holderIndex = 1; holderIndex <= this.myToolHolder.Count; holderIndex++)
                 {
-                    if (this.myToolHolder[holderIndex].ToolInstanceId == tool.Value.Id)
+                    if (this.myToolHolder[holderIndex].ToolInstance_GUID == tool.ToolInstance.GUID)
                     {
                         isMounted = true;
                         break;
@@ -89,7 +89,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 // A tool class is offered as a new tool only when isNewToolAvailable allows it
                 // against the unused tools.
-                if (this.isNewToolAvailable(toolClass.Value, unusedInstances))
+                if (isNewToolAvailable(toolClass.ToolClass, unusedInstances))
                 {
                     newToolClasses.Add(toolClass);
                 }
@@ -113,7 +113,7 @@ namespace GALDELIO.Pritalio.UI
 
                 // A null, empty or explicit empty-holder name all count as an empty holder, which
                 // is always marked Warning.
-                if (string.IsNullOrEmpty(this.myToolHolder[count].ToolName) || this.myToolHolder[count].ToolName == ToolController.EmptyToolHolder)
+                if (string.IsNullOrEmpty(this.myToolHolder[count].Tool) || this.myToolHolder[count].Tool == ToolController.EmptyToolHolder)
                 {
                     comboBox.Text = emptyHolder.ToString();
                     updateLifeTime(count - 1, TripleState.Warning, null);
@@ -126,7 +126,7 @@ namespace GALDELIO.Pritalio.UI
 
                     foreach (ToolInstanceItem tmpTool in mountedInstances)
                     {
-                        if (tmpTool.Value.Id == this.myToolHolder[count].ToolInstanceId)
+                        if (tmpTool.ToolInstance.GUID == this.myToolHolder[count].ToolInstance_GUID)
                         {
                             // The mounted tool is put first, since it is missing from the unused
                             // list added above.
@@ -138,7 +138,7 @@ namespace GALDELIO.Pritalio.UI
                                 // Once a mounted instance is shown, its tool class is dropped from
                                 // the "new tool" entries of this box only, so the same type is not
                                 // offered twice; at most one matching class item is removed.
-                                if (item is ToolClassItem && Equals(((ToolClassItem)item).Value, selectedItem.Value.ToolClass))
+                                if (item is ToolClassItem && Equals(((ToolClassItem)item).ToolClass, selectedItem.ToolInstance.ToolClass))
                                 {
                                     // Removing inside the foreach is allowed only because the loop
                                     // breaks right after; continuing would make the enumerator
@@ -161,15 +161,15 @@ namespace GALDELIO.Pritalio.UI
                     else if (this.myToolsNeeded != null)
                     {
                         // get Tool Lifetime State
-                        ToolInstance instance = (ToolInstance)selectedItem.Value;
+                        ToolInstance instance = selectedItem.ToolInstance;
                         foreach (ToolDescriptorObject toolNeeded in this.myToolsNeeded)
                         {
-                            if (toolNeeded.ToolClass != null && Equals(toolNeeded.ToolClass, instance.ToolClass))
+                            if (toolNeeded.ClassID != null && instance.ToolClass != null && toolNeeded.ClassID == instance.ToolClass.ClassID)
                             {
                                 // Wear is only rated when the tool is bound to the current
                                 // material; otherwise the search stops and the state stays
                                 // Warning.
-                                if (instance.MaterialBinding == null || instance.MaterialBinding.Value.Id != this.CurrentMaterialGUID)
+                                if (instance.CurrentToolTask == null || instance.CurrentToolTask.Material == null || instance.CurrentToolTask.Material.GUID != this.CurrentMaterialGUID)
                                 {
                                     break;
                                 }
@@ -190,9 +190,9 @@ namespace GALDELIO.Pritalio.UI
                                 List<ToolInstance> instances = new List<ToolInstance>();
                                 foreach (ToolInstanceItem tmpTool in mountedInstances)
                                 {
-                                    if (Equals(tmpTool.Value.ToolClass, instance.ToolClass))
+                                    if (Equals(tmpTool.ToolInstance.ToolClass, instance.ToolClass))
                                     {
-                                        instances.Add((ToolInstance)tmpTool.Value);
+                                        instances.Add(tmpTool.ToolInstance);
                                     }
                                 }
 
@@ -222,7 +222,7 @@ namespace GALDELIO.Pritalio.UI
         {
             set
             {
-                delegateSetVisible(this.myCheckMillingWidthButton, value);
+                this.myCheckMillingWidthButton.SetVisible(value);
             }
         }
 
@@ -233,7 +233,7 @@ namespace GALDELIO.Pritalio.UI
         {
             set
             {
-                delegateSetVisible(this.myDiscardToolBtn, value);
+                this.myDiscardToolBtn.SetVisible(value);
             }
         }
 

@@ -116,5 +116,6 @@ namespace GALDELIO.Pritalio.UI
 		GlobalOperationRadius,
 		RoutTecOperationRadius,
 		ToolsOptionsOnLoad,
+		AutomaticPrepath,
 	}
 }

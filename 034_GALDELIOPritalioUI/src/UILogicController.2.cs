@@ -69,7 +69,7 @@ namespace GALDELIO.Pritalio.UI
             // so machine-specific settings are applied on top of the shared ones and override them
             // where both touch the same element.
             base.initUICustomazation();
-            MachineControllerPritalio.InitUICustomization();
+            MachineControllerPritalio.UpdateMachineAndCameraMenus(true);
         }
 
         /// <summary>

@@ -111,9 +111,9 @@ namespace GALDELIO.Pritalio.UI
             {
                 // All three area presentations are removed before redrawing, so a mirror change
                 // never leaves the previous areas on the view.
-                myMachiningDisplayCtrl.MachiningView.Presentations.Remove(myMaxWorkAreaPrsID);
-                myMachiningDisplayCtrl.MachiningView.Presentations.Remove(myWorkAreaPrsID);
-                myMachiningDisplayCtrl.MachiningView.Presentations.Remove(myMaterialAreaPrsID);
+                myMachiningDisplayCtrl.MachiningView.DisplayerPrimitives.RemoveTemporary(myMaxWorkAreaPrsID);
+                myMachiningDisplayCtrl.MachiningView.DisplayerPrimitives.RemoveTemporary(myWorkAreaPrsID);
+                myMachiningDisplayCtrl.MachiningView.DisplayerPrimitives.RemoveTemporary(myMaterialAreaPrsID);
                 drawMachineAreas((GALDELIO.Core.UI.View3D.ViewController)myMachiningDisplayCtrl.MachiningView);
             }
         }
@@ -153,20 +153,20 @@ namespace GALDELIO.Pritalio.UI
                 if (!string.IsNullOrEmpty(theNewDocument.DocumentPath))
                 {
                     System.IO.FileInfo fi = new FileInfo(theNewDocument.DocumentPath);
-                    formToolsOptions.Target = fi.Name;
+                    formToolsOptions.SetFileName(fi.Name);
                 }
 
-                formToolsOptions.ShowDialogWithOnLoadDocument(myMainFrame);
+                formToolsOptions.ShowDialog(myMainFrame);
 
-                switch (formToolsOptions.ToolsOptionsOnLoadCheckbox)
+                switch (formToolsOptions.SelectedToolsOption)
                 {
                     case FormToolsOptionsOnLoadDocument.ToolsOptionsOnLoad.ApplicationToolsSaveInDocFalse:
                         myPrefController.SetValue(null, (int)ParameterPritalio.ToolsOptionsOnLoad, false);
-                        SaveFileToRecentList(theNewDocument, 1, string.Empty);
+                        myOperationTracker.AddRecentFile((int)GALDELIO.Core.UI.OperationID.Load, theNewDocument.DocumentPath, myPrefController, false);
                         returnValue = true;
                         break;
                     case FormToolsOptionsOnLoadDocument.ToolsOptionsOnLoad.ApplicationToolsSaveInDocTrue:
-                        SaveFileToRecentList(theNewDocument, 1, string.Empty);
+                        myOperationTracker.AddRecentFile((int)GALDELIO.Core.UI.OperationID.Load, theNewDocument.DocumentPath, myPrefController, false);
                         returnValue = true;
                         break;
                 }
@@ -199,7 +199,7 @@ namespace GALDELIO.Pritalio.UI
 
                     if (CurrentPlacement != null && CurrentPlacement.IsPlaced && MachiningDisplay != null)
                     {
-                        MachineControllerPritalio.RefreshMachineState();
+                        MachineControllerPritalio.UpdateMachineAndCameraMenus(true);
                         MachiningDisplay.UpdateProcessedPresentation(true);
                     }
                     return returnValue;
@@ -221,7 +221,7 @@ namespace GALDELIO.Pritalio.UI
                 // on items of the previous document.
                 CurrentPlacement.Select(null);
                 ProcessTools.Select(null);
-                MachineControllerPritalio.RefreshMachineState();
+                MachineControllerPritalio.UpdateMachineAndCameraMenus(true);
                 // Without automatic prepath the method ends here, so the delayed handlers below
                 // are only attached when the tool library check fails in automatic mode.
                 return returnValue;
@@ -273,7 +273,7 @@ namespace GALDELIO.Pritalio.UI
                 // turning automatic mode off re-enables it.
                 if (IsAutomaticPrepath)
                     myToolpathSelectionController.SelectedPrepath = ToolpathSelectionMode.SelectionMode_Off;
-                myToolpathSelectionController.Enabled = !IsAutomaticPrepath;
+                myToolpathSelectionController.EnableSelectionModeOfMachiningView = !IsAutomaticPrepath;
             }
         }
 
@@ -284,7 +284,7 @@ namespace GALDELIO.Pritalio.UI
             base.updateUserUnits();
 
             if (MachineControllerPritalio != null)
-                MachineControllerPritalio.UpdateUserUnits();
+                ((FormMainFrame)myMainFrame).UpdateViewUnit();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -329,6 +329,14 @@ namespace GALDELIO.Pritalio.UI
         #endregion Methods
 
         #region View helpers of the machine UI
+        /// <summary>
+        /// Whether the prepaths are chosen automatically (the preference of that name).
+        /// </summary>
+        private bool IsAutomaticPrepath
+        {
+            get { return myPrefController.GetBoolValue(null, (int)ParameterPritalio.AutomaticPrepath); }
+        }
+
         /// <summary>
         /// Fits every 3D view whose viewport exists to its content.
         /// </summary>

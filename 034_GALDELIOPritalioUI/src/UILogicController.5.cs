@@ -154,6 +154,18 @@ namespace GALDELIO.Pritalio.UI
         /// </summary>
         private static readonly Color EmptyColor = Color.Empty;
 
+        /// <summary>
+        /// An end of the mirroring axis line: it runs through the machine's home position across the
+        /// working area, along the axis the machine mirrors about.
+        /// </summary>
+        private Point2D mirroringAxisPoint(bool theStart)
+        {
+            GALDELIO.Pritalio.Machines.SettingsManagement.Settings aSettings = MachineControllerPritalio.Pritalio.Settings;
+            if (MachineControllerPritalio.Pritalio.MirroringAxis == MirroringAxisType.X_Axis)
+                return new Point2D(theStart ? aSettings.WorkingArea_mm.XMin : aSettings.WorkingArea_mm.XMax, aSettings.HomePosition_mm.Y);
+            return new Point2D(aSettings.HomePosition_mm.X, theStart ? aSettings.WorkingArea_mm.YMin : aSettings.WorkingArea_mm.YMax);
+        }
+
         #region Topography presentations
         /// <summary>
         /// Removes the topography point presentations from the view.
@@ -194,11 +206,11 @@ namespace GALDELIO.Pritalio.UI
             if (MachineControllerPritalio == null)
                 return;
 
-            if (MachineControllerPritalio.MirroringAxis == null)
+            if (MachineControllerPritalio.Pritalio == null)
                 return;
 
             // Axis type 3 draws nothing; the primitive keeps whatever it last showed.
-            if (MachineControllerPritalio.MirroringAxis.AxisType == (MirroringAxisType)3)
+            if (MachineControllerPritalio.Pritalio.MirroringAxis == (MirroringAxisType)3)
                 return;
 
             List<double> theMirrorAxis;
@@ -210,10 +222,10 @@ namespace GALDELIO.Pritalio.UI
             theMirrorAxis = new List<double>();
 
             // The axis is passed as a flat list: start X, start Y, end X, end Y.
-            theMirrorAxis.Add(myMachineController.MirroringAxisStart.X);
-            theMirrorAxis.Add(myMachineController.MirroringAxisStart.Y);
-            theMirrorAxis.Add(myMachineController.MirroringAxisEnd.X);
-            theMirrorAxis.Add(myMachineController.MirroringAxisEnd.Y);
+            theMirrorAxis.Add(mirroringAxisPoint(true).X);
+            theMirrorAxis.Add(mirroringAxisPoint(true).Y);
+            theMirrorAxis.Add(mirroringAxisPoint(false).X);
+            theMirrorAxis.Add(mirroringAxisPoint(false).Y);
 
             // draw mirroring axis
             theView2d.DisplayerPrimitives.DisplayTemporary(myMirrorAxisPrsID, theMirrorAxis, theAxisColor);

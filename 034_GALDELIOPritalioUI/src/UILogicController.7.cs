@@ -47,26 +47,26 @@ namespace GALDELIO.Pritalio.UI
             {
                 return;
             }
-            if (MachineControllerPritalio.Pritalio.Settings.IsEmpty || (MachineControllerPritalio.ConnectedMachine == PritalioTypes.H100))
+            if (!MachineControllerPritalio.Pritalio.IsConnected || (MachineControllerPritalio.ConnectedMachine == PritalioTypes.H100))
             {
                 return;
             }
             Color _color = myPrefController.GetColorValue(null, (int)ParameterPritalio.ReferenceHoleColor);
             Settings machineConfigSettings = (Settings) MachineControllerPritalio.Pritalio.Settings;
-            if (machineConfigSettings.IsReferenceHole1Used)
+            if (machineConfigSettings.ReferenceHole_LastDrilled1stHole_mmSpecified)
             {
-                Point2D _rh1 = machineConfigSettings.ReferenceHole1Position;
+                Point2D _rh1 = machineConfigSettings.ReferenceHole_LastDrilled1stHole_mm;
                 // A hole is drawn when no working-area boundary is defined, or when the boundary
                 // contains it. A hole outside the boundary is skipped.
-                if ((machineConfigSettings.WorkingArea.Boundary == null) || machineConfigSettings.WorkingArea.Boundary.Contains(_rh1))
+                if ((machineConfigSettings.WorkingArea_mm == null) || machineConfigSettings.WorkingArea_mm.IsInside(new Point3D(_rh1.X, _rh1.Y, 0)))
                 {
                     aView2d.DisplayerPrimitives.DisplayTemporary(myRefHole1stID, new List<double> { _rh1.X, _rh1.Y, 12.5 }, _color);
                 }
             }
-            if (machineConfigSettings.IsReferenceHole2Used)
+            if (machineConfigSettings.ReferenceHole_LastDrilled2ndHole_mmSpecified)
             {
-                Point2D _rh2 = machineConfigSettings.ReferenceHole2Position;
-                if ((machineConfigSettings.WorkingArea.Boundary == null) || machineConfigSettings.WorkingArea.Boundary.Contains(_rh2))
+                Point2D _rh2 = machineConfigSettings.ReferenceHole_LastDrilled2ndHole_mm;
+                if ((machineConfigSettings.WorkingArea_mm == null) || machineConfigSettings.WorkingArea_mm.IsInside(new Point3D(_rh2.X, _rh2.Y, 0)))
                 {
                     aView2d.DisplayerPrimitives.DisplayTemporary(myRefHole2ndID, new List<double> { _rh2.X, _rh2.Y, 12.5 }, _color);
                 }
@@ -121,25 +121,25 @@ namespace GALDELIO.Pritalio.UI
         private void updateToolInfo(ViewController theMachView)
         {
             if ((MachineControllerPritalio.Machine == null) ||
-                (MachineControllerPritalio.Machine.ToolController == null) ||
-                (MachineControllerPritalio.Machine.ToolController.Magazine == null) ||
-                (MachineControllerPritalio.Machine.ToolController.Magazine.ToolHolderCount <= 0))
+                (MachineControllerPritalio.Pritalio.ToolController == null) ||
+                (MachineControllerPritalio.Pritalio.ToolController.ToolHolderMagazine == null) ||
+                (MachineControllerPritalio.Pritalio.ToolController.ToolHolderMagazine.Count <= 0))
             {
                 cleanToolInfo();
                 myToolInfo = null;
                 return;
             }
-            ToolController _toolController = (ToolController) MachineControllerPritalio.Machine.ToolController;
-            ToolHolderMagazine _magazine = (ToolHolderMagazine) MachineControllerPritalio.Machine.ToolController.Magazine;
+            ToolController _toolController = MachineControllerPritalio.Pritalio.ToolController;
+            ToolHolderMagazine _magazine = MachineControllerPritalio.Pritalio.ToolController.ToolHolderMagazine;
             if (myToolInfo == null)
             {
                 myToolInfo = new List<ToolTip>();
             }
             // The list is only reallocated when the slot count changed, and it is cleared either
             // way. Afterwards it holds exactly one position per built tooltip, in slot order.
-            if ((myToolPos == null) || (myToolPos.Count != _magazine.SlotCount))
+            if ((myToolPos == null) || (myToolPos.Count != _magazine.MaxToolPositions))
             {
-                myToolPos = new List<Point2D>(_magazine.SlotCount);
+                myToolPos = new List<Point2D>(_magazine.MaxToolPositions);
             }
             myToolPos.Clear();
             // Old tips must be disposed before new ones are added, or the previous set stays
@@ -147,29 +147,29 @@ namespace GALDELIO.Pritalio.UI
             cleanToolInfo();
             // Holders are numbered from 1. The loop stops at the smaller of SlotCount and
             // ToolHolderCount, so a magazine with 10 slots and 8 holders yields 8 tips.
-            for (int i = 1; (i <= _magazine.SlotCount) && (i <= _magazine.ToolHolderCount); i++)
+            for (int i = 1; (i <= _magazine.MaxToolPositions) && (i <= _magazine.Count); i++)
             {
-                var _toolHolder = _magazine.GetToolHolder(i);
+                var _toolHolder = _magazine[i];
                 myToolPos.Add(_toolHolder.Position);
                 string _toolInfomation;
                 // The holder in use is checked first. It gets the in-use text even if its tool id
                 // would count as unknown or empty.
-                if (_toolController.CurrentToolHolder == i)
+                if (_toolController.ActiveToolId == i)
                 {
                     // The diameter is shown multiplied by 100, so a stored 0.3 appears as 30.
-                    _toolInfomation = (string) TranslationController.format("ToolInfoInUse", this, new object[] { i, _toolHolder.ToolName, _toolHolder.Diameter * 100.0 });
+                    _toolInfomation = (string) TranslationController.format("ToolInfoInUse", this, new object[] { i, _toolHolder.Tool, toolHolderDiameter(_toolHolder) * 100.0 });
                 }
-                else if (_toolHolder.ToolId == ToolController.UnknownToolInToolHolder)
+                else if (_toolHolder.Tool == ToolController.UnknownToolInToolHolder)
                 {
-                    _toolInfomation = (string) TranslationController.format("ToolInfoUnknown", this, new object[] { i, _toolHolder.ToolName, _toolHolder.Diameter * 100.0 });
+                    _toolInfomation = (string) TranslationController.format("ToolInfoUnknown", this, new object[] { i, _toolHolder.Tool, toolHolderDiameter(_toolHolder) * 100.0 });
                 }
-                else if ((_toolHolder.ToolId == ToolController.EmptyToolHolder) || (_toolHolder.ToolId == string.Empty))
+                else if ((_toolHolder.Tool == ToolController.EmptyToolHolder) || (_toolHolder.Tool == string.Empty))
                 {
                     _toolInfomation = (string) TranslationController.format("ToolInfoEmpty", this, new object[] { i });
                 }
                 else
                 {
-                    _toolInfomation = (string) TranslationController.format("ToolInfo", this, new object[] { i, _toolHolder.ToolName, _toolHolder.Diameter * 100.0 });
+                    _toolInfomation = (string) TranslationController.format("ToolInfo", this, new object[] { i, _toolHolder.Tool, toolHolderDiameter(_toolHolder) * 100.0 });
                 }
                 Microsoft.Win32.RegistryKey pKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("ToolTipSettingsKey");
                 ToolTip toolTip = new ToolTip();
@@ -195,6 +195,37 @@ namespace GALDELIO.Pritalio.UI
         /// Disposes each tip before clearing the list, which releases the handles tied to the
         /// viewport. Null or empty lists are left untouched.
         /// </summary>
+        /// <summary>
+        /// Radius of a tool holder's mark in the machining view (as drawToolHolders draws it).
+        /// </summary>
+        private const double ToolHolderMarkRadius = 5.0;
+
+        /// <summary>
+        /// The 1-based number of the tool holder whose mark holds the point, 0 if none does.
+        /// </summary>
+        private int getToolHolderNumber(double theX, double theY)
+        {
+            if (myToolPos == null)
+                return 0;
+            for (int i = 0; i < myToolPos.Count; i++)
+            {
+                double dx = myToolPos[i].X - theX;
+                double dy = myToolPos[i].Y - theY;
+                if (Math.Sqrt(dx * dx + dy * dy) <= ToolHolderMarkRadius)
+                    return i + 1;
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// The diameter of the tool class that a tool holder holds, 0 when the library does not know it.
+        /// </summary>
+        private double toolHolderDiameter(ToolHolderMagazineSpot theSpot)
+        {
+            GALDELIO.Core.ToolLibrary.ToolClass aClass = (ToolLibrary == null || ToolLibrary.ToolDataHandler == null) ? null : ToolLibrary.ToolDataHandler.FindToolClass(theSpot.ToolType_ClassId);
+            return aClass == null ? 0.0 : aClass.Diameter;
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void cleanToolInfo()
         {

@@ -157,3 +157,9 @@ namespace RXU.tg.sbsbtg.bsfGshQkCGW
         }
     }
 }
+
+// Host through which 034 FormToolMagazin (DrillMonitorView.Component.cs) reads its hidden strings (by number).
+public class TranslationCatalog : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC
+{
+    public static string Get(int theOffset) => eddZd7xLc(theOffset);
+}
