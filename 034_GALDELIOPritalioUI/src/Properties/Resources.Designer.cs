@@ -150,7 +150,37 @@ namespace GALDELIO.Pritalio.UI.Properties {
             }
         }
         
-            internal static string MsgIDS_APP_OPERATION_02351 {
+        internal static string MessageBox_MillingToolIsMounted {
+            get {
+                return ResourceManager.GetString("MessageBox_MillingToolIsMounted", resourceCulture);
+            }
+        }
+        
+        internal static string MessageBox_MillingToolIsMounted_Caption {
+            get {
+                return ResourceManager.GetString("MessageBox_MillingToolIsMounted_Caption", resourceCulture);
+            }
+        }
+        
+        internal static string MessageBox_WorkingHeightToolIsMounted {
+            get {
+                return ResourceManager.GetString("MessageBox_WorkingHeightToolIsMounted", resourceCulture);
+            }
+        }
+        
+        internal static string MessageBox_WorkingHeightToolIsMounted_Caption {
+            get {
+                return ResourceManager.GetString("MessageBox_WorkingHeightToolIsMounted_Caption", resourceCulture);
+            }
+        }
+        
+        internal static string Message_NoDispenserToolFound {
+            get {
+                return ResourceManager.GetString("Message_NoDispenserToolFound", resourceCulture);
+            }
+        }
+        
+        internal static string MsgIDS_APP_OPERATION_02351 {
             get {
                 return ResourceManager.GetString("MsgIDS_APP_OPERATION_02351", resourceCulture);
             }
@@ -174,7 +204,7 @@ namespace GALDELIO.Pritalio.UI.Properties {
             }
         }
         
-            internal static System.Drawing.Icon Rotate90 {
+        internal static System.Drawing.Icon Rotate90 {
             get {
                 object obj = ResourceManager.GetObject("Rotate90", resourceCulture);
                 return ((System.Drawing.Icon)(obj));
