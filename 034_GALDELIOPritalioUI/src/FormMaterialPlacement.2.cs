@@ -35,9 +35,9 @@ namespace GALDELIO.Pritalio.UI
             // Synchronized locks the instance while a handler is added or removed, so concurrent
             // subscriptions cannot overwrite each other's change to the delegate.
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { dc += value; }
+            add { myEventHandler1 += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { dc -= value; }
+            remove { myEventHandler1 -= value; }
         }
 
         /// <summary>
@@ -46,9 +46,9 @@ namespace GALDELIO.Pritalio.UI
         public event System.EventHandler UpperRightRequested
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { dd += value; }
+            add { myEventHandler2 += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { dd -= value; }
+            remove { myEventHandler2 -= value; }
         }
 
         /// <summary>
@@ -57,9 +57,9 @@ namespace GALDELIO.Pritalio.UI
         public event System.EventHandler SurfaceLevelRequested
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { de += value; }
+            add { myEventHandler3 += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { de -= value; }
+            remove { myEventHandler3 -= value; }
         }
 
         /// <summary>
@@ -68,9 +68,9 @@ namespace GALDELIO.Pritalio.UI
         public event System.EventHandler TeachZOffsetRequested
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { df += value; }
+            add { myEventHandler4 += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { df -= value; }
+            remove { myEventHandler4 -= value; }
         }
 
         #endregion
@@ -83,8 +83,8 @@ namespace GALDELIO.Pritalio.UI
         public bool IsNotTeached
         {
             // This flag is only stored; nothing here sets it from the corner or surface values.
-            get { return dg; }
-            set { dg = value; }
+            get { return myInternalFlag; }
+            set { myInternalFlag = value; }
         }
 
         /// <summary>
@@ -96,11 +96,11 @@ namespace GALDELIO.Pritalio.UI
             {
                 if (value)
                 {
-                    mySideLbl.Text = Catalog.GetString("Top", this);
+                    mySideLbl.Text = TranslationController.tr("Top", this);
                 }
                 else
                 {
-                    mySideLbl.Text = Catalog.GetString("Bottom", this);
+                    mySideLbl.Text = TranslationController.tr("Bottom", this);
                 }
             }
         }
@@ -116,10 +116,10 @@ namespace GALDELIO.Pritalio.UI
         public bool IsCameraFocusOffsetKnown
         {
             // The checked state of the surface button is the only store for this flag.
-            get { return mySurfaceBtn.Checked; }
+            get { return mySurfaceBtn.Toggled; }
             set
             {
-                mySurfaceBtn.Checked = value; 
+                mySurfaceBtn.Toggled = value; 
                 // The offset can only be taught while the camera focus offset is still unknown.
                 myTeachOffsetButton.Enabled = !value;
             }
@@ -149,14 +149,14 @@ namespace GALDELIO.Pritalio.UI
                     (
                         delegate
                         {
-                            cProLabel3.Text = Catalog.GetString(aLocKey, this);
+                            cProLabel3.Text = TranslationController.tr(aLocKey, this);
                         }
                     )
                 );
 
                 // Tag keeps the same localized text. It is set directly because it is not tied to
                 // the window handle.
-                cProLabel3.Tag = Catalog.GetString(aLocKey, this);
+                cProLabel3.Tag = TranslationController.tr(aLocKey, this);
             }
         }
 
@@ -169,8 +169,8 @@ namespace GALDELIO.Pritalio.UI
             {
                 // The value arrives in the internal unit and is shown in the current display unit.
                 // The number is joined with the default double formatting of the current culture.
-                double d = UnitConverter.ConvertToDisplayUnit(value, MeasureType.Length);
-                UnitSystemInfo zInfo = UnitConverter.GetCurrentLengthUnit();
+                double d = UnitSystem.ConvertToUserValue(value, MeasureType.Length);
+                UnitSystemInfo zInfo = UnitSystem.UserUnits;
                 myMaterialWidthLbl.Text = "Width " + d + ' ' + zInfo.LengthUnit;
             }
         }
@@ -182,8 +182,8 @@ namespace GALDELIO.Pritalio.UI
         {
             set
             {
-                double d = UnitConverter.ConvertToDisplayUnit(value, MeasureType.Length);
-                UnitSystemInfo zInfo = UnitConverter.GetCurrentLengthUnit();
+                double d = UnitSystem.ConvertToUserValue(value, MeasureType.Length);
+                UnitSystemInfo zInfo = UnitSystem.UserUnits;
                 myMaterialHeightLbl.Text = "Height " + d + ' ' + zInfo.LengthUnit;
             }
         }
@@ -195,8 +195,8 @@ namespace GALDELIO.Pritalio.UI
         {
             set
             {
-                double d = UnitConverter.ConvertToDisplayUnit(value, MeasureType.Length);
-                UnitSystemInfo zInfo = UnitConverter.GetCurrentLengthUnit();
+                double d = UnitSystem.ConvertToUserValue(value, MeasureType.Length);
+                UnitSystemInfo zInfo = UnitSystem.UserUnits;
                 myMaterialDepthLbl.Text = "Depth " + d + ' ' + zInfo.LengthUnit;
             }
         }
@@ -219,24 +219,24 @@ namespace GALDELIO.Pritalio.UI
                     myOkBtn.Text = "Next";
                     // The English text must be assigned first, because Localize uses the button's
                     // current text as its lookup key.
-                    Catalog.Localize(myOkBtn, this);
+                    myOkBtn.Text = TranslationController.tr(myOkBtn.Text, this);
                     myCancelBtn.Text = "Skip";
-                    Catalog.Localize(myCancelBtn, this);
+                    myCancelBtn.Text = TranslationController.tr(myCancelBtn.Text, this);
                     // Only production mode relabels the Close button. Switching back leaves its
                     // last text in place.
                     myCloseBtn.Text = "Close";
-                    Catalog.Localize(myCloseBtn, this);
+                    myCloseBtn.Text = TranslationController.tr(myCloseBtn.Text, this);
 
-                    Caption = "Material placement (production)";
+                    Text = "Material placement (production)";
                 }
                 else
                 {
                     myOkBtn.Text = "OK";
-                    Catalog.Localize(myOkBtn, this);
+                    myOkBtn.Text = TranslationController.tr(myOkBtn.Text, this);
                     myCancelBtn.Text = "Cancel";
-                    Catalog.Localize(myCancelBtn, this);
+                    myCancelBtn.Text = TranslationController.tr(myCancelBtn.Text, this);
 
-                    Caption = "Material placement";
+                    Text = "Material placement";
                 }
             }
         }
@@ -303,10 +303,10 @@ namespace GALDELIO.Pritalio.UI
         {
             // Position
             {
-                UnitSystemInfo zInfo = UnitConverter.GetCurrentLengthUnit();
-                string sUnit = zInfo.LengthUnit;
+                UnitSystemInfo zInfo = UnitSystem.UserUnits;
+                string sUnit = UnitSystem.GetUnitNotation(zInfo.LengthUnit);
 
-                this.labelPosition.Text = Catalog.GetString("Move placing control", this) + sUnit;
+                this.labelPosition.Text = TranslationController.tr("Move placing control", this) + sUnit;
             }
 
             // Corners
@@ -314,12 +314,12 @@ namespace GALDELIO.Pritalio.UI
                 // A null corner means it has not been taught yet.
                 if (myLowerCorner == null)
                 {
-                    myCorners.Text = Catalog.GetString("Not teached yet.", typeof(OperationView));
+                    myCorners.Text = TranslationController.tr("Not teached yet.", typeof(OperationView));
                 }
                 else
                 {
-                    double dLeft = UnitConverter.ConvertToDisplayUnit(myLowerCorner.X, MeasureType.Length);
-                    double dBottom = UnitConverter.ConvertToDisplayUnit(myLowerCorner.Y, MeasureType.Length);
+                    double dLeft = UnitSystem.ConvertToUserValue(myLowerCorner.X, MeasureType.Length);
+                    double dBottom = UnitSystem.ConvertToUserValue(myLowerCorner.Y, MeasureType.Length);
 
                     myCorners.Text = string.Format("Coordinates (X/Y):\t{0}/{1}", dLeft, dBottom);
                 }
@@ -329,12 +329,12 @@ namespace GALDELIO.Pritalio.UI
                     // The line break is always added, so the upper corner stays on the second line
                     // even when the lower one is missing.
                     myCorners.Text += "\r\n";
-                    myCorners.Text += Catalog.GetString("Not teached yet.", typeof(OperationView));
+                    myCorners.Text += TranslationController.tr("Not teached yet.", typeof(OperationView));
                 }
                 else
                 {
-                    double dRight = UnitConverter.ConvertToDisplayUnit(myUpperCorner.X, MeasureType.Length);
-                    double dTop = UnitConverter.ConvertToDisplayUnit(myUpperCorner.Y, MeasureType.Length);
+                    double dRight = UnitSystem.ConvertToUserValue(myUpperCorner.X, MeasureType.Length);
+                    double dTop = UnitSystem.ConvertToUserValue(myUpperCorner.Y, MeasureType.Length);
 
                     myCorners.Text += "\r\n";
                     myCorners.Text += string.Format("Coordinates (X/Y):\t{0}/{1}", dRight, dTop);
@@ -353,7 +353,7 @@ namespace GALDELIO.Pritalio.UI
                 }
                 else
                 {
-                    this.myAngle.Text = Catalog.GetString("Not available", typeof(OperationView));
+                    this.myAngle.Text = TranslationController.tr("Not available", typeof(OperationView));
                 }
             }
 
@@ -361,12 +361,12 @@ namespace GALDELIO.Pritalio.UI
             // below 0.001.
             if (!(mySurfaceLevel > 0.001))
             {
-                mySurfaceLabel.Text = Catalog.GetString("Not teached yet.", typeof(OperationView));
+                mySurfaceLabel.Text = TranslationController.tr("Not teached yet.", typeof(OperationView));
             }
             else
             {
-                double dLength = UnitConverter.ConvertToDisplayUnit(mySurfaceLevel, MeasureType.Length);
-                UnitSystemInfo zInfo = UnitConverter.GetCurrentLengthUnit();
+                double dLength = UnitSystem.ConvertToUserValue(mySurfaceLevel, MeasureType.Length);
+                UnitSystemInfo zInfo = UnitSystem.UserUnits;
                 mySurfaceLabel.Text = string.Format("Height {0} {1}", dLength, zInfo.LengthUnit);
             }
 
@@ -378,36 +378,36 @@ namespace GALDELIO.Pritalio.UI
         {
             // The null check skips the call when no handler is subscribed. The view passes itself
             // as the sender, not the clicked button.
-            if (dc != null)
+            if (myEventHandler1 != null)
             {
-                dc(this, e);
+                myEventHandler1(this, e);
             }
         }
 
         private void myUpperRightButton_Click(object sender, System.EventArgs e)
         {
             // With no subscriber the click does nothing. The view passes itself as the sender.
-            if (dd != null)
+            if (myEventHandler2 != null)
             {
-                dd(this, e);
+                myEventHandler2(this, e);
             }
         }
 
         private void mySurfaceBtn_Click(object sender, System.EventArgs e)
         {
             // With no subscriber the click does nothing. The view passes itself as the sender.
-            if (de != null)
+            if (myEventHandler3 != null)
             {
-                de(this, e);
+                myEventHandler3(this, e);
             }
         }
 
         private void myTeachOffsetButton_Click(object sender, System.EventArgs e)
         {
             // With no subscriber the click does nothing. The view passes itself as the sender.
-            if (df != null)
+            if (myEventHandler4 != null)
             {
-                df(this, e);
+                myEventHandler4(this, e);
             }
         }
     }

@@ -54,7 +54,7 @@ namespace GALDELIO.Pritalio.UI
         /// <summary>
         /// the current status of the camera calibration operation.
         /// </summary>
-		private TeachCameraMode myMode = TeachCameraMode.Unknown;
+		private TeachCameraSettings.TeachCameraMode myMode = TeachCameraSettings.TeachCameraMode.Unknown;
 
         /// <summary>
         /// saves the actual working area.
@@ -107,6 +107,21 @@ namespace GALDELIO.Pritalio.UI
         /// </summary>
         private int myRect2dId = BaseModel.InvalidID;
 
+        /// <summary>
+        /// the camera settings controller of the current run, made on demand.
+        /// </summary>
+        private object myControllerVariable;
+
+        /// <summary>
+        /// whether the reference tool is in the clamp.
+        /// </summary>
+        private bool myIsToolInClamp;
+
+        /// <summary>
+        /// the drilled position that is stored with the new offset.
+        /// </summary>
+        private Point2D myTeachingPosition;
+
 		/// <summary>
 		/// the default constructor.
 		/// Initializes the display name of the operation
@@ -115,8 +130,8 @@ namespace GALDELIO.Pritalio.UI
 		public OperationCameraHeadOffset() : base(1133)
 		{
 			OperationView = new FormCameraHeadOffset();
-			myMode = TeachCameraMode.Unknown;
-			myUSInfo.AngleUnit = AngleUnits.DEG;
+			myMode = TeachCameraSettings.TeachCameraMode.Unknown;
+			myUSInfo.AngleUnit = AngleUnits.Degrees;
 			myUSInfo.LengthUnit = LengthUnits.mm;
 		}
 		
@@ -136,12 +151,12 @@ namespace GALDELIO.Pritalio.UI
 					return res;
 				
 				//ensure working head is active
-				myPritalio.Head.SetActiveHead (HeadTypes.WorkingHead, false);
+				myPritalio.Head.SetActiveHead (HeadTypes.mtWorkingHead, false);
 				
 				//prepare for all
 				if (myPritalio.PritalioSettings.IsVacuumTableMounted)
-					myPritalio.VacuumCleaner.SetVacuumStatus (State.ExhaustState.Off);
-				UILogicController.InstanceRP.MachineController.MouseMoverActive = true;
+					myPritalio.VacuumCleaner.SetVacuumStatus (GALDELIO.Core.Client.IContracts.Enumerations.State.ExhaustState.OFF);
+				UILogicController.InstanceRP.MachineControllerPritalio.MouseMoverActive = true;
 				bool isRepetition = false;
 				
 				while (true) {
@@ -165,7 +180,7 @@ namespace GALDELIO.Pritalio.UI
 						          // wait till answer exist
 						          while (dlg.DialogResult == DialogResult.None) {
 						          	Application.DoEvents ();
-						          	Thread.Sleep (100);
+						          	System.Threading.Thread.Sleep (100);
 						          }
 						          aDlgResult = dlg.DialogResult;
 						          dlg.HideSafe ();
@@ -177,7 +192,7 @@ namespace GALDELIO.Pritalio.UI
 					
 					//check current position and conditions
 					Point3D position;
-					Result posRes = myPritalio.Head.GetHeadPosition (HeadTypes.WorkingHead, CurrentPosition.Target, out position);
+					Result posRes = myPritalio.Head.GetHeadPosition (HeadTypes.mtWorkingHead, CurrentPosition.Target, out position);
 					// Containment can only be checked with a known target position and a working
 					// area that has all values positive. If either is missing, the whole teaching
 					// stops instead of asking again.
@@ -190,7 +205,7 @@ namespace GALDELIO.Pritalio.UI
 					if (myPritalio.PritalioSettings.WorkingArea_mm.IsInside (position))
 						break;
 					Application.DoEvents ();
-					Thread.Sleep (350);
+					System.Threading.Thread.Sleep (350);
 					isRepetition = true;
 				}
 				
@@ -209,11 +224,11 @@ namespace GALDELIO.Pritalio.UI
 				// Mounting25DMaterial is held only around this small relative move, which drops Z
 				// by 0.25 mm, and is removed right after. The finally block removes it again if
 				// anything throws in between.
-				if (!myPritalio.ActiveOperations.Contains (ActiveOperation.Mounting25DMaterial))
-					myPritalio.ActiveOperations.Add (ActiveOperation.Mounting25DMaterial);
+				if (!myPritalio.ActiveOperations.Contains (ActiveOperation.TeachMaterialHeight25D))
+					myPritalio.ActiveOperations.Add (ActiveOperation.TeachMaterialHeight25D);
 				myPritalio.ZAxis.MoveRelZ (-0.25);
-				if (myPritalio.ActiveOperations.Contains (ActiveOperation.Mounting25DMaterial))
-					myPritalio.ActiveOperations.Remove (ActiveOperation.Mounting25DMaterial);
+				if (myPritalio.ActiveOperations.Contains (ActiveOperation.TeachMaterialHeight25D))
+					myPritalio.ActiveOperations.Remove (ActiveOperation.TeachMaterialHeight25D);
 				
 				//ask user to close the cover and remove the paper
 				CProMessageBox.ShowDialogOn (UILogicController.MainFrame,
@@ -223,7 +238,8 @@ namespace GALDELIO.Pritalio.UI
                                              MessageBoxIcon.Asterisk);
 				// The prompt repeats while the cover can be read and is not closed. It stops if
 				// reading the cover state fails or the machine is offline.
-				while (myPritalio.Cover.GetCoverState (out CoverState cs, false) == Result.Success && cs != CoverState.Closed && myPritalio.ApplicationMode != ApplicationMode.Offline) {
+				CoverState cs = default(CoverState);
+				while (myPritalio.Cover.GetCoverState (ref cs, false) == Result.Success && cs != CoverState.Closed && myPritalio.ApplicationMode != ApplicationMode.Simulation) {
 					CProMessageBox.ShowDialogOn (UILogicController.MainFrame,
                                                  TranslationController.tr ("FRM_TEACH_OFFSET", this), 
 					                             TranslationController.tr ("MSG_CLOSE_COVER_AND_REMOVE_PAPER", this), 
@@ -239,8 +255,8 @@ namespace GALDELIO.Pritalio.UI
 				res = measureFocusHeight ();
 				return res;	
 			} finally {
-				if (myPritalio.ActiveOperations.Contains (ActiveOperation.Mounting25DMaterial))
-					myPritalio.ActiveOperations.Remove (ActiveOperation.Mounting25DMaterial);
+				if (myPritalio.ActiveOperations.Contains (ActiveOperation.TeachMaterialHeight25D))
+					myPritalio.ActiveOperations.Remove (ActiveOperation.TeachMaterialHeight25D);
 			}
 
 		}
@@ -276,7 +292,10 @@ namespace GALDELIO.Pritalio.UI
 					return res;
 
 				//move camera to current position
-				res = myPritalio.Camera.MoveCameraToCurrentHeadPosition ();
+				Point3D headPosition;
+				res = myPritalio.Head.GetHeadPosition (CurrentPosition.Machine, out headPosition);
+				if (res == Result.Success)
+					res = myPritalio.Camera.MoveCameraToPosition (headPosition.X, headPosition.Y);
 				if (res != Result.Success)
 					return res;
 				
@@ -299,10 +318,10 @@ namespace GALDELIO.Pritalio.UI
 						// On a connected machine the autofocus is repeated while the cover is
 						// open, with a prompt to the operator. In offline mode there is no cover
 						// to wait for, so it is called directly.
-						if (myPritalio.ApplicationMode != ApplicationMode.Offline)
-							res = PritalioUtility.RepeatWhileCoverOpen (myPritalio.Camera.AutoFocus, myPritalio, UILogicController.MainFrame, TranslationController.tr ("MSG_NO_MOVEMENT_COVER_OPEN", myMachine), TranslationController.tr ("TITLE_NO_MOVEMENT_COVER_OPEN", myMachine));
+						if (myPritalio.ApplicationMode != ApplicationMode.Simulation)
+							res = PritalioUtility.RepeatWhileCoverOpenOrPressureLowOrTableOpen (myPritalio.Camera.FocusController.AutoFocus, myPritalio, UILogicController.MainFrame, TranslationController.tr ("MSG_NO_MOVEMENT_COVER_OPEN", myMachine), TranslationController.tr ("TITLE_NO_MOVEMENT_COVER_OPEN", myMachine));
 						else
-							res =  myPritalio.Camera.AutoFocus ();
+							res =  myPritalio.Camera.FocusController.AutoFocus ();
 						if (res != Result.Success)
 							return res;
 						myPritalio.SynchronizeMachine ();
@@ -443,8 +462,8 @@ namespace GALDELIO.Pritalio.UI
                 // limit is put back in finally.
                 aView.MaxZStep = maxZStepForRefining;
             }
-			if (!myPritalio.ActiveOperations.Contains (ActiveOperation.Mounting25DMaterial))
-				myPritalio.ActiveOperations.Add (ActiveOperation.Mounting25DMaterial);
+			if (!myPritalio.ActiveOperations.Contains (ActiveOperation.TeachMaterialHeight25D))
+				myPritalio.ActiveOperations.Add (ActiveOperation.TeachMaterialHeight25D);
 			try {
 				double actualPos = 0;
 				// If the axis is below pen-up height, it is raised to pen-up height before the
@@ -474,7 +493,7 @@ namespace GALDELIO.Pritalio.UI
 						// wait till answer exist
 						while (dlg.DialogResult == DialogResult.None) {
 							Application.DoEvents ();
-							Thread.Sleep (100);
+							System.Threading.Thread.Sleep (100);
 						}
 						aDlgResult = dlg.DialogResult;
 
@@ -735,7 +754,7 @@ namespace GALDELIO.Pritalio.UI
             get
             {
                 ToolDataHandler aToolHandle = UILogicController.InstanceRP.ToolLibrary.ToolDataHandler;
-                string aClassIDRef = (string)StandardToolIDs.ToolToClassID(StandardTools.icCameraCenteringTool);
+                string aClassIDRef = (string)StandardToolIDs.ToolToClassID(StandardTools.SpiralDrill_38mm_1mm);
                 bool isToolAvailiable = false;
 
                 foreach (ToolClass aToolClass in aToolHandle.GetAvailableToolClasses())
@@ -768,7 +787,7 @@ namespace GALDELIO.Pritalio.UI
         {
             get
             {
-                string aReferenceToolClassId = (string)StandardToolIDs.ToolToClassID(StandardTools.icCameraCenteringTool);
+                string aReferenceToolClassId = (string)StandardToolIDs.ToolToClassID(StandardTools.SpiralDrill_38mm_1mm);
 
                 if (OperationToolMagazin.HasMagazin)
                 {
@@ -816,7 +835,7 @@ namespace GALDELIO.Pritalio.UI
                 return false;
             }
 
-            string aReferenceToolClassId = (string)StandardToolIDs.ToolToClassID(StandardTools.icCameraCenteringTool);
+            string aReferenceToolClassId = (string)StandardToolIDs.ToolToClassID(StandardTools.SpiralDrill_38mm_1mm);
 
             /// Try to mount the tool automaticly
             if (this.myPritalio.HasAutoToolExchange &&
@@ -848,7 +867,7 @@ namespace GALDELIO.Pritalio.UI
 
             /// Try to mount the tool manual
             Point4D aMachinePosition = null;
-            ((HeadController)this.myMachine.Pritalio.Head).GetHeadPosition(CurrentPosition.mtRealPosition, ref aMachinePosition);
+            ((HeadController)this.myMachine.Pritalio.Head).GetHeadPosition(CurrentPosition.mtRealPosition, out aMachinePosition);
 
             ToolControllerUtility.MoveToManualToolExchangePosition(this.myMachine.Pritalio);
 
@@ -870,7 +889,7 @@ namespace GALDELIO.Pritalio.UI
         private void iniState()
         {
             // The drill area box is drawn only on real machines, and not on the E33 type.
-            if (this.myPritalio.SystemType != MotionIOConstants.SystemType.Simulation &&
+            if (this.myPritalio.SystemType != MotionIOConstants.SystemType.NoDevice &&
                 this.myPritalio.MachineType != PritalioTypes.E33)
             {
                 displayBndBox(true);
@@ -878,7 +897,7 @@ namespace GALDELIO.Pritalio.UI
 
             ToolInstance aLoadedTool = this.myMachine.Pritalio.ToolController.CurrentlyLoadedTool;
             this.myIsToolInClamp = aLoadedTool != null &&
-                                   aLoadedTool.CurrentToolTask.ToolClass.ClassID == (string)StandardToolIDs.ToolToClassID(StandardTools.icCameraCenteringTool);
+                                   aLoadedTool.CurrentToolTask.ToolClass.ClassID == (string)StandardToolIDs.ToolToClassID(StandardTools.SpiralDrill_38mm_1mm);
             // Start at selectPosition when the reference tool is already mounted. Otherwise the
             // operation waits in insertToolInMagazin until the tool is mounted.
             this.myStatus = operationSteps.selectPosition;
@@ -1088,7 +1107,7 @@ namespace GALDELIO.Pritalio.UI
             ToolDataHandler aToolHandle = UILogicController.InstanceRP.ToolLibrary.ToolDataHandler;
 
             // ...put camera centering tool in clamp spot
-            string aReferenceToolClassId = (string)StandardToolIDs.ToolToClassID(StandardTools.icCameraCenteringTool);
+            string aReferenceToolClassId = (string)StandardToolIDs.ToolToClassID(StandardTools.SpiralDrill_38mm_1mm);
             ToolClass aToolClass = aToolHandle.FindToolClass(aReferenceToolClassId);
 
             ToolInstance aToolInstance = null;
@@ -1142,7 +1161,7 @@ namespace GALDELIO.Pritalio.UI
             // undone right after it in the same order, so the cover monitoring, vacuum, processing
             // mode, mouse mover and form lock never outlast the measurement.
             aController.ManualCenteringDelegate = this.myMachine.onAlignment_ManualCenteringNeeded;
-            aController.StartStep(((GALDELIO.CPro2DBase.UI.FormMainFrame)(UILogicController.MainFrame)), SetUpControllerMode.mtAutomatic);
+            aController.StartStep(((GALDELIO.CPro2DBase.UI.FormMainFrame)(UILogicController.MainFrame)), SetUpControllerMode.Advanced);
 
             this.myPritalio.Camera.KeepToolInClamp = aKeepToolInClamp;
             this.myMachine.CoverMonitoring = false;
@@ -1191,7 +1210,7 @@ namespace GALDELIO.Pritalio.UI
             /// 1.) Determine color and 2d rect object for usage in cpro
             if (this.myRect2dId == -1)
             {
-                this.myRect2dId = ((PrimitiveDisplayer)aView.DisplayerPrimitives).CreateTemporary(PrimitiveType.mt2DRect);
+                this.myRect2dId = ((PrimitiveDisplayer)aView.DisplayerPrimitives).CreateTemporary(PrimitiveType.Rectangle2d);
             }
 
             // Transparent means no color is chosen yet. The color comes from preference 1023 when

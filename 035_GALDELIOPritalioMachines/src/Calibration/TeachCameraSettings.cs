@@ -38,6 +38,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             XY,
             ZFocusOffset,
             MaterialSurfaceHeightOnly,
+            // Names under which the product UI layer's (034) camera head offset operation names the modes.
+            NoZOffset = Unknown,
+            AutomaticXY = XY,
+            AutomaticFull = ZFocusOffset,
+            AutomaticZOffset = MaterialSurfaceHeightOnly,
         }
 
         public enum TeachCameraSettingsOperation

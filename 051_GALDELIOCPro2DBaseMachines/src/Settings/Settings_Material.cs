@@ -58,5 +58,8 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
         /// The distance from the material to the camera in the 2.5D mode; -1 until calibrated.
         /// </summary>
         public double Offset25DMaterialToCamera_mm { get; set; } = -1;
+
+        /// <summary>Thickness of the sheet laid on the material while the 2.5D camera offset is taught.</summary>
+        public double Offset25DTeaching_SheetThickness_mm { get; set; }
     }
 }
