@@ -37,5 +37,8 @@ namespace GALDELIO.Pritalio.UI
     Measure,
     DispensingProcessing,
     MillingProcessing,
+    // Tasks of the measuring and scanning phases that processing the following phases starts.
+    SurfaceMeasurement,
+    SurfaceScan,
   }
 }

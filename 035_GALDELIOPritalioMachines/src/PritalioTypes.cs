@@ -51,9 +51,23 @@ namespace GALDELIO.Pritalio.Machines
         ePritalioPRE103,
         ePritalio_BT103,
         ePritalio_BT200,
+        PritalioX101_TDS,
         // Machine types the product UI layer's (034) camera lens choice names.
         S63I,
         D103,
-        C200
+        C200,
+        GALDELIOColdflow,
+        CmdPritaLioC100,
+        // Machine types the positioning view and the wizards tell apart; no machine class of this tree reports them.
+        E22,
+        E44L,
+        Pritalio_IPG,
+        Pritalio_LPFA,
+        Pritalio_CCD,
+        Pritalio_GALDELIO_220,
+        PritalioM60,
+        Flyer,
+        PRITALIO_M702,
+        PRITALIO_s60_x60
     }
 }
