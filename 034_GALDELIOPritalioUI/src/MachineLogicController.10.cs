@@ -42,8 +42,7 @@ namespace GALDELIO.Pritalio.UI
         if (elementNumber < 0)
           return;
 
-        MachineSpooler.Instance.Progress.SetCurrentElement(elementNumber);
-        headPosition = (Point4D)MachineSpooler.Instance.ElementPositions[elementNumber];
+        headPosition = UILogicController.InstanceRP.MachiningDisplay.DrawProcessedPresentation(elementNumber);
         // myAtomicTransaction stays true from here until the tool change handling ends. Both the
         // normal exit and the failure exit reset it.
         myAtomicTransaction = true;
@@ -118,7 +117,7 @@ namespace GALDELIO.Pritalio.UI
           stopSpindle();
       }
 
-      MachineSpooler.Instance.SetLastPosition(headPosition.X, headPosition.Y);
+      ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame.SetPosition(headPosition);
 
       FormMainFrame mainFrame = UILogicController.MainFrame as FormMainFrame;
       if (mainFrame == null)

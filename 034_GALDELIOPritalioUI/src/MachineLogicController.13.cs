@@ -353,7 +353,7 @@ namespace GALDELIO.Pritalio.UI
         return;
       }
 
-      theArgs.Handled = aViewFramePositioning.OnMachineViewKeyDown(theArgs.KeyCode);
+      theArgs.Handled = aViewFramePositioning.PerformProcessCmdKey(theArgs.KeyCode);
     }
 
     /// <summary>

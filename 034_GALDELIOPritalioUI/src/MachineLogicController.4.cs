@@ -117,10 +117,10 @@ namespace GALDELIO.Pritalio.UI
                 myMachineError = this.Pritalio.Connection.ConnectDevice(theAskIfConnectionFailed);
                 if (myMachineError == Result.Ok)
                 {
-                    if (this.Pritalio.IsCAACalibrationSupported)
+                    if (this.Pritalio.RequiresCalibrationWithKey)
                     {
                         lCaaResult = ((Movement2DMachines)this.Pritalio.Movement).IsCAACalibrationKeyAllowed(
-                            this.Pritalio.MachineData.Identification.SerialNumber, ref isCaaKeyAllowed);
+                            this.Pritalio.PritalioSettings.SerialNumber, ref isCaaKeyAllowed);
                         // A failed check is treated like a refused key: CAA calibration is
                         // switched off and only a warning is logged, so connecting still
                         // continues.

@@ -64,7 +64,7 @@ namespace GALDELIO.Pritalio.UI
 				if (Pritalio.ZAxis.SurfacePosition < 0.0
 						&& Pritalio.ZAxis.DepthPosition < 0.0
 						&& Pritalio.ZAxis.Tool != null
-						&& Pritalio.Status.ToolType != PritalioToolType.Laser)
+						&& Pritalio.Status.ToolType != PritalioToolType.LASER)
 				{
 					MessageAsync.Show(Messages, Result.LPMERR_ZAXIS_POSITIONS_UNDEFINED);
 					return;

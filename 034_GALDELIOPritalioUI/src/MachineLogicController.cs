@@ -797,6 +797,14 @@ namespace GALDELIO.Pritalio.UI
         }
 
         /// <summary>
+        /// A click in the machine view moves the head while the machine works only when the mouse mover is on.
+        /// </summary>
+        private bool isClickMoveAllowed()
+        {
+            return MouseMoverActive;
+        }
+
+        /// <summary>
         /// Disconnects the machine; the positioning panel then shows no machine.
         /// </summary>
         public void MachineDisconnect()

@@ -707,5 +707,30 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling
             return aResult != Result.NoError ? aResult : m_Machine.SynchronizeMachine();
         }
         #endregion
+
+        #region calibration key
+        /// <summary>
+        /// Whether the calibration (CAA) key of the machine with this serial number is allowed. No key
+        /// is held by this program, so the key is never allowed.
+        /// </summary>
+        public Result IsCAACalibrationKeyAllowed(string theSerialNumber, ref bool isAllowed)
+        {
+            isAllowed = false;
+            return Result.NoError;
+        }
+
+        /// <summary>
+        /// The calibration (CAA) correction of the moves; switching it off drops the loaded correction.
+        /// </summary>
+        public GALDELIO.Core.Client.IContracts.Enumerations.State.SwitchState CAACalibration
+        {
+            get { return IsCorrectionActive ? GALDELIO.Core.Client.IContracts.Enumerations.State.SwitchState.ON : GALDELIO.Core.Client.IContracts.Enumerations.State.SwitchState.OFF; }
+            set
+            {
+                if (value == GALDELIO.Core.Client.IContracts.Enumerations.State.SwitchState.OFF)
+                    m_Correction = null;
+            }
+        }
+        #endregion
     }
 }
