@@ -171,6 +171,13 @@ namespace GALDELIO.Core.IContracts
         ViewerCAM = ToolpathView,
         // Views the product UI layer (034) names that had no value.
         PositioningViewFrame = Attributes + 1,
-        ToolInfo
+        ToolInfo,
+        // Names under which the product machine logic (034) names the views it opens around processing.
+        MachProcessingViewLock = ProcessingView,
+        MachNCPViewLock = ToolpathView,
+        MachAdministration = Machine,
+        TableView = View2DMachine,
+        TableImage = Camera,
+        ConsoleTerminalLock = MessageView
     }
 }

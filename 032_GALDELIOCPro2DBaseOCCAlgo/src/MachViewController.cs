@@ -170,5 +170,16 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
 			ViewFitJobAndMachine();
 		}
 		#endregion
+
+		#region selected elements for processing
+		/// <summary>
+		/// The machine view selects whole toolpaths (see the phase's selected toolpaths), not single
+		/// elements: there is no element selection of the phase to hand out.
+		/// </summary>
+		public System.Collections.Generic.IDictionary<int, System.Collections.Generic.IList<GALDELIO.Core.OCC.Common.Toolpath2DElement>> GetSelectedElements(int thePhaseID)
+		{
+			return null;
+		}
+		#endregion
 	}
 }

@@ -83,7 +83,7 @@ namespace GALDELIO.Pritalio.UI
                     System.Threading.Thread.Sleep(100);
                 }
 
-                CPro2DBase.UI.MachineProcessDatas datas = ProcessDatas;
+                MachineProcessDatas datas = ProcessDatas;
                 // The flag is cleared before the dialog so a second close event during the prompt
                 // does not ask again.
                 if (IsMachineOperating && isCoverOpenUnderProcess)
@@ -231,7 +231,7 @@ namespace GALDELIO.Pritalio.UI
         /// </summary>
         private void pauseFinished()
         {
-            CPro2DBase.UI.MachineProcessDatas datas = ProcessDatas;
+            MachineProcessDatas datas = ProcessDatas;
             if (IsMachineOperating && myIsPause)
             {
                 // Resuming requires vacuum; otherwise only the toolbar is enabled so the operator

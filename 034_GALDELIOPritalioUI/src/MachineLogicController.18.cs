@@ -62,14 +62,14 @@ namespace GALDELIO.Pritalio.UI
             md = ProcessDatas;
             // Data that was not changed from the view model has no saved progress to restore, so a
             // fresh run starts from the next phase with repeat mode reset.
-            if (!md.ModifiedFromViewModel)
+            if (!md.WasProcessAborted)
             {
                 resetToolpathRepeatMode();
                 processingNext();
                 return;
             }
 
-            if (!ProcessDatas.HasAbortValues)
+            if (!ProcessDatas.WasProcessAborted)
             {
                 quickError("IERR_CANT_PROCESS", this);
                 endOfProcessActions();
@@ -83,7 +83,7 @@ namespace GALDELIO.Pritalio.UI
                              ref myOldTransactionID, ref oldToolpathRepeatCounter);
             // The abort values are cleared right after reading, so a second resume attempt takes
             // the HasAbortValues branch and reports that it cannot process.
-            md.ResetAbortValues();
+            md.ClearAbortStaus();
 
             // myToolpathInProcess is 1-based while myPhases is 0-based, so the saved toolpath
             // number n selects myPhases[n - 1]; a saved value of 0 or one past the last phase is
@@ -91,22 +91,22 @@ namespace GALDELIO.Pritalio.UI
             p = myPhases[myToolpathInProcess - 1];
             // An active-surface phase is not resumed itself; processing moves on to the following
             // phase, and that phase is then checked for alignment as well.
-            if (p.Type == PhaseType.ActiveSurface)
+            if (!p.IsDataPhase)
             {
                 myToolpathInProcess++;
                 p = myPhases[myToolpathInProcess - 1];
             }
             // An alignment phase is also skipped, so at most two phases are stepped over and the
             // next phase must exist in myPhases.
-            if (isPhaseWithAlignment((PhaseID)p.Technology))
+            if (PhaseCheck.IsReadFiducialPhase((PhaseID)p.Technology))
             {
                 myToolpathInProcess++;
                 p = myPhases[myToolpathInProcess - 1];
             }
 
-            ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame.SetFramePosition(p.ID);
+            ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame.SetSelectedPhase(p.ID);
             myOldMirroredSide = p.IsMirrored;
-            md.SetToolpathNumber(toolpathNoOfPhase(myToolpathInProcess - 1));
+            md.ActualToolpathIndex = toolpathNoOfPhase(myToolpathInProcess - 1);
             bpwPrepareResume(p);
 
             // Processing restarts at the element after the last saved one, so the saved element
@@ -134,7 +134,7 @@ namespace GALDELIO.Pritalio.UI
         {
             // The 2.5D mode is handed over before waiting for the cover, so the hardware already
             // has it when output starts.
-            yield25DMode(true);
+            forward25DModeToMachine();
             // In testing mode there is no cover to wait for, so output to the machine starts
             // straight away.
             if (myApplicationMode != ApplicationMode.Testing)
@@ -228,7 +228,7 @@ namespace GALDELIO.Pritalio.UI
                 return;
             // The frame is always reset to position 1001 when new data arrives, so any earlier
             // frame position is dropped.
-            fm.SetFramePosition(1001);
+            fm.SetSelectedPhase(1001);
         }
 
         /// <summary>
@@ -238,9 +238,9 @@ namespace GALDELIO.Pritalio.UI
         {
             if (Pritalio != null)
             {
-                if (Pritalio.Controller != null)
+                if (Pritalio.Settings2D != null)
                 {
-                    Pritalio.Controller.Hardware.Set25DMode(is25DModeActive());
+                    Pritalio.Settings2D.Material.IsPure25DMode = CPro2DBase.UI.MachineProcessDatas.Is3DJob;
                 }
             }
         }
@@ -262,7 +262,7 @@ namespace GALDELIO.Pritalio.UI
             // The view is used only when it is hosted in a TabWindow; otherwise aView stays null
             // and is passed on as null.
             if (cc is TabWindow)
-                aView = (cc as TabWindow).ContainedWindow as MachViewWindow;
+                aView = (cc as TabWindow).View as MachViewWindow;
 
             if (theIsLocked == TripleState.False)                            //Umschalten auf Aus
             {
@@ -274,15 +274,15 @@ namespace GALDELIO.Pritalio.UI
                 vac.SetViewValid(ViewType.MachProcessingViewLock, true);
                 vac.SetViewValid(ViewType.MachAdministration, true);
                 // The NCP view is opened only in 2.5D mode and is otherwise left as it was.
-                if (is25DModeActive())
+                if (CPro2DBase.UI.MachineProcessDatas.Is3DJob)
                 {
                     vac.SetViewValid(ViewType.MachNCPViewLock, true);
                 }
-                vac.Apply();
+                UILogicController.InstallVirtualAccessController(vac);
                 enableExecutionElements(aView, false);
-                Document.ActiveMachineSetup.IsLocked = false;
 
                 myIsLocked = theIsLocked;
+                UILogicController.CommandAvailabilityController.UpdateCommandAvailability();
             }
             else                                            //Umschalten auf Anw.
             {
@@ -290,19 +290,28 @@ namespace GALDELIO.Pritalio.UI
                 // and the setup lock are left untouched.
                 if (myIsLocked != TripleState.Undefined)
                 {
-                    hideNonProcessingViews();
+                    UILogicController.UninstallVirtualAccessController();
                     if (myBeforeProductionLayout != null)
                     {
                         UILogicController.MainFrame.SetLayout(myBeforeProductionLayout);
-                        updateProcessingLayout();
+                        UILogicController.Instance.OnLayoutChanged(this, null);
                     }
                     // turn on the internal elements for execution
                     enableExecutionElements(aView, true);
-                    Document.ActiveMachineSetup.IsLocked = true;
                 }
                 myIsLocked = theIsLocked;
+                UILogicController.CommandAvailabilityController.UpdateCommandAvailability();
 
             }
+        }
+
+        /// <summary>
+        /// Switches the execution elements (the selection buttons) of the machine view.
+        /// </summary>
+        private void enableExecutionElements(MachViewWindow theView, bool theIsEnabled)
+        {
+            if (theView != null)
+                theView.SetSelectionButtonsEnabled(theIsEnabled);
         }
 
         #endregion

@@ -41,28 +41,28 @@ namespace GALDELIO.Pritalio.UI
 
 			// A machine run that only generates toolpaths becomes a plain toolpath job before any
 			// later check sees the task.
-			if (theTask == ProcessTask.ProcessToMachineAndAllowAbort && IsToolpathGenerationOnly())
+			if (theTask == ProcessTask.ProcessToMachineAndAllowAbort && !IsMachineConnected)
 			{
 				theTask = ProcessTask.GenerateToolpathes;
 			}
 
 			if ((theTask == ProcessTask.ProcessToFile || theTask == ProcessTask.ProcessToMachine)
-				&& IsPhaseConfirmationRequired() && thePhase.ID == 636)
+				&& GALDELIO.Core.UI.UILogicController.PreferencesController.GetBoolValue(SettingsMachine.MachineConfigGroup, "PhaseConfirmationRequired") && thePhase.ID == 636)
 			{
 				// Any answer other than OK cancels, and endOfProcessActions runs so the caller
 				// sees a clean, finished state.
-				if (Messages.ConfirmPhaseProcessing() != DialogResult.OK)
+				if (Messages.StartingNewPhase((CPro2DBase.UI.PhaseID)thePhase.Technology, thePhase.Name) != DialogResult.OK)
 				{
 					endOfProcessActions();
 					return false;
 				}
 			}
 
-			MachineEventLog.Instance.LogEvent(1158);
-			ProcessDatas.ResetProcessState();
-			ProcessEnvironment.Instance.ToolpathDisplay.Reset();
+			GALDELIO.Core.UI.UILogicController.MessageController.AddMessage(GALDELIO.Core.IContracts.MSG_TYPE.MSG_INFO, TranslationController.tr("1158", this));
+			ProcessDatas.InvalidateJobData();
+			UILogicController.InstanceRP.MachiningDisplay.UpdateProcessedPresentation(false);
 			ProcessTools.SetToolsVerified(false);
-			ProcessEnvironment.Instance.ProgressDisplay.Reset();
+			((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame.ResetEstimation();
 
 			if (ProcessDatas.WasProcessAborted)
 			{
@@ -138,7 +138,7 @@ namespace GALDELIO.Pritalio.UI
 					break;
 				#endregion
 				default:
-					Messages.ShowError(Messages.MachineProcessnumberNotFlip.msg(this));
+					Messages.ErrAbort(TranslationController.tr("MachineProcessnumberNotFlip", this));
 					esOK = false;
 					break;
 			}
@@ -147,7 +147,7 @@ namespace GALDELIO.Pritalio.UI
 			{
 				// Setup for production happens only after preparation succeeded; a failure goes
 				// through endOfProcessActions instead.
-				Pritalio.CommunicationModule.ClearOutputCache();
+				Pritalio.CommunicationController.ClearOutputCache();
 				this.myBeforeProductionLayout = UILogicController.MainFrame.GetLayout();
 				// Other operations stay locked until the process ends.
 				lockNonProcessingOperations(TripleState.False);
@@ -175,7 +175,7 @@ namespace GALDELIO.Pritalio.UI
 				// search for the first phase that belongs to a workflow step
 				foreach (PhaseDescriptorObject aPhase in userSelectedPhases)
 				{
-					frontFlipIndex = ProcessDatas.IndexOfWorkflowID((PhaseID)aPhase.Technology);
+					frontFlipIndex = ProcessDatas.GetPhysicalLayer((CPro2DBase.UI.PhaseID)aPhase.Technology);
 					if (frontFlipIndex >= 0)
 					{
 						break;
@@ -187,11 +187,11 @@ namespace GALDELIO.Pritalio.UI
 				// all selected phases must belong to the same workflow step
 				foreach (PhaseDescriptorObject pdo in userSelectedPhases)
 				{
-					int actualPhaseworkFlowIndex = ProcessDatas.IndexOfWorkflowID((PhaseID)pdo.Technology);
+					int actualPhaseworkFlowIndex = ProcessDatas.GetPhysicalLayer((CPro2DBase.UI.PhaseID)pdo.Technology);
 					// Mixing phases from different workflow steps is refused with an error box.
 					if (actualPhaseworkFlowIndex != frontFlipIndex)
 					{
-						System.Windows.Forms.MessageBox.Show(UILogicController.MainFrame, Messages.MachinePhasesNoFlip.msg(this), Messages.MachinePhasesNoFlip.msg(this), MessageBoxButtons.OK, MessageBoxIcon.Error);
+						System.Windows.Forms.MessageBox.Show(UILogicController.MainFrame, TranslationController.tr("MachinePhasesNoFlip", this), TranslationController.tr("MachinePhasesNoFlip", this), MessageBoxButtons.OK, MessageBoxIcon.Error);
 						return false;
 					}
 				}

@@ -85,7 +85,7 @@ namespace GALDELIO.Pritalio.UI
             if (myDoReadFiducials)
             {
                 OperationAlignment readFiduOp = null;
-                IOperationController io = OperationStack.GetOperation(FORM_IDs.OPERATION_AUTO_ALIGNMENT);
+                IOperationController io = UILogicController.OperationStack.GetOperation(1062);
                 if (io is OperationAlignment)
                     readFiduOp = io as OperationAlignment;
                 IList<FiducialDescription> fiduDescrList;
@@ -159,7 +159,7 @@ namespace GALDELIO.Pritalio.UI
                     {
                         // The warning is not shown on the VectorPreflex and VectoStar machine
                         // types. There a missing corner never stops the job.
-                        if (Pritalio.MachineType != PritalioTypes.VectorPreflex && Pritalio.MachineType != PritalioTypes.VectoStar)
+                        if (Pritalio.MachineType.ToString() != "VectorPreflex" && Pritalio.MachineType.ToString() != "VectoStar")
                         {
                             var res = CProMessageBox.ShowDialog(TranslationController.tr("Fiducial position could be outside the frame of the PCB", this),
                                                     TranslationController.tr("Fiducial scan warning", this),
@@ -431,7 +431,7 @@ namespace GALDELIO.Pritalio.UI
                                 {
                                     switchHeadTypePenUp(HeadTypes.ToolHead);
                                 }
-                                if (this.OperationToolMagazin.ExecuteToolMagazineAssignment())
+                                if (OperationToolMagazin.ExecuteToolMagazineAssignment())
                                 {
                                     continue;
                                 }
@@ -572,7 +572,7 @@ namespace GALDELIO.Pritalio.UI
             }
 
             aliOp = null;
-            IOperationController io = OperationStack.GetOperation(FORM_IDs.OPERATION_AUTO_ALIGNMENT);
+            IOperationController io = UILogicController.OperationStack.GetOperation(1062);
             if (io is OperationAlignment)
                 aliOp = io as OperationAlignment;
             if (aliOp == null)
@@ -596,7 +596,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 // If no fiducials are found, processing continues only when the operator chooses
                 // Ignore. Reading fiducials is then turned off.
-                DialogResult result = Messages.WarnAlignmentNecessary(TranslationController.tr("No fiducials found.", this), TranslationController.tr("Alignment necessary", this));
+                DialogResult result = Messages.ErrIgnoreAbort(TranslationController.tr("Alignment necessary", this), TranslationController.tr("No fiducials found.", this));
                 if (result != DialogResult.Ignore)
                 {
                     return false;

@@ -28,9 +28,9 @@ namespace GALDELIO.Pritalio.UI
 			{
 				if (Pritalio != null)
 				{
-					if (Pritalio.MachineType != PritalioTypes.AU100V)
+					if (Pritalio.MachineType.ToString() != "AU100V")
 					{
-						return Pritalio.MachineType == PritalioTypes.AU400V;
+						return Pritalio.MachineType.ToString() == "AU400V";
 					}
 					return true;
 				}
@@ -68,11 +68,11 @@ namespace GALDELIO.Pritalio.UI
 			}
 			// Only the first toolpath of an active phase counts. This keeps a phase from being
 			// prompted about once per toolpath.
-			if (!isNewPhase(myToolpathInProcess) || !myPhases[myToolpathInProcess].IsActive)
+			if (!isNewPhase(myToolpathInProcess) || !myPhases[myToolpathInProcess].IsDataPhase)
 			{
 				return false;
 			}
-			return !ProcessDatas.IsVisiblePhase(myPhases[myToolpathInProcess].ID);
+			return !ProcessDatas.PhaseModel.GetIsVisible(myPhases[myToolpathInProcess].ID);
 		}
 
 		/// <summary>
@@ -82,7 +82,7 @@ namespace GALDELIO.Pritalio.UI
 		/// </summary>
 		private IList<PhaseDescriptorObject> checkAndRevise25DData(IList<PhaseDescriptorObject> thePhases)
 		{
-			if (Pritalio.MachineType == PritalioTypes.UkeK || Pritalio.MachineType == PritalioTypes.UkeV)
+			if (Pritalio.MachineType.ToString() == "UkeK" || Pritalio.MachineType.ToString() == "UkeV")
 			{
 				bool flag = false;
 				bool flag2 = true;
@@ -194,11 +194,11 @@ namespace GALDELIO.Pritalio.UI
 				}
 				endOfProcessActions();
 				showFinishedMessage();
-				SyreDex.Instance.LogEvent(1158);
+				GALDELIO.Core.UI.UILogicController.MessageController.AddMessage(GALDELIO.Core.IContracts.MSG_TYPE.MSG_INFO, TranslationController.tr("1158", this));
 				return;
 			}
 			IsMachineOperating = true;
-			base.JobLogic.SetCurrentToolpath(toolpathNoOfPhase(myToolpathInProcess));
+			ProcessDatas.ActualToolpathIndex = toolpathNoOfPhase(myToolpathInProcess);
 			if (!checkAndPrepareNewPhase(myToolpathInProcess))
 			{
 				stopSpindle();

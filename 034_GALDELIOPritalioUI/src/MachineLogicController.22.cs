@@ -37,10 +37,10 @@ namespace GALDELIO.Pritalio.UI
                 return false;
             }
 
-            int lDatabaseToolID = ProcessDatas.ToolIDs[lToolpathID];
+            int lDatabaseToolID = ProcessDatas.ToolpathModel.GetTool(lToolpathID);
             Core.Client.IContracts.Enumerations.Type.ToolType lToolIDFromDatabase;
 
-            lToolIDFromDatabase = ProcessDatas.PritalioToolIDs[lDatabaseToolID];
+            lToolIDFromDatabase = ProcessDatas.ToolModel.GetToolType(lDatabaseToolID);
             if (!switchHeadType(lToolIDFromDatabase, false))
             {
                 endOfProcessActions();
@@ -95,22 +95,22 @@ namespace GALDELIO.Pritalio.UI
 
             // Drill phases skip this check, and a null phase means no fiducial reading is needed;
             // an existing alignment for the reading phase is reused.
-            if ((PhaseID)myPhases[theToolpathNumber].Technology != PhaseID.DRILL
+            if (!ProcessDatas.IsDrillPhase((PhaseID)myPhases[theToolpathNumber].Technology)
                 && lPhase != null
                 && !myAlignments.ContainsKey((PhaseID)lPhase.Technology))
             {
                 // A mandatory alignment that is still missing stops the job here instead of
                 // offering to read it.
-                if (isAlignmentMandatory(myPhases[theToolpathNumber].Technology))
+                if (GALDELIO.Core.UI.UILogicController.PreferencesController.GetBoolValue(SettingsMachine.MachineConfigGroup, "AlignmentMandatory"))
                 {
-                    bpwError("", this);
+                    bpwAbort();
                     endOfProcessActions();
                     return false;
                 }
 
                 if (processReadFiducialPhase(lPhase) != DialogResult.OK)
                 {
-                    bpwError("", this);
+                    bpwAbort();
                     endOfProcessActions();
                     return false;
                 }
@@ -126,8 +126,8 @@ namespace GALDELIO.Pritalio.UI
                 lListsElements = lAlignedElements;
                 if (myIsAutozoomed)
                 {
-                    ActiveView.Document.Toolpaths.Update();
-                    ActiveView.ZoomAll();
+                    UILogicController.InstanceRP.MachiningDisplay.UpdateProcessedPresentation();
+                    UILogicController.InstanceRP.MachiningDisplay.MachiningView.ViewFitJob();
                 }
             }
 
@@ -139,9 +139,8 @@ namespace GALDELIO.Pritalio.UI
                 if (lAnswer == DialogResult.OK)
                 {
                     OperationPlacement lPlacement = UILogicController.OperationStack.GetOperation(1052) as OperationPlacement;
-                    lPlacement.ProcessTask = myProcessTask;
-                    lPlacement.Execute();
-                    if (lPlacement.Status == ExecutionStatus.Cancelled)
+                    UILogicController.OperationStack.StartOperation(1052, myProcessTask);
+                    if (lPlacement.ExecutionStatus == ExecutionStatus.Canceled)
                     {
                         endOfProcessActions();
                         bpwAbort();
@@ -171,7 +170,7 @@ namespace GALDELIO.Pritalio.UI
                 }
             }
 
-            IsProcessing = true;
+            IsMachineActive = true;
             // The head is selected once more right before the tool change, as the dialogs and
             // camera steps above may have switched it.
             switchHeadType(lToolIDFromDatabase, false);
@@ -192,25 +191,25 @@ namespace GALDELIO.Pritalio.UI
             // Fiducials are only needed when drilling occurs: a summed drill distance below 0.001
             // means there is nothing to drill, and null is returned.
             double lDistance = 0.0;
-            List<int> lIndices = ProcessDatas.GetIndicesOfPhase(PhaseID.DRILL);
+            List<int> lIndices = ProcessDatas.GetIndicesOfPhase(CPro2DBase.UI.PhaseID.DrillingPlated);
             foreach (int index in lIndices)
-                lDistance += ProcessDatas.GetDrillerDistance(index);
+                lDistance += ProcessDatas.GetProcessingCycle(index);
 
             if (lDistance < 0.001)
                 return null;
 
             PhaseID lPhaseType = (PhaseID)thePhase.Technology;
-            if (lPhaseType == PhaseID.READFIDUCIALS || lPhaseType == PhaseID.DRILLPREP_READFIDUCIALS)
+            if (PhaseCheck.IsReadFiducialPhase(lPhaseType))
             {
                 // Reading-fiducial phases take their ID and mirror state from the phase of the
                 // first toolpath.
-                int lPhaseID = ProcessDatas.PhaseModel.GetPhaseID(myToolpathIDs[0]);
+                int lPhaseID = ProcessDatas.PhaseModel.GetPhase(myToolpathIDs[0]);
                 thePhase.ID = lPhaseID;
                 thePhase.IsMirrored = ProcessDatas.PhaseModel.IsMirrored(lPhaseID);
             }
 
             PhaseID lCorrespondingReadFiducialPhase = getCorrespondingFiducialPhase(thePhase);
-            if (lCorrespondingReadFiducialPhase == PhaseID.NOFIDUCIALS)
+            if (lCorrespondingReadFiducialPhase == (PhaseID)NoFiducialPhase)
                 return null;
 
             IList<PhaseDescriptorObject> lPhases = ((PhaseModel)ProcessDatas.PhaseModel).GetPhases(false);
@@ -248,8 +247,8 @@ namespace GALDELIO.Pritalio.UI
                     return DialogResult.OK;
             }
 
-            bool lOldIsProcessing = IsProcessing;
-            IsProcessing = true;
+            bool lOldIsMachineActive = IsMachineActive;
+            IsMachineActive = true;
             vacuumState = true;
             switchCamera(SwitchState.ACTIVATE);
             switchHeadType(HeadTypes.CAMERAHEAD, false);
@@ -270,7 +269,7 @@ namespace GALDELIO.Pritalio.UI
                 {
                     // Answering No turns fiducial reading off for the rest of the job, which still
                     // proceeds.
-                    IsProcessing = lOldIsProcessing;
+                    IsMachineActive = lOldIsMachineActive;
                     myDoReadFiducials = false;
                     return DialogResult.OK;
                 }
@@ -289,8 +288,8 @@ namespace GALDELIO.Pritalio.UI
                 // again, and it is unsubscribed and re-enabled after each attempt.
                 Result lResult;
                 // CONDOR and HORSE machines read virtual fiducials; the others read physical ones.
-                if (Pritalio.MachineType == PritalioTypes.CONDOR || Pritalio.MachineType == PritalioTypes.HORSE)
-                    lResult = processReadVirtualFiducials(thePhase, thePhase.IsMirrored);
+                if (Pritalio.MachineType.ToString() == "CONDOR" || Pritalio.MachineType.ToString() == "HORSE")
+                    lResult = processReadFiducials(thePhase, thePhase.IsMirrored);
                 else
                     lResult = processReadFiducials(thePhase, thePhase.IsMirrored);
 
@@ -300,7 +299,7 @@ namespace GALDELIO.Pritalio.UI
 
                 if (lResult == Result.OK)
                 {
-                    IsProcessing = lOldIsProcessing;
+                    IsMachineActive = lOldIsMachineActive;
                     // The cover must be closed before the machine moves to park position.
                     WaitUntilCoverClosed();
                     Pritalio.Movement.MoveToPause();
@@ -311,7 +310,7 @@ namespace GALDELIO.Pritalio.UI
                 // retrying and cancelling.
                 if (lResult == Result.DEVICE_recover || Messages.AskRetryCancelAfterError("") == DialogResult.Cancel)
                 {
-                    IsProcessing = lOldIsProcessing;
+                    IsMachineActive = lOldIsMachineActive;
                     Pritalio.Movement.MoveToPause();
                     return DialogResult.Cancel;
                 }

@@ -1419,5 +1419,17 @@ namespace GALDELIO.Pritalio.UI
           return string.Empty;
       }
     }                                 //getString
+
+    #region start of a machine process
+    /// <summary>Asks whether the aborted job is continued (OK), dropped for a new start (Ignore) or the start is cancelled.</summary>
+    public DialogResult ConfirmContinueAbortedProcess(string theInfo)
+    {
+      var aButtons = new Dictionary<CProStdButton, string>(3);
+      aButtons[CProStdButton.OK] = TranslationController.tr("T1157");
+      aButtons[CProStdButton.IGNORE] = TranslationController.tr("T1156");
+      aButtons[CProStdButton.CANCEL] = TranslationController.tr("T1076");
+      return showModal(TranslationController.tr("T1065", this), TranslationController.format("T1155", this, theInfo), aButtons, MessageBoxIcon.Warning);
+    }
+    #endregion
   }                                 //class MachineMessages
 } //GALDELIO.Pritalio.UI

@@ -251,5 +251,30 @@ namespace GALDELIO.Pritalio.UI
             return thePhase == PhaseID.DrillingPlated || thePhase == PhaseID.DrillingUnplated;
         }
         #endregion
+
+        #region process step after a machine fault
+        /// <summary>The material placement counts as valid once the material surface level is defined.</summary>
+        public bool IsMaterialPlacementValid
+        {
+            get { return IsSurfaceLevelDefined; }
+        }
+
+        /// <summary>Steps back to the toolpath element that the fault interrupted, so it is processed again.</summary>
+        public void ResetCurrentStep()
+        {
+            ActualToolpathElementIndex = Math.Max(0, ActualToolpathElementIndex - 1);
+        }
+
+        /// <summary>Takes the saved abort position (toolpath, element) back as the current step.</summary>
+        public void RestoreProcessState()
+        {
+            int aToolpath = 0, anElement = 0;
+            uint aTransaction = 0;
+            double aDepth = 0;
+            GetAbortValues(ref aToolpath, ref anElement, ref aTransaction, ref aDepth);
+            ActualToolpathIndex = aToolpath;
+            ActualToolpathElementIndex = anElement;
+        }
+        #endregion
     }
 }

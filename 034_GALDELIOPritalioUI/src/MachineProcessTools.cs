@@ -1089,5 +1089,15 @@ namespace GALDELIO.Pritalio.UI
       }
       #endregion
       #endregion
+
+      #region tools check before processing
+      /// <summary>Whether the tools of the job were checked since the process start.</summary>
+      public bool AreToolsVerified { get; private set; }
+
+      public void SetToolsVerified(bool theIsVerified)
+      {
+         AreToolsVerified = theIsVerified;
+      }
+      #endregion
    }
 }

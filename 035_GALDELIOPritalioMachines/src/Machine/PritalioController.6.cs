@@ -488,6 +488,7 @@ namespace GALDELIO.Pritalio.Machines.Machine
       public double CurrentInMilliAmpere { get { return 0; } }
       public double CurrentAirPressureInBar { get { return 0; } }
       public bool HeadIsSCX() { return false; }
+      public void ReleaseProtectClose() { }
     }
 
     public AbsentOption Air { get { return AbsentOption.Instance; } }
@@ -507,6 +508,8 @@ namespace GALDELIO.Pritalio.Machines.Machine
     #region material placement for the spindle start
     /// <summary>These machines have no material placement unit.</summary>
     public AbsentOption MaterialPlacement { get { return AbsentOption.Instance; } }
+    /// <summary>No cast link unit on these machines.</summary>
+    public AbsentOption CastLink { get { return null; } }
     #endregion
 
   }//Class Pritalio

@@ -230,5 +230,12 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication
                 VacuumStateChanged(this, EventArgs.Empty);
         }
         #endregion
+
+        #region output before a process start
+        /// <summary>The controller hands every message on at once and keeps no output: nothing to clear.</summary>
+        public void ClearOutputCache()
+        {
+        }
+        #endregion
     }
 }

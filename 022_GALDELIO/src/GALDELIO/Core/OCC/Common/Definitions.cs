@@ -195,7 +195,10 @@ namespace GALDELIO.Core.OCC.Common
 		Line = TypeSegment,
 		Point = TypePoint,
 		Circle = TypeArc,
-		Bore = TypeUnknown + 1
+		Bore = TypeUnknown + 1,
+		// Names under which the product machine logic (034) names the moves without cutting.
+		MOVETOPROCESSPOS = TypeJump,
+		ZPOSITION = TypeRamp
 	}
 
 	/// <summary>The types of Brep.</summary>
