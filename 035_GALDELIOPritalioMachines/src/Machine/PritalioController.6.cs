@@ -489,6 +489,8 @@ namespace GALDELIO.Pritalio.Machines.Machine
       public double CurrentAirPressureInBar { get { return 0; } }
       public bool HeadIsSCX() { return false; }
       public void ReleaseProtectClose() { }
+      /// <summary>Nothing to reset on an absent option.</summary>
+      public void Reset() { }
     }
 
     public AbsentOption Air { get { return AbsentOption.Instance; } }
