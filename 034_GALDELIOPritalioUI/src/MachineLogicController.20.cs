@@ -242,7 +242,7 @@ namespace GALDELIO.Pritalio.UI
 
                     if (IsWeldingScenario)
                     {
-                        if (PhaseID.WeldingPhase == p.Technology)
+                        if (((PhaseID)p.Technology).ToString() == "WeldingPhase")
                         {
                             continue;
                         }

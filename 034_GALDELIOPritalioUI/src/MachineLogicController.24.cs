@@ -1,6 +1,7 @@
 namespace GALDELIO.Pritalio.UI
 {
 	using System;
+	using System.Linq;
 	using System.Diagnostics;
 	using System.Windows.Forms;
 
@@ -98,8 +99,8 @@ namespace GALDELIO.Pritalio.UI
 
                     if (!myIsAutozoomed)
                     {
-                        ClientManager.Instance.GraphicView.Zoom.Save();
-                        ClientManager.Instance.GraphicView.Invalidate(false);
+                        UILogicController.InstanceRP.MachiningDisplay.MachiningView.ViewFitJob();
+                        UILogicController.InstanceRP.MachiningDisplay.RefreshTheView();
                         myIsAutozoomed = true;
                     }
                 }
@@ -114,14 +115,14 @@ namespace GALDELIO.Pritalio.UI
 
                     if (myIsAutozoomed)
                     {
-                        ClientManager.Instance.GraphicView.Zoom.Restore();
-                        ClientManager.Instance.GraphicView.Invalidate(false);
+                        UILogicController.InstanceRP.MachiningDisplay.MachiningView.ViewFitJobAndMachine();
+                        UILogicController.InstanceRP.MachiningDisplay.RefreshTheView();
                     }
 
                     // If a start or tool change command was issued and the job has no mill or
                     // drill phases, nothing is left to do, so the process is ended and aborted.
                     // The method then returns false although no error occurred.
-                    if (!hasExecuted || ProcessDatas.HasMillDrillPhases)
+                    if (!hasExecuted || ProcessDatas.PhaseModel.GetPhases(false).Any(p => ProcessDatas.IsDrillPhase((PhaseID)p.Technology) || ProcessDatas.IsMillingPhaseID((CPro2DBase.UI.PhaseID)p.Technology)))
                     {
                         return true;
                     }
@@ -133,20 +134,20 @@ namespace GALDELIO.Pritalio.UI
 
                 // The mirror state is set per phase. It is read before a pause or board change so
                 // the side that is current at that point is remembered.
-                bool mirroredSide = ProcessDatas.Model.SetMirror(currentPhase.ID);
+                bool mirroredSide = ProcessDatas.PhaseModel.IsMirrored(currentPhase.ID);
 
-                PhaseID phaseId = ProcessDatas.Model.GetPhaseID(currentPhase.ID);
+                PhaseID phaseId = (PhaseID)ProcessDatas.PhaseModel.GetTechDescriptor(currentPhase.ID);
 
                 if (theMainFrame != null)
                 {
                     theMainFrame.SetSelectedPhase(currentPhase.ID);
                 }
 
-                switch (phaseId)
+                switch (phaseId.ToString())
                 {
-                    case PhaseID.Pause:
-                    case PhaseID.FlipMaterial:
-                    case PhaseID.MountMaterial:
+                    case "Pause":
+                    case "FlipMaterial":
+                    case "MountMaterial":
                     {
                         // The motion controller may be absent, so parking is skipped rather than
                         // failing. The operator must not be asked to touch the board while the
@@ -158,7 +159,7 @@ namespace GALDELIO.Pritalio.UI
 
                         // The status origin tells the three waiting phases apart: MC100 for a
                         // pause, MC101 for turning the board and MC102 for a material change.
-                        MachineStatusOriginCP origin = phaseId == PhaseID.Pause
+                        MachineStatusOriginCP origin = phaseId.ToString() == "Pause"
                                                        ? MachineStatusOriginCP.MC100
                                                        : phaseId == PhaseID.FlipMaterial
                                                          ? MachineStatusOriginCP.MC101
@@ -185,14 +186,14 @@ namespace GALDELIO.Pritalio.UI
                         break;
                     }
 
-                    case PhaseID.ReadFiducialsTop:
-                    case PhaseID.ReadFiducialLayer2:
-                    case PhaseID.ReadFiducialLayer3:
-                    case PhaseID.ReadFiducialLayer4:
-                    case PhaseID.ReadFiducialLayer5:
-                    case PhaseID.ReadFiducialLayer6:
-                    case PhaseID.ReadFiducialLayer7:
-                    case PhaseID.ReadFiducialsBottom:
+                    case "ReadFiducialsTop":
+                    case "ReadFiducialLayer2":
+                    case "ReadFiducialLayer3":
+                    case "ReadFiducialLayer4":
+                    case "ReadFiducialLayer5":
+                    case "ReadFiducialLayer6":
+                    case "ReadFiducialLayer7":
+                    case "ReadFiducialsBottom":
                         // The vacuum holds the board during fiducial reading and is released again
                         // if the reading does not finish with OK.
                         vacuumState = true;
@@ -204,14 +205,14 @@ namespace GALDELIO.Pritalio.UI
                         }
                         break;
 
-                    case PhaseID.ReadTopographyTop:
-                    case PhaseID.ReadTopographyLayer2:
-                    case PhaseID.ReadTopographyLayer3:
-                    case PhaseID.ReadTopographyLayer4:
-                    case PhaseID.ReadTopographyLayer5:
-                    case PhaseID.ReadTopographyLayer6:
-                    case PhaseID.ReadTopographyLayer7:
-                    case PhaseID.ReadTopographyBottom:
+                    case "ReadTopographyTop":
+                    case "ReadTopographyLayer2":
+                    case "ReadTopographyLayer3":
+                    case "ReadTopographyLayer4":
+                    case "ReadTopographyLayer5":
+                    case "ReadTopographyLayer6":
+                    case "ReadTopographyLayer7":
+                    case "ReadTopographyBottom":
                         // Height reading also needs the board held, with the same release on
                         // failure.
                         vacuumState = true;
@@ -223,15 +224,15 @@ namespace GALDELIO.Pritalio.UI
                         }
                         break;
 
-                    case PhaseID.Aperture:
-                    case PhaseID.Aperture2:
-                    case PhaseID.Aperture3:
-                    case PhaseID.Aperture4:
-                    case PhaseID.Aperture5:
-                    case PhaseID.Aperture6:
-                    case PhaseID.Aperture7:
-                    case PhaseID.Aperture8:
-                    case PhaseID.Laser:
+                    case "Aperture":
+                    case "Aperture2":
+                    case "Aperture3":
+                    case "Aperture4":
+                    case "Aperture5":
+                    case "Aperture6":
+                    case "Aperture7":
+                    case "Aperture8":
+                    case "Laser":
                         UILogicController.InstanceRP.StatusServer.SendMachineStatus(new MachineStatus(Environment.MachineName, MachineStatusType.Warning, MachineStatusOriginCP.MC103, Properties.Resources.STATUS_AUTOMATIC_TOOL_CHANGE));
                         vacuumState = false;
                         actionForNonDataPhase();
@@ -245,7 +246,7 @@ namespace GALDELIO.Pritalio.UI
                         UILogicController.InstanceRP.StatusServer.SendMachineStatus(new MachineStatus(Environment.MachineName, MachineStatusType.Info, MachineStatusOriginCP.MC103, Properties.Resources.STATUS_USER_CONTINUE));
                         break;
 
-                    case PhaseID.BoardProductionFinished:
+                    case "BoardProductionFinished":
                         if (this.Pritalio.Movement != null)
                         {
                             this.Pritalio.Movement.MoveToPause();
@@ -255,7 +256,7 @@ namespace GALDELIO.Pritalio.UI
                         actionForNonDataPhase();
                         return true;
 
-                    case PhaseID.AutomaticToolChange:
+                    case "AutomaticToolChange":
                     {
                         actionForNonDataPhase();
                         bpwUserAction(phaseId);
@@ -265,17 +266,17 @@ namespace GALDELIO.Pritalio.UI
                         // is used.
                         int commandId = 1059;
 
-                        if (CommandSettings.UseAlternativeSequence)
+                        if (UILogicController.PreferencesController.GetBoolValue(SettingsMachine.MachineConfigGroup, "UseAlternativeSequence"))
                         {
                             commandId = 1150;
                         }
 
-                        ClientManager.Instance.GraphicView.Invalidate(false);
-                        ParameterService.Instance.SetValue(commandId, true);
+                        UILogicController.InstanceRP.MachiningDisplay.RefreshTheView();
+                        UILogicController.OperationStack.StartOperation(commandId, true);
 
                         // A failed command result ends and aborts the whole process. hasExecuted
                         // is only set after a command succeeds.
-                        if (ParameterService.Instance.GetResult(commandId).Status == ExecutionStatus.Failed)
+                        if (UILogicController.OperationStack.GetOperation(commandId).ExecutionStatus == ExecutionStatus.Failed)
                         {
                             endOfProcessActions();
                             bpwAbort();
@@ -286,14 +287,14 @@ namespace GALDELIO.Pritalio.UI
                         break;
                     }
 
-                    case PhaseID.ProcessStart:
+                    case "ProcessStart":
                         actionForNonDataPhase();
                         bpwUserAction(phaseId);
 
                         // The machine start command carries the current process task as its value.
-                        ParameterService.Instance.SetValue(1052, myProcessTask);
+                        UILogicController.OperationStack.StartOperation(1052, myProcessTask);
 
-                        if (ParameterService.Instance.GetResult(1052).Status == ExecutionStatus.Failed)
+                        if (UILogicController.OperationStack.GetOperation(1052).ExecutionStatus == ExecutionStatus.Failed)
                         {
                             endOfProcessActions();
                             bpwAbort();

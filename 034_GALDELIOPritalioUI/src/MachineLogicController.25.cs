@@ -28,8 +28,8 @@ namespace GALDELIO.Pritalio.UI
         {
             if (myIsAutozoomed)
             {
-                UILogicController.InstanceRP.MachiningDisplay.MachiningView.RestoreZoom();
-                UILogicController.InstanceRP.MachiningDisplay.AutoZoom = false;
+                UILogicController.InstanceRP.MachiningDisplay.MachiningView.ViewFitJobAndMachine();
+                myIsAutozoomed = false;
             }
 
             // May be null. Phase selection in the positioning frame is then skipped.
@@ -46,33 +46,33 @@ namespace GALDELIO.Pritalio.UI
                     continue;
 
                 if (positioning != null)
-                    positioning.SelectPhase(phase.ID);
+                    positioning.SetSelectedPhase(phase.ID);
 
-                switch (phaseID)
+                switch (phaseID.ToString())
                 {
                     // Vacuum is released before the operator is asked to take the board off the
                     // table.
-                    case PhaseID.RemoveBoard:
-                        switchVacuum(false);
+                    case "RemoveBoard":
+                        vacuumState = false;
                         // Any answer other than OK stops the remaining phases, and vacuumState is
                         // then left untouched.
                         if (bpwInteraction(phaseID, phase.Name) != DialogResult.OK)
                             return;
                         break;
-                    case PhaseID.PlatingThroughHoles:
-                    case PhaseID.SolderResistTop:
-                    case PhaseID.SolderResistBottom:
-                    case PhaseID.LegendTop:
-                    case PhaseID.LegendBottom:
-                    case PhaseID.PasteTop:
-                    case PhaseID.PasteBottom:
-                    case PhaseID.Reflow:
-                    case PhaseID.ManualInteraction:
+                    case "PlatingThroughHoles":
+                    case "SolderResistTop":
+                    case "SolderResistBottom":
+                    case "LegendTop":
+                    case "LegendBottom":
+                    case "PasteTop":
+                    case "PasteBottom":
+                    case "Reflow":
+                    case "ManualInteraction":
                         if (bpwInteraction(phaseID, phase.Name) != DialogResult.OK)
                             return;
                         break;
                     // A Finished phase ends processing without resetting vacuumState.
-                    case PhaseID.Finished:
+                    case "Finished":
                         return;
                 }
             }
@@ -85,14 +85,14 @@ namespace GALDELIO.Pritalio.UI
         {
             stopSpindle();
             MoveToPause();
-            switchVacuum(false);
+            vacuumState = false;
         }
 
         private void bpwPrepareResume(PhaseDescriptorObject thePhase)
         {
             // Resume preparation only applies when the production wizard drives the job. Setting
             // 1043 selects that mode.
-            isSilentMode = Convert.ToBoolean(ClientSettings.Instance.GetSetting(1043));
+            isSilentMode = UILogicController.PreferencesController.GetBoolValue(null, 1043);
             if (!isSilentMode)
                 return;
 
@@ -101,17 +101,17 @@ namespace GALDELIO.Pritalio.UI
             double elapsed = 0d;
             GALDELIO.CPro2DBase.UI.MachineProcessDatas datas = (GALDELIO.CPro2DBase.UI.MachineProcessDatas)UILogicController.InstanceRP.ProcessDatas;
 
-            foreach (PhaseInfo info in datas.PhaseInfos)
+            foreach (CPro2DBase.UI.PhaseInfo info in datas.PhaseInfos)
             {
                 // On the first match the wizard is set to the time spent so far and the loop
                 // stops. If no phase info matches, the elapsed time is never set.
                 if ((int)info.PhaseID == thePhase.Technology)
                 {
                     bpwInfoPhase((PhaseID)thePhase.Technology);
-                    UILogicController.InstanceRP.BoardProductionWizard.SetElapsedTime(elapsed);
+                    UILogicController.InstanceRP.MachineProcessing.UpdateTotalProgress(elapsed);
                     break;
                 }
-                elapsed += datas.GetPhaseDuration(info.PhaseID);
+                elapsed += datas.GetProcessingCycle(info.PhaseID);
             }
 
             // This runs whether or not a match was found, so a matched phase is reported to the
@@ -130,27 +130,27 @@ namespace GALDELIO.Pritalio.UI
             {
                 if (isFirstPhase)
                     return DialogResult.OK;
-                return UILogicController.InstanceRP.BoardProductionWizard.ShowPhase(thePhase, false);
+                return UILogicController.InstanceRP.MachineProcessing.phaseFinisher((CPro2DBase.UI.PhaseID)thePhase, false);
             }
-            return Messages.AskForPhase(thePhase, theName);
+            return Messages.StartingNewPhase((CPro2DBase.UI.PhaseID)thePhase, theName);
         }
 
         private void bpwUserAction(PhaseID thePhase)
         {
             if (isSilentMode)
-                UILogicController.InstanceRP.BoardProductionWizard.ShowPhase(thePhase, false);
+                UILogicController.InstanceRP.MachineProcessing.phaseFinisher((CPro2DBase.UI.PhaseID)thePhase, false);
         }
 
         private void bpwAbort()
         {
             if (isSilentMode)
-                UILogicController.InstanceRP.BoardProductionWizard.Abort();
+                UILogicController.InstanceRP.MachineProcessing.processAborter();
         }
 
         private void bpwInfoPhase(PhaseID thePhase)
         {
             if (isSilentMode)
-                UILogicController.InstanceRP.BoardProductionWizard.ShowPhase(thePhase, true);
+                UILogicController.InstanceRP.MachineProcessing.phaseFinisher((CPro2DBase.UI.PhaseID)thePhase, true);
         }
 
         private void showFinishedMessage()
@@ -159,22 +159,22 @@ namespace GALDELIO.Pritalio.UI
             // Time since the job started, taken from the stored start ticks.
             TimeSpan duration = TimeSpan.FromTicks(now.Ticks - myProcessingTicks);
 
-            UILogicController.InstanceRP.StatusClient.SetMachineStatus(new MachineStatus(DateTime.Now, MachineStatusType.Idle, MachineStatusOriginCP.ProcessFinished, ""));
+            UILogicController.InstanceRP.StatusServer.SendMachineStatus(new MachineStatus(Environment.MachineName, MachineStatusType.OK, MachineStatusOriginCP.ProcessFinished, ""));
 
             if (isSilentMode)
             {
                 // The wizard receives the whole duration in seconds, including days.
-                UILogicController.InstanceRP.BoardProductionWizard.Finished((int)duration.TotalSeconds);
+                UILogicController.InstanceRP.MachineProcessing.processFinisher((int)duration.TotalSeconds);
                 return;
             }
 
             // Drops days and fractions so the message shows hh:mm:ss. A job longer than a day
             // would show without its day count.
             TimeSpan shownDuration = new TimeSpan(duration.Hours, duration.Minutes, duration.Seconds);
-            if (IsCanceled)
-                Messages.ShowProcessCanceled(shownDuration.ToString());
+            if (myIsProcessAborted)
+                Messages.ErrAbort(TranslationController.tr("ShowProcessCanceled", this) + " " + shownDuration.ToString());
             else
-                Messages.ShowProcessFinished(shownDuration.ToString());
+                Messages.MsgProcessFinished(shownDuration.ToString());
         }
 
         #region ToolpathAlignment
@@ -191,7 +191,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 fiducialPhase = getCorrespondingFiducialPhase(theCurrentPhase);
                 // No fiducial phase or no measured alignment means the toolpath is used unchanged.
-                if (fiducialPhase == PhaseID.Undefined || !myAlignments.ContainsKey(fiducialPhase))
+                if (fiducialPhase == (PhaseID)NoFiducialPhase || !myAlignments.ContainsKey(fiducialPhase))
                     return false;
             }
             catch (Exception ex)

@@ -67,12 +67,12 @@ namespace GALDELIO.Pritalio.UI
             // does, that instance is used, and the preference values below are written into it.
             aSpiralSearchParams
                 = new SpiralSearchParameters(10.0, false, 0.0, 10.0, true);
-            if (myMachine != null && Pritalio.Camera != null && Pritalio.Camera.SpiralSearchController != null
-                && Pritalio.Camera.SpiralSearchController.Parameters != null)
+            if (myMachine != null && Pritalio.Camera != null && Pritalio.Camera.SpiralFiducialSearchController != null
+                && Pritalio.Camera.SpiralFiducialSearchController.Parameters != null)
             {
-                aSpiralSearchParams = (SpiralSearchParameters)Pritalio.Camera.SpiralSearchController.Parameters;
+                aSpiralSearchParams = (SpiralSearchParameters)Pritalio.Camera.SpiralFiducialSearchController.Parameters;
             }
-            if (UseAlignmentPreferences)
+            if (UILogicController.PreferencesController.GetBoolValue(SettingsMachine.MachineConfigGroup, "UseAlignmentPreferences"))
             {
                 forwardAlignmentParameters(aSpiralSearchParams);
             }
@@ -133,14 +133,14 @@ namespace GALDELIO.Pritalio.UI
             PreferencesController aPreferences = UILogicController.PreferencesController;
             SpiralSearchParameters aParams = (SpiralSearchParameters)aSpiralSearchParams;
 
-            aParams.MaximumSearchRadius = aPreferences.GetDoubleValue(null, 1100);
+            aParams.AreaLength_mm = aPreferences.GetDoubleValue(null, 1100);
             aParams.StepWidth = aPreferences.GetDoubleValue(null, 1101);
             aParams.Delta = aPreferences.GetDoubleValue(null, 1103);
-            aParams.ToleranceRadius = aPreferences.GetDoubleValue(null, 1104);
+            aParams.DiameterTolerance_mm = aPreferences.GetDoubleValue(null, 1104);
             aParams.CallingBackInterval = aPreferences.GetIntegerValue(null, 1102);
             aParams.StopAtConnection = aPreferences.GetBoolValue(null, 1105);
             aParams.ForceCallingBackScanImage = aPreferences.GetBoolValue(null, 1106);
-            aParams.CenteringTolerance = aPreferences.GetDoubleValue(null, 1107);
+            aParams.DistanceThresholdForDirectAcceptance_mm = aPreferences.GetDoubleValue(null, 1107);
         }
         #endregion
 
@@ -168,13 +168,13 @@ namespace GALDELIO.Pritalio.UI
             if (UILogicController.OperationStack.StartOperation(1062))
             {
                 OperationAlignment aOperAlignment = UILogicController.OperationStack.GetOperation(1062) as OperationAlignment;
-                return aOperAlignment.StartAlignment();
+                return aOperAlignment.ManualCenteringResult;
             }
 
-            IOperationController aActiveOperation = (IOperationController)MachineOperationContainer.Singleton.ActiveOperation;
-            if (aActiveOperation != null && aActiveOperation.Id != 1062)
+            IOperationController aActiveOperation = UILogicController.OperationStack.CurrentOperation;
+            if (aActiveOperation != null && aActiveOperation.ID != 1062)
             {
-                showMessage("MLC_AlignmentOperationIsNotEnabled" + aActiveOperation.ToString(), this);
+                quickInfo("MLC_AlignmentOperationIsNotEnabled" + aActiveOperation.ToString(), this);
             }
 
             return DialogResult.Cancel;
@@ -221,14 +221,16 @@ namespace GALDELIO.Pritalio.UI
                     aLayersVisible = aViewForm.LayersVisible;
                     aViewForm.LayersVisible = true;
                 }
-                bool aMoveControlsEnabled = MoveControlsEnabled;
-                MoveControlsEnabled = false;
+                bool aMoveControlsEnabled = aViewForm != null && aViewForm.IsPositioningEnabled;
+                if (aViewForm != null)
+                    aViewForm.IsPositioningEnabled = false;
 
                 DialogResult aDialogRes = startAlignment(true);
                 theEventArgs.Parameters.ReturnedDialogResult = aDialogRes;
                 UILogicController.MessageController.AddMessage(MSG_TYPE.INFO, string.Format("", aDialogRes));
 
-                MoveControlsEnabled = aMoveControlsEnabled;
+                if (aViewForm != null)
+                    aViewForm.IsPositioningEnabled = aMoveControlsEnabled;
                 if (aViewForm != null)
                 {
                     aViewForm.LayersVisible = aLayersVisible;
@@ -250,7 +252,8 @@ namespace GALDELIO.Pritalio.UI
                 if (aDialogRes == DialogResult.Retry)
                 {
                     disableNotAllowedMovings(myLastPos);
-                    MoveControlsEnabled = true;
+                    if (aViewForm != null)
+                        aViewForm.IsPositioningEnabled = true;
                     ManualMoveActive = false;
                 }
 

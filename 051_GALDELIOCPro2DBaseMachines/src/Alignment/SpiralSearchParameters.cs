@@ -145,6 +145,14 @@ namespace GALDELIO.CPro2DBase.Machines.Alignment
             m_DistanceThresholdForDirectAcceptance_mm = theDistanceThresholdForDirectAcceptance_mm;
             m_ManualCenteringIfNotFound = theManualCenteringIfNotFound;
         }
+
+        #region search values handed over from the alignment preferences
+        public double StepWidth { get; set; }
+        public double Delta { get; set; }
+        public int CallingBackInterval { get; set; }
+        public bool StopAtConnection { get; set; }
+        public bool ForceCallingBackScanImage { get; set; }
+        #endregion
     }
 
 
