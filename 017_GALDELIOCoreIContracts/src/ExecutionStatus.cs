@@ -22,6 +22,8 @@ namespace GALDELIO.Core.IContracts
         ES_COMMITTED = Commited,
         Successful = Commited,
         // The end the product UI layer's (034) placement tells apart when it is aborted.
-        TimeOut = Failed + 1
+        TimeOut = Failed + 1,
+        // The end the product machine logic (034) waits for after a dialog operation.
+        Completed = Commited
     }
 }

@@ -18,6 +18,7 @@ namespace GALDELIO.Pritalio.UI
     using System;
     using System.Collections.Generic;
     using System.Windows.Forms;
+    using State = GALDELIO.Core.Client.IContracts.Enumerations.State;
 
     /// <summary>
     /// The logic controller which serves as an interface between the machine and the ui.
@@ -33,7 +34,7 @@ namespace GALDELIO.Pritalio.UI
         {
             // Assembly phases always end in through cut. The external vacuum is switched on first
             // unless the depth switch is overridden.
-            if (MachineProcessDatas.IsAssemblyPhase(thePhase))
+            if (CPro2DBase.UI.MachineProcessDatas.IsPhaseWithoutDepthLimiter((CPro2DBase.UI.PhaseID)thePhase))
             {
                 if (!Pritalio.DepthModeSwitch.IsOverridden && Pritalio.IsExternalVacuum)
                 {
@@ -49,20 +50,20 @@ namespace GALDELIO.Pritalio.UI
             // ramp check below.
             if (Math.Abs(theLowerPos) < 0.001 ||
                 Math.Abs(theUpperPos) < 0.001 ||
-                ProcessDatas.IsPocket(thePhase))
+                ProcessDatas.Is3DPhase((CPro2DBase.UI.PhaseID)thePhase))
             {
                 aDepthAnswer = DepthProcessMode.Milling0_35mm;
             }
-            else if (theLowerPos > Pritalio.MaximumCutDepth)
+            else if (theLowerPos > Pritalio.MaxDepth25D_mm)
             {
-                Messages.PostEvent(string.Format("DepthMode could not be determined. Theoretical system failure.", this));
+                GALDELIO.Core.UI.UILogicController.MessageController.AddMessage(MSG_TYPE.MT_WARNING, string.Format("DepthMode could not be determined. Theoretical system failure.", this));
                 return DepthProcessMode.CutUpInvalid;
             }
             else if (Pritalio.DepthModeSwitch.State == State.TripleState.Value2)
             {
                 return SwitchDepthMode(DepthProcessMode.ThroughCut);
             }
-            else if (theLowerPos <= Pritalio.ShallowCutDepth)
+            else if (theLowerPos <= Pritalio.MaxSurfaceThickness2D_mm)
             {
                 return SwitchDepthMode(DepthProcessMode.Milling0_35mm_Higher);
             }
@@ -70,11 +71,11 @@ namespace GALDELIO.Pritalio.UI
             {
                 // A depth deeper than the shallow limit but within the maximum needs operator
                 // consent. Cancel aborts with CutUpInvalid before any machine state is touched.
-                if (System.Windows.Forms.DialogResult.Cancel == WindowsService.GetInstance().ShowMessage(
-                    string.Format(LocalizedMessages.CancelMachineOperation, this),
-                    string.Format(LocalizedMessages.CancelMachineOperationCaption, this),
-                    LocalizedMessages.GetText(LocalizedMessages.Button_Continue),
-                    LocalizedMessages.GetText(LocalizedMessages.Button_Cancel),
+                if (System.Windows.Forms.DialogResult.Cancel == GALDELIO.Core.UI.Common.CoreResources.Forms.CProMessageBox.ShowDialog(
+                    TranslationController.tr("CancelMachineOperationCaption", this),
+                    TranslationController.tr("CancelMachineOperation", this),
+                    TranslationController.tr("Button_Continue"),
+                    TranslationController.tr("Button_Cancel"),
                     MessageBoxIcon.Asterisk)
                     )
                 {
@@ -104,14 +105,14 @@ namespace GALDELIO.Pritalio.UI
                     return DepthProcessMode.ThroughCut;
                 }
 
-                Messages.PostEvent(string.Format("Not through cutting depth not sensed by the machine. Switching back to through cut", this));
+                GALDELIO.Core.UI.UILogicController.MessageController.AddMessage(MSG_TYPE.MT_WARNING, string.Format("Not through cutting depth not sensed by the machine. Switching back to through cut", this));
                 return DepthProcessMode.CutUpInvalid;
             }
 
             // Only the first branch above reaches this point, because every other branch returns.
             // So aDepthAnswer is always Milling0_35mm here.
             if (Pritalio.VacuumBox.ToolMagazineLifter.Height > Pritalio.VacuumRampHeight &&
-                !ProcessDatas.ProcessDataList.GetByName(ProcessDatas.ToolpathProcessDataNames[theToolpathID]).IsThroughCut)
+                !ProcessDatas.IsPhaseWithoutDepthLimiter(theToolpathID))
             {
                 // With an overridden switch, the mode silently becomes through cut instead of
                 // showing the notification and rejecting the toolpath.
@@ -121,18 +122,18 @@ namespace GALDELIO.Pritalio.UI
                 }
                 else
                 {
-                    UnitSystemInfo aUnitInfo = UnitSystemInfo.Current;
-                    string aUnitText = aUnitInfo.LengthUnit.ToDescription();
-                    double aRampHeight = UnitSystemInfo.ConvertToUnitSystem(Pritalio.VacuumRampHeight, MeasureType.Length);
+                    UnitSystemInfo aUnitInfo = UnitSystem.UserUnits;
+                    string aUnitText = UnitSystem.GetUnitNotation(aUnitInfo.LengthUnit);
+                    double aRampHeight = UnitSystem.ConvertToUserValue(Pritalio.VacuumRampHeight, MeasureType.Length);
 
-                    string aText = string.Format(LocalizedMessages.NonThroughCutNotAvailableTheCutThroughDepthForProcessDataXIsYMillimeterOrLargerThanTheMachineVacuumRampHeightY,
+                    string aText = string.Format(TranslationController.tr("NonThroughCutNotAvailableTheCutThroughDepthForProcessDataXIsYMillimeterOrLargerThanTheMachineVacuumRampHeightY", this),
                         aRampHeight,
                         aUnitText
                         );
 
-                    WindowsService.GetInstance().UINotifyInfo(
-                      string.Format(LocalizedMessages.Dialog_ToolDialog_Caption, this),
-                      string.Concat(string.Format(LocalizedMessages.Dialog_QuestionKeepAssemblyMode_Text, this), aText));
+                    GALDELIO.Core.UI.Common.CoreResources.Forms.CProMessageBox.ShowInformation(
+                      string.Concat(TranslationController.tr("Dialog_QuestionKeepAssemblyMode_Text", this), aText),
+                      TranslationController.tr("Dialog_ToolDialog_Caption", this));
 
                     return DepthProcessMode.CutUpInvalid;
                 }
@@ -150,7 +151,7 @@ namespace GALDELIO.Pritalio.UI
         public DepthProcessMode SwitchDepthMode(DepthProcessMode theMode)
         {
             // An active external vacuum forces through cut regardless of the requested mode.
-            if (UIStatus.UseExternalVacuum && Pritalio.IsExternalVacuum)
+            if (GALDELIO.Core.UI.UILogicController.PreferencesController.GetBoolValue(SettingsMachine.MachineConfigGroup, "UseExternalVacuum") && Pritalio.IsExternalVacuum)
             {
                 theMode = DepthProcessMode.ThroughCut;
             }
@@ -178,19 +179,19 @@ namespace GALDELIO.Pritalio.UI
             }
 
             if (Pritalio.ToolController != null &&
-                Pritalio.ToolController.CurrentTool != null)
+                Pritalio.ToolController.CurrentlyLoadedTool != null)
             {
                 // State events are muted while the tool is put back, and the previous suppression
                 // setting is restored afterwards rather than simply reset to false.
                 bool aSuppressValue = SuppressStateEvents;
                 SuppressStateEvents = true;
-                Pritalio.ToolController.PutToolBack();
+                Pritalio.ToolController.RemoveTool();
                 SuppressStateEvents = aSuppressValue;
             }
 
             // The tool is returned and the axes are parked before the magazine is raised or
             // lowered.
-            Pritalio.Axes.MoveToParkPosition(true, true);
+            Pritalio.Movement.MoveToPause();
 
             bool aRaiseMagazine;
             bool aConfirmed;
@@ -199,12 +200,12 @@ namespace GALDELIO.Pritalio.UI
                 theMode == DepthProcessMode.Milling0_35mm_Higher)
             {
                 aRaiseMagazine = true;
-                aConfirmed = ToolMagazineDialogs.ConfirmRaise(true);
+                aConfirmed = GALDELIO.Core.UI.Common.CoreResources.Forms.CProMessageBox.ShowDialog(TranslationController.tr("ConfirmRaise", this), string.Empty, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK;
             }
             else
             {
                 aRaiseMagazine = false;
-                aConfirmed = ToolMagazineDialogs.ConfirmLower(true);
+                aConfirmed = GALDELIO.Core.UI.Common.CoreResources.Forms.CProMessageBox.ShowDialog(TranslationController.tr("ConfirmLower", this), string.Empty, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK;
             }
 
             // A refused confirmation leaves the magazine where it was, although the tool has
@@ -221,6 +222,9 @@ namespace GALDELIO.Pritalio.UI
             return theMode;
         }
         #endregion
+
+        /// <summary>Whether the machine's state events are muted, as while a tool is put back.</summary>
+        private bool SuppressStateEvents { get; set; }
 
         #region Ramp
 
@@ -332,7 +336,7 @@ namespace GALDELIO.Pritalio.UI
         private bool isPointOverToolMagazinRamp(Point4D thePoint)
         {
             // With the check disabled, no point is ever reported over the ramp.
-            if (!UIStatus.IsToolMagazineRampCheckEnabled)
+            if (!GALDELIO.Core.UI.UILogicController.PreferencesController.GetBoolValue(SettingsMachine.MachineConfigGroup, "IsToolMagazineRampCheckEnabled"))
             {
                 return false;
             }
@@ -361,10 +365,10 @@ namespace GALDELIO.Pritalio.UI
                 // On the S103_T the holders are compared along X, and a point left of any holder
                 // minus the tool depth is rejected. Other types compare along Y and reject a point
                 // above it.
-                if (Pritalio.MachineType == PritalioTypes.S103_T)
+                if (Pritalio.MachineType.ToString() == "S103_T")
                 {
                     double aPrismaRightToolPosition =
-                          GetToolFromHolder(i).Position.LengthX - Pritalio.ToolDepth;
+                          GetToolFromHolder(i).Position.X - Pritalio.ToolDepth;
 
                     if (thePoint.X < aPrismaRightToolPosition)
                     {
@@ -374,7 +378,7 @@ namespace GALDELIO.Pritalio.UI
                 else
                 {
                     double aToolPositionY =
-                          GetToolFromHolder(i).Position.LengthY - Pritalio.ToolDepth;
+                          GetToolFromHolder(i).Position.Y - Pritalio.ToolDepth;
 
                     if (thePoint.Y > aToolPositionY)
                     {

@@ -491,6 +491,16 @@ namespace GALDELIO.Pritalio.Machines.Machine
       public void ReleaseProtectClose() { }
       /// <summary>Nothing to reset on an absent option.</summary>
       public void Reset() { }
+      public bool IsOverridden { get { return false; } }
+      public void Activate() { }
+      public bool HasNavigationAdapter { get { return false; } }
+      /// <summary>An absent vacuum box has no magazine lifter of its own: the absent option answers for it, at height zero.</summary>
+      public AbsentOption ToolMagazineLifter { get { return this; } }
+      public AbsentOption ToolMagazine { get { return null; } }
+      public double Height { get { return 0; } }
+      public double RampRight { get { return 0; } }
+      public double Width { get { return 0; } }
+      public void LifterMagazine(bool theIsRaised) { }
     }
 
     public AbsentOption Air { get { return AbsentOption.Instance; } }
@@ -512,6 +522,15 @@ namespace GALDELIO.Pritalio.Machines.Machine
     public AbsentOption MaterialPlacement { get { return AbsentOption.Instance; } }
     /// <summary>No cast link unit on these machines.</summary>
     public AbsentOption CastLink { get { return null; } }
+    #endregion
+
+    #region depth-mode switching: the switch, vacuum box and external vacuum these machines do not have
+    public AbsentOption DepthModeSwitch { get { return AbsentOption.Instance; } }
+    public AbsentOption VacuumBox { get { return AbsentOption.Instance; } }
+    public AbsentOption ExternalVacuum { get { return AbsentOption.Instance; } }
+    public bool IsExternalVacuum { get { return false; } }
+    public double VacuumRampHeight { get { return 0; } }
+    public double ToolDepth { get { return 0; } }
     #endregion
 
   }//Class Pritalio

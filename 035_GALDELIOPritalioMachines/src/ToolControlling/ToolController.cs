@@ -391,5 +391,10 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
         /// </summary>
         internal bool IsCadApp { get; set; }
         #endregion
+
+        #region tool head for the tool magazine ramp check
+        /// <summary>These tool controllers have no separate tool head controller (no navigation adapter).</summary>
+        public Machine.PritalioController.AbsentOption ToolheadController { get { return null; } }
+        #endregion
     }
 }
