@@ -22,6 +22,7 @@ using GALDELIO.Core.CAAManager;
 
 using PhaseCollection = System.Collections.Generic.IList<GALDELIO.Core.OCC.Common.PhaseDescriptorObject>;
 using GALDELIO.CPro2DBase.Machines.Enumerations;
+using GALDELIO.Core.ParameterServer;
 
 
 namespace GALDELIO.Pritalio.UI
@@ -80,28 +81,28 @@ namespace GALDELIO.Pritalio.UI
             if (thePhaseOperation == null)
                 return DialogResult.Cancel;
 
-            thePhaseOperation.SetPhase(thePhase);
+            thePhaseOperation.ActualPhase = thePhase;
 
             // The next-phase area is marked for reading once before the loop. Inside the loop it
             // is marked again only after the operator chooses to measure again.
-            thePhaseOperation.PleaseRead(true, OperationReadTopography.Area.NextPhase);
+            thePhaseOperation.SetMode(true, OperationReadTopography.Area.NextPhase);
 
             // The loop leaves with OK when a tombstone head is found after a measurement.
             // Otherwise each pass warns the operator, and Cancel ends the run.
             while (true)
             {
-                thePhaseOperation.PleaseRead(false);
+                thePhaseOperation.SetMode(false, OperationReadTopography.Area.NextPhase);
 
-                thePhaseOperation.doOperation();
+                UILogicController.OperationStack.StartOperation(1120);
 
                 if (Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.Tombstone))
                     return DialogResult.OK;
 
-                if (Messages.ShowWarningMessage("No need to measure the topography on tombstone machine again.\n" +
-                                                   "Continue and measure topography anyway?") == DialogResult.Cancel)
+                if (GALDELIO.Core.UI.Common.CoreResources.Forms.CProMessageBox.ShowDialog("No need to measure the topography on tombstone machine again.\n" +
+                                                   "Continue and measure topography anyway?", string.Empty, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.Cancel)
                     return DialogResult.Cancel;
 
-                thePhaseOperation.PleaseRead(false, OperationReadTopography.Area.NextPhase);
+                thePhaseOperation.SetMode(false, OperationReadTopography.Area.NextPhase);
             }
         }
 
@@ -119,7 +120,7 @@ namespace GALDELIO.Pritalio.UI
             OperationReadTopography operationReadTopography = UILogicController.OperationStack.GetOperation(1120) as OperationReadTopography;
 
             if (operationReadTopography != null)
-                operationReadTopography.PleaseRead(true);
+                operationReadTopography.ClearTopographyDatas(true);
 
         }
 
@@ -149,14 +150,14 @@ namespace GALDELIO.Pritalio.UI
             myIsProcessAborted = true;
             lockNonProcessingOperations(TripleState.Off);
 
-            ClientConnection.Instance.SetProcessRunning(false);
+            UILogicController.InstanceRP.StatusServer.SendMachineStatus(new MachineStatus(Environment.MachineName, MachineStatusType.OK, MachineStatusOriginCP.ProcessFinished, string.Empty));
 
             IsMachineActive = false;
             updatePenStateView();
 
             Machines.Machine.PritalioController.SwitchOffMemory(Pritalio);
 
-            theRes = Drives.WaitUntilStopped(-1, 100);
+            theRes = Pritalio.MotionIO.WaitExecutionFinished(-1);
 
             // Only a normal stop whose drives report stopped waits for the cover, stops the
             // spindle and moves to pause. Aborts skip these steps.
@@ -184,8 +185,8 @@ namespace GALDELIO.Pritalio.UI
             // drive wait.
             switchCoverMonitoringOffIfSpindleOff();
 
-            (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame.UnlockMenus(false);
-            (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame.RefreshView();
+            (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame.IsOperating = false;
+            (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame.Refresh();
 
             Point4D thePointData = new Point4D();
 
@@ -250,9 +251,9 @@ namespace GALDELIO.Pritalio.UI
             // The previous tool number is known only after the first toolpath. At index 0 it stays
             // -1, and a first phase named Dispense is handled as a dispense phase.
             if (theActualToolpath > 0)
-                theActualToolNr = myPhases[theActualToolpath - 1].ToolNr;
-            else if (string.Equals(nextPhase.Name, PhaseNames.Dispense))
-                phaseMode = PhaseID.Dispense;
+                theActualToolNr = ProcessDatas.ToolpathModel.GetTool(myToolpathIDs[theActualToolpath - 1]);
+            else if (string.Equals(nextPhase.Name, "Dispense"))
+                phaseMode = PhaseID.DispenseTop;
 
             // The machine is marked inactive while the phase is prepared and the operator is
             // asked, and it is marked active again only on success.
@@ -263,7 +264,7 @@ namespace GALDELIO.Pritalio.UI
                 if (checkIfFiducialsInCameraArea())
                 {
                     if (this.Pritalio != null && Pritalio.Camera != null)
-                        Pritalio.Camera.Reset();
+                        Pritalio.Camera.ClearOverlay();
 
                     myCurrentPhase = nextPhase;
                     IsMachineActive = true;
@@ -321,24 +322,24 @@ namespace GALDELIO.Pritalio.UI
             nextPhase = myPhases[theActualToolpath];
             phaseMode = (PhaseID)nextPhase.Technology;
 
-            if (theActualToolpath == 0 && string.Equals(nextPhase.Name, PhaseNames.Dispense))
-                phaseMode = PhaseID.Dispense;
+            if (theActualToolpath == 0 && string.Equals(nextPhase.Name, "Dispense"))
+                phaseMode = PhaseID.DispenseTop;
 
             // Phases that are not dispense phases need no dispenser and let the job continue.
-            if (!phaseMode.IsDispensePhase())
+            if (!PhaseCheck.IsDispensePhase(phaseMode))
                 return true;
 
             // Without a tombstone head the operator decides whether to go on.
             if (!Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.Tombstone))
             {
-                if (!Messages.AskContinueWithoutHead())
+                if (Messages.ErrIgnoreAbort(TranslationController.tr("AskContinueWithoutHead", this)) != DialogResult.Ignore)
                     return false;
             }
 
             int theDispenserPhaseID = myToolpathIDs[theActualToolpath];
             // The module slot of the dispense phase gives the tool number. A negative number means
             // no dispenser tool is assigned, and the job stops.
-            int theActualToolNr1 = ProcessDatas.ModuleSlots[theDispenserPhaseID];
+            int theActualToolNr1 = ProcessDatas.ToolpathModel.GetTool(theDispenserPhaseID);
 
             if (theActualToolNr1 >= 0)
             {

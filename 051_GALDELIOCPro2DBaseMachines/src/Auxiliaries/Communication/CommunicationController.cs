@@ -237,5 +237,12 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication
         /// </summary>
         public event EventHandler<GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera.CameraInfoEventArgs> CameraInfo;
         #endregion
+
+        #region output before a process start
+        /// <summary>The controller hands every message on at once and keeps no output: nothing to clear.</summary>
+        public void ClearOutputCache()
+        {
+        }
+        #endregion
     }
 }
