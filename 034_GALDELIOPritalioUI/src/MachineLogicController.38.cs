@@ -29,12 +29,12 @@ namespace GALDELIO.Pritalio.UI
         /*************************************************************************/
         private void onMessageWithReturnValuesNeeded( object theSender, MessageWithReturnValuesArgs theArgs )
         {
-            if( theArgs != null && theArgs.Functionality == MessageWithReturnValuesArgs.Type.LEAVING )
+            if( theArgs != null && theArgs.MessageType == MessageWithReturnValuesArgs.Type.LEAVING )
             {
                 // Only router-spindle tool instances are candidates for the tool chosen when
                 // leaving the step.
-                IList<ToolInstance> t_Instances = ((MachineProcessTools)MachineProcessConductor.Instance.SystemProcessTools).GetAllToolInstances( ToolType.RouterSpindle );
-                theArgs.Values = new object[1];
+                IList<ToolInstance> t_Instances = ProcessTools.GetAllToolInstances( ToolType.RouterSpindle );
+                theArgs.ReturnValues = new object[1];
 
                 ToolInstance t_Result = null;
 
@@ -43,7 +43,7 @@ namespace GALDELIO.Pritalio.UI
                     // The first instance seeds the choice, so any non-empty list gives a result.
                     if( t_Result == null )
                         t_Result = t_Instance;
-                    else if( Math.Abs( (double)t_Instance.Tool.Diameter - 0.26 ) < (double)t_Result.Tool.Diameter - 0.26 )
+                    else if( Math.Abs( (double)t_Instance.ToolClass.Diameter - 0.26 ) < (double)t_Result.ToolClass.Diameter - 0.26 )
                         t_Result = t_Instance;
                 }
 
@@ -51,8 +51,8 @@ namespace GALDELIO.Pritalio.UI
                 // to the operator.
                 if( t_Result != null )
                 {
-                    ((object[])theArgs.Values)[0] = t_Result;
-                    theArgs.SetDialogResult( System.Windows.Forms.DialogResult.OK );
+                    ((object[])theArgs.ReturnValues)[0] = t_Result;
+                    theArgs.MessageResult = System.Windows.Forms.DialogResult.OK;
                     return;
                 }
 
@@ -61,44 +61,44 @@ namespace GALDELIO.Pritalio.UI
                 updateHeadAvailability();
             }
 
-            Messages.OnMessageWithReturnValuesNeeded( theArgs );
+            Messages.MachineMessageWithDataAndReturn( theArgs );
         }
 
         /*************************************************************************/
         private void onMachineMessageWithDataNeeded( object theSender, MessageWithDataArgs theArgs )
         {
-            Messages.OnMachineMessageWithDataNeeded( theArgs );
+            Messages.MachineMessageWithData( theArgs );
         }
 
         /*************************************************************************/
         private string connectionToolHandlingH100( string theActiveTool, string[] theToolList, ToolController theToolController )
         {
-            FormSafeToolDrop t_Form = new FormSafeToolDrop( Pritalio.ToolController.ToolMagazine.Pockets );
-            t_Form.Text = LocalizedStrings.LS_ToolChangeWizard;
+            FormSafeToolDrop t_Form = new FormSafeToolDrop( Pritalio.ToolController.ToolHolderMagazine.MaxToolPositions );
+            t_Form.Text = GALDELIO.Core.Utility.TranslationController.tr( "LS_ToolChangeWizard", this );
 
             if( theActiveTool == m_NoneToolString )
             {
-                t_Form.SelectedLocation = ToolLocation.None;
+                t_Form.Selection = ToolLocation.None;
             }
             else if( theActiveTool != m_UnknownToolString )
             {
-                t_Form.SelectedLocation = ToolLocation.Pocket;
+                t_Form.Selection = ToolLocation.Pocket;
                 // The string is a pocket number here because only the none and unknown strings are
                 // excluded and every other list entry is a number from 1 to NumberOfPockets.
-                t_Form.Pocket = int.Parse( theActiveTool );
+                t_Form.HolderNumber = int.Parse( theActiveTool );
             }
 
             t_Form.ShowDialog( Form.ActiveForm );
 
-            switch( t_Form.SelectedLocation )
+            switch( t_Form.Selection )
             {
                 case ToolLocation.Pocket:
                     // A pocket choice is recorded only when that pocket holds a tool instance. An
                     // empty or non-positive pocket falls back to unknown rather than none.
-                    if( t_Form.Pocket > 0
-                     && ToolInstanceProvider.GetToolInstanceInPocket( t_Form.Pocket, Pritalio, null, MachineProcessConductor.Instance.ToolLibrary ) != null )
+                    if( t_Form.HolderNumber > 0
+                     && Pritalio.ToolController.ToolLibrary.ToolDataHandler.FindToolInstancesByGUID( Pritalio.ToolController.ToolHolderMagazine[t_Form.HolderNumber].ToolInstance_GUID ) != null )
                     {
-                        return t_Form.Pocket.ToString();
+                        return t_Form.HolderNumber.ToString();
                     }
                     return m_UnknownToolString;
 
@@ -106,7 +106,7 @@ namespace GALDELIO.Pritalio.UI
                 case ToolLocation.AuxiliaryClamp:
                     // A dropped tool leaves the spindle empty only if the drop succeeds. A failed
                     // drop leaves the actual location open, so the answer is unknown.
-                    if( theToolController.DropTool( t_Form.SelectedLocation ) == Result.Ok )
+                    if( theToolController.RemoveToolByDropping( t_Form.Selection == ToolLocation.Spindle ? ToolExchangeWithAuxiliaryClamp.ToolLocation.Collet : ToolExchangeWithAuxiliaryClamp.ToolLocation.AuxiliaryCollet ) == Result.Ok )
                         return m_NoneToolString;
                     return m_UnknownToolString;
 
@@ -124,10 +124,10 @@ namespace GALDELIO.Pritalio.UI
 
             // Without a controller, a magazine or at least one pocket there is nothing to offer,
             // so the current tool stays as recorded.
-            if( t_ToolController == null || t_ToolController.ToolMagazine == null )
+            if( t_ToolController == null || t_ToolController.ToolHolderMagazine == null )
                 return;
 
-            int t_NumberOfTools = t_ToolController.ToolMagazine.NumberOfPockets;
+            int t_NumberOfTools = t_ToolController.ToolHolderMagazine.MaxToolPositions;
 
             if( t_NumberOfTools <= 0 )
                 return;
@@ -135,8 +135,8 @@ namespace GALDELIO.Pritalio.UI
             // These strings are set before the list is built and before either dialog runs,
             // because the comparisons below and in connectionToolHandlingH100 match the returned
             // text against them.
-            m_NoneToolString = (string)LocalizationProvider.GetString( "NoneToolText" );
-            m_UnknownToolString = (string)LocalizationProvider.Translate( "UnknownToolText", this );
+            m_NoneToolString = GALDELIO.Core.Utility.TranslationController.tr( "NoneToolText" );
+            m_UnknownToolString = GALDELIO.Core.Utility.TranslationController.tr( "UnknownToolText", this );
 
             // The list is the none entry, then pockets 1..N, then the unknown entry. With 8
             // pockets it has 10 entries: index 0 is none, 1 to 8 are the pockets and 9 is unknown.
@@ -149,36 +149,36 @@ namespace GALDELIO.Pritalio.UI
                 t_ToolList[t_dummy] = t_dummy.ToString();
             }
 
-            string t_ActiveTool = t_ToolController.KnownTool.ToString();
+            string t_ActiveTool = t_ToolController.ActiveToolId.ToString();
 
             // A known tool below zero means no tool in the spindle and zero means unknown.
             // SetKnownTool below writes back the same values, -1 and 0.
-            if( t_ToolController.KnownTool < 0 )
+            if( t_ToolController.ActiveToolId < 0 )
                 t_ActiveTool = m_NoneToolString;
-            else if( t_ToolController.KnownTool == 0 )
+            else if( t_ToolController.ActiveToolId == 0 )
                 t_ActiveTool = m_UnknownToolString;
 
             // The H100Healthcare exchange type uses the tool-drop dialog. Every other type uses
             // the plain selection dialog.
-            if( Pritalio.RecommendedToolExchangeType == ToolExchangeType.H100Healthcare )
+            if( Pritalio.TypeOfToolExchange == ToolExchangeType.FROMSIDE_WITHHELPER )
                 t_ActiveTool = connectionToolHandlingH100( t_ActiveTool, t_ToolList, t_ToolController );
             else
-                t_ActiveTool = (string)Messages.OnTaskingToolSelectionNecessary( t_ActiveTool, t_ToolList );
+                t_ActiveTool = Messages.SelectToolInClampDialog( t_ActiveTool, t_ToolList );
 
             // Any answer other than none or unknown is parsed as a pocket number. This relies on
             // both dialogs returning only entries built from the list above.
             if( t_ActiveTool == m_NoneToolString )
             {
-                t_ToolController.SetKnownTool( -1 );
+                t_ToolController.SetCurrentlyLoadedTool( -1 );
             }
             else if( t_ActiveTool == m_UnknownToolString )
             {
-                t_ToolController.SetKnownTool( 0 );
+                t_ToolController.SetCurrentlyLoadedTool( 0 );
             }
             else
             {
-                ToolInstance t_Instance = ToolInstanceProvider.GetToolInstanceInPocket( int.Parse( t_ActiveTool ), Pritalio, null, MachineProcessConductor.Instance.ToolLibrary );
-                t_ToolController.SetKnownTool( int.Parse( t_ActiveTool ), t_Instance );
+                ToolInstance t_Instance = Pritalio.ToolController.ToolLibrary.ToolDataHandler.FindToolInstancesByGUID( Pritalio.ToolController.ToolHolderMagazine[int.Parse( t_ActiveTool )].ToolInstance_GUID );
+                t_ToolController.SetCurrentlyLoadedTool( int.Parse( t_ActiveTool ), t_Instance );
             }
         }
 
@@ -186,8 +186,8 @@ namespace GALDELIO.Pritalio.UI
         private void onMachineActiveToolInfo( object theSender, ActiveToolInfoEventArgs theEventArgs )
         {
             // The pocket reported by the machine is recorded directly, with no operator query.
-            ToolInstance t_ActiveTool = ToolInstanceProvider.GetToolInstanceInPocket( theEventArgs.ActivePocket, Pritalio, null, MachineProcessConductor.Instance.ToolLibrary );
-            Pritalio.ToolController.SetKnownTool( theEventArgs.ActivePocket, t_ActiveTool );
+            ToolInstance t_ActiveTool = Pritalio.ToolController.ToolLibrary.ToolDataHandler.FindToolInstancesByGUID( Pritalio.ToolController.ToolHolderMagazine[theEventArgs.ActiveToolId].ToolInstance_GUID );
+            Pritalio.ToolController.SetCurrentlyLoadedTool( theEventArgs.ActiveToolId, t_ActiveTool );
         }
 
         #endregion

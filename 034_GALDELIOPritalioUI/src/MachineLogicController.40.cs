@@ -42,15 +42,15 @@ namespace GALDELIO.Pritalio.UI
                 System.Action<GALDELIO.Core.ToolLibrary.ToolTask> theOperation = null;
 
                 theOperation = new System.Action<GALDELIO.Core.ToolLibrary.ToolTask>(aTask => updateToolInfo(theNewTask));
-                FormMainFrame.PostOperation(aForm, theOperation, theNewTask);
+                aForm.BeginInvoke(theOperation, theNewTask);
                 return;
             }
 
             if (aForm.PositioningViewFrame != null)
                 aForm.PositioningViewFrame.UpdateToolInfo(theNewTask);
 
-            if (aForm.MissingProfileContainer != null)
-                aForm.MissingProfileContainer.UpdateToolInfo();
+            if (aForm.ToolInfoViewFrame != null)
+                aForm.ToolInfoViewFrame.UpdateToolInfo();
         }
 
 
@@ -66,11 +66,11 @@ namespace GALDELIO.Pritalio.UI
                 if (Pritalio == null)
                     return null;
 
-                return Pritalio.MaterialArea;
+                return base.MaterialRectangle;
             }
             set
             {
-                Pritalio.MaterialArea = value;
+                base.MaterialRectangle = value;
             }
         }
 
@@ -82,27 +82,27 @@ namespace GALDELIO.Pritalio.UI
                 if (Pritalio == null)
                     return null;
 
-                return Pritalio.MaterialRegion;
+                return base.MaterialRegion;
             }
             set
             {
-                Pritalio.MaterialRegion = value;
+                base.MaterialRegion = value;
             }
         }
 
         public void UpdateMaterialParameters()
         {
-            if (OperationMaterialProperties.HasProjectMaterial)
+            if (OperationMaterialProperties.GetProjectMaterial(out _))
             {
                 GALDELIO.Core.ToolLibrary.Material aProjectMaterial = null;
 
                 // The machine is updated only when the name differs, so tool info is refreshed
                 // only on an actual material change.
                 if (OperationMaterialProperties.GetProjectMaterial(out aProjectMaterial)
-                    && Pritalio.Geometry.ClampingParameters.MaterialName != aProjectMaterial.Name)
+                    && Pritalio.Settings2D.Material.Material_InsertedType != aProjectMaterial.Name)
                 {
                     // Update the machine with the new projects material setting
-                    Pritalio.Geometry.ClampingParameters.MaterialName = aProjectMaterial.Name;
+                    Pritalio.Settings2D.Material.Material_InsertedType = aProjectMaterial.Name;
                     UpdateToolInfo();
                 }
 
@@ -113,42 +113,42 @@ namespace GALDELIO.Pritalio.UI
                 {
                     // Skipped for the ProtoLaser LDS, for height changes of 0.001 or less, and
                     // when no clamping thickness is set.
-                    if (Pritalio.MachineType != PritalioTypes.GALDELIO_ProtoLaser_LDS
-                        && Math.Abs(Pritalio.Geometry.ClampingParameters.Height - materialHeight) > 0.001
-                        && Pritalio.Geometry.ClampingParameters.Thickness > 0)
+                    if (Pritalio.IsProtoLaser
+                        && Math.Abs(Pritalio.Settings2D.Material.MaterialThickness_mm - materialHeight) > 0.001
+                        && Pritalio.Settings2D.Dimensions.UnderlayPlateThickness_mm > 0)
                     {
                         // Check for room between the bottom of the machine and the material
-                        double zMaterial = Pritalio.Geometry.MachiningHorizonZ +
-                                           (Pritalio.Geometry.ClampingParameters.Height - materialHeight) -
-                                           Pritalio.Geometry.ClampingParameters.Thickness;
+                        double zMaterial = Pritalio.Settings2D.Dimensions.SoftFrame_mm.ZMin +
+                                           (Pritalio.Settings2D.Material.MaterialThickness_mm - materialHeight) -
+                                           Pritalio.Settings2D.Dimensions.UnderlayPlateThickness_mm;
 
                         if (zMaterial < 0)
                         {
-                            GALDELIO.Core.UI.MessageBox.ShowError(GALDELIO.Core.UI.UILogicController.MainFrame, RP.PRITALIO_MATERIAL_TOOHEAVY, RP.PRITALIO_MATERIAL_TOOHEAVY_TITLE_PROTOLASER);
+                            GALDELIO.Core.UI.Common.CoreResources.Forms.CProMessageBox.ShowDialog(GALDELIO.Core.Utility.TranslationController.tr("PRITALIO_MATERIAL_TOOHEAVY", this), GALDELIO.Core.Utility.TranslationController.tr("PRITALIO_MATERIAL_TOOHEAVY_TITLE_PROTOLASER", this), MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
                     }
 
                     // Adapt the material height in memory of the controller
-                    Pritalio.Geometry.ClampingParameters.Height = materialHeight;
+                    Pritalio.Settings2D.Material.MaterialThickness_mm = materialHeight;
                 }
 
                 // With a project material, the process material and the default rectangle below
                 // are not applied.
-                MaterialRegion = OperationMaterialProperties.ProjectMaterialRegion;
+                MaterialRectangle = materialArea;
                 return;
             }
 
             // FR4 is used as the process material when none is set.
-            if (ProcessTools.Material == null)
-                ProcessTools.Material = UILogicController.InstanceRP.ToolLibrary.Materials.GetStandardMaterial(GALDELIO.Core.ToolLibrary.Enumerations.StandardMaterials.FR4);
+            if (ProcessTools.ActualMaterial == null)
+                ProcessTools.ActualMaterial = UILogicController.InstanceRP.ToolLibrary.ToolDataHandler.FindMaterial(GALDELIO.Core.ToolLibrary.Enumerations.StandardMaterials.FR4);
 
-            if (Pritalio != null && Pritalio.IsInitialized && ProcessTools.Material.IsValid)
-                Pritalio.Geometry.ClampingParameters.MaterialName = ProcessTools.Material.Name;
+            if (Pritalio != null && Pritalio.IsConnected && GALDELIO.Core.ToolLibrary.Material.IsValid(ProcessTools.ActualMaterial))
+                Pritalio.Settings2D.Material.Material_InsertedType = ProcessTools.ActualMaterial.Name;
 
             // The default rectangle is applied only when the machine has none, so an existing area
             // is kept.
             if (MaterialRectangle == null)
-                MaterialRectangle = OperationMaterialProperties.DefaultMaterialRectangle;
+                MaterialRectangle = OperationMaterialProperties.GetDefaultMaterialSize();
         }
 
         #region Messages
@@ -187,13 +187,13 @@ namespace GALDELIO.Pritalio.UI
 
         private void showReadyToRunAfterScriptFinished()
         {
-            Messages.RemoveRunningMessage();
+            Messages.MsgHideTemporary();
             Messages.ShowReadyToRun();
         }
 
         private void showReadyToRunAfterScriptStopped()
         {
-            Messages.RemoveRunningMessage();
+            Messages.MsgHideTemporary();
             Messages.ShowReadyToRun();
         }
 
@@ -210,36 +210,36 @@ namespace GALDELIO.Pritalio.UI
         GALDELIO.Core.Client.IContracts.Enumerations.Result startSpindleOrEnableLaser()
         {
             // With a laser head this is replaced by the laser instrument's tool below.
-            GALDELIO.Core.ToolLibrary.ToolInstance theActiveTask = (GALDELIO.Core.ToolLibrary.ToolInstance)Pritalio.ActiveInstrument.ActiveTool;
+            GALDELIO.Core.ToolLibrary.ToolInstance theActiveTask = Pritalio.ToolController.CurrentlyLoadedTool;
 
-            if (Pritalio.PHead.HeadType == GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.Laser)
+            if (Pritalio.Head.ActiveHead == GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.Laser)
             {
-                theActiveTask = (GALDELIO.Core.ToolLibrary.ToolInstance)Pritalio.Laser.ActiveTool;
+                theActiveTask = Pritalio.PritalioLaser.ActiveLaserTool;
 
                 // A lowered pen is first raised to the safe Z height before the laser is enabled.
-                if (Pritalio.ZAxis.IsReferenced && Pritalio.Pen.State == GALDELIO.Core.Client.IContracts.Enumerations.State.PenState.Down)
+                if (Pritalio.IsConnected && Pritalio.Pen.CurrentState == GALDELIO.Core.Client.IContracts.Enumerations.State.PenState.Down)
                 {
-                    GALDELIO.Core.Client.IContracts.Enumerations.Result theResult1 = moveAbsZ2(Pritalio.Geometry.SafePosition.Z, true);
-                    Pritalio.UpdatePosition();
+                    GALDELIO.Core.Client.IContracts.Enumerations.Result theResult1 = moveAbsZ2(Pritalio.Pen.PenUpHeight_mm, true);
+                    double aZ_mm = 0d; Pritalio.ZAxis.ReadMachinePosition(ref aZ_mm);
 
                     if (theResult1 != GALDELIO.Core.Client.IContracts.Enumerations.Result.OK) return theResult1;
                 }
-                else if (Pritalio.MachineType == PritalioTypes.GALDELIO_ProtoLaser_S || Pritalio.MachineType == PritalioTypes.GALDELIO_ProtoLaser_U)
+                else if (Pritalio.MachineType == PritalioTypes.ProtoLaser || Pritalio.MachineType == PritalioTypes.ProtoLaserU)
                 {
                     //move to focus position
-                    GALDELIO.Core.Client.IContracts.Enumerations.Result theResult1 = moveAbsZ(Pritalio.Geometry.SafePosition.Z + Pritalio.LaserGeometry.ClampingParameters.Height, true);
+                    GALDELIO.Core.Client.IContracts.Enumerations.Result theResult1 = moveAbsZ(Pritalio.PritalioSettings.Laser.FocusHeight_mm + Pritalio.PritalioSettings.Material.MaterialThickness_mm, true);
 
                     if (theResult1 != GALDELIO.Core.Client.IContracts.Enumerations.Result.OK) return theResult1;
                 }
             }
 
             // Without an active tool or task, nothing is switched and NoFeedback is returned.
-            if (theActiveTask == null || theActiveTask.ToolTask == null)
+            if (theActiveTask == null || theActiveTask.CurrentToolTask == null)
                 return GALDELIO.Core.Client.IContracts.Enumerations.Result.NoFeedback;
 
-            if (theActiveTask.Tool.Definition.IsLaserTool)
+            if (GALDELIO.Pritalio.Machines.Common.ToolTypeExtensions.IsLaserTool(theActiveTask.ToolClass.Type))
             {
-                if (!Pritalio.Laser.IsLaserOn)
+                if (Pritalio.PritalioLaser.LaserStatus != GALDELIO.Pritalio.Machines.Auxiliaries.Laser.Beam_Pritalio.LaserState.ON)
                 {
                     // lockNonProcessingOperations is called around the preparation only when
                     // myIsLocked is not False. If preparation fails, the method returns before the
@@ -251,11 +251,11 @@ namespace GALDELIO.Pritalio.UI
 
                     ViewFramePositioning aPosFrame = (GALDELIO.Core.UI.UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
                     // The positioning frame shows busy only while PrepareLaser runs.
-                    aPosFrame.IsBusy = true;
+                    aPosFrame.IsOperating = true;
 
-                    GALDELIO.Core.Client.IContracts.Enumerations.Result thePrepareResult = Pritalio.Laser.PrepareLaser();
+                    GALDELIO.Core.Client.IContracts.Enumerations.Result thePrepareResult = Pritalio.PritalioLaser.WaitUntilWarmUpReady();
 
-                    aPosFrame.IsBusy = false;
+                    aPosFrame.IsOperating = false;
 
                     // AlreadyActive counts as success, so an already prepared laser can still be
                     // switched on.
@@ -271,25 +271,25 @@ namespace GALDELIO.Pritalio.UI
                 FormMainFrame aForm = GALDELIO.Core.UI.UILogicController.MainFrame as FormMainFrame;
                 // Invoke runs the laser state update on the UI thread and waits until it has
                 // finished.
-                aForm.Invoke(new System.Action(() => aForm.InstrumentBar.UpdateLaserState()));
+                aForm.Invoke(new System.Action(() => aForm.PositioningViewFrame.Refresh()));
 
-                Pritalio.StatusLight.SetStatus(LEDStatus.LaserOn);
+                Pritalio.StatusLight.CurrentLEDStatus = LEDStatus.LaserOn;
 
-                return Pritalio.Laser.SwitchLaser(true, 0, false);
+                return Pritalio.PritalioLaser.EnableLaser(true, 0, false);
             }
 
             //switch on spindle
-            if (Pritalio.ZAxis.IsReferenced && Pritalio.ActiveInstrument.Head.IsLowered)
+            if (Pritalio.IsConnected && Pritalio.Pen.CurrentState == GALDELIO.Core.Client.IContracts.Enumerations.State.PenState.Down)
             {
                 // The user is asked only when the Z axis is referenced and the head is lowered.
                 // Answering No starts the spindle at the current height.
-                System.Windows.Forms.DialogResult theAnswer = GALDELIO.Core.UI.MessageBox.Show(GALDELIO.Core.UI.UILogicController.MainFrame, RP.PRITALIO_SPINDLE_START_QUESTION, RP.PRITALIO_SPINDLE_START_QUESTION_TITLE, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                System.Windows.Forms.DialogResult theAnswer = GALDELIO.Core.UI.Common.CoreResources.Forms.CProMessageBox.ShowDialog(GALDELIO.Core.Utility.TranslationController.tr("PRITALIO_SPINDLE_START_QUESTION", this), GALDELIO.Core.Utility.TranslationController.tr("PRITALIO_SPINDLE_START_QUESTION_TITLE", this), MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 
                 if (theAnswer == System.Windows.Forms.DialogResult.Yes)
                 {
                     // The head is raised to the tool change height before the spindle starts.
-                    GALDELIO.Core.Client.IContracts.Enumerations.Result theMoveResult = moveAbsZ2(Pritalio.Geometry.ToolChangePosition.Z, true);
-                    Pritalio.UpdatePosition();
+                    GALDELIO.Core.Client.IContracts.Enumerations.Result theMoveResult = moveAbsZ2(Pritalio.Pen.PenUpHeight_mm, true);
+                    double aZ_mm = 0d; Pritalio.ZAxis.ReadMachinePosition(ref aZ_mm);
 
                     if (theMoveResult != GALDELIO.Core.Client.IContracts.Enumerations.Result.OK) return theMoveResult;
                 }
@@ -299,16 +299,16 @@ namespace GALDELIO.Pritalio.UI
 
             // The drilling speed is used in drilling mode and the milling speed in every other
             // mode.
-            if (Pritalio.Process.WorkingMode == GALDELIO.Core.Client.IContracts.Enumerations.Mode.WorkingMode.Drilling)
-                theSpeed = theActiveTask.ToolTask.DrillingSpeed;
+            if (theActiveTask.CurrentToolTask.WorkingMode == GALDELIO.Core.Client.IContracts.Enumerations.Mode.WorkingMode.Drilling)
+                theSpeed = theActiveTask.CurrentToolTask.RotationSpeed;
             else
-                theSpeed = theActiveTask.ToolTask.MillingSpeed;
+                theSpeed = theActiveTask.CurrentToolTask.RotationSpeed;
 
             // Spindle speed is never set below 15000 rpm: a task speed of 8000 starts the spindle
             // at 15000, while 40000 is passed through unchanged.
-            GALDELIO.Core.Client.IContracts.Enumerations.Result theResult = Pritalio.SpindleInstrument.StartSpindle(Math.Max(theSpeed, 15000));
+            GALDELIO.Core.Client.IContracts.Enumerations.Result theResult = Pritalio.SpindleMotor.SetRotation(Math.Max(theSpeed, 15000));
 
-            Pritalio.StatusLight.SetStatus(LEDStatus.SpindleOn);
+            Pritalio.StatusLight.CurrentLEDStatus = LEDStatus.SpindleOn;
 
             return theResult;
         }
@@ -330,22 +330,22 @@ namespace GALDELIO.Pritalio.UI
         /// <returns>the result of the switching</returns>
         GALDELIO.Core.Client.IContracts.Enumerations.Result stopSpindleOrDisableLaser(bool theSwitchOffVaccum)
         {
-            GALDELIO.Core.ToolLibrary.ToolInstance theActiveTask = (GALDELIO.Core.ToolLibrary.ToolInstance)Pritalio.ActiveInstrument.ActiveTool;
+            GALDELIO.Core.ToolLibrary.ToolInstance theActiveTask = Pritalio.ToolController.CurrentlyLoadedTool;
 
             // Without an active tool, the spindle path is taken.
-            if (theActiveTask != null && theActiveTask.Tool.Definition.IsLaserTool)
+            if (theActiveTask != null && GALDELIO.Pritalio.Machines.Common.ToolTypeExtensions.IsLaserTool(theActiveTask.ToolClass.Type))
             {
                 //switch off laser
-                Pritalio.LaserPower.SetPower(0d);
+                Pritalio.PritalioLaser.SetLaserCircuitPowerStatus(false);
 
                 FormMainFrame aForm = GALDELIO.Core.UI.UILogicController.MainFrame as FormMainFrame;
-                aForm.Invoke(new System.Action(() => aForm.InstrumentBar.UpdateLaserState()));
+                aForm.Invoke(new System.Action(() => aForm.PositioningViewFrame.Refresh()));
 
-                return Pritalio.Laser.SwitchLaser(false, 0);
+                return Pritalio.PritalioLaser.EnableLaser(false, 0);
             }
 
             //switch off spindle
-            return Pritalio.SpindleInstrument.StopSpindle(false, theSwitchOffVaccum);
+            return Pritalio.SpindleMotor.SwitchOff(false, theSwitchOffVaccum);
         }
         #endregion Helper
         #region IMachineLogicController
@@ -360,10 +360,10 @@ namespace GALDELIO.Pritalio.UI
             {
                 // With a laser head, any laser state other than On counts as off. For the spindle,
                 // an actual speed below 1 rpm counts as off.
-                if (Pritalio.PHead.HeadType == GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.Laser)
-                    return (Pritalio.Laser.State != GALDELIO.Pritalio.Machines.Auxiliaries.Laser.Beam_Pritalio.LaserState.On);
+                if (Pritalio.Head.ActiveHead == GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.Laser)
+                    return (Pritalio.PritalioLaser.LaserStatus != GALDELIO.Pritalio.Machines.Auxiliaries.Laser.Beam_Pritalio.LaserState.ON);
                 else
-                    return (Pritalio.SpindleInstrument.ActualSpeedRpm) < 1;
+                    return (Pritalio.SpindleMotor.CurrentMotorRotation) < 1;
 
             }
         }

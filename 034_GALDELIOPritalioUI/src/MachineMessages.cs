@@ -1440,6 +1440,12 @@ namespace GALDELIO.Pritalio.UI
       if (myParentForm != null && !myParentForm.IsDisposed)
         myParentForm.Refresh();
     }
+
+    /// <summary>Tells the message list that the machine is ready to run.</summary>
+    public void ShowReadyToRun()
+    {
+      UILogicController.MessageController.AddMessage(MSG_TYPE.INFO, TranslationController.tr("ReadyToRun", this));
+    }
     #endregion
   }                                 //class MachineMessages
 } //GALDELIO.Pritalio.UI
