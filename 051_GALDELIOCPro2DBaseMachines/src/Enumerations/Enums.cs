@@ -190,6 +190,7 @@ namespace GALDELIO.CPro2DBase.Machines.Enumerations
         eUHF,
         mtCameraHead,
         mtWorkingHead,
+        MicroFrezsWithGP,
     }
 
 	/// <summary>
@@ -390,6 +391,7 @@ namespace GALDELIO.CPro2DBase.Machines.Enumerations
 		Stepwise,
 		ThroughCut,
 		ThroughCut_Higher,
+		ParallelCalibratedDrill,
 	}
 
 	/// <summary>
