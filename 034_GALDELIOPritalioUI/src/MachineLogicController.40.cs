@@ -369,5 +369,34 @@ namespace GALDELIO.Pritalio.UI
         }
 
         #endregion IMachineLogicController
+
+        #region Machine settings
+
+        /// <summary>
+        /// Shows the machine settings in the positioning view and takes the cover monitoring from
+        /// its setting.
+        /// </summary>
+        public override void UpdateMachineSettings()
+        {
+            FormMainFrame aMainFrame = GALDELIO.Core.UI.UILogicController.MainFrame as FormMainFrame;
+            if (Pritalio != null && aMainFrame != null && aMainFrame.PositioningViewFrame != null)
+                aMainFrame.PositioningViewFrame.SetMachineConfiguration(Pritalio);
+
+            CoverMonitoring = GetCoverMonitoringSetting();
+        }
+
+        public override bool GetCoverMonitoringSetting()
+        {
+            // Cover monitoring is stored per machine configuration group under the key
+            // "CoverMonitoring"; the setter uses the same group and key.
+            return GALDELIO.Core.UI.UILogicController.PreferencesController.GetBoolValue(SettingsMachine.MachineConfigGroup, "CoverMonitoring");
+        }
+
+        public override void SetCoverMonitoringSetting(bool setting)
+        {
+            GALDELIO.Core.UI.UILogicController.PreferencesController.SetValue(SettingsMachine.MachineConfigGroup, "CoverMonitoring", setting ? 1 : 0);
+        }
+
+        #endregion
     }
 }
