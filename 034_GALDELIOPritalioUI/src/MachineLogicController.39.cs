@@ -293,14 +293,14 @@ namespace GALDELIO.Pritalio.UI
         return;
       }
 
-      if (Pritalio.Motherboard.Camera == null)
+      if (Pritalio.Settings2D.Camera == null)
       {
         return;
       }
 
       // The result is clamped to the range 0 to 100; for example 99.8 + 0.5 gives 100, and 0.3 -
       // 0.5 gives 0.
-      double theValue = Math.Max(Pritalio.Motherboard.Camera.RelativeLightValue + theStep, 0);
+      double theValue = Math.Max(Pritalio.Settings2D.Camera.LastUsedLightValue_Percent + theStep, 0);
 
       if (theValue > 100)
       {
@@ -309,13 +309,13 @@ namespace GALDELIO.Pritalio.UI
 
       // A result of 0 from SetRelativeValue ends the method without sending the property change
       // message.
-      if (myMachine.CameraLight.SetRelativeValue(theValue) == 0)
+      if (myMachine.CameraLight.ChangeCameraLight(theValue) != GALDELIO.Core.Client.IContracts.Enumerations.Result.Ok)
       {
         return;
       }
 
       // The message on the main queue announces the changed CameraLight property.
-      ConnectionManager.MainMSGQueue.Enqueue(MSG_TYPE.PROPERTY_CHANGE, new PropertyChangeMessage(ResourceUIPritalio.CameraLight, this));
+      Pritalio.Settings2D.Camera.LastUsedLightValue_Percent = theValue;
     }
 
     /// <summary>
@@ -327,7 +327,7 @@ namespace GALDELIO.Pritalio.UI
       get
       {
         // Unlike changeCameraLight, this also requires IsImplemented on the light.
-        return myMachine != null && IsCameraConnected && (myMachine.CameraLight != null) && myMachine.CameraLight.IsImplemented;
+        return myMachine != null && IsCameraConnected && (myMachine.CameraLight != null) && myMachine.CameraLight.IsCameraLightDimmable;
       }
     }
 
@@ -355,26 +355,26 @@ namespace GALDELIO.Pritalio.UI
       {
         // Priority is milling spindle first, then engraving spindle, then clamping tool; the first
         // source found is cloned and used.
-        if ((Pritalio.MillingSpindle != null) && Pritalio.MillingSpindle.ToolInfo.IsValid)
+        if ((Pritalio.ToolController.CurrentlyLoadedTool != null) && ToolInstance.IsValid(Pritalio.ToolController.CurrentlyLoadedTool))
         {
-          theToolTask = Pritalio.MillingSpindle.ToolInfo.ToolTaskClone();
+          theToolTask = Pritalio.ToolController.CurrentlyLoadedTool.CurrentToolTask;
         }
 
         if (theToolTask == null)
         {
           // Unlike the milling spindle, the engraving spindle's ToolInfo is checked only for null,
           // not for IsValid.
-          if ((Pritalio.EngravingSpindle != null) && (Pritalio.EngravingSpindle.ToolInfo != null))
+          if ((Pritalio.PritalioLaser != null) && (Pritalio.PritalioLaser.ActiveLaserTool != null))
           {
-            theToolTask = Pritalio.EngravingSpindle.ToolInfo.ToolTaskClone();
+            theToolTask = Pritalio.PritalioLaser.ActiveLaserTool.CurrentToolTask;
           }
         }
 
         if (theToolTask == null)
         {
-          if ((Pritalio.ClampingTool != null) && (Pritalio.ClampingTool.ToolTask != null))
+          if ((Pritalio.Dispenser != null) && (Pritalio.Dispenser.ActiveDispenseTool != null))
           {
-            theToolTask = Pritalio.ClampingTool.ToolTask.ToolTaskClone();
+            theToolTask = Pritalio.Dispenser.ActiveDispenseTool.CurrentToolTask;
           }
         }
       }
