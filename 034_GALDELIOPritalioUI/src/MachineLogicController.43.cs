@@ -637,7 +637,10 @@ namespace GALDELIO.Pritalio.UI
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool PickToolFromMagazin(double theToolX, double theToolY)
         {
-            return OperationToolMagazin.PickTool(theToolX, theToolY);
+            // The pick succeeded when the machine's active tool spot changed.
+            int anActiveSpot = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.ToolController.ActiveToolId;
+            OperationToolMagazin.PickTool(theToolX, theToolY);
+            return UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.ToolController.ActiveToolId != anActiveSpot;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

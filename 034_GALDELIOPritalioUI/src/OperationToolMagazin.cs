@@ -2517,5 +2517,30 @@ namespace GALDELIO.Pritalio.UI
 
       return actualCycle;
     }
+
+    #region tool fine adjustment
+    /// <summary>
+    /// Runs the tool fine adjustment as the milling width measurement and waits until it is
+    /// finished; true when the measurement was started.
+    /// </summary>
+    public static bool CheckMillingWidthToolFineAdjustment()
+    {
+      // Cleared when the fine adjustment ends; until then the loop keeps the UI responsive by
+      // pumping messages every 100 ms.
+      myIsToolFineAdjustmentTriggered = true;
+      if (!UILogicController.OperationStack.StartOperation((int)OperationID2DBase.MeasureMillingWidth))
+      {
+        myIsToolFineAdjustmentTriggered = false;
+        return false;
+      }
+
+      while (myIsToolFineAdjustmentTriggered)
+      {
+        Application.DoEvents();
+        System.Threading.Thread.Sleep(100);
+      }
+      return true;
+    }
+    #endregion
 	}
 }
