@@ -119,18 +119,23 @@ namespace GALDELIO.Pritalio.UI
 
         private void saveCurrentLifeCycle(bool isSaveConfigFiles)
         {
-            // The head controller is updated before the tool-instance sections are saved so the
-            // saved parameters carry the new cycle value.
-            Pritalio.ToolController.CurrentlyLoadedTool.LifeCycle = myToolInUseCycle;
+            // Without a loaded tool there is no life cycle to save.
+            ToolInstance aLoadedTool = Pritalio.ToolController.CurrentlyLoadedTool;
+            if (aLoadedTool == null)
+                return;
+
+            // The loaded tool is updated before the tool instance is saved so the saved
+            // parameters carry the new cycle value.
+            aLoadedTool.LifeCycle = myToolInUseCycle;
             Pritalio.ToolController.ToolLibrary.ToolDataHandler.UpdateToolInstance(
-                Pritalio.ToolController.CurrentlyLoadedTool,
+                aLoadedTool,
                 ToolInstanceParams.LifeCycle);
             // Only the full save writes the tool parameters and section files; without it the new
             // value is only held in memory.
             if (isSaveConfigFiles)
             {
                 // save sect
-                Pritalio.ToolController.UpdateToolParameters(Pritalio.ToolController.CurrentlyLoadedTool);
+                Pritalio.ToolController.UpdateToolParameters(aLoadedTool);
                 Pritalio.ToolController.ToolLibrary.ToolDataHandler.Save();
             }
         }
