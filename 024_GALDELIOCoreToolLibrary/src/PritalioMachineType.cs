@@ -73,5 +73,19 @@ namespace GALDELIO.Core.ToolLibrary
         LM34,
         S626,
         CircuitBoardPlotter3,
+        // Tool filters that the older machine screens name.
+        BoardPlotter22,
+        BoardPlotter25,
+        BoardPlotter26,
+        BoardPlotter32,
+        BoardPlotter33,
+        BoardPlotter34,
+        ComboMac44,
+        EtchMac33,
+        EtchMac43,
+        EtchMacI43,
+        MilTech62,
+        MilTech63,
+        MilTech65
     };
 }
