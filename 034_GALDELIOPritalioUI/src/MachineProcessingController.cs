@@ -7,12 +7,9 @@ using Math = System.Math;
 
 namespace GALDELIO.Pritalio.UI
 {
-  using UILogicController = GALDELIO.CPro2DBase.UI.UILogicController;
   using GALDELIO.Core.Utility;
-  using MachineLogicController = GALDELIO.CPro2DBase.UI.MachineLogicController;
   using GALDELIO.Core.Utility.EventArgs;
   using PhaseID = GALDELIO.CPro2DBase.UI.PhaseID;
-  using MachineProcessDatas = GALDELIO.CPro2DBase.UI.MachineProcessDatas;
 
   public class MachineProcessingController
   {
@@ -102,7 +99,7 @@ namespace GALDELIO.Pritalio.UI
       if (MachineProcessingController.ProcessErrors.NoError != myLastError)
         return false;
       ok = aMachine.StartProcessing(
-        GALDELIO.CPro2DBase.UI.ProcessTask.GoTask,
+        ProcessTask.AllPhases,
         null,
         theForceContinueAborted);
       // Any refusal by StartProcessing is recorded as UserAbort.
@@ -132,7 +129,7 @@ namespace GALDELIO.Pritalio.UI
 
     public void processFinisher(int theSeconds)
     {
-      MachineProcessDatas aProcessDatas = UILogicController.Instance2DBase.ProcessDatas;
+      MachineProcessDatas aProcessDatas = (MachineProcessDatas)UILogicController.Instance2DBase.ProcessDatas;
       if (ProcessFinished != null)
         ProcessFinished(new Object(), new IdEventArgs(theSeconds));
       // Requires at least one entry in PhaseInfos. The job is rewound to the first phase after the
@@ -144,7 +141,7 @@ namespace GALDELIO.Pritalio.UI
 
     public void processAborter()
     {
-      MachineProcessDatas aProcessDatas = UILogicController.Instance2DBase.ProcessDatas;
+      MachineProcessDatas aProcessDatas = (MachineProcessDatas)UILogicController.Instance2DBase.ProcessDatas;
       if (ProcessAborted != null)
         ProcessAborted(new Object(), new IdEventArgs(1));
       aProcessDatas.ActualPhase = aProcessDatas.PhaseInfos[0].PhaseID;
@@ -154,7 +151,7 @@ namespace GALDELIO.Pritalio.UI
 
     public DialogResult phaseFinisher(GALDELIO.CPro2DBase.UI.PhaseID thePhase, bool theIsInfoOnly)
     {
-      MachineProcessDatas aProcessDatas = UILogicController.Instance2DBase.ProcessDatas;
+      MachineProcessDatas aProcessDatas = (MachineProcessDatas)UILogicController.Instance2DBase.ProcessDatas;
       aProcessDatas.ActualPhase = thePhase;
       DialogResult r = DialogResult.OK;
       if (null != PhaseFinished)
@@ -181,7 +178,7 @@ namespace GALDELIO.Pritalio.UI
     }
     public void elementFinisher(int theToolpathElementIndex)
     {
-      MachineProcessDatas aProcessDatas = UILogicController.Instance2DBase.ProcessDatas;
+      MachineProcessDatas aProcessDatas = (MachineProcessDatas)UILogicController.Instance2DBase.ProcessDatas;
       aProcessDatas.ActualToolpathElementIndex = theToolpathElementIndex;
       long aCurrentTime = DateTime.Now.Ticks;
 

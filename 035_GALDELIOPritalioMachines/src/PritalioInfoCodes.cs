@@ -27,6 +27,10 @@ namespace GALDELIO.Pritalio.Machines
         AskingForCurrentTool,
         DepthLimiterStateChanged,
         AdditionalSettingsDirRequested,
-        BB_TOOLRACKDISCONNECTED
+        BB_TOOLRACKDISCONNECTED,
+
+        // Names that the product UI layer (034) uses.
+        PossibleDirtPen,
+        WaitingForPen
     }
 }
