@@ -163,12 +163,12 @@ namespace GALDELIO.Pritalio.UI
       ViewFramePositioning form = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
       void forUI()
       {
-        GALDELIO.CPro2DBase.UI.DisplayReport reportObject;
+        GALDELIO.Core.IContracts.IProgressable reportObject;
         // The report object is read once into a local, so a concurrent change cannot null it
         // between the test and the reset.
-        if ((reportObject = DisplayReportObject) == null)
+        if ((reportObject = (UILogicController.MainFrame as FormMainFrame).Progressable) == null)
           return;
-        reportObject.StatusProgressWidgetReset();
+        reportObject.Reset();
       }
       form.BeginInvoke(new Action(forUI));
     }
