@@ -55,16 +55,16 @@ namespace GALDELIO.Pritalio.UI
             // Dieser Aufruf ist für den Windows Form-Designer erforderlich.
             InitializeComponent();
 
-            RedrawForm(false);
+            Invalidate(false);
 
-            myButtonApply.StyleThemeSelector.Style = StyleGroup.Attention2ndLv;
+            myButtonApply.PrimaryButton = true;
 
             myToolPickEnabled = true;
 
             // The status markers are drawn from the icons at 14 by 14 pixels.
-            myErrorMarker = new Icon(Resources.Icon_FormResultError, new Size(14, 14)).ToBitmap();
-            myOKMarker = new Icon(Resources.Icon_FormResultClearance, new Size(14, 14)).ToBitmap();
-            myWarnMarker = new Icon(Resources.Icon_FormResultWarn, new Size(14, 14)).ToBitmap();
+            myErrorMarker = new Icon(Properties.Resources.Icon_FormResultError, new Size(14, 14)).ToBitmap();
+            myOKMarker = new Icon(Properties.Resources.Icon_FormResultClearance, new Size(14, 14)).ToBitmap();
+            myWarnMarker = new Icon(Properties.Resources.Icon_FormResultWarn, new Size(14, 14)).ToBitmap();
 
             //UI anpassen
             fillTheForm(theNumOfSpots);
@@ -83,20 +83,20 @@ namespace GALDELIO.Pritalio.UI
             myMainToolTip.SetToolTip(myCheckMillingWidthButton, CoreTranslation.GetTranslation("FormToolMagazin_Info_1", this));
             // The translation keys are registered next to the texts so that myMainToolTip.Localize
             // in LocalizeObject can translate them again after a language change.
-            myMainToolTip.SetToolTipTranslationKey(myDiscardToolBtn, "FormToolMagazin_Info_3");
-            myMainToolTip.SetToolTipTranslationKey(myCheckMillingWidthButton, "FormToolMagazin_Info_1");
+            myMainToolTip.SetToolTipLocKey(myDiscardToolBtn, "FormToolMagazin_Info_3");
+            myMainToolTip.SetToolTipLocKey(myCheckMillingWidthButton, "FormToolMagazin_Info_1");
             // 15000 ms keeps the longer help tooltips on screen for 15 seconds.
             myMainToolTip.AutoPopDelay = 15000;
 
             myButtonApply.Click += onOkPressed;
 
             // The help rows go into rows 1 and 2 of column 0 of myMachineLayout.
-            Control anExtendTooltip = generateHelpMessage("FormToolMagazin_Description_0", Resources.Icon_Tools);
+            Control anExtendTooltip = generateHelpMessage("FormToolMagazin_Description_0", Properties.Resources.Icon_Tools);
             myMachineLayout.Controls.Add(anExtendTooltip, 0, 1);
-            anExtendTooltip = generateHelpMessage("FormToolMagazin_Description_1", Resources.Icon_Machines);
+            anExtendTooltip = generateHelpMessage("FormToolMagazin_Description_1", Properties.Resources.Icon_Machines);
             myMachineLayout.Controls.Add(anExtendTooltip, 0, 2);
 
-            Icon = Resources.Icon_ToolMagazin;
+            Icon = Properties.Resources.Icon_ToolMagazin;
 
             // These lists are created last, after fillTheForm and the event handlers are set up,
             // so nothing called before this point may use them.
@@ -130,7 +130,7 @@ namespace GALDELIO.Pritalio.UI
                 }
             }
 
-            myMainToolTip.Localize(this);
+            myMainToolTip.LocalizeObject(this);
 
             return aResult;
         }
@@ -211,7 +211,7 @@ namespace GALDELIO.Pritalio.UI
                 if (String.IsNullOrEmpty(myUserInfo))
                 {
                     myMainInfoLbl.Text = CoreTranslation.GetTranslation("na", this);
-                    myMainInfoLbl.TranslationKey = "na";
+                    myMainInfoLbl.LocKey = "na";
                 }
                 else
                 {
@@ -237,14 +237,14 @@ namespace GALDELIO.Pritalio.UI
                 Int32 anIndex;
                 String anCurrentToolItemValue;
 
-                if (MainControl.Instance.InvokeRequired)
+                if (UILogicController.MainFrame.InvokeRequired)
                 {
-                    MainControl.Instance.Invoke(aSetterToolPickEnabled, value);
+                    UILogicController.MainFrame.Invoke(aSetterToolPickEnabled, value);
                     return;
                 }
 
                 // Runs on the UI thread only; a call from another thread re-enters this setter
-                // through MainControl.Instance.Invoke and returns at once, so the loop below never
+                // through UILogicController.MainFrame.Invoke and returns at once, so the loop below never
                 // touches controls off that thread.
                 for (anIndex = 0; anIndex < myListMachineCheckBox.Count; anIndex++)
                 {

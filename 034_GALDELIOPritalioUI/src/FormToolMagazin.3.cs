@@ -189,13 +189,13 @@ namespace GALDELIO.Pritalio.UI
 
                 // An invalid descriptor, or no magazine, leaves the marker at NotOK without
                 // searching.
-                if (myToolsNeeded[i].Descriptor.IsValid && myToolHolder != null)
+                if (ToolClass.IsValid(myToolsNeeded[i].LibraryTool) && myToolHolder != null)
                 {
                     // Check if the required tool is on the magazine
                     // if so set state to OK
-                    for (int j = 1; j < myToolHolder.MaxPosition + 1; j++)
+                    for (int j = 1; j < myToolHolder.LastDefinedPos + 1; j++)
                     {
-                        if (myToolHolder[j].ToolClassGuid == myToolsNeeded[i].Descriptor.Guid)
+                        if (myToolHolder[j].ToolType_ClassId == myToolsNeeded[i].LibraryTool.ClassID)
                         {
                             stateReplaceTool = TripleState.OK;
                             break;
@@ -285,7 +285,7 @@ namespace GALDELIO.Pritalio.UI
             // Linear search; the first match wins when Guids are duplicated.
             foreach (ToolInstanceItem aTool in myToolInstancesList)
             {
-                if (aTool.ToolInstance.Guid == theGuid)
+                if (aTool.ToolInstance.GUID == theGuid)
                 {
                     return aTool;
                 }
@@ -330,10 +330,10 @@ namespace GALDELIO.Pritalio.UI
                     return;
                 }
 
-                // A magazine whose MaxPosition does not match the number of slot combo boxes is
+                // A magazine whose LastDefinedPos does not match the number of slot combo boxes is
                 // dropped and treated as no magazine. This stops the slot loops from indexing past
                 // the controls; for example, 12 positions against 10 combo boxes gives null.
-                if (value != null && value.MaxPosition != myListComboBoxTool.Count)
+                if (value != null && value.LastDefinedPos != myListComboBoxTool.Count)
                 {
                     value = null;
                 }
@@ -371,6 +371,18 @@ namespace GALDELIO.Pritalio.UI
             }
             // everything is ok
             return true;
+        }
+    
+        internal partial class ToolClassItem
+        {
+            /// <summary>
+            /// Constructor of ToolClassItem
+            /// </summary>
+            /// <param name="theTool">The ToolClass object</param>
+            public ToolClassItem(ToolClass theTool)
+            {
+                myToolClass = theTool;
+            }
         }
     }
 }

@@ -21,6 +21,13 @@ namespace GALDELIO.Pritalio.UI
     public partial class FormToolMagazin : OperationView
     {
         #region events
+
+        private EventHandler<NewToolEventArgs> bm;
+        private EventHandler<SelectionChangedEventArgs> bn;
+        private EventHandler<EventArgs> bo;
+        private EventHandler<IdAndBoolEventArgs> bp;
+        private EventHandler<IdAndBoolEventArgs> bq;
+        private EventHandler br;
         
         /// <summary>
         /// Encapsulates the NewToolRequested event.
@@ -161,7 +168,7 @@ namespace GALDELIO.Pritalio.UI
                 CProCheckBox machineToolLbl = new CProCheckBox();
                 machineToolLbl.Appearance = Appearance.Button;
                 machineToolLbl.MinimumSize = new Size(24, 24);
-                machineToolLbl.Text = CommonStrings.MachineTool_OffText;
+                machineToolLbl.Text = Strings.MachineTool_OffText;
                 machineToolLbl.TextAlign = ContentAlignment.MiddleCenter;
                 machineToolLbl.Dock = DockStyle.Fill;
                 // The row index is kept as the control name, so a pick button can be matched to
@@ -251,11 +258,11 @@ namespace GALDELIO.Pritalio.UI
                 if (activeSender.Checked)
                 {
                     // The button text shows whether the tool is picked.
-                    activeSender.Text = CommonStrings.MachineTool_OnText;
+                    activeSender.Text = Strings.MachineTool_OnText;
                 }
                 else
                 {
-                    activeSender.Text = CommonStrings.MachineTool_OffText;
+                    activeSender.Text = Strings.MachineTool_OffText;
                 }
             }
         }
@@ -297,8 +304,8 @@ namespace GALDELIO.Pritalio.UI
                     {
                         // Holder ids in myToolHolder are one-based, so the row index is shifted by
                         // one; row 0 is holder 1.
-                        this.myToolHolder[changedToolHolderId + 1].ToolClassName = GALDELIO.Pritalio.Machines.ToolControlling.ToolController.EmptyToolHolder;
-                        this.myToolHolder[changedToolHolderId + 1].ToolInstanceName = GALDELIO.Pritalio.Machines.ToolControlling.ToolController.EmptyToolHolder;
+                        this.myToolHolder[changedToolHolderId + 1].ToolType_ClassId = GALDELIO.Pritalio.Machines.ToolControlling.ToolController.EmptyToolHolder;
+                        this.myToolHolder[changedToolHolderId + 1].ToolInstance_GUID = GALDELIO.Pritalio.Machines.ToolControlling.ToolController.EmptyToolHolder;
                         selectedItem = GALDELIO.Pritalio.Machines.ToolControlling.ToolController.EmptyToolHolder;
                         // This call has no null check, unlike the branches below, so a subscriber
                         // to SelectedToolChanged is required before the user can pick the

@@ -16,6 +16,10 @@ namespace GALDELIO.Pritalio.UI
 {
 	public partial class FormToolMagazin : OperationView
 	{
+		private EventHandler bs;
+		private EventHandler bt;
+		private EventHandler bu;
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void onResetLifetimeButtonClick(object sender, EventArgs e)
 		{
@@ -26,7 +30,7 @@ namespace GALDELIO.Pritalio.UI
 			}
 
 			// Subscribers are raised only after the operator answers Yes.
-			if (MessageBox.Show(this, Localization.GetString("UIResetToolLifeTimeCaption", this), Localization.GetString("UIResetToolLifeTimeMessageText", this),
+			if (MessageBox.Show(this, CoreTranslation.GetTranslation("UIResetToolLifeTimeCaption", this), CoreTranslation.GetTranslation("UIResetToolLifeTimeMessageText", this),
 				MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
 			{
 				return;
@@ -109,14 +113,14 @@ namespace GALDELIO.Pritalio.UI
 				return;
 			}
 
-			string text = Localization.GetString("ToolMagazinAllMachines", this);
+			string text = CoreTranslation.GetTranslation("ToolMagazinAllMachines", this);
 			// The first checked machine wins and is shown 1-based. With none checked, the label
 			// reads all machines.
 			for (int i = 0; i < myListMachineCheckBox.Count; ++i)
 			{
 				if (myListMachineCheckBox[i].Checked)
 				{
-					text = Localization.GetString("ToolMagazinMachine", this) + " " + (i + 1);
+					text = CoreTranslation.GetTranslation("ToolMagazinMachine", this) + " " + (i + 1);
 					break;
 				}
 			}
@@ -150,12 +154,12 @@ namespace GALDELIO.Pritalio.UI
 		{
 			foreach (ToolInstanceItem tool in myToolInstancesList)
 			{
-				if (tool.Tool.Id != theTool.Id)
+				if (tool.ToolInstance.GUID != theTool.GUID)
 				{
 					continue;
 				}
 
-				tool.Tool.LifeSpend = theTool.LifeSpend;
+				tool.ToolInstance.LifeCycle = theTool.LifeCycle;
 
 				// Spots are 1-based and the lists are 0-based, so spot 1 maps to index 0. An
 				// out-of-range spot is ignored by the index check in updateLifeTime. Every item
@@ -182,7 +186,7 @@ namespace GALDELIO.Pritalio.UI
 
 			if (null != theToolItem)
 			{
-				percent = theToolItem.Tool.LifeSpend * 100.0;
+				percent = theToolItem.ToolInstance.LifeCycle * 100.0;
 				// A LifeSpend just under 1 is pinned to 99.99 so it never reaches 100; for example
 				// 0.99995 gives 99.995, stored as 99.99, so the bar shows 99.
 				if (percent > 99.99 && percent < 100.0)
@@ -227,8 +231,8 @@ namespace GALDELIO.Pritalio.UI
 					{
 						// Warn when the instance has no tool definition, or when its material
 						// differs from the current material.
-						if (null == theToolItem.Tool.Tool ||
-							theToolItem.Tool.Tool.Material.GUID != CurrentMaterialGUID)
+						if (null == theToolItem.ToolInstance.CurrentToolTask ||
+							theToolItem.ToolInstance.CurrentToolTask.Material.GUID != CurrentMaterialGUID)
 						{
 							marker = myWarnMarker;
 						}

@@ -104,7 +104,7 @@ namespace GALDELIO.Pritalio.UI
             this.myMachineToolsGB.TabIndex = 4;
             this.myMachineToolsGB.TabStop = false;
             this.myMachineToolsGB.Text = "Available tools";
-            this.myMachineToolsGB.ControlStyleType = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.White;
+            this.myMachineToolsGB.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.White;
             // 
             // myMachineLayout
             // 
@@ -137,8 +137,8 @@ namespace GALDELIO.Pritalio.UI
             this.cProLineControl1.Anchor = System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             this.cProLineControl1.BackColor = System.Drawing.Color.White;
             this.cProLineControl1.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(127)))), ((int)(((byte)(157)))), ((int)(((byte)(185)))));
-            this.cProLineControl1.ControlStyleType = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.White;
-            this.cProLineControl1.LineControlOrientation = System.Windows.Forms.Orientation.Horizontal;
+            this.cProLineControl1.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.White;
+            this.cProLineControl1.Orientation = System.Windows.Forms.Orientation.Horizontal;
             this.cProLineControl1.Location = new System.Drawing.Point(3, 30);
             this.cProLineControl1.Name = "cProLineControl1";
             this.cProLineControl1.Size = new System.Drawing.Size(565, 10);
@@ -149,8 +149,8 @@ namespace GALDELIO.Pritalio.UI
             this.cProLineControl2.BackColor = System.Drawing.Color.White;
             this.cProLineControl2.Dock = System.Windows.Forms.DockStyle.Fill;
             this.cProLineControl2.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(127)))), ((int)(((byte)(157)))), ((int)(((byte)(185)))));
-            this.cProLineControl2.ControlStyleType = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.White;
-            this.cProLineControl2.LineControlOrientation = System.Windows.Forms.Orientation.Horizontal;
+            this.cProLineControl2.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.White;
+            this.cProLineControl2.Orientation = System.Windows.Forms.Orientation.Horizontal;
             this.cProLineControl2.Location = new System.Drawing.Point(3, 350);
             this.cProLineControl2.Name = "cProLineControl2";
             this.cProLineControl2.Size = new System.Drawing.Size(565, 10);
@@ -231,7 +231,7 @@ namespace GALDELIO.Pritalio.UI
             // 
             this.myMachineInfoLbl.AutoSize = true;
             this.myMachineInfoLbl.BackColor = System.Drawing.Color.Transparent;
-            this.myMachineInfoLbl.ControlStyleType = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.White;
+            this.myMachineInfoLbl.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.White;
             this.myMachineInfoLbl.Dock = System.Windows.Forms.DockStyle.Fill;
             this.myMachineInfoLbl.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F);
             this.myMachineInfoLbl.ForeColor = System.Drawing.Color.White;
@@ -243,14 +243,14 @@ namespace GALDELIO.Pritalio.UI
             this.myMachineInfoLbl.Size = new System.Drawing.Size(565, 21);
             this.myMachineInfoLbl.TabIndex = 0;
             this.myMachineInfoLbl.Text = "These allow works to machine, if placed in the magazine:";
-            this.myMachineInfoLbl.TextRendering = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
+            this.myMachineInfoLbl.theTextRendering = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
             this.myMachineInfoLbl.Visible = false;
             // 
             // myFunctionInforLabel
             // 
             this.myFunctionInforLabel.AutoSize = true;
             this.myFunctionInforLabel.BackColor = System.Drawing.Color.Transparent;
-            this.myFunctionInforLabel.ControlStyleType = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.White;
+            this.myFunctionInforLabel.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.White;
             this.myFunctionInforLabel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.myFunctionInforLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F);
             this.myFunctionInforLabel.ForeColor = System.Drawing.Color.White;
@@ -263,7 +263,7 @@ namespace GALDELIO.Pritalio.UI
             this.myFunctionInforLabel.TabIndex = 4;
             this.myFunctionInforLabel.Text = "Function info";
             this.myFunctionInforLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.myFunctionInforLabel.TextRendering = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
+            this.myFunctionInforLabel.theTextRendering = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
             this.myFunctionInforLabel.Visible = false;
             // 
             // myReqiredToolsGB
@@ -282,7 +282,7 @@ namespace GALDELIO.Pritalio.UI
             this.myReqiredToolsGB.TabIndex = 3;
             this.myReqiredToolsGB.TabStop = false;
             this.myReqiredToolsGB.Text = "Required tools";
-            this.myReqiredToolsGB.ControlStyleType = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.White;
+            this.myReqiredToolsGB.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.White;
             // 
             // myRequiredToolsLayout
             // 
@@ -303,7 +303,7 @@ namespace GALDELIO.Pritalio.UI
             // 
             this.cProCheckBox1.AutoSize = true;
             this.cProCheckBox1.BackColor = System.Drawing.Color.Transparent;
-            this.cProCheckBox1.ControlStyleType = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.White;
+            this.cProCheckBox1.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.White;
             this.cProCheckBox1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.cProCheckBox1.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F);
             this.cProCheckBox1.ForeColor = System.Drawing.Color.White;
@@ -342,7 +342,7 @@ namespace GALDELIO.Pritalio.UI
             this.myToolLabel.Anchor = System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             this.myToolLabel.AutoSize = true;
             this.myToolLabel.BackColor = System.Drawing.Color.Transparent;
-            this.myToolLabel.ControlStyleType = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.White;
+            this.myToolLabel.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.White;
             this.myToolLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F);
             this.myToolLabel.ForeColor = System.Drawing.Color.White;
             this.myToolLabel.IsLargeText = true;
@@ -353,7 +353,7 @@ namespace GALDELIO.Pritalio.UI
             this.myToolLabel.TabIndex = 1;
             this.myToolLabel.Text = "3d . 100 (Flto, #1234567890), 4t . 300 (Flto, #7282)";
             this.myToolLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            this.myToolLabel.TextRendering = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
+            this.myToolLabel.theTextRendering = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
             this.myToolLabel.Visible = false;
             // 
             // myToolLifeLabel
@@ -362,7 +362,7 @@ namespace GALDELIO.Pritalio.UI
             this.myToolLifeLabel.AutoSize = true;
             this.myToolLifeLabel.BackColor = System.Drawing.Color.Transparent;
             this.myMainToolLayout.SetColumnSpan(this.myToolLifeLabel, 2);
-            this.myToolLifeLabel.ControlStyleType = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.White;
+            this.myToolLifeLabel.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.White;
             this.myToolLifeLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F);
             this.myToolLifeLabel.ForeColor = System.Drawing.Color.White;
             this.myToolLifeLabel.IsLargeText = true;
@@ -372,7 +372,7 @@ namespace GALDELIO.Pritalio.UI
             this.myToolLifeLabel.Size = new System.Drawing.Size(6, 15);
             this.myToolLifeLabel.TabIndex = 2;
             this.myToolLifeLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            this.myToolLifeLabel.TextRendering = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
+            this.myToolLifeLabel.theTextRendering = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
             this.myToolLifeLabel.Visible = false;
             // 
             // myMainInfoLbl
@@ -380,7 +380,7 @@ namespace GALDELIO.Pritalio.UI
             this.myMainInfoLbl.AutoSize = true;
             this.myMainInfoLbl.BackColor = System.Drawing.Color.Transparent;
             this.myMainDialogPanel.SetColumnSpan(this.myMainInfoLbl, 2);
-            this.myMainInfoLbl.ControlStyleType = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.White;
+            this.myMainInfoLbl.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.White;
             this.myMainInfoLbl.Dock = System.Windows.Forms.DockStyle.Fill;
             this.myMainInfoLbl.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F);
             this.myMainInfoLbl.ForeColor = System.Drawing.Color.White;
@@ -393,7 +393,7 @@ namespace GALDELIO.Pritalio.UI
             this.myMainInfoLbl.TabIndex = 0;
             this.myMainInfoLbl.Text = "This view is only informational. With Ok, the milling width check is started.\r\nLo" +
     "ad up to 8 tools in the magazine to produce correct results.";
-            this.myMainInfoLbl.TextRendering = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
+            this.myMainInfoLbl.theTextRendering = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
             this.myMainInfoLbl.Visible = false;
             // 
             // FormToolMagazin
@@ -401,7 +401,7 @@ namespace GALDELIO.Pritalio.UI
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(800, 600);
-            this.Description = "This operation allows to check milling width";
+            this.AccessibleDescription = "This operation allows to check milling width";
             this.Name = "FormToolMagazin";
             this.Text = "IO Checkup";
             this.myMainPanel.ResumeLayout(false);

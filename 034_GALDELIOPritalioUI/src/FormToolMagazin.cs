@@ -42,7 +42,7 @@ namespace GALDELIO.Pritalio.UI
         private CProButton myDropToolButton;        
         private ToolTip myAddBtnToolTip;
 
-        private string myUserInfo = Strings.FormMillingParameter_UserInforMsg;
+        private string myUserInfo = Core.UI.Common.CoreResources.Strings.FormMillingParameter_UserInforMsg;
 
         // Material GUID
         private string myMaterialGUID;
@@ -54,7 +54,7 @@ namespace GALDELIO.Pritalio.UI
         /// </summary>
         private List<CProLabel> myListRequiredToolMarkers = new List<CProLabel>();
         private Bitmap myErrorMarker, myOKMarker, myWarnMarker;
-        private Dictionary<string, FlowLayoutPanel> myInfoPanels = GALDELIOCollectionsFactory.NewDictionary<string, FlowLayoutPanel>();
+        private Dictionary<string, FlowLayoutPanel> myInfoPanels = new Dictionary<string, FlowLayoutPanel>();
 
         private IList<ToolInstanceItem> myToolInstancesList;
         private IList<ToolClassItem> myToolClassesList;

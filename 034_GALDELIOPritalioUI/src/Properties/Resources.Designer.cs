@@ -180,5 +180,47 @@ namespace GALDELIO.Pritalio.UI.Properties {
             }
         }
         
+            internal static System.Drawing.Icon Icon_FormResultError {
+            get {
+                object obj = ResourceManager.GetObject("Icon_FormResultError", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Icon Icon_FormResultClearance {
+            get {
+                object obj = ResourceManager.GetObject("Icon_FormResultClearance", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Icon Icon_FormResultWarn {
+            get {
+                object obj = ResourceManager.GetObject("Icon_FormResultWarn", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Icon_Tools {
+            get {
+                object obj = ResourceManager.GetObject("Icon_Tools", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Icon_Machines {
+            get {
+                object obj = ResourceManager.GetObject("Icon_Machines", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Icon Icon_ToolMagazin {
+            get {
+                object obj = ResourceManager.GetObject("Icon_ToolMagazin", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
     }
 }

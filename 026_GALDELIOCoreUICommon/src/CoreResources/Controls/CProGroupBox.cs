@@ -46,5 +46,9 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         public Color BorderPenColor { get { return BorderColor; } set { BorderColor = value; } }
         public Color DisabledBorderColor { get; set; }
         public string LocalizationKey { get { return LocKey; } set { LocKey = value; } }
+    
+        #region Large text, as the tool magazine form sets it
+        public bool IsLargeText { get; set; }
+        #endregion
     }
 }

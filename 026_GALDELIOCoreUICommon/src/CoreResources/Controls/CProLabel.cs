@@ -56,5 +56,9 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         public string ToolTipText { get; set; }
         public LabelType Type { get { return LabelType; } set { LabelType = value; } }
         public new bool DoubleBuffered { get { return base.DoubleBuffered; } set { base.DoubleBuffered = value; } }
+    
+        #region Large text, as the tool magazine form sets it
+        public bool IsLargeText { get; set; }
+        #endregion
     }
 }
