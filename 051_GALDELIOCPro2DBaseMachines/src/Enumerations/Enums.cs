@@ -391,6 +391,7 @@ namespace GALDELIO.CPro2DBase.Machines.Enumerations
 		Stepwise,
 		ThroughCut,
 		ThroughCut_Higher,
+		ParallelCalibratedDrill,
 	}
 
 	/// <summary>
