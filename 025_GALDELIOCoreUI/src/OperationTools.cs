@@ -35,12 +35,12 @@ namespace GALDELIO.Core.UI
 		/// </summary>
 		public event EventHandler<ObjectModifiedEventArgs> ObjectsModified;
 		#endregion
-		private ToolModel myToolModel;
-		private ToolpathModel myToolpathModel;
+		protected ToolModel myToolModel;
+		protected ToolpathModel myToolpathModel;
 		private Toolpath3DModel myToolpath3DModel;
 		private GALDELIO.Core.OCC.Common.PreferencesModel myPrefModel;
-		private Dictionary<int, string> myVirtualStandardTools;
-		private GALDELIOToolLibrary myToolLibrary;
+		protected Dictionary<int, string> myVirtualStandardTools;
+		protected GALDELIOToolLibrary myToolLibrary;
 		private ToolType myDefaultToolType;
 		private ViewType myUpdateViewType;
 		private static SynchronizePolicy mySynchronizePolicy;

@@ -231,6 +231,7 @@ namespace GALDELIO.CPro2DBase.UI
             /// decrease the luminance of the camera
             /// </summary>
             CameraBrightMinus,
+            Reset,
         }
         #endregion
 

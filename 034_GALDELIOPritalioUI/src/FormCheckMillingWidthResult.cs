@@ -261,7 +261,7 @@ namespace GALDELIO.Pritalio.UI
                     return (
                              hasToolSensor()
                         ||  
-                             (UILogicController.InstanceRP.MachineControllerPritalio.MachineType == PritalioTypes.PRITALIO_E44)  
+                             (UILogicController.InstanceRP.MachineControllerPritalio.MachineType == PritalioTypes.E44)  
                         ||
                              (UILogicController.InstanceRP.MachineControllerPritalio.MachineType == PritalioTypes.S103)
                         ||

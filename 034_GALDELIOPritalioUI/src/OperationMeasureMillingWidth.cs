@@ -75,7 +75,9 @@ namespace GALDELIO.Pritalio.UI
             /// <summary>Check the milling width</summary>
             CheckWidth,
             /// <summary>Same as CheckWidth but for cylindrical tools</summary>
-            CheckCylindrical
+            CheckCylindrical,
+            FineAdjustment,
+            Manual60Deg
         };
 
         

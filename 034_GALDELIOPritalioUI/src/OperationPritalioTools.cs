@@ -129,7 +129,7 @@ namespace GALDELIO.Pritalio.UI
                     // spindles do not count as changes.
                     aFilter.SpindleTypeList.Add(aCurrentSpindleType);
                     HashSet<int> aToolSet = new HashSet<int>();
-                    IList<int> aToolpathList = UILogicController.Document.GetObjects(ObjectType.CAMState);
+                    IList<int> aToolpathList = UILogicController.Document.GetObjects(ObjectType.Toolpath3DObject);
                     foreach (int aToolpathID in aToolpathList)
                     {
                         // Only 3D toolpaths are examined; toolpaths of any other kind never

@@ -120,7 +120,7 @@ namespace GALDELIO.Pritalio.UI
             // mode here; the operation is committed rather than aborted, so commitOperation still
             // runs with no controller and only refreshes the tool-holder view.
             if (((PritalioController)UILogicController.InstanceRP.MachineControllerPritalio.Pritalio).PritalioSettings.Camera.HasCamera !=
-                 State.TripleState.False)
+                 Core.Client.IContracts.Enumerations.State.TripleState.False)
             {
                 CProMessageBox.ShowDialogOn(GALDELIO.Core.UI.UILogicController.MainFrame, 
                     TranslationController.tr("This function is deactivated until our camera software is more robust.", this), 
@@ -178,7 +178,7 @@ namespace GALDELIO.Pritalio.UI
             // Saving is offered only after a successful teach run; an aborted or failed run, or
             // the camera early exit with no controller, skips straight to the view refresh.
             if ((myController != null) &&
-                (myController.LastExecutionResult == SetUpStepController.ExecutionResult.Successful))
+                (myController.LastExecutionResult == SetUpStepController.ExecutionResult.Succeeded))
             {
                 PritalioController pritalioController = (PritalioController)UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
                 // The question is asked only when the machine supports memory writes, because the

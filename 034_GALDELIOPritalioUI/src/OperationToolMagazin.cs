@@ -1709,7 +1709,7 @@ namespace GALDELIO.Pritalio.UI
           ToolTaskFilter filter = new ToolTaskFilter(theToolInstance.ToolClass);
           filter.CombineWith(new ToolTaskFilter(machine.Pritalio.SpindleMotorType));
           if (Material.IsValid(unInsertedMaterial))
-            filter.MaterialList.Add(unInsertedMaterial);
+            filter.CombineWith(new ToolTaskFilter(unInsertedMaterial));
 
           result = dataHandler.GetFilteredToolTasks(filter).Count() > 0;
         }

@@ -43,7 +43,7 @@ namespace GALDELIO.Pritalio.UI
             // Set Guid by Type so
             // FrontendLibrary.GetSnapshot(DockingControl)
             // can find GUID. Name and Type are used there as key.
-            Guid = new Guid(Resources.FRAME_TOOL_GUID);
+            Guid = new Guid(Properties.Resources.FRAME_TOOL_GUID);
 
             // Update tool panel if task is applied to the local tool
             myToolPanel.TaskSaveRequested += new EventHandler<EventArgs>(onSave);
@@ -145,7 +145,7 @@ namespace GALDELIO.Pritalio.UI
             // visible.
             if (IsOpen)
             {
-                myToolPanel.ClearInfo(Resource.TOOL_UNAVAILABLE);
+                myToolPanel.ClearInfo(Properties.Resources.TOOL_UNAVAILABLE);
                 myToolPanel.LocalizeObject(this);
             };
         }
@@ -199,22 +199,22 @@ namespace GALDELIO.Pritalio.UI
                             }
                             else
                             {
-                                myToolPanel.ClearInfo(Resource.TOOL_NOT_AVAILABLE);
+                                myToolPanel.ClearInfo(Properties.Resources.TOOL_NOT_AVAILABLE);
                             }
                         }
                         else
                         {
-                            myToolPanel.ClearInfo(Resource.TOOL_NOT_AVAILABLE);
+                            myToolPanel.ClearInfo(Properties.Resources.TOOL_NOT_AVAILABLE);
                         }
                     }
                     else
                     {
-                        myToolPanel.ClearInfo(Resource.MAT_NOT_CONFIGURED);
+                        myToolPanel.ClearInfo(Properties.Resources.MAT_NOT_CONFIGURED);
                     }
                 }
                 else
                 {
-                    myToolPanel.ClearInfo(Resource.NOT_CONNECTED);
+                    myToolPanel.ClearInfo(Properties.Resources.NOT_CONNECTED);
                 }
             }
         }

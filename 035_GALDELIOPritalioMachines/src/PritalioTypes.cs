@@ -68,6 +68,7 @@ namespace GALDELIO.Pritalio.Machines
         PritalioM60,
         Flyer,
         PRITALIO_M702,
-        PRITALIO_s60_x60
+        PRITALIO_s60_x60,
+        PRITALIO_S64H
     }
 }

@@ -7,6 +7,7 @@ namespace GALDELIO.Pritalio.Machines
     {
         Simple,
         Advanced,
-        ForcedSimple
+        ForcedSimple,
+        TeachMovements
     }
 }

@@ -490,5 +490,35 @@ namespace GALDELIO.Pritalio.UI.Properties {
             }
         }
         
+            internal static string FRAME_TOOL_GUID {
+            get {
+                return ResourceManager.GetString("FRAME_TOOL_GUID", resourceCulture);
+            }
+        }
+        
+        internal static string TOOL_UNAVAILABLE {
+            get {
+                return ResourceManager.GetString("TOOL_UNAVAILABLE", resourceCulture);
+            }
+        }
+        
+        internal static string TOOL_NOT_AVAILABLE {
+            get {
+                return ResourceManager.GetString("TOOL_NOT_AVAILABLE", resourceCulture);
+            }
+        }
+        
+        internal static string MAT_NOT_CONFIGURED {
+            get {
+                return ResourceManager.GetString("MAT_NOT_CONFIGURED", resourceCulture);
+            }
+        }
+        
+        internal static string NOT_CONNECTED {
+            get {
+                return ResourceManager.GetString("NOT_CONNECTED", resourceCulture);
+            }
+        }
+        
     }
 }
