@@ -41,7 +41,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 // Subscribers receive the target, the previous X/Y and the head state before any
                 // axis moves.
-                MachiningPointClicked(this, new Point4DEventArgs(thePos.X, thePos.Y, myLastPos.X, myLastPos.Y, (int)Pritalio.HeadState));
+                MachiningPointClicked(this, new Point4DEventArgs(thePos.X, thePos.Y, myLastPos.X, myLastPos.Y, (int)Pritalio.Head.ActiveHead));
             }
             // The single-argument overload does not force the head up during the move.
             return MoveToAbsPos(thePos, false);
@@ -75,14 +75,14 @@ namespace GALDELIO.Pritalio.UI
 
             // While the carriage up/down operation is active, only the Z move is carried out. The
             // method returns right after it.
-            if (((Machine2D)RamsesMachine).ActiveOperations.Contains(ActiveOperation.eAOCarriageUpDown))
+            if (((Machine2D)Pritalio).ActiveOperations.Contains(ActiveOperation.eAOCarriageUpDown))
             {
                 anUpPositionIsOnly = true;
             }
             //--- Show whole picture, when machine has to moved ---
-            if (MainApp.Instance.MainForm is FormMainFrame)
+            if (UILogicController.MainFrame is FormMainFrame)
             {
-                viewFramePositioning = (ViewFramePositioning)MainApp.Instance.MainForm;
+                viewFramePositioning = ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame;
                 // The view object is locked while its auto-scale flag is read and changed, so
                 // other callers see a consistent flag.
                 Monitor.Enter(viewFramePositioning);
@@ -100,13 +100,13 @@ namespace GALDELIO.Pritalio.UI
             // X value. MoveAbsX below receives thePos.Y and the Y moves receive thePos.X.
             // Movements smaller than 0.001 are treated as no movement.
             anAxisXHasToMove = Math.Abs(thePos.Y - myLastPos.Y) > 0.001;
-            anAngleHasToMove = Math.Abs(thePos.Angle - myLastPos.Angle) > 0.001;
+            anAngleHasToMove = Math.Abs(thePos.Z2 - myLastPos.Z2) > 0.001;
 
             if (myMachine != null)
             {
                 // A last position of all positive infinities marks an unknown head position. In
                 // that case, and for targets outside the working area, no movings are disabled.
-                if (WorkingArea.ContainsPoint(thePos) && myLastPos != new Point4D(double.PositiveInfinity, double.PositiveInfinity, double.PositiveInfinity, double.PositiveInfinity))
+                if (WorkingArea.IsInside(thePos) && myLastPos != new Point4D(double.PositiveInfinity, double.PositiveInfinity, double.PositiveInfinity, double.PositiveInfinity))
                     disableNotAllowedMovings(thePos);
             }
 
@@ -152,7 +152,7 @@ namespace GALDELIO.Pritalio.UI
 
             // The pen is lifted before any travel in the plane, so X, Y and angle moves happen
             // with the tool up.
-            if (setPenState(PenState.ePenUp))
+            if (setPenState(PenState.ePenUp) == Result.Success)
             {
                 //--- Inform user that movement has to be done ---
 
@@ -178,9 +178,9 @@ namespace GALDELIO.Pritalio.UI
 
             if (requestUserToShowManualOperationMessage)
             {
-                if (MainApp.Instance.MainForm is FormMainFrame)
+                if (UILogicController.MainFrame is FormMainFrame)
                 {
-                    viewFramePositioning = (ViewFramePositioning)MainApp.Instance.MainForm;
+                    viewFramePositioning = ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame;
                     viewFramePositioning.ShowManualOperationMessage(false);
                 }
             }
@@ -276,12 +276,12 @@ namespace GALDELIO.Pritalio.UI
             {
                 // On the C4 the last angle is taken from the fourth axis itself, not from the last
                 // commanded value.
-                myLastPos.Angle = Pritalio.Current4thAxisPosition;
+                myLastPos.Z2 = Pritalio.Current4thAxisPosition;
             }
 
             if (anAngleHasToMove)
             {
-                aOpRes = MoveAbsAngle(thePos.Angle, true);
+                aOpRes = MoveAbsAngle(thePos.Z2, true);
 
                 //--- An error was returned ---
                 if (aOpRes != Result.eProcessed)
@@ -304,13 +304,13 @@ namespace GALDELIO.Pritalio.UI
 
             // After the pen is put down, automatic view scaling is allowed again, but only if it
             // was allowed before this move and the view was changed here.
-            if (setPenState(PenState.ePenDown))
+            if (setPenState(PenState.ePenDown) == Result.Success)
             {
                 if (autoScaleViewTmp)
                 {
                     if (aItDidShowAzesViewPort)
                     {
-                        if ((viewFramePositioning = MainApp.Instance.MainForm as FormMainFrame) != null)
+                        if ((viewFramePositioning = ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame) != null)
                         {
                             viewFramePositioning.AllowAutoScaleView = true;
                         }
@@ -346,7 +346,7 @@ namespace GALDELIO.Pritalio.UI
 
             // The centre is approached at height 0 and angle 0. It goes through the public
             // overload, so listeners are notified as for a clicked point.
-            Point4D aCenterOfServiceArea = new Point4D(aServiceArea.Center().X, aServiceArea.Center().Y, 0.0, 0.0);
+            Point4D aCenterOfServiceArea = new Point4D(aServiceArea.Center.X, aServiceArea.Center.Y, 0.0, 0.0);
 
             MoveToAbsPos(aCenterOfServiceArea);
         }

@@ -230,5 +230,19 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication
                 VacuumStateChanged(this, EventArgs.Empty);
         }
         #endregion
+
+        #region camera info
+        /// <summary>
+        /// The camera's connection state changed.
+        /// </summary>
+        public event EventHandler<GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera.CameraInfoEventArgs> CameraInfo;
+        #endregion
+
+        #region output before a process start
+        /// <summary>The controller hands every message on at once and keeps no output: nothing to clear.</summary>
+        public void ClearOutputCache()
+        {
+        }
+        #endregion
     }
 }
