@@ -60,6 +60,10 @@ namespace GALDELIO.Core.IContracts
         MSG_AUTO = INFO,
         MSG_USER = INFO,
         MESSAGE = INFO,
-        DEBUG_DEV = TASK
+        DEBUG_DEV = TASK,
+        // Names under which the technology dialog and rule check (034) write report lines.
+        MSG_TITLE = INFO,
+        LINK = INFO,
+        CustomMsg = INFO
     }
 }

@@ -10,6 +10,21 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
         AllSides,
         VerticalSides,
         HorizontalSides,
-        NoGaps
+        NoGaps,
+        // Positions the Pritalio contour routing dialog and technology dialog (034) offer.
+        Sides,
+        Full,
+        FixedDistance,
+        Center,
+        Automatic,
+        CornersAndSides,
+        Edges,
+        FourCornersInwards,
+        FourCornersOutwards,
+        Manual,
+        NoBreakoutTabs,
+        FourTabsVCut,
+        FourTabsHCut,
+        FourTabsHVCut
     }
 }

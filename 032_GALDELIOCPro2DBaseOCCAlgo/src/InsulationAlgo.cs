@@ -170,6 +170,10 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
                 return AlgoResult.PreconditionFailure;
             }
             theGroupID = Document.CreateObject(ObjectType.ToolpathGroup, "Insulation");
+            if (theGroupID != BaseModel.InvalidID)
+            {
+                setValue(Document.Native.GetObject(theGroupID), "ToolpathGroup", (int)ToolpathGroup.Insulation);
+            }
             saveStatus((int)DataModel_IAlgo.Status.eOK);
             return theGroupID == BaseModel.InvalidID ? AlgoResult.DataModelFailure : AlgoResult.OK;
         }

@@ -26,6 +26,7 @@ namespace GALDELIO.Pritalio.UI
         public static string[] BreakOutTabPositionList = new string[] { "", "", "", "", "", "" };
 
         private IContainer components = null;
+        private OperationTechDialog.ContourRoutingModes myRoutingMode;
         private TableLayoutPanel myOptionsPanel;
         private ControlObjectComboBox mySrcCombo;
         private CPro.Controls.CProComboBox myToolCombo;
@@ -1018,6 +1019,17 @@ namespace GALDELIO.Pritalio.UI
             this.PerformLayout();
         }
 
+        #endregion
+
+        #region Embedding in the technology dialog
+        /// <summary>
+        /// Shows or hides the panel's own options that the technology dialog sets itself (replacing
+        /// existing toolpaths).
+        /// </summary>
+        public void SetVisibilityFlags(bool theVisible)
+        {
+            myReplaceExistingToolpathChk.Visible = theVisible;
+        }
         #endregion
     }
 }

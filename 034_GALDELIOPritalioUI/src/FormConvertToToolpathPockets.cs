@@ -159,5 +159,16 @@ namespace GALDELIO.Pritalio.UI
             myToolsListBox.Enabled = !isRunning;
             myTolSpn.Enabled = !isRunning;
         }
+
+        #region Embedding in the technology dialog
+        /// <summary>
+        /// Shows or hides the panel's own options that the technology dialog sets itself (replacing
+        /// existing toolpaths).
+        /// </summary>
+        public void SetVisibilityFlags(bool theVisible)
+        {
+            myReplaceExistingToolpathChk.Visible = theVisible;
+        }
+        #endregion
     }
 }

@@ -699,5 +699,16 @@ namespace GALDELIO.Pritalio.UI
             myMarkToolCombo.Enabled = !isRunning;
             myMarkPhaseCombo.Enabled = !isRunning;
         }
+
+        #region Embedding in the technology dialog
+        /// <summary>
+        /// Shows or hides the panel's own options that the technology dialog sets itself (replacing
+        /// existing toolpaths).
+        /// </summary>
+        public void SetVisibilityFlags(bool theVisible)
+        {
+            myReplaceExistingToolpathChk.Visible = theVisible;
+        }
+        #endregion
     }
 }

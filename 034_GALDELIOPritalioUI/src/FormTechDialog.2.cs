@@ -4,6 +4,7 @@ namespace GALDELIO.Pritalio.UI {
 	using System.Drawing;
 	using System.Windows.Forms;
 	using GALDELIO.Core.OCC;
+	using GALDELIO.Core.UI.Common.CoreResources;
 	using GALDELIO.Core.UI.Common.CoreResources.Controls;
 	using GALDELIO.Core.UI.Common.CoreResources.Forms;
 	using GALDELIO.Core.Client;

@@ -221,7 +221,7 @@ namespace GALDELIO.Pritalio.UI
                 // NumericUpDown throws ArgumentOutOfRangeException if the value lies outside its
                 // Minimum/Maximum. The decimal cast also throws OverflowException for NaN,
                 // infinity or very large doubles.
-                this.myCopperThickSpn.Value = (decimal)value;
+                this.myCopperThickSpn.Value = value;
             }
         }
 

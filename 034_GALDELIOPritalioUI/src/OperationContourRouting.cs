@@ -24,7 +24,7 @@ namespace GALDELIO.Pritalio.UI
         private FormContourRoutingBase myParametersPanel;
 
         public OperationContourRouting()
-            : base(OperationID.CONTOUR_ROUTING)
+            : base((int)OperationID.ContourRouting)
         {
             AlgoModel = new ContourRoutingAlgo(UILogicController.Document as OccDocument);
         }
@@ -91,7 +91,7 @@ namespace GALDELIO.Pritalio.UI
         IDocument myDocument = UILogicController.Document;
         if ((theForm == null) || (myDocument == null)) {
           myErrorMessage = TranslationController.tr(CR_UI.cNo_Document_Opened, this);
-          return AlgoResult.Break;
+          return AlgoResult.UnresolvedParam;
         }
 
         bool useStartDrill = theForm.IsUseStartDrill;
@@ -118,14 +118,14 @@ namespace GALDELIO.Pritalio.UI
         theParameters.GapWidth = theForm.GapWidth;
         theParameters.Distance = theForm.Distance;
         theParameters.Tolerance = theForm.Tolerance;
-        theParameters.CurveCombineTolerance = UILogicController.PreferencesController.GetDoubleValue(PreferencesIDs.Unstable_PreferredSmallestMiddlePoalTool_CurveCombineTolerance);
+        theParameters.CurveCombineTolerance = UILogicController.PreferencesController.GetDoubleValue(null, (int)Parameter.CurveCombineTolerance);
         theParameters.IsRemoveExisting = theForm.IsRemoveExisting;
         theParameters.TabPosition = theForm.TabPosition;
-        theParameters.MaxRemainingSize = UILogicController.PreferencesController.GetDoubleValue(PreferencesIDs.Unstable_PreferredSmallestMiddlePoalTool_MaxRemainingSize);
+        theParameters.MaxRemainingSize = UILogicController.PreferencesController.GetDoubleValue(null, (int)Parameter.ContourRoutingMaxRemainingSize);
 
         // Automatic removal of burrs.
-        if (UILogicController.PreferencesController.GetBoolValue(PreferencesIDs.Unstable_ContourRouting_UseBurrRemoval)) {
-          var myBurrRemovalTool = (ToolClass)OperationTools.GetInstance().StandardToolToClass(StandardTools.BurrRemoval, true);
+        if (UILogicController.PreferencesController.GetBoolValue(null, (int)Parameter.ContourRoutingUseBurrRemoval)) {
+          var myBurrRemovalTool = (ToolClass)OperationTools.GetInstance().StandardToolToClass(StandardTools.UNKNOWN, true);
           IList<ToolClass> myApplicableTools = OperationPritalioTools.ApplicableTools(SelectedMaterial);
           if (myApplicableTools.Contains(myBurrRemovalTool))
             theParameters.BurrRemovalToolID = ToolModel.UpdateTool(myBurrRemovalTool, true);
@@ -139,12 +139,12 @@ namespace GALDELIO.Pritalio.UI
         // A null or empty list after filtering is reported as a warning, not an error.
         if ((theParameters.SourceObjectIDs == null) || (theParameters.SourceObjectIDs.Count == 0)) {
           myWarningMessage = TranslationController.tr(CR_UI.cProto_No_Source_Object_Selected, this);
-          return AlgoResult.Break;
+          return AlgoResult.UnresolvedParam;
         }
 
         if (theParameters.ToolID == -1) {
           myErrorMessage = TranslationController.tr(CR_UI.cProto_No_Tool_Selected, this);
-          return AlgoResult.Break;
+          return AlgoResult.UnresolvedParam;
         }
 
         // If no start drill can be found, the user chooses. Continue proceeds with DrillToolID -1.
@@ -156,7 +156,7 @@ namespace GALDELIO.Pritalio.UI
             TranslationController.tr(CR_UI.cContinue, this), TranslationController.tr(CR_UI.cCancel, this), MessageBoxIcon.Exclamation);
           if (myDialogResult == DialogResult.Cancel) {
             myErrorMessage = TranslationController.tr(CR_UI.cProto_Contour_Routing_Cancelled, this);
-            return AlgoResult.Break;
+            return AlgoResult.UnresolvedParam;
           }
         }
 
@@ -170,7 +170,7 @@ namespace GALDELIO.Pritalio.UI
       private AlgoResult perform(ContourRoutingParameter theParameters, out IList<int> theRemovedObjectIDs)
       {
         Profiler myProfile;
-        ProfilingController.Instance.CreateProfilerByName(CInstrument.OperationContourRouting, out myProfile);
+        ProfilingController.Instance.CreateProfilerByName("OperationContourRouting", out myProfile);
         myProfile.StartMeasurement();
         AlgoResult myResult = AlgoResult.OK;
         int mySourceToolID = -1;
@@ -182,7 +182,7 @@ namespace GALDELIO.Pritalio.UI
 
             if (!deleteObjectsOfGroup(theRemovedObjectIDs)) {
               myErrorMessage = string.Empty;
-              return AlgoResult.Error;
+              return AlgoResult.AlgorithmFailure;
             }
           }
 
@@ -198,7 +198,7 @@ namespace GALDELIO.Pritalio.UI
           }
         }
         catch (Exception myException) {
-          myResult = AlgoResult.Aborted;
+          myResult = AlgoResult.InternalError;
           myErrorMessage = TranslationController.tr(CR_UI.cProto_Contour, this);
           UILogicController.MessageController.AddMessage(MSG_TYPE.Warning, TranslationController.tr(CR_UI.cMsgContourRouting, this), myException);
         }
@@ -268,14 +268,14 @@ namespace GALDELIO.Pritalio.UI
       }
 
       /// <summary>
-      /// Returns the position of Routing_006 in the map's key order when it is in stock, otherwise
+      /// Returns the position of ContourRouter_38mm_2mm in the map's key order when it is in stock, otherwise
       /// 0. For example, if it is the third key and in stock, the result is 2; if it is out of
       /// stock, the result is 0.
       /// </summary>
       private int getIndexSelectedTool(Dictionary<ToolClass, bool> theMapRoutingTools)
       {
         var myIndex = 0;
-        string myClassID = StandardToolIDs.ToolToClassID(StandardTools.Routing_006);
+        string myClassID = StandardToolIDs.ToolToClassID(StandardTools.ContourRouter_38mm_2mm);
 
         foreach (ToolClass myTool in theMapRoutingTools.Keys) {
           if (myTool.ClassID == myClassID) {
@@ -307,7 +307,7 @@ namespace GALDELIO.Pritalio.UI
         if (myParametersPanel != null)
           ((FormContourRoutingBase)myParametersPanel).InitSourceObjects(myInitObjects);
 
-        double myTolerance = UILogicController.PreferencesController.GetDoubleValue(PreferencesIDs.ToolpathSmoothingLimit);
+        double myTolerance = UILogicController.PreferencesController.GetDoubleValue(null, (int)Parameter.ToolpathSmoothingLimit);
 
         // The smoothing limit from the preferences replaces the dialog tolerance only when it is
         // positive.
@@ -331,10 +331,10 @@ namespace GALDELIO.Pritalio.UI
       {
         var myModel = new PhaseModel(((OccDocument)((ContourRoutingAlgo)AlgoModel).Document));
         foreach (PhaseDescriptorObject aPhase in myModel.GetPhases(true)) {
-          if ((int)Technology.Mechanical == aPhase.Technology)
+          if (LayerModel.TD_MECHANICAL == aPhase.Technology)
             return aPhase.ID;
         }
-        return myModel.CreatePhase(((PhaseID)PhaseID.MachinePhaseID).ToString(), (int)PhaseID.MachinePhaseID, false, true);
+        return myModel.CreatePhase(PhaseID.ContourRouting.ToString(), (int)PhaseID.ContourRouting, false, true);
       }
       #endregion Operation Methods
 
@@ -524,13 +524,13 @@ namespace GALDELIO.Pritalio.UI
         ((FormContourRoutingBase)myParametersPanel).SetAvailableTools(mapTools);
 
         ToolClass selectedTool = null;
-        // The preferred default is Routing_006 or Routing_004, depending on the material's default
+        // The preferred default is ContourRouter_38mm_2mm or ContourRouter_38mm_1mm, depending on the material's default
         // router type. It is dropped if it does not suit the material, and then no tool is
         // preselected.
         if (OperationMillingBase.getDefaultContourRouterTool(SelectedMaterial) == Type.ToolType.Router) {
-          selectedTool = (ToolClass)OperationTools.GetInstance().FindToolClass(StandardToolIDs.ToolToClassID(StandardTools.Routing_006));
+          selectedTool = (ToolClass)OperationTools.GetInstance().FindToolClass(StandardToolIDs.ToolToClassID(StandardTools.ContourRouter_38mm_2mm));
         } else {
-          selectedTool = (ToolClass)OperationTools.GetInstance().FindToolClass(StandardToolIDs.ToolToClassID(StandardTools.Routing_004));
+          selectedTool = (ToolClass)OperationTools.GetInstance().FindToolClass(StandardToolIDs.ToolToClassID(StandardTools.ContourRouter_38mm_1mm));
         }
 
         if (!tools.Contains(selectedTool)) {

@@ -43,7 +43,7 @@ namespace GALDELIO.Pritalio.UI
         private IList<int> myOutlineIDs = null;
 
         // map for temp. created points
-        private Dictionary<int, HotPoint3D> myTempObjMap = null;
+        private Dictionary<int, HotPoint> myTempObjMap = null;
 
         // currently active point
         private int myActivePointID = BaseModel.InvalidID;
@@ -97,7 +97,7 @@ namespace GALDELIO.Pritalio.UI
             // OperationView must be set before any handler below casts it to FormEditBreakOutTabs.
             OperationView = theDlg;
 
-            myTempObjMap = new Dictionary<int, HotPoint3D>();
+            myTempObjMap = new Dictionary<int, HotPoint>();
 
             // listener when document gets set
             UILogicController.Instance.DocumentSet += OnDocumentSet;
@@ -116,29 +116,13 @@ namespace GALDELIO.Pritalio.UI
 
             PointColor = Color.Red;
             PointSize = 10;
-            PointMarker = HotPointDisplayer.MT_CIRCLE;
+            PointMarker = MarkerType.Circle;
             ActivePointColor = Color.White;
 
             myDisplayed = false;
             myInit = true;
         }
 
-        /// <summary>
-        /// Display a point and remember it
-        /// </summary>
-        private int displayPoint(HotPoint3D thePoint)
-        {
-            int theID = myDisplayer.DisplayPoint(
-                        thePoint.Location.X, thePoint.Location.Y, thePoint.Location.Z, PointColor, PointSize);
-
-            // the marker type
-            myDisplayer.SetPointType(theID, PointMarker);
-
-            // remember by id
-            myTempObjMap.Add(theID, thePoint);
-
-            return theID;
-        }
         #region Properties
 
         /// <summary>
@@ -283,7 +267,7 @@ namespace GALDELIO.Pritalio.UI
 
             // Create profiler
             Profiler lProfiler = null;
-            ProfilingController.Instance.CreateProfilerByName(StringConstants.PC_SetBreakOutTabs, out lProfiler);
+            ProfilingController.Instance.CreateProfilerByName("SetBreakOutTabs", out lProfiler);
             lProfiler.StartMeasurement();
             try
             {
@@ -639,7 +623,7 @@ namespace GALDELIO.Pritalio.UI
             // the outline point the model computes for the origin.
             double lX=0, lY=0;
             ((ContourRoutingAlgo)myAlgoModel).ComputeOutlinePoint(this.myEditObjID, ref lX, ref lY);
-            HotPoint lHotPoint = new HotPoint(HotPointType.BREAKOUT);
+            HotPoint lHotPoint = new HotPoint(HotPointType.Point);
             lHotPoint.Location.SetCoords(lX, lY);
             int lID = displayPoint(lHotPoint, true);
             setActivePoint(lID, false);

@@ -28,6 +28,12 @@ namespace GALDELIO.Pritalio.UI
   {
     private IFormTechDialog myDialog = null;
 
+    // The stored last values of the technology dialog and its operations.
+    private SettingsDialog mySettings = new SettingsDialog();
+
+    // Translation context of the static translation helpers (the same as this class's).
+    private static readonly Type myNamespace = typeof(OperationTechDialog);
+
     
     /// <summary>
     /// Constructor of OperationTechDialog.
@@ -199,7 +205,7 @@ namespace GALDELIO.Pritalio.UI
             // This raises the event with no null check, so it throws if nothing has subscribed to
             // ObjectsModified.
             ObjectsModified(this, new GALDELIO.Core.IContracts.EventArgs.ObjectModifiedEventArgs(ViewType.ALL, 
-              GALDELIO.Core.IContracts.EventArgs.ObjectModifiedEventArgs.ViewUpdateType.OBJECT_ATTRIBUTES, 
+              GALDELIO.Core.IContracts.EventArgs.ObjectModifiedEventArgs.ViewUpdateType.Modify, 
               phaseModel.GetToolpaths(technologyDescriptor.ID)));
           }
         }
@@ -407,7 +413,7 @@ namespace GALDELIO.Pritalio.UI
         return;
       }
 
-      OperationStack operationStack = UILogicController.OperationStack;
+      OperationStack operationStack = (OperationStack)UILogicController.OperationStack;
 
       OperationInsulate operationInsulate = (OperationInsulate)operationStack.GetOperation(1001);
 
@@ -1229,6 +1235,13 @@ namespace GALDELIO.Pritalio.UI
             + UnitSystem.GetUnitNotation(UnitSystem.UserUnits.LengthUnit) + ")";
         }
       }
+
+      public int ToolId { get; set; }
+      public double ToolMaxLifeCicle { get; set; }
+      public string ToolName { get; set; }
+      public bool IsDrillingType { get; set; }
+      public double DrillValue { get; set; }
+      public double MillingValue { get; set; }
 
       public ToolProps()
       {

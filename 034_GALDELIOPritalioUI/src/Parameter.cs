@@ -340,6 +340,10 @@ namespace GALDELIO.Pritalio.UI
     MaterialLowerLeftX_mm,
     MaterialLowerLeftY_mm, 
     MaterialUpperRightX_mm,
-    MaterialUpperRightY_mm
+    MaterialUpperRightY_mm,
+    // Contour routing's smoothing limit, largest remaining piece and burr removal switch.
+    ToolpathSmoothingLimit,
+    ContourRoutingMaxRemainingSize,
+    ContourRoutingUseBurrRemoval
 }
 }

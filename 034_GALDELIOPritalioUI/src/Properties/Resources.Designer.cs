@@ -150,5 +150,12 @@ namespace GALDELIO.Pritalio.UI.Properties {
             }
         }
         
+        internal static System.Drawing.Icon TechDialogIcon {
+            get {
+                object obj = ResourceManager.GetObject("TechDialogIcon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
     }
 }

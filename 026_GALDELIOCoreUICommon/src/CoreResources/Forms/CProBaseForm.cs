@@ -83,6 +83,17 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Forms
 
         public string LookupKey { get { return LocKey; } set { LocKey = value; } }
         public string SettingsKey { get; set; }
+
+        #region Designer switch of the Pritalio dialogs
+        /// <summary>
+        /// Whether the form scales itself to the system font; false turns the scaling off.
+        /// </summary>
+        public new bool PerformAutoScale
+        {
+            get { return AutoScaleMode != AutoScaleMode.None; }
+            set { if (!value) AutoScaleMode = AutoScaleMode.None; }
+        }
+        #endregion
     }
 
     /// <summary>Style of a kit form.</summary>

@@ -105,5 +105,25 @@ namespace GALDELIO.Core.OCC.Common
             }
             return true;
         }
+
+        #region Tool usage of the technology dialog's report
+        /// <summary>
+        /// Gets how many points (drill hits) a toolpath holds: one per element.
+        /// </summary>
+        public int GetPointsNumber(int theToolpathID)
+        {
+            return getValue(getObject(theToolpathID, ObjectType.ToolpathObject), "Elements", 0);
+        }
+
+        /// <summary>
+        /// Gets the milled length of a toolpath as the kernel recorded it (0 when it recorded none).
+        /// </summary>
+        public double GetLength(int theToolpathID)
+        {
+            NativeObject toolpath = getObject(theToolpathID, ObjectType.ToolpathObject);
+            string value;
+            return toolpath != null && toolpath.Values.TryGetValue("Length", out value) ? double.Parse(value, System.Globalization.CultureInfo.InvariantCulture) : 0.0;
+        }
+        #endregion
     }
 }
