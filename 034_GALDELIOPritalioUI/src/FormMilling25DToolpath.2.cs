@@ -20,6 +20,10 @@ namespace GALDELIO.Pritalio.UI
     {
         #region Events
 
+        // Subscribers of CheckedToolChanged and GenerateStartDrillsChanged.
+        private ItemCheckEventHandler eb;
+        private EventHandler ec;
+
         #region Checked toolchange
 
         /// <summary>
@@ -146,7 +150,7 @@ namespace GALDELIO.Pritalio.UI
             this.GenerateFiducials = this.myRestoreIsGenerateFiducials;
             this.myFiducialTools.SelectedIndex = this.myRestoreSelectedFiducialsTool;
 
-            this.myTolSpn.Value = (decimal)this.myRestoreTolerance;
+            this.myTolSpn.Value = this.myRestoreTolerance;
         }
 
         /// <summary>
@@ -198,7 +202,7 @@ namespace GALDELIO.Pritalio.UI
                     this.myGenerateBoth.Checked = false;
                     this.myGenerateBoth.Enabled = false;
                     break;
-                case ProcessingSide.Both:
+                case ProcessingSide.TopAndBottom:
                     this.myTopRadio.Checked = false;
                     this.myTopRadio.Enabled = false;
                     this.myBottomRadio.Checked = false;

@@ -84,7 +84,7 @@ namespace GALDELIO.Pritalio.UI
 			myRestoreSourceObjects = new int[0];
 			myRestoreTools = new GALDELIO.Core.ToolLibrary.ToolClass[0]; 
 			// The side defaults to Both until a previous run's value is restored.
-			myRestoreSide = ProcessingSide.Both;
+			myRestoreSide = ProcessingSide.TopAndBottom;
 			myRestoreReplaceExisting = true;
 			#endregion
 
@@ -104,7 +104,7 @@ namespace GALDELIO.Pritalio.UI
 			#region [MR.230 : 27.08.2010]
 
 			// Set after InitializeComponent so it replaces any designer text on the button.
-			this.myOkBtn.Text = CoreResources.AppButtonText_OK;
+			this.myOkBtn.Text = GALDELIO.Core.UI.Common.CoreResources.Strings.AppButtonText_OK;
 			#endregion
 		}
 
@@ -340,7 +340,7 @@ namespace GALDELIO.Pritalio.UI
 					// Items whose IsValid is false are always unchecked, even if they are in the
 					// requested set. Every item in myTools must be a ToolClass, or aCurrentTool is
 					// null and this dereference throws.
-					if (aCurrentTool.IsValid && (value != null))
+					if (ToolClass.IsValid(aCurrentTool) && (value != null))
 					{
 						for (int aInCounter = 0; aInCounter < value.Length; aInCounter++)
 						{
@@ -453,7 +453,7 @@ namespace GALDELIO.Pritalio.UI
 				// The Both checkbox overrides the radios. With Both unchecked and neither radio
 				// checked, the result is Bottom.
 				if (this.myGenerateBoth.Checked)
-					aSide = ProcessingSide.Both;
+					aSide = ProcessingSide.TopAndBottom;
 					
 				
 				return aSide;
@@ -462,7 +462,7 @@ namespace GALDELIO.Pritalio.UI
 			{
 				// Both is checked first; the two radio assignments then leave both radios
 				// unchecked for Both, and set exactly one for Top or Bottom.
-				myGenerateBoth.Checked = (value == ProcessingSide.Both);
+				myGenerateBoth.Checked = (value == ProcessingSide.TopAndBottom);
 
 				myTopRadio.Checked = (value == ProcessingSide.Top);
 				myBottomRadio.Checked = (value == ProcessingSide.Bottom);

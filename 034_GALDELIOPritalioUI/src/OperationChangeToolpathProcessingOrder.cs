@@ -171,7 +171,7 @@ namespace GALDELIO.Pritalio.UI
                 // generate the result list 
                 List<int>    myAdjustedPhaseToolpathList = new List<int>();
 
-                if ( ID == (int)OperationID2DBase.ChangeToolpathProcessingOrderWorst )
+                if ( ID == (int)OperationID2DBase.MoveToolpathDown )
                 {
                     // everything after myIndex moves one position towards the start
                     myAdjustedPhaseToolpathList.AddRange( myPhasesToolpaths.Skip(myIndex+1) );
@@ -238,7 +238,7 @@ namespace GALDELIO.Pritalio.UI
 
                 // Raised after the transaction is committed and carries only the IDs whose values
                 // changed, so the view updates just those.
-                ObjectsModified?.Invoke(this, new ObjectModifiedEventArgs(ViewType.ManipulatorView, ObjectModifiedEventArgs.ViewUpdateType.OnlyChanges, theModifiedInternalIDs.ToArray()));
+                ObjectsModified?.Invoke(this, new ObjectModifiedEventArgs(ViewType.ToolpathView, ObjectModifiedEventArgs.ViewUpdateType.Modify, theModifiedInternalIDs.ToArray()));
 
                 Commit();
 
@@ -266,7 +266,7 @@ namespace GALDELIO.Pritalio.UI
 
             // The static checks reuse the registered operation instance to reach its models. If
             // none is registered, the move is reported as impossible.
-            op = GALDELIO.Core.UI.UILogicController.OperationStack.GetOperation((int)OperationID2DBase.ChangeToolpathProcessingOrderBest, true) as OperationChangeToolpathProcessingOrder;
+            op = GALDELIO.Core.UI.UILogicController.OperationStack.GetOperation((int)OperationID2DBase.MoveToolpathUp, true) as OperationChangeToolpathProcessingOrder;
 
             if ( op != null )
             {
@@ -319,7 +319,7 @@ namespace GALDELIO.Pritalio.UI
             OperationChangeToolpathProcessingOrder  op;
 
             isPossible  = false;
-            op          = GALDELIO.Core.UI.UILogicController.OperationStack.GetOperation((int)OperationID2DBase.ChangeToolpathProcessingOrderWorst, true) as OperationChangeToolpathProcessingOrder;
+            op          = GALDELIO.Core.UI.UILogicController.OperationStack.GetOperation((int)OperationID2DBase.MoveToolpathDown, true) as OperationChangeToolpathProcessingOrder;
 
             if ( op != null )
             {
@@ -371,11 +371,11 @@ namespace GALDELIO.Pritalio.UI
 
 			switch ( theOperationId )
 			{
-				case OperationID2DBase.ChangeToolpathProcessingOrderBest:
+				case OperationID2DBase.MoveToolpathUp:
 					isPossible = IsPossibleMoveUp(theToolpathID);
 					break;
 
-				case OperationID2DBase.ChangeToolpathProcessingOrderWorst:
+				case OperationID2DBase.MoveToolpathDown:
 					isPossible = IsPossibleMoveDown(theToolpathID);
 					break;
 

@@ -40,7 +40,7 @@ namespace GALDELIO.Pritalio.UI
         /// Constructor, inits variables, but doesn't execute the operation
         /// </summary>
         public OperationConvertToPath()
-            : base(OperationID.ConvertGeomObjects2Path)
+            : base((int)OperationID.ConvertToPath)
 		{
 			myConvertToPathAlgo = new ConvertGeomObjectModel(UILogicController.Document as OccDocument);
 
@@ -73,7 +73,7 @@ namespace GALDELIO.Pritalio.UI
 			var messageController = UILogicController.MessageController;
 			// Only objects selected in the 2D geometry view are considered; other selections are
 			// ignored.
-			IList<int> selectedObjs = UILogicController.SelectionController.Selected(ViewType.GEOM2D);
+			IList<int> selectedObjs = UILogicController.SelectionController.Selected(ViewType.GeometricalView);
 			IList<int> geomObjs = filterSelected(selectedObjs);
 			// An empty filtered selection ends the operation before a transaction is opened, so
 			// there is nothing to roll back.
@@ -95,7 +95,7 @@ namespace GALDELIO.Pritalio.UI
 			IList<int> processedGeomObjs = new List<int>();
 			int cutPathCount = 0;
 			// Get minimum width from settings
-			double minWidth = UILogicController.PreferencesController.GetDoubleValue(null, PreferencesKeys.MINIMUM_PATH_WIDTH);
+			double minWidth = UILogicController.PreferencesController.GetDoubleValue(null, "MINIMUM_PATH_WIDTH");
 
             openTransaction();
 
@@ -103,7 +103,7 @@ namespace GALDELIO.Pritalio.UI
 			{
 				// The false argument selects path output; the combine operation passes true to get
 				// polygons from the same model.
-				result = myConvertToPathAlgo.Convert(geomObjs, minWidth, false, out cutPathCount, newPaths, modifiedPaths, processedGeomObjs);
+				result = myConvertToPathAlgo.Convert(geomObjs, minWidth, false, newPaths, modifiedPaths, processedGeomObjs);
 			}
 			catch (Exception exception)
 			{
@@ -129,7 +129,7 @@ namespace GALDELIO.Pritalio.UI
 
 			if (modifiedPaths.Count < 1 && newPaths.Count < 1)
 			{
-				messageController.AddMessage(MSG_TYPE.NORMAL, TranslationController.tr("MSG_NO_OBJECTS_HAVE_BEEN_CONVERTED", typeof(OperationConvertToPath).Name));
+				messageController.AddMessage(MSG_TYPE.INFO, TranslationController.tr("MSG_NO_OBJECTS_HAVE_BEEN_CONVERTED", typeof(OperationConvertToPath).Name));
 
 				Commit();
 				return;
@@ -147,7 +147,7 @@ namespace GALDELIO.Pritalio.UI
 				allSuccessfullConvertedIDs.AddRange(modifiedPaths);
 			}
 
-			messageController.AddMessage(MSG_TYPE.NORMAL, TranslationController.tr("MSG_CONVERSION_TO_PATH_IS_DONE", typeof(OperationConvertToPath).Name), allSuccessfullConvertedIDs);
+			messageController.AddMessage(MSG_TYPE.INFO, TranslationController.tr("MSG_CONVERSION_TO_PATH_IS_DONE", typeof(OperationConvertToPath).Name), allSuccessfullConvertedIDs);
 
 			// selected objects have to be deselected (they are permanently deleted)
 			UILogicController.DisplayController.EraseObjects(processedGeomObjs);
@@ -157,8 +157,8 @@ namespace GALDELIO.Pritalio.UI
 			{
 				// Modified paths are announced for both the geometry and job views, since both
 				// display them.
-				ObjectsModified(this, new ObjectModifiedEventArgs(ViewType.GEOM2D, modifiedPaths));
-				ObjectsModified(this, new ObjectModifiedEventArgs(ViewType.JOB, modifiedPaths));
+				ObjectsModified(this, new ObjectModifiedEventArgs(ViewType.GeometricalView, modifiedPaths));
+				ObjectsModified(this, new ObjectModifiedEventArgs(ViewType.ToolpathView, modifiedPaths));
 			}
 
 			if (NewObjectsCreated != null)
@@ -188,8 +188,8 @@ namespace GALDELIO.Pritalio.UI
 				{
 					switch (doc.GetObjectType(objID))
 					{
+						// Flashes and polylines are both geometry objects.
 						case ObjectType.Flash:
-						case ObjectType.POLYLINE:
 							geomObjs.Add(objID);
 							break;
 					}

@@ -30,7 +30,7 @@ namespace GALDELIO.Pritalio.UI
         /// Constructor
         /// </summary>
         public OperationConvertToToolpath()
-            : base((int)OP_TYPE.OP_CONVERT_TO_TOOLPATH)
+            : base((int)OperationID.ConvertToToolpath)
         {
             // The document is cast without a null check, so the algo may be built with a null
             // document when the active one is not an OccDocument.
@@ -97,7 +97,7 @@ namespace GALDELIO.Pritalio.UI
       if (myParametersPanel == null || null == occDocument)
       {
         myErrorMessage = TranslationController.tr("Pritalio", "Unable to access document.");
-        return AlgoResult.InvalidParameters;
+        return AlgoResult.UnresolvedParam;
       }
 
       // Only the fiducial group limits the source objects to the fiducial layer; every other group
@@ -121,7 +121,7 @@ namespace GALDELIO.Pritalio.UI
       if (theParameters.SourceObjectIDs == null || theParameters.SourceObjectIDs.Count == 0)
       {
         myErrorMessage = TranslationController.tr("Pritalio", "No objects have been selected!");
-        return AlgoResult.InvalidParameters;
+        return AlgoResult.UnresolvedParam;
       }
 
       PreferencesController preferences = UILogicController.PreferencesController;
@@ -137,7 +137,7 @@ namespace GALDELIO.Pritalio.UI
       if (theParameters.Tools == null || theParameters.Tools.Count == 0)
       {
         myErrorMessage = TranslationController.tr("Pritalio", "Please select a tool!");
-        return AlgoResult.InvalidParameters;
+        return AlgoResult.UnresolvedParam;
       }
 
       theParameters.Tolerance = myParametersPanel.Tolerance;
@@ -151,7 +151,7 @@ namespace GALDELIO.Pritalio.UI
           break;
 
         default:
-          theParameters.AlgoType = TypeOfConversion.Engraving;
+          theParameters.AlgoType = TypeOfConversion.UserDefined;
           break;
       }
 
@@ -174,7 +174,7 @@ namespace GALDELIO.Pritalio.UI
       {
         // Existing toolpaths are removed before converting, but never for the Converted group,
         // whose objects are refreshed after the run instead.
-        if (theParameters.IsRemoveExisting && theAlgoType != ToolpathGroup.Converted)
+        if (theParameters.IsRemoveExisting && theAlgoType != ToolpathGroup.UserConversion)
         {
           theRemovedObjectIDs = getObjectsOfGroup(theAlgoType);
           // A refused deletion ends the run as Cancelled with an empty error message, so no error
@@ -182,7 +182,7 @@ namespace GALDELIO.Pritalio.UI
           if (!base.deleteObjectsOfGroup(theRemovedObjectIDs))
           {
             myErrorMessage = string.Empty;
-            return AlgoResult.Cancelled;
+            return AlgoResult.NotDone;
           }
         }
 
@@ -191,7 +191,7 @@ namespace GALDELIO.Pritalio.UI
       }
       catch (Exception e)
       {
-        toReturn = AlgoResult.Exception;
+        toReturn = AlgoResult.InternalError;
         UILogicController.MessageController.AddMessage(MSG_TYPE.Error, TranslationController.tr("Pritalio", "Unexpected error"), e);
       }
 
@@ -217,7 +217,7 @@ namespace GALDELIO.Pritalio.UI
 
       base.displayNewObjects(resultID, profiler, resultObjects);
 
-      if (theAlgoType == ToolpathGroup.Converted)
+      if (theAlgoType == ToolpathGroup.UserConversion)
       {
         refillDataModelObjects();
       }
@@ -323,7 +323,7 @@ namespace GALDELIO.Pritalio.UI
       int index = offset;
       foreach (PhaseDescriptorObject phase in phases)
       {
-        phasesContainer[index++] = phase;
+        phasesContainer[index++] = new BaseDescriptorObject(phase.ID, phase.Name);
       }
 
       myParametersPanel.InitPhaseObjects(phasesContainer);

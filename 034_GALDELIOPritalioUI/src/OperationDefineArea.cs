@@ -142,6 +142,7 @@ namespace GALDELIO.Pritalio.UI
 		/// for a service area.
 		/// </summary>
 		public OperationDefineArea()
+			: base((int)OperationID.DefineArea)
 		{
 			myMessageBox = CProMessageBox.CreateInstance(UILogicController.MainFrame);
 			myMessageBox.UpdateButtons(CProStdButton.Ok | CProStdButton.Cancel);
@@ -221,7 +222,7 @@ namespace GALDELIO.Pritalio.UI
 
 			if (lMachineController == null || !lMachineController.IsMachineConnected)
 			{
-				GALDELIO.Core.UI.UILogicController.MessageController.AddMessage(MSG_TYPE.err, GALDELIO.Core.Utility.TranslationController.tr(Resources.LogicStringTable.rid_ID_LOGIC_ERROR_NOMACHINEVIEW, "GALDELIO.Pritalio.UI.OperationDefineArea"));
+				GALDELIO.Core.UI.UILogicController.MessageController.AddMessage(MSG_TYPE.err, GALDELIO.Core.Utility.TranslationController.tr(Properties.Resources.rid_ID_LOGIC_ERROR_NOMACHINEVIEW, "GALDELIO.Pritalio.UI.OperationDefineArea"));
 				Abort();
 				return;
 			}
@@ -230,7 +231,7 @@ namespace GALDELIO.Pritalio.UI
 			// before anything is drawn or any handler is registered.
 			if (Math.Abs(AreaRectangle.XMax - AreaRectangle.XMin) < 0.0001 || Math.Abs(AreaRectangle.YMax - AreaRectangle.YMin) < 0.0001)
 			{
-				GALDELIO.Core.UI.UILogicController.MessageController.AddMessage(MSG_TYPE.err, GALDELIO.Core.Utility.TranslationController.tr(Resources.LogicStringTable.rid_ID_LOGIC_ERROR_CANNOTDEFINEAREAROTATION, "GALDELIO.Pritalio.UI.OperationDefineArea"));
+				GALDELIO.Core.UI.UILogicController.MessageController.AddMessage(MSG_TYPE.err, GALDELIO.Core.Utility.TranslationController.tr(Properties.Resources.rid_ID_LOGIC_ERROR_CANNOTDEFINEAREAROTATION, "GALDELIO.Pritalio.UI.OperationDefineArea"));
 				Abort();
 				return;
 			}
@@ -282,7 +283,7 @@ namespace GALDELIO.Pritalio.UI
 			if (!string.IsNullOrEmpty(InformationText))
 			{
 				this.myMessageBox.InfoText = InformationText;
-				this.myMessageBox.HeaderText = GALDELIO.Core.Utility.TranslationController.tr(Resources.LogicStringTable.rid_ID_LOGIC_ERROR_AREAROTATION_HEADER, "GALDELIO.Pritalio.UI.OperationDefineArea");
+				this.myMessageBox.HeaderText = GALDELIO.Core.Utility.TranslationController.tr(Properties.Resources.rid_ID_LOGIC_ERROR_AREAROTATION_HEADER, "GALDELIO.Pritalio.UI.OperationDefineArea");
 				this.myMessageBox.UpdateIcon(MessageBoxIcon.Asterisk);
 				this.myMessageBox.Owner = UILogicController.MainFrame;
 				this.myMessageBox.ShowSafe(UILogicController.MainFrame);
@@ -578,9 +579,9 @@ namespace GALDELIO.Pritalio.UI
 			{
 				Point4D lPos = default(Point4D);
 				// The area follows the head only when the position query returns 0.
-				if ((int)((HeadController)((PritalioController)((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).Pritalio).Head).GetHeadPosition(CurrentPosition.Transformed, ref lPos) == 0)
+				if ((int)((HeadController)((PritalioController)((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).Pritalio).Head).GetHeadPosition(CurrentPosition.Transformed, out lPos) == 0)
 				{
-					this.onPositionChanged(theSender, new Point4DEventArgs(lPos, 0));
+					this.onPositionChanged(theSender, new Point4DEventArgs(lPos.X, lPos.Y, lPos.Z, lPos.Z2, 0));
 				}
 			}
 		}
@@ -608,7 +609,7 @@ namespace GALDELIO.Pritalio.UI
 			// carry ID 0, so a rejected head position is undone without a message.
 			if (theArgs.ID == 1d)
 			{
-				CProMessageBox.ShowError(GALDELIO.Core.Utility.TranslationController.tr(Resources.LogicStringTable.rid_ID_LOGIC_ERROR_NOMACHINEVIEW, this), GALDELIO.Core.Utility.TranslationController.tr(Resources.LogicStringTable.rid_ID_LOGIC_ERROR_AREAROTATION_HEADER, this));
+				CProMessageBox.ShowError(GALDELIO.Core.Utility.TranslationController.tr(Properties.Resources.rid_ID_LOGIC_ERROR_NOMACHINEVIEW, this), GALDELIO.Core.Utility.TranslationController.tr(Properties.Resources.rid_ID_LOGIC_ERROR_AREAROTATION_HEADER, this));
 			}
 			// Restores the rectangle saved above, so an invalid position leaves the area
 			// unchanged.

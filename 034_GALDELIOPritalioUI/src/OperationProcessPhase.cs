@@ -81,15 +81,15 @@ namespace GALDELIO.Pritalio.UI
                 // only other technologies pass the selected phase to processing.
                 if (phase.Technology == 1001)
                 {
-                    UILogicController.InstanceRP.MachineControllerPritalio.StartProcessing(GALDELIO.CPro2DBase.UI.ProcessTask.GRIND, null);
+                    UILogicController.InstanceRP.MachineControllerPritalio.StartProcessing(ProcessTask.Grind, null);
                 }
                 else if (phase.Technology == 1002)
                 {
-                    UILogicController.InstanceRP.MachineControllerPritalio.StartProcessing(GALDELIO.CPro2DBase.UI.ProcessTask.SEARCH_EDGE, null);
+                    UILogicController.InstanceRP.MachineControllerPritalio.StartProcessing(ProcessTask.SearchEdge, null);
                 }
                 else
                 {
-                    UILogicController.InstanceRP.MachineControllerPritalio.StartProcessing(GALDELIO.CPro2DBase.UI.ProcessTask.PROCESS_PHASE, phase);
+                    UILogicController.InstanceRP.MachineControllerPritalio.StartProcessing(ProcessTask.SinglePhase, phase);
                 }
             }
 
@@ -109,10 +109,10 @@ namespace GALDELIO.Pritalio.UI
             UILogicController.InstanceRP.MachineControllerPritalio.MoveToPause();
 
             DialogResult answer = CProMessageBox.ShowDialogOn(UILogicController.MainFrame,
-                TranslationController.tr(UIResources.GrindingBitCaption, this),
-                TranslationController.tr(UIResources.GrindingStartMessage, this),
-                TranslationController.tr(UIResources.ButtonOk),
-                TranslationController.tr(UIResources.ButtonCancel),
+                TranslationController.tr(Properties.Resources.GrindingBitCaption, this),
+                TranslationController.tr(Properties.Resources.GrindingStartMessage, this),
+                TranslationController.tr(Properties.Resources.ButtonOk),
+                TranslationController.tr(Properties.Resources.ButtonCancel),
                 MessageBoxIcon.None);
 
             // Any answer other than OK, including closing the dialog, cancels grinding; only the
@@ -136,14 +136,14 @@ namespace GALDELIO.Pritalio.UI
             if (res == Result.Ok)
             {
                 UILogicController.InstanceRP.MachineControllerPritalio.MoveToPause();
-                CProMessageBox.ShowInformationOn(UILogicController.MainFrame, TranslationController.tr(UIResources.GrindingBitCaption, this), TranslationController.tr(UIResources.GrindingFinishedMessage, this));
+                CProMessageBox.ShowInformationOn(UILogicController.MainFrame, TranslationController.tr(Properties.Resources.GrindingBitCaption, this), TranslationController.tr(Properties.Resources.GrindingFinishedMessage, this));
                 UILogicController.InstanceRP.MachineControllerPritalio.MoveToPause();
             }
             else
             {
                 // The result value is formatted into the failure text, so the user sees which
                 // result ended the calibration.
-                CProMessageBox.ShowErrorOn(UILogicController.MainFrame, TranslationController.tr(UIResources.GrindingBitCaption, this), TranslationController.format(UIResources.GrindingFaildMessage, this, res.ToString()));
+                CProMessageBox.ShowErrorOn(UILogicController.MainFrame, TranslationController.tr(Properties.Resources.GrindingBitCaption, this), TranslationController.format(Properties.Resources.GrindingFaildMessage, this, res.ToString()));
             }
 
             UILogicController.InstanceRP.MachineControllerPritalio.CoverMonitoring = beforeCheckMonitor;

@@ -31,7 +31,7 @@ namespace GALDELIO.Pritalio.UI
       /// Initializes a new instance of the <see cref="OperationServiceMachining"/> class.
       /// </summary>
       public OperationServiceMachining()
-         : base(OperationIDs.SERVICE_MACHINING)
+         : base((int)OperationID.ServiceMachining)
       {
          initDialog();
       }
@@ -96,10 +96,10 @@ namespace GALDELIO.Pritalio.UI
 
       switch (theEventArgs.ServiceOperation)
       {
-        case ServiceOperationEventArgs.ServiceOperations.MachineManagement:
+        case ServiceOperationEventArgs.ServiceOperations.ShowMachineSettings:
           pritalio.ShowSettings();
           break;
-        case ServiceOperationEventArgs.ServiceOperations.DepthAdjustment:
+        case ServiceOperationEventArgs.ServiceOperations.ShowMillingWidthAdusterSettings:
           // Without a tool controller there is no milling depth adjuster, so the request is
           // dropped without any message.
           if (pritalio.ToolController == null)
@@ -112,13 +112,13 @@ namespace GALDELIO.Pritalio.UI
               adjuster.ShowConfigDialog();
           }
           break;
-        case ServiceOperationEventArgs.ServiceOperations.AutoCalibration:
+        case ServiceOperationEventArgs.ServiceOperations.ShowMachineSetUpDialog:
           // Settings are updated after Show returns, so any calibration values are saved at the
           // same point as when the dialog closes.
           pritalio.MachineSetUpController.Show(UILogicController.MainFrame, true);
           UILogicController.InstanceRP.MachineControllerPritalio.UpdateMachineSettings();
           break;
-        case ServiceOperationEventArgs.ServiceOperations.ToolManagement:
+        case ServiceOperationEventArgs.ServiceOperations.ShowToolHolderMagazineView:
           if (pritalio.ToolController == null)
             break;
           // The form gets null when the tool controller is not a
@@ -129,7 +129,7 @@ namespace GALDELIO.Pritalio.UI
           // it.
           form.Show(myDialog);
           break;
-        case ServiceOperationEventArgs.ServiceOperations.LifeTimeCounter:
+        case ServiceOperationEventArgs.ServiceOperations.ShowLifeTimeData:
           if (pritalio.ToolController == null)
             break;
           {
@@ -148,12 +148,12 @@ namespace GALDELIO.Pritalio.UI
             lifeTimeCounter.ShowDialog(myDialog, UILogicController.MainFrame);
           }
           break;
-        case ServiceOperationEventArgs.ServiceOperations.CalibrationAdjustment:
+        case ServiceOperationEventArgs.ServiceOperations.ShowCalibrationAdjustment:
           // This step is skipped without any message when no setup controller exists.
           if (pritalio.MachineSetUpController != null)
             pritalio.MachineSetUpController.ExecuteCalibrationAdjustment(UILogicController.MainFrame);
           break;
-        case ServiceOperationEventArgs.ServiceOperations.ShowLaserSystemLogfile:
+        case ServiceOperationEventArgs.ServiceOperations.ShowMSRDataLoggerGUI:
           // A new log window is created on every request, so several can be open at once.
           new FormSyreDex().Show(myDialog);
           break;

@@ -12,6 +12,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources
             get { return ourResourceManager ?? (ourResourceManager = new ResourceManager("GALDELIO.Core.UI.Common.CoreResources.Strings", typeof(Strings).Assembly)); }
         }
 
+        public static string AppButtonText_OK { get { return ResourceManager.GetString("AppButtonText_OK"); } }
         public static string ActionFailed_1 { get { return ResourceManager.GetString("ActionFailed_1"); } }
         public static string ActualSelectGroup { get { return ResourceManager.GetString("ActualSelectGroup"); } }
         public static string BLA_USER_ACTION { get { return ResourceManager.GetString("BLA_USER_ACTION"); } }

@@ -371,5 +371,59 @@ namespace GALDELIO.Pritalio.UI.Properties {
                 return ResourceManager.GetString("TOLERANCE_DESC", resourceCulture);
             }
         }
+        
+        internal static string GrindingBitCaption {
+            get {
+                return ResourceManager.GetString("GrindingBitCaption", resourceCulture);
+            }
+        }
+        
+        internal static string GrindingStartMessage {
+            get {
+                return ResourceManager.GetString("GrindingStartMessage", resourceCulture);
+            }
+        }
+        
+        internal static string ButtonOk {
+            get {
+                return ResourceManager.GetString("ButtonOk", resourceCulture);
+            }
+        }
+        
+        internal static string ButtonCancel {
+            get {
+                return ResourceManager.GetString("ButtonCancel", resourceCulture);
+            }
+        }
+        
+        internal static string GrindingFinishedMessage {
+            get {
+                return ResourceManager.GetString("GrindingFinishedMessage", resourceCulture);
+            }
+        }
+        
+        internal static string GrindingFaildMessage {
+            get {
+                return ResourceManager.GetString("GrindingFaildMessage", resourceCulture);
+            }
+        }
+        
+        internal static string rid_ID_LOGIC_ERROR_NOMACHINEVIEW {
+            get {
+                return ResourceManager.GetString("rid_ID_LOGIC_ERROR_NOMACHINEVIEW", resourceCulture);
+            }
+        }
+        
+        internal static string rid_ID_LOGIC_ERROR_CANNOTDEFINEAREAROTATION {
+            get {
+                return ResourceManager.GetString("rid_ID_LOGIC_ERROR_CANNOTDEFINEAREAROTATION", resourceCulture);
+            }
+        }
+        
+        internal static string rid_ID_LOGIC_ERROR_AREAROTATION_HEADER {
+            get {
+                return ResourceManager.GetString("rid_ID_LOGIC_ERROR_AREAROTATION_HEADER", resourceCulture);
+            }
+        }
     }
 }

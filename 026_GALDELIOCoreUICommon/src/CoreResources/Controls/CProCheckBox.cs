@@ -54,5 +54,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         public TextRenderingHint TextRenderingHint { get { return TextRendering; } set { TextRendering = value; } }
         public bool ThemeColoring { get; set; }
         public string ToolTipText { get; set; }
+        public Color GlyphColor { get; set; }
+        public string LookupKey { get { return LocKey; } set { LocKey = value; } }
     }
 }

@@ -41,5 +41,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
             Text = CoreTranslation.GetTranslation(LocKey, theContext);
             return true;
         }
+        public bool CustomDraw { get; set; }
+        public string LookupKey { get { return LocKey; } set { LocKey = value; } }
     }
 }

@@ -75,5 +75,6 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         public double RealValue { get { return Value; } set { Value = value; } }
         public event EventHandler ValueModified { add { ValueChanged += value; } remove { ValueChanged -= value; } }
         public void SaveUnit() { UpdateEditText(); }
+        public double DoubleValue { get { return Value; } set { Value = value; } }
     }
 }

@@ -39,5 +39,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         public Color HighlightColor { get; set; }
         public bool IsLocalized { get { return IsLocalizable; } set { IsLocalizable = value; } }
         public string LocalizationKey { get { return LocKey; } set { LocKey = value; } }
+        public Color DisabledColor { get; set; }
+        public Color GlyphColor { get; set; }
     }
 }

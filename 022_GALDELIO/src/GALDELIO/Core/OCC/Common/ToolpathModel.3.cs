@@ -121,5 +121,21 @@ namespace GALDELIO.Core.OCC.Common
             int phase = phases.GetPhaseOfToolpath(theToolpathID);
             return phase == InvalidID ? InvalidID : phases.GetToolpaths(phase, true, true).IndexOf(theToolpathID);
         }
+
+        #region Processing order the toolpath order operations set
+        /// <summary>
+        /// Sets the value a toolpath is ordered by when processed; false when there is no such toolpath.
+        /// </summary>
+        public bool SetProcessingOrderValue(int theToolpathID, int theValue)
+        {
+            NativeObject toolpath = getObject(theToolpathID, ObjectType.ToolpathObject);
+            if (toolpath == null)
+            {
+                return false;
+            }
+            setValue(toolpath, KeyProcessingOrder, theValue);
+            return true;
+        }
+        #endregion
     }
 }
