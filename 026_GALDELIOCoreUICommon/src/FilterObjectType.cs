@@ -65,5 +65,14 @@ namespace GALDELIO.Core.UI.Common
         public FilterObjectType() : this( null )
         {
         }
+
+        /// <summary>
+        /// A filter that lets objects of the two given types pass.
+        /// </summary>
+        public FilterObjectType( ObjectType theType, ObjectType theOtherType, IDocument theDocument ) : this( theDocument )
+        {
+            myTypes.Add( theType );
+            myTypes.Add( theOtherType );
+        }
     }
 }

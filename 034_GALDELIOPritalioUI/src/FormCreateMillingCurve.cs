@@ -17,16 +17,24 @@ namespace GALDELIO.Pritalio.UI {
     public FormCreateMillingCurve()
       : base() {
       InitializeComponent();
-      IsApertureDefined = false;
+      myGeomControl.IsPathWithAperture = false;
       // Sync up with tool changes
-      myGeomControl.myTools.SelectedIndexChanged += new System.EventHandler( onWidthValueChanged );
+      myGeomControl.ToolChanged += new System.EventHandler( onWidthValueChanged );
     }
 
     public override void InitDefault() {
       // Set before base.InitDefault so the defaults it applies already see the curve aperture
       // disabled.
-      EnableCurveAperture = false;
+      myGeomControl.IsPathWithAperture = false;
       base.InitDefault();
+    }
+
+    /// <summary>
+    /// The curve is as wide as the selected tool.
+    /// </summary>
+    private void onWidthValueChanged(object sender, System.EventArgs e) {
+      if (myGeomControl.Tool != null)
+        myGeomControl.PathWidth = myGeomControl.Tool.Diameter;
     }
   }
 }

@@ -17,13 +17,21 @@ namespace GALDELIO.Pritalio.UI
 	{
 		private const int DeactivateOperationId = 1164;
 
+		/// <summary>
+		/// Creates the activating or, with the deactivating id, the deactivating command.
+		/// </summary>
+		public OperationActivateToolpath(int theOperationId)
+			: base(theOperationId)
+		{
+		}
+
 		#region IObjectsModifier Members
 
 		public event EventHandler<ObjectModifiedEventArgs> ObjectsModified;
 		protected void raiseModified(IList<Int32> theObjects)
 		{
 			if (theObjects != null && theObjects.Count > 0 && ObjectsModified != null)
-				ObjectsModified(this, new ObjectModifiedEventArgs(ViewType.Toolpath, ObjectModifiedEventArgs.ViewUpdateType.Full, theObjects));
+				ObjectsModified(this, new ObjectModifiedEventArgs(ViewType.Toolpath, ObjectModifiedEventArgs.ViewUpdateType.Redisplay, theObjects));
 		}
 
 		#endregion
@@ -51,15 +59,15 @@ namespace GALDELIO.Pritalio.UI
 			ToolpathModel toolpathModel = new ToolpathModel(UILogicController.Document as OccDocument);
 			ToolModel toolModel = new ToolModel(UILogicController.Document as OccDocument);
 
-			IList<int> selectedObjects = UILogicController.SelectionController.Selected(ViewType.Result);
+			IList<int> selectedObjects = UILogicController.SelectionController.Selected(ViewType.ToolpathView);
 			List<int> selectedObjectsList = new List<int>();
 			foreach (int o in selectedObjects)
 			{
 				// Only toolpath arrays and object models count. Every other selected type is
 				// ignored.
-				if (UILogicController.Document.GetObjectType(o) == ObjectType.ToolpathArray)
+				if (UILogicController.Document.GetObjectType(o) == ObjectType.ToolpathObject)
 					selectedObjectsList.Add(o);
-				else if (UILogicController.Document.GetObjectType(o) == ObjectType.ObjectModel)
+				else if (UILogicController.Document.GetObjectType(o) == ObjectType.ToolObject)
 				{
 					IList<int> list = toolModel.GetAssignedToolpaths(o);
 					foreach (int id in list)

@@ -30,6 +30,19 @@ namespace GALDELIO.Pritalio.UI
 
         #endregion
 
+        // Keeps the dialog's depth in step with the selection while the operation runs.
+        private readonly EventHandler mySelectionChangedHandler;
+
+        /// <summary>
+        /// Creates the operation with its own dialog.
+        /// </summary>
+        public OperationChangeZValue25D()
+            : base((int)OperationID.ChangeZValue25D)
+        {
+            OperationView = new FormChangeZValue25D();
+            mySelectionChangedHandler = new EventHandler(onSelectionChanged);
+        }
+
         #region Private/Public/Friend Methods
 
         // Ensure the correct values on property pages.
@@ -87,13 +100,13 @@ namespace GALDELIO.Pritalio.UI
                 aDocument = args.Document as OccDocument;
             }
 
-            mySelectionFilter.Document = aDocument;
+            myFilter.Document = aDocument;
         }
 
         protected override void startOperation()
         {
             // Install the selection filter.
-            UILogicController.SelectionController.InstallFilter(mySelectionFilter, true);
+            UILogicController.SelectionController.InstallFilter(myFilter, true);
 
             // Get property dialog instance.
             var aFormChangeZValue25D = this.OperationView as FormChangeZValue25D;
@@ -101,18 +114,18 @@ namespace GALDELIO.Pritalio.UI
             // The sign of the stored z-value preference decides which limit is shown: zero or
             // negative uses the lower-limit preference, positive uses the upper-limit preference.
             double aZValue = UILogicController.PreferencesController.GetDoubleValue
-                     (PreferenceCategories.Operations, OperationPreferences.Change25DZValue);
+                     (null, 2024);
 
             // Set the depth limit depending on the z-value preference.
             if (aZValue <=0)
             {
                 aFormChangeZValue25D.MaxZValue = UILogicController.PreferencesController.GetDoubleValue
-                  (PreferenceCategories.Operations, OperationPreferences.Change25DLowerLimit);
+                  (null, 2005);
             }
             else
             {
                 aFormChangeZValue25D.MaxZValue = UILogicController.PreferencesController.GetDoubleValue
-                  (PreferenceCategories.Operations, OperationPreferences.Change25DUpperLimit);
+                  (null, 2006);
             }
 
             // Handle selection changed event.
@@ -132,7 +145,7 @@ namespace GALDELIO.Pritalio.UI
         protected override void stopOperation()
         {
             // Deinstall the operation's specific selection filter.
-            UILogicController.SelectionController.RemoveFilter(mySelectionFilter);
+            UILogicController.SelectionController.RemoveFilter(myFilter);
 
             // Remove selection changed event handler.
             UILogicController.SelectionController.SelectionChanged -= mySelectionChangedHandler;
@@ -173,7 +186,7 @@ namespace GALDELIO.Pritalio.UI
                 // remove open openTransaction.
                 this.abortTransaction();
 
-                string aMessage = TranslationController.format(ErrorMessages.DoubleSliceImportError, this, aException.Message);
+                string aMessage = TranslationController.format(Properties.Resources.DoubleSliceImportError, this, aException.Message);
                 msgController.AddMessage(MSG_TYPE.MSG_ERROR, aMessage);
 
                 return;
@@ -192,8 +205,8 @@ namespace GALDELIO.Pritalio.UI
                     // inform all observers.
                     ObjectsModified(this,
                         new ObjectModifiedEventArgs(
-                            ViewType.ViewType2DX,
-                            ObjectModifiedEventArgs.ViewUpdateType.REBUILD,
+                            ViewType.View2D,
+                            ObjectModifiedEventArgs.ViewUpdateType.Redisplay,
                             theSelectedObjectList
                             )
                             );
@@ -203,7 +216,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 // Masking exceptions is forbidden.
                 this.abortTransaction();
-                string aMessage = TranslationController.tr(ErrorMessages.DoubleSliceImportError, this);
+                string aMessage = TranslationController.tr(Properties.Resources.DoubleSliceImportError, this);
                 msgController.AddMessage(MSG_TYPE.MSG_ERROR, aMessage);
                 return;
             }

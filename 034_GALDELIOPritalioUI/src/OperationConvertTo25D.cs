@@ -21,7 +21,7 @@ namespace GALDELIO.Pritalio.UI
 
 		protected BRepModel myBRepModel;
 
-		private FilterObjectType myFilter;
+		protected FilterObjectType myFilter;
 
 		/// <summary>
 		/// All models share the current document. They are re-pointed in onDocumentSet, so a
@@ -37,7 +37,7 @@ namespace GALDELIO.Pritalio.UI
 			myLayerModel = new LayerModel(UILogicController.Document as OccDocument);
 			myPhaseModel = new PhaseModel(UILogicController.Document as OccDocument);
 			myBRepModel = new BRepModel(UILogicController.Document as OccDocument);
-			myFilter = new FilterObjectType(ObjectType.Ot_Line, ObjectType.Ot_Polygon, UILogicController.Document);
+			myFilter = new FilterObjectType(ObjectType.Polyline, ObjectType.POLYGON, UILogicController.Document);
 
 			// Subscribed once per instance and never removed here, so the handler lives as long as
 			// the controller keeps the instance alive.
@@ -50,7 +50,7 @@ namespace GALDELIO.Pritalio.UI
         private static readonly int MAX_NUM_ADD_LAYERS = -10;
 
         public OperationConvertTo25D()
-            : base(1124)
+            : this(1124)
         {
         }
 
@@ -85,14 +85,14 @@ namespace GALDELIO.Pritalio.UI
             UILogicController.SelectionController.InstallFilter(myFilter, true);
             if (null == aSelObjects || 0 == aSelObjects.Count)
             {
-                aMessageController.AddMessage(GALDELIO.Core.IContracts.MSG_TYPE.ERROR, TranslationController.tr(GALDELIO.Connect.Shared.Resources.Strings_NoDocOpen, "GALDELIO.Pritalio.UI.OperationConvertTo25D"));
+                aMessageController.AddMessage(GALDELIO.Core.IContracts.MSG_TYPE.ERROR, TranslationController.tr(Properties.Resources.Strings_NoDocOpen, "GALDELIO.Pritalio.UI.OperationConvertTo25D"));
                 Abort();
                 return;
             }
 
             if (!checkSourceLayers(aSelObjects))
             {
-                aMessageController.AddMessage(GALDELIO.Core.IContracts.MSG_TYPE.ERROR, TranslationController.tr(GALDELIO.Connect.Shared.Resources.Strings_InvalidSourceLayers, "GALDELIO.Pritalio.UI.OperationConvertTo25D"));
+                aMessageController.AddMessage(GALDELIO.Core.IContracts.MSG_TYPE.ERROR, TranslationController.tr(Properties.Resources.Strings_InvalidSourceLayers, "GALDELIO.Pritalio.UI.OperationConvertTo25D"));
                 Abort();
                 return;
             }
@@ -153,7 +153,7 @@ namespace GALDELIO.Pritalio.UI
             else
             {
                 // objects of several layers: offer a new layer on top of the list
-                aDestinationLayers.Insert(0, new GALDELIO.Core.Utility.BaseDescriptorObject(MAX_NUM_ADD_LAYERS, TranslationController.tr(GALDELIO.Connect.Shared.Resources.Strings_AddLayer, this)));
+                aDestinationLayers.Insert(0, new GALDELIO.Core.Utility.BaseDescriptorObject(MAX_NUM_ADD_LAYERS, TranslationController.tr(Properties.Resources.Strings_AddLayer, this)));
                 aForm.DestinationLayers = aDestinationLayers;
                 aForm.CurrentDestinationLayer = MAX_NUM_ADD_LAYERS;
                 aForm.EnableControls(false);
@@ -272,7 +272,7 @@ namespace GALDELIO.Pritalio.UI
 
             IProgressable aProgessor = UILogicController.MainFrame.Progressable; 
             int aNumSteps = 2;
-            aProgessor.Reset(TranslationController.tr(GALDELIO.Connect.Shared.Resources.Strings_ObjectConversion, this), aNumSteps);
+            aProgessor.Reset(TranslationController.tr(Properties.Resources.Strings_ObjectConversion, this), aNumSteps);
             aProgessor.SetValue(1);
 
             // A transaction left open by an earlier apply is discarded first, so each apply
@@ -296,7 +296,7 @@ namespace GALDELIO.Pritalio.UI
                 string aErrorMessage = myConvertModel.ErrorMessage;
                 if (string.IsNullOrEmpty(aErrorMessage))
                 {
-                    aErrorMessage = TranslationController.tr(GALDELIO.Connect.Shared.Resources.Strings_ShowConversionError, this);
+                    aErrorMessage = TranslationController.tr(Properties.Resources.Strings_ShowConversionError, this);
                 }
 
                 if (null != aBadIDs && aBadIDs.Count > 0)
@@ -326,7 +326,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 abortTransaction();
                 aProgessor.Reset();
-                aMessageController.AddMessage(GALDELIO.Core.IContracts.MSG_TYPE.ERROR, TranslationController.tr(GALDELIO.Connect.Shared.Resources.Strings_UpdateBrepFailed, this));
+                aMessageController.AddMessage(GALDELIO.Core.IContracts.MSG_TYPE.ERROR, TranslationController.tr(Properties.Resources.Strings_UpdateBrepFailed, this));
                 return;
             }
 
@@ -341,7 +341,7 @@ namespace GALDELIO.Pritalio.UI
 
             // The reported count and the new selection are the created copies, not the source
             // objects.
-            string aMessage = TranslationController.format(GALDELIO.Connect.Shared.Resources.Strings_ObjectsConverted, this, aCreatedObjIDs.Count);
+            string aMessage = TranslationController.format(Properties.Resources.Strings_ObjectsConverted, this, aCreatedObjIDs.Count);
             aMessageController.AddMessage(GALDELIO.Core.IContracts.MSG_TYPE.INFORMATION, aMessage);
             UILogicController.SelectionController.SetSelected(aCreatedObjIDs);
         }
@@ -423,7 +423,7 @@ namespace GALDELIO.Pritalio.UI
                 openTransaction();
             }
 
-            UILogicController.MessageController.AddMessage(GALDELIO.Core.IContracts.MSG_TYPE.INFORMATION, TranslationController.tr(GALDELIO.Connect.Shared.Resources.Strings_Success, this));
+            UILogicController.MessageController.AddMessage(GALDELIO.Core.IContracts.MSG_TYPE.INFORMATION, TranslationController.tr(Properties.Resources.Strings_Success, this));
 
             bool isSucceed = UpdateBReps(toDelete);
 
@@ -457,12 +457,26 @@ namespace GALDELIO.Pritalio.UI
         }
 
         /// <summary>
+        /// Deletes the combined model of the 2.5D objects, so the next combine builds it anew.
+        /// </summary>
+        private void deleteExistingCombinedBRep()
+        {
+            GALDELIO.Core.OCC.Common.OccDocument aDocument = myConvertModel.Document as GALDELIO.Core.OCC.Common.OccDocument;
+            if (aDocument == null)
+            {
+                return;
+            }
+            IList<int> aNotDeleted;
+            aDocument.DeleteObjects(aDocument.GetObjects(ObjectType.BRepObject), new List<int>(), out aNotDeleted);
+        }
+
+        /// <summary>
         /// combine 2.5D object from objects
         /// </summary>
         /// <returns> true if combine successful</returns>
         private bool combine25DObjects()
         {
-            IList<int> aAddedObjs = (myConvertModel.Document as GALDELIO.Core.OCC.Common.OccDocument).GetObjects(ObjectType.TYPE_OBJECT_KASTEN);
+            IList<int> aAddedObjs = (myConvertModel.Document as GALDELIO.Core.OCC.Common.OccDocument).GetObjects(ObjectType.Geom25DObject);
             IMessageController aMessageController = UILogicController.MessageController;
             GALDELIO.Core.UI.Common.PreferencesController aPrefesController = UILogicController.PreferencesController;
 
@@ -500,7 +514,7 @@ namespace GALDELIO.Pritalio.UI
             }
             catch (Exception aException)
             {
-                string aMiss = TranslationController.format(GALDELIO.Connect.Shared.Resources.Strings_Exception_message, this, aException.Message);
+                string aMiss = TranslationController.format(Properties.Resources.Strings_Exception_message, this, aException.Message);
                 aMessageController.AddMessage(GALDELIO.Core.IContracts.MSG_TYPE.ERROR, aMiss);
                 return false;
             }
@@ -512,7 +526,7 @@ namespace GALDELIO.Pritalio.UI
                 
             if (aNumCombined > 0)
             {
-                string aMiss = TranslationController.format(GALDELIO.Connect.Shared.Resources.Strings_ExchangeObjectCombine2_5D, this, aNumCombined);
+                string aMiss = TranslationController.format(Properties.Resources.Strings_ExchangeObjectCombine2_5D, this, aNumCombined);
                 aMessageController.AddMessage(GALDELIO.Core.IContracts.MSG_TYPE.INFORMATION, aMiss);
             }
             return true;
@@ -538,7 +552,7 @@ namespace GALDELIO.Pritalio.UI
         {
             // Only deletions that include 2.5D box objects affect the combined model. All others
             // are ignored.
-            if (theArgs == null || theArgs.Types == null || !theArgs.Types.Contains(ObjectType.TYPE_OBJECT_KASTEN))
+            if (theArgs == null || theArgs.Types == null || !theArgs.Types.Contains(ObjectType.Geom25DObject))
                 return;
 
             bool toDelete = true;
@@ -548,7 +562,7 @@ namespace GALDELIO.Pritalio.UI
             // first. Deletes from any other sender always delete and rebuild.
             if (theSender is GALDELIO.Core.UI.OperationDelete)
             {
-                if (!theArgs.Types.Contains(ObjectType.TYPE_OBJECT_SKIN))
+                if (!theArgs.Types.Contains(ObjectType.BRepObject))
                     return;
 
                 toDelete = false;
@@ -569,7 +583,7 @@ namespace GALDELIO.Pritalio.UI
                 IDictionary<ObjectType, IList<int>> aSortedObjs = GALDELIO.Core.Utility.ObjectsUtilities.SortObjectsByType(myPhaseModel.Document, theArgs.ObjectIDs);
                 // Modifications trigger a full rebuild only when at least one modified object is a
                 // box object.
-                if (aSortedObjs.ContainsKey(ObjectType.TYPE_OBJECT_KASTEN))
+                if (aSortedObjs.ContainsKey(ObjectType.Geom25DObject))
                 {
                     doUpdateBreps(true);
                 }

@@ -79,7 +79,7 @@ namespace GALDELIO.Pritalio.UI
         protected override void startOperation()
         {
             IMessageController aMsgController = UILogicController.MessageController;
-            IList<int> aSelectedObjs = UILogicController.SelectionController.Selected(ViewType.e3D);
+            IList<int> aSelectedObjs = UILogicController.SelectionController.Selected(ViewType.View3D);
 
             List<int> aCreatedObjIDs = null;
             List<int> aIDsForRemove = null;
@@ -204,7 +204,7 @@ namespace GALDELIO.Pritalio.UI
         public override bool IsValid(int theOtherOperationID)
         {
             // Only the convert-to-3D operation is accepted as a valid other operation.
-            return theOtherOperationID == (int)TOperations.OPERATION_CONVERT_TO_3D;
+            return theOtherOperationID == (int)GALDELIO.CPro2DBase.UI.OperationID2DBase.ConvertInto25D;
         }
         #endregion
 

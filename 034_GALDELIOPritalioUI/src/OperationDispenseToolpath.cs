@@ -90,7 +90,7 @@ namespace GALDELIO.Pritalio.UI
       if (!hasDispensePhases)
       {
         // Missing dispense phases only raise an error message; the operation still resumes.
-        UILogicController.MessageController.AddMessage (MSG_TYPE.ERROR, TranslationController.tr (TXT_IDS.INFO.OPERATION_DISPENSE_TOOLPATH.NO_DISPENSE_PHASES, this));
+        UILogicController.MessageController.AddMessage (MSG_TYPE.ERROR, TranslationController.tr ("NO_DISPENSE_PHASES", this));
       }
 
       resumeOperation ();
@@ -163,7 +163,7 @@ namespace GALDELIO.Pritalio.UI
 
       // change the selection mode to toolpath
       myPrevSelectionMode = UILogicController.InstanceRP.MachiningDisplay.MachiningView.ToolpathSelection;
-      UILogicController.InstanceRP.MachiningDisplay.MachiningView.ToolpathSelection = ToolpathSelectionMode.ALL;
+      UILogicController.InstanceRP.MachiningDisplay.MachiningView.ToolpathSelection = ToolpathSelectionMode.WholeToolpath;
 
       FormMainFrame formMainframe = UILogicController.MainFrame as FormMainFrame;
       // The cast throws if the main frame is not a FormMainFrame.

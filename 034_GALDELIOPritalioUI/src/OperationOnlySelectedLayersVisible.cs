@@ -11,12 +11,12 @@ namespace GALDELIO.Pritalio.UI {
   internal sealed class OperationOnlySelectedLayersVisible : OperationController {
 
     public OperationOnlySelectedLayersVisible()
-      :base(Operations.OnlySelectedLayersVisible, TransactionSupport.NoTransaction)
+      :base((int)OperationID.OnlySelectedLayersVisible, GALDELIO.Core.IContracts.TransactionSupport.None)
     {
     }
 
     protected override void startOperation() {
-      foreach( IDisplayView cView in UILogicController.DisplayController.DisplayViews(ViewType.DateStructureTree))
+      foreach( IDisplayView cView in UILogicController.DisplayController.DisplayViews(ViewType.LayerView))
       {
         ((LayerViewController)(cView)).MakeSelectedVisible();
       }
@@ -26,7 +26,7 @@ namespace GALDELIO.Pritalio.UI {
     protected override void abortOperation() {
 
       // Each layer view shows only its own selected layers.
-      foreach (LayerViewController layer in UILogicController.DisplayController) {
+      foreach (LayerViewController layer in UILogicController.DisplayController.DisplayViews(ViewType.LayerView)) {
         layer.MakeSelectedVisible();
       }
       // Commit finishes the command as soon as every view is updated; commitOperation is empty, so

@@ -507,5 +507,71 @@ namespace GALDELIO.Pritalio.UI.Properties {
                 return ResourceManager.GetString("rid_ID_LOGIC_ERROR_AREAROTATION_HEADER", resourceCulture);
             }
         }
+        
+        internal static string Strings_AddLayer {
+            get {
+                return ResourceManager.GetString("Strings_AddLayer", resourceCulture);
+            }
+        }
+        
+        internal static string Strings_Exception_message {
+            get {
+                return ResourceManager.GetString("Strings_Exception_message", resourceCulture);
+            }
+        }
+        
+        internal static string Strings_ExchangeObjectCombine2_5D {
+            get {
+                return ResourceManager.GetString("Strings_ExchangeObjectCombine2_5D", resourceCulture);
+            }
+        }
+        
+        internal static string Strings_InvalidSourceLayers {
+            get {
+                return ResourceManager.GetString("Strings_InvalidSourceLayers", resourceCulture);
+            }
+        }
+        
+        internal static string Strings_NoDocOpen {
+            get {
+                return ResourceManager.GetString("Strings_NoDocOpen", resourceCulture);
+            }
+        }
+        
+        internal static string Strings_ObjectConversion {
+            get {
+                return ResourceManager.GetString("Strings_ObjectConversion", resourceCulture);
+            }
+        }
+        
+        internal static string Strings_ObjectsConverted {
+            get {
+                return ResourceManager.GetString("Strings_ObjectsConverted", resourceCulture);
+            }
+        }
+        
+        internal static string Strings_ShowConversionError {
+            get {
+                return ResourceManager.GetString("Strings_ShowConversionError", resourceCulture);
+            }
+        }
+        
+        internal static string Strings_Success {
+            get {
+                return ResourceManager.GetString("Strings_Success", resourceCulture);
+            }
+        }
+        
+        internal static string Strings_UpdateBrepFailed {
+            get {
+                return ResourceManager.GetString("Strings_UpdateBrepFailed", resourceCulture);
+            }
+        }
+        
+        internal static string DoubleSliceImportError {
+            get {
+                return ResourceManager.GetString("DoubleSliceImportError", resourceCulture);
+            }
+        }
     }
 }

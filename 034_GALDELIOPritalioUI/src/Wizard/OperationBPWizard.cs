@@ -88,9 +88,9 @@ namespace GALDELIO.Pritalio.UI.Wizard
     {
       // Teach-in, error and help may interrupt at any time. All other IDs are decided by the base
       // class.
-      if ((theOtherOperationID == (int)CommandID.CmdMachTeachIn) ||
+      if ((theOtherOperationID == (int)OperationID.TeachToolHolder) ||
           (theOtherOperationID == (int)CommandID.CmdOptError) ||
-          (theOtherOperationID == (int)CommandID.CmdHelp))
+          (theOtherOperationID == (int)GALDELIO.Core.UI.OperationID.Help))
       {
         return true;
       }
@@ -174,7 +174,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
       // An ID not found among the phase infos is treated as Milling and never as Pause, so the
       // user is asked to confirm.
-      return GALDELIO.CPro2DBase.UI.PhaseTyp.Milling;
+      return GALDELIO.CPro2DBase.UI.PhaseTyp.Data;
     }
 
     /// <summary>
@@ -196,7 +196,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
       // Pause phases need no confirmation: the result is OK straight away and the form is hidden
       // while the machine pauses.
-      if (theType == GALDELIO.CPro2DBase.UI.PhaseTyp.Pause)
+      if (theType == GALDELIO.CPro2DBase.UI.PhaseTyp.UserAction)
       {
         this.myForm.SelectAChapter(this.myNextChapter);
         this.myForm.ButtonPressed = DialogResult.OK;

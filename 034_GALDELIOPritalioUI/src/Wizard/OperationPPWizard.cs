@@ -1013,7 +1013,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
                 return theMaterial.GUID;
             }
 
-            theMaterial = theLibrary.ToolDataHandler.FindMaterial(StandardMaterials.Crude);
+            theMaterial = theLibrary.ToolDataHandler.FindMaterial(StandardMaterials.FR4);
 
             if (Material.IsValid(theMaterial) && theMaterial.Available)
             {

@@ -110,6 +110,14 @@ namespace GALDELIO.Core.OCC.Common
             return getValue(getObject(thePhaseID, ObjectType.PhaseObject), KeyVisible, 1) != 0;
         }
 
+        /// <summary>
+        /// Gets whether the objects of a phase can be selected; a phase is selectable until it is set otherwise.
+        /// </summary>
+        public bool GetIsSelectable(int thePhaseID)
+        {
+            return getValue(getObject(thePhaseID, ObjectType.PhaseObject), KeySelectable, 1) != 0;
+        }
+
         public bool SetIsSelectable(int thePhaseID, bool theIsSelectable)
         {
             return setPhaseValue(thePhaseID, KeySelectable, theIsSelectable ? 1 : 0);
