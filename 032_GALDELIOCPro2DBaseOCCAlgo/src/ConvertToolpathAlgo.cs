@@ -117,6 +117,20 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
         {
         }
 
+        #region Conversion the convert-to-toolpath operation starts
+        /// <summary>
+        /// Converts the parameters' sources into toolpaths. The conversion is the kernel's; the stand-in
+        /// kernel computes no toolpaths, so nothing is converted and the call reports failure.
+        /// </summary>
+        public GALDELIO.Core.OCC.Common.AlgoResult PerformConversion(ref int theAlgoID, ToolpathConversionParameter theParameters,
+            out IList<int> theResultObjects, out IList<int> theConvertedObjects)
+        {
+            theResultObjects = new List<int>();
+            theConvertedObjects = new List<int>();
+            return GALDELIO.Core.OCC.Common.AlgoResult.AlgorithmFailure;
+        }
+        #endregion
+
         /// <summary>
         /// Groups DRILL_TOOL_NOT_FOUND messages by size in Value3, each group listing the object
         /// IDs from Value2. For example, messages (2.0, 5), (2.0, 7) and (3.0, 9) give two groups:

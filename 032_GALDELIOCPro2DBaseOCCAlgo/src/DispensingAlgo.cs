@@ -224,5 +224,17 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
             base(theDocument)
         {
         }
+
+        #region Computation the dispense operation starts
+        /// <summary>
+        /// Computes the dispensing toolpaths of the parameters' sources. The computation is the kernel's;
+        /// the stand-in kernel computes no toolpaths, so nothing is made and the call reports failure.
+        /// </summary>
+        public GALDELIO.Core.OCC.Common.AlgoResult PerformDispensing(ref int theAlgoID, DispenseParameter theParameters, out System.Collections.Generic.IList<int> theErrorObjects)
+        {
+            theErrorObjects = new System.Collections.Generic.List<int>();
+            return GALDELIO.Core.OCC.Common.AlgoResult.AlgorithmFailure;
+        }
+        #endregion
     }
 }

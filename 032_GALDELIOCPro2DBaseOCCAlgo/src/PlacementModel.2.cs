@@ -71,5 +71,18 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
         {
             return GetCurves(theToolpathID);
         }
+
+        /// @brief Sets the top Z level of a 2.5D toolpath (the material height it is milled from); false
+        /// when the document holds no such object.
+        public bool SetTop25DToolpathZLevel(int theToolpathID, double theZLevel)
+        {
+            GALDELIO.Core.OCC.UnmanagedCommon.NativeObject toolpath = checkModelValidity() ? Document.Native.GetObject(theToolpathID) : null;
+            if (toolpath == null)
+            {
+                return false;
+            }
+            setValue(toolpath, "TopZLevel", theZLevel);
+            return true;
+        }
     }
 }

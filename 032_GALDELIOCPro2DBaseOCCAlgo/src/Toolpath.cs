@@ -364,6 +364,17 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
             : base(theDocument)
         {
         }
+
+        #region Computation the 2.5D milling operations start
+        /// <summary>
+        /// Computes the 2.5D milling toolpaths of the parameters' sources. The computation is the kernel's;
+        /// the stand-in kernel computes no toolpaths, so nothing is made and the call reports failure.
+        /// </summary>
+        public GALDELIO.Core.OCC.Common.AlgoResult PerformComputation(ref int theAlgoID, Milling25DToolpathParameter theParameters)
+        {
+            return GALDELIO.Core.OCC.Common.AlgoResult.AlgorithmFailure;
+        }
+        #endregion
     }
     /// @}
     /// @}

@@ -199,7 +199,7 @@ namespace GALDELIO.Pritalio.UI
             PreferencesController preferences = UILogicController.PreferencesController;
             theParameter.IsAllDrill = false;
             theParameter.IsClimbDir = false;
-            theParameter.ProcessingSide = ProcessingSide.Front;
+            theParameter.ProcessingSide = ProcessingSide.Top;
 
             theParameter.RampDistance = preferences.GetDoubleValue(null, PrefRampDistance);
             theParameter.SafetyDistance = preferences.GetDoubleValue(null, PrefSafetyDistance);
@@ -295,14 +295,14 @@ namespace GALDELIO.Pritalio.UI
         /// <returns>Result</returns>
         protected int performPocketing(Milling25DToolpathParameter theParameters)
         {
-            AlgoResult lRes = AlgoResult.Done;
+            AlgoResult lRes = AlgoResult.OK;
             int lAlgoId = 0;
             int lObjID = -1;
             try
             {
                 lRes = millingAlgo().PerformComputation(ref lObjID, theParameters);
                 myErrorMessage = millingAlgo().ErrorMessage;
-                if (lRes == AlgoResult.Done)
+                if (lRes == AlgoResult.OK)
                 {
                     // The placement converter is cast directly, so a converter of another type
                     // throws and is reported through the catch below as a failed algorithm.
@@ -336,20 +336,20 @@ namespace GALDELIO.Pritalio.UI
                     }
                     else
                     {
-                        lRes = AlgoResult.Error;
+                        lRes = AlgoResult.AlgorithmFailure;
                         myErrorMessage = TranslationController.format("PCBOpErrorNoZValues", getOperationName(), this);
                     }
                 }
             }
             catch (Exception _sys_err)
             {
-                lRes = AlgoResult.Error;
+                lRes = AlgoResult.InternalError;
                 UILogicController.MessageController.AddMessage(MSG_TYPE.MSG_ERROR, TranslationController.format("PCBOpErrorAlgoFailed", getOperationName(), this), _sys_err);
             }
             // The progress display is reset on every path, including after an exception.
             UILogicController.Progressable.Reset();
             //if an operation fails - return no valid operation id
-            if (lRes != AlgoResult.Done)
+            if (lRes != AlgoResult.OK)
             {
                 return -1;
             }
@@ -456,7 +456,7 @@ namespace GALDELIO.Pritalio.UI
                     {
                         // Only Gerber objects count; layers that hold only other object types give
                         // false.
-                        if (ObjectType.GERBER != LayerModel.Document.GetObjectType(lObjectId))
+                        if (ObjectType.GeomObject != LayerModel.Document.GetObjectType(lObjectId))
                             continue;
                         return true;
                     }
@@ -476,8 +476,8 @@ namespace GALDELIO.Pritalio.UI
 
             // Both ERROR and CONFIG_ERROR mean no usable machine; the message is set only on
             // failure and left untouched on success.
-            if ((lMachine == PritalioMachines.ERROR) ||
-                (lMachine == PritalioMachines.CONFIG_ERROR))
+            if ((lMachine == PritalioMachines.UNDEFINED) ||
+                (lMachine == PritalioMachines.UNDEFINED))
             {
                 myErrorMessage = TranslationController.tr("OpErrorMachineNotSelected", this);
                 return false;
