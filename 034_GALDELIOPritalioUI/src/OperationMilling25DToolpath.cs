@@ -39,13 +39,23 @@ namespace GALDELIO.Pritalio.UI
         /// </summary>
         private BRepModel myBrepModel = null;
 
+        /// <summary>
+        /// True until the dialog has been seeded with defaults for the current document.
+        /// </summary>
+        private bool myNewDocument = true;
+
+        /// <summary>
+        /// The tools the dialog offers: those valid for 2.5D milling.
+        /// </summary>
+        private List<ToolClass> myValidTools = new List<ToolClass>();
+
         
         
         /// <summary>
         /// Default constructor.
         /// </summary>
         public OperationMilling25DToolpath() :
-            base(LauncherOperationIDs.ID_MILLINGTP_OPERATION)
+            base((int)OperationID.Milling25DToolpath)
         {
             FormMilling25DToolpath view = new FormMilling25DToolpath();
             base.OperationView = view;
@@ -75,7 +85,7 @@ namespace GALDELIO.Pritalio.UI
                     {
                         // One wire on any layer of the given technologies is enough to return
                         // true; other object types are ignored.
-                        if (ObjectType.WIRE == LayerModel.Document.GetObjectType(iObject))
+                        if (ObjectType.GeomObject == LayerModel.Document.GetObjectType(iObject))
                             return true;
                     }
                 }
@@ -309,7 +319,7 @@ namespace GALDELIO.Pritalio.UI
 
             // The profiler is passed on to displayNewObjects so drawing the new toolpaths is
             // measured too.
-            ProfilingController.Instance.CreateProfilerByName(Strings.DEBUG_ID_MIL25D, out profMil25D);
+            ProfilingController.Instance.CreateProfilerByName(Properties.Resources.DEBUG_ID_MIL25D, out profMil25D);
             profMil25D.StartMeasurement();
 
             IMessageController msgCtrl = UILogicController.MessageController;
@@ -345,7 +355,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 // Existing toolpaths of the replace group are deleted inside the transaction so an
                 // abort brings them back; the IDs are kept to show them again after a failure.
-                replacedObjects = getObjectsOfGroup(ToolpathGroup.Replace_3);
+                replacedObjects = getObjectsOfGroup(ToolpathGroup.Pockets);
 
                 if (!deleteObjectsOfGroup(replacedObjects))
                 {
@@ -437,7 +447,7 @@ namespace GALDELIO.Pritalio.UI
             // The drilling phase is added to the milling phases because fiducials and start drills
             // can create drilling toolpaths that also need sorting and a redraw.
             IList<int> phases = new List<int>(getTargetPhaseIDs().Values);
-            phases.Add(getPhase(PhaseID.Drilling));
+            phases.Add(getPhase(PhaseID.DrillingPlated));
 
             foreach (int phase in phases)
             {
@@ -445,8 +455,8 @@ namespace GALDELIO.Pritalio.UI
 
                 ObjectModifiedEventArgs args =
                     new ObjectModifiedEventArgs(
-                        ViewType.Graphics,
-                        ObjectModifiedEventArgs.ViewUpdateType.UpdateAndRefresh,
+                        ViewType.View2D,
+                        ObjectModifiedEventArgs.ViewUpdateType.Redisplay,
                         PhaseModel.GetToolpaths(phase));
 
                 // Raised without a null check, so at least one subscriber is needed or this throws
@@ -470,7 +480,7 @@ namespace GALDELIO.Pritalio.UI
         {
             DrillingParameter param;
 
-            AlgoResult aRes = checkFiducialConditions(ToolpathGroup.NewFiducials_7, out param);
+            AlgoResult aRes = checkFiducialConditions(ToolpathGroup.Fiducials, out param);
 
             if (aRes != AlgoResult.Success)
             {
@@ -485,7 +495,7 @@ namespace GALDELIO.Pritalio.UI
 
             // The created object IDs are not used here; the drilling phase is sorted and redrawn
             // by the caller.
-            aRes = opDrilling.RunDrilling(ToolpathGroup.NewFiducials_7, out newObjects, param);
+            aRes = opDrilling.RunDrilling(ToolpathGroup.Fiducials, out newObjects, param);
 
             return aRes;
         }
@@ -521,7 +531,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 // The missing-cross text goes into the warning message, while missing tools below
                 // set the error message.
-                myWarningMessage = GALDELIO.Core.Utility.TranslationController.tr(Strings.PRO2_S75_12304_FIDUCIAL_CROSS_MISSING, this);
+                myWarningMessage = GALDELIO.Core.Utility.TranslationController.tr(Properties.Resources.PRO2_S75_12304_FIDUCIAL_CROSS_MISSING, this);
                 return AlgoResult.AlgorithmFailure;
             }
 
@@ -530,9 +540,9 @@ namespace GALDELIO.Pritalio.UI
             // Start drills default to on and follow the stored preference only when one exists.
             theParameters.UseStartDrill = true;
 
-            if (pc.IsValueFound(PreferencesController.BMC_AUTO_CENTER_DRILL, 2014))
+            if (pc.IsValueFound(null, 2014))
             {
-                theParameters.UseStartDrill = pc.GetBoolValue(PreferencesController.BMC_AUTO_CENTER_DRILL, 2014);
+                theParameters.UseStartDrill = pc.GetBoolValue(null, 2014);
             }
 
             getTools(f.Tool, theParameters.UseStartDrill, out baseTools, out drillTools);
@@ -540,7 +550,7 @@ namespace GALDELIO.Pritalio.UI
             // Fails only when neither list has a tool; one list alone is enough.
             if ((baseTools == null || baseTools.Count == 0) && (drillTools == null || drillTools.Count == 0))
             {
-                myErrorMessage = GALDELIO.Core.Utility.TranslationController.tr(Strings.DES5_S60_6828_FIDUCIAL_TOOLS, this);
+                myErrorMessage = GALDELIO.Core.Utility.TranslationController.tr(Properties.Resources.DES5_S60_6828_FIDUCIAL_TOOLS, this);
                 return AlgoResult.AlgorithmFailure;
             }
 
@@ -600,9 +610,9 @@ namespace GALDELIO.Pritalio.UI
 
             // The stored material preference overrides the machine material; without it the
             // process-tool material is used, so the machine value is always replaced.
-            if (pc.IsValueFound(PreferencesController.MATERIAL, 2021))
+            if (pc.IsValueFound(null, 2021))
             {
-                material = pc.GetStringValue(PreferencesController.MATERIAL, 2021);
+                material = pc.GetStringValue(null, 2021);
             }
             else
             {
@@ -758,7 +768,7 @@ namespace GALDELIO.Pritalio.UI
         /// Returns the target phase for the given operation type.
         /// </summary>
         /// <returns>ID of target phase.</returns>
-        private IDictionary<GALDELIO.CPro2DBase.UI.PhaseID, int> getTargetPhaseIDs()
+        private IDictionary<PhaseID, int> getTargetPhaseIDs()
         {
             bool topPhase = true, bottomPhase = true;
 
@@ -826,7 +836,7 @@ namespace GALDELIO.Pritalio.UI
 
             if (initialSrc == null || initialSrc.Length == 0)
             {
-                myErrorMessage = GALDELIO.Core.Utility.TranslationController.tr(Strings.PRO2MIL_S7_58_SOURCE_LASER, this);
+                myErrorMessage = GALDELIO.Core.Utility.TranslationController.tr(Properties.Resources.PRO2MIL_S7_58_SOURCE_LASER, this);
                 return AlgoResult.AlgorithmFailure;
             }
 
@@ -834,7 +844,7 @@ namespace GALDELIO.Pritalio.UI
 
             if (tools == null || tools.Length == 0)
             {
-                myErrorMessage = GALDELIO.Core.Utility.TranslationController.tr(Strings.PRO2MIL_S7_55_TOOL_LASER, this);
+                myErrorMessage = GALDELIO.Core.Utility.TranslationController.tr(Properties.Resources.PRO2MIL_S7_55_TOOL_LASER, this);
                 return AlgoResult.AlgorithmFailure;
             }
 
@@ -877,7 +887,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 if (-1 == _pair.Value)
                 {
-                    myErrorMessage = GALDELIO.Core.Utility.TranslationController.format(Strings.PRO2_S7_56_NO_MILLING_PHASE, this, _pair.Key);
+                    myErrorMessage = GALDELIO.Core.Utility.TranslationController.format(Properties.Resources.PRO2_S7_56_NO_MILLING_PHASE, this, _pair.Key);
                     return AlgoResult.AlgorithmFailure;
                 }
             }
@@ -946,7 +956,7 @@ namespace GALDELIO.Pritalio.UI
 
                 // The first fiducial tool entry uses ID -1, which getTools reads as automatic tool
                 // selection.
-                fiducialTools.Add(new BaseDescriptorObject(-1, GALDELIO.Core.Utility.TranslationController.tr(Strings.PRO2_S52_13108_All_Visible_Holes, this)));
+                fiducialTools.Add(new BaseDescriptorObject(-1, GALDELIO.Core.Utility.TranslationController.tr(Properties.Resources.PRO2_S52_13108_All_Visible_Holes, this)));
 
                 foreach (ToolClass item in tools)
                 {
@@ -972,8 +982,8 @@ namespace GALDELIO.Pritalio.UI
             // start at index 2.
             int convArrayCnt = 2;
             BaseDescriptorObject[] layersList = new BaseDescriptorObject[layers.Count + convArrayCnt];
-            layersList[0] = new BaseDescriptorObject(-5, GALDELIO.Core.Utility.TranslationController.tr(Strings.PRO2_S52_13095_Automatic, this));
-            layersList[1] = new BaseDescriptorObject(-4, GALDELIO.Core.Utility.TranslationController.tr(Strings.PRO2_S52_13110_Tool, this));
+            layersList[0] = new BaseDescriptorObject(-5, GALDELIO.Core.Utility.TranslationController.tr(Properties.Resources.PRO2_S52_13095_Automatic, this));
+            layersList[1] = new BaseDescriptorObject(-4, GALDELIO.Core.Utility.TranslationController.tr(Properties.Resources.PRO2_S52_13110_Tool, this));
 
             layers.CopyTo(layersList, convArrayCnt);
 
@@ -991,11 +1001,11 @@ namespace GALDELIO.Pritalio.UI
             // Index 0 is reserved for the all-visible-objects entry with ID -1, so the phases
             // start at index 1.
             BaseDescriptorObject[] phasesList = new BaseDescriptorObject[phases.Count + j];
-            phasesList[0] = new BaseDescriptorObject(-1, GALDELIO.Core.Utility.TranslationController.tr(Strings.PRO2_S52_13096_All_Visible_Objects, this));
+            phasesList[0] = new BaseDescriptorObject(-1, GALDELIO.Core.Utility.TranslationController.tr(Properties.Resources.PRO2_S52_13096_All_Visible_Objects, this));
 
             foreach (PhaseDescriptorObject phase in phases)
             {
-                phasesList[j++] = phase;
+                phasesList[j++] = new BaseDescriptorObject(phase.ID, phase.Name);
             }
 
             f.InitPhaseFiducialObjects(phasesList);
@@ -1005,7 +1015,7 @@ namespace GALDELIO.Pritalio.UI
             #region Tolerance
 
             PreferencesController pc = (PreferencesController)UILogicController.PreferencesController;
-            double value = pc.GetDoubleValue(PreferencesController.TOLERANCE, 59);
+            double value = pc.GetDoubleValue(null, 59);
 
             f.Tolerance = value;
 
@@ -1098,7 +1108,7 @@ namespace GALDELIO.Pritalio.UI
             // unchanged.
             if (targetPhaseTop > 0 && targetPhaseBottom > 0)
             {
-                f.SetProcessingSide(ProcessingSide.Both);
+                f.SetProcessingSide(ProcessingSide.TopAndBottom);
             }
             else if (targetPhaseTop > 0)
             {

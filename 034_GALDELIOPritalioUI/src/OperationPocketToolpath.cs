@@ -22,6 +22,8 @@ namespace GALDELIO.Pritalio.UI
     {
         
         private FormConvertToToolpathPockets myParametersPanel;
+        // The stored settings of the pocketing dialog.
+        private SettingsDialog mySettings;
         #region Constants
 
         /// <summary>
@@ -139,7 +141,7 @@ namespace GALDELIO.Pritalio.UI
             }
             else
             {
-                result = AlgoResult.Empty;
+                result = AlgoResult.NotDone;
             }
             
             (myParametersPanel as FormConvertToToolpathPockets).SetIsRunning(false);
@@ -198,14 +200,14 @@ namespace GALDELIO.Pritalio.UI
 
             if (theForm == null || document == null)
             {
-                myErrorMessage = TranslationController.tr(Resources.Messages8.ErrorConversionNotPossible, this);
+                myErrorMessage = TranslationController.tr(Properties.Resources.ErrorConversionNotPossible, this);
                 return AlgoResult.PreconditionFailure;
             }
 
-            objectids = document.GetObjects(GALDELIO.Core.IContracts.ObjectType.CutLayer);
+            objectids = document.GetObjects(GALDELIO.Core.IContracts.ObjectType.BRepObject);
             if (objectids == null || objectids.Count == 0)
             {
-                myWarningMessage = TranslationController.tr(Resources.Messages8.ErrorNoObjectsOnLayersFound, this);
+                myWarningMessage = TranslationController.tr(Properties.Resources.ErrorNoObjectsOnLayersFound, this);
                 return AlgoResult.PreconditionFailure;
             }
 
@@ -225,25 +227,25 @@ namespace GALDELIO.Pritalio.UI
 
             if (layerid == -1)
             {
-                myErrorMessage = TranslationController.tr(Resources.Messages8.ErrorMilling25DNoLayers, this);
+                myErrorMessage = TranslationController.tr(Properties.Resources.ErrorMilling25DNoLayers, this);
                 return AlgoResult.PreconditionFailure;
             }
 
 
             // Objects on the top milling layer need the top phase present; getPhase returns -1
             // when it is missing.
-            if (this.isObjectsOnLayer(new int[] { LayerModel.TD_MILL25DTOP }) && getPhase(PhaseID.Phase73) == -1)
+            if (this.isObjectsOnLayer(new int[] { LayerModel.TD_MILL25DTOP }) && getPhase(PhaseID.Milling25DTop) == -1)
             {
                 // The top case sets the warning text while the bottom case sets the error text.
                 myWarningMessage =
-                        string.Format(TranslationController.tr(Resources.Messages8.ErrorMilling25DNoLayersSelected, this), PhaseID.Phase82);
+                        string.Format(TranslationController.tr(Properties.Resources.ErrorMilling25DNoLayersSelected, this), PhaseID.Milling25DTop);
                 return AlgoResult.PreconditionFailure;
             }
 
-            if (this.isObjectsOnLayer(new int[] { LayerModel.TD_MILL25DBOTTOM }) && getPhase(PhaseID.Phase74B) == -1)
+            if (this.isObjectsOnLayer(new int[] { LayerModel.TD_MILL25DBOTTOM }) && getPhase(PhaseID.Milling25DBottom) == -1)
             {
                 myErrorMessage =
-                        string.Format(TranslationController.tr(Resources.Messages8.ErrorMilling25DBottomNoLayersSelected, this), PhaseID.Phase83);
+                        string.Format(TranslationController.tr(Properties.Resources.ErrorMilling25DBottomNoLayersSelected, this), PhaseID.Milling25DBottom);
                 return AlgoResult.PreconditionFailure;
             }
 
@@ -252,7 +254,7 @@ namespace GALDELIO.Pritalio.UI
 
             if (toolsobj == null || toolsobj.Count == 0)
             {
-                myErrorMessage = TranslationController.tr(Resources.Messages8.ErrorNoToolsSelected, this);
+                myErrorMessage = TranslationController.tr(Properties.Resources.ErrorNoToolsSelected, this);
                 return AlgoResult.PreconditionFailure;
             }
 
@@ -266,7 +268,7 @@ namespace GALDELIO.Pritalio.UI
 
             if (tools.Count == 0)
             {
-                myErrorMessage = TranslationController.tr(Resources.Messages8.ErrorNoValidToolsSelected, this);
+                myErrorMessage = TranslationController.tr(Properties.Resources.ErrorNoValidToolsSelected, this);
                 return AlgoResult.PreconditionFailure;
             }
 
@@ -290,7 +292,7 @@ namespace GALDELIO.Pritalio.UI
         {
             // Any phase other than Phase83 maps to the top milling layer.
             int sourcelayerid = LayerModel.TD_MILL25DTOP;
-            if (thePhaseTechnology == PhaseID.Phase83)
+            if (thePhaseTechnology == PhaseID.Milling25DBottom)
             {
                 sourcelayerid = LayerModel.TD_MILL25DBOTTOM;
             }
@@ -344,7 +346,7 @@ namespace GALDELIO.Pritalio.UI
             // Ignored layers are always null for pocketing.
             theIgnoredLayers = null;
 
-            PhaseID[] techs = new PhaseID[] { PhaseID.Phase82, PhaseID.Phase83 };
+            PhaseID[] techs = new PhaseID[] { PhaseID.Milling25DTop, PhaseID.Milling25DBottom };
 
             foreach (PhaseID layer in techs)
             {

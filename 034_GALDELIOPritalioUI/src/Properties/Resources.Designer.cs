@@ -573,5 +573,107 @@ namespace GALDELIO.Pritalio.UI.Properties {
                 return ResourceManager.GetString("DoubleSliceImportError", resourceCulture);
             }
         }
+        
+        internal static string ErrorConversionNotPossible {
+            get {
+                return ResourceManager.GetString("ErrorConversionNotPossible", resourceCulture);
+            }
+        }
+        
+        internal static string ErrorMilling25DBottomNoLayersSelected {
+            get {
+                return ResourceManager.GetString("ErrorMilling25DBottomNoLayersSelected", resourceCulture);
+            }
+        }
+        
+        internal static string ErrorMilling25DNoLayers {
+            get {
+                return ResourceManager.GetString("ErrorMilling25DNoLayers", resourceCulture);
+            }
+        }
+        
+        internal static string ErrorMilling25DNoLayersSelected {
+            get {
+                return ResourceManager.GetString("ErrorMilling25DNoLayersSelected", resourceCulture);
+            }
+        }
+        
+        internal static string ErrorNoObjectsOnLayersFound {
+            get {
+                return ResourceManager.GetString("ErrorNoObjectsOnLayersFound", resourceCulture);
+            }
+        }
+        
+        internal static string ErrorNoToolsSelected {
+            get {
+                return ResourceManager.GetString("ErrorNoToolsSelected", resourceCulture);
+            }
+        }
+        
+        internal static string ErrorNoValidToolsSelected {
+            get {
+                return ResourceManager.GetString("ErrorNoValidToolsSelected", resourceCulture);
+            }
+        }
+        
+        internal static string DEBUG_ID_MIL25D {
+            get {
+                return ResourceManager.GetString("DEBUG_ID_MIL25D", resourceCulture);
+            }
+        }
+        
+        internal static string PRO2_S75_12304_FIDUCIAL_CROSS_MISSING {
+            get {
+                return ResourceManager.GetString("PRO2_S75_12304_FIDUCIAL_CROSS_MISSING", resourceCulture);
+            }
+        }
+        
+        internal static string DES5_S60_6828_FIDUCIAL_TOOLS {
+            get {
+                return ResourceManager.GetString("DES5_S60_6828_FIDUCIAL_TOOLS", resourceCulture);
+            }
+        }
+        
+        internal static string PRO2MIL_S7_58_SOURCE_LASER {
+            get {
+                return ResourceManager.GetString("PRO2MIL_S7_58_SOURCE_LASER", resourceCulture);
+            }
+        }
+        
+        internal static string PRO2MIL_S7_55_TOOL_LASER {
+            get {
+                return ResourceManager.GetString("PRO2MIL_S7_55_TOOL_LASER", resourceCulture);
+            }
+        }
+        
+        internal static string PRO2_S7_56_NO_MILLING_PHASE {
+            get {
+                return ResourceManager.GetString("PRO2_S7_56_NO_MILLING_PHASE", resourceCulture);
+            }
+        }
+        
+        internal static string PRO2_S52_13108_All_Visible_Holes {
+            get {
+                return ResourceManager.GetString("PRO2_S52_13108_All_Visible_Holes", resourceCulture);
+            }
+        }
+        
+        internal static string PRO2_S52_13095_Automatic {
+            get {
+                return ResourceManager.GetString("PRO2_S52_13095_Automatic", resourceCulture);
+            }
+        }
+        
+        internal static string PRO2_S52_13110_Tool {
+            get {
+                return ResourceManager.GetString("PRO2_S52_13110_Tool", resourceCulture);
+            }
+        }
+        
+        internal static string PRO2_S52_13096_All_Visible_Objects {
+            get {
+                return ResourceManager.GetString("PRO2_S52_13096_All_Visible_Objects", resourceCulture);
+            }
+        }
     }
 }

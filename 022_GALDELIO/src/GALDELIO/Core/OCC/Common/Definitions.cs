@@ -240,7 +240,11 @@ namespace GALDELIO.Core.OCC.Common
 		// A BRep added to the board that cannot be transformed (029 popup).
 		Additional = BR_3DOBJ + 1,
 		// A vertex B-Rep, which the 029 transform filter leaves out.
-		Vertex
+		Vertex,
+		// The B-Rep of a layer that pocketing takes its source from.
+		Layer,
+		// A planar face bounded by curves, which 2.5D milling treats apart from straight-edged faces.
+		CurvedPlanarFace
 	}
 
 	/// <summary>The 2D curves types.</summary>
