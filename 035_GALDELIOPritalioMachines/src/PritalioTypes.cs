@@ -111,6 +111,8 @@ namespace GALDELIO.Pritalio.Machines
         E43,
         C40,
         VectorWeld,
-        VectorCut
+        VectorCut,
+
+        PRITALIO_S64H
     }
 }

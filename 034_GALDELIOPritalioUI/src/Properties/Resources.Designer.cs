@@ -448,5 +448,306 @@ namespace GALDELIO.Pritalio.UI.Properties {
             }
         }
         
+            internal static System.Drawing.Icon Icon_FormResultError {
+            get {
+                object obj = ResourceManager.GetObject("Icon_FormResultError", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Icon Icon_FormResultClearance {
+            get {
+                object obj = ResourceManager.GetObject("Icon_FormResultClearance", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Icon Icon_FormResultWarn {
+            get {
+                object obj = ResourceManager.GetObject("Icon_FormResultWarn", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Icon_Tools {
+            get {
+                object obj = ResourceManager.GetObject("Icon_Tools", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Icon_Machines {
+            get {
+                object obj = ResourceManager.GetObject("Icon_Machines", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Icon Icon_ToolMagazin {
+            get {
+                object obj = ResourceManager.GetObject("Icon_ToolMagazin", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+            internal static string FRAME_TOOL_GUID {
+            get {
+                return ResourceManager.GetString("FRAME_TOOL_GUID", resourceCulture);
+            }
+        }
+        
+        internal static string TOOL_UNAVAILABLE {
+            get {
+                return ResourceManager.GetString("TOOL_UNAVAILABLE", resourceCulture);
+            }
+        }
+        
+        internal static string TOOL_NOT_AVAILABLE {
+            get {
+                return ResourceManager.GetString("TOOL_NOT_AVAILABLE", resourceCulture);
+            }
+        }
+        
+        internal static string MAT_NOT_CONFIGURED {
+            get {
+                return ResourceManager.GetString("MAT_NOT_CONFIGURED", resourceCulture);
+            }
+        }
+        
+        internal static string NOT_CONNECTED {
+            get {
+                return ResourceManager.GetString("NOT_CONNECTED", resourceCulture);
+            }
+        }
+        
+        internal static System.Drawing.Icon TechDialogIcon {
+            get {
+                object obj = ResourceManager.GetObject("TechDialogIcon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+        internal static string TOLERANCE_DESC {
+            get {
+                return ResourceManager.GetString("TOLERANCE_DESC", resourceCulture);
+            }
+        }
+        
+        internal static string GrindingBitCaption {
+            get {
+                return ResourceManager.GetString("GrindingBitCaption", resourceCulture);
+            }
+        }
+        
+        internal static string GrindingStartMessage {
+            get {
+                return ResourceManager.GetString("GrindingStartMessage", resourceCulture);
+            }
+        }
+        
+        internal static string ButtonOk {
+            get {
+                return ResourceManager.GetString("ButtonOk", resourceCulture);
+            }
+        }
+        
+        internal static string ButtonCancel {
+            get {
+                return ResourceManager.GetString("ButtonCancel", resourceCulture);
+            }
+        }
+        
+        internal static string GrindingFinishedMessage {
+            get {
+                return ResourceManager.GetString("GrindingFinishedMessage", resourceCulture);
+            }
+        }
+        
+        internal static string GrindingFaildMessage {
+            get {
+                return ResourceManager.GetString("GrindingFaildMessage", resourceCulture);
+            }
+        }
+        
+        internal static string rid_ID_LOGIC_ERROR_NOMACHINEVIEW {
+            get {
+                return ResourceManager.GetString("rid_ID_LOGIC_ERROR_NOMACHINEVIEW", resourceCulture);
+            }
+        }
+        
+        internal static string rid_ID_LOGIC_ERROR_CANNOTDEFINEAREAROTATION {
+            get {
+                return ResourceManager.GetString("rid_ID_LOGIC_ERROR_CANNOTDEFINEAREAROTATION", resourceCulture);
+            }
+        }
+        
+        internal static string rid_ID_LOGIC_ERROR_AREAROTATION_HEADER {
+            get {
+                return ResourceManager.GetString("rid_ID_LOGIC_ERROR_AREAROTATION_HEADER", resourceCulture);
+            }
+        }
+        
+        internal static string Strings_AddLayer {
+            get {
+                return ResourceManager.GetString("Strings_AddLayer", resourceCulture);
+            }
+        }
+        
+        internal static string Strings_Exception_message {
+            get {
+                return ResourceManager.GetString("Strings_Exception_message", resourceCulture);
+            }
+        }
+        
+        internal static string Strings_ExchangeObjectCombine2_5D {
+            get {
+                return ResourceManager.GetString("Strings_ExchangeObjectCombine2_5D", resourceCulture);
+            }
+        }
+        
+        internal static string Strings_InvalidSourceLayers {
+            get {
+                return ResourceManager.GetString("Strings_InvalidSourceLayers", resourceCulture);
+            }
+        }
+        
+        internal static string Strings_NoDocOpen {
+            get {
+                return ResourceManager.GetString("Strings_NoDocOpen", resourceCulture);
+            }
+        }
+        
+        internal static string Strings_ObjectConversion {
+            get {
+                return ResourceManager.GetString("Strings_ObjectConversion", resourceCulture);
+            }
+        }
+        
+        internal static string Strings_ObjectsConverted {
+            get {
+                return ResourceManager.GetString("Strings_ObjectsConverted", resourceCulture);
+            }
+        }
+        
+        internal static string Strings_ShowConversionError {
+            get {
+                return ResourceManager.GetString("Strings_ShowConversionError", resourceCulture);
+            }
+        }
+        
+        internal static string Strings_Success {
+            get {
+                return ResourceManager.GetString("Strings_Success", resourceCulture);
+            }
+        }
+        
+        internal static string Strings_UpdateBrepFailed {
+            get {
+                return ResourceManager.GetString("Strings_UpdateBrepFailed", resourceCulture);
+            }
+        }
+        
+        internal static string DoubleSliceImportError {
+            get {
+                return ResourceManager.GetString("DoubleSliceImportError", resourceCulture);
+            }
+        }
+        
+        internal static string ErrorConversionNotPossible {
+            get {
+                return ResourceManager.GetString("ErrorConversionNotPossible", resourceCulture);
+            }
+        }
+        
+        internal static string ErrorMilling25DBottomNoLayersSelected {
+            get {
+                return ResourceManager.GetString("ErrorMilling25DBottomNoLayersSelected", resourceCulture);
+            }
+        }
+        
+        internal static string ErrorMilling25DNoLayers {
+            get {
+                return ResourceManager.GetString("ErrorMilling25DNoLayers", resourceCulture);
+            }
+        }
+        
+        internal static string ErrorMilling25DNoLayersSelected {
+            get {
+                return ResourceManager.GetString("ErrorMilling25DNoLayersSelected", resourceCulture);
+            }
+        }
+        
+        internal static string ErrorNoObjectsOnLayersFound {
+            get {
+                return ResourceManager.GetString("ErrorNoObjectsOnLayersFound", resourceCulture);
+            }
+        }
+        
+        internal static string ErrorNoToolsSelected {
+            get {
+                return ResourceManager.GetString("ErrorNoToolsSelected", resourceCulture);
+            }
+        }
+        
+        internal static string ErrorNoValidToolsSelected {
+            get {
+                return ResourceManager.GetString("ErrorNoValidToolsSelected", resourceCulture);
+            }
+        }
+        
+        internal static string DEBUG_ID_MIL25D {
+            get {
+                return ResourceManager.GetString("DEBUG_ID_MIL25D", resourceCulture);
+            }
+        }
+        
+        internal static string PRO2_S75_12304_FIDUCIAL_CROSS_MISSING {
+            get {
+                return ResourceManager.GetString("PRO2_S75_12304_FIDUCIAL_CROSS_MISSING", resourceCulture);
+            }
+        }
+        
+        internal static string DES5_S60_6828_FIDUCIAL_TOOLS {
+            get {
+                return ResourceManager.GetString("DES5_S60_6828_FIDUCIAL_TOOLS", resourceCulture);
+            }
+        }
+        
+        internal static string PRO2MIL_S7_58_SOURCE_LASER {
+            get {
+                return ResourceManager.GetString("PRO2MIL_S7_58_SOURCE_LASER", resourceCulture);
+            }
+        }
+        
+        internal static string PRO2MIL_S7_55_TOOL_LASER {
+            get {
+                return ResourceManager.GetString("PRO2MIL_S7_55_TOOL_LASER", resourceCulture);
+            }
+        }
+        
+        internal static string PRO2_S7_56_NO_MILLING_PHASE {
+            get {
+                return ResourceManager.GetString("PRO2_S7_56_NO_MILLING_PHASE", resourceCulture);
+            }
+        }
+        
+        internal static string PRO2_S52_13108_All_Visible_Holes {
+            get {
+                return ResourceManager.GetString("PRO2_S52_13108_All_Visible_Holes", resourceCulture);
+            }
+        }
+        
+        internal static string PRO2_S52_13095_Automatic {
+            get {
+                return ResourceManager.GetString("PRO2_S52_13095_Automatic", resourceCulture);
+            }
+        }
+        
+        internal static string PRO2_S52_13110_Tool {
+            get {
+                return ResourceManager.GetString("PRO2_S52_13110_Tool", resourceCulture);
+            }
+        }
+        
     }
 }

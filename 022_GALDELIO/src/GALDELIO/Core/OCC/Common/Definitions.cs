@@ -250,7 +250,12 @@ namespace GALDELIO.Core.OCC.Common
 		// A vertex B-Rep, which the 029 transform filter leaves out.
 		Vertex,
 		// A face B-Rep that the product UI layer (034) colours as material; no B-Rep of this build has it.
-		Face
+		Face,
+
+		// The B-Rep of a layer that pocketing takes its source from.
+		Layer,
+		// A planar face bounded by curves, which 2.5D milling treats apart from straight-edged faces.
+		CurvedPlanarFace
 	}
 
 	/// <summary>The 2D curves types.</summary>
