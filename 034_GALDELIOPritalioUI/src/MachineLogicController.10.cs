@@ -76,7 +76,7 @@ namespace GALDELIO.Pritalio.UI
           // gets the actual Toolpath ID
           int toolpathID = myToolpathIDs[myToolpathInProcess - 1];
           PhaseID phaseID = (PhaseID)myPhases[myToolpathInProcess - 1].ID;
-          double penUpHeight = ProcessDatas.GetPenUpHeight(phaseID);
+          double penUpHeight = Pritalio.Pen.PenUpHeight_mm;
           double toolPosZ = double.PositiveInfinity;
           // An absolute-depth element passes positive infinity as the tool Z position, so only
           // relative depths are handed to the tool change.
@@ -84,7 +84,7 @@ namespace GALDELIO.Pritalio.UI
             toolPosZ = myToolpathElements[myOldElementNumber].Z;
 
           saveCurrentLifeCycle(false);
-          ToolChangeResult toolChangeResult = processToolChange(ProcessDatas.Toolpaths.GetToolID(toolpathID), penUpHeight, toolPosZ);
+          ToolChangeResult toolChangeResult = processToolChange(ProcessDatas.ToolpathModel.GetTool(toolpathID), penUpHeight, toolPosZ);
           if (!isOKStatus(toolChangeResult))
           {
             stopSpindle();
@@ -284,7 +284,7 @@ namespace GALDELIO.Pritalio.UI
 
       bool isMovingDown = false;
       if ((Pritalio.ZEncoder.RelativePosition >= 0) && (theZPosition > 0.001) &&
-          (theZPosition + zOffset > Pritalio.ToolHeights.PenUpHeight))
+          (theZPosition + zOffset > Pritalio.Pen.PenUpHeight_mm))
         isMovingDown = !((Machine2D)Pritalio).ActiveOperations.Contains(ActiveOperation.MachineInitialize);
 
       // When a handler is attached to ToolDeeperThanPenUpHeight it is raised first, and the check
@@ -298,7 +298,7 @@ namespace GALDELIO.Pritalio.UI
 
         isMovingDown = false;
         if ((Pritalio.SpindleMotor.CurrentMotorRotation < 0.001) && (Pritalio.ZEncoder.RelativePosition >= 0) &&
-            (theZPosition > 0.001) && (theZPosition > Pritalio.ToolHeights.PenUpHeight))
+            (theZPosition > 0.001) && (theZPosition > Pritalio.Pen.PenUpHeight_mm))
           isMovingDown = !((Machine2D)Pritalio).ActiveOperations.Contains(ActiveOperation.MachineInitialize);
       }
 

@@ -186,19 +186,19 @@ namespace GALDELIO.Pritalio.UI
         return Result.Success;
       }
 
-      double aOldZ = this.Pritalio.DrillZAxis2D.ReadZStopPenPosition();
+      double aOldZ = this.Pritalio.Pen.PenUpHeight_mm;
       double aNewZ = 0.0;
       double aDepth;
 
       if (this.Pritalio.Pen.OperatingMode == GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.Off
           && (theMode == DepthProcessMode.Drill || theMode == DepthProcessMode.Scratch))
       {
-        aDepth = this.Pritalio.DrillZAxis2D.DrillZDepth;
+        aDepth = this.Pritalio.Pen.PenDownHub_mm;
         aNewZ -= this.Pritalio.ToolController.MaximumToolLength;
       }
       else
       {
-        aDepth = this.Pritalio.DrillZAxis2D.DepthMeasure.MaxMillDepth;
+        aDepth = this.Pritalio.Pen.PenDownHub_mm;
       }
 
       // Target Z is depth minus the current stop position plus the requested position. Example:
@@ -209,7 +209,7 @@ namespace GALDELIO.Pritalio.UI
       // Each pen move gets a new transaction id; setPenStateInSteps decrements the counter
       // beforehand so that all intermediate steps reuse the same id.
       this.Pritalio.BaseTransactionController.CurrentTransactionId = ++this.myTransactionID;
-      this.myMachineError = this.Pritalio.Pen.MovePen(theState, aOldZ, aNewZ);
+      this.myMachineError = this.Pritalio.Pen.SetPenState2_5D(theState, aOldZ, aNewZ);
 
       this.myProcessingZPos = theZPos;
       if (theState == PenState.Down)
@@ -245,7 +245,7 @@ namespace GALDELIO.Pritalio.UI
 
       // Seeds the processing position with the current stop position so the first setPenState25D
       // call compares against the real machine value.
-      this.myProcessingZPos = this.Pritalio.DrillZAxis2D.ReadZStopPenPosition();
+      this.myProcessingZPos = this.Pritalio.Pen.PenUpHeight_mm;
 
       // Only an Up request is split into steps; every other state is passed on directly.
       if (theState != PenState.Up)

@@ -276,12 +276,12 @@ namespace GALDELIO.Pritalio.UI
             {
                 // On the C4 the last angle is taken from the fourth axis itself, not from the last
                 // commanded value.
-                myLastPos.Z2 = Pritalio.Current4thAxisPosition;
+                myLastPos.Z2 = Pritalio.ZAxis1.ExpectedZPosition_mm;
             }
 
             if (anAngleHasToMove)
             {
-                aOpRes = MoveAbsAngle(thePos.Z2, true);
+                aOpRes = moveAbsZ2(thePos.Z2, true);
 
                 //--- An error was returned ---
                 if (aOpRes != Result.eProcessed)

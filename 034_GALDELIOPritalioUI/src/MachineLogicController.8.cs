@@ -63,8 +63,8 @@ namespace GALDELIO.Pritalio.UI
 				// does not use these depths.
 				if (Pritalio.ZAxis.SurfacePosition < 0.0
 						&& Pritalio.ZAxis.DepthPosition < 0.0
-						&& Pritalio.ZAxis.Tool != null
-						&& Pritalio.Status.ToolType != PritalioToolType.LASER)
+						&& Pritalio.ToolController.CurrentlyLoadedTool != null
+						&& Pritalio.Pen.CurrentToolType != PritalioToolType.LASER)
 				{
 					MessageAsync.Show(Messages, Result.LPMERR_ZAXIS_POSITIONS_UNDEFINED);
 					return;
@@ -91,7 +91,7 @@ namespace GALDELIO.Pritalio.UI
 
 			// A tool without a name, or the automatic pen-up option, makes the pen go straight
 			// back up after lowering.
-			if ((Pritalio.ZAxis.Tool != null && string.IsNullOrEmpty(Pritalio.ZAxis.Tool.Properties.Name))
+			if ((Pritalio.ToolController.CurrentlyLoadedTool != null && string.IsNullOrEmpty(Pritalio.ToolController.CurrentlyLoadedTool.ToolClass.Name))
 					|| Pritalio.Options.AutoPenUp)
 			{
 				form.SetZOrientation(true);
