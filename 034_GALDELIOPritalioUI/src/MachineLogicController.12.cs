@@ -334,7 +334,7 @@ namespace GALDELIO.Pritalio.UI
             GALDELIO.Pritalio.Machines.ToolControlling.ToolController modelMgr =
                 (GALDELIO.Pritalio.Machines.ToolControlling.ToolController)Pritalio.ToolController;
 
-            modelMgr.UpdateMachineProperties();
+            modelMgr.ReSyncToolParameters(modelMgr.CurrentlyLoadedTool);
 
             GALDELIO.Core.ToolLibrary.ToolInstance machineTool =
                 (GALDELIO.Core.ToolLibrary.ToolInstance)modelMgr.CurrentlyLoadedTool;
