@@ -42,8 +42,7 @@ namespace GALDELIO.Pritalio.UI
         if (elementNumber < 0)
           return;
 
-        MachineSpooler.Instance.Progress.SetCurrentElement(elementNumber);
-        headPosition = (Point4D)MachineSpooler.Instance.ElementPositions[elementNumber];
+        headPosition = UILogicController.InstanceRP.MachiningDisplay.DrawProcessedPresentation(elementNumber);
         // myAtomicTransaction stays true from here until the tool change handling ends. Both the
         // normal exit and the failure exit reset it.
         myAtomicTransaction = true;
@@ -77,7 +76,7 @@ namespace GALDELIO.Pritalio.UI
           // gets the actual Toolpath ID
           int toolpathID = myToolpathIDs[myToolpathInProcess - 1];
           PhaseID phaseID = (PhaseID)myPhases[myToolpathInProcess - 1].ID;
-          double penUpHeight = ProcessDatas.GetPenUpHeight(phaseID);
+          double penUpHeight = Pritalio.Pen.PenUpHeight_mm;
           double toolPosZ = double.PositiveInfinity;
           // An absolute-depth element passes positive infinity as the tool Z position, so only
           // relative depths are handed to the tool change.
@@ -85,7 +84,7 @@ namespace GALDELIO.Pritalio.UI
             toolPosZ = myToolpathElements[myOldElementNumber].Z;
 
           saveCurrentLifeCycle(false);
-          ToolChangeResult toolChangeResult = processToolChange(ProcessDatas.Toolpaths.GetToolID(toolpathID), penUpHeight, toolPosZ);
+          ToolChangeResult toolChangeResult = processToolChange(ProcessDatas.ToolpathModel.GetTool(toolpathID), penUpHeight, toolPosZ);
           if (!isOKStatus(toolChangeResult))
           {
             stopSpindle();
@@ -118,7 +117,7 @@ namespace GALDELIO.Pritalio.UI
           stopSpindle();
       }
 
-      MachineSpooler.Instance.SetLastPosition(headPosition.X, headPosition.Y);
+      ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame.SetPosition(headPosition);
 
       FormMainFrame mainFrame = UILogicController.MainFrame as FormMainFrame;
       if (mainFrame == null)
@@ -164,12 +163,12 @@ namespace GALDELIO.Pritalio.UI
       ViewFramePositioning form = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
       void forUI()
       {
-        GALDELIO.CPro2DBase.UI.DisplayReport reportObject;
+        GALDELIO.Core.IContracts.IProgressable reportObject;
         // The report object is read once into a local, so a concurrent change cannot null it
         // between the test and the reset.
-        if ((reportObject = DisplayReportObject) == null)
+        if ((reportObject = (UILogicController.MainFrame as FormMainFrame).Progressable) == null)
           return;
-        reportObject.StatusProgressWidgetReset();
+        reportObject.Reset();
       }
       form.BeginInvoke(new Action(forUI));
     }
@@ -285,7 +284,7 @@ namespace GALDELIO.Pritalio.UI
 
       bool isMovingDown = false;
       if ((Pritalio.ZEncoder.RelativePosition >= 0) && (theZPosition > 0.001) &&
-          (theZPosition + zOffset > Pritalio.ToolHeights.PenUpHeight))
+          (theZPosition + zOffset > Pritalio.Pen.PenUpHeight_mm))
         isMovingDown = !((Machine2D)Pritalio).ActiveOperations.Contains(ActiveOperation.MachineInitialize);
 
       // When a handler is attached to ToolDeeperThanPenUpHeight it is raised first, and the check
@@ -299,7 +298,7 @@ namespace GALDELIO.Pritalio.UI
 
         isMovingDown = false;
         if ((Pritalio.SpindleMotor.CurrentMotorRotation < 0.001) && (Pritalio.ZEncoder.RelativePosition >= 0) &&
-            (theZPosition > 0.001) && (theZPosition > Pritalio.ToolHeights.PenUpHeight))
+            (theZPosition > 0.001) && (theZPosition > Pritalio.Pen.PenUpHeight_mm))
           isMovingDown = !((Machine2D)Pritalio).ActiveOperations.Contains(ActiveOperation.MachineInitialize);
       }
 
