@@ -84,4 +84,20 @@ public class ViewTransformation : IDisposable
         // Nulled after delete so that a later GetData returns null rather than freed memory.
         myData = (MachData_Transformation*)0;
     }
+
+    #region alignment shown in the machine view
+    /// <summary>
+    /// Adds the turn and shift of an alignment, taken from where it moves the origin and the unit
+    /// point on x (a scaling of the alignment is not shown).
+    /// </summary>
+    public void Add2DTransformation(GALDELIO.Core.CAAManager.CAATransformationBuilder theAlignment)
+    {
+        GALDELIO.Core.Utility.Point2D anOrigin = new GALDELIO.Core.Utility.Point2D(0, 0);
+        GALDELIO.Core.Utility.Point2D aUnitX = new GALDELIO.Core.Utility.Point2D(1, 0);
+        theAlignment.Transform(anOrigin);
+        theAlignment.Transform(aUnitX);
+        Add2DRotation(0, 0, Math.Atan2(aUnitX.Y - anOrigin.Y, aUnitX.X - anOrigin.X));
+        Add2DTranslation(anOrigin.X, anOrigin.Y);
+    }
+    #endregion
 }

@@ -207,7 +207,7 @@ namespace GALDELIO.Pritalio.UI
                 else {
                     myDispenseTasks = ProcessDatas.GetToolpathsOfPhase(p);
                 }
-                if ((ProcessDatas.PhaseModel.GetTechDescriptor(p.ID) == (int)PhaseID.DispensePhaseFor3D) && (GALDELIO.Core.UI.UILogicController.PreferencesController.GetBoolValue(SettingsMachine.MachineConfigGroup, SettingsMachine.SettingID.OVERWRITE_3D_DISPENSING_FILENAME)))
+                if ((((PhaseID)ProcessDatas.PhaseModel.GetTechDescriptor(p.ID)).ToString() == "DispensePhaseFor3D") && (GALDELIO.Core.UI.UILogicController.PreferencesController.GetBoolValue(SettingsMachine.MachineConfigGroup, "OVERWRITE_3D_DISPENSING_FILENAME")))
                 {
                     CPro2DBase.UI.SettingsDialog dlgSet = new GALDELIO.CPro2DBase.UI.SettingsDialog();
                     if (dlgSet.IsValueFound((int)Core.IO.Setting.eCoreSettingIDs.CUSTOM_CONFIG) && dlgSet.IsValueFound((int)eCPro2DSettingIDs.CUSTOM_MACHINE))

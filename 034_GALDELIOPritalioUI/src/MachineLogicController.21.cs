@@ -265,20 +265,20 @@ namespace GALDELIO.Pritalio.UI
 				return;
 			}
 			PhaseID phaseID = (PhaseID)myPhases[myToolpathInProcess - 1].Technology;
-			if (phaseID != PhaseID.DrillFiducial && phaseID != PhaseID.DrillingFiducialBack && phaseID != PhaseID.DrillingFiducialFront)
+			if (phaseID != PhaseID.DrillFiducial && phaseID.ToString() != "DrillingFiducialBack" && phaseID.ToString() != "DrillingFiducialFront")
 			{
 				return;
 			}
-			// The back and front drilling phases override the general mapping. Front pairs with
-			// MillingFiducial, not with a front-specific milling phase.
+			// The back and front drilling phases override the general mapping: front pairs with the
+			// top fiducial reading, back with the bottom one.
 			PhaseID phaseID2 = getCorrespondingFiducialPhase(myPhases[myToolpathInProcess - 1]);
-			if (phaseID == PhaseID.DrillingFiducialBack)
+			if (phaseID.ToString() == "DrillingFiducialBack")
 			{
-				phaseID2 = PhaseID.MillingFiducialBack;
+				phaseID2 = PhaseID.ReadFiducialsBottom;
 			}
-			else if (phaseID == PhaseID.DrillingFiducialFront)
+			else if (phaseID.ToString() == "DrillingFiducialFront")
 			{
-				phaseID2 = PhaseID.MillingFiducial;
+				phaseID2 = PhaseID.ReadFiducialsTop;
 			}
 			if (myAlignments == null)
 			{
