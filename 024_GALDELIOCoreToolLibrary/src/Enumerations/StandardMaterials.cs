@@ -72,6 +72,8 @@ namespace GALDELIO.Core.ToolLibrary.Enumerations {
         Standard,
         Ceramic,
         HighFrequency,
-        Silver
+        Silver,
+        // Names that the product UI layer (034) uses.
+        PRESSPAN
     }
 }

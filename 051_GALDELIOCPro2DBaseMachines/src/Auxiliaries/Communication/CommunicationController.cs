@@ -231,6 +231,13 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication
         }
         #endregion
 
+        #region camera info
+        /// <summary>
+        /// The camera's connection state changed.
+        /// </summary>
+        public event EventHandler<GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera.CameraInfoEventArgs> CameraInfo;
+        #endregion
+
         #region output before a process start
         /// <summary>The controller hands every message on at once and keeps no output: nothing to clear.</summary>
         public void ClearOutputCache()
