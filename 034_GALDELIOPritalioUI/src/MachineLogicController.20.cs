@@ -210,9 +210,9 @@ namespace GALDELIO.Pritalio.UI
                 if ((((PhaseID)ProcessDatas.PhaseModel.GetTechDescriptor(p.ID)).ToString() == "DispensePhaseFor3D") && (GALDELIO.Core.UI.UILogicController.PreferencesController.GetBoolValue(SettingsMachine.MachineConfigGroup, "OVERWRITE_3D_DISPENSING_FILENAME")))
                 {
                     CPro2DBase.UI.SettingsDialog dlgSet = new GALDELIO.CPro2DBase.UI.SettingsDialog();
-                    if (dlgSet.IsValueFound((int)Core.IO.Setting.eCoreSettingIDs.CUSTOM_CONFIG) && dlgSet.IsValueFound((int)eCPro2DSettingIDs.CUSTOM_MACHINE))
+                    if (!string.IsNullOrEmpty(GALDELIO.Core.UI.UILogicController.PreferencesController.GetStringValue(SettingsMachine.MachineConfigGroup, "CUSTOM_MACHINE")))
                     {
-                        if (CustomMachine.Mach3960 == dlgSet.LoadSetting((int)eCPro2DSettingIDs.CUSTOM_MACHINE))
+                        if (GALDELIO.Core.UI.UILogicController.PreferencesController.GetStringValue(SettingsMachine.MachineConfigGroup, "CUSTOM_MACHINE") == "Mach3960")
                         {
                             //Message Dialog
                             DialogResult dgRes;
