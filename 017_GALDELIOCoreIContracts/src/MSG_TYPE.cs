@@ -65,6 +65,11 @@ namespace GALDELIO.Core.IContracts
         MACHINE_MESSAGE = INFO,
         USER_MESSAGE = INFO,
         RPWarning = WARNING,
-        RPError = ERROR
+        RPError = ERROR,
+
+        // Names under which the technology dialog and rule check (034) write report lines.
+        MSG_TITLE = INFO,
+        LINK = INFO,
+        CustomMsg = INFO
     }
 }
