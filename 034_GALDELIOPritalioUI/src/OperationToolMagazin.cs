@@ -2525,8 +2525,8 @@ namespace GALDELIO.Pritalio.UI
     /// </summary>
     public static bool CheckMillingWidthToolFineAdjustment()
     {
-      // Cleared when the fine adjustment ends; until then the loop keeps the UI responsive by
-      // pumping messages every 100 ms.
+      // Until the fine adjustment ends the loop keeps the UI responsive by pumping messages
+      // every 100 ms.
       myIsToolFineAdjustmentTriggered = true;
       if (!UILogicController.OperationStack.StartOperation((int)OperationID2DBase.MeasureMillingWidth))
       {
@@ -2534,11 +2534,14 @@ namespace GALDELIO.Pritalio.UI
         return false;
       }
 
-      while (myIsToolFineAdjustmentTriggered)
+      // The measurement ends the fine adjustment: the wait also stops once it is idle again.
+      while (myIsToolFineAdjustmentTriggered &&
+        UILogicController.OperationStack.GetOperationState((int)OperationID2DBase.MeasureMillingWidth) != OperationState.Idle)
       {
         Application.DoEvents();
         System.Threading.Thread.Sleep(100);
       }
+      myIsToolFineAdjustmentTriggered = false;
       return true;
     }
     #endregion
