@@ -178,6 +178,11 @@ namespace GALDELIO.Core.IContracts
         MachAdministration = Machine,
         TableView = View2DMachine,
         TableImage = Camera,
-        ConsoleTerminalLock = MessageView
+        ConsoleTerminalLock = MessageView,
+
+        // Names that the product UI layer (034) uses.
+        Machining2D = Machine,
+        Processed = ProcessingView,
+        User = View2D
     }
 }

@@ -8,6 +8,9 @@ namespace GALDELIO.Pritalio.Machines
         Simple,
         Advanced,
         ForcedSimple,
+        // Name under which the first-start teaching (034) runs the dialog without the advanced toggle.
+        Automatically = ForcedSimple,
+
         TeachMovements
     }
 }

@@ -198,7 +198,12 @@ namespace GALDELIO.Core.OCC.Common
 		Bore = TypeUnknown + 1,
 		// Names under which the product machine logic (034) names the moves without cutting.
 		MOVETOPROCESSPOS = TypeJump,
-		ZPOSITION = TypeRamp
+		ZPOSITION = TypeRamp,
+
+		// Names that the product UI layer (034) uses.
+		Arc = TypeArc,
+		LineCircle = Bore + 1,
+		PointMat = Bore + 2
 	}
 
 	/// <summary>The types of Brep.</summary>
@@ -243,7 +248,14 @@ namespace GALDELIO.Core.OCC.Common
 		// A BRep added to the board that cannot be transformed (029 popup).
 		Additional = BR_3DOBJ + 1,
 		// A vertex B-Rep, which the 029 transform filter leaves out.
-		Vertex
+		Vertex,
+		// A face B-Rep that the product UI layer (034) colours as material; no B-Rep of this build has it.
+		Face,
+
+		// The B-Rep of a layer that pocketing takes its source from.
+		Layer,
+		// A planar face bounded by curves, which 2.5D milling treats apart from straight-edged faces.
+		CurvedPlanarFace
 	}
 
 	/// <summary>The 2D curves types.</summary>
