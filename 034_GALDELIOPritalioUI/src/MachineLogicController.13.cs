@@ -42,10 +42,10 @@ namespace GALDELIO.Pritalio.UI
         ViewFramePositioning aViewFramePositioning = (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
         if (null != aViewFramePositioning)
         {
-          this.myOldJoystickActive = aViewFramePositioning.JoystickActive;
+          this.myOldJoystickActive = (aViewFramePositioning.GetAvailableSections() & ViewFramePositioning.Sections.XY_Positioning) != 0;
           this.myOldMouseMoverEnabled = aViewFramePositioning.IsMouseMoverEnabled;
 
-          aViewFramePositioning.SetJoystickActiveState(value);
+          aViewFramePositioning.UpdateSectionsAvailability(ViewFramePositioning.Sections.XY_Positioning, value);
           aViewFramePositioning.IsMouseMoverEnabled = value;
         }
 
@@ -62,7 +62,7 @@ namespace GALDELIO.Pritalio.UI
       ViewFramePositioning aViewFramePositioning = (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
       if (null != aViewFramePositioning)
       {
-        aViewFramePositioning.SetJoystickActiveState(myOldJoystickActive);
+        aViewFramePositioning.UpdateSectionsAvailability(ViewFramePositioning.Sections.XY_Positioning, myOldJoystickActive);
         aViewFramePositioning.IsMouseMoverEnabled = myOldMouseMoverEnabled;
       }
       this.MouseMoverActive = myOldMouseMoverActive;

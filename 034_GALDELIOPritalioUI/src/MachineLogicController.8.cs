@@ -41,7 +41,7 @@ namespace GALDELIO.Pritalio.UI
 
 			if (Pritalio.Pen.CurrentState == PenState.PEN_DOWN)
 			{
-				form.SetZOrientation(true);
+				form.SetCurrentPenState(PenState.PEN_UP);
 				setPenStateUpCmd();
 				return;
 			}
@@ -86,7 +86,7 @@ namespace GALDELIO.Pritalio.UI
 				lockNonProcessingOperations(TripleState.UNDEFINED);
 			}
 
-			form.SetZOrientation(false);
+			form.SetCurrentPenState(PenState.PEN_DOWN);
 			setPenStateDownCmd();
 
 			// A tool without a name, or the automatic pen-up option, makes the pen go straight
@@ -94,7 +94,7 @@ namespace GALDELIO.Pritalio.UI
 			if ((Pritalio.ToolController.CurrentlyLoadedTool != null && string.IsNullOrEmpty(Pritalio.ToolController.CurrentlyLoadedTool.ToolClass.Name))
 					|| Pritalio.Options.AutoPenUp)
 			{
-				form.SetZOrientation(true);
+				form.SetCurrentPenState(PenState.PEN_UP);
 				setPenStateUpCmd();
 			}
 		}
@@ -103,7 +103,7 @@ namespace GALDELIO.Pritalio.UI
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		void setPenStateUpCmd()
 		{
-			bool usePenPosition = Pritalio.Status.UsePenPosition == TripleState.YES;
+			bool usePenPosition = !Pritalio.ZAxis.IsIn25DMode;
 
 			if (usePenPosition)
 			{
@@ -113,7 +113,7 @@ namespace GALDELIO.Pritalio.UI
 			{
 				if (ProcessDatas.ProcessingDatasValid)
 				{
-					double z = Pritalio.MachineConfig.ZAxis.UpPos;
+					double z = Pritalio.Pen.PenUpHeight_mm;
 					setPenState25D(PenState.PEN_UP, z, DepthProcessMode.Absolute);
 				}
 				else
@@ -133,7 +133,7 @@ namespace GALDELIO.Pritalio.UI
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		void setPenStateDownCmd()
 		{
-			bool usePenPosition = Pritalio.Status.UsePenPosition == TripleState.YES;
+			bool usePenPosition = !Pritalio.ZAxis.IsIn25DMode;
 
 			if (usePenPosition)
 			{
@@ -143,7 +143,7 @@ namespace GALDELIO.Pritalio.UI
 			{
 				if (ProcessDatas.ProcessingDatasValid)
 				{
-					double z = Pritalio.MachineConfig.ZAxis.UpPos;
+					double z = Pritalio.Pen.PenUpHeight_mm;
 					setPenState25D(PenState.PEN_DOWN, z, DepthProcessMode.Absolute);
 				}
 				else
