@@ -66,6 +66,8 @@ namespace GALDELIO.Core.ToolLibrary.Enumerations {
         FR4Free,
         HF,
         Kapton,
+        // The standard material of the product UI layer's (034) 3D material properties; no GUID.
+        CFRP_250,
         // Material groups under which the Pritalio UI's insulation (034) chooses its tools; no GUID, as above.
         Standard,
         Ceramic,
