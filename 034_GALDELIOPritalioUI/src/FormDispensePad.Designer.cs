@@ -79,6 +79,14 @@ namespace GALDELIO.Pritalio.UI
             }
         }
 
+        /// <summary>
+        /// The tool class ids whose saved pad parameters are not restored; none are left out.
+        /// </summary>
+        public static System.Collections.Generic.IList<String> GetIgnoredToolGuids()
+        {
+            return new String[0];
+        }
+
         public object FindTool(String theClassID)
         {
             object aInstalledTool = null;

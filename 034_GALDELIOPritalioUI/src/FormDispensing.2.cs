@@ -19,12 +19,12 @@ namespace GALDELIO.Pritalio.UI
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return mySourceCombo.ObjectID;
+				return mySourceCombo.SelectedID;
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
-				mySourceCombo.ObjectID = value;
+				mySourceCombo.SelectedID = value;
 			}
 		}
 
@@ -110,14 +110,14 @@ namespace GALDELIO.Pritalio.UI
 
 			myUS = new UnitSystemInfo();
 			myUS.LengthUnit = LengthUnits.Mil;
-			myUS.AngleUnit = AngleUnits.CyclicAngle;
+			myUS.AngleUnit = AngleUnits.Degrees;
 			myInvalidStyle = new DataGridViewCellStyle();
 			// Style applied to tool cells whose saved tool could not be recreated.
-			myInvalidStyle.BackColor = Palette.GetRedShade(30);
+			myInvalidStyle.BackColor = System.Drawing.Color.LightCoral;
 
 			// The pad dialog shares this unit system so its values use the same units as the
 			// table.
-			myParamForm.Init(myUS);
+			myParamForm.Units = myUS;
 			myComparer = new PadSizeComparer();
 
 			InitializeComponent();
@@ -127,9 +127,9 @@ namespace GALDELIO.Pritalio.UI
 
 			// Filling 
 			myFillStrategy.Items.Clear();
-			myFillStrategy.Items.Add(FillingStrategyEnum.In);
-			myFillStrategy.Items.Add(FillingStrategyEnum.Out);
-			myFillStrategy.Items.Add(FillingStrategyEnum.Auto);
+			myFillStrategy.Items.Add(FillingStrategyEnum.FS_CartesianGrid);
+			myFillStrategy.Items.Add(FillingStrategyEnum.FS_HexagonGrid);
+			myFillStrategy.Items.Add(FillingStrategyEnum.FS_Concentric);
 			myFillStrategy.SelectedIndex = 0;
 			 // Process direction
 			myProcessDirection.Items.Clear();
@@ -147,10 +147,19 @@ namespace GALDELIO.Pritalio.UI
 
 		#region Public Methods
 
+		/// <summary>
+		/// The options button shows and hides the options panel.
+		/// </summary>
+		private void InitOptionsToggle(CheckBox theButton, Control thePanel)
+		{
+			thePanel.Visible = theButton.Checked;
+			theButton.CheckedChanged += delegate { thePanel.Visible = theButton.Checked; };
+		}
+
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void InitSourceObjects(BaseDescriptorObject[] theObjects)
 		{
-			mySourceCombo.Init(theObjects);
+			mySourceCombo.InitObjects(theObjects);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -178,12 +187,12 @@ namespace GALDELIO.Pritalio.UI
 				aValue += aRow.Cells[4].Value + ";";
 				ToolClass aToolClass = aRow.Cells[5].Value as ToolClass;
 				if (aToolClass != null)
-                    aValue += aToolClass.ClassGUID + ";" + aToolClass.ClassName;
+                    aValue += aToolClass.ClassID + ";" + aToolClass.Name;
 				else
 					aValue += ";" + aRow.Cells[5].Value;
 				aValue += "] ";
 			}
-			thePreferences.SetUserPreferenceString(null, 2000, aValue);
+			thePreferences.SetValue(null, 2000, aValue);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -191,7 +200,7 @@ namespace GALDELIO.Pritalio.UI
 		{
 			myParamTable.ClearSelection();
 			((DataGridView)myParamTable).Rows.Clear();
-			String aValue = (String)thePreferences.GetUserPreferenceString(null, 2000);
+			String aValue = thePreferences.GetStringValue(null, 2000);
 			if (!String.IsNullOrEmpty(aValue))
 			{
 				// Splitting on both brackets with RemoveEmptyEntries leaves one entry per row,
@@ -223,7 +232,7 @@ namespace GALDELIO.Pritalio.UI
 						// When no tool can be built from the GUID, the row keeps the saved tool
 						// name, is marked with the red style, and is disabled and locked so it
 						// cannot be switched back on.
-						Object aTool = myParamForm.CreateToolFromGuid(aParam[5]);
+						Object aTool = myParamForm.FindTool(aParam[5]);
 						if (aTool != null)
 							((DataGridView)myParamTable).Rows[aRowIndex].Cells[5].Value = aTool;
 						else
@@ -293,7 +302,7 @@ namespace GALDELIO.Pritalio.UI
 		private void onAddParam(object sender, EventArgs e)
 		{
 			// The dialog is cleared before each add; a row is added only when it closes with OK.
-			myParamForm.ResetValues();
+			myParamForm.InitDefaultValues();
 			if (myParamForm.ShowDialog(this) == DialogResult.OK)
 			{
 				int aNewRowIndex = ((DataGridView)myParamTable).Rows.Add();

@@ -40,18 +40,18 @@ namespace GALDELIO.Pritalio.UI
                 // The parse result is ignored, so if a cell cannot be parsed, the dialog gets
                 // whatever value the call leaves in its out parameter.
                 NumberProvider.StringToDouble(selectedRow.Cells[1].Value as string, out value);
-                myParamForm.PointX = value;
+                myParamForm.PadSize = value;
 
                 NumberProvider.StringToDouble(selectedRow.Cells[2].Value as string, out value);
-                myParamForm.PointY = value;
+                myParamForm.DotDistance = value;
 
                 NumberProvider.StringToDouble(selectedRow.Cells[3].Value as string, out value);
-                myParamForm.Angle = value;
+                myParamForm.GridAngle = value;
 
                 NumberProvider.StringToDouble(selectedRow.Cells[4].Value as string, out value);
-                myParamForm.Priority = value;
+                myParamForm.AlgoMargin = value;
 
-                myParamForm.Technology = (string)selectedRow.Cells[5].Value;
+                myParamForm.Tool = selectedRow.Cells[5].Value;
 
 
                 if(myParamForm.ShowDialog(this) == DialogResult.OK)
@@ -81,26 +81,26 @@ namespace GALDELIO.Pritalio.UI
             // X, Y and priority share the length-unit precision; the angle uses its own unit's
             // precision.
             int decimals = 
-                    NumberProvider.GetDecimals(myUS.LengthUnit);
+                    NumberProvider.GetDefaultPrecision(myUS.LengthUnit);
 
             // Editing marks the row as active in column 0 and makes that checkbox editable again.
             selectedRow.Cells[0].Value = true;
 
-            selectedRow.Cells[1].Value = NumberProvider.DoubleToString(myParamForm.PointX, 
+            selectedRow.Cells[1].Value = NumberProvider.DoubleToString(myParamForm.PadSize, 
                 decimals);
 
-            selectedRow.Cells[2].Value = NumberProvider.DoubleToString(myParamForm.PointY,
+            selectedRow.Cells[2].Value = NumberProvider.DoubleToString(myParamForm.DotDistance,
                 decimals);
 
-            selectedRow.Cells[3].Value = NumberProvider.DoubleToString(myParamForm.Angle, 
-                NumberProvider.GetDecimals(myUS.AngleUnit));
+            selectedRow.Cells[3].Value = NumberProvider.DoubleToString(myParamForm.GridAngle, 
+                NumberProvider.GetDefaultPrecision(myUS.AngleUnit));
 
             selectedRow.Cells[4].Value = 
-                NumberProvider.DoubleToString(myParamForm.Priority, 
+                NumberProvider.DoubleToString(myParamForm.AlgoMargin, 
                 decimals);
 
             selectedRow.Cells[5].Value = 
-                myParamForm.Technology;
+                myParamForm.Tool;
 
             // The technology text was replaced, so any tag stored against the old value is
             // cleared.
@@ -173,7 +173,7 @@ namespace GALDELIO.Pritalio.UI
         {
             myOptionsBtn.ImageKey = myOptionsBtn.CheckState == System.Windows.Forms.CheckState.Checked ? "OptionsGroupActive" : "OptionsGroup";
 
-            myOptionsBtn.Text = myOptionsBtn.CheckState == System.Windows.Forms.CheckState.Checked ? ResourceProvider.GetString("5Fw2cbXgSsjHelfs8aO", this) : ResourceProvider.GetString("yUSwhaZAmY00eiVvVEj", this);
+            myOptionsBtn.Text = myOptionsBtn.CheckState == System.Windows.Forms.CheckState.Checked ? TranslationController.tr("5Fw2cbXgSsjHelfs8aO", this) : TranslationController.tr("yUSwhaZAmY00eiVvVEj", this);
         }
 
     }

@@ -118,7 +118,7 @@ namespace GALDELIO.Pritalio.UI
 			sourceObjectList[2] = new GALDELIO.Core.OCC.Common.BaseDescriptorObject(
 											SELECTION_CURRENT, TranslationController.tr("IT_CURRENT_SELECTION", this));
 			sourceObjects.CopyTo(sourceObjectList, 3);
-			dialog.InitSourceObjects(sourceObjectList);
+			dialog.InitSourceObjects(Array.ConvertAll(sourceObjectList, o => new GALDELIO.Core.Utility.BaseDescriptorObject(o.ID, o.Name)));
 			dialog.ReadPadParameters(UILogicController.PreferencesController);
 		}
 
@@ -142,7 +142,7 @@ namespace GALDELIO.Pritalio.UI
 			}
 			
 			DispenseParameter pars = new DispenseParameter();
-			pars.SourceObjectIDs = getSourceObjects(document, dlg.SourceObject, LayerModel.TD_SOLDER_PASTE);
+			pars.SourceObjectIDs = getSourceObjects(document, dlg.SourceObjectID, LayerModel.TD_SOLDER_PASTE);
 			
 			if (pars.SourceObjectIDs == null || pars.SourceObjectIDs.Count == 0)
 			{
@@ -205,7 +205,7 @@ namespace GALDELIO.Pritalio.UI
 			}
 			catch (Exception e)
 			{
-				result = AlgoResult.Error;
+				result = AlgoResult.InternalError;
 
 				UILogicController.MessageController.AddMessage(MSG_TYPE.ERROR_MESSAGE,
 					TranslationController.tr("MSG_DISPENSING_FAILED_EXCEPTION_IN_THE_ALGORITHM", this), e);
@@ -247,7 +247,7 @@ namespace GALDELIO.Pritalio.UI
 					Dictionary<ObjectType, IList<int>> objectType2Ids;
 
 					ObjectsUtilities.SortObjectsByType(UILogicController.Document, cleanUpObjects, out objectTypeMap, out objectType2Ids);
-					UILogicController.InstanceRP.displayNewObjects(cleanUpObjects, objectTypeMap, objectType2Ids);
+					UILogicController.InstanceRP.DisplayNewObjects(this, new GALDELIO.Core.IContracts.EventArgs.ObjectCollectionEventArgs(cleanUpObjects));
 				}
 			}
 		}
@@ -262,7 +262,7 @@ namespace GALDELIO.Pritalio.UI
 		protected override bool isSourceObjectType(ObjectType t)
 		{
 			// Only fixed circles and layers can be picked as dispensing sources.
-			return t == ObjectType.CircleFixed || t == ObjectType.Layer;
+			return t == ObjectType.Flash || t == ObjectType.Layer;
 		}
 
 		#endregion

@@ -675,5 +675,29 @@ namespace GALDELIO.Pritalio.UI.Properties {
                 return ResourceManager.GetString("PRO2_S52_13096_All_Visible_Objects", resourceCulture);
             }
         }
+        
+        internal static string DispensingPass {
+            get {
+                return ResourceManager.GetString("DispensingPass", resourceCulture);
+            }
+        }
+        
+        internal static string passnumberchange {
+            get {
+                return ResourceManager.GetString("passnumberchange", resourceCulture);
+            }
+        }
+        
+        internal static string FailTheSafetyChecksPlsConfirmOrAbrt {
+            get {
+                return ResourceManager.GetString("FailTheSafetyChecksPlsConfirmOrAbrt", resourceCulture);
+            }
+        }
+        
+        internal static string ToolPathProcessAndboardAreaNotSimilar {
+            get {
+                return ResourceManager.GetString("ToolPathProcessAndboardAreaNotSimilar", resourceCulture);
+            }
+        }
     }
 }

@@ -137,8 +137,8 @@ namespace GALDELIO.Pritalio.UI.Wizard
 			{
 				case (int)OperationID.VacuumOnOff:
 				case (int)OperationID.Dispense:
-				case (int)OperationID.MatDefsAndTopo:
-				case (int)OperationID.Position2DByWizard:
+				case (int)OperationID.MaterialParameters:
+				case (int)OperationID.MaterialPlacement:
 					return true;
 			}
 			return base.IsValid (theOperationID);
@@ -393,7 +393,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
 					if (mySelectedToolPathElement == null || !((OperationDispenseToolpath.OperationResult)mySelectedToolPathElement).isValid())
 					{
-						CProMessageBox.ShowErrorOn((System.Windows.Forms.Control)UILogicController.MainFrame, DispenseIDS.passnumberchange, AppConstants.DispensingPass);
+						CProMessageBox.ShowErrorOn((System.Windows.Forms.Control)UILogicController.MainFrame, Properties.Resources.passnumberchange, Properties.Resources.DispensingPass);
 						restoreWizard();
 						return false;
 					}
@@ -449,14 +449,14 @@ namespace GALDELIO.Pritalio.UI.Wizard
 				#endregion
 
 				CAATransformationBuilder alignment = null;
-				AlignmentCreator.CreateTranslateRotateScale(new List<ICAADataPoint>() { checkPointCenter, checkPointFiducial }, ref alignment);
+				GALDELIO.Core.CAAManager.AlignmentCreation.AlignmentCreator.CreateTranslateRotateScale(new List<ICAADataPoint>() { checkPointCenter, checkPointFiducial }, out alignment);
 
 				if (alignment != null)
 				{
 					if (theFirstPhase.IsMirrored)
-						mc.myAlignments[PhaseID.ID_Phase_DispenseV] = alignment;
+						mc.myAlignments[GALDELIO.Pritalio.UI.PhaseID.DispenseBottom] = alignment;
 					else
-						mc.myAlignments[PhaseID.ID_Phase_DispenseH] = alignment;
+						mc.myAlignments[GALDELIO.Pritalio.UI.PhaseID.DispenseTop] = alignment;
 
 					return true;
 				}
@@ -497,7 +497,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
       // start processing
       ((FormDispenseWizard)myForm).IsProcessing = true;
-      mc.StartProcessing (ProcessTask.Dispense, myCurrentDispensePhase);
+      mc.StartProcessing (ProcessTask.ProcessDispensing, myCurrentDispensePhase);
 		}	// runDispensing
 		#endregion
 
@@ -574,11 +574,11 @@ namespace GALDELIO.Pritalio.UI.Wizard
       CPro2DBase.UI.MachineProcessDatas myProcessDatas = (CPro2DBase.UI.MachineProcessDatas)UILogicController.InstanceRP.ProcessDatas;
 			while (!myProcessDatas.AreProcessDataInArea(PhaseID.DispenseTop, dispenserArea) || !myProcessDatas.AreProcessDataInArea(PhaseID.DispenseTop, cameraArea))
 			{
-				System.Windows.Forms.DialogResult answer = CProMessageBox.ShowDialogOn((System.Windows.Forms.Control)UILogicController.MainFrame, TranslationController.tr(SafetyMessages.ToolPathProcessAndboardAreaNotSimilar, this), TranslationController.tr(SafetyMessages.FailTheSafetyChecksPlsConfirmOrAbrt, this), System.Windows.Forms.MessageBoxButtons.RetryCancel, System.Windows.Forms.MessageBoxIcon.Exclamation);
+				System.Windows.Forms.DialogResult answer = CProMessageBox.ShowDialogOn((System.Windows.Forms.Control)UILogicController.MainFrame, TranslationController.tr(Properties.Resources.ToolPathProcessAndboardAreaNotSimilar, this), TranslationController.tr(Properties.Resources.FailTheSafetyChecksPlsConfirmOrAbrt, this), System.Windows.Forms.MessageBoxButtons.RetryCancel, System.Windows.Forms.MessageBoxIcon.Exclamation);
 				if (answer != System.Windows.Forms.DialogResult.Retry)
 					return false;
 
-				UILogicController.OperationStack.StartOperation ((int)OperationID.MatDefsAndTopo);
+				UILogicController.OperationStack.StartOperation ((int)OperationID.MaterialParameters);
 			}
 			return true;
 		} // isPlacementOK
@@ -743,7 +743,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 					return phase.Typ;
 			}
 
-			return PhaseTyp.NoProcess;
+			return PhaseTyp.EmptyData;
 		}
 		#endregion
 		
