@@ -68,7 +68,7 @@ namespace GALDELIO.Pritalio.UI
 
             String aMessage = TranslationController.format("ToolbreakAbortMessage", this,
                 getUserFriendlyMachineName, ProcessTaskText.GetNameOfProcessTask(theTask),
-                PhaseTexts.GetNameOfTechDescriptor((PhaseID)thePhase.Technology), aTaskString);
+                PhaseTexts.GetNameOfTechDescriptor((GALDELIO.CPro2DBase.UI.PhaseID)thePhase.Technology), aTaskString);
 
             // Stored under preference key 1084 so the abort message remains with the settings
             // after the process stops.
@@ -249,6 +249,31 @@ namespace GALDELIO.Pritalio.UI
         public bool IsDrillPhase(PhaseID thePhase)
         {
             return thePhase == PhaseID.DrillingPlated || thePhase == PhaseID.DrillingUnplated;
+        }
+        #endregion
+
+        #region process step after a machine fault
+        /// <summary>The material placement counts as valid once the material surface level is defined.</summary>
+        public bool IsMaterialPlacementValid
+        {
+            get { return IsSurfaceLevelDefined; }
+        }
+
+        /// <summary>Steps back to the toolpath element that the fault interrupted, so it is processed again.</summary>
+        public void ResetCurrentStep()
+        {
+            ActualToolpathElementIndex = Math.Max(0, ActualToolpathElementIndex - 1);
+        }
+
+        /// <summary>Takes the saved abort position (toolpath, element) back as the current step.</summary>
+        public void RestoreProcessState()
+        {
+            int aToolpath = 0, anElement = 0;
+            uint aTransaction = 0;
+            double aDepth = 0;
+            GetAbortValues(ref aToolpath, ref anElement, ref aTransaction, ref aDepth);
+            ActualToolpathIndex = aToolpath;
+            ActualToolpathElementIndex = anElement;
         }
         #endregion
 

@@ -26,6 +26,11 @@ namespace GALDELIO.Pritalio.Machines
         PenStateChanged,
         AskingForCurrentTool,
         DepthLimiterStateChanged,
-        AdditionalSettingsDirRequested
+        AdditionalSettingsDirRequested,
+        BB_TOOLRACKDISCONNECTED,
+
+        // Names that the product UI layer (034) uses.
+        PossibleDirtPen,
+        WaitingForPen
     }
 }

@@ -448,6 +448,85 @@ namespace GALDELIO.Pritalio.UI.Properties {
             }
         }
         
+            internal static System.Drawing.Icon Icon_FormResultError {
+            get {
+                object obj = ResourceManager.GetObject("Icon_FormResultError", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Icon Icon_FormResultClearance {
+            get {
+                object obj = ResourceManager.GetObject("Icon_FormResultClearance", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Icon Icon_FormResultWarn {
+            get {
+                object obj = ResourceManager.GetObject("Icon_FormResultWarn", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Icon_Tools {
+            get {
+                object obj = ResourceManager.GetObject("Icon_Tools", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Icon_Machines {
+            get {
+                object obj = ResourceManager.GetObject("Icon_Machines", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Icon Icon_ToolMagazin {
+            get {
+                object obj = ResourceManager.GetObject("Icon_ToolMagazin", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+            internal static string FRAME_TOOL_GUID {
+            get {
+                return ResourceManager.GetString("FRAME_TOOL_GUID", resourceCulture);
+            }
+        }
+        
+        internal static string TOOL_UNAVAILABLE {
+            get {
+                return ResourceManager.GetString("TOOL_UNAVAILABLE", resourceCulture);
+            }
+        }
+        
+        internal static string TOOL_NOT_AVAILABLE {
+            get {
+                return ResourceManager.GetString("TOOL_NOT_AVAILABLE", resourceCulture);
+            }
+        }
+        
+        internal static string MAT_NOT_CONFIGURED {
+            get {
+                return ResourceManager.GetString("MAT_NOT_CONFIGURED", resourceCulture);
+            }
+        }
+        
+        internal static string NOT_CONNECTED {
+            get {
+                return ResourceManager.GetString("NOT_CONNECTED", resourceCulture);
+            }
+        }
+        
+        internal static System.Drawing.Icon TechDialogIcon {
+            get {
+                object obj = ResourceManager.GetObject("TechDialogIcon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
         internal static string TOLERANCE_DESC {
             get {
                 return ResourceManager.GetString("TOLERANCE_DESC", resourceCulture);

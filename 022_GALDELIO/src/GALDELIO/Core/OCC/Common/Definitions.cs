@@ -195,7 +195,15 @@ namespace GALDELIO.Core.OCC.Common
 		Line = TypeSegment,
 		Point = TypePoint,
 		Circle = TypeArc,
-		Bore = TypeUnknown + 1
+		Bore = TypeUnknown + 1,
+		// Names under which the product machine logic (034) names the moves without cutting.
+		MOVETOPROCESSPOS = TypeJump,
+		ZPOSITION = TypeRamp,
+
+		// Names that the product UI layer (034) uses.
+		Arc = TypeArc,
+		LineCircle = Bore + 1,
+		PointMat = Bore + 2
 	}
 
 	/// <summary>The types of Brep.</summary>
@@ -241,6 +249,8 @@ namespace GALDELIO.Core.OCC.Common
 		Additional = BR_3DOBJ + 1,
 		// A vertex B-Rep, which the 029 transform filter leaves out.
 		Vertex,
+		// A face B-Rep that the product UI layer (034) colours as material; no B-Rep of this build has it.
+		Face,
 		// The B-Rep of a layer that pocketing takes its source from.
 		Layer,
 		// A planar face bounded by curves, which 2.5D milling treats apart from straight-edged faces.
