@@ -252,6 +252,7 @@ namespace GALDELIO.Core.OCC.Common
 		// A face B-Rep that the product UI layer (034) colours as material; no B-Rep of this build has it.
 		Face,
 
+
 		// The B-Rep of a layer that pocketing takes its source from.
 		Layer,
 		// A planar face bounded by curves, which 2.5D milling treats apart from straight-edged faces.
