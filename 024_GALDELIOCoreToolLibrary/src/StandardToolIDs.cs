@@ -80,6 +80,10 @@ namespace GALDELIO.Core.ToolLibrary
 			// UNKNOWN must stay in the map: ToolToClassID falls back to this entry and
 			// ClassIDToTool returns it when nothing matches.
 			myToolToClassID.Add(StandardTools.UNKNOWN, Properties.Strings.StandardTool_UNKNOWN_DisplayName);
+			myToolToClassID.Add(StandardTools.SpiralDrillLarge, "SpiralDrillLarge");
+			myToolToClassID.Add(StandardTools.SpiralDrillSmall, "SpiralDrillSmall");
+			myToolToClassID.Add(StandardTools.UniversalDrillLarge, "UniversalDrillLarge");
+			myToolToClassID.Add(StandardTools.UniversalDrillSmall, "UniversalDrillSmall");
 
 			// These are class IDs of retired drills that no longer have enum members; they are
 			// kept only as strings so callers can recognise them.

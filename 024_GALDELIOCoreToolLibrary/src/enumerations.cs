@@ -246,7 +246,12 @@ namespace GALDELIO.Core.ToolLibrary
         /// No technology type
         /// </summary>
         [Description("MSG_STD_TOOL_UNKNOWN")]
-        UNKNOWN
+        UNKNOWN,
+        // Drill pairs the Pritalio drilling operation (034) names; no class of this library is one of them.
+        SpiralDrillLarge,
+        SpiralDrillSmall,
+        UniversalDrillLarge,
+        UniversalDrillSmall
     }
 
     /// <summary>

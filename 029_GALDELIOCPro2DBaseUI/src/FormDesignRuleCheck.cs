@@ -94,5 +94,11 @@ namespace GALDELIO.CPro2DBase.UI
             if (SelectionSourceObjectChanged != null)
                 SelectionSourceObjectChanged(this, EventArgs.Empty);
         }
+
+        #region Chosen entries (the Pritalio rule check reads the entries, not their IDs)
+        public object SourceObject { get { return mySourceCombo.SelectedItem; } }
+        public object AdditionalSourceObject { get { return myAdditionalSourceCombo.SelectedItem; } }
+        public object LayerResult { get { return myLayerResultCombo.SelectedItem; } }
+        #endregion
     }
 }

@@ -229,5 +229,19 @@ namespace GALDELIO.CPro2DBase.UI
         thePoint.Y = theCenter.Y + (aSin * aDeltaX) + (aCos * aDeltaY);
       }
     }
+
+    #region Object ID of a chosen entry (the Pritalio rule check)
+    /// <summary>
+    /// Gets the object ID of a descriptor chosen in a list; InvalidID for anything else.
+    /// </summary>
+    public static int GetObjectID(object theDescriptor)
+    {
+      if (theDescriptor is BaseDescriptorObject)
+        return ((BaseDescriptorObject)theDescriptor).ID;
+      if (theDescriptor is GALDELIO.Core.OCC.Common.BaseDescriptorObject)
+        return ((GALDELIO.Core.OCC.Common.BaseDescriptorObject)theDescriptor).ID;
+      return BaseModel.InvalidID;
+    }
+    #endregion
   }
 }

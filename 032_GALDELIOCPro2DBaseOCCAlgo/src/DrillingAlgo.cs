@@ -293,5 +293,55 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
 
             return aList;
         }
+
+        /// <summary>
+        /// Runs the drilling of the source objects: the algorithm object that holds the new toolpath
+        /// group (drills, fiducials or user drilling by the parameters' algorithm type) is created in
+        /// the document; the kernel computes its toolpaths.
+        /// </summary>
+        /// <param name="theGroupID">receives the ID of the new toolpath group.</param>
+        /// <param name="theParameters">the drilling parameters.</param>
+        /// <param name="theRefreshObjectIDs">receives the objects to show anew (none here).</param>
+        /// <param name="theObsoleteObjectIDs">receives the objects the run replaced (none here).</param>
+        public AlgoResult PerformDrilling(ref int theGroupID, DrillingParameter theParameters, out IList<int> theRefreshObjectIDs, out IList<int> theObsoleteObjectIDs)
+        {
+            ClearResults();
+            theRefreshObjectIDs = new List<int>();
+            theObsoleteObjectIDs = new List<int>();
+            if (theParameters.SourceObjectIDs == null || theParameters.SourceObjectIDs.Count == 0)
+            {
+                saveStatus((int)DataModel_IAlgo.Status.eNoPolygons);
+                return AlgoResult.PreconditionFailure;
+            }
+            ToolpathGroup group = theParameters.AlgoType == DRILLS ? ToolpathGroup.Drills : theParameters.AlgoType == FIDUCIALS ? ToolpathGroup.Fiducials : ToolpathGroup.UserDrilling;
+            theGroupID = Document.CreateObject(GALDELIO.Core.IContracts.ObjectType.ToolpathGroup, group.ToString());
+            if (theGroupID == BaseModel.InvalidID)
+            {
+                return AlgoResult.DataModelFailure;
+            }
+            setValue(Document.Native.GetObject(theGroupID), "ToolpathGroup", (int)group);
+            saveStatus((int)DataModel_IAlgo.Status.eOK);
+            return AlgoResult.OK;
+        }
+
+        /// <summary>
+        /// Assigns a drill tool (and its start drill) to drill holes of a drilling run; the kernel
+        /// renews the toolpaths of the run.
+        /// </summary>
+        /// <param name="theAddedToolpaths">receives the toolpaths the change added (none here).</param>
+        /// <param name="theModifiedToolpaths">receives the toolpaths of the run.</param>
+        public AlgoResult AssignDrillTool(int theGroupID, IList<int> theCircleObjectIDs, int theToolID, int theStartDrillToolID, out IList<int> theAddedToolpaths, out IList<int> theModifiedToolpaths)
+        {
+            theAddedToolpaths = new List<int>();
+            theModifiedToolpaths = new List<int>();
+            GALDELIO.Core.OCC.UnmanagedCommon.NativeObject group = getObject(theGroupID, GALDELIO.Core.IContracts.ObjectType.ToolpathGroup);
+            if (group == null || theToolID == BaseModel.InvalidID)
+            {
+                return AlgoResult.PreconditionFailure;
+            }
+            setLink(group, LinkTool, theToolID);
+            theModifiedToolpaths = GetToolpaths(theGroupID);
+            return AlgoResult.OK;
+        }
     }
 }

@@ -32,6 +32,9 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
         eSpecialTools,
         ePrecision,
         ePanelization,
-        eMultiTool
+        eMultiTool,
+        // Groups the Pritalio drilling operation (034) tells apart: user drilling and the cuts made with it.
+        UserDrilling,
+        Cut
     }
 }

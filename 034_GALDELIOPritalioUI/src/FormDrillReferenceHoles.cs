@@ -59,12 +59,12 @@ namespace GALDELIO.Pritalio.UI
          get
             {
             if ( myDrillFirstRadioButton.Checked )
-               return ReferenceHoleDrillingController.ReferenceHoleDrillingOperations.FirstReferenceHole;
+               return ReferenceHoleDrillingController.ReferenceHoleDrillingOperations.DrillFirst;
             
             if ( myDrillSecondRadioButton.Checked )
-               return ReferenceHoleDrillingController.ReferenceHoleDrillingOperations.SecondReferenceHole;
+               return ReferenceHoleDrillingController.ReferenceHoleDrillingOperations.DrillSecond;
 
-            return ReferenceHoleDrillingController.ReferenceHoleDrillingOperations.FirstAndSecondReferenceHole;
+            return ReferenceHoleDrillingController.ReferenceHoleDrillingOperations.DrillBoth;
             }
          }
       #endregion

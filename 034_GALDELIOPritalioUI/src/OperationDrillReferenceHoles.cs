@@ -334,15 +334,15 @@ namespace GALDELIO.Pritalio.UI
 
             switch (aSelOp)
             {
-                case ReferenceHoleDrillingController.ReferenceHoleDrillingOperations.BothHoles:
+                case ReferenceHoleDrillingController.ReferenceHoleDrillingOperations.DrillBoth:
                     aResult = drillBothHoles();
                     break;
 
-                case ReferenceHoleDrillingController.ReferenceHoleDrillingOperations.JustFirstHole:
+                case ReferenceHoleDrillingController.ReferenceHoleDrillingOperations.DrillFirst:
                     aResult = drillSingleHole(true);
                     break;
 
-                case ReferenceHoleDrillingController.ReferenceHoleDrillingOperations.JustSecondHole:
+                case ReferenceHoleDrillingController.ReferenceHoleDrillingOperations.DrillSecond:
                     aResult = drillSingleHole(false);
                     break;
 
@@ -385,7 +385,7 @@ namespace GALDELIO.Pritalio.UI
         {
             // Each single drilled hole counts one cycle toward the tool's life. This message shows
             // no box and returns here.
-            if (theEventArgs.Message == RefHoleMessage.R_DrillReferenceHoleOnlyDone)
+            if (theEventArgs.Message == RefHoleMessage.HoleDrilled)
             {
                 // one more drilling for the life cycle of the tool
                 UILogicController.InstanceRP.MachineControllerPritalio.IncreaseAndSaveCurrentLifeCycle(1.0);
@@ -433,14 +433,14 @@ namespace GALDELIO.Pritalio.UI
                     UILogicController.InstanceRP.MachineControllerPritalio.WaitUntilCoverClosed();
                     break;
 
-                case RefHoleMessage.R_NoToolInExchanger:
+                case RefHoleMessage.ErrorPickingUpTool:
                     messageBoxText = TranslationController.tr(StringRes.M_NO_REFERENCE_HOLEDRILLING_TOOL, this);
                     CProMessageBox.ShowWarningOn(parentControl, messageBoxHeaderText, messageBoxText);
                     break;
 
                 // Never reached from the message event, which handles this message itself; the
                 // case only clears the text.
-                case RefHoleMessage.R_DrillReferenceHoleOnlyDone:
+                case RefHoleMessage.HoleDrilled:
                     messageBoxText = string.Empty;
                     break;
 

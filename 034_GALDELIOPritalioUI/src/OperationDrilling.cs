@@ -27,6 +27,20 @@ namespace GALDELIO.Pritalio.UI
 	{
 		public OperationDrilling.DrillParametersPanelCollection ParametersPanel;
 
+		// The algorithm object of the last drilling run (drill tools are assigned to its holes).
+		private int myDrillAlgoID = BaseModel.InvalidID;
+
+		// Translation keys of the drilling messages (a key is its own text).
+		private const string TOOLNOTAVAILABLEERROR = "TOOLNOTAVAILABLEERROR";
+		private const string SEPARATELY_ASSIGN_DESC = "SEPARATELY_ASSIGN_DESC";
+		private const string TOOLDRILLLAYERSTR = "TOOLDRILLLAYERSTR";
+
+		private static class Messages
+		{
+			public const string SELFIDUCIALLAYERSTRSHORT = "SELFIDUCIALLAYERSTRSHORT";
+			public const string SELDRILLLAYERSTRSHORT = "SELDRILLLAYERSTRSHORT";
+		}
+
 		public OperationDrilling()
 			: base(1153)
 		{
@@ -68,7 +82,7 @@ namespace GALDELIO.Pritalio.UI
 					if (!this.deleteObjectsOfGroup(theRemovedObjectIDs))
 					{
 						base.myErrorMessage = string.Empty;
-						return AlgoResult.Aborted;
+						return AlgoResult.AlgorithmFailure;
 					}
 				}
 
@@ -77,7 +91,7 @@ namespace GALDELIO.Pritalio.UI
 			}
 			catch (Exception ex)
 			{
-				algoResult = AlgoResult.Exception;
+				algoResult = AlgoResult.InternalError;
 				UILogicController.MessageController.AddMessage(MSG_TYPE.MSG_ERROR, TranslationController.tr("MSG_ALGO_EXCEPTION", this), ex);
 			}
 
@@ -222,7 +236,7 @@ namespace GALDELIO.Pritalio.UI
 			if (theForm == null || doc == null)
 			{
 				myErrorMessage = TranslationController.tr("Bug, there is no gui element", this);
-				return AlgoResult.IllegalAlgorithmParameter;
+				return AlgoResult.UnresolvedParam;
 			}
 
 			// Any toolpath group other than Drilling or Fiducials keeps the USER algorithm type
@@ -255,7 +269,7 @@ namespace GALDELIO.Pritalio.UI
 			if (theParameters.SourceObjectIDs == null || theParameters.SourceObjectIDs.Count == 0)
 			{
 				myWarningMessage = TranslationController.tr("No source objects found for drilling.", this);
-				return AlgoResult.IllegalAlgorithmParameter;
+				return AlgoResult.UnresolvedParam;
 			}
 
 			PreferencesController prefs = UILogicController.PreferencesController;
@@ -274,7 +288,7 @@ namespace GALDELIO.Pritalio.UI
 			if ((baseTools == null || baseTools.Count == 0) && (drillTools == null || drillTools.Count == 0))
 			{
 				myErrorMessage = TranslationController.tr("There are not tool selected for drilling.", this);
-				return AlgoResult.IllegalAlgorithmParameter;
+				return AlgoResult.UnresolvedParam;
 			}
 
 			theParameters.BaseTools = baseTools;
@@ -295,7 +309,7 @@ namespace GALDELIO.Pritalio.UI
 				if (theParameters.MarkToolID == -1)
 				{
 					myErrorMessage = TranslationController.tr("The tool for drill markings is not available.", this);
-					return AlgoResult.IllegalAlgorithmParameter;
+					return AlgoResult.UnresolvedParam;
 				}
 				theParameters.MarkPhaseID = theForm.MarkPhaseID;
 			}
@@ -326,7 +340,7 @@ namespace GALDELIO.Pritalio.UI
 
 			// The result starts as Cancelled so that an early return or exception never reports
 			// success by default.
-			algo_res = AlgoResult.Cancelled;
+			algo_res = AlgoResult.NotDone;
 			theNewAlgoID = -1;
 			IList<Int32> obsoleteObjectIDs = null;
 			IList<Int32> result = null;
@@ -394,7 +408,7 @@ namespace GALDELIO.Pritalio.UI
 		/// <param name="theMapOfToolForCircleObjs">new drill tool with the holes it is assigned to</param>
 		public AlgoResult AssignDrillTools(IDictionary<ToolClass, IList<Int32>> theMapOfToolForCircleObjs)
 		{
-			AlgoResult algoRes = AlgoResult.Cancelled;
+			AlgoResult algoRes = AlgoResult.NotDone;
 			// No earlier drilling run in this session, or no mapping, means there is nothing to
 			// reassign, and the method returns Cancelled.
 			if (myDrillAlgoID == -1 || theMapOfToolForCircleObjs == null)
@@ -474,7 +488,7 @@ namespace GALDELIO.Pritalio.UI
 				if(addedToolpaths != null && addedToolpaths.Count > 0)
 					base.raiseNewObjectsCreated(addedToolpaths);
 				if (ObjectsModified != null && modifiedToolpaths != null && modifiedToolpaths.Count > 0)
-					ObjectsModified(this, new ObjectModifiedEventArgs(ViewType.CAD, modifiedToolpaths));
+					ObjectsModified(this, new ObjectModifiedEventArgs(ViewType.View2D, modifiedToolpaths));
 			}
 			return algoRes;
 		}
@@ -494,7 +508,7 @@ namespace GALDELIO.Pritalio.UI
             myErrorMessage = String.Empty;
             myWarningMessage = String.Empty;
             myResultToolpaths.Clear();
-			AlgoResult algoRes = AlgoResult.Cancelled;
+			AlgoResult algoRes = AlgoResult.NotDone;
 			theAddedToolpaths = null;
 			theModifiedToolpaths = null;
 			if (myDrillAlgoID == -1)
@@ -767,7 +781,7 @@ namespace GALDELIO.Pritalio.UI
 			int index = iPhases;
 			foreach (var phase in phases)
 			{
-				objects_phase[index++] = phase;
+				objects_phase[index++] = new BaseDescriptorObject(phase.ID, phase.Name);
 			}
 			parameters.InitPhaseObjects(objects_phase);
 		}
@@ -937,7 +951,7 @@ namespace GALDELIO.Pritalio.UI
 				form.EnableMarkingDrills = true;
 				form.DoMarkDrills = true;
 
-				ToolClass markTool = OperationTools.GetInstance().StandardToolToClass(StandardTools.Fiducial, true);
+				ToolClass markTool = OperationTools.GetInstance().StandardToolToClass(StandardTools.UNKNOWN, true);
 				if (markTool != null)
 					form.MarkTool = markTool;
 
@@ -1108,6 +1122,7 @@ namespace GALDELIO.Pritalio.UI
 			private OperationDrilling myOperation;
 
 			private Dictionary<ToolpathGroup, FormDrillToolpath> myForms;
+			private SettingsDialog mySettings;
 			#region Constructor 
 			internal DrillParametersPanelCollection(OperationDrilling theOperation)
 			{

@@ -76,7 +76,7 @@ using BaseDescriptorObject = GALDELIO.Core.Utility.BaseDescriptorObject;
 		/// Constructor
 		/// </summary>
 		public OperationRuleCheck() :
-			base((Int32) OperationIDs.OPERATION_RULE_CHECK)
+			base((Int32) OperationID.RuleCheck)
         {
             myTypes = new ObjectType[] { ObjectType.Pad, ObjectType.Track };
 

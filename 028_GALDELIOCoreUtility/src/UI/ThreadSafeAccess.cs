@@ -294,13 +294,13 @@ namespace GALDELIO.Core.Utility.UI
 
     //*********************************************************************
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public static void SetCheckedState(Control theInvokingControl, RadioButton theButton, bool theCheckedState)
+    public static void SetCheckedState(this Control theInvokingControl, RadioButton theButton, bool theCheckedState)
     {
       setCheckedState(theInvokingControl, theButton, theCheckedState);
     }
     //*********************************************************************
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public static void SetCheckedState(Control theInvokingControl, CheckBox theButton, bool theCheckedState)
+    public static void SetCheckedState(this Control theInvokingControl, CheckBox theButton, bool theCheckedState)
     {
       setCheckedState(theInvokingControl, theButton, theCheckedState);
     }

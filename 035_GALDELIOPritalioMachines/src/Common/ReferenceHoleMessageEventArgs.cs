@@ -39,7 +39,18 @@ namespace GALDELIO.Pritalio.Machines.Common
             InsertRefPins,
             RemoveUnderlayPlate_NoStrip,
             FirstHoleOutOfRange,
-            SecondHoleOutOfRange
+            SecondHoleOutOfRange,
+            // Messages the reference hole dialog of the Pritalio UI (034) shows.
+            R_EndpositionReached,
+            R_PositionIsHome,
+            R_PositionIsAlreadyDrilled,
+            R_DrillingAbortedByUser,
+            R_ZeroPosistionDrilled,
+            R_DepthTestFail,
+            R_DrillReferenceHolesDoneSuccessfully,
+            R_ZeroReferenceHolesDoneSuccessfully,
+            R_ZeroReferenceHolesError,
+            R_DrillReferenceHoleOnlyError
         }
     }
 }
