@@ -61,6 +61,12 @@ namespace GALDELIO.Core.IContracts
         MSG_USER = INFO,
         MESSAGE = INFO,
         DEBUG_DEV = TASK,
+        // Names that the product UI layer (034) uses.
+        MACHINE_MESSAGE = INFO,
+        USER_MESSAGE = INFO,
+        RPWarning = WARNING,
+        RPError = ERROR,
+
         // Names under which the technology dialog and rule check (034) write report lines.
         MSG_TITLE = INFO,
         LINK = INFO,

@@ -36,19 +36,18 @@ namespace GALDELIO.Pritalio.UI
       if (IsMachineOperating && IsMachineActive)
       {
         // gets the actual element number
-        int elementNumber = getToolpathElementNumber(theArgs.TransactionID);
+        int elementNumber = getToolpathElementNumber(theArgs.TransactionId);
         // A negative element number means the transaction does not belong to the current toolpath,
         // so nothing is advanced. The spindle check and the screen update below are also skipped.
         if (elementNumber < 0)
           return;
 
-        MachineSpooler.Instance.Progress.SetCurrentElement(elementNumber);
-        headPosition = (Point4D)MachineSpooler.Instance.ElementPositions[elementNumber];
+        headPosition = UILogicController.InstanceRP.MachiningDisplay.DrawProcessedPresentation(elementNumber);
         // myAtomicTransaction stays true from here until the tool change handling ends. Both the
         // normal exit and the failure exit reset it.
         myAtomicTransaction = true;
         myOldElementNumber = elementNumber;
-        myOldTransactionID = theArgs.TransactionID;
+        myOldTransactionID = theArgs.TransactionId;
 
         // The last element, or a one-element toolpath, ends the current toolpath. The stored
         // positions are cleared so that the next toolpath starts indexing from zero.
@@ -77,7 +76,7 @@ namespace GALDELIO.Pritalio.UI
           // gets the actual Toolpath ID
           int toolpathID = myToolpathIDs[myToolpathInProcess - 1];
           PhaseID phaseID = (PhaseID)myPhases[myToolpathInProcess - 1].ID;
-          double penUpHeight = ProcessDatas.GetPenUpHeight(phaseID);
+          double penUpHeight = Pritalio.Pen.PenUpHeight_mm;
           double toolPosZ = double.PositiveInfinity;
           // An absolute-depth element passes positive infinity as the tool Z position, so only
           // relative depths are handed to the tool change.
@@ -85,7 +84,7 @@ namespace GALDELIO.Pritalio.UI
             toolPosZ = myToolpathElements[myOldElementNumber].Z;
 
           saveCurrentLifeCycle(false);
-          ToolChangeResult toolChangeResult = processToolChange(ProcessDatas.Toolpaths.GetToolID(toolpathID), penUpHeight, toolPosZ);
+          ToolChangeResult toolChangeResult = processToolChange(ProcessDatas.ToolpathModel.GetTool(toolpathID), penUpHeight, toolPosZ);
           if (!isOKStatus(toolChangeResult))
           {
             stopSpindle();
@@ -106,7 +105,7 @@ namespace GALDELIO.Pritalio.UI
 
       // A spindle still turning above 1.0 at this point aborts an active job and switches the
       // vacuum off. Outside a job the spindle is only stopped.
-      if (!Pritalio.SpindleState.IsStopped && Pritalio.SpindleMotor.Speed > 1.0)
+      if (Pritalio.SpindleMotor.IsRotating && Pritalio.SpindleMotor.CurrentMotorRotation > 1.0)
       {
         if (IsMachineOperating && IsMachineActive)
         {
@@ -118,19 +117,19 @@ namespace GALDELIO.Pritalio.UI
           stopSpindle();
       }
 
-      MachineSpooler.Instance.SetLastPosition(headPosition.X, headPosition.Y);
+      ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame.SetPosition(headPosition);
 
-      FormMainFrame mainFrame = GetParentForm() as FormMainFrame;
+      FormMainFrame mainFrame = UILogicController.MainFrame as FormMainFrame;
       if (mainFrame == null)
         return;
       // Only the most recent transaction marks the X, Y and Z spooler states as OK on the
       // positioning view. Earlier transactions leave the display unchanged.
-      if (theArgs.TransactionID != myTransactionID)
+      if (theArgs.TransactionId != myTransactionID)
         return;
 
-      mainFrame.PositioningViewFrame.SetMachineSpoolerState('X', Result.OK);
-      mainFrame.PositioningViewFrame.SetMachineSpoolerState('Y', Result.OK);
-      mainFrame.PositioningViewFrame.SetMachineSpoolerState('Z', Result.OK);
+      mainFrame.PositioningViewFrame.SetErrorReading('X', Result.OK);
+      mainFrame.PositioningViewFrame.SetErrorReading('Y', Result.OK);
+      mainFrame.PositioningViewFrame.SetErrorReading('Z', Result.OK);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -138,12 +137,12 @@ namespace GALDELIO.Pritalio.UI
     {
       // The cast assumes the parent form is a FormMainFrame; any other parent would throw here.
       // The checkbox is updated asynchronously because the event may arrive off the UI thread.
-      ViewFramePositioning form = (ViewFramePositioning)(GetParentForm() as FormMainFrame).PositioningViewFrame;
+      ViewFramePositioning form = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
       void forUI()
       {
-        form.ButtonVacuumDispenser.Checked = this.vacuumState;
+        form.IsVacuumActive = this.vacuumState;
       }
-      SynchronizationExtension.AsyncInvoke(form, new Action(forUI));
+      form.BeginInvoke(new Action(forUI));
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -161,17 +160,17 @@ namespace GALDELIO.Pritalio.UI
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void onMachineInfo(object theSender, InfoEventArgs theArgs)
     {
-      ViewFramePositioning form = (ViewFramePositioning)(GetParentForm() as FormMainFrame).PositioningViewFrame;
+      ViewFramePositioning form = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
       void forUI()
       {
-        GALDELIO.CPro2DBase.UI.DisplayReport reportObject;
+        GALDELIO.Core.IContracts.IProgressable reportObject;
         // The report object is read once into a local, so a concurrent change cannot null it
         // between the test and the reset.
-        if ((reportObject = DisplayReportObject) == null)
+        if ((reportObject = (UILogicController.MainFrame as FormMainFrame).Progressable) == null)
           return;
-        reportObject.StatusProgressWidgetReset();
+        reportObject.Reset();
       }
-      SynchronizationExtension.AsyncInvoke(form, new Action(forUI));
+      form.BeginInvoke(new Action(forUI));
     }
 
     private bool isWaitingForDispenserDismount
@@ -186,7 +185,7 @@ namespace GALDELIO.Pritalio.UI
       {
         // The setter updates the visible indicator before storing the flag, and it needs a
         // FormMainFrame parent.
-        ViewFramePositioning form = (ViewFramePositioning)(GetParentForm() as FormMainFrame).PositioningViewFrame;
+        ViewFramePositioning form = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
         form.WaitingForDispenserDismountingVisible = value;
         this.myIsWaitingForDispenserDismount = value;
       }
@@ -209,7 +208,7 @@ namespace GALDELIO.Pritalio.UI
     private Result check4Moving(Point2D thePosition)
     {
       // check if below the lower borders
-      if ((thePosition.X < myMachineArea.X) || (thePosition.Y < myMachineArea.Y))
+      if ((thePosition.X < myMachineArea.XMin) || (thePosition.Y < myMachineArea.YMin))
       {
         DebugPrint("Position is below the lower border of the machine area", this);
         return Result.OUTOFRANGE;
@@ -241,7 +240,7 @@ namespace GALDELIO.Pritalio.UI
         if (Pritalio.ZEncoder.Parameter.HasEncoder && (theZPosition - Pritalio.ZAxis.Parameter.Parking > 0.0))
         {
           zOffset = -Pritalio.ZAxis.Parameter.Parking;
-          zOffset += myLastPos.A;
+          zOffset += myLastPos.Z2;
         }
 
         // For U and V the range check uses the raw position against 0 and the auxiliary axis upper
@@ -257,18 +256,18 @@ namespace GALDELIO.Pritalio.UI
         if (Pritalio.ZEncoder.Parameter.HasEncoder && (theZPosition - Pritalio.ZAxis.Parameter.Parking > 0.0))
           zOffset = myLastPos.Z - Pritalio.ZAxis.Parameter.Parking;
 
-        if ((theZPosition < myMachineArea.Z) || (theZPosition > myMachineArea.Depth))
+        if ((theZPosition < myMachineArea.ZMin) || (theZPosition > myMachineArea.ZMax))
         {
           DebugPrint("Z position is outside the machine area", this);
           return Result.OUTOFRANGE;
         }
 
         // head outside the working area
-        if ((myLastPos.X < myWorkingArea.X) || (myLastPos.Y < myWorkingArea.Y) ||
+        if ((myLastPos.X < myWorkingArea.XMin) || (myLastPos.Y < myWorkingArea.YMin) ||
             (myLastPos.X > myWorkingArea.Width) || (myLastPos.Y > myWorkingArea.Height))
           return Result.OK;
 
-        if (Pritalio.SpindleMotor.Speed > 0.0)
+        if (Pritalio.SpindleMotor.CurrentMotorRotation > 0.0)
           return Result.OK;
 
         // This upper limit test applies only while the encoder reads a negative relative position.
@@ -285,7 +284,7 @@ namespace GALDELIO.Pritalio.UI
 
       bool isMovingDown = false;
       if ((Pritalio.ZEncoder.RelativePosition >= 0) && (theZPosition > 0.001) &&
-          (theZPosition + zOffset > Pritalio.ToolHeights.PenUpHeight))
+          (theZPosition + zOffset > Pritalio.Pen.PenUpHeight_mm))
         isMovingDown = !((Machine2D)Pritalio).ActiveOperations.Contains(ActiveOperation.MachineInitialize);
 
       // When a handler is attached to ToolDeeperThanPenUpHeight it is raised first, and the check
@@ -298,8 +297,8 @@ namespace GALDELIO.Pritalio.UI
         ij(this, new EventArgs());
 
         isMovingDown = false;
-        if ((Pritalio.SpindleMotor.Speed < 0.001) && (Pritalio.ZEncoder.RelativePosition >= 0) &&
-            (theZPosition > 0.001) && (theZPosition > Pritalio.ToolHeights.PenUpHeight))
+        if ((Pritalio.SpindleMotor.CurrentMotorRotation < 0.001) && (Pritalio.ZEncoder.RelativePosition >= 0) &&
+            (theZPosition > 0.001) && (theZPosition > Pritalio.Pen.PenUpHeight_mm))
           isMovingDown = !((Machine2D)Pritalio).ActiveOperations.Contains(ActiveOperation.MachineInitialize);
       }
 

@@ -85,7 +85,7 @@ namespace GALDELIO.Pritalio.UI
             if (myDoReadFiducials)
             {
                 OperationAlignment readFiduOp = null;
-                IOperationController io = OperationStack.GetOperation(FORM_IDs.OPERATION_AUTO_ALIGNMENT);
+                IOperationController io = UILogicController.OperationStack.GetOperation(1062);
                 if (io is OperationAlignment)
                     readFiduOp = io as OperationAlignment;
                 IList<FiducialDescription> fiduDescrList;
@@ -159,7 +159,7 @@ namespace GALDELIO.Pritalio.UI
                     {
                         // The warning is not shown on the VectorPreflex and VectoStar machine
                         // types. There a missing corner never stops the job.
-                        if (Pritalio.MachineType != PritalioTypes.VectorPreflex && Pritalio.MachineType != PritalioTypes.VectoStar)
+                        if (Pritalio.MachineType.ToString() != "VectorPreflex" && Pritalio.MachineType.ToString() != "VectoStar")
                         {
                             var res = CProMessageBox.ShowDialog(TranslationController.tr("Fiducial position could be outside the frame of the PCB", this),
                                                     TranslationController.tr("Fiducial scan warning", this),
@@ -207,12 +207,12 @@ namespace GALDELIO.Pritalio.UI
                 else {
                     myDispenseTasks = ProcessDatas.GetToolpathsOfPhase(p);
                 }
-                if ((ProcessDatas.PhaseModel.GetTechDescriptor(p.ID) == (int)PhaseID.DispensePhaseFor3D) && (GALDELIO.Core.UI.UILogicController.PreferencesController.GetBoolValue(SettingsMachine.MachineConfigGroup, SettingsMachine.SettingID.OVERWRITE_3D_DISPENSING_FILENAME)))
+                if ((((PhaseID)ProcessDatas.PhaseModel.GetTechDescriptor(p.ID)).ToString() == "DispensePhaseFor3D") && (GALDELIO.Core.UI.UILogicController.PreferencesController.GetBoolValue(SettingsMachine.MachineConfigGroup, "OVERWRITE_3D_DISPENSING_FILENAME")))
                 {
                     CPro2DBase.UI.SettingsDialog dlgSet = new GALDELIO.CPro2DBase.UI.SettingsDialog();
-                    if (dlgSet.IsValueFound((int)Core.IO.Setting.eCoreSettingIDs.CUSTOM_CONFIG) && dlgSet.IsValueFound((int)eCPro2DSettingIDs.CUSTOM_MACHINE))
+                    if (!string.IsNullOrEmpty(GALDELIO.Core.UI.UILogicController.PreferencesController.GetStringValue(SettingsMachine.MachineConfigGroup, "CUSTOM_MACHINE")))
                     {
-                        if (CustomMachine.Mach3960 == dlgSet.LoadSetting((int)eCPro2DSettingIDs.CUSTOM_MACHINE))
+                        if (GALDELIO.Core.UI.UILogicController.PreferencesController.GetStringValue(SettingsMachine.MachineConfigGroup, "CUSTOM_MACHINE") == "Mach3960")
                         {
                             //Message Dialog
                             DialogResult dgRes;
@@ -242,7 +242,7 @@ namespace GALDELIO.Pritalio.UI
 
                     if (IsWeldingScenario)
                     {
-                        if (PhaseID.WeldingPhase == p.Technology)
+                        if (((PhaseID)p.Technology).ToString() == "WeldingPhase")
                         {
                             continue;
                         }
@@ -431,7 +431,7 @@ namespace GALDELIO.Pritalio.UI
                                 {
                                     switchHeadTypePenUp(HeadTypes.ToolHead);
                                 }
-                                if (this.OperationToolMagazin.ExecuteToolMagazineAssignment())
+                                if (OperationToolMagazin.ExecuteToolMagazineAssignment())
                                 {
                                     continue;
                                 }
@@ -572,7 +572,7 @@ namespace GALDELIO.Pritalio.UI
             }
 
             aliOp = null;
-            IOperationController io = OperationStack.GetOperation(FORM_IDs.OPERATION_AUTO_ALIGNMENT);
+            IOperationController io = UILogicController.OperationStack.GetOperation(1062);
             if (io is OperationAlignment)
                 aliOp = io as OperationAlignment;
             if (aliOp == null)
@@ -596,7 +596,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 // If no fiducials are found, processing continues only when the operator chooses
                 // Ignore. Reading fiducials is then turned off.
-                DialogResult result = Messages.WarnAlignmentNecessary(TranslationController.tr("No fiducials found.", this), TranslationController.tr("Alignment necessary", this));
+                DialogResult result = Messages.ErrIgnoreAbort(TranslationController.tr("Alignment necessary", this), TranslationController.tr("No fiducials found.", this));
                 if (result != DialogResult.Ignore)
                 {
                     return false;

@@ -45,7 +45,7 @@ namespace GALDELIO.Pritalio.UI
 
             // Cleared here and again near the end, because the setup steps in between can mark the
             // framework as modified.
-            Framework.IsModified = false;
+            UILogicController.Document.SetModified(false);
 
             //do some memory cleaning before loading the new machine components
             GC.Collect(1);
@@ -74,95 +74,95 @@ namespace GALDELIO.Pritalio.UI
 
             if (lPositionFrame != null)
             {
-                lPositionFrame.IsMillingSpindleAvailable = this.Pritalio.Head.IsAvailable(HeadTypes.MillingSpindle);
-                lPositionFrame.IsMillSpindleBAvailable = this.Pritalio.Head.IsAvailable(HeadTypes.MillSpindleB);
-                lPositionFrame.IsMillingSpindle3DAvailable = this.Pritalio.Head.IsAvailable(HeadTypes.MillingSpindle3D);
-                lPositionFrame.IsMachineConnected = true;
+                lPositionFrame.IsMillDrillExistent = this.Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.MillingSpindle)
+                    || this.Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.MillSpindleB)
+                    || this.Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.MillingSpindle3D);
+                lPositionFrame.IsConnected = true;
                 // Assigning the selected head to itself re-runs the setter so the frame
                 // re-evaluates it against the head availability flags set just above.
-                lPositionFrame.SelectedHead = lPositionFrame.SelectedHead;
+                lPositionFrame.SwitchActiveHead(this.Pritalio.Head.ActiveHead);
                 lPositionFrame.Enabled = true;
 
                 checkIfProcessIsPossible();
             }
 
-            OperationConnection lConnection = Connections.Get(1064) as OperationConnection;
+            OperationConnection lConnection = UILogicController.OperationStack.GetOperation(1064) as OperationConnection;
 
             // Status texts go only to an active connection; the lookup result is used without a
             // null check, so connection 1064 must be an OperationConnection.
-            if (lConnection.IsActive)
+            if (lConnection.IsRunning())
             {
-                lConnection.SetStatus(Texts.Get(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124702), this));
+                ((FormConnection)lConnection.OperationView).InfoText = (TranslationController.tr(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124702), this));
             }
 
             switchCamera(SwitchState.On);
 
-            if (lConnection.IsActive)
+            if (lConnection.IsRunning())
             {
-                lConnection.SetStatus(Texts.Get(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124746), this));
+                ((FormConnection)lConnection.OperationView).InfoText = (TranslationController.tr(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124746), this));
             }
 
             // The wait screen is refreshed before hiding so it repaints once after the camera
             // switch.
-            Framework.WaitScreen.Refresh();
-            Framework.WaitScreen.Visible = false;
+            UILogicController.MainFrame.Refresh();
+            Messages.ConnectionStarted = false;
 
             frame.Cursor = theCurrentCursor;
 
             Framework.MachineView.Clear();
             Framework.MachineView.IsLocked = false;
 
-            GALDELIO.CPro2DBase.OCC.Algo.MachViewController machViewController = (GALDELIO.CPro2DBase.OCC.Algo.MachViewController)Framework.MachineView.Controller;
+            GALDELIO.CPro2DBase.OCC.Algo.MachViewController machViewController = CPro2DBase.UI.OperationUtilities.GetMachiningView();
 
             if (machViewController != null)
             {
-                machViewController.ResetView();
+                machViewController.ViewFitJobAndMachine();
                 // Removing the click handler before adding it keeps a single subscription across
                 // reconnects; the key handler is added without removal, so each successful connect
                 // adds one more.
-                machViewController.ViewControl.MouseClick -= new MouseEventHandler(onPointClick);
-                machViewController.ViewControl.MouseClick += new MouseEventHandler(onPointClick);
-                machViewController.ViewControl.KeyDown += new KeyEventHandler(onMachineViewKeyDown);
+                machViewController.VPort.MouseClick -= new MouseEventHandler(onPointClick);
+                machViewController.VPort.MouseClick += new MouseEventHandler(onPointClick);
+                machViewController.VPort.KeyDown += new KeyEventHandler(onMachineViewKeyDown);
             }
 
-            Framework.SetLastPosition(myLastPos.X, myLastPos.Y);
+            frame.PositioningViewFrame.SetPosition(myLastPos);
 
             string toolsFilename = string.Empty;
 
             // Each version lookup is independent; a sub-version that does not return Success
             // simply leaves its information entry unset, and the out value is reused for the next
             // query.
-            if (this.Pritalio.GetVersion(GALDELIO.Core.Client.IContracts.Enumerations.SubVersion.SubVersion121, out toolsFilename) == EventResult.Success)
+            if (this.Pritalio.GetVersion(GALDELIO.Core.Client.IContracts.Enumerations.SubVersion.SubVersion121, out toolsFilename) == GALDELIO.Core.Client.IContracts.Enumerations.Result.Success)
             {
-                Framework.SetInformation(Texts.Get(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124784), this), toolsFilename);
+                quickService(TranslationController.tr(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124784), this) + ": " + toolsFilename);
             }
 
-            if (this.Pritalio.GetVersion(GALDELIO.Core.Client.IContracts.Enumerations.SubVersion.SubVersion125, out toolsFilename) == EventResult.Success)
+            if (this.Pritalio.GetVersion(GALDELIO.Core.Client.IContracts.Enumerations.SubVersion.SubVersion125, out toolsFilename) == GALDELIO.Core.Client.IContracts.Enumerations.Result.Success)
             {
-                Framework.SetInformation(Texts.Get(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124828), this), toolsFilename);
+                quickService(TranslationController.tr(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124828), this) + ": " + toolsFilename);
             }
 
-            if (this.Pritalio.GetVersion(GALDELIO.Core.Client.IContracts.Enumerations.SubVersion.SubVersion124, out toolsFilename) == EventResult.Success)
+            if (this.Pritalio.GetVersion(GALDELIO.Core.Client.IContracts.Enumerations.SubVersion.SubVersion124, out toolsFilename) == GALDELIO.Core.Client.IContracts.Enumerations.Result.Success)
             {
-                Framework.SetInformation(Texts.Get(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124902), this), toolsFilename);
+                quickService(TranslationController.tr(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124902), this) + ": " + toolsFilename);
             }
 
-            if (this.Pritalio.GetVersion(GALDELIO.Core.Client.IContracts.Enumerations.SubVersion.SubVersion123, out toolsFilename) == EventResult.Success)
+            if (this.Pritalio.GetVersion(GALDELIO.Core.Client.IContracts.Enumerations.SubVersion.SubVersion123, out toolsFilename) == GALDELIO.Core.Client.IContracts.Enumerations.Result.Success)
             {
-                Framework.SetInformation(Texts.Get(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124938), this), toolsFilename);
+                quickService(TranslationController.tr(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124938), this) + ": " + toolsFilename);
             }
 
-            string lMaterialName = this.Pritalio.Device.Settings.Material;
+            string lMaterialName = this.Pritalio.Settings2D.Material.Material_InsertedType;
 
             // Only an empty or missing material is replaced, by the first material the tool
             // library offers; if none is available the setting stays empty.
             if (lMaterialName == null || lMaterialName == string.Empty)
             {
-                ToolDataHandler lToolDataHandler = (ToolDataHandler)Framework.ToolLibrary.ToolDataHandler;
+                ToolDataHandler lToolDataHandler = (ToolDataHandler)UILogicController.Instance.ToolLibrary.ToolDataHandler;
 
                 foreach (Material lMaterial in lToolDataHandler.GetAvailableMaterials())
                 {
-                    this.Pritalio.Device.Settings.Material = lMaterial.Name;
+                    this.Pritalio.Settings2D.Material.Material_InsertedType = lMaterial.Name;
                     break;
                 }
             }
@@ -241,14 +241,14 @@ namespace GALDELIO.Pritalio.UI
                     break;
             }
 
-            ((GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary)Framework.ToolLibrary).NewTools -= onToolLibraryInfo;
-            ((GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary)Framework.ToolLibrary).NewTools += onToolLibraryInfo;
+            UILogicController.Instance.ToolLibrary.NewTools -= onToolLibraryInfo;
+            UILogicController.Instance.ToolLibrary.NewTools += onToolLibraryInfo;
 
             // Head availability, machine status and depth limiter status are refreshed before the
             // depth limiter check so the dialog decision uses current data.
             updateHeadAvailability();
 
-            Framework.IsModified = false;
+            UILogicController.Document.SetModified(false);
 
             MachineStatus.Instance.Update();
 
@@ -272,15 +272,15 @@ namespace GALDELIO.Pritalio.UI
         {
             // A zero or negative interval turns the reminder off. Example: with a 24 hour interval
             // and a last check 25 hours ago the dialog is shown; at 23 hours it is not.
-            if (this.Pritalio.DepthLimiterCheckInterval > new TimeSpan(0, 0, 0, 0) && DateTime.Now - this.Pritalio.Device.DepthLimiter.LastCheck > this.Pritalio.DepthLimiterCheckInterval)
+            if (this.Pritalio.DepthLimiterCheckNeededTime > new TimeSpan(0, 0, 0, 0) && DateTime.Now - this.Pritalio.PritalioSettings.LifeTimeData.LastDepthLimiterCheck > this.Pritalio.DepthLimiterCheckNeededTime)
             {
-                FormDepthLimiter lFormDepth = new FormDepthLimiter((string)LocalizedResources.Get(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124976), eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(125026)), (string)LocalizedResources.Get(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(125108), eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(125158)));
+                FormDepthLimiter lFormDepth = new FormDepthLimiter(TranslationController.tr(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(124976), eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(125026)), TranslationController.tr(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(125108), eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(125158)));
 
                 if (lFormDepth.ShowDialog() == DialogResult.OK)
                 {
                     // Only OK confirms the check; cancelling leaves the last check time unchanged,
                     // so the reminder appears again on the next connect.
-                    this.Pritalio.Device.DepthLimiter.Confirm();
+                    this.Pritalio.PritalioSettings.LifeTimeData.LastDepthLimiterCheck = DateTime.Now;
                 }
             }
         }
