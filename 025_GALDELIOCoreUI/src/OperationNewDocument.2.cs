@@ -247,7 +247,7 @@ namespace GALDELIO.Core.UI
             }
 
             String defaultTemplate = UILogicController.PreferencesController.GetStringValue(null, (int)UILogicController.Parameter.DEFAULT_TEMPLATE);
-            if (!myQuietMode && UILogicController.Instance.SupportDocumentTemplates) // do not show dialog for OperationNewDocumentQuite
+            if (!myQuietMode && !WizardControlled && UILogicController.Instance.SupportDocumentTemplates) // do not show dialog for OperationNewDocumentQuite
             {
                 // show dialog on normal new document operation and when a default template has not been set yet
                 if (ID == (int)OperationID.NewDocument || (ID == (int)OperationID.NewDefaultDocument && String.IsNullOrEmpty(defaultTemplate)))
@@ -688,6 +688,14 @@ namespace GALDELIO.Core.UI
         /// While set, the new document that the shown main frame starts waits.
         /// </summary>
         public static bool WaitOnOther { get; set; }
+        #endregion
+
+        #region Start under a wizard's control
+        /// <summary>
+        /// Set by a wizard that starts this operation: the wizard has chosen the project already, so no
+        /// template dialog is shown.
+        /// </summary>
+        public bool WizardControlled { get; set; }
         #endregion
     }
 }

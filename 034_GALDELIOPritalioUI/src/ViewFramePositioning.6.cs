@@ -103,7 +103,7 @@ namespace GALDELIO.Pritalio.UI {
             }
             if (Sections.CameraHeadActions == (Sections.CameraHeadActions & theSections)) {
                 // Auto focus stays disabled in the V8 layout even when the section is available.
-                myAutoFocusButton.Enabled = theIsAvailable && GALDELIO.CPro.ProcessControl_Contracts.TPPLayouts.UILayoutID != GALDELIO.CPro.ProcessControl_Contracts.TPPLayouts.UI_LAYOUT_V8;
+                myAutoFocusButton.Enabled = theIsAvailable && TPPLayouts.UILayoutID != TPPLayouts.UI_LAYOUT_V8;
                 myCameraBrightPlus.Enabled = theIsAvailable;
                 myCameraBrightMinus.Enabled = theIsAvailable;
             }

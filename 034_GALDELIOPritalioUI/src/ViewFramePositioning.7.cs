@@ -326,8 +326,9 @@ namespace GALDELIO.Pritalio.UI
 			// pick their own texts, and any other state keeps the first text.
 			if (aController != null
 				&& aController.Machine != null
-				&& aController.Machine.DepthLimiter != null
-				&& aController.Machine.DepthLimiter.IsActive)
+				&& aController.Pritalio != null
+				&& aController.Pritalio.ToolController != null
+				&& aController.Pritalio.ToolController.MillingDepthAdjuster != null)
 			{
 				aIsMontiert = Core.Client.LockeyHolder.eddZd7xLc(19232);
 			}
@@ -341,6 +342,14 @@ namespace GALDELIO.Pritalio.UI
 			}
 
 			myDLState.Text = Core.Utility.TranslationController.format(aIsMontiert, this, new object[] { depthLimiterStatusArgument() });
+		}
+
+		/// <summary>
+		/// The value the depth limiter state text shows: the last state set.
+		/// </summary>
+		private object depthLimiterStatusArgument()
+		{
+			return myLastDepthLimiterState;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

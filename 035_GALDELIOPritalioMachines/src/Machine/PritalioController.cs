@@ -734,5 +734,12 @@ namespace GALDELIO.Pritalio.Machines.Machine
         /// </summary>
         public bool Supports25DMode { get { return this.MaxDepth25D_mm > 0; } }
         #endregion
+
+        #region Sub machine the positioning view asks for
+        /// <summary>
+        /// A machine attached to this one, such as a laser depth adjusting unit; none is attached here.
+        /// </summary>
+        public object SubMachine { get { return null; } }
+        #endregion
     }
 }
