@@ -773,10 +773,5 @@ namespace GALDELIO.Pritalio.UI.Properties {
             }
         }
         
-        internal static string ToolPathProcessAndboardAreaNotSimilar {
-            get {
-                return ResourceManager.GetString("ToolPathProcessAndboardAreaNotSimilar", resourceCulture);
-            }
-        }
     }
 }
