@@ -28,9 +28,9 @@ namespace GALDELIO.Pritalio.UI
 			{
 				if (Pritalio != null)
 				{
-					if (Pritalio.MachineType != PritalioTypes.AU100V)
+					if (Pritalio.MachineType.ToString() != "AU100V")
 					{
-						return Pritalio.MachineType == PritalioTypes.AU400V;
+						return Pritalio.MachineType.ToString() == "AU400V";
 					}
 					return true;
 				}
@@ -68,11 +68,11 @@ namespace GALDELIO.Pritalio.UI
 			}
 			// Only the first toolpath of an active phase counts. This keeps a phase from being
 			// prompted about once per toolpath.
-			if (!isNewPhase(myToolpathInProcess) || !myPhases[myToolpathInProcess].IsActive)
+			if (!isNewPhase(myToolpathInProcess) || !myPhases[myToolpathInProcess].IsDataPhase)
 			{
 				return false;
 			}
-			return !ProcessDatas.IsVisiblePhase(myPhases[myToolpathInProcess].ID);
+			return !ProcessDatas.PhaseModel.GetIsVisible(myPhases[myToolpathInProcess].ID);
 		}
 
 		/// <summary>
@@ -82,7 +82,7 @@ namespace GALDELIO.Pritalio.UI
 		/// </summary>
 		private IList<PhaseDescriptorObject> checkAndRevise25DData(IList<PhaseDescriptorObject> thePhases)
 		{
-			if (Pritalio.MachineType == PritalioTypes.UkeK || Pritalio.MachineType == PritalioTypes.UkeV)
+			if (Pritalio.MachineType.ToString() == "UkeK" || Pritalio.MachineType.ToString() == "UkeV")
 			{
 				bool flag = false;
 				bool flag2 = true;
@@ -194,11 +194,11 @@ namespace GALDELIO.Pritalio.UI
 				}
 				endOfProcessActions();
 				showFinishedMessage();
-				SyreDex.Instance.LogEvent(1158);
+				GALDELIO.Core.UI.UILogicController.MessageController.AddMessage(GALDELIO.Core.IContracts.MSG_TYPE.MSG_INFO, TranslationController.tr("1158", this));
 				return;
 			}
 			IsMachineOperating = true;
-			base.JobLogic.SetCurrentToolpath(toolpathNoOfPhase(myToolpathInProcess));
+			ProcessDatas.ActualToolpathIndex = toolpathNoOfPhase(myToolpathInProcess);
 			if (!checkAndPrepareNewPhase(myToolpathInProcess))
 			{
 				stopSpindle();
@@ -265,20 +265,20 @@ namespace GALDELIO.Pritalio.UI
 				return;
 			}
 			PhaseID phaseID = (PhaseID)myPhases[myToolpathInProcess - 1].Technology;
-			if (phaseID != PhaseID.DrillFiducial && phaseID != PhaseID.DrillingFiducialBack && phaseID != PhaseID.DrillingFiducialFront)
+			if (phaseID != PhaseID.DrillFiducial && phaseID.ToString() != "DrillingFiducialBack" && phaseID.ToString() != "DrillingFiducialFront")
 			{
 				return;
 			}
-			// The back and front drilling phases override the general mapping. Front pairs with
-			// MillingFiducial, not with a front-specific milling phase.
+			// The back and front drilling phases override the general mapping: front pairs with the
+			// top fiducial reading, back with the bottom one.
 			PhaseID phaseID2 = getCorrespondingFiducialPhase(myPhases[myToolpathInProcess - 1]);
-			if (phaseID == PhaseID.DrillingFiducialBack)
+			if (phaseID.ToString() == "DrillingFiducialBack")
 			{
-				phaseID2 = PhaseID.MillingFiducialBack;
+				phaseID2 = PhaseID.ReadFiducialsBottom;
 			}
-			else if (phaseID == PhaseID.DrillingFiducialFront)
+			else if (phaseID.ToString() == "DrillingFiducialFront")
 			{
-				phaseID2 = PhaseID.MillingFiducial;
+				phaseID2 = PhaseID.ReadFiducialsTop;
 			}
 			if (myAlignments == null)
 			{

@@ -97,7 +97,7 @@ namespace GALDELIO.Pritalio.UI
                 setWaitCursor(true);
                 // MachineType is set before Initialize, so code running during initialization
                 // already sees the requested type.
-                myMachineError = this.Pritalio.Initialize(UILogicController.MainFrame, ToolLibrary, ProjectManager.ActiveProject);
+                myMachineError = this.Pritalio.InitClient(UILogicController.MainFrame, GetConfigPath(), UILogicController.Instance.ToolLibrary);
                 if (myMachineError != Result.Ok)
                 {
                     faultMonitoring(errorUnit.Connect, myMachineError, myWindowName + GlobalStrings.IDS_mes_connection_failed,
@@ -114,20 +114,20 @@ namespace GALDELIO.Pritalio.UI
 
                 // Peripheral failures are not reported here; they fall through to the shared error
                 // report below.
-                myMachineError = this.Pritalio.Peripherals.Connect(theAskIfConnectionFailed);
+                myMachineError = this.Pritalio.Connection.ConnectDevice(theAskIfConnectionFailed);
                 if (myMachineError == Result.Ok)
                 {
-                    if (this.Pritalio.IsCAACalibrationSupported)
+                    if (this.Pritalio.RequiresCalibrationWithKey)
                     {
                         lCaaResult = ((Movement2DMachines)this.Pritalio.Movement).IsCAACalibrationKeyAllowed(
-                            this.Pritalio.MachineData.Identification.SerialNumber, ref isCaaKeyAllowed);
+                            this.Pritalio.PritalioSettings.SerialNumber, ref isCaaKeyAllowed);
                         // A failed check is treated like a refused key: CAA calibration is
                         // switched off and only a warning is logged, so connecting still
                         // continues.
                         if (lCaaResult != Result.Ok || !isCaaKeyAllowed)
                         {
                             this.Pritalio.Movement.CAACalibration = SwitchState.Off;
-                            InfoManager.Add(messageManager, MSG_TYPE.Warning, myWindowName + GlobalStrings.IDS_mes_CAA_Key_Not_Allowed);
+                            quickWarning(myWindowName + GlobalStrings.IDS_mes_CAA_Key_Not_Allowed, this);
                         }
                     }
 
@@ -137,14 +137,14 @@ namespace GALDELIO.Pritalio.UI
                     if (lMainFrame != null && lMainFrame.PositioningViewFrame != null)
                     {
                         ViewFramePositioning lPositioningView = (ViewFramePositioning)lMainFrame.PositioningViewFrame;
-                        lPositioningView.Machine = this.Pritalio;
+                        lPositioningView.SetMachineConfiguration(this.Pritalio);
                     }
 
                     setWaitCursor(true);
                     // StartUp is retried by this helper while the cover is open, the pressure is
                     // low or the table is open.
                     myMachineError =
-                        PritalioUtility.RepeatWhileCoverOpenOrPressureLowOrTableOpen(this.Pritalio.Controller.StartUp, this.Pritalio,
+                        PritalioUtility.RepeatWhileCoverOpenOrPressureLowOrTableOpen(this.Pritalio.Startup.StartUp, this.Pritalio,
                                                                                      (Control)UILogicController.MainFrame,
                                                                                      myWindowName + GlobalStrings.IDS_mes_StartUp_Failure,
                                                                                      myWindowName + GlobalStrings.IDS_mes_StartUp_Failure);
@@ -176,15 +176,15 @@ namespace GALDELIO.Pritalio.UI
                 }
 
                 updateMachineParametersIfNecessary(theType);
-                applyMachineSettings();
+                UpdateMachineSettings();
                 this.Pritalio.ProcessingMode = ProcessingMode.Standard;
                 setWaitCursor(false);
 
                 ((HeadController)this.Pritalio.Head).GetHeadPosition(CurrentPosition.Actual, out myLastPos);
-                ProjectManager.ActiveProject.Board.Material.SetMachineParameters(this.Pritalio.MaterialParameters);
+                UpdateMaterialParameters();
                 setWaitCursor(false);
 
-                if (this.Pritalio.Cover.IsInstalled)
+                if (this.Pritalio.Cover.IsRealCover)
                 {
                     ((Cover2DBase)this.Pritalio.Cover).GetCoverState(ref myCoverState, true);
                 }
@@ -197,7 +197,7 @@ namespace GALDELIO.Pritalio.UI
 
                 ConnectionCameraHandling(theType);
 
-                if (ParameterClient.GetBool(ParameterScope, 2084))
+                if (UILogicController.PreferencesController.GetBoolValue(factoryParameterGroup, 2084))
                 {
                     this.Pritalio.Processor.WorkingMode = WorkingMode.Automatic;
                 }
@@ -208,12 +208,12 @@ namespace GALDELIO.Pritalio.UI
 
                 // Without a laser head or laser source, parameter 2085 is forced to true and saved
                 // before it is read back.
-                if (!this.Pritalio.Head.IsHeadTypeMounted(HeadTypes.Laser) || !this.Pritalio.IsLaserSourceAvailable)
+                if (!this.Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.Laser) || !this.Pritalio.Laser.IsAvailable())
                 {
-                    ParameterClient.SetBool(ParameterScope, 2085, true);
+                    UILogicController.PreferencesController.SetValue(factoryParameterGroup, 2085, true);
                 }
-                this.Pritalio.Laser.LaserMarkSurface = ParameterClient.GetBool(ParameterScope, 2085);
-                this.Pritalio.PowerMeter.IsEnabled = ParameterClient.GetBool(ParameterScope, 2086);
+                this.Pritalio.Laser.LaserMarkSurface = UILogicController.PreferencesController.GetBoolValue(factoryParameterGroup, 2085);
+                this.Pritalio.PowerMeter.IsEnabled = UILogicController.PreferencesController.GetBoolValue(factoryParameterGroup, 2086);
 
                 if (this.Pritalio.AirPressureController.PressureSensor != null &&
                     this.Pritalio.AirPressureController.PressureSensor.IsConnected &&
@@ -231,20 +231,20 @@ namespace GALDELIO.Pritalio.UI
                 // A head type that is already current is only shown in the view. Otherwise the
                 // first mounted head is selected, in the order drilling, laser, dispenser. When
                 // none is mounted, no head is switched.
-                if (this.Pritalio.Head.CurrentHeadType != HeadTypes.Undefined)
+                if (this.Pritalio.Head.ActiveHead != HeadTypes.Undefined)
                 {
                     ViewFramePositioning lHeadView = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
-                    lHeadView.SetHeadType(this.Pritalio.Head.CurrentHeadType);
+                    lHeadView.SwitchActiveHead(this.Pritalio.Head.ActiveHead);
                 }
-                else if (this.Pritalio.Head.IsHeadTypeMounted(HeadTypes.Drilling))
+                else if (this.Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.Drilling))
                 {
                     switchHeadTypePenUp(HeadTypes.Drilling);
                 }
-                else if (this.Pritalio.Head.IsHeadTypeMounted(HeadTypes.Laser))
+                else if (this.Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.Laser))
                 {
                     switchHeadTypePenUp(HeadTypes.Laser);
                 }
-                else if (this.Pritalio.Head.IsHeadTypeMounted(HeadTypes.Dispenser))
+                else if (this.Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.Dispenser))
                 {
                     switchHeadTypePenUp(HeadTypes.Dispenser);
                 }
@@ -258,7 +258,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 // Exceptions are logged and not rethrown. The type is reset so that the next call
                 // creates a new controller.
-                InfoManager.Add(messageManager, MSG_TYPE.Error, myWindowName + GlobalStrings.IDS_mes_ErrorOccured, ex);
+                quickError(myWindowName + GlobalStrings.IDS_mes_ErrorOccured + ex.Message, this);
                 MachineType = PritalioTypes.UNDEFINED;
                 setWaitCursor(false);
             }

@@ -37,11 +37,11 @@ namespace GALDELIO.Pritalio.UI
 		{
 			Pritalio.Status.RefreshRequired = true;
 
-			ViewFramePositioning form = (ViewFramePositioning)(Helpers.GetMainForm() as FormMainFrame).PositioningViewFrame;
+			ViewFramePositioning form = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
 
-			if (Pritalio.Status.PenState == PenState.PEN_DOWN)
+			if (Pritalio.Pen.CurrentState == PenState.PEN_DOWN)
 			{
-				form.SetZOrientation(true);
+				form.SetCurrentPenState(PenState.PEN_UP);
 				setPenStateUpCmd();
 				return;
 			}
@@ -51,7 +51,7 @@ namespace GALDELIO.Pritalio.UI
 			if (Pritalio.ZAxis.Limits.HasUpperLimit || Pritalio.ZAxis.Limits.HasLowerLimit)
 			{
 				// Apply the default Z positions
-				if (Pritalio.GetMachineType() == PritalioTypes.Pritalio_ProtoAssist
+				if (Pritalio.MachineType == PritalioTypes.Pritalio_ProtoAssist
 						&& Pritalio.ZAxis.SurfacePosition < 0.0
 						&& Pritalio.ZAxis.DepthPosition < 0.0)
 				{
@@ -63,8 +63,8 @@ namespace GALDELIO.Pritalio.UI
 				// does not use these depths.
 				if (Pritalio.ZAxis.SurfacePosition < 0.0
 						&& Pritalio.ZAxis.DepthPosition < 0.0
-						&& Pritalio.ZAxis.Tool != null
-						&& Pritalio.Status.ToolType != PritalioToolType.Laser)
+						&& Pritalio.ToolController.CurrentlyLoadedTool != null
+						&& Pritalio.Pen.CurrentToolType != PritalioToolType.LASER)
 				{
 					MessageAsync.Show(Messages, Result.LPMERR_ZAXIS_POSITIONS_UNDEFINED);
 					return;
@@ -75,26 +75,26 @@ namespace GALDELIO.Pritalio.UI
 			// locked and the view busy for the duration.
 			if (MachineSettings.Laser.InitializeOnPenDown
 					&& Pritalio.Laser != null
-					&& Pritalio.Head.SelectedHead == HeadTypes.NF_HEAD
+					&& Pritalio.Head.ActiveHead == HeadTypes.NF_HEAD
 					&& !Pritalio.Laser.IsInitialized)
 			{
 				lockNonProcessingOperations(TripleState.YES);
-				ViewFramePositioning positioningForm = (ViewFramePositioning)(Helpers.GetMainForm() as FormMainFrame).PositioningViewFrame;
-				positioningForm.SetBusy(true);
+				ViewFramePositioning positioningForm = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
+				positioningForm.IsOperating = true;
 				Pritalio.Laser.Initialize();
-				positioningForm.SetBusy(false);
+				positioningForm.IsOperating = false;
 				lockNonProcessingOperations(TripleState.UNDEFINED);
 			}
 
-			form.SetZOrientation(false);
+			form.SetCurrentPenState(PenState.PEN_DOWN);
 			setPenStateDownCmd();
 
 			// A tool without a name, or the automatic pen-up option, makes the pen go straight
 			// back up after lowering.
-			if ((Pritalio.ZAxis.Tool != null && string.IsNullOrEmpty(Pritalio.ZAxis.Tool.Properties.Name))
+			if ((Pritalio.ToolController.CurrentlyLoadedTool != null && string.IsNullOrEmpty(Pritalio.ToolController.CurrentlyLoadedTool.ToolClass.Name))
 					|| Pritalio.Options.AutoPenUp)
 			{
-				form.SetZOrientation(true);
+				form.SetCurrentPenState(PenState.PEN_UP);
 				setPenStateUpCmd();
 			}
 		}
@@ -103,7 +103,7 @@ namespace GALDELIO.Pritalio.UI
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		void setPenStateUpCmd()
 		{
-			bool usePenPosition = Pritalio.Status.UsePenPosition == TripleState.YES;
+			bool usePenPosition = !Pritalio.ZAxis.IsIn25DMode;
 
 			if (usePenPosition)
 			{
@@ -111,21 +111,21 @@ namespace GALDELIO.Pritalio.UI
 			}
 			else
 			{
-				if (ProcessDatas.IsValid)
+				if (ProcessDatas.ProcessingDatasValid)
 				{
-					double z = Pritalio.MachineConfig.ZAxis.UpPos;
+					double z = Pritalio.Pen.PenUpHeight_mm;
 					setPenState25D(PenState.PEN_UP, z, DepthProcessMode.Absolute);
 				}
 				else
 				{
-					MessageBox.Show(Helpers.GetResourceString("", this), Helpers.GetResourceString("", this));
+					MessageBox.Show(TranslationController.tr("", this), TranslationController.tr("", this));
 				}
 			}
 
 			// Raising the pen stops a running spindle by setting its speed to zero.
-			if (Pritalio.SpindleMotor.IsRunning)
+			if (Pritalio.SpindleMotor.IsRotating)
 			{
-				Pritalio.SpindleMotor.SetSpeed(0.0);
+				Pritalio.SpindleMotor.SetRotation(0);
 			}
 		}
 
@@ -133,7 +133,7 @@ namespace GALDELIO.Pritalio.UI
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		void setPenStateDownCmd()
 		{
-			bool usePenPosition = Pritalio.Status.UsePenPosition == TripleState.YES;
+			bool usePenPosition = !Pritalio.ZAxis.IsIn25DMode;
 
 			if (usePenPosition)
 			{
@@ -141,14 +141,14 @@ namespace GALDELIO.Pritalio.UI
 			}
 			else
 			{
-				if (ProcessDatas.IsValid)
+				if (ProcessDatas.ProcessingDatasValid)
 				{
-					double z = Pritalio.MachineConfig.ZAxis.UpPos;
+					double z = Pritalio.Pen.PenUpHeight_mm;
 					setPenState25D(PenState.PEN_DOWN, z, DepthProcessMode.Absolute);
 				}
 				else
 				{
-					MessageBox.Show(Helpers.GetResourceString("", this), Helpers.GetResourceString("", this));
+					MessageBox.Show(TranslationController.tr("", this), TranslationController.tr("", this));
 				}
 			}
 		}
@@ -158,7 +158,7 @@ namespace GALDELIO.Pritalio.UI
 		void switchHeadTypePenUp(HeadTypes theHeadType)
 		{
 			// Moving away from the laser head requests a status refresh.
-			if (Pritalio.Head.SelectedHead == HeadTypes.NF_HEAD
+			if (Pritalio.Head.ActiveHead == HeadTypes.NF_HEAD
 					&& theHeadType != HeadTypes.NF_HEAD)
 			{
 				Pritalio.Status.RefreshRequired = true;
@@ -229,29 +229,29 @@ namespace GALDELIO.Pritalio.UI
 				return res;
 			}
 
-			if (!Pritalio.Head.IsHeadAvailable(theHeadType))
+			if (!Pritalio.Head.IsHeadAvailableForMachine(theHeadType))
 			{
 				return false;
 			}
 
-			curHeadType = Pritalio.Head.SelectedHead;
+			curHeadType = Pritalio.Head.ActiveHead;
 			// The previous busy flag is restored at the end rather than cleared, so a caller that
 			// was already busy stays busy after a nested head change.
 			wasBusy = IsBusy;
 			IsBusy = true;
 
 			// Headtype setzen:
-			result = Pritalio.Head.SelectHead(theHeadType, theMoveOffset);
+			result = Pritalio.Head.SetActiveHead(theHeadType, theMoveOffset);
 			if (result == Result.LPMERR_OK)
 			{
 				if (theHeadType == HeadTypes.NF_HEAD)
 				{
-					if (Pritalio.GetMachineType() != PritalioTypes.Pritalio_D104)
+					if (Pritalio.MachineType != PritalioTypes.Pritalio_D104)
 					{
 						// Every model except the D104 must connect the laser when its head is
 						// selected; a failed connection is reported but the head change still
 						// counts as successful.
-						if (Pritalio.Laser.Connect(true) != Result.LPMERR_LASER_CONNECTED)
+						if (Pritalio.Laser.Connect() != Result.LPMERR_LASER_CONNECTED)
 						{
 							Pritalio.Laser.ReportConnectionFailure();
 						}
@@ -279,21 +279,21 @@ namespace GALDELIO.Pritalio.UI
 					Pritalio.Laser.UpdateState();
 				}
 			}
-			else if (Pritalio.Head.SelectedHead == theHeadType)
+			else if (Pritalio.Head.ActiveHead == theHeadType)
 			{
 				try
 				{
-					msg_log = Helpers.FormatResourceString("", this, new object[] { theHeadType });
+					msg_log = string.Format(TranslationController.tr("", this), new object[] { theHeadType });
 				}
 				catch
 				{
 				}
-				MessageLogger.GetLogger().Log(MSG_TYPE.WARNING, msg_log);
+				GALDELIO.Core.UI.UILogicController.MessageController.AddMessage(MSG_TYPE.WARNING, msg_log);
 				res = true;
 			}
 			else
 			{
-				msg = Helpers.FormatResourceString("", this, new object[] { theHeadType });
+				msg = string.Format(TranslationController.tr("", this), new object[] { theHeadType });
 				try
 				{
 					if (result == Result.LPMERR_HEADCHANGE_TIMEOUT
@@ -305,7 +305,7 @@ namespace GALDELIO.Pritalio.UI
 				catch
 				{
 				}
-				MessageLogger.GetLogger().Log(MSG_TYPE.ERROR, msg);
+				GALDELIO.Core.UI.UILogicController.MessageController.AddMessage(MSG_TYPE.ERROR, msg);
 				res = false;
 			}
 

@@ -1420,6 +1420,18 @@ namespace GALDELIO.Pritalio.UI
       }
     }                                 //getString
 
+    #region start of a machine process
+    /// <summary>Asks whether the aborted job is continued (OK), dropped for a new start (Ignore) or the start is cancelled.</summary>
+    public DialogResult ConfirmContinueAbortedProcess(string theInfo)
+    {
+      var aButtons = new Dictionary<CProStdButton, string>(3);
+      aButtons[CProStdButton.OK] = TranslationController.tr("T1157");
+      aButtons[CProStdButton.IGNORE] = TranslationController.tr("T1156");
+      aButtons[CProStdButton.CANCEL] = TranslationController.tr("T1076");
+      return showModal(TranslationController.tr("T1065", this), TranslationController.format("T1155", this, theInfo), aButtons, MessageBoxIcon.Warning);
+    }
+    #endregion
+
     #region warm-up view
     /// <summary>Whether the warm-up belongs to a job that runs on top of the current one.</summary>
     public bool HeaderOverheadJob { get; set; }
@@ -1439,6 +1451,12 @@ namespace GALDELIO.Pritalio.UI
     {
       if (myParentForm != null && !myParentForm.IsDisposed)
         myParentForm.Refresh();
+    }
+
+    /// <summary>Tells the message list that the machine is ready to run.</summary>
+    public void ShowReadyToRun()
+    {
+      UILogicController.MessageController.AddMessage(MSG_TYPE.INFO, TranslationController.tr("ReadyToRun", this));
     }
     #endregion
   }                                 //class MachineMessages

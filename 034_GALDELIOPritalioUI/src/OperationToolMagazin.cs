@@ -1709,7 +1709,7 @@ namespace GALDELIO.Pritalio.UI
           ToolTaskFilter filter = new ToolTaskFilter(theToolInstance.ToolClass);
           filter.CombineWith(new ToolTaskFilter(machine.Pritalio.SpindleMotorType));
           if (Material.IsValid(unInsertedMaterial))
-            filter.MaterialList.Add(unInsertedMaterial);
+            filter.CombineWith(new ToolTaskFilter(unInsertedMaterial));
 
           result = dataHandler.GetFilteredToolTasks(filter).Count() > 0;
         }
@@ -2517,5 +2517,33 @@ namespace GALDELIO.Pritalio.UI
 
       return actualCycle;
     }
+
+    #region tool fine adjustment
+    /// <summary>
+    /// Runs the tool fine adjustment as the milling width measurement and waits until it is
+    /// finished; true when the measurement was started.
+    /// </summary>
+    public static bool CheckMillingWidthToolFineAdjustment()
+    {
+      // Until the fine adjustment ends the loop keeps the UI responsive by pumping messages
+      // every 100 ms.
+      myIsToolFineAdjustmentTriggered = true;
+      if (!UILogicController.OperationStack.StartOperation((int)OperationID2DBase.MeasureMillingWidth))
+      {
+        myIsToolFineAdjustmentTriggered = false;
+        return false;
+      }
+
+      // The measurement ends the fine adjustment: the wait also stops once it is idle again.
+      while (myIsToolFineAdjustmentTriggered &&
+        UILogicController.OperationStack.GetOperationState((int)OperationID2DBase.MeasureMillingWidth) != OperationState.Idle)
+      {
+        Application.DoEvents();
+        System.Threading.Thread.Sleep(100);
+      }
+      myIsToolFineAdjustmentTriggered = false;
+      return true;
+    }
+    #endregion
 	}
 }
