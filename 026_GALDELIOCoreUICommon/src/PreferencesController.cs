@@ -1305,6 +1305,11 @@ namespace GALDELIO.Core.UI.Common
             lock (myLock) { return mySettingsModel.GetStringValue(theGroup, theName); }
         }
 
+        public double GetDoubleValue(string theGroup, string theName)
+        {
+            lock (myLock) { return mySettingsModel.GetDoubleValue(theGroup, theName); }
+        }
+
         public Color GetColorValue(string theGroup, string theName)
         {
             lock (myLock) { return mySettingsModel.GetColorValue(theGroup, theName); }

@@ -369,6 +369,8 @@ namespace GALDELIO.Pritalio.UI
     ComputePocketToolpath  = 1152,
     ComputeDrillToolpath = 1153,
     // Name under which the popup menu names the placement operation.
-    CAPTURE_TILE = Placement
+    CAPTURE_TILE = Placement,
+    // The wizard that teaches the tool sensor position (LSC).
+    LSCWizard = 1165
   }
 }

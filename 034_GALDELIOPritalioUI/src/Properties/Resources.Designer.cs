@@ -773,5 +773,40 @@ namespace GALDELIO.Pritalio.UI.Properties {
             }
         }
         
+        internal static string ToolPathProcessAndboardAreaNotSimilar {
+            get {
+                return ResourceManager.GetString("ToolPathProcessAndboardAreaNotSimilar", resourceCulture);
+            }
+        }
+        
+        internal static string PritalioClickToDrillTrace {
+            get {
+                return ResourceManager.GetString("PritalioClickToDrillTrace", resourceCulture);
+            }
+        }
+        
+        internal static string PritalioPleaseInsertTool {
+            get {
+                return ResourceManager.GetString("PritalioPleaseInsertTool", resourceCulture);
+            }
+        }
+        
+        internal static string _BtnNext {
+            get {
+                return ResourceManager.GetString("_BtnNext", resourceCulture);
+            }
+        }
+        
+        internal static string _Msg0070 {
+            get {
+                return ResourceManager.GetString("_Msg0070", resourceCulture);
+            }
+        }
+        
+        internal static string _Title_Question {
+            get {
+                return ResourceManager.GetString("_Title_Question", resourceCulture);
+            }
+        }
     }
 }

@@ -25,5 +25,30 @@ namespace GALDELIO.Pritalio.UI.Wizard
     {
       get { return this.myButton; }
     }
+
+    /// <summary>
+    /// The tooltip of the button.
+    /// </summary>
+    public string ButtonToolTip
+    {
+      get { return this.myToolTip == null ? null : this.myToolTip.GetToolTip(this.myButton); }
+      set
+      {
+        if (this.myToolTip == null)
+          this.myToolTip = new ToolTip();
+        this.myToolTip.SetToolTip(this.myButton, value);
+      }
+    }
+
+    /// <summary>
+    /// The image of the button.
+    /// </summary>
+    public Image ButtonImage
+    {
+      get { return this.myButton.Image; }
+      set { this.myButton.Image = value; }
+    }
+
+    private ToolTip myToolTip;
   }
 }

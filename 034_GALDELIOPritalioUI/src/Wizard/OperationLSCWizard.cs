@@ -46,7 +46,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
         #region Construction and Destruction
 
-        public OperationLSCWizard() : base((int)PritalioOperationIDs.LSC) { }
+        public OperationLSCWizard() : base((int)OperationID.LSCWizard) { }
 
         #endregion //Construction and Destruction
 
@@ -78,7 +78,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
         public void ToolNotPresent()
         {
-            MessageBox.Show(Translation.PritalioPleaseInsertTool);
+            MessageBox.Show(TranslationController.tr(Properties.Resources.PritalioPleaseInsertTool, this));
         }
 
         #endregion // Implementation of ITeachLSCII
@@ -94,9 +94,9 @@ namespace GALDELIO.Pritalio.UI.Wizard
         {
             switch (theOtherOperationID)
             {
-                case ((int)PritalioOperationIDs.SetZHome):
-                case ((int)PritalioOperationIDs.ZeroPoint):
-                case ((int)PritalioOperationIDs.Teach):
+                case ((int)OperationID.SetZeroPoint):
+                case ((int)OperationID.MoveLayerToZero):
+                case ((int)OperationID.TeachToolHolder):
                     return true;
                 default:
                     return false;
@@ -122,7 +122,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
           // The controller receives this wizard as its ITeachLSCII. It is created before the
           // dialog opens, so handlers that fire actions during the chapter changes reach a live
           // controller.
-          m_Controller.StartSetpCproWizard(UILogicController.MainFrame, SetUpControllerMode.ToolTransferLSCTeach, this);
+          m_Controller.StartSetpCproWizard(UILogicController.MainFrame, SetUpControllerMode.Simple, this);
 
           // Commit and writing to the machine happen only when the dialog closes with OK while the
           // wizard is on the success chapter. The LSC entry is removed from the active operations
@@ -131,7 +131,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
           {
               if (myActualChapter == ChapterID.LSCFinishedOK)
               {
-                  fireActionCalled(TeachLSCToolSensorParameter.Actions.Commit);
+                  fireActionCalled(TeachLSCToolSensorParameter.Actions.ParameterSync);
 
                   writeToMachine();
               }
@@ -142,7 +142,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
           // This runs on every path, including cancel, so the Cancel action is fired after any
           // Commit.
           Commit();
-          fireActionCalled(TeachLSCToolSensorParameter.Actions.Cancel);
+          fireActionCalled(TeachLSCToolSensorParameter.Actions.Exit);
 
           cleanUpForm();
         }
@@ -172,7 +172,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
               myForm.SelectAChapter(aChapterID);
               myForm.Refresh();
 
-              fireActionCalled(TeachLSCToolSensorParameter.Actions.AddToolsToMagazine);
+              fireActionCalled(TeachLSCToolSensorParameter.Actions.Prepare);
             }
 
             if (aChapterID == ChapterID.LSCCheck)
@@ -211,7 +211,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
             if (aChapterID == ChapterID.LSCFinishedFail || aChapterID == ChapterID.LSCFinishedOK)
             {
-              fireActionCalled(TeachLSCToolSensorParameter.Actions.RemoveCalibrationTool);
+              fireActionCalled(TeachLSCToolSensorParameter.Actions.Read);
 
               // wait until the fiducial was read
               while (!isFiducialRead)
@@ -291,10 +291,10 @@ namespace GALDELIO.Pritalio.UI.Wizard
             myForm.StartPosition = FormStartPosition.CenterParent;
           
             // init basic form
-            myForm.DrillButton.ButtonToolTip = Translation.PritalioClickToDrillTrace;
-            myForm.DrillButton.ButtonImage = PushImage.Execute;
+            myForm.DrillButton.ButtonToolTip = TranslationController.tr(Properties.Resources.PritalioClickToDrillTrace, this);
+            myForm.DrillButton.ButtonImage = GALDELIO.Core.UI.Common.CoreResources.Icons.Start.ToBitmap();
             myActualChapter = ChapterID.LSCDescription;
-            myForm.NextButtonText = Translation.tr(ProcessWizardStrings._BtnNext);
+            myForm.NextButtonText = TranslationController.tr(Properties.Resources._BtnNext, this);
             theSectionsAsArrayList = (ArrayList)myForm.TheSections;
             isFiducialRead = false;
             myForm.HideBranches(new List<int>() { (int)ChapterID.LSCFinishedOK });
@@ -375,19 +375,19 @@ namespace GALDELIO.Pritalio.UI.Wizard
           if (aController.ToolController.CurrentlyLoadedTool == null ||
               aController.ToolController.CurrentlyLoadedTool.ToolClass.ClassID != getLSCTool().ClassID)
           {
-            fireActionCalled(TeachLSCToolSensorParameter.Actions.AddWarmup);
-            fireActionCalled(TeachLSCToolSensorParameter.Actions.RemoveWarmup);
+            fireActionCalled(TeachLSCToolSensorParameter.Actions.PickupTool);
+            fireActionCalled(TeachLSCToolSensorParameter.Actions.AdjustTool);
           }
 
-          fireActionCalled(TeachLSCToolSensorParameter.Actions.CheckTool);
+          fireActionCalled(TeachLSCToolSensorParameter.Actions.MoveToPosition);
         }
 
         private void drill()
         {
           // RemoveWarmup is fired before MoveSpindle so that drilling the trace never starts with
           // a warm-up still pending.
-          fireActionCalled(TeachLSCToolSensorParameter.Actions.RemoveWarmup);
-          fireActionCalled(TeachLSCToolSensorParameter.Actions.MoveSpindle);
+          fireActionCalled(TeachLSCToolSensorParameter.Actions.AdjustTool);
+          fireActionCalled(TeachLSCToolSensorParameter.Actions.Drill);
         }
 
         /// <summary>
@@ -414,8 +414,8 @@ namespace GALDELIO.Pritalio.UI.Wizard
             if (aController.SupportsWritingToMachineMemory)
             {
                 DialogResult aResult = CProMessageBox.ShowDialogOn(UILogicController.MainFrame,
-                    Translation.tr(ProcessWizardStrings._Msg0070, this),
-                    Translation._Title_Question, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                    TranslationController.tr(Properties.Resources._Msg0070, this),
+                    TranslationController.tr(Properties.Resources._Title_Question, this), MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 
                 if (aResult == DialogResult.Yes)
                 {
@@ -461,7 +461,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
             // and false is returned; with 2 h, nothing is queued and true is returned.
             if (aController.PritalioSettings.WarmUpInfo.TimeSinceLastSwitchOff_h >= aController.WarmUpNeededTime_h)
             {
-              fireActionCalled(TeachLSCToolSensorParameter.Actions.AddWarmup);
+              fireActionCalled(TeachLSCToolSensorParameter.Actions.PickupTool);
             }
 
             return aController.PritalioSettings.WarmUpInfo.TimeSinceLastSwitchOff_h < aController.WarmUpNeededTime_h;
