@@ -112,7 +112,6 @@ namespace GALDELIO.Pritalio.Machines
         C40,
         VectorWeld,
         VectorCut,
-
-        PRITALIO_S64H
+        PRITALIO_S64H,
     }
 }
