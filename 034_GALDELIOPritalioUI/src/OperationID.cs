@@ -371,6 +371,8 @@ namespace GALDELIO.Pritalio.UI
     // Name under which the popup menu names the placement operation.
     CAPTURE_TILE = Placement,
     // The wizard that teaches the tool sensor position (LSC).
-    LSCWizard = 1165
+    LSCWizard = 1165,
+    // Switching the vacuum table on or off, which the dispensing wizard lets run alongside.
+    VacuumOnOff = 1166
   }
 }

@@ -89,7 +89,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
       // Teach-in, error and help may interrupt at any time. All other IDs are decided by the base
       // class.
       if ((theOtherOperationID == (int)OperationID.TeachToolHolder) ||
-          (theOtherOperationID == (int)CommandID.CmdOptError) ||
+          (theOtherOperationID == (int)GALDELIO.Core.UI.Common.CoreResources.Forms.EnumOperationID.Log) ||
           (theOtherOperationID == (int)GALDELIO.Core.UI.OperationID.Help))
       {
         return true;
