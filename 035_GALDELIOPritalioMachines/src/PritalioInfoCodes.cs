@@ -28,6 +28,7 @@ namespace GALDELIO.Pritalio.Machines
         DepthLimiterStateChanged,
         AdditionalSettingsDirRequested,
         BB_TOOLRACKDISCONNECTED,
+
         // Names that the product UI layer (034) uses.
         PossibleDirtPen,
         WaitingForPen

@@ -111,6 +111,7 @@ namespace GALDELIO.Pritalio.Machines
         E43,
         C40,
         VectorWeld,
-        VectorCut
+        VectorCut,
+        PRITALIO_S64H,
     }
 }

@@ -9,6 +9,8 @@ namespace GALDELIO.Pritalio.Machines
         Advanced,
         ForcedSimple,
         // Name under which the first-start teaching (034) runs the dialog without the advanced toggle.
-        Automatically = ForcedSimple
+        Automatically = ForcedSimple,
+
+        TeachMovements
     }
 }
