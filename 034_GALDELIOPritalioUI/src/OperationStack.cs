@@ -184,6 +184,25 @@ namespace GALDELIO.Pritalio.UI
 
             return result;
         }
+
+        #region Operations of the machine UI
+        /// <summary>
+        /// Creates the machine UI's own settings dialog and machine connection for the ids they
+        /// carry; every other id comes from the base.
+        /// </summary>
+        protected override IOperationController createOperation(int id)
+        {
+            switch (id)
+            {
+                case (int)GALDELIO.Core.UI.OperationID.Options:
+                    return new OperationSettings();
+                case (int)OperationID.MachineConnect:
+                    return new OperationConnection();
+                default:
+                    return base.createOperation(id);
+            }
+        }
+        #endregion
     }
         #endregion
 }

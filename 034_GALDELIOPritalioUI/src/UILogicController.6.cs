@@ -43,9 +43,9 @@ namespace GALDELIO.Pritalio.UI
               color);
 
             // Arbeitsbereich des aktiven Kopfes anzeigen
-            if (myMachineController.HasHeads)
+            if (MachineControllerPritalio.Pritalio != null && MachineControllerPritalio.Pritalio.Head != null)
             {
-                headtype = MachineControllerPritalio.Machine.HeadController.ActiveHeadType;
+                headtype = MachineControllerPritalio.Pritalio.Head.ActiveHead;
                 // On the listed machine types the drill shares the mill's working area, so the
                 // mill area is looked up instead. On all other types the drill keeps its own head
                 // type.
@@ -65,7 +65,7 @@ namespace GALDELIO.Pritalio.UI
 
                 // The working area is drawn only when the lookup succeeds. On failure, nothing is
                 // drawn here, and rectangle still holds the maximum area.
-                if (((HeadController)MachineControllerPritalio.Machine.HeadController).GetWorkingArea(headtype, ref rectangle) == GALDELIO.CPro2DBase.Machines.ControllerResult.Success)
+                if (MachineControllerPritalio.Pritalio.Head.GetWorkingArea(headtype, out rectangle) == GALDELIO.Core.Client.IContracts.Enumerations.Result.NoError)
                 {
                     // Only the dispenser has its own colour. Every other head type, including a
                     // drill mapped to mill, uses the mill colour.
@@ -84,16 +84,16 @@ namespace GALDELIO.Pritalio.UI
                 return;
             // Drawing the material area needs the preference switched on and a non-null, non-empty
             // outline. Otherwise the method returns before drawing anything.
-            if (myMachineController.MaterialArea == null)
+            if (myMachineController.MaterialRectangle == null)
                 return;
-            if (myMachineController.MaterialArea.IsEmpty)
+            if (myMachineController.MaterialRectangle.IsVoid())
                 return;
 
             color = myPrefController.GetColorValue("Machine", "MachineBorderColor");
             List<double> points = new List<double>();
             // Each vertex is stored as an X, Y, Z triple with Z = 0, so the list length is always
             // a multiple of 3.
-            foreach (Point2D p in ((GALDELIO.Core.Utility.Polyline2D)myMachineController.MaterialArea).Points)
+            foreach (Point2D p in materialOutline().Points)
             {
                 b = (Point2D)p;
                 points.Add(b.X);
@@ -106,6 +106,16 @@ namespace GALDELIO.Pritalio.UI
             points.Add(0d);
             theView2d.DisplayerPrimitives.DisplayTemporary(myMaterialAreaPrsID, points,
                 color);
+        }
+        /// <summary>
+        /// The outline of the machine controller's material rectangle, corner by corner.
+        /// </summary>
+        private GALDELIO.Core.Utility.Polyline2D materialOutline()
+        {
+            Rect2D aRect = myMachineController.MaterialRectangle;
+            return new GALDELIO.Core.Utility.Polyline2D(new List<Point2D> {
+                new Point2D(aRect.XMin, aRect.YMin), new Point2D(aRect.XMax, aRect.YMin),
+                new Point2D(aRect.XMax, aRect.YMax), new Point2D(aRect.XMin, aRect.YMax) });
         }
         #endregion drawMachineAreas
 
@@ -123,33 +133,33 @@ namespace GALDELIO.Pritalio.UI
                 return;
             if (MachineControllerPritalio.Pritalio.Settings == null)
                 return;
-            if (MachineControllerPritalio.Machine.ToolChanger == null)
+            if (MachineControllerPritalio.Pritalio.ToolController == null)
                 return;
-            if (MachineControllerPritalio.Machine.ToolChanger.Pipette == null)
+            if (MachineControllerPritalio.Pritalio.ToolController.MillingDepthAdjuster == null)
                 return;
-            if (!MachineControllerPritalio.Machine.ToolChanger.Pipette.IsAvailable)
+            if (!MachineControllerPritalio.Pritalio.ToolController.MillingDepthAdjuster.HasAdjusterRamp)
                 return;
-            if (MachineControllerPritalio.Pritalio.Settings.AdjusterRamp == null)
+            if (MachineControllerPritalio.Pritalio.Settings.MillingWidthAdjusterConfig == null)
                 return;
-            var pipette = (GALDELIO.Pritalio.Machines.SettingsManagement.PritalioSettings_AdjusterRamp)MachineControllerPritalio.Pritalio.Settings.AdjusterRamp;
+            var pipette = (GALDELIO.Pritalio.Machines.SettingsManagement.PritalioSettings_AdjusterRamp)MachineControllerPritalio.Pritalio.Settings.MillingWidthAdjusterConfig;
             System.Drawing.Color color = myPrefController.GetColorValue(null, (int)ParameterPritalio.ToolRampColor);
             List<double> points;
             double gr;
 
             // Rampe
-            gr = MachineControllerPritalio.Pritalio.Settings.AdjusterRamp.PipetteWidth;
+            gr = MachineControllerPritalio.Pritalio.Settings.MillingWidthAdjusterConfig.WidthOfDropDownArea_mm;
             // A width of zero or less skips the ramp, while the block is still handled separately
             // below.
             if (gr > 0)
             {
                 double[] ptsramp = new double[4];
-                ptsramp[0] = pipette.XBegin;
-                ptsramp[1] = pipette.YBegin - 0.5 * gr;
-                ptsramp[2] = pipette.XEnd;
+                ptsramp[0] = pipette.LowestPositionX;
+                ptsramp[1] = pipette.LowestPositionY - 0.5 * gr;
+                ptsramp[2] = pipette.HighestPositionX;
                 // The ramp rectangle spans XBegin..XEnd and is widened by half the pipette width
                 // on each side of the Y range. With YBegin 10, YEnd 30 and width 4, it runs from Y
                 // 8 to Y 32.
-                ptsramp[3] = pipette.YEnd + 0.5 * gr;
+                ptsramp[3] = pipette.HighestPositionY + 0.5 * gr;
 
                 points = new List<double>(ptsramp);
                 theView2d.DisplayerPrimitives.DisplayTemporary(myToolRampID, points,
@@ -157,20 +167,20 @@ namespace GALDELIO.Pritalio.UI
             }
 
             // Block
-            gr = MachineControllerPritalio.Pritalio.Settings.AdjusterRamp.PipetteBlockWidth;
+            gr = MachineControllerPritalio.Pritalio.Settings.MillingWidthAdjusterConfig.WidthOfWholeBlock_mm;
             // A zero or negative block width skips the block only.
             if (gr > 0)
             {
                 // The ToolRamp settings are read here without a null check, unlike AdjusterRamp
                 // above.
-                Rect2D rampArea = MachineControllerPritalio.Pritalio.Settings.ToolRamp.Extent;
+                Rect2D rampArea = MachineControllerPritalio.Pritalio.ToolController.ToolHolderMagazine.Area;
                 double[] ptsrect = new double[4];
                 // The block uses the ramp extent inset by 2 on each side in X, but takes its Y
                 // range from the pipette's begin and end, widened by half the block width.
                 ptsrect[0] = rampArea.Left + 2;
-                ptsrect[1] = pipette.YBegin - 0.5 * gr;
+                ptsrect[1] = pipette.LowestPositionY - 0.5 * gr;
                 ptsrect[2] = rampArea.Right - 2;
-                ptsrect[3] = pipette.YEnd + 0.5 * gr;
+                ptsrect[3] = pipette.HighestPositionY + 0.5 * gr;
 
                 points = new List<double>(ptsrect);
                 theView2d.DisplayerPrimitives.DisplayTemporary(myToolRampBlockID, points,

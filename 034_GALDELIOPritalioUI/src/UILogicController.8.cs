@@ -185,7 +185,7 @@ namespace GALDELIO.Pritalio.UI
             OccDocument aDoc = Document as OccDocument;
             // This returns only when there is no active document and also no document with
             // material; if either condition holds, the update goes on.
-            if (((aDoc == null) || !aDoc.HasMaterial) && Document == null)
+            if (((aDoc == null) || aDoc.GetObjects(ObjectType.Material).Count == 0) && Document == null)
             {
                 return;
             }
