@@ -192,5 +192,10 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
 			return false;
 		}
 		#endregion
+
+		#region mouse move state of the machine view
+		/// <summary>Whether the head follows mouse clicks in this view; kept in line with the status bar.</summary>
+		public bool MouseMoveActive { get; set; }
+		#endregion
 	}
 }

@@ -245,7 +245,7 @@ namespace GALDELIO.Pritalio.UI
 
         // For U and V the range check uses the raw position against 0 and the auxiliary axis upper
         // limit, not the offset position.
-        if ((theZPosition > Pritalio.AuxiliaryZAxis.Parameter.UpperLimitDistance) || (theZPosition < 0.0))
+        if ((theZPosition > Pritalio.Settings2D.Dimensions.MaxZ2_mm) || (theZPosition < 0.0))
         {
           DebugPrint("Z position is outside the range of the axis", this);
           return Result.OUTOFRANGE;
@@ -271,7 +271,7 @@ namespace GALDELIO.Pritalio.UI
           return Result.OK;
 
         // This upper limit test applies only while the encoder reads a negative relative position.
-        if ((Pritalio.ZEncoder.RelativePosition < 0) && (theZPosition > 0.001) && (theZPosition > Pritalio.ZAxis.UpperLimit))
+        if ((Pritalio.ZEncoder.RelativePosition < 0) && (theZPosition > 0.001) && (theZPosition > Pritalio.Settings2D.Dimensions.SoftFrame_mm.ZMax))
         {
           DebugPrint("Z position exceeds the upper limit of the axis", this);
           return Result.OUTOFRANGE;
@@ -279,7 +279,7 @@ namespace GALDELIO.Pritalio.UI
       }
 
       // The U axis is not checked against the pen up height when no dispenser is mounted.
-      if ((theAxis == AxisID.AXIS_LINEAR_U) && !Pritalio.Dispenser.IsMounted)
+      if ((theAxis == AxisID.AXIS_LINEAR_U) && !Pritalio.Dispenser.IsDispenserMounted)
         return Result.OK;
 
       bool isMovingDown = false;

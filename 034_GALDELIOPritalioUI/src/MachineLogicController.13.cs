@@ -126,7 +126,7 @@ namespace GALDELIO.Pritalio.UI
         ((ZAxis2DBase)this.Pritalio.ZAxis).ReadMachinePosition(ref aX);
 
         ToolController aToolController = (ToolController)this.Pritalio.ToolController;
-        aToolController.UpdateToolState();
+        aToolController.ReSyncToolParameters(aToolController.CurrentlyLoadedTool);
         // Passed on as the machine Z for readjustment; it is never assigned a measured value here.
         double aMachinenZ = Double.PositiveInfinity;
 

@@ -224,7 +224,7 @@ namespace GALDELIO.Pritalio.UI
                     // table's low pressure limit runs.
                     this.Pritalio.ActiveOperations.Add(ActiveOperation.WaitForLowPressure);
                     this.Pritalio.VacuumPump.WaitForPressure(this.Pritalio.MachineData.VacuumTable.LowPressureLimit);
-                    this.Pritalio.UpdateState();
+                    this.Pritalio.SynchronizeMachine();
                     this.Pritalio.ActiveOperations.Remove(ActiveOperation.WaitForLowPressure);
                 }
 

@@ -66,14 +66,14 @@ namespace GALDELIO.Pritalio.UI
 						&& Pritalio.ToolController.CurrentlyLoadedTool != null
 						&& Pritalio.Pen.CurrentToolType != PritalioToolType.LASER)
 				{
-					MessageAsync.Show(Messages, Result.LPMERR_ZAXIS_POSITIONS_UNDEFINED);
+					Messages.ErrAbort(Result.LPMERR_ZAXIS_POSITIONS_UNDEFINED.ToString());
 					return;
 				}
 			}
 
 			// The laser is initialized on pen down only once, with non-processing operations
 			// locked and the view busy for the duration.
-			if (MachineSettings.Laser.InitializeOnPenDown
+			if (Pritalio.PritalioSettings.Laser.InitializeOnPenDown
 					&& Pritalio.Laser != null
 					&& Pritalio.Head.ActiveHead == HeadTypes.NF_HEAD
 					&& !Pritalio.Laser.IsInitialized)
@@ -92,7 +92,7 @@ namespace GALDELIO.Pritalio.UI
 			// A tool without a name, or the automatic pen-up option, makes the pen go straight
 			// back up after lowering.
 			if ((Pritalio.ToolController.CurrentlyLoadedTool != null && string.IsNullOrEmpty(Pritalio.ToolController.CurrentlyLoadedTool.ToolClass.Name))
-					|| Pritalio.Options.AutoPenUp)
+					|| Pritalio.AutoPenUp)
 			{
 				form.SetCurrentPenState(PenState.PEN_UP);
 				setPenStateUpCmd();
@@ -257,7 +257,7 @@ namespace GALDELIO.Pritalio.UI
 						}
 					}
 
-					tools = ProcessTools.GetAllToolClasses(Pritalio.Laser.GetToolType());
+					tools = ProcessTools.GetAllToolClasses(Pritalio.PritalioLaser.LaserType);
 
 					// The laser state is refreshed only when coming from another head, not when
 					// the laser head was already selected.

@@ -665,7 +665,7 @@ namespace GALDELIO.Pritalio.UI
 
                 case SpecialTask.ChangePhase:
 
-                    Workspace.GetInstance().MainView.ChangeCurrentPhase();
+                    ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame.ChangeCurrentPhase();
 
                     break;
 
@@ -676,7 +676,7 @@ namespace GALDELIO.Pritalio.UI
                     {
                         // The focus offset is set before autofocus starts, so the run uses that
                         // offset.
-                        myMachine.Camera.FocusController.SetFocusOffset(-1.0);
+                        myMachine.Camera.FocusController.MoveToFocusHeight(-1.0);
                         myMachine.Camera.FocusController.AutoFocus();
                     }
 

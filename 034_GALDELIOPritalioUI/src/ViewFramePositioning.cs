@@ -173,5 +173,32 @@ namespace GALDELIO.Pritalio.UI
 		}
 
 		#endregion Methods
+
+		#region panel states the machine logic sets
+		/// <summary>Selects the next phase of the phase list (the machine's phase-change task).</summary>
+		public void ChangeCurrentPhase()
+		{
+			if (myPhasesBox.Items.Count > 0)
+				myPhasesBox.SelectedIndex = (myPhasesBox.SelectedIndex + 1) % myPhasesBox.Items.Count;
+		}
+
+		/// <summary>Whether the view may scale itself to show the moving axes.</summary>
+		public bool AllowAutoScaleView { get; set; }
+
+		/// <summary>Whether a manual tool readjustment runs on this panel.</summary>
+		public bool ReadjustmentMode { get; set; }
+
+		/// <summary>Whether the panel shows that it waits for the dispenser to be dismounted.</summary>
+		public bool WaitingForDispenserDismountingVisible { get; set; }
+
+		/// <summary>Whether the request for a manual operation before machining is shown.</summary>
+		public bool ManualOperationMessageVisible { get; private set; }
+
+		/// <summary>Shows or hides the request for a manual operation before machining.</summary>
+		public void ShowManualOperationMessage(bool theShow)
+		{
+			ManualOperationMessageVisible = theShow;
+		}
+		#endregion
 	}
 }

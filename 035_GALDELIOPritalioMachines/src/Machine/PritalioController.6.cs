@@ -501,6 +501,17 @@ namespace GALDELIO.Pritalio.Machines.Machine
       public double RampRight { get { return 0; } }
       public double Width { get { return 0; } }
       public void LifterMagazine(bool theIsRaised) { }
+      /// <summary>An absent power meter cannot be switched on.</summary>
+      public bool IsEnabled { get { return false; } set { } }
+      public AbsentOption PressureSensor { get { return null; } }
+      public bool IsConnected { get { return false; } }
+      public AbsentOption VacuumTable { get { return null; } }
+      public double LowPressureLimit { get { return 0; } }
+      public Result WaitForPressure(double thePressure) { return Result.FUNCTION_NOT_AVAILABLE; }
+      /// <summary>An absent encoder: no parameters of its own, no encoder, relative position 0.</summary>
+      public AbsentOption Parameter { get { return this; } }
+      public bool HasEncoder { get { return false; } }
+      public double RelativePosition { get { return 0; } }
     }
 
     public AbsentOption Air { get { return AbsentOption.Instance; } }
@@ -543,5 +554,28 @@ namespace GALDELIO.Pritalio.Machines.Machine
     }
     #endregion
 
+
+    #region status, working mode and options the machine panel's connect and pen paths ask for
+    /// <summary>The machine's status: the controller holds its refresh request itself.</summary>
+    public PritalioController Status { get { return this; } }
+    /// <summary>Set when the shown machine status is to be read again.</summary>
+    public bool RefreshRequired { get; set; }
+    /// <summary>The processing unit: the controller holds its working mode itself.</summary>
+    public PritalioController Processor { get { return this; } }
+    /// <summary>Working mode chosen at connect from the factory parameter.</summary>
+    public GALDELIO.Core.Client.IContracts.Enumerations.Mode.WorkingMode WorkingMode { get; set; }
+    /// <summary>Whether the pen goes straight back up after lowering; off unless set.</summary>
+    public bool AutoPenUp { get; set; }
+    /// <summary>These machines have no power meter, air-pressure controller, vacuum pump or vacuum table data.</summary>
+    public AbsentOption PowerMeter { get { return AbsentOption.Instance; } }
+    public AbsentOption AirPressureController { get { return AbsentOption.Instance; } }
+    public AbsentOption VacuumPump { get { return AbsentOption.Instance; } }
+    public AbsentOption MachineData { get { return AbsentOption.Instance; } }
+    /// <summary>No Z encoder on these machines.</summary>
+    public AbsentOption ZEncoder { get { return AbsentOption.Instance; } }
+    /// <summary>The machine's configuration: the controller holds it; its default Z positions are those its Z axis holds.</summary>
+    public PritalioController MachineConfig { get { return this; } }
+    public GALDELIO.CPro2DBase.Machines.Auxiliaries.ZAxes.ZAxis2DBase ZDefaults { get { return ZAxis; } }
+    #endregion
   }//Class Pritalio
 }//Namespace

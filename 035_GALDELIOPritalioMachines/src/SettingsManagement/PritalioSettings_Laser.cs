@@ -439,5 +439,11 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
 
             return Result.NoError;
         }
+
+
+        #region laser start-up on pen down
+        /// <summary>Whether the laser is initialised when the pen is first lowered; off on machines without that option.</summary>
+        public bool InitializeOnPenDown { get; set; }
+        #endregion
     }
 }

@@ -396,5 +396,11 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
         /// <summary>These tool controllers have no separate tool head controller (no navigation adapter).</summary>
         public Machine.PritalioController.AbsentOption ToolheadController { get { return null; } }
         #endregion
+
+
+        #region maximum tool length for the depth readjustment
+        /// <summary>Longest tool the machine takes, in mm (a machine setting; 0 while unset).</summary>
+        public double MaximumToolLength { get; set; }
+        #endregion
     }
 }

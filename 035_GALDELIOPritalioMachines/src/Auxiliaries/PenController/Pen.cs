@@ -824,5 +824,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
             return WarmUpBeforeCut && m_Pritalio != null && m_Pritalio.NeedsSpindleWarmUp;
         }
         #endregion
+
+
+        #region pen controller operating mode
+        /// <summary>Operating mode of a pen controller; these machines have none.</summary>
+        public TripleState OperatingMode { get { return TripleState.Not_available; } }
+        #endregion
     }
 }

@@ -43,5 +43,19 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Beam
         {
             return Beam != null;
         }
+
+
+        #region laser start-up and state for the head switch and pen down
+        /// <summary>Whether the laser source is initialised; a beam without a start-up of its own always is.</summary>
+        public virtual bool IsInitialized { get { return true; } }
+        /// <summary>Initialises the laser source; a beam without a start-up of its own has nothing to do.</summary>
+        public virtual Result Initialize() { return Result.FUNCTION_NOT_AVAILABLE; }
+        /// <summary>Reads the laser state again; a beam without a source of its own holds none.</summary>
+        public virtual void UpdateState() { }
+        /// <summary>Reports a failed connection of the laser source in the trace.</summary>
+        public virtual void ReportConnectionFailure() { System.Diagnostics.Trace.TraceError("laser source not connected"); }
+        /// <summary>Whether the laser marks the material surface (a factory preference).</summary>
+        public bool LaserMarkSurface { get; set; }
+        #endregion
     }
 }

@@ -79,5 +79,22 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.ZAxes
          return Result.CommandNotAvailable;
       }
       #endregion
+
+      #region limits and taught positions the pen toggle reads
+      /// <summary>The axis' own limits: this axis holds none (its range is the soft frame's).</summary>
+      public ZAxis2DBase Limits { get { return this; } }
+      public bool HasUpperLimit { get { return false; } }
+      public bool HasLowerLimit { get { return false; } }
+      /// <summary>Taught surface and depth positions of the tool on this axis; negative while none is taught.</summary>
+      public double SurfacePosition { get; set; } = -1;
+      public double DepthPosition { get; set; } = -1;
+      #endregion
+
+      #region axis parameters the Z move check reads
+      /// <summary>The axis' parameters: the axis holds them itself.</summary>
+      public ZAxis2DBase Parameter { get { return this; } }
+      /// <summary>Parking height: these axes park at their reference top, height 0.</summary>
+      public double Parking { get { return 0; } }
+      #endregion
    }
 }
