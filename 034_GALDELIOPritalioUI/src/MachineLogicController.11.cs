@@ -71,14 +71,14 @@ namespace GALDELIO.Pritalio.UI
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool isStartAllowed()
         {
-            if (CurrentProject == null) 
+            if (UILogicController.Document == null) 
                 return false;
 
-            PhaseModel aPhaseModel = CurrentProject.Model as PhaseModel;
+            PhaseModel aPhaseModel = UILogicController.InstanceRP.ProcessDatas.PhaseModel;
             // The toolpath details come from the placement model held by the machine
             // configuration, not from the project model; the project model only supplies the
             // toolpath numbers per phase.
-            PlacementModel aForeignModel = (PlacementModel)_MachineController.MachineConfigurationPart.GetForeignModel(nameof(PlacementModel));
+            PlacementModel aForeignModel = UILogicController.InstanceRP.ProcessDatas.PlacementConverter;
             
             // GetPhases is only reached when the model is a PhaseModel; for any other model the
             // list is null and start is refused.
@@ -110,7 +110,7 @@ namespace GALDELIO.Pritalio.UI
 
             // Both branches cast the same parent form, so the chipless setting has no effect here;
             // a parent that is not a ViewFramePositioning skips the button update.
-            if (Settings.Instance.UseChiplessMachine)
+            if (Pritalio.PritalioSettings.UseChiplessMachine)
                 aViewFramePositioning = ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame;
             else
                 aViewFramePositioning = ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame;
@@ -176,7 +176,7 @@ namespace GALDELIO.Pritalio.UI
             // Homing must not abort because of the fiducial camera: failures of the correction and
             // the move to 0,0,0 are only logged, and the home result from the retry loop is still
             // returned.
-            if ((_MachineController as Machines.Helpers.MachineController)?.Settings is ProjectSettings settings && settings.UseFiducialCamera)
+            if (Pritalio.PritalioSettings is ProjectSettings settings && settings.UseFiducialCamera)
             {
                 try
                 {
@@ -239,7 +239,7 @@ namespace GALDELIO.Pritalio.UI
 
             //Die Xmovings werden nur im Nichtrouterbetrieb gelöscht,
             //da sonst bei 1 Achsenbewegungen TableMoves mitgelöscht werden würden.
-            if (!Settings.Instance.UseChiplessMachine)
+            if (!Pritalio.PritalioSettings.UseChiplessMachine)
             {
                 aMachine.DeviceController.Xmovings.Clear();
                 aMachine.DeviceController.IsEmptyMovingsX();
@@ -303,7 +303,7 @@ namespace GALDELIO.Pritalio.UI
 
             //Die Xmovings werden nur im Nichtrouterbetrieb gelöscht,
             //da sonst bei 1 Achsenbewegungen TableMoves mitgelöscht werden würden.
-            if (!Settings.Instance.UseChiplessMachine)
+            if (!Pritalio.PritalioSettings.UseChiplessMachine)
             {
                 aMachine.DeviceController.Xmovings.Clear();
                 aMachine.DeviceController.IsEmptyMovingsX();
@@ -340,7 +340,30 @@ namespace GALDELIO.Pritalio.UI
                 return aResult;
             // The exchange position is the middle of the working area in X at Y 0; for a working
             // area 400 mm wide that gives X = 200.
-            return moveAbsXY(this.Pritalio.MachineConfigurationPart.WorkingArea.X / 2, 0, true);
+            return moveAbsXY(myWorkingArea.Width / 2, 0, true);
+        }
+        #endregion
+
+        #region manual moves while the head moves
+        /// <summary>
+        /// While the head moves, the positioning panel allows no manual move; disableNotAllowedMovings
+        /// enables the allowed ones again once the move has ended.
+        /// </summary>
+        void set2Movings()
+        {
+            ViewFramePositioning aForm = (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
+            if (aForm == null)
+                return;
+            aForm.UpdateSectionsAvailability(ViewFramePositioning.Sections.XY_Positioning, false);
+            aForm.UpdateSectionsAvailability(ViewFramePositioning.Sections.Z_Positioning, false);
+            aForm.UpdateSectionsAvailability(ViewFramePositioning.Sections.WorkingHeadActions, false);
+        }
+
+        /// <summary>Moves the head to X, Y and then Z through the XY and Z moves.</summary>
+        Result MoveAbsXYZ(double theX, double theY, double theZ)
+        {
+            Result aResult = moveAbsXY(theX, theY, true);
+            return aResult != Result.Ok ? aResult : moveAbsZ(theZ, true);
         }
         #endregion
     }

@@ -329,7 +329,7 @@ namespace GALDELIO.Pritalio.UI
 
             // Only a UHF head, including the non-automatic UHF variant, has a service area here.
             // Any other head leaves the method without moving.
-            switch (Pritalio.HeadTypeInHolder)
+            switch (Pritalio.Head.ActiveHead)
             {
                 case HeadTypes.eUHF:
                 case HeadTypes.eNoUHFAutomatic:
@@ -350,5 +350,25 @@ namespace GALDELIO.Pritalio.UI
 
             MoveToAbsPos(aCenterOfServiceArea);
         }
+
+        #region single-axis moves of the click move
+        /// <summary>Raster settings of the moves: these machines have no raster reposition lane.</summary>
+        static class RasterSettings
+        {
+            internal static bool RepositionMode(double theX) { return false; }
+        }
+
+        /// <summary>Moves the head along X to the reposition lane at the given X.</summary>
+        Result moveToRepositionLane(double theX) { return MoveAbsX(theX, true); }
+
+        /// <summary>Moves the head along X, Y unchanged.</summary>
+        Result MoveAbsX(double theX, bool theWaitForCoverClosing) { return moveAbsXY(theX, myLastPos.Y, theWaitForCoverClosing); }
+
+        /// <summary>Moves the head along Y, X unchanged.</summary>
+        Result moveAbsY(double theY, bool theWaitForCoverClosing) { return moveAbsXY(myLastPos.X, theY, theWaitForCoverClosing); }
+
+        /// <summary>Moves the head along X by the backside correction.</summary>
+        Result MoveAbsCorrection(double theX, bool theWaitForCoverClosing) { return MoveAbsX(theX, theWaitForCoverClosing); }
+        #endregion
     }
 }

@@ -512,6 +512,16 @@ namespace GALDELIO.Pritalio.Machines.Machine
       public AbsentOption Parameter { get { return this; } }
       public bool HasEncoder { get { return false; } }
       public double RelativePosition { get { return 0; } }
+      /// <summary>An absent device controller queues no moves: its per-axis queues are always empty.</summary>
+      public System.Collections.Generic.List<object> Xmovings { get { return new System.Collections.Generic.List<object>(); } }
+      public System.Collections.Generic.List<object> Ymovings { get { return new System.Collections.Generic.List<object>(); } }
+      public System.Collections.Generic.List<object> Zmovings { get { return new System.Collections.Generic.List<object>(); } }
+      public bool IsEmptyMovingsX() { return true; }
+      public bool IsEmptyMovingsY() { return true; }
+      public bool IsEmptyMovingsZ() { return true; }
+      public void SetOneAxisMovement(bool theOneAxis) { }
+      /// <summary>No UHF head, so no UHF service area.</summary>
+      public GALDELIO.Core.Utility.Maths.Rect2D ServiceAreaUHF { get { return null; } }
     }
 
     public AbsentOption Air { get { return AbsentOption.Instance; } }
@@ -573,6 +583,25 @@ namespace GALDELIO.Pritalio.Machines.Machine
     public AbsentOption MachineData { get { return AbsentOption.Instance; } }
     /// <summary>No Z encoder on these machines.</summary>
     public AbsentOption ZEncoder { get { return AbsentOption.Instance; } }
+    /// <summary>No separate device controller with per-axis move queues: moves go straight to the motion library.</summary>
+    public AbsentOption DeviceController { get { return AbsentOption.Instance; } }
+    /// <summary>Controller board type: these machines have none of the boards the click move tells apart.</summary>
+    public GALDELIO.CPro2DBase.Machines.Enumerations.BoardTypes CardType { get { return GALDELIO.CPro2DBase.Machines.Enumerations.BoardTypes.eNone; } }
+    /// <summary>Bed height of the last Y move from bottom down.</summary>
+    public double MachiningBedHeight { get; set; }
+    /// <summary>Diameter of the loaded tool; 0 without one.</summary>
+    public double ToolDiameter { get { return ToolController.CurrentlyLoadedTool == null ? 0 : ToolController.CurrentlyLoadedTool.ToolClass.Diameter; } }
+    /// <summary>Moves the head along Y to the given position, X unchanged.</summary>
+    public Result MoveAbsYForBottomToDown(double theY_mm) { return Movement.MoveAbs(Movement.GetExpectedPosition().X, theY_mm); }
+    /// <summary>Backside milling mode: these machines mill no mirrored backside with origin translation.</summary>
+    public GALDELIO.CPro2DBase.Machines.Enumerations.BacksideModes BacksideMode { get { return GALDELIO.CPro2DBase.Machines.Enumerations.BacksideModes.eNone; } }
+    public GALDELIO.CPro2DBase.Machines.Enumerations.MirroringAxisType MirrorAxis { get { return GALDELIO.CPro2DBase.Machines.Enumerations.MirroringAxisType.eMirrorNone; } }
+    /// <summary>Without a mirror axis the origin stays where it is.</summary>
+    public void translateOrigin(GALDELIO.Core.Utility.Point4D thePosition, GALDELIO.CPro2DBase.Machines.Enumerations.MirroringAxisType theMirrorAxis, bool theIsBackside) { }
+    /// <summary>Without a mirror axis there is no X correction to move.</summary>
+    public double RecalculatedCorrectionX(ref bool theHasToMove) { theHasToMove = false; return 0; }
+    /// <summary>No machine profile with head service areas on these machines.</summary>
+    public AbsentOption Profile { get { return AbsentOption.Instance; } }
     /// <summary>The machine's configuration: the controller holds it; its default Z positions are those its Z axis holds.</summary>
     public PritalioController MachineConfig { get { return this; } }
     public GALDELIO.CPro2DBase.Machines.Auxiliaries.ZAxes.ZAxis2DBase ZDefaults { get { return ZAxis; } }

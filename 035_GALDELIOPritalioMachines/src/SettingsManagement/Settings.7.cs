@@ -501,5 +501,13 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         {
             ((BaseSettings.Settings_Timing)timing).VacuumTable_SoftSwitchOffTime_s = value;
         }
+
+
+    #region machine options the machine panel's home and pause moves read
+    /// <summary>Whether the machine runs as a chipless (router) machine; off on machines without that option.</summary>
+    public bool UseChiplessMachine { get; set; }
+    /// <summary>Whether a fiducial camera is used for the corrected home position; off on machines without that option.</summary>
+    public bool UseFiducialCamera { get; set; }
+    #endregion
     }
 }

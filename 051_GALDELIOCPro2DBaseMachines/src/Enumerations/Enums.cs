@@ -510,4 +510,19 @@ namespace GALDELIO.CPro2DBase.Machines.Enumerations
 		eMirrorNone,
 		yAxis,
 	}
+
+	/// <summary>Controller board types the click move tells apart.</summary>
+	public enum BoardTypes
+	{
+		eNone,
+		eCP103,
+		eC103,
+	}
+
+	/// <summary>Backside milling modes the click move tells apart.</summary>
+	public enum BacksideModes
+	{
+		eNone,
+		eMillBacksideWidthAntialiasing,
+	}
 }
