@@ -196,6 +196,9 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
 		#region mouse move state of the machine view
 		/// <summary>Whether the head follows mouse clicks in this view; kept in line with the status bar.</summary>
 		public bool MouseMoveActive { get; set; }
+
+		/// <summary>Whether the machine view is locked against changes; unlocked once a machine is connected.</summary>
+		public bool IsLocked { get; set; }
 		#endregion
 	}
 }

@@ -139,5 +139,19 @@ namespace GALDELIO.Pritalio.UI
 		}
 
 		#endregion
+
+		#region pen state in the status bar
+		/// <summary>The status bar: the frame holds its panels itself.</summary>
+		public FormMainFrame StatusBar { get { return this; } }
+
+		/// <summary>Whether the status bar shows the pen down.</summary>
+		public bool IsPenDownShown { get; private set; }
+
+		/// <summary>Sets the pen state the status bar shows.</summary>
+		public void SetPenState(bool theIsDown)
+		{
+			IsPenDownShown = theIsDown;
+		}
+		#endregion
 	}
 }

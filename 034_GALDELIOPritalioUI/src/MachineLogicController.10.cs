@@ -341,5 +341,14 @@ namespace GALDELIO.Pritalio.UI
         ik -= value;
       }
     }
+
+    #region element positions of the machine spooler
+    /// <summary>The positions stored per spooled element; cleared when a toolpath ends.</summary>
+    sealed class MachineSpooler
+    {
+      internal static readonly MachineSpooler Instance = new MachineSpooler();
+      internal List<Point4D> ElementPositions { get; } = new List<Point4D>();
+    }
+    #endregion
   }
 }

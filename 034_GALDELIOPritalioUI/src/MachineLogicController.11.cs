@@ -93,7 +93,7 @@ namespace GALDELIO.Pritalio.UI
                     {
                         // Any single toolpath that is not a drill enables start; a project whose
                         // phases hold only drill toolpaths returns false.
-                        if (!aForeignModel.GetToolpath(aNr).IsDrill)
+                        if (!ToolTypeExtensions.IsDrillingTool(ProcessTools.GetProcessingToolForToolpath(aNr).TypeOfTool))
                             return true;
                     }
                 }
@@ -181,8 +181,7 @@ namespace GALDELIO.Pritalio.UI
                 try
                 {
                     Pritalio.Movement.SetReturnSpeedToNormal();
-                    GALDELIO.Core.Data.PositionProperties aPosProps;
-                    Pritalio.Movement.GetCorrectedPosition(out aPosProps);
+                    Point2D aPosProps = Pritalio.Movement.GetExpectedPosition();
                     MoveAbsXYZ(0, 0, 0);
                 }
                 catch (Exception ex)

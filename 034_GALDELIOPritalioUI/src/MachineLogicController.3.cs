@@ -109,8 +109,12 @@ namespace GALDELIO.Pritalio.UI
 
             frame.Cursor = theCurrentCursor;
 
-            Framework.MachineView.Clear();
-            Framework.MachineView.IsLocked = false;
+            GALDELIO.CPro2DBase.OCC.Algo.MachViewController aMachineView = CPro2DBase.UI.OperationUtilities.GetMachiningView();
+            if (aMachineView != null)
+            {
+                aMachineView.EraseAll();
+                aMachineView.IsLocked = false;
+            }
 
             GALDELIO.CPro2DBase.OCC.Algo.MachViewController machViewController = CPro2DBase.UI.OperationUtilities.GetMachiningView();
 
@@ -250,7 +254,7 @@ namespace GALDELIO.Pritalio.UI
 
             UILogicController.Document.SetModified(false);
 
-            MachineStatus.Instance.Update();
+            Messages.RefreshStatusView();
 
             UpdateDepthLimiterStatus();
 
@@ -285,6 +289,14 @@ namespace GALDELIO.Pritalio.UI
             }
         }
 
+        #endregion
+
+        #region material area kept across connections
+        /// <summary>Material area options: these machines keep no material area across connections.</summary>
+        static class MaterialArea
+        {
+            internal static bool IsPersistent { get { return false; } }
+        }
         #endregion
     }
 }

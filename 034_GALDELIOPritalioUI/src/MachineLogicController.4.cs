@@ -265,5 +265,13 @@ namespace GALDELIO.Pritalio.UI
             return false;
 
         }
+
+        #region machine connection state of the project
+        /// <summary>The project's record of whether a machine is connected, as the start-up left it.</summary>
+        static class ProjectManager
+        {
+            internal static bool IsMachineConnected { get; set; }
+        }
+        #endregion
     }
 }

@@ -195,7 +195,7 @@ namespace GALDELIO.Pritalio.UI
         // repeated try can run later than this line.
         if (((GALDELIO.CPro2DBase.Machines.Controller.Machine2D)this.Pritalio).ActiveOperations.Contains(CPro2DBase.Machines.Enumerations.ActiveOperation.BondWireTop))
         {
-          return this.Pritalio.Set4DAbsPosition(Pritalio.AxisDiffParameters.XYZ);
+          return set4DAbsPositionXYZ();
         }
         else
         {
@@ -239,7 +239,7 @@ namespace GALDELIO.Pritalio.UI
       {
         if (((GALDELIO.CPro2DBase.Machines.Controller.Machine2D)this.Pritalio).ActiveOperations.Contains(CPro2DBase.Machines.Enumerations.ActiveOperation.BondWireTop))
         {
-          return this.Pritalio.Set4DAbsPosition(Pritalio.AxisDiffParameters.XYZ);
+          return set4DAbsPositionXYZ();
         }
         else
         {
@@ -269,7 +269,7 @@ namespace GALDELIO.Pritalio.UI
     private void estimateRemainingPhaseDuration(int theElementIndex)
     {
       // myToolpathInProcess is 1-based here, so it must be at least 1 when this runs.
-      double onesRemainingCycleTime = ProcessDatas.GetOnesTime((PhaseID)this.myPhases[this.myToolpathInProcess - 1].Technology);
+      double onesRemainingCycleTime = ProcessDatas.GetRemainingProcessingCycle((GALDELIO.CPro2DBase.UI.PhaseID)this.myPhases[this.myToolpathInProcess - 1].Technology);
       // Element 1 marks the start of a phase: its remaining time becomes the reference for the
       // whole phase.
       if (theElementIndex == 1)
@@ -315,5 +315,14 @@ namespace GALDELIO.Pritalio.UI
     }
 
     #endregion METHODS
+
+    #region 4D move of bond-wire operations
+    /// <summary>Moves X and Y, then Z, to the last set position.</summary>
+    private Result set4DAbsPositionXYZ()
+    {
+      Result aResult = this.Pritalio.Head.MoveAbs(new Point2D(myLastPos.X, myLastPos.Y), true);
+      return aResult != Result.Ok ? aResult : this.Pritalio.ZAxis.MoveAbsZ(myLastPos.Z);
+    }
+    #endregion
   }
 }

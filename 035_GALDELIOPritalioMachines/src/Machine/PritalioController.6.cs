@@ -602,6 +602,23 @@ namespace GALDELIO.Pritalio.Machines.Machine
     public double RecalculatedCorrectionX(ref bool theHasToMove) { theHasToMove = false; return 0; }
     /// <summary>No machine profile with head service areas on these machines.</summary>
     public AbsentOption Profile { get { return AbsentOption.Instance; } }
+    /// <summary>Parameters the parameter override file sets on connect.</summary>
+    public OverrideParameters Parameters { get; } = new OverrideParameters();
+    public sealed class OverrideParameters
+    {
+      public TripleStateParameter LateralDamping { get; } = new TripleStateParameter();
+      public BoolParameter ReboundHeightOffset { get; } = new BoolParameter();
+      public ValueParameter ReboundHeightOffsetEntryValue { get; } = new ValueParameter();
+    }
+    public sealed class TripleStateParameter { public TripleState Enabled { get; set; } }
+    public sealed class BoolParameter { public bool Enabled { get; set; } }
+    /// <summary>A parameter's values per entry; the file sets the default entry.</summary>
+    public sealed class ValueParameter
+    {
+      public string DefaultValue { get { return "Default"; } }
+      public System.Collections.Generic.Dictionary<string, double> Values { get; } = new System.Collections.Generic.Dictionary<string, double>();
+      public void SetValue(string theEntry, double theValue) { Values[theEntry] = theValue; }
+    }
     /// <summary>The machine's configuration: the controller holds it; its default Z positions are those its Z axis holds.</summary>
     public PritalioController MachineConfig { get { return this; } }
     public GALDELIO.CPro2DBase.Machines.Auxiliaries.ZAxes.ZAxis2DBase ZDefaults { get { return ZAxis; } }

@@ -732,5 +732,10 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling
             }
         }
         #endregion
+
+        #region travel speed after the fiducial-camera home correction
+        /// <summary>These movements keep one travel speed: there is no return speed to set back.</summary>
+        public void SetReturnSpeedToNormal() { }
+        #endregion
     }
 }
