@@ -224,7 +224,7 @@ namespace GALDELIO.Pritalio.UI
                     // table's low pressure limit runs.
                     this.Pritalio.ActiveOperations.Add(ActiveOperation.WaitForLowPressure);
                     this.Pritalio.VacuumPump.WaitForPressure(this.Pritalio.MachineData.VacuumTable.LowPressureLimit);
-                    this.Pritalio.UpdateState();
+                    this.Pritalio.SynchronizeMachine();
                     this.Pritalio.ActiveOperations.Remove(ActiveOperation.WaitForLowPressure);
                 }
 
@@ -265,5 +265,13 @@ namespace GALDELIO.Pritalio.UI
             return false;
 
         }
+
+        #region machine connection state of the project
+        /// <summary>The project's record of whether a machine is connected, as the start-up left it.</summary>
+        static class ProjectManager
+        {
+            internal static bool IsMachineConnected { get; set; }
+        }
+        #endregion
     }
 }

@@ -501,6 +501,27 @@ namespace GALDELIO.Pritalio.Machines.Machine
       public double RampRight { get { return 0; } }
       public double Width { get { return 0; } }
       public void LifterMagazine(bool theIsRaised) { }
+      /// <summary>An absent power meter cannot be switched on.</summary>
+      public bool IsEnabled { get { return false; } set { } }
+      public AbsentOption PressureSensor { get { return null; } }
+      public bool IsConnected { get { return false; } }
+      public AbsentOption VacuumTable { get { return null; } }
+      public double LowPressureLimit { get { return 0; } }
+      public Result WaitForPressure(double thePressure) { return Result.FUNCTION_NOT_AVAILABLE; }
+      /// <summary>An absent encoder: no parameters of its own, no encoder, relative position 0.</summary>
+      public AbsentOption Parameter { get { return this; } }
+      public bool HasEncoder { get { return false; } }
+      public double RelativePosition { get { return 0; } }
+      /// <summary>An absent device controller queues no moves: its per-axis queues are always empty.</summary>
+      public System.Collections.Generic.List<object> Xmovings { get { return new System.Collections.Generic.List<object>(); } }
+      public System.Collections.Generic.List<object> Ymovings { get { return new System.Collections.Generic.List<object>(); } }
+      public System.Collections.Generic.List<object> Zmovings { get { return new System.Collections.Generic.List<object>(); } }
+      public bool IsEmptyMovingsX() { return true; }
+      public bool IsEmptyMovingsY() { return true; }
+      public bool IsEmptyMovingsZ() { return true; }
+      public void SetOneAxisMovement(bool theOneAxis) { }
+      /// <summary>No UHF head, so no UHF service area.</summary>
+      public GALDELIO.Core.Utility.Maths.Rect2D ServiceAreaUHF { get { return null; } }
     }
 
     public AbsentOption Air { get { return AbsentOption.Instance; } }
@@ -543,5 +564,64 @@ namespace GALDELIO.Pritalio.Machines.Machine
     }
     #endregion
 
+
+    #region status, working mode and options the machine panel's connect and pen paths ask for
+    /// <summary>The machine's status: the controller holds its refresh request itself.</summary>
+    public PritalioController Status { get { return this; } }
+    /// <summary>Set when the shown machine status is to be read again.</summary>
+    public bool RefreshRequired { get; set; }
+    /// <summary>The processing unit: the controller holds its working mode itself.</summary>
+    public PritalioController Processor { get { return this; } }
+    /// <summary>Working mode chosen at connect from the factory parameter.</summary>
+    public GALDELIO.Core.Client.IContracts.Enumerations.Mode.WorkingMode WorkingMode { get; set; }
+    /// <summary>Whether the pen goes straight back up after lowering; off unless set.</summary>
+    public bool AutoPenUp { get; set; }
+    /// <summary>These machines have no power meter, air-pressure controller, vacuum pump or vacuum table data.</summary>
+    public AbsentOption PowerMeter { get { return AbsentOption.Instance; } }
+    public AbsentOption AirPressureController { get { return AbsentOption.Instance; } }
+    public AbsentOption VacuumPump { get { return AbsentOption.Instance; } }
+    public AbsentOption MachineData { get { return AbsentOption.Instance; } }
+    /// <summary>No Z encoder on these machines.</summary>
+    public AbsentOption ZEncoder { get { return AbsentOption.Instance; } }
+    /// <summary>No separate device controller with per-axis move queues: moves go straight to the motion library.</summary>
+    public AbsentOption DeviceController { get { return AbsentOption.Instance; } }
+    /// <summary>Controller board type: these machines have none of the boards the click move tells apart.</summary>
+    public GALDELIO.CPro2DBase.Machines.Enumerations.BoardTypes CardType { get { return GALDELIO.CPro2DBase.Machines.Enumerations.BoardTypes.eNone; } }
+    /// <summary>Bed height of the last Y move from bottom down.</summary>
+    public double MachiningBedHeight { get; set; }
+    /// <summary>Diameter of the loaded tool; 0 without one.</summary>
+    public double ToolDiameter { get { return ToolController.CurrentlyLoadedTool == null ? 0 : ToolController.CurrentlyLoadedTool.ToolClass.Diameter; } }
+    /// <summary>Moves the head along Y to the given position, X unchanged.</summary>
+    public Result MoveAbsYForBottomToDown(double theY_mm) { return Movement.MoveAbs(Movement.GetExpectedPosition().X, theY_mm); }
+    /// <summary>Backside milling mode: these machines mill no mirrored backside with origin translation.</summary>
+    public GALDELIO.CPro2DBase.Machines.Enumerations.BacksideModes BacksideMode { get { return GALDELIO.CPro2DBase.Machines.Enumerations.BacksideModes.eNone; } }
+    public GALDELIO.CPro2DBase.Machines.Enumerations.MirroringAxisType MirrorAxis { get { return GALDELIO.CPro2DBase.Machines.Enumerations.MirroringAxisType.eMirrorNone; } }
+    /// <summary>Without a mirror axis the origin stays where it is.</summary>
+    public void translateOrigin(GALDELIO.Core.Utility.Point4D thePosition, GALDELIO.CPro2DBase.Machines.Enumerations.MirroringAxisType theMirrorAxis, bool theIsBackside) { }
+    /// <summary>Without a mirror axis there is no X correction to move.</summary>
+    public double RecalculatedCorrectionX(ref bool theHasToMove) { theHasToMove = false; return 0; }
+    /// <summary>No machine profile with head service areas on these machines.</summary>
+    public AbsentOption Profile { get { return AbsentOption.Instance; } }
+    /// <summary>Parameters the parameter override file sets on connect.</summary>
+    public OverrideParameters Parameters { get; } = new OverrideParameters();
+    public sealed class OverrideParameters
+    {
+      public TripleStateParameter LateralDamping { get; } = new TripleStateParameter();
+      public BoolParameter ReboundHeightOffset { get; } = new BoolParameter();
+      public ValueParameter ReboundHeightOffsetEntryValue { get; } = new ValueParameter();
+    }
+    public sealed class TripleStateParameter { public TripleState Enabled { get; set; } }
+    public sealed class BoolParameter { public bool Enabled { get; set; } }
+    /// <summary>A parameter's values per entry; the file sets the default entry.</summary>
+    public sealed class ValueParameter
+    {
+      public string DefaultValue { get { return "Default"; } }
+      public System.Collections.Generic.Dictionary<string, double> Values { get; } = new System.Collections.Generic.Dictionary<string, double>();
+      public void SetValue(string theEntry, double theValue) { Values[theEntry] = theValue; }
+    }
+    /// <summary>The machine's configuration: the controller holds it; its default Z positions are those its Z axis holds.</summary>
+    public PritalioController MachineConfig { get { return this; } }
+    public GALDELIO.CPro2DBase.Machines.Auxiliaries.ZAxes.ZAxis2DBase ZDefaults { get { return ZAxis; } }
+    #endregion
   }//Class Pritalio
 }//Namespace
