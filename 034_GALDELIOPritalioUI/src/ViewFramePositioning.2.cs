@@ -163,6 +163,7 @@ namespace GALDELIO.Pritalio.UI
 			// Each link is checked for null, because the readjust button's visibility can be
 			// decided before a session or machine exists.
 			if (UILogicController.InstanceRP != null
+				&& UILogicController.InstanceRP.MachineControllerPritalio != null
 				&& UILogicController.InstanceRP.MachineControllerPritalio.Pritalio != null
 				&& UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.ToolController != null)
 			{

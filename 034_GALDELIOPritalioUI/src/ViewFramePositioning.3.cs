@@ -240,7 +240,7 @@ namespace GALDELIO.Pritalio.UI
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void RefreshDepthLimitierVisibility()
 		{
-			PritalioController pritalioController = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
+			PritalioController pritalioController = UILogicController.InstanceRP?.MachineControllerPritalio?.Pritalio;
 
 			// Without a controller the current visibility is left untouched.
 			if (pritalioController != null)
@@ -268,7 +268,7 @@ namespace GALDELIO.Pritalio.UI
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void RefreshSpecialMovementVisibility()
 		{
-			PritalioController pritalioController = UILogicController.InstanceRP.MachineControllerPritalio.Pritalio;
+			PritalioController pritalioController = UILogicController.InstanceRP?.MachineControllerPritalio?.Pritalio;
 
 			if (pritalioController != null)
 			{
@@ -303,7 +303,7 @@ namespace GALDELIO.Pritalio.UI
 			get
 			{
 				// Reports true only when a sub machine is present and Z2 can move.
-				if (UILogicController.InstanceRP.MachineControllerPritalio != null &&
+				if (UILogicController.InstanceRP?.MachineControllerPritalio != null &&
 					UILogicController.InstanceRP.MachineControllerPritalio.Machine != null &&
 					UILogicController.InstanceRP.MachineControllerPritalio.Machine.ZAxis != null &&
 					UILogicController.InstanceRP.MachineControllerPritalio.Machine.ZAxis.IsMoveableAxis)
@@ -324,7 +324,7 @@ namespace GALDELIO.Pritalio.UI
 			get
 			{
 				// Unlike isZAxisMovable, this does not require a sub machine.
-				if (UILogicController.InstanceRP.MachineControllerPritalio != null &&
+				if (UILogicController.InstanceRP?.MachineControllerPritalio != null &&
 					UILogicController.InstanceRP.MachineControllerPritalio.Machine != null &&
 					UILogicController.InstanceRP.MachineControllerPritalio.Machine.ZAxis1 != null &&
 					UILogicController.InstanceRP.MachineControllerPritalio.Machine.ZAxis1.IsMoveableAxis)

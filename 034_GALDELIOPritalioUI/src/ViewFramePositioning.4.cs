@@ -196,7 +196,7 @@ namespace GALDELIO.Pritalio.UI
         if (myZPositioning.Enabled || value)
         {
           // Autofocus also needs a camera, whatever value says.
-          myAutoFocusButton.Enabled = value && UILogicController.InstanceRP.MachineControllerPritalio.IsCameraConnected && ((myIsAllEnableChangesBlocked & Sections.Z_Positioning) != Sections.Z_Positioning || myAutoFocusButton.Enabled);
+          myAutoFocusButton.Enabled = value && UILogicController.InstanceRP?.MachineControllerPritalio?.IsCameraConnected == true && ((myIsAllEnableChangesBlocked & Sections.Z_Positioning) != Sections.Z_Positioning || myAutoFocusButton.Enabled);
         }
       }
     }

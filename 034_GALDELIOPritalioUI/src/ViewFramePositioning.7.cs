@@ -321,7 +321,7 @@ namespace GALDELIO.Pritalio.UI
 
 			string aIsMontiert = Core.Client.LockeyHolder.eddZd7xLc(19200);
 
-			MachineLogicController aController = UILogicController.InstanceRP.MachineControllerPritalio;
+			MachineLogicController aController = UILogicController.InstanceRP?.MachineControllerPritalio;
 			// An active depth limiter wins over the passed state. Mounted and MountedConstrained
 			// pick their own texts, and any other state keeps the first text.
 			if (aController != null

@@ -39,7 +39,7 @@ namespace GALDELIO.Pritalio.UI
                 this.myZ1AxisBtn.Toggled = true;
                 this.myZ2AxisBtn.Toggled = false;
             }
-            else if (UILogicController.InstanceRP.MachineControllerPritalio.Machine.ZAxis1 != null)
+            else if (UILogicController.InstanceRP?.MachineControllerPritalio?.Machine?.ZAxis1 != null)
             {
                 this.myZ1AxisBtn.Toggled = false;
                 this.myZ2AxisBtn.Toggled = true;
