@@ -123,7 +123,7 @@ namespace GALDELIO.Pritalio.UI
 			InitializeComponent();
 			myApplyBtn.Text = "ApplyText";
 			myApplyBtn.RegisterView(this);
-			InitOptionsToggle(myOptionsBtn, myOptionsPanel);
+			setOptionsPanel(myOptionsBtn, myOptionsPanel);
 
 			// Filling 
 			myFillStrategy.Items.Clear();
@@ -146,15 +146,6 @@ namespace GALDELIO.Pritalio.UI
 		#endregion
 
 		#region Public Methods
-
-		/// <summary>
-		/// The options button shows and hides the options panel.
-		/// </summary>
-		private void InitOptionsToggle(CheckBox theButton, Control thePanel)
-		{
-			thePanel.Visible = theButton.Checked;
-			theButton.CheckedChanged += delegate { thePanel.Visible = theButton.Checked; };
-		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void InitSourceObjects(BaseDescriptorObject[] theObjects)
