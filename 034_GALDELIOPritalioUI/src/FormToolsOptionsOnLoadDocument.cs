@@ -44,6 +44,15 @@ namespace GALDELIO.Pritalio.UI
       myOkBtn.DialogResult = DialogResult.OK;
     }
 
+    /// <summary>
+    /// Prepares the localization of the texts that carry replacements. The only such text, the file
+    /// name caption, is kept out of the plain localization by its label (IsLocalizable = false) and is
+    /// formatted from its key by SetFileName, so there is nothing to prepare before the controls exist.
+    /// </summary>
+    private void InitializeReplacementLocalization()
+    {
+    }
+
     #endregion Construction
 
     #region Public methods
