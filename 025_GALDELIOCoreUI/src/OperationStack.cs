@@ -738,6 +738,8 @@ namespace GALDELIO.Core.UI
             }
 
             IOperationController currentOperation = theSender as IOperationController;
+            if (Stopped != null)
+                Stopped(this, theArgs);
             UILogicController.OperationTracker.SetCheckStateOfOperation(false, currentOperation.ID, false);
             if (currentOperation is IVariform)
                 UILogicController.OperationTracker.SetAvailabilityOfOperationModes(false, currentOperation.ID);
@@ -1258,5 +1260,12 @@ namespace GALDELIO.Core.UI
             if (aButton != null && aButton.Owner != null)
                 aButton.Owner.Items.Insert(aButton.Owner.Items.IndexOf(aButton), theItem);
         }
+
+        #region Stopped operations
+        /// <summary>
+        /// Raised when an operation of the stack has stopped.
+        /// </summary>
+        public event EventHandler<GALDELIO.Core.IContracts.EventArgs.EventArgs> Stopped;
+        #endregion
     }
 }

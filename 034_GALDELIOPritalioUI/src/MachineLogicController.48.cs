@@ -182,5 +182,12 @@ namespace GALDELIO.Pritalio.UI {
         /// </summary>
         private delegate DialogResult startAlignmentDelegate(bool theIsManualCentering);
 
+        #region State validation after a preferences refresh
+        /// <summary>
+        /// Whether the machine state counts as already validated; the logic controller sets it when
+        /// the preferences were refreshed.
+        /// </summary>
+        public bool WasAlreadyValidated { get; set; }
+        #endregion
     }
 }

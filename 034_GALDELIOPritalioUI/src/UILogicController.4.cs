@@ -272,7 +272,7 @@ namespace GALDELIO.Pritalio.UI
                 // Automatic prepath forces manual prepath selection off and disables the selector;
                 // turning automatic mode off re-enables it.
                 if (IsAutomaticPrepath)
-                    myToolpathSelectionController.SelectedPrepath = ToolpathSelectionMode.SelectionMode_Off;
+                    myToolpathSelectionController.SetSelectionModeOfMachiningView(ToolpathSelectionMode.SelectionMode_Off);
                 myToolpathSelectionController.EnableSelectionModeOfMachiningView = !IsAutomaticPrepath;
             }
         }

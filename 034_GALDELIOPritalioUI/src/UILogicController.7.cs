@@ -107,7 +107,7 @@ namespace GALDELIO.Pritalio.UI
                 ViewPort _viewPort = _t.Tag as ViewPort;
                 if (_viewPort != null)
                 {
-                    _viewPort.ShowToolInfo = _showToolTips;
+                    _viewPort.ToolTipActivated = _showToolTips;
                 }
             }
         }

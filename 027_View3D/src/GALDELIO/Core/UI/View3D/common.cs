@@ -200,7 +200,8 @@ namespace GALDELIO.Core.UI.View3D
     AllCurves = WholeToolpath,
     SingleCurve = ToolpathCurve,
     Element = ToolpathElement,
-    SelectionOfDocumentPoint3
+    SelectionOfDocumentPoint3,
+    SelectionMode_Off
   }
 
   
