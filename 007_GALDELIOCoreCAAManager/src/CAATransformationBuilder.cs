@@ -82,5 +82,12 @@ namespace GALDELIO.Core.CAAManager
         {
             return Transform(thePoint);
         }
+
+        #region default alignment of fiducials the machine drilled itself
+        public void addFlipVertical(double theFactor)
+        {
+            AddTransformation(new FlipVerticalAlgorithm(theFactor));
+        }
+        #endregion
     }
 }

@@ -159,4 +159,23 @@ namespace GALDELIO.Core.CAAManager
             theYNew_mm = myCenterY_mm + aFactor * (theYNew_mm - myCenterY_mm);
         }
     }
+
+    /// <summary>Mirrors the points (original and new coordinates) at the X axis, scaling Y by the factor.</summary>
+    [ComVisible(false)]
+    public class FlipVerticalAlgorithm : VectorTransformation
+    {
+        private readonly double myFactor;
+
+        public FlipVerticalAlgorithm(double theFactor)
+        {
+            myFactor = theFactor;
+        }
+
+        protected override void apply(ref double theX_mm, ref double theY_mm, ref double theXNew_mm, ref double theYNew_mm, bool isRevert)
+        {
+            double aFactor = isRevert ? -1.0 / myFactor : -myFactor;
+            theY_mm *= aFactor;
+            theYNew_mm *= aFactor;
+        }
+    }
 }

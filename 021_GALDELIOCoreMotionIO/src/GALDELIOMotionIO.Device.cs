@@ -301,5 +301,12 @@ namespace GALDELIO.Core.MotionIO
         /// <summary>The script variable of the spindle's PWM.</summary>
         public const string SCT_Spindle = "SCT_Spindle";
         #endregion
+
+        #region outputs at the end of a job
+        public Result SetOutputsSafeState(bool theIsSafe) => SetValue("OutputsSafeState", theIsSafe ? 1 : 0);
+
+        /// <summary>Each value goes to the controller when set: nothing is buffered to flush.</summary>
+        public Result FlushOutputs() => Result.OK;
+        #endregion
     }
 }

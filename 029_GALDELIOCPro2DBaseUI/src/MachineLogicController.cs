@@ -295,6 +295,11 @@ namespace GALDELIO.CPro2DBase.UI
         internal virtual void InitVacuumCleaner() { }
 
         #endregion
+
+        #region next processing step
+        /// <summary>The base controller keeps no processing state of its own: nothing to reset.</summary>
+        protected void resetProcessingState() { }
+        #endregion
     }
 
     #endregion

@@ -1024,5 +1024,9 @@ namespace GALDELIO.CPro2DBase.UI
             myParameters.AddParameter(theParameter);
         }
         #endregion
+
+        #region layers shown while centering
+        public bool SetLayersVisible { get; set; }
+        #endregion
     }
 }

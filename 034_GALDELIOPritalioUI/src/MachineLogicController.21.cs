@@ -42,7 +42,7 @@ namespace GALDELIO.Pritalio.UI
 		{
 			get
 			{
-				double num = Convert.ToDouble(Pritalio.Height / 2.0);
+				double num = Convert.ToDouble(Pritalio.PritalioSettings.WorkingArea_mm.Height / 2.0);
 				double num2 = Convert.ToDouble(Pritalio.TMCTPCDevice.TMCTPCDefinition.Height);
 				double num3 = Convert.ToDouble(Pritalio.TMCTPCDevice.TMCTPCDefinition.Offset);
 				// TMCTPC is possible when half the machine height fits within half the device

@@ -201,8 +201,8 @@ namespace GALDELIO.Pritalio.UI
 
             // Outputs are set to their safe state and then flushed, so the change reaches the
             // hardware now.
-            ClientConnection.Instance.MotionIO.Outputs.SetSafeState(true);
-            ClientConnection.Instance.MotionIO.Outputs.Flush();
+            Pritalio.MotionIO.SetOutputsSafeState(true);
+            Pritalio.MotionIO.FlushOutputs();
 
             // Tool-change suppression and the speed overrides last for one job only and are reset
             // here.

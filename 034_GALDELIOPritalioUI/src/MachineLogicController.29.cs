@@ -89,13 +89,13 @@ namespace GALDELIO.Pritalio.UI
                 IsMachineOperating = false;
                 IsMachineActive = false;
 
-                OperationStack anOperationStack = (OperationStack)CommandStack;
+                OperationStack anOperationStack = (OperationStack)UILogicController.OperationStack;
                 anOperationStack.SetVariable(Operations.ShowPowerOnWaitingDialogOperation, true);
 
                 IsMachineOperating = IsMachineOperatingValue;
                 IsMachineActive = aMachineActiveValue;
 
-                ExecutionStatus status = anOperationStack.Execute(Operations.ShowPowerOnWaitingDialogOperation).Status;
+                ExecutionStatus status = anOperationStack.Execute(Operations.ShowPowerOnWaitingDialogOperation);
 
                 // Through cut is returned here only if the dialog completed and the switch really
                 // reads Value2. The return bypasses SwitchDepthMode, so the magazine is not moved.
@@ -390,6 +390,14 @@ namespace GALDELIO.Pritalio.UI
             return false;
         }
 
+        #endregion
+
+        #region the depth-mode switch's power-on waiting dialog
+        /// <summary>The operations the depth-mode switch runs on the operation stack.</summary>
+        internal enum Operations
+        {
+            ShowPowerOnWaitingDialogOperation
+        }
         #endregion
 
     }

@@ -184,6 +184,14 @@ namespace GALDELIO.Pritalio.UI
 
             return result;
         }
+
+        #region the depth-mode switch's power-on waiting dialog
+        /// <summary>No operation of this program shows the power-on waiting dialog: there is nothing to hand the value to.</summary>
+        internal void SetVariable(MachineLogicController.Operations theOperation, object theValue) { }
+
+        /// <summary>No operation of this program shows the power-on waiting dialog: nothing runs.</summary>
+        internal ExecutionStatus Execute(MachineLogicController.Operations theOperation) { return ExecutionStatus.NotExecuting; }
+        #endregion
     }
         #endregion
 }

@@ -200,5 +200,9 @@ namespace GALDELIO.Pritalio.UI
 			ManualOperationMessageVisible = theShow;
 		}
 		#endregion
+
+		#region layers shown while centering
+		public bool LayersVisible { get; set; }
+		#endregion
 	}
 }

@@ -522,6 +522,9 @@ namespace GALDELIO.Pritalio.Machines.Machine
       public void SetOneAxisMovement(bool theOneAxis) { }
       /// <summary>No UHF head, so no UHF service area.</summary>
       public GALDELIO.Core.Utility.Maths.Rect2D ServiceAreaUHF { get { return null; } }
+      /// <summary>An absent TMCTPC device: its definition is itself, height and offset zero.</summary>
+      public AbsentOption TMCTPCDefinition { get { return this; } }
+      public double Offset { get { return 0; } }
     }
 
     public AbsentOption Air { get { return AbsentOption.Instance; } }
@@ -622,6 +625,16 @@ namespace GALDELIO.Pritalio.Machines.Machine
     /// <summary>The machine's configuration: the controller holds it; its default Z positions are those its Z axis holds.</summary>
     public PritalioController MachineConfig { get { return this; } }
     public GALDELIO.CPro2DBase.Machines.Auxiliaries.ZAxes.ZAxis2DBase ZDefaults { get { return ZAxis; } }
+    #endregion
+
+    #region TMCTPC device and machine memory at the end of a process
+    /// <summary>These machines have no TMCTPC device.</summary>
+    public AbsentOption TMCTPCDevice { get { return AbsentOption.Instance; } }
+
+    /// <summary>No switchable machine memory is defined for these machines: nothing to switch off.</summary>
+    public static void SwitchOffMemory(PritalioController theMachine)
+    {
+    }
     #endregion
   }//Class Pritalio
 }//Namespace
