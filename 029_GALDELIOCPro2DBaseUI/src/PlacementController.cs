@@ -959,5 +959,36 @@ namespace GALDELIO.CPro2DBase.UI
 
 			return aRetVal;
 		}
+
+		#region Placement state of the machine UI
+		/// <summary>
+		/// Whether the board is placed: a placement of the default project is stored.
+		/// </summary>
+		public bool IsPlaced
+		{
+			get
+			{
+				bool aFound, aModified;
+				Point2D aSpacing;
+				GetPlacementFromPreferences(DefaultProjectID, out aFound, out aModified, out aSpacing);
+				return aFound;
+			}
+		}
+
+		/// <summary>
+		/// Highlights the bounding box of the given project and takes the highlight off the one
+		/// selected before; null selects none.
+		/// </summary>
+		public void Select(int? theProjectID)
+		{
+			if (mySelectedProjectID.HasValue)
+				HilightBoundingBox(mySelectedProjectID.Value, false);
+			mySelectedProjectID = theProjectID;
+			if (theProjectID.HasValue)
+				HilightBoundingBox(theProjectID.Value, true);
+		}
+
+		private int? mySelectedProjectID;
+		#endregion
 	}
 }

@@ -109,6 +109,23 @@ namespace GALDELIO.Pritalio.UI
 		}
 
 		/// <summary>
+		/// The frame controls its view tabs itself.
+		/// </summary>
+		public FormMainFrame ViewTabsController
+		{
+			get { return this; }
+		}
+
+		/// <summary>
+		/// Brings the first view tab, the 2D view, to the front.
+		/// </summary>
+		public void ActivateFirstTab()
+		{
+			if (ViewFrame2D != null)
+				ViewFrame2D.Activate();
+		}
+
+		/// <summary>
 		/// InitializeComponent
 		/// </summary>
 		private void InitializeComponent()

@@ -1099,5 +1099,15 @@ namespace GALDELIO.Pritalio.UI
          AreToolsVerified = theIsVerified;
       }
       #endregion
+
+      #region tool selected for the processing
+      /// <summary>The tool that the processing has selected; null when none is.</summary>
+      public ToolDescriptorObject SelectedTool { get; private set; }
+
+      public void Select(ToolDescriptorObject theTool)
+      {
+         SelectedTool = theTool;
+      }
+      #endregion
    }
 }

@@ -330,6 +330,14 @@ namespace GALDELIO.Pritalio.UI
 
         #region View helpers of the machine UI
         /// <summary>
+        /// The placement of the document's board: the placement controller.
+        /// </summary>
+        private GALDELIO.CPro2DBase.UI.PlacementController CurrentPlacement
+        {
+            get { return myPlacementController; }
+        }
+
+        /// <summary>
         /// Whether the prepaths are chosen automatically (the preference of that name).
         /// </summary>
         private bool IsAutomaticPrepath
