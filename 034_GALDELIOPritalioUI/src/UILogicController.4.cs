@@ -181,7 +181,7 @@ namespace GALDELIO.Pritalio.UI
 
             if (IsAutomaticPrepath)
             {
-                GALDELIO.Core.UI.View3D.TabWindow toolLibraryWindow = (GALDELIO.Core.UI.View3D.TabWindow)(Form.ActiveForm as FormMainFrame).ToolLibraryWindow;
+                ViewFrameTool toolLibraryWindow = (Form.ActiveForm as FormMainFrame).ToolInfoViewFrame;
 
                 if (!toolLibraryWindow.IsOpen)
                 {
@@ -214,7 +214,7 @@ namespace GALDELIO.Pritalio.UI
                     && MachineControllerPritalio.Machine.IsConnected
                     && myPrefController.IsValueFound(null, (int)ParameterPritalio.GlobalOperationRadius))
                 {
-                    MachineControllerPritalio.Machine.MotionSystem.Head.SetOperationRadius(myPrefController.GetDoubleValue(null, (int)ParameterPritalio.GlobalOperationRadius));
+                    MachineControllerPritalio.Pritalio.Head.SetOperationRadius(myPrefController.GetDoubleValue(null, (int)ParameterPritalio.GlobalOperationRadius));
                 }
 
                 // Clearing both selections before refreshing keeps the machine state from acting
@@ -329,6 +329,22 @@ namespace GALDELIO.Pritalio.UI
         #endregion Methods
 
         #region View helpers of the machine UI
+        /// <summary>
+        /// Whether the tool library holds the tool of every toolpath of the job's executable phases.
+        /// </summary>
+        private bool CheckToolLibrary(bool theIsJobWide, bool theIsLibraryOnly)
+        {
+            return !ProcessTools.CheckProcessStatusOfToolpaths(null).ContainsKey(MachineProcessTools.ElementProcessStatus.NoToolInLibrary);
+        }
+
+        /// <summary>
+        /// Shows the tool library's current state in the frame's tool view.
+        /// </summary>
+        private void RefreshToolLibrary()
+        {
+            ((FormMainFrame)myMainFrame).ToolInfoViewFrame.UpdateToolInfo();
+        }
+
         /// <summary>
         /// The placement of the document's board: the placement controller.
         /// </summary>

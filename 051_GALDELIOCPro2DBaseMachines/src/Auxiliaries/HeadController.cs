@@ -165,5 +165,18 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries
             return aResult;
         }
         #endregion
+
+        #region Operation radius
+        /// <summary>
+        /// The operation radius given for the head's work, in mm; the head keeps its own
+        /// mechanical radius.
+        /// </summary>
+        public double OperationRadius_mm { get; private set; }
+
+        public void SetOperationRadius(double theRadius_mm)
+        {
+            OperationRadius_mm = theRadius_mm;
+        }
+        #endregion
     }
 }
