@@ -188,9 +188,8 @@ namespace GALDELIO.CPro2DBase.UI
             
                 SettingsConfiguration.ExampleDataSourcePath = SettingsConfiguration.ExampleDataSourcePath.Concat(new[] { examplePath }).ToArray();
 
-                // This reads the example data path that the branch above found missing, so it
-                // depends on that folder existing by this point.
-                string[] fileNames = Directory.GetFiles(SettingsConfiguration.GetExampleDataPath(), "*.*");
+                // The installed example data are copied there.
+                string[] fileNames = Directory.GetFiles(SettingsConfiguration.GetExampleDataSourcePath(), "*.*");
 
                 foreach (string currentFile in fileNames)
                 {
