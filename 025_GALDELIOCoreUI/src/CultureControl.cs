@@ -1,5 +1,8 @@
 using System.Globalization;
+using System.IO;
 using System.Threading;
+using System.Windows.Forms;
+using GALDELIO.Core.Utility;
 
 namespace GALDELIO.Core.UI
 {
@@ -10,15 +13,21 @@ namespace GALDELIO.Core.UI
     {
         /// <summary>
         /// Makes the culture of the language code ("de", "en-US") the UI culture of this thread and
-        /// of the threads started later; an empty code keeps the present one.
+        /// of the threads started later, and loads its texts from the language files in the
+        /// program's Lang folder; an empty code keeps the present culture and the default texts.
         /// </summary>
         public static void SetNewCulture(string theLanguageCode)
         {
+            TranslationController.GetCultureFilesMap(Path.Combine(Application.StartupPath, "Lang"));
             if (string.IsNullOrEmpty(theLanguageCode))
+            {
+                TranslationController.InitTranslation(string.Empty);
                 return;
+            }
             CultureInfo aCulture = CultureInfo.GetCultureInfo(theLanguageCode);
             Thread.CurrentThread.CurrentUICulture = aCulture;
             CultureInfo.DefaultThreadCurrentUICulture = aCulture;
+            TranslationController.InitTranslation(TranslationController.GetValidLanguage(aCulture.NativeName));
         }
     }
 }

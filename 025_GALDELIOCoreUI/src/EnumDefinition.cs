@@ -159,8 +159,9 @@ public enum OperationID
     ImportRedefineAllTools,
     ImportRedefineWithStandardTool,
     ImportStl,
-    ImportTopography,
-    ImportWithTransform,
+    // the import the product's operation stack creates by its number (an OperationImport)
+    ImportTopography = 20041,
+    ImportWithTransform = ImportStl + 2,
     ImportWorkflow,
     LineTool,
     LowerUcs,

@@ -159,6 +159,10 @@ namespace GALDELIO.Core.UI
 
             initAccessControl();
 
+            // The tool library exists before the preferences are first written: a language change
+            // they make updates the tool library's user level.
+            myToolLibrary = new GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary();
+
             OperationSettings theOperationSettings;
             // Fill language source here, because of an init order problem
             theOperationSettings = myOperationStack.GetOperation((int)OperationID.Options) as OperationSettings;
@@ -188,7 +192,6 @@ namespace GALDELIO.Core.UI
             bool theToolsLoaded = false;
             try
             {
-                myToolLibrary = new GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary();
                 theToolsLoaded = myToolLibrary.Init(SystemConfigurationToolLibrary, GALDELIO.Core.Client.IContracts.Enumerations.Type.PersistenceType.Xml);
             }
             catch ( Exception e )
@@ -284,13 +287,13 @@ namespace GALDELIO.Core.UI
         }
 
         /// <summary>
-        /// The menus, tool strips and hot keys, then the views of the derived controller (init), then
-        /// the window placement and the layout.
+        /// The views and machine controllers of the derived controller (init), then the menus, tool
+        /// strips and hot keys that show their state, then the window placement and the layout.
         /// </summary>
         private void initDockingLayout()
         {
-            initUICustomazation();
             init();
+            initUICustomazation();
             setupMainFrame();
         }
 
@@ -299,6 +302,7 @@ namespace GALDELIO.Core.UI
         /// </summary>
         protected virtual void init()
         {
+            createViewControllers();
         }
 
         /// <summary>

@@ -62,10 +62,13 @@ namespace GALDELIO.Core.Utility {
 		[ MethodImplAttribute( MethodImplOptions.NoInlining ) ]
 		public static void InitTranslation( String theLangParam ) {
 			// A null argument throws here. An empty or unregistered name switches to the default
-			// culture's name without loading any file.
+			// culture, whose files are loaded as for its own name when there are any.
 			if ( theLangParam.Equals( string.Empty ) || !myCultureFiles.ContainsKey( theLangParam ) ) {
 				myCurrentLanguage = DefaultCultureInfo.NativeName;
-				return;
+				if ( !myCultureFiles.ContainsKey( myCurrentLanguage ) ) {
+					return;
+				}
+				theLangParam = myCurrentLanguage;
 			}
 			// Must be set before the loop, because AddTranslation files its entries under
 			// myCurrentLanguage.

@@ -128,6 +128,8 @@ namespace GALDELIO.CPro2DBase.UI
       /// </summary>
       protected override void createViewControllers()
       {
+         // The machine controllers that the view controllers of derived controllers hook into.
+         createMachineControllers();
          // The base views are created first; the lookups below assume myMainFrame is a
          // FormMainFrame and would fail on a null reference otherwise.
          base.createViewControllers();
@@ -145,6 +147,8 @@ namespace GALDELIO.CPro2DBase.UI
 
          ViewController aView2DViewController = (ViewController)this.createGraphicViewController(aFormMainFrame.ViewFrame2D, ViewType.View2D, true, true, true);
          aView2DViewController.DeleteAndMoveEnabled = aFormMainFrame.ViewBar.DeleteAndMoveToggle.Checked;
+         // The frame's scene (overview) window shows the 2D view.
+         aView2DViewController.SetViewScene(((GALDELIO.Core.UI.View3D.DockableWindow)myMainFrame.GetView(ViewType.Scene)).View.GetViewScene());
          EventHandler aInitView2DHandler = new EventHandler(onInitView2D);
          // The same handler is attached to both the control and its inner view control, so
          // initView2D may run twice; onInitView2D skips activation when the sender is a ViewScene.

@@ -12,10 +12,12 @@ namespace GALDELIO.Pritalio.UI
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void registerParameters()
         {
-            // The guard runs before anything else. When the check fails, the method returns with
-            // no parameter registered, so any code that looks up an id from the range below must
-            // cope with it being absent. Nothing is registered partially: either every entry below
-            // is added or none is.
+            // The base layers' parameters (language, user level, layout...) are registered first,
+            // as the 2D base layer does. When the guard's check fails, the method returns with
+            // none of this layer's parameters registered, so any code that looks up an id from the
+            // range below must cope with it being absent. Nothing of this layer is registered
+            // partially: either every entry below is added or none is.
+            base.registerParameters();
             if (!eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.elnGWykU8(1424))
             {
                 return;

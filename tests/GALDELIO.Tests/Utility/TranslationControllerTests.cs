@@ -19,6 +19,8 @@ namespace GALDELIO.Tests.Utility
 
             TranslationController.GetCultureFilesMap(aDir);
             TranslationController.InitTranslation(TranslationController.DefaultCultureInfo.NativeName);
+            // the program's start may have scanned its own language folder first: the file is added by name
+            TranslationController.AddTranslation("Test");
 
             Assert.Equal("Öffnen", TranslationController.tr("&Open", typeof(string)));
             Assert.Equal("Schließen", TranslationController.tr("Close", typeof(string)));
