@@ -228,7 +228,7 @@ namespace GALDELIO.Core.Utility
 			Regex aPattern = new Regex(@"((?'Trailing0'\.0)+)$", RegexOptions.IgnorePatternWhitespace);
 			Match aCurrentMatch = aPattern.Match(theVersionString);
 			if(aCurrentMatch.Success)
-				return aCurrentMatch.Groups["Trailing0"].Value;
+				return theVersionString.Substring(0, aCurrentMatch.Index);
 			return theVersionString;
 		}
 

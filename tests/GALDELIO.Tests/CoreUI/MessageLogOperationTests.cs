@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.UI;
 using Xunit;
@@ -16,6 +18,26 @@ namespace GALDELIO.Tests.CoreUI
 
             Assert.True(UILogicController.OperationStack.StartOperation((int)OperationID.ClearMessages));
             Assert.Equal(string.Empty, aLog.GetMessagesAsText(MessageScope.AllMessages));
+        }
+
+        [Fact]
+        public void SavingTheLogWritesTheProgramsNameAndTheMessagesOfTheScope()
+        {
+            object aText = ProgramDomain.Run(() =>
+            {
+                new Shell();
+                UILogicController.MessageController.AddMessage(MSG_TYPE.WARNING, "w1");
+                UILogicController.MessageController.AddMessage(MSG_TYPE.INFO, "i1");
+                string aFile = Path.GetTempFileName();
+                UILogicController.OperationStack.StartOperation((int)OperationID.SaveMessages,
+                    new OperationSaveMessages.QuiteModeParameter(MessageScope.WarningMessages, aFile));
+                AppDomain.CurrentDomain.SetData("log", File.ReadAllText(aFile));
+                File.Delete(aFile);
+            }, "log");
+
+            Assert.StartsWith("GALDELIO, Version=1.0.0.0", (string)aText);
+            Assert.Contains("w1", (string)aText);
+            Assert.DoesNotContain("i1", (string)aText);
         }
     }
 }
