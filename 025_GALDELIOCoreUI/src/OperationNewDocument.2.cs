@@ -611,6 +611,11 @@ namespace GALDELIO.Core.UI
 
                     isValidTemplate = myDocument.Load();
 
+                    // The loaded document is stamped with the running application's version before the
+                    // updater runs.
+                    if (isValidTemplate)
+                        myDocument.Version = new System.Reflection.AssemblyName(System.Reflection.Assembly.GetEntryAssembly().FullName).Version.ToString();
+
                     // The updater runs only after a successful load, and a failed update counts
                     // like an invalid template.
                     if (isValidTemplate && myDocumeterUpdater != null)

@@ -161,6 +161,8 @@ namespace GALDELIO.Core.UI
 
       if ( saved )
       {
+        // The stored version is the entry assembly's version, set only after a successful save.
+        document.Version = new System.Reflection.AssemblyName ( System.Reflection.Assembly.GetEntryAssembly ().FullName ).Version.ToString ();
         Commit ();
       }
       else
