@@ -1222,7 +1222,7 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations
         eNOT_IMPLEMENTED = 9925,
         eOK = 9926,
         eOk = 9927,
-        eProcessed = 9928,
+        eProcessed = OK,
         invalidValue = 9929,
         notFindTool = 9930,
         ok = OK,
