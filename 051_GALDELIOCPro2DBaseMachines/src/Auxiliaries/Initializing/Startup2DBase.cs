@@ -26,12 +26,13 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Initializing
 			NotStartedUp,
 			StartingUp,
 			Ready,
-			INITIALIZING,
+			// The names the machine pieces set and read for the same states.
+			INITIALIZING = StartingUp,
 			Idle,
-			Ok,
-			Startup_Running,
-			Startup_Done,
-			Startup_Error
+			Ok = Ready,
+			Startup_Running = StartingUp,
+			Startup_Done = Ready,
+			Startup_Error = NotStartedUp
 		}
 		#endregion
 
