@@ -265,7 +265,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         [Browsable(false)]
         public bool ReferenceHole_LastDrilled1stHole_mmSpecified
         {
-            get => m_ReferenceHole_LastDrilled1stHole_mm != null && m_ReferenceHole_LastDrilled1stHole_mm.Equals(Point2D.Zero);
+            get => m_ReferenceHole_LastDrilled1stHole_mm != null && !m_ReferenceHole_LastDrilled1stHole_mm.Equals(Point2D.Zero);
         }
         #endregion
 
@@ -283,7 +283,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         [Browsable(false)]
         public bool ReferenceHole_LastDrilled2ndHole_mmSpecified
         {
-            get => m_ReferenceHole_LastDrilled2ndHole_mm != null && m_ReferenceHole_LastDrilled2ndHole_mm.Equals(Point2D.Zero);
+            get => m_ReferenceHole_LastDrilled2ndHole_mm != null && !m_ReferenceHole_LastDrilled2ndHole_mm.Equals(Point2D.Zero);
         }
         #endregion
 

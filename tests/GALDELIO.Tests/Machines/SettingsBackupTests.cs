@@ -23,5 +23,18 @@ namespace GALDELIO.Tests.Machines
             Assert.Equal(77, restarted.PritalioSettings.JumpSpeedXY_mm_s);
             Assert.NotEqual("broken", File.ReadAllText(file));
         }
+
+        [Fact]
+        public void TheLastDrilledReferenceHolesAreKeptInTheSavedMachineSettings()
+        {
+            string config = VirtualMachine.NewConfigPath();
+            var machine = VirtualMachine.Create(config);
+            machine.PritalioSettings.ReferenceHole_LastDrilled1stHole_mm = new GALDELIO.Core.Utility.Point2D(12, 34);
+            Assert.Equal(Result.Ok, machine.PritalioSettings.SaveSettings());
+
+            var restarted = VirtualMachine.Create(config);
+
+            Assert.Equal(34, restarted.PritalioSettings.ReferenceHole_LastDrilled1stHole_mm.Y);
+        }
     }
 }
