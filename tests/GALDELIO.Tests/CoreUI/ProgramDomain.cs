@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -7,9 +8,9 @@ namespace GALDELIO.Tests.CoreUI
 {
     /// <summary>
     /// Runs test bodies where GALDELIO.exe is the entry assembly, as when the program runs (in the test runner's
-    /// domain Assembly.GetEntryAssembly() is null): a domain beside the test output executes GALDELIO.exe, whose
-    /// start is ended at its first idle message loop (or stops at its first fault); the program's code run there
-    /// afterwards sees GALDELIO.exe as its entry. A body hands its findings back with AppDomain.SetData.
+    /// domain Assembly.GetEntryAssembly() is null): a domain beside the test output executes GALDELIO.exe; its start
+    /// is ended by disposing its forms whenever one of its message loops idles (or stops at its first fault), and the
+    /// program's code run there afterwards sees GALDELIO.exe as its entry. A body hands its findings back by SetData.
     /// </summary>
     internal static class ProgramDomain
     {
@@ -33,7 +34,7 @@ namespace GALDELIO.Tests.CoreUI
                     myDomain.DoCallBack(() =>
                     {
                         Application.Idle -= endStart;
-                        while (Application.OpenForms.Count > 0) Application.OpenForms[0].Dispose();
+                        endStart(null, null);
                     });
                 }) { IsBackground = true };
                 aStart.SetApartmentState(ApartmentState.STA);
@@ -48,8 +49,7 @@ namespace GALDELIO.Tests.CoreUI
 
         private static void endStart(object theSender, EventArgs theArgs)
         {
-            Application.Idle -= endStart;
-            Application.Exit();
+            foreach (Form aForm in Application.OpenForms.Cast<Form>().ToArray()) aForm.Dispose();
         }
     }
 }
