@@ -11,11 +11,12 @@ namespace GALDELIO.Tests.CoreUI
     public class AboutOperationTests
     {
         [Fact]
-        public void TheAboutBoxListsTheProgramWithItsVersion()
+        public void TheAboutBoxListsTheProgramWithItsVersionMarkedAsDemo()
         {
             object aRows = ProgramDomain.Run(() =>
             {
                 new Shell();
+                OperationAbout.IsDemoVersion = true;
                 using (var aTimer = new Timer { Interval = 50 })
                 {
                     aTimer.Tick += (s, e) =>
@@ -32,7 +33,7 @@ namespace GALDELIO.Tests.CoreUI
                 }
             }, "rows");
 
-            Assert.Contains("GALDELIO.exe 1", (string[])aRows);
+            Assert.Contains((string[])aRows, r => r.StartsWith("GALDELIO.exe 1 ") && r.EndsWith("STR_INTERFACE_HEADER_COPY_DEMO_WORKDAYS_LEFT"));
         }
     }
 }
