@@ -25,7 +25,7 @@ namespace GALDELIO.Tests.CoreUI
                     aSource.FileName = aTemplate;
                     aSource.Save();
                 }
-                new Shell().InitialiseDemoMode(false);
+                new Shell();
                 PreferencesController aPrefs = UILogicController.PreferencesController;
                 foreach (UILogicController.Parameter aParameter in Enum.GetValues(typeof(UILogicController.Parameter)))
                     aPrefs.RegisterParameter((int)aParameter, aParameter.ToString(), aParameter.ToString(), ParameterScope.Global);
@@ -40,7 +40,7 @@ namespace GALDELIO.Tests.CoreUI
                 aStack.StartOperation((int)OperationID.Save);
                 bool aModified = aDocument.IsModified();
 
-                new Shell().InitialiseDemoMode(false);
+                new Shell();
                 UILogicController.OperationStack.StartOperation((int)OperationID.Load, aFile);
                 aDocument = UILogicController.Document;
                 AppDomain.CurrentDomain.SetData("found", new[] { aNew, aModified.ToString(), aDocument.Version, aDocument.GetObjects(ObjectType.GroupObject).Count.ToString() });
@@ -64,7 +64,7 @@ namespace GALDELIO.Tests.CoreUI
                     aSource.FileName = aFile;
                     aSource.Save();
                 }
-                new Shell().InitialiseDemoMode(false);
+                new Shell();
                 OperationStack aStack = UILogicController.OperationStack;
                 aStack.StartOperation((int)OperationID.Load, aFile);
                 string aLoaded = UILogicController.Document.Version;
