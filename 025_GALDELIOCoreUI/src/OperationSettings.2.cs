@@ -257,9 +257,10 @@ namespace GALDELIO.Core.UI {
         #endregion Helper Methods
 
         #region Start-up
-        /// <summary>Lets every settings page read and take over the stored preferences, without showing the dialog.</summary>
+        /// <summary>Applies the values of every settings page as the dialog's OK does, without showing the dialog
+        /// (its pages read the document, which the start has not made yet).</summary>
         public void Apply() {
-            loadPreferences((FormSettings)OperationView);
+            savePreferences(UILogicController.PreferencesController);
         }
         #endregion
     }

@@ -26,11 +26,13 @@ namespace GALDELIO.Core.UI
       /// </summary>
       private enum demoModeState
       {
-         Uninitialized,
          NoDemo,
          DemoRunning,
          DemoExpired,
-         DemoClosing
+         DemoClosing,
+         // Before the demo mode is initialised the program is in no demo: the first switch into it
+         // reads the registry timers.
+         Uninitialized = NoDemo
       }
 
    internal static IMessageController GetMessageController()

@@ -222,6 +222,11 @@ namespace GALDELIO.Core.UI
 
             initDockingLayout();
 
+            // The design templates are written to the preferences before the first document is
+            // made (from the command line's file, an auto-save copy or a new one).
+            checkTemplates();
+            CreateDefaultDocument();
+
             registerGlobalParent(myMainFrame);
 
             initKeyHandling();

@@ -69,10 +69,9 @@ namespace GALDELIO.Core.UI.Common
         /// <param name="theIsSecondary">Determines if the toolstrip is a secondary toolstrip.</param>
         private void changeShowToolTips(bool theIsShow, bool theIsAppendShortcuts, System.Windows.Forms.ToolStrip theToolstrip, bool theIsSecondary)
         {
-            // Only secondary toolstrips are checked for the prohibit flag, and their Tag must hold
-            // a ToolstripModificationFlags value or the cast throws; primary toolstrips are always
-            // updated.
-            if(theIsSecondary && ((ToolstripModificationFlags)theToolstrip.Tag).HasFlag(ToolstripModificationFlags.ProhibitChangeShowToolTips))
+            // Only secondary toolstrips are checked for the prohibit flag, as for the symbol size
+            // and button style; primary toolstrips are always updated.
+            if(theIsSecondary && isChangeProhibited(theToolstrip.Tag, ToolstripModificationFlags.ProhibitChangeShowToolTips))
             {
                 return;
             }

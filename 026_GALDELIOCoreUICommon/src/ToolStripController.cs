@@ -219,7 +219,7 @@ namespace GALDELIO.Core.UI.Common
                     return;
                 }
             }
-            theToolStrip.ImageScalingSize = getSymbolScaling((string)theToolStrip.Tag, aNewScaling, theIsSecondary);
+            theToolStrip.ImageScalingSize = getSymbolScaling(theToolStrip.Tag as string, aNewScaling, theIsSecondary);
 
             // Each item suspends layout on its owner, so the strip's suspend count rises once per
             // item. The loop below resumes the same number of times, and layout runs only after

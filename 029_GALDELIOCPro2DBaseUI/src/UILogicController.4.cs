@@ -74,6 +74,8 @@ namespace GALDELIO.CPro2DBase.UI
       /// </summary>
       protected override void checkTemplates()
       {
+         // The product's templates are known from here on (late initialization).
+         initTemplates();
          for (int i = 0; i < myTemplates.Length; i++)
          {
             // Each template gets its own section, named by the section prefix followed by its

@@ -20,11 +20,11 @@ namespace GALDELIO.Core.UI.View3D
         private Point myLastPoint;
         private Rectangle myRect;
         private double myCurScale;
-        private readonly ContextHandle myContext;
-        private readonly TriangulatedHandle myTRect;
-        private readonly TriangulatedDrawerHandle myTRectDrawer;
-        private readonly TriangulatedHandle myTRectLine;
-        private readonly TriangulatedDrawerHandle myTRectLineDrawer;
+        private readonly ContextHandle myContext = new ContextHandle();
+        private readonly TriangulatedHandle myTRect = new TriangulatedHandle();
+        private readonly TriangulatedDrawerHandle myTRectDrawer = new TriangulatedDrawerHandle();
+        private readonly TriangulatedHandle myTRectLine = new TriangulatedHandle();
+        private readonly TriangulatedDrawerHandle myTRectLineDrawer = new TriangulatedDrawerHandle();
 
         #region Private methods
 
