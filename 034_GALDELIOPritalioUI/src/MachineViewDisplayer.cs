@@ -325,8 +325,9 @@ namespace GALDELIO.Pritalio.UI
     /// </summary>
     public void RefreshTheView()
     {
-      // This requires a view found earlier by MachiningView; myViewController is null otherwise.
-      myViewController.UpdateView();
+      // The machining view is looked up as for the drawing calls; without a shown machining view
+      // there is nothing to refresh.
+      MachiningView?.UpdateView();
     }
 
     /// <summary>
