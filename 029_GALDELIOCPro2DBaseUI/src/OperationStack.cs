@@ -569,6 +569,7 @@ namespace GALDELIO.CPro2DBase.UI
                 case OperationID.ImportRedefineWithStandardTool:
                     operation = new OperationImport3D();
                     break;
+                case OperationID.Import:
                 case OperationID.ImportTopography:
                     operation = new OperationImport(id);
                     break;
