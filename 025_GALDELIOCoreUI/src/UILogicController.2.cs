@@ -284,14 +284,13 @@ namespace GALDELIO.Core.UI
         }
 
         /// <summary>
-        /// The views and controllers of the derived controller (init), then the menus, tool strips and
-        /// hot keys, which the derived customization fills from those controllers, then the window
-        /// placement and the layout.
+        /// The menus, tool strips and hot keys, then the views of the derived controller (init), then
+        /// the window placement and the layout.
         /// </summary>
         private void initDockingLayout()
         {
-            init();
             initUICustomazation();
+            init();
             setupMainFrame();
         }
 

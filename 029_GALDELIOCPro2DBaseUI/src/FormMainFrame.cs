@@ -316,10 +316,6 @@ namespace GALDELIO.CPro2DBase.UI
             ((ViewFrameLayer)myViews[ViewType.Layer]).Name = ViewType.Layer.ToString();
             ((ViewFrameLayer)myViews[ViewType.Layer]).LocKey = "GALDELIOKeys.ViewFrameLayer";
 
-            myViews[ViewType.Processing] = new ViewFrameData();
-            ((ViewFrameData)myViews[ViewType.Processing]).Name = ViewType.Processing.ToString();
-            ((ViewFrameData)myViews[ViewType.Processing]).LocKey = "GALDELIOKeys.ViewFrameProcessing";
-
             myViews[ViewType.ProcessingRegions] = new ViewFrameData();
             ((ViewFrameData)myViews[ViewType.ProcessingRegions]).Name = ViewType.ProcessingRegions.ToString();
             ((ViewFrameData)myViews[ViewType.ProcessingRegions]).LocKey = "GALDELIOKeys.ViewFrameProcessingRegions";

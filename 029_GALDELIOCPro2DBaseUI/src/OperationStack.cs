@@ -569,7 +569,6 @@ namespace GALDELIO.CPro2DBase.UI
                 case OperationID.ImportRedefineWithStandardTool:
                     operation = new OperationImport3D();
                     break;
-                case OperationID.Import:
                 case OperationID.ImportTopography:
                     operation = new OperationImport(id);
                     break;

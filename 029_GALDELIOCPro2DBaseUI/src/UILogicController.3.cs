@@ -453,17 +453,5 @@ namespace GALDELIO.CPro2DBase.UI
 
       /// <summary>Whether objects that an internal operation creates are shown.</summary>
       public bool EnableShowObjects { get; set; }
-
-      #region Start: the machine controllers, then the view controllers
-      /// <summary>
-      /// The machine data, placement and machine controllers are built before the views that use them.
-      /// </summary>
-      protected override void init()
-      {
-         base.init();
-         createMachineControllers();
-         createViewControllers();
-      }
-      #endregion
     }
 }

@@ -65,10 +65,8 @@ namespace GALDELIO.CPro2DBase.UI
       /// </summary>
       public override void UpdateLanguage()
       {
-         // Translations in the tool library depend on the user level. At a first start the
-         // language is set before the library is made; Init sets its level once it is.
-         if (ToolLibrary != null)
-            setToolLibraryUserLevel();
+         // Translations in the tool library depend on the user level.
+         setToolLibraryUserLevel();
       }
 
       /// <summary>

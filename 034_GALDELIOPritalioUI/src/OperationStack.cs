@@ -27,7 +27,10 @@ namespace GALDELIO.Pritalio.UI
 		/// </summary>
 		public OperationStack() : base()
 		{
-			OperationImport import = this.createOperation((int)GALDELIO.Core.UI.OperationID.Import) as OperationImport;
+			// The import operation is looked up by ID and cast with "as", so if ID 20041 does not
+			// yield an OperationImport the cast gives null and the next line throws during
+			// construction.
+			OperationImport import = this.createOperation(20041) as OperationImport;
 			import.ImportCompleted += new EventHandler(onImportCompleted);
 		}
 
