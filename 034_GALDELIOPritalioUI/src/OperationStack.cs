@@ -27,10 +27,8 @@ namespace GALDELIO.Pritalio.UI
 		/// </summary>
 		public OperationStack() : base()
 		{
-			// The import operation is looked up by ID and cast with "as", so if ID 20041 does not
-			// yield an OperationImport the cast gives null and the next line throws during
-			// construction.
-			OperationImport import = this.createOperation(20041) as OperationImport;
+			// The import operation is looked up by the ID under which the 2D base stack builds it.
+			OperationImport import = this.createOperation((int)GALDELIO.Core.UI.OperationID.ImportTopography) as OperationImport;
 			import.ImportCompleted += new EventHandler(onImportCompleted);
 		}
 
@@ -195,8 +193,8 @@ namespace GALDELIO.Pritalio.UI
 
         #region Operations of the machine UI
         /// <summary>
-        /// Creates the machine UI's own settings dialog and machine connection for the ids they
-        /// carry; every other id comes from the base.
+        /// Creates the machine UI's own settings dialog, machine connection and machining operations
+        /// for the ids they carry; every other id comes from the base.
         /// </summary>
         protected override IOperationController createOperation(int id)
         {
@@ -206,6 +204,24 @@ namespace GALDELIO.Pritalio.UI
                     return new OperationSettings();
                 case (int)OperationID.MachineConnect:
                     return new OperationConnection();
+                case (int)OperationID.TechDialog:
+                    return new OperationTechDialog();
+                case (int)OperationID.InsulateMillDrill:
+                    return new OperationInsulate();
+                case (int)OperationID.ContourRouting:
+                    return new OperationContourRouting();
+                case (int)OperationID.EditBreakOutTabs:
+                    return new OperationEditBreakOutTabs();
+                case (int)OperationID.ComputeDrillToolpath:
+                    return new OperationDrilling();
+                case (int)OperationID.ComputePocketToolpath:
+                    return new OperationPocketToolpath();
+                case (int)OperationID.Milling25DToolpath:
+                    return new OperationMilling25DToolpath();
+                case (int)OperationID.Dispense:
+                    return new OperationDispense();
+                case (int)OperationID.DispenseToolpath:
+                    return new OperationDispenseToolpath();
                 default:
                     return base.createOperation(id);
             }

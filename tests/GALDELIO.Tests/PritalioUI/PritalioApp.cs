@@ -1,0 +1,44 @@
+using System;
+using System.IO;
+using System.Reflection;
+using GALDELIO.Core.OCC.Common;
+using GALDELIO.Pritalio.UI;
+using GALDELIO.Tests.CoreUI;
+using CoreController = GALDELIO.Core.UI.UILogicController;
+
+namespace GALDELIO.Tests.PritalioUI
+{
+    /// <summary>
+    /// The program's own logic controller over a document: the core parts as the core test host builds them,
+    /// the tool library, the machine controllers, the program's operation stack and main frame.
+    /// </summary>
+    internal static class PritalioApp
+    {
+        private const BindingFlags Fields = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        internal static UILogicController Host(OccDocument theDocument)
+        {
+            CoreController aShell = new Shell(theDocument);
+            // the install folders beside the executable
+            foreach (string aFolder in new[] { "ExampleData", "Templates" })
+                Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, aFolder));
+            // the controller's handlers on the program-wide unit and separator events stay out: other tests host other controllers
+            FieldInfo[] aStatics = { typeof(GALDELIO.Core.Utility.NumberProvider).GetField("myDecimalSeparatorChanged", BindingFlags.Static | BindingFlags.NonPublic),
+                typeof(GALDELIO.Core.Utility.UnitSystem).GetField("UnitSystemChangedEventHandler", BindingFlags.Static | BindingFlags.NonPublic) };
+            object[] aHandlers = Array.ConvertAll(aStatics, f => f.GetValue(null));
+            UILogicController aController = new UILogicController();
+            for (int i = 0; i < aStatics.Length; i++)
+                aStatics[i].SetValue(null, aHandlers[i]);
+            foreach (FieldInfo aField in typeof(CoreController).GetFields(Fields))
+                aField.SetValue(aController, aField.GetValue(aShell));
+            typeof(CoreController).GetField("myToolLibrary", Fields).SetValue(aController, GALDELIO.Tests.ToolLibrary.ToolLibraryTests.Start(GALDELIO.Tests.ToolLibrary.ToolLibraryTests.NewDirectory()));
+            // the process data, placement, machine and processing controllers as the program's start creates them
+            typeof(UILogicController).GetMethod("createMachineControllers", Fields).Invoke(aController, null);
+            var aFrame = new FormMainFrame(null);
+            aFrame.InitializeComponents();
+            typeof(CoreController).GetField("myMainFrame", Fields).SetValue(aController, aFrame);
+            typeof(CoreController).GetField("myOperationStack", Fields).SetValue(aController, new OperationStack());
+            return aController;
+        }
+    }
+}
