@@ -336,10 +336,6 @@ namespace GALDELIO.CPro2DBase.UI
                     operation = new OperationAssignTool(UILogicController.Instance2DBase.ToolLibrary,
                         getDefaultToolType(), new OCC.Algo.ToolModelExt(UILogicController.Document as Core.OCC.Common.OccDocument), ViewType.View3d);
                     break;
-                case OperationID.ToolLibrary:
-                    operation = new OperationTools(UILogicController.Instance2DBase.ToolLibrary,
-                        getDefaultToolType(), new OCC.Algo.ToolModelExt(UILogicController.Document as Core.OCC.Common.OccDocument), ViewType.View3d);
-                    break;
                 case OperationID.ControlPanel:
                     // The camera operation is given the ControlPanel id here, unlike CameraCaddy
                     // below, which passes its own id. The same class therefore serves both entries

@@ -193,7 +193,7 @@ namespace GALDELIO.Pritalio.UI
 
         #region Operations of the machine UI
         /// <summary>
-        /// Creates the machine UI's own settings dialog, machine connection and machining operations
+        /// Creates the machine UI's own settings dialog, machine connection, tool library and machining operations
         /// for the ids they carry; every other id comes from the base.
         /// </summary>
         protected override IOperationController createOperation(int id)
@@ -204,6 +204,9 @@ namespace GALDELIO.Pritalio.UI
                     return new OperationSettings();
                 case (int)OperationID.MachineConnect:
                     return new OperationConnection();
+                case (int)GALDELIO.Core.UI.OperationID.ToolLibrary:
+                    return new OperationPritalioTools(UILogicController.InstanceRP.ToolLibrary, getDefaultToolType(),
+                        new GALDELIO.CPro2DBase.OCC.Algo.ToolModelExt(UILogicController.Document as GALDELIO.Core.OCC.Common.OccDocument), ViewType.View3d);
                 case (int)OperationID.TechDialog:
                     return new OperationTechDialog();
                 case (int)OperationID.InsulateMillDrill:

@@ -16,7 +16,7 @@ namespace GALDELIO.Tests.PritalioUI
     {
         private const BindingFlags Fields = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 
-        internal static UILogicController Host(OccDocument theDocument)
+        internal static UILogicController Host(OccDocument theDocument, string theToolLibrary = null)
         {
             CoreController aShell = new Shell(theDocument);
             // the install folders beside the executable
@@ -31,7 +31,7 @@ namespace GALDELIO.Tests.PritalioUI
                 aStatics[i].SetValue(null, aHandlers[i]);
             foreach (FieldInfo aField in typeof(CoreController).GetFields(Fields))
                 aField.SetValue(aController, aField.GetValue(aShell));
-            typeof(CoreController).GetField("myToolLibrary", Fields).SetValue(aController, GALDELIO.Tests.ToolLibrary.ToolLibraryTests.Start(GALDELIO.Tests.ToolLibrary.ToolLibraryTests.NewDirectory()));
+            typeof(CoreController).GetField("myToolLibrary", Fields).SetValue(aController, GALDELIO.Tests.ToolLibrary.ToolLibraryTests.Start(theToolLibrary ?? GALDELIO.Tests.ToolLibrary.ToolLibraryTests.NewDirectory()));
             // the process data, placement, machine and processing controllers as the program's start creates them
             typeof(UILogicController).GetMethod("createMachineControllers", Fields).Invoke(aController, null);
             var aFrame = new FormMainFrame(null);

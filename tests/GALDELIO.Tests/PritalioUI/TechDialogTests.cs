@@ -13,17 +13,18 @@ namespace GALDELIO.Tests.PritalioUI
     /// <summary>The technology dialog: the board's layers switch its production steps on, OK runs them and the report lists each step.</summary>
     public class TechDialogTests
     {
-        /// <summary>A board with a copper layer and a drill layer, the program's controller over it, the board material chosen.</summary>
-        internal static OccDocument Board(out int theCopper)
+        /// <summary>A board with a copper layer and a drill layer (a pad and a hole), the program's controller over it, the board material chosen.</summary>
+        internal static OccDocument Board(out int theCopperLayer, string theToolLibrary = null)
         {
             var aDocument = new OccDocument();
-            var aController = PritalioApp.Host(aDocument);
+            var aController = PritalioApp.Host(aDocument, theToolLibrary);
             aController.ProcessTools.ActualMaterial = aController.ToolLibrary.ToolDataHandler.GetAvailableMaterials().First(m => m.Name == "FR4");
             var aLayers = new LayerModel(aDocument);
             int aTop = aLayers.CreateNewLayer("Top"), aDrill = aLayers.CreateNewLayer("Drill");
             aLayers.SetTechnology(aTop, LayerModel.TD_WIRING);
             aLayers.SetTechnology(aDrill, LayerModel.TD_DRILLING);
-            theCopper = new GeomBuildModel(aDocument).CreateCircle(aTop, 1, 1, 0.5, true, false);
+            new GeomBuildModel(aDocument).CreateCircle(aTop, 1, 1, 0.5, true, false);
+            theCopperLayer = aTop;
             new GeomBuildModel(aDocument).CreateCircle(aDrill, 1, 1, 0.5, true, false);
             return aDocument;
         }
