@@ -72,7 +72,7 @@ namespace GALDELIO.Pritalio.UI
 
         private int myDefaultMillSpeed;
 
-        private List<ToolOfToolHolder> myToolInHolder;
+        private List<ToolOfToolHolder> myToolInHolder = new List<ToolOfToolHolder>();
 
         /// <summary>
         /// Actual processing time in s

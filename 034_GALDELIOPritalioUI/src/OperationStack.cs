@@ -27,10 +27,10 @@ namespace GALDELIO.Pritalio.UI
 		/// </summary>
 		public OperationStack() : base()
 		{
-			// The import operation is looked up by ID and cast with "as", so if ID 20041 does not
+			// The import operation is looked up by ID and cast with "as", so if the ID does not
 			// yield an OperationImport the cast gives null and the next line throws during
 			// construction.
-			OperationImport import = this.createOperation(20041) as OperationImport;
+			OperationImport import = this.GetOperation((int)GALDELIO.Core.UI.OperationID.ImportTopography) as OperationImport;
 			import.ImportCompleted += new EventHandler(onImportCompleted);
 		}
 
@@ -195,8 +195,8 @@ namespace GALDELIO.Pritalio.UI
 
         #region Operations of the machine UI
         /// <summary>
-        /// Creates the machine UI's own settings dialog and machine connection for the ids they
-        /// carry; every other id comes from the base.
+        /// Creates the machine UI's own settings dialog, tool library, machine connection and wizards for the ids
+        /// they carry; every other id comes from the base.
         /// </summary>
         protected override IOperationController createOperation(int id)
         {
@@ -206,6 +206,23 @@ namespace GALDELIO.Pritalio.UI
                     return new OperationSettings();
                 case (int)OperationID.MachineConnect:
                     return new OperationConnection();
+                case (int)GALDELIO.Core.UI.OperationID.ToolLibrary:
+                    return new OperationPritalioTools(UILogicController.Instance.ToolLibrary, getDefaultToolType(),
+                        new GALDELIO.CPro2DBase.OCC.Algo.ToolModelExt(UILogicController.Document as GALDELIO.Core.OCC.Common.OccDocument), ViewType.View2D);
+                case (int)OperationID.EquipmentConfigurationWizard:
+                    return new Wizard.OperationECWizard();
+                case (int)OperationID.ProcessPlanningWizard:
+                    return new Wizard.OperationPPWizard();
+                case (int)OperationID.BoardProductionWizard:
+                    return new Wizard.OperationBPWizard();
+                case (int)OperationID.DispensePreparationWizard:
+                    return new Wizard.OperationDPWizard();
+                case (int)OperationID.DispenseProcessWizard:
+                    return new Wizard.OperationDispenseWizard();
+                case (int)OperationID.LSCWizard:
+                    return new Wizard.OperationLSCWizard();
+                case (int)OperationID2DBase.MaintenanceWizard:
+                    return new Wizard.OperationMaintenanceWizard();
                 default:
                     return base.createOperation(id);
             }

@@ -120,11 +120,11 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Wizard
          highlight(nextChapter(myList.SelectedIndex, -1));
       }
 
-      /// <summary>Highlights the first entry: with head nodes (collapsable) the first entry below the head.</summary>
+      /// <summary>Highlights and reports the first entry: with head nodes (collapsable) the first entry below the head.</summary>
       public void ResetToFirstSelection(bool isCollapsable)
       {
          int anIndex = isCollapsable ? 1 : 0;
-         if (anIndex < myVisibleNodes.Count) selectSilently(anIndex);
+         if (anIndex < myVisibleNodes.Count) highlight(anIndex);
       }
 
       private int nextChapter(int theIndex, int theStep)
