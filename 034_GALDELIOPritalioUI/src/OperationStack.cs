@@ -195,6 +195,9 @@ namespace GALDELIO.Pritalio.UI
         /// <summary>
         /// Creates the machine UI's own settings dialog, machine connection, tool library and machining operations
         /// for the ids they carry; every other id comes from the base.
+
+        /// Creates the machine UI's own settings dialog, tool library, machine connection and wizards for the ids
+        /// they carry; every other id comes from the base.
         /// </summary>
         protected override IOperationController createOperation(int id)
         {
@@ -225,6 +228,23 @@ namespace GALDELIO.Pritalio.UI
                     return new OperationDispense();
                 case (int)OperationID.DispenseToolpath:
                     return new OperationDispenseToolpath();
+
+                    return new OperationPritalioTools(UILogicController.Instance.ToolLibrary, getDefaultToolType(),
+                        new GALDELIO.CPro2DBase.OCC.Algo.ToolModelExt(UILogicController.Document as GALDELIO.Core.OCC.Common.OccDocument), ViewType.View2D);
+                case (int)OperationID.EquipmentConfigurationWizard:
+                    return new Wizard.OperationECWizard();
+                case (int)OperationID.ProcessPlanningWizard:
+                    return new Wizard.OperationPPWizard();
+                case (int)OperationID.BoardProductionWizard:
+                    return new Wizard.OperationBPWizard();
+                case (int)OperationID.DispensePreparationWizard:
+                    return new Wizard.OperationDPWizard();
+                case (int)OperationID.DispenseProcessWizard:
+                    return new Wizard.OperationDispenseWizard();
+                case (int)OperationID.LSCWizard:
+                    return new Wizard.OperationLSCWizard();
+                case (int)OperationID2DBase.MaintenanceWizard:
+                    return new Wizard.OperationMaintenanceWizard();
                 default:
                     return base.createOperation(id);
             }
