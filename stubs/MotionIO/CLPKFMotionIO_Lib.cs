@@ -87,7 +87,9 @@ internal unsafe struct CLPKFMotionIO_Lib
     /// <summary>Reports the axes of theMask moved and the command finished, as the controller does.</summary>
     private static int Finish(Machine m, int theMask)
     {
-        uint id = ++m.Transaction;
+        // a command sent under a transaction id the host set is reported with that id
+        double aSetId;
+        uint id = m.Values.TryGetValue("TransactionId", out aSetId) && m.Values.Remove("TransactionId") ? (uint)aSetId : ++m.Transaction;
         double[] p = (double[])m.Position.Clone();
         Post(m, () =>
         {

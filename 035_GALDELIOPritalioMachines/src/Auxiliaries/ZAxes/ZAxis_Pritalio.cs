@@ -223,6 +223,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ZAxes
 
             // Any of these running operations permits the move outside the area; the checks are
             // independent, so their order does not change the result.
+            if (m_Pritalio.ActiveOperations.Contains(ActiveOperation.ToolExchange))
+            {
+                return Result.NoError;
+            }
+
             if (m_Pritalio.ActiveOperations.Contains(ActiveOperation.FiducialSearch))
             {
                 return Result.NoError;
