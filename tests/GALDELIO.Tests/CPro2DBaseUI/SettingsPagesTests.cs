@@ -9,7 +9,7 @@ namespace GALDELIO.Tests.CPro2DBaseUI
     public class SettingsPagesTests
     {
         /// <summary>What a page shows after it was changed, stored, and read back by a page opened anew.</summary>
-        private static T reopen<T>(PreferencesController thePreferences, Action<T> theChange) where T : SettingsObjectBase
+        internal static T reopen<T>(PreferencesController thePreferences, Action<T> theChange) where T : SettingsObjectBase
         {
             var aPanel = new SettingsPanelController(new ControlSettingsPanel());
             var aPage = (T)Activator.CreateInstance(typeof(T), aPanel);
