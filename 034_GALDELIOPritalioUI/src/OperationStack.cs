@@ -204,6 +204,20 @@ namespace GALDELIO.Pritalio.UI
             {
                 case (int)GALDELIO.Core.UI.OperationID.Options:
                     return new OperationSettings();
+                case (int)OperationID.ToolMagazinAsignment:
+                    return new OperationToolMagazin();
+                case (int)OperationID.ProcessAll:
+                    return new OperationProcessPhase();
+                case (int)OperationID.ProcessToolpath:
+                    return new OperationProcessToolpath();
+                case (int)OperationID.ProcessFollowing:
+                    return new OperationProcessFollowing();
+                case (int)OperationID.ProcessStop:
+                    return new OperationProcessStop();
+                case (int)OperationID.CameraHeadOffset:
+                    return new OperationCameraHeadOffset();
+                case (int)OperationID2DBase.SelectCameraType:
+                    return new OperationSelectCameraType();
                 case (int)OperationID.MachineConnect:
                     return new OperationConnection();
                 default:
