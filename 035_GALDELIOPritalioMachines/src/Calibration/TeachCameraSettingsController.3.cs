@@ -24,8 +24,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         /// <param name="theUsedTeachingPosition">Position of machine at teaching</param>	
         public void SetCameraOffset(Point2D theOffset, Point2D theUsedTeachingPosition)
         {
-            theOffset.CopyTo(m_Pritalio.PritalioSettings.Camera.Offset_mm);
-            theUsedTeachingPosition.CopyTo(m_Pritalio.PritalioSettings.Camera.UsedOffsetTeachPosition_mm);
+            // the settings hold no points until a value is taught, so copies are stored
+            m_Pritalio.PritalioSettings.Camera.Offset_mm = new Point2D(theOffset);
+            m_Pritalio.PritalioSettings.Camera.UsedOffsetTeachPosition_mm = new Point2D(theUsedTeachingPosition);
         }
 
         /// <summary>

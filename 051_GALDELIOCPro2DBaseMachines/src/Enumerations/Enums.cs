@@ -188,9 +188,10 @@ namespace GALDELIO.CPro2DBase.Machines.Enumerations
         eNoUHFAutomatic,
         eTopographyColor,
         eUHF,
-        mtCameraHead,
-        mtWorkingHead,
         MicroFrezsWithGP,
+        // the camera head offset teaching names the camera and the working (mill-drill) head so
+        mtCameraHead = Camera,
+        mtWorkingHead = Mill,
     }
 
 	/// <summary>
