@@ -84,10 +84,11 @@ internal unsafe struct CLPKFMotionIO_Lib
         m.Queue.Add(theAction);
     }
 
-    /// <summary>Reports the axes of theMask moved and the command finished, as the controller does.</summary>
+    /// <summary>Reports the axes of theMask moved and the command finished, as the controller does, under the
+    /// transaction id set for this command (else a number of its own).</summary>
     private static int Finish(Machine m, int theMask)
     {
-        uint id = ++m.Transaction;
+        uint id = m.Values.TryGetValue("TransactionId", out double given) && m.Values.Remove("TransactionId") ? (uint)given : ++m.Transaction;
         double[] p = (double[])m.Position.Clone();
         Post(m, () =>
         {

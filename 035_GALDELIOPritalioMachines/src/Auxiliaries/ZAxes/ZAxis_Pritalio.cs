@@ -253,7 +253,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ZAxes
                 return Result.NoError;
             }
 
-            if (m_Pritalio.ActiveOperations.Contains(ActiveOperation.FiducialConfirm))
+            if (m_Pritalio.ActiveOperations.Contains(ActiveOperation.FiducialConfirm) || m_Pritalio.ActiveOperations.Contains(ActiveOperation.ToolExchange))
             {
                 return Result.NoError;
             }

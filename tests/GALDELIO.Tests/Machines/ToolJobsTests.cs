@@ -1,0 +1,42 @@
+using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.Pritalio.Machines;
+using GALDELIO.Pritalio.Machines.Machine;
+using GALDELIO.Pritalio.Machines.ToolControlling;
+using Xunit;
+
+namespace GALDELIO.Tests.Machines
+{
+    /// <summary>Tool magazine, exchange, depth adjustment and reference holes on the virtual machine.</summary>
+    public class ToolJobsTests
+    {
+        // Spot positions behind the working area, as the tool holder teaching stores them.
+        private static void teachMagazine(PritalioController theMachine)
+        {
+            var magazine = new ToolHolderMagazine(theMachine.MaxToolPositions);
+            for (int i = 0; i < 3; i++)
+            {
+                var spot = new ToolHolderMagazineSpot();
+                spot.Position.X = 50 + 20 * i;
+                spot.Position.Y = 300;
+                magazine.AddMagazineSpot(spot);
+            }
+            theMachine.ToolController.ToolHolderMagazine = magazine;
+            // Change heights as the table height teaching derives them (1 mm below a table at 40 mm).
+            theMachine.PritalioSettings.ToolMagazineChangeHeight_mm = 39;
+            theMachine.PritalioSettings.ToolMagazineMaxChangeHeight_mm = theMachine.PritalioSettings.Dimensions.SoftFrame_mm.ZMax;
+        }
+
+        [Fact]
+        public void TheMagazineToolIsTakenIntoTheSpindleAndPutBack()
+        {
+            var machine = VirtualMachine.Connected();
+            var tools = machine.ToolController;
+            teachMagazine(machine);
+            Assert.Equal(Result.Ok, tools.ExchangeTool(1, PritalioToolType.MILLING));
+            Assert.Equal(1, tools.ActiveToolId);
+            Assert.Equal(Result.Ok, tools.ExchangeTool(-1, PritalioToolType.NONE));
+            Assert.Equal(-1, tools.ActiveToolId);
+            machine.Connection.DisconnectDevice();
+        }
+    }
+}
