@@ -84,7 +84,8 @@ internal unsafe struct CLPKFMotionIO_Lib
         m.Queue.Add(theAction);
     }
 
-    /// <summary>Reports the axes of theMask moved and the command finished, as the controller does.</summary>
+    /// <summary>Reports the axes of theMask moved and the command finished, as the controller does, under the
+    /// transaction id set for this command (else a number of its own).</summary>
     private static int Finish(Machine m, int theMask)
     {
         // a command sent under a transaction id the host set is reported with that id
