@@ -19,7 +19,7 @@ namespace GALDELIO.Tests.PritalioUI
             // the program's logic controller, made as the start makes it, beside the install folders
             Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ExampleData"));
             Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Templates"));
-            new UILogicController();
+            PritalioApp.NewController();
             using (FormSMCUIVDEBUGCommand aConsole = new FormSMCUIVDEBUGCommand())
             {
                 aConsole.Show();

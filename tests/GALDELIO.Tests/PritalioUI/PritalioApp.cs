@@ -16,19 +16,25 @@ namespace GALDELIO.Tests.PritalioUI
     {
         private const BindingFlags Fields = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 
-        internal static UILogicController Host(OccDocument theDocument, string theToolLibrary = null)
+        /// <summary>The program's logic controller; its handlers on the program-wide unit and separator events stay out: other tests host other controllers.</summary>
+        internal static UILogicController NewController()
         {
-            CoreController aShell = new Shell(theDocument);
-            // the install folders beside the executable
-            foreach (string aFolder in new[] { "ExampleData", "Templates" })
-                Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, aFolder));
-            // the controller's handlers on the program-wide unit and separator events stay out: other tests host other controllers
             FieldInfo[] aStatics = { typeof(GALDELIO.Core.Utility.NumberProvider).GetField("myDecimalSeparatorChanged", BindingFlags.Static | BindingFlags.NonPublic),
                 typeof(GALDELIO.Core.Utility.UnitSystem).GetField("UnitSystemChangedEventHandler", BindingFlags.Static | BindingFlags.NonPublic) };
             object[] aHandlers = Array.ConvertAll(aStatics, f => f.GetValue(null));
             UILogicController aController = new UILogicController();
             for (int i = 0; i < aStatics.Length; i++)
                 aStatics[i].SetValue(null, aHandlers[i]);
+            return aController;
+        }
+
+        internal static UILogicController Host(OccDocument theDocument, string theToolLibrary = null)
+        {
+            CoreController aShell = new Shell(theDocument);
+            // the install folders beside the executable
+            foreach (string aFolder in new[] { "ExampleData", "Templates" })
+                Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, aFolder));
+            UILogicController aController = NewController();
             foreach (FieldInfo aField in typeof(CoreController).GetFields(Fields))
                 aField.SetValue(aController, aField.GetValue(aShell));
             typeof(CoreController).GetField("myToolLibrary", Fields).SetValue(aController, GALDELIO.Tests.ToolLibrary.ToolLibraryTests.Start(theToolLibrary ?? GALDELIO.Tests.ToolLibrary.ToolLibraryTests.NewDirectory()));
