@@ -171,10 +171,9 @@ namespace GALDELIO.Core.IContracts
         OperationGraphics = View2D,
         Viewer2D = View2D,
         ViewerCAM = ToolpathView,
-        // The product's processing view is its positioning view (the 2D base frame lays it out as Processing).
-        PositioningViewFrame = ProcessingView,
         // Views the product UI layer (034) names that had no value.
-        ToolInfo = Attributes + 1,
+        PositioningViewFrame = Attributes + 1,
+        ToolInfo,
         // Names under which the product machine logic (034) names the views it opens around processing.
         MachProcessingViewLock = ProcessingView,
         MachNCPViewLock = ToolpathView,

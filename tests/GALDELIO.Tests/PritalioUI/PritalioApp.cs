@@ -22,6 +22,9 @@ namespace GALDELIO.Tests.PritalioUI
             FieldInfo[] aStatics = { typeof(GALDELIO.Core.Utility.NumberProvider).GetField("myDecimalSeparatorChanged", BindingFlags.Static | BindingFlags.NonPublic),
                 typeof(GALDELIO.Core.Utility.UnitSystem).GetField("UnitSystemChangedEventHandler", BindingFlags.Static | BindingFlags.NonPublic) };
             object[] aHandlers = Array.ConvertAll(aStatics, f => f.GetValue(null));
+            // the shared settings folder stands as an installation leaves it (other tests remove it)
+            Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
+                GALDELIO.Core.Utility.ApplicationInfo.ProductSubDirectory));
             UILogicController aController = new UILogicController();
             for (int i = 0; i < aStatics.Length; i++)
                 aStatics[i].SetValue(null, aHandlers[i]);

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using GALDELIO.Core.IContracts;
 using GALDELIO.Core.UI.Common;
 using Xunit;
 
@@ -9,10 +10,34 @@ namespace GALDELIO.Tests.Start
 {
     public class StartTests
     {
+        /// <summary>
+        /// The start runs in a domain of its own, as the program does in its process: the logic controller
+        /// hooks static events and holds the singleton, which must not reach the other tests.
+        /// </summary>
         [Fact]
         public void TheStartBuildsTheMainFrameWithItsViewsRunsUnlicensedInDemoModeAndConnectsOnceShown()
         {
-            // The shared settings folder stands as an installation leaves it, with the shipped defaults;
+            string aBase = AppDomain.CurrentDomain.BaseDirectory;
+            AppDomain aDomain = AppDomain.CreateDomain("start", null, new AppDomainSetup
+            {
+                ApplicationBase = aBase,
+                ConfigurationFile = Path.Combine(aBase, "GALDELIO.exe.config")
+            });
+            try
+            {
+                aDomain.DoCallBack(startAsMainDoes);
+                Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, connection dialog",
+                    (string)aDomain.GetData("findings"));
+            }
+            finally
+            {
+                AppDomain.Unload(aDomain);
+            }
+        }
+
+        private static void startAsMainDoes()
+        {
+            // The shared settings folder and the install folders stand as an installation leaves them;
             // DBG is the program's own switch that leaves out the system-requirements warnings.
             Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
                 GALDELIO.Core.Utility.ApplicationInfo.ProductSubDirectory));
@@ -33,28 +58,30 @@ namespace GALDELIO.Tests.Start
             OperationTracker aTracker = new OperationTracker();
             var aController = new GALDELIO.Pritalio.UI.UILogicController();
             aController.SetCallingParameter(new[] { "GALDELIO.exe" });
+            // the status server listens on a free port (other runs on this machine may hold 4710)
+            aController.StatusServerPort = 0;
             var aFrame = new GALDELIO.Pritalio.UI.FormMainFrame(aTracker);
+            string aFindings = "";
             try
             {
-                Assert.True(aController.Init(aFrame, aTracker));
-                Assert.True(aController.InitialiseDemoMode(true));
-                Assert.True(aController.IsDemoMode);
+                if (aController.Init(aFrame, aTracker)) aFindings += "initialised";
+                if (aController.InitialiseDemoMode(true) && aController.IsDemoMode) aFindings += ", demo";
                 aFrame.Show();
                 Application.DoEvents();
-                Assert.Same(aFrame, GALDELIO.Core.UI.UILogicController.MainFrame);
-                // the processing view is the positioning view; the data lists are the geometry and toolpath views
-                Assert.Same(aFrame.PositioningViewFrame, aFrame.GetView(GALDELIO.Core.IContracts.ViewType.Processing));
-                Assert.NotNull(aFrame.DataViewFrame(GALDELIO.Core.IContracts.ViewType.DataList));
-                Assert.NotNull(aController.MachineControllerPritalio);
+                if (GALDELIO.Core.UI.UILogicController.MainFrame == aFrame) aFindings += ", frame";
+                if (aFrame.GetView(ViewType.Processing) != null) aFindings += ", processing view";
+                if (aFrame.PositioningViewFrame != null) aFindings += ", positioning view";
+                if (aFrame.DataViewFrame(ViewType.DataList) != null) aFindings += ", toolpath list";
+                if (aController.MachineControllerPritalio != null) aFindings += ", machine controller";
                 // once shown, the frame starts the automatic connection, whose dialog lists the machines
-                Assert.Contains(Application.OpenForms.Cast<Form>(), f => f is GALDELIO.Pritalio.UI.FormConnection);
+                if (Application.OpenForms.Cast<Form>().Any(f => f is GALDELIO.Pritalio.UI.FormConnection)) aFindings += ", connection dialog";
             }
             finally
             {
                 anAnswer.Dispose();
                 foreach (Form aForm in Application.OpenForms.Cast<Form>().ToArray())
                     aForm.Dispose();
-                Environment.SetEnvironmentVariable("DBG", null);
+                AppDomain.CurrentDomain.SetData("findings", aFindings);
             }
         }
     }
