@@ -58,7 +58,7 @@ namespace GALDELIO.Tests.CoreUI
 
     internal sealed class Shell : UILogicController
     {
-        public Shell(IDocument theDocument = null)
+        public Shell(IDocument theDocument = null, FormMainFrame theFrame = null)
         {
             // The shared settings folder stands as an installation leaves it, with the shipped defaults.
             Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
@@ -69,7 +69,7 @@ namespace GALDELIO.Tests.CoreUI
             myPrefController = new PreferencesController(mySettingsController);
             foreach (GALDELIO.Core.UI.Common.Parameter aParameter in Enum.GetValues(typeof(GALDELIO.Core.UI.Common.Parameter)))
                 myPrefController.RegisterParameter((int)aParameter, aParameter.ToString(), aParameter.ToString(), ParameterScope.Global);
-            myMainFrame = new Frame();
+            myMainFrame = theFrame ?? new Frame();
             myMainFrame.InitializeComponents();
             myMainFrame.InitializeViews();
             myProgressable = myMainFrame.Progressable;
