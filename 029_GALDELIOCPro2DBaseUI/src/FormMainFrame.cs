@@ -320,10 +320,6 @@ namespace GALDELIO.CPro2DBase.UI
             ((ViewFrameData)myViews[ViewType.ProcessingRegions]).Name = ViewType.ProcessingRegions.ToString();
             ((ViewFrameData)myViews[ViewType.ProcessingRegions]).LocKey = "GALDELIOKeys.ViewFrameProcessingRegions";
 
-            myViews[ViewType.Processing] = new ViewFrameData();
-            ((ViewFrameData)myViews[ViewType.Processing]).Name = ViewType.Processing.ToString();
-            ((ViewFrameData)myViews[ViewType.Processing]).LocKey = "GALDELIOKeys.ViewFrameProcessing";
-
             myViews[ViewType.TranslationVector] = new ViewFrameData();
             ((ViewFrameData)myViews[ViewType.TranslationVector]).Name = ViewType.TranslationVector.ToString();
             ((ViewFrameData)myViews[ViewType.TranslationVector]).LocKey = "GALDELIOKeys.ViewFrameTranslationVector";
