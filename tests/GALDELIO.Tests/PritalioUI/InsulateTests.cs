@@ -15,20 +15,19 @@ namespace GALDELIO.Tests.PritalioUI
     /// <summary>Isolation milling, the technology dialog's first step: the copper layer with the cutter the tool library offers for the material.</summary>
     public class InsulateTests
     {
-        /// <summary>A user tool library with a universal cutter for the board material beside the shipped tools.</summary>
-        internal static string LibraryWithCutter()
+        /// <summary>A user tool library holding, beside the shipped tools, a standard tool for the board material (as the end mill's class and task).</summary>
+        internal static string LibraryWith(string theStandardTool, int theType, string theName, string theDiameter)
         {
             string aLibrary = GALDELIO.Tests.ToolLibrary.ToolLibraryTests.NewDirectory();
             Directory.CreateDirectory(aLibrary);
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ToolInstances.xml"), Path.Combine(aLibrary, "ToolInstances.xml"));
             string aData = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ToolLibrary.dsrc"));
-            // the end mill's class and its task, as the 0.2 mm cutter
             int aClassAt = aData.IndexOf("  <Class ClassId=\"StandardTool_EndMill"), aTaskAt = aData.IndexOf("<ToolClassId ClassID=\"StandardTool_EndMill");
             int aTaskStart = aData.LastIndexOf("  <ToolTask ", aTaskAt), aTaskEnd = aData.IndexOf("</ToolTask>", aTaskAt) + "</ToolTask>\n".Length;
-            string aCutter = (aData.Substring(aClassAt, aData.IndexOf("</Class>", aClassAt) + "</Class>\n".Length - aClassAt) + aData.Substring(aTaskStart, aTaskEnd - aTaskStart))
-                .Replace("StandardTool_EndMill_36mm_1mm_DisplayName", "StandardTool_UniversalCutter_36mm_02mm_DisplayName").Replace("Type=\"252\"", "Type=\"147\"")
-                .Replace("End mill 1.0 mm", "Cutter 0.2 mm").Replace("Diameter=\"1\"", "Diameter=\"0.2\"").Replace("DiameterMax=\"1\" DiameterMin=\"1\"", "DiameterMax=\"0.2\" DiameterMin=\"0.2\"");
-            File.WriteAllText(Path.Combine(aLibrary, "ToolLibrary.dsrc"), aData.Replace("</ToolXmlModel>", aCutter + "</ToolXmlModel>"));
+            string aTool = (aData.Substring(aClassAt, aData.IndexOf("</Class>", aClassAt) + "</Class>\n".Length - aClassAt) + aData.Substring(aTaskStart, aTaskEnd - aTaskStart))
+                .Replace("StandardTool_EndMill_36mm_1mm_DisplayName", "StandardTool_" + theStandardTool + "_DisplayName").Replace("Type=\"252\"", "Type=\"" + theType + "\"")
+                .Replace("End mill 1.0 mm", theName).Replace("Diameter=\"1\"", "Diameter=\"" + theDiameter + "\"").Replace("DiameterMax=\"1\" DiameterMin=\"1\"", "DiameterMax=\"" + theDiameter + "\" DiameterMin=\"" + theDiameter + "\"");
+            File.WriteAllText(Path.Combine(aLibrary, "ToolLibrary.dsrc"), aData.Replace("</ToolXmlModel>", aTool + "</ToolXmlModel>"));
             return aLibrary;
         }
 
@@ -36,7 +35,7 @@ namespace GALDELIO.Tests.PritalioUI
         public void TheCopperLayerIsInsulatedWithTheCutterIntoOneInsulationGroupAndTheStepIsReportedAndUndoable()
         {
             int aCopper;
-            using (var aDocument = TechDialogTests.Board(out aCopper, LibraryWithCutter()))
+            using (var aDocument = TechDialogTests.Board(out aCopper, LibraryWith("UniversalCutter_36mm_02mm", (int)GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType.EngravingCutter, "Cutter 0.2 mm", "0.2")))
             {
                 object aTool = null;
                 var aTimer = new Timer { Interval = 50 };
