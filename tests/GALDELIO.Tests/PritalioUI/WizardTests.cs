@@ -105,5 +105,45 @@ namespace GALDELIO.Tests.PritalioUI
             Assert.Equal(new[] { ChapterID.Connect, ChapterID.Machine, ChapterID.Machine }, aVisited.ToArray());
             Assert.True(CoreController.PreferencesController.GetIntegerValue(null, 1000) <= 0);
         }
+
+        /// <summary>Ticks the section's button on the wizard's page as the user does.</summary>
+        private static void Tick(FormBaseWizard theForm, SectionID theSection)
+        {
+            int anId = theForm.TheSections.Cast<SectionDescriptor>().Single(d => d.section == theSection).Id;
+            Func<Control, GALDELIO.Core.UI.Common.CoreResources.Controls.ControlCheckBox> find = null;
+            find = theParent => theParent.Controls.OfType<GALDELIO.Core.UI.Common.CoreResources.Controls.ControlCheckBox>().FirstOrDefault(b => b.ButtonHandle == anId)
+                ?? theParent.Controls.Cast<Control>().Select(find).FirstOrDefault(b => b != null);
+            find(theForm).Checked = true;
+        }
+
+        [Fact]
+        public void ProcessPlanningOffersThePagesOfTheChosenProcessAndSummarisesTheChoices()
+        {
+            Host();
+            var aVisited = new System.Collections.Generic.List<ChapterID>();
+            string aSummary = null;
+            string[] aChosen = null;
+            Assert.True(Run(1041, theForm =>
+            {
+                aVisited.Add(Chapter(theForm));
+                Tick(theForm, SectionID.TypePcbMode);
+                foreach (SectionID aChoice in new[] { SectionID.DoubleSide, SectionID.MaterialFR4FR5, SectionID.None })
+                {
+                    theForm.PressNextButton();
+                    aVisited.Add(Chapter(theForm));
+                    if (aChoice != SectionID.None)
+                        Tick(theForm, aChoice);
+                }
+                aChosen = theForm.TheSections.Cast<SectionDescriptor>().Where(d => d.section == SectionID.DoubleSide || d.section == SectionID.MaterialFR4FR5).Select(d => d.Name).ToArray();
+                Func<Control, System.Collections.Generic.IEnumerable<string>> texts = null;
+                texts = c => new[] { c.Text }.Concat(c.Controls.Cast<Control>().SelectMany(texts));
+                aSummary = string.Join("\n", texts(theForm));
+                theForm.PressNextButton();
+            }));
+            // the PCB process skips the 2.5D sides, and plating and finishing that the equipment lacks
+            Assert.Equal(new[] { ChapterID.ProcessType, ChapterID.Layers, ChapterID.Substrate, ChapterID.PPWsummary }, aVisited.ToArray());
+            Assert.All(aChosen, theName => Assert.Contains(" " + theName + "\n", aSummary));
+            Assert.Equal(GALDELIO.Core.IContracts.OperationState.Completed, CoreController.OperationStack.GetOperation(1041).State);
+        }
     }
 }
