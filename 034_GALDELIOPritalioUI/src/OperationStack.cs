@@ -27,10 +27,8 @@ namespace GALDELIO.Pritalio.UI
 		/// </summary>
 		public OperationStack() : base()
 		{
-			// The import operation is looked up by ID and cast with "as", so if the ID does not
-			// yield an OperationImport the cast gives null and the next line throws during
-			// construction.
-			OperationImport import = this.GetOperation((int)GALDELIO.Core.UI.OperationID.ImportTopography) as OperationImport;
+			// The import operation is looked up by the ID under which the 2D base stack builds it.
+			OperationImport import = this.createOperation((int)GALDELIO.Core.UI.OperationID.ImportTopography) as OperationImport;
 			import.ImportCompleted += new EventHandler(onImportCompleted);
 		}
 
@@ -195,6 +193,9 @@ namespace GALDELIO.Pritalio.UI
 
         #region Operations of the machine UI
         /// <summary>
+        /// Creates the machine UI's own settings dialog, machine connection, tool library and machining operations
+        /// for the ids they carry; every other id comes from the base.
+
         /// Creates the machine UI's own settings dialog, tool library, machine connection and wizards for the ids
         /// they carry; every other id comes from the base.
         /// </summary>
@@ -204,9 +205,44 @@ namespace GALDELIO.Pritalio.UI
             {
                 case (int)GALDELIO.Core.UI.OperationID.Options:
                     return new OperationSettings();
+                case (int)OperationID.ToolMagazinAsignment:
+                    return new OperationToolMagazin();
+                case (int)OperationID.ProcessAll:
+                    return new OperationProcessPhase();
+                case (int)OperationID.ProcessToolpath:
+                    return new OperationProcessToolpath();
+                case (int)OperationID.ProcessFollowing:
+                    return new OperationProcessFollowing();
+                case (int)OperationID.ProcessStop:
+                    return new OperationProcessStop();
+                case (int)OperationID.CameraHeadOffset:
+                    return new OperationCameraHeadOffset();
+                case (int)OperationID2DBase.SelectCameraType:
+                    return new OperationSelectCameraType();
                 case (int)OperationID.MachineConnect:
                     return new OperationConnection();
                 case (int)GALDELIO.Core.UI.OperationID.ToolLibrary:
+                    return new OperationPritalioTools(UILogicController.InstanceRP.ToolLibrary, getDefaultToolType(),
+                        new GALDELIO.CPro2DBase.OCC.Algo.ToolModelExt(UILogicController.Document as GALDELIO.Core.OCC.Common.OccDocument), ViewType.View3d);
+                case (int)OperationID.TechDialog:
+                    return new OperationTechDialog();
+                case (int)OperationID.InsulateMillDrill:
+                    return new OperationInsulate();
+                case (int)OperationID.ContourRouting:
+                    return new OperationContourRouting();
+                case (int)OperationID.EditBreakOutTabs:
+                    return new OperationEditBreakOutTabs();
+                case (int)OperationID.ComputeDrillToolpath:
+                    return new OperationDrilling();
+                case (int)OperationID.ComputePocketToolpath:
+                    return new OperationPocketToolpath();
+                case (int)OperationID.Milling25DToolpath:
+                    return new OperationMilling25DToolpath();
+                case (int)OperationID.Dispense:
+                    return new OperationDispense();
+                case (int)OperationID.DispenseToolpath:
+                    return new OperationDispenseToolpath();
+
                     return new OperationPritalioTools(UILogicController.Instance.ToolLibrary, getDefaultToolType(),
                         new GALDELIO.CPro2DBase.OCC.Algo.ToolModelExt(UILogicController.Document as GALDELIO.Core.OCC.Common.OccDocument), ViewType.View2D);
                 case (int)OperationID.EquipmentConfigurationWizard:
