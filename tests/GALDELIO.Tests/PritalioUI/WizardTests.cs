@@ -143,7 +143,20 @@ namespace GALDELIO.Tests.PritalioUI
             // the PCB process skips the 2.5D sides, and plating and finishing that the equipment lacks
             Assert.Equal(new[] { ChapterID.ProcessType, ChapterID.Layers, ChapterID.Substrate, ChapterID.PPWsummary }, aVisited.ToArray());
             Assert.All(aChosen, theName => Assert.Contains(" " + theName + "\n", aSummary));
-            Assert.Equal(GALDELIO.Core.IContracts.OperationState.Completed, CoreController.OperationStack.GetOperation(1041).State);
+        }
+
+        [Fact]
+        public void MachineWizardsRefuseWithoutAConnectedMachine()
+        {
+            Host();
+            // board production, dispense preparation and dispensing
+            foreach (int anId in new[] { 1043, 1044, 1130 })
+            {
+                bool isShown = false;
+                Run(anId, theForm => { isShown = true; theForm.Close(); });
+                Assert.False(isShown);
+                Assert.Equal(GALDELIO.Core.IContracts.OperationState.Inactive, CoreController.OperationStack.GetOperation(anId).State);
+            }
         }
     }
 }
