@@ -193,11 +193,8 @@ namespace GALDELIO.Pritalio.UI
 
         #region Operations of the machine UI
         /// <summary>
-        /// Creates the machine UI's own settings dialog, machine connection, tool library and machining operations
-        /// for the ids they carry; every other id comes from the base.
-
-        /// Creates the machine UI's own settings dialog, tool library, machine connection and wizards for the ids
-        /// they carry; every other id comes from the base.
+        /// Creates the machine UI's own settings dialog, machine connection, tool library, machining operations
+        /// and wizards for the ids they carry; every other id comes from the base.
         /// </summary>
         protected override IOperationController createOperation(int id)
         {
@@ -242,9 +239,6 @@ namespace GALDELIO.Pritalio.UI
                     return new OperationDispense();
                 case (int)OperationID.DispenseToolpath:
                     return new OperationDispenseToolpath();
-
-                    return new OperationPritalioTools(UILogicController.Instance.ToolLibrary, getDefaultToolType(),
-                        new GALDELIO.CPro2DBase.OCC.Algo.ToolModelExt(UILogicController.Document as GALDELIO.Core.OCC.Common.OccDocument), ViewType.View2D);
                 case (int)OperationID.EquipmentConfigurationWizard:
                     return new Wizard.OperationECWizard();
                 case (int)OperationID.ProcessPlanningWizard:

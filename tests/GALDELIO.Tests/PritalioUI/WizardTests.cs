@@ -3,10 +3,8 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using GALDELIO.Pritalio.UI.Wizard;
-using GALDELIO.Tests.CoreUI;
 using Xunit;
 using CoreController = GALDELIO.Core.UI.UILogicController;
-using RPController = GALDELIO.Pritalio.UI.UILogicController;
 
 namespace GALDELIO.Tests.PritalioUI
 {
@@ -15,41 +13,9 @@ namespace GALDELIO.Tests.PritalioUI
     /// product's logic controller with its machine controllers (no machine connected); each modal wizard
     /// is driven from the message loop while it is shown.
     /// </summary>
-    public class WizardTests : IDisposable
+    public class WizardTests
     {
-        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-
-        /// <summary>The product's controller on the core test host's services, with its parameters, machine controllers and operation stack.</summary>
-        private static RPController Host()
-        {
-            new Shell();
-            // the install folders stand as an installation leaves them
-            foreach (string aFolder in new[] { "ExampleData", "Templates" })
-                System.IO.Directory.CreateDirectory(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, aFolder));
-            CoreController aCore = CoreController.Instance;
-            RPController aController = new RPController();
-            foreach (FieldInfo aField in typeof(CoreController).GetFields(Any | BindingFlags.DeclaredOnly))
-                aField.SetValue(aController, aField.GetValue(aCore));
-            typeof(CoreController).GetField("myToolLibrary", Any).SetValue(aController, ToolLibrary.ToolLibraryTests.Start(ToolLibrary.ToolLibraryTests.NewDirectory()));
-            typeof(RPController).GetMethod("registerParameters", Any).Invoke(aController, null);
-            typeof(GALDELIO.CPro2DBase.UI.UILogicController).GetMethod("createMachineControllers", Any).Invoke(aController, null);
-            typeof(CoreController).GetField("myOperationStack", Any).SetValue(aController,
-                typeof(RPController).GetMethod("createOperationStack", Any).Invoke(aController, null));
-            return aController;
-        }
-
-        /// <summary>The product's controller hooks the program-wide number and unit events for its own main frame: unhooked after each test.</summary>
-        public void Dispose()
-        {
-            foreach (Type aType in new[] { typeof(GALDELIO.Core.Utility.NumberProvider), typeof(GALDELIO.Core.Utility.UnitSystem) })
-                foreach (FieldInfo anEvent in aType.GetFields(BindingFlags.Static | BindingFlags.NonPublic).Where(f => typeof(Delegate).IsAssignableFrom(f.FieldType)))
-                {
-                    Delegate aHandlers = (Delegate)anEvent.GetValue(null);
-                    foreach (Delegate aHandler in aHandlers == null ? new Delegate[0] : aHandlers.GetInvocationList())
-                        if (aHandler.Target is GALDELIO.CPro2DBase.UI.UILogicController || aHandler.Method.DeclaringType.DeclaringType == typeof(GALDELIO.CPro2DBase.UI.UILogicController))
-                            anEvent.SetValue(null, Delegate.Remove((Delegate)anEvent.GetValue(null), aHandler));
-                }
-        }
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic;
 
         /// <summary>Starts the wizard and hands its open form to the driver while it is shown.</summary>
         private static bool Run(int theId, Action<FormBaseWizard> theDriver)
@@ -91,7 +57,7 @@ namespace GALDELIO.Tests.PritalioUI
         [Fact]
         public void EquipmentConfigurationKeepsTheMachineChapterUntilAMachineIsChosenAndCancelSavesNothing()
         {
-            Host();
+            PritalioApp.Host(null);
             var aVisited = new System.Collections.Generic.List<ChapterID>();
             Assert.True(Run(1040, theForm =>
             {
@@ -119,7 +85,7 @@ namespace GALDELIO.Tests.PritalioUI
         [Fact]
         public void ProcessPlanningOffersThePagesOfTheChosenProcessAndSummarisesTheChoices()
         {
-            Host();
+            PritalioApp.Host(null);
             var aVisited = new System.Collections.Generic.List<ChapterID>();
             string aSummary = null;
             string[] aChosen = null;
@@ -148,7 +114,7 @@ namespace GALDELIO.Tests.PritalioUI
         [Fact]
         public void MachineWizardsRefuseWithoutAConnectedMachine()
         {
-            Host();
+            PritalioApp.Host(null);
             // board production, dispense preparation and dispensing
             foreach (int anId in new[] { 1043, 1044, 1130 })
             {
