@@ -1,6 +1,9 @@
+using System.Collections.Generic;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Pritalio.Machines;
+using GALDELIO.Pritalio.Machines.Common;
 using GALDELIO.Pritalio.Machines.Machine;
+using GALDELIO.Pritalio.Machines.Operations;
 using GALDELIO.Pritalio.Machines.ToolControlling;
 using Xunit;
 
@@ -36,6 +39,23 @@ namespace GALDELIO.Tests.Machines
             Assert.Equal(1, tools.ActiveToolId);
             Assert.Equal(Result.Ok, tools.ExchangeTool(-1, PritalioToolType.NONE));
             Assert.Equal(-1, tools.ActiveToolId);
+            machine.Connection.DisconnectDevice();
+        }
+
+        [Fact]
+        public void TheReferenceHolesAreDrilledWithTheDrillFromTheMagazine()
+        {
+            var machine = VirtualMachine.Connected();
+            teachMagazine(machine);
+            var drilling = new ReferenceHoleDrillingController(machine, true);
+            drilling.Parameters.HolderWithRefHoleDrillingTool = 2;
+            drilling.Parameters.DistanceOfReferenceHoles_mm = 200;
+            var messages = new List<ReferenceHoleMessageEventArgs.ReferenceHoleMessage>();
+            drilling.MessageEvent += (s, m) => messages.Add(m.Message);
+            Assert.Equal(Result.Ok, drilling.ExecuteDrillBoth());
+            Assert.Equal(2, machine.ToolController.ActiveToolId);
+            Assert.Equal(2, messages.FindAll(m => m == ReferenceHoleMessageEventArgs.ReferenceHoleMessage.HoleDrilled).Count);
+            Assert.Equal(ReferenceHoleMessageEventArgs.ReferenceHoleMessage.InsertRefPins, messages[messages.Count - 1]);
             machine.Connection.DisconnectDevice();
         }
     }

@@ -944,7 +944,7 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations
         OUTOFRANGE = 9646,
         OffsetGridNotDefined = 9647,
         Ok = OK,
-        Okay = 9648,
+        Okay = OK,
         OperationAborted = 9649,
         OperationCanceled = 9650,
         OperationFailed = 9651,
