@@ -88,7 +88,9 @@ internal unsafe struct CLPKFMotionIO_Lib
     /// transaction id set for this command (else a number of its own).</summary>
     private static int Finish(Machine m, int theMask)
     {
-        uint id = m.Values.TryGetValue("TransactionId", out double given) && m.Values.Remove("TransactionId") ? (uint)given : ++m.Transaction;
+        // a command sent under a transaction id the host set is reported with that id
+        double aSetId;
+        uint id = m.Values.TryGetValue("TransactionId", out aSetId) && m.Values.Remove("TransactionId") ? (uint)aSetId : ++m.Transaction;
         double[] p = (double[])m.Position.Clone();
         Post(m, () =>
         {
