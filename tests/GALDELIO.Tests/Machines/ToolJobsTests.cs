@@ -4,6 +4,7 @@ using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Common;
 using GALDELIO.Pritalio.Machines.Machine;
 using GALDELIO.Pritalio.Machines.Operations;
+using GALDELIO.Pritalio.Machines.SettingsManagement;
 using GALDELIO.Pritalio.Machines.ToolControlling;
 using Xunit;
 
@@ -24,6 +25,8 @@ namespace GALDELIO.Tests.Machines
                 magazine.AddMagazineSpot(spot);
             }
             theMachine.ToolController.ToolHolderMagazine = magazine;
+            // The spindle ran a moment ago: no warm-up before the jobs.
+            theMachine.PritalioSettings.WarmUpInfo.LastMotorSwitchOffTime = System.DateTime.Now;
             // Change heights as the table height teaching derives them (1 mm below a table at 40 mm).
             theMachine.PritalioSettings.ToolMagazineChangeHeight_mm = 39;
             theMachine.PritalioSettings.ToolMagazineMaxChangeHeight_mm = theMachine.PritalioSettings.Dimensions.SoftFrame_mm.ZMax;
@@ -56,6 +59,23 @@ namespace GALDELIO.Tests.Machines
             Assert.Equal(2, machine.ToolController.ActiveToolId);
             Assert.Equal(2, messages.FindAll(m => m == ReferenceHoleMessageEventArgs.ReferenceHoleMessage.HoleDrilled).Count);
             Assert.Equal(ReferenceHoleMessageEventArgs.ReferenceHoleMessage.InsertRefPins, messages[messages.Count - 1]);
+            machine.Connection.DisconnectDevice();
+        }
+
+        [Fact]
+        public void TheMillingDepthOfTheExchangedToolIsAdjusted()
+        {
+            var machine = VirtualMachine.Connected();
+            teachMagazine(machine);
+            // The adjuster ramp as its configuration stores it: 0.05 mm deep 2 mm up the ramp, 0.5 mm deep at 20 mm.
+            machine.PritalioSettings.MillingWidthAdjusterConfig = new PritalioSettings_AdjusterRamp
+            {
+                LowestPositionX = 100, LowestPositionY = 290, HighestPositionX = 130, HighestPositionY = 290,
+                HighestPositionPickHeight_mm = 1, LowestPositionPickHeight_mm = 2, DropHeight = 30, BlockHeight = 38,
+                DistanceUpperPoint_Depth_mm = 2, DepthUpperPoint_mm = 0.05, DistanceLowerPoint_Depth_mm = 20, DepthLowerPoint_mm = 0.5
+            };
+            Assert.Equal(Result.Ok, machine.ToolController.ExchangeAndAdjust(1, 0.1, PritalioToolType.MILLING));
+            Assert.Equal(1, machine.ToolController.ActiveToolId);
             machine.Connection.DisconnectDevice();
         }
     }

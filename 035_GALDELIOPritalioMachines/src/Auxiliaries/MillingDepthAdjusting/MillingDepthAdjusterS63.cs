@@ -37,9 +37,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 		public MillingDepthAdjusterS63(GALDELIO.Pritalio.Machines.Machine.PritalioController theController)
 		    : base(theController)
 		{
+			m_TransactionHandler = EventsAndMessages_TransactionFinished;
+			m_ErrorOccuredHandler = EventsAndMessages_ErrorOccured;
 		}
 
-		private readonly object m_DictionaryLocker;
+		private readonly object m_DictionaryLocker = new object();
 
 		private Dictionary<uint, TransactionData> m_AdjustTransactions;
 		private EventHandler<Machine.TransactionEventArgs> m_TransactionHandler;

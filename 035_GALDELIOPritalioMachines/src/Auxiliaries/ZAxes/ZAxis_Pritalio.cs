@@ -258,7 +258,8 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ZAxes
                 return Result.NoError;
             }
 
-            if (m_Pritalio.ActiveOperations.Contains(ActiveOperation.FiducialConfirm) || m_Pritalio.ActiveOperations.Contains(ActiveOperation.ToolExchange))
+            if (m_Pritalio.ActiveOperations.Contains(ActiveOperation.FiducialConfirm) || m_Pritalio.ActiveOperations.Contains(ActiveOperation.ToolExchange)
+                || m_Pritalio.ActiveOperations.Contains(ActiveOperation.MillingDepthAdjusting))
             {
                 return Result.NoError;
             }
