@@ -3,10 +3,8 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using GALDELIO.Pritalio.UI.Wizard;
-using GALDELIO.Tests.CoreUI;
 using Xunit;
 using CoreController = GALDELIO.Core.UI.UILogicController;
-using RPController = GALDELIO.Pritalio.UI.UILogicController;
 
 namespace GALDELIO.Tests.PritalioUI
 {
@@ -15,41 +13,9 @@ namespace GALDELIO.Tests.PritalioUI
     /// product's logic controller with its machine controllers (no machine connected); each modal wizard
     /// is driven from the message loop while it is shown.
     /// </summary>
-    public class WizardTests : IDisposable
+    public class WizardTests
     {
-        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-
-        /// <summary>The product's controller on the core test host's services, with its parameters, machine controllers and operation stack.</summary>
-        private static RPController Host()
-        {
-            new Shell();
-            // the install folders stand as an installation leaves them
-            foreach (string aFolder in new[] { "ExampleData", "Templates" })
-                System.IO.Directory.CreateDirectory(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, aFolder));
-            CoreController aCore = CoreController.Instance;
-            RPController aController = new RPController();
-            foreach (FieldInfo aField in typeof(CoreController).GetFields(Any | BindingFlags.DeclaredOnly))
-                aField.SetValue(aController, aField.GetValue(aCore));
-            typeof(CoreController).GetField("myToolLibrary", Any).SetValue(aController, ToolLibrary.ToolLibraryTests.Start(ToolLibrary.ToolLibraryTests.NewDirectory()));
-            typeof(RPController).GetMethod("registerParameters", Any).Invoke(aController, null);
-            typeof(GALDELIO.CPro2DBase.UI.UILogicController).GetMethod("createMachineControllers", Any).Invoke(aController, null);
-            typeof(CoreController).GetField("myOperationStack", Any).SetValue(aController,
-                typeof(RPController).GetMethod("createOperationStack", Any).Invoke(aController, null));
-            return aController;
-        }
-
-        /// <summary>The product's controller hooks the program-wide number and unit events for its own main frame: unhooked after each test.</summary>
-        public void Dispose()
-        {
-            foreach (Type aType in new[] { typeof(GALDELIO.Core.Utility.NumberProvider), typeof(GALDELIO.Core.Utility.UnitSystem) })
-                foreach (FieldInfo anEvent in aType.GetFields(BindingFlags.Static | BindingFlags.NonPublic).Where(f => typeof(Delegate).IsAssignableFrom(f.FieldType)))
-                {
-                    Delegate aHandlers = (Delegate)anEvent.GetValue(null);
-                    foreach (Delegate aHandler in aHandlers == null ? new Delegate[0] : aHandlers.GetInvocationList())
-                        if (aHandler.Target is GALDELIO.CPro2DBase.UI.UILogicController || aHandler.Method.DeclaringType.DeclaringType == typeof(GALDELIO.CPro2DBase.UI.UILogicController))
-                            anEvent.SetValue(null, Delegate.Remove((Delegate)anEvent.GetValue(null), aHandler));
-                }
-        }
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic;
 
         /// <summary>Starts the wizard and hands its open form to the driver while it is shown.</summary>
         private static bool Run(int theId, Action<FormBaseWizard> theDriver)
@@ -91,7 +57,7 @@ namespace GALDELIO.Tests.PritalioUI
         [Fact]
         public void EquipmentConfigurationKeepsTheMachineChapterUntilAMachineIsChosenAndCancelSavesNothing()
         {
-            Host();
+            PritalioApp.Host(null);
             var aVisited = new System.Collections.Generic.List<ChapterID>();
             Assert.True(Run(1040, theForm =>
             {
@@ -104,6 +70,59 @@ namespace GALDELIO.Tests.PritalioUI
             }));
             Assert.Equal(new[] { ChapterID.Connect, ChapterID.Machine, ChapterID.Machine }, aVisited.ToArray());
             Assert.True(CoreController.PreferencesController.GetIntegerValue(null, 1000) <= 0);
+        }
+
+        /// <summary>Ticks the section's button on the wizard's page as the user does.</summary>
+        private static void Tick(FormBaseWizard theForm, SectionID theSection)
+        {
+            int anId = theForm.TheSections.Cast<SectionDescriptor>().Single(d => d.section == theSection).Id;
+            Func<Control, GALDELIO.Core.UI.Common.CoreResources.Controls.ControlCheckBox> find = null;
+            find = theParent => theParent.Controls.OfType<GALDELIO.Core.UI.Common.CoreResources.Controls.ControlCheckBox>().FirstOrDefault(b => b.ButtonHandle == anId)
+                ?? theParent.Controls.Cast<Control>().Select(find).FirstOrDefault(b => b != null);
+            find(theForm).Checked = true;
+        }
+
+        [Fact]
+        public void ProcessPlanningOffersThePagesOfTheChosenProcessAndSummarisesTheChoices()
+        {
+            PritalioApp.Host(null);
+            var aVisited = new System.Collections.Generic.List<ChapterID>();
+            string aSummary = null;
+            string[] aChosen = null;
+            Assert.True(Run(1041, theForm =>
+            {
+                aVisited.Add(Chapter(theForm));
+                Tick(theForm, SectionID.TypePcbMode);
+                foreach (SectionID aChoice in new[] { SectionID.DoubleSide, SectionID.MaterialFR4FR5, SectionID.None })
+                {
+                    theForm.PressNextButton();
+                    aVisited.Add(Chapter(theForm));
+                    if (aChoice != SectionID.None)
+                        Tick(theForm, aChoice);
+                }
+                aChosen = theForm.TheSections.Cast<SectionDescriptor>().Where(d => d.section == SectionID.DoubleSide || d.section == SectionID.MaterialFR4FR5).Select(d => d.Name).ToArray();
+                Func<Control, System.Collections.Generic.IEnumerable<string>> texts = null;
+                texts = c => new[] { c.Text }.Concat(c.Controls.Cast<Control>().SelectMany(texts));
+                aSummary = string.Join("\n", texts(theForm));
+                theForm.PressNextButton();
+            }));
+            // the PCB process skips the 2.5D sides, and plating and finishing that the equipment lacks
+            Assert.Equal(new[] { ChapterID.ProcessType, ChapterID.Layers, ChapterID.Substrate, ChapterID.PPWsummary }, aVisited.ToArray());
+            Assert.All(aChosen, theName => Assert.Contains(" " + theName + "\n", aSummary));
+        }
+
+        [Fact]
+        public void MachineWizardsRefuseWithoutAConnectedMachine()
+        {
+            PritalioApp.Host(null);
+            // board production, dispense preparation and dispensing
+            foreach (int anId in new[] { 1043, 1044, 1130 })
+            {
+                bool isShown = false;
+                Run(anId, theForm => { isShown = true; theForm.Close(); });
+                Assert.False(isShown);
+                Assert.Equal(GALDELIO.Core.IContracts.OperationState.Inactive, CoreController.OperationStack.GetOperation(anId).State);
+            }
         }
     }
 }
