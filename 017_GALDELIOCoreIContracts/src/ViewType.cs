@@ -171,9 +171,10 @@ namespace GALDELIO.Core.IContracts
         OperationGraphics = View2D,
         Viewer2D = View2D,
         ViewerCAM = ToolpathView,
+        // The product's processing view is its positioning view (the 2D base frame lays it out as Processing).
+        PositioningViewFrame = ProcessingView,
         // Views the product UI layer (034) names that had no value.
-        PositioningViewFrame = Attributes + 1,
-        ToolInfo,
+        ToolInfo = Attributes + 1,
         // Names under which the product machine logic (034) names the views it opens around processing.
         MachProcessingViewLock = ProcessingView,
         MachNCPViewLock = ToolpathView,

@@ -69,7 +69,8 @@ namespace GALDELIO.Tests.Start
                 aFrame.Show();
                 Application.DoEvents();
                 if (GALDELIO.Core.UI.UILogicController.MainFrame == aFrame) aFindings += ", frame";
-                if (aFrame.GetView(ViewType.Processing) != null) aFindings += ", processing view";
+                // the processing view is the positioning view
+                if (aFrame.GetView(ViewType.Processing) is GALDELIO.Pritalio.UI.ViewFramePositioning) aFindings += ", processing view";
                 if (aFrame.PositioningViewFrame != null) aFindings += ", positioning view";
                 if (aFrame.DataViewFrame(ViewType.DataList) != null) aFindings += ", toolpath list";
                 if (aController.MachineControllerPritalio != null) aFindings += ", machine controller";
