@@ -58,7 +58,7 @@ namespace GALDELIO.Pritalio.UI
 
         #region thread and process pause trial version
 
-        private object myLockObject;
+        private object myLockObject = new object();
 
         #endregion thread and process pause trial version
 

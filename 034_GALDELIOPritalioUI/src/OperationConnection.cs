@@ -217,14 +217,15 @@ namespace GALDELIO.Pritalio.UI {
                 // Quiet mode needs no dialog, but a different machine type that is already
                 // attached is still disconnected first, so MachineConnectSetViews is never called
                 // while another type stays connected.
-                if (aMachine.Pritalio != null && aMachine.Pritalio.IsConnected && aMachine.Pritalio.MachineType != aLocalForm.SelectedType) {
+                if (aMachine.Pritalio != null && aMachine.Pritalio.IsConnected && aMachine.Pritalio.MachineType != mySelectedType) {
                     disconnectAndResetViews();
                 }
 
                 // The result of the connect call is not checked here, so first-start checks run
                 // and the operation aborts even when the connection fails; only connect reports a
                 // failure as messages.
-                aMachine.MachineConnectSetViews(aLocalForm.SelectedType, true);
+                // the type handed in (the form's list is not filled in quiet mode, so it cannot hold it)
+                aMachine.MachineConnectSetViews(mySelectedType, true);
                 UILogicController.InstanceRP.MachineStartup.CheckAndRunFirstStartup();
 
                 aLocalForm.AllowUserAction = true;
