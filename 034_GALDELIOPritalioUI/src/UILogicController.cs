@@ -446,10 +446,10 @@ namespace GALDELIO.Pritalio.UI
       // The result of this call is thrown away; only the fact that settings set 1062 is fetched
       // before the default document is built has any effect.
       this.myOperationStack.GetOperation(1062);
-      // Auto-connect is requested before the base creates the document, so startConnection can
-      // find the document still missing and create one itself.
-      ((FormMainFrame)this.myMainFrame).RequestAutoConnect(new EventHandler(this.startConnection));
+      // The base creates the document (or defers it to the frame's Shown) before auto-connect is requested,
+      // so the connection starts after the first document.
       base.CreateDefaultDocument();
+      ((FormMainFrame)this.myMainFrame).RequestAutoConnect(new EventHandler(this.startConnection));
     }
 
 

@@ -15,7 +15,7 @@ namespace GALDELIO.Tests.Start
         /// hooks static events and holds the singleton, which must not reach the other tests.
         /// </summary>
         [Fact]
-        public void TheStartBuildsTheMainFrameWithItsViewsRunsUnlicensedInDemoModeAndConnectsOnceShown()
+        public void TheStartBuildsTheMainFrameWithItsViewsRunsUnlicensedInDemoModeMakesTheFirstDocumentAndConnectsOnceShown()
         {
             string aBase = AppDomain.CurrentDomain.BaseDirectory;
             AppDomain aDomain = AppDomain.CreateDomain("start", null, new AppDomainSetup
@@ -26,7 +26,7 @@ namespace GALDELIO.Tests.Start
             try
             {
                 aDomain.DoCallBack(startAsMainDoes);
-                Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, connection dialog",
+                Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog",
                     (string)aDomain.GetData("findings"));
             }
             finally
@@ -46,12 +46,13 @@ namespace GALDELIO.Tests.Start
             foreach (string anInstallFolder in new[] { "ExampleData", "Templates" })
                 Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, anInstallFolder));
             Environment.SetEnvironmentVariable("DBG", "1");
-            // The demo mode's message is answered as a user would.
+            // The demo mode's message is answered as a user would, the first document is made from the default template.
             Timer anAnswer = new Timer { Interval = 300 };
             anAnswer.Tick += (s, e) =>
             {
                 foreach (Form aForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
-                    aForm.AcceptButton.PerformClick();
+                    if (aForm is GALDELIO.Core.UI.FormSelectProjectTemplate) aForm.DialogResult = DialogResult.OK;
+                    else aForm.AcceptButton.PerformClick();
             };
             anAnswer.Start();
 
@@ -74,6 +75,7 @@ namespace GALDELIO.Tests.Start
                 if (aFrame.PositioningViewFrame != null) aFindings += ", positioning view";
                 if (aFrame.DataViewFrame(ViewType.DataList) != null) aFindings += ", toolpath list";
                 if (aController.MachineControllerPritalio != null) aFindings += ", machine controller";
+                if (GALDELIO.Core.UI.UILogicController.Document != null) aFindings += ", document";
                 // once shown, the frame starts the automatic connection, whose dialog lists the machines
                 if (Application.OpenForms.Cast<Form>().Any(f => f is GALDELIO.Pritalio.UI.FormConnection)) aFindings += ", connection dialog";
             }
