@@ -222,7 +222,7 @@ namespace GALDELIO.Core.UI.Common
 
 			private void addItemsToMessageView()
 			{
-				while (true)
+				while (!myControl.IsDisposed)
 				{
 					// Count is read outside the lock. TryEnter keeps this thread from ever
 					// blocking a UI-thread AddMessage, and if the lock is busy the swap waits for

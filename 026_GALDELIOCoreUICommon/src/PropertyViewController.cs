@@ -119,7 +119,7 @@ namespace GALDELIO.Core.UI.Common
 
     private void processSelected(IList<ObjectWithComponents> theSelected)
     {
-      var view = Document.ActiveView as SelectionView;
+      var view = Document?.ActiveView as SelectionView;
       if (view != null && myPropGrid != null && myPropertyFactory != null)
       {
         if (myPropGrid.InvokeRequired)
