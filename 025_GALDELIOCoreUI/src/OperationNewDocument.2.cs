@@ -391,6 +391,15 @@ namespace GALDELIO.Core.UI
 
             initTemplates(myTemplateForm, isForce);
 
+            // A file handed over on the command line replaces the dialog: it is opened instead.
+            String aCallingFile = UILogicController.Instance.GetAndResetCallingCbfFile();
+            if (!String.IsNullOrEmpty(aCallingFile))
+            {
+                UILogicController.OperationStack.CurrentOperation.Abort();
+                UILogicController.OperationStack.StartOperation((int)OperationID.Load, aCallingFile);
+                return result;
+            }
+
             DialogResult dlgResult = myTemplateForm.ShowDialog(UILogicController.MainFrame);
 
             // The default template chosen in the dialog is stored even when the dialog is
