@@ -47,12 +47,12 @@ namespace GALDELIO.Pritalio.UI
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return (FillingStrategyEnum)myFillStrategy.SelectedValue;
+				return (FillingStrategyEnum)myFillStrategy.SelectedItem;
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
-				myFillStrategy.SelectedValue = value;
+				myFillStrategy.SelectedItem = value;
 			}
 		}
 

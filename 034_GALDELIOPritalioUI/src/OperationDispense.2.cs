@@ -29,9 +29,10 @@ namespace GALDELIO.Pritalio.UI
 
 		private const int MN_GEOM_DISPENSE = 1066;
 		private const int PR_TOPO_TOLERANCE = 48;
-		private const int SOLDER_PASTE = -105;
-		private const int SELECTION_ALL_LAYERS = -102;
-		private const int SELECTION_CURRENT = -103;
+		// the source choices as the base's getSourceObjects reads them (layers of the technology, all layers, the selection)
+		private const int SOLDER_PASTE = -5;
+		private const int SELECTION_ALL_LAYERS = -2;
+		private const int SELECTION_CURRENT = -4;
 
 		#endregion
 

@@ -22,6 +22,8 @@ namespace GALDELIO.Tests.PritalioUI
             // the install folders beside the executable
             foreach (string aFolder in new[] { "ExampleData", "Templates" })
                 Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, aFolder));
+            // the shared settings folder as an installation leaves it (other tests remove it when they end)
+            Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), GALDELIO.Core.Utility.ApplicationInfo.ProductSubDirectory));
             // the controller's handlers on the program-wide unit and separator events stay out: other tests host other controllers
             FieldInfo[] aStatics = { typeof(GALDELIO.Core.Utility.NumberProvider).GetField("myDecimalSeparatorChanged", BindingFlags.Static | BindingFlags.NonPublic),
                 typeof(GALDELIO.Core.Utility.UnitSystem).GetField("UnitSystemChangedEventHandler", BindingFlags.Static | BindingFlags.NonPublic) };
