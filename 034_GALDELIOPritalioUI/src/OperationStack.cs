@@ -193,8 +193,8 @@ namespace GALDELIO.Pritalio.UI
 
         #region Operations of the machine UI
         /// <summary>
-        /// Creates the machine UI's own settings dialog, machine connection, tool library and machining operations
-        /// for the ids they carry; every other id comes from the base.
+        /// Creates the machine UI's own settings dialog, machine connection, tool library, machining operations
+        /// and wizards for the ids they carry; every other id comes from the base.
         /// </summary>
         protected override IOperationController createOperation(int id)
         {
@@ -202,6 +202,20 @@ namespace GALDELIO.Pritalio.UI
             {
                 case (int)GALDELIO.Core.UI.OperationID.Options:
                     return new OperationSettings();
+                case (int)OperationID.ToolMagazinAsignment:
+                    return new OperationToolMagazin();
+                case (int)OperationID.ProcessAll:
+                    return new OperationProcessPhase();
+                case (int)OperationID.ProcessToolpath:
+                    return new OperationProcessToolpath();
+                case (int)OperationID.ProcessFollowing:
+                    return new OperationProcessFollowing();
+                case (int)OperationID.ProcessStop:
+                    return new OperationProcessStop();
+                case (int)OperationID.CameraHeadOffset:
+                    return new OperationCameraHeadOffset();
+                case (int)OperationID2DBase.SelectCameraType:
+                    return new OperationSelectCameraType();
                 case (int)OperationID.MachineConnect:
                     return new OperationConnection();
                 case (int)GALDELIO.Core.UI.OperationID.ToolLibrary:
@@ -225,6 +239,20 @@ namespace GALDELIO.Pritalio.UI
                     return new OperationDispense();
                 case (int)OperationID.DispenseToolpath:
                     return new OperationDispenseToolpath();
+                case (int)OperationID.EquipmentConfigurationWizard:
+                    return new Wizard.OperationECWizard();
+                case (int)OperationID.ProcessPlanningWizard:
+                    return new Wizard.OperationPPWizard();
+                case (int)OperationID.BoardProductionWizard:
+                    return new Wizard.OperationBPWizard();
+                case (int)OperationID.DispensePreparationWizard:
+                    return new Wizard.OperationDPWizard();
+                case (int)OperationID.DispenseProcessWizard:
+                    return new Wizard.OperationDispenseWizard();
+                case (int)OperationID.LSCWizard:
+                    return new Wizard.OperationLSCWizard();
+                case (int)OperationID2DBase.MaintenanceWizard:
+                    return new Wizard.OperationMaintenanceWizard();
                 default:
                     return base.createOperation(id);
             }

@@ -16,6 +16,18 @@ namespace GALDELIO.Tests.PritalioUI
     {
         private const BindingFlags Fields = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 
+        /// <summary>The program's logic controller; its handlers on the program-wide unit and separator events stay out: other tests host other controllers.</summary>
+        internal static UILogicController NewController()
+        {
+            FieldInfo[] aStatics = { typeof(GALDELIO.Core.Utility.NumberProvider).GetField("myDecimalSeparatorChanged", BindingFlags.Static | BindingFlags.NonPublic),
+                typeof(GALDELIO.Core.Utility.UnitSystem).GetField("UnitSystemChangedEventHandler", BindingFlags.Static | BindingFlags.NonPublic) };
+            object[] aHandlers = Array.ConvertAll(aStatics, f => f.GetValue(null));
+            UILogicController aController = new UILogicController();
+            for (int i = 0; i < aStatics.Length; i++)
+                aStatics[i].SetValue(null, aHandlers[i]);
+            return aController;
+        }
+
         internal static UILogicController Host(OccDocument theDocument, string theToolLibrary = null)
         {
             CoreController aShell = new Shell(theDocument);
@@ -24,13 +36,7 @@ namespace GALDELIO.Tests.PritalioUI
                 Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, aFolder));
             // the shared settings folder as an installation leaves it (other tests remove it when they end)
             Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), GALDELIO.Core.Utility.ApplicationInfo.ProductSubDirectory));
-            // the controller's handlers on the program-wide unit and separator events stay out: other tests host other controllers
-            FieldInfo[] aStatics = { typeof(GALDELIO.Core.Utility.NumberProvider).GetField("myDecimalSeparatorChanged", BindingFlags.Static | BindingFlags.NonPublic),
-                typeof(GALDELIO.Core.Utility.UnitSystem).GetField("UnitSystemChangedEventHandler", BindingFlags.Static | BindingFlags.NonPublic) };
-            object[] aHandlers = Array.ConvertAll(aStatics, f => f.GetValue(null));
-            UILogicController aController = new UILogicController();
-            for (int i = 0; i < aStatics.Length; i++)
-                aStatics[i].SetValue(null, aHandlers[i]);
+            UILogicController aController = NewController();
             foreach (FieldInfo aField in typeof(CoreController).GetFields(Fields))
                 aField.SetValue(aController, aField.GetValue(aShell));
             typeof(CoreController).GetField("myToolLibrary", Fields).SetValue(aController, GALDELIO.Tests.ToolLibrary.ToolLibraryTests.Start(theToolLibrary ?? GALDELIO.Tests.ToolLibrary.ToolLibraryTests.NewDirectory()));

@@ -1,0 +1,82 @@
+using System.Collections.Generic;
+using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.Pritalio.Machines;
+using GALDELIO.Pritalio.Machines.Common;
+using GALDELIO.Pritalio.Machines.Machine;
+using GALDELIO.Pritalio.Machines.Operations;
+using GALDELIO.Pritalio.Machines.SettingsManagement;
+using GALDELIO.Pritalio.Machines.ToolControlling;
+using Xunit;
+
+namespace GALDELIO.Tests.Machines
+{
+    /// <summary>Tool magazine, exchange, depth adjustment and reference holes on the virtual machine.</summary>
+    public class ToolJobsTests
+    {
+        // Spot positions behind the working area, as the tool holder teaching stores them.
+        private static void teachMagazine(PritalioController theMachine)
+        {
+            var magazine = new ToolHolderMagazine(theMachine.MaxToolPositions);
+            for (int i = 0; i < 3; i++)
+            {
+                var spot = new ToolHolderMagazineSpot();
+                spot.Position.X = 50 + 20 * i;
+                spot.Position.Y = 300;
+                magazine.AddMagazineSpot(spot);
+            }
+            theMachine.ToolController.ToolHolderMagazine = magazine;
+            // The spindle ran a moment ago: no warm-up before the jobs.
+            theMachine.PritalioSettings.WarmUpInfo.LastMotorSwitchOffTime = System.DateTime.Now;
+            // Change heights as the table height teaching derives them (1 mm below a table at 40 mm).
+            theMachine.PritalioSettings.ToolMagazineChangeHeight_mm = 39;
+            theMachine.PritalioSettings.ToolMagazineMaxChangeHeight_mm = theMachine.PritalioSettings.Dimensions.SoftFrame_mm.ZMax;
+        }
+
+        [Fact]
+        public void TheMagazineToolIsTakenIntoTheSpindleAndPutBack()
+        {
+            var machine = VirtualMachine.Connected();
+            var tools = machine.ToolController;
+            teachMagazine(machine);
+            Assert.Equal(Result.Ok, tools.ExchangeTool(1, PritalioToolType.MILLING));
+            Assert.Equal(1, tools.ActiveToolId);
+            Assert.Equal(Result.Ok, tools.ExchangeTool(-1, PritalioToolType.NONE));
+            Assert.Equal(-1, tools.ActiveToolId);
+            machine.Connection.DisconnectDevice();
+        }
+
+        [Fact]
+        public void TheReferenceHolesAreDrilledWithTheDrillFromTheMagazine()
+        {
+            var machine = VirtualMachine.Connected();
+            teachMagazine(machine);
+            var drilling = new ReferenceHoleDrillingController(machine, true);
+            drilling.Parameters.HolderWithRefHoleDrillingTool = 2;
+            drilling.Parameters.DistanceOfReferenceHoles_mm = 200;
+            var messages = new List<ReferenceHoleMessageEventArgs.ReferenceHoleMessage>();
+            drilling.MessageEvent += (s, m) => messages.Add(m.Message);
+            Assert.Equal(Result.Ok, drilling.ExecuteDrillBoth());
+            Assert.Equal(2, machine.ToolController.ActiveToolId);
+            Assert.Equal(2, messages.FindAll(m => m == ReferenceHoleMessageEventArgs.ReferenceHoleMessage.HoleDrilled).Count);
+            Assert.Equal(ReferenceHoleMessageEventArgs.ReferenceHoleMessage.InsertRefPins, messages[messages.Count - 1]);
+            machine.Connection.DisconnectDevice();
+        }
+
+        [Fact]
+        public void TheMillingDepthOfTheExchangedToolIsAdjusted()
+        {
+            var machine = VirtualMachine.Connected();
+            teachMagazine(machine);
+            // The adjuster ramp as its configuration stores it: 0.05 mm deep 2 mm up the ramp, 0.5 mm deep at 20 mm.
+            machine.PritalioSettings.MillingWidthAdjusterConfig = new PritalioSettings_AdjusterRamp
+            {
+                LowestPositionX = 100, LowestPositionY = 290, HighestPositionX = 130, HighestPositionY = 290,
+                HighestPositionPickHeight_mm = 1, LowestPositionPickHeight_mm = 2, DropHeight = 30, BlockHeight = 38,
+                DistanceUpperPoint_Depth_mm = 2, DepthUpperPoint_mm = 0.05, DistanceLowerPoint_Depth_mm = 20, DepthLowerPoint_mm = 0.5
+            };
+            Assert.Equal(Result.Ok, machine.ToolController.ExchangeAndAdjust(1, 0.1, PritalioToolType.MILLING));
+            Assert.Equal(1, machine.ToolController.ActiveToolId);
+            machine.Connection.DisconnectDevice();
+        }
+    }
+}

@@ -1,0 +1,128 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using GALDELIO.Pritalio.UI.Wizard;
+using Xunit;
+using CoreController = GALDELIO.Core.UI.UILogicController;
+
+namespace GALDELIO.Tests.PritalioUI
+{
+    /// <summary>
+    /// The wizards, started by their ids through the product's operation stack as its menus do, on the
+    /// product's logic controller with its machine controllers (no machine connected); each modal wizard
+    /// is driven from the message loop while it is shown.
+    /// </summary>
+    public class WizardTests
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic;
+
+        /// <summary>Starts the wizard and hands its open form to the driver while it is shown.</summary>
+        private static bool Run(int theId, Action<FormBaseWizard> theDriver)
+        {
+            Exception aFault = null;
+            Timer aTimer = new Timer { Interval = 50 };
+            aTimer.Tick += (s, e) =>
+            {
+                FormBaseWizard aForm = Application.OpenForms.OfType<FormBaseWizard>().FirstOrDefault();
+                if (aForm == null)
+                    return;
+                aTimer.Stop();
+                try { theDriver(aForm); }
+                catch (Exception anError) { aFault = anError; aForm.Close(); }
+            };
+            aTimer.Start();
+            Timer aGuard = new Timer { Interval = 1000 };
+            // a message the wizard shows is answered as the user closes it
+            aGuard.Tick += (s, e) =>
+            {
+                foreach (Form aForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !(f is FormBaseWizard)).ToList())
+                    aForm.Close();
+            };
+            aGuard.Start();
+            bool aStarted = CoreController.OperationStack.StartOperation(theId);
+            aTimer.Dispose();
+            aGuard.Dispose();
+
+            if (aFault != null)
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(aFault).Throw();
+            return aStarted;
+        }
+
+        private static ChapterID Chapter(FormBaseWizard theForm)
+        {
+            return (ChapterID)typeof(FormBaseWizard).GetField("myActualChapter", Any).GetValue(theForm);
+        }
+
+        [Fact]
+        public void EquipmentConfigurationKeepsTheMachineChapterUntilAMachineIsChosenAndCancelSavesNothing()
+        {
+            PritalioApp.Host(null);
+            var aVisited = new System.Collections.Generic.List<ChapterID>();
+            Assert.True(Run(1040, theForm =>
+            {
+                aVisited.Add(Chapter(theForm));
+                theForm.PressNextButton();
+                aVisited.Add(Chapter(theForm));
+                theForm.PressNextButton();
+                aVisited.Add(Chapter(theForm));
+                theForm.BtnCancel.PerformClick();
+            }));
+            Assert.Equal(new[] { ChapterID.Connect, ChapterID.Machine, ChapterID.Machine }, aVisited.ToArray());
+            Assert.True(CoreController.PreferencesController.GetIntegerValue(null, 1000) <= 0);
+        }
+
+        /// <summary>Ticks the section's button on the wizard's page as the user does.</summary>
+        private static void Tick(FormBaseWizard theForm, SectionID theSection)
+        {
+            int anId = theForm.TheSections.Cast<SectionDescriptor>().Single(d => d.section == theSection).Id;
+            Func<Control, GALDELIO.Core.UI.Common.CoreResources.Controls.ControlCheckBox> find = null;
+            find = theParent => theParent.Controls.OfType<GALDELIO.Core.UI.Common.CoreResources.Controls.ControlCheckBox>().FirstOrDefault(b => b.ButtonHandle == anId)
+                ?? theParent.Controls.Cast<Control>().Select(find).FirstOrDefault(b => b != null);
+            find(theForm).Checked = true;
+        }
+
+        [Fact]
+        public void ProcessPlanningOffersThePagesOfTheChosenProcessAndSummarisesTheChoices()
+        {
+            PritalioApp.Host(null);
+            var aVisited = new System.Collections.Generic.List<ChapterID>();
+            string aSummary = null;
+            string[] aChosen = null;
+            Assert.True(Run(1041, theForm =>
+            {
+                aVisited.Add(Chapter(theForm));
+                Tick(theForm, SectionID.TypePcbMode);
+                foreach (SectionID aChoice in new[] { SectionID.DoubleSide, SectionID.MaterialFR4FR5, SectionID.None })
+                {
+                    theForm.PressNextButton();
+                    aVisited.Add(Chapter(theForm));
+                    if (aChoice != SectionID.None)
+                        Tick(theForm, aChoice);
+                }
+                aChosen = theForm.TheSections.Cast<SectionDescriptor>().Where(d => d.section == SectionID.DoubleSide || d.section == SectionID.MaterialFR4FR5).Select(d => d.Name).ToArray();
+                Func<Control, System.Collections.Generic.IEnumerable<string>> texts = null;
+                texts = c => new[] { c.Text }.Concat(c.Controls.Cast<Control>().SelectMany(texts));
+                aSummary = string.Join("\n", texts(theForm));
+                theForm.PressNextButton();
+            }));
+            // the PCB process skips the 2.5D sides, and plating and finishing that the equipment lacks
+            Assert.Equal(new[] { ChapterID.ProcessType, ChapterID.Layers, ChapterID.Substrate, ChapterID.PPWsummary }, aVisited.ToArray());
+            Assert.All(aChosen, theName => Assert.Contains(" " + theName + "\n", aSummary));
+        }
+
+        [Fact]
+        public void MachineWizardsRefuseWithoutAConnectedMachine()
+        {
+            PritalioApp.Host(null);
+            // board production, dispense preparation and dispensing
+            foreach (int anId in new[] { 1043, 1044, 1130 })
+            {
+                bool isShown = false;
+                Run(anId, theForm => { isShown = true; theForm.Close(); });
+                Assert.False(isShown);
+                Assert.Equal(GALDELIO.Core.IContracts.OperationState.Inactive, CoreController.OperationStack.GetOperation(anId).State);
+            }
+        }
+    }
+}
