@@ -37,6 +37,8 @@ namespace GALDELIO.Tests.PritalioUI
             // the install folders beside the executable
             foreach (string aFolder in new[] { "ExampleData", "Templates" })
                 Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, aFolder));
+            // the shared settings folder as an installation leaves it (other tests remove it when they end)
+            Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), GALDELIO.Core.Utility.ApplicationInfo.ProductSubDirectory));
             UILogicController aController = NewController();
             foreach (FieldInfo aField in typeof(CoreController).GetFields(Fields))
                 aField.SetValue(aController, aField.GetValue(aShell));

@@ -57,7 +57,7 @@ namespace GALDELIO.Tests.Start
             anAnswer.Start();
 
             OperationTracker aTracker = new OperationTracker();
-            var aController = new GALDELIO.Pritalio.UI.UILogicController();
+            var aController = GALDELIO.Tests.PritalioUI.PritalioApp.NewController();
             aController.SetCallingParameter(new[] { "GALDELIO.exe" });
             // the status server listens on a free port (other runs on this machine may hold 4710)
             aController.StatusServerPort = 0;
