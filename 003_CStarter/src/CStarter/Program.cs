@@ -7,7 +7,7 @@ namespace CStarter
     /// <summary>
     /// The program's start: it hooks the exception handler, shows the splash, creates the product's
     /// logic controller and main frame, initialises them (unlicensed, so through the demo mode) and runs
-    /// the frame; the splash closes when the frame has been shown.
+    /// the frame; the splash closes when the frame has loaded.
     /// </summary>
     internal static class Program
     {
@@ -30,7 +30,7 @@ namespace CStarter
             GALDELIO.Pritalio.UI.FormMainFrame aFrame = new GALDELIO.Pritalio.UI.FormMainFrame(aTracker);
             aController.Init(aFrame, aTracker);
             aController.InitialiseDemoMode(true);
-            aFrame.Shown += aSplash.OnApplicationLoaded;
+            aFrame.Load += aSplash.OnApplicationLoaded;
             try
             {
                 Application.Run(aFrame);
