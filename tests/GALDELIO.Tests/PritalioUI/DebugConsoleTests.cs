@@ -20,7 +20,7 @@ namespace GALDELIO.Tests.PritalioUI
             object aLists = ProgramDomain.Run(() =>
             {
                 // the product's logic controller, as the start makes it
-                new UILogicController();
+                PritalioApp.NewController();
                 using (FormSMCUIVDEBUGCommand aConsole = new FormSMCUIVDEBUGCommand())
                 {
                     aConsole.Show();

@@ -22,6 +22,9 @@ namespace GALDELIO.Tests.PritalioUI
             FieldInfo[] aStatics = { typeof(GALDELIO.Core.Utility.NumberProvider).GetField("myDecimalSeparatorChanged", BindingFlags.Static | BindingFlags.NonPublic),
                 typeof(GALDELIO.Core.Utility.UnitSystem).GetField("UnitSystemChangedEventHandler", BindingFlags.Static | BindingFlags.NonPublic) };
             object[] aHandlers = Array.ConvertAll(aStatics, f => f.GetValue(null));
+            // the install folders beside the executable
+            foreach (string aFolder in new[] { "ExampleData", "Templates" })
+                Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, aFolder));
             // the shared settings folder stands as an installation leaves it (other tests remove it)
             Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
                 GALDELIO.Core.Utility.ApplicationInfo.ProductSubDirectory));
@@ -34,9 +37,6 @@ namespace GALDELIO.Tests.PritalioUI
         internal static UILogicController Host(OccDocument theDocument, string theToolLibrary = null)
         {
             CoreController aShell = new Shell(theDocument);
-            // the install folders beside the executable
-            foreach (string aFolder in new[] { "ExampleData", "Templates" })
-                Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, aFolder));
             // the shared settings folder as an installation leaves it (other tests remove it when they end)
             Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), GALDELIO.Core.Utility.ApplicationInfo.ProductSubDirectory));
             UILogicController aController = NewController();
