@@ -12,7 +12,7 @@ internal class OperationMaintenanceWizard : OperationController
 		/// Default constructor
 		/// </summary>
 		public OperationMaintenanceWizard()
-			: base( 1156 )
+			: base( 1158 )
 		{
 		}
 	protected override void startOperation()

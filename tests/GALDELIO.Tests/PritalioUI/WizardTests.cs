@@ -112,6 +112,37 @@ namespace GALDELIO.Tests.PritalioUI
         }
 
         [Fact]
+        public void MaintenanceRunsUnderTheIdTheStackMadeItForAndPostponingTheDueClampMaintenanceKeepsTheCounters()
+        {
+            var aController = PritalioApp.Host(null);
+            var aMachine = GALDELIO.Tests.Machines.VirtualMachine.Connected();
+            typeof(GALDELIO.CPro2DBase.UI.MachineLogicController).GetField("myMachine", Any).SetValue(aController.MachineControllerPritalio, aMachine);
+            var aCounters = aMachine.PritalioSettings.LifeTimeData;
+            // the virtual clamp asks for maintenance every 100000 cycles
+            aCounters.ClampCycles = 250000;
+            aCounters.LastClampMaintenanceCycles = 100000;
+            int aHelpId = 0;
+            Timer aTimer = new Timer { Interval = 50 };
+            aTimer.Tick += (s, e) =>
+            {
+                var aPrompt = Application.OpenForms.OfType<GALDELIO.Core.UI.Common.CoreResources.Forms.CProMessageBox>().FirstOrDefault(f => f.Visible);
+                if (aPrompt == null)
+                    return;
+                aTimer.Stop();
+                // F1 on the prompt asks help for the running operation, as the help operation maps it
+                aHelpId = GALDELIO.Core.UI.HelpIDs.GetReplacementID(CoreController.OperationStack.CurrentOperation.ID);
+                aPrompt.DialogResult = DialogResult.Cancel;
+            };
+            aTimer.Start();
+            Assert.True(CoreController.OperationStack.StartOperation((int)GALDELIO.CPro2DBase.UI.OperationID2DBase.MaintenanceWizard));
+            aTimer.Dispose();
+            aMachine.Connection.DisconnectDevice();
+
+            Assert.Equal(1005005, aHelpId);
+            Assert.Equal(100000u, aCounters.LastClampMaintenanceCycles);
+        }
+
+        [Fact]
         public void MachineWizardsRefuseWithoutAConnectedMachine()
         {
             PritalioApp.Host(null);
