@@ -101,7 +101,6 @@ namespace GALDELIO.Core.IContracts
         mark,
         board,
         // Kinds the 2D base UI layer (029) names that had no value.
-        ToolpathGroup,
         CurveGroup,
         BoardOutline,
         Ink,
@@ -140,7 +139,10 @@ namespace GALDELIO.Core.IContracts
         NormalObject = GeomObject,
         ApertureListElt = ApertureObject,
         LayerData = LayerObject,
-        Contour = CONTOUR,
+        // A toolpath group is the algorithm object that holds an algorithm's toolpaths (the milling
+        // operations read the groups as algorithm objects, the break-out tab editor the routed contours).
+        ToolpathGroup = AlgoObject,
+        Contour = AlgoObject,
         eToolpathGroup = ToolpathGroup,
         // Names under which the geometry operations (029) name the kinds the document holds.
         OBJECT_DEFTEXT = TextObject,

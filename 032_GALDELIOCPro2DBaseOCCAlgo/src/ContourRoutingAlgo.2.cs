@@ -23,11 +23,12 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
         }
 
         /// <summary>
-        /// Whether an object is one of the document's contour routing algorithm objects.
+        /// Whether an object is one of the document's contour routing algorithm objects (a toolpath
+        /// group of the contour routing).
         /// </summary>
         public bool IsContourRoutingAlgo(int theID)
         {
-            return GetAlgoObjects().Contains(theID);
+            return GetAlgoObjects().Contains(theID) && getValue(Document.Native.GetObject(theID), "ToolpathGroup", 0) == (int)ToolpathGroup.ContourRouting;
         }
 
         /// <summary>
@@ -61,6 +62,7 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
             if (theGroupID != BaseModel.InvalidID)
             {
                 setValue(Document.Native.GetObject(theGroupID), "ToolpathGroup", (int)ToolpathGroup.ContourRouting);
+                setLink(Document.Native.GetObject(theGroupID), LinkTool, theParameters.ToolID);
             }
             saveStatus((int)DataModel_IAlgo.Status.eOK);
             return theGroupID == BaseModel.InvalidID ? AlgoResult.DataModelFailure : AlgoResult.OK;

@@ -48,7 +48,7 @@ namespace GALDELIO.Pritalio.UI
             myAddBtn.Click += (s, e) => { if (AddPoint != null) AddPoint(this, EventArgs.Empty); };
             myRemoveBtn.Click += (s, e) => { if (RemovePoint != null) RemovePoint(this, EventArgs.Empty); };
             myMainPanel.Controls.AddRange(new Control[] { myRemoveBtn, myAddBtn, myProjectBtn, myYSpn, myXSpn, myRemoveExistingChk, myGapSpn, myAlgoCombo });
-            ShowDialogButtons = "Ok Cancel";
+            ShowDialogButtons = "Apply;Close;";
             Size = new System.Drawing.Size(320, 360);
         }
 
