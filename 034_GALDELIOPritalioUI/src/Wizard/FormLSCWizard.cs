@@ -15,6 +15,26 @@ namespace GALDELIO.Pritalio.UI.Wizard
 		/// </summary>
 		public ControlInstructionButton DrillButton;
 
+		/// <summary>
+		/// One page a step: the description, the check with the button that drills the trace, and
+		/// the two results; the operation hides the result that did not come.
+		/// </summary>
+		public FormLSCWizard()
+		{
+			InitializeComponent();
+			SuspendLayout();
+			foreach ( ChapterID aChapter in new[] { ChapterID.LSCDescription, ChapterID.LSCCheck, ChapterID.LSCFinishedOK, ChapterID.LSCFinishedFail } )
+			{
+				AddChapter( aChapter );
+				if ( aChapter == ChapterID.LSCCheck )
+					connectButton( AddInstructionButton( SectionID.LSCCheck ) );
+				else
+					AddInstruction( SectionToX.ChapterIDToSectionID( aChapter ) );
+			}
+			ResumeLayout( false );
+			PerformLayout();
+		}
+
 		protected override void Dispose( bool disposing )
 		{
 			if ( disposing )

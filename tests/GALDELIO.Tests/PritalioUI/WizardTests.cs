@@ -111,12 +111,39 @@ namespace GALDELIO.Tests.PritalioUI
             Assert.All(aChosen, theName => Assert.Contains(" " + theName + "\n", aSummary));
         }
 
-        [Fact]
-        public void MaintenanceRunsUnderTheIdTheStackMadeItForAndPostponingTheDueClampMaintenanceKeepsTheCounters()
+        /// <summary>The program's controller with the connected virtual machine as its machine.</summary>
+        private static GALDELIO.Pritalio.Machines.Machine.PritalioController onVirtualMachine()
         {
             var aController = PritalioApp.Host(null);
             var aMachine = GALDELIO.Tests.Machines.VirtualMachine.Connected();
             typeof(GALDELIO.CPro2DBase.UI.MachineLogicController).GetField("myMachine", Any).SetValue(aController.MachineControllerPritalio, aMachine);
+            return aMachine;
+        }
+
+        [Fact]
+        public void ToolSensorCheckOpensOnTheVirtualMachineAndWalksFromTheDescriptionToTheCheck()
+        {
+            var aMachine = onVirtualMachine();
+            var aVisited = new System.Collections.Generic.List<ChapterID>();
+            bool isMarked = false;
+            Assert.True(Run((int)GALDELIO.Pritalio.UI.OperationID.LSCWizard, theForm =>
+            {
+                aVisited.Add(Chapter(theForm));
+                theForm.PressNextButton();
+                aVisited.Add(Chapter(theForm));
+                isMarked = aMachine.ActiveOperations.Contains(GALDELIO.CPro2DBase.Machines.Enumerations.ActiveOperation.LSC);
+                theForm.BtnCancel.PerformClick();
+            }));
+            aMachine.Connection.DisconnectDevice();
+            // the shipped catalog holds no 0.4 mm drill for the sensor check, so the check page goes no further
+            Assert.Equal(new[] { ChapterID.LSCDescription, ChapterID.LSCCheck }, aVisited.ToArray());
+            Assert.True(isMarked);
+        }
+
+        [Fact]
+        public void MaintenanceRunsUnderTheIdTheStackMadeItForAndPostponingTheDueClampMaintenanceKeepsTheCounters()
+        {
+            var aMachine = onVirtualMachine();
             var aCounters = aMachine.PritalioSettings.LifeTimeData;
             // the virtual clamp asks for maintenance every 100000 cycles
             aCounters.ClampCycles = 250000;
