@@ -111,6 +111,64 @@ namespace GALDELIO.Tests.PritalioUI
             Assert.All(aChosen, theName => Assert.Contains(" " + theName + "\n", aSummary));
         }
 
+        /// <summary>The program's controller with the connected virtual machine as its machine.</summary>
+        private static GALDELIO.Pritalio.Machines.Machine.PritalioController onVirtualMachine()
+        {
+            var aController = PritalioApp.Host(null);
+            var aMachine = GALDELIO.Tests.Machines.VirtualMachine.Connected();
+            typeof(GALDELIO.CPro2DBase.UI.MachineLogicController).GetField("myMachine", Any).SetValue(aController.MachineControllerPritalio, aMachine);
+            return aMachine;
+        }
+
+        [Fact]
+        public void ToolSensorCheckOpensOnTheVirtualMachineAndWalksFromTheDescriptionToTheCheck()
+        {
+            var aMachine = onVirtualMachine();
+            var aVisited = new System.Collections.Generic.List<ChapterID>();
+            bool isMarked = false;
+            Assert.True(Run((int)GALDELIO.Pritalio.UI.OperationID.LSCWizard, theForm =>
+            {
+                aVisited.Add(Chapter(theForm));
+                theForm.PressNextButton();
+                aVisited.Add(Chapter(theForm));
+                isMarked = aMachine.ActiveOperations.Contains(GALDELIO.CPro2DBase.Machines.Enumerations.ActiveOperation.LSC);
+                theForm.BtnCancel.PerformClick();
+            }));
+            aMachine.Connection.DisconnectDevice();
+            // the shipped catalog holds no 0.4 mm drill for the sensor check, so the check page goes no further
+            Assert.Equal(new[] { ChapterID.LSCDescription, ChapterID.LSCCheck }, aVisited.ToArray());
+            Assert.True(isMarked);
+        }
+
+        [Fact]
+        public void MaintenanceRunsUnderTheIdTheStackMadeItForAndPostponingTheDueClampMaintenanceKeepsTheCounters()
+        {
+            var aMachine = onVirtualMachine();
+            var aCounters = aMachine.PritalioSettings.LifeTimeData;
+            // the virtual clamp asks for maintenance every 100000 cycles
+            aCounters.ClampCycles = 250000;
+            aCounters.LastClampMaintenanceCycles = 100000;
+            int aHelpId = 0;
+            Timer aTimer = new Timer { Interval = 50 };
+            aTimer.Tick += (s, e) =>
+            {
+                var aPrompt = Application.OpenForms.OfType<GALDELIO.Core.UI.Common.CoreResources.Forms.CProMessageBox>().FirstOrDefault(f => f.Visible);
+                if (aPrompt == null)
+                    return;
+                aTimer.Stop();
+                // F1 on the prompt asks help for the running operation, as the help operation maps it
+                aHelpId = GALDELIO.Core.UI.HelpIDs.GetReplacementID(CoreController.OperationStack.CurrentOperation.ID);
+                aPrompt.DialogResult = DialogResult.Cancel;
+            };
+            aTimer.Start();
+            Assert.True(CoreController.OperationStack.StartOperation((int)GALDELIO.CPro2DBase.UI.OperationID2DBase.MaintenanceWizard));
+            aTimer.Dispose();
+            aMachine.Connection.DisconnectDevice();
+
+            Assert.Equal(1005005, aHelpId);
+            Assert.Equal(100000u, aCounters.LastClampMaintenanceCycles);
+        }
+
         [Fact]
         public void MachineWizardsRefuseWithoutAConnectedMachine()
         {
