@@ -187,6 +187,7 @@ namespace GALDELIO.Core.UI
             myOperationTracker.GetOperationModeState += new EventHandler<UserDataEventArgs>(GetOperationMode);
 
             myMainFrame.FormClosing += new FormClosingEventHandler(mainFrameClosing);
+            ((OperationExit)myOperationStack.GetOperation((int)OperationID.ApplicationExit)).Exiting += onExiting;
             myMainFrame.MainFrameNameUpdating += onMainFrameNameUpdating;
 
             bool theToolsLoaded = false;

@@ -18,6 +18,19 @@ namespace GALDELIO.Core.UI {
       #region methods
 
       /// <summary>
+      /// Set while the main frame's closing runs the exit operation.
+      /// </summary>
+      private bool myIsMainFrameClosing;
+
+      /// <summary>
+      /// Once the user lets the program quit, the running exit operation closes the main frame, unless the
+      /// frame's own closing started it.
+      /// </summary>
+      private void onExiting(object theSender, System.EventArgs theArgs) {
+         if (!myIsMainFrameClosing) myMainFrame.Close();
+      }
+
+      /// <summary>
       /// Starts the exit operation when the main frame is about to close.
       /// </summary>
       /// <param name="theSender">sender of the given event</param>
@@ -38,10 +51,12 @@ namespace GALDELIO.Core.UI {
 
          // Cancel is only touched when Execute reports success. Otherwise the form closes without
          // asking for confirmation.
+         myIsMainFrameClosing = true;
          if (myOperationStack.StartOperation(1)) {
             // the user may cancel closing the application
             theArgs.Cancel = !(top as OperationExit).CanQuit;
          }
+         myIsMainFrameClosing = false;
          if (!theArgs.Cancel) {
             storeWindowPlacement();
          }

@@ -167,6 +167,8 @@ namespace GALDELIO.Core.UI.Common
                   return;
                }
             case CommandBinding.Command:
+            // The items the menus build themselves (a toolbar's entry in the View menu) hand their parameter on alike.
+            case CommandBinding.ParameterTyped:
                {
                   myTracker.ConnectObjectToOperationIDParameterInTag(theOperationID, theItem, aIsToggle);
                   return;

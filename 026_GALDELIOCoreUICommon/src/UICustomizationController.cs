@@ -234,7 +234,9 @@ namespace GALDELIO.Core.UI.Common
 					}
 				}
 			}
-			return new CommandGaldelio(aCommandName, aText, aCategory, aDescritpion);
+			// The category is read under Category and the operation id under Command; the text is the
+			// operation's parameter and the description names its binding.
+			return new CommandGaldelio(aCategory, aCommandName, aText, aDescritpion);
 		}
 		private MenuItemStructure createSingleMenuItemStructure(XmlNode theNode)
 		{

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -15,7 +16,7 @@ namespace GALDELIO.Tests.Start
         /// hooks static events and holds the singleton, which must not reach the other tests.
         /// </summary>
         [Fact]
-        public void TheStartBuildsTheMainFrameWithItsViewsRunsUnlicensedInDemoModeMakesTheFirstDocumentAndConnectsOnceShown()
+        public void TheStartBuildsTheMainFrameWithItsViewsRunsUnlicensedInDemoModeMakesTheFirstDocumentAndConnectsOnceShownAndFileExitClosesIt()
         {
             string aBase = AppDomain.CurrentDomain.BaseDirectory;
             AppDomain aDomain = AppDomain.CreateDomain("start", null, new AppDomainSetup
@@ -26,7 +27,7 @@ namespace GALDELIO.Tests.Start
             try
             {
                 aDomain.DoCallBack(startAsMainDoes);
-                Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog",
+                Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, exit",
                     (string)aDomain.GetData("findings"));
             }
             finally
@@ -43,6 +44,8 @@ namespace GALDELIO.Tests.Start
                 GALDELIO.Core.Utility.ApplicationInfo.ProductSubDirectory));
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ConfigWindows", "DefaultSettingsCore.xml"),
                 Path.Combine(SettingsConfiguration.GetGlobalConfigPath(), SettingsConfiguration.GlobalSettingsFileName), true);
+            // a first start: the user's menus and toolbars begin as the shipped default customization
+            File.Delete(Path.Combine(SettingsConfiguration.GetUserConfigPath(), "Customization.xml"));
             foreach (string anInstallFolder in new[] { "ExampleData", "Templates" })
                 Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, anInstallFolder));
             Environment.SetEnvironmentVariable("DBG", "1");
@@ -78,6 +81,15 @@ namespace GALDELIO.Tests.Start
                 if (GALDELIO.Core.UI.UILogicController.Document != null) aFindings += ", document";
                 // once shown, the frame starts the automatic connection, whose dialog lists the machines
                 if (Application.OpenForms.Cast<Form>().Any(f => f is GALDELIO.Pritalio.UI.FormConnection)) aFindings += ", connection dialog";
+                // every entry of the main window's menu that opens no submenu is tied to an operation
+                Func<ToolStripItemCollection, IEnumerable<ToolStripItem>> anEntries = null;
+                anEntries = theItems => theItems.OfType<ToolStripMenuItem>().SelectMany(i => i.HasDropDownItems ? anEntries(i.DropDownItems) : new[] { i });
+                if (anEntries(aFrame.MainMenuStrip.Items).All(i => aTracker.GetOperationIDForObject(i) >= 0)) aFindings += ", menu";
+                // File > Exit in the main window's menu starts the exit operation, which closes the frame (in demo mode
+                // saving is forbidden, so the changed document is dropped without a question)
+                GALDELIO.Core.UI.UILogicController.Document.SetModified(true);
+                ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_FILE"]).DropDownItems["MNU_EXIT"].PerformClick();
+                if (aFrame.IsDisposed) aFindings += ", exit";
             }
             finally
             {

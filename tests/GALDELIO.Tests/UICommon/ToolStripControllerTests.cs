@@ -37,7 +37,7 @@ namespace GALDELIO.Tests.UICommon
             {
                 var aContainer = new ToolStripContainer { Dock = DockStyle.Fill };
                 aForm.Controls.Add(aContainer);
-                var aToolbars = new ToolStripController(aCustomizer, aPreferences, null, aForm);
+                var aToolbars = new ToolStripController(aCustomizer, aPreferences, new OperationTracker(), aForm);
                 int aModified = 0;
                 aToolbars.LayoutModifiedEventHandler = (s, e) => aModified++;
 
