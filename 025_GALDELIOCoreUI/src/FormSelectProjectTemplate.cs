@@ -966,11 +966,12 @@ namespace GALDELIO.Core.UI
 		public bool IsWizardRequested { get; private set; }
 
 		/// <summary>
-		/// The file of the selected template.
+		/// The file of the new document. The form asks for none, so the document stays unnamed until
+		/// it is saved (the selected template's own file is never the new document's).
 		/// </summary>
 		public string FileName
 		{
-			get { return UILogicController.PreferencesController.GetStringValue(this.SelectedTemplate, (int)UILogicController.Parameter.INST_TEMPLATE_FILE); }
+			get { return null; }
 		}
 
 		/// <summary>

@@ -78,23 +78,24 @@ namespace GALDELIO.CPro2DBase.UI
          initTemplates();
          for (int i = 0; i < myTemplates.Length; i++)
          {
-            // Each template gets its own section, named by the section prefix followed by its
-            // index (0, 1, 2, ...). updateTemplates reads the same sections back.
-            string templateSection = UIKeyConstants.SECTION_INFO_FILE + i.ToString();
+            // Each template gets its own group, the installed-template prefix followed by its
+            // index (0, 1, 2, ...), which the new-document dialog lists; the file lies in the
+            // standard templates folder. updateTemplates reads the same groups back.
+            string templateSection = PreferencesController.InstalledTemplatesPrefix + i.ToString();
             myPrefController.SetValue(templateSection,
-               UIKeyConstants.ENTRY_VERBOSE,
+               (int)Parameter.INST_TEMPLATE_NAME,
                myTemplates[i].TemplateName);
             myPrefController.SetValue(templateSection,
-               UIKeyConstants.ENTRY_FILENAME,
-               myTemplates[i].FileName);
+               (int)Parameter.INST_TEMPLATE_FILE,
+               System.IO.Path.Combine(SettingsConfiguration.GetStandardTemplatesPath(), myTemplates[i].FileName));
             myPrefController.SetValue(templateSection,
-               UIKeyConstants.ENTRY_DESCRIPTION,
+               (int)Parameter.INST_TEMPLATE_ICON,
                myTemplates[i].Description);
          }
          if (myTemplates != null)
          {
             // The stored count tells updateTemplates how many indexed sections to read.
-            myPrefController.SetValue(null, UIKeyConstants.SECTION_INFO_FILE_COUNT, myTemplates.Length);
+            myPrefController.SetValue(null, (int)Parameter.INST_TEMPLATE_COUNT, myTemplates.Length);
          }
       }
 
@@ -105,7 +106,7 @@ namespace GALDELIO.CPro2DBase.UI
       {
          // A count of zero means nothing has been stored yet, so the in-memory templates stay as
          // they are.
-         int templates = myPrefController.GetIntegerValue(null, UIKeyConstants.SECTION_INFO_FILE_COUNT);
+         int templates = myPrefController.GetIntegerValue(null, (int)Parameter.INST_TEMPLATE_COUNT);
          if (templates == 0 ||
             myTemplates == null)
          {
@@ -120,12 +121,12 @@ namespace GALDELIO.CPro2DBase.UI
          }
          for (int i = 0; i < myTemplates.Length; i++)
          {
-            string templateSection = UIKeyConstants.SECTION_INFO_FILE + i.ToString();
+            string templateSection = PreferencesController.InstalledTemplatesPrefix + i.ToString();
             // Only the name and description are loaded back. FileName stays as it is in memory.
             myTemplates[i].TemplateName = myPrefController.GetStringValue(templateSection,
-               UIKeyConstants.ENTRY_VERBOSE);
+               (int)Parameter.INST_TEMPLATE_NAME);
             myTemplates[i].Description = myPrefController.GetStringValue(templateSection,
-               UIKeyConstants.ENTRY_DESCRIPTION);
+               (int)Parameter.INST_TEMPLATE_ICON);
          }
       }
 

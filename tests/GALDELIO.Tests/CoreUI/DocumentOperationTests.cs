@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.UI;
@@ -50,6 +53,46 @@ namespace GALDELIO.Tests.CoreUI
             string[] aResults = (string[])aFound;
             Assert.EndsWith("job.bor board.cprot 1.0.0.0 1", aResults[0]);
             Assert.Equal(new[] { "False", "1.0.0.0", "2" }, new[] { aResults[1], aResults[2], aResults[3] });
+        }
+
+        [Fact]
+        public void TheNewDocumentDialogListsTheShippedTemplateAndTheDocumentIsMadeFromIt()
+        {
+            object aFound = ProgramDomain.Run(() =>
+            {
+                var aProgram = GALDELIO.Tests.PritalioUI.PritalioApp.NewController();
+                new Shell();
+                foreach (UILogicController.Parameter aParameter in Enum.GetValues(typeof(UILogicController.Parameter)))
+                    UILogicController.PreferencesController.RegisterParameter((int)aParameter, aParameter.ToString(), aParameter.ToString(), ParameterScope.Global);
+                // the program's template list goes to the preferences as its start writes it
+                typeof(UILogicController).GetField("myPrefController", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(aProgram, UILogicController.PreferencesController);
+                typeof(GALDELIO.CPro2DBase.UI.UILogicController).GetMethod("checkTemplates", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(aProgram, null);
+                // the user picks the first listed template on the dialog's template page (and refuses any other question)
+                string aListed = null;
+                Timer anAnswer = new Timer { Interval = 300 };
+                anAnswer.Tick += (s, e) =>
+                {
+                    foreach (Form aForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                    {
+                        ListView aList = aForm is FormSelectProjectTemplate ? (ListView)aForm.Controls.Find("myDisplayListView", true)[0] : null;
+                        if (aList != null)
+                        {
+                            ((TabControl)aForm.Controls.Find("myTabControl", true)[0]).SelectedIndex = 1;
+                            aListed = string.Join(" ", aList.Items.Cast<ListViewItem>().Select(i => i.Text));
+                            if (aList.Items.Count > 0) aList.Items[0].Selected = true;
+                        }
+                        aForm.DialogResult = aList != null ? DialogResult.OK : DialogResult.No;
+                    }
+                };
+                anAnswer.Start();
+                bool isMade = UILogicController.OperationStack.StartOperation((int)OperationID.NewDocument, true);
+                anAnswer.Dispose();
+                IDocument aDocument = UILogicController.Document;
+                AppDomain.CurrentDomain.SetData("found", aListed + ": " + isMade + " " + aDocument.Template + " " + aDocument.Version + " " + (aDocument.FileName == null));
+            }, "found");
+
+            // the new document is unnamed until it is saved, so the template is never written over
+            Assert.Equal("Vorlagen.Einfache_Vorlagen.Skizze.cpro_t: True Vorlagen.Einfache_Vorlagen.Skizze.cpro_t 1.0.0.0 True", aFound);
         }
 
         [Fact]
