@@ -176,12 +176,12 @@ namespace GALDELIO.Pritalio.UI
             // first tab.
             if (!CurrentPlacement.IsPlaced || theNewDocument.GetObjects(ObjectType.DesignPrimitive).Count == 0)
             {
-                (Form.ActiveForm as FormMainFrame).ViewTabsController.ActivateFirstTab();
+                ((FormMainFrame)myMainFrame).ViewTabsController.ActivateFirstTab();
             }
 
             if (IsAutomaticPrepath)
             {
-                ViewFrameTool toolLibraryWindow = (Form.ActiveForm as FormMainFrame).ToolInfoViewFrame;
+                ViewFrameTool toolLibraryWindow = ((FormMainFrame)myMainFrame).ToolInfoViewFrame;
 
                 if (!toolLibraryWindow.IsOpen)
                 {

@@ -17,6 +17,19 @@ namespace GALDELIO.Tests.Start
         [Fact]
         public void TheStartBuildsTheMainFrameWithItsViewsRunsUnlicensedInDemoModeMakesTheFirstDocumentAndConnectsOnceShown()
         {
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog",
+                start(false));
+        }
+
+        [Fact]
+        public void ABoardNamedOnTheCommandLineIsOpenedInPlaceOfTheFirstDocumentsTemplateDialog()
+        {
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, board opened with its group, connection dialog",
+                start(true));
+        }
+
+        private static string start(bool withBoard)
+        {
             string aBase = AppDomain.CurrentDomain.BaseDirectory;
             AppDomain aDomain = AppDomain.CreateDomain("start", null, new AppDomainSetup
             {
@@ -25,9 +38,9 @@ namespace GALDELIO.Tests.Start
             });
             try
             {
+                aDomain.SetData("board", withBoard);
                 aDomain.DoCallBack(startAsMainDoes);
-                Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog",
-                    (string)aDomain.GetData("findings"));
+                return (string)aDomain.GetData("findings");
             }
             finally
             {
@@ -46,6 +59,15 @@ namespace GALDELIO.Tests.Start
             foreach (string anInstallFolder in new[] { "ExampleData", "Templates" })
                 Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, anInstallFolder));
             Environment.SetEnvironmentVariable("DBG", "1");
+            // A board saved by the document's own save, named on the command line.
+            string aBoard = null;
+            if ((bool)AppDomain.CurrentDomain.GetData("board"))
+                using (var aSource = new GALDELIO.Core.OCC.Common.OccDocument())
+                {
+                    aSource.AddRootObjectType("Board", true);
+                    aSource.FileName = aBoard = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".cbf");
+                    aSource.Save();
+                }
             // The demo mode's message is answered as a user would, the first document is made from the default template.
             Timer anAnswer = new Timer { Interval = 300 };
             anAnswer.Tick += (s, e) =>
@@ -58,7 +80,7 @@ namespace GALDELIO.Tests.Start
 
             OperationTracker aTracker = new OperationTracker();
             var aController = GALDELIO.Tests.PritalioUI.PritalioApp.NewController();
-            aController.SetCallingParameter(new[] { "GALDELIO.exe" });
+            aController.SetCallingParameter(aBoard == null ? new[] { "GALDELIO.exe" } : new[] { "GALDELIO.exe", aBoard });
             // the status server listens on a free port (other runs on this machine may hold 4710)
             aController.StatusServerPort = 0;
             var aFrame = new GALDELIO.Pritalio.UI.FormMainFrame(aTracker);
@@ -75,7 +97,12 @@ namespace GALDELIO.Tests.Start
                 if (aFrame.PositioningViewFrame != null) aFindings += ", positioning view";
                 if (aFrame.DataViewFrame(ViewType.DataList) != null) aFindings += ", toolpath list";
                 if (aController.MachineControllerPritalio != null) aFindings += ", machine controller";
-                if (GALDELIO.Core.UI.UILogicController.Document != null) aFindings += ", document";
+                IDocument aDocument = GALDELIO.Core.UI.UILogicController.Document;
+                if (aDocument != null) aFindings += ", document";
+                // the board's load went through (it took the place of the template dialog) and holds the board's group
+                if (aBoard != null && aDocument.FileName == aBoard && aDocument.GetObjects(ObjectType.GroupObject).Any(g => aDocument.GetObjectName(g) == "Board")
+                    && GALDELIO.Core.UI.UILogicController.OperationStack.GetOperation((int)GALDELIO.Core.UI.OperationID.Load).ExecutionStatus == ExecutionStatus.COMMITTED)
+                    aFindings += ", board opened with its group";
                 // once shown, the frame starts the automatic connection, whose dialog lists the machines
                 if (Application.OpenForms.Cast<Form>().Any(f => f is GALDELIO.Pritalio.UI.FormConnection)) aFindings += ", connection dialog";
             }
@@ -85,6 +112,7 @@ namespace GALDELIO.Tests.Start
                 foreach (Form aForm in Application.OpenForms.Cast<Form>().ToArray())
                     aForm.Dispose();
                 AppDomain.CurrentDomain.SetData("findings", aFindings);
+                if (aBoard != null) File.Delete(aBoard);
             }
         }
     }
