@@ -18,6 +18,19 @@ namespace GALDELIO.Tests.Start
         [Fact]
         public void TheStartBuildsTheMainFrameWithItsViewsRunsUnlicensedInDemoModeMakesTheFirstDocumentAndConnectsOnceShownAndFileExitClosesIt()
         {
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, exit",
+                start(false));
+        }
+
+        [Fact]
+        public void ABoardNamedOnTheCommandLineIsOpenedInPlaceOfTheFirstDocumentsTemplateDialog()
+        {
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, board opened with its group, connection dialog, menu, exit",
+                start(true));
+        }
+
+        private static string start(bool withBoard)
+        {
             string aBase = AppDomain.CurrentDomain.BaseDirectory;
             AppDomain aDomain = AppDomain.CreateDomain("start", null, new AppDomainSetup
             {
@@ -26,9 +39,9 @@ namespace GALDELIO.Tests.Start
             });
             try
             {
+                aDomain.SetData("board", withBoard);
                 aDomain.DoCallBack(startAsMainDoes);
-                Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, exit",
-                    (string)aDomain.GetData("findings"));
+                return (string)aDomain.GetData("findings");
             }
             finally
             {
@@ -49,6 +62,15 @@ namespace GALDELIO.Tests.Start
             foreach (string anInstallFolder in new[] { "ExampleData", "Templates" })
                 Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, anInstallFolder));
             Environment.SetEnvironmentVariable("DBG", "1");
+            // A board saved by the document's own save, named on the command line.
+            string aBoard = null;
+            if ((bool)AppDomain.CurrentDomain.GetData("board"))
+                using (var aSource = new GALDELIO.Core.OCC.Common.OccDocument())
+                {
+                    aSource.AddRootObjectType("Board", true);
+                    aSource.FileName = aBoard = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".cbf");
+                    aSource.Save();
+                }
             // The demo mode's message is answered as a user would, the first document is made from the default template.
             Timer anAnswer = new Timer { Interval = 300 };
             anAnswer.Tick += (s, e) =>
@@ -61,7 +83,7 @@ namespace GALDELIO.Tests.Start
 
             OperationTracker aTracker = new OperationTracker();
             var aController = GALDELIO.Tests.PritalioUI.PritalioApp.NewController();
-            aController.SetCallingParameter(new[] { "GALDELIO.exe" });
+            aController.SetCallingParameter(aBoard == null ? new[] { "GALDELIO.exe" } : new[] { "GALDELIO.exe", aBoard });
             // the status server listens on a free port (other runs on this machine may hold 4710)
             aController.StatusServerPort = 0;
             var aFrame = new GALDELIO.Pritalio.UI.FormMainFrame(aTracker);
@@ -78,7 +100,12 @@ namespace GALDELIO.Tests.Start
                 if (aFrame.PositioningViewFrame != null) aFindings += ", positioning view";
                 if (aFrame.DataViewFrame(ViewType.DataList) != null) aFindings += ", toolpath list";
                 if (aController.MachineControllerPritalio != null) aFindings += ", machine controller";
-                if (GALDELIO.Core.UI.UILogicController.Document != null) aFindings += ", document";
+                IDocument aDocument = GALDELIO.Core.UI.UILogicController.Document;
+                if (aDocument != null) aFindings += ", document";
+                // the board's load went through (it took the place of the template dialog) and holds the board's group
+                if (aBoard != null && aDocument.FileName == aBoard && aDocument.GetObjects(ObjectType.GroupObject).Any(g => aDocument.GetObjectName(g) == "Board")
+                    && GALDELIO.Core.UI.UILogicController.OperationStack.GetOperation((int)GALDELIO.Core.UI.OperationID.Load).ExecutionStatus == ExecutionStatus.COMMITTED)
+                    aFindings += ", board opened with its group";
                 // once shown, the frame starts the automatic connection, whose dialog lists the machines
                 if (Application.OpenForms.Cast<Form>().Any(f => f is GALDELIO.Pritalio.UI.FormConnection)) aFindings += ", connection dialog";
                 // every entry of the main window's menu that opens no submenu is tied to an operation
@@ -97,6 +124,7 @@ namespace GALDELIO.Tests.Start
                 foreach (Form aForm in Application.OpenForms.Cast<Form>().ToArray())
                     aForm.Dispose();
                 AppDomain.CurrentDomain.SetData("findings", aFindings);
+                if (aBoard != null) File.Delete(aBoard);
             }
         }
     }
