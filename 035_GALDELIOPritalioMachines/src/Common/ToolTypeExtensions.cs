@@ -133,6 +133,7 @@ namespace GALDELIO.Pritalio.Machines.Common
             switch (toolType)
             {
                 case ToolType.ENDMILL_STANDARD:
+                case ToolType.EndMill:
                     thePritalioToolType = PritalioToolType.ENDMILL_STANDARD;
                     break;
 
@@ -158,6 +159,7 @@ namespace GALDELIO.Pritalio.Machines.Common
                     break;
 
                 case ToolType.BACKFRONT_ENDMILL:
+                case ToolType.MicroCutter:
                     thePritalioToolType = PritalioToolType.MICRO_CUTTER;
                     break;
 
@@ -172,6 +174,7 @@ namespace GALDELIO.Pritalio.Machines.Common
                     break;
 
                 case ToolType.PROTECTOR_CUTTER:
+                case ToolType.UniversalCutter:
                     thePritalioToolType = PritalioToolType.UNI_CUTTER;
                     break;
 

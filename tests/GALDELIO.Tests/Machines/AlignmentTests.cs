@@ -3,6 +3,7 @@ using GALDELIO.Core.CAAManager;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Utility;
 using GALDELIO.CPro2DBase.Machines.Alignment;
+using GALDELIO.Pritalio.Machines.Alignment;
 using Xunit;
 
 namespace GALDELIO.Tests.Machines
@@ -65,6 +66,44 @@ namespace GALDELIO.Tests.Machines
 
             Assert.Equal(90, start.X, 6);
             Assert.Equal(10, start.Y, 6);
+        }
+
+        [Fact]
+        public void FiducialAlignmentOnTheVirtualMachineCorrectsTheToolpathByTheShiftTurnAndScaleItFound()
+        {
+            var machine = VirtualMachine.Connected();
+            var marks = new List<Point2D> { new Point2D(20, 20), new Point2D(120, 20), new Point2D(120, 90), new Point2D(20, 90) };
+
+            CAATransformationBuilder correction;
+            Assert.Equal(Result.Success, new AlignmentWithSpiralSearch(machine, null).Calculate4PointAlignment(marks, out correction));
+
+            // The virtual machine finds the board shifted by (1, 1), turned by 0.5 and scaled by 1.1 about its first mark.
+            var first = new Point2D(20, 20);
+            var second = new Point2D(120, 20);
+            Assert.True(correction.Transform(first));
+            Assert.True(correction.Transform(second));
+            Assert.Equal(110, first.DistanceTo(second), 3);
+            Assert.Equal(0.5, System.Math.Atan2(second.Y - first.Y, second.X - first.X), 3);
+            machine.Connection.DisconnectDevice();
+        }
+
+        [Fact]
+        public void TopographyOfTheVirtualMachineTriangulatesAFlatBoardUnderItsMarks()
+        {
+            var machine = VirtualMachine.Connected();
+            var marks = new List<FiducialDescription>
+            {
+                new FiducialDescription(new Point2D(20, 20), 1), new FiducialDescription(new Point2D(120, 20), 1), new FiducialDescription(new Point2D(70, 90), 1)
+            };
+
+            CAATransformationBuilder topography;
+            Assert.Equal(Result.Success, new TopographyAlignmentWithAutoFocus(machine).CalculateTriangulation(marks, out topography));
+
+            // The height is read as the topography test run reads it: the corrected X of the point.
+            double x = 70, y = 40, height = x, unused = y;
+            Assert.True(topography.Transform(ref x, ref y, ref height, ref unused));
+            Assert.Equal(0, height, 6);
+            machine.Connection.DisconnectDevice();
         }
     }
 }

@@ -32,6 +32,16 @@ namespace GALDELIO.Tests.Machines
             theMachine.PritalioSettings.ToolMagazineMaxChangeHeight_mm = theMachine.PritalioSettings.Dimensions.SoftFrame_mm.ZMax;
         }
 
+        // The adjuster ramp as its configuration stores it, 30 mm long beside the magazine.
+        private static PritalioSettings_AdjusterRamp adjusterRamp(PritalioController theMachine)
+        {
+            return theMachine.PritalioSettings.MillingWidthAdjusterConfig = new PritalioSettings_AdjusterRamp
+            {
+                LowestPositionX = 100, LowestPositionY = 290, HighestPositionX = 130, HighestPositionY = 290,
+                HighestPositionPickHeight_mm = 1, LowestPositionPickHeight_mm = 2, DropHeight = 30, BlockHeight = 38
+            };
+        }
+
         [Fact]
         public void TheMagazineToolIsTakenIntoTheSpindleAndPutBack()
         {
@@ -67,15 +77,32 @@ namespace GALDELIO.Tests.Machines
         {
             var machine = VirtualMachine.Connected();
             teachMagazine(machine);
-            // The adjuster ramp as its configuration stores it: 0.05 mm deep 2 mm up the ramp, 0.5 mm deep at 20 mm.
-            machine.PritalioSettings.MillingWidthAdjusterConfig = new PritalioSettings_AdjusterRamp
-            {
-                LowestPositionX = 100, LowestPositionY = 290, HighestPositionX = 130, HighestPositionY = 290,
-                HighestPositionPickHeight_mm = 1, LowestPositionPickHeight_mm = 2, DropHeight = 30, BlockHeight = 38,
-                DistanceUpperPoint_Depth_mm = 2, DepthUpperPoint_mm = 0.05, DistanceLowerPoint_Depth_mm = 20, DepthLowerPoint_mm = 0.5
-            };
+            // 0.05 mm deep 2 mm up the ramp, 0.5 mm deep at 20 mm.
+            var ramp = adjusterRamp(machine);
+            ramp.DistanceUpperPoint_Depth_mm = 2; ramp.DepthUpperPoint_mm = 0.05; ramp.DistanceLowerPoint_Depth_mm = 20; ramp.DepthLowerPoint_mm = 0.5;
             Assert.Equal(Result.Ok, machine.ToolController.ExchangeAndAdjust(1, 0.1, PritalioToolType.MILLING));
             Assert.Equal(1, machine.ToolController.ActiveToolId);
+            machine.Connection.DisconnectDevice();
+        }
+
+        [Fact]
+        public void TheMillingWidthOfTheExchangedToolIsAdjustedWhereTheRampCutsThatWidth()
+        {
+            var machine = VirtualMachine.Connected();
+            teachMagazine(machine);
+            // The 90 degree tools cut 0.2 mm at 2 mm along the 30 mm ramp and 0.4 mm at 20 mm, as the width teaching stores it.
+            var ramp = adjusterRamp(machine);
+            ramp.DistanceUpperCalibrationPoint_90deg_mm = 2; ramp.MillingWidthUpper_90deg_mm = 0.2;
+            ramp.DistanceLowerCalibrationPoint_90deg_mm = 20; ramp.MillingWidthLowest_90deg_mm = 0.4;
+            // A universal cutter picked from its holder, with its parameters as the adjuster teaching loads them.
+            var tools = (ToolController)machine.ToolController;
+            Assert.Equal(Result.Ok, tools.ExchangeTool(1, PritalioToolType.UNI_CUTTER));
+            tools.CurrentlyLoadedTool = new DummyTools(DummyTools.DummyToolTypes.UniCutter0_2, machine);
+            Assert.Equal(Result.Ok, tools.SyncToolParameters());
+
+            Assert.Equal(Result.Ok, tools.MillingDepthAdjuster.AdjustWidth(0.3, 90));
+            Assert.Equal(0.3, tools.CurrentAdjustedWidthValue_mm);
+            Assert.Equal(11, tools.LastUsedDistanceForMillingDepthAdjustment_mm, 3);
             machine.Connection.DisconnectDevice();
         }
     }
