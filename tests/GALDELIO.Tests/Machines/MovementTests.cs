@@ -52,5 +52,28 @@ namespace GALDELIO.Tests.Machines
             Assert.Equal(Result.Ok, machine.SynchronizeMachine());
             assertAt(machine, 30, 20);
         }
+
+        // The material placement looks through the camera: the camera is moved onto a corner of the
+        // material and the corner is read as the camera head's position on the machine.
+        [Fact]
+        public void AMaterialCornerIsReadWhereTheCameraWasMovedOntoIt()
+        {
+            var machine = VirtualMachine.Connected();
+            machine.PritalioSettings.Camera.Offset_mm = new Point2D(12, -7);
+            Assert.Equal(Result.Ok, machine.Head.SetActiveHead(HeadTypes.Camera, false));
+
+            Assert.Equal(Result.Ok, machine.Camera.MoveCameraToPosition(new Point2D(40, 30)));
+            Assert.Equal(Result.Ok, machine.SynchronizeMachine());
+
+            Point3D corner;
+            Assert.Equal(Result.Ok, machine.Head.GetHeadPosition(CurrentPosition.Machine, out corner));
+            Assert.Equal(40, corner.X, 3);
+            Assert.Equal(30, corner.Y, 3);
+            // the milling head stands the camera's offset away
+            Point3D head;
+            Assert.Equal(Result.Ok, machine.Head.GetHeadPosition(HeadTypes.Mill, CurrentPosition.Machine, out head));
+            Assert.Equal(28, head.X, 3);
+            Assert.Equal(37, head.Y, 3);
+        }
     }
 }
