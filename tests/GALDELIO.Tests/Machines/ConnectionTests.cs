@@ -38,5 +38,19 @@ namespace GALDELIO.Tests.Machines
             Assert.Equal(Result.Ok, machine.StatusLight.GetStatusLightColor(ref light));
             Assert.Equal(StatusLightColor.Green, light);
         }
+
+        [Fact]
+        public void AStartUpAfterTheMachineLostItsToolStateIsTheFirstStartUp()
+        {
+            var machine = VirtualMachine.Connected();
+            Assert.False(machine.Startup.FirstMachineStartup);
+            // the tool state a start-up leaves when the machine's stored state cannot be relied on
+            machine.ToolController.SetCurrentlyLoadedTool(0, null);
+            machine.ToolController.SetCurrentToolType(GALDELIO.Pritalio.Machines.PritalioToolType.BLIND);
+
+            Assert.Equal(Result.Ok, machine.Startup.StartUp());
+
+            Assert.True(machine.Startup.FirstMachineStartup);
+        }
     }
 }
