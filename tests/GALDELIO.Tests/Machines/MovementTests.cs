@@ -75,5 +75,23 @@ namespace GALDELIO.Tests.Machines
             Assert.Equal(28, head.X, 3);
             Assert.Equal(37, head.Y, 3);
         }
+
+        // The calibration (CAA) table the machine settings name: measured 0.5 mm right of every nominal point.
+        [Fact]
+        public void MovesGoThroughTheCalibrationTableOnceTheSettingsAreApplied()
+        {
+            var machine = VirtualMachine.Connected();
+            string table = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllLines(table, new[] { "X_mm;Y_mm;XNew_mm;YNew_mm", "0;0;0.5;0", "200;0;200.5;0", "0;200;0.5;200", "200;200;200.5;200" });
+            machine.PritalioSettings.Calibration.UseCalibrationFile = true;
+            machine.PritalioSettings.Calibration.CalibrationFilePath = table;
+
+            Assert.Equal(Result.Ok, GALDELIO.Pritalio.Machines.SettingsManagement.SettingSynchronization.synchronizeAllSettingsToMachine(machine, machine.PritalioSettings, true));
+            Assert.Equal(Result.Ok, machine.Movement.MoveAbs(new Point2D(50, 60)));
+            Assert.Equal(Result.Ok, machine.SynchronizeMachine());
+
+            assertAt(machine, 50.5, 60);
+            System.IO.File.Delete(table);
+        }
     }
 }
