@@ -76,7 +76,7 @@ namespace GALDELIO.Tests.Machines
             Assert.Equal(37, head.Y, 3);
         }
 
-        // The calibration (CAA) table the machine settings name: measured 0.5 mm right of every nominal point.
+        // The calibration (CAA) table the machine settings name sends every nominal point 0.5 mm to the right.
         [Fact]
         public void MovesGoThroughTheCalibrationTableOnceTheSettingsAreApplied()
         {
