@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Pritalio.UI;
@@ -47,8 +48,16 @@ namespace GALDELIO.Tests.PritalioUI
             typeof(UILogicController).GetMethod("createMachineControllers", Fields).Invoke(aController, null);
             var aFrame = new FormMainFrame(null);
             aFrame.InitializeComponents();
+            // its views in the shipped default layout, and its window: the shown frame of the start, whose views the machine invokes on
+            aFrame.InitializeViews();
+            aFrame.SetLayout(System.Xml.Linq.XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ConfigWindows", "DefaultCustomization.xml"))
+                .Descendants("Layout").Single(l => !l.HasElements).Value);
+            Xunit.Assert.NotEqual(IntPtr.Zero, aFrame.Handle);
             typeof(CoreController).GetField("myMainFrame", Fields).SetValue(aController, aFrame);
             typeof(CoreController).GetField("myOperationStack", Fields).SetValue(aController, new OperationStack());
+            // the access rules and the command availability that the machine controller refreshes when the machine's state changes
+            typeof(CoreController).GetField("myAccessController", Fields).SetValue(aController, new GALDELIO.Core.UI.Common.AccessController(CoreController.PreferencesController));
+            typeof(CoreController).GetField("myCommandAvailabilityController", Fields).SetValue(aController, new CommandAvailabilityController());
             return aController;
         }
     }
