@@ -19,7 +19,11 @@ namespace GALDELIO.Tests.Client
             new FormClientConsoleController(console);
             var settings = new FormClientSettings();
             new FormClientSettingsController(settings);
-            var forms = new Form[] { deviceTest, console, settings, new FormClientDeviceBarcodeTest(), new FormClientDeviceLaserTest(), new FormClientSerialPortMonitor(), new FormClientDevicePLCTest() };
+            var barcode = new FormClientDeviceBarcodeTest();
+            new FormClientDeviceBarcodeTestController(barcode.ControlBarcodeTest, barcode.ControlDeviceTest, barcode.ControlClientTest, barcode.ControlStatusLog);
+            var laser = new FormClientDeviceLaserTest();
+            new FormClientDeviceLaserTestController(laser.ControlLaserTest, laser.ControlDeviceTest, laser.ControlClientTest, laser.ControlStatusLog);
+            var forms = new Form[] { deviceTest, console, settings, barcode, laser, new FormClientSerialPortMonitor(), new FormClientDevicePLCTest() };
 
             foreach (Form form in forms)
             {
