@@ -293,9 +293,7 @@ namespace Infrastructure
                 TextWriter textWriter = new StreamWriter(m_strFileName, false);
                 StringWriter stringWriter = new StringWriter();
                 System.Xml.Serialization.XmlSerializer serializer =
-                        new System.Xml.Serialization.XmlSerializer(typeof(GALDELIOBlobCalibParams));
-                // The data is serialized as GALDELIOBlobCalibParams regardless of its declared
-                // type; any other type throws and is reported in a message box.
+                        new System.Xml.Serialization.XmlSerializer(pData.GetType());
                 serializer.Serialize(stringWriter, pData);
                 XmlDocument xTemp = new XmlDocument();
                 xTemp.InnerXml = stringWriter.GetStringBuilder().ToString();
@@ -337,7 +335,7 @@ namespace Infrastructure
                 return defVal;
             try
             {
-                var serializer = new System.Xml.Serialization.XmlSerializer(typeof(GALDELIOBlobCalibParams));
+                var serializer = new System.Xml.Serialization.XmlSerializer(defVal.GetType());
                 serializer.UnknownNode += new XmlNodeEventHandler(this.UnkownXmlNodeHandler);
                 serializer.UnknownAttribute += new XmlAttributeEventHandler(this.UnkownXmlAttributeHandler);
                 ValueType val = (ValueType)serializer.Deserialize(new StringReader(strSection));

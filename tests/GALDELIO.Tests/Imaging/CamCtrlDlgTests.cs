@@ -10,7 +10,8 @@ namespace GALDELIO.Tests.Imaging
     /// <summary>
     /// The camera control dialog as the image chain opens it through its settings dialog
     /// interface: it shows the chain's settings, and a region of interest entered in it is the
-    /// size of the next frame the chain grabs.
+    /// size of the next frame the chain grabs; its parameter set buttons save the active set to
+    /// the chain's parameter file and load it back into the chain.
     /// </summary>
     public class CamCtrlDlgTests
     {
@@ -41,6 +42,50 @@ namespace GALDELIO.Tests.Imaging
                 oChain.DeInit();
                 Directory.Delete(strDir, true);
             }
+        }
+
+        [Fact]
+        public void TheActiveParameterSetSavedFromTheDialogLoadsBackItsRegionOfInterest()
+        {
+            string strDir = Path.Combine(Path.GetTempPath(), "CamDlg_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(strDir);
+            EvreBexChain oChain = ImageChainTests.InitChain(strDir);
+            try
+            {
+                ICamCtrlSettingsDlg pSettings = (ICamCtrlSettingsDlg)oChain.GetInterface(typeof(ICamCtrlSettingsDlg));
+                pSettings.OpenSettingsDlg(null);
+                GALDELIOCamCtrlDlg oDlg = System.Windows.Forms.Application.OpenForms.OfType<GALDELIOCamCtrlDlg>().Single();
+                SetROIRight(oChain, 319);
+                Click(oDlg, "ButtonSaveParamSet_Click");
+                SetROIRight(oChain, 199);
+                Click(oDlg, "ButtonLoadParamSet_Click");
+
+                Assert.Equal(320m, oDlg.m_numUpDownROISizeX.Value);
+                oChain.Snap(false);
+                Assert.Equal(320, oChain.GrabSizeX);
+                pSettings.CloseSettingsDlg();
+                oDlg.Dispose();
+            }
+            finally
+            {
+                oChain.DeInit();
+                Directory.Delete(strDir, true);
+            }
+        }
+
+        private static void SetROIRight(EvreBexChain oChain, int nRight)
+        {
+            CImgChainParams oSet = oChain.get_ParamClass(oChain.ActKey);
+            global::Infrastructure.ILPKFParamSet<TImgChainParams> oParams = oSet;
+            TImgChainParams t = oParams.ParamSet;
+            t.nROI_r = nRight;
+            oParams.ParamSet = t;
+            oChain.set_ParamClass(oChain.ActKey, oSet);
+        }
+
+        private static void Click(object o, string handler)
+        {
+            o.GetType().GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(o, new object[] { o, EventArgs.Empty });
         }
     }
 }
