@@ -15,8 +15,8 @@ namespace GALDELIO.Tests.Imaging
     /// </summary>
     public class CamCtrlDlgTests
     {
-        [Fact]
-        public void TheDialogOpensOnTheChainAndItsRegionOfInterestSizesTheGrabbedFrame()
+        // Opens the dialog on an initialised chain through the chain's settings dialog interface.
+        private static void WithDialog(Action<EvreBexChain, GALDELIOCamCtrlDlg> body)
         {
             string strDir = Path.Combine(Path.GetTempPath(), "CamDlg_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(strDir);
@@ -27,13 +27,7 @@ namespace GALDELIO.Tests.Imaging
                 pSettings.OpenSettingsDlg(null);
                 System.Windows.Forms.Application.DoEvents();
                 GALDELIOCamCtrlDlg oDlg = System.Windows.Forms.Application.OpenForms.OfType<GALDELIOCamCtrlDlg>().Single();
-                Assert.True(oDlg.Visible);
-                Assert.Equal(640m, oDlg.m_numUpDownROISizeX.Value);
-
-                oDlg.m_numUpDownROISizeX.Value = 320;
-                Assert.NotEqual(IntPtr.Zero, oChain.Snap(false));
-                Assert.Equal(320, oChain.GrabSizeX);
-                Assert.Equal(480, oChain.GrabSizeY);
+                body(oChain, oDlg);
                 pSettings.CloseSettingsDlg();
                 oDlg.Dispose();
             }
@@ -45,16 +39,25 @@ namespace GALDELIO.Tests.Imaging
         }
 
         [Fact]
+        public void TheDialogOpensOnTheChainAndItsRegionOfInterestSizesTheGrabbedFrame()
+        {
+            WithDialog((oChain, oDlg) =>
+            {
+                Assert.True(oDlg.Visible);
+                Assert.Equal(640m, oDlg.m_numUpDownROISizeX.Value);
+
+                oDlg.m_numUpDownROISizeX.Value = 320;
+                Assert.NotEqual(IntPtr.Zero, oChain.Snap(false));
+                Assert.Equal(320, oChain.GrabSizeX);
+                Assert.Equal(480, oChain.GrabSizeY);
+            });
+        }
+
+        [Fact]
         public void TheActiveParameterSetSavedFromTheDialogLoadsBackItsRegionOfInterest()
         {
-            string strDir = Path.Combine(Path.GetTempPath(), "CamDlg_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(strDir);
-            EvreBexChain oChain = ImageChainTests.InitChain(strDir);
-            try
+            WithDialog((oChain, oDlg) =>
             {
-                ICamCtrlSettingsDlg pSettings = (ICamCtrlSettingsDlg)oChain.GetInterface(typeof(ICamCtrlSettingsDlg));
-                pSettings.OpenSettingsDlg(null);
-                GALDELIOCamCtrlDlg oDlg = System.Windows.Forms.Application.OpenForms.OfType<GALDELIOCamCtrlDlg>().Single();
                 SetROIRight(oChain, 319);
                 Click(oDlg, "ButtonSaveParamSet_Click");
                 SetROIRight(oChain, 199);
@@ -63,14 +66,7 @@ namespace GALDELIO.Tests.Imaging
                 Assert.Equal(320m, oDlg.m_numUpDownROISizeX.Value);
                 oChain.Snap(false);
                 Assert.Equal(320, oChain.GrabSizeX);
-                pSettings.CloseSettingsDlg();
-                oDlg.Dispose();
-            }
-            finally
-            {
-                oChain.DeInit();
-                Directory.Delete(strDir, true);
-            }
+            });
         }
 
         private static void SetROIRight(EvreBexChain oChain, int nRight)
