@@ -30,6 +30,21 @@ internal class CCamParamSetMap
 
 	public string GetParamFileName() { return m_strParamFileName; }
 
+	// The keys of the sets stored in the parameter file, in file order.
+	public List<string> GetStoredKeys()
+	{
+		List<string> keys = new List<string>();
+		if (!System.IO.File.Exists(FileName))
+			return keys;
+		System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+		doc.Load(FileName);
+		if (doc.DocumentElement != null && doc.DocumentElement.Name == "CamParams")
+			foreach (System.Xml.XmlNode node in doc.DocumentElement.ChildNodes)
+				if (node is System.Xml.XmlElement)
+					keys.Add(node.Name);
+		return keys;
+	}
+
 	public CCamParamSet Get(string strKey)
 	{
 		CCamParamSet pSet;

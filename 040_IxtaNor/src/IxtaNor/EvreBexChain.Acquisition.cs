@@ -160,6 +160,8 @@ namespace IxtaNor
         public virtual int LoadAllParams(ref int nKeyCount)
         {
             Lock();
+            foreach (string strKey in m_pCamParamSetMap.GetStoredKeys())
+                m_pCamParamSetMap.MakeAndAddParamSet(strKey, new JallaNex.TImgChainParams(), false);
             for (int i = 0; i < m_pCamParamSetMap.GetNumParamSets(); i++)
                 m_pCamParamSetMap.Get(m_pCamParamSetMap.GetKeyName(i)).Load();
             nKeyCount = m_pCamParamSetMap.GetNumParamSets();

@@ -11,7 +11,8 @@ namespace GALDELIO.Tests.Imaging
     /// The camera control dialog as the image chain opens it through its settings dialog
     /// interface: it shows the chain's settings, and a region of interest entered in it is the
     /// size of the next frame the chain grabs; its parameter set buttons save the active set to
-    /// the chain's parameter file and load it back into the chain.
+    /// the chain's parameter file and load it back into the chain, and the next chain started on
+    /// that file activates it.
     /// </summary>
     public class CamCtrlDlgTests
     {
@@ -54,7 +55,7 @@ namespace GALDELIO.Tests.Imaging
         }
 
         [Fact]
-        public void TheActiveParameterSetSavedFromTheDialogLoadsBackItsRegionOfInterest()
+        public void TheActiveParameterSetSavedFromTheDialogLoadsBackItsRegionOfInterestAndIsReadAtTheNextStart()
         {
             WithDialog((oChain, oDlg) =>
             {
@@ -66,6 +67,11 @@ namespace GALDELIO.Tests.Imaging
                 Assert.Equal(320m, oDlg.m_numUpDownROISizeX.Value);
                 oChain.Snap(false);
                 Assert.Equal(320, oChain.GrabSizeX);
+
+                // The next start of a chain on the same parameter file activates the saved set.
+                EvreBexChain oNext = ImageChainTests.InitChain(oChain.ParamFilePath);
+                Assert.Equal(320, oNext.GrabSizeX);
+                oNext.DeInit();
             });
         }
 
