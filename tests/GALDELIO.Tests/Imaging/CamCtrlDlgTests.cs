@@ -10,12 +10,14 @@ namespace GALDELIO.Tests.Imaging
     /// <summary>
     /// The camera control dialog as the image chain opens it through its settings dialog
     /// interface: it shows the chain's settings, and a region of interest entered in it is the
-    /// size of the next frame the chain grabs.
+    /// size of the next frame the chain grabs; its parameter set buttons save the active set to
+    /// the chain's parameter file and load it back into the chain, and the next chain started on
+    /// that file activates it.
     /// </summary>
     public class CamCtrlDlgTests
     {
-        [Fact]
-        public void TheDialogOpensOnTheChainAndItsRegionOfInterestSizesTheGrabbedFrame()
+        // Opens the dialog on an initialised chain through the chain's settings dialog interface.
+        private static void WithDialog(Action<EvreBexChain, GALDELIOCamCtrlDlg> body)
         {
             string strDir = Path.Combine(Path.GetTempPath(), "CamDlg_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(strDir);
@@ -26,13 +28,7 @@ namespace GALDELIO.Tests.Imaging
                 pSettings.OpenSettingsDlg(null);
                 System.Windows.Forms.Application.DoEvents();
                 GALDELIOCamCtrlDlg oDlg = System.Windows.Forms.Application.OpenForms.OfType<GALDELIOCamCtrlDlg>().Single();
-                Assert.True(oDlg.Visible);
-                Assert.Equal(640m, oDlg.m_numUpDownROISizeX.Value);
-
-                oDlg.m_numUpDownROISizeX.Value = 320;
-                Assert.NotEqual(IntPtr.Zero, oChain.Snap(false));
-                Assert.Equal(320, oChain.GrabSizeX);
-                Assert.Equal(480, oChain.GrabSizeY);
+                body(oChain, oDlg);
                 pSettings.CloseSettingsDlg();
                 oDlg.Dispose();
             }
@@ -41,6 +37,57 @@ namespace GALDELIO.Tests.Imaging
                 oChain.DeInit();
                 Directory.Delete(strDir, true);
             }
+        }
+
+        [Fact]
+        public void TheDialogOpensOnTheChainAndItsRegionOfInterestSizesTheGrabbedFrame()
+        {
+            WithDialog((oChain, oDlg) =>
+            {
+                Assert.True(oDlg.Visible);
+                Assert.Equal(640m, oDlg.m_numUpDownROISizeX.Value);
+
+                oDlg.m_numUpDownROISizeX.Value = 320;
+                Assert.NotEqual(IntPtr.Zero, oChain.Snap(false));
+                Assert.Equal(320, oChain.GrabSizeX);
+                Assert.Equal(480, oChain.GrabSizeY);
+            });
+        }
+
+        [Fact]
+        public void TheActiveParameterSetSavedFromTheDialogLoadsBackItsRegionOfInterestAndIsReadAtTheNextStart()
+        {
+            WithDialog((oChain, oDlg) =>
+            {
+                SetROIRight(oChain, 319);
+                Click(oDlg, "ButtonSaveParamSet_Click");
+                SetROIRight(oChain, 199);
+                Click(oDlg, "ButtonLoadParamSet_Click");
+
+                Assert.Equal(320m, oDlg.m_numUpDownROISizeX.Value);
+                oChain.Snap(false);
+                Assert.Equal(320, oChain.GrabSizeX);
+
+                // The next start of a chain on the same parameter file activates the saved set.
+                EvreBexChain oNext = ImageChainTests.InitChain(oChain.ParamFilePath);
+                Assert.Equal(320, oNext.GrabSizeX);
+                oNext.DeInit();
+            });
+        }
+
+        private static void SetROIRight(EvreBexChain oChain, int nRight)
+        {
+            CImgChainParams oSet = oChain.get_ParamClass(oChain.ActKey);
+            global::Infrastructure.ILPKFParamSet<TImgChainParams> oParams = oSet;
+            TImgChainParams t = oParams.ParamSet;
+            t.nROI_r = nRight;
+            oParams.ParamSet = t;
+            oChain.set_ParamClass(oChain.ActKey, oSet);
+        }
+
+        private static void Click(object o, string handler)
+        {
+            o.GetType().GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(o, new object[] { o, EventArgs.Empty });
         }
     }
 }
