@@ -19,7 +19,7 @@ namespace GALDELIO.Core.UI
     /// <summary>
     /// This class is responsible for replacing/removing a virtual tool.
     /// </summary>
-    public class OperationAssignTool : OperationTransaction, IParameterizable, IObjectsModifier
+    public class OperationAssignTool : OperationTransaction, IParameterizable, IObjectsModifier, IObjectsCreator
     {
         #region IObjectsModifier implementation
 
@@ -27,6 +27,9 @@ namespace GALDELIO.Core.UI
         public event EventHandler<ObjectModifiedEventArgs> ObjectsModified;
 
         #endregion
+
+        /// <summary>A library tool taken into the document as a replacement.</summary>
+        public event EventHandler<ObjectCollectionEventArgs> NewObjectsCreated;
 
         /// <summary>
         /// Determines whether auto assign was successful or not.
@@ -383,6 +386,18 @@ namespace GALDELIO.Core.UI
                 int aToolToBeReplaced = aTool.ID;
                 int aToolToReplaceWith = findBestReplacement(aTool, someTools);
 
+                // No tool of the document fits: a library tool of the same type and diameter is
+                // taken, the document's own copy of it if there is one, else a new one.
+                ToolLibrary.ToolClass aLibraryTool = BaseModel.InvalidID == aToolToReplaceWith ? findBestReplacement(aTool, OperationTools.LibraryTools) : null;
+                if (ToolLibrary.ToolClass.IsValid(aLibraryTool))
+                {
+                    aToolToReplaceWith = myToolModel.FindTool(aLibraryTool.ClassID, aLibraryTool.DefaultParameterSet.Diameter);
+                    if (BaseModel.InvalidID == aToolToReplaceWith && BaseModel.InvalidID != (aToolToReplaceWith = myToolModel.CreateTool(aLibraryTool)) && NewObjectsCreated != null)
+                    {
+                        NewObjectsCreated(this, new ObjectCollectionEventArgs(new int[] { aToolToReplaceWith }));
+                    }
+                }
+
                 if (BaseModel.InvalidID == aToolToReplaceWith)
                 {
                     continue;
@@ -474,6 +489,21 @@ namespace GALDELIO.Core.UI
             }
 
             return aBestToReplaceTool;
+        }
+
+        /// <summary>
+        /// The first library tool of the tool's type whose diameter is within 0.00001 of it; null if there is none.
+        /// </summary>
+        private ToolLibrary.ToolClass findBestReplacement(ToolDescriptorObject theToolToBeReplaced, IEnumerable<ToolLibrary.ToolClass> theTools)
+        {
+            foreach (ToolLibrary.ToolClass aTool in theTools)
+            {
+                if (theToolToBeReplaced.TypeOfTool == aTool.Type && Math.Abs(aTool.DefaultParameterSet.Diameter - theToolToBeReplaced.Diameter) <= 0.00001)
+                {
+                    return aTool;
+                }
+            }
+            return null;
         }
 
         /// <summary>

@@ -55,6 +55,14 @@ namespace GALDELIO.Core.UI
         }
 
         /// <summary>
+        /// the view types with their display modes (the live dictionary)
+        /// </summary>
+        public Dictionary<ViewType, Int32> GetViewTypes()
+        {
+            return myViewTypesToDisplayModes;
+        }
+
+        /// <summary>
         /// determines, whether the predecessors of this undo item must be undone or not
         /// </summary>
         /// <returns></returns>

@@ -254,6 +254,30 @@ namespace GALDELIO.Core.UI {
                 getNodeItem(aNode, aList);
             return aList;
         }
+
+        /// <summary>
+        /// Whether the user changed a value on any settings page.
+        /// </summary>
+        protected bool isValuesChangedByUser() {
+            foreach (SettingsObjectBase aSettingsObject in getSettingsObjects()) {
+                if (aSettingsObject.IsValuesChangedByUser())
+                    return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// per class an interceptor can be installed (the full type name of the settings class).
+        /// </summary>
+        public bool SetSettingsSaveInterceptor(string theSettingsClassName, SettingsCustomUpdater theGrabber) {
+            foreach (SettingsObjectBase aSettingsObject in getSettingsObjects()) {
+                if (aSettingsObject.GetType().ToString() == theSettingsClassName) {
+                    aSettingsObject.Interceptor = theGrabber;
+                    return true;
+                }
+            }
+            return false;
+        }
         #endregion Helper Methods
 
         #region Start-up

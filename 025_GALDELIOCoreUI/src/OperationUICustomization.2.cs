@@ -186,8 +186,11 @@ namespace GALDELIO.Core.UI {
             ListBox aListBox = theArgs.ListBox;
             object aSelectedItem = aListBox.SelectedItem;
 
-            // IsLayoutNameOk is passed to the rename dialog to validate the new name; SelectedItem
-            // must be non-null here.
+            // Without a selection there is nothing to rename. IsLayoutNameOk is passed to the
+            // rename dialog to validate the new name.
+            if (aSelectedItem == null) {
+                return;
+            }
             FormRenameLayout aFrm = new FormRenameLayout(IsLayoutNameOk, aSelectedItem.ToString());
             if (aFrm.ShowDialog() == DialogResult.OK) {
                 myUICustomizationController.RenameLayout(aSelectedItem.ToString(), aFrm.LayoutName);
@@ -220,6 +223,8 @@ namespace GALDELIO.Core.UI {
                     MessageBox.Show("This name is already in use.", "Information",MessageBoxButtons.OK, MessageBoxIcon.Information);
                 } else {
                     theArgs.ListViewItem.Text = aFrm.NewToolStripName;
+                    // The Tag is the strip's name, by which visibility, rename and delete find it.
+                    theArgs.ListViewItem.Tag = aFrm.NewToolStripName;
                     myToolStripController.LayoutModifiedEventHandler.Invoke(null, null);
                 }
             }
