@@ -159,13 +159,12 @@ namespace GALDELIO.Core.UI
 
 		private void onDeleteToolStripBtnClick(object theSender, EventArgs theArgs)
 		{
-			if (myToolbarsLv.Items.Count > 0)
+			if (myToolbarsLv.SelectedItems.Count > 0)
 			{
 				if (DeleteShell != null)
 				{
-					// Only the first item of the first group is passed on, whatever is selected.
-					// The Items.Count guard does not ensure that group 0 holds any items.
-					DeleteShell(this, new ListViewItemEventArgs(myToolbarsLv.Groups[0].Items[0]));
+					// The list is single-select and has no groups: the selected toolbar is passed on.
+					DeleteShell(this, new ListViewItemEventArgs(myToolbarsLv.SelectedItems[0]));
 				}
 			}
 		}
@@ -236,11 +235,11 @@ namespace GALDELIO.Core.UI
 
 		private void onRenameToolbarBtnClick(object theSender, EventArgs theArgs)
 		{
-			if (myToolbarsLv.Items.Count > 0)
+			if (myToolbarsLv.SelectedItems.Count > 0)
 			{
 				if (RenameShell != null)
 				{
-					RenameShell(this, new ListViewItemEventArgs(myToolbarsLv.Groups[0].Items[0]));
+					RenameShell(this, new ListViewItemEventArgs(myToolbarsLv.SelectedItems[0]));
 				}
 			}
 		}

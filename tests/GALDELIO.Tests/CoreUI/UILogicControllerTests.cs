@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.IContracts.EventArgs;
@@ -128,6 +130,53 @@ namespace GALDELIO.Tests.CoreUI
                 Assert.Equal("Mine", UILogicController.PreferencesController.GetStringValue(null, (int)Parameter.LayoutName));
                 Assert.NotNull(UILogicController.MenuCustomizer.GetMenuItem("MNU_OPEN"));
                 Assert.False(aLayouts.SetLayout("Unknown"));
+            }
+        }
+
+        [Fact]
+        public void ToolbarAndLayoutChangesMadeInTheCustomizationDialogAreStoredWhenItClosesAndRestoredByName()
+        {
+            using (FormMainFrame aFrame = new FormMainFrame())
+            {
+                new Logic().Init(aFrame, new OperationTracker());
+                Assert.True(UILogicController.OperationStack.StartOperation((int)OperationID.UICustomization));
+                var aForm = (FormUICustomization)((OperationController)UILogicController.OperationStack.GetOperation((int)OperationID.UICustomization)).OperationView;
+                var aTabs = (TabControl)aForm.Controls.Find("tabControl", true)[0];
+                aTabs.SelectedTab = (TabPage)aForm.Controls.Find("tabPageToolbars", true)[0];
+                Application.DoEvents();
+                ListViewItem aMain = ((ListView)aForm.Controls.Find("myToolbarsLv", true)[0]).Items.Cast<ListViewItem>().Single(i => i.Text == "Main");
+
+                aMain.Selected = true;
+                rename<FormRenameToolStrip>(aForm, "myRenameToolStripBtn", "Files");
+                Assert.Null(UILogicController.ToolStripCustomizer.GetToolStripByName("Main"));
+                aTabs.SelectedTab = (TabPage)aForm.Controls.Find("tabPage1", true)[0];
+                ((Button)aForm.Controls.Find("mySaveCurrentLayoutBtn", true)[0]).PerformClick();
+                rename<FormRenameLayout>(aForm, "myLayoutRenameBtn", "Mine");
+                ((Button)aForm.Controls.Find("myCloseBtn", true)[0]).PerformClick();
+
+                var aStored = new UICustomizationController(null, null, null);
+                Assert.True(aStored.Load(theName => true));
+                Assert.Equal(new[] { "Mine" }, aStored.GetUserLayouts());
+                Assert.Equal(new[] { "Files" }, aStored.Layouts["Mine"].Toolbars.Keys);
+                Assert.True(UILogicController.LayoutController.SetLayout("Mine"));
+            }
+        }
+
+        /// <summary>Presses a button of the customization dialog that opens a naming dialog, and names it.</summary>
+        private static void rename<T>(Form theForm, string theButton, string theName) where T : Form
+        {
+            using (var aTimer = new Timer { Interval = 50 })
+            {
+                aTimer.Tick += (s, e) =>
+                {
+                    T aDialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                    if (aDialog == null) return;
+                    aTimer.Stop();
+                    aDialog.Controls.Find("myNameEdt", true)[0].Text = theName;
+                    ((Button)aDialog.Controls.Find("myOkButton", true)[0]).PerformClick();
+                };
+                aTimer.Start();
+                ((Button)theForm.Controls.Find(theButton, true)[0]).PerformClick();
             }
         }
     }
