@@ -14,7 +14,7 @@ namespace GALDELIO.Tests.CoreUI
     public class TransformOperationTests
     {
         [Fact]
-        public unsafe void TheDialogsMoveRotationAndScaleReachTheKernelForTheSelectedObjectsAndARefusalLeavesNoUndoStep()
+        public unsafe void TheDialogsMoveRotationMirrorAndScaleReachTheKernelForTheSelectedObjectsAndARefusalLeavesNoUndoStep()
         {
             using (var aDocument = new OccDocument())
             {
@@ -57,6 +57,13 @@ namespace GALDELIO.Tests.CoreUI
                 var aTurn = apply();
                 Assert.Equal("Rotate", aTurn.Item1);
                 Assert.Equal(new[] { 1.0, 0, 0, 0, 0, 1, 90 }, aTurn.Item3);
+
+                aTabs.SelectedTab = (TabPage)aDialog.Controls.Find("my2DTabMirror", true)[0];
+                ((RadioButton)aDialog.Controls.Find("myMirLineBtn", true)[0]).Checked = true;
+                foreach (var aPoint in new[] { Tuple.Create("my2DMirX1", 1), Tuple.Create("my2DMirY1", 0), Tuple.Create("my2DMirX2", 1), Tuple.Create("my2DMirY2", 4) })
+                    ((NumericUpDown)aDialog.Controls.Find(aPoint.Item1, true)[0]).Value = aPoint.Item2;
+                apply();
+                Assert.Equal(new[] { 1.0, 0, 0, 1, 4, 0 }, aKernel.Single(k => k.Item1 == "Mirror").Item3);
 
                 aTabs.SelectedTab = (TabPage)aDialog.Controls.Find("my2DTabScale", true)[0];
                 aDialog.ScaleFactor = 200;
