@@ -33,7 +33,8 @@ namespace GALDELIO.Tests.CoreUI
 
         private sealed class Settings : OperationSettings
         {
-            public Settings() { ((FormSettings)OperationView).SettingsPanel.Tree.Nodes.Add("General"); }
+            public readonly SettingsDiverse Page;
+            public Settings() { Page = new SettingsDiverse(mySettingsController); mySettingsController.AddTreeNodeItem(null, "General", Page); }
             protected override bool isDisableUserOptions(object theNodeItem) { return false; }
         }
 
@@ -130,6 +131,30 @@ namespace GALDELIO.Tests.CoreUI
                 Assert.Equal("Mine", UILogicController.PreferencesController.GetStringValue(null, (int)Parameter.LayoutName));
                 Assert.NotNull(UILogicController.MenuCustomizer.GetMenuItem("MNU_OPEN"));
                 Assert.False(aLayouts.SetLayout("Unknown"));
+            }
+        }
+
+        [Fact]
+        public void AValueChangedOnASettingsPageIsStoredByOkAndNotByCancel()
+        {
+            using (FormMainFrame aFrame = new FormMainFrame())
+            {
+                new Logic().Init(aFrame, new OperationTracker());
+                OperationStack aStack = UILogicController.OperationStack;
+                var aSettings = (Settings)aStack.GetOperation((int)OperationID.Options);
+                Func<string, int, int> change = (theButton, theValue) =>
+                {
+                    Assert.True(aStack.StartOperation((int)OperationID.Options));
+                    int aShown = aSettings.Page.MaxPagesToPrint;
+                    aSettings.Page.MaxPagesToPrint = theValue;
+                    ((Button)((Form)aSettings.OperationView).Controls.Find(theButton, true)[0]).PerformClick();
+                    return aShown;
+                };
+
+                change("myOkBtn", 7);
+                Assert.Equal(7, change("myCancelBtn", 9));
+                Assert.Equal(7, change("myCancelBtn", 9));
+                Assert.Equal(7, UILogicController.PreferencesController.GetIntegerValue("Print", 41));
             }
         }
 
