@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.IContracts.EventArgs;
@@ -31,7 +33,8 @@ namespace GALDELIO.Tests.CoreUI
 
         private sealed class Settings : OperationSettings
         {
-            public Settings() { ((FormSettings)OperationView).SettingsPanel.Tree.Nodes.Add("General"); }
+            public readonly SettingsDiverse Page;
+            public Settings() { Page = new SettingsDiverse(mySettingsController); mySettingsController.AddTreeNodeItem(null, "General", Page); }
             protected override bool isDisableUserOptions(object theNodeItem) { return false; }
         }
 
@@ -128,6 +131,77 @@ namespace GALDELIO.Tests.CoreUI
                 Assert.Equal("Mine", UILogicController.PreferencesController.GetStringValue(null, (int)Parameter.LayoutName));
                 Assert.NotNull(UILogicController.MenuCustomizer.GetMenuItem("MNU_OPEN"));
                 Assert.False(aLayouts.SetLayout("Unknown"));
+            }
+        }
+
+        [Fact]
+        public void AValueChangedOnASettingsPageIsStoredByOkAndNotByCancel()
+        {
+            using (FormMainFrame aFrame = new FormMainFrame())
+            {
+                new Logic().Init(aFrame, new OperationTracker());
+                OperationStack aStack = UILogicController.OperationStack;
+                var aSettings = (Settings)aStack.GetOperation((int)OperationID.Options);
+                Func<string, int, int> change = (theButton, theValue) =>
+                {
+                    Assert.True(aStack.StartOperation((int)OperationID.Options));
+                    int aShown = aSettings.Page.MaxPagesToPrint;
+                    aSettings.Page.MaxPagesToPrint = theValue;
+                    ((Button)((Form)aSettings.OperationView).Controls.Find(theButton, true)[0]).PerformClick();
+                    return aShown;
+                };
+
+                change("myOkBtn", 7);
+                Assert.Equal(7, change("myCancelBtn", 9));
+                Assert.Equal(7, change("myCancelBtn", 9));
+                Assert.Equal(7, UILogicController.PreferencesController.GetIntegerValue("Print", 41));
+            }
+        }
+
+        [Fact]
+        public void ToolbarAndLayoutChangesMadeInTheCustomizationDialogAreStoredWhenItClosesAndRestoredByName()
+        {
+            using (FormMainFrame aFrame = new FormMainFrame())
+            {
+                new Logic().Init(aFrame, new OperationTracker());
+                Assert.True(UILogicController.OperationStack.StartOperation((int)OperationID.UICustomization));
+                var aForm = (FormUICustomization)((OperationController)UILogicController.OperationStack.GetOperation((int)OperationID.UICustomization)).OperationView;
+                var aTabs = (TabControl)aForm.Controls.Find("tabControl", true)[0];
+                aTabs.SelectedTab = (TabPage)aForm.Controls.Find("tabPageToolbars", true)[0];
+                Application.DoEvents();
+                ListViewItem aMain = ((ListView)aForm.Controls.Find("myToolbarsLv", true)[0]).Items.Cast<ListViewItem>().Single(i => i.Text == "Main");
+
+                aMain.Selected = true;
+                rename<FormRenameToolStrip>(aForm, "myRenameToolStripBtn", "Files");
+                Assert.Null(UILogicController.ToolStripCustomizer.GetToolStripByName("Main"));
+                aTabs.SelectedTab = (TabPage)aForm.Controls.Find("tabPage1", true)[0];
+                ((Button)aForm.Controls.Find("mySaveCurrentLayoutBtn", true)[0]).PerformClick();
+                rename<FormRenameLayout>(aForm, "myLayoutRenameBtn", "Mine");
+                ((Button)aForm.Controls.Find("myCloseBtn", true)[0]).PerformClick();
+
+                var aStored = new UICustomizationController(null, null, null);
+                Assert.True(aStored.Load(theName => true));
+                Assert.Equal(new[] { "Mine" }, aStored.GetUserLayouts());
+                Assert.Equal(new[] { "Files" }, aStored.Layouts["Mine"].Toolbars.Keys);
+                Assert.True(UILogicController.LayoutController.SetLayout("Mine"));
+            }
+        }
+
+        /// <summary>Presses a button of the customization dialog that opens a naming dialog, and names it.</summary>
+        private static void rename<T>(Form theForm, string theButton, string theName) where T : Form
+        {
+            using (var aTimer = new Timer { Interval = 50 })
+            {
+                aTimer.Tick += (s, e) =>
+                {
+                    T aDialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                    if (aDialog == null) return;
+                    aTimer.Stop();
+                    aDialog.Controls.Find("myNameEdt", true)[0].Text = theName;
+                    ((Button)aDialog.Controls.Find("myOkButton", true)[0]).PerformClick();
+                };
+                aTimer.Start();
+                ((Button)theForm.Controls.Find(theButton, true)[0]).PerformClick();
             }
         }
     }
