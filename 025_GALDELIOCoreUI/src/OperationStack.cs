@@ -394,6 +394,7 @@ namespace GALDELIO.Core.UI
                 }
                 case OperationID.Save:
                 case OperationID.SaveAs:
+                case OperationID.SaveAsTemplate:
                 case OperationID.EXPORT_3D_OUTLINE:
                 {
                     myOperation = new OperationSaveAs(theOperationId);

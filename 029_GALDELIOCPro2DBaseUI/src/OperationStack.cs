@@ -540,6 +540,15 @@ namespace GALDELIO.CPro2DBase.UI
                 case (OperationID)OperationID2DBase.CopyToLayer:
                     operation = new OperationAssignToLayer(id);
                     break;
+                case (OperationID)OperationID2DBase.DefineText:
+                    operation = new OperationDefineText();
+                    break;
+                case (OperationID)OperationID2DBase.ApertureLists:
+                    operation = new OperationApertureLists();
+                    break;
+                case (OperationID)OperationID2DBase.Alignment:
+                    operation = new OperationAlignment();
+                    break;
                 case OperationID.NewPatternLayer:
                     operation = base.createOperation(id);
                     break;
@@ -569,6 +578,8 @@ namespace GALDELIO.CPro2DBase.UI
                 case OperationID.ImportRedefineWithStandardTool:
                     operation = new OperationImport3D();
                     break;
+                case OperationID.Import:
+                case OperationID.Reimport:
                 case OperationID.ImportTopography:
                     operation = new OperationImport(id);
                     break;

@@ -27,8 +27,8 @@ namespace GALDELIO.Pritalio.UI
 		/// </summary>
 		public OperationStack() : base()
 		{
-			// The import operation is looked up by the ID under which the 2D base stack builds it.
-			OperationImport import = this.createOperation((int)GALDELIO.Core.UI.OperationID.ImportTopography) as OperationImport;
+			// The import the menu starts, as the 2D base stack builds it.
+			OperationImport import = this.GetOperation((int)GALDELIO.Core.UI.OperationID.Import) as OperationImport;
 			import.ImportCompleted += new EventHandler(onImportCompleted);
 		}
 
@@ -193,8 +193,8 @@ namespace GALDELIO.Pritalio.UI
 
         #region Operations of the machine UI
         /// <summary>
-        /// Creates the machine UI's own settings dialog, machine connection, tool library, machining operations
-        /// and wizards for the ids they carry; every other id comes from the base.
+        /// Creates the machine UI's own settings dialog, machine connection, tool library, machining operations,
+        /// machine set-up operations and wizards for the ids they carry; every other id comes from the base.
         /// </summary>
         protected override IOperationController createOperation(int id)
         {
@@ -253,6 +253,32 @@ namespace GALDELIO.Pritalio.UI
                     return new Wizard.OperationLSCWizard();
                 case (int)OperationID2DBase.MaintenanceWizard:
                     return new Wizard.OperationMaintenanceWizard();
+                case (int)OperationID.ConvertToToolpath:
+                    return new OperationConvertToToolpath();
+                case (int)OperationID.ConvertPathToToolpath:
+                    return new OperationConvertPathToToolpath();
+                case (int)OperationID.Fiducials:
+                    return new OperationFiducials();
+                case (int)OperationID.ReadTopography:
+                    return new OperationReadTopography();
+                case (int)OperationID.DrillReferenceHoles:
+                    return new OperationDrillReferenceHoles();
+                case (int)OperationID.MeasureMillingWidth:
+                    return new OperationMeasureMillingWidth();
+                case (int)OperationID.TeachToolHolder:
+                    return new OperationTeachToolHolder();
+                case (int)OperationID.Placement:
+                    return new OperationPlacement();
+                case (int)OperationID.MaterialPlacement:
+                    return new OperationMaterialPlacement();
+                case (int)OperationID.DefineArea:
+                    return new OperationDefineArea();
+                case (int)OperationID.ServiceArea:
+                    return new OperationServiceArea();
+                case (int)OperationID.ServiceMachining:
+                    return new OperationServiceMachining();
+                case (int)OperationID.MeasureDispenserOffset:
+                    return new OperationMeasureDispenserOffset();
                 default:
                     return base.createOperation(id);
             }

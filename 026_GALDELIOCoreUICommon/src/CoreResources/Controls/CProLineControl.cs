@@ -9,6 +9,9 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
     /// <summary>Line of the kit drawn across its width (or height when vertical).</summary>
     public class CProLineControl : Control
     {
+        /// <summary>The forms lay the line over their background (a transparent back colour).</summary>
+        public CProLineControl() { SetStyle(ControlStyles.SupportsTransparentBackColor, true); }
+
         public StyleTheme VisualTheme { get; set; }
         public StyleTheme Style { get { return VisualTheme; } set { VisualTheme = value; } }
         public Color ShadowColor { get; set; }

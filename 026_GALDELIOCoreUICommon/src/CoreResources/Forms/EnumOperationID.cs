@@ -6,6 +6,6 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Forms
         BPWizard,
         Protocol,
         Log,
-        MeasureDispenserOffset
+        MeasureDispenserOffset = (int)GALDELIO.CPro2DBase.UI.OperationID2DBase.MeasureDispenserOffset
     }
 }
