@@ -352,7 +352,7 @@ namespace GALDELIO.CPro2DBase.UI
 					while (enumerator.MoveNext())
 					{
 						DataGridViewRow dataGridViewRow = (DataGridViewRow)enumerator.Current;
-						if (selected.CompareTo(dataGridViewRow.Cells[(int)Columns.FileName].Value) == 0)
+						if (selected.CompareTo(dataGridViewRow.Cells[(int)Columns.FileSelected].Value) == 0)
 						{
 							list.Add(dataGridViewRow.Cells[(int)Columns.FileName].Value.ToString());
 						}

@@ -59,6 +59,8 @@ namespace GALDELIO.CPro2DBase.UI
             myBusy = true;
 
             aRow.Cells[(int)Columns.PreprocessedIndicator].Value = theLoaded;
+            // a loaded file is ticked for the import (SelectedFiles)
+            aRow.Cells[(int)Columns.FileSelected].Value = theLoaded;
             aRow.Cells[(int)Columns.OrderNo].Value = theOrder;
 
             // The layer list is cleared unless the file loaded and its image type is the aperture

@@ -29,7 +29,14 @@ namespace GALDELIO.Tests.Start
                 start(true));
         }
 
-        private static string start(bool withBoard)
+        [Fact]
+        public void TheImportOfTheFileMenuBringsAGerberFileIntoTheDocumentAsOneUndoableStep()
+        {
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, gerber imported, exit",
+                start(false, true));
+        }
+
+        private static string start(bool withBoard, bool withImport = false)
         {
             string aBase = AppDomain.CurrentDomain.BaseDirectory;
             AppDomain aDomain = AppDomain.CreateDomain("start", null, new AppDomainSetup
@@ -40,6 +47,7 @@ namespace GALDELIO.Tests.Start
             try
             {
                 aDomain.SetData("board", withBoard);
+                aDomain.SetData("import", withImport);
                 aDomain.DoCallBack(startAsMainDoes);
                 return (string)aDomain.GetData("findings");
             }
@@ -112,6 +120,29 @@ namespace GALDELIO.Tests.Start
                 Func<ToolStripItemCollection, IEnumerable<ToolStripItem>> anEntries = null;
                 anEntries = theItems => theItems.OfType<ToolStripMenuItem>().SelectMany(i => i.HasDropDownItems ? anEntries(i.DropDownItems) : new[] { i });
                 if (anEntries(aFrame.MainMenuStrip.Items).All(i => aTracker.GetOperationIDForObject(i) >= 0)) aFindings += ", menu";
+                // the import File > Import starts, given a Gerber file as its dialog takes one: the file's group and layer
+                // come into the document, as one step the user can undo
+                if ((bool)AppDomain.CurrentDomain.GetData("import"))
+                {
+                    // the start's questions are answered and the connection dialog is cancelled (its operation gives way to
+                    // no other); the import's dialog closes itself once its file is loaded
+                    anAnswer.Stop();
+                    foreach (Form aForm in Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().ToArray())
+                        aForm.CancelButton.PerformClick();
+                    Application.DoEvents();
+                    string aGerber = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".gbr");
+                    File.WriteAllText(aGerber, "%FSLAX24Y24*%\n%MOIN*%\n%ADD10C,0.010*%\nD10*\nX0Y0D02*\nX1000Y0D01*\nM02*\n");
+                    int anImport = aTracker.GetOperationIDForObject(((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_FILE"]).DropDownItems["MNU_IMPORT"]);
+                    var aStack = GALDELIO.Core.UI.UILogicController.OperationStack;
+                    aStack.StartOperation(anImport, new GALDELIO.CPro2DBase.UI.OperationImport.QuietModeParams(
+                        new GALDELIO.CPro2DBase.UI.OperationImport.QuietModeParams.ImportFileDefinition { FileName = aGerber }));
+                    File.Delete(aGerber);
+                    IDocument anImported = GALDELIO.Core.UI.UILogicController.Document;
+                    if (aStack.GetOperation(anImport).ExecutionStatus == ExecutionStatus.COMMITTED && anImported.HasUndos()
+                        && anImported.GetObjects(ObjectType.GroupObject).Any(g => anImported.GetObjectName(g) == Path.GetFileName(aGerber))
+                        && anImported.GetObjects(ObjectType.LayerObject).Count > 0)
+                        aFindings += ", gerber imported";
+                }
                 // File > Exit in the main window's menu starts the exit operation, which closes the frame (in demo mode
                 // saving is forbidden, so the changed document is dropped without a question)
                 GALDELIO.Core.UI.UILogicController.Document.SetModified(true);
