@@ -39,8 +39,8 @@ namespace GALDELIO.Core.UI
 		private const int PREF_SAVE_TOOLS_IN_CBF = 52;
 		private const int PREF_SHOW_WARNING_MESSAGE_ON_DELETE = 54;
 		private const int PREF_DELETE_WITH_SUB_OBJECTS = 55;
-		private const int PREF_POPUP_LEVEL = 56;
-		private const int PREF_POPUP_LEVEL_WITHOUT_VIEW = 57;
+		private const int PREF_POPUP_LEVEL = (int)Parameter.PopupLevel;
+		private const int PREF_POPUP_LEVEL_WITHOUT_VIEW = (int)Parameter.PopupLevelWithoutView;
 
 		#endregion
 

@@ -18,14 +18,14 @@ namespace GALDELIO.Tests.Start
         [Fact]
         public void TheStartBuildsTheMainFrameWithItsViewsRunsUnlicensedInDemoModeMakesTheFirstDocumentAndConnectsOnceShownAndFileExitClosesIt()
         {
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, customize, exit",
                 start(false));
         }
 
         [Fact]
         public void ABoardNamedOnTheCommandLineIsOpenedInPlaceOfTheFirstDocumentsTemplateDialog()
         {
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, board opened with its group, connection dialog, menu, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, board opened with its group, connection dialog, menu, customize, exit",
                 start(true));
         }
 
@@ -112,6 +112,11 @@ namespace GALDELIO.Tests.Start
                 Func<ToolStripItemCollection, IEnumerable<ToolStripItem>> anEntries = null;
                 anEntries = theItems => theItems.OfType<ToolStripMenuItem>().SelectMany(i => i.HasDropDownItems ? anEntries(i.DropDownItems) : new[] { i });
                 if (anEntries(aFrame.MainMenuStrip.Items).All(i => aTracker.GetOperationIDForObject(i) >= 0)) aFindings += ", menu";
+                // once the connection dialog is closed, View > Customize opens the customization dialog
+                Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single().CancelButton.PerformClick();
+                ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_VIEW"]).DropDownItems["MNU_CUSTOMIZE"].PerformClick();
+                Form aCustomize = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is GALDELIO.Core.UI.FormUICustomization && f.Visible);
+                if (aCustomize != null) { aFindings += ", customize"; ((Button)aCustomize.Controls.Find("myCloseBtn", true)[0]).PerformClick(); }
                 // File > Exit in the main window's menu starts the exit operation, which closes the frame (in demo mode
                 // saving is forbidden, so the changed document is dropped without a question)
                 GALDELIO.Core.UI.UILogicController.Document.SetModified(true);
