@@ -8,6 +8,7 @@ using GALDELIO.Core.IContracts;
 using GALDELIO.Core.IContracts.EventArgs;
 using GALDELIO.Core.UI;
 using GALDELIO.Core.UI.Common;
+using GALDELIO.Core.UI.Common.CoreResources;
 using Xunit;
 
 namespace GALDELIO.Tests.CoreUI
@@ -163,12 +164,7 @@ namespace GALDELIO.Tests.CoreUI
         {
             using (FormMainFrame aFrame = new FormMainFrame())
             {
-                new Logic().Init(aFrame, new OperationTracker());
-                Assert.True(UILogicController.OperationStack.StartOperation((int)OperationID.UICustomization));
-                var aForm = (FormUICustomization)((OperationController)UILogicController.OperationStack.GetOperation((int)OperationID.UICustomization)).OperationView;
-                var aTabs = (TabControl)aForm.Controls.Find("tabControl", true)[0];
-                aTabs.SelectedTab = (TabPage)aForm.Controls.Find("tabPageToolbars", true)[0];
-                Application.DoEvents();
+                Form aForm = customize(aFrame, "tabPageToolbars", out TabControl aTabs);
                 ListViewItem aMain = ((ListView)aForm.Controls.Find("myToolbarsLv", true)[0]).Items.Cast<ListViewItem>().Single(i => i.Text == "Main");
 
                 aMain.Selected = true;
@@ -185,6 +181,45 @@ namespace GALDELIO.Tests.CoreUI
                 Assert.Equal(new[] { "Files" }, aStored.Layouts["Mine"].Toolbars.Keys);
                 Assert.True(UILogicController.LayoutController.SetLayout("Mine"));
             }
+        }
+
+        [Fact]
+        public void AHotKeyGivenToAShippedCommandInTheCustomizationDialogIsStoredWhenItClosesAndShownByItsMenuItem()
+        {
+            using (FormMainFrame aFrame = new FormMainFrame())
+            {
+                Form aForm = customize(aFrame, "tabPageKeyboard", out _);
+                var aCategories = (ListBox)aForm.Controls.Find("myKeyboardCategoryLst", true)[0];
+                aCategories.SelectedItem = aCategories.Items.Cast<CProTranslatedItem<string>>().Single(i => i.Value == "File");
+                var aCommands = (ListBox)aForm.Controls.Find("myKeyboardCommandsLst", true)[0];
+                aCommands.SelectedItem = aCommands.Items.Cast<CProTranslatedItem<MenuItemGaldelio>>().Single(i => i.Value.Name == "MNU_SAVE_AS");
+                aForm.Controls.Find("myNewShortCutEdt", true)[0].Text = (Keys.Control | Keys.E).ToString();
+                ((Button)aForm.Controls.Find("myAssignShortCutBtn", true)[0]).PerformClick();
+                ((Button)aForm.Controls.Find("myCloseBtn", true)[0]).PerformClick();
+
+                var aStored = new UICustomizationController(null, null, null);
+                Assert.True(aStored.Load(theName => true));
+                Assert.Equal(Keys.Control | Keys.E, aStored.MenuItems["MNU_SAVE_AS"].ShortCutValue);
+                Assert.Equal(Keys.Control | Keys.E, UILogicController.MenuCustomizer.GetMenuItem("MNU_SAVE_AS").ShortcutKeys);
+            }
+            // the next start gives the menu item the stored hot key
+            using (FormMainFrame aFrame = new FormMainFrame())
+            {
+                new Logic().Init(aFrame, new OperationTracker());
+                Assert.Equal(Keys.Control | Keys.E, UILogicController.MenuCustomizer.GetMenuItem("MNU_SAVE_AS").ShortcutKeys);
+            }
+        }
+
+        /// <summary>Starts the UI logic on the frame and the customization operation, and shows the given tab of its dialog.</summary>
+        private static Form customize(FormMainFrame theFrame, string theTab, out TabControl theTabs)
+        {
+            new Logic().Init(theFrame, new OperationTracker());
+            Assert.True(UILogicController.OperationStack.StartOperation((int)OperationID.UICustomization));
+            var aForm = (FormUICustomization)((OperationController)UILogicController.OperationStack.GetOperation((int)OperationID.UICustomization)).OperationView;
+            theTabs = (TabControl)aForm.Controls.Find("tabControl", true)[0];
+            theTabs.SelectedTab = (TabPage)aForm.Controls.Find(theTab, true)[0];
+            Application.DoEvents();
+            return aForm;
         }
 
         /// <summary>Presses a button of the customization dialog that opens a naming dialog, and names it.</summary>
