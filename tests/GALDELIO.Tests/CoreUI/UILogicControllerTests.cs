@@ -180,6 +180,8 @@ namespace GALDELIO.Tests.CoreUI
                 Assert.Equal(new[] { "Mine" }, aStored.GetUserLayouts());
                 Assert.Equal(new[] { "Files" }, aStored.Layouts["Mine"].Toolbars.Keys);
                 Assert.True(UILogicController.LayoutController.SetLayout("Mine"));
+                // the next start begins on a layout that every customization holds (other tests start from the shipped one)
+                UILogicController.LayoutController.SetLayout("Standard");
             }
         }
 
