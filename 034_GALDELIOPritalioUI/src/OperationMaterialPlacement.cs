@@ -65,6 +65,8 @@ namespace GALDELIO.Pritalio.UI
       // ---- Create the assigned view
       myDialog = new FormMaterialPlacement();
       myDialog.KeyDown += onDialogViewKeyDown;
+      // the surface block is updated through the dialog's Invoke before it is first shown
+      myDialog.Handle.ToString();
 
       OperationView = myDialog;
 

@@ -218,6 +218,8 @@ namespace GALDELIO.Pritalio.UI
                     return new OperationSelectCameraType();
                 case (int)OperationID.MachineConnect:
                     return new OperationConnection();
+                case (int)OperationID.MaterialPlacement:
+                    return new OperationMaterialPlacement();
                 case (int)GALDELIO.Core.UI.OperationID.ToolLibrary:
                     return new OperationPritalioTools(UILogicController.InstanceRP.ToolLibrary, getDefaultToolType(),
                         new GALDELIO.CPro2DBase.OCC.Algo.ToolModelExt(UILogicController.Document as GALDELIO.Core.OCC.Common.OccDocument), ViewType.View3d);

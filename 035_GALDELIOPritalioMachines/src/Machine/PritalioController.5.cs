@@ -152,6 +152,9 @@ namespace GALDELIO.Pritalio.Machines.Machine {
             // The warning is sent when Z has moved below -1.0 mm.
             if (m_Movement.CurrentPosition_mm.Z < -1.0)
                 this.EventsAndMessages.firePritalioControllerInfo(this, new InfoEventArgs((GALDELIO.Core.Client.IContracts.Enumerations.ID.ModuleID)130000, 0, DateTime.Now.ToString(), GALDELIO.Core.Client.IContracts.Enumerations.Type.InfoType.Warning, 1, Properties.Resources.MovedZAsFarAsQuickstop));
+
+            // The listeners read the stored position when told it changed.
+            this.EventsAndMessages.firePritalioControllerInfo(this, GALDELIO.Core.Client.IContracts.Enumerations.Type.InfoType.Movement, PritalioInfoCodes.PositionChanged, string.Empty);
         }
 
         protected void motionIO_GALDELIOMotionIO_TransactionFinished(object theSender, TransactionFinishedEventArgs theEventArgs) {

@@ -662,11 +662,11 @@ namespace GALDELIO.Pritalio.Machines.Machine
         }
 
         /// <summary>
-        /// A laser machine: its laser option is available.
+        /// A machine of the laser family (its callers tell it apart from a machine whose laser is available).
         /// </summary>
         public bool IsProtoLaser
         {
-            get { return DefaultLaserAvailability != OptionState.NotAvailable; }
+            get { return MachineType == PritalioTypes.ProtoLaser || MachineType == PritalioTypes.ProtoLaserU; }
         }
 
         /// <summary>

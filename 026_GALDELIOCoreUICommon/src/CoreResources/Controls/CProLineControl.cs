@@ -9,6 +9,9 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
     /// <summary>Line of the kit drawn across its width (or height when vertical).</summary>
     public class CProLineControl : Control
     {
+        // the forms' designers lay the line on a transparent background
+        public CProLineControl() { SetStyle(ControlStyles.SupportsTransparentBackColor, true); }
+
         public StyleTheme VisualTheme { get; set; }
         public StyleTheme Style { get { return VisualTheme; } set { VisualTheme = value; } }
         public Color ShadowColor { get; set; }

@@ -18,5 +18,16 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         public Color ToggledColor { get; set; }
         public bool Toggleable { get; set; }
         public bool Toggled { get; set; }
+
+        /// <summary>The flat look the forms' designers set; a transparent border keeps the default colour.</summary>
+        public new FlatLook FlatAppearance { get { return new FlatLook(base.FlatAppearance); } }
+
+        public sealed class FlatLook
+        {
+            private readonly FlatButtonAppearance myLook;
+            internal FlatLook(FlatButtonAppearance theLook) { myLook = theLook; }
+            public Color BorderColor { get { return myLook.BorderColor; } set { if (value != Color.Transparent) myLook.BorderColor = value; } }
+            public int BorderSize { get { return myLook.BorderSize; } set { myLook.BorderSize = value; } }
+        }
     }
 }
