@@ -247,6 +247,11 @@ namespace GALDELIO.Pritalio.UI
 
             UILogicController.Instance.ToolLibrary.NewTools -= onToolLibraryInfo;
             UILogicController.Instance.ToolLibrary.NewTools += onToolLibraryInfo;
+            OperationExit lExit = (OperationExit)UILogicController.OperationStack.GetOperation(1);
+            lExit.BeforeExit -= onApplicationPreExiting;
+            lExit.BeforeExit += onApplicationPreExiting;
+            lExit.Exiting -= onApplicationExiting;
+            lExit.Exiting += onApplicationExiting;
 
             // Head availability, machine status and depth limiter status are refreshed before the
             // depth limiter check so the dialog decision uses current data.
