@@ -115,17 +115,20 @@ namespace GALDELIO.Pritalio.UI
 			{
 				#region Particular Phase
 				case ProcessTask.ProcessToFile:
+				case ProcessTask.SinglePhase:
 					// File output processes only the given phase; a machine run gets all phases
 					// with the given phase as the start point.
 					esOK = prepareProcessing(new List<PhaseDescriptorObject> { thePhase }, null, theTask);
 					break;
 				case ProcessTask.ProcessToMachine:
+				case ProcessTask.FollowingPhases:
 					esOK = prepareProcessing(ProcessDatas.PhaseModel.GetPhases(true), thePhase, theTask);
 					break;
 				#endregion
 				#region AllPhases/SelectedPhases
 				case ProcessTask.AllPhases:
 				case ProcessTask.ProcessToMachineAndAllowAbort:
+				case ProcessTask.SelectedToolpaths:
 					esOK = prepareProcessing(ProcessDatas.PhaseModel.GetPhases(true), null, theTask);
 					break;
 				// Selected phases run silently, overriding the flag set above for this task.

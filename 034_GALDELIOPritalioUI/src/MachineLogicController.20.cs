@@ -198,9 +198,9 @@ namespace GALDELIO.Pritalio.UI
                 // get normal or selected toolpaths IDs
                 IList<int> myDispenseTasks;
 
-                // The immediate-drill task uses only the toolpaths selected in the phase. Every
+                // The selected-toolpaths task uses only the toolpaths selected in the phase. Every
                 // other task takes all toolpaths of the phase.
-                if (ProcessTask.ImmediateDrillToToolpathForThreeDimensionalMixingAndMeasurementDevice == theTask)
+                if (ProcessTask.SelectedToolpaths == theTask)
                 {
                     myDispenseTasks = ProcessDatas.GetSelectedToolpathsOfPhase(p);
                 }
@@ -280,7 +280,7 @@ namespace GALDELIO.Pritalio.UI
                 }
 
                 // sort out special phases
-                if (theTask != ProcessTask.ImmediateDrillToToolpathForThreeDimensionalMixingAndMeasurementDevice)
+                if (theTask != ProcessTask.SelectedToolpaths)
                 {
                     PhaseID phaseId = (PhaseID)ProcessDatas.PhaseModel.GetTechDescriptor(p.ID);
 
