@@ -131,6 +131,10 @@ namespace GALDELIO.Pritalio.UI
 
             if (Pritalio != null)
             {
+                // the machine's travel (its soft frame) and the working area of the mounted table, which
+                // the moves and the jobs are checked against
+                myMachineArea = Pritalio.Settings2D.Dimensions.SoftFrame_mm;
+                myWorkingArea = Pritalio.Settings2D.WorkingArea_mm;
                 Result err = Pritalio.Head.GetHeadPosition(CurrentPosition.Axis, out aPoint);
 
                 if (err == Result.Success)

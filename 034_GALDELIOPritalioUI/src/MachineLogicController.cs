@@ -224,12 +224,12 @@ namespace GALDELIO.Pritalio.UI
         /// <summary>
         /// activated toolpath ids
         /// </summary>
-        private IList<Int32> myToolpathIDs;
+        private IList<Int32> myToolpathIDs = new List<Int32>();
 
         /// <summary>
         /// descriptor of activated phases
         /// </summary>
-        private IList<PhaseDescriptorObject> myPhases;
+        private IList<PhaseDescriptorObject> myPhases = new List<PhaseDescriptorObject>();
 
         /// <summary>
         /// Indexes are pahse_index, toolpath_index, transaction_id, elements
@@ -239,7 +239,7 @@ namespace GALDELIO.Pritalio.UI
 
         private int myToolpathInProcess = 0;
 
-        private Rect2D myProcessingArea;
+        private Rect2D myProcessingArea = new Rect2D();
 
         private bool myAtomicTransaction;
 
@@ -665,7 +665,8 @@ namespace GALDELIO.Pritalio.UI
 
                 case SpecialTask.ChangePhase:
 
-                    ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame.ChangeCurrentPhase();
+                    // the machining view shows the phase the positioning panel selected
+                    UILogicController.InstanceRP.MachiningDisplay.UpdateProcessedPresentation();
 
                     break;
 

@@ -175,13 +175,6 @@ namespace GALDELIO.Pritalio.UI
 		#endregion Methods
 
 		#region panel states the machine logic sets
-		/// <summary>Selects the next phase of the phase list (the machine's phase-change task).</summary>
-		public void ChangeCurrentPhase()
-		{
-			if (myPhasesBox.Items.Count > 0)
-				myPhasesBox.SelectedIndex = (myPhasesBox.SelectedIndex + 1) % myPhasesBox.Items.Count;
-		}
-
 		/// <summary>Whether the view may scale itself to show the moving axes.</summary>
 		public bool AllowAutoScaleView { get; set; }
 

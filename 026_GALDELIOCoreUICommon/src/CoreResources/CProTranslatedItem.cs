@@ -3,7 +3,7 @@ using GALDELIO.Core.UI.Common.CoreResources.Controls;
 namespace GALDELIO.Core.UI.Common.CoreResources
 {
     /// <summary>A value shown in a list by the translation of its key.</summary>
-    public class CProTranslatedItem<T>
+    public class CProTranslatedItem<T> : GALDELIO.Core.Utility.ILocalizable
     {
         private readonly string myKey;
         private readonly object myContext;
@@ -22,6 +22,9 @@ namespace GALDELIO.Core.UI.Common.CoreResources
         public T Value { get; private set; }
 
         public void UpdateTranslation() { myText = CoreTranslation.GetTranslation(myKey, myContext); }
+
+        /// <summary>Translates the key again (lists tell their translated items from plain ones by this).</summary>
+        public bool LocalizeObject(object theContext) { UpdateTranslation(); return true; }
 
         public override string ToString() { return myText; }
     }

@@ -137,8 +137,9 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU2
         /// <returns>Result of the operation.</returns>
         protected override GALDELIO.Core.Client.IContracts.Enumerations.Result initMachineComponent_LaserBeam()
         {
-            // Without the laser, m_Laser is not assigned here and the pause position is left at
-            // whatever the settings already hold.
+            // Without the laser, m_Laser is a Beam_None placeholder (as the machines without laser
+            // hold) and the pause position is left at whatever the settings already hold.
+            m_Laser = new GALDELIO.CPro2DBase.Machines.Auxiliaries.Beam.Beam_None();
             if (m_isLaserSupported)
             {
                 m_Laser = new Beam_Dummy(this);
