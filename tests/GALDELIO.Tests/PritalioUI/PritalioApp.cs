@@ -44,8 +44,6 @@ namespace GALDELIO.Tests.PritalioUI
             foreach (FieldInfo aField in typeof(CoreController).GetFields(Fields))
                 aField.SetValue(aController, aField.GetValue(aShell));
             typeof(CoreController).GetField("myToolLibrary", Fields).SetValue(aController, GALDELIO.Tests.ToolLibrary.ToolLibraryTests.Start(theToolLibrary ?? GALDELIO.Tests.ToolLibrary.ToolLibraryTests.NewDirectory()));
-            // the process data, placement, machine and processing controllers as the program's start creates them
-            typeof(UILogicController).GetMethod("createMachineControllers", Fields).Invoke(aController, null);
             var aFrame = new FormMainFrame(null);
             aFrame.InitializeComponents();
             // its views in the shipped default layout, and its window: the shown frame of the start, whose views the machine invokes on
@@ -54,6 +52,8 @@ namespace GALDELIO.Tests.PritalioUI
                 .Descendants("Layout").Single(l => !l.HasElements).Value);
             Xunit.Assert.NotEqual(IntPtr.Zero, aFrame.Handle);
             typeof(CoreController).GetField("myMainFrame", Fields).SetValue(aController, aFrame);
+            // the process data, placement, machine and processing controllers as the program's start creates them, once its frame stands
+            typeof(UILogicController).GetMethod("createMachineControllers", Fields).Invoke(aController, null);
             typeof(CoreController).GetField("myOperationStack", Fields).SetValue(aController, new OperationStack());
             // the access rules and the command availability that the machine controller refreshes when the machine's state changes
             typeof(CoreController).GetField("myAccessController", Fields).SetValue(aController, new GALDELIO.Core.UI.Common.AccessController(CoreController.PreferencesController));
