@@ -649,7 +649,8 @@ namespace GALDELIO.CPro2DBase.UI
                     operation = new OperationSetTopography();
                     break;
                 default:
-                    operation = base.createOperation(id);
+                    // the camera's operations share one class, which tells them apart by their id
+                    operation = OperationCamera.IsCameraOperation(id) ? new OperationCamera(id) : base.createOperation(id);
                     break;
             }
 

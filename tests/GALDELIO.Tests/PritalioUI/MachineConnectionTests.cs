@@ -20,15 +20,7 @@ namespace GALDELIO.Tests.PritalioUI
         {
             using (var aDocument = new OccDocument())
             {
-                MachineLogicController aMachine = PritalioApp.Host(aDocument).MachineControllerPritalio;
-
-                // the start-up asks which tool is in the clamp: answered with the one it offers
-                var anAnswer = new Timer { Interval = 200 };
-                anAnswer.Tick += (s, e) => { foreach (Form aForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray()) aForm.DialogResult = DialogResult.OK; };
-                anAnswer.Start();
-                CoreController.OperationStack.StartOperation((int)OperationID.MachineConnect, PritalioTypes.VIRTUAL);
-                anAnswer.Dispose();
-                Assert.True(aMachine.IsMachineConnected);
+                MachineLogicController aMachine = connectVirtual(aDocument);
                 Assert.Equal(PritalioTypes.VIRTUAL, aMachine.Pritalio.MachineType);
 
                 CoreController.OperationStack.StartOperation((int)OperationID.MachineConnect);
@@ -40,6 +32,47 @@ namespace GALDELIO.Tests.PritalioUI
                 Assert.False(aDialog.IsMachineConnected);
                 aDialog.Close();
             }
+        }
+
+        /// <summary>
+        /// The camera's operations of the machine menu, started by their id on the connected machine: the stack
+        /// builds the camera operation, which hands its action to the machine's camera operations: the current
+        /// height becomes the camera's focus distance to the surface.
+        /// </summary>
+        [Fact]
+        public void TheCamerasFocusHeightOperationStoresTheCurrentHeightAsTheCamerasFocusDistance()
+        {
+            using (var aDocument = new OccDocument())
+            {
+                var aPritalio = connectVirtual(aDocument).Pritalio;
+                try
+                {
+                    // the table's height as the machine's set-up teaches it, the head at its start height below it
+                    aPritalio.PritalioSettings.TableHeightLevel_mm = 50;
+                    aPritalio.PritalioSettings.CameraFocusDistanceToSurface_mm = -1;
+                    Assert.True(CoreController.OperationStack.StartOperation((int)OperationID.CAM_SetCurrentHeightAsFocusHeight));
+                    Assert.Equal(aPritalio.Pen.SurfaceHeight_mm - aPritalio.ZAxis.ExpectedZPosition_mm, aPritalio.PritalioSettings.CameraFocusDistanceToSurface_mm, 6);
+                }
+                finally
+                {
+                    aPritalio.Connection.DisconnectDevice();
+                }
+            }
+        }
+
+        /// <summary>The program's controller over the document, its connection operation handed the virtual machine type.</summary>
+        private static MachineLogicController connectVirtual(OccDocument theDocument)
+        {
+            MachineLogicController aMachine = PritalioApp.Host(theDocument).MachineControllerPritalio;
+            // the start-up asks which tool is in the clamp: answered with the one it offers
+            using (var anAnswer = new Timer { Interval = 200 })
+            {
+                anAnswer.Tick += (s, e) => { foreach (Form aForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray()) aForm.DialogResult = DialogResult.OK; };
+                anAnswer.Start();
+                CoreController.OperationStack.StartOperation((int)OperationID.MachineConnect, PritalioTypes.VIRTUAL);
+            }
+            Assert.True(aMachine.IsMachineConnected);
+            return aMachine;
         }
     }
 }
