@@ -54,6 +54,8 @@ namespace GALDELIO.Tests.CoreUI
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ConfigWindows", "DefaultSettingsCore.xml"),
                 Path.Combine(SettingsConfiguration.GetGlobalConfigPath(), SettingsConfiguration.GlobalSettingsFileName), true);
             File.Delete(Path.Combine(SettingsConfiguration.GetUserConfigPath(), "UserOnly.config"));
+            // the user's menus, toolbars and layouts begin as the shipped default customization
+            File.Delete(Path.Combine(SettingsConfiguration.GetUserConfigPath(), "Customization.xml"));
         }
 
         public void Dispose()
@@ -180,8 +182,6 @@ namespace GALDELIO.Tests.CoreUI
                 Assert.Equal(new[] { "Mine" }, aStored.GetUserLayouts());
                 Assert.Equal(new[] { "Files" }, aStored.Layouts["Mine"].Toolbars.Keys);
                 Assert.True(UILogicController.LayoutController.SetLayout("Mine"));
-                // the next start begins on a layout that every customization holds (other tests start from the shipped one)
-                UILogicController.LayoutController.SetLayout("Standard");
             }
         }
 
