@@ -347,6 +347,13 @@ namespace GALDELIO.Core.Client
                     theResult = this.ClientSettings.SaveToIniFile(theInitParameter.ConfigFile);
                 }
 
+                if (theResult == Result.OK)
+                {
+                    // Reloads the file just saved, so the settings in memory match what was
+                    // written to disk.
+                    theResult = this.ClientSettings.LoadFromIniFile(theInitParameter.ConfigFile);
+                }
+
                 // The host gets a ready or not-ready event on every pass through here, so it hears
                 // the outcome even when an earlier step failed.
                 if (theResult == Result.OK)
@@ -358,13 +365,6 @@ namespace GALDELIO.Core.Client
                 {
                     theResult = this.ClientSettings.Set(Config.DEVICE_READY, false);
                     raiseClientReadyEvent(false);
-                }
-
-                if (theResult == Result.OK)
-                {
-                    // Reloads the file just saved, so the settings in memory match what was
-                    // written to disk.
-                    theResult = this.ClientSettings.LoadFromIniFile(theInitParameter.ConfigFile);
                 }
 
                 // The ID is the numeric module value plus the instance index. For example, module

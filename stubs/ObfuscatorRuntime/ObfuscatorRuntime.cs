@@ -163,3 +163,15 @@ public class TranslationCatalog : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC
 {
     public static string Get(int theOffset) => eddZd7xLc(theOffset);
 }
+
+namespace GALDELIO.Core.Client.ClientDevicePLC
+{
+    // The hidden-string look-up of 013's PLC test controller: the number as text.
+    public partial class FormClientDevicePLCTestController
+    {
+        private static string GetClientTextResourceString(int theOffset)
+        {
+            return theOffset.ToString(System.Globalization.CultureInfo.InvariantCulture);
+        }
+    }
+}

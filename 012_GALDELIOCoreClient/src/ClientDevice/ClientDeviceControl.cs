@@ -523,6 +523,24 @@ namespace GALDELIO.Core.Client.ClientDevice
             }
         }
 
+        /// <summary>
+        /// True when the stored connection state is CONNECTED.
+        /// </summary>
+        protected bool CheckIfConnected()
+        {
+            Enum tState;
+            return ClientSettings.Get("ConnectionState", out tState) == Result.OK && DeviceState.CONNECTED.Equals(tState);
+        }
+
+        /// <summary>
+        /// True when the device is connected and the client has been initialised (DEVICE_READY).
+        /// </summary>
+        protected bool CheckIfConnectedAndReady()
+        {
+            bool tReady;
+            return CheckIfConnected() && ClientSettings.Get(Config.DEVICE_READY, out tReady) == Result.OK && tReady;
+        }
+
         #endregion
 
         #region private methods

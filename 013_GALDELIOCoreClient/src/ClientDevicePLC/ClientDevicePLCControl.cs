@@ -7,16 +7,16 @@ using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.Mode;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
-using GALDELIO.Core.UI.Common.Resources;
 using GALDELIO.Core.Client.ClientDevice;
 
 namespace GALDELIO.Core.Client.ClientDevicePLC {
+    using Resources = GALDELIO.Core.Client.CoreResources;
     /// <summary>
     /// Each member wraps one call on Shuttle the same way: log the start, check the connection,
     /// forward the call, log the result. Any exception shows a modal error dialog and comes back as
     /// Result.ClientConnectionLost instead of being rethrown.
     /// </summary>
-    public class ClientDevicePLCControl : ClientDeviceControl, IPLC {
+    public partial class ClientDevicePLCControl : ClientDeviceControl, IPLC {
         /// <summary>
         /// Uses only CheckIfConnected, not CheckIfConnectedAndReady, so the alive handshake can
         /// still be read while the device is connected but not ready.

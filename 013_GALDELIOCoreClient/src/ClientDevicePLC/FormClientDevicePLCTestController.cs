@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.Client.ClientDevice;
@@ -16,13 +17,28 @@ namespace GALDELIO.Core.Client.ClientDevicePLC
 	/// returned Result, plus the value read or sent, to m_ControlStatusLog. Handlers return
 	/// silently when no device is assigned, so nothing is logged in that case.
 	/// </summary>
-	public class FormClientDevicePLCTestController : FormClientDeviceTestController
+	public partial class FormClientDevicePLCTestController : FormClientDeviceTestController
 	{
 		/// <summary>
 		/// Source of the values sent by the Set handlers; the form reads its current selections at
 		/// click time rather than caching them.
 		/// </summary>
 		private ControlPLCTest m_ControlPLCTest;
+
+		public FormClientDevicePLCTestController(ControlPLCTest theControlPLCTest, ControlDeviceTest theControlDeviceTest,
+			ControlClientTest theControlClientTest, ControlStatusLog theControlStatusLog)
+			: base(theControlDeviceTest, theControlClientTest, theControlStatusLog)
+		{
+			m_ControlPLCTest = theControlPLCTest;
+			// Each button event OnButtonX_Click of the PLC page goes to its handler m_ControlPLCTest_OnButtonX_Click.
+			foreach (EventInfo anEvent in typeof(ControlPLCTest).GetEvents())
+			{
+				if (anEvent.Name.StartsWith("OnButton"))
+				{
+					anEvent.AddEventHandler(m_ControlPLCTest, Delegate.CreateDelegate(anEvent.EventHandlerType, this, "m_ControlPLCTest_" + anEvent.Name));
+				}
+			}
+		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void m_ControlPLCTest_OnButtonGetAliveHandshakingState_Click(object sender, EventArgs e)

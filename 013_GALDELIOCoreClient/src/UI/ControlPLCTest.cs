@@ -5,6 +5,11 @@ namespace GALDELIO.Core.Client.UI
 {
 	public partial class ControlPLCTest : ControlClient
 	{
+		public ControlPLCTest()
+		{
+			InitializeComponent();
+		}
+
 		/// <summary>
 		/// Each selection property casts whatever GetSelection returns to the enum, so the combo
 		/// box must be filled with values of that same enum; the cast itself does not check that

@@ -21,6 +21,12 @@ namespace GALDELIO.Core.Client.UI
     private System.ComponentModel.IContainer components;
     #endregion
 
+    public ControlStatusLog()
+    {
+      InitializeComponent();
+      m_TimeDataFormatting = new GALDELIO.Core.Utility.Text.TimeDate();
+    }
+
     /// <summary>
     /// Removes every shown message; later messages start a fresh list.
     /// </summary>

@@ -1,8 +1,13 @@
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using GALDELIO.Core.Client.ClientDevice;
 using GALDELIO.Core.Client.ClientDeviceBarcode;
 using GALDELIO.Core.Client.ClientDeviceLaser;
 using GALDELIO.Core.Client.ClientDevicePLC;
+using GALDELIO.Core.Client.IContracts;
+using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.Client.UI;
 using Xunit;
 
@@ -32,6 +37,31 @@ namespace GALDELIO.Tests.Client
                 Assert.True(form.Visible, form.GetType().Name);
                 form.Close();
             }
+        }
+
+        [Fact]
+        public void ThePLCTestDialogStepsThePLCThroughItsDevice()
+        {
+            var plc = new ClientDevicePLCControl();
+            string config = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".ini");
+            Assert.Equal(Result.OK, plc.InitClient(new ClientInitParameter { ConfigFile = config }));
+            plc.SetConnectionState(DeviceState.CONNECTED);
+            var form = new FormClientDevicePLCTest();
+            new FormClientDevicePLCTestController(form.ControlPLCTest, form.ControlDeviceTest, form.ControlClientTest, form.ControlStatusLog) { Client = plc };
+            form.Show();
+            ((TabControl)form.Controls.Find("tabControlCommands", true).Single()).SelectedTab = form.ControlPLCTest.Parent as TabPage;
+            Application.DoEvents();
+            Button Find(string theName) => (Button)form.ControlPLCTest.Controls.Find(theName, true).Single();
+
+            Find("buttonSetNextPLCStep").PerformClick();
+            Find("buttonSetNextPLCStep").PerformClick();
+            Find("buttonSetPreviousPLCStep").PerformClick();
+
+            Assert.Equal(Result.OK, plc.GetPLCStep(out int step));
+            Assert.Equal(1, step);
+            Assert.Equal(3, ((ListBox)form.ControlStatusLog.Controls.Find("listBoxStatus", true).Single()).Items.Count);
+            form.Close();
+            File.Delete(config);
         }
     }
 }

@@ -15,6 +15,10 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.Mode
         ON = 0,
 
         OFF = 1,
+
+        Off = OFF,
+
+        Undefined = 2,
     }
     
     #endregion

@@ -29,6 +29,8 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.Mode
         SYSTEMTEST_8 = 0x0082, 
         SYSTEMTEST_9 = 0x008C,
         SYSTEMTEST_10 = 0x0096,
+        Undefined = 0,
+        Stop = 1,
     }
     
     #endregion

@@ -15,6 +15,10 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.State
         ENABLED = 0,
 
         DISABLED = 1,
+
+        Locked = 2,
+
+        Undefined = 3,
     }
 
     #endregion

@@ -17,6 +17,10 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.State
         RUNNING = 1,
 
         STOPPED = 2,
+
+        Stopped = STOPPED,
+
+        Undefined = 3,
     }
     
     #endregion

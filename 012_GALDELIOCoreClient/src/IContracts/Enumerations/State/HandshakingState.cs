@@ -15,6 +15,8 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.State
         OFF = 0,
 
         ON = 1,
+
+        NoHandshaking = 2,
     }
     
     #endregion

@@ -15,6 +15,10 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.State
         ENABLED = 0,
 
         DISABLED = 1,
+
+        On = ENABLED,
+
+        Undefined = 2,
     }
 
     #endregion
