@@ -59,11 +59,29 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
             return getValue(getObject(theToolpathID, GALDELIO.Core.IContracts.ObjectType.ToolpathObject), "Elements", 0) == 0;
         }
 
-        /// @brief Gets the curves of a toolpath as placed. Their geometry is the kernel's; the
-        /// stand-in kernel holds none, so the list is empty.
+        /// @brief Gets the curves of a toolpath as placed: the elements whose geometry the document
+        /// keeps, as one curve, where the stand-in kernel places them (not moved, see GetTranslation);
+        /// empty when it keeps none.
         public System.Collections.Generic.IList<System.Collections.Generic.IList<GALDELIO.Core.OCC.Common.Toolpath2DElement>> GetCurves(int theToolpathID)
         {
-            return new System.Collections.Generic.List<System.Collections.Generic.IList<GALDELIO.Core.OCC.Common.Toolpath2DElement>>();
+            var curves = new System.Collections.Generic.List<System.Collections.Generic.IList<GALDELIO.Core.OCC.Common.Toolpath2DElement>>();
+            var curve = new System.Collections.Generic.List<GALDELIO.Core.OCC.Common.Toolpath2DElement>();
+            GALDELIO.Core.OCC.UnmanagedCommon.NativeObject toolpath = getObject(theToolpathID, GALDELIO.Core.IContracts.ObjectType.ToolpathObject);
+            string value;
+            for (int i = 0; i < getValue(toolpath, "Elements", 0); i++)
+            {
+                if (toolpath.Values.TryGetValue("Element" + i, out value))
+                {
+                    double[] v = System.Array.ConvertAll(value.Split(' '), d => double.Parse(d, System.Globalization.CultureInfo.InvariantCulture));
+                    System.Func<int, GALDELIO.Core.Utility.Point2D> point = k => double.IsNaN(v[k]) ? null : new GALDELIO.Core.Utility.Point2D(v[k], v[k + 1]);
+                    curve.Add(new GALDELIO.Core.OCC.Common.Toolpath2DElement { Type = (GALDELIO.Core.OCC.Common.Toolpath2DElementType)(int)v[0], FirstPoint = point(1), SecondPoint = point(3), CenterPoint = point(5), Angle = point(7), ZLevel = v[9] });
+                }
+            }
+            if (curve.Count > 0)
+            {
+                curves.Add(curve);
+            }
+            return curves;
         }
 
         /// @brief Gets the curves of a 2.5D toolpath as placed; empty for the same reason as GetCurves.

@@ -60,6 +60,7 @@ namespace GALDELIO.Pritalio.UI
 
 			GALDELIO.Core.UI.UILogicController.MessageController.AddMessage(GALDELIO.Core.IContracts.MSG_TYPE.MSG_INFO, TranslationController.tr("1158", this));
 			ProcessDatas.InvalidateJobData();
+			ProcessDatas.InitializeProcessingDatas();
 			UILogicController.InstanceRP.MachiningDisplay.UpdateProcessedPresentation(false);
 			ProcessTools.SetToolsVerified(false);
 			((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame.ResetEstimation();

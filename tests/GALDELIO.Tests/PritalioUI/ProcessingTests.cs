@@ -23,12 +23,13 @@ namespace GALDELIO.Tests.PritalioUI
         private const BindingFlags Fields = BindingFlags.Instance | BindingFlags.NonPublic;
 
         /// <summary>
-        /// The stand-in geometry kernel places no toolpath elements, so the prepared job holds no machining
-        /// time: the preparation refuses it with its own message and leaves the machine idle (before, the
-        /// single-phase task was refused as unknown).
+        /// The start rebuilds the job data it invalidates, so the job holds the machining time of the phase's
+        /// toolpath elements (the segment's length) and passes to the tool check; the operator declining to
+        /// insert the tool the magazine lacks leaves the machine idle (before, the job was refused as having
+        /// no machining time).
         /// </summary>
         [Fact]
-        public void TheProcessPhaseOperationPreparesTheChosenPhaseAndRefusesAJobWithoutMachiningTime()
+        public void TheProcessPhaseOperationPreparesTheChosenPhaseWithItsMachiningTimeUpToTheToolCheck()
         {
             using (var aDocument = new OccDocument())
             using (var aStatusServer = new StatusInfoServer(new IPEndPoint(IPAddress.Loopback, 0)))
@@ -38,16 +39,17 @@ namespace GALDELIO.Tests.PritalioUI
                 typeof(UILogicController).GetField("myStatusServer", Fields).SetValue(aController, aStatusServer);
                 MachineLogicController aMachine = aController.MachineControllerPritalio;
                 var aTexts = new List<string>();
-                var anAnswer = new Timer { Interval = 200 };
-                anAnswer.Tick += (s, e) =>
+                var anAnswer = DialogResult.OK;
+                var anAnswerer = new Timer { Interval = 200 };
+                anAnswerer.Tick += (s, e) =>
                 {
                     foreach (Form aForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
                     {
                         aTexts.AddRange(aForm.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>().Concat(new[] { c })).Select(c => c.Text));
-                        aForm.DialogResult = DialogResult.OK;
+                        aForm.DialogResult = anAnswer;
                     }
                 };
-                anAnswer.Start();
+                anAnswerer.Start();
                 CoreController.OperationStack.StartOperation((int)OperationID.MachineConnect, PritalioTypes.VIRTUAL);
                 Assert.True(aMachine.IsMachineConnected);
 
@@ -71,10 +73,13 @@ namespace GALDELIO.Tests.PritalioUI
                 aPanel.SetSelectedPhase(aPhase);
                 Assert.Equal("Milling top", aPanel.GetSelectedPhase().Name);
 
+                // the tools-missing warning declined
+                anAnswer = DialogResult.Cancel;
                 CoreController.OperationStack.StartOperation((int)OperationID.ProcessAll);
-                anAnswer.Dispose();
+                anAnswerer.Dispose();
 
-                Assert.Contains(aTexts, t => t.Contains("No robot detected."));
+                Assert.Equal(10.0, aDatas.AllProcessingCycle, 6);
+                Assert.DoesNotContain(aTexts, t => t.Contains("No robot detected."));
                 Assert.DoesNotContain(aTexts, t => t.Contains("MachineProcessnumberNotFlip"));
                 Assert.False(aMachine.IsMachineOperating);
                 Assert.False(aPanel.IsOperating);

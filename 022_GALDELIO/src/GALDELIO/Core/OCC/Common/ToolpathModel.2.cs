@@ -1,5 +1,6 @@
 namespace GALDELIO.Core.OCC.Common
 {
+    using System;
     using System.Collections.Generic;
     using GALDELIO.Core.IContracts;
     using GALDELIO.Core.OCC.UnmanagedCommon;
@@ -7,8 +8,8 @@ namespace GALDELIO.Core.OCC.Common
     public partial class ToolpathModel
     {
         /// <summary>
-        /// Creates a toolpath of elements made with a tool in a phase; the elements' geometry is the
-        /// kernel's, the document keeps how many there are.
+        /// Creates a toolpath of elements made with a tool in a phase; the document keeps how many
+        /// there are and the geometry of each given one (type, its four points, Z level).
         /// </summary>
         /// <returns>ID of the new toolpath, InvalidID when the phase or the tool is unknown.</returns>
         public int CreateToolpath(int thePhaseID, int theToolID, IList<Toolpath2DElement> theElements)
@@ -22,6 +23,15 @@ namespace GALDELIO.Core.OCC.Common
             setLink(toolpath, LinkPhase, thePhaseID);
             setLink(toolpath, LinkTool, theToolID);
             setValue(toolpath, "Elements", theElements == null ? 0 : theElements.Count);
+            string point(Utility.Point2D p) => p == null ? "NaN NaN" : FormattableString.Invariant($"{p.X:R} {p.Y:R}");
+            for (int i = 0; theElements != null && i < theElements.Count; i++)
+            {
+                Toolpath2DElement e = theElements[i];
+                if (e.FirstPoint != null)
+                {
+                    setValue(toolpath, "Element" + i, FormattableString.Invariant($"{(int)e.Type} {point(e.FirstPoint)} {point(e.SecondPoint)} {point(e.CenterPoint)} {point(e.Angle)} {e.ZLevel:R}"));
+                }
+            }
             return id;
         }
 
