@@ -36,20 +36,9 @@ namespace GALDELIO.Tests.Utility
             Assert.Equal(aSnapshot.Total(Res.Milliseconds) / 3, aSnapshot.Mean(Res.Milliseconds), 6);
 
             // The view lists every profiler but the controller's own, one row a name.
-            ListView aList = findList(aController.ProfilingView);
+            ListView aList = (ListView)aController.ProfilingView.GetType().GetField("listViewProfilingResults", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(aController.ProfilingView);
             Assert.Contains("TEST_PROFILER", aList.Items.Cast<ListViewItem>().Select(anItem => anItem.Name));
             Assert.DoesNotContain("VISIBLE_MAIN_WINDOW", aList.Items.Cast<ListViewItem>().Select(anItem => anItem.Name));
-        }
-
-        private static ListView findList(Control theParent)
-        {
-            foreach (Control aChild in theParent.Controls)
-            {
-                ListView aList = aChild as ListView ?? findList(aChild);
-                if (aList != null)
-                    return aList;
-            }
-            return null;
         }
     }
 }
