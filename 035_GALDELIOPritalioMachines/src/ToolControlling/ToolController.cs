@@ -17,8 +17,8 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
     [System.Runtime.InteropServices.ComVisible(false)]
     public partial class ToolController
     {
-        public static string EmptyToolHolder;
-        public static string UnknownToolInToolHolder;
+        public static string EmptyToolHolder = "NONE";
+        public static string UnknownToolInToolHolder = "UNKNOWN";
         private LogFile m_Log;
         private Double m_CurrentAdjustedWidthValue_mm;
         private Double m_CurrentAdjustedDepthValue_mm;

@@ -31,6 +31,41 @@ namespace GALDELIO.Tests.PritalioUI
         [Fact]
         public void TheProcessPhaseOperationPreparesTheChosenPhaseWithItsMachiningTimeUpToTheToolCheck()
         {
+            var aTexts = new List<string>();
+            var aHolders = new List<string>();
+            process(DialogResult.Cancel, aTexts, aHolders, (aDatas, aMachine, aPanel) =>
+            {
+                Assert.Equal(10.0, aDatas.AllProcessingCycle, 6);
+                Assert.DoesNotContain(aTexts, t => t.Contains("No robot detected."));
+                Assert.DoesNotContain(aTexts, t => t.Contains("MachineProcessnumberNotFlip"));
+                Assert.False(aMachine.IsMachineOperating);
+                Assert.False(aPanel.IsOperating);
+                Assert.Empty(aHolders);
+            });
+        }
+
+        /// <summary>
+        /// The operator agreeing to insert the missing tool: the spindle is switched off and the manual tool
+        /// exchange opens with the machine's tools, then the unknown-tool and the empty-holder entries (before,
+        /// the form lacked its resources and the two entries were null). The exchange cancelled, the tool check
+        /// asks again, as long as the tool is missing; declined then, the job ends.
+        /// </summary>
+        [Fact]
+        public void AgreeingToInsertTheMissingToolOpensTheManualToolExchangeWithTheHolderChoices()
+        {
+            var aHolders = new List<string>();
+            process(DialogResult.OK, new List<string>(), aHolders, (aDatas, aMachine, aPanel) =>
+                Assert.Equal(new[] { "UNKNOWN", "NONE" }, aHolders.Skip(aHolders.Count - 2)));
+        }
+
+        /// <summary>
+        /// Connects the virtual machine, makes a phase with a 10 mm toolpath, chooses it and starts the
+        /// process-phase operation; modal forms are answered with theAnswer (the manual tool exchange with
+        /// Cancel, its holder choices kept); then theCheck runs.
+        /// </summary>
+        private static void process(DialogResult theAnswer, List<string> theTexts, List<string> theHolders,
+            Action<GALDELIO.CPro2DBase.UI.MachineProcessDatas, MachineLogicController, ViewFramePositioning> theCheck)
+        {
             using (var aDocument = new OccDocument())
             using (var aStatusServer = new StatusInfoServer(new IPEndPoint(IPAddress.Loopback, 0)))
             {
@@ -38,15 +73,21 @@ namespace GALDELIO.Tests.PritalioUI
                 // the status server the program's start opens
                 typeof(UILogicController).GetField("myStatusServer", Fields).SetValue(aController, aStatusServer);
                 MachineLogicController aMachine = aController.MachineControllerPritalio;
-                var aTexts = new List<string>();
                 var anAnswer = DialogResult.OK;
                 var anAnswerer = new Timer { Interval = 200 };
                 anAnswerer.Tick += (s, e) =>
                 {
                     foreach (Form aForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
                     {
-                        aTexts.AddRange(aForm.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>().Concat(new[] { c })).Select(c => c.Text));
-                        aForm.DialogResult = anAnswer;
+                        var aCombo = aForm is FormManualToolExchange ? (ComboBox)typeof(FormManualToolExchange).GetField("myToolsComboBox", Fields).GetValue(aForm) : null;
+                        if (aCombo != null)
+                        {
+                            // the form cancelled, the warning comes again: declined then
+                            theHolders.AddRange(aCombo.Items.Cast<object>().Select(i => i.ToString()));
+                            anAnswer = DialogResult.Cancel;
+                        }
+                        theTexts.AddRange(aForm.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>().Concat(new[] { c })).Select(c => c.Text));
+                        aForm.DialogResult = aCombo != null ? DialogResult.Cancel : anAnswer;
                     }
                 };
                 anAnswerer.Start();
@@ -73,16 +114,10 @@ namespace GALDELIO.Tests.PritalioUI
                 aPanel.SetSelectedPhase(aPhase);
                 Assert.Equal("Milling top", aPanel.GetSelectedPhase().Name);
 
-                // the tools-missing warning declined
-                anAnswer = DialogResult.Cancel;
+                anAnswer = theAnswer;
                 CoreController.OperationStack.StartOperation((int)OperationID.ProcessAll);
                 anAnswerer.Dispose();
-
-                Assert.Equal(10.0, aDatas.AllProcessingCycle, 6);
-                Assert.DoesNotContain(aTexts, t => t.Contains("No robot detected."));
-                Assert.DoesNotContain(aTexts, t => t.Contains("MachineProcessnumberNotFlip"));
-                Assert.False(aMachine.IsMachineOperating);
-                Assert.False(aPanel.IsOperating);
+                theCheck(aDatas, aMachine, aPanel);
             }
         }
     }
