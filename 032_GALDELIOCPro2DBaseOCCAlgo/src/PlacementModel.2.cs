@@ -84,7 +84,7 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
             return curves;
         }
 
-        /// @brief Gets the curves of a 2.5D toolpath as placed; empty for the same reason as GetCurves.
+        /// @brief Gets the curves of a 2.5D toolpath as placed: those of GetCurves.
         public System.Collections.Generic.IList<System.Collections.Generic.IList<GALDELIO.Core.OCC.Common.Toolpath2DElement>> GetCurves25DMode(int theToolpathID)
         {
             return GetCurves(theToolpathID);

@@ -247,7 +247,7 @@ namespace GALDELIO.Pritalio.UI
 
             UILogicController.Instance.ToolLibrary.NewTools -= onToolLibraryInfo;
             UILogicController.Instance.ToolLibrary.NewTools += onToolLibraryInfo;
-            OperationExit lExit = (OperationExit)UILogicController.OperationStack.GetOperation(1);
+            OperationExit lExit = (OperationExit)UILogicController.OperationStack.GetOperation((int)GALDELIO.Core.UI.OperationID.ApplicationExit);
             lExit.BeforeExit -= onApplicationPreExiting;
             lExit.BeforeExit += onApplicationPreExiting;
             lExit.Exiting -= onApplicationExiting;

@@ -66,7 +66,7 @@ namespace GALDELIO.Pritalio.UI
       myDialog = new FormMaterialPlacement();
       myDialog.KeyDown += onDialogViewKeyDown;
       // the surface block is updated through the dialog's Invoke before it is first shown
-      myDialog.Handle.ToString();
+      _ = myDialog.Handle;
 
       OperationView = myDialog;
 

@@ -169,9 +169,6 @@ namespace GALDELIO.Core.Client.ClientDevicePLC
     // The hidden-string look-up of 013's PLC test controller: the number as text.
     public partial class FormClientDevicePLCTestController
     {
-        private static string GetClientTextResourceString(int theOffset)
-        {
-            return theOffset.ToString(System.Globalization.CultureInfo.InvariantCulture);
-        }
+        private static string GetClientTextResourceString(int theOffset) => eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(theOffset);
     }
 }
