@@ -769,7 +769,11 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations
         Hardware_MassStorage_NoProperty = 9473,
         HawAborted = 9474,
         HeadNotAvailable = 9475,
-        ILLEGAL_OPERATION = 9476,
+        /// <summary>
+        /// What a device cannot do (the pen of an S62 has no up height of its own): read as
+        /// NotImplemented, which the settings synchronization lets pass.
+        /// </summary>
+        ILLEGAL_OPERATION = NotImplemented,
         ILLEGAL_PARAMETERS = 9477,
         INSTANCE_CREATION_FAILED = 9479,
         INTERNALERROR = 9480,
