@@ -58,7 +58,7 @@ public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, ILa
             //------------------------------------------------------------
             // init module id later, serial interface class needed first
 
-            m_ModuleID = (ModuleID)((int)theInitParameter.Module + theInitParameter.InstanceIndex);
+            m_ModuleID = (ModuleID)((int)theInitParameter.ModuleID + theInitParameter.InstanceIndex);
 
             m_nInstanceIndex = theInitParameter.InstanceIndex;
 
@@ -345,10 +345,9 @@ public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, ILa
 
             nReturnValue = ClosePort2(m_GALDELIOSerialComm);
 
-            if (!IsSerialPortOpen(m_GALDELIOSerialComm))
+            if (IsSerialPortOpen(m_GALDELIOSerialComm))
             {
-                // This result replaces the one returned by ClosePort2 whenever the port ends up
-                // closed.
+                // A port still open after the close fails the disconnect.
                 nReturnValue = (Result)4120;
             }
 

@@ -6,6 +6,7 @@ using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.Client.IContracts.Enumerations.Type;
+using LaserModeType = GALDELIO.Core.Client.IContracts.LaserModeType;
 namespace GALDELIO.Core.IPGYLPB1;
 
 /// <summary>
@@ -255,7 +256,7 @@ public partial class IpgYlpB1Laser
                 ShowMessageBoxTopMost("The RS232 internal trigger could not be enabled.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
-            result = InvokeEnableRs232Control(this, true);
+            result = InvokeEnableRs232GuideLaser(this, true);
             if (result != Result.Succeeded)
             {
                 ShowMessageBoxTopMost("The RS232 control could not be enabled.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);

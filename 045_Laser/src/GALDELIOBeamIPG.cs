@@ -2,6 +2,7 @@ using System;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using Laser;
+using LPKFIPGYLPB1 = GALDELIO.Core.IPGYLPB1.IpgYlpB1Laser;
 
 /// <summary>
 /// Beam path driven by an IPG laser. The laser is held both as ILaserIO and as the typed
@@ -54,6 +55,19 @@ internal class GALDELIOBeamIPG : GALDELIOBeamBase
       {
         base.Dispose(true);
       }
+    }
+  }
+
+  /// <summary>
+  /// Once initialized with its laser, the beam enters the global beam list of its instance, where
+  /// the laser manager finds it.
+  /// </summary>
+  public override void Init(object parameter)
+  {
+    base.Init(parameter);
+    if (this.IsInitialized())
+    {
+      this.RegisterBeam(this);
     }
   }
 
@@ -312,6 +326,20 @@ internal class GALDELIOBeamIPG : GALDELIOBeamBase
       this.Log(string.Format("GALDELIOBeamIPG::SetPowerControlInput {0} returned: {1}", fPCIVal, num));
     }
     return num;
+  }
+
+  /// <summary>
+  /// The beam's versions are those of its IPG laser (device id, firmware, serial number, client).
+  /// </summary>
+  public override Result GetVersion(SubVersion theSubVersion, ref string theVersion)
+  {
+    if (null == this.GetIPGLaser())
+    {
+      return (Result)1300;
+    }
+    Result result = this.m_pIPGLaser.GetVersion(theSubVersion, out string strVersion);
+    theVersion = strVersion;
+    return result;
   }
 
   protected override int MeasurePower_Once(double fFreq, double fPowerControlInput, ref double fPower, bool bCheck)

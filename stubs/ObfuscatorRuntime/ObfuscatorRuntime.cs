@@ -89,7 +89,11 @@ namespace GALDELIO.Pritalio.UI
 
 namespace ResourceStrings
 {
-    public class Messages : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC { }
+    public class Messages : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC
+    {
+        // The look-up by which 019's IPG laser reads its digital interface texts.
+        public static string GetString(int theOffset) => eddZd7xLc(theOffset);
+    }
 
     public class StringLookup : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC { }
 

@@ -43,6 +43,10 @@ namespace GALDELIO.Core.Client.ClientDevice
             // cannot make the constructor throw.
             SetCallingAssemblyName(tRemoteName);
             m_Timer = new Timer();
+            // The device's defaults, which the client control's settings do not hold: not
+            // connected, simulation off.
+            ClientSettings.Set("ConnectionState", DeviceState.NOT_CONNECTED);
+            ClientSettings.Set("SimulationState", DeviceState.SIMULATION_OFF);
         }
 
         #endregion

@@ -23,6 +23,9 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
         /// </summary>
         private GALDELIO.Core.Client.UI.ControlLaserTest m_ControlLaserTest;
 
+        // The monitor name under which a laser's test form tells the host it is shown or hidden.
+        public const string STRING_CURRENT_MONITOR = "FormClientDeviceLaserTest";
+
         //#######################################################################################
         //Constructor
         //#######################################################################################

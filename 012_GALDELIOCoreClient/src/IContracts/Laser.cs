@@ -29,6 +29,27 @@ namespace GALDELIO.Core.Client.IContracts
         /// EEPROM Configuration
         /// </summary>
         CONFIGURATION_EEPROM,
+
+        // The IPG YLP-B1's four operating mode registers; its cut register is the third, its mark
+        // register the fourth, which also holds the RS232 selector bits (master oscillator,
+        // booster, guide laser).
+        Spot = 101,
+
+        JumpOnly = 102,
+
+        Standard = 103,
+
+        EndOfLineAndJump = 104,
+
+        Cut = Standard,
+
+        Mark = EndOfLineAndJump,
+
+        RS232Selector = EndOfLineAndJump,
+
+        MasterOscillator = RS232Selector,
+
+        EXTENDED = RS232Selector,
     }
 
     /// <summary>
@@ -148,7 +169,15 @@ namespace GALDELIO.Core.Client.IContracts
         /// <summary>
         /// Laser Operating Mode Not Available
         /// </summary>
-        NOT_AVAILABLE
+        NOT_AVAILABLE,
+
+        InternalTrigger = INTERNAL_TRIGGER,
+
+        Cutting,
+
+        UserDefined,
+
+        RS232_CMD4
     }
 
     /// <summary>

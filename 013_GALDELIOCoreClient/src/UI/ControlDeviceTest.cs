@@ -11,6 +11,12 @@ namespace GALDELIO.Core.Client.UI
 {
   public partial class ControlDeviceTest : ControlClient
   {
+    // Status log lines of the IPG laser's test buttons, in the form of the other test calls.
+    public const string STRING_GET_LASER_POWER = "GetLatchedPower={0}, LatchedPower={1}";
+    public const string STRING_STORE_LASER_PARAMTERS = "SaveParameters={0}";
+    public const string STRING_SET_LASER_BOOSTER__CHANGED = "SetGateState={0}";
+    public const string STRING_SET_LASER_OSC_CHANGED = "EnableLaser={0}";
+
     #region Fields
 
     private System.ComponentModel.IContainer components;

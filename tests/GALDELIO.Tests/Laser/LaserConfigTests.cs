@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
 using DeviceError;
+using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.Core.Client.IContracts.Enumerations.State;
+using GALDELIO.Core.Client.IContracts.Enumerations.Type;
+using GALDELIO.Core.IPGYLPB1;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -75,6 +79,44 @@ namespace GALDELIO.Tests.Laser
             {
                 Directory.Delete(strDir, true);
             }
+        }
+    
+        [Fact]
+        public void TheShippedListsLoadTheIPGBeamWhoseLaserConnectsSwitchesOnAndTakesItsPower()
+        {
+            // The laser manager loads its lists once a process, so this runs in the program's domain.
+            object aFacts = GALDELIO.Tests.CoreUI.ProgramDomain.Run(() =>
+            {
+                // The program's own Plugins.xml and GALDELIOPluginInit.xml beside it: beam
+                // GALDELIOBeamIPG with the IPG YLP-B1 laser, whose source is the idle stand-in. The
+                // laser keeps its serial client's settings beside the parameter folder.
+                string strRoot = Path.Combine(Path.GetTempPath(), "IPGLaser_" + Guid.NewGuid().ToString("N"));
+                string strParamDir = Path.Combine(strRoot, "Config", "Laser");
+                Directory.CreateDirectory(strParamDir);
+                List<string> aList = new List<string>();
+                using (GALDELIOLaserManager aManager = new GALDELIOLaserManager())
+                {
+                    aManager.OnLaserManError += e => aList.Add("error " + e);
+                    aManager.SetParamFilePath(strParamDir);
+                    aManager.Init(0, AppDomain.CurrentDomain.BaseDirectory);
+                    IBeamIO aBeam = aManager.GetBeam("Beam1");
+                    IpgYlpB1Laser aLaser = (IpgYlpB1Laser)aBeam.Laser;
+                    aManager.Connect(false);
+                    aList.Add(string.Format("connected {0} {1}", aManager.Connected, aLaser.Connected));
+                    aList.Add("enable " + aBeam.EnableLaser(true, VerifyState.NoVerify));
+                    aList.Add("power " + aBeam.SetPowerControlInput(50.0, VerifyState.NoVerify));
+                    Result eResult = aLaser.GetDeviceStatus(DeviceStatusType.DeviceStatus, out int nStatus, out string strStatus);
+                    aList.Add(string.Format("status {0} {1} {2}", (int)eResult, nStatus, strStatus.Substring(0, 30)));
+                    aManager.Disconnect();
+                    aList.Add("disconnected " + !aBeam.IsConnected());
+                    aManager.DeInit();
+                }
+                Directory.Delete(strRoot, true);
+                AppDomain.CurrentDomain.SetData("IPG", aList.ToArray());
+            }, "IPG");
+
+            // An idle source: no status bit set, each bit read as clear.
+            Assert.Equal(new[] { "connected True True", "enable 0", "power 0", "status 0 0 Bit 0 not set. Bit 1 not set. ", "disconnected True" }, (string[])aFacts);
         }
     }
 }

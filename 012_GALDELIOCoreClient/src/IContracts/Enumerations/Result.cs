@@ -1082,7 +1082,7 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations
         SoftwareException = 9780,
         SpindleMotorIsNotRunning = 9781,
         StateReturnedByMachineNotAccepted = 9782,
-        Succeeded = 9783,
+        Succeeded = OK,
         Success_0 = OK,
         Successful = 9785,
         SynchronizationFailed = 9786,

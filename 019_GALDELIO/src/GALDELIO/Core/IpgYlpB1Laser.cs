@@ -62,9 +62,9 @@ namespace GALDELIO.Core.IPGYLPB1
 					else {
 						CommandCode cmd;
 						if (bOn) {
-							cmd = CommandCode.SwitchPilotOn;
+							cmd = CommandCode.SetGuideLaserON;
 						} else {
-							cmd = CommandCode.SwitchPilotOff;
+							cmd = CommandCode.SetGuideLaserOFF;
 						}
 
 						string buffer;

@@ -136,7 +136,8 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.State
     public enum LaserBoosterState
     {
         OFF = 0,
-        ON  = 1
+        ON  = 1,
+        INVALID = 2
     }
 
     public enum LaserExtControlState
@@ -395,7 +396,9 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.Type
         DIODE_DEFAULT   = 3,
         DIODE_CURRENT   = 4,
         DIODE_SENSED    = 5,
-        HEAD            = 6
+        HEAD            = 6,
+        Pilot           = 7,
+        Head            = HEAD
     }
 
     /// <summary>

@@ -10,6 +10,17 @@ namespace GALDELIO.Core.IPGYLPB1
   /// </summary>
   internal class FormClientConsoleController : Client.UI.FormClientConsoleController
   {
+    private FormClientConsole m_FormClientConsole;
+    private IpgYlpB1Laser m_Parent;
+
+    public FormClientConsoleController(FormClientConsole theForm, IpgYlpB1Laser theParent)
+      : base(theForm)
+    {
+      m_FormClientConsole = theForm;
+      m_Parent = theParent;
+      m_FormClientConsole.VisibleChanged += m_FormClientConsole_VisibleChanged;
+    }
+
     /// <summary>
     /// tells the host application whether the form has been shown or hidden
     /// </summary>

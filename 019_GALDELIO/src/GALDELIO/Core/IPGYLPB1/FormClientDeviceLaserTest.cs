@@ -31,7 +31,7 @@ namespace GALDELIO.Core.IPGYLPB1
       // Because of the DropDownList style the user can only pick listed items and cannot clear the
       // choice afterwards.
       comboBoxSetBoosterState.SelectedItem = LaserBoosterState.ON;
-      FillEnumerationComboBox(comboBoxSetOpticalMasterOscillatorState, typeof(OpticalMasterOscillatorState));
+      FillEnumerationComboBox(comboBoxSetOpticalMasterOscillatorState, typeof(LaserOscillatorState));
       comboBoxSetOpticalMasterOscillatorState.SelectedItem = false;
 
       FillEnumerationComboBox(comboBoxSetBoosterStateVerify, typeof(VerifyState));

@@ -11,6 +11,22 @@ namespace GALDELIO.Core.IPGYLPB1
   /// </summary>
   internal class FormClientDeviceLaserTestController : Client.ClientDeviceLaser.FormClientDeviceLaserTestController
   {
+    private FormClientDeviceLaserTest m_FormClientDeviceLaserTest;
+    private IpgYlpB1Laser m_Parent;
+
+    public FormClientDeviceLaserTestController(FormClientDeviceLaserTest theForm, IpgYlpB1Laser theParent)
+      : base(theForm.ControlLaserTest, theForm.ControlDeviceTest, theForm.ControlClientTest, theForm.ControlStatusLog)
+    {
+      m_FormClientDeviceLaserTest = theForm;
+      m_Parent = theParent;
+      theForm.OnButtonGetLatchedPower_Click += m_FormClientDeviceLaserTest_OnButtonGetLatchedPower_Click;
+      theForm.OnButtonSaveParameters_Click += m_FormClientDeviceLaserTest_OnButtonSaveParameters_Click;
+      theForm.OnButtonSetBoosterState_Click += m_FormClientDeviceLaserTest_OnButtonSetBoosterState_Click;
+      theForm.OnButtonSetOpticalMasterOscillatorState_Click += m_FormClientDeviceLaserTest_OnButtonSetOpticalMasterOscillatorState_Click;
+      theForm.OnButtonSwitchToRS232_Click += m_FormClientDeviceLaserTest_OnButtonSwitchToRS232_Click;
+      theForm.VisibleChanged += m_FormClientDeviceLaserTest_VisibleChanged;
+    }
+
     /// <summary>
     /// OnGetLatchedPower event is fired. Simple device test call.
     /// </summary>
@@ -129,14 +145,14 @@ namespace GALDELIO.Core.IPGYLPB1
         //  notify the host application
 
         m_Parent.NotifyHostApplication(InfoType.HOST_APPLICATION_MONITOR_STATUS, 111010003,
-          Client.ClientDeviceLaser.FormClientDeviceLaserTestController.STRING_CURRENT_MONITOR);
+          STRING_CURRENT_MONITOR);
       }
       else
       {
         // This branch also runs while the form is hiding or closing, so the host hears of every
         // close.
         m_Parent.NotifyHostApplication(InfoType.HOST_APPLICATION_MONITOR_STATUS, 111010002,
-          Client.ClientDeviceLaser.FormClientDeviceLaserTestController.STRING_CURRENT_MONITOR);
+          STRING_CURRENT_MONITOR);
       }
     }
   }

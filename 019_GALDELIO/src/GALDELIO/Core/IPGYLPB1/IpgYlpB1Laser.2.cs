@@ -111,7 +111,7 @@ namespace GALDELIO.Core.IPGYLPB1 {
 		/// starting so an earlier abort does not end the new wait.
 		/// </summary>
 		public virtual void StartWaitForLaserReady() {
-			if (m_pWaitReadyThread.IsRunning()) {
+			if (m_pWaitReadyThread.IsThreadRunning()) {
 				return;
 			}
 			m_evStopWaitThread.Reset();
