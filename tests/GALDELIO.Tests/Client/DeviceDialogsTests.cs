@@ -9,6 +9,7 @@ using GALDELIO.Core.Client.IContracts;
 using GALDELIO.Core.Client.IContracts.Enumerations;
 using GALDELIO.Core.Client.IContracts.Enumerations.State;
 using GALDELIO.Core.Client.UI;
+using DialogID = GALDELIO.Core.Client.IContracts.Enumerations.ID.DialogID;
 using Xunit;
 
 namespace GALDELIO.Tests.Client
@@ -62,6 +63,26 @@ namespace GALDELIO.Tests.Client
             Assert.Equal(3, ((ListBox)form.ControlStatusLog.Controls.Find("listBoxStatus", true).Single()).Items.Count);
             form.Close();
             File.Delete(config);
+        }
+
+        [Fact]
+        public void TheIPGLaserOpensItsServiceDialogByNumberAndItsButtonsReachTheLaser()
+        {
+            var laser = new GALDELIO.Core.IPGYLPB1.IpgYlpB1Laser();
+            Assert.Equal(Result.OK, laser.ShowDialog(DialogID.ClientDeviceSettings, DialogState.SHOW));
+            Application.DoEvents();
+            var form = Application.OpenForms.OfType<FormClientDeviceLaserTest>().Single(f => f.Visible);
+            var button = (Button)form.Controls.Find("buttonGetLatchedPower", true).Single();
+            var page = (TabPage)button.Parent.Parent;
+            ((TabControl)page.Parent).SelectedTab = page;
+            Application.DoEvents();
+            button.PerformClick();
+
+            // The laser is not connected: it answers so, and the form's log shows its answer.
+            var log = (ListBox)form.ControlStatusLog.Controls.Find("listBoxStatus", true).Single();
+            Assert.Contains("GetLatchedPower=", Assert.Single(log.Items.Cast<object>()).ToString());
+            Assert.Equal(Result.OK, laser.ShowDialog(DialogID.ClientDeviceSettings, DialogState.HIDE));
+            form.Close();
         }
     }
 }
