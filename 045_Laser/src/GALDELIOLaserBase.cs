@@ -70,48 +70,6 @@ public abstract partial class GALDELIOLaserBase : ILaserIO, IClientDialog, IDevi
 	   }
     
     
-    public abstract int WaitForLaserReady();
-    public abstract Result GetCurrent(out double theCurrent);
-    public abstract Result GetFirstPulseLevel(out double thePulseLevel);
-    public abstract Result GetFirstPulseRamp(out double thePulseRamp);
-    public abstract Result GetFirstPulseSuppression(out double theDuration);
-    public abstract Result GetFrequency(out double theFrequency);
-    public abstract Result GetGateState(out LaserGateState theState);
-    public abstract Result GetLaserPointerState(out LaserPointerState theState);
-    public abstract Result GetLaserType(out LaserType theType, out LaserSubType theSubType);
-    public abstract Result GetMaxCurrent(out double theCurrent);
-    public abstract Result GetMaxFrequency(out double theFrequency);
-    public abstract Result GetMaxPower(out double thePower);
-    public abstract Result GetMinCurrent(out double theCurrent);
-    public abstract Result GetMinFrequency(out double theFrequency);
-    public abstract Result GetMinPower(out double thePower);
-    public abstract Result GetOperatingMode(GALDELIO.Core.Client.IContracts.Enumerations.Type.LaserModeType theType, out GALDELIO.Core.Client.IContracts.Enumerations.Mode.LaserOperatingMode theMode, out int theModeID);
-    public abstract Result GetPower(out double thePower);
-    public abstract Result GetPulseMode(out GALDELIO.Core.Client.IContracts.Enumerations.Mode.LaserPulseMode theMode);
-    public abstract Result GetShutterState(out LaserShutterState theState);
-    public abstract Result GetStandbyState(out LaserStandbyState theState);
-    public abstract Result GetTemperature(GALDELIO.Core.Client.IContracts.Enumerations.Type.LaserTemperatureType theType, out double theTemperature_C);
-    public abstract Result GetToolParameters(out double theCurrent, out double theFrequency);
-    public abstract Result SetCurrent(double theCurrent, VerifyState theVerifyState);
-    public abstract Result SetFirstPulseLevel(double thePulseLevel, VerifyState theVerifyState);
-    public abstract Result SetFirstPulseRamp(double thePulseRamp, VerifyState theVerifyState);
-    public abstract Result SetFirstPulseSuppression(double theDuration, VerifyState theVerifyState);
-    public abstract Result SetFrequency(double theFrequency, VerifyState theVerifyState);
-    public abstract Result SetGateState(LaserGateState theState, VerifyState theVerifyState);
-    public abstract Result SetLaserPointerState(LaserPointerState theState, VerifyState theVerifyState);
-    public abstract Result SetOperatingMode(GALDELIO.Core.Client.IContracts.Enumerations.Type.LaserModeType theType, GALDELIO.Core.Client.IContracts.Enumerations.Mode.LaserOperatingMode theMode, int theModeID, VerifyState theVerifyState);
-    public abstract Result SetPower(double thePower, VerifyState theVerifyState);
-    public abstract Result SetPulseMode(GALDELIO.Core.Client.IContracts.Enumerations.Mode.LaserPulseMode theMode, VerifyState theVerifyState);
-    public abstract Result SetShutterState(LaserShutterState theState, VerifyState theVerifyState);
-    public abstract Result SetStandbyState(LaserStandbyState theState, VerifyState theVerifyState);
-    public abstract Result SetTemperature(GALDELIO.Core.Client.IContracts.Enumerations.Type.LaserTemperatureType theType, double theTemperature_C, VerifyState theVerifyState);
-    public abstract Result SetToolParameters(double theCurrent, double theFrequency, VerifyState theVerifyState);
-    public abstract Result SkipCurrentOperation();
-    public abstract bool Connected { get; }
-    public abstract Result EnableLaser(bool bEnable, VerifyState theVerifyState);
-    public abstract Result IsLaserEnabled(out bool bEnabled);
-    public abstract Result GetGateState(out bool bOpen);
-    public abstract Result SetGateState(bool bOpen, VerifyState theVerifyState);
     
     public abstract string PowerParam2Name
 	   {

@@ -2,6 +2,8 @@ using System;
 
 using System.Windows.Forms;
 using System.Threading;
+using GALDELIO.Core.Client.IContracts;
+using GALDELIO.Core.Client.IContracts.Enumerations;
 using ISerialCommDevice = Laser.ISerialCommDevice;
 
 /// <summary>
@@ -171,6 +173,78 @@ public abstract class GALDELIOLaserBaseSerialComm : GALDELIOLaserBase, ISerialCo
     }
 
     #endregion // Dispose pattern implementation
+
+    /// <summary>
+    /// Creates the laser's native driver and sets m_pNativeImpl to it, if not done yet
+    /// </summary>
+    protected abstract void CreateInstance();
+
+    /// <summary>
+    /// Hands the port settings on to the native driver, which opens its port with them. Before
+    /// InitClient there is no driver yet: the settings are only kept.
+    /// </summary>
+    protected unsafe void activateSettings()
+    {
+        if (m_pNativeImpl == null)
+            return;
+        int nRes = Module1.LaserIOSetCommSettings(m_pNativeImpl, m_COMSettings.m_nComport);
+        if (nRes != 0)
+        {
+            raise_EvErrorCode(string.Format("GALDELIOLaserBaseSerialComm::activateSettings (COM{0}) failed", m_COMSettings.m_nComport), nRes);
+        }
+    }
+
+    #region ISettingsPersist Members
+
+    /// <summary>
+    /// Creates the driver and loads the port settings. ConfigFile is a folder, as for the power
+    /// map: the lasers keep their port settings in GALDELIOLaserCOMSettings.xml there, one section
+    /// a role.
+    /// </summary>
+    public virtual Result InitClient(ClientInitParameter theInitParameter)
+    {
+        CreateInstance();
+        return LoadClientSettings(string.Format("{0}\\GALDELIOLaserCOMSettings.xml", theInitParameter.ConfigFile));
+    }
+
+    // Binds the persistence to the file (a new store when the file changes).
+    private void SetPersistFile(string theConfigFile)
+    {
+        Lock();
+        if (m_DataPersist == null || m_strPersistFileName != theConfigFile)
+        {
+            if (m_DataPersist != null)
+                m_DataPersist.Dispose();
+            m_strPersistFileName = theConfigFile;
+            m_DataPersist = new Laser.PortSettingsStore(theConfigFile, "COMSettings_", m_strRoleName, "GALDELIOLaserCOMSettings");
+        }
+        Unlock();
+    }
+
+    /// <summary>
+    /// Without stored settings for the role the current ones (at first the defaults, COM1) stay;
+    /// either way they are handed on to the driver.
+    /// </summary>
+    public virtual Result LoadClientSettings(string theConfigFile)
+    {
+        SetPersistFile(theConfigFile);
+        Infrastructure.COMPortSettings pSettings = GetDataPersist().Load();
+        Lock();
+        if (pSettings != null)
+            m_COMSettings.Copy(pSettings);
+        activateSettings();
+        Unlock();
+        return Result.OK;
+    }
+
+    public virtual Result SaveClientSettings(string theConfigFile)
+    {
+        SetPersistFile(theConfigFile);
+        GetDataPersist().Save(CommSettings);
+        return Result.OK;
+    }
+
+    #endregion
 
     #region ISerialCommDevice Members
 

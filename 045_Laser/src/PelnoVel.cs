@@ -1,5 +1,4 @@
 using System;
-using GALDELIO.Core.SysLink;
 using GALDELIO.Core;
 using GALDELIO.Core.ClientUI;
 
