@@ -113,12 +113,12 @@ namespace NorbeMex
             // changes it.
             this.comboBoxBeamType.SelectedIndex = 0;
 
-            this.comboBoxLaserType.Items.Add("GALDELIOLaserSLDP10_FastAtt");
-            this.comboBoxLaserType.Items.Add("GALDELIOLaserSLDP10_ExtAtt");
-            this.comboBoxLaserType.Items.Add("GALDELIOLaserSLDP10_ExtAtt2");
-            this.comboBoxLaserType.Items.Add("GALDELIOLaserSLDP10_Cur");
-            this.comboBoxLaserType.Items.Add("GALDELIOLaserSLDP10_TOn");
-            this.comboBoxLaserType.Items.Add("GALDELIOLaserSLDP10_TOff");
+            this.comboBoxLaserType.Items.Add("GALDELIO.DriverSources.GALDELIOLaserSLDP10_FastAtt");
+            this.comboBoxLaserType.Items.Add("GALDELIO.DriverSources.GALDELIOLaserSLDP10_ExtAtt");
+            this.comboBoxLaserType.Items.Add("GALDELIO.DriverSources.GALDELIOLaserSLDP10_ExtAtt2");
+            this.comboBoxLaserType.Items.Add("GALDELIO.DriverSources.GALDELIOLaserSLDP10_Cur");
+            this.comboBoxLaserType.Items.Add("GALDELIO.DriverSources.GALDELIOLaserSLDP10_TOn");
+            this.comboBoxLaserType.Items.Add("GALDELIO.DriverSources.GALDELIOLaserSLDP10_TOff");
             this.comboBoxLaserType.Items.Add("LPKFIPGYLPB1");
             this.comboBoxLaserType.Items.Add("PelnoVel");
             this.comboBoxLaserType.SelectedIndex = 0;

@@ -42,7 +42,8 @@ namespace GALDELIO.Tests.Laser
                     ((Control)Field(aForm, "textBoxBeamRole")).Text = "Beam1";
                     ((Control)Field(aForm, "textBoxBeamAssembly")).Text = typeof(FormLaserConfig).Assembly.Location;
                     ((Control)Field(aForm, "textBoxLaserRole")).Text = "Laser1";
-                    ((ComboBox)Field(aForm, "comboBoxLaserType")).SelectedItem = "LPKFIPGYLPB1";
+                    ((Control)Field(aForm, "textBoxLaserAssembly")).Text = typeof(FormLaserConfig).Assembly.Location;
+                    ((ComboBox)Field(aForm, "comboBoxLaserType")).SelectedItem = "GALDELIO.DriverSources.GALDELIOLaserSLDP10_Cur";
                     Click(aForm, "buttonAddEntry_Click");
                     Click(aForm, "buttonSaveConfig_Click");
                 }
@@ -69,7 +70,9 @@ namespace GALDELIO.Tests.Laser
                 GALDELIOLaserPluginInitParam aData = (GALDELIOLaserPluginInitParam)aReader.Read("Beam1_0");
                 Assert.Equal("Beam1", aData.m_BeamName);
                 Assert.Equal("Laser1", aData.m_pLaserPluginDescr.Role);
-                Assert.Equal("LPKFIPGYLPB1", aData.m_pLaserPluginDescr.TypeName);
+                // The beam creates the laser the entry names.
+                using (IDisposable aLaser = (IDisposable)new PluginLaserIOFactory().CreateObject(aData.m_pLaserPluginDescr.FileName, aData.m_pLaserPluginDescr.TypeName))
+                    Assert.IsAssignableFrom<GALDELIOLaserSLDP10>(aLaser);
             }
             finally
             {
