@@ -228,12 +228,7 @@ public abstract class GALDELIOLaserBaseSerialComm : GALDELIOLaserBase, ISerialCo
     public virtual Result LoadClientSettings(string theConfigFile)
     {
         SetPersistFile(theConfigFile);
-        Infrastructure.COMPortSettings pSettings = GetDataPersist().Load();
-        Lock();
-        if (pSettings != null)
-            m_COMSettings.Copy(pSettings);
-        activateSettings();
-        Unlock();
+        CommSettings = GetDataPersist().Load() ?? CommSettings;
         return Result.OK;
     }
 

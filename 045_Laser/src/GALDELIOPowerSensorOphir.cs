@@ -5,7 +5,7 @@ using System.Threading;
 using GALDELIO.Core;
 using GALDELIO.Core.Client;
 using GALDELIO.Core.IContracts;
-using GALDELIO.Core.SerialComm;
+using Laser;
 using DeviceError;
 using Infrastructure;
 using GALDELIO.Core.Client.IContracts;
@@ -327,7 +327,7 @@ partial class GALDELIOPowerSensorOphir : Infrastructure.GALDELIOPollingNotifier<
     override public double ReadState()
     {
         double power_W = -1.0;
-        this.GetPower(ref power_W);
+        this.GetPower(out power_W);
         return power_W;
     }
     #endregion
