@@ -12,7 +12,8 @@ using System.Text;
 
 /// <summary>
 /// Values of a laser that the native driver sets and reads; the index tells apart the values of
-/// one kind that the caller names by type (temperatures, operating modes).
+/// one kind that the caller names by type (temperatures, operating modes). The set points come
+/// first, up to PowerAmpActiveCurrent; the values after it the source only reports.
 /// </summary>
 public enum LaserIOValue
 {
