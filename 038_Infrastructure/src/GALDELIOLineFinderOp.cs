@@ -11,6 +11,7 @@ using EvreBex;
 using GALDELIOPureIPIF;
 using Infrastructure;
 using ImageOperations;
+using ValmeVan;
 
 [ComVisible(true)]
 public partial class GALDELIOLineFinderOp : ParamSetImageOp, ILineFinder
@@ -61,7 +62,7 @@ public partial class GALDELIOLineFinderOp : ParamSetImageOp, ILineFinder
         m_pLFRes = new CLPKFLFResults();
 
         // InitInternal has to come before Init, which otherwise returns -2.
-        InitInternal(new GALDELIOPure_ImgOp<JallaNex.LPKFLFParams>
+        InitInternal(new GALDELIOPure_ImgOp<ValmeVan.LPKFLFParams>
             (new DefaultMapPathImp(new DefaultProductPath(), "LF"),
                         JallaNex.IPConst.LF_DEF_IPARAM_PATH,
                         JallaNex.IPConst.LF_IPARAM_FILENAME),
@@ -137,7 +138,7 @@ public partial class GALDELIOLineFinderOp : ParamSetImageOp, ILineFinder
         }
     }
 
-    public virtual ImageOperations.ILineFinderResults IPResults
+    public virtual ValmeVan.ILineFinderResults IPResults
     {
         get
         {
@@ -217,11 +218,11 @@ public partial class GALDELIOLineFinderOp : ParamSetImageOp, ILineFinder
         clearbuffer = null;
     }
 
-    public virtual event ImageOperations.IImageOpBase.NewResultsDelegate OnNewResults;
+    public virtual event ValmeVan.IImageOpBase.NewResultsDelegate OnNewResults;
 
-    virtual protected void raise_OnNewResults(ImageOperations.IImageOpBase value0, EvreBex.SyriZa value1, string value2)
+    virtual protected void raise_OnNewResults(ValmeVan.IImageOpBase value0, EvreBex.SyriZa value1, string value2)
     {
-        ImageOperations.IImageOpBase.NewResultsDelegate handler = OnNewResults;
+        ValmeVan.IImageOpBase.NewResultsDelegate handler = OnNewResults;
 
         if (handler != null)
         {
@@ -270,7 +271,7 @@ public partial class GALDELIOLineFinderOp : ParamSetImageOp, ILineFinder
 
 
 
-    public virtual ImageOperations.IIPDisplayProps.EDisplayUnit DisplayUnit { set { DisplayUnit_ = value; } }
+    public virtual ValmeVan.IIPDisplayProps.EDisplayUnit DisplayUnit { get { return DisplayUnit_; } set { DisplayUnit_ = value; } }
 
     unsafe public  virtual void StartGraphicTool()
     {

@@ -1,7 +1,8 @@
 // Stand-in for the camera's image-processing plug-in (ipCam.dll, outside code that is not in the tree): a manager of
 // one image chain (the first the camera configuration names), the program's own camera chain on the frame-grabber stand-in, whose frames are blank images of the
-// chain's size. Parameter sets are kept per key for the session; image operators, overlays, display, calibration and
-// the other services of the plug-in answer as a manager with nothing to offer; the overlay keeps what is to be drawn.
+// chain's size. Parameter sets are kept per key for the session; the line finder is the program's own (038), run on a
+// grabbed frame; other image operators, overlays, display, calibration and the other services of the plug-in answer as
+// a manager with nothing to offer; the overlay keeps what is to be drawn.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,6 +15,7 @@ public class CameraPluginFactoryMethod : IIPManager
 {
     private const string ChainRoleName = "Quadcode.ipchain";
     private IxtaNor.EvreBexChain m_Chain;
+    private GALDELIOLineFinderOp m_LineFinder;
     private string m_ParamFilePath;
     private int m_LogLevel;
     private readonly ParamMap<LPKFIPParamSet<GALDELIOFidParams>> m_FidMap = new ParamMap<LPKFIPParamSet<GALDELIOFidParams>>(null);
@@ -48,6 +50,8 @@ public class CameraPluginFactoryMethod : IIPManager
             return;
         }
         m_Chain = aChain;
+        m_LineFinder = new GALDELIOLineFinderOp();
+        m_LineFinder.Init(new GALDELIOImagingPluginInitParamBase { m_ParamFilePath = pParams.ConfigPath });
     }
 
     public void Init(GALDELIOClientInitParameter pParams, IntPtr hWndParent, LANSATO.IImageDisplayControl pControl, bool bRegisterForIPOpEvents) { Init(pParams); }
@@ -58,6 +62,12 @@ public class CameraPluginFactoryMethod : IIPManager
         {
             m_Chain.DeInit();
             m_Chain = null;
+        }
+        if (m_LineFinder != null)
+        {
+            m_LineFinder.DeInit();
+            m_LineFinder.Dispose();
+            m_LineFinder = null;
         }
     }
 
@@ -146,9 +156,16 @@ public class CameraPluginFactoryMethod : IIPManager
     public int SnapSingleAndExec(IImageOpBase pOp, IImgChain pImgChain, bool bIgnoreGlobalROI, int nCmdID) { return IImageOpBaseErrors.IMGOP_UNKNOWN_ERROR; }
     public int SnapSingleAndExec(IImageOpBase pOp, IImgChain pImgChain, bool bIgnoreGlobalROI) { return IImageOpBaseErrors.IMGOP_UNKNOWN_ERROR; }
     public int SnapSingleAndExec(IImageOpBase pOp, IImgChain pImgChain) { return IImageOpBaseErrors.IMGOP_UNKNOWN_ERROR; }
-    public int GrabAndExec(IImageOpBase pOp, IImgChain pImgChain, bool bIgnoreGlobalROI, int nCmdID) { return IImageOpBaseErrors.IMGOP_UNKNOWN_ERROR; }
-    public int GrabAndExec(IImageOpBase pOp, IImgChain pImgChain, bool bIgnoreGlobalROI) { return IImageOpBaseErrors.IMGOP_UNKNOWN_ERROR; }
-    public int GrabAndExec(IImageOpBase pOp, IImgChain pImgChain) { return IImageOpBaseErrors.IMGOP_UNKNOWN_ERROR; }
+    /// <summary>Runs the operator on a new frame of the chain.</summary>
+    public int GrabAndExec(IImageOpBase pOp, IImgChain pImgChain, bool bIgnoreGlobalROI, int nCmdID)
+    {
+        EvreBex.SyriZa anImage = pOp == null ? null : GrabNewImage(pImgChain, EGrabType.ENew, 5000);
+        if (anImage == null) return IImageOpBaseErrors.IMGOP_UNKNOWN_ERROR;
+        pOp.Execute(anImage, null, nCmdID.ToString());
+        return IImageOpBaseErrors.IMGOP_NOERR;
+    }
+    public int GrabAndExec(IImageOpBase pOp, IImgChain pImgChain, bool bIgnoreGlobalROI) { return GrabAndExec(pOp, pImgChain, bIgnoreGlobalROI, 0); }
+    public int GrabAndExec(IImageOpBase pOp, IImgChain pImgChain) { return GrabAndExec(pOp, pImgChain, false, 0); }
     public int StartAsyncProcessing(IImgChain pImgChain) { return IImageOpBaseErrors.IMGOP_UNKNOWN_ERROR; }
     public void StopAsyncProcessing(IImgChain pImgChain) { }
     public bool AsyncProcessingRuns(IImgChain pImgChain) { return false; }
@@ -173,7 +190,7 @@ public class CameraPluginFactoryMethod : IIPManager
     public IFiducialSearch FiducialSearch { get { return null; } }
     public IFiducialRectSearch FiducialRectSearch { get { return null; } }
     public IEdgeBlobOp EdgeBlobOp { get { return null; } }
-    public ILineFinder LineFinder { get { return null; } }
+    public ILineFinder LineFinder { get { return m_LineFinder; } }
     public ICornerFinder CornerFinder { get { return null; } }
     public ICircleFinder CircleFinder { get { return null; } }
     public EvreBex.SyriZa GetSubImgCopy(EvreBex.SyriZa pImgSrc, System.Drawing.Rectangle rectSelectedRegion, bool b4ByteAlign) { return null; }

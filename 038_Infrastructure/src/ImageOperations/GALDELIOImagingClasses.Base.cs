@@ -2,6 +2,7 @@ using System;
 using Infrastructure;
 using JallaNex;
 using DeviceError;
+using ValmeVan;
 
 namespace ImageOperations
 {
@@ -390,6 +391,45 @@ namespace ImageOperations
         virtual protected int SaveAll_SpecificHandling()
         {
             return IImageOpBaseErrors.IMGOP_NOERR;
+        }
+
+        // The stored set as a parameter class; null for an unknown key.
+        public virtual LPKFIPParamSet<LPKFLFParams> get_ParamClass( string strKey )
+        {
+            Lock();
+            var pSet = m_pParamSetMap.Get( strKey );
+            Unlock();
+            if ( pSet == null )
+            {
+                return null;
+            }
+            CLPKFLFParams pParams = new CLPKFLFParams();
+            pParams.ParamSet = (LPKFLFParams)pSet.ParamSetRef;
+            return pParams;
+        }
+
+        // Hands the set to the operation and makes it the active one; the change is announced when the key changes.
+        public virtual int ActivateParams( string strKey )
+        {
+            if ( m_pOp == null )
+            {
+                return IImageOpBaseErrors.IMGOP_NOT_INITIALIZED;
+            }
+            LPKFIPParamSet<LPKFLFParams> pParams = get_ParamClass( strKey );
+            if ( pParams == null )
+            {
+                return IImageOpBaseErrors.IMGOP_INVALID_PARAMETER;
+            }
+            Lock();
+            m_pOp.SetIPOpParams( pParams );
+            bool bChanged = m_strActParamsKey != strKey;
+            m_strActParamsKey = string.Copy( strKey );
+            Unlock();
+            if ( bChanged )
+            {
+                raise_EvActiveParamSetChanged( strKey );
+            }
+            return ActivateParams_SpecificHandling( strKey );
         }
 
         virtual protected int ActivateParams_SpecificHandling( string strKey )

@@ -9,7 +9,8 @@ namespace GALDELIO.Tests.Imaging
 {
     /// <summary>
     /// The edge blob operation as the fiducial search reads it: blobs with their centres, boxes
-    /// and diameters, and with a parameter set that asks for them, the line through close blobs.
+    /// and diameters, and with a parameter set that asks for them, the line through close blobs;
+    /// and the line finder, which finds the straight edges of an image.
     /// </summary>
     public class EdgeBlobTests
     {
@@ -49,6 +50,41 @@ namespace GALDELIO.Tests.Imaging
                     Assert.Equal(90.0, aLine.LineFitAngle, 6);
                     Assert.Equal(12.0, aLine.LineFitRadius, 6);
                     Assert.Equal(2.5, aLine.DistToImgCenter, 6);
+                }
+            }
+            finally
+            {
+                Directory.Delete(strDir, true);
+            }
+        }
+
+        [Fact]
+        public void TheLineFinderFindsBothEdgesOfADarkBandAndTheirDistance()
+        {
+            string strDir = Path.Combine(Path.GetTempPath(), "LineFinder_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(strDir);
+            try
+            {
+                SyriZa aImage = GALDELIOCreateImage.CreateGALDELIOGreyImage(200, 150, 1);
+                unsafe
+                {
+                    byte* p = (byte*)aImage.ImgBuffer.ToPointer();
+                    for (int i = 0; i < 200 * 150; i++) p[i] = (byte)(i % 200 >= 80 && i % 200 < 100 ? 20 : 200);
+                }
+                using (GALDELIOLineFinderOp aOp = new GALDELIOLineFinderOp())
+                {
+                    aOp.Init(new GALDELIOImagingPluginInitParamBase { m_ParamFilePath = strDir });
+                    Assert.Equal("default", aOp.ActKey);
+
+                    aOp.Execute(aImage, null, "line");
+
+                    Assert.Equal(2, aOp.IPResults.Count);
+                    Assert.True(aOp.Valid);
+                    foreach (ILineFinderResult aLine in aOp.IPResults.AllLineFinderResults)
+                        Assert.Equal(0.0, aLine.Angle, 1);
+                    double fDist = 0;
+                    Assert.Equal(IImageOpBaseErrors.IMGOP_NOERR, aOp.GetMeanDistOfOuterLines(ref fDist, 1.0));
+                    Assert.Equal(20.0, fDist, 0);
                 }
             }
             finally
