@@ -1,8 +1,9 @@
 // Stand-in for the camera's image-processing plug-in (ipCam.dll, outside code that is not in the tree): a manager of
 // one image chain (the first the camera configuration names), the program's own camera chain on the frame-grabber stand-in, whose frames are blank images of the
 // chain's size. Parameter sets are kept per key for the session; the line finder is the program's own (038), run on a
-// grabbed frame; other image operators, overlays, display, calibration and the other services of the plug-in answer as
-// a manager with nothing to offer; the overlay keeps what is to be drawn.
+// grabbed frame, and so is the display (042's GDI display plug-in in the window handed in); other image operators,
+// overlays, calibration and the other services of the plug-in answer as a manager with nothing to offer; the overlay
+// keeps what is to be drawn.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,6 +17,7 @@ public class CameraPluginFactoryMethod : IIPManager
     private const string ChainRoleName = "Quadcode.ipchain";
     private IxtaNor.EvreBexChain m_Chain;
     private GALDELIOLineFinderOp m_LineFinder;
+    private LPKFIPGDI m_Display;
     private string m_ParamFilePath;
     private int m_LogLevel;
     private readonly ParamMap<LPKFIPParamSet<GALDELIOFidParams>> m_FidMap = new ParamMap<LPKFIPParamSet<GALDELIOFidParams>>(null);
@@ -58,6 +60,7 @@ public class CameraPluginFactoryMethod : IIPManager
 
     public void DeInit()
     {
+        DeInitDisplayWnd();
         if (m_Chain != null)
         {
             m_Chain.DeInit();
@@ -79,7 +82,7 @@ public class CameraPluginFactoryMethod : IIPManager
     public int StartGrabbing(IImgChain pImgChain)
     {
         if (pImgChain == null || !Initialized) return IImgChainErrors.IMGGRAB_GRABBER_NOT_INITIALIZED;
-        pImgChain.StartContinousAcq(false);
+        pImgChain.StartContinousAcq(m_Display != null); // each frame is announced to the display
         return IImgChainErrors.CAMCTRL_NOERR;
     }
 
@@ -132,15 +135,31 @@ public class CameraPluginFactoryMethod : IIPManager
     public IParamSetMapGeneric<LPKFIPParamSet<GALDELIOIntensityCheckParams>> IntensityCheckParamMap { get { return m_IntensityMap; } }
     public IParamSetMapGeneric<LPKFIPParamSet<GALDELIOHistogramParams>> HistogramParamMap { get { return m_HistogramMap; } }
 
-    // The display and overlay graphics belong to the plug-in's own window, which this stand-in has not.
-    public void InitDisplayWnd(IntPtr hWndParent, LANSATO.IImageDisplayControl pControl, bool bRegisterForIPOpEvents) { }
-    public void DeInitDisplayWnd() { }
-    public int StartDisplay(IImgChain pImgChain) { return IImgChainErrors.CAMCTRL_NOERR; }
-    public int StopDisplay() { return IImgChainErrors.CAMCTRL_NOERR; }
-    public IImgDisplay IPDisplay { get { return null; } }
+    /// <summary>The display window fills the window handed in; it shows the frames of the chain whose display is started.</summary>
+    public void InitDisplayWnd(IntPtr hWndParent, LANSATO.IImageDisplayControl pControl, bool bRegisterForIPOpEvents)
+    {
+        DeInitDisplayWnd();
+        System.Windows.Forms.Control aParent = System.Windows.Forms.Control.FromHandle(hWndParent);
+        if (aParent == null) return;
+        m_Display = new LPKFIPGDI();
+        m_Display.Init(new GALDELIOImagingPluginInitParamBase { m_nININo = InstanceIndex });
+        m_Display.InitDispWindow(hWndParent, pControl, 0, 0, aParent.ClientSize.Width, aParent.ClientSize.Height, "IPGDI");
+    }
+
+    public void DeInitDisplayWnd()
+    {
+        if (m_Display == null) return;
+        m_Display.DeInit();
+        m_Display.Dispose();
+        m_Display = null;
+    }
+
+    public int StartDisplay(IImgChain pImgChain) { return m_Display == null ? IImgChainErrors.CAMCTRL_NOERR : m_Display.StartDisplayForImgChain(pImgChain); }
+    public int StopDisplay() { return m_Display == null ? IImgChainErrors.CAMCTRL_NOERR : m_Display.StopDisplayAll(); }
+    public IImgDisplay IPDisplay { get { return m_Display; } }
     public IIPGraphics IPGraphics { get; } = new Overlay();
     public IIPManualMeasure ManualMeasure { get { return null; } }
-    public IIPDrawWindow IPDrawWindow { get { return null; } }
+    public IIPDrawWindow IPDrawWindow { get { return m_Display; } }
     public void ClearOverlays() { }
     public void ClearOperatorResults() { }
 

@@ -330,7 +330,7 @@ namespace IxtaNor
                 Unlock();
                 m_evStopContSnapFrameReadyThread.Reset();
                 m_oContSnapFrameReadyThread.SetPriority(m_ContSnapFrameReadyThreadPriority);
-                m_oContSnapFrameReadyThread.Start(false, (uint)CalcSnapTimeout(), true, null);
+                m_oContSnapFrameReadyThread.Start(true, (uint)CalcSnapTimeout(), true, null);
                 raise_OnAcqStateChanged(JallaNex.IImgAcquisition.EAcqState.IMGCHAIN_ACQSTATE_FRAME_READY_STARTED);
             }
         }

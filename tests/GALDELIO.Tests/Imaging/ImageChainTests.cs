@@ -1,16 +1,22 @@
 using System;
+using System.Drawing;
 using System.IO;
+using System.Threading;
+using System.Windows.Forms;
 using DeviceError;
+using EvreBex;
 using Infrastructure;
 using IxtaNor;
 using JallaNex;
+using ValmeVan;
 using Xunit;
 
 namespace GALDELIO.Tests.Imaging
 {
     /// <summary>
     /// The camera's image chain as the imaging plug-in manager starts it: initialised from its init
-    /// data, it grabs frames of its region of interest from the frame grabber.
+    /// data, it grabs frames of its region of interest from the frame grabber; the GDI display
+    /// plug-in shows an image in its window.
     /// </summary>
     public class ImageChainTests
     {
@@ -121,6 +127,38 @@ namespace GALDELIO.Tests.Imaging
             {
                 oChain.DeInit();
                 Directory.Delete(strDir, true);
+            }
+        }
+
+        [Fact]
+        public void TheDisplayPlugInShowsTheImageHandedToItInItsWindow()
+        {
+            SyriZa aImage = GALDELIOCreateImage.CreateGALDELIOGreyImage(40, 30, 1);
+            unsafe
+            {
+                byte* p = (byte*)aImage.ImgBuffer.ToPointer();
+                for (int i = 0; i < 40 * 30; i++) p[i] = (byte)(i % 40 < 20 ? 50 : 200);
+            }
+            using (Form aForm = new Form { ClientSize = new Size(60, 40) })
+            using (LPKFIPGDI aDisplay = new LPKFIPGDI())
+            {
+                aForm.Show();
+                aDisplay.Init(new GALDELIOImagingPluginInitParamBase());
+                Assert.Equal(IIPDrawWindowErrors.IIPDRAW_NOERR, aDisplay.InitDispWindow(aForm.Handle, 0, 0, 60, 40, "display"));
+                aDisplay.DisplayImage(aImage);
+                using (Bitmap aShot = new Bitmap(60, 40))
+                {
+                    for (int n = 0; n < 100 && aShot.GetPixel(30, 10).R != 200; n++)
+                    {
+                        Thread.Sleep(20);
+                        Application.DoEvents();
+                        aForm.Controls[0].DrawToBitmap(aShot, new Rectangle(0, 0, 60, 40));
+                    }
+                    Assert.Equal(Color.FromArgb(50, 50, 50).ToArgb(), aShot.GetPixel(10, 10).ToArgb());
+                    Assert.Equal(Color.FromArgb(200, 200, 200).ToArgb(), aShot.GetPixel(30, 10).ToArgb());
+                    Assert.Equal(Color.Black.ToArgb(), aShot.GetPixel(50, 35).ToArgb());
+                }
+                aDisplay.DeInit();
             }
         }
     }
