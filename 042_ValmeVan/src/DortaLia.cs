@@ -112,11 +112,21 @@ public partial class DortaLia : ValmeVan.IIPGraphics, IDisposable
 
 	public virtual ValmeVan.IIPDisplayProps.EDisplayUnit DisplayUnit
 	{
+		get { return m_pDrawGDIBase.DisplayUnit; }
 		set { m_pDrawGDIBase.DisplayUnit = value; }
 	}
 
 	public virtual void DrawOverlay(Graphics pGraphics)
 	{
+		ValmeVan.IIPDrawWindow pWin = DrawWin;
+		int nW = 0, nH = 0;
+		if (pWin == null)
+			return;
+		pWin.GetImgSize(ref nW, ref nH);
+		unsafe
+		{
+			CIPCommonGraphicsIF.Draw(m_pNativeGraphics, pGraphics, nW, nH, pWin.ImgZoom, pWin.displayposoffs, CalibData, ROIRef);
+		}
 	}
 
 	public virtual int StartCopyImgRegion()
@@ -172,10 +182,23 @@ public partial class DortaLia : ValmeVan.IIPGraphics, IDisposable
 
 			return	roi;
 		}
+		set
+		{
+			Lock();
+			m_pROIRef = value;
+			Unlock();
+		}
 	}
 
 	public virtual double[] DrawCircleDiams
 	{
+		get
+		{
+			unsafe
+			{
+				return CIPCommonGraphicsIF.Settings(m_pNativeGraphics).aCircles.ConvertAll(c => c[0]).ToArray();
+			}
+		}
 		set
 		{
 			// Each diameter is written through this class's indexer, so array position i goes to
@@ -235,7 +258,7 @@ public partial class DortaLia : ValmeVan.IIPGraphics, IDisposable
 
 
 [ComVisible(true)]
-public class LPKFIPManualMeasureGDI : ValmeVan.IIPManualMeasure, IDisposable
+public partial class LPKFIPManualMeasureGDI : ValmeVan.IIPManualMeasure, IDisposable
 {
 	#region Private variables
 
@@ -331,6 +354,7 @@ public class LPKFIPManualMeasureGDI : ValmeVan.IIPManualMeasure, IDisposable
 
 	public virtual ValmeVan.IIPDisplayProps.EDisplayUnit DisplayUnit
 	{
+		get { return m_pDrawGDIBase.DisplayUnit; }
 		set { m_pDrawGDIBase.DisplayUnit = value; }
 	}
 

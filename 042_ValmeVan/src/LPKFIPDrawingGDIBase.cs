@@ -33,6 +33,19 @@ internal class LPKFIPDrawingGDIBase : IDisposable
 		}
 	}
 
+	// The calibration and unit the overlays are drawn and measured with.
+	public JallaNex.TCalibData CalibData
+	{
+		get { Lock(); JallaNex.TCalibData calib = m_CalibData; Unlock(); return calib; }
+		set { Lock(); m_CalibData = value; Unlock(); }
+	}
+
+	public ValmeVan.IIPDisplayProps.EDisplayUnit DisplayUnit
+	{
+		get { Lock(); ValmeVan.IIPDisplayProps.EDisplayUnit eUnit = m_eDisplayUnit; Unlock(); return eUnit; }
+		set { Lock(); m_eDisplayUnit = value; Unlock(); }
+	}
+
 	protected void Lock()
 	{
 		// Monitor is reentrant per thread; each Lock must be matched by Unlock on the same thread,
@@ -80,4 +93,6 @@ internal class LPKFIPDrawingGDIBase : IDisposable
 	private Object							m_lock;
 	private ValmeVan.IIPDrawWindow			m_pDrawWin;
 	private unsafe   CIPGraphicsGDIIF*		m_pNativeImpl;
+	private JallaNex.TCalibData				m_CalibData;
+	private ValmeVan.IIPDisplayProps.EDisplayUnit	m_eDisplayUnit;
 }

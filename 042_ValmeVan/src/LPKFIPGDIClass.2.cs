@@ -15,14 +15,20 @@ public unsafe partial class LPKFIPGDI
     private double m_fImgZoom = 1.0;
 
     /// <summary>
-    /// Takes the instance number from the init data and starts the display thread, which hands
-    /// each new image copy to the display window.
+    /// Takes the instance number from the init data, makes the overlay graphics and the manual
+    /// measurement drawn in the window and starts the display thread, which hands each new image
+    /// copy to the display window.
     /// </summary>
     public override void Init(object parameter)
     {
         Infrastructure.GALDELIOImagingPluginInitParamBase pInit = parameter as Infrastructure.GALDELIOImagingPluginInitParamBase;
         if (pInit != null)
             InstanceIndex = pInit.m_nININo;
+        DisposeOverlays();
+        Lock();
+        m_pIFGraphics = new DortaLia { DrawWin = this };
+        m_pIFManualMeasure = new LPKFIPManualMeasureGDI { DrawWin = this };
+        Unlock();
         m_evStopImgToDisplayThread.Reset();
         m_pImgToDisplayThread.Start(true, 0, true, null);
         raise_OnInitReady(new CErrorContainer());
@@ -35,6 +41,19 @@ public unsafe partial class LPKFIPGDI
         m_evStopImgToDisplayThread.Set();
         m_pImgToDisplayThread.Stop();
         FreeImgCopy();
+        DisposeOverlays();
+    }
+
+    private void DisposeOverlays()
+    {
+        Lock();
+        if (m_pIFGraphics != null)
+            ((IDisposable)m_pIFGraphics).Dispose();
+        if (m_pIFManualMeasure != null)
+            ((IDisposable)m_pIFManualMeasure).Dispose();
+        m_pIFGraphics = null;
+        m_pIFManualMeasure = null;
+        Unlock();
     }
 
     public virtual int InitDispWindow(IntPtr hParentWindow, int x, int y, int w, int h, string strWndName)
@@ -180,10 +199,7 @@ public unsafe partial class LPKFIPGDI
     // New results of an operator: its overlay is drawn again.
     private void OnNewOpResults(IImageOpBase pOp, SyriZa pImgIn, string strExecID)
     {
-        Lock();
-        if (m_pGDIWnd != null)
-            CIPGraphicsWndIF.Redraw(m_pGDIWnd);
-        Unlock();
+        SignalNewResults();
     }
 
     private void OnChangeROI(ref IPSize tData)

@@ -448,7 +448,10 @@ public unsafe partial class LPKFIPGDI : ValmeVan.GALDELIOImagingPluginBase,
 
     public virtual void SignalNewResults()
     {
-        
+        Lock();
+        if (m_pGDIWnd != null)
+            CIPGraphicsWndIF.Redraw(m_pGDIWnd);
+        Unlock();
     }
 
 

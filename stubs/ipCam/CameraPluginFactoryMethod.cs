@@ -1,9 +1,9 @@
 // Stand-in for the camera's image-processing plug-in (ipCam.dll, outside code that is not in the tree): a manager of
 // one image chain (the first the camera configuration names), the program's own camera chain on the frame-grabber stand-in, whose frames are blank images of the
 // chain's size. Parameter sets are kept per key for the session; the line finder is the program's own (038), run on a
-// grabbed frame, and so is the display (042's GDI display plug-in in the window handed in); other image operators,
-// overlays, calibration and the other services of the plug-in answer as a manager with nothing to offer; the overlay
-// keeps what is to be drawn.
+// grabbed frame, and so are the display and its overlays (042's GDI display plug-in, its window in the window handed
+// in); other image operators, calibration and the other services of the plug-in answer as a manager with nothing to
+// offer.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,7 +17,7 @@ public class CameraPluginFactoryMethod : IIPManager
     private const string ChainRoleName = "Quadcode.ipchain";
     private IxtaNor.EvreBexChain m_Chain;
     private GALDELIOLineFinderOp m_LineFinder;
-    private LPKFIPGDI m_Display;
+    private readonly LPKFIPGDI m_Display = new LPKFIPGDI();
     private string m_ParamFilePath;
     private int m_LogLevel;
     private readonly ParamMap<LPKFIPParamSet<GALDELIOFidParams>> m_FidMap = new ParamMap<LPKFIPParamSet<GALDELIOFidParams>>(null);
@@ -52,6 +52,7 @@ public class CameraPluginFactoryMethod : IIPManager
             return;
         }
         m_Chain = aChain;
+        m_Display.Init(new GALDELIOImagingPluginInitParamBase { m_nININo = InstanceIndex });
         m_LineFinder = new GALDELIOLineFinderOp();
         m_LineFinder.Init(new GALDELIOImagingPluginInitParamBase { m_ParamFilePath = pParams.ConfigPath });
     }
@@ -60,7 +61,7 @@ public class CameraPluginFactoryMethod : IIPManager
 
     public void DeInit()
     {
-        DeInitDisplayWnd();
+        m_Display.DeInit();
         if (m_Chain != null)
         {
             m_Chain.DeInit();
@@ -82,7 +83,7 @@ public class CameraPluginFactoryMethod : IIPManager
     public int StartGrabbing(IImgChain pImgChain)
     {
         if (pImgChain == null || !Initialized) return IImgChainErrors.IMGGRAB_GRABBER_NOT_INITIALIZED;
-        pImgChain.StartContinousAcq(m_Display != null); // each frame is announced to the display
+        pImgChain.StartContinousAcq(true); // each frame is announced to the display
         return IImgChainErrors.CAMCTRL_NOERR;
     }
 
@@ -138,28 +139,18 @@ public class CameraPluginFactoryMethod : IIPManager
     /// <summary>The display window fills the window handed in; it shows the frames of the chain whose display is started.</summary>
     public void InitDisplayWnd(IntPtr hWndParent, LANSATO.IImageDisplayControl pControl, bool bRegisterForIPOpEvents)
     {
-        DeInitDisplayWnd();
         System.Windows.Forms.Control aParent = System.Windows.Forms.Control.FromHandle(hWndParent);
-        if (aParent == null) return;
-        m_Display = new LPKFIPGDI();
-        m_Display.Init(new GALDELIOImagingPluginInitParamBase { m_nININo = InstanceIndex });
-        m_Display.InitDispWindow(hWndParent, pControl, 0, 0, aParent.ClientSize.Width, aParent.ClientSize.Height, "IPGDI");
+        if (aParent != null)
+            m_Display.InitDispWindow(hWndParent, pControl, 0, 0, aParent.ClientSize.Width, aParent.ClientSize.Height, "IPGDI");
     }
 
-    public void DeInitDisplayWnd()
-    {
-        if (m_Display == null) return;
-        m_Display.DeInit();
-        m_Display.Dispose();
-        m_Display = null;
-    }
-
-    public int StartDisplay(IImgChain pImgChain) { return m_Display == null ? IImgChainErrors.CAMCTRL_NOERR : m_Display.StartDisplayForImgChain(pImgChain); }
-    public int StopDisplay() { return m_Display == null ? IImgChainErrors.CAMCTRL_NOERR : m_Display.StopDisplayAll(); }
-    public IImgDisplay IPDisplay { get { return m_Display; } }
-    public IIPGraphics IPGraphics { get; } = new Overlay();
-    public IIPManualMeasure ManualMeasure { get { return null; } }
-    public IIPDrawWindow IPDrawWindow { get { return m_Display; } }
+    public void DeInitDisplayWnd() { m_Display.DeInitDispWindow(); }
+    public int StartDisplay(IImgChain pImgChain) { return m_Display.StartDisplayForImgChain(pImgChain); }
+    public int StopDisplay() { return m_Display.StopDisplayAll(); }
+    public IImgDisplay IPDisplay { get { return Initialized ? m_Display : null; } }
+    public IIPGraphics IPGraphics { get { return Initialized ? (IIPGraphics)m_Display.GetInterface(typeof(IIPGraphics)) : null; } }
+    public IIPManualMeasure ManualMeasure { get { return Initialized ? (IIPManualMeasure)m_Display.GetInterface(typeof(IIPManualMeasure)) : null; } }
+    public IIPDrawWindow IPDrawWindow { get { return Initialized ? m_Display : null; } }
     public void ClearOverlays() { }
     public void ClearOperatorResults() { }
 
@@ -265,47 +256,5 @@ public class CameraPluginFactoryMethod : IIPManager
         public int SaveParams(string strKey) { return LoadParams(strKey); }
         public int LoadAllParams(ref int nKeyCount) { nKeyCount = m_Keys.Count; return IImageOpBaseErrors.IMGOP_NOERR; }
         public int SaveAllParams() { return IImageOpBaseErrors.IMGOP_NOERR; }
-    }
-
-    /// <summary>The overlay settings of the display; it draws the crosshair, the rest needs the plug-in's window.</summary>
-    private class Overlay : IIPGraphics
-    {
-        public event DeviceDelegates.ValueChangedDelegate<System.Drawing.Rectangle> EvImgCopyRegionChanged;
-        public IIPDrawWindow DrawWin { get; set; }
-        public TCalibData CalibData { get; set; }
-        public int StartChangeROI() { return IImageOpBaseErrors.IMGOP_UNKNOWN_ERROR; }
-        public int EndChangeROI() { return IImageOpBaseErrors.IMGOP_UNKNOWN_ERROR; }
-        public bool IsSettingROI() { return false; }
-        public IROI ROIRef { get; set; }
-        public bool DrawROI { get; set; }
-        public int StartCopyImgRegion() { return IImageOpBaseErrors.IMGOP_UNKNOWN_ERROR; }
-        public void AbortCopyImgRegion() { }
-        public System.Drawing.Rectangle GetImgCopyRegion() { return System.Drawing.Rectangle.Empty; }
-        public bool DrawCrosshair { get; set; }
-        public double[] DrawCircleDiams { get; set; } = new double[0];
-        public double this[int nIndex] { get { return DrawCircleDiams[nIndex]; } set { DrawCircleDiams[nIndex] = value; } }
-        public void AddDrawCircle(double fDiam, double fXpos, double fYpos) { AddDrawCircle(fDiam); }
-        public void AddDrawCircle(double fDiam) { DrawCircleDiams = DrawCircleDiams.Concat(new[] { fDiam }).ToArray(); }
-        public void ClearDrawCircles() { DrawCircleDiams = new double[0]; }
-        public void AddAddPoint(IPDblPoint pt) { }
-        public void ClearAddPoints() { }
-        public System.Drawing.Color ROIColor { get; set; }
-        public System.Drawing.Color CircleColor { get; set; }
-        public void SaveSettings() { }
-        public void LoadSettings() { }
-        public string SettingsFile { get; set; }
-        public System.Drawing.Color DrawColor { set { ROIColor = value; } }
-        public IIPDisplayProps.EDisplayUnit DisplayUnit { get; set; }
-
-        public void DrawOverlay(System.Drawing.Graphics pGraphics)
-        {
-            if (!DrawCrosshair) return;
-            System.Drawing.RectangleF r = pGraphics.VisibleClipBounds;
-            using (var aPen = new System.Drawing.Pen(ROIColor))
-            {
-                pGraphics.DrawLine(aPen, r.Left, r.Top + r.Height / 2, r.Right, r.Top + r.Height / 2);
-                pGraphics.DrawLine(aPen, r.Left + r.Width / 2, r.Top, r.Left + r.Width / 2, r.Bottom);
-            }
-        }
     }
 }

@@ -16,7 +16,7 @@ namespace GALDELIO.Tests.Imaging
     /// <summary>
     /// The camera's image chain as the imaging plug-in manager starts it: initialised from its init
     /// data, it grabs frames of its region of interest from the frame grabber; the GDI display
-    /// plug-in shows an image in its window.
+    /// plug-in shows an image with its overlay in its window.
     /// </summary>
     public class ImageChainTests
     {
@@ -131,7 +131,7 @@ namespace GALDELIO.Tests.Imaging
         }
 
         [Fact]
-        public void TheDisplayPlugInShowsTheImageHandedToItInItsWindow()
+        public void TheDisplayPlugInShowsTheImageHandedToItWithItsCrosshairInItsWindow()
         {
             SyriZa aImage = GALDELIOCreateImage.CreateGALDELIOGreyImage(40, 30, 1);
             unsafe
@@ -141,23 +141,32 @@ namespace GALDELIO.Tests.Imaging
             }
             using (Form aForm = new Form { ClientSize = new Size(60, 40) })
             using (LPKFIPGDI aDisplay = new LPKFIPGDI())
+            using (Bitmap aShot = new Bitmap(60, 40))
             {
-                aForm.Show();
-                aDisplay.Init(new GALDELIOImagingPluginInitParamBase());
-                Assert.Equal(IIPDrawWindowErrors.IIPDRAW_NOERR, aDisplay.InitDispWindow(aForm.Handle, 0, 0, 60, 40, "display"));
-                aDisplay.DisplayImage(aImage);
-                using (Bitmap aShot = new Bitmap(60, 40))
+                Func<int, int, Color, int> Shown = (x, y, c) =>
                 {
-                    for (int n = 0; n < 100 && aShot.GetPixel(30, 10).R != 200; n++)
+                    for (int n = 0; n < 100 && aShot.GetPixel(x, y).ToArgb() != c.ToArgb(); n++)
                     {
                         Thread.Sleep(20);
                         Application.DoEvents();
                         aForm.Controls[0].DrawToBitmap(aShot, new Rectangle(0, 0, 60, 40));
                     }
-                    Assert.Equal(Color.FromArgb(50, 50, 50).ToArgb(), aShot.GetPixel(10, 10).ToArgb());
-                    Assert.Equal(Color.FromArgb(200, 200, 200).ToArgb(), aShot.GetPixel(30, 10).ToArgb());
-                    Assert.Equal(Color.Black.ToArgb(), aShot.GetPixel(50, 35).ToArgb());
-                }
+                    return aShot.GetPixel(x, y).ToArgb();
+                };
+                aForm.Show();
+                aDisplay.Init(new GALDELIOImagingPluginInitParamBase());
+                Assert.Equal(IIPDrawWindowErrors.IIPDRAW_NOERR, aDisplay.InitDispWindow(aForm.Handle, 0, 0, 60, 40, "display"));
+                aDisplay.DisplayImage(aImage);
+                Assert.Equal(Color.FromArgb(200, 200, 200).ToArgb(), Shown(30, 10, Color.FromArgb(200, 200, 200)));
+                Assert.Equal(Color.FromArgb(50, 50, 50).ToArgb(), aShot.GetPixel(10, 10).ToArgb());
+                Assert.Equal(Color.Black.ToArgb(), aShot.GetPixel(50, 35).ToArgb());
+
+                IIPGraphics aOverlay = (IIPGraphics)aDisplay.GetInterface(typeof(IIPGraphics));
+                aOverlay.ROIColor = Color.Red;
+                aOverlay.DrawCrosshair = true;
+                Assert.Equal(Color.Red.ToArgb(), Shown(10, 15, Color.Red));
+                Assert.Equal(Color.Red.ToArgb(), aShot.GetPixel(20, 5).ToArgb());
+                Assert.Equal(Color.FromArgb(50, 50, 50).ToArgb(), aShot.GetPixel(10, 10).ToArgb());
                 aDisplay.DeInit();
             }
         }
