@@ -85,11 +85,14 @@ public partial class GALDELIOLineFinderOp
         double fAngleDiff = 0.0, fMax = -1.0;
         for (int i = 0; i < m_pLFRes.Count; i++)
             for (int j = i + 1; j < m_pLFRes.Count; j++)
-                if (lineDistance(m_pLFRes[i], m_pLFRes[j], ref fAngleDiff) > fMax && fAngleDiff <= fMaxAngleDiff)
+            {
+                double d = lineDistance(m_pLFRes[i], m_pLFRes[j], ref fAngleDiff);
+                if (fAngleDiff <= fMaxAngleDiff && d > fMax)
                 {
-                    fMax = lineDistance(m_pLFRes[i], m_pLFRes[j], ref fAngleDiff);
+                    fMax = d;
                     nFound = IImageOpBaseErrors.IMGOP_NOERR;
                 }
+            }
         if (nFound == IImageOpBaseErrors.IMGOP_NOERR)
             fDist = fMax;
         return nFound;

@@ -59,7 +59,7 @@ namespace GALDELIO.Tests.Imaging
         }
 
         [Fact]
-        public void TheLineFinderFindsBothEdgesOfADarkBandAndTheirDistance()
+        public void TheLineFinderFindsBothEdgesOfADarkBandAndTheirDistanceWithTheActivatedSet()
         {
             string strDir = Path.Combine(Path.GetTempPath(), "LineFinder_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(strDir);
@@ -85,6 +85,16 @@ namespace GALDELIO.Tests.Imaging
                     double fDist = 0;
                     Assert.Equal(IImageOpBaseErrors.IMGOP_NOERR, aOp.GetMeanDistOfOuterLines(ref fDist, 1.0));
                     Assert.Equal(20.0, fDist, 0);
+
+                    CLPKFLFParams aSet = new CLPKFLFParams();
+                    LPKFLFParams aParams = aSet.ParamSet;
+                    aParams.nMaxLineCount = 1;
+                    aSet.ParamSet = aParams;
+                    Assert.Equal(IImageOpBaseErrors.IMGOP_NOERR, aOp.AddParamSet("one line", aSet));
+                    Assert.Equal(IImageOpBaseErrors.IMGOP_NOERR, aOp.ActivateParams("one line"));
+                    aOp.Execute(aImage, null, "line");
+                    Assert.Equal(1, aOp.IPResults.Count);
+                    Assert.Equal(IImageOpBaseErrors.IMGOP_INVALID_PARAMETER, aOp.GetMeanDistOfOuterLines(ref fDist, 1.0));
                 }
             }
             finally
