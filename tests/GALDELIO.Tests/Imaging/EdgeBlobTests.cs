@@ -14,6 +14,14 @@ namespace GALDELIO.Tests.Imaging
     /// </summary>
     public class EdgeBlobTests
     {
+        // Adds the operation's default set, changed as given, under the key and activates it.
+        private static void AddAndActivate<T>(IParamSetMapGeneric<JallaNex.LPKFIPParamSet<T>> aOp, string strKey, JallaNex.LPKFIPParamSet<T> aSet, Func<T, T> change)
+        {
+            aSet.ParamSet = change(aSet.ParamSet);
+            Assert.Equal(IImageOpBaseErrors.IMGOP_NOERR, aOp.AddParamSet(strKey, aSet));
+            Assert.Equal(IImageOpBaseErrors.IMGOP_NOERR, aOp.ActivateParams(strKey));
+        }
+
         [Fact]
         public void BlobsAndTheLineThroughTwoCloseBlobsComeFromTheActivatedSet()
         {
@@ -31,12 +39,7 @@ namespace GALDELIO.Tests.Imaging
                 using (GALDELIOEdgeBlobOp aOp = new GALDELIOEdgeBlobOp())
                 {
                     aOp.Init(new GALDELIOImagingPluginInitParamBase { m_ParamFilePath = strDir });
-                    CLPKFEdgeBlobParams aSet = new CLPKFEdgeBlobParams();
-                    GALDELIOEdgeBlobParams aParams = aSet.ParamSet;
-                    aParams.nCalcBlobToBlobDist = 100;
-                    aSet.ParamSet = aParams;
-                    Assert.Equal(IImageOpBaseErrors.IMGOP_NOERR, aOp.AddParamSet("pairs", aSet));
-                    Assert.Equal(IImageOpBaseErrors.IMGOP_NOERR, aOp.ActivateParams("pairs"));
+                    AddAndActivate(aOp, "pairs", new CLPKFEdgeBlobParams(), p => { p.nCalcBlobToBlobDist = 100; return p; });
 
                     aOp.Execute(aImage, null, "edge");
 
@@ -86,12 +89,7 @@ namespace GALDELIO.Tests.Imaging
                     Assert.Equal(IImageOpBaseErrors.IMGOP_NOERR, aOp.GetMeanDistOfOuterLines(ref fDist, 1.0));
                     Assert.Equal(20.0, fDist, 0);
 
-                    CLPKFLFParams aSet = new CLPKFLFParams();
-                    LPKFLFParams aParams = aSet.ParamSet;
-                    aParams.nMaxLineCount = 1;
-                    aSet.ParamSet = aParams;
-                    Assert.Equal(IImageOpBaseErrors.IMGOP_NOERR, aOp.AddParamSet("one line", aSet));
-                    Assert.Equal(IImageOpBaseErrors.IMGOP_NOERR, aOp.ActivateParams("one line"));
+                    AddAndActivate(aOp, "one line", new CLPKFLFParams(), p => { p.nMaxLineCount = 1; return p; });
                     aOp.Execute(aImage, null, "line");
                     Assert.Equal(1, aOp.IPResults.Count);
                     Assert.Equal(IImageOpBaseErrors.IMGOP_INVALID_PARAMETER, aOp.GetMeanDistOfOuterLines(ref fDist, 1.0));
