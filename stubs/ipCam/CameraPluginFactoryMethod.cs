@@ -1,9 +1,9 @@
 // Stand-in for the camera's image-processing plug-in (ipCam.dll, outside code that is not in the tree): a manager of
-// one image chain (the first the camera configuration names), the program's own camera chain on the frame-grabber stand-in, whose frames are blank images of the
-// chain's size. Parameter sets are kept per key for the session; the line finder is the program's own (038), run on a
-// grabbed frame, and so are the display and its overlays (042's GDI display plug-in, its window in the window handed
-// in); other image operators, calibration and the other services of the plug-in answer as a manager with nothing to
-// offer.
+// one image chain (the first the camera configuration names), the program's own camera chain on the frame-grabber
+// stand-in, whose frames are blank images of the chain's size. Parameter sets are kept per key for the session (the
+// line finder's in its parameter file); the line finder is the program's own (038), run on a grabbed frame, and so are
+// the display and its overlays (042's GDI display plug-in, its window in the window handed in); other image operators,
+// calibration and the other services of the plug-in answer as a manager with nothing to offer.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,7 +23,6 @@ public class CameraPluginFactoryMethod : IIPManager
     private readonly ParamMap<LPKFIPParamSet<GALDELIOFidParams>> m_FidMap = new ParamMap<LPKFIPParamSet<GALDELIOFidParams>>(null);
     private readonly ParamMap<LPKFIPParamSet<GALDELIOFidRectParams>> m_FidRectMap = new ParamMap<LPKFIPParamSet<GALDELIOFidRectParams>>(null);
     private readonly ParamMap<LPKFIPParamSet<GALDELIOEdgeBlobParams>> m_EdgeBlobMap = new ParamMap<LPKFIPParamSet<GALDELIOEdgeBlobParams>>(null);
-    private readonly ParamMap<LPKFIPParamSet<LPKFLFParams>> m_LineMap = new ParamMap<LPKFIPParamSet<LPKFLFParams>>(() => new CLPKFLFParams());
     private readonly ParamMap<LPKFIPParamSet<LPKFCFParams>> m_CircleMap = new ParamMap<LPKFIPParamSet<LPKFCFParams>>(() => new CLPKFCFParams());
     private readonly ParamMap<LPKFIPParamSet<GALDELIOCornerFinderParams>> m_CornerMap = new ParamMap<LPKFIPParamSet<GALDELIOCornerFinderParams>>(() => new CLPKFCornerFinderParams());
     private readonly ParamMap<LPKFIPParamSet<GALDELIOIntensityCheckParams>> m_IntensityMap = new ParamMap<LPKFIPParamSet<GALDELIOIntensityCheckParams>>(() => new CLPKFIntensityCheckParams());
@@ -130,7 +129,7 @@ public class CameraPluginFactoryMethod : IIPManager
     public IParamSetMapGeneric<LPKFIPParamSet<GALDELIOFidParams>> FiducialSearchParamMap { get { return m_FidMap; } }
     public IParamSetMapGeneric<LPKFIPParamSet<GALDELIOFidRectParams>> FiducialRectSearchParamMap { get { return m_FidRectMap; } }
     public IParamSetMapGeneric<LPKFIPParamSet<GALDELIOEdgeBlobParams>> EdgeBlobOpParamMap { get { return m_EdgeBlobMap; } }
-    public IParamSetMapGeneric<LPKFIPParamSet<LPKFLFParams>> LineFinderParamMap { get { return m_LineMap; } }
+    public IParamSetMapGeneric<LPKFIPParamSet<LPKFLFParams>> LineFinderParamMap { get { return m_LineFinder; } }
     public IParamSetMapGeneric<LPKFIPParamSet<LPKFCFParams>> CircleFinderParamMap { get { return m_CircleMap; } }
     public IParamSetMapGeneric<LPKFIPParamSet<GALDELIOCornerFinderParams>> CornerFinderParamMap { get { return m_CornerMap; } }
     public IParamSetMapGeneric<LPKFIPParamSet<GALDELIOIntensityCheckParams>> IntensityCheckParamMap { get { return m_IntensityMap; } }
