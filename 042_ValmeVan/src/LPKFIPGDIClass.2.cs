@@ -15,9 +15,8 @@ public unsafe partial class LPKFIPGDI
     private double m_fImgZoom = 1.0;
 
     /// <summary>
-    /// Takes the instance number from the init data, makes the overlay graphics and the manual
-    /// measurement drawn in the window and starts the display thread, which hands each new image
-    /// copy to the display window.
+    /// Takes the instance number from the init data and makes the overlay graphics and the manual
+    /// measurement drawn in the window.
     /// </summary>
     public override void Init(object parameter)
     {
@@ -29,8 +28,6 @@ public unsafe partial class LPKFIPGDI
         m_pIFGraphics = new DortaLia { DrawWin = this };
         m_pIFManualMeasure = new LPKFIPManualMeasureGDI { DrawWin = this };
         Unlock();
-        m_evStopImgToDisplayThread.Reset();
-        m_pImgToDisplayThread.Start(true, 0, true, null);
         raise_OnInitReady(new CErrorContainer());
     }
 
@@ -65,6 +62,12 @@ public unsafe partial class LPKFIPGDI
         Unlock();
         if (!bOK)
             return IIPDrawWindowErrors.IIPDRAW_INVALID_WINDOW;
+        // The display thread hands each new image copy to the window, until DeInit.
+        if (!m_pImgToDisplayThread.IsThreadRunning())
+        {
+            m_evStopImgToDisplayThread.Reset();
+            m_pImgToDisplayThread.Start(true, 0, false, null);
+        }
         m_evNewImgToDisplay.Set();
         return IIPDrawWindowErrors.IIPDRAW_NOERR;
     }

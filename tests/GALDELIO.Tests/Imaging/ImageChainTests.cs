@@ -155,19 +155,25 @@ namespace GALDELIO.Tests.Imaging
                 };
                 aForm.Show();
                 aDisplay.Init(new GALDELIOImagingPluginInitParamBase());
-                Assert.Equal(IIPDrawWindowErrors.IIPDRAW_NOERR, aDisplay.InitDispWindow(aForm.Handle, 0, 0, 60, 40, "display"));
-                aDisplay.DisplayImage(aImage);
-                Assert.Equal(Color.FromArgb(200, 200, 200).ToArgb(), Shown(30, 10, Color.FromArgb(200, 200, 200)));
-                Assert.Equal(Color.FromArgb(50, 50, 50).ToArgb(), aShot.GetPixel(10, 10).ToArgb());
-                Assert.Equal(Color.Black.ToArgb(), aShot.GetPixel(50, 35).ToArgb());
+                try
+                {
+                    Assert.Equal(IIPDrawWindowErrors.IIPDRAW_NOERR, aDisplay.InitDispWindow(aForm.Handle, 0, 0, 60, 40, "display"));
+                    aDisplay.DisplayImage(aImage);
+                    Assert.Equal(Color.FromArgb(200, 200, 200).ToArgb(), Shown(30, 10, Color.FromArgb(200, 200, 200)));
+                    Assert.Equal(Color.FromArgb(50, 50, 50).ToArgb(), aShot.GetPixel(10, 10).ToArgb());
+                    Assert.Equal(Color.Black.ToArgb(), aShot.GetPixel(50, 35).ToArgb());
 
-                IIPGraphics aOverlay = (IIPGraphics)aDisplay.GetInterface(typeof(IIPGraphics));
-                aOverlay.ROIColor = Color.Red;
-                aOverlay.DrawCrosshair = true;
-                Assert.Equal(Color.Red.ToArgb(), Shown(10, 15, Color.Red));
-                Assert.Equal(Color.Red.ToArgb(), aShot.GetPixel(20, 5).ToArgb());
-                Assert.Equal(Color.FromArgb(50, 50, 50).ToArgb(), aShot.GetPixel(10, 10).ToArgb());
-                aDisplay.DeInit();
+                    IIPGraphics aOverlay = (IIPGraphics)aDisplay.GetInterface(typeof(IIPGraphics));
+                    aOverlay.ROIColor = Color.Red;
+                    aOverlay.DrawCrosshair = true;
+                    Assert.Equal(Color.Red.ToArgb(), Shown(10, 15, Color.Red));
+                    Assert.Equal(Color.Red.ToArgb(), aShot.GetPixel(20, 5).ToArgb());
+                    Assert.Equal(Color.FromArgb(50, 50, 50).ToArgb(), aShot.GetPixel(10, 10).ToArgb());
+                }
+                finally
+                {
+                    aDisplay.DeInit();
+                }
             }
         }
     }
