@@ -829,6 +829,8 @@ internal unsafe abstract partial class GALDELIOBeamBase : IBeamIO, IPowermapBuil
             Lock();
             m_bInitialized = true;
             Unlock();
+            // Listed for the laser manager of this instance.
+            RegisterBeam(this);
             raise_OnInitReady(CErrorContainer.Success);
 
             IDisposable pClientContractDisp = pClientContract as IDisposable;
@@ -865,6 +867,7 @@ internal unsafe abstract partial class GALDELIOBeamBase : IBeamIO, IPowermapBuil
         if (IsInitialized())
         {
             exitClient();
+            UnRegisterBeam(this);
         }
 
         Lock();
@@ -941,14 +944,6 @@ internal unsafe abstract partial class GALDELIOBeamBase : IBeamIO, IPowermapBuil
     }
 
     #region IBeam
-    public abstract int Connect(bool bWaitForLaserReady);
-    public abstract int Disconnect();
-    public abstract bool IsConnected();
-    public abstract int GetPowerControlInput(out double fPCIVal);
-    public abstract int SetPowerControlInput(double fPCIVal, VerifyState theVerifyState);
-    public abstract int IsLaserEnabled(out bool bEnabled);
-    public abstract int EnableLaser(bool bEnable, VerifyState theVerifyState);
-    public abstract Result GetVersion(SubVersion theSubVersion, ref string theVersion);
     // IBeam
     public virtual void StartConnect([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bWaitForLaserReady)
     {

@@ -1,10 +1,6 @@
-// Stand-in for the native laser and beam driver objects that 045 GALDELIOLaserBase and
-// GALDELIOBeamBase hold by raw pointer. Nothing in the built code creates or calls them.
+// Stand-in for the native laser driver object that 045 GALDELIOLaserBase holds by raw pointer
+// (the beam driver is in BeamIONative.cs). Nothing in the built code creates or calls it.
 public struct LaserIO
-{
-}
-
-public struct BeamIO
 {
 }
 

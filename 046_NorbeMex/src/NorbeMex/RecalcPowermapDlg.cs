@@ -123,7 +123,8 @@ namespace NorbeMex
     				
 				//show laser icon on the panel.
 				Asset = Assembly.GetExecutingAssembly();
-				strIconName = Asset.GetName().Name + ".RecalcPowermapDlg";
+				// The form's resources: the part's assembly was named as its namespace.
+				strIconName = typeof(RecalcPowermapDlg).FullName;
 				ResMan = new ResourceManager(strIconName, Asset);
 				Icon = (Icon)ResMan.GetObject("Icon_Laser_Warning");
 

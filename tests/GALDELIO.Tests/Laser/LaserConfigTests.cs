@@ -47,17 +47,16 @@ namespace GALDELIO.Tests.Laser
                     Click(aForm, "buttonSaveConfig_Click");
                 }
 
-                // The laser manager reads both lists from the folder and reports the beam that it
-                // cannot load (its type is not in the build).
-                List<IErrorContainer> aErrors = new List<IErrorContainer>();
+                // The laser manager reads both lists from the folder; the beam loads, but its laser
+                // type is not in the build, so the manager starts with no beams.
+                LaserBench.ForgetLoadedLists();
                 using (GALDELIOLaserManager aManager = new GALDELIOLaserManager())
                 {
-                    aManager.OnLaserManError += e => aErrors.Add(e);
+                    aManager.SetParamFilePath(strDir);
                     aManager.Init(0, strDir);
                     Assert.False(aManager.Initialized);
                     Assert.Equal(0, aManager.BeamCount);
                 }
-                Assert.Contains("GALDELIOBeamInLaser", Assert.Single(Assert.Single(aErrors).Errors).Descr);
 
                 PluginDescriptions aList = (PluginDescriptions)new GALDELIOPluginManagerInitXml<ILaserManager>("GALDELIOPlugins", 0).Read();
                 Assert.Single(aList);
@@ -73,6 +72,42 @@ namespace GALDELIO.Tests.Laser
             }
             finally
             {
+                LaserBench.ForgetLoadedLists();
+                Directory.Delete(strDir, true);
+            }
+        }
+
+        [Fact]
+        public void TheManagerLoadsTheListedBeamWithItsLaserAndSensorAndConnectsIt()
+        {
+            string strDir = Path.Combine(Path.GetTempPath(), "LaserMan_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(strDir);
+            try
+            {
+                using (GALDELIOLaserManager aManager = LaserBench.Load(strDir, "GALDELIOBeamInLaser"))
+                {
+                    Assert.True(aManager.Initialized);
+                    IBeamIO aBeam = Assert.Single(aManager.Beams);
+                    Assert.Equal("GALDELIOBeamInLaser", aBeam.GetType().Name);
+                    Assert.IsType<BenchLaser>(aBeam.Laser);
+                    Assert.Equal("Laser1_0", aBeam.Laser.RoleName);
+                    Assert.IsAssignableFrom<IPowerSensorExternal>(aBeam.PowerSensor);
+
+                    // The power map starts from the laser's default points.
+                    int nCount = 0;
+                    aBeam.Powermap.GetNodeCount(ref nCount);
+                    Assert.Equal(4, nCount);
+
+                    Assert.False(aBeam.IsConnected());
+                    aManager.Connect(false);
+                    Assert.True(aBeam.IsConnected());
+                    aManager.Disconnect();
+                    Assert.False(aBeam.IsConnected());
+                }
+            }
+            finally
+            {
+                LaserBench.ForgetLoadedLists();
                 Directory.Delete(strDir, true);
             }
         }

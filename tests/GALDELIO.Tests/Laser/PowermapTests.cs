@@ -1,5 +1,11 @@
 using System;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Infrastructure;
 using Laser;
+using NorbeMex;
 using Xunit;
 
 namespace GALDELIO.Tests.Laser
@@ -50,6 +56,100 @@ namespace GALDELIO.Tests.Laser
             Assert.Equal(2004, aMap.EditNode(Node(30, 0.8, 1.0)));
             aMap.GetNode(3, ref aNode);
             Assert.Equal(8.5, aNode.fPower);
+        }
+
+        private static void Click(object o, string strHandler)
+        {
+            o.GetType().GetMethod(strHandler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { o, EventArgs.Empty });
+        }
+
+        private static object Field(object o, string strName)
+        {
+            return o.GetType().GetField(strName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        private static void WithLoadedBeam(Action<IBeamIO, string> aJob)
+        {
+            string strDir = Path.Combine(Path.GetTempPath(), "Powermap_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(strDir);
+            try
+            {
+                using (GALDELIOLaserManager aManager = LaserBench.Load(strDir, "GALDELIOBeamInLaser"))
+                {
+                    aManager.Connect(false);
+                    aJob(aManager.GetBeam("Beam1_0"), strDir);
+                }
+            }
+            finally
+            {
+                LaserBench.ForgetLoadedLists();
+                Directory.Delete(strDir, true);
+            }
+        }
+
+        [Fact]
+        public void TheRecalculationDialogMeasuresEveryNodeIntoTheBeamsMap()
+        {
+            WithLoadedBeam((aBeam, strDir) =>
+            {
+                aBeam.Laser.SetGateState(true, default(GALDELIO.Core.Client.IContracts.Enumerations.State.VerifyState));
+                using (RecalcPowermapCtrlr aCtrlr = new RecalcPowermapCtrlr(aBeam))
+                {
+                    aCtrlr.ShowDialog(null, true);
+                    Form aDlg = (Form)Field(aCtrlr, "m_pDlg");
+                    Application.DoEvents();
+                    Assert.Equal(4, ((ListView)Field(aDlg, "listViewNodes")).Items.Count);
+
+                    Click(aDlg, "buttonAutoUpdate_Click");
+                    GALDELIOThread aThread = (GALDELIOThread)Field(aDlg, "m_MeasureThread");
+                    for (int i = 0; i < 1000 && (aThread.IsThreadRunning() || !((Control)Field(aDlg, "buttonAccept")).Enabled); i++)
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(10);
+                    }
+                    aCtrlr.DestroyDlg();
+                }
+
+                // Each node holds the power the meter read at its power control input.
+                double[] aExpected = { 0.0, 5.0, 10.0, 5.0 };
+                PowermapNode aNode = new PowermapNode();
+                for (int i = 0; i < aExpected.Length; i++)
+                {
+                    aBeam.Powermap.GetNode(i, ref aNode);
+                    Assert.Equal(aExpected[i], aNode.fPower, 6);
+                }
+            });
+        }
+
+        [Fact]
+        public void ThePowerWatchChecksItsPointsThroughTheBeamsMap()
+        {
+            WithLoadedBeam((aBeam, strDir) =>
+            {
+                // The map is right up to 50 % (5 W) and then says 8 W at 100 %: a check of 2.5 W
+                // sets 25 % and passes; one of 6.5 W sets 75 %, which the meter reads as 7.5 W.
+                foreach (double[] n in new[] { new[] { 0.0, 0.0 }, new[] { 50.0, 5.0 }, new[] { 100.0, 8.0 } })
+                    aBeam.Powermap.EditNode(new PowermapNode { fFreq = 10, fParam2 = n[0], fPower = n[1] });
+
+                bool? bResult = null;
+                using (PowerWatchCtrlr aCtrlr = new PowerWatchCtrlr(aBeam))
+                {
+                    aCtrlr.EvCheckResult += (bPass, pBeam) => bResult = bPass;
+                    aCtrlr.SetCheckPointsPath(strDir);
+                    aCtrlr.AddCheckPoint(new PMCheckPoint(10, 2.5, 5, ""));
+                    aCtrlr.AddCheckPoint(new PMCheckPoint(10, 6.5, 5, ""));
+                    aCtrlr.SaveCheckPoints();
+                    aCtrlr.ShowDialog(null, true);
+                    Form aDlg = (Form)Field(aCtrlr, "m_pDlg");
+                    Application.DoEvents();
+
+                    Click(aDlg, "buttonCheck_Click");
+                    Assert.Equal("PASSED (2.50 W)", aCtrlr.CheckPoints[0].m_strCheckResult);
+                    Assert.Equal("FAILED (7.50 W)", aCtrlr.CheckPoints[1].m_strCheckResult);
+                    Assert.False(bResult);
+                    aCtrlr.ShowDialog(null, false);
+                }
+            });
         }
     }
 }
