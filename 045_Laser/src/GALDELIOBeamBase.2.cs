@@ -16,7 +16,8 @@ internal unsafe abstract partial class GALDELIOBeamBase
             Lock();
             if (null == m_pBeamImpl)
             {
-                m_pBeamImpl = BeamIO.Create();
+                GALDELIOLaserBase pLaser = m_pLaserIO as GALDELIOLaserBase;
+                m_pBeamImpl = BeamIO.Create(null == pLaser ? null : (LaserIO*)pLaser.GetLaserIO());
             }
             if (null != m_pPowerSensor)
             {

@@ -1,21 +1,23 @@
 // Stand-in for the native beam driver (BeamIO) that 045 GALDELIOBeamBase holds by raw pointer and
 // its concrete beams (GALDELIOBeamInLaser, GALDELIOBeamInLaserWithShutter, GALDELIOBeamSplitter14)
-// go through: the beam answers as a connected, idle device. It keeps its connection, the laser
-// enable, the power control input and the shutter it is given and reads them back; it has no
-// firmware version to report.
+// go through: the beam answers as a connected, idle device. It connects and disconnects the laser
+// driver it is made with, keeps its connection, the laser enable, the power control input and the
+// shutter it is given and reads them back; it has no firmware version to report.
 using System.Runtime.InteropServices;
 
 public unsafe struct BeamIO
 {
+    private LaserIO* pLaser;
     private bool bConnected;
     private bool bEnabled;
     private bool bShutterOpen;
     private double fPowerControlInput;
 
-    public static BeamIO* Create()
+    public static BeamIO* Create(LaserIO* pLaser)
     {
         BeamIO* p = (BeamIO*)Marshal.AllocHGlobal(sizeof(BeamIO));
         *p = new BeamIO();
+        p->pLaser = pLaser;
         return p;
     }
 
@@ -26,8 +28,9 @@ public unsafe struct BeamIO
 
     public static int Connect(BeamIO* p, bool bConnect)
     {
-        p->bConnected = bConnect;
-        return 0;
+        int nRes = (null == p->pLaser) ? 0 : Module1.LaserIOConnect(p->pLaser, bConnect);
+        p->bConnected = bConnect && 0 == nRes;
+        return nRes;
     }
 
     public static bool IsConnected(BeamIO* p)

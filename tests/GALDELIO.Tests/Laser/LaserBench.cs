@@ -11,8 +11,8 @@ using Laser;
 namespace GALDELIO.Tests.Laser
 {
     /// <summary>
-    /// The laser source a beam loads by type name: no laser source is in the build (045's serial
-    /// lasers and 019's IPG laser are out). It keeps the frequency, gate and enable it is given,
+    /// A laser source a beam loads by type name, with a power map of four nodes (the SLDP10's
+    /// has 531) and a power that the beam's control input alone sets. It keeps the frequency, gate and enable it is given,
     /// is connected and ready, and offers a small default power map; what neither the beam nor the
     /// power dialogs call is not supported.
     /// </summary>

@@ -48,15 +48,14 @@ namespace GALDELIO.Tests.Laser
                     Click(aForm, "buttonSaveConfig_Click");
                 }
 
-                // The laser manager reads both lists from the folder; the beam loads, but its laser
-                // type is not in the build, so the manager starts with no beams.
+                // The laser manager reads both lists from the folder and loads the beam with its laser.
                 LaserBench.ForgetLoadedLists();
                 using (GALDELIOLaserManager aManager = new GALDELIOLaserManager())
                 {
                     aManager.SetParamFilePath(strDir);
                     aManager.Init(0, strDir);
-                    Assert.False(aManager.Initialized);
-                    Assert.Equal(0, aManager.BeamCount);
+                    Assert.True(aManager.Initialized);
+                    Assert.IsAssignableFrom<GALDELIOLaserSLDP10>(Assert.Single(aManager.Beams).Laser);
                 }
 
                 PluginDescriptions aList = (PluginDescriptions)new GALDELIOPluginManagerInitXml<ILaserManager>("GALDELIOPlugins", 0).Read();
