@@ -58,19 +58,6 @@ internal class GALDELIOBeamIPG : GALDELIOBeamBase
     }
   }
 
-  /// <summary>
-  /// Once initialized with its laser, the beam enters the global beam list of its instance, where
-  /// the laser manager finds it.
-  /// </summary>
-  public override void Init(object parameter)
-  {
-    base.Init(parameter);
-    if (this.IsInitialized())
-    {
-      this.RegisterBeam(this);
-    }
-  }
-
   private void DestroyInstance()
   {
     this.FinalizeInstance();

@@ -1,7 +1,9 @@
 // Stand-in for the camera's image-processing plug-in (ipCam.dll, outside code that is not in the tree): a manager of
-// one image chain (the first the camera configuration names), the program's own camera chain on the frame-grabber stand-in, whose frames are blank images of the
-// chain's size. Parameter sets are kept per key for the session; image operators, overlays, display, calibration and
-// the other services of the plug-in answer as a manager with nothing to offer; the overlay keeps what is to be drawn.
+// one image chain (the first the camera configuration names), the program's own camera chain on the frame-grabber
+// stand-in, whose frames are blank images of the chain's size. Parameter sets are kept per key for the session (the
+// line finder's in its parameter file); the line finder is the program's own (038), run on a grabbed frame, and so are
+// the display and its overlays (042's GDI display plug-in, its window in the window handed in); other image operators,
+// calibration and the other services of the plug-in answer as a manager with nothing to offer.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,12 +16,13 @@ public class CameraPluginFactoryMethod : IIPManager
 {
     private const string ChainRoleName = "Quadcode.ipchain";
     private IxtaNor.EvreBexChain m_Chain;
+    private GALDELIOLineFinderOp m_LineFinder;
+    private readonly LPKFIPGDI m_Display = new LPKFIPGDI();
     private string m_ParamFilePath;
     private int m_LogLevel;
     private readonly ParamMap<LPKFIPParamSet<GALDELIOFidParams>> m_FidMap = new ParamMap<LPKFIPParamSet<GALDELIOFidParams>>(null);
     private readonly ParamMap<LPKFIPParamSet<GALDELIOFidRectParams>> m_FidRectMap = new ParamMap<LPKFIPParamSet<GALDELIOFidRectParams>>(null);
     private readonly ParamMap<LPKFIPParamSet<GALDELIOEdgeBlobParams>> m_EdgeBlobMap = new ParamMap<LPKFIPParamSet<GALDELIOEdgeBlobParams>>(null);
-    private readonly ParamMap<LPKFIPParamSet<LPKFLFParams>> m_LineMap = new ParamMap<LPKFIPParamSet<LPKFLFParams>>(() => new CLPKFLFParams());
     private readonly ParamMap<LPKFIPParamSet<LPKFCFParams>> m_CircleMap = new ParamMap<LPKFIPParamSet<LPKFCFParams>>(() => new CLPKFCFParams());
     private readonly ParamMap<LPKFIPParamSet<GALDELIOCornerFinderParams>> m_CornerMap = new ParamMap<LPKFIPParamSet<GALDELIOCornerFinderParams>>(() => new CLPKFCornerFinderParams());
     private readonly ParamMap<LPKFIPParamSet<GALDELIOIntensityCheckParams>> m_IntensityMap = new ParamMap<LPKFIPParamSet<GALDELIOIntensityCheckParams>>(() => new CLPKFIntensityCheckParams());
@@ -48,16 +51,26 @@ public class CameraPluginFactoryMethod : IIPManager
             return;
         }
         m_Chain = aChain;
+        m_Display.Init(new GALDELIOImagingPluginInitParamBase { m_nININo = InstanceIndex });
+        m_LineFinder = new GALDELIOLineFinderOp();
+        m_LineFinder.Init(new GALDELIOImagingPluginInitParamBase { m_ParamFilePath = pParams.ConfigPath });
     }
 
     public void Init(GALDELIOClientInitParameter pParams, IntPtr hWndParent, LANSATO.IImageDisplayControl pControl, bool bRegisterForIPOpEvents) { Init(pParams); }
 
     public void DeInit()
     {
+        m_Display.DeInit();
         if (m_Chain != null)
         {
             m_Chain.DeInit();
             m_Chain = null;
+        }
+        if (m_LineFinder != null)
+        {
+            m_LineFinder.DeInit();
+            m_LineFinder.Dispose();
+            m_LineFinder = null;
         }
     }
 
@@ -69,7 +82,7 @@ public class CameraPluginFactoryMethod : IIPManager
     public int StartGrabbing(IImgChain pImgChain)
     {
         if (pImgChain == null || !Initialized) return IImgChainErrors.IMGGRAB_GRABBER_NOT_INITIALIZED;
-        pImgChain.StartContinousAcq(false);
+        pImgChain.StartContinousAcq(true); // each frame is announced to the display
         return IImgChainErrors.CAMCTRL_NOERR;
     }
 
@@ -116,21 +129,27 @@ public class CameraPluginFactoryMethod : IIPManager
     public IParamSetMapGeneric<LPKFIPParamSet<GALDELIOFidParams>> FiducialSearchParamMap { get { return m_FidMap; } }
     public IParamSetMapGeneric<LPKFIPParamSet<GALDELIOFidRectParams>> FiducialRectSearchParamMap { get { return m_FidRectMap; } }
     public IParamSetMapGeneric<LPKFIPParamSet<GALDELIOEdgeBlobParams>> EdgeBlobOpParamMap { get { return m_EdgeBlobMap; } }
-    public IParamSetMapGeneric<LPKFIPParamSet<LPKFLFParams>> LineFinderParamMap { get { return m_LineMap; } }
+    public IParamSetMapGeneric<LPKFIPParamSet<LPKFLFParams>> LineFinderParamMap { get { return m_LineFinder; } }
     public IParamSetMapGeneric<LPKFIPParamSet<LPKFCFParams>> CircleFinderParamMap { get { return m_CircleMap; } }
     public IParamSetMapGeneric<LPKFIPParamSet<GALDELIOCornerFinderParams>> CornerFinderParamMap { get { return m_CornerMap; } }
     public IParamSetMapGeneric<LPKFIPParamSet<GALDELIOIntensityCheckParams>> IntensityCheckParamMap { get { return m_IntensityMap; } }
     public IParamSetMapGeneric<LPKFIPParamSet<GALDELIOHistogramParams>> HistogramParamMap { get { return m_HistogramMap; } }
 
-    // The display and overlay graphics belong to the plug-in's own window, which this stand-in has not.
-    public void InitDisplayWnd(IntPtr hWndParent, LANSATO.IImageDisplayControl pControl, bool bRegisterForIPOpEvents) { }
-    public void DeInitDisplayWnd() { }
-    public int StartDisplay(IImgChain pImgChain) { return IImgChainErrors.CAMCTRL_NOERR; }
-    public int StopDisplay() { return IImgChainErrors.CAMCTRL_NOERR; }
-    public IImgDisplay IPDisplay { get { return null; } }
-    public IIPGraphics IPGraphics { get; } = new Overlay();
-    public IIPManualMeasure ManualMeasure { get { return null; } }
-    public IIPDrawWindow IPDrawWindow { get { return null; } }
+    /// <summary>The display window fills the window handed in; it shows the frames of the chain whose display is started.</summary>
+    public void InitDisplayWnd(IntPtr hWndParent, LANSATO.IImageDisplayControl pControl, bool bRegisterForIPOpEvents)
+    {
+        System.Windows.Forms.Control aParent = System.Windows.Forms.Control.FromHandle(hWndParent);
+        if (aParent != null)
+            m_Display.InitDispWindow(hWndParent, pControl, 0, 0, aParent.ClientSize.Width, aParent.ClientSize.Height, "IPGDI");
+    }
+
+    public void DeInitDisplayWnd() { m_Display.DeInitDispWindow(); }
+    public int StartDisplay(IImgChain pImgChain) { return m_Display.StartDisplayForImgChain(pImgChain); }
+    public int StopDisplay() { return m_Display.StopDisplayAll(); }
+    public IImgDisplay IPDisplay { get { return Initialized ? m_Display : null; } }
+    public IIPGraphics IPGraphics { get { return Initialized ? (IIPGraphics)m_Display.GetInterface(typeof(IIPGraphics)) : null; } }
+    public IIPManualMeasure ManualMeasure { get { return Initialized ? (IIPManualMeasure)m_Display.GetInterface(typeof(IIPManualMeasure)) : null; } }
+    public IIPDrawWindow IPDrawWindow { get { return Initialized ? m_Display : null; } }
     public void ClearOverlays() { }
     public void ClearOperatorResults() { }
 
@@ -146,9 +165,16 @@ public class CameraPluginFactoryMethod : IIPManager
     public int SnapSingleAndExec(IImageOpBase pOp, IImgChain pImgChain, bool bIgnoreGlobalROI, int nCmdID) { return IImageOpBaseErrors.IMGOP_UNKNOWN_ERROR; }
     public int SnapSingleAndExec(IImageOpBase pOp, IImgChain pImgChain, bool bIgnoreGlobalROI) { return IImageOpBaseErrors.IMGOP_UNKNOWN_ERROR; }
     public int SnapSingleAndExec(IImageOpBase pOp, IImgChain pImgChain) { return IImageOpBaseErrors.IMGOP_UNKNOWN_ERROR; }
-    public int GrabAndExec(IImageOpBase pOp, IImgChain pImgChain, bool bIgnoreGlobalROI, int nCmdID) { return IImageOpBaseErrors.IMGOP_UNKNOWN_ERROR; }
-    public int GrabAndExec(IImageOpBase pOp, IImgChain pImgChain, bool bIgnoreGlobalROI) { return IImageOpBaseErrors.IMGOP_UNKNOWN_ERROR; }
-    public int GrabAndExec(IImageOpBase pOp, IImgChain pImgChain) { return IImageOpBaseErrors.IMGOP_UNKNOWN_ERROR; }
+    /// <summary>Runs the operator on a new frame of the chain.</summary>
+    public int GrabAndExec(IImageOpBase pOp, IImgChain pImgChain, bool bIgnoreGlobalROI, int nCmdID)
+    {
+        EvreBex.SyriZa anImage = pOp == null ? null : GrabNewImage(pImgChain, EGrabType.ENew, 5000);
+        if (anImage == null) return IImageOpBaseErrors.IMGOP_UNKNOWN_ERROR;
+        pOp.Execute(anImage, null, nCmdID.ToString());
+        return IImageOpBaseErrors.IMGOP_NOERR;
+    }
+    public int GrabAndExec(IImageOpBase pOp, IImgChain pImgChain, bool bIgnoreGlobalROI) { return GrabAndExec(pOp, pImgChain, bIgnoreGlobalROI, 0); }
+    public int GrabAndExec(IImageOpBase pOp, IImgChain pImgChain) { return GrabAndExec(pOp, pImgChain, false, 0); }
     public int StartAsyncProcessing(IImgChain pImgChain) { return IImageOpBaseErrors.IMGOP_UNKNOWN_ERROR; }
     public void StopAsyncProcessing(IImgChain pImgChain) { }
     public bool AsyncProcessingRuns(IImgChain pImgChain) { return false; }
@@ -173,7 +199,7 @@ public class CameraPluginFactoryMethod : IIPManager
     public IFiducialSearch FiducialSearch { get { return null; } }
     public IFiducialRectSearch FiducialRectSearch { get { return null; } }
     public IEdgeBlobOp EdgeBlobOp { get { return null; } }
-    public ILineFinder LineFinder { get { return null; } }
+    public ILineFinder LineFinder { get { return m_LineFinder; } }
     public ICornerFinder CornerFinder { get { return null; } }
     public ICircleFinder CircleFinder { get { return null; } }
     public EvreBex.SyriZa GetSubImgCopy(EvreBex.SyriZa pImgSrc, System.Drawing.Rectangle rectSelectedRegion, bool b4ByteAlign) { return null; }
@@ -229,47 +255,5 @@ public class CameraPluginFactoryMethod : IIPManager
         public int SaveParams(string strKey) { return LoadParams(strKey); }
         public int LoadAllParams(ref int nKeyCount) { nKeyCount = m_Keys.Count; return IImageOpBaseErrors.IMGOP_NOERR; }
         public int SaveAllParams() { return IImageOpBaseErrors.IMGOP_NOERR; }
-    }
-
-    /// <summary>The overlay settings of the display; it draws the crosshair, the rest needs the plug-in's window.</summary>
-    private class Overlay : IIPGraphics
-    {
-        public event DeviceDelegates.ValueChangedDelegate<System.Drawing.Rectangle> EvImgCopyRegionChanged;
-        public IIPDrawWindow DrawWin { get; set; }
-        public TCalibData CalibData { get; set; }
-        public int StartChangeROI() { return IImageOpBaseErrors.IMGOP_UNKNOWN_ERROR; }
-        public int EndChangeROI() { return IImageOpBaseErrors.IMGOP_UNKNOWN_ERROR; }
-        public bool IsSettingROI() { return false; }
-        public IROI ROIRef { get; set; }
-        public bool DrawROI { get; set; }
-        public int StartCopyImgRegion() { return IImageOpBaseErrors.IMGOP_UNKNOWN_ERROR; }
-        public void AbortCopyImgRegion() { }
-        public System.Drawing.Rectangle GetImgCopyRegion() { return System.Drawing.Rectangle.Empty; }
-        public bool DrawCrosshair { get; set; }
-        public double[] DrawCircleDiams { get; set; } = new double[0];
-        public double this[int nIndex] { get { return DrawCircleDiams[nIndex]; } set { DrawCircleDiams[nIndex] = value; } }
-        public void AddDrawCircle(double fDiam, double fXpos, double fYpos) { AddDrawCircle(fDiam); }
-        public void AddDrawCircle(double fDiam) { DrawCircleDiams = DrawCircleDiams.Concat(new[] { fDiam }).ToArray(); }
-        public void ClearDrawCircles() { DrawCircleDiams = new double[0]; }
-        public void AddAddPoint(IPDblPoint pt) { }
-        public void ClearAddPoints() { }
-        public System.Drawing.Color ROIColor { get; set; }
-        public System.Drawing.Color CircleColor { get; set; }
-        public void SaveSettings() { }
-        public void LoadSettings() { }
-        public string SettingsFile { get; set; }
-        public System.Drawing.Color DrawColor { set { ROIColor = value; } }
-        public IIPDisplayProps.EDisplayUnit DisplayUnit { get; set; }
-
-        public void DrawOverlay(System.Drawing.Graphics pGraphics)
-        {
-            if (!DrawCrosshair) return;
-            System.Drawing.RectangleF r = pGraphics.VisibleClipBounds;
-            using (var aPen = new System.Drawing.Pen(ROIColor))
-            {
-                pGraphics.DrawLine(aPen, r.Left, r.Top + r.Height / 2, r.Right, r.Top + r.Height / 2);
-                pGraphics.DrawLine(aPen, r.Left + r.Width / 2, r.Top, r.Left + r.Width / 2, r.Bottom);
-            }
-        }
     }
 }

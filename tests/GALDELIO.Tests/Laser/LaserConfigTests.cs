@@ -46,22 +46,21 @@ namespace GALDELIO.Tests.Laser
                     ((Control)Field(aForm, "textBoxBeamRole")).Text = "Beam1";
                     ((Control)Field(aForm, "textBoxBeamAssembly")).Text = typeof(FormLaserConfig).Assembly.Location;
                     ((Control)Field(aForm, "textBoxLaserRole")).Text = "Laser1";
-                    ((ComboBox)Field(aForm, "comboBoxLaserType")).SelectedItem = "LPKFIPGYLPB1";
+                    ((Control)Field(aForm, "textBoxLaserAssembly")).Text = typeof(FormLaserConfig).Assembly.Location;
+                    ((ComboBox)Field(aForm, "comboBoxLaserType")).SelectedItem = "GALDELIO.DriverSources.GALDELIOLaserSLDP10_Cur";
                     Click(aForm, "buttonAddEntry_Click");
                     Click(aForm, "buttonSaveConfig_Click");
                 }
 
-                // The laser manager reads both lists from the folder and reports the beam that it
-                // cannot load (its type is not in the build).
-                List<IErrorContainer> aErrors = new List<IErrorContainer>();
+                // The laser manager reads both lists from the folder and loads the beam with its laser.
+                LaserBench.ForgetLoadedLists();
                 using (GALDELIOLaserManager aManager = new GALDELIOLaserManager())
                 {
-                    aManager.OnLaserManError += e => aErrors.Add(e);
+                    aManager.SetParamFilePath(strDir);
                     aManager.Init(0, strDir);
-                    Assert.False(aManager.Initialized);
-                    Assert.Equal(0, aManager.BeamCount);
+                    Assert.True(aManager.Initialized);
+                    Assert.IsAssignableFrom<GALDELIOLaserSLDP10>(Assert.Single(aManager.Beams).Laser);
                 }
-                Assert.Contains("GALDELIOBeamInLaser", Assert.Single(Assert.Single(aErrors).Errors).Descr);
 
                 PluginDescriptions aList = (PluginDescriptions)new GALDELIOPluginManagerInitXml<ILaserManager>("GALDELIOPlugins", 0).Read();
                 Assert.Single(aList);
@@ -73,50 +72,95 @@ namespace GALDELIO.Tests.Laser
                 GALDELIOLaserPluginInitParam aData = (GALDELIOLaserPluginInitParam)aReader.Read("Beam1_0");
                 Assert.Equal("Beam1", aData.m_BeamName);
                 Assert.Equal("Laser1", aData.m_pLaserPluginDescr.Role);
-                Assert.Equal("LPKFIPGYLPB1", aData.m_pLaserPluginDescr.TypeName);
+                // The beam creates the laser the entry names.
+                using (IDisposable aLaser = (IDisposable)new PluginLaserIOFactory().CreateObject(aData.m_pLaserPluginDescr.FileName, aData.m_pLaserPluginDescr.TypeName))
+                    Assert.IsAssignableFrom<GALDELIOLaserSLDP10>(aLaser);
             }
             finally
             {
+                LaserBench.ForgetLoadedLists();
                 Directory.Delete(strDir, true);
             }
         }
-    
+
+        [Fact]
+        public void TheManagerLoadsTheListedBeamWithItsLaserAndSensorAndConnectsIt()
+        {
+            string strDir = Path.Combine(Path.GetTempPath(), "LaserMan_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(strDir);
+            try
+            {
+                using (GALDELIOLaserManager aManager = LaserBench.Load(strDir, "GALDELIOBeamInLaser"))
+                {
+                    Assert.True(aManager.Initialized);
+                    IBeamIO aBeam = Assert.Single(aManager.Beams);
+                    Assert.Equal("GALDELIOBeamInLaser", aBeam.GetType().Name);
+                    Assert.IsType<BenchLaser>(aBeam.Laser);
+                    Assert.Equal("Laser1_0", aBeam.Laser.RoleName);
+                    Assert.IsAssignableFrom<IPowerSensorExternal>(aBeam.PowerSensor);
+
+                    // The power map starts from the laser's default points.
+                    int nCount = 0;
+                    aBeam.Powermap.GetNodeCount(ref nCount);
+                    Assert.Equal(4, nCount);
+
+                    Assert.False(aBeam.IsConnected());
+                    aManager.Connect(false);
+                    Assert.True(aBeam.IsConnected());
+                    aManager.Disconnect();
+                    Assert.False(aBeam.IsConnected());
+                }
+            }
+            finally
+            {
+                LaserBench.ForgetLoadedLists();
+                Directory.Delete(strDir, true);
+            }
+        }
+
         [Fact]
         public void TheShippedListsLoadTheIPGBeamWhoseLaserConnectsSwitchesOnAndTakesItsPower()
         {
-            // The laser manager loads its lists once a process, so this runs in the program's domain.
-            object aFacts = GALDELIO.Tests.CoreUI.ProgramDomain.Run(() =>
+            // The program's own Plugins.xml and GALDELIOPluginInit.xml beside it: beam
+            // GALDELIOBeamIPG with the IPG YLP-B1 laser, whose source is the idle stand-in. The
+            // laser keeps its serial client's settings beside the parameter folder.
+            string strRoot = Path.Combine(Path.GetTempPath(), "IPGLaser_" + Guid.NewGuid().ToString("N"));
+            string strParamDir = Path.Combine(strRoot, "Config", "Laser");
+            Directory.CreateDirectory(strParamDir);
+            List<IErrorContainer> aErrors = new List<IErrorContainer>();
+            try
             {
-                // The program's own Plugins.xml and GALDELIOPluginInit.xml beside it: beam
-                // GALDELIOBeamIPG with the IPG YLP-B1 laser, whose source is the idle stand-in. The
-                // laser keeps its serial client's settings beside the parameter folder.
-                string strRoot = Path.Combine(Path.GetTempPath(), "IPGLaser_" + Guid.NewGuid().ToString("N"));
-                string strParamDir = Path.Combine(strRoot, "Config", "Laser");
-                Directory.CreateDirectory(strParamDir);
-                List<string> aList = new List<string>();
+                LaserBench.ForgetLoadedLists();
                 using (GALDELIOLaserManager aManager = new GALDELIOLaserManager())
                 {
-                    aManager.OnLaserManError += e => aList.Add("error " + e);
+                    aManager.OnLaserManError += e => aErrors.Add(e);
                     aManager.SetParamFilePath(strParamDir);
-                    aManager.Init(0, AppDomain.CurrentDomain.BaseDirectory);
-                    IBeamIO aBeam = aManager.GetBeam("Beam1");
-                    IpgYlpB1Laser aLaser = (IpgYlpB1Laser)aBeam.Laser;
+                    aManager.Init(0, Path.GetDirectoryName(typeof(GALDELIOLaserManager).Assembly.Location));
+                    IBeamIO aBeam = Assert.Single(aManager.Beams);
+                    IpgYlpB1Laser aLaser = Assert.IsType<IpgYlpB1Laser>(aBeam.Laser);
+
                     aManager.Connect(false);
-                    aList.Add(string.Format("connected {0} {1}", aManager.Connected, aLaser.Connected));
-                    aList.Add("enable " + aBeam.EnableLaser(true, VerifyState.NoVerify));
-                    aList.Add("power " + aBeam.SetPowerControlInput(50.0, VerifyState.NoVerify));
-                    Result eResult = aLaser.GetDeviceStatus(DeviceStatusType.DeviceStatus, out int nStatus, out string strStatus);
-                    aList.Add(string.Format("status {0} {1} {2}", (int)eResult, nStatus, strStatus.Substring(0, 30)));
+                    Assert.True(aManager.Connected);
+                    Assert.True(aLaser.Connected);
+                    Assert.Equal(0, aBeam.EnableLaser(true, VerifyState.NoVerify));
+                    Assert.Equal(0, aBeam.SetPowerControlInput(50.0, VerifyState.NoVerify));
+
+                    // An idle source: no status bit set, each bit read as clear.
+                    Assert.Equal(Result.OK, aLaser.GetDeviceStatus(DeviceStatusType.DeviceStatus, out int nStatus, out string strStatus));
+                    Assert.Equal(0, nStatus);
+                    Assert.StartsWith("Bit 0 not set. Bit 1 not set. ", strStatus);
+
                     aManager.Disconnect();
-                    aList.Add("disconnected " + !aBeam.IsConnected());
+                    Assert.False(aBeam.IsConnected());
                     aManager.DeInit();
                 }
+            }
+            finally
+            {
+                LaserBench.ForgetLoadedLists();
                 Directory.Delete(strRoot, true);
-                AppDomain.CurrentDomain.SetData("IPG", aList.ToArray());
-            }, "IPG");
-
-            // An idle source: no status bit set, each bit read as clear.
-            Assert.Equal(new[] { "connected True True", "enable 0", "power 0", "status 0 0 Bit 0 not set. Bit 1 not set. ", "disconnected True" }, (string[])aFacts);
+            }
+            Assert.Empty(aErrors);
         }
     }
 }
