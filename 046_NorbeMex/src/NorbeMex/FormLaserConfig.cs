@@ -119,7 +119,7 @@ namespace NorbeMex
             this.comboBoxLaserType.Items.Add("GALDELIO.DriverSources.GALDELIOLaserSLDP10_Cur");
             this.comboBoxLaserType.Items.Add("GALDELIO.DriverSources.GALDELIOLaserSLDP10_TOn");
             this.comboBoxLaserType.Items.Add("GALDELIO.DriverSources.GALDELIOLaserSLDP10_TOff");
-            this.comboBoxLaserType.Items.Add("LPKFIPGYLPB1");
+            this.comboBoxLaserType.Items.Add("GALDELIO.Core.IPGYLPB1.IpgYlpB1Laser");
             this.comboBoxLaserType.Items.Add("PelnoVel");
             this.comboBoxLaserType.SelectedIndex = 0;
 
@@ -1503,13 +1503,13 @@ namespace NorbeMex
             
             // String.Compare here is case-sensitive, so only the exact item text selects the
             // special assembly.
-            nRes = String.Compare(this.comboBoxLaserType.SelectedItem.ToString(), "LPKFIPGYLPB1");
+            nRes = String.Compare(this.comboBoxLaserType.SelectedItem.ToString(), "GALDELIO.Core.IPGYLPB1.IpgYlpB1Laser");
             if (nRes == 0)
             {
                 // Changing the assembly text raises TextChanged, which stores the set. The
                 // explicit call below still runs when the text was already the same and no event
                 // fired.
-                this.textBoxLaserAssembly.Text = "GALDELIO.Core.IPGYLPB1.dll";
+                this.textBoxLaserAssembly.Text = "GALDELIO.exe";
             }
             else
             {
