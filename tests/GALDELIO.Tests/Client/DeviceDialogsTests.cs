@@ -77,10 +77,13 @@ namespace GALDELIO.Tests.Client
             ((TabControl)page.Parent).SelectedTab = page;
             Application.DoEvents();
             button.PerformClick();
+            ((Button)form.Controls.Find("buttonSetOpticalMasterOscillatorState", true).Single()).PerformClick();
 
-            // The laser is not connected: it answers so, and the form's log shows its answer.
+            // The laser is not connected: it answers so, and the form's log shows its answers.
             var log = (ListBox)form.ControlStatusLog.Controls.Find("listBoxStatus", true).Single();
-            Assert.Contains("GetLatchedPower=", Assert.Single(log.Items.Cast<object>()).ToString());
+            Assert.Equal(2, log.Items.Count);
+            Assert.Contains("GetLatchedPower=", log.Items[0].ToString());
+            Assert.Contains("EnableLaser=", log.Items[1].ToString());
             Assert.Equal(Result.OK, laser.ShowDialog(DialogID.ClientDeviceSettings, DialogState.HIDE));
             form.Close();
         }

@@ -32,7 +32,7 @@ namespace GALDELIO.Core.IPGYLPB1
       // choice afterwards.
       comboBoxSetBoosterState.SelectedItem = LaserBoosterState.ON;
       FillEnumerationComboBox(comboBoxSetOpticalMasterOscillatorState, typeof(LaserOscillatorState));
-      comboBoxSetOpticalMasterOscillatorState.SelectedItem = false;
+      comboBoxSetOpticalMasterOscillatorState.SelectedItem = GALDELIO.Core.Client.IContracts.Enumerations.State.LaserOscillatorState.OFF;
 
       FillEnumerationComboBox(comboBoxSetBoosterStateVerify, typeof(VerifyState));
       comboBoxSetBoosterStateVerify.SelectedItem = VerifyState.NoVerify;
@@ -67,7 +67,7 @@ namespace GALDELIO.Core.IPGYLPB1
     /// </summary>
     public bool LaserOscillatorState
     {
-      get { return (bool)comboBoxSetOpticalMasterOscillatorState.SelectedItem; }
+      get { return GALDELIO.Core.Client.IContracts.Enumerations.State.LaserOscillatorState.ON.Equals(comboBoxSetOpticalMasterOscillatorState.SelectedItem); }
     }
     /// <summary>
     /// VerifyLevel for laseroscillator commands
