@@ -219,7 +219,7 @@ namespace GALDELIO.Pritalio.UI
         /// <summary>
         /// toolpath element transformations for alignment checks
         /// </summary>
-        private IList<MachineLogicController.sToolpathElement> myToolpathElements;
+        private IList<MachineLogicController.sToolpathElement> myToolpathElements = new List<MachineLogicController.sToolpathElement>();
 
         /// <summary>
         /// activated toolpath ids
@@ -281,8 +281,8 @@ namespace GALDELIO.Pritalio.UI
         private int myToolRepetitionCount;
         private double myContourSpeed;
         private uint myProcessTransactionID;
-        private int[] myToolpathTransactionLink;
-        private double[] myToolpathElementLength;
+        private int[] myToolpathTransactionLink = new int[0];
+        private double[] myToolpathElementLength = new double[0];
 
         /// <summary>
         /// last in the system fine adjusted tool id

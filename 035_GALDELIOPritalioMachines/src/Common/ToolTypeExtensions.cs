@@ -134,6 +134,7 @@ namespace GALDELIO.Pritalio.Machines.Common
             {
                 case ToolType.ENDMILL_STANDARD:
                 case ToolType.EndMill:
+                case ToolType.ToolTypeMill:
                     thePritalioToolType = PritalioToolType.ENDMILL_STANDARD;
                     break;
 
@@ -142,6 +143,7 @@ namespace GALDELIO.Pritalio.Machines.Common
                     break;
 
                 case ToolType.DRILLBIT:
+                case ToolType.ToolTypeDrill:
                     thePritalioToolType = PritalioToolType.DRILLING;
                     break;
 

@@ -33,7 +33,7 @@ namespace GALDELIO.Tests.PritalioUI
         {
             var aTexts = new List<string>();
             var aHolders = new List<string>();
-            process(DialogResult.Cancel, aTexts, aHolders, (aDatas, aMachine, aPanel) =>
+            process(DialogResult.Cancel, null, aTexts, aHolders, (aDatas, aMachine, aPanel) =>
             {
                 Assert.Equal(10.0, aDatas.AllProcessingCycle, 6);
                 Assert.DoesNotContain(aTexts, t => t.Contains("No robot detected."));
@@ -46,24 +46,47 @@ namespace GALDELIO.Tests.PritalioUI
 
         /// <summary>
         /// The operator agreeing to insert the missing tool: the spindle is switched off and the manual tool
-        /// exchange opens with the machine's tools, then the unknown-tool and the empty-holder entries (before,
-        /// the form lacked its resources and the two entries were null). The exchange cancelled, the tool check
-        /// asks again, as long as the tool is missing; declined then, the job ends.
+        /// exchange opens with the library's drilling and milling tools, then the unknown-tool and the
+        /// empty-holder entries (before, the shipped tools' types were read under no Pritalio tool type and the
+        /// list held the two entries only). The exchange cancelled, the tool check asks again, as long as the
+        /// tool is missing; declined then, the job ends.
         /// </summary>
         [Fact]
         public void AgreeingToInsertTheMissingToolOpensTheManualToolExchangeWithTheHolderChoices()
         {
             var aHolders = new List<string>();
-            process(DialogResult.OK, new List<string>(), aHolders, (aDatas, aMachine, aPanel) =>
-                Assert.Equal(new[] { "UNKNOWN", "NONE" }, aHolders.Skip(aHolders.Count - 2)));
+            process(DialogResult.OK, null, new List<string>(), aHolders, (aDatas, aMachine, aPanel) =>
+                Assert.Equal(new[] { "End mill 1.0 mm", "Spiral drill 1.0 mm", "UNKNOWN", "NONE" }, aHolders));
+        }
+
+        /// <summary>
+        /// The phase's tool chosen in the manual tool exchange is taken (its task for the machine's spindle
+        /// found); the tool check asking again, the operator goes on, and the job passes the
+        /// fiducials' camera-area check (before, the camera offset was not a number and the check asked
+        /// forever) to the toolpath's depth mode, which asks to raise the magazine; the machine's transactions
+        /// meanwhile find the job's element table (before, it was null).
+        /// </summary>
+        [Fact]
+        public void TheToolInsertedThroughTheManualToolExchangeIsMountedAndTheJobGoesOnToTheToolpath()
+        {
+            var aTexts = new List<string>();
+            var aHolders = new List<string>();
+            process(DialogResult.OK, DialogResult.Retry, aTexts, aHolders, (aDatas, aMachine, aPanel) =>
+            {
+                // the exchange opened once: the chosen tool was taken
+                Assert.Equal(4, aHolders.Count);
+                Assert.DoesNotContain(aTexts, t => t.Contains("S1283"));
+                Assert.Contains(aTexts, t => t.Contains("ConfirmRaise"));
+            });
         }
 
         /// <summary>
         /// Connects the virtual machine, makes a phase with a 10 mm toolpath, chooses it and starts the
         /// process-phase operation; modal forms are answered with theAnswer (the manual tool exchange with
-        /// Cancel, its holder choices kept); then theCheck runs.
+        /// Cancel, its holder choices kept; or, given theAfterInsert, with the phase's tool chosen and
+        /// continued, the next form then answered with theAfterInsert); then theCheck runs.
         /// </summary>
-        private static void process(DialogResult theAnswer, List<string> theTexts, List<string> theHolders,
+        private static void process(DialogResult theAnswer, DialogResult? theAfterInsert, List<string> theTexts, List<string> theHolders,
             Action<GALDELIO.CPro2DBase.UI.MachineProcessDatas, MachineLogicController, ViewFramePositioning> theCheck)
         {
             using (var aDocument = new OccDocument())
@@ -74,6 +97,7 @@ namespace GALDELIO.Tests.PritalioUI
                 typeof(UILogicController).GetField("myStatusServer", Fields).SetValue(aController, aStatusServer);
                 MachineLogicController aMachine = aController.MachineControllerPritalio;
                 var anAnswer = DialogResult.OK;
+                string aToolName = null;
                 var anAnswerer = new Timer { Interval = 200 };
                 anAnswerer.Tick += (s, e) =>
                 {
@@ -82,12 +106,22 @@ namespace GALDELIO.Tests.PritalioUI
                         var aCombo = aForm is FormManualToolExchange ? (ComboBox)typeof(FormManualToolExchange).GetField("myToolsComboBox", Fields).GetValue(aForm) : null;
                         if (aCombo != null)
                         {
-                            // the form cancelled, the warning comes again: declined then
                             theHolders.AddRange(aCombo.Items.Cast<object>().Select(i => i.ToString()));
+                            if (theAfterInsert != null)
+                            {
+                                // the phase's tool inserted, then the next form answered as given
+                                aCombo.SelectedItem = aToolName;
+                                anAnswer = theAfterInsert.Value;
+                                ((Button)typeof(FormManualToolExchange).GetField("myContinueBtn", Fields).GetValue(aForm)).PerformClick();
+                                continue;
+                            }
+                            // the form cancelled, the warning comes again: declined then
                             anAnswer = DialogResult.Cancel;
                         }
                         theTexts.AddRange(aForm.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>().Concat(new[] { c })).Select(c => c.Text));
                         aForm.DialogResult = aCombo != null ? DialogResult.Cancel : anAnswer;
+                        if (anAnswer == theAfterInsert)
+                            anAnswer = DialogResult.OK;
                     }
                 };
                 anAnswerer.Start();
@@ -99,7 +133,9 @@ namespace GALDELIO.Tests.PritalioUI
                 aDocumentSet(aController, new GALDELIO.Core.Utility.EventArgs.DocumentEventArgs(aDocument));
                 var aDatas = aController.ProcessDatas;
                 int aPhase = aDatas.PhaseModel.CreatePhase("Milling top", 23, false, true);
-                int aTool = aDatas.ToolModel.CreateTool(aController.ToolLibrary.ToolDataHandler.GetAvailableToolClasses().First());
+                var aClass = aController.ToolLibrary.ToolDataHandler.GetAvailableToolClasses().First();
+                aToolName = aClass.Name;
+                int aTool = aDatas.ToolModel.CreateTool(aClass);
                 aDatas.ToolpathModel.CreateToolpath(aPhase, aTool, new List<Toolpath2DElement> { new Toolpath2DElement(new Point2D(10, 10), new Point2D(20, 10), Toolpath2DElementType.TypeSegment) });
 
                 // the machining view as the program's start builds it, open, and the phase chosen in the positioning panel

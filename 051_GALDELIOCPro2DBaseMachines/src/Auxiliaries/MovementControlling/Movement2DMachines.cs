@@ -135,7 +135,7 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.MovementControlling
         /// </summary>
         public Result GetCameraOffset(Point2D thePosition_mm, ref Point2D theOffset_mm)
         {
-            Point2D aSetOffset = m_Machine.Settings2D.Camera.Offset_mm ?? new Point2D();
+            Point2D aSetOffset = m_Machine.Settings2D.Camera.Offset_mm ?? new Point2D(0, 0);
             if (useCameraOffsetGrid(thePosition_mm))
             {
                 double aX = thePosition_mm.X, aY = thePosition_mm.Y, aXNew = thePosition_mm.X, aYNew = thePosition_mm.Y;
