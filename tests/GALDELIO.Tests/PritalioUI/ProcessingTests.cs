@@ -106,13 +106,15 @@ namespace GALDELIO.Tests.PritalioUI
                         var aCombo = aForm is FormManualToolExchange ? (ComboBox)typeof(FormManualToolExchange).GetField("myToolsComboBox", Fields).GetValue(aForm) : null;
                         if (aCombo != null)
                         {
+                            bool anInsert = theAfterInsert != null && theHolders.Count == 0;
                             theHolders.AddRange(aCombo.Items.Cast<object>().Select(i => i.ToString()));
-                            if (theAfterInsert != null)
+                            if (anInsert)
                             {
-                                // the phase's tool inserted, then the next form answered as given
+                                // the phase's tool inserted (once), then the next form answered as given
                                 aCombo.SelectedItem = aToolName;
                                 anAnswer = theAfterInsert.Value;
-                                ((Button)typeof(FormManualToolExchange).GetField("myContinueBtn", Fields).GetValue(aForm)).PerformClick();
+                                var aContinue = (Button)typeof(FormManualToolExchange).GetField("myContinueBtn", Fields).GetValue(aForm);
+                                aForm.BeginInvoke(new Action(aContinue.PerformClick));
                                 continue;
                             }
                             // the form cancelled, the warning comes again: declined then
