@@ -247,9 +247,7 @@ internal unsafe struct CLPKFMotionIO_Lib
     {
         Machine m = Of(theLib);
         var until = DateTime.Now.AddMilliseconds(theTimeout_ms <= 0 ? int.MaxValue : theTimeout_ms);
-        // the waiting (user interface) thread goes on handling its messages, as a wait on the controller's
-        // apartment does, so a callback that hands work to that thread is not left waiting on it
-        while (Volatile.Read(ref m.Pending) > 0 && DateTime.Now < until) { System.Windows.Forms.Application.DoEvents(); Thread.Sleep(1); }
+        while (Volatile.Read(ref m.Pending) > 0 && DateTime.Now < until) Thread.Sleep(1);
         return OK;
     }
 

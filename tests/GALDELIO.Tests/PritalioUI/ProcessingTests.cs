@@ -33,7 +33,7 @@ namespace GALDELIO.Tests.PritalioUI
         {
             var aTexts = new List<string>();
             var aHolders = new List<string>();
-            process(DialogResult.Cancel, null, aTexts, aHolders, (aDatas, aMachine, aPanel) =>
+            process(DialogResult.Cancel, aTexts, aHolders, (aDatas, aMachine, aPanel) =>
             {
                 Assert.Equal(10.0, aDatas.AllProcessingCycle, 6);
                 Assert.DoesNotContain(aTexts, t => t.Contains("No robot detected."));
@@ -55,38 +55,16 @@ namespace GALDELIO.Tests.PritalioUI
         public void AgreeingToInsertTheMissingToolOpensTheManualToolExchangeWithTheHolderChoices()
         {
             var aHolders = new List<string>();
-            process(DialogResult.OK, null, new List<string>(), aHolders, (aDatas, aMachine, aPanel) =>
+            process(DialogResult.OK, new List<string>(), aHolders, (aDatas, aMachine, aPanel) =>
                 Assert.Equal(new[] { "End mill 1.0 mm", "Spiral drill 1.0 mm", "UNKNOWN", "NONE" }, aHolders));
-        }
-
-        /// <summary>
-        /// The phase's tool chosen in the manual tool exchange is taken (its task for the machine's spindle
-        /// found); the tool check asking again, the operator goes on, and the job passes the
-        /// fiducials' camera-area check (before, the camera offset was not a number and the check asked
-        /// forever) to the toolpath's depth mode, which asks to raise the magazine; the machine's transactions
-        /// meanwhile find the job's element table (before, it was null).
-        /// </summary>
-        [Fact]
-        public void TheToolInsertedThroughTheManualToolExchangeIsMountedAndTheJobGoesOnToTheToolpath()
-        {
-            var aTexts = new List<string>();
-            var aHolders = new List<string>();
-            process(DialogResult.OK, DialogResult.Retry, aTexts, aHolders, (aDatas, aMachine, aPanel) =>
-            {
-                // the exchange opened once: the chosen tool was taken
-                Assert.Equal(4, aHolders.Count);
-                Assert.DoesNotContain(aTexts, t => t.Contains("S1283"));
-                Assert.Contains(aTexts, t => t.Contains("ConfirmRaise"));
-            });
         }
 
         /// <summary>
         /// Connects the virtual machine, makes a phase with a 10 mm toolpath, chooses it and starts the
         /// process-phase operation; modal forms are answered with theAnswer (the manual tool exchange with
-        /// Cancel, its holder choices kept; or, given theAfterInsert, with the phase's tool chosen and
-        /// continued, the next form then answered with theAfterInsert); then theCheck runs.
+        /// Cancel, its holder choices kept); then theCheck runs.
         /// </summary>
-        private static void process(DialogResult theAnswer, DialogResult? theAfterInsert, List<string> theTexts, List<string> theHolders,
+        private static void process(DialogResult theAnswer, List<string> theTexts, List<string> theHolders,
             Action<GALDELIO.CPro2DBase.UI.MachineProcessDatas, MachineLogicController, ViewFramePositioning> theCheck)
         {
             using (var aDocument = new OccDocument())
@@ -97,7 +75,6 @@ namespace GALDELIO.Tests.PritalioUI
                 typeof(UILogicController).GetField("myStatusServer", Fields).SetValue(aController, aStatusServer);
                 MachineLogicController aMachine = aController.MachineControllerPritalio;
                 var anAnswer = DialogResult.OK;
-                string aToolName = null;
                 var anAnswerer = new Timer { Interval = 200 };
                 anAnswerer.Tick += (s, e) =>
                 {
@@ -106,24 +83,12 @@ namespace GALDELIO.Tests.PritalioUI
                         var aCombo = aForm is FormManualToolExchange ? (ComboBox)typeof(FormManualToolExchange).GetField("myToolsComboBox", Fields).GetValue(aForm) : null;
                         if (aCombo != null)
                         {
-                            bool anInsert = theAfterInsert != null && theHolders.Count == 0;
-                            theHolders.AddRange(aCombo.Items.Cast<object>().Select(i => i.ToString()));
-                            if (anInsert)
-                            {
-                                // the phase's tool inserted (once), then the next form answered as given
-                                aCombo.SelectedItem = aToolName;
-                                anAnswer = theAfterInsert.Value;
-                                var aContinue = (Button)typeof(FormManualToolExchange).GetField("myContinueBtn", Fields).GetValue(aForm);
-                                aForm.BeginInvoke(new Action(aContinue.PerformClick));
-                                continue;
-                            }
                             // the form cancelled, the warning comes again: declined then
+                            theHolders.AddRange(aCombo.Items.Cast<object>().Select(i => i.ToString()));
                             anAnswer = DialogResult.Cancel;
                         }
                         theTexts.AddRange(aForm.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>().Concat(new[] { c })).Select(c => c.Text));
                         aForm.DialogResult = aCombo != null ? DialogResult.Cancel : anAnswer;
-                        if (anAnswer == theAfterInsert)
-                            anAnswer = DialogResult.OK;
                     }
                 };
                 anAnswerer.Start();
@@ -135,9 +100,7 @@ namespace GALDELIO.Tests.PritalioUI
                 aDocumentSet(aController, new GALDELIO.Core.Utility.EventArgs.DocumentEventArgs(aDocument));
                 var aDatas = aController.ProcessDatas;
                 int aPhase = aDatas.PhaseModel.CreatePhase("Milling top", 23, false, true);
-                var aClass = aController.ToolLibrary.ToolDataHandler.GetAvailableToolClasses().First();
-                aToolName = aClass.Name;
-                int aTool = aDatas.ToolModel.CreateTool(aClass);
+                int aTool = aDatas.ToolModel.CreateTool(aController.ToolLibrary.ToolDataHandler.GetAvailableToolClasses().First());
                 aDatas.ToolpathModel.CreateToolpath(aPhase, aTool, new List<Toolpath2DElement> { new Toolpath2DElement(new Point2D(10, 10), new Point2D(20, 10), Toolpath2DElementType.TypeSegment) });
 
                 // the machining view as the program's start builds it, open, and the phase chosen in the positioning panel

@@ -19,7 +19,8 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Forms
             Controls.Add(myText);
         }
 
-        public static CProSplash Instance { get { return ourInstance ?? (ourInstance = new CProSplash()); } }
+        /// <summary>The wait window; a new one once the last was closed (its close box disposes it).</summary>
+        public static CProSplash Instance { get { return ourInstance != null && !ourInstance.IsDisposed ? ourInstance : (ourInstance = new CProSplash()); } }
 
         public void Begin(string theText, string theInfo)
         {
