@@ -45,6 +45,7 @@ namespace GALDELIO.Pritalio.UI
         headPosition = UILogicController.InstanceRP.MachiningDisplay.DrawProcessedPresentation(elementNumber);
         // the processed element moves the progress on and updates the time estimate
         UILogicController.InstanceRP.MachineProcessing.elementFinisher(elementNumber);
+        estimateRemainingPhaseDuration(elementNumber);
         // myAtomicTransaction stays true from here until the tool change handling ends. Both the
         // normal exit and the failure exit reset it.
         myAtomicTransaction = true;

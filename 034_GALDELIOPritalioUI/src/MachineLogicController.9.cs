@@ -282,11 +282,13 @@ namespace GALDELIO.Pritalio.UI
 
       // Progress is only shown once the remaining time has dropped below the start value, which
       // also keeps the division by myStartProcessCycles away from a zero reference at the first
-      // element. The value set is remaining over start times 100, so 30 of 120 left gives 25.
+      // element. The value set is remaining over start times 100, so 30 of 120 left gives 25; the
+      // positioning view shows the remaining seconds beside it.
       double progress = myStartProcessCycles - onesRemainingCycleTime;
       if (progress > 0.0)
       {
         (UILogicController.MainFrame as FormMainFrame).Progressable.SetValue((int)(onesRemainingCycleTime / this.myStartProcessCycles * 100));
+        SetViewEstimation((UILogicController.MainFrame as FormMainFrame).PositioningViewFrame, onesRemainingCycleTime);
       }
     }
 
