@@ -157,6 +157,9 @@ namespace GALDELIO.Pritalio.UI
           // A new log window is created on every request, so several can be open at once.
           new FormSyreDex().Show(myDialog);
           break;
+        case ServiceOperationEventArgs.ServiceOperations.ShowDebugConsole:
+          new FormSMCUIVDEBUGCommand().Show(myDialog);
+          break;
       }
     }
 

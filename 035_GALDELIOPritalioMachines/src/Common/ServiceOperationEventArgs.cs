@@ -49,7 +49,11 @@ namespace GALDELIO.Pritalio.Machines.Common
       /// <summary>
       /// Shows the MSRDataLoggerGUI
       /// </summary>
-      ShowMSRDataLoggerGUI          
+      ShowMSRDataLoggerGUI,
+      /// <summary>
+      /// Shows the controller debug console
+      /// </summary>
+      ShowDebugConsole
     }
     #endregion Enumerations
 

@@ -656,6 +656,12 @@ namespace GALDELIO.Pritalio.Machines.Properties {
             }
         }
         
+        internal static string DEBUG_CONSOLE_ELLIPSIS {
+            get {
+                return ResourceManager.GetString("DEBUG_CONSOLE_ELLIPSIS", resourceCulture);
+            }
+        }
+        
         internal static string MachineDynDimensions {
             get {
                 return ResourceManager.GetString("MachineDynDimensions", resourceCulture);

@@ -29,6 +29,7 @@ namespace GALDELIO.Pritalio.Machines.UI
       this.buttonToolExchangeDialog = new System.Windows.Forms.Button();
       this.buttonMillingWidthAdjusterConfig = new System.Windows.Forms.Button();
       this.buttonMSRDataLoggerGUI = new System.Windows.Forms.Button();
+      this.buttonDebugConsole = new System.Windows.Forms.Button();
       this.tableLayoutPanelMain.SuspendLayout();
       this.SuspendLayout();
       // 
@@ -45,10 +46,11 @@ namespace GALDELIO.Pritalio.Machines.UI
       this.tableLayoutPanelMain.Controls.Add(this.buttonShowLifeTimeData, 1, 10);
       this.tableLayoutPanelMain.Controls.Add(this.buttonCalibrationAdjustment, 1, 12);
       this.tableLayoutPanelMain.Controls.Add(this.buttonMSRDataLoggerGUI, 1, 14);
+      this.tableLayoutPanelMain.Controls.Add(this.buttonDebugConsole, 1, 16);
       this.tableLayoutPanelMain.Dock = System.Windows.Forms.DockStyle.Fill;
       this.tableLayoutPanelMain.Location = new System.Drawing.Point(0, 0);
       this.tableLayoutPanelMain.Name = "tableLayoutPanelMain";
-      this.tableLayoutPanelMain.RowCount = 17;
+      this.tableLayoutPanelMain.RowCount = 19;
       this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 5F));
       this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 50F));
       this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 40F));
@@ -64,9 +66,11 @@ namespace GALDELIO.Pritalio.Machines.UI
       this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 40F));
       this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 10F));
       this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 40F));
+      this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 10F));
+      this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 40F));
       this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 50F));
       this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 5F));
-      this.tableLayoutPanelMain.Size = new System.Drawing.Size(312, 373);
+      this.tableLayoutPanelMain.Size = new System.Drawing.Size(312, 423);
       this.tableLayoutPanelMain.TabIndex = 0;
       // 
       // buttonCalibrationAdjustment
@@ -139,13 +143,23 @@ namespace GALDELIO.Pritalio.Machines.UI
       this.buttonMSRDataLoggerGUI.Text = Resources.MSR_DATA_LOGGER;
       this.buttonMSRDataLoggerGUI.UseVisualStyleBackColor = true;
       // 
+      // buttonDebugConsole
+      // 
+      this.buttonDebugConsole.Dock = System.Windows.Forms.DockStyle.Fill;
+      this.buttonDebugConsole.Location = new System.Drawing.Point(8, 369);
+      this.buttonDebugConsole.Name = "buttonDebugConsole";
+      this.buttonDebugConsole.Size = new System.Drawing.Size(296, 34);
+      this.buttonDebugConsole.TabIndex = 7;
+      this.buttonDebugConsole.Text = Resources.DEBUG_CONSOLE_ELLIPSIS;
+      this.buttonDebugConsole.UseVisualStyleBackColor = true;
+      // 
       // ServiceModeOperations
       // 
       this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
       this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-      this.ClientSize = new System.Drawing.Size(312, 373);
+      this.ClientSize = new System.Drawing.Size(312, 423);
       this.Controls.Add(this.tableLayoutPanelMain);
-      this.MinimumSize = new System.Drawing.Size(320, 400);
+      this.MinimumSize = new System.Drawing.Size(320, 450);
       this.Name = "ServiceModeOperations";
       this.Text = Resources.OPERATION;
       this.tableLayoutPanelMain.ResumeLayout(false);
@@ -162,5 +176,6 @@ namespace GALDELIO.Pritalio.Machines.UI
     private Button buttonShowLifeTimeData;
     private Button buttonCalibrationAdjustment;
     private Button buttonMSRDataLoggerGUI;
+    private Button buttonDebugConsole;
   }
 }

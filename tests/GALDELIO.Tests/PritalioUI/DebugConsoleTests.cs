@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using GALDELIO.Pritalio.UI;
 using GALDELIO.Tests.CoreUI;
@@ -39,6 +40,26 @@ namespace GALDELIO.Tests.PritalioUI
             }, "lists");
 
             Assert.Equal("ERR|> M56 1|/> m012|ERR|> M56 1", aLists);
+        }
+
+        // Machine > Service machining: the service dialog's debug-console button opens the console, owned by that dialog.
+        [Fact]
+        public void TheServiceDialogOpensTheConsole()
+        {
+            var aController = PritalioApp.Host(null);
+            var aMachine = GALDELIO.Tests.Machines.VirtualMachine.Create(GALDELIO.Tests.Machines.VirtualMachine.NewConfigPath());
+            typeof(GALDELIO.CPro2DBase.UI.MachineLogicController).GetField("myMachine", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(aController.MachineControllerPritalio, aMachine);
+            Assert.True(GALDELIO.Core.UI.UILogicController.OperationStack.StartOperation((int)OperationID.ServiceMachining));
+            Form aDialog = Application.OpenForms.OfType<GALDELIO.Pritalio.Machines.UI.ServiceModeOperations>().Single();
+            try
+            {
+                ((Button)aDialog.Controls.Find("buttonDebugConsole", true).Single()).PerformClick();
+                Assert.Same(aDialog, Application.OpenForms.OfType<FormSMCUIVDEBUGCommand>().Single().Owner);
+            }
+            finally
+            {
+                aDialog.Close();
+            }
         }
     }
 }
