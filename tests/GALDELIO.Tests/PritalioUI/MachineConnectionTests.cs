@@ -31,6 +31,7 @@ namespace GALDELIO.Tests.PritalioUI
                 Assert.False(aMachine.IsMachineConnected);
                 Assert.False(aDialog.IsMachineConnected);
                 aDialog.Close();
+                aMachine.Pritalio.MotionIO.WaitExecutionFinished(5000);
             }
         }
 
@@ -55,9 +56,48 @@ namespace GALDELIO.Tests.PritalioUI
                 }
                 finally
                 {
-                    aPritalio.Connection.DisconnectDevice();
+                    disconnect(aPritalio);
                 }
             }
+        }
+
+        /// <summary>
+        /// The camera's settings entry of the machine menu, started by its id on the connected machine: the camera operation's
+        /// action reaches the machine's camera, which opens its image-processing plug-in's camera control dialog owned by the
+        /// main form.
+        /// </summary>
+        [Fact]
+        public void TheCameraSettingsOperationOpensThePluginsCameraControlDialogOwnedByTheMainForm()
+        {
+            using (var aDocument = new OccDocument())
+            {
+                var aPritalio = connectVirtual(aDocument).Pritalio;
+                try
+                {
+                    Assert.True(CoreController.OperationStack.StartOperation((int)OperationID.CAM_ShowSettings));
+                    Application.DoEvents();
+                    var aDialog = Application.OpenForms.OfType<IxtaNor.GALDELIOCamCtrlDlg>().Single();
+                    Assert.True(aDialog.Visible);
+                    Assert.Same(CoreController.MainFrame, aDialog.Owner);
+                    // closing hides it, the plug-in keeps it for the next opening: disposed, other tests find none
+                    aDialog.Close();
+                    aDialog.Dispose();
+                }
+                finally
+                {
+                    disconnect(aPritalio);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Disconnects the machine and lets the motion library's last callbacks run: one run later reaches this test's controller
+        /// while the next test's controller replaces it, without a main frame.
+        /// </summary>
+        private static void disconnect(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio)
+        {
+            thePritalio.Connection.DisconnectDevice();
+            thePritalio.MotionIO.WaitExecutionFinished(5000);
         }
 
         /// <summary>The program's controller over the document, its connection operation handed the virtual machine type.</summary>

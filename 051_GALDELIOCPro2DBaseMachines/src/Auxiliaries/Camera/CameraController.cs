@@ -187,6 +187,9 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
 
         public abstract int ImageHide();
 
+        /// <summary>Opens the settings dialog of the camera's image processing, owned by the main form.</summary>
+        public abstract Result ShowSettings();
+
         /// <summary>The camera's dialog; setting it makes it the camera view.</summary>
         public Form CameraDialog
         {

@@ -3,7 +3,7 @@ using GALDELIO.CPro2DBase.Machines.Controller;
 namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
 {
     /// <summary>
-    /// The operations the camera view starts on the machine (spiral search, overlay colour, focus height).
+    /// The operations the camera view starts on the machine (spiral search, overlay colour, focus height, image settings).
     /// </summary>
     public abstract class CameraOperationController2DBase
     {
@@ -37,6 +37,10 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
                     break;
                 case CameraDialogActions.SetCurrentHeightAsFocusHeight:
                     setCurrentHeightAsFocusHeight();
+                    break;
+                case CameraDialogActions.ShowPreferences:
+                case CameraDialogActions.CameraSettings:
+                    m_Machine.Camera.ShowSettings();
                     break;
             }
         }

@@ -212,6 +212,25 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
         }
         private string m_strActImageChainRoleName = string.Empty;
 
+        /// <summary>
+        /// Opens the plug-in's settings dialog of the active image chain, owned by the main form; a camera not
+        /// yet initialised is initialised first, as when its image is shown.
+        /// </summary>
+        public override Result ShowSettings()
+        {
+            Result aRes = InitCamera();
+            if (aRes != Result.OK)
+            {
+                return aRes;
+            }
+            ICamCtrlSettingsDlg aDialog = m_ipman.GetCamCtrlSettingsDlg(m_strActImageChainRoleName);
+            if (aDialog != null)
+            {
+                aDialog.OpenSettingsDlg(m_Machine.MainApplicationForm);
+            }
+            return Result.OK;
+        }
+
         protected CameraLensType DefaultLensType
         {
             get { return CameraLensType.L_SV_3519; }

@@ -99,6 +99,11 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
             return 0;
         }
 
+        public override Result ShowSettings()
+        {
+            return Result.CameraNotAvailable;
+        }
+
         public override bool KeepToolInClamp { get; set; }
 
         public override void OverwriteWithDefaultSettings()
