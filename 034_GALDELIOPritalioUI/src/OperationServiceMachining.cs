@@ -160,6 +160,10 @@ namespace GALDELIO.Pritalio.UI
         case ServiceOperationEventArgs.ServiceOperations.ShowDebugConsole:
           new FormSMCUIVDEBUGCommand().Show(myDialog);
           break;
+        case ServiceOperationEventArgs.ServiceOperations.ShowLaserConfiguration:
+          using (var aLaserConfig = new Laser.GALDELIOLaserConfigDlg())
+            aLaserConfig.OpenDialog(myDialog);
+          break;
       }
     }
 

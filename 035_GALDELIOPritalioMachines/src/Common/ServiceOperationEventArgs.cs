@@ -53,7 +53,11 @@ namespace GALDELIO.Pritalio.Machines.Common
       /// <summary>
       /// Shows the controller debug console
       /// </summary>
-      ShowDebugConsole
+      ShowDebugConsole,
+      /// <summary>
+      /// Shows the laser configuration dialog
+      /// </summary>
+      ShowLaserConfiguration
     }
     #endregion Enumerations
 

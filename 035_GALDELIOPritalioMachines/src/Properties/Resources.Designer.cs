@@ -662,6 +662,12 @@ namespace GALDELIO.Pritalio.Machines.Properties {
             }
         }
         
+        internal static string LASER_CONFIGURATION_ELLIPSIS {
+            get {
+                return ResourceManager.GetString("LASER_CONFIGURATION_ELLIPSIS", resourceCulture);
+            }
+        }
+        
         internal static string MachineDynDimensions {
             get {
                 return ResourceManager.GetString("MachineDynDimensions", resourceCulture);

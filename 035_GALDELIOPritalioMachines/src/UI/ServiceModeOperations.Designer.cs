@@ -30,6 +30,7 @@ namespace GALDELIO.Pritalio.Machines.UI
       this.buttonMillingWidthAdjusterConfig = new System.Windows.Forms.Button();
       this.buttonMSRDataLoggerGUI = new System.Windows.Forms.Button();
       this.buttonDebugConsole = new System.Windows.Forms.Button();
+      this.buttonLaserConfiguration = new System.Windows.Forms.Button();
       this.tableLayoutPanelMain.SuspendLayout();
       this.SuspendLayout();
       // 
@@ -47,10 +48,11 @@ namespace GALDELIO.Pritalio.Machines.UI
       this.tableLayoutPanelMain.Controls.Add(this.buttonCalibrationAdjustment, 1, 12);
       this.tableLayoutPanelMain.Controls.Add(this.buttonMSRDataLoggerGUI, 1, 14);
       this.tableLayoutPanelMain.Controls.Add(this.buttonDebugConsole, 1, 16);
+      this.tableLayoutPanelMain.Controls.Add(this.buttonLaserConfiguration, 1, 18);
       this.tableLayoutPanelMain.Dock = System.Windows.Forms.DockStyle.Fill;
       this.tableLayoutPanelMain.Location = new System.Drawing.Point(0, 0);
       this.tableLayoutPanelMain.Name = "tableLayoutPanelMain";
-      this.tableLayoutPanelMain.RowCount = 19;
+      this.tableLayoutPanelMain.RowCount = 21;
       this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 5F));
       this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 50F));
       this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 40F));
@@ -68,9 +70,11 @@ namespace GALDELIO.Pritalio.Machines.UI
       this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 40F));
       this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 10F));
       this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 40F));
+      this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 10F));
+      this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 40F));
       this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 50F));
       this.tableLayoutPanelMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 5F));
-      this.tableLayoutPanelMain.Size = new System.Drawing.Size(312, 423);
+      this.tableLayoutPanelMain.Size = new System.Drawing.Size(312, 473);
       this.tableLayoutPanelMain.TabIndex = 0;
       // 
       // buttonCalibrationAdjustment
@@ -153,13 +157,23 @@ namespace GALDELIO.Pritalio.Machines.UI
       this.buttonDebugConsole.Text = Resources.DEBUG_CONSOLE_ELLIPSIS;
       this.buttonDebugConsole.UseVisualStyleBackColor = true;
       // 
+      // buttonLaserConfiguration
+      // 
+      this.buttonLaserConfiguration.Dock = System.Windows.Forms.DockStyle.Fill;
+      this.buttonLaserConfiguration.Location = new System.Drawing.Point(8, 419);
+      this.buttonLaserConfiguration.Name = "buttonLaserConfiguration";
+      this.buttonLaserConfiguration.Size = new System.Drawing.Size(296, 34);
+      this.buttonLaserConfiguration.TabIndex = 8;
+      this.buttonLaserConfiguration.Text = Resources.LASER_CONFIGURATION_ELLIPSIS;
+      this.buttonLaserConfiguration.UseVisualStyleBackColor = true;
+      // 
       // ServiceModeOperations
       // 
       this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
       this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-      this.ClientSize = new System.Drawing.Size(312, 423);
+      this.ClientSize = new System.Drawing.Size(312, 473);
       this.Controls.Add(this.tableLayoutPanelMain);
-      this.MinimumSize = new System.Drawing.Size(320, 450);
+      this.MinimumSize = new System.Drawing.Size(320, 500);
       this.Name = "ServiceModeOperations";
       this.Text = Resources.OPERATION;
       this.tableLayoutPanelMain.ResumeLayout(false);
@@ -177,5 +191,6 @@ namespace GALDELIO.Pritalio.Machines.UI
     private Button buttonCalibrationAdjustment;
     private Button buttonMSRDataLoggerGUI;
     private Button buttonDebugConsole;
+    private Button buttonLaserConfiguration;
   }
 }

@@ -195,7 +195,7 @@ namespace GALDELIO.Pritalio.Machines.UI
     /// </summary>
     private void initEventConnection()
     {
-      // Maps each button to its operation, so one click handler serves all eight buttons. Add
+      // Maps each button to its operation, so one click handler serves all nine buttons. Add
       // throws on a duplicate key, so every button may appear only once.
       this.m_ServiceOperations = new Dictionary<Button, ServiceOperationEventArgs.ServiceOperations>();
 
@@ -207,6 +207,7 @@ namespace GALDELIO.Pritalio.Machines.UI
       this.m_ServiceOperations.Add(this.buttonCalibrationAdjustment, ServiceOperationEventArgs.ServiceOperations.ShowCalibrationAdjustment);
       this.m_ServiceOperations.Add(this.buttonMSRDataLoggerGUI, ServiceOperationEventArgs.ServiceOperations.ShowMSRDataLoggerGUI);
       this.m_ServiceOperations.Add(this.buttonDebugConsole, ServiceOperationEventArgs.ServiceOperations.ShowDebugConsole);
+      this.m_ServiceOperations.Add(this.buttonLaserConfiguration, ServiceOperationEventArgs.ServiceOperations.ShowLaserConfiguration);
 
       // Subscribes only the buttons in the map; a button added in the designer but left out here
       // raises no operation.

@@ -46,11 +46,7 @@ namespace GALDELIO.Tests.PritalioUI
         [Fact]
         public void TheServiceDialogOpensTheConsole()
         {
-            var aController = PritalioApp.Host(null);
-            var aMachine = GALDELIO.Tests.Machines.VirtualMachine.Create(GALDELIO.Tests.Machines.VirtualMachine.NewConfigPath());
-            typeof(GALDELIO.CPro2DBase.UI.MachineLogicController).GetField("myMachine", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(aController.MachineControllerPritalio, aMachine);
-            Assert.True(GALDELIO.Core.UI.UILogicController.OperationStack.StartOperation((int)OperationID.ServiceMachining));
-            Form aDialog = Application.OpenForms.OfType<GALDELIO.Pritalio.Machines.UI.ServiceModeOperations>().Single();
+            Form aDialog = ServiceDialog();
             try
             {
                 ((Button)aDialog.Controls.Find("buttonDebugConsole", true).Single()).PerformClick();
@@ -60,6 +56,79 @@ namespace GALDELIO.Tests.PritalioUI
             {
                 aDialog.Close();
             }
+        }
+
+        // Machine > Service machining: the laser configuration button opens the (modal) laser configuration; its
+        // Load, given the program's Plugins.xml as a user picks it, lists the shipped beam with its laser.
+        [Fact]
+        public void TheServiceDialogOpensTheLaserConfigurationWhichLoadsTheShippedList()
+        {
+            Form aDialog = ServiceDialog();
+            string aShown = null;
+            bool isChosen = false;
+            const BindingFlags aAll = BindingFlags.NonPublic | BindingFlags.Instance;
+            // the answerer picks the program's Plugins.xml in the file dialog and confirms the note, while the
+            // driver's tick waits in the Load it pressed
+            using (var anAnswerer = new Timer { Interval = 100 })
+            using (var aDriver = new Timer { Interval = 100 })
+            {
+                anAnswerer.Tick += (s, e) =>
+                {
+                    Form[] aForms = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray();
+                    Form aFile = aForms.FirstOrDefault(f => f.GetType().Name == "DialogForm");
+                    Form aNote = aForms.FirstOrDefault(f => f.GetType().Name.Contains("MessageBox"));
+                    if (aFile != null && !isChosen)
+                    {
+                        isChosen = true;
+                        object aBrowser = aFile.GetType().GetFields(aAll).First(f => typeof(CommonDialog).IsAssignableFrom(f.FieldType)).GetValue(aFile);
+                        ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", aAll).GetValue(aBrowser)).Text =
+                            System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(NorbeMex.FormLaserConfig).Assembly.Location), "Plugins.xml");
+                        typeof(FileDialog).GetMethod("OnClickOpenSaveButton", aAll).Invoke(aBrowser, new object[] { null, EventArgs.Empty });
+                    }
+                    else if (aNote != null)
+                    {
+                        aNote.DialogResult = DialogResult.OK;
+                        aNote.Close();
+                    }
+                };
+                aDriver.Tick += (s, e) =>
+                {
+                    var aConfig = Application.OpenForms.OfType<NorbeMex.FormLaserConfig>().FirstOrDefault(f => f.Visible);
+                    if (aConfig == null || aShown != null) return;
+                    aShown = "";
+                    try
+                    {
+                        ((Button)aConfig.Controls.Find("buttonLoadConfig", true).Single()).PerformClick();
+                        aShown = string.Join("|", ((ListBox)aConfig.Controls.Find("listBoxEntry", true).Single()).Items.Cast<object>())
+                            + "/" + ((ComboBox)aConfig.Controls.Find("comboBoxLaserType", true).Single()).SelectedItem;
+                    }
+                    finally
+                    {
+                        aConfig.Close();
+                    }
+                };
+                anAnswerer.Start();
+                aDriver.Start();
+                try
+                {
+                    ((Button)aDialog.Controls.Find("buttonLaserConfiguration", true).Single()).PerformClick();
+                }
+                finally
+                {
+                    aDialog.Close();
+                }
+            }
+            Assert.Equal("Beam1/GALDELIO.Core.IPGYLPB1.IpgYlpB1Laser", aShown);
+        }
+
+        // The service dialog of Machine > Service machining, a virtual machine connected.
+        private static Form ServiceDialog()
+        {
+            var aController = PritalioApp.Host(null);
+            var aMachine = GALDELIO.Tests.Machines.VirtualMachine.Create(GALDELIO.Tests.Machines.VirtualMachine.NewConfigPath());
+            typeof(GALDELIO.CPro2DBase.UI.MachineLogicController).GetField("myMachine", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(aController.MachineControllerPritalio, aMachine);
+            Assert.True(GALDELIO.Core.UI.UILogicController.OperationStack.StartOperation((int)OperationID.ServiceMachining));
+            return Application.OpenForms.OfType<GALDELIO.Pritalio.Machines.UI.ServiceModeOperations>().Single();
         }
     }
 }
