@@ -166,7 +166,7 @@ namespace GALDELIO.Pritalio.UI
 
                 foreach (Material lMaterial in lToolDataHandler.GetAvailableMaterials())
                 {
-                    this.Pritalio.Settings2D.Material.Material_InsertedType = lMaterial.Name;
+                    this.Pritalio.Settings2D.Material.Material_InsertedType = lMaterial.GUID;
                     break;
                 }
             }

@@ -156,7 +156,7 @@ namespace GALDELIO.Pritalio.UI
             // provided the machine has a laser unit.
             if (!GALDELIO.Pritalio.Machines.Common.ToolTypeExtensions.IsLaserTool(toolClass.Type))
             {
-                if (this.Pritalio.Laser != null)
+                if (this.Pritalio.PritalioLaser != null)
                 {
                     this.Pritalio.PritalioLaser.EnableLaser(false, 0);
                 }

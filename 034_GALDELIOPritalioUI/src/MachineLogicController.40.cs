@@ -96,13 +96,13 @@ namespace GALDELIO.Pritalio.UI
             {
                 GALDELIO.Core.ToolLibrary.Material aProjectMaterial = null;
 
-                // The machine is updated only when the name differs, so tool info is refreshed
+                // The machine is updated only when the material differs, so tool info is refreshed
                 // only on an actual material change.
                 if (OperationMaterialProperties.GetProjectMaterial(out aProjectMaterial)
-                    && Pritalio.Settings2D.Material.Material_InsertedType != aProjectMaterial.Name)
+                    && Pritalio.Settings2D.Material.Material_InsertedType != aProjectMaterial.GUID)
                 {
                     // Update the machine with the new projects material setting
-                    Pritalio.Settings2D.Material.Material_InsertedType = aProjectMaterial.Name;
+                    Pritalio.Settings2D.Material.Material_InsertedType = aProjectMaterial.GUID;
                     UpdateToolInfo();
                 }
 
@@ -143,7 +143,7 @@ namespace GALDELIO.Pritalio.UI
                 ProcessTools.ActualMaterial = UILogicController.InstanceRP.ToolLibrary.ToolDataHandler.FindMaterial(GALDELIO.Core.ToolLibrary.Enumerations.StandardMaterials.FR4);
 
             if (Pritalio != null && Pritalio.IsConnected && GALDELIO.Core.ToolLibrary.Material.IsValid(ProcessTools.ActualMaterial))
-                Pritalio.Settings2D.Material.Material_InsertedType = ProcessTools.ActualMaterial.Name;
+                Pritalio.Settings2D.Material.Material_InsertedType = ProcessTools.ActualMaterial.GUID;
 
             // The default rectangle is applied only when the machine has none, so an existing area
             // is kept.

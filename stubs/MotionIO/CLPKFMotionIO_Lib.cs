@@ -1,8 +1,8 @@
 // Stand-in for the native motion library of the machine's controller (CLPKFMotionIO_Lib and the
 // ATL strings it hands out), which 021 GALDELIO.Core.MotionIO.GALDELIOMotionIO wraps. The machine
 // is not here: the library answers as a connected, idle machine would. Axes hold their positions
-// and move when told, script commands are accepted, and after each command the position and
-// transaction callbacks fire on the library's own thread, as the controller's do.
+// and move when told, script commands are accepted, and after each command the position callbacks
+// fire on the library's own thread before Wait returns, and the transaction callback on another.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -37,7 +37,7 @@ internal unsafe struct CLPKFMotionIO_Lib
         internal string Response = string.Empty;
         internal IntPtr StringBuffer;
         internal IntPtr Arg, OnEvent, OnChanging, OnChanged, OnTransaction;
-        internal readonly BlockingCollection<Action> Queue = new BlockingCollection<Action>();
+        internal readonly BlockingCollection<Action> Queue = new BlockingCollection<Action>(), Transactions = new BlockingCollection<Action>();
         internal int Pending;
         internal volatile bool Deleted;
     }
@@ -56,9 +56,11 @@ internal unsafe struct CLPKFMotionIO_Lib
         var m = new Machine();
         for (int i = 0; i < 26; i++) { m.Min[i] = -1e9; m.Max[i] = 1e9; m.Velocity[i] = 10; m.Resolution[i] = 1; }
         lock (s_Machines) { lib->m_Id = ++s_NextId; s_Machines[lib->m_Id] = m; }
-        var worker = new Thread(() => { foreach (var a in m.Queue.GetConsumingEnumerable()) { if (!m.Deleted) a(); Interlocked.Decrement(ref m.Pending); } });
-        worker.IsBackground = true;
+        var worker = new Thread(() => { foreach (var a in m.Queue.GetConsumingEnumerable()) { if (!m.Deleted) a(); Interlocked.Decrement(ref m.Pending); } m.Transactions.CompleteAdding(); });
+        var reporter = new Thread(() => { foreach (var a in m.Transactions.GetConsumingEnumerable()) if (!m.Deleted) a(); });
+        worker.IsBackground = reporter.IsBackground = true;
         worker.Start();
+        reporter.Start();
         return lib;
     }
 
@@ -99,7 +101,9 @@ internal unsafe struct CLPKFMotionIO_Lib
                 Call(m.OnChanging, typeof(PositionChanged), m.Arg, theMask, p[1], p[2], p[3], p[4], p[5], p[6]);
                 Call(m.OnChanged, typeof(PositionChanged), m.Arg, theMask, p[1], p[2], p[3], p[4], p[5], p[6]);
             }
-            Call(m.OnTransaction, typeof(TransactionFinished), m.Arg, id);
+            // the command is done once its moves are reported; its transaction is reported on a thread of its
+            // own, so a host handler that waits for the thread sitting in Wait holds no later command
+            m.Transactions.Add(() => Call(m.OnTransaction, typeof(TransactionFinished), m.Arg, id));
         });
         return OK;
     }

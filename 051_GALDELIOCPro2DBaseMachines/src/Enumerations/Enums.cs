@@ -146,7 +146,6 @@ namespace GALDELIO.CPro2DBase.Machines.Enumerations
         Laser,
         LaserHead,
         LaserMarking,
-        Laser_HEAD,
         Laser_SPINDLE_HEAD,
         MECHANICAL,
         MILDRILL,
@@ -161,7 +160,6 @@ namespace GALDELIO.CPro2DBase.Machines.Enumerations
         MillingSpindle,
         MillingSpindle3D,
         MulticamHead,
-        NF_HEAD,
         NONE_HEAD,
         Nibbler,
         None,
@@ -192,6 +190,9 @@ namespace GALDELIO.CPro2DBase.Machines.Enumerations
         // the camera head offset teaching names the camera and the working (mill-drill) head so
         mtCameraHead = Camera,
         mtWorkingHead = Mill,
+        // 034's head switch names the laser head and the head of every other tool as 035's tool exchange picks them
+        NF_HEAD = Laser,
+        Laser_HEAD = Mill,
     }
 
 	/// <summary>

@@ -33,7 +33,7 @@ namespace GALDELIO.Tests.PritalioUI
         {
             var aTexts = new List<string>();
             var aHolders = new List<string>();
-            process(DialogResult.Cancel, aTexts, aHolders, (aDatas, aMachine, aPanel) =>
+            process(DialogResult.Cancel, null, aTexts, aHolders, (aDatas, aMachine, aPanel) =>
             {
                 Assert.Equal(10.0, aDatas.AllProcessingCycle, 6);
                 Assert.DoesNotContain(aTexts, t => t.Contains("No robot detected."));
@@ -55,16 +55,42 @@ namespace GALDELIO.Tests.PritalioUI
         public void AgreeingToInsertTheMissingToolOpensTheManualToolExchangeWithTheHolderChoices()
         {
             var aHolders = new List<string>();
-            process(DialogResult.OK, new List<string>(), aHolders, (aDatas, aMachine, aPanel) =>
+            process(DialogResult.OK, null, new List<string>(), aHolders, (aDatas, aMachine, aPanel) =>
                 Assert.Equal(new[] { "End mill 1.0 mm", "Spiral drill 1.0 mm", "UNKNOWN", "NONE" }, aHolders));
+        }
+
+        /// <summary>
+        /// The phase's tool chosen in the manual tool exchange and the tool check then passed over, the
+        /// job confirms the toolpath's depth mode, switches to the milling head for the end mill (before,
+        /// every tool that is not a laser was sent to the laser head, which the S62 lacks, and the job
+        /// ended there) and goes on to the tool change, which finds the tool's task for the inserted
+        /// material (before, the material was kept under its name and read as its GUID, and the missing
+        /// tool was asked for without end) and asks the tool changer for it (the untaught magazine holds
+        /// no spot with the tool, so the change fails there, as the exchange did). The motion
+        /// library's wait meanwhile returns while the machine's callbacks wait for the user-interface
+        /// thread (before, the job hung in it).
+        /// </summary>
+        [Fact]
+        public void TheJobWithTheInsertedToolSwitchesToTheMillingHeadAndGoesOnToTheToolChange()
+        {
+            var aTexts = new List<string>();
+            process(DialogResult.OK, DialogResult.Retry, aTexts, new List<string>(), (aDatas, aMachine, aPanel) =>
+            {
+                Assert.Contains(aTexts, t => t.Contains("ConfirmRaise"));
+                Assert.Equal(GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.Mill, aMachine.Pritalio.Head.ActiveHead);
+                // the tool change was asked for the tool of the phase's toolpath
+                int anAskedTool = (int)typeof(MachineLogicController).GetField("myAbortedToolID", Fields).GetValue(aMachine);
+                Assert.NotEmpty(aDatas.ToolModel.GetAssignedToolpaths(anAskedTool));
+            });
         }
 
         /// <summary>
         /// Connects the virtual machine, makes a phase with a 10 mm toolpath, chooses it and starts the
         /// process-phase operation; modal forms are answered with theAnswer (the manual tool exchange with
-        /// Cancel, its holder choices kept); then theCheck runs.
+        /// Cancel, its holder choices kept; or, given theAfterInsert, with the phase's tool chosen and
+        /// continued, the next form then answered with theAfterInsert); then theCheck runs.
         /// </summary>
-        private static void process(DialogResult theAnswer, List<string> theTexts, List<string> theHolders,
+        private static void process(DialogResult theAnswer, DialogResult? theAfterInsert, List<string> theTexts, List<string> theHolders,
             Action<GALDELIO.CPro2DBase.UI.MachineProcessDatas, MachineLogicController, ViewFramePositioning> theCheck)
         {
             using (var aDocument = new OccDocument())
@@ -75,6 +101,7 @@ namespace GALDELIO.Tests.PritalioUI
                 typeof(UILogicController).GetField("myStatusServer", Fields).SetValue(aController, aStatusServer);
                 MachineLogicController aMachine = aController.MachineControllerPritalio;
                 var anAnswer = DialogResult.OK;
+                string aToolName = null;
                 var anAnswerer = new Timer { Interval = 200 };
                 anAnswerer.Tick += (s, e) =>
                 {
@@ -83,12 +110,22 @@ namespace GALDELIO.Tests.PritalioUI
                         var aCombo = aForm is FormManualToolExchange ? (ComboBox)typeof(FormManualToolExchange).GetField("myToolsComboBox", Fields).GetValue(aForm) : null;
                         if (aCombo != null)
                         {
-                            // the form cancelled, the warning comes again: declined then
                             theHolders.AddRange(aCombo.Items.Cast<object>().Select(i => i.ToString()));
+                            if (theAfterInsert != null)
+                            {
+                                // the phase's tool inserted, then the next form answered as given
+                                aCombo.SelectedItem = aToolName;
+                                anAnswer = theAfterInsert.Value;
+                                ((Button)typeof(FormManualToolExchange).GetField("myContinueBtn", Fields).GetValue(aForm)).PerformClick();
+                                continue;
+                            }
+                            // the form cancelled, the warning comes again: declined then
                             anAnswer = DialogResult.Cancel;
                         }
                         theTexts.AddRange(aForm.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>().Concat(new[] { c })).Select(c => c.Text));
                         aForm.DialogResult = aCombo != null ? DialogResult.Cancel : anAnswer;
+                        if (anAnswer == theAfterInsert)
+                            anAnswer = DialogResult.OK;
                     }
                 };
                 anAnswerer.Start();
@@ -100,7 +137,9 @@ namespace GALDELIO.Tests.PritalioUI
                 aDocumentSet(aController, new GALDELIO.Core.Utility.EventArgs.DocumentEventArgs(aDocument));
                 var aDatas = aController.ProcessDatas;
                 int aPhase = aDatas.PhaseModel.CreatePhase("Milling top", 23, false, true);
-                int aTool = aDatas.ToolModel.CreateTool(aController.ToolLibrary.ToolDataHandler.GetAvailableToolClasses().First());
+                var aClass = aController.ToolLibrary.ToolDataHandler.GetAvailableToolClasses().First();
+                aToolName = aClass.Name;
+                int aTool = aDatas.ToolModel.CreateTool(aClass);
                 aDatas.ToolpathModel.CreateToolpath(aPhase, aTool, new List<Toolpath2DElement> { new Toolpath2DElement(new Point2D(10, 10), new Point2D(20, 10), Toolpath2DElementType.TypeSegment) });
 
                 // the machining view as the program's start builds it, open, and the phase chosen in the positioning panel
