@@ -36,7 +36,7 @@ namespace GALDELIO.Pritalio.UI
             bool forceAdjustment;
             double millingDepth;
 
-            isDepthGiven = !double.IsNaN(theDepth);
+            isDepthGiven = !double.IsInfinity(theDepth);
             if (isDepthGiven)
             {
                 if (Pritalio.ToolController.MillingDepthAdjuster.HasToolSensor)

@@ -256,6 +256,13 @@ namespace GALDELIO.Pritalio.UI
 
         private System.Windows.Forms.Timer mySpoolerTimer;
 
+        /// <summary>The spooler hands the job's elements to the machine, one at each tick of its timer.</summary>
+        public MachineLogicController()
+        {
+            mySpoolerTimer = new System.Windows.Forms.Timer();
+            mySpoolerTimer.Tick += processSpooler;
+        }
+
         private bool isSpoolerActive;
 
         private bool isProcessActive;
