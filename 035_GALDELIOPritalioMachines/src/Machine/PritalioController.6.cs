@@ -479,11 +479,12 @@ namespace GALDELIO.Pritalio.Machines.Machine
     /// </summary>
     public sealed class AbsentOption
     {
-      internal static readonly AbsentOption Instance = new AbsentOption();
+      internal static readonly AbsentOption Instance = new AbsentOption(), SwitchedOff = new AbsentOption { myState = TripleState.Off };
+      private TripleState myState = TripleState.Not_available;
 
       public bool IsPresent { get { return false; } }
       public bool IsAvailable { get { return false; } }
-      public TripleState State { get { return TripleState.Not_available; } }
+      public TripleState State { get { return myState; } }
       public string Barcode { get { return string.Empty; } }
       public double CurrentInMilliAmpere { get { return 0; } }
       public double CurrentAirPressureInBar { get { return 0; } }
@@ -542,8 +543,8 @@ namespace GALDELIO.Pritalio.Machines.Machine
     #endregion
 
     #region material placement for the spindle start
-    /// <summary>These machines have no material placement unit.</summary>
-    public AbsentOption MaterialPlacement { get { return AbsentOption.Instance; } }
+    /// <summary>These machines have no material placement unit: placement is off, so the spindle start asks for no placed material.</summary>
+    public AbsentOption MaterialPlacement { get { return AbsentOption.SwitchedOff; } }
     /// <summary>No cast link unit on these machines.</summary>
     public AbsentOption CastLink { get { return null; } }
     #endregion

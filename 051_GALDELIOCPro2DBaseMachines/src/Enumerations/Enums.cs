@@ -379,7 +379,6 @@ namespace GALDELIO.CPro2DBase.Machines.Enumerations
 		LaserAutomatic,
 		MILLING_OR_ETCHING,
 		Milling,
-		Milling0_35mm,
 		Milling0_35mm_Higher,
 		MillingDepth25,
 		MillingDepth3D,
@@ -394,6 +393,8 @@ namespace GALDELIO.CPro2DBase.Machines.Enumerations
 		ThroughCut,
 		ThroughCut_Higher,
 		ParallelCalibratedDrill,
+		// the 0.35 mm milling mode that 034's depth check gives a pocket (or zero-depth) toolpath is the pocket mode its elements' pen state takes
+		Milling0_35mm = Pocket,
 	}
 
 	/// <summary>

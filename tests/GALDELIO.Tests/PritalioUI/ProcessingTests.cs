@@ -85,13 +85,76 @@ namespace GALDELIO.Tests.PritalioUI
         }
 
         /// <summary>
-        /// Connects the virtual machine, makes a phase with a 10 mm toolpath, chooses it and starts the
-        /// process-phase operation; modal forms are answered with theAnswer (the manual tool exchange with
-        /// Cancel, its holder choices kept; or, given theAfterInsert, with the phase's tool chosen and
-        /// continued, the next form then answered with theAfterInsert); then theCheck runs.
+        /// With the magazine taught (the phase's tool in spot 1, the change height, the adjuster ramp with its
+        /// depth calibration) and the clamp empty, the job takes the tool from spot 1, adjusts its depth on the
+        /// ramp and its spooler sends the first element, whose transaction the machine reports done. Before, the
+        /// spindle start asked for a material placement that the machine without a placement unit cannot make
+        /// valid, and the element's pen state refused the toolpath's 0.35 mm milling mode (FunctionNotImplemented).
+        /// The job stops there: the element's transaction finds the spindle turning and aborts the job.
+        /// </summary>
+        [Fact]
+        public void WithTheToolInTheTaughtMagazineTheJobChangesTheToolAndProcessesTheFirstElement()
+        {
+            var aTexts = new List<string>();
+            process(DialogResult.OK, null, aTexts, new List<string>(), (aDatas, aMachine, aPanel) =>
+            {
+                Assert.Equal(1, aMachine.Pritalio.ToolController.ActiveToolId);
+                Assert.Equal(0, (int)typeof(MachineLogicController).GetField("myOldElementNumber", Fields).GetValue(aMachine));
+                Assert.False(aMachine.IsMachineOperating);
+            }, teach);
+        }
+
+        /// <summary>
+        /// Teaches the magazine through the machine's settings and tool library as the set-up and the magazine
+        /// dialog store it (a new tool instance in spot 1 beyond the working area, the change height, the
+        /// adjuster ramp with its depth calibration) and counts the spindle as warm; the returned action puts
+        /// the tool back and stores the untaught magazine, ramp and heights, as other tests expect them.
+        /// </summary>
+        private static Action teach(MachineLogicController theMachine, GALDELIO.Core.ToolLibrary.ToolClass theTool)
+        {
+            var aPritalio = theMachine.Pritalio;
+            var aSettings = aPritalio.PritalioSettings;
+            var aSpot = aPritalio.ToolController.ToolHolderMagazine[1];
+            var aRamp = aSettings.MillingWidthAdjusterConfig;
+            double aChangeHeight = aSettings.ToolMagazineChangeHeight_mm;
+            aSettings.ToolMagazineChangeHeight_mm = 35;
+            // the spindle ran a moment ago: no warm-up
+            DateTime aSwitchOff = aSettings.WarmUpInfo.LastMotorSwitchOffTime;
+            aSettings.WarmUpInfo.LastMotorSwitchOffTime = DateTime.Now;
+            var aTools = (GALDELIO.Core.ToolLibrary.ToolDataHandler)aPritalio.ToolLibrary.ToolDataHandler;
+            aTools.CreateToolInstance(theTool, out GALDELIO.Core.ToolLibrary.ToolInstance anInstance);
+            aSpot.Position = new Point2D(20, 300);
+            aSpot.Tool = theTool.Name;
+            aSpot.ToolInstance_GUID = anInstance.GUID;
+            aSpot.ToolType_ClassId = theTool.ClassID;
+            aSettings.MillingWidthAdjusterConfig = new GALDELIO.Pritalio.Machines.SettingsManagement.PritalioSettings_AdjusterRamp
+            {
+                HighestPositionX = 100, HighestPositionY = 290, LowestPositionX = 140, LowestPositionY = 290,
+                DropHeight = 30, BlockHeight = 35, DepthUpperPoint_mm = 0.1, DistanceUpperPoint_Depth_mm = 5, DepthLowerPoint_mm = 1, DistanceLowerPoint_Depth_mm = 35,
+            };
+            return () =>
+            {
+                if (aPritalio.ToolController.ActiveToolId > 0)
+                    aPritalio.ToolController.RemoveTool();
+                aPritalio.ToolController.ToolHolderMagazine.UnderlyingSpots[0] = new GALDELIO.Pritalio.Machines.ToolControlling.ToolHolderMagazineSpot();
+                aTools.RemoveToolInstance(anInstance);
+                aSettings.MillingWidthAdjusterConfig = aRamp;
+                aSettings.ToolMagazineChangeHeight_mm = aChangeHeight;
+                aSettings.WarmUpInfo.LastMotorSwitchOffTime = aSwitchOff;
+                aSettings.SaveSettings();
+            };
+        }
+
+        /// <summary>
+        /// Connects the virtual machine, makes a phase with a 10 mm toolpath of three segments, chooses it and
+        /// starts the process-phase operation, taught first by theTeach when given (undone at the end); modal
+        /// forms are answered with theAnswer (the manual tool exchange with Cancel, its holder choices kept; or,
+        /// given theAfterInsert, with the phase's tool chosen and continued, the next form then answered with
+        /// theAfterInsert); once the job has ended, theCheck runs.
         /// </summary>
         private static void process(DialogResult theAnswer, DialogResult? theAfterInsert, List<string> theTexts, List<string> theHolders,
-            Action<GALDELIO.CPro2DBase.UI.MachineProcessDatas, MachineLogicController, ViewFramePositioning> theCheck)
+            Action<GALDELIO.CPro2DBase.UI.MachineProcessDatas, MachineLogicController, ViewFramePositioning> theCheck,
+            Func<MachineLogicController, GALDELIO.Core.ToolLibrary.ToolClass, Action> theTeach = null)
         {
             using (var aDocument = new OccDocument())
             using (var aStatusServer = new StatusInfoServer(new IPEndPoint(IPAddress.Loopback, 0)))
@@ -99,6 +162,9 @@ namespace GALDELIO.Tests.PritalioUI
                 UILogicController aController = PritalioApp.Host(aDocument);
                 // the status server the program's start opens
                 typeof(UILogicController).GetField("myStatusServer", Fields).SetValue(aController, aStatusServer);
+                // the fault monitor the start builds with the views
+                typeof(GALDELIO.CPro2DBase.UI.UILogicController).GetField("myFaultMonitorCtrl", Fields).SetValue(aController, new GALDELIO.Core.UI.FaultMonitorController(
+                    (GALDELIO.Core.FaultMonitor.FaultMonitorViewPanel)((FormMainFrame)CoreController.MainFrame).FaultMonitorViewFrame.FaultMonitorPanel));
                 MachineLogicController aMachine = aController.MachineControllerPritalio;
                 var anAnswer = DialogResult.OK;
                 string aToolName = null;
@@ -122,6 +188,9 @@ namespace GALDELIO.Tests.PritalioUI
                             // the form cancelled, the warning comes again: declined then
                             anAnswer = DialogResult.Cancel;
                         }
+                        // the clamp of the taught machine is empty
+                        if (theTeach != null && aForm is GALDELIO.Core.UI.Common.CoreResources.Controls.CProSpinBoxDialog aClamp)
+                            aClamp.SpinBoxSelected = TranslationController.tr("NoneToolText");
                         theTexts.AddRange(aForm.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>().Concat(new[] { c })).Select(c => c.Text));
                         aForm.DialogResult = aCombo != null ? DialogResult.Cancel : anAnswer;
                         if (anAnswer == theAfterInsert)
@@ -140,7 +209,8 @@ namespace GALDELIO.Tests.PritalioUI
                 var aClass = aController.ToolLibrary.ToolDataHandler.GetAvailableToolClasses().First();
                 aToolName = aClass.Name;
                 int aTool = aDatas.ToolModel.CreateTool(aClass);
-                aDatas.ToolpathModel.CreateToolpath(aPhase, aTool, new List<Toolpath2DElement> { new Toolpath2DElement(new Point2D(10, 10), new Point2D(20, 10), Toolpath2DElementType.TypeSegment) });
+                aDatas.ToolpathModel.CreateToolpath(aPhase, aTool, new List<Toolpath2DElement> { new Toolpath2DElement(new Point2D(10, 10), new Point2D(14, 10), Toolpath2DElementType.TypeSegment),
+                    new Toolpath2DElement(new Point2D(14, 10), new Point2D(17, 10), Toolpath2DElementType.TypeSegment), new Toolpath2DElement(new Point2D(17, 10), new Point2D(20, 10), Toolpath2DElementType.TypeSegment) });
 
                 // the machining view as the program's start builds it, open, and the phase chosen in the positioning panel
                 typeof(CoreController).GetMethod("createGraphicViewController", Fields).Invoke(aController, new object[] {
@@ -154,10 +224,24 @@ namespace GALDELIO.Tests.PritalioUI
                 aPanel.SetSelectedPhase(aPhase);
                 Assert.Equal("Milling top", aPanel.GetSelectedPhase().Name);
 
-                anAnswer = theAnswer;
-                CoreController.OperationStack.StartOperation((int)OperationID.ProcessAll);
-                anAnswerer.Dispose();
-                theCheck(aDatas, aMachine, aPanel);
+                Action anUndo = theTeach == null ? null : theTeach(aMachine, aClass);
+                try
+                {
+                    anAnswer = theAnswer;
+                    CoreController.OperationStack.StartOperation((int)OperationID.ProcessAll);
+                    // the spooler hands the elements on at its timer's ticks
+                    for (var aStart = DateTime.Now; aMachine.IsMachineOperating && DateTime.Now - aStart < TimeSpan.FromSeconds(30); )
+                    {
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(20);
+                    }
+                    anAnswerer.Dispose();
+                    theCheck(aDatas, aMachine, aPanel);
+                }
+                finally
+                {
+                    anUndo?.Invoke();
+                }
             }
         }
     }
