@@ -121,7 +121,7 @@ namespace GALDELIO.Tests.PritalioUI
             Assert.Equal("Beam1/GALDELIO.Core.IPGYLPB1.IpgYlpB1Laser", aShown);
         }
 
-        // The service dialog of Machine > Service machining, a virtual machine connected.
+        // The service dialog of Machine > Service machining, over a virtual machine that is not connected.
         private static Form ServiceDialog()
         {
             var aController = PritalioApp.Host(null);
