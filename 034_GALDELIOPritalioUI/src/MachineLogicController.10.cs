@@ -106,9 +106,9 @@ namespace GALDELIO.Pritalio.UI
       else
         ((HeadController)Pritalio.Head).GetHeadPosition(CurrentPosition.Actual, out headPosition);
 
-      // A spindle still turning above 1.0 at this point aborts an active job and switches the
-      // vacuum off. Outside a job the spindle is only stopped.
-      if (Pritalio.SpindleMotor.IsRotating && Pritalio.SpindleMotor.CurrentMotorRotation > 1.0)
+      // A spindle that was told to stop and still turns above 1.0 at this point aborts an active
+      // job and switches the vacuum off. Outside a job the spindle is only stopped.
+      if (Pritalio.SpindleMotor.ExpectedMotorRotation < 0.001 && Pritalio.SpindleMotor.CurrentMotorRotation > 1.0)
       {
         if (IsMachineOperating && IsMachineActive)
         {

@@ -147,7 +147,7 @@ namespace GALDELIO.Pritalio.UI
             // These flags are cleared before waiting for the drives, so other code already sees
             // the process as ended.
             IsMachineOperating = false;
-            myIsProcessAborted = true;
+            myIsProcessAborted = false;
             lockNonProcessingOperations(TripleState.Off);
 
             UILogicController.InstanceRP.StatusServer.SendMachineStatus(new MachineStatus(Environment.MachineName, MachineStatusType.OK, MachineStatusOriginCP.ProcessFinished, string.Empty));

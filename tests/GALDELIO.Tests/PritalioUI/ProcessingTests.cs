@@ -87,19 +87,22 @@ namespace GALDELIO.Tests.PritalioUI
         /// <summary>
         /// With the magazine taught (the phase's tool in spot 1, the change height, the adjuster ramp with its
         /// depth calibration) and the clamp empty, the job takes the tool from spot 1, adjusts its depth on the
-        /// ramp and its spooler sends the first element, whose transaction the machine reports done. Before, the
-        /// spindle start asked for a material placement that the machine without a placement unit cannot make
-        /// valid, and the element's pen state refused the toolpath's 0.35 mm milling mode (FunctionNotImplemented).
-        /// The job stops there: the element's transaction finds the spindle turning and aborts the job.
+        /// ramp, and its spooler sends the three elements, each reported done with the remaining time shown
+        /// beside the progress, and the job ends with the finished message. Before, the spindle start asked for
+        /// a material placement that the machine without a placement unit cannot make valid, the element's pen
+        /// state refused the toolpath's 0.35 mm milling mode (FunctionNotImplemented), the first element's
+        /// report aborted the job because the spindle turned, and the job's normal end was reported cancelled.
         /// </summary>
         [Fact]
-        public void WithTheToolInTheTaughtMagazineTheJobChangesTheToolAndProcessesTheFirstElement()
+        public void WithTheToolInTheTaughtMagazineTheJobRunsToItsEndWithProgressAndTimeEstimate()
         {
             var aTexts = new List<string>();
             process(DialogResult.OK, null, aTexts, new List<string>(), (aDatas, aMachine, aPanel) =>
             {
                 Assert.Equal(1, aMachine.Pritalio.ToolController.ActiveToolId);
-                Assert.Equal(0, (int)typeof(MachineLogicController).GetField("myOldElementNumber", Fields).GetValue(aMachine));
+                Assert.EndsWith(" s", ((Label)typeof(ViewFramePositioning).GetField("myEstimationLabel", Fields).GetValue(aPanel)).Text);
+                Assert.Contains(aTexts, t => t.Contains("T1171"));
+                Assert.DoesNotContain(aTexts, t => t.Contains("ShowProcessCanceled"));
                 Assert.False(aMachine.IsMachineOperating);
             }, teach);
         }
@@ -230,7 +233,9 @@ namespace GALDELIO.Tests.PritalioUI
                     anAnswer = theAnswer;
                     CoreController.OperationStack.StartOperation((int)OperationID.ProcessAll);
                     // the spooler hands the elements on at its timer's ticks
-                    for (var aStart = DateTime.Now; aMachine.IsMachineOperating && DateTime.Now - aStart < TimeSpan.FromSeconds(30); )
+                    // a taught job ends with the finished (or cancelled) message, which comes after the operating flag
+                    for (var aStart = DateTime.Now; (aMachine.IsMachineOperating || theTeach != null && !theTexts.Any(t => t.Contains("T2138") || t.Contains("T1170")))
+                        && DateTime.Now - aStart < TimeSpan.FromSeconds(30); )
                     {
                         Application.DoEvents();
                         System.Threading.Thread.Sleep(20);
