@@ -99,7 +99,7 @@ namespace GALDELIO.Pritalio.UI
       if (MachineProcessingController.ProcessErrors.NoError != myLastError)
         return false;
       ok = aMachine.StartProcessing(
-        ProcessTask.AllPhases,
+        ProcessTask.ProcessSelectedPhases,
         null,
         theForceContinueAborted);
       // Any refusal by StartProcessing is recorded as UserAbort.

@@ -108,6 +108,36 @@ namespace GALDELIO.Tests.PritalioUI
         }
 
         /// <summary>
+        /// The board production wizard, started by its id as the menu starts it, runs the job of the taught
+        /// magazine when Start is pressed and, at the job's end, receives its finished report: the wizard turns
+        /// to its last chapter with only Cancel left, and no finished message box is shown beside it. Before,
+        /// the wizard's job ran as a plain job: it ended with the finished message box and the wizard was never told.
+        /// </summary>
+        [Fact]
+        public void TheBoardProductionWizardRunsTheJobAndTurnsToItsFinishedChapter()
+        {
+            var aTexts = new List<string>();
+            GALDELIO.Pritalio.UI.Wizard.FormBPWizard aWizard = null;
+            process(DialogResult.OK, null, aTexts, new List<string>(), (aDatas, aMachine, aPanel) =>
+            {
+                Assert.Equal(GALDELIO.Pritalio.UI.Wizard.ChapterID.BoardProductionFinished,
+                    typeof(GALDELIO.Pritalio.UI.Wizard.FormBaseWizard).GetField("myActualChapter", Fields).GetValue(aWizard));
+                Assert.False(aWizard.NextButtonVisible);
+                Assert.False(aDatas.WasProcessAborted);
+                Assert.DoesNotContain(aTexts, t => t.Contains("T1171") || t.Contains("T1170"));
+                aWizard.BtnCancel.PerformClick();
+                Assert.Equal(GALDELIO.Core.IContracts.OperationState.Inactive, CoreController.OperationStack.GetOperation((int)OperationID.BoardProductionWizard).State);
+            }, teach, () =>
+            {
+                CoreController.OperationStack.StartOperation((int)OperationID.BoardProductionWizard);
+                aWizard = Application.OpenForms.OfType<GALDELIO.Pritalio.UI.Wizard.FormBPWizard>().Single();
+                aWizard.PressNextButton();
+                // the wizard's end of processing hides its Next button
+                return () => !aWizard.NextButtonVisible;
+            });
+        }
+
+        /// <summary>
         /// Teaches the magazine through the machine's settings and tool library as the set-up and the magazine
         /// dialog store it (a new tool instance in spot 1 beyond the working area, the change height, the
         /// adjuster ramp with its depth calibration) and counts the spindle as warm; the returned action puts
@@ -153,11 +183,12 @@ namespace GALDELIO.Tests.PritalioUI
         /// starts the process-phase operation, taught first by theTeach when given (undone at the end); modal
         /// forms are answered with theAnswer (the manual tool exchange with Cancel, its holder choices kept; or,
         /// given theAfterInsert, with the phase's tool chosen and continued, the next form then answered with
-        /// theAfterInsert); once the job has ended, theCheck runs.
+        /// theAfterInsert); once the job has ended, theCheck runs. theStart, when given, starts the job in place of the
+        /// process-all operation and returns whether its end is shown.
         /// </summary>
         private static void process(DialogResult theAnswer, DialogResult? theAfterInsert, List<string> theTexts, List<string> theHolders,
             Action<GALDELIO.CPro2DBase.UI.MachineProcessDatas, MachineLogicController, ViewFramePositioning> theCheck,
-            Func<MachineLogicController, GALDELIO.Core.ToolLibrary.ToolClass, Action> theTeach = null)
+            Func<MachineLogicController, GALDELIO.Core.ToolLibrary.ToolClass, Action> theTeach = null, Func<Func<bool>> theStart = null)
         {
             using (var aDocument = new OccDocument())
             using (var aStatusServer = new StatusInfoServer(new IPEndPoint(IPAddress.Loopback, 0)))
@@ -231,10 +262,14 @@ namespace GALDELIO.Tests.PritalioUI
                 try
                 {
                     anAnswer = theAnswer;
-                    CoreController.OperationStack.StartOperation((int)OperationID.ProcessAll);
+                    Func<bool> isEndShown = () => theTexts.Any(t => t.Contains("T2138") || t.Contains("T1170"));
+                    if (theStart == null)
+                        CoreController.OperationStack.StartOperation((int)OperationID.ProcessAll);
+                    else
+                        isEndShown = theStart();
                     // the spooler hands the elements on at its timer's ticks
                     // a taught job ends with the finished (or cancelled) message, which comes after the operating flag
-                    for (var aStart = DateTime.Now; (aMachine.IsMachineOperating || theTeach != null && !theTexts.Any(t => t.Contains("T2138") || t.Contains("T1170")))
+                    for (var aStart = DateTime.Now; (aMachine.IsMachineOperating || theTeach != null && !isEndShown())
                         && DateTime.Now - aStart < TimeSpan.FromSeconds(30); )
                     {
                         Application.DoEvents();
