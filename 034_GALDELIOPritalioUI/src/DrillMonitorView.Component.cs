@@ -96,10 +96,10 @@ namespace GALDELIO.Pritalio.UI
             }
 
             // fill comboboxes
-            for (int count = 1; count <= this.myToolHolder.Count; count++)
+            for (int count = 1; count <= this.myToolHolder.LastDefinedPos; count++)
             {
                 // Holder numbers are 1-based while the combo box list is 0-based, so holder n uses
-                // box n - 1; the list must hold at least myToolHolder.Count boxes.
+                // box n - 1; the form has one box per placed spot (LastDefinedPos).
                 CProComboBox comboBox = this.myListComboBoxTool[count - 1];
                 comboBox.BeginUpdate();
                 comboBox.Items.Clear();

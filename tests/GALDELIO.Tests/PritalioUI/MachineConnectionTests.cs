@@ -91,6 +91,57 @@ namespace GALDELIO.Tests.PritalioUI
         }
 
         /// <summary>
+        /// The tool magazine entry of the machine menu, started by its id on the connected machine with two placed spots:
+        /// its dialog lists one tool choice per spot; a library tool chosen for spot 1 and confirmed is stored in the
+        /// machine's magazine (before, the dialog filled a choice for every spot of the magazine, placed or not, and
+        /// failed past its two). The untaught magazine is stored again at the end, as other tests expect it.
+        /// </summary>
+        [Fact]
+        public void TheToolMagazineOperationStoresTheToolChosenForASpotInTheMachinesMagazine()
+        {
+            using (var aDocument = new OccDocument())
+            {
+                var aPritalio = connectVirtual(aDocument).Pritalio;
+                var aSpots = aPritalio.ToolController.ToolHolderMagazine.UnderlyingSpots;
+                try
+                {
+                    aSpots[0].Position = new GALDELIO.Core.Utility.Point2D(20, 300);
+                    aSpots[1].Position = new GALDELIO.Core.Utility.Point2D(40, 300);
+                    var aTools = (GALDELIO.Core.ToolLibrary.ToolDataHandler)aPritalio.ToolLibrary.ToolDataHandler;
+                    aTools.CreateToolInstance(aTools.GetAvailableToolClasses().First(), out GALDELIO.Core.ToolLibrary.ToolInstance anInstance);
+                    int aChoices = 0;
+                    using (var aUser = new Timer { Interval = 200 })
+                    {
+                        aUser.Tick += (s, e) =>
+                        {
+                            var aDialog = Application.OpenForms.OfType<FormToolMagazin>().SingleOrDefault(f => f.Visible);
+                            if (aDialog == null)
+                                return;
+                            aUser.Stop();
+                            var aCombos = (System.Collections.Generic.List<GALDELIO.Core.UI.Common.CoreResources.Controls.CProComboBox>)typeof(FormToolMagazin)
+                                .GetField("myListComboBoxTool", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(aDialog);
+                            aChoices = aCombos.Count;
+                            aCombos[0].SelectedItem = aCombos[0].Items.OfType<FormToolMagazin.ToolInstanceItem>().Single(i => i.ToolInstance.GUID == anInstance.GUID);
+                            ((Button)aDialog.Controls.Find("myButtonApply", true).Single()).PerformClick();
+                        };
+                        aUser.Start();
+                        Assert.True(CoreController.OperationStack.StartOperation((int)OperationID.ToolMagazinAsignment));
+                    }
+                    Assert.Equal(2, aChoices);
+                    Assert.Equal(anInstance.GUID, aPritalio.ToolController.ToolHolderMagazine[1].ToolInstance_GUID);
+                }
+                finally
+                {
+                    aSpots = aPritalio.ToolController.ToolHolderMagazine.UnderlyingSpots;
+                    aSpots[0] = new GALDELIO.Pritalio.Machines.ToolControlling.ToolHolderMagazineSpot();
+                    aSpots[1] = new GALDELIO.Pritalio.Machines.ToolControlling.ToolHolderMagazineSpot();
+                    aPritalio.PritalioSettings.SaveSettings();
+                    disconnect(aPritalio);
+                }
+            }
+        }
+
+        /// <summary>
         /// Disconnects the machine and lets the motion library's last callbacks run: one run later reaches this test's controller
         /// while the next test's controller replaces it, without a main frame.
         /// </summary>
