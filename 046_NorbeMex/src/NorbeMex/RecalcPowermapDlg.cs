@@ -157,6 +157,12 @@ namespace NorbeMex
 
 		//------------------------------------------------------------------------------------------
 		public void OnBeamInfo(object sender, GALDELIO.Core.Client.InfoEventArgs e) {
+			// The beam reports from the measuring thread too: the status box is set on the form's
+			// thread, without waiting, as StopThread may be waiting for that thread.
+			if(this.InvokeRequired) {
+				this.BeginInvoke(new EventHandler<GALDELIO.Core.Client.InfoEventArgs>(OnBeamInfo), sender, e);
+				return;
+			}
 			textBoxStatus.Text = e.InfoCodeDescription;
 		}
 
