@@ -94,7 +94,7 @@ namespace GALDELIO.Tests.PritalioUI
         /// The tool magazine entry of the machine menu, started by its id on the connected machine with two placed spots:
         /// its dialog lists one tool choice per spot; a library tool chosen for spot 1 and confirmed is stored in the
         /// machine's magazine (before, the dialog filled a choice for every spot of the magazine, placed or not, and
-        /// failed past its two). The untaught magazine is stored again at the end, as other tests expect it.
+        /// failed past its two). The untaught magazine is stored again and the instance removed at the end, as other tests expect them.
         /// </summary>
         [Fact]
         public void TheToolMagazineOperationStoresTheToolChosenForASpotInTheMachinesMagazine()
@@ -103,12 +103,13 @@ namespace GALDELIO.Tests.PritalioUI
             {
                 var aPritalio = connectVirtual(aDocument).Pritalio;
                 var aSpots = aPritalio.ToolController.ToolHolderMagazine.UnderlyingSpots;
+                var aTools = (GALDELIO.Core.ToolLibrary.ToolDataHandler)aPritalio.ToolLibrary.ToolDataHandler;
+                GALDELIO.Core.ToolLibrary.ToolInstance anInstance = null;
                 try
                 {
                     aSpots[0].Position = new GALDELIO.Core.Utility.Point2D(20, 300);
                     aSpots[1].Position = new GALDELIO.Core.Utility.Point2D(40, 300);
-                    var aTools = (GALDELIO.Core.ToolLibrary.ToolDataHandler)aPritalio.ToolLibrary.ToolDataHandler;
-                    aTools.CreateToolInstance(aTools.GetAvailableToolClasses().First(), out GALDELIO.Core.ToolLibrary.ToolInstance anInstance);
+                    aTools.CreateToolInstance(aTools.GetAvailableToolClasses().First(), out anInstance);
                     int aChoices = 0;
                     using (var aUser = new Timer { Interval = 200 })
                     {
@@ -136,6 +137,8 @@ namespace GALDELIO.Tests.PritalioUI
                     aSpots[0] = new GALDELIO.Pritalio.Machines.ToolControlling.ToolHolderMagazineSpot();
                     aSpots[1] = new GALDELIO.Pritalio.Machines.ToolControlling.ToolHolderMagazineSpot();
                     aPritalio.PritalioSettings.SaveSettings();
+                    if (anInstance != null)
+                        aTools.RemoveToolInstance(anInstance);
                     disconnect(aPritalio);
                 }
             }
