@@ -2,7 +2,8 @@
 // ATL strings it hands out), which 021 GALDELIO.Core.MotionIO.GALDELIOMotionIO wraps. The machine
 // is not here: the library answers as a connected, idle machine would. Axes hold their positions
 // and move when told, script commands are accepted, and after each command the position callbacks
-// fire on the library's own thread before Wait returns, and the transaction callback on another.
+// fire on the library's own thread before Wait returns, and the transaction callback on another
+// (in the message loop of the thread that sent the command, where it has one).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -94,6 +95,9 @@ internal unsafe struct CLPKFMotionIO_Lib
         double aSetId;
         uint id = m.Values.TryGetValue("TransactionId", out aSetId) && m.Values.Remove("TransactionId") ? (uint)aSetId : ++m.Transaction;
         double[] p = (double[])m.Position.Clone();
+        // a command sent from a thread with a message loop has its transaction reported in that loop, as a
+        // message-window library does; else on the reporter's thread
+        var loop = SynchronizationContext.Current as System.Windows.Forms.WindowsFormsSynchronizationContext;
         Post(m, () =>
         {
             if (theMask != 0)
@@ -103,7 +107,11 @@ internal unsafe struct CLPKFMotionIO_Lib
             }
             // the command is done once its moves are reported; its transaction is reported on a thread of its
             // own, so a host handler that waits for the thread sitting in Wait holds no later command
-            m.Transactions.Add(() => Call(m.OnTransaction, typeof(TransactionFinished), m.Arg, id));
+            m.Transactions.Add(() =>
+            {
+                if (loop == null) Call(m.OnTransaction, typeof(TransactionFinished), m.Arg, id);
+                else loop.Post(_ => { if (!m.Deleted) Call(m.OnTransaction, typeof(TransactionFinished), m.Arg, id); }, null);
+            });
         });
         return OK;
     }

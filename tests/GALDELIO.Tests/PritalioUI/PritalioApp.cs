@@ -44,6 +44,9 @@ namespace GALDELIO.Tests.PritalioUI
             foreach (FieldInfo aField in typeof(CoreController).GetFields(Fields))
                 aField.SetValue(aController, aField.GetValue(aShell));
             typeof(CoreController).GetField("myToolLibrary", Fields).SetValue(aController, GALDELIO.Tests.ToolLibrary.ToolLibraryTests.Start(theToolLibrary ?? GALDELIO.Tests.ToolLibrary.ToolLibraryTests.NewDirectory()));
+            // the thread of the program's windows, as the start's first window makes it (the runner's own context
+            // kept the forms from installing theirs): a machine connected on it reports in its message loop
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new System.Windows.Forms.WindowsFormsSynchronizationContext());
             var aFrame = new FormMainFrame(null);
             aFrame.InitializeComponents();
             // its views in the shipped default layout, and its window: the shown frame of the start, whose views the machine invokes on
