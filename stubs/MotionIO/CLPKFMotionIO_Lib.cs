@@ -95,8 +95,7 @@ internal unsafe struct CLPKFMotionIO_Lib
         double aSetId;
         uint id = m.Values.TryGetValue("TransactionId", out aSetId) && m.Values.Remove("TransactionId") ? (uint)aSetId : ++m.Transaction;
         double[] p = (double[])m.Position.Clone();
-        // a command sent from a thread with a message loop has its transaction reported in that loop, as a
-        // message-window library does; else on the reporter's thread
+        // the message loop of the thread sending the command, where it has one
         var loop = SynchronizationContext.Current as System.Windows.Forms.WindowsFormsSynchronizationContext;
         Post(m, () =>
         {
@@ -105,8 +104,9 @@ internal unsafe struct CLPKFMotionIO_Lib
                 Call(m.OnChanging, typeof(PositionChanged), m.Arg, theMask, p[1], p[2], p[3], p[4], p[5], p[6]);
                 Call(m.OnChanged, typeof(PositionChanged), m.Arg, theMask, p[1], p[2], p[3], p[4], p[5], p[6]);
             }
-            // the command is done once its moves are reported; its transaction is reported on a thread of its
-            // own, so a host handler that waits for the thread sitting in Wait holds no later command
+            // the command is done once its moves are reported; its transaction is reported apart from it, in the
+            // sender's message loop as a message-window library does, else on the reporter's thread, so a host
+            // handler that waits for the thread sitting in Wait holds no later command
             m.Transactions.Add(() =>
             {
                 if (loop == null) Call(m.OnTransaction, typeof(TransactionFinished), m.Arg, id);
