@@ -18,21 +18,21 @@ namespace GALDELIO.Tests.Start
         [Fact]
         public void TheStartBuildsTheMainFrameWithItsViewsRunsUnlicensedInDemoModeMakesTheFirstDocumentAndConnectsOnceShownAndFileExitClosesIt()
         {
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, customize, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, customize, new phase dialog whole, exit",
                 start(false));
         }
 
         [Fact]
         public void ABoardNamedOnTheCommandLineIsOpenedInPlaceOfTheFirstDocumentsTemplateDialog()
         {
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, board opened with its group, connection dialog, menu, customize, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, board opened with its group, connection dialog, menu, customize, new phase dialog whole, exit",
                 start(true));
         }
 
         [Fact]
         public void TheImportOfTheFileMenuBringsAGerberFileIntoTheDocumentAsOneUndoableStep()
         {
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, gerber imported, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, gerber imported, exit",
                 start(false, true));
         }
 
@@ -80,11 +80,13 @@ namespace GALDELIO.Tests.Start
                     aSource.Save();
                 }
             // The demo mode's message is answered as a user would, the first document is made from the default template.
+            // The template dialog is seen whole.
+            bool isTemplateWhole = false;
             Timer anAnswer = new Timer { Interval = 300 };
             anAnswer.Tick += (s, e) =>
             {
                 foreach (Form aForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
-                    if (aForm is GALDELIO.Core.UI.FormSelectProjectTemplate) aForm.DialogResult = DialogResult.OK;
+                    if (aForm is GALDELIO.Core.UI.FormSelectProjectTemplate) { isTemplateWhole = shownWhole(aForm); aForm.DialogResult = DialogResult.OK; }
                     else aForm.AcceptButton.PerformClick();
             };
             anAnswer.Start();
@@ -110,6 +112,7 @@ namespace GALDELIO.Tests.Start
                 if (aController.MachineControllerPritalio != null) aFindings += ", machine controller";
                 IDocument aDocument = GALDELIO.Core.UI.UILogicController.Document;
                 if (aDocument != null) aFindings += ", document";
+                if (isTemplateWhole) aFindings += ", template dialog whole";
                 // the board's load went through (it took the place of the template dialog) and holds the board's group
                 if (aBoard != null && aDocument.FileName == aBoard && aDocument.GetObjects(ObjectType.GroupObject).Any(g => aDocument.GetObjectName(g) == "Board")
                     && GALDELIO.Core.UI.UILogicController.OperationStack.GetOperation((int)GALDELIO.Core.UI.OperationID.Load).ExecutionStatus == ExecutionStatus.COMMITTED)
@@ -150,6 +153,11 @@ namespace GALDELIO.Tests.Start
                     ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_VIEW"]).DropDownItems["MNU_CUSTOMIZE"].PerformClick();
                     Form aCustomize = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is GALDELIO.Core.UI.FormUICustomization && f.Visible);
                     if (aCustomize != null) { aFindings += ", customize"; ((Button)aCustomize.Controls.Find("myCloseBtn", true)[0]).PerformClick(); }
+                    // CAM > New phase shows its dialog whole
+                    ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_CAM"]).DropDownItems["MNU_NEW_PHASE"].PerformClick();
+                    Form aPhase = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormNewPhase>().FirstOrDefault(f => f.Visible);
+                    if (aPhase != null && shownWhole(aPhase)) aFindings += ", new phase dialog whole";
+                    if (aPhase != null) ((Button)aPhase.Controls.Find("myCancelBtn", true)[0]).PerformClick();
                 }
                 // File > Exit in the main window's menu starts the exit operation, which closes the frame (in demo mode
                 // saving is forbidden, so the changed document is dropped without a question)
@@ -165,6 +173,15 @@ namespace GALDELIO.Tests.Start
                 AppDomain.CurrentDomain.SetData("findings", aFindings);
                 if (aBoard != null) File.Delete(aBoard);
             }
+        }
+
+        /// <summary>A form is shown whole: each of its visible buttons lies inside its client area (Mono drew the kit's self-sizing forms 1x1).</summary>
+        private static bool shownWhole(Form theForm)
+        {
+            Func<Control, IEnumerable<Control>> aControls = null;
+            aControls = theControl => theControl.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(aControls(c)));
+            List<Button> aButtons = aControls(theForm).OfType<Button>().Where(b => b.Visible).ToList();
+            return aButtons.Count > 0 && aButtons.All(b => theForm.ClientRectangle.Contains(theForm.RectangleToClient(b.RectangleToScreen(b.ClientRectangle))));
         }
     }
 }

@@ -12,7 +12,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Forms
 
         public CProBaseForm()
         {
-            myBaseMainPanel = new Panel { Dock = DockStyle.Fill, Name = "myBaseMainPanel" };
+            myBaseMainPanel = new MainPanel { Dock = DockStyle.Fill, Name = "myBaseMainPanel", AutoSize = true };
             Controls.Add(myBaseMainPanel);
             CloseIconVisible = true;
         }
@@ -83,6 +83,19 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Forms
 
         public string LookupKey { get { return LocKey; } set { LocKey = value; } }
         public string SettingsKey { get; set; }
+
+        /// <summary>
+        /// The main panel counts with its size in the preferred size of a form that sizes itself (AutoSize), as a
+        /// docked panel counts in .NET. Mono's layout counts a docked panel only when the panel sizes itself, so it
+        /// does (AutoSize) and its preferred size is its size; else such a form shrank to its border.
+        /// </summary>
+        private class MainPanel : Panel
+        {
+            public override System.Drawing.Size GetPreferredSize(System.Drawing.Size theProposedSize)
+            {
+                return Size;
+            }
+        }
 
         #region Designer switch of the Pritalio dialogs
         /// <summary>
