@@ -89,7 +89,7 @@ namespace GALDELIO.Pritalio.UI
             // The wizard is queued only when its operation exists and is idle. A missing
             // controller, or one that is already running, makes this call do nothing, so repeated
             // requests never stack a second wizard.
-            if (operationController != null && operationController.ExecutionStatus == ExecutionStatus.NotExecuting)
+            if (operationController != null && !operationController.IsRunning())
                 myOperationStack.StartOperation((int)OperationID.ProcessPlanningWizard, isForce);
         }
 

@@ -36,7 +36,14 @@ namespace GALDELIO.Tests.Start
                 start(false, true));
         }
 
-        private static string start(bool withBoard, bool withImport = false)
+        [Fact]
+        public void TheTemplateDialogsWizardButtonOpensTheProcessPlanningWizard()
+        {
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, template dialog whole, process planning wizard, connection dialog, menu, exit",
+                start(false, theWizard: true));
+        }
+
+        private static string start(bool withBoard, bool withImport = false, bool theWizard = false)
         {
             string aBase = AppDomain.CurrentDomain.BaseDirectory;
             AppDomain aDomain = AppDomain.CreateDomain("start", null, new AppDomainSetup
@@ -48,6 +55,7 @@ namespace GALDELIO.Tests.Start
             {
                 aDomain.SetData("board", withBoard);
                 aDomain.SetData("import", withImport);
+                aDomain.SetData("wizard", theWizard);
                 aDomain.DoCallBack(startAsMainDoes);
                 return (string)aDomain.GetData("findings");
             }
@@ -80,13 +88,19 @@ namespace GALDELIO.Tests.Start
                     aSource.Save();
                 }
             // The demo mode's message is answered as a user would, the first document is made from the default template.
-            // The template dialog is seen whole.
-            bool isTemplateWhole = false;
+            // The template dialog is seen whole; its WIZARD button, where asked, opens the process planning wizard.
+            bool isTemplateWhole = false, isWizard = false;
             Timer anAnswer = new Timer { Interval = 300 };
             anAnswer.Tick += (s, e) =>
             {
                 foreach (Form aForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
-                    if (aForm is GALDELIO.Core.UI.FormSelectProjectTemplate) { isTemplateWhole = shownWhole(aForm); aForm.DialogResult = DialogResult.OK; }
+                    if (aForm is GALDELIO.Core.UI.FormSelectProjectTemplate)
+                    {
+                        isTemplateWhole = shownWhole(aForm);
+                        if ((bool)AppDomain.CurrentDomain.GetData("wizard")) ((Button)aForm.Controls.Find("myWizardBtn", true)[0]).PerformClick();
+                        else aForm.DialogResult = DialogResult.OK;
+                    }
+                    else if (aForm is GALDELIO.Pritalio.UI.Wizard.FormPPWizard) { isWizard = true; aForm.DialogResult = DialogResult.Cancel; }
                     else aForm.AcceptButton.PerformClick();
             };
             anAnswer.Start();
@@ -113,6 +127,7 @@ namespace GALDELIO.Tests.Start
                 IDocument aDocument = GALDELIO.Core.UI.UILogicController.Document;
                 if (aDocument != null) aFindings += ", document";
                 if (isTemplateWhole) aFindings += ", template dialog whole";
+                if (isWizard) aFindings += ", process planning wizard";
                 // the board's load went through (it took the place of the template dialog) and holds the board's group
                 if (aBoard != null && aDocument.FileName == aBoard && aDocument.GetObjects(ObjectType.GroupObject).Any(g => aDocument.GetObjectName(g) == "Board")
                     && GALDELIO.Core.UI.UILogicController.OperationStack.GetOperation((int)GALDELIO.Core.UI.OperationID.Load).ExecutionStatus == ExecutionStatus.COMMITTED)
@@ -146,7 +161,7 @@ namespace GALDELIO.Tests.Start
                         && anImported.GetObjects(ObjectType.LayerObject).Count > 0)
                         aFindings += ", gerber imported";
                 }
-                else
+                else if (!isWizard)
                 {
                     // once the connection dialog is closed, View > Customize opens the customization dialog
                     Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single().CancelButton.PerformClick();
@@ -161,7 +176,7 @@ namespace GALDELIO.Tests.Start
                 }
                 // File > Exit in the main window's menu starts the exit operation, which closes the frame (in demo mode
                 // saving is forbidden, so the changed document is dropped without a question)
-                GALDELIO.Core.UI.UILogicController.Document.SetModified(true);
+                GALDELIO.Core.UI.UILogicController.Document?.SetModified(true);
                 ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_FILE"]).DropDownItems["MNU_EXIT"].PerformClick();
                 if (aFrame.IsDisposed) aFindings += ", exit";
             }
