@@ -246,6 +246,16 @@ namespace GALDELIO.Core.UI
                 }
             }
 
+            // A file handed over on the command line replaces the new document, whether the dialog or the stored
+            // default template would make it: it is opened instead.
+            String aCallingFile = UILogicController.Instance.GetAndResetCallingCbfFile();
+            if (!String.IsNullOrEmpty(aCallingFile))
+            {
+                UILogicController.OperationStack.CurrentOperation.Abort();
+                UILogicController.OperationStack.StartOperation((int)OperationID.Load, aCallingFile);
+                return;
+            }
+
             String defaultTemplate = UILogicController.PreferencesController.GetStringValue(null, (int)UILogicController.Parameter.DEFAULT_TEMPLATE);
             if (!myQuietMode && !WizardControlled && UILogicController.Instance.SupportDocumentTemplates) // do not show dialog for OperationNewDocumentQuite
             {
@@ -390,15 +400,6 @@ namespace GALDELIO.Core.UI
             }
 
             initTemplates(myTemplateForm, isForce);
-
-            // A file handed over on the command line replaces the dialog: it is opened instead.
-            String aCallingFile = UILogicController.Instance.GetAndResetCallingCbfFile();
-            if (!String.IsNullOrEmpty(aCallingFile))
-            {
-                UILogicController.OperationStack.CurrentOperation.Abort();
-                UILogicController.OperationStack.StartOperation((int)OperationID.Load, aCallingFile);
-                return result;
-            }
 
             DialogResult dlgResult = myTemplateForm.ShowDialog(UILogicController.MainFrame);
 

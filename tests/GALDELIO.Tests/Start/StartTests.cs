@@ -23,10 +23,12 @@ namespace GALDELIO.Tests.Start
         }
 
         [Fact]
-        public void ABoardNamedOnTheCommandLineIsOpenedInPlaceOfTheFirstDocumentsTemplateDialog()
+        public void ABoardNamedOnTheCommandLineIsOpenedInPlaceOfTheFirstDocumentAlsoOnceAFirstStartStoredADefaultTemplate()
         {
+            // the first start's template dialog stores the default template, from which a later start makes its document quietly
+            start(false);
             Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, board opened with its group, connection dialog, menu, customize, new phase dialog whole, exit",
-                start(true));
+                start(true, isAgain: true));
         }
 
         [Fact]
@@ -43,7 +45,7 @@ namespace GALDELIO.Tests.Start
                 start(false, theWizard: true));
         }
 
-        private static string start(bool withBoard, bool withImport = false, bool theWizard = false)
+        private static string start(bool withBoard, bool withImport = false, bool theWizard = false, bool isAgain = false)
         {
             string aBase = AppDomain.CurrentDomain.BaseDirectory;
             AppDomain aDomain = AppDomain.CreateDomain("start", null, new AppDomainSetup
@@ -56,6 +58,7 @@ namespace GALDELIO.Tests.Start
                 aDomain.SetData("board", withBoard);
                 aDomain.SetData("import", withImport);
                 aDomain.SetData("wizard", theWizard);
+                aDomain.SetData("again", isAgain);
                 aDomain.DoCallBack(startAsMainDoes);
                 return (string)aDomain.GetData("findings");
             }
@@ -67,14 +70,17 @@ namespace GALDELIO.Tests.Start
 
         private static void startAsMainDoes()
         {
-            // The shared settings folder and the install folders stand as an installation leaves them;
-            // DBG is the program's own switch that leaves out the system-requirements warnings.
+            // The shared settings folder and the install folders stand as an installation leaves them (a start again:
+            // as the earlier start left them); DBG is the program's own switch that leaves out the system-requirements warnings.
             Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
                 GALDELIO.Core.Utility.ApplicationInfo.ProductSubDirectory));
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ConfigWindows", "DefaultSettingsCore.xml"),
-                Path.Combine(SettingsConfiguration.GetGlobalConfigPath(), SettingsConfiguration.GlobalSettingsFileName), true);
-            // a first start: the user's menus and toolbars begin as the shipped default customization
-            File.Delete(Path.Combine(SettingsConfiguration.GetUserConfigPath(), "Customization.xml"));
+            if (!(bool)AppDomain.CurrentDomain.GetData("again"))
+            {
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ConfigWindows", "DefaultSettingsCore.xml"),
+                    Path.Combine(SettingsConfiguration.GetGlobalConfigPath(), SettingsConfiguration.GlobalSettingsFileName), true);
+                // a first start: the user's menus and toolbars begin as the shipped default customization
+                File.Delete(Path.Combine(SettingsConfiguration.GetUserConfigPath(), "Customization.xml"));
+            }
             foreach (string anInstallFolder in new[] { "ExampleData", "Templates" })
                 Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, anInstallFolder));
             Environment.SetEnvironmentVariable("DBG", "1");
