@@ -71,7 +71,7 @@ namespace GALDELIO.Core.UI
 		
 		static OperationDocument()
 		{                                                                         
-			FileExtension = "*.bor";
+			FileExtension = SupportedFileExtensions.CbfExtension;
 			DataDirectory = Path.Combine(SettingsConfiguration.GetApplicationDir(), "data");
 			
 									
@@ -83,11 +83,11 @@ namespace GALDELIO.Core.UI
 		
 		public static void UpdateFileFilters()
 		{
-			FileFilter = TranslationController.format("File filter for loading {0}", "GALDELIO.Core.UI.OperationDocument", new object[] { "GALDELIO CircuitPro" }) + "*.bor|*.bor";
+			FileFilter = TranslationController.format("File filter for loading {0}", "GALDELIO.Core.UI.OperationDocument", new object[] { "GALDELIO CircuitPro" }) + "*.cbf|*.cbf";
 			
 			
 			// The save filter repeats the load filter and then adds a board entry.
-			SaveAsFilter = FileFilter + "|" + TranslationController.format("File filter for saving {0}", "GALDELIO.Core.UI.OperationDocument", new object[] { "GALDELIO CircuitPro Board" }) + "*.bor (Version %1)|*.bor";
+			SaveAsFilter = FileFilter + "|" + TranslationController.format("File filter for saving {0}", "GALDELIO.Core.UI.OperationDocument", new object[] { "GALDELIO CircuitPro Board" }) + "*.cbf (Version %1)|*.cbf";
 			
 		}
 		

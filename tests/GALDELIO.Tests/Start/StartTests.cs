@@ -18,7 +18,7 @@ namespace GALDELIO.Tests.Start
         [Fact]
         public void TheStartBuildsTheMainFrameWithItsViewsRunsUnlicensedInDemoModeMakesTheFirstDocumentAndConnectsOnceShownAndFileExitClosesIt()
         {
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, customize, new phase dialog whole, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, customize, new phase dialog whole, open lists boards, exit",
                 start(false));
         }
 
@@ -27,7 +27,7 @@ namespace GALDELIO.Tests.Start
         {
             // the first start's template dialog stores the default template, from which a later start makes its document quietly
             start(false);
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, board opened with its group, connection dialog, menu, customize, new phase dialog whole, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, board opened with its group, connection dialog, menu, customize, new phase dialog whole, open lists boards, exit",
                 start(true, isAgain: true));
         }
 
@@ -95,7 +95,9 @@ namespace GALDELIO.Tests.Start
                 }
             // The demo mode's message is answered as a user would, the first document is made from the default template.
             // The template dialog is seen whole; its WIZARD button, where asked, opens the process planning wizard.
+            // A file dialog (Mono's DialogForm) is cancelled once its filter is read.
             bool isTemplateWhole = false, isWizard = false;
+            string aFileFilter = null;
             Timer anAnswer = new Timer { Interval = 300 };
             anAnswer.Tick += (s, e) =>
             {
@@ -107,6 +109,13 @@ namespace GALDELIO.Tests.Start
                         else aForm.DialogResult = DialogResult.OK;
                     }
                     else if (aForm is GALDELIO.Pritalio.UI.Wizard.FormPPWizard) { isWizard = true; aForm.DialogResult = DialogResult.Cancel; }
+                    else if (aForm.GetType().Name == "DialogForm")
+                    {
+                        if (!aForm.Visible) continue;
+                        aFileFilter = ((FileDialog)aForm.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                            .First(f => typeof(CommonDialog).IsAssignableFrom(f.FieldType)).GetValue(aForm)).Filter;
+                        aForm.DialogResult = DialogResult.Cancel;
+                    }
                     else aForm.AcceptButton.PerformClick();
             };
             anAnswer.Start();
@@ -178,7 +187,10 @@ namespace GALDELIO.Tests.Start
                     ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_CAM"]).DropDownItems["MNU_NEW_PHASE"].PerformClick();
                     Form aPhase = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormNewPhase>().FirstOrDefault(f => f.Visible);
                     if (aPhase != null && shownWhole(aPhase)) aFindings += ", new phase dialog whole";
-                    if (aPhase != null) ((Button)aPhase.Controls.Find("myCancelBtn", true)[0]).PerformClick();
+                    if (aPhase != null) ((Button)aPhase.Controls.Find("myCloseBtn", true)[0]).PerformClick();
+                    // File > Open lists the program's boards
+                    ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_FILE"]).DropDownItems["MNU_OPEN"].PerformClick();
+                    if (aFileFilter != null && aFileFilter.EndsWith("|*.cbf")) aFindings += ", open lists boards";
                 }
                 // File > Exit in the main window's menu starts the exit operation, which closes the frame (in demo mode
                 // saving is forbidden, so the changed document is dropped without a question)
