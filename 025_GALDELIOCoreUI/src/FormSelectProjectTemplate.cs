@@ -532,8 +532,9 @@ namespace GALDELIO.Core.UI
 				// myProjectsListView (listViewGroup1).
 				theRecentGroup = this.myProjectsListView.Groups[theItem.myListViewGroup];
 				this.myProjectsListView.Items.Add(theItem);
+				// Setting the group puts the item into it (as the templates are grouped); adding it to the group's
+				// items as well adds it to the list a second time under Mono, which refuses that.
 				theItem.Group = theRecentGroup;
-				theRecentGroup.Items.Add(theItem);
 			}
 			this.myProjectsListView.Refresh();
 
@@ -631,12 +632,10 @@ namespace GALDELIO.Core.UI
 		{
 			theRecentFiles = new List<KeyValuePair<string, object>>();
 
-			// The preferences group key is built from the ParameterScope.Global enum name and
-			// a translated format string. Any change to these translation keys changes where the
-			// recent files are read from.
-			string theKind = System.Enum.GetName(typeof(ParameterScope), ParameterScope.Global);
-			string theGroup = string.Format(
-			  TranslationController.tr("LID_RecentFiles_AppName"), TranslationController.tr("LID_RecentFiles_Name"), 6);
+			// The files the open operation (6) keeps: the user's recent files group of that operation, where the
+			// operation tracker writes them and the File menu reads them.
+			string theKind = System.Enum.GetName(typeof(ParameterScope), ParameterScope.UserOnly);
+			string theGroup = string.Format(PreferencesController.PCB_FILE_BASE_SPACE, PreferencesController.PCB_FILE_SECTION, 6);
 
 			UILogicController.PreferencesController.GetKeyValuePairs( ( theKind ), ( theGroup ), out theRecentFiles );
 		}

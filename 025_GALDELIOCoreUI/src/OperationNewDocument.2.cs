@@ -562,6 +562,7 @@ namespace GALDELIO.Core.UI
             // A forced dialog cannot be cancelled, so the user has to pick a template or the
             // wizard.
             theTemplateForm.EnableCancelButton = !isForce;
+            theTemplateForm.AddRecentProjects();
             theTemplateForm.DefaultTemplate = UILogicController.PreferencesController.GetStringValue(null, (int)UILogicController.Parameter.DEFAULT_TEMPLATE);
             return;
         }

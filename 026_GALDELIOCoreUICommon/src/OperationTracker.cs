@@ -473,7 +473,8 @@ namespace GALDELIO.Core.UI.Common
 
       /// <summary>
       /// The same place UILogicController reads the list from: parameters 301 and up of the
-      /// operation's recent file group, the rest cleared.
+      /// operation's recent file group, which holds the operation's files only (the template dialog
+      /// lists each entry of the group).
       /// </summary>
       private void storeRecentFiles(int theOperationID, PreferencesController thePreferences)
       {
@@ -481,8 +482,9 @@ namespace GALDELIO.Core.UI.Common
             return;
          string aGroup = String.Format(PreferencesController.PCB_FILE_BASE_SPACE, PreferencesController.PCB_FILE_SECTION, theOperationID);
          List<KeyValuePair<int, string>> aFiles = myRecentFiles.FindAll(f => f.Key == theOperationID);
-         for (int i = 0; i < myRecentFileCount; i++)
-            thePreferences.SetValue(aGroup, 301 + i, i < aFiles.Count ? aFiles[i].Value : String.Empty);
+         thePreferences.RemoveSection(Enum.GetName(typeof(ParameterScope), ParameterScope.UserOnly), aGroup);
+         for (int i = 0; i < aFiles.Count; i++)
+            thePreferences.SetValue(aGroup, 301 + i, aFiles[i].Value);
       }
 
       private void updateRecentFileItems()

@@ -23,11 +23,11 @@ namespace GALDELIO.Tests.Start
         }
 
         [Fact]
-        public void ABoardNamedOnTheCommandLineIsOpenedInPlaceOfTheFirstDocumentAlsoOnceAFirstStartStoredADefaultTemplate()
+        public void ABoardNamedOnTheCommandLineIsOpenedInPlaceOfTheFirstDocumentAlsoOnceAFirstStartStoredADefaultTemplateAndIsARecentProject()
         {
             // the first start's template dialog stores the default template, from which a later start makes its document quietly
             start(false);
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, board opened with its group, connection dialog, menu, customize, new phase dialog whole, open lists boards, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, board opened with its group, connection dialog, menu, customize, new phase dialog whole, open lists boards, board among recent projects, exit",
                 start(true, isAgain: true));
         }
 
@@ -98,6 +98,7 @@ namespace GALDELIO.Tests.Start
             // A file dialog (Mono's DialogForm) is cancelled once its filter is read.
             bool isTemplateWhole = false, isWizard = false;
             string aFileFilter = null;
+            string[] aRecentFiles = null;
             Timer anAnswer = new Timer { Interval = 300 };
             anAnswer.Tick += (s, e) =>
             {
@@ -105,6 +106,7 @@ namespace GALDELIO.Tests.Start
                     if (aForm is GALDELIO.Core.UI.FormSelectProjectTemplate)
                     {
                         isTemplateWhole = shownWhole(aForm);
+                        aRecentFiles = ((ListView)aForm.Controls.Find("myProjectsListView", true)[0]).Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
                         if ((bool)AppDomain.CurrentDomain.GetData("wizard")) ((Button)aForm.Controls.Find("myWizardBtn", true)[0]).PerformClick();
                         else aForm.DialogResult = DialogResult.OK;
                     }
@@ -191,6 +193,12 @@ namespace GALDELIO.Tests.Start
                     // File > Open lists the program's boards
                     ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_FILE"]).DropDownItems["MNU_OPEN"].PerformClick();
                     if (aFileFilter != null && aFileFilter.EndsWith("|*.cbf")) aFindings += ", open lists boards";
+                    // File > New offers the opened board among the recent projects of its template dialog
+                    if (aBoard != null)
+                    {
+                        ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_FILE"]).DropDownItems["MNU_NEW"].PerformClick();
+                        if (aRecentFiles != null && aRecentFiles.SequenceEqual(new[] { Path.GetFileName(aBoard) })) aFindings += ", board among recent projects";
+                    }
                 }
                 // File > Exit in the main window's menu starts the exit operation, which closes the frame (in demo mode
                 // saving is forbidden, so the changed document is dropped without a question)
