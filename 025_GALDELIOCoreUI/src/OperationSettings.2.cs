@@ -282,9 +282,11 @@ namespace GALDELIO.Core.UI {
 
         #region Start-up
         /// <summary>Applies the values of every settings page as the dialog's OK does, without showing the dialog
-        /// (its pages read the document, which the start has not made yet).</summary>
+        /// (its pages read the document, which the start has not made yet); the pages have not read the stored
+        /// preferences, so these are taken back afterwards, as the start does after InitUserPreferences.</summary>
         public void Apply() {
             savePreferences(UILogicController.PreferencesController);
+            UILogicController.PreferencesController.SynchronizeToPersistentValues();
         }
         #endregion
     }

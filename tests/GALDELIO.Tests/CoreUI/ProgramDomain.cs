@@ -47,6 +47,12 @@ namespace GALDELIO.Tests.CoreUI
             return myDomain.GetData(theResultName);
         }
 
+        /// <summary>The domain once it executed GALDELIO.exe (its start ended).</summary>
+        public static AppDomain Domain
+        {
+            get { Run(() => { }, "started"); return myDomain; }
+        }
+
         private static void endStart(object theSender, EventArgs theArgs)
         {
             foreach (Form aForm in Application.OpenForms.Cast<Form>().ToArray()) aForm.Dispose();

@@ -45,10 +45,20 @@ namespace GALDELIO.Tests.Start
                 start(false, theWizard: true));
         }
 
-        private static string start(bool withBoard, bool withImport = false, bool theWizard = false, bool isAgain = false)
+        [Fact]
+        public void TheUndoLevelsSetInSettingsOptionsAreShownThereAgainAfterARestart()
+        {
+            start(false, withOptions: true);
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, customize, new phase dialog whole, open lists boards, options show 20 undo levels, exit",
+                start(false, isAgain: true, withOptions: true));
+        }
+
+        private static string start(bool withBoard, bool withImport = false, bool theWizard = false, bool isAgain = false, bool withOptions = false)
         {
             string aBase = AppDomain.CurrentDomain.BaseDirectory;
-            AppDomain aDomain = AppDomain.CreateDomain("start", null, new AppDomainSetup
+            // Settings > Options lists a page's properties through the entry assembly, which a domain has once it
+            // executed GALDELIO.exe: that start runs in the program's domain (its own start ended).
+            AppDomain aDomain = withOptions ? CoreUI.ProgramDomain.Domain : AppDomain.CreateDomain("start", null, new AppDomainSetup
             {
                 ApplicationBase = aBase,
                 ConfigurationFile = Path.Combine(aBase, "GALDELIO.exe.config")
@@ -59,12 +69,13 @@ namespace GALDELIO.Tests.Start
                 aDomain.SetData("import", withImport);
                 aDomain.SetData("wizard", theWizard);
                 aDomain.SetData("again", isAgain);
+                aDomain.SetData("options", withOptions);
                 aDomain.DoCallBack(startAsMainDoes);
                 return (string)aDomain.GetData("findings");
             }
             finally
             {
-                AppDomain.Unload(aDomain);
+                if (!withOptions) AppDomain.Unload(aDomain);
             }
         }
 
@@ -193,6 +204,21 @@ namespace GALDELIO.Tests.Start
                     // File > Open lists the program's boards
                     ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_FILE"]).DropDownItems["MNU_OPEN"].PerformClick();
                     if (aFileFilter != null && aFileFilter.EndsWith("|*.cbf")) aFindings += ", open lists boards";
+                    // Settings > Options shows the undo levels kept in the settings and, answered with OK, keeps 20
+                    if ((bool)AppDomain.CurrentDomain.GetData("options"))
+                    {
+                        ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_SETTINGS"]).DropDownItems["MNU_OPTIONS"].PerformClick();
+                        FormSettings anOptions = Application.OpenForms.OfType<FormSettings>().First(f => f.Visible);
+                        // the general page is the tree's node whose properties are the general settings
+                        var aGrid = (PropertyGrid)anOptions.Controls.Find("PropertiesGrid", true)[0];
+                        Func<TreeNodeCollection, IEnumerable<TreeNode>> aNodes = null;
+                        aNodes = theNodes => theNodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(aNodes(n.Nodes)));
+                        var aGeneral = aNodes(anOptions.SettingsPanel.Tree.Nodes).Select(n => { anOptions.SettingsPanel.Tree.SelectedNode = n; return aGrid.SelectedObject; })
+                            .OfType<GALDELIO.Core.UI.SettingsGeneral>().First();
+                        aFindings += ", options show " + aGeneral.UndoRedoLevel + " undo levels";
+                        aGeneral.UndoRedoLevel = 20;
+                        ((Button)anOptions.Controls.Find("myOkBtn", true)[0]).PerformClick();
+                    }
                     // File > New offers the opened board among the recent projects of its template dialog
                     if (aBoard != null)
                     {
