@@ -307,6 +307,9 @@ namespace GALDELIO.CPro2DBase.UI
             // yielding null.
             GALDELIO.Core.UI.OperationHelp helpOp = (GALDELIO.Core.UI.OperationHelp)myOperationStack.GetOperation((int)OperationID.Help);
             helpOp.addHelpItem(myOperationStack.GetOperation((int)OperationID.CopyMove), myOperationStack.OperationLocalizationKey((int)OperationID.CopyMove));
+            // The help files stand in the help folders of the install folder.
+            helpOp.Initialize(Path.Combine(SettingsConfiguration.GetApplicationDir(), SettingsConfiguration.GetHelpAIRSubFolderName()),
+                Path.Combine(SettingsConfiguration.GetApplicationDir(), SettingsConfiguration.GetHelpPDFSubFolderName()));
 
 			// edit the path for loading user defined template files
 			copyUserFiles();

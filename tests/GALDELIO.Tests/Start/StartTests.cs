@@ -18,7 +18,7 @@ namespace GALDELIO.Tests.Start
         [Fact]
         public void TheStartBuildsTheMainFrameWithItsViewsRunsUnlicensedInDemoModeMakesTheFirstDocumentAndConnectsOnceShownAndFileExitClosesIt()
         {
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, customize, new phase dialog whole, open lists boards, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, customize, new phase dialog whole, open lists boards, help file found, exit",
                 start(false));
         }
 
@@ -27,7 +27,7 @@ namespace GALDELIO.Tests.Start
         {
             // the first start's template dialog stores the default template, from which a later start makes its document quietly
             start(false);
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, board opened with its group, connection dialog, menu, customize, new phase dialog whole, open lists boards, board among recent projects, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, board opened with its group, connection dialog, menu, customize, new phase dialog whole, open lists boards, help file found, board among recent projects, exit",
                 start(true, isAgain: true));
         }
 
@@ -49,7 +49,7 @@ namespace GALDELIO.Tests.Start
         public void TheUndoLevelsSetInSettingsOptionsAreShownThereAgainAfterARestart()
         {
             start(false, withOptions: true);
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, customize, new phase dialog whole, open lists boards, options show 20 undo levels, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, customize, new phase dialog whole, open lists boards, help file found, options show 20 undo levels, exit",
                 start(false, isAgain: true, withOptions: true));
         }
 
@@ -110,6 +110,7 @@ namespace GALDELIO.Tests.Start
             bool isTemplateWhole = false, isWizard = false;
             string aFileFilter = null;
             string[] aRecentFiles = null;
+            List<string> aMessages = new List<string>();
             Timer anAnswer = new Timer { Interval = 300 };
             anAnswer.Tick += (s, e) =>
             {
@@ -129,7 +130,12 @@ namespace GALDELIO.Tests.Start
                             .First(f => typeof(CommonDialog).IsAssignableFrom(f.FieldType)).GetValue(aForm)).Filter;
                         aForm.DialogResult = DialogResult.Cancel;
                     }
-                    else aForm.AcceptButton.PerformClick();
+                    else
+                    {
+                        if (aForm is GALDELIO.Core.UI.Common.CoreResources.Forms.CProMessageBox)
+                            aMessages.Add(string.Join(" ", controls(aForm).OfType<Label>().Select(l => l.Text)));
+                        aForm.AcceptButton.PerformClick();
+                    }
             };
             anAnswer.Start();
 
@@ -204,6 +210,10 @@ namespace GALDELIO.Tests.Start
                     // File > Open lists the program's boards
                     ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_FILE"]).DropDownItems["MNU_OPEN"].PerformClick();
                     if (aFileFilter != null && aFileFilter.EndsWith("|*.cbf")) aFindings += ", open lists boards";
+                    // Help > Help topics finds the shipped help file
+                    aMessages.Clear();
+                    ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_HELP"]).DropDownItems["MNU_HELP_TOPICS"].PerformClick();
+                    if (aMessages.Count == 1 && !aMessages[0].Contains("HelpFilesAreInvalid")) aFindings += ", help file found";
                     // Settings > Options shows the undo levels kept in the settings and, answered with OK, keeps 20
                     if ((bool)AppDomain.CurrentDomain.GetData("options"))
                     {
@@ -242,12 +252,15 @@ namespace GALDELIO.Tests.Start
             }
         }
 
+        private static IEnumerable<Control> controls(Control theControl)
+        {
+            return theControl.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(controls(c)));
+        }
+
         /// <summary>A form is shown whole: each of its visible buttons lies inside its client area (Mono drew the kit's self-sizing forms 1x1).</summary>
         private static bool shownWhole(Form theForm)
         {
-            Func<Control, IEnumerable<Control>> aControls = null;
-            aControls = theControl => theControl.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(aControls(c)));
-            List<Button> aButtons = aControls(theForm).OfType<Button>().Where(b => b.Visible).ToList();
+            List<Button> aButtons = controls(theForm).OfType<Button>().Where(b => b.Visible).ToList();
             return aButtons.Count > 0 && aButtons.All(b => theForm.ClientRectangle.Contains(theForm.RectangleToClient(b.RectangleToScreen(b.ClientRectangle))));
         }
     }
