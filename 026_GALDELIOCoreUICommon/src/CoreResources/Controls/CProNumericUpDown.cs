@@ -34,8 +34,14 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
             set { base.Value = Math.Max(base.Minimum, Math.Min(base.Maximum, (decimal)value)); }
         }
 
-        public new double Minimum { get { return (double)base.Minimum; } set { base.Minimum = (decimal)value; } }
-        public new double Maximum { get { return (double)base.Maximum; } set { base.Maximum = (decimal)value; } }
+        public new double Minimum { get { return (double)base.Minimum; } set { base.Minimum = toBound(value); } }
+        public new double Maximum { get { return (double)base.Maximum; } set { base.Maximum = toBound(value); } }
+
+        /// <summary>A bound beyond the decimal range (a designer's infinity for an open bound) is the decimal's limit.</summary>
+        private static decimal toBound(double theValue)
+        {
+            return theValue <= (double)decimal.MinValue ? decimal.MinValue : theValue >= (double)decimal.MaxValue ? decimal.MaxValue : (decimal)theValue;
+        }
         public new double Increment { get { return (double)base.Increment; } set { base.Increment = (decimal)value; } }
 
         public double getValue() { return Value; }
