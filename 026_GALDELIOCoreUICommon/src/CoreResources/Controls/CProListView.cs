@@ -17,5 +17,25 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         public Color SelectionBackColor { get; set; }
         public int LongLine { get; set; }
         public string LocKey { get; set; }
+
+        // The designers set the kit's lists owner drawn: headers, items and sub-items are drawn as the system
+        // draws them unless a handler of the event draws them itself (with no drawing they stayed blank).
+        protected override void OnDrawColumnHeader(DrawListViewColumnHeaderEventArgs e)
+        {
+            e.DrawDefault = true;
+            base.OnDrawColumnHeader(e);
+        }
+
+        protected override void OnDrawItem(DrawListViewItemEventArgs e)
+        {
+            e.DrawDefault = true;
+            base.OnDrawItem(e);
+        }
+
+        protected override void OnDrawSubItem(DrawListViewSubItemEventArgs e)
+        {
+            e.DrawDefault = true;
+            base.OnDrawSubItem(e);
+        }
     }
 }
