@@ -20,6 +20,8 @@ namespace GALDELIO.Core.UI.Common
     private const string TooltipKeyMarker = "TOOLTIP_KEY_MARKER";
     private const string TooltipKeyPrefix = "TOOLTIP_KEY_PREFIX";
     private const string CustomizeItemName = "CUSTOMIZE_ITEM_NAME";
+    // The View menu's layouts entry: the layout controller unchecks the layouts' entries there.
+    private const string LayoutsItemName = "ToolStripMenuItemViewDesignsLayout";
 
     private MenuStrip myMenuStrip;
 
@@ -376,13 +378,22 @@ namespace GALDELIO.Core.UI.Common
 
     public void CreateCustomLayoutItems( int theSetLayoutOperationID, string theCurrentLayout )
     {
-      var aViewMenu = GetMenuItem( OperationIds.View );
+      // The entry of OperationIds.View holds the toolbars' entries (CreateViewToolbarsItems refills it);
+      // the layouts' entries go to the layouts entry.
+      var aViewMenu = GetMenuItem( LayoutsItemName );
       if( aViewMenu == null )
       {
         return;
       }
 
-      aViewMenu.DropDownItems.Clear();
+      // Only the layouts' entries made here before are removed; the menu's own entries there stay.
+      for( int anIndex = aViewMenu.DropDownItems.Count - 1; anIndex >= 0; anIndex-- )
+      {
+        if( aViewMenu.DropDownItems[anIndex] is ToolStripMenuItem && !myMenuItems.ContainsKey( aViewMenu.DropDownItems[anIndex].Name ) )
+        {
+          aViewMenu.DropDownItems.RemoveAt( anIndex );
+        }
+      }
 
       foreach( string l in myUICustCtrl.Layouts.Keys )
       {
