@@ -675,14 +675,11 @@ namespace GALDELIO.CPro2DBase.UI
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public override IEnumerable<int> GetAllOperationIDs()
         {
-            // The base ids come first, followed by every value of OperationID in declaration
+            // The base ids come first, followed by every value of OperationID2DBase in declaration
             // order. Repeats are not removed, so an id that the base list also reports appears
             // more than once.
             List<int> operationIds = new List<int>(base.GetAllOperationIDs());
-            // Enum.GetValues also yields enum members that have no dedicated case in this class,
-            // such as CopyMove or GeomEditor for names. Those members are still listed here and
-            // rely on the base class for their name.
-            foreach (OperationID id in Enum.GetValues(typeof(OperationID)))
+            foreach (OperationID2DBase id in Enum.GetValues(typeof(OperationID2DBase)))
             {
                 operationIds.Add((int)id);
             }

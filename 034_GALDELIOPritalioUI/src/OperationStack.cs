@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;
 using System.Diagnostics;
@@ -43,71 +44,8 @@ namespace GALDELIO.Pritalio.UI
             // appear only once or the switch will not compile.
             switch (id)
             {
-                case 41: return "operation_measure_device_laser";
-                #region import
-
-                case 1022: return "operation_import_excellon_files";
-                case 1040: return "operation_import_gerber_files_oc_10_drillfile";
-                case 1041: return "operation_import_standard_centronic_drill_files";
-                case 1043: return "operation_import_generic_odb++_extracting";
-                case 1064: return "operation_import_centronic_opus_version_6";
-                case 1065: return "operation_import_next_xsel_system";
-                case 1066: return "operation_import_multidrill_files";
-                case 1067: return "operation_import_generic_drill_file_with_nc_code";
-                case 1152: return "operation_import_generic_excellon_file";
-                case 1153: return "operation_import_generic_csv_file";
-
-                #endregion
-                #region process
-
-                case 1017: return "operation_end_studio";
-                case 1044: return "operation_generate_etching_penning_transformer_toolpath";
-                case 1045: return "operation_generate_etching_protostar_toolpath";
-                case 1047: return "operation_generate_drilling_toolpath";
-                case 1048: return "operation_generate_drilling_denesting_toolpath";
-                case 1049: return "operation_optimize_toolpath";
-                case 1120: return "operation_generate_cutting_toolpath";
-                case 1121: return "operation_generate_optimized_cutting_toolpath";
-                case 1124: return "operation_generate_laser_contour_toolpath";
-                case 1129: return "operation_generate_optimized_laser_drilling_toolpath";
-
-                #endregion
-                #region camera
-                case 1051: return "operation_camera_text_recognition";
-                #endregion
-                #region technology fit
-                case 1133: return "operation_generate_technology_fit_milling_toolpath";
-                #endregion
-                #region cad operations
-
-                case 1053: return "operation_technology_map";
-
-                #endregion
-                #region isolation
-
-                case 1130: return "operation_generate_path_isolation_toolpath";
-                #endregion
-                #region Laser
-                case 1158: return "operation_generate_laser_drilling";
-                case 1159: return "operation_generate_penning_laser_drilling";
-                case 1160: return "operation_generate_laser_funneling";
-                case 1161: return "operation_generate_laser_blind_vias";
-                case 1162: return "operation_generate_laser_back_drilling";
-                case 1163: return "operation_generate_laser_drilling_with_conical_tools";
-                case 1164: return "operation_generate_laser_drilling_with_conical_tools_with_back_drilling";
-
-                #endregion
-                // These keys do not follow the "operation_" naming, so their translation entries
-                // must use exactly these strings, including case and the "+" and "-" characters.
-                case 1001: return "File";
-                case 1002: return "Edit";
-                case 1061: return "Lot-jobs";
-                case 1062: return "Process-Default";
-                case 1063: return "Setup";
-                case 1076: return "Isolation+Drill";
-                case 1077: return "Trubing_Dimension_Easy";
-                // The keys from here on are only the ID after "operation_", so a translation entry
-                // named the same way has to exist for each of them.
+                // Each key is only the ID after "operation_", so a translation entry named the same
+                // way has to exist for each of them.
                 case 22: return "operation_22";
                 case 1052: return "operation_1052";
                 case 1123: return "operation_1123";
@@ -192,6 +130,19 @@ namespace GALDELIO.Pritalio.UI
         #endregion
 
         #region Operations of the machine UI
+        /// <summary>
+        /// The ids of the 2D base, followed by the machine UI's own ids (repeats are not removed).
+        /// </summary>
+        public override IEnumerable<int> GetAllOperationIDs()
+        {
+            List<int> anOperationIds = new List<int>(base.GetAllOperationIDs());
+            foreach (OperationID anId in Enum.GetValues(typeof(OperationID)))
+            {
+                anOperationIds.Add((int)anId);
+            }
+            return anOperationIds;
+        }
+
         /// <summary>
         /// Creates the machine UI's own settings dialog, machine connection, tool library, machining operations,
         /// machine set-up operations and wizards for the ids they carry; every other id comes from the base.

@@ -36,7 +36,14 @@ namespace GALDELIO.Tests.Start
                 start(false, true));
         }
 
-        private static string start(bool withBoard, bool withImport = false)
+        [Fact]
+        public void OnAFirstStartTheDefaultUserLevelMayUseEveryMenuEntryAndTheEntriesOfTheMachineUIAndThe2DBaseRunTheirOperations()
+        {
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, every entry granted, connect, aperture lists, exit",
+                start(false, false, true));
+        }
+
+        private static string start(bool withBoard, bool withImport = false, bool withFirstStart = false)
         {
             string aBase = AppDomain.CurrentDomain.BaseDirectory;
             AppDomain aDomain = AppDomain.CreateDomain("start", null, new AppDomainSetup
@@ -48,6 +55,7 @@ namespace GALDELIO.Tests.Start
             {
                 aDomain.SetData("board", withBoard);
                 aDomain.SetData("import", withImport);
+                aDomain.SetData("first start", withFirstStart);
                 aDomain.DoCallBack(startAsMainDoes);
                 return (string)aDomain.GetData("findings");
             }
@@ -65,7 +73,11 @@ namespace GALDELIO.Tests.Start
                 GALDELIO.Core.Utility.ApplicationInfo.ProductSubDirectory));
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ConfigWindows", "DefaultSettingsCore.xml"),
                 Path.Combine(SettingsConfiguration.GetGlobalConfigPath(), SettingsConfiguration.GlobalSettingsFileName), true);
-            // a first start: the user's menus and toolbars begin as the shipped default customization
+            // a first start: no settings in the user's folders; else only the user's menus and toolbars
+            // begin as the shipped default customization
+            bool aFirstStart = (bool)AppDomain.CurrentDomain.GetData("first start");
+            if (aFirstStart)
+                Directory.Delete(SettingsConfiguration.GetUserProfilePath(), true);
             File.Delete(Path.Combine(SettingsConfiguration.GetUserConfigPath(), "Customization.xml"));
             foreach (string anInstallFolder in new[] { "ExampleData", "Templates" })
                 Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, anInstallFolder));
@@ -142,6 +154,25 @@ namespace GALDELIO.Tests.Start
                         && anImported.GetObjects(ObjectType.GroupObject).Any(g => anImported.GetObjectName(g) == Path.GetFileName(aGerber))
                         && anImported.GetObjects(ObjectType.LayerObject).Count > 0)
                         aFindings += ", gerber imported";
+                }
+                else if (aFirstStart)
+                {
+                    // the default user level may use the operation of each entry of the menu (a mode's entry: its operation's);
+                    // Machine > Connect (the machine UI's) and Edit > Aperture lists (the 2D base's) open their operations' views
+                    int anOperation, aMode;
+                    if (anEntries(aFrame.MainMenuStrip.Items).All(i =>
+                    {
+                        OperationTracker.GetOperationPlusModeID(aTracker.GetOperationIDForObject(i), out anOperation, out aMode);
+                        return GALDELIO.Core.UI.UILogicController.AccessController.IsOperationValid(anOperation);
+                    }))
+                        aFindings += ", every entry granted";
+                    Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single().CancelButton.PerformClick();
+                    ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_CONNECT"].PerformClick();
+                    Form aConnection = Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().SingleOrDefault(f => f.Visible);
+                    if (aConnection != null) { aFindings += ", connect"; aConnection.CancelButton.PerformClick(); }
+                    ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_EDIT"]).DropDownItems["MNU_APERTURE_LISTS"].PerformClick();
+                    Form aLists = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "FormApertureList" && f.Visible);
+                    if (aLists != null) { aFindings += ", aperture lists"; ((Button)aLists.Controls.Find("myCloseBtn", true)[0]).PerformClick(); }
                 }
                 else
                 {
