@@ -210,7 +210,7 @@ namespace GALDELIO.Core.UI
 			if (lNewRow.Displayed || myLayerView.Visible)
 				return;
 			var lCaption = TranslationController.tr("Layer", this);
-			var lQuestion = TranslationController.format("You are copying object id \"{0}\". Do you want to add it to all selected layers?", this, lCaption);
+			var lQuestion = TranslationController.format("The new layer \"{0}\" is not shown. Do you want to show the layers?", this, myGetModel.GetLayerNameById(lNewId));
 			var lResult = MessageBox.Show(lQuestion, lCaption, MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation);
 			if (lResult == DialogResult.OK)
 				onShowLayers(this, EventArgs.Empty);
