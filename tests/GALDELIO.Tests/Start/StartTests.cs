@@ -43,7 +43,14 @@ namespace GALDELIO.Tests.Start
                 start(false, false, true));
         }
 
-        private static string start(bool withBoard, bool withImport = false, bool withFirstStart = false)
+        [Fact]
+        public void EditSwitchesASelectionFiltersKindAndTheViewMenuShowsTheLayerViewAndRestoresASavedLayout()
+        {
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, selection filter, layer view, new layer question, custom layout, exit",
+                start(false, false, false, true));
+        }
+
+        private static string start(bool withBoard, bool withImport = false, bool withFirstStart = false, bool withViews = false)
         {
             string aBase = AppDomain.CurrentDomain.BaseDirectory;
             AppDomain aDomain = AppDomain.CreateDomain("start", null, new AppDomainSetup
@@ -56,6 +63,7 @@ namespace GALDELIO.Tests.Start
                 aDomain.SetData("board", withBoard);
                 aDomain.SetData("import", withImport);
                 aDomain.SetData("first start", withFirstStart);
+                aDomain.SetData("views", withViews);
                 aDomain.DoCallBack(startAsMainDoes);
                 return (string)aDomain.GetData("findings");
             }
@@ -92,12 +100,18 @@ namespace GALDELIO.Tests.Start
                     aSource.Save();
                 }
             // The demo mode's message is answered as a user would, the first document is made from the default template.
+            // The message boxes' questions are kept (Mono's message box holds its text in msgbox_text).
+            List<string> aQuestions = new List<string>();
             Timer anAnswer = new Timer { Interval = 300 };
             anAnswer.Tick += (s, e) =>
             {
                 foreach (Form aForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
                     if (aForm is GALDELIO.Core.UI.FormSelectProjectTemplate) aForm.DialogResult = DialogResult.OK;
-                    else aForm.AcceptButton.PerformClick();
+                    else
+                    {
+                        aQuestions.Add(aForm.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.GetValue(aForm) as string);
+                        aForm.AcceptButton.PerformClick();
+                    }
             };
             anAnswer.Start();
 
@@ -173,6 +187,47 @@ namespace GALDELIO.Tests.Start
                     ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_EDIT"]).DropDownItems["MNU_APERTURE_LISTS"].PerformClick();
                     Form aLists = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "FormApertureList" && f.Visible);
                     if (aLists != null) { aFindings += ", aperture lists"; ((Button)aLists.Controls.Find("myCloseBtn", true)[0]).PerformClick(); }
+                }
+                else if ((bool)AppDomain.CurrentDomain.GetData("views"))
+                {
+                    Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single().CancelButton.PerformClick();
+                    Func<ToolStripItemCollection, IEnumerable<ToolStripMenuItem>> anItems = null;
+                    anItems = theItems => theItems.OfType<ToolStripMenuItem>().SelectMany(i => new[] { i }.Concat(anItems(i.DropDownItems)));
+                    Func<string, ToolStripMenuItem> anEntry = theName => anItems(aFrame.MainMenuStrip.Items).First(i => i.Name == theName);
+                    // Edit > Selection filters starts the filter operation, whose entries then show every kind on;
+                    // Texts switches the texts' kind (0x10) off
+                    anEntry("MNU_SELECTION_FILTERS").PerformClick();
+                    ToolStripMenuItem aTexts = anEntry("MNU_SELECTION_FILTER_TEXTS");
+                    bool aShown = aTexts.Checked && anEntry("MNU_SELECTION_FILTER_TOOLPATHS").Checked;
+                    aTexts.PerformClick();
+                    var aFilters = (IVariform)GALDELIO.Core.UI.UILogicController.OperationStack.GetOperation(1069);
+                    if (aShown && !aTexts.Checked && !aFilters.IsModeOnOff(0x10) && aFilters.IsModeOnOff(0x40)) aFindings += ", selection filter";
+                    // the Standard layout docks the layer view; View > Show views > Layer view closes it and opens it again
+                    var aLayers = (GALDELIO.Core.UI.ViewFrameLayer)aFrame.GetView(ViewType.Layer);
+                    bool anOpen = aLayers.IsOpen;
+                    anEntry("ToolStripMenuItemViewLayers").PerformClick();
+                    bool aClosed = !aLayers.IsOpen;
+                    anEntry("ToolStripMenuItemViewLayers").PerformClick();
+                    if (anOpen && aClosed && aLayers.IsOpen) aFindings += ", layer view";
+                    // with the layer view behind the toolpath list, its New layer asks whether to show the new layer
+                    aFrame.GetView(ViewType.DataList).Activate();
+                    int anAsked = aQuestions.Count;
+                    aLayers.Toolstrip.Items["myNewLayerBtn"].PerformClick();
+                    if (aQuestions.Count == anAsked + 1 && aQuestions.Last().Contains("The new layer")) aFindings += ", new layer question";
+                    // a layout saved in View > Customize, with the layer view open, comes back from its entry in View > Layouts
+                    anEntry("MNU_CUSTOMIZE").PerformClick();
+                    Form aCustomize = Application.OpenForms.Cast<Form>().First(f => f is GALDELIO.Core.UI.FormUICustomization && f.Visible);
+                    Control aSave = aCustomize.Controls.Find("mySaveCurrentLayoutBtn", true)[0];
+                    ((TabControl)aCustomize.Controls.Find("tabControl", true)[0]).SelectedTab = (TabPage)aSave.Parent.Parent;
+                    ((Button)aSave).PerformClick();
+                    ((Button)aCustomize.Controls.Find("myCloseBtn", true)[0]).PerformClick();
+                    anEntry("ToolStripMenuItemViewLayers").PerformClick();
+                    aClosed = !aLayers.IsOpen;
+                    ToolStripMenuItem aLayouts = anEntry("ToolStripMenuItemViewDesignsLayout");
+                    aLayouts.DropDownItems.Cast<ToolStripItem>().FirstOrDefault(i => i.Name != "MNU_LAYOUT_STANDARD")?.PerformClick();
+                    if (aClosed && aLayers.IsOpen) aFindings += ", custom layout";
+                    // the next starts begin with the Standard layout again
+                    anEntry("MNU_LAYOUT_STANDARD").PerformClick();
                 }
                 else
                 {
