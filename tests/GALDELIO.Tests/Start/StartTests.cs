@@ -53,7 +53,22 @@ namespace GALDELIO.Tests.Start
                 start(false, isAgain: true, withOptions: true));
         }
 
-        private static string start(bool withBoard, bool withImport = false, bool theWizard = false, bool isAgain = false, bool withOptions = false)
+        [Fact]
+        public void OnAFirstStartTheDefaultUserLevelMayUseEveryMenuEntryAndTheEntriesOfTheMachineUIAndThe2DBaseRunTheirOperations()
+        {
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, every entry granted, connect, aperture lists, exit",
+                start(false, false, true));
+        }
+
+        [Fact]
+        public void EditSwitchesASelectionFiltersKindAndTheViewMenuShowsTheLayerViewAndRestoresASavedLayout()
+        {
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, selection filter, layer view, new layer question, custom layout, exit",
+                start(false, false, false, true));
+        }
+
+        private static string start(bool withBoard, bool withImport = false, bool withFirstStart = false, bool withViews = false, bool theWizard = false,
+            bool isAgain = false, bool withOptions = false)
         {
             string aBase = AppDomain.CurrentDomain.BaseDirectory;
             // Settings > Options lists a page's properties through the entry assembly, which a domain has once it
@@ -67,6 +82,8 @@ namespace GALDELIO.Tests.Start
             {
                 aDomain.SetData("board", withBoard);
                 aDomain.SetData("import", withImport);
+                aDomain.SetData("first start", withFirstStart);
+                aDomain.SetData("views", withViews);
                 aDomain.SetData("wizard", theWizard);
                 aDomain.SetData("again", isAgain);
                 aDomain.SetData("options", withOptions);
@@ -85,11 +102,15 @@ namespace GALDELIO.Tests.Start
             // as the earlier start left them); DBG is the program's own switch that leaves out the system-requirements warnings.
             Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
                 GALDELIO.Core.Utility.ApplicationInfo.ProductSubDirectory));
+            bool aFirstStart = (bool)AppDomain.CurrentDomain.GetData("first start");
             if (!(bool)AppDomain.CurrentDomain.GetData("again"))
             {
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ConfigWindows", "DefaultSettingsCore.xml"),
                     Path.Combine(SettingsConfiguration.GetGlobalConfigPath(), SettingsConfiguration.GlobalSettingsFileName), true);
-                // a first start: the user's menus and toolbars begin as the shipped default customization
+                // a first start: no settings in the user's folders; else only the user's menus and toolbars
+                // begin as the shipped default customization
+                if (aFirstStart)
+                    Directory.Delete(SettingsConfiguration.GetUserProfilePath(), true);
                 File.Delete(Path.Combine(SettingsConfiguration.GetUserConfigPath(), "Customization.xml"));
             }
             foreach (string anInstallFolder in new[] { "ExampleData", "Templates" })
@@ -111,6 +132,8 @@ namespace GALDELIO.Tests.Start
             string aFileFilter = null;
             string[] aRecentFiles = null;
             List<string> aMessages = new List<string>();
+            // The message boxes' questions are kept (Mono's message box holds its text in msgbox_text).
+            List<string> aQuestions = new List<string>();
             Timer anAnswer = new Timer { Interval = 300 };
             anAnswer.Tick += (s, e) =>
             {
@@ -132,6 +155,7 @@ namespace GALDELIO.Tests.Start
                     }
                     else
                     {
+                        aQuestions.Add(aForm.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.GetValue(aForm) as string);
                         if (aForm is GALDELIO.Core.UI.Common.CoreResources.Forms.CProMessageBox)
                             aMessages.Add(string.Join(" ", controls(aForm).OfType<Label>().Select(l => l.Text)));
                         aForm.AcceptButton.PerformClick();
@@ -194,6 +218,66 @@ namespace GALDELIO.Tests.Start
                         && anImported.GetObjects(ObjectType.GroupObject).Any(g => anImported.GetObjectName(g) == Path.GetFileName(aGerber))
                         && anImported.GetObjects(ObjectType.LayerObject).Count > 0)
                         aFindings += ", gerber imported";
+                }
+                else if (aFirstStart)
+                {
+                    // the default user level may use the operation of each entry of the menu (a mode's entry: its operation's);
+                    // Machine > Connect (the machine UI's) and Edit > Aperture lists (the 2D base's) open their operations' views
+                    int anOperation, aMode;
+                    if (anEntries(aFrame.MainMenuStrip.Items).All(i =>
+                    {
+                        OperationTracker.GetOperationPlusModeID(aTracker.GetOperationIDForObject(i), out anOperation, out aMode);
+                        return GALDELIO.Core.UI.UILogicController.AccessController.IsOperationValid(anOperation);
+                    }))
+                        aFindings += ", every entry granted";
+                    Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single().CancelButton.PerformClick();
+                    ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_CONNECT"].PerformClick();
+                    Form aConnection = Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().SingleOrDefault(f => f.Visible);
+                    if (aConnection != null) { aFindings += ", connect"; aConnection.CancelButton.PerformClick(); }
+                    ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_EDIT"]).DropDownItems["MNU_APERTURE_LISTS"].PerformClick();
+                    Form aLists = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "FormApertureList" && f.Visible);
+                    if (aLists != null) { aFindings += ", aperture lists"; ((Button)aLists.Controls.Find("myCloseBtn", true)[0]).PerformClick(); }
+                }
+                else if ((bool)AppDomain.CurrentDomain.GetData("views"))
+                {
+                    Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single().CancelButton.PerformClick();
+                    Func<ToolStripItemCollection, IEnumerable<ToolStripMenuItem>> anItems = null;
+                    anItems = theItems => theItems.OfType<ToolStripMenuItem>().SelectMany(i => new[] { i }.Concat(anItems(i.DropDownItems)));
+                    Func<string, ToolStripMenuItem> anEntry = theName => anItems(aFrame.MainMenuStrip.Items).First(i => i.Name == theName);
+                    // Edit > Selection filters starts the filter operation, whose entries then show every kind on;
+                    // Texts switches the texts' kind (0x10) off
+                    anEntry("MNU_SELECTION_FILTERS").PerformClick();
+                    ToolStripMenuItem aTexts = anEntry("MNU_SELECTION_FILTER_TEXTS");
+                    bool aShown = aTexts.Checked && anEntry("MNU_SELECTION_FILTER_TOOLPATHS").Checked;
+                    aTexts.PerformClick();
+                    var aFilters = (IVariform)GALDELIO.Core.UI.UILogicController.OperationStack.GetOperation(1069);
+                    if (aShown && !aTexts.Checked && !aFilters.IsModeOnOff(0x10) && aFilters.IsModeOnOff(0x40)) aFindings += ", selection filter";
+                    // the Standard layout docks the layer view; View > Show views > Layer view closes it and opens it again
+                    var aLayers = (GALDELIO.Core.UI.ViewFrameLayer)aFrame.GetView(ViewType.Layer);
+                    bool anOpen = aLayers.IsOpen;
+                    anEntry("ToolStripMenuItemViewLayers").PerformClick();
+                    bool aClosed = !aLayers.IsOpen;
+                    anEntry("ToolStripMenuItemViewLayers").PerformClick();
+                    if (anOpen && aClosed && aLayers.IsOpen) aFindings += ", layer view";
+                    // with the layer view behind the toolpath list, its New layer asks whether to show the new layer
+                    aFrame.GetView(ViewType.DataList).Activate();
+                    int anAsked = aQuestions.Count;
+                    aLayers.Toolstrip.Items["myNewLayerBtn"].PerformClick();
+                    if (aQuestions.Count == anAsked + 1 && aQuestions.Last().Contains("The new layer")) aFindings += ", new layer question";
+                    // a layout saved in View > Customize, with the layer view open, comes back from its entry in View > Layouts
+                    anEntry("MNU_CUSTOMIZE").PerformClick();
+                    Form aCustomize = Application.OpenForms.Cast<Form>().First(f => f is GALDELIO.Core.UI.FormUICustomization && f.Visible);
+                    Control aSave = aCustomize.Controls.Find("mySaveCurrentLayoutBtn", true)[0];
+                    ((TabControl)aCustomize.Controls.Find("tabControl", true)[0]).SelectedTab = (TabPage)aSave.Parent.Parent;
+                    ((Button)aSave).PerformClick();
+                    ((Button)aCustomize.Controls.Find("myCloseBtn", true)[0]).PerformClick();
+                    anEntry("ToolStripMenuItemViewLayers").PerformClick();
+                    aClosed = !aLayers.IsOpen;
+                    ToolStripMenuItem aLayouts = anEntry("ToolStripMenuItemViewDesignsLayout");
+                    aLayouts.DropDownItems.Cast<ToolStripItem>().FirstOrDefault(i => i.Name != "MNU_LAYOUT_STANDARD")?.PerformClick();
+                    if (aClosed && aLayers.IsOpen) aFindings += ", custom layout";
+                    // the next starts begin with the Standard layout again
+                    anEntry("MNU_LAYOUT_STANDARD").PerformClick();
                 }
                 else if (!isWizard)
                 {
