@@ -10,6 +10,7 @@ namespace GALDELIO.Core.FaultMonitor
     using GALDELIO.Core.Client.IContracts.Enumerations;
     using GALDELIO.Core.Client.IContracts.Enumerations.State;
     using GALDELIO.Core.Client.IContracts.Enumerations.ID;
+    using GALDELIO.Core.UI.Common;
     using GALDELIO.Core.UI.Common.CoreResources.Forms;
     
     
@@ -49,6 +50,11 @@ namespace GALDELIO.Core.FaultMonitor
             {
                 string thePath = string.Empty;
                 this.myClientSettings.Get(FaultMonitorResources.SETTING_DATABASE_DIRECTORY, out thePath);
+                // A relative path stands in the shared profile folder.
+                if (!Path.IsPathRooted(thePath))
+                {
+                    thePath = Path.Combine(SettingsConfiguration.GetGlobalProfilePath(), thePath);
+                }
                 return Path.GetDirectoryName(thePath);
             }
         }
@@ -578,6 +584,11 @@ namespace GALDELIO.Core.FaultMonitor
             try
             {
                 var theTargetFile = this.GetTargetFile();
+                // The first start begins with the shipped settings.
+                if (!File.Exists(theTargetFile))
+                {
+                    File.Copy(Path.Combine(SettingsConfiguration.GetDefaultConfigPath(), DEFAULT_INI_FILE), theTargetFile);
+                }
                 this.myClientSettings.LoadFromIniFile(theTargetFile);
                 result = true;
             }
@@ -651,5 +662,6 @@ namespace GALDELIO.Core.FaultMonitor
         }
 
         private ClientSettings myClientSettings;   
+        private const string DEFAULT_INI_FILE = "DefaultFaultMonitor.ini";
     }
 }

@@ -476,11 +476,17 @@ namespace GALDELIO.Core.UI
       }
     }
 
-    /// <summary>Whether the fault monitor's panel is shown.</summary>
+    /// <summary>Whether the fault monitor's view window (the panel's dock window) is open.</summary>
     public bool Visible
     {
-      get { return myPrimaryFMPanel.Visible; }
-      set { myPrimaryFMPanel.Visible = value; }
+      get { return ((TD.SandDock.DockControl)myPrimaryFMPanel.Parent).IsOpen; }
+      set
+      {
+        if (value)
+          ((TD.SandDock.DockControl)myPrimaryFMPanel.Parent).Open();
+        else
+          ((TD.SandDock.DockControl)myPrimaryFMPanel.Parent).Close();
+      }
     }
   }
 }

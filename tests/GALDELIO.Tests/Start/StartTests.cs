@@ -36,7 +36,14 @@ namespace GALDELIO.Tests.Start
                 start(false, true));
         }
 
-        private static string start(bool withBoard, bool withImport = false)
+        [Fact]
+        public void ViewFaultMonitorShowsTheFaultMonitorOnItsStoreMadeFromTheShippedSettings()
+        {
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, fault monitor, exit",
+                start(false, theFaultMonitor: true));
+        }
+
+        private static string start(bool withBoard, bool withImport = false, bool theFaultMonitor = false)
         {
             string aBase = AppDomain.CurrentDomain.BaseDirectory;
             AppDomain aDomain = AppDomain.CreateDomain("start", null, new AppDomainSetup
@@ -48,6 +55,7 @@ namespace GALDELIO.Tests.Start
             {
                 aDomain.SetData("board", withBoard);
                 aDomain.SetData("import", withImport);
+                aDomain.SetData("faults", theFaultMonitor);
                 aDomain.DoCallBack(startAsMainDoes);
                 return (string)aDomain.GetData("findings");
             }
@@ -142,6 +150,17 @@ namespace GALDELIO.Tests.Start
                         && anImported.GetObjects(ObjectType.GroupObject).Any(g => anImported.GetObjectName(g) == Path.GetFileName(aGerber))
                         && anImported.GetObjects(ObjectType.LayerObject).Count > 0)
                         aFindings += ", gerber imported";
+                }
+                else if ((bool)AppDomain.CurrentDomain.GetData("faults"))
+                {
+                    // View > Fault monitor shows the fault monitor, whose store the shipped settings put in the shared folder
+                    Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single().CancelButton.PerformClick();
+                    ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_VIEW"]).DropDownItems["MNU_FAULT_MONITOR"].PerformClick();
+                    long aCount = -1;
+                    if (aFrame.FaultMonitorViewFrame.FaultMonitorPanel.Visible && GALDELIO.CPro2DBase.UI.UILogicController.Instance2DBase.FaultMonitor.GetTypeCount(
+                            GALDELIO.Core.Client.IContracts.Enumerations.Type.InfoType.Error, false, false, ref aCount) == GALDELIO.Core.Client.IContracts.Enumerations.Result.Ok
+                        && aCount == 0 && Directory.Exists(Path.Combine(SettingsConfiguration.GetGlobalProfilePath(), "FaultMonitor")))
+                        aFindings += ", fault monitor";
                 }
                 else
                 {
