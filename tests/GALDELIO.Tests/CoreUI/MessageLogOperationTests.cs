@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.UI;
 using Xunit;
@@ -21,7 +23,7 @@ namespace GALDELIO.Tests.CoreUI
         }
 
         [Fact]
-        public void SavingTheLogWritesTheProgramsNameAndTheMessagesOfTheScope()
+        public void SavingTheLogWritesTheProgramsNameAndTheMessagesOfTheScopeGivenOrChosenInItsDialog()
         {
             object aText = ProgramDomain.Run(() =>
             {
@@ -31,13 +33,33 @@ namespace GALDELIO.Tests.CoreUI
                 string aFile = Path.GetTempFileName();
                 UILogicController.OperationStack.StartOperation((int)OperationID.SaveMessages,
                     new OperationSaveMessages.QuiteModeParameter(MessageScope.WarningMessages, aFile));
-                AppDomain.CurrentDomain.SetData("log", File.ReadAllText(aFile));
+                string aLog = File.ReadAllText(aFile);
                 File.Delete(aFile);
+                // its dialog: the file typed (given the dialog's extension) and the messages chosen there, the warnings
+                var anAnswer = new Timer { Interval = 300 };
+                anAnswer.Tick += (s, e) =>
+                {
+                    foreach (Form aForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                    {
+                        aForm.Controls.Find("myFileName", true).Single().Text = Path.ChangeExtension(aFile, null);
+                        ((ComboBox)aForm.Controls.Find("myChoices", true).Single()).SelectedIndex = 4;
+                        aForm.AcceptButton.PerformClick();
+                    }
+                };
+                anAnswer.Start();
+                UILogicController.OperationStack.StartOperation((int)OperationID.SaveMessages);
+                anAnswer.Dispose();
+                AppDomain.CurrentDomain.SetData("log", aLog + "\f" + File.ReadAllText(Path.ChangeExtension(aFile, "txt")));
+                File.Delete(Path.ChangeExtension(aFile, "txt"));
             }, "log");
 
-            Assert.StartsWith("GALDELIO, Version=1.0.0.0", (string)aText);
-            Assert.Contains("w1", (string)aText);
-            Assert.DoesNotContain("i1", (string)aText);
+            string[] aLogs = ((string)aText).Split('\f');
+            foreach (string aLog in aLogs)
+            {
+                Assert.StartsWith("GALDELIO, Version=1.0.0.0", aLog);
+                Assert.Contains("w1", aLog);
+                Assert.DoesNotContain("i1", aLog);
+            }
         }
     }
 }

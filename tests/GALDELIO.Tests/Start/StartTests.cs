@@ -43,7 +43,14 @@ namespace GALDELIO.Tests.Start
                 start(false, theFaultMonitor: true));
         }
 
-        private static string start(bool withBoard, bool withImport = false, bool theFaultMonitor = false)
+        [Fact]
+        public void ViewSaveMessagesOffersTheMessagesToSaveBesideTheFile()
+        {
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, messages to save offered, exit",
+                start(false, theMessages: true));
+        }
+
+        private static string start(bool withBoard, bool withImport = false, bool theFaultMonitor = false, bool theMessages = false)
         {
             string aBase = AppDomain.CurrentDomain.BaseDirectory;
             AppDomain aDomain = AppDomain.CreateDomain("start", null, new AppDomainSetup
@@ -56,6 +63,7 @@ namespace GALDELIO.Tests.Start
                 aDomain.SetData("board", withBoard);
                 aDomain.SetData("import", withImport);
                 aDomain.SetData("faults", theFaultMonitor);
+                aDomain.SetData("messages", theMessages);
                 aDomain.DoCallBack(startAsMainDoes);
                 return (string)aDomain.GetData("findings");
             }
@@ -161,6 +169,36 @@ namespace GALDELIO.Tests.Start
                             GALDELIO.Core.Client.IContracts.Enumerations.Type.InfoType.Error, false, false, ref aCount) == GALDELIO.Core.Client.IContracts.Enumerations.Result.Ok
                         && aCount == 0 && Directory.Exists(Path.Combine(SettingsConfiguration.GetGlobalProfilePath(), "FaultMonitor")))
                         aFindings += ", fault monitor";
+                }
+                else if ((bool)AppDomain.CurrentDomain.GetData("messages"))
+                {
+                    // View > Save messages asks for the file and offers the messages to save; the file chosen is written
+                    // (its first line names the entry assembly, which this domain lacks, so its lines are checked in
+                    // MessageLogOperationTests)
+                    anAnswer.Stop();
+                    Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single().CancelButton.PerformClick();
+                    string aLog = Path.Combine(Path.GetTempPath(), Path.GetFileNameWithoutExtension(Path.GetRandomFileName()));
+                    string anOffered = null;
+                    var aSaver = new Timer { Interval = 300 };
+                    aSaver.Tick += (s, e) =>
+                    {
+                        foreach (Form aForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                        {
+                            aForm.Controls.Find("myFileName", true).Single().Text = aLog;
+                            var aChoices = (ComboBox)aForm.Controls.Find("myChoices", true).Single();
+                            anOffered = string.Join(", ", aForm.Controls.OfType<Control>().Single().Controls.OfType<Label>().Single().Text,
+                                string.Join("/", aChoices.Items.Cast<object>()));
+                            aChoices.SelectedIndex = 4;
+                            aForm.AcceptButton.PerformClick();
+                        }
+                    };
+                    aSaver.Start();
+                    ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_VIEW"]).DropDownItems["MNU_SAVE_MESSAGES"].PerformClick();
+                    aSaver.Dispose();
+                    if (anOffered == "Messages to save:, Visible messages/Selected messages/All messages/Error messages/Warning messages/Info messages/Service messages"
+                        && File.Exists(aLog + ".txt"))
+                        aFindings += ", messages to save offered";
+                    File.Delete(aLog + ".txt");
                 }
                 else
                 {

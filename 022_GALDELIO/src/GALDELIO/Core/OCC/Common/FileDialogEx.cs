@@ -1,7 +1,9 @@
 namespace GALDELIO.Core.OCC.Common
 {
   using System;
+  using System.IO;
   using System.Windows.Forms;
+  using GALDELIO.Core.Utility;
 
   /// <summary>
   /// The program's file dialog: an open or a save dialog, optionally for a folder, with up to two
@@ -116,10 +118,77 @@ namespace GALDELIO.Core.OCC.Common
     }
 
     /// <summary>
-    /// Shows the dialog over an owner window.
+    /// Shows the dialog over an owner window; with lists of choices, a dialog that offers them
+    /// beside the file name.
     /// </summary>
     /// <returns>true if and only if the user confirmed a file or folder.</returns>
     public bool ShowDialog(IWin32Window theOwner)
+    {
+      return myCustomObjects.Length > 0 ? showWithChoices(theOwner) : showFileDialog(theOwner);
+    }
+
+    /// <summary>
+    /// The file name (typed, or chosen in the plain file dialog behind the browse button) and one
+    /// object of each list of choices (the second only with UseCombo2), under LabelText.
+    /// </summary>
+    private bool showWithChoices(IWin32Window theOwner)
+    {
+      using (var aForm = new Form { Text = Title, FormBorderStyle = FormBorderStyle.FixedDialog, MinimizeBox = false, MaximizeBox = false,
+                                    ShowInTaskbar = false, StartPosition = FormStartPosition.CenterParent, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink })
+      {
+        var aLayout = new TableLayoutPanel { ColumnCount = 2, AutoSize = true, Padding = new Padding(8) };
+        var aName = new TextBox { Name = "myFileName", Text = FileName, Width = 320 };
+        var aBrowse = new Button { Name = "myBrowseBtn", Text = "...", AutoSize = true };
+        var anOk = new Button { Name = "myOkBtn", Text = TranslationController.tr("CoreUICommon.General.Ok"), AutoSize = true, DialogResult = DialogResult.OK, Enabled = aName.Text.Length > 0 };
+        var aCancel = new Button { Name = "myCancelBtn", Text = TranslationController.tr("CoreUICommon.General.Cancel"), AutoSize = true, DialogResult = DialogResult.Cancel };
+        aBrowse.Click += (s, e) => { FileName = aName.Text; if (showFileDialog(aForm)) aName.Text = FileName; };
+        aName.TextChanged += (s, e) => anOk.Enabled = aName.Text.Length > 0;
+        aLayout.Controls.Add(aName);
+        aLayout.Controls.Add(aBrowse);
+        var aLabel = new Label { Text = LabelText, AutoSize = true };
+        aLayout.Controls.Add(aLabel);
+        aLayout.SetColumnSpan(aLabel, 2);
+        ComboBox aChoices = addChoices(aLayout, "myChoices", myCustomObjects, SelectedObject);
+        ComboBox aChoices2 = UseCombo2 ? addChoices(aLayout, "myChoices2", myCustomObjects2, SelectedObject2) : null;
+        var aButtons = new FlowLayoutPanel { AutoSize = true, WrapContents = false, Anchor = AnchorStyles.Right };
+        aButtons.Controls.AddRange(new Control[] { anOk, aCancel });
+        aLayout.Controls.Add(aButtons);
+        aLayout.SetColumnSpan(aButtons, 2);
+        aForm.Controls.Add(aLayout);
+        aForm.AcceptButton = anOk;
+        aForm.CancelButton = aCancel;
+        if (aForm.ShowDialog(theOwner) != DialogResult.OK)
+        {
+          return false;
+        }
+        FileName = AddExtension && DefaultExt.Length > 0 && !Path.HasExtension(aName.Text) ? aName.Text + "." + DefaultExt : aName.Text;
+        FileNames = new[] { FileName };
+        SelectedObject = aChoices.SelectedItem;
+        if (aChoices2 != null)
+        {
+          SelectedObject2 = aChoices2.SelectedItem;
+        }
+        return true;
+      }
+    }
+
+    /// <summary>
+    /// A drop-down list of the given choices over both columns, the given object chosen.
+    /// </summary>
+    private static ComboBox addChoices(TableLayoutPanel theLayout, string theName, object[] theChoices, object theSelected)
+    {
+      var aCombo = new ComboBox { Name = theName, DropDownStyle = ComboBoxStyle.DropDownList, Dock = DockStyle.Fill };
+      aCombo.Items.AddRange(theChoices);
+      aCombo.SelectedItem = theSelected;
+      theLayout.Controls.Add(aCombo);
+      theLayout.SetColumnSpan(aCombo, 2);
+      return aCombo;
+    }
+
+    /// <summary>
+    /// The plain file (or folder) dialog.
+    /// </summary>
+    private bool showFileDialog(IWin32Window theOwner)
     {
       if (AllowFolderSelection && string.IsNullOrEmpty(Filter))
       {
