@@ -571,13 +571,13 @@ namespace GALDELIO.Core.UI.Common
         {
             StringBuilder aBuilder = new StringBuilder();
             IEnumerable aKind = myListView.GetMessageItems(theScope);
-            // MessageType is used directly as an index into this table. Values outside 0 to 3 are
-            // written as "N.a.".
+            // MessageType is used directly as an index into this table, each type at its own
+            // value. Values outside 0 to 3 are written as "N.a.".
             string[] aKindOfMessageText = new string[4];
-            aKindOfMessageText[0] = "ERR";
-            aKindOfMessageText[1] = "WRN";
-            aKindOfMessageText[2] = "SUC";
-            aKindOfMessageText[3] = "I";
+            aKindOfMessageText[(int)MSG_TYPE.MSG_ERROR] = "ERR";
+            aKindOfMessageText[(int)MSG_TYPE.MSG_WARNING] = "WRN";
+            aKindOfMessageText[(int)MSG_TYPE.MSG_RECOGNIZED] = "SUC";
+            aKindOfMessageText[(int)MSG_TYPE.MSG_NOTE] = "I";
             foreach(object anObject in aKind)
             {
                 ControlMessageView.MessageListViewItem anItem = anObject as ControlMessageView.MessageListViewItem;

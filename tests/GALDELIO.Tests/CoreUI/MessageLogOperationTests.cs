@@ -57,7 +57,8 @@ namespace GALDELIO.Tests.CoreUI
             foreach (string aLog in aLogs)
             {
                 Assert.StartsWith("GALDELIO, Version=1.0.0.0", aLog);
-                Assert.Contains("w1", aLog);
+                // a warning is written under its label
+                Assert.Matches("(?m)^WRN\t.*\tw1", aLog);
                 Assert.DoesNotContain("i1", aLog);
             }
         }
