@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.OCC.Common;
@@ -24,17 +23,15 @@ namespace GALDELIO.Tests.CoreUI
                 var aView = new ViewController(new ViewPort2D(), ViewType.View2D);
                 aView.CreateContexts(false, false);
                 UILogicController.DisplayController.InstallDisplayView(aView);
-                // The save dialog is answered with the file name as a user types it and confirms.
+                // The save dialog (with the view and area to export) is answered with the file name as a user types it and confirms.
                 var aTimer = new Timer { Interval = 200 };
                 aTimer.Tick += (s, e) =>
                 {
-                    Form aForm = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm" && f.Visible);
+                    Form aForm = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
                     if (aForm == null) return;
                     aTimer.Stop();
-                    const BindingFlags aAll = BindingFlags.NonPublic | BindingFlags.Instance;
-                    object aDialog = aForm.GetType().GetFields(aAll).First(f => typeof(CommonDialog).IsAssignableFrom(f.FieldType)).GetValue(aForm);
-                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", aAll).GetValue(aDialog)).Text = aFile;
-                    typeof(FileDialog).GetMethod("OnClickOpenSaveButton", aAll).Invoke(aDialog, new object[] { null, EventArgs.Empty });
+                    aForm.Controls.Find("myFileName", true).Single().Text = aFile;
+                    aForm.AcceptButton.PerformClick();
                 };
                 aTimer.Start();
                 UILogicController.OperationStack.StartOperation((int)OperationID.ExportToImage);

@@ -150,10 +150,9 @@ namespace GALDELIO.Core.OCC.Common
         aLayout.SetColumnSpan(aLabel, 2);
         ComboBox aChoices = addChoices(aLayout, "myChoices", myCustomObjects, SelectedObject);
         ComboBox aChoices2 = UseCombo2 ? addChoices(aLayout, "myChoices2", myCustomObjects2, SelectedObject2) : null;
-        var aButtons = new FlowLayoutPanel { AutoSize = true, WrapContents = false, Anchor = AnchorStyles.Right };
-        aButtons.Controls.AddRange(new Control[] { anOk, aCancel });
-        aLayout.Controls.Add(aButtons);
-        aLayout.SetColumnSpan(aButtons, 2);
+        anOk.Anchor = AnchorStyles.Right;
+        aLayout.Controls.Add(anOk);
+        aLayout.Controls.Add(aCancel);
         aForm.Controls.Add(aLayout);
         aForm.AcceptButton = anOk;
         aForm.CancelButton = aCancel;
