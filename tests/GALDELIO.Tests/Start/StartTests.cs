@@ -39,6 +39,20 @@ namespace GALDELIO.Tests.Start
         }
 
         [Fact]
+        public void ViewFaultMonitorShowsTheFaultMonitorOnItsStoreMadeFromTheShippedSettings()
+        {
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, fault monitor, exit",
+                start(false, theFaultMonitor: true));
+        }
+
+        [Fact]
+        public void ViewSaveMessagesOffersTheMessagesToSaveBesideTheFile()
+        {
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, messages to save offered, exit",
+                start(false, theMessages: true));
+        }
+
+        [Fact]
         public void TheTemplateDialogsWizardButtonOpensTheProcessPlanningWizard()
         {
             Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, template dialog whole, process planning wizard, connection dialog, menu, exit",
@@ -68,7 +82,7 @@ namespace GALDELIO.Tests.Start
         }
 
         private static string start(bool withBoard, bool withImport = false, bool withFirstStart = false, bool withViews = false, bool theWizard = false,
-            bool isAgain = false, bool withOptions = false)
+            bool isAgain = false, bool withOptions = false, bool theFaultMonitor = false, bool theMessages = false)
         {
             string aBase = AppDomain.CurrentDomain.BaseDirectory;
             // Settings > Options lists a page's properties through the entry assembly, which a domain has once it
@@ -87,6 +101,8 @@ namespace GALDELIO.Tests.Start
                 aDomain.SetData("wizard", theWizard);
                 aDomain.SetData("again", isAgain);
                 aDomain.SetData("options", withOptions);
+                aDomain.SetData("faults", theFaultMonitor);
+                aDomain.SetData("messages", theMessages);
                 aDomain.DoCallBack(startAsMainDoes);
                 return (string)aDomain.GetData("findings");
             }
@@ -278,6 +294,47 @@ namespace GALDELIO.Tests.Start
                     if (aClosed && aLayers.IsOpen) aFindings += ", custom layout";
                     // the next starts begin with the Standard layout again
                     anEntry("MNU_LAYOUT_STANDARD").PerformClick();
+                }
+                else if ((bool)AppDomain.CurrentDomain.GetData("faults"))
+                {
+                    // View > Fault monitor shows the fault monitor, whose store the shipped settings put in the shared folder
+                    Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single().CancelButton.PerformClick();
+                    ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_VIEW"]).DropDownItems["MNU_FAULT_MONITOR"].PerformClick();
+                    long aCount = -1;
+                    if (aFrame.FaultMonitorViewFrame.FaultMonitorPanel.Visible && GALDELIO.CPro2DBase.UI.UILogicController.Instance2DBase.FaultMonitor.GetTypeCount(
+                            GALDELIO.Core.Client.IContracts.Enumerations.Type.InfoType.Error, false, false, ref aCount) == GALDELIO.Core.Client.IContracts.Enumerations.Result.Ok
+                        && aCount == 0 && Directory.Exists(Path.Combine(SettingsConfiguration.GetGlobalProfilePath(), "FaultMonitor")))
+                        aFindings += ", fault monitor";
+                }
+                else if ((bool)AppDomain.CurrentDomain.GetData("messages"))
+                {
+                    // View > Save messages asks for the file and offers the messages to save; the file chosen is written
+                    // (its first line names the entry assembly, which this domain lacks, so its lines are checked in
+                    // MessageLogOperationTests)
+                    anAnswer.Stop();
+                    Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single().CancelButton.PerformClick();
+                    string aLog = Path.Combine(Path.GetTempPath(), Path.GetFileNameWithoutExtension(Path.GetRandomFileName()));
+                    string anOffered = null;
+                    var aSaver = new Timer { Interval = 300 };
+                    aSaver.Tick += (s, e) =>
+                    {
+                        foreach (Form aForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                        {
+                            aForm.Controls.Find("myFileName", true).Single().Text = aLog;
+                            var aChoices = (ComboBox)aForm.Controls.Find("myChoices", true).Single();
+                            anOffered = string.Join(", ", aForm.Controls.OfType<Control>().Single().Controls.OfType<Label>().Single().Text,
+                                string.Join("/", aChoices.Items.Cast<object>()));
+                            aChoices.SelectedIndex = 4;
+                            aForm.AcceptButton.PerformClick();
+                        }
+                    };
+                    aSaver.Start();
+                    ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_VIEW"]).DropDownItems["MNU_SAVE_MESSAGES"].PerformClick();
+                    aSaver.Dispose();
+                    if (anOffered == "Messages to save:, Visible messages/Selected messages/All messages/Error messages/Warning messages/Info messages/Service messages"
+                        && File.Exists(aLog + ".txt"))
+                        aFindings += ", messages to save offered";
+                    File.Delete(aLog + ".txt");
                 }
                 else if (!isWizard)
                 {
