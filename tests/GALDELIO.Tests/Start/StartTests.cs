@@ -36,7 +36,19 @@ namespace GALDELIO.Tests.Start
                 start(false, true));
         }
 
-        private static string start(bool withBoard, bool withImport = false)
+        /// <summary>
+        /// The tool library loads at the start through the program's own system configuration: once S62 is connected
+        /// in the start's connection dialog, CAM > Tool library opens the library's dialog with the shipped tools and
+        /// Create > Drill hole opens its form.
+        /// </summary>
+        [Fact]
+        public void TheStartLoadsTheToolLibrarySoS62ConnectsAndTheToolLibraryAndDrillHoleOpen()
+        {
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, S62 connected, tool library, drill hole form, exit",
+                start(false, false, true));
+        }
+
+        private static string start(bool withBoard, bool withImport = false, bool withJobs = false)
         {
             string aBase = AppDomain.CurrentDomain.BaseDirectory;
             AppDomain aDomain = AppDomain.CreateDomain("start", null, new AppDomainSetup
@@ -48,6 +60,7 @@ namespace GALDELIO.Tests.Start
             {
                 aDomain.SetData("board", withBoard);
                 aDomain.SetData("import", withImport);
+                aDomain.SetData("jobs", withJobs);
                 aDomain.DoCallBack(startAsMainDoes);
                 return (string)aDomain.GetData("findings");
             }
@@ -142,6 +155,31 @@ namespace GALDELIO.Tests.Start
                         && anImported.GetObjects(ObjectType.GroupObject).Any(g => anImported.GetObjectName(g) == Path.GetFileName(aGerber))
                         && anImported.GetObjects(ObjectType.LayerObject).Count > 0)
                         aFindings += ", gerber imported";
+                }
+                else if ((bool)AppDomain.CurrentDomain.GetData("jobs"))
+                {
+                    // S62 chosen in the start's connection dialog connects on the motion stand-in (its start-up's questions
+                    // answered); that needs the tool library the start loaded
+                    var aConnection = Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single();
+                    aConnection.SelectedType = GALDELIO.Pritalio.Machines.PritalioTypes.S62;
+                    ((Button)aConnection.Controls.Find("myOkBtn", true)[0]).PerformClick();
+                    if (aController.MachineControllerPritalio.IsMachineConnected) aFindings += ", S62 connected";
+                    anAnswer.Stop();
+                    // the library's dialog lists the shipped tools; closed with Cancel
+                    Timer aLook = new Timer { Interval = 300 };
+                    aLook.Tick += (s, e) =>
+                    {
+                        var aLibrary = Application.OpenForms.OfType<GALDELIO.Core.ToolLibrary.FormPritalio>().SingleOrDefault(f => f.Visible);
+                        if (aLibrary == null) return;
+                        if (((TreeView)aLibrary.Controls.Find("myToolsTreeView", true)[0]).GetNodeCount(true) > 0) aFindings += ", tool library";
+                        ((Button)aLibrary.Controls.Find("myBtnCancel", true)[0]).PerformClick();
+                    };
+                    aLook.Start();
+                    ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_CAM"]).DropDownItems["MNU_TOOL_LIBRARY"].PerformClick();
+                    aLook.Dispose();
+                    ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_CREATE"]).DropDownItems["MNU_DRILL_HOLE"].PerformClick();
+                    Form aDrillHole = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormCreateDrillHole>().SingleOrDefault(f => f.Visible);
+                    if (aDrillHole != null) { aFindings += ", drill hole form"; aDrillHole.Close(); }
                 }
                 else
                 {

@@ -53,7 +53,7 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.Type
         ProtoLaser_U = 1010,
         ProtoMill_S = 1011,
         Standard = 1012,
-        SystemConfigPritalio = 1013,
+        SystemConfigPritalio = Pritalio,
     }
     
     #endregion
