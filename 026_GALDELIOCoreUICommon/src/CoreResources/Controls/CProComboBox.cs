@@ -41,6 +41,17 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
             base.OnSelectedIndexChanged(e);
         }
 
+        /// <summary>Owner-drawn (as the forms set it), an item is drawn as its text, a disabled one greyed; the forms' own handlers draw after.</summary>
+        protected override void OnDrawItem(DrawItemEventArgs e)
+        {
+            e.DrawBackground();
+            if (e.Index >= 0)
+                TextRenderer.DrawText(e.Graphics, GetItemText(Items[e.Index]), e.Font, e.Bounds,
+                    GetItemEnabled(e.Index) ? e.ForeColor : SystemColors.GrayText, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
+            e.DrawFocusRectangle();
+            base.OnDrawItem(e);
+        }
+
         public bool LocalizeObject(object theContext)
         {
             if (!IsLocalizable || string.IsNullOrEmpty(LocKey)) return false;
