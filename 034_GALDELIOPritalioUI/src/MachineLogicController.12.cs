@@ -131,10 +131,6 @@ namespace GALDELIO.Pritalio.UI
 
             if (Pritalio != null)
             {
-                // the machine's travel (its soft frame) and the working area of the mounted table, which
-                // the moves and the jobs are checked against
-                myMachineArea = Pritalio.Settings2D.Dimensions.SoftFrame_mm;
-                myWorkingArea = Pritalio.Settings2D.WorkingArea_mm;
                 Result err = Pritalio.Head.GetHeadPosition(CurrentPosition.Axis, out aPoint);
 
                 if (err == Result.Success)
@@ -152,6 +148,11 @@ namespace GALDELIO.Pritalio.UI
 
             bool isNotAllowed;
             ViewFramePositioning aForm;
+
+            // the machine's travel (its soft frame) and the working area of the mounted table, which
+            // the moves and the jobs are checked against (a cover change checks them while the start-up runs)
+            myMachineArea = Pritalio.Settings2D.Dimensions.SoftFrame_mm;
+            myWorkingArea = Pritalio.Settings2D.WorkingArea_mm;
 
             aForm = (UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
             if (aForm != null)

@@ -35,6 +35,7 @@ internal unsafe struct CLPKFMotionIO_Lib
         internal int PenState, WorkingMode, LastError, PenAxis;
         internal double PenHub, PenSpeed;
         internal uint Transaction;
+        internal int LiftMovingUntil;
         internal string Response = string.Empty;
         internal IntPtr StringBuffer;
         internal IntPtr Arg, OnEvent, OnChanging, OnChanged, OnTransaction;
@@ -56,6 +57,8 @@ internal unsafe struct CLPKFMotionIO_Lib
         var lib = (CLPKFMotionIO_Lib*)Marshal.AllocHGlobal(sizeof(CLPKFMotionIO_Lib));
         var m = new Machine();
         for (int i = 0; i < 26; i++) { m.Min[i] = -1e9; m.Max[i] = 1e9; m.Velocity[i] = 10; m.Resolution[i] = 1; }
+        // the cover switch's input (digital port 15 of the machines that read their cover on a port) reads closed
+        m.Values["Port15"] = 1;
         lock (s_Machines) { lib->m_Id = ++s_NextId; s_Machines[lib->m_Id] = m; }
         var worker = new Thread(() => { foreach (var a in m.Queue.GetConsumingEnumerable()) { if (!m.Deleted) a(); Interlocked.Decrement(ref m.Pending); } m.Transactions.CompleteAdding(); });
         var reporter = new Thread(() => { foreach (var a in m.Transactions.GetConsumingEnumerable()) if (!m.Deleted) a(); });
@@ -202,6 +205,8 @@ internal unsafe struct CLPKFMotionIO_Lib
     /// <summary>Settings the controller keeps by name (times, trajectory velocities, ports, laser).</summary>
     internal static int SetValue(CLPKFMotionIO_Lib* theLib, string theName, double theValue)
     {
+        // the tool clamp's lift motor (the S62's, told on port 534) runs for 300 ms
+        if (theName == "Port534") Of(theLib).LiftMovingUntil = Environment.TickCount + 300;
         Of(theLib).Values[theName] = theValue;
         return OK;
     }
@@ -209,6 +214,8 @@ internal unsafe struct CLPKFMotionIO_Lib
     internal static int GetValue(CLPKFMotionIO_Lib* theLib, string theName, double* theValue)
     {
         Of(theLib).Values.TryGetValue(theName, out double value);
+        // the lift motor's state (port 535) reads 0 while it runs, 1 once it stands
+        if (theName == "Port535") value = Environment.TickCount - Of(theLib).LiftMovingUntil < 0 ? 0 : 1;
         *theValue = value;
         return OK;
     }

@@ -37,14 +37,14 @@ namespace GALDELIO.Tests.Start
         }
 
         /// <summary>
-        /// The tool library loads at the start through the program's own system configuration: once S62 is connected
+        /// The tool library loads at the start through the program's own system configuration: once S62 has started up
         /// in the start's connection dialog, CAM > Tool library opens the library's dialog with the shipped tools and
         /// Create > Drill hole opens its form.
         /// </summary>
         [Fact]
-        public void TheStartLoadsTheToolLibrarySoS62ConnectsAndTheToolLibraryAndDrillHoleOpen()
+        public void TheStartLoadsTheToolLibrarySoS62StartsUpAndTheToolLibraryAndDrillHoleOpen()
         {
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, S62 connected, tool library, drill hole form, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, S62 started up, tool library, drill hole form, exit",
                 start(false, false, true));
         }
 
@@ -158,12 +158,15 @@ namespace GALDELIO.Tests.Start
                 }
                 else if ((bool)AppDomain.CurrentDomain.GetData("jobs"))
                 {
-                    // S62 chosen in the start's connection dialog connects on the motion stand-in (its start-up's questions
+                    // S62 chosen in the start's connection dialog connects on the motion stand-in and starts up (its questions
                     // answered); that needs the tool library the start loaded
                     var aConnection = Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single();
                     aConnection.SelectedType = GALDELIO.Pritalio.Machines.PritalioTypes.S62;
                     ((Button)aConnection.Controls.Find("myOkBtn", true)[0]).PerformClick();
-                    if (aController.MachineControllerPritalio.IsMachineConnected) aFindings += ", S62 connected";
+                    var aMachine = aController.MachineControllerPritalio;
+                    if (aMachine.IsMachineConnected && aMachine.Pritalio.MachineType == GALDELIO.Pritalio.Machines.PritalioTypes.S62
+                        && aMachine.Pritalio.Startup.IsMachineReady == GALDELIO.CPro2DBase.Machines.Auxiliaries.Initializing.Startup2DBase.StartupState.Startup_Done)
+                        aFindings += ", S62 started up";
                     anAnswer.Stop();
                     // the library's dialog lists the shipped tools; closed with Cancel
                     Timer aLook = new Timer { Interval = 300 };

@@ -921,7 +921,7 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations
         NotConnected = 9619,
         NotExecuted = 9620,
         NotFound = 9621,
-        NotImplemented = 9622,
+        NotImplemented = NotSupported,
         NotInitOrNotFound = 9623,
         NotInitialized = 9624,
         NotNecessary = 9625,

@@ -24,7 +24,7 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.State
         CoverOpen = 6,
         GatedCoverOpened = 7,
         Locked = 8,
-        OK = 9,
+        OK = CLOSED,
         Open = OPEN,
         Opened = 10,
         Transition = 11,
