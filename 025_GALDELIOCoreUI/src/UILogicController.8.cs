@@ -23,8 +23,8 @@ namespace GALDELIO.Core.UI {
       private bool myIsMainFrameClosing;
 
       /// <summary>
-      /// Once the user lets the program quit, the running exit operation closes the main frame, unless the
-      /// frame's own closing started it.
+      /// Once the exit operation has let the program quit (and the machine has been disconnected on its way),
+      /// it closes the main frame, unless the frame's own closing started it.
       /// </summary>
       private void onExiting(object theSender, System.EventArgs theArgs) {
          if (!myIsMainFrameClosing) myMainFrame.Close();

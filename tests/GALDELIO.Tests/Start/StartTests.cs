@@ -81,8 +81,20 @@ namespace GALDELIO.Tests.Start
                 start(false, false, false, true));
         }
 
+        /// <summary>
+        /// The tool library loads at the start through the program's own system configuration: once S62 has started up
+        /// in the start's connection dialog, CAM > Tool library opens the library's dialog with the shipped tools and
+        /// Create > Drill hole opens its form.
+        /// </summary>
+        [Fact]
+        public void TheStartLoadsTheToolLibrarySoS62StartsUpAndTheToolLibraryAndDrillHoleOpen()
+        {
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, S62 started up, tool library, drill hole form, exit",
+                start(false, withJobs: true));
+        }
+
         private static string start(bool withBoard, bool withImport = false, bool withFirstStart = false, bool withViews = false, bool theWizard = false,
-            bool isAgain = false, bool withOptions = false, bool theFaultMonitor = false, bool theMessages = false)
+            bool isAgain = false, bool withOptions = false, bool theFaultMonitor = false, bool theMessages = false, bool withJobs = false)
         {
             string aBase = AppDomain.CurrentDomain.BaseDirectory;
             // Settings > Options lists a page's properties through the entry assembly, which a domain has once it
@@ -103,6 +115,7 @@ namespace GALDELIO.Tests.Start
                 aDomain.SetData("options", withOptions);
                 aDomain.SetData("faults", theFaultMonitor);
                 aDomain.SetData("messages", theMessages);
+                aDomain.SetData("jobs", withJobs);
                 aDomain.DoCallBack(startAsMainDoes);
                 return (string)aDomain.GetData("findings");
             }
@@ -335,6 +348,34 @@ namespace GALDELIO.Tests.Start
                         && File.Exists(aLog + ".txt"))
                         aFindings += ", messages to save offered";
                     File.Delete(aLog + ".txt");
+                }
+                else if ((bool)AppDomain.CurrentDomain.GetData("jobs"))
+                {
+                    // S62 chosen in the start's connection dialog connects on the motion stand-in and starts up (its questions
+                    // answered); that needs the tool library the start loaded
+                    var aConnection = Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single();
+                    aConnection.SelectedType = GALDELIO.Pritalio.Machines.PritalioTypes.S62;
+                    ((Button)aConnection.Controls.Find("myOkBtn", true)[0]).PerformClick();
+                    var aMachine = aController.MachineControllerPritalio;
+                    if (aMachine.IsMachineConnected && aMachine.Pritalio.MachineType == GALDELIO.Pritalio.Machines.PritalioTypes.S62
+                        && aMachine.Pritalio.Startup.IsMachineReady == GALDELIO.CPro2DBase.Machines.Auxiliaries.Initializing.Startup2DBase.StartupState.Startup_Done)
+                        aFindings += ", S62 started up";
+                    anAnswer.Stop();
+                    // the library's dialog lists the shipped tools; closed with Cancel
+                    Timer aLook = new Timer { Interval = 300 };
+                    aLook.Tick += (s, e) =>
+                    {
+                        var aLibrary = Application.OpenForms.OfType<GALDELIO.Core.ToolLibrary.FormPritalio>().SingleOrDefault(f => f.Visible);
+                        if (aLibrary == null) return;
+                        if (((TreeView)aLibrary.Controls.Find("myToolsTreeView", true)[0]).GetNodeCount(true) > 0) aFindings += ", tool library";
+                        ((Button)aLibrary.Controls.Find("myBtnCancel", true)[0]).PerformClick();
+                    };
+                    aLook.Start();
+                    ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_CAM"]).DropDownItems["MNU_TOOL_LIBRARY"].PerformClick();
+                    aLook.Dispose();
+                    ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_CREATE"]).DropDownItems["MNU_DRILL_HOLE"].PerformClick();
+                    Form aDrillHole = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormCreateDrillHole>().SingleOrDefault(f => f.Visible);
+                    if (aDrillHole != null) { aFindings += ", drill hole form"; aDrillHole.Close(); }
                 }
                 else if (!isWizard)
                 {

@@ -37,11 +37,11 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Beam
 
         /// <summary>
         /// Whether the beam has a laser source (the standby and the machine's error handling ask
-        /// before they switch it).
+        /// before they switch it); the machines' beams drive their source themselves.
         /// </summary>
         public virtual bool IsAvailable()
         {
-            return Beam != null;
+            return true;
         }
 
 
