@@ -377,7 +377,6 @@ namespace GALDELIO.CPro2DBase.Machines.Enumerations
 		Invalid,
 		LaserArea,
 		LaserAutomatic,
-		MILLING_OR_ETCHING,
 		Milling,
 		Milling0_35mm_Higher,
 		MillingDepth25,
@@ -395,6 +394,8 @@ namespace GALDELIO.CPro2DBase.Machines.Enumerations
 		ParallelCalibratedDrill,
 		// the 0.35 mm milling mode that 034's depth check gives a pocket (or zero-depth) toolpath is the pocket mode its elements' pen state takes
 		Milling0_35mm = Pocket,
+		// the 2D mode (milling or etching) that 029's material parameters switch to and start in
+		MILLING_OR_ETCHING = D2Mode,
 	}
 
 	/// <summary>

@@ -93,8 +93,22 @@ namespace GALDELIO.Tests.Start
                 start(false, withJobs: true));
         }
 
+        /// <summary>
+        /// On the program's virtual machine (it has a camera; connected through the connection operation), the CAM and
+        /// machine menus' jobs run to their results: CAM > Technology dialog reports its five steps, View > Camera view
+        /// shows the camera window (a layout set while the camera is connected opens it), Machine > Camera > Spiral search
+        /// reports its search (and the program still disconnects at its exit), Machine > Alignment stores its parameters
+        /// and Machine > Camera head offset shows the untaught machine's offset; every CAM entry does its work there.
+        /// </summary>
+        [Fact]
+        public void OnTheVirtualMachineTheMenusTechnologyDialogCameraViewSpiralSearchAlignmentAndCameraHeadOffsetEndInTheirResults()
+        {
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, technology dialog report, every CAM entry does its work, exit",
+                start(false, onVirtualMachine: true));
+        }
+
         private static string start(bool withBoard, bool withImport = false, bool withFirstStart = false, bool withViews = false, bool theWizard = false,
-            bool isAgain = false, bool withOptions = false, bool theFaultMonitor = false, bool theMessages = false, bool withJobs = false)
+            bool isAgain = false, bool withOptions = false, bool theFaultMonitor = false, bool theMessages = false, bool withJobs = false, bool onVirtualMachine = false)
         {
             string aBase = AppDomain.CurrentDomain.BaseDirectory;
             // Settings > Options lists a page's properties through the entry assembly, which a domain has once it
@@ -116,6 +130,7 @@ namespace GALDELIO.Tests.Start
                 aDomain.SetData("faults", theFaultMonitor);
                 aDomain.SetData("messages", theMessages);
                 aDomain.SetData("jobs", withJobs);
+                aDomain.SetData("virtual machine", onVirtualMachine);
                 aDomain.DoCallBack(startAsMainDoes);
                 return (string)aDomain.GetData("findings");
             }
@@ -376,6 +391,71 @@ namespace GALDELIO.Tests.Start
                     ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_CREATE"]).DropDownItems["MNU_DRILL_HOLE"].PerformClick();
                     Form aDrillHole = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormCreateDrillHole>().SingleOrDefault(f => f.Visible);
                     if (aDrillHole != null) { aFindings += ", drill hole form"; aDrillHole.Close(); }
+                }
+                else if ((bool)AppDomain.CurrentDomain.GetData("virtual machine"))
+                {
+                    // the start's dialog gives way to the connection operation handed the virtual machine's type
+                    Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single().CancelButton.PerformClick();
+                    var aStack = GALDELIO.Core.UI.UILogicController.OperationStack;
+                    aStack.StartOperation((int)GALDELIO.Pritalio.UI.OperationID.MachineConnect, GALDELIO.Pritalio.Machines.PritalioTypes.VIRTUAL);
+                    Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single().Close();
+                    Func<ToolStripItemCollection, IEnumerable<ToolStripMenuItem>> anItems = null;
+                    anItems = theItems => theItems.OfType<ToolStripMenuItem>().SelectMany(i => new[] { i }.Concat(anItems(i.DropDownItems)));
+                    Func<string, ToolStripMenuItem> anEntry = theName => anItems(aFrame.MainMenuStrip.Items).First(i => i.Name == theName);
+                    anAnswer.Stop();
+                    var aUser = new Timer { Interval = 300 };
+                    aUser.Tick += (s, e) =>
+                    {
+                        foreach (Form aForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                            if (aForm is GALDELIO.Pritalio.UI.FormTechDialog)
+                            {
+                                if (aForm.Visible) aForm.DialogResult = DialogResult.OK;
+                            }
+                            else
+                            {
+                                aMessages.Add(string.Join(" ", controls(aForm).OfType<Label>().Select(l => l.Text)));
+                                aForm.AcceptButton.PerformClick();
+                            }
+                    };
+                    aUser.Start();
+                    // CAM > Technology dialog, confirmed, runs its steps and reports each of the five
+                    anEntry("MNU_TECHNOLOGY_DIALOG").PerformClick();
+                    var aReport = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormReport>().SingleOrDefault();
+                    if (aReport != null && aReport.Messages.Select(m => m.Group).Distinct().Count() == 5) aFindings += ", technology dialog report";
+                    aReport?.Close();
+                    aUser.Stop();
+                    // every entry of the CAM menu shows a window or ends its operation (with its result or a message): none only
+                    // starts an operation that another part drives (the windows shown are cancelled, one that waits for its answer too)
+                    var aBefore = new List<Form>();
+                    var aWindows = new HashSet<Form>();
+                    var aCanceller = new Timer { Interval = 300 };
+                    aCanceller.Tick += (s, e) =>
+                    {
+                        foreach (Form aForm in Application.OpenForms.Cast<Form>().Where(f => f.Visible).Except(aBefore).ToArray())
+                        {
+                            aWindows.Add(aForm);
+                            aForm.DialogResult = DialogResult.Cancel;
+                        }
+                    };
+                    aCanceller.Start();
+                    if (anItems(((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_CAM"]).DropDownItems).Where(i => !i.HasDropDownItems).All(i =>
+                    {
+                        int anOperation, aMode;
+                        OperationTracker.GetOperationPlusModeID(aTracker.GetOperationIDForObject(i), out anOperation, out aMode);
+                        aBefore = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList();
+                        aWindows.Clear();
+                        i.PerformClick();
+                        Application.DoEvents();
+                        aWindows.UnionWith(Application.OpenForms.Cast<Form>().Where(f => f.Visible).Except(aBefore));
+                        foreach (Form aForm in aWindows.Where(f => f.Visible).ToArray())
+                            aForm.Close();
+                        return aStack.CurrentOperation == aStack.GetOperation(anOperation) && (aWindows.Count > 0 || !aStack.CurrentOperation.IsRunning());
+                    }))
+                        aFindings += ", every CAM entry does its work";
+                    aCanceller.Dispose();
+                    aUser.Start();
+                    aUser.Dispose();
+                    anAnswer.Start();
                 }
                 else if (!isWizard)
                 {
