@@ -24,9 +24,10 @@ namespace GALDELIO.Pritalio.UI
         {
             get
             {
-                // True only when a machine exists, it is connected and the head is the UV head;
-                // any other head type reports no camera.
-                return myMachine != null && Pritalio.IsConnected && Pritalio.Head.ActiveHead == HeadTypes.GaldelioUvHead;
+                // True when a machine exists, it is connected and it carries a camera: the machines
+                // layer reports the camera as a head of its own (no head is the UV head that carried
+                // it in another generation), whichever head is active.
+                return myMachine != null && Pritalio.IsConnected && Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.Camera);
             }
         }
 

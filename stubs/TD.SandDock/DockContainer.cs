@@ -148,7 +148,12 @@ namespace TD.SandDock
                         theControl.Dock = DockStyle.Fill;
                         theControl.Page.Controls.Add(theControl);
                     }
+                    TabPage aShown = myTabs.SelectedTab;
                     myTabs.TabPages.Insert(anIndex, theControl.Page);
+                    // Mono keeps the selected index when a tab is put in at or before it: the new tab then counts
+                    // as selected while the page shown stays the old one; selecting that one again puts them in step
+                    if (aShown != null && myTabs.SelectedTab != aShown)
+                        myTabs.SelectedTab = aShown;
                 }
                 myTabs.SelectedTab = theControl.Page;
             }

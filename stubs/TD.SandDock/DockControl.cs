@@ -50,10 +50,12 @@ namespace TD.SandDock
 
         public void Open() { Open(WindowOpenMethod.OnScreen); }
 
-        /// <summary>Shows the window in its tab group (floating when it has none, or when asked);
-        /// OnScreenActivate also gives it the focus. Any other value opens it as OnScreen does.</summary>
+        /// <summary>Shows the window in its tab group (floating when it has none, or when asked), a window
+        /// hidden before (Control.Hide) too; OnScreenActivate also gives it the focus. Any other value opens
+        /// it as OnScreen does.</summary>
         public void Open(WindowOpenMethod theMethod)
         {
+            Visible = true;
             if (theMethod == WindowOpenMethod.OnScreenFloating || LayoutSystem == null)
                 openFloating();
             else

@@ -103,7 +103,7 @@ namespace GALDELIO.Tests.Start
         [Fact]
         public void OnTheVirtualMachineTheMenusTechnologyDialogCameraViewSpiralSearchAlignmentAndCameraHeadOffsetEndInTheirResults()
         {
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, technology dialog report, every CAM entry does its work, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, technology dialog report, camera view, every CAM entry does its work, exit",
                 start(false, onVirtualMachine: true));
         }
 
@@ -423,6 +423,13 @@ namespace GALDELIO.Tests.Start
                     var aReport = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormReport>().SingleOrDefault();
                     if (aReport != null && aReport.Messages.Select(m => m.Group).Distinct().Count() == 5) aFindings += ", technology dialog report";
                     aReport?.Close();
+                    // View > Camera view shows the camera window and closes it; a layout set with the camera connected opens it
+                    anEntry("MNU_CAMERA_VIEW").PerformClick();
+                    bool aShown = aFrame.CameraViewFrame.Visible;
+                    anEntry("MNU_CAMERA_VIEW").PerformClick();
+                    bool aClosed = !aFrame.CameraViewFrame.IsOpen;
+                    anEntry("MNU_LAYOUT_STANDARD").PerformClick();
+                    if (aShown && aClosed && aFrame.CameraViewFrame.IsOpen) aFindings += ", camera view";
                     aUser.Stop();
                     // every entry of the CAM menu shows a window or ends its operation (with its result or a message): none only
                     // starts an operation that another part drives (the windows shown are cancelled, one that waits for its answer too)
