@@ -103,7 +103,7 @@ namespace GALDELIO.Tests.Start
         [Fact]
         public void OnTheVirtualMachineTheMenusTechnologyDialogCameraViewSpiralSearchAlignmentAndCameraHeadOffsetEndInTheirResults()
         {
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, technology dialog report, camera view, every CAM entry does its work, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, technology dialog report, camera view, spiral search result, every CAM entry does its work, exit",
                 start(false, onVirtualMachine: true));
         }
 
@@ -430,6 +430,13 @@ namespace GALDELIO.Tests.Start
                     bool aClosed = !aFrame.CameraViewFrame.IsOpen;
                     anEntry("MNU_LAYOUT_STANDARD").PerformClick();
                     if (aShown && aClosed && aFrame.CameraViewFrame.IsOpen) aFindings += ", camera view";
+                    // the spiral search, started in its dialog, reports what it found
+                    anEntry("MNU_SPIRAL_SEARCH").PerformClick();
+                    Form aSearch = Application.OpenForms.Cast<Form>().Single(f => f is GALDELIO.CPro2DBase.Machines.Alignment.SpiralSearchDialog);
+                    ((Button)aSearch.Controls.Find("buttonStart", true)[0]).PerformClick();
+                    for (int n = 0; n < 600 && !aMessages.Any(m => m.Contains("Spiral Search")); n++) { Application.DoEvents(); System.Threading.Thread.Sleep(100); }
+                    if (aMessages.Any(m => m.Contains("Found: False"))) aFindings += ", spiral search result";
+                    aSearch.Close();
                     aUser.Stop();
                     // every entry of the CAM menu shows a window or ends its operation (with its result or a message): none only
                     // starts an operation that another part drives (the windows shown are cancelled, one that waits for its answer too)

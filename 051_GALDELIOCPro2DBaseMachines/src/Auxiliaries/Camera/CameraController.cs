@@ -321,10 +321,13 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
                 }
                 if (aOwner != null && !aOwner.IsDisposed && aOwner.InvokeRequired)
                 {
-                    aOwner.Invoke(new Action(m_Machine.initCameraDialog));
+                    aOwner.Invoke(new Action(() => createDialogIfNecessary(aOwner)));
                     return;
                 }
                 m_Machine.initCameraDialog(); // invoke in gui thread
+                // its window is made here, on the thread it belongs to: a dialog without one reports that
+                // no invoke is required, and a search thread showing it would make its window there
+                IntPtr aWindow = CameraDialog.Handle;
             }
         }
 
