@@ -200,8 +200,9 @@ namespace GALDELIO.CPro2DBase.UI
 		public void SetFiducialObjects(Object[] theObjects)
 		{
 			// Always marshals to the UI thread, so the form's handle must already exist when this
-			// is called, even from the UI thread itself.
-			this.Invoke(new Action(() => { myFiducialsLst.Items.Clear(); myFiducialsLst.Items.AddRange(theObjects); }));
+			// is called, even from the UI thread itself. No objects (null, as the operation hands in
+			// "no fiducial sources") leave the list empty.
+			this.Invoke(new Action(() => { myFiducialsLst.Items.Clear(); if (theObjects != null) myFiducialsLst.Items.AddRange(theObjects); }));
 		}
 
 		public Int32 GetFiducialLayer()

@@ -51,15 +51,16 @@ namespace GALDELIO.CPro2DBase.UI
 
         /// <summary>
         /// Shows the dialog with the fiducial sources and the stored parameters; while it is open
-        /// only fiducial sources are selected.
+        /// only fiducial sources are selected. The dialog is shown before it is filled: it sets its
+        /// fiducial list through Invoke, which needs its window.
         /// </summary>
         private void showOperationView()
         {
             myManualCenteringResult = System.Windows.Forms.DialogResult.None;
+            OperationView.ShowView(GALDELIO.Core.UI.UILogicController.MainFrame);
             ((FormAlignment)OperationView).InitializeFiducialLayers(getSourceFiducialContainers());
             updateParametersInForm();
             GALDELIO.Core.UI.UILogicController.SelectionController.InstallFilter(myFilter);
-            OperationView.ShowView(GALDELIO.Core.UI.UILogicController.MainFrame);
         }
 
         #region methods

@@ -103,7 +103,7 @@ namespace GALDELIO.Tests.Start
         [Fact]
         public void OnTheVirtualMachineTheMenusTechnologyDialogCameraViewSpiralSearchAlignmentAndCameraHeadOffsetEndInTheirResults()
         {
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, technology dialog report, camera view, spiral search result, every CAM entry does its work, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, technology dialog report, camera view, spiral search result, alignment stored, every CAM entry does its work, exit",
                 start(false, onVirtualMachine: true));
         }
 
@@ -437,6 +437,10 @@ namespace GALDELIO.Tests.Start
                     for (int n = 0; n < 600 && !aMessages.Any(m => m.Contains("Spiral Search")); n++) { Application.DoEvents(); System.Threading.Thread.Sleep(100); }
                     if (aMessages.Any(m => m.Contains("Found: False"))) aFindings += ", spiral search result";
                     aSearch.Close();
+                    // the alignment's dialog confirmed stores its parameters
+                    anEntry("MNU_ALIGNMENT").PerformClick();
+                    ((Button)Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormAlignment>().Single(f => f.Visible).Controls.Find("myOkBtn", true)[0]).PerformClick();
+                    if (aStack.GetOperation((int)GALDELIO.Pritalio.UI.OperationID.Alignment).ExecutionStatus == ExecutionStatus.COMMITTED) aFindings += ", alignment stored";
                     aUser.Stop();
                     // every entry of the CAM menu shows a window or ends its operation (with its result or a message): none only
                     // starts an operation that another part drives (the windows shown are cancelled, one that waits for its answer too)
