@@ -17,7 +17,11 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
 
         public CameraLensType LensType { get; set; }
 
-        public Point2D Offset_mm { get; set; }
+        /// <summary>
+        /// The camera's offset from the main head; an untaught machine's is none (0, 0), as the
+        /// moves and the settings converter read a missing one, and the head offset teaching shows it.
+        /// </summary>
+        public Point2D Offset_mm { get; set; } = new Point2D(0.0, 0.0);
 
         public bool ShouldSerializeOffset_mm()
         {

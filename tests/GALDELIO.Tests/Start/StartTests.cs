@@ -103,7 +103,7 @@ namespace GALDELIO.Tests.Start
         [Fact]
         public void OnTheVirtualMachineTheMenusTechnologyDialogCameraViewSpiralSearchAlignmentAndCameraHeadOffsetEndInTheirResults()
         {
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, technology dialog report, camera view, spiral search result, alignment stored, every CAM entry does its work, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, technology dialog report, camera view, spiral search result, alignment stored, every CAM entry does its work, camera head offset shown, exit",
                 start(false, onVirtualMachine: true));
         }
 
@@ -472,6 +472,11 @@ namespace GALDELIO.Tests.Start
                         aFindings += ", every CAM entry does its work";
                     aCanceller.Dispose();
                     aUser.Start();
+                    // the camera head offset, taught with the standard reference tool, first shows the machine's offset
+                    anEntry("MNU_CAMERA_HEAD_OFFSET").PerformClick();
+                    Form anOffset = Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormCameraHeadOffset>().SingleOrDefault(f => f.Visible);
+                    if (anOffset != null && controls(anOffset).Any(c => c.Name == "myResultLabel" && c.Text.Length > 0)) aFindings += ", camera head offset shown";
+                    // the teaching goes on until its steps end; the exit's question closes it
                     aUser.Dispose();
                     anAnswer.Start();
                 }
