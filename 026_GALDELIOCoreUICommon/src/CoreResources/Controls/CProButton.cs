@@ -48,7 +48,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         public TextRenderingHint TextRenderingMode { get { return theTextRendering; } set { theTextRendering = value; } }
         public string LocKey { get; set; }
         public string LanguageKey { get { return LocKey; } set { LocKey = value; } }
-        public bool IsLocalizable { get; set; }
+        public bool IsLocalizable { get; set; } = true;
         public string Description { get; set; }
 
         public void SetControlEnabled(bool theValue) { ThreadSafeAccess.InvokeIfRequired(this, () => Enabled = theValue); }

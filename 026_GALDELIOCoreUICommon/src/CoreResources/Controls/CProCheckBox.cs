@@ -35,7 +35,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         public TextRenderingHint TextRendering { get; set; }
         public TextRenderingHint TextRenderingMode { get { return TextRendering; } set { TextRendering = value; } }
         public string LocKey { get; set; }
-        public bool IsLocalizable { get; set; }
+        public bool IsLocalizable { get; set; } = true;
         public string Description { get; set; }
 
         public void ApplyTheme(StyleTheme theTheme) { VisualTheme = theTheme; }

@@ -16,7 +16,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         public StyleTheme VisualTheme { get; set; }
         public bool DisableUnchecks { get; set; }
         public string LocKey { get; set; }
-        public bool IsLocalizable { get; set; }
+        public bool IsLocalizable { get; set; } = true;
 
         public void SetItemDisabled(int theIndex)
         {

@@ -21,7 +21,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         public Color DisableColor { get; set; }
         public bool DatasourceHasDescription { get; set; }
         public string LocKey { get; set; }
-        public bool IsLocalizable { get; set; }
+        public bool IsLocalizable { get; set; } = true;
         public List<int> DisabledItems { get { return myDisabledItems; } }
         public object SelectedObject { get { return SelectedItem; } }
 

@@ -27,7 +27,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         public string LocKey { get; set; }
         public string LanguageKey { get { return LocKey; } set { LocKey = value; } }
         public string LookupKey { get { return LocKey; } set { LocKey = value; } }
-        public bool IsLocalizable { get; set; }
+        public bool IsLocalizable { get; set; } = true;
         public bool IsLocalized { get; set; }
         public bool AutoTranslate { get; set; }
 

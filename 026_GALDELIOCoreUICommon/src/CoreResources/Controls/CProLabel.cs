@@ -26,7 +26,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         public string LanguageKey { get { return LocKey; } set { LocKey = value; } }
         public string LocalizationKey { get { return LocKey; } set { LocKey = value; } }
         public string Translate { get { return LocKey; } set { LocKey = value; } }
-        public bool IsLocalizable { get; set; }
+        public bool IsLocalizable { get; set; } = true;
         public bool IsLocalized { get; set; }
         public bool AutoTranslate { get; set; }
         public bool UseScrollBar { get; set; }

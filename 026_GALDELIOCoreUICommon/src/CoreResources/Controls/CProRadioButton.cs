@@ -17,7 +17,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         public Color DisableForeColor { get; set; }
         public TextRenderingHint TextRendering { get; set; }
         public string LocKey { get; set; }
-        public bool IsLocalizable { get; set; }
+        public bool IsLocalizable { get; set; } = true;
 
         public void SetColor(Color theColor) { ForeColor = theColor; }
 

@@ -5,7 +5,11 @@ using GALDELIO.Core.UI.Common.CoreResources.Controls;
 
 namespace GALDELIO.Core.UI.Common.CoreResources.Forms
 {
-    /// <summary>Form of the kit: its controls stand on the main panel; its title and controls are translated by key.</summary>
+    /// <summary>
+    /// Form of the kit: its controls stand on the main panel; its title and controls are translated by key when it is
+    /// loaded; a form or control is localizable unless set false (the forms' designer code gives most controls a key
+    /// and no flag, and sets false where its texts come from the code).
+    /// </summary>
     public class CProBaseForm : Form, ILocalizableForm
     {
         public Panel myBaseMainPanel;
@@ -30,7 +34,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Forms
 
         public string LocKey { get; set; }
         public string LangKey { get { return LocKey; } set { LocKey = value; } }
-        public bool IsLocalizable { get; set; }
+        public bool IsLocalizable { get; set; } = true;
         public bool IsMainForm { get; set; }
         public bool CloseIconVisible { get { return ControlBox; } set { ControlBox = value; } }
         public bool MaximizeIconVisible { get { return MaximizeBox; } set { MaximizeBox = value; } }
@@ -43,6 +47,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Forms
         protected override void OnLoad(EventArgs e)
         {
             CProStyleManager.RegisterForm(this);
+            if (IsLocalizable) LocalizeObject();
             base.OnLoad(e);
         }
 
