@@ -83,13 +83,14 @@ namespace GALDELIO.Tests.Start
 
         /// <summary>
         /// The tool library loads at the start through the program's own system configuration: once S62 has started up
-        /// in the start's connection dialog, CAM > Tool library opens the library's dialog with the shipped tools and
+        /// in the start's connection dialog, CAM > Tool library opens the library's dialog with the shipped tools, where a
+        /// standard tool of the catalogue is added and saved, and
         /// Create > Drill hole opens its form.
         /// </summary>
         [Fact]
         public void TheStartLoadsTheToolLibrarySoS62StartsUpAndTheToolLibraryAndDrillHoleOpen()
         {
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, S62 started up, tool library, drill hole form, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, S62 started up, tool library, standard tool added, drill hole form, exit",
                 start(false, withJobs: true));
         }
 
@@ -361,18 +362,59 @@ namespace GALDELIO.Tests.Start
                         && aMachine.Pritalio.Startup.IsMachineReady == GALDELIO.CPro2DBase.Machines.Auxiliaries.Initializing.Startup2DBase.StartupState.Startup_Done)
                         aFindings += ", S62 started up";
                     anAnswer.Stop();
-                    // the library's dialog lists the shipped tools; closed with Cancel
-                    Timer aLook = new Timer { Interval = 300 };
+                    // the library's dialog lists the shipped tools and its buttons show their keys; with the machine type of
+                    // the shipped tasks picked, Add / Edit > standard tool offers the catalogue's tool that the library lacks,
+                    // added for FR4 and saved with OK it is listed when the dialog opens again (closed with Cancel)
+                    Timer aLook = new Timer { Interval = 300 }, anAdd = new Timer { Interval = 300 };
+                    anAdd.Tick += (s, e) =>
+                    {
+                        var aSelect = Application.OpenForms.OfType<GALDELIO.Core.ToolLibrary.FormAddToolSelect>().SingleOrDefault(f => f.Visible);
+                        if (aSelect != null) ((Button)aSelect.Controls.Find("myStandardBtn", true)[0]).PerformClick();
+                        var anAddTool = Application.OpenForms.OfType<GALDELIO.Core.ToolLibrary.FormAddTool>().SingleOrDefault(f => f.Visible);
+                        if (anAddTool == null) return;
+                        var aTools = (ComboBox)anAddTool.Controls.Find("myComboTools", true)[0];
+                        aTools.SelectedItem = aTools.Items.Cast<object>().SingleOrDefault(i => i.ToString() == "End mill 2.0 mm");
+                        var aMaterials = (CheckedListBox)anAddTool.Controls.Find("m_ListBoxMaterials", true)[0];
+                        if (aMaterials.Items.Count == 1) { aMaterials.SetItemChecked(0, true); aMaterials.SelectedIndex = 0; }
+                        ((Button)anAddTool.Controls.Find("myAddBtn", true)[0]).PerformClick();
+                        ((Button)anAddTool.Controls.Find("myCloseBtn", true)[0]).PerformClick();
+                    };
+                    int aShown = 0;
+                    bool isLooking = false;
                     aLook.Tick += (s, e) =>
                     {
                         var aLibrary = Application.OpenForms.OfType<GALDELIO.Core.ToolLibrary.FormPritalio>().SingleOrDefault(f => f.Visible);
-                        if (aLibrary == null) return;
-                        if (((TreeView)aLibrary.Controls.Find("myToolsTreeView", true)[0]).GetNodeCount(true) > 0) aFindings += ", tool library";
-                        ((Button)aLibrary.Controls.Find("myBtnCancel", true)[0]).PerformClick();
+                        if (aLibrary == null || isLooking) return;
+                        isLooking = true;
+                        var aTree = (TreeView)aLibrary.Controls.Find("myToolsTreeView", true)[0];
+                        if (aShown++ > 0)
+                        {
+                            if (aTree.Nodes.Cast<TreeNode>().Any(n => n.Text == "End mill 2.0 mm")) aFindings += ", standard tool added";
+                            ((Button)aLibrary.Controls.Find("myBtnCancel", true)[0]).PerformClick();
+                        }
+                        else
+                        {
+                            if (aTree.GetNodeCount(true) > 0 && new[] { "myBtnAddTool", "myBtnDeleteTool", "myBtnOK", "myBtnCancel" }
+                                .All(n => aLibrary.Controls.Find(n, true)[0].Text.Length > 0)) aFindings += ", tool library";
+                            var anS103 = GALDELIO.Core.ToolLibrary.PritalioMachineType.PritalioMachineType_S103;
+                            var aMachineType = controls(aLibrary).OfType<ComboBox>().First(c => c.Items.Contains(anS103));
+                            aMachineType.SelectedItem = anS103;
+                            typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                                .Invoke(aMachineType, new object[] { EventArgs.Empty });
+                            anAdd.Start();
+                            ((Button)aLibrary.Controls.Find("myBtnAddTool", true)[0]).PerformClick();
+                            anAdd.Stop();
+                            ((Button)aLibrary.Controls.Find("myBtnOK", true)[0]).PerformClick();
+                        }
+                        isLooking = false;
                     };
                     aLook.Start();
                     ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_CAM"]).DropDownItems["MNU_TOOL_LIBRARY"].PerformClick();
+                    ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_CAM"]).DropDownItems["MNU_TOOL_LIBRARY"].PerformClick();
                     aLook.Dispose();
+                    anAdd.Dispose();
+                    // the user's library begins again as the shipped one
+                    File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ToolLibrary.dsrc"), Path.Combine(Application.UserAppDataPath, "ToolLibrary.dsrc"), true);
                     ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_CREATE"]).DropDownItems["MNU_DRILL_HOLE"].PerformClick();
                     Form aDrillHole = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormCreateDrillHole>().SingleOrDefault(f => f.Visible);
                     if (aDrillHole != null) { aFindings += ", drill hole form"; aDrillHole.Close(); }
