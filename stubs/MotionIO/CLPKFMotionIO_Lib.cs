@@ -3,7 +3,9 @@
 // is not here: the library answers as a connected, idle machine would. Axes hold their positions
 // and move when told, script commands are accepted, and after each command the position callbacks
 // fire on the library's own thread before Wait returns, and the transaction callback on another
-// (in the message loop of the thread that sent the command, where it has one).
+// (in the message loop of the thread that sent the command, where it has one). The machine's side
+// (SwitchInput, Fail) switches an input, such as the cover switch, or fails, and the controller
+// reports it with its event callback in the message loop of the thread that connected it.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -21,6 +23,7 @@ internal unsafe struct CLPKFMotionIO_Lib
 {
     internal delegate void PositionChanged(IntPtr theArg, int theMask, double theX, double theY, double theZ, double theZ1, double theZ2, double theZ3);
     internal delegate void TransactionFinished(IntPtr theArg, uint theTransactionId);
+    internal delegate void EventTriggered(IntPtr theArg, int theEventType, int theEventCode);
 
     internal const int OK = 0, NO_CONNECTION = 3030, WRONG_PARAMETER = -2;
 
@@ -39,6 +42,7 @@ internal unsafe struct CLPKFMotionIO_Lib
         internal string Response = string.Empty;
         internal IntPtr StringBuffer;
         internal IntPtr Arg, OnEvent, OnChanging, OnChanged, OnTransaction;
+        internal SynchronizationContext Loop;
         internal readonly BlockingCollection<Action> Queue = new BlockingCollection<Action>(), Transactions = new BlockingCollection<Action>();
         internal int Pending;
         internal volatile bool Deleted;
@@ -133,7 +137,30 @@ internal unsafe struct CLPKFMotionIO_Lib
     {
         Machine m = Of(theLib);
         m.Connected = theIsConnect;
+        m.Loop = SynchronizationContext.Current as System.Windows.Forms.WindowsFormsSynchronizationContext;
         return Finish(m, theIsConnect ? 0x3F : 0);
+    }
+
+    /// <summary>The machine's side: a digital input of each connected machine switches (the cover switch on port 15:
+    /// 0 open, 1 closed), and the controller reports that its inputs changed (a trace event, code 0).</summary>
+    internal static void SwitchInput(int thePort, int theValue) => Report(m => m.Values["Port" + thePort] = theValue, 7, 0);
+
+    /// <summary>The machine's side: each connected machine fails with theCode, which the controller reports as a
+    /// critical event.</summary>
+    internal static void Fail(int theCode) => Report(m => m.LastError = theCode, 0, theCode);
+
+    private static void Report(Action<Machine> theChange, int theEventType, int theEventCode)
+    {
+        List<Machine> machines;
+        lock (s_Machines) machines = new List<Machine>(s_Machines.Values);
+        foreach (Machine m in machines)
+        {
+            if (!m.Connected) continue;
+            theChange(m);
+            Action report = () => { if (!m.Deleted) Call(m.OnEvent, typeof(EventTriggered), m.Arg, theEventType, theEventCode); };
+            if (m.Loop == null) Post(m, report);
+            else m.Loop.Post(_ => report(), null);
+        }
     }
 
     internal static int IsConnected(CLPKFMotionIO_Lib* theLib) => Of(theLib).Connected ? 1 : 0;

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Windows.Forms;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.UI.Common;
@@ -84,12 +86,13 @@ namespace GALDELIO.Tests.Start
         /// <summary>
         /// The tool library loads at the start through the program's own system configuration: once S62 has started up
         /// in the start's connection dialog, CAM > Tool library opens the library's dialog with the shipped tools and
-        /// Create > Drill hole opens its form.
+        /// Create > Drill hole opens its form. A client of the status broadcast receives S62's cover state, its changes
+        /// and a fault, which View > Fault monitor shows.
         /// </summary>
         [Fact]
         public void TheStartLoadsTheToolLibrarySoS62StartsUpAndTheToolLibraryAndDrillHoleOpen()
         {
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, S62 started up, tool library, drill hole form, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, S62 started up, statuses Warning Closed/Error Open/Error Pritalio/Warning Closed, fault shown, tool library, drill hole form, exit",
                 start(false, withJobs: true));
         }
 
@@ -196,7 +199,10 @@ namespace GALDELIO.Tests.Start
             var aController = GALDELIO.Tests.PritalioUI.PritalioApp.NewController();
             aController.SetCallingParameter(aBoard == null ? new[] { "GALDELIO.exe" } : new[] { "GALDELIO.exe", aBoard });
             // the status server listens on a free port (other runs on this machine may hold 4710)
-            aController.StatusServerPort = 0;
+            TcpListener aProbe = new TcpListener(IPAddress.Loopback, 0);
+            aProbe.Start();
+            aController.StatusServerPort = ((IPEndPoint)aProbe.LocalEndpoint).Port;
+            aProbe.Stop();
             var aFrame = new GALDELIO.Pritalio.UI.FormMainFrame(aTracker);
             string aFindings = "";
             try
@@ -355,11 +361,30 @@ namespace GALDELIO.Tests.Start
                     // answered); that needs the tool library the start loaded
                     var aConnection = Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single();
                     aConnection.SelectedType = GALDELIO.Pritalio.Machines.PritalioTypes.S62;
+                    // a client of the status broadcast, connected meanwhile, receives the cover's state read at the
+                    // start-up, its opening and closing on the stand-in's cover switch and a fault the controller reports
+                    var aStatuses = new System.Collections.Concurrent.ConcurrentQueue<string>();
+                    var aClient = new GALDELIO.Core.ParameterServer.StatusInfoClient(new IPEndPoint(IPAddress.Loopback, aController.StatusServerPort));
+                    aClient.StatusChanged += (s, e) => aStatuses.Enqueue(e.Status.StatusType + " " + (e.Status.Origin == GALDELIO.Core.ParameterServer.MachineStatusOriginCP.Pritalio ? "Pritalio" : e.Status.Message));
+                    aClient.Connect();
                     ((Button)aConnection.Controls.Find("myOkBtn", true)[0]).PerformClick();
                     var aMachine = aController.MachineControllerPritalio;
                     if (aMachine.IsMachineConnected && aMachine.Pritalio.MachineType == GALDELIO.Pritalio.Machines.PritalioTypes.S62
                         && aMachine.Pritalio.Startup.IsMachineReady == GALDELIO.CPro2DBase.Machines.Auxiliaries.Initializing.Startup2DBase.StartupState.Startup_Done)
                         aFindings += ", S62 started up";
+                    Action<int> aWait = theCount => { for (int i = 0; i < 100 && aStatuses.Count < theCount; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); } };
+                    CLPKFMotionIO_Lib.SwitchInput(15, 0);
+                    CLPKFMotionIO_Lib.Fail(706);
+                    aWait(3);
+                    CLPKFMotionIO_Lib.SwitchInput(15, 1);
+                    aWait(4);
+                    aClient.Dispose();
+                    aFindings += ", statuses " + string.Join("/", aStatuses);
+                    // the fault shows in View > Fault monitor
+                    ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_VIEW"]).DropDownItems["MNU_FAULT_MONITOR"].PerformClick();
+                    long aFaults = -1;
+                    aFrame.FaultMonitorViewFrame.FaultMonitorPanel.FaultMonitor.GetTypeCount(GALDELIO.Core.Client.IContracts.Enumerations.Type.InfoType.Error, true, false, ref aFaults);
+                    if (aFrame.FaultMonitorViewFrame.FaultMonitorPanel.Visible && aFaults == 1) aFindings += ", fault shown";
                     anAnswer.Stop();
                     // the library's dialog lists the shipped tools; closed with Cancel
                     Timer aLook = new Timer { Interval = 300 };
