@@ -38,7 +38,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         public bool LocalizeObject(object theContext)
         {
             if (!IsLocalizable || string.IsNullOrEmpty(LocKey)) return false;
-            Text = CoreTranslation.GetTranslation(LocKey, theContext);
+            Text = CoreTranslation.GetTranslation(LocKey, theContext, Text);
             return true;
         }
         public bool CustomDraw { get; set; }

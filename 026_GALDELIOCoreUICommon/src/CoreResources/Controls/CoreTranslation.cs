@@ -7,6 +7,13 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
     {
         public static string GetTranslation(string theKey, object theContext) { return TranslationController.tr(theKey, theContext); }
 
+        /// <summary>The translation of theKey; where the language file lacks it, the text the form's designer gave stays.</summary>
+        public static string GetTranslation(string theKey, object theContext, string theDesignedText)
+        {
+            string aText = GetTranslation(theKey, theContext);
+            return TranslationController.IsTranslated(theKey, aText) || string.IsNullOrEmpty(theDesignedText) ? aText : theDesignedText;
+        }
+
         /// <summary>A text given by its number is a hidden string (PLAN 4): the number is returned as text.</summary>
         public static string Get(int theId, params object[] theArgs) { return theId.ToString(); }
     }

@@ -67,7 +67,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Forms
 
         public virtual bool LocalizeObject()
         {
-            if (!string.IsNullOrEmpty(LocKey)) Text = CoreTranslation.GetTranslation(LocKey, this);
+            if (!string.IsNullOrEmpty(LocKey)) Text = CoreTranslation.GetTranslation(LocKey, this, Text);
             return localize(Controls);
         }
 
