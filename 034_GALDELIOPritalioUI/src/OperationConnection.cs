@@ -85,6 +85,8 @@ namespace GALDELIO.Pritalio.UI {
                 case PritalioTypes.S63:
                 case PritalioTypes.PritalioS97:
                 case PritalioTypes.PritalioM70:
+                // the program's virtual machine, which runs without a machine on the motion library
+                case PritalioTypes.VIRTUAL:
                     return true;
             }
 
@@ -108,6 +110,13 @@ namespace GALDELIO.Pritalio.UI {
                 default:
                     return base.IsValid(theOtherOperationID);
             }
+        }
+
+        /// <summary>
+        /// OK is the dialog's Connect button: its handler closes the dialog once the machine is connected;
+        /// otherwise the dialog stays open for another choice.
+        /// </summary>
+        protected override void onViewOk(object theSender, System.EventArgs theArgs) {
         }
 
         #region Private Methods

@@ -43,7 +43,20 @@ namespace GALDELIO.Tests.Start
                 start(false, false, true));
         }
 
-        private static string start(bool withBoard, bool withImport = false, bool withFirstStart = false)
+        /// <summary>
+        /// The connection dialog that the start opens lists the program's virtual machine (drawn in its box once chosen):
+        /// Connect with no type chosen leaves the dialog open (it used to close it), the chosen type connects, and the
+        /// dialog's Disconnect disconnects.
+        /// </summary>
+        [Fact]
+        public void TheConnectionDialogConnectsTheVirtualMachineChosenInItsListAndStaysOpenWithoutAChoice()
+        {
+            Assert.Equal(Machine + "disconnected, exit", start(false, theMachineJob: "connect"));
+        }
+
+        private const string Machine = "initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, no choice, VIRTUAL shown, connected, ";
+
+        private static string start(bool withBoard, bool withImport = false, bool withFirstStart = false, string theMachineJob = null)
         {
             string aBase = AppDomain.CurrentDomain.BaseDirectory;
             AppDomain aDomain = AppDomain.CreateDomain("start", null, new AppDomainSetup
@@ -56,6 +69,7 @@ namespace GALDELIO.Tests.Start
                 aDomain.SetData("board", withBoard);
                 aDomain.SetData("import", withImport);
                 aDomain.SetData("first start", withFirstStart);
+                aDomain.SetData("machine job", theMachineJob);
                 aDomain.DoCallBack(startAsMainDoes);
                 return (string)aDomain.GetData("findings");
             }
@@ -76,6 +90,7 @@ namespace GALDELIO.Tests.Start
             // a first start: no settings in the user's folders; else only the user's menus and toolbars
             // begin as the shipped default customization
             bool aFirstStart = (bool)AppDomain.CurrentDomain.GetData("first start");
+            string aMachineJob = (string)AppDomain.CurrentDomain.GetData("machine job");
             if (aFirstStart)
                 Directory.Delete(SettingsConfiguration.GetUserProfilePath(), true);
             File.Delete(Path.Combine(SettingsConfiguration.GetUserConfigPath(), "Customization.xml"));
@@ -154,6 +169,31 @@ namespace GALDELIO.Tests.Start
                         && anImported.GetObjects(ObjectType.GroupObject).Any(g => anImported.GetObjectName(g) == Path.GetFileName(aGerber))
                         && anImported.GetObjects(ObjectType.LayerObject).Count > 0)
                         aFindings += ", gerber imported";
+                }
+                else if (aMachineJob != null)
+                {
+                    // the connection dialog that the start opens: Connect with no machine chosen leaves it open; the virtual
+                    // machine chosen in its list connects; at the end its Disconnect disconnects
+                    var aMachine = aController.MachineControllerPritalio;
+                    Form aConnection = Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single();
+                    var aTypes = (ComboBox)aConnection.Controls.Find("myMachinesBox", true)[0];
+                    var aConnect = (Button)aConnection.Controls.Find("myOkBtn", true)[0];
+                    aConnect.PerformClick();
+                    if (aConnection.Visible && !aMachine.IsMachineConnected) aFindings += ", no choice";
+                    aTypes.SelectedIndex = aTypes.FindStringExact("VIRTUAL");
+                    // the chosen type is drawn in the box (dark text on the light box)
+                    using (var aPicture = new System.Drawing.Bitmap(aTypes.Width, aTypes.Height))
+                    {
+                        aTypes.DrawToBitmap(aPicture, new System.Drawing.Rectangle(0, 0, aTypes.Width, aTypes.Height));
+                        if (Enumerable.Range(0, aPicture.Width * aPicture.Height).Any(i => aPicture.GetPixel(i % aPicture.Width, i / aPicture.Width).GetBrightness() < 0.3))
+                            aFindings += ", " + aTypes.Text + " shown";
+                    }
+                    aConnect.PerformClick();
+                    if (!aConnection.Visible && aMachine.IsMachineConnected) aFindings += ", connected";
+                    ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_CONNECT"].PerformClick();
+                    ((Button)aConnection.Controls.Find("myApplyBtn", true)[0]).PerformClick();
+                    aConnection.CancelButton.PerformClick();
+                    if (!aMachine.IsMachineConnected) aFindings += ", disconnected";
                 }
                 else if (aFirstStart)
                 {

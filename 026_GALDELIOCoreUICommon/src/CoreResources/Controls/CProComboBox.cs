@@ -41,6 +41,20 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
             base.OnSelectedIndexChanged(e);
         }
 
+        /// <summary>Draws an item of the owner-drawn box: its text, greyed when the item is disabled.</summary>
+        protected override void OnDrawItem(DrawItemEventArgs e)
+        {
+            e.DrawBackground();
+            if (e.Index >= 0 && e.Index < Items.Count)
+            {
+                Color aColor = GetItemEnabled(e.Index) ? e.ForeColor : DisableColor.IsEmpty ? SystemColors.GrayText : DisableColor;
+                TextRenderer.DrawText(e.Graphics, GetItemText(Items[e.Index]), e.Font ?? Font, e.Bounds, aColor,
+                    TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+            }
+            e.DrawFocusRectangle();
+            base.OnDrawItem(e);
+        }
+
         public bool LocalizeObject(object theContext)
         {
             if (!IsLocalizable || string.IsNullOrEmpty(LocKey)) return false;
