@@ -67,8 +67,9 @@ namespace GALDELIO.Pritalio.UI
             Pritalio.ProcessingMode = GALDELIO.CPro2DBase.Machines.Enumerations.ProcessingMode.ePMJog;
 
             // A negative Z means "keep the current height", so the last known Z is reused. For
-            // example, -1 with a last Z of 2.5 becomes 2.5.
-            if (thePos.Z < 0.0)
+            // example, -1 with a last Z of 2.5 becomes 2.5. A jog hands positive infinity for an
+            // axis it leaves where it is.
+            if (thePos.Z < 0.0 || double.IsPositiveInfinity(thePos.Z))
             {
                 thePos.Z = myLastPos.Z;
             }
@@ -100,7 +101,7 @@ namespace GALDELIO.Pritalio.UI
             // X value. MoveAbsX below receives thePos.Y and the Y moves receive thePos.X.
             // Movements smaller than 0.001 are treated as no movement.
             anAxisXHasToMove = Math.Abs(thePos.Y - myLastPos.Y) > 0.001;
-            anAngleHasToMove = Math.Abs(thePos.Z2 - myLastPos.Z2) > 0.001;
+            anAngleHasToMove = !double.IsPositiveInfinity(thePos.Z2) && Math.Abs(thePos.Z2 - myLastPos.Z2) > 0.001;
 
             if (myMachine != null)
             {

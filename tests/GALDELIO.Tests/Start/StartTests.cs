@@ -54,6 +54,16 @@ namespace GALDELIO.Tests.Start
             Assert.Equal(Machine + "disconnected, exit", start(false, theMachineJob: "connect"));
         }
 
+        /// <summary>
+        /// With a tool in the clamp, the positioning view jogs the connected machine by the typed step (the jog's
+        /// "leave Z where it is" was refused as a move out of range), sends it to the pause position and switches the vacuum on.
+        /// </summary>
+        [Fact]
+        public void ThePositioningViewJogsTheConnectedMachineSendsItToThePausePositionAndSwitchesTheVacuum()
+        {
+            Assert.Equal(Machine + "jogged, pause, vacuum, disconnected, exit", start(false, theMachineJob: "jog"));
+        }
+
         private const string Machine = "initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, no choice, VIRTUAL shown, connected, ";
 
         private static string start(bool withBoard, bool withImport = false, bool withFirstStart = false, string theMachineJob = null)
@@ -112,7 +122,13 @@ namespace GALDELIO.Tests.Start
             {
                 foreach (Form aForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
                     if (aForm is GALDELIO.Core.UI.FormSelectProjectTemplate) aForm.DialogResult = DialogResult.OK;
-                    else aForm.AcceptButton.PerformClick();
+                    else
+                    {
+                        // the question which tool is in the clamp: tool 1 for jogging, else none
+                        if (aForm is GALDELIO.Core.UI.Common.CoreResources.Controls.CProSpinBoxDialog aClamp)
+                            aClamp.SpinBoxSelected = aMachineJob == "jog" ? "1" : GALDELIO.Core.Utility.TranslationController.tr("NoneToolText");
+                        aForm.AcceptButton.PerformClick();
+                    }
             };
             anAnswer.Start();
 
@@ -190,6 +206,33 @@ namespace GALDELIO.Tests.Start
                     }
                     aConnect.PerformClick();
                     if (!aConnection.Visible && aMachine.IsMachineConnected) aFindings += ", connected";
+                    // the positioning view brought up on its tab
+                    var aPanel = aFrame.PositioningViewFrame;
+                    var aPage = (TabPage)aPanel.Parent;
+                    ((TabControl)aPage.Parent).SelectedTab = aPage;
+                    Func<string, Control> aControl = theName => (Control)typeof(GALDELIO.Pritalio.UI.ViewFramePositioning)
+                        .GetField(theName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(aPanel);
+                    if (aMachineJob == "jog")
+                    {
+                        Func<GALDELIO.Core.Utility.Point4D> aPosition = () =>
+                        {
+                            aMachine.Pritalio.MotionIO.WaitExecutionFinished(5000);
+                            GALDELIO.Core.Utility.Point4D aPos;
+                            aMachine.Pritalio.Head.GetHeadPosition(GALDELIO.CPro2DBase.Machines.Enumerations.CurrentPosition.Actual, out aPos);
+                            return aPos;
+                        };
+                        ((GALDELIO.Core.UI.Common.CoreResources.Controls.CProNumericUpDown)aControl("myXYStepBox")).Value = 10;
+                        var aStart = aPosition();
+                        ((Button)aControl("myXYUpBtn")).PerformClick();
+                        var aJogged = aPosition();
+                        if (Math.Abs(aJogged.X - aStart.X) + Math.Abs(aJogged.Y - aStart.Y) == 10) aFindings += ", jogged";
+                        var aPause = aMachine.Pritalio.PritalioSettings.Dimensions.PausePosition_mm;
+                        ((Button)aControl("myPauseButton")).PerformClick();
+                        var aPaused = aPosition();
+                        if (aPaused.X == aPause.X && aPaused.Y == aPause.Y) aFindings += ", pause";
+                        ((Button)aControl("myVacuumButton")).PerformClick();
+                        if (aMachine.Pritalio.VacuumCleaner.CurrentState == GALDELIO.Core.Client.IContracts.Enumerations.State.ExhaustState.On) aFindings += ", vacuum";
+                    }
                     ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_CONNECT"].PerformClick();
                     ((Button)aConnection.Controls.Find("myApplyBtn", true)[0]).PerformClick();
                     aConnection.CancelButton.PerformClick();
