@@ -259,6 +259,17 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 
             if (toolHolderSpotId < 0)
             {
+                // a magazine with no placed spot holds no tool to pick: the operator inserts it by hand
+                if (m_Controller.ToolHolderMagazine.LastDefinedPos < 1)
+                {
+                    toolsRes = ManualToolExchange(1, toolType, theTool);
+                    if (GALDELIO.Core.Client.IContracts.Enumerations.Result.None != toolsRes)
+                    {
+                        return toolsRes;
+                    }
+                    m_Controller.CurrentlyLoadedTool = theTool;
+                    return m_Controller.SyncToolParameters();
+                }
                 return GALDELIO.Core.Client.IContracts.Enumerations.Result.NoToolFound;
             }
 

@@ -66,7 +66,7 @@ namespace GALDELIO.Tests.PritalioUI
         /// ended there) and goes on to the tool change, which finds the tool's task for the inserted
         /// material (before, the material was kept under its name and read as its GUID, and the missing
         /// tool was asked for without end) and asks the tool changer for it (the untaught magazine holds
-        /// no spot with the tool, so the change fails there, as the exchange did). The motion
+        /// no spot with the tool: the operator is asked to insert it by hand, as after the exchange). The motion
         /// library's wait meanwhile returns while the machine's callbacks wait for the user-interface
         /// thread (before, the job hung in it).
         /// </summary>
@@ -225,7 +225,14 @@ namespace GALDELIO.Tests.PritalioUI
                         // the clamp of the taught machine is empty
                         if (theTeach != null && aForm is GALDELIO.Core.UI.Common.CoreResources.Controls.CProSpinBoxDialog aClamp)
                             aClamp.SpinBoxSelected = TranslationController.tr("NoneToolText");
-                        theTexts.AddRange(aForm.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>().Concat(new[] { c })).Select(c => c.Text));
+                        var aFormTexts = aForm.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>().Concat(new[] { c })).Select(c => c.Text).ToList();
+                        theTexts.AddRange(aFormTexts);
+                        // the question to insert the tool by hand (untaught magazine) is confirmed
+                        if (aFormTexts.Any(t => t.Contains("92292")))
+                        {
+                            aForm.DialogResult = DialogResult.OK;
+                            continue;
+                        }
                         aForm.DialogResult = aCombo != null ? DialogResult.Cancel : anAnswer;
                         if (anAnswer == theAfterInsert)
                             anAnswer = DialogResult.OK;

@@ -64,6 +64,16 @@ namespace GALDELIO.Tests.Start
             Assert.Equal(Machine + "jogged, pause, vacuum, disconnected, exit", start(false, theMachineJob: "jog"));
         }
 
+        /// <summary>
+        /// Machine > Tool magazine on the untaught magazine opens the manual tool exchange: the end mill chosen there is
+        /// inserted by hand and becomes the machine's tool (the magazine's exchange found no spot holding it).
+        /// </summary>
+        [Fact]
+        public void TheManualToolExchangeOfAnUntaughtMagazineLoadsTheEndMillInsertedByHand()
+        {
+            Assert.Equal(Machine + "end mill loaded, disconnected, exit", start(false, theMachineJob: "exchange"));
+        }
+
         private const string Machine = "initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, no choice, VIRTUAL shown, connected, ";
 
         private static string start(bool withBoard, bool withImport = false, bool withFirstStart = false, string theMachineJob = null)
@@ -124,10 +134,18 @@ namespace GALDELIO.Tests.Start
                     if (aForm is GALDELIO.Core.UI.FormSelectProjectTemplate) aForm.DialogResult = DialogResult.OK;
                     else
                     {
-                        // the question which tool is in the clamp: tool 1 for jogging, else none
+                        // the question which tool is in the clamp: tool 1 for jogging, else none; the manual tool exchange: the
+                        // end mill chosen, then Continue
                         if (aForm is GALDELIO.Core.UI.Common.CoreResources.Controls.CProSpinBoxDialog aClamp)
                             aClamp.SpinBoxSelected = aMachineJob == "jog" ? "1" : GALDELIO.Core.Utility.TranslationController.tr("NoneToolText");
-                        aForm.AcceptButton.PerformClick();
+                        if (aForm is GALDELIO.Pritalio.UI.FormManualToolExchange)
+                        {
+                            Func<string, object> aField = theName => typeof(GALDELIO.Pritalio.UI.FormManualToolExchange)
+                                .GetField(theName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(aForm);
+                            ((ComboBox)aField("myToolsComboBox")).SelectedItem = "End mill 1.0 mm";
+                            ((Button)aField("myContinueBtn")).PerformClick();
+                        }
+                        else aForm.AcceptButton.PerformClick();
                     }
             };
             anAnswer.Start();
@@ -212,6 +230,7 @@ namespace GALDELIO.Tests.Start
                     ((TabControl)aPage.Parent).SelectedTab = aPage;
                     Func<string, Control> aControl = theName => (Control)typeof(GALDELIO.Pritalio.UI.ViewFramePositioning)
                         .GetField(theName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(aPanel);
+                    var anEndMill = aController.ToolLibrary.ToolDataHandler.GetAvailableToolClasses().Single(c => c.Name == "End mill 1.0 mm");
                     if (aMachineJob == "jog")
                     {
                         Func<GALDELIO.Core.Utility.Point4D> aPosition = () =>
@@ -232,6 +251,13 @@ namespace GALDELIO.Tests.Start
                         if (aPaused.X == aPause.X && aPaused.Y == aPause.Y) aFindings += ", pause";
                         ((Button)aControl("myVacuumButton")).PerformClick();
                         if (aMachine.Pritalio.VacuumCleaner.CurrentState == GALDELIO.Core.Client.IContracts.Enumerations.State.ExhaustState.On) aFindings += ", vacuum";
+                    }
+                    else if (aMachineJob == "exchange")
+                    {
+                        ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_TOOL_MAGAZINE"].PerformClick();
+                        var aLoaded = aMachine.Pritalio.ToolController.CurrentlyLoadedTool;
+                        if (aLoaded != null && aLoaded.ToolClass.ClassID == anEndMill.ClassID) aFindings += ", end mill loaded";
+                        aMachine.Pritalio.ToolController.RemoveTool();
                     }
                     ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_CONNECT"].PerformClick();
                     ((Button)aConnection.Controls.Find("myApplyBtn", true)[0]).PerformClick();
