@@ -104,7 +104,7 @@ namespace GALDELIO.Tests.PritalioUI
                 Assert.Contains(aTexts, t => t.Contains("T1171"));
                 Assert.DoesNotContain(aTexts, t => t.Contains("ShowProcessCanceled"));
                 Assert.False(aMachine.IsMachineOperating);
-            }, teach);
+            }, Teach);
         }
 
         /// <summary>
@@ -127,7 +127,7 @@ namespace GALDELIO.Tests.PritalioUI
                 Assert.DoesNotContain(aTexts, t => t.Contains("T1171") || t.Contains("T1170"));
                 aWizard.BtnCancel.PerformClick();
                 Assert.Equal(GALDELIO.Core.IContracts.OperationState.Inactive, CoreController.OperationStack.GetOperation((int)OperationID.BoardProductionWizard).State);
-            }, teach, () =>
+            }, Teach, () =>
             {
                 CoreController.OperationStack.StartOperation((int)OperationID.BoardProductionWizard);
                 aWizard = Application.OpenForms.OfType<GALDELIO.Pritalio.UI.Wizard.FormBPWizard>().Single();
@@ -143,7 +143,7 @@ namespace GALDELIO.Tests.PritalioUI
         /// adjuster ramp with its depth calibration) and counts the spindle as warm; the returned action puts
         /// the tool back and stores the untaught magazine, ramp and heights, as other tests expect them.
         /// </summary>
-        private static Action teach(MachineLogicController theMachine, GALDELIO.Core.ToolLibrary.ToolClass theTool)
+        internal static Action Teach(MachineLogicController theMachine, GALDELIO.Core.ToolLibrary.ToolClass theTool)
         {
             var aPritalio = theMachine.Pritalio;
             var aSettings = aPritalio.PritalioSettings;

@@ -74,6 +74,17 @@ namespace GALDELIO.Tests.Start
             Assert.Equal(Machine + "end mill loaded, disconnected, exit", start(false, theMachineJob: "exchange"));
         }
 
+        /// <summary>
+        /// On the taught magazine, a phase chosen in the positioning view is processed from Machine > Process all (the
+        /// machine view shown): the job changes the tool, the question which tool is in the clamp answered, and ends with
+        /// its finished message.
+        /// </summary>
+        [Fact]
+        public void MachineProcessAllRunsTheChosenPhaseToTheFinishedMessage()
+        {
+            Assert.Equal(Machine + "finished, disconnected, exit", start(false, theMachineJob: "process"));
+        }
+
         private const string Machine = "initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, no choice, VIRTUAL shown, connected, ";
 
         private static string start(bool withBoard, bool withImport = false, bool withFirstStart = false, string theMachineJob = null)
@@ -127,6 +138,7 @@ namespace GALDELIO.Tests.Start
                     aSource.Save();
                 }
             // The demo mode's message is answered as a user would, the first document is made from the default template.
+            var aTexts = new List<string>();
             Timer anAnswer = new Timer { Interval = 300 };
             anAnswer.Tick += (s, e) =>
             {
@@ -134,8 +146,9 @@ namespace GALDELIO.Tests.Start
                     if (aForm is GALDELIO.Core.UI.FormSelectProjectTemplate) aForm.DialogResult = DialogResult.OK;
                     else
                     {
-                        // the question which tool is in the clamp: tool 1 for jogging, else none; the manual tool exchange: the
-                        // end mill chosen, then Continue
+                        // the texts of the machine's messages; the question which tool is in the clamp: tool 1 for jogging, else
+                        // none; the manual tool exchange: the end mill chosen, then Continue
+                        aTexts.AddRange(aForm.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>().Concat(new[] { c })).Select(c => c.Text));
                         if (aForm is GALDELIO.Core.UI.Common.CoreResources.Controls.CProSpinBoxDialog aClamp)
                             aClamp.SpinBoxSelected = aMachineJob == "jog" ? "1" : GALDELIO.Core.Utility.TranslationController.tr("NoneToolText");
                         if (aForm is GALDELIO.Pritalio.UI.FormManualToolExchange)
@@ -258,6 +271,33 @@ namespace GALDELIO.Tests.Start
                         var aLoaded = aMachine.Pritalio.ToolController.CurrentlyLoadedTool;
                         if (aLoaded != null && aLoaded.ToolClass.ClassID == anEndMill.ClassID) aFindings += ", end mill loaded";
                         aMachine.Pritalio.ToolController.RemoveTool();
+                    }
+                    else if (aMachineJob == "process")
+                    {
+                        // the magazine taught as in the processing tests, a phase with an isolation toolpath of the end mill
+                        // (made as they make one) chosen in the positioning view, the machine view's tab brought up
+                        Action anUndo = GALDELIO.Tests.PritalioUI.ProcessingTests.Teach(aMachine, anEndMill);
+                        try
+                        {
+                            var aDatas = aController.ProcessDatas;
+                            int aPhase = aDatas.PhaseModel.CreatePhase("Milling top", 23, false, true);
+                            aDatas.ToolpathModel.CreateToolpath(aPhase, aDatas.ToolModel.CreateTool(anEndMill), new List<GALDELIO.Core.OCC.Common.Toolpath2DElement> {
+                                new GALDELIO.Core.OCC.Common.Toolpath2DElement(new GALDELIO.Core.Utility.Point2D(10, 10), new GALDELIO.Core.Utility.Point2D(20, 10), GALDELIO.Core.OCC.Common.Toolpath2DElementType.TypeSegment) });
+                            aDatas.UpdateProcessingPhases();
+                            var aPhases = (ComboBox)aControl("myPhasesBox");
+                            aPhases.SelectedIndex = aPhases.FindStringExact("Milling top");
+                            var aMachinePage = (TabPage)aFrame.ViewFrame2DMachine.Parent;
+                            ((TabControl)aMachinePage.Parent).SelectedTab = aMachinePage;
+                            ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_PROCESS_ALL"].PerformClick();
+                            // the spooler hands the elements on at its timer's ticks, the finished message comes last
+                            for (var aStart = DateTime.Now; !aTexts.Any(t => t.Contains("T1171")) && DateTime.Now - aStart < TimeSpan.FromSeconds(30); System.Threading.Thread.Sleep(20))
+                                Application.DoEvents();
+                            if (aTexts.Any(t => t.Contains("T1171")) && !aMachine.IsMachineOperating) aFindings += ", finished";
+                        }
+                        finally
+                        {
+                            anUndo();
+                        }
                     }
                     ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_CONNECT"].PerformClick();
                     ((Button)aConnection.Controls.Find("myApplyBtn", true)[0]).PerformClick();
