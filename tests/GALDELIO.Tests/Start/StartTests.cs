@@ -96,8 +96,53 @@ namespace GALDELIO.Tests.Start
                 start(false, withJobs: true));
         }
 
+        /// <summary>
+        /// The connection dialog that the start opens lists the program's virtual machine (drawn in its box once chosen):
+        /// Connect with no type chosen leaves the dialog open (it used to close it), the chosen type connects, and the
+        /// dialog's Disconnect disconnects.
+        /// </summary>
+        [Fact]
+        public void TheConnectionDialogConnectsTheVirtualMachineChosenInItsListAndStaysOpenWithoutAChoice()
+        {
+            Assert.Equal(Machine + "disconnected, exit", start(false, theMachineJob: "connect"));
+        }
+
+        /// <summary>
+        /// With a tool in the clamp, the positioning view jogs the connected machine by the typed step (the jog's
+        /// "leave Z where it is" was refused as a move out of range), sends it to the pause position and switches the vacuum on.
+        /// </summary>
+        [Fact]
+        public void ThePositioningViewJogsTheConnectedMachineSendsItToThePausePositionAndSwitchesTheVacuum()
+        {
+            Assert.Equal(Machine + "jogged, pause, vacuum, disconnected, exit", start(false, theMachineJob: "jog"));
+        }
+
+        /// <summary>
+        /// Machine > Tool magazine on the untaught magazine opens the manual tool exchange: the end mill chosen there is
+        /// inserted by hand and becomes the machine's tool (the magazine's exchange found no spot holding it).
+        /// </summary>
+        [Fact]
+        public void TheManualToolExchangeOfAnUntaughtMagazineLoadsTheEndMillInsertedByHand()
+        {
+            Assert.Equal(Machine + "end mill loaded, disconnected, exit", start(false, theMachineJob: "exchange"));
+        }
+
+        /// <summary>
+        /// On the taught magazine, a phase chosen in the positioning view is processed from Machine > Process all (the
+        /// machine view shown): the job changes the tool, the question which tool is in the clamp answered, and ends with
+        /// its finished message.
+        /// </summary>
+        [Fact]
+        public void MachineProcessAllRunsTheChosenPhaseToTheFinishedMessage()
+        {
+            Assert.Equal(Machine + "finished, disconnected, exit", start(false, theMachineJob: "process"));
+        }
+
+        private const string Machine = "initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, no choice, VIRTUAL shown, connected, ";
+
         private static string start(bool withBoard, bool withImport = false, bool withFirstStart = false, bool withViews = false, bool theWizard = false,
-            bool isAgain = false, bool withOptions = false, bool theFaultMonitor = false, bool theMessages = false, bool withJobs = false)
+            bool isAgain = false, bool withOptions = false, bool theFaultMonitor = false, bool theMessages = false, bool withJobs = false,
+            string theMachineJob = null)
         {
             string aBase = AppDomain.CurrentDomain.BaseDirectory;
             // Settings > Options lists a page's properties through the entry assembly, which a domain has once it
@@ -119,6 +164,7 @@ namespace GALDELIO.Tests.Start
                 aDomain.SetData("faults", theFaultMonitor);
                 aDomain.SetData("messages", theMessages);
                 aDomain.SetData("jobs", withJobs);
+                aDomain.SetData("machine job", theMachineJob);
                 aDomain.DoCallBack(startAsMainDoes);
                 return (string)aDomain.GetData("findings");
             }
@@ -135,6 +181,7 @@ namespace GALDELIO.Tests.Start
             Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
                 GALDELIO.Core.Utility.ApplicationInfo.ProductSubDirectory));
             bool aFirstStart = (bool)AppDomain.CurrentDomain.GetData("first start");
+            string aMachineJob = (string)AppDomain.CurrentDomain.GetData("machine job");
             if (!(bool)AppDomain.CurrentDomain.GetData("again"))
             {
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ConfigWindows", "DefaultSettingsCore.xml"),
@@ -166,6 +213,7 @@ namespace GALDELIO.Tests.Start
             List<string> aMessages = new List<string>();
             // The message boxes' questions are kept (Mono's message box holds its text in msgbox_text).
             List<string> aQuestions = new List<string>();
+            var aTexts = new List<string>();
             Timer anAnswer = new Timer { Interval = 300 };
             anAnswer.Tick += (s, e) =>
             {
@@ -190,7 +238,19 @@ namespace GALDELIO.Tests.Start
                         aQuestions.Add(aForm.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.GetValue(aForm) as string);
                         if (aForm is GALDELIO.Core.UI.Common.CoreResources.Forms.CProMessageBox)
                             aMessages.Add(string.Join(" ", controls(aForm).OfType<Label>().Select(l => l.Text)));
-                        aForm.AcceptButton.PerformClick();
+                        // the texts of the machine's messages; the question which tool is in the clamp: tool 1 for jogging, else
+                        // none; the manual tool exchange: the end mill chosen, then Continue
+                        aTexts.AddRange(aForm.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>().Concat(new[] { c })).Select(c => c.Text));
+                        if (aForm is GALDELIO.Core.UI.Common.CoreResources.Controls.CProSpinBoxDialog aClamp)
+                            aClamp.SpinBoxSelected = aMachineJob == "jog" ? "1" : GALDELIO.Core.Utility.TranslationController.tr("NoneToolText");
+                        if (aForm is GALDELIO.Pritalio.UI.FormManualToolExchange)
+                        {
+                            Func<string, object> aField = theName => typeof(GALDELIO.Pritalio.UI.FormManualToolExchange)
+                                .GetField(theName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(aForm);
+                            ((ComboBox)aField("myToolsComboBox")).SelectedItem = "End mill 1.0 mm";
+                            ((Button)aField("myContinueBtn")).PerformClick();
+                        }
+                        else aForm.AcceptButton.PerformClick();
                     }
             };
             anAnswer.Start();
@@ -254,6 +314,93 @@ namespace GALDELIO.Tests.Start
                         && anImported.GetObjects(ObjectType.LayerObject).Count > 0)
                         aFindings += ", gerber imported";
                 }
+                else if (aMachineJob != null)
+                {
+                    // the connection dialog that the start opens: Connect with no machine chosen leaves it open; the virtual
+                    // machine chosen in its list connects; at the end its Disconnect disconnects
+                    var aMachine = aController.MachineControllerPritalio;
+                    Form aConnection = Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single();
+                    var aTypes = (ComboBox)aConnection.Controls.Find("myMachinesBox", true)[0];
+                    var aConnect = (Button)aConnection.Controls.Find("myOkBtn", true)[0];
+                    aConnect.PerformClick();
+                    if (aConnection.Visible && !aMachine.IsMachineConnected) aFindings += ", no choice";
+                    aTypes.SelectedIndex = aTypes.FindStringExact("VIRTUAL");
+                    // the chosen type is drawn in the box (dark text on the light box)
+                    using (var aPicture = new System.Drawing.Bitmap(aTypes.Width, aTypes.Height))
+                    {
+                        aTypes.DrawToBitmap(aPicture, new System.Drawing.Rectangle(0, 0, aTypes.Width, aTypes.Height));
+                        if (Enumerable.Range(0, aPicture.Width * aPicture.Height).Any(i => aPicture.GetPixel(i % aPicture.Width, i / aPicture.Width).GetBrightness() < 0.3))
+                            aFindings += ", " + aTypes.Text + " shown";
+                    }
+                    aConnect.PerformClick();
+                    if (!aConnection.Visible && aMachine.IsMachineConnected) aFindings += ", connected";
+                    // the positioning view brought up on its tab
+                    var aPanel = aFrame.PositioningViewFrame;
+                    var aPage = (TabPage)aPanel.Parent;
+                    ((TabControl)aPage.Parent).SelectedTab = aPage;
+                    Func<string, Control> aControl = theName => (Control)typeof(GALDELIO.Pritalio.UI.ViewFramePositioning)
+                        .GetField(theName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(aPanel);
+                    var anEndMill = aController.ToolLibrary.ToolDataHandler.GetAvailableToolClasses().Single(c => c.Name == "End mill 1.0 mm");
+                    if (aMachineJob == "jog")
+                    {
+                        Func<GALDELIO.Core.Utility.Point4D> aPosition = () =>
+                        {
+                            aMachine.Pritalio.MotionIO.WaitExecutionFinished(5000);
+                            GALDELIO.Core.Utility.Point4D aPos;
+                            aMachine.Pritalio.Head.GetHeadPosition(GALDELIO.CPro2DBase.Machines.Enumerations.CurrentPosition.Actual, out aPos);
+                            return aPos;
+                        };
+                        ((GALDELIO.Core.UI.Common.CoreResources.Controls.CProNumericUpDown)aControl("myXYStepBox")).Value = 10;
+                        var aStart = aPosition();
+                        ((Button)aControl("myXYUpBtn")).PerformClick();
+                        var aJogged = aPosition();
+                        if (Math.Abs(aJogged.X - aStart.X) + Math.Abs(aJogged.Y - aStart.Y) == 10) aFindings += ", jogged";
+                        var aPause = aMachine.Pritalio.PritalioSettings.Dimensions.PausePosition_mm;
+                        ((Button)aControl("myPauseButton")).PerformClick();
+                        var aPaused = aPosition();
+                        if (aPaused.X == aPause.X && aPaused.Y == aPause.Y) aFindings += ", pause";
+                        ((Button)aControl("myVacuumButton")).PerformClick();
+                        if (aMachine.Pritalio.VacuumCleaner.CurrentState == GALDELIO.Core.Client.IContracts.Enumerations.State.ExhaustState.On) aFindings += ", vacuum";
+                    }
+                    else if (aMachineJob == "exchange")
+                    {
+                        ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_TOOL_MAGAZINE"].PerformClick();
+                        var aLoaded = aMachine.Pritalio.ToolController.CurrentlyLoadedTool;
+                        if (aLoaded != null && aLoaded.ToolClass.ClassID == anEndMill.ClassID) aFindings += ", end mill loaded";
+                        aMachine.Pritalio.ToolController.RemoveTool();
+                    }
+                    else if (aMachineJob == "process")
+                    {
+                        // the magazine taught as in the processing tests, a phase with an isolation toolpath of the end mill
+                        // (made as they make one) chosen in the positioning view, the machine view's tab brought up
+                        Action anUndo = GALDELIO.Tests.PritalioUI.ProcessingTests.Teach(aMachine, anEndMill);
+                        try
+                        {
+                            var aDatas = aController.ProcessDatas;
+                            int aPhase = aDatas.PhaseModel.CreatePhase("Milling top", 23, false, true);
+                            aDatas.ToolpathModel.CreateToolpath(aPhase, aDatas.ToolModel.CreateTool(anEndMill), new List<GALDELIO.Core.OCC.Common.Toolpath2DElement> {
+                                new GALDELIO.Core.OCC.Common.Toolpath2DElement(new GALDELIO.Core.Utility.Point2D(10, 10), new GALDELIO.Core.Utility.Point2D(20, 10), GALDELIO.Core.OCC.Common.Toolpath2DElementType.TypeSegment) });
+                            aDatas.UpdateProcessingPhases();
+                            var aPhases = (ComboBox)aControl("myPhasesBox");
+                            aPhases.SelectedIndex = aPhases.FindStringExact("Milling top");
+                            var aMachinePage = (TabPage)aFrame.ViewFrame2DMachine.Parent;
+                            ((TabControl)aMachinePage.Parent).SelectedTab = aMachinePage;
+                            ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_PROCESS_ALL"].PerformClick();
+                            // the spooler hands the elements on at its timer's ticks, the finished message comes last
+                            for (var aStart = DateTime.Now; !aTexts.Any(t => t.Contains("T1171")) && DateTime.Now - aStart < TimeSpan.FromSeconds(30); System.Threading.Thread.Sleep(20))
+                                Application.DoEvents();
+                            if (aTexts.Any(t => t.Contains("T1171")) && !aMachine.IsMachineOperating) aFindings += ", finished";
+                        }
+                        finally
+                        {
+                            anUndo();
+                        }
+                    }
+                    ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_CONNECT"].PerformClick();
+                    ((Button)aConnection.Controls.Find("myApplyBtn", true)[0]).PerformClick();
+                    aConnection.CancelButton.PerformClick();
+                    if (!aMachine.IsMachineConnected) aFindings += ", disconnected";
+                }
                 else if (aFirstStart)
                 {
                     // the default user level may use the operation of each entry of the menu (a mode's entry: its operation's);
@@ -282,11 +429,11 @@ namespace GALDELIO.Tests.Start
                     // Edit > Selection filters starts the filter operation, whose entries then show every kind on;
                     // Texts switches the texts' kind (0x10) off
                     anEntry("MNU_SELECTION_FILTERS").PerformClick();
-                    ToolStripMenuItem aTexts = anEntry("MNU_SELECTION_FILTER_TEXTS");
-                    bool aShown = aTexts.Checked && anEntry("MNU_SELECTION_FILTER_TOOLPATHS").Checked;
-                    aTexts.PerformClick();
+                    ToolStripMenuItem aTextsKind = anEntry("MNU_SELECTION_FILTER_TEXTS");
+                    bool aShown = aTextsKind.Checked && anEntry("MNU_SELECTION_FILTER_TOOLPATHS").Checked;
+                    aTextsKind.PerformClick();
                     var aFilters = (IVariform)GALDELIO.Core.UI.UILogicController.OperationStack.GetOperation(1069);
-                    if (aShown && !aTexts.Checked && !aFilters.IsModeOnOff(0x10) && aFilters.IsModeOnOff(0x40)) aFindings += ", selection filter";
+                    if (aShown && !aTextsKind.Checked && !aFilters.IsModeOnOff(0x10) && aFilters.IsModeOnOff(0x40)) aFindings += ", selection filter";
                     // the Standard layout docks the layer view; View > Show views > Layer view closes it and opens it again
                     var aLayers = (GALDELIO.Core.UI.ViewFrameLayer)aFrame.GetView(ViewType.Layer);
                     bool anOpen = aLayers.IsOpen;
@@ -392,6 +539,8 @@ namespace GALDELIO.Tests.Start
                     Timer aLook = new Timer { Interval = 300 }, anAdd = new Timer { Interval = 300 };
                     anAdd.Tick += (s, e) =>
                     {
+                        foreach (Form aQuestion in Application.OpenForms.OfType<GALDELIO.Core.UI.Common.CoreResources.Forms.CProMessageBox>().Where(f => f.Modal).ToArray())
+                            aQuestion.DialogResult = DialogResult.No;
                         var aSelect = Application.OpenForms.OfType<GALDELIO.Core.ToolLibrary.FormAddToolSelect>().SingleOrDefault(f => f.Visible);
                         if (aSelect != null) ((Button)aSelect.Controls.Find("myStandardBtn", true)[0]).PerformClick();
                         var anAddTool = Application.OpenForms.OfType<GALDELIO.Core.ToolLibrary.FormAddTool>().SingleOrDefault(f => f.Visible);
@@ -414,7 +563,10 @@ namespace GALDELIO.Tests.Start
                         if (aShown++ > 0)
                         {
                             if (aTree.Nodes.Cast<TreeNode>().Any(n => n.Text == "End mill 2.0 mm")) aFindings += ", standard tool added";
+                            // its question whether to keep what changed since it opened (after a job: the tools' instances) is answered No
+                            anAdd.Start();
                             ((Button)aLibrary.Controls.Find("myBtnCancel", true)[0]).PerformClick();
+                            anAdd.Stop();
                         }
                         else
                         {
