@@ -262,7 +262,9 @@ namespace GALDELIO.CPro2DBase.UI
                             }
                             else if (File.Exists(aFileName) == true)
                             {
-                                using (StreamReader aReader = new StreamReader(aFileName, GetFileEncoding(aFileName)))
+                                // A row whose file is not loaded yet has no encoding: it is read as
+                                // ASCII, the preview's fallback for an unknown code page (DisplayFile).
+                                using (StreamReader aReader = new StreamReader(aFileName, GetFileEncoding(aFileName) ?? Encoding.ASCII))
                                 {
                                     myTextBox.Text = aReader.ReadToEnd();
                                     aReader.Close();

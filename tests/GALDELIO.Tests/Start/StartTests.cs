@@ -43,7 +43,15 @@ namespace GALDELIO.Tests.Start
                 start(false, false, true));
         }
 
-        private static string start(bool withBoard, bool withImport = false, bool withFirstStart = false)
+        [Fact]
+        public void AnExcellonFileComesInThroughTheImportDialogWhichShowsItsText()
+        {
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, "
+                + "excellon text shown, excellon imported, exit",
+                start(false, false, false, true));
+        }
+
+        private static string start(bool withBoard, bool withImport = false, bool withFirstStart = false, bool withMenuJobs = false)
         {
             string aBase = AppDomain.CurrentDomain.BaseDirectory;
             AppDomain aDomain = AppDomain.CreateDomain("start", null, new AppDomainSetup
@@ -56,6 +64,7 @@ namespace GALDELIO.Tests.Start
                 aDomain.SetData("board", withBoard);
                 aDomain.SetData("import", withImport);
                 aDomain.SetData("first start", withFirstStart);
+                aDomain.SetData("menu jobs", withMenuJobs);
                 aDomain.DoCallBack(startAsMainDoes);
                 return (string)aDomain.GetData("findings");
             }
@@ -63,6 +72,48 @@ namespace GALDELIO.Tests.Start
             {
                 AppDomain.Unload(aDomain);
             }
+        }
+
+        /// <summary>
+        /// File > Import as a user takes it: the file dialog is given an Excellon file, whose text the import dialog shows
+        /// before its OK brings the file in.
+        /// </summary>
+        private static string menuJobs(Form theFrame)
+        {
+            string aFindings = "", aText = "M48\nINCH,LZ\nT1C0.0350\n%\nT1\nX001000Y001000\nX002000Y001000\nM30\n", aShown = null;
+            string aDrill = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".drl");
+            File.WriteAllText(aDrill, aText);
+            Func<Control, string, Control> find = (theParent, theName) => theParent.Controls.Find(theName, true)[0];
+            Timer aUser = new Timer { Interval = 200 };
+            aUser.Tick += (s, e) =>
+            {
+                Form aTop = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                if (aTop is GALDELIO.CPro2DBase.UI.FormImport)
+                {
+                    aShown = find(aTop, "myTbxText").Text;
+                    ((Button)find(aTop, "myOkBtn")).PerformClick();
+                }
+                else if (aTop != null)
+                {
+                    // the file dialog takes the file's name; any other box (an error) is only closed
+                    var aControls = new List<Control>();
+                    Action<Control> collect = null;
+                    collect = c => { aControls.Add(c); foreach (Control aChild in c.Controls) collect(aChild); };
+                    collect(aTop);
+                    var aName = aControls.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                    var anOpen = aControls.OfType<Button>().FirstOrDefault(b => b.Text.Contains("Open"));
+                    if (aName != null && anOpen != null) { aName.Text = aDrill; anOpen.PerformClick(); }
+                    else aTop.Close();
+                }
+            };
+            aUser.Start();
+            ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_FILE"]).DropDownItems["MNU_IMPORT"].PerformClick();
+            aUser.Dispose();
+            File.Delete(aDrill);
+            IDocument aDocument = GALDELIO.Core.UI.UILogicController.Document;
+            if (aShown != null && aShown.Replace("\r", "").Trim() == aText.Trim()) aFindings += ", excellon text shown";
+            if (aDocument.GetObjects(ObjectType.GroupObject).Any(g => aDocument.GetObjectName(g) == Path.GetFileName(aDrill))) aFindings += ", excellon imported";
+            return aFindings;
         }
 
         private static void startAsMainDoes()
@@ -154,6 +205,12 @@ namespace GALDELIO.Tests.Start
                         && anImported.GetObjects(ObjectType.GroupObject).Any(g => anImported.GetObjectName(g) == Path.GetFileName(aGerber))
                         && anImported.GetObjects(ObjectType.LayerObject).Count > 0)
                         aFindings += ", gerber imported";
+                }
+                else if ((bool)AppDomain.CurrentDomain.GetData("menu jobs"))
+                {
+                    anAnswer.Stop();
+                    Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single().CancelButton.PerformClick();
+                    aFindings += menuJobs(aFrame);
                 }
                 else if (aFirstStart)
                 {
