@@ -113,8 +113,7 @@ namespace GALDELIO.Core.Utility
 
         public void CopyValuesTo(ref Point2D thePoint)
         {
-            thePoint.X = m_X;
-            thePoint.Y = m_Y;
+            thePoint.SetCoords(m_X, m_Y);
         }
 
         /// <summary>Copies the coordinates of theSource into theTarget.</summary>

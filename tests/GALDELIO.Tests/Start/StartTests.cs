@@ -44,10 +44,10 @@ namespace GALDELIO.Tests.Start
         }
 
         [Fact]
-        public void AnExcellonFileComesInThroughTheImportDialogWhichShowsItsText()
+        public void AnExcellonFileComesInThroughTheImportDialogAndTheCreateMenusFormsMakeTheirObjectsFromTypedCoordinates()
         {
             Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, "
-                + "excellon text shown, excellon imported, exit",
+                + "excellon text shown, excellon imported, rectangle, polyline, circle, exit",
                 start(false, false, false, true));
         }
 
@@ -75,8 +75,9 @@ namespace GALDELIO.Tests.Start
         }
 
         /// <summary>
-        /// File > Import as a user takes it: the file dialog is given an Excellon file, whose text the import dialog shows
-        /// before its OK brings the file in.
+        /// File > Import and the Create menu as a user takes them: the file dialog is given an Excellon file, whose text the
+        /// import dialog shows before its OK brings the file in; each create form takes typed coordinates and its Apply
+        /// creates the object on the chosen layer, which stays once the form is closed.
         /// </summary>
         private static string menuJobs(Form theFrame)
         {
@@ -113,6 +114,26 @@ namespace GALDELIO.Tests.Start
             IDocument aDocument = GALDELIO.Core.UI.UILogicController.Document;
             if (aShown != null && aShown.Replace("\r", "").Trim() == aText.Trim()) aFindings += ", excellon text shown";
             if (aDocument.GetObjects(ObjectType.GroupObject).Any(g => aDocument.GetObjectName(g) == Path.GetFileName(aDrill))) aFindings += ", excellon imported";
+
+            var aCreate = (ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_CREATE"];
+            var aLayers = new GALDELIO.Core.OCC.Common.LayerModel((GALDELIO.Core.OCC.Common.OccDocument)aDocument);
+            foreach (var aJob in new[] { new { Entry = "MNU_RECTANGLE", Name = "rectangle", Fields = "myStartX myStartY myEndX myEndY" },
+                new { Entry = "MNU_POLYLINE", Name = "polyline", Fields = "myStartX myStartY myEndX myEndY" },
+                new { Entry = "MNU_CIRCLE", Name = "circle", Fields = "myCenterX myCenterY myDiameter" } })
+            {
+                aCreate.DropDownItems[aJob.Entry].PerformClick();
+                var aForm = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormCreateGeomBase>().Single(f => f.Visible);
+                int aLayer = aForm.LayerID, aBefore = aLayers.GetReferencedObjects(aLayer).Count;
+                double aValue = 1;
+                foreach (string aField in aJob.Fields.Split(' '))
+                    ((GALDELIO.Core.UI.Common.CoreResources.Controls.CProNumericUpDown)find(aForm, aField)).Value = aValue++;
+                // a polyline takes its typed segment with Set point
+                if (aJob.Name == "polyline") ((Button)find(aForm, "mySetPointBtn")).PerformClick();
+                // the user clicks the buttons the form shows
+                foreach (Button aButton in new[] { find(aForm, "myApplyBtn"), find(aForm, "myCloseBtn") }.Where(b => b.Visible))
+                    aButton.PerformClick();
+                if (!aForm.Visible && aLayers.GetReferencedObjects(aLayer).Count == aBefore + 1) aFindings += ", " + aJob.Name;
+            }
             return aFindings;
         }
 
