@@ -47,7 +47,7 @@ namespace GALDELIO.Tests.Start
         public void AnExcellonFileComesInThroughTheImportDialogAndTheCreateMenusFormsMakeTheirObjectsFromTypedCoordinates()
         {
             Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, "
-                + "excellon text shown, excellon imported, rectangle, polyline, circle, exit",
+                + "excellon text shown, excellon imported, rectangle, polyline, circle, assign to phase left to the data view, exit",
                 start(false, false, false, true));
         }
 
@@ -232,6 +232,9 @@ namespace GALDELIO.Tests.Start
                     anAnswer.Stop();
                     Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single().CancelButton.PerformClick();
                     aFindings += menuJobs(aFrame);
+                    // assign to phase takes its phase from the data view (drag and drop, popup menu): the menu offers no entry for it
+                    if (!anEntries(aFrame.MainMenuStrip.Items).Any(i => aTracker.GetOperationIDForObject(i) == (int)GALDELIO.Core.UI.OperationID.AssignToPhase))
+                        aFindings += ", assign to phase left to the data view";
                 }
                 else if (aFirstStart)
                 {
