@@ -12,9 +12,11 @@ namespace GALDELIO.Core.IContracts
         Executing,
         Canceled,
         Commited,
-        Aborted,
         Failed,
         Cancelled = Canceled,
+        // A cancel (OperationController.Abort) is the abort that callers wait for under this name
+        // (a child operation closed by its user).
+        Aborted = Canceled,
         ABORTED = Aborted,
         Finished = Commited,
         Success = Commited,

@@ -53,6 +53,7 @@ namespace GALDELIO.Core.UI.Common
       private readonly Dictionary<int, bool> myAvailability = new Dictionary<int, bool>();
       private readonly HashSet<int> myBlocked = new HashSet<int>();
       private readonly List<KeyValuePair<int, string>> myRecentFiles = new List<KeyValuePair<int, string>>();
+      private readonly HashSet<ToolStripItem> myListedEntries = new HashSet<ToolStripItem>();
       private int myRecentFileCount = 5;
       private int myTrackedOperationID = -1;
 
@@ -169,7 +170,12 @@ namespace GALDELIO.Core.UI.Common
          if (theConnection.Binding == Binding.DropDown)
          {
             if (theItem is ToolStripDropDownItem)
+            {
                ((ToolStripDropDownItem)theItem).DropDownOpening += onDropDownOpening;
+               // an item opens its drop-down, where the operation lists its entries, only when it holds one
+               if (((ToolStripDropDownItem)theItem).DropDownItems.Count == 0)
+                  ((ToolStripDropDownItem)theItem).DropDownItems.Add(new ToolStripSeparator());
+            }
          }
          else if (theItem is ToolStripItem)
             ((ToolStripItem)theItem).Click += onClick;
@@ -229,7 +235,29 @@ namespace GALDELIO.Core.UI.Common
       {
          Connection aConnection;
          if (myConnections.TryGetValue(theSender, out aConnection))
-            ListDropDownItems?.Invoke(this, new UserDataEventArgs(aConnection.OperationID, theSender));
+            listDropDownItems((ToolStripDropDownItem)theSender, aConnection.OperationID);
+      }
+
+      /// <summary>
+      /// The operation lists its entries in the item's drop-down; a click on an entry that has no
+      /// connection of its own starts the operation with the entry's Tag as its parameter.
+      /// </summary>
+      private void listDropDownItems(ToolStripDropDownItem theItem, int theOperationID)
+      {
+         foreach (ToolStripItem anEntry in theItem.DropDownItems)
+         {
+            if (myListedEntries.Remove(anEntry))
+               RemoveConnectionObjectToOperationID(anEntry);
+         }
+         ListDropDownItems?.Invoke(this, new UserDataEventArgs(theOperationID, theItem));
+         foreach (ToolStripItem anEntry in theItem.DropDownItems)
+         {
+            if (anEntry is ToolStripMenuItem && !myConnections.ContainsKey(anEntry))
+            {
+               ConnectObjectToOperationIDParameterInTag(theOperationID, anEntry, false);
+               myListedEntries.Add(anEntry);
+            }
+         }
       }
 
       /// <summary>

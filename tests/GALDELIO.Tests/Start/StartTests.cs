@@ -47,7 +47,7 @@ namespace GALDELIO.Tests.Start
         public void AnExcellonFileComesInThroughTheImportDialogAndTheCreateMenusFormsMakeTheirObjectsFromTypedCoordinates()
         {
             Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, "
-                + "excellon text shown, excellon imported, rectangle, polyline, circle, assign to phase left to the data view, exit",
+                + "excellon text shown, excellon imported, rectangle, polyline, circle, FormDefineText, FormCreatePolygonWithCutouts, FormCreateCopperPouring, fiducial, assign to phase left to the data view, exit",
                 start(false, false, false, true));
         }
 
@@ -134,6 +134,27 @@ namespace GALDELIO.Tests.Start
                     aButton.PerformClick();
                 if (!aForm.Visible && aLayers.GetReferencedObjects(aLayer).Count == aBefore + 1) aFindings += ", " + aJob.Name;
             }
+            foreach (var aJob in new[] { new { Entry = "MNU_TEXT", Form = "FormDefineText" }, new { Entry = "MNU_POLYGON_WITH_CUTOUTS", Form = "FormCreatePolygonWithCutouts" },
+                new { Entry = "MNU_COPPER_POURING", Form = "FormCreateCopperPouring" } })
+            {
+                aCreate.DropDownItems[aJob.Entry].PerformClick();
+                if (Application.OpenForms.Cast<Form>().Any(f => f.Visible && f.GetType().Name == aJob.Form)) aFindings += ", " + aJob.Form;
+            }
+            // Fiducial drops down the fiducial layers and a new-layer entry, which makes a fiducial layer and opens the
+            // fixed circle's form on it, for a circle of the fiducial diameter the settings hold; closing the form ends
+            // the fiducial operation too
+            GALDELIO.Core.UI.UILogicController.PreferencesController.SetValue(null, (int)GALDELIO.CPro2DBase.UI.Parameter2DBase.FiducialDiameter, 0.5);
+            var aFiducial = (ToolStripMenuItem)aCreate.DropDownItems["MNU_FIDUCIAL"];
+            aCreate.ShowDropDown();
+            aFiducial.ShowDropDown();
+            aFiducial.DropDownItems.OfType<ToolStripMenuItem>().Single(i => Equals(i.Tag, -3)).PerformClick();
+            var aCircle = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormCreateCircle>().Single(f => f.Visible);
+            ((GALDELIO.Core.UI.Common.CoreResources.Controls.CProNumericUpDown)find(aCircle, "myCenterX")).Value = 5;
+            ((Button)find(aCircle, "myApplyBtn")).PerformClick();
+            ((Button)find(aCircle, "myCloseBtn")).PerformClick();
+            if (aLayers.GetLayersByTech(GALDELIO.Core.OCC.Common.LayerModel.TD_FIDUCIALS).Any(l => aLayers.GetReferencedObjects(l).Count == 1)
+                && !GALDELIO.Core.UI.UILogicController.OperationStack.GetOperation((int)GALDELIO.Core.UI.OperationID.CreateFiducial).IsRunning())
+                aFindings += ", fiducial";
             return aFindings;
         }
 
@@ -232,6 +253,7 @@ namespace GALDELIO.Tests.Start
                     anAnswer.Stop();
                     Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single().CancelButton.PerformClick();
                     aFindings += menuJobs(aFrame);
+                    anAnswer.Start();
                     // assign to phase takes its phase from the data view (drag and drop, popup menu): the menu offers no entry for it
                     if (!anEntries(aFrame.MainMenuStrip.Items).Any(i => aTracker.GetOperationIDForObject(i) == (int)GALDELIO.Core.UI.OperationID.AssignToPhase))
                         aFindings += ", assign to phase left to the data view";
