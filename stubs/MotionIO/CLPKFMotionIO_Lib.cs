@@ -3,7 +3,9 @@
 // is not here: the library answers as a connected, idle machine would. Axes hold their positions
 // and move when told, script commands are accepted, and after each command the position callbacks
 // fire on the library's own thread before Wait returns, and the transaction callback on another
-// (in the message loop of the thread that sent the command, where it has one).
+// (in the message loop of the thread that sent the command, where it has one). The machine's side
+// (SwitchInput, Fail) switches an input, such as the cover switch, or fails, and the controller
+// reports it with its event callback in the message loop of the thread that connected it.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -21,6 +23,7 @@ internal unsafe struct CLPKFMotionIO_Lib
 {
     internal delegate void PositionChanged(IntPtr theArg, int theMask, double theX, double theY, double theZ, double theZ1, double theZ2, double theZ3);
     internal delegate void TransactionFinished(IntPtr theArg, uint theTransactionId);
+    internal delegate void EventTriggered(IntPtr theArg, int theEventType, int theEventCode);
 
     internal const int OK = 0, NO_CONNECTION = 3030, WRONG_PARAMETER = -2;
 
@@ -35,9 +38,11 @@ internal unsafe struct CLPKFMotionIO_Lib
         internal int PenState, WorkingMode, LastError, PenAxis;
         internal double PenHub, PenSpeed;
         internal uint Transaction;
+        internal int LiftMovingUntil;
         internal string Response = string.Empty;
         internal IntPtr StringBuffer;
         internal IntPtr Arg, OnEvent, OnChanging, OnChanged, OnTransaction;
+        internal SynchronizationContext Loop;
         internal readonly BlockingCollection<Action> Queue = new BlockingCollection<Action>(), Transactions = new BlockingCollection<Action>();
         internal int Pending;
         internal volatile bool Deleted;
@@ -56,6 +61,8 @@ internal unsafe struct CLPKFMotionIO_Lib
         var lib = (CLPKFMotionIO_Lib*)Marshal.AllocHGlobal(sizeof(CLPKFMotionIO_Lib));
         var m = new Machine();
         for (int i = 0; i < 26; i++) { m.Min[i] = -1e9; m.Max[i] = 1e9; m.Velocity[i] = 10; m.Resolution[i] = 1; }
+        // the cover switch's input (digital port 15 of the machines that read their cover on a port) reads closed
+        m.Values["Port15"] = 1;
         lock (s_Machines) { lib->m_Id = ++s_NextId; s_Machines[lib->m_Id] = m; }
         var worker = new Thread(() => { foreach (var a in m.Queue.GetConsumingEnumerable()) { if (!m.Deleted) a(); Interlocked.Decrement(ref m.Pending); } m.Transactions.CompleteAdding(); });
         var reporter = new Thread(() => { foreach (var a in m.Transactions.GetConsumingEnumerable()) if (!m.Deleted) a(); });
@@ -130,7 +137,30 @@ internal unsafe struct CLPKFMotionIO_Lib
     {
         Machine m = Of(theLib);
         m.Connected = theIsConnect;
+        m.Loop = SynchronizationContext.Current as System.Windows.Forms.WindowsFormsSynchronizationContext;
         return Finish(m, theIsConnect ? 0x3F : 0);
+    }
+
+    /// <summary>The machine's side: a digital input of each connected machine switches (the cover switch on port 15:
+    /// 0 open, 1 closed), and the controller reports that its inputs changed (a trace event, code 0).</summary>
+    internal static void SwitchInput(int thePort, int theValue) => Report(m => m.Values["Port" + thePort] = theValue, 7, 0);
+
+    /// <summary>The machine's side: each connected machine fails with theCode, which the controller reports as a
+    /// critical event.</summary>
+    internal static void Fail(int theCode) => Report(m => m.LastError = theCode, 0, theCode);
+
+    private static void Report(Action<Machine> theChange, int theEventType, int theEventCode)
+    {
+        List<Machine> machines;
+        lock (s_Machines) machines = new List<Machine>(s_Machines.Values);
+        foreach (Machine m in machines)
+        {
+            if (!m.Connected) continue;
+            theChange(m);
+            Action report = () => { if (!m.Deleted) Call(m.OnEvent, typeof(EventTriggered), m.Arg, theEventType, theEventCode); };
+            if (m.Loop == null) Post(m, report);
+            else m.Loop.Post(_ => report(), null);
+        }
     }
 
     internal static int IsConnected(CLPKFMotionIO_Lib* theLib) => Of(theLib).Connected ? 1 : 0;
@@ -202,6 +232,8 @@ internal unsafe struct CLPKFMotionIO_Lib
     /// <summary>Settings the controller keeps by name (times, trajectory velocities, ports, laser).</summary>
     internal static int SetValue(CLPKFMotionIO_Lib* theLib, string theName, double theValue)
     {
+        // the tool clamp's lift motor (the S62's, told on port 534) runs for 300 ms
+        if (theName == "Port534") Of(theLib).LiftMovingUntil = Environment.TickCount + 300;
         Of(theLib).Values[theName] = theValue;
         return OK;
     }
@@ -209,6 +241,8 @@ internal unsafe struct CLPKFMotionIO_Lib
     internal static int GetValue(CLPKFMotionIO_Lib* theLib, string theName, double* theValue)
     {
         Of(theLib).Values.TryGetValue(theName, out double value);
+        // the lift motor's state (port 535) reads 0 while it runs, 1 once it stands
+        if (theName == "Port535") value = Environment.TickCount - Of(theLib).LiftMovingUntil < 0 ? 0 : 1;
         *theValue = value;
         return OK;
     }

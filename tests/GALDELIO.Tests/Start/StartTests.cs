@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Windows.Forms;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.UI.Common;
@@ -18,43 +20,97 @@ namespace GALDELIO.Tests.Start
         [Fact]
         public void TheStartBuildsTheMainFrameWithItsViewsRunsUnlicensedInDemoModeMakesTheFirstDocumentAndConnectsOnceShownAndFileExitClosesIt()
         {
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, customize, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, customize, new phase dialog whole, open lists boards, help file found, exit",
                 start(false));
         }
 
         [Fact]
-        public void ABoardNamedOnTheCommandLineIsOpenedInPlaceOfTheFirstDocumentsTemplateDialog()
+        public void ABoardNamedOnTheCommandLineIsOpenedInPlaceOfTheFirstDocumentAlsoOnceAFirstStartStoredADefaultTemplateAndIsARecentProject()
         {
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, board opened with its group, connection dialog, menu, customize, exit",
-                start(true));
+            // the first start's template dialog stores the default template, from which a later start makes its document quietly
+            start(false);
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, board opened with its group, connection dialog, menu, customize, new phase dialog whole, open lists boards, help file found, board among recent projects, exit",
+                start(true, isAgain: true));
         }
 
         [Fact]
         public void TheImportOfTheFileMenuBringsAGerberFileIntoTheDocumentAsOneUndoableStep()
         {
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, gerber imported, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, gerber imported, exit",
                 start(false, true));
+        }
+
+        [Fact]
+        public void ViewFaultMonitorShowsTheFaultMonitorOnItsStoreMadeFromTheShippedSettings()
+        {
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, fault monitor, exit",
+                start(false, theFaultMonitor: true));
+        }
+
+        [Fact]
+        public void ViewSaveMessagesOffersTheMessagesToSaveBesideTheFile()
+        {
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, messages to save offered, exit",
+                start(false, theMessages: true));
+        }
+
+        [Fact]
+        public void TheTemplateDialogsWizardButtonOpensTheProcessPlanningWizard()
+        {
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, template dialog whole, process planning wizard, connection dialog, menu, exit",
+                start(false, theWizard: true));
+        }
+
+        [Fact]
+        public void TheUndoLevelsSetInSettingsOptionsAreShownThereAgainAfterARestart()
+        {
+            start(false, withOptions: true);
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, customize, new phase dialog whole, open lists boards, help file found, options show 20 undo levels, exit",
+                start(false, isAgain: true, withOptions: true));
         }
 
         [Fact]
         public void OnAFirstStartTheDefaultUserLevelMayUseEveryMenuEntryAndTheEntriesOfTheMachineUIAndThe2DBaseRunTheirOperations()
         {
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, every entry granted, connect, aperture lists, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, every entry granted, connect, aperture lists, exit",
                 start(false, false, true));
         }
 
         [Fact]
         public void AnExcellonFileComesInThroughTheImportDialogAndTheCreateMenusFormsMakeTheirObjectsFromTypedCoordinates()
         {
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, "
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, "
                 + "excellon text shown, excellon imported, rectangle, polyline, circle, FormDefineText, FormCreatePolygonWithCutouts, FormCreateCopperPouring, fiducial, assign to phase left to the data view, exit",
+                start(false, withMenuJobs: true));
+        }
+
+        [Fact]
+        public void EditSwitchesASelectionFiltersKindAndTheViewMenuShowsTheLayerViewAndRestoresASavedLayout()
+        {
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, selection filter, layer view, new layer question, custom layout, exit",
                 start(false, false, false, true));
         }
 
-        private static string start(bool withBoard, bool withImport = false, bool withFirstStart = false, bool withMenuJobs = false)
+        /// <summary>
+        /// The tool library loads at the start through the program's own system configuration: once S62 has started up
+        /// in the start's connection dialog, CAM > Tool library opens the library's dialog with the shipped tools, where a
+        /// standard tool of the catalogue is added and saved, and Create > Drill hole opens its form. A client of the
+        /// status broadcast receives S62's cover state, its changes and a fault, which View > Fault monitor shows.
+        /// </summary>
+        [Fact]
+        public void TheStartLoadsTheToolLibrarySoS62StartsUpAndTheToolLibraryAndDrillHoleOpen()
+        {
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, S62 started up, statuses Warning Closed/Error Open/Error Pritalio/Warning Closed, fault shown, tool library, standard tool added, drill hole form, exit",
+                start(false, withJobs: true));
+        }
+
+        private static string start(bool withBoard, bool withImport = false, bool withFirstStart = false, bool withViews = false, bool theWizard = false,
+            bool isAgain = false, bool withOptions = false, bool theFaultMonitor = false, bool theMessages = false, bool withJobs = false, bool withMenuJobs = false)
         {
             string aBase = AppDomain.CurrentDomain.BaseDirectory;
-            AppDomain aDomain = AppDomain.CreateDomain("start", null, new AppDomainSetup
+            // Settings > Options lists a page's properties through the entry assembly, which a domain has once it
+            // executed GALDELIO.exe: that start runs in the program's domain (its own start ended).
+            AppDomain aDomain = withOptions ? CoreUI.ProgramDomain.Domain : AppDomain.CreateDomain("start", null, new AppDomainSetup
             {
                 ApplicationBase = aBase,
                 ConfigurationFile = Path.Combine(aBase, "GALDELIO.exe.config")
@@ -64,13 +120,20 @@ namespace GALDELIO.Tests.Start
                 aDomain.SetData("board", withBoard);
                 aDomain.SetData("import", withImport);
                 aDomain.SetData("first start", withFirstStart);
+                aDomain.SetData("views", withViews);
+                aDomain.SetData("wizard", theWizard);
+                aDomain.SetData("again", isAgain);
+                aDomain.SetData("options", withOptions);
+                aDomain.SetData("faults", theFaultMonitor);
+                aDomain.SetData("messages", theMessages);
+                aDomain.SetData("jobs", withJobs);
                 aDomain.SetData("menu jobs", withMenuJobs);
                 aDomain.DoCallBack(startAsMainDoes);
                 return (string)aDomain.GetData("findings");
             }
             finally
             {
-                AppDomain.Unload(aDomain);
+                if (!withOptions) AppDomain.Unload(aDomain);
             }
         }
 
@@ -97,12 +160,8 @@ namespace GALDELIO.Tests.Start
                 else if (aTop != null)
                 {
                     // the file dialog takes the file's name; any other box (an error) is only closed
-                    var aControls = new List<Control>();
-                    Action<Control> collect = null;
-                    collect = c => { aControls.Add(c); foreach (Control aChild in c.Controls) collect(aChild); };
-                    collect(aTop);
-                    var aName = aControls.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
-                    var anOpen = aControls.OfType<Button>().FirstOrDefault(b => b.Text.Contains("Open"));
+                    var aName = controls(aTop).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                    var anOpen = controls(aTop).OfType<Button>().FirstOrDefault(b => b.Text.Contains("Open"));
                     if (aName != null && anOpen != null) { aName.Text = aDrill; anOpen.PerformClick(); }
                     else aTop.Close();
                 }
@@ -160,18 +219,21 @@ namespace GALDELIO.Tests.Start
 
         private static void startAsMainDoes()
         {
-            // The shared settings folder and the install folders stand as an installation leaves them;
-            // DBG is the program's own switch that leaves out the system-requirements warnings.
+            // The shared settings folder and the install folders stand as an installation leaves them (a start again:
+            // as the earlier start left them); DBG is the program's own switch that leaves out the system-requirements warnings.
             Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
                 GALDELIO.Core.Utility.ApplicationInfo.ProductSubDirectory));
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ConfigWindows", "DefaultSettingsCore.xml"),
-                Path.Combine(SettingsConfiguration.GetGlobalConfigPath(), SettingsConfiguration.GlobalSettingsFileName), true);
-            // a first start: no settings in the user's folders; else only the user's menus and toolbars
-            // begin as the shipped default customization
             bool aFirstStart = (bool)AppDomain.CurrentDomain.GetData("first start");
-            if (aFirstStart)
-                Directory.Delete(SettingsConfiguration.GetUserProfilePath(), true);
-            File.Delete(Path.Combine(SettingsConfiguration.GetUserConfigPath(), "Customization.xml"));
+            if (!(bool)AppDomain.CurrentDomain.GetData("again"))
+            {
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ConfigWindows", "DefaultSettingsCore.xml"),
+                    Path.Combine(SettingsConfiguration.GetGlobalConfigPath(), SettingsConfiguration.GlobalSettingsFileName), true);
+                // a first start: no settings in the user's folders; else only the user's menus and toolbars
+                // begin as the shipped default customization
+                if (aFirstStart)
+                    Directory.Delete(SettingsConfiguration.GetUserProfilePath(), true);
+                File.Delete(Path.Combine(SettingsConfiguration.GetUserConfigPath(), "Customization.xml"));
+            }
             foreach (string anInstallFolder in new[] { "ExampleData", "Templates" })
                 Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, anInstallFolder));
             Environment.SetEnvironmentVariable("DBG", "1");
@@ -185,12 +247,40 @@ namespace GALDELIO.Tests.Start
                     aSource.Save();
                 }
             // The demo mode's message is answered as a user would, the first document is made from the default template.
+            // The template dialog is seen whole; its WIZARD button, where asked, opens the process planning wizard.
+            // A file dialog (Mono's DialogForm) is cancelled once its filter is read.
+            bool isTemplateWhole = false, isWizard = false;
+            string aFileFilter = null;
+            string[] aRecentFiles = null;
+            List<string> aMessages = new List<string>();
+            // The message boxes' questions are kept (Mono's message box holds its text in msgbox_text).
+            List<string> aQuestions = new List<string>();
             Timer anAnswer = new Timer { Interval = 300 };
             anAnswer.Tick += (s, e) =>
             {
                 foreach (Form aForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
-                    if (aForm is GALDELIO.Core.UI.FormSelectProjectTemplate) aForm.DialogResult = DialogResult.OK;
-                    else aForm.AcceptButton.PerformClick();
+                    if (aForm is GALDELIO.Core.UI.FormSelectProjectTemplate)
+                    {
+                        isTemplateWhole = shownWhole(aForm);
+                        aRecentFiles = ((ListView)aForm.Controls.Find("myProjectsListView", true)[0]).Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+                        if ((bool)AppDomain.CurrentDomain.GetData("wizard")) ((Button)aForm.Controls.Find("myWizardBtn", true)[0]).PerformClick();
+                        else aForm.DialogResult = DialogResult.OK;
+                    }
+                    else if (aForm is GALDELIO.Pritalio.UI.Wizard.FormPPWizard) { isWizard = true; aForm.DialogResult = DialogResult.Cancel; }
+                    else if (aForm.GetType().Name == "DialogForm")
+                    {
+                        if (!aForm.Visible) continue;
+                        aFileFilter = ((FileDialog)aForm.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                            .First(f => typeof(CommonDialog).IsAssignableFrom(f.FieldType)).GetValue(aForm)).Filter;
+                        aForm.DialogResult = DialogResult.Cancel;
+                    }
+                    else
+                    {
+                        aQuestions.Add(aForm.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.GetValue(aForm) as string);
+                        if (aForm is GALDELIO.Core.UI.Common.CoreResources.Forms.CProMessageBox)
+                            aMessages.Add(string.Join(" ", controls(aForm).OfType<Label>().Select(l => l.Text)));
+                        aForm.AcceptButton.PerformClick();
+                    }
             };
             anAnswer.Start();
 
@@ -198,7 +288,10 @@ namespace GALDELIO.Tests.Start
             var aController = GALDELIO.Tests.PritalioUI.PritalioApp.NewController();
             aController.SetCallingParameter(aBoard == null ? new[] { "GALDELIO.exe" } : new[] { "GALDELIO.exe", aBoard });
             // the status server listens on a free port (other runs on this machine may hold 4710)
-            aController.StatusServerPort = 0;
+            TcpListener aProbe = new TcpListener(IPAddress.Loopback, 0);
+            aProbe.Start();
+            aController.StatusServerPort = ((IPEndPoint)aProbe.LocalEndpoint).Port;
+            aProbe.Stop();
             var aFrame = new GALDELIO.Pritalio.UI.FormMainFrame(aTracker);
             string aFindings = "";
             try
@@ -215,6 +308,8 @@ namespace GALDELIO.Tests.Start
                 if (aController.MachineControllerPritalio != null) aFindings += ", machine controller";
                 IDocument aDocument = GALDELIO.Core.UI.UILogicController.Document;
                 if (aDocument != null) aFindings += ", document";
+                if (isTemplateWhole) aFindings += ", template dialog whole";
+                if (isWizard) aFindings += ", process planning wizard";
                 // the board's load went through (it took the place of the template dialog) and holds the board's group
                 if (aBoard != null && aDocument.FileName == aBoard && aDocument.GetObjects(ObjectType.GroupObject).Any(g => aDocument.GetObjectName(g) == "Board")
                     && GALDELIO.Core.UI.UILogicController.OperationStack.GetOperation((int)GALDELIO.Core.UI.OperationID.Load).ExecutionStatus == ExecutionStatus.COMMITTED)
@@ -277,17 +372,220 @@ namespace GALDELIO.Tests.Start
                     Form aLists = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "FormApertureList" && f.Visible);
                     if (aLists != null) { aFindings += ", aperture lists"; ((Button)aLists.Controls.Find("myCloseBtn", true)[0]).PerformClick(); }
                 }
-                else
+                else if ((bool)AppDomain.CurrentDomain.GetData("views"))
+                {
+                    Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single().CancelButton.PerformClick();
+                    Func<ToolStripItemCollection, IEnumerable<ToolStripMenuItem>> anItems = null;
+                    anItems = theItems => theItems.OfType<ToolStripMenuItem>().SelectMany(i => new[] { i }.Concat(anItems(i.DropDownItems)));
+                    Func<string, ToolStripMenuItem> anEntry = theName => anItems(aFrame.MainMenuStrip.Items).First(i => i.Name == theName);
+                    // Edit > Selection filters starts the filter operation, whose entries then show every kind on;
+                    // Texts switches the texts' kind (0x10) off
+                    anEntry("MNU_SELECTION_FILTERS").PerformClick();
+                    ToolStripMenuItem aTexts = anEntry("MNU_SELECTION_FILTER_TEXTS");
+                    bool aShown = aTexts.Checked && anEntry("MNU_SELECTION_FILTER_TOOLPATHS").Checked;
+                    aTexts.PerformClick();
+                    var aFilters = (IVariform)GALDELIO.Core.UI.UILogicController.OperationStack.GetOperation(1069);
+                    if (aShown && !aTexts.Checked && !aFilters.IsModeOnOff(0x10) && aFilters.IsModeOnOff(0x40)) aFindings += ", selection filter";
+                    // the Standard layout docks the layer view; View > Show views > Layer view closes it and opens it again
+                    var aLayers = (GALDELIO.Core.UI.ViewFrameLayer)aFrame.GetView(ViewType.Layer);
+                    bool anOpen = aLayers.IsOpen;
+                    anEntry("ToolStripMenuItemViewLayers").PerformClick();
+                    bool aClosed = !aLayers.IsOpen;
+                    anEntry("ToolStripMenuItemViewLayers").PerformClick();
+                    if (anOpen && aClosed && aLayers.IsOpen) aFindings += ", layer view";
+                    // with the layer view behind the toolpath list, its New layer asks whether to show the new layer
+                    aFrame.GetView(ViewType.DataList).Activate();
+                    int anAsked = aQuestions.Count;
+                    aLayers.Toolstrip.Items["myNewLayerBtn"].PerformClick();
+                    if (aQuestions.Count == anAsked + 1 && aQuestions.Last().Contains("The new layer")) aFindings += ", new layer question";
+                    // a layout saved in View > Customize, with the layer view open, comes back from its entry in View > Layouts
+                    anEntry("MNU_CUSTOMIZE").PerformClick();
+                    Form aCustomize = Application.OpenForms.Cast<Form>().First(f => f is GALDELIO.Core.UI.FormUICustomization && f.Visible);
+                    Control aSave = aCustomize.Controls.Find("mySaveCurrentLayoutBtn", true)[0];
+                    ((TabControl)aCustomize.Controls.Find("tabControl", true)[0]).SelectedTab = (TabPage)aSave.Parent.Parent;
+                    ((Button)aSave).PerformClick();
+                    ((Button)aCustomize.Controls.Find("myCloseBtn", true)[0]).PerformClick();
+                    anEntry("ToolStripMenuItemViewLayers").PerformClick();
+                    aClosed = !aLayers.IsOpen;
+                    ToolStripMenuItem aLayouts = anEntry("ToolStripMenuItemViewDesignsLayout");
+                    aLayouts.DropDownItems.Cast<ToolStripItem>().FirstOrDefault(i => i.Name != "MNU_LAYOUT_STANDARD")?.PerformClick();
+                    if (aClosed && aLayers.IsOpen) aFindings += ", custom layout";
+                    // the next starts begin with the Standard layout again
+                    anEntry("MNU_LAYOUT_STANDARD").PerformClick();
+                }
+                else if ((bool)AppDomain.CurrentDomain.GetData("faults"))
+                {
+                    // View > Fault monitor shows the fault monitor, whose store the shipped settings put in the shared folder
+                    Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single().CancelButton.PerformClick();
+                    ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_VIEW"]).DropDownItems["MNU_FAULT_MONITOR"].PerformClick();
+                    long aCount = -1;
+                    if (aFrame.FaultMonitorViewFrame.FaultMonitorPanel.Visible && GALDELIO.CPro2DBase.UI.UILogicController.Instance2DBase.FaultMonitor.GetTypeCount(
+                            GALDELIO.Core.Client.IContracts.Enumerations.Type.InfoType.Error, false, false, ref aCount) == GALDELIO.Core.Client.IContracts.Enumerations.Result.Ok
+                        && aCount == 0 && Directory.Exists(Path.Combine(SettingsConfiguration.GetGlobalProfilePath(), "FaultMonitor")))
+                        aFindings += ", fault monitor";
+                }
+                else if ((bool)AppDomain.CurrentDomain.GetData("messages"))
+                {
+                    // View > Save messages asks for the file and offers the messages to save; the file chosen is written
+                    // (its first line names the entry assembly, which this domain lacks, so its lines are checked in
+                    // MessageLogOperationTests)
+                    anAnswer.Stop();
+                    Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single().CancelButton.PerformClick();
+                    string aLog = Path.Combine(Path.GetTempPath(), Path.GetFileNameWithoutExtension(Path.GetRandomFileName()));
+                    string anOffered = null;
+                    var aSaver = new Timer { Interval = 300 };
+                    aSaver.Tick += (s, e) =>
+                    {
+                        foreach (Form aForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                        {
+                            aForm.Controls.Find("myFileName", true).Single().Text = aLog;
+                            var aChoices = (ComboBox)aForm.Controls.Find("myChoices", true).Single();
+                            anOffered = string.Join(", ", aForm.Controls.OfType<Control>().Single().Controls.OfType<Label>().Single().Text,
+                                string.Join("/", aChoices.Items.Cast<object>()));
+                            aChoices.SelectedIndex = 4;
+                            aForm.AcceptButton.PerformClick();
+                        }
+                    };
+                    aSaver.Start();
+                    ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_VIEW"]).DropDownItems["MNU_SAVE_MESSAGES"].PerformClick();
+                    aSaver.Dispose();
+                    if (anOffered == "Messages to save:, Visible messages/Selected messages/All messages/Error messages/Warning messages/Info messages/Service messages"
+                        && File.Exists(aLog + ".txt"))
+                        aFindings += ", messages to save offered";
+                    File.Delete(aLog + ".txt");
+                }
+                else if ((bool)AppDomain.CurrentDomain.GetData("jobs"))
+                {
+                    // S62 chosen in the start's connection dialog connects on the motion stand-in and starts up (its questions
+                    // answered); that needs the tool library the start loaded
+                    var aConnection = Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single();
+                    aConnection.SelectedType = GALDELIO.Pritalio.Machines.PritalioTypes.S62;
+                    // a client of the status broadcast, connected meanwhile, receives the cover's state read at the
+                    // start-up, its opening and closing on the stand-in's cover switch and a fault the controller reports
+                    var aStatuses = new System.Collections.Concurrent.ConcurrentQueue<string>();
+                    var aClient = new GALDELIO.Core.ParameterServer.StatusInfoClient(new IPEndPoint(IPAddress.Loopback, aController.StatusServerPort));
+                    aClient.StatusChanged += (s, e) => aStatuses.Enqueue(e.Status.StatusType + " " + (e.Status.Origin == GALDELIO.Core.ParameterServer.MachineStatusOriginCP.Pritalio ? "Pritalio" : e.Status.Message));
+                    aClient.Connect();
+                    ((Button)aConnection.Controls.Find("myOkBtn", true)[0]).PerformClick();
+                    var aMachine = aController.MachineControllerPritalio;
+                    if (aMachine.IsMachineConnected && aMachine.Pritalio.MachineType == GALDELIO.Pritalio.Machines.PritalioTypes.S62
+                        && aMachine.Pritalio.Startup.IsMachineReady == GALDELIO.CPro2DBase.Machines.Auxiliaries.Initializing.Startup2DBase.StartupState.Startup_Done)
+                        aFindings += ", S62 started up";
+                    Action<int> aWait = theCount => { for (int i = 0; i < 100 && aStatuses.Count < theCount; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); } };
+                    CLPKFMotionIO_Lib.SwitchInput(15, 0);
+                    CLPKFMotionIO_Lib.Fail(706);
+                    aWait(3);
+                    CLPKFMotionIO_Lib.SwitchInput(15, 1);
+                    aWait(4);
+                    aClient.Dispose();
+                    aFindings += ", statuses " + string.Join("/", aStatuses);
+                    // the fault shows in View > Fault monitor
+                    ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_VIEW"]).DropDownItems["MNU_FAULT_MONITOR"].PerformClick();
+                    long aFaults = -1;
+                    aFrame.FaultMonitorViewFrame.FaultMonitorPanel.FaultMonitor.GetTypeCount(GALDELIO.Core.Client.IContracts.Enumerations.Type.InfoType.Error, true, false, ref aFaults);
+                    if (aFrame.FaultMonitorViewFrame.FaultMonitorPanel.Visible && aFaults == 1) aFindings += ", fault shown";
+                    anAnswer.Stop();
+                    // the library's dialog lists the shipped tools and its buttons show their keys; with the machine type of
+                    // the shipped tasks picked, Add / Edit > standard tool offers the catalogue's tool that the library lacks,
+                    // added for FR4 and saved with OK it is listed when the dialog opens again (closed with Cancel)
+                    Timer aLook = new Timer { Interval = 300 }, anAdd = new Timer { Interval = 300 };
+                    anAdd.Tick += (s, e) =>
+                    {
+                        var aSelect = Application.OpenForms.OfType<GALDELIO.Core.ToolLibrary.FormAddToolSelect>().SingleOrDefault(f => f.Visible);
+                        if (aSelect != null) ((Button)aSelect.Controls.Find("myStandardBtn", true)[0]).PerformClick();
+                        var anAddTool = Application.OpenForms.OfType<GALDELIO.Core.ToolLibrary.FormAddTool>().SingleOrDefault(f => f.Visible);
+                        if (anAddTool == null) return;
+                        var aTools = (ComboBox)anAddTool.Controls.Find("myComboTools", true)[0];
+                        aTools.SelectedItem = aTools.Items.Cast<object>().SingleOrDefault(i => i.ToString() == "End mill 2.0 mm");
+                        var aMaterials = (CheckedListBox)anAddTool.Controls.Find("m_ListBoxMaterials", true)[0];
+                        if (aMaterials.Items.Count == 1) { aMaterials.SetItemChecked(0, true); aMaterials.SelectedIndex = 0; }
+                        ((Button)anAddTool.Controls.Find("myAddBtn", true)[0]).PerformClick();
+                        ((Button)anAddTool.Controls.Find("myCloseBtn", true)[0]).PerformClick();
+                    };
+                    int aShown = 0;
+                    bool isLooking = false;
+                    aLook.Tick += (s, e) =>
+                    {
+                        var aLibrary = Application.OpenForms.OfType<GALDELIO.Core.ToolLibrary.FormPritalio>().SingleOrDefault(f => f.Visible);
+                        if (aLibrary == null || isLooking) return;
+                        isLooking = true;
+                        var aTree = (TreeView)aLibrary.Controls.Find("myToolsTreeView", true)[0];
+                        if (aShown++ > 0)
+                        {
+                            if (aTree.Nodes.Cast<TreeNode>().Any(n => n.Text == "End mill 2.0 mm")) aFindings += ", standard tool added";
+                            ((Button)aLibrary.Controls.Find("myBtnCancel", true)[0]).PerformClick();
+                        }
+                        else
+                        {
+                            if (aTree.GetNodeCount(true) > 0 && new[] { "myBtnAddTool", "myBtnDeleteTool", "myBtnOK", "myBtnCancel" }
+                                .All(n => aLibrary.Controls.Find(n, true)[0].Text.Length > 0)) aFindings += ", tool library";
+                            var anS103 = GALDELIO.Core.ToolLibrary.PritalioMachineType.PritalioMachineType_S103;
+                            var aMachineType = controls(aLibrary).OfType<ComboBox>().First(c => c.Items.Contains(anS103));
+                            aMachineType.SelectedItem = anS103;
+                            typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                                .Invoke(aMachineType, new object[] { EventArgs.Empty });
+                            anAdd.Start();
+                            ((Button)aLibrary.Controls.Find("myBtnAddTool", true)[0]).PerformClick();
+                            anAdd.Stop();
+                            ((Button)aLibrary.Controls.Find("myBtnOK", true)[0]).PerformClick();
+                        }
+                        isLooking = false;
+                    };
+                    aLook.Start();
+                    ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_CAM"]).DropDownItems["MNU_TOOL_LIBRARY"].PerformClick();
+                    ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_CAM"]).DropDownItems["MNU_TOOL_LIBRARY"].PerformClick();
+                    aLook.Dispose();
+                    anAdd.Dispose();
+                    // the user's library begins again as the shipped one
+                    File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ToolLibrary.dsrc"), Path.Combine(Application.UserAppDataPath, "ToolLibrary.dsrc"), true);
+                    ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_CREATE"]).DropDownItems["MNU_DRILL_HOLE"].PerformClick();
+                    Form aDrillHole = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormCreateDrillHole>().SingleOrDefault(f => f.Visible);
+                    if (aDrillHole != null) { aFindings += ", drill hole form"; aDrillHole.Close(); }
+                }
+                else if (!isWizard)
                 {
                     // once the connection dialog is closed, View > Customize opens the customization dialog
                     Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single().CancelButton.PerformClick();
                     ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_VIEW"]).DropDownItems["MNU_CUSTOMIZE"].PerformClick();
                     Form aCustomize = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is GALDELIO.Core.UI.FormUICustomization && f.Visible);
                     if (aCustomize != null) { aFindings += ", customize"; ((Button)aCustomize.Controls.Find("myCloseBtn", true)[0]).PerformClick(); }
+                    // CAM > New phase shows its dialog whole
+                    ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_CAM"]).DropDownItems["MNU_NEW_PHASE"].PerformClick();
+                    Form aPhase = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormNewPhase>().FirstOrDefault(f => f.Visible);
+                    if (aPhase != null && shownWhole(aPhase)) aFindings += ", new phase dialog whole";
+                    if (aPhase != null) ((Button)aPhase.Controls.Find("myCloseBtn", true)[0]).PerformClick();
+                    // File > Open lists the program's boards
+                    ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_FILE"]).DropDownItems["MNU_OPEN"].PerformClick();
+                    if (aFileFilter != null && aFileFilter.EndsWith("|*.cbf")) aFindings += ", open lists boards";
+                    // Help > Help topics finds the shipped help file
+                    aMessages.Clear();
+                    ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_HELP"]).DropDownItems["MNU_HELP_TOPICS"].PerformClick();
+                    if (aMessages.Count == 1 && !aMessages[0].Contains("HelpFilesAreInvalid")) aFindings += ", help file found";
+                    // Settings > Options shows the undo levels kept in the settings and, answered with OK, keeps 20
+                    if ((bool)AppDomain.CurrentDomain.GetData("options"))
+                    {
+                        ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_SETTINGS"]).DropDownItems["MNU_OPTIONS"].PerformClick();
+                        FormSettings anOptions = Application.OpenForms.OfType<FormSettings>().First(f => f.Visible);
+                        // the general page is the tree's node whose properties are the general settings
+                        var aGrid = (PropertyGrid)anOptions.Controls.Find("PropertiesGrid", true)[0];
+                        Func<TreeNodeCollection, IEnumerable<TreeNode>> aNodes = null;
+                        aNodes = theNodes => theNodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(aNodes(n.Nodes)));
+                        var aGeneral = aNodes(anOptions.SettingsPanel.Tree.Nodes).Select(n => { anOptions.SettingsPanel.Tree.SelectedNode = n; return aGrid.SelectedObject; })
+                            .OfType<GALDELIO.Core.UI.SettingsGeneral>().First();
+                        aFindings += ", options show " + aGeneral.UndoRedoLevel + " undo levels";
+                        aGeneral.UndoRedoLevel = 20;
+                        ((Button)anOptions.Controls.Find("myOkBtn", true)[0]).PerformClick();
+                    }
+                    // File > New offers the opened board among the recent projects of its template dialog
+                    if (aBoard != null)
+                    {
+                        ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_FILE"]).DropDownItems["MNU_NEW"].PerformClick();
+                        if (aRecentFiles != null && aRecentFiles.SequenceEqual(new[] { Path.GetFileName(aBoard) })) aFindings += ", board among recent projects";
+                    }
                 }
                 // File > Exit in the main window's menu starts the exit operation, which closes the frame (in demo mode
                 // saving is forbidden, so the changed document is dropped without a question)
-                GALDELIO.Core.UI.UILogicController.Document.SetModified(true);
+                GALDELIO.Core.UI.UILogicController.Document?.SetModified(true);
                 ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_FILE"]).DropDownItems["MNU_EXIT"].PerformClick();
                 if (aFrame.IsDisposed) aFindings += ", exit";
             }
@@ -299,6 +597,18 @@ namespace GALDELIO.Tests.Start
                 AppDomain.CurrentDomain.SetData("findings", aFindings);
                 if (aBoard != null) File.Delete(aBoard);
             }
+        }
+
+        private static IEnumerable<Control> controls(Control theControl)
+        {
+            return theControl.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(controls(c)));
+        }
+
+        /// <summary>A form is shown whole: each of its visible buttons lies inside its client area (Mono drew the kit's self-sizing forms 1x1).</summary>
+        private static bool shownWhole(Form theForm)
+        {
+            List<Button> aButtons = controls(theForm).OfType<Button>().Where(b => b.Visible).ToList();
+            return aButtons.Count > 0 && aButtons.All(b => theForm.ClientRectangle.Contains(theForm.RectangleToClient(b.RectangleToScreen(b.ClientRectangle))));
         }
     }
 }

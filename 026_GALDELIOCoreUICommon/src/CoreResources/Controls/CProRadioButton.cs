@@ -17,14 +17,14 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         public Color DisableForeColor { get; set; }
         public TextRenderingHint TextRendering { get; set; }
         public string LocKey { get; set; }
-        public bool IsLocalizable { get; set; }
+        public bool IsLocalizable { get; set; } = true;
 
         public void SetColor(Color theColor) { ForeColor = theColor; }
 
         public bool LocalizeObject(object theContext)
         {
             if (!IsLocalizable || string.IsNullOrEmpty(LocKey)) return false;
-            Text = CoreTranslation.GetTranslation(LocKey, theContext);
+            Text = CoreTranslation.GetTranslation(LocKey, theContext, Text);
             return true;
         }
 

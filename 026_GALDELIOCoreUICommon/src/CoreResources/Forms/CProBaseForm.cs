@@ -5,14 +5,18 @@ using GALDELIO.Core.UI.Common.CoreResources.Controls;
 
 namespace GALDELIO.Core.UI.Common.CoreResources.Forms
 {
-    /// <summary>Form of the kit: its controls stand on the main panel; its title and controls are translated by key.</summary>
+    /// <summary>
+    /// Form of the kit: its controls stand on the main panel; its title and controls are translated by key when it is
+    /// loaded; a form or control is localizable unless set false (the forms' designer code gives most controls a key
+    /// and no flag, and sets false where its texts come from the code).
+    /// </summary>
     public class CProBaseForm : Form, ILocalizableForm
     {
         public Panel myBaseMainPanel;
 
         public CProBaseForm()
         {
-            myBaseMainPanel = new Panel { Dock = DockStyle.Fill, Name = "myBaseMainPanel" };
+            myBaseMainPanel = new MainPanel { Dock = DockStyle.Fill, Name = "myBaseMainPanel", AutoSize = true };
             Controls.Add(myBaseMainPanel);
             CloseIconVisible = true;
         }
@@ -30,7 +34,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Forms
 
         public string LocKey { get; set; }
         public string LangKey { get { return LocKey; } set { LocKey = value; } }
-        public bool IsLocalizable { get; set; }
+        public bool IsLocalizable { get; set; } = true;
         public bool IsMainForm { get; set; }
         public bool CloseIconVisible { get { return ControlBox; } set { ControlBox = value; } }
         public bool MaximizeIconVisible { get { return MaximizeBox; } set { MaximizeBox = value; } }
@@ -43,6 +47,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Forms
         protected override void OnLoad(EventArgs e)
         {
             CProStyleManager.RegisterForm(this);
+            if (IsLocalizable) LocalizeObject();
             base.OnLoad(e);
         }
 
@@ -62,7 +67,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Forms
 
         public virtual bool LocalizeObject()
         {
-            if (!string.IsNullOrEmpty(LocKey)) Text = CoreTranslation.GetTranslation(LocKey, this);
+            if (!string.IsNullOrEmpty(LocKey)) Text = CoreTranslation.GetTranslation(LocKey, this, Text);
             return localize(Controls);
         }
 
@@ -83,6 +88,19 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Forms
 
         public string LookupKey { get { return LocKey; } set { LocKey = value; } }
         public string SettingsKey { get; set; }
+
+        /// <summary>
+        /// The main panel counts with its size in the preferred size of a form that sizes itself (AutoSize), as a
+        /// docked panel counts in .NET. Mono's layout counts a docked panel only when the panel sizes itself, so it
+        /// does (AutoSize) and its preferred size is its size; else such a form shrank to its border.
+        /// </summary>
+        private class MainPanel : Panel
+        {
+            public override System.Drawing.Size GetPreferredSize(System.Drawing.Size theProposedSize)
+            {
+                return Size;
+            }
+        }
 
         #region Designer switch of the Pritalio dialogs
         /// <summary>

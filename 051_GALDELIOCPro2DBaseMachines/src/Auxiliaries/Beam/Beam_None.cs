@@ -17,5 +17,11 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Beam
         {
             return theLaserCoordinate_mm;
         }
+
+        /// <summary>No laser source.</summary>
+        public override bool IsAvailable()
+        {
+            return false;
+        }
     }
 }
