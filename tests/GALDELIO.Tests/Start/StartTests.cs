@@ -148,6 +148,7 @@ namespace GALDELIO.Tests.Start
             string aDrill = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".drl");
             File.WriteAllText(aDrill, aText);
             Func<Control, string, Control> find = (theParent, theName) => theParent.Controls.Find(theName, true)[0];
+            int aListed = 0;
             Timer aUser = new Timer { Interval = 200 };
             aUser.Tick += (s, e) =>
             {
@@ -159,11 +160,12 @@ namespace GALDELIO.Tests.Start
                 }
                 else if (aTop != null)
                 {
-                    // the file dialog takes the file's name; any other box (an error) is only closed
+                    // the file dialog takes the file's name once it has listed its folder (Mono's listing thread reports to
+                    // the dialog and fails once it is closed); any other box (an error) is only closed
                     var aName = controls(aTop).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
                     var anOpen = controls(aTop).OfType<Button>().FirstOrDefault(b => b.Text.Contains("Open"));
-                    if (aName != null && anOpen != null) { aName.Text = aDrill; anOpen.PerformClick(); }
-                    else aTop.Close();
+                    if (aName == null || anOpen == null) aTop.Close();
+                    else if (controls(aTop).OfType<ListView>().Any(l => l.Items.Count > 0) && ++aListed > 2) { aName.Text = aDrill; anOpen.PerformClick(); }
                 }
             };
             aUser.Start();
@@ -207,6 +209,7 @@ namespace GALDELIO.Tests.Start
             aCreate.ShowDropDown();
             aFiducial.ShowDropDown();
             aFiducial.DropDownItems.OfType<ToolStripMenuItem>().Single(i => Equals(i.Tag, -3)).PerformClick();
+            aCreate.HideDropDown();
             var aCircle = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormCreateCircle>().Single(f => f.Visible);
             ((GALDELIO.Core.UI.Common.CoreResources.Controls.CProNumericUpDown)find(aCircle, "myCenterX")).Value = 5;
             ((Button)find(aCircle, "myApplyBtn")).PerformClick();
