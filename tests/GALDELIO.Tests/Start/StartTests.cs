@@ -77,6 +77,14 @@ namespace GALDELIO.Tests.Start
         }
 
         [Fact]
+        public void AnExcellonFileComesInThroughTheImportDialogAndTheCreateMenusFormsMakeTheirObjectsFromTypedCoordinates()
+        {
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, "
+                + "excellon text shown, excellon imported, rectangle, polyline, circle, FormDefineText, FormCreatePolygonWithCutouts, FormCreateCopperPouring, fiducial, assign to phase left to the data view, exit",
+                start(false, withMenuJobs: true));
+        }
+
+        [Fact]
         public void EditSwitchesASelectionFiltersKindAndTheViewMenuShowsTheLayerViewAndRestoresASavedLayout()
         {
             Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, selection filter, layer view, new layer question, custom layout, exit",
@@ -142,7 +150,7 @@ namespace GALDELIO.Tests.Start
 
         private static string start(bool withBoard, bool withImport = false, bool withFirstStart = false, bool withViews = false, bool theWizard = false,
             bool isAgain = false, bool withOptions = false, bool theFaultMonitor = false, bool theMessages = false, bool withJobs = false,
-            string theMachineJob = null)
+            string theMachineJob = null, bool withMenuJobs = false)
         {
             string aBase = AppDomain.CurrentDomain.BaseDirectory;
             // Settings > Options lists a page's properties through the entry assembly, which a domain has once it
@@ -165,6 +173,7 @@ namespace GALDELIO.Tests.Start
                 aDomain.SetData("messages", theMessages);
                 aDomain.SetData("jobs", withJobs);
                 aDomain.SetData("machine job", theMachineJob);
+                aDomain.SetData("menu jobs", withMenuJobs);
                 aDomain.DoCallBack(startAsMainDoes);
                 return (string)aDomain.GetData("findings");
             }
@@ -172,6 +181,89 @@ namespace GALDELIO.Tests.Start
             {
                 if (!withOptions) AppDomain.Unload(aDomain);
             }
+        }
+
+        /// <summary>
+        /// File > Import and the Create menu as a user takes them: the file dialog is given an Excellon file, whose text the
+        /// import dialog shows before its OK brings the file in; each create form takes typed coordinates and its Apply
+        /// creates the object on the chosen layer, which stays once the form is closed.
+        /// </summary>
+        private static string menuJobs(Form theFrame)
+        {
+            string aFindings = "", aText = "M48\nINCH,LZ\nT1C0.0350\n%\nT1\nX001000Y001000\nX002000Y001000\nM30\n", aShown = null;
+            string aDrill = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".drl");
+            File.WriteAllText(aDrill, aText);
+            Func<Control, string, Control> find = (theParent, theName) => theParent.Controls.Find(theName, true)[0];
+            int aListed = 0;
+            Timer aUser = new Timer { Interval = 200 };
+            aUser.Tick += (s, e) =>
+            {
+                Form aTop = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                if (aTop is GALDELIO.CPro2DBase.UI.FormImport)
+                {
+                    aShown = find(aTop, "myTbxText").Text;
+                    ((Button)find(aTop, "myOkBtn")).PerformClick();
+                }
+                else if (aTop != null)
+                {
+                    // the file dialog takes the file's name once it has listed its folder (Mono's listing thread reports to
+                    // the dialog and fails once it is closed); any other box (an error) is only closed
+                    var aName = controls(aTop).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                    var anOpen = controls(aTop).OfType<Button>().FirstOrDefault(b => b.Text.Contains("Open"));
+                    if (aName == null || anOpen == null) aTop.Close();
+                    else if (controls(aTop).OfType<ListView>().Any(l => l.Items.Count > 0) && ++aListed > 2) { aName.Text = aDrill; anOpen.PerformClick(); }
+                }
+            };
+            aUser.Start();
+            ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_FILE"]).DropDownItems["MNU_IMPORT"].PerformClick();
+            aUser.Dispose();
+            File.Delete(aDrill);
+            IDocument aDocument = GALDELIO.Core.UI.UILogicController.Document;
+            if (aShown != null && aShown.Replace("\r", "").Trim() == aText.Trim()) aFindings += ", excellon text shown";
+            if (aDocument.GetObjects(ObjectType.GroupObject).Any(g => aDocument.GetObjectName(g) == Path.GetFileName(aDrill))) aFindings += ", excellon imported";
+
+            var aCreate = (ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_CREATE"];
+            var aLayers = new GALDELIO.Core.OCC.Common.LayerModel((GALDELIO.Core.OCC.Common.OccDocument)aDocument);
+            foreach (var aJob in new[] { new { Entry = "MNU_RECTANGLE", Name = "rectangle", Fields = "myStartX myStartY myEndX myEndY" },
+                new { Entry = "MNU_POLYLINE", Name = "polyline", Fields = "myStartX myStartY myEndX myEndY" },
+                new { Entry = "MNU_CIRCLE", Name = "circle", Fields = "myCenterX myCenterY myDiameter" } })
+            {
+                aCreate.DropDownItems[aJob.Entry].PerformClick();
+                var aForm = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormCreateGeomBase>().Single(f => f.Visible);
+                int aLayer = aForm.LayerID, aBefore = aLayers.GetReferencedObjects(aLayer).Count;
+                double aValue = 1;
+                foreach (string aField in aJob.Fields.Split(' '))
+                    ((GALDELIO.Core.UI.Common.CoreResources.Controls.CProNumericUpDown)find(aForm, aField)).Value = aValue++;
+                // a polyline takes its typed segment with Set point
+                if (aJob.Name == "polyline") ((Button)find(aForm, "mySetPointBtn")).PerformClick();
+                // the user clicks the buttons the form shows
+                foreach (Button aButton in new[] { find(aForm, "myApplyBtn"), find(aForm, "myCloseBtn") }.Where(b => b.Visible))
+                    aButton.PerformClick();
+                if (!aForm.Visible && aLayers.GetReferencedObjects(aLayer).Count == aBefore + 1) aFindings += ", " + aJob.Name;
+            }
+            foreach (var aJob in new[] { new { Entry = "MNU_TEXT", Form = "FormDefineText" }, new { Entry = "MNU_POLYGON_WITH_CUTOUTS", Form = "FormCreatePolygonWithCutouts" },
+                new { Entry = "MNU_COPPER_POURING", Form = "FormCreateCopperPouring" } })
+            {
+                aCreate.DropDownItems[aJob.Entry].PerformClick();
+                if (Application.OpenForms.Cast<Form>().Any(f => f.Visible && f.GetType().Name == aJob.Form)) aFindings += ", " + aJob.Form;
+            }
+            // Fiducial drops down the fiducial layers and a new-layer entry, which makes a fiducial layer and opens the
+            // fixed circle's form on it, for a circle of the fiducial diameter the settings hold; closing the form ends
+            // the fiducial operation too
+            GALDELIO.Core.UI.UILogicController.PreferencesController.SetValue(null, (int)GALDELIO.CPro2DBase.UI.Parameter2DBase.FiducialDiameter, 0.5);
+            var aFiducial = (ToolStripMenuItem)aCreate.DropDownItems["MNU_FIDUCIAL"];
+            aCreate.ShowDropDown();
+            aFiducial.ShowDropDown();
+            aFiducial.DropDownItems.OfType<ToolStripMenuItem>().Single(i => Equals(i.Tag, -3)).PerformClick();
+            aCreate.HideDropDown();
+            var aCircle = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormCreateCircle>().Single(f => f.Visible);
+            ((GALDELIO.Core.UI.Common.CoreResources.Controls.CProNumericUpDown)find(aCircle, "myCenterX")).Value = 5;
+            ((Button)find(aCircle, "myApplyBtn")).PerformClick();
+            ((Button)find(aCircle, "myCloseBtn")).PerformClick();
+            if (aLayers.GetLayersByTech(GALDELIO.Core.OCC.Common.LayerModel.TD_FIDUCIALS).Any(l => aLayers.GetReferencedObjects(l).Count == 1)
+                && !GALDELIO.Core.UI.UILogicController.OperationStack.GetOperation((int)GALDELIO.Core.UI.OperationID.CreateFiducial).IsRunning())
+                aFindings += ", fiducial";
+            return aFindings;
         }
 
         private static void startAsMainDoes()
@@ -400,6 +492,16 @@ namespace GALDELIO.Tests.Start
                     ((Button)aConnection.Controls.Find("myApplyBtn", true)[0]).PerformClick();
                     aConnection.CancelButton.PerformClick();
                     if (!aMachine.IsMachineConnected) aFindings += ", disconnected";
+                }
+                else if ((bool)AppDomain.CurrentDomain.GetData("menu jobs"))
+                {
+                    anAnswer.Stop();
+                    Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single().CancelButton.PerformClick();
+                    aFindings += menuJobs(aFrame);
+                    anAnswer.Start();
+                    // assign to phase takes its phase from the data view (drag and drop, popup menu): the menu offers no entry for it
+                    if (!anEntries(aFrame.MainMenuStrip.Items).Any(i => aTracker.GetOperationIDForObject(i) == (int)GALDELIO.Core.UI.OperationID.AssignToPhase))
+                        aFindings += ", assign to phase left to the data view";
                 }
                 else if (aFirstStart)
                 {
