@@ -66,7 +66,7 @@ namespace GALDELIO.Tests.PritalioUI
         /// ended there) and goes on to the tool change, which finds the tool's task for the inserted
         /// material (before, the material was kept under its name and read as its GUID, and the missing
         /// tool was asked for without end) and asks the tool changer for it (the untaught magazine holds
-        /// no spot with the tool, so the change fails there, as the exchange did). The motion
+        /// no spot with the tool: the operator is asked to insert it by hand, as after the exchange). The motion
         /// library's wait meanwhile returns while the machine's callbacks wait for the user-interface
         /// thread (before, the job hung in it).
         /// </summary>
@@ -104,7 +104,7 @@ namespace GALDELIO.Tests.PritalioUI
                 Assert.Contains(aTexts, t => t.Contains("T1171"));
                 Assert.DoesNotContain(aTexts, t => t.Contains("ShowProcessCanceled"));
                 Assert.False(aMachine.IsMachineOperating);
-            }, teach);
+            }, Teach);
         }
 
         /// <summary>
@@ -127,7 +127,7 @@ namespace GALDELIO.Tests.PritalioUI
                 Assert.DoesNotContain(aTexts, t => t.Contains("T1171") || t.Contains("T1170"));
                 aWizard.BtnCancel.PerformClick();
                 Assert.Equal(GALDELIO.Core.IContracts.OperationState.Inactive, CoreController.OperationStack.GetOperation((int)OperationID.BoardProductionWizard).State);
-            }, teach, () =>
+            }, Teach, () =>
             {
                 CoreController.OperationStack.StartOperation((int)OperationID.BoardProductionWizard);
                 aWizard = Application.OpenForms.OfType<GALDELIO.Pritalio.UI.Wizard.FormBPWizard>().Single();
@@ -143,7 +143,7 @@ namespace GALDELIO.Tests.PritalioUI
         /// adjuster ramp with its depth calibration) and counts the spindle as warm; the returned action puts
         /// the tool back and stores the untaught magazine, ramp and heights, as other tests expect them.
         /// </summary>
-        private static Action teach(MachineLogicController theMachine, GALDELIO.Core.ToolLibrary.ToolClass theTool)
+        internal static Action Teach(MachineLogicController theMachine, GALDELIO.Core.ToolLibrary.ToolClass theTool)
         {
             var aPritalio = theMachine.Pritalio;
             var aSettings = aPritalio.PritalioSettings;
@@ -225,7 +225,14 @@ namespace GALDELIO.Tests.PritalioUI
                         // the clamp of the taught machine is empty
                         if (theTeach != null && aForm is GALDELIO.Core.UI.Common.CoreResources.Controls.CProSpinBoxDialog aClamp)
                             aClamp.SpinBoxSelected = TranslationController.tr("NoneToolText");
-                        theTexts.AddRange(aForm.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>().Concat(new[] { c })).Select(c => c.Text));
+                        var aFormTexts = aForm.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>().Concat(new[] { c })).Select(c => c.Text).ToList();
+                        theTexts.AddRange(aFormTexts);
+                        // the question to insert the tool by hand (untaught magazine) is confirmed
+                        if (aFormTexts.Any(t => t.Contains("92292")))
+                        {
+                            aForm.DialogResult = DialogResult.OK;
+                            continue;
+                        }
                         aForm.DialogResult = aCombo != null ? DialogResult.Cancel : anAnswer;
                         if (anAnswer == theAfterInsert)
                             anAnswer = DialogResult.OK;

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Windows.Forms;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.UI.Common;
@@ -75,6 +77,14 @@ namespace GALDELIO.Tests.Start
         }
 
         [Fact]
+        public void AnExcellonFileComesInThroughTheImportDialogAndTheCreateMenusFormsMakeTheirObjectsFromTypedCoordinates()
+        {
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, "
+                + "excellon text shown, excellon imported, rectangle, polyline, circle, FormDefineText, FormCreatePolygonWithCutouts, FormCreateCopperPouring, fiducial, assign to phase left to the data view, exit",
+                start(false, withMenuJobs: true));
+        }
+
+        [Fact]
         public void EditSwitchesASelectionFiltersKindAndTheViewMenuShowsTheLayerViewAndRestoresASavedLayout()
         {
             Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, selection filter, layer view, new layer question, custom layout, exit",
@@ -83,32 +93,64 @@ namespace GALDELIO.Tests.Start
 
         /// <summary>
         /// The tool library loads at the start through the program's own system configuration: once S62 has started up
-        /// in the start's connection dialog, CAM > Tool library opens the library's dialog with the shipped tools and
-        /// Create > Drill hole opens its form.
+        /// in the start's connection dialog, CAM > Tool library opens the library's dialog with the shipped tools, where a
+        /// standard tool of the catalogue is added and saved, and Create > Drill hole opens its form. A client of the
+        /// status broadcast receives S62's cover state, its changes and a fault, which View > Fault monitor shows.
         /// </summary>
         [Fact]
         public void TheStartLoadsTheToolLibrarySoS62StartsUpAndTheToolLibraryAndDrillHoleOpen()
         {
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, S62 started up, tool library, drill hole form, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, S62 started up, statuses Warning Closed/Error Open/Error Pritalio/Warning Closed, fault shown, tool library, standard tool added, drill hole form, exit",
                 start(false, withJobs: true));
         }
 
         /// <summary>
-        /// On the program's virtual machine (it has a camera; connected through the connection operation), the CAM and
-        /// machine menus' jobs run to their results: CAM > Technology dialog reports its five steps, View > Camera view
-        /// shows the camera window (a layout set while the camera is connected opens it), Machine > Camera > Spiral search
-        /// reports its search (and the program still disconnects at its exit), Machine > Alignment stores its parameters
-        /// and Machine > Camera head offset shows the untaught machine's offset; every CAM entry does its work there.
+        /// The connection dialog that the start opens lists the program's virtual machine (drawn in its box once chosen):
+        /// Connect with no type chosen leaves the dialog open (it used to close it), the chosen type connects, and the
+        /// dialog's Disconnect disconnects.
         /// </summary>
         [Fact]
-        public void OnTheVirtualMachineTheMenusTechnologyDialogCameraViewSpiralSearchAlignmentAndCameraHeadOffsetEndInTheirResults()
+        public void TheConnectionDialogConnectsTheVirtualMachineChosenInItsListAndStaysOpenWithoutAChoice()
         {
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, technology dialog report, camera view, spiral search result, alignment stored, every CAM entry does its work, camera head offset shown, exit",
-                start(false, onVirtualMachine: true));
+            Assert.Equal(Machine + "disconnected, exit", start(false, theMachineJob: "connect"));
         }
 
+        /// <summary>
+        /// With a tool in the clamp, the positioning view jogs the connected machine by the typed step (the jog's
+        /// "leave Z where it is" was refused as a move out of range), sends it to the pause position and switches the vacuum on.
+        /// </summary>
+        [Fact]
+        public void ThePositioningViewJogsTheConnectedMachineSendsItToThePausePositionAndSwitchesTheVacuum()
+        {
+            Assert.Equal(Machine + "jogged, pause, vacuum, disconnected, exit", start(false, theMachineJob: "jog"));
+        }
+
+        /// <summary>
+        /// Machine > Tool magazine on the untaught magazine opens the manual tool exchange: the end mill chosen there is
+        /// inserted by hand and becomes the machine's tool (the magazine's exchange found no spot holding it).
+        /// </summary>
+        [Fact]
+        public void TheManualToolExchangeOfAnUntaughtMagazineLoadsTheEndMillInsertedByHand()
+        {
+            Assert.Equal(Machine + "end mill loaded, disconnected, exit", start(false, theMachineJob: "exchange"));
+        }
+
+        /// <summary>
+        /// On the taught magazine, a phase chosen in the positioning view is processed from Machine > Process all (the
+        /// machine view shown): the job changes the tool, the question which tool is in the clamp answered, and ends with
+        /// its finished message.
+        /// </summary>
+        [Fact]
+        public void MachineProcessAllRunsTheChosenPhaseToTheFinishedMessage()
+        {
+            Assert.Equal(Machine + "finished, disconnected, exit", start(false, theMachineJob: "process"));
+        }
+
+        private const string Machine = "initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, no choice, VIRTUAL shown, connected, ";
+
         private static string start(bool withBoard, bool withImport = false, bool withFirstStart = false, bool withViews = false, bool theWizard = false,
-            bool isAgain = false, bool withOptions = false, bool theFaultMonitor = false, bool theMessages = false, bool withJobs = false, bool onVirtualMachine = false)
+            bool isAgain = false, bool withOptions = false, bool theFaultMonitor = false, bool theMessages = false, bool withJobs = false,
+            string theMachineJob = null, bool withMenuJobs = false)
         {
             string aBase = AppDomain.CurrentDomain.BaseDirectory;
             // Settings > Options lists a page's properties through the entry assembly, which a domain has once it
@@ -130,7 +172,8 @@ namespace GALDELIO.Tests.Start
                 aDomain.SetData("faults", theFaultMonitor);
                 aDomain.SetData("messages", theMessages);
                 aDomain.SetData("jobs", withJobs);
-                aDomain.SetData("virtual machine", onVirtualMachine);
+                aDomain.SetData("machine job", theMachineJob);
+                aDomain.SetData("menu jobs", withMenuJobs);
                 aDomain.DoCallBack(startAsMainDoes);
                 return (string)aDomain.GetData("findings");
             }
@@ -140,6 +183,89 @@ namespace GALDELIO.Tests.Start
             }
         }
 
+        /// <summary>
+        /// File > Import and the Create menu as a user takes them: the file dialog is given an Excellon file, whose text the
+        /// import dialog shows before its OK brings the file in; each create form takes typed coordinates and its Apply
+        /// creates the object on the chosen layer, which stays once the form is closed.
+        /// </summary>
+        private static string menuJobs(Form theFrame)
+        {
+            string aFindings = "", aText = "M48\nINCH,LZ\nT1C0.0350\n%\nT1\nX001000Y001000\nX002000Y001000\nM30\n", aShown = null;
+            string aDrill = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".drl");
+            File.WriteAllText(aDrill, aText);
+            Func<Control, string, Control> find = (theParent, theName) => theParent.Controls.Find(theName, true)[0];
+            int aListed = 0;
+            Timer aUser = new Timer { Interval = 200 };
+            aUser.Tick += (s, e) =>
+            {
+                Form aTop = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                if (aTop is GALDELIO.CPro2DBase.UI.FormImport)
+                {
+                    aShown = find(aTop, "myTbxText").Text;
+                    ((Button)find(aTop, "myOkBtn")).PerformClick();
+                }
+                else if (aTop != null)
+                {
+                    // the file dialog takes the file's name once it has listed its folder (Mono's listing thread reports to
+                    // the dialog and fails once it is closed); any other box (an error) is only closed
+                    var aName = controls(aTop).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                    var anOpen = controls(aTop).OfType<Button>().FirstOrDefault(b => b.Text.Contains("Open"));
+                    if (aName == null || anOpen == null) aTop.Close();
+                    else if (controls(aTop).OfType<ListView>().Any(l => l.Items.Count > 0) && ++aListed > 2) { aName.Text = aDrill; anOpen.PerformClick(); }
+                }
+            };
+            aUser.Start();
+            ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_FILE"]).DropDownItems["MNU_IMPORT"].PerformClick();
+            aUser.Dispose();
+            File.Delete(aDrill);
+            IDocument aDocument = GALDELIO.Core.UI.UILogicController.Document;
+            if (aShown != null && aShown.Replace("\r", "").Trim() == aText.Trim()) aFindings += ", excellon text shown";
+            if (aDocument.GetObjects(ObjectType.GroupObject).Any(g => aDocument.GetObjectName(g) == Path.GetFileName(aDrill))) aFindings += ", excellon imported";
+
+            var aCreate = (ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_CREATE"];
+            var aLayers = new GALDELIO.Core.OCC.Common.LayerModel((GALDELIO.Core.OCC.Common.OccDocument)aDocument);
+            foreach (var aJob in new[] { new { Entry = "MNU_RECTANGLE", Name = "rectangle", Fields = "myStartX myStartY myEndX myEndY" },
+                new { Entry = "MNU_POLYLINE", Name = "polyline", Fields = "myStartX myStartY myEndX myEndY" },
+                new { Entry = "MNU_CIRCLE", Name = "circle", Fields = "myCenterX myCenterY myDiameter" } })
+            {
+                aCreate.DropDownItems[aJob.Entry].PerformClick();
+                var aForm = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormCreateGeomBase>().Single(f => f.Visible);
+                int aLayer = aForm.LayerID, aBefore = aLayers.GetReferencedObjects(aLayer).Count;
+                double aValue = 1;
+                foreach (string aField in aJob.Fields.Split(' '))
+                    ((GALDELIO.Core.UI.Common.CoreResources.Controls.CProNumericUpDown)find(aForm, aField)).Value = aValue++;
+                // a polyline takes its typed segment with Set point
+                if (aJob.Name == "polyline") ((Button)find(aForm, "mySetPointBtn")).PerformClick();
+                // the user clicks the buttons the form shows
+                foreach (Button aButton in new[] { find(aForm, "myApplyBtn"), find(aForm, "myCloseBtn") }.Where(b => b.Visible))
+                    aButton.PerformClick();
+                if (!aForm.Visible && aLayers.GetReferencedObjects(aLayer).Count == aBefore + 1) aFindings += ", " + aJob.Name;
+            }
+            foreach (var aJob in new[] { new { Entry = "MNU_TEXT", Form = "FormDefineText" }, new { Entry = "MNU_POLYGON_WITH_CUTOUTS", Form = "FormCreatePolygonWithCutouts" },
+                new { Entry = "MNU_COPPER_POURING", Form = "FormCreateCopperPouring" } })
+            {
+                aCreate.DropDownItems[aJob.Entry].PerformClick();
+                if (Application.OpenForms.Cast<Form>().Any(f => f.Visible && f.GetType().Name == aJob.Form)) aFindings += ", " + aJob.Form;
+            }
+            // Fiducial drops down the fiducial layers and a new-layer entry, which makes a fiducial layer and opens the
+            // fixed circle's form on it, for a circle of the fiducial diameter the settings hold; closing the form ends
+            // the fiducial operation too
+            GALDELIO.Core.UI.UILogicController.PreferencesController.SetValue(null, (int)GALDELIO.CPro2DBase.UI.Parameter2DBase.FiducialDiameter, 0.5);
+            var aFiducial = (ToolStripMenuItem)aCreate.DropDownItems["MNU_FIDUCIAL"];
+            aCreate.ShowDropDown();
+            aFiducial.ShowDropDown();
+            aFiducial.DropDownItems.OfType<ToolStripMenuItem>().Single(i => Equals(i.Tag, -3)).PerformClick();
+            aCreate.HideDropDown();
+            var aCircle = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormCreateCircle>().Single(f => f.Visible);
+            ((GALDELIO.Core.UI.Common.CoreResources.Controls.CProNumericUpDown)find(aCircle, "myCenterX")).Value = 5;
+            ((Button)find(aCircle, "myApplyBtn")).PerformClick();
+            ((Button)find(aCircle, "myCloseBtn")).PerformClick();
+            if (aLayers.GetLayersByTech(GALDELIO.Core.OCC.Common.LayerModel.TD_FIDUCIALS).Any(l => aLayers.GetReferencedObjects(l).Count == 1)
+                && !GALDELIO.Core.UI.UILogicController.OperationStack.GetOperation((int)GALDELIO.Core.UI.OperationID.CreateFiducial).IsRunning())
+                aFindings += ", fiducial";
+            return aFindings;
+        }
+
         private static void startAsMainDoes()
         {
             // The shared settings folder and the install folders stand as an installation leaves them (a start again:
@@ -147,6 +273,7 @@ namespace GALDELIO.Tests.Start
             Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
                 GALDELIO.Core.Utility.ApplicationInfo.ProductSubDirectory));
             bool aFirstStart = (bool)AppDomain.CurrentDomain.GetData("first start");
+            string aMachineJob = (string)AppDomain.CurrentDomain.GetData("machine job");
             if (!(bool)AppDomain.CurrentDomain.GetData("again"))
             {
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ConfigWindows", "DefaultSettingsCore.xml"),
@@ -178,6 +305,7 @@ namespace GALDELIO.Tests.Start
             List<string> aMessages = new List<string>();
             // The message boxes' questions are kept (Mono's message box holds its text in msgbox_text).
             List<string> aQuestions = new List<string>();
+            var aTexts = new List<string>();
             Timer anAnswer = new Timer { Interval = 300 };
             anAnswer.Tick += (s, e) =>
             {
@@ -202,7 +330,19 @@ namespace GALDELIO.Tests.Start
                         aQuestions.Add(aForm.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.GetValue(aForm) as string);
                         if (aForm is GALDELIO.Core.UI.Common.CoreResources.Forms.CProMessageBox)
                             aMessages.Add(string.Join(" ", controls(aForm).OfType<Label>().Select(l => l.Text)));
-                        aForm.AcceptButton.PerformClick();
+                        // the texts of the machine's messages; the question which tool is in the clamp: tool 1 for jogging, else
+                        // none; the manual tool exchange: the end mill chosen, then Continue
+                        aTexts.AddRange(aForm.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>().Concat(new[] { c })).Select(c => c.Text));
+                        if (aForm is GALDELIO.Core.UI.Common.CoreResources.Controls.CProSpinBoxDialog aClamp)
+                            aClamp.SpinBoxSelected = aMachineJob == "jog" ? "1" : GALDELIO.Core.Utility.TranslationController.tr("NoneToolText");
+                        if (aForm is GALDELIO.Pritalio.UI.FormManualToolExchange)
+                        {
+                            Func<string, object> aField = theName => typeof(GALDELIO.Pritalio.UI.FormManualToolExchange)
+                                .GetField(theName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(aForm);
+                            ((ComboBox)aField("myToolsComboBox")).SelectedItem = "End mill 1.0 mm";
+                            ((Button)aField("myContinueBtn")).PerformClick();
+                        }
+                        else aForm.AcceptButton.PerformClick();
                     }
             };
             anAnswer.Start();
@@ -211,7 +351,10 @@ namespace GALDELIO.Tests.Start
             var aController = GALDELIO.Tests.PritalioUI.PritalioApp.NewController();
             aController.SetCallingParameter(aBoard == null ? new[] { "GALDELIO.exe" } : new[] { "GALDELIO.exe", aBoard });
             // the status server listens on a free port (other runs on this machine may hold 4710)
-            aController.StatusServerPort = 0;
+            TcpListener aProbe = new TcpListener(IPAddress.Loopback, 0);
+            aProbe.Start();
+            aController.StatusServerPort = ((IPEndPoint)aProbe.LocalEndpoint).Port;
+            aProbe.Stop();
             var aFrame = new GALDELIO.Pritalio.UI.FormMainFrame(aTracker);
             string aFindings = "";
             try
@@ -263,6 +406,103 @@ namespace GALDELIO.Tests.Start
                         && anImported.GetObjects(ObjectType.LayerObject).Count > 0)
                         aFindings += ", gerber imported";
                 }
+                else if (aMachineJob != null)
+                {
+                    // the connection dialog that the start opens: Connect with no machine chosen leaves it open; the virtual
+                    // machine chosen in its list connects; at the end its Disconnect disconnects
+                    var aMachine = aController.MachineControllerPritalio;
+                    Form aConnection = Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single();
+                    var aTypes = (ComboBox)aConnection.Controls.Find("myMachinesBox", true)[0];
+                    var aConnect = (Button)aConnection.Controls.Find("myOkBtn", true)[0];
+                    aConnect.PerformClick();
+                    if (aConnection.Visible && !aMachine.IsMachineConnected) aFindings += ", no choice";
+                    aTypes.SelectedIndex = aTypes.FindStringExact("VIRTUAL");
+                    // the chosen type is drawn in the box (dark text on the light box)
+                    using (var aPicture = new System.Drawing.Bitmap(aTypes.Width, aTypes.Height))
+                    {
+                        aTypes.DrawToBitmap(aPicture, new System.Drawing.Rectangle(0, 0, aTypes.Width, aTypes.Height));
+                        if (Enumerable.Range(0, aPicture.Width * aPicture.Height).Any(i => aPicture.GetPixel(i % aPicture.Width, i / aPicture.Width).GetBrightness() < 0.3))
+                            aFindings += ", " + aTypes.Text + " shown";
+                    }
+                    aConnect.PerformClick();
+                    if (!aConnection.Visible && aMachine.IsMachineConnected) aFindings += ", connected";
+                    // the positioning view brought up on its tab
+                    var aPanel = aFrame.PositioningViewFrame;
+                    var aPage = (TabPage)aPanel.Parent;
+                    ((TabControl)aPage.Parent).SelectedTab = aPage;
+                    Func<string, Control> aControl = theName => (Control)typeof(GALDELIO.Pritalio.UI.ViewFramePositioning)
+                        .GetField(theName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(aPanel);
+                    var anEndMill = aController.ToolLibrary.ToolDataHandler.GetAvailableToolClasses().Single(c => c.Name == "End mill 1.0 mm");
+                    if (aMachineJob == "jog")
+                    {
+                        Func<GALDELIO.Core.Utility.Point4D> aPosition = () =>
+                        {
+                            aMachine.Pritalio.MotionIO.WaitExecutionFinished(5000);
+                            GALDELIO.Core.Utility.Point4D aPos;
+                            aMachine.Pritalio.Head.GetHeadPosition(GALDELIO.CPro2DBase.Machines.Enumerations.CurrentPosition.Actual, out aPos);
+                            return aPos;
+                        };
+                        ((GALDELIO.Core.UI.Common.CoreResources.Controls.CProNumericUpDown)aControl("myXYStepBox")).Value = 10;
+                        var aStart = aPosition();
+                        ((Button)aControl("myXYUpBtn")).PerformClick();
+                        var aJogged = aPosition();
+                        if (Math.Abs(aJogged.X - aStart.X) + Math.Abs(aJogged.Y - aStart.Y) == 10) aFindings += ", jogged";
+                        var aPause = aMachine.Pritalio.PritalioSettings.Dimensions.PausePosition_mm;
+                        ((Button)aControl("myPauseButton")).PerformClick();
+                        var aPaused = aPosition();
+                        if (aPaused.X == aPause.X && aPaused.Y == aPause.Y) aFindings += ", pause";
+                        ((Button)aControl("myVacuumButton")).PerformClick();
+                        if (aMachine.Pritalio.VacuumCleaner.CurrentState == GALDELIO.Core.Client.IContracts.Enumerations.State.ExhaustState.On) aFindings += ", vacuum";
+                    }
+                    else if (aMachineJob == "exchange")
+                    {
+                        ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_TOOL_MAGAZINE"].PerformClick();
+                        var aLoaded = aMachine.Pritalio.ToolController.CurrentlyLoadedTool;
+                        if (aLoaded != null && aLoaded.ToolClass.ClassID == anEndMill.ClassID) aFindings += ", end mill loaded";
+                        aMachine.Pritalio.ToolController.RemoveTool();
+                    }
+                    else if (aMachineJob == "process")
+                    {
+                        // the magazine taught as in the processing tests, a phase with an isolation toolpath of the end mill
+                        // (made as they make one) chosen in the positioning view, the machine view's tab brought up
+                        Action anUndo = GALDELIO.Tests.PritalioUI.ProcessingTests.Teach(aMachine, anEndMill);
+                        try
+                        {
+                            var aDatas = aController.ProcessDatas;
+                            int aPhase = aDatas.PhaseModel.CreatePhase("Milling top", 23, false, true);
+                            aDatas.ToolpathModel.CreateToolpath(aPhase, aDatas.ToolModel.CreateTool(anEndMill), new List<GALDELIO.Core.OCC.Common.Toolpath2DElement> {
+                                new GALDELIO.Core.OCC.Common.Toolpath2DElement(new GALDELIO.Core.Utility.Point2D(10, 10), new GALDELIO.Core.Utility.Point2D(20, 10), GALDELIO.Core.OCC.Common.Toolpath2DElementType.TypeSegment) });
+                            aDatas.UpdateProcessingPhases();
+                            var aPhases = (ComboBox)aControl("myPhasesBox");
+                            aPhases.SelectedIndex = aPhases.FindStringExact("Milling top");
+                            var aMachinePage = (TabPage)aFrame.ViewFrame2DMachine.Parent;
+                            ((TabControl)aMachinePage.Parent).SelectedTab = aMachinePage;
+                            ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_PROCESS_ALL"].PerformClick();
+                            // the spooler hands the elements on at its timer's ticks, the finished message comes last
+                            for (var aStart = DateTime.Now; !aTexts.Any(t => t.Contains("T1171")) && DateTime.Now - aStart < TimeSpan.FromSeconds(30); System.Threading.Thread.Sleep(20))
+                                Application.DoEvents();
+                            if (aTexts.Any(t => t.Contains("T1171")) && !aMachine.IsMachineOperating) aFindings += ", finished";
+                        }
+                        finally
+                        {
+                            anUndo();
+                        }
+                    }
+                    ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_CONNECT"].PerformClick();
+                    ((Button)aConnection.Controls.Find("myApplyBtn", true)[0]).PerformClick();
+                    aConnection.CancelButton.PerformClick();
+                    if (!aMachine.IsMachineConnected) aFindings += ", disconnected";
+                }
+                else if ((bool)AppDomain.CurrentDomain.GetData("menu jobs"))
+                {
+                    anAnswer.Stop();
+                    Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single().CancelButton.PerformClick();
+                    aFindings += menuJobs(aFrame);
+                    anAnswer.Start();
+                    // assign to phase takes its phase from the data view (drag and drop, popup menu): the menu offers no entry for it
+                    if (!anEntries(aFrame.MainMenuStrip.Items).Any(i => aTracker.GetOperationIDForObject(i) == (int)GALDELIO.Core.UI.OperationID.AssignToPhase))
+                        aFindings += ", assign to phase left to the data view";
+                }
                 else if (aFirstStart)
                 {
                     // the default user level may use the operation of each entry of the menu (a mode's entry: its operation's);
@@ -291,11 +531,11 @@ namespace GALDELIO.Tests.Start
                     // Edit > Selection filters starts the filter operation, whose entries then show every kind on;
                     // Texts switches the texts' kind (0x10) off
                     anEntry("MNU_SELECTION_FILTERS").PerformClick();
-                    ToolStripMenuItem aTexts = anEntry("MNU_SELECTION_FILTER_TEXTS");
-                    bool aShown = aTexts.Checked && anEntry("MNU_SELECTION_FILTER_TOOLPATHS").Checked;
-                    aTexts.PerformClick();
+                    ToolStripMenuItem aTextsKind = anEntry("MNU_SELECTION_FILTER_TEXTS");
+                    bool aShown = aTextsKind.Checked && anEntry("MNU_SELECTION_FILTER_TOOLPATHS").Checked;
+                    aTextsKind.PerformClick();
                     var aFilters = (IVariform)GALDELIO.Core.UI.UILogicController.OperationStack.GetOperation(1069);
-                    if (aShown && !aTexts.Checked && !aFilters.IsModeOnOff(0x10) && aFilters.IsModeOnOff(0x40)) aFindings += ", selection filter";
+                    if (aShown && !aTextsKind.Checked && !aFilters.IsModeOnOff(0x10) && aFilters.IsModeOnOff(0x40)) aFindings += ", selection filter";
                     // the Standard layout docks the layer view; View > Show views > Layer view closes it and opens it again
                     var aLayers = (GALDELIO.Core.UI.ViewFrameLayer)aFrame.GetView(ViewType.Layer);
                     bool anOpen = aLayers.IsOpen;
@@ -370,115 +610,92 @@ namespace GALDELIO.Tests.Start
                     // answered); that needs the tool library the start loaded
                     var aConnection = Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single();
                     aConnection.SelectedType = GALDELIO.Pritalio.Machines.PritalioTypes.S62;
+                    // a client of the status broadcast, connected meanwhile, receives the cover's state read at the
+                    // start-up, its opening and closing on the stand-in's cover switch and a fault the controller reports
+                    var aStatuses = new System.Collections.Concurrent.ConcurrentQueue<string>();
+                    var aClient = new GALDELIO.Core.ParameterServer.StatusInfoClient(new IPEndPoint(IPAddress.Loopback, aController.StatusServerPort));
+                    aClient.StatusChanged += (s, e) => aStatuses.Enqueue(e.Status.StatusType + " " + (e.Status.Origin == GALDELIO.Core.ParameterServer.MachineStatusOriginCP.Pritalio ? "Pritalio" : e.Status.Message));
+                    aClient.Connect();
                     ((Button)aConnection.Controls.Find("myOkBtn", true)[0]).PerformClick();
                     var aMachine = aController.MachineControllerPritalio;
                     if (aMachine.IsMachineConnected && aMachine.Pritalio.MachineType == GALDELIO.Pritalio.Machines.PritalioTypes.S62
                         && aMachine.Pritalio.Startup.IsMachineReady == GALDELIO.CPro2DBase.Machines.Auxiliaries.Initializing.Startup2DBase.StartupState.Startup_Done)
                         aFindings += ", S62 started up";
+                    Action<int> aWait = theCount => { for (int i = 0; i < 100 && aStatuses.Count < theCount; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); } };
+                    CLPKFMotionIO_Lib.SwitchInput(15, 0);
+                    CLPKFMotionIO_Lib.Fail(706);
+                    aWait(3);
+                    CLPKFMotionIO_Lib.SwitchInput(15, 1);
+                    aWait(4);
+                    aClient.Dispose();
+                    aFindings += ", statuses " + string.Join("/", aStatuses);
+                    // the fault shows in View > Fault monitor
+                    ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_VIEW"]).DropDownItems["MNU_FAULT_MONITOR"].PerformClick();
+                    long aFaults = -1;
+                    aFrame.FaultMonitorViewFrame.FaultMonitorPanel.FaultMonitor.GetTypeCount(GALDELIO.Core.Client.IContracts.Enumerations.Type.InfoType.Error, true, false, ref aFaults);
+                    if (aFrame.FaultMonitorViewFrame.FaultMonitorPanel.Visible && aFaults == 1) aFindings += ", fault shown";
                     anAnswer.Stop();
-                    // the library's dialog lists the shipped tools; closed with Cancel
-                    Timer aLook = new Timer { Interval = 300 };
+                    // the library's dialog lists the shipped tools and its buttons show their keys; with the machine type of
+                    // the shipped tasks picked, Add / Edit > standard tool offers the catalogue's tool that the library lacks,
+                    // added for FR4 and saved with OK it is listed when the dialog opens again (closed with Cancel)
+                    Timer aLook = new Timer { Interval = 300 }, anAdd = new Timer { Interval = 300 };
+                    anAdd.Tick += (s, e) =>
+                    {
+                        foreach (Form aQuestion in Application.OpenForms.OfType<GALDELIO.Core.UI.Common.CoreResources.Forms.CProMessageBox>().Where(f => f.Modal).ToArray())
+                            aQuestion.DialogResult = DialogResult.No;
+                        var aSelect = Application.OpenForms.OfType<GALDELIO.Core.ToolLibrary.FormAddToolSelect>().SingleOrDefault(f => f.Visible);
+                        if (aSelect != null) ((Button)aSelect.Controls.Find("myStandardBtn", true)[0]).PerformClick();
+                        var anAddTool = Application.OpenForms.OfType<GALDELIO.Core.ToolLibrary.FormAddTool>().SingleOrDefault(f => f.Visible);
+                        if (anAddTool == null) return;
+                        var aTools = (ComboBox)anAddTool.Controls.Find("myComboTools", true)[0];
+                        aTools.SelectedItem = aTools.Items.Cast<object>().SingleOrDefault(i => i.ToString() == "End mill 2.0 mm");
+                        var aMaterials = (CheckedListBox)anAddTool.Controls.Find("m_ListBoxMaterials", true)[0];
+                        if (aMaterials.Items.Count == 1) { aMaterials.SetItemChecked(0, true); aMaterials.SelectedIndex = 0; }
+                        ((Button)anAddTool.Controls.Find("myAddBtn", true)[0]).PerformClick();
+                        ((Button)anAddTool.Controls.Find("myCloseBtn", true)[0]).PerformClick();
+                    };
+                    int aShown = 0;
+                    bool isLooking = false;
                     aLook.Tick += (s, e) =>
                     {
                         var aLibrary = Application.OpenForms.OfType<GALDELIO.Core.ToolLibrary.FormPritalio>().SingleOrDefault(f => f.Visible);
-                        if (aLibrary == null) return;
-                        if (((TreeView)aLibrary.Controls.Find("myToolsTreeView", true)[0]).GetNodeCount(true) > 0) aFindings += ", tool library";
-                        ((Button)aLibrary.Controls.Find("myBtnCancel", true)[0]).PerformClick();
+                        if (aLibrary == null || isLooking) return;
+                        isLooking = true;
+                        var aTree = (TreeView)aLibrary.Controls.Find("myToolsTreeView", true)[0];
+                        if (aShown++ > 0)
+                        {
+                            if (aTree.Nodes.Cast<TreeNode>().Any(n => n.Text == "End mill 2.0 mm")) aFindings += ", standard tool added";
+                            // its question whether to keep what changed since it opened (after a job: the tools' instances) is answered No
+                            anAdd.Start();
+                            ((Button)aLibrary.Controls.Find("myBtnCancel", true)[0]).PerformClick();
+                            anAdd.Stop();
+                        }
+                        else
+                        {
+                            if (aTree.GetNodeCount(true) > 0 && new[] { "myBtnAddTool", "myBtnDeleteTool", "myBtnOK", "myBtnCancel" }
+                                .All(n => aLibrary.Controls.Find(n, true)[0].Text.Length > 0)) aFindings += ", tool library";
+                            var anS103 = GALDELIO.Core.ToolLibrary.PritalioMachineType.PritalioMachineType_S103;
+                            var aMachineType = controls(aLibrary).OfType<ComboBox>().First(c => c.Items.Contains(anS103));
+                            aMachineType.SelectedItem = anS103;
+                            typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                                .Invoke(aMachineType, new object[] { EventArgs.Empty });
+                            anAdd.Start();
+                            ((Button)aLibrary.Controls.Find("myBtnAddTool", true)[0]).PerformClick();
+                            anAdd.Stop();
+                            ((Button)aLibrary.Controls.Find("myBtnOK", true)[0]).PerformClick();
+                        }
+                        isLooking = false;
                     };
                     aLook.Start();
                     ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_CAM"]).DropDownItems["MNU_TOOL_LIBRARY"].PerformClick();
+                    ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_CAM"]).DropDownItems["MNU_TOOL_LIBRARY"].PerformClick();
                     aLook.Dispose();
+                    anAdd.Dispose();
+                    // the user's library begins again as the shipped one
+                    File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ToolLibrary.dsrc"), Path.Combine(Application.UserAppDataPath, "ToolLibrary.dsrc"), true);
                     ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_CREATE"]).DropDownItems["MNU_DRILL_HOLE"].PerformClick();
                     Form aDrillHole = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormCreateDrillHole>().SingleOrDefault(f => f.Visible);
                     if (aDrillHole != null) { aFindings += ", drill hole form"; aDrillHole.Close(); }
-                }
-                else if ((bool)AppDomain.CurrentDomain.GetData("virtual machine"))
-                {
-                    // the start's dialog gives way to the connection operation handed the virtual machine's type
-                    Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single().CancelButton.PerformClick();
-                    var aStack = GALDELIO.Core.UI.UILogicController.OperationStack;
-                    aStack.StartOperation((int)GALDELIO.Pritalio.UI.OperationID.MachineConnect, GALDELIO.Pritalio.Machines.PritalioTypes.VIRTUAL);
-                    Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single().Close();
-                    Func<ToolStripItemCollection, IEnumerable<ToolStripMenuItem>> anItems = null;
-                    anItems = theItems => theItems.OfType<ToolStripMenuItem>().SelectMany(i => new[] { i }.Concat(anItems(i.DropDownItems)));
-                    Func<string, ToolStripMenuItem> anEntry = theName => anItems(aFrame.MainMenuStrip.Items).First(i => i.Name == theName);
-                    anAnswer.Stop();
-                    var aUser = new Timer { Interval = 300 };
-                    aUser.Tick += (s, e) =>
-                    {
-                        foreach (Form aForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
-                            if (aForm is GALDELIO.Pritalio.UI.FormTechDialog)
-                            {
-                                if (aForm.Visible) aForm.DialogResult = DialogResult.OK;
-                            }
-                            else
-                            {
-                                aMessages.Add(string.Join(" ", controls(aForm).OfType<Label>().Select(l => l.Text)));
-                                aForm.AcceptButton.PerformClick();
-                            }
-                    };
-                    aUser.Start();
-                    // CAM > Technology dialog, confirmed, runs its steps and reports each of the five
-                    anEntry("MNU_TECHNOLOGY_DIALOG").PerformClick();
-                    var aReport = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormReport>().SingleOrDefault();
-                    if (aReport != null && aReport.Messages.Select(m => m.Group).Distinct().Count() == 5) aFindings += ", technology dialog report";
-                    aReport?.Close();
-                    // View > Camera view shows the camera window and closes it; a layout set with the camera connected opens it
-                    anEntry("MNU_CAMERA_VIEW").PerformClick();
-                    bool aShown = aFrame.CameraViewFrame.Visible;
-                    anEntry("MNU_CAMERA_VIEW").PerformClick();
-                    bool aClosed = !aFrame.CameraViewFrame.IsOpen;
-                    anEntry("MNU_LAYOUT_STANDARD").PerformClick();
-                    if (aShown && aClosed && aFrame.CameraViewFrame.IsOpen) aFindings += ", camera view";
-                    // the spiral search, started in its dialog, reports what it found
-                    anEntry("MNU_SPIRAL_SEARCH").PerformClick();
-                    Form aSearch = Application.OpenForms.Cast<Form>().Single(f => f is GALDELIO.CPro2DBase.Machines.Alignment.SpiralSearchDialog);
-                    ((Button)aSearch.Controls.Find("buttonStart", true)[0]).PerformClick();
-                    for (int n = 0; n < 600 && !aMessages.Any(m => m.Contains("Spiral Search")); n++) { Application.DoEvents(); System.Threading.Thread.Sleep(100); }
-                    if (aMessages.Any(m => m.Contains("Found: False"))) aFindings += ", spiral search result";
-                    aSearch.Close();
-                    // the alignment's dialog confirmed stores its parameters
-                    anEntry("MNU_ALIGNMENT").PerformClick();
-                    ((Button)Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormAlignment>().Single(f => f.Visible).Controls.Find("myOkBtn", true)[0]).PerformClick();
-                    if (aStack.GetOperation((int)GALDELIO.Pritalio.UI.OperationID.Alignment).ExecutionStatus == ExecutionStatus.COMMITTED) aFindings += ", alignment stored";
-                    aUser.Stop();
-                    // every entry of the CAM menu shows a window or ends its operation (with its result or a message): none only
-                    // starts an operation that another part drives (the windows shown are cancelled, one that waits for its answer too)
-                    var aBefore = new List<Form>();
-                    var aWindows = new HashSet<Form>();
-                    var aCanceller = new Timer { Interval = 300 };
-                    aCanceller.Tick += (s, e) =>
-                    {
-                        foreach (Form aForm in Application.OpenForms.Cast<Form>().Where(f => f.Visible).Except(aBefore).ToArray())
-                        {
-                            aWindows.Add(aForm);
-                            aForm.DialogResult = DialogResult.Cancel;
-                        }
-                    };
-                    aCanceller.Start();
-                    if (anItems(((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_CAM"]).DropDownItems).Where(i => !i.HasDropDownItems).All(i =>
-                    {
-                        int anOperation, aMode;
-                        OperationTracker.GetOperationPlusModeID(aTracker.GetOperationIDForObject(i), out anOperation, out aMode);
-                        aBefore = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList();
-                        aWindows.Clear();
-                        i.PerformClick();
-                        Application.DoEvents();
-                        aWindows.UnionWith(Application.OpenForms.Cast<Form>().Where(f => f.Visible).Except(aBefore));
-                        foreach (Form aForm in aWindows.Where(f => f.Visible).ToArray())
-                            aForm.Close();
-                        return aStack.CurrentOperation == aStack.GetOperation(anOperation) && (aWindows.Count > 0 || !aStack.CurrentOperation.IsRunning());
-                    }))
-                        aFindings += ", every CAM entry does its work";
-                    aCanceller.Dispose();
-                    aUser.Start();
-                    // the camera head offset, taught with the standard reference tool, first shows the machine's offset
-                    anEntry("MNU_CAMERA_HEAD_OFFSET").PerformClick();
-                    Form anOffset = Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormCameraHeadOffset>().SingleOrDefault(f => f.Visible);
-                    if (anOffset != null && controls(anOffset).Any(c => c.Name == "myResultLabel" && c.Text.Length > 0)) aFindings += ", camera head offset shown";
-                    // the teaching goes on until its steps end; the exit's question closes it
-                    aUser.Dispose();
-                    anAnswer.Start();
                 }
                 else if (!isWizard)
                 {

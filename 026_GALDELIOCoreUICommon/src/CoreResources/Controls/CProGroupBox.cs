@@ -27,7 +27,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         public string LocKey { get; set; }
         public string LanguageKey { get { return LocKey; } set { LocKey = value; } }
         public string LookupKey { get { return LocKey; } set { LocKey = value; } }
-        public bool IsLocalizable { get; set; }
+        public bool IsLocalizable { get; set; } = true;
         public bool IsLocalized { get; set; }
         public bool AutoTranslate { get; set; }
 
@@ -37,7 +37,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         public bool LocalizeObject(object theContext)
         {
             if (!IsLocalizable || string.IsNullOrEmpty(LocKey)) return false;
-            Text = CoreTranslation.GetTranslation(LocKey, theContext);
+            Text = CoreTranslation.GetTranslation(LocKey, theContext, Text);
             return true;
         }
 
