@@ -97,8 +97,8 @@ namespace GALDELIO.Pritalio.UI
          get
          {
             Material material = UILogicController.InstanceRP.ToolLibrary.ToolDataHandler.FindMaterial(Common.Machines.Constants.NewSettings3D.config_3d_material_name);
-            // When the configured material is not in the library, this falls back to PRESSPAN,
-            // which can itself be null.
+            // When the configured material is not in the library, this falls back to the default
+            // material.
             return (material == null) ? defaultMaterial : material;
          }
       }
@@ -114,7 +114,10 @@ namespace GALDELIO.Pritalio.UI
       {
          get
          {
-            return UILogicController.InstanceRP.ToolLibrary.ToolDataHandler.FindMaterial(StandardMaterials.PRESSPAN);
+            // PRESSPAN is no material of the tool library (024 knows no GUID for it): the process
+            // material is then FR4, as connecting sets it when none is set.
+            return UILogicController.InstanceRP.ToolLibrary.ToolDataHandler.FindMaterial(StandardMaterials.PRESSPAN)
+               ?? UILogicController.InstanceRP.ToolLibrary.ToolDataHandler.FindMaterial(StandardMaterials.FR4);
          }
       }
       #endregion
@@ -126,7 +129,7 @@ namespace GALDELIO.Pritalio.UI
          get
          {
             // An explicitly set valid material wins. Otherwise welding and cutting machines come
-            // first, then machines with a laser head, then the PRESSPAN standard material.
+            // first, then machines with a laser head, then the default material (PRESSPAN, else FR4).
             if (Material.IsValid(myActualMaterial))
                return myActualMaterial;
             if (needsWeldingMaterialAsDefault())
