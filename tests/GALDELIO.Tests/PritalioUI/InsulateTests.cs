@@ -12,7 +12,7 @@ using CoreController = GALDELIO.Core.UI.UILogicController;
 
 namespace GALDELIO.Tests.PritalioUI
 {
-    /// <summary>Isolation milling, the technology dialog's first step: the copper layer with the cutter the tool library offers for the material.</summary>
+    /// <summary>Isolation milling, the technology dialog's first step: the copper layer with the cutter the shipped tool library offers for the material.</summary>
     public class InsulateTests
     {
         /// <summary>A user tool library holding, beside the shipped tools, a standard tool for the board material (as the end mill's class and task).</summary>
@@ -35,7 +35,7 @@ namespace GALDELIO.Tests.PritalioUI
         public void TheCopperLayerIsInsulatedWithTheCutterIntoOneInsulationGroupAndTheStepIsReportedAndUndoable()
         {
             int aCopper;
-            using (var aDocument = TechDialogTests.Board(out aCopper, LibraryWith("UniversalCutter_36mm_02mm", (int)GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType.EngravingCutter, "Cutter 0.2 mm", "0.2")))
+            using (var aDocument = TechDialogTests.Board(out aCopper))
             {
                 object aTool = null;
                 var aTimer = new Timer { Interval = 50 };
@@ -54,7 +54,7 @@ namespace GALDELIO.Tests.PritalioUI
                 CoreController.OperationStack.StartOperation((int)OperationID.TechDialog);
                 aTimer.Dispose();
 
-                Assert.Equal("Cutter 0.2 mm", aTool.ToString());
+                Assert.Equal("Universal cutter 0.2 mm", aTool.ToString());
                 int aGroup = aDocument.GetObjects(ObjectType.ToolpathGroup).Single();
                 Assert.Equal("Insulation", aDocument.GetObjectName(aGroup));
                 Assert.True(aDocument.HasUndos());

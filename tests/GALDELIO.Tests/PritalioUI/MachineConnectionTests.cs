@@ -109,7 +109,7 @@ namespace GALDELIO.Tests.PritalioUI
                 {
                     aSpots[0].Position = new GALDELIO.Core.Utility.Point2D(20, 300);
                     aSpots[1].Position = new GALDELIO.Core.Utility.Point2D(40, 300);
-                    aTools.CreateToolInstance(aTools.GetAvailableToolClasses().First(), out anInstance);
+                    aTools.CreateToolInstance(aTools.GetAvailableToolClasses().First(c => c.Name == "End mill 1.0 mm"), out anInstance);
                     int aChoices = 0;
                     using (var aUser = new Timer { Interval = 200 })
                     {

@@ -247,7 +247,7 @@ namespace GALDELIO.Tests.PritalioUI
                 aDocumentSet(aController, new GALDELIO.Core.Utility.EventArgs.DocumentEventArgs(aDocument));
                 var aDatas = aController.ProcessDatas;
                 int aPhase = aDatas.PhaseModel.CreatePhase("Milling top", 23, false, true);
-                var aClass = aController.ToolLibrary.ToolDataHandler.GetAvailableToolClasses().First();
+                var aClass = aController.ToolLibrary.ToolDataHandler.GetAvailableToolClasses().First(c => c.Name == "End mill 1.0 mm");
                 aToolName = aClass.Name;
                 int aTool = aDatas.ToolModel.CreateTool(aClass);
                 aDatas.ToolpathModel.CreateToolpath(aPhase, aTool, new List<Toolpath2DElement> { new Toolpath2DElement(new Point2D(10, 10), new Point2D(14, 10), Toolpath2DElementType.TypeSegment),

@@ -55,7 +55,7 @@ namespace GALDELIO.Tests.PritalioUI
                 Assert.Equal(5, aReport.Messages.Select(m => m.Group).Distinct().Count());
                 // the steps that were off are reported as not processed, the others with their findings
                 Assert.Equal(2, aReport.Messages.Count(m => m.Type == MSG_TYPE.MSG_INFORM));
-                Assert.Contains(aReport.Messages, m => m.Text != null && m.Text.Contains(Strings.sMessageOP_NoPrimaryTool));
+                Assert.Contains(aReport.Messages, m => m.Text != null && m.Text.Contains(Strings.tbMessageOP_NoSourceObject));
                 aReport.Close();
             }
         }
