@@ -146,6 +146,28 @@ namespace GALDELIO.Tests.Start
             Assert.Equal(Machine + "finished, disconnected, exit", start(false, theMachineJob: "process"));
         }
 
+        /// <summary>
+        /// With a Gerber board imported on the connected machine, CAM > Technology dialog confirmed makes the isolation
+        /// toolpath of its layer with the shipped universal cutter (before, the library held none); every other CAM entry
+        /// shows its window or ends its operation.
+        /// </summary>
+        [Fact]
+        public void TheTechnologyDialogIsolatesTheImportedBoardWithTheShippedCutterAndEveryOtherCamEntryDoesItsWork()
+        {
+            Assert.Equal(Machine + "isolation toolpath, every CAM entry does its work, disconnected, exit", start(false, theMachineJob: "technology"));
+        }
+
+        /// <summary>
+        /// On the connected machine (its camera a head of its own): View > Camera view shows the camera window, Machine >
+        /// Camera > Spiral search reports its search, Machine > Alignment stores its parameters and Machine > Camera head
+        /// offset shows the untaught machine's offset (its teaching then waits for the reference tool, and the exit ends it).
+        /// </summary>
+        [Fact]
+        public void TheCameraViewSpiralSearchAlignmentAndCameraHeadOffsetEndInTheirResults()
+        {
+            Assert.Equal(Machine + "camera view, spiral search result, alignment stored, camera head offset shown, exit", start(false, theMachineJob: "camera"));
+        }
+
         private const string Machine = "initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, no choice, VIRTUAL shown, connected, ";
 
         private static string start(bool withBoard, bool withImport = false, bool withFirstStart = false, bool withViews = false, bool theWizard = false,
@@ -318,6 +340,13 @@ namespace GALDELIO.Tests.Start
                         else aForm.DialogResult = DialogResult.OK;
                     }
                     else if (aForm is GALDELIO.Pritalio.UI.Wizard.FormPPWizard) { isWizard = true; aForm.DialogResult = DialogResult.Cancel; }
+                    else if (aForm is GALDELIO.Pritalio.UI.FormTechDialog aTechnology)
+                    {
+                        // the technology dialog isolates the board's layer (the document's one layer), chosen in its source list
+                        if (!aForm.Visible) continue;
+                        ((GALDELIO.Pritalio.UI.FormInsulateBase)aTechnology.InsulationBaseDialog).SourceObjectID = GALDELIO.Core.UI.UILogicController.Document.GetObjects(ObjectType.Layer).Single();
+                        aForm.DialogResult = DialogResult.OK;
+                    }
                     else if (aForm.GetType().Name == "DialogForm")
                     {
                         if (!aForm.Visible) continue;
@@ -383,6 +412,17 @@ namespace GALDELIO.Tests.Start
                 Func<ToolStripItemCollection, IEnumerable<ToolStripItem>> anEntries = null;
                 anEntries = theItems => theItems.OfType<ToolStripMenuItem>().SelectMany(i => i.HasDropDownItems ? anEntries(i.DropDownItems) : new[] { i });
                 if (anEntries(aFrame.MainMenuStrip.Items).All(i => aTracker.GetOperationIDForObject(i) >= 0)) aFindings += ", menu";
+                int anImport = aTracker.GetOperationIDForObject(((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_FILE"]).DropDownItems["MNU_IMPORT"]);
+                var aStack = GALDELIO.Core.UI.UILogicController.OperationStack;
+                Func<string> importGerber = () =>
+                {
+                    string aFile = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".gbr");
+                    File.WriteAllText(aFile, "%FSLAX24Y24*%\n%MOIN*%\n%ADD10C,0.010*%\nD10*\nX0Y0D02*\nX1000Y0D01*\nM02*\n");
+                    aStack.StartOperation(anImport, new GALDELIO.CPro2DBase.UI.OperationImport.QuietModeParams(
+                        new GALDELIO.CPro2DBase.UI.OperationImport.QuietModeParams.ImportFileDefinition { FileName = aFile }));
+                    File.Delete(aFile);
+                    return aFile;
+                };
                 // the import File > Import starts, given a Gerber file as its dialog takes one: the file's group and layer
                 // come into the document, as one step the user can undo
                 if ((bool)AppDomain.CurrentDomain.GetData("import"))
@@ -393,13 +433,7 @@ namespace GALDELIO.Tests.Start
                     foreach (Form aForm in Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().ToArray())
                         aForm.CancelButton.PerformClick();
                     Application.DoEvents();
-                    string aGerber = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".gbr");
-                    File.WriteAllText(aGerber, "%FSLAX24Y24*%\n%MOIN*%\n%ADD10C,0.010*%\nD10*\nX0Y0D02*\nX1000Y0D01*\nM02*\n");
-                    int anImport = aTracker.GetOperationIDForObject(((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_FILE"]).DropDownItems["MNU_IMPORT"]);
-                    var aStack = GALDELIO.Core.UI.UILogicController.OperationStack;
-                    aStack.StartOperation(anImport, new GALDELIO.CPro2DBase.UI.OperationImport.QuietModeParams(
-                        new GALDELIO.CPro2DBase.UI.OperationImport.QuietModeParams.ImportFileDefinition { FileName = aGerber }));
-                    File.Delete(aGerber);
+                    string aGerber = importGerber();
                     IDocument anImported = GALDELIO.Core.UI.UILogicController.Document;
                     if (aStack.GetOperation(anImport).ExecutionStatus == ExecutionStatus.COMMITTED && anImported.HasUndos()
                         && anImported.GetObjects(ObjectType.GroupObject).Any(g => anImported.GetObjectName(g) == Path.GetFileName(aGerber))
@@ -487,6 +521,82 @@ namespace GALDELIO.Tests.Start
                         {
                             anUndo();
                         }
+                    }
+                    else if (aMachineJob == "technology")
+                    {
+                        // with a Gerber board imported and the tool library's machine type set to the shipped tasks' (as CAM >
+                        // Tool library sets it: the start's filter names no spindle), CAM > Technology dialog isolates the
+                        // board's layer with the shipped universal cutter
+                        importGerber();
+                        GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = GALDELIO.Core.ToolLibrary.PritalioMachineType.PritalioMachineType_S103;
+                        var aCam = (ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_CAM"];
+                        aCam.DropDownItems["MNU_TECHNOLOGY_DIALOG"].PerformClick();
+                        IDocument aBoardDocument = GALDELIO.Core.UI.UILogicController.Document;
+                        Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormReport>().Single().Close();
+                        if (aBoardDocument.GetObjects(ObjectType.ToolpathGroup).Any(g => aBoardDocument.GetObjectName(g) == "Insulation")) aFindings += ", isolation toolpath";
+                        // every other entry of the CAM menu shows a window or ends its operation (with its result or a message):
+                        // none only starts an operation that another part drives; the windows it shows are cancelled
+                        anAnswer.Stop();
+                        var aWindows = new HashSet<Form>();
+                        var aBefore = new List<Form>();
+                        var aCanceller = new Timer { Interval = 300 };
+                        aCanceller.Tick += (s, e) =>
+                        {
+                            foreach (Form aForm in Application.OpenForms.Cast<Form>().Where(f => f.Visible).Except(aBefore).ToArray())
+                            {
+                                aWindows.Add(aForm);
+                                aForm.DialogResult = DialogResult.Cancel;
+                            }
+                        };
+                        aCanceller.Start();
+                        Func<ToolStripItemCollection, IEnumerable<ToolStripMenuItem>> anItems = null;
+                        anItems = theItems => theItems.OfType<ToolStripMenuItem>().SelectMany(i => i.HasDropDownItems ? anItems(i.DropDownItems) : new[] { i });
+                        if (anItems(aCam.DropDownItems).Where(i => i.Name != "MNU_TECHNOLOGY_DIALOG").All(i =>
+                        {
+                            int anOperation, aMode;
+                            OperationTracker.GetOperationPlusModeID(aTracker.GetOperationIDForObject(i), out anOperation, out aMode);
+                            aBefore = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList();
+                            aWindows.Clear();
+                            i.PerformClick();
+                            Application.DoEvents();
+                            aWindows.UnionWith(Application.OpenForms.Cast<Form>().Where(f => f.Visible).Except(aBefore));
+                            foreach (Form aForm in aWindows.Where(f => f.Visible).ToArray())
+                                aForm.Close();
+                            return aStack.CurrentOperation == aStack.GetOperation(anOperation) && (aWindows.Count > 0 || !aStack.CurrentOperation.IsRunning());
+                        }))
+                            aFindings += ", every CAM entry does its work";
+                        aCanceller.Dispose();
+                        anAnswer.Start();
+                    }
+                    else if (aMachineJob == "camera")
+                    {
+                        Func<ToolStripItemCollection, IEnumerable<ToolStripMenuItem>> anItems = null;
+                        anItems = theItems => theItems.OfType<ToolStripMenuItem>().SelectMany(i => new[] { i }.Concat(anItems(i.DropDownItems)));
+                        Func<string, ToolStripMenuItem> anEntry = theName => anItems(aFrame.MainMenuStrip.Items).First(i => i.Name == theName);
+                        // View > Camera view shows the camera window and closes it; a layout set with the camera connected opens it
+                        anEntry("MNU_CAMERA_VIEW").PerformClick();
+                        bool aShown = aFrame.CameraViewFrame.Visible;
+                        anEntry("MNU_CAMERA_VIEW").PerformClick();
+                        bool aClosed = !aFrame.CameraViewFrame.IsOpen;
+                        anEntry("MNU_LAYOUT_STANDARD").PerformClick();
+                        if (aShown && aClosed && aFrame.CameraViewFrame.IsOpen) aFindings += ", camera view";
+                        // the spiral search, started in its dialog, reports what it found (on the stand-in's blank frames: nothing)
+                        anEntry("MNU_SPIRAL_SEARCH").PerformClick();
+                        Form aSearch = Application.OpenForms.OfType<GALDELIO.CPro2DBase.Machines.Alignment.SpiralSearchDialog>().Single();
+                        ((Button)aSearch.Controls.Find("buttonStart", true)[0]).PerformClick();
+                        for (var aStart = DateTime.Now; !aTexts.Any(t => t.Contains("Found:")) && DateTime.Now - aStart < TimeSpan.FromSeconds(60); System.Threading.Thread.Sleep(20))
+                            Application.DoEvents();
+                        if (aTexts.Any(t => t.Contains("Found: False"))) aFindings += ", spiral search result";
+                        aSearch.Close();
+                        // the alignment's dialog confirmed stores its parameters
+                        anEntry("MNU_ALIGNMENT").PerformClick();
+                        ((Button)Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormAlignment>().Single(f => f.Visible).Controls.Find("myOkBtn", true)[0]).PerformClick();
+                        if (aStack.GetOperation((int)GALDELIO.Pritalio.UI.OperationID.Alignment).ExecutionStatus == ExecutionStatus.COMMITTED) aFindings += ", alignment stored";
+                        // the camera head offset's teaching (the standard reference tool taken) first shows the machine's offset
+                        anEntry("MNU_CAMERA_HEAD_OFFSET").PerformClick();
+                        Form anOffset = Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormCameraHeadOffset>().SingleOrDefault(f => f.Visible);
+                        if (anOffset != null && controls(anOffset).Any(c => c.Name == "myResultLabel" && c.Text.Length > 0)) aFindings += ", camera head offset shown";
+                        // its teaching then waits for the reference tool in the clamp, and stays current until the exit ends it
                     }
                     ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_CONNECT"].PerformClick();
                     ((Button)aConnection.Controls.Find("myApplyBtn", true)[0]).PerformClick();
