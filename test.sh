@@ -12,6 +12,9 @@ runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.conso
 # there lie beside the executable (Application.ExecutablePath) as they do beside GALDELIO.exe.
 out=tests/GALDELIO.Tests/bin/Release/net48
 cp -u "$(dirname "$runner")"/* "$out"/
+# The tests get a temporary folder of their own: the file dialogs they open list it (Mono fails to draw the list of a crowded folder)
+export TMPDIR="$(mktemp -d)"
+trap 'rm -rf "$MONO_REGISTRY_PATH" "$TMPDIR"' EXIT
 xvfb-run -a -n $((100 + RANDOM % 5000)) mono "$out/xunit.console.exe" "$out/GALDELIO.Tests.dll" -noshadow -parallel none -xml tests/results.xml
 python3 - <<'PY'
 import xml.etree.ElementTree as ET
