@@ -746,9 +746,10 @@ namespace GALDELIO.Tests.Start
             }
             finally
             {
-                anAnswer.Dispose();
+                // the answers go on while the forms are disposed: a dialog that a disposal opens is answered too
                 foreach (Form aForm in Application.OpenForms.Cast<Form>().ToArray())
                     aForm.Dispose();
+                anAnswer.Dispose();
                 AppDomain.CurrentDomain.SetData("findings", aFindings);
                 if (aBoard != null) File.Delete(aBoard);
             }
