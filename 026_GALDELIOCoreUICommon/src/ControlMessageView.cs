@@ -239,9 +239,16 @@ namespace GALDELIO.Core.UI.Common
 					if (myItemsToShow.Count > 0)
 					{
 						// addItems marshals to the UI thread with Invoke, which waits, so the list
-						// is not cleared until the control has read it.
-						myControl.addItems(myItemsToShow);
-						myItemsToShow.Clear();
+						// is not cleared until the control has read it. A view whose window is gone
+						// (closed between the loop's check and the Invoke) ends the loop at its check.
+						try
+						{
+							myControl.addItems(myItemsToShow);
+							myItemsToShow.Clear();
+						}
+						catch (InvalidOperationException) when (!myControl.IsHandleCreated)
+						{
+						}
 					}
 					// Period in milliseconds. The view passes 1000, so a new message shows up to
 					// about one second after AddMessage.
