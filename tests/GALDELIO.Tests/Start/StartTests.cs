@@ -409,8 +409,11 @@ namespace GALDELIO.Tests.Start
                 // once shown, the frame starts the automatic connection, whose dialog lists the machines
                 if (Application.OpenForms.Cast<Form>().Any(f => f is GALDELIO.Pritalio.UI.FormConnection)) aFindings += ", connection dialog";
                 // every entry of the main window's menu that opens no submenu is tied to an operation
-                Func<ToolStripItemCollection, IEnumerable<ToolStripItem>> anEntries = null;
+                Func<ToolStripItemCollection, IEnumerable<ToolStripMenuItem>> anEntries = null, anItems = null;
                 anEntries = theItems => theItems.OfType<ToolStripMenuItem>().SelectMany(i => i.HasDropDownItems ? anEntries(i.DropDownItems) : new[] { i });
+                // an item of the menu by its name, a submenu's too
+                anItems = theItems => theItems.OfType<ToolStripMenuItem>().SelectMany(i => new[] { i }.Concat(anItems(i.DropDownItems)));
+                Func<string, ToolStripMenuItem> anEntry = theName => anItems(aFrame.MainMenuStrip.Items).First(i => i.Name == theName);
                 if (anEntries(aFrame.MainMenuStrip.Items).All(i => aTracker.GetOperationIDForObject(i) >= 0)) aFindings += ", menu";
                 int anImport = aTracker.GetOperationIDForObject(((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_FILE"]).DropDownItems["MNU_IMPORT"]);
                 var aStack = GALDELIO.Core.UI.UILogicController.OperationStack;
@@ -549,9 +552,7 @@ namespace GALDELIO.Tests.Start
                             }
                         };
                         aCanceller.Start();
-                        Func<ToolStripItemCollection, IEnumerable<ToolStripMenuItem>> anItems = null;
-                        anItems = theItems => theItems.OfType<ToolStripMenuItem>().SelectMany(i => i.HasDropDownItems ? anItems(i.DropDownItems) : new[] { i });
-                        if (anItems(aCam.DropDownItems).Where(i => i.Name != "MNU_TECHNOLOGY_DIALOG").All(i =>
+                        if (anEntries(aCam.DropDownItems).Where(i => i.Name != "MNU_TECHNOLOGY_DIALOG").All(i =>
                         {
                             int anOperation, aMode;
                             OperationTracker.GetOperationPlusModeID(aTracker.GetOperationIDForObject(i), out anOperation, out aMode);
@@ -570,9 +571,6 @@ namespace GALDELIO.Tests.Start
                     }
                     else if (aMachineJob == "camera")
                     {
-                        Func<ToolStripItemCollection, IEnumerable<ToolStripMenuItem>> anItems = null;
-                        anItems = theItems => theItems.OfType<ToolStripMenuItem>().SelectMany(i => new[] { i }.Concat(anItems(i.DropDownItems)));
-                        Func<string, ToolStripMenuItem> anEntry = theName => anItems(aFrame.MainMenuStrip.Items).First(i => i.Name == theName);
                         // View > Camera view shows the camera window and closes it; a layout set with the camera connected opens it
                         anEntry("MNU_CAMERA_VIEW").PerformClick();
                         bool aShown = aFrame.CameraViewFrame.Visible;
@@ -635,9 +633,6 @@ namespace GALDELIO.Tests.Start
                 else if ((bool)AppDomain.CurrentDomain.GetData("views"))
                 {
                     Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single().CancelButton.PerformClick();
-                    Func<ToolStripItemCollection, IEnumerable<ToolStripMenuItem>> anItems = null;
-                    anItems = theItems => theItems.OfType<ToolStripMenuItem>().SelectMany(i => new[] { i }.Concat(anItems(i.DropDownItems)));
-                    Func<string, ToolStripMenuItem> anEntry = theName => anItems(aFrame.MainMenuStrip.Items).First(i => i.Name == theName);
                     // Edit > Selection filters starts the filter operation, whose entries then show every kind on;
                     // Texts switches the texts' kind (0x10) off
                     anEntry("MNU_SELECTION_FILTERS").PerformClick();
