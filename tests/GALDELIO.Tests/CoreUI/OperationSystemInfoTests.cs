@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.UI;
@@ -15,26 +14,20 @@ namespace GALDELIO.Tests.CoreUI
         {
             string aShownSystem = null;
             OperationSystemInfo anOperation = new OperationSystemInfo();
-            Thread aThread = new Thread(() =>
+            using (var aTimer = new System.Windows.Forms.Timer { Interval = 50 })
             {
-                using (var aTimer = new System.Windows.Forms.Timer { Interval = 50 })
+                aTimer.Tick += (s, e) =>
                 {
-                    aTimer.Tick += (s, e) =>
-                    {
-                        FormSystemInformation aForm = Application.OpenForms.OfType<FormSystemInformation>().FirstOrDefault(f => f.Visible);
-                        if (aForm == null) return;
-                        aTimer.Stop();
-                        ListView aList = (ListView)aForm.Controls.Find("mySystemInfoLv", true)[0];
-                        aShownSystem = aList.Items.Cast<ListViewItem>().First(i => i.Text == "OS").SubItems[1].Text;
-                        aForm.Close();
-                    };
-                    aTimer.Start();
-                    anOperation.Start();
-                }
-            });
-            aThread.SetApartmentState(ApartmentState.STA);
-            aThread.Start();
-            Assert.True(aThread.Join(TimeSpan.FromSeconds(30)), "the system information dialog was not closed");
+                    FormSystemInformation aForm = Application.OpenForms.OfType<FormSystemInformation>().FirstOrDefault(f => f.Visible);
+                    if (aForm == null) return;
+                    aTimer.Stop();
+                    ListView aList = (ListView)aForm.Controls.Find("mySystemInfoLv", true)[0];
+                    aShownSystem = aList.Items.Cast<ListViewItem>().First(i => i.Text == "OS").SubItems[1].Text;
+                    aForm.Close();
+                };
+                aTimer.Start();
+                anOperation.Start();
+            }
 
             Assert.Equal(Environment.OSVersion.ToString(), aShownSystem);
             Assert.Equal(OperationState.Inactive, anOperation.State);

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using GALDELIO.Core.UI.Common.CoreResources;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
@@ -10,18 +9,8 @@ namespace GALDELIO.Tests.UICommon
 {
     public class CProMessageBoxTests
     {
-        /// <summary>Shows a message box on a UI thread of its own and presses the named button of it once it is up.</summary>
+        /// <summary>Shows a message box and presses the named button of it once it is up.</summary>
         internal static DialogResult Answer(string theButton, Func<DialogResult> theShow)
-        {
-            var aResult = DialogResult.None;
-            var aThread = new Thread(() => aResult = answerHere(theButton, theShow));
-            aThread.SetApartmentState(ApartmentState.STA);
-            aThread.Start();
-            Assert.True(aThread.Join(TimeSpan.FromSeconds(30)), "the message box was not answered");
-            return aResult;
-        }
-
-        private static DialogResult answerHere(string theButton, Func<DialogResult> theShow)
         {
             using (var aTimer = new System.Windows.Forms.Timer { Interval = 50 })
             {
