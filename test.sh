@@ -15,7 +15,15 @@ cp -u "$(dirname "$runner")"/* "$out"/
 # The tests get a temporary folder of their own: the file dialogs they open list it (Mono fails to draw the list of a crowded folder)
 export TMPDIR="$(mktemp -d)"
 trap 'rm -rf "$MONO_REGISTRY_PATH" "$TMPDIR"' EXIT
-xvfb-run -a -n $((100 + RANDOM % 5000)) mono "$out/xunit.console.exe" "$out/GALDELIO.Tests.dll" -noshadow -parallel none -xml tests/results.xml
+# A whole run takes about three minutes. Mono's forms under Xvfb can, rarely, stop a run for good (a list view's paint
+# loop in the import's DoEvents was seen): a run that has not ended in 20 minutes prints its threads (SIGQUIT) and runs once more.
+for attempt in 1 2; do
+  status=0
+  find "$TMPDIR" -mindepth 1 -delete
+  timeout -s QUIT -k 30 1200 xvfb-run -a -n $((100 + RANDOM % 5000)) mono "$out/xunit.console.exe" "$out/GALDELIO.Tests.dll" -noshadow -parallel none -xml tests/results.xml || status=$?
+  [ "$status" = 124 ] || [ "$status" = 137 ] || break
+done
+[ "$status" = 0 ] || exit "$status"
 python3 - <<'PY'
 import xml.etree.ElementTree as ET
 a = ET.parse("tests/results.xml").getroot().find("assembly")
