@@ -12,15 +12,18 @@ runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.conso
 # there lie beside the executable (Application.ExecutablePath) as they do beside GALDELIO.exe.
 out=tests/GALDELIO.Tests/bin/Release/net48
 cp -u "$(dirname "$runner")"/* "$out"/
-# The tests get a temporary folder of their own: the file dialogs they open list it (Mono fails to draw the list of a crowded folder)
+# The tests get a temporary folder and a home folder of their own: the file dialogs they open list the folder that
+# Mono's last dialog chose (~/.mono/mwf_config), else the temporary one. The user's own last folder, a crowded /tmp with
+# pictures, stopped every run: Mono fails to draw a crowded list, and its thumbnail thread and the dialog's close wait on each other.
+tests_home="$(mktemp -d)"
 export TMPDIR="$(mktemp -d)"
-trap 'rm -rf "$MONO_REGISTRY_PATH" "$TMPDIR"' EXIT
+trap 'rm -rf "$MONO_REGISTRY_PATH" "$TMPDIR" "$tests_home"' EXIT
 # A whole run takes about three minutes. Mono's forms under Xvfb can, rarely, stop a run for good (a list view's paint
-# loop in the import's DoEvents was seen): a run that has not ended in 20 minutes prints its threads (SIGQUIT) and runs once more.
-for attempt in 1 2; do
+# loop in the import's DoEvents was seen): a run that has not ended in 10 minutes prints its threads (SIGQUIT) and runs again, at most three times.
+for attempt in 1 2 3; do
   status=0
-  find "$TMPDIR" -mindepth 1 -delete
-  timeout -s QUIT -k 30 1200 xvfb-run -a -n $((100 + RANDOM % 5000)) mono "$out/xunit.console.exe" "$out/GALDELIO.Tests.dll" -noshadow -parallel none -xml tests/results.xml || status=$?
+  find "$TMPDIR" "$tests_home" -mindepth 1 -delete
+  HOME="$tests_home" timeout -s QUIT -k 30 600 xvfb-run -a -n $((100 + RANDOM % 5000)) mono "$out/xunit.console.exe" "$out/GALDELIO.Tests.dll" -noshadow -parallel none -xml tests/results.xml || status=$?
   [ "$status" = 124 ] || [ "$status" = 137 ] || break
 done
 [ "$status" = 0 ] || exit "$status"
