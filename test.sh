@@ -20,11 +20,13 @@ export TMPDIR="$(mktemp -d)"
 trap 'rm -rf "$MONO_REGISTRY_PATH" "$TMPDIR" "$tests_home"' EXIT
 # A whole run takes about three minutes. Mono's forms under Xvfb can, rarely, stop a run for good (a list view's paint
 # loop in the import's DoEvents was seen): a run that has not ended in 10 minutes prints its threads (SIGQUIT) and runs again, at most three times.
+# So does a run that Mono aborts (libgdiplus once freed a font twice as the process ended); Mono's crash report, which then hung, is left off.
+export MONO_DEBUG=no-gdb-backtrace
 for attempt in 1 2 3; do
   status=0
   find "$TMPDIR" "$tests_home" -mindepth 1 -delete
   HOME="$tests_home" timeout -s QUIT -k 30 600 xvfb-run -a -n $((100 + RANDOM % 5000)) mono "$out/xunit.console.exe" "$out/GALDELIO.Tests.dll" -noshadow -parallel none -xml tests/results.xml || status=$?
-  [ "$status" = 124 ] || [ "$status" = 137 ] || break
+  [ "$status" = 124 ] || [ "$status" = 134 ] || [ "$status" = 137 ] || break
 done
 [ "$status" = 0 ] || exit "$status"
 python3 - <<'PY'

@@ -579,8 +579,18 @@ namespace GALDELIO.Tests.Start
                         anEntry("MNU_LAYOUT_STANDARD").PerformClick();
                         if (aShown && aClosed && aFrame.CameraViewFrame.IsOpen) aFindings += ", camera view";
                         // the spiral search, started in its dialog, reports what it found (on the stand-in's blank frames: nothing)
+                        // (once, in CI, the first click showed no dialog: the run's output keeps the message view's newest lines, and
+                        // the user clicks again)
+                        Func<Form> aSearchDialog = () => Application.OpenForms.OfType<GALDELIO.CPro2DBase.Machines.Alignment.SpiralSearchDialog>().SingleOrDefault();
                         anEntry("MNU_SPIRAL_SEARCH").PerformClick();
-                        Form aSearch = Application.OpenForms.OfType<GALDELIO.CPro2DBase.Machines.Alignment.SpiralSearchDialog>().Single();
+                        if (aSearchDialog() == null)
+                        {
+                            Console.WriteLine("No spiral search dialog after the first click; operation " + aStack.CurrentOperation?.ID + " " + aStack.CurrentOperation?.ExecutionStatus + "; messages: "
+                                + string.Join(" | ", controls(aFrame).OfType<ListView>().SelectMany(l => Enumerable.Range(0, l.VirtualMode ? l.VirtualListSize : l.Items.Count).Select(n => l.Items[n])).Select(i => string.Join(" ", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(t => t.Text))).Take(10)));
+                            Application.DoEvents();
+                            anEntry("MNU_SPIRAL_SEARCH").PerformClick();
+                        }
+                        Form aSearch = aSearchDialog();
                         ((Button)aSearch.Controls.Find("buttonStart", true)[0]).PerformClick();
                         for (var aStart = DateTime.Now; !aTexts.Any(t => t.Contains("Found:")) && DateTime.Now - aStart < TimeSpan.FromSeconds(60); System.Threading.Thread.Sleep(20))
                             Application.DoEvents();
