@@ -581,7 +581,7 @@ namespace GALDELIO.Tests.Start
                         // the spiral search, started in its dialog, reports what it found (on the stand-in's blank frames: nothing)
                         // (once, in CI, the first click showed no dialog: the run's output keeps the message view's newest lines, and
                         // the user clicks again)
-                        Func<Form> aSearchDialog = () => Application.OpenForms.OfType<GALDELIO.CPro2DBase.Machines.Alignment.SpiralSearchDialog>().SingleOrDefault();
+                        Func<Form> aSearchDialog = () => Application.OpenForms.OfType<GALDELIO.CPro2DBase.Machines.Alignment.SpiralSearchDialog>().LastOrDefault();
                         anEntry("MNU_SPIRAL_SEARCH").PerformClick();
                         if (aSearchDialog() == null)
                         {
