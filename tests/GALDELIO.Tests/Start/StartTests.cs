@@ -11,7 +11,7 @@ using Xunit;
 
 namespace GALDELIO.Tests.Start
 {
-    public class StartTests
+    public partial class StartTests
     {
         /// <summary>
         /// The start runs in a domain of its own, as the program does in its process: the logic controller
