@@ -36,7 +36,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 // The dialog is built on the thread of theFormToInvoke, so later Invoke calls on
                 // m_MainDialog target that thread.
-                theFormToInvoke.Invoke(new Action(() => initDialog()));
+                ThreadSafeAccess.InvokeIfRequired(theFormToInvoke, () => initDialog());
                 if (m_Pritalio.Host == HostApplication.SetUpTool)
                 {
                     // Only under MachineService does a present camera option force the camera

@@ -96,6 +96,8 @@ namespace GALDELIO.Pritalio.Machines.Machine
                     createDefaultSettings(ref m_Settings);
                     m_ApplicationMainForm = null;
                 }
+                // The set-up steps this machine type allows (the set-up dialog and its steps read them).
+                initPossibleSetUpSteps();
             }
             catch(Exception ex)
             {

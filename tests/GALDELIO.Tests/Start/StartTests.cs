@@ -606,6 +606,8 @@ namespace GALDELIO.Tests.Start
                         if (anOffset != null && controls(anOffset).Any(c => c.Name == "myResultLabel" && c.Text.Length > 0)) aFindings += ", camera head offset shown";
                         // its teaching then waits for the reference tool in the clamp, and stays current until the exit ends it
                     }
+                    else if (aMachineJob == "setup")
+                        aFindings += machineSetup(aFrame);
                     ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_CONNECT"].PerformClick();
                     ((Button)aConnection.Controls.Find("myApplyBtn", true)[0]).PerformClick();
                     aConnection.CancelButton.PerformClick();
