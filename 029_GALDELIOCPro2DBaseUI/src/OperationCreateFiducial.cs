@@ -89,7 +89,7 @@ namespace GALDELIO.CPro2DBase.UI
 			// The mask copies are added after the silk-screen copies, and aMaskObjs stays separate
 			// so only those copies get resized.
 			aNewObjs.AddRange(aMaskObjs);
-			aRadius = UILogicController.PreferencesController.GetDoubleValue(null, 1035);
+			aRadius = UILogicController.PreferencesController.GetDoubleValue(CPCommon.SETTINGS_FIDUCIAL_DIAMETER, SettingsDiverse.SETTINGS_ID);
 
 			// The mask openings get three times the preference value used as the fiducial
 			// diameter, e.g. a value of 0.2 gives a 0.6 opening; silk-screen copies keep the
@@ -154,7 +154,7 @@ namespace GALDELIO.CPro2DBase.UI
 			anInputParams.OperationID = 1017;
 			// The same preference value that later sizes the mask openings, so the openings are
 			// always exactly three times this diameter.
-			anInputParams.Diameter = UILogicController.PreferencesController.GetDoubleValue(null, 1035);
+			anInputParams.Diameter = UILogicController.PreferencesController.GetDoubleValue(CPCommon.SETTINGS_FIDUCIAL_DIAMETER, SettingsDiverse.SETTINGS_ID);
 
 			return (anInputParams);
 		}

@@ -118,7 +118,7 @@ namespace GALDELIO.CPro2DBase.UI
         {
             OperationCreateFixedCircle.QuiteInputParams param = new OperationCreateFixedCircle.QuiteInputParams();
             param.OperationID = 1121;
-            double diameter = GALDELIO.Core.UI.UILogicController.PreferencesController.GetDoubleValue( null, 1035);
+            double diameter = GALDELIO.Core.UI.UILogicController.PreferencesController.GetDoubleValue( CPCommon.SETTINGS_FIDUCIAL_DIAMETER, SettingsDiverse.SETTINGS_ID);
             // The configured diameter is raised to at least 1.0 when it is smaller, so circles are
             // never created smaller than that, and a zero or negative setting becomes 1.0.
             param.Diameter = Math.Max( diameter, 1.0);

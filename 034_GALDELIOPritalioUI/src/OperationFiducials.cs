@@ -178,7 +178,7 @@ namespace GALDELIO.Pritalio.UI
 			myPointColor = Color.Green;
 			// Initial marker size comes from preferences. onToolChanged replaces it with the tool
 			// diameter when one is set.
-			myPointSize = ((GALDELIO.Core.UI.Common.PreferencesController)UILogicController.PreferencesController).GetDoubleValue(null, 1035);
+			myPointSize = ((GALDELIO.Core.UI.Common.PreferencesController)UILogicController.PreferencesController).GetDoubleValue(GALDELIO.CPro2DBase.UI.CPCommon.SETTINGS_FIDUCIAL_DIAMETER, GALDELIO.CPro2DBase.UI.SettingsDiverse.SETTINGS_ID);
 
 			initDataModelObjects();
 			// With no fiducial toolpath found, the ID is -1. The form then opens with a default

@@ -18,7 +18,6 @@ namespace GALDELIO.Pritalio.UI
         /// Fields start at zero or false and keep that value until readSettings finds a stored
         /// entry or the user edits the property.
         /// </summary>
-        double myDiameter;
         double myReadTopography_GridDistanceX_mm;
         double myReadTopography_GridDistanceY_mm;
 
@@ -43,8 +42,9 @@ namespace GALDELIO.Pritalio.UI
         LocalizedDisplayName("PR_DIAMETER_NAME", "GALDELIO.Pritalio.UI.SettingsDiverse")]
         public double FiducialDiameter
         {
-            get { return myDiameter; }
-            set { myDiameter = value; }
+            // the 2D base page's fiducial diameter, which the fiducial operations read
+            get { return base.FiducialDiameter; }
+            set { base.FiducialDiameter = value; }
         }
 
         /// <summary>
@@ -164,7 +164,6 @@ namespace GALDELIO.Pritalio.UI
             // Each key is read only when the store reports it present, so a missing key leaves the
             // current field value in place instead of overwriting it with whatever GetDoubleValue
             // returns for an absent entry.
-            if ((null != thePreferencesController) && thePreferencesController.IsValueFound(null, 1035))  myDiameter = thePreferencesController.GetDoubleValue(null, 1035);
             if ((null != thePreferencesController) && thePreferencesController.IsValueFound(null, 2019))  myReadTopography_GridDistanceX_mm = thePreferencesController.GetDoubleValue(null, 2019);
             if ((null != thePreferencesController) && thePreferencesController.IsValueFound(null, 2020))  myReadTopography_GridDistanceY_mm = thePreferencesController.GetDoubleValue(null, 2020);
             // Key 1038 is read as a boolean; WriteSettings stores the same key from the bool
@@ -191,7 +190,6 @@ namespace GALDELIO.Pritalio.UI
             // keys.
             base.WriteSettings(thePreferencesController);
 
-            if (null != thePreferencesController) thePreferencesController.SetValue(null, 1035, myDiameter);
             if (null != thePreferencesController) thePreferencesController.SetValue(null, 1038, IsCircularArcApprox);
             if (null != thePreferencesController) thePreferencesController.SetValue(null, 2008, MaxJoinablePinLength);
             if (null != thePreferencesController) thePreferencesController.SetValue(null, 2009, MaxCuttingLinkLength);

@@ -270,9 +270,8 @@ namespace GALDELIO.Tests.Start
                 if (Application.OpenForms.Cast<Form>().Any(f => f.Visible && f.GetType().Name == aJob.Form)) aFindings += ", " + aJob.Form;
             }
             // Fiducial drops down the fiducial layers and a new-layer entry, which makes a fiducial layer and opens the
-            // fixed circle's form on it, for a circle of the fiducial diameter the settings hold; closing the form ends
-            // the fiducial operation too
-            GALDELIO.Core.UI.UILogicController.PreferencesController.SetValue(null, (int)GALDELIO.CPro2DBase.UI.Parameter2DBase.FiducialDiameter, 0.5);
+            // fixed circle's form on it, for a circle of the fiducial diameter the settings hold (Settings > Options'
+            // default); closing the form ends the fiducial operation too
             var aFiducial = (ToolStripMenuItem)aCreate.DropDownItems["MNU_FIDUCIAL"];
             aCreate.ShowDropDown();
             aFiducial.ShowDropDown();
