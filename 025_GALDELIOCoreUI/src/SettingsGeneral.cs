@@ -65,11 +65,6 @@ namespace GALDELIO.Core.UI
         private SwitchState m_AutoSaveMode = SwitchState.Off;
 
         /// <summary>
-        /// Units of a page that keeps them apart from the culture modes (the 2D base layer's page).
-        /// </summary>
-        protected LengthUnits myUnits;
-
-        /// <summary>
         /// Name of the property an expression reads: f => f.Units gives "Units".
         /// </summary>
         protected static string GetPropertyName<T>(System.Linq.Expressions.Expression<Func<T, object>> theProperty)

@@ -31,13 +31,12 @@ namespace GALDELIO.CPro2DBase.UI
         [PropertyOrder(304)]
         public LengthUnits Units
         {
-            get { return myUnits; }
+            get { return base.Units; }
             set
             {
-                myUnits = value;
                 // The units are pushed to the application-wide unit system on every assignment,
-                // including reads from the preferences.
-                UnitSystem.SetUserUnits(myUnits);
+                // including reads from the preferences (the base page's setter does it).
+                base.Units = value;
             }
         }
 

@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using GALDELIO.Core.UI.Common;
 using Xunit;
 
 namespace GALDELIO.Tests.Start
@@ -27,6 +29,23 @@ namespace GALDELIO.Tests.Start
             if (aSetUp != null) { aFindings += ", machine setup shown"; aSetUp.Close(); }
             aService.Close();
             return aFindings;
+        }
+
+        /// <summary>
+        /// Settings > Options opened and cancelled: the units the status bar shows stay millimetres, which the general page
+        /// shows too (its own units began as metres, which opening the dialog applied and Cancel kept).
+        /// </summary>
+        private static string optionsKeepTheUnit(Form theFrame)
+        {
+            var anUnits = new List<GALDELIO.Core.Utility.LengthUnits> { GALDELIO.Core.Utility.UnitSystem.UserUnits.LengthUnit };
+            ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_SETTINGS"]).DropDownItems["MNU_OPTIONS"].PerformClick();
+            FormSettings anOptions = Application.OpenForms.OfType<FormSettings>().First(f => f.Visible);
+            anOptions.SettingsPanel.Tree.SelectedNode = anOptions.SettingsPanel.Tree.Nodes[0];
+            anUnits.Add(((GALDELIO.CPro2DBase.UI.SettingsGeneral)((PropertyGrid)anOptions.Controls.Find("PropertiesGrid", true)[0]).SelectedObject).Units);
+            anUnits.Add(GALDELIO.Core.Utility.UnitSystem.UserUnits.LengthUnit);
+            ((Button)anOptions.Controls.Find("myCancelBtn", true)[0]).PerformClick();
+            anUnits.Add(GALDELIO.Core.Utility.UnitSystem.UserUnits.LengthUnit);
+            return anUnits.All(u => u == GALDELIO.Core.Utility.LengthUnits.Millimeters) ? ", options keep mm" : ", options units " + string.Join("/", anUnits);
         }
     }
 }

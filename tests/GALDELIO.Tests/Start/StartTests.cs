@@ -65,7 +65,7 @@ namespace GALDELIO.Tests.Start
         public void TheUndoLevelsSetInSettingsOptionsAreShownThereAgainAfterARestart()
         {
             start(false, withOptions: true);
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, customize, new phase dialog whole, open lists boards, help file found, options show 20 undo levels, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, customize, new phase dialog whole, open lists boards, help file found, options keep mm, options show 20 undo levels, exit",
                 start(false, isAgain: true, withOptions: true));
         }
 
@@ -835,6 +835,7 @@ namespace GALDELIO.Tests.Start
                     // Settings > Options shows the undo levels kept in the settings and, answered with OK, keeps 20
                     if ((bool)AppDomain.CurrentDomain.GetData("options"))
                     {
+                        aFindings += optionsKeepTheUnit(aFrame);
                         ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_SETTINGS"]).DropDownItems["MNU_OPTIONS"].PerformClick();
                         FormSettings anOptions = Application.OpenForms.OfType<FormSettings>().First(f => f.Visible);
                         // the general page is the tree's node whose properties are the general settings
