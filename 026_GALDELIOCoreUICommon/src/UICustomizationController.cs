@@ -592,13 +592,19 @@ namespace GALDELIO.Core.UI.Common
 
 		public void CreateLayout(string theLayoutName)
 		{
+			// A layout saved again (the current one, when the customization closes) stays what it
+			// was: a default layout stays the default.
+			string aDefault = false.ToString(), aGroup = string.Empty, aText = string.Empty;
 			if (myLayouts.ContainsKey(theLayoutName))
 			{
+				aDefault = myLayouts[theLayoutName].Default;
+				aGroup = myLayouts[theLayoutName].Group;
+				aText = myLayouts[theLayoutName].Text;
 				myLayouts.Remove(theLayoutName);
 			}
 			// A new layout is non-default with no menu or toolbars, so Menu and Toolbars are null
 			// until set.
-			myLayouts[theLayoutName] = new LayoutGaldelio(false.ToString(), string.Empty, string.Empty);
+			myLayouts[theLayoutName] = new LayoutGaldelio(aDefault, aGroup, aText);
 		}
 
 		public string GetLayoutString(string theLayoutName)

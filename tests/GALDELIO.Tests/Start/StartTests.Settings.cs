@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
@@ -46,6 +47,19 @@ namespace GALDELIO.Tests.Start
             ((Button)anOptions.Controls.Find("myCancelBtn", true)[0]).PerformClick();
             anUnits.Add(GALDELIO.Core.Utility.UnitSystem.UserUnits.LengthUnit);
             return anUnits.All(u => u == GALDELIO.Core.Utility.LengthUnits.Millimeters) ? ", options keep mm" : ", options units " + string.Join("/", anUnits);
+        }
+
+        /// <summary>
+        /// View > Layouts names each layout once, also on a start after View > Customize was closed (it saved Standard as a
+        /// layout of the user's, which the next start listed beside the menu's own Standard).
+        /// </summary>
+        private static string layoutsListedOnce(Form theFrame)
+        {
+            Func<ToolStripItemCollection, IEnumerable<ToolStripMenuItem>> anItems = null;
+            anItems = theItems => theItems.OfType<ToolStripMenuItem>().SelectMany(i => new[] { i }.Concat(anItems(i.DropDownItems)));
+            var aLayouts = anItems(theFrame.MainMenuStrip.Items).First(i => i.Name == "ToolStripMenuItemViewDesignsLayout")
+                .DropDownItems.OfType<ToolStripMenuItem>().Select(i => i.Text).ToList();
+            return aLayouts.Contains("Standard") && aLayouts.Distinct().Count() == aLayouts.Count ? ", layouts listed once" : ", layouts " + string.Join("/", aLayouts);
         }
     }
 }

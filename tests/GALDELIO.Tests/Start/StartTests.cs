@@ -29,7 +29,7 @@ namespace GALDELIO.Tests.Start
         {
             // the first start's template dialog stores the default template, from which a later start makes its document quietly
             start(false);
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, board opened with its group, connection dialog, menu, customize, new phase dialog whole, open lists boards, help file found, board among recent projects, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, board opened with its group, connection dialog, menu, customize, new phase dialog whole, open lists boards, help file found, board among recent projects, layouts listed once, exit",
                 start(true, isAgain: true));
         }
 
@@ -853,6 +853,7 @@ namespace GALDELIO.Tests.Start
                     {
                         ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_FILE"]).DropDownItems["MNU_NEW"].PerformClick();
                         if (aRecentFiles != null && aRecentFiles.SequenceEqual(new[] { Path.GetFileName(aBoard) })) aFindings += ", board among recent projects";
+                        aFindings += layoutsListedOnce(aFrame);
                     }
                 }
                 // File > Exit in the main window's menu starts the exit operation, which closes the frame (in demo mode
