@@ -198,6 +198,8 @@ namespace GALDELIO.CPro2DBase.UI
          myFaultMonitorCtrl = new FaultMonitorController((Core.FaultMonitor.FaultMonitorViewPanel)aFormMainFrame.FaultMonitorViewFrame.FaultMonitorPanel);
          // The fault monitor starts hidden and is shown only when it is needed.
          myFaultMonitorCtrl.Visible = false;
+         // The exit closes the fault monitor: it saves its faults and archives them when auto archiving is on.
+         ((OperationExit)myOperationStack.GetOperation((int)GALDELIO.Core.UI.OperationID.ApplicationExit)).Exiting += myFaultMonitorCtrl.ShutDown;
 
          SetViewHandler(ViewType.GeometryList, CreateViewHandler(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(96958), this));
          SetViewHandler(ViewType.MachView, CreateViewHandler(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(96996), this));

@@ -61,5 +61,16 @@ namespace GALDELIO.Tests.Start
                 .DropDownItems.OfType<ToolStripMenuItem>().Select(i => i.Text).ToList();
             return aLayouts.Contains("Standard") && aLayouts.Distinct().Count() == aLayouts.Count ? ", layouts listed once" : ", layouts " + string.Join("/", aLayouts);
         }
+
+        /// <summary>
+        /// Once File > Exit has ended the program, its fault monitor is closed (its faults saved, and archived where auto
+        /// archiving is on): its store answers no more. Nothing closed it before.
+        /// </summary>
+        private static string faultMonitorClosed()
+        {
+            long aCount = -1;
+            return GALDELIO.CPro2DBase.UI.UILogicController.Instance2DBase.FaultMonitor.GetTypeCount(GALDELIO.Core.Client.IContracts.Enumerations.Type.InfoType.Error, false, false, ref aCount)
+                != GALDELIO.Core.Client.IContracts.Enumerations.Result.Ok ? ", fault monitor closed" : "";
+        }
     }
 }

@@ -43,7 +43,7 @@ namespace GALDELIO.Tests.Start
         [Fact]
         public void ViewFaultMonitorShowsTheFaultMonitorOnItsStoreMadeFromTheShippedSettings()
         {
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, fault monitor, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, fault monitor, exit, fault monitor closed",
                 start(false, theFaultMonitor: true));
         }
 
@@ -861,6 +861,7 @@ namespace GALDELIO.Tests.Start
                 GALDELIO.Core.UI.UILogicController.Document?.SetModified(true);
                 ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_FILE"]).DropDownItems["MNU_EXIT"].PerformClick();
                 if (aFrame.IsDisposed) aFindings += ", exit";
+                if ((bool)AppDomain.CurrentDomain.GetData("faults")) aFindings += faultMonitorClosed();
             }
             finally
             {
