@@ -220,7 +220,7 @@ namespace GALDELIO.Core.UI
 		{
 			Control lCtrl = UILogicController.MainFrame.GetView(ViewType.LAYER_VIEW);
 			if (lCtrl is ViewFrameLayer lFrame)
-				lFrame.Visible = true;
+				lFrame.Open();
 		}
 
 		private void deleteObjects(IList<int> theObjectIDs)

@@ -72,5 +72,12 @@ namespace GALDELIO.Tests.Start
             return GALDELIO.CPro2DBase.UI.UILogicController.Instance2DBase.FaultMonitor.GetTypeCount(GALDELIO.Core.Client.IContracts.Enumerations.Type.InfoType.Error, false, false, ref aCount)
                 != GALDELIO.Core.Client.IContracts.Enumerations.Result.Ok ? ", fault monitor closed" : "";
         }
+
+        /// <summary>The layer view's tab is in front (once the question whether to show the new layer is answered OK, it stayed behind).</summary>
+        private static string layerViewInFront(Control theLayers)
+        {
+            var aPage = theLayers.Parent as TabPage;
+            return aPage != null && ((TabControl)aPage.Parent).SelectedTab == aPage ? ", layer view in front" : "";
+        }
     }
 }

@@ -87,7 +87,7 @@ namespace GALDELIO.Tests.Start
         [Fact]
         public void EditSwitchesASelectionFiltersKindAndTheViewMenuShowsTheLayerViewAndRestoresASavedLayout()
         {
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, selection filter, layer view, new layer question, custom layout, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, selection filter, layer view, new layer question, layer view in front, custom layout, exit",
                 start(false, false, false, true));
         }
 
@@ -664,6 +664,7 @@ namespace GALDELIO.Tests.Start
                     int anAsked = aQuestions.Count;
                     aLayers.Toolstrip.Items["myNewLayerBtn"].PerformClick();
                     if (aQuestions.Count == anAsked + 1 && aQuestions.Last().Contains("The new layer")) aFindings += ", new layer question";
+                    aFindings += layerViewInFront(aLayers);
                     // a layout saved in View > Customize, with the layer view open, comes back from its entry in View > Layouts
                     anEntry("MNU_CUSTOMIZE").PerformClick();
                     Form aCustomize = Application.OpenForms.Cast<Form>().First(f => f is GALDELIO.Core.UI.FormUICustomization && f.Visible);
