@@ -67,11 +67,11 @@ namespace GALDELIO.Core.UI.Common
 		{
 			// The title-bar closer maps to Close when that button is configured, otherwise to
 			// Cancel; with neither configured the press raises no event.
-			if (myButtons.Contains(DialogButtons.Close.ToString()) == true)
+			if (hasButton(DialogButtons.Close) == true)
 			{
 				this.onClosePressed(this, theArgs);
 			}
-			else if (myButtons.Contains(DialogButtons.Cancel.ToString()) == true)
+			else if (hasButton(DialogButtons.Cancel) == true)
 			{
 				this.onCancelPressed(this, theArgs);
 
@@ -123,12 +123,12 @@ namespace GALDELIO.Core.UI.Common
 			{
 				// Enter prefers Ok over Apply, matching the AcceptButton choice in updateButtons;
 				// Handled is set so the base key handling does not see the key a second time.
-				if (myButtons.Contains(DialogButtons.Ok.ToString()) == true)
+				if (hasButton(DialogButtons.Ok) == true)
 				{
 					e.Handled = true;
 					this.onOkPressed(this, System.EventArgs.Empty);
 				}
-				else if (myButtons.Contains(DialogButtons.Apply.ToString()) == true)
+				else if (hasButton(DialogButtons.Apply) == true)
 				{
 					e.Handled = true;
 					this.onApplyPressed(this, System.EventArgs.Empty);
@@ -464,6 +464,11 @@ namespace GALDELIO.Core.UI.Common
 		}
 		#endregion
 
+		private bool hasButton(DialogButtons theButton)
+		{
+			return myButtons.IndexOf(theButton.ToString(), StringComparison.OrdinalIgnoreCase) >= 0;
+		}
+
 		private void updateButtons()
 		{
 			this.SuspendLayout();
@@ -471,19 +476,19 @@ namespace GALDELIO.Core.UI.Common
 			// check if the buttons is defined at all
 			if (String.IsNullOrEmpty(this.myButtons) == false)
 			{
-				// Matching is a substring test on the configured text, so any string containing a
-				// button name shows that button; an empty or null string leaves visibility and
-				// accept/cancel buttons unchanged.
-				this.myOkBtn.Visible = myButtons.Contains(DialogButtons.Ok.ToString());
-				this.myCancelBtn.Visible = myButtons.Contains(DialogButtons.Cancel.ToString());
-				this.myApplyBtn.Visible = myButtons.Contains(DialogButtons.Apply.ToString());
-				this.myCloseBtn.Visible = myButtons.Contains(DialogButtons.Close.ToString());
+				// Matching is a substring test on the configured text, whatever its case ("OK;Cancel;",
+				// "Ok Cancel"), so any string containing a button name shows that button; an empty or
+				// null string leaves visibility and accept/cancel buttons unchanged.
+				this.myOkBtn.Visible = hasButton(DialogButtons.Ok);
+				this.myCancelBtn.Visible = hasButton(DialogButtons.Cancel);
+				this.myApplyBtn.Visible = hasButton(DialogButtons.Apply);
+				this.myCloseBtn.Visible = hasButton(DialogButtons.Close);
 
-				if (myButtons.Contains(DialogButtons.Ok.ToString()) == true)
+				if (hasButton(DialogButtons.Ok) == true)
 				{
 					this.AcceptButton = myOkBtn;
 				}
-				else if (myButtons.Contains(DialogButtons.Apply.ToString()) == true)
+				else if (hasButton(DialogButtons.Apply) == true)
 				{
 					this.AcceptButton = myApplyBtn;
 				}
@@ -492,11 +497,11 @@ namespace GALDELIO.Core.UI.Common
 					this.AcceptButton = null;
 				}
 
-				if (myButtons.Contains(DialogButtons.Cancel.ToString()) == true)
+				if (hasButton(DialogButtons.Cancel) == true)
 				{
 					this.CancelButton = myCancelBtn;
 				}
-				else if (myButtons.Contains(DialogButtons.Close.ToString()) == true)
+				else if (hasButton(DialogButtons.Close) == true)
 				{
 					this.CancelButton = myCloseBtn;
 				}

@@ -282,7 +282,7 @@ namespace GALDELIO.CPro2DBase.UI
             this.ClientSize = new System.Drawing.Size(363, 395);
             this.LocKey = "FRM_APERTURE_LIST";
             this.Name = "FormApertureList";
-            this.ShowDialogButtons = "CC";
+            this.ShowDialogButtons = "Close";
             this.myMainPanel.ResumeLayout(false);
             this.myUserBtnPanel.ResumeLayout(false);
             this.tableLayoutPanel1.ResumeLayout(false);

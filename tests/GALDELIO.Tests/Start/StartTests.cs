@@ -339,7 +339,7 @@ namespace GALDELIO.Tests.Start
                         if ((bool)AppDomain.CurrentDomain.GetData("wizard")) ((Button)aForm.Controls.Find("myWizardBtn", true)[0]).PerformClick();
                         else aForm.DialogResult = DialogResult.OK;
                     }
-                    else if (aForm is GALDELIO.Pritalio.UI.Wizard.FormPPWizard) { isWizard = true; aForm.DialogResult = DialogResult.Cancel; }
+                    else if (aForm is GALDELIO.Pritalio.UI.Wizard.FormPPWizard) { isWizard = cancelWizard(aForm); }
                     else if (aForm is GALDELIO.Pritalio.UI.FormTechDialog aTechnology)
                     {
                         // the technology dialog isolates the board's layer (the document's one layer), chosen in its source list
@@ -638,7 +638,7 @@ namespace GALDELIO.Tests.Start
                     if (aConnection != null) { aFindings += ", connect"; aConnection.CancelButton.PerformClick(); }
                     ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_EDIT"]).DropDownItems["MNU_APERTURE_LISTS"].PerformClick();
                     Form aLists = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "FormApertureList" && f.Visible);
-                    if (aLists != null) { aFindings += ", aperture lists"; ((Button)aLists.Controls.Find("myCloseBtn", true)[0]).PerformClick(); }
+                    if (aLists != null && closeApertureLists(aLists)) aFindings += ", aperture lists";
                 }
                 else if ((bool)AppDomain.CurrentDomain.GetData("views"))
                 {
