@@ -123,7 +123,7 @@ namespace GALDELIO.CPro2DBase.UI {
 					// The diameter shares row 6 with the center input. It is set after row 6 so
 					// its own flag decides its state, whatever CenterInput enabled.
 					bool isDiam = ( myLayoutParameters & GeomLayoutParametes.DiameterInput ) == GeomLayoutParametes.DiameterInput;
-					myLabelDiam.Enabled = myDiameter.Enabled = isDiam;
+					myLabelDiam.Visible = myDiameter.Visible = isDiam;
 
 					if ( isDiam ) {
 						// With a diameter, column 6 takes half the width. Without it, the column
@@ -147,13 +147,13 @@ namespace GALDELIO.CPro2DBase.UI {
 		}
 
 		void updateControls ( GeomLayoutParametes theParameter, int theRowIndex ) {
-			// A row is enabled only when every bit of theParameter is set in the layout, not just
-			// some of them.
+			// A row is shown only when every bit of theParameter is set in the layout, not just
+			// some of them; a hidden row takes no space.
 			bool enable = ( myLayoutParameters & theParameter ) == theParameter;
 
 			foreach ( Control aControl in myMainTableLayout.Controls ) {
 				if ( myMainTableLayout.GetRow ( aControl ) == theRowIndex ) {
-					aControl.Enabled = enable;
+					aControl.Visible = enable;
 				}
 			}
 		}

@@ -254,6 +254,9 @@ namespace GALDELIO.Tests.Start
                 var aForm = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormCreateGeomBase>().Single(f => f.Visible);
                 int aLayer = aForm.LayerID, aBefore = aLayers.GetReferencedObjects(aLayer).Count;
                 double aValue = 1;
+                // the rectangle's and circle's fields lie within their forms (the polyline's right column and Close reach
+                // past its form's greatest width while its buttons carry untranslated keys: they are seen in part)
+                bool isWhole = aJob.Name == "polyline" || aJob.Fields.Split(' ').All(f => reachable(find(aForm, f)));
                 foreach (string aField in aJob.Fields.Split(' '))
                     ((GALDELIO.Core.UI.Common.CoreResources.Controls.CProNumericUpDown)find(aForm, aField)).Value = aValue++;
                 // a polyline takes its typed segment with Set point
@@ -261,7 +264,7 @@ namespace GALDELIO.Tests.Start
                 // the user clicks the buttons the form shows
                 foreach (Button aButton in new[] { find(aForm, "myApplyBtn"), find(aForm, "myCloseBtn") }.Where(b => b.Visible))
                     aButton.PerformClick();
-                if (!aForm.Visible && aLayers.GetReferencedObjects(aLayer).Count == aBefore + 1) aFindings += ", " + aJob.Name;
+                if (isWhole && !aForm.Visible && aLayers.GetReferencedObjects(aLayer).Count == aBefore + 1) aFindings += ", " + aJob.Name;
             }
             foreach (var aJob in new[] { new { Entry = "MNU_TEXT", Form = "FormDefineText" }, new { Entry = "MNU_POLYGON_WITH_CUTOUTS", Form = "FormCreatePolygonWithCutouts" },
                 new { Entry = "MNU_COPPER_POURING", Form = "FormCreateCopperPouring" } })
@@ -279,10 +282,11 @@ namespace GALDELIO.Tests.Start
             aFiducial.DropDownItems.OfType<ToolStripMenuItem>().Single(i => Equals(i.Tag, -3)).PerformClick();
             aCreate.HideDropDown();
             var aCircle = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormCreateCircle>().Single(f => f.Visible);
+            bool isCircleWhole = new[] { "myCenterX", "myApplyBtn", "myCloseBtn" }.All(f => reachable(find(aCircle, f)));
             ((GALDELIO.Core.UI.Common.CoreResources.Controls.CProNumericUpDown)find(aCircle, "myCenterX")).Value = 5;
             ((Button)find(aCircle, "myApplyBtn")).PerformClick();
             ((Button)find(aCircle, "myCloseBtn")).PerformClick();
-            if (aLayers.GetLayersByTech(GALDELIO.Core.OCC.Common.LayerModel.TD_FIDUCIALS).Any(l => aLayers.GetReferencedObjects(l).Count == 1)
+            if (isCircleWhole && aLayers.GetLayersByTech(GALDELIO.Core.OCC.Common.LayerModel.TD_FIDUCIALS).Any(l => aLayers.GetReferencedObjects(l).Count == 1)
                 && !GALDELIO.Core.UI.UILogicController.OperationStack.GetOperation((int)GALDELIO.Core.UI.OperationID.CreateFiducial).IsRunning())
                 aFindings += ", fiducial";
             return aFindings;
