@@ -93,7 +93,7 @@ namespace GALDELIO.Pritalio.UI
 			this.SuspendLayout();
 			this.mySectionXYPosTlp.ColumnCount = 2;
 			this.mySectionXYPosTlp.AutoSize = true;
-			this.mySectionXYPosTlp.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.mySectionXYPosTlp.Dock = System.Windows.Forms.DockStyle.Top;
 			this.mySectionXYPosTlp.Controls.Add(this.myXLbl);
 			this.mySectionXYPosTlp.Controls.Add(this.myXCoord);
 			this.mySectionXYPosTlp.Controls.Add(this.myYLbl);
@@ -120,7 +120,7 @@ namespace GALDELIO.Pritalio.UI
 			this.mySectionMoveByMouseTlp.Controls.Add(this.myMouseMoveButton);
 			this.mySectionZPosTlp.ColumnCount = 2;
 			this.mySectionZPosTlp.AutoSize = true;
-			this.mySectionZPosTlp.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.mySectionZPosTlp.Dock = System.Windows.Forms.DockStyle.Top;
 			this.mySectionZPosTlp.Controls.Add(this.myZLbl);
 			this.mySectionZPosTlp.Controls.Add(this.myZCoord);
 			this.mySectionZPosTlp.Controls.Add(this.myZ1Lbl);
@@ -142,7 +142,7 @@ namespace GALDELIO.Pritalio.UI
 			this.myZPositioning.Controls.Add(this.mySectionZPosTlp);
 			this.mySectionSelectHeadTlp.ColumnCount = 2;
 			this.mySectionSelectHeadTlp.AutoSize = true;
-			this.mySectionSelectHeadTlp.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.mySectionSelectHeadTlp.Dock = System.Windows.Forms.DockStyle.Top;
 			this.mySectionSelectHeadTlp.Controls.Add(this.myCameraButton);
 			this.mySectionSelectHeadTlp.Controls.Add(this.myMilDrillButton);
 			this.mySectionSelectHeadTlp.Controls.Add(this.myDispenserOrLaserButton);
@@ -151,7 +151,7 @@ namespace GALDELIO.Pritalio.UI
 			this.myHeadsGroup.Controls.Add(this.mySectionSelectHeadTlp);
 			this.mySectionHeadActionsTlp.ColumnCount = 2;
 			this.mySectionHeadActionsTlp.AutoSize = true;
-			this.mySectionHeadActionsTlp.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.mySectionHeadActionsTlp.Dock = System.Windows.Forms.DockStyle.Top;
 			this.mySectionHeadActionsTlp.Controls.Add(this.myHeadUpDownButton);
 			this.mySectionHeadActionsTlp.Controls.Add(this.mySpindleButton);
 			this.mySectionHeadActionsTlp.Controls.Add(this.myVacuumButton);
@@ -161,7 +161,7 @@ namespace GALDELIO.Pritalio.UI
 			this.myActionsGroup.Controls.Add(this.mySectionHeadActionsTlp);
 			this.mySectionOperateTlp.ColumnCount = 2;
 			this.mySectionOperateTlp.AutoSize = true;
-			this.mySectionOperateTlp.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.mySectionOperateTlp.Dock = System.Windows.Forms.DockStyle.Top;
 			this.mySectionOperateTlp.Controls.Add(this.myPhasesBox);
 			this.mySectionOperateTlp.Controls.Add(this.myProcessAllButton);
 			this.mySectionOperateTlp.Controls.Add(this.myProcessFollowingButton);
@@ -172,7 +172,7 @@ namespace GALDELIO.Pritalio.UI
 			this.myOperateGroup.Controls.Add(this.mySectionOperateTlp);
 			this.mySectionToolInfoTlp.ColumnCount = 2;
 			this.mySectionToolInfoTlp.AutoSize = true;
-			this.mySectionToolInfoTlp.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.mySectionToolInfoTlp.Dock = System.Windows.Forms.DockStyle.Top;
 			this.mySectionToolInfoTlp.Controls.Add(this.myToolNameLbl);
 			this.mySectionToolInfoTlp.Controls.Add(this.myToolSpeedDescrLbl);
 			this.mySectionToolInfoTlp.Controls.Add(this.myToolSpeedLbl);

@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace GALDELIO.Tests.Start
@@ -15,6 +16,19 @@ namespace GALDELIO.Tests.Start
             for (Control aControl = theControl; aControl.Parent != null; aControl = aControl.Parent)
                 if (!aControl.Visible || !aControl.Parent.ClientRectangle.Contains(aControl.Parent.RectangleToClient(aBounds))) return false;
             return Screen.PrimaryScreen.Bounds.Contains(theControl.FindForm().Bounds);
+        }
+
+        /// <summary>
+        /// The positioning view's groups take the height of their content: laid out again, none grows (they grew by their
+        /// border at each layout, to thousands of pixels).
+        /// </summary>
+        private static bool keepsItsHeight(Control theView)
+        {
+            Control aSections = theView.Controls.OfType<TableLayoutPanel>().Single();
+            int aHeight = aSections.PreferredSize.Height;
+            foreach (Control aGroup in aSections.Controls) aGroup.PerformLayout();
+            aSections.PerformLayout();
+            return aSections.PreferredSize.Height == aHeight;
         }
 
         /// <summary>The process planning wizard is left with its Cancel, once its Cancel and Next are seen whole.</summary>

@@ -399,7 +399,7 @@ namespace GALDELIO.Tests.Start
                 if (GALDELIO.Core.UI.UILogicController.MainFrame == aFrame) aFindings += ", frame";
                 // the processing view is the positioning view
                 if (aFrame.GetView(ViewType.Processing) is GALDELIO.Pritalio.UI.ViewFramePositioning) aFindings += ", processing view";
-                if (aFrame.PositioningViewFrame != null) aFindings += ", positioning view";
+                if (aFrame.PositioningViewFrame != null && keepsItsHeight((Control)aFrame.PositioningViewFrame)) aFindings += ", positioning view";
                 if (aFrame.DataViewFrame(ViewType.DataList) != null) aFindings += ", toolpath list";
                 if (aController.MachineControllerPritalio != null) aFindings += ", machine controller";
                 IDocument aDocument = GALDELIO.Core.UI.UILogicController.Document;
