@@ -376,12 +376,14 @@ namespace GALDELIO.Core.UI
 		}
 
 		/// <summary>
-		/// A table of the given columns, filled row by row; a null leaves its cell empty, or the cell
-		/// before it spans it
+		/// A table of the given columns of one width each, filled row by row; a null leaves its cell empty,
+		/// or the cell before it spans it. The columns share the page, so that a long text (an untranslated
+		/// key) does not push the inputs past it.
 		/// </summary>
 		private static System.Windows.Forms.TableLayoutPanel grid(string theName, int theColumns, params Control[] theCells)
 		{
 			var table = new System.Windows.Forms.TableLayoutPanel { Name = theName, Dock = DockStyle.Fill, AutoSize = true, ColumnCount = theColumns, RowCount = (theCells.Length + theColumns - 1) / theColumns };
+			for (int i = 0; i < theColumns; i++) table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F / theColumns));
 			for (int i = 0; i < theCells.Length; i++)
 			{
 				if (theCells[i] == null) continue;
