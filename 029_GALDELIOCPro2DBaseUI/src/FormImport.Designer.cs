@@ -595,6 +595,7 @@ namespace GALDELIO.CPro2DBase.UI
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.ClientSize = new System.Drawing.Size(771, 692);
 			this.Name = "FormImport";
+			this.ShowDialogButtons = "OK;Cancel;";
 			this.myBaseSettingsName = @"GALDELIO.CProApp.Import";
 			this.myBaseMainPanel.Size = new System.Drawing.Size(765, 682);
 			// 

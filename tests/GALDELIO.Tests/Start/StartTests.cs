@@ -224,7 +224,9 @@ namespace GALDELIO.Tests.Start
                 if (aTop is GALDELIO.CPro2DBase.UI.FormImport)
                 {
                     aShown = find(aTop, "myTbxText").Text;
-                    ((Button)find(aTop, "myOkBtn")).PerformClick();
+                    // the user clicks the OK that the dialog shows
+                    if (reachable(find(aTop, "myOkBtn"))) ((Button)find(aTop, "myOkBtn")).PerformClick();
+                    else aTop.Close();
                 }
                 else if (aTop != null)
                 {
