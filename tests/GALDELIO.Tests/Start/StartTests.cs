@@ -224,7 +224,9 @@ namespace GALDELIO.Tests.Start
                 if (aTop is GALDELIO.CPro2DBase.UI.FormImport)
                 {
                     aShown = find(aTop, "myTbxText").Text;
-                    ((Button)find(aTop, "myOkBtn")).PerformClick();
+                    // the user clicks the OK that the dialog shows
+                    if (reachable(find(aTop, "myOkBtn"))) ((Button)find(aTop, "myOkBtn")).PerformClick();
+                    else aTop.Close();
                 }
                 else if (aTop != null)
                 {
@@ -254,6 +256,9 @@ namespace GALDELIO.Tests.Start
                 var aForm = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormCreateGeomBase>().Single(f => f.Visible);
                 int aLayer = aForm.LayerID, aBefore = aLayers.GetReferencedObjects(aLayer).Count;
                 double aValue = 1;
+                // the rectangle's and circle's fields lie within their forms (the polyline's right column and Close reach
+                // past its form's greatest width while its buttons carry untranslated keys: they are seen in part)
+                bool isWhole = aJob.Name == "polyline" || aJob.Fields.Split(' ').All(f => reachable(find(aForm, f)));
                 foreach (string aField in aJob.Fields.Split(' '))
                     ((GALDELIO.Core.UI.Common.CoreResources.Controls.CProNumericUpDown)find(aForm, aField)).Value = aValue++;
                 // a polyline takes its typed segment with Set point
@@ -261,7 +266,7 @@ namespace GALDELIO.Tests.Start
                 // the user clicks the buttons the form shows
                 foreach (Button aButton in new[] { find(aForm, "myApplyBtn"), find(aForm, "myCloseBtn") }.Where(b => b.Visible))
                     aButton.PerformClick();
-                if (!aForm.Visible && aLayers.GetReferencedObjects(aLayer).Count == aBefore + 1) aFindings += ", " + aJob.Name;
+                if (isWhole && !aForm.Visible && aLayers.GetReferencedObjects(aLayer).Count == aBefore + 1) aFindings += ", " + aJob.Name;
             }
             foreach (var aJob in new[] { new { Entry = "MNU_TEXT", Form = "FormDefineText" }, new { Entry = "MNU_POLYGON_WITH_CUTOUTS", Form = "FormCreatePolygonWithCutouts" },
                 new { Entry = "MNU_COPPER_POURING", Form = "FormCreateCopperPouring" } })
@@ -278,10 +283,11 @@ namespace GALDELIO.Tests.Start
             aFiducial.DropDownItems.OfType<ToolStripMenuItem>().Single(i => Equals(i.Tag, -3)).PerformClick();
             aCreate.HideDropDown();
             var aCircle = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormCreateCircle>().Single(f => f.Visible);
+            bool isCircleWhole = new[] { "myCenterX", "myApplyBtn", "myCloseBtn" }.All(f => reachable(find(aCircle, f)));
             ((GALDELIO.Core.UI.Common.CoreResources.Controls.CProNumericUpDown)find(aCircle, "myCenterX")).Value = 5;
             ((Button)find(aCircle, "myApplyBtn")).PerformClick();
             ((Button)find(aCircle, "myCloseBtn")).PerformClick();
-            if (aLayers.GetLayersByTech(GALDELIO.Core.OCC.Common.LayerModel.TD_FIDUCIALS).Any(l => aLayers.GetReferencedObjects(l).Count == 1)
+            if (isCircleWhole && aLayers.GetLayersByTech(GALDELIO.Core.OCC.Common.LayerModel.TD_FIDUCIALS).Any(l => aLayers.GetReferencedObjects(l).Count == 1)
                 && !GALDELIO.Core.UI.UILogicController.OperationStack.GetOperation((int)GALDELIO.Core.UI.OperationID.CreateFiducial).IsRunning())
                 aFindings += ", fiducial";
             return aFindings;
@@ -338,7 +344,7 @@ namespace GALDELIO.Tests.Start
                         if ((bool)AppDomain.CurrentDomain.GetData("wizard")) ((Button)aForm.Controls.Find("myWizardBtn", true)[0]).PerformClick();
                         else aForm.DialogResult = DialogResult.OK;
                     }
-                    else if (aForm is GALDELIO.Pritalio.UI.Wizard.FormPPWizard) { isWizard = true; aForm.DialogResult = DialogResult.Cancel; }
+                    else if (aForm is GALDELIO.Pritalio.UI.Wizard.FormPPWizard) { isWizard = cancelWizard(aForm); }
                     else if (aForm is GALDELIO.Pritalio.UI.FormTechDialog aTechnology)
                     {
                         // the technology dialog isolates the board's layer (the document's one layer), chosen in its source list
@@ -394,7 +400,7 @@ namespace GALDELIO.Tests.Start
                 if (GALDELIO.Core.UI.UILogicController.MainFrame == aFrame) aFindings += ", frame";
                 // the processing view is the positioning view
                 if (aFrame.GetView(ViewType.Processing) is GALDELIO.Pritalio.UI.ViewFramePositioning) aFindings += ", processing view";
-                if (aFrame.PositioningViewFrame != null) aFindings += ", positioning view";
+                if (aFrame.PositioningViewFrame != null && keepsItsHeight((Control)aFrame.PositioningViewFrame)) aFindings += ", positioning view";
                 if (aFrame.DataViewFrame(ViewType.DataList) != null) aFindings += ", toolpath list";
                 if (aController.MachineControllerPritalio != null) aFindings += ", machine controller";
                 IDocument aDocument = GALDELIO.Core.UI.UILogicController.Document;
@@ -639,7 +645,7 @@ namespace GALDELIO.Tests.Start
                     if (aConnection != null) { aFindings += ", connect"; aConnection.CancelButton.PerformClick(); }
                     ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_EDIT"]).DropDownItems["MNU_APERTURE_LISTS"].PerformClick();
                     Form aLists = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "FormApertureList" && f.Visible);
-                    if (aLists != null) { aFindings += ", aperture lists"; ((Button)aLists.Controls.Find("myCloseBtn", true)[0]).PerformClick(); }
+                    if (aLists != null && closeApertureLists(aLists)) aFindings += ", aperture lists";
                 }
                 else if ((bool)AppDomain.CurrentDomain.GetData("views"))
                 {
