@@ -715,10 +715,18 @@ namespace GALDELIO.Core.UI
 
         /// <summary>
         /// Attaches the stack to a new operation: its end lets the stack go on with the next one.
+        /// What the operation creates, modifies or deletes reaches the views through the logic controller.
         /// </summary>
         private void connectNewOperation(IOperationController theOperation)
         {
             theOperation.Stopped += new EventHandler<GALDELIO.Core.IContracts.EventArgs.EventArgs>(operation_Stopped);
+            UILogicController aController = UILogicController.Instance;
+            if (theOperation is IObjectsCreator)
+                ((IObjectsCreator)theOperation).NewObjectsCreated += aController.DisplayNewObjects;
+            if (theOperation is IObjectsModifier)
+                ((IObjectsModifier)theOperation).ObjectsModified += aController.OnObjectsModified;
+            if (theOperation is IObjectsDeleter)
+                ((IObjectsDeleter)theOperation).ObjectsDeleted += aController.OnObjectsDeleted;
         }
 
         /// <summary>

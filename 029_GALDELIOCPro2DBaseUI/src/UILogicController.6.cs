@@ -556,6 +556,8 @@ namespace GALDELIO.CPro2DBase.UI
         DisplayController.Display(getTools(aTypeToObjs, false), ViewType.PropertyView, myDataViewRootObjects[ObjectType.Tool], Color.Empty, null);
 
         displayLayerObjects(theObjectIDs, aTypeToObjs, aObjToType);
+        // the rows of the layers the objects lie on count them
+        updateLayerViewFor(theObjectIDs);
 
         displayInGraphicViews(theObjectIDs, aObjToType, aTypeToObjs);
 

@@ -481,9 +481,14 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
                 return false;
             }
             string aLayer = theUseFileLayers || string.IsNullOrEmpty(theLayerOrTemplate) ? System.IO.Path.GetFileName(theFileName) : theLayerOrTemplate;
-            if (!Document.GetObjects(GALDELIO.Core.IContracts.ObjectType.LayerObject).Any(anID => Document.GetObjectName(anID) == aLayer))
-                Document.CreateObject(GALDELIO.Core.IContracts.ObjectType.LayerObject, aLayer);
-            GALDELIO.Core.OCC.UnmanagedCommon.NativeObject aGroup = Document.Native.GetObject(Document.CreateObject(GALDELIO.Core.IContracts.ObjectType.GroupObject, System.IO.Path.GetFileName(theFileName)));
+            LayerModel aLayers = new LayerModel(Document);
+            int aLayerID = aLayers.GetLayer(aLayer);
+            if (aLayerID == InvalidID)
+                aLayerID = aLayers.CreateNewLayer(aLayer);
+            // the file's data (its group) lies on its layer, as the kernel's import puts it
+            int aGroupID = Document.CreateObject(GALDELIO.Core.IContracts.ObjectType.GroupObject, System.IO.Path.GetFileName(theFileName));
+            aLayers.SetObjectLayer(aGroupID, aLayerID);
+            GALDELIO.Core.OCC.UnmanagedCommon.NativeObject aGroup = Document.Native.GetObject(aGroupID);
             setValue(aGroup, KeyImportFile, theFileName);
             setValue(aGroup, KeyImportFormat, theFormat);
             setValue(aGroup, KeyImportLayer, aLayer);

@@ -74,6 +74,10 @@ namespace GALDELIO.Tests.CoreUI
             myMainFrame.InitializeViews();
             myProgressable = myMainFrame.Progressable;
             myOperationTracker = new OperationTracker();
+            // the command availability (under the access rules) that the controller refreshes once an operation's objects changed
+            myCommandAvailabilityController = new GALDELIO.Core.UI.CommandAvailabilityController(myOperationTracker);
+            typeof(UILogicController).GetField("myAccessController", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .SetValue(this, new AccessController(myPrefController));
             myMessageViewController = new MessageViewController();
             mySelectionController = new SelectionController(myMainFrame);
             myDisplayController = new DisplayController();

@@ -61,6 +61,9 @@ namespace GALDELIO.Tests.PritalioUI
             // the access rules and the command availability that the machine controller refreshes when the machine's state changes
             typeof(CoreController).GetField("myAccessController", Fields).SetValue(aController, new GALDELIO.Core.UI.Common.AccessController(CoreController.PreferencesController));
             typeof(CoreController).GetField("myCommandAvailabilityController", Fields).SetValue(aController, new CommandAvailabilityController());
+            // the property view that the controller refreshes once an operation's objects changed
+            typeof(GALDELIO.CPro2DBase.UI.UILogicController).GetField("myPropertyViewController", Fields).SetValue(aController,
+                new GALDELIO.Core.UI.Common.PropertyViewController(new System.Windows.Forms.PropertyGrid()));
             return aController;
         }
     }
