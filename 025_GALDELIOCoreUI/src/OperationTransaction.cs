@@ -90,6 +90,11 @@ namespace GALDELIO.Core.UI
           Monitor.Enter(this.myLockObject);
           try
           {
+            // The document's lists of added, removed and modified objects tell of this transaction
+            // alone (the import reports them once it has committed).
+            occDocument.AddedObjects().Clear();
+            occDocument.RemovedObjects().Clear();
+            occDocument.ModifiedObjects().Clear();
             occDocument.OpenTransaction();
 
             // Set only after OpenTransaction returns, so if that call throws, the flag stays false

@@ -43,6 +43,8 @@ namespace GALDELIO.Core.UI
         protected override void startOperation()
         {
             bool undogetted = false;
+            // the name of the step undone or redone, read before the document takes it back or does it again
+            string aStepName = string.Empty;
 
             IList<int> addedObjects;
             IList<int> modifiedObjects;
@@ -68,6 +70,7 @@ namespace GALDELIO.Core.UI
                     Abort();
                     return;
                 }
+                aStepName = (document as GALDELIO.Core.OCC.Common.OccDocument).GetLastTransactionName();
                 undogetted = document.Undo();
             }
 
@@ -83,6 +86,7 @@ namespace GALDELIO.Core.UI
                     Abort();
                     return;
                 }
+                aStepName = (document as GALDELIO.Core.OCC.Common.OccDocument).GetNextTransactionName();
                 undogetted = document.Redo();
             }
 
@@ -132,7 +136,7 @@ namespace GALDELIO.Core.UI
                 }
 
                 // The message is posted before the saved selection is reapplied on the next line.
-                outputMessage(addedObjects, modifiedObjects, removedObjects);
+                outputMessage(aStepName, addedObjects, modifiedObjects, removedObjects);
 
                 ((SelectionController)UILogicController.SelectionController).SetSelected(selectedObjects);
 
@@ -168,7 +172,7 @@ namespace GALDELIO.Core.UI
             OperationUndoRedo.UpdateAvailableStatus();
             Commit();
         }
-        private void outputMessage(IList<int> theAddedObjects, IList<int> theModifiedObjects, IList<int> theRemovedObjects)
+        private void outputMessage(string theStepName, IList<int> theAddedObjects, IList<int> theModifiedObjects, IList<int> theRemovedObjects)
         {
             System.Text.StringBuilder sb = new StringBuilder();
             // This gathers every affected ID so that the status message carries the objects it
@@ -177,11 +181,11 @@ namespace GALDELIO.Core.UI
             // "Rückgängig" or "Wiederherstellen"
             if (ID == UndoOperationId)
             {
-                sb.Append(TranslationController.tr("Undoing {0} operation type: ", this));
+                sb.Append(string.Format(TranslationController.tr("Undoing {0} operation type: ", this), theStepName));
             }
             else
             {
-                sb.Append(TranslationController.tr("Redoing {0} operation type: ", this));
+                sb.Append(string.Format(TranslationController.tr("Redoing {0} operation type: ", this), theStepName));
             }
            
             sb.Append(TranslationController.tr("UndoOperation", this)); sb.Append(" ");

@@ -137,7 +137,7 @@ namespace GALDELIO.Core.UI.Common
 					if (removedCount > 1)
 						result = TranslationController.format("{0} entities", "GALDELIO.Core.UI.Common.ControlMessageView", removedCount);
 					else if (removedCount == 1)
-						result = TranslationController.tr("{0} entity", "GALDELIO.Core.UI.Common.ControlMessageView");
+						result = TranslationController.format("{0} entity", "GALDELIO.Core.UI.Common.ControlMessageView", removedCount);
 				}
 
 				return result;

@@ -95,14 +95,14 @@ namespace GALDELIO.CPro2DBase.UI
 
 			if ((null == aFormRuleCheck) || (null == aDocument))
 			{
-				messageController.AddMessage(MSG_TYPE.MSG_INFO, TranslationController.tr("OperationDesignRuleCheck", "NoDocument"));
+				messageController.AddMessage(MSG_TYPE.MSG_INFO, TranslationController.tr("NoDocument", "OperationDesignRuleCheck"));
 				return;
 			}
 
 			aSourceID = aFormRuleCheck.SourceObjectID;
 			if (aSourceID == ID_NONE)
 			{
-				messageController.AddMessage(MSG_TYPE.MSG_WARNING, TranslationController.tr("OperationDesignRuleCheck", "CheckSpecifySource"));	
+				messageController.AddMessage(MSG_TYPE.MSG_WARNING, TranslationController.tr("CheckSpecifySource", "OperationDesignRuleCheck"));	
 				return;					
 			}
 
@@ -115,7 +115,7 @@ namespace GALDELIO.CPro2DBase.UI
 			}
 			else if (mySourceObjectList.Count < 1)
 			{
-				messageController.AddMessage(MSG_TYPE.MSG_WARNING, TranslationController.tr("OperationDesignRuleCheck", "CheckEmptySourceSelection"));	
+				messageController.AddMessage(MSG_TYPE.MSG_WARNING, TranslationController.tr("CheckEmptySourceSelection", "OperationDesignRuleCheck"));	
 				return;
 			}
 
@@ -129,7 +129,7 @@ namespace GALDELIO.CPro2DBase.UI
 				}
 				else if ((anAdditionalSourceID < 0) && (myAdditionalSourceObjectList.Count < 1))
 				{
-					messageController.AddMessage(MSG_TYPE.MSG_WARNING, TranslationController.tr("OperationDesignRuleCheck", "CheckSpecifyAdditionalSource"));	
+					messageController.AddMessage(MSG_TYPE.MSG_WARNING, TranslationController.tr("CheckSpecifyAdditionalSource", "OperationDesignRuleCheck"));	
 					return;												
 				}
 			}
@@ -143,7 +143,7 @@ namespace GALDELIO.CPro2DBase.UI
 			aLayerResultID = getResultLayer(aFormRuleCheck.LayerResultID, "DesignRuleCheck");
 			if (aLayerResultID == ID_NONE)
 			{
-				messageController.AddMessage(MSG_TYPE.MSG_WARNING, TranslationController.tr("OperationDesignRuleCheck", "CheckSpecifyResultLayer"));
+				messageController.AddMessage(MSG_TYPE.MSG_WARNING, TranslationController.tr("CheckSpecifyResultLayer", "OperationDesignRuleCheck"));
 				return;
 			}
 
@@ -175,7 +175,7 @@ namespace GALDELIO.CPro2DBase.UI
 			}
 			catch (Exception ex)
 			{
-				messageController.AddMessage(MSG_TYPE.MSG_ERROR, TranslationController.tr("OperationDesignRuleCheck", "RuleCheckFailed"), ex);
+				messageController.AddMessage(MSG_TYPE.MSG_ERROR, TranslationController.tr("RuleCheckFailed", "OperationDesignRuleCheck"), ex);
 				hasResultLayers = false;
 			}
 			
@@ -220,7 +220,7 @@ namespace GALDELIO.CPro2DBase.UI
 			}
 			else
 			{
-				string aMessage = TranslationController.tr("OperationDesignRuleCheck", "CheckError");
+				string aMessage = TranslationController.tr("CheckError", "OperationDesignRuleCheck");
 				UILogicController.MessageController.AddMessage(MSG_TYPE.MSG_SUCCESS, aMessage);			
 			}
 			
@@ -334,14 +334,14 @@ namespace GALDELIO.CPro2DBase.UI
 			// layers gives 4 items.
 			IList<BaseDescriptorObject> aSortedLayers = OperationUtilities.GetDocumentSortedLayers(true);
 			BaseDescriptorObject [] init = new BaseDescriptorObject[aSortedLayers.Count + 1];
-			init[0] = new BaseDescriptorObject(ID_LAYER_NEW, TranslationController.tr("OperationDesignRuleCheck", "LayerNew"));			
+			init[0] = new BaseDescriptorObject(ID_LAYER_NEW, TranslationController.tr("LayerNew", "OperationDesignRuleCheck"));			
 			
 			aSortedLayers.CopyTo(init, 1);
 			aFormRuleCheck.InitLayerResult(init);
 			
 			init = new BaseDescriptorObject[aSortedLayers.Count + 1];
 			
-			init[0] = new BaseDescriptorObject(ID_SELECTION, TranslationController.tr("OperationDesignRuleCheck", "SelectionArea"));	
+			init[0] = new BaseDescriptorObject(ID_SELECTION, TranslationController.tr("SelectionArea", "OperationDesignRuleCheck"));	
 			aSortedLayers.CopyTo(init, 1);
 			aFormRuleCheck.InitSourceObjects(init);
 			

@@ -231,9 +231,11 @@ namespace GALDELIO.Core.OCC.Common
     /// <returns>true if and only if a step was undone.</returns>
     public virtual unsafe bool Undo()
     {
+      NativeModelData before = Native == null ? null : Native.Data;
       bool result = HasUndos() && Occ.native_undoDocument(Occ.native_getDocument(Occ.native_getModelFromDoc(Model()))) == 1;
       if (result)
       {
+        recordChanges(before);
         SetModified(true);
       }
       return result;
@@ -245,12 +247,58 @@ namespace GALDELIO.Core.OCC.Common
     /// <returns>true if and only if a step was redone.</returns>
     public virtual unsafe bool Redo()
     {
+      NativeModelData before = Native == null ? null : Native.Data;
       bool result = HasRedos() && Occ.native_redoDocument(Occ.native_getDocument(Occ.native_getModelFromDoc(Model()))) == 1;
       if (result)
       {
+        recordChanges(before);
         SetModified(true);
       }
       return result;
+    }
+
+    /// <summary>
+    /// The lists of added, removed and modified objects tell what an undo or redo changed: the
+    /// objects it brought back, took away or gave other values.
+    /// </summary>
+    private void recordChanges(NativeModelData theBefore)
+    {
+      myListAdded.Clear();
+      myListRemoved.Clear();
+      myListModified.Clear();
+      SortedDictionary<int, NativeObject> after = Native.Data.Objects;
+      foreach (KeyValuePair<int, NativeObject> obj in after)
+      {
+        NativeObject old;
+        if (!theBefore.Objects.TryGetValue(obj.Key, out old))
+        {
+          myListAdded.Add(obj.Key);
+        }
+        else if (old.Name != obj.Value.Name || old.IsVisible != obj.Value.IsVisible || !sameEntries(old.Links, obj.Value.Links) || !sameEntries(old.Values, obj.Value.Values))
+        {
+          myListModified.Add(obj.Key);
+        }
+      }
+      foreach (int id in theBefore.Objects.Keys)
+      {
+        if (!after.ContainsKey(id))
+        {
+          myListRemoved.Add(id);
+        }
+      }
+    }
+
+    private static bool sameEntries<T>(Dictionary<string, T> theOne, Dictionary<string, T> theOther)
+    {
+      T value;
+      foreach (KeyValuePair<string, T> entry in theOne)
+      {
+        if (!theOther.TryGetValue(entry.Key, out value) || !Equals(value, entry.Value))
+        {
+          return false;
+        }
+      }
+      return theOne.Count == theOther.Count;
     }
 
     /// <summary>
