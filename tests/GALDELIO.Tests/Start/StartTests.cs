@@ -85,6 +85,15 @@ namespace GALDELIO.Tests.Start
         }
 
         [Fact]
+        public void WhatTheImportPasteRectangleUndoAndRedoMakeOrTakeShowsInTheLayerViewByNameWithTrueCounts()
+        {
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, "
+                + "imported layers shown by name, true import counts, technology chosen in the layer view, paste counted in its layer's row, rectangle form lists layers by name, "
+                + "rectangle counted in its layer's row, undo and redo shown in the layer view, true undo and redo counts, design rule check lists layers by name, exit",
+                start(false, withViewJobs: true));
+        }
+
+        [Fact]
         public void EditSwitchesASelectionFiltersKindAndTheViewMenuShowsTheLayerViewAndRestoresASavedLayout()
         {
             Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, selection filter, layer view, new layer question, custom layout, exit",
@@ -172,7 +181,7 @@ namespace GALDELIO.Tests.Start
 
         private static string start(bool withBoard, bool withImport = false, bool withFirstStart = false, bool withViews = false, bool theWizard = false,
             bool isAgain = false, bool withOptions = false, bool theFaultMonitor = false, bool theMessages = false, bool withJobs = false,
-            string theMachineJob = null, bool withMenuJobs = false)
+            string theMachineJob = null, bool withMenuJobs = false, bool withViewJobs = false)
         {
             string aBase = AppDomain.CurrentDomain.BaseDirectory;
             // Settings > Options lists a page's properties through the entry assembly, which a domain has once it
@@ -196,6 +205,7 @@ namespace GALDELIO.Tests.Start
                 aDomain.SetData("jobs", withJobs);
                 aDomain.SetData("machine job", theMachineJob);
                 aDomain.SetData("menu jobs", withMenuJobs);
+                aDomain.SetData("view jobs", withViewJobs);
                 aDomain.DoCallBack(startAsMainDoes);
                 return (string)aDomain.GetData("findings");
             }
@@ -612,6 +622,13 @@ namespace GALDELIO.Tests.Start
                     ((Button)aConnection.Controls.Find("myApplyBtn", true)[0]).PerformClick();
                     aConnection.CancelButton.PerformClick();
                     if (!aMachine.IsMachineConnected) aFindings += ", disconnected";
+                }
+                else if ((bool)AppDomain.CurrentDomain.GetData("view jobs"))
+                {
+                    anAnswer.Stop();
+                    Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single().CancelButton.PerformClick();
+                    aFindings += viewJobs(aFrame);
+                    anAnswer.Start();
                 }
                 else if ((bool)AppDomain.CurrentDomain.GetData("menu jobs"))
                 {
