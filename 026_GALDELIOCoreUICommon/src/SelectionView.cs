@@ -18,6 +18,7 @@ namespace GALDELIO.Core.UI.Common
       private bool myEnabled = true;
       private bool myHighlightReferenced;
       private bool myMultiSelection = true;
+      private List<int> mySelected = new List<int>();
 
       public event EventHandler<IContracts.EventArgs.EventArgs> SelectionChanged;
 
@@ -53,10 +54,12 @@ namespace GALDELIO.Core.UI.Common
       }
 
       /// <summary>
-      /// Adds the objects selected in this view to the selection (or replaces it).
+      /// Adds the objects selected in this view to the selection (or replaces it). A view that keeps no
+      /// selection of its own (a graphic view, whose native context holds it) hands back the one it was given.
       /// </summary>
       public virtual void Selected(ref ISelectionData theSelection, bool theAppend)
       {
+         theSelection.SetSelected(mySelected, theAppend);
       }
 
       /// <summary>
@@ -64,6 +67,7 @@ namespace GALDELIO.Core.UI.Common
       /// </summary>
       public virtual void SetSelected(ISelectionData theSelection, ISelectionView theSource)
       {
+         mySelected = new List<int>(theSelection?.GetSelected() ?? new List<int>());
       }
 
       public virtual void SetSelectedWithHighlight(ISelectionData theHighlighted, ISelectionData theSelection, ISelectionView theSource)

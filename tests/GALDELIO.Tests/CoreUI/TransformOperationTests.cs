@@ -21,10 +21,13 @@ namespace GALDELIO.Tests.CoreUI
                 int aBoard = aDocument.AddRootObjectType("Board", true), aPads = aDocument.AddRootObjectType("Pads", true);
                 new Shell(aDocument);
                 UILogicController.SelectionController.OnAfterSetNewDocument(null, new DocumentEventArgs(aDocument));
-                UILogicController.SelectionController.SetSelected(new[] { aBoard, aPads });
                 var aView = new ViewController(new ViewPort2D(), ViewType.View2D);
                 aView.CreateContexts(false, false);
                 UILogicController.DisplayController.InstallDisplayView(aView);
+                // the 2D and 3D views joined as the program joins them; the selection made once they are there, which they hand back once an operation changed objects
+                UILogicController.SelectionController.InstallSelectionView(aView);
+                UILogicController.SelectionController.InstallSelectionView(new ViewController(new ViewPort2D(), ViewType.View3D));
+                UILogicController.SelectionController.SetSelected(new[] { aBoard, aPads });
                 Assert.True(UILogicController.OperationStack.StartOperation((int)OperationID.Transform));
                 var aDialog = (FormTransform)((OperationTransform)UILogicController.OperationStack.GetOperation((int)OperationID.Transform)).OperationView;
                 var aTabs = (TabControl)aDialog.Controls.Find("myTabCtrl", true)[0];
