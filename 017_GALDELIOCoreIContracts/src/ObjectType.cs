@@ -143,7 +143,6 @@ namespace GALDELIO.Core.IContracts
         // operations read the groups as algorithm objects, the break-out tab editor the routed contours).
         ToolpathGroup = AlgoObject,
         Contour = AlgoObject,
-        eToolpathGroup = ToolpathGroup,
         // Names under which the geometry operations (029) name the kinds the document holds.
         OBJECT_DEFTEXT = TextObject,
         Any = Undefined,
@@ -173,6 +172,8 @@ namespace GALDELIO.Core.IContracts
         SOAP_CIRCLE,
         SOAP_ELLIPSE,
         PARTITION,
+        // The illuminate vector optimisation's groups, which 029's automatic names name; no other toolpath group is of this kind.
+        eToolpathGroup,
         // The tools a document uses (034).
         OT_Used_Tool_Class = ToolObject,
         // Names that the product UI layer (034) uses.

@@ -66,9 +66,7 @@ namespace GALDELIO.Tests.PritalioUI
                 Assert.Equal("Router 1.0 mm", aTool.ToString());
                 Assert.True(anAsked);
                 int aGroup = aDocument.GetObjects(ObjectType.ToolpathGroup).Single();
-                // the logic controller names the new toolpath group as it shows it
-                Assert.Equal(GALDELIO.Core.Utility.TranslationController.tr("ID_AUTO_NAME_IlluminateVectorOptimization", GALDELIO.Core.UI.UILogicController.Instance),
-                    aDocument.GetObjectName(aGroup));
+                Assert.Equal("ContourRouting", aDocument.GetObjectName(aGroup));
                 var aReport = Application.OpenForms.OfType<FormReport>().Single();
                 // the routing step reports its method; the four others were off
                 Assert.Equal(5, aReport.Messages.Count(m => m.Type == MSG_TYPE.MSG_INFORM));

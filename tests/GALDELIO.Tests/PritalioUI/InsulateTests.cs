@@ -56,9 +56,7 @@ namespace GALDELIO.Tests.PritalioUI
 
                 Assert.Equal("Universal cutter 0.2 mm", aTool.ToString());
                 int aGroup = aDocument.GetObjects(ObjectType.ToolpathGroup).Single();
-                // the logic controller names the new toolpath group as it shows it
-                Assert.Equal(GALDELIO.Core.Utility.TranslationController.tr("ID_AUTO_NAME_IlluminateVectorOptimization", GALDELIO.Core.UI.UILogicController.Instance),
-                    aDocument.GetObjectName(aGroup));
+                Assert.Equal("Insulation", aDocument.GetObjectName(aGroup));
                 Assert.True(aDocument.HasUndos());
                 var aReport = Application.OpenForms.OfType<FormReport>().Single();
                 // the insulation step reports its method; the four others were off

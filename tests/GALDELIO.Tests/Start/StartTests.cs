@@ -551,9 +551,7 @@ namespace GALDELIO.Tests.Start
                         aCam.DropDownItems["MNU_TECHNOLOGY_DIALOG"].PerformClick();
                         IDocument aBoardDocument = GALDELIO.Core.UI.UILogicController.Document;
                         Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormReport>().Single().Close();
-                        // (the logic controller names the new toolpath group as it shows it)
-                        string aGroupName = GALDELIO.Core.Utility.TranslationController.tr("ID_AUTO_NAME_IlluminateVectorOptimization", GALDELIO.Core.UI.UILogicController.Instance);
-                        if (aBoardDocument.GetObjects(ObjectType.ToolpathGroup).Any(g => aBoardDocument.GetObjectName(g) == aGroupName)) aFindings += ", isolation toolpath";
+                        if (aBoardDocument.GetObjects(ObjectType.ToolpathGroup).Any(g => aBoardDocument.GetObjectName(g) == "Insulation")) aFindings += ", isolation toolpath";
                         // every other entry of the CAM menu shows a window or ends its operation (with its result or a message):
                         // none only starts an operation that another part drives; the windows it shows are cancelled
                         anAnswer.Stop();
