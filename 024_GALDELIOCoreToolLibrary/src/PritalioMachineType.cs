@@ -72,20 +72,6 @@ namespace GALDELIO.Core.ToolLibrary
         C20,
         LM34,
         S626,
-        CircuitBoardPlotter3,
-        // Tool filters that the older machine screens name.
-        BoardPlotter22,
-        BoardPlotter25,
-        BoardPlotter26,
-        BoardPlotter32,
-        BoardPlotter33,
-        BoardPlotter34,
-        ComboMac44,
-        EtchMac33,
-        EtchMac43,
-        EtchMacI43,
-        MilTech62,
-        MilTech63,
-        MilTech65
+        CircuitBoardPlotter3
     };
 }

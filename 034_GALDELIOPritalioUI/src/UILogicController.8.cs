@@ -242,51 +242,29 @@ namespace GALDELIO.Pritalio.UI
             {
                 case PritalioTypes.S42:
                 case PritalioTypes.E33:
-                    GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.BoardPlotter33;
-                    break;
-                case PritalioTypes.M70:
-                    GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.BoardPlotter25;
+                    GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.PritalioMachineType_E33;
                     break;
                 case PritalioTypes.S63:
+                    GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.PritalioMachineType_S63;
+                    break;
                 case PritalioTypes.S100:
-                    GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.MilTech63;
+                    GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.PritalioMachineType_S100;
                     break;
                 case PritalioTypes.C60:
-                    GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.BoardPlotter26;
-                    break;
-                case PritalioTypes.M40:
-                    GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.BoardPlotter22;
-                    break;
-                case PritalioTypes.PritaLio3000:
-                    GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.EtchMac33;
-                    break;
-                case PritalioTypes.ProMat4000:
-                    GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.EtchMac43;
-                    break;
-                case PritalioTypes.ComboMac44:
-                    GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.ComboMac44;
-                    break;
-                case PritalioTypes.ProMat_I43:
-                    GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.EtchMacI43;
+                    GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.C60;
                     break;
                 case PritalioTypes.E34:
-                    GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.BoardPlotter34;
+                    GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.PritalioMachineType_E34;
                     break;
                 case PritalioTypes.S62:
-                    GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.BoardPlotter32;
-                    break;
                 case PritalioTypes.S62L:
-                    GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.MilTech62;
+                    GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.PritalioMachineType_S62;
                     break;
-                // Machine types without a case of their own, including any added to the
-                // enumeration later, fall back to the MilTech65 filter.
-                case PritalioTypes.S100Isel:
-                case PritalioTypes.M60:
-                case PritalioTypes.S63L:
-                case PritalioTypes.S63Ultra:
-                case PritalioTypes.M60Speciality:
+                // Machine types without a type of their own in the tool library (no machine connected,
+                // the virtual machine and any added to the enumeration later) take the library's newest
+                // type, S104.
                 default:
-                    GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.MilTech65;
+                    GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = PritalioMachineType.PritalioMachineType_S104;
                     break;
             }
         }

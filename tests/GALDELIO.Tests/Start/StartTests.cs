@@ -527,11 +527,9 @@ namespace GALDELIO.Tests.Start
                     }
                     else if (aMachineJob == "technology")
                     {
-                        // with a Gerber board imported and the tool library's machine type set to the shipped tasks' (as CAM >
-                        // Tool library sets it: the start's filter names no spindle), CAM > Technology dialog isolates the
-                        // board's layer with the shipped universal cutter
+                        // with a Gerber board imported (the start's tool filter names the shipped tasks' spindle), CAM >
+                        // Technology dialog isolates the board's layer with the shipped universal cutter
                         importGerber();
-                        GALDELIO.Core.ToolLibrary.GALDELIOToolLibrary.PritalioMachineType = GALDELIO.Core.ToolLibrary.PritalioMachineType.PritalioMachineType_S103;
                         var aCam = (ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_CAM"];
                         aCam.DropDownItems["MNU_TECHNOLOGY_DIALOG"].PerformClick();
                         IDocument aBoardDocument = GALDELIO.Core.UI.UILogicController.Document;
