@@ -22,14 +22,14 @@ namespace GALDELIO.Pritalio.UI
     {
         #region Members
         //members for group sizes
-        private static Size myDetailsGroupSize = new Size(305, 90);
-        private static Size myDefaultGroupSize = new Size(305, 30);
-        private static Size myGroupOffset      = new Size(0, 10);
+        private static Size myDetailsGroupSize = new Size(880, 466);
+        private static Size myDefaultGroupSize = new Size(880, 230);
+        private static Size myGroupOffset      = new Size(0, 236);
 
         //members for dialog sizes
-        private static Size myDetailsConvertGroupSize      = new Size(323, 71);
-        private static Size myWideDetailsConvertGroupSize  = new Size(323, 91);
-        private static Size myDefaultConvertGroupSize      = new Size(323, 51);
+        private static Size myDetailsConvertGroupSize      = new Size(620, 170);
+        private static Size myWideDetailsConvertGroupSize  = new Size(800, 170);
+        private static Size myDefaultConvertGroupSize      = new Size(320, 170);
 
         //members for the details button state
         private bool myInsulateDetailsState  = false;
