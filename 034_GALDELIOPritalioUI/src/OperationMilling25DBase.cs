@@ -472,7 +472,11 @@ namespace GALDELIO.Pritalio.UI
         /// </returns>
         protected bool checkMachine()
         {
-            PritalioMachines lMachine = OperationECWizard.MachineSelected;
+            // The connected machine; without one, the machine chosen in the equipment
+            // configuration wizard (which itself takes the connected machine as its choice).
+            PritalioMachines lMachine = UILogicController.InstanceRP.MachineControllerPritalio.ConnectedMachine;
+            if (lMachine == PritalioMachines.UNDEFINED)
+                lMachine = OperationECWizard.MachineSelected;
 
             // Both ERROR and CONFIG_ERROR mean no usable machine; the message is set only on
             // failure and left untouched on success.
