@@ -188,8 +188,9 @@ namespace GALDELIO.Pritalio.UI
                     continue;
                 }
 
-                // get a copy of all selected ElementIds of the phase, if any
-                theToolpath2DElements = localManipulator.GetSelectedElements(p.ID);
+                // get a copy of all selected ElementIds of the phase, if any (none while the
+                // machining view was never shown: only the Process task requires it, see above)
+                theToolpath2DElements = localManipulator?.GetSelectedElements(p.ID);
                 if (theToolpath2DElements != null)
                 {
                     myElementList.Add(theToolpath2DElements);
