@@ -150,7 +150,6 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.Type
         DrillEP117 = 127,
         Drilling = 128,
         DrillingDrillmarking = 129,
-        DrillingDrilltool = 130,
         DrillingFinish = 131,
         DrillingIdentification = 132,
         DrillingSidedrill = 133,
