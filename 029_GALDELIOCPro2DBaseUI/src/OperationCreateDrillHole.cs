@@ -30,6 +30,9 @@ namespace GALDELIO.CPro2DBase.UI
 
         protected override void startOperation()
         {
+            // A drill hole is a toolpath of the chosen tool with its circle (createToolpathObject,
+            // createObject), so the form offers the phases and tools.
+            ObjectTypeToCreate = CreationObjectType.ToolpathAndGeometry;
             // Drill3Axis tools come first and Drill5Axis and Router5Axis tools are dropped, so the
             // tool list starts with 3-axis drills.
             ListTools = sortTools(OperationTools.LibraryTools);
