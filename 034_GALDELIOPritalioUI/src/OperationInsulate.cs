@@ -656,11 +656,12 @@ namespace GALDELIO.Pritalio.UI
       }
 
       int shift = 2;
-      // The list starts with two fixed entries, -105 and -103, so document layer i is at index i +
+      // The list starts with two fixed entries, -5 (the layers of the technology) and -4
+      // (the selection), the values getSourceObjects reads, so document layer i is at index i +
       // 2.
       BaseDescriptorObject[] layerObjects = new BaseDescriptorObject[objects.Count + shift];
-      layerObjects[0] = new BaseDescriptorObject(-105, TranslationController.tr("IT_WIRINGLAYERS", "OperationInsulate"));
-      layerObjects[1] = new BaseDescriptorObject(-103, TranslationController.tr("IT_CURRENTSELECTION", "OperationInsulate"));
+      layerObjects[0] = new BaseDescriptorObject(-5, TranslationController.tr("IT_WIRINGLAYERS", "OperationInsulate"));
+      layerObjects[1] = new BaseDescriptorObject(-4, TranslationController.tr("IT_CURRENTSELECTION", "OperationInsulate"));
       objects.CopyTo(layerObjects, shift);
       if (myParametersPanel != null)
       {
@@ -668,12 +669,12 @@ namespace GALDELIO.Pritalio.UI
       }
 
       shift = 3;
-      // The rubout list adds -104 in front, so layer i is at index i + 3. Keep the shift in step
+      // The rubout list adds -1 (none) in front, so layer i is at index i + 3. Keep the shift in step
       // with the fixed entries.
       BaseDescriptorObject[] ruboutObjects = new BaseDescriptorObject[objects.Count + shift];
-      ruboutObjects[0] = new BaseDescriptorObject(-104, TranslationController.tr("IT_NORUBOUT", "OperationInsulate"));
-      ruboutObjects[1] = new BaseDescriptorObject(-105, TranslationController.tr("IT_RUBOUTLAYERS", "OperationInsulate"));
-      ruboutObjects[2] = new BaseDescriptorObject(-103, TranslationController.tr("IT_CURRENTSELECTION", "OperationInsulate"));
+      ruboutObjects[0] = new BaseDescriptorObject(-1, TranslationController.tr("IT_NORUBOUT", "OperationInsulate"));
+      ruboutObjects[1] = new BaseDescriptorObject(-5, TranslationController.tr("IT_RUBOUTLAYERS", "OperationInsulate"));
+      ruboutObjects[2] = new BaseDescriptorObject(-4, TranslationController.tr("IT_CURRENTSELECTION", "OperationInsulate"));
       objects.CopyTo(ruboutObjects, shift);
       if (myParametersPanel != null)
       {

@@ -53,9 +53,10 @@ namespace GALDELIO.Tests.PritalioUI
                 Assert.Equal(new[] { true, true, true, false, false }, aSteps);
                 var aReport = Application.OpenForms.OfType<FormReport>().Single();
                 Assert.Equal(5, aReport.Messages.Select(m => m.Group).Distinct().Count());
-                // the steps that were off are reported as not processed, the others with their findings
-                Assert.Equal(2, aReport.Messages.Count(m => m.Type == MSG_TYPE.MSG_INFORM));
-                Assert.Contains(aReport.Messages, m => m.Text != null && m.Text.Contains(Strings.tbMessageOP_NoSourceObject));
+                // the steps that were off are reported as not processed, the others with their findings: the insulation
+                // took the wiring layer, its default source (its method reported)
+                Assert.Equal(3, aReport.Messages.Count(m => m.Type == MSG_TYPE.MSG_INFORM));
+                Assert.DoesNotContain(aReport.Messages, m => m.Text != null && m.Text.Contains(Strings.tbMessageOP_NoSourceObject));
                 aReport.Close();
             }
         }
