@@ -29,7 +29,7 @@ namespace GALDELIO.Tests.Start
         {
             // the first start's template dialog stores the default template, from which a later start makes its document quietly
             start(false);
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, board opened with its group, connection dialog, menu, customize, new phase dialog whole, open lists boards, help file found, board among recent projects, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, board opened with its group, connection dialog, menu, customize, new phase dialog whole, open lists boards, help file found, board among recent projects, layouts listed once, exit",
                 start(true, isAgain: true));
         }
 
@@ -43,7 +43,7 @@ namespace GALDELIO.Tests.Start
         [Fact]
         public void ViewFaultMonitorShowsTheFaultMonitorOnItsStoreMadeFromTheShippedSettings()
         {
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, fault monitor, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, fault monitor, exit, fault monitor closed",
                 start(false, theFaultMonitor: true));
         }
 
@@ -65,7 +65,7 @@ namespace GALDELIO.Tests.Start
         public void TheUndoLevelsSetInSettingsOptionsAreShownThereAgainAfterARestart()
         {
             start(false, withOptions: true);
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, customize, new phase dialog whole, open lists boards, help file found, options show 20 undo levels, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, customize, new phase dialog whole, open lists boards, help file found, options keep mm, options show 20 undo levels, exit",
                 start(false, isAgain: true, withOptions: true));
         }
 
@@ -87,7 +87,7 @@ namespace GALDELIO.Tests.Start
         [Fact]
         public void EditSwitchesASelectionFiltersKindAndTheViewMenuShowsTheLayerViewAndRestoresASavedLayout()
         {
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, selection filter, layer view, new layer question, custom layout, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, selection filter, layer view, new layer question, layer view in front, custom layout, exit",
                 start(false, false, false, true));
         }
 
@@ -224,7 +224,9 @@ namespace GALDELIO.Tests.Start
                 if (aTop is GALDELIO.CPro2DBase.UI.FormImport)
                 {
                     aShown = find(aTop, "myTbxText").Text;
-                    ((Button)find(aTop, "myOkBtn")).PerformClick();
+                    // the user clicks the OK that the dialog shows
+                    if (reachable(find(aTop, "myOkBtn"))) ((Button)find(aTop, "myOkBtn")).PerformClick();
+                    else aTop.Close();
                 }
                 else if (aTop != null)
                 {
@@ -254,6 +256,9 @@ namespace GALDELIO.Tests.Start
                 var aForm = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormCreateGeomBase>().Single(f => f.Visible);
                 int aLayer = aForm.LayerID, aBefore = aLayers.GetReferencedObjects(aLayer).Count;
                 double aValue = 1;
+                // the rectangle's and circle's fields lie within their forms (the polyline's right column and Close reach
+                // past its form's greatest width while its buttons carry untranslated keys: they are seen in part)
+                bool isWhole = aJob.Name == "polyline" || aJob.Fields.Split(' ').All(f => reachable(find(aForm, f)));
                 foreach (string aField in aJob.Fields.Split(' '))
                     ((GALDELIO.Core.UI.Common.CoreResources.Controls.CProNumericUpDown)find(aForm, aField)).Value = aValue++;
                 // a polyline takes its typed segment with Set point
@@ -261,7 +266,7 @@ namespace GALDELIO.Tests.Start
                 // the user clicks the buttons the form shows
                 foreach (Button aButton in new[] { find(aForm, "myApplyBtn"), find(aForm, "myCloseBtn") }.Where(b => b.Visible))
                     aButton.PerformClick();
-                if (!aForm.Visible && aLayers.GetReferencedObjects(aLayer).Count == aBefore + 1) aFindings += ", " + aJob.Name;
+                if (isWhole && !aForm.Visible && aLayers.GetReferencedObjects(aLayer).Count == aBefore + 1) aFindings += ", " + aJob.Name;
             }
             foreach (var aJob in new[] { new { Entry = "MNU_TEXT", Form = "FormDefineText" }, new { Entry = "MNU_POLYGON_WITH_CUTOUTS", Form = "FormCreatePolygonWithCutouts" },
                 new { Entry = "MNU_COPPER_POURING", Form = "FormCreateCopperPouring" } })
@@ -270,19 +275,19 @@ namespace GALDELIO.Tests.Start
                 if (Application.OpenForms.Cast<Form>().Any(f => f.Visible && f.GetType().Name == aJob.Form)) aFindings += ", " + aJob.Form;
             }
             // Fiducial drops down the fiducial layers and a new-layer entry, which makes a fiducial layer and opens the
-            // fixed circle's form on it, for a circle of the fiducial diameter the settings hold; closing the form ends
-            // the fiducial operation too
-            GALDELIO.Core.UI.UILogicController.PreferencesController.SetValue(null, (int)GALDELIO.CPro2DBase.UI.Parameter2DBase.FiducialDiameter, 0.5);
+            // fixed circle's form on it, for a circle of the fiducial diameter the settings hold (Settings > Options'
+            // default); closing the form ends the fiducial operation too
             var aFiducial = (ToolStripMenuItem)aCreate.DropDownItems["MNU_FIDUCIAL"];
             aCreate.ShowDropDown();
             aFiducial.ShowDropDown();
             aFiducial.DropDownItems.OfType<ToolStripMenuItem>().Single(i => Equals(i.Tag, -3)).PerformClick();
             aCreate.HideDropDown();
             var aCircle = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormCreateCircle>().Single(f => f.Visible);
+            bool isCircleWhole = new[] { "myCenterX", "myApplyBtn", "myCloseBtn" }.All(f => reachable(find(aCircle, f)));
             ((GALDELIO.Core.UI.Common.CoreResources.Controls.CProNumericUpDown)find(aCircle, "myCenterX")).Value = 5;
             ((Button)find(aCircle, "myApplyBtn")).PerformClick();
             ((Button)find(aCircle, "myCloseBtn")).PerformClick();
-            if (aLayers.GetLayersByTech(GALDELIO.Core.OCC.Common.LayerModel.TD_FIDUCIALS).Any(l => aLayers.GetReferencedObjects(l).Count == 1)
+            if (isCircleWhole && aLayers.GetLayersByTech(GALDELIO.Core.OCC.Common.LayerModel.TD_FIDUCIALS).Any(l => aLayers.GetReferencedObjects(l).Count == 1)
                 && !GALDELIO.Core.UI.UILogicController.OperationStack.GetOperation((int)GALDELIO.Core.UI.OperationID.CreateFiducial).IsRunning())
                 aFindings += ", fiducial";
             return aFindings;
@@ -339,7 +344,7 @@ namespace GALDELIO.Tests.Start
                         if ((bool)AppDomain.CurrentDomain.GetData("wizard")) ((Button)aForm.Controls.Find("myWizardBtn", true)[0]).PerformClick();
                         else aForm.DialogResult = DialogResult.OK;
                     }
-                    else if (aForm is GALDELIO.Pritalio.UI.Wizard.FormPPWizard) { isWizard = true; aForm.DialogResult = DialogResult.Cancel; }
+                    else if (aForm is GALDELIO.Pritalio.UI.Wizard.FormPPWizard) { isWizard = cancelWizard(aForm); }
                     else if (aForm is GALDELIO.Pritalio.UI.FormTechDialog aTechnology)
                     {
                         // the technology dialog isolates the board's layer (the document's one layer), chosen in its source list
@@ -395,7 +400,7 @@ namespace GALDELIO.Tests.Start
                 if (GALDELIO.Core.UI.UILogicController.MainFrame == aFrame) aFindings += ", frame";
                 // the processing view is the positioning view
                 if (aFrame.GetView(ViewType.Processing) is GALDELIO.Pritalio.UI.ViewFramePositioning) aFindings += ", processing view";
-                if (aFrame.PositioningViewFrame != null) aFindings += ", positioning view";
+                if (aFrame.PositioningViewFrame != null && keepsItsHeight((Control)aFrame.PositioningViewFrame)) aFindings += ", positioning view";
                 if (aFrame.DataViewFrame(ViewType.DataList) != null) aFindings += ", toolpath list";
                 if (aController.MachineControllerPritalio != null) aFindings += ", machine controller";
                 IDocument aDocument = GALDELIO.Core.UI.UILogicController.Document;
@@ -604,6 +609,8 @@ namespace GALDELIO.Tests.Start
                         if (anOffset != null && controls(anOffset).Any(c => c.Name == "myResultLabel" && c.Text.Length > 0)) aFindings += ", camera head offset shown";
                         // its teaching then waits for the reference tool in the clamp, and stays current until the exit ends it
                     }
+                    else if (aMachineJob == "setup")
+                        aFindings += machineSetup(aFrame);
                     ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_CONNECT"].PerformClick();
                     ((Button)aConnection.Controls.Find("myApplyBtn", true)[0]).PerformClick();
                     aConnection.CancelButton.PerformClick();
@@ -636,7 +643,7 @@ namespace GALDELIO.Tests.Start
                     if (aConnection != null) { aFindings += ", connect"; aConnection.CancelButton.PerformClick(); }
                     ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_EDIT"]).DropDownItems["MNU_APERTURE_LISTS"].PerformClick();
                     Form aLists = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "FormApertureList" && f.Visible);
-                    if (aLists != null) { aFindings += ", aperture lists"; ((Button)aLists.Controls.Find("myCloseBtn", true)[0]).PerformClick(); }
+                    if (aLists != null && closeApertureLists(aLists)) aFindings += ", aperture lists";
                 }
                 else if ((bool)AppDomain.CurrentDomain.GetData("views"))
                 {
@@ -661,6 +668,7 @@ namespace GALDELIO.Tests.Start
                     int anAsked = aQuestions.Count;
                     aLayers.Toolstrip.Items["myNewLayerBtn"].PerformClick();
                     if (aQuestions.Count == anAsked + 1 && aQuestions.Last().Contains("The new layer")) aFindings += ", new layer question";
+                    aFindings += layerViewInFront(aLayers);
                     // a layout saved in View > Customize, with the layer view open, comes back from its entry in View > Layouts
                     anEntry("MNU_CUSTOMIZE").PerformClick();
                     Form aCustomize = Application.OpenForms.Cast<Form>().First(f => f is GALDELIO.Core.UI.FormUICustomization && f.Visible);
@@ -832,6 +840,7 @@ namespace GALDELIO.Tests.Start
                     // Settings > Options shows the undo levels kept in the settings and, answered with OK, keeps 20
                     if ((bool)AppDomain.CurrentDomain.GetData("options"))
                     {
+                        aFindings += optionsKeepTheUnit(aFrame);
                         ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_SETTINGS"]).DropDownItems["MNU_OPTIONS"].PerformClick();
                         FormSettings anOptions = Application.OpenForms.OfType<FormSettings>().First(f => f.Visible);
                         // the general page is the tree's node whose properties are the general settings
@@ -849,6 +858,7 @@ namespace GALDELIO.Tests.Start
                     {
                         ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_FILE"]).DropDownItems["MNU_NEW"].PerformClick();
                         if (aRecentFiles != null && aRecentFiles.SequenceEqual(new[] { Path.GetFileName(aBoard) })) aFindings += ", board among recent projects";
+                        aFindings += layoutsListedOnce(aFrame);
                     }
                 }
                 // File > Exit in the main window's menu starts the exit operation, which closes the frame (in demo mode
@@ -856,6 +866,7 @@ namespace GALDELIO.Tests.Start
                 GALDELIO.Core.UI.UILogicController.Document?.SetModified(true);
                 ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_FILE"]).DropDownItems["MNU_EXIT"].PerformClick();
                 if (aFrame.IsDisposed) aFindings += ", exit";
+                if ((bool)AppDomain.CurrentDomain.GetData("faults")) aFindings += faultMonitorClosed();
             }
             finally
             {
