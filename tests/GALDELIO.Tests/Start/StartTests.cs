@@ -156,14 +156,17 @@ namespace GALDELIO.Tests.Start
         }
 
         /// <summary>
-        /// With a Gerber board imported on the connected machine, CAM > Technology dialog confirmed makes the isolation
-        /// toolpath of its layer with the shipped universal cutter (before, the library held none); every other CAM entry
-        /// shows its window or ends its operation.
+        /// CAM by hand on the connected machine (StartTests.Cam.cs): File > Import brings two Gerber layers and an Excellon
+        /// file in, the layer view gives them their technology, CAM > Technology dialog makes the isolation, drilling and
+        /// contour toolpath groups of the source layers and tools chosen in its panels (the insulation's shown by its
+        /// details button), Create > Drill hole offers the library's drill; every other CAM entry shows its window or ends
+        /// its operation.
         /// </summary>
         [Fact]
-        public void TheTechnologyDialogIsolatesTheImportedBoardWithTheShippedCutterAndEveryOtherCamEntryDoesItsWork()
+        public void CamByHandMakesTheIsolationDrillingAndContourToolpathGroupsOfAnImportedBoardAndEveryOtherCamEntryDoesItsWork()
         {
-            Assert.Equal(Machine + "isolation toolpath, every CAM entry does its work, disconnected, exit", start(false, theMachineJob: "technology"));
+            Assert.Equal(Machine + "imported, technologies, insulation panel shown, isolation, drilling, contour, drill hole offers the drill, every CAM entry does its work, disconnected, exit",
+                start(false, theMachineJob: "technology"));
         }
 
         /// <summary>
@@ -355,13 +358,7 @@ namespace GALDELIO.Tests.Start
                         else aForm.DialogResult = DialogResult.OK;
                     }
                     else if (aForm is GALDELIO.Pritalio.UI.Wizard.FormPPWizard) { isWizard = cancelWizard(aForm); }
-                    else if (aForm is GALDELIO.Pritalio.UI.FormTechDialog aTechnology)
-                    {
-                        // the technology dialog isolates the board's layer (the document's one layer), chosen in its source list
-                        if (!aForm.Visible) continue;
-                        ((GALDELIO.Pritalio.UI.FormInsulateBase)aTechnology.InsulationBaseDialog).SourceObjectID = GALDELIO.Core.UI.UILogicController.Document.GetObjects(ObjectType.Layer).Single();
-                        aForm.DialogResult = DialogResult.OK;
-                    }
+                    else if (aForm is GALDELIO.Pritalio.UI.FormTechDialog) continue; // the technology job works it on screen
                     else if (aForm.GetType().Name == "DialogForm")
                     {
                         if (!aForm.Visible) continue;
@@ -542,16 +539,8 @@ namespace GALDELIO.Tests.Start
                     }
                     else if (aMachineJob == "technology")
                     {
-                        // with a Gerber board imported (the start's tool filter names the shipped tasks' spindle), CAM >
-                        // Technology dialog isolates the board's layer with the shipped universal cutter
-                        importGerber();
+                        aFindings += camByHand(aFrame, anAnswer);
                         var aCam = (ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_CAM"];
-                        aCam.DropDownItems["MNU_TECHNOLOGY_DIALOG"].PerformClick();
-                        IDocument aBoardDocument = GALDELIO.Core.UI.UILogicController.Document;
-                        Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormReport>().Single().Close();
-                        // (the logic controller names the new toolpath group as it shows it)
-                        string aGroupName = GALDELIO.Core.Utility.TranslationController.tr("ID_AUTO_NAME_IlluminateVectorOptimization", GALDELIO.Core.UI.UILogicController.Instance);
-                        if (aBoardDocument.GetObjects(ObjectType.ToolpathGroup).Any(g => aBoardDocument.GetObjectName(g) == aGroupName)) aFindings += ", isolation toolpath";
                         // every other entry of the CAM menu shows a window or ends its operation (with its result or a message):
                         // none only starts an operation that another part drives; the windows it shows are cancelled
                         anAnswer.Stop();

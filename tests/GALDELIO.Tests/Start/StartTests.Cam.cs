@@ -1,0 +1,144 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using GALDELIO.Core.IContracts;
+
+namespace GALDELIO.Tests.Start
+{
+    public partial class StartTests
+    {
+        /// <summary>The technology job's steps, as a user takes them on screen.</summary>
+        private static string camByHand(GALDELIO.Pritalio.UI.FormMainFrame theFrame, Timer theAnswer)
+        {
+            string aFindings = "";
+            Func<string, int> aLayerOf = theName => GALDELIO.Core.UI.UILogicController.Document.GetObjects(ObjectType.Layer)
+                .FirstOrDefault(l => GALDELIO.Core.UI.UILogicController.Document.GetObjectName(l) == theName);
+            Func<object, string, object> aField = (theObject, theName) =>
+                theObject.GetType().GetField(theName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(theObject);
+            // an entry of a list by its text (a tool, a layer by its name)
+            Action<ComboBox, string> aChoose = (theBox, theText) =>
+                theBox.SelectedIndex = theBox.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == theText);
+            // the source list's first entry: the layers of the step's technology
+            Action<ComboBox> aChooseTechnologyLayers = theBox => theBox.SelectedIndex = 0;
+            // the board: its copper and its outline as Gerber layers, its holes as an Excellon file
+            string aFolder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(aFolder);
+            var aFiles = new Dictionary<string, string>
+            {
+                { "copper.gbr", "%FSLAX24Y24*%\n%MOIN*%\n%ADD10C,0.010*%\n%ADD11C,0.060*%\nD10*\nX1000Y1000D02*\nX2000Y1000D01*\nD11*\nX1000Y1000D03*\nX2000Y1000D03*\nM02*\n" },
+                { "outline.gbr", "%FSLAX24Y24*%\n%MOIN*%\n%ADD10C,0.010*%\nD10*\nX0Y0D02*\nX3000Y0D01*\nX3000Y2000D01*\nX0Y2000D01*\nX0Y0D01*\nM02*\n" },
+                { "holes.drl", "M48\nINCH,LZ\nT1C0.0350\n%\nT1\nX001000Y001000\nX002000Y001000\nM30\n" },
+            };
+            // (the start's answers, which cancel a file dialog, wait meanwhile)
+            theAnswer.Stop();
+            foreach (var aFile in aFiles)
+            {
+                File.WriteAllText(Path.Combine(aFolder, aFile.Key), aFile.Value);
+                importByMenu(theFrame, Path.Combine(aFolder, aFile.Key));
+            }
+            Directory.Delete(aFolder, true);
+            theAnswer.Start();
+            IDocument aDocument = GALDELIO.Core.UI.UILogicController.Document;
+            if (aFiles.Keys.All(f => aLayerOf(f) > 0)) aFindings += ", imported";
+
+            // the layer view gives the copper its wiring technology and the holes their drilling one (the technology
+            // column lists the layer model's technologies: unknown, wiring, drilling, ...; their names are hidden strings)
+            var aLayerView = controls(theFrame.GetView(ViewType.Layer))
+                .OfType<GALDELIO.Core.UI.ControlLayerView>().Single();
+            var aTechnologies = (DataGridViewComboBoxColumn)aLayerView.Columns["cTechnology"];
+            foreach (var aChoice in new[] { new { Layer = "copper.gbr", Item = 1 }, new { Layer = "holes.drl", Item = 2 } })
+                aLayerView.Rows.Cast<DataGridViewRow>().Single(r => Equals(r.Tag, aLayerOf(aChoice.Layer)))
+                    .Cells[aTechnologies.Index].Value = aTechnologies.Items[aChoice.Item];
+            var aLayers = new GALDELIO.Core.OCC.Common.LayerModel((GALDELIO.Core.OCC.Common.OccDocument)aDocument);
+            if (aLayers.GetTechnology(aLayerOf("copper.gbr")) == GALDELIO.Core.OCC.Common.LayerModel.TD_WIRING
+                && aLayers.GetTechnology(aLayerOf("holes.drl")) == GALDELIO.Core.OCC.Common.LayerModel.TD_DRILLING)
+                aFindings += ", technologies";
+
+            // CAM > Technology dialog: the insulation's details show its source list (inside its group) and its tools,
+            // drilling is switched on and its details offer the library's drill, the contour's details offer the router;
+            // the sources (the wiring layers, the drill layers, the outline's layer) and tools are chosen there, and Start
+            // runs the steps
+            bool isPanelShown = false, isDrillOffered = false, isRouterOffered = false;
+            var aUser = new Timer { Interval = 300 };
+            aUser.Tick += (s, e) =>
+            {
+                var aDialog = Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormTechDialog>().SingleOrDefault(f => f.Visible && f.Modal);
+                if (aDialog == null) return;
+                aUser.Stop();
+                ((Button)aField(aDialog, "myInsulateDetailButton")).PerformClick();
+                var anInsulation = (Control)aField(aDialog, "myInsulationBaseDialog");
+                isPanelShown = reachable((Control)aField(anInsulation, "mySrcCombo"));
+                aChooseTechnologyLayers((ComboBox)aField(anInsulation, "mySrcCombo"));
+                aChoose((ComboBox)aField(anInsulation, "myPrimToolCombo"), "Universal cutter 0.2 mm");
+                ((Button)aField(aDialog, "myInsulateDetailButton")).PerformClick();
+                ((CheckBox)aField(aDialog, "myProcessDrillsButton")).Checked = true;
+                ((Button)aField(aDialog, "myDrillsButton")).PerformClick();
+                var aDrills = aField(aDialog, "myDrillsDialog");
+                aChooseTechnologyLayers((ComboBox)aField(aDrills, "mySourceCombo"));
+                var aDrill = (ComboBox)aField(aDrills, "myToolCombo");
+                aChoose(aDrill, "Spiral drill 1.0 mm");
+                isDrillOffered = aDrill.Text == "Spiral drill 1.0 mm";
+                // (the library holds no marking tool: no drill markings)
+                ((CheckBox)aField(aDrills, "myMarkingChk")).Checked = false;
+                ((Button)aField(aDialog, "myContourDetailButton")).PerformClick();
+                var aContour = aField(aDialog, "myContourBaseDialog");
+                aChoose((ComboBox)aField(aContour, "mySrcCombo"), "outline.gbr");
+                var aRouter = (ComboBox)aField(aContour, "myToolCombo");
+                aChoose(aRouter, "Contour router 2.0 mm");
+                isRouterOffered = aRouter.Text == "Contour router 2.0 mm";
+                ((Button)aField(aDialog, "myStart")).PerformClick();
+            };
+            aUser.Start();
+            ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_CAM"]).DropDownItems["MNU_TECHNOLOGY_DIALOG"].PerformClick();
+            aUser.Dispose();
+            Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormReport>().SingleOrDefault()?.Close();
+            // each step made its toolpath group (their toolpaths are the kernel's work, which its stand-in leaves out)
+            var aGroups = new GALDELIO.CPro2DBase.OCC.Algo.ToolpathModelExt((GALDELIO.Core.OCC.Common.OccDocument)aDocument);
+            Func<GALDELIO.CPro2DBase.OCC.Algo.ToolpathGroup, bool> aMade = theGroup => aDocument.GetObjects(ObjectType.ToolpathGroup).Any(g => aGroups.DetectAlgoGroup(g) == theGroup);
+            if (isPanelShown) aFindings += ", insulation panel shown";
+            if (aMade(GALDELIO.CPro2DBase.OCC.Algo.ToolpathGroup.Insulation)) aFindings += ", isolation";
+            if (isDrillOffered && aMade(GALDELIO.CPro2DBase.OCC.Algo.ToolpathGroup.Drills)) aFindings += ", drilling";
+            if (isRouterOffered && aMade(GALDELIO.CPro2DBase.OCC.Algo.ToolpathGroup.ContourRouting)) aFindings += ", contour";
+            // Create > Drill hole offers the library's drill
+            ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_CREATE"]).DropDownItems["MNU_DRILL_HOLE"].PerformClick();
+            Form aDrillHole = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormCreateDrillHole>().SingleOrDefault(f => f.Visible);
+            if (aDrillHole != null)
+            {
+                if (controls(aDrillHole).OfType<ComboBox>().Any(c => c.Items.Cast<object>().Any(i => i.ToString() == "Spiral drill 1.0 mm"))) aFindings += ", drill hole offers the drill";
+                aDrillHole.Close();
+            }
+            return aFindings;
+        }
+
+        /// <summary>File > Import as a user takes it: the file dialog is given the file's name, the import dialog's OK brings it in.</summary>
+        private static void importByMenu(Form theFrame, string theFile)
+        {
+            int aListed = 0;
+            var aUser = new Timer { Interval = 200 };
+            aUser.Tick += (s, e) =>
+            {
+                Form aTop = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                if (aTop is GALDELIO.CPro2DBase.UI.FormImport)
+                {
+                    // the user clicks the OK that the dialog shows
+                    var anOk = aTop.Controls.Find("myOkBtn", true)[0];
+                    if (reachable(anOk)) ((Button)anOk).PerformClick();
+                    else aTop.Close();
+                }
+                else if (aTop != null)
+                {
+                    var aName = controls(aTop).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                    var anOpen = controls(aTop).OfType<Button>().FirstOrDefault(b => b.Text.Contains("Open"));
+                    if (aName == null || anOpen == null) aTop.Close();
+                    else if (controls(aTop).OfType<ListView>().Any(l => l.Items.Count > 0) && ++aListed > 2) { aName.Text = theFile; anOpen.PerformClick(); }
+                }
+            };
+            aUser.Start();
+            ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_FILE"]).DropDownItems["MNU_IMPORT"].PerformClick();
+            aUser.Dispose();
+        }
+    }
+}
