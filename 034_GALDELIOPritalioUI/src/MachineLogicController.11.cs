@@ -136,7 +136,7 @@ namespace GALDELIO.Pritalio.UI
             UILogicController.MainFrame.Cursor = Cursors.WaitCursor;
 
             // The axis panels show "?" while the head moves, because the position is unknown until
-            // GetHeadPosition reads it after the move.
+            // GetHeadPosition reads it after the move; then they show it.
             set2Movings();
 
             aMainframe.StatusBarPanel[SPAxisIndex].Text = "X:?";
@@ -168,6 +168,7 @@ namespace GALDELIO.Pritalio.UI
             ((CPro2DBase.Machines.Auxiliaries.HeadController)Pritalio.Head).GetHeadPosition(CurrentPosition.DestinationPosition, out myLastPos);
 
             Pritalio.ProcessingMode = aData2;
+            showReading(myLastPos.X, myLastPos.Y, myLastPos.Z);
 
             // Moves that are not allowed are disabled from the new position only after the
             // processing mode has been restored.
@@ -235,6 +236,7 @@ namespace GALDELIO.Pritalio.UI
             ((CPro2DBase.Machines.Auxiliaries.HeadController)Pritalio.Head).GetHeadPosition(CurrentPosition.DestinationPosition, out myLastPos);
 
             Pritalio.ProcessingMode = aData2;
+            showReading(myLastPos.X, myLastPos.Y, myLastPos.Z);
 
             //Die Xmovings werden nur im Nichtrouterbetrieb gelöscht,
             //da sonst bei 1 Achsenbewegungen TableMoves mitgelöscht werden würden.
@@ -299,6 +301,7 @@ namespace GALDELIO.Pritalio.UI
             ((HeadController)Pritalio.Head).GetHeadPosition(CurrentPosition.DestinationPosition, out myLastPos);
 
             Pritalio.ProcessingMode = aData2;
+            showReading(myLastPos.X, myLastPos.Y, myLastPos.Z);
 
             //Die Xmovings werden nur im Nichtrouterbetrieb gelöscht,
             //da sonst bei 1 Achsenbewegungen TableMoves mitgelöscht werden würden.

@@ -183,8 +183,8 @@ namespace GALDELIO.Pritalio.UI
                 }
 
                 // On a combi head, Z moves need the spindle or laser running and any move needs a
-                // model tool. On other heads, Z needs an encoder reading of at least 1.0 and any
-                // move needs a tool number above zero.
+                // model tool. On other heads, Z needs a moveable Z axis and any move needs a tool
+                // number above zero.
                 if (Pritalio.Head.ActiveHead == GALDELIO.CPro2DBase.Machines.Enumerations.HeadTypes.Combi)
                 {
                     if (isSpindleOrLaserOff)
@@ -198,7 +198,7 @@ namespace GALDELIO.Pritalio.UI
                 }
                 else
                 {
-                    if (Pritalio.ZAxis.ExpectedZPosition_mm < 1.0)
+                    if (!Pritalio.ZAxis.IsMoveableAxis)
                         aForm.UpdateSectionsAvailability(ViewFramePositioning.Sections.Z_Positioning, false);
 
                     if (Pritalio.ToolController.ActiveToolId <= 0)

@@ -96,11 +96,9 @@ namespace GALDELIO.Pritalio.UI
             }
 
             //--- Test, if the car will be move in x and y direction ---
-            anAxisYHasToMove = Math.Abs(thePos.X - myLastPos.X) > 0.001;
-            // The machine's X axis follows the point's Y value and its Y axis follows the point's
-            // X value. MoveAbsX below receives thePos.Y and the Y moves receive thePos.X.
             // Movements smaller than 0.001 are treated as no movement.
-            anAxisXHasToMove = Math.Abs(thePos.Y - myLastPos.Y) > 0.001;
+            anAxisXHasToMove = Math.Abs(thePos.X - myLastPos.X) > 0.001;
+            anAxisYHasToMove = Math.Abs(thePos.Y - myLastPos.Y) > 0.001;
             anAngleHasToMove = !double.IsPositiveInfinity(thePos.Z2) && Math.Abs(thePos.Z2 - myLastPos.Z2) > 0.001;
 
             if (myMachine != null)
@@ -197,7 +195,7 @@ namespace GALDELIO.Pritalio.UI
             //--- Axis is moved to new X start position ---
             if (anAxisXHasToMove)
             {
-                aOpRes = MoveAbsX(thePos.Y, true);
+                aOpRes = MoveAbsX(thePos.X, true);
 
                 if (RasterSettings.RepositionMode(thePos.X))
                 {
@@ -218,7 +216,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 if (Pritalio.MachineType != PritalioTypes.S100 && Pritalio.MachineType != PritalioTypes.S63 && Pritalio.MachineType != PritalioTypes.ePritalioPRE103)
                 {
-                    aOpRes = moveAbsY(thePos.X, true);
+                    aOpRes = moveAbsY(thePos.Y, true);
 
                     //--- We want to go only to up position ---
                     if (anUpPositionIsOnly)
@@ -236,8 +234,8 @@ namespace GALDELIO.Pritalio.UI
                 {
                     // The bed height is the target minus the tool diameter. For example, a target
                     // of 50 with a 2 mm tool gives 48.
-                    Pritalio.MachiningBedHeight = thePos.X - Pritalio.ToolDiameter;
-                    aOpRes = Pritalio.MoveAbsYForBottomToDown(thePos.X);
+                    Pritalio.MachiningBedHeight = thePos.Y - Pritalio.ToolDiameter;
+                    aOpRes = Pritalio.MoveAbsYForBottomToDown(thePos.Y);
                     if (aOpRes != Result.eProcessed)
                     {
                         //--- An error was returned ---
@@ -246,8 +244,8 @@ namespace GALDELIO.Pritalio.UI
                 }
                 else if (Pritalio.MachineType == PritalioTypes.S100)
                 {
-                    Pritalio.MachiningBedHeight = thePos.X - Pritalio.ToolDiameter;
-                    aOpRes = Pritalio.MoveAbsYForBottomToDown(thePos.X);
+                    Pritalio.MachiningBedHeight = thePos.Y - Pritalio.ToolDiameter;
+                    aOpRes = Pritalio.MoveAbsYForBottomToDown(thePos.Y);
                     if (aOpRes != Result.eProcessed)
                     {
                         //--- An error was returned ---
@@ -256,7 +254,7 @@ namespace GALDELIO.Pritalio.UI
                 }
                 else if (Pritalio.CardType == BoardTypes.eC103)
                 {
-                    aOpRes = Pritalio.MoveAbsYForBottomToDown(thePos.X);
+                    aOpRes = Pritalio.MoveAbsYForBottomToDown(thePos.Y);
                     if (aOpRes != Result.eProcessed)
                     {
                         //--- An error was returned ---
@@ -265,7 +263,7 @@ namespace GALDELIO.Pritalio.UI
                 }
                 else
                 {
-                    aOpRes = Pritalio.MoveAbsYForBottomToDown(thePos.X);
+                    aOpRes = Pritalio.MoveAbsYForBottomToDown(thePos.Y);
                     if (aOpRes != Result.eProcessed)
                     {
                         //--- An error was returned ---

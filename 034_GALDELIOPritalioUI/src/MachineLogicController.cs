@@ -431,10 +431,10 @@ namespace GALDELIO.Pritalio.UI
                 return true;
             }
 
-            // Any point whose converted X exceeds its converted Y is treated as inside the
-            // tool-holder zone; the zone boundary is the diagonal X = Y in main-head coordinates.
-            // Example: (120, 80) gives 40 > 0 and is refused, (80, 120) is allowed.
-            return (adjustedHeadPosition.X - adjustedHeadPosition.Y) > 0;
+            // The tool-holder zone is the machine's own: the head behind the taught tool magazine
+            // (an untaught magazine has no spot placed, LastDefinedPos -1).
+            return Pritalio.ToolController.ToolHolderMagazine != null && Pritalio.ToolController.ToolHolderMagazine.LastDefinedPos > 0
+                && Pritalio.ToolController.ToolExchange != null && Pritalio.ToolController.ToolExchange.isHeadBehindMagazine(adjustedHeadPosition);
         }
 
         /// <summary>

@@ -122,7 +122,7 @@ namespace GALDELIO.Tests.Start
         [Fact]
         public void ThePositioningViewJogsTheConnectedMachineSendsItToThePausePositionAndSwitchesTheVacuum()
         {
-            Assert.Equal(Machine + "jogged, pause, vacuum, disconnected, exit", start(false, theMachineJob: "jog"));
+            Assert.Equal(Machine + "jogged, pause, vacuum, jogged X Y Z, home shown, disconnected, exit", start(false, theMachineJob: "jog"));
         }
 
         /// <summary>
@@ -490,6 +490,7 @@ namespace GALDELIO.Tests.Start
                         if (aPaused.X == aPause.X && aPaused.Y == aPause.Y) aFindings += ", pause";
                         ((Button)aControl("myVacuumButton")).PerformClick();
                         if (aMachine.Pritalio.VacuumCleaner.CurrentState == GALDELIO.Core.Client.IContracts.Enumerations.State.ExhaustState.On) aFindings += ", vacuum";
+                        aFindings += jogSteps(aMachine, aControl, aPosition, aFrame);
                     }
                     else if (aMachineJob == "exchange")
                     {
