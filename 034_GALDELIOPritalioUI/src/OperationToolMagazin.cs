@@ -1002,7 +1002,8 @@ namespace GALDELIO.Pritalio.UI
         List<ToolInstance> instanceList = new List<ToolInstance>();
         //load all classes and their toolinstances from harddisk
         List<ToolType> types = new List<ToolType>();
-        ToolClassFilter filter = new ToolClassFilter();
+        // the machine's tools are the library's available classes (a catalogue class not yet in the library takes no instance)
+        ToolClassFilter filter = new ToolClassFilter(FilterOption.NotDefined, FilterOption.True);
         foreach (ToolType toolType in Enum.GetValues(typeof(ToolType)))
           if (Machines.Common.ToolTypeExtensions.IsDrillingTool(toolType) || Machines.Common.ToolTypeExtensions.IsMillingTool(toolType))
             types.Add(toolType);
@@ -1036,8 +1037,8 @@ namespace GALDELIO.Pritalio.UI
                 }
                 else
                 {
-                  CProMessageBox.ShowErrorOn(myFormToolMagazin, TranslationController.tr("FRM_NEW_TOOL_ERROR", this),
-                    string.Format(TranslationController.tr("MSG_NEW_TOOL_ERROR_INFO", this), currClass.Name));
+                  CProMessageBox.ShowErrorOn(myFormToolMagazin, string.Format(TranslationController.tr("MSG_NEW_TOOL_ERROR_INFO", this), currClass.Name),
+                    TranslationController.tr("FRM_NEW_TOOL_ERROR", this));
                 }
               }
             }

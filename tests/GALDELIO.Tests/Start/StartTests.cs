@@ -132,7 +132,7 @@ namespace GALDELIO.Tests.Start
         [Fact]
         public void TheManualToolExchangeOfAnUntaughtMagazineLoadsTheEndMillInsertedByHand()
         {
-            Assert.Equal(Machine + "end mill loaded, disconnected, exit", start(false, theMachineJob: "exchange"));
+            Assert.Equal(Machine + "end mill loaded, no tool error, disconnected, exit", start(false, theMachineJob: "exchange"));
         }
 
         /// <summary>
@@ -497,6 +497,8 @@ namespace GALDELIO.Tests.Start
                         ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_TOOL_MAGAZINE"].PerformClick();
                         var aLoaded = aMachine.Pritalio.ToolController.CurrentlyLoadedTool;
                         if (aLoaded != null && aLoaded.ToolClass.ClassID == anEndMill.ClassID) aFindings += ", end mill loaded";
+                        // the library's tools each have their instance: no error box (a catalogue tool not in the library had none)
+                        if (!aMessages.Any(m => m.Contains("NEW_TOOL_ERROR"))) aFindings += ", no tool error";
                         aMachine.Pritalio.ToolController.RemoveTool();
                     }
                     else if (aMachineJob == "process")
