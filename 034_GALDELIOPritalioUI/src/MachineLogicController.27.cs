@@ -165,7 +165,7 @@ namespace GALDELIO.Pritalio.UI
 
             // Returns Cancel when the alignment operation cannot be selected. A message is shown
             // only if a different operation is active.
-            if (UILogicController.OperationStack.StartOperation(1062))
+            if (UILogicController.OperationStack.StartOperation(1062, theIsManualCentering))
             {
                 OperationAlignment aOperAlignment = UILogicController.OperationStack.GetOperation(1062) as OperationAlignment;
                 return aOperAlignment.ManualCenteringResult;

@@ -41,5 +41,27 @@ namespace GALDELIO.Tests.Start
             }
             return aFindings;
         }
+
+        /// <summary>
+        /// Machine > Alignment as a user takes it twice: the minimum fiducial quality and score typed in (85) come back
+        /// in the dialog opened again (the fiducial search's score was stored as an integer under the quality key and
+        /// read back as 0).
+        /// </summary>
+        private static string alignmentKept(Func<string, ToolStripMenuItem> theEntry)
+        {
+            Func<GALDELIO.CPro2DBase.UI.FormAlignment> anAlignment = () =>
+            {
+                theEntry("MNU_ALIGNMENT").PerformClick();
+                return Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormAlignment>().Single(f => f.Visible);
+            };
+            var aForm = anAlignment();
+            foreach (string aBox in new[] { "numericUpDownMinQuality", "cProNumericUpDownMinScore" })
+                ((CProNumericUpDown)aForm.Controls.Find(aBox, true)[0]).Value = 85;
+            ((Button)aForm.Controls.Find("myOkBtn", true)[0]).PerformClick();
+            aForm = anAlignment();
+            bool isKept = ((CProNumericUpDown)aForm.Controls.Find("numericUpDownMinQuality", true)[0]).Value == 85;
+            ((Button)aForm.Controls.Find("myOkBtn", true)[0]).PerformClick();
+            return isKept ? ", alignment quality kept" : "";
+        }
     }
 }

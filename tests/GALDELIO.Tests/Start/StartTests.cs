@@ -165,7 +165,7 @@ namespace GALDELIO.Tests.Start
         [Fact]
         public void TheCameraViewSpiralSearchAlignmentAndCameraHeadOffsetEndInTheirResults()
         {
-            Assert.Equal(Machine + "camera view, spiral search result, alignment stored, camera head offset shown, exit", start(false, theMachineJob: "camera"));
+            Assert.Equal(Machine + "camera view, spiral search result, alignment stored, alignment quality kept, camera head offset shown, exit", start(false, theMachineJob: "camera"));
         }
 
         private const string Machine = "initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, no choice, VIRTUAL shown, connected, ";
@@ -603,6 +603,7 @@ namespace GALDELIO.Tests.Start
                         anEntry("MNU_ALIGNMENT").PerformClick();
                         ((Button)Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormAlignment>().Single(f => f.Visible).Controls.Find("myOkBtn", true)[0]).PerformClick();
                         if (aStack.GetOperation((int)GALDELIO.Pritalio.UI.OperationID.Alignment).ExecutionStatus == ExecutionStatus.COMMITTED) aFindings += ", alignment stored";
+                        aFindings += alignmentKept(anEntry);
                         // the camera head offset's teaching (the standard reference tool taken) first shows the machine's offset
                         anEntry("MNU_CAMERA_HEAD_OFFSET").PerformClick();
                         Form anOffset = Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormCameraHeadOffset>().SingleOrDefault(f => f.Visible);
