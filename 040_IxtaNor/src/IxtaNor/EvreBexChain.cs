@@ -1551,6 +1551,15 @@ namespace IxtaNor
         // SaveParams
         public virtual int SaveParams(string strKey)
         {
+            // The active set first takes the camera's current settings, which the camera control
+            // dialog sets on the camera (its A/D settings store themselves in the set).
+            if (strKey == m_strActCamParamsKey)
+            {
+                JallaNex.CImgChainParams pActParams = get_ParamClass(strKey);
+                GetRelevantCamSettingsFromHardware(pActParams);
+                set_ParamClass(strKey, pActParams);
+            }
+
             Lock();
             bool bRes = m_pCamParamSetMap.Save(strKey);
             Unlock();

@@ -75,6 +75,25 @@ namespace GALDELIO.Tests.Imaging
             });
         }
 
+        /// <summary>
+        /// The brightness, contrast and exposure set in the dialog are those its Save writes to the active set (contrast
+        /// and exposure, set on the camera only, were saved as 0).
+        /// </summary>
+        [Fact]
+        public void TheDialogsSaveKeepsTheBrightnessContrastAndExposureItShows()
+        {
+            WithDialog((oChain, oDlg) =>
+            {
+                oDlg.m_numUpDownBrightness.Value = 30;
+                oDlg.m_numUpDownContrast.Value = 55;
+                oDlg.m_numUpDownExposure.Value = 100;
+                Click(oDlg, "ButtonSaveParamSet_Click");
+
+                global::Infrastructure.ILPKFParamSet<TImgChainParams> oSaved = oChain.get_ParamClass(oChain.ActKey);
+                Assert.Equal(new[] { 30, 55, 100 }, new[] { oSaved.ParamSet.nBrightness, oSaved.ParamSet.nContrast, oSaved.ParamSet.nExposure });
+            });
+        }
+
         private static void SetROIRight(EvreBexChain oChain, int nRight)
         {
             CImgChainParams oSet = oChain.get_ParamClass(oChain.ActKey);
