@@ -103,7 +103,7 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
 
         public override int ShowCircleOverlay(int theId, double theCircleDiameter)
         {
-            if (!IsCameraInitialized || !m_CameraView.Visible)
+            if (!IsCameraInitialized || m_CameraView == null || !m_CameraView.Visible)
             {
                 Result result = ShowCameraDialog(m_CameraDialogOwner, true);
                 if (result != Result.OK)
