@@ -26,8 +26,12 @@ namespace GALDELIO.Tests.Start
                 ((CProNumericUpDown)theControl("myXYStepBox")).Value = 3;
                 ((CProNumericUpDown)theControl("myZStepBox")).Value = 1;
                 var aStart = thePosition();
+                // each step once the one before has ended, as a user sees it
                 foreach (string aButton in "myXYRightBtn myXYRightBtn myXYLeftBtn myXYUpBtn myXYUpBtn myZDownBtn myZDownBtn myZUpBtn".Split(' '))
+                {
                     ((Button)theControl(aButton)).PerformClick();
+                    thePosition();
+                }
                 var anEnd = thePosition();
                 if (anEnd.X - aStart.X == 3 && anEnd.Y - aStart.Y == 6 && anEnd.Z - aStart.Z == 1 && aShown() == "X:" + anEnd.X + "mm Y:" + anEnd.Y + "mm Z:" + anEnd.Z + "mm")
                     aFindings += ", jogged X Y Z";
