@@ -131,7 +131,7 @@ namespace GALDELIO.Tests.Start
         [Fact]
         public void ThePositioningViewJogsTheConnectedMachineSendsItToThePausePositionAndSwitchesTheVacuum()
         {
-            Assert.Equal(Machine + "jogged, pause, vacuum, disconnected, exit", start(false, theMachineJob: "jog"));
+            Assert.Equal(Machine + "jogged, pause, vacuum, jogged X Y Z, home shown, disconnected, exit", start(false, theMachineJob: "jog"));
         }
 
         /// <summary>
@@ -141,7 +141,7 @@ namespace GALDELIO.Tests.Start
         [Fact]
         public void TheManualToolExchangeOfAnUntaughtMagazineLoadsTheEndMillInsertedByHand()
         {
-            Assert.Equal(Machine + "end mill loaded, disconnected, exit", start(false, theMachineJob: "exchange"));
+            Assert.Equal(Machine + "end mill loaded, no tool error, disconnected, exit", start(false, theMachineJob: "exchange"));
         }
 
         /// <summary>
@@ -177,7 +177,7 @@ namespace GALDELIO.Tests.Start
         [Fact]
         public void TheCameraViewSpiralSearchAlignmentAndCameraHeadOffsetEndInTheirResults()
         {
-            Assert.Equal(Machine + "camera view, spiral search result, alignment stored, camera head offset shown, exit", start(false, theMachineJob: "camera"));
+            Assert.Equal(Machine + "camera view, spiral search result, alignment stored, alignment quality kept, camera head offset shown, exit", start(false, theMachineJob: "camera"));
         }
 
         private const string Machine = "initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, no choice, VIRTUAL shown, connected, ";
@@ -502,12 +502,15 @@ namespace GALDELIO.Tests.Start
                         if (aPaused.X == aPause.X && aPaused.Y == aPause.Y) aFindings += ", pause";
                         ((Button)aControl("myVacuumButton")).PerformClick();
                         if (aMachine.Pritalio.VacuumCleaner.CurrentState == GALDELIO.Core.Client.IContracts.Enumerations.State.ExhaustState.On) aFindings += ", vacuum";
+                        aFindings += jogSteps(aMachine, aControl, aPosition, aFrame);
                     }
                     else if (aMachineJob == "exchange")
                     {
                         ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_TOOL_MAGAZINE"].PerformClick();
                         var aLoaded = aMachine.Pritalio.ToolController.CurrentlyLoadedTool;
                         if (aLoaded != null && aLoaded.ToolClass.ClassID == anEndMill.ClassID) aFindings += ", end mill loaded";
+                        // the library's tools each have their instance: no error box (a catalogue tool not in the library had none)
+                        if (!aMessages.Any(m => m.Contains("NEW_TOOL_ERROR"))) aFindings += ", no tool error";
                         aMachine.Pritalio.ToolController.RemoveTool();
                     }
                     else if (aMachineJob == "process")
@@ -604,6 +607,7 @@ namespace GALDELIO.Tests.Start
                         anEntry("MNU_ALIGNMENT").PerformClick();
                         ((Button)Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormAlignment>().Single(f => f.Visible).Controls.Find("myOkBtn", true)[0]).PerformClick();
                         if (aStack.GetOperation((int)GALDELIO.Pritalio.UI.OperationID.Alignment).ExecutionStatus == ExecutionStatus.COMMITTED) aFindings += ", alignment stored";
+                        aFindings += alignmentKept(anEntry);
                         // the camera head offset's teaching (the standard reference tool taken) first shows the machine's offset
                         anEntry("MNU_CAMERA_HEAD_OFFSET").PerformClick();
                         Form anOffset = Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormCameraHeadOffset>().SingleOrDefault(f => f.Visible);
