@@ -273,7 +273,7 @@ namespace GALDELIO.Tests.Start
                 // past its form's greatest width while its buttons carry untranslated keys: they are seen in part)
                 bool isWhole = aJob.Name == "polyline" || aJob.Fields.Split(' ').All(f => reachable(find(aForm, f)));
                 foreach (string aField in aJob.Fields.Split(' '))
-                    ((GALDELIO.Core.UI.Common.CoreResources.Controls.CProNumericUpDown)find(aForm, aField)).Value = aValue++;
+                    type(find(aForm, aField), (aValue++).ToString());
                 // a polyline takes its typed segment with Set point
                 if (aJob.Name == "polyline") ((Button)find(aForm, "mySetPointBtn")).PerformClick();
                 // the user clicks the buttons the form shows
@@ -297,7 +297,7 @@ namespace GALDELIO.Tests.Start
             aCreate.HideDropDown();
             var aCircle = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormCreateCircle>().Single(f => f.Visible);
             bool isCircleWhole = new[] { "myCenterX", "myApplyBtn", "myCloseBtn" }.All(f => reachable(find(aCircle, f)));
-            ((GALDELIO.Core.UI.Common.CoreResources.Controls.CProNumericUpDown)find(aCircle, "myCenterX")).Value = 5;
+            type(find(aCircle, "myCenterX"), "5");
             ((Button)find(aCircle, "myApplyBtn")).PerformClick();
             ((Button)find(aCircle, "myCloseBtn")).PerformClick();
             if (isCircleWhole && aLayers.GetLayersByTech(GALDELIO.Core.OCC.Common.LayerModel.TD_FIDUCIALS).Any(l => aLayers.GetReferencedObjects(l).Count == 1)

@@ -44,6 +44,10 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         }
         public new double Increment { get { return (double)base.Increment; } set { base.Increment = (decimal)value; } }
 
+        /// <summary>The shown text is rewritten; where it was already the value's, no text change clears ChangingText
+        /// (under Mono), which would swallow the user's next typed key as the control's own change.</summary>
+        protected override void UpdateEditText() { base.UpdateEditText(); ChangingText = false; }
+
         public double getValue() { return Value; }
         public void SetToMinimum() { Value = Minimum; }
         public void SelectAll() { Select(0, Text.Length); }
