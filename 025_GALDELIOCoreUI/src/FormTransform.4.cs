@@ -316,11 +316,10 @@ namespace GALDELIO.Core.UI
 			RadioButton theRadioButton = sender as RadioButton;
 			if ( theRadioButton != null && theRadioButton.Checked ) // don't process if radio button is not checked although Mode-Button was pressed...
 			{
-				// The typed rotation-point fields are editable only while the point-pick button is
-				// not checked. When it is checked, the point comes from a view pick through
-				// SetPointCoords.
-				my2DRotateGivenPntX.Enabled = ! my2DRotatePointBtn.Checked;
-				my2DRotateGivenPntY.Enabled = ! my2DRotatePointBtn.Checked;
+				// The typed rotation-point fields are editable only while the given-point button is
+				// checked (a view pick fills them through SetPointCoords).
+				my2DRotateGivenPntX.Enabled = my2DRotatePointBtn.Checked;
+				my2DRotateGivenPntY.Enabled = my2DRotatePointBtn.Checked;
 				my2DRotateGivenPntX.Refresh();
 				my2DRotateGivenPntY.Refresh();
 

@@ -47,16 +47,16 @@ namespace GALDELIO.Core.UI
             if (btn == null || !btn.Checked)
                 return;
 
-            // Each field is enabled exactly when the named mode button is not checked. Keep these
+            // Each field is enabled exactly when the named mode button is checked. Keep these
             // pairings in step with the buttons if a mode is added.
-            my2DTransAbsY.Enabled = !(myTransAbsBtn.Checked);
-            my2DTransRelXEnd.Enabled = !(myTransRelBtn.Checked);
-            my2DTransAbsX.Enabled = !(myTransAbsBtn.Checked);
-            my2DTransRelYEnd.Enabled = !(myTransRelBtn.Checked);
-            my2DTransRelXSt.Enabled = !(myTransRelBtn.Checked);
-            my2DTransRelYSt.Enabled = !(myTransRelBtn.Checked);
-            my2DTransRelX.Enabled = !(myTransRelSimpleBtn.Checked);
-            my2DTransRelY.Enabled = !(myTransRelSimpleBtn.Checked);
+            my2DTransAbsY.Enabled = myTransAbsBtn.Checked;
+            my2DTransRelXEnd.Enabled = myTransRelBtn.Checked;
+            my2DTransAbsX.Enabled = myTransAbsBtn.Checked;
+            my2DTransRelYEnd.Enabled = myTransRelBtn.Checked;
+            my2DTransRelXSt.Enabled = myTransRelBtn.Checked;
+            my2DTransRelYSt.Enabled = myTransRelBtn.Checked;
+            my2DTransRelX.Enabled = myTransRelSimpleBtn.Checked;
+            my2DTransRelY.Enabled = myTransRelSimpleBtn.Checked;
 
             // The helper runs on every translate field, whether it was just enabled or disabled.
             InvalidateControl(my2DTransAbsX);
@@ -94,11 +94,11 @@ namespace GALDELIO.Core.UI
                 return;
 
             // All four mirror coordinates follow the line button together: they are enabled only
-            // while it is not checked.
-            my2DMirX2.Enabled = !(myMirLineBtn.Checked);
-            my2DMirX1.Enabled = !(myMirLineBtn.Checked);
-            my2DMirY1.Enabled = !(myMirLineBtn.Checked);
-            my2DMirY2.Enabled = !(myMirLineBtn.Checked);
+            // while it is checked.
+            my2DMirX2.Enabled = myMirLineBtn.Checked;
+            my2DMirX1.Enabled = myMirLineBtn.Checked;
+            my2DMirY1.Enabled = myMirLineBtn.Checked;
+            my2DMirY2.Enabled = myMirLineBtn.Checked;
 
             InvalidateControl(my2DMirX1);
             InvalidateControl(my2DMirX2);

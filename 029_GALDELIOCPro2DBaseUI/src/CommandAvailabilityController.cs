@@ -243,8 +243,9 @@ namespace GALDELIO.CPro2DBase.UI
                           containsType(aSelectedGeomObjectsMap, ObjectsCount.Any, GeomObjectType.StateMarker);
             setIsAvailable(1132, isAvailable);
 
+            // A layer's geometry and an import's group are objects of their own kinds (the layer view selects them)
             isAvailable = isViewOpen &&
-                          containsType(aSelectedObjectsMap, ObjectType.Layer, ObjectType.BoardOutline, ObjectType.Toolpath, ObjectType.Plot_Data, ObjectType.Model3D);
+                          containsType(aSelectedObjectsMap, ObjectType.Layer, ObjectType.BoardOutline, ObjectType.Toolpath, ObjectType.Plot_Data, ObjectType.Model3D, ObjectType.Geometry, ObjectType.Group);
             setIsAvailable(41, isAvailable);
 
             isAvailable = isViewOpen &&

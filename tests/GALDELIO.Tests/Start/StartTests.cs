@@ -180,11 +180,23 @@ namespace GALDELIO.Tests.Start
             Assert.Equal(Machine + "camera view, spiral search result, alignment stored, alignment quality kept, camera head offset shown, exit", start(false, theMachineJob: "camera"));
         }
 
+        /// <summary>
+        /// Edit > Transform (StartTests.Transform.cs) on a rectangle made on a new layer, chosen in the layer view: enabled, its
+        /// move page takes the typed offsets and its Apply hands the rectangle's move to the kernel.
+        /// </summary>
+        [Fact]
+        public void EditTransformMovesTheRectangleOfALayerChosenInTheLayerViewByTheOffsetsTypedInItsDialog()
+        {
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, "
+                + "transform enabled, move fields usable, rectangle's move handed to the kernel, exit",
+                start(false, withTransform: true));
+        }
+
         private const string Machine = "initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, no choice, VIRTUAL shown, connected, ";
 
         private static string start(bool withBoard, bool withImport = false, bool withFirstStart = false, bool withViews = false, bool theWizard = false,
             bool isAgain = false, bool withOptions = false, bool theFaultMonitor = false, bool theMessages = false, bool withJobs = false,
-            string theMachineJob = null, bool withMenuJobs = false, bool withViewJobs = false)
+            string theMachineJob = null, bool withMenuJobs = false, bool withViewJobs = false, bool withTransform = false)
         {
             string aBase = AppDomain.CurrentDomain.BaseDirectory;
             // Settings > Options lists a page's properties through the entry assembly, which a domain has once it
@@ -209,6 +221,7 @@ namespace GALDELIO.Tests.Start
                 aDomain.SetData("machine job", theMachineJob);
                 aDomain.SetData("menu jobs", withMenuJobs);
                 aDomain.SetData("view jobs", withViewJobs);
+                aDomain.SetData("transform", withTransform);
                 aDomain.DoCallBack(startAsMainDoes);
                 return (string)aDomain.GetData("findings");
             }
@@ -627,6 +640,11 @@ namespace GALDELIO.Tests.Start
                     Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single().CancelButton.PerformClick();
                     aFindings += viewJobs(aFrame);
                     anAnswer.Start();
+                }
+                else if ((bool)AppDomain.CurrentDomain.GetData("transform"))
+                {
+                    Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single().CancelButton.PerformClick();
+                    aFindings += transformJob(aFrame);
                 }
                 else if ((bool)AppDomain.CurrentDomain.GetData("menu jobs"))
                 {
