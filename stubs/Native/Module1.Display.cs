@@ -85,7 +85,22 @@ internal unsafe partial class Module1
             if (displayed.Value.Selectable && !context.Selected.Remove(displayed.Key)) context.Selected.Add(displayed.Key);
     }
 
-    internal static void SelectObjects(AISSelect_SelectionContext* theSelection, DataModel_MapOfObjectWithSubPart* theObjects) { }
+    /// <summary>The selection context takes the objects of a selection map (a SelectionData's list of objects with their parts).</summary>
+    internal static void SelectObjects(AISSelect_SelectionContext* theSelection, DataModel_MapOfObjectWithSubPart* theObjects)
+    {
+        var context = NativeDisplayContext.Find(theSelection);
+        var objects = theObjects == null ? null : System.Runtime.InteropServices.GCHandle.FromIntPtr((System.IntPtr)theObjects).Target as System.Collections.Generic.IEnumerable<GALDELIO.Core.IContracts.ObjectWithComponents>;
+        if (context == null || objects == null) return;
+        context.Selected.Clear();
+        foreach (var selected in objects) context.Selected.Add(selected.ID);
+    }
+
+    /// <summary>The objects the selection context holds.</summary>
+    internal static System.Collections.Generic.IList<int> GetSelected(AISSelect_SelectionContext* theSelection)
+    {
+        var context = NativeDisplayContext.Find(theSelection);
+        return context == null ? new System.Collections.Generic.List<int>() : new System.Collections.Generic.List<int>(context.Selected);
+    }
     internal static void StartLocalSelection(AISSelect_SelectionContext* theSelection, Handle_NIS_SelectFilter* theFilter, uint theIsObjectSelectable) { var context = NativeDisplayContext.Find(theSelection); if (context != null) context.HasLocalSelection = true; }
     internal static void StartLocalSelection(AISSelect_SelectionContext* theSelection, GALDELIO.Core.OCC.Common.BRepShapeType theType, int theShapeID, uint theIsExcept, uint theUsePose) { var context = NativeDisplayContext.Find(theSelection); if (context != null) context.HasLocalSelection = true; }
     internal static void AddLocalSelectionShape(AISSelect_SelectionContext* theSelection, TopoDS_HShape* theShape, Quantity_Color* theColor, double theLineWidth) { }

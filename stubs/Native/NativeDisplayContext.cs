@@ -82,10 +82,10 @@ namespace GALDELIO.Core.OCC.UnmanagedCommon
             return Displayed.TryGetValue(theID, out displayed) ? displayed : null;
         }
 
+        /// <summary>An erased object stays selected: the transform erases its objects while it runs and shows them again.</summary>
         public void Erase(int theID)
         {
             Displayed.Remove(theID);
-            Selected.Remove(theID);
         }
     }
 }

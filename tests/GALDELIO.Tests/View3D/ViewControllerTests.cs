@@ -16,9 +16,8 @@ namespace GALDELIO.Tests.View3D
             using (var form = new Form())
             {
                 int board = document.AddRootObjectType("Board", true), pads = document.AddRootObjectType("Pads", true);
-                var tab = new TabWindow(new ViewWindow(new ViewPort2D()), false) { Dock = DockStyle.Fill };
-                var view = new ViewController(tab.View.GetViewPort(), ViewType.View2D);
-                view.CreateContexts(false, false);
+                TabWindow tab;
+                var view = newView2D(out tab);
 
                 view.Display(new[] { board, pads }, 1, Color.Red, null);
                 Assert.False(view.IsDisplayed(board));
@@ -40,6 +39,43 @@ namespace GALDELIO.Tests.View3D
                 Assert.False(view.IsDisplayed(pads));
                 form.Close();
             }
+        }
+
+        [Fact]
+        public void SelectAllHandsTheDisplayedObjectsToTheSelectionAndASelectionShownInTheViewTakesTheirPlace()
+        {
+            using (var document = new OccDocument())
+            using (var form = new Form())
+            {
+                int board = document.AddRootObjectType("Board", true), pads = document.AddRootObjectType("Pads", true);
+                TabWindow tab;
+                var view = newView2D(out tab);
+                form.Controls.Add(tab);
+                form.Show();
+                view.Display(new[] { board, pads }, 1, Color.Red, null);
+                Application.DoEvents();
+
+                ISelectionData aSelection = new SelectionData();
+                view.SelectAll();
+                view.Selected(ref aSelection, false);
+                Assert.Equal(new[] { board, pads }, aSelection.GetSelected());
+
+                var aShown = new SelectionData();
+                aShown.SetSelected(new[] { pads }, false);
+                view.SetSelected(aShown, null);
+                view.Selected(ref aSelection, false);
+                Assert.Equal(new[] { pads }, aSelection.GetSelected());
+                form.Close();
+            }
+        }
+
+        /// <summary>A 2D view on its tab, with its display and selection contexts.</summary>
+        private static ViewController newView2D(out TabWindow theTab)
+        {
+            theTab = new TabWindow(new ViewWindow(new ViewPort2D()), false) { Dock = DockStyle.Fill };
+            var view = new ViewController(theTab.View.GetViewPort(), ViewType.View2D);
+            view.CreateContexts(false, false);
+            return view;
         }
     }
 }

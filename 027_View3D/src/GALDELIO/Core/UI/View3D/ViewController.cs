@@ -735,6 +735,28 @@ namespace GALDELIO.Core.UI.View3D
 		}
 
 		/// <summary>
+		/// the objects selected in the view's selection context: the selection it was shown, or what
+		/// Select all and Invert selection selected there
+		/// </summary>
+		public override void Selected (ref ISelectionData theSelection, bool theAppend)
+		{
+			if (mySelection == null) {
+				base.Selected (ref theSelection, theAppend);
+				return;
+			}
+			theSelection.SetSelected (Module1.GetSelected (mySelection), theAppend);
+		}
+
+		/// <summary>
+		/// shows the selection made in another view in the view's selection context
+		/// </summary>
+		public override void SetSelected (ISelectionData theSelection, ISelectionView theSource)
+		{
+			base.SetSelected (theSelection, theSource);
+			SetSelectedInverse (theSelection);
+		}
+
+		/// <summary>
 		/// invert selection
 		/// </summary>
 		public override void InvertSelection ()
