@@ -113,7 +113,6 @@ namespace GALDELIO.Core.IContracts
         DataView,
         eRasterData,
         eParameterValue,
-        Header,
         eSecondaryAperture,
         ePrimaryAperture,
         VirtualAlaz,
@@ -136,6 +135,8 @@ namespace GALDELIO.Core.IContracts
         Alaz,
         // Names under which the 2D base UI layer (029) names kinds above.
         PhaseCategory = PhaseObject,
+        // the data view's root of the phases (registered under this name, read under Phase)
+        Header = PhaseObject,
         NormalObject = GeomObject,
         ApertureListElt = ApertureObject,
         LayerData = LayerObject,

@@ -350,6 +350,7 @@ namespace GALDELIO.CPro2DBase.UI
 
             // refresh drawings 
             myProcessDatas.InvalidateJobData();
+            myProcessDatas.UpdateProcessingPhases();
         }
 
         #endregion

@@ -77,15 +77,15 @@ namespace GALDELIO.Pritalio.UI
             // With no selected phase nothing is started, but the step is still committed below.
             if (phase != null)
             {
-                // Grinding and edge-search technologies start their own tasks without the phase;
-                // only other technologies pass the selected phase to processing.
+                // The positioning view's special entries (technology 1001: all phases, 1002: the
+                // selected elements) start their tasks without a phase; any other phase is passed on.
                 if (phase.Technology == 1001)
                 {
-                    UILogicController.InstanceRP.MachineControllerPritalio.StartProcessing(ProcessTask.Grind, null);
+                    UILogicController.InstanceRP.MachineControllerPritalio.StartProcessing(ProcessTask.AllPhases, null);
                 }
                 else if (phase.Technology == 1002)
                 {
-                    UILogicController.InstanceRP.MachineControllerPritalio.StartProcessing(ProcessTask.SearchEdge, null);
+                    UILogicController.InstanceRP.MachineControllerPritalio.StartProcessing(ProcessTask.SelectedElements, null);
                 }
                 else
                 {

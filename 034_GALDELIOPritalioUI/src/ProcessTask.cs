@@ -40,8 +40,5 @@ namespace GALDELIO.Pritalio.UI
     // Tasks of the measuring and scanning phases that processing the following phases starts.
     SurfaceMeasurement,
     SurfaceScan,
-    // Tasks of the grinding and edge-searching phases (technologies 1001 and 1002) that processing a single phase starts.
-    Grind,
-    SearchEdge,
   }
 }

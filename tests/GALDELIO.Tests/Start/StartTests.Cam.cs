@@ -113,6 +113,25 @@ namespace GALDELIO.Tests.Start
             return aFindings;
         }
 
+        /// <summary>
+        /// Machine > Process all after the technology job (the machine view's tab never chosen): the positioning view lists
+        /// the contour routing's phase, the user chooses its first entry (all phases) and the preparation ends in its box
+        /// for a job with no machining time (the steps' toolpaths are the kernel's work, which its stand-in leaves out).
+        /// </summary>
+        private static string processAllByHand(GALDELIO.Pritalio.UI.FormMainFrame theFrame, List<string> theMessages)
+        {
+            string aFindings = "";
+            var aPhases = (ComboBox)typeof(GALDELIO.Pritalio.UI.ViewFramePositioning)
+                .GetField("myPhasesBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(theFrame.PositioningViewFrame);
+            if (aPhases.Items.Cast<object>().Any(i => i.ToString() == "ContourRouting")) aFindings += ", phase offered";
+            aPhases.SelectedIndex = 0;
+            ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_PROCESS_ALL"].PerformClick();
+            if (theMessages.Any(m => m.Contains("No robot detected"))
+                && !GALDELIO.Pritalio.UI.UILogicController.InstanceRP.MachineControllerPritalio.IsMachineOperating)
+                aFindings += ", process all ends with no machining time";
+            return aFindings;
+        }
+
         /// <summary>File > Import as a user takes it: the file dialog is given the file's name, the import dialog's OK brings it in.</summary>
         private static void importByMenu(Form theFrame, string theFile)
         {

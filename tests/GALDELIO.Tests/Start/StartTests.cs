@@ -159,13 +159,14 @@ namespace GALDELIO.Tests.Start
         /// CAM by hand on the connected machine (StartTests.Cam.cs): File > Import brings two Gerber layers and an Excellon
         /// file in, the layer view gives them their technology, CAM > Technology dialog makes the isolation, drilling and
         /// contour toolpath groups of the source layers and tools chosen in its panels (the insulation's shown by its
-        /// details button), Create > Drill hole offers the library's drill; every other CAM entry shows its window or ends
-        /// its operation.
+        /// details button), Create > Drill hole offers the library's drill; the positioning view offers the contour routing's
+        /// phase, and Machine > Process all of all phases ends in the preparation's box for a job with no machining time (the
+        /// kernel's stand-in makes no toolpaths); every other CAM entry shows its window or ends its operation.
         /// </summary>
         [Fact]
         public void CamByHandMakesTheIsolationDrillingAndContourToolpathGroupsOfAnImportedBoardAndEveryOtherCamEntryDoesItsWork()
         {
-            Assert.Equal(Machine + "imported, technologies, insulation panel shown, isolation, drilling, contour, drill hole offers the drill, every CAM entry does its work, disconnected, exit",
+            Assert.Equal(Machine + "imported, technologies, insulation panel shown, isolation, drilling, contour, drill hole offers the drill, phase offered, process all ends with no machining time, every CAM entry does its work, disconnected, exit",
                 start(false, theMachineJob: "technology"));
         }
 
@@ -543,6 +544,7 @@ namespace GALDELIO.Tests.Start
                     else if (aMachineJob == "technology")
                     {
                         aFindings += camByHand(aFrame, anAnswer);
+                        aFindings += processAllByHand(aFrame, aMessages);
                         var aCam = (ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_CAM"];
                         // every other entry of the CAM menu shows a window or ends its operation (with its result or a message):
                         // none only starts an operation that another part drives; the windows it shows are cancelled
