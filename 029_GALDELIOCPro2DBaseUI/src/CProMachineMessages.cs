@@ -211,8 +211,9 @@ namespace GALDELIO.CPro2DBase.UI
                 this.myDialogShow = null;
             }
 
-            // hide message
-            this.Hide();
+            // end the dialog that ShowProgress showed modal: a hidden one (Hide) leaves every
+            // window it disabled disabled under Mono, which enables them again only on closing
+            this.DialogResult = DialogResult.Cancel;
         } // HideMessage
 		
 		/// <summary>

@@ -177,7 +177,7 @@ namespace GALDELIO.Tests.Start
         [Fact]
         public void TheCameraViewSpiralSearchAlignmentAndCameraHeadOffsetEndInTheirResults()
         {
-            Assert.Equal(Machine + "camera view, spiral search result, alignment stored, alignment quality kept, camera head offset shown, exit", start(false, theMachineJob: "camera"));
+            Assert.Equal(Machine + "camera view, spiral search result, alignment stored, alignment quality kept, camera head offset shown, camera head offset taught, windows usable, exit", start(false, theMachineJob: "camera"));
         }
 
         private const string Machine = "initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, no choice, VIRTUAL shown, connected, ";
@@ -612,7 +612,8 @@ namespace GALDELIO.Tests.Start
                         anEntry("MNU_CAMERA_HEAD_OFFSET").PerformClick();
                         Form anOffset = Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormCameraHeadOffset>().SingleOrDefault(f => f.Visible);
                         if (anOffset != null && controls(anOffset).Any(c => c.Name == "myResultLabel" && c.Text.Length > 0)) aFindings += ", camera head offset shown";
-                        // its teaching then waits for the reference tool in the clamp, and stays current until the exit ends it
+                        if (anOffset != null) aFindings += cameraHeadOffsetTaught(aFrame, anOffset, anAnswer);
+                        // its Close confirms the reference tool, its Start teaches the offset; it stays current until the exit ends it
                     }
                     else if (aMachineJob == "setup")
                         aFindings += machineSetup(aFrame);
