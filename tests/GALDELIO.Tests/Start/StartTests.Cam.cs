@@ -132,16 +132,19 @@ namespace GALDELIO.Tests.Start
             return aFindings;
         }
 
-        /// <summary>File > Import as a user takes it: the file dialog is given the file's name, the import dialog's OK brings it in.</summary>
-        private static void importByMenu(Form theFrame, string theFile)
+        /// <summary>File > Import as a user takes it: the file dialog is given the file's name, the import dialog shows its text
+        /// (handed back) and its OK brings it in.</summary>
+        private static string importByMenu(Form theFrame, string theFile)
         {
             int aListed = 0;
+            string aShown = null;
             var aUser = new Timer { Interval = 200 };
             aUser.Tick += (s, e) =>
             {
                 Form aTop = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
                 if (aTop is GALDELIO.CPro2DBase.UI.FormImport)
                 {
+                    aShown = aTop.Controls.Find("myTbxText", true)[0].Text;
                     // the user clicks the OK that the dialog shows
                     var anOk = aTop.Controls.Find("myOkBtn", true)[0];
                     if (reachable(anOk)) ((Button)anOk).PerformClick();
@@ -149,6 +152,8 @@ namespace GALDELIO.Tests.Start
                 }
                 else if (aTop != null)
                 {
+                    // the file dialog takes the file's name once it has listed its folder (Mono's listing thread reports to
+                    // the dialog and fails once it is closed); any other box (an error) is only closed
                     var aName = controls(aTop).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
                     var anOpen = controls(aTop).OfType<Button>().FirstOrDefault(b => b.Text.Contains("Open"));
                     if (aName == null || anOpen == null) aTop.Close();
@@ -158,6 +163,7 @@ namespace GALDELIO.Tests.Start
             aUser.Start();
             ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_FILE"]).DropDownItems["MNU_IMPORT"].PerformClick();
             aUser.Dispose();
+            return aShown;
         }
     }
 }

@@ -239,35 +239,11 @@ namespace GALDELIO.Tests.Start
         /// </summary>
         private static string menuJobs(Form theFrame)
         {
-            string aFindings = "", aText = "M48\nINCH,LZ\nT1C0.0350\n%\nT1\nX001000Y001000\nX002000Y001000\nM30\n", aShown = null;
+            string aFindings = "", aText = "M48\nINCH,LZ\nT1C0.0350\n%\nT1\nX001000Y001000\nX002000Y001000\nM30\n";
             string aDrill = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".drl");
             File.WriteAllText(aDrill, aText);
             Func<Control, string, Control> find = (theParent, theName) => theParent.Controls.Find(theName, true)[0];
-            int aListed = 0;
-            Timer aUser = new Timer { Interval = 200 };
-            aUser.Tick += (s, e) =>
-            {
-                Form aTop = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-                if (aTop is GALDELIO.CPro2DBase.UI.FormImport)
-                {
-                    aShown = find(aTop, "myTbxText").Text;
-                    // the user clicks the OK that the dialog shows
-                    if (reachable(find(aTop, "myOkBtn"))) ((Button)find(aTop, "myOkBtn")).PerformClick();
-                    else aTop.Close();
-                }
-                else if (aTop != null)
-                {
-                    // the file dialog takes the file's name once it has listed its folder (Mono's listing thread reports to
-                    // the dialog and fails once it is closed); any other box (an error) is only closed
-                    var aName = controls(aTop).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
-                    var anOpen = controls(aTop).OfType<Button>().FirstOrDefault(b => b.Text.Contains("Open"));
-                    if (aName == null || anOpen == null) aTop.Close();
-                    else if (controls(aTop).OfType<ListView>().Any(l => l.Items.Count > 0) && ++aListed > 2) { aName.Text = aDrill; anOpen.PerformClick(); }
-                }
-            };
-            aUser.Start();
-            ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_FILE"]).DropDownItems["MNU_IMPORT"].PerformClick();
-            aUser.Dispose();
+            string aShown = importByMenu(theFrame, aDrill);
             File.Delete(aDrill);
             IDocument aDocument = GALDELIO.Core.UI.UILogicController.Document;
             if (aShown != null && aShown.Replace("\r", "").Trim() == aText.Trim()) aFindings += ", excellon text shown";
