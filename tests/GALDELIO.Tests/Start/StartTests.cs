@@ -576,24 +576,35 @@ namespace GALDELIO.Tests.Start
                         bool aClosed = !aFrame.CameraViewFrame.IsOpen;
                         anEntry("MNU_LAYOUT_STANDARD").PerformClick();
                         if (aShown && aClosed && aFrame.CameraViewFrame.IsOpen) aFindings += ", camera view";
-                        // the spiral search, started in its dialog, reports what it found (on the stand-in's blank frames: nothing)
-                        // (once, in CI, the first click showed no dialog: the run's output keeps the message view's newest lines, and
-                        // the user clicks again)
+                        // the spiral search, started in its dialog, reports what it found (on the stand-in's blank frames: nothing);
+                        // the camera entries are enabled while the machine is not operating (twice, in CI, a click showed no dialog:
+                        // the user waits for the entry and the dialog, and the run's output keeps the machine's state)
                         Func<Form> aSearchDialog = () => Application.OpenForms.OfType<GALDELIO.CPro2DBase.Machines.Alignment.SpiralSearchDialog>().LastOrDefault();
-                        anEntry("MNU_SPIRAL_SEARCH").PerformClick();
-                        if (aSearchDialog() == null)
+                        Func<Func<bool>, bool> aWait = theDone =>
                         {
-                            Console.WriteLine("No spiral search dialog after the first click; operation " + aStack.CurrentOperation?.ID + " " + aStack.CurrentOperation?.ExecutionStatus + "; messages: "
-                                + string.Join(" | ", controls(aFrame).OfType<ListView>().SelectMany(l => Enumerable.Range(0, l.VirtualMode ? l.VirtualListSize : l.Items.Count).Select(n => l.Items[n])).Select(i => string.Join(" ", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(t => t.Text))).Take(10)));
-                            Application.DoEvents();
+                            for (var aStart = DateTime.Now; !theDone() && DateTime.Now - aStart < TimeSpan.FromSeconds(15); System.Threading.Thread.Sleep(20))
+                                Application.DoEvents();
+                            return theDone();
+                        };
+                        for (int aClick = 0; aClick < 2 && aSearchDialog() == null; aClick++)
+                        {
+                            bool anEnabled = aWait(() => anEntry("MNU_SPIRAL_SEARCH").Enabled);
                             anEntry("MNU_SPIRAL_SEARCH").PerformClick();
+                            if (!aWait(() => aSearchDialog() != null))
+                                Console.WriteLine("No spiral search dialog after click " + (aClick + 1) + "; entry enabled " + anEnabled + ", machine operating "
+                                    + aController.MachineControllerPritalio.IsMachineOperating + ", camera available " + aController.MachineControllerPritalio.IsCameraAvailable
+                                    + ", connected " + aMachine.IsMachineConnected + ", operation " + aStack.CurrentOperation?.ID + " " + aStack.CurrentOperation?.ExecutionStatus
+                                    + "; boxes: " + string.Join(" | ", aQuestions.Concat(aTexts)));
                         }
                         Form aSearch = aSearchDialog();
-                        ((Button)aSearch.Controls.Find("buttonStart", true)[0]).PerformClick();
-                        for (var aStart = DateTime.Now; !aTexts.Any(t => t.Contains("Found:")) && DateTime.Now - aStart < TimeSpan.FromSeconds(60); System.Threading.Thread.Sleep(20))
-                            Application.DoEvents();
-                        if (aTexts.Any(t => t.Contains("Found: False"))) aFindings += ", spiral search result";
-                        aSearch.Close();
+                        if (aSearch != null)
+                        {
+                            ((Button)aSearch.Controls.Find("buttonStart", true)[0]).PerformClick();
+                            for (var aStart = DateTime.Now; !aTexts.Any(t => t.Contains("Found:")) && DateTime.Now - aStart < TimeSpan.FromSeconds(60); System.Threading.Thread.Sleep(20))
+                                Application.DoEvents();
+                            if (aTexts.Any(t => t.Contains("Found: False"))) aFindings += ", spiral search result";
+                            aSearch.Close();
+                        }
                         // the alignment's dialog confirmed stores its parameters
                         anEntry("MNU_ALIGNMENT").PerformClick();
                         ((Button)Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormAlignment>().Single(f => f.Visible).Controls.Find("myOkBtn", true)[0]).PerformClick();
