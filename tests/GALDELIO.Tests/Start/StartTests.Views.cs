@@ -76,8 +76,7 @@ namespace GALDELIO.Tests.Start
             // (the list shows its items virtually, as its cacher adds them)
             Func<string, string[]> aCounts = theText => Enumerable.Range(0, aMessages.VirtualListSize).Select(n => aMessages.Items[n]).Where(i => i.Text.Contains(theText))
                 .Select(i => i.SubItems[1].Text.Replace("#!#", "")).ToArray();
-            for (var aStart = DateTime.Now; aCounts(".Info.Import.Ok").Length < 3 && DateTime.Now - aStart < TimeSpan.FromSeconds(10); System.Threading.Thread.Sleep(20))
-                Application.DoEvents();
+            waitUntil(() => aCounts(".Info.Import.Ok").Length >= 3, 10);
             string[] anImportCounts = aCounts(".Info.Import.Ok");
             if (anImportCounts.Length == 3 && anImportCounts.All(c => c == "1 entity")) aFindings += ", true import counts";
             else aFindings += ", import counts " + string.Join("/", anImportCounts);
@@ -122,8 +121,7 @@ namespace GALDELIO.Tests.Start
             anEntry("MNU_REDO").PerformClick();
             if (anUndone == anImported && aRows() == aMade) aFindings += ", undo and redo shown in the layer view";
             else aFindings += ", undone " + anUndone + ", redone " + aRows();
-            for (var aStart = DateTime.Now; aCounts("Redoing").Length < 2 && DateTime.Now - aStart < TimeSpan.FromSeconds(10); System.Threading.Thread.Sleep(20))
-                Application.DoEvents();
+            waitUntil(() => aCounts("Redoing").Length >= 2, 10);
             // each undo and redo message counts the one object its step took away or brought back
             string aStepCounts = string.Join("/", aCounts("Undoing").Concat(aCounts("Redoing")));
             if (aStepCounts == "1 entity/1 entity/1 entity/1 entity") aFindings += ", true undo and redo counts";

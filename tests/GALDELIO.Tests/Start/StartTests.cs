@@ -521,8 +521,7 @@ namespace GALDELIO.Tests.Start
                             ((TabControl)aMachinePage.Parent).SelectedTab = aMachinePage;
                             ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_PROCESS_ALL"].PerformClick();
                             // the spooler hands the elements on at its timer's ticks, the finished message comes last
-                            for (var aStart = DateTime.Now; !aTexts.Any(t => t.Contains("T1171")) && DateTime.Now - aStart < TimeSpan.FromSeconds(30); System.Threading.Thread.Sleep(20))
-                                Application.DoEvents();
+                            waitUntil(() => aTexts.Any(t => t.Contains("T1171")), 30);
                             if (aTexts.Any(t => t.Contains("T1171")) && !aMachine.IsMachineOperating) aFindings += ", finished";
                         }
                         finally
@@ -580,17 +579,11 @@ namespace GALDELIO.Tests.Start
                         // the camera entries are enabled while the machine is not operating (twice, in CI, a click showed no dialog:
                         // the user waits for the entry and the dialog, and the run's output keeps the machine's state)
                         Func<Form> aSearchDialog = () => Application.OpenForms.OfType<GALDELIO.CPro2DBase.Machines.Alignment.SpiralSearchDialog>().LastOrDefault();
-                        Func<Func<bool>, bool> aWait = theDone =>
-                        {
-                            for (var aStart = DateTime.Now; !theDone() && DateTime.Now - aStart < TimeSpan.FromSeconds(15); System.Threading.Thread.Sleep(20))
-                                Application.DoEvents();
-                            return theDone();
-                        };
                         for (int aClick = 0; aClick < 2 && aSearchDialog() == null; aClick++)
                         {
-                            bool anEnabled = aWait(() => anEntry("MNU_SPIRAL_SEARCH").Enabled);
+                            bool anEnabled = waitUntil(() => anEntry("MNU_SPIRAL_SEARCH").Enabled, 15);
                             anEntry("MNU_SPIRAL_SEARCH").PerformClick();
-                            if (!aWait(() => aSearchDialog() != null))
+                            if (!waitUntil(() => aSearchDialog() != null, 15))
                                 Console.WriteLine("No spiral search dialog after click " + (aClick + 1) + "; entry enabled " + anEnabled + ", machine operating "
                                     + aController.MachineControllerPritalio.IsMachineOperating + ", camera available " + aController.MachineControllerPritalio.IsCameraAvailable
                                     + ", connected " + aMachine.IsMachineConnected + ", operation " + aStack.CurrentOperation?.ID + " " + aStack.CurrentOperation?.ExecutionStatus
@@ -600,8 +593,7 @@ namespace GALDELIO.Tests.Start
                         if (aSearch != null)
                         {
                             ((Button)aSearch.Controls.Find("buttonStart", true)[0]).PerformClick();
-                            for (var aStart = DateTime.Now; !aTexts.Any(t => t.Contains("Found:")) && DateTime.Now - aStart < TimeSpan.FromSeconds(60); System.Threading.Thread.Sleep(20))
-                                Application.DoEvents();
+                            waitUntil(() => aTexts.Any(t => t.Contains("Found:")), 60);
                             if (aTexts.Any(t => t.Contains("Found: False"))) aFindings += ", spiral search result";
                             aSearch.Close();
                         }
@@ -897,6 +889,17 @@ namespace GALDELIO.Tests.Start
                 AppDomain.CurrentDomain.SetData("findings", aFindings);
                 if (aBoard != null) File.Delete(aBoard);
             }
+        }
+
+        /// <summary>
+        /// Lets the program run (its timers, its machine's answers) until the condition holds or the seconds have passed;
+        /// whether it holds.
+        /// </summary>
+        private static bool waitUntil(Func<bool> theDone, int theSeconds)
+        {
+            for (var aStart = DateTime.Now; !theDone() && DateTime.Now - aStart < TimeSpan.FromSeconds(theSeconds); System.Threading.Thread.Sleep(20))
+                Application.DoEvents();
+            return theDone();
         }
 
         private static IEnumerable<Control> controls(Control theControl)
