@@ -80,7 +80,7 @@ namespace GALDELIO.Tests.Start
         public void AnExcellonFileComesInThroughTheImportDialogAndTheCreateMenusFormsMakeTheirObjectsFromTypedCoordinates()
         {
             Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, "
-                + "excellon text shown, excellon imported, rectangle, polyline, circle, FormDefineText, FormCreatePolygonWithCutouts, FormCreateCopperPouring, fiducial, assign to phase left to the data view, exit",
+                + "excellon text shown, excellon imported, rectangle, polyline, circle, FormDefineText, FormCreatePolygonWithCutouts, FormCreateCopperPouring, fiducial form shows diameter 1.500 and typed centre 5.000, fiducial, assign to phase left to the data view, exit",
                 start(false, withMenuJobs: true));
         }
 
@@ -288,6 +288,8 @@ namespace GALDELIO.Tests.Start
             var aCircle = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormCreateCircle>().Single(f => f.Visible);
             bool isCircleWhole = new[] { "myCenterX", "myApplyBtn", "myCloseBtn" }.All(f => reachable(find(aCircle, f)));
             type(find(aCircle, "myCenterX"), "5");
+            // the fields show their values with the decimals of their kind (lengths in mm: three)
+            aFindings += ", fiducial form shows diameter " + find(aCircle, "myDiameter").Text + " and typed centre " + find(aCircle, "myCenterX").Text;
             ((Button)find(aCircle, "myApplyBtn")).PerformClick();
             ((Button)find(aCircle, "myCloseBtn")).PerformClick();
             if (isCircleWhole && aLayers.GetLayersByTech(GALDELIO.Core.OCC.Common.LayerModel.TD_FIDUCIALS).Any(l => aLayers.GetReferencedObjects(l).Count == 1)

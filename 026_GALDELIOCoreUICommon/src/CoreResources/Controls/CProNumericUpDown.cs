@@ -17,7 +17,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         public ValueRangeType ValueRangeType { get; set; }
         public ValueRangeType ValueType { get { return ValueRangeType; } set { ValueRangeType = value; } }
         public string UserUnit { get; set; }
-        public UnitSystemInfo UserUnits { get; set; }
+        public UnitSystemInfo UserUnits { get; set; } = GALDELIO.Core.Utility.UnitSystem.UserUnits;
         public UnitSystemInfo UnitSystem { get { return UserUnits; } set { UserUnits = value; } }
         public string SuffixNotation { get; set; }
         public bool FixedUnitSystem { get; set; }
@@ -44,9 +44,15 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         }
         public new double Increment { get { return (double)base.Increment; } set { base.Increment = (decimal)value; } }
 
-        /// <summary>The shown text is rewritten; where it was already the value's, no text change clears ChangingText
+        /// <summary>The shown text is rewritten, with the decimals of the field's kind (its range and measure, in its
+        /// units) where the designer gave one; where it was already the value's, no text change clears ChangingText
         /// (under Mono), which would swallow the user's next typed key as the control's own change.</summary>
-        protected override void UpdateEditText() { base.UpdateEditText(); ChangingText = false; }
+        protected override void UpdateEditText()
+        {
+            int aPrecision = NumberProvider.GetDefaultPrecision(ValueRangeType, MeasureType, UserUnits);
+            if ((MeasureType != MeasureType.None || ValueRangeType != ValueRangeType.UserDefined) && DecimalPlaces != aPrecision) DecimalPlaces = aPrecision;
+            base.UpdateEditText(); ChangingText = false;
+        }
 
         public double getValue() { return Value; }
         public void SetToMinimum() { Value = Minimum; }
