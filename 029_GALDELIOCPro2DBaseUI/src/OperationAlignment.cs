@@ -175,6 +175,8 @@ namespace GALDELIO.CPro2DBase.UI
                 _Parameters.MinFiducialScore = UILogicController.Instance2DBase.MachineController.Machine.Settings2D.FiducialSettings.FiducialParameters.FiducialQuality;
             }
             formAlignment.Parameters = _Parameters;
+            // The search kind decides which threshold is typed, as it decides which one is saved.
+            formAlignment.ShowScore = isFiducialSearchNT;
             formAlignment.IsManualCenteringMode = myIsManualCenteringMode;
         }
 

@@ -47,9 +47,9 @@ namespace GALDELIO.Tests.Start
         }
 
         /// <summary>
-        /// Machine > Alignment as a user takes it twice: the minimum fiducial quality and score typed in (85) come back
-        /// in the dialog opened again (the fiducial search's score was stored as an integer under the quality key and
-        /// read back as 0).
+        /// Machine > Alignment as a user takes it twice: the minimum quality typed (85) into the threshold field that the
+        /// search kind leaves enabled (with the virtual machine's NT search, the score) comes back in both fields of the
+        /// dialog opened again (the quality field stayed enabled, and saving wrote the score over the typed quality).
         /// </summary>
         private static string alignmentKept(Func<string, ToolStripMenuItem> theEntry)
         {
@@ -58,12 +58,15 @@ namespace GALDELIO.Tests.Start
                 theEntry("MNU_ALIGNMENT").PerformClick();
                 return Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormAlignment>().Single(f => f.Visible);
             };
+            Func<Form, CProNumericUpDown[]> aFields = theForm => new[] { "numericUpDownMinQuality", "cProNumericUpDownMinScore" }
+                .Select(n => (CProNumericUpDown)theForm.Controls.Find(n, true)[0]).ToArray();
             var aForm = anAlignment();
-            foreach (string aBox in new[] { "numericUpDownMinQuality", "cProNumericUpDownMinScore" })
-                ((CProNumericUpDown)aForm.Controls.Find(aBox, true)[0]).Value = 85;
+            // a value new to the dialog (the machine's settings keep the score of an earlier run)
+            double aTyped = aFields(aForm).Any(f => f.Value == 85) ? 86 : 85;
+            type(aFields(aForm).Single(f => f.Enabled), aTyped.ToString());
             ((Button)aForm.Controls.Find("myOkBtn", true)[0]).PerformClick();
             aForm = anAlignment();
-            bool isKept = ((CProNumericUpDown)aForm.Controls.Find("numericUpDownMinQuality", true)[0]).Value == 85;
+            bool isKept = aFields(aForm).All(f => f.Value == aTyped);
             ((Button)aForm.Controls.Find("myOkBtn", true)[0]).PerformClick();
             return isKept ? ", alignment quality kept" : "";
         }
