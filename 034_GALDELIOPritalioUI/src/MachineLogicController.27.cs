@@ -164,10 +164,16 @@ namespace GALDELIO.Pritalio.UI
             }
 
             // Returns Cancel when the alignment operation cannot be selected. A message is shown
-            // only if a different operation is active.
+            // only if a different operation is active. Its dialog is shown modeless (the camera
+            // operations run beside it), so the messages are pumped until the operation ends.
             if (UILogicController.OperationStack.StartOperation(1062, theIsManualCentering))
             {
                 OperationAlignment aOperAlignment = UILogicController.OperationStack.GetOperation(1062) as OperationAlignment;
+                while (aOperAlignment.State != OperationState.Inactive)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(250);
+                }
                 return aOperAlignment.ManualCenteringResult;
             }
 

@@ -9,18 +9,29 @@ namespace GALDELIO.Tests.Start
     {
         /// <summary>
         /// The camera head offset's teaching as a user takes it on the virtual machine: Close confirms the reference tool,
-        /// Start drills (the spindle's warm-up box runs out by itself), the manual-centring box is answered OK, and the
-        /// teaching reaches its OK step with the main window usable again (the warm-up box, hidden instead of closed,
-        /// left every window that its modal showing had disabled disabled).
+        /// Start drills (the spindle's warm-up box runs out by itself), the alignment's manual-centring dialog is answered
+        /// with Accept position, and the teaching reaches its OK step by that answer, asking nothing more (the manual
+        /// centring returned before its dialog was answered, so the machine asked again in its own box), with the main
+        /// window usable again (the warm-up box, hidden instead of closed, left every window that its modal showing had
+        /// disabled disabled).
         /// </summary>
         private static string cameraHeadOffsetTaught(Form theFrame, Form theOffset, Timer theAnswer)
         {
             theAnswer.Stop();
             var aBoxes = new Timer { Interval = 300 };
+            bool isAccepted = false, isAskedAgain = false;
             aBoxes.Tick += (s, e) =>
             {
+                foreach (var aCentring in Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormAlignment>().Where(f => f.Visible && f.IsManualCenteringMode).ToArray())
+                {
+                    ((Button)aCentring.Controls.Find("myAcceptPositionBtn", true)[0]).PerformClick();
+                    isAccepted = true;
+                }
                 foreach (Form aForm in Application.OpenForms.OfType<CProMessageBox>().Where(f => f.Visible).ToArray())
+                {
+                    isAskedAgain |= controls(aForm).Any(c => c.Text == GALDELIO.Core.Utility.TranslationController.tr("FRM_MANUAL_CENTERING"));
                     aForm.AcceptButton?.PerformClick();
+                }
             };
             aBoxes.Start();
             try
@@ -28,7 +39,7 @@ namespace GALDELIO.Tests.Start
                 ((Button)theOffset.Controls.Find("myCloseBtn", true)[0]).PerformClick();
                 ((Button)theOffset.Controls.Find("myApplyBtn", true)[0]).PerformClick();
                 bool isTaught = controls(theOffset).Any(c => c.Name == "myInstructionLabel" && c.Text.Contains("ID_INSTRUCTION_CAMERA_HEAD_OFFSET_OK"));
-                return isTaught && theFrame.Enabled ? ", camera head offset taught, windows usable" : "";
+                return isTaught && isAccepted && !isAskedAgain && theFrame.Enabled ? ", camera head offset taught by accept position, windows usable" : "";
             }
             finally
             {
