@@ -25,6 +25,9 @@ namespace GALDELIO.CPro2DBase.UI
     {
 
       // The result is sorted by key, so the -1 entry comes before every real root or group ID.
+      // The roots are those setDocument registers besides the layers', toolpaths', phases' and tools':
+      // the geometry's (geometry containers with their aperture lists, and 2.5D geometry, which
+      // merges into that entry), the property containers' and the texts' (geometry containers too).
       SortedDictionary<int, IList<int>> aResult = new SortedDictionary<int, IList<int>>();
 
       List<int> aGeomObjects = new List<int>();
@@ -64,7 +67,7 @@ namespace GALDELIO.CPro2DBase.UI
       // its list to aGeomObjects, so this always holds when any aperture was seen.
       if (aGeomObjects.Count > 0)
       {
-        aResult[myDataViewRootObjects[ObjectType.GeomContainer]] = aGeomObjects;
+        aResult[myDataViewRootObjects[ObjectType.Alaz]] = aGeomObjects;
         foreach (KeyValuePair<int, IList<int>> pair in aApertureLists)
         {
           aResult[pair.Key] = pair.Value;
@@ -97,7 +100,7 @@ namespace GALDELIO.CPro2DBase.UI
           if (aGroup == -1)
           {
             //-1 means: no group
-            aGroup = myDataViewRootObjects[ObjectType.Geom25];
+            aGroup = myDataViewRootObjects[ObjectType.Alaz];
           }
 
           // With grouping on, items are listed under their group. With grouping off, only the
@@ -115,7 +118,7 @@ namespace GALDELIO.CPro2DBase.UI
           }
           else
           {
-            if (aGroup != myDataViewRootObjects[ObjectType.Geom25])
+            if (aGroup != myDataViewRootObjects[ObjectType.Alaz])
             {
               if (!aResult.ContainsKey(-1))
               {
@@ -131,13 +134,13 @@ namespace GALDELIO.CPro2DBase.UI
 
       if (theTypeToObjs.ContainsKey(ObjectType.PropertyContainer))
       {
-        aResult[myDataViewRootObjects[ObjectType.PropertyContainer]] =
+        aResult[myDataViewRootObjects[ObjectType.Operation]] =
           theTypeToObjs[ObjectType.PropertyContainer];
       }
 
       if (theTypeToObjs.ContainsKey(ObjectType.Text))
       {
-        aResult[myDataViewRootObjects[ObjectType.Text]] = theTypeToObjs[ObjectType.Text];
+        aResult[myDataViewRootObjects[ObjectType.VirtualAlaz]] = theTypeToObjs[ObjectType.Text];
       }
 
       return aResult;

@@ -80,7 +80,7 @@ namespace GALDELIO.Tests.Start
         public void AnExcellonFileComesInThroughTheImportDialogAndTheCreateMenusFormsMakeTheirObjectsFromTypedCoordinates()
         {
             Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, "
-                + "excellon text shown, excellon imported, rectangle, polyline, circle, FormDefineText, FormCreatePolygonWithCutouts, FormCreateCopperPouring, fiducial, assign to phase left to the data view, exit",
+                + "excellon text shown, excellon imported, rectangle, polyline, circle, FormDefineText, text counted in its layer's row, FormCreatePolygonWithCutouts, FormCreateCopperPouring, fiducial, assign to phase left to the data view, exit",
                 start(false, withMenuJobs: true));
         }
 
@@ -284,6 +284,7 @@ namespace GALDELIO.Tests.Start
             aCreate.ShowDropDown();
             aFiducial.ShowDropDown();
             aFiducial.DropDownItems.OfType<ToolStripMenuItem>().Single(i => Equals(i.Tag, -3)).PerformClick();
+                if (aJob.Entry == "MNU_TEXT") aFindings += textMade(theFrame, aLayers);
             aCreate.HideDropDown();
             var aCircle = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormCreateCircle>().Single(f => f.Visible);
             bool isCircleWhole = new[] { "myCenterX", "myApplyBtn", "myCloseBtn" }.All(f => reachable(find(aCircle, f)));
@@ -304,6 +305,30 @@ namespace GALDELIO.Tests.Start
                 GALDELIO.Core.Utility.ApplicationInfo.ProductSubDirectory));
             bool aFirstStart = (bool)AppDomain.CurrentDomain.GetData("first start");
             string aMachineJob = (string)AppDomain.CurrentDomain.GetData("machine job");
+        /// <summary>
+        /// The text typed in Create > Text's form and applied is made on the form's layer and counted in that layer's row of
+        /// the layer view, with no display error among the messages.
+        /// </summary>
+        private static string textMade(Form theFrame, GALDELIO.Core.OCC.Common.LayerModel theLayers)
+        {
+            var aForm = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormDefineText>().Single(f => f.Visible);
+            var anArea = (TextBoxBase)aForm.Controls.Find("myTextArea", true)[0];
+            anArea.Focus();
+            anArea.Text = "ABC";
+            ((Button)aForm.Controls.Find("myApplyBtn", true)[0]).PerformClick();
+            IDocument aDocument = GALDELIO.Core.UI.UILogicController.Document;
+            int aLayer = theLayers.GetObjectLayer(aDocument.GetObjects(ObjectType.TextObject).Single());
+            var aGrid = ((GALDELIO.Core.UI.ViewFrameLayer)((GALDELIO.Pritalio.UI.FormMainFrame)theFrame).GetView(ViewType.Layer)).LayerView;
+            var aRow = aGrid.Rows.Cast<DataGridViewRow>().Single(r => (int)r.Tag == aLayer);
+            var aMessages = controls(theFrame).OfType<ControlMessageView>().Single();
+            Func<string, bool> isListed = theText => Enumerable.Range(0, aMessages.VirtualListSize).Any(n => aMessages.Items[n].Text.Contains(theText));
+            waitUntil(() => isListed("created on layer"), 10);
+            if (((string)aRow.Cells[(int)GALDELIO.Core.UI.LayerViewColumns.cLayerName].Value).EndsWith("(" + theLayers.GetReferencedObjects(aLayer).Count + ")")
+                && !isListed("ERR_DISPLAY"))
+                return ", text counted in its layer's row";
+            return ", text row " + aRow.Cells[(int)GALDELIO.Core.UI.LayerViewColumns.cLayerName].Value + (isListed("ERR_DISPLAY") ? " ERR_DISPLAY" : "");
+        }
+
             if (!(bool)AppDomain.CurrentDomain.GetData("again"))
             {
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ConfigWindows", "DefaultSettingsCore.xml"),
