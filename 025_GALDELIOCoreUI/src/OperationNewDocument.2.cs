@@ -257,6 +257,10 @@ namespace GALDELIO.Core.UI
             }
 
             String defaultTemplate = UILogicController.PreferencesController.GetStringValue(null, (int)UILogicController.Parameter.DEFAULT_TEMPLATE);
+            // A default that names no template (no template file is kept under its key, as for the dialog's own
+            // default when the user made none) has not been set: the dialog asks again.
+            if (!String.IsNullOrEmpty(defaultTemplate) && String.IsNullOrEmpty(UILogicController.PreferencesController.GetStringValue(defaultTemplate, (int)UILogicController.Parameter.INST_TEMPLATE_FILE)))
+                defaultTemplate = null;
             if (!myQuietMode && !WizardControlled && UILogicController.Instance.SupportDocumentTemplates) // do not show dialog for OperationNewDocumentQuite
             {
                 // show dialog on normal new document operation and when a default template has not been set yet

@@ -27,10 +27,13 @@ namespace GALDELIO.Tests.Start
         [Fact]
         public void ABoardNamedOnTheCommandLineIsOpenedInPlaceOfTheFirstDocumentAlsoOnceAFirstStartStoredADefaultTemplateAndIsARecentProject()
         {
-            // the first start's template dialog stores the default template, from which a later start makes its document quietly
-            start(false);
+            // the first start's template dialog makes the shipped template the default, from which a later start makes its
+            // document quietly
+            start(false, withDefaultTemplate: true);
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, customize, new phase dialog whole, open lists boards, help file found, exit",
+                start(false, isAgain: true, withDefaultTemplate: true));
             Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, board opened with its group, connection dialog, menu, customize, new phase dialog whole, open lists boards, help file found, board among recent projects, layouts listed once, exit",
-                start(true, isAgain: true));
+                start(true, isAgain: true, withDefaultTemplate: true));
         }
 
         [Fact]
@@ -64,8 +67,10 @@ namespace GALDELIO.Tests.Start
         [Fact]
         public void TheUndoLevelsSetInSettingsOptionsAreShownThereAgainAfterARestart()
         {
+            // the first start's template dialog was answered with a click on the template, which makes no default: the
+            // restart asks again
             start(false, withOptions: true);
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, customize, new phase dialog whole, open lists boards, help file found, options keep mm, options show 20 undo levels, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, customize, new phase dialog whole, open lists boards, help file found, options keep mm, options show 20 undo levels, exit",
                 start(false, isAgain: true, withOptions: true));
         }
 
@@ -197,12 +202,14 @@ namespace GALDELIO.Tests.Start
 
         private static string start(bool withBoard, bool withImport = false, bool withFirstStart = false, bool withViews = false, bool theWizard = false,
             bool isAgain = false, bool withOptions = false, bool theFaultMonitor = false, bool theMessages = false, bool withJobs = false,
-            string theMachineJob = null, bool withMenuJobs = false, bool withViewJobs = false, bool withTransform = false)
+            string theMachineJob = null, bool withMenuJobs = false, bool withViewJobs = false, bool withTransform = false, bool withDefaultTemplate = false)
         {
             string aBase = AppDomain.CurrentDomain.BaseDirectory;
-            // Settings > Options lists a page's properties through the entry assembly, which a domain has once it
-            // executed GALDELIO.exe: that start runs in the program's domain (its own start ended).
-            AppDomain aDomain = withOptions ? CoreUI.ProgramDomain.Domain : AppDomain.CreateDomain("start", null, new AppDomainSetup
+            // Settings > Options lists a page's properties, and a document made from a template takes the program's version,
+            // through the entry assembly, which a domain has once it executed GALDELIO.exe: such a start runs in the
+            // program's domain (its own start ended).
+            bool isInProgram = withOptions || withDefaultTemplate;
+            AppDomain aDomain = isInProgram ? CoreUI.ProgramDomain.Domain : AppDomain.CreateDomain("start", null, new AppDomainSetup
             {
                 ApplicationBase = aBase,
                 ConfigurationFile = Path.Combine(aBase, "GALDELIO.exe.config")
@@ -223,12 +230,13 @@ namespace GALDELIO.Tests.Start
                 aDomain.SetData("menu jobs", withMenuJobs);
                 aDomain.SetData("view jobs", withViewJobs);
                 aDomain.SetData("transform", withTransform);
+                aDomain.SetData("template", isInProgram ? (withDefaultTemplate ? "made default" : "clicked") : null);
                 aDomain.DoCallBack(startAsMainDoes);
                 return (string)aDomain.GetData("findings");
             }
             finally
             {
-                if (!withOptions) AppDomain.Unload(aDomain);
+                if (!isInProgram) AppDomain.Unload(aDomain);
             }
         }
 
@@ -276,6 +284,7 @@ namespace GALDELIO.Tests.Start
             {
                 aCreate.DropDownItems[aJob.Entry].PerformClick();
                 if (Application.OpenForms.Cast<Form>().Any(f => f.Visible && f.GetType().Name == aJob.Form)) aFindings += ", " + aJob.Form;
+                if (aJob.Entry == "MNU_TEXT") aFindings += textMade(theFrame, aLayers);
             }
             // Fiducial drops down the fiducial layers and a new-layer entry, which makes a fiducial layer and opens the
             // fixed circle's form on it, for a circle of the fiducial diameter the settings hold (Settings > Options'
@@ -284,7 +293,6 @@ namespace GALDELIO.Tests.Start
             aCreate.ShowDropDown();
             aFiducial.ShowDropDown();
             aFiducial.DropDownItems.OfType<ToolStripMenuItem>().Single(i => Equals(i.Tag, -3)).PerformClick();
-                if (aJob.Entry == "MNU_TEXT") aFindings += textMade(theFrame, aLayers);
             aCreate.HideDropDown();
             var aCircle = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormCreateCircle>().Single(f => f.Visible);
             bool isCircleWhole = new[] { "myCenterX", "myApplyBtn", "myCloseBtn" }.All(f => reachable(find(aCircle, f)));
@@ -297,14 +305,6 @@ namespace GALDELIO.Tests.Start
             return aFindings;
         }
 
-        private static void startAsMainDoes()
-        {
-            // The shared settings folder and the install folders stand as an installation leaves them (a start again:
-            // as the earlier start left them); DBG is the program's own switch that leaves out the system-requirements warnings.
-            Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
-                GALDELIO.Core.Utility.ApplicationInfo.ProductSubDirectory));
-            bool aFirstStart = (bool)AppDomain.CurrentDomain.GetData("first start");
-            string aMachineJob = (string)AppDomain.CurrentDomain.GetData("machine job");
         /// <summary>
         /// The text typed in Create > Text's form and applied is made on the form's layer and counted in that layer's row of
         /// the layer view, with no display error among the messages.
@@ -329,6 +329,14 @@ namespace GALDELIO.Tests.Start
             return ", text row " + aRow.Cells[(int)GALDELIO.Core.UI.LayerViewColumns.cLayerName].Value + (isListed("ERR_DISPLAY") ? " ERR_DISPLAY" : "");
         }
 
+        private static void startAsMainDoes()
+        {
+            // The shared settings folder and the install folders stand as an installation leaves them (a start again:
+            // as the earlier start left them); DBG is the program's own switch that leaves out the system-requirements warnings.
+            Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
+                GALDELIO.Core.Utility.ApplicationInfo.ProductSubDirectory));
+            bool aFirstStart = (bool)AppDomain.CurrentDomain.GetData("first start");
+            string aMachineJob = (string)AppDomain.CurrentDomain.GetData("machine job");
             if (!(bool)AppDomain.CurrentDomain.GetData("again"))
             {
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ConfigWindows", "DefaultSettingsCore.xml"),
@@ -351,8 +359,10 @@ namespace GALDELIO.Tests.Start
                     aSource.FileName = aBoard = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".cbf");
                     aSource.Save();
                 }
-            // The demo mode's message is answered as a user would, the first document is made from the default template.
-            // The template dialog is seen whole; its WIZARD button, where asked, opens the process planning wizard.
+            // The demo mode's message is answered as a user would. The template dialog is seen whole; in the program's
+            // domain the user clicks the shipped template in its list (having ticked "Load always the default template"
+            // where the test makes it the default), elsewhere the dialog is closed with OK on its own default, which names
+            // no template (an empty document is made); its WIZARD button, where asked, opens the process planning wizard.
             // A file dialog (Mono's DialogForm) is cancelled once its filter is read.
             bool isTemplateWhole = false, isWizard = false;
             string aFileFilter = null;
@@ -370,7 +380,17 @@ namespace GALDELIO.Tests.Start
                         isTemplateWhole = shownWhole(aForm);
                         aRecentFiles = ((ListView)aForm.Controls.Find("myProjectsListView", true)[0]).Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
                         if ((bool)AppDomain.CurrentDomain.GetData("wizard")) ((Button)aForm.Controls.Find("myWizardBtn", true)[0]).PerformClick();
-                        else aForm.DialogResult = DialogResult.OK;
+                        else if (AppDomain.CurrentDomain.GetData("template") == null) aForm.DialogResult = DialogResult.OK;
+                        else
+                        {
+                            System.Reflection.BindingFlags aProtected = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+                            if ((string)AppDomain.CurrentDomain.GetData("template") == "made default")
+                                typeof(Control).GetMethod("OnClick", aProtected).Invoke(aForm.Controls.Find("myLoadDefaultChk", true)[0], new object[] { EventArgs.Empty });
+                            var aTemplates = (ListView)aForm.Controls.Find("myDisplayListView", true)[0];
+                            var aPlace = aTemplates.Items.Cast<ListViewItem>().Single(i => i.Text == "Vorlagen.Einfache_Vorlagen.Skizze.cpro_t").Bounds;
+                            typeof(Control).GetMethod("OnMouseClick", aProtected).Invoke(aTemplates, new object[] {
+                                new MouseEventArgs(MouseButtons.Left, 1, aPlace.X + aPlace.Width / 2, aPlace.Y + aPlace.Height / 2, 0) });
+                        }
                     }
                     else if (aForm is GALDELIO.Pritalio.UI.Wizard.FormPPWizard) { isWizard = cancelWizard(aForm); }
                     else if (aForm is GALDELIO.Pritalio.UI.FormTechDialog) continue; // the technology job works it on screen
