@@ -27,10 +27,13 @@ namespace GALDELIO.Tests.Start
         [Fact]
         public void ABoardNamedOnTheCommandLineIsOpenedInPlaceOfTheFirstDocumentAlsoOnceAFirstStartStoredADefaultTemplateAndIsARecentProject()
         {
-            // the first start's template dialog stores the default template, from which a later start makes its document quietly
-            start(false);
+            // the first start's template dialog makes the shipped template the default, from which a later start makes its
+            // document quietly
+            start(false, withDefaultTemplate: true);
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, customize, new phase dialog whole, open lists boards, help file found, exit",
+                start(false, isAgain: true, withDefaultTemplate: true));
             Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, board opened with its group, connection dialog, menu, customize, new phase dialog whole, open lists boards, help file found, board among recent projects, layouts listed once, exit",
-                start(true, isAgain: true));
+                start(true, isAgain: true, withDefaultTemplate: true));
         }
 
         [Fact]
@@ -64,8 +67,10 @@ namespace GALDELIO.Tests.Start
         [Fact]
         public void TheUndoLevelsSetInSettingsOptionsAreShownThereAgainAfterARestart()
         {
+            // the first start's template dialog was answered with a click on the template, which makes no default: the
+            // restart asks again
             start(false, withOptions: true);
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, customize, new phase dialog whole, open lists boards, help file found, options keep mm, options show 20 undo levels, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, customize, new phase dialog whole, open lists boards, help file found, options keep mm, options show 20 undo levels, exit",
                 start(false, isAgain: true, withOptions: true));
         }
 
@@ -80,7 +85,7 @@ namespace GALDELIO.Tests.Start
         public void AnExcellonFileComesInThroughTheImportDialogAndTheCreateMenusFormsMakeTheirObjectsFromTypedCoordinates()
         {
             Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, "
-                + "excellon text shown, excellon imported, rectangle, polyline, circle, FormDefineText, FormCreatePolygonWithCutouts, FormCreateCopperPouring, fiducial form shows diameter 1.500 and typed centre 5.000, fiducial, assign to phase left to the data view, exit",
+                + "excellon text shown, excellon imported, rectangle, polyline, circle, FormDefineText, text counted in its layer's row, FormCreatePolygonWithCutouts, FormCreateCopperPouring, fiducial form shows diameter 1.500 and typed centre 5.000, fiducial, assign to phase left to the data view, exit",
                 start(false, withMenuJobs: true));
         }
 
@@ -197,12 +202,14 @@ namespace GALDELIO.Tests.Start
 
         private static string start(bool withBoard, bool withImport = false, bool withFirstStart = false, bool withViews = false, bool theWizard = false,
             bool isAgain = false, bool withOptions = false, bool theFaultMonitor = false, bool theMessages = false, bool withJobs = false,
-            string theMachineJob = null, bool withMenuJobs = false, bool withViewJobs = false, bool withTransform = false)
+            string theMachineJob = null, bool withMenuJobs = false, bool withViewJobs = false, bool withTransform = false, bool withDefaultTemplate = false)
         {
             string aBase = AppDomain.CurrentDomain.BaseDirectory;
-            // Settings > Options lists a page's properties through the entry assembly, which a domain has once it
-            // executed GALDELIO.exe: that start runs in the program's domain (its own start ended).
-            AppDomain aDomain = withOptions ? CoreUI.ProgramDomain.Domain : AppDomain.CreateDomain("start", null, new AppDomainSetup
+            // Settings > Options lists a page's properties, and a document made from a template takes the program's version,
+            // through the entry assembly, which a domain has once it executed GALDELIO.exe: such a start runs in the
+            // program's domain (its own start ended).
+            bool isInProgram = withOptions || withDefaultTemplate;
+            AppDomain aDomain = isInProgram ? CoreUI.ProgramDomain.Domain : AppDomain.CreateDomain("start", null, new AppDomainSetup
             {
                 ApplicationBase = aBase,
                 ConfigurationFile = Path.Combine(aBase, "GALDELIO.exe.config")
@@ -223,12 +230,13 @@ namespace GALDELIO.Tests.Start
                 aDomain.SetData("menu jobs", withMenuJobs);
                 aDomain.SetData("view jobs", withViewJobs);
                 aDomain.SetData("transform", withTransform);
+                aDomain.SetData("template", isInProgram ? (withDefaultTemplate ? "made default" : "clicked") : null);
                 aDomain.DoCallBack(startAsMainDoes);
                 return (string)aDomain.GetData("findings");
             }
             finally
             {
-                if (!withOptions) AppDomain.Unload(aDomain);
+                if (!isInProgram) AppDomain.Unload(aDomain);
             }
         }
 
@@ -276,6 +284,7 @@ namespace GALDELIO.Tests.Start
             {
                 aCreate.DropDownItems[aJob.Entry].PerformClick();
                 if (Application.OpenForms.Cast<Form>().Any(f => f.Visible && f.GetType().Name == aJob.Form)) aFindings += ", " + aJob.Form;
+                if (aJob.Entry == "MNU_TEXT") aFindings += textMade(theFrame, aLayers);
             }
             // Fiducial drops down the fiducial layers and a new-layer entry, which makes a fiducial layer and opens the
             // fixed circle's form on it, for a circle of the fiducial diameter the settings hold (Settings > Options'
@@ -296,6 +305,30 @@ namespace GALDELIO.Tests.Start
                 && !GALDELIO.Core.UI.UILogicController.OperationStack.GetOperation((int)GALDELIO.Core.UI.OperationID.CreateFiducial).IsRunning())
                 aFindings += ", fiducial";
             return aFindings;
+        }
+
+        /// <summary>
+        /// The text typed in Create > Text's form and applied is made on the form's layer and counted in that layer's row of
+        /// the layer view, with no display error among the messages.
+        /// </summary>
+        private static string textMade(Form theFrame, GALDELIO.Core.OCC.Common.LayerModel theLayers)
+        {
+            var aForm = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormDefineText>().Single(f => f.Visible);
+            var anArea = (TextBoxBase)aForm.Controls.Find("myTextArea", true)[0];
+            anArea.Focus();
+            anArea.Text = "ABC";
+            ((Button)aForm.Controls.Find("myApplyBtn", true)[0]).PerformClick();
+            IDocument aDocument = GALDELIO.Core.UI.UILogicController.Document;
+            int aLayer = theLayers.GetObjectLayer(aDocument.GetObjects(ObjectType.TextObject).Single());
+            var aGrid = ((GALDELIO.Core.UI.ViewFrameLayer)((GALDELIO.Pritalio.UI.FormMainFrame)theFrame).GetView(ViewType.Layer)).LayerView;
+            var aRow = aGrid.Rows.Cast<DataGridViewRow>().Single(r => (int)r.Tag == aLayer);
+            var aMessages = controls(theFrame).OfType<ControlMessageView>().Single();
+            Func<string, bool> isListed = theText => Enumerable.Range(0, aMessages.VirtualListSize).Any(n => aMessages.Items[n].Text.Contains(theText));
+            waitUntil(() => isListed("created on layer"), 10);
+            if (((string)aRow.Cells[(int)GALDELIO.Core.UI.LayerViewColumns.cLayerName].Value).EndsWith("(" + theLayers.GetReferencedObjects(aLayer).Count + ")")
+                && !isListed("ERR_DISPLAY"))
+                return ", text counted in its layer's row";
+            return ", text row " + aRow.Cells[(int)GALDELIO.Core.UI.LayerViewColumns.cLayerName].Value + (isListed("ERR_DISPLAY") ? " ERR_DISPLAY" : "");
         }
 
         private static void startAsMainDoes()
@@ -328,8 +361,10 @@ namespace GALDELIO.Tests.Start
                     aSource.FileName = aBoard = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".cbf");
                     aSource.Save();
                 }
-            // The demo mode's message is answered as a user would, the first document is made from the default template.
-            // The template dialog is seen whole; its WIZARD button, where asked, opens the process planning wizard.
+            // The demo mode's message is answered as a user would. The template dialog is seen whole; in the program's
+            // domain the user clicks the shipped template in its list (having ticked "Load always the default template"
+            // where the test makes it the default), elsewhere the dialog is closed with OK on its own default, which names
+            // no template (an empty document is made); its WIZARD button, where asked, opens the process planning wizard.
             // A file dialog (Mono's DialogForm) is cancelled once its filter is read.
             bool isTemplateWhole = false, isWizard = false;
             string aFileFilter = null;
@@ -347,7 +382,17 @@ namespace GALDELIO.Tests.Start
                         isTemplateWhole = shownWhole(aForm);
                         aRecentFiles = ((ListView)aForm.Controls.Find("myProjectsListView", true)[0]).Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
                         if ((bool)AppDomain.CurrentDomain.GetData("wizard")) ((Button)aForm.Controls.Find("myWizardBtn", true)[0]).PerformClick();
-                        else aForm.DialogResult = DialogResult.OK;
+                        else if (AppDomain.CurrentDomain.GetData("template") == null) aForm.DialogResult = DialogResult.OK;
+                        else
+                        {
+                            System.Reflection.BindingFlags aProtected = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+                            if ((string)AppDomain.CurrentDomain.GetData("template") == "made default")
+                                typeof(Control).GetMethod("OnClick", aProtected).Invoke(aForm.Controls.Find("myLoadDefaultChk", true)[0], new object[] { EventArgs.Empty });
+                            var aTemplates = (ListView)aForm.Controls.Find("myDisplayListView", true)[0];
+                            var aPlace = aTemplates.Items.Cast<ListViewItem>().Single(i => i.Text == "Vorlagen.Einfache_Vorlagen.Skizze.cpro_t").Bounds;
+                            typeof(Control).GetMethod("OnMouseClick", aProtected).Invoke(aTemplates, new object[] {
+                                new MouseEventArgs(MouseButtons.Left, 1, aPlace.X + aPlace.Width / 2, aPlace.Y + aPlace.Height / 2, 0) });
+                        }
                     }
                     else if (aForm is GALDELIO.Pritalio.UI.Wizard.FormPPWizard) { isWizard = cancelWizard(aForm); }
                     else if (aForm is GALDELIO.Pritalio.UI.FormTechDialog) continue; // the technology job works it on screen
