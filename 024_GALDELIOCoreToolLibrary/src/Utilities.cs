@@ -17,7 +17,7 @@ namespace GALDELIO.Core.ToolLibrary
             ToolType.ToolTypeMill, ToolType.ToolTypeChamferMill, ToolType.ToolTypeSlot, ToolType.ToolTypeBridgeMill,
             ToolType.ToolTypeMultiScanMillGroove, ToolType.ToolTypeCountersinkDrill, ToolType.ToolTypeCountersinkMill,
             ToolType.ToolTypeDxfCountersinkMill, ToolType.ToolTypeDispenseNeedle, ToolType.H30_05, ToolType.LPF_2_30_30,
-            ToolType.GENERIC
+            ToolType.GENERIC, ToolType.Pritalio_UniCutter, ToolType.Pritalio_ContourRouter
         };
 
         /// <summary>

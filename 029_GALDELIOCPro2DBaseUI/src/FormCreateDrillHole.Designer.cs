@@ -85,10 +85,12 @@ namespace GALDELIO.CPro2DBase.UI
             myMarkDrillGroupBox.BorderColor = Color.FromArgb(165, 165, 165);
             myMarkDrillGroupBox.DisableColor = Color.FromArgb(204, 204, 204);
             myMarkDrillGroupBox.Controls.Add(myMarkDrillLayoutPanel);
+            myGeomControl.AddGroupBox(myMarkDrillGroupBox);
             //
             // myMarkDrillLayoutPanel
             //
-            myMarkDrillLayoutPanel.Dock = DockStyle.Fill;
+            // (docked at the top: filling the self-sizing group box, Mono grew both without end and pushed the centre off the form)
+            myMarkDrillLayoutPanel.Dock = DockStyle.Top;
             myMarkDrillLayoutPanel.AutoSize = true;
             myMarkDrillLayoutPanel.RowCount = 3;
             myMarkDrillLayoutPanel.RowStyles.Add(new RowStyle());
@@ -103,7 +105,7 @@ namespace GALDELIO.CPro2DBase.UI
             myMarkDrillLayoutPanel.Controls.Add(myMarkDrillLableTool, 0, 1);
             myMarkDrillLayoutPanel.Controls.Add(myMarkDrillLablePhase, 0, 2);
             myMarkDrillLayoutPanel.Controls.Add(myMarkDrillComboBoxTool, 1, 1);
-            myMarkDrillLayoutPanel.Controls.Add(myMarkDrillComboBoxPhase, 2, 2);
+            myMarkDrillLayoutPanel.Controls.Add(myMarkDrillComboBoxPhase, 1, 2);
             //
             // myMarkDrillCheckBox
             //

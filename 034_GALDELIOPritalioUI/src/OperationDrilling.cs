@@ -439,7 +439,7 @@ namespace GALDELIO.Pritalio.UI
 
 				// Because of the final OR, a start drill is looked up for every tool whenever
 				// start drills are enabled, not only for drill tools or side drills.
-				if((assignTool.Type == Core.Client.IContracts.Enumerations.Type.ToolType.ToolTypeDrill ||
+				if((assignTool.Type == Core.Client.IContracts.Enumerations.Type.ToolType.DrillingDrilltool ||
                     assignTool.Type == Core.Client.IContracts.Enumerations.Type.ToolType.DrillingSidedrill ||  useStartDrill))
 				{
 					startDrillTool = getDrillingTool(assignTool);
@@ -635,7 +635,7 @@ namespace GALDELIO.Pritalio.UI
 				return true;
 			if (Core.Client.IContracts.Enumerations.Type.ToolType.DrillingIdentification == theType)
 				return true;
-			if (Core.Client.IContracts.Enumerations.Type.ToolType.ToolTypeDrill == theType)
+			if (Core.Client.IContracts.Enumerations.Type.ToolType.DrillingDrilltool == theType)
 				return true;
 			if (Core.Client.IContracts.Enumerations.Type.ToolType.DrillingSidedrill == theType)
 				return true;

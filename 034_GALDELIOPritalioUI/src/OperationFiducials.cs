@@ -1165,8 +1165,14 @@ namespace GALDELIO.Pritalio.UI
 		{
 			FormFiducials form = this.OperationView as FormFiducials;
 			ToolClass tool = form.Tool;
+			// Without a drill of the library there is no fiducial toolpath: the user is told so, and no phase is made for it.
+			if (tool == null || tool.DefaultParameterSet == null)
+			{
+				UILogicController.MessageController.AddMessage(MSG_TYPE.MSG_ERROR, TranslationController.tr(Resources.ErrorNoToolsSelected, this));
+				return;
+			}
 			int phaseID = getDestinationPhase(form.Phase);
-			if (tool == null || tool.DefaultParameterSet == null || phaseID == -1)
+			if (phaseID == -1)
 			{
 				return;
 			}

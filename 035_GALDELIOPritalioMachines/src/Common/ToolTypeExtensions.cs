@@ -133,8 +133,6 @@ namespace GALDELIO.Pritalio.Machines.Common
             switch (toolType)
             {
                 case ToolType.ENDMILL_STANDARD:
-                case ToolType.EndMill:
-                case ToolType.ToolTypeMill:
                     thePritalioToolType = PritalioToolType.ENDMILL_STANDARD;
                     break;
 
@@ -143,7 +141,6 @@ namespace GALDELIO.Pritalio.Machines.Common
                     break;
 
                 case ToolType.DRILLBIT:
-                case ToolType.ToolTypeDrill:
                     thePritalioToolType = PritalioToolType.DRILLING;
                     break;
 

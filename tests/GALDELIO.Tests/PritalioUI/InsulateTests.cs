@@ -25,7 +25,7 @@ namespace GALDELIO.Tests.PritalioUI
             int aClassAt = aData.IndexOf("  <Class ClassId=\"StandardTool_EndMill"), aTaskAt = aData.IndexOf("<ToolClassId ClassID=\"StandardTool_EndMill");
             int aTaskStart = aData.LastIndexOf("  <ToolTask ", aTaskAt), aTaskEnd = aData.IndexOf("</ToolTask>", aTaskAt) + "</ToolTask>\n".Length;
             string aTool = (aData.Substring(aClassAt, aData.IndexOf("</Class>", aClassAt) + "</Class>\n".Length - aClassAt) + aData.Substring(aTaskStart, aTaskEnd - aTaskStart))
-                .Replace("StandardTool_EndMill_36mm_1mm_DisplayName", "StandardTool_" + theStandardTool + "_DisplayName").Replace("Type=\"252\"", "Type=\"" + theType + "\"")
+                .Replace("StandardTool_EndMill_36mm_1mm_DisplayName", "StandardTool_" + theStandardTool + "_DisplayName").Replace("Type=\"15\"", "Type=\"" + theType + "\"")
                 .Replace("End mill 1.0 mm", theName).Replace("Diameter=\"1\"", "Diameter=\"" + theDiameter + "\"").Replace("DiameterMax=\"1\" DiameterMin=\"1\"", "DiameterMax=\"" + theDiameter + "\" DiameterMin=\"" + theDiameter + "\"");
             File.WriteAllText(Path.Combine(aLibrary, "ToolLibrary.dsrc"), aData.Replace("</ToolXmlModel>", aTool + "</ToolXmlModel>"));
             return aLibrary;

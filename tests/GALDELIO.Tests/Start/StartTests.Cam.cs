@@ -102,13 +102,44 @@ namespace GALDELIO.Tests.Start
             if (aMade(GALDELIO.CPro2DBase.OCC.Algo.ToolpathGroup.Insulation)) aFindings += ", isolation";
             if (isDrillOffered && aMade(GALDELIO.CPro2DBase.OCC.Algo.ToolpathGroup.Drills)) aFindings += ", drilling";
             if (isRouterOffered && aMade(GALDELIO.CPro2DBase.OCC.Algo.ToolpathGroup.ContourRouting)) aFindings += ", contour";
-            // Create > Drill hole offers the library's drill
+            // Create > Drill hole with the library's drill: its marking (the library's end mill, the mill it looks for) shown
+            // ticked in its group, the centre typed; Apply makes the hole's toolpath of the drill and the marking's of the
+            // end mill (their geometry is the kernel's work)
+            var aToolpaths = new GALDELIO.Core.OCC.Common.ToolpathModel((GALDELIO.Core.OCC.Common.OccDocument)aDocument);
+            var aTools = new GALDELIO.Core.OCC.Common.ToolModel((GALDELIO.Core.OCC.Common.OccDocument)aDocument);
+            Func<string, int> aToolpathsOf = theClass => aDocument.GetObjects(ObjectType.Toolpath).Count(t => aTools.GetClassID(aToolpaths.GetTool(t)) == "StandardTool_" + theClass + "_DisplayName");
+            int aDrilled = aToolpathsOf("SpiralDrill_38mm_1mm"), aMarked = aToolpathsOf("EndMill_36mm_1mm");
             ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_CREATE"]).DropDownItems["MNU_DRILL_HOLE"].PerformClick();
             Form aDrillHole = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormCreateDrillHole>().SingleOrDefault(f => f.Visible);
             if (aDrillHole != null)
             {
-                if (controls(aDrillHole).OfType<ComboBox>().Any(c => c.Items.Cast<object>().Any(i => i.ToString() == "Spiral drill 1.0 mm"))) aFindings += ", drill hole offers the drill";
+                Func<string, Control> aHoleField = theName => aDrillHole.Controls.Find(theName, true)[0];
+                aChoose((ComboBox)aHoleField("myToolCombo"), "Spiral drill 1.0 mm");
+                bool isMarkingShown = ((CheckBox)aHoleField("myMarkDrillCheckBox")).Checked && reachable(aHoleField("myMarkDrillCheckBox"))
+                    && ((ComboBox)aHoleField("myMarkDrillComboBoxTool")).SelectedItem?.ToString() == "End mill 1.0 mm";
+                type(aHoleField("myCenterX"), "12");
+                type(aHoleField("myCenterY"), "12");
+                ((Button)aHoleField("myApplyBtn")).PerformClick();
+                if (isMarkingShown && reachable(aHoleField("myCenterY")) && aToolpathsOf("SpiralDrill_38mm_1mm") == aDrilled + 1 && aToolpathsOf("EndMill_36mm_1mm") == aMarked + 1)
+                    aFindings += ", drill hole drilled and marked";
                 aDrillHole.Close();
+            }
+            // CAM > Fiducials offers the library's drill: a point typed and set (which applies it) makes the fiducial step, a
+            // new phase with the point's toolpath of the drill
+            int aPhases = aDocument.GetObjects(ObjectType.Phase).Count;
+            aDrilled = aToolpathsOf("SpiralDrill_38mm_1mm");
+            ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_CAM"]).DropDownItems["MNU_FIDUCIALS"].PerformClick();
+            Form aFiducials = Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormFiducials>().SingleOrDefault(f => f.Visible);
+            if (aFiducials != null)
+            {
+                Func<string, Control> aFiducialField = theName => aFiducials.Controls.Find(theName, true)[0];
+                bool isFiducialDrill = ((ComboBox)aFiducialField("myToolCombo")).SelectedItem?.ToString() == "Spiral drill 1.0 mm";
+                type(aFiducialField("myCoordX"), "5");
+                type(aFiducialField("myCoordY"), "5");
+                ((Button)aFiducialField("mySetBtn")).PerformClick();
+                if (isFiducialDrill && aDocument.GetObjects(ObjectType.Phase).Count == aPhases + 1 && aToolpathsOf("SpiralDrill_38mm_1mm") == aDrilled + 1)
+                    aFindings += ", fiducial step";
+                aFiducials.Close();
             }
             return aFindings;
         }

@@ -159,14 +159,15 @@ namespace GALDELIO.Tests.Start
         /// CAM by hand on the connected machine (StartTests.Cam.cs): File > Import brings two Gerber layers and an Excellon
         /// file in, the layer view gives them their technology, CAM > Technology dialog makes the isolation, drilling and
         /// contour toolpath groups of the source layers and tools chosen in its panels (the insulation's shown by its
-        /// details button), Create > Drill hole offers the library's drill; the positioning view offers the contour routing's
+        /// details button), Create > Drill hole makes the hole's and its marking's toolpaths of the library's drill and end mill,
+        /// CAM > Fiducials the fiducial step of the library's drill; the positioning view offers the contour routing's
         /// phase, and Machine > Process all of all phases ends in the preparation's box for a job with no machining time (the
         /// kernel's stand-in makes no toolpaths); every other CAM entry shows its window or ends its operation.
         /// </summary>
         [Fact]
         public void CamByHandMakesTheIsolationDrillingAndContourToolpathGroupsOfAnImportedBoardAndEveryOtherCamEntryDoesItsWork()
         {
-            Assert.Equal(Machine + "imported, technologies, insulation panel shown, isolation, drilling, contour, drill hole offers the drill, phase offered, process all ends with no machining time, every CAM entry does its work, disconnected, exit",
+            Assert.Equal(Machine + "imported, technologies, insulation panel shown, isolation, drilling, contour, drill hole drilled and marked, fiducial step, phase offered, process all ends with no machining time, every CAM entry does its work, disconnected, exit",
                 start(false, theMachineJob: "technology"));
         }
 
@@ -768,7 +769,7 @@ namespace GALDELIO.Tests.Start
                     aFrame.FaultMonitorViewFrame.FaultMonitorPanel.FaultMonitor.GetTypeCount(GALDELIO.Core.Client.IContracts.Enumerations.Type.InfoType.Error, true, false, ref aFaults);
                     if (aFrame.FaultMonitorViewFrame.FaultMonitorPanel.Visible && aFaults == 1) aFindings += ", fault shown";
                     anAnswer.Stop();
-                    // the library's dialog lists the shipped tools and its buttons show their keys; with the machine type of
+                    // the library's dialog lists the five shipped tools and its buttons show their keys; with the machine type of
                     // the shipped tasks picked, Add / Edit > standard tool offers the catalogue's tool that the library lacks,
                     // added for FR4 and saved with OK it is listed when the dialog opens again (closed with Cancel)
                     Timer aLook = new Timer { Interval = 300 }, anAdd = new Timer { Interval = 300 };
@@ -805,7 +806,8 @@ namespace GALDELIO.Tests.Start
                         }
                         else
                         {
-                            if (aTree.GetNodeCount(true) > 0 && new[] { "myBtnAddTool", "myBtnDeleteTool", "myBtnOK", "myBtnCancel" }
+                            if (new[] { "Spiral drill 1.0 mm", "End mill 1.0 mm", "Dispense needle 0.4 mm", "Universal cutter 0.2 mm", "Contour router 2.0 mm" }
+                                .All(t => aTree.Nodes.Cast<TreeNode>().Any(n => n.Text == t)) && new[] { "myBtnAddTool", "myBtnDeleteTool", "myBtnOK", "myBtnCancel" }
                                 .All(n => aLibrary.Controls.Find(n, true)[0].Text.Length > 0)) aFindings += ", tool library";
                             var anS103 = GALDELIO.Core.ToolLibrary.PritalioMachineType.PritalioMachineType_S103;
                             var aMachineType = controls(aLibrary).OfType<ComboBox>().First(c => c.Items.Contains(anS103));

@@ -47,8 +47,9 @@ namespace GALDELIO.Tests.ToolLibrary
             ControllerPritalioFilter aFilter = new ControllerPritalioFilter(aData);
             aFilter.InitMaterials();
 
-            Assert.Equal("Dispense needle 0.4 mm", aFilter.FilteredTools().First().Name);
-            Assert.Equal(new[] { "Dispense needle 0.4 mm", "End mill 1.0 mm", "Spiral drill 1.0 mm" }, aFilter.FilteredTools().Select(aTool => aTool.Name).OrderBy(aName => aName));
+            Assert.Equal("Universal cutter 0.2 mm", aFilter.FilteredTools().First().Name);
+            Assert.Equal(new[] { "Contour router 2.0 mm", "Dispense needle 0.4 mm", "End mill 1.0 mm", "Spiral drill 1.0 mm", "Universal cutter 0.2 mm" },
+                aFilter.FilteredTools().Select(aTool => aTool.Name).OrderBy(aName => aName));
             Assert.Equal(new[] { "FR4" }, aFilter.Materials.Select(aMaterial => aMaterial.Name));
             ToolClass aDrill = aFilter.FilteredTools().First(aTool => aTool.ClassID == Drill);
             Assert.Single(aFilter.FilteredTasks(aDrill));
