@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Windows.Forms;
-using GALDELIO.Core.Client.IContracts.Enumerations.Type;
 using GALDELIO.Core.IContracts;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
@@ -16,11 +15,11 @@ namespace GALDELIO.Tests.PritalioUI
     /// <summary>Contour routing, the technology dialog's second step: the board outline with the router the library offers for the material.</summary>
     public class ContourRoutingTests
     {
-        /// <summary>A board with a 50 x 30 outline on a mechanical layer and a 1 mm router in the library.</summary>
+        /// <summary>A board with a 50 x 30 outline on a mechanical layer (the library's router, 2 mm, is the one the panel preselects for FR4).</summary>
         private static OccDocument board(out int theOutline)
         {
             int aCopper;
-            var aDocument = TechDialogTests.Board(out aCopper, InsulateTests.LibraryWith("ContourRouter_38mm_1mm", (int)ToolType.Router, "Router 1.0 mm", "1"));
+            var aDocument = TechDialogTests.Board(out aCopper);
             var aLayers = new LayerModel(aDocument);
             theOutline = aLayers.CreateNewLayer("Outline");
             aLayers.SetTechnology(theOutline, LayerModel.TD_MECHANICAL);
@@ -63,7 +62,7 @@ namespace GALDELIO.Tests.PritalioUI
                 bool anAsked;
                 object aTool = route(anOutline, out anAsked);
 
-                Assert.Equal("Router 1.0 mm", aTool.ToString());
+                Assert.Equal("Contour router 2.0 mm", aTool.ToString());
                 Assert.True(anAsked);
                 int aGroup = aDocument.GetObjects(ObjectType.ToolpathGroup).Single();
                 Assert.Equal("ContourRouting", aDocument.GetObjectName(aGroup));
@@ -113,7 +112,7 @@ namespace GALDELIO.Tests.PritalioUI
 
                 var anAlgo = new ContourRoutingAlgo(aDocument);
                 Assert.Equal(new[] { "0;15", "0;0" }, anAlgo.GetBreakOutPoints(aGroup).Select(p => p.Location.X + ";" + p.Location.Y).ToArray());
-                Assert.Equal(0.5, anAlgo.GetGapWidth(aGroup));
+                Assert.Equal(1.0, anAlgo.GetGapWidth(aGroup));
                 ((Button)find("myCloseBtn")).PerformClick();
             }
         }

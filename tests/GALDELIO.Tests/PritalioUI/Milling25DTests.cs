@@ -30,7 +30,8 @@ namespace GALDELIO.Tests.PritalioUI
                 var aSources = (CheckedListBox)aForm.Controls.Find("mySourceObjects", true)[0];
                 var aTools = (CheckedListBox)aForm.Controls.Find("myTools", true)[0];
                 Assert.Equal(new[] { "Part" }, aSources.CheckedItems.Cast<object>().Select(o => o.ToString()));
-                Assert.Equal(new[] { "End mill 2.0 mm" }, aTools.CheckedItems.Cast<object>().Select(o => o.ToString()));
+                // (the library's end mills, and the spiral drill as the start drill of the 1.0 mm one)
+                Assert.Equal(new[] { "End mill 1.0 mm", "End mill 2.0 mm", "Spiral drill 1.0 mm" }, aTools.CheckedItems.Cast<object>().Select(o => o.ToString()));
 
                 ((Button)aForm.Controls.Find("myOkBtn", true)[0]).PerformClick();
                 Assert.Contains(aMessages.GetMessageItems(MessageScope.All), m => m.Text.Contains("OpErrorMachineNotSelected"));

@@ -56,7 +56,7 @@ namespace GALDELIO.Tests.PritalioUI
         {
             var aHolders = new List<string>();
             process(DialogResult.OK, null, new List<string>(), aHolders, (aDatas, aMachine, aPanel) =>
-                Assert.Equal(new[] { "End mill 1.0 mm", "Spiral drill 1.0 mm", "UNKNOWN", "NONE" }, aHolders));
+                Assert.Equal(new[] { "Universal cutter 0.2 mm", "End mill 1.0 mm", "Contour router 2.0 mm", "Spiral drill 1.0 mm", "UNKNOWN", "NONE" }, aHolders));
         }
 
         /// <summary>

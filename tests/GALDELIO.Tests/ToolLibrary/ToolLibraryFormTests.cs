@@ -113,14 +113,15 @@ namespace GALDELIO.Tests.ToolLibrary
                 GridItem aRoot = aGrid.SelectedGridItem;
                 while (aRoot.Parent != null) aRoot = aRoot.Parent;
                 List<GridItem> aRows = aRoot.GridItems.Cast<GridItem>().ToList();
-                Assert.Equal(new[] { "FeedSpeed", "MaxLifeCycle", "MaxPenetrationDepth", "RotationSpeed", "ZPenetrationOffset", "ZSpeed" },
+                // (the needle's task shows the dispenser's parameters)
+                Assert.Equal(new[] { "DispenceDistance", "DispenseTime", "MaxTemperature", "MinTemperature", "Pressure" },
                     aRows.Select(aRow => aRow.PropertyDescriptor.Name).OrderBy(aName => aName));
-                aRows.Single(aRow => aRow.PropertyDescriptor.Name == "FeedSpeed").PropertyDescriptor.SetValue(aGrid.ToolTaskObject, 2.5);
+                aRows.Single(aRow => aRow.PropertyDescriptor.Name == "DispenseTime").PropertyDescriptor.SetValue(aGrid.ToolTaskObject, 2.5);
                 All(aForm).OfType<PritalioToolPanel>().Single().raiseTaskChangedEvent(new EventTaskChanged(aGrid.ToolTaskObject));
                 ((Button)aForm.Controls.Find("myBtnOK", true).Single()).PerformClick();
             });
 
-            Assert.Equal(2.5, FR4Task(ToolLibraryTests.Start(aDirectory).ToolDataHandler, Needle).FeedSpeed);
+            Assert.Equal(2.5, FR4Task(ToolLibraryTests.Start(aDirectory).ToolDataHandler, Needle).DispenseTime);
         }
 
         [Fact]
