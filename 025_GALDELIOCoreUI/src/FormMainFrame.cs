@@ -239,6 +239,9 @@ namespace GALDELIO.Core.UI
         {
             DockContainer aContainer = new DockContainer { Manager = myDockManager, Dock = theDockStyle };
             myMainContainer.ContentPanel.Controls.Add(aContainer);
+            // WinForms docks in reverse z-order: the centre goes to the front, so it takes the room the edges leave
+            if (theDockStyle == DockStyle.Fill)
+                aContainer.BringToFront();
             return aContainer;
         }
 
