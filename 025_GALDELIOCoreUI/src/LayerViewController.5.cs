@@ -58,7 +58,10 @@ namespace GALDELIO.Core.UI
             if (myIdToRowMap.ContainsKey(theLayerId))
             {
                 int aZOrder = myGetModel.GetZOrder(theLayerId);
+                // The rewritten cell is no user change (Mono reports an equal value as changed too)
+                UserChange = false;
                 myIdToRowMap[theLayerId].Cells[(int)LayerViewColumns.cLayerOrder].Value = aZOrder;
+                UserChange = true;
                 // The presentation is refreshed only when the caller asks for it, so a batch of
                 // updates can defer it.
                 if (theUpdate == true)

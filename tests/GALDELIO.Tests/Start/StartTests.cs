@@ -94,9 +94,9 @@ namespace GALDELIO.Tests.Start
         }
 
         [Fact]
-        public void EditSwitchesASelectionFiltersKindAndTheViewMenuShowsTheLayerViewAndRestoresASavedLayout()
+        public void The2DViewIsSeenAtTheStartEditSwitchesASelectionFiltersKindAndTheLayerViewShownFromTheViewMenuAddsLayersWhereChosenAndRestoresASavedLayout()
         {
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, selection filter, layer view, new layer question, layer view in front, custom layout, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, 2D view seen, selection filter, layer view, new layer question, layer view in front, new layer after the chosen one, custom layout, exit",
                 start(false, false, false, true));
         }
 
@@ -660,6 +660,11 @@ namespace GALDELIO.Tests.Start
                 else if ((bool)AppDomain.CurrentDomain.GetData("views"))
                 {
                     Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single().CancelButton.PerformClick();
+                    // the 2D view is seen: shown in its container, which no edge container covers
+                    Control a2D = aFrame.GetView(ViewType.View2D), aCentre = a2D.Parent;
+                    while (!(aCentre is TD.SandDock.DockContainer)) aCentre = aCentre.Parent;
+                    if (a2D.Visible && aCentre.Parent.Controls.Cast<Control>().All(c => c == aCentre || !c.Visible || !c.Bounds.IntersectsWith(aCentre.Bounds)))
+                        aFindings += ", 2D view seen";
                     // Edit > Selection filters starts the filter operation, whose entries then show every kind on;
                     // Texts switches the texts' kind (0x10) off
                     anEntry("MNU_SELECTION_FILTERS").PerformClick();
@@ -681,6 +686,14 @@ namespace GALDELIO.Tests.Start
                     aLayers.Toolstrip.Items["myNewLayerBtn"].PerformClick();
                     if (aQuestions.Count == anAsked + 1 && aQuestions.Last().Contains("The new layer")) aFindings += ", new layer question";
                     aFindings += layerViewInFront(aLayers);
+                    // New layer with the first of two layers chosen puts the new one (chosen then) between them by Z order
+                    // (it ended the program: the Z order shown for the layer that follows was handled as typed by the user)
+                    aLayers.Toolstrip.Items["myNewLayerBtn"].PerformClick();
+                    aLayers.LayerView.ClearSelection();
+                    aLayers.LayerView.Rows[0].Selected = true;
+                    aLayers.Toolstrip.Items["myNewLayerBtn"].PerformClick();
+                    if (string.Join(" ", aLayers.LayerView.Rows.Cast<DataGridViewRow>().Select(r => r.Selected + ":" + r.Cells[(int)GALDELIO.Core.UI.LayerViewColumns.cLayerOrder].Value))
+                        == "False:0 True:1 False:2") aFindings += ", new layer after the chosen one";
                     // a layout saved in View > Customize, with the layer view open, comes back from its entry in View > Layouts
                     anEntry("MNU_CUSTOMIZE").PerformClick();
                     Form aCustomize = Application.OpenForms.Cast<Form>().First(f => f is GALDELIO.Core.UI.FormUICustomization && f.Visible);
