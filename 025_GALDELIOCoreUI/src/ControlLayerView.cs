@@ -42,8 +42,8 @@ namespace GALDELIO.Core.UI
             Columns.Add(new DataGridViewCheckBoxColumn { Name = "cVisible", HeaderText = "Visible", ReadOnly = true });
             Columns.Add(new DataGridViewCheckBoxColumn { Name = "cSelectable", HeaderText = "Selectable", ReadOnly = true });
             Columns.Add(new DataGridViewButtonColumn { Name = "cColor", HeaderText = "Color", FlatStyle = FlatStyle.Flat });
-            Columns.Add(new DataGridViewComboBoxColumn { Name = "cVisMode", HeaderText = "Display" });
-            Columns.Add(new DataGridViewComboBoxColumn { Name = "cTechnology", HeaderText = "Technology" });
+            Columns.Add(new DataGridViewComboBoxColumn { Name = "cVisMode", HeaderText = "Display", CellTemplate = new ParsedComboBoxCell() });
+            Columns.Add(new DataGridViewComboBoxColumn { Name = "cTechnology", HeaderText = "Technology", CellTemplate = new ParsedComboBoxCell() });
             Columns.Add(new DataGridViewTextBoxColumn { Name = "cLayerID", HeaderText = "ID", ReadOnly = true, ValueType = typeof(int) });
             Columns.Add(new DataGridViewComboBoxColumn { Name = "cPhase", HeaderText = "Phase", ValueMember = "Value" });
             Columns.Add(new DataGridViewTextBoxColumn { Name = "cObjects", HeaderText = "Objects", ReadOnly = true, ValueType = typeof(int) });
@@ -123,6 +123,21 @@ namespace GALDELIO.Core.UI
             base.OnMouseUp(theArgs);
             if (theArgs.Button == MouseButtons.Right && PopupRequested != null)
                 PopupRequested(this, theArgs);
+        }
+
+        /// <summary>
+        /// Cell of the mode and technology columns: a chosen entry is parsed by the grid's CellParsing, where the controller
+        /// maps its text to the listed entry; Mono's grid commits an edit without raising it, so the cell raises it.
+        /// </summary>
+        private class ParsedComboBoxCell : DataGridViewComboBoxCell
+        {
+            public override object ParseFormattedValue(object theFormattedValue, DataGridViewCellStyle theStyle,
+                System.ComponentModel.TypeConverter theFormattedConverter, System.ComponentModel.TypeConverter theValueConverter)
+            {
+                DataGridViewCellParsingEventArgs anArgs = new DataGridViewCellParsingEventArgs(RowIndex, ColumnIndex, theFormattedValue, ValueType, theStyle);
+                ((ControlLayerView)DataGridView).OnCellParsing(anArgs);
+                return anArgs.ParsingApplied ? anArgs.Value : base.ParseFormattedValue(theFormattedValue, theStyle, theFormattedConverter, theValueConverter);
+            }
         }
 
         private void setItems(LayerViewColumns theColumn, IEnumerable<string> theTexts)

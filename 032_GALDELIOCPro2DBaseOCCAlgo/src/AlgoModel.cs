@@ -480,7 +480,9 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
                 myErrorMessage = TranslationController.tr("MSG_INVALID_IMPORTED_DATA_MODEL", this);
                 return false;
             }
-            string aLayer = theUseFileLayers || string.IsNullOrEmpty(theLayerOrTemplate) ? System.IO.Path.GetFileName(theFileName) : theLayerOrTemplate;
+            // the layer the dialog's Layer column names (for the file's own layers, the file's name without its extension);
+            // a layer of that name in the document takes the group
+            string aLayer = string.IsNullOrEmpty(theLayerOrTemplate) ? System.IO.Path.GetFileNameWithoutExtension(theFileName) : theLayerOrTemplate;
             LayerModel aLayers = new LayerModel(Document);
             int aLayerID = aLayers.GetLayer(aLayer);
             if (aLayerID == InvalidID)

@@ -32,6 +32,26 @@ namespace GALDELIO.Tests.Start
                 { "outline.gbr", "%FSLAX24Y24*%\n%MOIN*%\n%ADD10C,0.010*%\nD10*\nX0Y0D02*\nX3000Y0D01*\nX3000Y2000D01*\nX0Y2000D01*\nX0Y0D01*\nM02*\n" },
                 { "holes.drl", "M48\nINCH,LZ\nT1C0.0350\n%\nT1\nX001000Y001000\nX002000Y001000\nM30\n" },
             };
+            // the layer view: New layer for each file, named as the import dialog names the file's layer (its name without
+            // its extension) and given its technology while it is empty (a layer with objects is read-only): the copper
+            // wiring, the outline mechanical, the holes drilling (the technology column lists the layer model's technologies:
+            // unknown, wiring, drilling, ..., mechanical; their names are hidden strings)
+            var aLayerFrame = (GALDELIO.Core.UI.ViewFrameLayer)theFrame.GetView(ViewType.Layer);
+            var aLayerView = aLayerFrame.LayerView;
+            Action<DataGridViewCell, Action<Control>> anEdit = (theCell, theInput) =>
+            {
+                aLayerView.CurrentCell = theCell;
+                if (aLayerView.BeginEdit(true)) { theInput(aLayerView.EditingControl); aLayerView.EndEdit(); }
+            };
+            foreach (var aChoice in new[] { new { Layer = "copper", Item = 1 }, new { Layer = "outline", Item = 12 }, new { Layer = "holes", Item = 2 } })
+            {
+                var aRows = aLayerView.Rows.Cast<DataGridViewRow>().ToList();
+                aLayerFrame.Toolstrip.Items["myNewLayerBtn"].PerformClick();
+                DataGridViewRow aNew = aLayerView.Rows.Cast<DataGridViewRow>().Except(aRows).Single();
+                anEdit(aNew.Cells[(int)GALDELIO.Core.UI.LayerViewColumns.cLayerName], theBox => theBox.Text = aChoice.Layer);
+                anEdit(aNew.Cells[(int)GALDELIO.Core.UI.LayerViewColumns.cTechnology], theBox => ((ComboBox)theBox).SelectedIndex = aChoice.Item);
+            }
+            // File > Import of each file, its dialog's Layer column left at the file's layer: the layer of that name
             // (the start's answers, which cancel a file dialog, wait meanwhile)
             theAnswer.Stop();
             foreach (var aFile in aFiles)
@@ -42,19 +62,12 @@ namespace GALDELIO.Tests.Start
             Directory.Delete(aFolder, true);
             theAnswer.Start();
             IDocument aDocument = GALDELIO.Core.UI.UILogicController.Document;
-            if (aFiles.Keys.All(f => aLayerOf(f) > 0)) aFindings += ", imported";
-
-            // the layer view gives the copper its wiring technology and the holes their drilling one (the technology
-            // column lists the layer model's technologies: unknown, wiring, drilling, ...; their names are hidden strings)
-            var aLayerView = controls(theFrame.GetView(ViewType.Layer))
-                .OfType<GALDELIO.Core.UI.ControlLayerView>().Single();
-            var aTechnologies = (DataGridViewComboBoxColumn)aLayerView.Columns["cTechnology"];
-            foreach (var aChoice in new[] { new { Layer = "copper.gbr", Item = 1 }, new { Layer = "holes.drl", Item = 2 } })
-                aLayerView.Rows.Cast<DataGridViewRow>().Single(r => Equals(r.Tag, aLayerOf(aChoice.Layer)))
-                    .Cells[aTechnologies.Index].Value = aTechnologies.Items[aChoice.Item];
             var aLayers = new GALDELIO.Core.OCC.Common.LayerModel((GALDELIO.Core.OCC.Common.OccDocument)aDocument);
-            if (aLayers.GetTechnology(aLayerOf("copper.gbr")) == GALDELIO.Core.OCC.Common.LayerModel.TD_WIRING
-                && aLayers.GetTechnology(aLayerOf("holes.drl")) == GALDELIO.Core.OCC.Common.LayerModel.TD_DRILLING)
+            if (aFiles.Keys.All(f => aLayers.GetReferencedObjects(aLayerOf(Path.GetFileNameWithoutExtension(f))).Any(g => aDocument.GetObjectName(g) == f)))
+                aFindings += ", imported";
+            if (aLayers.GetTechnology(aLayerOf("copper")) == GALDELIO.Core.OCC.Common.LayerModel.TD_WIRING
+                && aLayers.GetTechnology(aLayerOf("outline")) == GALDELIO.Core.OCC.Common.LayerModel.TD_MECHANICAL
+                && aLayers.GetTechnology(aLayerOf("holes")) == GALDELIO.Core.OCC.Common.LayerModel.TD_DRILLING)
                 aFindings += ", technologies";
 
             // CAM > Technology dialog: the insulation's details show its source list (inside its group) and its tools,
@@ -85,7 +98,7 @@ namespace GALDELIO.Tests.Start
                 ((CheckBox)aField(aDrills, "myMarkingChk")).Checked = false;
                 ((Button)aField(aDialog, "myContourDetailButton")).PerformClick();
                 var aContour = aField(aDialog, "myContourBaseDialog");
-                aChoose((ComboBox)aField(aContour, "mySrcCombo"), "outline.gbr");
+                aChoose((ComboBox)aField(aContour, "mySrcCombo"), "outline");
                 var aRouter = (ComboBox)aField(aContour, "myToolCombo");
                 aChoose(aRouter, "Contour router 2.0 mm");
                 isRouterOffered = aRouter.Text == "Contour router 2.0 mm";

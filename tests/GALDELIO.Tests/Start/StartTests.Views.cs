@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using GALDELIO.Core.IContracts;
-using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.UI;
 
 namespace GALDELIO.Tests.Start
@@ -13,8 +12,7 @@ namespace GALDELIO.Tests.Start
     {
         /// <summary>
         /// What the operations make, change or take away reaches the views: File > Import of two Gerber files and a drill
-        /// file shows their layers by name in the layer view (the drill layer's technology is chosen there), each import's
-        /// message counts the objects of its file alone; a layer copied and pasted, and a rectangle made on a layer chosen by
+        /// file shows their layers by name in the layer view, each import's message counts the objects of its file alone; a layer copied and pasted, and a rectangle made on a layer chosen by
         /// name in its form, show in the layer view; Edit > Undo and Redo take them away and bring them back there, and
         /// the design rule check lists the layers by name.
         /// </summary>
@@ -67,10 +65,12 @@ namespace GALDELIO.Tests.Start
 
             // the layer view's rows: their names (with the number of objects on each) as shown
             var aGrid = ((ViewFrameLayer)((GALDELIO.Pritalio.UI.FormMainFrame)theFrame).GetView(ViewType.Layer)).LayerView;
+            // (the layers are named as the import dialog names a file's layer: without its extension)
+            string[] aNames = aFiles.Select(Path.GetFileNameWithoutExtension).ToArray();
             Func<string> aRows = () => string.Join(" ", aGrid.Rows.Cast<DataGridViewRow>().Where(r => r.Visible)
                 .Select(r => ((string)r.Cells[(int)LayerViewColumns.cLayerName].Value).Replace(aStem, "")).OrderBy(n => n));
             string anImported = aRows();
-            if (anImported == "-bottom.gbr (1) -holes.drl (1) -top.gbr (1)") aFindings += ", imported layers shown by name";
+            if (anImported == "-bottom (1) -holes (1) -top (1)") aFindings += ", imported layers shown by name";
             // each import's message counts the one group its file brought
             var aMessages = controls(theFrame).OfType<GALDELIO.Core.UI.Common.ControlMessageView>().Single();
             // (the list shows its items virtually, as its cacher adds them)
@@ -81,15 +81,8 @@ namespace GALDELIO.Tests.Start
             if (anImportCounts.Length == 3 && anImportCounts.All(c => c == "1 entity")) aFindings += ", true import counts";
             else aFindings += ", import counts " + string.Join("/", anImportCounts);
 
-            // the drill layer's technology, chosen in its row
-            IDocument aDocument = UILogicController.Document;
-            var aLayers = new LayerModel((OccDocument)aDocument);
-            DataGridViewRow aDrill = aGrid.Rows.Cast<DataGridViewRow>().Single(r => ((string)r.Cells[0].Value).Contains("holes.drl"));
-            aDrill.Cells[(int)LayerViewColumns.cTechnology].Value = ((DataGridViewComboBoxColumn)aGrid.Columns[(int)LayerViewColumns.cTechnology]).Items[2];
-            if (aLayers.GetTechnology((int)aDrill.Tag) == LayerModel.TD_DRILLING) aFindings += ", technology chosen in the layer view";
-
             // the top layer chosen in the layer view selects its objects, which copied and pasted count in its row
-            DataGridViewRow aTop = aGrid.Rows.Cast<DataGridViewRow>().Single(r => ((string)r.Cells[0].Value).Contains("top.gbr"));
+            DataGridViewRow aTop = aGrid.Rows.Cast<DataGridViewRow>().Single(r => ((string)r.Cells[0].Value).Contains("-top"));
             aGrid.ClearSelection();
             aTop.Selected = true;
             anEntry("MNU_COPY").PerformClick();
@@ -101,8 +94,8 @@ namespace GALDELIO.Tests.Start
             // Create > Rectangle lists the layers by name; the rectangle applied on the top layer counts in its row
             anEntry("MNU_RECTANGLE").PerformClick();
             var aForm = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormCreateGeomBase>().Single(f => f.Visible);
-            var aLayerList = controls(aForm).OfType<ComboBox>().FirstOrDefault(c => c.Items.Cast<object>().Any(i => i.ToString() == aFiles[0]));
-            if (aLayerList != null && aFiles.All(f => aLayerList.Items.Cast<object>().Any(i => i.ToString() == f))) aFindings += ", rectangle form lists layers by name";
+            var aLayerList = controls(aForm).OfType<ComboBox>().FirstOrDefault(c => c.Items.Cast<object>().Any(i => i.ToString() == aNames[0]));
+            if (aLayerList != null && aNames.All(f => aLayerList.Items.Cast<object>().Any(i => i.ToString() == f))) aFindings += ", rectangle form lists layers by name";
             aForm.LayerID = (int)aTop.Tag;
             double aValue = 1;
             foreach (string aField in new[] { "myStartX", "myStartY", "myEndX", "myEndY" })
@@ -134,7 +127,7 @@ namespace GALDELIO.Tests.Start
             {
                 // its first list: the source
                 var aSources = controls(aCheck).OfType<ComboBox>().First();
-                if (aFiles.All(f => aSources.Items.Cast<object>().Any(i => i.ToString() == f))) aFindings += ", design rule check lists layers by name";
+                if (aNames.All(f => aSources.Items.Cast<object>().Any(i => i.ToString() == f))) aFindings += ", design rule check lists layers by name";
                 else aFindings += ", design rule check lists " + string.Join("/", aSources.Items.Cast<object>());
                 ((Button)find(aCheck, "myCloseBtn")).PerformClick();
             }

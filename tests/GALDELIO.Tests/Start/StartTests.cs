@@ -88,7 +88,7 @@ namespace GALDELIO.Tests.Start
         public void WhatTheImportPasteRectangleUndoAndRedoMakeOrTakeShowsInTheLayerViewByNameWithTrueCounts()
         {
             Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, "
-                + "imported layers shown by name, true import counts, technology chosen in the layer view, paste counted in its layer's row, rectangle form lists layers by name, "
+                + "imported layers shown by name, true import counts, paste counted in its layer's row, rectangle form lists layers by name, "
                 + "rectangle counted in its layer's row, undo and redo shown in the layer view, true undo and redo counts, design rule check lists layers by name, exit",
                 start(false, withViewJobs: true));
         }
@@ -156,8 +156,9 @@ namespace GALDELIO.Tests.Start
         }
 
         /// <summary>
-        /// CAM by hand on the connected machine (StartTests.Cam.cs): File > Import brings two Gerber layers and an Excellon
-        /// file in, the layer view gives them their technology, CAM > Technology dialog makes the isolation, drilling and
+        /// CAM by hand on the connected machine (StartTests.Cam.cs): the layer view makes a layer with its technology for each
+        /// of two Gerber files and an Excellon file, File > Import brings each file onto its layer, as its dialog's Layer
+        /// column names it, CAM > Technology dialog makes the isolation, drilling and
         /// contour toolpath groups of the source layers and tools chosen in its panels (the insulation's shown by its
         /// details button), Create > Drill hole offers the library's drill; the positioning view offers the contour routing's
         /// phase, and Machine > Process all of all phases ends in the preparation's box for a job with no machining time (the
