@@ -64,8 +64,8 @@ namespace GALDELIO.Core.UI
         }
 
         /// <summary>
-        /// When the layer view is active and found, its selected layers are copied; otherwise the
-        /// general selection is used. The result may be null.
+        /// When the layer view is active and found, its selected layers are copied with their
+        /// objects; otherwise the general selection is used. The result may be null.
         /// </summary>
         IList<int> getSelectedObjects()
         {
@@ -89,6 +89,13 @@ namespace GALDELIO.Core.UI
             if (layerView != null)
             {
                 objectsToCopy = layerView.GetSelectedLayers();
+                // with the objects on them, as the layer view hands them to the selection that delete takes
+                LayerModel layerModel = new LayerModel(myModel.Document);
+                foreach (int layerId in new List<int>(objectsToCopy))
+                {
+                    foreach (int objectId in layerModel.GetReferencedObjects(layerId))
+                        objectsToCopy.Add(objectId);
+                }
             }
             else
             {

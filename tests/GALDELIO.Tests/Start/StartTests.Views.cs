@@ -12,9 +12,10 @@ namespace GALDELIO.Tests.Start
     {
         /// <summary>
         /// What the operations make, change or take away reaches the views: File > Import of two Gerber files and a drill
-        /// file shows their layers by name in the layer view, each import's message counts the objects of its file alone; a layer copied and pasted, and a rectangle made on a layer chosen by
-        /// name in its form, show in the layer view; Edit > Undo and Redo take them away and bring them back there, and
-        /// the design rule check lists the layers by name.
+        /// file shows their layers by name in the layer view, each import's message counts the objects of its file alone; a
+        /// layer row copied and pasted gives a layer with its objects, cut and pasted it goes and comes back with them; a
+        /// rectangle made on a layer chosen by name in its form shows in the layer view; Edit > Undo and Redo take them away
+        /// and bring them back there, and the design rule check lists the layers by name.
         /// </summary>
         private static string viewJobs(Form theFrame)
         {
@@ -64,7 +65,8 @@ namespace GALDELIO.Tests.Start
                 File.Delete(Path.Combine(Path.GetTempPath(), aFile));
 
             // the layer view's rows: their names (with the number of objects on each) as shown
-            var aGrid = ((ViewFrameLayer)((GALDELIO.Pritalio.UI.FormMainFrame)theFrame).GetView(ViewType.Layer)).LayerView;
+            var aLayerFrame = (ViewFrameLayer)((GALDELIO.Pritalio.UI.FormMainFrame)theFrame).GetView(ViewType.Layer);
+            var aGrid = aLayerFrame.LayerView;
             // (the layers are named as the import dialog names a file's layer: without its extension)
             string[] aNames = aFiles.Select(Path.GetFileNameWithoutExtension).ToArray();
             Func<string> aRows = () => string.Join(" ", aGrid.Rows.Cast<DataGridViewRow>().Where(r => r.Visible)
@@ -81,15 +83,28 @@ namespace GALDELIO.Tests.Start
             if (anImportCounts.Length == 3 && anImportCounts.All(c => c == "1 entity")) aFindings += ", true import counts";
             else aFindings += ", import counts " + string.Join("/", anImportCounts);
 
-            // the top layer chosen in the layer view selects its objects, which copied and pasted count in its row
+            // the top layer's row chosen in the layer view (its click makes the view the active one): Edit > Copy and Paste
+            // give a layer of its name with its objects; that layer's row chosen, Edit > Cut takes it away with them and
+            // Edit > Paste brings them back
+            IDocument aDocument = UILogicController.Document;
+            Func<int> aTopGroups = () => aDocument.GetObjects(ObjectType.GroupObject).Count(g => aDocument.GetObjectName(g) == aFiles[0]);
             DataGridViewRow aTop = aGrid.Rows.Cast<DataGridViewRow>().Single(r => ((string)r.Cells[0].Value).Contains("-top"));
+            aLayerFrame.Activate();
             aGrid.ClearSelection();
             aTop.Selected = true;
             anEntry("MNU_COPY").PerformClick();
             anEntry("MNU_PASTE").PerformClick();
             string aPasted = aRows();
-            if (((string)aTop.Cells[0].Value).EndsWith("(2)")) aFindings += ", paste counted in its layer's row";
+            if (aPasted == "-bottom (1) -holes (1) -top (1) -top (1)" && aTopGroups() == 2) aFindings += ", layer pasted with its objects";
             else aFindings += ", after paste " + aPasted;
+            aGrid.ClearSelection();
+            aGrid.Rows.Cast<DataGridViewRow>().Single(r => ((string)r.Cells[0].Value).Contains("-top") && r != aTop).Selected = true;
+            anEntry("MNU_CUT").PerformClick();
+            string aCut = aRows();
+            int aCutGroups = aTopGroups();
+            anEntry("MNU_PASTE").PerformClick();
+            if (aCut == anImported && aCutGroups == 1 && aRows() == aPasted && aTopGroups() == 2) aFindings += ", layer cut and pasted with its objects";
+            else aFindings += ", after cut " + aCut + ", pasted " + aRows();
 
             // Create > Rectangle lists the layers by name; the rectangle applied on the top layer counts in its row
             anEntry("MNU_RECTANGLE").PerformClick();
@@ -103,7 +118,7 @@ namespace GALDELIO.Tests.Start
             foreach (Button aButton in new[] { find(aForm, "myApplyBtn"), find(aForm, "myCloseBtn") }.Where(b => b.Visible))
                 aButton.PerformClick();
             string aMade = aRows();
-            if (((string)aTop.Cells[0].Value).EndsWith("(3)")) aFindings += ", rectangle counted in its layer's row";
+            if (((string)aTop.Cells[0].Value).EndsWith("(2)")) aFindings += ", rectangle counted in its layer's row";
             else aFindings += ", after rectangle " + aMade;
 
             // Edit > Undo takes the rectangle and the pasted layer away in the layer view, Edit > Redo brings them back
@@ -115,9 +130,10 @@ namespace GALDELIO.Tests.Start
             if (anUndone == anImported && aRows() == aMade) aFindings += ", undo and redo shown in the layer view";
             else aFindings += ", undone " + anUndone + ", redone " + aRows();
             waitUntil(() => aCounts("Redoing").Length >= 2, 10);
-            // each undo and redo message counts the one object its step took away or brought back
+            // each undo and redo message (the newest first) counts the objects its step took away or brought back: the
+            // rectangle, the pasted layer with its group
             string aStepCounts = string.Join("/", aCounts("Undoing").Concat(aCounts("Redoing")));
-            if (aStepCounts == "1 entity/1 entity/1 entity/1 entity") aFindings += ", true undo and redo counts";
+            if (aStepCounts == "2 entities/1 entity/1 entity/2 entities") aFindings += ", true undo and redo counts";
             else aFindings += ", undo and redo counts " + aStepCounts;
 
             // the design rule check lists the layers by name among its sources

@@ -88,7 +88,7 @@ namespace GALDELIO.Tests.Start
         public void WhatTheImportPasteRectangleUndoAndRedoMakeOrTakeShowsInTheLayerViewByNameWithTrueCounts()
         {
             Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, "
-                + "imported layers shown by name, true import counts, paste counted in its layer's row, rectangle form lists layers by name, "
+                + "imported layers shown by name, true import counts, layer pasted with its objects, layer cut and pasted with its objects, rectangle form lists layers by name, "
                 + "rectangle counted in its layer's row, undo and redo shown in the layer view, true undo and redo counts, design rule check lists layers by name, exit",
                 start(false, withViewJobs: true));
         }
