@@ -11,6 +11,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         public TeachTableHeightController(GALDELIO.Pritalio.Machines.Machine.PritalioController thePritalio)
             : base(thePritalio)
         {
+            m_Dialog = new GALDELIO.Pritalio.Machines.UI.TeachTableHeightDialog();
+            m_Dialog.SetCurrentZPosAsTableHeightCalled += Dialog_SetCurrentZPosAsTableHeightCalled;
+            m_Dialog.SetTableHeightFromCurrentValueCalled += Dialog_SetTableHeightFromCurrentValueCalled;
+            m_Dialog.FormClosing += Dialog_FormClosing;
+            m_Dialog.MoveToSpecifiedHeight += Dialog_MoveToSpecifiedHeight;
+            m_Dialog.SetVacuumTableCalled += m_Dialog_SetVacuumTableCalled;
         }
 
         private GALDELIO.Pritalio.Machines.UI.TeachTableHeightDialog m_Dialog;
@@ -91,7 +97,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             bool adjusterSettingsChanged = false;
 
-            if (Pritalio.ToolController.MillingDepthAdjuster.HasAdjusterRamp)
+            // Settings without an adjuster config (never taught, or no default settings file) have no
+            // offsets that could have changed.
+            if (Pritalio.ToolController.MillingDepthAdjuster.HasAdjusterRamp
+                && (Pritalio.PritalioSettings.MillingWidthAdjusterConfig != null) && (defaultSettings.MillingWidthAdjusterConfig != null))
             {
                 // An offset counts as changed when it differs from its default by at least 0.001
                 // mm, so float noise from saving and reloading does not trigger the question.
