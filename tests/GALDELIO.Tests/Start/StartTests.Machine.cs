@@ -47,6 +47,61 @@ namespace GALDELIO.Tests.Start
         }
 
         /// <summary>
+        /// Machine > Service machining > Machine setup, step 2 (Teach table height) as a user takes it: the height typed in
+        /// its dialog and set from the value (the step ended in a NullReferenceException, its dialog never made); then the
+        /// positioning view steps Z (by 1) down twice and up once (with no table height every step down was refused). The
+        /// machine's settings are restored afterwards.
+        /// </summary>
+        private static string tableHeightTaught(Form theFrame, GALDELIO.Pritalio.UI.MachineLogicController theMachine, Func<string, Control> theControl)
+        {
+            string aFindings = "";
+            var aSettings = theMachine.Pritalio.PritalioSettings;
+            var aKept = new GALDELIO.Pritalio.Machines.SettingsManagement.Settings(theMachine.Pritalio);
+            GALDELIO.Pritalio.Machines.SettingsManagement.Settings.DeepCopy(aSettings, aKept);
+            try
+            {
+                ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_SERVICE_MACHINING"].PerformClick();
+                Form aService = Application.OpenForms.OfType<GALDELIO.Pritalio.Machines.UI.ServiceModeOperations>().Single(f => f.Visible);
+                ((Button)aService.Controls.Find("buttonSetUpMachine", true)[0]).PerformClick();
+                Form aSetUp = Application.OpenForms.OfType<GALDELIO.Pritalio.Machines.UI.SettingUpMachineForm>().Single(f => f.Visible);
+                // the step starts on a worker thread, which then tells (a message box) that it is taking action
+                ((Button)aSetUp.Controls.Find("buttonTeachTableHeight", true)[0]).PerformClick();
+                Func<Form> aTeach = () => Application.OpenForms.OfType<GALDELIO.Pritalio.Machines.UI.TeachTableHeightDialog>().SingleOrDefault(f => f.Visible);
+                if (waitUntil(() => aTeach() != null, 30))
+                {
+                    Form aDialog = aTeach();
+                    type(aDialog.Controls.Find("numericUpDownZValue", true)[0], "40");
+                    ((Button)aDialog.Controls.Find("buttonSetValue", true)[0]).PerformClick();
+                    if (!aDialog.Visible && aSettings.TableHeightLevel_mm == 40) aFindings += ", table height taught";
+                }
+                aSetUp.Close();
+                aService.Close();
+                Func<double> aZ = () =>
+                {
+                    Point4D aPos;
+                    theMachine.Pritalio.Head.GetHeadPosition(GALDELIO.CPro2DBase.Machines.Enumerations.CurrentPosition.Actual, out aPos);
+                    return aPos.Z;
+                };
+                type(theControl("myZStepBox"), "1");
+                double aStart = aZ();
+                // each step once the one before has ended, as a user sees it
+                foreach (string aButton in "myZDownBtn myZDownBtn myZUpBtn".Split(' '))
+                {
+                    double aBefore = aZ();
+                    ((Button)theControl(aButton)).PerformClick();
+                    waitUntil(() => aZ() != aBefore, 5);
+                }
+                if (aZ() - aStart == 1) aFindings += ", Z jogged down and up";
+            }
+            finally
+            {
+                GALDELIO.Pritalio.Machines.SettingsManagement.Settings.DeepCopy(aKept, aSettings);
+                aSettings.SaveSettings();
+            }
+            return aFindings;
+        }
+
+        /// <summary>
         /// Machine > Alignment as a user takes it twice: the minimum fiducial quality and score typed in (85) come back
         /// in the dialog opened again (the fiducial search's score was stored as an integer under the quality key and
         /// read back as 0).

@@ -361,11 +361,11 @@ namespace GALDELIO.Tests.Start
                         aQuestions.Add(aForm.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.GetValue(aForm) as string);
                         if (aForm is GALDELIO.Core.UI.Common.CoreResources.Forms.CProMessageBox)
                             aMessages.Add(string.Join(" ", controls(aForm).OfType<Label>().Select(l => l.Text)));
-                        // the texts of the machine's messages; the question which tool is in the clamp: tool 1 for jogging, else
-                        // none; the manual tool exchange: the end mill chosen, then Continue
+                        // the texts of the machine's messages; the question which tool is in the clamp: tool 1 for jogging (also
+                        // after the machine setup), else none; the manual tool exchange: the end mill chosen, then Continue
                         aTexts.AddRange(aForm.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>().Concat(new[] { c })).Select(c => c.Text));
                         if (aForm is GALDELIO.Core.UI.Common.CoreResources.Controls.CProSpinBoxDialog aClamp)
-                            aClamp.SpinBoxSelected = aMachineJob == "jog" ? "1" : GALDELIO.Core.Utility.TranslationController.tr("NoneToolText");
+                            aClamp.SpinBoxSelected = aMachineJob == "jog" || aMachineJob == "setup" ? "1" : GALDELIO.Core.Utility.TranslationController.tr("NoneToolText");
                         if (aForm is GALDELIO.Pritalio.UI.FormManualToolExchange)
                         {
                             Func<string, object> aField = theName => typeof(GALDELIO.Pritalio.UI.FormManualToolExchange)
@@ -610,7 +610,7 @@ namespace GALDELIO.Tests.Start
                         // its Close confirms the reference tool, its Start teaches the offset; it stays current until the exit ends it
                     }
                     else if (aMachineJob == "setup")
-                        aFindings += machineSetup(aFrame);
+                        aFindings += machineSetup(aFrame) + tableHeightTaught(aFrame, aMachine, aControl);
                     ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_CONNECT"].PerformClick();
                     ((Button)aConnection.Controls.Find("myApplyBtn", true)[0]).PerformClick();
                     aConnection.CancelButton.PerformClick();
