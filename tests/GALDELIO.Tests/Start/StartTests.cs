@@ -350,6 +350,10 @@ namespace GALDELIO.Tests.Start
                 if (aFirstStart)
                     Directory.Delete(SettingsConfiguration.GetUserProfilePath(), true);
                 File.Delete(Path.Combine(SettingsConfiguration.GetUserConfigPath(), "Customization.xml"));
+                // a machine job begins on the machine as installed: no settings of the machines connected before (an S62
+                // connected earlier, in this run or before it, leaves the camera off)
+                if (aMachineJob != null && Directory.Exists(GALDELIO.CPro2DBase.UI.MachineLogicController.GetConfigPath()))
+                    Directory.Delete(GALDELIO.CPro2DBase.UI.MachineLogicController.GetConfigPath(), true);
             }
             foreach (string anInstallFolder in new[] { "ExampleData", "Templates" })
                 Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, anInstallFolder));
@@ -625,19 +629,11 @@ namespace GALDELIO.Tests.Start
                         anEntry("MNU_LAYOUT_STANDARD").PerformClick();
                         if (aShown && aClosed && aFrame.CameraViewFrame.IsOpen) aFindings += ", camera view";
                         // the spiral search, started in its dialog, reports what it found (on the stand-in's blank frames: nothing);
-                        // the camera entries are enabled while the machine is not operating (twice, in CI, a click showed no dialog:
-                        // the user waits for the entry and the dialog, and the run's output keeps the machine's state)
+                        // the camera entries are enabled while the machine is not operating: the user waits for the entry and the dialog
                         Func<Form> aSearchDialog = () => Application.OpenForms.OfType<GALDELIO.CPro2DBase.Machines.Alignment.SpiralSearchDialog>().LastOrDefault();
-                        for (int aClick = 0; aClick < 2 && aSearchDialog() == null; aClick++)
-                        {
-                            bool anEnabled = waitUntil(() => anEntry("MNU_SPIRAL_SEARCH").Enabled, 15);
-                            anEntry("MNU_SPIRAL_SEARCH").PerformClick();
-                            if (!waitUntil(() => aSearchDialog() != null, 15))
-                                Console.WriteLine("No spiral search dialog after click " + (aClick + 1) + "; entry enabled " + anEnabled + ", machine operating "
-                                    + aController.MachineControllerPritalio.IsMachineOperating + ", camera available " + aController.MachineControllerPritalio.IsCameraAvailable
-                                    + ", connected " + aMachine.IsMachineConnected + ", operation " + aStack.CurrentOperation?.ID + " " + aStack.CurrentOperation?.ExecutionStatus
-                                    + "; boxes: " + string.Join(" | ", aQuestions.Concat(aTexts)));
-                        }
+                        waitUntil(() => anEntry("MNU_SPIRAL_SEARCH").Enabled, 15);
+                        anEntry("MNU_SPIRAL_SEARCH").PerformClick();
+                        waitUntil(() => aSearchDialog() != null, 15);
                         Form aSearch = aSearchDialog();
                         if (aSearch != null)
                         {
