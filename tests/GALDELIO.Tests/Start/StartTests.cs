@@ -812,7 +812,7 @@ namespace GALDELIO.Tests.Start
                     if (aMachine.IsMachineConnected && aMachine.Pritalio.MachineType == GALDELIO.Pritalio.Machines.PritalioTypes.S62
                         && aMachine.Pritalio.Startup.IsMachineReady == GALDELIO.CPro2DBase.Machines.Auxiliaries.Initializing.Startup2DBase.StartupState.Startup_Done)
                         aFindings += ", S62 started up";
-                    Action<int> aWait = theCount => { for (int i = 0; i < 100 && aStatuses.Count < theCount; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); } };
+                    Action<int> aWait = theCount => waitUntil(() => aStatuses.Count >= theCount, 2);
                     CLPKFMotionIO_Lib.SwitchInput(15, 0);
                     CLPKFMotionIO_Lib.Fail(706);
                     aWait(3);
