@@ -224,9 +224,9 @@ namespace GALDELIO.Core.UI
             initDockingLayout();
 
             // The design templates are written to the preferences before the first document is
-            // made (from the command line's file, an auto-save copy or a new one).
+            // made (from the command line's file, an auto-save copy or a new one), which the start
+            // does once it is done (CallCreateDefaultDocument).
             checkTemplates();
-            CreateDefaultDocument();
 
             registerGlobalParent(myMainFrame);
 

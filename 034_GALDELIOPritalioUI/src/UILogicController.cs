@@ -428,6 +428,10 @@ namespace GALDELIO.Pritalio.UI
       lFileOpOptions = this.myOperationStack.GetOperation(22) as OperationSettings;
       lFileOpOptions.Apply();
 
+      // The first document is made once the options are applied: their Apply takes back the preferences
+      // not yet stored, which would drop what the document's load stores (the recent files).
+      CallCreateDefaultDocument(this);
+
       return true;
     }
 

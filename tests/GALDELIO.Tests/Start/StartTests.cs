@@ -25,15 +25,18 @@ namespace GALDELIO.Tests.Start
         }
 
         [Fact]
-        public void ABoardNamedOnTheCommandLineIsOpenedInPlaceOfTheFirstDocumentAlsoOnceAFirstStartStoredADefaultTemplateAndIsARecentProject()
+        public void ABoardNamedOnTheCommandLineIsOpenedInPlaceOfTheFirstDocumentAlsoOnceAFirstStartStoredADefaultTemplateAndIsTheFirstRecentProject()
         {
             // the first start's template dialog makes the shipped template the default, from which a later start makes its
             // document quietly
             start(false, withDefaultTemplate: true);
             Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, customize, new phase dialog whole, open lists boards, help file found, exit",
                 start(false, isAgain: true, withDefaultTemplate: true));
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, board opened with its group, connection dialog, menu, customize, new phase dialog whole, open lists boards, help file found, board among recent projects, layouts listed once, exit",
-                start(true, isAgain: true, withDefaultTemplate: true));
+            const string aBoardStart = "initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, board opened with its group, connection dialog, menu, customize, new phase dialog whole, open lists boards, help file found, board first among recent projects, none twice, layouts listed once, exit";
+            Assert.Equal(aBoardStart, start(true, isAgain: true, withDefaultTemplate: true));
+            // a second board comes before the first one (the options applied at the start took back what the load had
+            // stored: the first one was listed twice, the second not at all)
+            Assert.Equal(aBoardStart, start(true, isAgain: true, withDefaultTemplate: true));
         }
 
         [Fact]
@@ -924,11 +927,12 @@ namespace GALDELIO.Tests.Start
                         aGeneral.UndoRedoLevel = 20;
                         ((Button)anOptions.Controls.Find("myOkBtn", true)[0]).PerformClick();
                     }
-                    // File > New offers the opened board among the recent projects of its template dialog
+                    // File > New offers the opened board first among the recent projects of its template dialog, each once
                     if (aBoard != null)
                     {
                         ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_FILE"]).DropDownItems["MNU_NEW"].PerformClick();
-                        if (aRecentFiles != null && aRecentFiles.SequenceEqual(new[] { Path.GetFileName(aBoard) })) aFindings += ", board among recent projects";
+                        if (aRecentFiles != null && aRecentFiles.FirstOrDefault() == Path.GetFileName(aBoard)) aFindings += ", board first among recent projects";
+                        if (aRecentFiles != null && aRecentFiles.Distinct().Count() == aRecentFiles.Length) aFindings += ", none twice";
                         aFindings += layoutsListedOnce(aFrame);
                     }
                 }
