@@ -165,7 +165,19 @@ namespace TD.SandDock
             if (myTabs == null || !myTabs.TabPages.Contains(theControl.Page))
                 return;
             myIsSelecting = true;
-            try { myTabs.TabPages.Remove(theControl.Page); }
+            try
+            {
+                bool isShown = myTabs.SelectedTab == theControl.Page;
+                myTabs.TabPages.Remove(theControl.Page);
+                // Mono keeps the selected index when the tab shown is taken out before the last: the next tab then counts
+                // as selected while its page stays hidden; selecting none and then that one shows it
+                TabPage aNext = myTabs.SelectedTab;
+                if (isShown && aNext != null)
+                {
+                    myTabs.SelectedIndex = -1;
+                    myTabs.SelectedTab = aNext;
+                }
+            }
             finally { myIsSelecting = false; }
         }
 

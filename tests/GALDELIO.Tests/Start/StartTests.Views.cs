@@ -149,5 +149,15 @@ namespace GALDELIO.Tests.Start
             }
             return aFindings;
         }
+
+        /// <summary>
+        /// A view closed in front of its dock group (from View > Show views) leaves another of the group's views seen there
+        /// (the group stayed blank).
+        /// </summary>
+        private static string anotherViewOfTheGroupSeen(TabControl theGroup)
+        {
+            TabPage aPage = theGroup.SelectedTab;
+            return aPage != null && aPage.Controls.Cast<Control>().Any(c => c is TD.SandDock.DockControl && c.Visible) ? ", another view of its group seen" : "";
+        }
     }
 }

@@ -104,7 +104,7 @@ namespace GALDELIO.Tests.Start
         [Fact]
         public void The2DViewIsSeenAtTheStartEditSwitchesASelectionFiltersKindAndTheLayerViewShownFromTheViewMenuAddsLayersWhereChosenAndRestoresASavedLayout()
         {
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, 2D view seen, selection filter, layer view, new layer question, layer view in front, new layer after the chosen one, custom layout, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, 2D view seen, selection filter, layer view, another view of its group seen, new layer question, layer view in front, new layer after the chosen one, custom layout, exit",
                 start(false, false, false, true));
         }
 
@@ -724,10 +724,13 @@ namespace GALDELIO.Tests.Start
                     // the Standard layout docks the layer view; View > Show views > Layer view closes it and opens it again
                     var aLayers = (GALDELIO.Core.UI.ViewFrameLayer)aFrame.GetView(ViewType.Layer);
                     bool anOpen = aLayers.IsOpen;
+                    var aGroup = (TabControl)aLayers.Parent.Parent;
                     anEntry("ToolStripMenuItemViewLayers").PerformClick();
                     bool aClosed = !aLayers.IsOpen;
+                    string anOther = anotherViewOfTheGroupSeen(aGroup);
                     anEntry("ToolStripMenuItemViewLayers").PerformClick();
                     if (anOpen && aClosed && aLayers.IsOpen) aFindings += ", layer view";
+                    aFindings += anOther;
                     // with the layer view behind the toolpath list, its New layer asks whether to show the new layer
                     aFrame.GetView(ViewType.DataList).Activate();
                     int anAsked = aQuestions.Count;
