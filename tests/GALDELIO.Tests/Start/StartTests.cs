@@ -402,6 +402,7 @@ namespace GALDELIO.Tests.Start
                     }
                     else if (aForm is GALDELIO.Pritalio.UI.Wizard.FormPPWizard) { isWizard = cancelWizard(aForm); }
                     else if (aForm is GALDELIO.Pritalio.UI.FormTechDialog) continue; // the technology job works it on screen
+                    else if (aForm is GALDELIO.Pritalio.Machines.UI.SettingsForm) aTexts.Add(machineSettingsRow(aForm, "DeviceType"));
                     else if (aForm.GetType().Name == "DialogForm")
                     {
                         if (!aForm.Visible) continue;
@@ -656,6 +657,8 @@ namespace GALDELIO.Tests.Start
                     }
                     else if (aMachineJob == "setup")
                         aFindings += machineSetup(aFrame) + tableHeightTaught(aFrame, aMachine, aControl);
+                    else if (aMachineJob == "settings")
+                        aFindings += machineSettings(aFrame, aTexts);
                     ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_CONNECT"].PerformClick();
                     ((Button)aConnection.Controls.Find("myApplyBtn", true)[0]).PerformClick();
                     aConnection.CancelButton.PerformClick();
