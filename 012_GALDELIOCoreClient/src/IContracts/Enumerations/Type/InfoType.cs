@@ -28,6 +28,8 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.Type
         EXCEPTION = 70,
 
         SERVICE = 80,
+        // A second spelling of an error or information takes its value above, so the fault monitor and the
+        // message views treat it as that type.
         AttentionInfoOnly = 81,
         CLEAR = 82,
         CPRO_STATE_CHANGED = 83,
@@ -37,7 +39,7 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.Type
         DONE = 87,
         Data = 88,
         DispenserEmpty = 89,
-        ERR = 90,
+        ERR = ERROR,
         ERROR_SOFTFRAME_NOT_SET = 91,
         EmergencyStop = 92,
         Error = ERROR,
@@ -50,12 +52,12 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.Type
         HARDWARE_STARTUP = 99,
         HOST_APPLICATION_MONITOR_STATUS = 100,
         HardwareError = 101,
-        INFO_Information = 102,
-        Info = 103,
+        INFO_Information = INFORMATION,
+        Info = INFORMATION,
         InfoError = 104,
         InfoInternal = 105,
         InfoOperation = 106,
-        Inform = 107,
+        Inform = INFORMATION,
         Information = INFORMATION,
         InitializationStop = 108,
         Log = 109,
