@@ -28,8 +28,9 @@ namespace GALDELIO.Core.Utility
         SPINDLEY,
         VECTOR_DATA,
         Correction_2D_FromCamera,
-        Correction_Spindle_X,
-        Correction_Spindle_Y
+        // The spindle corrections the calibration (035) writes are the spindle files above.
+        Correction_Spindle_X = SPINDLEX,
+        Correction_Spindle_Y = SPINDLEY
     }
 
     /// <summary>

@@ -35,7 +35,8 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations
         Expert = 10,
         GALDELIO = 11,
         Get = 12,
-        NONE = 13,
+        // The client control of the build (013) resets the level with NONE where the other copy uses DEFAULT.
+        NONE = DEFAULT,
         New = 14,
         Service = 15,
         Set = 16,

@@ -60,9 +60,10 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.ID
         CONVERSION = 17000,
 
         MOTIONIO_ID_CONNECT_DIALOG = 18000,
-        ClientConsole = 18001,
+        // The client (013) and the laser register their console and settings views under these names.
+        ClientConsole = CONSOLE,
         ClientDeviceSettings = 18002,
-        ClientSettings = 18003,
+        ClientSettings = CURRENT_SETTINGS,
         DialogClient = 18004,
         FAULT_MONITOR = 18005,
         FAULT_MONITOR_SETTINGS = 18006,
