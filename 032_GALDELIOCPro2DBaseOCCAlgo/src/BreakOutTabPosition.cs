@@ -11,20 +11,21 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
         VerticalSides,
         HorizontalSides,
         NoGaps,
-        // Positions the Pritalio contour routing dialog and technology dialog (034) offer.
-        Sides,
-        Full,
-        FixedDistance,
+        // Positions the Pritalio contour routing dialog and technology dialog (034) offer; a name of a
+        // position above takes its value.
+        Sides = AllSides,
+        Full = NoGaps,
+        FixedDistance = 8,
         Center,
         Automatic,
         CornersAndSides,
         Edges,
         FourCornersInwards,
-        FourCornersOutwards,
-        Manual,
-        NoBreakoutTabs,
-        FourTabsVCut,
-        FourTabsHCut,
-        FourTabsHVCut
+        FourCornersOutwards = Corners,
+        Manual = 15,
+        NoBreakoutTabs = NoGaps,
+        FourTabsVCut = VerticalSides,
+        FourTabsHCut = HorizontalSides,
+        FourTabsHVCut = AllSides
     }
 }
