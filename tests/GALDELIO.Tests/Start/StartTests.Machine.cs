@@ -11,18 +11,22 @@ namespace GALDELIO.Tests.Start
         /// <summary>
         /// The positioning view's jog as a user takes it, from the pause position: X and Y several steps each (a step to
         /// the right and up was refused as a tool-holder zone of X > Y, and the axes were swapped), Z two steps down and
-        /// one up on the taught table (as the machine's table-height teaching sets it; the Z group stayed closed with the
-        /// head at its top); the status bar shows the position reached, after Home too (it kept "X:?").
+        /// one up on the table taught in Machine setup (the Z group stayed closed with the head at its top); the status bar
+        /// shows the position reached, after Home too (it kept "X:?"). The machine's settings are restored afterwards.
         /// </summary>
         private static string jogSteps(GALDELIO.Pritalio.UI.MachineLogicController theMachine, Func<string, Control> theControl, Func<Point4D> thePosition, Form theFrame)
         {
             string aFindings = "";
             var aSettings = theMachine.Pritalio.PritalioSettings;
-            double aTable = aSettings.TableHeightLevel_mm;
-            aSettings.TableHeightLevel_mm = 40;
+            var aKept = new GALDELIO.Pritalio.Machines.SettingsManagement.Settings(theMachine.Pritalio);
+            GALDELIO.Pritalio.Machines.SettingsManagement.Settings.DeepCopy(aSettings, aKept);
             Func<string> aShown = () => string.Join(" ", controls(theFrame).OfType<StatusStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).Select(i => i.Text).Where(t => t.Length > 1 && "XYZ".Contains(t[0]) && t[1] == ':'));
             try
             {
+                Form aService, aSetUp;
+                teachTableHeight(theFrame, aSettings, out aService, out aSetUp);
+                aSetUp.Close();
+                aService.Close();
                 ((CProNumericUpDown)theControl("myXYStepBox")).Value = 3;
                 ((CProNumericUpDown)theControl("myZStepBox")).Value = 1;
                 var aStart = thePosition();
@@ -41,16 +45,19 @@ namespace GALDELIO.Tests.Start
             }
             finally
             {
-                aSettings.TableHeightLevel_mm = aTable;
+                GALDELIO.Pritalio.Machines.SettingsManagement.Settings.DeepCopy(aKept, aSettings);
+                aSettings.SaveSettings();
             }
             return aFindings;
         }
 
         /// <summary>
         /// Machine > Service machining > Machine setup, step 2 (Teach table height) as a user takes it: the height typed in
-        /// its dialog and set from the value (the step ended in a NullReferenceException, its dialog never made); then the
-        /// positioning view steps Z (by 1) down twice and up once (with no table height every step down was refused). The
-        /// machine's settings are restored afterwards.
+        /// its dialog and set from the value (the step ended in a NullReferenceException, its dialog never made); then, with
+        /// the set-up dialog still open, the positioning view steps Z (by 1) down twice and up once (with no table height
+        /// every step down was refused), the set-up's Move To Home and the positioning view's head down, up and Home end at
+        /// home (each hung the program while the set-up dialog was open: it took the machine's position changes for status
+        /// lines, written by Invoke while the move waited for the machine). The machine's settings are restored afterwards.
         /// </summary>
         private static string tableHeightTaught(Form theFrame, GALDELIO.Pritalio.UI.MachineLogicController theMachine, Func<string, Control> theControl)
         {
@@ -60,28 +67,15 @@ namespace GALDELIO.Tests.Start
             GALDELIO.Pritalio.Machines.SettingsManagement.Settings.DeepCopy(aSettings, aKept);
             try
             {
-                ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_SERVICE_MACHINING"].PerformClick();
-                Form aService = Application.OpenForms.OfType<GALDELIO.Pritalio.Machines.UI.ServiceModeOperations>().Single(f => f.Visible);
-                ((Button)aService.Controls.Find("buttonSetUpMachine", true)[0]).PerformClick();
-                Form aSetUp = Application.OpenForms.OfType<GALDELIO.Pritalio.Machines.UI.SettingUpMachineForm>().Single(f => f.Visible);
-                // the step starts on a worker thread, which then tells (a message box) that it is taking action
-                ((Button)aSetUp.Controls.Find("buttonTeachTableHeight", true)[0]).PerformClick();
-                Func<Form> aTeach = () => Application.OpenForms.OfType<GALDELIO.Pritalio.Machines.UI.TeachTableHeightDialog>().SingleOrDefault(f => f.Visible);
-                if (waitUntil(() => aTeach() != null, 30))
-                {
-                    Form aDialog = aTeach();
-                    type(aDialog.Controls.Find("numericUpDownZValue", true)[0], "40");
-                    ((Button)aDialog.Controls.Find("buttonSetValue", true)[0]).PerformClick();
-                    if (!aDialog.Visible && aSettings.TableHeightLevel_mm == 40) aFindings += ", table height taught";
-                }
-                aSetUp.Close();
-                aService.Close();
-                Func<double> aZ = () =>
+                Form aService, aSetUp;
+                if (teachTableHeight(theFrame, aSettings, out aService, out aSetUp)) aFindings += ", table height taught";
+                Func<Point4D> aPosition = () =>
                 {
                     Point4D aPos;
                     theMachine.Pritalio.Head.GetHeadPosition(GALDELIO.CPro2DBase.Machines.Enumerations.CurrentPosition.Actual, out aPos);
-                    return aPos.Z;
+                    return aPos;
                 };
+                Func<double> aZ = () => aPosition().Z;
                 type(theControl("myZStepBox"), "1");
                 double aStart = aZ();
                 // each step once the one before has ended, as a user sees it
@@ -92,6 +86,14 @@ namespace GALDELIO.Tests.Start
                     waitUntil(() => aZ() != aBefore, 5);
                 }
                 if (aZ() - aStart == 1) aFindings += ", Z jogged down and up";
+                // the set-up's Move To Home, then the positioning view's head down and up and Home
+                ((Button)aSetUp.Controls.Find("buttonMoveToHome", true)[0]).PerformClick();
+                foreach (string aButton in "myHeadUpDownButton myHeadUpDownButton myHomeButton".Split(' '))
+                    ((Button)theControl(aButton)).PerformClick();
+                var aHome = aSettings.HomePosition_mm;
+                if (aSetUp.Visible && aPosition().X == aHome.X && aPosition().Y == aHome.Y) aFindings += ", homed and head moved with machine setup open";
+                aSetUp.Close();
+                aService.Close();
             }
             finally
             {
@@ -99,6 +101,26 @@ namespace GALDELIO.Tests.Start
                 aSettings.SaveSettings();
             }
             return aFindings;
+        }
+
+        /// <summary>
+        /// Machine > Service machining > Machine setup, step 2 (Teach table height) as a user takes it: 40 typed in its
+        /// dialog and set from the value. The service and set-up dialogs are left open.
+        /// </summary>
+        private static bool teachTableHeight(Form theFrame, GALDELIO.Pritalio.Machines.SettingsManagement.Settings theSettings, out Form theService, out Form theSetUp)
+        {
+            ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_SERVICE_MACHINING"].PerformClick();
+            theService = Application.OpenForms.OfType<GALDELIO.Pritalio.Machines.UI.ServiceModeOperations>().Single(f => f.Visible);
+            ((Button)theService.Controls.Find("buttonSetUpMachine", true)[0]).PerformClick();
+            theSetUp = Application.OpenForms.OfType<GALDELIO.Pritalio.Machines.UI.SettingUpMachineForm>().Single(f => f.Visible);
+            // the step starts on a worker thread, which then tells (a message box) that it is taking action
+            ((Button)theSetUp.Controls.Find("buttonTeachTableHeight", true)[0]).PerformClick();
+            Func<Form> aTeach = () => Application.OpenForms.OfType<GALDELIO.Pritalio.Machines.UI.TeachTableHeightDialog>().SingleOrDefault(f => f.Visible);
+            if (!waitUntil(() => aTeach() != null, 30)) return false;
+            Form aDialog = aTeach();
+            type(aDialog.Controls.Find("numericUpDownZValue", true)[0], "40");
+            ((Button)aDialog.Controls.Find("buttonSetValue", true)[0]).PerformClick();
+            return !aDialog.Visible && theSettings.TableHeightLevel_mm == 40;
         }
 
         /// <summary>

@@ -12,12 +12,13 @@ namespace GALDELIO.Tests.Start
         /// <summary>
         /// On the connected machine, Machine > Service machining opens the service dialog, whose Machine setup shows the
         /// machine's set-up dialog (it used to invoke on that dialog before its window existed); its step 2 teaches the
-        /// table height, on which the positioning view steps Z down and up (StartTests.Machine.cs).
+        /// table height, on which the positioning view steps Z down and up, and with the dialog open the set-up's and the
+        /// positioning view's moves end (StartTests.Machine.cs).
         /// </summary>
         [Fact]
         public void ServiceMachiningsMachineSetupShowsTheSetUpDialog()
         {
-            Assert.Equal(Machine + "machine setup shown, table height taught, Z jogged down and up, disconnected, exit", start(false, theMachineJob: "setup"));
+            Assert.Equal(Machine + "machine setup shown, table height taught, Z jogged down and up, homed and head moved with machine setup open, disconnected, exit", start(false, theMachineJob: "setup"));
         }
 
         /// <summary>Machine > Service machining > Machine setup, as the user clicks them; the dialogs are closed again.</summary>
