@@ -126,9 +126,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // In automatic mode there is nothing to teach interactively. The step drills in place
             // and accepts the position on success. On failure it clears the measured offset and
-            // the drill position so no stale values are kept.
+            // the drill position so no stale values are kept; each run starts from the machine's
+            // offset, as the first does (RefreshValues), which the camera is moved by and the
+            // accepted offset is written into.
             if (m_CameraSettings.IsAutomaticMode)
             {
+                m_CameraSettings.CameraOffset_mm = Pritalio.PritalioSettings.Camera.Offset_mm;
                 Result lResult = executeDrillingAtCurrentPos();
                 if (lResult == Result.ok)
                 {

@@ -10,22 +10,25 @@ namespace GALDELIO.Tests.Start
         /// <summary>
         /// The camera head offset's teaching as a user takes it on the virtual machine: Close confirms the reference tool,
         /// Start drills (the spindle's warm-up box runs out by itself), the alignment's manual-centring dialog is answered
-        /// with Accept position, and the teaching reaches its OK step by that answer, asking nothing more (the manual
-        /// centring returned before its dialog was answered, so the machine asked again in its own box), with the main
-        /// window usable again (the warm-up box, hidden instead of closed, left every window that its modal showing had
-        /// disabled disabled).
+        /// with Restart spiral search, which this teaching does not search again: the run fails and the teaching offers
+        /// Repeat. Repeat and Start drill again, the manual centring is answered with Accept position, and the teaching
+        /// reaches its OK step by that answer (after the failed run it ended in a NullReferenceException, the offset it
+        /// writes to cleared), asking nothing more (the manual centring returned before its dialog was answered, so the
+        /// machine asked again in its own box), with the main window usable again (the warm-up box, hidden instead of
+        /// closed, left every window that its modal showing had disabled disabled).
         /// </summary>
         private static string cameraHeadOffsetTaught(Form theFrame, Form theOffset, Timer theAnswer)
         {
             theAnswer.Stop();
             var aBoxes = new Timer { Interval = 300 };
             bool isAccepted = false, isAskedAgain = false;
+            int aCentrings = 0;
             aBoxes.Tick += (s, e) =>
             {
                 foreach (var aCentring in Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormAlignment>().Where(f => f.Visible && f.IsManualCenteringMode).ToArray())
                 {
-                    ((Button)aCentring.Controls.Find("myAcceptPositionBtn", true)[0]).PerformClick();
-                    isAccepted = true;
+                    ((Button)aCentring.Controls.Find(aCentrings++ == 0 ? "myRestartSpiralSearchButton" : "myAcceptPositionBtn", true)[0]).PerformClick();
+                    isAccepted = aCentrings > 1;
                 }
                 foreach (Form aForm in Application.OpenForms.OfType<CProMessageBox>().Where(f => f.Visible).ToArray())
                 {
@@ -36,10 +39,16 @@ namespace GALDELIO.Tests.Start
             aBoxes.Start();
             try
             {
+                Func<string, bool> anInstruction = theKey => controls(theOffset).Any(c => c.Name == "myInstructionLabel" && c.Text.Contains(theKey));
+                var anApply = (Button)theOffset.Controls.Find("myApplyBtn", true)[0];
                 ((Button)theOffset.Controls.Find("myCloseBtn", true)[0]).PerformClick();
-                ((Button)theOffset.Controls.Find("myApplyBtn", true)[0]).PerformClick();
-                bool isTaught = controls(theOffset).Any(c => c.Name == "myInstructionLabel" && c.Text.Contains("ID_INSTRUCTION_CAMERA_HEAD_OFFSET_OK"));
-                return isTaught && isAccepted && !isAskedAgain && theFrame.Enabled ? ", camera head offset taught by accept position, windows usable" : "";
+                anApply.PerformClick();
+                string aFindings = anInstruction("ID_INSTRUCTION_CAMERA_HEAD_OFFSET_ERROR") ? ", camera head offset failed by restarted search" : "";
+                // Repeat, then Start
+                anApply.PerformClick();
+                anApply.PerformClick();
+                bool isTaught = anInstruction("ID_INSTRUCTION_CAMERA_HEAD_OFFSET_OK");
+                return aFindings + (isTaught && isAccepted && !isAskedAgain && theFrame.Enabled ? ", repeat taught by accept position, windows usable" : "");
             }
             finally
             {

@@ -185,7 +185,7 @@ namespace GALDELIO.Tests.Start
         [Fact]
         public void TheCameraViewSpiralSearchAlignmentAndCameraHeadOffsetEndInTheirResults()
         {
-            Assert.Equal(Machine + "camera view, spiral search result, alignment stored, alignment quality kept, camera head offset shown, camera head offset taught by accept position, windows usable, exit", start(false, theMachineJob: "camera"));
+            Assert.Equal(Machine + "camera view, spiral search result, alignment stored, alignment quality kept, camera head offset shown, camera head offset failed by restarted search, repeat taught by accept position, windows usable, exit", start(false, theMachineJob: "camera"));
         }
 
         /// <summary>
