@@ -74,11 +74,6 @@ namespace GALDELIO.Core.ToolLibrary
 
 			if (ToolClass.IsValid(theToolToReview))
 			{
-				// Drilling tools are looked up under the Drill1 spindle type rather than the
-				// current milling type.
-				if (theToolToReview.Type == ToolType.Drilling) {
-					myToolTaskFilter.SpindleTypeList = new List<SpindleType>() { SpindleType.Drill1 };
-				}
 				myToolTaskFilter.CombineWith(new ToolTaskFilter(theToolToReview));
 
 				if (theToolToReview.Custom)
@@ -279,9 +274,6 @@ namespace GALDELIO.Core.ToolLibrary
 				return null;
 
 			mySpindleType = ControllerPritalioFilter.ToSpindleType(ControllerFormPritalio.MachineType);
-
-			if (theTool.Type == ToolType.Drilling)
-				mySpindleType = SpindleType.Drill1;
 
 			// Create the new tool
 			ToolTask myNewAddedToolTask = new ToolTask();

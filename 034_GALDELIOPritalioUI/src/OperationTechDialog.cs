@@ -1674,6 +1674,7 @@ namespace GALDELIO.Pritalio.UI
           return ToolGroup.ConicalTools;
 
         case Core.Client.IContracts.Enumerations.Type.ToolType.ENDMILL:
+        case Core.Client.IContracts.Enumerations.Type.ToolType.ENDMILL_STANDARD:
           return ToolGroup.EndMillTools;
 
         case Core.Client.IContracts.Enumerations.Type.ToolType.ENDMILL_RF:

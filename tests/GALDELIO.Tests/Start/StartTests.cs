@@ -168,12 +168,13 @@ namespace GALDELIO.Tests.Start
         /// details button), Create > Drill hole makes the hole's and its marking's toolpaths of the library's drill and end mill,
         /// CAM > Fiducials the fiducial step of the library's drill; the positioning view offers the contour routing's
         /// phase, and Machine > Process all of all phases ends in the preparation's box for a job with no machining time (the
-        /// kernel's stand-in makes no toolpaths); every other CAM entry shows its window or ends its operation.
+        /// kernel's stand-in makes no toolpaths); every other CAM entry shows its window or ends its operation. A custom drill
+        /// added in CAM > Tool library has its FR4 task and is chosen in the technology dialog (StartTests.Tools.cs).
         /// </summary>
         [Fact]
         public void CamByHandMakesTheIsolationDrillingAndContourToolpathGroupsOfAnImportedBoardAndEveryOtherCamEntryDoesItsWork()
         {
-            Assert.Equal(Machine + "imported, technologies, insulation panel shown, isolation, drilling, contour, drill hole drilled and marked, fiducial step, phase offered, process all ends with no machining time, every CAM entry does its work, disconnected, exit",
+            Assert.Equal(Machine + "imported, technologies, insulation panel shown, isolation, drilling, contour, drill hole drilled and marked, fiducial step, phase offered, process all ends with no machining time, every CAM entry does its work, custom drill with its material, custom drill chosen, disconnected, exit",
                 start(false, theMachineJob: "technology"));
         }
 
@@ -618,6 +619,7 @@ namespace GALDELIO.Tests.Start
                             aFindings += ", every CAM entry does its work";
                         aCanceller.Dispose();
                         anAnswer.Start();
+                        aFindings += customDrillByHand(aFrame, anAnswer);
                     }
                     else if (aMachineJob == "camera")
                     {
