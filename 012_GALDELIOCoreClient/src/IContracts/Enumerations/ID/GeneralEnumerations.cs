@@ -94,9 +94,10 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.Mode
         SPINDEL = 129,
         SPINDLE_NONE = 130,
         SingleDriveUnit = 131,
-        Spindle100000rpm = 132,
-        Spindle60000 = 133,
-        Spindle60000rpm = 134,
+        // The speed names of a spindle above take its value (100 and 60 thousand rpm).
+        Spindle100000rpm = Spindle100,
+        Spindle60000 = Spindle60,
+        Spindle60000rpm = Spindle60,
         SpindleMCP = 135,
         SpindleTypeToolChagner = 136,
         Standard100W = 137,
