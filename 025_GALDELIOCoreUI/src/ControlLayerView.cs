@@ -125,21 +125,6 @@ namespace GALDELIO.Core.UI
                 PopupRequested(this, theArgs);
         }
 
-        /// <summary>
-        /// Cell of the mode and technology columns: a chosen entry is parsed by the grid's CellParsing, where the controller
-        /// maps its text to the listed entry; Mono's grid commits an edit without raising it, so the cell raises it.
-        /// </summary>
-        private class ParsedComboBoxCell : DataGridViewComboBoxCell
-        {
-            public override object ParseFormattedValue(object theFormattedValue, DataGridViewCellStyle theStyle,
-                System.ComponentModel.TypeConverter theFormattedConverter, System.ComponentModel.TypeConverter theValueConverter)
-            {
-                DataGridViewCellParsingEventArgs anArgs = new DataGridViewCellParsingEventArgs(RowIndex, ColumnIndex, theFormattedValue, ValueType, theStyle);
-                ((ControlLayerView)DataGridView).OnCellParsing(anArgs);
-                return anArgs.ParsingApplied ? anArgs.Value : base.ParseFormattedValue(theFormattedValue, theStyle, theFormattedConverter, theValueConverter);
-            }
-        }
-
         private void setItems(LayerViewColumns theColumn, IEnumerable<string> theTexts)
         {
             DataGridViewComboBoxColumn aColumn = (DataGridViewComboBoxColumn)Columns[(int)theColumn];

@@ -178,7 +178,7 @@ namespace GALDELIO.Tests.Start
 
         /// <summary>File > Import as a user takes it: the file dialog is given the file's name, the import dialog shows its text
         /// (handed back) and its OK brings it in.</summary>
-        private static string importByMenu(Form theFrame, string theFile)
+        private static string importByMenu(Form theFrame, string theFile, Action<Form> theDialogJob = null)
         {
             int aListed = 0;
             string aShown = null;
@@ -189,6 +189,7 @@ namespace GALDELIO.Tests.Start
                 if (aTop is GALDELIO.CPro2DBase.UI.FormImport)
                 {
                     aShown = aTop.Controls.Find("myTbxText", true)[0].Text;
+                    theDialogJob?.Invoke(aTop);
                     // the user clicks the OK that the dialog shows
                     var anOk = aTop.Controls.Find("myOkBtn", true)[0];
                     if (reachable(anOk)) ((Button)anOk).PerformClick();

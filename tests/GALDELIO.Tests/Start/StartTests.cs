@@ -85,7 +85,7 @@ namespace GALDELIO.Tests.Start
         public void AnExcellonFileComesInThroughTheImportDialogAndTheCreateMenusFormsMakeTheirObjectsFromTypedCoordinates()
         {
             Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, "
-                + "excellon text shown, excellon imported, rectangle, polyline, circle, FormDefineText, text counted in its layer's row, FormCreatePolygonWithCutouts, FormCreateCopperPouring, fiducial form shows diameter 1.500 and typed centre 5.000, fiducial, assign to phase left to the data view, exit",
+                + "excellon text shown, format kept once its list closes unchosen, excellon imported, rectangle, polyline, circle, FormDefineText, text counted in its layer's row, FormCreatePolygonWithCutouts, FormCreateCopperPouring, fiducial form shows diameter 1.500 and typed centre 5.000, fiducial, assign to phase left to the data view, exit",
                 start(false, withMenuJobs: true));
         }
 
@@ -253,10 +253,26 @@ namespace GALDELIO.Tests.Start
             string aDrill = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".drl");
             File.WriteAllText(aDrill, aText);
             Func<Control, string, Control> find = (theParent, theName) => theParent.Controls.Find(theName, true)[0];
-            string aShown = importByMenu(theFrame, aDrill);
+            // the Format column's list opened and closed without a choice (Mono's grid commits that edit too): the cell keeps
+            // the recognised format, with which the file is imported
+            string aFormat = null;
+            string aShown = importByMenu(theFrame, aDrill, theDialog =>
+            {
+                var aGrid = (DataGridView)find(theDialog, "gridFiles");
+                aGrid.CurrentCell = aGrid.Rows[0].Cells["myFormatColumn"];
+                if (aGrid.BeginEdit(true))
+                {
+                    var aList = (ComboBox)aGrid.EditingControl;
+                    aList.DroppedDown = true;
+                    aList.DroppedDown = false;
+                    aGrid.EndEdit();
+                }
+                aFormat = Convert.ToString(aGrid.CurrentCell.Value);
+            });
             File.Delete(aDrill);
             IDocument aDocument = GALDELIO.Core.UI.UILogicController.Document;
             if (aShown != null && aShown.Replace("\r", "").Trim() == aText.Trim()) aFindings += ", excellon text shown";
+            aFindings += aFormat == "FMT_EXCELLON" ? ", format kept once its list closes unchosen" : ", format " + aFormat;
             if (aDocument.GetObjects(ObjectType.GroupObject).Any(g => aDocument.GetObjectName(g) == Path.GetFileName(aDrill))) aFindings += ", excellon imported";
 
             var aCreate = (ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_CREATE"];

@@ -25,6 +25,27 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
             }
         }
 
+        /// <summary>
+        /// Combo box cell whose chosen entry is parsed by the grid's CellParsing, where its owner maps the entry's text to the
+        /// listed entry; Mono's grid commits an edit without raising it, so the cell raises it (the layer view's mode and
+        /// technology cells, and the kit's combo box cells). Mono's grid also commits an edit in which no entry of the list
+        /// was chosen (its list opened and closed, or the cell's value not among its entries), which .NET's grid leaves
+        /// uncommitted: the cell keeps its value.
+        /// </summary>
+        public class ParsedComboBoxCell : DataGridViewComboBoxCell
+        {
+            public override object ParseFormattedValue(object theFormattedValue, DataGridViewCellStyle theStyle,
+                System.ComponentModel.TypeConverter theFormattedConverter, System.ComponentModel.TypeConverter theValueConverter)
+            {
+                ComboBox aBox = DataGridView.EditingControl as ComboBox;
+                if (aBox != null && aBox.DropDownStyle == ComboBoxStyle.DropDownList && aBox.SelectedIndex < 0)
+                    return Value;
+                DataGridViewCellParsingEventArgs anArgs = new DataGridViewCellParsingEventArgs(RowIndex, ColumnIndex, theFormattedValue, ValueType, theStyle);
+                ((CProDataGridView)DataGridView).OnCellParsing(anArgs);
+                return anArgs.ParsingApplied ? anArgs.Value : base.ParseFormattedValue(theFormattedValue, theStyle, theFormattedConverter, theValueConverter);
+            }
+        }
+
         /// <summary>Runs an update of the rows with the layout suspended, then redraws the grid.</summary>
         public void Refresh(Action theUpdate)
         {

@@ -11,8 +11,8 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
     {
         public string LocKey { get; set; }
 
-        /// <summary>Cell of this column.</summary>
-        public class CProDataGridViewComboBoxCell : DataGridViewComboBoxCell
+        /// <summary>Cell of this column (its chosen entry parsed by the grid's CellParsing).</summary>
+        public class CProDataGridViewComboBoxCell : CProDataGridView.ParsedComboBoxCell
         {
             /// <summary>Style of the combo box that edits this cell.</summary>
             public ComboBoxStyle DropDownStyle { get; set; } = ComboBoxStyle.DropDownList;
