@@ -412,7 +412,7 @@ namespace GALDELIO.CPro2DBase.UI
       }
 
       /// <summary>
-      /// Shows or hides the conductor (geometry) objects in the geometry list when the preference changed.
+      /// Shows or hides the conductor (geometry) objects in the object list when the preference changed.
       /// </summary>
       protected virtual void showHideConductors()
       {
@@ -424,7 +424,7 @@ namespace GALDELIO.CPro2DBase.UI
          myPreviousShowConductors = aShow;
          if (Document != null)
          {
-            foreach (IDisplayView aView in myDisplayController.DisplayViews(ViewType.GeometryList))
+            foreach (IDisplayView aView in myDisplayController.DisplayViews(ViewType.ObjectData))
                aView.EraseAll();
             DisplayNewObjects(null, new GALDELIO.Core.IContracts.EventArgs.ObjectCollectionEventArgs(((IDocument)Document).GetObjects(ObjectType.Geom25)));
          }

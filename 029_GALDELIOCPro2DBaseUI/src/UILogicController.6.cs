@@ -661,21 +661,21 @@ namespace GALDELIO.CPro2DBase.UI
     }
 
     /// <summary>
-    /// Shows the geometry objects in the geometry list, each under its root, aperture list or group.
+    /// Shows the geometry objects in the object list, each under its root, aperture list or group.
     /// </summary>
     protected virtual void displayGeomViewObjects(IList<int> theObjectIds, Dictionary<ObjectType, IList<int>> theTypeToObjs, Dictionary<int, ObjectType> theObjToType)
     {
       foreach (KeyValuePair<int, IList<int>> aPair in getObjectsForGeomView(theObjectIds, theObjToType, theTypeToObjs))
-        DisplayController.Display(aPair.Value, ViewType.GeometryList, aPair.Key, Color.Empty, null);
+        DisplayController.Display(aPair.Value, ViewType.ObjectData, aPair.Key, Color.Empty, null);
     }
 
     /// <summary>
-    /// Shows the toolpaths in the machining list, each under its root or parent.
+    /// Shows the toolpaths in the toolpath list, each under its root or parent.
     /// </summary>
     protected virtual void displayToolpathViewObjects(IList<int> theObjectIds, Dictionary<ObjectType, IList<int>> theTypeToObjs, Dictionary<int, ObjectType> theObjToType)
     {
       foreach (KeyValuePair<int, IList<int>> aPair in getObjectsForToolpathView(theObjectIds, theObjToType, theTypeToObjs))
-        DisplayController.Display(aPair.Value, ViewType.MachView, aPair.Key, Color.Empty, null);
+        DisplayController.Display(aPair.Value, ViewType.DataList, aPair.Key, Color.Empty, null);
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]

@@ -137,6 +137,10 @@ namespace GALDELIO.Tests.Start
                     aFindings += ", drill hole drilled and marked";
                 aDrillHole.Close();
             }
+            // the toolpath list shows the steps' toolpath groups and the hole's and its marking's toolpaths
+            string[] aListed = listed(theFrame, ViewType.DataList);
+            if (new[] { "Insulation", "Drills", "ContourRouting", "CAM_OBJECT_NAME_MAIN_HOLE_Spiral drill 1.0 mm", "CAM_OBJECT_NAME_AUX_HOLE_End mill 1.0 mm" }.All(aListed.Contains))
+                aFindings += ", toolpath list shows them";
             // CAM > Fiducials offers the library's drill: a point typed and set (which applies it) makes the fiducial step, a
             // new phase with the point's toolpath of the drill
             int aPhases = aDocument.GetObjects(ObjectType.Phase).Count;
@@ -174,6 +178,14 @@ namespace GALDELIO.Tests.Start
                 && !GALDELIO.Pritalio.UI.UILogicController.InstanceRP.MachineControllerPritalio.IsMachineOperating)
                 aFindings += ", process all ends with no machining time";
             return aFindings;
+        }
+
+        /// <summary>The texts of a data view's nodes (the object list's, the toolpath list's), all levels.</summary>
+        private static string[] listed(Form theFrame, ViewType theView)
+        {
+            Func<TreeNodeCollection, IEnumerable<TreeNode>> aNodes = null;
+            aNodes = theNodes => theNodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(aNodes(n.Nodes)));
+            return aNodes(controls(((GALDELIO.Pritalio.UI.FormMainFrame)theFrame).GetView(theView)).OfType<TreeView>().Single().Nodes).Select(n => n.Text).ToArray();
         }
 
         /// <summary>File > Import as a user takes it: the file dialog is given the file's name, the import dialog shows its text

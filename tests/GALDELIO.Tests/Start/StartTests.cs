@@ -85,7 +85,7 @@ namespace GALDELIO.Tests.Start
         public void AnExcellonFileComesInThroughTheImportDialogAndTheCreateMenusFormsMakeTheirObjectsFromTypedCoordinates()
         {
             Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, "
-                + "excellon text shown, format kept once its list closes unchosen, excellon imported, rectangle, polyline, circle, FormDefineText, text counted in its layer's row, FormCreatePolygonWithCutouts, FormCreateCopperPouring, fiducial form shows diameter 1.500 and typed centre 5.000, fiducial, assign to phase left to the data view, exit",
+                + "excellon text shown, format kept once its list closes unchosen, excellon imported, rectangle, polyline, circle, FormDefineText, text counted in its layer's row, FormCreatePolygonWithCutouts, FormCreateCopperPouring, object list shows the text, fiducial form shows diameter 1.500 and typed centre 5.000, fiducial, assign to phase left to the data view, exit",
                 start(false, withMenuJobs: true));
         }
 
@@ -166,6 +166,7 @@ namespace GALDELIO.Tests.Start
         /// column names it, CAM > Technology dialog makes the isolation, drilling and
         /// contour toolpath groups of the source layers and tools chosen in its panels (the insulation's shown by its
         /// details button), Create > Drill hole makes the hole's and its marking's toolpaths of the library's drill and end mill,
+        /// which the toolpath list shows with the groups,
         /// CAM > Fiducials the fiducial step of the library's drill; the positioning view offers the contour routing's
         /// phase, and Machine > Process all of all phases ends in the preparation's box for a job with no machining time (the
         /// kernel's stand-in makes no toolpaths); every other CAM entry shows its window or ends its operation.
@@ -173,7 +174,7 @@ namespace GALDELIO.Tests.Start
         [Fact]
         public void CamByHandMakesTheIsolationDrillingAndContourToolpathGroupsOfAnImportedBoardAndEveryOtherCamEntryDoesItsWork()
         {
-            Assert.Equal(Machine + "imported, technologies, insulation panel shown, isolation, drilling, contour, drill hole drilled and marked, fiducial step, phase offered, process all ends with no machining time, every CAM entry does its work, disconnected, exit",
+            Assert.Equal(Machine + "imported, technologies, insulation panel shown, isolation, drilling, contour, drill hole drilled and marked, toolpath list shows them, fiducial step, phase offered, process all ends with no machining time, every CAM entry does its work, disconnected, exit",
                 start(false, theMachineJob: "technology"));
         }
 
@@ -304,6 +305,9 @@ namespace GALDELIO.Tests.Start
                 if (Application.OpenForms.Cast<Form>().Any(f => f.Visible && f.GetType().Name == aJob.Form)) aFindings += ", " + aJob.Form;
                 if (aJob.Entry == "MNU_TEXT") aFindings += textMade(theFrame, aLayers);
             }
+            // the object list shows the text under the texts' root (loose geometry is listed there where Settings > Options
+            // shows the geometry in the data view, else only groups)
+            if (listed(theFrame, ViewType.ObjectData).Contains("ABC")) aFindings += ", object list shows the text";
             // Fiducial drops down the fiducial layers and a new-layer entry, which makes a fiducial layer and opens the
             // fixed circle's form on it, for a circle of the fiducial diameter the settings hold (Settings > Options'
             // default); closing the form ends the fiducial operation too
