@@ -324,14 +324,14 @@ namespace GALDELIO.Pritalio.UI
       }
 
       /// <summary>
-      /// Uses the first phase with mechanical technology. If there is none, a machine phase is
+      /// Uses the first phase with contour routing technology. If there is none, one is
       /// created, so a valid phase ID is always returned.
       /// </summary>
       private int getDefaultPhase()
       {
         var myModel = new PhaseModel(((OccDocument)((ContourRoutingAlgo)AlgoModel).Document));
         foreach (PhaseDescriptorObject aPhase in myModel.GetPhases(true)) {
-          if (LayerModel.TD_MECHANICAL == aPhase.Technology)
+          if ((int)PhaseID.ContourRouting == aPhase.Technology)
             return aPhase.ID;
         }
         return myModel.CreatePhase(PhaseID.ContourRouting.ToString(), (int)PhaseID.ContourRouting, false, true);

@@ -75,39 +75,43 @@ namespace GALDELIO.Tests.Start
             // the sources (the wiring layers, the drill layers, the outline's layer) and tools are chosen there, and Start
             // runs the steps
             bool isPanelShown = false, isDrillOffered = false, isRouterOffered = false;
-            var aUser = new Timer { Interval = 300 };
-            aUser.Tick += (s, e) =>
+            // (the dialog is run twice: each contour routing run puts its group into the contour routing phase)
+            for (int aRun = 0; aRun < 2; aRun++)
             {
-                var aDialog = Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormTechDialog>().SingleOrDefault(f => f.Visible && f.Modal);
-                if (aDialog == null) return;
-                aUser.Stop();
-                ((Button)aField(aDialog, "myInsulateDetailButton")).PerformClick();
-                var anInsulation = (Control)aField(aDialog, "myInsulationBaseDialog");
-                isPanelShown = reachable((Control)aField(anInsulation, "mySrcCombo"));
-                aChooseTechnologyLayers((ComboBox)aField(anInsulation, "mySrcCombo"));
-                aChoose((ComboBox)aField(anInsulation, "myPrimToolCombo"), "Universal cutter 0.2 mm");
-                ((Button)aField(aDialog, "myInsulateDetailButton")).PerformClick();
-                ((CheckBox)aField(aDialog, "myProcessDrillsButton")).Checked = true;
-                ((Button)aField(aDialog, "myDrillsButton")).PerformClick();
-                var aDrills = aField(aDialog, "myDrillsDialog");
-                aChooseTechnologyLayers((ComboBox)aField(aDrills, "mySourceCombo"));
-                var aDrill = (ComboBox)aField(aDrills, "myToolCombo");
-                aChoose(aDrill, "Spiral drill 1.0 mm");
-                isDrillOffered = aDrill.Text == "Spiral drill 1.0 mm";
-                // (the library holds no marking tool: no drill markings)
-                ((CheckBox)aField(aDrills, "myMarkingChk")).Checked = false;
-                ((Button)aField(aDialog, "myContourDetailButton")).PerformClick();
-                var aContour = aField(aDialog, "myContourBaseDialog");
-                aChoose((ComboBox)aField(aContour, "mySrcCombo"), "outline");
-                var aRouter = (ComboBox)aField(aContour, "myToolCombo");
-                aChoose(aRouter, "Contour router 2.0 mm");
-                isRouterOffered = aRouter.Text == "Contour router 2.0 mm";
-                ((Button)aField(aDialog, "myStart")).PerformClick();
-            };
-            aUser.Start();
-            ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_CAM"]).DropDownItems["MNU_TECHNOLOGY_DIALOG"].PerformClick();
-            aUser.Dispose();
-            Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormReport>().SingleOrDefault()?.Close();
+                var aUser = new Timer { Interval = 300 };
+                aUser.Tick += (s, e) =>
+                {
+                    var aDialog = Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormTechDialog>().SingleOrDefault(f => f.Visible && f.Modal);
+                    if (aDialog == null) return;
+                    aUser.Stop();
+                    ((Button)aField(aDialog, "myInsulateDetailButton")).PerformClick();
+                    var anInsulation = (Control)aField(aDialog, "myInsulationBaseDialog");
+                    isPanelShown = reachable((Control)aField(anInsulation, "mySrcCombo"));
+                    aChooseTechnologyLayers((ComboBox)aField(anInsulation, "mySrcCombo"));
+                    aChoose((ComboBox)aField(anInsulation, "myPrimToolCombo"), "Universal cutter 0.2 mm");
+                    ((Button)aField(aDialog, "myInsulateDetailButton")).PerformClick();
+                    ((CheckBox)aField(aDialog, "myProcessDrillsButton")).Checked = true;
+                    ((Button)aField(aDialog, "myDrillsButton")).PerformClick();
+                    var aDrills = aField(aDialog, "myDrillsDialog");
+                    aChooseTechnologyLayers((ComboBox)aField(aDrills, "mySourceCombo"));
+                    var aDrill = (ComboBox)aField(aDrills, "myToolCombo");
+                    aChoose(aDrill, "Spiral drill 1.0 mm");
+                    isDrillOffered = aDrill.Text == "Spiral drill 1.0 mm";
+                    // (the library holds no marking tool: no drill markings)
+                    ((CheckBox)aField(aDrills, "myMarkingChk")).Checked = false;
+                    ((Button)aField(aDialog, "myContourDetailButton")).PerformClick();
+                    var aContour = aField(aDialog, "myContourBaseDialog");
+                    aChoose((ComboBox)aField(aContour, "mySrcCombo"), "outline");
+                    var aRouter = (ComboBox)aField(aContour, "myToolCombo");
+                    aChoose(aRouter, "Contour router 2.0 mm");
+                    isRouterOffered = aRouter.Text == "Contour router 2.0 mm";
+                    ((Button)aField(aDialog, "myStart")).PerformClick();
+                };
+                aUser.Start();
+                ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_CAM"]).DropDownItems["MNU_TECHNOLOGY_DIALOG"].PerformClick();
+                aUser.Dispose();
+                Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormReport>().SingleOrDefault()?.Close();
+            }
             // each step made its toolpath group (their toolpaths are the kernel's work, which its stand-in leaves out)
             var aGroups = new GALDELIO.CPro2DBase.OCC.Algo.ToolpathModelExt((GALDELIO.Core.OCC.Common.OccDocument)aDocument);
             Func<GALDELIO.CPro2DBase.OCC.Algo.ToolpathGroup, bool> aMade = theGroup => aDocument.GetObjects(ObjectType.ToolpathGroup).Any(g => aGroups.DetectAlgoGroup(g) == theGroup);
@@ -115,6 +119,10 @@ namespace GALDELIO.Tests.Start
             if (aMade(GALDELIO.CPro2DBase.OCC.Algo.ToolpathGroup.Insulation)) aFindings += ", isolation";
             if (isDrillOffered && aMade(GALDELIO.CPro2DBase.OCC.Algo.ToolpathGroup.Drills)) aFindings += ", drilling";
             if (isRouterOffered && aMade(GALDELIO.CPro2DBase.OCC.Algo.ToolpathGroup.ContourRouting)) aFindings += ", contour";
+            // both contour routing runs put their group into one phase, of the contour routing's technology
+            if (new GALDELIO.Core.OCC.Common.PhaseModel((GALDELIO.Core.OCC.Common.OccDocument)aDocument).GetPhases(true)
+                .Count(p => p.Technology == (int)GALDELIO.Pritalio.UI.PhaseID.ContourRouting) == 1)
+                aFindings += ", one contour routing phase for two runs";
             // Create > Drill hole with the library's drill: its marking (the library's end mill, the mill it looks for) shown
             // ticked in its group, the centre typed; Apply makes the hole's toolpath of the drill and the marking's of the
             // end mill (their geometry is the kernel's work)

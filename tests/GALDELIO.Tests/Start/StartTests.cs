@@ -165,8 +165,8 @@ namespace GALDELIO.Tests.Start
         /// of two Gerber files and an Excellon file, File > Import brings each file onto its layer, as its dialog's Layer
         /// column names it, CAM > Technology dialog makes the isolation, drilling and
         /// contour toolpath groups of the source layers and tools chosen in its panels (the insulation's shown by its
-        /// details button), Create > Drill hole makes the hole's and its marking's toolpaths of the library's drill and end mill,
-        /// which the toolpath list shows with the groups,
+        /// details button; run twice, its contour routing runs use one phase), Create > Drill hole makes the hole's and its
+        /// marking's toolpaths of the library's drill and end mill, which the toolpath list shows with the groups,
         /// CAM > Fiducials the fiducial step of the library's drill; the positioning view offers the contour routing's
         /// phase, and Machine > Process all of all phases ends in the preparation's box for a job with no machining time (the
         /// kernel's stand-in makes no toolpaths); every other CAM entry shows its window or ends its operation.
@@ -174,7 +174,7 @@ namespace GALDELIO.Tests.Start
         [Fact]
         public void CamByHandMakesTheIsolationDrillingAndContourToolpathGroupsOfAnImportedBoardAndEveryOtherCamEntryDoesItsWork()
         {
-            Assert.Equal(Machine + "imported, technologies, insulation panel shown, isolation, drilling, contour, drill hole drilled and marked, toolpath list shows them, fiducial step, phase offered, process all ends with no machining time, every CAM entry does its work, disconnected, exit",
+            Assert.Equal(Machine + "imported, technologies, insulation panel shown, isolation, drilling, contour, one contour routing phase for two runs, drill hole drilled and marked, toolpath list shows them, fiducial step, phase offered, process all ends with no machining time, every CAM entry does its work, disconnected, exit",
                 start(false, theMachineJob: "technology"));
         }
 
