@@ -88,7 +88,7 @@ namespace GALDELIO.Tests.Start
         public void AnExcellonFileComesInThroughTheImportDialogAndTheCreateMenusFormsMakeTheirObjectsFromTypedCoordinates()
         {
             Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, "
-                + "excellon text shown, excellon imported, rectangle, polyline, circle, FormDefineText, text counted in its layer's row, FormCreatePolygonWithCutouts, FormCreateCopperPouring, fiducial form shows diameter 1.500 and typed centre 5.000, fiducial, assign to phase left to the data view, exit",
+                + "excellon text shown, format kept once its list closes unchosen, excellon imported, rectangle, polyline, circle, FormDefineText, text counted in its layer's row, FormCreatePolygonWithCutouts, FormCreateCopperPouring, object list shows the text, fiducial form shows diameter 1.500 and typed centre 5.000, fiducial, assign to phase left to the data view, exit",
                 start(false, withMenuJobs: true));
         }
 
@@ -168,7 +168,8 @@ namespace GALDELIO.Tests.Start
         /// of two Gerber files and an Excellon file, File > Import brings each file onto its layer, as its dialog's Layer
         /// column names it, CAM > Technology dialog makes the isolation, drilling and
         /// contour toolpath groups of the source layers and tools chosen in its panels (the insulation's shown by its
-        /// details button), Create > Drill hole makes the hole's and its marking's toolpaths of the library's drill and end mill,
+        /// details button; run twice, its contour routing runs use one phase), Create > Drill hole makes the hole's and its
+        /// marking's toolpaths of the library's drill and end mill, which the toolpath list shows with the groups,
         /// CAM > Fiducials the fiducial step of the library's drill; the positioning view offers the contour routing's
         /// phase, and Machine > Process all of all phases ends in the preparation's box for a job with no machining time (the
         /// kernel's stand-in makes no toolpaths); every other CAM entry shows its window or ends its operation. A custom drill
@@ -177,7 +178,7 @@ namespace GALDELIO.Tests.Start
         [Fact]
         public void CamByHandMakesTheIsolationDrillingAndContourToolpathGroupsOfAnImportedBoardAndEveryOtherCamEntryDoesItsWork()
         {
-            Assert.Equal(Machine + "imported, technologies, insulation panel shown, isolation, drilling, contour, drill hole drilled and marked, fiducial step, phase offered, process all ends with no machining time, every CAM entry does its work, custom drill with its material, custom drill chosen, disconnected, exit",
+            Assert.Equal(Machine + "imported, technologies, insulation panel shown, isolation, drilling, contour, one contour routing phase for two runs, drill hole drilled and marked, toolpath list shows them, fiducial step, phase offered, process all ends with no machining time, every CAM entry does its work, custom drill with its material, custom drill chosen, disconnected, exit",
                 start(false, theMachineJob: "technology"));
         }
 
@@ -257,10 +258,26 @@ namespace GALDELIO.Tests.Start
             string aDrill = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".drl");
             File.WriteAllText(aDrill, aText);
             Func<Control, string, Control> find = (theParent, theName) => theParent.Controls.Find(theName, true)[0];
-            string aShown = importByMenu(theFrame, aDrill);
+            // the Format column's list opened and closed without a choice (Mono's grid commits that edit too): the cell keeps
+            // the recognised format, with which the file is imported
+            string aFormat = null;
+            string aShown = importByMenu(theFrame, aDrill, theDialog =>
+            {
+                var aGrid = (DataGridView)find(theDialog, "gridFiles");
+                aGrid.CurrentCell = aGrid.Rows[0].Cells["myFormatColumn"];
+                if (aGrid.BeginEdit(true))
+                {
+                    var aList = (ComboBox)aGrid.EditingControl;
+                    aList.DroppedDown = true;
+                    aList.DroppedDown = false;
+                    aGrid.EndEdit();
+                }
+                aFormat = Convert.ToString(aGrid.CurrentCell.Value);
+            });
             File.Delete(aDrill);
             IDocument aDocument = GALDELIO.Core.UI.UILogicController.Document;
             if (aShown != null && aShown.Replace("\r", "").Trim() == aText.Trim()) aFindings += ", excellon text shown";
+            aFindings += aFormat == "FMT_EXCELLON" ? ", format kept once its list closes unchosen" : ", format " + aFormat;
             if (aDocument.GetObjects(ObjectType.GroupObject).Any(g => aDocument.GetObjectName(g) == Path.GetFileName(aDrill))) aFindings += ", excellon imported";
 
             var aCreate = (ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_CREATE"];
@@ -292,6 +309,9 @@ namespace GALDELIO.Tests.Start
                 if (Application.OpenForms.Cast<Form>().Any(f => f.Visible && f.GetType().Name == aJob.Form)) aFindings += ", " + aJob.Form;
                 if (aJob.Entry == "MNU_TEXT") aFindings += textMade(theFrame, aLayers);
             }
+            // the object list shows the text under the texts' root (loose geometry is listed there where Settings > Options
+            // shows the geometry in the data view, else only groups)
+            if (listed(theFrame, ViewType.ObjectData).Contains("ABC")) aFindings += ", object list shows the text";
             // Fiducial drops down the fiducial layers and a new-layer entry, which makes a fiducial layer and opens the
             // fixed circle's form on it, for a circle of the fiducial diameter the settings hold (Settings > Options'
             // default); closing the form ends the fiducial operation too
