@@ -148,7 +148,7 @@ namespace GALDELIO.Pritalio.UI
             // the process as ended.
             IsMachineOperating = false;
             myIsProcessAborted = false;
-            lockNonProcessingOperations(TripleState.Off);
+            lockNonProcessingOperations(TripleState.True);
 
             UILogicController.InstanceRP.StatusServer.SendMachineStatus(new MachineStatus(Environment.MachineName, MachineStatusType.OK, MachineStatusOriginCP.ProcessFinished, string.Empty));
 

@@ -92,7 +92,7 @@ namespace GALDELIO.Pritalio.UI
       // Index 0 means no phase yet; otherwise the previous phase decides whether vacuum stays on.
       if (myToolpathInProcess > 0 && Pritalio.Settings2D.IsVacuumTableMounted)
         vacuumState = true;
-      lockNonProcessingOperations(TripleState.On);
+      lockNonProcessingOperations(TripleState.False);
       isSpoolerActive = true;
       IsMachineOperating = true;
       // uint.MaxValue means no pause is pending; any other value holds the spooler until it is
@@ -140,7 +140,7 @@ namespace GALDELIO.Pritalio.UI
       Messages.MsgHideTemporary();
       ProcessVisualizer.Instance.SetActive(false);
       saveCurrentLifeCycle(true);
-      lockNonProcessingOperations(TripleState.Off);
+      lockNonProcessingOperations(TripleState.True);
       ProcessVisualizer.Instance.Clear();
       ViewFramePositioning viewFramePositioning = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
       viewFramePositioning.SetErrorReading('X', Result.Ok);

@@ -78,7 +78,7 @@ namespace GALDELIO.Pritalio.UI
 					&& Pritalio.Head.ActiveHead == HeadTypes.NF_HEAD
 					&& !Pritalio.Laser.IsInitialized)
 			{
-				lockNonProcessingOperations(TripleState.YES);
+				lockNonProcessingOperations(TripleState.False);
 				ViewFramePositioning positioningForm = (ViewFramePositioning)(UILogicController.MainFrame as FormMainFrame).PositioningViewFrame;
 				positioningForm.IsOperating = true;
 				Pritalio.Laser.Initialize();

@@ -107,14 +107,15 @@ namespace GALDELIO.Tests.Start
 
         /// <summary>
         /// The tool library loads at the start through the program's own system configuration: once S62 has started up
-        /// in the start's connection dialog, CAM > Tool library opens the library's dialog with the shipped tools, where a
-        /// standard tool of the catalogue is added and saved, and Create > Drill hole opens its form. A client of the
+        /// in the start's connection dialog (it has no camera: Machine > Camera's entries are disabled), CAM > Tool library
+        /// opens the library's dialog with the shipped tools, where a standard tool of the catalogue is added and saved, and
+        /// Create > Drill hole opens its form. A client of the
         /// status broadcast receives S62's cover state, its changes and a fault, which View > Fault monitor shows.
         /// </summary>
         [Fact]
         public void TheStartLoadsTheToolLibrarySoS62StartsUpAndTheToolLibraryAndDrillHoleOpen()
         {
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, S62 started up, statuses Warning Closed/Error Open/Error Pritalio/Warning Closed, fault shown, tool library, standard tool added, drill hole form, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, S62 started up, camera entries disabled, statuses Warning Closed/Error Open/Error Pritalio/Warning Closed, fault shown, tool library, standard tool added, drill hole form, exit",
                 start(false, withJobs: true));
         }
 
@@ -654,6 +655,8 @@ namespace GALDELIO.Tests.Start
                         if (anOffset != null) aFindings += cameraHeadOffsetTaught(aFrame, anOffset, anAnswer);
                         // its Close confirms the reference tool, its Start teaches the offset; it stays current until the exit ends it
                     }
+                    else if (aMachineJob == "camera setting")
+                        aFindings += cameraReadAsYes(anEntry);
                     else if (aMachineJob == "setup")
                         aFindings += machineSetup(aFrame) + tableHeightTaught(aFrame, aMachine, aControl);
                     ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_CONNECT"].PerformClick();
@@ -812,6 +815,9 @@ namespace GALDELIO.Tests.Start
                     if (aMachine.IsMachineConnected && aMachine.Pritalio.MachineType == GALDELIO.Pritalio.Machines.PritalioTypes.S62
                         && aMachine.Pritalio.Startup.IsMachineReady == GALDELIO.CPro2DBase.Machines.Auxiliaries.Initializing.Startup2DBase.StartupState.Startup_Done)
                         aFindings += ", S62 started up";
+                    // S62 has no camera: Machine > Camera's entries are disabled
+                    if (((ToolStripMenuItem)((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_CAMERA"]).DropDownItems.OfType<ToolStripMenuItem>().All(i => !i.Enabled))
+                        aFindings += ", camera entries disabled";
                     Action<int> aWait = theCount => waitUntil(() => aStatuses.Count >= theCount, 2);
                     CLPKFMotionIO_Lib.SwitchInput(15, 0);
                     CLPKFMotionIO_Lib.Fail(706);
