@@ -28,6 +28,8 @@ namespace GALDELIO.Tests.Machines
             Assert.Equal(Result.NoError, myMachine.Startup.StartUp());
             // The spindle ran a moment ago: no warm-up before the jobs.
             myMachine.PritalioSettings.WarmUpInfo.LastMotorSwitchOffTime = DateTime.Now;
+            // The table's height as the machine's set-up teaches it: the pen goes down from the pen-up height above it.
+            myMachine.PritalioSettings.TableHeightLevel_mm = 40;
         }
 
         public void Dispose()

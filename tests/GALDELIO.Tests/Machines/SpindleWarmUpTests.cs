@@ -23,6 +23,8 @@ namespace GALDELIO.Tests.Machines
                 var aTimesLeft = new List<double>();
                 if (theHostListens)
                     aMachine.EventsAndMessages.WarmingUp += (s, e) => { lock (aTimesLeft) aTimesLeft.Add(e.TimeLeft_s); };
+                // the table's height as the machine's set-up teaches it: the pen goes down from the pen-up height above it
+                aMachine.PritalioSettings.TableHeightLevel_mm = 40;
                 aMachine.PritalioSettings.WarmUpInfo.LastMotorSwitchOffTime = DateTime.Now.AddDays(-2);
                 aMachine.WarmUpDescription.Clear();
                 aMachine.WarmUpDescription.Add(new KeyValuePair<double, double>(0.5, 0.5));

@@ -140,8 +140,8 @@ namespace GALDELIO.Tests.PritalioUI
         /// <summary>
         /// Teaches the magazine through the machine's settings and tool library as the set-up and the magazine
         /// dialog store it (a new tool instance in spot 1 beyond the working area, the change height, the
-        /// adjuster ramp with its depth calibration) and counts the spindle as warm; the returned action puts
-        /// the tool back and stores the untaught magazine, ramp and heights, as other tests expect them.
+        /// adjuster ramp with its depth calibration, the table height) and counts the spindle as warm; the returned
+        /// action puts the tool back and stores the untaught magazine, ramp and heights, as other tests expect them.
         /// </summary>
         internal static Action Teach(MachineLogicController theMachine, GALDELIO.Core.ToolLibrary.ToolClass theTool)
         {
@@ -151,6 +151,9 @@ namespace GALDELIO.Tests.PritalioUI
             var aRamp = aSettings.MillingWidthAdjusterConfig;
             double aChangeHeight = aSettings.ToolMagazineChangeHeight_mm;
             aSettings.ToolMagazineChangeHeight_mm = 35;
+            // the table's height, from which the pen goes down
+            double aTable = aSettings.TableHeightLevel_mm;
+            aSettings.TableHeightLevel_mm = 40;
             // the spindle ran a moment ago: no warm-up
             DateTime aSwitchOff = aSettings.WarmUpInfo.LastMotorSwitchOffTime;
             aSettings.WarmUpInfo.LastMotorSwitchOffTime = DateTime.Now;
@@ -173,6 +176,7 @@ namespace GALDELIO.Tests.PritalioUI
                 aTools.RemoveToolInstance(anInstance);
                 aSettings.MillingWidthAdjusterConfig = aRamp;
                 aSettings.ToolMagazineChangeHeight_mm = aChangeHeight;
+                aSettings.TableHeightLevel_mm = aTable;
                 aSettings.WarmUpInfo.LastMotorSwitchOffTime = aSwitchOff;
                 aSettings.SaveSettings();
             };

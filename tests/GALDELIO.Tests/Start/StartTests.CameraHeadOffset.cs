@@ -34,6 +34,10 @@ namespace GALDELIO.Tests.Start
                 }
             };
             aBoxes.Start();
+            // the table's height as the machine's set-up teaches it: the drill goes down from the pen-up height above it
+            var aSettings = GALDELIO.Pritalio.UI.UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.PritalioSettings;
+            double aTable = aSettings.TableHeightLevel_mm;
+            aSettings.TableHeightLevel_mm = 40;
             try
             {
                 ((Button)theOffset.Controls.Find("myCloseBtn", true)[0]).PerformClick();
@@ -44,6 +48,7 @@ namespace GALDELIO.Tests.Start
             finally
             {
                 aBoxes.Dispose();
+                aSettings.TableHeightLevel_mm = aTable;
                 theAnswer.Start();
             }
         }

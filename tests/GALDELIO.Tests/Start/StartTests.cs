@@ -131,12 +131,13 @@ namespace GALDELIO.Tests.Start
 
         /// <summary>
         /// With a tool in the clamp, the positioning view jogs the connected machine by the typed step (the jog's
-        /// "leave Z where it is" was refused as a move out of range), sends it to the pause position and switches the vacuum on.
+        /// "leave Z where it is" was refused as a move out of range), sends it to the pause position and switches the vacuum on;
+        /// its head button keeps the pen up while the spindle stands (StartTests.Pen.cs).
         /// </summary>
         [Fact]
         public void ThePositioningViewJogsTheConnectedMachineSendsItToThePausePositionAndSwitchesTheVacuum()
         {
-            Assert.Equal(Machine + "jogged, pause, vacuum, jogged X Y Z, home shown, disconnected, exit", start(false, theMachineJob: "jog"));
+            Assert.Equal(Machine + "jogged, pause, vacuum, jogged X Y Z, home shown, head kept up on the stopped spindle, disconnected, exit", start(false, theMachineJob: "jog"));
         }
 
         /// <summary>
@@ -546,6 +547,7 @@ namespace GALDELIO.Tests.Start
                         ((Button)aControl("myVacuumButton")).PerformClick();
                         if (aMachine.Pritalio.VacuumCleaner.CurrentState == GALDELIO.Core.Client.IContracts.Enumerations.State.ExhaustState.On) aFindings += ", vacuum";
                         aFindings += jogSteps(aMachine, aControl, aPosition, aFrame);
+                        aFindings += headKeptUpOnTheStoppedSpindle(aMachine, aControl);
                     }
                     else if (aMachineJob == "exchange")
                     {
