@@ -109,12 +109,13 @@ namespace GALDELIO.Tests.Start
         /// The tool library loads at the start through the program's own system configuration: once S62 has started up
         /// in the start's connection dialog, CAM > Tool library opens the library's dialog with the shipped tools, where a
         /// standard tool of the catalogue is added and saved, and Create > Drill hole opens its form. A client of the
-        /// status broadcast receives S62's cover state, its changes and a fault, which View > Fault monitor shows.
+        /// status broadcast receives S62's cover state (by one of the names of its value, as Mono picks it), its changes and
+        /// a fault, which View > Fault monitor shows.
         /// </summary>
         [Fact]
         public void TheStartLoadsTheToolLibrarySoS62StartsUpAndTheToolLibraryAndDrillHoleOpen()
         {
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, S62 started up, statuses Warning Closed/Error Open/Error Pritalio/Warning Closed, fault shown, tool library, standard tool added, drill hole form, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, S62 started up, statuses Warning CoverClose/Error Opened/Error Pritalio/Warning CoverClose, fault shown, tool library, standard tool added, drill hole form, exit",
                 start(false, withJobs: true));
         }
 

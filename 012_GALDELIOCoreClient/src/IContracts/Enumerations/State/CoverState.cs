@@ -17,18 +17,20 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.State
         OPEN = 1,
 
         CLOSED = 2,
-        Close = 3,
+        // The names the other parts give an open, closed or unknown cover take OPEN's, CLOSED's or UNKNOWN's value; a state
+        // of its own (Locked, Transition) keeps its own value.
+        Close = CLOSED,
         Closed = CLOSED,
-        CoverClose = 4,
-        CoverClosed = 5,
-        CoverOpen = 6,
-        GatedCoverOpened = 7,
+        CoverClose = CLOSED,
+        CoverClosed = CLOSED,
+        CoverOpen = OPEN,
+        GatedCoverOpened = OPEN,
         Locked = 8,
         OK = CLOSED,
         Open = OPEN,
-        Opened = 10,
+        Opened = OPEN,
         Transition = 11,
-        Undefined = 12,
+        Undefined = UNKNOWN,
         Unknown = UNKNOWN,
     }
     

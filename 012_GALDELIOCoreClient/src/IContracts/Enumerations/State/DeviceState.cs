@@ -24,14 +24,16 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.State
         SIMULATION_ON = 300,
 
         SIMULATION_OFF = 301,
+        // A second name of a state above takes its value (the device test's simulation Enabled and Disabled, ON_LINE); a
+        // state of its own keeps its own value.
         Connected = CONNECTED,
         DISCONNECTED = NOT_CONNECTED,
-        Disabled = 303,
+        Disabled = SIMULATION_OFF,
         Disconnected = NOT_CONNECTED,
-        Enabled = 305,
+        Enabled = SIMULATION_ON,
         Invalid = 306,
         NotConnected = NOT_CONNECTED,
-        ON_LINE = 307,
+        ON_LINE = CONNECTED,
         Offline = SIMULATION_ON,
         On = CONNECTED,
         SIMULATION = SIMULATION_ON,

@@ -17,15 +17,17 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.State
         SHOW = 1,
 
         SHOWMODAL = 2,
+        // The names the other parts give a hidden, shown or modal dialog take HIDE's, SHOW's or SHOWMODAL's value; a state
+        // of its own keeps its own value.
 
         CONNECT_ONLY = 3,
-        Hidden = 4,
-        INVISIBLE = 5,
+        Hidden = HIDE,
+        INVISIBLE = HIDE,
         Input = 6,
-        MODAL = 7,
-        NORMAL = 8,
+        MODAL = SHOWMODAL,
+        NORMAL = SHOW,
         StateRestoreDefault = 9,
-        Visible = 10,
+        Visible = SHOW,
     }
     
     #endregion

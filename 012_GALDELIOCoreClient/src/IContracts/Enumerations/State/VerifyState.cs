@@ -15,11 +15,13 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations.State
         OFF = 0,
 
         ON = 1,
-        Affirmative = 2,
-        NoVerify = 3,
+        // The names the other parts give verifying or not take ON's or OFF's value; a state of its own (Wait) keeps its own
+        // value.
+        Affirmative = ON,
+        NoVerify = OFF,
         On = ON,
-        VERIFY = 4,
-        Verify = 5,
+        VERIFY = ON,
+        Verify = ON,
         Wait = 6,
     }
     
