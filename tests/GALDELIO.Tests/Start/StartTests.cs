@@ -112,13 +112,13 @@ namespace GALDELIO.Tests.Start
         /// The tool library loads at the start through the program's own system configuration: once S62 has started up
         /// in the start's connection dialog (it has no camera: Machine > Camera's entries are disabled), CAM > Tool library
         /// opens the library's dialog with the shipped tools, where a standard tool of the catalogue is added and saved, and
-        /// Create > Drill hole opens its form. A client of the
-        /// status broadcast receives S62's cover state, its changes and a fault, which View > Fault monitor shows.
+        /// Create > Drill hole opens its form. A client of the status broadcast receives S62's cover state (by one of the
+        /// names of its value, as Mono picks it), its changes and a fault, which View > Fault monitor shows.
         /// </summary>
         [Fact]
         public void TheStartLoadsTheToolLibrarySoS62StartsUpAndTheToolLibraryAndDrillHoleOpen()
         {
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, S62 started up, camera entries disabled, statuses Warning Closed/Error Open/Error Pritalio/Warning Closed, fault shown, tool library, standard tool added, drill hole form, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, S62 started up, camera entries disabled, statuses Warning CoverClose/Error Opened/Error Pritalio/Warning CoverClose, fault shown, tool library, standard tool added, drill hole form, exit",
                 start(false, withJobs: true));
         }
 
@@ -135,12 +135,13 @@ namespace GALDELIO.Tests.Start
 
         /// <summary>
         /// With a tool in the clamp, the positioning view jogs the connected machine by the typed step (the jog's
-        /// "leave Z where it is" was refused as a move out of range), sends it to the pause position and switches the vacuum on.
+        /// "leave Z where it is" was refused as a move out of range), sends it to the pause position and switches the vacuum on;
+        /// its head button keeps the pen up while the spindle stands (StartTests.Pen.cs).
         /// </summary>
         [Fact]
         public void ThePositioningViewJogsTheConnectedMachineSendsItToThePausePositionAndSwitchesTheVacuum()
         {
-            Assert.Equal(Machine + "jogged, pause, vacuum, jogged X Y Z, home shown, disconnected, exit", start(false, theMachineJob: "jog"));
+            Assert.Equal(Machine + "jogged, pause, vacuum, jogged X Y Z, home shown, head kept up on the stopped spindle, disconnected, exit", start(false, theMachineJob: "jog"));
         }
 
         /// <summary>
@@ -572,6 +573,7 @@ namespace GALDELIO.Tests.Start
                         ((Button)aControl("myVacuumButton")).PerformClick();
                         if (aMachine.Pritalio.VacuumCleaner.CurrentState == GALDELIO.Core.Client.IContracts.Enumerations.State.ExhaustState.On) aFindings += ", vacuum";
                         aFindings += jogSteps(aMachine, aControl, aPosition, aFrame);
+                        aFindings += headKeptUpOnTheStoppedSpindle(aMachine, aControl);
                     }
                     else if (aMachineJob == "exchange")
                     {
