@@ -417,7 +417,7 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations
 
         NoAction = 1,
 
-        PritalioCoverIsOpenOrFailsafeTriggered = 3400,
+        PritalioCoverIsOpenOrFailsafeTriggered = DEVICE_COVER_OPEN,
 
         IO_NOT_OPERATABLE = 3410,
 
@@ -711,7 +711,7 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations
         FILEACCESS_UNKNOWN_FAILURE = 9413,
         FILE_NOT_FOUND = 9414,
         FILE_OPERATION_FAILED = 9415,
-        FRONT_COVER_OPENED = 9416,
+        FRONT_COVER_OPENED = DEVICE_COVER_OPEN,
         FUNCTIONNOTIMPLEMENTED = 9417,
         FUNCTION_NOT_ALLOWED = 9419,
         Fail = 9421,
@@ -954,7 +954,7 @@ namespace GALDELIO.Core.Client.IContracts.Enumerations
         OperationFailed = 9651,
         OperationNotSupported = 9652,
         OperationSucceeded = OK,
-        Operation_Forbidden = 9654,
+        Operation_Forbidden = DEVICE_COVER_OPEN,
         OutOfRange = 9655,
         OutOfWorkingArea = 9656,
         OutOfZArea = 9657,
