@@ -150,6 +150,18 @@ namespace GALDELIO.Tests.Start
         }
 
         /// <summary>
+        /// Machine > Tool magazine on the untaught magazine, the end mill chosen in the manual tool exchange, and its question to
+        /// insert the tool by hand answered with Cancel: the message view tells that the tool change was aborted, not that it
+        /// failed (the exchange's abort by the user had a value of its own beside the one the message tests, so it was shown
+        /// as a tool change error).
+        /// </summary>
+        [Fact]
+        public void TheManualToolExchangeCancelledWhereItAsksToInsertTheToolIsToldAsAbortedNotFailed()
+        {
+            Assert.Equal(Machine + "tool change aborted, disconnected, exit", start(false, theMachineJob: "exchange cancelled"));
+        }
+
+        /// <summary>
         /// On the taught magazine, a phase chosen in the positioning view is processed from Machine > Process all (the
         /// machine view shown): the job changes the tool, the question which tool is in the clamp answered, and ends with
         /// its finished message.
@@ -426,6 +438,10 @@ namespace GALDELIO.Tests.Start
                             ((ComboBox)aField("myToolsComboBox")).SelectedItem = "End mill 1.0 mm";
                             ((Button)aField("myContinueBtn")).PerformClick();
                         }
+                        // the question to insert the chosen tool by hand answered with Cancel
+                        else if (aMachineJob == "exchange cancelled" && aForm is GALDELIO.Core.UI.Common.CoreResources.Forms.CProMessageBox
+                            && !(aForm is GALDELIO.Core.UI.Common.CoreResources.Controls.CProSpinBoxDialog))
+                            controls(aForm).OfType<Button>().First(b => b.DialogResult == DialogResult.Cancel).PerformClick();
                         else aForm.AcceptButton.PerformClick();
                     }
             };
@@ -556,6 +572,8 @@ namespace GALDELIO.Tests.Start
                         if (!aMessages.Any(m => m.Contains("NEW_TOOL_ERROR"))) aFindings += ", no tool error";
                         aMachine.Pritalio.ToolController.RemoveTool();
                     }
+                    else if (aMachineJob == "exchange cancelled")
+                        aFindings += exchangeCancelled(aFrame);
                     else if (aMachineJob == "process")
                     {
                         // the magazine taught as in the processing tests, a phase with an isolation toolpath of the end mill
