@@ -109,8 +109,9 @@ namespace GALDELIO.Core.IContracts
         BRepGroup,
         ToolpathSet,
         Additional,
-        GeomContainer,
-        DataView,
+        // the object list's geometry containers: the groups that hold geometry, as an import's file group
+        GeomContainer = GroupObject,
+        DataView = Additional + 2,
         eRasterData,
         eParameterValue,
         eSecondaryAperture,

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Xml.Schema;
 
 using GALDELIO.Core.Client.IContracts.Enumerations;
@@ -417,8 +418,8 @@ namespace GALDELIO.CPro2DBase.UI
       protected virtual void showHideConductors()
       {
          bool aShow = Convert.ToBoolean(GetDefaultParameterValue((int)Parameter2DBase.ShowGeomInDataView));
-         if (myPrefController.IsValueFound(null, (int)Parameter2DBase.ShowGeomInDataView))
-            aShow = myPrefController.GetBoolValue(null, (int)Parameter2DBase.ShowGeomInDataView);
+         if (myPrefController.IsValueFound(CPCommon.SETTINGS_SHOW_GEOM_IN_DATA, SettingsDiverse.SETTINGS_ID))
+            aShow = myPrefController.GetBoolValue(CPCommon.SETTINGS_SHOW_GEOM_IN_DATA, SettingsDiverse.SETTINGS_ID);
          if (aShow == myPreviousShowConductors)
             return;
          myPreviousShowConductors = aShow;
@@ -426,7 +427,10 @@ namespace GALDELIO.CPro2DBase.UI
          {
             foreach (IDisplayView aView in myDisplayController.DisplayViews(ViewType.ObjectData))
                aView.EraseAll();
-            DisplayNewObjects(null, new GALDELIO.Core.IContracts.EventArgs.ObjectCollectionEventArgs(((IDocument)Document).GetObjects(ObjectType.Geom25)));
+            // the list shows again all it lists: the geometry containers, apertures, 2.5D geometry, property containers and texts
+            IDocument aDocument = Document;
+            DisplayNewObjects(null, new GALDELIO.Core.IContracts.EventArgs.ObjectCollectionEventArgs(new[] { ObjectType.GeomContainer, ObjectType.Aperture,
+               ObjectType.Geom25, ObjectType.PropertyContainer, ObjectType.Text }.SelectMany(t => aDocument.GetObjects(t)).ToList()));
          }
       }
 

@@ -75,14 +75,14 @@ namespace GALDELIO.CPro2DBase.UI
 
       }
 
-      // The preference overrides the default only when a stored value exists.
+      // The preference (as Settings > Options stores it) overrides the default only when a stored value exists.
       bool aGroupGeomObjects = Convert.ToBoolean(GetDefaultParameterValue(
         (int)Parameter2DBase.ShowGeomInDataView));
 
-      if (PreferencesController.IsValueFound(null, (int)Parameter2DBase.ShowGeomInDataView))
+      if (PreferencesController.IsValueFound(CPCommon.SETTINGS_SHOW_GEOM_IN_DATA, SettingsDiverse.SETTINGS_ID))
       {
-        aGroupGeomObjects = PreferencesController.GetBoolValue(null,
-          (int)Parameter2DBase.ShowGeomInDataView);
+        aGroupGeomObjects = PreferencesController.GetBoolValue(CPCommon.SETTINGS_SHOW_GEOM_IN_DATA,
+          SettingsDiverse.SETTINGS_ID);
       }
 
       #region Geom Groups

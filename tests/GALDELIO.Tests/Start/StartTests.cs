@@ -88,7 +88,7 @@ namespace GALDELIO.Tests.Start
         public void AnExcellonFileComesInThroughTheImportDialogAndTheCreateMenusFormsMakeTheirObjectsFromTypedCoordinates()
         {
             Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, "
-                + "excellon text shown, format kept once its list closes unchosen, excellon imported, rectangle, polyline, circle, FormDefineText, text counted in its layer's row, FormCreatePolygonWithCutouts, FormCreateCopperPouring, object list shows the text, fiducial form shows diameter 1.500 and typed centre 5.000, fiducial, assign to phase left to the data view, exit",
+                + "excellon text shown, format kept once its list closes unchosen, excellon imported, rectangle, polyline, circle, FormDefineText, text counted in its layer's row, FormCreatePolygonWithCutouts, FormCreateCopperPouring, object list shows the imported file, object list shows the text, fiducial form shows diameter 1.500 and typed centre 5.000, fiducial, assign to phase left to the data view, exit",
                 start(false, withMenuJobs: true));
         }
 
@@ -311,9 +311,11 @@ namespace GALDELIO.Tests.Start
                 if (Application.OpenForms.Cast<Form>().Any(f => f.Visible && f.GetType().Name == aJob.Form)) aFindings += ", " + aJob.Form;
                 if (aJob.Entry == "MNU_TEXT") aFindings += textMade(theFrame, aLayers);
             }
-            // the object list shows the text under the texts' root (loose geometry is listed there where Settings > Options
-            // shows the geometry in the data view, else only groups)
-            if (listed(theFrame, ViewType.ObjectData).Contains("ABC")) aFindings += ", object list shows the text";
+            // the object list shows the imported file's group under the geometry's root and the text under the texts' root
+            // (2.5D geometry is listed there where Settings > Options shows the geometry in the data view, else only its groups)
+            string[] aListed = listed(theFrame, ViewType.ObjectData);
+            if (aListed.Contains(Path.GetFileName(aDrill))) aFindings += ", object list shows the imported file";
+            if (aListed.Contains("ABC")) aFindings += ", object list shows the text";
             // Fiducial drops down the fiducial layers and a new-layer entry, which makes a fiducial layer and opens the
             // fixed circle's form on it, for a circle of the fiducial diameter the settings hold (Settings > Options'
             // default); closing the form ends the fiducial operation too
