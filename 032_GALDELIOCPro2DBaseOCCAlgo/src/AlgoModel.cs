@@ -426,9 +426,11 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
             return Load(theFileName, theTemplate, theTemplate, ref theParameters, out theDataModel, out theApertureLists, out aLayers, out theLayerSelectable, out theApertureListSelectable);
         }
 
+        // The templates an aperture list can be read with (the dialog offers them in its Layer column, and takes the first
+        // where none is chosen): the stand-in reads any list with one, named as the file, which saving takes for its layer.
         public System.Collections.Generic.IList<string> GetTemplates(string theFileName)
         {
-            return new System.Collections.Generic.List<string>();
+            return new System.Collections.Generic.List<string> { System.IO.Path.GetFileNameWithoutExtension(theFileName) };
         }
 
         public void DeleteModel(IntPtr theDataModel)

@@ -88,7 +88,7 @@ namespace GALDELIO.Tests.Start
         public void AnExcellonFileComesInThroughTheImportDialogAndTheCreateMenusFormsMakeTheirObjectsFromTypedCoordinates()
         {
             Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, "
-                + "excellon text shown, format kept once its list closes unchosen, excellon imported, rectangle, polyline, circle, FormDefineText, text counted in its layer's row, FormCreatePolygonWithCutouts, FormCreateCopperPouring, object list shows the imported file, object list shows the text, fiducial form shows diameter 1.500 and typed centre 5.000, fiducial, assign to phase left to the data view, exit",
+                + "excellon text shown, format kept once its list closes unchosen, excellon imported, chosen format imported, rectangle, polyline, circle, FormDefineText, text counted in its layer's row, FormCreatePolygonWithCutouts, FormCreateCopperPouring, object list shows the imported file, object list shows the text, fiducial form shows diameter 1.500 and typed centre 5.000, fiducial, assign to phase left to the data view, exit",
                 start(false, withMenuJobs: true));
         }
 
@@ -293,6 +293,34 @@ namespace GALDELIO.Tests.Start
             if (aShown != null && aShown.Replace("\r", "").Trim() == aText.Trim()) aFindings += ", excellon text shown";
             aFindings += aFormat == "FMT_EXCELLON" ? ", format kept once its list closes unchosen" : ", format " + aFormat;
             if (aDocument.GetObjects(ObjectType.GroupObject).Any(g => aDocument.GetObjectName(g) == Path.GetFileName(aDrill))) aFindings += ", excellon imported";
+
+            // a file the recognition does not know is listed with no format; the other entry of its Format list (an aperture
+            // list) chosen there is the format the file is imported with
+            string anUnknown = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".txt"), aChosen = null;
+            File.WriteAllText(anUnknown, "no known format\n");
+            importByMenu(theFrame, anUnknown, theDialog =>
+            {
+                var aGrid = (DataGridView)find(theDialog, "gridFiles");
+                aGrid.CurrentCell = aGrid.Rows[0].Cells["myFormatColumn"];
+                if (aGrid.BeginEdit(true))
+                {
+                    var aList = (ComboBox)aGrid.EditingControl;
+                    aList.DroppedDown = true;
+                    aList.SelectedIndex = aList.Items.IndexOf(aList.Items.Cast<object>().First(f => !Equals(f, aGrid.CurrentCell.Value)));
+                    aList.DroppedDown = false;
+                    aGrid.EndEdit();
+                }
+                aChosen = Convert.ToString(aGrid.Rows[0].Cells["myFormatColumn"].Value);
+            });
+            File.Delete(anUnknown);
+            var anImport = new GALDELIO.CPro2DBase.OCC.Algo.ImportModel((GALDELIO.Core.OCC.Common.OccDocument)aDocument);
+            foreach (int aGroup in aDocument.GetObjects(ObjectType.GroupObject).Where(g => aDocument.GetObjectName(g) == Path.GetFileName(anUnknown)))
+            {
+                string aFile, anImported, anInfo, aLayer, anApertures;
+                IList<string> aLayerNames;
+                anImport.GetImportProperties(aGroup, out aFile, out anImported, out anInfo, out aLayer, out anApertures, out aLayerNames);
+                aFindings += anImported == aChosen ? ", chosen format imported" : ", chosen " + aChosen + " imported as " + anImported;
+            }
 
             var aCreate = (ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_CREATE"];
             var aLayers = new GALDELIO.Core.OCC.Common.LayerModel((GALDELIO.Core.OCC.Common.OccDocument)aDocument);
