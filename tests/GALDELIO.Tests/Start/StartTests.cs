@@ -272,10 +272,8 @@ namespace GALDELIO.Tests.Start
             string aDrill = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".drl");
             File.WriteAllText(aDrill, aText);
             Func<Control, string, Control> find = (theParent, theName) => theParent.Controls.Find(theName, true)[0];
-            // the Format column's list opened and closed without a choice (Mono's grid commits that edit too): the cell keeps
-            // the recognised format, with which the file is imported
-            string aFormat = null;
-            string aShown = importByMenu(theFrame, aDrill, theDialog =>
+            // the first file's Format list opened and closed, the other entry chosen in it where asked; the cell's value then
+            Func<Control, bool, string> aFormatOf = (theDialog, isOtherChosen) =>
             {
                 var aGrid = (DataGridView)find(theDialog, "gridFiles");
                 aGrid.CurrentCell = aGrid.Rows[0].Cells["myFormatColumn"];
@@ -283,11 +281,17 @@ namespace GALDELIO.Tests.Start
                 {
                     var aList = (ComboBox)aGrid.EditingControl;
                     aList.DroppedDown = true;
+                    if (isOtherChosen)
+                        aList.SelectedIndex = aList.Items.IndexOf(aList.Items.Cast<object>().First(f => !Equals(f, aGrid.CurrentCell.Value)));
                     aList.DroppedDown = false;
                     aGrid.EndEdit();
                 }
-                aFormat = Convert.ToString(aGrid.CurrentCell.Value);
-            });
+                return Convert.ToString(aGrid.Rows[0].Cells["myFormatColumn"].Value);
+            };
+            // the Format column's list opened and closed without a choice (Mono's grid commits that edit too): the cell keeps
+            // the recognised format, with which the file is imported
+            string aFormat = null;
+            string aShown = importByMenu(theFrame, aDrill, theDialog => aFormat = aFormatOf(theDialog, false));
             File.Delete(aDrill);
             IDocument aDocument = GALDELIO.Core.UI.UILogicController.Document;
             if (aShown != null && aShown.Replace("\r", "").Trim() == aText.Trim()) aFindings += ", excellon text shown";
@@ -298,20 +302,7 @@ namespace GALDELIO.Tests.Start
             // list) chosen there is the format the file is imported with
             string anUnknown = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".txt"), aChosen = null;
             File.WriteAllText(anUnknown, "no known format\n");
-            importByMenu(theFrame, anUnknown, theDialog =>
-            {
-                var aGrid = (DataGridView)find(theDialog, "gridFiles");
-                aGrid.CurrentCell = aGrid.Rows[0].Cells["myFormatColumn"];
-                if (aGrid.BeginEdit(true))
-                {
-                    var aList = (ComboBox)aGrid.EditingControl;
-                    aList.DroppedDown = true;
-                    aList.SelectedIndex = aList.Items.IndexOf(aList.Items.Cast<object>().First(f => !Equals(f, aGrid.CurrentCell.Value)));
-                    aList.DroppedDown = false;
-                    aGrid.EndEdit();
-                }
-                aChosen = Convert.ToString(aGrid.Rows[0].Cells["myFormatColumn"].Value);
-            });
+            importByMenu(theFrame, anUnknown, theDialog => aChosen = aFormatOf(theDialog, true));
             File.Delete(anUnknown);
             var anImport = new GALDELIO.CPro2DBase.OCC.Algo.ImportModel((GALDELIO.Core.OCC.Common.OccDocument)aDocument);
             foreach (int aGroup in aDocument.GetObjects(ObjectType.GroupObject).Where(g => aDocument.GetObjectName(g) == Path.GetFileName(anUnknown)))
