@@ -83,7 +83,8 @@ namespace GALDELIO.Tests.PritalioUI
                         object aBrowser = aFile.GetType().GetFields(aAll).First(f => typeof(CommonDialog).IsAssignableFrom(f.FieldType)).GetValue(aFile);
                         ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", aAll).GetValue(aBrowser)).Text =
                             System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(NorbeMex.FormLaserConfig).Assembly.Location), "Plugins.xml");
-                        typeof(FileDialog).GetMethod("OnClickOpenSaveButton", aAll).Invoke(aBrowser, new object[] { null, EventArgs.Empty });
+                        // queued, so that a box the file dialog opens on its Open is answered by a later tick
+                        aFile.BeginInvoke((Action)(() => typeof(FileDialog).GetMethod("OnClickOpenSaveButton", aAll).Invoke(aBrowser, new object[] { null, EventArgs.Empty })));
                     }
                     else if (aNote != null)
                     {
