@@ -90,6 +90,8 @@ namespace GALDELIO.Tests.PritalioUI
                     {
                         aNote.DialogResult = DialogResult.OK;
                         aNote.Close();
+                        // a box over the file dialog refused the name (its list, still filling, may have reset it): pick again
+                        isChosen = aFile == null;
                     }
                 };
                 aDriver.Tick += (s, e) =>
