@@ -16,17 +16,10 @@ namespace GALDELIO.Tests.Start
         /// </summary>
         private static string jogSteps(GALDELIO.Pritalio.UI.MachineLogicController theMachine, Func<string, Control> theControl, Func<Point4D> thePosition, Form theFrame)
         {
-            string aFindings = "";
-            var aSettings = theMachine.Pritalio.PritalioSettings;
-            var aKept = new GALDELIO.Pritalio.Machines.SettingsManagement.Settings(theMachine.Pritalio);
-            GALDELIO.Pritalio.Machines.SettingsManagement.Settings.DeepCopy(aSettings, aKept);
             Func<string> aShown = () => string.Join(" ", controls(theFrame).OfType<StatusStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).Select(i => i.Text).Where(t => t.Length > 1 && "XYZ".Contains(t[0]) && t[1] == ':'));
-            try
+            return onTheTaughtTable(theFrame, theMachine, () =>
             {
-                Form aService, aSetUp;
-                teachTableHeight(theFrame, aSettings, out aService, out aSetUp);
-                aSetUp.Close();
-                aService.Close();
+                string aFindings = "";
                 ((CProNumericUpDown)theControl("myXYStepBox")).Value = 3;
                 ((CProNumericUpDown)theControl("myZStepBox")).Value = 1;
                 var aStart = thePosition();
@@ -42,13 +35,32 @@ namespace GALDELIO.Tests.Start
                 ((Button)theControl("myHomeButton")).PerformClick();
                 var aHome = thePosition();
                 if (aShown() == "X:" + aHome.X + "mm Y:" + aHome.Y + "mm Z:" + aHome.Z + "mm") aFindings += ", home shown";
+                return aFindings;
+            });
+        }
+
+        /// <summary>
+        /// A job on the table taught in Machine setup (teachTableHeight, its dialogs then closed); the machine's settings are
+        /// restored afterwards.
+        /// </summary>
+        private static string onTheTaughtTable(Form theFrame, GALDELIO.Pritalio.UI.MachineLogicController theMachine, Func<string> theJob)
+        {
+            var aSettings = theMachine.Pritalio.PritalioSettings;
+            var aKept = new GALDELIO.Pritalio.Machines.SettingsManagement.Settings(theMachine.Pritalio);
+            GALDELIO.Pritalio.Machines.SettingsManagement.Settings.DeepCopy(aSettings, aKept);
+            try
+            {
+                Form aService, aSetUp;
+                teachTableHeight(theFrame, aSettings, out aService, out aSetUp);
+                aSetUp.Close();
+                aService.Close();
+                return theJob();
             }
             finally
             {
                 GALDELIO.Pritalio.Machines.SettingsManagement.Settings.DeepCopy(aKept, aSettings);
                 aSettings.SaveSettings();
             }
-            return aFindings;
         }
 
         /// <summary>

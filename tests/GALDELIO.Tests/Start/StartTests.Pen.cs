@@ -19,5 +19,31 @@ namespace GALDELIO.Tests.Start
             return aPen.CurrentState == PenState.UP && aPen.ExpectedState == PenState.UP && aHead.ThePushImage == GALDELIO.CPro2DBase.UI.ControlPush.PushImage.HeadMoveUp
                 ? ", head kept up on the stopped spindle" : "";
         }
+
+        /// <summary>
+        /// The positioning view's head button with the end mill in the spindle and the table height taught in Machine setup,
+        /// pressed as a user presses it once the spindle button has started the spindle (its warm-up's box runs out by itself):
+        /// the pen goes down and the button and the status bar show it down; a second press raises it (which stops the spindle)
+        /// and both show it up. The machine's settings are restored.
+        /// </summary>
+        private static string headDownAndUpOnTheRunningSpindle(Form theFrame, GALDELIO.Pritalio.UI.MachineLogicController theMachine, Func<string, Control> theControl)
+        {
+            return onTheTaughtTable(theFrame, theMachine, () =>
+            {
+                string aFindings = "";
+                var aPen = theMachine.Pritalio.Pen;
+                var aHead = (GALDELIO.CPro2DBase.UI.ControlPush)theControl("myHeadUpDownButton");
+                var aStatusBar = (GALDELIO.Pritalio.UI.FormMainFrame)theFrame;
+                ((Button)theControl("mySpindleButton")).PerformClick();
+                waitUntil(() => theMachine.Pritalio.SpindleMotor.IsRotating, 30);
+                aHead.PerformClick();
+                if (aPen.CurrentState == PenState.DOWN && aHead.ThePushImage == GALDELIO.CPro2DBase.UI.ControlPush.PushImage.HeadMoveDown && aStatusBar.IsPenDownShown)
+                    aFindings += ", head down shown";
+                aHead.PerformClick();
+                if (aPen.CurrentState == PenState.UP && aHead.ThePushImage == GALDELIO.CPro2DBase.UI.ControlPush.PushImage.HeadMoveUp && !aStatusBar.IsPenDownShown)
+                    aFindings += ", head up shown";
+                return aFindings;
+            });
+        }
     }
 }

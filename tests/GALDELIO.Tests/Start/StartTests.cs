@@ -146,12 +146,13 @@ namespace GALDELIO.Tests.Start
 
         /// <summary>
         /// Machine > Tool magazine on the untaught magazine opens the manual tool exchange: the end mill chosen there is
-        /// inserted by hand and becomes the machine's tool (the magazine's exchange found no spot holding it).
+        /// inserted by hand and becomes the machine's tool (the magazine's exchange found no spot holding it); with it in the
+        /// spindle, the positioning view's head button lowers and raises the pen on the running spindle (StartTests.Pen.cs).
         /// </summary>
         [Fact]
         public void TheManualToolExchangeOfAnUntaughtMagazineLoadsTheEndMillInsertedByHand()
         {
-            Assert.Equal(Machine + "end mill loaded, no tool error, disconnected, exit", start(false, theMachineJob: "exchange"));
+            Assert.Equal(Machine + "end mill loaded, no tool error, head down shown, head up shown, disconnected, exit", start(false, theMachineJob: "exchange"));
         }
 
         /// <summary>
@@ -462,6 +463,7 @@ namespace GALDELIO.Tests.Start
                     else if (aForm is GALDELIO.Pritalio.UI.Wizard.FormPPWizard) { isWizard = cancelWizard(aForm); }
                     else if (aForm is GALDELIO.Pritalio.UI.FormTechDialog) continue; // the technology job works it on screen
                     else if (aForm is GALDELIO.Pritalio.Machines.UI.SettingsForm) aTexts.Add(machineSettingsRow(aForm, "DeviceType"));
+                    else if (aForm is GALDELIO.Core.UI.Common.CoreResources.Forms.CProProgressBox) continue; // the spindle's warm-up box runs out by itself
                     else if (aForm.GetType().Name == "DialogForm")
                     {
                         if (!aForm.Visible) continue;
@@ -619,6 +621,7 @@ namespace GALDELIO.Tests.Start
                         if (aLoaded != null && aLoaded.ToolClass.ClassID == anEndMill.ClassID) aFindings += ", end mill loaded";
                         // the library's tools each have their instance: no error box (a catalogue tool not in the library had none)
                         if (!aMessages.Any(m => m.Contains("NEW_TOOL_ERROR"))) aFindings += ", no tool error";
+                        aFindings += headDownAndUpOnTheRunningSpindle(aFrame, aMachine, aControl);
                         aMachine.Pritalio.ToolController.RemoveTool();
                     }
                     else if (aMachineJob == "exchange cancelled")
