@@ -23,7 +23,7 @@ namespace GALDELIO.Tests.Start
         /// <summary>
         /// The positioning view's head button with the end mill in the spindle and the table height taught in Machine setup,
         /// pressed as a user presses it once the spindle button has started the spindle (its warm-up's box runs out by itself):
-        /// the pen goes down and the button and the status bar show it down; a second press raises it (which stops the spindle)
+        /// the pen goes down and the button and the status bar show it down; a second press raises it (the spindle set to 0 rpm)
         /// and both show it up. The machine's settings are restored.
         /// </summary>
         private static string headDownAndUpOnTheRunningSpindle(Form theFrame, GALDELIO.Pritalio.UI.MachineLogicController theMachine, Func<string, Control> theControl)
