@@ -83,7 +83,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
     private const int cPreferenceSuspendedWhileSaving = 63;
 
     private const int cMachineSectionsLowerBound = 100;
-    private const int cMachineSectionsUpperBound = 113;
+    private const int cMachineSectionsUpperBound = 114;
 
     private const int cExcludedDispenserTool = 6;
 
@@ -331,8 +331,8 @@ namespace GALDELIO.Pritalio.UI.Wizard
           break;
       }
 
-      // Strict bounds: only sections strictly between 100 and 113 count as machines, so 100 and
-      // 113 themselves never trigger option preselection.
+      // Strict bounds: only sections strictly between 100 and 114 count as machines (S43 to
+      // VIRTUAL), so 100 itself never triggers option preselection.
       if ((int)mySectionChanged > cMachineSectionsLowerBound && (int)mySectionChanged < cMachineSectionsUpperBound)
       {
         // Picking a machine resets the vacuum choice to the machine default, discarding an earlier

@@ -724,6 +724,8 @@ namespace GALDELIO.Tests.Start
                     }
                     else if (aMachineJob == "camera setting")
                         aFindings += cameraReadAsYes(anEntry);
+                    else if (aMachineJob == "camera wizard")
+                        aFindings += cameraMountedByWizard(anEntry, anAnswer);
                     else if (aMachineJob == "setup")
                         aFindings += machineSetup(aFrame) + tableHeightTaught(aFrame, aMachine, aControl);
                     else if (aMachineJob == "settings")

@@ -1,0 +1,66 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using GALDELIO.Core.UI.Common;
+using GALDELIO.Pritalio.UI.Wizard;
+using Xunit;
+
+namespace GALDELIO.Tests.Start
+{
+    public partial class StartTests
+    {
+        /// <summary>
+        /// On the connected virtual machine, CAM > Wizards > Equipment configuration walked with Next to its end: its optional
+        /// devices offer the camera ticked (the wizard took the virtual machine for no machine, left its camera disabled and
+        /// unticked and stored it as not mounted), and once the machine is connected again (Machine > Connect: Disconnect,
+        /// then Connect), Machine > Camera's entries are enabled.
+        /// </summary>
+        [Fact]
+        public void MachineCameraIsEnabledAfterTheEquipmentConfigurationWizardSaidACameraIsMounted()
+        {
+            Assert.Equal(Machine + "camera offered, wizard finished, camera entries enabled, disconnected, exit", start(false, theMachineJob: "camera wizard"));
+        }
+
+        private static string cameraMountedByWizard(Func<string, ToolStripMenuItem> theEntry, Timer theAnswer)
+        {
+            string aFindings = "";
+            theAnswer.Stop();
+            // the wizard's Next is pressed once the tick has ended (Mono fires no timer again while its tick waits in a dialog
+            // that Next opens)
+            Timer aUser = new Timer { Interval = 300 };
+            aUser.Tick += (s, e) =>
+            {
+                Form aTop = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                if (!(aTop is FormECWizard aWizard))
+                {
+                    // the question to choose tools is answered with its second button, to go on without them
+                    if (aTop?.CancelButton != null) aTop.CancelButton.PerformClick();
+                    else if (aTop?.AcceptButton != null) aTop.AcceptButton.PerformClick();
+                    return;
+                }
+                int aCamera = aWizard.TheSections.Cast<SectionDescriptor>().Single(d => d.section == SectionID.Camera).Id;
+                var aButton = controls(aWizard).OfType<GALDELIO.Core.UI.Common.CoreResources.Controls.ControlCheckBox>().FirstOrDefault(b => b.ButtonHandle == aCamera && b.Visible);
+                if (aButton != null && aButton.Enabled && aButton.Checked && !aFindings.Contains("camera offered")) aFindings += ", camera offered";
+                aWizard.BeginInvoke((Action)aWizard.BtnNext.PerformClick);
+            };
+            aUser.Start();
+            theEntry("MNU_EQUIPMENT_CONFIGURATION").PerformClick();
+            aUser.Dispose();
+            // its end stored the machine chosen (the virtual one, connected)
+            if (OperationECWizard.MachineSelected == GALDELIO.Pritalio.Machines.PritalioTypes.VIRTUAL) aFindings += ", wizard finished";
+            theAnswer.Start();
+            theEntry("MNU_CONNECT").PerformClick();
+            Form aConnection = Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single(f => f.Visible);
+            ((Button)aConnection.Controls.Find("myApplyBtn", true)[0]).PerformClick();
+            ((Button)aConnection.Controls.Find("myOkBtn", true)[0]).PerformClick();
+            // the menu refreshed once the machine is connected
+            waitUntil(() => false, 2);
+            if (theEntry("MNU_CAMERA").DropDownItems.OfType<ToolStripMenuItem>().All(i => i.Enabled)) aFindings += ", camera entries enabled";
+            // finishing the wizard wrote its standard tools into the user's library: the shipped one again for the next start
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ToolLibrary.dsrc"), Path.Combine(Application.UserAppDataPath, "ToolLibrary.dsrc"), true);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ToolInstances.xml"), Path.Combine(SettingsConfiguration.GetUserProfilePath(), "ToolInstances.xml"), true);
+            return aFindings;
+        }
+    }
+}
