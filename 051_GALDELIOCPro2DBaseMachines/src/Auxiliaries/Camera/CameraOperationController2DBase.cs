@@ -38,7 +38,6 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
                 case CameraDialogActions.SetCurrentHeightAsFocusHeight:
                     setCurrentHeightAsFocusHeight();
                     break;
-                case CameraDialogActions.ShowPreferences:
                 case CameraDialogActions.CameraSettings:
                     m_Machine.Camera.ShowSettings();
                     break;
