@@ -15,11 +15,14 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.TransactionHandling
         RotationChanged,
         PenStateChanged,
         ToolExchange,
-        OpenClamp,
-        PenUpDown,
-        SPINDLE_ROTATION,
-        SendData,
-        TurnOff,
-        TurnOn,
+        // The pen's up/down and the spindle's speed transactions take the first commit's pen state and rotation
+        // values (the transaction switch handles them as TurnOff and TurnOn), a tool exchange's clamp opening
+        // the tool exchange's.
+        OpenClamp = ToolExchange,
+        PenUpDown = PenStateChanged,
+        SPINDLE_ROTATION = RotationChanged,
+        SendData = RotationChanged,
+        TurnOff = PenStateChanged,
+        TurnOn = RotationChanged,
     }
 }
