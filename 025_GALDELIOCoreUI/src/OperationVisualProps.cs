@@ -29,7 +29,7 @@ namespace GALDELIO.Core.UI {
     private BRepModel myBRepModel;
 
     public OperationVisualProps()
-      : base((int)OperationID.VisualProps) {
+      : base((int)OperationID.OBJPROPS) {
       FormVisualProperties view = new FormVisualProperties();
       view.ColorPressed += OnColorPressed;
       OperationView = view;
