@@ -70,8 +70,8 @@ namespace GALDELIO.Pritalio.Machines
         PRITALIO_M702,
         PRITALIO_s60_x60,
         // Machine types that the connection, start-up and tool-filter screens name; no machine class of this build has them.
-        PritalioNone,
-        PritalioC30,
+        PritalioNone = UNDEFINED,
+        PritalioC30 = 63,
         PritalioI60,
         PritalioC30autoZeroing,
         PritalioE600,

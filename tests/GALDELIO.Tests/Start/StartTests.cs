@@ -573,7 +573,11 @@ namespace GALDELIO.Tests.Start
                     var aTypes = (ComboBox)aConnection.Controls.Find("myMachinesBox", true)[0];
                     var aConnect = (Button)aConnection.Controls.Find("myOkBtn", true)[0];
                     aConnect.PerformClick();
-                    if (aConnection.Visible && !aMachine.IsMachineConnected) aFindings += ", no choice";
+                    // no machine chosen is no machine type: no failed connection is reported in the fault monitor
+                    long aFailed = -1;
+                    aFrame.FaultMonitorViewFrame.FaultMonitorPanel.FaultMonitor.GetTypeCount(
+                        GALDELIO.Core.Client.IContracts.Enumerations.Type.InfoType.ErrorWithRetryCancel, false, false, ref aFailed);
+                    if (aConnection.Visible && !aMachine.IsMachineConnected && aFailed == 0) aFindings += ", no choice";
                     aTypes.SelectedIndex = aTypes.FindStringExact("VIRTUAL");
                     // the chosen type is drawn in the box (dark text on the light box)
                     using (var aPicture = new System.Drawing.Bitmap(aTypes.Width, aTypes.Height))
