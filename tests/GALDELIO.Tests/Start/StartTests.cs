@@ -488,9 +488,10 @@ namespace GALDELIO.Tests.Start
                             ((ComboBox)aField("myToolsComboBox")).SelectedItem = "End mill 1.0 mm";
                             ((Button)aField("myContinueBtn")).PerformClick();
                         }
-                        // the question to insert the chosen tool by hand answered with Cancel
+                        // the question to insert the chosen tool by hand answered with Cancel (a box that offers no Cancel, as
+                        // the connection's info on a step that has no wait box, is accepted)
                         else if (aMachineJob == "exchange cancelled" && aForm is GALDELIO.Core.UI.Common.CoreResources.Forms.CProMessageBox
-                            && !(aForm is GALDELIO.Core.UI.Common.CoreResources.Controls.CProSpinBoxDialog))
+                            && !(aForm is GALDELIO.Core.UI.Common.CoreResources.Controls.CProSpinBoxDialog) && aForm.CancelButton != null)
                             controls(aForm).OfType<Button>().First(b => b.DialogResult == DialogResult.Cancel).PerformClick();
                         else aForm.AcceptButton.PerformClick();
                     }
