@@ -315,12 +315,12 @@ namespace GALDELIO.Pritalio.UI
                 // The response is always OK, whether the host message is shown or only logged, so
                 // the host is never held waiting on the user.
                 theArgs.MessageResult = DialogResult.OK;
-                Messages.TemporaryMachineMessage(theArgs.MessageType, theArgs.State);
+                Messages.ConnectMessages(theArgs.MessageType, theArgs.State);
             }
             else
             {
                 theArgs.MessageResult = DialogResult.OK;
-                Messages.ConnectMessages(theArgs.MessageType, theArgs.State);
+                Messages.TemporaryMachineMessage(theArgs.MessageType, theArgs.State);
             }
         }
 
