@@ -489,10 +489,10 @@ namespace GALDELIO.Tests.Start
                             ((Button)aField("myContinueBtn")).PerformClick();
                         }
                         // the question to insert the chosen tool by hand answered with Cancel (a box that offers no Cancel, as
-                        // the connection's info on a step that has no wait box, is accepted)
+                        // the info on a machine message that has no wait box of its own, is accepted)
                         else if (aMachineJob == "exchange cancelled" && aForm is GALDELIO.Core.UI.Common.CoreResources.Forms.CProMessageBox
                             && !(aForm is GALDELIO.Core.UI.Common.CoreResources.Controls.CProSpinBoxDialog) && aForm.CancelButton != null)
-                            controls(aForm).OfType<Button>().First(b => b.DialogResult == DialogResult.Cancel).PerformClick();
+                            aForm.CancelButton.PerformClick();
                         else aForm.AcceptButton.PerformClick();
                     }
             };
