@@ -173,12 +173,36 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
 
 		#region selected elements for processing
 		/// <summary>
-		/// The machine view selects whole toolpaths (see the phase's selected toolpaths), not single
-		/// elements: there is no element selection of the phase to hand out.
+		/// The toolpaths of a phase (-1: of any phase) selected in this view's selection context,
+		/// each with its elements as placed; null when none of them is selected.
 		/// </summary>
 		public System.Collections.Generic.IDictionary<int, System.Collections.Generic.IList<GALDELIO.Core.OCC.Common.Toolpath2DElement>> GetSelectedElements(int thePhaseID)
 		{
-			return null;
+			System.Collections.Generic.IDictionary<int, System.Collections.Generic.IList<GALDELIO.Core.OCC.Common.Toolpath2DElement>> selected = null;
+			GALDELIO.Core.OCC.Common.OccDocument document = Document as GALDELIO.Core.OCC.Common.OccDocument;
+			if (mySelection == null || document == null || myPlacementModel == null)
+			{
+				return null;
+			}
+			GALDELIO.Core.OCC.Common.PhaseModel phases = new GALDELIO.Core.OCC.Common.PhaseModel(document);
+			foreach (int id in Module1.GetSelected(mySelection))
+			{
+				if (document.GetObjectType(id) != GALDELIO.Core.IContracts.ObjectType.ToolpathObject || (thePhaseID != -1 && phases.GetPhaseOfToolpath(id) != thePhaseID))
+				{
+					continue;
+				}
+				var elements = new System.Collections.Generic.List<GALDELIO.Core.OCC.Common.Toolpath2DElement>();
+				foreach (var curve in myPlacementModel.GetCurves(id))
+				{
+					elements.AddRange(curve);
+				}
+				if (selected == null)
+				{
+					selected = new System.Collections.Generic.Dictionary<int, System.Collections.Generic.IList<GALDELIO.Core.OCC.Common.Toolpath2DElement>>();
+				}
+				selected[id] = elements;
+			}
+			return selected;
 		}
 		#endregion
 

@@ -128,6 +128,7 @@ namespace GALDELIO.Pritalio.UI
 				#endregion
 				#region AllPhases/SelectedPhases
 				case ProcessTask.AllPhases:
+				case ProcessTask.SelectedElements:
 				case ProcessTask.ProcessToMachineAndAllowAbort:
 				case ProcessTask.SelectedToolpaths:
 					esOK = prepareProcessing(ProcessDatas.PhaseModel.GetPhases(true), null, theTask);

@@ -47,13 +47,13 @@ namespace GALDELIO.Pritalio.UI
             {
                 phase = ((FormMainFrame)GALDELIO.Core.UI.UILogicController.MainFrame).PositioningViewFrame.GetSelectedPhase();
                 MachineLogicController machineController = UILogicController.InstanceRP.MachineControllerPritalio;
-                // The selected phase's technology code chooses the task: 1001 measures the
-                // surface, 1002 scans it, and any other code runs regular processing.
+                // The selected phase's technology code chooses the task: 1001 processes all
+                // phases, 1002 the selected elements, and any other code the following phases.
                 switch (phase.Technology)
                 {
                     case 1001:
-                        // Measurement and scan are started without a phase; only regular
-                        // processing receives it.
+                        // The two entries are started without a phase; only the following
+                        // phases receive it.
                         machineController.StartProcessing(ProcessTask.SurfaceMeasurement, null);
                         break;
 

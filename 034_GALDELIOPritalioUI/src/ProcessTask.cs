@@ -37,8 +37,9 @@ namespace GALDELIO.Pritalio.UI
     Measure,
     DispensingProcessing,
     MillingProcessing,
-    // Tasks of the measuring and scanning phases that processing the following phases starts.
-    SurfaceMeasurement,
-    SurfaceScan,
+    // The tasks that processing the following phases starts on the all-phases (1001) and the
+    // selected-elements (1002) entries.
+    SurfaceMeasurement = AllPhases,
+    SurfaceScan = SelectedElements,
   }
 }

@@ -185,6 +185,17 @@ namespace GALDELIO.Tests.Start
             if (theMessages.Any(m => m.Contains("No robot detected"))
                 && !GALDELIO.Pritalio.UI.UILogicController.InstanceRP.MachineControllerPritalio.IsMachineOperating)
                 aFindings += ", process all ends with no machining time";
+            // Process following on all phases, Process all and Process following on the selected elements (its second
+            // entry) reach the same preparation and its box
+            var aMachine = (ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_MACHINE"];
+            int aBoxes = theMessages.Count(m => m.Contains("No robot detected"));
+            foreach (var aJob in new[] { new { Entry = 0, Item = "MNU_PROCESS_FOLLOWING" }, new { Entry = 1, Item = "MNU_PROCESS_ALL" }, new { Entry = 1, Item = "MNU_PROCESS_FOLLOWING" } })
+            {
+                aPhases.SelectedIndex = aJob.Entry;
+                aMachine.DropDownItems[aJob.Item].PerformClick();
+            }
+            if (theMessages.Count(m => m.Contains("No robot detected")) == aBoxes + 3 && !theMessages.Any(m => m.Contains("MachineProcessnumberNotFlip")))
+                aFindings += ", following and selected elements end so too";
             return aFindings;
         }
 
