@@ -224,13 +224,14 @@ namespace GALDELIO.Tests.Start
 
         private static string start(bool withBoard, bool withImport = false, bool withFirstStart = false, bool withViews = false, bool theWizard = false,
             bool isAgain = false, bool withOptions = false, bool theFaultMonitor = false, bool theMessages = false, bool withJobs = false,
-            string theMachineJob = null, bool withMenuJobs = false, bool withViewJobs = false, bool withTransform = false, bool withDefaultTemplate = false)
+            string theMachineJob = null, bool withMenuJobs = false, bool withViewJobs = false, bool withTransform = false, bool withDefaultTemplate = false,
+            bool withInches = false)
         {
             string aBase = AppDomain.CurrentDomain.BaseDirectory;
             // Settings > Options lists a page's properties, and a document made from a template takes the program's version,
             // through the entry assembly, which a domain has once it executed GALDELIO.exe: such a start runs in the
             // program's domain (its own start ended).
-            bool isInProgram = withOptions || withDefaultTemplate;
+            bool isInProgram = withOptions || withDefaultTemplate || withInches;
             AppDomain aDomain = isInProgram ? CoreUI.ProgramDomain.Domain : AppDomain.CreateDomain("start", null, new AppDomainSetup
             {
                 ApplicationBase = aBase,
@@ -252,6 +253,7 @@ namespace GALDELIO.Tests.Start
                 aDomain.SetData("menu jobs", withMenuJobs);
                 aDomain.SetData("view jobs", withViewJobs);
                 aDomain.SetData("transform", withTransform);
+                aDomain.SetData("inches", withInches);
                 aDomain.SetData("template", isInProgram ? (withDefaultTemplate ? "made default" : "clicked") : null);
                 aDomain.DoCallBack(startAsMainDoes);
                 return (string)aDomain.GetData("findings");
@@ -754,6 +756,11 @@ namespace GALDELIO.Tests.Start
                 {
                     Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single().CancelButton.PerformClick();
                     aFindings += transformJob(aFrame);
+                }
+                else if ((bool)AppDomain.CurrentDomain.GetData("inches"))
+                {
+                    Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single().CancelButton.PerformClick();
+                    aFindings += inchesJob(aFrame);
                 }
                 else if ((bool)AppDomain.CurrentDomain.GetData("menu jobs"))
                 {

@@ -1,13 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 using GALDELIO.Core.Utility;
 using GALDELIO.Core.Utility.UI;
 
 namespace GALDELIO.Core.UI.Common.CoreResources.Controls
 {
-    /// <summary>Numeric input of the kit: the value and its range are doubles; the value is kept within the range.</summary>
+    /// <summary>Numeric input of the kit: the value and its range are doubles; the value is kept within the range. The value
+    /// and its range are in document units (millimetres, degrees, seconds; in the field's own units where it converts
+    /// them), shown and typed in the user's units (its own where they are fixed), as UserValue holds it.</summary>
     public class CProNumericUpDown : NumericUpDown
     {
         public StyleTheme VisualTheme { get; set; }
@@ -26,7 +29,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         public double DefaultValue { get; set; }
         public double MinValue { get { return Minimum; } set { Minimum = value; } }
         public double MaxValue { get { return Maximum; } set { Maximum = value; } }
-        public double UserValue { get { return Value; } set { Value = value; } }
+        public double UserValue { get { return inUnits(Value, true); } set { Value = inUnits(value, false); } }
 
         public new double Value
         {
@@ -44,14 +47,50 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
         }
         public new double Increment { get { return (double)base.Increment; } set { base.Increment = (decimal)value; } }
 
-        /// <summary>The shown text is rewritten, with the decimals of the field's kind (its range and measure, in its
-        /// units) where the designer gave one; where it was already the value's, no text change clears ChangingText
-        /// (under Mono), which would swallow the user's next typed key as the control's own change.</summary>
+        /// <summary>The units the field is shown in: its own where they are fixed, else the user's.</summary>
+        private UnitSystemInfo shownUnits()
+        {
+            return FixedUnitSystem ? UserUnits : GALDELIO.Core.Utility.UnitSystem.UserUnits;
+        }
+
+        /// <summary>A value of the field in the shown units (isShown), or a shown one back in the field's units.</summary>
+        private double inUnits(double theValue, bool isShown)
+        {
+            UnitSystemInfo aValueUnits = ConvertUnits ? UserUnits : GALDELIO.Core.Utility.UnitSystem.DocumentUnits;
+            return isShown ? GALDELIO.Core.Utility.UnitSystem.ConvertBetween(theValue, MeasureType, aValueUnits, shownUnits())
+                : GALDELIO.Core.Utility.UnitSystem.ConvertBetween(theValue, MeasureType, shownUnits(), aValueUnits);
+        }
+
+        /// <summary>The shown text is rewritten in the shown units, with the decimals of the field's kind (its range and
+        /// measure, in those units) where the designer gave one; where it was already the value's, no text change clears
+        /// ChangingText (under Mono), which would swallow the user's next typed key as the control's own change.</summary>
         protected override void UpdateEditText()
         {
-            int aPrecision = NumberProvider.GetDefaultPrecision(ValueRangeType, MeasureType, UserUnits);
+            if (UserEdit) { ValidateEditText(); return; }
+            int aPrecision = NumberProvider.GetDefaultPrecision(ValueRangeType, MeasureType, shownUnits());
             if ((MeasureType != MeasureType.None || ValueRangeType != ValueRangeType.UserDefined) && DecimalPlaces != aPrecision) DecimalPlaces = aPrecision;
-            base.UpdateEditText(); ChangingText = false;
+            ChangingText = true;
+            Text = UserValue.ToString("F" + DecimalPlaces, CultureInfo.CurrentCulture);
+            ChangingText = false;
+        }
+
+        /// <summary>The typed text is taken in the shown units (text that is no number keeps the value).</summary>
+        protected override void ValidateEditText()
+        {
+            double aTyped;
+            UserEdit = false;
+            if (double.TryParse(Text, NumberStyles.Number, CultureInfo.CurrentCulture, out aTyped)) UserValue = aTyped;
+            UpdateEditText();
+        }
+
+        public override void UpButton() { if (UserEdit) ValidateEditText(); base.UpButton(); }
+        public override void DownButton() { if (UserEdit) ValidateEditText(); base.DownButton(); }
+
+        /// <summary>Shown again, the field shows its value in the units then in force.</summary>
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (Visible) UpdateEditText();
         }
 
         public double getValue() { return Value; }
