@@ -41,7 +41,7 @@ namespace GALDELIO.Pritalio.UI
     public OperationTechDialog()
       : base(1065)
     {
-
+      UILogicController.Instance.DocumentSet += onNewDocument;
     }
     public enum ContourRoutingModes
     {
