@@ -174,7 +174,7 @@ namespace GALDELIO.CPro2DBase.UI
       this.tableLayoutPanel2.Controls.Add(this.myPathApertures, 1, 0);
       this.tableLayoutPanel2.Controls.Add(this.myPathWidth, 1, 1);
       this.tableLayoutPanel2.Controls.Add(this.tableLayoutPanel1, 0, 0);
-      this.tableLayoutPanel2.Dock = System.Windows.Forms.DockStyle.Fill;
+      this.tableLayoutPanel2.Dock = System.Windows.Forms.DockStyle.Top;
       this.tableLayoutPanel2.Location = new System.Drawing.Point(5, 21);
       this.tableLayoutPanel2.Name = "tableLayoutPanel2";
       this.tableLayoutPanel2.RowCount = 2;

@@ -258,12 +258,13 @@ namespace GALDELIO.CPro2DBase.UI {
 
 			bool active = false;
 
-			// A null or empty list turns aperture mode off.
+			// A null or empty list turns aperture mode off, and its option stays off (IsPathWithAperture
+			// chooses it only while enabled) until a list with apertures is given.
 			if ( theObjectList != null ) {
 				active = theObjectList.Length > 0;
 			}
 
-			myIsApertureChk.Checked = active;
+			myIsApertureChk.Enabled = active;
 
 			IsPathWithAperture = active;
 		}
