@@ -88,7 +88,7 @@ namespace GALDELIO.Tests.Start
         public void AnExcellonFileComesInThroughTheImportDialogAndTheCreateMenusFormsMakeTheirObjectsFromTypedCoordinates()
         {
             Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, "
-                + "excellon text shown, format kept once its list closes unchosen, excellon imported, chosen format imported, rectangle, polyline, circle, FormDefineText, text counted in its layer's row, FormCreatePolygonWithCutouts, FormCreateCopperPouring, object list shows the imported file, object list shows the text, fiducial form shows diameter 1.500 and typed centre 5.000, fiducial, assign to phase left to the data view, exit",
+                + "excellon text shown, format kept once its list closes unchosen, excellon imported, chosen format imported, rectangle, two polylines from one form, circle, FormDefineText, text counted in its layer's row, FormCreatePolygonWithCutouts, FormCreateCopperPouring, object list shows the imported file, object list shows the text, fiducial form shows diameter 1.500 and typed centre 5.000, fiducial, assign to phase left to the data view, exit",
                 start(false, withMenuJobs: true));
         }
 
@@ -195,6 +195,16 @@ namespace GALDELIO.Tests.Start
         {
             Assert.Equal(Machine + "imported, technologies, insulation panel shown, isolation, drilling, contour, one contour routing phase for two runs, drill hole drilled and marked, toolpath list shows them, fiducial step, phase offered, process all ends with no machining time, every CAM entry does its work, custom drill with its material, custom drill chosen, disconnected, exit",
                 start(false, theMachineJob: "technology"));
+        }
+
+        /// <summary>
+        /// The technology dialog after File > New and an import (StartTests.TechnologyAfterNew.cs) offers the new document's
+        /// layers as insulation sources.
+        /// </summary>
+        [Fact]
+        public void AfterFileNewAndAnImportTheTechnologyDialogOffersTheNewDocumentsLayers()
+        {
+            Assert.Equal(Machine + "new document's layers offered, disconnected, exit", start(false, theMachineJob: "technology after new"));
         }
 
         /// <summary>
@@ -327,14 +337,24 @@ namespace GALDELIO.Tests.Start
                 // the rectangle's and circle's fields lie within their forms (the polyline's right column and Close reach
                 // past its form's greatest width while its buttons carry untranslated keys: they are seen in part)
                 bool isWhole = aJob.Name == "polyline" || aJob.Fields.Split(' ').All(f => reachable(find(aForm, f)));
-                foreach (string aField in aJob.Fields.Split(' '))
-                    type(find(aForm, aField), (aValue++).ToString());
-                // a polyline takes its typed segment with Set point
-                if (aJob.Name == "polyline") ((Button)find(aForm, "mySetPointBtn")).PerformClick();
+                // a polyline takes its typed segment with Set point and the width typed in its Curve width group, seen in the
+                // form; its Apply makes it and the form, still open, makes a second one (in this document with no apertures)
+                int aMade = aJob.Name == "polyline" ? 2 : 1;
+                for (int aTimes = 0; aTimes < aMade; aTimes++)
+                {
+                    foreach (string aField in aJob.Fields.Split(' '))
+                        type(find(aForm, aField), (aValue++).ToString());
+                    if (aJob.Name != "polyline") continue;
+                    Control aWidth = find(aForm, "myPathWidth");
+                    isWhole &= aForm.ClientRectangle.Contains(aForm.PointToClient(aWidth.PointToScreen(new System.Drawing.Point(0, aWidth.Height))));
+                    type(aWidth, "0.2");
+                    ((Button)find(aForm, "mySetPointBtn")).PerformClick();
+                    if (aTimes + 1 < aMade) ((Button)find(aForm, "myApplyBtn")).PerformClick();
+                }
                 // the user clicks the buttons the form shows
                 foreach (Button aButton in new[] { find(aForm, "myApplyBtn"), find(aForm, "myCloseBtn") }.Where(b => b.Visible))
                     aButton.PerformClick();
-                if (isWhole && !aForm.Visible && aLayers.GetReferencedObjects(aLayer).Count == aBefore + 1) aFindings += ", " + aJob.Name;
+                if (isWhole && !aForm.Visible && aLayers.GetReferencedObjects(aLayer).Count == aBefore + aMade) aFindings += aMade > 1 ? ", two " + aJob.Name + "s from one form" : ", " + aJob.Name;
             }
             foreach (var aJob in new[] { new { Entry = "MNU_TEXT", Form = "FormDefineText" }, new { Entry = "MNU_POLYGON_WITH_CUTOUTS", Form = "FormCreatePolygonWithCutouts" },
                 new { Entry = "MNU_COPPER_POURING", Form = "FormCreateCopperPouring" } })
@@ -730,6 +750,8 @@ namespace GALDELIO.Tests.Start
                         if (anOffset != null) aFindings += cameraHeadOffsetTaught(aFrame, anOffset, anAnswer);
                         // its Close confirms the reference tool, its Start teaches the offset; it stays current until the exit ends it
                     }
+                    else if (aMachineJob == "technology after new")
+                        aFindings += technologyAfterNewByHand(aFrame, anAnswer);
                     else if (aMachineJob == "camera setting")
                         aFindings += cameraReadAsYes(anEntry);
                     else if (aMachineJob == "camera wizard")
