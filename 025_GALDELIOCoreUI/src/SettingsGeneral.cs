@@ -695,6 +695,7 @@ namespace GALDELIO.Core.UI
                     thePreviousUserLevel = thePreferencesController.GetStringValue(null, PREF_USER_LEVEL);
 
                 thePreferencesController.SetValue(null, PREF_USER_LEVEL, m_UserLevel);
+                UILogicController.Instance.initAccessControl();
 
                 // The stored user level is read before it is overwritten, so a change can be
                 // detected. On a change the current layout is stored under the previous level

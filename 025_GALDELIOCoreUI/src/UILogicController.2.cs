@@ -267,9 +267,10 @@ namespace GALDELIO.Core.UI
 
         /// <summary>
         /// Makes sure a user level is in force (the default one at first start) and that a level
-        /// without stored rights may use every view and operation, as the user-levels page stores it.
+        /// without stored rights may use every view and operation, as the user-levels page stores it:
+        /// at the start and for a level chosen later in Options.
         /// </summary>
-        private void initAccessControl()
+        internal void initAccessControl()
         {
             if (!myPrefController.IsValueFound(null, (int)GALDELIO.Core.UI.Common.Parameter.UserLevel))
             {

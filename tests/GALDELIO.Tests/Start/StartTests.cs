@@ -224,13 +224,14 @@ namespace GALDELIO.Tests.Start
 
         private static string start(bool withBoard, bool withImport = false, bool withFirstStart = false, bool withViews = false, bool theWizard = false,
             bool isAgain = false, bool withOptions = false, bool theFaultMonitor = false, bool theMessages = false, bool withJobs = false,
-            string theMachineJob = null, bool withMenuJobs = false, bool withViewJobs = false, bool withTransform = false, bool withDefaultTemplate = false)
+            string theMachineJob = null, bool withMenuJobs = false, bool withViewJobs = false, bool withTransform = false, bool withDefaultTemplate = false,
+            bool withUserLevel = false)
         {
             string aBase = AppDomain.CurrentDomain.BaseDirectory;
             // Settings > Options lists a page's properties, and a document made from a template takes the program's version,
             // through the entry assembly, which a domain has once it executed GALDELIO.exe: such a start runs in the
             // program's domain (its own start ended).
-            bool isInProgram = withOptions || withDefaultTemplate;
+            bool isInProgram = withOptions || withDefaultTemplate || withUserLevel;
             AppDomain aDomain = isInProgram ? CoreUI.ProgramDomain.Domain : AppDomain.CreateDomain("start", null, new AppDomainSetup
             {
                 ApplicationBase = aBase,
@@ -252,6 +253,7 @@ namespace GALDELIO.Tests.Start
                 aDomain.SetData("menu jobs", withMenuJobs);
                 aDomain.SetData("view jobs", withViewJobs);
                 aDomain.SetData("transform", withTransform);
+                aDomain.SetData("user level", withUserLevel);
                 aDomain.SetData("template", isInProgram ? (withDefaultTemplate ? "made default" : "clicked") : null);
                 aDomain.DoCallBack(startAsMainDoes);
                 return (string)aDomain.GetData("findings");
@@ -976,6 +978,11 @@ namespace GALDELIO.Tests.Start
                     ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_CREATE"]).DropDownItems["MNU_DRILL_HOLE"].PerformClick();
                     Form aDrillHole = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormCreateDrillHole>().SingleOrDefault(f => f.Visible);
                     if (aDrillHole != null) { aFindings += ", drill hole form"; aDrillHole.Close(); }
+                }
+                else if ((bool)AppDomain.CurrentDomain.GetData("user level"))
+                {
+                    Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single().CancelButton.PerformClick();
+                    aFindings += userLevelChosen(aFrame);
                 }
                 else if (!isWizard)
                 {
