@@ -1,5 +1,6 @@
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using GALDELIO.Core.Utility;
@@ -12,9 +13,10 @@ namespace GALDELIO.Core.UI
     public static class CultureControl
     {
         /// <summary>
-        /// Makes the culture of the language code ("de", "en-US") the UI culture of this thread and
-        /// of the threads started later, and loads its texts from the language files in the
-        /// program's Lang folder; an empty code keeps the present culture and the default texts.
+        /// Makes the culture of the language code ("de", "en-US") or of the language's name as
+        /// Settings > Options keeps it ("Deutsch") the UI culture of this thread and of the threads
+        /// started later, and loads its texts from the language files in the program's Lang
+        /// folder; an empty code keeps the present culture and the default texts.
         /// </summary>
         public static void SetNewCulture(string theLanguageCode)
         {
@@ -24,7 +26,7 @@ namespace GALDELIO.Core.UI
                 TranslationController.InitTranslation(string.Empty);
                 return;
             }
-            CultureInfo aCulture = CultureInfo.GetCultureInfo(theLanguageCode);
+            CultureInfo aCulture = CultureInfo.GetCultures(CultureTypes.AllCultures).FirstOrDefault(c => c.NativeName == theLanguageCode) ?? CultureInfo.GetCultureInfo(theLanguageCode);
             Thread.CurrentThread.CurrentUICulture = aCulture;
             CultureInfo.DefaultThreadCurrentUICulture = aCulture;
             TranslationController.InitTranslation(TranslationController.GetValidLanguage(aCulture.NativeName));

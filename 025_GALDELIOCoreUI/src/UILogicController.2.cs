@@ -37,6 +37,12 @@ namespace GALDELIO.Core.UI
 
             myPrefController = new PreferencesController(mySettingsController);
 
+            // The parameters are registered before the first of them is read: the language the start applies.
+            myPrefController.SetDefaultDocumentParameter(0, 0);
+            myPrefController.SetDefaultDocumentParameter(63, 1);
+
+            registerParameters();
+
             this.initTranslation();
 
             // This clears the update path first, so ApplicationUpdateNecessary is true only when a
@@ -147,11 +153,6 @@ namespace GALDELIO.Core.UI
             mySelectionController.InstallSelectionView((ISelectionView)myMessageViewController);
 
             theOperationTracker.MessageViewController = myMessageViewController;
-
-            myPrefController.SetDefaultDocumentParameter(0, 0);
-            myPrefController.SetDefaultDocumentParameter(63, 1);
-
-            registerParameters();
 
             myAccessController = new GALDELIO.Core.UI.Common.AccessController(myPrefController);
 

@@ -206,6 +206,9 @@ namespace GALDELIO.Core.UI {
             myDocument.SetNumPermanentOperations(undoRedoLevel);
          }
 
+         // the stored units (or the system's) become the user units
+         updateUserUnits();
+
          // View preferences are applied before the tool libraries are reloaded, and availability
          // is updated after them.
          updateViewPreferences();

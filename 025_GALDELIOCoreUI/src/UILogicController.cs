@@ -61,10 +61,11 @@ namespace GALDELIO.Core.UI
             SELECTIONRECTANGLE_COLOR,
             General_UI_International_Startup,
             General_UI_Language_CodeCurrent,
-            General_UI_Language_CodeSystem,
             LAYOUT_UNDO_DESTROYS_TOOLS,
             SHOW_STATUSBAR,
             CURRENT_LAYOUT,
+            // The language the start applies is the one Settings > Options keeps.
+            General_UI_Language_CodeSystem = (int)Common.Parameter.Language,
         }
 
         #region Members
@@ -158,8 +159,8 @@ namespace GALDELIO.Core.UI
             {
                 myPrefController.RegisterParameter((int)aParameter, aParameter.ToString(), aParameter.ToString(), ParameterScope.Global);
             }
-            // The language codes are kept per user, as their callers set them.
-            foreach (Parameter aParameter in new[] { Parameter.General_UI_Language_CodeCurrent, Parameter.General_UI_Language_CodeSystem })
+            // The current language code is kept per user, as its callers set it.
+            foreach (Parameter aParameter in new[] { Parameter.General_UI_Language_CodeCurrent })
             {
                 myPrefController.RegisterParameter((int)aParameter, aParameter.ToString(), aParameter.ToString(), ParameterScope.UserOnly);
             }

@@ -13,14 +13,15 @@ namespace GALDELIO.Core.Utility
                               [System.ComponentModel.Description("IT_INCHES")]        Inches,        
                               [System.ComponentModel.Description("IT_MILS")]          Mils,
                               // Name under which the 2D base layer's forms (029) name millimetres.
-                              [System.ComponentModel.Description("IT_MILLIMETERS")] milli = Millimeters,
-                              // The other names carry their unit's description, since a value's name may come back as any of them.
-                              [System.ComponentModel.Description("IT_METERS")] Meter = Meters, [System.ComponentModel.Description("IT_CENTIMETERS")] Centimeter = Centimeters,
-                              [System.ComponentModel.Description("IT_MILLIMETERS")] Millimeter = Millimeters, [System.ComponentModel.Description("IT_MILLIMETERS")] mm = Millimeters,
-                              [System.ComponentModel.Description("IT_MILS")] Mil = Mils,
+                              [System.ComponentModel.Description("IT_MILLIMETERS"), System.ComponentModel.Browsable(false)] milli = Millimeters,
+                              // The other names carry their unit's description, since a value's name may come back as any of them;
+                              // like milli they are not browsable, so a list of the units (the enum's converter) offers each unit once.
+                              [System.ComponentModel.Description("IT_METERS"), System.ComponentModel.Browsable(false)] Meter = Meters, [System.ComponentModel.Description("IT_CENTIMETERS"), System.ComponentModel.Browsable(false)] Centimeter = Centimeters,
+                              [System.ComponentModel.Description("IT_MILLIMETERS"), System.ComponentModel.Browsable(false)] Millimeter = Millimeters, [System.ComponentModel.Description("IT_MILLIMETERS"), System.ComponentModel.Browsable(false)] mm = Millimeters,
+                              [System.ComponentModel.Description("IT_MILS"), System.ComponentModel.Browsable(false)] Mil = Mils,
                               // The names the 2D base UI layer (029) offers as resolution units.
-                              [System.ComponentModel.Description("IT_INCHES")] GUI_INCHES = Inches,
-                              [System.ComponentModel.Description("IT_MILLIMETERS")] GUI_MM = Millimeters };
+                              [System.ComponentModel.Description("IT_INCHES"), System.ComponentModel.Browsable(false)] GUI_INCHES = Inches,
+                              [System.ComponentModel.Description("IT_MILLIMETERS"), System.ComponentModel.Browsable(false)] GUI_MM = Millimeters };
 
     /// <summary>
     /// Define the unit of Time

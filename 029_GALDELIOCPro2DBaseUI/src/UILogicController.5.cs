@@ -95,6 +95,9 @@ namespace GALDELIO.CPro2DBase.UI
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void updateUserUnits()
         {
+            // the stored units become the user units
+            base.updateUserUnits();
+
             // update machine view
             updateMachView();
 
