@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using GALDELIO.Core.UI.Common;
@@ -21,6 +22,31 @@ namespace GALDELIO.Tests.Start
             Assert.Equal(Machine + "machine setup shown, table height taught, Z jogged down and up, homed and head moved with machine setup open, disconnected, exit", start(false, theMachineJob: "setup"));
         }
 
+        /// <summary>
+        /// The units chosen in Settings > Options (from their list, which names each unit once) are applied at the next start:
+        /// the status bar shows inches, which opening and cancelling Options keeps (the start applied no stored units, which
+        /// only Options' page applied, Cancel or not; the list named a unit under each of its names).
+        /// </summary>
+        [Fact]
+        public void TheUnitsChosenInSettingsOptionsFromTheirListAreAppliedAtTheNextStart()
+        {
+            const string aStart = "initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, customize, new phase dialog whole, open lists boards, help file found, ";
+            Assert.Equal(aStart + "options keep mm, each unit listed once, inches chosen, exit", start(false, withOptions: true, theOptionsChoice: "units"));
+            Assert.Equal(aStart + "options keep in, inches at the start, exit", start(false, isAgain: true, withOptions: true, theOptionsChoice: "units"));
+        }
+
+        /// <summary>
+        /// The language chosen in Settings > Options is applied at the next start (the start read it under a name nothing
+        /// wrote, and before the names were registered): the toolbar shows the language file's text.
+        /// </summary>
+        [Fact]
+        public void TheLanguageChosenInSettingsOptionsIsAppliedAtTheNextStart()
+        {
+            const string aStart = "initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, customize, new phase dialog whole, open lists boards, help file found, options keep mm, ";
+            Assert.Equal(aStart + "Deutsch chosen, exit", start(false, withOptions: true, theOptionsChoice: "language"));
+            Assert.Equal(aStart + "Deutsch at the start, exit", start(false, isAgain: true, withOptions: true, theOptionsChoice: "language"));
+        }
+
         /// <summary>Machine > Service machining > Machine setup, as the user clicks them; the dialogs are closed again.</summary>
         private static string machineSetup(Form theFrame)
         {
@@ -35,8 +61,9 @@ namespace GALDELIO.Tests.Start
         }
 
         /// <summary>
-        /// Settings > Options opened and cancelled: the units the status bar shows stay millimetres, which the general page
-        /// shows too (its own units began as metres, which opening the dialog applied and Cancel kept).
+        /// Settings > Options opened and cancelled: the units the status bar shows stay those of the start (millimetres, or
+        /// the units chosen before a restart), which the general page shows too (its own units began as metres, which opening
+        /// the dialog applied and Cancel kept; the start applied no stored units, which opening the dialog did).
         /// </summary>
         private static string optionsKeepTheUnit(Form theFrame)
         {
@@ -48,7 +75,46 @@ namespace GALDELIO.Tests.Start
             anUnits.Add(GALDELIO.Core.Utility.UnitSystem.UserUnits.LengthUnit);
             ((Button)anOptions.Controls.Find("myCancelBtn", true)[0]).PerformClick();
             anUnits.Add(GALDELIO.Core.Utility.UnitSystem.UserUnits.LengthUnit);
-            return anUnits.All(u => u == GALDELIO.Core.Utility.LengthUnits.Millimeters) ? ", options keep mm" : ", options units " + string.Join("/", anUnits);
+            return anUnits.Distinct().Count() == 1 ? ", options keep " + GALDELIO.Core.Utility.UnitSystem.GetUnitNotation(anUnits[0]) : ", options units " + string.Join("/", anUnits);
+        }
+
+        /// <summary>
+        /// Settings > Options' general page, on a first start: the units (each listed once in their row's list) or the language
+        /// (Deutsch, of the tests' Lang file) chosen from their row's list, and OK. On the start again: what the start applied of
+        /// them, the status bar in inches or the toolbar's Open in Deutsch.
+        /// </summary>
+        private static string optionsChosen(Form theFrame, string theChoice)
+        {
+            if ((bool)AppDomain.CurrentDomain.GetData("again"))
+            {
+                var anItems = controls(theFrame).OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).Select(i => i.Text).ToList();
+                if (theChoice == "units")
+                    return GALDELIO.Core.Utility.UnitSystem.UserUnits.LengthUnit == GALDELIO.Core.Utility.LengthUnits.Inches && anItems.Any(t => t != null && t.EndsWith(" in")) ? ", inches at the start" : ", start in " + GALDELIO.Core.Utility.UnitSystem.UserUnits.LengthUnit;
+                return anItems.Contains("Öffnen") ? ", Deutsch at the start" : ", start untranslated";
+            }
+            ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_SETTINGS"]).DropDownItems["MNU_OPTIONS"].PerformClick();
+            FormSettings anOptions = Application.OpenForms.OfType<FormSettings>().First(f => f.Visible);
+            anOptions.SettingsPanel.Tree.SelectedNode = anOptions.SettingsPanel.Tree.Nodes[0];
+            var aGrid = (PropertyGrid)anOptions.Controls.Find("PropertiesGrid", true)[0];
+            GridItem aRoot = aGrid.SelectedGridItem;
+            while (aRoot.Parent != null) aRoot = aRoot.Parent;
+            Func<GridItem, IEnumerable<GridItem>> aRows = null;
+            aRows = theItem => new[] { theItem }.Concat(theItem.GridItems.Cast<GridItem>().SelectMany(i => aRows(i)));
+            GridItem aRow = aRows(aRoot).First(i => i.PropertyDescriptor != null && i.PropertyDescriptor.Name == (theChoice == "units" ? "Units" : "Language"));
+            // the entries of the row's list, as it shows them
+            var aConverter = aRow.PropertyDescriptor.Converter;
+            var aList = aConverter.GetStandardValues((ITypeDescriptorContext)aRow).Cast<object>().ToList();
+            string aFindings = "";
+            if (theChoice == "units")
+                aFindings += aList.Distinct().Count() == aList.Count ? ", each unit listed once" : ", units listed " + string.Join("/", aList.Select(v => aConverter.ConvertToString(v)));
+            object aChosen = aList.FirstOrDefault(v => aConverter.ConvertToString(v) == (theChoice == "units" ? aConverter.ConvertToString(GALDELIO.Core.Utility.LengthUnits.Inches) : "Deutsch"));
+            if (aChosen != null)
+            {
+                aRow.PropertyDescriptor.SetValue(aGrid.SelectedObject, aChosen);
+                aFindings += theChoice == "units" ? ", inches chosen" : ", Deutsch chosen";
+            }
+            ((Button)anOptions.Controls.Find("myOkBtn", true)[0]).PerformClick();
+            return aFindings;
         }
 
         /// <summary>

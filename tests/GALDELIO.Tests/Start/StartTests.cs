@@ -224,7 +224,7 @@ namespace GALDELIO.Tests.Start
 
         private static string start(bool withBoard, bool withImport = false, bool withFirstStart = false, bool withViews = false, bool theWizard = false,
             bool isAgain = false, bool withOptions = false, bool theFaultMonitor = false, bool theMessages = false, bool withJobs = false,
-            string theMachineJob = null, bool withMenuJobs = false, bool withViewJobs = false, bool withTransform = false, bool withDefaultTemplate = false)
+            string theMachineJob = null, bool withMenuJobs = false, bool withViewJobs = false, bool withTransform = false, bool withDefaultTemplate = false, string theOptionsChoice = null)
         {
             string aBase = AppDomain.CurrentDomain.BaseDirectory;
             // Settings > Options lists a page's properties, and a document made from a template takes the program's version,
@@ -252,6 +252,7 @@ namespace GALDELIO.Tests.Start
                 aDomain.SetData("menu jobs", withMenuJobs);
                 aDomain.SetData("view jobs", withViewJobs);
                 aDomain.SetData("transform", withTransform);
+                aDomain.SetData("options choice", theOptionsChoice);
                 aDomain.SetData("template", isInProgram ? (withDefaultTemplate ? "made default" : "clicked") : null);
                 aDomain.DoCallBack(startAsMainDoes);
                 return (string)aDomain.GetData("findings");
@@ -997,7 +998,10 @@ namespace GALDELIO.Tests.Start
                     ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_HELP"]).DropDownItems["MNU_HELP_TOPICS"].PerformClick();
                     if (aMessages.Count == 1 && !aMessages[0].Contains("HelpFilesAreInvalid")) aFindings += ", help file found";
                     // Settings > Options shows the undo levels kept in the settings and, answered with OK, keeps 20
-                    if ((bool)AppDomain.CurrentDomain.GetData("options"))
+                    // or, where the test chooses units or a language there, what it chose or what the start applied of it
+                    if (AppDomain.CurrentDomain.GetData("options choice") != null)
+                        aFindings += optionsKeepTheUnit(aFrame) + optionsChosen(aFrame, (string)AppDomain.CurrentDomain.GetData("options choice"));
+                    else if ((bool)AppDomain.CurrentDomain.GetData("options"))
                     {
                         aFindings += optionsKeepTheUnit(aFrame);
                         ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_SETTINGS"]).DropDownItems["MNU_OPTIONS"].PerformClick();
