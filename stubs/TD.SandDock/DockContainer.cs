@@ -167,16 +167,21 @@ namespace TD.SandDock
             myIsSelecting = true;
             try
             {
-                bool isShown = myTabs.SelectedTab == theControl.Page;
+                TabPage aShown = myTabs.SelectedTab;
+                bool isShown = aShown == theControl.Page;
                 myTabs.TabPages.Remove(theControl.Page);
                 // Mono keeps the selected index when the tab shown is taken out before the last: the next tab then counts
                 // as selected while its page stays hidden; selecting none and then that one shows it
-                TabPage aNext = myTabs.SelectedTab;
-                if (isShown && aNext != null)
+                TabPage aNext = isShown ? myTabs.SelectedTab : null;
+                if (aNext != null)
                 {
                     myTabs.SelectedIndex = -1;
                     myTabs.SelectedTab = aNext;
                 }
+                // when a tab before the one shown is taken out, an index Mono kept can point past the last tab (painting
+                // the tabs then fails): the one shown is selected again
+                else if (!isShown && aShown != null && myTabs.SelectedIndex != myTabs.TabPages.IndexOf(aShown))
+                    myTabs.SelectedTab = aShown;
             }
             finally { myIsSelecting = false; }
         }

@@ -135,8 +135,9 @@ namespace GALDELIO.Tests.PritalioUI
                 theForm.BtnCancel.PerformClick();
             }));
             aMachine.Connection.DisconnectDevice();
-            // the shipped catalog holds no 0.4 mm drill for the sensor check, so the check page goes no further
-            Assert.Equal(new[] { ChapterID.LSCDescription, ChapterID.LSCCheck }, aVisited.ToArray());
+            // the check takes the shipped catalog's 0.4 mm drill; on this machine one of its checks (tool, cover, warm-up)
+            // fails and it goes on to its failure page
+            Assert.Equal(new[] { ChapterID.LSCDescription, ChapterID.LSCFinishedFail }, aVisited.ToArray());
             Assert.True(isMarked);
         }
 

@@ -14,12 +14,14 @@ namespace GALDELIO.Tests.Start
         /// On the connected virtual machine, CAM > Wizards > Equipment configuration walked with Next to its end: its optional
         /// devices offer the camera ticked (the wizard took the virtual machine for no machine, left its camera disabled and
         /// unticked and stored it as not mounted), and once the machine is connected again (Machine > Connect: Disconnect,
-        /// then Connect), Machine > Camera's entries are enabled.
+        /// then Connect), Machine > Camera's entries are enabled. The spiral drill 1.0 mm clicked among its tools is saved in
+        /// the library with the laser tools its end adds, each with its instance (the catalogue lacked the lasers: the saved
+        /// library lost its standard tools and the instances file was emptied).
         /// </summary>
         [Fact]
         public void MachineCameraIsEnabledAfterTheEquipmentConfigurationWizardSaidACameraIsMounted()
         {
-            Assert.Equal(Machine + "camera offered, wizard finished, camera entries enabled, disconnected, exit", start(false, theMachineJob: "camera wizard"));
+            Assert.Equal(Machine + "camera offered, wizard finished, chosen and laser tools saved, camera entries enabled, disconnected, exit", start(false, theMachineJob: "camera wizard"));
         }
 
         private static string cameraMountedByWizard(Func<string, ToolStripMenuItem> theEntry, Timer theAnswer)
@@ -42,6 +44,11 @@ namespace GALDELIO.Tests.Start
                 int aCamera = aWizard.TheSections.Cast<SectionDescriptor>().Single(d => d.section == SectionID.Camera).Id;
                 var aButton = controls(aWizard).OfType<GALDELIO.Core.UI.Common.CoreResources.Controls.ControlCheckBox>().FirstOrDefault(b => b.ButtonHandle == aCamera && b.Visible);
                 if (aButton != null && aButton.Enabled && aButton.Checked && !aFindings.Contains("camera offered")) aFindings += ", camera offered";
+                // among the tools, the spiral drill 1.0 mm is clicked
+                int aDrill = aWizard.TheSections.Cast<SectionDescriptor>().Single(d => d.section == SectionID.SpiralDrill_10).Id;
+                var aDrillButton = controls(aWizard).OfType<GALDELIO.Core.UI.Common.CoreResources.Controls.ControlCheckBox>().FirstOrDefault(b => b.ButtonHandle == aDrill && b.Visible);
+                if (aDrillButton != null && !aDrillButton.Checked)
+                    typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(aDrillButton, new object[] { EventArgs.Empty });
                 aWizard.BeginInvoke((Action)aWizard.BtnNext.PerformClick);
             };
             aUser.Start();
@@ -49,6 +56,13 @@ namespace GALDELIO.Tests.Start
             aUser.Dispose();
             // its end stored the machine chosen (the virtual one, connected)
             if (OperationECWizard.MachineSelected == GALDELIO.Pritalio.Machines.PritalioTypes.VIRTUAL) aFindings += ", wizard finished";
+            // the library and the instances the next start reads hold the chosen drill and the lasers
+            string aLibrary = File.ReadAllText(Path.Combine(Application.UserAppDataPath, "ToolLibrary.dsrc"));
+            string anInstances = File.ReadAllText(Path.Combine(SettingsConfiguration.GetUserProfilePath(), "ToolInstances.xml"));
+            var aLasers = GALDELIO.Core.ToolLibrary.StandardToolIDs.PritalioLaserTools.Concat(GALDELIO.Core.ToolLibrary.StandardToolIDs.ProtoWeldLaserTools)
+                .Select(GALDELIO.Core.ToolLibrary.StandardToolIDs.ToolToClassID).ToList();
+            if (aLibrary.Contains("\"StandardTool_SpiralDrill_38mm_1mm_DisplayName\"") && aLasers.All(c => aLibrary.Contains("\"" + c + "\"") && anInstances.Contains("\"" + c + "\"")))
+                aFindings += ", chosen and laser tools saved";
             theAnswer.Start();
             theEntry("MNU_CONNECT").PerformClick();
             Form aConnection = Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single(f => f.Visible);

@@ -40,6 +40,24 @@ namespace GALDELIO.Tests.Start
         }
 
         /// <summary>
+        /// The positioning view's XY up button held for two seconds as a user holds it (pressed, then released): one step
+        /// (the view's push buttons repeated their click every 800 ms, faster and faster, while pressed).
+        /// </summary>
+        private static string heldButtonStepsOnce(Func<string, Control> theControl, Func<Point4D> thePosition)
+        {
+            Control aButton = theControl("myXYUpBtn");
+            var aStart = thePosition();
+            // the left button's press and release at the button's centre, as the window system hands them to it
+            Action<int> aMouse = theMessage => typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(aButton, new object[] { Message.Create(aButton.Handle, theMessage, (IntPtr)(theMessage == 0x201 ? 1 : 0), (IntPtr)((aButton.Height / 2 << 16) | aButton.Width / 2)) });
+            aMouse(0x201);
+            waitUntil(() => false, 2);
+            aMouse(0x202);
+            var anEnd = thePosition();
+            return Math.Abs(anEnd.X - aStart.X) + Math.Abs(anEnd.Y - aStart.Y) == 10 ? ", held button stepped once" : "";
+        }
+
+        /// <summary>
         /// A job on the table taught in Machine setup (teachTableHeight, its dialogs then closed); the machine's settings are
         /// restored afterwards.
         /// </summary>

@@ -151,6 +151,26 @@ namespace GALDELIO.Tests.Start
         }
 
         /// <summary>
+        /// View > Show views closes the positioning view, whose tab lies before the layer view's shown in their group: the
+        /// layer view stays in front and the group's tabs are drawn (Mono could keep the group's selected index, past its last
+        /// tab, and drawing the tabs ended the program); View > Layouts > Standard brings the positioning view back.
+        /// </summary>
+        private static string shownViewKeptInFront(Form theFrame, Func<string, ToolStripMenuItem> theEntry)
+        {
+            Control aLayers = ((GALDELIO.Pritalio.UI.FormMainFrame)theFrame).GetView(ViewType.Layer);
+            var aPage = (TabPage)aLayers.Parent;
+            var aGroup = (TabControl)aPage.Parent;
+            bool isBehind = aGroup.SelectedTab == aPage && aGroup.TabPages.IndexOf(aPage) > 0 && aGroup.TabPages[0].Controls.Contains((Control)((GALDELIO.Pritalio.UI.FormMainFrame)theFrame).PositioningViewFrame);
+            theEntry("ToolStripMenuItemViewPositioning").PerformClick();
+            Application.DoEvents();
+            bool isKept = aGroup.TabPages.Count > 0 && aGroup.SelectedIndex == aGroup.TabPages.IndexOf(aPage) && aLayers.Visible;
+            using (var aPicture = new System.Drawing.Bitmap(aGroup.Width, aGroup.Height))
+                aGroup.DrawToBitmap(aPicture, new System.Drawing.Rectangle(0, 0, aGroup.Width, aGroup.Height));
+            theEntry("MNU_LAYOUT_STANDARD").PerformClick();
+            return isBehind && isKept ? ", shown view kept in front" : "";
+        }
+
+        /// <summary>
         /// A view closed in front of its dock group (from View > Show views) leaves another of the group's views seen there
         /// (the group stayed blank).
         /// </summary>

@@ -104,7 +104,7 @@ namespace GALDELIO.Tests.Start
         [Fact]
         public void The2DViewIsSeenAtTheStartEditSwitchesASelectionFiltersKindAndTheLayerViewShownFromTheViewMenuAddsLayersWhereChosenAndRestoresASavedLayout()
         {
-            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, 2D view seen, selection filter, layer view, another view of its group seen, new layer question, layer view in front, new layer after the chosen one, custom layout, exit",
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, 2D view seen, shown view kept in front, selection filter, layer view, another view of its group seen, new layer question, layer view in front, new layer after the chosen one, custom layout, exit",
                 start(false, false, false, true));
         }
 
@@ -135,13 +135,14 @@ namespace GALDELIO.Tests.Start
 
         /// <summary>
         /// With a tool in the clamp, the positioning view jogs the connected machine by the typed step (the jog's
-        /// "leave Z where it is" was refused as a move out of range), sends it to the pause position and switches the vacuum on;
+        /// "leave Z where it is" was refused as a move out of range), once for a button held down (StartTests.Machine.cs), sends it
+        /// to the pause position and switches the vacuum on;
         /// its head button keeps the pen up while the spindle stands (StartTests.Pen.cs).
         /// </summary>
         [Fact]
         public void ThePositioningViewJogsTheConnectedMachineSendsItToThePausePositionAndSwitchesTheVacuum()
         {
-            Assert.Equal(Machine + "jogged, pause, vacuum, jogged X Y Z, home shown, head kept up on the stopped spindle, disconnected, exit", start(false, theMachineJob: "jog"));
+            Assert.Equal(Machine + "jogged, held button stepped once, pause, vacuum, jogged X Y Z, home shown, head kept up on the stopped spindle, disconnected, exit", start(false, theMachineJob: "jog"));
         }
 
         /// <summary>
@@ -610,6 +611,7 @@ namespace GALDELIO.Tests.Start
                         ((Button)aControl("myXYUpBtn")).PerformClick();
                         var aJogged = aPosition();
                         if (Math.Abs(aJogged.X - aStart.X) + Math.Abs(aJogged.Y - aStart.Y) == 10) aFindings += ", jogged";
+                        aFindings += heldButtonStepsOnce(aControl, aPosition);
                         var aPause = aMachine.Pritalio.PritalioSettings.Dimensions.PausePosition_mm;
                         ((Button)aControl("myPauseButton")).PerformClick();
                         var aPaused = aPosition();
@@ -792,6 +794,7 @@ namespace GALDELIO.Tests.Start
                     while (!(aCentre is TD.SandDock.DockContainer)) aCentre = aCentre.Parent;
                     if (a2D.Visible && aCentre.Parent.Controls.Cast<Control>().All(c => c == aCentre || !c.Visible || !c.Bounds.IntersectsWith(aCentre.Bounds)))
                         aFindings += ", 2D view seen";
+                    aFindings += shownViewKeptInFront(aFrame, anEntry);
                     // Edit > Selection filters starts the filter operation, whose entries then show every kind on;
                     // Texts switches the texts' kind (0x10) off
                     anEntry("MNU_SELECTION_FILTERS").PerformClick();
