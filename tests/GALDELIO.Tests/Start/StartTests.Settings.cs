@@ -92,29 +92,35 @@ namespace GALDELIO.Tests.Start
                     return GALDELIO.Core.Utility.UnitSystem.UserUnits.LengthUnit == GALDELIO.Core.Utility.LengthUnits.Inches && anItems.Any(t => t != null && t.EndsWith(" in")) ? ", inches at the start" : ", start in " + GALDELIO.Core.Utility.UnitSystem.UserUnits.LengthUnit;
                 return anItems.Contains("Öffnen") ? ", Deutsch at the start" : ", start untranslated";
             }
-            ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_SETTINGS"]).DropDownItems["MNU_OPTIONS"].PerformClick();
-            FormSettings anOptions = Application.OpenForms.OfType<FormSettings>().First(f => f.Visible);
-            anOptions.SettingsPanel.Tree.SelectedNode = anOptions.SettingsPanel.Tree.Nodes[0];
-            var aGrid = (PropertyGrid)anOptions.Controls.Find("PropertiesGrid", true)[0];
-            GridItem aRoot = aGrid.SelectedGridItem;
-            while (aRoot.Parent != null) aRoot = aRoot.Parent;
-            Func<GridItem, IEnumerable<GridItem>> aRows = null;
-            aRows = theItem => new[] { theItem }.Concat(theItem.GridItems.Cast<GridItem>().SelectMany(i => aRows(i)));
-            GridItem aRow = aRows(aRoot).First(i => i.PropertyDescriptor != null && i.PropertyDescriptor.Name == (theChoice == "units" ? "Units" : "Language"));
+            FormSettings anOptions;
+            GridItem aRow = generalRow(theFrame, theChoice == "units" ? "Units" : "Language", out anOptions);
             // the entries of the row's list, as it shows them
             var aConverter = aRow.PropertyDescriptor.Converter;
-            var aList = aConverter.GetStandardValues((ITypeDescriptorContext)aRow).Cast<object>().ToList();
+            var aList = aConverter.GetStandardValues((ITypeDescriptorContext)aRow).Cast<object>().Select(v => aConverter.ConvertToString(v)).ToList();
             string aFindings = "";
             if (theChoice == "units")
-                aFindings += aList.Distinct().Count() == aList.Count ? ", each unit listed once" : ", units listed " + string.Join("/", aList.Select(v => aConverter.ConvertToString(v)));
-            object aChosen = aList.FirstOrDefault(v => aConverter.ConvertToString(v) == (theChoice == "units" ? aConverter.ConvertToString(GALDELIO.Core.Utility.LengthUnits.Inches) : "Deutsch"));
-            if (aChosen != null)
+                aFindings += aList.Distinct().Count() == aList.Count ? ", each unit listed once" : ", units listed " + string.Join("/", aList);
+            string aChosen = theChoice == "units" ? aConverter.ConvertToString(GALDELIO.Core.Utility.LengthUnits.Inches) : "Deutsch";
+            if (aList.Contains(aChosen))
             {
-                aRow.PropertyDescriptor.SetValue(aGrid.SelectedObject, aChosen);
+                typeInRow((PropertyGrid)anOptions.Controls.Find("PropertiesGrid", true)[0], aRow, aChosen);
                 aFindings += theChoice == "units" ? ", inches chosen" : ", Deutsch chosen";
             }
             ((Button)anOptions.Controls.Find("myOkBtn", true)[0]).PerformClick();
             return aFindings;
+        }
+
+        /// <summary>Settings > Options opened on its general page, the page shown first: the row of the general settings' property of that name.</summary>
+        private static GridItem generalRow(Form theFrame, string theName, out FormSettings theOptions)
+        {
+            ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_SETTINGS"]).DropDownItems["MNU_OPTIONS"].PerformClick();
+            theOptions = Application.OpenForms.OfType<FormSettings>().First(f => f.Visible);
+            theOptions.SettingsPanel.Tree.SelectedNode = theOptions.SettingsPanel.Tree.Nodes[0];
+            GridItem aRoot = ((PropertyGrid)theOptions.Controls.Find("PropertiesGrid", true)[0]).SelectedGridItem;
+            while (aRoot.Parent != null) aRoot = aRoot.Parent;
+            Func<GridItem, IEnumerable<GridItem>> aRows = null;
+            aRows = theItem => new[] { theItem }.Concat(theItem.GridItems.Cast<GridItem>().SelectMany(i => aRows(i)));
+            return aRows(aRoot).First(i => i.PropertyDescriptor != null && i.PropertyDescriptor.Name == theName);
         }
 
         /// <summary>

@@ -25,13 +25,9 @@ namespace GALDELIO.Tests.Start
         /// <summary>Settings > Options, its general page's units chosen, OK.</summary>
         private static void chooseUnits(Form theFrame, LengthUnits theUnits)
         {
-            ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_SETTINGS"]).DropDownItems["MNU_OPTIONS"].PerformClick();
-            FormSettings anOptions = Application.OpenForms.OfType<FormSettings>().First(f => f.Visible);
-            var aGrid = (PropertyGrid)anOptions.Controls.Find("PropertiesGrid", true)[0];
-            Func<TreeNodeCollection, IEnumerable<TreeNode>> aNodes = null;
-            aNodes = theNodes => theNodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(aNodes(n.Nodes)));
-            aNodes(anOptions.SettingsPanel.Tree.Nodes).Select(n => { anOptions.SettingsPanel.Tree.SelectedNode = n; return aGrid.SelectedObject; })
-                .OfType<GALDELIO.Core.UI.SettingsGeneral>().First().Units = theUnits;
+            FormSettings anOptions;
+            GridItem aRow = generalRow(theFrame, "Units", out anOptions);
+            typeInRow((PropertyGrid)anOptions.Controls.Find("PropertiesGrid", true)[0], aRow, aRow.PropertyDescriptor.Converter.ConvertToString(theUnits));
             ((Button)anOptions.Controls.Find("myOkBtn", true)[0]).PerformClick();
         }
 

@@ -21,23 +21,18 @@ namespace GALDELIO.Tests.Start
                 start(false, withUserLevel: true));
         }
 
-        /// <summary>Settings > Options, the general page's user level row given the first entry of its list, OK; Options again, Cancel.</summary>
+        /// <summary>Settings > Options, the general page's user level row its list's first entry typed, OK; Options again, Cancel.</summary>
         private static string userLevelChosen(Form theFrame)
         {
             var anOptionsEntry = ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_SETTINGS"]).DropDownItems["MNU_OPTIONS"];
-            anOptionsEntry.PerformClick();
-            FormSettings anOptions = Application.OpenForms.OfType<FormSettings>().First(f => f.Visible);
-            anOptions.SettingsPanel.Tree.SelectedNode = anOptions.SettingsPanel.Tree.Nodes[0];
+            FormSettings anOptions;
+            GridItem aRow = generalRow(theFrame, "UserLevel", out anOptions);
             var aGrid = (PropertyGrid)anOptions.Controls.Find("PropertiesGrid", true)[0];
-            GridItem aRoot = aGrid.SelectedGridItem;
-            while (aRoot.Parent != null) aRoot = aRoot.Parent;
-            System.Func<GridItem, IEnumerable<GridItem>> anItems = null;
-            anItems = theItem => new[] { theItem }.Concat(theItem.GridItems.Cast<GridItem>().SelectMany(i => anItems(i)));
-            GridItem aRow = anItems(aRoot).Single(i => i.PropertyDescriptor != null && i.PropertyDescriptor.Name == "UserLevel");
-            object aFirst = aRow.PropertyDescriptor.Converter.GetStandardValues((ITypeDescriptorContext)aRow).Cast<object>().First();
-            aRow.PropertyDescriptor.SetValue(aGrid.SelectedObject, aFirst);
-            object aChosen = aRow.PropertyDescriptor.GetValue(aGrid.SelectedObject);
-            string aFindings = aChosen.Equals(aFirst) ? ", level chosen" : ", level " + aChosen;
+            var aConverter = aRow.PropertyDescriptor.Converter;
+            string aFirst = aConverter.ConvertToString(aConverter.GetStandardValues((ITypeDescriptorContext)aRow).Cast<object>().First());
+            typeInRow(aGrid, aRow, aFirst);
+            string aChosen = aConverter.ConvertToString(aRow.PropertyDescriptor.GetValue(aGrid.SelectedObject));
+            string aFindings = aChosen == aFirst ? ", level chosen" : ", level " + aChosen;
             ((Button)anOptions.Controls.Find("myOkBtn", true)[0]).PerformClick();
             anOptionsEntry.PerformClick();
             anOptions = Application.OpenForms.OfType<FormSettings>().FirstOrDefault(f => f.Visible);
