@@ -179,12 +179,16 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 Pritalio.Camera.FocusController.fireAllowUserMovements(true);
 
-                // Polls the dialog result on its UI thread until the user closes the dialog. This
-                // blocks the calling thread, which is why it must not be the UI thread.
+                // Polls the dialog result on its UI thread until the user closes the dialog.
+                // StartStep runs the step on that thread, so the wait lets the dialog's messages
+                // through (Accept position ends it) and reads the result there, also once the
+                // closed dialog is disposed.
                 DialogResult lDialogResult = DialogResult.None;
                 while (lDialogResult == DialogResult.None)
                 {
-                    m_Dialog.Invoke(new Action(() => lDialogResult = m_Dialog.DialogResult));
+                    GALDELIO.Core.Utility.UI.ThreadSafeAccess.InvokeIfRequired(m_Dialog, () => lDialogResult = m_Dialog.DialogResult);
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(10);
                 }
             }
 

@@ -54,6 +54,19 @@ namespace GALDELIO.Pritalio.Machines.UI
             ClientSize = new System.Drawing.Size(420, 640);
         }
 
+        /// <summary>
+        /// A close that the controller lets through without a result gives Cancel, as a modal
+        /// dialog's close box does: the step waits for the dialog's result (Accept position's OK).
+        /// </summary>
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            base.OnFormClosing(e);
+            if (!e.Cancel && DialogResult == DialogResult.None)
+            {
+                DialogResult = DialogResult.Cancel;
+            }
+        }
+
         private void addButton(Control thePanel, string theName, Func<EventHandler> theEvent)
         {
             Button button = new Button { Text = theName, AutoSize = true };
