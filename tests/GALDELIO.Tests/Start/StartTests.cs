@@ -734,6 +734,8 @@ namespace GALDELIO.Tests.Start
                         aFindings += cameraReadAsYes(anEntry);
                     else if (aMachineJob == "camera wizard")
                         aFindings += cameraMountedByWizard(anEntry, anAnswer);
+                    else if (aMachineJob == "camera setup")
+                        aFindings += cameraSettingsTaught(aFrame);
                     else if (aMachineJob == "setup")
                         aFindings += machineSetup(aFrame) + tableHeightTaught(aFrame, aMachine, aControl);
                     else if (aMachineJob == "settings")
