@@ -25,6 +25,8 @@ export MONO_DEBUG=no-gdb-backtrace
 for attempt in 1 2 3; do
   status=0
   find "$TMPDIR" "$tests_home" -mindepth 1 -delete
+  # Mono's file dialog begins at the home's Desktop, and a missing one stops it with a box
+  mkdir "$tests_home/Desktop"
   HOME="$tests_home" timeout -s QUIT -k 30 600 xvfb-run -a -n $((100 + RANDOM % 5000)) mono "$out/xunit.console.exe" "$out/GALDELIO.Tests.dll" -noshadow -parallel none -xml tests/results.xml || status=$?
   [ "$status" = 124 ] || [ "$status" = 134 ] || [ "$status" = 137 ] || break
 done
