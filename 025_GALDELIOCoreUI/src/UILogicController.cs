@@ -160,10 +160,8 @@ namespace GALDELIO.Core.UI
                 myPrefController.RegisterParameter((int)aParameter, aParameter.ToString(), aParameter.ToString(), ParameterScope.Global);
             }
             // The current language code is kept per user, as its callers set it.
-            foreach (Parameter aParameter in new[] { Parameter.General_UI_Language_CodeCurrent })
-            {
-                myPrefController.RegisterParameter((int)aParameter, aParameter.ToString(), aParameter.ToString(), ParameterScope.UserOnly);
-            }
+            myPrefController.RegisterParameter((int)Parameter.General_UI_Language_CodeCurrent, Parameter.General_UI_Language_CodeCurrent.ToString(),
+                Parameter.General_UI_Language_CodeCurrent.ToString(), ParameterScope.UserOnly);
         }
         #endregion
         #region Abstract Methods
