@@ -33,10 +33,8 @@ namespace GALDELIO.Tests.Start
                 controls(aDialog).OfType<Button>().Single(b => b.Text == "AcceptPosition").PerformClick();
             };
             aUser.Start();
-            ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_SERVICE_MACHINING"].PerformClick();
-            Form aService = Application.OpenForms.OfType<GALDELIO.Pritalio.Machines.UI.ServiceModeOperations>().Single(f => f.Visible);
-            ((Button)aService.Controls.Find("buttonSetUpMachine", true)[0]).PerformClick();
-            Form aSetUp = Application.OpenForms.OfType<GALDELIO.Pritalio.Machines.UI.SettingUpMachineForm>().Single(f => f.Visible);
+            Form aService;
+            Form aSetUp = machineSetUpShown(theFrame, out aService);
             // the step starts on a worker thread, which tells (a message box) that it is taking action once it has ended
             ((Button)aSetUp.Controls.Find("buttonTeachCameraSettings", true)[0]).PerformClick();
             waitUntil(() => isAccepted && !Application.OpenForms.OfType<GALDELIO.Pritalio.Machines.UI.TeachCameraSettingsDialog>().Any(f => f.Visible), 60);

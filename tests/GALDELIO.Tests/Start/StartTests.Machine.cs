@@ -139,10 +139,7 @@ namespace GALDELIO.Tests.Start
         /// </summary>
         private static bool teachTableHeight(Form theFrame, GALDELIO.Pritalio.Machines.SettingsManagement.Settings theSettings, out Form theService, out Form theSetUp)
         {
-            ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_SERVICE_MACHINING"].PerformClick();
-            theService = Application.OpenForms.OfType<GALDELIO.Pritalio.Machines.UI.ServiceModeOperations>().Single(f => f.Visible);
-            ((Button)theService.Controls.Find("buttonSetUpMachine", true)[0]).PerformClick();
-            theSetUp = Application.OpenForms.OfType<GALDELIO.Pritalio.Machines.UI.SettingUpMachineForm>().Single(f => f.Visible);
+            theSetUp = machineSetUpShown(theFrame, out theService);
             // the step starts on a worker thread, which then tells (a message box) that it is taking action
             ((Button)theSetUp.Controls.Find("buttonTeachTableHeight", true)[0]).PerformClick();
             Func<Form> aTeach = () => Application.OpenForms.OfType<GALDELIO.Pritalio.Machines.UI.TeachTableHeightDialog>().SingleOrDefault(f => f.Visible);

@@ -51,10 +51,8 @@ namespace GALDELIO.Tests.Start
         private static string machineSetup(Form theFrame)
         {
             string aFindings = "";
-            ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_SERVICE_MACHINING"].PerformClick();
-            Form aService = Application.OpenForms.OfType<GALDELIO.Pritalio.Machines.UI.ServiceModeOperations>().Single(f => f.Visible);
-            ((Button)aService.Controls.Find("buttonSetUpMachine", true)[0]).PerformClick();
-            Form aSetUp = Application.OpenForms.OfType<GALDELIO.Pritalio.Machines.UI.SettingUpMachineForm>().SingleOrDefault(f => f.Visible);
+            Form aService;
+            Form aSetUp = machineSetUpShown(theFrame, out aService);
             if (aSetUp != null) { aFindings += ", machine setup shown"; aSetUp.Close(); }
             aService.Close();
             return aFindings;
@@ -68,10 +66,8 @@ namespace GALDELIO.Tests.Start
         private static string optionsKeepTheUnit(Form theFrame)
         {
             var anUnits = new List<GALDELIO.Core.Utility.LengthUnits> { GALDELIO.Core.Utility.UnitSystem.UserUnits.LengthUnit };
-            ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_SETTINGS"]).DropDownItems["MNU_OPTIONS"].PerformClick();
-            FormSettings anOptions = Application.OpenForms.OfType<FormSettings>().First(f => f.Visible);
-            anOptions.SettingsPanel.Tree.SelectedNode = anOptions.SettingsPanel.Tree.Nodes[0];
-            anUnits.Add(((GALDELIO.CPro2DBase.UI.SettingsGeneral)((PropertyGrid)anOptions.Controls.Find("PropertiesGrid", true)[0]).SelectedObject).Units);
+            FormSettings anOptions;
+            anUnits.Add((GALDELIO.Core.Utility.LengthUnits)generalRow(theFrame, "Units", out anOptions).Value);
             anUnits.Add(GALDELIO.Core.Utility.UnitSystem.UserUnits.LengthUnit);
             ((Button)anOptions.Controls.Find("myCancelBtn", true)[0]).PerformClick();
             anUnits.Add(GALDELIO.Core.Utility.UnitSystem.UserUnits.LengthUnit);
@@ -108,6 +104,15 @@ namespace GALDELIO.Tests.Start
             }
             ((Button)anOptions.Controls.Find("myOkBtn", true)[0]).PerformClick();
             return aFindings;
+        }
+
+        /// <summary>Machine > Service machining, its Machine setup clicked: the set-up dialog shown, if any (the service dialog stays open).</summary>
+        private static Form machineSetUpShown(Form theFrame, out Form theService)
+        {
+            ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_SERVICE_MACHINING"].PerformClick();
+            theService = Application.OpenForms.OfType<GALDELIO.Pritalio.Machines.UI.ServiceModeOperations>().Single(f => f.Visible);
+            ((Button)theService.Controls.Find("buttonSetUpMachine", true)[0]).PerformClick();
+            return Application.OpenForms.OfType<GALDELIO.Pritalio.Machines.UI.SettingUpMachineForm>().SingleOrDefault(f => f.Visible);
         }
 
         /// <summary>Settings > Options opened on its general page, the page shown first: the row of the general settings' property of that name.</summary>

@@ -1,5 +1,3 @@
-using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using GALDELIO.Core.UI.Common;
@@ -31,17 +29,23 @@ namespace GALDELIO.Tests.Start
             ((Button)anOptions.Controls.Find("myOkBtn", true)[0]).PerformClick();
         }
 
-        /// <summary>Create > Fiducial in inches: its new-layer entry's form, its centre typed, Apply.</summary>
-        private static unsafe string inchesJob(Form theFrame)
+        /// <summary>Create > Fiducial, its new-layer entry dropped down and clicked: the fixed circle's form it opens.</summary>
+        private static Form fiducialFormOnANewLayer(Form theFrame)
         {
-            chooseUnits(theFrame, LengthUnits.Inches);
             var aCreate = (ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_CREATE"];
             var aFiducial = (ToolStripMenuItem)aCreate.DropDownItems["MNU_FIDUCIAL"];
             aCreate.ShowDropDown();
             aFiducial.ShowDropDown();
             aFiducial.DropDownItems.OfType<ToolStripMenuItem>().Single(i => Equals(i.Tag, -3)).PerformClick();
             aCreate.HideDropDown();
-            var aCircle = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormCreateCircle>().Single(f => f.Visible);
+            return Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormCreateCircle>().Single(f => f.Visible);
+        }
+
+        /// <summary>Create > Fiducial in inches: its new-layer entry's form, its centre typed, Apply.</summary>
+        private static unsafe string inchesJob(Form theFrame)
+        {
+            chooseUnits(theFrame, LengthUnits.Inches);
+            Form aCircle = fiducialFormOnANewLayer(theFrame);
             Control aCentre = aCircle.Controls.Find("myCenterX", true)[0];
             type(aCentre, "5");
             string aFindings = ", diameter shown " + aCircle.Controls.Find("myDiameter", true)[0].Text + ", centre typed " + aCentre.Text;

@@ -376,12 +376,7 @@ namespace GALDELIO.Tests.Start
             // Fiducial drops down the fiducial layers and a new-layer entry, which makes a fiducial layer and opens the
             // fixed circle's form on it, for a circle of the fiducial diameter the settings hold (Settings > Options'
             // default); closing the form ends the fiducial operation too
-            var aFiducial = (ToolStripMenuItem)aCreate.DropDownItems["MNU_FIDUCIAL"];
-            aCreate.ShowDropDown();
-            aFiducial.ShowDropDown();
-            aFiducial.DropDownItems.OfType<ToolStripMenuItem>().Single(i => Equals(i.Tag, -3)).PerformClick();
-            aCreate.HideDropDown();
-            var aCircle = Application.OpenForms.OfType<GALDELIO.CPro2DBase.UI.FormCreateCircle>().Single(f => f.Visible);
+            Form aCircle = fiducialFormOnANewLayer(theFrame);
             bool isCircleWhole = new[] { "myCenterX", "myApplyBtn", "myCloseBtn" }.All(f => reachable(find(aCircle, f)));
             type(find(aCircle, "myCenterX"), "5");
             // the fields show their values with the decimals of their kind (lengths in mm: three)
@@ -1044,16 +1039,10 @@ namespace GALDELIO.Tests.Start
                     else if ((bool)AppDomain.CurrentDomain.GetData("options"))
                     {
                         aFindings += optionsKeepTheUnit(aFrame);
-                        ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_SETTINGS"]).DropDownItems["MNU_OPTIONS"].PerformClick();
-                        FormSettings anOptions = Application.OpenForms.OfType<FormSettings>().First(f => f.Visible);
-                        // the general page is the tree's node whose properties are the general settings
-                        var aGrid = (PropertyGrid)anOptions.Controls.Find("PropertiesGrid", true)[0];
-                        Func<TreeNodeCollection, IEnumerable<TreeNode>> aNodes = null;
-                        aNodes = theNodes => theNodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(aNodes(n.Nodes)));
-                        var aGeneral = aNodes(anOptions.SettingsPanel.Tree.Nodes).Select(n => { anOptions.SettingsPanel.Tree.SelectedNode = n; return aGrid.SelectedObject; })
-                            .OfType<GALDELIO.Core.UI.SettingsGeneral>().First();
-                        aFindings += ", options show " + aGeneral.UndoRedoLevel + " undo levels";
-                        aGeneral.UndoRedoLevel = 20;
+                        FormSettings anOptions;
+                        GridItem aRow = generalRow(aFrame, "UndoRedoLevel", out anOptions);
+                        aFindings += ", options show " + aRow.Value + " undo levels";
+                        typeInRow((PropertyGrid)anOptions.Controls.Find("PropertiesGrid", true)[0], aRow, "20");
                         ((Button)anOptions.Controls.Find("myOkBtn", true)[0]).PerformClick();
                     }
                     // File > New offers the opened board first among the recent projects of its template dialog, each once
