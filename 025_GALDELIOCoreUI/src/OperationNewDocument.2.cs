@@ -253,6 +253,9 @@ namespace GALDELIO.Core.UI
             {
                 UILogicController.OperationStack.CurrentOperation.Abort();
                 UILogicController.OperationStack.StartOperation((int)OperationID.Load, aCallingFile);
+                // A board that could not be opened leaves no document: it is made as on a start without a file.
+                if (UILogicController.Document == null)
+                    UILogicController.OperationStack.StartOperation(ID, param);
                 return;
             }
 

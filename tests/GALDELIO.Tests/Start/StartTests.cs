@@ -40,6 +40,13 @@ namespace GALDELIO.Tests.Start
         }
 
         [Fact]
+        public void AFirstStartWithABoardOnTheCommandLineThatDoesNotExistTellsSoAndThenOffersTheTemplateDialogWhoseAnswerMakesTheDocument()
+        {
+            Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, board not found told, connection dialog, menu, customize, new phase dialog whole, open lists boards, help file found, exit",
+                start(false, withMissingBoard: true));
+        }
+
+        [Fact]
         public void TheImportOfTheFileMenuBringsAGerberFileIntoTheDocumentAsOneUndoableStep()
         {
             Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, template dialog whole, connection dialog, menu, gerber imported, exit",
@@ -236,7 +243,7 @@ namespace GALDELIO.Tests.Start
         private static string start(bool withBoard, bool withImport = false, bool withFirstStart = false, bool withViews = false, bool theWizard = false,
             bool isAgain = false, bool withOptions = false, bool theFaultMonitor = false, bool theMessages = false, bool withJobs = false,
             string theMachineJob = null, bool withMenuJobs = false, bool withViewJobs = false, bool withTransform = false, bool withDefaultTemplate = false,
-            bool withInches = false, bool withUserLevel = false, string theOptionsChoice = null)
+            bool withInches = false, bool withUserLevel = false, string theOptionsChoice = null, bool withMissingBoard = false)
         {
             string aBase = AppDomain.CurrentDomain.BaseDirectory;
             // Settings > Options lists a page's properties, and a document made from a template takes the program's version,
@@ -251,6 +258,7 @@ namespace GALDELIO.Tests.Start
             try
             {
                 aDomain.SetData("board", withBoard);
+                aDomain.SetData("missing board", withMissingBoard);
                 aDomain.SetData("import", withImport);
                 aDomain.SetData("first start", withFirstStart);
                 aDomain.SetData("views", withViews);
@@ -520,7 +528,9 @@ namespace GALDELIO.Tests.Start
 
             OperationTracker aTracker = new OperationTracker();
             var aController = GALDELIO.Tests.PritalioUI.PritalioApp.NewController();
-            aController.SetCallingParameter(aBoard == null ? new[] { "GALDELIO.exe" } : new[] { "GALDELIO.exe", aBoard });
+            // the board named on the command line, or one that does not exist
+            string aCalled = aBoard ?? ((bool)AppDomain.CurrentDomain.GetData("missing board") ? Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".cbf") : null);
+            aController.SetCallingParameter(aCalled == null ? new[] { "GALDELIO.exe" } : new[] { "GALDELIO.exe", aCalled });
             // the status server listens on a free port (other runs on this machine may hold 4710)
             TcpListener aProbe = new TcpListener(IPAddress.Loopback, 0);
             aProbe.Start();
@@ -543,6 +553,7 @@ namespace GALDELIO.Tests.Start
                 IDocument aDocument = GALDELIO.Core.UI.UILogicController.Document;
                 if (aDocument != null) aFindings += ", document";
                 if (isTemplateWhole) aFindings += ", template dialog whole";
+                if (aBoard != aCalled && aMessages.Any(m => m.Contains("MSG_FILE_NOT_FOUND"))) aFindings += ", board not found told";
                 if (isWizard) aFindings += ", process planning wizard";
                 // the board's load went through (it took the place of the template dialog) and holds the board's group
                 if (aBoard != null && aDocument.FileName == aBoard && aDocument.GetObjects(ObjectType.GroupObject).Any(g => aDocument.GetObjectName(g) == "Board")
