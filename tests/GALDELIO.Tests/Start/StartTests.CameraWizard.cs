@@ -14,9 +14,10 @@ namespace GALDELIO.Tests.Start
         /// On the connected virtual machine, CAM > Wizards > Equipment configuration walked with Next to its end: its optional
         /// devices offer the camera ticked (the wizard took the virtual machine for no machine, left its camera disabled and
         /// unticked and stored it as not mounted), and once the machine is connected again (Machine > Connect: Disconnect,
-        /// then Connect), Machine > Camera's entries are enabled. The spiral drill 1.0 mm clicked among its tools is saved in
-        /// the library with the laser tools its end adds, each with its instance (the catalogue lacked the lasers: the saved
-        /// library lost its standard tools and the instances file was emptied).
+        /// then Connect), Machine > Camera's entries are enabled. Walked once with the spiral drill 1.0 mm unticked among its
+        /// tools and again with it ticked, the drill is saved in the library with the laser tools its end adds, each with its
+        /// instance (the catalogue lacked the lasers: the saved library lost its standard tools and the instances file was
+        /// emptied; the catalogue marked the drill available, so the second end took it for present and left it out).
         /// </summary>
         [Fact]
         public void MachineCameraIsEnabledAfterTheEquipmentConfigurationWizardSaidACameraIsMounted()
@@ -27,6 +28,7 @@ namespace GALDELIO.Tests.Start
         private static string cameraMountedByWizard(Func<string, ToolStripMenuItem> theEntry, Timer theAnswer)
         {
             string aFindings = "";
+            bool isDrillTicked = false;
             theAnswer.Stop();
             // the wizard's Next is pressed once the tick has ended (Mono fires no timer again while its tick waits in a dialog
             // that Next opens)
@@ -44,14 +46,16 @@ namespace GALDELIO.Tests.Start
                 int aCamera = aWizard.TheSections.Cast<SectionDescriptor>().Single(d => d.section == SectionID.Camera).Id;
                 var aButton = controls(aWizard).OfType<GALDELIO.Core.UI.Common.CoreResources.Controls.ControlCheckBox>().FirstOrDefault(b => b.ButtonHandle == aCamera && b.Visible);
                 if (aButton != null && aButton.Enabled && aButton.Checked && !aFindings.Contains("camera offered")) aFindings += ", camera offered";
-                // among the tools, the spiral drill 1.0 mm is clicked
+                // among the tools, the spiral drill 1.0 mm is left unticked in the first walk and clicked to be ticked in the second
                 int aDrill = aWizard.TheSections.Cast<SectionDescriptor>().Single(d => d.section == SectionID.SpiralDrill_10).Id;
                 var aDrillButton = controls(aWizard).OfType<GALDELIO.Core.UI.Common.CoreResources.Controls.ControlCheckBox>().FirstOrDefault(b => b.ButtonHandle == aDrill && b.Visible);
-                if (aDrillButton != null && !aDrillButton.Checked)
+                if (aDrillButton != null && aDrillButton.Checked != isDrillTicked)
                     typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(aDrillButton, new object[] { EventArgs.Empty });
                 aWizard.BeginInvoke((Action)aWizard.BtnNext.PerformClick);
             };
             aUser.Start();
+            theEntry("MNU_EQUIPMENT_CONFIGURATION").PerformClick();
+            isDrillTicked = true;
             theEntry("MNU_EQUIPMENT_CONFIGURATION").PerformClick();
             aUser.Dispose();
             // its end stored the machine chosen (the virtual one, connected)
@@ -61,7 +65,7 @@ namespace GALDELIO.Tests.Start
             string anInstances = File.ReadAllText(Path.Combine(SettingsConfiguration.GetUserProfilePath(), "ToolInstances.xml"));
             var aLasers = GALDELIO.Core.ToolLibrary.StandardToolIDs.PritalioLaserTools.Concat(GALDELIO.Core.ToolLibrary.StandardToolIDs.ProtoWeldLaserTools)
                 .Select(GALDELIO.Core.ToolLibrary.StandardToolIDs.ToolToClassID).ToList();
-            if (aLibrary.Contains("\"StandardTool_SpiralDrill_38mm_1mm_DisplayName\"") && aLasers.All(c => aLibrary.Contains("\"" + c + "\"") && anInstances.Contains("\"" + c + "\"")))
+            if (aLasers.Append("StandardTool_SpiralDrill_38mm_1mm_DisplayName").All(c => aLibrary.Contains("\"" + c + "\"") && anInstances.Contains("\"" + c + "\"")))
                 aFindings += ", chosen and laser tools saved";
             theAnswer.Start();
             theEntry("MNU_CONNECT").PerformClick();
