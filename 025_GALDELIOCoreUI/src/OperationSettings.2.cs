@@ -282,9 +282,12 @@ namespace GALDELIO.Core.UI {
 
         #region Start-up
         /// <summary>Applies the values of every settings page as the dialog's OK does, without showing the dialog
-        /// (its pages read the document, which the start has not made yet); the pages have not read the stored
-        /// preferences, so these are taken back afterwards, as the start does after InitUserPreferences.</summary>
+        /// (its pages read the document, which the start has not made yet); only the general page, which applies the
+        /// language, reads the stored preferences first, so the others' are taken back afterwards, as the start does
+        /// after InitUserPreferences.</summary>
         public void Apply() {
+            foreach (SettingsObjectBase aPage in getSettingsObjects())
+                if (aPage is SettingsGeneral) aPage.ReadSettings(UILogicController.PreferencesController);
             savePreferences(UILogicController.PreferencesController);
             UILogicController.PreferencesController.SynchronizeToPersistentValues();
         }

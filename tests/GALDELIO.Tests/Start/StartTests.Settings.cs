@@ -37,7 +37,8 @@ namespace GALDELIO.Tests.Start
 
         /// <summary>
         /// The language chosen in Settings > Options is applied at the next start (the start read it under a name nothing
-        /// wrote, and before the names were registered): the toolbar shows the language file's text.
+        /// wrote, and before the names were registered; the start's Apply of the options then went back to the system's
+        /// language): the toolbar and, once the start has finished, Options show the language file's texts.
         /// </summary>
         [Fact]
         public void TheLanguageChosenInSettingsOptionsIsAppliedAtTheNextStart()
@@ -77,7 +78,7 @@ namespace GALDELIO.Tests.Start
         /// <summary>
         /// Settings > Options' general page, on a first start: the units (each listed once in their row's list) or the language
         /// (Deutsch, of the tests' Lang file) chosen from their row's list, and OK. On the start again: what the start applied of
-        /// them, the status bar in inches or the toolbar's Open in Deutsch.
+        /// them, the status bar in inches or the toolbar's Open and Options' Language in Deutsch.
         /// </summary>
         private static string optionsChosen(Form theFrame, string theChoice)
         {
@@ -86,7 +87,10 @@ namespace GALDELIO.Tests.Start
                 var anItems = controls(theFrame).OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).Select(i => i.Text).ToList();
                 if (theChoice == "units")
                     return GALDELIO.Core.Utility.UnitSystem.UserUnits.LengthUnit == GALDELIO.Core.Utility.LengthUnits.Inches && anItems.Any(t => t != null && t.EndsWith(" in")) ? ", inches at the start" : ", start in " + GALDELIO.Core.Utility.UnitSystem.UserUnits.LengthUnit;
-                return anItems.Contains("Öffnen") ? ", Deutsch at the start" : ", start untranslated";
+                FormSettings anAgain;
+                string aLabel = generalRow(theFrame, "Language", out anAgain).Label;
+                ((Button)anAgain.Controls.Find("myCancelBtn", true)[0]).PerformClick();
+                return anItems.Contains("Öffnen") && aLabel == "Sprache" ? ", Deutsch at the start" : ", start untranslated";
             }
             FormSettings anOptions;
             GridItem aRow = generalRow(theFrame, theChoice == "units" ? "Units" : "Language", out anOptions);
