@@ -689,6 +689,7 @@ namespace GALDELIO.CPro2DBase.UI
             object parameter = myParameters.GetLastParameter();
             if (parameter == null)
             {
+                myIsManualCenteringMode = false;
                 showOperationView();
                 return;
             }

@@ -211,12 +211,13 @@ namespace GALDELIO.Tests.Start
         /// <summary>
         /// On the connected machine (its camera a head of its own): View > Camera view shows the camera window, Machine >
         /// Camera > Spiral search reports its search, Machine > Alignment stores its parameters and Machine > Camera head
-        /// offset shows the untaught machine's offset (its teaching then waits for the reference tool, and the exit ends it).
+        /// offset shows the untaught machine's offset (its teaching then waits for the reference tool, and the exit ends it);
+        /// Machine > Alignment after that teaching's manual centring shows its parameter dialog again and stores a value.
         /// </summary>
         [Fact]
         public void TheCameraViewSpiralSearchAlignmentAndCameraHeadOffsetEndInTheirResults()
         {
-            Assert.Equal(Machine + "camera view, spiral search result, alignment stored, alignment quality kept, camera head offset shown, camera head offset failed by restarted search, repeat taught by accept position, windows usable, exit", start(false, theMachineJob: "camera"));
+            Assert.Equal(Machine + "camera view, spiral search result, alignment stored, alignment quality kept, camera head offset shown, camera head offset failed by restarted search, repeat taught by accept position, windows usable, alignment quality kept, exit", start(false, theMachineJob: "camera"));
         }
 
         /// <summary>
@@ -748,7 +749,7 @@ namespace GALDELIO.Tests.Start
                         anEntry("MNU_CAMERA_HEAD_OFFSET").PerformClick();
                         Form anOffset = Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormCameraHeadOffset>().SingleOrDefault(f => f.Visible);
                         if (anOffset != null && controls(anOffset).Any(c => c.Name == "myResultLabel" && c.Text.Length > 0)) aFindings += ", camera head offset shown";
-                        if (anOffset != null) aFindings += cameraHeadOffsetTaught(aFrame, anOffset, anAnswer);
+                        if (anOffset != null) aFindings += cameraHeadOffsetTaught(aFrame, anOffset, anAnswer) + alignmentKept(anEntry);
                         // its Close confirms the reference tool, its Start teaches the offset; it stays current until the exit ends it
                     }
                     else if (aMachineJob == "technology after new")
