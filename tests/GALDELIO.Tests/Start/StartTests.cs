@@ -218,7 +218,7 @@ namespace GALDELIO.Tests.Start
         /// <summary>
         /// On the connected machine (its camera a head of its own): View > Camera view shows the camera window, Machine >
         /// Camera > Spiral search reports its search, Machine > Alignment stores its parameters and Machine > Camera head
-        /// offset shows the untaught machine's offset (its teaching then waits for the reference tool, and the exit ends it);
+        /// offset shows the untaught machine's offset (its teaching, taken as a user takes it, reaches its OK step);
         /// Machine > Alignment after that teaching's manual centring shows its parameter dialog again and stores a value.
         /// </summary>
         [Fact]
