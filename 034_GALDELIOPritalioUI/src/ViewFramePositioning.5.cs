@@ -34,7 +34,8 @@ namespace GALDELIO.Pritalio.UI
                 else
                     oPhase = myPhasesBox.Items[i] as PhaseDescriptorObject;
 
-                if (((BaseDescriptorObject)oPhase).ID == thePhaseID)
+                // the special entries (ID -2) are chosen by their technology: 1001 all phases, 1002 the selected elements
+                if (((BaseDescriptorObject)oPhase).ID == thePhaseID || (oPhase.ID == -2 && oPhase.Technology == thePhaseID))
                 {
                     myPhasesBox.SelectedIndex = i;
                     return;

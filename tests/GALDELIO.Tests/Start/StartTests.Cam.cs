@@ -171,8 +171,9 @@ namespace GALDELIO.Tests.Start
 
         /// <summary>
         /// Machine > Process all after the technology job (the machine view's tab never chosen): the positioning view lists
-        /// the contour routing's phase, the user chooses its first entry (all phases) and the preparation ends in its box
-        /// for a job with no machining time (the steps' toolpaths are the kernel's work, which its stand-in leaves out).
+        /// the contour routing's phase, its first entry (all phases) is chosen once the fiducial step rebuilt the list (the
+        /// user chooses none) and the preparation ends in its box for a job with no machining time (the steps' toolpaths
+        /// are the kernel's work, which its stand-in leaves out).
         /// </summary>
         private static string processAllByHand(GALDELIO.Pritalio.UI.FormMainFrame theFrame, List<string> theMessages)
         {
@@ -180,7 +181,7 @@ namespace GALDELIO.Tests.Start
             var aPhases = (ComboBox)typeof(GALDELIO.Pritalio.UI.ViewFramePositioning)
                 .GetField("myPhasesBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(theFrame.PositioningViewFrame);
             if (aPhases.Items.Cast<object>().Any(i => i.ToString() == "ContourRouting")) aFindings += ", phase offered";
-            aPhases.SelectedIndex = 0;
+            if (aPhases.SelectedIndex == 0 && aPhases.Text == aPhases.Items[0].ToString()) aFindings += ", all phases chosen";
             ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_PROCESS_ALL"].PerformClick();
             if (theMessages.Any(m => m.Contains("No robot detected"))
                 && !GALDELIO.Pritalio.UI.UILogicController.InstanceRP.MachineControllerPritalio.IsMachineOperating)

@@ -194,14 +194,14 @@ namespace GALDELIO.Tests.Start
         /// details button; run twice, its contour routing runs use one phase), Create > Drill hole makes the hole's and its
         /// marking's toolpaths of the library's drill and end mill, which the toolpath list shows with the groups,
         /// CAM > Fiducials the fiducial step of the library's drill; the positioning view offers the contour routing's
-        /// phase, and Machine > Process all of all phases ends in the preparation's box for a job with no machining time (the
-        /// kernel's stand-in makes no toolpaths); every other CAM entry shows its window or ends its operation. A custom drill
+        /// phase with all phases chosen, and Machine > Process all ends in the preparation's box for a job with no machining
+        /// time (the kernel's stand-in makes no toolpaths); every other CAM entry shows its window or ends its operation. A custom drill
         /// added in CAM > Tool library has its FR4 task and is chosen in the technology dialog (StartTests.Tools.cs).
         /// </summary>
         [Fact]
         public void CamByHandMakesTheIsolationDrillingAndContourToolpathGroupsOfAnImportedBoardAndEveryOtherCamEntryDoesItsWork()
         {
-            Assert.Equal(Machine + "imported, technologies, insulation panel shown, isolation, drilling, contour, one contour routing phase for two runs, drill hole drilled and marked, toolpath list shows them, fiducial step, phase offered, process all ends with no machining time, following and selected elements end so too, every CAM entry does its work, custom drill with its material, custom drill chosen, disconnected, exit",
+            Assert.Equal(Machine + "imported, technologies, insulation panel shown, isolation, drilling, contour, one contour routing phase for two runs, drill hole drilled and marked, toolpath list shows them, fiducial step, phase offered, all phases chosen, process all ends with no machining time, following and selected elements end so too, every CAM entry does its work, custom drill with its material, custom drill chosen, disconnected, exit",
                 start(false, theMachineJob: "technology"));
         }
 
