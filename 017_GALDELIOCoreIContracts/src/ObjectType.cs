@@ -76,9 +76,11 @@ namespace GALDELIO.Core.IContracts
         Track = GeomObject,
         Path = GeomObject,
         OccObject = BRepObject,
+        // The document's whole structure, under which the load hands the views every object: no kind of object, the
+        // kernel lists all objects for a negative type.
+        MasterStructure = -1,
         // Kinds the UI layer (025) names that had no value.
-        MasterStructure = StopLine + 1,
-        CUSTOM_TRACE,
+        CUSTOM_TRACE = StopLine + 1,
         CONTOUR,
         PATTERN,
         GRAPHICOBJECT,

@@ -32,7 +32,7 @@ namespace GALDELIO.Tests.Start
             start(false, withDefaultTemplate: true);
             Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, customize, new phase dialog whole, open lists boards, help file found, exit",
                 start(false, isAgain: true, withDefaultTemplate: true));
-            const string aBoardStart = "initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, board opened with its group, connection dialog, menu, customize, new phase dialog whole, open lists boards, help file found, board first among recent projects, none twice, layouts listed once, exit";
+            const string aBoardStart = "initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, board opened with its group, its layer listed, connection dialog, menu, customize, new phase dialog whole, open lists boards, help file found, board first among recent projects, none twice, layouts listed once, exit";
             Assert.Equal(aBoardStart, start(true, isAgain: true, withDefaultTemplate: true));
             // a second board comes before the first one (the options applied at the start took back what the load had
             // stored: the first one was listed twice, the second not at all)
@@ -447,12 +447,13 @@ namespace GALDELIO.Tests.Start
             foreach (string anInstallFolder in new[] { "ExampleData", "Templates" })
                 Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, anInstallFolder));
             Environment.SetEnvironmentVariable("DBG", "1");
-            // A board saved by the document's own save, named on the command line.
+            // A board with a layer, saved by the document's own save, named on the command line.
             string aBoard = null;
             if ((bool)AppDomain.CurrentDomain.GetData("board"))
                 using (var aSource = new GALDELIO.Core.OCC.Common.OccDocument())
                 {
                     aSource.AddRootObjectType("Board", true);
+                    new GALDELIO.Core.OCC.Common.LayerModel(aSource).CreateNewLayer("Fiducial");
                     aSource.FileName = aBoard = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".cbf");
                     aSource.Save();
                 }
@@ -560,6 +561,10 @@ namespace GALDELIO.Tests.Start
                 if (aBoard != null && aDocument.FileName == aBoard && aDocument.GetObjects(ObjectType.GroupObject).Any(g => aDocument.GetObjectName(g) == "Board")
                     && GALDELIO.Core.UI.UILogicController.OperationStack.GetOperation((int)GALDELIO.Core.UI.OperationID.Load).ExecutionStatus == ExecutionStatus.COMMITTED)
                     aFindings += ", board opened with its group";
+                // the layer view lists the board's layer
+                if (aBoard != null && ((GALDELIO.Core.UI.ViewFrameLayer)aFrame.GetView(ViewType.Layer)).LayerView.Rows.Cast<DataGridViewRow>()
+                    .Any(r => (string)r.Cells[(int)GALDELIO.Core.UI.LayerViewColumns.cLayerName].Value == "Fiducial (0)"))
+                    aFindings += ", its layer listed";
                 // once shown, the frame starts the automatic connection, whose dialog lists the machines
                 if (Application.OpenForms.Cast<Form>().Any(f => f is GALDELIO.Pritalio.UI.FormConnection)) aFindings += ", connection dialog";
                 // every entry of the main window's menu that opens no submenu is tied to an operation
