@@ -47,7 +47,8 @@ namespace GALDELIO.Core.UI
         {
             OK = 0,
             Cancel = 1,
-            WizardRequested = 2
+            WizardRequested = 2,
+            CloseApplication = 3
         };
 
         /// <summary>
@@ -276,6 +277,13 @@ namespace GALDELIO.Core.UI
                         Abort();
                         return;
                     }
+                    // the forced dialog's Close application ends the program
+                    if (result == TemplateDialogResult.CloseApplication)
+                    {
+                        Abort();
+                        UILogicController.OperationStack.StartOperation((int)OperationID.ApplicationExit);
+                        return;
+                    }
                     // in case we received a request to call the wizard...do it:
                     if (result == TemplateDialogResult.WizardRequested)
                     {
@@ -392,7 +400,7 @@ namespace GALDELIO.Core.UI
         /// <returns></returns>
         private TemplateDialogResult getFileNameAndTemplate(out string newFileName, out string templateKey, Boolean isForce)
         {
-            // Cancel stays the result when the dialog is closed without OK or the chosen file name
+            // Cancel stays the result when the dialog is closed without OK or Abort, or the chosen file name
             // is rejected.
             TemplateDialogResult result = TemplateDialogResult.Cancel;
             newFileName = null;
@@ -428,6 +436,10 @@ namespace GALDELIO.Core.UI
                     templateKey = myTemplateForm.SelectedTemplate;
                     result = TemplateDialogResult.OK;
                 }
+            }
+            else if (dlgResult == DialogResult.Abort)
+            {
+                result = TemplateDialogResult.CloseApplication;
             }
             return result;
         }

@@ -99,12 +99,15 @@ namespace GALDELIO.Pritalio.UI
 		}
 
 		/// <summary>
-		/// Runs the given handler once, when the frame has been shown (the automatic machine connection at start).
+		/// Runs the given handler once, when the frame has been shown (the automatic machine connection at start), unless
+		/// the frame was closed meanwhile (the start's template dialog ended the program).
 		/// </summary>
 		public void RequestAutoConnect(System.EventHandler theHandler)
 		{
 			System.EventHandler aOnce = null;
-			aOnce = (theSender, theArgs) => { Shown -= aOnce; theHandler(theSender, theArgs); };
+			bool isClosed = false;
+			FormClosed += (theSender, theArgs) => isClosed = true;
+			aOnce = (theSender, theArgs) => { Shown -= aOnce; if (!isClosed) theHandler(theSender, theArgs); };
 			Shown += aOnce;
 		}
 

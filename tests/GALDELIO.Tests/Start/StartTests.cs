@@ -25,6 +25,13 @@ namespace GALDELIO.Tests.Start
         }
 
         [Fact]
+        public void AtTheStartTheTemplateDialogsCloseApplicationEndsTheProgramAlsoWithAMissingBoardOnTheCommandLine()
+        {
+            Assert.Equal("initialised, demo, closed", start(false, withCloseApplication: true));
+            Assert.Equal("initialised, demo, closed", start(false, withMissingBoard: true, withCloseApplication: true));
+        }
+
+        [Fact]
         public void ABoardNamedOnTheCommandLineIsOpenedInPlaceOfTheFirstDocumentAlsoOnceAFirstStartStoredADefaultTemplateAndIsTheFirstRecentProject()
         {
             // the first start's template dialog makes the shipped template the default, from which a later start makes its
@@ -244,7 +251,7 @@ namespace GALDELIO.Tests.Start
         private static string start(bool withBoard, bool withImport = false, bool withFirstStart = false, bool withViews = false, bool theWizard = false,
             bool isAgain = false, bool withOptions = false, bool theFaultMonitor = false, bool theMessages = false, bool withJobs = false,
             string theMachineJob = null, bool withMenuJobs = false, bool withViewJobs = false, bool withTransform = false, bool withDefaultTemplate = false,
-            bool withInches = false, bool withUserLevel = false, string theOptionsChoice = null, bool withMissingBoard = false)
+            bool withInches = false, bool withUserLevel = false, string theOptionsChoice = null, bool withMissingBoard = false, bool withCloseApplication = false)
         {
             string aBase = AppDomain.CurrentDomain.BaseDirectory;
             // Settings > Options lists a page's properties, and a document made from a template takes the program's version,
@@ -260,6 +267,7 @@ namespace GALDELIO.Tests.Start
             {
                 aDomain.SetData("board", withBoard);
                 aDomain.SetData("missing board", withMissingBoard);
+                aDomain.SetData("close application", withCloseApplication);
                 aDomain.SetData("import", withImport);
                 aDomain.SetData("first start", withFirstStart);
                 aDomain.SetData("views", withViews);
@@ -459,7 +467,8 @@ namespace GALDELIO.Tests.Start
             // The demo mode's message is answered as a user would. The template dialog is seen whole; in the program's
             // domain the user clicks the shipped template in its list (having ticked "Load always the default template"
             // where the test makes it the default), elsewhere the dialog is closed with OK on its own default, which names
-            // no template (an empty document is made); its WIZARD button, where asked, opens the process planning wizard.
+            // no template (an empty document is made); its WIZARD button, where asked, opens the process planning wizard;
+            // its Close application is pressed where asked.
             // A file dialog (Mono's DialogForm) is cancelled once its filter is read.
             bool isTemplateWhole = false, isWizard = false;
             string aFileFilter = null;
@@ -476,7 +485,8 @@ namespace GALDELIO.Tests.Start
                     {
                         isTemplateWhole = shownWhole(aForm);
                         aRecentFiles = ((ListView)aForm.Controls.Find("myProjectsListView", true)[0]).Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
-                        if ((bool)AppDomain.CurrentDomain.GetData("wizard")) ((Button)aForm.Controls.Find("myWizardBtn", true)[0]).PerformClick();
+                        if ((bool)AppDomain.CurrentDomain.GetData("close application")) ((Button)aForm.Controls.Find("myCloseAppBtn", true)[0]).PerformClick();
+                        else if ((bool)AppDomain.CurrentDomain.GetData("wizard")) ((Button)aForm.Controls.Find("myWizardBtn", true)[0]).PerformClick();
                         else if (AppDomain.CurrentDomain.GetData("template") == null) aForm.DialogResult = DialogResult.OK;
                         else
                         {
@@ -545,6 +555,12 @@ namespace GALDELIO.Tests.Start
                 if (aController.InitialiseDemoMode(true) && aController.IsDemoMode) aFindings += ", demo";
                 aFrame.Show();
                 Application.DoEvents();
+                // the start's template dialog left with its Close application: the main window is closed
+                if ((bool)AppDomain.CurrentDomain.GetData("close application"))
+                {
+                    if (aFrame.IsDisposed) aFindings += ", closed";
+                    return;
+                }
                 if (GALDELIO.Core.UI.UILogicController.MainFrame == aFrame) aFindings += ", frame";
                 // the processing view is the positioning view
                 if (aFrame.GetView(ViewType.Processing) is GALDELIO.Pritalio.UI.ViewFramePositioning) aFindings += ", processing view";
