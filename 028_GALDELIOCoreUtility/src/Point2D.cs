@@ -116,10 +116,11 @@ namespace GALDELIO.Core.Utility
             thePoint.SetCoords(m_X, m_Y);
         }
 
-        /// <summary>Copies the coordinates of theSource into theTarget.</summary>
+        /// <summary>Copies the coordinates of theSource into theTarget; nothing when either is null.</summary>
         public static void DeepCopyValues(Point2D theSource, Point2D theTarget)
         {
-            theTarget.SetCoords(theSource.X, theSource.Y);
+            if (theSource != null && theTarget != null)
+                theTarget.SetCoords(theSource.X, theSource.Y);
         }
 
         public bool AreAllValuesPositive(bool theZeroIsPositive)

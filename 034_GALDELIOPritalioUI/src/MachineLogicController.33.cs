@@ -26,7 +26,7 @@ namespace GALDELIO.Pritalio.UI
 
             if (myMachine != null)
             {
-                if (this.Pritalio.ToolController.ToolHolderMagazine != null)
+                if (this.Pritalio.ToolController != null && this.Pritalio.ToolController.ToolHolderMagazine != null)
                 {
                     ToolHolderMagazine SpotsHolder = this.Pritalio.ToolController.ToolHolderMagazine;
                     if (SpotsHolder != null)

@@ -18,17 +18,22 @@ namespace GALDELIO.Tests.Start
         /// tools and again with it ticked, the drill is saved in the library with the laser tools its end adds, each with its
         /// instance (the catalogue lacked the lasers: the saved library lost its standard tools and the instances file was
         /// emptied; the catalogue marked the drill available, so the second end took it for present and left it out).
+        /// Then, VIRTUAL disconnected, S63 chosen in Machine > Connect and in the wizard's Machine page ends in the program's
+        /// own connection message (the stand-in is no S63), and the wizard's end saves the library (S63's unset default
+        /// teaching position stopped the connect with an error row, and the end in a NullReferenceException).
         /// </summary>
         [Fact]
         public void MachineCameraIsEnabledAfterTheEquipmentConfigurationWizardSaidACameraIsMounted()
         {
-            Assert.Equal(Machine + "camera offered, wizard finished, chosen and laser tools saved, camera entries enabled, disconnected, exit", start(false, theMachineJob: "camera wizard"));
+            Assert.Equal(Machine + "camera offered, wizard finished, chosen and laser tools saved, camera entries enabled, S63 connect told, S63 wizard finished, disconnected, exit", start(false, theMachineJob: "camera wizard"));
         }
 
-        private static string cameraMountedByWizard(Func<string, ToolStripMenuItem> theEntry, Timer theAnswer)
+        private static string cameraMountedByWizard(Form theFrame, Func<string, ToolStripMenuItem> theEntry, Timer theAnswer)
         {
             string aFindings = "";
             bool isDrillTicked = false;
+            // the machine clicked on the wizard's Machine page (none: the wizard takes the connected one)
+            SectionID aMachine = SectionID.UNDEFINED;
             theAnswer.Stop();
             // the wizard's Next is pressed once the tick has ended (Mono fires no timer again while its tick waits in a dialog
             // that Next opens)
@@ -38,8 +43,11 @@ namespace GALDELIO.Tests.Start
                 Form aTop = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
                 if (!(aTop is FormECWizard aWizard))
                 {
-                    // the question to choose tools is answered with its second button, to go on without them
+                    // the question to choose tools is answered with its second button, to go on without them, and so is the
+                    // one on the machine not connected (its Abort), to go on without it
+                    Button anAbort = aTop == null ? null : controls(aTop).OfType<Button>().FirstOrDefault(b => b.Visible && b.DialogResult == DialogResult.Abort);
                     if (aTop?.CancelButton != null) aTop.CancelButton.PerformClick();
+                    else if (anAbort != null) anAbort.PerformClick();
                     else if (aTop?.AcceptButton != null) aTop.AcceptButton.PerformClick();
                     return;
                 }
@@ -51,13 +59,17 @@ namespace GALDELIO.Tests.Start
                 var aDrillButton = controls(aWizard).OfType<GALDELIO.Core.UI.Common.CoreResources.Controls.ControlCheckBox>().FirstOrDefault(b => b.ButtonHandle == aDrill && b.Visible);
                 if (aDrillButton != null && aDrillButton.Checked != isDrillTicked)
                     typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(aDrillButton, new object[] { EventArgs.Empty });
+                var aMachineButton = controls(aWizard).OfType<GALDELIO.Core.UI.Common.CoreResources.Controls.ControlCheckBox>()
+                    .FirstOrDefault(b => aMachine != SectionID.UNDEFINED && b.ButtonHandle == aWizard.TheSections.Cast<SectionDescriptor>().Single(d => d.section == aMachine).Id && b.Visible);
+                if (aMachineButton != null && !aMachineButton.Checked)
+                    typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(aMachineButton, new object[] { EventArgs.Empty });
                 aWizard.BeginInvoke((Action)aWizard.BtnNext.PerformClick);
             };
             aUser.Start();
             theEntry("MNU_EQUIPMENT_CONFIGURATION").PerformClick();
             isDrillTicked = true;
             theEntry("MNU_EQUIPMENT_CONFIGURATION").PerformClick();
-            aUser.Dispose();
+            aUser.Stop();
             // its end stored the machine chosen (the virtual one, connected)
             if (OperationECWizard.MachineSelected == GALDELIO.Pritalio.Machines.PritalioTypes.VIRTUAL) aFindings += ", wizard finished";
             // the library and the instances the next start reads hold the chosen drill and the lasers
@@ -75,6 +87,29 @@ namespace GALDELIO.Tests.Start
             // the menu refreshed once the machine is connected
             waitUntil(() => false, 2);
             if (theEntry("MNU_CAMERA").DropDownItems.OfType<ToolStripMenuItem>().All(i => i.Enabled)) aFindings += ", camera entries enabled";
+            // VIRTUAL disconnected, S63 chosen and Connect pressed: the message view tells the connection and lists no error
+            var aMessages = controls(theFrame).OfType<ControlMessageView>().Single();
+            Func<string, bool> isListed = theText => Enumerable.Range(0, aMessages.VirtualListSize).Any(n => aMessages.Items[n].Text.Contains(theText));
+            theEntry("MNU_CONNECT").PerformClick();
+            aConnection = Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single(f => f.Visible);
+            ((Button)aConnection.Controls.Find("myApplyBtn", true)[0]).PerformClick();
+            var aTypes = (ComboBox)aConnection.Controls.Find("myMachinesBox", true)[0];
+            aTypes.SelectedIndex = aTypes.FindStringExact("S63");
+            ((Button)aConnection.Controls.Find("myOkBtn", true)[0]).PerformClick();
+            aConnection.CancelButton.PerformClick();
+            waitUntil(() => isListed("connecting to S63"), 10);
+            if (isListed("connecting to S63") && !isListed("ErrorOccured")) aFindings += ", S63 connect told";
+            // the wizard walked with S63 clicked on its Machine page ends and saves the library
+            theAnswer.Stop();
+            aMachine = SectionID.S63;
+            string aLibraryFile = Path.Combine(Application.UserAppDataPath, "ToolLibrary.dsrc");
+            DateTime aSaved = File.GetLastWriteTimeUtc(aLibraryFile);
+            aUser.Start();
+            theEntry("MNU_EQUIPMENT_CONFIGURATION").PerformClick();
+            aUser.Dispose();
+            theAnswer.Start();
+            if (OperationECWizard.MachineSelected == GALDELIO.Pritalio.Machines.PritalioTypes.S63 && File.GetLastWriteTimeUtc(aLibraryFile) > aSaved && !isListed("ErrorOccured"))
+                aFindings += ", S63 wizard finished";
             // finishing the wizard wrote its standard tools into the user's library: the shipped one again for the next start
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ToolLibrary.dsrc"), Path.Combine(Application.UserAppDataPath, "ToolLibrary.dsrc"), true);
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ToolInstances.xml"), Path.Combine(SettingsConfiguration.GetUserProfilePath(), "ToolInstances.xml"), true);

@@ -768,7 +768,7 @@ namespace GALDELIO.Tests.Start
                     else if (aMachineJob == "camera setting")
                         aFindings += cameraReadAsYes(anEntry);
                     else if (aMachineJob == "camera wizard")
-                        aFindings += cameraMountedByWizard(anEntry, anAnswer);
+                        aFindings += cameraMountedByWizard(aFrame, anEntry, anAnswer);
                     else if (aMachineJob == "camera setup")
                         aFindings += cameraSettingsTaught(aFrame);
                     else if (aMachineJob == "setup")
