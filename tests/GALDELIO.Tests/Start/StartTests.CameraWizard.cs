@@ -51,18 +51,20 @@ namespace GALDELIO.Tests.Start
                     else if (aTop?.AcceptButton != null) aTop.AcceptButton.PerformClick();
                     return;
                 }
-                int aCamera = aWizard.TheSections.Cast<SectionDescriptor>().Single(d => d.section == SectionID.Camera).Id;
-                var aButton = controls(aWizard).OfType<GALDELIO.Core.UI.Common.CoreResources.Controls.ControlCheckBox>().FirstOrDefault(b => b.ButtonHandle == aCamera && b.Visible);
+                // a section's tick box, where the wizard's page shows it, and a click on it as the mouse clicks
+                Func<SectionID, GALDELIO.Core.UI.Common.CoreResources.Controls.ControlCheckBox> aBox = theSection =>
+                {
+                    int anId = aWizard.TheSections.Cast<SectionDescriptor>().Single(d => d.section == theSection).Id;
+                    return controls(aWizard).OfType<GALDELIO.Core.UI.Common.CoreResources.Controls.ControlCheckBox>().FirstOrDefault(b => b.ButtonHandle == anId && b.Visible);
+                };
+                Action<Control> aClick = theBox => typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(theBox, new object[] { EventArgs.Empty });
+                var aButton = aBox(SectionID.Camera);
                 if (aButton != null && aButton.Enabled && aButton.Checked && !aFindings.Contains("camera offered")) aFindings += ", camera offered";
                 // among the tools, the spiral drill 1.0 mm is left unticked in the first walk and clicked to be ticked in the second
-                int aDrill = aWizard.TheSections.Cast<SectionDescriptor>().Single(d => d.section == SectionID.SpiralDrill_10).Id;
-                var aDrillButton = controls(aWizard).OfType<GALDELIO.Core.UI.Common.CoreResources.Controls.ControlCheckBox>().FirstOrDefault(b => b.ButtonHandle == aDrill && b.Visible);
-                if (aDrillButton != null && aDrillButton.Checked != isDrillTicked)
-                    typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(aDrillButton, new object[] { EventArgs.Empty });
-                var aMachineButton = controls(aWizard).OfType<GALDELIO.Core.UI.Common.CoreResources.Controls.ControlCheckBox>()
-                    .FirstOrDefault(b => aMachine != SectionID.UNDEFINED && b.ButtonHandle == aWizard.TheSections.Cast<SectionDescriptor>().Single(d => d.section == aMachine).Id && b.Visible);
-                if (aMachineButton != null && !aMachineButton.Checked)
-                    typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(aMachineButton, new object[] { EventArgs.Empty });
+                var aDrillButton = aBox(SectionID.SpiralDrill_10);
+                if (aDrillButton != null && aDrillButton.Checked != isDrillTicked) aClick(aDrillButton);
+                var aMachineButton = aMachine == SectionID.UNDEFINED ? null : aBox(aMachine);
+                if (aMachineButton != null && !aMachineButton.Checked) aClick(aMachineButton);
                 aWizard.BeginInvoke((Action)aWizard.BtnNext.PerformClick);
             };
             aUser.Start();
