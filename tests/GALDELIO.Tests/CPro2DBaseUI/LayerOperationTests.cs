@@ -47,7 +47,7 @@ namespace GALDELIO.Tests.CPro2DBaseUI
                 var aStack = Host(aDocument);
                 var aLayers = new LayerModel(aDocument);
                 int aTop = aLayers.CreateNewLayer("Top"), aBottom = aLayers.CreateNewLayer("Bottom");
-                int aFirst = aDocument.AddRootObjectType("A", true), aSecond = aDocument.AddRootObjectType("B", true);
+                int aFirst = aDocument.CreateObject(ObjectType.GroupObject, "A"), aSecond = aDocument.CreateObject(ObjectType.GroupObject, "B");
                 aLayers.SetObjectLayer(aFirst, aTop);
                 aLayers.SetObjectLayer(aSecond, aTop);
 

@@ -23,8 +23,8 @@ namespace GALDELIO.Tests.CPro2DBaseUI
                 int aUsed = aApertures.CreateNewAperture(aList, "D10"), aOther = aApertures.CreateNewAperture(aList, "D11");
                 int aFlash, aOtherFlash;
                 IList<int> aDeleted;
-                new FlashModel(aDocument).CombineToFlash(new List<int> { aDocument.AddRootObjectType("pad", true) }, aUsed, out aFlash, out aDeleted);
-                new FlashModel(aDocument).CombineToFlash(new List<int> { aDocument.AddRootObjectType("pad", true) }, aOther, out aOtherFlash, out aDeleted);
+                new FlashModel(aDocument).CombineToFlash(new List<int> { aDocument.CreateObject(ObjectType.GroupObject, "pad") }, aUsed, out aFlash, out aDeleted);
+                new FlashModel(aDocument).CombineToFlash(new List<int> { aDocument.CreateObject(ObjectType.GroupObject, "pad") }, aOther, out aOtherFlash, out aDeleted);
 
                 Assert.True(aStack.StartOperation((int)OperationID2DBase.SelectByAperture, new IdEventArgs(aUsed)));
                 Assert.Equal(new[] { aFlash }, GALDELIO.Core.UI.UILogicController.SelectionController.Selected());

@@ -17,7 +17,7 @@ namespace GALDELIO.Tests.CoreUI
             {
                 var aLayers = new LayerModel(aDocument);
                 int aLayer = aLayers.CreateNewLayer("Top");
-                int aGroup = aDocument.AddRootObjectType("Board", true);
+                int aGroup = aDocument.CreateObject(ObjectType.GroupObject, "Board");
                 aLayers.SetObjectLayer(aGroup, aLayer);
                 new Shell(aDocument);
                 OperationStack aStack = UILogicController.OperationStack;

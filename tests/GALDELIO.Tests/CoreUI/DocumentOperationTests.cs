@@ -23,7 +23,7 @@ namespace GALDELIO.Tests.CoreUI
                 string aTemplate = Path.Combine(aDir, "board.cprot"), aFile = Path.Combine(aDir, "job.bor");
                 using (var aSource = new OccDocument())
                 {
-                    aSource.AddRootObjectType("Board", true);
+                    aSource.CreateObject(ObjectType.GroupObject, "Board");
                     aSource.Version = "0.9";
                     aSource.FileName = aTemplate;
                     aSource.Save();
@@ -39,7 +39,7 @@ namespace GALDELIO.Tests.CoreUI
                 aStack.StartOperation((int)OperationID.NewDocument, new[] { aKey, aFile });
                 IDocument aDocument = UILogicController.Document;
                 string aNew = aDocument.FileName + " " + aDocument.Template + " " + aDocument.Version + " " + aDocument.GetObjects(ObjectType.GroupObject).Count;
-                aDocument.AddRootObjectType("Pads", true);
+                ((OccDocument)aDocument).CreateObject(ObjectType.GroupObject, "Pads");
                 aStack.StartOperation((int)OperationID.Save);
                 bool aModified = aDocument.IsModified();
 

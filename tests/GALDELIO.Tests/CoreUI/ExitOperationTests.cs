@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using GALDELIO.Core.IContracts;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.Core.UI;
 using GALDELIO.Tests.UICommon;
@@ -13,7 +14,7 @@ namespace GALDELIO.Tests.CoreUI
         {
             using (var aDocument = new OccDocument())
             {
-                aDocument.AddRootObjectType("Board", true);
+                aDocument.CreateObject(ObjectType.GroupObject, "Board");
                 new Shell(aDocument);
                 OperationStack aStack = UILogicController.OperationStack;
                 var anExit = (OperationExit)aStack.GetOperation((int)OperationID.ApplicationExit);

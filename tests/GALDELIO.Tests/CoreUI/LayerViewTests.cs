@@ -20,7 +20,7 @@ namespace GALDELIO.Tests.CoreUI
             {
                 var aLayers = new LayerModel(aDocument);
                 int aTop = aLayers.CreateNewLayer("Top"), aBottom = aLayers.CreateNewLayer("Bottom");
-                int aTrack = aDocument.AddRootObjectType("Track", true);
+                int aTrack = aDocument.CreateObject(ObjectType.GroupObject, "Track");
                 aLayers.SetObjectLayer(aTrack, aTop);
                 new Shell(aDocument);
                 var a2DView = new ViewController(new ViewPort2D(), ViewType.View2D);

@@ -14,7 +14,7 @@ namespace GALDELIO.Tests.CoreUI
         {
             using (var aDocument = new OccDocument())
             {
-                int aBoard = aDocument.AddRootObjectType("Board", true);
+                int aBoard = aDocument.CreateObject(ObjectType.GroupObject, "Board");
                 aDocument.OpenTransaction();
                 new LayerModel(aDocument).CreateNewLayer("Top");
                 aDocument.CommitTransaction("NewLayer");

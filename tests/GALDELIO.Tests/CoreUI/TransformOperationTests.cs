@@ -18,7 +18,7 @@ namespace GALDELIO.Tests.CoreUI
         {
             using (var aDocument = new OccDocument())
             {
-                int aBoard = aDocument.AddRootObjectType("Board", true), aPads = aDocument.AddRootObjectType("Pads", true);
+                int aBoard = aDocument.CreateObject(ObjectType.GroupObject, "Board"), aPads = aDocument.CreateObject(ObjectType.GroupObject, "Pads");
                 new Shell(aDocument);
                 UILogicController.SelectionController.OnAfterSetNewDocument(null, new DocumentEventArgs(aDocument));
                 var aView = new ViewController(new ViewPort2D(), ViewType.View2D);

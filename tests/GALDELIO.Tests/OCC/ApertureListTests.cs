@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using GALDELIO.Core.IContracts;
 using GALDELIO.Core.OCC.Common;
 using GALDELIO.CPro2DBase.OCC.Algo;
 using Xunit;
@@ -21,7 +22,7 @@ namespace GALDELIO.Tests.OCC
                 Assert.Equal(list, apertures.GetApertureListOfAperture(unused));
                 int flash;
                 IList<int> deleted;
-                new FlashModel(document).CombineToFlash(new List<int> { document.AddRootObjectType("pad", true) }, used, out flash, out deleted);
+                new FlashModel(document).CombineToFlash(new List<int> { document.CreateObject(ObjectType.GroupObject, "pad") }, used, out flash, out deleted);
 
                 var copy = (ApertureListDescriptorObject)apertures.CopyApertureListTo(list, new ApertureListModel(library, "Lib: "), "Copy");
                 Assert.Equal("Lib: Copy", copy.ToString());

@@ -14,7 +14,7 @@ namespace GALDELIO.Tests.OCC
             {
                 var layers = new LayerModel(document);
                 int layer = layers.CreateNewLayer("Top");
-                int group = document.AddRootObjectType("Board", true);
+                int group = document.CreateObject(ObjectType.GroupObject, "Board");
                 layers.SetObjectLayer(group, layer);
                 var clipboard = new ClipboardModel(document);
                 clipboard.SetAvailableTypes(new Dictionary<ObjectType, bool> { { ObjectType.LayerObject, false } });

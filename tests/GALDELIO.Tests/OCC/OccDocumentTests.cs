@@ -16,7 +16,7 @@ namespace GALDELIO.Tests.OCC
                 var layers = new LayerModel(document);
                 int top = layers.CreateNewLayer("Top");
                 int bottom = layers.CreateNewLayer("Bottom");
-                int group = document.AddRootObjectType("Board", true);
+                int group = document.CreateObject(ObjectType.GroupObject, "Board");
                 Assert.True(layers.SetObjectLayer(group, top));
                 Assert.True(layers.SetTechnology(top, LayerModel.TD_WIRING));
 

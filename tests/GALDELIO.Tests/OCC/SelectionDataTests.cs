@@ -21,8 +21,8 @@ namespace GALDELIO.Tests.OCC
                 var layers = new LayerModel(document);
                 int top = layers.CreateNewLayer("Top");
                 int bottom = layers.CreateNewLayer("Bottom");
-                int onTop = document.AddRootObjectType("A", true);
-                int onBottom = document.AddRootObjectType("B", true);
+                int onTop = document.CreateObject(ObjectType.GroupObject, "A");
+                int onBottom = document.CreateObject(ObjectType.GroupObject, "B");
                 layers.SetObjectLayer(onTop, top);
                 layers.SetObjectLayer(onBottom, bottom);
 

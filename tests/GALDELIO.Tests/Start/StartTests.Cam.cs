@@ -208,9 +208,9 @@ namespace GALDELIO.Tests.Start
             return aNodes(controls(((GALDELIO.Pritalio.UI.FormMainFrame)theFrame).GetView(theView)).OfType<TreeView>().Single().Nodes).Select(n => n.Text).ToArray();
         }
 
-        /// <summary>File > Import as a user takes it: the file dialog is given the file's name, the import dialog shows its text
-        /// (handed back) and its OK brings it in.</summary>
-        private static string importByMenu(Form theFrame, string theFile, Action<Form> theDialogJob = null)
+        /// <summary>File > Import (or the File menu's entry named) as a user takes it: the file dialog is given the file's name,
+        /// the import dialog shows its text (handed back) and its OK brings it in.</summary>
+        private static string importByMenu(Form theFrame, string theFile, Action<Form> theDialogJob = null, string theEntry = "MNU_IMPORT")
         {
             int aListed = 0;
             string aShown = null;
@@ -238,7 +238,7 @@ namespace GALDELIO.Tests.Start
                 }
             };
             aUser.Start();
-            ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_FILE"]).DropDownItems["MNU_IMPORT"].PerformClick();
+            ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_FILE"]).DropDownItems[theEntry].PerformClick();
             aUser.Dispose();
             return aShown;
         }

@@ -39,7 +39,7 @@ namespace GALDELIO.Tests.Start
             start(false, withDefaultTemplate: true);
             Assert.Equal("initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, connection dialog, menu, customize, new phase dialog whole, open lists boards, help file found, exit",
                 start(false, isAgain: true, withDefaultTemplate: true));
-            const string aBoardStart = "initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, board opened with its group, its layer listed, connection dialog, menu, customize, new phase dialog whole, open lists boards, help file found, board first among recent projects, none twice, layouts listed once, exit";
+            const string aBoardStart = "initialised, demo, frame, processing view, positioning view, toolpath list, machine controller, document, board opened with its group, its layer listed, connection dialog, menu, customize, new phase dialog whole, open lists boards, help file found, board first among recent projects, none twice, layouts listed once, opened again with each file once in the object list, exit";
             Assert.Equal(aBoardStart, start(true, isAgain: true, withDefaultTemplate: true));
             // a second board comes before the first one (the options applied at the start took back what the load had
             // stored: the first one was listed twice, the second not at all)
@@ -386,9 +386,10 @@ namespace GALDELIO.Tests.Start
                 if (aJob.Entry == "MNU_TEXT") aFindings += textMade(theFrame, aLayers);
             }
             // the object list shows the imported file's group under the geometry's root and the text under the texts' root
-            // (2.5D geometry is listed there where Settings > Options shows the geometry in the data view, else only its groups)
+            // (2.5D geometry is listed there where Settings > Options shows the geometry in the data view, else only its groups),
+            // each once: no root entry is listed under another
             string[] aListed = listed(theFrame, ViewType.ObjectData);
-            if (aListed.Contains(Path.GetFileName(aDrill))) aFindings += ", object list shows the imported file";
+            if (aListed.Count(t => t == Path.GetFileName(aDrill)) == 1 && aListed.Distinct().Count() == aListed.Length) aFindings += ", object list shows the imported file";
             if (aListed.Contains("ABC")) aFindings += ", object list shows the text";
             // Fiducial drops down the fiducial layers and a new-layer entry, which makes a fiducial layer and opens the
             // fixed circle's form on it, for a circle of the fiducial diameter the settings hold (Settings > Options'
@@ -404,6 +405,16 @@ namespace GALDELIO.Tests.Start
                 && !GALDELIO.Core.UI.UILogicController.OperationStack.GetOperation((int)GALDELIO.Core.UI.OperationID.CreateFiducial).IsRunning())
                 aFindings += ", fiducial";
             return aFindings;
+        }
+
+        /// <summary>A Gerber file brought in by File > Import; its name.</summary>
+        private static string gerberImported(Form theFrame)
+        {
+            string aFile = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".gbr");
+            File.WriteAllText(aFile, "%FSLAX24Y24*%\n%MOIN*%\n%ADD10C,0.010*%\nD10*\nX0Y0D02*\nX1000Y0D01*\nM02*\n");
+            importByMenu(theFrame, aFile);
+            File.Delete(aFile);
+            return Path.GetFileName(aFile);
         }
 
         /// <summary>
@@ -460,7 +471,7 @@ namespace GALDELIO.Tests.Start
             if ((bool)AppDomain.CurrentDomain.GetData("board"))
                 using (var aSource = new GALDELIO.Core.OCC.Common.OccDocument())
                 {
-                    aSource.AddRootObjectType("Board", true);
+                    aSource.CreateObject(ObjectType.GroupObject, "Board");
                     new GALDELIO.Core.OCC.Common.LayerModel(aSource).CreateNewLayer("Fiducial");
                     aSource.FileName = aBoard = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".cbf");
                     aSource.Save();
@@ -1078,13 +1089,32 @@ namespace GALDELIO.Tests.Start
                         typeInRow((PropertyGrid)anOptions.Controls.Find("PropertiesGrid", true)[0], aRow, "20");
                         ((Button)anOptions.Controls.Find("myOkBtn", true)[0]).PerformClick();
                     }
-                    // File > New offers the opened board first among the recent projects of its template dialog, each once
+                    // File > New offers the opened board first among the recent projects of its template dialog, each once;
+                    // before it a Gerber file imported into the board, which is saved by the document's own save (File > Save
+                    // is greyed in demo mode), and after it the board opened again by File > Open and a second file imported
                     if (aBoard != null)
                     {
+                        anAnswer.Stop();
+                        var aFiles = new List<string> { gerberImported(aFrame) };
+                        IDocument aSaved = GALDELIO.Core.UI.UILogicController.Document;
+                        int aRoots = aSaved.GetObjects(ObjectType.DataView).Count;
+                        aSaved.Save();
+                        anAnswer.Start();
                         ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_FILE"]).DropDownItems["MNU_NEW"].PerformClick();
                         if (aRecentFiles != null && aRecentFiles.FirstOrDefault() == Path.GetFileName(aBoard)) aFindings += ", board first among recent projects";
                         if (aRecentFiles != null && aRecentFiles.Distinct().Count() == aRecentFiles.Length) aFindings += ", none twice";
                         aFindings += layoutsListedOnce(aFrame);
+                        // the object list shows each file once and nothing twice, and the document holds the data view's root
+                        // entries it was saved with, none added again
+                        anAnswer.Stop();
+                        importByMenu(aFrame, aBoard, theEntry: "MNU_OPEN");
+                        aFiles.Add(gerberImported(aFrame));
+                        anAnswer.Start();
+                        string[] aListed = listed(aFrame, ViewType.ObjectData);
+                        IDocument anOpened = GALDELIO.Core.UI.UILogicController.Document;
+                        if (anOpened != aSaved && anOpened.FileName == aBoard && anOpened.GetObjects(ObjectType.DataView).Count == aRoots
+                            && aFiles.All(f => aListed.Count(t => t == f) == 1) && aListed.Distinct().Count() == aListed.Length)
+                            aFindings += ", opened again with each file once in the object list";
                     }
                 }
                 // File > Exit in the main window's menu starts the exit operation, which closes the frame (in demo mode

@@ -15,7 +15,7 @@ namespace GALDELIO.Tests.View3D
             using (var document = new OccDocument())
             using (var form = new Form())
             {
-                int board = document.AddRootObjectType("Board", true), pads = document.AddRootObjectType("Pads", true);
+                int board = document.CreateObject(ObjectType.GroupObject, "Board"), pads = document.CreateObject(ObjectType.GroupObject, "Pads");
                 TabWindow tab;
                 var view = newView2D(out tab);
 
@@ -47,7 +47,7 @@ namespace GALDELIO.Tests.View3D
             using (var document = new OccDocument())
             using (var form = new Form())
             {
-                int board = document.AddRootObjectType("Board", true), pads = document.AddRootObjectType("Pads", true);
+                int board = document.CreateObject(ObjectType.GroupObject, "Board"), pads = document.CreateObject(ObjectType.GroupObject, "Pads");
                 TabWindow tab;
                 var view = newView2D(out tab);
                 form.Controls.Add(tab);

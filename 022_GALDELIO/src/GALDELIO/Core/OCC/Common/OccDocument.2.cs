@@ -3,6 +3,7 @@ namespace GALDELIO.Core.OCC.Common
   using System;
   using System.Collections.Generic;
   using System.IO;
+  using System.Linq;
   using GALDELIO.Core.IContracts;
   using GALDELIO.Core.OCC.UnmanagedCommon;
   using GALDELIO.Core.Utility;
@@ -354,12 +355,17 @@ namespace GALDELIO.Core.OCC.Common
     }
 
     /// <summary>
-    /// Adds a root object of its own type under a name.
+    /// Adds a root object of its own type under a name: a root entry of the data view, the place of
+    /// its kind of objects. A loaded document's root of that name is taken again.
     /// </summary>
-    /// <returns>the ID of the new root object.</returns>
+    /// <returns>the ID of the root object.</returns>
     public virtual int AddRootObjectType(string theName, bool theIsVisible)
     {
-      int id = CreateObject(ObjectType.GroupObject, theName);
+      int id = GetObjects(ObjectType.DataView).FirstOrDefault(theRoot => GetObjectName(theRoot) == theName);
+      if (id <= 0)
+      {
+        id = CreateObject(ObjectType.DataView, theName);
+      }
       if (id > 0)
       {
         Native.GetObject(id).IsVisible = theIsVisible;
