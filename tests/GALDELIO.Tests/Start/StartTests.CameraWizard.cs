@@ -90,8 +90,6 @@ namespace GALDELIO.Tests.Start
             waitUntil(() => false, 2);
             if (theEntry("MNU_CAMERA").DropDownItems.OfType<ToolStripMenuItem>().All(i => i.Enabled)) aFindings += ", camera entries enabled";
             // VIRTUAL disconnected, S63 chosen and Connect pressed: the message view tells the connection and lists no error
-            var aMessages = controls(theFrame).OfType<ControlMessageView>().Single();
-            Func<string, bool> isListed = theText => Enumerable.Range(0, aMessages.VirtualListSize).Any(n => aMessages.Items[n].Text.Contains(theText));
             theEntry("MNU_CONNECT").PerformClick();
             aConnection = Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().Single(f => f.Visible);
             ((Button)aConnection.Controls.Find("myApplyBtn", true)[0]).PerformClick();
@@ -99,8 +97,8 @@ namespace GALDELIO.Tests.Start
             aTypes.SelectedIndex = aTypes.FindStringExact("S63");
             ((Button)aConnection.Controls.Find("myOkBtn", true)[0]).PerformClick();
             aConnection.CancelButton.PerformClick();
-            waitUntil(() => isListed("connecting to S63"), 10);
-            if (isListed("connecting to S63") && !isListed("ErrorOccured")) aFindings += ", S63 connect told";
+            waitUntil(() => isListed(theFrame, "connecting to S63"), 10);
+            if (isListed(theFrame, "connecting to S63") && !isListed(theFrame, "ErrorOccured")) aFindings += ", S63 connect told";
             // the wizard walked with S63 clicked on its Machine page ends and saves the library
             theAnswer.Stop();
             aMachine = SectionID.S63;
@@ -110,7 +108,7 @@ namespace GALDELIO.Tests.Start
             theEntry("MNU_EQUIPMENT_CONFIGURATION").PerformClick();
             aUser.Dispose();
             theAnswer.Start();
-            if (OperationECWizard.MachineSelected == GALDELIO.Pritalio.Machines.PritalioTypes.S63 && File.GetLastWriteTimeUtc(aLibraryFile) > aSaved && !isListed("ErrorOccured"))
+            if (OperationECWizard.MachineSelected == GALDELIO.Pritalio.Machines.PritalioTypes.S63 && File.GetLastWriteTimeUtc(aLibraryFile) > aSaved && !isListed(theFrame, "ErrorOccured"))
                 aFindings += ", S63 wizard finished";
             // finishing the wizard wrote its standard tools into the user's library: the shipped one again for the next start
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ToolLibrary.dsrc"), Path.Combine(Application.UserAppDataPath, "ToolLibrary.dsrc"), true);

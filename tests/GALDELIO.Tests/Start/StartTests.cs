@@ -417,6 +417,19 @@ namespace GALDELIO.Tests.Start
             return Path.GetFileName(aFile);
         }
 
+        /// <summary>The texts of the main window's message view, row by row.</summary>
+        private static string[] messageRows(Form theFrame)
+        {
+            var aMessages = controls(theFrame).OfType<ControlMessageView>().Single();
+            return Enumerable.Range(0, aMessages.VirtualListSize).Select(n => aMessages.Items[n].Text).ToArray();
+        }
+
+        /// <summary>Whether a row of the main window's message view holds the text.</summary>
+        private static bool isListed(Form theFrame, string theText)
+        {
+            return messageRows(theFrame).Any(m => m.Contains(theText));
+        }
+
         /// <summary>
         /// The text typed in Create > Text's form and applied is made on the form's layer and counted in that layer's row of
         /// the layer view, with no display error among the messages.
@@ -432,13 +445,11 @@ namespace GALDELIO.Tests.Start
             int aLayer = theLayers.GetObjectLayer(aDocument.GetObjects(ObjectType.TextObject).Single());
             var aGrid = ((GALDELIO.Core.UI.ViewFrameLayer)((GALDELIO.Pritalio.UI.FormMainFrame)theFrame).GetView(ViewType.Layer)).LayerView;
             var aRow = aGrid.Rows.Cast<DataGridViewRow>().Single(r => (int)r.Tag == aLayer);
-            var aMessages = controls(theFrame).OfType<ControlMessageView>().Single();
-            Func<string, bool> isListed = theText => Enumerable.Range(0, aMessages.VirtualListSize).Any(n => aMessages.Items[n].Text.Contains(theText));
-            waitUntil(() => isListed("created on layer"), 10);
+            waitUntil(() => isListed(theFrame, "created on layer"), 10);
             if (((string)aRow.Cells[(int)GALDELIO.Core.UI.LayerViewColumns.cLayerName].Value).EndsWith("(" + theLayers.GetReferencedObjects(aLayer).Count + ")")
-                && !isListed("ERR_DISPLAY"))
+                && !isListed(theFrame, "ERR_DISPLAY"))
                 return ", text counted in its layer's row";
-            return ", text row " + aRow.Cells[(int)GALDELIO.Core.UI.LayerViewColumns.cLayerName].Value + (isListed("ERR_DISPLAY") ? " ERR_DISPLAY" : "");
+            return ", text row " + aRow.Cells[(int)GALDELIO.Core.UI.LayerViewColumns.cLayerName].Value + (isListed(theFrame, "ERR_DISPLAY") ? " ERR_DISPLAY" : "");
         }
 
         private static void startAsMainDoes()
@@ -603,29 +614,20 @@ namespace GALDELIO.Tests.Start
                 if (anEntries(aFrame.MainMenuStrip.Items).All(i => aTracker.GetOperationIDForObject(i) >= 0)) aFindings += ", menu";
                 int anImport = aTracker.GetOperationIDForObject(((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_FILE"]).DropDownItems["MNU_IMPORT"]);
                 var aStack = GALDELIO.Core.UI.UILogicController.OperationStack;
-                Func<string> importGerber = () =>
-                {
-                    string aFile = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".gbr");
-                    File.WriteAllText(aFile, "%FSLAX24Y24*%\n%MOIN*%\n%ADD10C,0.010*%\nD10*\nX0Y0D02*\nX1000Y0D01*\nM02*\n");
-                    aStack.StartOperation(anImport, new GALDELIO.CPro2DBase.UI.OperationImport.QuietModeParams(
-                        new GALDELIO.CPro2DBase.UI.OperationImport.QuietModeParams.ImportFileDefinition { FileName = aFile }));
-                    File.Delete(aFile);
-                    return aFile;
-                };
-                // the import File > Import starts, given a Gerber file as its dialog takes one: the file's group and layer
+                // File > Import, given a Gerber file in its file dialog and its import dialog's OK: the file's group and layer
                 // come into the document, as one step the user can undo
                 if ((bool)AppDomain.CurrentDomain.GetData("import"))
                 {
                     // the start's questions are answered and the connection dialog is cancelled (its operation gives way to
-                    // no other); the import's dialog closes itself once its file is loaded
+                    // no other)
                     anAnswer.Stop();
                     foreach (Form aForm in Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormConnection>().ToArray())
                         aForm.CancelButton.PerformClick();
                     Application.DoEvents();
-                    string aGerber = importGerber();
+                    string aGerber = gerberImported(aFrame);
                     IDocument anImported = GALDELIO.Core.UI.UILogicController.Document;
                     if (aStack.GetOperation(anImport).ExecutionStatus == ExecutionStatus.COMMITTED && anImported.HasUndos()
-                        && anImported.GetObjects(ObjectType.GroupObject).Any(g => anImported.GetObjectName(g) == Path.GetFileName(aGerber))
+                        && anImported.GetObjects(ObjectType.GroupObject).Any(g => anImported.GetObjectName(g) == aGerber)
                         && anImported.GetObjects(ObjectType.LayerObject).Count > 0)
                         aFindings += ", gerber imported";
                 }
