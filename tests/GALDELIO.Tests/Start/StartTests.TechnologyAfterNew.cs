@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -39,12 +38,9 @@ namespace GALDELIO.Tests.Start
             };
             anOffered();
             ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_FILE"]).DropDownItems["MNU_NEW"].PerformClick();
-            string aFile = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".gbr");
-            File.WriteAllText(aFile, "%FSLAX24Y24*%\n%MOIN*%\n%ADD10C,0.010*%\nD10*\nX0Y0D02*\nX1000Y0D01*\nM02*\n");
             theAnswer.Stop();
-            importByMenu(theFrame, aFile);
+            gerberImported(theFrame);
             theAnswer.Start();
-            File.Delete(aFile);
             var aLayers = GALDELIO.Core.UI.UILogicController.Document.GetObjects(ObjectType.Layer);
             int[] anAgain = anOffered();
             if (aLayers.Count > 0 && anAgain != null && aLayers.All(anAgain.Contains)) return ", new document's layers offered";
