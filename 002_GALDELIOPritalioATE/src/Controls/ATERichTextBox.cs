@@ -150,7 +150,7 @@ namespace GALDELIO.Pritalio.ATE.Controls
             int startInd = GetFirstCharIndexFromLine(theLineIndex);
             
             // while it is still that line
-            while (theLineIndex == this.GetLineFromCharIndex(startInd + 1))
+            while (startInd < TextLength && theLineIndex == this.GetLineFromCharIndex(startInd + 1))
             {
                 // next character
                 startInd++;
