@@ -339,7 +339,7 @@ namespace GALDELIO.CPro2DBase.ATE
             this.tableLayoutPanel4.ColumnStyles.Add(new ColumnStyle());
             this.tableLayoutPanel4.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
             this.tableLayoutPanel4.Controls.Add(this.myScale, 1, 2);
-            this.tableLayoutPanel4.Controls.Add(this.myNDigits, 4, 3);
+            this.tableLayoutPanel4.Controls.Add(this.myNDigits, 5, 3);
             this.tableLayoutPanel4.Controls.Add(this.myCoordUnits, 4, 2);
             this.tableLayoutPanel4.Controls.Add(this.myMDigits, 4, 3);
             this.tableLayoutPanel4.Controls.Add(this.myZeros, 4, 1);
