@@ -166,8 +166,24 @@ namespace GALDELIO.Pritalio.ATE
                     }
                 }
 
-                // The suffix is the count of names with this prefix. With "New Template_0" and
-                // "New Template_1" present, the new one is "New Template_2".
+                bool isUsed = true;
+                while (isUsed)
+                {
+                    isUsed = false;
+                    foreach (TreeNode aNode in myTreeView.Nodes[0].Nodes)
+                    {
+                        if (aNode.Text.Equals("New Template_" + aTmplCounter))
+                        {
+                            isUsed = true;
+                            aTmplCounter++;
+                            break;
+                        }
+                    }
+                }
+
+                // The suffix starts at the count of names with this prefix and is raised until the
+                // name is unused. With "New Template_0" and "New Template_1" present, the new one
+                // is "New Template_2".
                 aTemplate = new TemplateObject("New Template_" + aTmplCounter);
                                 
                 TreeNode aNewTmpl = appendTemplate(myTreeView.Nodes[0], aTemplate);

@@ -163,6 +163,9 @@ namespace GALDELIO.CPro2DBase.ATE
 					if (aNode.Text.Contains(aText))
 						aCloneNumber++;
 				}
+				// Raised past any suffix still in use, so a delete does not bring back a taken name.
+				while (myTreeView.Nodes[0].Nodes.Cast<TreeNode>().Any(aNode => aNode.Text == aText + "(" + aCloneNumber + ")"))
+					aCloneNumber++;
 				aNewTemplate = new TemplateObject(aText + "(" + aCloneNumber +")");
 				aNewNode = appendTemplate(myTreeView.Nodes[0], aNewTemplate);
 				if (aNewNode != null)
