@@ -519,8 +519,8 @@ namespace Setup.CustomActions
         private void delIgnoreFtdiSerNumberKey()
         {
             RegistryKey masterUsbKey = Registry.LocalMachine.CreateSubKey(myFtdiRegSerKey);
-            // DeleteValue throws if the value is missing, for example on a second uninstall.
-            masterUsbKey.DeleteValue(myFtdiRegSerValue);
+            // A missing value is ignored, for example on a second uninstall.
+            masterUsbKey.DeleteValue(myFtdiRegSerValue, false);
         }
 
         private void setIgnoreFtdiSerNumberKey()
