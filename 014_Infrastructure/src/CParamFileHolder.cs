@@ -74,9 +74,8 @@ namespace Infrastructure
             }
             else
             {
-                // A null argument reaches this branch, because Path.GetExtension(null) returns
-                // null. String.Copy then throws ArgumentNullException.
-                this.m_strParamFilePath = String.Copy(strPath);
+                // A path without an extension is stored whole; a null path is stored as empty.
+                this.m_strParamFilePath = strPath == null ? "" : String.Copy(strPath);
             }
         }
 

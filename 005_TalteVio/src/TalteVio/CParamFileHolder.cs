@@ -46,15 +46,15 @@ namespace TalteVio
         {
             string szExt = null;
             szExt = Path.GetExtension(strPath);
-            if (string.IsNullOrEmpty(strPath))
+            if (!string.IsNullOrEmpty(szExt))
             {
                 this.m_strParamFilePath = string.Copy(Path.GetDirectoryName(strPath));
 
             }
             else
             {
-                // A non-empty path is stored whole, with or without an extension.
-                this.m_strParamFilePath = string.Copy(strPath);
+                // A path without an extension is stored whole; a null path is stored as empty.
+                this.m_strParamFilePath = strPath == null ? "" : string.Copy(strPath);
             }
 
         }
