@@ -36,6 +36,7 @@ namespace DrateVio
                 {
                     CamFinderNative.DeleteImpl(p_Impl, 1u);
                 }
+                m_pImpl = null;
             }
         }
 
