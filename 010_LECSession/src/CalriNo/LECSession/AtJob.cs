@@ -561,12 +561,12 @@ namespace CalriNo.LECSession
 						if(poSession.usRasterMode == 0 || poSession.usRasterMode == 1)
 						{
 							string temp = xmlRead.Value;
-							for(int i=0; i < (uiCount % 4); i++)
+							for(int i=0; i < (4 - (uiCount % 4)); i++)
 							{
 								temp+=",0";
 							}
 							XmlHelper.getElementParams(ref pstrParams, temp, uiMaxInt);
-							uiCount+=(uiCount%4);
+							uiCount+=(4 - (uiCount%4));
 						}
 					}
 					// This is the spacing between pixel positions along the line, so the first and
