@@ -232,8 +232,9 @@ namespace GALDELIO.CAAManager
         {
             if ( listView_LayerSelection.SelectedIndices.Count > 0 )
             {
-                foreach ( int index in listView_LayerSelection.SelectedIndices )
+                for ( int i = listView_LayerSelection.SelectedIndices.Count - 1; i >= 0; i-- )
                 {
+                    int index = listView_LayerSelection.SelectedIndices[ i ];
                     if ( index < m_LayerCollection.Layers.Count && index >= 0 )
                     {
                         m_LayerCollection.Remove( index );
@@ -264,10 +265,11 @@ namespace GALDELIO.CAAManager
             listView_LayerSelection.SelectedIndices.Clear();
             // Ascending order lets a contiguous block move up as a unit. For {2,3}, rows 1 and 2
             // swap first, then rows 2 and 3, which leaves the moved layers at 1 and 2.
+            int limit = 0;
             for ( int i = 0; i < oldSelection.Count; i++ )
             {
                 int pos = oldSelection[ i ];
-                if ( pos >= 1 && pos < m_LayerCollection.Layers.Count )
+                if ( pos >= limit + 1 && pos < m_LayerCollection.Layers.Count )
                 {
                     CAADataLayer olderLayer = m_LayerCollection.Layers[ pos - 1 ];
                     CAADataLayer movedLayer = m_LayerCollection.Layers[ pos ];
@@ -275,9 +277,10 @@ namespace GALDELIO.CAAManager
                     m_LayerCollection.Layers[ pos ] = olderLayer;
                     listView_LayerSelection.Items[ pos - 1 ].Selected = true;
                 }
-                else if ( pos == 0 )
+                else if ( pos == limit )
                 {
-                    listView_LayerSelection.Items[ 0 ].Selected = true;
+                    listView_LayerSelection.Items[ pos ].Selected = true;
+                    limit = pos + 1;
                 }
             }
 
@@ -295,10 +298,11 @@ namespace GALDELIO.CAAManager
             listView_LayerSelection.SelectedIndices.Clear();
             // Descending order is the mirror of the Up case. For {2,3} in 5 rows, rows 3 and 4
             // swap first, then rows 2 and 3, which leaves the moved layers at 3 and 4.
+            int limit = m_LayerCollection.Layers.Count - 1;
             for ( int i = oldSelection.Count - 1; i >= 0; i-- )
             {
                 int pos = oldSelection[ i ];
-                if ( pos >= 0 && pos < m_LayerCollection.Layers.Count - 1 )
+                if ( pos >= 0 && pos < limit )
                 {
                     CAADataLayer olderLayer = m_LayerCollection.Layers[ pos ];
                     CAADataLayer movedLayer = m_LayerCollection.Layers[ pos + 1 ];
@@ -306,9 +310,10 @@ namespace GALDELIO.CAAManager
                     m_LayerCollection.Layers[ pos + 1 ] = olderLayer;
                     listView_LayerSelection.Items[ pos + 1 ].Selected = true;
                 }
-                else if ( pos == m_LayerCollection.Layers.Count - 1 )
+                else if ( pos == limit )
                 {
                     listView_LayerSelection.Items[ pos ].Selected = true;
+                    limit = pos - 1;
                 }
             }
 

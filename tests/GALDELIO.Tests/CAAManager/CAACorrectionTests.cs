@@ -112,6 +112,34 @@ namespace GALDELIO.Tests.CAAManager
             aLayers.Layers.Clear();
         }
 
+        [Fact]
+        public void RemovingSeveralSelectedLayersDeletesExactlyThose()
+        {
+            var aLayers = MainFrameController.Instance.LayerCollection;
+            foreach (string aName in new[] { "first", "second", "third", "fourth" })
+                aLayers.Layers.Add(new CAADataLayer(aName, new CAAManagerData()));
+            try
+            {
+                using (var aForm = new Form())
+                {
+                    var aView = new ControlLayerSettings();
+                    aForm.Controls.Add(aView);
+                    aForm.Show();
+                    aView.UpdateView();
+                    ListView aList = allControls(aView).OfType<ListView>().Single();
+                    aList.SelectedIndices.Clear();
+                    aList.Items[1].Selected = true;
+                    aList.Items[2].Selected = true;
+                    allControls(aView).OfType<ToolStrip>().Single(aStrip => aStrip.Items.ContainsKey("toolStripButton_Remove")).Items["toolStripButton_Remove"].PerformClick();
+                    Assert.Equal(new[] { "first", "fourth" }, aLayers.Layers.Select(aLayer => aLayer.Description));
+                }
+            }
+            finally
+            {
+                aLayers.Layers.Clear();
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> allControls(Control theParent)
         {
             foreach (Control aChild in theParent.Controls)
