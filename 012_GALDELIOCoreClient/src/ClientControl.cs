@@ -433,11 +433,17 @@ namespace GALDELIO.Core.Client
                     theResult = this.ClientSettings.LoadFromIniFile();
                 }
 
+                Result theLoadResult = theResult;
+
                 // This field, not the settings entry, supplies ModuleID to NotifyHostApplication.
                 this.m_ModuleID = theInitParameter.ModuleID;
 
                 theResult = this.ClientSettings.Set("ModuleID", theInitParameter.ModuleID);
                 theResult = this.ClientSettings.Set("InstanceIndex", theInitParameter.InstanceIndex);
+                if (Result.NO_ERROR == theResult)
+                {
+                    theResult = theLoadResult;
+                }
                 this.m_InstanceIndex = theInitParameter.InstanceIndex;
 
                 if (Result.COMMAND_FILE_NOT_FOUND == theResult)
@@ -478,7 +484,7 @@ namespace GALDELIO.Core.Client
                 }
                 else
                 {
-                    theResult = this.ClientSettings.Set("IsControlInitialized", false);
+                    this.ClientSettings.Set("IsControlInitialized", false);
                     this.raiseClientReadyEvent(false);
                 }
 
