@@ -99,7 +99,7 @@ namespace GALDELIO.Core.Client.ClientDevice
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void m_ControlDeviceTest_OnButtonGetConnectionState_Click(object sender, EventArgs e)
         {
-            if (m_Client != null)
+            if (m_Client != null && m_Device != null)
             {
                 State.DeviceState theDeviceState;
                 // The out state is formatted with its enum name next to the Result, so a failed
@@ -118,7 +118,7 @@ namespace GALDELIO.Core.Client.ClientDevice
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void m_ControlDeviceTest_OnButtonSetSimulationState_Click(object sender, EventArgs e)
         {
-            if (m_Client != null)
+            if (m_Client != null && m_Device != null)
             {
                 // The state to apply is read from the test control at click time, so the log line
                 // shows only the Result and not the state that was sent.
@@ -137,7 +137,7 @@ namespace GALDELIO.Core.Client.ClientDevice
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void m_ControlDeviceTest_OnButtonGetSimulationState_Click(object sender, EventArgs e)
         {
-            if (m_Client != null)
+            if (m_Client != null && m_Device != null)
             {
                 State.DeviceState theDeviceState;
                 Result theResult = m_Device.GetSimulationState(out theDeviceState);
@@ -154,7 +154,7 @@ namespace GALDELIO.Core.Client.ClientDevice
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void m_ControlDeviceTest_OnButtonClearFault_Click(object sender, EventArgs e)
         {
-            if (m_Client != null)
+            if (m_Client != null && m_Device != null)
             {
                 // Convert.ToInt32 throws if FaultID cannot be read as a 32-bit integer, for
                 // example text that is not a number or a value above 2147483647. Nothing here
@@ -175,7 +175,7 @@ namespace GALDELIO.Core.Client.ClientDevice
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void m_ControlDeviceTest_OnButtonSetFaultMonitoringUpdateRate_Click(object sender, EventArgs e)
         {
-            if (m_Client != null)
+            if (m_Client != null && m_Device != null)
             {
                 double UpateRate = Convert.ToDouble(m_ControlDeviceTest.UpdateRate_Hz);
 
@@ -193,7 +193,7 @@ namespace GALDELIO.Core.Client.ClientDevice
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void m_ControlDeviceTest_OnButtonGetFaultMonitoringUpdateRate_Click(object sender, EventArgs e)
         {
-            if (m_Client != null)
+            if (m_Client != null && m_Device != null)
             {
                 // The value must be assigned before the out call is allowed. The logged number is
                 // whatever GetFaultMonitoringUpdateRate writes, even when the Result reports
@@ -214,7 +214,7 @@ namespace GALDELIO.Core.Client.ClientDevice
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void m_ControlDeviceTest_OnButtonGetDeviceStatus_Click(object sender, EventArgs e)
         {
-            if (m_Client != null)
+            if (m_Client != null && m_Device != null)
             {
                 // The status type selected on the test control decides which status is queried.
                 // The ID and description come back through out parameters.
@@ -240,7 +240,7 @@ namespace GALDELIO.Core.Client.ClientDevice
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void m_ControlDeviceTest_OnButtonGetDeviceWarning_Click(object sender, EventArgs e)
         {
-            if (m_Client != null)
+            if (m_Client != null && m_Device != null)
             {
                 Type.DeviceWarningType DeviceWarningType = m_ControlDeviceTest.DeviceWarningType;
                 
@@ -263,7 +263,7 @@ namespace GALDELIO.Core.Client.ClientDevice
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void m_ControlDeviceTest_OnButtonGetDeviceError_Click(object sender, EventArgs e)
         {
-            if (m_Client != null)
+            if (m_Client != null && m_Device != null)
             {
                 Type.DeviceErrorType DeviceErrorType = m_ControlDeviceTest.DeviceErrorType;
                
@@ -286,7 +286,7 @@ namespace GALDELIO.Core.Client.ClientDevice
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void m_ControlDeviceTest_OnButtonGetDeviceInfo_Click(object sender, EventArgs e)
         {
-            if (m_Client != null)
+            if (m_Client != null && m_Device != null)
             {
                 Type.DeviceInfoType DeviceInfoType = m_ControlDeviceTest.DeviceInfoType;
                
@@ -309,7 +309,7 @@ namespace GALDELIO.Core.Client.ClientDevice
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void m_ControlDeviceTest_OnButtonGetOperatingTime_Click(object sender, EventArgs e)
         {
-            if (m_Client != null)
+            if (m_Client != null && m_Device != null)
             {
                 Type.DeviceOperationTimeType DeviceOperationTimeType = m_ControlDeviceTest.OperatingTimeType;
               
