@@ -319,13 +319,19 @@ namespace GALDELIO.Core.Client
                     theResult = this.ClientSettings.LoadFromIniFile(theInitParameter.ConfigFile);
                 }
 
+                Result theLoadResult = theResult;
                 m_ModuleID = theInitParameter.ModuleID;
 
                 theResult = this.ClientSettings.Set(Config.MODULE_ID, theInitParameter.ModuleID);
                 theResult = this.ClientSettings.Set(Config.INSTANCE_ID, theInitParameter.InstanceIndex);
                 m_InstanceIndex = theInitParameter.InstanceIndex;
 
-                if (Result.WRN_FILE_NOT_FOUND == theResult)
+                if (theResult == Result.OK)
+                {
+                    theResult = theLoadResult;
+                }
+
+                if (Result.WRN_FILE_NOT_FOUND == theResult || Result.COMMAND_FILE_NOT_FOUND == theResult)
                 {
                     theResult = Result.OK;
                 }
@@ -363,7 +369,7 @@ namespace GALDELIO.Core.Client
                 }
                 else
                 {
-                    theResult = this.ClientSettings.Set(Config.DEVICE_READY, false);
+                    this.ClientSettings.Set(Config.DEVICE_READY, false);
                     raiseClientReadyEvent(false);
                 }
 
