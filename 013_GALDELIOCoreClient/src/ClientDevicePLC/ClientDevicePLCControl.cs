@@ -39,7 +39,7 @@ namespace GALDELIO.Core.Client.ClientDevicePLC {
                     if (Shuttle.InvokeRequired) {
                         // The array length must equal the delegate's parameter count. Slot 0
                         // receives the out value after Invoke returns.
-                        object[] args = new object[2] { theHandshakingState, null};
+                        object[] args = new object[1] { theHandshakingState };
                         theResult = (Result)Shuttle.Invoke(new GetAliveHandshakingStateDelegate(Shuttle.GetAliveHandshakingState), args);
                         // Reads the out value back from slot 0. If the delegate's parameter order
                         // changes, this index must change with it.
@@ -102,7 +102,7 @@ namespace GALDELIO.Core.Client.ClientDevicePLC {
                 if (CheckIfConnected()) {
                     if (Shuttle.InvokeRequired) {
                         // Slot 0 carries the cover number in, and slot 1 receives the out state.
-                        object[] args = new object[3] { theCoverNo, theState, null};
+                        object[] args = new object[2] { theCoverNo, theState };
                         theResult = (Result)Shuttle.Invoke(new GetCoverStateDelegate(Shuttle.GetCoverState), args);
                         // Slot 1 must stay in step with the position of the out parameter in
                         // GetCoverStateDelegate.
@@ -136,7 +136,7 @@ namespace GALDELIO.Core.Client.ClientDevicePLC {
                 // the case where it is connected but not ready.
                 if (CheckIfConnectedAndReady()) {
                     if (Shuttle.InvokeRequired) {
-                        object[] args = new object[2] { theDebugMode, null};
+                        object[] args = new object[1] { theDebugMode };
                         theResult = (Result)Shuttle.Invoke(new GetDebugModeDelegate(Shuttle.GetDebugMode), args);
                         theDebugMode = (DebugMode)args[0];
                     } else {
@@ -172,7 +172,7 @@ namespace GALDELIO.Core.Client.ClientDevicePLC {
 
                 if (CheckIfConnectedAndReady()) {
                     if (Shuttle.InvokeRequired) {
-                        object[] args = new object[2] { theEmergencyStopState, null};
+                        object[] args = new object[1] { theEmergencyStopState };
                         theResult = (Result)Shuttle.Invoke(new GetEmergencyStopStateDelegate(Shuttle.GetEmergencyStopState), args);
                         theEmergencyStopState = (EmergencyStopState)args[0];
                     } else {
@@ -204,7 +204,7 @@ namespace GALDELIO.Core.Client.ClientDevicePLC {
 
                 if (CheckIfConnectedAndReady()) {
                     if (Shuttle.InvokeRequired) {
-                        object[] args = new object[2] { theExecutionState, null};
+                        object[] args = new object[1] { theExecutionState };
                         theResult = (Result)Shuttle.Invoke(new GetExecutionStateDelegate(Shuttle.GetExecutionState), args);
                         theExecutionState = (ExecutionState)args[0];
                     } else {
@@ -236,7 +236,7 @@ namespace GALDELIO.Core.Client.ClientDevicePLC {
 
                 if (CheckIfConnectedAndReady()) {
                     if (Shuttle.InvokeRequired) {
-                        object[] args = new object[2] { theOperatingMode, null};
+                        object[] args = new object[1] { theOperatingMode };
                         theResult = (Result)Shuttle.Invoke(new GetOperatingModeDelegate(Shuttle.GetOperatingMode), args);
                         theOperatingMode = (PLCOperatingMode)args[0];
                     } else {
@@ -271,7 +271,7 @@ namespace GALDELIO.Core.Client.ClientDevicePLC {
                 // case; that case returns ErrorNotConnected.
                 if (CheckIfConnectedAndReady()) {
                     if (Shuttle.InvokeRequired) {
-                        object[] args = new object[2] { thePLCStep, null};
+                        object[] args = new object[1] { thePLCStep };
                         theResult = (Result)Shuttle.Invoke(new GetPLCStepDelegate(Shuttle.GetPLCStep), args);
                         thePLCStep = (Int32)args[0];
                     } else {
@@ -304,7 +304,7 @@ namespace GALDELIO.Core.Client.ClientDevicePLC {
                 if (CheckIfConnectedAndReady()) {
                     if (Shuttle.InvokeRequired) {
                         // Slot 0 carries the step number in, and slot 1 receives the description.
-                        object[] args = new object[3] { thePLCStep, thePLCStepDescription, null};
+                        object[] args = new object[2] { thePLCStep, thePLCStepDescription };
                         theResult = (Result)Shuttle.Invoke(new GetPLCStepDescriptionDelegate(Shuttle.GetPLCStepDescription), args);
                         thePLCStepDescription = (string)args[1];
                     } else {
@@ -373,11 +373,11 @@ namespace GALDELIO.Core.Client.ClientDevicePLC {
                 // not ready.
                 if (CheckIfConnected()) {
                     if (Shuttle.InvokeRequired) {
-                        // Slot 0 carries the drive number, and slot 1 receives the position in
-                        // millimetres.
-                        object[] args = new object[3] { theDriveNo, thePosition_mm, null};
+                        // Slot 0 carries the shuttle number, slot 1 the drive number, and slot 2
+                        // receives the position in millimetres.
+                        object[] args = new object[3] { theShuttleNo, theDriveNo, thePosition_mm };
                         theResult = (Result)Shuttle.Invoke(new GetPositionCurrentDelegate(Shuttle.GetPositionCurrent), args);
-                        thePosition_mm = (double)args[1];
+                        thePosition_mm = (double)args[2];
                     } else {
                         theResult = Shuttle.GetPositionCurrent(theShuttleNo, theDriveNo, out thePosition_mm);
                     }
@@ -405,10 +405,10 @@ namespace GALDELIO.Core.Client.ClientDevicePLC {
 
                 if (CheckIfConnectedAndReady()) {
                     if (Shuttle.InvokeRequired) {
-                        // Slot 1 receives the target position in millimetres.
-                        object[] args = new object[3] { theDriveNo, thePosition_mm, null};
+                        // Slot 2 receives the target position in millimetres.
+                        object[] args = new object[3] { theShuttleNo, theDriveNo, thePosition_mm };
                         theResult = (Result)Shuttle.Invoke(new GetPositionTargetDelegate(Shuttle.GetPositionTarget), args);
-                        thePosition_mm = (double)args[1];
+                        thePosition_mm = (double)args[2];
                     } else {
                         theResult = Shuttle.GetPositionTarget(theShuttleNo, theDriveNo, out thePosition_mm);
                     }
@@ -436,10 +436,10 @@ namespace GALDELIO.Core.Client.ClientDevicePLC {
 
                 if (CheckIfConnectedAndReady()) {
                     if (Shuttle.InvokeRequired) {
-                        // Slot 1 receives the minimum position in millimetres.
-                        object[] args = new object[3] { theDriveNo, theMinPosition_mm, null};
+                        // Slot 2 receives the minimum position in millimetres.
+                        object[] args = new object[3] { theShuttleNo, theDriveNo, theMinPosition_mm };
                         theResult = (Result)Shuttle.Invoke(new GetMinPositionDelegate(Shuttle.GetMinPosition), args);
-                        theMinPosition_mm = (double)args[1];
+                        theMinPosition_mm = (double)args[2];
                     } else {
                         theResult = Shuttle.GetMinPosition(theShuttleNo, theDriveNo, out theMinPosition_mm);
                     }
@@ -467,10 +467,10 @@ namespace GALDELIO.Core.Client.ClientDevicePLC {
 
                 if (CheckIfConnectedAndReady()) {
                     if (Shuttle.InvokeRequired) {
-                        // Slot 1 receives the maximum position in millimetres.
-                        object[] args = new object[3] { theDriveNo, theMaxPosition_mm, null};
+                        // Slot 2 receives the maximum position in millimetres.
+                        object[] args = new object[3] { theShuttleNo, theDriveNo, theMaxPosition_mm };
                         theResult = (Result)Shuttle.Invoke(new GetMaxPositionDelegate(Shuttle.GetMaxPosition), args);
-                        theMaxPosition_mm = (double)args[1];
+                        theMaxPosition_mm = (double)args[2];
                     } else {
                         theResult = Shuttle.GetMaxPosition(theShuttleNo, theDriveNo, out theMaxPosition_mm);
                     }
@@ -498,10 +498,10 @@ namespace GALDELIO.Core.Client.ClientDevicePLC {
 
                 if (CheckIfConnectedAndReady()) {
                     if (Shuttle.InvokeRequired) {
-                        // Slot 1 receives the quick-stop state.
-                        object[] args = new object[3] { theDriveNo, theQuickStopState, null};
+                        // Slot 2 receives the quick-stop state.
+                        object[] args = new object[3] { theShuttleNo, theDriveNo, theQuickStopState };
                         theResult = (Result)Shuttle.Invoke(new GetQuickStopStateDelegate(Shuttle.GetQuickStopState), args);
-                        theQuickStopState = (QuickStopState)args[1];
+                        theQuickStopState = (QuickStopState)args[2];
                     } else {
                         theResult = Shuttle.GetQuickStopState(theShuttleNo, theDriveNo, out theQuickStopState);
                     }
@@ -535,7 +535,7 @@ namespace GALDELIO.Core.Client.ClientDevicePLC {
                 if (CheckIfConnected()) {
                     if (Shuttle.InvokeRequired) {
                         // Slot 0 receives the configuration type.
-                        object[] args = new object[2] { theType, null};
+                        object[] args = new object[1] { theType };
                         theResult = (Result)Shuttle.Invoke(new GetSystemConfigurationTypeDelegate(Shuttle.GetSystemConfigurationType), args);
                         theType = (SystemConfigurationType)args[0];
                     } else {
