@@ -653,7 +653,18 @@ namespace GALDELIO.Core.Client.UI
             this.comboBoxAxisIDPositionTarget.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboBoxAxisIDPositionTarget.FormattingEnabled = true;
             this.comboBoxAxisIDPositionTarget.Items.AddRange(new object[] {
-            "ClientAPI_AxisID_XAxis"});
+            "ClientAPI_AxisID_XAxis",
+            "ClientAPI_AxisID_YAxis",
+            "ClientAPI_AxisID_ZAxis",
+            "ClientAPI_AxisID_TAxis",
+            "ClientAPI_AxisID_RAxis",
+            "ClientAPI_AxisID_Extruder",
+            "ClientAPI_AxisID_DeltaZAxis1",
+            "ClientAPI_AxisID_DeltaZAxis2",
+            "ClientAPI_AxisID_ScaraZAxis1",
+            "ClientAPI_AxisID_ScaraZAxis2",
+            "ClientAPI_AxisID_ScaraRAxis1",
+            "ClientAPI_AxisID_ScaraRAxis2"});
             this.comboBoxAxisIDPositionTarget.Location = new System.Drawing.Point(3, 243);
             this.comboBoxAxisIDPositionTarget.Name = "comboBoxAxisIDPositionTarget";
             this.comboBoxAxisIDPositionTarget.Size = new System.Drawing.Size(148, 21);
@@ -764,7 +775,8 @@ namespace GALDELIO.Core.Client.UI
             "ClientAPI_AxisID_DeltaZAxis2",
             "ClientAPI_AxisID_ScaraZAxis1",
             "ClientAPI_AxisID_ScaraZAxis2",
-            "ClientAPI_AxisID_ScaraRAxis1"});
+            "ClientAPI_AxisID_ScaraRAxis1",
+            "ClientAPI_AxisID_ScaraRAxis2"});
             this.comboBoxAxisIDPositionCurrent.Location = new System.Drawing.Point(3, 213);
             this.comboBoxAxisIDPositionCurrent.Name = "comboBoxAxisIDPositionCurrent";
             this.comboBoxAxisIDPositionCurrent.Size = new System.Drawing.Size(148, 21);
