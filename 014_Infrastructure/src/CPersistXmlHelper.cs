@@ -58,9 +58,8 @@ namespace Infrastructure
 
               if (pSecNames != null)
               {
-                  // ChildNodes also holds comments and text nodes, whose Name would be "#comment"
-                  // or "#text".
-                  pNodes = pSecNames.ChildNodes;
+                  // Only child elements are taken; comments and text nodes are not sections.
+                  pNodes = pSecNames.SelectNodes("*");
                   int numSections = pNodes.Count;
                   if (numSections > 0)
                   {
