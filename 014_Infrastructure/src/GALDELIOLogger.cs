@@ -194,7 +194,18 @@ namespace Infrastructure
                 FileStream pStream = null;
                 // FileMode.Append creates the file if it is missing. The stream is opened only to
                 // learn whether writing works, and it is closed at once.
-                pStream = System.IO.File.Open(strLF, FileMode.Append, FileAccess.Write, FileShare.None);
+                try
+                {
+                    pStream = System.IO.File.Open(strLF, FileMode.Append, FileAccess.Write, FileShare.None);
+                }
+                catch (IOException)
+                {
+                    pStream = null;
+                }
+                catch (UnauthorizedAccessException)
+                {
+                    pStream = null;
+                }
                 if (pStream != null)
                 {
                     Lock();
@@ -283,32 +294,40 @@ namespace Infrastructure
 
             // check filesize
             // maybe file was created from another process/program
-            strLogFile=this.LogFile;
-            // The size is checked on every call because another process may have grown the file
-            // since the last write.
-            pInfo = new FileInfo(strLogFile);
-
-            int nFileLen = (int)pInfo.Length;
-            if (nFileLen > MaxFileLength)
+            Lock();
+            try
             {
-                Lock();
-                m_nFileCounter ++;
-                LogFile = m_strLogFileBase;   // v 2.25
-                Unlock();
-            }
+                strLogFile=this.LogFile;
+                // The size is checked on every call because another process may have grown the file
+                // since the last write.
+                pInfo = new FileInfo(strLogFile);
 
-            if (CanWrite() == false)
-                return false;
+                int nFileLen = (int)pInfo.Length;
+                if (nFileLen > MaxFileLength)
+                {
+                    Lock();
+                    m_nFileCounter ++;
+                    LogFile = m_strLogFileBase;   // v 2.25
+                    Unlock();
+                }
 
-            // LogFile is read again because the rollover above may have changed it.
-            pStreamWriter = new StreamWriter(this.LogFile, true, System.Text.Encoding.UTF8);
-            if (pStreamWriter != null)
-            {
-                DateTime time = DateTime.Now;
-                pStreamWriter.WriteLine(System.String.Format("{0}\t{1}", time, strMsg));
-                pStreamWriter.Close();
+                if (CanWrite() == false)
+                    return false;
+
+                // LogFile is read again because the rollover above may have changed it.
+                pStreamWriter = new StreamWriter(this.LogFile, true, System.Text.Encoding.UTF8);
                 if (pStreamWriter != null)
-                    pStreamWriter.Dispose();
+                {
+                    DateTime time = DateTime.Now;
+                    pStreamWriter.WriteLine(System.String.Format("{0}\t{1}", time, strMsg));
+                    pStreamWriter.Close();
+                    if (pStreamWriter != null)
+                        pStreamWriter.Dispose();
+                }
+            }
+            finally
+            {
+                Unlock();
             }
 
             return true;
