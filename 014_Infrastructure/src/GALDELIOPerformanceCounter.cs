@@ -48,8 +48,11 @@ namespace Infrastructure
         private void OnCleanUp()
         {
             Marshal.FreeHGlobal((IntPtr)m_nCount);
+            m_nCount = null;
             Marshal.FreeHGlobal((IntPtr)m_nPrevCount);
+            m_nPrevCount = null;
             Marshal.FreeHGlobal((IntPtr)m_nFrequency);
+            m_nFrequency = null;
         }
 
 		/// <summary>
