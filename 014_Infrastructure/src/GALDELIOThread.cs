@@ -253,6 +253,7 @@ namespace Infrastructure
             // Reset before starting, so a finished signal left over from the previous run cannot
             // satisfy WaitForThreadFinish for this one.
             m_evFinished.Reset();
+            m_evStop.Reset();
             m_thread.Start();
             // Returns whether Enter completed within nTimeout, and the thread keeps running either
             // way. nTimeout must be at most Int32.MaxValue, or UInt32.MaxValue for an infinite
@@ -555,9 +556,12 @@ namespace Infrastructure
             System.Threading.ThreadPriority priority;
 
             Lock();
-            // This is the live thread's priority, which can differ from a SetPriority value until
-            // the next Start.
-            priority = m_thread.Priority;
+            // Unless the thread has stopped, this is the live thread's priority, which can differ
+            // from a SetPriority value until the next Start.
+            if ((m_thread.ThreadState & System.Threading.ThreadState.Stopped) != 0)
+                priority = m_Priority;
+            else
+                priority = m_thread.Priority;
             Unlock();
 
             return priority;
