@@ -64,7 +64,7 @@ namespace Infrastructure
 
 			// When the element name differs from the type's name, the type name is overridden so
 			// the root element matches name.
-			if (name != typeof(Data).ToString())
+			if (name != typeof(Data).Name)
 			{
 				oOverrides = new XmlAttributeOverrides();
 				oAttributes = new XmlAttributes();
