@@ -166,6 +166,7 @@ namespace GALDELIO.Core.Device.SyreDex
             tbAccZOnline.Text = "" + theMeasurings[2];
             tbRhOnline.Text = "" + theMeasurings[3];
             tbTRhOnline.Text = "" + theMeasurings[4];
+            tbTOnline.Text = "" + theMeasurings[5];
             tbOnlineTime.Text = "" + (DateTime.Now);
             myOnlineChart.Series[0].Points.AddXY(DateTime.Now.ToOADate(), theMeasurings[0]);
             myOnlineChart.Series[1].Points.AddXY(DateTime.Now.ToOADate(), theMeasurings[1]);
