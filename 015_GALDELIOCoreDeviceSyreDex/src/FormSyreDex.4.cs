@@ -275,7 +275,7 @@ namespace GALDELIO.Core.Device.SyreDex
                     return;
                 }
 
-                if (MessageBox.Show("Measurement will be downloaded to your Workplace, please choose a file", "Do you want to download the measurement?", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                if (MessageBox.Show("Do you want to abort the running download of the measurement?", "Abort download", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     // Controls are enabled again before the abort call, and the button text is
                     // reset afterwards so the next click starts a new download.
