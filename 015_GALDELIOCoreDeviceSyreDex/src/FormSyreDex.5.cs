@@ -138,10 +138,10 @@ namespace GALDELIO.Core.Device.SyreDex
 
         private void rBtnDefault_CheckedChanged(object sender, EventArgs e)
         {
-            // Settings are taken from the selected machine entry before the null check on
-            // rBtnDefault, so a null SelectedValue throws here, unlike in
-            // cbDefaultSetingForMachine_SelectedValueChanged.
-            this.Settings = (Setting)myDefaultSettings[(int)cbDefaultSetingForMachine.SelectedValue];
+            // Settings are taken from the selected machine entry only when the option is checked
+            // and an entry is selected, as in cbDefaultSetingForMachine_SelectedValueChanged.
+            if (rBtnDefault != null && rBtnDefault.Checked && cbDefaultSetingForMachine.SelectedValue != null)
+                this.Settings = (Setting)myDefaultSettings[(int)cbDefaultSetingForMachine.SelectedValue];
 
             if (rBtnDefault != null)
             {
