@@ -78,9 +78,9 @@ namespace GALDELIO.Core.Device.SyreDex
 				cbTemperatureRecordLConditions.SelectedIndex = GetLimitOption(GetTemperatureLimit(value)) & 7;
 				dudAlarmL1T.Value = (decimal)(double)GetLimit1(GetTemperatureLimit(value));
 				dudAlarmL2T.Value = (decimal)(double)GetLimit2(GetTemperatureLimit(value));
-				// Only the seconds part (0 to 59) of the rate reaches the text. For example, a
-				// rate of 75 gives "15:00:000".
-				string val = DateTime.MinValue.AddSeconds(GetAccelarationRate(value)).Second + ":00:000";
+				// The rate is written as minutes, seconds and milliseconds, the form the getter
+				// reads. For example, a rate of 75 gives "1:15:000".
+				string val = IntervalSecsToString(GetAccelarationRate(value));
 				// The text is added when it is missing, because setting SelectedItem to a value
 				// not in Items leaves the selection unchanged.
 				if (!cbRateACC.Items.Contains(val))
@@ -88,13 +88,13 @@ namespace GALDELIO.Core.Device.SyreDex
 					cbRateACC.Items.Add(val);
 				}
 				cbRateACC.SelectedItem = val;
-				string valRH = DateTime.MinValue.AddSeconds(GetRhRate(value)).Second + ":00:000";
+				string valRH = IntervalSecsToString(GetRhRate(value));
 				if (!cbRateRH.Items.Contains(valRH))
 				{
 					cbRateRH.Items.Add(valRH);
 				}
 				cbRateRH.SelectedItem = valRH;
-				string valT = DateTime.MinValue.AddSeconds(GetTRate(value)).Second + ":00:000";
+				string valT = IntervalSecsToString(GetTRate(value));
 				if (!cbRateT.Items.Contains(valT))
 				{
 					cbRateT.Items.Add(valT);
@@ -144,6 +144,12 @@ namespace GALDELIO.Core.Device.SyreDex
 				num++;
 			}
 			return array2[0] * 60 + array2[1] + (double)array2[2] * 0.001;
+		}
+
+		private string IntervalSecsToString(double secs)
+		{
+			TimeSpan span = TimeSpan.FromSeconds(secs);
+			return (int)span.TotalMinutes + ":" + span.Seconds.ToString("00") + ":" + span.Milliseconds.ToString("000");
 		}
 
 		private void button1_Click(object sender, EventArgs e)
