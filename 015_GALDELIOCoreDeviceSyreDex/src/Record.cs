@@ -274,7 +274,10 @@ namespace GALDELIO.Core.Device.SyreDex
             int i;
             
             MeasuredDataItem item = new MeasuredDataItem(theTimeStamp, theAccX, theAccY, theAccZ, theRh, theTempRh, theTemp);
+            bool raiseEvents = RaiseListChangedEvents;
+            RaiseListChangedEvents = false;
             Add(item);
+            RaiseListChangedEvents = raiseEvents;
             Double?[] val = item.Values;
 
             for (i = 0; i < 6; i++)

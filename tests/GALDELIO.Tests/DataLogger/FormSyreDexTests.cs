@@ -39,5 +39,19 @@ namespace GALDELIO.Tests.DataLogger
             }
             File.Delete(file);
         }
+
+        [Fact]
+        public void AMeasurementOfAllChannelsIsAddedOnce()
+        {
+            var start = new DateTime(2026, 1, 5, 8, 0, 0);
+            var record = new Record(start, 0, 1, new BindingList<MeasuredDataItem>());
+            for (byte channel = 2; channel <= 7; channel++)
+                record.SetLimits(0, channel, -100, 100);
+            int added = 0;
+            record.ListChanged += (sender, e) => { if (e.ListChangedType == ListChangedType.ItemAdded) added++; };
+            record.AddMeasuring(start, 0.1, 0.2, 0.3, 40, 21, 22);
+            Assert.Equal(1, added);
+            Assert.Single(record);
+        }
     }
 }
