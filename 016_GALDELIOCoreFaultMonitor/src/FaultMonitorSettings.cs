@@ -539,10 +539,10 @@ namespace GALDELIO.Core.FaultMonitor
                 // extension.
                 string theFileName = string.Format("{0}_{1}" + FaultMonitorResources.EXTENTION_INIT_FILE, theClientName, this.ModuleID);
 
-                // Current directory, client name and file name are joined with no separator
-                // inserted between them. Continuing the example, "C:\App" gives "C:\AppFaultMon"
-                // followed by "FaultMon_NONE" and the extension.
-                theTargetFile = string.Format("{0}{1}{2}", Directory.GetCurrentDirectory(), theClientName, theFileName);
+                // Client name and file name are appended to the current directory as one file
+                // name. Continuing the example, "C:\App" gives "C:\App\FaultMon" followed by
+                // "FaultMon_NONE" and the extension.
+                theTargetFile = Path.Combine(Directory.GetCurrentDirectory(), string.Format("{0}{1}", theClientName, theFileName));
                 // The generated path is stored back into ConfigFile, so later calls reuse it until
                 // ResetConfigFile clears it.
                 this.ConfigFile = theTargetFile;
