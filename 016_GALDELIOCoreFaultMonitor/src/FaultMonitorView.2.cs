@@ -252,12 +252,12 @@ namespace GALDELIO.Core.FaultMonitor
                         }
 
                         // Column visibility changes touch the grid, so they are marshalled to the
-                        // UI thread when the caller is on another thread; Invoke blocks while
-                        // myLockObj is held.
+                        // UI thread when the caller is on another thread; BeginInvoke queues the
+                        // call without waiting while myLockObj is held.
                         if (InvokeRequired == true)
                         {
                             MethodInvoker d = new MethodInvoker(setColumnVisibilityFromSettings);
-                            Invoke(d);
+                            BeginInvoke(d);
                         }
                         else
                         {
@@ -286,8 +286,8 @@ namespace GALDELIO.Core.FaultMonitor
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void setColumnVisibilityFromSettings()
         {
-            // Each named column must exist in Columns, or the indexer throws; when called from
-            // LoadClientSettings that exception becomes ClientException.
+            // Each named column must exist in Columns, or the indexer throws; when called directly
+            // from LoadClientSettings on the UI thread that exception becomes ClientException.
             Columns[FaultEntry.IsAcceptedName].Visible = myCurrentSettings.IsColumnVisible(FaultEntry.IsAcceptedName);
             Columns[FaultEntry.ClientDescriptionName].Visible = myCurrentSettings.IsColumnVisible(FaultEntry.ClientDescriptionName);
             Columns[FaultEntry.FaultCodeName].Visible = myCurrentSettings.IsColumnVisible(FaultEntry.FaultCodeName);
@@ -369,14 +369,14 @@ namespace GALDELIO.Core.FaultMonitor
                 if (InvokeRequired == true)
                 {
                     MethodInvoker d = new MethodInvoker(setColumnHeaders);
-                    Invoke(d);
+                    BeginInvoke(d);
                 }
                 else
                 {
                     setColumnHeaders();
                 }
 
-                // ActiveLanguageID is set only after the headers have been updated on the UI
+                // ActiveLanguageID is set once the header update has run or been queued on the UI
                 // thread.
                 myCurrentSettings.ActiveLanguageID = theLanguageID;
 
