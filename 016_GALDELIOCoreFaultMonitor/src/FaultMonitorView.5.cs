@@ -75,7 +75,7 @@ namespace GALDELIO.Core.FaultMonitor
                     // The row is identified by the cell values of its time, unit, client, type and
                     // code columns. A value that fails to convert or parse ends in the catch below
                     // and is reported as SystemException.
-                    if (SelectedRows[0].Index != -1)
+                    if (SelectedRows.Count > 0 && SelectedRows[0].Index != -1)
                     {
                         // row is selected
                         string faultTime = SelectedRows[0].Cells[FaultEntry.FaultTimeName].Value.ToString();
@@ -199,7 +199,7 @@ namespace GALDELIO.Core.FaultMonitor
                 startTimeMeasurement();
                 // Already on the last row, this leaves the result at InvalidArg and nothing moves.
                 // Stepping does not wrap around.
-                if (RowCount > 0 && SelectedRows[0].Index != RowCount - 1)
+                if (RowCount > 0 && SelectedRows.Count > 0 && SelectedRows[0].Index != RowCount - 1)
                     result = makeRowSelectedAndVisible(SelectedRows[0].Index + 1);
 
                 myCurrentSettings.SetLastError(result, System.Reflection.MethodBase.GetCurrentMethod().Name);
@@ -220,7 +220,7 @@ namespace GALDELIO.Core.FaultMonitor
                 startTimeMeasurement();
                 // Already on the first row, this leaves the result at InvalidArg and nothing
                 // moves.
-                if (RowCount > 0 && SelectedRows[0].Index != 0)
+                if (RowCount > 0 && SelectedRows.Count > 0 && SelectedRows[0].Index != 0)
                     result = makeRowSelectedAndVisible(SelectedRows[0].Index - 1);
 
                 myCurrentSettings.SetLastError(result, System.Reflection.MethodBase.GetCurrentMethod().Name);
