@@ -210,6 +210,11 @@ namespace GALDELIO.Core.FaultMonitor
 
             for (iIndex = 0; iIndex < this.Columns.Count; iIndex++)
             {
+                if (aiDisplayIndex[iIndex] < 0)
+                {
+                    continue;
+                }
+
                 if (aiColumnWidth[iIndex] != 0)
                 {
                     // Each visible column keeps its share of the summed widths scaled to the
