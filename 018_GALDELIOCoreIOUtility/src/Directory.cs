@@ -93,10 +93,12 @@ namespace GALDELIO.Core.IOUtility
 					{
 						if ( (dwAttribute & (uint)System.IO.FileAttributes.Directory) != 0)
 						{
-							// For "C:\a\b" this gives "C:\a". The path must contain a separator
-							// for Substring to receive a valid index.
-							int iIndex = path.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
-							d = new DirectoryInfo( path.Substring(0 , iIndex) );
+							// For "C:\a\b" this gives "C:\a", and for "C:\a" it gives "C:\". A path
+							// without a separator yields null.
+							string sPath = path.TrimEnd(System.IO.Path.DirectorySeparatorChar);
+							int iIndex = sPath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
+							if (iIndex >= 0)
+								d = new DirectoryInfo( sPath.Substring(0 , (iIndex == 0 || sPath[iIndex - 1] == System.IO.Path.VolumeSeparatorChar) ? iIndex + 1 : iIndex) );
 						}
 					}
 				}
