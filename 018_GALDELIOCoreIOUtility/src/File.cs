@@ -68,15 +68,19 @@ namespace GALDELIO.Core.IOUtility
 
 				if ( Util.ConvertToUni(path, path.Length + 1 , pwcPath) )
 				{
-					// The handle is always opened read/write regardless of the requested access.
-					nFile = Native.File.CreateFileW (pwcPath, Native.GenericAccess.GENERIC_READ | Native.GenericAccess.GENERIC_WRITE, 
+					// The handle is opened with the generic rights matching the requested access;
+					// Append opens or creates the file and the stream is then positioned at its end.
+					nFile = Native.File.CreateFileW (pwcPath, ((access & FileAccess.Read) != 0 ? Native.GenericAccess.GENERIC_READ : 0) | ((access & FileAccess.Write) != 0 ? Native.GenericAccess.GENERIC_WRITE : 0), 
 									(uint)access , IntPtr.Zero , // lpSecurityAttributes : pointer to security attributes
-									(uint)mode, Native.FileAttribute.FILE_ATTRIBUTE_NORMAL, IntPtr.Zero );
+									(uint)(mode == FileMode.Append ? FileMode.OpenOrCreate : mode), Native.FileAttribute.FILE_ATTRIBUTE_NORMAL, IntPtr.Zero );
 				}
 				Native.Free (pwcPath);
 
 				SafeFileHandle handle = new SafeFileHandle( new IntPtr(nFile) , true);
-				return new FileStream( handle, access);
+				FileStream stream = new FileStream( handle, access);
+				if (mode == FileMode.Append)
+					stream.Seek(0, SeekOrigin.End);
+				return stream;
 			}
 		}
 
@@ -86,7 +90,7 @@ namespace GALDELIO.Core.IOUtility
 		}
 
 		/// <summary>
-		/// The result of CopyFileW is ignored, so a failed copy raises no error.
+		/// A failed copy raises an IOException.
 		/// </summary>
 		public static void Copy(string sourceFileName, string destFileName, [MarshalAs(UnmanagedType.U1)] bool overwrite)
 		{
@@ -95,6 +99,7 @@ namespace GALDELIO.Core.IOUtility
 				char *pwcSource;
 				int nLen;
 				uint nLen1 , nLen2;
+				bool bCopied = false;
 				char *pwcDest;
 
 				nLen1 = (uint)(sourceFileName.Length + 1);
@@ -118,10 +123,12 @@ namespace GALDELIO.Core.IOUtility
 						nLen = 1;
 					else
 						nLen = 0;
-					Native.File.CopyFileW (pwcSource , pwcDest , nLen);
+					bCopied = Convert.ToBoolean(Native.File.CopyFileW (pwcSource , pwcDest , nLen));
 				}
 				Native.Free (pwcSource);
 				Native.Free (pwcDest);
+				if (!bCopied)
+					throw new IOException("Could not copy file '" + sourceFileName + "' to '" + destFileName + "'.");
 			}
 		}
 
@@ -131,7 +138,7 @@ namespace GALDELIO.Core.IOUtility
 		}
 
 		/// <summary>
-		/// MoveFileW fails if the destination exists; its result is ignored here.
+		/// MoveFileW fails if the destination exists; a failed move raises an IOException.
 		/// </summary>
 		public static void Move(string sourceFileName, string destFileName)
 		{
@@ -140,6 +147,7 @@ namespace GALDELIO.Core.IOUtility
 				char *pwcSource;
 				uint nLen1;
 				uint nLen2;
+				bool bMoved = false;
 				char *pwcDest;
 
 				nLen1 = (uint)(sourceFileName.Length + 1);
@@ -157,10 +165,12 @@ namespace GALDELIO.Core.IOUtility
 				if (Util.ConvertToUni(sourceFileName , sourceFileName.Length + 1 , pwcSource)
 					&& Util.ConvertToUni(destFileName , destFileName.Length + 1 , pwcDest))
 				{
-					Native.File.MoveFileW(pwcSource, pwcDest);
+					bMoved = Convert.ToBoolean(Native.File.MoveFileW(pwcSource, pwcDest));
 				}
 				Native.Free (pwcSource);
 				Native.Free (pwcDest);
+				if (!bMoved)
+					throw new IOException("Could not move file '" + sourceFileName + "' to '" + destFileName + "'.");
 			}
 		}
 
