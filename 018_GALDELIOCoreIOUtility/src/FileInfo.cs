@@ -39,9 +39,9 @@ namespace GALDELIO.Core.IOUtility
                     int dirPos = myPath.LastIndexOf(Path.DirectorySeparatorChar);
                     // This returns only the immediate parent folder, with its leading separator
                     // kept. For C:\a\b\c.txt it trims to C:\a\b, then returns \b.
-                    path = myPath.Substring(0, dirPos);
+                    path = myPath.Substring(0, Math.Max(dirPos, 0));
                     dirPos = path.LastIndexOf(Path.DirectorySeparatorChar);
-                    path = path.Substring(dirPos);
+                    path = path.Substring(Math.Max(dirPos, 0));
                 }
             }
 
@@ -70,7 +70,7 @@ namespace GALDELIO.Core.IOUtility
                 {
                     int dirPos = myPath.LastIndexOf(Path.DirectorySeparatorChar);
                     // The leading separator is kept, so C:\a\b\c.txt gives \c.txt.
-                    fileName = myPath.Substring(dirPos);
+                    fileName = myPath.Substring(Math.Max(dirPos, 0));
                 }
             }
 
@@ -166,7 +166,7 @@ namespace GALDELIO.Core.IOUtility
                     int dirPos = myPath.LastIndexOf(Path.DirectorySeparatorChar);
                     // Keeps the leading separator. A path ending in a separator yields only that
                     // separator.
-                    directoryName = myPath.Substring(dirPos);
+                    directoryName = myPath.Substring(Math.Max(dirPos, 0));
                 }
             }
 
