@@ -44,7 +44,7 @@ namespace GALDELIO.Core.IOUtility
 							{
 								// remove filename from path
 								int index = dir.LastIndexOf( System.IO.Path.DirectorySeparatorChar );
-								dir =  dir.Substring( 0 , index );
+								dir =  index >= 0 ? dir.Substring( 0 , index ) : string.Empty;
 							}
 						}
 					}
