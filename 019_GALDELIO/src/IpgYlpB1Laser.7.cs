@@ -51,8 +51,14 @@ public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, GAL
          // Lock the Dialog
          Lock();
          // The controls stay locked only for the time this init call takes.
-         aResult = InvokeInitClient(m_GALDELIOSerialComm, aClientInitParameter); // den Kontroller Initialisieren
-         Unlock();
+         try
+         {
+            aResult = InvokeInitClient(m_GALDELIOSerialComm, aClientInitParameter); // den Kontroller Initialisieren
+         }
+         finally
+         {
+            Unlock();
+         }
          // Any result other than OK is shown to the operator and still returned to the caller.
          if (aResult != Result.OK)
          {
