@@ -22,11 +22,17 @@ public partial class IpgYlpB1Laser : GALDELIO.Core.Client.ClientDevice.ClientDev
             // The event is reset before sending, so a signal left over from an earlier reply
             // cannot be taken as the answer to this request.
             m_ManualResetEvent.Reset();
-            // The send runs between Lock and Unlock. If SendString throws, Unlock is skipped and
+            // The send runs between Lock and Unlock. If SendString throws, Unlock still runs and
             // the catch below shows the error and returns Result_LaserCommError.
             Lock();
-            result = m_GALDELIOSerialComm.SendString(theRequest);
-            Unlock();
+            try
+            {
+                result = m_GALDELIOSerialComm.SendString(theRequest);
+            }
+            finally
+            {
+                Unlock();
+            }
 
             return result;
         }

@@ -217,17 +217,21 @@ public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, ILa
             // Open port
 
             Lock();
-
-            // An already open port is closed first, so a reconnect from ClearFault always starts
-            // on a freshly opened port.
-            if (IsSerialPortOpen(m_GALDELIOSerialComm))
+            try
             {
-                ClosePort2(m_GALDELIOSerialComm);
+                // An already open port is closed first, so a reconnect from ClearFault always
+                // starts on a freshly opened port.
+                if (IsSerialPortOpen(m_GALDELIOSerialComm))
+                {
+                    ClosePort2(m_GALDELIOSerialComm);
+                }
+
+                lRetVal = OpenSerialPort(m_GALDELIOSerialComm);
             }
-
-            lRetVal = OpenSerialPort(m_GALDELIOSerialComm);
-
-            Unlock();
+            finally
+            {
+                Unlock();
+            }
 
             // Open port done
             //------------------------------------------------------------
@@ -342,16 +346,20 @@ public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, ILa
 
             // The port close is done under the lock, like the open in ConnectDevice.
             Lock();
-
-            nReturnValue = ClosePort2(m_GALDELIOSerialComm);
-
-            if (IsSerialPortOpen(m_GALDELIOSerialComm))
+            try
             {
-                // A port still open after the close fails the disconnect.
-                nReturnValue = (Result)4120;
-            }
+                nReturnValue = ClosePort2(m_GALDELIOSerialComm);
 
-            Unlock();
+                if (IsSerialPortOpen(m_GALDELIOSerialComm))
+                {
+                    // A port still open after the close fails the disconnect.
+                    nReturnValue = (Result)4120;
+                }
+            }
+            finally
+            {
+                Unlock();
+            }
 
             // Secure the laser : done
             //------------------------------------------------------------
