@@ -142,9 +142,8 @@ namespace Laser
       index = 0;
       while (index < count2)
       {
-        // Only the frequency is copied; each new list starts empty, so the entry pairs of pData
-        // are not carried over.
-        powermapYZList = new PowermapYZList(pData.m_list[index].m_fFreq);
+        // The frequency and the entry references of pData are copied into a new list.
+        powermapYZList = new PowermapYZList(pData.m_list[index].m_fFreq, pData.m_list[index].m_list);
         m_list.Add(powermapYZList);
         index++;
       }

@@ -58,6 +58,21 @@ namespace GALDELIO.Tests.Laser
             Assert.Equal(8.5, aNode.fPower);
         }
 
+        [Fact]
+        public void ACopiedPowermapKeepsTheEntriesOfEachFrequency()
+        {
+            PowermapData aSource = new PowermapData();
+            aSource.m_list.Add(new PowermapYZList(10, new[] { new PowermapYZEntry(0.1, 1.0), new PowermapYZEntry(0.5, 4.0) }));
+            aSource.m_list.Add(new PowermapYZList(20, new[] { new PowermapYZEntry(0.8, 9.0) }));
+
+            PowermapData aCopy = new PowermapData();
+            aCopy.Copy(aSource);
+
+            Assert.Equal(3, aCopy.GetNumEntries());
+            Assert.Equal(4.0, aCopy.m_list[0].m_list[1].m_fPower);
+            Assert.Equal(9.0, aCopy.m_list[1].m_list[0].m_fPower);
+        }
+
         private static void Click(object o, string strHandler)
         {
             o.GetType().GetMethod(strHandler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { o, EventArgs.Empty });
