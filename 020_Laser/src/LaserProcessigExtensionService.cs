@@ -66,9 +66,15 @@ namespace Laser
             // offset such as 0.0.
             double ret = double.MinValue;
             Lock();
-            if (m_pGetFocusOffsetRequest != null)
-                ret = m_pGetFocusOffsetRequest();
-            Unlock();
+            try
+            {
+                if (m_pGetFocusOffsetRequest != null)
+                    ret = m_pGetFocusOffsetRequest();
+            }
+            finally
+            {
+                Unlock();
+            }
             return ret;
         }
 
@@ -78,9 +84,15 @@ namespace Laser
             // is passed through unchanged.
             int ret = -1;
             Lock();
-            if (m_pSetFocusOffsetRequest != null)
-                ret = m_pSetFocusOffsetRequest(fPos);
-            Unlock();
+            try
+            {
+                if (m_pSetFocusOffsetRequest != null)
+                    ret = m_pSetFocusOffsetRequest(fPos);
+            }
+            finally
+            {
+                Unlock();
+            }
             return ret;
         }
 
@@ -88,10 +100,16 @@ namespace Laser
         {
             int ret = -1;
             Lock();
-            if (m_pGetScannerPosRequest != null)
-                ret = m_pGetScannerPosRequest(out fPosX, out fPosY);
-            // With no handler, fPosX and fPosY keep whatever values the caller passed in.
-            Unlock();
+            try
+            {
+                if (m_pGetScannerPosRequest != null)
+                    ret = m_pGetScannerPosRequest(out fPosX, out fPosY);
+                // With no handler, fPosX and fPosY keep whatever values the caller passed in.
+            }
+            finally
+            {
+                Unlock();
+            }
             return ret;
         }
 
@@ -99,9 +117,15 @@ namespace Laser
         {
             int ret = -1;
             Lock();
-            if (m_pSetScannerPosRequest != null)
-                ret = m_pSetScannerPosRequest(fPosX, fPosY);
-            Unlock();
+            try
+            {
+                if (m_pSetScannerPosRequest != null)
+                    ret = m_pSetScannerPosRequest(fPosX, fPosY);
+            }
+            finally
+            {
+                Unlock();
+            }
             return ret;
         }
 
@@ -156,9 +180,15 @@ namespace Laser
             // With no handler the pointer reports off.
             bool ret = false;
             Lock();
-            if (m_pGetLaserPointerRequest != null)
-                ret = m_pGetLaserPointerRequest();
-            Unlock();
+            try
+            {
+                if (m_pGetLaserPointerRequest != null)
+                    ret = m_pGetLaserPointerRequest();
+            }
+            finally
+            {
+                Unlock();
+            }
             return ret;
         }
 
@@ -166,9 +196,15 @@ namespace Laser
         {
             int ret = -1;
             Lock();
-            if (m_pSetLaserPointerRequest != null)
-                ret = m_pSetLaserPointerRequest(bOn);
-            Unlock();
+            try
+            {
+                if (m_pSetLaserPointerRequest != null)
+                    ret = m_pSetLaserPointerRequest(bOn);
+            }
+            finally
+            {
+                Unlock();
+            }
             return ret;
         }
 
@@ -257,9 +293,15 @@ namespace Laser
             // -1 means no gate handler is registered, so no command was sent.
             int ret = -1;
             Lock();
-            if (m_pGateEnableRequest != null)
-                ret = m_pGateEnableRequest(bEnable);
-            Unlock();
+            try
+            {
+                if (m_pGateEnableRequest != null)
+                    ret = m_pGateEnableRequest(bEnable);
+            }
+            finally
+            {
+                Unlock();
+            }
             return ret;
         }
 
@@ -267,9 +309,15 @@ namespace Laser
         {
             int ret = -1;
             Lock();
-            if (m_pShutterEnableRequest != null)
-                ret = m_pShutterEnableRequest(bEnable);
-            Unlock();
+            try
+            {
+                if (m_pShutterEnableRequest != null)
+                    ret = m_pShutterEnableRequest(bEnable);
+            }
+            finally
+            {
+                Unlock();
+            }
             return ret;
         }
 
@@ -279,9 +327,15 @@ namespace Laser
             // With no handler the gate reads as not enabled, the same as a closed gate.
             bool ret = false;
             Lock();
-            if (m_pGateEnabledRequest != null)
-                ret = m_pGateEnabledRequest();
-            Unlock();
+            try
+            {
+                if (m_pGateEnabledRequest != null)
+                    ret = m_pGateEnabledRequest();
+            }
+            finally
+            {
+                Unlock();
+            }
             return ret;
         }
 
@@ -290,9 +344,15 @@ namespace Laser
         {
             bool ret = false;
             Lock();
-            if (m_pShutterEnabledRequest != null)
-                ret = m_pShutterEnabledRequest();
-            Unlock();
+            try
+            {
+                if (m_pShutterEnabledRequest != null)
+                    ret = m_pShutterEnabledRequest();
+            }
+            finally
+            {
+                Unlock();
+            }
             return ret;
         }
 

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using GALDELIO.Core.UI.Common.CoreResources.Forms;
+using Laser;
 using Xunit;
 
 namespace GALDELIO.Tests.Laser
@@ -44,6 +45,22 @@ namespace GALDELIO.Tests.Laser
             aShown.Sort();
             Assert.Equal(new[] { "GALDELIO.Core.IPGYLPB1.FormClientConsole", "GALDELIO.Core.IPGYLPB1.FormClientDeviceLaserTest",
                 "NorbeMex.PowerWatchDlg", "NorbeMex.RecalcPowermapDlg 240" }, aShown);
+        }
+
+        /// <summary>
+        /// The IPG laser's service extension: a focus offset handler that throws must not leave the
+        /// service locked for the other threads.
+        /// </summary>
+        [Fact]
+        public void AFocusOffsetHandlerThatThrowsLeavesTheServiceFreeForOtherThreads()
+        {
+            LaserServiceExt aService = new LaserServiceExt();
+            aService.SetFocusOffsetCallbacks(() => { throw new System.InvalidOperationException(); }, null);
+            Assert.Throws<System.InvalidOperationException>(() => aService.GetFocusOffset());
+
+            System.Threading.Thread aOther = new System.Threading.Thread(() => aService.SetFocusOffsetCallbacks(null, null)) { IsBackground = true };
+            aOther.Start();
+            Assert.True(aOther.Join(5000));
         }
     }
 }
