@@ -187,12 +187,12 @@ namespace GALDELIO.Core.MotionIO
            {
                // Each handle keeps its delegate reachable while the native library may still call
                // it. Free must come only after the library can no longer invoke these callbacks.
-               m_GCHandleEventTriggered.Free();
-               m_GCHandleInlineProcessControlFinished.Free();
-               m_GCHandleItemValueChanged.Free();
-               m_GCHandlePositionChanging.Free();
-               m_GCHandlePositionChanged.Free();
-               m_GCHandleTransactionFinished.Free();
+               if (m_GCHandleEventTriggered.IsAllocated) m_GCHandleEventTriggered.Free();
+               if (m_GCHandleInlineProcessControlFinished.IsAllocated) m_GCHandleInlineProcessControlFinished.Free();
+               if (m_GCHandleItemValueChanged.IsAllocated) m_GCHandleItemValueChanged.Free();
+               if (m_GCHandlePositionChanging.IsAllocated) m_GCHandlePositionChanging.Free();
+               if (m_GCHandlePositionChanged.IsAllocated) m_GCHandlePositionChanged.Free();
+               if (m_GCHandleTransactionFinished.IsAllocated) m_GCHandleTransactionFinished.Free();
            }
 
         /// <summary>

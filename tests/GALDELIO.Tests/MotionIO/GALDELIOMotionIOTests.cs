@@ -42,5 +42,13 @@ namespace GALDELIO.Tests.MotionIO
                 Assert.Equal(1000, max);
             }
         }
+
+        [Fact]
+        public void ASecondDisposeIsTolerated()
+        {
+            var motionIO = new GALDELIOMotionIO();
+            motionIO.Dispose();
+            motionIO.Dispose();
+        }
     }
 }
