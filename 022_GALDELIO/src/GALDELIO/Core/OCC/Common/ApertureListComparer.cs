@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 namespace GALDELIO.Core.OCC.Common
 {
 	/// <summary>
-	/// Equality uses the descriptor's Equals; the hash combines ID, Name and Prefix, all of which
+	/// Equality compares ID, Name, Prefix and FileName; the hash combines ID, Name and Prefix, all of which
 	/// must be non-null.
 	/// </summary>
 	public class ApertureListComparer : IEqualityComparer<ApertureListDescriptorObject>
@@ -13,7 +13,7 @@ namespace GALDELIO.Core.OCC.Common
 		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool Equals(ApertureListDescriptorObject A, ApertureListDescriptorObject B)
 		{
-			return A.Equals(B);
+			return A.ID == B.ID && object.Equals(A.Name, B.Name) && object.Equals(A.Prefix, B.Prefix) && object.Equals(A.FileName, B.FileName);
 		}
 
 		public virtual int GetHashCode(ApertureListDescriptorObject A)
