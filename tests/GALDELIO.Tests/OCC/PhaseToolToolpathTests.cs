@@ -38,5 +38,22 @@ namespace GALDELIO.Tests.OCC
                 Assert.True(tools.IsToolUsed(tool));
             }
         }
+
+        [Fact]
+        public void ThreePhasesOfOneOrderGetDistinctOrders()
+        {
+            using (var document = new OccDocument())
+            {
+                var phases = new PhaseModel(document);
+                var ids = new[] { phases.CreatePhase("A", 23, false, false), phases.CreatePhase("B", 23, false, false), phases.CreatePhase("C", 23, false, false) };
+                foreach (int id in ids)
+                {
+                    phases.SetOrder(id, 1);
+                }
+
+                Assert.True(phases.CheckPhaseOrders());
+                Assert.Equal(new[] { 1, 2, 3 }, System.Array.ConvertAll(ids, phases.GetOrder));
+            }
+        }
     }
 }

@@ -75,6 +75,7 @@ namespace GALDELIO.Core.OCC.Common
 
             Dictionary<int, bool> orderCheckList = null;
             bool isCheck = false;
+            int shift = 0;
 
             descriptorList = GetPhases(false);
             if (descriptorList != null)
@@ -84,9 +85,10 @@ namespace GALDELIO.Core.OCC.Common
                 for (int i = 0; i < descriptorCount; i++)
                 {
                     // The current phase's Order is read from the descriptor list loaded at the
-                    // start, so it does not reflect SetOrder calls made in earlier iterations.
+                    // start, so the shifts applied in earlier iterations are added to it.
                     prevDescriptor = descriptorList[i];
-                    if (orderCheckList.ContainsKey(prevDescriptor.Order))
+                    int currentOrder = prevDescriptor.Order + shift;
+                    if (orderCheckList.ContainsKey(currentOrder))
                     {
                         isCheck = true;
                         for (int j = i; j < descriptorCount; j++)
@@ -94,13 +96,15 @@ namespace GALDELIO.Core.OCC.Common
                             descriptor = descriptorList[j];
                             // Shifting the tail rather than only the clashing entry keeps the
                             // relative order of all later phases.
-                            SetOrder(descriptor.ID, descriptor.Order + 1);
+                            SetOrder(descriptor.ID, descriptor.Order + shift + 1);
                         }
+                        shift++;
+                        currentOrder++;
                     }
 
                     // Records the order as seen; the dictionary value is unused, only the key
                     // matters.
-                    orderCheckList[prevDescriptor.Order] = false;
+                    orderCheckList[currentOrder] = false;
                 }
 
             }
