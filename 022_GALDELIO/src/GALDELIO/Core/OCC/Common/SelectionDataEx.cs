@@ -47,8 +47,19 @@ namespace GALDELIO.Core.OCC.Common {
 				this.mySourceView = theSourceView;
 				this.computeSelection();
 			}
-			this.filterRefObjects(theFilters);
-			return this.myRefList;
+			if (theFilters == null || theFilters.Count == 0) {
+				return this.myRefList;
+			}
+			IList<int> fullList = this.myRefList;
+			IList<int> filtered = new List<int>(fullList);
+			this.myRefList = filtered;
+			try {
+				this.filterRefObjects(theFilters);
+			}
+			finally {
+				this.myRefList = fullList;
+			}
+			return filtered;
 		}
 		
 		public IList<int> GetReferencedObjects(IList<ISelectionFilter> theFilters) {
@@ -123,8 +134,8 @@ namespace GALDELIO.Core.OCC.Common {
 			this.myRefList.CopyTo(converted, 0);
 			for(indefiant = 0; indefiant < converted.Length; indefiant++) {
 				if (!Module1.IsOk(theFilters, converted[indefiant])) {
-					// Filtering changes the cached list itself, so later calls see the narrowed
-					// list until it is recomputed. Remove drops one occurrence per failing entry
+					// Filtering changes myRefList in place; the caller swaps in a copy so the
+					// cache keeps the full list. Remove drops one occurrence per failing entry
 					// in the snapshot.
 					this.myRefList.Remove(converted[indefiant]);
 				}
