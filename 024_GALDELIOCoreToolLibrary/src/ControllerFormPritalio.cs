@@ -930,13 +930,17 @@ namespace GALDELIO.Core.ToolLibrary
 
                             case DialogResult.No:
                                 overWriteDenied = true;
-                                break;
+                                continue;
 
                             // Cancel stops the whole copy. Tasks already written stay, and their
                             // number is returned.
                             case DialogResult.Cancel:
                                 return copiedTasks;
                         }
+                    }
+                    else if (overWriteDenied)
+                    {
+                        continue;
                     }
                     else if (theMaterialsToCopy.Count == 1)
                     {
