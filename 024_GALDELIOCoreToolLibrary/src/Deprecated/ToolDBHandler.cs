@@ -151,7 +151,7 @@ namespace GALDELIO.Core.ToolLibrary.Deprecated
 			// Every row gets the IsValid of the Validator row for MaxLifeCycle_mm, since the join
 			// has no other condition. The string must end in a WHERE clause because
 			// GetToolInstances appends " AND ...".
-			m_ToolsMaterialView = "SELECT t.IconID, t.Name, tp.MaterialGUID, m.Machinery, tp.HeadDownTime_ms, tp.Max_Penetration_depth_2_5D_mm, " +
+			m_ToolsMaterialView = "SELECT t.IconID, t.Name, t.Diameter_mm, tp.MaterialGUID, m.Machinery, tp.HeadDownTime_ms, tp.Max_Penetration_depth_2_5D_mm, " +
 								  "	tp.Z_Penetration_Offset_mm, tp.FeedSpeed_mm_s, tp.RotationSpeed_rpm, tp.Z_Speed_mm_s, tp.MaxLifeCycle_mm, v.IsValid  " +
 								  "FROM  (((ToolParameters tp INNER JOIN Tools t ON t.ClassID = tp.ToolClassID) " +
 								  "INNER JOIN Materials m ON tp.MaterialGUID = m.GUID) " +
@@ -732,36 +732,50 @@ namespace GALDELIO.Core.ToolLibrary.Deprecated
 		/// <param name="theAvailableMaterials">List with the available materials</param>
 		public bool SetAvailableMaterials(IEnumerable<Material> theAvailableMaterials)
 		{
-			string pre = "BEGIN TRANSACTION; ";
-			string post = "COMMIT;";
-
 			string preCommand = "UPDATE Materials SET Available = FALSE WHERE Available = TRUE";
 
 			ExecuteCommand(preCommand, false);
 
-			if (!ExecuteCommand(pre, true))
+			OleDbConnection oleDBConnection = OpenDB();
+			if (oleDBConnection == null)
 			{
+				CProMessageBox.ShowError(Messages.OpenDatabaseError, Messages.OpenDatabaseErrorCaption);
 				return false;
 			}
 
-			foreach (var item in theAvailableMaterials)
+			OleDbTransaction transaction = null;
+			try
 			{
-				// A row changes only when both GUID and Name match. The loop stops at the first
-				// failing item and returns false.
-				string command = "UPDATE Materials SET Available = ? WHERE GUID = ? AND Name = ? ";
-
-				if (!ExecuteCommand(command, true, item.Available.ToInt(), item.GUID ?? string.Empty, item.Name ?? string.Empty))
+				transaction = oleDBConnection.BeginTransaction();
+				foreach (var item in theAvailableMaterials)
 				{
-					return false;
-				}
-			}
+					// A row changes only when both GUID and Name match. The loop stops at the first
+					// failing item and returns false.
+					string command = "UPDATE Materials SET Available = ? WHERE GUID = ? AND Name = ? ";
 
-			if (!ExecuteCommand(post, true))
+					OleDbCommand oleDBCommand = oleDBConnection.CreateCommand();
+					oleDBCommand.Transaction = transaction;
+					oleDBCommand.CommandText = command;
+					oleDBCommand.Parameters.AddWithValue("?", item.Available.ToInt());
+					oleDBCommand.Parameters.AddWithValue("?", item.GUID ?? string.Empty);
+					oleDBCommand.Parameters.AddWithValue("?", item.Name ?? string.Empty);
+					oleDBCommand.ExecuteNonQuery();
+				}
+				transaction.Commit();
+			}
+			catch (Exception ex)
 			{
+				if (transaction != null)
+				{
+					transaction.Rollback();
+				}
+				CProMessageBox.ShowException(ex);
 				return false;
 			}
-
-			ExecuteCommand(preCommand, false);
+			finally
+			{
+				oleDBConnection.Close();
+			}
 
 			return true;
 		}
