@@ -1124,6 +1124,8 @@ namespace GALDELIO.Core.ToolLibrary.Deprecated
             theTask.m_PolygonEndMovesLen = m_PolygonEndMovesLen;
             theTask.PolygonStartMoveType = PolygonStartMoveType;
             theTask.PolygonEndMoveType = PolygonEndMoveType;
+            theTask.PolygonMinAngleEnable = PolygonMinAngleEnable;
+            theTask.timeToStabilizeField = timeToStabilizeField;
             theTask.m_PolygonMinAngle_deg = m_PolygonMinAngle_deg;
             theTask.wobbleField = wobbleField;
             theTask.wobbleAmpField = wobbleAmpField;
@@ -1134,7 +1136,6 @@ namespace GALDELIO.Core.ToolLibrary.Deprecated
             // Set through the property so the target's drill type text matches the enum.
             theTask.DrillType = m_drillType;
             theTask.amplitudeDistanceField = amplitudeDistanceField;
-            theTask.m_Categories = m_Categories;
         }
 
         #endregion
