@@ -43,6 +43,8 @@ namespace GALDELIO.Core.ToolLibrary
         private ToolTask m_SelectedToolTask;
         /// <summary>The class of the selected tool</summary>
         private ToolClass m_SelectedToolClass;
+        /// <summary>True when the last call of Save could not write the settings</summary>
+        private bool m_LastSaveFailed;
         /// <summary>The tools tree view context menu is requested</summary>
         public event EventHandler ToolsTreeViewContextMenuRequested;
 
@@ -107,11 +109,13 @@ namespace GALDELIO.Core.ToolLibrary
             try
             {
                 // A failed write is only reported in a message box and not rethrown. Callers such
-                // as btnOK_Click still go on to set OK and close.
+                // as btnOK_Click then keep the form open.
+                m_LastSaveFailed = false;
                 Controller.Save();
             }
             catch (Exception ex)
             {
+                m_LastSaveFailed = true;
                 CProMessageBox.ShowDialog("Fehler", "Fehler beim Schreiben der Config-Datei." + ex.ToString(), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
@@ -188,6 +192,11 @@ namespace GALDELIO.Core.ToolLibrary
             // Save runs before DialogResult is set to OK. OnClosing then commits the edit session
             // because the result is OK.
             Save();
+            if (m_LastSaveFailed)
+            {
+                DialogResult = DialogResult.None;
+                return;
+            }
             DialogResult = DialogResult.OK;
             Close();
         }
@@ -246,6 +255,11 @@ namespace GALDELIO.Core.ToolLibrary
                     // Yes saves and then marks the result OK, so OnClosing commits rather than
                     // aborts.
                     Save();
+                    if (m_LastSaveFailed)
+                    {
+                        DialogResult = DialogResult.None;
+                        return;
+                    }
                     DialogResult = DialogResult.OK;
                 }
                 else
