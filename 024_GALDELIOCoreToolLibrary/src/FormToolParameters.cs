@@ -317,13 +317,15 @@ namespace GALDELIO.Core.ToolLibrary
             // Create new sorter and set column
             if( columnHeader == this.m_ColumnHeaderTool )
             {
+                this.m_lstToolsParameters.ListViewItemSorter = null;
+
                 // set order
                 if (this.m_lstToolsParameters.Sorting == SortOrder.None
                     || this.m_lstToolsParameters.Sorting == SortOrder.Ascending)
                 {
                     // The tool column toggles the built-in Sorting property between descending and
-                    // ascending, starting with descending. A comparer already set by another
-                    // column stays assigned.
+                    // ascending, starting with descending. A comparer set by another column is
+                    // removed first.
                     this.m_lstToolsParameters.Sorting = SortOrder.Descending;
                 }
                 else
