@@ -229,7 +229,7 @@ namespace GALDELIO.Core.ToolLibrary.GUIs
       if (myToolListView.SelectedItems.Count != 1)
         return;
 
-      ToolInstance _Tool = myToolListView.SelectedItems[0].Tag as ToolInstance;
+      ToolInstance _Tool = myToolListView.SelectedItems[0].SubItems[1].Tag as ToolInstance;
       if (_Tool == null)
         return;
 
