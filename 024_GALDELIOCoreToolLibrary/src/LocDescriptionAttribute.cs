@@ -90,6 +90,7 @@ namespace GALDELIO.Core.ToolLibrary
 					if( resourceObject != null )
                     {
                         attr.DescriptionValue = resourceObject;
+                        break;
                     }
 					culture = culture.Parent;
 				}
