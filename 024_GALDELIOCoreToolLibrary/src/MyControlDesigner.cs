@@ -34,7 +34,7 @@ public class MyControlDesigner : ComponentDesigner
                 Attribute[] array2 = new Attribute[attributes.Count + 1];
                 attributes.CopyTo(array2, 0);
                 array2[attributes.Count] = new BrowsableAttribute(browsable: false);
-                properties[name] = TypeDescriptor.CreateProperty(GetType(), name, propertyDescriptor.PropertyType, array2);
+                properties[name] = TypeDescriptor.CreateProperty(propertyDescriptor.ComponentType, propertyDescriptor, array2);
             }
         }
     }
