@@ -28,10 +28,10 @@ namespace GALDELIO.Core.ToolLibrary
 		/// Hash Code 
 		/// </summary>
 		/// <param name="obj">Parameter set</param>
-		/// <returns>returns only the Diameter.GetHashCode()</returns>
+		/// <returns>returns the same value for every parameter set</returns>
 		int IEqualityComparer<ParameterSet>.GetHashCode(ParameterSet obj) {
-			// The hash is taken from the exact diameter value only.
-			return obj.Diameter.GetHashCode();
+			// Equality uses a tolerance, so all sets share one hash to keep equal items together.
+			return 0;
 		}
 	}
 }
