@@ -300,7 +300,11 @@ namespace GALDELIO.Core.ToolLibrary {
                 UpdateMaterialInfo(theSelectedTask.Material);
                 // Removes the previous task control or the info label from SetSelectedTool, so
                 // only one control fills the task panel.
+                Control aOldControl = this.TaskControl as Control;
                 myTaskPanel.Controls.Clear();
+                if (aOldControl != null) {
+                    aOldControl.Dispose();
+                }
 
                 // Get (create) Task control and add it to the task panel.
                 this.TaskControl = CreateTaskControl(theSelectedTask);
@@ -393,9 +397,9 @@ namespace GALDELIO.Core.ToolLibrary {
                 return;
             }
 
-            // Custom materials show only their name; the translated suffix is added only to
-            // non-custom materials.
-            if (theMaterial.Custom) {
+            // Standard materials show only their name; the translated suffix is added only to
+            // custom materials.
+            if (!theMaterial.Custom) {
                 MaterialDescriptionText = theMaterial.Name;
                 return;
             }
