@@ -42,6 +42,10 @@ namespace GALDELIO.Core.ToolLibrary
 				// filter adds nothing.
 				if (theFiter.ToolTypeList != null)
 				{
+					if (this.ToolTypeList == null)
+					{
+						this.ToolTypeList = new List<ToolType>();
+					}
 					this.ToolTypeList.AddRange(theFiter.ToolTypeList);
 				}
 
