@@ -214,10 +214,9 @@ namespace GALDELIO.Core.ToolLibrary
                 {
                     ToolClass returnTool = null;
 
-                    // Each tool is added without default tasks. The objects built in the material
-                    // loop below are never added to the model, so isAddDefaultTasks creates no
-                    // stored tasks here.
-                    if (AddDispenserTool(dispTool, false, out returnTool) == Result.Failed)
+                    // Each tool is added with its default tasks when isAddDefaultTasks is set. The
+                    // objects built in the material loop below are never added to the model.
+                    if (AddDispenserTool(dispTool, isAddDefaultTasks, out returnTool) == Result.Failed)
                     {
                         result = Result.Failed;
                     }
@@ -272,7 +271,7 @@ namespace GALDELIO.Core.ToolLibrary
 
                 result = AddToolByClassId(classID, false, out theAddedTool);
 
-                if (isAddDefaultTasks)
+                if (isAddDefaultTasks && result == Result.Ok && theAddedTool != null)
                 {
                     ToolTaskFilter filter;
                     MaterialFilter mFilter = new MaterialFilter();
@@ -286,9 +285,7 @@ namespace GALDELIO.Core.ToolLibrary
                         filter.CombineWith(new ToolTaskFilter(SpindleType.SPINDEL));
 
                         // A SPINDEL task is added only where none exists for this tool and
-                        // material, so calling again does not create duplicates. If
-                        // AddToolByClassId failed, theAddedTool is null and the filter is built
-                        // from null.
+                        // material, so calling again does not create duplicates.
                         if (GetFilteredToolTasks(filter).Count() == 0)
                         {
                             ToolTask aToolTask = new ToolTask();
@@ -515,12 +512,14 @@ namespace GALDELIO.Core.ToolLibrary
             }
 
             // Parameters are copied onto the target task and then made the tool class default as
-            // well. The method always returns Failed, even when the copy succeeds.
+            // well. The method returns Added once the copy is done.
             theTargetToolTask.CopyParameters(theSourceToolTask);
             UpdateToolTask(theTargetToolTask);
 
             theTargetToolTask.ToolClass.DefaultParameterSet = new DefaultParameterSet(theTargetToolTask.CurrentParameterSet);
             UpdateToolParameters(theTargetToolTask.ToolClass);
+
+            result = AddToolResult.Added;
 
             return result;
         }
@@ -747,10 +746,9 @@ namespace GALDELIO.Core.ToolLibrary
             bool result = false;
             ToolTask targetToolTask;
 
-            // The cached task is matched by class id only, so the first task of that tool class in
-            // the snapshot is used whatever its material or spindle. This needs an open edit
-            // session; with a null cache the call throws.
-            tempToolTask = myHistoryCache.ToolTasks.Find(aCheckedObj => aCheckedObj.ToolClass.ClassID == theToolTask.ToolClass.ClassID);
+            // The cached task is matched with IsEqual, so the snapshot entry of the same task is
+            // used. This needs an open edit session; with a null cache the call throws.
+            tempToolTask = myHistoryCache.ToolTasks.Find(aCheckedObj => aCheckedObj.IsEqual(theToolTask));
 
             if (tempToolTask == null)
             {
@@ -1651,6 +1649,7 @@ namespace GALDELIO.Core.ToolLibrary
             {
                 // store the cache in the history
                 myBackHistory.Push(myHistoryCache);
+                myForwardHistory.Clear();
             }
 
             // Clearing the cache ends the session. IsDataModelChanged, GetModifiedHatchToolTasks
@@ -1674,8 +1673,7 @@ namespace GALDELIO.Core.ToolLibrary
 
                 // This mirrors undo: the current state goes onto the back stack first, then the
                 // forward snapshot is copied into the existing Model instance. The forward stack
-                // is only filled by undo, and nothing in this class clears it when a new edit is
-                // committed.
+                // is only filled by undo, and it is cleared when a new edit is committed.
                 copyToolLibraryModel(myForwardHistory.Pop(), Model);
                 myHistoryCache = null;
             }
