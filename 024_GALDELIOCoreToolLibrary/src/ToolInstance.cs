@@ -171,8 +171,12 @@ namespace GALDELIO.Core.ToolLibrary
             if (theToolInstance.CurrentToolTask != null)
             {
                 // The existing task object is filled in place, not replaced, so the source and
-                // this instance keep separate task objects. This step needs CurrentToolTask to be
-                // set already.
+                // this instance keep separate task objects. A task object is created first when
+                // this instance has none yet.
+                if (CurrentToolTask == null)
+                {
+                    CurrentToolTask = new ToolTask();
+                }
                 CurrentToolTask.Copy(theToolInstance.CurrentToolTask);
             }
             else
