@@ -165,8 +165,16 @@ namespace GALDELIO.Core.ToolLibrary
             MachineID = theToolInstance.MachineID;
             
             // The tool class is copied into the existing ToolClass object, which the constructor
-            // always creates.
-            ToolClass.Copy(theToolInstance.ToolClass);
+            // always creates. A source whose tool class the consistency check cleared leaves none
+            // here either.
+            if (theToolInstance.ToolClass == null)
+            {
+                ToolClass = null;
+            }
+            else
+            {
+                ToolClass.Copy(theToolInstance.ToolClass);
+            }
 
             if (theToolInstance.CurrentToolTask != null)
             {

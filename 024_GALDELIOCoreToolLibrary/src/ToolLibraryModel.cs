@@ -1844,7 +1844,7 @@ namespace GALDELIO.Core.ToolLibrary
             foreach (ToolInstance aToolInstance in ToolInstances)
             {
                 // most only one
-                if (aToolInstance.ToolClass.IsEqual(theTool))
+                if (aToolInstance.ToolClass != null && aToolInstance.ToolClass.IsEqual(theTool))
                 {
                 	toolInsToRemove.Add(aToolInstance);
                     ret = true;
@@ -2077,7 +2077,7 @@ namespace GALDELIO.Core.ToolLibrary
 			{
 				foreach (ToolClass aTool in aToolClassesToRemove)
 				{
-					if (aToolInstance.ToolClass.IsEqual(aTool))
+					if (aToolInstance.ToolClass != null && aToolInstance.ToolClass.IsEqual(aTool))
 					{
 						return true;
 					}

@@ -18,6 +18,7 @@ namespace GALDELIO.Tests.ToolLibrary
     {
         private const string FR4 = "75b36904-08a1-40d0-b8e6-c7f96059b6ef";
         private const string Drill = "StandardTool_SpiralDrill_38mm_1mm_DisplayName";
+        private const string EndMill = "StandardTool_EndMill_36mm_1mm_DisplayName";
 
         internal static GALDELIOToolLibrary Start(string theDirectory)
         {
@@ -83,6 +84,37 @@ namespace GALDELIO.Tests.ToolLibrary
             Assert.Equal(aData.GetAvailableToolClasses().Select(aTool => aTool.ClassID).OrderBy(aId => aId),
                 aLoaded.GetAvailableToolClasses().Select(aTool => aTool.ClassID).OrderBy(aId => aId));
             Assert.Equal(2, aLoaded.FindToolInstancesByClassId(Drill).Count);
+        }
+
+        [Fact]
+        public void ToolsAreDeletedBesideAnInstanceOfAToolTheLibraryNoLongerHas()
+        {
+            string aDirectory = NewDirectory();
+            ToolDataHandler aData = Start(aDirectory).ToolDataHandler;
+            Assert.Equal(Result.Ok, aData.CreateToolInstance(StandardTools.SpiralDrill_38mm_1mm, PritalioToolSets.GALDELIO_ToolSet));
+            Assert.True(aData.Save());
+            string aInstances = Path.Combine(aDirectory, "ToolInstances.xml");
+            File.WriteAllText(aInstances, File.ReadAllText(aInstances).Replace(Drill, "Unknown tool"));
+
+            // (the load's consistency check clears the instances' tool class and warns)
+            using (System.Windows.Forms.Timer aCloser = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                aCloser.Tick += delegate
+                {
+                    foreach (System.Windows.Forms.Form aBox in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(aForm => aForm.Visible).ToList())
+                        aBox.Close();
+                };
+                aCloser.Start();
+                aData = Start(aDirectory).ToolDataHandler;
+            }
+            aData.StartEditToolLibrary();
+            Assert.True(aData.RemoveTool(aData.FindToolClass(Drill)));
+            Assert.True(aData.DisableTool(aData.FindToolClass(EndMill)));
+            aData.ClearDisabledData();
+            aData.CommitEditToolLibrary();
+
+            Assert.Null(aData.FindToolClass(Drill));
+            Assert.Null(aData.FindToolClass(EndMill));
         }
     }
 }
