@@ -36,8 +36,15 @@ namespace GALDELIO.Core.ToolLibrary
 				// try to fix tool library consistency problems and save this repaired tool library to disk
 				theToolLibraryData.FixConsistency();
 				// The repaired library overwrites the loaded file; a read-only file makes Save
-				// throw ReadOnlyException, which propagates out of Load.
-				this.Save(theFileName, theToolLibraryData);
+				// throw ReadOnlyException, which is reported here and not propagated.
+				try
+				{
+					this.Save(theFileName, theToolLibraryData);
+				}
+				catch (ReadOnlyException ex)
+				{
+					CProMessageBox.ShowException(ex);
+				}
 			}
 
 			// Reports only the read result; whether the repair save succeeded is not reflected.
@@ -98,9 +105,14 @@ namespace GALDELIO.Core.ToolLibrary
 				
 				if (lExceptionMessage.Contains(CoreErrorIds.ToolLibraryLaserNoToolLibraryId))
 				{
-					// The answer to this dialog is not used; control falls through to the next
-					// check and then to the generic error.
-					CProMessageBox.ShowDialog(ProgResourceStrings.DLG_ERROR_TOOLLIB, ProgResourceStrings.DLG_ERROR_TOOLLIB_OLDLIBRARY_LASER, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+					// On Yes the laser library is upgraded and read again; otherwise control falls
+					// through to the next check and then to the generic error.
+					DialogResult lLaserDlgResult = CProMessageBox.ShowDialog(ProgResourceStrings.DLG_ERROR_TOOLLIB, ProgResourceStrings.DLG_ERROR_TOOLLIB_OLDLIBRARY_LASER, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+
+					if (lLaserDlgResult == DialogResult.Yes && ToolLoaderXML.UpgradeLaserToolLibrary(theToolName))
+					{
+						return this.readXML(theToolName, out theToolLibraryData);
+					}
 				}
 				
 				if (lExceptionMessage.Contains(CoreErrorIds.ToolLibraryNoToolLibraryId))
