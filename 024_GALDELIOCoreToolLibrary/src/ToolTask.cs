@@ -2076,8 +2076,8 @@ namespace GALDELIO.Core.ToolLibrary
     /// <summary>
     /// Copies everything from the source, then puts back the target's own class, material, spindle,
     /// parameter set and name. Class and material are saved as new copies because Copy writes into
-    /// the existing objects. The parameter set is saved only by reference and is reassigned that
-    /// same object, so the source's parameter values stay in it.
+    /// the existing objects. The parameter set is saved by reference and the copy writes into a
+    /// fresh one, so the target's own set keeps its values and is reassigned afterwards.
     /// </summary>
     public static void PasteParameters(ToolTask theSourceTask, ToolTask theTargetTask)
     {
@@ -2087,6 +2087,7 @@ namespace GALDELIO.Core.ToolLibrary
       ParameterSet parameterSet = theTargetTask.CurrentParameterSet;
       string taskName = theTargetTask.Name;
 
+      theTargetTask.CurrentParameterSet = new ParameterSet ();
       theTargetTask.Copy(theSourceTask);
       theTargetTask.ToolClass = toolClass;
       theTargetTask.Material = material;

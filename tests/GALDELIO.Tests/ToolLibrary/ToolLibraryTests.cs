@@ -19,6 +19,7 @@ namespace GALDELIO.Tests.ToolLibrary
         private const string FR4 = "75b36904-08a1-40d0-b8e6-c7f96059b6ef";
         private const string Drill = "StandardTool_SpiralDrill_38mm_1mm_DisplayName";
         private const string EndMill = "StandardTool_EndMill_36mm_1mm_DisplayName";
+        private const string Router = "StandardTool_ContourRouter_38mm_2mm_DisplayName";
 
         internal static GALDELIOToolLibrary Start(string theDirectory)
         {
@@ -115,6 +116,24 @@ namespace GALDELIO.Tests.ToolLibrary
 
             Assert.Null(aData.FindToolClass(Drill));
             Assert.Null(aData.FindToolClass(EndMill));
+        }
+
+        [Fact]
+        public void PastedTaskParametersKeepTheTargetsDiameter()
+        {
+            ToolDataHandler aData = Start(NewDirectory()).ToolDataHandler;
+            ControllerFormPritalio aController = new ControllerFormPritalio(aData);
+            ToolTask aSource = aData.FindTasks(aData.FindToolClass(EndMill)).First();
+            aSource.RotationSpeed = 12345;
+            Func<ToolTask> aRouterTask = () => aData.FindTasks(aData.FindToolClass(Router))
+                .Single(aTask => aTask.Material.GUID == aSource.Material.GUID && aTask.SpindleType == aSource.SpindleType);
+
+            Assert.True(aController.CopyTask(aSource));
+            Assert.True(aController.PasteTask(aRouterTask()));
+
+            ToolTask aTarget = aRouterTask();
+            Assert.Equal(12345, aTarget.RotationSpeed);
+            Assert.Equal(2.0, aTarget.CurrentParameterSet.Diameter);
         }
     }
 }
