@@ -126,7 +126,8 @@ namespace GALDELIO.Core.ToolLibrary
                 foreach (GALDELIO.Core.ToolLibrary.Deprecated.ToolTask toolTask3 in tool.TasksList)
                 {
                     // The deprecated task is linked to the new class's ID before it is copied, so
-                    // the converted task points at the converted class.
+                    // the converted task points at the converted class. A deprecated task's GUID
+                    // is the GUID of its material, which Copy looks up.
                     toolTask3.ToolClassId = toolClass.ClassID;
                     if (string.IsNullOrEmpty(toolTask3.MaterialGUID) && this.myToolXmlModel.Materials.Count > 0)
                     {
@@ -263,7 +264,7 @@ namespace GALDELIO.Core.ToolLibrary
         public bool SaveAs(string thePath)
         {
             string directoryPath = Path.GetDirectoryName(thePath);
-            this.myCatalogXmlModel.DirectoryPath = directoryPath;
+            this.myToolXmlModel.DirectoryPath = directoryPath;
             this.myToolInstanceXmlModel.DirectoryPath = directoryPath;
             return this.Save();
         }
