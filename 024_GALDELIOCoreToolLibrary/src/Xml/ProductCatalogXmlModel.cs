@@ -127,14 +127,17 @@ namespace GALDELIO.Core.ToolLibrary.Xml
                     }
 
                     // adding the tool set elements
-                    theChildren.Add(theToolCatalog.GALDELIOToolSet);
-                    theChildren.Add(theToolCatalog.GALDELIOToolSetRF);
+                    if (theToolCatalog.GALDELIOToolSet != null)
+                        theChildren.Add(theToolCatalog.GALDELIOToolSet);
+                    if (theToolCatalog.GALDELIOToolSetRF != null)
+                        theChildren.Add(theToolCatalog.GALDELIOToolSetRF);
                     // and standard children
                     theChildren.AddRange(base.ObtainChildren(theModelToolSet));
                 }
                 catch (Exception theException)
                 {
                     theException.ToString();
+                    throw;
                 }
             }
 

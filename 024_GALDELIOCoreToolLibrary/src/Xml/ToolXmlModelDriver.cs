@@ -105,6 +105,7 @@ namespace GALDELIO.Core.ToolLibrary.Xml
 				catch (System.Exception theException)
 				{
 					theException.ToString();
+					throw;
 				}
 			}
 
