@@ -168,10 +168,9 @@ namespace GALDELIO.Core.ToolLibrary.Xml
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override XmlSerializableObject CreateObjectInstance()
         {
-            // This returns a ToolXmlModelObject, not a ToolInstanceXmlModelObject, so
-            // SetObjectValues and InstallChild only act when the object passed in is of the root
-            // type.
-            return new ToolXmlModelObject();
+            // This returns a ToolInstanceXmlModelObject, the type SetObjectValues and
+            // InstallChild expect for the root.
+            return new ToolInstanceXmlModelObject();
         }
         /// <summary>
         /// Toutes les valeurs relatives à la racine du modele.
