@@ -593,6 +593,7 @@ namespace GALDELIO.Core.UI
       this.pictureBoxCamera.Size = new Size(640, 480);
       this.pictureBoxCamera.TabIndex = 0;
       this.pictureBoxCamera.TabStop = false;
+      this.pictureBoxCamera.SizeChanged += new EventHandler(this.pictureBoxCamera_SizeChanged);
 
       this.tableLayoutPanel2.ColumnCount = 1;
       this.tableLayoutPanel2.ColumnStyles.Add(new ColumnStyle());
