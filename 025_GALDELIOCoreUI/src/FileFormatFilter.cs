@@ -29,7 +29,7 @@ namespace GALDELIO.Core.UI
             myFilters[-1] = TranslationController.format("GALDELIO.Core.UI", "GALDELIO.Core.UI.OperationImport3D", new object[] { "FilterAllSupported" }) + "*.igs;*.brep;*.step;*.stp;*.dxf;*.bmp;*.gif;*.jpg;*.jpeg;*.png;*.tiff";
             myFilters[0] = TranslationController.format("GALDELIO.Core.UI", "GALDELIO.Core.UI.OperationImport3D", new object[] { "OCCFileFilterString" }) + "*.igs;*.brep;*.step;*.stp";
             myFilters[1] =TranslationController.format("GALDELIO.Core.UI", "GALDELIO.Core.UI.OperationImport3D", new object[] { "NonOCCFileFilterString" })+"*.dxf;*.bmp;*.jpg;*.jpeg;*.gif;*.png;*.tiff";
-            myFilters[3] = TranslationController.format("GALDELIO.Core.UI", "GALDELIO.Core.UI.OperationImport3D", new object[] { "NonOCCFileFilterName" }) + "All OCC Files|*.igs;*.brep;*.step;*.stp|";
+            myFilters[3] = TranslationController.format("GALDELIO.Core.UI", "GALDELIO.Core.UI.OperationImport3D", new object[] { "NonOCCFileFilterName" }) + "All Non-OCC Files|*.dxf;*.bmp;*.jpg;*.jpeg;*.gif;*.png;*.tiff|";
             myFilters[2] = TranslationController.format("GALDELIO.Core.UI", "GALDELIO.Core.UI.OperationImport3D", new object[] { "OCCFileFilterName" }) + "All OCC Files|*.igs;*.brep;*.step;*.stp|";
         }
 
