@@ -83,6 +83,7 @@ namespace GALDELIO.Core.UI
                 case '\r':
                     if (this.myOkBtn.Visible && this.myOkBtn.Enabled)
                     {
+                        this.DialogResult = DialogResult.OK;
                         this.onOkBtnClick(null, null);
                     }
 
