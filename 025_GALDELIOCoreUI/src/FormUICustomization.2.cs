@@ -273,12 +273,12 @@ namespace GALDELIO.Core.UI
 
             // Refilling clears every list, which resets the selections; the saved indexes are put
             // back afterwards. If the new category sequence is shorter than a saved index,
-            // assigning it throws ArgumentOutOfRangeException.
+            // the last remaining entry is selected instead.
             FillCategoriesAndLayoutsListBoxes(theCategories);
 
             //Restore selected indexes
-            this.myCommandsCategoryLb.SelectedIndex = sel1;
-            this.myKeyboardCategoryLst.SelectedIndex = sel2;
+            this.myCommandsCategoryLb.SelectedIndex = Math.Min(sel1, this.myCommandsCategoryLb.Items.Count - 1);
+            this.myKeyboardCategoryLst.SelectedIndex = Math.Min(sel2, this.myKeyboardCategoryLst.Items.Count - 1);
         }
 
         public string SelectedCommand
