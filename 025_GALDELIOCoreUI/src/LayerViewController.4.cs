@@ -42,16 +42,16 @@ namespace GALDELIO.Core.UI
       // Sicherheitsabfrage
       if(aLayerIdsToDelete.Count == 1)
         aAnswer = MessageBox.Show(
-          Resources.Loc.MsgBoxLayerdelete,
           string.Format(
             Resources.Loc.MsgAskAllObjectsAreAffectedBecauseFopDraftLayerWillDeleted,
-            aLayerName), MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+            aLayerName),
+          Resources.Loc.MsgBoxLayerdelete, MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
       else if(aLayerIdsToDelete.Count > 1)
         aAnswer = MessageBox.Show(
-          Resources.Loc.MsgBoxLayerdelete,
           string.Format(
             Resources.Loc.MsgAskAllObjectsAreAffectedBecauseFopDraftLayerswWillDeleted,
-            aLayerIdsToDelete.Count), MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+            aLayerIdsToDelete.Count),
+          Resources.Loc.MsgBoxLayerdelete, MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
       else
         aAnswer = DialogResult.Yes;
 
