@@ -67,7 +67,9 @@ namespace GALDELIO.Core.UI
           {
           int aLayerId = (int) aRow.Tag;
 
-          aObjects.AddRange(myGetModel.GetReferencedObjects(aLayerId));
+          IList<int> aLayerObjects = myGetModel.GetReferencedObjects(aLayerId);
+          if(aLayerObjects != null)
+            aObjects.AddRange(aLayerObjects);
           // The layer ID is added after its objects, so each layer is deleted together with its
           // content in one deleteObjects call.
           aObjects.Add(aLayerId);
@@ -290,8 +292,9 @@ namespace GALDELIO.Core.UI
         continue;
 
           // The objects of each layer are handed on, not the layer IDs themselves.
-          aSelectedIds.AddRange(myGetModel.GetReferencedObjects(
-                             (int) aRow.Tag));
+          IList<int> aLayerObjects = myGetModel.GetReferencedObjects((int) aRow.Tag);
+          if(aLayerObjects != null)
+            aSelectedIds.AddRange(aLayerObjects);
           }
 
       // Ziel setzen markieren

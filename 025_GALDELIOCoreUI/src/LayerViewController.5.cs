@@ -281,7 +281,9 @@ namespace GALDELIO.Core.UI
                 {
                     // Duplicate object ids may be collected when an object belongs to several
                     // selected layers.
-                    aComplementList.AddRange(myGetModel.GetReferencedObjects((int)aRow.Tag));
+                    IList<int> anObjectsList = myGetModel.GetReferencedObjects((int)aRow.Tag);
+                    if (anObjectsList != null)
+                        aComplementList.AddRange(anObjectsList);
                 }
             }
             IList<int> aSelectedObjects = GetSelectionController().Selected();
