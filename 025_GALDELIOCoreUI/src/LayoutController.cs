@@ -138,6 +138,7 @@ namespace GALDELIO.Core.UI
 			if (string.IsNullOrEmpty(aLayoutString))
 			{
 				myErrorMessage = TranslationController.format("ID_LAYOUT_NOT_FOUND_{0}", this, new object[] { theLayoutKey });
+				myLayoutModifiedEventHandlerEnabled = true;
 				return false;
 			}
 
