@@ -343,10 +343,13 @@ namespace GALDELIO.Core.UI
                 }
 
                 // Send message about updated toolpaths. See task #3061.
-                ObjectsModified(
-                    this,
-                    new ObjectModifiedEventArgs(
-                        ViewType.OperationStack, ObjectModifiedEventArgs.ViewUpdateType.Modified, aAffectedToolPathIds));
+                if (ObjectsModified != null)
+                {
+                    ObjectsModified(
+                        this,
+                        new ObjectModifiedEventArgs(
+                            ViewType.OperationStack, ObjectModifiedEventArgs.ViewUpdateType.Modified, aAffectedToolPathIds));
+                }
 
                 // The message is tied to the new tool's ID so it refers to the tool now in use.
                 UILogicController.MessageController.AddMessage(MSG_TYPE.INFO, aMessage, theToolToReplaceWith);
