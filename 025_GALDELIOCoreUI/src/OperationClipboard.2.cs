@@ -191,6 +191,11 @@ namespace GALDELIO.Core.UI
                 }
                 //save changes
                 commitTransaction();
+
+                if (failedToRemove != null && failedToRemove.Count > 0)
+                {
+                    UILogicController.DisplayController.Display(failedToRemove);
+                }
             }
             else
             {
