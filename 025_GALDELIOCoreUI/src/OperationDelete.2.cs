@@ -457,7 +457,9 @@ namespace GALDELIO.Core.UI
 					myObjectsDeleted.Add(id);
 				}
 			}
-			processDeleteResult(result, false, theDocument, aIDsDeleted, null, aIDsNotDeleted, theIsQuietMode);
+			// A failed batch that deleted something is committed with the earlier batches, so all of them
+			// are reported; one that deleted nothing is rolled back with them, so none is.
+			processDeleteResult(result, false, theDocument, 0 < aIDsDeleted.Count ? myObjectsDeleted : aIDsDeleted, 0 < aIDsDeleted.Count ? theTypesDeleted.Keys : null, aIDsNotDeleted, theIsQuietMode);
 			// True when this batch removed at least one object, even if the document call as a
 			// whole failed.
 			theOutCommitResult = aIDsDeleted.Count > 0;

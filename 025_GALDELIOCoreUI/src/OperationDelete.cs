@@ -463,7 +463,9 @@ namespace GALDELIO.Core.UI
             {
                 myNotDeletedObjects.AddRange(objectsNotDeleted);
             }
-            processDeleteResult(result, false, theDocument, objectsDeleted, null, objectsNotDeleted, null, null, theIsQuietMode);
+            // A failed batch that deleted something is committed with the earlier batches, so all of them
+            // are reported; one that deleted nothing is rolled back with them, so none is.
+            processDeleteResult(result, false, theDocument, objectsDeleted.Count > 0 ? myObjectsDeleted : objectsDeleted, objectsDeleted.Count > 0 ? theTypesDeleted.Keys : null, objectsNotDeleted, null, null, theIsQuietMode);
             // The commit flag is true as soon as this call deleted at least one object, even when
             // other objects failed.
             theOutCommitResult = objectsDeleted.Count > 0;
