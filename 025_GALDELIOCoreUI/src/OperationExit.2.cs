@@ -18,7 +18,7 @@ namespace GALDELIO.Core.UI
   [Evolution()]
   [Watchdog()]
   public
-  sealed class OperationExit : OperationDocument
+  sealed partial class OperationExit : OperationDocument
   {
     /// <summary>
     /// Is user allowed to close the document.
