@@ -285,9 +285,9 @@ namespace GALDELIO.Core.UI
                 return string.Empty;
             }
 
-            // A null or empty language returns an empty string here, before any folder is
+            // A null language returns an empty string here, before any folder is
             // searched.
-            if (string.IsNullOrEmpty(theLanguage) || string.IsNullOrEmpty(theHelpDir) || string.IsNullOrEmpty(theFileExtention))
+            if (theLanguage == null || string.IsNullOrEmpty(theHelpDir) || string.IsNullOrEmpty(theFileExtention))
             {
                 return string.Empty;
             }
