@@ -91,12 +91,12 @@ namespace GALDELIO.Core.UI {
         public void SetIsVisible(int theLayerID, bool theIs)
         {
             // Hiding a layer also makes it unselectable, so both changes land in one transaction
-            // and are undone together; if either model call reports no change, the whole
+            // and are undone together; if the visibility call reports no change, the whole
             // transaction is aborted.
             openTransaction();
             bool retVal = myModel.SetIsVisible(theLayerID, theIs);
             if(retVal && !theIs) {
-                retVal = myModel.SetIsSelectable(theLayerID, false);
+                myModel.SetIsSelectable(theLayerID, false);
             }
             if(retVal) {
                 commitTransaction();
@@ -118,7 +118,7 @@ namespace GALDELIO.Core.UI {
             bool retVal = myModel.SetIsSelectable(theLayerID, theIs);
             if(retVal) {
                 if(theIs) {
-                    retVal = myModel.SetIsVisible(theLayerID, true);
+                    myModel.SetIsVisible(theLayerID, true);
                 }
             }
             if(retVal) {
