@@ -275,9 +275,9 @@ namespace GALDELIO.Core.UI
                         msgBox.UpdateButtonText(CProStdButton.CancelButton, TranslationController.tr("BTN_CANCEL"));
                         msgBox.UpdateButtonText(CProStdButton.OkButton, TranslationController.tr("BTN_OPEN_ANYWAY", this));
                         DialogResult res = msgBox.ShowDialogOn((Control)UILogicController.MainFrame);
-                        // The load stops only when this dialog returns OK; any other result
-                        // continues with the update without a backup.
-                        if (DialogResult.OK == res)
+                        // The update continues without a backup only when this dialog returns OK;
+                        // any other result stops the load.
+                        if (DialogResult.OK != res)
                             
                         {
                             anErrorMessage = string.Format(TranslationController.tr("MSG_BACKUP_FAILED_LOAD_ABORTED", this), myDocument.FileName);
