@@ -189,8 +189,6 @@ namespace GALDELIO.Core.UI
 						// back so later dialogs open where the user last worked, and the
 						// auto-saved copy is deleted once loaded.
 						OperationDocument.DataDirectory = aDataDirectory;
-						File.SetAttributes( aFileName, FileAttributes.Normal );
-						File.Delete( aFileName );
 
 					}
 
@@ -228,11 +226,16 @@ namespace GALDELIO.Core.UI
 						GALDELIO.Core.UI.UILogicController.Instance.DocumentJustLoaded = false;
 
 						// Auto-saved copies are never added to the recent-files list, since the
-						// file is deleted above.
+						// file is deleted here.
 						if( aIsLPSystemFormat )
 						{
 							UILogicController.OperationTracker.AddRecentFile( 6, aFileName, UILogicController.PreferencesController, false );
 							UILogicController.PreferencesController.SynchronizeToTransientValues( true );
+						}
+						else
+						{
+							File.SetAttributes( aFileName, FileAttributes.Normal );
+							File.Delete( aFileName );
 						}
 
 						Commit();
@@ -302,10 +305,9 @@ namespace GALDELIO.Core.UI
 						aMessageBox.UpdateButtonText( CProStdButton.Cancel, TranslationController.tr( "StringStandardCancel", this ) );
 
 						DialogResult aDialogResult = aMessageBox.ShowDialogOn( UILogicController.MainFrame as Control );
-						// OK stops the load and Cancel goes on without a backup, because OK
-						// carries the cancel text set above and the continue text is set on
-						// Cancel.
-						if( DialogResult.OK == aDialogResult )
+						// Cancel stops the load and OK goes on without a backup, because OK
+						// carries the continue text set above.
+						if( DialogResult.Cancel == aDialogResult )
 						{
 							anErrorMessage = ( string )TranslationController.format( "StringCanNotCreateVersion4", this, myDocument.FileName );
 							return false;
