@@ -424,15 +424,20 @@ namespace GALDELIO.Core.UI
             {
                 UILogicController.PreferencesController.SetValue(null, (int)UILogicController.Parameter.DEFAULT_TEMPLATE, myTemplateForm.DefaultTemplate);
             }
+            String fileName = myTemplateForm.FileName;
+            if (!String.IsNullOrEmpty(fileName) && !fileName.EndsWith(FileExtension, StringComparison.CurrentCultureIgnoreCase))
+            {
+                fileName += FileExtension;
+            }
             if (dlgResult == DialogResult.OK)
             {
                 if (myTemplateForm.IsWizardRequested)
                 {
                     result = TemplateDialogResult.WizardRequested;
                 }
-                else if (isFileValid(myTemplateForm.FileName))
+                else if (isFileValid(fileName))
                 {
-                    newFileName = myTemplateForm.FileName;
+                    newFileName = fileName;
                     templateKey = myTemplateForm.SelectedTemplate;
                     result = TemplateDialogResult.OK;
                 }
