@@ -213,7 +213,7 @@ namespace GALDELIO.Core.UI
             // extracting data from additional parameter
             if (param is String && File.Exists(param as String))
             {
-                templateKey = (String)param;
+                templateKey = TemplateFileToName(Path.GetFileName((String)param));
                 myQuietMode = true;
             }
 

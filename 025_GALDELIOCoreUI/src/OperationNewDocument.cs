@@ -175,7 +175,7 @@ namespace GALDELIO.Core.UI
       // A string parameter only selects quiet mode when it names an existing file.
       if (parameter is String && File.Exists((String)parameter))
       {
-        templateKey = (String)parameter;
+        templateKey = TemplateFileToName(Path.GetFileName((String)parameter));
         myQuietMode = true;
       }//if(parameter is String)
 
@@ -229,10 +229,10 @@ namespace GALDELIO.Core.UI
         }
         else if (result == TemplateDialogResult.CloseApplication)
         {
-          // Falls through after starting the exit operation, so the code below still runs with
-          // whatever the dialog returned.
+          // Aborts and starts the exit operation; no document is created.
           Abort();
           UILogicController.OperationStack.StartOperation((int)LOGIC_OPERATION.OP_EXIT);
+          return;
         }//else
       }//
 
@@ -634,9 +634,9 @@ namespace GALDELIO.Core.UI
           if (result)
           {
             myDocument.Template = Path.GetFileName(templateFile);
-            // Both branches clear FileName so the document is not bound to the temporary path. The
-            // first leaves it without a name, and the second copies the updated temporary file to
-            // the requested name.
+            // Neither branch leaves the document bound to the temporary path. The first leaves it
+            // without a name, and the second copies the updated temporary file to the requested
+            // name and binds the document to it.
             if (string.IsNullOrEmpty(theFileName))
             {
               myDocument.FileName = null;
@@ -644,8 +644,8 @@ namespace GALDELIO.Core.UI
             }
             else
             {
-              myDocument.FileName = null;
               File.Copy(tempFile, theFileName, true);
+              myDocument.FileName = theFileName;
               message = TranslationController.format(Resources.STR_NEW_DOCUMENT_SAVED, this,
                                                      templateName, IOUtilities.GetShortFilePath(theFileName));
             }//else
