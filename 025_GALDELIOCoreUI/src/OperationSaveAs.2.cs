@@ -239,9 +239,11 @@ namespace GALDELIO.Core.UI
               TranslationController.tr ( "MSG_FAILED_TO_DELETE_TOOLS_FROM_DATA_MODEL", this ),
               tools
             );
-            // On failure the transaction is rolled back here, but the preference and screenshot
-            // were already cleared and are not restored on this path.
+            // On failure the transaction is rolled back here, and the preference and screenshot
+            // that were cleared are restored.
             abortTransaction ();
+            prefController.SetValue(null, (int)UILogicController.Parameter.LAYOUT_UNDO_DESTROYS_TOOLS, arrowPosition);
+            document.AddCustomData((int)CustomDataID.Screenshot, oldScreenShoot);
 
             return false;
           }
