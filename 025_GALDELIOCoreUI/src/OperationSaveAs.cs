@@ -186,6 +186,11 @@ namespace GALDELIO.Core.UI
 							aMessageController.AddMessage(MSG_TYPE.MSG_WARNING,
 								TranslationController.tr("TXT_SAVE_TEMPLATE_MULTIPLE_DOCUMENTS", this), aTmpObjects);
 							abortTransaction();
+							if (myAllowSaveToolsInTemplate==false)
+							{
+								aPreferencesController.SetValue(null, 63, aTemplatePreferenceValue);
+								aDocument.AddCustomData(1, aTemplateCustomData);
+							}
 							return false;
 						}
 					}
