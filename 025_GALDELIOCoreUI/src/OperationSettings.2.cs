@@ -248,9 +248,8 @@ namespace GALDELIO.Core.UI {
         private IEnumerable<SettingsObjectBase> getSettingsObjects() {
             //Alle Settings Objekte aus aktueller Eine des TreeView holen
             List<SettingsObjectBase> aList = new List<SettingsObjectBase>();
-            // Only the first root node is walked; other root nodes are ignored and an empty tree
-            // makes Nodes[0] throw.
-            TreeNode aNode = (((OperationView as FormSettings).SettingsPanel.Tree.Nodes[0] as TreeNode));
+            // Every root node is walked; an empty tree gives an empty list.
+            foreach (TreeNode aNode in (OperationView as FormSettings).SettingsPanel.Tree.Nodes)
                 getNodeItem(aNode, aList);
             return aList;
         }

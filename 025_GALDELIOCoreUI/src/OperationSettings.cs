@@ -199,10 +199,10 @@ namespace GALDELIO.Core.UI
         private IEnumerable<GALDELIO.Core.UI.Common.SettingsObjectBase> getSettingsObjects()
         {
             List<GALDELIO.Core.UI.Common.SettingsObjectBase> result = new List<GALDELIO.Core.UI.Common.SettingsObjectBase>();
-            // Only the first root node is walked, so settings objects under any later root node
-            // are never read, written or checked.
-            TreeNode root = ((OperationView as FormSettings).SettingsPanel.Tree as TreeView).Nodes[0];
-            getNodeItem(root, result); 
+            // Every root node is walked, so settings objects under all root nodes are read,
+            // written and checked.
+            foreach (TreeNode root in ((OperationView as FormSettings).SettingsPanel.Tree as TreeView).Nodes)
+                getNodeItem(root, result); 
             return result;
          }
 
