@@ -761,10 +761,9 @@ namespace GALDELIO.Core.UI
             int runningOperationId = stopped_RunningOperationStartedAfter(currentOperation);
             if (runningOperationId != -1)
             {
-                // The returned ID comes from a queued operation, and queued operations come from
-                // the map. If RemoveOperation has deleted that ID meanwhile, this index throws
-                // KeyNotFoundException.
-                CurrentOperation = myOperationsMap[runningOperationId];
+                // The returned ID comes from a queued operation. The instance is taken from the
+                // queue, because the map entry may have been removed or replaced meanwhile.
+                CurrentOperation = Enumerable.Last(myOperationsQueue, o => o != null && o.ID == runningOperationId && o.IsRunning());
                 UILogicController.MainFrame.SetStatusMessage(OperationName(runningOperationId));
                 return;
             }
@@ -802,6 +801,7 @@ namespace GALDELIO.Core.UI
                     else
                     {
                         message(TranslationController.format("RESTART_ERROR", this, new object[1] { OperationName(CurrentOperation.ID) }), MSG_TYPE.MSG_WARNING);
+                        CurrentOperation.State = OperationState.STOPPED;
                         // Recursion: an invoked operation that is not ready is handled as stopped
                         // at once, and the search moves on to the next candidate. A long chain of
                         // operations that are not ready nests one call per operation.
@@ -1113,11 +1113,11 @@ namespace GALDELIO.Core.UI
             {
                 if (currentNode != null)
                 {
-                    // Each AddAfter inserts directly behind the running node, so the element
-                    // inserted last ends up nearest to it. Stack order {C,B,A} gives the queue
-                    // order running,A,B,C, and the macro runs in array order.
+                    // Each AddAfter inserts behind the previously inserted node. Stack order
+                    // {C,B,A} gives the queue order running,C,B,A, and the macro runs in array
+                    // order before the running operation resumes.
                     foreach (IOperationController o in operations)
-                        myOperationsQueue.AddAfter(currentNode, o);
+                        currentNode = myOperationsQueue.AddAfter(currentNode, o);
 
                     CurrentOperation.Suspend();
                 }
