@@ -132,6 +132,9 @@ namespace GALDELIO.Core.UI.Print
 
       // Initialize page and margins in the preview panel
 
+      if (myPageSettings == null)
+        return;
+
       myDrawPanel.PageBounds = myPageSettings.Bounds;
 
       // The 0.1 factor below turns thousandths of an inch into hundredths. For example, 1000
