@@ -193,7 +193,10 @@ namespace GALDELIO.Core.UI.Print {
                 }
 
                 myPageSettings.Margins = margins;
-                // The panel gets a tenth of the page-setting margin. For example, 100 becomes 10.
+                // convert the unit from hundredths of a mm to 1000th of an inch
+                margins = (Margins)PrinterUnitConvert.Convert(margins,
+                    PrinterUnit.HundredthsOfAMillimeter, PrinterUnit.ThousandthsOfAnInch);
+                // The panel gets a tenth of the converted margin. For example, 100 becomes 10.
                 myDrawPanel.PageMarginsLeft = (int)Math.Round(0.1 * margins.Left);
                 myDrawPanel.PageMarginsRight = (int)Math.Round(0.1 * margins.Right);
                 myDrawPanel.PageMarginsTop = (int)Math.Round(0.1 * margins.Top);
