@@ -76,7 +76,7 @@ namespace GALDELIO.Core.UI.Print
             // Margin values are read as thousandths of an inch throughout this class (scaled by
             // 0.1 to hundredths, or divided by 1000 for inches), so 500 gives half an inch on each
             // side.
-            this.PrinterSettings.DefaultPageSettings.Margins = new Margins(500,500,500,500);
+            this.DefaultPageSettings.Margins = new Margins(500,500,500,500);
             this.myMFile      = null;
             this.myMode       = Mode.Metafile;
             this.myInverse    = false;
@@ -385,9 +385,9 @@ namespace GALDELIO.Core.UI.Print
         public bool IsLandscape 
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.PrinterSettings.DefaultPageSettings.Landscape; }
+            get { return this.DefaultPageSettings.Landscape; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.PrinterSettings.DefaultPageSettings.Landscape = value; }
+            set { this.DefaultPageSettings.Landscape = value; }
         }
 
         /// <summary>
@@ -452,6 +452,8 @@ namespace GALDELIO.Core.UI.Print
             // The metafile is reloaded from FileToPrint at the start of every print job.
             if (this.myMode == Mode.Metafile && !string.IsNullOrEmpty(this.myFName))
             {
+                if (this.myMFile != null)
+                    this.myMFile.Dispose();
                 try
                 {
                     this.myMFile = new Metafile(this.myFName);
@@ -698,7 +700,7 @@ namespace GALDELIO.Core.UI.Print
             this.mySrcRect   = RectangleF.Empty;
             this.myImageAttr = null;
 
-            if (this.myMFile == null && this.TextToPrint == null)
+            if (this.myMFile == null)
                 return false;
 
             aSrcSize = default(System.Drawing.SizeF);
@@ -840,6 +842,7 @@ namespace GALDELIO.Core.UI.Print
                     if (aWH.Width < 0)
                         aWH.Width = int.MaxValue;
 
+                    this.myPrintStruct.Overlap = aOverlap;
                     this.myPrintStruct.NbPages = aWH;
                 }
             }
@@ -939,7 +942,10 @@ namespace GALDELIO.Core.UI.Print
         {
             int aCount;
 
-            aCount = myPrintStruct.NbPages.Width * myPrintStruct.NbPages.Height;
+            if (this.myMode == Mode.Text)
+                aCount = myPrintStruct.NbPages.Height;
+            else
+                aCount = myPrintStruct.NbPages.Width * myPrintStruct.NbPages.Height;
 
             // ToPage is clamped to the tile count. A single-page request beyond the end moves
             // FromPage too. For example, From 5 and To 5 with 4 tiles become 4 and 4.
@@ -1133,7 +1139,11 @@ namespace GALDELIO.Core.UI.Print
             // pixels.
             aUnitX = theGraphics.DpiX / 96f;
 
-            if (thePageIndex > this.myPrintStruct.NbPages.Height)
+            if (this.myPrintStruct.PageRange == System.Drawing.Printing.PrintRange.SomePages
+                && this.myPrintAction != PrintAction.PrintToPreview)
+                thePageIndex = this.myPrintStruct.FromPage + thePageIndex - 1;
+
+            if (thePageIndex < 0 || thePageIndex >= this.myPrintStruct.NbPages.Height)
                 return aRet;
 
             aStringCollection = this.myPrintStruct.TextToPage[thePageIndex];
