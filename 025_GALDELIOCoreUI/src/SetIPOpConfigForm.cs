@@ -214,14 +214,13 @@ namespace GALDELIO.Core.UI
             {
                 try
                 {
-                    // The name is added to the list before EvAdd runs, so if the handler throws,
-                    // the item stays in the list while the exception is only traced.
-                    this.comboBoxIPOpParamSet.Items.Add(this.comboBoxIPOpParamSet.Text);
+                    // The name is added to the list only after EvAdd has run without throwing.
                     
                     // Disabled before raising EvAdd so a second click cannot add the same name
                     // again while the handler runs.
                     buttonAdd.Enabled = false;
                     this.EvAdd(this.comboBoxIPOpParamSet.Text, this.m_IPOpConfig);
+                    this.comboBoxIPOpParamSet.Items.Add(this.comboBoxIPOpParamSet.Text);
                     if (null != this.EvSelectIPOpConfigRequest)
                     {
                         // Selecting the new set right after adding it loads it as the current
@@ -232,6 +231,11 @@ namespace GALDELIO.Core.UI
                 catch (System.Exception x)
                 {
                     System.Diagnostics.Trace.TraceInformation(x.Message);
+                    if (this.comboBoxIPOpParamSet.Items.IndexOf(this.comboBoxIPOpParamSet.Text) < 0)
+                    {
+                        buttonAdd.Enabled = true;
+                    }
+                    CProMessageBox.ShowDialog(x.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
         }
