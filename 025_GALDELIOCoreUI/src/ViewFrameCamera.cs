@@ -177,7 +177,11 @@ namespace GALDELIO.Core.UI
     private void onClosing(object sender, DockControlClosingEventArgs theArgs)
     {
       if (this.myOnFormClosing != null)
-        this.myOnFormClosing(this, new FormClosingEventArgs(CloseReason.UserClosing, theArgs.Cancel));
+      {
+        FormClosingEventArgs args = new FormClosingEventArgs(CloseReason.UserClosing, theArgs.Cancel);
+        this.myOnFormClosing(this, args);
+        theArgs.Cancel = args.Cancel;
+      }
     }
 
     // Show Camera Application Window
