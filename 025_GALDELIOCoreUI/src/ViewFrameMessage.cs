@@ -294,7 +294,7 @@ namespace GALDELIO.Core.UI
       {
          // Returns early when nothing changes, so Refresh is only called on a real change. The
          // task button decides for both, as the two are always set together.
-         if (theShow == this.myTaskBtn.Visible)
+         if (theShow == this.myTaskBtn.Available)
             return;
 
          this.myTaskBtn.Visible = theShow;
@@ -436,9 +436,8 @@ namespace GALDELIO.Core.UI
          ToolStripButton button = getButtonForMessageType(msgType);
          if (button != null)
          {
-            // The format string has no placeholders, so the count and type name are passed but do
-            // not appear; every button gets the same fixed text.
-            String text = String.Format("Messages_XYZ_Messages", messageCount, getStringForMessageType(msgType));
+            // The translated format string takes the count and the translated type name.
+            String text = String.Format(TranslationController.tr("Messages_XYZ_Messages", this), messageCount, getStringForMessageType(msgType));
             
             button.Text = text;
             
