@@ -216,7 +216,7 @@ namespace GALDELIO.Core.UI
           theOverlap = myOverlap;
 
           // Pages no larger than the overlap also give an all-zero list.
-          if (aWidth <= theOverlap || aHeight <= theOverlap)
+          if (aWidth / aIncr <= theOverlap || aHeight / aIncr <= theOverlap)
             {
             (aRes as List<double>).AddRange(new double[] { 0.0, 0.0, 0.0, 0.0 });
             return aRes;
