@@ -175,8 +175,7 @@ namespace GALDELIO.Core.UI.Common.Customization
                 }
 
                 // The command list is scanned once for each menu. Commands tied to another menu
-                // still go through CreateNode, because the parent check below only looks at the
-                // "Menu_" prefix and not at the menu number.
+                // are skipped, because the parent check below compares the full menu key.
                 int aCommandCount = int.Parse(myCommands["CommandCount"].Trim());
                 UIStructNode aPrevNode = null;
 
@@ -255,7 +254,7 @@ namespace GALDELIO.Core.UI.Common.Customization
 
                         aCommand = "sub_" + aCommand;
 
-                        if (aCurrentParentString[0].StartsWith("Menu_"))
+                        if (aCurrentParentString[0] == aKeyName)
                         {
                             // The parent field has the form "Menu_i:k", where k is 1-based into
                             // this menu's path. For example "Menu_1:2" with the path "File:Edit"
@@ -512,12 +511,13 @@ namespace GALDELIO.Core.UI.Common.Customization
                 if (aToolBarSections == null || aToolBarSections.Length == 0 || (aToolBarSections.Length % 2) != 0)
                     continue;
 
-                // Only the first pair is checked against this toolstrip by the filter, but every
-                // pair creates a node in this structure, including pairs that name other
-                // toolstrips.
+                // Only the first pair is checked against this toolstrip by the filter, so each
+                // pair is checked again here and pairs that name other toolstrips are skipped.
                 for (int idx = 0; idx < aToolBarSections.Length; idx += 2)
                 {
                     string group = aToolBarSections[idx].Substring(aToolBarSections[idx].IndexOf('_') + 1);
+                    if (group != theToolStripIndex.ToString())
+                        continue;
                     string posString = aToolBarSections[idx + 1];
                     // Positions are 1-based in the export. When two items share a position, only
                     // the first one is linked into the chain below.
