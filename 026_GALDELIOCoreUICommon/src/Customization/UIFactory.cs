@@ -1541,6 +1541,7 @@ namespace GALDELIO.Core.UI.Common.Customization
                     {
                         DisplayItemContainer container = (DisplayItemContainer)node.DisplayItemContainer.Clone();
                         myDisplayContainers.Add(container.Name, container);
+                        node.DisplayItemContainer = container;
                         // menu item
                         for (int i = 0; i < container.MenuItems.Count; i++ )
                         {
@@ -1579,6 +1580,7 @@ namespace GALDELIO.Core.UI.Common.Customization
                     {
                         CommandObject cmd = (CommandObject)node.Command.Clone();
                         myCommands.Add(cmd.Name, cmd);
+                        node.Command = cmd;
                     }
                 }
                 // The node is registered but not inserted into any structure here.
@@ -1630,7 +1632,7 @@ namespace GALDELIO.Core.UI.Common.Customization
                 command = this.CreateCommandTemplate(command);
 
                 // rename items if name clash
-                if (myTemplateCommands.ContainsKey(command.Name))
+                if (myTemplateCommands.ContainsKey(command.Name) && myTemplateCommands[command.Name] != command)
                 {
                     command.Name = CreateUniqueName(command.Name);
                 }
