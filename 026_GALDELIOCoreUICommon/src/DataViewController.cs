@@ -299,7 +299,7 @@ namespace GALDELIO.Core.UI.Common
 			if (myTreeView.InvokeRequired)
 			{
 
-				myTreeView.Invoke(myRedisplayDelegate, new object[] { theParentId });
+				myTreeView.Invoke((MethodInvoker)delegate { Redisplay(theParentId, theObjectIDToRemove, theObjectIDToAdd, theColor); });
 			}
 			else
 			{
@@ -351,6 +351,10 @@ namespace GALDELIO.Core.UI.Common
 					foreach(var nodeToRemove in removedNodes)
 					{
 						myKeyToNodeMap[theObjectIDToRemove].Remove(nodeToRemove);
+					}
+					if (myKeyToNodeMap[theObjectIDToRemove].Count == 0)
+					{
+						myKeyToNodeMap.Remove(theObjectIDToRemove);
 					}
 				}
 
@@ -918,6 +922,11 @@ namespace GALDELIO.Core.UI.Common
 									}
 								}
 							}
+						}
+						myKeyToNodeMap[id].RemoveAll(n => n.Parent == null && n.TreeView == null);
+						if (myKeyToNodeMap[id].Count == 0)
+						{
+							myKeyToNodeMap.Remove(id);
 						}
 					}
 				}
