@@ -101,7 +101,18 @@ namespace GALDELIO.Core.UI.Common
 
           if( showShortCutKeysOnScreenTips )
           {
-            object objShortcutKey = keysConverter.ConvertFromString( menuItemStructure.ShortCut );
+            object objShortcutKey = null;
+            if( !string.IsNullOrEmpty( menuItemStructure.ShortCut ) )
+            {
+              try
+              {
+                objShortcutKey = keysConverter.ConvertFromString( menuItemStructure.ShortCut );
+              }
+              catch( Exception ) // FormatException on .NET, ArgumentException on Mono
+              {
+                objShortcutKey = null;
+              }
+            }
 
             // No suffix is added when the shortcut string does not convert to a key.
             if( objShortcutKey != null )
