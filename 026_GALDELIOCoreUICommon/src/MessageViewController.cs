@@ -394,7 +394,7 @@ namespace GALDELIO.Core.UI.Common
             }
             // Line breaks are flattened so every entry stays on one line in the list and in the
             // tab-separated export.
-            theMessage = theMessage.Replace(Environment.NewLine, " ");
+            theMessage = (theMessage ?? string.Empty).Replace(Environment.NewLine, " ");
             theMessage = theMessage.Replace('\n', ' ');
             // With no redirection and no own view there is nowhere to add the entry. A message box
             // may still have been shown above.
