@@ -139,11 +139,18 @@ namespace GALDELIO.Core.UI.Common
 			}
 			set
 			{
+				if (myView != null)
+				{
+					myView.OkPressed     -= onViewOk;
+					myView.CancelPressed -= onViewCancel;
+					myView.ClosePressed  -= onViewClose;
+					myView.ApplyPressed  -= onViewApply;
+				}
+
 				myView = value;
 
-				// Handlers are added on every non-null assignment and never removed. Assigning the
-				// same view twice makes each button fire twice, and a replaced view stays wired to
-				// this controller.
+				// Handlers of the previous view are removed before the new view is wired, so each
+				// button fires once and a replaced view is no longer wired to this controller.
 				if (myView != null)
 				{
 					// OK commits, Cancel and Close abort, and Apply does nothing unless a subclass
