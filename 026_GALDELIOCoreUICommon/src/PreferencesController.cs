@@ -735,12 +735,12 @@ namespace GALDELIO.Core.UI.Common
                 {
                     if (isParameterFound(myDocumentModel, theGroup, theParameterId))
                     {
-                        myDocumentModel.RemoveParameter(group, parameterName);
+                        myDocumentModel.RemoveParameter(theGroup == null ? group : theGroup, parameterName);
                     }
                 }
                 else if (isParameterFound(mySettingsModel, theGroup, theParameterId))
                 {
-                    mySettingsModel.RemoveKey(settings, group, parameterName);
+                    mySettingsModel.RemoveKey(settings, theGroup == null ? group : theGroup, parameterName);
                 }
 
             }
