@@ -213,9 +213,6 @@ namespace GALDELIO.Core.UI.Common {
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public Boolean KeyExists(String theSettingsName, String theSectionName, String theKey) {
-			if (theSettingsName == "SettingsAlias") {
-				theSettingsName = "SettingsTarget";
-			}
 			if(SectionExists(theSettingsName, theSectionName)) {
 				return myData[theSettingsName].Sections[theSectionName].ContainsKey(theKey);
 			}
@@ -375,7 +372,13 @@ namespace GALDELIO.Core.UI.Common {
 					} else if (obj is String) {
 						// Splits on the single backslash, so "a\b" gives ["a", "b"]. With
 						// StringSplitOptions.None, empty pieces are kept.
-						String[] strings = ((String)obj).Split(new String[] { DividerForStringList }, StringSplitOptions.None);
+						// One trailing divider, as SetStringList writes it, is dropped first, and an
+						// empty string gives an empty list.
+						String text = (String)obj;
+						if (text.EndsWith(DividerForStringList, StringComparison.Ordinal)) {
+							text = text.Substring(0, text.Length - DividerForStringList.Length);
+						}
+						String[] strings = text.Length == 0 ? new String[0] : text.Split(new String[] { DividerForStringList }, StringSplitOptions.None);
 
 						theList = new List<String>(strings);
 					}

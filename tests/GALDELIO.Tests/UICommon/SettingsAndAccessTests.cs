@@ -57,6 +57,16 @@ namespace GALDELIO.Tests.UICommon
         }
 
         [Fact]
+        public void AStoredStringListIsReadBackWithItsItemsOnly()
+        {
+            var aPreferences = newPreferences();
+            aPreferences.SetStringList("UserOnly", "Layout_1", "Menus", new System.Collections.Generic.List<string> { "Main", "Popup" });
+            System.Collections.Generic.List<string> aMenus;
+            Assert.Equal(SettingsResult.ok, aPreferences.GetStringList("UserOnly", "Layout_1", "Menus", out aMenus));
+            Assert.Equal(new[] { "Main", "Popup" }, aMenus);
+        }
+
+        [Fact]
         public void RightsAreKeptPerUserLevelAndTheCurrentLevelDecides()
         {
             var aPreferences = newPreferences();
