@@ -288,7 +288,7 @@ namespace GALDELIO.Core.UI.Common
 
             if (theUpdateExpanded && sortedCategories.ContainsKey(categoryName))
             {
-              PropertyInfo expandedProperty = current.GetType().GetProperty("Parent");
+              PropertyInfo expandedProperty = current.GetType().GetProperty("Expanded");
               if (expandedProperty != null)
               {
                 // The category opens if the configuration marks it open or the user expanded it
