@@ -262,11 +262,13 @@ namespace GALDELIO.Core.UI.Common
 
                 if (theStartIndex > 0)
                 {
-                    int theEndIndex = theName.IndexOf(".");
+                    int theEndIndex = theName.IndexOf(".", theStartIndex);
+                    if (theEndIndex < 0)
+                        theEndIndex = theName.Length;
 
                     // theStartIndex > 0 means a name that starts with the marker is returned
                     // whole, with theID still -1.
-                    string theIDStr = theName.Substring(theStartIndex + 3, theEndIndex - theStartIndex - 3);
+                    string theIDStr = theName.Substring(theStartIndex + 6, theEndIndex - theStartIndex - 6);
                     // When the parse fails, theID becomes 0 rather than the -1 set above.
                     int.TryParse(theIDStr, out theID);
                     theName = theName.Substring(0, theStartIndex);

@@ -67,6 +67,15 @@ namespace GALDELIO.Tests.UICommon
         }
 
         [Fact]
+        public void AnAutoSaveNameGivesBackTheDocumentAndTheProcessThatSavedIt()
+        {
+            int anID;
+            string aName = SettingsConfiguration.GetDocumentNameFromAutoSave(SettingsConfiguration.GetAutoSaveDocumentName("Report.xml"), out anID);
+            Assert.Equal("Report", aName);
+            Assert.Equal(System.Diagnostics.Process.GetCurrentProcess().Id, anID);
+        }
+
+        [Fact]
         public void RightsAreKeptPerUserLevelAndTheCurrentLevelDecides()
         {
             var aPreferences = newPreferences();
