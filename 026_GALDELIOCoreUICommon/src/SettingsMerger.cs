@@ -170,12 +170,11 @@ namespace GALDELIO.Core.UI.Common
                             {
                                 // Only the last backslash-separated segment is kept. For example,
                                 // a value ending in a file name in a user folder yields just that
-                                // file name. An empty value makes the new path the global profile
-                                // folder itself.
+                                // file name. An empty value stays empty, so the default is kept.
                                 string[] parts = nodeValue.Split('\\');
                                 fileName = parts[parts.Length - 1];
+                                nodeValue = Path.Combine(SettingsConfiguration.GetGlobalProfilePath(), fileName);
                             }
-                            nodeValue = Path.Combine(SettingsConfiguration.GetGlobalProfilePath(), fileName);
 
                             // Slot 0 belongs to the first key and slot 1 to the second, matching
                             // versionNodeNames below.
@@ -421,13 +420,17 @@ namespace GALDELIO.Core.UI.Common
                 // ignore text nodes and stuff!
                 if (!(sibling is XmlElement)) continue;
                 if (sibling.Name != ((XmlNode)element).Name) continue;
-                if (sibling != element) continue;
+                if (sibling != element)
+                {
+                    elementCount++;
+                    continue;
+                }
 
                 XmlAttributeCollection attributes = ((XmlNode)element).Attributes;
                 if (attributes["Name"] != null && !attributes["Name"].Value.Equals(((XmlNode)element).Name))
-                    return string.Format("{0}[@Name='{1}']", attributes["Name"].Value);
+                    return string.Format("@Name='{0}'", attributes["Name"].Value);
                 if (attributes["Provider"] != null && !attributes["Provider"].Value.Equals(((XmlNode)element).Name))
-                    return string.Format("{0}[@Provider='{1}']", attributes["Provider"].Value);
+                    return string.Format("@Provider='{0}'", attributes["Provider"].Value);
                 return elementCount.ToString();
             }
             throw new ArgumentException("couldn't find ourselves :-(");
