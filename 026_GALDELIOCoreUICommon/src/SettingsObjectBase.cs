@@ -262,7 +262,7 @@ namespace GALDELIO.Core.UI.Common
 
         public static bool IsInDesignMode()
         {
-            string appPath = Assembly.GetEntryAssembly().FullName.ToLower(CultureInfo.InvariantCulture);
+            string appPath = Assembly.GetEntryAssembly()?.FullName.ToLower(CultureInfo.InvariantCulture) ?? string.Empty;
             // True only when the lowercased full name of the entry assembly contains "devenv.exe".
             return appPath.IndexOf("devenv.exe") > -1;
         }
