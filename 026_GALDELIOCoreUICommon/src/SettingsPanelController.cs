@@ -45,7 +45,7 @@ namespace GALDELIO.Core.UI.Common
 			wTreeNode.Name = theTreeSubNodeText;
 			// Name keeps the untranslated key so that translateTtreeNode can translate the node
 			// again from it later; only Text shows the translated string.
-			wTreeNode.Text = TranslationController.tr(theTreeSubNodeText, this);
+			wTreeNode.Text = ((theLocalizeParams == null) ? TranslationController.tr(theTreeSubNodeText, this) : TranslationController.format(theTreeSubNodeText, this, theLocalizeParams));
 
 			if (theParentNode != null)
 			{
@@ -168,6 +168,10 @@ namespace GALDELIO.Core.UI.Common
 			if (theNode.Parent != null)
 			{
 				theNode.Parent.Nodes.Remove(theNode);
+			}
+			else
+			{
+				m_SettingsPanel.Tree.Nodes.Remove(theNode);
 			}
 		}
 
