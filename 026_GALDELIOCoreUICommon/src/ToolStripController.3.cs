@@ -185,7 +185,7 @@ namespace GALDELIO.Core.UI.Common
 
             // The saved checked state is read only for checkable items. A missing or unparsable
             // value leaves the button unchecked.
-            if (isCheckable)
+            if (isCheckable && aNewToolbarItem is ToolStripButton)
             {
                 bool IsChecked = false;
                 bool.TryParse(aMenuItem.Checked, out IsChecked);
