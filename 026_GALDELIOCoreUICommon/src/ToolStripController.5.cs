@@ -141,13 +141,16 @@ namespace GALDELIO.Core.UI.Common
                 // collected from.
                 IList<int> indicesToBeRemoved = new List<int>();
                 // remove all unnecessary separators (sequences of separators and empty instances)
+                if( theStrip.Items.Count > 0 && theStrip.Items[0] is ToolStripSeparator )
+                {
+                    indicesToBeRemoved.Add( 0 );
+                }
                 for( int i = 1; i < theStrip.Items.Count; i++ )
                 {
                     // Add entry to be removed
                     if( 
                         (
-                            theStrip.Items[i] is ToolStripSeparator 
-                            || i == 1 )
+                            theStrip.Items[i] is ToolStripSeparator )
                         && theStrip.Items[i-1] is ToolStripSeparator
                         || theStrip.Items[i] is ToolStripSeparator
                         && i==theStrip.Items.Count-1 )
