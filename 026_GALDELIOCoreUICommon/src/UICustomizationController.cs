@@ -243,6 +243,10 @@ namespace GALDELIO.Core.UI.Common
 			string aName;
 			MenuItemStructure aItemStructure;
 			MenuItemStructure aChildItem;
+			if (theNode.NodeType == XmlNodeType.Comment)
+			{
+				return null;
+			}
 			if (!myMenuItemsPool.ContainsKey(aName = theNode.Attributes[XML_ATT_NAME].Value))
 			{
 				return null;
@@ -681,12 +685,11 @@ namespace GALDELIO.Core.UI.Common
 		public void RenameLayout(string theOldName, string theNewName)
 		{
 			LayoutGaldelio aLayout;
-			if (myLayouts.ContainsKey(theOldName))
+			// The new name must be free so Add cannot throw after the old entry has been removed.
+			if (myLayouts.ContainsKey(theOldName) && !myLayouts.ContainsKey(theNewName))
 			{
 				aLayout = myLayouts[theOldName];
 				myLayouts.Remove(theOldName);
-				// Add throws if theNewName already names another layout, after the old entry has
-				// already been removed.
 				myLayouts.Add(theNewName, aLayout);
 			}
 		}
