@@ -688,7 +688,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Wizard
                   {
                      if (section.radioTyp == changedSection.radioTyp || changedSection.radioTyp == -1)
                      {
-                        if (changedSection.radioTyp != -1 || section.radioTyp == 0)
+                        if ((changedSection.radioTyp != -1 || section.radioTyp == 0) && section.aControl != null)
                         {
                            if (section.aControl.GetType() == typeof(ControlCheckBox))
                            {
