@@ -284,7 +284,8 @@ namespace GALDELIO.Core.UI.Common
 
                         if (!aUserConfigFile.Equals(string.Empty))
                         {
-                            File.Copy(aUserConfigFile, aUserConfigFile + myLastBackupFilePostfix, true);
+                            if (File.Exists(aUserConfigFile))
+                                File.Copy(aUserConfigFile, aUserConfigFile + myLastBackupFilePostfix, true);
                             aTmpDoc.Save(aUserConfigFile);
                         }
 
