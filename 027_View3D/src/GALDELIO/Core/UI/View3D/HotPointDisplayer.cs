@@ -402,6 +402,7 @@ namespace GALDELIO.Core.UI.View3D
                         }
                     }
                 }
+                myEdgeToPointsMap.Remove(theKey);
             }
         }
 
@@ -499,10 +500,11 @@ namespace GALDELIO.Core.UI.View3D
         {
             // Native cleanup runs only while a context exists. The objects are removed from the
             // context before the allocator is destroyed.
-            if (Module1.IsTransientNull((Handle_Standard_Transient*)myContext) == 0u)
+            if (myContext != null && Module1.IsTransientNull((Handle_Standard_Transient*)myContext) == 0u)
             {
                 Module1.RemoveAll(Module1.GetContextPtr(myContext));
                 Module1.Destroy(Module1.GetIncAllocator(myAllocator), 1u);
+                myContext = null;
             }
         }
 
@@ -683,13 +685,13 @@ namespace GALDELIO.Core.UI.View3D
                 ViewControl aCtrl = null;
                 // For a wheel message, LParam holds the cursor in screen coordinates, with X in
                 // the low word and Y in the high word.
-                int aX = Module1.LowWord((int)m.LParam);
-                int aY = Module1.HighWord((int)m.LParam);
+                int aX = Module1.LowWord(unchecked((int)m.LParam.ToInt64()));
+                int aY = Module1.HighWord(unchecked((int)m.LParam.ToInt64()));
                 Point aCursorPos = new Point(aX, aY);
 
                 // The high word of WParam is the wheel rotation, passed on as the delta of the
                 // MouseEventArgs.
-                int aTurnAmount = Module1.HighWord((int)m.WParam);
+                int aTurnAmount = Module1.HighWord(unchecked((int)m.WParam.ToInt64()));
 
                 // Go thorough all registered view controls.
                 // Check visibility and cursor position
