@@ -196,12 +196,13 @@ namespace GALDELIO.Core.UI.View3D
 		/// </summary>
 		private unsafe void dispose([MarshalAs(UnmanagedType.U1)] bool theIsExplicitDestruction)
 		{
-			Module1.ClearContext(this.myContext);
 			AISObject_PrimitiveContext* ptr = this.myContext;
 			void* ptr2;
 			if (ptr != null)
 			{
+				Module1.ClearContext(ptr);
 				ptr2 = Module1.DeletePrimitiveContext(ptr, 1u);
+				this.myContext = null;
 			}
 			else
 			{
