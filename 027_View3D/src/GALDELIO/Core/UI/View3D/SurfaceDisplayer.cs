@@ -179,11 +179,11 @@ namespace GALDELIO.Core.UI.View3D
 
         private unsafe void dispose([MarshalAs(UnmanagedType.U1)] Boolean theIsExplicitDestruction)
         {
-            Module1.EraseAll(myContext);
-
             if (myContext != null)
             {
+                Module1.EraseAll(myContext);
                 Module1.DeleteSurfaceContext(myContext, 1);
+                myContext = null;
             }
         }
 
