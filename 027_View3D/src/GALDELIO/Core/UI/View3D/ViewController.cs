@@ -62,13 +62,14 @@ namespace GALDELIO.Core.UI.View3D
 		public void CreateContexts (bool createNIS, bool isView3d)
 		{
 			myContext = createDisplayContext (createNIS, isView3d);
-			// The Pritalio flag reaches the context only here, so IsPritalio must be set before
-			// CreateContexts.
-			Module1.SetPritalioFlag (myContext, myIsPritalio);
 
 			if (myContext == null) {
 				return;
 			}
+
+			// The Pritalio flag reaches the context only here, so IsPritalio must be set before
+			// CreateContexts.
+			Module1.SetPritalioFlag (myContext, myIsPritalio);
 
 			mySelection = createSelectionContext (myContext);
 			Module1.SetSelectionContext (myContext, mySelection);
@@ -317,7 +318,7 @@ namespace GALDELIO.Core.UI.View3D
 		/// <param name="theColor">Color of an object</param>
 		public virtual void Display (IList<int> theObjectIds, int theDisplayMode, Color theColor, object theParameter, IProgressable theProgress)
 		{
-			Display (theObjectIds, theDisplayMode, theColor, null, theProgress, true);
+			Display (theObjectIds, theDisplayMode, theColor, theParameter, theProgress, true);
 		}
 
 		public virtual void Display (IList<int> theObjectIds, int theDisplayMode, Color theColor, IProgressable theProgress)
@@ -1244,7 +1245,9 @@ namespace GALDELIO.Core.UI.View3D
 				myViewPort.MouseClick -= OnMouseClick;
 				myViewPort.MouseMove -= OnMouseMove;
 			}
-			mySelector.Detach ();
+			if (mySelector != null) {
+				mySelector.Detach ();
+			}
 			if (myViewScene != null) {
 				myViewScene.Detach ();
 			}
