@@ -37,6 +37,8 @@ namespace GALDELIO.Core.UI.View3D
           occ.SetUp(occ.GetView(aView), myProjection[3], myProjection[4], myProjection[5]);
         }
         else occ.SetProjection(occ.GetView(aView), V3d_TypeOfOrientation.V3d_Zpos);
+        // Immediate update is switched back on afterwards, which also redraws the view.
+        occ.SetImmediateUpdate(occ.GetView(aView), 1);
       }
     }
 
