@@ -222,7 +222,7 @@ namespace GALDELIO.Core.Utility{
 ";
             myProductFamilyPattern = @"
 (
-  (?<Group>.+?) 
+  (?<Group>[^,]+) 
 )
         
 (
