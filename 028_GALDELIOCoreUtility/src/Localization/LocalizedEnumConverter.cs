@@ -43,8 +43,11 @@ namespace GALDELIO.Core.Utility.Localization
 			{
 				// Enum.GetName returns null for a value that matches no named member, so combined
 				// flag values or out-of-range numbers have no field to look up here.
+				string aName = Enum.GetName(aType, theEnumeValue);
+				if (aName == null)
+					return aRealResult;
 				System.Reflection.FieldInfo myFieldInfo =
-					aType.GetField(Enum.GetName(aType, theEnumeValue));
+					aType.GetField(aName);
 
 				System.ComponentModel.DescriptionAttribute nameAttribute =
 					Attribute.GetCustomAttribute(myFieldInfo,
@@ -76,7 +79,10 @@ namespace GALDELIO.Core.Utility.Localization
 		public override object ConvertTo(ITypeDescriptorContext theContext, CultureInfo theCulture, object theValue, Type theDestType)
 		{
 			// Get description string from item's attributes - if it has them...
-			System.Reflection.FieldInfo myFieldInfo = EnumType.GetField(Enum.GetName(EnumType, theValue));
+			string aName = Enum.GetName(EnumType, theValue);
+			if (aName == null)
+				return theValue.ToString();
+			System.Reflection.FieldInfo myFieldInfo = EnumType.GetField(aName);
 
             // Without a Description attribute the plain member name is shown, and ConvertFrom
             // accepts that name back through its fallback.
