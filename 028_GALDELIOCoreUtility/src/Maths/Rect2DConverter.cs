@@ -83,6 +83,10 @@ namespace GALDELIO.Core.Utility.Maths
                                    object theValue, Type theDestinationType)
         {
             Rect2D aRect2D = theValue as Rect2D;
+            if (aRect2D == null)
+            {
+                return base.ConvertTo(theContext, theCulture, theValue, theDestinationType);
+            }
 
             return string.Format("{0}{1}{2}{3}{4}{5}{6}{7}{8}",
                 ((string[])myDelimeterStrings)[0], aRect2D.XMin,
