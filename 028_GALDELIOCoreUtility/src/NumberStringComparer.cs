@@ -48,9 +48,11 @@ namespace GALDELIO.Core.Utility
             if (diffIndex >= y.Length || !Char.IsDigit(y[diffIndex]))
                 return res;
 
-            // x[diffIndex] is a digit here, so this returns diffIndex itself, and both numbers are
-            // read from the same start.
+            // x[diffIndex] is a digit here, so this returns diffIndex itself; the loop below moves back
+            // to the start of the digit run, and both numbers are read from the same start.
             int matchIndex = x.LastIndexOfAny(numbers, Math.Min(minLen - 1, diffIndex));
+            while (matchIndex > 0 && Char.IsDigit(x[matchIndex - 1]))
+                matchIndex--;
 
             //  search end number of x
             int xEndIndex = matchIndex + 1;
@@ -60,9 +62,9 @@ namespace GALDELIO.Core.Utility
                     break;
                 xEndIndex++;
             }
-            // Digits before the difference are equal in both strings, so only the runs from the
-            // difference on are compared. With "item9" and "item10" these are "9" and "10", giving
-            // 9 < 10.
+            // Digits before the difference are equal in both strings, so the whole runs, including
+            // those shared leading digits, are compared. With "item9" and "item10" these are "9" and
+            // "10", giving 9 < 10.
             string xs = x.Substring(matchIndex, xEndIndex - matchIndex);
 
             //  search end number of y
