@@ -177,7 +177,7 @@ namespace GALDELIO.Core.Utility {
             double zSign;
 
             ulong x = theHashValue / 100000000000000ul;
-            ulong y = (theHashValue / 100000000) % 10000000;
+            ulong y = (theHashValue / 100000000) % 1000000;
             ulong z = (theHashValue / 10) % 10000000;
 
             // Sign flags below 4 mean the X bit (4) is not set.
