@@ -104,6 +104,10 @@ namespace GALDELIO.Core.Utility
       }
 
       set {
+        if (ReferenceEquals(value, this.myPoints)) {
+          return;
+        }
+
         this.myPoints.Clear();
 
         if (value != null) {
@@ -160,6 +164,18 @@ namespace GALDELIO.Core.Utility
           // Intersects needs strict opposite sides, so a ray that passes exactly through a vertex
           // or runs along an edge adds no crossing.
           if (lOtherLine.Intersects(crossingLine)) {
+            crossings++;
+          }
+        }
+
+        // A vertex lying on the ray whose neighbours lie on opposite sides of it is one crossing.
+        int lCount = this.Points.Count;
+        for (int i = 0; i < lCount; i++) {
+          Point2D lVertex = this.Points[i];
+          Point2D lPrev = this.Points[(i + lCount - 1) % lCount];
+          Point2D lNext = this.Points[(i + 1) % lCount];
+          if (lVertex.Y == thePoint.Y && lVertex.X > thePoint.X
+              && (lPrev.Y - thePoint.Y) * (lNext.Y - thePoint.Y) < 0) {
             crossings++;
           }
         }

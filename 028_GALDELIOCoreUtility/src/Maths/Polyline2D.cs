@@ -99,6 +99,10 @@ namespace GALDELIO.Core.Utility.Maths
 			// from Points stays live; null leaves it empty.
 			set
 			{
+				if (ReferenceEquals(value, myPoints))
+				{
+					return;
+				}
 				myPoints.Clear();
 				if (value != null)
 				{
@@ -170,6 +174,17 @@ namespace GALDELIO.Core.Utility.Maths
 					foreach (Segment2D ss in Segments)
 					{
 						if (ss.Intersects(s))
+						{
+							intersections++;
+						}
+					}
+					// A vertex lying on the ray whose neighbours lie on opposite sides of it is one crossing.
+					for (int i = 0; i < Points.Count; i++)
+					{
+						Point2D prev = Points[(i + Points.Count - 1) % Points.Count];
+						Point2D next = Points[(i + 1) % Points.Count];
+						if (Points[i].Y == thePoint.Y && Points[i].X > thePoint.X
+							&& (prev.Y - thePoint.Y) * (next.Y - thePoint.Y) < 0)
 						{
 							intersections++;
 						}
