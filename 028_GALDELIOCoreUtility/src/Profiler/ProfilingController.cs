@@ -90,7 +90,7 @@ namespace GALDELIO.Core.Utility.Profiler
 			// The reference profiler is created first, enabled and started here, so it runs from
 			// construction on. Snapshot and UpdateProfilingView recognise it by its Name, so it is
 			// the only one skipped there.
-			CreateProfilerByName("VISIBLE_MAIN_WINDOW", out m_ControllerProfiler);
+			CreateProfilerByName(ControllerProfilerName, out m_ControllerProfiler);
 			m_ControllerProfiler.IsEnabled = true;
 			m_ControllerProfiler.StartMeasurement();
 
