@@ -74,9 +74,9 @@ namespace GALDELIO.Core.Utility.Properties {
     /// Type of the target item described by the property descriptor
     /// </summary>
     public override Type PropertyType {
-      // Uses the runtime type of the stored element rather than the array's element type, so
+      // Uses the runtime type of the stored element, when one is set, rather than the array's element type, so
       // elements of an object array can get different editors.
-      get { return _values.GetValue(_index).GetType(); }
+      get { Object value = _values.GetValue(_index); return value != null ? value.GetType() : _values.GetType().GetElementType(); }
     }
 
     /// <summary>
