@@ -36,7 +36,7 @@ namespace GALDELIO.Core.Utility.Properties
 					var values = propertyDescriptor.GetValue(value) as Array;
 					// Only the first dimension is walked, so a three-element array gives three
 					// entries.
-					for (var index = 0; index < values.GetLength(0); index++)
+					for (var index = 0; values != null && index < values.GetLength(0); index++)
 					{
 						analyticsCategories.Add(
 							new IndexedPropertyDescriptor(propertyDescriptor, values, index));
