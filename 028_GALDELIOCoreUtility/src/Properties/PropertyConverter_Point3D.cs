@@ -67,10 +67,10 @@ namespace GALDELIO.Core.Utility.Properties
                     {
                         string tempString = aCharArray[count].ToString();
                         int aNumber = 0;
-                        if (tempString.Equals(DelimeterStrings[0])
-                            || tempString.Equals(DelimeterStrings[1])
-                            || tempString.Equals(DelimeterStrings[2])
-                            || tempString.Equals(DelimeterStrings[3])
+                        if (DelimeterStrings.Any(d => d != null && d.Contains(tempString))
+                            || tempString.Equals(".")
+                            || tempString.Equals(",")
+                            || tempString.Equals("-")
                             || int.TryParse(tempString, out aNumber))
                         {
                             theString = theString + tempString;
@@ -79,7 +79,7 @@ namespace GALDELIO.Core.Utility.Properties
                         count++;
                     }
 
-                    theString = string.Format(DelimeterStrings[1], theString);
+                    theString = string.Format("{0}{1}", DelimeterStrings[0], theString);
                     theString = theString.Replace(DelimeterStrings[0], string.Empty);
                     theStrings = theString.Split(DelimeterStrings, StringSplitOptions.RemoveEmptyEntries);
                     if (theStrings != null)
@@ -144,14 +144,14 @@ namespace GALDELIO.Core.Utility.Properties
                 }
 
                 // Without a PrecisionAttribute on the property, all three coordinates use "F2".
-                string precisionX = "F2";
-                string precisionY = "F2";
-                string precisionZ = "F2";
+                string precisionX = "{1:F2}";
+                string precisionY = "{3:F2}";
+                string precisionZ = "{5:F2}";
                 if (theAttribute != null)
                 {
-                    precisionX = (theAttribute as PrecisionAttribute).FormatString;
-                    precisionY = (theAttribute as PrecisionAttribute).FormatString;
-                    precisionZ = (theAttribute as PrecisionAttribute).FormatString;
+                    precisionX = (theAttribute as PrecisionAttribute).FormatString.Replace("{0", "{1");
+                    precisionY = (theAttribute as PrecisionAttribute).FormatString.Replace("{0", "{3");
+                    precisionZ = (theAttribute as PrecisionAttribute).FormatString.Replace("{0", "{5");
                 }
 
                 theStrings[0] = DelimeterStrings[0];
