@@ -1,3 +1,4 @@
+using System;
 using GALDELIO.Core.Utility;
 namespace GALDELIO.Core.Utility
 {
@@ -78,8 +79,8 @@ namespace GALDELIO.Core.Utility
 		/// </summary>
 		public bool IsPointAtX1Border(Point2D thePoint)
 		{
-			Point2D tmpPoint1 = new Point2D(myPoint1.X - myBorderDeflection, myPoint1.Y - myBorderDeflection);
-			Point2D tmpPoint2 = new Point2D(myPoint1.X + myBorderDeflection, myPoint2.Y + myBorderDeflection);
+			Point2D tmpPoint1 = new Point2D(myPoint1.X - myBorderDeflection, Math.Min(myPoint1.Y, myPoint2.Y) - myBorderDeflection);
+			Point2D tmpPoint2 = new Point2D(myPoint1.X + myBorderDeflection, Math.Max(myPoint1.Y, myPoint2.Y) + myBorderDeflection);
 			return (this.IsPointInsideRect(thePoint, tmpPoint1, tmpPoint2));
 		}
 		/// <summary>
@@ -87,8 +88,8 @@ namespace GALDELIO.Core.Utility
 		/// </summary>
 		public bool IsPointAtX2Border(Point2D thePoint)
 		{
-			Point2D tmpPoint1 = new Point2D(myPoint2.X - myBorderDeflection, myPoint1.Y - myBorderDeflection);
-			Point2D tmpPoint2 = new Point2D(myPoint2.X + myBorderDeflection, myPoint2.Y + myBorderDeflection);
+			Point2D tmpPoint1 = new Point2D(myPoint2.X - myBorderDeflection, Math.Min(myPoint1.Y, myPoint2.Y) - myBorderDeflection);
+			Point2D tmpPoint2 = new Point2D(myPoint2.X + myBorderDeflection, Math.Max(myPoint1.Y, myPoint2.Y) + myBorderDeflection);
 			return (this.IsPointInsideRect(thePoint, tmpPoint1, tmpPoint2));
 		}
 		/// <summary>
@@ -97,8 +98,8 @@ namespace GALDELIO.Core.Utility
 		/// </summary>
 		public bool IsPointAtY1Border(Point2D thePoint)
 		{
-			Point2D tmpPoint1 = new Point2D(myPoint1.X - myBorderDeflection, myPoint1.Y - myBorderDeflection);
-			Point2D tmpPoint2 = new Point2D(myPoint2.X + myBorderDeflection, myPoint1.Y + myBorderDeflection);
+			Point2D tmpPoint1 = new Point2D(Math.Min(myPoint1.X, myPoint2.X) - myBorderDeflection, myPoint1.Y - myBorderDeflection);
+			Point2D tmpPoint2 = new Point2D(Math.Max(myPoint1.X, myPoint2.X) + myBorderDeflection, myPoint1.Y + myBorderDeflection);
 			return (this.IsPointInsideRect(thePoint, tmpPoint1, tmpPoint2));
 		}
 		/// <summary>
@@ -106,8 +107,8 @@ namespace GALDELIO.Core.Utility
 		/// </summary>
 		public bool IsPointAtY2Border(Point2D thePoint)
 		{
-			Point2D tmpPoint1 = new Point2D(myPoint1.X - myBorderDeflection, myPoint2.Y - myBorderDeflection);
-			Point2D tmpPoint2 = new Point2D(myPoint2.X + myBorderDeflection, myPoint2.Y + myBorderDeflection);
+			Point2D tmpPoint1 = new Point2D(Math.Min(myPoint1.X, myPoint2.X) - myBorderDeflection, myPoint2.Y - myBorderDeflection);
+			Point2D tmpPoint2 = new Point2D(Math.Max(myPoint1.X, myPoint2.X) + myBorderDeflection, myPoint2.Y + myBorderDeflection);
 			return (this.IsPointInsideRect(thePoint, tmpPoint1, tmpPoint2));
 		}
 		private bool IsPointInsideRect(Point2D thePoint, Point2D theRectPoint1, Point2D theRectPoint2)
