@@ -131,7 +131,8 @@ namespace GALDELIO.Core.Utility.Runtime
 						if (-1 < lVersionIndex1)
 						{
 							int lVersionIndex2 = lDepItem.IndexOf(",", lVersionIndex1 + 1);
-							theVersion = lDepItem.Substring(lVersionIndex1 + 1, (lVersionIndex2 - lVersionIndex1) - 1);
+							theVersion = lDepItem.Substring(lVersionIndex1 + "Version=".Length, (lVersionIndex2 - lVersionIndex1) - "Version=".Length);
+							lRetVal = true;
 
 							int lPubKeyIndex1 = theVersion.IndexOf("PublicKeyToken=");
 							if (-1 < lPubKeyIndex1)
