@@ -309,9 +309,11 @@ namespace Setup.CustomActions
         {
             IList<Int32> listOfComPorts = new List<Int32>();
 
-            // Opened read-only. Throws if the key is missing, because OpenSubKey then returns
-            // null.
+            // Opened read-only. A missing key, as on a machine with no serial devices, gives an
+            // empty list.
             RegistryKey masterUsbKey = Registry.LocalMachine.OpenSubKey(mySerialComReg, false);
+            if (masterUsbKey == null)
+                return listOfComPorts;
             String[] usbKeys = masterUsbKey.GetValueNames();
             foreach (String aKey in usbKeys)
             {
@@ -338,8 +340,10 @@ namespace Setup.CustomActions
         public static void ClearBlockedComPorts()
         {
             RegistryKey masterUsbKey = Registry.LocalMachine.CreateSubKey(mySerialComBlocking);
-            // Throws if the ComDB value is absent, since theKey would be null.
+            // Without a ComDB value nothing is reserved, so there is nothing to free.
             Byte[] theKey = (Byte[])masterUsbKey.GetValue(myBlockingKey);
+            if (theKey == null)
+                return;
             // setKey starts all zero and has the same length as ComDB, so ports above 8 * length
             // are ignored.
             Byte[] setKey = new Byte[theKey.Length];

@@ -50,6 +50,8 @@ namespace GALDELIO.Core.Utility.SystemInfo
             IList<int> OriginalComPortList = new List<int>();
 
             RegistryKey registryKey = Registry.LocalMachine.OpenSubKey(@"HARDWARE\DEVICEMAP\SERIALCOMM", false);
+            if (registryKey == null)
+                return OriginalComPortList;
             foreach (string oValueName in registryKey.GetValueNames())
             {
                 // Values look like "COM3"; the name of the value itself is not used.
@@ -82,6 +84,11 @@ namespace GALDELIO.Core.Utility.SystemInfo
             // CreateSubKey opens the key for writing, and creates it if it does not exist.
             RegistryKey registryKey = (RegistryKey)Registry.LocalMachine.CreateSubKey("SYSTEM\\CurrentControlSet\\Services\\usbser\\Parameters");
             byte[] originalRawValue = (byte[])registryKey.GetValue("VendorIDs");
+            if (originalRawValue == null)
+            {
+                registryKey.Close();
+                return;
+            }
             byte[] rawValue = new byte[originalRawValue.Length];
 
             // write the original list of com ports that are allowed to use the GALDELIO devices to the registry

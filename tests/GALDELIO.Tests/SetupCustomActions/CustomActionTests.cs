@@ -28,5 +28,20 @@ namespace GALDELIO.Tests.SetupCustomActions
                 Assert.Equal(new byte[] { 0x06, 0x02 }, (byte[])arbiter.GetValue("ComDB"));
             }
         }
+
+        [Fact]
+        public void ClearBlockedComPortsKeepsOnlyCom1AndCom2OnAMachineWithoutSerialDevices()
+        {
+            // Without any serial device the SERIALCOMM device map is absent.
+            Registry.LocalMachine.DeleteSubKeyTree(@"HARDWARE\DEVICEMAP\SERIALCOMM", false);
+            using (var arbiter = Registry.LocalMachine.CreateSubKey(@"SYSTEM\CurrentControlSet\Control\COM Name Arbiter"))
+            {
+                arbiter.SetValue("ComDB", new byte[] { 0xFE, 0x03 }, RegistryValueKind.Binary);
+
+                CustomAction.ClearBlockedComPorts();
+
+                Assert.Equal(new byte[] { 0x02, 0x00 }, (byte[])arbiter.GetValue("ComDB"));
+            }
+        }
     }
 }
