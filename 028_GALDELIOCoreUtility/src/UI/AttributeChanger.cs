@@ -32,6 +32,8 @@ namespace GALDELIO.Core.Utility.UI
                     (PropertyDescriptor) TypeDescriptor.GetProperties(theObject.GetType())[thePropertyName];
                 var attrCollection = propertyDescriptor.Attributes;
                 var attr = (BrowsableAttribute) attrCollection[typeof(BrowsableAttribute)];
+                if (ReferenceEquals(attr, BrowsableAttribute.Default))
+                    return;
                 // The field is looked up by its private name; if the framework names it
                 // differently, fld is null and the next line throws, which the catch swallows,
                 // leaving visibility unchanged.
@@ -63,6 +65,8 @@ namespace GALDELIO.Core.Utility.UI
                 (PropertyDescriptor) TypeDescriptor.GetProperties(theObject.GetType())[thePropertyName];
             var attrCollection = propertyDescriptor.Attributes;
             var attr = (ReadOnlyAttribute) attrCollection[typeof(ReadOnlyAttribute)];
+            if (ReferenceEquals(attr, ReadOnlyAttribute.Default))
+                return;
             var fld = attr.GetType().GetField("isReadOnly", BindingFlags.Instance | BindingFlags.NonPublic);
             fld.SetValue(attr, isReadOnly);
         }
