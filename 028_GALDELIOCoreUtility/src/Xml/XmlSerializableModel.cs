@@ -252,7 +252,10 @@ namespace GALDELIO.Core.Utility.Xml
             try
             {
                 SaveElement(null, RootObject);
-                myDocument.Save(System.IO.Path.Combine(DirectoryPath, FileName));
+                if (IsValid())
+                {
+                    myDocument.Save(System.IO.Path.Combine(DirectoryPath, FileName));
+                }
             }
             catch (Exception e)
             {
