@@ -274,9 +274,10 @@ namespace GALDELIO.Core.Utility.ZipContainer
                     aZipFileStream.Close();
                 }
             }
-            catch (Exception theException)
+            catch (Exception)
             {
-                MessageBox.Show(theException.Message);
+                // The public caller shows the message once and reports the failure.
+                throw;
             }
         }
 
@@ -346,15 +347,16 @@ namespace GALDELIO.Core.Utility.ZipContainer
                     aFileStream.Close();
                 }     
             }
-            catch (Exception theException)
+            catch (Exception)
             {
-                MessageBox.Show(theException.Message);
+                // The public caller shows the message once and reports the failure.
+                throw;
             }
         }
 
         /// <summary>
         /// Checks every entry before anything is extracted, so one bad entry stops the whole
-        /// archive and no file is written. The exception is caught in unzipFile.
+        /// archive and no file is written. The exception ends in ContainerOpen.
         /// </summary>
         private static void checkArchiveEntries(string theZipContainerFile, ZipContainer.Format theType, string theDestinationPath)
         {

@@ -202,7 +202,7 @@ namespace GALDELIO.Core.OCC.Common
             result = container.ContainerAddFile(myFileName, entryPath, null);
           }
         }
-        container.ContainerClose(myFileName, result);
+        result = container.ContainerClose(myFileName, result) && result;
         if (result)
         {
           SetModified(false);
