@@ -74,7 +74,7 @@ namespace GALDELIO.CPro2DBase.UI
 						((DataGridViewComboBoxCell)myNewRow.Cells["Path"]).Items.Insert(0, theSource.Name);
 					}
 
-					myNewRow.Cells["Source"].Value = theSource.Name;
+					myNewRow.Cells["Path"].Value = theSource.Name;
 				}
 			}
 		}
@@ -87,7 +87,7 @@ namespace GALDELIO.CPro2DBase.UI
 		{
 			DataGridViewRow myRow = (DataGridViewRow)mySourceTable.Rows[theRowIndex];
 
-			object mySource = myRow.Cells["Source"].Value;
+			object mySource = myRow.Cells["Type"].Value;
 
 			DataGridViewComboBoxCell myCombo = myRow.Cells["Path"] as DataGridViewComboBoxCell;
 
@@ -95,8 +95,8 @@ namespace GALDELIO.CPro2DBase.UI
 
 			myCombo.Items.Clear();
 
-			// The Source cell is compared with the type strings here, while addSource and the list
-			// updates read the Type cell.
+			// The Type cell is compared with the type strings here, as in addSource and the list
+			// updates.
 			if ((mySource != null) && TypeStringLayer.Equals(mySource.ToString()))
 			{
 				if ((myLayers != null) && (myLayers.Count > 0))

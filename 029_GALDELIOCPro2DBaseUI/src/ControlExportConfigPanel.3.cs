@@ -40,7 +40,7 @@ namespace GALDELIO.CPro2DBase.UI
             string aColumnName = mySourceTable.Columns[aColumn].Name;
 
             //source column change?
-            if (aColumnName == "Source")
+            if (aColumnName == "Type")
             {
                 updateSourceColumn(aRowIndex);
                 return;
