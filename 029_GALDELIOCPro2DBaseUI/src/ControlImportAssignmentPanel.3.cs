@@ -105,7 +105,8 @@ namespace GALDELIO.CPro2DBase.UI
       // Removing rows from the grid while iterating its SelectedRows collection.
       foreach ( DataGridViewRow aRow in myTable.SelectedRows )
       {
-        myTable.Rows.Remove( aRow );
+        if ( ! aRow.IsNewRow )
+          myTable.Rows.Remove( aRow );
       }
     }
     //---------------------------------------------------------------------------
