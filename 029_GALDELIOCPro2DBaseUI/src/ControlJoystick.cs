@@ -160,6 +160,7 @@ namespace GALDELIO.CPro2DBase.UI
 			set
 			{
 				mySteps = value;
+				myStepsBox.Text = mySteps.ToString( myFixedPoint);
 			}
 		}
 		
@@ -175,17 +176,17 @@ namespace GALDELIO.CPro2DBase.UI
 				{
 					return -1;
 				}
-				// Reads the digit at index 2 of the "{0:Fn}" string built by the setter, so the
+				// Reads the digit at index 1 of the "Fn" string built by the setter, so the
 				// value is 0 to 4, or -1 when the string is empty.
-				return myFixedPoint[2] - '0';
+				return myFixedPoint[1] - '0';
 			}
 			set
 			{
 				if( value >= 0)
 				{
-					// Builds a format such as "{0:F2}". The digit count is limited to 0..4, so
+					// Builds a format such as "F2". The digit count is limited to 0..4, so
 					// FixedPoint = 7 reads back as 4.
-					myFixedPoint = "{0:F" + MathEx.LimitedValue( value, 0, 4) + "}";
+					myFixedPoint = "F" + MathEx.LimitedValue( value, 0, 4);
 				}
 				else
 				{
