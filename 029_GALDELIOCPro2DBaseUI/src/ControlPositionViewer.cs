@@ -37,6 +37,7 @@ namespace GALDELIO.CPro2DBase.UI
 
             this.SuspendLayout();
             InitializeComponent();
+            this.ResumeLayout();
         }
         #endregion
 
@@ -168,8 +169,8 @@ namespace GALDELIO.CPro2DBase.UI
                 else 
                 {
                     // The count is passed through the 0 to 4 limit so the format keeps a single
-                    // digit, which the getter depends on. For example, 2 is stored as ".2".
-                    myFixedPoint = String.Concat( ".", MathEx.LimitedValue( value, 0, 4 ).ToString() );
+                    // digit, which the getter depends on. For example, 2 is stored as "F2".
+                    myFixedPoint = String.Concat( "F", MathEx.LimitedValue( value, 0, 4 ).ToString() );
                 }
             }
         }
