@@ -583,7 +583,7 @@ namespace GALDELIO.CPro2DBase.UI
             if (LocKeyToolTip.Equals(String.Empty))
             {
                 // With no tooltip key set, the untranslated tooltip text becomes the key.
-                LocKeyToolTip = ToolTipText; //assign 'untranslated' string 
+                LocKeyToolTip = ToolTipText ?? String.Empty; //assign 'untranslated' string 
             }
             // If there is still no tooltip key, one is derived from the caption key with a "tt"
             // prefix. For example, the key "Start" gives the tooltip key "ttStart".
@@ -601,7 +601,7 @@ namespace GALDELIO.CPro2DBase.UI
                 {
                     ToolTipText = myTranslation;
                 }
-                else if (ToolTipText.Equals(String.Empty))
+                else if (String.IsNullOrEmpty(ToolTipText))
                 {
                     ToolTipText = (string)this.Text;
                 }
@@ -610,7 +610,7 @@ namespace GALDELIO.CPro2DBase.UI
             // The result is false when either the caption or the tooltip is not reported as
             // translated. Callers can use this to detect incomplete localization.
             if (!GALDELIO.Core.Utility.TranslationController.IsTranslated(LocKey, this.Text)
-                || !GALDELIO.Core.Utility.TranslationController.IsTranslated(LocKeyToolTip, ToolTipText))
+                || !GALDELIO.Core.Utility.TranslationController.IsTranslated(LocKeyToolTip, ToolTipText ?? String.Empty))
             {
                 myAnswer = false;
             }
