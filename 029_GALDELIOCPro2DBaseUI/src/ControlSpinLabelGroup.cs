@@ -119,7 +119,7 @@ namespace GALDELIO.CPro2DBase.UI
       // Application.DoEvents keeps the interface responsive and lets onOkClicked run on this same
       // thread; without it the loop never ends. Call this only from the UI thread. Other events,
       // including further calls into this control, are processed while waiting.
-      while( myDialogResult == System.Windows.Forms.DialogResult.None )
+      while( myDialogResult == System.Windows.Forms.DialogResult.None && !this.IsDisposed && !this.Disposing )
       {
         Application.DoEvents();
         // The 250 ms pause limits CPU use, so the return can lag the click by up to a quarter
