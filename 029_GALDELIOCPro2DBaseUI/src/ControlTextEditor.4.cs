@@ -102,16 +102,16 @@ public partial class ControlTextEditor : CProUserControlPanel
             myTextArea.SelectedText = theString.Substring(aCurrentPosition, aFormatStart - aCurrentPosition); // append normal text
           }
 
-          // The search for '>' starts two characters past '<'. Those two characters are not part
-          // of the payload passed on. A format with no closing '>' drops the rest of the string.
-          aFormatEnd = theString.IndexOf(">", aFormatStart + 2); // find next format end
+          // The search for '>' starts one character past '<', which is not part of the payload
+          // passed on. A format with no closing '>' drops the rest of the string.
+          aFormatEnd = theString.IndexOf(">", aFormatStart + 1); // find next format end
           if (aFormatEnd < 0)
           { // bad format, not found
             break;
           }
 
           // format found
-          appendFontFormat(theString.Substring(aFormatStart + 2, aFormatEnd - aFormatStart - 2));
+          appendFontFormat(theString.Substring(aFormatStart + 1, aFormatEnd - aFormatStart - 1));
           aCurrentPosition = aFormatEnd + 1; // place position behind format end
         }
       }
@@ -152,7 +152,7 @@ public partial class ControlTextEditor : CProUserControlPanel
       foreach (string aFlagEntry in aFlags)
       {
         aFlag = aFlagEntry;
-        if (aFlag.StartsWith(@"f1")) // font flag
+        if (aFlag.StartsWith(@"f1") || aFlag.StartsWith(@"f2")) // font flag
         {
           aNewFont.FontName = aFlag.Substring(2); // get font name
           aFontChange = true;
@@ -160,7 +160,7 @@ public partial class ControlTextEditor : CProUserControlPanel
 
         if (aFlag.StartsWith(@"c")) // charset flag
         {
-          if (int.TryParse(aFlag.Substring(2), out aCharset)) // check if value parseable as int
+          if (int.TryParse(aFlag.Substring(1), out aCharset)) // check if value parseable as int
           {
             aNewFont.Charset = aCharset;
             aFontChange = true;
@@ -169,16 +169,16 @@ public partial class ControlTextEditor : CProUserControlPanel
 
         if (aFlag.StartsWith(@"h")) // font height flag
         {
-          if (double.TryParse(aFlag.Substring(4), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out aFontSize)) // check if font size is double
+          if (double.TryParse(aFlag.Substring(1), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out aFontSize)) // check if font size is double
           {
             aNewFont.Size = aFontSize; // set new font size
             aFontChange = true;
           }
         }
 
-        if (aFlag.StartsWith(@"b") && aFlag.Length == 2) // bold flag
+        if (aFlag.StartsWith(@"b") && aFlag.Length == 3) // bold flag
         {
-          if (aFlag[1] == '1')
+          if (aFlag[2] == '1')
           {
             aNewFont.Style = aNewFont.Style | FontStyle.Bold;
           }
@@ -188,9 +188,9 @@ public partial class ControlTextEditor : CProUserControlPanel
           }
         }
 
-        if (aFlag.StartsWith(@"i") && aFlag.Length == 2) // italic flag
+        if (aFlag.StartsWith(@"i") && aFlag.Length == 3) // italic flag
         {
-          if (aFlag[1] == '1')
+          if (aFlag[2] == '1')
           {
             aNewFont.Style = aNewFont.Style | FontStyle.Italic;
           }
@@ -200,9 +200,9 @@ public partial class ControlTextEditor : CProUserControlPanel
           }
         }
 
-        if (aFlag.StartsWith(@"u") && aFlag.Length == 2) // underline flag
+        if (aFlag.StartsWith(@"u") && aFlag.Length == 3) // underline flag
         {
-          if (aFlag[1] == '1')
+          if (aFlag[2] == '1')
           {
             aNewFont.Style = aNewFont.Style | FontStyle.Underline;
           }
@@ -212,9 +212,9 @@ public partial class ControlTextEditor : CProUserControlPanel
           }
         }
 
-        if (aFlag.StartsWith(@"s") && aFlag.Length == 2) // strikeout flag
+        if (aFlag.StartsWith(@"s") && aFlag.Length == 3) // strikeout flag
         {
-          if (aFlag[1] == '1')
+          if (aFlag[2] == '1')
           {
             aNewFont.Style = aNewFont.Style | FontStyle.Strikeout;
           }
