@@ -302,9 +302,8 @@ namespace GALDELIO.CPro2DBase.UI
                 return false;
             }
             theFontInfo.Font = lFont;
-            // On success the stored Font is replaced by the device match, whose size is the text
-            // area's current height rather than the scaled size and whose style and charset are
-            // not carried over.
+            // On success the stored Font is replaced by the device match, which keeps the scaled
+            // size, style and charset.
             lFont = matchDeviceFont(lFont);
             if (lFont != null)
             {
@@ -334,9 +333,8 @@ namespace GALDELIO.CPro2DBase.UI
                 return null;
             }
 
-            // Only the face name is kept; the size comes from the text area's font height, so the
-            // result does not depend on the original's size, style or charset.
-            return new Font(theOriginal.Name, myTextArea.Font.GetHeight());
+            // The face name, size, unit, style and charset of the original are all kept.
+            return new Font(theOriginal.Name, theOriginal.Size, theOriginal.Style, theOriginal.Unit, theOriginal.GdiCharSet, theOriginal.GdiVerticalFont);
         }
 
         /// <summary>
