@@ -349,7 +349,7 @@ namespace GALDELIO.CPro2DBase.UI
 			{
 				// Runs after every key release, so the step follows the text as it is typed. The
 				// parse uses the current culture's decimal separator.
-				mySteps = Convert.ToSingle( myStepsBox.Text);
+				mySteps = Convert.ToDouble( myStepsBox.Text);
 			}
 			catch // in case the user has deleted the edit field accidentaly
 			{

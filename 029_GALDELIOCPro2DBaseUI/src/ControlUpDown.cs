@@ -79,18 +79,18 @@ namespace GALDELIO.CPro2DBase.UI
 				{
 					return -1;
 				}
-				// Reads the digit after "###0." as the decimal count, so FixedPoint = 2 stores
-				// "###0.2" and returns '2' - '0' = 2. This works only because the stored string is
-				// always empty or exactly that prefix plus one digit 0 to 4.
-				return myFixedPoint[2] - '0';
+				// Counts the zeros after "###0." as the decimal count, so FixedPoint = 2 stores
+				// "###0.00" and returns 2. This works only because the stored string is
+				// always empty or exactly that prefix plus zero to four '0' digits.
+				return myFixedPoint.Length - "###0.".Length;
 			}
 			set
 			{
 				if (value >= 0)
 				{
-					// The digit count is clamped to 0..4 and appended to the format text, so a
-					// value of 7 is stored as "###0.4".
-					myFixedPoint = "###0." + MathEx.LimitedValue(value, 0, 4);
+					// The digit count is clamped to 0..4 and appended to the format text as that
+					// many '0' placeholders, so a value of 7 is stored as "###0.0000".
+					myFixedPoint = "###0." + new string('0', (int)MathEx.LimitedValue(value, 0, 4));
 				}
 				else
 				{
@@ -178,10 +178,10 @@ namespace GALDELIO.CPro2DBase.UI
 		{
 			try
 			{
-				// Every key release re-parses the whole text as a float under the current culture.
+				// Every key release re-parses the whole text as a double under the current culture.
 				// Text that will not parse, including an empty box, sets the step to 0 and clears
 				// the box, so the buttons then report 0.
-				mySteps = Convert.ToSingle(myStepsBox.Text);
+				mySteps = Convert.ToDouble(myStepsBox.Text);
 			}
 			catch
 			{
