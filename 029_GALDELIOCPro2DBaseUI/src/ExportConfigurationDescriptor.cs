@@ -102,7 +102,7 @@ namespace GALDELIO.CPro2DBase.UI
 			// target stays readable in the export dialog.
 			result[4] = string.IsNullOrEmpty(this.FileName) ? "not configured" : this.FileName;
 			result[5] = " [";
-			result[6] = this.Sources;
+			result[6] = (this.Sources == null ? string.Empty : string.Join(", ", this.Sources)) + "]";
 
 			return string.Concat(result);
 		}
