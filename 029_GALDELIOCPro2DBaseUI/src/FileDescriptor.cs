@@ -257,6 +257,7 @@ namespace GALDELIO.CPro2DBase.UI
             DirectoryInfo   outputTemp;
             DirectoryInfo   extractPath;
             DirectoryInfo[] dirs;
+            string          extractDir = null;
 
             // Only archives are unpacked. Any other file, and any failed unpack, falls through to
             // a plain FileDescriptor below.
@@ -272,7 +273,7 @@ namespace GALDELIO.CPro2DBase.UI
                     extractTemp = new DirectoryInfo(Path.GetTempFileName());
                     outputTemp  = new DirectoryInfo(Path.GetTempFileName());
 
-                    string extractDir = Path.Combine(outputDir, extractTemp.Name);
+                    extractDir        = Path.Combine(outputDir, extractTemp.Name);
                     outputDir         = Path.Combine(outputDir, outputTemp.Name);
                     // For example, an archive at C:\data\board.zip gives an output path of
                     // C:\data\<unique>\board, next to a separate extract folder C:\data\<other
@@ -307,6 +308,15 @@ namespace GALDELIO.CPro2DBase.UI
                     // Any failure while extracting or copying is only reported to the user. The
                     // caller still gets a usable plain FileDescriptor.
                     UILogicController.MessageController.AddMessage(MSG_TYPE.MT_ERROR, TranslationController.tr(Strings.FOLDER_NOT_CREATED, typeof(DecompressedFileDescriptor)));
+                }
+                finally
+                {
+                    try
+                    {
+                        if (extractDir != null && Directory.Exists(extractDir))
+                            Directory.Delete(extractDir, true);
+                    }
+                    catch (Exception) { }
                 }
             }
 
