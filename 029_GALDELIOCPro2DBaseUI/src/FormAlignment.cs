@@ -144,6 +144,8 @@ namespace GALDELIO.CPro2DBase.UI
 
 			foreach (Button manualTestLayerButton in myManualCenteringOperations.Keys)
 				manualTestLayerButton.Visible = myIsManualCenteringMode;
+			this.myFindAndCenterBtn.Visible = myIsManualCenteringMode && !this.IsWeldingMode;
+			this.myRestartSpiralSearchButton.Visible = myIsManualCenteringMode && !this.IsWeldingMode;
 
 			myOkBtn.Visible = !this.myIsManualCenteringMode;
 			myCancelBtn.Visible = !myIsManualCenteringMode;
