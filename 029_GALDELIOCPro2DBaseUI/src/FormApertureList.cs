@@ -99,7 +99,7 @@ namespace GALDELIO.CPro2DBase.UI
             this.myRemoveBtn.GradientTop = System.Drawing.Color.FromArgb(222, 222, 222);
             this.myRemoveBtn.IsLocalizable = true;
             this.myRemoveBtn.Location = new System.Drawing.Point(12, 80);
-            this.myRemoveBtn.LocKey = "ADD";
+            this.myRemoveBtn.LocKey = "REMOVE";
             this.myRemoveBtn.Margin = new System.Windows.Forms.Padding(12, 5, 12, 5);
             this.myRemoveBtn.Name = "myRemoveBtn";
             this.myRemoveBtn.Padding = new System.Windows.Forms.Padding(1);
