@@ -660,7 +660,7 @@ namespace GALDELIO.CPro2DBase.UI
             int anIndex = myObjectCombo.SelectedIndex;
             myObjectCombo.Items.RemoveAt(anIndex);
             myObjectCombo.Items.Insert(anIndex, theNewObjectName);
-            myObjectCombo.SelectedIndex = anIndex;
+            myObjectCombo.SelectedIndex = myObjectCombo.Items.IndexOf(theNewObjectName);
         }
 
         /// <summary>Initializes the selectable destination layers</summary>
