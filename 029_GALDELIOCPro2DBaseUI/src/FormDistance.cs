@@ -175,6 +175,7 @@ namespace GALDELIO.CPro2DBase.UI
             myFirstRadioBtn.TextRendering = TextRenderingHint.ClearTypeGridFit;
             myFirstRadioBtn.UseVisualStyleBackColor = false;
             myFirstRadioBtn.VisualTheme = StyleTheme.Standard;
+            myFirstRadioBtn.CheckedChanged += new EventHandler(RadioBtn_CheckedChanged);
             //
             // mySecondRadioBtn
             //
@@ -194,6 +195,7 @@ namespace GALDELIO.CPro2DBase.UI
             mySecondRadioBtn.TextRendering = TextRenderingHint.ClearTypeGridFit;
             mySecondRadioBtn.UseVisualStyleBackColor = false;
             mySecondRadioBtn.VisualTheme = StyleTheme.Standard;
+            mySecondRadioBtn.CheckedChanged += new EventHandler(RadioBtn_CheckedChanged);
             //
             // myFirstComboBox
             //
