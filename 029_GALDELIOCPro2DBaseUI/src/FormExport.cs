@@ -214,7 +214,10 @@ namespace GALDELIO.CPro2DBase.UI {
 		}
 
 		private void onSourceSelectedChanged(object sender, EventArgs e) {
-			myLastSelected = mySourceList.SelectedIndex;
+			// A selection made with the mouse is recorded by the click handler instead.
+			if(Control.MouseButtons == MouseButtons.None) {
+				myLastSelected = mySourceList.SelectedIndex;
+			}
 		}
 
 		private void onSourceItemClick(object sender, MouseEventArgs e) {
@@ -227,6 +230,8 @@ namespace GALDELIO.CPro2DBase.UI {
 					mySourceList.SetItemChecked(index, !mySourceList.GetItemChecked(index));
 				}
 			}
+
+			myLastSelected = index;
 		}
 
 		protected override void Dispose(bool disposing) {
