@@ -305,10 +305,8 @@ namespace Infrastructure
                 int nFileLen = (int)pInfo.Length;
                 if (nFileLen > MaxFileLength)
                 {
-                    Lock();
                     m_nFileCounter ++;
                     LogFile = m_strLogFileBase;   // v 2.25
-                    Unlock();
                 }
 
                 if (CanWrite() == false)
