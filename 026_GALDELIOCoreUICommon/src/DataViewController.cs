@@ -35,7 +35,6 @@ namespace GALDELIO.Core.UI.Common
 		private ConditionalDisplayDelegate myConditionalDisplayDelegate;
 		private EraseAllDelegate myEraseAllDelegate;
 		private ConditionalEraseDelegate myConditionalEraseDelegate;
-		private RedisplayDelegate myRedisplayDelegate;
 		private RedisplayListDelegate myRedisplayListDelegate;
 		private UpdateViewDelegate myUpdateViewDelegate;
 
@@ -94,7 +93,6 @@ namespace GALDELIO.Core.UI.Common
 			myConditionalDisplayDelegate = Display;
 			myEraseAllDelegate = EraseAll;
 			myConditionalEraseDelegate = EraseObjects;
-			myRedisplayDelegate = Redisplay;
 			myRedisplayListDelegate = Redisplay;
 			myUpdateViewDelegate = UpdateView;
 			myTreeView.NodesEqualityComparer = this;
