@@ -389,7 +389,7 @@ namespace GALDELIO.CPro2DBase.UI
 					while (enumerator.MoveNext())
 					{
 						DataGridViewRow dataGridViewRow = (DataGridViewRow)enumerator.Current;
-						if (dataGridViewRow.Index != this.myTableView.RowCount)
+						if (!dataGridViewRow.IsNewRow)
 						{
 							list.Add(dataGridViewRow.Cells[(int)Columns.FileName].Value.ToString());
 						}
