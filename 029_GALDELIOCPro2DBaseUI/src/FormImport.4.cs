@@ -74,9 +74,9 @@ namespace GALDELIO.CPro2DBase.UI
 				// the options page is only needed for CS import
 				if(myCurrentFormat.Name == "CIF_Stream") {
 					// The options page is inserted at index 1. When the parameters page is hidden
-					// this can go past the tab count, which TabPages.Insert rejects.
+					// the index is limited to the tab count, which TabPages.Insert accepts.
 					if(!myParameterTabs.TabPages.Contains(myOptionsPage))
-						myParameterTabs.TabPages.Insert(1, myOptionsPage);
+						myParameterTabs.TabPages.Insert(Math.Min(1, myParameterTabs.TabPages.Count), myOptionsPage);
 				}
 				else {
 					myParameterTabs.TabPages.Remove(myOptionsPage);
