@@ -103,9 +103,8 @@ namespace GALDELIO.CPro2DBase.UI
           lowerLeftZ = Math.Max(myLowerCorner.Z, myUpperCorner.Z);
         }
 
-        // Unlike X and Y above, Z is shown as stored, with no conversion from the SI value into
-        // the current unit.
-        mySurfaceLevelLbl.SetTextThreadSave(String.Format(CultureInfo.CurrentCulture, "{0}", lowerLeftZ));
+        // Like X and Y above, Z is converted from the SI value into the current unit for display.
+        mySurfaceLevelLbl.SetTextThreadSave(String.Format(CultureInfo.CurrentCulture, "{0}", lowerLeftZ.ConvertFromSIValue(MeasureType.Length)));
       }
       else
       {
