@@ -58,7 +58,7 @@ namespace GALDELIO.CPro2DBase.UI {
 			label1.IsLocalizable = true;
 			label1.LabelType = GALDELIO.Core.UI.Common.CoreResources.Controls.LabelType.Standard;
 			label1.Location = new System.Drawing.Point(3, 6);
-			label1.LocKey = "ApertureListLbl";
+			label1.LocKey = "ApertureNameLbl";
 			label1.Name = "label1";
 			label1.Size = new System.Drawing.Size(6, 15);
 			label1.TabIndex = 1;
@@ -96,7 +96,7 @@ namespace GALDELIO.CPro2DBase.UI {
 			this.label2.IsLocalizable = true;
 			this.label2.LabelType = GALDELIO.Core.UI.Common.CoreResources.Controls.LabelType.Standard;
 			this.label2.Location = new System.Drawing.Point(3, 33);
-			this.label2.LocKey = "ApertureNameLbl";
+			this.label2.LocKey = "ApertureListLbl";
 			this.label2.Name = "label2";
 			this.label2.Size = new System.Drawing.Size(6, 15);
 			this.label2.TabIndex = 2;
