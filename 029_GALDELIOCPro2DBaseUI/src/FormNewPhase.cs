@@ -443,6 +443,7 @@ namespace GALDELIO.CPro2DBase.UI
 			this.myTechnologyCombo.Size = new System.Drawing.Size(294, 24);
 			this.myTechnologyCombo.TabIndex = 3;
 			this.myTechnologyCombo.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.Galdelio;
+			this.myTechnologyCombo.SelectionChangeCommitted += new System.EventHandler(this.onTechnologyChanged);
 			this.tableLayoutPanel1.SetColumnSpan(myTechnologyCombo, 2);
 			// 
 			// myOrderSpn
