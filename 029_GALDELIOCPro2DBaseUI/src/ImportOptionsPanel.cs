@@ -154,10 +154,9 @@ namespace GALDELIO.CPro2DBase.UI
 
                 if (ourParameter.StartsWith("PUP_"))
                 {
-                    // The value is the text after the first ':'. Without a colon, IndexOf gives
-                    // -1, so the whole entry, prefix included, goes to Boolean.Parse, which throws
-                    // FormatException.
-                    ourValue = ourParameter.Substring(ourParameter.IndexOf(':') + 1);
+                    // The value is the text after the first ':', or after the four-character
+                    // prefix when the entry has no colon.
+                    ourValue = ourParameter.IndexOf(':') >= 0 ? ourParameter.Substring(ourParameter.IndexOf(':') + 1) : ourParameter.Substring(4);
 
                     myUseLayerPolarityChk.Checked = Boolean.Parse(ourValue);
 
@@ -166,7 +165,7 @@ namespace GALDELIO.CPro2DBase.UI
 
                 if (ourParameter.StartsWith("ULN_"))
                 {
-                    ourValue = ourParameter.Substring(ourParameter.IndexOf(':') + 1);
+                    ourValue = ourParameter.IndexOf(':') >= 0 ? ourParameter.Substring(ourParameter.IndexOf(':') + 1) : ourParameter.Substring(4);
 
                     myUseLayerNameChk.Checked = Boolean.Parse(ourValue);
 
@@ -175,7 +174,7 @@ namespace GALDELIO.CPro2DBase.UI
 
                 if (ourParameter.StartsWith("RSQ_"))
                 {
-                    ourValue = ourParameter.Substring(ourParameter.IndexOf(':') + 1);
+                    ourValue = ourParameter.IndexOf(':') >= 0 ? ourParameter.Substring(ourParameter.IndexOf(':') + 1) : ourParameter.Substring(4);
 
                     myRotateSquareChk.Checked = Boolean.Parse(ourValue);
 
@@ -184,7 +183,7 @@ namespace GALDELIO.CPro2DBase.UI
 
                 if (ourParameter.StartsWith("SAR_"))
                 {
-                    ourValue = ourParameter.Substring(ourParameter.IndexOf(':') + 1);
+                    ourValue = ourParameter.IndexOf(':') >= 0 ? ourParameter.Substring(ourParameter.IndexOf(':') + 1) : ourParameter.Substring(4);
 
                     myStepAndRepeatChk.Checked = Boolean.Parse(ourValue);
 
@@ -193,7 +192,7 @@ namespace GALDELIO.CPro2DBase.UI
 
                 if (ourParameter.StartsWith("ROC_"))
                 {
-                    ourValue = ourParameter.Substring(ourParameter.IndexOf(':') + 1);
+                    ourValue = ourParameter.IndexOf(':') >= 0 ? ourParameter.Substring(ourParameter.IndexOf(':') + 1) : ourParameter.Substring(4);
 
                     myRotateOctagonChk.Checked = Boolean.Parse(ourValue);
 
@@ -202,7 +201,7 @@ namespace GALDELIO.CPro2DBase.UI
 
                 if (ourParameter.StartsWith("XDI_"))
                 {
-                    ourValue = ourParameter.Substring(ourParameter.IndexOf(':') + 1);
+                    ourValue = ourParameter.IndexOf(':') >= 0 ? ourParameter.Substring(ourParameter.IndexOf(':') + 1) : ourParameter.Substring(4);
 
                     myDefInterpolationChk.Checked = Boolean.Parse(ourValue);
 
