@@ -375,8 +375,8 @@ namespace GALDELIO.CPro2DBase.UI
             aAdjustParam[0] = "GER_RIGHT=" +
                               string.Format(CultureInfo.InvariantCulture, "{0}", aMaxPoint.X - aMinPoint.X);
             aAdjustParam[1] = "GER_TOP=" + string.Format(CultureInfo.InvariantCulture, "{0}", aMaxPoint.Y - aMinPoint.Y);
-            aAdjustParam[2] = "EXC_TOP=" + string.Format(CultureInfo.InvariantCulture, "{0}", 0.5 * (aMaxPoint.X + aMinPoint.X));
-            aAdjustParam[3] = "EXC_RIGHT=" + string.Format(CultureInfo.InvariantCulture, "{0}", 0.5 * (aMaxPoint.Y + aMinPoint.Y));
+            aAdjustParam[2] = "EXC_TOP=" + string.Format(CultureInfo.InvariantCulture, "{0}", 0.5 * (aMaxPoint.Y + aMinPoint.Y));
+            aAdjustParam[3] = "EXC_RIGHT=" + string.Format(CultureInfo.InvariantCulture, "{0}", 0.5 * (aMaxPoint.X + aMinPoint.X));
             aAdjustParam[4] = "ZERO_OMIT_EXC="; // zero omission setting for excellon
             return aAdjustParam;
         }
