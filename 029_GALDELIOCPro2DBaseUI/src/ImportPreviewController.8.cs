@@ -227,6 +227,7 @@ namespace GALDELIO.CPro2DBase.UI
 
       if (mydata.Matched != null && !string.IsNullOrEmpty(mydata.Matched.ApertureList))
       {
+        apertureList = mydata.Matched.ApertureList;
         isMatched = true;
       }
 
