@@ -236,13 +236,14 @@ namespace GALDELIO.CPro2DBase.UI
             try
             {
                 bool aSetFormat = false;
-                string aNameExt = Path.GetExtension(aFile.FileName).ToLower();
-                // A file is treated as already loaded when its lower-cased extension matches a key
-                // in myData. If that entry is marked ToReload, its format is later taken from the
-                // dialog's current assignment; otherwise the file is refused with a message.
+                string aNameExt = aFile.FileName + Strings.FMT;
+                // A file is treated as already loaded when a key in myData (its file name and
+                // format) starts with its file name, ignoring case. If that entry is marked ToReload,
+                // its format is later taken from the dialog's current assignment; otherwise the file
+                // is refused with a message.
                 foreach (string aName in myData.Keys)
                 {
-                    if (aName.Equals(aNameExt))
+                    if (aName.StartsWith(aNameExt, StringComparison.OrdinalIgnoreCase))
                     {
                         if (myData[aName].ToReload)
                             aSetFormat = true;
