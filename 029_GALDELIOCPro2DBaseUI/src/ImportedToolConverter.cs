@@ -167,6 +167,7 @@ namespace GALDELIO.CPro2DBase.UI
 				XmlWriterSettings xws = new XmlWriterSettings();
 				xws.Indent = true;
 				xws.IndentChars = "  ";
+				xws.ConformanceLevel = ConformanceLevel.Fragment;
 				XmlWriter xmlw = XmlWriter.Create(theFileName, xws);
 
 				foreach (KeyValuePair<string, Dictionary<string, string>> myFormat in myData)

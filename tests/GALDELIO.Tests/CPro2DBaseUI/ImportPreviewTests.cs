@@ -106,5 +106,21 @@ namespace GALDELIO.Tests.CPro2DBaseUI
                 Assert.Equal(string.Empty, aRow.Cells["myApertureDataColumn3"].Value);
             }
         }
+
+        [Fact]
+        public void TheToolConversionTableKeepsEveryFormatWrittenToIt()
+        {
+            string aFile = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            try
+            {
+                Assert.True(ImportedToolConverter.WriteConversionTable(aFile, "Gerber", new System.Collections.Generic.Dictionary<string, string> { { "D10", "T1" } }));
+                Assert.True(ImportedToolConverter.WriteConversionTable(aFile, "Excellon", new System.Collections.Generic.Dictionary<string, string> { { "T1", "T2" } }));
+                Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(aFile), "<Format ").Count);
+            }
+            finally
+            {
+                File.Delete(aFile);
+            }
+        }
     }
 }
