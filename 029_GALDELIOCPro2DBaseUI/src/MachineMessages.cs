@@ -300,9 +300,9 @@ namespace GALDELIO.CPro2DBase.UI
 		/// </remarks>
 		private void setStandardButtonTexts()
 		{
-			// ABORT
+			// YES
 			myMessageForm.UpdateButtonText(CProStdButton.YES,
-			                                    TranslationController.tr("T1076"));
+			                                    TranslationController.tr("T1001"));
 
 			// CORRECT
 			myMessageForm.UpdateButtonText(CProStdButton.RETRY,
@@ -394,9 +394,8 @@ namespace GALDELIO.CPro2DBase.UI
 									theButtons);
 							});
 
-					// A new Activated handler is added on every call and never removed from the
-					// shared form. Each handler holds its own theButtons, so older handlers still
-					// run on every later activation.
+					// A new Activated handler is added on every call and removed from the shared
+					// form once the dialog has closed. Each handler holds its own theButtons.
 					myMessageForm.Activated += activatedHandler;
 
 					// Disable paintings to canvas while updating the dialog
@@ -418,6 +417,7 @@ namespace GALDELIO.CPro2DBase.UI
 					// Show dialog centered and save result for
 					// next message
 					aResult = myMessageForm.ShowDialogOn(myParentForm);
+					myMessageForm.Activated -= activatedHandler;
 				} // !lock
 			} // !
 
