@@ -583,8 +583,8 @@ namespace GALDELIO.CPro2DBase.UI
             }
 
             // The first phase defines the top layer and the starting mirroring. Each later phase
-            // whose mirroring differs from it, other than a repeat of the top phase, advances the
-            // layer count. Returns -1 for no phases or an unknown phase.
+            // whose mirroring differs from the phase before it, other than a repeat of the top
+            // phase, advances the layer count. Returns -1 for no phases or an unknown phase.
             Boolean isMirrored = phases[0].IsMirrored;
             int topLayer = (int)phases[0].Technology;
             int layer = 0;
@@ -604,6 +604,7 @@ namespace GALDELIO.CPro2DBase.UI
                 if (phase.IsMirrored != isMirrored)
                 {
                     layer++;
+                    isMirrored = phase.IsMirrored;
                 }
             }
 
@@ -729,9 +730,9 @@ namespace GALDELIO.CPro2DBase.UI
 				double cycle = 0.0;
 				if (myJobDatas.DatasValid)
 				{
-					foreach (PhaseInfo phaseInfo in myJobDatas.PhaseInfos)
+					for (int i = 0; i < myJobDatas.PhaseInfos.Count; ++i)
 					{
-						cycle += GetProcessingCycle(phaseInfo.PhaseID);
+						cycle += GetProcessingCycle(i);
 					}
 				}
 				return cycle;
@@ -882,9 +883,9 @@ namespace GALDELIO.CPro2DBase.UI
                     int id = phase.ID;
                     IList<double> dbounding = ((PlacementController)UILogicController.Instance2DBase.PlacementController).GetBoundingBox(id);
                     // A fifth value is taken as a rotation angle. The two corners are rotated
-                    // about the box centre before the min/max below. This check runs before the
-                    // null check at 861, so a null list throws here.
-                    if (dbounding.Count > 4)
+                    // about the box centre before the min/max below. A null list is skipped here
+                    // and by the check below.
+                    if (dbounding != null && dbounding.Count > 4)
                     {
                         Point2D center = new Point2D((dbounding[0] + dbounding[2]) / 2, (dbounding[1] + dbounding[3]) / 2);
                         Point2D corner = new Point2D(dbounding[0], dbounding[1]);
@@ -1026,10 +1027,10 @@ namespace GALDELIO.CPro2DBase.UI
 			// ActualPhase is set for the query and then restored, so the caller's position is
 			// unchanged. If the phase is not in the job data, PhaseIndex becomes -1 for the query
 			// and the result is -1.
-			PhaseID oldActPhase = ActualPhase;
+			int oldPhaseIndex = myJobDatas.PhaseIndex;
 			ActualPhase = thePhase;
 			double cycle = RemainingProcessingCycleOfPhase;
-			ActualPhase = oldActPhase;
+			myJobDatas.PhaseIndex = oldPhaseIndex;
 			return cycle;
 		}
 
@@ -1109,9 +1110,8 @@ namespace GALDELIO.CPro2DBase.UI
 			myJobDatas.PhaseIndex = 0;
 			myJobDatas.ToolpathIndex = 0;
 			myJobDatas.ElementIndex = 0;
-			// DatasValid is set to true even when initializeJobDatas returned early with null
-			// lists. Readers of PhaseInfos then get null.
-			myJobDatas.DatasValid = true;
+			// DatasValid is set to true only when initializeJobDatas built the lists.
+			myJobDatas.DatasValid = myJobDatas.PhaseInfos != null;
 		}
 
 		private void initializeJobDatas()
