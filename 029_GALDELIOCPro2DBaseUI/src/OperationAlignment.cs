@@ -904,7 +904,7 @@ namespace GALDELIO.CPro2DBase.UI
         {
             get
             {
-                if (((MachineLogicController)UILogicController.Instance2DBase.MachineController).Machine == null)
+                if (UILogicController.Instance2DBase.MachineController == null || ((MachineLogicController)UILogicController.Instance2DBase.MachineController).Machine == null)
                 {
                     return false;
                 }
