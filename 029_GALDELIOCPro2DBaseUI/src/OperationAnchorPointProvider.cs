@@ -168,6 +168,12 @@ namespace GALDELIO.CPro2DBase.UI
 				myView.VPort.MouseDown -= onViewMouseDown;
 				myView.VPort.MouseClick -= onViewMouseClick;
 
+				if (null != myConnectedObject)
+				{
+					myConnectedObject.ObjectsModified -= myObjectHandler;
+					myConnectedObject = null;
+				}
+
 				myView = null;
 			}
 		}
@@ -233,6 +239,8 @@ namespace GALDELIO.CPro2DBase.UI
 				    myView.ConvertScreenToWorldCoords(e.X, e.Y, out worldX, out worldY, out worldZ))
 				{
 					SetAnchorPoint(worldX, worldY);
+					myProcessClick = false;
+					return;
 				}
 
 				// MouseDown arms the flag and only a later MouseClick uses it. A click whose
