@@ -99,7 +99,11 @@ namespace GALDELIO.CPro2DBase.UI
                 List<int> anObjectsToMove = new List<int>();
                 foreach (ObjectType anObjectType in myMovedObjectTypes)
                 {
-                    anObjectsToMove.AddRange(myTransformModel.Document.GetObjects(anObjectType));
+                    IList<int> aTypeObjects = myTransformModel.Document.GetObjects(anObjectType);
+                    if (aTypeObjects != null)
+                    {
+                        anObjectsToMove.AddRange(aTypeObjects);
+                    }
                 }
                 // Only ALGO objects that ContourRoutingAlgo recognises are shifted along with the
                 // objects in this mode. In the per-layer mode no algos move.
@@ -258,6 +262,7 @@ namespace GALDELIO.CPro2DBase.UI
                 // The views are panned by the same offset as the objects so the picture stays put
                 // on screen. For example, with the anchor at (12.5, 4) and the target (0, 0), each
                 // view centre moves by (-12.5, -4).
+                if (aDisplayViews != null)
                 foreach (IDisplayView aDisplayView in aDisplayViews)
                 //-------------------
                 {
