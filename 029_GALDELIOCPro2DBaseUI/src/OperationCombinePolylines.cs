@@ -119,7 +119,7 @@ public sealed partial class OperationCombinePolylines : OperationTransaction, IO
         else
         {
             msg.AddMessage(MSG_TYPE.SUCCESS,
-                           string.Format(TranslationController.tr("Operation '{0}' finished successfully!", this), new object[0]), affectedPolys);
+                           string.Format(TranslationController.tr("Operation '{0}' finished successfully!", this), this), affectedPolys);
         }
 
         // The document view and the composite view both get the same affected IDs.
