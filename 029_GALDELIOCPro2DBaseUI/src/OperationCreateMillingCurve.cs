@@ -83,8 +83,8 @@ namespace GALDELIO.CPro2DBase.UI
         {
             FormCreateMillingCurve aFormCreateMillingCurve = OperationView as FormCreateMillingCurve;
             int anObjectID = -1;
-            // Assumes a tool is selected; unlike getLineWidth, there is no fallback to 0.0.
-            double aLineWidth = aFormCreateMillingCurve.Tool.DefaultParameterSet.Diameter;
+            // Uses the same width as getLineWidth, which falls back to 0.0 with no tool selected.
+            double aLineWidth = getLineWidth();
             IList<IList<double>> aPoints = getElements();
             anObjectID = myModel.CreatePolyline(theLayerID, aPoints, aLineWidth, false, false);
             return anObjectID;
