@@ -243,7 +243,7 @@ namespace GALDELIO.CPro2DBase.UI
                     // With an empty selection both lines and values are cleared. A null selection
                     // skips this whole block, which is how suspending clears the state without
                     // touching the view.
-                    if (count < 1)
+                    if (count < 1 && view2D != null)
                     {
                         view2D.DisplayerPrimitives.EraseTemporary(myCurrentCenterId);
                         view2D.DisplayerPrimitives.EraseTemporary(myCurrentMinDistId);
@@ -254,7 +254,10 @@ namespace GALDELIO.CPro2DBase.UI
 
                 // Drawn or erased temporaries are only shown after this refresh, so it runs once
                 // after all changes in this pass.
-                view2D.DisplayerPrimitives.UpdateTemporaryContext();
+                if (view2D != null)
+                {
+                    view2D.DisplayerPrimitives.UpdateTemporaryContext();
+                }
             }
         }
 
