@@ -773,6 +773,7 @@ namespace GALDELIO.CPro2DBase.UI
       }
       clearPreview();
       clearData();
+      myWritableCount = 0;
       FormExport aForm = OperationView as FormExport;
       Object[] anObjectList = aForm.Sources;
       SelectionData aSource = null;
