@@ -39,7 +39,13 @@ namespace GALDELIO.CPro2DBase.UI
             IMessageController msg = UILogicController.MessageController;
             IProgressable progress = UILogicController.MainFrame.Progressable;
             IDictionary<ObjectType, IList<int>> infos = UILogicController.SelectionController.SelectedByTypes();
-            IList<int> selectedFlashes = infos[ObjectType.Flash];
+            IList<int> selectedFlashes;
+            if (infos == null || !infos.TryGetValue(ObjectType.Flash, out selectedFlashes))
+            {
+                msg.AddMessage(MSG_TYPE.ERROR, TranslationController.tr("Error while executing %1", this));
+                Abort();
+                return;
+            }
             int progressMax = 2;
 
             progress.Reset(TranslationController.tr("Operation in progress: %1", this), progressMax);
