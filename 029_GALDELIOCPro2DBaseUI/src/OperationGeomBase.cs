@@ -644,11 +644,13 @@ namespace GALDELIO.CPro2DBase.UI
 			}
 			catch (Exception error)
 			{
-				// After an exception the transaction is aborted here. Since anObjectID usually
-				// stays -1, it is aborted again below and a second message is added.
+				// After an exception the transaction is aborted here and the creation ends as
+				// failed.
 				abortTransaction();
 
 				UILogicController.MessageController.AddMessage(MSG_TYPE.MSG_ERROR, TranslationController.tr("CPro2DBase.UI.locked.2DModules.strErrorInOperation", this), error);
+
+				return false;
 			}
 
 			aMessageController = UILogicController.MessageController;
