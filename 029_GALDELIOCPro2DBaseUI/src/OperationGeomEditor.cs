@@ -333,6 +333,12 @@ namespace GALDELIO.CPro2DBase.UI
 			//Unregister property viewer		
 			var mainframe = UILogicController.MainFrame as FormMainFrame;
 			((PropertyGrid)mainframe.PropertyViewFrame.PropertyGrid).SelectedObjectsChanged -= myPropertyViewHandler;
+
+			if(myConnectedObject != null)
+			{
+				((PropertyIObject)myConnectedObject).ObjectsModified -= myObjectHandler;
+				myConnectedObject = null;
+			}
 		}
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -545,10 +551,9 @@ namespace GALDELIO.CPro2DBase.UI
 					foreach(var point in points)
 					{
 						var pointID = myDisplayer.DisplayPoint(point.Location.X, point.Location.Y, myPointColor, myPointSize);
-						myTempObjMap.Add(pointID, point);
-
 						if(pointID != -1)
 						{
+							myTempObjMap.Add(pointID, point);
 							var markerType = MarkerType.Point;
 
 							if(point.Type == HotPointType.MiddlePoint)
@@ -1196,7 +1201,7 @@ namespace GALDELIO.CPro2DBase.UI
 					// re-reading the selection. The previous value is restored afterwards.
 					bool childOperationStarted = myChildOperationStarted;
 					myChildOperationStarted = true;
-					ObjectsModified(this, new ObjectModifiedEventArgs(ViewType.All, ObjectModifiedEventArgs.ViewUpdateType.Geometry, myObjects));
+					ObjectsModified?.Invoke(this, new ObjectModifiedEventArgs(ViewType.All, ObjectModifiedEventArgs.ViewUpdateType.Geometry, myObjects));
 					myChildOperationStarted = childOperationStarted;
 				}
 
