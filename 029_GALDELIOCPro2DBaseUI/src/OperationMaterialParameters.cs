@@ -582,13 +582,13 @@ namespace GALDELIO.CPro2DBase.UI
             Rect3D aWorkingArea = workingArea;
             double aSurfaceLevel = myMachineController.Settings2D.Material.Material_SurfaceLevel_mm;
 
-            // Material_SurfaceLevel_mm is compared with the material thickness here. Any
+            // The old material thickness is compared with the dialog value here. Any
             // difference, or a changed plate or surface thickness, marks the surface level as
             // undefined. This comparison runs before the settings below are overwritten, because
             // it needs the old values.
-            if (aSurfaceLevel != Dialog.MaterialThickness_mm
+            if (anOldMaterialThickness != Dialog.MaterialThickness_mm
                 || Dialog.UnderlayPlateThickness_mm != myMachineController.Settings2D.Dimensions.UnderlayPlateThickness_mm
-                || Dialog.SurfaceThickness_mm != myMachineController.Settings2D.Material.SurfaceThickness_mm)
+                || Dialog.SurfaceThickness_mm != anOldSurfaceThickness)
             {
                 UILogicController.Instance2DBase.ProcessDatas.IsSurfaceLevelDefined = false;
             }
