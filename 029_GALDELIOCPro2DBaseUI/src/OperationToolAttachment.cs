@@ -106,9 +106,13 @@ namespace GALDELIO.CPro2DBase.UI
                     }
                 }
 			}
+			else
+			{
+				aToolNr = (int)myOpStarterObject;
+			}
 
-            // Runs for both starter kinds: aToolNr is still -1 when the starter was an int, so the
-            // check is skipped; otherwise it rejects a found or created ID that is not a tool.
+            // Runs for both starter kinds: it rejects a given, found or created ID that is not a
+            // tool.
             if (aToolNr != -1 && UILogicController.Document.GetObjectType(aToolNr) != ObjectType.Tool)
             {
                 errInvalidToolID();
