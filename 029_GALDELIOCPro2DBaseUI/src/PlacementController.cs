@@ -939,9 +939,12 @@ namespace GALDELIO.CPro2DBase.UI
 			aView = (ViewController)OperationUtilities.GetMachiningView();
 			aPrimitives = new List<int>(myProjectPrs.Values);
 
-			foreach (int primitive in aPrimitives)
+			if (aView != null)
 			{
-				aView.DisplayerPrimitives.RemoveTemporary(primitive);
+				foreach (int primitive in aPrimitives)
+				{
+					aView.DisplayerPrimitives.RemoveTemporary(primitive);
+				}
 			}
 
 			myProjectPrs.Clear();
