@@ -241,7 +241,12 @@ namespace GALDELIO.CPro2DBase.UI
             // keeps empty items in the middle of the list.
             string[] strSplited = loadStr.Split(new string[] { dividerForStringList }, StringSplitOptions.None);
 
-            return new List<string>(strSplited);
+            List<string> loadedList = new List<string>(strSplited);
+            if (loadedList.Count > 0 && loadedList[loadedList.Count - 1].Length == 0)
+            {
+                loadedList.RemoveAt(loadedList.Count - 1);
+            }
+            return loadedList;
         }
 
         /// <summary>
