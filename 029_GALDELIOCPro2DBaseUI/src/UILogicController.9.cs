@@ -32,7 +32,7 @@ namespace GALDELIO.CPro2DBase.UI
                 {
                     // Each example subfolder becomes one more source path, placed after the base
                     // example path set above, which stays first in the list.
-                    SettingsConfiguration.ExampleDataSourcePath = SettingsConfiguration.ExampleDataSourcePath.Add(directory.Replace(@"Example_data", directory.Substring(directory.LastIndexOf("/")+ 1)));
+                    SettingsConfiguration.ExampleDataSourcePath = SettingsConfiguration.ExampleDataSourcePath.Add(directory.Replace(@"Example_data", Path.GetFileName(directory)));
                 }
             }
             else
@@ -44,9 +44,11 @@ namespace GALDELIO.CPro2DBase.UI
             
                 SettingsConfiguration.ExampleDataSourcePath = SettingsConfiguration.ExampleDataSourcePath.Add(examplePath);
 
-                // This reads the example data path that the branch above found missing, so it
-                // depends on that folder existing by this point.
-                string[] fileNames = Directory.GetFiles(SettingsConfiguration.GetExampleDataPath(), "*.*");
+                // This reads the example data path that the branch above found missing, so no
+                // files are listed unless that folder exists by this point.
+                string[] fileNames = Directory.Exists(SettingsConfiguration.GetExampleDataPath())
+                    ? Directory.GetFiles(SettingsConfiguration.GetExampleDataPath(), "*.*")
+                    : new string[0];
 
                 foreach (string currentFile in fileNames)
                 {

@@ -176,7 +176,7 @@ namespace GALDELIO.CPro2DBase.UI
                 {
                     // Each example subfolder becomes one more source path, placed after the base
                     // example path set above, which stays first in the list.
-                    SettingsConfiguration.ExampleDataSourcePath = SettingsConfiguration.ExampleDataSourcePath.Concat(new[] { directory.Replace(@"Example_data", directory.Substring(directory.LastIndexOf("/")+ 1)) }).ToArray();
+                    SettingsConfiguration.ExampleDataSourcePath = SettingsConfiguration.ExampleDataSourcePath.Concat(new[] { directory.Replace(@"Example_data", Path.GetFileName(directory)) }).ToArray();
                 }
             }
             else
