@@ -156,6 +156,12 @@ namespace GALDELIO.CPro2DBase.UI
         // Aborting discards the aperture and any aperture list created above in this transaction.
         abortTransaction();
 
+        // The view lists the discarded aperture list, so it is rebuilt without it.
+        if (theCreatedObjects.Count > 0)
+        {
+          initApertureLists(AddNewApertureListID);
+        }
+
         // Show the algorithm's last message
         controller.AddMessage(MSG_TYPE.MT_ERROR, (string)myAlgoModel.ErrorMessage);
         return;
