@@ -241,7 +241,7 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
 			// The old matched lines are restored to the default colour before the new list
 			// replaces them.
 			myTextBox.ChangeLineBackground(myMatchedLines, DefaultColor);
-			myMatchedLines.Clear();
+			myMatchedLines = new List<int>();
 			if (theLineNumbers != null && theLineNumbers.Count > 0)
 			{
 				// The required line is never shown as matched. This removes it from the caller's
@@ -249,7 +249,7 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
 				if (theLineNumbers.Contains(myRequiredLineInd))
 					theLineNumbers.RemoveAt(theLineNumbers.IndexOf(myRequiredLineInd));
 				myTextBox.ChangeLineBackground(theLineNumbers, DisabledColor);
-				myMatchedLines = theLineNumbers;
+				myMatchedLines = new List<int>(theLineNumbers);
 			}
 			// Tools are enabled only when the caret line is neither matched nor the required line.
 			bool result = !myMatchedLines.Contains(myCurrentLineInd) && !(myCurrentLineInd == myRequiredLineInd);
