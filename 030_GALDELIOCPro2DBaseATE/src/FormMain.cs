@@ -243,8 +243,8 @@ namespace GALDELIO.CPro2DBase.ATE
 			// handler can still run.
 			myFormatTbl.CellValueChanged -= onFormatTableChanged;
 			// The new row takes the first draw and flash choices and an empty third cell, so both
-			// combo lists must hold at least one item.
-			myFormatTbl.Rows.Add(myDrawMode.Items[0], myFlashMode.Items[0], string.Empty);
+			// combo data sources must hold at least one item.
+			myFormatTbl.Rows.Add(((System.Collections.IList)myDrawMode.DataSource)[0], ((System.Collections.IList)myFlashMode.DataSource)[0], string.Empty);
 			myFormatTbl.CellValueChanged += onFormatTableChanged;
 		}
 
