@@ -193,6 +193,8 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
             this.ToolID = -1;
             // Using -1 keeps an unset phase apart from phase 0.
             this.PhaseID = -1;
+            // route inside by default
+            this.IsInside = true;
         }
     }//public class LaserContourRoutingParameter
 }
