@@ -43,7 +43,12 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
                 if (typeof(SelectionData2DEx).IsInstanceOfType(theSelection)
                     || typeof(SelectionDataEx).IsInstanceOfType(theSelection))
                 {
-                    aSel = (SelectionData2DEx)theSelection;
+                    aSel = theSelection as SelectionData2DEx;
+                    if (aSel == null)
+                    {
+                        aSel = new SelectionData2DEx();
+                        ((SelectionDataEx)theSelection).CopyTo(aSel);
+                    }
                 }
                 else if (typeof(SelectionData).IsInstanceOfType(theSelection))
                 {
