@@ -67,12 +67,13 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.AxisRangeControllers
             this.m_Pritalio.StatusLight.SetLight(StatusLightColor.Yellow);
 
             Point3D point = new Point3D();
-            // The result is ignored. On failure the point keeps whatever values it had when
-            // created, and the rectangle is built from those.
-            this.GetHardClipLimits(ref point);
+            // On failure no rectangle is built and null is returned.
+            Result resultClip = this.GetHardClipLimits(ref point);
             // Each upper bound is the absolute limit minus 0.1 mm and each lower bound is 0. For
             // example, X = -320.0 gives 0 to 319.9.
-            Rect3D currentLimit = new Rect3D(0 ,
+            Rect3D currentLimit = null;
+            if (resultClip == Result.OK)
+                currentLimit = new Rect3D(0 ,
                                              (Math.Abs(point.X)) - 0.1,
                                              0 ,
                                              (Math.Abs(point.Y)) - 0.1,
