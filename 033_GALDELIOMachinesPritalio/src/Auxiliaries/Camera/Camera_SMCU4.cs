@@ -686,8 +686,8 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 			return 0;
 		}
 		/// <summary>
-		/// Returns 9999 when the camera view could not be shown, otherwise 0. The count is the
-		/// fiducial search's blob count.
+		/// Returns 9999 when the camera view could not be shown or the chain is unavailable, -1
+		/// when the search fails, otherwise 0. The count is the fiducial search's blob count.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override int FindFiducials(ref int theNumberOfFiducialsFound)
@@ -699,6 +699,10 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 				{
 					return 9999;
 				}
+			}
+			if (this.m_actImgChain == null || ((IImgAcquisition)this.m_actImgChain).CameraDisconnected)
+			{
+				return 9999;
 			}
 			this.LoadCameraParameters(CameraParameterSetTypes.FiducialSearch);
 			if (this.m_FiducialSearchConfig != null && !this.m_FiducialSearchConfig.SearchROI.IsVoid())
@@ -717,7 +721,11 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 				Application.DoEvents();
 				Thread.Sleep(50);
 			}
-			this.m_ipman.GrabAndExec(this.m_ipman.FiducialSearch, this.GetActImageChain());
+			int grabResult = this.m_ipman.GrabAndExec(this.m_ipman.FiducialSearch, this.GetActImageChain());
+			if (grabResult != IImageOpBaseErrors.IMGOP_NOERR)
+			{
+				return -1;
+			}
 			theNumberOfFiducialsFound = this.m_ipman.FiducialSearch.IPResults.BlobCount;
 			return 0;
 		}
@@ -2577,8 +2585,8 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 					return result2;
 				}
 				// Fast stop is switched off while the operator may jog the machine to judge focus.
-				// Its earlier state is put back further down. The early return on Cancel skips
-				// that restore.
+				// Its earlier state is put back further down, and before the early return on
+				// Cancel.
 				bool isFastStopActive = m_Pritalio.Cover.IsFastStopActive;
 				m_Pritalio.Cover.SwitchFastStop(false);
 				CProMessageBox messageBox = null;
@@ -2620,6 +2628,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 				{
 					if (dialogResult == DialogResult.Cancel)
 					{
+						m_Pritalio.Cover.SwitchFastStop(isFastStopActive);
 						return Result.CANCELED_BY_USER;
 					}
 					// flag is always true here, so a No answer never returns. It falls through and

@@ -1058,8 +1058,8 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
                     bool t_FastStopActiveTemp = this.m_Pritalio.Cover.IsFastStopActive;
 
                     // The fast stop is turned off while the operator may move the machine. The
-                    // previous state is restored at the end of each round, but a Cancel returns
-                    // before that restore.
+                    // previous state is restored at the end of each round, and before the return
+                    // on Cancel.
                     this.m_Pritalio.Cover.SwitchFastStop(false);
 
                     CProMessageBox t_MsgBox = null;
@@ -1117,8 +1117,10 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
                         t_FocusHeight = m_Pritalio.PritalioSettings.SurfaceHeight_mm - m_Pritalio.ZAxis.ExpectedZPosition_mm;
                       }
                     else if(t_DialogResult == DialogResult.Cancel)
-
-                      return Result.CAMERAERROR_CANCELLED;
+                      {
+                        this.m_Pritalio.Cover.SwitchFastStop(t_FastStopActiveTemp);
+                        return Result.CAMERAERROR_CANCELLED;
+                      }
                     else if (!t_IsSafetyAreaEnabled)
 
                       return Result.CAMERAERROR_CANCELLED;
