@@ -135,9 +135,8 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
                 JallaNex.IImagingPlugin img_plugin_iface =
                     m_Camera.ActiveImageChain as JallaNex.IImagingPlugin;
 
-                // img_plugin_iface is used without a null check, so an image chain that is not an
-                // IImagingPlugin throws here rather than returning null.
-                object IAcqSettings_Iface =
+                // An image chain that is missing or is not an IImagingPlugin gives null here.
+                object IAcqSettings_Iface = img_plugin_iface == null ? null :
                     img_plugin_iface.GetInterface(typeof(JallaNex.IAnalogGrabberSettings));
 
                 if (IAcqSettings_Iface != null)
