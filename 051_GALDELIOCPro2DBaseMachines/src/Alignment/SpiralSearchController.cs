@@ -171,7 +171,12 @@ namespace GALDELIO.CPro2DBase.Machines.Alignment
                 Point2D aImageSize_mm;
 
                 // Init values.
-                initValues(ref theSearchConfiguration, ref aIsStartPointInWorkingArea, out aFiducialSearchStartPoint, out aStepSize, out aImageSize_mm);
+                Result aInitValuesResult = initValues(ref theSearchConfiguration, ref aIsStartPointInWorkingArea, out aFiducialSearchStartPoint, out aStepSize, out aImageSize_mm);
+
+                if (aInitValuesResult != Result.Ok)
+                {
+                    return aInitValuesResult;
+                }
 
                 // The loop ends when a mark is accepted or centered, or when moveToNextPosition
                 // reports that the search area was left. A return from inside the loop still runs
@@ -255,6 +260,11 @@ namespace GALDELIO.CPro2DBase.Machines.Alignment
                                 if (!m_IsFiducialFoundAndCentered)
                                 {
                                     aAcceptPosition = false;
+                                }
+                                else
+                                {
+                                    // manualCentering has already stored the position and distance.
+                                    return Result.Ok;
                                 }
                             }
                             else // no manual centering
