@@ -303,6 +303,10 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Dispensing {
 				return Result.ERR_NONE;
 			}
 
+			if (expectedPosition == null) {
+				return Result.ERR_PARAMETER;
+			}
+
 			if (ApplyTopography(ref theOffset_mm, expectedPosition, topography)) {
 				return Result.ERR_NONE;
 			} else {
