@@ -93,7 +93,8 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.FlashStorage
                     // Write Final Block
                     if (!writeFinalLine(aTempFile, ref aWriteIndex, ref aCurrentWriteAddress)) { return; }
 
-                    // read back written file
+                    // read back written file; with the machine taking the lines there is none
+                    if (aTempFile == null) { return; }
                     aTempFile.Close();
                     // The source file must be closed before aReadFile is reused for the temp file.
                     aReadFile.Close();
@@ -191,8 +192,13 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.FlashStorage
                 string aCommand = string.Format("!WC{0:X},{1},{2};", aCurrentWriteAddress, (ushort)CAddress.CADDRESS_GNL_ZSP_SEND_PAK, new string(aFiftyChars));
 
                 int aTemp = 0;
-
-                aTempFile.WriteLine(aCommand);
+                if (m_Pritalio.SupportsWritingToMachineMemory)
+                {
+                    aTemp = m_Pritalio.MotionIO.PutScriptCommand(aCommand);
+                    int aResult = m_Pritalio.MotionIO.WaitExecutionFinished(Int32.MaxValue);
+                    if (aResult < 0) { return false; }
+                }
+                else aTempFile.WriteLine(aCommand);
 
                 if (aTemp != 0)
                     return false;
@@ -230,8 +236,13 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.FlashStorage
                 string aCommand = string.Format("!WC{0:X},{1},{2};", aCurrentWriteAddress, (ushort)CAddress.CADDRESS_GNL_ZSP_SEND_PAK, new string(aFiftyChars));
 
                 int aTemp = 0;
-
-                aTempFile.WriteLine(aCommand);
+                if (m_Pritalio.SupportsWritingToMachineMemory)
+                {
+                    aTemp = m_Pritalio.MotionIO.PutScriptCommand(aCommand);
+                    int aResult = m_Pritalio.MotionIO.WaitExecutionFinished(Int32.MaxValue);
+                    if (aResult < 0) { return false; }
+                }
+                else aTempFile.WriteLine(aCommand);
 
                 if (aTemp != 0)
                     return false;

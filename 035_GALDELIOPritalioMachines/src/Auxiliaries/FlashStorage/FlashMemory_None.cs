@@ -153,6 +153,10 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage
                 if (!isSuccess)
                     return;
 
+                // With the machine taking the lines there is no written file to read back.
+                if (theOriginalFile == null)
+                    return;
+
                 theOriginalFile.Close();
                 theFile.Close();
 
@@ -276,9 +280,15 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage
 
                 string theNewLine = string.Format("w:{0:X2}|{1:X2}{2}", aCurrentWriteAddress, 2, new string(theChar));
 
-                // Payload lines always go to aTempFile, whether or not the machine supports memory
-                // writes. Only the header goes to the machine.
-                aTempFile.WriteLine(theNewLine);
+                // Payload lines go to the machine memory like the header, or to aTempFile when
+                // the machine does not support memory writes.
+                if (m_Pritalio.SupportsWritingToMachineMemory)
+                {
+                    if (m_Pritalio.MotionIO.PutScriptCommand(theNewLine) != Result.OK || m_Pritalio.SynchronizeMachine() != Result.OK)
+                        return false;
+                }
+                else
+                    aTempFile.WriteLine(theNewLine);
 
                 aCurrentWriteAddress = aCurrentWriteAddress + 0x20;
                 aWriteIndex = aWriteIndex + 50;
@@ -315,7 +325,13 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage
 
             string theNewLine = string.Format("w:{0:X2}|{1:X2}{2}", aCurrentWriteAddress, 2, new string(theChar));
 
-            aTempFile.WriteLine(theNewLine);
+            if (m_Pritalio.SupportsWritingToMachineMemory)
+            {
+                if (m_Pritalio.MotionIO.PutScriptCommand(theNewLine) != Result.OK || m_Pritalio.SynchronizeMachine() != Result.OK)
+                    return false;
+            }
+            else
+                aTempFile.WriteLine(theNewLine);
 
             aCurrentWriteAddress = aCurrentWriteAddress + 0x20;
             // The index and address advance here as well, so both stay consistent with a normal
