@@ -447,7 +447,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.FlashStorage
 			Boolean isNothingFound;
 			Boolean wasReadSuccessful = this.readMemoryContent(ref aContentString, 0, out isNothingFound);
 
-			if (this.m_LastRawTextFromMachine != null && this.m_LastRawTextFromMachine.Length > 0 && this.m_Pritalio.PritalioSettings.MachineSynchronization.DebugReadingFromMachine)
+			if (this.m_LastRawTextFromMachine != null && this.m_LastRawTextFromMachine.Length > 0 && this.m_Pritalio.PritalioSettings.MachineSynchronization != null && this.m_Pritalio.PritalioSettings.MachineSynchronization.DebugReadingFromMachine)
 			{
 				this.executeWriteToTempFile(
 					this.m_LastRawTextFromMachine.ToString(), 

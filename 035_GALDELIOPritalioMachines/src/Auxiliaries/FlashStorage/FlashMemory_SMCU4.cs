@@ -489,6 +489,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage
 
 			if ((m_LastRawTextFromMachine != null) &&
 				(m_LastRawTextFromMachine.Length > 0) &&
+				(m_Pritalio.PritalioSettings.MachineSynchronization != null) &&
 				(m_Pritalio.PritalioSettings.MachineSynchronization.DebugReadingFromMachine))
 			{
 				executeWriteToTempFile(m_LastRawTextFromMachine.ToString(), String.Format("{0}.{1}", "2ReadSettings",
