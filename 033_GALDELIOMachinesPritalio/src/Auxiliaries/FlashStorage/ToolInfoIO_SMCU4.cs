@@ -574,6 +574,10 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.FlashStorage {
           }
         } else if ((aResultXml != GALDELIO.Core.Client.IContracts.Enumerations.Result.RESULT_OK) ||
                    (!isDataFound)) {
+          if (theConfiguration == null) {
+            theConfiguration = new RestoreConfiguration();
+            theConfiguration.ToolExchangeState = GALDELIO.Machines.Pritalio.ToolExchangeState.InMagazineWithClampClosed;
+          }
           theConfiguration.ActiveToolAdjustedHeightSpecified=false;
           theConfiguration.TypeOfRestoring = RestoreConfiguration.RestoredFrom.Unknown;
         }
