@@ -134,11 +134,12 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries
                 !m_Pritalio.Movement.IsValidPositionForDispenser(newPosition_mm.X, newPosition_mm.Y))
             {
                 // now move to a valid position
+                Result clampResult;
                 if (newPosition_mm.X < m_Pritalio.PritalioSettings.WorkingArea_mm.XMin || 
                     newPosition_mm.Y < m_Pritalio.PritalioSettings.WorkingArea_mm.YMin)
                 {
                     // min(XMax;max(x,XMin))
-                    m_Pritalio.Movement.MoveAbs(
+                    clampResult = m_Pritalio.Movement.MoveAbs(
                         Math.Min(m_Pritalio.PritalioSettings.WorkingArea_mm.XMax, 
                         Math.Max(m_Pritalio.PritalioSettings.WorkingArea_mm.XMin, newPosition_mm.X)),
                         Math.Min(m_Pritalio.PritalioSettings.WorkingArea_mm.YMax, 
@@ -147,11 +148,16 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries
                 else
                 {
                     // max(XMin;min(x,XMax))
-                    m_Pritalio.Movement.MoveAbs(
+                    clampResult = m_Pritalio.Movement.MoveAbs(
                         Math.Max(m_Pritalio.PritalioSettings.WorkingArea_mm.XMin, 
                         Math.Min(m_Pritalio.PritalioSettings.WorkingArea_mm.XMax, newPosition_mm.X)),
                         Math.Max(m_Pritalio.PritalioSettings.WorkingArea_mm.YMin,
                         Math.Min(m_Pritalio.PritalioSettings.WorkingArea_mm.YMax, newPosition_mm.Y)));
+                }
+
+                if (clampResult != Result.SUCCESS)
+                {
+                    return clampResult;
                 }
 
                 // Clearing the flag stops the later offset move: the clamped MoveAbs above has
@@ -478,6 +484,11 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries
             // theWorkingArea_mm is changed in place below, so the result is the intersection of
             // the field-of-view area and the soft frame in camera coordinates. Example:
             // field-of-view X 10..200 and soft frame X 0..180 give X 10..180.
+            if (m_Pritalio.ToolController == null)
+            {
+                theWorkingArea_mm = null;
+                return Result.OFFSET_INVALID;
+            }
             Result result = m_Pritalio.ToolController.ToolExchange.GetCameraWorkingArea(out theWorkingArea_mm);
 
             if (result == Result.SUCCESS && theWorkingArea_mm != null && m_Pritalio.PritalioSettings.SoftFrame_mm != null)
@@ -581,7 +592,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries
             }
 
             // drive
-            Result moveResult = m_Pritalio.Movement.MoveAbs(
+            Result moveResult = this.MoveAbs(
                 Math.Max(head_Area.XMin, 0),
                 Math.Max(head_Area.YMin, 0));
             return moveResult;

@@ -93,6 +93,12 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
         /// <returns>The result of the action.</returns>
         protected override GALDELIO.Core.Client.IContracts.Enumerations.Result getCameraWorkingArea(out Rect2D theWorkingArea_mm)
         {
+            if (m_Pritalio.ToolController == null)
+            {
+                theWorkingArea_mm = null;
+                return Result.FeatureNA;
+            }
+
             var myResult = ((ToolExchange)m_Pritalio.ToolController.ToolExchange).GetCameraWorkingArea(out theWorkingArea_mm);
             if (myResult != Result.NoError)
                 return Result.FeatureNA;
@@ -171,14 +177,18 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
                     {
                         var myWorkingArea = m_Pritalio.PritalioSettings.WorkingArea_mm;
 
+                        Result myClampResult;
                         if (myLastPos.X < myWorkingArea.XMin || myLastPos.Y < myWorkingArea.YMin)
-                            m_Pritalio.Movement.MoveAbs(
+                            myClampResult = m_Pritalio.Movement.MoveAbs(
                                 Math.Min(myWorkingArea.XMax, Math.Max(myWorkingArea.XMin, myLastPos.X)),
                                 Math.Min(myWorkingArea.YMax, Math.Max(myWorkingArea.YMin, myLastPos.Y)));
                         else
-                            m_Pritalio.Movement.MoveAbs(
+                            myClampResult = m_Pritalio.Movement.MoveAbs(
                                 Math.Max(myWorkingArea.XMin, Math.Min(myWorkingArea.XMax, myLastPos.X)),
                                 Math.Max(myWorkingArea.YMin, Math.Min(myWorkingArea.YMax, myLastPos.Y)));
+
+                        if (myClampResult != Result.NoError)
+                            return myClampResult;
 
                         if (m_Pritalio.MachineType != PritalioTypes.H103)
                             theMoveOffset = false;
@@ -414,7 +424,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
             Point2D myPosition = new Point2D(Math.Max(myBorders.XMin, 0), Math.Max(myBorders.YMin, 0));
             if (m_Pritalio.Movement.GetExpectedPosition() == null || m_Pritalio.Movement.GetExpectedPosition().DistanceTo(myPosition) >= 0.001)
             {
-                myResult = m_Pritalio.Movement.MoveAbs(myPosition);
+                myResult = MoveAbs(myPosition);
             }
 
             return myResult;

@@ -76,6 +76,25 @@ namespace GALDELIO.Tests.Machines
             Assert.Equal(37, head.Y, 3);
         }
 
+        // With the camera active, the origin of the camera's soft frame is a camera position.
+        [Fact]
+        public void MoveToOriginWithTheCameraActiveBringsTheCameraOntoItsSoftFrameOrigin()
+        {
+            var machine = VirtualMachine.Connected();
+            machine.PritalioSettings.Camera.Offset_mm = new Point2D(12, -7);
+            Assert.Equal(Result.Ok, machine.Head.SetActiveHead(HeadTypes.Camera, false));
+
+            GALDELIO.Core.Utility.Maths.Rect3D frame;
+            Assert.Equal(Result.Ok, machine.Head.GetActiveHeadSoftFrame(out frame));
+            Assert.Equal(Result.Ok, machine.Head.MoveToOrigin());
+            Assert.Equal(Result.Ok, machine.SynchronizeMachine());
+
+            Point3D camera;
+            Assert.Equal(Result.Ok, machine.Head.GetHeadPosition(CurrentPosition.Machine, out camera));
+            Assert.Equal(System.Math.Max(frame.XMin, 0), camera.X, 3);
+            Assert.Equal(System.Math.Max(frame.YMin, 0), camera.Y, 3);
+        }
+
         // The calibration (CAA) table the machine settings name sends every nominal point 0.5 mm to the right.
         [Fact]
         public void MovesGoThroughTheCalibrationTableOnceTheSettingsAreApplied()
