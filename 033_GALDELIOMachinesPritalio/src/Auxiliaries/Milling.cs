@@ -349,6 +349,11 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries
                     retValue = m_Pritalio.Camera.AutoFocusAround(theFocusHeight_mm);
                 }
 
+                if (retValue != Result.HM_SUCCESS)
+                {
+                    return retValue;
+                }
+
                 // Search line
                 retValue = m_Pritalio.Camera.MeasureChannelWidth(out theLineWidth_mm);
                 if (retValue == Result.HM_SUCCESS)

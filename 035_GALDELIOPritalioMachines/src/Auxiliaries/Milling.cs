@@ -542,6 +542,10 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
                         //Move the Z-Axis to the known focus distance above the surface
                         double lFocusHeight_mm = m_Pritalio.PritalioSettings.SurfaceHeight_mm - m_Pritalio.PritalioSettings.Camera.CurrentFocusDistanceToSurface_mm;
                         lResult = m_Pritalio.ZAxis.MoveAbsZ(lFocusHeight_mm);
+                        if (lResult != Result.Ok)
+                        {
+                            return lResult;
+                        }
                     }
 
                     if (lResult == (Result)4200)
