@@ -1098,9 +1098,11 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries
 				{
 					// Move z axis up first (note: not needed for z2)
 					lResult = m_Pritalio.ZAxis.MoveAbsZ(0.0);
-					// Here the return value is lResult, which is still OK if only the wait failed.
-					if (lResult != Result.MOTFN_OK || m_Pritalio.MotionIO.WaitExecutionFinished(Int32.MaxValue) < 0)
+					// A failed wait is reported as MOTFN_MOVEEXECCMD.
+					if (lResult != Result.MOTFN_OK)
 						return lResult;
+					if (m_Pritalio.MotionIO.WaitExecutionFinished(Int32.MaxValue) < 0)
+						return Result.MOTFN_MOVEEXECCMD;
 				}
 
                 // A pause position beyond the soft frame maximum is pulled to 1 µm inside it, and
@@ -1709,9 +1711,9 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries
             // Update Life time Data
             if (lEndPoint != null && lEndPoint.AreAllValuesPositive(true) && this.m_Pritalio.PritalioSettings.LifeTimeData != null)
             {
-                // Travel is logged as arc length split evenly between X and Y; with a negative
-                // angle the negative value cast to ulong does not give a sensible count.
-                double lRelDist = theAngle_rad * lEndPoint.DistanceTo(lCorrectedCenter_mm);
+                // Travel is logged as arc length split evenly between X and Y; the angle's
+                // magnitude is used so clockwise arcs count the same.
+                double lRelDist = Math.Abs(theAngle_rad) * lEndPoint.DistanceTo(lCorrectedCenter_mm);
                 this.m_Pritalio.PritalioSettings.LifeTimeData.TotalDistanceX_um += (ulong)(1000 * 0.5 * lRelDist);
                 this.m_Pritalio.PritalioSettings.LifeTimeData.TotalDistanceY_um += (ulong)(1000 * 0.5 * lRelDist);
             }
