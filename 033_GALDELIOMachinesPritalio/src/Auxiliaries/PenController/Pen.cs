@@ -262,9 +262,9 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.PenController
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal Core.Client.IContracts.Enumerations.Result ExecutePenDown(double thePenUpHeight_mm, double thePenDownHeight_mm)
         {
-            // This transaction is created with PenState.PenUp even though it carries a pen-down
-            // move.
-            TransactionData aTransaction = createTransaction(PenState.PenUp);
+            // This transaction is created with PenState.PenDown, matching the pen-down move it
+            // carries.
+            TransactionData aTransaction = createTransaction(PenState.PenDown);
             return ExecutePenDown(thePenUpHeight_mm, thePenDownHeight_mm, aTransaction);
         }
         #endregion
@@ -313,7 +313,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.PenController
             // Dispensing and drilling need working mode 0 and rewrite it only when it differs or
             // could not be read. Milling always writes mode 0x01. Any other tool type leaves the
             // mode unchanged.
-            if (m_Pritalio.Dispenser.IsInDispenseMode)
+            if (m_Pritalio.Dispenser != null && m_Pritalio.Dispenser.IsInDispenseMode)
             {
                 if (aResult < 0 || aCurrentWorkingMode != 0)
                 {
@@ -461,7 +461,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.PenController
 
             if (isCurrentTool && m_Pritalio.ToolController != null && m_Pritalio.ToolController.CurrentAdjustedDepthValue_mm > 0)
                 aReferenceValue -= m_Pritalio.ToolController.CurrentAdjustedDepthValue_mm;
-            else if (m_CurrentToolType.IsLongTool())
+            else if (theType.IsLongTool())
                 aReferenceValue -= 2;
 
             aReferenceValue -= m_Pritalio.PritalioSettings.FreeDriveHeight_mm;

@@ -311,8 +311,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
         /// <returns></returns>
         internal Result ExecutePenDown(double thePenUpHeight_mm, double thePenDownHeight_mm)
         {
-            // The transaction is created for PenState.Up although this call lowers the pen.
-            TransactionData theTransaction = this.createTransaction(PenState.Up);
+            TransactionData theTransaction = this.createTransaction(PenState.Down);
             return ExecutePenDown(thePenUpHeight_mm, thePenDownHeight_mm, theTransaction);
         }
 
@@ -486,7 +485,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
             // In dispense mode or with a drilling tool, NormalMode is written only when the read
             // failed or returned another mode. A milling tool always gets SpecialHead written. Any
             // other tool leaves the mode untouched.
-            if (m_Pritalio.Dispenser.IsInDispenseMode || ToolTypeExtensions.IsDrillingTool(m_CurrentToolType))
+            if ((m_Pritalio.Dispenser != null && m_Pritalio.Dispenser.IsInDispenseMode) || ToolTypeExtensions.IsDrillingTool(m_CurrentToolType))
             {
                 if (result != Result.Ok || workingMode != MotionIOConstants.WorkingMode.NormalMode)
                 {
@@ -670,7 +669,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
             {
                 theHeight_mm -= m_Pritalio.ToolController.CurrentAdjustedDepthValue_mm;
             }
-            else if (ToolTypeExtensions.IsLongTool(m_CurrentToolType))
+            else if (ToolTypeExtensions.IsLongTool(theType))
             {
                 theHeight_mm -= 2.0;
             }
