@@ -144,10 +144,11 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.PenController
                     m_Pritalio.MotionIO.GetSimulatePenWithAxis(ref nMode, ref dHub, ref theSpeed);
                 }
 
-                // The stroke is sent in µm, e.g. 1.5 mm becomes 1500. An error is returned only
-                // when both the set call and the zero-timeout wait report failure.
-                if (m_Pritalio.MotionIO.SetSimulatePenWithAxis((Int16)2, (Double)(theHub * 1000), theSpeed) < 0 && m_Pritalio.MotionIO.WaitExecutionFinished(0) < 0)
+                // The stroke is sent in µm, e.g. 1.5 mm becomes 1500. An error is returned
+                // whenever the set call reports failure.
+                if (m_Pritalio.MotionIO.SetSimulatePenWithAxis((Int16)2, (Double)(theHub * 1000), theSpeed) < 0)
                 {
+                    m_Pritalio.MotionIO.WaitExecutionFinished(0);
                     return Result.MotionIO_Error;
                 }
 

@@ -243,14 +243,10 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
 
 			if (res != Result.SUCCESS)
 			{
-				// If the set fails, wait for queued execution to finish. Only a failure of that
-				// wait is reported as an error; the failed set itself is not retried.
-				res = ((GALDELIOMotionIO)m_Pritalio.MotionIO).WaitExecutionFinished(0);
-
-				if (res != Result.SUCCESS)
-				{
-					return Result.MOTIONIO_ERROR;
-				}
+				// If the set fails, wait for queued execution to finish and report the error; the
+				// failed set itself is not retried.
+				((GALDELIOMotionIO)m_Pritalio.MotionIO).WaitExecutionFinished(0);
+				return Result.MOTIONIO_ERROR;
 			}
 
 			GetPenParams(ref existingHub, ref existingVelocity);
