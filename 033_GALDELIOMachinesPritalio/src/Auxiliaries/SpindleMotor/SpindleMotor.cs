@@ -253,13 +253,19 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.SpindleMotor
                     m_Pritalio.ProcessingMode = ProcessingMode.ASYNCHRONOUS;
                     // isWarmUpState true keeps setRotation from starting WarmUp again.
                     var aRotationResult = setRotation((long)(anInterval.Value * m_Pritalio.PritalioSettings.MaxRotation_rpm), false, true);
+                    if (aRotationResult != Result.OK) {
+                        m_Pritalio.ProcessingMode = aProcessingMode;
+                        return aRotationResult;
+                    }
                     var aStartTime = DateTime.Now;
 
                     while (m_CurrentMotorRotation <= 0) {
                         Application.DoEvents();
                         System.Threading.Thread.Sleep(10);
-                        if ((DateTime.Now - aStartTime).TotalSeconds > 30)
+                        if ((DateTime.Now - aStartTime).TotalSeconds > 30) {
+                            m_Pritalio.ProcessingMode = aProcessingMode;
                             return Result.ERROR_TIMEOUT;
+                        }
                     }
                     // Resets the start time when no interval has been skipped, so waiting for
                     // spin-up is not counted. After a skip, the clock keeps running from the call.
@@ -427,8 +433,8 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.SpindleMotor
             if (isForceAsynchronous) m_Pritalio.ProcessingMode = ProcessingMode.ASYNCHRONOUS;
 
             var aResult = SetRotation(0);
-            if (isSwitchOffVacuum) {
-                // Assumes a vacuum cleaner is present whenever isSwitchOffVacuum is true.
+            if (isSwitchOffVacuum && m_Pritalio.VacuumCleaner != null) {
+                // Skipped on machines without a vacuum cleaner.
                 var aVacuumResult = m_Pritalio.VacuumCleaner.SetVacuumStatus(State.ExhaustState.OFF);
             }
 

@@ -215,7 +215,10 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor
 			}
 
 			// switch off vacuum to warm up process
-			m_Pritalio.VacuumCleaner.ForceSwitchOff();
+			if (m_Pritalio.VacuumCleaner != null)
+			{
+				m_Pritalio.VacuumCleaner.ForceSwitchOff();
+			}
 			// The remaining time is set to a nonzero value before the state becomes Running;
 			// executeWarmUp recomputes both totals.
 			m_WarmupTimeLeft_s = 3600;
@@ -437,6 +440,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor
 					// gives 20000 rpm. isWarmUpState is true here so setRotation does not start
 					// WarmUp again recursively.
 					Result errorcode = setRotation((long)(aRampStep.Value * m_Pritalio.PritalioSettings.MaxRotation_rpm), false, true, false);
+					if (errorcode != Result.SUCCESS)
+					{
+						m_Pritalio.ProcessingMode = saveModeMode;
+						return errorcode;
+					}
 					DateTime aStartTime = DateTime.Now;
 					// The spindle must report a positive rotation before a step's time starts
 					// counting; 30 s without rotation ends the warm-up with a spin-on timeout.
@@ -446,6 +454,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor
 						Thread.Sleep(10);
 						if ((DateTime.Now - aStartTime).TotalSeconds > 30)
 						{
+							m_Pritalio.ProcessingMode = saveModeMode;
 							return Result.ERROR_SPINDLE_SPINON_TIMEOUT;
 						}
 					}
@@ -462,10 +471,6 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor
 					aStartTime -= aSpan;
 					m_Pritalio.ProcessingMode = saveModeMode;
 
-					if (errorcode != Result.SUCCESS)
-					{
-						return errorcode;
-					}
 					while ((DateTime.Now - aStartTime).TotalSeconds < aRampStep.Key)
 					{
 						res = this.checkWarmUpState();
@@ -749,7 +754,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor
 
 			Result result = SetRotation(0);
 
-			if (isSwitchOffVacuum)
+			if (isSwitchOffVacuum && m_Pritalio.VacuumCleaner != null)
 			{
 				m_Pritalio.VacuumCleaner.SetVacuumStatus(ExhaustState.Open);
 			}
