@@ -85,9 +85,9 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.SpindleMotor
 
             #region Update Rotation state
 
-            // The state records the requested value, not the clamped one actually sent.
-            m_CurrentMotorRotation = theRotation;
-            m_ExpectedMotorRotation = theRotation;
+            // The state records the clamped value actually sent.
+            m_CurrentMotorRotation = desiredRotation;
+            m_ExpectedMotorRotation = desiredRotation;
             m_Pritalio.EventsAndMessages.fireRotationChanged(this);
             #endregion Update Rotation state
 

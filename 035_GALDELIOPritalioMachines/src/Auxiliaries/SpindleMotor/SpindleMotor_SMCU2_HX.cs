@@ -90,10 +90,9 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor
 				return theResultStatus;
 			}
 
-			// Stores the requested value, not the clamped r, so a later call compares against the
-			// unclamped figure.
-			m_CurrentMotorRotation = theRotation;
-			m_ExpectedMotorRotation = theRotation;
+			// Stores the clamped r actually sent, so a later call compares against it.
+			m_CurrentMotorRotation = r;
+			m_ExpectedMotorRotation = r;
 			m_Pritalio.EventsAndMessages.fireRotationChanged(this);
 			return Result.Success;
 		}
