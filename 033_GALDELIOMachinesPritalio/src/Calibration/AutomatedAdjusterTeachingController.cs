@@ -490,7 +490,10 @@ namespace GALDELIO.Machines.Pritalio.Calibration
                 {
                     // Starts 10 mm beyond the distance of the upper position, where the line is
                     // expected to be wider.
-                    searchForLowerPos(theHolder, theToolAngle, mParameters.DistanceAtUpperTeachedPosition_mm + 10);
+                    if (searchForLowerPos(theHolder, theToolAngle, mParameters.DistanceAtUpperTeachedPosition_mm + 10) == false)
+                    {
+                        return;
+                    }
                 }
 
                 if (wasUpperPosFound == true)
@@ -530,6 +533,7 @@ namespace GALDELIO.Machines.Pritalio.Calibration
 							    break;
 						    }
 
+						    case ToolShapeType.Tool180Deg:
 						    case ToolShapeType.CylindricalTool:
 						    {
                                 theComponent.DepthLowerPoint_mm = mParameters.WidthAtLowerPosition_mm;

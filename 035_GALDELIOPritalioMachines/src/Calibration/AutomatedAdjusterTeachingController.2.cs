@@ -130,7 +130,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         if (!hasUpperPos) {
           // The lower search only runs when the upper search reports no upper position, and it
           // starts 10 mm beyond the upper taught distance.
-          searchForLowerPos(theHolder, theToolAngle, m_Parameters.DistanceAtUpperTeachedPosition_mm + 10);
+          if (!searchForLowerPos(theHolder, theToolAngle, m_Parameters.DistanceAtUpperTeachedPosition_mm + 10)) { m_IsCurrentlyRunning = false; return; }
         }
         if (hasUpperFound) //keep the calibration values
         {
