@@ -114,7 +114,7 @@ namespace GALDELIO.Machines.Pritalio.Calibration
         public DummyTools.DummyToolTypes EndMillUsedForTeaching
         {
             get { return m_EndMillUsedForTeaching; }
-            set { m_EndMillUsedForTeaching = value; }
+            set { m_EndMillUsedForTeaching = value; m_EndMillTool = null; }
         }
         
         [Category("(00) End Mill New!")]
@@ -123,8 +123,8 @@ namespace GALDELIO.Machines.Pritalio.Calibration
         [DisplayName("Diameter(mm) Used For Teaching")]
         public double EndMillTool_Diameter_mm
         {
-            // The tool is built on first access only and cached; if EndMillUsedForTeaching changes
-            // later, the diameter of the earlier tool is still returned.
+            // The tool is built on first access and cached until EndMillUsedForTeaching is set
+            // again.
             get
             {
                 if (m_EndMillTool == null)

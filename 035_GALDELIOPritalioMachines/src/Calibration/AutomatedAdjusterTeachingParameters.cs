@@ -58,7 +58,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         [DisplayName("End Mill Used For Teaching")]
         public DummyTools.DummyToolTypes EndMillUsedForTeaching
         {
-            get { return m_EndMillUsedForTeaching; } set { m_EndMillUsedForTeaching = value; }
+            get { return m_EndMillUsedForTeaching; } set { m_EndMillUsedForTeaching = value; m_EndMillTool = null; }
         }
 
         /// <summary>
@@ -73,8 +73,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         {
             get
             {
-                // Created lazily on first read and then cached, so later changes to
-                // EndMillUsedForTeaching do not change the diameter shown here.
+                // Created lazily on first read and cached until EndMillUsedForTeaching is set
+                // again.
                 if (m_EndMillTool == null)
                     m_EndMillTool = new DummyTools(EndMillUsedForTeaching, null);
                 
