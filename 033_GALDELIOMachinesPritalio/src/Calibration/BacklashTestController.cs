@@ -116,6 +116,11 @@ namespace GALDELIO.Machines.Pritalio.Calibration
 				{
 					m_Configuration.BacklashX_mm = m_PreviousBacklash.X;
 					m_Configuration.BacklashY_mm = m_PreviousBacklash.Y;
+					if (m_Configuration.BacklashX_mm != m_Pritalio.PritalioSettings.BacklashX_mm
+						|| m_Configuration.BacklashY_mm != m_Pritalio.PritalioSettings.BacklashY_mm)
+					{
+						forwardBacklashValues();
+					}
 				}
 			}
 			else
@@ -211,6 +216,7 @@ namespace GALDELIO.Machines.Pritalio.Calibration
 				// block switches the spindle off and moves to pause. It is cleared when there is
 				// nothing to park, or when the camera is left over the pattern.
 				Boolean vMoveToPauseAfterRun = true;
+				Boolean vSpindleStarted = false;
 				try
 				{
 					m_IsScenarioRunning = true;
@@ -240,6 +246,7 @@ namespace GALDELIO.Machines.Pritalio.Calibration
 						return vResult;
 					}
 
+					vSpindleStarted = true;
 					// MillingMotor mit richtiger Drehzahl anschmeißen (10.000 für MCC2-Motor)
 					if (m_Pritalio.SpindleMotor.ExpectedMotorRotation < 10000.0)
 					{
@@ -329,6 +336,10 @@ namespace GALDELIO.Machines.Pritalio.Calibration
 					{
 						m_Pritalio.SpindleMotor.SwitchOff(true, true);
 						m_Pritalio.Movement.MoveToPause();
+					}
+					else if (vSpindleStarted)
+					{
+						m_Pritalio.SpindleMotor.SwitchOff(true, true);
 					}
 
 					m_IsScenarioRunning = false;

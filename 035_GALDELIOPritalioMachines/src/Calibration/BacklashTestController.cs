@@ -139,6 +139,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 m_Configuration.BacklashX_mm = m_PreviousBacklash.X;
                 m_Configuration.BacklashY_mm = m_PreviousBacklash.Y;
+                // A run has already forwarded and saved the tested values; they are put back.
+                if (m_Configuration.BacklashX_mm != m_Pritalio.PritalioSettings.BacklashX_mm ||
+                    m_Configuration.BacklashY_mm != m_Pritalio.PritalioSettings.BacklashY_mm)
+                {
+                    forwardBacklashValues();
+                }
             }
 
             // If the configuration still differs from the machine settings here, the values were
@@ -477,8 +483,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         -2 * Math.PI);
                     if (result != Result.Ok)
                     {
-                        // After a circle failure the finally block neither switches off the
-                        // spindle nor moves to pause. That handling is left to the returned error.
+                        // After a circle failure the spindle is switched off here; the finally
+                        // block does not move to pause.
+                        m_Pritalio.SpindleMotor.SwitchOff(false, false);
                         theMoveToPauseAfterRun = false;
                         return result;
                     }
@@ -547,6 +554,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     -2 * Math.PI);
                 if (result != Result.Ok)
                 {
+                    m_Pritalio.SpindleMotor.SwitchOff(false, false);
                     theMoveToPauseAfterRun = false;
                     return result;
                 }
