@@ -480,6 +480,7 @@ namespace GALDELIO.Machines.Pritalio.Calibration
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public GALDELIO.Core.Client.IContracts.Enumerations.Result ExecuteCalibrationAdjustment(System.Windows.Forms.Form theParent)
         {
+            m_IsFinished = false;
             if ((m_CalibrationAdjustmentForm == null) || (m_CalibrationAdjustmentForm.IsDisposed))
             {
                 GALDELIO.Core.Utility.UI.ThreadSafeAccess.InvokeIfRequired(m_Pritalio.InvokableForm, () =>

@@ -373,6 +373,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
 		public GALDELIO.Core.Client.IContracts.Enumerations.Result ExecuteCalibrationAdjustment(Form theParent)
 		{
+			m_IsFinished = false;
 			if (m_CalibrationAdjustmentForm == null || m_CalibrationAdjustmentForm.IsDisposed)
 			{
 				m_Pritalio.InvokableForm.InvokeIfRequired(delegate()
