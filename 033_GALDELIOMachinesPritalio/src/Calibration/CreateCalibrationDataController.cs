@@ -211,9 +211,9 @@ namespace GALDELIO.Machines.Pritalio.Calibration
             if (MirroringAxisType.YAxis == m_Pritalio.MirroringAxis)
             {
               // Origin is the middle column of the grid on the lower edge. Example: 9 points in X
-              // gives 9 / 2.0 = 4.5, which Convert.ToInt32 rounds to even, 4; 11 points give 5.5,
-              // rounded to 6.
-              int pointIndex = Convert.ToInt32(m_Scenario.GridConfiguration.NumberOfPointsX /2.0 );
+              // gives 9 / 2.0 = 4.5, which is rounded down to 4; 11 points give 5.5,
+              // rounded down to 5.
+              int pointIndex = Convert.ToInt32(Math.Floor(m_Scenario.GridConfiguration.NumberOfPointsX /2.0 ));
               m_Configuration.MeasurementOrigin 
                 = new Point2D(
                     m_Scenario.GridConfiguration.LowerLeftPoint.X + m_Scenario.GridConfiguration.DistanceBetweenPointsX_mm * pointIndex,
@@ -222,7 +222,7 @@ namespace GALDELIO.Machines.Pritalio.Calibration
             else
             {
               // Same as above along Y, for machines not mirrored about the Y axis.
-              int pointIndex = Convert.ToInt32(m_Scenario.GridConfiguration.NumberOfPointsY / 2.0);
+              int pointIndex = Convert.ToInt32(Math.Floor(m_Scenario.GridConfiguration.NumberOfPointsY / 2.0));
               m_Configuration.MeasurementOrigin
                   = new Point2D(
                       m_Scenario.GridConfiguration.LowerLeftPoint.X, 
@@ -498,7 +498,13 @@ namespace GALDELIO.Machines.Pritalio.Calibration
       try
       {
         m_CAAManager.Data.Clear();
-        m_CAAManager.LoadDataFromFile(m_Configuration.OutputFileName, true);
+        string outputWithPath = m_Configuration.OutputFileName;
+        m_Pritalio.AddPathInformation(ref outputWithPath);
+        if (GALDELIO.Core.Client.IContracts.Enumerations.Result.Success != m_CAAManager.LoadDataFromFile(outputWithPath, true))
+        {
+          UIHelper.ShowServiceInfo(m_Pritalio.ApplicationMainForm, "Error Loading Data!");
+          return;
+        }
         m_CAAManager.ShowDialog();
       }
       catch (Exception exc)
