@@ -1923,7 +1923,7 @@ namespace GALDELIO.Machines.Pritalio.Calibration
             }
             m_CircleTestController.IsScenarioReadOnly = true;
             m_CircleTestController.IsCreateCalibrationReadOnly = true;
-            m_PointMeasurementController.StepOfController_set(theStep);
+            m_CircleTestController.StepOfController_set(theStep);
             m_CircleTestController.SetActiveTab(3);
             theStepController = m_CircleTestController;
         } // EO createCircleTestController

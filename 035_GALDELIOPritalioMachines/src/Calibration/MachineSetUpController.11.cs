@@ -107,8 +107,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         {
             if ((theStep == SetUpSteps.ExecuteCircleTestDrilling) || (theStep == SetUpSteps.ExecuteCircleTestMilling))
             {
-                // The circle test also prepares the point measurement controller for the step, so
-                // that controller must exist first.
+                // The point measurement controller is made to exist as well.
                 createPointMeasurementControllerIfNull();
 
                 // The circle test controller is created once and reused; its mode is reset below
@@ -128,7 +127,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
                 m_CircleTestController.IsScenarioReadOnly = true;
                 m_CircleTestController.IsCreateCalibrationReadOnly = true;
-                m_PointMeasurementController.StepOfController_set(theStep);
+                m_CircleTestController.StepOfController_set(theStep);
                 // The circle test opens on its third tab.
                 m_CircleTestController.SetActiveTab(3);
 
