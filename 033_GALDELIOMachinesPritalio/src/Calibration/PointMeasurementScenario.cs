@@ -618,10 +618,10 @@ namespace GALDELIO.Machines.Pritalio.Calibration
       clone.m_MaximumNumberOfTries = m_MaximumNumberOfTries;
       clone.m_MinDiameterTolerance_mm = m_MinDiameterTolerance_mm;
       clone.m_MirrorCircleCoordinatesOnHomeAxis = m_MirrorCircleCoordinatesOnHomeAxis;
-      // These Point2D and Rect2D values are assigned directly, not through a DeepCopy as the grid
-      // and points are.
-      clone.m_MirroringAxis1stPoint = m_MirroringAxis1stPoint;
-      clone.m_MirroringAxis2ndPoint = m_MirroringAxis2ndPoint;
+      // The Point2D values are copied into new instances; the Rect2D value is assigned directly,
+      // not through a DeepCopy as the grid and points are.
+      clone.m_MirroringAxis1stPoint = copyPoint( m_MirroringAxis1stPoint );
+      clone.m_MirroringAxis2ndPoint = copyPoint( m_MirroringAxis2ndPoint );
       clone.m_Mode = m_Mode;
       clone.m_ModeOfMovement = m_ModeOfMovement;
       clone.m_ModeOfReferencing = m_ModeOfReferencing;
@@ -641,10 +641,18 @@ namespace GALDELIO.Machines.Pritalio.Calibration
       clone.m_NumberOfDrillPointsAroundCenter = m_NumberOfDrillPointsAroundCenter;
       clone.m_CircleDiameterOfDrillPointsAroundCenter = m_CircleDiameterOfDrillPointsAroundCenter;
       clone.m_ROIForMeasuring = m_ROIForMeasuring;
-      clone.m_ToleranceToPreviousMeasuredValue_mm = m_ToleranceToPreviousMeasuredValue_mm;
+      clone.m_ToleranceToPreviousMeasuredValue_mm = copyPoint( m_ToleranceToPreviousMeasuredValue_mm );
       clone.m_IgnoreNotFound = m_IgnoreNotFound;
 
       return clone;
+    }
+
+    /// <summary>
+    /// Copies a point into a new instance; null stays null.
+    /// </summary>
+    private static Point2D copyPoint( Point2D thePoint )
+    {
+      return thePoint == null ? null : new Point2D( thePoint.X, thePoint.Y );
     }
 
     /// <summary>

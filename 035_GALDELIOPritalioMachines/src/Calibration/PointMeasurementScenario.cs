@@ -557,11 +557,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             res.m_DiameterInnerCircle_mm = m_DiameterInnerCircle_mm;
             res.m_DiameterOuterCircle_mm = m_DiameterOuterCircle_mm;
             res.m_MinNumberOfMeasurements = m_MinNumberOfMeasurements;
-            // Unlike the point structs below, the grid is duplicated so that edits to the copy's
-            // grid do not reach this scenario. A null grid makes this line throw.
+            // The grid and the points are duplicated so that edits to the copy's values do not
+            // reach this scenario. A null grid makes this line throw.
             res.m_GridConfiguration = m_GridConfiguration.DeepCopy();
-            res.m_MirroringAxis1stPoint = m_MirroringAxis1stPoint;
-            res.m_MirroringAxis2ndPoint = m_MirroringAxis2ndPoint;
+            res.m_MirroringAxis1stPoint = m_MirroringAxis1stPoint == null ? null : new Point2D(m_MirroringAxis1stPoint);
+            res.m_MirroringAxis2ndPoint = m_MirroringAxis2ndPoint == null ? null : new Point2D(m_MirroringAxis2ndPoint);
             res.m_CircleDiameter_mm = m_CircleDiameter_mm;
             res.m_MirrorCircleCoordinatesOnHomeAxis = m_MirrorCircleCoordinatesOnHomeAxis;
             res.m_NumberOfDrillPointsAroundCenter = m_NumberOfDrillPointsAroundCenter;
@@ -571,7 +571,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             res.m_ToolHolder_SpiralDrill1_0 = m_ToolHolder_SpiralDrill1_0;
             res.m_ROIForMeasuring = m_ROIForMeasuring;
             res.m_WaitBeforeMeasuring_s = m_WaitBeforeMeasuring_s;
-            res.m_ToleranceToPreviousMeasuredValue_mm = m_ToleranceToPreviousMeasuredValue_mm;
+            res.m_ToleranceToPreviousMeasuredValue_mm = m_ToleranceToPreviousMeasuredValue_mm == null ? null : new Point2D(m_ToleranceToPreviousMeasuredValue_mm);
             res.m_IgnoreNotFound=m_IgnoreNotFound;
             res.m_FiducialSearchConfig = m_FiducialSearchConfig;
 
