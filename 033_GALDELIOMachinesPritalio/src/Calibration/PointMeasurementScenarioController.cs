@@ -676,8 +676,8 @@ namespace GALDELIO.Machines.Pritalio.Calibration
 
           m_Form.SetStateText("Execution started.");
 
-          // Set before preparation so closing the dialog is blocked from now on. The early return
-          // below leaves the flag set.
+          // Set before preparation so closing the dialog is blocked from now on. The finally block
+          // clears the flag again on every exit.
           m_IsScenarioRunning = true;
           Result theResult1 = doOperationsPreScenarioRun();
           if (theResult1 != Result.OK)
@@ -827,6 +827,8 @@ namespace GALDELIO.Machines.Pritalio.Calibration
         }
         finally
         {
+          m_IsScenarioRunning = false;
+          updateButtonAvailability();
           if (m_Configuration.Mode == ScenarioMode.GLASMASTER ||
                m_Configuration.Mode == ScenarioMode.SpindleX ||
                m_Configuration.Mode == ScenarioMode.SpindleY)
@@ -1832,11 +1834,11 @@ namespace GALDELIO.Machines.Pritalio.Calibration
       {
         Point2D aPerpendicularPoint = new Point2D();
 
-        if (m != 0.0)
+        if (m != 0.0 || Math.Abs(firstPoint.X - secondPoint.X) <= 0.001)
         {
           //Clearance from horizontal to vertical axis
 
-          if (Math.Abs(firstPoint.X - secondPoint.X) < 0.001) //Vertical Line
+          if (Math.Abs(firstPoint.X - secondPoint.X) <= 0.001) //Vertical Line
           {
             aPerpendicularPoint.X = firstPoint.X;
             aPerpendicularPoint.Y = theNewCentre.Y;
@@ -2265,7 +2267,12 @@ namespace GALDELIO.Machines.Pritalio.Calibration
         {
           // The retry measures again, but the out-of-range flag is not recomputed, so with an
           // out-of-range value the dialog keeps returning until Abort or Ignore.
-          aIsFiducialFound = MoveFiducialToCenterAndMeasure(aPoint, ref aMeasuredPoint_mm, 1, ref doContinue, out isMaxIterationReached, out isPerfectlyCentered, thePreviousResults);
+          Point2D aRetryPoint = new Point2D(aMeasuredPoint_mm);
+          aIsFiducialFound = MoveFiducialToCenterAndMeasure(aPoint, ref aRetryPoint, 1, ref doContinue, out isMaxIterationReached, out isPerfectlyCentered, thePreviousResults);
+          if (aIsFiducialFound)
+          {
+            Point2D.DeepCopyValues(aRetryPoint, aMeasuredPoint_mm);
+          }
         }
         else//ignore
         {
