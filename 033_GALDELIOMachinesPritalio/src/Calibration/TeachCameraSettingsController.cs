@@ -296,9 +296,10 @@ namespace GALDELIO.Machines.Pritalio.Calibration
                 }
                 // The first move overshoots by 1 mm in X and Y before the move to the target, so
                 // that the final approach always comes from the same direction. Both moves use the
-                // current position read at the time of each call.
-                this.m_Pritalio.Movement.MoveAbs(m_Pritalio.Movement.CurrentPosition_mm.X + theFiducialResult.PosX + 1.0, m_Pritalio.Movement.CurrentPosition_mm.Y + theFiducialResult.PosY + 1.0);
-                this.m_Pritalio.Movement.MoveAbs(m_Pritalio.Movement.CurrentPosition_mm.X + theFiducialResult.PosX, m_Pritalio.Movement.CurrentPosition_mm.Y + theFiducialResult.PosY);
+                // current position read once before the first move.
+                Point2D theStartPosition_mm = new Point2D(m_Pritalio.Movement.CurrentPosition_mm.X, m_Pritalio.Movement.CurrentPosition_mm.Y);
+                this.m_Pritalio.Movement.MoveAbs(theStartPosition_mm.X + theFiducialResult.PosX + 1.0, theStartPosition_mm.Y + theFiducialResult.PosY + 1.0);
+                this.m_Pritalio.Movement.MoveAbs(theStartPosition_mm.X + theFiducialResult.PosX, theStartPosition_mm.Y + theFiducialResult.PosY);
                 if (!m_IsCurrentlyMeasuringOffset)
                 {
                     return Result.OPERATION_CANCELED;
@@ -527,6 +528,8 @@ namespace GALDELIO.Machines.Pritalio.Calibration
             }
             if (theResult != Result.NO_ERROR)
             {
+                this.m_Pritalio.ZAxis.MoveAbsZ(0.0);
+                this.m_Pritalio.SpindleMotor.SwitchOff(true, true);
                 return theResult;
             }
             m_Pritalio.SynchronizeMachine();

@@ -140,6 +140,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             }
             if (r != Result.Success)
             {
+                m_Pritalio.ZAxis.MoveAbsZ(0d);
+                m_Pritalio.SpindleMotor.SwitchOff(true, true);
                 return r;
             }
 
