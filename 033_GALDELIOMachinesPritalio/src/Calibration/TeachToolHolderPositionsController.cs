@@ -166,6 +166,12 @@ namespace GALDELIO.Machines.Pritalio.Calibration
                     ToolHolderMagazineSpot spot = m_Pritalio.ToolController.ToolHolderMagazine[i];
                     m_Parameters.Positions.Add(new Point2D(spot.Position.X, spot.Position.Y));
                 }
+                // Holders without an existing spot get an untaught entry, which is moved to the
+                // default position on the magazine row.
+                while (m_Parameters.Positions.Count < m_Parameters.NumberOfToolHolderPositions)
+                {
+                    m_Parameters.Positions.Add(new Point2D());
+                }
 
                 Point2D offset = new Point2D();
                 bool recovered;
@@ -309,6 +315,8 @@ namespace GALDELIO.Machines.Pritalio.Calibration
                 
                 m_IsCurrentlyRunning = true;
                 m_IsAborted = false;
+                try
+                {
 
                 switch (m_Parameters.NextStep)
                 {
@@ -427,7 +435,14 @@ namespace GALDELIO.Machines.Pritalio.Calibration
                 }
 
                 updateView();
-
+                }
+                catch (Exception ex)
+                {
+                    m_Pritalio.EventsAndMessages.ShowError(m_Dialog.UnderlyingControl, ex.Message);
+                    retValue = Result.E_FAIL;
+                }
+                finally
+                {
                 // The running flag is cleared only after the view update so Close and manual
                 // actions stay blocked until the step has finished.
                 m_IsCurrentlyRunning = false;
@@ -435,6 +450,7 @@ namespace GALDELIO.Machines.Pritalio.Calibration
                 if (fastStopNeedsToBeReset)
                 {
                     m_Pritalio.Cover.SwitchFastStop(false);
+                }
                 }
             }
             return retValue;
@@ -1364,7 +1380,8 @@ namespace GALDELIO.Machines.Pritalio.Calibration
             {
                 // When the magazine is missing the error is shown and the step ends at once
                 // without a dialog.
-                m_Pritalio.EventsAndMessages.ShowError(m_Dialog.UnderlyingControl,
+                if (m_Pritalio != null)
+                m_Pritalio.EventsAndMessages.ShowError(theParentForm,
                                                                TranslationController.tr("MSG_ERROR_MAGAZINE", this));
                 fireStepDone();
                 return;

@@ -219,6 +219,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 					aSpot = Pritalio.ToolController.ToolHolderMagazine[i];
 					m_Parameters.Positions.Add(new Point2D(aSpot.Position.X, aSpot.Position.Y));
 				}
+				// Holders without an existing spot get an untaught entry, which is moved to the
+				// default position on the magazine row.
+				while (m_Parameters.Positions.Count < m_Parameters.NumberOfToolHolderPositions)
+				{
+					m_Parameters.Positions.Add(new Point2D());
+				}
 				// Check whether an offset is available for the tool holders...
 				Point2D theToolHolderOffsetForAutomaticPositioning = new Point2D();
 				bool theToolHolderPosIsValid;
@@ -384,6 +390,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
 			m_IsCurrentlyRunning = true;
 			m_IsAborted = false;
+			try
+			{
 			switch (m_Parameters.NextStep)
 			{
 				case TeachToolHolderPositionsParameter.TeachSteps.Start:
@@ -501,14 +509,23 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 					break;
 			}
 
+			updateView();
+			}
+			catch (Exception ex)
+			{
+				Pritalio.EventsAndMessages.ShowError(m_Dialog.UnderlyingControl, ex.Message);
+				aResult = Result.INVALID;
+			}
+			finally
+			{
 			// The running flag is cleared after the view update. An abort during the step is also
 			// cleared here, so the next start begins clean.
-			updateView();
 			m_IsCurrentlyRunning = false;
 			m_IsAborted = false;
 			if (aFastStopSwitchedOn)
 			{
 				Pritalio.Cover.SwitchFastStop(false);
+			}
 			}
 			return aResult;
 		}
@@ -1649,11 +1666,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void startStep(Form theParentForm)
 		{
-			// The error below uses Pritalio and m_Dialog, so it only works when Pritalio is not null and the
-			// dialog was already created.
+			// The error is shown over the parent form, as the dialog may not exist yet.
 			if (Pritalio == null || Pritalio.ToolController == null || Pritalio.ToolController.ToolHolderMagazine == null)
 			{
-				Pritalio.EventsAndMessages.ShowError(m_Dialog.UnderlyingControl,
+				if (Pritalio != null)
+				Pritalio.EventsAndMessages.ShowError(theParentForm,
 					TranslationWrapper.tr("IDS_DK_IS_NULL", "IDS_DK_IS_NULL"));
 				fireStepDone();
 				return;
