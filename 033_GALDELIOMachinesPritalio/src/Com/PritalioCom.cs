@@ -1981,14 +1981,14 @@ namespace GALDELIO.Machines.Pritalio.Com
         {
             if (this.m_Pritalio != null && this.m_Pritalio.PritalioSettings != null)
             {
-                // The value is written to settings first. If the stored value then matches the
-                // request within 0.001 mm/s, SUCCESS is returned without calling the
-                // synchronisation. setTrajectoryVelocityPenDown only runs when the setter stored
-                // something different.
+                // The value is written to settings first. If the stored value then differs from
+                // the request by more than 0.001 mm/s, E_CONNECTION is returned without calling
+                // the synchronisation. setTrajectoryVelocityPenDown only runs when the setter
+                // stored the requested value.
                 this.m_Pritalio.PritalioSettings.TrajectoryVelocity_PenDown_mm_s = theVelocity_mm_s;
-                if (Math.Abs(this.m_Pritalio.PritalioSettings.TrajectoryVelocity_PenDown_mm_s - theVelocity_mm_s) < 0.001)
+                if (Math.Abs(this.m_Pritalio.PritalioSettings.TrajectoryVelocity_PenDown_mm_s - theVelocity_mm_s) > 0.001)
                 {
-                    return Result.SUCCESS;
+                    return Result.E_CONNECTION;
                 }
                 return SettingSynchronization.setTrajectoryVelocityPenDown(this.m_Pritalio, this.m_Pritalio.PritalioSettings);
             }
