@@ -81,7 +81,7 @@ namespace GALDELIO.Machines.Pritalio.Com
 		{
 			if ( m_ToolController != null && m_ToolController.ToolHolderMagazine != null && m_ToolController.ToolHolderMagazine.IsMagazineDefined )
 			{
-				 if ( m_ToolController.ToolHolderMagazine.Count < thePosition )
+				 if ( m_ToolController.ToolHolderMagazine.Count <= thePosition )
 				{
 					return Result.ArgumentOutOfRange;
 				}
@@ -158,7 +158,7 @@ namespace GALDELIO.Machines.Pritalio.Com
 		{
 			if ( m_ToolController != null && m_ToolController.ToolHolderMagazine != null &&  m_ToolController.ToolHolderMagazine.IsMagazineDefined )
 			{
-				 if ( m_ToolController.ToolHolderMagazine.Count < thePosition )
+				 if ( m_ToolController.ToolHolderMagazine.Count <= thePosition )
 				{
 					return Result.ArgumentOutOfRange;
 				}
@@ -194,6 +194,10 @@ namespace GALDELIO.Machines.Pritalio.Com
 			if ( m_ToolController != null && m_ToolController.ToolHolderMagazine != null && m_ToolController.ToolHolderMagazine.IsMagazineDefined )
 			{
 				if ( m_ToolController.ToolHolderMagazine.Count <= thePosition )
+				{
+					return Result.ArgumentOutOfRange;
+				}
+				if ( m_ToolController.ToolHolderMagazine[thePosition + 1] == null )
 				{
 					return Result.ArgumentOutOfRange;
 				}
