@@ -412,9 +412,14 @@ namespace GALDELIO.Machines.Pritalio.Common
                 {
                     IndexOfCodePoint = IndexOfCharacter;
                 }
+
+                if (char.IsSurrogatePair(theString, IndexOfCharacter))
+                {
+                    IndexOfCharacter++;
+                }
             }
 
-            if (IndexOfCodePoint > 0)
+            if (IndexOfCodePoint >= 0)
             {
                 return theString.Substring(0, IndexOfCodePoint);
             }
