@@ -104,10 +104,11 @@ namespace GALDELIO.Machines.Pritalio
         public LogFile(string theFilename)
         {
             m_Log = null;
-            // The file name argument is not used here; init takes the file name when it is called.
+            // The file name argument is passed to init once the default path is set.
             DefaultPath = Application.StartupPath;
 
             m_HasExeceptionOccured = false;
+            init(theFilename);
         }
 
         public LogFile(string theFilename, string theDefaultPath)
@@ -116,6 +117,7 @@ namespace GALDELIO.Machines.Pritalio
             DefaultPath = theDefaultPath;
 
             m_HasExeceptionOccured = false;
+            init(theFilename);
         }
 
         public bool HasExceptionOccured
@@ -200,7 +202,7 @@ namespace GALDELIO.Machines.Pritalio
         }
 
         /// <summary>
-        /// Replaces the writer without closing the old one and sets it to null if the file cannot
+        /// Closes the old writer, then replaces it and sets it to null if the file cannot
         /// be opened.
         /// </summary>
         [Conditional(CompileSwitch)]
@@ -208,6 +210,7 @@ namespace GALDELIO.Machines.Pritalio
         {
             try
             {
+                Close();
                 m_Log = new StreamWriter(m_FileName, false);  // not append
             }
             catch

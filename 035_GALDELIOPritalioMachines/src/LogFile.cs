@@ -238,7 +238,8 @@ namespace GALDELIO.Pritalio.Machines
 		{
 			try
 			{
-				// create the file or overwrite it
+				// close the open writer first, then create the file or overwrite it
+				this.Close();
 				m_Log = new StreamWriter( this.m_FileName, false );
 			}
 			catch
