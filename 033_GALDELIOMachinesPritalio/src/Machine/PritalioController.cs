@@ -1173,6 +1173,8 @@ namespace GALDELIO.Machines.Pritalio.Machine
     [MethodImpl(MethodImplOptions.NoInlining)]
     protected virtual void Dispose(bool disposing)
     {
+      if (!disposing)
+        return;
       // ExitClient may fail or throw during disposal. Its errors are swallowed so that the ActiveX
       // control and the camera are still released.
       try
@@ -1206,8 +1208,8 @@ namespace GALDELIO.Machines.Pritalio.Machine
     [MethodImpl(MethodImplOptions.NoInlining)]
     ~PritalioController()
     {
-      // The finalizer runs the same sequence with disposing set to false. This includes calls into
-      // the control and the UI.
+      // The finalizer calls Dispose with disposing set to false. This makes no calls into the
+      // control or the UI.
       Dispose(false);
     }
 
@@ -1831,8 +1833,8 @@ namespace GALDELIO.Machines.Pritalio.Machine
       // non-empty. A relative SMCU path is resolved with it as the base.
       if (!string.IsNullOrEmpty(getConfigPath()) && !string.IsNullOrEmpty(m_SmcuConfigurationDataPath))
       {
-        string aPathForSmcuConfigData = string.Empty;
-        AddPathInformation(ref aPathForSmcuConfigData, m_SmcuConfigurationDataPath);
+        string aPathForSmcuConfigData = m_SmcuConfigurationDataPath;
+        AddPathInformation(ref aPathForSmcuConfigData, getConfigPath());
         int aResult = this.m_MotionIO.SetConfigFileSearchPath(aPathForSmcuConfigData);
         if (aResult != 0)
           return Result.NOT_SUCCEEDED;
