@@ -672,10 +672,9 @@ namespace GALDELIO.Machines.Pritalio.Machine
 		{
 			if (null != m_Settings)
 			{
-				// The new height is taken only when there is no Z axis or the stored height is not
-				// a valid Z position. A stored valid height is kept and the argument is ignored,
-				// yet the method still returns NoError.
-				if (m_ZAxis == null || !m_ZAxis.isZPositionValid(m_Settings.ToolMagazineChangeHeight_mm, false))
+				// The new height is taken when there is no Z axis or the new height is a valid Z
+				// position. An invalid argument is not stored, yet the method still returns NoError.
+				if (m_ZAxis == null || m_ZAxis.isZPositionValid(theChangeHeight_mm, false))
 				{
 					m_Settings.ToolMagazineChangeHeight_mm = theChangeHeight_mm;
 				}
@@ -688,9 +687,9 @@ namespace GALDELIO.Machines.Pritalio.Machine
 		{
 			if (null != m_Settings)
 			{
-				// Same rule as the change height: an already valid stored maximum height is left
-				// as it is, and NoError is returned either way.
-				if (m_ZAxis == null || !m_ZAxis.isZPositionValid(m_Settings.ToolMagazineMaxChangeHeight_mm, false))
+				// Same rule as the change height: only a valid new maximum height is stored,
+				// and NoError is returned either way.
+				if (m_ZAxis == null || m_ZAxis.isZPositionValid(theChangeHeight_mm, false))
 				{
 					m_Settings.ToolMagazineMaxChangeHeight_mm = theChangeHeight_mm;
 				}
