@@ -130,6 +130,7 @@ namespace GALDELIO.Machines.Pritalio
                   if (leResult == DialogResult.Cancel || 
                       string.IsNullOrEmpty(lToShow.SelectedString) == true)
                   {
+                     leResult = DialogResult.None;
                      continue;
                   }
 
@@ -157,6 +158,8 @@ namespace GALDELIO.Machines.Pritalio
                   {
                      theArgs.ReturnValues[0] = lChosenCam;
                   }
+
+                  theArgs.MessageResult = leResult;
                }
             }
 

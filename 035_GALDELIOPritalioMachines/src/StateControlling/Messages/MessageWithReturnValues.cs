@@ -170,6 +170,8 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Messages
         }
       }
       while( aResult == DialogResult.None );
+
+      ( ( MessageWithReturnValuesArgs )theArgs ).MessageResult = aResult;
     }
 
 
