@@ -167,7 +167,7 @@ namespace GALDELIO.Machines.Pritalio.Operations
                     String lMessageCaption = "Reference Hole Drilling Message";
                     MessageBoxButtons lButtons = MessageBoxButtons.OK;
                     // Only the depth limiter prompt offers Cancel. OK records the limiter state as
-                    // TRUE, which is the condition executeDrill checks right after the prompt.
+                    // FALSE, which is the condition executeDrill checks right after the prompt.
                     // Cancel leaves the state unchanged, so the run aborts.
                     if (theMessage == ReferenceHoleMessageEventArgs.ReferenceHoleMessage.RemoveMillingDepthLimiter)
                     {
@@ -180,7 +180,7 @@ namespace GALDELIO.Machines.Pritalio.Operations
                     {
                         if (lResult == DialogResult.OK)
                         {
-                            m_Pritalio.PritalioSettings.IsDepthLimiterMounted = Core.Client.IContracts.Enumerations.State.TripleState.TRUE;
+                            m_Pritalio.PritalioSettings.IsDepthLimiterMounted = Core.Client.IContracts.Enumerations.State.TripleState.FALSE;
                         }
                     }
                 }
@@ -449,13 +449,13 @@ namespace GALDELIO.Machines.Pritalio.Operations
                 if (m_Pritalio.ZAxis.IsFullAxis) m_Pritalio.ZAxis.MoveAbsZ(0);
 
                 // On machines that cannot drill with the limiter, the limiter must be marked
-                // mounted to go on. If it is not, the operator is prompted. That prompt can set
+                // removed to go on. If it is not, the operator is prompted. That prompt can set
                 // the state only through the built-in message box; a MessageEvent subscriber has
                 // to set it itself, or the run aborts here.
-                if (!m_Pritalio.SupportsRefHoleDrillingWithMillingDepthLimiter && m_Pritalio.PritalioSettings.IsDepthLimiterMounted != Core.Client.IContracts.Enumerations.State.TripleState.TRUE)
+                if (!m_Pritalio.SupportsRefHoleDrillingWithMillingDepthLimiter && m_Pritalio.PritalioSettings.IsDepthLimiterMounted != Core.Client.IContracts.Enumerations.State.TripleState.FALSE)
                 {
                     fireMessageEvent(ReferenceHoleMessageEventArgs.ReferenceHoleMessage.RemoveMillingDepthLimiter);
-                    if (m_IsAborted || m_Pritalio.PritalioSettings.IsDepthLimiterMounted != Core.Client.IContracts.Enumerations.State.TripleState.TRUE)
+                    if (m_IsAborted || m_Pritalio.PritalioSettings.IsDepthLimiterMounted != Core.Client.IContracts.Enumerations.State.TripleState.FALSE)
                     {
                         return Result.ERROR_ABORTED_DUE_TO_ERROR;
                     }

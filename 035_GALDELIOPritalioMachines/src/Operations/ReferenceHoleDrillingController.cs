@@ -185,7 +185,7 @@ namespace GALDELIO.Pritalio.Machines.Operations
             {
                 if (result == DialogResult.OK)
                 {
-                    this.Pritalio.PritalioSettings.IsDepthLimiterMounted = GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.True;
+                    this.Pritalio.PritalioSettings.IsDepthLimiterMounted = GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.False;
                 }
             }
         }
@@ -546,26 +546,26 @@ namespace GALDELIO.Pritalio.Machines.Operations
                     this.Pritalio.ZAxis.MoveAbsZ(0d);
                 }
 
-                // The operator is asked about the milling depth limiter only if the machine cannot
-                // drill reference holes with the limiter and the flag is not already True.
+                // The operator is asked to remove the milling depth limiter only if the machine
+                // cannot drill reference holes with the limiter and the flag is not already False.
                 if (!this.Pritalio.SupportsRefHoleDrillingWithMillingDepthLimiter &&
-                    this.Pritalio.PritalioSettings.IsDepthLimiterMounted != GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.True)
+                    this.Pritalio.PritalioSettings.IsDepthLimiterMounted != GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.False)
                 {
                     this.fireMessageEvent(ReferenceHoleMessageEventArgs.ReferenceHoleMessage.RemoveMillingDepthLimiter);
 
-                    // Outside CPMFC the flag is forced to True here, so only a stop request aborts
-                    // at the next check. Under CPMFC the flag becomes True only when the operator
+                    // Outside CPMFC the flag is forced to False here, so only a stop request aborts
+                    // at the next check. Under CPMFC the flag becomes False only when the operator
                     // confirms with OK in fireMessageEvent, so Cancel leads to
                     // ErrorOperationAborted.
                     if (this.Pritalio.Host != GALDELIO.CPro2DBase.Machines.Enumerations.HostApplication.CPMFC)
                     {
-                        this.Pritalio.PritalioSettings.IsDepthLimiterMounted = GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.True;
+                        this.Pritalio.PritalioSettings.IsDepthLimiterMounted = GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.False;
                     }
 
                     // Under CPMFC with a message subscriber, the flag is not set by
                     // fireMessageEvent. The subscriber must set it itself, or the run aborts here.
                     if (this.m_IsAborted ||
-                        this.Pritalio.PritalioSettings.IsDepthLimiterMounted != GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.True)
+                        this.Pritalio.PritalioSettings.IsDepthLimiterMounted != GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.False)
                     {
                         return Result.ErrorOperationAborted;
                     }
@@ -678,8 +678,8 @@ namespace GALDELIO.Pritalio.Machines.Operations
                     this.Pritalio.VacuumCleaner.SetVacuumStatus(GALDELIO.Core.Client.IContracts.Enumerations.State.ExhaustState.Off);
                 }
 
-                // Outside CPMFC the depth limiter flag is reset to False, so the next run asks the
-                // operator again. Under CPMFC it keeps whatever the operator confirmed.
+                // Outside CPMFC the depth limiter flag is reset to False, as the limiter was removed
+                // for the run. Under CPMFC it keeps whatever the operator confirmed.
                 if (this.Pritalio.Host != GALDELIO.CPro2DBase.Machines.Enumerations.HostApplication.CPMFC)
                 {
                     this.Pritalio.PritalioSettings.IsDepthLimiterMounted = GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.False;

@@ -55,20 +55,37 @@ namespace GALDELIO.Tests.Machines
             machine.Connection.DisconnectDevice();
         }
 
-        [Fact]
-        public void TheReferenceHolesAreDrilledWithTheDrillFromTheMagazine()
+        /// <summary>Drills both reference holes 200 mm apart with the drill of holder 2 and gives back the messages shown.</summary>
+        private static List<ReferenceHoleMessageEventArgs.ReferenceHoleMessage> drillReferenceHoles(PritalioController theMachine)
         {
-            var machine = VirtualMachine.Connected();
-            teachMagazine(machine);
-            var drilling = new ReferenceHoleDrillingController(machine, true);
+            var drilling = new ReferenceHoleDrillingController(theMachine, true);
             drilling.Parameters.HolderWithRefHoleDrillingTool = 2;
             drilling.Parameters.DistanceOfReferenceHoles_mm = 200;
             var messages = new List<ReferenceHoleMessageEventArgs.ReferenceHoleMessage>();
             drilling.MessageEvent += (s, m) => messages.Add(m.Message);
             Assert.Equal(Result.Ok, drilling.ExecuteDrillBoth());
+            return messages;
+        }
+
+        [Fact]
+        public void TheReferenceHolesAreDrilledWithTheDrillFromTheMagazine()
+        {
+            var machine = VirtualMachine.Connected();
+            teachMagazine(machine);
+            var messages = drillReferenceHoles(machine);
             Assert.Equal(2, machine.ToolController.ActiveToolId);
             Assert.Equal(2, messages.FindAll(m => m == ReferenceHoleMessageEventArgs.ReferenceHoleMessage.HoleDrilled).Count);
             Assert.Equal(ReferenceHoleMessageEventArgs.ReferenceHoleMessage.InsertRefPins, messages[messages.Count - 1]);
+            machine.Connection.DisconnectDevice();
+        }
+
+        [Fact]
+        public void TheOperatorIsAskedToRemoveAMountedDepthLimiterBeforeTheReferenceHolesAreDrilled()
+        {
+            var machine = VirtualMachine.Connected();
+            teachMagazine(machine);
+            machine.PritalioSettings.IsDepthLimiterMounted = GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.True;
+            Assert.Contains(ReferenceHoleMessageEventArgs.ReferenceHoleMessage.RemoveMillingDepthLimiter, drillReferenceHoles(machine));
             machine.Connection.DisconnectDevice();
         }
 
