@@ -133,6 +133,10 @@ namespace GALDELIO.Machines.Pritalio.Production_SetUp
                 {
                     m_LastExecutionResult = SetUpStepController.ExecutionResult.Failed;
                 }
+                else if (m_StressTest.ExecutionResultFullTests == SetUpStepController.ExecutionResult.Succeeded)
+                {
+                    m_LastExecutionResult = SetUpStepController.ExecutionResult.Succeeded;
+                }
                 else
                 {
                     // Neither test succeeded or failed, for example when the dialog was closed

@@ -133,8 +133,8 @@ namespace GALDELIO.Pritalio.Machines.Production_SetUp
 		private void Dialog_FormClosed(object sender, FormClosedEventArgs e)
 		{
 			// The quick check decides the outcome first; only when it is neither failed nor
-			// succeeded does the full test count, and then anything but a failed full test is
-			// reported as aborted.
+			// succeeded does the full test count, and then anything but a failed or succeeded full
+			// test is reported as aborted.
 			if (m_StressTest.ExecutionResultQuickCheck == ExecutionResult.Failed)
 			{ m_LastExecutionResult = ExecutionResult.Failed; }
 			else
@@ -147,6 +147,8 @@ namespace GALDELIO.Pritalio.Machines.Production_SetUp
 				{
 					if (m_StressTest.ExecutionResultFullTests == ExecutionResult.Failed)
 					{ m_LastExecutionResult = ExecutionResult.Failed; }
+					else if (m_StressTest.ExecutionResultFullTests == ExecutionResult.Succeeded)
+					{ m_LastExecutionResult = ExecutionResult.Succeeded; }
 					else
 					{ m_LastExecutionResult = ExecutionResult.Aborted; }
 				}
