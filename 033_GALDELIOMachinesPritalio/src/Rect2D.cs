@@ -567,7 +567,11 @@ namespace GALDELIO.Machines.Pritalio
         /// <returns>The converted value.</returns>
         public override object ConvertTo(System.ComponentModel.ITypeDescriptorContext theContext, System.Globalization.CultureInfo theCulture, object theValue, Type theDestinationType)
         {
-        // No custom formatting is applied here; the base converter's result is returned as is.
+        // A Rect3D shown as text uses the notation that ConvertFrom reads back; other cases go to the base converter.
+        if (theDestinationType == typeof(string) && theValue is Rect3D)
+        {
+            return GetConversionString(theValue as Rect3D);
+        }
         return base.ConvertTo(theContext, theCulture, theValue, theDestinationType);
         }
     }
