@@ -251,10 +251,10 @@ namespace GALDELIO.Machines.Pritalio.SettingsManagement
 			{
 				return CalibCheckResult.COMMAND_NOT_ENOUGH_NODES;	// no points read or less than 2 values
 			}
-			// Min and max start at the range limits, so they only widen. The coverage test below
-			// therefore uses the range limits whenever the nodes lie inside the range.
-			double aMinPos = theRangeMin_mm;
-			double aMaxPos = theRangeMax_mm;
+			// Min and max start at the extreme double values, so after the loop they hold the
+			// smallest and largest node positions for the coverage test below.
+			double aMinPos = double.MaxValue;
+			double aMaxPos = double.MinValue;
 			int aConsectiveFaultyPosition = 0;
 			Point2D aLastPoint = null;
 			bool aCorrectionNeeded = false;
