@@ -335,10 +335,10 @@ namespace GALDELIO.Machines.Pritalio.SettingsManagement
     {
       // Remembered because loadFromFile sets SettingsFile to the backup path; it has to be
       // restored before saving so the backup does not overwrite itself.
-      String originalFile = theSettings.SettingsFile;
+      String originalFile = getSettingsFileLocation(thePritalio, theSettings);
 
       //This is the new file name for the backup
-      String backupFile = theSettings.SettingsFile + Settings.BackUpFileExtension;
+      String backupFile = originalFile + Settings.BackUpFileExtension;
 
       if (File.Exists(backupFile))
       {
@@ -400,7 +400,7 @@ namespace GALDELIO.Machines.Pritalio.SettingsManagement
       }
 
       //Get the original file name.
-      String originalFile = theSettings.SettingsFile;
+      String originalFile = getSettingsFileLocation(thePritalio, theSettings);
 
       //Cut of the path, to get the pure file name.
       originalFile = Path.GetFileName(originalFile);
@@ -685,6 +685,7 @@ namespace GALDELIO.Machines.Pritalio.SettingsManagement
 
           // If the directory cannot be removed or renamed, nothing is copied, so the old defaults
           // are never mixed with new files.
+          theSettings.SaveSettings();
           return Result.STOPPED_MANUALLY;
         }
       }

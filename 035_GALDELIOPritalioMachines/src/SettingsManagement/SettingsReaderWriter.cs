@@ -43,8 +43,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
             try
             {
                 // Resolved from theSettings before loading; loadFromFile replaces theSettings with
-                // a new instance whose SettingsFile is this location, which loadBackup and
-                // loadDefault then rely on.
+                // a new instance whose SettingsFile is this location.
                 string loadSettingsLocation = getSettingsFileLocation(thePritalio, theSettings);
 
                 Result resultLoadFile = loadFromFile(thePritalio, ref theSettings, loadSettingsLocation);
@@ -64,8 +63,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
                 else
                     storeErrorFile(loadSettingsLocation);
 
-                // Reads theSettings.SettingsFile, so this needs a non-null theSettings; a failed
-                // first load leaves the reference as it was passed in.
+                // A failed first load leaves the reference as it was passed in.
                 resultBackUp = loadBackup(thePritalio, ref theSettings);
                 if (resultBackUp == Result.SUCCESS)
                     return Result.SUCCESS;
@@ -262,9 +260,9 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
 
             DialogResult backupResult;
 
-            // Uses the path stored by the failed main load; if that load never got that far, this
-            // is the path the caller passed in.
-            loadSettingsLocation = theSettings.SettingsFile;
+            // The same resolved location the main load used, also when theSettings is null or
+            // holds only a bare file name.
+            loadSettingsLocation = getSettingsFileLocation(thePritalio, theSettings);
             backFileLocation = loadSettingsLocation + Settings.BackUpFileExtension;
 
             if (File.Exists(backFileLocation))
@@ -318,7 +316,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
                 return Result.NODATA;
 
             // The defaults are looked up under the same file name as the current settings file.
-            nameOfDefaultSettings = Path.GetFileName(theSettings.SettingsFile);
+            nameOfDefaultSettings = Path.GetFileName(getSettingsFileLocation(thePritalio, theSettings));
             defaultDestinationSettings = pathToDefaultSettings + "\\" + nameOfDefaultSettings;
 
             if (!File.Exists(defaultDestinationSettings))

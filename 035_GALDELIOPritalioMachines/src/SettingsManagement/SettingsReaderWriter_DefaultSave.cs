@@ -59,6 +59,8 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
                 catch (Exception)
                 {
                     UIHelper.ShowServiceMessageBox(thePritalio.InvokableForm, thePritalio.ApplicationMainForm, "Could not delete the folder of the default settings.", "Settings-Folder", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    // The live file still holds the cleaned values; the restored ones are written back.
+                    theSettings.SaveSettings();
                     return Result.FAILED;
                 }
             }
