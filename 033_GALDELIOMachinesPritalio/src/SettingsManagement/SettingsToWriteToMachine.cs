@@ -1325,6 +1325,7 @@ namespace GALDELIO.Machines.Pritalio.SettingsManagement
             {
                 // toolcontroller Komponenten wurden erstellt => neu Erstellung erzwingen
                 ToolController tempToolController = new ToolController(m_Pritalio);
+                m_Pritalio.ToolController = tempToolController;
                 toolController = m_Pritalio.ToolController;
             }
             if (m_MillingWidthConfiguration != null && toolController != null)

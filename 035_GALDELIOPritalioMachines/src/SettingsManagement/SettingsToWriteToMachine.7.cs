@@ -149,7 +149,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
 
             if ((this.m_MillingWidthConfiguration != null || this.m_ToolDepthSensor != null) && machine == null)
             {
-                new ToolController(this.m_Pritalio);
+                this.m_Pritalio.ToolController = new ToolController(this.m_Pritalio);
             }
 
             if (this.m_MillingWidthConfiguration != null)
