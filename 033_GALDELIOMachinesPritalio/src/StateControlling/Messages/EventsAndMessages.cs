@@ -119,15 +119,14 @@ namespace GALDELIO.Machines.Pritalio.StateControlling.Messages
                 {
                     FormActiveToolSetting form = new FormActiveToolSetting();
                     form.TopMost = true;
-                    // ToolController can be null here; it is read again below after OK without
-                    // this check.
+                    // ToolController can be null here; it is checked again below after OK.
                     if (m_Pritalio.ToolController != null)
                         form.ActiveTool = m_Pritalio.ToolController.ActiveToolId;
                     if (form.ShowDialog() == DialogResult.OK)
                     {
                         // The loaded tool is only changed when the user picked a different id.
                         // ActiveToolInfo is raised after every OK, even when the id is unchanged.
-                        if (form.ActiveTool != m_Pritalio.ToolController.ActiveToolId)
+                        if (m_Pritalio.ToolController != null && form.ActiveTool != m_Pritalio.ToolController.ActiveToolId)
                             m_Pritalio.ToolController.SetCurrentlyLoadedTool(form.ActiveTool);
                         this.fireActiveToolInfo(sender, form.ActiveTool);
                     }

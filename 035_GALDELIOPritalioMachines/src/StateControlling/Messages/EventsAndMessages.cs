@@ -105,7 +105,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Messages
 
          dlg.TopMost = true;
          // ToolController may be null here; then the dialog opens with its default tool. It is
-         // still read unguarded once the user confirms.
+         // checked again once the user confirms.
          if (m_Pritalio.ToolController != null)
          {
             dlg.ActiveTool = m_Pritalio.ToolController.ActiveToolId;
@@ -115,7 +115,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Messages
          {
             // The controller is told only when the choice differs, but the answer is always sent
             // to ActiveToolInfo after OK.
-            if (dlg.ActiveTool != m_Pritalio.ToolController.ActiveToolId)
+            if (m_Pritalio.ToolController != null && dlg.ActiveTool != m_Pritalio.ToolController.ActiveToolId)
             {
                m_Pritalio.ToolController.SetCurrentlyLoadedTool(dlg.ActiveTool);
             }
