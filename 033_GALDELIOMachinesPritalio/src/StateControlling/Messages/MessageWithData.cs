@@ -50,14 +50,13 @@ namespace GALDELIO.Machines.Pritalio.StateControlling.Messages
                 object ret = theArgs.ControlForInvoking.Invoke(
                     d, new object[] { theArgs });
 
-                // Because the marshalled call returns void, ret is not a DialogResult and this
-                // path sets MessageResult to None. The result stored by the call on the UI thread
-                // is replaced.
+                // Because the marshalled call returns void, ret is null here and the result
+                // stored by the call on the UI thread is kept.
                 if (ret is DialogResult)
                 {
                     theArgs.MessageResult = (DialogResult)ret;
                 }
-                else
+                else if (ret != null)
                 {
                     theArgs.MessageResult = DialogResult.None;
                 }

@@ -54,12 +54,12 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Messages
                 // is already set on the same args object when this returns.
                 var aResult = theArgs.ControlForInvoking.Invoke(aDelegate, new object[] { theArgs });
 
-                // The delegate's return value decides the result here; anything that is not a
-                // DialogResult, including null, becomes DialogResult.None and overwrites the value
-                // stored on the UI thread.
-                theArgs.MessageResult = aResult is System.Windows.Forms.DialogResult
-                    ? (System.Windows.Forms.DialogResult)aResult
-                    : System.Windows.Forms.DialogResult.None;
+                // The re-entered call returns void, so aResult is null and the value stored on the
+                // UI thread is kept; only a returned DialogResult replaces it.
+                if (aResult is System.Windows.Forms.DialogResult)
+                {
+                    theArgs.MessageResult = (System.Windows.Forms.DialogResult)aResult;
+                }
             }
         }
         /// <summary>
