@@ -504,6 +504,15 @@ namespace GALDELIO.Machines.Pritalio.StateControlling {
             if (m_MotionIOPosHandler != null) {
                 m_MotionIO.GALDELIOMotionIO_PositionChanged -= m_MotionIOPosHandler;
             }
+            if (m_MotionIOPosChangingHandler != null) {
+                m_MotionIO.GALDELIOMotionIO_PositionChanging -= m_MotionIOPosChangingHandler;
+            }
+            if (m_MotionIOItemValueHandler != null) {
+                m_MotionIO.GALDELIOMotionIO_ItemValueChanged -= m_MotionIOItemValueHandler;
+            }
+            if (m_MotionIOTransHandler != null) {
+                m_MotionIO.GALDELIOMotionIO_TransactionFinished -= m_MotionIOTransHandler;
+            }
         }
 
         /// <summary>
