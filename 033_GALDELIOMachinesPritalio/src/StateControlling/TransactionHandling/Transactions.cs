@@ -181,9 +181,17 @@ namespace GALDELIO.Machines.Pritalio.StateControlling.TransactionHandling
 
 		internal void handleTransactionFinished(uint theTransactionIdFromMotionIo, out bool theIsFireEvent, out uint theTransactionId)
 		{
-			if (m_Transactions != null && m_Transactions.ContainsKey(theTransactionIdFromMotionIo))
+			TransactionData transactionData = null;
+			lock (m_TransactionsLock)
 			{
-				TransactionData transactionData = m_Transactions[theTransactionIdFromMotionIo];
+				if (m_Transactions != null && m_Transactions.TryGetValue(theTransactionIdFromMotionIo, out transactionData))
+				{
+					m_Transactions.Remove(theTransactionIdFromMotionIo);
+				}
+			}
+
+			if (transactionData != null)
+			{
 				theIsFireEvent = transactionData.ForceTransactionEvent;
 				if (transactionData.TransactionIdToSend > 0)
 				{
@@ -241,8 +249,6 @@ namespace GALDELIO.Machines.Pritalio.StateControlling.TransactionHandling
 						m_Pritalio.EventsAndMessages.firePritalioControllerInfo(this, InfoType.ProcessStepDone, PritalioInfoCodes.PenStateChanged, "Pen State Changed.");
 						break;
 				}
-
-				m_Transactions.Remove(theTransactionIdFromMotionIo);
 			}
 			else
 			{

@@ -30,13 +30,13 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.TransactionHandling
         #region methods
 
         /// <summary>
-        /// Always sets both out values. A known transaction is removed once it has been handled, so
-        /// a second report with the same id takes the unknown-id path.
+        /// Always sets both out values. A known transaction is taken out of the table under its
+        /// lock before it is handled, so a second report with the same id takes the unknown-id path.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal void handleTransactionFinished(uint theTransactionIdFromMotionIo, out bool theIsFireEvent, out uint theTransactionId)
         {
-            TransactionData aTransactionData;
+            TransactionData aTransactionData = null;
             double aMotorSpeed;
 
             #region check validity of the given transaction id
@@ -44,7 +44,15 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.TransactionHandling
             // For an unknown id, an event fires only if the id is more than 1000 below
             // UInt32.MaxValue. For example, MaxValue - 500 gives 500, which is not above 1000, so
             // no event.
-            if (m_Transactions == null || !m_Transactions.ContainsKey(theTransactionIdFromMotionIo))
+            lock (m_TransactionsLock)
+            {
+                if (m_Transactions != null && m_Transactions.TryGetValue(theTransactionIdFromMotionIo, out aTransactionData))
+                {
+                    m_Transactions.Remove(theTransactionIdFromMotionIo);
+                }
+            }
+
+            if (aTransactionData == null)
             {
                 theIsFireEvent = (UInt32.MaxValue - theTransactionIdFromMotionIo) > 1000u;
                 theTransactionId = theTransactionIdFromMotionIo;
@@ -52,8 +60,6 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.TransactionHandling
             }
 
             #endregion
-
-            aTransactionData = m_Transactions[theTransactionIdFromMotionIo];
 
             #region check if a notification is necessary
 
@@ -135,8 +141,6 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.TransactionHandling
                         break;
                     }
             }
-
-            m_Transactions.Remove(theTransactionIdFromMotionIo);
         }
 
         #endregion

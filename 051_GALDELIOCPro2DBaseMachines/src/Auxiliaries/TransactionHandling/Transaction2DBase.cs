@@ -14,7 +14,7 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.TransactionHandling
 		protected Dictionary<uint, TransactionData> m_Transactions;
 		private Dictionary<uint, DateTime> m_UsedTransactionIds;
 
-		private readonly object m_TransactionsLock = new object();
+		protected readonly object m_TransactionsLock = new object();
 
 		private TransactionData m_CurrentTransactionData;
 
