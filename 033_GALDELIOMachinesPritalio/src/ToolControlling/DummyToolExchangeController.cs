@@ -420,7 +420,7 @@ namespace GALDELIO.Machines.Pritalio.ToolControlling
                 {
                     info += string.Format("{0}Number of valid defined positions: {1}", Environment.NewLine, m_Controller.ToolHolderMagazine.LastDefinedPos);
                     if (m_Controller.ToolHolderMagazine.Count >= newHolder && newHolder > 0)
-                        info += string.Format("{0}Position at tool index {1}: {2}", Environment.NewLine, newHolder + 1, m_Controller.ToolHolderMagazine[newHolder + 1].Position);
+                        info += string.Format("{0}Position at tool index {1}: {2}", Environment.NewLine, newHolder, m_Controller.ToolHolderMagazine[newHolder].Position);
                 }
                 UIHelper.ShowServiceMessageBox(m_Dialog, info, "Error Exchanging tool", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }

@@ -468,7 +468,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                     {
                         aMessage = aMessage + string.Format("{0}Last defined position: {1}", Environment.NewLine, aMagazine.LastDefinedPos);
                         if ((aMagazine.Count >= aTool) && (aTool > 0))
-                            aMessage = aMessage + string.Format("{0}Position of tool holder {1}: {2}", Environment.NewLine, aTool + 1, aMagazine[aTool + 1].Position);
+                            aMessage = aMessage + string.Format("{0}Position of tool holder {1}: {2}", Environment.NewLine, aTool, aMagazine[aTool].Position);
                     }
 
                     UIHelper.ShowServiceMessageBox(m_Dialog, aMessage, "Exchange Tool", MessageBoxButtons.OK, MessageBoxIcon.Hand);
