@@ -272,12 +272,14 @@ namespace GALDELIO.Machines.Pritalio.ToolControlling
 				motionIOResult = m_Controller.Pritalio.MotionIO.PutScriptCommand("_move_to_reference(axis_dmc1);");
 				if (motionIOResult < 0)
 				{
+					restoreHomingParameters();
 					return MotionIOConstants.ConvertMotionIOReturnValue(motionIOResult);
 				}
 
 				result = m_Controller.Pritalio.SynchronizeMachine();
 				if (result != 0)
 				{
+					restoreHomingParameters();
 					return result;
 				}
 
@@ -389,6 +391,14 @@ namespace GALDELIO.Machines.Pritalio.ToolControlling
 			{
 				result = m_Controller.Pritalio.ZAxis.EnableLimitSwitches(SwitchState.Off);
 			}
+		}
+
+		private void restoreHomingParameters()
+		{
+			m_Controller.Pritalio.MotionIO.PutScriptCommand("_set_parameter(smcu.dmc1.mc.home_set_zero_position,1);");
+			m_Controller.Pritalio.SynchronizeMachine();
+			m_Controller.Pritalio.MotionIO.PutScriptCommand("_set_parameter(smcu.dmc1.mc.home_mode,1);");
+			m_Controller.Pritalio.SynchronizeMachine();
 		}
 
 		public override Result AdjustAtDistance(double theDistance_mm, bool theForceOperation)
