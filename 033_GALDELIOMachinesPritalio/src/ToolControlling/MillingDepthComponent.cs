@@ -426,9 +426,9 @@ namespace GALDELIO.Machines.Pritalio.ToolControlling
       get
       {
         double num = this.m_TeachingCopperThickness_mm + 0.5 * this.m_MillingWidthLowest_90deg_mm;
-        // Starts from the lowest pick depth rather than the highest, unlike the upper variant,
-        // while the slope term is the same.
-        return this.m_LowestPositionPickHeight + this.m_DistanceLowerCalibrationPoint_90deg_mm / this.LengthOfAdjustingRamp * (this.m_LowestPositionPickHeight - this.m_HighestPositionPickHeight) - num;
+        // Starts from the highest pick depth like the upper variant, with the same slope term,
+        // evaluated at the lower calibration distance.
+        return this.m_HighestPositionPickHeight + this.m_DistanceLowerCalibrationPoint_90deg_mm / this.LengthOfAdjustingRamp * (this.m_LowestPositionPickHeight - this.m_HighestPositionPickHeight) - num;
       }
     }
 
