@@ -265,12 +265,15 @@ namespace GALDELIO.Machines.Pritalio.ToolControlling
             try
             {
                 XmlSerializer aSerializer = new XmlSerializer(typeof(MillingDepthTestConfiguration));
-                // FileMode.Create overwrites an existing file; errors are swallowed, so callers
-                // get no indication that saving failed.
+                // The config is serialized in memory first, so a serialization failure leaves the
+                // existing file untouched. FileMode.Create overwrites an existing file; errors are
+                // passed on to the caller.
+                System.IO.MemoryStream aBuffer = new System.IO.MemoryStream();
+                aSerializer.Serialize(aBuffer, m_TestConfig);
                 aSteam = new System.IO.FileStream(theFilename, System.IO.FileMode.Create);
-                aSerializer.Serialize(aSteam, m_TestConfig);
+                aBuffer.WriteTo(aSteam);
             }
-            catch { }
+            catch { throw; }
             finally
             {
                 if (aSteam != null)

@@ -212,12 +212,14 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
             try
             {
                 XmlSerializer serial = new XmlSerializer(typeof(MillingDepthTestConfiguration));
-                // FileMode.Create overwrites an existing file. If serialization then fails, the
-                // file may be left truncated.
+                // The config is serialized in memory first, so a serialization failure leaves the
+                // existing file untouched. FileMode.Create overwrites an existing file; errors are
+                // passed on to the caller.
+                MemoryStream buffer = new MemoryStream();
+                serial.Serialize(buffer, m_TestConfig);
                 s = new FileStream(theFilename, FileMode.Create);
-                serial.Serialize(s, m_TestConfig);
+                buffer.WriteTo(s);
             }
-            catch { } // nothing to do
             finally
             {
                 if (s != null)
