@@ -472,7 +472,7 @@ namespace GALDELIO.Machines.Pritalio.ToolControlling
                         //in der configuration nicht ausgefüllt.
                         //Dann kommen hier nur Warnungen die sich so beheben lassen
 
-                        while (ToolHolderMagazine.Count < m_Pritalio.MaxToolPositions)
+                        while (ToolHolderMagazine != null && ToolHolderMagazine.Count < m_Pritalio.MaxToolPositions)
                         {
                             ToolHolderMagazine.AddMagazineSpot(new ToolHolderMagazineSpot());
                         }

@@ -356,7 +356,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
             }
             finally
             {
-                while (ToolHolderMagazine.Count < m_Pritalio.MaxToolPositions)
+                while (ToolHolderMagazine != null && ToolHolderMagazine.Count < m_Pritalio.MaxToolPositions)
                     ToolHolderMagazine.AddMagazineSpot(new ToolHolderMagazineSpot());
 
             }
