@@ -84,6 +84,7 @@ namespace GALDELIO.Machines.Pritalio.ToolControlling
                     m_Controller.CurrentlyLoadedTool = null;
                     if (m_Controller.Pritalio.Pen != null)
                         m_Controller.Pritalio.Pen.CurrentToolType = theToolType;
+                    SaveRestoreConfig();
                     return aRes;
                 }
                 else if (m_Controller.Pritalio.Pen != null && m_Controller.ActiveToolId == 0)
@@ -94,8 +95,8 @@ namespace GALDELIO.Machines.Pritalio.ToolControlling
                 }
 
                 // Reached only when the pick-up failed; the state is still saved so a restart
-                // knows the tool situation after the failure. A successful pick-up returns above
-                // without saving here.
+                // knows the tool situation after the failure. A successful pick-up saves and
+                // returns above.
                 SaveRestoreConfig();
                 return aRes;
             }
@@ -313,14 +314,14 @@ namespace GALDELIO.Machines.Pritalio.ToolControlling
         {
             ProcessingMode oldProcessingMode = m_Controller.Pritalio.ProcessingMode;
 
+            // A non-null handle means another exchange is still running on the worker; it is
+            // cleared in the finally block, so a second caller is refused instead of starting
+            // a parallel exchange.
+            if (this.m_ExchangeToolState != null)
+                return Result.MACHINE_IN_MOTION;
+
             try
             {
-                // A non-null handle means another exchange is still running on the worker; it is
-                // cleared in the finally block, so a second caller is refused instead of starting
-                // a parallel exchange.
-                if (this.m_ExchangeToolState != null)
-                    return Result.MACHINE_IN_MOTION;
-
                 // The processing mode is switched to asynchronous only for the duration of the
                 // exchange and restored afterwards.
                 m_Controller.Pritalio.ProcessingMode = ProcessingMode.ASYNCHRONOUS;
@@ -813,6 +814,10 @@ namespace GALDELIO.Machines.Pritalio.ToolControlling
                 for (int i = 0; i < safePathToOutsideMagazinePoint.Count; i++)
                     theSafePath.Add(safePathToOutsideMagazinePoint[i]);
             }
+            else
+            {
+                theSafePath.Add(outsideMagazinePoint_mm);
+            }
 
             // Add the end point
             theSafePath.Add(theEndPoint);
@@ -862,7 +867,7 @@ namespace GALDELIO.Machines.Pritalio.ToolControlling
             List<Point2D> safePathToOutsideMagazinePoint = new List<Point2D>();
             bool isSafePathToOutsideMagazinePointNeeded = false;
             // The remaining path from the exit point is planned as an outside move; the end point
-            // is only added when that plan needs a path.
+            // is added directly when that plan needs no path.
             this.createSafePathForMagazineAtHighY(outsideMagazinePoint_mm, theEndPoint, ref safePathToOutsideMagazinePoint, out isSafePathToOutsideMagazinePointNeeded);
 
             // Copy the calculated safe path to the output parameter
@@ -875,6 +880,10 @@ namespace GALDELIO.Machines.Pritalio.ToolControlling
             {
                 for (int i = 0; i < safePathToOutsideMagazinePoint.Count; i++)
                     theSafePath.Add(safePathToOutsideMagazinePoint[i]);
+            }
+            else
+            {
+                theSafePath.Add(theEndPoint);
             }
 
             isSafePathNeeded = true;

@@ -101,6 +101,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                     {
                         m_Controller.Pritalio.Pen.CurrentToolType = theToolType;
                     }
+                    SaveRestoreConfig();
                 }
                 else
                 {
@@ -994,6 +995,10 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                     theSafePath.Add(subPath[i]);
                 }
             }
+            else
+            {
+                theSafePath.Add(outsidePoint);
+            }
             theSafePath.Add(theEndPoint);
             isSafePathNeeded = true;
             return Result.None;
@@ -1041,6 +1046,10 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                 {
                     theSafePath.Add(subPath[i]);
                 }
+            }
+            else
+            {
+                theSafePath.Add(theEndPoint);
             }
             isSafePathNeeded = true;
             return Result.None;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using GALDELIO.Core.Client.IContracts.Enumerations;
+using GALDELIO.Core.Utility;
 using GALDELIO.Pritalio.Machines;
 using GALDELIO.Pritalio.Machines.Common;
 using GALDELIO.Pritalio.Machines.Machine;
@@ -86,6 +87,25 @@ namespace GALDELIO.Tests.Machines
             teachMagazine(machine);
             machine.PritalioSettings.IsDepthLimiterMounted = GALDELIO.Core.Client.IContracts.Enumerations.State.TripleState.True;
             Assert.Contains(ReferenceHoleMessageEventArgs.ReferenceHoleMessage.RemoveMillingDepthLimiter, drillReferenceHoles(machine));
+            machine.Connection.DisconnectDevice();
+        }
+
+        [Fact]
+        public void TheSafePathEntersAndLeavesTheMagazineStraightInY()
+        {
+            var machine = VirtualMachine.Connected();
+            teachMagazine(machine);
+            var exchange = ((ToolController)machine.ToolController).ToolExchange;
+            List<Point2D> path = null;
+            bool isNeeded;
+            // From behind the magazine into holder 1: the last point before the holder is straight out from it.
+            exchange.createSafePath(new Point2D(150, 320), new Point2D(50, 300), ref path, out isNeeded);
+            Assert.Equal(2, path.Count);
+            Assert.Equal(50, path[0].X);
+            // Out of holder 1 to a point behind the magazine: the path ends at that point.
+            path = null;
+            exchange.createSafePath(new Point2D(50, 300), new Point2D(150, 320), ref path, out isNeeded);
+            Assert.Equal(150, path[path.Count - 1].X);
             machine.Connection.DisconnectDevice();
         }
 
