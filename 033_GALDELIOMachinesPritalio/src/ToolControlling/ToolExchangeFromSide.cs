@@ -469,9 +469,9 @@ namespace GALDELIO.Machines.Pritalio.ToolControlling
                 {
                     SettingsManagement.SettingSynchronization.restoreVelocity(m_Controller.Pritalio, aPreviousVelocityXY_mm_s, aPreviousVelocityZ_mm_s);
                     m_Controller.Pritalio.ProcessingMode = actualProcessingMode;
-                    // A laydown only counts as succeeded when ActiveToolId is negative afterwards.
+                    // A laydown only counts as succeeded when ActiveToolId is zero or negative afterwards.
                     // layDownIntoMagazine itself sets it to 0 on success.
-                    if (operationResult == Result.SUCCESS && m_Controller.ActiveToolId < 0)
+                    if (operationResult == Result.SUCCESS && m_Controller.ActiveToolId <= 0)
                     {
                         m_Controller.Pritalio.EventsAndMessages.ExecuteTemporaryMessageNeeded(this, TemporaryMessageEventArgs.Type.WaitWhileLayDownTool,
                                                                         TemporaryMessageEventArgs.Status.Succeeded);
@@ -687,6 +687,11 @@ namespace GALDELIO.Machines.Pritalio.ToolControlling
             // passend zur?cklegen
             Result res = m_Controller.Pritalio.Movement.MoveAbs(m_Controller.ToolHolderMagazine[m_Controller.ActiveToolId].Position.X + m_RelativeStepMoveDownX_mm, m_Controller.ToolHolderMagazine[m_Controller.ActiveToolId].Position.Y + m_RelativeStepMoveDownY_mm);
 
+            if (res != Result.SUCCESS)
+            {
+                return false;
+            }
+
             //Z-Achse abgesenkt
 
             m_Controller.SetTransactionId("move z lay down", m_DictionaryLocker, m_ToolExchangeTransactions);
@@ -729,12 +734,12 @@ namespace GALDELIO.Machines.Pritalio.ToolControlling
         }
 
         /// <summary>
-        /// A tool is picked only when no tool is active, which means a negative id, and none is
+        /// A tool is picked only when no tool is active, which means an id of zero or below, and none is
         /// loaded.
         /// </summary>
         internal override void ToolForSafeStateNeeded()
         {
-            if (m_Controller.ActiveToolId >= 0 || m_Controller.CurrentlyLoadedTool != null)
+            if (m_Controller.ActiveToolId > 0 || m_Controller.CurrentlyLoadedTool != null)
             {
                 return;
             }
