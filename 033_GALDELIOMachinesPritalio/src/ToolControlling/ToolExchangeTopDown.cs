@@ -106,7 +106,11 @@ namespace GALDELIO.Machines.Pritalio.ToolControlling
                     return Result.USER_INTERRUPT;
                 }
 
-				m_Controller.Pritalio.ZAxis.MoveAbsZ(0);
+				Result lZResult = m_Controller.Pritalio.ZAxis.MoveAbsZ(0);
+				if (lZResult != Result.NO_ERROR)
+				{
+					return lZResult;
+				}
 
                 //Reset copensated to
                 m_Controller.ActiveToolAdjustedHeight = 0;
@@ -350,13 +354,15 @@ namespace GALDELIO.Machines.Pritalio.ToolControlling
                         lResult = m_Controller.Pritalio.ZAxis.MoveAbsZ(lNewPosZ);
                         if (lResult != Result.NO_ERROR)
                         {
+                            m_Controller.Pritalio.PritalioSettings.SoftFrame_mm.ZMax = lCurrentSoftFrameZMax;
+                            SettingsManagement.SettingSynchronization.setSoftFrame(m_Controller.Pritalio, m_Controller.Pritalio.PritalioSettings);
                             return lResult;
                         }
 
                         // The result of this move is checked only after the soft frame is
                         // reverted, so a failed move still leaves the original ZMax in place. An
-                        // early return from the move to lNewPosZ above skips that revert and
-                        // leaves the raised ZMax active.
+                        // early return from the move to lNewPosZ above also reverts the soft
+                        // frame before returning.
                         lResult = m_Controller.Pritalio.ZAxis.MoveAbsZ(2);
 
                         //Revert the new Softframe

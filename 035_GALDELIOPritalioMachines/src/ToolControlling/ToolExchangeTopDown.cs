@@ -117,9 +117,10 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling{
                     }
                 }
 
-                // The result of this move is not checked here, unlike the same step in
-                // executeLayDown.
-                m_Controller.Pritalio.ZAxis.MoveAbsZ(0.0);
+                aResultMove = m_Controller.Pritalio.ZAxis.MoveAbsZ(0.0);
+                if(Result.Ok != aResultMove){
+                    return aResultMove;
+                }
                 // The adjusted height is reset once Z is at 0. The tool values are reset again
                 // just before the clamp opens.
                 m_Controller.ActiveToolAdjustedHeight = 0.0;
@@ -396,11 +397,11 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling{
 
                     aResultMove = m_Controller.Pritalio.ZAxis.MoveAbsZ(aChangeHeight_mm);
                     // ZMax is restored in the settings right after the move, even when the move
-                    // fails. The early return on failure below therefore leaves the settings value
-                    // back at its old value, but setSoftFrame is not called again on that path.
+                    // fails. The early return on failure below also sends it to the machine.
                     m_Controller.Pritalio.PritalioSettings.Dimensions.SoftFrame_mm.ZMax = aSoftFrameZMax_mm;
                     if (Result.Ok != aResultMove)
                     {
+                        SettingSynchronization.setSoftFrame(m_Controller.Pritalio, m_Controller.Pritalio.PritalioSettings);
                         return aResultMove;
                     }
 
