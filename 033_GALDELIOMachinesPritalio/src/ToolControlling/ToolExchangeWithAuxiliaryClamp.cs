@@ -166,6 +166,13 @@ namespace GALDELIO.Machines.Pritalio.ToolControlling
          {
             return aResult;         
          }
+
+         //3.) Open ExchangePositionClamp
+         aResult = m_ExchangePositionClamp.SetClampState( ToolClampState.Open, false );
+         if( aResult != Result.NONE )
+         {
+            return aResult;         
+         }
       
          //4.) Close MainClamp  
          aResult = aController.Clamp.SetClampState( ToolClampState.Closed , false );
