@@ -310,9 +310,8 @@ namespace GALDELIO.Machines.Pritalio.UI
     {
       get
       {
-        // This reports IsAccessible rather than whether the page is in tabControl.TabPages, so it
-        // does not necessarily reflect the setter.
-        return tabPageFiducialConfiguration.IsAccessible;
+        // This reports whether the page is in tabControl.TabPages, so it reflects the setter.
+        return tabControl.TabPages.Contains(tabPageFiducialConfiguration);
       }
 
       set

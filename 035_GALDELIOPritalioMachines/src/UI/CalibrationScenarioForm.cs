@@ -299,8 +299,8 @@ namespace GALDELIO.Pritalio.Machines.UI
     {
       get
       {
-        // This reports IsAccessible, which is not changed by the setter below.
-        return tabPageFiducialConfiguration.IsAccessible;
+        // This reports whether the page is in tabControl.TabPages, so it reflects the setter.
+        return tabControl.TabPages.Contains(tabPageFiducialConfiguration);
       }
 
       // Removing the tab page from TabPages hides it while keeping the page object alive, so it
