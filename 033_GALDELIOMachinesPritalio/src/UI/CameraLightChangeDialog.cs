@@ -76,6 +76,7 @@ namespace GALDELIO.Machines.Pritalio.UI
                 m_IsTrackBarEditing = true;
                 m_IsNumericEditing = true;
                 setTrackBarValue(value);
+                m_IsTrackBarEditing = true;
                 setNumericUpDownValue(value);
                 m_IsTrackBarEditing = false;
                 m_IsNumericEditing = false;
