@@ -181,14 +181,14 @@ namespace GALDELIO.Pritalio.Machines.UI
         private void buttonOK_Click(object sender, EventArgs e)
         {
             this.DialogResult = System.Windows.Forms.DialogResult.OK;
-            // A string item is preferred; otherwise the combo box's SelectedText is taken.
+            // A string item is preferred; otherwise the combo box's Text is taken.
             if (comboBoxStrings.SelectedItem != null && comboBoxStrings.SelectedItem is string)
             {
                 m_SelectedString = comboBoxStrings.SelectedItem as string;
             }
             else
             {
-                m_SelectedString = comboBoxStrings.SelectedText;
+                m_SelectedString = comboBoxStrings.Text;
             }
 
             this.Close();
