@@ -77,6 +77,10 @@ namespace GALDELIO.Machines.Pritalio.UI
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && m_Controller != null)
+            {
+                m_Controller.ToolHolderMagazineUpdated -= Magazine_MagazineUpdated;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();

@@ -373,8 +373,12 @@ namespace GALDELIO.Pritalio.Machines.UI
         /// <param name="disposing"><c>True</c> wenn verwaltete Ressourcen gelöscht werden sollen; andernfalls <c>false</c>.</param>
         protected override void Dispose( bool disposing )
         {
-            // Only the designer container is disposed here; the handler on the controller's
-            // magazine event stays subscribed and keeps this form reachable from the controller.
+            // The handler on the controller's magazine event is unhooked, so the controller no
+            // longer keeps this form reachable or calls it once it is disposed.
+            if ( disposing && m_Controller != null )
+            {
+                m_Controller.ToolHolderMagazineUpdated -= this.Magazine_MagazineUpdated;
+            }
             if ( disposing && ( components != null ) )
             {
                 components.Dispose();
