@@ -379,7 +379,7 @@ namespace GALDELIO.CPro2DBase.UI
             // the translated defaults is appended as an extra item and the combo is locked,
             // because picking another entry could not be mapped back to it.
             if (!this.myTypeCombo.Items.Contains(this.myValue.Type)) {
-                this.myTypeCombo.Items.Add(this.myValue.Type);
+                this.myTypeCombo.Items.Add(this.myValue.Type ?? "");
                 this.myTypeCombo.Enabled = false;
             }
             else {
@@ -389,7 +389,7 @@ namespace GALDELIO.CPro2DBase.UI
             // Setting SelectedIndex raises SelectedIndexChanged, so onTypeChanged runs here with
             // myBusy set and only unlocks fields and sets the preview; it does not write the text
             // boxes.
-            this.myTypeCombo.SelectedIndex = this.myTypeCombo.Items.IndexOf(this.myValue.Type);
+            this.myTypeCombo.SelectedIndex = this.myTypeCombo.Items.IndexOf(this.myValue.Type ?? "");
 
             this.myRotateSpn.Value = this.myValue.Rotate;
 
