@@ -100,9 +100,9 @@ namespace GALDELIO.CPro2DBase.UI
             {
                 xShowProgress = this.ShowProgress;
 
-                // Invoke is synchronous. Because the UI-thread path ends in ShowDialog, the
-                // calling worker thread stays blocked until the dialog is closed.
-                UILogicController.MainFrame.Invoke(
+                // BeginInvoke returns at once, so the calling worker thread is not blocked while
+                // the UI-thread path waits in ShowDialog and can still update or hide the dialog.
+                UILogicController.MainFrame.BeginInvoke(
                     xShowProgress, 
                     new object[] { theTimeLeft, theTotalTime, theButtonText, theSecondaryButtonText });
                 

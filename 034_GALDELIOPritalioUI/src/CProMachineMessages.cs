@@ -122,7 +122,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 Action<double, double, string> methodInvoker =
                     new Action<double, double, string>(ShowProgress);
-                UILogicController.MainFrame.Invoke(methodInvoker, new object[] { theTimeLeft, theTotalTime, theButtonText });
+                UILogicController.MainFrame.BeginInvoke(methodInvoker, new object[] { theTimeLeft, theTotalTime, theButtonText });
                 
                 return;
             }
