@@ -49,8 +49,8 @@ namespace GALDELIO.Pritalio.UI
                     );
             }
 
-            // With the 3D view open, reset view is always disabled, whatever the base set.
-            if (is3DViewOpen)
+            // Without the 3D view open, reset view is always disabled, whatever the base set.
+            if (!is3DViewOpen)
                 this.setIsAvailable(Commands.ViewReset3D, false);
 
             this.setIsAvailable(Commands.AlgoEditSolderStopPassesDialog,
