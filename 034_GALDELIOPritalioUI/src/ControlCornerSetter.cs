@@ -100,10 +100,10 @@ namespace GALDELIO.Pritalio.UI
                     this.myYPosition.Value = value.Y;
                 }
 
-                if (this.EnableZ)
+                if (this.EnableZ && value.Z >= this.myZPosition.Minimum && value.Z <= this.myZPosition.Maximum)
                 {
-                    // Z is only written while the height entry is enabled, and unlike X and Y it
-                    // has no range check here.
+                    // Z is only written while the height entry is enabled, and like X and Y it
+                    // is ignored when outside the current range.
                     this.myZPosition.Value = value.Z;
                 }
             }
