@@ -71,9 +71,9 @@ namespace GALDELIO.Pritalio.UI
                 // An empty format means no fixed point was set, reported as -1.
                 if (myFixedPoint.Length == 0)
                     return -1;
-                // myFixedPoint is either empty or "." followed by one digit 0..4, so index 2 is
-                // that digit; e.g. "." + 3 yields ".3" and this returns 3.
-                return myFixedPoint[ 2 ] - '0';
+                // myFixedPoint is either empty or "F" followed by one digit 0..4, so index 1 is
+                // that digit; e.g. "F" + 3 yields "F3" and this returns 3.
+                return myFixedPoint[ 1 ] - '0';
             }
             set
             {
@@ -82,9 +82,9 @@ namespace GALDELIO.Pritalio.UI
                     myFixedPoint = "";
                     return;
                 }
-                // Values above 4 are clamped, so setting 7 stores ".4"; the string is later passed
+                // Values above 4 are clamped, so setting 7 stores "F4"; the string is later passed
                 // straight to double.ToString as the format.
-                myFixedPoint = "." + MathEx.LimitedValue(value, 0, 4);
+                myFixedPoint = "F" + MathEx.LimitedValue(value, 0, 4);
             }
         }
 
