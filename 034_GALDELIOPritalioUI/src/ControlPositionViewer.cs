@@ -351,7 +351,7 @@ namespace GALDELIO.Pritalio.UI
 					return -1;
 				}
 
-				// Reads back the single digit the setter put after the dot, e.g. ".3" gives 3.
+				// Reads back the single digit the setter put after the format letter, e.g. "F3" gives 3.
 				// This holds only while the stored count stays one digit.
 				return myFixedPoint[1] - '0';
 			}
@@ -365,7 +365,7 @@ namespace GALDELIO.Pritalio.UI
 				}
                 else
                 {
-                    myFixedPoint = "."+MathEx.LimitedValue(value, 0, 4).ToString();
+                    myFixedPoint = "F"+MathEx.LimitedValue(value, 0, 4).ToString();
                 }
 			}
 		}
