@@ -578,7 +578,7 @@ namespace GALDELIO.Pritalio.UI {
             if (LocKeyToolTip.Equals(string.Empty)) {
                 // The same applies to the tooltip: its current text becomes its key when no key
                 // was given.
-                LocKeyToolTip = ToolTipText;
+                LocKeyToolTip = ToolTipText ?? string.Empty;
             }
 
             // With no tooltip text at all, the key is derived from the button key. Example: key
@@ -593,7 +593,7 @@ namespace GALDELIO.Pritalio.UI {
                 if (TranslationController.IsTranslated(this.myLocKeyToolTip, translatedTip)) {
                     this.ToolTipText = translatedTip;
                 }
-                else if (this.ToolTipText.Equals(string.Empty)) {
+                else if (string.IsNullOrEmpty(this.ToolTipText)) {
                     this.ToolTipText = this.Text;
                 }
             }
