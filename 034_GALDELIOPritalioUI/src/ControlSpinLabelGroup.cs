@@ -180,7 +180,7 @@ namespace GALDELIO.Pritalio.UI
             // Busy-waits with a message pump so the OK click can be handled while this call blocks
             // its caller. Each pass sleeps 250 ms, so the return can lag the click by up to that
             // long. Events handled by DoEvents can re-enter other code during the wait.
-            while (myDialogResult == DialogResult.None)
+            while (myDialogResult == DialogResult.None && !IsDisposed && !Disposing)
             {
                 Application.DoEvents();
                 Thread.Sleep(250);
@@ -194,7 +194,7 @@ namespace GALDELIO.Pritalio.UI
         /// <param name="theArgs">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         private void onOkClicked(object theSender, EventArgs theArgs)
         {
-            // This is the only place that ends the wait loop in WaitOnButton.
+            // This ends the wait loop in WaitOnButton; disposing the control ends it too.
             myDialogResult = DialogResult.OK;
         }
         #endregion
