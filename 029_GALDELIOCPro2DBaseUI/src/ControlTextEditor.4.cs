@@ -85,6 +85,7 @@ public partial class ControlTextEditor : CProUserControlPanel
       myIgnore = true;
       // After clearing, the caret sits at the end, so each SelectedText assignment appends.
       myTextArea.Text = "";
+      createMap();
       if (!string.IsNullOrEmpty(theString))
       {
         aCurrentPosition = 0;

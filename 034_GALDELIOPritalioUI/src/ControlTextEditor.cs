@@ -1317,6 +1317,7 @@ namespace GALDELIO.Pritalio.UI
     {
       myIgnore = true;
       myTextArea.Text = "";
+      createMap();
       String s;
 
       if (!String.IsNullOrEmpty(theString))
