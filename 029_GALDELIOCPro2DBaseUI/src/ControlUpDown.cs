@@ -159,6 +159,7 @@ namespace GALDELIO.CPro2DBase.UI
 			}
 			else if ((e.KeyChar == '.') || (e.KeyChar == ','))
 			{
+				e.KeyChar = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator[0];
 				e.Handled = false;
 			}
 			else if (e.KeyChar == (char)8)

@@ -158,6 +158,7 @@ namespace GALDELIO.Pritalio.UI
 
       if (e.KeyChar == '.' || e.KeyChar == ',')
       {
+        e.KeyChar = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator[0];
         e.Handled = false;
       }
           
@@ -185,7 +186,7 @@ namespace GALDELIO.Pritalio.UI
         // Runs after every key release, so mySteps follows the text as it is typed. Text that
         // cannot be parsed, such as an empty box or a lone ".", resets the step to 0 and clears
         // the box.
-        mySteps = Convert.ToSingle( myStepsBox.Text );
+        mySteps = Convert.ToDouble( myStepsBox.Text );
       }
       catch
       {
