@@ -43,7 +43,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 // Enter ends the edit at once and reports the key as handled, so the grid does not
                 // also move to the next row.
-                if ((theKeyData & Keys.Return) == Keys.Return)
+                if ((theKeyData & Keys.KeyCode) == Keys.Return)
                 {
                     EditingControlDataGridView.EndEdit();
                     return true; //handled
