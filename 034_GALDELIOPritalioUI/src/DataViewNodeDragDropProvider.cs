@@ -114,6 +114,11 @@ namespace GALDELIO.Pritalio.UI
             // When the target's phase is -1, no reassignment happens and this lookup uses -1 as
             // the phase id.
             var toolpaths = this.myPhaseModel.GetToolpaths(targetPhase, true);
+            if (toolpaths == null)
+            {
+                return;
+            }
+
             int index = toolpaths.IndexOf(this.myDraggedId);
             int targetIndex = toolpaths.IndexOf(theTargetObjectID);
             // Landing from another phase puts the dragged toolpath just after the target, so the
