@@ -258,7 +258,7 @@ namespace GALDELIO.Pritalio.UI
                     // "Save for all" is offered when a tool sensor is present or the machine is
                     // one of the three listed types. Otherwise the button stays hidden even in
                     // modes that could show it.
-                    return (
+                    return UILogicController.InstanceRP.MachineControllerPritalio != null && (
                              hasToolSensor()
                         ||  
                              (UILogicController.InstanceRP.MachineControllerPritalio.MachineType == PritalioTypes.E44)  
