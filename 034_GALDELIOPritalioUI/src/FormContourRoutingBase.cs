@@ -115,8 +115,15 @@ namespace GALDELIO.Pritalio.UI
             if ((mySourceObjects != null) && (mySourceObjects.Length > 0))
             {
                 mySourceObjects[0].Name = TranslationController.tr("", "");
-                mySourceObjects[1].Name = TranslationController.tr("", "");
-                mySourceObjects[2].Name = TranslationController.tr("", "");
+                if (mySourceObjects.Length > 1)
+                {
+                    mySourceObjects[1].Name = TranslationController.tr("", "");
+                }
+
+                if (mySourceObjects.Length > 2)
+                {
+                    mySourceObjects[2].Name = TranslationController.tr("", "");
+                }
 
                 mySrcCombo.Items.AddRange(mySourceObjects);
                 mySrcCombo.SelectedIndex = aSelectedIndex;
