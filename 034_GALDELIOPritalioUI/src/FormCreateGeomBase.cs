@@ -654,12 +654,12 @@ namespace GALDELIO.Pritalio.UI
             if (myStartPoint.IsValid())
             {
                 // Writing only changed values leaves an unchanged field alone.
-                if (StartX != myStartPoint.X)
+                if (StartX != (IsAbsolute ? myStartPoint.X : myStartPoint.X - AnchorPoint.X))
                 {
                     StartX = myStartPoint.X;
                 }
 
-                if (StartY != myStartPoint.Y)
+                if (StartY != (IsAbsolute ? myStartPoint.Y : myStartPoint.Y - AnchorPoint.Y))
                 {
                     StartY = myStartPoint.Y;
                 }
