@@ -423,7 +423,7 @@ namespace GALDELIO.Pritalio.UI
             //avoid double modifications of another points
             myNextPoint.Modified -= onNextPointModified;
             myNextPoint.SetCoords(AnchorPoint.X, AnchorPoint.Y);
-            myNextPoint.Modified -= onNextPointModified;
+            myNextPoint.Modified += onNextPointModified;
 
             // Shifts the control values by the start of the restored element relative to the
             // anchor.
