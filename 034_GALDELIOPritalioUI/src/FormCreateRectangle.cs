@@ -49,8 +49,8 @@ namespace GALDELIO.Pritalio.UI {
             this.EndX = 0.0;
             this.EndY = 0.0;
             myEndPoint.Clear();
-            // EndX and EndY were just set to 0, so in absolute mode the point becomes (0, 0).
-            myEndPoint.SetCoords(EndX, EndY);
+            // The end point is reset to the origin in absolute coordinates.
+            myEndPoint.SetCoords(0.0, 0.0);
 
             myEndPoint.Modified += onEndPointModified;
         } // public override void InitDefault()
