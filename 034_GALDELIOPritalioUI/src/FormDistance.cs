@@ -73,6 +73,7 @@ namespace GALDELIO.Pritalio.UI {
             // Required for Windows Form Designer support
             //
             InitializeComponent();
+            RadioBtn_CheckedChanged(this, new EventArgs());
 
             // From here on, changes in either list are passed on to ObjectsChanged listeners.
             myInit = false;
@@ -291,6 +292,7 @@ namespace GALDELIO.Pritalio.UI {
             this.myFirstRadioBtn.TabStop = true;
             this.myFirstRadioBtn.UseVisualStyleBackColor = false;
             this.myFirstRadioBtn.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.Default;
+            this.myFirstRadioBtn.CheckedChanged += new System.EventHandler(this.RadioBtn_CheckedChanged);
             // 
             // mySecondRadioBtn
             // 
@@ -309,6 +311,7 @@ namespace GALDELIO.Pritalio.UI {
             this.mySecondRadioBtn.TabIndex = 5;
             this.mySecondRadioBtn.UseVisualStyleBackColor = false;
             this.mySecondRadioBtn.VisualTheme = GALDELIO.Core.UI.Common.CoreResources.StyleTheme.Default;
+            this.mySecondRadioBtn.CheckedChanged += new System.EventHandler(this.RadioBtn_CheckedChanged);
             // 
             // groupBox1
             // 
@@ -573,7 +576,7 @@ namespace GALDELIO.Pritalio.UI {
         /// </summary>
         private void ComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (!myInit)
+            if (!myInit && myObjectsChanged != null)
             {
                 // Raised for both lists with this form as sender, so listeners read FirstObject
                 // and SecondObject instead of the sender.
