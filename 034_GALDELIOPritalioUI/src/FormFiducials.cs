@@ -640,7 +640,7 @@ namespace GALDELIO.Pritalio.UI
       this.cProLabel3.IsLocalizable = true;
       this.cProLabel3.LabelType = GALDELIO.Core.UI.Common.CoreResources.Controls.LabelType.Normal;
       this.cProLabel3.Location = new System.Drawing.Point(3, 7);
-      this.cProLabel3.LocKey = "Action";
+      this.cProLabel3.LocKey = "Phase";
       this.cProLabel3.Name = "cProLabel3";
       this.cProLabel3.Size = new System.Drawing.Size(75, 15);
       this.cProLabel3.TabIndex = 1;
@@ -659,7 +659,7 @@ namespace GALDELIO.Pritalio.UI
       this.cProLabel4.IsLocalizable = true;
       this.cProLabel4.LabelType = GALDELIO.Core.UI.Common.CoreResources.Controls.LabelType.Normal;
       this.cProLabel4.Location = new System.Drawing.Point(3, 36);
-      this.cProLabel4.LocKey = "Phase";
+      this.cProLabel4.LocKey = "Tool";
       this.cProLabel4.Name = "cProLabel4";
       this.cProLabel4.Size = new System.Drawing.Size(70, 15);
       this.cProLabel4.TabIndex = 2;
@@ -678,7 +678,7 @@ namespace GALDELIO.Pritalio.UI
       this.cProLabel5.IsLocalizable = true;
       this.cProLabel5.LabelType = GALDELIO.Core.UI.Common.CoreResources.Controls.LabelType.Normal;
       this.cProLabel5.Location = new System.Drawing.Point(3, 63);
-      this.cProLabel5.LocKey = "Tool";
+      this.cProLabel5.LocKey = "Action";
       this.cProLabel5.Name = "cProLabel5";
       this.cProLabel5.Size = new System.Drawing.Size(72, 15);
       this.cProLabel5.TabIndex = 5;
