@@ -500,6 +500,12 @@ namespace GALDELIO.Pritalio.UI
                             TranslationController.tr("CAPTION_WARNING", "GALDELIO.Core.UI.Print.FormPrintDialog"),
                             ex.Message);
                     }
+                    catch (IOException ex)
+                    {
+                        CProMessageBox.ShowWarningOn(this,
+                            TranslationController.tr("CAPTION_WARNING", "GALDELIO.Core.UI.Print.FormPrintDialog"),
+                            ex.Message);
+                    }
                 }
                 else
                 {
@@ -666,9 +672,9 @@ namespace GALDELIO.Pritalio.UI
                 DataGridViewRow row = findFileRow(theFileName);
                 if (row != null)
                 {
-                    // The cell can be null until DisplayFile has run for the row. Then null is
-                    // returned instead of the default encoding.
-                    enc = row.Cells["myEncodingColumn"].Value as Encoding;
+                    // The cell can be null until DisplayFile has run for the row. Then the
+                    // default encoding is returned.
+                    enc = (row.Cells["myEncodingColumn"].Value as Encoding) ?? System.Text.Encoding.Default;
                 }
             }
 
