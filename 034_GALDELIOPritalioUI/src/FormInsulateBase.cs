@@ -248,13 +248,14 @@ namespace GALDELIO.Pritalio.UI
             }
             if ((theDisableObjects != null) && (theDisableObjects.Count > 0))
             {
+                myAvailableToolsList.ClearDisableItems();
                 foreach (ToolClass aToolObject in theDisableObjects)
                 {
                     if (!myAvailableToolsList.Items.Contains(aToolObject))
                     {
                         myAvailableToolsList.Items.Add(aToolObject);
-                        myAvailableToolsList.SetItemDisabled(myAvailableToolsList.Items.IndexOf(aToolObject));
                     }
+                    myAvailableToolsList.SetItemDisabled(myAvailableToolsList.Items.IndexOf(aToolObject));
                 }
             }
 
