@@ -131,10 +131,10 @@ namespace GALDELIO.CPro2DBase.UI
             else
             {
                 myOkBtn.Enabled = true;
-                // Front panel work is offered only when 2.5D mode is possible, even with a
-                // material selected.
-                myApplicationFrontPanelBtn.Enabled = myIs25DPossible;
-                myApplicationPCBBtn.Enabled = true;
+                // Front panel work is offered only when 2.5D mode is possible and the mode
+                // change is enabled, even with a material selected.
+                myApplicationFrontPanelBtn.Enabled = myIsModeChangeEnabled && myIs25DPossible;
+                myApplicationPCBBtn.Enabled = myIsModeChangeEnabled;
             }
         }
 

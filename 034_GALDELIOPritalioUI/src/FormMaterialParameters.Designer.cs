@@ -801,8 +801,8 @@ namespace GALDELIO.Pritalio.UI
             }
 
             this.myOkBtn.Enabled = true;
-            this.myApplicationFrontPanelBtn.Enabled = true;
-            this.myApplicationPCBBtn.Enabled = true;
+            this.myApplicationFrontPanelBtn.Enabled = this.myIsModeChangeEnabled && this.myIs25DPossible;
+            this.myApplicationPCBBtn.Enabled = this.myIsModeChangeEnabled;
         }
         #endregion
 
