@@ -347,8 +347,8 @@ namespace GALDELIO.Pritalio.UI
                 // is ignored.
                 if ((myLowerCorner == null || myUpperCorner == null) == false)
                 {
-                    // For example, a stored value of Math.PI / 4 is shown as 90.
-                    double angle = (myAreaAngle / Math.PI) * 360;                    
+                    // For example, a stored value of Math.PI / 4 is shown as 45.
+                    double angle = (myAreaAngle / Math.PI) * 180;                    
                     this.myAngle.Text = "Angle " + angle;
                 }
                 else
