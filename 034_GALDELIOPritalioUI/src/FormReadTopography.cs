@@ -52,7 +52,7 @@ namespace GALDELIO.Pritalio.UI
                 }
                 else
                 {
-                    myResultLabel.Text = TranslationController.format("TR_HEIGHT_IS:{0} {1}", this, value);
+                    myResultLabel.Text = TranslationController.format("TR_HEIGHT_IS:{0} {1}", this, myTestPointBox.Text, value);
                 }
             }
         }
