@@ -215,6 +215,7 @@ namespace GALDELIO.Pritalio.UI
                 }
                 else
                 {
+                    myMainInfoLbl.LocKey = null;
                     myMainInfoLbl.Text = myUserInfo;
                 }
             }
