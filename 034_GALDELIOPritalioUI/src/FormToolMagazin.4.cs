@@ -335,10 +335,13 @@ namespace GALDELIO.Pritalio.UI
                         }
                     }
                 }
+                else
+                {
+                    selectedItem = changedComboBox.SelectedItem is CProTranslatedItem<string> ? (object)selectedString : changedComboBox.SelectedItem;
+                }
 
                 // A row counts as a known tool only if something is selected and it is neither the
-                // empty-holder nor the unknown-tool marker; for code-driven changes selectedItem
-                // stays null, so the row is always disabled.
+                // empty-holder nor the unknown-tool marker.
                 if (selectedItem == null || GALDELIO.Pritalio.Machines.ToolControlling.ToolController.EmptyToolHolder.Equals(selectedItem))
                 {
                     isKnowTool = false;
