@@ -188,7 +188,7 @@ namespace GALDELIO.Pritalio.UI
       this.myUseAppToolsWriteTrue.GradientBottom = System.Drawing.Color.FromArgb(22, 79, 142);
       this.myUseAppToolsWriteTrue.GradientTop = System.Drawing.Color.FromArgb(0, 157, 224);
       this.myUseAppToolsWriteTrue.IsLocalizable = true;
-      this.myUseAppToolsWriteTrue.LocKey = "D_FORM_TOOLSOPTION_APPTOOLS_DONOTSAVE";
+      this.myUseAppToolsWriteTrue.LocKey = "D_FORM_TOOLSOPTION_APPTOOLS_SAVE";
       this.myUseAppToolsWriteTrue.Location = new System.Drawing.Point(12, 129);
       this.myUseAppToolsWriteTrue.Margin = new System.Windows.Forms.Padding(12, 3, 12, 3);
       this.myUseAppToolsWriteTrue.Name = "myUseAppToolsWriteTrue";
@@ -209,7 +209,7 @@ namespace GALDELIO.Pritalio.UI
       this.myUseAppToolsWriteFalse.GradientBottom = System.Drawing.Color.FromArgb(22, 79, 142);
       this.myUseAppToolsWriteFalse.GradientTop = System.Drawing.Color.FromArgb(0, 157, 224);
       this.myUseAppToolsWriteFalse.IsLocalizable = true;
-      this.myUseAppToolsWriteFalse.LocKey = "D_FORM_TOOLSOPTION_APPTOOLS_SAVE";
+      this.myUseAppToolsWriteFalse.LocKey = "D_FORM_TOOLSOPTION_APPTOOLS_DONOTSAVE";
       this.myUseAppToolsWriteFalse.Location = new System.Drawing.Point(12, 110);
       this.myUseAppToolsWriteFalse.Margin = new System.Windows.Forms.Padding(12, 3, 12, 3);
       this.myUseAppToolsWriteFalse.Name = "myUseAppToolsWriteFalse";
