@@ -374,9 +374,13 @@ namespace GALDELIO.Pritalio
 
                 if (tempBestToolSoFar != null)
                 {
-                    // GetSpotOfToolInstance may still return a negative value; the loop then
-                    // continues with the same list, and it only ends if a later lookup succeeds.
+                    // GetSpotOfToolInstance may still return a negative value; the search then
+                    // ends without a spot.
                     theSpot = aProcessTools.GetSpotOfToolInstance(tempBestToolSoFar);
+                    if (theSpot < 0)
+                    {
+                        break;
+                    }
                 }
                 else
                 {
