@@ -62,9 +62,9 @@ namespace GALDELIO.CPro2DBase.UI
         List<string> removeFiles = new List<string>();
         foreach (string item in this.myData.Keys)
         {
-          // Every entry whose key starts with the file path is removed, so entries derived from
-          // the same file go together.
-          if (item.StartsWith(file))
+          // Every entry of the file under any format (its path followed by the format part of
+          // FileDescriptor's key) is removed; another file whose path starts with this one stays.
+          if (item == file || item.StartsWith(file + Strings.FMT))
           {
             removeFiles.Add(item);
           }

@@ -2368,9 +2368,9 @@ namespace GALDELIO.Pritalio.UI
                 foreach (string key in myData.Keys)
                 {
                     // Every data key that begins with this file name is removed. That covers the
-                    // same file under any format. It also covers other files whose path starts
-                    // with the same text, such as "a.gbr" against "a.gbr2".
-                    if (key.StartsWith(file))
+                    // same file under any format. Other files whose path starts with the same
+                    // text, such as "a.gbr" against "a.gbr2", are not matched.
+                    if (key.StartsWith(file + ";"))
                     {
                         keys.Add(key);
                     }

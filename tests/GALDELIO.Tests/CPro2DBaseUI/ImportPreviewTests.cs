@@ -88,6 +88,39 @@ namespace GALDELIO.Tests.CPro2DBaseUI
             }
         }
 
+        /// <summary>A file removed from the import list takes only its own data: a listed file whose name begins with the
+        /// removed one's keeps its data.</summary>
+        [Fact]
+        public void RemovingAFileFromTheImportListKeepsAFileWhoseNameBeginsWithIt()
+        {
+            string aDir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(aDir);
+            try
+            {
+                string aFirst = Path.Combine(aDir, "top.gbr"), aSecond = Path.Combine(aDir, "top.gbr.gbr");
+                foreach (string aFile in new[] { aFirst, aSecond })
+                    File.WriteAllText(aFile, "%FSLAX24Y24*%\n%MOIN*%\n%ADD10C,0.010*%\nD10*\nX0Y0D02*\nX1000Y0D01*\nM02*\n");
+                using (var aDocument = new OccDocument())
+                using (var aForm = new FormImport())
+                {
+                    var aController = open(aDocument, aForm);
+                    Assert.Equal(2, aController.LoadFiles(new[] { aFirst, aSecond }).Count());
+                    var aTable = (DataGridView)typeof(FormImport).GetField("myTableView", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(aForm);
+                    // the first file's row ticked, and the list's remove button
+                    foreach (DataGridViewRow aRow in aTable.Rows)
+                        aRow.Cells[1].Value = aFirst.Equals(aRow.Cells[2].Value);
+                    typeof(ImportPreviewController).GetMethod("onRemoveFilePressed", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(aController, new object[] { null, System.EventArgs.Empty });
+
+                    var aData = (System.Collections.IDictionary)typeof(ImportPreviewController).GetField("myData", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(aController);
+                    Assert.Contains(aData.Keys.Cast<string>(), k => k.StartsWith(aSecond));
+                }
+            }
+            finally
+            {
+                Directory.Delete(aDir, true);
+            }
+        }
+
         [Fact]
         public void TheImportDialogListsAFilesApertureWithItsNameRotationAndSizes()
         {
