@@ -59,8 +59,7 @@ namespace GALDELIO.CPro2DBase.UI
             if (!File.Exists((string)theFileName))
                 return false;
 
-            // This is set before parsing, so a file that fails to parse still counts as loaded and
-            // is not read again for the same name.
+            // This is set before parsing and cleared again if the file fails to parse.
             myLastFile = (string)theFileName;
 
 			XmlReader xmlreader = null;
@@ -103,8 +102,7 @@ namespace GALDELIO.CPro2DBase.UI
 								myElement = Convert.ToString(xmlInternalReader.GetAttribute("OrigTool"));
 								myValue = Convert.ToString(xmlInternalReader.GetAttribute("ConvTool"));
 								// Add throws on a duplicate OrigTool within one format. The catch
-								// below then ends reading, keeping only the formats completed
-								// before it, and the method still returns true.
+								// below then ends reading, clears the cache and returns false.
 								myDict.Add(myElement, myValue);
 							}
 							while (xmlInternalReader.ReadToNextSibling("ToolData"));
@@ -125,6 +123,9 @@ namespace GALDELIO.CPro2DBase.UI
 			}
 			catch(Exception)
 			{
+				myData.Clear();
+				myLastFile = string.Empty;
+				return false;
 			}
 			return true;
 		}
@@ -156,7 +157,13 @@ namespace GALDELIO.CPro2DBase.UI
 			{
 				if (theFileName != myLastFile)
 				{
-					ReadConversionTable((object)theFileName);
+					if (!ReadConversionTable((object)theFileName))
+					{
+						if (File.Exists(theFileName))
+							return false;
+						myData.Clear();
+						myLastFile = theFileName;
+					}
 				}
 
 				if (myData.ContainsKey(theFormat))

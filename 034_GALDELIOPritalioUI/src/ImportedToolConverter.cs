@@ -53,15 +53,14 @@ namespace GALDELIO.Pritalio.UI
         }
 
         /// <summary>
-        /// A file that exists but fails to parse still counts as read: any entries loaded before
-        /// the error stay in the cache and true is returned.
+        /// A file that exists but fails to parse counts as not read: the cache is cleared and
+        /// false is returned.
         /// </summary>
         private static bool ReadConversionTable(string theFileName)
         {
             if (!File.Exists(theFileName))
                 return false;
-            // The name is remembered before parsing, so a file that failed to parse is not read
-            // again on later calls with the same name.
+            // The name is remembered before parsing and forgotten again if parsing fails.
             myLastFile = theFileName;
             myData.Clear();
             try
@@ -106,6 +105,9 @@ namespace GALDELIO.Pritalio.UI
             }
             catch (Exception)
             {
+                myData.Clear();
+                myLastFile = string.Empty;
+                return false;
             }
             return true;
         }
@@ -141,7 +143,13 @@ namespace GALDELIO.Pritalio.UI
                 // without dropping the rest.
                 if (theFileName != myLastFile)
                 {
-                    ReadConversionTable(theFileName);
+                    if (!ReadConversionTable(theFileName))
+                    {
+                        if (File.Exists(theFileName))
+                            return false;
+                        myData.Clear();
+                        myLastFile = theFileName;
+                    }
                 }
                 if (myData.ContainsKey(theFormat))
                 {

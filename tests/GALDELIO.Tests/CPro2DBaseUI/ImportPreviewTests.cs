@@ -121,6 +121,28 @@ namespace GALDELIO.Tests.CPro2DBaseUI
             }
         }
 
+        /// <summary>The import's tool conversion table: a format stored into a new table file is stored there alone, and the
+        /// table read before gets none of it.</summary>
+        [Fact]
+        public void AFormatStoredIntoANewToolConversionTableIsStoredThereAlone()
+        {
+            string aDir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(aDir);
+            try
+            {
+                string aOld = Path.Combine(aDir, "old.xml"), aNew = Path.Combine(aDir, "new.xml");
+                File.WriteAllText(aOld, "<Format n=\"Gerber\"><ToolData OrigTool=\"D10\" ConvTool=\"End mill 1.0 mm\" /></Format>");
+                Assert.NotNull(ImportedToolConverter.ReadConversionTable(aOld, "Gerber"));
+                Assert.True(ImportedToolConverter.WriteConversionTable(aNew, "Excellon", new System.Collections.Generic.Dictionary<string, string> { { "T1", "Drill 0.8 mm" } }));
+                Assert.Null(ImportedToolConverter.ReadConversionTable(aOld, "Excellon"));
+                Assert.Null(ImportedToolConverter.ReadConversionTable(aNew, "Gerber"));
+            }
+            finally
+            {
+                Directory.Delete(aDir, true);
+            }
+        }
+
         [Fact]
         public void TheImportDialogListsAFilesApertureWithItsNameRotationAndSizes()
         {
