@@ -133,10 +133,9 @@ namespace GALDELIO.Pritalio.UI
         }
       }
 
-      // After a Cancel this returns OperationAborted only when pressure is not ok, so a run with
-      // good pressure and an unlocked cover still returns Success.
+      // After a Cancel this returns OperationAborted unless pressure is ok and the cover is locked.
       m_SMCUFaststopCleanupActive = false;
-      return pressureOk ? Result.Success : Result.OperationAborted;
+      return (pressureOk && coverState == CoverState.Locked) ? Result.Success : Result.OperationAborted;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
