@@ -163,8 +163,7 @@ namespace GALDELIO.Pritalio.UI
 			// the phase that just finished at myToolpathInProcess - 1.
 			createAlignmentDataForDrillFiducialPhase();
 			// This repeats so that several hidden phases in a row each get their own prompt. If
-			// the user confirms instead of skipping, the index is unchanged and the same phase is
-			// asked about again.
+			// the user confirms instead of skipping, the loop ends and that phase is processed.
 			while (isNextPhaseNotVisibleExecutable())
 			{
 				string text = TranslationController.format("#msgBox_ProcessHasBeenTerminated", this, myPhases[myToolpathInProcess].Name);
@@ -179,6 +178,10 @@ namespace GALDELIO.Pritalio.UI
 					{
 						myToolpathInProcess++;
 					}
+				}
+				else
+				{
+					break;
 				}
 			}
 			if (noToolpathOrSelectedElementsLeft)
