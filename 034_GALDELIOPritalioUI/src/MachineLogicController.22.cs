@@ -124,6 +124,7 @@ namespace GALDELIO.Pritalio.UI
             if (AlignToolpath(myPhases[theToolpathNumber], lListsElements, out lAlignedElements) && lAlignedElements != null)
             {
                 lListsElements = lAlignedElements;
+                lToolLength = getToolpath2D(lListsElements, lToolpathID, lDepthProcessMode);
                 if (myIsAutozoomed)
                 {
                     UILogicController.InstanceRP.MachiningDisplay.UpdateProcessedPresentation();
