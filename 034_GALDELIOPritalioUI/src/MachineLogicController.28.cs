@@ -49,9 +49,9 @@ namespace GALDELIO.Pritalio.UI
                 this.faultMonitoring(MachineLogicController.errorUnit.ReadFiducials, Result.Error, TranslationController.tr("Fiducials not found in pritalio project file. ({0})", (object)this), Type.InfoType.Error);
                 return FiducialSearchResult.NOT_POSSIBLE;
             }
-            // The count is taken after duplicates are removed. Any count from 0 up to 4, except 1,
-            // passes as POSSIBLE.
-            if (theFiducials.Count == 1)
+            // The count is taken after duplicates are removed. Any count from 1 up to 4 passes as
+            // POSSIBLE.
+            if (theFiducials.Count == 0)
             {
                 this.faultMonitoring(MachineLogicController.errorUnit.ReadFiducials, Result.Error, TranslationController.tr("No alignment fiducials found in job. ({0})", (object)this), Type.InfoType.Error);
                 return FiducialSearchResult.NOT_POSSIBLE;
