@@ -228,7 +228,7 @@ namespace GALDELIO.Pritalio.UI
         if (isToolChangeNecessary)
           mySpoolerPauseID = myTransactionID;
       }
-      if (myElementNumber < myToolpathElements.Count)
+      if (myElementNumber < myToolpathElements.Count || result != Result.Ok)
       {
         if (result == Result.Ok)
         {
