@@ -323,10 +323,10 @@ namespace GALDELIO.Pritalio.UI
 				}
 			}
 
-			if (toolType == GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType.ToolTypeMill && isMillingPhase == true)
+			if (toolType == GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType.ToolTypeMill && isMillingPhase == true && null != toolInstance)
 			{
-				// In milling phases the step comes from the tool technology. toolInstance is
-				// dereferenced here without a null check.
+				// In milling phases the step comes from the tool technology, when a tool instance
+				// is present.
 				myDepthSteps = toolInstance.CurrentToolTask.MaxPenetrationDepth;
 				result = myDepthSteps > 0.001;
 			}
@@ -371,6 +371,7 @@ namespace GALDELIO.Pritalio.UI
 			if (theCurrentDepth >= 0)
 			{
 				setToolpathRepeatModeValues(theToolpathIndex);
+				myCurrentDepth = theCurrentDepth;
 			}
 		}
 	}
