@@ -122,9 +122,9 @@ namespace GALDELIO.Pritalio.UI
       //
       if (theIsVacuumTableChanged || theIsConnectionChanged)
       {
-        // The vacuum table command is enabled only while no table is mounted, so it follows both
+        // The vacuum table command is enabled only while a table is mounted, so it follows both
         // the table flag and the connection flag.
-        updateCommandStatus(theIsMachineReady && !theIsVacuumTable && !theIsBusy, OperationID2DBase.VacuumTable);
+        updateCommandStatus(theIsMachineReady && theIsVacuumTable && !theIsBusy, OperationID2DBase.VacuumTable);
       }
 
       //
