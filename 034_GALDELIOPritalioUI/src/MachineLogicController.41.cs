@@ -217,10 +217,9 @@ namespace GALDELIO.Pritalio.UI
             {
                 if (string.IsNullOrEmpty(machineConfig.Machine.Material.Material_InsertedType) || string.IsNullOrEmpty(machineConfig.Machine.Material.Material_Name))
                 {
-                    // Find returns null when no material is marked default, and reading .GUID then
-                    // throws, so the empty-GUID fallback below only covers a default entry with an
-                    // empty GUID.
-                    var guid = UILogicController.Instance.ToolLibrary.ToolDataHandler.GetAllMaterialsInformation().Find(x => x.Is_Default == true).GUID;
+                    // Find returns null when no material is marked default, so the GUID is then
+                    // null and the empty-GUID fallback below applies.
+                    var guid = UILogicController.Instance.ToolLibrary.ToolDataHandler.GetAllMaterialsInformation().Find(x => x.Is_Default == true)?.GUID;
                     if (string.IsNullOrEmpty(guid))
                     {
                         // Falls back to a fixed material entry by GUID. The same null risk applies
@@ -742,6 +741,13 @@ namespace GALDELIO.Pritalio.UI
                     if (QuestionProductDrill(ProcessDatas.MachiningDataByMachine.ApproxIn_mm * 2).Result == CPro.CProDialogResult.breakOperation)
                     {
                         this.IsMachineOperating = false;
+                        UILogicController.Instance.AllBlocked = false;
+                        this.frameMain.MachiningView.ButtonPanel.ButtonPause.Enabled = false;
+                        this.frameMain.MachiningView.ButtonPanel.ButtonPlay.Checked = false;
+                        this.frameMain.MachiningView.ButtonPanel.ButtonPlay.Enabled = true;
+                        this.frameMain.MachiningView.ButtonPanel.ButtonStop.Enabled = false;
+                        this.frameMain.LayoutButton.Enabled = true;
+                        this.frameMain.MachiningView.BackButton.Enabled = true;
                         return;
                     }
 
