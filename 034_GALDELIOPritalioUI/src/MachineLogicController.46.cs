@@ -268,15 +268,15 @@ namespace GALDELIO.Pritalio.UI
             // worth 3 give holder 17. Convert.ToInt32 throws if the message is not a number.
             toolDropDialog.HolderNumber = (toolDropDialog.Selection == ToolLocation.Location) ? Convert.ToInt32(theEArgs.Message) : (toolControl.LastDefinedPos - (int)toolDropDialog.Selection);
 
-            // Cancel only resets the holder number here; the drop still goes ahead, because the
-            // switch below recomputes the number from whatever Selection the dialog holds.
+            // Cancel ends the safe tool drop here; nothing is dropped and the caller gets Failure.
             if (toolDropDialog.ShowDialog() == DialogResult.Cancel)
             {
-                toolDropDialog.HolderNumber = toolControl.LastDefinedPos;
+                toolDropDialog.Dispose();
+                return Result.Failure;
             }
 
-            // The holder number is recomputed from the user's final choice, which overwrites both
-            // the preset value and the cancel value.
+            // The holder number is recomputed from the user's final choice, which overwrites the
+            // preset value.
             switch (toolDropDialog.Selection)
             {
             case ToolLocation.Location:
@@ -325,8 +325,7 @@ namespace GALDELIO.Pritalio.UI
                 theResult = Result.Failure;
             }
 
-            // The dialog was shown modally, so it has to be disposed explicitly here; it is
-            // disposed only on paths that reach this line.
+            // The dialog was shown modally, so it has to be disposed explicitly here.
             toolDropDialog.Dispose();
             return theResult;
         }
