@@ -84,7 +84,7 @@ namespace GALDELIO.Pritalio.UI
                 }
 
                 var theAdjuster = Pritalio.ToolController.MillingDepthAdjuster;
-                if (theAdjuster != null && !theAdjuster.IsCurrentlyAdjusting &&
+                if ((theAdjuster == null || !theAdjuster.IsCurrentlyAdjusting) &&
                     !Pritalio.ToolController.ToolExchange.IsManualToolExchangeOngoing &&
                     Pritalio.PritalioSettings.IsVacuumTableMounted)
                     clearAlignmentAndTopography();
