@@ -1,5 +1,6 @@
 using System;
 using System.Drawing.Imaging;
+using System.Globalization;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
@@ -160,9 +161,9 @@ namespace GALDELIO.Pritalio.UI
                                     {
                                         // A value that cannot be parsed is ignored and the earlier
                                         // value, 0 or a previously parsed entry, is kept. Parsing
-                                        // uses the current culture, so the decimal separator
-                                        // depends on the system settings.
-                                        if (Double.TryParse(parameterNode.InnerXml, out val))
+                                        // uses the invariant culture, so the decimal separator
+                                        // is a dot whatever the system settings.
+                                        if (Double.TryParse(parameterNode.InnerXml, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out val))
                                         {
                                             reboundHeightOffsetValue = val;
                                         }
