@@ -297,7 +297,10 @@ namespace GALDELIO.Pritalio.UI
                 {
                     aOpRes = MoveAbsCorrection(Pritalio.RecalculatedCorrectionX(ref anAngleCorrectionHasToMove), true);
                     if (aOpRes != Result.eProcessed)
+                    {
+                        Pritalio.ProcessingMode = aSetProcessingMode;
                         return aOpRes;
+                    }
                 }
             }
 
