@@ -431,8 +431,11 @@ namespace GALDELIO.Pritalio.UI
       }
       catch (Exception anException)
       {
-        // Exceptions from the background action end here and are not passed on to the UI.
-        anException.Equals(anException);
+        // Exceptions from the background action end here and are reported to the operator as a
+        // machine message on the main frame's thread.
+        ThreadSafeAccess.InvokeIfRequired((Control)Core.UI.UILogicController.MainFrame,
+          () => Core.UI.UILogicController.MessageController.AddMessage(
+            Core.IContracts.MSG_TYPE.MACHINE_MESSAGE, anException.Message));
       } //catch
     } //callEndInvokeAction
 
