@@ -345,9 +345,8 @@ namespace GALDELIO.Pritalio.UI
          foreach (ToolDescriptorObject tool in theTools.Values)
          {
             TripleState checkState = IsToolLifeTimeOK(tool, theToolpathIds);
-            // Only NotOk clears the flag; RealyNotOk (missing tool or unknown lifetime) still
-            // leaves the overall result true.
-            if (checkState == TripleState.NotOk)
+            // NotOk and RealyNotOk (missing tool or unknown lifetime) both clear the flag.
+            if (checkState == TripleState.NotOk || checkState == TripleState.RealyNotOk)
                isToolLifetimRestOK = false;
          }
          return isToolLifetimRestOK;
