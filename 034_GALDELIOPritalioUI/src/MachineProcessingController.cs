@@ -98,6 +98,9 @@ namespace GALDELIO.Pritalio.UI
       // dereferenced when null.
       if (MachineProcessingController.ProcessErrors.NoError != myLastError)
         return false;
+      myStartPhaseTime = DateTime.Now.Ticks;
+      myTotalPhaseCycle = UILogicController.InstanceRP.ProcessDatas.GetProcessingCycle(
+        UILogicController.Instance2DBase.ProcessDatas.ActualPhase);
       ok = aMachine.StartProcessing(
         ProcessTask.ProcessSelectedPhases,
         null,
