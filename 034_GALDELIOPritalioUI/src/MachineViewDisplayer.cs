@@ -314,8 +314,11 @@ namespace GALDELIO.Pritalio.UI
           }
       }
 
-      myViewController.DisplayerPrimitives.DisplayTemporary(
-        thePrsID, new List<double>(theParameters), theColor, theLineWidth);
+      if (theParameters != null)
+      {
+        myViewController.DisplayerPrimitives.DisplayTemporary(
+          thePrsID, new List<double>(theParameters), theColor, theLineWidth);
+      }
 
       return theToolCenterPoint;
     }
