@@ -246,6 +246,7 @@ namespace GALDELIO.Pritalio.UI
 			}
 			var aFrame = UILogicController.MainFrame as FormMainFrame;
 			aFrame.PropertyViewFrame.PropertyGrid.SelectedObjectsChanged += myPropertyViewHandler;
+			onPropertyGridSelectedObjectsChanged(aFrame.PropertyViewFrame.PropertyGrid, System.EventArgs.Empty);
 		}
 
 		protected override void suspendOperation()
@@ -265,6 +266,11 @@ namespace GALDELIO.Pritalio.UI
 			}
 			var aFrame = UILogicController.MainFrame as FormMainFrame;
 			aFrame.PropertyViewFrame.PropertyGrid.SelectedObjectsChanged -= myPropertyViewHandler;
+			if (null != myConnectedObject)
+			{
+				myConnectedObject.ObjectsModified -= myObjectHandler;
+				myConnectedObject = null;
+			}
 		}
 
 		#endregion
@@ -284,6 +290,8 @@ namespace GALDELIO.Pritalio.UI
 				if (DoSetAnchorPoint && Control.ModifierKeys == (Keys.Control | Keys.Shift) && myView.ConvertScreenToWorldCoords(e.X, e.Y, out aX, out aY, out aZ))
 				{
 					SetAnchorPoint(aX, aY);
+					myProcessClick = false;
+					return;
 				}
 				// Marks that a press started in the view while running; onEditFinished clears it
 				// so the click that ends an edit does not move the anchor.
