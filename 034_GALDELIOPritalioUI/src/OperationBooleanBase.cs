@@ -364,10 +364,11 @@ namespace GALDELIO.Pritalio.UI
             {
                 int aObjID = aCurObj.ID;
                 aView.RemoveShape(aCurObj);
-                // Restores the original color and display mode of the dropped shape. The lookup
-                // throws KeyNotFoundException if the shape was never recorded in SelectionChanged,
-                // or if restoreView has already cleared the maps.
-                dipslayObject(aObjID, myColorObjMap[aObjID], myModeObjMap[aObjID]);
+                // Restores the original color and display mode of the dropped shape. A shape that
+                // was never recorded in SelectionChanged, or whose look restoreView already put
+                // back, is left as it is.
+                if (myColorObjMap.ContainsKey(aObjID) && myModeObjMap.ContainsKey(aObjID))
+                    dipslayObject(aObjID, myColorObjMap[aObjID], myModeObjMap[aObjID]);
             }
         }
 
