@@ -296,12 +296,12 @@ namespace GALDELIO.Pritalio.UI
 			displayBndBox (true);
 			
 			myStatus = operationSteps.selectPosition;
-			// If the tool is missing, the start button first tries to pick it again. If it is
-			// present but the pick fails, the operator stays at selectPosition.
+			// If the tool is missing, or it is present but the pick fails, the start button
+			// first tries to pick it again.
 			if (isToolInMagazin == false) {
 				myStatus = operationSteps.insertToolInMagazin;
 			} else if (pickRefTool () == false)
-				myStatus = operationSteps.selectPosition;
+				myStatus = operationSteps.insertToolInMagazin;
 
 			myWasMouseMoverActive = UILogicController.InstanceRP.MachineController.MouseMoverActive;
 			UILogicController.InstanceRP.MachineController.MouseMoverActive = true;
@@ -887,8 +887,9 @@ namespace GALDELIO.Pritalio.UI
 						dlg.Owner = UILogicController.MainFrame;
 						dlg.ShowOn (UILogicController.MainFrame);
 
-						// aView is used here without the null check done above.
-						aView.FocusZStepBox ();
+						// aView is used here only if the positioning view exists.
+						if (aView != null)
+							aView.FocusZStepBox ();
 						
 						// wait till answer exist
 						while (dlg.DialogResult == DialogResult.None) {

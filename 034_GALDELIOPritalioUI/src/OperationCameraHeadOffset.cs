@@ -487,8 +487,9 @@ namespace GALDELIO.Pritalio.UI
 						dlg.Owner = UILogicController.MainFrame;
 						dlg.ShowOn (UILogicController.MainFrame);
 
-						// aView is used here without the null check done above.
-						aView.FocusZStepBox ();
+						// aView is used here only if the positioning view exists.
+						if (aView != null)
+							aView.FocusZStepBox ();
 						
 						// wait till answer exist
 						while (dlg.DialogResult == DialogResult.None) {
