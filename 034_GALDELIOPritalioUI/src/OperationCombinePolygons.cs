@@ -166,7 +166,7 @@ namespace GALDELIO.Pritalio.UI
                 int newPolManyCount = 0;
 
                 // Get minimum width from settings
-                double minWidth2 = UILogicController.PreferencesController.GetDoubleValue(null, PreferencesKeys.MINIMUM_ISOLATION_WIDTH);
+                double minWidth2 = UILogicController.PreferencesController.GetDoubleValue(null, PreferencesKeys.MINIMUM_PATH_WIDTH);
                 try
                 {
                     // The same transaction spans both steps, so a conversion failure also rolls
