@@ -127,8 +127,9 @@ namespace GALDELIO.Pritalio.UI
             }        
 
             // Builds a comma separated list of names, e.g. three created objects give "A, B, C".
-            String objects = myCompareModel.Document.GetObjectName(createdIDs[0]);
-            for (int i = 1; i < createdIDs.Count; ++i)
+            String objects = (createdIDs != null && createdIDs.Count > 0)
+                ? myCompareModel.Document.GetObjectName(createdIDs[0]) : String.Empty;
+            for (int i = 1; createdIDs != null && i < createdIDs.Count; ++i)
                 objects += ", " + myCompareModel.Document.GetObjectName(createdIDs[i]);
 
             UILogicController.MessageController.AddMessage(MSG_TYPE.MSG_HINT,
