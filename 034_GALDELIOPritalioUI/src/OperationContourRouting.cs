@@ -287,7 +287,7 @@ namespace GALDELIO.Pritalio.UI
           }
           myIndex++;
         }
-        return myIndex;
+        return (myIndex < theMapRoutingTools.Count) ? myIndex : 0;
       }
 
       private void refillDataModelObjects()
