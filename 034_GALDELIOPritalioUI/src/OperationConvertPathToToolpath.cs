@@ -28,17 +28,17 @@ namespace GALDELIO.Pritalio.UI
                 // If no machine tool task matches the tool class, nothing is shown.
                 if (toolTask != null)
                 {
-                    // The unit names are joined as literal keys and are not passed through tr, so
-                    // they appear untranslated after each number. The format string must have
+                    // The unit names are passed through tr in the same context and appear after
+                    // each number. The format string must have
                     // placeholders for all five arguments, or string.Format throws a
                     // FormatException.
                     string msg = string.Format(TranslationController.tr("msg_no_tool_for_operation",
                         "GALDELIO.Pritalio.UI.OperationToolAttachment"),
                         toolTask.ToolClass.Name,
                         NumberProvider.DoubleToString(toolTask.FeedSpeed, MeasureType.Speed),
-                        toolTask.LaserEnergyOffset.ToString() + " " + "msg_no_tool_for_operation_unit_laserpoweroffset",
-                        toolTask.LaserGain.ToString() + " " + "msg_no_tool_for_operation_unit_lasergain",
-                        toolTask.LaserPower.ToString() + " " + "msg_no_tool_for_operation_unit_laserpower");
+                        toolTask.LaserEnergyOffset.ToString() + " " + TranslationController.tr("msg_no_tool_for_operation_unit_laserpoweroffset", "GALDELIO.Pritalio.UI.OperationToolAttachment"),
+                        toolTask.LaserGain.ToString() + " " + TranslationController.tr("msg_no_tool_for_operation_unit_lasergain", "GALDELIO.Pritalio.UI.OperationToolAttachment"),
+                        toolTask.LaserPower.ToString() + " " + TranslationController.tr("msg_no_tool_for_operation_unit_laserpower", "GALDELIO.Pritalio.UI.OperationToolAttachment"));
 
                     // Title and message are both looked up in the OperationToolAttachment context,
                     // so they share its translation entries and not those of this class.
