@@ -110,12 +110,12 @@ namespace GALDELIO.Pritalio.UI
 			IMessageController msgController = UILogicController.MessageController;
 
 			var objIds = UILogicController.SelectionController.Selected();
-			// The filter is installed before the early aborts, so it stays installed even when the
-			// operation is aborted right away.
+			// The filter is installed before the early aborts, so each early abort removes it again.
 			UILogicController.SelectionController.InstallFilter(myFilter, true);
 			if (objIds == null || objIds.Count == 0)
 			{
 				msgController.AddMessage(MSG_TYPE.MT_WARNING, TranslationController.tr("MSG_CONVERTING_PARAMETERS_CHECK_NO_SELECTED_OBJECTS", "GALDELIO.Pritalio.UI.OperationConvertTo25D"));
+				UILogicController.SelectionController.RemoveFilter(myFilter);
 				Abort();
 				return;
 			}
@@ -125,6 +125,7 @@ namespace GALDELIO.Pritalio.UI
 			if (!checkSourceLayers(objIds))
 			{
 				msgController.AddMessage(MSG_TYPE.MT_WARNING, TranslationController.tr("MSG_PARAMETERS_CHECK_DIFFERENT_NON_POCKETING_LAYERS", "GALDELIO.Pritalio.UI.OperationConvertTo25D"));
+				UILogicController.SelectionController.RemoveFilter(myFilter);
 				Abort();
 				return;
 			}

@@ -81,11 +81,13 @@ namespace GALDELIO.Pritalio.UI
 
             #region check inputs
             IList<int> aSelObjects = UILogicController.SelectionController.Selected();
-            // The filter is installed before the input checks. It is removed again in onViewClose.
+            // The filter is installed before the input checks. It is removed again in onViewClose,
+            // or by each early abort below.
             UILogicController.SelectionController.InstallFilter(myFilter, true);
             if (null == aSelObjects || 0 == aSelObjects.Count)
             {
                 aMessageController.AddMessage(GALDELIO.Core.IContracts.MSG_TYPE.ERROR, TranslationController.tr(Properties.Resources.Strings_NoDocOpen, "GALDELIO.Pritalio.UI.OperationConvertTo25D"));
+                UILogicController.SelectionController.RemoveFilter(myFilter);
                 Abort();
                 return;
             }
@@ -93,6 +95,7 @@ namespace GALDELIO.Pritalio.UI
             if (!checkSourceLayers(aSelObjects))
             {
                 aMessageController.AddMessage(GALDELIO.Core.IContracts.MSG_TYPE.ERROR, TranslationController.tr(Properties.Resources.Strings_InvalidSourceLayers, "GALDELIO.Pritalio.UI.OperationConvertTo25D"));
+                UILogicController.SelectionController.RemoveFilter(myFilter);
                 Abort();
                 return;
             }
