@@ -21,7 +21,7 @@ namespace GALDELIO.Pritalio.UI
 	/// Operation that converts the selected document objects into 2D objects on the layer chosen
 	/// from its drop-down; the chosen layer arrives through SetParameter.
 	/// </summary>
-	internal class OperationConvertTo2D : OperationTransaction, IDropDown, IObjectsCreator, IParameterizable
+	internal partial class OperationConvertTo2D : OperationTransaction, IDropDown, IObjectsCreator, IParameterizable
 	{
 		#region Members
 
