@@ -105,9 +105,13 @@ namespace GALDELIO.CPro2DBase.UI
 
             if (theParameter is string)
             {
-                // A string is resolved through the layer model; whatever id it returns is stored
-                // unchecked.
-                this.myLayerIDs.Add(this.myLayerModel.GetLayer(theParameter as string));
+                // A string is resolved through the layer model; an id that is not valid is not
+                // stored.
+                int layerID = this.myLayerModel.GetLayer(theParameter as string);
+                if (layerID != BaseModel.InvalidID)
+                {
+                    this.myLayerIDs.Add(layerID);
+                }
                 return;
             }
 

@@ -91,9 +91,10 @@ namespace GALDELIO.Pritalio.UI
 			}
 			else if (theParameter is String)
 			{
-				// A lookup by name may return an ID that is not valid; this value is not checked
-				// before it is used.
-				myLayerIDs.Add(myLayerModel.GetLayer(theParameter as String));
+				// A lookup by name may return an ID that is not valid; such a value is not stored.
+				int loLayerID = myLayerModel.GetLayer(theParameter as String);
+				if (loLayerID != BaseModel.InvalidID)
+					myLayerIDs.Add(loLayerID);
 			}
 			else if (theParameter is IList<Int32>) //only IList is here because we can encounter both List and BindingList.
 			{
