@@ -275,13 +275,13 @@ namespace GALDELIO.Pritalio.UI
             {
                 ApertureListDescriptorObject aper = form.SelectedCurveAperture as ApertureListDescriptorObject;
                 objID = myModel.CreatePolyline(theLayerID, elements, OperationUtilities.GetObjectID(aper),
-                    ID != OperationIDsPritalio.OPEN_PATH,
+                    ID != OperationIDsPritalio.OPEN_PATH && ID != OperationIDsPritalio.OPEN_RIB_PATH,
                     ID == PolygonOperationID);
             }
             else
             {
                 objID = myModel.CreatePolyline(theLayerID, elements, form.NumericCurveWidth,
-                    ID != OperationIDsPritalio.OPEN_PATH,
+                    ID != OperationIDsPritalio.OPEN_PATH && ID != OperationIDsPritalio.OPEN_RIB_PATH,
                     ID == PolygonOperationID);
             }
 
