@@ -179,14 +179,20 @@ namespace GALDELIO.Pritalio.UI
 		{
 			FormCreateRectangle form = this.OperationView as FormCreateRectangle;
 			// convert start and end points into a list
-			IList<double> coords = new List<double>(4);
+			IList<double> coords = new List<double>(10);
 			coords.Add(form.StartPoint.X);
 			coords.Add(form.StartPoint.Y);
 			coords.Add(form.EndPoint.X);
+			coords.Add(form.StartPoint.Y);
+			coords.Add(form.EndPoint.X);
 			coords.Add(form.EndPoint.Y);
+			coords.Add(form.StartPoint.X);
+			coords.Add(form.EndPoint.Y);
+			coords.Add(form.StartPoint.X);
+			coords.Add(form.StartPoint.Y);
 			ViewController view2D = OperationUtilities.GetView2D();
-			// The list order is start X, start Y, end X, end Y, so the preview is drawn as one
-			// line between the two corners.
+			// The list holds the four corners in order and closes back at the start corner, so
+			// the preview is drawn as the rectangle's four sides.
 			view2D.DisplayerPrimitives.DisplayTemporary(myTempObjList[0], coords, this.BuildColor, this.LineWidth);
 			// The temporary context has to be refreshed here, otherwise the redrawn preview does
 			// not appear until some other update happens.
