@@ -242,7 +242,7 @@ namespace GALDELIO.Pritalio.UI
 					// changes the stored area just as the lines below do.
 					AreaRectangle.Move(BoundaryRectangle.XMin - AreaRectangle.XMin, 0);
 				}
-				else if (BoundaryRectangle.XMax < AreaRectangle.XMin)
+				else if (BoundaryRectangle.XMax < AreaRectangle.XMax)
 				{
 					myAreaRectangle.Move(BoundaryRectangle.XMax - AreaRectangle.XMax, 0);
 				}
@@ -251,7 +251,7 @@ namespace GALDELIO.Pritalio.UI
 				{
 					myAreaRectangle.Move(0, BoundaryRectangle.YMin - AreaRectangle.YMin);
 				}
-				else if (BoundaryRectangle.YMax < AreaRectangle.YMin)
+				else if (BoundaryRectangle.YMax < AreaRectangle.YMax)
 				{
 					myAreaRectangle.Move(0, BoundaryRectangle.YMax - AreaRectangle.YMax);
 				}
@@ -330,6 +330,15 @@ namespace GALDELIO.Pritalio.UI
 			manualMove.IsManualMoveActive = true;
 
 			UILogicController.InstanceRP.ShowServiceArea = false;
+
+			ViewController machiningViewController = UILogicController.InstanceRP.MachiningDisplay.MachiningView;
+			if (null != machiningViewController)
+			{
+				machiningViewController.VPort.MouseDown += myMouseDownHandler;
+				machiningViewController.VPort.MouseUp += myMouseUpHandler;
+				machiningViewController.VPort.MouseMove += myMouseMoveHandler;
+				machiningViewController.VPort.MouseLeave += myMouseLeaveHandler;
+			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -345,6 +354,10 @@ namespace GALDELIO.Pritalio.UI
 				// The previous input states are restored only when a machining view exists.
 				UILogicController.InstanceRP.MachineController.MouseMoverActive = myWasMouseMoverActive;
 				((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame.IsManualMoveActive = myWasJoystickActive;
+				machiningViewController.VPort.MouseDown -= myMouseDownHandler;
+				machiningViewController.VPort.MouseUp -= myMouseUpHandler;
+				machiningViewController.VPort.MouseMove -= myMouseMoveHandler;
+				machiningViewController.VPort.MouseLeave -= myMouseLeaveHandler;
 			}
 
 			// unsubscribe from the events

@@ -347,6 +347,15 @@ namespace GALDELIO.Pritalio.UI
 			// was.
 			lViewFramePositioning.IsManualMoveActive = true;
 			UILogicController.InstanceRP.ShowServiceArea = false;
+
+			ViewController lMainView = (ViewController)((MachineViewDisplayer)((UILogicController)UILogicController.InstanceRP).MachiningDisplay).MachiningView;
+			if (lMainView != null)
+			{
+				lMainView.VPort.MouseDown += myMouseDownHandler;
+				lMainView.VPort.MouseUp += myMouseUpHandler;
+				lMainView.VPort.MouseMove += myMouseMoveHandler;
+				lMainView.VPort.MouseLeave += myMouseLeaveHandler;
+			}
 		}
 
 		/// <summary>
@@ -362,6 +371,10 @@ namespace GALDELIO.Pritalio.UI
 
 				((MachineLogicController)((UILogicController)UILogicController.InstanceRP).MachineControllerPritalio).MouseMoverActive = myWasMouseMoverActive;
 				((ViewFramePositioning)((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame).IsManualMoveActive = myWasJoystickActive;
+				lMainView.VPort.MouseDown -= myMouseDownHandler;
+				lMainView.VPort.MouseUp -= myMouseUpHandler;
+				lMainView.VPort.MouseMove -= myMouseMoveHandler;
+				lMainView.VPort.MouseLeave -= myMouseLeaveHandler;
 			}
 			((MachineLogicController)((UILogicController)UILogicController.InstanceRP).MachineControllerPritalio).MachiningPointClicked -= onPositionChanged;
 			((EventsAndMessages)(((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).Pritalio.EventsAndMessages)).PritalioControllerInfo -= onMachineInfo;
