@@ -194,8 +194,8 @@ namespace GALDELIO.Pritalio.ATE {
 			this.myExitItem.Name = "myExitItem";
 			this.myExitItem.Size = new System.Drawing.Size(135, 22);
 			this.myExitItem.Text = "E&xit";
-			this.myExitItem.ShortcutKeyDisplayString = "Ctrl+X";
-			this.myExitItem.ShortcutKeys = Keys.X | Keys.Control;
+			this.myExitItem.ShortcutKeyDisplayString = "Alt+F4";
+			this.myExitItem.ShortcutKeys = Keys.F4 | Keys.Alt;
 			this.myExitItem.Click += new System.EventHandler(this.onExitMenuItemClicked);
 			// 
 			// editToolStripMenuItem2

@@ -162,7 +162,7 @@ namespace GALDELIO.CPro2DBase.ATE
             this.myExitItem.Size = new Size(135, 22);
             this.myExitItem.LocKey = AppConfig.FeatureFlags.GetString(3432);
             this.myExitItem.ShortcutKeyDisplayString = AppConfig.FeatureFlags.GetString(3470);
-            this.myExitItem.ShortcutKeys = Keys.Control | Keys.X;
+            this.myExitItem.ShortcutKeys = Keys.Alt | Keys.F4;
             this.myExitItem.Click += new System.EventHandler(this.onExitMenuItemClicked);
             // 
             // editToolStripMenuItem2
