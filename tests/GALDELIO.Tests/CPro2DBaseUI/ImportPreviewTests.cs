@@ -109,7 +109,8 @@ namespace GALDELIO.Tests.CPro2DBaseUI
                     // the first file's row ticked, and the list's remove button
                     foreach (DataGridViewRow aRow in aTable.Rows)
                         aRow.Cells[1].Value = aFirst.Equals(aRow.Cells[2].Value);
-                    typeof(ImportPreviewController).GetMethod("onRemoveFilePressed", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(aController, new object[] { null, System.EventArgs.Empty });
+                    Button aRemove = (Button)typeof(FormImport).GetField("myRemoveBtn", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(aForm);
+                    typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(aRemove, new object[] { System.EventArgs.Empty });
 
                     var aData = (System.Collections.IDictionary)typeof(ImportPreviewController).GetField("myData", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(aController);
                     Assert.Contains(aData.Keys.Cast<string>(), k => k.StartsWith(aSecond));
