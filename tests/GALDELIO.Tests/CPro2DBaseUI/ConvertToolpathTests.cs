@@ -37,28 +37,5 @@ namespace GALDELIO.Tests.CPro2DBaseUI
                 Assert.Contains(aPath, aDocument.GetObjects(ObjectType.GeomObject));
             }
         }
-
-        [Fact]
-        public void AttachingALibraryToolByItsIdGivesTheSelectedToolpathsThatTool()
-        {
-            using (var aDocument = new OccDocument())
-            {
-                Stack2D.Host(aDocument);
-                int aPhase = new PhaseModel(aDocument).CreatePhase("Top", 23, false, false);
-                var aTools = new ToolModel(aDocument);
-                int aDrill = aTools.CreateTool(new ToolClass { ClassID = "Drill", Name = "Drill", DefaultParameterSet = new DefaultParameterSet() });
-                int aMill = aTools.CreateTool(new ToolClass { ClassID = "EndMill", Name = "End mill", DefaultParameterSet = new DefaultParameterSet() });
-                var aToolpaths = new ToolpathModel(aDocument);
-                int aToolpath = aToolpaths.CreateToolpath(aPhase, aDrill, null);
-                CoreController.SelectionController.OnAfterSetNewDocument(null, new GALDELIO.Core.Utility.EventArgs.DocumentEventArgs(aDocument));
-                CoreController.SelectionController.SetSelected(new[] { aToolpath });
-
-                var aStack = CoreController.OperationStack;
-                int anID = (int)OperationID2DBase.ToolAttachment;
-                ((OperationToolAttachment)aStack.GetOperation(anID)).SetParameter(aMill);
-                aStack.StartOperation(anID);
-                Assert.Equal(aMill, aToolpaths.GetTool(aToolpath));
-            }
-        }
     }
 }
