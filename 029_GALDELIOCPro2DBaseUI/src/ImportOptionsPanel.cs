@@ -154,9 +154,7 @@ namespace GALDELIO.CPro2DBase.UI
 
                 if (ourParameter.StartsWith("PUP_"))
                 {
-                    // The value is the text after the first ':', or after the four-character
-                    // prefix when the entry has no colon.
-                    ourValue = ourParameter.IndexOf(':') >= 0 ? ourParameter.Substring(ourParameter.IndexOf(':') + 1) : ourParameter.Substring(4);
+                    ourValue = valueOf(ourParameter);
 
                     myUseLayerPolarityChk.Checked = Boolean.Parse(ourValue);
 
@@ -165,7 +163,7 @@ namespace GALDELIO.CPro2DBase.UI
 
                 if (ourParameter.StartsWith("ULN_"))
                 {
-                    ourValue = ourParameter.IndexOf(':') >= 0 ? ourParameter.Substring(ourParameter.IndexOf(':') + 1) : ourParameter.Substring(4);
+                    ourValue = valueOf(ourParameter);
 
                     myUseLayerNameChk.Checked = Boolean.Parse(ourValue);
 
@@ -174,7 +172,7 @@ namespace GALDELIO.CPro2DBase.UI
 
                 if (ourParameter.StartsWith("RSQ_"))
                 {
-                    ourValue = ourParameter.IndexOf(':') >= 0 ? ourParameter.Substring(ourParameter.IndexOf(':') + 1) : ourParameter.Substring(4);
+                    ourValue = valueOf(ourParameter);
 
                     myRotateSquareChk.Checked = Boolean.Parse(ourValue);
 
@@ -183,7 +181,7 @@ namespace GALDELIO.CPro2DBase.UI
 
                 if (ourParameter.StartsWith("SAR_"))
                 {
-                    ourValue = ourParameter.IndexOf(':') >= 0 ? ourParameter.Substring(ourParameter.IndexOf(':') + 1) : ourParameter.Substring(4);
+                    ourValue = valueOf(ourParameter);
 
                     myStepAndRepeatChk.Checked = Boolean.Parse(ourValue);
 
@@ -192,7 +190,7 @@ namespace GALDELIO.CPro2DBase.UI
 
                 if (ourParameter.StartsWith("ROC_"))
                 {
-                    ourValue = ourParameter.IndexOf(':') >= 0 ? ourParameter.Substring(ourParameter.IndexOf(':') + 1) : ourParameter.Substring(4);
+                    ourValue = valueOf(ourParameter);
 
                     myRotateOctagonChk.Checked = Boolean.Parse(ourValue);
 
@@ -201,7 +199,7 @@ namespace GALDELIO.CPro2DBase.UI
 
                 if (ourParameter.StartsWith("XDI_"))
                 {
-                    ourValue = ourParameter.IndexOf(':') >= 0 ? ourParameter.Substring(ourParameter.IndexOf(':') + 1) : ourParameter.Substring(4);
+                    ourValue = valueOf(ourParameter);
 
                     myDefInterpolationChk.Checked = Boolean.Parse(ourValue);
 
@@ -210,6 +208,16 @@ namespace GALDELIO.CPro2DBase.UI
             }
 
             myBusy = false;
+        }
+
+        /// <summary>
+        /// The value of a parameter entry: the text after its first ':', or after its four-character
+        /// prefix when the entry has no colon.
+        /// </summary>
+        private static string valueOf(string theParameter)
+        {
+            int aColon = theParameter.IndexOf(':');
+            return aColon >= 0 ? theParameter.Substring(aColon + 1) : theParameter.Substring(4);
         }
 
         /// <summary>
