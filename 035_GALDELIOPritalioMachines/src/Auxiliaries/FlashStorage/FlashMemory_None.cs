@@ -282,17 +282,30 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage
 
                 // Payload lines go to the machine memory like the header, or to aTempFile when
                 // the machine does not support memory writes.
-                if (m_Pritalio.SupportsWritingToMachineMemory)
-                {
-                    if (m_Pritalio.MotionIO.PutScriptCommand(theNewLine) != Result.OK || m_Pritalio.SynchronizeMachine() != Result.OK)
-                        return false;
-                }
-                else
-                    aTempFile.WriteLine(theNewLine);
+                if (!writeLine(theNewLine, aTempFile))
+                    return false;
 
                 aCurrentWriteAddress = aCurrentWriteAddress + 0x20;
                 aWriteIndex = aWriteIndex + 50;
             }
+
+            return true;
+        }
+
+        /// <summary>
+        /// Writes a payload or end line to the machine memory, or to aTempFile when the machine
+        /// does not support memory writes.
+        /// </summary>
+        /// <returns>false when the machine refused the line or did not synchronize.</returns>
+        private bool writeLine(string theLine, StreamWriter aTempFile)
+        {
+            if (m_Pritalio.SupportsWritingToMachineMemory)
+            {
+                if (m_Pritalio.MotionIO.PutScriptCommand(theLine) != Result.OK || m_Pritalio.SynchronizeMachine() != Result.OK)
+                    return false;
+            }
+            else
+                aTempFile.WriteLine(theLine);
 
             return true;
         }
@@ -325,13 +338,8 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage
 
             string theNewLine = string.Format("w:{0:X2}|{1:X2}{2}", aCurrentWriteAddress, 2, new string(theChar));
 
-            if (m_Pritalio.SupportsWritingToMachineMemory)
-            {
-                if (m_Pritalio.MotionIO.PutScriptCommand(theNewLine) != Result.OK || m_Pritalio.SynchronizeMachine() != Result.OK)
-                    return false;
-            }
-            else
-                aTempFile.WriteLine(theNewLine);
+            if (!writeLine(theNewLine, aTempFile))
+                return false;
 
             aCurrentWriteAddress = aCurrentWriteAddress + 0x20;
             // The index and address advance here as well, so both stay consistent with a normal
