@@ -316,7 +316,8 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
                 return Result.NODATA;
 
             // The defaults are looked up under the same file name as the current settings file.
-            nameOfDefaultSettings = Path.GetFileName(getSettingsFileLocation(thePritalio, theSettings));
+            string loadSettingsLocation = getSettingsFileLocation(thePritalio, theSettings);
+            nameOfDefaultSettings = Path.GetFileName(loadSettingsLocation);
             defaultDestinationSettings = pathToDefaultSettings + "\\" + nameOfDefaultSettings;
 
             if (!File.Exists(defaultDestinationSettings))
@@ -334,8 +335,6 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
             // The default file is first copied into the settings folder, with a dated copy of any
             // file it replaces, and is then loaded from there.
             CopyFileToSettingsDirectory((PritalioController)thePritalio, pathToDefaultSettings, defaultDestinationSettings);
-
-            string loadSettingsLocation = getSettingsFileLocation(thePritalio, theSettings);
 
             Result loadDefaultResult = Result.NODATA;
             loadDefaultResult = loadFromFile(thePritalio, ref theSettings, loadSettingsLocation);
