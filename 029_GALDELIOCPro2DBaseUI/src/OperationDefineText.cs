@@ -385,6 +385,7 @@ namespace GALDELIO.CPro2DBase.UI {
                 }
                 else if (result == DialogResult.Yes) {
                     onViewApply(this, EventArgs.Empty);
+                    aSelected = !myModified;
                 }
             }
 

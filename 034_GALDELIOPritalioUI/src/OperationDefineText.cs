@@ -333,6 +333,7 @@ namespace GALDELIO.Pritalio.UI
 					else if( qRes == DialogResult.Yes )
 					{
 						onViewApply( this, EventArgs.Empty );
+						status = !myModified;
 					}
 				}
 				if( status )
