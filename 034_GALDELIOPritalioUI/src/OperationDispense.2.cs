@@ -208,7 +208,7 @@ namespace GALDELIO.Pritalio.UI
 			{
 				result = AlgoResult.InternalError;
 
-				UILogicController.MessageController.AddMessage(MSG_TYPE.ERROR_MESSAGE,
+				UILogicController.MessageController.AddMessage(MSG_TYPE.ERR_MESSAGE,
 					TranslationController.tr("MSG_DISPENSING_FAILED_EXCEPTION_IN_THE_ALGORITHM", this), e);
 			}
 			
