@@ -100,12 +100,14 @@ namespace GALDELIO.CPro2DBase.UI
             ViewController view = OperationUtilities.GetView2D() as ViewController;
             if (view != null)
             {
-                // Removes the two temporary lines only when at least one was created. The ids are
-                // left as they are; stopOperation resets them to -1 afterwards.
+                // Removes the two temporary lines only when at least one was created, and sets the
+                // ids back to -1 so that resumeOperation creates them anew.
                 if (myCurrentCenterId != -1 || myCurrentMinDistId != -1)
                 {
                     view.DisplayerPrimitives.RemoveTemporary(myCurrentCenterId);
                     view.DisplayerPrimitives.RemoveTemporary(myCurrentMinDistId);
+                    myCurrentCenterId = -1;
+                    myCurrentMinDistId = -1;
                     view.DisplayerPrimitives.UpdateTemporaryContext();
                 }
                 view.UpdateView();

@@ -125,6 +125,8 @@ namespace GALDELIO.Pritalio.UI
 				{
 					aView.DisplayerPrimitives.RemoveTemporary(myCurrentCenterId);
 					aView.DisplayerPrimitives.RemoveTemporary(myCurrentMinDistId);
+					myCurrentCenterId = BaseModel.InvalidID;
+					myCurrentMinDistId = BaseModel.InvalidID;
 					aView.DisplayerPrimitives.UpdateTemporaryContext();
 				}
 				aView.UpdateView();
@@ -256,7 +258,7 @@ namespace GALDELIO.Pritalio.UI
 						aDialog.MinDistance = 0;
 					}
                 }
-				else if (aSelCount < 1)
+				else if (aSelCount < 1 && aView != null)
 				{
 					aView.DisplayerPrimitives.EraseTemporary(myCurrentCenterId);
 					aView.DisplayerPrimitives.EraseTemporary(myCurrentMinDistId);
@@ -266,7 +268,10 @@ namespace GALDELIO.Pritalio.UI
 
 				// Temporary primitives are only refreshed once, after every erase or display call
 				// above.
-				aView.DisplayerPrimitives.UpdateTemporaryContext();
+				if (aView != null)
+				{
+					aView.DisplayerPrimitives.UpdateTemporaryContext();
+				}
 			}
 		}
 
