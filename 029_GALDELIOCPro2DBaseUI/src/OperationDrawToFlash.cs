@@ -170,15 +170,6 @@ namespace GALDELIO.CPro2DBase.UI
 			// refresh even when it already existed.
 			modifiedFlash.Add(placementInApertureListID);
 
-			// The earlier null check means modifiedFlash is never null here, so only the handler
-			// check matters; the list always holds at least the aperture list ID.
-			if (newObjectsCreated != null && modifiedFlash != null && (modifiedFlash.Count > 0))
-			{
-				newObjectsCreated(this, new ObjectCollectionEventArgs(modifiedFlash));
-			}
-
-			// Committed only after NewObjectsCreated has run, so the records in the undo step
-			// follow those handlers.
 			commitTransaction();
 			MsgCtr.AddMessage(MSG_TYPE.INFO, TranslationController.tr("DrawToFlash.Finished", this));
 
@@ -190,14 +181,13 @@ namespace GALDELIO.CPro2DBase.UI
 				objectsModified(this, new ObjectModifiedEventArgs(ViewType.PreviewCAM, flashLayerObjs));
 			}
 
+			// Raised once, after commit, with the new flashes and the aperture list ID; the
+			// reselection below then uses everything the document added.
 			if (newObjectsCreated != null)
 			{
-				// The second NewObjectsCreated reports everything the document added, replacing
-				// the earlier list; modifiedFlash is reused for it and so feeds the reselection
-				// below.
-				modifiedFlash = UILogicController.Document.AddedObjects();
 				newObjectsCreated(this, new ObjectCollectionEventArgs(modifiedFlash));
 			}
+			modifiedFlash = UILogicController.Document.AddedObjects();
 
 			IList<IDisplayView> layerViews = ((DisplayController)UILogicController.DisplayController).DisplayViews(ViewType.Layer);
 

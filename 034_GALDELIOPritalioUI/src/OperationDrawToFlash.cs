@@ -150,13 +150,6 @@ namespace GALDELIO.Pritalio.UI
             // already existed.
             aNewObjs.Add(anApListId);
 
-            // Raised before commit and then again afterwards with the document's added objects, so
-            // listeners get the event twice.
-            if (aNewObjs != null && aNewObjs.Count > 0 && NewObjectsCreated != null)
-            {
-                NewObjectsCreated(this, new ObjectCollectionEventArgs(aNewObjs));
-            }
-
             commitTransaction();
 
             aController.AddMessage(MSG_TYPE.SUCCESS,
@@ -173,11 +166,12 @@ namespace GALDELIO.Pritalio.UI
                 ObjectsModified(this, new ObjectModifiedEventArgs(ViewType.APERTURE_LIST_VIEW, aModObjs));
             }
 
-            if (NewObjectsCreated != null)
+            // Raised once, after commit, with the new objects and the aperture list id.
+            if (aNewObjs.Count > 0 && NewObjectsCreated != null)
             {
-                aNewObjs = UILogicController.Document.AddedObjects();
                 NewObjectsCreated(this, new ObjectCollectionEventArgs(aNewObjs));
             }
+            aNewObjs = UILogicController.Document.AddedObjects();
 
             // update the object counters of the affected layers
             IList<IDisplayView> aLayerViews = UILogicController.DisplayController.DisplayViews(ViewType.LAYER_VIEW);
