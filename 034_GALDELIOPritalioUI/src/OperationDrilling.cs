@@ -206,16 +206,18 @@ namespace GALDELIO.Pritalio.UI
 		/// <returns>result of the algorithm</returns>
 		public AlgoResult RunDrilling(ToolpathGroup theAlgoType, out IList<Int32> theRemovedObjectIDs, DrillingParameter theParams)
 		{	 
-			// This overload skips checkConditions and the running flag, and it never stores the
-			// new algorithm id, so a later tool reassignment still refers to the previous drilling
-			// run.
+			// This overload skips checkConditions and the running flag; like the other overload,
+			// it stores the new algorithm id of a drilling run for later tool reassignment.
 			myErrorMessage = String.Empty;
 			myWarningMessage = String.Empty;
 			myResultToolpaths.Clear();
 			((ContourRoutingAlgo)AlgoModel).ClearResults();
 			theRemovedObjectIDs = null;
 			Int32 res_algo_ID = -1;
-			return perform(theAlgoType, theParams, out theRemovedObjectIDs, out res_algo_ID);
+			AlgoResult algos_result = perform(theAlgoType, theParams, out theRemovedObjectIDs, out res_algo_ID);
+			if (theAlgoType == ToolpathGroup.Drills)
+				myDrillAlgoID = res_algo_ID;
+			return algos_result;
 		}
 
 		/// <summary>
@@ -437,10 +439,10 @@ namespace GALDELIO.Pritalio.UI
 				IList<Int32> addedToolFromOneCalc = null;
 				IList<Int32> modifiedToolFormOneCalc = null;
 
-				// Because of the final OR, a start drill is looked up for every tool whenever
-				// start drills are enabled, not only for drill tools or side drills.
+				// A start drill is looked up only for drill tools or side drills, and only when
+				// start drills are enabled.
 				if((assignTool.Type == Core.Client.IContracts.Enumerations.Type.ToolType.DrillingDrilltool ||
-                    assignTool.Type == Core.Client.IContracts.Enumerations.Type.ToolType.DrillingSidedrill ||  useStartDrill))
+                    assignTool.Type == Core.Client.IContracts.Enumerations.Type.ToolType.DrillingSidedrill) &&  useStartDrill)
 				{
 					startDrillTool = getDrillingTool(assignTool);
 					if (startDrillTool == null)
