@@ -271,8 +271,8 @@ namespace GALDELIO.Pritalio.UI
         /// </summary>
         protected override void stopOperation()
         {
-            // With no edited object or no view, nothing is torn down here.
-            if(myEditObjID == BaseModel.InvalidID || myView == null)
+            // With no view, nothing is torn down here.
+            if(myView == null)
                 return;
 
             // suspendOperation detaches the view handlers and erases the markers and outline.
@@ -637,12 +637,15 @@ namespace GALDELIO.Pritalio.UI
             myTempObjMap.Clear();
 
             // remove outline
-            foreach (int theOutlineID in myOutlineIDs)
+            if (myOutlineIDs != null)
             {
-                myView.DisplayerPrimitives.ErasePrimitive(theOutlineID);
-            }
+                foreach (int theOutlineID in myOutlineIDs)
+                {
+                    myView.DisplayerPrimitives.ErasePrimitive(theOutlineID);
+                }
 
-            myOutlineIDs.Clear();
+                myOutlineIDs.Clear();
+            }
 
             myActivePointID = BaseModel.InvalidID;
 
