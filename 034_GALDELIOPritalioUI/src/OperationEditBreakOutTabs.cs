@@ -218,17 +218,17 @@ namespace GALDELIO.Pritalio.UI
             this.myView.VPort.MouseMove -= myMouseMoveHandler;
             this.myView.VPort.MouseUp -= myMouseUpHandler;
             this.myView.ActivateExternalPointClickedHandler(false);
-            // Tabs and the outline are cleared when the operation is suspended; resumeOperation
-            // does not redraw them when the object stays the same, because onAlgoChanged returns
-            // early in that case.
+            // Tabs and the outline are cleared when the operation is suspended; the edited object
+            // is reset so that resumeOperation loads and redraws them through onAlgoChanged.
             clearBreakOutTabs(true, true);
+            myEditObjID = -1;
+            myDisplayed = false;
         }
 
         protected override void stopOperation()
         {
-            // Handlers are detached only when an object was being edited; otherwise
-            // suspendOperation is not called here.
-            if (myEditObjID != -1 && myView != null)
+            // Handlers are detached whenever a view was obtained.
+            if (myView != null)
             {
                 suspendOperation();
                 myDisplayer = null;
@@ -506,9 +506,12 @@ namespace GALDELIO.Pritalio.UI
 
             ViewController lView = (ViewController)this.myView;
             PrimitiveDisplayer lDisp = lView.DisplayerPrimitives;
-            foreach (int lID in myOutlineIDs)
-                lDisp.ErasePrimitive(lID);
-            myOutlineIDs.Clear();
+            if (myOutlineIDs != null)
+            {
+                foreach (int lID in myOutlineIDs)
+                    lDisp.ErasePrimitive(lID);
+                myOutlineIDs.Clear();
+            }
 
             this.myActivePointID = -1;
 
