@@ -441,6 +441,8 @@ namespace GALDELIO.Pritalio.UI
 
         private void clearData()
         {
+            this.myWritableList = IntPtr.Zero;
+            this.myWritableCount = 0;
             if (this.myDataModel != null)
             {
                 this.myDataModel.Dispose();
@@ -652,8 +654,8 @@ namespace GALDELIO.Pritalio.UI
                     TranslationController.tr("MSG_NO_FORMAT_SELECTED", this));
                 return;
             }
-            // myWritableCount is set only by the check in makePreview. Apply is refused until a
-            // check has counted at least one object.
+            // myWritableCount is set by the check in makePreview and cleared with the model. Apply
+            // is refused until a check has counted at least one object.
             if (this.myWritableCount <= 0)
             {
                 CProMessageBox.ShowWarningOn(aForm, TranslationController.tr("FRM_WARNING", this),
