@@ -814,9 +814,9 @@ namespace GALDELIO.Pritalio.UI
 
 			if (myView != null)
 			{
-				isDisplayed = ((ViewController)myView).IsDisplayed(myObjectID);
-				if (isDisplayed)
+				if (((ViewController)myView).IsDisplayed(myObjectID))
 				{
+					isDisplayed = true;
 					((ViewController)myView).EraseObjects(new List<int>(new int[] { myObjectID }));
 				}
 			}
