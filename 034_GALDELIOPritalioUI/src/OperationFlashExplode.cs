@@ -62,11 +62,17 @@ namespace GALDELIO.Pritalio.UI
 		/// </summary>
 		protected override void startOperation()
 		{
-			// Expects the selection to contain a Flash group; an indexer on a dictionary throws
-			// when no flash is selected, before any transaction is opened.
+			// Expects the selection to contain a Flash group; without one the operation warns and
+			// aborts before any transaction is opened.
 			var messageController = UILogicController.MessageController;
             var progressBar = UILogicController.MainFrame.Progressable;
 			var selectGroups = UILogicController.SelectionController.SelectedByTypes();
+			if (!selectGroups.ContainsKey(ObjectType.Flash))
+			{
+				messageController.AddMessage(MSG_TYPE.WARNING, TranslationController.tr("MSG_NO_FLASH_SELECTED", this));
+				Abort();
+				return;
+			}
 			var flashIds = selectGroups[ObjectType.Flash];
 
             int stepsAmount = 2;
