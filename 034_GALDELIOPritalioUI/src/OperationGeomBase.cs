@@ -500,12 +500,13 @@ namespace GALDELIO.Pritalio.UI
          }
          catch (Exception exp)
          {
-            // After an exception, objid may still be InvalidID, so the code below can abort a
-            // second time.
+            // After an exception, the transaction is aborted here and the creation counts as
+            // failed.
             abortTransaction();
             UILogicController.MessageController.AddMessage(MSG_TYPE.Critical,
                TranslationController.tr("MSG_EXCEPTION_CREATING_NEW_GEOMETRICAL_OBJECT",
                   this), exp);
+            return false;
          }
 
          IMessageController mc = UILogicController.MessageController;
