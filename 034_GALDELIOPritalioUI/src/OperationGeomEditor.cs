@@ -362,7 +362,7 @@ namespace GALDELIO.Pritalio.UI
       {
         myObjectID = myObjects[0];
 
-        if (UILogicController.Document.GetObjectType(myObjectID) != ObjectType.Point)
+        if (UILogicController.Document.GetObjectType(myObjectID) == ObjectType.Point)
         {
           myObjectID = BaseModel.InvalidID;
         }
@@ -416,7 +416,7 @@ namespace GALDELIO.Pritalio.UI
     {
       // This ignores changes from other views, changes to other objects, and anything that arrives
       // during a drag, so the markers are not rebuilt under the cursor.
-      if (e.ViewType != myView.Type() ||
+      if (myView == null || e.ViewType != myView.Type() ||
         !e.ObjectIDs.Contains(myObjectID) || myActivePointID != BaseModel.InvalidID)
       {
         return;
