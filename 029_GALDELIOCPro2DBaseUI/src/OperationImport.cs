@@ -431,6 +431,7 @@ namespace GALDELIO.CPro2DBase.UI
                         aImportFiles[aIdx++] = new FileDescriptor(aFileName, aParamDlg.GetFileFormat(aFileName));
                     }
                 }
+                Array.Resize(ref aImportFiles, aIdx);
 
                 // execute import operation with parameter
                 doImport(aImportFiles);

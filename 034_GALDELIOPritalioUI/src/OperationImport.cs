@@ -298,8 +298,8 @@ namespace GALDELIO.Pritalio.UI
         string[] fileNames = form.SelectedFiles;
         if (fileNames != null && fileNames.Length > 0)
         {
-          // Empty names are skipped without compacting, so trailing slots stay null; doImport
-          // iterates all slots and reads IsValid on each one.
+          // Empty names are skipped and the array is then compacted, so doImport, which
+          // iterates all slots and reads IsValid on each one, sees no null slot.
           FileDescriptor[] files = new FileDescriptor[fileNames.Length];
           int index = 0;
           foreach (string fileName in fileNames)
@@ -307,6 +307,7 @@ namespace GALDELIO.Pritalio.UI
             if (string.IsNullOrEmpty(fileName) == false)
               files[index++] = new FileDescriptor(fileName, form.GetFileFormat(fileName));
           }
+          Array.Resize(ref files, index);
           doImport(files);
         }
       }
