@@ -95,7 +95,10 @@ namespace GALDELIO.Pritalio.UI
             #region Search referenced objects of the different rubout layers
             if (aRuboutLayer != null && aRuboutLayer.Count > 0) {
                 foreach (int aRuboutLayerID in aRuboutLayer) {
-                    aRubbedOutObjectIDs.AddRange(((LayerModel)myDataModel).GetReferencedObjects(aRuboutLayerID));
+                    IList<int> aReferencedObjectIDs = ((LayerModel)myDataModel).GetReferencedObjects(aRuboutLayerID);
+                    if (aReferencedObjectIDs != null) {
+                        aRubbedOutObjectIDs.AddRange(aReferencedObjectIDs);
+                    }
                 }
             }
             #endregion
