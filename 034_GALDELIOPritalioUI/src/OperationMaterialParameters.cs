@@ -1208,6 +1208,15 @@ namespace GALDELIO.Pritalio.UI
                 else
                 {
                     theSpot = UILogicController.InstanceRP.ProcessTools.GetSpotOfToolInstance(pickedInstance);
+                    if (theSpot < 0)
+                    {
+                        toolInstances = toolInstances.Where(t => t != pickedInstance).ToList();
+                        if (toolInstances.Count == 0 && isToolpath3DToolsUsed)
+                        {
+                            toolInstances = UILogicController.InstanceRP.ProcessTools.GetAllToolInstancesOfSpots(ToolType.Engraver);
+                            isToolpath3DToolsUsed = false;
+                        }
+                    }
                 }
             }
 
