@@ -53,11 +53,10 @@ namespace GALDELIO.Pritalio.UI
 
       if (MessageBox.Show(myDialog, Resources.CCombinedWarning, Resources.CAutoMove, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
       {
-        // The target is the centre of the dialog's bounds, and Z is kept. For example, a left edge
-        // of 100 and a width of 200 give X = 200.
+        // The target is the centre of the taught board, and Z is kept.
         myActualPosition = new Point4D(
-          (myDialog.Location.X + myDialog.Location.X + myDialog.Width) / 2.0,
-          (myDialog.Location.Y + myDialog.Location.Y + myDialog.Height) / 2.0,
+          (myDialog.LowerLeft.X + myDialog.UpperRight.X) / 2.0,
+          (myDialog.LowerLeft.Y + myDialog.UpperRight.Y) / 2.0,
           myActualPosition.Z);
 
         // Drill heads have already returned above, so the third argument is always true here.
