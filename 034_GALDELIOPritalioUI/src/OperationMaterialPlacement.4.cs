@@ -164,7 +164,7 @@ namespace GALDELIO.Pritalio.UI
         private void onDialogViewKeyDown(object theSender, KeyEventArgs theArgs)
 		{
 			var aMainFrame = Application.OpenForms[0] as FormMainFrame;
-			ViewFramePositioning aView = (ViewFramePositioning)aMainFrame.ActiveView;
+			ViewFramePositioning aView = aMainFrame.ActiveView as ViewFramePositioning;
 			if (aView != null && aView.Visible)
 			{
                 // The key counts as handled only if the positioning view reports that it processed
