@@ -208,15 +208,19 @@ namespace GALDELIO.Pritalio.UI
     }
 
     /// <summary>
-    /// Gives the Y shift for the S62 check, taken as the larger of two working-area overshoots,
-    /// each with a fixed margin of 2 (+2 on the upper side, -2 on the lower side).
+    /// Gives the Y shift for the S62 check: a board above the working area is moved down and
+    /// one below it is moved up, each time with a fixed margin of 2 inside the limit; a board
+    /// inside in Y is not moved.
     /// </summary>
     private double getTransposeValue(double upperCornerMaterialYpoint, double lowerCornerMaterialYpoint)
     {
-        // Worked example: with YMax 300, YMin 0 and material Y from 10 to 305, the first term is
-        // 305 - 300 + 2 = 7 and the second is 0 - 10 - 2 = -12, so the board is moved by 7.
-        return Math.Max((upperCornerMaterialYpoint - MachineLogicController.WorkingArea.YMax)+2,
-                        (MachineLogicController.WorkingArea.YMin-lowerCornerMaterialYpoint)-2);
+        // Worked example: with YMax 300, YMin 0 and material Y from 10 to 305, the board is
+        // moved by 300 - 305 - 2 = -7.
+        if (upperCornerMaterialYpoint > MachineLogicController.WorkingArea.YMax)
+          return (MachineLogicController.WorkingArea.YMax - upperCornerMaterialYpoint) - 2;
+        if (lowerCornerMaterialYpoint < MachineLogicController.WorkingArea.YMin)
+          return (MachineLogicController.WorkingArea.YMin - lowerCornerMaterialYpoint) + 2;
+        return 0;
     }
 
     private bool IsInsideMachineArea(Point2D lowerCornerMaterial, Point2D upperCornerMaterial,
