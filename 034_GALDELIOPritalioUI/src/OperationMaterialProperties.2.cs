@@ -12,6 +12,7 @@ namespace GALDELIO.Pritalio.UI
     {
         private FormMaterialProperties myForm;
         private int myMaterialPrsCAMView;
+        private System.Collections.Generic.Dictionary<IDisplayView, int> myMaterialPrsByView = new System.Collections.Generic.Dictionary<IDisplayView, int>();
         private GALDELIOToolLibrary myToolLibrary;
 
         public OperationMaterialProperties()
@@ -230,12 +231,14 @@ namespace GALDELIO.Pritalio.UI
         {
             foreach (IDisplayView view in Core.UI.UILogicController.DisplayController.DisplayViews(ViewType.OCC3DView))
             {
-                ((Core.UI.View3D.ViewController)view).DisplayerPrimitives.EraseTemporary(myMaterialPrsCAMView);
-                ((Core.UI.View3D.ViewController)view).DisplayerPrimitives.RemoveTemporary(myMaterialPrsCAMView);
-                // Every 3D view overwrites the same handle, so after the loop it holds the one
-                // created in the last view; earlier views are erased and removed only through the
-                // old handle.
+                int prs;
+                if (!myMaterialPrsByView.TryGetValue(view, out prs))
+                    prs = -1;
+                ((Core.UI.View3D.ViewController)view).DisplayerPrimitives.EraseTemporary(prs);
+                ((Core.UI.View3D.ViewController)view).DisplayerPrimitives.RemoveTemporary(prs);
+                // Each 3D view keeps its own handle; the field holds the one created last.
                 myMaterialPrsCAMView = ((Core.UI.View3D.ViewController)view).DisplayerPrimitives.CreateTemporary(Core.UI.View3D.PrimitiveType.Quad);
+                myMaterialPrsByView[view] = myMaterialPrsCAMView;
             }
 
             // Returns at the first view when the size settings are missing, so no view gets an
@@ -243,7 +246,8 @@ namespace GALDELIO.Pritalio.UI
             foreach (IDisplayView view in Core.UI.UILogicController.DisplayController.DisplayViews(ViewType.OCC3DView))
             {
                 Core.UI.View3D.ViewController viewController = view as Core.UI.View3D.ViewController;
-                viewController.DisplayerPrimitives.EraseTemporary(myMaterialPrsCAMView);
+                int viewPrs = myMaterialPrsByView[view];
+                viewController.DisplayerPrimitives.EraseTemporary(viewPrs);
 
                 Machines.Pritalio.Rect2D baseRectangle;
                 double z_mm;
@@ -258,7 +262,7 @@ namespace GALDELIO.Pritalio.UI
                 basePoints.Add(baseRectangle.XMax);
                 basePoints.Add(baseRectangle.YMax);
 
-                viewController.DisplayerPrimitives.DisplayTemporary(myMaterialPrsCAMView, basePoints, GetMaterialColor(), 2);
+                viewController.DisplayerPrimitives.DisplayTemporary(viewPrs, basePoints, GetMaterialColor(), 2);
                 viewController.DisplayerPrimitives.UpdateTemporaryContext();
             }
         }

@@ -23,6 +23,7 @@ namespace GALDELIO.Pritalio.UI
    {
         private FormMaterialProperties myForm;
         private int myMaterialPrsCAMView;
+        private Dictionary<IDisplayView, int> myMaterialPrsByView = new Dictionary<IDisplayView, int>();
         private GALDELIOToolLibrary myToolLibrary;
 
         public OperationMaterialProperties()
@@ -258,18 +259,23 @@ namespace GALDELIO.Pritalio.UI
       {
          foreach (GALDELIO.Core.IContracts.IDisplayView lCAMView in UILogicController.DisplayController.DisplayViews(ViewType.View2D))
          {
-            ((ViewController)lCAMView).DisplayerPrimitives.EraseTemporary(myMaterialPrsCAMView);
-            ((ViewController)lCAMView).DisplayerPrimitives.RemoveTemporary(myMaterialPrsCAMView);
-            // Each view gets a fresh temporary line primitive. The second loop draws into the
-            // handle left here by the last view.
+            int lPrs;
+            if (!myMaterialPrsByView.TryGetValue(lCAMView, out lPrs))
+               lPrs = -1;
+            ((ViewController)lCAMView).DisplayerPrimitives.EraseTemporary(lPrs);
+            ((ViewController)lCAMView).DisplayerPrimitives.RemoveTemporary(lPrs);
+            // Each view gets a fresh temporary line primitive and keeps its own handle; the
+            // field holds the one created last.
             myMaterialPrsCAMView = ((ViewController)lCAMView).DisplayerPrimitives.CreateTemporary(PrimitiveType.Line, -1);
+            myMaterialPrsByView[lCAMView] = myMaterialPrsCAMView;
          }
 
          foreach (GALDELIO.Core.IContracts.IDisplayView lView in UILogicController.DisplayController.DisplayViews(ViewType.View2D))
          {
             ViewController lViewController = lView as ViewController;
 
-            lViewController.DisplayerPrimitives.EraseTemporary(myMaterialPrsCAMView);
+            int lViewPrs = myMaterialPrsByView[lView];
+            lViewController.DisplayerPrimitives.EraseTemporary(lViewPrs);
 
             Rect2D lBaseRectangle;
             double lZ_mm;
@@ -289,7 +295,7 @@ namespace GALDELIO.Pritalio.UI
             lCoords.Add(lBaseRectangle.XMax);
             lCoords.Add(lBaseRectangle.YMax);
 
-            ((PrimitiveDisplayer)lViewController.DisplayerPrimitives).DisplayTemporary(myMaterialPrsCAMView,
+            ((PrimitiveDisplayer)lViewController.DisplayerPrimitives).DisplayTemporary(lViewPrs,
                lCoords,
                GetMaterialColor(),
                2);
