@@ -91,7 +91,7 @@ namespace GALDELIO.Pritalio.UI
       /// <param name="theIsQuietMode">Don't show a warning, the user is warned later.</param>
       public bool CheckMaterialSize(bool theIsQuietMode)
       {
-         bool lMaterialSizeValid = false;
+         bool lMaterialSizeValid = true;
 
          if (!MachineProcessDatas.Is3DJob)
             return false;
@@ -102,6 +102,7 @@ namespace GALDELIO.Pritalio.UI
                lPreferences.IsValueFound(null, (int)PreferenceKeys.MaterialHeight) &&
                lPreferences.IsValueFound(null, (int)PreferenceKeys.MaterialDepth)))
          {
+            lMaterialSizeValid = false;
             // Only quiet mode defers the check to the first showing of the main frame. In both
             // cases the presentation is still refreshed below.
             if (theIsQuietMode)
