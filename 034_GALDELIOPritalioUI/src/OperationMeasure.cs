@@ -88,9 +88,9 @@ namespace GALDELIO.Pritalio.UI
             myActiveView = null;
             ViewType type = UILogicController.MainFrame.ActiveViewType;
 
-            // The 2D view is used whenever the top view is visible, otherwise the machining view,
-            // no matter which view is active.
-            bool isView2D = UILogicController.MainFrame.GetView(ViewType.TOP).Visible;
+            // The 2D view is used whenever the top view is visible, unless the machining view is
+            // the active one; otherwise the machining view.
+            bool isView2D = (type != ViewType.MachiningView3D) && UILogicController.MainFrame.GetView(ViewType.TOP).Visible;
 
             myActiveView = isView2D ? OperationUtilities.GetView2D() : OperationUtilities.GetMachiningView();
             if (null != myActiveView)
