@@ -294,14 +294,15 @@ namespace GALDELIO.Pritalio.UI
          switch (theEventArgs.Command)
          {
             case Commands.MoveUp:
-               // Jogging runs in TestOperation mode. On a failed move the handler returns before
-               // restoring the old mode.
+               // Jogging runs in TestOperation mode. On a failed move the handler restores the
+               // old mode before returning.
                Machines.Pritalio.ApplicationMode myOldAppMode = myPritalio.ApplicationMode;
                myPritalio.ApplicationMode = Machines.Pritalio.ApplicationMode.TestOperation;
 
                Result myResult = myPritalio.ZAxis.MoveRelZ(MoveUpwardStep_mm);
                if (myResult != Result.SUCCESS)
                {
+                  myPritalio.ApplicationMode = myOldAppMode;
                   showMessage(Messages.ErrorInMovement);
                   return;
                }
@@ -331,6 +332,7 @@ namespace GALDELIO.Pritalio.UI
                myResult = myPritalio.ZAxis.MoveRelZ(MoveDownwardStep_mm);
                if (myResult != Result.SUCCESS)
                {
+                  myPritalio.ApplicationMode = myOldAppMode;
                   showMessage(Messages.ErrorInMovement);
                   return;
                }
