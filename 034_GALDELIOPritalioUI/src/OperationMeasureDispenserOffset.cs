@@ -260,8 +260,7 @@ namespace GALDELIO.Pritalio.UI
 				case Commands.MoveDown:
 					aMode = this.myPritalio.ApplicationMode;
 					// The mode is switched to TeachIn only for the jog and sync. On a failed
-					// MoveRelZ the early return leaves TeachIn set, because aMode is never written
-					// back.
+					// MoveRelZ the previous mode in aMode is written back before the early return.
 					this.myPritalio.ApplicationMode = ApplicationMode.TeachIn;
 
 					// In MoveDown a positive relative Z step of 0.05 is used. MoveUp uses -0.01,
@@ -269,6 +268,7 @@ namespace GALDELIO.Pritalio.UI
 					aResult = this.myPritalio.ZAxis.MoveRelZ(0.05);
 					if (aResult != Result.OK)
 						{
+						this.myPritalio.ApplicationMode = aMode;
 						this.showMessage(Messages.ErrorInMovement);
 						return;
 						}
@@ -292,6 +292,7 @@ namespace GALDELIO.Pritalio.UI
 					aResult = this.myPritalio.ZAxis.MoveRelZ(-0.01);
 					if (aResult != Result.OK)
 						{
+						this.myPritalio.ApplicationMode = aMode;
 						this.showMessage(Messages.ErrorInMovement);
 						return;
 						}
