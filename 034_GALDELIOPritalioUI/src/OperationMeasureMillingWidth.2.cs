@@ -145,7 +145,7 @@ namespace GALDELIO.Pritalio.UI
 
       machineLogic.MoveTo(new Point4D(myStartPoint.X, myStartPoint.Y, 0.0));
 
-      if (myMachine.AvailableHeads.HasFlag(HeadTypes.Milling))
+      if (myMachine.AvailableHeads.HasFlag(HeadTypes.Milling) && myMachine.ActiveHead.CurrentTool != null)
       {
         var toolType = myMachine.ActiveHead.CurrentTool.Shape.ShapeType;
 
