@@ -64,13 +64,18 @@ namespace GALDELIO.Pritalio.UI
 					if (frmCheckWidth == null || frmCheckWidth.IsDisposed)
 						mainForm.Invoke(() => { frmCheckWidth = new FormCheckMillingWidthResult(myStep_mm * mySavedMillingWidthFactor); });
 
+					frmCheckWidth.MeasuredChanged -= myMeasuredChangedHandler;
 					if (theMode == Mode.ChangeOffsetCylindrical)
 						frmCheckWidth.MeasuredChanged += myMeasuredChangedHandler;
 
+					frmCheckWidth.SaveForAllToolsPressed -= mySaveForAllToolsHandler;
 					frmCheckWidth.SaveForAllToolsPressed += mySaveForAllToolsHandler;
 					
+					frmCheckWidth.RetryPressed -= new EventHandler(m_ReMeasureHandler);
 					frmCheckWidth.RetryPressed += new EventHandler(m_ReMeasureHandler);
+					frmCheckWidth.RepeatPressed -= new EventHandler(aForm_RepeatCheckMillingWidth);
 					frmCheckWidth.RepeatPressed += new EventHandler(aForm_RepeatCheckMillingWidth);
+					frmCheckWidth.CancelPressed -= new EventHandler<GALDELIO.Core.IContracts.EventArgs.EventArgs>(aForm_CancelPressed);
 					frmCheckWidth.CancelPressed += new EventHandler<GALDELIO.Core.IContracts.EventArgs.EventArgs>(aForm_CancelPressed);
 
 					myIsRetryMode = false;
@@ -299,7 +304,8 @@ namespace GALDELIO.Pritalio.UI
 			{
 				try
 				{
-					ShiftStartPoint(myFormManual.MillingWidthCross);
+					if (myFormManual != null)
+						ShiftStartPoint(myFormManual.MillingWidthCross);
 					drawMillingLine();
 
 					if (mainForm != null)

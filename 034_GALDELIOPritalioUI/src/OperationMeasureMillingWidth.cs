@@ -195,6 +195,7 @@ namespace GALDELIO.Pritalio.UI
                     }
 
                     // unsubscribe/subscribe to updated MeasuredValueChanged event(s) (MeasuredChanged event handler would be reassigned to a new each time ChangeOffsetCylindrical mode is used)
+                    theFunctionReturn.Form.MeasuredValueChanged -= myMeasuredChangedHandler;
                     if (theMode == Mode.ChangeOffsetCylindrical)
                     {
                         // The handler field is a single delegate instance, so the same handler is
