@@ -183,9 +183,8 @@ namespace GALDELIO.Pritalio.UI
                 return;
             }
 
-            // The tool is read from the selected item, so this relies on the checked item also
-            // being the selected one.
-            ToolClass checkToolChanged = c.SelectedItem as ToolClass;
+            // The tool is read from the item whose check state is changing.
+            ToolClass checkToolChanged = c.Items[theArgs.Index] as ToolClass;
 
             List<ToolClass> tool = new List<ToolClass>();
 
