@@ -15,15 +15,9 @@ namespace GALDELIO.Pritalio.UI {
     {
     }
 
-    protected override void startOperation() {
-      foreach( IDisplayView cView in UILogicController.DisplayController.DisplayViews(ViewType.LayerView))
-      {
-        ((LayerViewController)(cView)).MakeSelectedVisible();
-      }
-      Commit();
-    }
-    
     protected override void abortOperation() {
+    }
+    protected override void startOperation() {
 
       // Each layer view shows only its own selected layers.
       foreach (LayerViewController layer in UILogicController.DisplayController.DisplayViews(ViewType.LayerView)) {
