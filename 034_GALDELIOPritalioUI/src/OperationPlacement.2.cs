@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 using GALDELIO.Core.UI.View3D;
@@ -724,14 +725,20 @@ namespace GALDELIO.Pritalio.UI
             formPlacement.ShowView(GALDELIO.Core.UI.UILogicController.MainFrame);
             formPlacement.DialogResult = DialogResult.None;
             // This loop blocks startOperation until the dialog result is set, which stopOperation
-            // does by setting Cancel. DoEvents keeps the UI responsive, and the 250 ms sleep
-            // limits CPU use.
+            // does by setting Cancel. DoEvents keeps the UI responsive, and waiting for the next
+            // message limits CPU use.
             while (formPlacement.DialogResult == DialogResult.None)
             {
                 Application.DoEvents();
-                System.Threading.Thread.Sleep(250);
+                if (formPlacement.DialogResult != DialogResult.None)
+                    break;
+                WaitMessage();
             }
         }
+
+        [DllImport("user32.dll")]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        private static extern bool WaitMessage();
 
         private void displayProjectDatas(int theProjID)
         {

@@ -845,7 +845,7 @@ namespace GALDELIO.Pritalio.UI
             while (aView.DialogResult == DialogResult.None)
             {
                 System.Windows.Forms.Application.DoEvents();
-                System.Threading.Thread.Sleep(250);
+                System.Threading.Thread.Sleep(10);
             }
         }
 
