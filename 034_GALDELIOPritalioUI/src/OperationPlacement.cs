@@ -970,7 +970,10 @@ namespace GALDELIO.Pritalio.UI
                 aViewer.UpdateTemporaryContext();
             }
 
-            displayProjectDatas(myProjectID);
+            if (!(OperationView as FormPlacement).IsModified)
+            {
+                displayProjectDatas(myProjectID);
+            }
         }
 
         /// <summary>
