@@ -49,7 +49,7 @@ namespace GALDELIO.Pritalio.UI
                 MachineLogicController machineController = UILogicController.InstanceRP.MachineControllerPritalio;
                 // The selected phase's technology code chooses the task: 1001 processes all
                 // phases, 1002 the selected elements, and any other code the following phases.
-                switch (phase.Technology)
+                switch (phase?.Technology)
                 {
                     case 1001:
                         // The two entries are started without a phase; only the following
