@@ -95,9 +95,11 @@ namespace GALDELIO.Pritalio.UI
 			// if we have a machine, we reset all topography
 			if ((myMachine != null) && (myMachine.Pritalio != null) && (myMachine.Pritalio.Head != null))
 			{
-					// Only the laser-head profile is reset; the service-area profile on the
-					// dispenser stays as it is, whatever theClearServiceArea is.
+					// The laser-head profile is always reset; the service-area profile on the
+					// dispenser is reset only when theClearServiceArea is set.
 					myMachine.Pritalio.Head.SetTopographyProfile(HeadTypes.Laser2 | HeadTypes.Laser3, null);
+					if (theClearServiceArea)
+						myMachine.Pritalio.Dispenser.Topography_ServiceArea = null;
 			}
 		}
 		protected override void stopOperation()
@@ -771,7 +773,7 @@ namespace GALDELIO.Pritalio.UI
 		private void onSelectedTestPointChanged(object theSender, IdEventArgs theArgs)
 		{
 			// prove
-			if ((theArgs.ID <= 0) || (theArgs.ID >= myFiducials.Count - 1))
+			if ((theArgs.ID <= 0) || (theArgs.ID > myFiducials.Count))
 				return;
 
 			// set head

@@ -151,11 +151,15 @@ namespace GALDELIO.Pritalio.UI
                 return;
             }
             // This repeats the null check above and always holds at this point. The
-            // theClearServiceArea parameter is not used.
+            // service-area profile on the dispenser is reset only when theClearServiceArea is set.
             if (myMachine.Pritalio.Head != null)
             {
                 myMachine.Pritalio.Head.SetTopographyProfile(HeadTypes.Material_thickness, null);
             }         
+            if (theClearServiceArea)
+            {
+                myMachine.Pritalio.Dispenser.Topography_ServiceArea = null;
+            }
         }
 
         /// <summary>
