@@ -805,8 +805,8 @@ namespace GALDELIO.Pritalio.UI
         private void onSelectedTestPointChanged(Object theSender, IdEventArgs theArgs)
         {
             // Dialog IDs are 1-based, so ID n selects myFiducials[n-1]. IDs 0 and below, as well
-            // as the last two indices, are ignored.
-            if (theArgs.ID <= 0 || theArgs.ID >= myFiducials.Count - 1)
+            // as IDs beyond the list, are ignored.
+            if (theArgs.ID <= 0 || theArgs.ID > myFiducials.Count)
             {
                 return;
             }
