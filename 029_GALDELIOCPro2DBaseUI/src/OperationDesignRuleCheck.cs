@@ -168,8 +168,8 @@ namespace GALDELIO.CPro2DBase.UI
 				hasResultLayers =
 					((DesignRuleCheckModel)myRuleCheckModel).DesignRuleCheck(mySourceObjectList, myAdditionalSourceObjectList, aLayerResultID, aMinSpacing,
 					out newObjectsCreated, out oldObjectsRemoved);
-				// This line is skipped when the check throws, so the form stays in its running
-				// state after an error.
+				// This line is skipped when the check throws; the catch path resets the running
+				// state in that case.
 				aFormRuleCheck.IsRunning(false);
 				aProtocolMsg = (string)myRuleCheckModel.ErrorMessage;
 			}
@@ -177,6 +177,7 @@ namespace GALDELIO.CPro2DBase.UI
 			{
 				messageController.AddMessage(MSG_TYPE.MSG_ERROR, TranslationController.tr("RuleCheckFailed", "OperationDesignRuleCheck"), ex);
 				hasResultLayers = false;
+				aFormRuleCheck.IsRunning(false);
 			}
 			
 			// Progress is reset on both success and failure, since the catch above swallows every

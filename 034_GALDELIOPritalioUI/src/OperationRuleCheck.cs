@@ -263,7 +263,7 @@ using BaseDescriptorObject = GALDELIO.Core.Utility.BaseDescriptorObject;
                     out lNewObjectCreated, // New objects
                     out lRemovedObjects			// Removed objects
                     );
-                // Not reached when the algorithm throws, so the view keeps its running state in
+                // Not reached when the algorithm throws; the catch path resets the running state in
                 // that case.
                 lViewController.IsRunning(false);
 
@@ -277,6 +277,7 @@ using BaseDescriptorObject = GALDELIO.Core.Utility.BaseDescriptorObject;
 				UILogicController.MessageController.AddMessage(MSG_TYPE.INFO,
 					TranslationController.tr("MSG_EXCEPTION_IN_DESING_RULE_CHECK_ALGORITHM", "OperationRuleCheck"), lException);
 				lOut = false;
+				lViewController.IsRunning(false);
 			}
 
 			// Hide the progress dialog
