@@ -60,6 +60,10 @@ namespace GALDELIO.Pritalio.UI
             {
                 // Fields are copied into the stored settings object rather than replacing it, so
                 // other holders of that rectangle see the new values.
+                if (settingsdispenser.DispenseSizeMeasurementArea_mm == null)
+                {
+                    settingsdispenser.DispenseSizeMeasurementArea_mm = new Rect2D(0, 0, 0, 0);
+                }
                 var area = settingsdispenser.DispenseSizeMeasurementArea_mm;
                 area.XMax = AreaRectangle.XMax;
                 area.XMin = AreaRectangle.XMin;
