@@ -376,7 +376,7 @@ namespace GALDELIO.Pritalio.UI
     {
       // The process material, the preference and the modified flag change only when the GUID
       // differs. The tool info is refreshed in every case.
-      if (UILogicController.InstanceRP.ProcessTools.ActualMaterial.GUID != theCurrentMaterial.GUID)
+      if (theCurrentMaterial != null && UILogicController.InstanceRP.ProcessTools.ActualMaterial.GUID != theCurrentMaterial.GUID)
       {
         UILogicController.InstanceRP.ProcessTools.ActualMaterial = theCurrentMaterial;
 
@@ -1230,7 +1230,7 @@ namespace GALDELIO.Pritalio.UI
             return string.Format((string)TranslationController.tr(Constants.FeatureTranslationKey + "16821", typeof(OperationTechDialog)), DrillValue);
           }
 
-          return string.Format(Constants.FeatureTranslationKey + "16822",
+          return string.Format((string)TranslationController.tr(Constants.FeatureTranslationKey + "16822", typeof(OperationTechDialog)),
               UnitSystem.ConvertToUserValue(MillingValue, MeasureType.Length))
             + UnitSystem.GetUnitNotation(UnitSystem.UserUnits.LengthUnit) + ")";
         }
