@@ -29,9 +29,9 @@ namespace GALDELIO.Pritalio.UI
 					{
 						toolTask.ToolClass.Name,
 						NumberProvider.DoubleToString(toolTask.FeedSpeed, GALDELIO.Core.Utility.MeasureType.Speed),
-						toolTask.LaserEnergyOffset.ToString() + ' ' + "Measureable.Type_Percent",
-						toolTask.LaserGain.ToString() + ' ' + "Measureable.Type_Percent",
-						toolTask.LaserPower.ToString() + ' ' + "Measureable.Type_Percent"
+						toolTask.LaserEnergyOffset.ToString() + ' ' + GALDELIO.Core.Utility.TranslationController.tr("Measureable.Type_Percent", this),
+						toolTask.LaserGain.ToString() + ' ' + GALDELIO.Core.Utility.TranslationController.tr("Measureable.Type_Percent", this),
+						toolTask.LaserPower.ToString() + ' ' + GALDELIO.Core.Utility.TranslationController.tr("Measureable.Type_Percent", this)
 					});
 					CProMessageBox.ShowInformationTopMost(GALDELIO.Core.Utility.TranslationController.tr("MessageDlg.InfoTitle", this), text);
 				}
