@@ -208,15 +208,15 @@ namespace GALDELIO.Pritalio.UI
 
         /// <summary>
         /// Looks up the tool class by the spot's tool id, then the instance by the spot's instance
-        /// id. An empty spot gives a null class here, so callers must expect that lookup to fail
-        /// for empty spots.
+        /// id. An empty spot gives a null class here, so callers get a null instance for empty
+        /// spots.
         /// </summary>
         internal static IToolInstance GetIToolFromSpot(int theSpotNumber, PritalioController theMachineController, ToolHolderMagazine theToolHolderMagazine, GALDELIOToolLibrary theToolLibrary)
         {
             string theToolGUID = (theToolHolderMagazine.Spots[theSpotNumber]).Tool;
             string theToolInstanceGUID = (theToolHolderMagazine.Spots[theSpotNumber]).ToolInstance_GUID;
 
-            return GALDELIOToolLibrary.FindByGuid(theToolGUID).FindInstanceByGuid(theToolInstanceGUID);
+            return GALDELIOToolLibrary.FindByGuid(theToolGUID)?.FindInstanceByGuid(theToolInstanceGUID);
         }
 
         /// <summary>
