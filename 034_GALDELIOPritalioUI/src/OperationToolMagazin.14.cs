@@ -920,6 +920,11 @@ namespace GALDELIO.Pritalio.UI
         return Result.ToolDepotResetToolsFailed;
       }
 
+      if (theMagazineOperation == null && !toolLibrary.ToolDataHandler.Save())
+      {
+        UILogicController.MessageController.AddMessage(MSG_TYPE.MSG_INFO, TranslationController.tr("MSG_CHANGE_TOOL_FAILED", operation));
+      }
+
       if (theMagazineOperation != null)
       {
         theMagazineOperation.myFormToolMagazin.AvailableTools = theMagazineOperation.allMachineTools;
@@ -1637,7 +1642,7 @@ namespace GALDELIO.Pritalio.UI
       {
         // Writes to the magazine spot when the spot number passes this range check. Without a
         // defined magazine, the loaded tool itself is updated instead.
-        if (theSpotToUse < theToolCtrl.ToolHolderMagazine.LastDefinedPos && theSpotToUse > 0)
+        if (theSpotToUse <= theToolCtrl.ToolHolderMagazine.LastDefinedPos && theSpotToUse > 0)
         {
           theToolCtrl.ToolHolderMagazine[theSpotToUse].ToolInstance_GUID = theTool.GUID;
           theToolCtrl.ToolHolderMagazine[theSpotToUse].OffsetOnRamp_mm = theTool.OffsetOnRamp;
@@ -1875,10 +1880,20 @@ namespace GALDELIO.Pritalio.UI
         //TR: remove the actual tool from the machine
         result = machine.ToolController.RemoveTool();
         if (result != Result.Success)
+        {
+          UILogicController.InstanceRP.MachineController.CoverMonitoring = fastStopState;
+          UILogicController.InstanceRP.MachineController.MoveToPause();
+          UILogicController.InstanceRP.MachineController.ManualMoveResetActivation();
+          UILogicController.InstanceRP.MachineController.UpdateToolInfo();
           return result;
+        }
         else if (!OperationMaterialParameters.DismountDepthLimiter(true))
         {
           //TR: show Error-Message
+          UILogicController.InstanceRP.MachineController.CoverMonitoring = fastStopState;
+          UILogicController.InstanceRP.MachineController.MoveToPause();
+          UILogicController.InstanceRP.MachineController.ManualMoveResetActivation();
+          UILogicController.InstanceRP.MachineController.UpdateToolInfo();
           return Result.ExchangeProcedureHasBeenCancelled;
         }
       }

@@ -1369,10 +1369,20 @@ namespace GALDELIO.Pritalio.UI
         //TR: remove the actual tool from the machine
         result = machine.ToolController.RemoveTool();
         if (result != Result.Success)
+        {
+          UILogicController.InstanceRP.MachineControllerPritalio.CoverMonitoring = fastStopState;
+          UILogicController.InstanceRP.MachineControllerPritalio.MoveToPause();
+          UILogicController.InstanceRP.MachineControllerPritalio.ManualMoveResetActivation();
+          UILogicController.InstanceRP.MachineControllerPritalio.UpdateToolInfo();
           return result;
+        }
         else if (!OperationMaterialParametersHelperPritalio.DepthLimiterDismount(true))
         {
           //TR: show Error-Message
+          UILogicController.InstanceRP.MachineControllerPritalio.CoverMonitoring = fastStopState;
+          UILogicController.InstanceRP.MachineControllerPritalio.MoveToPause();
+          UILogicController.InstanceRP.MachineControllerPritalio.ManualMoveResetActivation();
+          UILogicController.InstanceRP.MachineControllerPritalio.UpdateToolInfo();
           return Result.ExchangeProcedureHasBeenCancelled;
         }
       }
@@ -1749,7 +1759,7 @@ namespace GALDELIO.Pritalio.UI
       {
         // Writes to the magazine spot when the spot number passes this range check. Without a
         // defined magazine, the loaded tool itself is updated instead.
-        if (theSpotToUse < theToolCtrl.ToolHolderMagazine.LastDefinedPos && theSpotToUse > 0)
+        if (theSpotToUse <= theToolCtrl.ToolHolderMagazine.LastDefinedPos && theSpotToUse > 0)
         {
           theToolCtrl.ToolHolderMagazine[theSpotToUse].ToolInstance_GUID = theTool.GUID;
           theToolCtrl.ToolHolderMagazine[theSpotToUse].OffsetOnRamp_mm = theTool.OffsetOnRamp;
