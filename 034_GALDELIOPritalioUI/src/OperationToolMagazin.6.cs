@@ -127,15 +127,6 @@ namespace GALDELIO.Pritalio.UI
                         ToolInstance toolInMagazine = (ToolInstance)ToolDatabase.LoadNode((string)myMagazine.RequestMagazineBores()[id]);
                         typeTool = ((MillingTool)(toolInMagazine.Tooldata)).ShapeType;
                         result = measureWidth.MeasureWidthAndHeight(id, myNumberOfMeasurements, typeTool); //type from tool description xml or tooldata height
-                        // For a known tool, any result other than OK shows a warning and ends the
-                        // whole run here, so the tolerance check below only runs for tools without
-                        // data.
-                        if (result != Result.OK)
-                        {
-                            myMessages.WarningMessage(result);
-                            showOperationView();
-                            return;
-                        }
                         // Fine adjustment stores the measured data separately; otherwise the data
                         // goes back into the magazine form's row for this id.
                         if (myIsToolFineAdjustmentTriggered)
