@@ -86,7 +86,7 @@ namespace GALDELIO.Pritalio.UI
 
       // The earlier busy state is kept so the finally block restores it instead of always clearing
       // it. This matters when the pick runs inside a larger busy operation.
-      bool wasBusy = machine.Status.IsBusy;
+      bool wasBusy = logic.IsBusy;
       logic.IsBusy = true;
       logic.CanCancel = false;
       this.myIsCurrentlyPickingTool = true;
