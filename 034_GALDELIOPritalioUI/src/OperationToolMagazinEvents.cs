@@ -102,8 +102,9 @@ namespace GALDELIO.Pritalio.UI
                         // Only the tool and class id are set, and the instance id is cleared, so
                         // each selected spot holds a class with no instance until a new tool event
                         // adds one.
-                        ToolHolderMagazineSpot toSelect = MachineLogicController.ToolHolderMagazine.Spots[toolHolders[i]];
-                        toSelect.Tool = m_SelectedTool.Name;
+                        int theSpotNumber = formToolMagazin.MagazinView.ToolHolderMagazineRoster.SpotNumberNearToolHolderSlot(toolHolders[i]);
+                        ToolHolderMagazineSpot toSelect = MachineLogicController.ToolHolderMagazine.Spots[theSpotNumber];
+                        toSelect.Tool = m_SelectedTool.ActiveInstance.ToolGUID;
                         toSelect.ToolInstance_GUID = null;
                         toSelect.ToolType_ClassId = m_SelectedTool.ClassID;
 
