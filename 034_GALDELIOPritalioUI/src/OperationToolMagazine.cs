@@ -153,7 +153,7 @@ namespace GALDELIO.Pritalio.UI
       ToolHolderMagazine tholeHold = (protoControl.ToolController as ToolHolderMagazine);
       int holeNum = 1;
 
-      while (holeNum <= tholeHold.MaxToolCount)
+      while (null != tholeHold && holeNum <= tholeHold.MaxToolCount)
       {
         if (CoordinatesManager.GetAbsoluteCoordinates(tholeHold.GetToolHolderPosition(holeNum)).Distance(thePosX, thePosY) < 5.0)
         {
