@@ -58,11 +58,11 @@ namespace GALDELIO.Pritalio.UI
             {
                 if (thePreferencesController.IsValueFound("Excellon", (int)Parameter.FiducialDiameterExcellon))
                 {
-                    FiducialDiameter = thePreferencesController.GetDoubleValue(null, (int)Parameter.FiducialDiameterExcellon);
+                    FiducialDiameter = thePreferencesController.GetDoubleValue("Excellon", (int)Parameter.FiducialDiameterExcellon);
                 }
                 if (thePreferencesController.IsValueFound("Excellon", (int)Parameter.PinHoleDiameterExcellon))
                 {
-                    PinHoleDiameter = thePreferencesController.GetDoubleValue(null, (int)Parameter.PinHoleDiameterExcellon);
+                    PinHoleDiameter = thePreferencesController.GetDoubleValue("Excellon", (int)Parameter.PinHoleDiameterExcellon);
                 }
             }
         }
