@@ -644,9 +644,11 @@ namespace GALDELIO.Pritalio.UI
             MachineLogicController lPritalioController = (MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio;
             // The laser offset is locked exactly when the default laser is available. In the same
             // case the focus height and focus radius entries are shown.
-            GetPropertyAttribute("PR_LASER_OFFSET").IsReadOnly = lPritalioController.Pritalio.DefaultLaserAvailability == State.OptionState.Available;
-            GetPropertyAttribute("PR_LASER_FOCUS_HEIGHT").IsBrowsable = lPritalioController.Pritalio.DefaultLaserAvailability == State.OptionState.Available;
-            GetPropertyAttribute("PR_LASER_FOCUS_RADIUS").IsBrowsable = lPritalioController.Pritalio.DefaultLaserAvailability == State.OptionState.Available;
+            bool lLaserAvailable = lPritalioController != null && lPritalioController.Pritalio != null
+                && lPritalioController.Pritalio.DefaultLaserAvailability == State.OptionState.Available;
+            GetPropertyAttribute("PR_LASER_OFFSET").IsReadOnly = lLaserAvailable;
+            GetPropertyAttribute("PR_LASER_FOCUS_HEIGHT").IsBrowsable = lLaserAvailable;
+            GetPropertyAttribute("PR_LASER_FOCUS_RADIUS").IsBrowsable = lLaserAvailable;
             // These three entries appear only when a tool sensor was found above.
             GetPropertyAttribute("PR_RF_ENDMILL_OFFSET_NAME").IsBrowsable = lHasToolSensor;
             GetPropertyAttribute("PR_FINE_ADJUSTMENT").IsBrowsable = lHasToolSensor;
@@ -676,8 +678,8 @@ namespace GALDELIO.Pritalio.UI
             // Neither branch touches the other pair. In service mode or on any type other than
             // PritalioX101_TDS, the TPC and TMC entries are shown. Otherwise only the two lost
             // step checks are hidden.
-            if (lMachineController.Pritalio.ApplicationMode == ApplicationMode.Service
-                || lPritalioController.MachineType != PritalioTypes.PritalioX101_TDS)
+            if ((lMachineController != null && lMachineController.Pritalio.ApplicationMode == ApplicationMode.Service)
+                || lPritalioController == null || lPritalioController.MachineType != PritalioTypes.PritalioX101_TDS)
             {
                 GetPropertyAttribute("PR_TPC").IsBrowsable = true;
                 GetPropertyAttribute("PR_TMC").IsBrowsable = true;
