@@ -388,7 +388,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
          mySectionSelector.EnableSelection(theArgs.ID, theArgs.State);
          myDescriptor = (SectionDescriptor)mySections[myIndex];
          myDescriptor.isEnabled = theArgs.State;
-         mySections[theArgs.ID] = myDescriptor;
+         mySections[myIndex] = myDescriptor;
       }
 
       public void ReceiveSelectSection(object theSender, GuiEventArgs theArgs)
@@ -400,7 +400,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
          myDescriptor = (SectionDescriptor)mySections[myIndex];
          myDescriptor.isSet = theArgs.State;
          myDescriptor.Value = theArgs.Value;
-         mySections[theArgs.ID] = myDescriptor;
+         mySections[myIndex] = myDescriptor;
 
       }
 
@@ -579,13 +579,14 @@ namespace GALDELIO.Pritalio.UI.Wizard
          {
             ControlValueChanged(theSender, theArgs);
          }
-         // theArgs.ID is used directly as the position in mySections.
-         myDescriptor = (SectionDescriptor)mySections[theArgs.ID];
+         // theArgs.ID is the selector ID; its position in mySections is looked up.
+         int myIndex = GetSectionIndex(theArgs.ID);
+         myDescriptor = (SectionDescriptor)mySections[myIndex];
          myDescriptor.isSet = theArgs.State;
          myDescriptor.Value = theArgs.Value;
          // SectionDescriptor is a value type, so the edited copy must be written back or the
          // change is lost.
-         mySections[theArgs.ID] = myDescriptor;
+         mySections[myIndex] = myDescriptor;
       }
 
       #endregion ----------------   Chapter Evenet Receiver
