@@ -36,6 +36,8 @@ namespace GALDELIO.Pritalio.UI.Wizard
 		/// </summary>
 		public FormDPWizard ()
 		{
+			InitializeComponent ();
+
 			SuspendLayout ();
 
 			this.LocKey = "FRM_DPW_HEADLINE";
