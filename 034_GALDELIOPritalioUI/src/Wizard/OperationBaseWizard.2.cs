@@ -710,7 +710,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
                         // with 1.
                         double myValue = 1;
                         SectionID theSection = ParseSectionIDs(options[0]);
-                        if (theSection != SectionID.UNDEFINED)
+                        if (theSection != SectionID.UNDEFINED && GetSectionID(theSection) != InvalidSectionID)
                         {
                             // get the value if exist.
                             if (mySections[GetSectionID(theSection)].Type == SectionType.Numbered && splitLength == 2)
