@@ -596,9 +596,14 @@ namespace GALDELIO.Pritalio.UI.Wizard
 				if (aTempSectionDescriptor == SectionID.UNDEFINED)
 					continue;
 
-				// Parsed names are not checked against mySections here: a name missing from
-				// mySections makes GetSectionID return 2000, which is then used as an index.
-				if (mySections[GetSectionID(aTempSectionDescriptor)].Type == SectionType.Numbered &&
+				// A parsed name missing from mySections makes GetSectionID return 2000; such
+				// entries are skipped.
+				int aSecId = GetSectionID(aTempSectionDescriptor);
+
+				if (aSecId == 2000)
+					continue;
+
+				if (mySections[aSecId].Type == SectionType.Numbered &&
 					anIndicatorLength == 2)
 				{
 					// Only a Numbered section with exactly one "=" takes a value; any other entry
