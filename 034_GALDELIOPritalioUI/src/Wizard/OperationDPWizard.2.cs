@@ -649,7 +649,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 		/// <summary>
 		/// Processing state
 		/// </summary>
-		private processState myCheckServiceHeightState;
+		private processState myCheckServiceHeightState = processState.inactive;
 
 		/// <summary>
 		/// Max steps for readTopography
