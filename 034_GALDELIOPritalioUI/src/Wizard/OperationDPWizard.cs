@@ -400,7 +400,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
             // total fiducial count. Every later event, in the running state, reports progress as
             // that total minus the fiducials left. For example, with 12 recorded and 4 left, the
             // bar shows 8.
-            if (this.myCheckServiceHeightState != processState.inactive)
+            if (this.myCheckServiceHeightState == processState.running)
             {
                 int tempCycles = this.myMaxSteps - theArgs.FiducialsLeft;
 
