@@ -112,6 +112,18 @@ namespace GALDELIO.Pritalio.UI.Wizard
             // service-area move that a retry may start.
             if (this.isPlacementOK() == false)
             {
+                // The form was never shown, so release what initValues attached before leaving.
+                myForm.SendChapterChanged -= new System.EventHandler<GALDELIO.Core.Utility.EventArgs.IdAndReturnEventArgs>(onChapterChanged);
+                myForm.CancelClicked -= new EventHandler<EventArgs>(onCancelClicked);
+                myForm.SendClickButton -= new System.EventHandler<GALDELIO.Core.Utility.EventArgs.IdAndBoolEventArgs>(ClickButtonChanged);
+                myForm.Closed -= new EventHandler(onWizardClosed);
+                UILogicController.InstanceRP.MachineProcessing.ProcessFinished -= new EventHandler<Core.Utility.EventArgs.IdEventArgs>(onProcessFinished);
+                UILogicController.InstanceRP.MachineProcessing.ProcessAborted -= new EventHandler<Core.Utility.EventArgs.IdEventArgs>(onProcessAborted);
+                UILogicController.InstanceRP.MachineProcessing.RemainingProcessCycle -= new EventHandler<Point3DEventArgs>(onRemainingProcessCycle);
+                UILogicController.InstanceRP.MachineController.ManualToolChangeActive -= new EventHandler<Core.Utility.EventArgs.IdAndBoolEventArgs>(this.onManualToolChangeActive);
+                UILogicController.InstanceRP.ShowServiceArea = false;
+                UILogicController.InstanceRP.MachineController.MessageParent = UILogicController.MainFrame as FormMainFrame;
+                myForm.Dispose();
                 Abort();
                 return;
             }

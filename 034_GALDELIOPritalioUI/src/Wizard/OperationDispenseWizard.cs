@@ -113,6 +113,19 @@ namespace GALDELIO.Pritalio.UI.Wizard
       // wait until the board is placed inside the working area
       if (!isPlacementOK ())
       {
+        // The form was never shown, so release what initValues attached before leaving.
+        ((FormBaseWizard)myForm).SendChapterChanged -= new EventHandler<IdAndReturnEventArgs>(onChapterChanged);
+        ((FormDispenseWizard)myForm).CancelClicked -= new EventHandler<System.EventArgs>(onCancelClicked);
+        ((FormBaseWizard)myForm).SendClickButton -= new EventHandler<IdAndBoolEventArgs>(this.ClickButtonChanged);
+        ((System.Windows.Forms.Form)myForm).Closed -= new EventHandler (onWizardClosed);
+        MachineProcessingController processing = (MachineProcessingController)UILogicController.InstanceRP.MachineProcessing;
+        processing.ProcessFinished -= new EventHandler<IdEventArgs>(onProcessFinished);
+        processing.ProcessAborted -= new EventHandler<IdEventArgs>(onProcessAborted);
+        processing.RemainingProcessCycle -= new EventHandler<Point3DEventArgs>(onRemainingProcessCycle);
+        mc.ManualToolChangeActive -= new EventHandler<IdAndBoolEventArgs>(onManualToolChangeActive);
+        UILogicController.InstanceRP.ShowServiceArea = false;
+        mc.MachineMessages.ParentForm = (System.Windows.Forms.Control)UILogicController.MainFrame;
+        ((System.Windows.Forms.Form)myForm).Dispose ();
         Abort ();
         return;
       }
