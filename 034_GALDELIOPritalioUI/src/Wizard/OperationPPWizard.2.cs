@@ -270,7 +270,8 @@ namespace GALDELIO.Pritalio.UI.Wizard
 		private bool isPlatingSelected {
 		    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		    get {
-    			if (isItemSelected(ChapterID.PPWplating) || isSectionSelected(SectionID.DoubleSide)) {
+    			if (isItemSelected(ChapterID.PPWplating) || isSectionSelected(SectionID.DoubleSide) ||
+    			    isSectionSelected(SectionID.SingleSided_Bottom) || isSectionSelected(SectionID.SingleSided_Top)) {
     				return true;
     			}
     			

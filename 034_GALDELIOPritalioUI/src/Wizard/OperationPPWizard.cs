@@ -385,9 +385,11 @@ namespace GALDELIO.Pritalio.UI.Wizard
                     return true;
                 }
 
-                // A double-sided board counts as having a plating choice even when no plating item
-                // is picked. matrixTemplate then falls back to the plain double-side template.
-                if (this.isSectionSelected(SectionID.DoubleSide))
+                // A double-sided or single-sided board counts as having a plating choice even when
+                // no plating item is picked. matrixTemplate then uses the plain side template.
+                if (this.isSectionSelected(SectionID.DoubleSide) ||
+                    this.isSectionSelected(SectionID.SingleSided_Bottom) ||
+                    this.isSectionSelected(SectionID.SingleSided_Top))
                 {
                     return true;
                 }
