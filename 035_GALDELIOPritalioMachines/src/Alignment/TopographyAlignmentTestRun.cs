@@ -242,7 +242,7 @@ namespace GALDELIO.Pritalio.Machines.Alignment
         }
       }
 
-      if (myGraph == null)
+      if (myGraph != null)
       {
         topoData.DataPoints = (IEnumerable<ICAADataPoint>) myGraph.InputData;
 
