@@ -315,7 +315,7 @@ namespace Emgu.CV
             return lResult;
         }
 
-        private void SetValue(TColor theColor)
+        public void SetValue(TColor theColor)
         {
             for (int y = 0; y < Height; y++)
                 for (int x = 0; x < Width; x++) SetColor(y, x, theColor);

@@ -121,9 +121,9 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
                     { 
                         if(contours.BoundingRectangle.Height >= MinFiducialSize)
                         { 
-                            // image2 is never cleared, so each qualifying outline is drawn on top
-                            // of the earlier ones and RANSAC sees all outlines drawn so far, not
-                            // only the current one.
+                            // image2 is cleared before each qualifying outline is drawn, so RANSAC
+                            // sees only the current outline.
+                            image2.SetValue(new Gray(0));
                             image2.DrawPolyline(contours.ToArray(), true, new Gray(254), 2);
                             // The out parameters are overwritten on each try. They only become the
                             // final result after the selection below, or they are reset when
