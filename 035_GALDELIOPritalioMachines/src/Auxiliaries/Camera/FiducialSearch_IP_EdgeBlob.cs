@@ -434,9 +434,9 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
 			string strParameterSet;
 
 			try {
-				// This lists the Camera parameter sets, not the FiducialSearch ones, and offers
-				// them for loading as edge-blob sets.
-				Result lResult = m_CameraIP.getParameterSets(CameraParameterSetTypes.Camera, out numParameterSets, out parameterList);
+				// This lists the FiducialSearch parameter sets and offers them for loading as
+				// edge-blob sets.
+				Result lResult = m_CameraIP.getParameterSets(CameraParameterSetTypes.FiducialSearch, out numParameterSets, out parameterList);
 				if (lResult != Result.MACHINE_ERROR_NOERROR) {
 					result = lResult;
 				} else {
