@@ -350,13 +350,16 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
 
 			switch (theCircleType)
 			{
-				// GlasMasterSensor has no case here, so its values are saved to the common
-				// fiducial parameters while loading reads the Glasmaster set.
+				// GlasMasterSensor values are saved to the Glasmaster set, the same set that
+				// loading reads.
 				case CircleType.ToolshaftFiducial:
 					commonParameterSet = (Settings_FiducialsNT_ParameterSet)m_Pritalio.PritalioSettings.FiducialSettings.ToolshaftFiducialParameters;
 					break;
 				case CircleType.ToolholderFiducial:
 					commonParameterSet = (Settings_FiducialsNT_ParameterSet)m_Pritalio.PritalioSettings.FiducialSettings.ToolholderFiducialParameters;
+					break;
+				case CircleType.GlasMasterSensor:
+					commonParameterSet = (Settings_FiducialsNT_ParameterSet)m_Pritalio.PritalioSettings.FiducialSettings.GlasmasterFiducialParameters;
 					break;
 				default:
 					commonParameterSet = (Settings_FiducialsNT_ParameterSet)m_Pritalio.PritalioSettings.FiducialSettings.FiducialParameters;
