@@ -488,11 +488,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.CoverSwitches
 
             // These command texts are appended after the port index by string.Format in the
             // methods above.
-            m_DeactivateFastStop                   = @"gpio clearevent {0} {1}";
-            m_ActivateEventOnOpening               = @"gpio onopening {0} {1}";
-            m_EventOnOpeningAndClosing             = @"gpio onopeningandclosing {0} {1}";
-            m_ActivateEventOnLowPressure           = @"gpio onlowpressure {0} {1}";
-            m_EventChangingPressure                = @"gpio onchangingpressure {0} {1}";
+            m_DeactivateFastStop                   = @"gpio clearevent";
+            m_ActivateEventOnOpening               = @"gpio onopening";
+            m_EventOnOpeningAndClosing             = @"gpio onopeningandclosing";
+            m_ActivateEventOnLowPressure           = @"gpio onlowpressure";
+            m_EventChangingPressure                = @"gpio onchangingpressure";
             m_ActivateFastStop                     = @"stop fast";
             m_NoEvent                              = "noevent";
             m_FastStopEventId                      = 3;
