@@ -577,6 +577,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Dispensing
 
             if (lTopography != null)
             {
+                if (lExpectedPoint == null)
+                {
+                    return Result.ERROR_CANNOT_COMPLETE;
+                }
+
                 // A topography that cannot transform the point is reported as
                 // ERROR_CANT_LOAD_FILE, while the offset keeps whatever the transform wrote into
                 // zOut.
