@@ -512,23 +512,28 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Dispensing
                     bool needToChangeDispenser = true;
                     int numberOfRetries = 0;
 
-                    // The user is asked at most 20 times; if the dispenser is still mounted after
-                    // that, MachineNotHomed is returned.
-                    while (needToChangeDispenser && numberOfRetries < 20)
+                    try
                     {
-                        numberOfRetries++;
-
-                        this.m_Pritalio.EventsAndMessages.firePritalioControllerInfo(this, InfoType.Error, PritalioInfoCodes.DispenserMountingNotAllowed, reason);
-
-                        this.checkExchangeStillNeeded(out needToChangeDispenser);
-
-                        if (!needToChangeDispenser)
+                        // The user is asked at most 20 times; if the dispenser is still mounted after
+                        // that, MachineNotHomed is returned.
+                        while (needToChangeDispenser && numberOfRetries < 20)
                         {
-                            this.m_Pritalio.EventsAndMessages.firePritalioControllerInfo(this, InfoType.Status, PritalioInfoCodes.DispenserDisconnected, "DispenserRemovedAfterMountingNotAllowed");
+                            numberOfRetries++;
+
+                            this.m_Pritalio.EventsAndMessages.firePritalioControllerInfo(this, InfoType.Error, PritalioInfoCodes.DispenserMountingNotAllowed, reason);
+
+                            this.checkExchangeStillNeeded(out needToChangeDispenser);
+
+                            if (!needToChangeDispenser)
+                            {
+                                this.m_Pritalio.EventsAndMessages.firePritalioControllerInfo(this, InfoType.Status, PritalioInfoCodes.DispenserDisconnected, "DispenserRemovedAfterMountingNotAllowed");
+                            }
                         }
                     }
-
-                    this.m_IsCurrentlyChangingDispenser = false;
+                    finally
+                    {
+                        this.m_IsCurrentlyChangingDispenser = false;
+                    }
 
                     if (needToChangeDispenser)
                     {
