@@ -85,12 +85,13 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Dispensing
                 }
             }
 
-            // Logs the last stored check time and temperature rather than the value just read, and
-            // the configured dispense time rather than the time passed in.
+            // Logs the current check time, the temperature just read and the dispense time passed in.
             if (m_Pritalio.PritalioSettings.DispenserLogging == true)
             {
                 double aDispenserTemperature;
                 GetDispenserTemperature(out aDispenserTemperature);
+                m_LastTimeTemperatureCheck = DateTime.Now;
+                m_LastMeasuredTemperature = aDispenserTemperature;
 
                 Point3D aCurrentPosition = null;
                 ((GALDELIO.CPro2DBase.Machines.Auxiliaries.HeadController)m_Pritalio.Head).GetHeadPosition(CurrentPosition.Actual, out aCurrentPosition);
@@ -103,7 +104,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Dispensing
                     aLogPosition.Y = aCurrentPosition.Y;
                 }
 
-                log(m_LastTimeTemperatureCheck, aLogPosition, m_LastMeasuredTemperature, m_Pritalio.PritalioSettings.DispenseTime_ms);
+                log(m_LastTimeTemperatureCheck, aLogPosition, m_LastMeasuredTemperature, theDispenseTime_ms);
             }
 
             return Result.NoError;
