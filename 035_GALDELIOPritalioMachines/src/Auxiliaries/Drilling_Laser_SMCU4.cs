@@ -99,6 +99,8 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
                 aResult = m_Pritalio.Pen.SetPenState(PenState.Down);
                 if (Result.Ok != aResult)
                 {
+                    m_Pritalio.PritalioLaser.EnableLaser(false, 0);
+                    m_Pritalio.PritalioLaser.Disconnect();
                     return aResult;
                 }
 
@@ -106,6 +108,8 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
                 aResult = m_Pritalio.Pen.SetPenState(PenState.Up);
                 if (Result.Ok != aResult)
                 {
+                    m_Pritalio.PritalioLaser.EnableLaser(false, 0);
+                    m_Pritalio.PritalioLaser.Disconnect();
                     return aResult;
                 }
 
