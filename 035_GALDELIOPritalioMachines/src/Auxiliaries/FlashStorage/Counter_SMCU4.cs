@@ -489,7 +489,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage
             // keep their addresses.
             while (aValueString.Length < aLength)
             {
-                aValueString = aValueString.Insert(0, "?");
+                aValueString = aValueString.Insert(0, "0");
             }
 
             // Only the cached string is changed here; nothing reaches the machine until
