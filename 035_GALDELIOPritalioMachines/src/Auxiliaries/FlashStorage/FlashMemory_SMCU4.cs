@@ -535,9 +535,9 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage
 
 			try
 			{
-				// Each "</BallMill>" is rewritten into an element with zero offsets and unit scale
-				// before deserialization.
-				aContentString = Regex.Replace(aContentString, "</BallMill>", "</BallMill " +
+				// Each "<BallMill>" opening tag is given zero offsets and unit scale before
+				// deserialization.
+				aContentString = Regex.Replace(aContentString, "<BallMill>", "<BallMill " +
 					"XPosOffset_mm=\"0\"\r\n   YPosOffset_mm=\"0\"\r\n   XNegOffset_mm=\"0\"\r\n   YNegOffset_mm=\"0\"" +
 					"\r\n   XScale=\"1.0\"\r\n   YScale=\"1.0\">");
 
@@ -1048,6 +1048,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage
 			String aLineFromMachine = string.Empty;
 			Boolean isConfigurationBeginFound = false;
 			isNothingFound = false;
+			isZipBlockFound = false;
 			Boolean wasSuccess = false;
 
 			try
@@ -1081,7 +1082,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage
 					if (aLineFromMachine.Contains("EEER;"))
 					{
 						isConfigurationBeginFound = true;
-						Match theMatch = Regex.Match(aLineFromMachine, @"EEER-([0-9]+);", RegexOptions.IgnoreCase);
+						Match theMatch = Regex.Match(aLineFromMachine, @"EEER;([0-9]+);", RegexOptions.IgnoreCase);
 						if (theMatch.Success)
 						{
 							string aMatchedString = theMatch.Groups[1].Value;
@@ -1147,8 +1148,8 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage
 				{
 					if (isZipBlockFound)
 					{
-						// isZipBlockFound is a field and is never reset here, so after one
-						// compressed read, later reads also try to decompress.
+						// isZipBlockFound is reset at the start of each read, so only a
+						// compressed read is decompressed.
 						theOutput = new StringBuilder(PritalioUtility.ConvertMachineConfigToText(theOutput.ToString()));
 						try
 						{
