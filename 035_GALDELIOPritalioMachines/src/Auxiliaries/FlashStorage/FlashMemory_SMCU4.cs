@@ -1393,7 +1393,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage
                 {
                     // The header is padded with '_' to exactly one 50-char flash line. Any header
                     // text past 50 chars is dropped.
-                    if (aWriteIndex + a >= aConvertedHeader.Length)
+                    if (a >= aConvertedHeader.Length)
                     {
                         aHeaderLine[a] = '_';
                     }
@@ -1425,6 +1425,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage
 			}
 			catch
 			{
+				return false;
 			}
 
 			byte[] aData = Encoding.ASCII.GetBytes(aConvertedText);

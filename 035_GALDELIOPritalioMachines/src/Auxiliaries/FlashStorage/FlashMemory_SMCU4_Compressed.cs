@@ -103,7 +103,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage
                 lHeaderChars = new Char[50];
                 for (j = 0; j < 50; j++)
                 {
-                    if (aWriteIndex + j >= lHeaderText.Length)
+                    if (j >= lHeaderText.Length)
                     {
                         lHeaderChars[j] = '_';    //can't write NULL to the device, so write an underscore because it's only a blank line
                     }
@@ -115,7 +115,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage
 
                 // Only the address and the header characters are placed in the command; the value
                 // 2 is passed but not referenced by the format string.
-                lParaLine = String.Format("PUT i IN[{0}] %d \"{1}\"", aCurrentWriteAddress, 2, new String(lHeaderChars));
+                lParaLine = String.Format("PUT i IN[{0}] %d \"{2}\"", aCurrentWriteAddress, 2, new String(lHeaderChars));
 
                 lResult = m_Pritalio.MotionIO.PutScriptCommand(lParaLine);
                 // Synchronization runs even if the put failed, and its failure is reported to the
@@ -137,6 +137,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage
             }
             catch
             {
+                return false;
             }
 
             // Round-tripping through ASCII replaces any non-ASCII character with '?', so each char
