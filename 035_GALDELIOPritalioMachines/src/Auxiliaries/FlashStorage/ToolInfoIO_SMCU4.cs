@@ -312,10 +312,10 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage {
 				aValueToWrite = 0;
 			}
 			aResult = m_Pritalio.FlashMemory.SetCounter(Counters.AdjustedHeight, aValueToWrite);
-			// When the counter already holds the same value, it is written again as 0 and the
-			// method returns that second result, so the stored height is cleared.
+			// When the counter already holds the same value, the stored height is kept and the
+			// write counts as successful.
 			if (aResult == Result.VALUE_NOT_CHANGED) {
-				aResult = m_Pritalio.FlashMemory.SetCounter(Counters.AdjustedHeight, 0u);
+				aResult = Result.SUCCESS;
 			}
 			return aResult;
 		} //end of method writeAdjustedHeight
@@ -331,6 +331,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage {
 				// Inverse of the write encoding: 97501 gives 0.001 * 97500 - 100 = -2.5. A counter
 				// of 0 means no height was stored.
 				theConfiguration.ActiveToolAdjustedHeight = 0.001 * (aValueFromCounter - 1) - OffsetConvertingAdjustedHeightPositive;
+				theConfiguration.ActiveToolAdjustedHeightSpecified = true;
 			} else {
 				theConfiguration.ActiveToolAdjustedHeight = 0;
 				theConfiguration.ActiveToolAdjustedHeightSpecified = false;
@@ -557,10 +558,14 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.FlashStorage {
 			bool aFileExists;
 			try {
 				Result aReadResult = ((FlashMemory) m_Pritalio.FlashMemory).ReadRestoreInformationFromMachine(out theConfiguration, out isDataFound);
-				// With no file, the machine-memory result is returned as it is. theConfiguration
-				// is assumed non-null when that read failed.
+				// With no file, the machine-memory result is returned as it is. When no
+				// configuration was read, a fresh one that assumes the clamp is closed is built.
 				if (!File.Exists(aRestoreFileName)) {
 					//no file found
+					if (theConfiguration == null) {
+						theConfiguration = new RestoreConfiguration();
+						theConfiguration.ToolExchangeState = ToolExchangeState.InMagazineWithClampClosed;
+					}
 					if (aReadResult != Result.SUCCESS || !isDataFound) {
 						theConfiguration.ActiveToolAdjustedHeightSpecified = false;
 						theConfiguration.TypeOfRestoring = RestoreConfiguration.RestoredFrom.Unknown;
