@@ -236,7 +236,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
                 myPreChangeZ1Position = this.Pritalio.ZAxis1.ExpectedZPosition_mm;
                 myIsPreviousZ1Stored = true;
             }
-            else
+            else if (m_ActiveHead == HeadTypes.Mill)
             {
                 myIsPreviousZ1Stored = false;
             }
