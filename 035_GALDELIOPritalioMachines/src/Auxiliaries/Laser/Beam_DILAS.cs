@@ -245,14 +245,24 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
             }
 
             // When both searches land on the same entry, the request lies outside the table. The
-            // lower entry is then searched again below the upper one, so the two nearest entries
-            // extrapolate.
+            // other entry is then searched again beside the shared one, above it when the request
+            // is below the table and below it otherwise, so the two nearest entries extrapolate.
             if (aPairL.MP_mW == aPairU.MP_mW)
             {
+                if (aPairU.MP_mW > theNominalPower_mW)
+                {
+                    aPairU = m_PowerMap.Aggregate((x, y) =>
+                        (x.MP_mW - aPairL.MP_mW < y.MP_mW - aPairL.MP_mW)
+                            ? ((x.MP_mW > aPairL.MP_mW) ? x : y)
+                            : ((y.MP_mW > aPairL.MP_mW) ? y : x));
+                }
+                else
+                {
                 aPairL = m_PowerMap.Aggregate((x, y) =>
                     (aPairU.MP_mW - x.MP_mW < aPairU.MP_mW - y.MP_mW)
                         ? ((aPairU.MP_mW - x.MP_mW > 0) ? x : y)
                         : ((aPairU.MP_mW - y.MP_mW > 0) ? y : x));
+                }
             }
 
             // Interpolate
