@@ -399,7 +399,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
             // diameter of 0.05 give 0.05 / 0.04 = 1.25, then 1.25² − 1 = 0.5625, whose square root
             // is 0.75, times 4.59 gives about 3.44.
             return theWantedDiameter / 2.0 >= theFocusRadius - 1e-3
-                ? 4.59 * Math.Sqrt(Math.Pow(theWantedDiameter / (2.0 * theFocusRadius), 2) - 1)
+                ? 4.59 * Math.Sqrt(Math.Max(0.0, Math.Pow(theWantedDiameter / (2.0 * theFocusRadius), 2) - 1))
                 : 0;
         }
 
