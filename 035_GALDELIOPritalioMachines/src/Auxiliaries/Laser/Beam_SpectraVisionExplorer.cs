@@ -236,9 +236,12 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
                         }
                     }
 
-                    // Reached whether or not the shutter check above saw bit 0x01 set, so the
-                    // status ends as EMISSIONREADY on every path through the powered branch.
-                    m_LaserStatus = LaserState.EMISSIONREADY;
+                    // Reached whether or not the shutter was opened above; the status ends as
+                    // EMISSIONREADY only when the last read of bit 0x01 shows the shutter open.
+                    if ((l_SystemStatusByte & 0x01) == 0x01)
+                    {
+                        m_LaserStatus = LaserState.EMISSIONREADY;
+                    }
                 }
                 else
                 {
