@@ -222,7 +222,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
 
                             m_InternalLaserStatus.GetStatus(Beam_SpectraVisionExplorer_Status.ErrorBytes.SysStatusByte, out l_SystemStatusByte);
 
-                            if ((l_SystemStatusByte & 0x01) == 0x01)
+                            if (l_SystemStatusByte >= 0 && (l_SystemStatusByte & 0x01) == 0x01)
                             {
                                 //sucessfuly opened the channel
                                 m_LaserStatus = LaserState.EMISSIONREADY;
@@ -238,7 +238,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
 
                     // Reached whether or not the shutter was opened above; the status ends as
                     // EMISSIONREADY only when the last read of bit 0x01 shows the shutter open.
-                    if ((l_SystemStatusByte & 0x01) == 0x01)
+                    if (l_SystemStatusByte >= 0 && (l_SystemStatusByte & 0x01) == 0x01)
                     {
                         m_LaserStatus = LaserState.EMISSIONREADY;
                     }
@@ -287,7 +287,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
 
                         m_InternalLaserStatus.GetStatus(Beam_SpectraVisionExplorer_Status.ErrorBytes.SysStatusByte, out l_SystemStatusByte);
 
-                        if ((l_SystemStatusByte & 0x01) == 0x01)
+                        if (l_SystemStatusByte >= 0 && (l_SystemStatusByte & 0x01) == 0x01)
                         {
                             //sucessfuly opened the channel
                             m_LaserStatus = LaserState.EMISSIONREADY;

@@ -381,15 +381,14 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
             CleanStatus();
 
             /// Get the Status Regsiter and populate the status array with the bits
-            GetStatus(ErrorBytes.SysStatusByte, out aTempResult);
+            if (GetStatus(ErrorBytes.SysStatusByte, out aTempResult) != Result.NoError)
+                return;
 
-            // Turns the register value into an int whose decimal digits are its binary digits, for
-            // example 13 becomes 1101, so the string below can be walked digit by digit.
-            toBaseTwo(aTempResult, out aTempResult);
-
+            // Turns the register value into its binary digits, for example 13 becomes "1101", so
+            // the string below can be walked digit by digit.
             // aTempResult is an instance field shared by all reads, so one instance must not poll
             // from two threads at once.
-            lTempInfo = aTempResult.ToString();
+            lTempInfo = toBinaryDigits(aTempResult);
 
             lLength = lTempInfo.Length;
 
@@ -406,7 +405,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
 
             // The status byte table holds only empty texts, so this step adds no message, though
             // the bits above still gate the reads below.
-            GetStatusDescription(ErrorBytes.SysStatusByte, aTempResult.ToString(), out lDescription);
+            GetStatusDescription(ErrorBytes.SysStatusByte, toBinaryDigits(aTempResult), out lDescription);
             for (lCount = 0; lCount < lDescription.Length; lCount++)
             {
                 lMessage = lDescription[lCount];
@@ -421,9 +420,9 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
 
             /// Check for the operational errors
             GetStatus(ErrorBytes.SysOperationalConditionReg, out aTempResult);
-            // The operational condition register is always read, whatever the status byte says.
-            toBaseTwo(aTempResult, out aTempResult);
-            lTempInfo = aTempResult.ToString();
+            // The operational condition register is always read once the status byte is read,
+            // whatever its bits say.
+            lTempInfo = toBinaryDigits(aTempResult);
             lLength = lTempInfo.Length;
 
             for (lCount = 0; lCount < lLength; lCount++)
@@ -434,7 +433,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
                 lTempInfo = lTempInfo.Substring(0, lTempInfo.Length - 1);
             }
 
-            GetStatusDescription(ErrorBytes.SysOperationalConditionReg, aTempResult.ToString(), out lDescription);
+            GetStatusDescription(ErrorBytes.SysOperationalConditionReg, toBinaryDigits(aTempResult), out lDescription);
             for (lCount = 0; lCount < lDescription.Length; lCount++)
             {
                 lMessage = lDescription[lCount];
@@ -450,8 +449,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
             {
                 /// get error register and description
                 GetStatus(ErrorBytes.SerialCommandsReg, out aTempResult);
-                toBaseTwo(aTempResult, out aTempResult);
-                lTempInfo = aTempResult.ToString();
+                lTempInfo = toBinaryDigits(aTempResult);
                 lLength = lTempInfo.Length;
                 for (lCount = 0; lCount < lLength; lCount++)
                 {
@@ -461,7 +459,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
                     lTempInfo = lTempInfo.Substring(0, lTempInfo.Length - 1);
                 }
 
-                GetStatusDescription(ErrorBytes.SerialCommandsReg, aTempResult.ToString(), out lDescription);
+                GetStatusDescription(ErrorBytes.SerialCommandsReg, toBinaryDigits(aTempResult), out lDescription);
                 for (lCount = 0; lCount < lDescription.Length; lCount++)
                 {
                     lMessage = lDescription[lCount];
@@ -478,9 +476,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
             {
                 GetStatus(ErrorBytes.SysConReg, out aTempResult);
 
-                toBaseTwo(aTempResult, out aTempResult);
-
-                lTempInfo = aTempResult.ToString();
+                lTempInfo = toBinaryDigits(aTempResult);
 
                 lLength = lTempInfo.Length;
 
@@ -492,7 +488,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
                     lTempInfo = lTempInfo.Substring(0, lTempInfo.Length - 1);
                 }
 
-                GetStatusDescription(ErrorBytes.SysConReg, aTempResult.ToString(), out lDescription);
+                GetStatusDescription(ErrorBytes.SysConReg, toBinaryDigits(aTempResult), out lDescription);
                 for (lCount = 0; lCount < lDescription.Length; lCount++)
                 {
                     lMessage = lDescription[lCount];
@@ -507,8 +503,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
                 if (m_SystemConditionRegister[0] == 1)
                 {
                     GetStatus(ErrorBytes.SysConParameterSetReg, out aTempResult);
-                    toBaseTwo(aTempResult, out aTempResult);
-                    lTempInfo = aTempResult.ToString();
+                    lTempInfo = toBinaryDigits(aTempResult);
                     lLength = lTempInfo.Length;
 
                     for (lCount = 0; lCount < lLength; lCount++)
@@ -524,8 +519,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
                 if (m_SystemConditionRegister[1] == 1)
                 {
                     GetStatus(ErrorBytes.SysConditionHeadReg, out aTempResult);
-                    toBaseTwo(aTempResult, out aTempResult);
-                    lTempInfo = aTempResult.ToString();
+                    lTempInfo = toBinaryDigits(aTempResult);
                     lLength = lTempInfo.Length;
 
                     for (lCount = 0; lCount < lLength; lCount++)
@@ -541,8 +535,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
                 if (m_SystemConditionRegister[2] == 1)
                 {
                     GetStatus(ErrorBytes.SysConTemperatureControllerReg, out aTempResult);
-                    toBaseTwo(aTempResult, out aTempResult);
-                    lTempInfo = aTempResult.ToString();
+                    lTempInfo = toBinaryDigits(aTempResult);
                     lLength = lTempInfo.Length;
 
                     for (lCount = 0; lCount < lLength; lCount++)
@@ -558,8 +551,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
                 if (m_SystemConditionRegister[3] == 1)
                 {
                     GetStatus(ErrorBytes.SysConDiodeReg, out aTempResult);
-                    toBaseTwo(aTempResult, out aTempResult);
-                    lTempInfo = aTempResult.ToString();
+                    lTempInfo = toBinaryDigits(aTempResult);
                     lLength = lTempInfo.Length;
 
                     for (lCount = 0; lCount < lLength; lCount++)
@@ -575,8 +567,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
                 if (m_SystemConditionRegister[4] == 1)
                 {
                     GetStatus(ErrorBytes.SysConAnalogPortReg, out aTempResult);
-                    toBaseTwo(aTempResult, out aTempResult);
-                    lTempInfo = aTempResult.ToString();
+                    lTempInfo = toBinaryDigits(aTempResult);
                     lLength = lTempInfo.Length;
 
                     for (lCount = 0; lCount < lLength; lCount++)
@@ -592,8 +583,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
                 if (m_SystemConditionRegister[5] == 1)
                 {
                     GetStatus(ErrorBytes.SysConPowerSupplyReg, out aTempResult);
-                    toBaseTwo(aTempResult, out aTempResult);
-                    lTempInfo = aTempResult.ToString();
+                    lTempInfo = toBinaryDigits(aTempResult);
                     lLength = lTempInfo.Length;
 
                     for (lCount = 0; lCount < lLength; lCount++)
@@ -609,8 +599,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
                 if (m_SystemConditionRegister[14] == 1)
                 {
                     GetStatus(ErrorBytes.SysConCompatibilityReg, out aTempResult);
-                    toBaseTwo(aTempResult, out aTempResult);
-                    lTempInfo = aTempResult.ToString();
+                    lTempInfo = toBinaryDigits(aTempResult);
                     lLength = lTempInfo.Length;
 
                     for (lCount = 0; lCount < lLength; lCount++)
@@ -626,8 +615,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
                 if (m_SystemConditionRegister[15] == 1)
                 {
                     GetStatus(ErrorBytes.SysConSoftwareExceptionReg, out aTempResult);
-                    toBaseTwo(aTempResult, out aTempResult);
-                    lTempInfo = aTempResult.ToString();
+                    lTempInfo = toBinaryDigits(aTempResult);
                     lLength = lTempInfo.Length;
 
                     for (lCount = 0; lCount < lLength; lCount++)
@@ -646,8 +634,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
 
             /// get error register and description
             GetStatus(ErrorBytes.SysEventsConditionReg, out aTempResult);
-            toBaseTwo(aTempResult, out aTempResult);
-            lTempInfo = aTempResult.ToString();
+            lTempInfo = toBinaryDigits(aTempResult);
             lLength = lTempInfo.Length;
             for (lCount = 0; lCount < lLength; lCount++)
             {
@@ -657,7 +644,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
                 lTempInfo = lTempInfo.Substring(0, lTempInfo.Length - 1);
             }
 
-            GetStatusDescription(ErrorBytes.SysEventsConditionReg, aTempResult.ToString(), out lDescription);
+            GetStatusDescription(ErrorBytes.SysEventsConditionReg, toBinaryDigits(aTempResult), out lDescription);
             for (lCount = 0; lCount < lDescription.Length; lCount++)
             {
                 lMessage = lDescription[lCount];
@@ -669,6 +656,19 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
             }
         }
 
+
+        /// <summary>
+        /// Gets the binary digits of a register value, "0" for a failed read
+        /// </summary>
+        /// <param name="theValue">value to convert</param>
+        /// <returns>Returns the binary digits</returns>
+        private string toBinaryDigits(int theValue)
+        {
+            if (theValue < 0)
+                return "0";
+
+            return Convert.ToString(theValue, 2);
+        }
 
         /// <summary>
         /// Gets an int to a 2 based int system
