@@ -188,6 +188,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.LifeTimeCounting
 				if (timeElapsed < 94867200)
 				{
 					m_Pritalio.PritalioSettings.LifeTimeData.DeviceRunningTime_s = m_Pritalio.PritalioSettings.LifeTimeData.DeviceRunningTime_s + timeElapsed;
+					m_RunningTimeCountedUntil = DateTime.Now;
 				}
 			}
 		}
@@ -402,20 +403,28 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.LifeTimeCounting
 			return SetLifeTimeValue(theCounter, aConversion(CounterConversion.Conversion.ToLifeTimeData, aValue));
 		}
 
+		private DateTime m_RunningTimeCountedUntil = DateTime.MinValue;
+
 		private Result forwardCounter(Counters theCounter)
 		{
-			// Adds the time since the connection was established to the device running time before
-			// it is sent. Spans that are negative, which happens when the clock is set back, or
-			// longer than 1300 days are dropped so that a bad timestamp cannot inflate the total.
-			// Because this runs on every WriteValues, calling it twice in one connection adds the
-			// span twice.
+			// Adds the time since the connection was established, or since running time was last
+			// counted if that is later, to the device running time before it is sent. Spans that
+			// are negative, which happens when the clock is set back, or longer than 1300 days are
+			// dropped so that a bad timestamp cannot inflate the total.
 			if (theCounter == Counters.TotalDeviceRunningTime
 				&& m_Pritalio.PritalioSettings.LifeTimeData.Time_ConnectionEstablished > DateTime.MinValue)
 			{
-				TimeSpan aConnectionSpan = DateTime.Now.Subtract(m_Pritalio.PritalioSettings.LifeTimeData.Time_ConnectionEstablished);
+				DateTime aCountedFrom = m_Pritalio.PritalioSettings.LifeTimeData.Time_ConnectionEstablished;
+				if (m_RunningTimeCountedUntil > aCountedFrom)
+				{
+					aCountedFrom = m_RunningTimeCountedUntil;
+				}
+				DateTime aNow = DateTime.Now;
+				TimeSpan aConnectionSpan = aNow.Subtract(aCountedFrom);
 				if (aConnectionSpan.TotalSeconds >= 0 && aConnectionSpan.TotalDays <= 1300.0)
 				{
 					m_Pritalio.PritalioSettings.LifeTimeData.DeviceRunningTime_s = m_Pritalio.PritalioSettings.LifeTimeData.DeviceRunningTime_s + (UInt32)Math.Round(aConnectionSpan.TotalSeconds, MidpointRounding.AwayFromZero);
+					m_RunningTimeCountedUntil = aNow;
 				}
 			}
 
