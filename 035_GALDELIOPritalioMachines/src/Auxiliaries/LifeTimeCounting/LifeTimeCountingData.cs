@@ -113,6 +113,7 @@ public class LifeTimeCountingData : Settings_LifeTimeData
             theOutput.m_TemperatureValues = null;
         }
         theOutput.m_DeviceRunningTime_s = theInput.m_DeviceRunningTime_s;
+        theOutput.m_ConnectionChecksum = theInput.m_ConnectionChecksum;
         theOutput.m_ClampCycles = theInput.m_ClampCycles;
         theOutput.m_LastClampMaintenanceCycles = theInput.m_LastClampMaintenanceCycles;
         theOutput.m_ToolAdjustmentsOnRamp = theInput.m_ToolAdjustmentsOnRamp;
