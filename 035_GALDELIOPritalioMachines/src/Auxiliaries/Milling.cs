@@ -273,7 +273,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
         {
             double toolRadius = 0;
 
-            Result result = (Result)1000;
+            Result result = Result.Ok;
             ProcessingMode prevMillingMode = m_Pritalio.ProcessingMode;
             m_Pritalio.ProcessingMode = ProcessingMode.Asynchronous;
 
@@ -316,17 +316,22 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
             }
 
             // If positioning or the spindle fails, the tool is lifted and the mode restored before
-            // returning. The returned value is the result of the lift, not of the step that
-            // failed.
+            // returning. The returned value is the result of the step that failed, not of the
+            // lift.
             if (result != Result.Ok)
             {
-                result = m_Pritalio.Pen.SetPenState(PenState.Up);
+                m_Pritalio.Pen.SetPenState(PenState.Up);
                 m_Pritalio.ProcessingMode = prevMillingMode;
                 return result;
             }
 
             ////START MILL OPERATION/////
             result = m_Pritalio.Pen.SetPenState(PenState.Down);
+            if (result != Result.Ok)
+            {
+                m_Pritalio.ProcessingMode = prevMillingMode;
+                return result;
+            }
             // The loop leaves only through a return. Each pass mills a full ring and then steps
             // outward, and every exit restores the previous processing mode by hand.
             while (true)
@@ -670,7 +675,8 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
             isLineFound = false;
             theLineWidth_mm = -1;
 
-            if (((FiducialSearch)m_Pritalio.Camera.SearchController).LineWidthMeasurementAvailable == false)
+            if ((m_Pritalio.Camera == null) ||
+                (((FiducialSearch)m_Pritalio.Camera.SearchController).LineWidthMeasurementAvailable == false))
             {
                 return (Result)(-1);
             }
