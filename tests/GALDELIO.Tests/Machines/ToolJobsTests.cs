@@ -123,6 +123,23 @@ namespace GALDELIO.Tests.Machines
         }
 
         [Fact]
+        public void AnAdjustmentRefusedBecauseAnotherJobHoldsTheClampLeavesTheProcessingModeAsItWas()
+        {
+            var machine = VirtualMachine.Connected();
+            teachMagazine(machine);
+            adjusterRamp(machine);
+            var tools = (ToolController)machine.ToolController;
+            Assert.Equal(Result.Ok, tools.ExchangeTool(1, PritalioToolType.MILLING));
+            var mode = machine.ProcessingMode;
+            // another clamp job holds the clamp while the adjustment is asked for
+            Assert.True(machine.Clamp.GetControl());
+            Assert.Equal(Result.Busy, tools.MillingDepthAdjuster.AdjustAtDistance(10, true));
+            Assert.Equal(mode, machine.ProcessingMode);
+            machine.Clamp.ReleaseControl();
+            machine.Connection.DisconnectDevice();
+        }
+
+        [Fact]
         public void TheMillingWidthOfTheExchangedToolIsAdjustedWhereTheRampCutsThatWidth()
         {
             var machine = VirtualMachine.Connected();

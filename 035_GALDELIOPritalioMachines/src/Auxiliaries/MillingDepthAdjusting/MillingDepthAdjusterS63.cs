@@ -418,16 +418,19 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 
 				if (!m_Pritalio.Clamp.GetControl())
 				{
+					m_Pritalio.ProcessingMode = _CurrentMode;
 					return Result.Busy;
 				}
 
 				if (AdjustAbortState != AbortState.NotAborted)
 				{
+					m_Pritalio.ProcessingMode = _CurrentMode;
 					return Result.CanceledByUser;
 				}
 
 				if (m_AdjustState != null)
 				{
+					m_Pritalio.ProcessingMode = _CurrentMode;
 					return Result.Busy;
 				}
 
@@ -540,6 +543,10 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 				aResult = MoveToDropPosition(theDistance_mm, out _BaseHeightToDropTool_mm, out _ZLevelToDrop_mm);
 				if (aResult != Result.NoError || _BaseHeightToDropTool_mm < 0 || _ZLevelToDrop_mm < 0)
 				{
+					if (aResult == Result.NoError)
+					{
+						aResult = Result.DepthAdjustingFailed;
+					}
 					return aResult;
 				}
 
