@@ -578,11 +578,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
         }
 
         // move to adjusted Z2 position in millimeter
-        aResult = this.m_Pritalio.ZAxis1.MoveAbsZ(aToolOffset_mm + theDepth_mm + aReferenceValue_mm);
+        aResult = this.m_Pritalio.ZAxis1.MoveAbsZ(aToolOffset_mm + theDepth_mm);
 
-        // The target just commanded is tool offset + depth + reference value, and the tool offset
+        // The target just commanded is tool offset + depth, and the tool offset
         // already contains the reference once. For example, with reference 1.5, measured 2.3 and
-        // depth 0.1, the offset is 3.8 and the target is 3.8 + 0.1 + 1.5 = 5.4 mm.
+        // depth 0.1, the offset is 3.8 and the target is 3.8 + 0.1 = 3.9 mm.
         if (aResult != GALDELIO.Core.Client.IContracts.Enumerations.Result.OperationSucceeded)
         {
           // something went wrong
