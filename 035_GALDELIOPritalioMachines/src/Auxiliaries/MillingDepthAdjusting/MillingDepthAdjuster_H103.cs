@@ -99,6 +99,10 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 
 		public Result AdjustForTeaching(bool isReferencing)
 		{
+			if (this.IsCurrentlyAdjusting)
+			{
+				return (Result)3000;
+			}
 			PritalioToolType pritalioToolType = PritalioToolType.UNKNOWN;
 			if (this.m_Pritalio.ToolController.GetCurrentToolType(ref pritalioToolType) != 0)
 			{
@@ -279,6 +283,10 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 		/// </summary>
 		public override Result AdjustDepth(double theDepth, bool theForceOperation)
 		{
+			if (this.IsCurrentlyAdjusting)
+			{
+				return (Result)3000;
+			}
 			this.m_AdjustmentSuccessful = true;
 			bool isDepthGiven = theDepth >= 0.0;
 			PritalioToolType pritalioToolType = PritalioToolType.UNKNOWN;
@@ -919,7 +927,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 
 		/// <summary>
 		/// MinPull mode: upward moves overshoot and come back down. Downward steps no larger than
-		/// the compensation are compensated only when the overshoot would pass MaxZ2Position_mm.
+		/// the compensation are compensated only when the overshoot stays within MaxZ2Position_mm.
 		/// </summary>
 		private Result moveZ2minPull(double theZStep_mm)
 		{
@@ -934,7 +942,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 			}
 			else if (!(Math.Abs(theZStep_mm) > num))
 			{
-				useCompensation = !(this.m_Pritalio.ZAxis1.ExpectedZPosition_mm + theZStep_mm + num <= this.m_Pritalio.PritalioSettings.ToolDepthSensor.MaxZ2Position_mm);
+				useCompensation = this.m_Pritalio.ZAxis1.ExpectedZPosition_mm + theZStep_mm + num <= this.m_Pritalio.PritalioSettings.ToolDepthSensor.MaxZ2Position_mm;
 			}
 			if (num == 0.0)
 			{
@@ -949,9 +957,9 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 			Result result2;
 			if (theZStep_mm < 0.0)
 			{
-				// The first move is num - step; with step negative this goes up by num + |step|.
-				// Example: step -0.02 and num 0.05 move up 0.07, then down 0.05, for a net +0.02.
-				result2 = this.m_Pritalio.ZAxis1.MoveRelZ(num - theZStep_mm);
+				// The first move is step + num; with |step| no larger than num this goes up by num - |step|.
+				// Example: step -0.02 and num 0.05 move up 0.03, then down 0.05, for a net -0.02.
+				result2 = this.m_Pritalio.ZAxis1.MoveRelZ(theZStep_mm + num);
 				if (result2 != 0)
 				{
 					return result2;
@@ -1105,6 +1113,10 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 		/// </summary>
 		public override Result AdjustWidth(double theMillingWidth_mm, double theToolAngle_deg, bool theForceOperation)
 		{
+			if (this.IsCurrentlyAdjusting)
+			{
+				return (Result)3000;
+			}
 			this.m_AdjustmentSuccessful = true;
 			PritalioSettings_ToolDepthSensor toolDepthSensor = this.m_Pritalio.PritalioSettings.ToolDepthSensor;
 			if (toolDepthSensor.ShouldSerializeLastCalibratedZATB_mm() && !theForceOperation)
