@@ -474,10 +474,13 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 			{
 				return (Result)4110;
 			}
-			// The XY move result is checked only after the Z approach and air-off steps, so a
-			// failed XY move still lowers Z to the sensor height first.
+			// A failed XY move returns before the spindle starts and Z lowers to the sensor height.
 			Result result3 = this.m_Pritalio.Movement.MoveAbs(toolDepthSensor.SensorPosition_mm);
 			this.m_Pritalio.SynchronizeMachine();
+			if (result3 != 0)
+			{
+				return result3;
+			}
 			PritalioToolType pritalioToolType = PritalioToolType.UNKNOWN;
 			this.m_Pritalio.ToolController.GetCurrentToolType(ref pritalioToolType);
 			ToolSensorLSCController toolSensorLSCController = new ToolSensorLSCController(this.m_Pritalio);
@@ -1157,9 +1160,10 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 			Application.DoEvents();
 			this.setCurrentToolAngle(theToolAngle_deg);
 			// This early return happens before the try block, so the message started above is
-			// never marked finished here.
+			// marked finished here.
 			if (theMillingWidth_mm <= 0.0)
 			{
+				this.m_Pritalio.EventsAndMessages.ExecuteTemporaryMessageNeeded(this, TemporaryMessageEventArgs.Type.Normal, TemporaryMessageEventArgs.Status.Finished);
 				return 0;
 			}
 			try

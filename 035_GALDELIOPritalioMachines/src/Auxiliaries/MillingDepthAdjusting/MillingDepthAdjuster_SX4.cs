@@ -122,6 +122,9 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 
         public Result AdjustForTeaching(bool isReferencing)
         {
+            if (this.IsCurrentlyAdjusting == true)
+                return Result.DeviceIsBusy;
+
             // Fetch the ToolType
             PritalioToolType aToolType = PritalioToolType.UNKNOWN;
             // If the tool type cannot be read, teaching is refused as a missing crucial component.
@@ -260,6 +263,9 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 
         public override Result AdjustDepth(double theDepth, bool theForceOperation)
         {
+            if (this.IsCurrentlyAdjusting == true)
+                return Result.DeviceIsBusy;
+
             this.m_AdjustmentSuccessful = true;
             bool isPositiveDepth = theDepth >= 0.0;
 
@@ -423,8 +429,8 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 
         private Result prepareAdjusting(bool isCurrentlyTeaching, bool isReferencing)
         {
-            // Refuses re-entry while another adjustment runs. In that case the caller's finally
-            // block still clears IsCurrentlyAdjusting.
+            // Refuses re-entry while another adjustment runs. The public callers already refuse
+            // it before entering their try block.
             if (this.IsCurrentlyAdjusting == true)
                 return Result.DeviceIsBusy;
 
@@ -473,6 +479,8 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
             // Move to the sensor position
             Result aMoveResult = this.m_Pritalio.Movement.MoveAbs(this.m_Pritalio.PritalioSettings.ToolDepthSensor.SensorPosition_mm);
             this.m_Pritalio.SynchronizeMachine();
+            if (aMoveResult != Result.NoError)
+                return aMoveResult;
 
             PritalioToolType aToolType = PritalioToolType.UNKNOWN;
             this.m_Pritalio.ToolController.GetCurrentToolType(ref aToolType);
@@ -754,12 +762,12 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
             bool shouldPull = false;
 
             // A downward step uses the overshoot only when the step is no larger than the
-            // compensation distance and position + step + distance exceeds MaxZ2Position_mm.
+            // compensation distance and position + step + distance does not exceed MaxZ2Position_mm.
             if (theZStep_mm <= 0.0)
             {
                 if (Math.Abs(theZStep_mm) <= aStickSlipDistance_mm)
                 {
-                    shouldPull = this.m_Pritalio.ZAxis1.ExpectedZPosition_mm + theZStep_mm + aStickSlipDistance_mm >
+                    shouldPull = this.m_Pritalio.ZAxis1.ExpectedZPosition_mm + theZStep_mm + aStickSlipDistance_mm <=
                                  this.m_Pritalio.PritalioSettings.ToolDepthSensor.MaxZ2Position_mm;
                 }
             }
@@ -774,11 +782,10 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 
             if (shouldPull)
             {
-                // For a negative step this moves up by distance − step (for example 0.02 − (−0.01)
-                // = 0.03 mm) and then back by the distance, for a net move of |step| upward, which
-                // is not the requested direction.
+                // For a negative step this moves up by distance + step (for example 0.02 + (−0.01)
+                // = 0.01 mm) and then back by the distance, for a net move of |step| downward.
                 if (theZStep_mm < 0.0)
-                    aResult = this.m_Pritalio.ZAxis1.MoveRelZ(aStickSlipDistance_mm - theZStep_mm);
+                    aResult = this.m_Pritalio.ZAxis1.MoveRelZ(aStickSlipDistance_mm + theZStep_mm);
                 else
                     aResult = this.m_Pritalio.ZAxis1.MoveRelZ(theZStep_mm + aStickSlipDistance_mm);
 
@@ -803,10 +810,9 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 
             if (theZStep_mm <= 0.0)
             {
-                // Downward overshoot is allowed while position − step − distance stays at or above
-                // zero. For a negative step this sums to a higher position than the real target,
-                // so the check does not bound the real lowest point.
-                shouldPull = this.m_Pritalio.ZAxis1.ExpectedZPosition_mm - theZStep_mm - aStickSlipDistance_mm >= 0.0;
+                // Downward overshoot is allowed while position + step − distance stays at or above
+                // zero, which bounds the real lowest point of the overshoot.
+                shouldPull = this.m_Pritalio.ZAxis1.ExpectedZPosition_mm + theZStep_mm - aStickSlipDistance_mm >= 0.0;
             }
             else
             {
@@ -939,6 +945,9 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
         /// <returns></returns>
         public override Result AdjustWidth(double theMillingWidth_mm, double theToolAngle_deg, bool theForceOperation)
         {
+            if (this.IsCurrentlyAdjusting == true)
+                return Result.DeviceIsBusy;
+
             this.m_AdjustmentSuccessful = true;
 
             // A calibrated ZATB only has to be moved back, if its position has changed
@@ -989,10 +998,13 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
             // already invalidated.
             this.setCurrentToolAngle(theToolAngle_deg);
 
-            // This return happens after the Appeared message and outside the try, so no
-            // Disappeared message is sent and the abort state is not updated.
+            // This return happens after the Appeared message and outside the try, so the
+            // Disappeared message is sent here and the abort state is not updated.
             if (theMillingWidth_mm <= 0.0)
             {
+                this.m_Pritalio.EventsAndMessages.ExecuteTemporaryMessageNeeded(this,
+                    TemporaryMessageEventArgs.Type.MILLING_DEPTH_ADJUSTMENT,
+                    TemporaryMessageEventArgs.Status.Disappeared);
                 return Result.NoError;
             }
 

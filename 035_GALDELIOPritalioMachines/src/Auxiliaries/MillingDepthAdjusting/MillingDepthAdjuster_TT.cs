@@ -409,6 +409,9 @@ public class MillingDepthAdjuster_TT : MillingDepthAdjuster {
 		// move to sensor position
 		Result aMoveResult = this.m_Pritalio.Movement.MoveAbs(this.m_Pritalio.PritalioSettings.ToolDepthSensor.SensorPosition_mm);
 		this.m_Pritalio.SynchronizeMachine();
+		if(aMoveResult != Result.Ok) {
+			return(aMoveResult);
+		}
 		// start spindle with measuring rotation
 		PritalioToolType aToolType = PritalioToolType.UNKNOWN;
 		this.m_Pritalio.ToolController.GetCurrentToolType(ref aToolType);
@@ -437,11 +440,6 @@ public class MillingDepthAdjuster_TT : MillingDepthAdjuster {
 		System.Threading.Thread.Sleep(50);
 		this.m_Pritalio.Pressure.SwitchAirSealing(GALDELIO.Core.Client.IContracts.Enumerations.State.SwitchState.Off);
 		System.Threading.Thread.Sleep(50);
-		// The XY move result is checked only after the Z approach, so a failed move to the sensor
-		// position is reported late.
-		if(aMoveResult != Result.Ok) {
-			return(aMoveResult);
-		}
 		if(this.HasAdjustingBeenAborted) {
 			return(Result.HawAborted);
 		}
