@@ -121,6 +121,9 @@ public class MillingDepthAdjuster_TT : MillingDepthAdjuster {
 		}
 		Result anOperationResult;
 		Result anOperationResult2;
+		if(this.IsCurrentlyAdjusting) {
+			return(Result.NotOk);
+		}
 		try {
 			anOperationResult2 = this.prepareAdjusting(true, isReferencing);
 			switch(anOperationResult2) {
@@ -278,6 +281,9 @@ public class MillingDepthAdjuster_TT : MillingDepthAdjuster {
 			m_Pritalio.PritalioSettings.ToolDepthSensor.LastCalibratedZ2_mm = this.m_Pritalio.ZAxis1.ExpectedZPosition_mm;
 			return(Result.Ok);
 		}
+		if(this.IsCurrentlyAdjusting) {
+			return(Result.NotOk);
+		}
 		m_Pritalio.PritalioSettings.ToolDepthSensor.CylFreeDriveOffset_mm = 0.0;
 		this.m_Pritalio.EventsAndMessages.ExecuteTemporaryMessageNeeded(this, GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication.TemporaryMessageEventArgs.Type.LongDepthAdjustingInProgress, GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication.TemporaryMessageEventArgs.Status.Show);
 		System.Threading.Thread.Sleep(50);
@@ -371,8 +377,8 @@ public class MillingDepthAdjuster_TT : MillingDepthAdjuster {
 	/// <param name="isReferencing">Flag whether to call Z2 referencing</param>
 	/// <returns>Operation result</returns>
 	private Result prepareAdjusting(bool isCurrentlyTeaching, bool isReferencing) {
-		// Re-entry is refused while an adjustment is running. The caller's finally block resets
-		// IsCurrentlyAdjusting and the abort state even on this early return.
+		// Re-entry is refused while an adjustment is running. The public callers already refuse
+		// it before entering their try block.
 		if(this.IsCurrentlyAdjusting) {
 			return(Result.NotOk);
 		}
@@ -640,6 +646,9 @@ public class MillingDepthAdjuster_TT : MillingDepthAdjuster {
 			}
 			return(Result.Ok);
 		}
+		if(this.IsCurrentlyAdjusting) {
+			return(Result.NotOk);
+		}
 		this.m_AdjustmentSuccessful = false;
 		this.m_Pritalio.PritalioSettings.ToolDepthSensor.LastCalibratedZ2_mm = -1.0;
 		// get active/current tool type
@@ -663,8 +672,9 @@ public class MillingDepthAdjuster_TT : MillingDepthAdjuster {
 		System.Windows.Forms.Application.DoEvents();
 		this.setCurrentToolAngle(theToolAngle_deg);
 		// A width of zero or less only sets the tool angle and returns Ok. This happens before the
-		// try block, so the in-progress message shown above is not hidden here.
+		// try block, so the in-progress message shown above is hidden here.
 		if(theMillingWidth_mm <= 0.0) {
+			this.m_Pritalio.EventsAndMessages.ExecuteTemporaryMessageNeeded(this, GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication.TemporaryMessageEventArgs.Type.LongDepthAdjustingInProgress, GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication.TemporaryMessageEventArgs.Status.Hide);
 			return(Result.Ok);
 		}
 		try {
