@@ -75,11 +75,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
                     }
                 }
 
-                // Growing clones the last block for each added entry, so at least one block must
-                // already exist; on an empty list the index is -1 and the indexer throws.
+                // Growing clones the last block for each added entry; an empty list starts
+                // with a default block.
                 while (m_TestBlocks != null && value > m_TestBlocks.Count)
                 {
-                    m_TestBlocks.Add((MillingDepthTestBlock)m_TestBlocks[m_TestBlocks.Count - 1].DeepCopy());
+                    m_TestBlocks.Add(m_TestBlocks.Count == 0 ? new MillingDepthTestBlock() : (MillingDepthTestBlock)m_TestBlocks[m_TestBlocks.Count - 1].DeepCopy());
                 }
             }
         }
