@@ -107,8 +107,12 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
                                 if (theResult != Result.Default)
                                     return theResult;
 
-                                // Unlike CheckLostStep, no Z1 expected position is added here.
+                                // As in CheckLostStep, a positive Z1 expected position is added here.
                                 m_Pritalio.PritalioSettings.ToolDepthSensor.LSCZPosition_mm = m_Pritalio.Movement.CurrentPosition_mm.Z;
+                                if (m_Pritalio.ZAxis1.ExpectedZPosition_mm > 0)
+                                {
+                                    m_Pritalio.PritalioSettings.ToolDepthSensor.LSCZPosition_mm += m_Pritalio.ZAxis1.ExpectedZPosition_mm;
+                                }
                                 m_Pritalio.PritalioSettings.SaveSettings();
                             }
 
@@ -259,7 +263,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
                 m_Pritalio.PritalioSettings.ToolDepthSensor.LSCZPosition_mm = m_Pritalio.Movement.CurrentPosition_mm.Z;
                 // A positive expected Z1 position is added to the focused Z, so the stored sensor
                 // height includes the Z1 offset, e.g. focus at 12.0 with Z1 expected at 3.0 stores
-                // 15.0. The stress test stores the focused Z without this addition.
+                // 15.0. The stress test stores the sensor height the same way.
                 if (m_Pritalio.ZAxis1.ExpectedZPosition_mm > 0)
                 {
                     m_Pritalio.PritalioSettings.ToolDepthSensor.LSCZPosition_mm += m_Pritalio.ZAxis1.ExpectedZPosition_mm;
