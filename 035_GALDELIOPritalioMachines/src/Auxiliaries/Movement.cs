@@ -528,7 +528,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
       [MethodImpl(MethodImplOptions.NoInlining)]
       protected override Result prepareSpecialMovement()
          {
-         Result aResult = m_Pritalio.Pen.SetPenState( PenState.Up );
+         Result aResult = m_Pritalio.Pen != null ? m_Pritalio.Pen.SetPenState( PenState.Up ) : Result.NoError;
 
          // Tools without a pen state answer NotSupported. That is treated as success, so special
          // movements can still run on them.
@@ -553,7 +553,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
          double positionInMillimeterY;
          bool didTransform;
 
-         if( !m_Pritalio.IsVirtual || m_Machine.DefaultLaserAvailability != OptionState.Available )
+         if( !m_Pritalio.IsVirtual && m_Machine.DefaultLaserAvailability != OptionState.Available )
             {
             anOffset_mm = new Point2D( -9999, -9999 );
             return Result.NotSupported;
