@@ -177,6 +177,9 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Movements
             aIsInside = true;
             aExpectedPosition = (Point2D)GetExpectedPosition();
 
+            if ((m_Pritalio.PritalioSettings == null) || (m_Pritalio.PritalioSettings.WorkingArea_mm == null))
+                return Result.NoError;
+
             if ((m_Pritalio.Pen != null) && (m_Pritalio.Pen.CurrentToolType == PritalioToolType.LASER))
             {
                 if (!m_Pritalio.PritalioSettings.WorkingArea_mm.IsInside(aExpectedPosition + aLaserOffset)
