@@ -315,10 +315,6 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
             if (lLimitResult != Result.OK)
                 return Result.POST_TOOL_VALIDATION;
 
-            // The force flag applies to one pen down call only, and is cleared once the limits are
-            // set.
-            m_IsForcePhysicalPenUp = false;
-
             // read the pen state of the machine
             MotionIOConstants.PenState lPenState = MotionIOConstants.PenState.UNKNOWN;
             // The machine's own pen state takes priority over ExpectedState. If the read returns
@@ -367,6 +363,10 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
                     }
                 }
             }
+
+            // The force flag applies to one pen down call only, and is cleared once the Z move
+            // has been decided.
+            m_IsForcePhysicalPenUp = false;
 
             // A negative velocity counts as unset. It is replaced by 10 mm/s and written back to
             // the machine settings.
@@ -653,7 +653,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
                 double lRefHoleAdjustingDepth_mm;
                 Result lDrillingResult = m_Pritalio.ToolController.GetDefaultAdjustingDepth(PritalioToolType.DRILLING, out lCalcAdjustingDepth_mm);
                 Result lRefHoleResult = m_Pritalio.ToolController.GetDefaultAdjustingDepth(PritalioToolType.REFHOLEDRILLING, out lRefHoleAdjustingDepth_mm);
-                if ((lDrillingResult != Result.OK) && (lRefHoleResult != Result.OK))
+                if ((lDrillingResult == Result.OK) && (lRefHoleResult == Result.OK))
                 {
                     return (lRefHoleAdjustingDepth_mm - lCalcAdjustingDepth_mm);
                 }
