@@ -59,7 +59,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor
                 StopTimer();
             }
 
-            m_Pritalio.SynchronizeMachine();
+            Result aSyncResult = m_Pritalio.SynchronizeMachine();
+            if (aSyncResult != Result.RESULT_OK)
+            {
+                return aSyncResult;
+            }
             // Every change, on or off, blocks the calling thread for two seconds after syncing
             // before the new rotation is recorded and reported.
             Thread.Sleep(2000);
