@@ -123,7 +123,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor
                 // After a failure or abort the spindle is switched off and the machine
                 // synchronized; the rotation is then polled for up to 30 s so the method returns
                 // only once the spindle has stopped or the wait runs out.
-                if (aResult == Result.MOTION_ABORTED || aResult == Result.DIGIO_ERROR || aResult == Result.SPINDLE_WARMUP_ABORTED)
+                if (aResult == Result.MOTION_ABORTED || aResult == Result.DIGIO_ERROR || aResult == Result.SPINDLE_WARMUP_ABORTED || aResult == Result.DIGIO_INVALID_OUT)
                 {
                     Result aSwitchOffResult = SwitchOff(false, true);
                     Result aSynchronizeResult = m_Pritalio.SynchronizeMachine();
@@ -254,7 +254,10 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor
                         Application.DoEvents();
                         Thread.Sleep(10);
                         if ((DateTime.Now - aStartTime).TotalSeconds > 30)
+                        {
+                            m_Pritalio.ProcessingMode = aOldProcessingMode;
                             return Result.DIGIO_INVALID_OUT;
+                        }
                     }
 
                     // While no step has run yet, timing starts after the spin-up wait; later steps
@@ -331,7 +334,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor
             if (m_WarmupTimeLeft_s <= 480)
                 return abortWarmUp(true);
 
-            return AbortWarmUp(false);
+            return abortWarmUp(false);
         }
 
         /// <summary>
