@@ -299,6 +299,12 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers
                 return theResult;
             }
 
+            theResult = preAuxClampOP();
+            if (theResult != Result.Ok)
+            {
+                return theResult;
+            }
+
             // Go to the position in front of the magazine spot
             newPoint = (Point2D)(thePosition + new Point2D(m_Pritalio.PritalioSettings.ToolExchangeSettings.ToolMagazineOutwardMovement_mm, 0));
             theResult = m_Pritalio.Movement.MoveAbs(newPoint);
