@@ -76,9 +76,12 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers
 		{
 			// Returns false whenever the flag is set, including for the thread that set it, so
 			// nested calls fail.
-			if (m_IsLocked) return false;
-			m_IsLocked = true;
-			return m_IsLocked;
+			lock (this)
+			{
+				if (m_IsLocked) return false;
+				m_IsLocked = true;
+				return m_IsLocked;
+			}
 		}
 
 		/// <summary>
@@ -486,9 +489,9 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers
 			}
 
 			Result result = this.moveToClampMaintenancePosition();
-			// Fast stop is switched off after the move whatever its earlier state, even when the
-			// move failed.
-			this.m_Pritalio.Cover.SwitchFastStop(false);
+			// Fast stop is restored to its earlier state after the move, even when the move
+			// failed.
+			this.m_Pritalio.Cover.SwitchFastStop(tIsFastStopActive);
 			if ((int)result != 0)
 			{
 				return result;
