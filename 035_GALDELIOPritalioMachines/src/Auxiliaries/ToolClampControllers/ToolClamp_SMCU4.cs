@@ -143,8 +143,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers
 
                 // After the clamp opens, no tool can be assumed to be held, so the loaded tool is
                 // cleared to 0 and its type to unknown before any motion.
-                this.m_Pritalio.ToolController.SetCurrentlyLoadedTool(0);
-                this.m_Pritalio.ToolController.SetCurrentToolType(PritalioToolType.UNKNOWN);
+                if (this.m_Pritalio.ToolController != null)
+                {
+                    this.m_Pritalio.ToolController.SetCurrentlyLoadedTool(0);
+                    this.m_Pritalio.ToolController.SetCurrentToolType(PritalioToolType.UNKNOWN);
+                }
 
                 // Resynchronise before moving Z so the reference move starts from the machine's
                 // actual state; on failure the error is returned unchanged.
