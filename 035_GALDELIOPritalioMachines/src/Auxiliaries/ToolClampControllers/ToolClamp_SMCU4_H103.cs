@@ -48,6 +48,10 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers
             try
             {
                 DialogResult dialogResult = m_Pritalio.EventsAndMessages.ExecuteMessageNeeded(this, MessageEventType.Yes_No, Type.InfoType.ManualToolExchange);
+                if (dialogResult == DialogResult.No)
+                {
+                    return Result.OK;
+                }
                 if (m_Pritalio.MotionIO.PutScriptCommand(OpenToolClampS63Command) != Result.OK)
                 {
                     return Result.TOOL_CLAMP_OPEN_FAILED;
