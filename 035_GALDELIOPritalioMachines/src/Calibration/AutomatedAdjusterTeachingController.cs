@@ -263,7 +263,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     {
                         // Settings are saved before the dialog closes; closing raises FormClosed.
                         this.Pritalio.PritalioSettings.SaveSettings();
-                        m_Dialog.Close();
+                        m_Dialog.Invoke(new Action(() => { m_Dialog.Close(); }));
                         break;
                     }
                 default:
