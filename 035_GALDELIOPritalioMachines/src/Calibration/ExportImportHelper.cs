@@ -9,10 +9,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
     {
         internal const string PERSISTDATATYPE_MACHINENAME = "MachineName";
 
-        /// <summary>The file name without folder and extension: the data type and the machine type it was stored for.</summary>
+        /// <summary>The data type: the file name's part before the first underscore (the machine type it was stored for follows it).</summary>
         internal static string DeterminePersistDataType(string thePath)
         {
-            return Path.GetFileNameWithoutExtension(thePath);
+            return Path.GetFileNameWithoutExtension(thePath).Split('_')[0];
         }
 
         /// <summary>0 when the machine type named in the file is this machine's type, else non-zero.</summary>

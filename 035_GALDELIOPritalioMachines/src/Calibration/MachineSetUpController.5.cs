@@ -375,7 +375,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             if (thePersistDataType.Equals(ExportImportHelper.PERSISTDATATYPE_MACHINENAME, StringComparison.InvariantCultureIgnoreCase))
             {
-                string[] theSeperatedFilename = thePersistDataType.Split('_');
+                string[] theSeperatedFilename = Path.GetFileNameWithoutExtension(theResultPath).Split('_');
 
                 if (theSeperatedFilename.Length > 1)
                 {
