@@ -298,10 +298,22 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             else
             {
                 // The test runs on a thread-pool thread through a delegate BeginInvoke, so the
-                // dialog stays responsive. EndInvoke is never called, so the returned Result is
-                // not read here.
+                // dialog stays responsive. The callback calls EndInvoke only to observe an
+                // exception; the returned Result is not read here.
                 Func<Result> execute = new Func<Result>(this.RunScenario);
-                execute.BeginInvoke(null, null);
+                execute.BeginInvoke(theAsyncResult =>
+                {
+                    try
+                    {
+                        execute.EndInvoke(theAsyncResult);
+                    }
+                    catch (Exception ex)
+                    {
+                        this.m_IsCurrentlyExecuting = false;
+                        this.updateView();
+                        UIHelper.ShowServiceInfo(this.m_Dialog, ex.Message);
+                    }
+                }, null);
                 // At this point the background thread may not have set m_IsCurrentlyExecuting yet.
                 // The view can therefore still show the idle state.
                 this.updateView();
@@ -417,8 +429,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         private void executeMovementStressTest()
         {
             // m_FunctionResult is never changed inside this loop, so only the round count and the
-            // stop flag can end the test. An empty Instructions list throws on the index access
-            // below.
+            // stop flag can end the test. An empty Instructions list runs nothing.
+            if (this.m_Config.Instructions.Count == 0)
+            {
+                return;
+            }
             while (this.m_ExecutedRounds < m_Config.NumberOfRounds && (!this.m_HasOperationBeenStopped) && (this.m_FunctionResult == Result.OK))
             {
                 this.m_OperationInCurrentRound = 0;
@@ -519,6 +534,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 string VacuumFailed = string.Format(Messages.VacuumStartError, this.m_FunctionResult);
                 this.m_HasOperationBeenStopped = true;
+                this.Pritalio.SpindleMotor.SwitchOff(false, true);
                 UIHelper.ShowServiceInfo(this.m_Dialog, VacuumFailed);
                 return;
             }
@@ -529,6 +545,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 string PenOpenFailed = string.Format(Messages.PenOpenFailed, this.m_FunctionResult);
                 this.m_HasOperationBeenStopped = true;
+                this.Pritalio.SpindleMotor.SwitchOff(false, true);
                 UIHelper.ShowServiceInfo(this.m_Dialog, PenOpenFailed);
                 return;
             }
