@@ -74,7 +74,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // The 0.001 mm threshold keeps the slope division from blowing up on near-vertical
             // lines. Near-vertical lines leave the slope at 0 and go through the vertical branch
             // below.
-            if (Math.Abs(a1.X - a2.X) > 0.001)
+            if ((a1 != null) && (a2 != null) && Math.Abs(a1.X - a2.X) > 0.001)
             {
                 aSlope = (a1.Y - a2.Y) / (a1.X - a2.X);
             }
@@ -191,7 +191,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 {
                     Point2D aOriginalDifference = theOriginalPoint - aPoint.PointToMeasure_mm;
                     Point2D.DeepCopyValues(theOriginalPoint, aPoint.PointToMeasure_mm);
-                    a2DMovedPlatePosition += aOriginalDifference; theOriginalPoint = null;
+                    theOriginalPoint = null;
                 }
             }
 
