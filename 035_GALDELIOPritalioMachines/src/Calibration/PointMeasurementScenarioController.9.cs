@@ -119,6 +119,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 								lVerifyFailed = lVerifyFailed || (Math.Abs(lBias_mm.Y - lPreviousBias_mm.Y) > m_Configuration.ToleranceToPreviousMeasuredValue_mm.Y);
 							}
 						}
+						if (!lVerifyFailed && aIsFiducialFound)
+						{
+							theGoodPointsNeeded--;
+						}
 					}
 					else
 					{
