@@ -215,6 +215,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     if (m_ScenarioController != null)
                     {
                         m_ScenarioController.IsClosed = true;
+                        m_ScenarioController.StepDone -= Controller_StepDone;
+                        m_ScenarioController = null;
                     }
 
                     m_CalibrationAdjustmentForm.InvokeIfRequired(() =>
@@ -304,6 +306,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // The manual-centering handler is attached at the start of each measure run.
             if (m_ManualCenteringDelegate != null)
             {
+                m_Pritalio.Camera.SpiralFiducialSearchController.ManualCenteringNeeded -= m_ManualCenteringDelegate;
                 m_Pritalio.Camera.SpiralFiducialSearchController.ManualCenteringNeeded += m_ManualCenteringDelegate;
             }
 
@@ -374,6 +377,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         /// <summary>Execute teach laptop camera.</summary>
         public Result Execute(Form theParent)
         {
+            m_IsFinished = false;
+
             // The same create-on-UI-thread step as in StepDone, for the first call or after the
             // dialog was disposed.
             if (m_CalibrationAdjustmentForm == null || m_CalibrationAdjustmentForm.IsDisposed)

@@ -291,6 +291,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     if (this.m_ScenarioController != null)
                     {
                         this.m_ScenarioController.IsClosed = true;
+                        this.m_ScenarioController.StepDone -= this.Controller_StepDone;
+                        this.m_ScenarioController = null;
                     }
 
                     ThreadSafeAccess.InvokeIfRequired(this.m_TeachLaserOffsetGridForm, this.closeTeachLaserOffsetGridForm);
@@ -364,6 +366,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         /// <returns>Result.</returns>
         public Result Execute(Form theParent)
         {
+            this.m_IsFinished = false;
+
             if (this.m_TeachLaserOffsetGridForm == null || this.m_TeachLaserOffsetGridForm.IsDisposed)
             {
                 ThreadSafeAccess.InvokeIfRequired(this.m_Pritalio.InvokableForm, this.createTeachLaserOffsetGridForm);
