@@ -51,8 +51,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
       m_Dialog.ToolExchangeParameters = m_Pritalio.PritalioSettings.ToolExchangeSettings;
 
-      // Null check only guards the setup; the Close action calls ToolBox unconditionally, so a
-      // machine without a tool box must not reach that path.
+      // Null check guards the setup; the Close action guards the tool box the same way, so a
+      // machine without a tool box can still complete the step.
       if (m_Pritalio.ToolBox != null)
       {
         // keep ToolBox at down position
@@ -91,8 +91,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         // Raises the tool box pneumatics and lowers the box before closing; the step counts as
         // succeeded only through this action.
         case TeachH100ToolSensorPositionDialog.Actions.Close:
-          m_Pritalio.ToolBox.SetPneumaticState(State.SwitchState.Up);
-          m_Pritalio.ToolBox.MoveDown();
+          if (m_Pritalio.ToolBox != null)
+          {
+            m_Pritalio.ToolBox.SetPneumaticState(State.SwitchState.Up);
+            m_Pritalio.ToolBox.MoveDown();
+          }
           m_Dialog.Close();
 
           fireStepDone();
