@@ -137,12 +137,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             //show dialog new
             if (m_Form == null)
             {
-                // The dialog is created only once and reused on later starts. The handler is
-                // attached only here, so restarting the step never subscribes it twice.
+                // The dialog is created only once and reused on later starts.
                 m_Form = new UI.FormTeachLSCPositionToolSensorDialog();
-
-                m_Form.ActionCalled += new EventHandler<TeachLSCToolSensorParameter.ActionEventArgs>(m_Form_ActionCalled);
             }
+
+            // Removing the handler before adding it keeps exactly one subscription, and it is
+            // attached again after StopStep has detached it.
+            m_Form.ActionCalled -= new EventHandler<TeachLSCToolSensorParameter.ActionEventArgs>(m_Form_ActionCalled);
+            m_Form.ActionCalled += new EventHandler<TeachLSCToolSensorParameter.ActionEventArgs>(m_Form_ActionCalled);
 
             // Fresh parameters on every start, so results from an earlier run are not shown or
             // saved.
@@ -415,10 +417,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     guid = this.Pritalio.ToolController.ToolHolderMagazine[toolPosition].ToolInstance_GUID;
                     // The GUID comes from the machine's tool controller magazine, indexed by the
                     // spot number that toolFinder returned.
-                    this.Pritalio.ToolController.ExchangeTool(toolPosition, this.Pritalio.ToolLibrary.ToolDataHandler.FindToolInstancesByGUID(guid));
+                    result = this.Pritalio.ToolController.ExchangeTool(toolPosition, this.Pritalio.ToolLibrary.ToolDataHandler.FindToolInstancesByGUID(guid));
 
-                    // adjust depth
-                    result = this.Pritalio.ToolController.MillingDepthAdjuster.AdjustDepth(this.m_LSCParameters.MillingDepth_mm, true);
+                    if (result == Result.NO_ERROR)
+                    {
+                        // adjust depth
+                        result = this.Pritalio.ToolController.MillingDepthAdjuster.AdjustDepth(this.m_LSCParameters.MillingDepth_mm, true);
+                    }
 
                     if (result != Result.NO_ERROR)
                     {
@@ -535,10 +540,20 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         }
                     }
 
-                    // halt activity if depth is not adjusted
-                    if (this.Pritalio.ToolController.CurrentAdjustedDepthValue_mm < 0)
+                    // halt activity if the position was not reached or depth is not adjusted
+                    if (this.m_LSCParameters.ActionFailed == TeachLSCToolSensorParameter.Actions.Drill ||
+                        this.Pritalio.ToolController.CurrentAdjustedDepthValue_mm < 0)
                     {
                         this.m_LSCParameters.ActionFailed = TeachLSCToolSensorParameter.Actions.Drill;
+
+                        this.Pritalio.SynchronizeMachine();
+
+                        if (fastStopSwitched)
+                        {
+                            this.Pritalio.Cover.SwitchFastStop(false);
+                        }
+
+                        this.m_LSCParameters.ActiveAction = TeachLSCToolSensorParameter.Actions.None;
 
                         this.m_Form.UnblockGUI();
 
