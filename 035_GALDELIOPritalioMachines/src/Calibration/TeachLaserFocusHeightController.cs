@@ -27,6 +27,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
 		private double m_Z2MinCut;
 		private double m_Z2MaxCut;
+
+		private bool m_ClosingByStep;
         
 		#region constructor
 		/// <summary>
@@ -238,8 +240,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			}
 			catch
 			{
-				// Any unparsable or empty box aborts before the laser is switched on, but air
-				// cushion, air sealing and exhaust are already on at this point.
+				// Any unparsable or empty box aborts the round; the caller then switches the
+				// laser, air cushion, air sealing and exhaust off again.
+				MessageBox.Show(Resources.ERR_TEACH_LFH_ZAXIS_WRONG);
+				return Result.takeSetupStepController_InitFailed;
+			}
+
+			if (stepSize <= 0)
+			{
 				MessageBox.Show(Resources.ERR_TEACH_LFH_ZAXIS_WRONG);
 				return Result.takeSetupStepController_InitFailed;
 			}
@@ -256,8 +264,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
 			// The loop runs while the expected Z2 position is below zMax + stepSize, so the last
 			// line is cut at or just past zMax. Example: zMin 0, zMax 22, step 0.5 gives 45 lines
-			// at 0, 0.5 … 22. A zero or negative step size never ends the loop, and the only way
-			// out then is a failing motion call.
+			// at 0, 0.5 … 22. A zero or negative step size is rejected above.
 			while (this.Pritalio.ZAxis1.ExpectedZPosition_mm < zMax + stepSize)
 			{
 				mccResult = this.Pritalio.Pen.PenDown(0);
@@ -327,6 +334,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				MessageBox.Show(Resources.ERR_TEACH_LFH_ZAXIS_WRONG);
 				return Result.takeSetupStepController_InitFailed;
 			}
+
+			if (stepSize <= 0)
+			{
+				MessageBox.Show(Resources.ERR_TEACH_LFH_ZAXIS_WRONG);
+				return Result.takeSetupStepController_InitFailed;
+			}
+
 			// The operator may type the range in either order; after this swap m_Z2MinCut is never
 			// above m_Z2MaxCut, so the loop climbs from the lower bound.
 			if (this.m_Z2MinCut > this.m_Z2MaxCut)
@@ -405,9 +419,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			if (this.m_Dialog.GetZFocusText().Length == 0)
 				return Result.InvalidValue;
 
-			// Invariant culture with thousands separators, so "1,234.5" is accepted and a comma
-			// decimal is not read as a decimal point.
-			if (!double.TryParse(this.m_Dialog.GetZFocusText(), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out focusHeight))
+			// Invariant culture without thousands separators, so a comma decimal is rejected
+			// instead of being read as a separator.
+			if (!double.TryParse(this.m_Dialog.GetZFocusText(), NumberStyles.Float, CultureInfo.InvariantCulture, out focusHeight))
 				return Result.InvalidValue;
 
 			// The accepted focus height must lie in 0 … MaxZ2_mm inclusive; anything outside
@@ -423,6 +437,18 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
 			this.Pritalio.PritalioSettings.SaveSettings();
 			return Result.NoError;
+		}
+
+		/// <summary>
+		/// Switches off laser, air and exhaust.
+		/// </summary>
+		private void switchOffLaserAndAir()
+		{
+			this.Pritalio.PritalioLaser.EnableLaser(false, 0);
+			this.Pritalio.Pressure.SwitchAirCushion(SwitchState.Off);
+			this.Pritalio.Pressure.SwitchAirSealing(SwitchState.Off);
+			this.Pritalio.VacuumCleaner.SetVacuumStatus(ExhaustState.Off);
+			this.Pritalio.SynchronizeMachine();
 		}
         
 		/// <summary>
@@ -455,7 +481,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 					Application.DoEvents();
 					this.m_Dialog.SetTextBoxEnabled(false, false, false);
 
-					this.exFirstRound();
+					if (this.exFirstRound() != Result.NoError)
+						this.switchOffLaserAndAir();
 
 					this.m_Dialog.SetCommandButtonAvailable();
 					this.m_Dialog.SetTextBoxEnabled(true, true, false);
@@ -502,6 +529,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 					}
 					else
 					{
+						this.switchOffLaserAndAir();
 						this.m_Dialog.SetTextBoxEnabled(true, true, false);
 					}
 					break;
@@ -515,13 +543,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 					{
 						this.Pritalio.PritalioSettings.SaveSettings();
 						this.Pritalio.Movement.MoveToPause();
-						// Closing raises FormClosed, which also calls fireStepDone and saves
-						// settings, so both happen more than once on this path.
-						this.m_Dialog.Close();
-						this.fireStepDone();
-						// Set after fireStepDone, so listeners notified by it see the previous
-						// result.
 						this.m_LastExecutionResult = SetUpStepController.ExecutionResult.Succeeded;
+						// Closing raises FormClosed, which saves settings again; fireStepDone is
+						// raised once below.
+						this.m_ClosingByStep = true;
+						this.m_Dialog.Close();
+						this.m_ClosingByStep = false;
+						this.fireStepDone();
 					}
 					break;
 			}
@@ -535,7 +563,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 		{
 			// Runs on every close, including abort and a user closing the window, so settings are
 			// saved even without a taught value.
-			this.fireStepDone();
+			if (!this.m_ClosingByStep)
+				this.fireStepDone();
 			this.Pritalio.PritalioSettings.SaveSettings();
 		}
 
@@ -561,10 +590,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 					break;
 				case TeachLaserFocusHeightForm.Actions.Abort:
 					this.Pritalio.Movement.MoveToPause();
-					// Close triggers FormClosed before the result is set to Aborted below.
-					this.m_Dialog.Close();
-					this.fireStepDone();
+					// The result is set to Aborted before Close triggers FormClosed.
 					this.m_LastExecutionResult = SetUpStepController.ExecutionResult.Aborted;
+					this.m_ClosingByStep = true;
+					this.m_Dialog.Close();
+					this.m_ClosingByStep = false;
+					this.fireStepDone();
 					break;
 				case TeachLaserFocusHeightForm.Actions.Close:
 					this.executeStep(TeachLaserFocusHeightSteps.End);

@@ -47,5 +47,39 @@ namespace GALDELIO.Tests.Machines
                 aMachine.Connection.DisconnectDevice();
             }
         }
+
+        [Fact]
+        public void AFirstFocusRunWithAnEmptyBoxLeavesTheLaserSwitchedOff()
+        {
+            var aMachine = connected(PritalioTypes.VIRTUALLASER);
+            Assert.Equal(Result.Ok, aMachine.Startup.StartUp());
+            Assert.Equal(Result.Ok, aMachine.Head.SetActiveHead(HeadTypes.Laser, false));
+            new TeachLaserFocusHeightController(aMachine).StartStep(null, SetUpControllerMode.Advanced);
+            var aDialog = Application.OpenForms.OfType<TeachLaserFocusHeightForm>().Single();
+            // the message on the empty box is answered
+            using (Timer aCloser = new Timer { Interval = 100 })
+            {
+                aCloser.Tick += delegate
+                {
+                    foreach (Form aBox in Application.OpenForms.Cast<Form>().Where(aForm => aForm.GetType().Name.Contains("MessageBox") && aForm.Visible).ToList())
+                        aBox.Close();
+                };
+                aCloser.Start();
+                try
+                {
+                    Button aCommand = aDialog.Controls[0].Controls.OfType<Button>().First();
+                    aCommand.PerformClick();
+                    aDialog.SetLength("", false);
+                    aCommand.PerformClick();
+
+                    Assert.Equal(Beam_Pritalio.LaserState.NOT_INITIALIZED, aMachine.PritalioLaser.LaserStatus);
+                }
+                finally
+                {
+                    aDialog.Close();
+                    aMachine.Connection.DisconnectDevice();
+                }
+            }
+        }
     }
 }
