@@ -29,6 +29,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 		private double m_Z2MaxCut;
 
 		private bool m_ClosingByStep;
+
+		private bool m_AbortRequested;
         
 		#region constructor
 		/// <summary>
@@ -159,6 +161,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			// -1 marks that no fine-pass range has been read yet; exSecondRound overwrites both.
 			this.m_Z2MinCut = -1.0;
 			this.m_Z2MaxCut = -1.0;
+			this.m_AbortRequested = false;
 
 			// Show the Dialog
 			this.Show(theParentForm);
@@ -265,7 +268,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			// The loop runs while the expected Z2 position is below zMax + stepSize, so the last
 			// line is cut at or just past zMax. Example: zMin 0, zMax 22, step 0.5 gives 45 lines
 			// at 0, 0.5 … 22. A zero or negative step size is rejected above.
-			while (this.Pritalio.ZAxis1.ExpectedZPosition_mm < zMax + stepSize)
+			while (!this.m_AbortRequested && this.Pritalio.ZAxis1.ExpectedZPosition_mm < zMax + stepSize)
 			{
 				mccResult = this.Pritalio.Pen.PenDown(0);
 				if (mccResult != Result.NoError)
@@ -369,7 +372,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			// Same bound as the coarse pass. Example: range 3 to 4 with step 0.1 cuts 11 lines,
 			// 3.0 to 4.0. Floating-point drift in ExpectedZPosition_mm can add or drop the last
 			// line.
-			while (this.Pritalio.ZAxis1.ExpectedZPosition_mm < this.m_Z2MaxCut + stepSize)
+			while (!this.m_AbortRequested && this.Pritalio.ZAxis1.ExpectedZPosition_mm < this.m_Z2MaxCut + stepSize)
 			{
 				mccResult = this.Pritalio.Pen.PenDown(0);
 				if (mccResult != Result.NoError)
@@ -462,9 +465,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			switch (theStep)
 			{
 				case TeachLaserFocusHeightSteps.PrepareMachine:
-					// Results of these preparation calls are ignored, so the dialog moves on even
-					// if warm-up timed out.
-					this.exPrepareLaser();
+					// A warm-up that timed out stops here; the result of the power call is ignored.
+					result = this.exPrepareLaser();
+					if (result != Result.NoError)
+					{
+						MessageBox.Show("Failure code: " + result);
+						return;
+					}
 					this.Pritalio.SynchronizeMachine();
 
 					this.exSetLaserPower();
@@ -589,6 +596,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 					this.executeStep(TeachLaserFocusHeightSteps.PrepareRoundTwo);
 					break;
 				case TeachLaserFocusHeightForm.Actions.Abort:
+					this.m_AbortRequested = true;
 					this.Pritalio.Movement.MoveToPause();
 					// The result is set to Aborted before Close triggers FormClosed.
 					this.m_LastExecutionResult = SetUpStepController.ExecutionResult.Aborted;

@@ -42,6 +42,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         private double m_Z2MinCut;
         private double m_Z2MaxCut;
 
+        private bool m_AbortRequested;
+
 
         /// <summary>
         /// Constructor for a normal TeachLaserFocusHeight
@@ -178,6 +180,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // both fields before they are used.
             m_Z2MinCut = -1;
             m_Z2MaxCut = -1;
+            m_AbortRequested = false;
 
 
             Show(theParentForm);
@@ -300,11 +303,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             aError = Pritalio.ZAxis.MoveAbsZ(m_Z2MinCutDefault);
             if (aError != Result.Ok)
             {
+                Pritalio.VacuumCleaner.SetVacuumStatus(ExhaustState.Off);
                 return aError;
             }
 
             // The laser is enabled before the dialog values are parsed and again after. If parsing
-            // fails and the method returns Fail, the laser stays enabled and the vacuum stays on.
+            // fails, the laser is disabled and the vacuum turned off before the method returns Fail.
             Pritalio.PritalioLaser.EnableLaser(true, 0);
             Pritalio.Pen.CurrentToolType = PritalioToolType.LASER;
 
@@ -319,6 +323,15 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             catch
             {
                 MessageBox.Show("Failure during formatation of values");
+                Pritalio.PritalioLaser.EnableLaser(false, 0);
+                Pritalio.VacuumCleaner.SetVacuumStatus(ExhaustState.Off);
+                return Result.Fail;
+            }
+
+            if (aStepSize <= 0)
+            {
+                Pritalio.PritalioLaser.EnableLaser(false, 0);
+                Pritalio.VacuumCleaner.SetVacuumStatus(ExhaustState.Off);
                 return Result.Fail;
             }
 
@@ -335,20 +348,22 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             Application.DoEvents();
             if (aError != Result.Ok)
             {
+                Pritalio.PritalioLaser.EnableLaser(false, 0);
+                Pritalio.VacuumCleaner.SetVacuumStatus(ExhaustState.Off);
                 return aError;
             }
 
             // Loops on the Z position the axis is expected to reach, not on aZPos. The upper bound
             // takes one extra step, so with start 0, end 12 and step 0.5 the last line is burned
-            // at 12 before Z moves on to 12.5 and the test fails. A step of zero or less never
-            // raises Z, so this loop never ends.
-            while (Pritalio.ZAxis.ExpectedZPosition_mm < aEndZ + aStepSize)
+            // at 12 before Z moves on to 12.5 and the test fails. A step of zero or less is
+            // rejected above, so Z always rises.
+            while (!m_AbortRequested && Pritalio.ZAxis.ExpectedZPosition_mm < aEndZ + aStepSize)
             {
                 //Pen down
                 aError = Pritalio.Pen.ExecutePenDown(aZPos, aZPos);
                 if (aError != Result.Ok)
                 {
-                    return aError;
+                    break;
                 }
                 Pritalio.SynchronizeMachine();
 
@@ -357,14 +372,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 Application.DoEvents();
                 if (aError != Result.Ok)
                 {
-                    return aError;
+                    break;
                 }
 
                 //Pen Home
                 aError = Pritalio.Pen.ExecutePenUp();
                 if (aError != Result.Ok)
                 {
-                    return aError;
+                    break;
                 }
 
                 aError = Pritalio.Movement.MoveRel(0, aDistance);
@@ -372,7 +387,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 Application.DoEvents();
                 if (aError != Result.Ok)
                 {
-                    return aError;
+                    break;
                 }
 
                 aZPos += aStepSize;
@@ -382,7 +397,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 Application.DoEvents();
                 if (aError != Result.Ok)
                 {
-                    return aError;
+                    break;
                 }
 
                 // Flips the X direction so each line starts where the last one ended and the lines
@@ -393,7 +408,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             Pritalio.PritalioLaser.EnableLaser(false, 0);
             Pritalio.VacuumCleaner.SetVacuumStatus(ExhaustState.Off);
             Pritalio.SynchronizeMachine();
-            return Result.Ok;
+            return aError;
         }
 
         /// <summary>
@@ -429,6 +444,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 return Result.Fail;
             }
 
+            if (aStepSize <= 0)
+            {
+                return Result.Fail;
+            }
+
             // The start and end heights may be typed in either order. Swapping them here keeps the
             // loop rising from the lower to the higher value, so a reversed pair still burns the
             // same range.
@@ -447,6 +467,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             aError = Pritalio.ZAxis.MoveAbsZ(aStartZ);
             if (aError != Result.Ok)
             {
+                Pritalio.VacuumCleaner.SetVacuumStatus(ExhaustState.Off);
                 return aError;
 
             }
@@ -455,14 +476,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             Pritalio.Pen.CurrentToolType = PritalioToolType.LASER;
 
             // Uses the same bound as the first pass but over the range entered after it, widened
-            // by one fine step. A fine step of zero or less never ends this loop.
-            while (Pritalio.ZAxis.ExpectedZPosition_mm < m_Z2MaxCut + aStepSize)
+            // by one fine step. A fine step of zero or less is rejected after parsing.
+            while (!m_AbortRequested && Pritalio.ZAxis.ExpectedZPosition_mm < m_Z2MaxCut + aStepSize)
             {
                 //Pen down
                 aError = Pritalio.Pen.ExecutePenDown(aStartZ, aStartZ);
                 if (aError != Result.Ok)
                 {
-                    return aError;
+                    break;
                 }
                 Pritalio.SynchronizeMachine();
 
@@ -471,13 +492,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 Application.DoEvents();
                 if (aError != Result.Ok)
                 {
-                    return aError;
+                    break;
                 }
 
                 aError = Pritalio.Pen.ExecutePenUp();
                 if (aError != Result.Ok)
                 {
-                    return aError;
+                    break;
                 }
 
                 aError = Pritalio.Movement.MoveRel(0, aDistance);
@@ -485,7 +506,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 Application.DoEvents();
                 if (aError != Result.Ok)
                 {
-                    return aError;
+                    break;
                 }
 
                 aStartZ += aStepSize;
@@ -495,7 +516,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 Application.DoEvents();
                 if (aError != Result.Ok)
                 {
-                    return aError;
+                    break;
                 }
 
                 aLength *= -1;
@@ -506,7 +527,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             Pritalio.SynchronizeMachine();
 
 
-            return Result.Ok;
+            return aError;
         }
 
         /// <summary>
@@ -515,9 +536,15 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         /// <returns></returns>
         private Result exFinalStep()
         {
-            // An empty focus entry is rejected before parsing. A non-numeric entry reaches
-            // double.Parse and throws FormatException.
+            // An empty focus entry is rejected before parsing. A non-numeric entry is rejected
+            // the same way.
             if (m_Dialog.GetZFocusText().Length == 0)
+            {
+                return Result.CoordinatesOutOfRange;
+            }
+
+            double aFocus;
+            if (!double.TryParse(m_Dialog.GetZFocusText(), NumberStyles.Float, CultureInfo.InvariantCulture, out aFocus))
             {
                 return Result.CoordinatesOutOfRange;
             }
@@ -563,6 +590,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     if (aExecuteResult != Result.Ok)
                     {
                         MessageBox.Show("Failure code: " + aExecuteResult);
+                        return;
                     }
                     Pritalio.SynchronizeMachine();
 
@@ -644,11 +672,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
                     Pritalio.Movement.MoveToPause();
                     // Close raises FormClosed, which itself calls fireStepDone and SaveSettings.
-                    // The step is therefore reported done more than once, and the result is set
-                    // only after those calls.
-                    m_Dialog.Close();
-                    fireStepDone();
+                    // The result is therefore set before the close.
                     m_LastExecutionResult = SetUpStepController.ExecutionResult.Succeeded;
+                    m_Dialog.Close();
 
                     break;
                 default: break;
@@ -663,7 +689,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
         private void m_Dialog_FormClosed(object sender, FormClosedEventArgs e)
         {
-            // Runs on every close, including after Abort and End have already fired step done. A
+            // Runs on every close, including after Abort and End have set their result. A
             // close through the window frame reaches only this handler, so no execution result is
             // set.
             fireStepDone();
@@ -681,10 +707,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
 
                 case TeachLaserFocusHeightForm.Actions.Abort:
+                    m_AbortRequested = true;
                     Pritalio.Movement.MoveToPause();
-                    m_Dialog.Close();
-                    fireStepDone();
                     m_LastExecutionResult = SetUpStepController.ExecutionResult.Aborted;
+                    m_Dialog.Close();
                     return;
 
                 case TeachLaserFocusHeightForm.Actions.FirstRun:
