@@ -53,7 +53,7 @@ namespace GALDELIO.Pritalio.Machines.Common
 			ToolClass.DefaultParameterSet = e;
 
 			// Every case keeps the name from the start, since it only appends an empty string, so
-			// all dummy tools share one name and thus one GUID whatever their type.
+			// all dummy tools share one name whatever their type.
 			switch (theType)
 			{
 					//--------------------------------------------------------
@@ -228,7 +228,7 @@ namespace GALDELIO.Pritalio.Machines.Common
 			}
 
 			// Note: The GUID is a unique key for each tool in the system.
-			GUID = ToolClass.Name;
+			GUID = ToolClass.Name + " " + theType;
 		}
 		#endregion
 
