@@ -348,6 +348,10 @@ namespace GALDELIO.Pritalio.Machines.Common
 						if (dialogResult == DialogResult.Cancel)
 						{
 							isWaitLoop = false;
+							if (isFastStopActive && !thePritalio.Cover.IsFastStopActive)
+							{
+								thePritalio.Cover.SwitchFastStop(true);
+							}
 							// Cancel in the dialog aborts the whole retry with a timeout result;
 							// the machine function is not run again.
 							return Result.Machine_E_PrsDoorsAndTablesClosedCoverTimeout;
@@ -463,6 +467,11 @@ namespace GALDELIO.Pritalio.Machines.Common
 						showTextMessageFunctionPointer = null;
 					}
 				} while (isWaitLoop);
+			}
+
+			if (isFastStopActive && !thePritalio.Cover.IsFastStopActive)
+			{
+				thePritalio.Cover.SwitchFastStop(true);
 			}
 
 			return operationResult;
