@@ -312,7 +312,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.DeviceInfoControlling
       aConfigurationBits = string.Empty;
       theGetScriptResponseConfigBitsResult = this.m_Pritalio.MotionIO.GetScriptResponse(ref aConfigurationBits);
       if (aConfigurationBits.StartsWith("CB["))
-        aConfigurationBits = aConfigurationBits.Remove(0, 1);
+        aConfigurationBits = aConfigurationBits.Remove(0, 3);
       if (aConfigurationBits.EndsWith("]"))
         aConfigurationBits = aConfigurationBits.Remove(aConfigurationBits.Length - 1, 1);
     }
