@@ -62,8 +62,8 @@ namespace GALDELIO.Pritalio.Machines.Machine.DeviceInfoControlling
 
 			requestText = response.TrimStart().TrimEnd();
 			// A reply counts as valid only if, after trimming whitespace, it starts with an
-			// underscore and ends with "F". Anything else is reported as invalid firmware.
-			if (!requestText.StartsWith("_") || !requestText.EndsWith("F"))
+			// "S" and ends with ";". Anything else is reported as invalid firmware.
+			if (!requestText.StartsWith("S") || !requestText.EndsWith(";"))
 			{
 				theVersion = string.Empty;
 				return Result.ERR_INVALID_FIRMWARE;
