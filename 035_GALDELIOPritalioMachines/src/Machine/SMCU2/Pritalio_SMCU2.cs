@@ -532,8 +532,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU2
 			else if (errorCode == SMCUII.ILLEGAL_STATE)
 			{
 				// A full disconnect, reconnect and StartUp cycle. If the reconnect fails, the
-				// device is disconnected again, and the result of that disconnect is returned
-				// instead of the connect error.
+				// device is disconnected again, and the connect error is kept as the result.
 				result = Connection.DisconnectDevice();
 				if (result == Result.Success)
 				{
@@ -544,7 +543,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU2
 					}
 					else
 					{
-						result = Connection.DisconnectDevice();
+						Connection.DisconnectDevice();
 					}
 				}
 			}
@@ -590,10 +589,10 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU2
 
 			m_VacuumCleaner.GetExtractionFilterState(ref extractFilterState, true);
 
-			// Pen resynchronisation always runs last, and its result replaces the earlier result.
-			// A failed reconnect or limit-switch clear is therefore not returned if this step
-			// succeeds.
-			return forceSynchronizingPenState();
+			// Pen resynchronisation always runs last. An earlier error takes precedence over its
+			// result, so a failed reconnect or limit-switch clear is still returned.
+			Result penResult = forceSynchronizingPenState();
+			return result != Result.Success ? result : penResult;
 		}
 
 		/// <summary>
