@@ -280,8 +280,8 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU4
 
         // Step sizes for the autofocus search in mm, with a coarse start interval followed by a
         // refine pass.
-        theSettings.Camera.AutoFocusStartInterval_mm = 0.25;
-        theSettings.Camera.AutoFocusRefineInterval_mm = 0.35;
+        theSettings.Camera.AutoFocusStartInterval_mm = 0.35;
+        theSettings.Camera.AutoFocusRefineInterval_mm = 0.25;
       }
     }
     #endregion
