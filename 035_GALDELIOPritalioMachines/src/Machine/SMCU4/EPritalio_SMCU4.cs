@@ -148,13 +148,13 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU4
         /// </summary>
         protected override Result initMachineComponent_AxisRanges()
         {
-            // Axis range limits of 300 x 300 x 9 mm; the XY values cover the 230 x 315 mm working
+            // Axis range limits of 300 x 315 x 9 mm; the XY values cover the 230 x 315 mm working
             // area and the 300 mm pause Y.
             m_AxisRanges = new AxisRanges_UnsufficientLimitSwitches_SMCU4(this,
 
                 new Point3D(
                     300,
-                    300,
+                    315,
                     9)
                 );
             return Result.Ok;
