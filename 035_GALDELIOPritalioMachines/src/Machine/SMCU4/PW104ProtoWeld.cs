@@ -445,9 +445,9 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU4 {
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override Result initMachineComponent_ZAxis() {
-            // The main Z axis component is bound to AxisID.Z2. The second Z axis is a ZAxis_None,
+            // The main Z axis component is bound to AxisID.Z. The second Z axis is a ZAxis_None,
             // so this machine has only one working Z axis component.
-            m_ZAxis = new ZAxis_SMCU4(this, AxisID.Z2);
+            m_ZAxis = new ZAxis_SMCU4(this, AxisID.Z);
             m_ZAxis1 = new ZAxis_None(this);
             return Result.NoError;
         }
