@@ -489,11 +489,15 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU4
                         m_StatusLight.SetLight(StatusLightColor.Yellow);
                         Result initResult = m_Startup.InitializizeAxes();
                         // retVal already starts as NoError and only this block could change it.
-                        // Because nothing assigns a failure here, this error always ends with the
-                        // green-light path, even when clean-up or axis initialization fails.
+                        // A failed clean-up or axis initialization is returned as the result, so
+                        // the green-light path is taken only when both succeed.
                         if (cleanUpResult == Result.NoError && initResult == Result.NoError)
                         {
                             retVal = Result.NoError;
+                        }
+                        else
+                        {
+                            retVal = cleanUpResult != Result.NoError ? cleanUpResult : initResult;
                         }
                         m_Cover.SwitchFastStop(false);
                         break;
