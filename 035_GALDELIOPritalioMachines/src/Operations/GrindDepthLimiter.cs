@@ -334,10 +334,9 @@ namespace GALDELIO.Pritalio.Machines.Operations
                 GALDELIO.Core.Utility.Point2D.DeepCopyValues(this.m_Pritalio.PritalioSettings.DepthLimiter.GrindingParameters.Offset_mm, actualOffset);
             }
 
-            // This dereferences WorkingArea_mm without the null check used above, so a missing
-            // working area throws here, after the tool removal, vacuum and fast stop changes have
-            // already been made.
-            theCenter_mm = this.m_Pritalio.PritalioSettings.WorkingArea_mm.Center + actualOffset;
+            // The center is taken from the local copy, so a missing working area yields an empty
+            // rectangle here and Run rejects the resulting radius.
+            theCenter_mm = workingArea.Center + actualOffset;
 
             // The radius is clamped to the smallest distance from the center to any working-area
             // edge. With XMin 0, XMax 300 and center X 250, the limit is 50 even if 85 is
