@@ -135,7 +135,10 @@ namespace GALDELIO.Pritalio.Machines.Production_SetUp
 			// The quick check decides the outcome first; only when it is neither failed nor
 			// succeeded does the full test count, and then anything but a failed or succeeded full
 			// test is reported as aborted.
-			if (m_StressTest.ExecutionResultQuickCheck == ExecutionResult.Failed)
+			// Without a stress test nothing has run, so the step is reported as aborted.
+			if (null == m_StressTest)
+			{ m_LastExecutionResult = ExecutionResult.Aborted; }
+			else if (m_StressTest.ExecutionResultQuickCheck == ExecutionResult.Failed)
 			{ m_LastExecutionResult = ExecutionResult.Failed; }
 			else
 			 {
