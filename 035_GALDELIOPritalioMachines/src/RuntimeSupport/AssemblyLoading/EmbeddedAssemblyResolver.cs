@@ -399,9 +399,9 @@ true;
                             tempDirectory = (string)CombinePath((string)GetTempPath(), resourceName);
                             tempFile = (string)CombinePath(tempDirectory, (string)ConcatStrings(embeddedName, (string)eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(197700)));
 
-                            // An existing file is reused without checking its contents. A stale or
-                            // partial file left behind would be loaded as it is.
-                            if (!FileExists(tempFile))
+                            // An existing file is reused only when its contents match the embedded
+                            // bytes. Otherwise it is rewritten before loading.
+                            if (!FileExists(tempFile) || !FileMatchesBytes(tempFile, rawAssembly))
                             {
                                 CreateDirectory((string)GetDirectoryName(tempFile));
                                 System.IO.FileStream fileStream = new System.IO.FileStream(tempFile, System.IO.FileMode.Create, System.IO.FileAccess.Write);
@@ -455,6 +455,23 @@ true;
     public EmbeddedAssemblyResolver()
     {
         MEma9dkjdHKti9wCh86Q(this);
+    }
+
+    private static bool FileMatchesBytes(string path, byte[] expected)
+    {
+        byte[] actual = System.IO.File.ReadAllBytes(path);
+        if (actual.Length != expected.Length)
+        {
+            return false;
+        }
+        for (int i = 0; i < actual.Length; i++)
+        {
+            if (actual[i] != expected[i])
+            {
+                return false;
+            }
+        }
+        return true;
     }
 }
 
