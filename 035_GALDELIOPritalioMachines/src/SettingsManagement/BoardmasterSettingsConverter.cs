@@ -366,10 +366,10 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
                     {
                         setter = theV =>
                         {
-                            // Row n sets magazine spot n + 1, so row 1 lands on spot 2. The
+                            // Row n sets magazine spot n, so row 1 lands on spot 1. The
                             // setters run only after the magazine has been created or extended
                             // below, which is why they are deferred as delegates.
-                            ToolHolderMagazineSpot spot = theNewSettings.ToolHolderMagazine[theCounter + 1];
+                            ToolHolderMagazineSpot spot = theNewSettings.ToolHolderMagazine[theCounter];
                             spot.Position = spot.Position ?? new Point2D(0.0, 0.0);
                             spot.Position.X = Convert.ToDouble(theV, Machine2D.FormatProvider);
                         };
@@ -378,22 +378,22 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
                     {
                         setter = theV =>
                         {
-                            ToolHolderMagazineSpot spot = theNewSettings.ToolHolderMagazine[theCounter + 1];
+                            ToolHolderMagazineSpot spot = theNewSettings.ToolHolderMagazine[theCounter];
                             spot.Position = spot.Position ?? new Point2D(0.0, 0.0);
                             spot.Position.Y = Convert.ToDouble(theV, Machine2D.FormatProvider);
                         };
                     }
                     else if (toolParameter.StartsWith("table_magazine"))
                     {
-                        setter = theV => theNewSettings.ToolHolderMagazine[theCounter + 1].Tool = theV;
+                        setter = theV => theNewSettings.ToolHolderMagazine[theCounter].Tool = theV;
                     }
                     else if (toolParameter.StartsWith("table_val_z"))
                     {
-                        setter = theV => theNewSettings.ToolHolderMagazine[theCounter + 1].PresentCycle = Convert.ToDouble(theV, Machine2D.FormatProvider);
+                        setter = theV => theNewSettings.ToolHolderMagazine[theCounter].PresentCycle = Convert.ToDouble(theV, Machine2D.FormatProvider);
                     }
                     else if (toolParameter.StartsWith("table_z_opt_single"))
                     {
-                        setter = theV => theNewSettings.ToolHolderMagazine[theCounter + 1].Opt_ZPosition = Convert.ToDouble(theV, Machine2D.FormatProvider);
+                        setter = theV => theNewSettings.ToolHolderMagazine[theCounter].Opt_ZPosition = Convert.ToDouble(theV, Machine2D.FormatProvider);
                     }
 
                     if (setter != null)
@@ -402,7 +402,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
 
                         // At most one spot is added per cell, on the assumption that rows arrive
                         // in order and each row grows the magazine by one.
-                        if (theCounter >= theNewSettings.ToolHolderMagazine.Count)
+                        if (theCounter > theNewSettings.ToolHolderMagazine.Count)
                         {
                             theNewSettings.ToolHolderMagazine.AddMagazineSpot(new ToolHolderMagazineSpot());
                         }
@@ -777,6 +777,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
             // Camera offset:
             if (theDefaultSettings.Camera.Offset_mm != null && !theNewSettings.Camera.ShouldSerializeOffset_mm())
             {
+                theNewSettings.Camera.Offset_mm = theNewSettings.Camera.Offset_mm ?? new Point2D(0.0, 0.0);
                 Point2D.DeepCopyValues(theDefaultSettings.Camera.Offset_mm, theNewSettings.Camera.Offset_mm);
             }
 
