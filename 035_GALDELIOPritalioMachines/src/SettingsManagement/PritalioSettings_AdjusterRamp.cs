@@ -970,6 +970,8 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
                 theOutput.m_DistanceLowerCalibrationPoint_90deg_mm = theInput.m_DistanceLowerCalibrationPoint_90deg_mm;
 
                 theOutput.m_LayDownDepthForCurrentlyLoadedTool_mm = theInput.m_LayDownDepthForCurrentlyLoadedTool_mm;
+                theOutput.m_VacuumStateAtTeaching = theInput.m_VacuumStateAtTeaching;
+                theOutput.myDepthBelowCopper = theInput.myDepthBelowCopper;
 
                 // Must come after all calibration fields are copied, because it reads them and the
                 // ramp end positions.
