@@ -100,9 +100,9 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
             }
 
             theOutput.m_LaserPowerCircuitWarmup_ms = theInput.m_LaserPowerCircuitWarmup_ms;
-            // The power map list is shared by reference, not copied, so changes to entries or to
-            // the list through either object show in both.
-            theOutput.m_PowerMap = theInput.m_PowerMap;
+            // The power map and its entries are copied, so editing, adding or removing entries
+            // through either object does not show in the other; a null map stays null.
+            theOutput.m_PowerMap = theInput.m_PowerMap == null ? null : theInput.m_PowerMap.ConvertAll(p => new PowerPair { NP_mW = p.NP_mW, MP_mW = p.MP_mW });
 
             // A null offset stays null in the copy, which makes OffsetXY_mmValid false and keeps
             // the offset out of serialization.
