@@ -112,6 +112,9 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
       if ( theOutput == null)
         theOutput = new PritalioSettings_ToolDepthSensor();
 
+      theOutput.m_CurrentlyAdjustedWidth_mm = theInput.m_CurrentlyAdjustedWidth_mm;
+      theOutput.m_CurrentlyAdjustedDepth_mm = theInput.m_CurrentlyAdjustedDepth_mm;
+
       // A new Point2D is made so that later edits to the copy do not move the source position. A
       // null point stays null.
       if( theInput.m_SensorPosition_mm != null)
@@ -147,6 +150,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
       theOutput.m_MaxZ2Position_mm = theInput.m_MaxZ2Position_mm;
 
       // D104 cylindrical
+      theOutput.m_Z2Offset_Cylindrical_mm = theInput.m_Z2Offset_Cylindrical_mm;
       theOutput.m_Z2Offset_Cylindrical_User_mm = theInput.m_Z2Offset_Cylindrical_User_mm;
       theOutput.m_DepthBelowCopper_mm = theInput.m_DepthBelowCopper_mm;
       theOutput.m_DepthBelowCopperRF_mm = theInput.m_DepthBelowCopperRF_mm;
