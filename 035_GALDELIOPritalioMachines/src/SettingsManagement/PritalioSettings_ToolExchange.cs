@@ -141,8 +141,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
 
         /// <summary>
         /// When theOutput already exists, its fields are overwritten in place, so every holder of
-        /// that reference sees the new values. m_EnableTPC and m_TPCZPosition_mm are not in this
-        /// list and keep theOutput's own values.
+        /// that reference sees the new values.
         /// </summary>
         public static void DeepCopy( PritalioSettings_ToolExchange theInput, ref PritalioSettings_ToolExchange theOutput )
         {
@@ -171,9 +170,11 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
             theOutput.m_ToolExchangePositionForMainClamp_mm    = theInput.m_ToolExchangePositionForMainClamp_mm;
             theOutput.m_ToolMagazineOutwardMovement_mm         = theInput.m_ToolMagazineOutwardMovement_mm;
 
-            // Only the list reference is copied, so both objects share one MicroCutterMap and an
-            // edit through either shows in both.
-            theOutput.m_MicroCutterMap = theInput.m_MicroCutterMap;
+            // The list and its pairs are copied, so each object has its own MicroCutterMap.
+            theOutput.m_MicroCutterMap = theInput.m_MicroCutterMap == null ? null : theInput.m_MicroCutterMap.ConvertAll( p => new WidthPair { Z_mm = p.Z_mm, Width_mm = p.Width_mm } );
+
+            theOutput.m_TPCZPosition_mm                        = theInput.m_TPCZPosition_mm;
+            theOutput.m_EnableTPC                              = theInput.m_EnableTPC;
 
             theOutput.m_TMCFactorType1                         = theInput.m_TMCFactorType1;
             theOutput.m_TMCFactorType2                         = theInput.m_TMCFactorType2;
