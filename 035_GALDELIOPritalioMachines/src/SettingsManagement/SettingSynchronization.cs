@@ -1013,9 +1013,9 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
 
             // Both delay commands are sent even if the first one fails. The call succeeds only
             // when both return Successfull.
-            Ret = thePritalio.SendCommandString("LAS_ONOFF_DELAY " + theOffDelay_ms + " ");
+            Ret = thePritalio.SendCommandString("LAS_ONOFF_DELAY " + theOnDelay_ms + " ");
 
-            Ret2 = thePritalio.SendCommandString("LAS_ONOFF_DELAY? " + theOnDelay_ms + " ");
+            Ret2 = thePritalio.SendCommandString("LAS_ONOFF_DELAY " + theOffDelay_ms + " ");
 
             if (Ret != Ret2)
             {
