@@ -1145,8 +1145,11 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
                 this.Pritalio.PritalioSettings.SaveSettings();
             }
 
-            this.Pritalio.StatusLight.SetLight(StatusLightColor.KeinStift);
-            this.Pritalio.StatusLight.CurrentLEDStatus = LEDStatus.Off;
+            if (this.Pritalio.StatusLight != null)
+            {
+                this.Pritalio.StatusLight.SetLight(StatusLightColor.KeinStift);
+                this.Pritalio.StatusLight.CurrentLEDStatus = LEDStatus.Off;
+            }
 
             // Counters and tool info are written while the machine is still connected, before the
             // motion IO disconnect.
@@ -1402,8 +1405,8 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
             // Reads the information on connected machine
             ((GALDELIOMotionIO)this.Pritalio.MotionIO).GetConnectionPort(ref aConnectionPortAndType);
 
-            // Any port text that does not start with "NET:" is treated as USB.
-            if (!aConnectionPortAndType.StartsWith(@"NET:"))
+            // Any port text that does not start with "COM" is treated as USB.
+            if (!aConnectionPortAndType.TrimStart(null).StartsWith(@"COM", StringComparison.OrdinalIgnoreCase))
             {
                 this.Pritalio.PritalioSettings.TypeOfConnection = ConnectionType.USB;
                 this.Pritalio.PritalioSettings.ConnectionPortID = -1;
