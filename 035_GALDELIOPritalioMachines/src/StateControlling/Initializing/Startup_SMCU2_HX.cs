@@ -67,15 +67,17 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Initializing
 
 			#region 1. Startup script commands
 
-			m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DSetBeamviewTryOnTable);
-			m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DSetSoftFrameFailed);
-			m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DSetSoftFrameSuccess);
-			m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencing2DNoPositionForHoleMeasurementSetBySystem);
-			m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DHasFSFailed);
-			m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DHasFSSuccess);
-			m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DSetPenUp);
-			m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DSetPenUpFailed);
-			m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DSetPenUpSuccess);
+			Result theScriptState;
+
+			if ((int) (theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DSetBeamviewTryOnTable)) != (int) Result.SUCCESS) { return theScriptState; }
+			if ((int) (theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DSetSoftFrameFailed)) != (int) Result.SUCCESS) { return theScriptState; }
+			if ((int) (theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DSetSoftFrameSuccess)) != (int) Result.SUCCESS) { return theScriptState; }
+			if ((int) (theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencing2DNoPositionForHoleMeasurementSetBySystem)) != (int) Result.SUCCESS) { return theScriptState; }
+			if ((int) (theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DHasFSFailed)) != (int) Result.SUCCESS) { return theScriptState; }
+			if ((int) (theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DHasFSSuccess)) != (int) Result.SUCCESS) { return theScriptState; }
+			if ((int) (theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DSetPenUp)) != (int) Result.SUCCESS) { return theScriptState; }
+			if ((int) (theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DSetPenUpFailed)) != (int) Result.SUCCESS) { return theScriptState; }
+			if ((int) (theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DSetPenUpSuccess)) != (int) Result.SUCCESS) { return theScriptState; }
 
 			#endregion
 
@@ -90,9 +92,9 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Initializing
 				return thePenState;
 			}
 
-			m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DSetSubstrate);
-			m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DInvalidSettingSetByTMC);
-			m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DSetWorkingPartByOperator);
+			if ((int) (theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DSetSubstrate)) != (int) Result.SUCCESS) { return theScriptState; }
+			if ((int) (theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DInvalidSettingSetByTMC)) != (int) Result.SUCCESS) { return theScriptState; }
+			if ((int) (theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DSetWorkingPartByOperator)) != (int) Result.SUCCESS) { return theScriptState; }
 
 			#endregion
 
