@@ -106,10 +106,11 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Messages
                     aTitle = "MESSAGE_TITLE_TOP_ALIGNMENT";
                     // Four keys are joined with single line breaks, one per line.
                     aMessageString =
-                        "MESSAGE_STRING_CAMERA_READ_BOUNDARY_ERROR" + Environment.NewLine +
-                        "MESSAGE_STRING_STANDARD_CONTINUE_WITHOUT_ALIGNMENT" + Environment.NewLine +
-                        "MESSAGE_STRING_STANDARD_REPEAT_ALIGNMENT" + Environment.NewLine +
-                        "MESSAGE_STRING_STANDARD_CANCEL_ALIGNMENT";
+                        MessageHelper.translate("MESSAGE_STRING_CAMERA_READ_BOUNDARY_ERROR") + Environment.NewLine +
+                        MessageHelper.translate("MESSAGE_STRING_STANDARD_CONTINUE_WITHOUT_ALIGNMENT") + Environment.NewLine +
+                        MessageHelper.translate("MESSAGE_STRING_STANDARD_REPEAT_ALIGNMENT") + Environment.NewLine +
+                        MessageHelper.translate("MESSAGE_STRING_STANDARD_CANCEL_ALIGNMENT");
+                    aTitle = MessageHelper.translate(aTitle);
                     return;
                 case MessageEventType.DragRetractKnive:
                     aTitle = "MESSAGE_TITLE_MACHINE_EVENT";
@@ -142,14 +143,15 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Messages
                 case MessageEventType.CameraAlignmentError:
                     aTitle = "MESSAGE_TITLE_BOTTOM_ALIGNMENT";
                     // Index 0 is the line break, so the layout is: error key, blank line, continue
-                    // key, blank line, repeat key. These keys are joined before translation, so
-                    // the whole joined string goes to translate as one key.
+                    // key, blank line, repeat key. Each key is translated on its own before
+                    // the texts are joined.
                     aMessageString = string.Format("{1}{0}{0}{2}{0}{0}{3}", new object[] {
                         Environment.NewLine,
-                        "MESSAGE_STRING_CAMERA_ALIGNMENT_ERROR",
-                        "MESSAGE_STRING_STANDARD_CONTINUE_WITHOUT_ALIGNMENT",
-                        "MESSAGE_STRING_STANDARD_REPEAT_ALIGNMENT" });
-                    break;
+                        MessageHelper.translate("MESSAGE_STRING_CAMERA_ALIGNMENT_ERROR"),
+                        MessageHelper.translate("MESSAGE_STRING_STANDARD_CONTINUE_WITHOUT_ALIGNMENT"),
+                        MessageHelper.translate("MESSAGE_STRING_STANDARD_REPEAT_ALIGNMENT") });
+                    aTitle = MessageHelper.translate(aTitle);
+                    return;
                 case MessageEventType.GroundSealFor:
                     aTitle = "MESSAGE_TITLE_CONFIRMATION";
                     aMessageString = "MESSAGE_STRING_STANDARD_GROUND_SEAL";
