@@ -265,9 +265,9 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Messages
 
                     theFormatCode = "MessageWindows_InitPrototypingMachineMessage";
                     break;
-                // Complex and any unlisted type share the generic notice. Only here does the type
-                // itself go in as the format argument, and it is used for the title; the message
-                // is translated without arguments.
+                // Complex and any unlisted type share the generic notice. Only here does the
+                // caller's helper text go in as the format argument, and it is used for the
+                // message; the title is translated without arguments.
                 case TemporaryMessageEventArgs.Type.Complex:
                 default:
                     titleText = "Please_Wait";
@@ -275,14 +275,16 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Messages
                     theFormatCode = "MessageWindows_ComplexMessage";
 
                     helperText = new object[1];
-                    helperText[0] = theType;
+                    helperText[0] = ComplexHelperText;
                     break;
             }
             // Both lookups use this class's full name as the translation context, so keys resolve
             // in the same scope for every type.
-            theTitle = TranslationWrapper.format(titleText, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.FullName, helperText);
+            theTitle = TranslationWrapper.format(titleText, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.FullName, new object[0]);
 
-            theMessageString = (string)TranslationWrapper.tr(theFormatCode, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.FullName);
+            theMessageString = helperText.Length > 0
+                ? TranslationWrapper.format(theFormatCode, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.FullName, helperText)
+                : (string)TranslationWrapper.tr(theFormatCode, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.FullName);
         }
         #endregion
         #endregion
