@@ -395,12 +395,14 @@ namespace GALDELIO.Pritalio.Machines.StateControlling
 		{
 			// This shows a UI message for every finished transaction and needs a controller with
 			// ApplicationMainForm.
+			if ( this.m_Pritalio == null ) return ;
 			UIHelper.ShowServiceInfo( this.m_Pritalio.ApplicationMainForm, "Transaction finished with Id: " + theEventArgs.TransactionId ) ;
 		} // m_MotionIO_GALDELIOMotionIO_TransactionFinished
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void m_MotionIO_GALDELIOMotionIO_ItemValueChanged( object theSender, ItemValueChangedEventArgs theEventArgs )
 		{
+			if ( this.m_Pritalio == null ) return ;
 			UIHelper.ShowServiceInfo( this.m_Pritalio.ApplicationMainForm, "UNHANDLED FUNCTION: Item value changed!" ) ;
 		} // m_MotionIO_GALDELIOMotionIO_ItemValueChanged
 
