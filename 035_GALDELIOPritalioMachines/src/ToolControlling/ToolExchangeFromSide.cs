@@ -581,7 +581,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling {
                 }
 
                 // verify that the tool is mounted now
-                while (true) {
+                while (this.m_TPCController != null) {
                     checkResult = this.m_TPCController.CheckToolMounting(theTool);
 
                     if (checkResult == Result.TOOL_MOUNTED) {
@@ -1036,7 +1036,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling {
                 }
 
                 // verify that the tool has been released
-                while (true) {
+                while (this.m_TPCController != null) {
                     checkResult = this.m_TPCController.CheckToolMounting(this.m_Controller.ActiveToolId);
 
                     if (checkResult == Result.NO_TOOL_MOUNTED) {
@@ -1301,7 +1301,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling {
 
             // A mounted tool is kept unless it is the laser type. Otherwise the safe switch-off
             // tool is fetched and exchanged, if its id is above 0.
-            if (this.m_Controller.ActiveToolId >= 0 ||
+            if (this.m_Controller.ActiveToolId > 0 ||
                     this.m_Controller.CurrentlyLoadedTool != null) {
                 // safe tool correct ?
                 if (this.m_Controller.Pritalio.Pen.CurrentToolType != PritalioToolType.LASER) {
