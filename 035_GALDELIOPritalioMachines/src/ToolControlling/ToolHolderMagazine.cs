@@ -225,7 +225,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                 while (line != null)
                 {
                     // The branch order matters because the tests are substring checks. "Tool[" is
-                    // tested before the plain "X " and "Y " tests, so a tool line is never taken
+                    // tested before the plain X and Y tests, so a tool line is never taken
                     // as a coordinate.
                     if (line.Contains("Tool["))
                     {
@@ -281,7 +281,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                         // thread culture is, so files read the same on every machine.
                         m_Magazine[m_Magazine.Count - 1].PresentCycle = (Convert.ToDouble(val.ToString(), FormatProvider));
                     }
-                    else if (line.Contains("Opt_ZPosition "))
+                    else if (line.Contains("Opt_ZPosition"))
                     {
                         if (proc)
                         {
@@ -294,7 +294,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                         StringBuilder val = new StringBuilder(par[1]);
                         m_Magazine[m_Magazine.Count - 1].Opt_ZPosition = Convert.ToDouble(val.ToString(), FormatProvider);
                     }
-                    else if (line.Contains("X "))
+                    else if (line.Contains("X ") || line.Contains("X="))
                     {
                         if (proc)
                         {
@@ -307,7 +307,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
                         StringBuilder val = new StringBuilder(par[1]);
                         m_Magazine[m_Magazine.Count - 1].Position.X = Convert.ToDouble(val.ToString(), FormatProvider);
                     }
-                    else if (line.Contains("Y "))
+                    else if (line.Contains("Y ") || line.Contains("Y="))
                     {
                         if (proc)
                         {
