@@ -211,12 +211,13 @@ namespace GALDELIO.Pritalio.Machines.UI
             }
             else
             {
+                bool wasTrackBarEditing = this.m_IsTrackBarEditing;
                 this.m_IsTrackBarEditing = true;
                 // The slider works in hundredths: 0..10000 maps to 0.00..100.00, and the cast
                 // truncates, so 12.345 becomes 1234. Values outside that range make TrackBar throw
                 // ArgumentOutOfRangeException.
                 this.trackBarValue.Value = (int)(((double)100.0) * theValue);
-                this.m_IsTrackBarEditing = false;
+                this.m_IsTrackBarEditing = wasTrackBarEditing;
             }
         }
 
@@ -244,7 +245,9 @@ namespace GALDELIO.Pritalio.Machines.UI
             // does not come back here.
             if (!m_IsTrackBarEditing)
             {
+                m_IsNumericEditing = true;
                 setTrackBarValue(this.NumericUpDownValue);
+                m_IsNumericEditing = false;
                 fireValueChanged();
             }
         }
