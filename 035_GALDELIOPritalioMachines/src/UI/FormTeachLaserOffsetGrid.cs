@@ -291,6 +291,7 @@ namespace GALDELIO.Pritalio.Machines.UI
 			this.Controls.Add (this.myActivateGridButton);
 			this.Name = "FormTeachLaserOffsetGrid";
 			this.Text = "Laser Correction";
+			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.CalibrationAdjustmentForm_FormClosing);
 			this.ResumeLayout(false);
 		}
 
