@@ -53,6 +53,11 @@ public class MillingDepthAdjustForm : FormBase
 		    {
 			components.Dispose();
 		    } 
+		if (disposing && m_Controller != null)
+		    {
+			m_Controller.ActiveToolAdjustedHeightChanged -= m_EventHandler;
+			if (m_Component != null) m_Component.PropertyChanged -= m_EventHandler;
+		    }
 		base.Dispose(disposing); 
 		}
 
