@@ -146,6 +146,10 @@ namespace GALDELIO.Pritalio.UI
 		{
 			myMessageBox = CProMessageBox.CreateInstance(UILogicController.MainFrame);
 			myMessageBox.UpdateButtons(CProStdButton.Ok | CProStdButton.Cancel);
+			myMouseDownHandler = new MouseEventHandler(onMouseDown);
+			myMouseUpHandler = new MouseEventHandler(onMouseUp);
+			myMouseMoveHandler = new MouseEventHandler(onMouseMove);
+			myMouseLeaveHandler = new EventHandler(onMouseLeave);
 		}
 		#endregion
 
