@@ -993,8 +993,9 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
 
                     double t_MidFocusHeight;
                     t_MidFocusHeight = 0;
-                    // With a single height that height is used directly. With two or more, the
-                    // highest and the lowest are dropped and the rest are averaged.
+                    // With a single height that height is used directly. With two, both are
+                    // averaged. With three or more, the highest and the lowest are dropped and the
+                    // rest are averaged.
                     if(t_FocusHeightList.Count == 1)
                       {
                         t_MidFocusHeight = t_FocusHeightList[0];
@@ -1023,15 +1024,16 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
                             t_CalculateCameraHeight < t_FocusHeightList.Count;
                             t_CalculateCameraHeight++)
                           {
-                            if(t_CalculateCameraHeight != t_HighestHeight && t_CalculateCameraHeight != t_LowestHeight)
+                            if(t_FocusHeightList.Count <= 2
+                               || (t_CalculateCameraHeight != t_HighestHeight && t_CalculateCameraHeight != t_LowestHeight))
                               {
                                 t_Height += t_FocusHeightList[t_CalculateCameraHeight];
                                 t_HeightCount++;
                               }
                           }
 
-                        // With exactly two points, both are excluded, so the sum stays 0 and Z is
-                        // sent to 0. For example, heights 10, 12 and 14 give a mean of 12.
+                        // With exactly two points, both are kept and averaged. For example, heights
+                        // 10, 12 and 14 give a mean of 12.
                         if(t_HeightCount > 1)
                           t_Height /= t_HeightCount;
 
