@@ -680,6 +680,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
             // a tool sensor is present. Only in that case is the result clamped at 0.
             if (m_Pritalio.ZAxis.IsFullAxis &&
                 m_Pritalio.ZAxis1.IsFullAxis &&
+                m_Pritalio.ToolController != null &&
                 m_Pritalio.ToolController.MillingDepthAdjuster.HasToolSensor &&
                 m_Pritalio.PritalioSettings.ToolDepthSensor != null &&
                 m_Pritalio.PritalioSettings.ToolDepthSensor.CylFreeDriveOffset_mm > 0)
