@@ -281,6 +281,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor
 				if (res == Result.ERROR_WARMUP_INTERRUPTED
 					|| res == Result.ERROR_WARMUP_FAILED
 					|| res == Result.ERROR_WARMUP_ABORTED
+					|| res == Result.ERROR_SYNCHRONIZATION
 					|| res == Result.ERROR_SPINDLE_SPINON_TIMEOUT)
 				{
 					// After a failed or aborted warm-up the spindle is switched off and the caller

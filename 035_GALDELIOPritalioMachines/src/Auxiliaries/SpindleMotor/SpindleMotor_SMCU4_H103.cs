@@ -123,7 +123,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.SpindleMotor
                 // After a failure or abort the spindle is switched off and the machine
                 // synchronized; the rotation is then polled for up to 30 s so the method returns
                 // only once the spindle has stopped or the wait runs out.
-                if (aResult == Result.MOTION_ABORTED || aResult == Result.DIGIO_ERROR || aResult == Result.SPINDLE_WARMUP_ABORTED || aResult == Result.DIGIO_INVALID_OUT)
+                if (aResult == Result.MOTION_ABORTED || aResult == Result.DIGIO_ERROR || aResult == Result.SPINDLE_WARMUP_ABORTED || aResult == Result.DIGIO_INVALID_OUT || aResult == Result.MOTION_EFFECTOR_REL_FAILED)
                 {
                     Result aSwitchOffResult = SwitchOff(false, true);
                     Result aSynchronizeResult = m_Pritalio.SynchronizeMachine();
