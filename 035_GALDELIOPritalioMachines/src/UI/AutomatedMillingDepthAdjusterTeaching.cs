@@ -78,7 +78,7 @@ namespace GALDELIO.Pritalio.Machines.UI
     {
       // Appends by reading the current text and writing it back, so the first message follows an
       // empty line and the whole log is rewritten on every call.
-      ThreadSafeAccess.SetControlText(textBoxStatus, textBoxStatus.Text + Environment.NewLine + theMessage);
+      ThreadSafeAccess.InvokeIfRequired(textBoxStatus, () => textBoxStatus.Text += Environment.NewLine + theMessage);
     }
 
     public void ClearLog()
