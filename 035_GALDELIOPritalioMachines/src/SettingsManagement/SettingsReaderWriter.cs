@@ -286,8 +286,9 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
                 return backupLoadResult;
 
             // Points the loaded settings back at the main file, not the backup, so the save below
-            // repairs the main file.
+            // repairs the main file; the broken main file is not copied over the good backup.
             theSettings.SettingsFile = loadSettingsLocation;
+            theSettings.HasBeenSuccesfullyLoadedFromFile = false;
             SaveSettings(theSettings);
 
             return backupLoadResult;

@@ -6,22 +6,43 @@ namespace GALDELIO.Tests.Machines
 {
     public class SettingsBackupTests
     {
-        [Fact]
-        public void MachineSettingsSavedTwiceAreRestoredFromTheBackupWhenTheSettingsFileIsBroken()
+        /// <summary>A virtual machine's settings with one changed value saved twice (so a backup is kept), then the settings file broken; its configuration folder comes back.</summary>
+        private static string savedTwiceThenBroken(out string theFile)
         {
             string config = VirtualMachine.NewConfigPath();
             var machine = VirtualMachine.Create(config);
             machine.PritalioSettings.JumpSpeedXY_mm_s = 77;
             Assert.Equal(Result.Ok, machine.PritalioSettings.SaveSettings());
             Assert.Equal(Result.Ok, machine.PritalioSettings.SaveSettings());
-            string file = machine.PritalioSettings.SettingsFile;
-            machine.AddPathInformation(ref file);
-            File.WriteAllText(file, "broken");
+            theFile = machine.PritalioSettings.SettingsFile;
+            machine.AddPathInformation(ref theFile);
+            File.WriteAllText(theFile, "broken");
+            return config;
+        }
+
+        [Fact]
+        public void MachineSettingsSavedTwiceAreRestoredFromTheBackupWhenTheSettingsFileIsBroken()
+        {
+            string file;
+            string config = savedTwiceThenBroken(out file);
 
             var restarted = VirtualMachine.Create(config);
 
             Assert.Equal(77, restarted.PritalioSettings.JumpSpeedXY_mm_s);
             Assert.NotEqual("broken", File.ReadAllText(file));
+        }
+
+        [Fact]
+        public void MachineSettingsAreRestoredFromTheBackupAgainWhenTheSettingsFileBreaksASecondTime()
+        {
+            string file;
+            string config = savedTwiceThenBroken(out file);
+            VirtualMachine.Create(config);
+            File.WriteAllText(file, "broken");
+
+            var restarted = VirtualMachine.Create(config);
+
+            Assert.Equal(77, restarted.PritalioSettings.JumpSpeedXY_mm_s);
         }
 
         [Fact]
