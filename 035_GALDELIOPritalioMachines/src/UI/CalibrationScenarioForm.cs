@@ -335,8 +335,8 @@ namespace GALDELIO.Pritalio.Machines.UI
     {
       get
       {
-        // This reports IsAccessible, which is not changed by the setter below.
-        return tabPageCreateCalibrationData.IsAccessible;
+        // This reports whether the page is in tabControl.TabPages, so it reflects the setter.
+        return tabControl.TabPages.Contains(tabPageCreateCalibrationData);
       }
       set
       {
