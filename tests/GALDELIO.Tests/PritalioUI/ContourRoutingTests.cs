@@ -73,29 +73,22 @@ namespace GALDELIO.Tests.PritalioUI
             }
         }
 
-        /// <summary>The outline routed, a 2D view shown and the break-out tab editor started on it; the routed group comes back with the editor's dialog.</summary>
-        private static FormEditBreakOutTabs editTabs(OccDocument theDocument, int theOutline, out int theGroup)
-        {
-            bool anAsked;
-            route(theOutline, out anAsked);
-            Application.OpenForms.OfType<FormReport>().Single().Close();
-            theGroup = theDocument.GetObjects(ObjectType.ToolpathGroup).Single();
-            var aView = new ViewController(new ViewPort2D(), ViewType.View2D);
-            aView.CreateContexts(false, false);
-            CoreController.DisplayController.InstallDisplayView(aView);
-
-            Assert.True(CoreController.OperationStack.StartOperation((int)OperationID.EditBreakOutTabs));
-            return Application.OpenForms.OfType<FormEditBreakOutTabs>().Single(f => f.Visible);
-        }
-
         [Fact]
         public void TabsAddedMovedAndRemovedOnTheRoutedContourAreAppliedToItWithAGapOfHalfTheRouter()
         {
             int anOutline;
             using (var aDocument = board(out anOutline))
             {
-                int aGroup;
-                var aDialog = editTabs(aDocument, anOutline, out aGroup);
+                bool anAsked;
+                route(anOutline, out anAsked);
+                Application.OpenForms.OfType<FormReport>().Single().Close();
+                int aGroup = aDocument.GetObjects(ObjectType.ToolpathGroup).Single();
+                var aView = new ViewController(new ViewPort2D(), ViewType.View2D);
+                aView.CreateContexts(false, false);
+                CoreController.DisplayController.InstallDisplayView(aView);
+
+                Assert.True(CoreController.OperationStack.StartOperation((int)OperationID.EditBreakOutTabs));
+                var aDialog = Application.OpenForms.OfType<FormEditBreakOutTabs>().Single();
                 System.Func<string, Control> find = theName => aDialog.Controls.Find(theName, true)[0];
                 System.Action<double, double> project = (x, y) =>
                 {
@@ -121,39 +114,6 @@ namespace GALDELIO.Tests.PritalioUI
                 Assert.Equal(new[] { "0;15", "0;0" }, anAlgo.GetBreakOutPoints(aGroup).Select(p => p.Location.X + ";" + p.Location.Y).ToArray());
                 Assert.Equal(1.0, anAlgo.GetGapWidth(aGroup));
                 ((Button)find("myCloseBtn")).PerformClick();
-            }
-        }
-
-        [Fact]
-        public void TabsAppliedOnTheRoutedContourStayWhenItIsAppliedAgainAfterAnotherOperationPausedTheEditor()
-        {
-            int anOutline;
-            using (var aDocument = board(out anOutline))
-            {
-                int aGroup;
-                var aDialog = editTabs(aDocument, anOutline, out aGroup);
-                System.Func<string, Control> find = theName => aDialog.Controls.Find(theName, true)[0];
-                ((ComboBox)find("myAlgoCombo")).SelectedIndex = 0;
-                // one tab on the right side, applied
-                ((Button)find("myAddBtn")).PerformClick();
-                ((GALDELIO.Core.UI.Common.CoreResources.Controls.CProNumericUpDown)find("myXSpn")).Value = 50;
-                ((GALDELIO.Core.UI.Common.CoreResources.Controls.CProNumericUpDown)find("myYSpn")).Value = 15;
-                ((Button)find("myProjectBtn")).PerformClick();
-                ((Button)find("myApplyBtn")).PerformClick();
-                var anAlgo = new ContourRoutingAlgo(aDocument);
-                System.Func<string[]> tabs = () => anAlgo.GetBreakOutPoints(aGroup).Select(p => p.Location.X + ";" + p.Location.Y).ToArray();
-                string[] aTabs = tabs();
-                Assert.Contains("50;15", aTabs);
-
-                // the profiler view pauses the editor and ends again; applying then keeps the tabs
-                Assert.True(CoreController.OperationStack.StartOperation((int)GALDELIO.Core.UI.OperationID.ProfilerView));
-                CoreController.OperationStack.CurrentOperation.Commit();
-                GALDELIO.Core.Utility.Profiler.ProfilingController.Instance.ProfilingView.Hide();
-                ((Button)find("myApplyBtn")).PerformClick();
-
-                Assert.Equal(aTabs, tabs());
-                ((Button)find("myCloseBtn")).PerformClick();
-                aDialog.Dispose();
             }
         }
     }

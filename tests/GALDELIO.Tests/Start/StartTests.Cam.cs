@@ -123,6 +123,30 @@ namespace GALDELIO.Tests.Start
             if (new GALDELIO.Core.OCC.Common.PhaseModel((GALDELIO.Core.OCC.Common.OccDocument)aDocument).GetPhases(true)
                 .Count(p => p.Technology == (int)GALDELIO.Pritalio.UI.PhaseID.ContourRouting) == 1)
                 aFindings += ", one contour routing phase for two runs";
+            // CAM > Break-out tabs on the routed contour: a tab typed on its right side, projected and applied; Help > Profiler
+            // pauses the editor and its window is closed again; Apply then keeps the tab (the paused editor forgot it)
+            ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_CAM"]).DropDownItems["MNU_BREAK_OUT_TABS"].PerformClick();
+            Form aTabsEditor = Application.OpenForms.OfType<GALDELIO.Pritalio.UI.FormEditBreakOutTabs>().SingleOrDefault(f => f.Visible);
+            if (aTabsEditor != null)
+            {
+                Func<string, Control> aTabsField = theName => aTabsEditor.Controls.Find(theName, true)[0];
+                var aRouting = new GALDELIO.CPro2DBase.OCC.Algo.ContourRoutingAlgo((GALDELIO.Core.OCC.Common.OccDocument)aDocument);
+                Func<string> aTabs = () => string.Join(" ", aDocument.GetObjects(ObjectType.ToolpathGroup)
+                    .Where(g => aGroups.DetectAlgoGroup(g) == GALDELIO.CPro2DBase.OCC.Algo.ToolpathGroup.ContourRouting)
+                    .SelectMany(g => aRouting.GetBreakOutPoints(g)).Select(p => p.Location.X + ";" + p.Location.Y));
+                ((ComboBox)aTabsField("myAlgoCombo")).SelectedIndex = 0;
+                ((Button)aTabsField("myAddBtn")).PerformClick();
+                type(aTabsField("myXSpn"), "7.62");
+                type(aTabsField("myYSpn"), "2.5");
+                ((Button)aTabsField("myProjectBtn")).PerformClick();
+                ((Button)aTabsField("myApplyBtn")).PerformClick();
+                string anApplied = aTabs();
+                ((ToolStripMenuItem)theFrame.MainMenuStrip.Items["MNU_HELP"]).DropDownItems["MNU_PROFILER"].PerformClick();
+                GALDELIO.Core.Utility.Profiler.ProfilingController.Instance.ProfilingView.Close();
+                ((Button)aTabsField("myApplyBtn")).PerformClick();
+                if (anApplied != "" && aTabs() == anApplied) aFindings += ", break-out tab kept after a pause";
+                ((Button)aTabsField("myCloseBtn")).PerformClick();
+            }
             // Create > Drill hole with the library's drill: its marking (the library's end mill, the mill it looks for) shown
             // ticked in its group, the centre typed; Apply makes the hole's toolpath of the drill and the marking's of the
             // end mill (their geometry is the kernel's work)

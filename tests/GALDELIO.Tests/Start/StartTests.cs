@@ -208,7 +208,7 @@ namespace GALDELIO.Tests.Start
         [Fact]
         public void CamByHandMakesTheIsolationDrillingAndContourToolpathGroupsOfAnImportedBoardAndEveryOtherCamEntryDoesItsWork()
         {
-            Assert.Equal(Machine + "imported, technologies, insulation panel shown, isolation, drilling, contour, one contour routing phase for two runs, drill hole drilled and marked, toolpath list shows them, fiducial step, phase offered, all phases chosen, process all ends with no machining time, following and selected elements end so too, every CAM entry does its work, custom drill with its material, custom drill chosen, disconnected, exit",
+            Assert.Equal(Machine + "imported, technologies, insulation panel shown, isolation, drilling, contour, one contour routing phase for two runs, break-out tab kept after a pause, drill hole drilled and marked, toolpath list shows them, fiducial step, phase offered, all phases chosen, process all ends with no machining time, following and selected elements end so too, every CAM entry does its work, custom drill with its material, custom drill chosen, disconnected, exit",
                 start(false, theMachineJob: "technology"));
         }
 
