@@ -43,8 +43,6 @@ namespace GALDELIO.Core.ToolLibrary
         private ToolTask m_SelectedToolTask;
         /// <summary>The class of the selected tool</summary>
         private ToolClass m_SelectedToolClass;
-        /// <summary>True when the last call of Save could not write the settings</summary>
-        private bool m_LastSaveFailed;
         /// <summary>The tools tree view context menu is requested</summary>
         public event EventHandler ToolsTreeViewContextMenuRequested;
 
@@ -103,20 +101,20 @@ namespace GALDELIO.Core.ToolLibrary
             }
         }
 
-        /// <summary>Saves the settings</summary>
-        public void Save()
+        /// <summary>Saves the settings; false when they could not be written</summary>
+        public bool Save()
         {
             try
             {
                 // A failed write is only reported in a message box and not rethrown. Callers such
                 // as btnOK_Click then keep the form open.
-                m_LastSaveFailed = false;
                 Controller.Save();
+                return true;
             }
             catch (Exception ex)
             {
-                m_LastSaveFailed = true;
                 CProMessageBox.ShowDialog("Fehler", "Fehler beim Schreiben der Config-Datei." + ex.ToString(), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
             }
         }
 
@@ -191,8 +189,7 @@ namespace GALDELIO.Core.ToolLibrary
             }
             // Save runs before DialogResult is set to OK. OnClosing then commits the edit session
             // because the result is OK.
-            Save();
-            if (m_LastSaveFailed)
+            if (!Save())
             {
                 DialogResult = DialogResult.None;
                 return;
@@ -254,8 +251,7 @@ namespace GALDELIO.Core.ToolLibrary
                 {
                     // Yes saves and then marks the result OK, so OnClosing commits rather than
                     // aborts.
-                    Save();
-                    if (m_LastSaveFailed)
+                    if (!Save())
                     {
                         DialogResult = DialogResult.None;
                         return;
