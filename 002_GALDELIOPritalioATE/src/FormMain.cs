@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using GALDELIO.Pritalio.ATE.Core;
@@ -166,20 +167,8 @@ namespace GALDELIO.Pritalio.ATE
                     }
                 }
 
-                bool isUsed = true;
-                while (isUsed)
-                {
-                    isUsed = false;
-                    foreach (TreeNode aNode in myTreeView.Nodes[0].Nodes)
-                    {
-                        if (aNode.Text.Equals("New Template_" + aTmplCounter))
-                        {
-                            isUsed = true;
-                            aTmplCounter++;
-                            break;
-                        }
-                    }
-                }
+                while (myTreeView.Nodes[0].Nodes.Cast<TreeNode>().Any(aNode => aNode.Text.Equals("New Template_" + aTmplCounter)))
+                    aTmplCounter++;
 
                 // The suffix starts at the count of names with this prefix and is raised until the
                 // name is unused. With "New Template_0" and "New Template_1" present, the new one
