@@ -25,6 +25,24 @@ namespace GALDELIO.Tests.CPro2DBaseUI
             return aController;
         }
 
+        // A Gerber file of one 10 mil line.
+        private const string OneLineGerber = "%FSLAX24Y24*%\n%MOIN*%\n%ADD10C,0.010*%\nD10*\nX0Y0D02*\nX1000Y0D01*\nM02*\n";
+
+        // Runs the body on a new, empty temporary folder and deletes the folder afterwards.
+        private static void inNewDirectory(System.Action<string> theBody)
+        {
+            string aDir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(aDir);
+            try
+            {
+                theBody(aDir);
+            }
+            finally
+            {
+                Directory.Delete(aDir, true);
+            }
+        }
+
         [Fact]
         public void TheRunAteButtonOpensTheTemplateEditorOnTheUsersApertureTemplateFile()
         {
@@ -55,12 +73,10 @@ namespace GALDELIO.Tests.CPro2DBaseUI
         [Fact]
         public void TheImportDialogRecognisesGerberAndExcellonFilesAndRefusesAFileOfNoKnownFormat()
         {
-            string aDir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(aDir);
-            try
+            inNewDirectory(aDir =>
             {
                 string aGerber = Path.Combine(aDir, "top.gbr"), aDrill = Path.Combine(aDir, "holes.drl"), aText = Path.Combine(aDir, "notes.txt");
-                File.WriteAllText(aGerber, "%FSLAX24Y24*%\n%MOIN*%\n%ADD10C,0.010*%\nD10*\nX0Y0D02*\nX1000Y0D01*\nM02*\n");
+                File.WriteAllText(aGerber, OneLineGerber);
                 File.WriteAllText(aDrill, "M48\nINCH\nT1C0.035\n%\nT1\nX01Y01\nM30\n");
                 File.WriteAllText(aText, "no production data\n");
                 using (var aDocument = new OccDocument())
@@ -81,11 +97,7 @@ namespace GALDELIO.Tests.CPro2DBaseUI
                     Assert.Contains(aDocument.GetObjects(GALDELIO.Core.IContracts.ObjectType.GroupObject), anID => aDocument.GetObjectName(anID) == "top.gbr");
                     Assert.NotEmpty(aDocument.GetObjects(GALDELIO.Core.IContracts.ObjectType.LayerObject));
                 }
-            }
-            finally
-            {
-                Directory.Delete(aDir, true);
-            }
+            });
         }
 
         /// <summary>A file removed from the import list takes only its own data: a listed file whose name begins with the
@@ -93,13 +105,11 @@ namespace GALDELIO.Tests.CPro2DBaseUI
         [Fact]
         public void RemovingAFileFromTheImportListKeepsAFileWhoseNameBeginsWithIt()
         {
-            string aDir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(aDir);
-            try
+            inNewDirectory(aDir =>
             {
                 string aFirst = Path.Combine(aDir, "top.gbr"), aSecond = Path.Combine(aDir, "top.gbr.gbr");
                 foreach (string aFile in new[] { aFirst, aSecond })
-                    File.WriteAllText(aFile, "%FSLAX24Y24*%\n%MOIN*%\n%ADD10C,0.010*%\nD10*\nX0Y0D02*\nX1000Y0D01*\nM02*\n");
+                    File.WriteAllText(aFile, OneLineGerber);
                 using (var aDocument = new OccDocument())
                 using (var aForm = new FormImport())
                 {
@@ -115,11 +125,7 @@ namespace GALDELIO.Tests.CPro2DBaseUI
                     var aData = (System.Collections.IDictionary)typeof(ImportPreviewController).GetField("myData", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(aController);
                     Assert.Contains(aData.Keys.Cast<string>(), k => k.StartsWith(aSecond));
                 }
-            }
-            finally
-            {
-                Directory.Delete(aDir, true);
-            }
+            });
         }
 
         /// <summary>The import's tool conversion table: a format stored into a new table file is stored there alone, and the
@@ -127,9 +133,7 @@ namespace GALDELIO.Tests.CPro2DBaseUI
         [Fact]
         public void AFormatStoredIntoANewToolConversionTableIsStoredThereAlone()
         {
-            string aDir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(aDir);
-            try
+            inNewDirectory(aDir =>
             {
                 string aOld = Path.Combine(aDir, "old.xml"), aNew = Path.Combine(aDir, "new.xml");
                 File.WriteAllText(aOld, "<Format n=\"Gerber\"><ToolData OrigTool=\"D10\" ConvTool=\"End mill 1.0 mm\" /></Format>");
@@ -137,11 +141,7 @@ namespace GALDELIO.Tests.CPro2DBaseUI
                 Assert.True(ImportedToolConverter.WriteConversionTable(aNew, "Excellon", new System.Collections.Generic.Dictionary<string, string> { { "T1", "Drill 0.8 mm" } }));
                 Assert.Null(ImportedToolConverter.ReadConversionTable(aOld, "Excellon"));
                 Assert.Null(ImportedToolConverter.ReadConversionTable(aNew, "Gerber"));
-            }
-            finally
-            {
-                Directory.Delete(aDir, true);
-            }
+            });
         }
 
         [Fact]
