@@ -174,7 +174,6 @@ namespace GALDELIO.Pritalio.Machines.UI
                 this.m_IsTrackBarEditing = true;
                 this.m_IsNumericEditing = true;
                 setTrackBarValue(value);
-                this.m_IsTrackBarEditing = true;
                 setNumericUpDownValue(value);
                 this.m_IsTrackBarEditing = false;
                 this.m_IsNumericEditing = false;
