@@ -549,20 +549,20 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 return Result.CoordinatesOutOfRange;
             }
 
-            if (double.Parse(m_Dialog.GetZFocusText(), CultureInfo.InvariantCulture) < 0)
+            if (aFocus < 0)
             {
                 return Result.CoordinatesOutOfRange;
             }
 
             //Überprüfung ob die neue Focus-Position-Eingabe unter dem Maximum liegt
-            if (double.Parse(m_Dialog.GetZFocusText(), CultureInfo.InvariantCulture) > (Pritalio.PritalioSettings.Dimensions.MaxZ2_mm))
+            if (aFocus > (Pritalio.PritalioSettings.Dimensions.MaxZ2_mm))
             {
                 return Result.CoordinatesOutOfRange;
             }
 
             // Only this assignment writes the focus height. The other SaveSettings calls in this
             // class only persist settings that are already in memory.
-            Pritalio.PritalioSettings.Laser.FocusHeight_mm = double.Parse(m_Dialog.GetZFocusText(), CultureInfo.InvariantCulture);
+            Pritalio.PritalioSettings.Laser.FocusHeight_mm = aFocus;
 
             Pritalio.PritalioSettings.SaveSettings();
 
