@@ -273,7 +273,6 @@ namespace GALDELIO.Machines.Pritalio.ToolControlling
                 aSteam = new System.IO.FileStream(theFilename, System.IO.FileMode.Create);
                 aBuffer.WriteTo(aSteam);
             }
-            catch { throw; }
             finally
             {
                 if (aSteam != null)
