@@ -671,41 +671,6 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Laser
         }
 
         /// <summary>
-        /// Gets an int to a 2 based int system
-        /// </summary>
-        /// <param name="theValue">value to convert</param>
-        /// <param name="theValueTwo">value formated</param>
-        /// <returns>Returns the result</returns>
-        Result toBaseTwo(int theValue,out int theValueTwo)
-        {
-            // Convert.ToString with base 2 gives the binary digits, and Convert.ToInt32 reads them
-            // back as a decimal number.
-            string lTemp;
-
-            try
-            {
-                // Values from 1024 upward have 11 or more binary digits, and as a decimal number
-                // these exceed Int32.MaxValue, so Convert.ToInt32 throws; a negative value gives
-                // 32 digits and throws as well.
-                lTemp = Convert.ToString(theValue, 2);
-                // Example: 1023 gives "1111111111", read back as 1111111111, which still fits in
-                // an int.
-                theValueTwo = Convert.ToInt32(lTemp);
-            }
-            catch
-            {
-                // On failure the output is -1, whose string "-1" is then walked by the callers as
-                // two digits.
-                theValueTwo = -1;
-
-                // Reported as AxisNotCalibrated; the callers of this method ignore the returned
-                // value.
-                return Result.AxisNotCalibrated;
-            }
-            return Result.NoError;
-        }
-
-        /// <summary>
         /// Function to clean all the status registers
         /// </summary>
         /// <returns>Returns the result</returns>
