@@ -165,6 +165,11 @@ namespace GALDELIO.Pritalio.Machines.UI
         /// <param name="theColor"></param>
         public void PutTextToConsole(string theText, Color theColor)
         {
+            if (textBox1.InvokeRequired)
+            {
+                Invoke(new Action<string, Color>(this.PutTextToConsole), new object[] { theText, theColor });
+                return;
+            }
             // Placing an empty selection at the end makes the appended text take the chosen color;
             // the color is reset afterwards so later uncolored lines use the default.
             textBox1.SelectionStart = textBox1.TextLength;
