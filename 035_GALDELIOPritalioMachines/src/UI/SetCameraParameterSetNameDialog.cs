@@ -335,7 +335,7 @@ namespace GALDELIO.Pritalio.Machines.UI {
     /// </summary>
     public CameraParameterSetTypes CurrentType {
       // The radio buttons share one group box, so at most one is checked; when none of the first
-      // three is, the result is ActiveSettings.
+      // four is, the result is ActiveSettings.
       get {
         if (radioButtonToolHolderRecognition.Checked) {
           return CameraParameterSetTypes.ToolHolderRecognition;
@@ -343,6 +343,8 @@ namespace GALDELIO.Pritalio.Machines.UI {
           return CameraParameterSetTypes.Fiducial;
         } else if (radioButtonLineFinder.Checked) {
           return CameraParameterSetTypes.FibreLightLineFinder;
+        } else if (radioButtonStandard.Checked) {
+          return CameraParameterSetTypes.Standard;
         } else {
           return CameraParameterSetTypes.ActiveSettings;
         }
