@@ -322,12 +322,14 @@ namespace GALDELIO.Pritalio.Machines.UI
 		}
 
 		/// <summary>
-		/// Closing is always cancelled and the form only hidden, so one instance can be shown again
+		/// A user close is cancelled and the form only hidden, so one instance can be shown again
 		/// and keeps its entered values; owners must dispose it explicitly, since a user close
 		/// never does.
 		/// </summary>
 		private void TeachTableHeightDialog_FormClosing(object sender, FormClosingEventArgs e)
 		{
+			if (e.CloseReason != CloseReason.UserClosing)
+				return;
 			e.Cancel = true;
 			this.Hide();
 		}
