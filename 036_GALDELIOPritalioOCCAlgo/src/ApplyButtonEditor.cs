@@ -134,8 +134,8 @@ namespace GALDELIO.Pritalio.OCC.Algo
 
           if (yes)
           {
-            // Fallback: draws a button face with a small green arrow, using fixed offsets from the
-            // graphics origin rather than from rc1.
+            // Fallback: draws a button face with a small green arrow, placed by offsets from the
+            // top-left corner of rc1.
             Rectangle rc1 = e.Bounds;
             ControlPaint.DrawButton(e.Graphics, rc1, ButtonState.Normal);
 
@@ -145,6 +145,8 @@ namespace GALDELIO.Pritalio.OCC.Algo
             Pen p4 = new Pen(Color.FromArgb(0, 64, 0));
             Pen p5 = new Pen(Color.FromArgb(0, 0, 0));
 
+            System.Drawing.Drawing2D.GraphicsState state = e.Graphics.Save();
+            e.Graphics.TranslateTransform(rc1.X, rc1.Y);
             e.Graphics.DrawLine(p1, 15, 2, 10, 7);
             e.Graphics.DrawLine(p2, 16, 2, 10, 8);
             e.Graphics.DrawLine(p3, 16, 3, 10, 9);
@@ -157,6 +159,7 @@ namespace GALDELIO.Pritalio.OCC.Algo
             e.Graphics.DrawLine(p3, 6, 7, 9, 10);
             e.Graphics.DrawLine(p4, 5, 7, 9, 11);
             e.Graphics.DrawLine(p5, 4, 7, 8, 11);
+            e.Graphics.Restore(state);
 
             p1.Dispose();
             p2.Dispose();

@@ -129,6 +129,8 @@ namespace GALDELIO.Pritalio.OCC.Algo
 								{
 									using (Pen penBrush5 = new Pen(Color.FromArgb(0, 0, 0)))
 									{
+										System.Drawing.Drawing2D.GraphicsState state = e.Graphics.Save();
+										e.Graphics.TranslateTransform(rect.X, rect.Y);
 										e.Graphics.DrawLine(penBrush, 15, 2, 10, 7);
 										e.Graphics.DrawLine(penBrush2, 16, 2, 10, 8);
 										e.Graphics.DrawLine(penBrush3, 16, 3, 10, 9);
@@ -142,6 +144,7 @@ namespace GALDELIO.Pritalio.OCC.Algo
 										e.Graphics.DrawLine(penBrush3, 6, 7, 9, 10);
 										e.Graphics.DrawLine(penBrush4, 5, 7, 9, 11);
 										e.Graphics.DrawLine(penBrush5, 4, 7, 8, 11);
+										e.Graphics.Restore(state);
 									}
 								}
 							}
