@@ -156,6 +156,18 @@ namespace GALDELIO.Pritalio.OCC.Algo
 		    return base.CanConvertTo(context, destinationType);
 	    }
 
+        public override object ConvertTo(System.ComponentModel.ITypeDescriptorContext context,
+                                         System.Globalization.CultureInfo culture,
+                                         object value, Type destinationType)
+        {
+            if (destinationType == typeof(string) && value is bool)
+            {
+                return (bool)value ? "Clockwise" : "Counter-clockwise";
+            }
+
+            return base.ConvertTo(context, culture, value, destinationType);
+        }
+
         public override bool CanConvertFrom(System.ComponentModel.ITypeDescriptorContext context, Type destinationType)
         {
             if ((destinationType == typeof(string)))
