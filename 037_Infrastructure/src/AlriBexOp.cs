@@ -256,7 +256,7 @@ public partial class AlriBexOp : ParamSetImageOpBase, IBlobAnalysis
 			// Feature and moment objects are disposed only after every region has been built.
 			for (nIndex = 0; nIndex < nNumBlobs; nIndex++)
 			{
-				if (blobsFeatures[nIndex] != null)
+				if (blobsFeatures.Length > nIndex && blobsFeatures[nIndex] != null)
 				{
 					IDisposable disposable2;
 					if ((disposable2 = blobsFeatures[nIndex] as IDisposable) != null)
@@ -264,7 +264,7 @@ public partial class AlriBexOp : ParamSetImageOpBase, IBlobAnalysis
 						disposable2.Dispose();
 					}
 				}
-				if (blobsMoments[nIndex] != null)
+				if (blobsMoments.Length > nIndex && blobsMoments[nIndex] != null)
 				{
 					IDisposable disposable1;
 					if ((disposable1 = blobsMoments[nIndex] as IDisposable) != null)

@@ -336,16 +336,16 @@ public  partial class GALDELIOFidRectSearchOp : ParamSetImgOp, IFiducialRectSear
         // release GALDELIO objects
         for (i = 0; i < nBlobs; i++)
         {
-            // No length check here, unlike above. Arrays shorter than nBlobs throw
-            // IndexOutOfRangeException.
-            if (blobFeatureArr[i] != null)
+            // Same length checks as above, so arrays shorter than nBlobs are not indexed past
+            // their end.
+            if (blobFeatureArr.Length > i && blobFeatureArr[i] != null)
             {
                 if (blobFeatureArr[i] as IDisposable != null)
                 {
                     (blobFeatureArr[i] as IDisposable).Dispose();
                 }
             }
-            if (blobMomentsArr[i] != null)
+            if (blobMomentsArr.Length > i && blobMomentsArr[i] != null)
             {
                 if (blobMomentsArr[i] as IDisposable != null)
                 {
