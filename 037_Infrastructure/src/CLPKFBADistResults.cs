@@ -102,7 +102,8 @@ add obj to list of BtoB results
       
       nIdx = 0;
     	
-      // The count is read before locking, as in the base class array getters.
+      // The count is read before locking, unlike the base class array getters, which read theirs
+      // under the lock.
       int nMaxC = this.BlobDistanceCount;
       Lock();
       pRes = new ValmeVan.IBlobToBlobDist[nMaxC];

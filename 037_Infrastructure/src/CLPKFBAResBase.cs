@@ -93,9 +93,9 @@ public class CLPKFBAResBase : CLPKFBAResLocker
         pFeat = null;
         nIdx = 0;
 
-        // The count is read before the lock is taken, and the array is sized from that value.
-        int nMaxC = this.BlobCount;
+        // The count is read under the lock, and the array is sized from that value.
         Lock();
+        int nMaxC = m_pResults.Count;
         pRes = new ValmeVan.IBlobFeatures[nMaxC];
 
         for (nIdx = 0; nIdx < nMaxC; nIdx++)
@@ -143,8 +143,8 @@ public class CLPKFBAResBase : CLPKFBAResLocker
       pMom = null;
       nIdx = 0;
 
-      int nMaxC = this.BlobCount;
       Lock();
+      int nMaxC = m_pResults.Count;
       pRes = new ValmeVan.IBlobMoments[nMaxC];
      
       for (nIdx = 0; nIdx < nMaxC; nIdx++)
@@ -169,6 +169,7 @@ public class CLPKFBAResBase : CLPKFBAResLocker
     Lock();
 	  foreach(var res in m_pResults)
 	  {
+		    if (res == null) continue;
 		    var pFeat=res.m_pFeat;
 		    pFeat?.Dispose();            
 		    var pMom=res.m_pMom;

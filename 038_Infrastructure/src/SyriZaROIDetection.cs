@@ -97,8 +97,8 @@ public class CLPKFLFResults : ValmeVan.ILineFinderResults, IDisposable
             int i = 0;
             CLPKFLFResultSet result = null;
             ValmeVan.ILineFinderResult[] retResult = null;
-            int nCount = Count;
             Lock();
+            int nCount = m_pResults.Count;
             retResult = new ValmeVan.ILineFinderResult[nCount];
 
             for (i = 0; i < nCount; i++)
