@@ -35,13 +35,14 @@ Access to score result.
 
       // An out-of-range index yields -1.0 rather than an exception, so callers must check for this
       // value.
-      if (index < 0 || index >= this.BlobCount) 
+      Lock();
+      if (index < 0 || index >= m_pResults.Count) 
       {
+        Unlock();
         var error = new IndexOutOfRangeException("CLPKFBAFidResults::Score: Index out of range!");
         return -1.0;
       }//if
 
-      Lock();
       fRes = m_pResults[index].m_fScore;
       Unlock();
       return fRes;

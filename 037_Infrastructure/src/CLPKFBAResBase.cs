@@ -70,13 +70,14 @@ public class CLPKFBAResBase : CLPKFBAResLocker
   {
     ValmeVan.IBlobFeatures pRes = null;
 
-    if (index < 0 || index >= this.BlobCount) 
+    Lock();
+    if (index < 0 || index >= m_pResults.Count) 
     {
+      Unlock();
       var error = new IndexOutOfRangeException("CLPKFBAResBase::Features: Index out of range!");
       return null;
     }//if
 
-    Lock();
     pRes = m_pResults[index].m_pFeat;
     Unlock();
     return pRes;
@@ -120,13 +121,14 @@ public class CLPKFBAResBase : CLPKFBAResLocker
   {
     ValmeVan.IBlobMoments pRes = null;
 
-    if (index < 0 || index >= this.BlobCount) 
+    Lock();
+    if (index < 0 || index >= m_pResults.Count) 
     {
+      Unlock();
       var error = new IndexOutOfRangeException("CLPKFBAResBase::Moments: Index out of range!");
       return null;
     }//if
 
-    Lock();
     pRes = m_pResults[index].m_pMom;
     Unlock();
     return pRes;
@@ -193,13 +195,14 @@ public class CLPKFBAResBase : CLPKFBAResLocker
     {
       PointF[] pRes = null;
 
-	  if (index < 0 || index >= this.BlobCount) 
+      Lock();
+	  if (index < 0 || index >= m_pResults.Count) 
       {
+        Unlock();
         var error = new IndexOutOfRangeException("CLPKFBAFidResults::ContourPixels: Index out of range!");
         return null;
       }//if
 
-      Lock();
       pRes = m_pResults[index].m_ContourPixels;
       Unlock();
       return pRes;

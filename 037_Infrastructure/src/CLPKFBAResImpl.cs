@@ -116,14 +116,20 @@ public class CLPKFBAResImpl : CLPKFBAResLocker
 		public ValmeVan.IBlobFeatures  get_Features(int index)
 		{
 			ValmeVan.IBlobFeatures ret = null;
-			// BlobCount locks and releases on its own, so the count can change before the lock
-			// below; the check and the read are not atomic.
-			if( (index<0) || (index>=BlobCount))
-				ret = null;
-			else
+			// The check and the read are made under the same lock, so the count cannot change
+			// between them.
+			Lock();
+			try
 			{
-				Lock();
-				ret = m_pResults[index].m_pFeat;
+				if( (index<0) || (index>=m_pResults.Count))
+					ret = null;
+				else
+				{
+					ret = m_pResults[index].m_pFeat;
+				}
+			}
+			finally
+			{
 				Unlock();
 			}
 
@@ -160,14 +166,14 @@ public class CLPKFBAResImpl : CLPKFBAResLocker
 		public ValmeVan.IBlobMoments  get_Moments(int index)
 		{
 			ValmeVan.IBlobMoments ret = null;
-			if( (index<0) ||(index>=BlobCount))
+			Lock();
+			if( (index<0) ||(index>=m_pResults.Count))
 				ret = null;
 			else
 			{
-				Lock();
 				ret = m_pResults[index].m_pMom;
-				Unlock();
 			}
+			Unlock();
 			return ret;
 		}
 	
@@ -228,16 +234,16 @@ public class CLPKFBAResImpl : CLPKFBAResLocker
 					double dScore;
       // Returns -1.0 for an out-of-range index, so a real score of -1 cannot be told apart from a
       // missing blob.
-      if( (index<0)|| (index>=BlobCount))
+					Lock();
+      if( (index<0)|| (index>=m_pResults.Count))
       {
         dScore = -1.0;
       }
       else
       {
-					Lock();
 					dScore = m_pResults[index].m_fScore;
-					Unlock();
       }
+					Unlock();
 					return dScore;
 				}
 			}    

@@ -63,13 +63,13 @@ public class CLPKFCFResults : ICircleFinderResults, IDisposable
         {
             ICircleFinderResult iCircleFinderResult = null;
             // Out-of-range indexes, and any index on an empty list, give null instead of throwing.
-            // Count takes the lock on its own, so the range check and the read are separate locked
-            // steps.
-            if (index < 0 || index >= Count)
+            // The range check and the read are made under the same lock.
+            Lock();
+            if (index < 0 || index >= m_pResults.Count)
             {
+                Unlock();
                 return null;
             }
-            Lock();
             iCircleFinderResult = m_pResults[index];
             Unlock();
             return iCircleFinderResult;

@@ -62,16 +62,16 @@ public class CLPKFLFResults : ValmeVan.ILineFinderResults, IDisposable
         {
             ValmeVan.ILineFinderResult retResult = null;
 
-            if (index >= Count || index < 0)
+            Lock();
+            if (index >= m_pResults.Count || index < 0)
             {
                 retResult = null;
             }
             else
             {
-                Lock();
                 retResult = m_pResults[index];
-                Unlock();
             }
+            Unlock();
             return retResult;
         }
     }
