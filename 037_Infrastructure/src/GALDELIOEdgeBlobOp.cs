@@ -331,13 +331,13 @@ public partial class GALDELIOEdgeBlobOp : EdgeBlobImageOpConfig, IEdgeBlobOp
 
         for (i = 0; i < countBlobs; i++)
         {
-            if (features[i] != null)
+            if (features.Length > i && features[i] != null)
             {
                 IDisposable dispo3 = features[i] as IDisposable;
                 if (dispo3 != null)
                     dispo3.Dispose();
             }
-            if (moments[i] != null)
+            if (moments.Length > i && moments[i] != null)
             {
                 IDisposable dispo3 = moments[i] as IDisposable;
                 if (dispo3 != null)
