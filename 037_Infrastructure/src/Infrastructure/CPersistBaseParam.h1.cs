@@ -33,12 +33,14 @@ public class ParamSetManager2 : System.IDisposable {
 		// file write.
 		Lock();
 
-		if(m_mapParams.ContainsKey(strKey)) {
-			m_mapParams[strKey].Save();
-			bFound = true;
+		try {
+			if(m_mapParams.ContainsKey(strKey)) {
+				m_mapParams[strKey].Save();
+				bFound = true;
+			}
+		}finally {
+			Unlock();
 		}
-
-		Unlock();
 
 		bool bRet = bFound;
 
@@ -67,11 +69,13 @@ public class ParamSetManager2 : System.IDisposable {
 	public virtual bool SaveAll() {
 		Lock();
 
-		foreach(System.Collections.Generic.KeyValuePair<string, PersistentParamSet2> entry in m_mapParams) {
-			entry.Value.Save();
+		try {
+			foreach(System.Collections.Generic.KeyValuePair<string, PersistentParamSet2> entry in m_mapParams) {
+				entry.Value.Save();
+			}
+		}finally {
+			Unlock();
 		}
-
-		Unlock();
 
 		bool bRet = true;
 
@@ -335,11 +339,13 @@ public class PersistentParamSet2 : System.IDisposable {
 	public void Save() {
 		Lock();
 
-		// The key is a fixed literal; the section chosen by the strategy, not the key, decides
-		// where the data goes.
-		WriteParams(m_Params, "dummy", m_persistXml);
-
-		Unlock();
+		try {
+			// The key is a fixed literal; the section chosen by the strategy, not the key, decides
+			// where the data goes.
+			WriteParams(m_Params, "dummy", m_persistXml);
+		}finally {
+			Unlock();
+		}
 	}
 
 	public void Load(System.ValueType pDef) {
@@ -604,10 +610,6 @@ internal partial class PersistStrategyXml : PersistStrategy {
 
 			sectionNode = xmlDoc.CreateNode(System.Xml.XmlNodeType.Element, m_strSection, "");
 
-			// Opening with append false empties the file at once, so if serialization below
-			// throws, the file is left empty.
-			writer = new System.IO.StreamWriter(m_strFileName, false);
-
 			stream = new System.IO.StringWriter();
 
 			serializer = new System.Xml.Serialization.XmlSerializer(typeof(ValmeVan.GALDELIOEdgeBlobParams));
@@ -630,6 +632,9 @@ internal partial class PersistStrategyXml : PersistStrategy {
 			settings.Indent = true;
 			settings.IndentChars = "\t";
 			// Tab indentation keeps the saved file readable and stable for diffing between saves.
+			// Opening with append false empties the file at once, so it is opened only after
+			// serialization and import have succeeded.
+			writer = new System.IO.StreamWriter(m_strFileName, false);
 			xmlWriter = System.Xml.XmlWriter.Create(writer, settings);
 			xmlDoc.WriteTo(xmlWriter);
 			xmlWriter.Close();

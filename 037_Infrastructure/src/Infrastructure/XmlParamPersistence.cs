@@ -237,9 +237,6 @@ namespace Infrastructure
 
 				xmlSectionNode = xmlDoc.CreateNode(XmlNodeType.Element, m_strSection, ""); 
 
-				// Opening with append false truncates the file at once, so a failure in
-				// serialization or writing below leaves it empty or partial.
-				System.IO.TextWriter writer = new System.IO.StreamWriter(m_strFileName, false);
 				StringWriter stringWriter = null;
 
 				XmlSerializer XmlSer = 
@@ -271,6 +268,9 @@ namespace Infrastructure
 				settings.Indent = true;
 				settings.IndentChars = ("\t");
 
+				// Opening with append false truncates the file at once, so it is opened only after
+				// serialization and import have succeeded.
+				System.IO.TextWriter writer = new System.IO.StreamWriter(m_strFileName, false);
 				XmlWriter writerXml = 
 					XmlWriter.Create(writer, settings);
 

@@ -235,9 +235,6 @@ namespace Infrastructure
 				nodeSelf = (XmlNode)nodeSelf;
 
 				// serialize data struct...
-				StreamWriter writerReal = new StreamWriter(m_strFileName, false);
-				stringWriterReal = writerReal;
-
 				StringWriter textWriterSer = new StringWriter();
 			    stringWriterSer = textWriterSer;
 				
@@ -273,7 +270,10 @@ namespace Infrastructure
                 settings.Indent = true;
                 settings.IndentChars = "\t";
 
-                // writing out xml document
+                // writing out xml document; the file is opened (and truncated) only now, after
+                // serialization has succeeded
+                StreamWriter writerReal = new StreamWriter(m_strFileName, false);
+                stringWriterReal = writerReal;
                 writer = XmlWriter.Create(stringWriterReal, settings);
                 
                 xmlDoc.WriteTo(writer);

@@ -196,9 +196,6 @@ namespace Infrastructure
                 }
                 pSect = xmlDoc.CreateNode(XmlNodeType.Element, m_strSection, "");
 
-                // Opening with append false empties the file at once, so a failure in the
-                // serializing below leaves it truncated.
-                writer = new StreamWriter(m_strFileName, false);
                 s = new StringWriter();
                 serializer = new XmlSerializer(typeof(ValmeVan.GALDELIOFidParams));
 
@@ -223,6 +220,9 @@ namespace Infrastructure
                 // Output is indented with tabs, and whitespace is dropped on load, so layout does
                 // not reach the inner XML that is read back.
                 xmlSetting.IndentChars = "\t";
+                // Opening with append false empties the file at once, so it is opened only after
+                // the serializing has succeeded.
+                writer = new StreamWriter(m_strFileName, false);
                 w = XmlWriter.Create(writer, xmlSetting);
                 xmlDoc.WriteTo(w);
                 w.Close();

@@ -186,9 +186,6 @@ namespace Infrastructure
 					}
 				}
 				xmlNodeSectionNew = xmlDoc.CreateNode ( System.Xml.XmlNodeType.Element, this.m_strSection, "" );
-				// The file is truncated here, before serialization; if serialization then fails,
-				// the file is left empty.
-				TextWriter writer = new StreamWriter(m_strFileName, false); // create new file
 				StringWriter sw = new StringWriter();
 				XmlSerializer xmlSerializer = new XmlSerializer(typeof(GALDELIOCornerFinderParams));
 				xmlSerializer.Serialize( sw, pData );
@@ -207,6 +204,9 @@ namespace Infrastructure
 				XmlWriterSettings xmlSettings = new XmlWriterSettings();
 				xmlSettings.Indent = true;
 				xmlSettings.IndentChars = "\t";
+				// The file is truncated here, after serialization, so a serialization failure
+				// leaves it as it was.
+				TextWriter writer = new StreamWriter(m_strFileName, false); // create new file
 				XmlWriter xmlWriter = XmlWriter.Create(writer, xmlSettings);
 				xmlDoc.WriteTo(xmlWriter);
 				xmlWriter.Close();

@@ -182,9 +182,6 @@ namespace Infrastructure
 					}
 				}
 				xmlNodeSectionNew = xmlDoc.CreateNode ( System.Xml.XmlNodeType.Element, this.m_strSection, "" );
-				// Truncation happens before serialization, so a serialization error leaves an
-				// empty file.
-				TextWriter writer = new StreamWriter(m_strFileName, false); // create new file
                 StringWriter sw = new StringWriter();
                 XmlSerializer xmlSerializer = new XmlSerializer(typeof(LPKFLFParams));
                 xmlSerializer.Serialize( sw, pData );
@@ -202,6 +199,9 @@ namespace Infrastructure
                 XmlWriterSettings xmlSettings = new XmlWriterSettings();
                 xmlSettings.Indent = true;
                 xmlSettings.IndentChars = "\t";
+				// Truncation happens after serialization, so a serialization error leaves the file
+				// as it was.
+				TextWriter writer = new StreamWriter(m_strFileName, false); // create new file
                 XmlWriter xmlWriter = XmlWriter.Create(writer, xmlSettings);
                 xmlDoc.WriteTo(xmlWriter);
                 xmlWriter.Close();

@@ -333,8 +333,6 @@ namespace Infrastructure {
 			node = doc.CreateNode(System.Xml.XmlNodeType.Element, m_strSection,"");
 
 			// Serialize to Node 
-			txtwriter = new StreamWriter(m_strFileName, false);
-	  
 			strwriter = new StringWriter();
 			serializer = new System.Xml.Serialization.XmlSerializer(typeof(IntensityControlParams));
 			
@@ -361,6 +359,8 @@ namespace Infrastructure {
 			settings.Indent = true;
 			// Output is indented with tabs, one per nesting level.
 			settings.IndentChars = ("\t");
+			// The file is opened (and emptied) only now, after serialization has succeeded.
+			txtwriter = new StreamWriter(m_strFileName, false);
 			writer = System.Xml.XmlWriter.Create(txtwriter, settings);
 
 			// probably bug in .NET impl. of XmlWriter, XmlWriter does not close document, thus

@@ -288,9 +288,6 @@ namespace Infrastructure
                 }
                 XmlNode sectionNode = doc.CreateNode(XmlNodeType.Element, m_strSection, "");
 
-                // Opening with append false truncates the file immediately; if serialization below
-                // throws, the file is left empty and the old contents are lost.
-                TextWriter textWriter = new StreamWriter(m_strFileName, false);
                 StringWriter stringWriter = new StringWriter();
                 System.Xml.Serialization.XmlSerializer serializer =
                         new System.Xml.Serialization.XmlSerializer(pData.GetType());
@@ -311,6 +308,9 @@ namespace Infrastructure
                 XmlWriterSettings settings = new XmlWriterSettings();
                 settings.Indent = true;
                 settings.IndentChars = "\t";
+                // Opening with append false truncates the file immediately, so it is opened only
+                // after serialization has succeeded.
+                TextWriter textWriter = new StreamWriter(m_strFileName, false);
                 var xw = System.Xml.XmlWriter.Create(textWriter, settings);
                 doc.WriteTo(xw);
                 xw.Close();

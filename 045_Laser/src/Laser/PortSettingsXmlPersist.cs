@@ -172,7 +172,6 @@ namespace Laser
 
 				segmentRoot = doc.CreateNode(XmlNodeType.Element, m_strSection, "");
 				// serialize node
-				TextWriter writer = new StreamWriter(m_strFileName, false);
 				System.IO.StringWriter strWriter = new System.IO.StringWriter();
 
 				XmlSerializer serializer = new XmlSerializer(typeof(COMPortSettings));
@@ -195,6 +194,8 @@ namespace Laser
 				XmlWriterSettings s = new XmlWriterSettings();
 				s.Indent = true;
 				s.IndentChars = "\t";
+				// The file is opened (and emptied) only after serialization has succeeded.
+				TextWriter writer = new StreamWriter(m_strFileName, false);
 				XmlWriter w = XmlWriter.Create(writer, s);
 				doc.WriteTo(w);
 				w.Close();
