@@ -135,12 +135,17 @@ namespace Infrastructure
         /// </summary>
         public void Save()
         {
-            // The lock is released by Unlock only on normal return. If WriteParamSet throws, the
-            // monitor stays held by this thread.
+            // The lock is released by Unlock in the finally, also when WriteParamSet throws.
             Lock();
-			// The key is always "dummy", so every store writes the same key through its strategy.
-			WriteParamSet(m_Params, "dummy", m_persistXml);
-            Unlock();
+            try
+            {
+				// The key is always "dummy", so every store writes the same key through its strategy.
+				WriteParamSet(m_Params, "dummy", m_persistXml);
+            }
+            finally
+            {
+                Unlock();
+            }
         }
 
         /// <summary>
@@ -153,18 +158,24 @@ namespace Infrastructure
 
             bool bRetVal = false;
 
-            // Same rule as Save: an exception from ReadParamSet leaves the monitor entered.
+            // Same rule as Save: Unlock runs in the finally, also when ReadParamSet throws.
             Lock();
-			pParam = ReadParamSet("dummy", m_persistXml, pDef, ref bRetVal);
-                    
-            // A null read keeps the previous m_Params instead of clearing it.
-            if (pParam != null)
+            try
             {
-                // The cast throws InvalidCastException if the strategy returns a value of any
-                // other type.
-                m_Params = (ValueType)(GALDELIOFidRectParams)pParam;
+				pParam = ReadParamSet("dummy", m_persistXml, pDef, ref bRetVal);
+                    
+                // A null read keeps the previous m_Params instead of clearing it.
+                if (pParam != null)
+                {
+                    // The cast throws InvalidCastException if the strategy returns a value of any
+                    // other type.
+                    m_Params = (ValueType)(GALDELIOFidRectParams)pParam;
+                }
             }
-            Unlock();
+            finally
+            {
+                Unlock();
+            }
         }
 
 
