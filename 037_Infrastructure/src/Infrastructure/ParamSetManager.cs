@@ -67,11 +67,17 @@ namespace Infrastructure
 			string[] strSectionNames = null;
 
 			Lock();
-			if(m_pSectionNamesRequestDelegate != null)
+			try
 			{
-				strSectionNames = m_pSectionNamesRequestDelegate(nMaxChars, strFileName, ref nFound);
+				if(m_pSectionNamesRequestDelegate != null)
+				{
+					strSectionNames = m_pSectionNamesRequestDelegate(nMaxChars, strFileName, ref nFound);
+				}
 			}
-			Unlock();
+			finally
+			{
+				Unlock();
+			}
 
 			return strSectionNames;
 		}
@@ -211,7 +217,15 @@ namespace Infrastructure
 
 			if(bRetVal)
 			{
-				bRetVal = m_pLFParamMap.Load(strKey, pDef);
+				Lock();
+				try
+				{
+					bRetVal = m_pLFParamMap.Load(strKey, pDef);
+				}
+				finally
+				{
+					Unlock();
+				}
 			}
 
 			return bRetVal;

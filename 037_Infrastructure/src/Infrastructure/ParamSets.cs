@@ -339,14 +339,19 @@ namespace Infrastructure
 
             Lock();
 
-            if (m_pSectionNamesRequestDelegate != null)
+            try
             {
-                // The handler runs while the store's lock is held. A handler that waits on another
-                // thread which needs this store would block.
-                pstrSectionNames = m_pSectionNamesRequestDelegate(nMaxChars, strFileName, ref nFound);
+                if (m_pSectionNamesRequestDelegate != null)
+                {
+                    // The handler runs while the store's lock is held. A handler that waits on another
+                    // thread which needs this store would block.
+                    pstrSectionNames = m_pSectionNamesRequestDelegate(nMaxChars, strFileName, ref nFound);
+                }
             }
-
-            Unlock();
+            finally
+            {
+                Unlock();
+            }
 
             return pstrSectionNames;
         }
@@ -1132,14 +1137,19 @@ namespace Infrastructure
 
             Lock();
 
-            if (m_pSectionNamesRequestDelegate != null)
+            try
             {
-                // The handler runs while the store's lock is held. If no handler is installed,
-                // null is returned and nFound is left unchanged.
-                pstrNames = m_pSectionNamesRequestDelegate(nMaxChars, strFileName, ref nFound);
+                if (m_pSectionNamesRequestDelegate != null)
+                {
+                    // The handler runs while the store's lock is held. If no handler is installed,
+                    // null is returned and nFound is left unchanged.
+                    pstrNames = m_pSectionNamesRequestDelegate(nMaxChars, strFileName, ref nFound);
+                }
             }
-
-            Unlock();
+            finally
+            {
+                Unlock();
+            }
 
             return pstrNames;
         }

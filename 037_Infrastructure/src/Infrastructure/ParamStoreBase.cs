@@ -59,11 +59,17 @@ namespace Infrastructure
       strRes = null;
 
       Lock();
-      if (m_pSectionNamesRequestDelegate != null)
+      try
       {
-        strRes = m_pSectionNamesRequestDelegate(nMaxChars, strFileName, ref nFound);
+        if (m_pSectionNamesRequestDelegate != null)
+        {
+          strRes = m_pSectionNamesRequestDelegate(nMaxChars, strFileName, ref nFound);
+        }
       }
-      Unlock();
+      finally
+      {
+        Unlock();
+      }
 
       return strRes;
     }
