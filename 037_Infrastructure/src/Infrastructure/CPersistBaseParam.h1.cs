@@ -53,12 +53,14 @@ public class ParamSetManager2 : System.IDisposable {
 
 		Lock();
 
-		if(m_mapParams.ContainsKey(strKey)) {
-			m_mapParams[strKey].Load(pDef);
-			bFound = true;
+		try {
+			if(m_mapParams.ContainsKey(strKey)) {
+				m_mapParams[strKey].Load(pDef);
+				bFound = true;
+			}
+		}finally {
+			Unlock();
 		}
-
-		Unlock();
 
 		bool bRet = bFound;
 
@@ -86,11 +88,13 @@ public class ParamSetManager2 : System.IDisposable {
 	public virtual bool LoadAll(System.ValueType pDef) {
 		Lock();
 
-		foreach(System.Collections.Generic.KeyValuePair<string, PersistentParamSet2> entry in m_mapParams) {
-			entry.Value.Load(pDef);
+		try {
+			foreach(System.Collections.Generic.KeyValuePair<string, PersistentParamSet2> entry in m_mapParams) {
+				entry.Value.Load(pDef);
+			}
+		}finally {
+			Unlock();
 		}
-
-		Unlock();
 
 		bool bRet = true;
 

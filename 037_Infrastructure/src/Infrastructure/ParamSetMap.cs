@@ -41,6 +41,8 @@ namespace Infrastructure
         {
             bool ret = false;
             Lock();
+            try
+            {
             // Unknown keys return false without touching the file; only sets already in the map
             // are written.
             if (m_mapParams.ContainsKey(strKey))
@@ -49,7 +51,11 @@ namespace Infrastructure
                 m_mapParams[strKey].Save();
                 ret = true;
             }
-            Unlock();
+            }
+            finally
+            {
+                Unlock();
+            }
             return ret;
         }   // Save()
 
@@ -66,6 +72,8 @@ namespace Infrastructure
         {
             bool ret = false;
             Lock();
+            try
+            {
             if (m_mapParams.ContainsKey(strKey))
             {
                 // The map entry updates its own value in place; pDef only fills values that the
@@ -73,7 +81,11 @@ namespace Infrastructure
                 m_mapParams[strKey].Load(pDef);
                 ret = true;
             }
-            Unlock();
+            }
+            finally
+            {
+                Unlock();
+            }
             return ret;
         }   // Load()
 
@@ -87,12 +99,18 @@ namespace Infrastructure
         public virtual bool SaveAll()
         {
             Lock();
+            try
+            {
             foreach (KeyValuePair<string,PersistentParamSet> kvp in m_mapParams)
             {
                 kvp.Value.Save();
             }
-            Unlock();
-            // Always true: a failing set throws from Save instead, which leaves the lock held.
+            }
+            finally
+            {
+                Unlock();
+            }
+            // Always true: a failing set throws from Save instead.
             return true;
         }   // SaveAll()
 
@@ -106,11 +124,17 @@ namespace Infrastructure
         public virtual bool LoadAll(System.ValueType pDef)
         {
             Lock();
+            try
+            {
             foreach (KeyValuePair<string,PersistentParamSet> kvp in m_mapParams)
             {
                 kvp.Value.Load(pDef);
             }
-            Unlock();
+            }
+            finally
+            {
+                Unlock();
+            }
             return true;
         }   // LoadAll()
 

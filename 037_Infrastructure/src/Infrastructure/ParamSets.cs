@@ -433,14 +433,20 @@ namespace Infrastructure
 
             Lock();
 
-            // first time it makes sure that the key exists
-            if (m_mapParams.ContainsKey(strKey) == true)
+            try
             {
-                // then loads the param set related to it
-                m_mapParams[strKey].Load(pDef);
-                f = true;
+                // first time it makes sure that the key exists
+                if (m_mapParams.ContainsKey(strKey) == true)
+                {
+                    // then loads the param set related to it
+                    m_mapParams[strKey].Load(pDef);
+                    f = true;
+                }
             }
-            Unlock();
+            finally
+            {
+                Unlock();
+            }
 
             return f;
         }
@@ -471,12 +477,18 @@ namespace Infrastructure
         {
             Lock();
 
-            foreach (KeyValuePair<string, ParamSetEntry> entry in m_mapParams)
+            try
             {
-                entry.Value.Load(pDef);
+                foreach (KeyValuePair<string, ParamSetEntry> entry in m_mapParams)
+                {
+                    entry.Value.Load(pDef);
                 
+                }
             }
-            Unlock();
+            finally
+            {
+                Unlock();
+            }
 
             return true;
         }
@@ -1473,13 +1485,18 @@ namespace Infrastructure
 
             Lock();
 
-            if (m_mapParams.ContainsKey(strKey) == true)
+            try
             {
-                m_mapParams[strKey].Load(pDef);
-                f = true;
+                if (m_mapParams.ContainsKey(strKey) == true)
+                {
+                    m_mapParams[strKey].Load(pDef);
+                    f = true;
+                }
             }
-
-            Unlock();
+            finally
+            {
+                Unlock();
+            }
 
             return f;
         }
@@ -1510,12 +1527,17 @@ namespace Infrastructure
         {
             Lock();
 
-            foreach (KeyValuePair<string, ParamSetStore> entry in m_mapParams)
+            try
             {
-                entry.Value.Load(pDef);
+                foreach (KeyValuePair<string, ParamSetStore> entry in m_mapParams)
+                {
+                    entry.Value.Load(pDef);
+                }
             }
-
-            Unlock();
+            finally
+            {
+                Unlock();
+            }
 
             return true;
         }

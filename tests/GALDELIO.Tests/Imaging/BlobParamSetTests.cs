@@ -45,5 +45,30 @@ namespace GALDELIO.Tests.Imaging
                 Directory.Delete(strDir, true);
             }
         }
+
+        [Fact]
+        public void AnEmptyParameterFileDoesNotLeaveTheStoreLockedForOtherThreads()
+        {
+            string strDir = Path.Combine(Path.GetTempPath(), "BlobParams_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(strDir);
+            try
+            {
+                // an empty file, as a save that broke off leaves it
+                File.WriteAllText(Path.Combine(strDir, "BlobAnalysisParams.xml"), "");
+                CBlobParamSetMap aStore = new CBlobParamSetMap("Blob", "BlobAnalysis");
+                aStore.SetParamFilePath(strDir);
+                Assert.ThrowsAny<Exception>(() => aStore.Load("Fiducial", new GALDELIOBlobParams()));
+
+                System.Threading.Tasks.Task<int> aOther = System.Threading.Tasks.Task.Run(() => aStore.GetNumParamSets());
+                // the store is disposed only when the other thread got through, else disposing would wait on it
+                Assert.True(aOther.Wait(TimeSpan.FromSeconds(10)));
+                Assert.Equal(1, aOther.Result);
+                aStore.Dispose();
+            }
+            finally
+            {
+                Directory.Delete(strDir, true);
+            }
+        }
     }
 }
