@@ -247,8 +247,15 @@ namespace Infrastructure
 		public bool Save(string strKey)
 		{
 			Lock();
-			bool bRetVal = m_pLFParamMap.Save(strKey);
-			Unlock();
+			bool bRetVal;
+			try
+			{
+				bRetVal = m_pLFParamMap.Save(strKey);
+			}
+			finally
+			{
+				Unlock();
+			}
 
 			return bRetVal;
 		}
@@ -272,8 +279,15 @@ namespace Infrastructure
 			}
 
 			Lock();
-			bool bRetVal = m_pLFParamMap.SaveAll();
-			Unlock();
+			bool bRetVal;
+			try
+			{
+				bRetVal = m_pLFParamMap.SaveAll();
+			}
+			finally
+			{
+				Unlock();
+			}
 
 			return bRetVal;
 		}

@@ -248,9 +248,14 @@ namespace Infrastructure
 
             Lock();
 
-            ret = m_pLFParamMap.Save(strKey);
-
-            Unlock();
+            try
+            {
+                ret = m_pLFParamMap.Save(strKey);
+            }
+            finally
+            {
+                Unlock();
+            }
 
             return ret;
         }
@@ -270,11 +275,16 @@ namespace Infrastructure
 
             bool ret;
 
-            // The map always returns true here. A write failure shows up instead as the
-            // FileNotFoundException thrown from StoreParams.
-            ret = m_pLFParamMap.SaveAll();
-
-            Unlock();
+            try
+            {
+                // The map always returns true here. A write failure shows up instead as the
+                // FileNotFoundException thrown from StoreParams.
+                ret = m_pLFParamMap.SaveAll();
+            }
+            finally
+            {
+                Unlock();
+            }
 
             return ret;
         }
@@ -407,15 +417,20 @@ namespace Infrastructure
 
             Lock();
 
-            // A missing key returns false without touching the file.
-            if (m_mapParams.ContainsKey(strKey) == true)
+            try
             {
-                // just save the info in the memory to the file
-                m_mapParams[strKey].Save();
-                f = true;
+                // A missing key returns false without touching the file.
+                if (m_mapParams.ContainsKey(strKey) == true)
+                {
+                    // just save the info in the memory to the file
+                    m_mapParams[strKey].Save();
+                    f = true;
+                }
             }
-
-            Unlock();
+            finally
+            {
+                Unlock();
+            }
 
             return f;
         }
@@ -460,12 +475,18 @@ namespace Infrastructure
             Lock();
 
             // Entries are written in dictionary order, each one through its own persist object. An
-            // exception stops the loop and leaves the lock held.
-            foreach(KeyValuePair<string, ParamSetEntry> entry in m_mapParams)
+            // exception stops the loop; the lock is still released.
+            try
             {
-                entry.Value.Save();
+                foreach(KeyValuePair<string, ParamSetEntry> entry in m_mapParams)
+                {
+                    entry.Value.Save();
+                }
             }
-            Unlock();
+            finally
+            {
+                Unlock();
+            }
             return true;
         }
 
@@ -791,9 +812,14 @@ namespace Infrastructure
 
             // Save and Load pass the same fixed section key, so they always pair up on the same
             // section.
-            StoreParams(m_Params, "dummy", m_persistXml);
-
-            Unlock();
+            try
+            {
+                StoreParams(m_Params, "dummy", m_persistXml);
+            }
+            finally
+            {
+                Unlock();
+            }
         }
 
 
@@ -1375,8 +1401,14 @@ namespace Infrastructure
             bool ret;
 
             Lock();
-            ret = m_pLFParamMap.Save(strKey);
-            Unlock();
+            try
+            {
+                ret = m_pLFParamMap.Save(strKey);
+            }
+            finally
+            {
+                Unlock();
+            }
 
             return ret;
         }
@@ -1393,8 +1425,14 @@ namespace Infrastructure
             bool ret;
 
             Lock();
-            ret = m_pLFParamMap.SaveAll();
-            Unlock();
+            try
+            {
+                ret = m_pLFParamMap.SaveAll();
+            }
+            finally
+            {
+                Unlock();
+            }
 
             return ret;
         }
@@ -1463,13 +1501,18 @@ namespace Infrastructure
 
             Lock();
 
-            if (m_mapParams.ContainsKey(strKey) == true)
+            try
             {
-                m_mapParams[strKey].Save();
-                f = true;
+                if (m_mapParams.ContainsKey(strKey) == true)
+                {
+                    m_mapParams[strKey].Save();
+                    f = true;
+                }
             }
-
-            Unlock();
+            finally
+            {
+                Unlock();
+            }
 
             return f;
         }
@@ -1509,12 +1552,17 @@ namespace Infrastructure
         {
             Lock();
 
-            foreach (KeyValuePair<string, ParamSetStore> entry in m_mapParams)
+            try
             {
-                entry.Value.Save();
+                foreach (KeyValuePair<string, ParamSetStore> entry in m_mapParams)
+                {
+                    entry.Value.Save();
+                }
             }
-
-            Unlock();
+            finally
+            {
+                Unlock();
+            }
 
             return true;
         }

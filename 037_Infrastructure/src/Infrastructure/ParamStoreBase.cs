@@ -205,8 +205,14 @@ namespace Infrastructure
     {
       bool bRes;
       Lock();
-      bRes = m_pLFParamMap.Save(strKey);
-      Unlock();
+      try
+      {
+        bRes = m_pLFParamMap.Save(strKey);
+      }
+      finally
+      {
+        Unlock();
+      }
       return bRes;
     }
 
@@ -225,8 +231,14 @@ namespace Infrastructure
       }//if
 
       Lock();
-      bRes = m_pLFParamMap.SaveAll();
-      Unlock();
+      try
+      {
+        bRes = m_pLFParamMap.SaveAll();
+      }
+      finally
+      {
+        Unlock();
+      }
       return bRes;
     }
 
