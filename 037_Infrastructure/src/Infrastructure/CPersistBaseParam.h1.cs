@@ -357,17 +357,19 @@ public class PersistentParamSet2 : System.IDisposable {
 
 		Lock();
 
-		bool ret = false;
+		try {
+			bool ret = false;
 
-		loaded = ReadParams("dummy", m_persistXml, pDef, ref ret);
+			loaded = ReadParams("dummy", m_persistXml, pDef, ref ret);
 
-		// A null result keeps the current parameters; any non-null result must be
-		// GALDELIOEdgeBlobParams or the cast throws.
-		if(loaded != null) {
-			m_Params = (ValmeVan.GALDELIOEdgeBlobParams)loaded;
+			// A null result keeps the current parameters; any non-null result must be
+			// GALDELIOEdgeBlobParams or the cast throws.
+			if(loaded != null) {
+				m_Params = (ValmeVan.GALDELIOEdgeBlobParams)loaded;
+			}
+		}finally {
+			Unlock();
 		}
-
-		Unlock();
 	}
 
 	public System.ValueType ParamSetRef {

@@ -833,17 +833,22 @@ namespace Infrastructure
 
             Lock();
 
-            bool ret = false;
+            try
+            {
+                bool ret = false;
 
-            newParams = LoadParams("dummy", m_persistXml, pDef, ref ret);
+                newParams = LoadParams("dummy", m_persistXml, pDef, ref ret);
 
-            // A null result keeps the previous values. Any other result must unbox as
-            // GALDELIOFidParams, or an InvalidCastException escapes while the lock is held and
-            // Unlock is skipped.
-            if(newParams != null)
-                m_Params = (GALDELIOFidParams)newParams;
-
-            Unlock();
+                // A null result keeps the previous values. Any other result must unbox as
+                // GALDELIOFidParams, or an InvalidCastException escapes; the lock is still
+                // released.
+                if(newParams != null)
+                    m_Params = (GALDELIOFidParams)newParams;
+            }
+            finally
+            {
+                Unlock();
+            }
         }
         /** 
          *   Access the internal parameter struct \b without copying

@@ -93,8 +93,14 @@ namespace Infrastructure
             // Lock it
             //
             Lock();
-            WriteUsingStrat(m_Params, "dummy", m_persistXml);
-            Unlock();
+            try
+            {
+                WriteUsingStrat(m_Params, "dummy", m_persistXml);
+            }
+            finally
+            {
+                Unlock();
+            }
 
         }
 
@@ -106,13 +112,19 @@ namespace Infrastructure
             // Lock it
             //
             Lock();
-            bool bStatus = false;
-            paramRead = ReadUsingStrat("dummy", m_persistXml, pDef, ref bStatus);
-            if (paramRead != null)
+            try
             {
-                m_Params = paramRead;
+                bool bStatus = false;
+                paramRead = ReadUsingStrat("dummy", m_persistXml, pDef, ref bStatus);
+                if (paramRead != null)
+                {
+                    m_Params = paramRead;
+                }
             }
-            Unlock();
+            finally
+            {
+                Unlock();
+            }
 
         }   // Load()
 
