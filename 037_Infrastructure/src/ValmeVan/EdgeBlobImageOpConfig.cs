@@ -266,9 +266,16 @@ namespace ValmeVan
 				pDefaultParams = new CLPKFEdgeBlobParams();
 
 				base.Lock();
-				bool bLoaded = m_pParamSetMap.Load(strKey,
-					((ILPKFParamSet<GALDELIOEdgeBlobParams>)pDefaultParams).ParamSet);
-				base.Unlock();
+				bool bLoaded;
+				try
+				{
+					bLoaded = m_pParamSetMap.Load(strKey,
+						((ILPKFParamSet<GALDELIOEdgeBlobParams>)pDefaultParams).ParamSet);
+				}
+				finally
+				{
+					base.Unlock();
+				}
 
 				if(bLoaded)
 				{
@@ -296,8 +303,15 @@ namespace ValmeVan
 			else
 			{
 				base.Lock();
-				bool bSaved = m_pParamSetMap.Save(strKey);
-				base.Unlock();
+				bool bSaved;
+				try
+				{
+					bSaved = m_pParamSetMap.Save(strKey);
+				}
+				finally
+				{
+					base.Unlock();
+				}
 
 				if(bSaved)
 				{
@@ -333,9 +347,15 @@ namespace ValmeVan
 				pDefaultParams = new CLPKFEdgeBlobParams();
 
 				base.Lock();
-				nKeyCount = m_pParamSetMap.InitMapFromFile(
-					((ILPKFParamSet<GALDELIOEdgeBlobParams>)pDefaultParams).ParamSet);
-				base.Unlock();
+				try
+				{
+					nKeyCount = m_pParamSetMap.InitMapFromFile(
+						((ILPKFParamSet<GALDELIOEdgeBlobParams>)pDefaultParams).ParamSet);
+				}
+				finally
+				{
+					base.Unlock();
+				}
 
 				if(nKeyCount > 0)
 				{
@@ -427,8 +447,15 @@ namespace ValmeVan
 			else
 			{
 				base.Lock();
-				bool bSaved = m_pParamSetMap.SaveAll();
-				base.Unlock();
+				bool bSaved;
+				try
+				{
+					bSaved = m_pParamSetMap.SaveAll();
+				}
+				finally
+				{
+					base.Unlock();
+				}
 
 				if(bSaved)
 				{
@@ -459,6 +486,8 @@ namespace ValmeVan
 			bActivate = true;
 
 			base.Lock();
+			try
+			{
 
 			LoadAllParams(ref nKeyCount);
 
@@ -487,8 +516,11 @@ namespace ValmeVan
 				m_strActParamsKey = string.Copy(strActKey);
 				ActivateParams(m_strActParamsKey);
 			}
-
-			base.Unlock();
+			}
+			finally
+			{
+				base.Unlock();
+			}
 
 			return strActKey;
 		}

@@ -277,8 +277,15 @@ namespace ValmeVan
             // not contain.
             CLPKFBlobParams tmpParams = new CLPKFBlobParams();
             Lock();
-           bool bRet = m_pParamSetMap.Load(strKey, (System.ValueType)((ILPKFParamSet<GALDELIOBlobParams>)tmpParams).ParamSet);
-            Unlock();
+            bool bRet;
+            try
+            {
+                bRet = m_pParamSetMap.Load(strKey, (System.ValueType)((ILPKFParamSet<GALDELIOBlobParams>)tmpParams).ParamSet);
+            }
+            finally
+            {
+                Unlock();
+            }
            // False here means the key is not in the map, so nothing was read and the subclass hook
            // is skipped.
            if (false == bRet) return IImageOpBaseErrors.IMGOP_INVALID_PARAMETER;
@@ -301,8 +308,15 @@ namespace ValmeVan
             if (null == m_pOp) return IImageOpBaseErrors.IMGOP_NOT_INITIALIZED;
             
             Lock();
-            bool bRet = m_pParamSetMap.Save(strKey);
-            Unlock();
+            bool bRet;
+            try
+            {
+                bRet = m_pParamSetMap.Save(strKey);
+            }
+            finally
+            {
+                Unlock();
+            }
             if (false == bRet) return IImageOpBaseErrors.IMGOP_INVALID_PARAMETER;
 
             return Save_SpecificHandling(strKey);
@@ -324,10 +338,16 @@ namespace ValmeVan
 
             //find all keys for this core and add them to this op
             Lock();
-            // The map is filled from the file; tmpParams supplies the defaults. A count of zero or
-            // less means no stored set was found.
-            nKeyCount = m_pParamSetMap.InitMapFromFile((System.ValueType)((ILPKFParamSet<GALDELIOBlobParams>)tmpParams).ParamSet);
-            Unlock();
+            try
+            {
+                // The map is filled from the file; tmpParams supplies the defaults. A count of zero or
+                // less means no stored set was found.
+                nKeyCount = m_pParamSetMap.InitMapFromFile((System.ValueType)((ILPKFParamSet<GALDELIOBlobParams>)tmpParams).ParamSet);
+            }
+            finally
+            {
+                Unlock();
+            }
             // When nothing is stored, a set named "default" is created and activated, but the
             // method still returns an error. Callers must check NumParamSets, not this status, to
             // see whether a set is usable.
@@ -436,8 +456,15 @@ namespace ValmeVan
             // check for valid handle
             if (null == m_pOp) return IImageOpBaseErrors.IMGOP_NOT_INITIALIZED;
             Lock();
-            bool resVal = m_pParamSetMap.SaveAll();
-            Unlock();
+            bool resVal;
+            try
+            {
+                resVal = m_pParamSetMap.SaveAll();
+            }
+            finally
+            {
+                Unlock();
+            }
             if (false == resVal)
             {
                 // ParamSetMap.SaveAll shown here always returns true; a failed write surfaces as
@@ -467,6 +494,8 @@ namespace ValmeVan
             // The lock is taken again by the nested calls. This only works if Lock is re-entrant,
             // as a Monitor is.
             Lock();
+            try
+            {
             //
             // Befuellen der Parametermap (evtl. Lesen der WR-Settings)
             int nStat = LoadAllParams(ref nKeyCount);
@@ -501,8 +530,12 @@ namespace ValmeVan
                 // activate this params
                 ActivateParams(m_strActParamsKey);
             }
-            // No try/finally: an exception from loading or activation leaves this lock held.
-            Unlock();
+            }
+            finally
+            {
+                // Released even when loading or activation throws.
+                Unlock();
+            }
             return strFirstParamSetName;
         }   // InitializeParamSets()
 

@@ -308,12 +308,19 @@ namespace ValmeVan
             {
                 pParamClass = new CLPKFFidRectParams();
                 Lock();
-                // The fresh parameter object is only a template or default for Load. The loaded
-                // data lives in the map.
-                bool bLoaded = m_pParamSetMap.Load(strKey, ((ILPKFParamSet<GALDELIOFidRectParams>)pParamClass).ParamSet);
-                // The lock is released before the specific-handling hook, so overrides run
-                // unlocked.
-                Unlock();
+                bool bLoaded;
+                try
+                {
+                    // The fresh parameter object is only a template or default for Load. The loaded
+                    // data lives in the map.
+                    bLoaded = m_pParamSetMap.Load(strKey, ((ILPKFParamSet<GALDELIOFidRectParams>)pParamClass).ParamSet);
+                }
+                finally
+                {
+                    // The lock is released before the specific-handling hook, so overrides run
+                    // unlocked.
+                    Unlock();
+                }
                 if (bLoaded)
                 {
                     retVal = Load_SpecificHandling(strKey);
@@ -345,8 +352,15 @@ namespace ValmeVan
             else
             {
                 Lock();
-                bool bSaved = m_pParamSetMap.Save(strKey);
-                Unlock();
+                bool bSaved;
+                try
+                {
+                    bSaved = m_pParamSetMap.Save(strKey);
+                }
+                finally
+                {
+                    Unlock();
+                }
                 if (bSaved)
                 {
                     retVal = Save_SpecificHandling(strKey);
@@ -381,10 +395,16 @@ namespace ValmeVan
             {
                 pParamClass = new CLPKFFidRectParams();
                 Lock();
-                // InitMapFromFile returns the number of keys read. Zero or less triggers the
-                // fallback below.
-                nKeyCount = m_pParamSetMap.InitMapFromFile(((ILPKFParamSet<GALDELIOFidRectParams>)pParamClass).ParamSet);
-                Unlock();
+                try
+                {
+                    // InitMapFromFile returns the number of keys read. Zero or less triggers the
+                    // fallback below.
+                    nKeyCount = m_pParamSetMap.InitMapFromFile(((ILPKFParamSet<GALDELIOFidRectParams>)pParamClass).ParamSet);
+                }
+                finally
+                {
+                    Unlock();
+                }
 
                 if (nKeyCount > 0)
                 {
@@ -499,8 +519,15 @@ namespace ValmeVan
             else
             {
                 Lock();
-                bool bSaved = m_pParamSetMap.SaveAll();
-                Unlock();
+                bool bSaved;
+                try
+                {
+                    bSaved = m_pParamSetMap.SaveAll();
+                }
+                finally
+                {
+                    Unlock();
+                }
                 if (bSaved)
                 {
                     retVal = SaveAll_SpecificHandling();
@@ -541,6 +568,8 @@ namespace ValmeVan
             // The outer Lock is re-entered by LoadAllParams and NumParamSets. This works because
             // Monitor allows the owning thread to enter again.
             Lock();
+            try
+            {
             // The return code is ignored. Success is judged only by nKeyCount.
             int nRetVal = LoadAllParams(ref  nKeyCount);
             if (nKeyCount < 1)
@@ -572,7 +601,11 @@ namespace ValmeVan
 				m_strActParamsKey = String.Copy(strKeyNameOfFirstSet);
                 ActivateParams(m_strActParamsKey);
             }
-            Unlock();
+            }
+            finally
+            {
+                Unlock();
+            }
 
             return strKeyNameOfFirstSet;
         }

@@ -194,8 +194,15 @@ namespace ImageOperations
             CLPKFLFParams pParams = new CLPKFLFParams();
 
             Lock();
-            bool bRes = m_pParamSetMap.Load( strKey, pParams.ParamSet );
-            Unlock();
+            bool bRes;
+            try
+            {
+                bRes = m_pParamSetMap.Load( strKey, pParams.ParamSet );
+            }
+            finally
+            {
+                Unlock();
+            }
 
             if ( !bRes )
             {
@@ -217,8 +224,15 @@ namespace ImageOperations
             }
 
             Lock();
-            bool bRes = m_pParamSetMap.Save( strKey );
-            Unlock();
+            bool bRes;
+            try
+            {
+                bRes = m_pParamSetMap.Save( strKey );
+            }
+            finally
+            {
+                Unlock();
+            }
 
             if ( !bRes )
             {
@@ -243,8 +257,14 @@ namespace ImageOperations
             CLPKFLFParams pParams = new CLPKFLFParams();
 
             Lock();
-            nKeyCount = m_pParamSetMap.InitMapFromFile( pParams.ParamSet );
-            Unlock();
+            try
+            {
+                nKeyCount = m_pParamSetMap.InitMapFromFile( pParams.ParamSet );
+            }
+            finally
+            {
+                Unlock();
+            }
             if ( nKeyCount < 1 )
             {
                 AddDefaultParamSet( "default" );
@@ -319,8 +339,14 @@ namespace ImageOperations
 
             bool bRes = false;
             Lock();
-            bRes = m_pParamSetMap.SaveAll();
-            Unlock();
+            try
+            {
+                bRes = m_pParamSetMap.SaveAll();
+            }
+            finally
+            {
+                Unlock();
+            }
 
             if (bRes == false)
             {
@@ -344,6 +370,8 @@ namespace ImageOperations
             strActKey = null;
 
             Lock( );
+            try
+            {
             LoadAllParams(ref nKeyCount);
 
             // Also reached when LoadAllParams fell back to "default". The message box shows only
@@ -371,7 +399,11 @@ namespace ImageOperations
                 
                 ActivateParams(m_strActParamsKey);
             }
-            Unlock( );
+            }
+            finally
+            {
+                Unlock( );
+            }
 
             return strActKey;
         }
