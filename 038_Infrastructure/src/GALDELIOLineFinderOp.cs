@@ -84,6 +84,13 @@ public partial class GALDELIOLineFinderOp : ParamSetImageOp, ILineFinder
         {
             m_pLFRes.Dispose();
         }
+        unsafe
+        {
+            if (m_pLF != null)
+            {
+                GALDELIOLineFinder.Destroy(ref m_pLF);
+            }
+        }
                     
     }
 
