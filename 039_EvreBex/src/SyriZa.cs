@@ -112,7 +112,7 @@ namespace EvreBex
             roi.nROIWidth  = w;
             roi.nWidth  = w;
             roi.nWndClientHeight = h;
-            roi.nROIWidth = h;
+            roi.nROIHeight = h;
             roi.nHeight  = h;
         }
 
@@ -124,9 +124,8 @@ namespace EvreBex
             Lock();
             if (m_pRefCount != null)
             {
-                (*m_pRefCount)--;
                 // Zero means this was the last image holding the buffer.
-                if (0 == *m_pRefCount)
+                if (0 == System.Threading.Interlocked.Decrement(ref *m_pRefCount))
                 {
                     // An external buffer belongs to the caller and is never freed here; only the
                     // counter is.
@@ -237,7 +236,7 @@ namespace EvreBex
                 m_pRefCount = pSrcImg.m_pRefCount;
                 if (m_pRefCount != null)
                 {
-                    (*m_pRefCount)++;
+                    System.Threading.Interlocked.Increment(ref *m_pRefCount);
                 }
                 Unlock();
                 nErr = SyriZaErrors.IMAGE_NOERR;
