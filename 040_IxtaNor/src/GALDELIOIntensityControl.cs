@@ -106,6 +106,8 @@ partial class GALDELIOIntensityControl : IIntensityControl, IDisposable
 
 		this.Lock();
 
+		try
+		{
 		if (m_SettingsPersist != null)
 		{
 			// The persister is given the current settings box right before saving, so the file
@@ -114,8 +116,11 @@ partial class GALDELIOIntensityControl : IIntensityControl, IDisposable
 			m_SettingsPersist.Save();
 			bRes = true;
 		}
-
-		this.Unlock();
+		}
+		finally
+		{
+			this.Unlock();
+		}
 
 		return bRes;
 	}
