@@ -90,8 +90,14 @@ namespace Infrastructure
 			this.Lock();
 			// Writes under the fixed key "dummy". Load reads the same key, so the two must stay
 			// equal.
-			Write(m_Params, "dummy", m_persistXml);
-			Unlock();
+			try
+			{
+				Write(m_Params, "dummy", m_persistXml);
+			}
+			finally
+			{
+				Unlock();
+			}
 		}
 
 		/// <summary>
@@ -101,16 +107,22 @@ namespace Infrastructure
 		{
 			ValueType pParam = null;
 			this.Lock();
-			bool ret = false;
-			pParam = Read("dummy", m_persistXml, pDef, ref ret);
-
-			// A null read keeps the previous m_Params. A non-null result must be
-			// IntensityControlParams or the cast throws.
-			if (pParam != null)
+			try
 			{
-				m_Params = (IntensityControlParams)pParam;
+				bool ret = false;
+				pParam = Read("dummy", m_persistXml, pDef, ref ret);
+
+				// A null read keeps the previous m_Params. A non-null result must be
+				// IntensityControlParams or the cast throws.
+				if (pParam != null)
+				{
+					m_Params = (IntensityControlParams)pParam;
+				}
 			}
-			this.Unlock();
+			finally
+			{
+				this.Unlock();
+			}
 		}
 
 		/// <summary>
