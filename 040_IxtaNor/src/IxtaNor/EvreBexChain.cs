@@ -367,7 +367,7 @@ namespace IxtaNor
         
         private EvreBexChainSync m_lock;            // Synchronisation of multi thread access
         private EvreBexChainEASync m_EALock;        // Another Lock for multiclient EA-Access externally (by public functions - whole life-cycle)
-        private static bool m_bEALock = false;      // Protect EALock when it should be by external (public functions - but only write/read access are locked!)
+        private bool m_bEALock = false;             // Protect EALock when it should be by external (public functions - but only write/read access are locked!)
 
         #endregion
 
@@ -2221,7 +2221,7 @@ namespace IxtaNor
                         raise_OnImgChainError(GenerateErrorCont((int)JallaNex.IImgChainErrors.IMGGRAB_TIMEOUT));
                     }
 
-                    if (ContinousAcqRuns == true)
+                    if (ContinousAcqRuns == false)
                     {
                         raise_OnAcqStateChanged(JallaNex.IImgAcquisition.EAcqState.IMGCHAIN_ACQSTATE_STOPPED);
                     }

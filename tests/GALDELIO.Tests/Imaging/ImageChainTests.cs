@@ -81,6 +81,28 @@ namespace GALDELIO.Tests.Imaging
         }
 
         [Fact]
+        public void StoppingContinuousAcquisitionTellsItsSubscribersThatItStopped()
+        {
+            string strDir = Path.Combine(Path.GetTempPath(), "Chain_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(strDir);
+            EvreBexChain oChain = InitChain(strDir);
+            try
+            {
+                oChain.StartContinousAcq(false);
+                bool bStopped = false;
+                oChain.OnAcqStateChanged += delegate (IImgAcquisition.EAcqState e) { bStopped |= e == IImgAcquisition.EAcqState.IMGCHAIN_ACQSTATE_STOPPED; };
+                oChain.StopContinousAcq();
+                Assert.False(oChain.ContinousAcqRuns);
+                Assert.True(bStopped);
+            }
+            finally
+            {
+                oChain.DeInit();
+                Directory.Delete(strDir, true);
+            }
+        }
+
+        [Fact]
         public void IntensityControlRefusesToAdjustWhenTheReferenceShowsNoLightingRange()
         {
             string strDir = Path.Combine(Path.GetTempPath(), "Chain_" + Guid.NewGuid().ToString("N"));
