@@ -536,16 +536,16 @@ namespace IxtaNor
 
 		private void ButtonSaveParamSet_Click(object sender, System.EventArgs e)
 		{
-			// Throws if nothing is selected, because SelectedItem is null then.
-			m_pParamSets.SaveParams(this.m_comboBoxParamSet.SelectedItem.ToString());
+			// Saves the set named by the combo text, which is also set when an entry is selected.
+			m_pParamSets.SaveParams(this.m_comboBoxParamSet.Text);
 		}
 
 		private void RemoveParamSet_Click(object sender, System.EventArgs e)
 		{
-			int iRet = m_pParamSets.RemoveParams(this.m_comboBoxParamSet.SelectedItem.ToString());
+			int iRet = m_pParamSets.RemoveParams(this.m_comboBoxParamSet.Text);
 			if (IImgChainErrors.CAMCTRL_NOERR == iRet)
 			{
-				this.m_comboBoxParamSet.Items.Remove(this.m_comboBoxParamSet.SelectedItem.ToString());
+				this.m_comboBoxParamSet.Items.Remove(this.m_comboBoxParamSet.Text);
 				// At least one set must always exist: removing the last one creates and activates
 				// a set called "default".
 				if (m_pParamSets.NumParamSets < 1)
@@ -763,14 +763,13 @@ namespace IxtaNor
 
 		private void onFormClosing(object sender, FormClosingEventArgs e)
 		{
-			// Closing is always cancelled so the form survives as a hidden window; only an
+			// Closing is cancelled so the form survives as a hidden window; only an
 			// application exit call actually closes it.
 			e.Cancel = true;
 			if (CloseReason.ApplicationExitCall == e.CloseReason)
 			{
-				// This Close is for ApplicationExitCall; it is left to the framework whether that
-				// close re-enters this handler.
-				Close();
+				// For ApplicationExitCall the close is allowed to proceed.
+				e.Cancel = false;
 			}
 			else
 			{

@@ -94,6 +94,19 @@ namespace GALDELIO.Tests.Imaging
             });
         }
 
+        [Fact]
+        public void TheDialogsSaveAndRemoveWithNoSetSelectedLeaveTheSetsAsTheyAre()
+        {
+            WithDialog((oChain, oDlg) =>
+            {
+                oDlg.m_comboBoxParamSet.SelectedIndex = -1;
+                oDlg.m_comboBoxParamSet.Text = "";
+                Click(oDlg, "ButtonSaveParamSet_Click");
+                Click(oDlg, "RemoveParamSet_Click");
+                Assert.Equal(1, oChain.NumParamSets);
+            });
+        }
+
         private static void SetROIRight(EvreBexChain oChain, int nRight)
         {
             CImgChainParams oSet = oChain.get_ParamClass(oChain.ActKey);
