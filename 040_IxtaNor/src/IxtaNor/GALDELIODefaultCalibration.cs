@@ -86,14 +86,20 @@ namespace IxtaNor
 					// Monitor is reentrant, so the nested Lock in raise_CalibrationRequest and
 					// SetCalibrationData does not deadlock.
 					Lock();
-					hr = raise_CalibrationRequest(ref tData, pcip);
-					// Stored data changes only when the handler returns CAMCTRL_NOERR; any other
-					// result leaves it as it was.
-					if (hr == IImgChainErrors.CAMCTRL_NOERR)
+					try
 					{
-						SetCalibrationData(tData);
+						hr = raise_CalibrationRequest(ref tData, pcip);
+						// Stored data changes only when the handler returns CAMCTRL_NOERR; any other
+						// result leaves it as it was.
+						if (hr == IImgChainErrors.CAMCTRL_NOERR)
+						{
+							SetCalibrationData(tData);
+						}
 					}
-					Unlock();
+					finally
+					{
+						Unlock();
+					}
 				}
 			}
 
@@ -134,11 +140,17 @@ namespace IxtaNor
 			// Returns -1 when no handler is registered.
 			int ret = -1;
 			Lock();
+			try
+			{
 			if (m_pCalibDelegate != null)
 			{
 				ret = m_pCalibDelegate(ref tData, pObj);	
 			}
-			Unlock();
+			}
+			finally
+			{
+				Unlock();
+			}
 			return ret;
 		}
 
