@@ -227,8 +227,14 @@ public partial class DortaLia : ValmeVan.IIPGraphics, IDisposable
 		set
 		{
 			Lock();
-			m_strSettingsFile = String.Copy(value);
-			Unlock();
+			try
+			{
+				m_strSettingsFile = String.Copy(value);
+			}
+			finally
+			{
+				Unlock();
+			}
 		}
 	}
 
