@@ -485,9 +485,11 @@ public unsafe partial class LPKFIPGDI : ValmeVan.GALDELIOImagingPluginBase,
 
         }
 
-        // For any other channel count the copy is left null, and this call then throws while the
-        // lock is held.
-        m_pImgCopy.CopyImg(pImg);
+        // For any other channel count the copy is left null and nothing is copied.
+        if (m_pImgCopy != null)
+        {
+            m_pImgCopy.CopyImg(pImg);
+        }
 
         Unlock();
 
