@@ -46,8 +46,7 @@ namespace Infrastructure
                 if (!blSaveOk)
                 {
                     // A failed write is rethrown as FileNotFoundException; Save has no catch, so
-                    // it reaches the caller and Unlock is skipped, leaving the monitor held by
-                    // this thread.
+                    // it reaches the caller after Save has released the monitor.
                     strMsg = string.Format("CPersistParamSetXML: Could not write parameter {0}, maybe file is write protected", strKey);
                     throw new System.IO.FileNotFoundException(strMsg);
                 }
@@ -75,22 +74,34 @@ namespace Infrastructure
             Lock();
             // The key is passed down but the XML strategy ignores it; the section name chosen at
             // construction decides where data goes.
-            WriteParam(m_Params, "dummy", m_persistXml);
-            Unlock();
+            try
+            {
+                WriteParam(m_Params, "dummy", m_persistXml);
+            }
+            finally
+            {
+                Unlock();
+            }
         }
         public void Load(ValueType pDef)
         {
             ValueType pParamSet = null;
             Lock();
-            bool blRetFromLoad = false;
-            pParamSet = ReadParam("dummy", m_persistXml, pDef, ref blRetFromLoad);
-            if (pParamSet != null)
+            try
             {
-                // The cast throws InvalidCastException if the strategy returns any other boxed
-                // type, and the lock is then never released.
-                m_Params = (GALDELIOBlobCalibParams)pParamSet;
+                bool blRetFromLoad = false;
+                pParamSet = ReadParam("dummy", m_persistXml, pDef, ref blRetFromLoad);
+                if (pParamSet != null)
+                {
+                    // The cast throws InvalidCastException if the strategy returns any other boxed
+                    // type; the lock is still released.
+                    m_Params = (GALDELIOBlobCalibParams)pParamSet;
+                }
             }
-            Unlock();
+            finally
+            {
+                Unlock();
+            }
         }
 
         public void GetParamSet(ref GALDELIOBlobCalibParams pParams)
