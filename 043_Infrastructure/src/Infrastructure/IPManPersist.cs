@@ -142,19 +142,23 @@ namespace Infrastructure
         {
             ValueType val = null;
 
-            // Lock and Unlock are not paired by try/finally, so an exception between them leaves
-            // the monitor held by this thread.
+            // Lock and Unlock are paired by try/finally, so an exception between them still
+            // releases the monitor.
             Lock();
+            try
+            {
+                bool bFound = false;
+                // bFound is filled but never read; a default returned by the strategy is stored like a
+                // loaded value.
+                val = LoadParams("dummy", m_persistXml, pDef, ref bFound);
 
-            bool bFound = false;
-            // bFound is filled but never read; a default returned by the strategy is stored like a
-            // loaded value.
-            val = LoadParams("dummy", m_persistXml, pDef, ref bFound);
-
-            if (val != null)
-                m_Params = (JallaNex.AF_Settings)val;
-
-            Unlock();
+                if (val != null)
+                    m_Params = (JallaNex.AF_Settings)val;
+            }
+            finally
+            {
+                Unlock();
+            }
         }
 
         /// <summary>
