@@ -111,14 +111,13 @@ namespace Infrastructure
 
                 tdoc.Close();
 
-                // Stays true only for an empty document, where the new root still has to be
-                // attached at the end.
+                // True when the new root still has to be attached at the end (empty document or
+                // wrong root).
                 Boolean docInitialized = true;
                 rt = doc.DocumentElement;
                 if (rt != null)
                 {
-                    // After RemoveAll on a wrong root, rt is detached and the new section is added
-                    // to it, so the saved document is empty.
+                    // After RemoveAll on a wrong root, a fresh root is created and attached at the end.
                     docInitialized = false;
 
                     //  first, check for a root-node with the correct name
@@ -126,6 +125,8 @@ namespace Infrastructure
                     {
                         /* wrong document type */
                         doc.RemoveAll();
+                        rt = doc.CreateElement(m_strXmlRoot);
+                        docInitialized = true;
                     }
                 }
                 else
