@@ -117,6 +117,7 @@ namespace DraveLor
             if (m_pObj != null)
             {
                 m_pObj.Dispose();
+                m_pObj = null;
             }
         }
 
