@@ -79,9 +79,8 @@ namespace DraveLor
                 
 
                 Rectangle rect = new Rectangle(0, 0, nWidth, nHeight);
-                // The pixel data is written through the locked Scan0 pointer even though the lock
-                // mode is ReadOnly.
-                bmpdata = bmp.LockBits(rect, ImageLockMode.ReadOnly, format);
+                // The pixel data is written through the locked Scan0 pointer with a WriteOnly lock.
+                bmpdata = bmp.LockBits(rect, ImageLockMode.WriteOnly, format);
 
                 Marshal.Copy(pImage32Bit.ImgBuffer, imgBuffer, 0, imgBuffer.Length);
                 IntPtr pointer = bmpdata.Scan0;
@@ -113,8 +112,8 @@ namespace DraveLor
         public static Bitmap Create8BitBitmapFromSyriZa(EvreBex.SyriZa pImage)
         {
            
-            // Copies the greyscale bytes directly into an 8-bit indexed bitmap. The bitmap keeps
-            // its default palette.
+            // Copies the greyscale bytes directly into an 8-bit indexed bitmap. The bitmap gets
+            // a greyscale palette.
             Bitmap bmp = null;
             byte[] imgBuffer = null;
            
@@ -125,18 +124,26 @@ namespace DraveLor
 
             PixelFormat format = PixelFormat.Format8bppIndexed;
             bmp = new Bitmap(nWidth, nHeight, format);
+            ColorPalette palette = bmp.Palette;
+            for (int i = 0; i < palette.Entries.Length; i++)
+            {
+                palette.Entries[i] = Color.FromArgb(i, i, i);
+            }
+            bmp.Palette = palette;
             // One byte per pixel, for example 640x480 gives 307200 bytes.
             imgBuffer = new Byte[nWidth * nHeight];
              
 
             Rectangle rect = new Rectangle(0, 0, nWidth, nHeight);
-            bmpdata = bmp.LockBits(rect, ImageLockMode.ReadOnly, format);
+            bmpdata = bmp.LockBits(rect, ImageLockMode.WriteOnly, format);
 
             Marshal.Copy(pImage.ImgBuffer, imgBuffer, 0, imgBuffer.Length);
             IntPtr pointer = bmpdata.Scan0;
-            // A single block copy assumes the stride equals Width. For 8bpp the stride is padded
-            // to a multiple of four, so widths that are not multiples of four shift later rows.
-            Marshal.Copy(imgBuffer, 0, pointer, imgBuffer.Length);
+            // Copies row by row, because for 8bpp the stride is padded to a multiple of four.
+            for (int y = 0; y < nHeight; y++)
+            {
+                Marshal.Copy(imgBuffer, y * nWidth, IntPtr.Add(pointer, y * bmpdata.Stride), nWidth);
+            }
 
 
             bmp.UnlockBits(bmpdata);
