@@ -40,13 +40,16 @@ namespace DraveLor
             LPKFIPOpExecCmd pOpCmd = null;
 
             pOpCmd = new LPKFIPOpExecCmd(pImgIn, pImgOp, nCmdID, bSingleSnap);
-            this.m_ExecQueue.Enqueue(pOpCmd);
+            lock (this.m_ExecQueue)
+            {
+                this.m_ExecQueue.Enqueue(pOpCmd);
 
-            //
-            // Wenn noch nichts da war muss "das neue" signalisiert werde
-            //
-            if (this.m_ExecQueue.Count == 1)
-                this.m_evExecCmdInQueue.Set();
+                //
+                // Wenn noch nichts da war muss "das neue" signalisiert werde
+                //
+                if (this.m_ExecQueue.Count == 1)
+                    this.m_evExecCmdInQueue.Set();
+            }
         }
 
         public void EnQueue(EvreBex.SyriZa pImgIn, ValmeVan.IImageOpBase pImgOp,
@@ -55,13 +58,16 @@ namespace DraveLor
             LPKFIPOpExecCmd pNewCmd = null;
 
             pNewCmd = new LPKFIPOpExecCmd(pImgIn, pImgOp, strCmdID, bSingleSnap);
-            this.m_ExecQueue.Enqueue(pNewCmd);
+            lock (this.m_ExecQueue)
+            {
+                this.m_ExecQueue.Enqueue(pNewCmd);
 
-            // Only the change from empty to one entry sets the event, so a woken worker must keep
-            // calling Dequeue until it returns null. Entries added while it works raise no new
-            // signal.
-            if (this.m_ExecQueue.Count == 1)
-                this.m_evExecCmdInQueue.Set();
+                // Only the change from empty to one entry sets the event, so a woken worker must keep
+                // calling Dequeue until it returns null. Entries added while it works raise no new
+                // signal.
+                if (this.m_ExecQueue.Count == 1)
+                    this.m_evExecCmdInQueue.Set();
+            }
         }
 
         /// <summary>
@@ -71,13 +77,16 @@ namespace DraveLor
         {
             LPKFIPOpExecCmd pNextCmd;
 
-            if (this.m_ExecQueue.Count > 0)
+            lock (this.m_ExecQueue)
             {
-                pNextCmd = this.m_ExecQueue.Dequeue();
-            }
-            else
-            {
-                pNextCmd = null;
+                if (this.m_ExecQueue.Count > 0)
+                {
+                    pNextCmd = this.m_ExecQueue.Dequeue();
+                }
+                else
+                {
+                    pNextCmd = null;
+                }
             }
 
             return pNextCmd;
@@ -87,7 +96,10 @@ namespace DraveLor
         {
             // The event is left as it is, so a worker may still wake after clearing and get null
             // from Dequeue.
-            this.m_ExecQueue.Clear();
+            lock (this.m_ExecQueue)
+            {
+                this.m_ExecQueue.Clear();
+            }
         }
 
         public int GetNumEntries()
