@@ -201,6 +201,8 @@ internal unsafe abstract partial class GALDELIOBeamBase : IBeamIO, IPowermapBuil
 
     static protected Dictionary<string, IPowerSensorIO> m_pPSMap = new Dictionary<string, IPowerSensorIO>();
 
+    private static readonly object s_mapLock = new object();
+
     protected unsafe BeamIO* GetBeamImpl()
     {
         BeamIO* res = null;
@@ -233,6 +235,8 @@ internal unsafe abstract partial class GALDELIOBeamBase : IBeamIO, IPowermapBuil
     /// </summary>
     protected static void RegisterLaser(string strLaserRole, ILaserIO pLaser)
     {
+        lock (s_mapLock)
+        {
         if (false == m_pLaserMap.ContainsKey(strLaserRole))
         {
             m_pLaserMap.Add(strLaserRole, pLaser);
@@ -243,6 +247,7 @@ internal unsafe abstract partial class GALDELIOBeamBase : IBeamIO, IPowermapBuil
         {
             Trace.TraceInformation("RegisterLaser: {0} is already registered!", strLaserRole);
         }
+        }
 
         return;
     }
@@ -250,11 +255,13 @@ internal unsafe abstract partial class GALDELIOBeamBase : IBeamIO, IPowermapBuil
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     protected static bool IsLaserRegistered(string strLaserRole, ILaserIO pLaser)
     {
-        return m_pLaserMap.ContainsKey(strLaserRole);
+        lock (s_mapLock) { return m_pLaserMap.ContainsKey(strLaserRole); }
     }
 
     protected static ILaserIO GetRegisteredLaser(string strLaserRole)
     {
+        lock (s_mapLock)
+        {
         if (m_pLaserMap.ContainsKey(strLaserRole))
         {
             return m_pLaserMap[strLaserRole];
@@ -263,10 +270,13 @@ internal unsafe abstract partial class GALDELIOBeamBase : IBeamIO, IPowermapBuil
         {
             return null;
         }
+        }
     }
 
     protected static void RegisterPS(string strRole, IPowerSensorIO pPS)
     {
+        lock (s_mapLock)
+        {
         if (false == m_pPSMap.ContainsKey(strRole))
         {
             m_pPSMap.Add(strRole, pPS);
@@ -277,6 +287,7 @@ internal unsafe abstract partial class GALDELIOBeamBase : IBeamIO, IPowermapBuil
         {
             Trace.TraceInformation("RegisterPS: {0} is already registered!", strRole);
         }
+        }
 
         return;
     }
@@ -284,11 +295,13 @@ internal unsafe abstract partial class GALDELIOBeamBase : IBeamIO, IPowermapBuil
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     protected static bool IsPSRegistered(string strRole)
     {
-        return m_pPSMap.ContainsKey(strRole);
+        lock (s_mapLock) { return m_pPSMap.ContainsKey(strRole); }
     }
 
     protected static IPowerSensorIO GetRegisteredPS(string strRole)
     {
+        lock (s_mapLock)
+        {
         if (m_pPSMap.ContainsKey(strRole))
         {
             return m_pPSMap[strRole];
@@ -296,6 +309,7 @@ internal unsafe abstract partial class GALDELIOBeamBase : IBeamIO, IPowermapBuil
         else
         {
             return null;
+        }
         }
     }
 
@@ -935,12 +949,12 @@ internal unsafe abstract partial class GALDELIOBeamBase : IBeamIO, IPowermapBuil
 
     public static void ClearAllRegisteredLasers()
     {
-        m_pLaserMap.Clear();
+        lock (s_mapLock) { m_pLaserMap.Clear(); }
     }
 
     public static void ClearAllRegisteredPS()
     {
-        m_pPSMap.Clear();
+        lock (s_mapLock) { m_pPSMap.Clear(); }
     }
 
     #region IBeam
@@ -1514,8 +1528,9 @@ internal unsafe abstract partial class GALDELIOBeamBase : IBeamIO, IPowermapBuil
         infoArgs.InfoCodeDescription = "Measuring laser power begins ...";
         raise_OnInfo(this, infoArgs); // send infoArgs
 
-        // Clear record of ESC key presses
+        // Clear record of ESC and space key presses
         AsyncKeyState.GetAsyncKeyState(27);
+        AsyncKeyState.GetAsyncKeyState(32);
 
         // Block until Ready is true
         Laser.WaitForLaserReady();
