@@ -264,8 +264,14 @@ internal class GALDELIOBeamIPG : GALDELIOBeamBase
 
   public override int IsLaserEnabled(out bool bEnabled)
   {
-    // Uses m_pIPGLaser directly, so an IPG laser must already be set.
+    // Returns 1300 when no IPG laser is set.
     this.Lock();
+    if (null == this.m_pIPGLaser)
+    {
+      this.Unlock();
+      bEnabled = false;
+      return 1300;
+    }
     int num = (int)this.m_pIPGLaser.IsLaserEnabled(out bEnabled);
     this.Unlock();
     bool flag = 0 != num;
@@ -279,6 +285,11 @@ internal class GALDELIOBeamIPG : GALDELIOBeamBase
   public override int EnableLaser(bool bEnable, VerifyState theVerifyState)
   {
     this.Lock();
+    if (null == this.m_pIPGLaser)
+    {
+      this.Unlock();
+      return 1300;
+    }
     int num = (int)this.m_pIPGLaser.EnableLaser(bEnable, theVerifyState);
     this.Unlock();
     bool flag = 0 != num;
@@ -292,6 +303,12 @@ internal class GALDELIOBeamIPG : GALDELIOBeamBase
   public override int GetPowerControlInput(out double fPCIVal)
   {
     this.Lock();
+    if (null == this.m_pIPGLaser)
+    {
+      this.Unlock();
+      fPCIVal = 0.0;
+      return 1300;
+    }
     int num = (int)this.m_pIPGLaser.GetPowerControlInput(out fPCIVal);
     this.Unlock();
     bool flag = 0 != num;
@@ -305,6 +322,11 @@ internal class GALDELIOBeamIPG : GALDELIOBeamBase
   public override int SetPowerControlInput(double fPCIVal, VerifyState theVerifyState)
   {
     this.Lock();
+    if (null == this.m_pIPGLaser)
+    {
+      this.Unlock();
+      return 1300;
+    }
     int num = (int)this.m_pIPGLaser.SetPowerControlInput(fPCIVal, theVerifyState);
     this.Unlock();
     bool flag = 0 != num;
