@@ -264,9 +264,15 @@ public abstract class GALDELIOLaserBaseSerialComm : GALDELIOLaserBase, ISerialCo
             // The values are copied into the existing object instead of replacing the reference,
             // so references handed out by the getter stay current. Settings are applied while the
             // lock is still held.
-            m_COMSettings.Copy(value);
-            activateSettings();
-            Unlock();
+            try
+            {
+                m_COMSettings.Copy(value);
+                activateSettings();
+            }
+            finally
+            {
+                Unlock();
+            }
         }
     }
 

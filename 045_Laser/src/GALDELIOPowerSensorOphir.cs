@@ -91,9 +91,15 @@ partial class GALDELIOPowerSensorOphir : Infrastructure.GALDELIOPollingNotifier<
         set
         {
             Lock();
-            m_COMSettings.Copy(value);
-            activateSettings();
-            Unlock();
+            try
+            {
+                m_COMSettings.Copy(value);
+                activateSettings();
+            }
+            finally
+            {
+                Unlock();
+            }
         }
         get
         {
