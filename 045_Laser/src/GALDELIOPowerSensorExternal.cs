@@ -144,8 +144,14 @@ class GALDELIOPowerSensorExternal : Infrastructure.GALDELIOPollingNotifier<doubl
         {
             string roleName = null;
             Lock();
-            roleName = string.Copy(m_strRoleName);
-            Unlock();
+            try
+            {
+                roleName = string.Copy(m_strRoleName);
+            }
+            finally
+            {
+                Unlock();
+            }
             return roleName;
         }
     }

@@ -165,8 +165,14 @@ partial class GALDELIOPowerSensorOphir : Infrastructure.GALDELIOPollingNotifier<
         {
             string roleName = null;
             Lock();
-            roleName = string.Copy(m_strRoleName);
-            Unlock();
+            try
+            {
+                roleName = string.Copy(m_strRoleName);
+            }
+            finally
+            {
+                Unlock();
+            }
             return roleName;
         }
     }
