@@ -134,8 +134,14 @@ class GALDELIOPowerSensorSLDP10Internal : Infrastructure.GALDELIOPollingNotifier
         {
             string roleName = null;
             Lock();
-            roleName = string.Copy(m_strRoleName);
-            Unlock();
+            try
+            {
+                roleName = string.Copy(m_strRoleName);
+            }
+            finally
+            {
+                Unlock();
+            }
             return roleName;
         }
     }
