@@ -103,18 +103,30 @@ namespace Laser
       // Save and Load go through the same lock, so reads and writes through this store do not
       // overlap.
       this.Lock();
-      this.SaveParam(pT, "dummy", this.m_persistXml);
-      this.Unlock();
+      try
+      {
+        this.SaveParam(pT, "dummy", this.m_persistXml);
+      }
+      finally
+      {
+        this.Unlock();
+      }
     }
 
     public PowermapData Load()
     {
       PowermapData result = null;
       this.Lock();
-      bool flag2 = false;
-      // The success flag from Read is not passed back. Only the power map data is returned.
-      result = this.LoadParam("dummy", this.m_persistXml, ref flag2);
-      this.Unlock();
+      try
+      {
+        bool flag2 = false;
+        // The success flag from Read is not passed back. Only the power map data is returned.
+        result = this.LoadParam("dummy", this.m_persistXml, ref flag2);
+      }
+      finally
+      {
+        this.Unlock();
+      }
       return result;
     }
 
