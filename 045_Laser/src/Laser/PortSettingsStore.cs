@@ -104,8 +104,14 @@ namespace Laser
       // Save and Load go through the same lock, so reads and writes through this store do not
       // overlap.
       this.Lock();
-      this.SaveParam(pT, "dummy", this.m_persistXml);
-      this.Unlock();
+      try
+      {
+        this.SaveParam(pT, "dummy", this.m_persistXml);
+      }
+      finally
+      {
+        this.Unlock();
+      }
     }
 
     public COMPortSettings Load()
@@ -114,8 +120,14 @@ namespace Laser
       this.Lock();
       bool flag2 = false;
       // The success flag from Read is not passed back. Only the settings object is returned.
-      result = this.LoadParam("dummy", this.m_persistXml, ref flag2);
-      this.Unlock();
+      try
+      {
+        result = this.LoadParam("dummy", this.m_persistXml, ref flag2);
+      }
+      finally
+      {
+        this.Unlock();
+      }
       return result;
     }
 
