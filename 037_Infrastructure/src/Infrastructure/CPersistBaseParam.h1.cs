@@ -470,8 +470,11 @@ internal partial class PersistStrategyXml : PersistStrategy {
 			reader.WhitespaceHandling = System.Xml.WhitespaceHandling.None;
 			// With no resolver, external entities and DTDs are not fetched while reading.
 			reader.XmlResolver = null;
-			xmlDoc.Load(reader);
-			reader.Close();
+			try {
+				xmlDoc.Load(reader);
+			}finally {
+				reader.Close();
+			}
 
 			root = xmlDoc.DocumentElement;
 

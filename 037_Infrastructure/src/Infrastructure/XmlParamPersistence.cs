@@ -82,8 +82,14 @@ namespace Infrastructure
 			xmlReader.WhitespaceHandling = WhitespaceHandling.None;
 			// A malformed file throws here, outside the try below, so the caller gets the
 			// exception rather than a message box.
-			xmlDoc.Load(xmlReader);
-			xmlReader.Close();
+			try
+			{
+				xmlDoc.Load(xmlReader);
+			}
+			finally
+			{
+				xmlReader.Close();
+			}
 
 			xmlRootNode = xmlDoc.DocumentElement;
 

@@ -83,10 +83,15 @@ namespace Infrastructure
             xmlReader.WhitespaceHandling = WhitespaceHandling.None;
             // A null resolver stops the reader from fetching external entities or DTDs.
             xmlReader.XmlResolver = null;
-            xmlDoc.Load(xmlReader);
-			// The reader is closed only on success. An exception from Load leaves the file handle
-			// open.
-			xmlReader.Close();
+            try
+            {
+                xmlDoc.Load(xmlReader);
+            }
+            finally
+            {
+                // The reader is closed also when Load throws, so no file handle is left open.
+                xmlReader.Close();
+            }
 			nodeRoot = xmlDoc.DocumentElement;
 			if (nodeRoot != null)
 			{

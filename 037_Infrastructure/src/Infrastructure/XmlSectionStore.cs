@@ -63,8 +63,14 @@ namespace Infrastructure
             // loading.
             xmlReader.XmlResolver = null;
             xmlReader.WhitespaceHandling = WhitespaceHandling.None;
-            xmlDoc.Load(xmlReader);
-            xmlReader.Close();
+            try
+            {
+                xmlDoc.Load(xmlReader);
+            }
+            finally
+            {
+                xmlReader.Close();
+            }
 
             // Check if XML-File belongs to Class / Structure
             xmlRoot = xmlDoc.DocumentElement;

@@ -67,8 +67,14 @@ namespace Infrastructure
 				xmlReader.WhitespaceHandling = System.Xml.WhitespaceHandling.None;
 				// External resources are never resolved while reading the file.
 				xmlReader.XmlResolver = null;
-				xmlDoc.Load(xmlReader);
-				xmlReader.Close();
+				try
+				{
+					xmlDoc.Load(xmlReader);
+				}
+				finally
+				{
+					xmlReader.Close();
+				}
 				xmlElementRoot = xmlDoc.DocumentElement; // get document root
 				if (null != xmlElementRoot)
 				{

@@ -65,8 +65,14 @@ namespace Infrastructure
 				xmlReader.WhitespaceHandling = System.Xml.WhitespaceHandling.None;
 				// Reading never resolves external resources.
 				xmlReader.XmlResolver = null;
-				xmlDoc.Load(xmlReader);
-				xmlReader.Close();
+				try
+				{
+					xmlDoc.Load(xmlReader);
+				}
+				finally
+				{
+					xmlReader.Close();
+				}
 				xmlElementRoot = xmlDoc.DocumentElement; // get document root
 				if (null != xmlElementRoot)
 				{

@@ -88,7 +88,7 @@ namespace Infrastructure {
 	  System.Exception excepCaught = null;
 
 	  // A missing file gives null. A present but unparsable file throws from doc.Load, since that
-	  // call lies outside the try.
+	  // call lies outside the try that catches.
 	  if (File.Exists(m_strFileName) == false)
 	  {
 		return null;
@@ -102,8 +102,14 @@ namespace Infrastructure {
 	  // With no resolver, external DTDs and entities are not fetched while reading.
 	  reader.XmlResolver = null;
 
-	  doc.Load(reader);
-	  reader.Close();
+	  try
+	  {
+		doc.Load(reader);
+	  }
+	  finally
+	  {
+		reader.Close();
+	  }
 
 	  root = doc.DocumentElement;
 

@@ -205,10 +205,15 @@ namespace Infrastructure
             // loading.
             xmlReader.XmlResolver = null;
 
-            doc.Load(xmlReader);
-            // The reader is closed only after a successful load; a parse error leaves the file
-            // handle open until collection.
-            xmlReader.Close();
+            try
+            {
+                doc.Load(xmlReader);
+            }
+            finally
+            {
+                // The reader is closed also when a parse error leaves Load.
+                xmlReader.Close();
+            }
 
             XmlNode root = doc.DocumentElement;
             if (root != null)

@@ -61,8 +61,19 @@ namespace Laser
 			reader.WhitespaceHandling = WhitespaceHandling.None;
 			// External DTDs and entities are not resolved while reading.
 			reader.XmlResolver = null;
-			doc.Load(reader);
-			reader.Close();
+			try
+			{
+				doc.Load(reader);
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message);
+				return retVal;
+			}
+			finally
+			{
+				reader.Close();
+			}
 
 			XmlNode docNode = doc.DocumentElement;
 			XmlNode Node = null;

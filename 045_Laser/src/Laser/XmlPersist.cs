@@ -38,8 +38,19 @@ namespace Laser
 			reader.WhitespaceHandling = WhitespaceHandling.None;
 			// With no resolver, external DTDs and entities in the file are not fetched.
 			reader.XmlResolver = null;
-			doc.Load(reader);
-			reader.Close();
+			try
+			{
+				doc.Load(reader);
+			}
+			catch (Exception e)
+			{
+				MessageBox.Show (e.Message);
+				return (rc);
+			}
+			finally
+			{
+				reader.Close();
+			}
 			XmlNode nodeDoc = doc.DocumentElement;
 			if (nodeDoc == null)
 				return(rc);
@@ -148,7 +159,6 @@ namespace Laser
 				XmlNode appNode = root;
 		
 				// Get a text writer and serialize the power map data
-				StreamWriter fp = new StreamWriter(m_strFileName, false);
 				StringWriter fpn = new StringWriter();
 				XmlSerializer  s = new XmlSerializer(typeof(PowermapData));
 				// The data is serialized to a string and reparsed because nodes must be imported
@@ -169,6 +179,7 @@ namespace Laser
 				xmlSettings.Indent = true;
 				xmlSettings.IndentChars = "\t";
 				
+					StreamWriter fp = new StreamWriter(m_strFileName, false);
 					XmlWriter xmlwriter = XmlWriter.Create(fp, xmlSettings);
 
 					doc.WriteTo(xmlwriter);

@@ -516,16 +516,18 @@ namespace Laser
 			if ( System.IO.File.Exists( m_strFileName ) ) {
 				//Laden des geforderten Document-Kontextes:                
 				xmlDoc = new XmlDocument();
-				// The xmlDoc.Load below is outside the try, so a parse error in the file
+				// The xmlDoc.Load below has no catch, so a parse error in the file
 				// propagates to the caller instead of producing a message box.
 				dr = new XmlTextReader( this.m_strFileName );
 				dr.WhitespaceHandling = WhitespaceHandling.None;
 				dr.XmlResolver = null;
-				{
+				try {
 					// Document aus Datei laden:
 					xmlDoc.Load( dr );
 				}
-				dr.Close();
+				finally {
+					dr.Close();
+				}
 
 				// Den gezielten Knoten lokalisieren:
 				xmlRoot = xmlDoc.DocumentElement;
