@@ -115,10 +115,14 @@ namespace Laser
 			// The lock covers the whole load, modify and write of the file. Monitor is reentrant
 			// on the same thread.
 			Lock();
-			// The key is never used to find data: the XML strategy writes to the section named in
-			// the constructor, so "dummy" only fills the parameter.
-			SaveParam( pT, "dummy", m_persistXml );
-			Unlock();
+			try {
+				// The key is never used to find data: the XML strategy writes to the section named in
+				// the constructor, so "dummy" only fills the parameter.
+				SaveParam( pT, "dummy", m_persistXml );
+			}
+			finally {
+				Unlock();
+			}
 		} // End of Save
 
 		/// <summary>
@@ -131,13 +135,15 @@ namespace Laser
 			PMCheckPoints pStructCheckPoints = null;
 
 			Lock();	// Zugriff auf gemeinsame Datenstruktur sperren
-
-			// Daten laden:
-			bool bRet = false;
-			// bRet is discarded here. A null result is the only sign that nothing was loaded.
-			pStructCheckPoints = LoadParam( "dummy", m_persistXml, ref bRet );
-
-			Unlock();
+			try {
+				// Daten laden:
+				bool bRet = false;
+				// bRet is discarded here. A null result is the only sign that nothing was loaded.
+				pStructCheckPoints = LoadParam( "dummy", m_persistXml, ref bRet );
+			}
+			finally {
+				Unlock();
+			}
 
 			// Gewünschte Daten zurückgeben:
 			return pStructCheckPoints;
@@ -442,9 +448,6 @@ namespace Laser
 				//Zielknoten für Datenspeicherung gefunden, nun Daten serialisieren:
 				xmlTo = xmlSection;
 
-				// With append false the file is truncated as soon as it is opened here. This
-				// happens before the data is serialized and before the document is written.
-				cTextWrt = new StreamWriter( m_strFileName, false );
 				swStrWrt = new StringWriter();
 
 				//Objekt serialisieren
@@ -472,6 +475,9 @@ namespace Laser
 				cXmlWrt = new XmlWriterSettings();	// XmlWriter Einstellungen für Dokumentaufbau
 				cXmlWrt.Indent = true;				// Erlaubt das Einrücken der Kindelemente
 				cXmlWrt.IndentChars = "\t";			// Zeichen die zum Einrücken benutzt werden
+				// With append false the file is truncated as soon as it is opened here. This
+				// happens after the data is serialized and the document is built.
+				cTextWrt = new StreamWriter( m_strFileName, false );
 				cxmlTxtWriter = XmlWriter.Create( cTextWrt, cXmlWrt );
 				cxmlDoc.WriteTo( cxmlTxtWriter );
 				// The XmlWriter is closed first so its buffer is flushed into the StreamWriter
