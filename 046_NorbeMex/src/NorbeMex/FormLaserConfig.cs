@@ -1083,16 +1083,20 @@ namespace NorbeMex
         /// Only the directory of the chosen file is used. CheckFileExists is false, so typing a
         /// name inside the wanted folder is enough.
         /// </summary>
-        private void BrowseConfigPath()
+        private bool BrowseConfigPath()
         {
             FileInfo fi = null;
-            this.openFileDialog1.ShowDialog();
+            if (this.openFileDialog1.ShowDialog() != DialogResult.OK)
+            {
+                return false;
+            }
             // A relative name such as the default "Plugins.xml" is resolved against the current
             // directory.
             fi = new FileInfo(this.openFileDialog1.FileName);
             this.m_strConfigFilePath = fi.DirectoryName;
 
             this.textBoxConfigPath.Text = this.m_strConfigFilePath;
+            return true;
         } //BrowseConfigPath
 
         private void LoadConfig()
@@ -1118,16 +1122,15 @@ namespace NorbeMex
                 return;
             }
 
-            // The map and the list are emptied before the prompt, so choosing Cancel leaves both
-            // empty.
-            m_pConfigSetMap.Clear();
-            this.listBoxEntry.Items.Clear();
-
             DialogResult res = MessageBox.Show("Note: Config set will be loaded for the specified instance index!", "Note", MessageBoxButtons.OKCancel);
             if (res == DialogResult.Cancel)
             {
                 return;
             }
+
+            // The map and the list are emptied after the prompt, so choosing Cancel keeps both.
+            m_pConfigSetMap.Clear();
+            this.listBoxEntry.Items.Clear();
 
             try
             {
@@ -1239,8 +1242,10 @@ namespace NorbeMex
 
         private void buttonLoadConfig_Click(object sender, EventArgs e)
         {
-            this.BrowseConfigPath();
-            this.LoadConfig();
+            if (this.BrowseConfigPath())
+            {
+                this.LoadConfig();
+            }
         } //buttonLoadConfig_Click
 
         /// <summary>
@@ -1410,7 +1415,10 @@ namespace NorbeMex
         {
             FileInfo fi = null;
 
-            this.openFileDialogAssembly.ShowDialog();
+            if (this.openFileDialogAssembly.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
 
             fi = new FileInfo(this.openFileDialogAssembly.FileName);
 
@@ -1423,7 +1431,10 @@ namespace NorbeMex
         {
             FileInfo fi = null;
 
-            this.openFileDialogAssembly.ShowDialog();
+            if (this.openFileDialogAssembly.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
 
             fi = new FileInfo(this.openFileDialogAssembly.FileName);
 
@@ -1434,7 +1445,10 @@ namespace NorbeMex
         {
             FileInfo fi = null;
 
-            this.openFileDialogAssembly.ShowDialog();
+            if (this.openFileDialogAssembly.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
 
             fi = new FileInfo(this.openFileDialogAssembly.FileName);
 

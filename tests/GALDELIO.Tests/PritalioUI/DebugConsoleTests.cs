@@ -59,13 +59,15 @@ namespace GALDELIO.Tests.PritalioUI
         }
 
         // Machine > Service machining: the laser configuration button opens the (modal) laser configuration; its
-        // Load, given the program's Plugins.xml as a user picks it, lists the shipped beam with its laser.
+        // Load, given the program's Plugins.xml as a user picks it, lists the shipped beam with its laser; a second
+        // Load whose note is cancelled keeps that list.
         [Fact]
         public void TheServiceDialogOpensTheLaserConfigurationWhichLoadsTheShippedList()
         {
             Form aDialog = ServiceDialog();
             string aShown = null;
             bool isChosen = false;
+            bool isCancelling = false;
             const BindingFlags aAll = BindingFlags.NonPublic | BindingFlags.Instance;
             // the answerer picks the program's Plugins.xml in the file dialog and confirms the note, while the
             // driver's tick waits in the Load it pressed
@@ -88,7 +90,7 @@ namespace GALDELIO.Tests.PritalioUI
                     }
                     else if (aNote != null)
                     {
-                        aNote.DialogResult = DialogResult.OK;
+                        aNote.DialogResult = isCancelling ? DialogResult.Cancel : DialogResult.OK;
                         aNote.Close();
                         // a box over the file dialog refused the name (its list, still filling, may have reset it): pick again
                         isChosen = aFile == null;
@@ -104,6 +106,10 @@ namespace GALDELIO.Tests.PritalioUI
                         ((Button)aConfig.Controls.Find("buttonLoadConfig", true).Single()).PerformClick();
                         aShown = string.Join("|", ((ListBox)aConfig.Controls.Find("listBoxEntry", true).Single()).Items.Cast<object>())
                             + "/" + ((ComboBox)aConfig.Controls.Find("comboBoxLaserType", true).Single()).SelectedItem;
+                        isCancelling = true;
+                        isChosen = false;
+                        ((Button)aConfig.Controls.Find("buttonLoadConfig", true).Single()).PerformClick();
+                        aShown += "/" + string.Join("|", ((ListBox)aConfig.Controls.Find("listBoxEntry", true).Single()).Items.Cast<object>());
                     }
                     finally
                     {
@@ -121,7 +127,7 @@ namespace GALDELIO.Tests.PritalioUI
                     aDialog.Close();
                 }
             }
-            Assert.Equal("Beam1/GALDELIO.Core.IPGYLPB1.IpgYlpB1Laser", aShown);
+            Assert.Equal("Beam1/GALDELIO.Core.IPGYLPB1.IpgYlpB1Laser/Beam1", aShown);
         }
 
         // The service dialog of Machine > Service machining, over a virtual machine that is not connected.
