@@ -329,16 +329,21 @@ namespace NorbeMex
       // Lock access to this object
       Lock();
 
-      // If settings object is available
-      if(null != m_SettingsPersist)
+      try
       {
-        // Without a settings object, which only SetCheckPointsPath creates, nothing is written and
-        // the call returns silently.
-        m_SettingsPersist.Save(m_pPMCheckPoints);
+        // If settings object is available
+        if(null != m_SettingsPersist)
+        {
+          // Without a settings object, which only SetCheckPointsPath creates, nothing is written and
+          // the call returns silently.
+          m_SettingsPersist.Save(m_pPMCheckPoints);
+        }
       }
-
-      // Unlock access of this object
-      Unlock();
+      finally
+      {
+        // Unlock access of this object
+        Unlock();
+      }
     }
 
     /// <summary>
@@ -722,7 +727,7 @@ namespace NorbeMex
               // The result text is written into the point itself, so the SaveCheckPoints call
               // after the loop persists it to the settings file and the list view shows it.
               pPMPoint.m_strCheckResult = string.Format("PASSED ({0} W)", fMeasuredPower.ToString("0.00"));
-              bOverallPass            = true;
+              bOverallPass            = (0 == nCnt) || bOverallPass;
             }
             else
             {
@@ -739,6 +744,19 @@ namespace NorbeMex
             // Update ListView
             raise_EvUpdateMeasurementPointsListView();
           }
+        }
+        catch
+        {
+          // Restore old laser focus offset and hide progess splash dialog when the check is aborted
+          try
+          {
+            m_pBeam.Laser.Service.SetFocusOffset(GetOldFocusOffset());
+          }
+          finally
+          {
+            GALDELIO.Core.UI.Common.CoreResources.Forms.CProSplash.Instance.End();
+          }
+          throw;
         }
         finally                               // disable gate and shutter in any case
         {
