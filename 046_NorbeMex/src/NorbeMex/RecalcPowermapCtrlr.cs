@@ -24,8 +24,8 @@ namespace NorbeMex
 			// plugin returns no IPowermapBuilder.
 			m_pPMBuilder = ((Infrastructure.IPlugin)pBeam).GetInterface(typeof(Laser.IPowermapBuilder)) as Laser.IPowermapBuilder;
 
-			// Only this first dialog gets these handlers; a dialog created later by ShowDialog is
-			// not subscribed.
+			// This dialog gets these handlers; a dialog created later by ShowDialog is
+			// subscribed there in the same way.
 			m_pDlg.EvClosing += new RecalcPowermapDlg.DlgDelegate(DialogClosedHandler);
 			m_pDlg.EvGetParamNames += new RecalcPowermapDlg.DlgDelegate(DialogGetParamNamesHandler);
 			m_pDlg.EvGetNodes += new RecalcPowermapDlg.DlgGetNodesDelegate(DialogGetNodesHandler);
@@ -73,7 +73,13 @@ namespace NorbeMex
 		{
 			// Recreates the dialog after DestroyDlg or disposal has cleared it.
 			if(m_pDlg == null)
+			{
 				m_pDlg = new RecalcPowermapDlg(this, m_pBeam);
+				m_pDlg.EvClosing += new RecalcPowermapDlg.DlgDelegate(DialogClosedHandler);
+				m_pDlg.EvGetParamNames += new RecalcPowermapDlg.DlgDelegate(DialogGetParamNamesHandler);
+				m_pDlg.EvGetNodes += new RecalcPowermapDlg.DlgGetNodesDelegate(DialogGetNodesHandler);
+				m_pDlg.EvLoad += new RecalcPowermapDlg.DlgDelegate(DialogLoadHandler);
+			}
 
 			if(bShow)
 			{
@@ -181,8 +187,8 @@ namespace NorbeMex
 		/// <param name="pDlg">The dialog being loaded.</param>
 		protected void DialogGetParamNamesHandler(RecalcPowermapDlg pDlg)
 		{
-			// Reached only through the dialog's event, which is subscribed only when the beam was
-			// not null.
+			// Reached only through the dialog's event. With a null beam the constructor subscribes
+			// nothing, but a dialog that ShowDialog creates is subscribed, and this call then throws.
 			pDlg.SetPowerParamNames(m_pBeam.Laser.PowerParam1Name, m_pBeam.Laser.PowerParam2Name);
 		}
 

@@ -137,6 +137,27 @@ namespace GALDELIO.Tests.Laser
         }
 
         [Fact]
+        public void TheRecalculationDialogOpenedAgainAfterDestroyListsTheNodes()
+        {
+            WithLoadedBeam((aBeam, strDir) =>
+            {
+                using (RecalcPowermapCtrlr aCtrlr = new RecalcPowermapCtrlr(aBeam))
+                {
+                    aCtrlr.ShowDialog(null, true);
+                    Application.DoEvents();
+                    aCtrlr.DestroyDlg();
+
+                    // The controller makes a new dialog, which asks it for the beam's nodes.
+                    aCtrlr.ShowDialog(null, true);
+                    Form aDlg = (Form)Field(aCtrlr, "m_pDlg");
+                    Application.DoEvents();
+                    Assert.Equal(4, ((ListView)Field(aDlg, "listViewNodes")).Items.Count);
+                    aCtrlr.DestroyDlg();
+                }
+            });
+        }
+
+        [Fact]
         public void ThePowerWatchChecksItsPointsThroughTheBeamsMap()
         {
             WithLoadedBeam((aBeam, strDir) =>
