@@ -60,15 +60,27 @@ namespace ValmeVan
                 // string.Copy rejects null, so RoleName must be set before it is read or assigned.
                 string result = null;
                 Lock();
-                result = string.Copy(m_strRoleName);
-                Unlock();
+                try
+                {
+                    result = string.Copy(m_strRoleName);
+                }
+                finally
+                {
+                    Unlock();
+                }
                 return result;
             }
             set
             {
                 Lock();
-                m_strRoleName = string.Copy(value);
-                Unlock();
+                try
+                {
+                    m_strRoleName = string.Copy(value);
+                }
+                finally
+                {
+                    Unlock();
+                }
             }
         }
 
