@@ -303,6 +303,8 @@ namespace ValmeVan
             // setters wait until the whole pipeline has run. Ops run in list order, and each gets
             // the same input and output image.
             Lock(); // lock while execution            
+            try
+            {
             // Set on every run, so when Calc is called the strategy's Processor refers to the
             // processor now executing.
             m_pStrat.Processor = this;
@@ -320,7 +322,11 @@ namespace ValmeVan
             // processor's result.
             m_pStrat.Calc(ref m_bValid);
             m_pResultBase = m_pStrat.ResultBase;            
-            Unlock(); // unlock always, if lock has been called --> after unlock errors may accur
+            }
+            finally
+            {
+                Unlock(); // unlock always, if lock has been called --> after unlock errors may accur
+            }
 
             // Raised after Unlock, so listeners run without this processor's lock held. A handler
             // that waits on another thread using the processor cannot block on this lock.
