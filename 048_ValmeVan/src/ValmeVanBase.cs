@@ -262,9 +262,9 @@ namespace ValmeVan
             Lock();
             if (m_bEnableControlDraw) {
                 // Highlighting takes precedence over the score, so a highlighted entry is drawn in
-                // fixed blue even with a good or bad score.
+                // the highlight colour even with a good or bad score.
                 if (IsHighlighted(nIndex)) {
-                    pColor = Color.FromArgb(0, 0, 255);
+                    pColor = m_clrControlHighlight;
                 } else if (fScore >= m_fGoodScoreThr) {
                     pColor = m_clrControlGoodScore;
                 } else if (fScore < m_fBadScoreThr) {
