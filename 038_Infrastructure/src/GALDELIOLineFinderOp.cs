@@ -207,7 +207,7 @@ public partial class GALDELIOLineFinderOp : ParamSetImageOp, ILineFinder
         // Lock the bits.
         System.Drawing.Rectangle rect = new System.Drawing.Rectangle(0, 0, bitmap.Width, bitmap.Height);
 
-        bitdata = bitmap.LockBits(rect, System.Drawing.Imaging.ImageLockMode.ReadOnly, bitmap.PixelFormat);
+        bitdata = bitmap.LockBits(rect, System.Drawing.Imaging.ImageLockMode.ReadWrite, bitmap.PixelFormat);
 
         System.IntPtr intpr = bitdata.Scan0;
         // Stride is in bytes, and GDI+ pads each row to a multiple of 4. Dividing by 4 gives the

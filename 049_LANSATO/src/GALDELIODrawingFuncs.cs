@@ -64,7 +64,7 @@ public class GALDELIODrawingFuncs {
         BitmapData bitmapData = null;
         int[] values = null;
         Rectangle r_Rectangle = new Rectangle(0, 0, bitmap.Width, bitmap.Height);
-        bitmapData = bitmap.LockBits(r_Rectangle, ImageLockMode.ReadOnly, bitmap.PixelFormat);
+        bitmapData = bitmap.LockBits(r_Rectangle, ImageLockMode.ReadWrite, bitmap.PixelFormat);
         int stride = (int)(bitmapData.Stride / 4.0f);
         values = new int[stride * bitmapData.Height];
         System.Array.Clear(values, 0, values.Length);
@@ -88,7 +88,7 @@ public class GALDELIODrawingFuncs {
         Debug.Assert(bitmapDest.Height == bitmapSrc.Height);
         rectBmp = new Rectangle(0, 0, bitmapDest.Width, bitmapDest.Height);
         // The destination is locked before the source, and it is unlocked first as well.
-        bitmapDataDest = bitmapDest.LockBits(rectBmp, ImageLockMode.ReadOnly, bitmapDest.PixelFormat);
+        bitmapDataDest = bitmapDest.LockBits(rectBmp, ImageLockMode.ReadWrite, bitmapDest.PixelFormat);
         bitmapDataSrc = bitmapSrc.LockBits(rectBmp, ImageLockMode.ReadOnly, bitmapSrc.PixelFormat);
         // Both bitmaps are copied with the destination stride, so they must share the pixel format
         // as well as the size. Otherwise rows are shifted or the source is over-read.
@@ -117,7 +117,7 @@ public class GALDELIODrawingFuncs {
         int i = 0;
         Point[] pp_Delta2 = null;
         System.Collections.Generic.LinkedList<Point> l_Queue = null;
-        if (x <= 0 || y <= 0 || x >= bitmap.Width || y >= bitmap.Height) {
+        if (x < 0 || y < 0 || x >= bitmap.Width || y >= bitmap.Height) {
             return;
         }
         System.Drawing.Rectangle bitmapRect = new Rectangle(0, 0, bitmap.Width, bitmap.Height);
@@ -260,7 +260,7 @@ public class GALDELIODrawingFuncs {
         int[] values = null;
         int stride;
 
-        bitmapData = bitmap.LockBits(rectBmp, ImageLockMode.ReadOnly, bitmap.PixelFormat);
+        bitmapData = bitmap.LockBits(rectBmp, ImageLockMode.ReadWrite, bitmap.PixelFormat);
         stride = (int)(bitmapData.Stride / 4.0f);
         values = new int[stride * bitmapData.Height];
         System.Runtime.InteropServices.Marshal.Copy(bitmapData.Scan0, values, 0, values.Length);
@@ -294,7 +294,7 @@ public class GALDELIODrawingFuncs {
         BitmapData bitmapData = null;
         int[] values = null;
         System.Collections.Generic.IEnumerator<Point> IEnum_Point = null;
-        bitmapData = bitmap.LockBits(rectBmp, ImageLockMode.ReadOnly, bitmap.PixelFormat);
+        bitmapData = bitmap.LockBits(rectBmp, ImageLockMode.ReadWrite, bitmap.PixelFormat);
         int stride = (int)(bitmapData.Stride / 4.0f);
         values = new int[stride * bitmapData.Height];
         System.Runtime.InteropServices.Marshal.Copy(bitmapData.Scan0, values, 0, values.Length);
@@ -341,7 +341,7 @@ public class GALDELIODrawingFuncs {
         Debug.Assert(bitmapDest.Width == bitmapMask.Width);
         Debug.Assert(bitmapDest.Height == bitmapMask.Height);
         rect_Bmp = new Rectangle(0, 0, bitmapDest.Width, bitmapDest.Height);
-        bitmapDataDest = bitmapDest.LockBits(rect_Bmp, ImageLockMode.ReadOnly, bitmapDest.PixelFormat);
+        bitmapDataDest = bitmapDest.LockBits(rect_Bmp, ImageLockMode.ReadWrite, bitmapDest.PixelFormat);
         bitmapDataMask = bitmapMask.LockBits(rect_Bmp, ImageLockMode.ReadOnly, bitmapMask.PixelFormat);
         // Each bitmap is walked with its own stride, so padding is handled per image. Because of
         // this the row offsets advance separately.
@@ -400,7 +400,7 @@ public class GALDELIODrawingFuncs {
         Debug.Assert(bitmapDest.Width == bitmapMask.Width);
         Debug.Assert(bitmapDest.Height == bitmapMask.Height);
         var rect_Bmp = new Rectangle(0, 0, bitmapDest.Width, bitmapDest.Height);
-        bitmapDataDest = bitmapDest.LockBits(rect_Bmp, ImageLockMode.ReadOnly, bitmapDest.PixelFormat);
+        bitmapDataDest = bitmapDest.LockBits(rect_Bmp, ImageLockMode.ReadWrite, bitmapDest.PixelFormat);
         bitmapDataMask = bitmapMask.LockBits(rect_Bmp, ImageLockMode.ReadOnly, bitmapMask.PixelFormat);
         strideDest = (int)(bitmapDataDest.Stride / 4.0f);
         strideMask = (int)(bitmapDataMask.Stride / 4.0f);
