@@ -536,16 +536,19 @@ namespace IxtaNor
 
 		private void ButtonSaveParamSet_Click(object sender, System.EventArgs e)
 		{
-			// Saves the set named by the combo text, which is also set when an entry is selected.
-			m_pParamSets.SaveParams(this.m_comboBoxParamSet.Text);
+			// Nothing is saved when no entry is selected.
+			if (this.m_comboBoxParamSet.SelectedItem != null)
+				m_pParamSets.SaveParams(this.m_comboBoxParamSet.SelectedItem.ToString());
 		}
 
 		private void RemoveParamSet_Click(object sender, System.EventArgs e)
 		{
-			int iRet = m_pParamSets.RemoveParams(this.m_comboBoxParamSet.Text);
+			if (this.m_comboBoxParamSet.SelectedItem == null)
+				return;
+			int iRet = m_pParamSets.RemoveParams(this.m_comboBoxParamSet.SelectedItem.ToString());
 			if (IImgChainErrors.CAMCTRL_NOERR == iRet)
 			{
-				this.m_comboBoxParamSet.Items.Remove(this.m_comboBoxParamSet.Text);
+				this.m_comboBoxParamSet.Items.Remove(this.m_comboBoxParamSet.SelectedItem.ToString());
 				// At least one set must always exist: removing the last one creates and activates
 				// a set called "default".
 				if (m_pParamSets.NumParamSets < 1)
