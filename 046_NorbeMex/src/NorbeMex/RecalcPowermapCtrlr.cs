@@ -187,8 +187,8 @@ namespace NorbeMex
 		/// <param name="pDlg">The dialog being loaded.</param>
 		protected void DialogGetParamNamesHandler(RecalcPowermapDlg pDlg)
 		{
-			// Reached only through the dialog's event. With a null beam the constructor subscribes
-			// nothing, but a dialog that ShowDialog creates is subscribed, and this call then throws.
+			// Reached only through the dialog's event, which is subscribed only when the beam was
+			// not null.
 			pDlg.SetPowerParamNames(m_pBeam.Laser.PowerParam1Name, m_pBeam.Laser.PowerParam2Name);
 		}
 
