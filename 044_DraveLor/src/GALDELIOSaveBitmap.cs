@@ -124,12 +124,7 @@ namespace DraveLor
 
             PixelFormat format = PixelFormat.Format8bppIndexed;
             bmp = new Bitmap(nWidth, nHeight, format);
-            ColorPalette palette = bmp.Palette;
-            for (int i = 0; i < palette.Entries.Length; i++)
-            {
-                palette.Entries[i] = Color.FromArgb(i, i, i);
-            }
-            bmp.Palette = palette;
+            LANSATO.GALDELIODrawingFuncs.Set8BitGrayPalette(bmp);
             // One byte per pixel, for example 640x480 gives 307200 bytes.
             imgBuffer = new Byte[nWidth * nHeight];
              
