@@ -201,7 +201,7 @@ internal unsafe abstract partial class GALDELIOBeamBase : IBeamIO, IPowermapBuil
 
     static protected Dictionary<string, IPowerSensorIO> m_pPSMap = new Dictionary<string, IPowerSensorIO>();
 
-    private static readonly object s_mapLock = new object();
+    private static readonly object m_mapLock = new object();
 
     protected unsafe BeamIO* GetBeamImpl()
     {
@@ -235,7 +235,7 @@ internal unsafe abstract partial class GALDELIOBeamBase : IBeamIO, IPowermapBuil
     /// </summary>
     protected static void RegisterLaser(string strLaserRole, ILaserIO pLaser)
     {
-        lock (s_mapLock)
+        lock (m_mapLock)
         {
         if (false == m_pLaserMap.ContainsKey(strLaserRole))
         {
@@ -255,12 +255,12 @@ internal unsafe abstract partial class GALDELIOBeamBase : IBeamIO, IPowermapBuil
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     protected static bool IsLaserRegistered(string strLaserRole, ILaserIO pLaser)
     {
-        lock (s_mapLock) { return m_pLaserMap.ContainsKey(strLaserRole); }
+        lock (m_mapLock) { return m_pLaserMap.ContainsKey(strLaserRole); }
     }
 
     protected static ILaserIO GetRegisteredLaser(string strLaserRole)
     {
-        lock (s_mapLock)
+        lock (m_mapLock)
         {
         if (m_pLaserMap.ContainsKey(strLaserRole))
         {
@@ -275,7 +275,7 @@ internal unsafe abstract partial class GALDELIOBeamBase : IBeamIO, IPowermapBuil
 
     protected static void RegisterPS(string strRole, IPowerSensorIO pPS)
     {
-        lock (s_mapLock)
+        lock (m_mapLock)
         {
         if (false == m_pPSMap.ContainsKey(strRole))
         {
@@ -295,12 +295,12 @@ internal unsafe abstract partial class GALDELIOBeamBase : IBeamIO, IPowermapBuil
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     protected static bool IsPSRegistered(string strRole)
     {
-        lock (s_mapLock) { return m_pPSMap.ContainsKey(strRole); }
+        lock (m_mapLock) { return m_pPSMap.ContainsKey(strRole); }
     }
 
     protected static IPowerSensorIO GetRegisteredPS(string strRole)
     {
-        lock (s_mapLock)
+        lock (m_mapLock)
         {
         if (m_pPSMap.ContainsKey(strRole))
         {
@@ -949,12 +949,12 @@ internal unsafe abstract partial class GALDELIOBeamBase : IBeamIO, IPowermapBuil
 
     public static void ClearAllRegisteredLasers()
     {
-        lock (s_mapLock) { m_pLaserMap.Clear(); }
+        lock (m_mapLock) { m_pLaserMap.Clear(); }
     }
 
     public static void ClearAllRegisteredPS()
     {
-        lock (s_mapLock) { m_pPSMap.Clear(); }
+        lock (m_mapLock) { m_pPSMap.Clear(); }
     }
 
     #region IBeam
