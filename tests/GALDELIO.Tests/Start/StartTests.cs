@@ -809,6 +809,8 @@ namespace GALDELIO.Tests.Start
                         aFindings += machineSetup(aFrame) + tableHeightTaught(aFrame, aMachine, aControl);
                     else if (aMachineJob == "settings")
                         aFindings += machineSettings(aFrame, aTexts);
+                    else if (aMachineJob == "laser configuration")
+                        aFindings += laserConfiguration(aFrame, anAnswer);
                     ((ToolStripMenuItem)aFrame.MainMenuStrip.Items["MNU_MACHINE"]).DropDownItems["MNU_CONNECT"].PerformClick();
                     ((Button)aConnection.Controls.Find("myApplyBtn", true)[0]).PerformClick();
                     aConnection.CancelButton.PerformClick();
