@@ -54,7 +54,7 @@ namespace GALDELIO.Pritalio.Machines.UI
                 this.SetPropertyThreadSafe(() => this.textBoxCurrentPos.Text, @"No position!");
                 return;
             }
-            this.SetPropertyThreadSafe(() => this.textBoxCurrentPos.Text, string.Format("The current position is X: {1}, Y: {2}, Height: {3}", new object[] { "current_position", theCurrentPosition.X, theCurrentPosition.Y, theCurrentPosition.Z }));
+            this.SetPropertyThreadSafe(() => this.textBoxCurrentPos.Text, string.Format("The current position is X: {0}, Y: {1}, Height: {2}", new object[] { theCurrentPosition.X, theCurrentPosition.Y, theCurrentPosition.Z }));
         }
 
         /// <summary>
@@ -69,7 +69,7 @@ namespace GALDELIO.Pritalio.Machines.UI
                 return;
             }
             // This overload also shows the height of the second tool head.
-            this.SetPropertyThreadSafe(() => this.textBoxCurrentPos.Text, string.Format("The current position is X: {1}, Y: {2}, Height: {3}, Tool2-Height: {4}", new object[] { "current_position", theCurrentPosition.X, theCurrentPosition.Y, theCurrentPosition.Z, theCurrentZ2 }));
+            this.SetPropertyThreadSafe(() => this.textBoxCurrentPos.Text, string.Format("The current position is X: {0}, Y: {1}, Height: {2}, Tool2-Height: {3}", new object[] { theCurrentPosition.X, theCurrentPosition.Y, theCurrentPosition.Z, theCurrentZ2 }));
         }
 
         internal void GaldelioSetCurrentRotationText(long theRotation)
