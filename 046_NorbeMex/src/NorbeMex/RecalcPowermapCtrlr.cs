@@ -19,17 +19,10 @@ namespace NorbeMex
 				return;
 			
 			m_pBeam = pBeam;
-			m_pDlg = new RecalcPowermapDlg(this, pBeam);
+			CreateDlg();
 			// The cast throws if the beam does not implement IPlugin; the builder is null when the
 			// plugin returns no IPowermapBuilder.
 			m_pPMBuilder = ((Infrastructure.IPlugin)pBeam).GetInterface(typeof(Laser.IPowermapBuilder)) as Laser.IPowermapBuilder;
-
-			// This dialog gets these handlers; a dialog created later by ShowDialog is
-			// subscribed there in the same way.
-			m_pDlg.EvClosing += new RecalcPowermapDlg.DlgDelegate(DialogClosedHandler);
-			m_pDlg.EvGetParamNames += new RecalcPowermapDlg.DlgDelegate(DialogGetParamNamesHandler);
-			m_pDlg.EvGetNodes += new RecalcPowermapDlg.DlgGetNodesDelegate(DialogGetNodesHandler);
-			m_pDlg.EvLoad += new RecalcPowermapDlg.DlgDelegate(DialogLoadHandler);
 
 			m_pGetDefFocusDelegate = null;
 			m_pPowerMeasurementActiveDelegate = null;
@@ -65,6 +58,18 @@ namespace NorbeMex
 		}
 
 		/// <summary>
+		/// Creates the dialog with its handlers, which DestroyInternal removes again.
+		/// </summary>
+		private void CreateDlg()
+		{
+			m_pDlg = new RecalcPowermapDlg(this, m_pBeam);
+			m_pDlg.EvClosing += new RecalcPowermapDlg.DlgDelegate(DialogClosedHandler);
+			m_pDlg.EvGetParamNames += new RecalcPowermapDlg.DlgDelegate(DialogGetParamNamesHandler);
+			m_pDlg.EvGetNodes += new RecalcPowermapDlg.DlgGetNodesDelegate(DialogGetNodesHandler);
+			m_pDlg.EvLoad += new RecalcPowermapDlg.DlgDelegate(DialogLoadHandler);
+		}
+
+		/// <summary>
 		/// Shows the dialog.
 		/// </summary>
 		/// <param name="pOwner">The owner of the dialog.</param>
@@ -73,13 +78,7 @@ namespace NorbeMex
 		{
 			// Recreates the dialog after DestroyDlg or disposal has cleared it.
 			if(m_pDlg == null)
-			{
-				m_pDlg = new RecalcPowermapDlg(this, m_pBeam);
-				m_pDlg.EvClosing += new RecalcPowermapDlg.DlgDelegate(DialogClosedHandler);
-				m_pDlg.EvGetParamNames += new RecalcPowermapDlg.DlgDelegate(DialogGetParamNamesHandler);
-				m_pDlg.EvGetNodes += new RecalcPowermapDlg.DlgGetNodesDelegate(DialogGetNodesHandler);
-				m_pDlg.EvLoad += new RecalcPowermapDlg.DlgDelegate(DialogLoadHandler);
-			}
+				CreateDlg();
 
 			if(bShow)
 			{
