@@ -10,9 +10,9 @@ namespace GALDELIO.Tests.Watchdog
         [Fact]
         public void WaitsWhileAnInstallerNamingItRunsAndExitsWhenItEnds()
         {
-            // bin/<Configuration>/net48 of this project -> the same folder of 050_Watchdog
+            // bin/<Configuration>/net48 of this project -> the same folder of Watchdog
             string dir = Path.GetDirectoryName(typeof(WatchdogTests).Assembly.Location);
-            string exe = Path.GetFullPath(Path.Combine(dir, "../../../../../050_Watchdog/bin",
+            string exe = Path.GetFullPath(Path.Combine(dir, "../../../../../Watchdog/bin",
                 new DirectoryInfo(dir).Parent.Name, "net48/Watchdog.exe"));
             string name = "Product" + Guid.NewGuid().ToString("N");
             string script = Path.Combine(Path.GetTempPath(), "msiexec-" + name + ".sh");
