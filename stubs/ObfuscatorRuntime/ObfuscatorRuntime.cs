@@ -44,13 +44,13 @@ namespace ejJ8JWVmEnpGd95ZAx
     }
 }
 
-// Host through which 029 ImportPreviewController.8.cs reads its hidden strings (by number).
+// Host through which 029 ImportPreviewController.ImportFile.cs reads its hidden strings (by number).
 public class ObjectInfo : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC
 {
     public static string Getkey(int theOffset) => eddZd7xLc(theOffset);
 }
 
-// Global also holds the build's switches that 029 UILogicController.6.cs reads; as guards they answer false.
+// Global also holds the build's switches that 029 UILogicController.DisplayObjects.cs reads; as guards they answer false.
 public class Global : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC
 {
     public static readonly bool CPRO4_2DBASE_BUG_0001416 = false;
@@ -59,7 +59,7 @@ public class Global : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC
     public static readonly bool CPRO4_2DBASE_BUG_0001428 = false;
 }
 
-// Host through which 029 ControlExportConfigPanel.2.cs reads a hidden string (by number). It stands in
+// Host through which 029 ControlExportConfigPanel.SourceLists.cs reads a hidden string (by number). It stands in
 // that file's namespace: a global UIHelper would hide 035's GALDELIO.Pritalio.Machines.UI.UIHelper.
 namespace GALDELIO.CPro2DBase.UI
 {
@@ -69,7 +69,7 @@ namespace GALDELIO.CPro2DBase.UI
     }
 }
 
-// Host through which 035 Settings.4.cs reads its hidden status strings (by number).
+// Host through which 035 Settings.DeviceSettings.cs reads its hidden status strings (by number).
 namespace GALDELIO.Pritalio.Machines.SettingsManagement
 {
     public class Strings : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC
@@ -78,7 +78,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
     }
 }
 
-// Host through which 034 MachineLogicController.14.cs reads its hidden strings (by number).
+// Host through which 034 MachineLogicController.SpindleAndCamera.cs reads its hidden strings (by number).
 namespace GALDELIO.Pritalio.UI
 {
     public class StringResources : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC
@@ -97,7 +97,7 @@ namespace ResourceStrings
 
     public class StringLookup : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC { }
 
-    // Host through which 025 UILogicController.3.cs reads its hidden strings (by number, with a context).
+    // Host through which 025 UILogicController.MainFrameSetup.cs reads its hidden strings (by number, with a context).
     public class ResourceManager : eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC
     {
         public static string GetResource(int theOffset, object theContext) => eddZd7xLc(theOffset);

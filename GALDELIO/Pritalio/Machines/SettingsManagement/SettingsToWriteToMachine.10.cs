@@ -1,6 +1,0 @@
-namespace GALDELIO.Pritalio.Machines.SettingsManagement
-{
-    public partial class SettingsToWriteToMachine
-    {
-    }
-}
