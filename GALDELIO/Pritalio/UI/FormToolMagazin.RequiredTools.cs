@@ -257,9 +257,9 @@ namespace GALDELIO.Pritalio.UI
             {
                 if (UILogicController.MainFrame.InvokeRequired)
                 {
-                    Action<IList<ToolClass>> action = delegate(IList<ToolClass> obj)
+                    Action<IList<ToolClass>> action = delegate(IList<ToolClass> toolClasses)
                     {
-                        AvailableToolClasses = obj;
+                        AvailableToolClasses = toolClasses;
                     };
                     UILogicController.MainFrame.Invoke(action, new object[] {value});
                     return;

@@ -149,11 +149,11 @@ namespace GALDELIO.Pritalio.UI
             }
 
             // "Connect" to machine
-            Result result2 = Machine.Connection.ConnectDevice(true);
+            Result connectResult = Machine.Connection.ConnectDevice(true);
 
             // The foot switch correction and the 3D view configuration are applied only after a
             // successful connection; otherwise the view is updated from the startup action.
-            if (Result.Ok == result2)
+            if (Result.Ok == connectResult)
             {
                 // ensure right foot switch type
                 Machine2D machine = Machine as Machine2D;

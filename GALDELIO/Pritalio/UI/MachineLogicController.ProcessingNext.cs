@@ -42,13 +42,13 @@ namespace GALDELIO.Pritalio.UI
 		{
 			get
 			{
-				double num = Convert.ToDouble(Pritalio.PritalioSettings.WorkingArea_mm.Height / 2.0);
-				double num2 = Convert.ToDouble(Pritalio.TMCTPCDevice.TMCTPCDefinition.Height);
-				double num3 = Convert.ToDouble(Pritalio.TMCTPCDevice.TMCTPCDefinition.Offset);
+				double halfWorkingHeight = Convert.ToDouble(Pritalio.PritalioSettings.WorkingArea_mm.Height / 2.0);
+				double deviceHeight = Convert.ToDouble(Pritalio.TMCTPCDevice.TMCTPCDefinition.Height);
+				double deviceOffset = Convert.ToDouble(Pritalio.TMCTPCDevice.TMCTPCDefinition.Offset);
 				// TMCTPC is possible when half the machine height fits within half the device
 				// height plus its offset. For example, a height of 100, a device height of 80 and
 				// an offset of 15 give 50 <= 55, which is possible.
-				if (num > num2 / 2.0 + num3)
+				if (halfWorkingHeight > deviceHeight / 2.0 + deviceOffset)
 				{
 					return false;
 				}
@@ -77,37 +77,37 @@ namespace GALDELIO.Pritalio.UI
 
 		/// <summary>
 		/// Only UkeK and UkeV are checked. It returns null when the user cancels, the original list
-		/// when no usable 3D phase exists, and otherwise a new list without any 3D phases. flag2
+		/// when no usable 3D phase exists, and otherwise a new list without any 3D phases. allUsablePhases3D
 		/// stays true when every usable phase is 3D, and then only an OK dialog is shown.
 		/// </summary>
 		private IList<PhaseDescriptorObject> checkAndRevise25DData(IList<PhaseDescriptorObject> thePhases)
 		{
 			if (Pritalio.MachineType.ToString() == "UkeK" || Pritalio.MachineType.ToString() == "UkeV")
 			{
-				bool flag = false;
-				bool flag2 = true;
+				bool hasUsable3DPhase = false;
+				bool allUsablePhases3D = true;
 				foreach (PhaseDescriptorObject thePhase in thePhases)
 				{
 					if (ProcessDatas.IsPhaseUsable((CPro2DBase.UI.PhaseID)thePhase.Technology))
 					{
 						if (ProcessDatas.Is3DPhase((CPro2DBase.UI.PhaseID)thePhase.Technology))
 						{
-							flag = true;
+							hasUsable3DPhase = true;
 						}
 						else
 						{
-							flag2 = false;
+							allUsablePhases3D = false;
 						}
 					}
 				}
-				if (!flag)
+				if (!hasUsable3DPhase)
 				{
 					return thePhases;
 				}
 				string caption = TranslationController.tr("#msgBox_Warning", this);
 				string text = TranslationController.tr("#msgBox_WrongVersion_Message", this) + Environment.NewLine;
 				DialogResult dialogResult;
-				if (flag2)
+				if (allUsablePhases3D)
 				{
 					text += TranslationController.tr("#msgBox_WrongVersion2", this);
 					dialogResult = CProMessageBox.ShowDialogOn(UILogicController.MainFrame, caption, text, TranslationController.tr("#msgBox_btnOk_Text"), MessageBoxIcon.Exclamation);

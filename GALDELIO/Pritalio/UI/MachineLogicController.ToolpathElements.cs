@@ -73,7 +73,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 foreach (FiducialDescription fiducialDescription in (IEnumerable<FiducialDescription>)theFiducialsUnfiltered)
                 {
-                    bool flag = false;
+                    bool isDuplicate = false;
                     foreach (FiducialDescription listItem in (IEnumerable<FiducialDescription>)fiducialDescriptionList)
                     {
                         // Two marks count as the same when both their positions and their
@@ -81,11 +81,11 @@ namespace GALDELIO.Pritalio.UI
                         // the first mark in input order is kept.
                         if (listItem.Position_mm.DistanceTo(fiducialDescription.Position_mm) < 0.001 && Math.Abs(listItem.Diameter_mm - fiducialDescription.Diameter_mm) < 0.001)
                         {
-                            flag = true;
+                            isDuplicate = true;
                             break;
                         }
                     }
-                    if (!flag)
+                    if (!isDuplicate)
                         fiducialDescriptionList.Add(fiducialDescription);
                 }
             }
@@ -103,7 +103,7 @@ namespace GALDELIO.Pritalio.UI
             // only the toolpath from the latest call is held.
             myToolpathElements.Clear();
             this.clearProcessingArea();
-            double num1 = 0.0;
+            double cycleTime = 0.0;
 
             foreach (IList<Toolpath2DElement> toolpath2DElementList in (IEnumerable<IList<Toolpath2DElement>>) theToolpath)
             {
@@ -139,22 +139,22 @@ namespace GALDELIO.Pritalio.UI
                     }
                     else if (el2.Type == Toolpath2DElementType.TypeArc)
                     {
-                        double num =
+                        double angleSpan =
                             Math.Abs(el2.StartAngle - el2.EndAngle);
                         // The arc length is the radius times the absolute angle span. For example,
                         // a radius of 2 mm with angles of 0 and 1.5 gives 3 mm. The result is a
                         // length only if the angles are in radians.
-                        length = el2.Point1.DistanceTo(el2.Center) * num;
+                        length = el2.Point1.DistanceTo(el2.Center) * angleSpan;
                     }
                     el2.Length_mm = length;
                     el2.ZMode = theZMode;
                     el2.Z = el.ZLevel;
                     el2.ToolpathID = theToolpathID;
                     this.myToolpathElements.Add(el2);
-                    num1 +=this.ProcessDatas.CalculateCycleOfElement(el);
+                    cycleTime +=this.ProcessDatas.CalculateCycleOfElement(el);
                 }
             }
-            return num1;
+            return cycleTime;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -238,7 +238,7 @@ namespace GALDELIO.Pritalio.UI
 
             // Every element is placed at the material thickness plus the focal length. For
             // example, 1500 + 200 gives 1700 microns.
-            double num1 = this.Pritalio.PritalioSettings.Material.MaterialThickness_mm * 1000
+            double zLevel = this.Pritalio.PritalioSettings.Material.MaterialThickness_mm * 1000
                 
                 + this.Pritalio.PritalioSettings.Laser.FocusHeight_mm * 1000;
             
@@ -247,7 +247,7 @@ namespace GALDELIO.Pritalio.UI
                 for (int j = 0; j < theElements[i].Count; j++)
                 {
                     Toolpath2DElement toolpath2DElement = theElements[i][j];
-                    toolpath2DElement.ZLevel = num1;
+                    toolpath2DElement.ZLevel = zLevel;
                     // The element is written back into the list, so the new ZLevel also takes
                     // effect when Toolpath2DElement is a value type.
                     theElements[i][j] = toolpath2DElement;
@@ -305,7 +305,7 @@ namespace GALDELIO.Pritalio.UI
         [MethodImpl(MethodImplOptions.NoInlining)]
         private int toolpathNoOfPhase(int theToolpathNo)
         {
-            int num1 = 0;
+            int samePhaseCount = 0;
             if (this.myPhases != null && theToolpathNo >= 0 && theToolpathNo < this.myPhases.Count)
             {
                 // This counts how many consecutive entries directly before theToolpathNo share its
@@ -314,14 +314,14 @@ namespace GALDELIO.Pritalio.UI
                 {
                     if (this.myPhases[index1].ID == this.myPhases[index1 - 1].ID)
                     {
-                        ++num1;
+                        ++samePhaseCount;
                     }
                     else
                     {
-                        num1 = 0;
+                        samePhaseCount = 0;
                     }
                 }
-                return num1;
+                return samePhaseCount;
             }
             // A value of -1 marks an index that is out of range or a phase list that is null.
             return -1;

@@ -141,13 +141,13 @@ namespace GALDELIO.Pritalio.UI
                     int aPhaseTechID = myPhaseModel.GetTechDescriptor(aPhaseID);
                     bool aMatchTop = 23 == aPhaseTechID;
 
-                    foreach (BaseDescriptorObject obj in aDestinationLayers)
+                    foreach (BaseDescriptorObject aDestinationLayer in aDestinationLayers)
                     {
-                        int aTechId = myLayerModel.GetTechnology(obj.ID);
+                        int aTechId = myLayerModel.GetTechnology(aDestinationLayer.ID);
                         if ((aMatchTop && LayerModel.TD_MILL25DTOP == aTechId) ||
                             (!aMatchTop && LayerModel.TD_MILL25DBOTTOM == aTechId))
                         {
-                            aForm.CurrentDestinationLayer = obj.ID;
+                            aForm.CurrentDestinationLayer = aDestinationLayer.ID;
                             break;
                         }
                     }

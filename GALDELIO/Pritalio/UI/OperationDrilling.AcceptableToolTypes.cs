@@ -278,10 +278,10 @@ namespace GALDELIO.Pritalio.UI
 					string diameter = DoubleTypeConverter.DoubleToString(info.Diameter) + " " + UnitSystem.GetUnitNotation(UnitSystem.DocumentUnits.LengthUnit);
 					msgCircle.AppendLine(FormReport.Message.Indent + string.Format(TranslationController.tr("MSG_INFO_IGNORED_OBJECTS", this), diameter, info.NumberOfObjects));
 				}
-				string str2 = string.Format(TranslationController.tr("MSG_MISSING_DRILL_TOOLS_CIRCLE", this), msgCircle);
+				string message = string.Format(TranslationController.tr("MSG_MISSING_DRILL_TOOLS_CIRCLE", this), msgCircle);
 				// The formatted text is split into lines, and empty lines are dropped, so every
 				// listed item becomes its own report line.
-				string[] texts = str2.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+				string[] texts = message.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
 				resultList.Add(new FormReport.Message(MSG_TYPE.MSG_WARNING, theGroupName, texts));
 			}
 
@@ -294,8 +294,8 @@ namespace GALDELIO.Pritalio.UI
 					msgFreeObjects.AppendLine(FormReport.Message.Indent + string.Format(TranslationController.tr("MSG_INFO_IGNORED_OBJECTS", this), info.Layer, info.Objects.Count));
 				}
 
-				string str2 = string.Format(TranslationController.tr("MSG_MISSING_DRILL_TOOLS_NON_CIRCLE", this), msgFreeObjects);
-				string[] texts = str2.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+				string message = string.Format(TranslationController.tr("MSG_MISSING_DRILL_TOOLS_NON_CIRCLE", this), msgFreeObjects);
+				string[] texts = message.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
 				resultList.Add(new FormReport.Message(MSG_TYPE.MSG_WARNING, theGroupName, texts));
 			}
 
@@ -308,8 +308,8 @@ namespace GALDELIO.Pritalio.UI
 					msgPartObjects.AppendLine(FormReport.Message.Indent + string.Format(TranslationController.tr("MSG_INFO_INCOMPLETE_OBJECTS", this), info.Layer, info.Objects.Count));
 				}
 
-				string str2 = string.Format(TranslationController.tr("MSG_PART_PROCESSED_OBJECTS", this), msgPartObjects);
-				string[] texts = str2.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+				string message = string.Format(TranslationController.tr("MSG_PART_PROCESSED_OBJECTS", this), msgPartObjects);
+				string[] texts = message.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
 				resultList.Add(new FormReport.Message(MSG_TYPE.MSG_WARNING, theGroupName, texts));
 			}
 

@@ -201,8 +201,8 @@ namespace GALDELIO.Pritalio.UI
               }
               // The milling depth adjuster is set to 2.1 mm. The same 2.1 is subtracted from the
               // fixture plate thickness in onViewOk.
-              var result1 = myPritalio.ToolController.MillingDepthAdjuster.AdjustDepth(2.1);
-              if (result1 != Result.Ok)
+              var adjustResult = myPritalio.ToolController.MillingDepthAdjuster.AdjustDepth(2.1);
+              if (adjustResult != Result.Ok)
               {
                 CProMessageBox.ShowErrorOn(
                  UILogicController.MainFrame,

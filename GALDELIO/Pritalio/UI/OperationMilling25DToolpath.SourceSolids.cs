@@ -411,8 +411,8 @@ namespace GALDELIO.Pritalio.UI
             // Every solid in the document is offered as a source, including the base solid.
             foreach (int id in UILogicController.Document.GetObjects(ObjectType.SOLID))
             {
-                BaseDescriptorObject obj = new BaseDescriptorObject(id, UILogicController.Document.GetObjectName(id));
-                sourceList.Add(obj);
+                BaseDescriptorObject descriptor = new BaseDescriptorObject(id, UILogicController.Document.GetObjectName(id));
+                sourceList.Add(descriptor);
             }
             view.InitSourceObjects = sourceList.ToArray();
 

@@ -223,11 +223,11 @@ namespace GALDELIO.Pritalio.UI
 
             // The panel's selection is untyped; entries that are not ToolClass are dropped, and a
             // selection with none left is treated as empty.
-            foreach (Object obj in checkedTools)
+            foreach (Object checkedTool in checkedTools)
             {
-                if (obj is ToolClass)
+                if (checkedTool is ToolClass)
                 {
-                    tools.Add(obj as ToolClass);
+                    tools.Add(checkedTool as ToolClass);
                 }
             }
 

@@ -62,12 +62,12 @@ namespace GALDELIO.Pritalio.UI
     /// </summary>
     protected override void startOperation()
     {
-      object obj = myParameters.GetLastParameter();
+      object lastParameter = myParameters.GetLastParameter();
       // Aperture selection happens only for operation ID 1007 and only when the last parameter
       // carries an ID; otherwise the operation commits without changing the selection.
-      if (ID == 1007 && obj != null && obj is IdEventArgs)
+      if (ID == 1007 && lastParameter != null && lastParameter is IdEventArgs)
       {
-        int apertureId = (obj as IdEventArgs).ID;
+        int apertureId = (lastParameter as IdEventArgs).ID;
         IList<int> objIds = myApertureModel.GetObjectsWithAperture(apertureId);
         // With no matching objects the current selection stays as it is.
         if (objIds != null)

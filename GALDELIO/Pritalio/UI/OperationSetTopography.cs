@@ -229,12 +229,12 @@ namespace GALDELIO.Pritalio.UI
 			List<ExtendedFiducialDescription> fiducialInfos = new List<ExtendedFiducialDescription>();
 			List<ExtendedFiducialDescription> fiducials = new List<ExtendedFiducialDescription>();
 
-			foreach (int obj in objects) 
+			foreach (int objectId in objects) 
 			{
 				// The list is reused for each object and cleared first, so results from an earlier
 				// object are not added twice.
 				fiducials.Clear();
-				bool retval = m_PlacementModel.GetTransformedCenterAndDiameter(obj, theIsMirroredPhase, fiducials);
+				bool retval = m_PlacementModel.GetTransformedCenterAndDiameter(objectId, theIsMirroredPhase, fiducials);
 
 				if (retval) 
 				{

@@ -145,38 +145,31 @@ namespace GALDELIO.Pritalio.UI
 		{
 			// A null controller is ignored and no exception is thrown, so the current property
 			// values stay as they are.
-			bool flag = thePreferencesController != null;
-			if (flag)
+			if (thePreferencesController != null)
 			{
 				// Keys missing from the store are skipped, so a property keeps its value from the
 				// constructor or from an earlier read instead of being reset to false.
-				bool flag2 = thePreferencesController.IsValueFound(null, 1037);
-				if (flag2)
+				if (thePreferencesController.IsValueFound(null, 1037))
 				{
 					this.UseLayerPolarity = thePreferencesController.GetBoolValue(null, 1037);
 				}
-				bool flag3 = thePreferencesController.IsValueFound(null, 1038);
-				if (flag3)
+				if (thePreferencesController.IsValueFound(null, 1038))
 				{
 					this.RotateSquare = thePreferencesController.GetBoolValue(null, 1038);
 				}
-				bool flag4 = thePreferencesController.IsValueFound(null, 1039);
-				if (flag4)
+				if (thePreferencesController.IsValueFound(null, 1039))
 				{
 					this.StepAndRepeatToFlash = thePreferencesController.GetBoolValue(null, 1039);
 				}
-				bool flag5 = thePreferencesController.IsValueFound(null, 1040);
-				if (flag5)
+				if (thePreferencesController.IsValueFound(null, 1040))
 				{
 					this.RotateAMOctagon = thePreferencesController.GetBoolValue(null, 1040);
 				}
-				bool flag6 = thePreferencesController.IsValueFound(null, 1041);
-				if (flag6)
+				if (thePreferencesController.IsValueFound(null, 1041))
 				{
 					this.UseLayerName = thePreferencesController.GetBoolValue(null, 1041);
 				}
-				bool flag7 = thePreferencesController.IsValueFound(null, 1042);
-				if (flag7)
+				if (thePreferencesController.IsValueFound(null, 1042))
 				{
 					// If this key is missing from the store, the constructor default of false
 					// stays in place.
@@ -188,8 +181,7 @@ namespace GALDELIO.Pritalio.UI
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void WriteSettings(PreferencesController thePreferencesController)
 		{
-			bool flag = thePreferencesController != null;
-			if (flag)
+			if (thePreferencesController != null)
 			{
 				// Every key from 1037 to 1042 is written on each save, so after one save the next
 				// ReadSettings finds them all and the constructor defaults no longer apply.

@@ -68,10 +68,10 @@ namespace GALDELIO.Pritalio.UI
 			/// </summary>
 			static ToolRotationDirectionConverter()
 			{
-				string[] array = new string[2];
-				array[0] = TranslationController.tr("");
-				array[1] = TranslationController.tr("");
-				myValues = array;
+				string[] values = new string[2];
+				values[0] = TranslationController.tr("");
+				values[1] = TranslationController.tr("");
+				myValues = values;
 			}
 		}
 	}
