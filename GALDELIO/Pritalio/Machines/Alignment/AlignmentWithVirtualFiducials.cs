@@ -289,15 +289,15 @@ namespace GALDELIO.Pritalio.Machines.Alignment
                 // The dialog delegate runs asynchronously while this thread pumps Windows messages
                 // every 250 ms. This keeps the UI and camera view responsive until the operator
                 // answers.
-                IAsyncResult i0 = d.BeginInvoke(null, null);
+                IAsyncResult asyncResult = d.BeginInvoke(null, null);
 
-                while (!i0.IsCompleted)
+                while (!asyncResult.IsCompleted)
                 {
                     System.Windows.Forms.Application.DoEvents();
                     System.Threading.Thread.Sleep(250);
                 }
 
-                result = d.EndInvoke(i0);
+                result = d.EndInvoke(asyncResult);
                 args.Parameters.ReturnedDialogResult = result;
                 args.Parameters.IsListenerFinished = true;
             }
@@ -359,15 +359,15 @@ namespace GALDELIO.Pritalio.Machines.Alignment
             } );
             }
             Func<DialogResult> d = mngmt3;
-            IAsyncResult i0 = d.BeginInvoke(null, null);
+            IAsyncResult asyncResult = d.BeginInvoke(null, null);
 
-            while (!i0.IsCompleted)
+            while (!asyncResult.IsCompleted)
             {
                 System.Windows.Forms.Application.DoEvents();
                 System.Threading.Thread.Sleep(250);
             }
 
-            result = d.EndInvoke(i0);
+            result = d.EndInvoke(asyncResult);
             theEventArgs.Parameters.ReturnedDialogResult = result;
             theEventArgs.Parameters.IsListenerFinished = true;
         }

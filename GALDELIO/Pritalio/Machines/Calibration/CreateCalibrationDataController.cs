@@ -412,8 +412,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
         // Interpolate mode is used here, so the camera grid is zero-stretched before it is merged
         // into the reference.
-        bool result2 = addToCurrentCalibration(filename, ref referenceFile, pathToSaveTo, Core.Utility.CAAFileType.Correction_2D_FromCamera, true);
-        if (result2)
+        if (addToCurrentCalibration(filename, ref referenceFile, pathToSaveTo, Core.Utility.CAAFileType.Correction_2D_FromCamera, true))
         {
           // The reference switch is cleared only after a successful merge, so a failed merge
           // leaves the reference calibration active.

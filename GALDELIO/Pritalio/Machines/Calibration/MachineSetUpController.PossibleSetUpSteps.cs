@@ -215,9 +215,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             }
             try
             {
-                string text2;
-                m_Pritalio.DeviceInfo.getDeviceDescription(out text2);
-                m_MainDialog.GaldelioShowStatusText(string.Format(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(176544), text2));
+                string deviceDescription;
+                m_Pritalio.DeviceInfo.getDeviceDescription(out deviceDescription);
+                m_MainDialog.GaldelioShowStatusText(string.Format(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(176544), deviceDescription));
             }
             catch
             {

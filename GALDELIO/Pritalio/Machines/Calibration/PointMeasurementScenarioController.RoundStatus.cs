@@ -46,16 +46,16 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             if (!string.IsNullOrEmpty(m_Configuration.FileToSaveToWhenDone) && m_Configuration.SaveDataAfterEachRound && isMeasuringScenario())
             {
                 string text = m_Configuration.FileToSaveToWhenDone;
-                int num = text.LastIndexOf('.');
+                int dotIndex = text.LastIndexOf('.');
                 // Treat a dot as an extension only if it comes after the last path separator, so a
                 // dot in a folder name does not get the round number inserted into the directory
                 // part.
                 int startIndex = Math.Max(text.LastIndexOf('\\'), text.LastIndexOf('/'));
                 // Insert the round tag just before the extension, so each round writes its own
                 // file instead of overwriting the previous one.
-                if (num >= 0 && num < text.Length && num > startIndex)
+                if (dotIndex >= 0 && dotIndex < text.Length && dotIndex > startIndex)
                 {
-                    text = text.Insert(num, string.Format(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(185488), m_RoundCount));
+                    text = text.Insert(dotIndex, string.Format(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(185488), m_RoundCount));
                 }
                 else
                 {
@@ -86,36 +86,36 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 // configured.
                 path = eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(185514);
             }
-            int num2 = path.LastIndexOf('.');
+            int pathDotIndex = path.LastIndexOf('.');
             int startIndex2 = Math.Max(path.LastIndexOf('\\'), path.LastIndexOf('/'));
-            string text2;
-            string text3;
-            string text4;
-            string text5;
+            string differenceFile;
+            string drillErrorFile;
+            string millErrorFile;
+            string deviationFile;
             // Same extension check as above, with four differently tagged names for the four data
             // sets of this round.
-            if (num2 >= 0 && num2 < path.Length && num2 > startIndex2)
+            if (pathDotIndex >= 0 && pathDotIndex < path.Length && pathDotIndex > startIndex2)
             {
-                text2 = path.Insert(num2, string.Format(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(185558), m_RoundCount));
-                text3 = path.Insert(num2, string.Format(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(185604), m_RoundCount));
-                text4 = path.Insert(num2, string.Format(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(185650), m_RoundCount));
-                text5 = path.Insert(num2, string.Format(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(185696), m_RoundCount));
+                differenceFile = path.Insert(pathDotIndex, string.Format(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(185558), m_RoundCount));
+                drillErrorFile = path.Insert(pathDotIndex, string.Format(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(185604), m_RoundCount));
+                millErrorFile = path.Insert(pathDotIndex, string.Format(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(185650), m_RoundCount));
+                deviationFile = path.Insert(pathDotIndex, string.Format(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(185696), m_RoundCount));
             }
             else
             {
-                text2 = string.Format(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(185728), path, m_RoundCount);
-                text3 = string.Format(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(185788), path, m_RoundCount);
-                text4 = string.Format(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(185848), path, m_RoundCount);
-                text5 = string.Format(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(185908), path, m_RoundCount);
+                differenceFile = string.Format(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(185728), path, m_RoundCount);
+                drillErrorFile = string.Format(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(185788), path, m_RoundCount);
+                millErrorFile = string.Format(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(185848), path, m_RoundCount);
+                deviationFile = string.Format(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(185908), path, m_RoundCount);
             }
 
-            m_DataCenterDifferenceMillDrill.SaveToCSVFile(CAAFileType.VECTOR_DATA, text2);
+            m_DataCenterDifferenceMillDrill.SaveToCSVFile(CAAFileType.VECTOR_DATA, differenceFile);
             // Only the mill/drill difference file is remembered as the latest difference output;
             // the other three are written but not recorded.
-            m_Configuration.LastStoredCenterDifference = text2;
-            m_DataCenterErrorDrill.SaveToCSVFile(CAAFileType.VECTOR_DATA, text3);
-            m_DataCenterErrorMill.SaveToCSVFile(CAAFileType.VECTOR_DATA, text4);
-            m_DataDeviation.SaveToCSVFile(CAAFileType.VECTOR_DATA, text5);
+            m_Configuration.LastStoredCenterDifference = differenceFile;
+            m_DataCenterErrorDrill.SaveToCSVFile(CAAFileType.VECTOR_DATA, drillErrorFile);
+            m_DataCenterErrorMill.SaveToCSVFile(CAAFileType.VECTOR_DATA, millErrorFile);
+            m_DataDeviation.SaveToCSVFile(CAAFileType.VECTOR_DATA, deviationFile);
 
             // Fresh containers give each round's files only that round's values rather than
             // cumulative ones.
@@ -167,43 +167,43 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 return;
             }
-            string text2;
+            string runningText;
             if (m_IsScenarioRunning)
             {
-                text2 = eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(185954);
+                runningText = eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(185954);
             }
             else
             {
-                text2 = eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(185994);
+                runningText = eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(185994);
             }
             string text = string.Empty;
             if (m_CurrentPointToMeasure != null)
             {
                 text = eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(186046) + m_CurrentPointToMeasure.ToString();
             }
-            string text3 = string.Empty;
+            string differenceText = string.Empty;
             if (m_LastMeasuredDifference != null)
             {
-                text3 = eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(186102) + m_LastMeasuredDifference.ToString();
+                differenceText = eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(186102) + m_LastMeasuredDifference.ToString();
             }
             else
             {
-                text3 = string.Empty;
+                differenceText = string.Empty;
             }
-            string text4 = string.Empty;
+            string differenceCountText = string.Empty;
             if (m_DataCenterDifferenceMillDrill != null)
             {
                 // The count is shown only while the difference data exists, that is only in
                 // circle-test check mode.
-                text4 = string.Format(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(186164), Environment.NewLine, m_DataCenterDifferenceMillDrill.Count);
+                differenceCountText = string.Format(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(186164), Environment.NewLine, m_DataCenterDifferenceMillDrill.Count);
             }
             string status = string.Format(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(186252), new object[]
             {
                 Environment.NewLine,
-                text2,
+                runningText,
                 string.Format(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(186322), m_RoundCount + 1, m_NumberOfPointsMeasured + 1),
                 text,
-                text3,
+                differenceText,
                 string.Format(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(186394), this.m_NumberOfMeasurements),
                 string.Format(eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(186466), new object[]
                 {
@@ -211,7 +211,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     m_NumberOfValuesThatWerePerfectlyCentered,
                     m_NumberOfTimesWhereIterationMaxReached
                 }),
-                text4
+                differenceCountText
             });
             m_Form.SetStateText(status);
         }

@@ -220,8 +220,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
           {
             // If laser marking cannot be registered, the scenario is refused before any form or
             // state is touched.
-            bool flag = Pritalio.ActiveOperations.Add(ActiveOperation.LaserMarking);
-            if (!flag)
+            if (!Pritalio.ActiveOperations.Add(ActiveOperation.LaserMarking))
               return Result.RequestedCommandCurrentlyNotAllowed;
           }
           if (m_Configuration.Mode == ScenarioMode.MEASURE_CAMERA_OFFSET_GRID)
@@ -244,9 +243,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
           if (this.StepOfController == SetUpSteps.DrillCalibrationPattern)
             Pritalio.ActiveOperations.Add(ActiveOperation.Drilling);
         }
-        bool flag1 = true;
+        bool doContinue = true;
         m_RoundCount = 0;
-        while (m_RoundCount < this.m_Configuration.NumberOfMeasurements && flag1 && !m_HasExecutionBeenAborted)
+        while (m_RoundCount < this.m_Configuration.NumberOfMeasurements && doContinue && !m_HasExecutionBeenAborted)
         {
           List<CAADataPoint> aList = new List<CAADataPoint>();
           int start = 0;
@@ -269,7 +268,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
               if (!mirrorPoint(DoCircleTestMirrorForMilling, singlePoint, out theMirroredPoint_mm))
               {
                 // A mirroring failure ends the run as failed, not aborted.
-                flag1 = false;
+                doContinue = false;
                 break;
               }
               singlePoint.PointToMeasure_mm = theMirroredPoint_mm;
@@ -284,24 +283,24 @@ namespace GALDELIO.Pritalio.Machines.Calibration
               Result theMoveResult = moveToMeasurePoint(singlePoint);
               if (theMoveResult != Result.OK)
               {
-                // An abort reported by the move leaves flag1 unchanged, so the round ends without
+                // An abort reported by the move leaves doContinue unchanged, so the round ends without
                 // being marked failed.
                 if (theMoveResult != Result.ScenarioAborted)
-                  flag1 = false;
+                  doContinue = false;
                 break;
               }
             }
             if (!isMeasuringScenario())
             {
               if (m_Configuration.Mode == ScenarioMode.MILL_CIRCLES_FOR_CIRCLETEST)
-                millCircle(ref flag1, singlePoint);
+                millCircle(ref doContinue, singlePoint);
               else
-                drillHole(ref flag1, singlePoint);
+                drillHole(ref doContinue, singlePoint);
             }
             else
             {
               CAADataPoint aPoint;
-              measureValue(ref flag1, singlePoint, aList, ref start, aMeasuringRange, aPointForHolder, out aPoint);
+              measureValue(ref doContinue, singlePoint, aList, ref start, aMeasuringRange, aPointForHolder, out aPoint);
               if (aPoint != null)
               {
                 Point2D theCompensatingPosition_mm = (Point2D) null;
@@ -340,14 +339,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             }
             writeCurrentState();
             ++m_NumberOfPointsMeasured;
-            if (!flag1 || m_HasExecutionBeenAborted)
+            if (!doContinue || m_HasExecutionBeenAborted)
               break;
           }
           // Spindle steps and unknown steps do not set the result here. For spindle steps,
           // SaveData sets it from the matrix conversion.
           if (StepOfController != SetUpSteps.Unknown && StepOfController != SetUpSteps.SpindleCalibX && StepOfController != SetUpSteps.SpindleCalibY)
           {
-            if (flag1 && !m_HasExecutionBeenAborted)
+            if (doContinue && !m_HasExecutionBeenAborted)
               m_LastExecutionResult = SetUpStepController.ExecutionResult.Succeeded;
             else if (m_HasExecutionBeenAborted)
               m_LastExecutionResult = SetUpStepController.ExecutionResult.Aborted;

@@ -349,9 +349,9 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
 			checkPosition_mm = new Point3D(m_Pritalio.ToolController.ToolHolderMagazine[theToolId].Position.X,
 																					   m_Pritalio.ToolController.ToolHolderMagazine[theToolId].Position.Y, -1);
 
-			Result result1 = m_Pritalio.Camera.LoadCameraParameterSet(CameraParameterSetNameSpecification.GetDefaultName(ToolMountingParameterSet, m_Pritalio.Host), false);
-			if (result1 != Result.NoError)
-				return result1;
+			Result loadResult = m_Pritalio.Camera.LoadCameraParameterSet(CameraParameterSetNameSpecification.GetDefaultName(ToolMountingParameterSet, m_Pritalio.Host), false);
+			if (loadResult != Result.NoError)
+				return loadResult;
 
 			// The mounting check always uses the LSC level as its camera Z, so that level is
 			// measured first if it is still unset.

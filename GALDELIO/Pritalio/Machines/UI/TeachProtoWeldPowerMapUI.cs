@@ -120,21 +120,21 @@ namespace GALDELIO.Pritalio.Machines.UI
     {
       get
       {
-        int num;
+        int powerValue;
         try
         {
           // Any parse failure, whether empty text, non-digits or a value beyond int range, yields
           // -1, re-enables the box and shows a modal message. Callers must treat -1 as "no valid
           // input", as it cannot come from a successful parse of a non-negative entry.
-          num = int.Parse(textBoxNominalPower.Text);
+          powerValue = int.Parse(textBoxNominalPower.Text);
         }
         catch
         {
-          num = -1;
+          powerValue = -1;
           textBoxNominalPower.Enabled = true;
           MessageBox.Show("Wrong power input.\n\nTry again.");
         }
-        return num;
+        return powerValue;
       }
       set
       {
@@ -148,21 +148,21 @@ namespace GALDELIO.Pritalio.Machines.UI
     {
       get
       {
-        int num;
+        int powerValue;
         try
         {
           // Same contract as NominalPowerValue: -1 on any parse failure, after re-enabling the box
           // and showing a message. This getter shows a MessageBox, so read it only on the UI
           // thread.
-          num = int.Parse(textBoxMeasuredPower.Text);
+          powerValue = int.Parse(textBoxMeasuredPower.Text);
         }
         catch
         {
-          num = -1;
+          powerValue = -1;
           textBoxMeasuredPower.Enabled = true;
           MessageBox.Show("Wrong power input.\n\nTry again.");
         }
-        return num;
+        return powerValue;
       }
       set
       {

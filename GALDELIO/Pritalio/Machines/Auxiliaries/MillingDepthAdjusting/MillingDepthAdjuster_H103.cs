@@ -84,11 +84,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 		{
 			get
 			{
-				double num = 0.0;
-				this.m_Pritalio.ZAxis1.ReadMachinePosition(ref num);
+				double z1Position_mm = 0.0;
+				this.m_Pritalio.ZAxis1.ReadMachinePosition(ref z1Position_mm);
 				// Counts as changed only when a calibration is stored and Z1 differs from the
 				// stored Z2 value by more than 0.001 mm.
-				return Math.Abs(num - this.m_Pritalio.PritalioSettings.ToolDepthSensor.LastCalibratedZ2_mm) > 0.001 && this.m_Pritalio.PritalioSettings.ToolDepthSensor.ShouldSerializeLastCalibratedZATB_mm();
+				return Math.Abs(z1Position_mm - this.m_Pritalio.PritalioSettings.ToolDepthSensor.LastCalibratedZ2_mm) > 0.001 && this.m_Pritalio.PritalioSettings.ToolDepthSensor.ShouldSerializeLastCalibratedZATB_mm();
 			}
 		}
 
@@ -119,21 +119,21 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 				{
 					return result;
 				}
-				Result result2;
+				Result teachResult;
 				if (pritalioToolType == PritalioToolType.MILLING || pritalioToolType == PritalioToolType.UNI_CUTTER || pritalioToolType == PritalioToolType.MICRO_CUTTER)
 				{
-					result2 = this.moveMillingToolForTeaching();
+					teachResult = this.moveMillingToolForTeaching();
 				}
 				else
 				{
-					result2 = this.moveEndMillForTeaching();
+					teachResult = this.moveEndMillForTeaching();
 				}
 				// Air sealing is switched on before the result check, so it happens even when the
 				// teaching move fails; the finally block turns it off again.
 				this.m_Pritalio.Pressure.SwitchAirSealing(SwitchState.On);
-				if (result2 != 0)
+				if (teachResult != 0)
 				{
-					return result2;
+					return teachResult;
 				}
 				this.clearCustomOffsets();
 				this.m_Pritalio.ZAxis.MoveAbsZ(0.0);
@@ -201,10 +201,10 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 				return result;
 			}
 			this.m_Pritalio.SynchronizeMachine();
-			double num = this.m_Pritalio.ZAxis1.ExpectedZPosition_mm;
+			double tipPosition = this.m_Pritalio.ZAxis1.ExpectedZPosition_mm;
 			// The cylindrical offset is stored as the negative of the tip position, so adding it
 			// later cancels the tip height.
-			this.m_Pritalio.PritalioSettings.ToolDepthSensor.Z2Offset_Cylindrical_mm = 0.0 - num;
+			this.m_Pritalio.PritalioSettings.ToolDepthSensor.Z2Offset_Cylindrical_mm = 0.0 - tipPosition;
 			return 0;
 		}
 
@@ -221,15 +221,15 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 			{
 				return result;
 			}
-			Result result2 = this.moveToolIntoSensor();
-			if (result2 != 0)
+			Result moveResult = this.moveToolIntoSensor();
+			if (moveResult != 0)
 			{
-				return result2;
+				return moveResult;
 			}
-			Result result3 = this.m_Pritalio.SynchronizeMachine();
-			if (result3 != 0)
+			Result syncResult = this.m_Pritalio.SynchronizeMachine();
+			if (syncResult != 0)
 			{
-				return result3;
+				return syncResult;
 			}
 			double tipPosition = this.m_Pritalio.ZAxis1.ExpectedZPosition_mm;
 			double upperPosition = this.m_Pritalio.ZAxis1.ExpectedZPosition_mm + 0.6;
@@ -238,25 +238,25 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 			if (!(upperPosition < tipPosition))
 			{
 				double middlePosition = 0.5 * (tipPosition + upperPosition);
-				result2 = this.m_Pritalio.ZAxis1.MoveAbsZ(middlePosition);
-				if (result2 != 0)
+				moveResult = this.m_Pritalio.ZAxis1.MoveAbsZ(middlePosition);
+				if (moveResult != 0)
 				{
-					return result2;
+					return moveResult;
 				}
 				if (this.HasAdjustingBeenAborted)
 				{
 					return (Result)4110;
 				}
-				result3 = this.m_Pritalio.SynchronizeMachine();
-				if (result3 != 0)
+				syncResult = this.m_Pritalio.SynchronizeMachine();
+				if (syncResult != 0)
 				{
-					return result3;
+					return syncResult;
 				}
 				double sensorValue;
-				Result result4 = this.readCurrentSensorValue(out sensorValue, 0);
-				if (result4 != 0)
+				Result readResult = this.readCurrentSensorValue(out sensorValue, 0);
+				if (readResult != 0)
 				{
-					return result4;
+					return readResult;
 				}
 				ToolDepthSensor_MillingValuePackage millingValuePackage = this.m_Pritalio.PritalioSettings.ToolDepthSensor.CalibratedValues_60Deg;
 				PritalioToolType pritalioToolType = PritalioToolType.UNKNOWN;
@@ -313,8 +313,8 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 			{
 				// Example: stored Z2 of 3.0 with a current depth of 0.1 and a wanted depth of 0.15
 				// moves to 3.05.
-				Result result2 = this.m_Pritalio.ZAxis1.MoveAbsZ(toolDepthSensor.LastCalibratedZ2_mm + theDepth - this.m_Pritalio.ToolController.CurrentAdjustedDepthValue_mm);
-				if (result2 != 0)
+				Result moveResult = this.m_Pritalio.ZAxis1.MoveAbsZ(toolDepthSensor.LastCalibratedZ2_mm + theDepth - this.m_Pritalio.ToolController.CurrentAdjustedDepthValue_mm);
+				if (moveResult != 0)
 				{
 					return (Result)3301;
 				}
@@ -331,10 +331,10 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 			toolDepthSensor.LastCalibratedZ2_mm = -1.0;
 			try
 			{
-				Result result3 = this.prepareAdjusting(false, true);
-				if (result3 != 0)
+				Result prepareResult = this.prepareAdjusting(false, true);
+				if (prepareResult != 0)
 				{
-					return result3;
+					return prepareResult;
 				}
 				double startPosition = toolDepthSensor.LastCylToolCalibrationHeight_mm;
 				// Long tools start 2 mm lower and the tip position is shifted back up by 2 mm, so
@@ -344,10 +344,10 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 					startPosition -= 2.0;
 				}
 				this.m_Pritalio.SynchronizeMachine();
-				Result result4 = this.moveToolIntoSensor(startPosition);
-				if (result4 != 0)
+				Result moveIntoSensorResult = this.moveToolIntoSensor(startPosition);
+				if (moveIntoSensorResult != 0)
 				{
-					return result4;
+					return moveIntoSensorResult;
 				}
 				double tipPosition = this.m_Pritalio.ZAxis1.ExpectedZPosition_mm;
 				if (pritalioToolType.IsLongTool())
@@ -359,31 +359,31 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 				{
 					return (Result)4110;
 				}
-				double num = this.getUpwardValueForDepthAdjusting(theDepth);
+				double upwardValue_mm = this.getUpwardValueForDepthAdjusting(theDepth);
 				if (pritalioToolType == PritalioToolType.ENDMILL_STANDARD)
 				{
-					num += toolDepthSensor.DepthBelowCopper_mm;
+					upwardValue_mm += toolDepthSensor.DepthBelowCopper_mm;
 				}
 				else if (pritalioToolType == PritalioToolType.ENDMILL_RF)
 				{
-					num += toolDepthSensor.DepthBelowCopperRF_mm;
+					upwardValue_mm += toolDepthSensor.DepthBelowCopperRF_mm;
 				}
 				// If the final position would be below 0, long tools drive only to 0 and record
 				// the shortfall in CylFreeDriveOffset_mm. Other tools fail with 9102.
-				if (this.m_Pritalio.ZAxis1.ExpectedZPosition_mm + num < 0.0)
+				if (this.m_Pritalio.ZAxis1.ExpectedZPosition_mm + upwardValue_mm < 0.0)
 				{
 					if (!pritalioToolType.IsLongTool())
 					{
 						return (Result)9102;
 					}
-					// Example: Z2 at 1.2 with num -1.5 records 0.3 and moves by -1.2.
-					toolDepthSensor.CylFreeDriveOffset_mm = Math.Abs(this.m_Pritalio.ZAxis1.ExpectedZPosition_mm + num);
-					num = -this.m_Pritalio.ZAxis1.ExpectedZPosition_mm;
+					// Example: Z2 at 1.2 with upwardValue_mm -1.5 records 0.3 and moves by -1.2.
+					toolDepthSensor.CylFreeDriveOffset_mm = Math.Abs(this.m_Pritalio.ZAxis1.ExpectedZPosition_mm + upwardValue_mm);
+					upwardValue_mm = -this.m_Pritalio.ZAxis1.ExpectedZPosition_mm;
 				}
-				Result result5 = this.moveZ2Relative(num);
-				if (result5 != 0)
+				Result moveZ2Result = this.moveZ2Relative(upwardValue_mm);
+				if (moveZ2Result != 0)
 				{
-					return result5;
+					return moveZ2Result;
 				}
 				toolDepthSensor.LastCalibratedZ2_mm = this.m_Pritalio.ZAxis1.ExpectedZPosition_mm;
 				this.m_Pritalio.ZAxis.MoveAbsZ(0.0);
@@ -464,10 +464,10 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 			}
 			else
 			{
-				Result result2 = this.m_Pritalio.ZAxis1.MoveAbsZ(0.0);
-				if (result2 != 0)
+				Result moveZ0Result = this.m_Pritalio.ZAxis1.MoveAbsZ(0.0);
+				if (moveZ0Result != 0)
 				{
-					return result2;
+					return moveZ0Result;
 				}
 			}
 			if (this.HasAdjustingBeenAborted)
@@ -475,41 +475,41 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 				return (Result)4110;
 			}
 			// A failed XY move returns before the spindle starts and Z lowers to the sensor height.
-			Result result3 = this.m_Pritalio.Movement.MoveAbs(toolDepthSensor.SensorPosition_mm);
+			Result moveToSensorResult = this.m_Pritalio.Movement.MoveAbs(toolDepthSensor.SensorPosition_mm);
 			this.m_Pritalio.SynchronizeMachine();
-			if (result3 != 0)
+			if (moveToSensorResult != 0)
 			{
-				return result3;
+				return moveToSensorResult;
 			}
 			PritalioToolType pritalioToolType = PritalioToolType.UNKNOWN;
 			this.m_Pritalio.ToolController.GetCurrentToolType(ref pritalioToolType);
 			ToolSensorLSCController toolSensorLSCController = new ToolSensorLSCController(this.m_Pritalio);
-			Result result4 = toolSensorLSCController.CheckLostStep();
+			Result lostStepResult = toolSensorLSCController.CheckLostStep();
 			// Result 2 from CheckLostStep means the check is still running, so the UI is pumped
 			// until it finishes.
-			while (result4 == (Result)2)
+			while (lostStepResult == (Result)2)
 			{
 				Application.DoEvents();
-				result4 = toolSensorLSCController.CheckLostStep();
+				lostStepResult = toolSensorLSCController.CheckLostStep();
 			}
-			if (result4 != 0)
+			if (lostStepResult != 0)
 			{
 				return (Result)4120;
 			}
 			if (toolDepthSensor.RotationWhenMeasuring_rpm > 0L && pritalioToolType != PritalioToolType.ENDMILL_RF)
 			{
-				Result result5 = this.m_Pritalio.SpindleMotor.SetRotation(toolDepthSensor.RotationWhenMeasuring_rpm, false);
-				if (result5 != 0)
+				Result rotationResult = this.m_Pritalio.SpindleMotor.SetRotation(toolDepthSensor.RotationWhenMeasuring_rpm, false);
+				if (rotationResult != 0)
 				{
-					return result5;
+					return rotationResult;
 				}
 			}
 			else if (toolDepthSensor.RotationWhenMeasuringRF_rpm > 0L && pritalioToolType == PritalioToolType.ENDMILL_RF)
 			{
-				Result result6 = this.m_Pritalio.SpindleMotor.SetRotation(toolDepthSensor.RotationWhenMeasuringRF_rpm, false);
-				if (result6 != 0)
+				Result rotationResult = this.m_Pritalio.SpindleMotor.SetRotation(toolDepthSensor.RotationWhenMeasuringRF_rpm, false);
+				if (rotationResult != 0)
 				{
-					return result6;
+					return rotationResult;
 				}
 			}
 			// When the sensor height is above 3 mm, Z moves quickly to 3 mm above it and slows to
@@ -525,9 +525,9 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 			Thread.Sleep(50);
 			this.m_Pritalio.Pressure.SwitchAirSealing(SwitchState.Off);
 			Thread.Sleep(50);
-			if (result3 != 0)
+			if (moveToSensorResult != 0)
 			{
-				return result3;
+				return moveToSensorResult;
 			}
 			if (this.HasAdjustingBeenAborted)
 			{
@@ -536,10 +536,10 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 			if (isCurrentlyTeaching)
 			{
 				double sensorValue;
-				Result result7 = this.readCurrentSensorValue(out sensorValue, 0);
-				if (result7 != 0)
+				Result readResult = this.readCurrentSensorValue(out sensorValue, 0);
+				if (readResult != 0)
 				{
-					return result7;
+					return readResult;
 				}
 				// While teaching, a non-negative reading sets the reference window to the reading
 				// ± 500.
@@ -552,10 +552,10 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 			else
 			{
 				bool isSensorOK;
-				Result result8 = this.checkSensor(out isSensorOK);
-				if (result8 != 0)
+				Result checkResult = this.checkSensor(out isSensorOK);
+				if (checkResult != 0)
 				{
-					return result8;
+					return checkResult;
 				}
 				if (!isSensorOK)
 				{
@@ -589,18 +589,18 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 		/// </summary>
 		private double getUpwardValueForDepthAdjusting(double theWantedDepth_mm)
 		{
-			double num = this.m_Pritalio.PritalioSettings.ToolDepthSensor.Z2Offset_Cylindrical_mm;
-			num += theWantedDepth_mm;
+			double upwardValue_mm = this.m_Pritalio.PritalioSettings.ToolDepthSensor.Z2Offset_Cylindrical_mm;
+			upwardValue_mm += theWantedDepth_mm;
 			ToolInstance currentlyLoadedTool = this.m_Pritalio.ToolController.CurrentlyLoadedTool;
 			if (Math.Abs(currentlyLoadedTool.OffsetOnRamp) < 0.001)
 			{
-				num += this.m_Pritalio.PritalioSettings.ToolDepthSensor.Z2Offset_Cylindrical_User_mm;
+				upwardValue_mm += this.m_Pritalio.PritalioSettings.ToolDepthSensor.Z2Offset_Cylindrical_User_mm;
 			}
 			else
 			{
-				num += currentlyLoadedTool.OffsetOnRamp;
+				upwardValue_mm += currentlyLoadedTool.OffsetOnRamp;
 			}
-			return num;
+			return upwardValue_mm;
 		}
 
 		/// <summary>
@@ -611,16 +611,16 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 		private double getUpwardValueForWidthAdjusting(double theMillingWidth_mm)
 		{
 			PritalioSettings_ToolDepthSensor toolDepthSensor = this.m_Pritalio.PritalioSettings.ToolDepthSensor;
-			double num = toolDepthSensor.CalibratedValues_90Deg.CalibratedOffset_mm;
-			double num2 = (theMillingWidth_mm - toolDepthSensor.CalibratedValues_90Deg.CalibratedMillingWidth_mm) / 2.0;
+			double upwardValue_mm = toolDepthSensor.CalibratedValues_90Deg.CalibratedOffset_mm;
+			double widthOffset_mm = (theMillingWidth_mm - toolDepthSensor.CalibratedValues_90Deg.CalibratedMillingWidth_mm) / 2.0;
 			if (this.m_Pritalio.ToolController.CurrentToolAngle == (ToolShapeType)60)
 			{
-				num = toolDepthSensor.CalibratedValues_60Deg.CalibratedOffset_mm;
-				num2 = (theMillingWidth_mm - toolDepthSensor.CalibratedValues_60Deg.CalibratedMillingWidth_mm) / (2.0 * Math.Tan(0.62831853072));
+				upwardValue_mm = toolDepthSensor.CalibratedValues_60Deg.CalibratedOffset_mm;
+				widthOffset_mm = (theMillingWidth_mm - toolDepthSensor.CalibratedValues_60Deg.CalibratedMillingWidth_mm) / (2.0 * Math.Tan(0.62831853072));
 			}
 			if (this.m_Pritalio.PritalioSettings.Material.SurfaceThickness_mmSpecified)
 			{
-				num += this.m_Pritalio.PritalioSettings.Material.SurfaceThickness_mm;
+				upwardValue_mm += this.m_Pritalio.PritalioSettings.Material.SurfaceThickness_mm;
 			}
 			ToolInstance currentlyLoadedTool = this.m_Pritalio.ToolController.CurrentlyLoadedTool;
 			// A ramp offset below 0.001 mm in size counts as unset, and the per-angle user offset
@@ -630,25 +630,25 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 				ToolShapeType type = this.m_Pritalio.ToolController.CurrentToolAngle;
 				if (type == (ToolShapeType)60)
 				{
-					num += toolDepthSensor.CalibratedValues_60Deg.UserGeneralOffset_mm;
+					upwardValue_mm += toolDepthSensor.CalibratedValues_60Deg.UserGeneralOffset_mm;
 				}
 				else if (type == (ToolShapeType)90)
 				{
-					num += toolDepthSensor.CalibratedValues_90Deg.UserGeneralOffset_mm;
+					upwardValue_mm += toolDepthSensor.CalibratedValues_90Deg.UserGeneralOffset_mm;
 				}
 			}
 			else
 			{
-				num += currentlyLoadedTool.OffsetOnRamp;
+				upwardValue_mm += currentlyLoadedTool.OffsetOnRamp;
 			}
-			num += num2;
-			return num;
+			upwardValue_mm += widthOffset_mm;
+			return upwardValue_mm;
 		}
 
 		private Result moveToolIntoSensor()
 		{
-			double num;
-			return this.moveToToolTip(0.0, 0.5, 0.0005, out num);
+			double zatbPosition;
+			return this.moveToToolTip(0.0, 0.5, 0.0005, out zatbPosition);
 		}
 
 		private Result moveToolIntoSensor(double theStartPosition)
@@ -662,11 +662,11 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 			{
 				initStep_mm = 0.1;
 			}
-			double num2;
-			Result result = this.moveToToolTip(theStartPosition, initStep_mm, this.m_Z2StepResolution, out num2);
-			if (num2 >= 0.0)
+			double zatbPosition;
+			Result result = this.moveToToolTip(theStartPosition, initStep_mm, this.m_Z2StepResolution, out zatbPosition);
+			if (zatbPosition >= 0.0)
 			{
-				this.m_Pritalio.PritalioSettings.ToolDepthSensor.LastCylToolCalibrationHeight_mm = num2;
+				this.m_Pritalio.PritalioSettings.ToolDepthSensor.LastCylToolCalibrationHeight_mm = zatbPosition;
 			}
 			return result;
 		}
@@ -691,12 +691,12 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 			// height is cleared to -1 so the next run starts from scratch.
 			if (toolDepthSensor.LastToolCalibrationHeight_mm > 0.0 && toolDepthSensor.LastToolCalibrationHeight_mm < toolDepthSensor.MaxZ2Position_mm)
 			{
-				Result result2 = this.m_Pritalio.ZAxis1.MoveAbsZ(toolDepthSensor.LastToolCalibrationHeight_mm);
+				Result headStartResult = this.m_Pritalio.ZAxis1.MoveAbsZ(toolDepthSensor.LastToolCalibrationHeight_mm);
 				this.m_Pritalio.SynchronizeMachine();
-				if (result2 != 0)
+				if (headStartResult != 0)
 				{
 					toolDepthSensor.LastToolCalibrationHeight_mm = -1.0;
-					return result2;
+					return headStartResult;
 				}
 				theZStep_mm = 0.1;
 			}
@@ -795,10 +795,10 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 				// again.
 				while (sensorValue + this.m_Pritalio.PritalioSettings.ToolDepthSensor.SensorDelta_Tip > this.m_SensorValue_NoTool_V)
 				{
-					Result result2 = this.moveZ2Relative(step);
-					if (result2 != 0)
+					Result moveUpResult = this.moveZ2Relative(step);
+					if (moveUpResult != 0)
 					{
-						return result2;
+						return moveUpResult;
 					}
 					result = this.readCurrentSensorValue(out sensorValue, 0);
 					if (result != 0)
@@ -821,10 +821,10 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 				// again; the outer loop then repeats upward with the same step.
 				while (sensorValue + this.m_Pritalio.PritalioSettings.ToolDepthSensor.SensorDelta_Tip < this.m_SensorValue_NoTool_V)
 				{
-					Result result3 = this.moveZ2Relative(-step);
-					if (result3 != 0)
+					Result moveDownResult = this.moveZ2Relative(-step);
+					if (moveDownResult != 0)
 					{
-						return result3;
+						return moveDownResult;
 					}
 					result = this.readCurrentSensorValue(out sensorValue, 0);
 					if (result != 0)
@@ -893,14 +893,14 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 		private Result moveZ2pull(double theZStep_mm)
 		{
 			bool useCompensation = false;
-			double num = this.m_Pritalio.PritalioSettings.ToolDepthSensor.ZATBStickSlipComp_mm;
+			double compensation_mm = this.m_Pritalio.PritalioSettings.ToolDepthSensor.ZATBStickSlipComp_mm;
 			// Compensation needs room for the overshoot below MaxZ2Position_mm; without it the
 			// plain move is used.
-			if (theZStep_mm > 0.0 && this.m_Pritalio.ZAxis1.ExpectedZPosition_mm + theZStep_mm + num <= this.m_Pritalio.PritalioSettings.ToolDepthSensor.MaxZ2Position_mm)
+			if (theZStep_mm > 0.0 && this.m_Pritalio.ZAxis1.ExpectedZPosition_mm + theZStep_mm + compensation_mm <= this.m_Pritalio.PritalioSettings.ToolDepthSensor.MaxZ2Position_mm)
 			{
 				useCompensation = true;
 			}
-			if (num == 0.0)
+			if (compensation_mm == 0.0)
 			{
 				useCompensation = false;
 			}
@@ -910,22 +910,22 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 				this.m_Pritalio.SynchronizeMachine();
 				return result;
 			}
-			Result result2;
+			Result moveResult;
 			if (theZStep_mm < 0.0)
 			{
-				result2 = this.m_Pritalio.ZAxis1.MoveRelZ(num);
-				if (result2 != 0)
+				moveResult = this.m_Pritalio.ZAxis1.MoveRelZ(compensation_mm);
+				if (moveResult != 0)
 				{
-					return result2;
+					return moveResult;
 				}
-				return this.m_Pritalio.ZAxis1.MoveRelZ(theZStep_mm - num);
+				return this.m_Pritalio.ZAxis1.MoveRelZ(theZStep_mm - compensation_mm);
 			}
-			result2 = this.m_Pritalio.ZAxis1.MoveRelZ(theZStep_mm + num);
-			if (result2 != 0)
+			moveResult = this.m_Pritalio.ZAxis1.MoveRelZ(theZStep_mm + compensation_mm);
+			if (moveResult != 0)
 			{
-				return result2;
+				return moveResult;
 			}
-			return this.m_Pritalio.ZAxis1.MoveRelZ(-num);
+			return this.m_Pritalio.ZAxis1.MoveRelZ(-compensation_mm);
 		}
 
 		/// <summary>
@@ -935,19 +935,19 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 		private Result moveZ2minPull(double theZStep_mm)
 		{
 			bool useCompensation = false;
-			double num = this.m_Pritalio.PritalioSettings.ToolDepthSensor.ZATBStickSlipComp_mm;
+			double compensation_mm = this.m_Pritalio.PritalioSettings.ToolDepthSensor.ZATBStickSlipComp_mm;
 			if (theZStep_mm > 0.0)
 			{
-				if (this.m_Pritalio.ZAxis1.ExpectedZPosition_mm + theZStep_mm + num <= this.m_Pritalio.PritalioSettings.ToolDepthSensor.MaxZ2Position_mm)
+				if (this.m_Pritalio.ZAxis1.ExpectedZPosition_mm + theZStep_mm + compensation_mm <= this.m_Pritalio.PritalioSettings.ToolDepthSensor.MaxZ2Position_mm)
 				{
 					useCompensation = true;
 				}
 			}
-			else if (!(Math.Abs(theZStep_mm) > num))
+			else if (!(Math.Abs(theZStep_mm) > compensation_mm))
 			{
-				useCompensation = this.m_Pritalio.ZAxis1.ExpectedZPosition_mm + theZStep_mm + num <= this.m_Pritalio.PritalioSettings.ToolDepthSensor.MaxZ2Position_mm;
+				useCompensation = this.m_Pritalio.ZAxis1.ExpectedZPosition_mm + theZStep_mm + compensation_mm <= this.m_Pritalio.PritalioSettings.ToolDepthSensor.MaxZ2Position_mm;
 			}
-			if (num == 0.0)
+			if (compensation_mm == 0.0)
 			{
 				useCompensation = false;
 			}
@@ -957,24 +957,24 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 				this.m_Pritalio.SynchronizeMachine();
 				return result;
 			}
-			Result result2;
+			Result moveResult;
 			if (theZStep_mm < 0.0)
 			{
-				// The first move is step + num; with |step| no larger than num this goes up by num - |step|.
-				// Example: step -0.02 and num 0.05 move up 0.03, then down 0.05, for a net -0.02.
-				result2 = this.m_Pritalio.ZAxis1.MoveRelZ(theZStep_mm + num);
-				if (result2 != 0)
+				// The first move is step + compensation_mm; with |step| no larger than compensation_mm this goes up by compensation_mm - |step|.
+				// Example: step -0.02 and compensation_mm 0.05 move up 0.03, then down 0.05, for a net -0.02.
+				moveResult = this.m_Pritalio.ZAxis1.MoveRelZ(theZStep_mm + compensation_mm);
+				if (moveResult != 0)
 				{
-					return result2;
+					return moveResult;
 				}
-				return this.m_Pritalio.ZAxis1.MoveRelZ(-num);
+				return this.m_Pritalio.ZAxis1.MoveRelZ(-compensation_mm);
 			}
-			result2 = this.m_Pritalio.ZAxis1.MoveRelZ(theZStep_mm + num);
-			if (result2 != 0)
+			moveResult = this.m_Pritalio.ZAxis1.MoveRelZ(theZStep_mm + compensation_mm);
+			if (moveResult != 0)
 			{
-				return result2;
+				return moveResult;
 			}
-			return this.m_Pritalio.ZAxis1.MoveRelZ(-num);
+			return this.m_Pritalio.ZAxis1.MoveRelZ(-compensation_mm);
 		}
 
 		/// <summary>
@@ -985,16 +985,16 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 		private Result moveZ2bidirect(double theZStep_mm)
 		{
 			bool useCompensation = false;
-			double num = this.m_Pritalio.PritalioSettings.ToolDepthSensor.ZATBStickSlipComp_mm;
+			double compensation_mm = this.m_Pritalio.PritalioSettings.ToolDepthSensor.ZATBStickSlipComp_mm;
 			if (theZStep_mm <= 0.0)
 			{
-				useCompensation = !(this.m_Pritalio.ZAxis1.ExpectedZPosition_mm + theZStep_mm - num < 0.0);
+				useCompensation = !(this.m_Pritalio.ZAxis1.ExpectedZPosition_mm + theZStep_mm - compensation_mm < 0.0);
 			}
-			else if (this.m_Pritalio.ZAxis1.ExpectedZPosition_mm + theZStep_mm + num <= this.m_Pritalio.PritalioSettings.ToolDepthSensor.MaxZ2Position_mm)
+			else if (this.m_Pritalio.ZAxis1.ExpectedZPosition_mm + theZStep_mm + compensation_mm <= this.m_Pritalio.PritalioSettings.ToolDepthSensor.MaxZ2Position_mm)
 			{
 				useCompensation = true;
 			}
-			if (num == 0.0)
+			if (compensation_mm == 0.0)
 			{
 				useCompensation = false;
 			}
@@ -1004,22 +1004,22 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 				this.m_Pritalio.SynchronizeMachine();
 				return result;
 			}
-			Result result2;
+			Result moveResult;
 			if (theZStep_mm < 0.0)
 			{
-				result2 = this.m_Pritalio.ZAxis1.MoveRelZ(theZStep_mm - num);
-				if (result2 != 0)
+				moveResult = this.m_Pritalio.ZAxis1.MoveRelZ(theZStep_mm - compensation_mm);
+				if (moveResult != 0)
 				{
-					return result2;
+					return moveResult;
 				}
-				return this.m_Pritalio.ZAxis1.MoveRelZ(num);
+				return this.m_Pritalio.ZAxis1.MoveRelZ(compensation_mm);
 			}
-			result2 = this.m_Pritalio.ZAxis1.MoveRelZ(theZStep_mm + num);
-			if (result2 != 0)
+			moveResult = this.m_Pritalio.ZAxis1.MoveRelZ(theZStep_mm + compensation_mm);
+			if (moveResult != 0)
 			{
-				return result2;
+				return moveResult;
 			}
-			return this.m_Pritalio.ZAxis1.MoveRelZ(-num);
+			return this.m_Pritalio.ZAxis1.MoveRelZ(-compensation_mm);
 		}
 
 		/// <summary>
@@ -1030,12 +1030,12 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 		{
 			theSensorValue_V = -1.0;
 			string sensorVoltageString = "";
-			int num = 0;
+			int attempts = 0;
 			this.m_Pritalio.SynchronizeMachine();
 			// Up to five attempts are made. A parse failure resets the value to -1 and retries,
 			// and the fifth failure returns 3302. A genuine reading of exactly -1.0 is also
 			// treated as not read and triggers another attempt.
-			while (theSensorValue_V == -1.0 && num < 5)
+			while (theSensorValue_V == -1.0 && attempts < 5)
 			{
 				if (theMode == 0)
 				{
@@ -1052,13 +1052,13 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 				this.m_Pritalio.SynchronizeMachine();
 				try
 				{
-					num++;
+					attempts++;
 					theSensorValue_V = double.Parse(sensorVoltageString, CultureInfo.InvariantCulture);
 				}
 				catch
 				{
 					theSensorValue_V = -1.0;
-					if (num == 5)
+					if (attempts == 5)
 					{
 						return (Result)3302;
 					}
@@ -1078,8 +1078,8 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 
 		private Result checkSensor(out bool isSensorOK)
 		{
-			double num2;
-			Result result = this.readCurrentSensorValue(out num2, 0);
+			double sensorValue;
+			Result result = this.readCurrentSensorValue(out sensorValue, 0);
 			if (result != 0)
 			{
 				isSensorOK = false;
@@ -1168,50 +1168,50 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 			}
 			try
 			{
-				Result result2 = this.prepareAdjusting(false, true);
-				if (result2 != 0)
+				Result prepareResult = this.prepareAdjusting(false, true);
+				if (prepareResult != 0)
 				{
-					return result2;
+					return prepareResult;
 				}
-				int num4 = toolDepthSensor.SensorDelta_Voltage;
-				double num3 = toolDepthSensor.CalibratedValues_90Deg.SensorValue_V;
+				int voltageDelta = toolDepthSensor.SensorDelta_Voltage;
+				double sensorValue_V = toolDepthSensor.CalibratedValues_90Deg.SensorValue_V;
 				if (this.m_Pritalio.ToolController.CurrentToolAngle == (ToolShapeType)60)
 				{
-					num3 = toolDepthSensor.CalibratedValues_60Deg.SensorValue_V;
-					num4 = toolDepthSensor.SensorDelta_Voltage_60Deg;
+					sensorValue_V = toolDepthSensor.CalibratedValues_60Deg.SensorValue_V;
+					voltageDelta = toolDepthSensor.SensorDelta_Voltage_60Deg;
 				}
-				Result result3;
+				Result moveResult;
 				// A stored height from an earlier search lets the voltage search start with a
 				// finer 0.1 mm step.
 				if (toolDepthSensor.LastToolCalibrationHeight_mm > 0.0)
 				{
-					result3 = this.moveToSensorValueDELTA(num3, 0.1, num4);
+					moveResult = this.moveToSensorValueDELTA(sensorValue_V, 0.1, voltageDelta);
 				}
 				else
 				{
-					result3 = this.moveToSensorValueDELTA(num3, 0.5, num4);
+					moveResult = this.moveToSensorValueDELTA(sensorValue_V, 0.5, voltageDelta);
 				}
 				this.m_Pritalio.Pressure.SwitchAirSealing(SwitchState.On);
-				if (result3 != 0)
+				if (moveResult != 0)
 				{
-					return result3;
+					return moveResult;
 				}
 				if (this.HasAdjustingBeenAborted)
 				{
 					return (Result)4110;
 				}
-				double num5 = this.getUpwardValueForWidthAdjusting(theMillingWidth_mm);
+				double upwardValue_mm = this.getUpwardValueForWidthAdjusting(theMillingWidth_mm);
 				// Unlike depth adjusting, width adjusting has no 0-clamping fallback; a target
 				// below 0 always fails with 9102.
-				if (this.m_Pritalio.ZAxis1.ExpectedZPosition_mm + num5 < 0.0)
+				if (this.m_Pritalio.ZAxis1.ExpectedZPosition_mm + upwardValue_mm < 0.0)
 				{
 					return (Result)9102;
 				}
 				this.m_Pritalio.SynchronizeMachine();
-				Result result4 = this.moveZ2Relative(num5);
-				if (result4 != 0)
+				Result moveZ2Result = this.moveZ2Relative(upwardValue_mm);
+				if (moveZ2Result != 0)
 				{
-					return result4;
+					return moveZ2Result;
 				}
 				toolDepthSensor.LastCalibratedZ2_mm = this.m_Pritalio.ZAxis1.ExpectedZPosition_mm;
 				this.m_Pritalio.SynchronizeMachine();

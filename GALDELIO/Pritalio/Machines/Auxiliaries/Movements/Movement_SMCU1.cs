@@ -34,38 +34,38 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Movements
 			{
 				return Result.SUCCESS;
 			}
-			double num = Math.Atan2(theYToSend_mm - thePosition_mm.Y, theXToSend_mm - thePosition_mm.X);
+			double angle = Math.Atan2(theYToSend_mm - thePosition_mm.Y, theXToSend_mm - thePosition_mm.X);
 			// Fold the direction into -45°..45° so it measures the deviation from the nearest
 			// axis, whatever the quadrant.
-			while (num > Math.PI / 4.0)
+			while (angle > Math.PI / 4.0)
 			{
-				num -= Math.PI / 2.0;
+				angle -= Math.PI / 2.0;
 			}
-			while (num < -Math.PI / 4.0)
+			while (angle < -Math.PI / 4.0)
 			{
-				num += Math.PI / 2.0;
+				angle += Math.PI / 2.0;
 			}
-			if (Math.Abs(num - Math.PI / 4.0) < 0.001 || Math.Abs(num + Math.PI / 4.0) < 0.001)
+			if (Math.Abs(angle - Math.PI / 4.0) < 0.001 || Math.Abs(angle + Math.PI / 4.0) < 0.001)
 			{
 				return Result.SUCCESS;
 			}
 			// Shallow slants below the configured minimum stay one straight move.
-			if (Math.Abs(num) < m_Pritalio.PritalioSettings.MinAngleForCorneredMovements_deg * Math.PI / 180.0)
+			if (Math.Abs(angle) < m_Pritalio.PritalioSettings.MinAngleForCorneredMovements_deg * Math.PI / 180.0)
 			{
 				return Result.SUCCESS;
 			}
-			double num2 = theXToSend_mm - thePosition_mm.X;
-			double num3 = theYToSend_mm - thePosition_mm.Y;
+			double deltaX_mm = theXToSend_mm - thePosition_mm.X;
+			double deltaY_mm = theYToSend_mm - thePosition_mm.Y;
 			Point2D theMovePosition_mm;
-			if (Math.Abs(num2) > Math.Abs(num3))
+			if (Math.Abs(deltaX_mm) > Math.Abs(deltaY_mm))
 			{
 				// The axis leg is shortened by the smaller delta so the rest is exactly 45°, e.g.
 				// from (0,0) to (10,3) the corner is (7,0).
-				theMovePosition_mm = new Point2D(thePosition_mm.X + num2 - Math.Sign(num2) * Math.Abs(num3), thePosition_mm.Y);
+				theMovePosition_mm = new Point2D(thePosition_mm.X + deltaX_mm - Math.Sign(deltaX_mm) * Math.Abs(deltaY_mm), thePosition_mm.Y);
 			}
 			else
 			{
-				theMovePosition_mm = new Point2D(thePosition_mm.X, thePosition_mm.Y + num3 - Math.Sign(num3) * Math.Abs(num2));
+				theMovePosition_mm = new Point2D(thePosition_mm.X, thePosition_mm.Y + deltaY_mm - Math.Sign(deltaY_mm) * Math.Abs(deltaX_mm));
 			}
 			// Corner coordinates are sent scaled by 1000 from millimetres.
 			Result result = m_Pritalio.MotionIO.MoveLineAbsolute(theMovePosition_mm.X * 1000.0, theMovePosition_mm.Y * 1000.0);

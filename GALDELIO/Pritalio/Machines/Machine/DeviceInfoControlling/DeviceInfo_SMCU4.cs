@@ -225,14 +225,14 @@ namespace GALDELIO.Pritalio.Machines.Machine.DeviceInfoControlling
       // An empty bit string, or a failed read of it, means the service is not supported.
       if (string.IsNullOrEmpty(theConfigurationBits) || theConfigurationBits.Length < 1 || theConfigurationBitsResult != Result.Ok)
         return Result.Service_Not_Supported;
-      ulong result1 = 0;
+      ulong firstDigit = 0;
       bool isParsed = false;
       try
       {
         // Only the first hex digit is examined. Parsing is wrapped so that a malformed string
         // counts as not parsed instead of throwing.
         NumberFormatInfo provider = new NumberFormatInfo();
-        isParsed = ulong.TryParse(theConfigurationBits.Substring(0, 1), NumberStyles.HexNumber, (IFormatProvider) provider, out result1);
+        isParsed = ulong.TryParse(theConfigurationBits.Substring(0, 1), NumberStyles.HexNumber, (IFormatProvider) provider, out firstDigit);
       }
       catch
       {
@@ -240,7 +240,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.DeviceInfoControlling
       }
       // Bit 1 of the first digit must be set. Digit 3 gives 3 % 4 = 3 and passes. Digit 5 gives 5
       // % 4 = 1 and is rejected.
-      if (!isParsed || result1 % 4UL <= 1UL)
+      if (!isParsed || firstDigit % 4UL <= 1UL)
         return Result.Service_No_Communication;
       Result commandResult = this.m_Pritalio.MotionIO.PutScriptCommand(string.Format("GM"));
       if (commandResult != Result.Ok)
@@ -359,8 +359,7 @@ namespace GALDELIO.Pritalio.Machines.Machine.DeviceInfoControlling
     private PritalioTypeDescriptionsFromMachine convertNumberToDevicetype(
       int theDeviceNumber)
     {
-      int num = theDeviceNumber;
-      switch (num)
+      switch (theDeviceNumber)
       {
         case 0:
           return PritalioTypeDescriptionsFromMachine.E33;

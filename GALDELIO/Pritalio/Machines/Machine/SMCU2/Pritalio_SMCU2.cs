@@ -268,11 +268,11 @@ namespace GALDELIO.Pritalio.Machines.Machine.SMCU2
 			}
 
 			double currentHeight_mm = 0.0;
-			var result2 = m_ZAxis.ReadMachinePosition(ref currentHeight_mm);
+			var readResult = m_ZAxis.ReadMachinePosition(ref currentHeight_mm);
 			// A failed position read leaves currentHeight_mm at 0.0, and that value goes to the
 			// else branch. For example, with PenDownHub_mm 2.0 the Max clamps it to 2.0 without
 			// moving the axis.
-			if (result2 == Result.Success && currentHeight_mm < m_Pen.PenDownHub_mm)
+			if (readResult == Result.Success && currentHeight_mm < m_Pen.PenDownHub_mm)
 			{
 				// The head is below the pen-down hub, so it is lifted to the hub first. This way
 				// the pen states below are never set at a height below PenDownHub_mm.
