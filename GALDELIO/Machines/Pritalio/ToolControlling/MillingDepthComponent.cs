@@ -409,10 +409,10 @@ namespace GALDELIO.Machines.Pritalio.ToolControlling
       {
         // Depth term from the upper 90 degree calibration: copper thickness plus half the milled
         // width, since a 90 degree tip cuts as deep as half its width.
-        double num = this.m_TeachingCopperThickness_mm + 0.5 * this.m_MillingWidthUpper_90deg_mm;
+        double depthTerm_mm = this.m_TeachingCopperThickness_mm + 0.5 * this.m_MillingWidthUpper_90deg_mm;
         // Pick depth interpolated at the upper calibration distance along the ramp, minus that
         // depth term. A zero ramp length divides by zero.
-        return this.m_HighestPositionPickHeight + this.m_DistanceUpperCalibrationPoint_90deg_mm / this.LengthOfAdjustingRamp * (this.m_LowestPositionPickHeight - this.m_HighestPositionPickHeight) - num;
+        return this.m_HighestPositionPickHeight + this.m_DistanceUpperCalibrationPoint_90deg_mm / this.LengthOfAdjustingRamp * (this.m_LowestPositionPickHeight - this.m_HighestPositionPickHeight) - depthTerm_mm;
       }
     }
 
@@ -425,10 +425,10 @@ namespace GALDELIO.Machines.Pritalio.ToolControlling
       [MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        double num = this.m_TeachingCopperThickness_mm + 0.5 * this.m_MillingWidthLowest_90deg_mm;
+        double depthTerm_mm = this.m_TeachingCopperThickness_mm + 0.5 * this.m_MillingWidthLowest_90deg_mm;
         // Starts from the highest pick depth like the upper variant, with the same slope term,
         // evaluated at the lower calibration distance.
-        return this.m_HighestPositionPickHeight + this.m_DistanceLowerCalibrationPoint_90deg_mm / this.LengthOfAdjustingRamp * (this.m_LowestPositionPickHeight - this.m_HighestPositionPickHeight) - num;
+        return this.m_HighestPositionPickHeight + this.m_DistanceLowerCalibrationPoint_90deg_mm / this.LengthOfAdjustingRamp * (this.m_LowestPositionPickHeight - this.m_HighestPositionPickHeight) - depthTerm_mm;
       }
     }
 
@@ -1157,8 +1157,8 @@ namespace GALDELIO.Machines.Pritalio.ToolControlling
       // Maps a pick depth linearly onto the ramp: the upper pick depth gives 0 and the lower pick
       // depth gives the full ramp length. Example: upper 0, lower 2, ramp 150 mm; depth 0.5 gives
       // 0.25 * 150 = 37.5 mm. Equal pick depths divide by zero and produce infinity or NaN.
-      double num = (theDepth_mm - this.m_HighestPositionPickHeight) / (this.m_LowestPositionPickHeight - this.m_HighestPositionPickHeight);
-      return num * this.LengthOfAdjustingRamp;
+      double rampFraction = (theDepth_mm - this.m_HighestPositionPickHeight) / (this.m_LowestPositionPickHeight - this.m_HighestPositionPickHeight);
+      return rampFraction * this.LengthOfAdjustingRamp;
     }
 
     /// <summary>
@@ -1179,12 +1179,12 @@ namespace GALDELIO.Machines.Pritalio.ToolControlling
           // Linear interpolation between the two taught calibration points, evaluated at ramp
           // distance 0 (upper end). Example: upper point at 20 mm with width 0.2, lower at 120 mm
           // with width 0.6; at 0 the fraction is -0.2, giving 0.2 + (-0.2 * 0.4) = 0.12 mm.
-          double num1 = (0.0 - this.m_DistanceUpperCalibrationPoint_60deg_mm) / (this.m_DistanceLowerCalibrationPoint_60deg_mm - this.m_DistanceUpperCalibrationPoint_60deg_mm);
-          aCurrentToolWidth_High_mm = this.m_MillingWidthUpper_60deg_mm + num1 * (this.m_MillingWidthLowest_60deg_mm - this.m_MillingWidthUpper_60deg_mm);
+          double upperEndFraction = (0.0 - this.m_DistanceUpperCalibrationPoint_60deg_mm) / (this.m_DistanceLowerCalibrationPoint_60deg_mm - this.m_DistanceUpperCalibrationPoint_60deg_mm);
+          aCurrentToolWidth_High_mm = this.m_MillingWidthUpper_60deg_mm + upperEndFraction * (this.m_MillingWidthLowest_60deg_mm - this.m_MillingWidthUpper_60deg_mm);
           // Same line evaluated at the full ramp length, i.e. the lower end. With the numbers
           // above and a ramp of 150 mm the fraction is 1.3, giving 0.2 + 1.3 * 0.4 = 0.72 mm.
-          double num2 = (this.LengthOfAdjustingRamp - this.m_DistanceUpperCalibrationPoint_60deg_mm) / (this.m_DistanceLowerCalibrationPoint_60deg_mm - this.m_DistanceUpperCalibrationPoint_60deg_mm);
-          aCurrentToolWidth_Low_mm = this.m_MillingWidthUpper_60deg_mm + num2 * (this.m_MillingWidthLowest_60deg_mm - this.m_MillingWidthUpper_60deg_mm);
+          double lowerEndFraction = (this.LengthOfAdjustingRamp - this.m_DistanceUpperCalibrationPoint_60deg_mm) / (this.m_DistanceLowerCalibrationPoint_60deg_mm - this.m_DistanceUpperCalibrationPoint_60deg_mm);
+          aCurrentToolWidth_Low_mm = this.m_MillingWidthUpper_60deg_mm + lowerEndFraction * (this.m_MillingWidthLowest_60deg_mm - this.m_MillingWidthUpper_60deg_mm);
           return true;
         }
         return false;
@@ -1193,10 +1193,10 @@ namespace GALDELIO.Machines.Pritalio.ToolControlling
       {
         if (this.is90degCalibrated())
         {
-          double num1 = (0.0 - this.m_DistanceUpperCalibrationPoint_90deg_mm) / (this.m_DistanceLowerCalibrationPoint_90deg_mm - this.m_DistanceUpperCalibrationPoint_90deg_mm);
-          aCurrentToolWidth_High_mm = this.m_MillingWidthUpper_90deg_mm + num1 * (this.m_MillingWidthLowest_90deg_mm - this.m_MillingWidthUpper_90deg_mm);
-          double num2 = (this.LengthOfAdjustingRamp - this.m_DistanceUpperCalibrationPoint_90deg_mm) / (this.m_DistanceLowerCalibrationPoint_90deg_mm - this.m_DistanceUpperCalibrationPoint_90deg_mm);
-          aCurrentToolWidth_Low_mm = this.m_MillingWidthUpper_90deg_mm + num2 * (this.m_MillingWidthLowest_90deg_mm - this.m_MillingWidthUpper_90deg_mm);
+          double upperEndFraction = (0.0 - this.m_DistanceUpperCalibrationPoint_90deg_mm) / (this.m_DistanceLowerCalibrationPoint_90deg_mm - this.m_DistanceUpperCalibrationPoint_90deg_mm);
+          aCurrentToolWidth_High_mm = this.m_MillingWidthUpper_90deg_mm + upperEndFraction * (this.m_MillingWidthLowest_90deg_mm - this.m_MillingWidthUpper_90deg_mm);
+          double lowerEndFraction = (this.LengthOfAdjustingRamp - this.m_DistanceUpperCalibrationPoint_90deg_mm) / (this.m_DistanceLowerCalibrationPoint_90deg_mm - this.m_DistanceUpperCalibrationPoint_90deg_mm);
+          aCurrentToolWidth_Low_mm = this.m_MillingWidthUpper_90deg_mm + lowerEndFraction * (this.m_MillingWidthLowest_90deg_mm - this.m_MillingWidthUpper_90deg_mm);
           return true;
         }
         return false;
@@ -1212,10 +1212,10 @@ namespace GALDELIO.Machines.Pritalio.ToolControlling
         // tools the two outputs hold depths in mm, not widths.
         if (this.IsDepthWellDefined)
         {
-          double num1 = (0.0 - this.m_DistanceUpperPoint_Depth_mm) / (this.m_DistanceLowerPoint_Depth_mm - this.m_DistanceUpperPoint_Depth_mm);
-          aCurrentToolWidth_High_mm = this.m_DepthUpperPoint_mm + num1 * (this.m_DepthLowerPoint_mm - this.m_DepthUpperPoint_mm);
-          double num2 = (this.LengthOfAdjustingRamp - this.m_DistanceUpperPoint_Depth_mm) / (this.m_DistanceLowerPoint_Depth_mm - this.m_DistanceUpperPoint_Depth_mm);
-          aCurrentToolWidth_Low_mm = this.m_DepthUpperPoint_mm + num2 * (this.m_DepthLowerPoint_mm - this.m_DepthUpperPoint_mm);
+          double upperEndFraction = (0.0 - this.m_DistanceUpperPoint_Depth_mm) / (this.m_DistanceLowerPoint_Depth_mm - this.m_DistanceUpperPoint_Depth_mm);
+          aCurrentToolWidth_High_mm = this.m_DepthUpperPoint_mm + upperEndFraction * (this.m_DepthLowerPoint_mm - this.m_DepthUpperPoint_mm);
+          double lowerEndFraction = (this.LengthOfAdjustingRamp - this.m_DistanceUpperPoint_Depth_mm) / (this.m_DistanceLowerPoint_Depth_mm - this.m_DistanceUpperPoint_Depth_mm);
+          aCurrentToolWidth_Low_mm = this.m_DepthUpperPoint_mm + lowerEndFraction * (this.m_DepthLowerPoint_mm - this.m_DepthUpperPoint_mm);
           return true;
         }
         return false;

@@ -841,20 +841,20 @@ namespace GALDELIO.Machines.Pritalio.ToolControlling
                 {
                     return resultMoveIn;
                 }
-                Result result1 = m_Controller.Pritalio.ZAxis.MoveToReference();
+                Result referenceResult = m_Controller.Pritalio.ZAxis.MoveToReference();
 
-                if (result1 != Result.SUCCESS)
+                if (referenceResult != Result.SUCCESS)
                 {
-                    return result1;
+                    return referenceResult;
                 }
             }
             else if (m_Controller.ToolExchangeState == ToolExchangeState.InMagazineWithClampOpen)
             {
-                Result result1 = m_Controller.Pritalio.ZAxis.MoveToReference();
+                Result referenceResult = m_Controller.Pritalio.ZAxis.MoveToReference();
 
-                if (result1 != Result.SUCCESS)
+                if (referenceResult != Result.SUCCESS)
                 {
-                    return result1;
+                    return referenceResult;
                 }
                 m_Controller.ToolExchangeState = ToolExchangeState.SAFE;
                 m_Controller.ToolExchange.SaveRestoreConfig();

@@ -254,10 +254,10 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 			{
 				text = PritalioUtility.GetCurrentDateTime_Short(PritalioUtility.DateTimeStringMode.DateHourMinute);
 			}
-			Result result2 = this.SaveFiducialParameterSet(text);
-			if (result2 != Result.SUCCEEDED)
+			Result saveResult = this.SaveFiducialParameterSet(text);
+			if (saveResult != Result.SUCCEEDED)
 			{
-				this.m_Pritalio.EventsAndMessages.ShowError(this.m_FiducialConfigForm, string.Format(TranslationController.tr("MSG_ERROR_{0}_SAVE_VALUES", this.m_FiducialConfigForm), result2));
+				this.m_Pritalio.EventsAndMessages.ShowError(this.m_FiducialConfigForm, string.Format(TranslationController.tr("MSG_ERROR_{0}_SAVE_VALUES", this.m_FiducialConfigForm), saveResult));
 			}
 		}
 		/// <summary>
@@ -360,10 +360,10 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 			if (this.m_CameraView != null && !this.m_CameraView.IsDisposed && this.m_CameraView.InvokeRequired)
 			{
 				UIHelper.ParameterlessResultFunctionDelegate method = new UIHelper.ParameterlessResultFunctionDelegate(this.ReInitCamera);
-				object obj = this.m_CameraView.Invoke(method);
-				if (obj is Result)
+				object invokeResult = this.m_CameraView.Invoke(method);
+				if (invokeResult is Result)
 				{
-					result = (Result)obj;
+					result = (Result)invokeResult;
 				}
 				else
 				{
@@ -426,10 +426,10 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 				if (invokableForm != null && invokableForm.InvokeRequired)
 				{
 					UIHelper.ParameterlessResultFunctionDelegate method = new UIHelper.ParameterlessResultFunctionDelegate(this.executeNewInit);
-					object obj = invokableForm.Invoke(method);
-					if (obj is Result)
+					object invokeResult = invokableForm.Invoke(method);
+					if (invokeResult is Result)
 					{
-						result = (Result)obj;
+						result = (Result)invokeResult;
 					}
 					else
 					{
@@ -453,10 +453,10 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 		private Result executeNewInit()
 		{
 			Result result;
-			Result result2 = this.InitCamera();
-			if (result2 != Result.SUCCEEDED)
+			Result initResult = this.InitCamera();
+			if (initResult != Result.SUCCEEDED)
 			{
-				result = result2;
+				result = initResult;
 				return result;
 			}
 			result = this.ShowCameraDialog(this.m_CameraDialogOwner, true);
@@ -477,10 +477,10 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 			if (this.m_CameraView != null && this.m_CameraView.InvokeRequired)
 			{
 				UIHelper.ParameterlessResultFunctionDelegate method = new UIHelper.ParameterlessResultFunctionDelegate(this.CloseCamera);
-				object obj = this.m_CameraView.Invoke(method);
-				if (obj is Result)
+				object invokeResult = this.m_CameraView.Invoke(method);
+				if (invokeResult is Result)
 				{
-					return (Result)obj;
+					return (Result)invokeResult;
 				}
 				return Result.EXCEPTION;
 			}
@@ -592,10 +592,10 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void initCameraParameters()
 		{
-			int num;
+			int keyCount;
 			List<string> list;
-			Result parameterSets = this.getParameterSets(ParameterSetTypes.Camera, out num, out list);
-			if (parameterSets != Result.SUCCEEDED || num == 0)
+			Result parameterSets = this.getParameterSets(ParameterSetTypes.Camera, out keyCount, out list);
+			if (parameterSets != Result.SUCCEEDED || keyCount == 0)
 			{
 				this.CreateCameraParameterSet("default");
 				return;
@@ -620,10 +620,10 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 			if ((result = this.LoadFiducialParameterSet("default", true)) != Result.SUCCEEDED)
 			{
 				this.m_Pritalio.EventsAndMessages.ExecuteMessageNeeded(this, MessageEventType.ErrorLoadingFiducialParams, Type.InfoType.HIGHER_TOLERANCE);
-				int num;
+				int keyCount;
 				List<string> list;
-				Result parameterSets = this.getParameterSets(ParameterSetTypes.Fiducials, out num, out list);
-				if (parameterSets != Result.SUCCEEDED || num == 0)
+				Result parameterSets = this.getParameterSets(ParameterSetTypes.Fiducials, out keyCount, out list);
+				if (parameterSets != Result.SUCCEEDED || keyCount == 0)
 				{
 					this.SetFiducialValues();
 				}
@@ -664,14 +664,14 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 			this.m_ipman.CircleFinderParamMap.ParamFilePath = fullName;
 			this.m_ipman.CornerFinderParamMap.ParamFilePath = fullName;
 			this.m_ipman.EdgeBlobOpParamMap.ParamFilePath = fullName;
-			// num is only an out value for the parameter-set count and is overwritten by each
+			// keyCount is only an out value for the parameter-set count and is overwritten by each
 			// call.
-			int num = -1;
-			this.m_ipman.FiducialSearchParamMap.InitializeParamSets(ref num);
-			this.m_ipman.LineFinderParamMap.InitializeParamSets(ref num);
-			this.m_ipman.CircleFinderParamMap.InitializeParamSets(ref num);
-			this.m_ipman.CornerFinderParamMap.InitializeParamSets(ref num);
-			this.m_ipman.EdgeBlobOpParamMap.InitializeParamSets(ref num);
+			int keyCount = -1;
+			this.m_ipman.FiducialSearchParamMap.InitializeParamSets(ref keyCount);
+			this.m_ipman.LineFinderParamMap.InitializeParamSets(ref keyCount);
+			this.m_ipman.CircleFinderParamMap.InitializeParamSets(ref keyCount);
+			this.m_ipman.CornerFinderParamMap.InitializeParamSets(ref keyCount);
+			this.m_ipman.EdgeBlobOpParamMap.InitializeParamSets(ref keyCount);
 			string[] imageChainRoleNames = this.m_ipman.ImageChainRoleNames;
 			for (int i = 0; i < imageChainRoleNames.Length; i++)
 			{
@@ -679,7 +679,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 				IParamSetMapGeneric<CImgChainParams> imgChainParamObj = this.GetImgChainParamObj(strRoleName);
 				if (imgChainParamObj != null)
 				{
-					imgChainParamObj.InitializeParamSets(ref num);
+					imgChainParamObj.InitializeParamSets(ref keyCount);
 				}
 			}
 			this.m_ipman.IPGraphics.LoadSettings();
@@ -954,8 +954,8 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 			double theMinDiameter_mm;
 			double theMaxDiameter_mm;
 			double theFormFactor;
-			int num;
-			Result result = this.getCurrentFiducialValues(out theParameterSetName, out theFidDia_mm, out theMinQ_Percentage, out theMinContourLength_px, out theFiducialCount, out theBiggestFittingOnly, out theThresholdFactor, out theMinDiameter_mm, out theMaxDiameter_mm, out theFormFactor, out num);
+			int unusedValue;
+			Result result = this.getCurrentFiducialValues(out theParameterSetName, out theFidDia_mm, out theMinQ_Percentage, out theMinContourLength_px, out theFiducialCount, out theBiggestFittingOnly, out theThresholdFactor, out theMinDiameter_mm, out theMaxDiameter_mm, out theFormFactor, out unusedValue);
 			if (result == Result.SUCCEEDED)
 			{
 				this.m_FiducialSearchConfig.FiducialCircleDiameter = theFidDia_mm;
@@ -994,8 +994,8 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 			{
 				text = imgChainParamObj.ActKey;
 			}
-			string text2 = CameraParameterSetNameSpecification.GetParameterSetPrefix(theCameraParameterSetTypes);
-			if (numParamSets < 1 || string.IsNullOrEmpty(text) || !text.StartsWith(text2))
+			string prefix = CameraParameterSetNameSpecification.GetParameterSetPrefix(theCameraParameterSetTypes);
+			if (numParamSets < 1 || string.IsNullOrEmpty(text) || !text.StartsWith(prefix))
 			{
 				string defaultName = CameraParameterSetNameSpecification.GetDefaultName(theCameraParameterSetTypes);
 				Result result = this.LoadCameraParameterSet(defaultName, false);
@@ -1044,17 +1044,16 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 			}
 			if (this.m_Pritalio.PritalioSettings != null && this.m_Pritalio.ZAxis != null)
 			{
-				double num;
-				Result focusHeightLevel = this.getFocusHeightLevel(out num);
+				double targetZ_mm;
+				Result focusHeightLevel = this.getFocusHeightLevel(out targetZ_mm);
 				if (focusHeightLevel != Result.SUCCEEDED)
 				{
 					return focusHeightLevel;
 				}
-				num += theOffset_mm;
-				if (this.m_Pritalio.ZAxis.isZPositionValid(num, false))
+				targetZ_mm += theOffset_mm;
+				if (this.m_Pritalio.ZAxis.isZPositionValid(targetZ_mm, false))
 				{
-					Result result = this.m_Pritalio.ZAxis.MoveAbsZ(num);
-					return result;
+					return this.m_Pritalio.ZAxis.MoveAbsZ(targetZ_mm);
 				}
 				return Result.NO_VALID_PARAM;
 			}
@@ -1127,12 +1126,12 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 			try
 			{
 				this.m_Pritalio.ProcessingMode = ProcessingMode.SYNCHRONOUS;
-				Result result2 = this.m_Pritalio.ZAxis.MoveAbsZ(theHeight_mm);
+				Result moveResult = this.m_Pritalio.ZAxis.MoveAbsZ(theHeight_mm);
 				if (this.m_Pritalio.PritalioSettings != null && this.m_Pritalio.PritalioSettings.Camera_WaitingTimeAutoFocus_s > 0.0)
 				{
 					Thread.Sleep((int)(this.m_Pritalio.PritalioSettings.Camera_WaitingTimeAutoFocus_s * 1000.0));
 				}
-				result = ((result2 != Result.SUCCEEDED) ? ((int)result2) : 0);
+				result = ((moveResult != Result.SUCCEEDED) ? ((int)moveResult) : 0);
 			}
 			finally
 			{
@@ -1171,40 +1170,39 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 					return result;
 				}
 			}
-			// result2 starts as EXCEPTION, so an exception thrown inside the try still reports
+			// focusResult starts as EXCEPTION, so an exception thrown inside the try still reports
 			// Failed in the finally.
-			Result result2 = Result.EXCEPTION;
-			bool flag = this.m_Pritalio.ActiveOperations.Add(ActiveOperation.AutoFocus);
-			if (!flag)
+			Result focusResult = Result.EXCEPTION;
+			if (!this.m_Pritalio.ActiveOperations.Add(ActiveOperation.AutoFocus))
 			{
 				return Result.PARAM_SEQUENCE;
 			}
-			Result result3;
+			Result returnResult;
 			try
 			{
 				this.m_Pritalio.EventsAndMessages.ExecuteTemporaryMessageNeeded(this, TemporaryMessageEventArgs.Type.WaitWhileAutoFocus, TemporaryMessageEventArgs.Status.Starting);
 				if (this.m_ipman.Focussing == null)
 				{
-					result2 = Result.FAILED;
-					result3 = result2;
-					return result3;
+					focusResult = Result.FAILED;
+					returnResult = focusResult;
+					return returnResult;
 				}
 				// FindFocusLevel drives Z through MoveZCallbackFunction, which is wired up in
 				// SetActImgChain. Any non-zero return is reported as PARAM_TYPE.
-				int num = this.m_ipman.Focussing.FindFocusLevel(this.GetActImageChain(), theMinPos_mm, theMaxPos_mm, theStartIntervalLength_mm, theTargetIntervalLength_mm, theStartPosition_mm, (EAFFilter)theFilterType, theFilterLength);
-				if (num != 0)
+				int findFocusResult = this.m_ipman.Focussing.FindFocusLevel(this.GetActImageChain(), theMinPos_mm, theMaxPos_mm, theStartIntervalLength_mm, theTargetIntervalLength_mm, theStartPosition_mm, (EAFFilter)theFilterType, theFilterLength);
+				if (findFocusResult != 0)
 				{
-					result2 = Result.PARAM_TYPE;
-					result3 = result2;
-					return result3;
+					focusResult = Result.PARAM_TYPE;
+					returnResult = focusResult;
+					return returnResult;
 				}
-				result2 = Result.SUCCEEDED;
-				result3 = result2;
+				focusResult = Result.SUCCEEDED;
+				returnResult = focusResult;
 			}
 			finally
 			{
 				this.m_Pritalio.ActiveOperations.Remove(ActiveOperation.AutoFocus);
-				if (result2 != Result.SUCCEEDED)
+				if (focusResult != Result.SUCCEEDED)
 				{
 					this.m_Pritalio.EventsAndMessages.ExecuteTemporaryMessageNeeded(this, TemporaryMessageEventArgs.Type.WaitWhileAutoFocus, TemporaryMessageEventArgs.Status.Failed);
 				}
@@ -1213,7 +1211,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 					this.m_Pritalio.EventsAndMessages.ExecuteTemporaryMessageNeeded(this, TemporaryMessageEventArgs.Type.WaitWhileAutoFocus, TemporaryMessageEventArgs.Status.Succeeded);
 				}
 			}
-			return result3;
+			return returnResult;
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override Result SaveCurrentImage()
@@ -1227,8 +1225,8 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 			if (saveFileDialog.ShowDialog(this.SubDialogOwnerWindow) == DialogResult.OK)
 			{
 				string fileName = saveFileDialog.FileName;
-				int num = this.m_ipman.IPDrawWindow.SaveDisplayedImage(fileName);
-				if (num == IIPDrawWindowErrors.IIPDRAW_NOERR)
+				int saveResult = this.m_ipman.IPDrawWindow.SaveDisplayedImage(fileName);
+				if (saveResult == IIPDrawWindowErrors.IIPDRAW_NOERR)
 				{
 					return Result.SUCCEEDED;
 				}
@@ -1245,13 +1243,13 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 		{
 			isFound = false;
 			theResult = new FiducialSearchResult();
-			int num = 0;
-			int num2 = this.FindFiducials(ref num);
-			if (num2 != 0)
+			int fiducialCount = 0;
+			int findResult = this.FindFiducials(ref fiducialCount);
+			if (findResult != 0)
 			{
 				return Result.PARAM_TYPE;
 			}
-			if (num == 0)
+			if (fiducialCount == 0)
 			{
 				return Result.SUCCEEDED;
 			}
@@ -1262,7 +1260,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 			double theScale = 0.0;
 			double theScore = 0.0;
 			double theTime = 0.0;
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < fiducialCount; i++)
 			{
 				if (isFound)
 				{
@@ -1293,17 +1291,17 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 		{
 			isFound = false;
 			theResult = new List<FiducialSearchResult>();
-			int num = 0;
-			int num2 = this.FindFiducials(ref num);
-			if (num2 != 0)
+			int fiducialCount = 0;
+			int findResult = this.FindFiducials(ref fiducialCount);
+			if (findResult != 0)
 			{
 				return Result.PARAM_TYPE;
 			}
-			if (num > 0)
+			if (fiducialCount > 0)
 			{
 				isFound = true;
 			}
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < fiducialCount; i++)
 			{
 				double theX_mm = 0.0;
 				double theY_mm = 0.0;
@@ -1386,10 +1384,10 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 			{
 				return -1;
 			}
-			int num = this.m_ipman.StartGrabbing(this.GetActImageChain());
-			if (num != 0)
+			int grabResult = this.m_ipman.StartGrabbing(this.GetActImageChain());
+			if (grabResult != 0)
 			{
-				return num;
+				return grabResult;
 			}
 			return this.m_ipman.StartDisplay(this.GetActImageChain());
 		}
@@ -1404,19 +1402,19 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 			Result result;
 			try
 			{
-				double num = 0.0;
-				double num2 = 0.0;
-				double num3 = 0.0;
-				double num4 = 0.0;
-				int result2 = ((IImgAcquisition)this.m_actImgChain).GetROI_WorldCoord(ref num3, ref num4, ref num, ref num2);
-				if (result2 != 0)
+				double roiSizeX_mm = 0.0;
+				double roiSizeY_mm = 0.0;
+				double roiPosX_mm = 0.0;
+				double roiPosY_mm = 0.0;
+				int roiResult = ((IImgAcquisition)this.m_actImgChain).GetROI_WorldCoord(ref roiPosX_mm, ref roiPosY_mm, ref roiSizeX_mm, ref roiSizeY_mm);
+				if (roiResult != 0)
 				{
 					theROISize_mm = new Point2D(0.0, 0.0);
 					result = Result.PARAM_TYPE;
 				}
 				else
 				{
-					theROISize_mm = new Point2D(num, num2);
+					theROISize_mm = new Point2D(roiSizeX_mm, roiSizeY_mm);
 					result = Result.SUCCEEDED;
 				}
 			}
@@ -1540,10 +1538,9 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 			{
 				return 9999;
 			}
-			int num = this.m_ipman.GrabAndExec(this.m_ipman.CircleFinder, this.GetActImageChain());
+			int findResult = this.m_ipman.GrabAndExec(this.m_ipman.CircleFinder, this.GetActImageChain());
 			theNumberFound = this.m_ipman.CircleFinder.IPResults.Count;
-			int result2 = (num != IImageOpBaseErrors.IMGOP_NOERR) ? -1 : 0;
-			return result2;
+			return (findResult != IImageOpBaseErrors.IMGOP_NOERR) ? -1 : 0;
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override int FindLines(ref int theNumberFound)
@@ -1562,9 +1559,9 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 			}
 			// The line finder always runs with the default line-finder camera parameter set.
 			this.LoadCameraParameterSet(CameraParameterSetNameSpecification.DefaultLineFinderParameterSet, false);
-			int num = this.m_ipman.GrabAndExec(this.m_ipman.LineFinder, this.GetActImageChain());
+			int findResult = this.m_ipman.GrabAndExec(this.m_ipman.LineFinder, this.GetActImageChain());
 			theNumberFound = this.m_ipman.LineFinder.IPResults.Count;
-			if (num == IImageOpBaseErrors.IMGOP_NOERR)
+			if (findResult == IImageOpBaseErrors.IMGOP_NOERR)
 			{
 				return 0;
 			}
@@ -1601,14 +1598,14 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 		{
 			try
 			{
-				int num = 0;
-				int num2 = this.m_ipman.CircleFinderParamMap.LoadAllParams(ref num);
-				if (num2 != IImageOpBaseErrors.IMGOP_NOERR || num <= 0)
+				int keyCount = 0;
+				int loadResult = this.m_ipman.CircleFinderParamMap.LoadAllParams(ref keyCount);
+				if (loadResult != IImageOpBaseErrors.IMGOP_NOERR || keyCount <= 0)
 				{
 					return Result.DEVICE_PARAMS_ERROR;
 				}
-				List<string> list = new List<string>(num);
-				for (int i = 0; i < num; i++)
+				List<string> list = new List<string>(keyCount);
+				for (int i = 0; i < keyCount; i++)
 				{
 					string item = string.Copy(this.m_ipman.CircleFinderParamMap.get_Key(i));
 					list.Add(item);
@@ -1621,8 +1618,8 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 					{
 						return Result.DEVICE_PARAMS_ERROR;
 					}
-					int num3 = this.m_ipman.CircleFinderParamMap.ActivateParams(text);
-					if (num3 != IImageOpBaseErrors.IMGOP_NOERR)
+					int activateResult = this.m_ipman.CircleFinderParamMap.ActivateParams(text);
+					if (activateResult != IImageOpBaseErrors.IMGOP_NOERR)
 					{
 						return Result.DEVICE_PARAMS_ERROR;
 					}
@@ -1643,30 +1640,30 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 		{
 			try
 			{
-				int num = 0;
-				int num2 = this.m_ipman.CircleFinderParamMap.LoadAllParams(ref num);
-				if (num2 != IImageOpBaseErrors.IMGOP_NOERR || num <= 0)
+				int keyCount = 0;
+				int loadResult = this.m_ipman.CircleFinderParamMap.LoadAllParams(ref keyCount);
+				if (loadResult != IImageOpBaseErrors.IMGOP_NOERR || keyCount <= 0)
 				{
 					string text = "Default";
-					int num3 = this.m_ipman.CircleFinderParamMap.AddDefaultParamSet(text);
-					if (num3 != IImageOpBaseErrors.IMGOP_NOERR)
+					int addResult = this.m_ipman.CircleFinderParamMap.AddDefaultParamSet(text);
+					if (addResult != IImageOpBaseErrors.IMGOP_NOERR)
 					{
 						return Result.DEVICE_PARAMS_ERROR;
 					}
-					int num4 = this.m_ipman.CircleFinderParamMap.SaveParams(text);
-					if (num4 != IImageOpBaseErrors.IMGOP_NOERR)
+					int saveResult = this.m_ipman.CircleFinderParamMap.SaveParams(text);
+					if (saveResult != IImageOpBaseErrors.IMGOP_NOERR)
 					{
 						return Result.DEVICE_PARAMS_ERROR;
 					}
-					num2 = this.m_ipman.CircleFinderParamMap.LoadAllParams(ref num);
-					if (num2 != IImageOpBaseErrors.IMGOP_NOERR || num <= 0)
+					loadResult = this.m_ipman.CircleFinderParamMap.LoadAllParams(ref keyCount);
+					if (loadResult != IImageOpBaseErrors.IMGOP_NOERR || keyCount <= 0)
 					{
 						return Result.DEVICE_PARAMS_ERROR;
 					}
 				}
 				string key = string.Copy(this.m_ipman.CircleFinderParamMap.get_Key(0));
-				int num5 = (this.m_ipman.CircleFinderParamMap.ActivateParams(key) != IImageOpBaseErrors.IMGOP_NOERR) ? -1 : 0;
-				if (num5 != 0)
+				int activateResult = (this.m_ipman.CircleFinderParamMap.ActivateParams(key) != IImageOpBaseErrors.IMGOP_NOERR) ? -1 : 0;
+				if (activateResult != 0)
 				{
 					return Result.DEVICE_PARAMS_ERROR;
 				}
@@ -1802,17 +1799,17 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 			{
 				return Result.SUCCEEDED;
 			}
-			Result result2 = this.activateCameraParameterSet(theParameterSetName, theForceLoad);
-			if (result2 == Result.SUCCEEDED)
+			Result baseActivateResult = this.activateCameraParameterSet(theParameterSetName, theForceLoad);
+			if (baseActivateResult == Result.SUCCEEDED)
 			{
-				Result result3 = this.CreateCameraParameterSet(text);
-				if (result3 == Result.SUCCEEDED)
+				Result createResult = this.CreateCameraParameterSet(text);
+				if (createResult == Result.SUCCEEDED)
 				{
 					this.activateCameraParameterSet(text, theForceLoad);
 					this.UpdateLensType();
 				}
 			}
-			return result2;
+			return baseActivateResult;
 		}
 		/// <summary>
 		/// Only SV_3518V (0.00625) and L_SV_3519 (0.0044), set directly or via Default, get scale
@@ -1900,8 +1897,8 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 							return result;
 						}
 					}
-					int num = imgChainParamObj.ActivateParams(theParameterSetName);
-					if (num != IImgChainErrors.CAMCTRL_NOERR)
+					int activateResult = imgChainParamObj.ActivateParams(theParameterSetName);
+					if (activateResult != IImgChainErrors.CAMCTRL_NOERR)
 					{
 						result = Result.PARAM_TYPE;
 					}
@@ -1961,8 +1958,8 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 							}
 						}
 						this.m_ipman.FiducialSearchParamMap.LoadParams(theParameterSetName);
-						int num = this.m_ipman.FiducialSearchParamMap.ActivateParams(theParameterSetName);
-						if (num != IImageOpBaseErrors.IMGOP_NOERR)
+						int activateResult = this.m_ipman.FiducialSearchParamMap.ActivateParams(theParameterSetName);
+						if (activateResult != IImageOpBaseErrors.IMGOP_NOERR)
 						{
 							result = Result.PARAM_TYPE;
 						}
@@ -1998,8 +1995,8 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 					}
 					else
 					{
-						int num = imgChainParamObj.SaveParams(theParameterSetName);
-						if (num != IImgChainErrors.CAMCTRL_NOERR)
+						int saveResult = imgChainParamObj.SaveParams(theParameterSetName);
+						if (saveResult != IImgChainErrors.CAMCTRL_NOERR)
 						{
 							result = Result.PARAM_TYPE;
 						}
@@ -2029,8 +2026,8 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 				}
 				else
 				{
-					int num = this.m_ipman.FiducialSearchParamMap.SaveParams(theParameterSetName);
-					if (num != IImageOpBaseErrors.IMGOP_NOERR)
+					int saveResult = this.m_ipman.FiducialSearchParamMap.SaveParams(theParameterSetName);
+					if (saveResult != IImageOpBaseErrors.IMGOP_NOERR)
 					{
 						result = Result.PARAM_TYPE;
 					}
@@ -2056,14 +2053,14 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 			}
 			try
 			{
-				int num = 0;
-				int num2 = this.m_ipman.LineFinderParamMap.LoadAllParams(ref num);
-				if (num2 != IImageOpBaseErrors.IMGOP_NOERR || num <= 0)
+				int keyCount = 0;
+				int loadResult = this.m_ipman.LineFinderParamMap.LoadAllParams(ref keyCount);
+				if (loadResult != IImageOpBaseErrors.IMGOP_NOERR || keyCount <= 0)
 				{
 					return Result.DEVICE_PARAMS_ERROR;
 				}
-				List<string> list = new List<string>(num);
-				for (int i = 0; i < num; i++)
+				List<string> list = new List<string>(keyCount);
+				for (int i = 0; i < keyCount; i++)
 				{
 					string item = string.Copy(this.m_ipman.LineFinderParamMap.get_Key(i));
 					list.Add(item);
@@ -2076,8 +2073,8 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 					{
 						return Result.DEVICE_PARAMS_ERROR;
 					}
-					int num3 = this.m_ipman.LineFinderParamMap.ActivateParams(text);
-					if (num3 != IImageOpBaseErrors.IMGOP_NOERR)
+					int activateResult = this.m_ipman.LineFinderParamMap.ActivateParams(text);
+					if (activateResult != IImageOpBaseErrors.IMGOP_NOERR)
 					{
 						return Result.DEVICE_PARAMS_ERROR;
 					}
@@ -2098,15 +2095,15 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 			}
 			try
 			{
-				int num = 0;
-				int num2 = this.m_ipman.LineFinderParamMap.LoadAllParams(ref num);
-				if (num2 != IImageOpBaseErrors.IMGOP_NOERR || num <= 0)
+				int keyCount = 0;
+				int loadResult = this.m_ipman.LineFinderParamMap.LoadAllParams(ref keyCount);
+				if (loadResult != IImageOpBaseErrors.IMGOP_NOERR || keyCount <= 0)
 				{
 					return Result.DEVICE_PARAMS_ERROR;
 				}
 				string key = string.Copy(this.m_ipman.LineFinderParamMap.get_Key(0));
-				int num3 = this.m_ipman.LineFinderParamMap.ActivateParams(key);
-				if (num3 != IImageOpBaseErrors.IMGOP_NOERR)
+				int activateResult = this.m_ipman.LineFinderParamMap.ActivateParams(key);
+				if (activateResult != IImageOpBaseErrors.IMGOP_NOERR)
 				{
 					return Result.DEVICE_PARAMS_ERROR;
 				}
@@ -2123,9 +2120,9 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 			Result result;
 			try
 			{
-				int num;
+				int keyCount;
 				List<string> list;
-				Result parameterSets = this.getParameterSets(ParameterSetTypes.Fiducials, out num, out list);
+				Result parameterSets = this.getParameterSets(ParameterSetTypes.Fiducials, out keyCount, out list);
 				if (parameterSets != Result.SUCCEEDED)
 				{
 					result = parameterSets;
@@ -2185,14 +2182,14 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 				{
 					return Result.PARAM_TYPE;
 				}
-				int num = 0;
-				int num2 = imgChainParamObj.LoadAllParams(ref num);
-				if (num2 != IImgChainErrors.CAMCTRL_NOERR || num <= 0)
+				int keyCount = 0;
+				int loadResult = imgChainParamObj.LoadAllParams(ref keyCount);
+				if (loadResult != IImgChainErrors.CAMCTRL_NOERR || keyCount <= 0)
 				{
 					return Result.PARAM_TYPE;
 				}
-				List<string> list = new List<string>(num);
-				for (int i = 0; i < num; i++)
+				List<string> list = new List<string>(keyCount);
+				for (int i = 0; i < keyCount; i++)
 				{
 					string item = string.Copy(imgChainParamObj.get_Key(i));
 					list.Add(item);
@@ -2293,20 +2290,20 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 			{
 				return Result.PARAM_TYPE;
 			}
-			int num = imgChainParamObj.AddDefaultParamSet(theParameterSetName);
+			int addResult = imgChainParamObj.AddDefaultParamSet(theParameterSetName);
 			MessageWithDataArgs messageObject;
-			if (num != IImgChainErrors.CAMCTRL_NOERR)
+			if (addResult != IImgChainErrors.CAMCTRL_NOERR)
 			{
 				messageObject = new MessageWithDataArgs(this.SubDialogOwnerForm, this.SubDialogOwnerWindow, Type.InfoType.HIGHER_TOLERANCE, MessageBoxButtons.OK, MessageWithDataArgs.Type.ErrorAddingParamset, new object[]
 				{
 					theParameterSetName,
-					num
+					addResult
 				});
 				this.m_Pritalio.EventsAndMessages.ExecuteMessageWithDataNeeded(this, messageObject);
 				return Result.PARAM_TYPE;
 			}
-			int num2 = imgChainParamObj.SaveParams(theParameterSetName);
-			if (num2 != IImgChainErrors.CAMCTRL_NOERR)
+			int saveResult = imgChainParamObj.SaveParams(theParameterSetName);
+			if (saveResult != IImgChainErrors.CAMCTRL_NOERR)
 			{
 				return Result.PARAM_TYPE;
 			}
@@ -2338,36 +2335,36 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 			{
 				return getParameterSetsResult;
 			}
-			int num = 0;
-			int num2 = -1;
+			int keyCount = 0;
+			int loadResult = -1;
 			List<string> list = new List<string>();
 			IParamSetMapGeneric<CImgChainParams> imgChainParamObj = this.GetImgChainParamObj(this.GetActImageChainRoleName());
 			ParameterSetTypes parameterSetTypes = theType;
 			if (parameterSetTypes == ParameterSetTypes.Fiducials)
 			{
-				num2 = ((this.m_ipman.FiducialSearchParamMap.LoadAllParams(ref num) != IImageOpBaseErrors.IMGOP_NOERR) ? -1 : 0);
+				loadResult = ((this.m_ipman.FiducialSearchParamMap.LoadAllParams(ref keyCount) != IImageOpBaseErrors.IMGOP_NOERR) ? -1 : 0);
 			}
 			else if (parameterSetTypes == ParameterSetTypes.Camera)
 			{
 				if (imgChainParamObj != null)
 				{
-					num2 = ((imgChainParamObj.LoadAllParams(ref num) != IImgChainErrors.CAMCTRL_NOERR) ? -1 : 0);
+					loadResult = ((imgChainParamObj.LoadAllParams(ref keyCount) != IImgChainErrors.CAMCTRL_NOERR) ? -1 : 0);
 				}
 			}
 			else
 			{
-				num2 = -1;
+				loadResult = -1;
 			}
-			if (num2 != 0)
+			if (loadResult != 0)
 			{
 				list = new List<string>();
 				getParameterSetsResult.ReturnValue = Result.PARAM_TYPE;
 				getParameterSetsResult.Keys = list;
-				getParameterSetsResult.KeyCount = num;
+				getParameterSetsResult.KeyCount = keyCount;
 				return getParameterSetsResult;
 			}
-			list = new List<string>(num);
-			for (int i = 0; i < num; i++)
+			list = new List<string>(keyCount);
+			for (int i = 0; i < keyCount; i++)
 			{
 				string text = string.Empty;
 				ParameterSetTypes parameterSetTypes2 = theType;
@@ -2395,10 +2392,10 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 					}
 				}
 			}
-			num = list.Count;
+			keyCount = list.Count;
 			getParameterSetsResult.ReturnValue = Result.SUCCEEDED;
 			getParameterSetsResult.Keys = list;
-			getParameterSetsResult.KeyCount = num;
+			getParameterSetsResult.KeyCount = keyCount;
 			return getParameterSetsResult;
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -2425,8 +2422,8 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 				theIsIn = false;
 				return Result.SUCCEEDED;
 			}
-			double num;
-			Result focusHeightLevel = this.getFocusHeightLevel(out num);
+			double focusHeight_mm;
+			Result focusHeightLevel = this.getFocusHeightLevel(out focusHeight_mm);
 			if (focusHeightLevel != Result.SUCCEEDED)
 			{
 				theIsIn = false;
@@ -2434,7 +2431,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 			}
 			// Heights up to 0.5 mm above the focus level still count as in focus. Negative Z never
 			// does.
-			if (theZPosition_mm < 0.0 || theZPosition_mm > num + 0.5)
+			if (theZPosition_mm < 0.0 || theZPosition_mm > focusHeight_mm + 0.5)
 			{
 				theIsIn = false;
 				return Result.SUCCEEDED;
@@ -2452,8 +2449,8 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 		internal override Result MeasureCurrentFocusDistanceToSurface_mm(List<Point2D> theSearchPoints)
 		{
 			List<Point2D> list = new List<Point2D>();
-			double num = 3.0;
-			bool flag = true;
+			double step_mm = 3.0;
+			bool retryOnNo = true;
 			if (theSearchPoints == null || theSearchPoints.Count <= 0)
 			{
 				return Result.NO_VALID_PARAM;
@@ -2467,14 +2464,14 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 				Point2D point2D = new Point2D();
 				theSearchPoints[0].CopyValuesTo(ref point2D);
 				list.Add(point2D);
-				list.Add(point2D + new Point2D(num, num));
-				list.Add(point2D + new Point2D(-num, num));
-				list.Add(point2D + new Point2D(-num, -num));
-				list.Add(point2D + new Point2D(num, -num));
+				list.Add(point2D + new Point2D(step_mm, step_mm));
+				list.Add(point2D + new Point2D(-step_mm, step_mm));
+				list.Add(point2D + new Point2D(-step_mm, -step_mm));
+				list.Add(point2D + new Point2D(step_mm, -step_mm));
 			}
 			else
 			{
-				flag = true;
+				retryOnNo = true;
 				foreach (Point2D current in theSearchPoints)
 				{
 					Point2D point2D = new Point2D();
@@ -2482,15 +2479,15 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 					list.Add(point2D);
 				}
 			}
-			double num2 = -1.0;
-			Point2D point2D2 = new Point2D(0.0, 0.0);
-			// num2 stays negative until the operator accepts a focus height, and a Yes answer is
+			double focusDistance_mm = -1.0;
+			Point2D totalShift = new Point2D(0.0, 0.0);
+			// focusDistance_mm stays negative until the operator accepts a focus height, and a Yes answer is
 			// the only way to set it.
-			while (num2 < 0.0)
+			while (focusDistance_mm < 0.0)
 			{
-				List<double> list2 = new List<double>(list.Count);
+				List<double> focusHeights = new List<double>(list.Count);
 				// The WorkingArea_mm check in the loop condition ends the pass early when no
-				// working area is set. list2 then holds fewer heights than there are points.
+				// working area is set. focusHeights then holds fewer heights than there are points.
 				for (int i = 0; i < list.Count && m_Pritalio.PritalioSettings.WorkingArea_mm != null; i++)
 				{
 					// j is never incremented, so the j > 10 escape to the centre cannot fire. The
@@ -2502,19 +2499,19 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 						// 0.9 mm on each axis per step.
 						if (list[i].X > m_Pritalio.PritalioSettings.WorkingArea_mm.Center.X)
 						{
-							list[i].X -= 0.3 * num;
+							list[i].X -= 0.3 * step_mm;
 						}
 						else
 						{
-							list[i].X += 0.3 * num;
+							list[i].X += 0.3 * step_mm;
 						}
 						if (list[i].Y > m_Pritalio.PritalioSettings.WorkingArea_mm.Center.Y)
 						{
-							list[i].Y -= 0.3 * num;
+							list[i].Y -= 0.3 * step_mm;
 						}
 						else
 						{
-							list[i].Y += 0.3 * num;
+							list[i].Y += 0.3 * step_mm;
 						}
 						if (j > 10)
 						{
@@ -2533,56 +2530,56 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 					{
 						return result;
 					}
-					list2.Add(m_Pritalio.ZAxis.ExpectedZPosition_mm);
+					focusHeights.Add(m_Pritalio.ZAxis.ExpectedZPosition_mm);
 				}
 				// Indices of the highest and lowest autofocus heights, which are left out of the
 				// average so one bad focus does not skew the result.
-				int num3 = 0;
-				int num4 = 0;
-				for (int i = 1; i < list2.Count; i++)
+				int highestIndex = 0;
+				int lowestIndex = 0;
+				for (int i = 1; i < focusHeights.Count; i++)
 				{
-					if (list2[i] > list2[num3])
+					if (focusHeights[i] > focusHeights[highestIndex])
 					{
-						num3 = i;
+						highestIndex = i;
 					}
-					if (list2[i] < list2[num4])
+					if (focusHeights[i] < focusHeights[lowestIndex])
 					{
-						num4 = i;
+						lowestIndex = i;
 					}
 				}
 				// With five heights 1.0, 1.2, 1.1, 1.3 and 0.9, dropping 1.3 and 0.9 averages the
 				// other three to 1.1. If the max and min share an index, only that one value is
 				// dropped.
-				double num5 = 0.0;
-				int num6 = 0;
-				for (int i = 0; i < list2.Count; i++)
+				double averageHeight_mm = 0.0;
+				int heightCount = 0;
+				for (int i = 0; i < focusHeights.Count; i++)
 				{
-					if (i != num3 && i != num4)
+					if (i != highestIndex && i != lowestIndex)
 					{
-						num5 += list2[i];
-						num6++;
+						averageHeight_mm += focusHeights[i];
+						heightCount++;
 					}
 				}
 				// With one or two heights, dropping max and min leaves nothing, so all heights are
 				// averaged instead.
-				if (num6 == 0)
+				if (heightCount == 0)
 				{
-					foreach (double height in list2)
+					foreach (double height in focusHeights)
 					{
-						num5 += height;
-						num6++;
+						averageHeight_mm += height;
+						heightCount++;
 					}
 				}
 				// When only one value is summed it is already the mean, so the division is
 				// skipped.
-				if (num6 > 1)
+				if (heightCount > 1)
 				{
-					num5 /= (double)num6;
+					averageHeight_mm /= (double)heightCount;
 				}
-				Result result2 = m_Pritalio.ZAxis.MoveAbsZ(num5);
-				if (result2 != Result.SUCCEEDED)
+				Result moveResult = m_Pritalio.ZAxis.MoveAbsZ(averageHeight_mm);
+				if (moveResult != Result.SUCCEEDED)
 				{
-					return result2;
+					return moveResult;
 				}
 				// Fast stop is switched off while the operator may jog the machine to judge focus.
 				// Its earlier state is put back further down, and before the early return on
@@ -2622,7 +2619,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 				{
 					// The focus distance is measured from the configured surface height down to
 					// the confirmed Z position.
-					num2 = m_Pritalio.PritalioSettings.SurfaceHeight_mm - m_Pritalio.ZAxis.ExpectedZPosition_mm;
+					focusDistance_mm = m_Pritalio.PritalioSettings.SurfaceHeight_mm - m_Pritalio.ZAxis.ExpectedZPosition_mm;
 				}
 				else
 				{
@@ -2631,9 +2628,9 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 						m_Pritalio.Cover.SwitchFastStop(isFastStopActive);
 						return Result.CANCELED_BY_USER;
 					}
-					// flag is always true here, so a No answer never returns. It falls through and
+					// retryOnNo is always true here, so a No answer never returns. It falls through and
 					// tries again at shifted points.
-					if (!flag)
+					if (!retryOnNo)
 					{
 						return Result.CANCELED_BY_USER;
 					}
@@ -2643,28 +2640,28 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 				// shifts the points by 6 mm from where they started.
 				if (list[0].X < m_Pritalio.PritalioSettings.WorkingArea_mm.Center.X)
 				{
-					point2D2.X += num;
+					totalShift.X += step_mm;
 				}
 				else
 				{
-					point2D2.X -= num;
+					totalShift.X -= step_mm;
 				}
 				if (list[0].Y < m_Pritalio.PritalioSettings.WorkingArea_mm.Center.Y)
 				{
-					point2D2.Y += num;
+					totalShift.Y += step_mm;
 				}
 				else
 				{
-					point2D2.Y -= num;
+					totalShift.Y -= step_mm;
 				}
 				m_Pritalio.Cover.SwitchFastStop(isFastStopActive);
 				for (int k = 0; k < list.Count; k++)
 				{
-					list[k].X += point2D2.X;
-					list[k].Y += point2D2.Y;
+					list[k].X += totalShift.X;
+					list[k].Y += totalShift.Y;
 				}
 			}
-			m_Pritalio.PritalioSettings.Camera.CurrentFocusDistanceToSurface_mm = num2;
+			m_Pritalio.PritalioSettings.Camera.CurrentFocusDistanceToSurface_mm = focusDistance_mm;
 			return Result.SUCCEEDED;
 		}
 		/// <summary>
@@ -2681,8 +2678,8 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 			try
 			{
 				IImgChain actImageChain = this.GetActImageChain();
-				int num = ((IImgAcquisition)actImageChain).SetROI(0, 0, ((IImgAcquisition)actImageChain).GrabSizeX, ((IImgAcquisition)actImageChain).GrabSizeY);
-				if (num != 0)
+				int setRoiResult = ((IImgAcquisition)actImageChain).SetROI(0, 0, ((IImgAcquisition)actImageChain).GrabSizeX, ((IImgAcquisition)actImageChain).GrabSizeY);
+				if (setRoiResult != 0)
 				{
 					result = Result.PARAM_TYPE;
 				}
@@ -2721,8 +2718,8 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.Camera
 					Point2D theXY_mm = new Point2D(-1.0 * theROI_mm.XMin, theROI_mm.YMax);
 					Point2D thePos_mm = new Point2D(Math.Abs(theROI_mm.XMax - theROI_mm.XMin), Math.Abs(theROI_mm.YMax - theROI_mm.YMin));
 					IImgChain actImageChain = this.GetActImageChain();
-					int num = ((IImgAcquisition)actImageChain).SetROI_WorldCoord(theXY_mm.X, theXY_mm.Y, thePos_mm.X, thePos_mm.Y);
-					if (num != 0)
+					int setRoiResult = ((IImgAcquisition)actImageChain).SetROI_WorldCoord(theXY_mm.X, theXY_mm.Y, thePos_mm.X, thePos_mm.Y);
+					if (setRoiResult != 0)
 					{
 						result = Result.PARAM_TYPE;
 					}

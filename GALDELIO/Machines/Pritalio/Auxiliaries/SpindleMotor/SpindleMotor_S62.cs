@@ -32,8 +32,8 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.SpindleMotor
         protected override Result executeRotationChange(Int64 theRotation)
         {
             int result = 0;
-            int result2 = 0;
-            int result3 = 0;
+            int startOrStopResult = 0;
+            int pwmResult = 0;
             // Any rotation of zero or below is treated as a stop request.
             if (theRotation > 0)
             {
@@ -44,7 +44,7 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.SpindleMotor
                     theRotation = m_Pritalio.PritalioSettings.MaxRotation_rpm;
                 }
                 result = m_Pritalio.MotionIO.PutScriptCommand("set_parameter(smcu.dmc0.io.config_out_port[0], 1+8);");
-                result2 = m_Pritalio.MotionIO.PutScriptCommand("execute(smcu.dmc0.io.start);");
+                startOrStopResult = m_Pritalio.MotionIO.PutScriptCommand("execute(smcu.dmc0.io.start);");
 
                 Int64 aMinRotation = 25;
                 Int64 aDivisor = 798;
@@ -65,18 +65,18 @@ namespace GALDELIO.Machines.Pritalio.Auxiliaries.SpindleMotor
                     aControlValue = aMinRotation;
                     theRotation = aControlValue * aDivisor - aOffset;
                 }
-                result3 = m_Pritalio.MotionIO.PutScriptCommand(String.Format("set_parameter(smcu.dmc0.io.pwm_control,{0});", aControlValue));
+                pwmResult = m_Pritalio.MotionIO.PutScriptCommand(String.Format("set_parameter(smcu.dmc0.io.pwm_control,{0});", aControlValue));
             }
             else
             {
                 theRotation = 0;
                 result = m_Pritalio.MotionIO.PutScriptCommand("set_parameter(smcu.dmc0.io.config_out_port[0], 8);");
-                result2 = m_Pritalio.MotionIO.PutScriptCommand("set_parameter(smcu.dmc0.io.pwm_control,0);");
+                startOrStopResult = m_Pritalio.MotionIO.PutScriptCommand("set_parameter(smcu.dmc0.io.pwm_control,0);");
             }
 
             // Waits without time limit for the script commands to finish before any result is
             // checked, so a failure is reported only after the controller is idle.
-            if (m_Pritalio.MotionIO.WaitExecutionFinished(Int32.MaxValue) < 0 || result < 0 || result2 < 0 || result3 < 0)
+            if (m_Pritalio.MotionIO.WaitExecutionFinished(Int32.MaxValue) < 0 || result < 0 || startOrStopResult < 0 || pwmResult < 0)
             {
                 return Result.FAILURE_SPINDLEMOTOR_ROTATION_CHANGE_FAILED;
             }

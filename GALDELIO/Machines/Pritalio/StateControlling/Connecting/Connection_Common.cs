@@ -981,11 +981,11 @@ namespace GALDELIO.Machines.Pritalio.StateControlling.Connecting
          {
             // A failure while listing or probing returns CONNECT_CONNECTION_FAILED. Devices
             // already added to the dictionary stay in it.
-            String[] array = SerialPort.GetPortNames();
+            String[] portNames = SerialPort.GetPortNames();
             
             // The list holds the port numbers in descending order
             List<Int32> listOfPortNumbers = new List<Int32>();
-            foreach (String name in array)
+            foreach (String name in portNames)
             {
                // Example: "COM12" becomes "12". Names that do not parse, and port number 0, are
                // skipped.

@@ -81,9 +81,9 @@ namespace GALDELIO.Machines.Pritalio.StateControlling.Connecting
       if (result != Result.NoError)
         return result;
       Dictionary<SetUpSteps, bool> dictionary;
-      Result result1 = this.m_Pritalio.FlashMemory.ReadExecutedSetUpSteps(out dictionary);
-      if (result1 != Result.NoError)
-        return result1;
+      Result readResult = this.m_Pritalio.FlashMemory.ReadExecutedSetUpSteps(out dictionary);
+      if (readResult != Result.NoError)
+        return readResult;
       List<SetUpSteps> setUpStepsList = new List<SetUpSteps>();
       foreach (SetUpSteps setUpSteps in Enum.GetValues(typeof (SetUpSteps)))
       {

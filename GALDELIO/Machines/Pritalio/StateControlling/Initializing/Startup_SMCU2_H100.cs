@@ -24,17 +24,17 @@ namespace GALDELIO.Machines.Pritalio.StateControlling.Initializing
 
     protected override Result setStartupValues()
     {
-      Result result1 = this.setCommonStartupValues();
-      if (result1 != Result.NoError)
-        return result1;
+      Result commonValuesResult = this.setCommonStartupValues();
+      if (commonValuesResult != Result.NoError)
+        return commonValuesResult;
       // A non-positive Z maximum is treated as unset and replaced by 2.2 mm, which is then written
       // to the machine.
       if (this.m_Pritalio.PritalioSettings.SoftFrame_mm.ZMax <= 0.0)
       {
         this.m_Pritalio.PritalioSettings.SoftFrame_mm.ZMax = 2.2;
-        Result result2 = SettingSynchronization.setSoftFrame(this.m_Pritalio, this.m_Pritalio.PritalioSettings);
-        if (result2 != Result.NoError)
-          return result2;
+        Result softFrameResult = SettingSynchronization.setSoftFrame(this.m_Pritalio, this.m_Pritalio.PritalioSettings);
+        if (softFrameResult != Result.NoError)
+          return softFrameResult;
       }
       // Each script is sent in turn; the first negative return value aborts startup and is
       // converted into a Result, so later parameters stay unset.
@@ -59,9 +59,9 @@ namespace GALDELIO.Machines.Pritalio.StateControlling.Initializing
       if (returnValue < 0)
         return returnValue.ConvertMotionIOReturnValue();
       // The machine is synchronized only after all parameters have been sent.
-      Result result3 = this.m_Pritalio.SynchronizeMachine();
-      if (result3 != Result.NoError)
-        return result3;
+      Result syncResult = this.m_Pritalio.SynchronizeMachine();
+      if (syncResult != Result.NoError)
+        return syncResult;
       return Result.NoError;
     }
   }
