@@ -26,15 +26,15 @@ internal class GALDELIOBeamIPG : GALDELIOBeamBase
 
   public GALDELIOBeamIPG(ILaserIO pLaser)
   {
-    bool flag = false;
+    bool isConstructed = false;
     try
     {
       this.Laser = pLaser;
-      flag = true;
+      isConstructed = true;
     }
     finally
     {
-      if (!flag)
+      if (!isConstructed)
       {
         base.Dispose(true);
       }
@@ -43,15 +43,15 @@ internal class GALDELIOBeamIPG : GALDELIOBeamBase
 
   public GALDELIOBeamIPG()
   {
-    bool flag = false;
+    bool isConstructed = false;
     try
     {
       this.m_pIPGLaser = null;
-      flag = true;
+      isConstructed = true;
     }
     finally
     {
-      if (!flag)
+      if (!isConstructed)
       {
         base.Dispose(true);
       }
@@ -74,8 +74,7 @@ internal class GALDELIOBeamIPG : GALDELIOBeamBase
     result = null;
     // Only a request for IIPG_YLP_B1 returns the typed laser, and that is null if the laser is not
     // an LPKFIPGYLPB1. Every other type goes to the base.
-    bool flag2 = flag == type.Equals(typeof(IIPG_YLP_B1));
-    if (flag2)
+    if (flag == type.Equals(typeof(IIPG_YLP_B1)))
     {
       result = this.m_pIPGLaser;
     }
@@ -103,10 +102,9 @@ internal class GALDELIOBeamIPG : GALDELIOBeamBase
       // The cast gives null for other laser types. Connect, Disconnect and IsConnected then return
       // 1300 or false.
       this.m_pIPGLaser = (value as LPKFIPGYLPB1);
-      bool flag = this.m_pLaserIO != null;
       // The interface references are rewired only for a non-null laser. Setting null leaves the
       // previous ones in place.
-      if (flag)
+      if (this.m_pLaserIO != null)
       {
         this.m_pLaser = null;
         this.m_pPluginIF = this;
@@ -120,56 +118,51 @@ internal class GALDELIOBeamIPG : GALDELIOBeamBase
 
   public override int Connect(bool bWaitForLaserReady)
   {
-    bool flag = null == this.GetIPGLaser();
     int result;
-    if (flag)
+    if (null == this.GetIPGLaser())
     {
       // 1300 is returned whenever no IPG laser is set.
       result = 1300;
     }
     else
     {
-      int num = 0;
-      int num2 = 0;
+      int laserResult = 0;
+      int sensorResult = 0;
       // Connects only if not connected or not ready. Otherwise it only logs and still raises the
       // connected event.
-      bool flag2 = !this.IsConnected() || !this.Laser.Ready;
-      if (flag2)
+      if (!this.IsConnected() || !this.Laser.Ready)
       {
         this.Lock();
-        bool flag3 = null != this.m_pPowerSensor;
-        if (flag3)
+        if (null != this.m_pPowerSensor)
         {
-          num2 = this.m_pPowerSensor.Connect();
+          sensorResult = this.m_pPowerSensor.Connect();
         }
         // The sensor connects before the laser, both under the lock. The wait for ready happens
         // outside the lock.
-        num = (int)this.m_pIPGLaser.ConnectDevice();
+        laserResult = (int)this.m_pIPGLaser.ConnectDevice();
         this.Unlock();
-        bool flag4 = bWaitForLaserReady && this.IsConnected();
-        if (flag4)
+        if (bWaitForLaserReady && this.IsConnected())
         {
-          num = this.Laser.WaitForLaserReady();
+          laserResult = this.Laser.WaitForLaserReady();
           // After the wait, the laser's own ready state is copied into its ready flag.
           this.m_pIPGLaser.SetReady(this.m_pIPGLaser.Ready);
         }
-        this.Log(string.Format("GALDELIOBeamIPG::Connect: ConnectDevice of m_pIPGLaser return {0}, PowerSensor: {1}", num, num2));
+        this.Log(string.Format("GALDELIOBeamIPG::Connect: ConnectDevice of m_pIPGLaser return {0}, PowerSensor: {1}", laserResult, sensorResult));
       }
       else
       {
         this.Log("GALDELIOBeamIPG::Connect: m_pIPGLaser was already connected");
       }
-      this.raise_EvConnected(this, this.IsConnected(), num);
+      this.raise_EvConnected(this, this.IsConnected(), laserResult);
       // A laser error wins. The sensor result is returned only when the laser returned 0, so laser
       // 0 and sensor 5 give 5.
-      bool flag5 = 0 != num;
-      if (flag5)
+      if (0 != laserResult)
       {
-        result = num;
+        result = laserResult;
       }
       else
       {
-        result = num2;
+        result = sensorResult;
       }
     }
     return result;
@@ -177,43 +170,39 @@ internal class GALDELIOBeamIPG : GALDELIOBeamBase
 
   public override int Disconnect()
   {
-    bool flag = null == this.GetIPGLaser();
     int result;
-    if (flag)
+    if (null == this.GetIPGLaser())
     {
       result = 1300;
     }
     else
     {
-      Result result2 = default(Result);
-      int num = 0;
+      Result laserResult = default(Result);
+      int sensorResult = 0;
       this.Log(string.Format("GALDELIOBeamIPG::Disconnect: Connection status of m_pIPGLaser is currently {0}", this.IsConnected()));
       // Ready is cleared before disconnecting, even when the laser is not connected.
       this.m_pIPGLaser.SetReady(false);
-      bool flag2 = this.IsConnected();
-      if (flag2)
+      if (this.IsConnected())
       {
         this.Lock();
-        bool flag3 = null != this.m_pPowerSensor;
-        if (flag3)
+        if (null != this.m_pPowerSensor)
         {
-          num = this.m_pPowerSensor.Disconnect();
+          sensorResult = this.m_pPowerSensor.Disconnect();
         }
-        result2 = this.m_pIPGLaser.DisconnectDevice();
+        laserResult = this.m_pIPGLaser.DisconnectDevice();
         this.Unlock();
-        this.Log(string.Format("GALDELIOBeamIPG::Disconnect: DisconnectDevice of m_pIPGLaser return {0}, PowerSensor: {1}", result2, num));
+        this.Log(string.Format("GALDELIOBeamIPG::Disconnect: DisconnectDevice of m_pIPGLaser return {0}, PowerSensor: {1}", laserResult, sensorResult));
       }
-      this.raise_EvConnected(this, this.IsConnected(), (int)result2);
+      this.raise_EvConnected(this, this.IsConnected(), (int)laserResult);
       // A laser error wins. The sensor result is returned only when the laser returned the default
       // Result.
-      bool flag4 = default(Result) != result2;
-      if (flag4)
+      if (default(Result) != laserResult)
       {
-        result = (int)result2;
+        result = (int)laserResult;
       }
       else
       {
-        result = num;
+        result = sensorResult;
       }
     }
     return result;
@@ -229,34 +218,32 @@ internal class GALDELIOBeamIPG : GALDELIOBeamBase
     else
     {
       // Reports not connected until the device is initialized, whatever the laser state is.
-      bool flag = false == this.IsInitialized();
-      if (flag)
+      if (false == this.IsInitialized())
       {
         result = false;
       }
       else
       {
         this.Lock();
-        bool flag2 = true;
+        bool isSensorConnected = true;
         // With no power sensor, only the laser's connection counts.
-        bool flag3 = null != this.m_pPowerSensor;
-        if (flag3)
+        if (null != this.m_pPowerSensor)
         {
-          flag2 = this.m_pPowerSensor.IsConnected();
+          isSensorConnected = this.m_pPowerSensor.IsConnected();
         }
-        bool flag4 = this.m_pIPGLaser.Connected && flag2;
-        int num;
-        if (flag4)
+        bool isLaserAndSensorConnected = this.m_pIPGLaser.Connected && isSensorConnected;
+        int connectedValue;
+        if (isLaserAndSensorConnected)
         {
-          num = 1;
+          connectedValue = 1;
         }
         else
         {
-          num = 0;
+          connectedValue = 0;
         }
-        bool flag5 = 1 == num;
+        bool isConnected = 1 == connectedValue;
         this.Unlock();
-        result = flag5;
+        result = isConnected;
       }
     }
     return result;
@@ -272,14 +259,13 @@ internal class GALDELIOBeamIPG : GALDELIOBeamBase
       bEnabled = false;
       return 1300;
     }
-    int num = (int)this.m_pIPGLaser.IsLaserEnabled(out bEnabled);
+    int errorCode = (int)this.m_pIPGLaser.IsLaserEnabled(out bEnabled);
     this.Unlock();
-    bool flag = 0 != num;
-    if (flag)
+    if (0 != errorCode)
     {
-      this.Log(string.Format("GALDELIOBeamIPG::IsLaserEnabled returned: {0}", num));
+      this.Log(string.Format("GALDELIOBeamIPG::IsLaserEnabled returned: {0}", errorCode));
     }
-    return num;
+    return errorCode;
   }
 
   public override int EnableLaser(bool bEnable, VerifyState theVerifyState)
@@ -290,14 +276,13 @@ internal class GALDELIOBeamIPG : GALDELIOBeamBase
       this.Unlock();
       return 1300;
     }
-    int num = (int)this.m_pIPGLaser.EnableLaser(bEnable, theVerifyState);
+    int errorCode = (int)this.m_pIPGLaser.EnableLaser(bEnable, theVerifyState);
     this.Unlock();
-    bool flag = 0 != num;
-    if (flag)
+    if (0 != errorCode)
     {
-      this.Log(string.Format("GALDELIOBeamIPG::EnableLaser {0} returned: {1}", bEnable, num));
+      this.Log(string.Format("GALDELIOBeamIPG::EnableLaser {0} returned: {1}", bEnable, errorCode));
     }
-    return num;
+    return errorCode;
   }
 
   public override int GetPowerControlInput(out double fPCIVal)
@@ -309,14 +294,13 @@ internal class GALDELIOBeamIPG : GALDELIOBeamBase
       fPCIVal = 0.0;
       return 1300;
     }
-    int num = (int)this.m_pIPGLaser.GetPowerControlInput(out fPCIVal);
+    int errorCode = (int)this.m_pIPGLaser.GetPowerControlInput(out fPCIVal);
     this.Unlock();
-    bool flag = 0 != num;
-    if (flag)
+    if (0 != errorCode)
     {
-      this.Log(string.Format("GALDELIOBeamIPG::GetPowerControlInput returned: {0}", num));
+      this.Log(string.Format("GALDELIOBeamIPG::GetPowerControlInput returned: {0}", errorCode));
     }
-    return num;
+    return errorCode;
   }
 
   public override int SetPowerControlInput(double fPCIVal, VerifyState theVerifyState)
@@ -327,14 +311,13 @@ internal class GALDELIOBeamIPG : GALDELIOBeamBase
       this.Unlock();
       return 1300;
     }
-    int num = (int)this.m_pIPGLaser.SetPowerControlInput(fPCIVal, theVerifyState);
+    int errorCode = (int)this.m_pIPGLaser.SetPowerControlInput(fPCIVal, theVerifyState);
     this.Unlock();
-    bool flag = 0 != num;
-    if (flag)
+    if (0 != errorCode)
     {
-      this.Log(string.Format("GALDELIOBeamIPG::SetPowerControlInput {0} returned: {1}", fPCIVal, num));
+      this.Log(string.Format("GALDELIOBeamIPG::SetPowerControlInput {0} returned: {1}", fPCIVal, errorCode));
     }
-    return num;
+    return errorCode;
   }
 
   /// <summary>
@@ -356,36 +339,34 @@ internal class GALDELIOBeamIPG : GALDELIOBeamBase
     IPowerSensorIO powerSensorIO = null;
     powerSensorIO = this.PowerSensor;
     // Needs both an IPG laser and a power sensor. If either is missing, 1300 is returned.
-    bool flag = null == this.GetIPGLaser() || null == powerSensorIO;
     int result;
-    if (flag)
+    if (null == this.GetIPGLaser() || null == powerSensorIO)
     {
       result = 1300;
     }
     else
     {
-      int num = -1;
+      int sensorResult = -1;
       // Frequency, power and the reading stay in one lock span, so no other call changes settings
       // between setting and measuring.
       this.Lock();
-      int num2 = (int)this.m_pIPGLaser.SetFrequency(fFreq, VerifyState.Verify);
-      int num3 = -1;
+      int frequencyResult = (int)this.m_pIPGLaser.SetFrequency(fFreq, VerifyState.Verify);
+      int powerResult = -1;
       // With bCheck the value goes through SetPower. Otherwise it is written directly as the power
       // control input.
-      bool flag2 = bCheck;
-      if (flag2)
+      if (bCheck)
       {
-        num3 = this.SetPower(fPowerControlInput, VerifyState.Verify);
+        powerResult = this.SetPower(fPowerControlInput, VerifyState.Verify);
       }
       else
       {
-        num3 = this.SetPowerControlInput(fPowerControlInput, VerifyState.Verify);
+        powerResult = this.SetPowerControlInput(fPowerControlInput, VerifyState.Verify);
       }
       // Only the sensor's result is returned. Results from setting frequency and power are not
       // passed back.
-      num = this.m_pPowerSensor.GetPower(out fPower);
+      sensorResult = this.m_pPowerSensor.GetPower(out fPower);
       this.Unlock();
-      result = num;
+      result = sensorResult;
     }
     return result;
   }

@@ -3,20 +3,20 @@ using Laser;
 internal class GALDELIOBeamSplitter14 : GALDELIOBeamBase, IBeamShutter
 {
   /// <summary>
-  /// If setting Laser throws, flag stays false and the base is disposed before the exception leaves
+  /// If setting Laser throws, isConstructed stays false and the base is disposed before the exception leaves
   /// the constructor.
   /// </summary>
   public GALDELIOBeamSplitter14(ILaserIO pLaser)
   {
-    bool flag = false;
+    bool isConstructed = false;
     try
     {
       this.Laser = pLaser;
-      flag = true;
+      isConstructed = true;
     }
     finally
     {
-      if (!flag)
+      if (!isConstructed)
       {
         base.Dispose(true);
       }

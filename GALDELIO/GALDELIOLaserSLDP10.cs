@@ -10,46 +10,46 @@ internal abstract partial class GALDELIOLaserSLDP10 : GALDELIOLaserBaseSerialCom
 
   public unsafe GALDELIOLaserSLDP10()
   {
-    bool flag = false;
+    bool isConstructed = false;
     try
     {
       this.my_pLaserSLDP10 = null;
-      int num;
+      int pointY;
       // Checked arithmetic makes any overflow in the grid counters throw instead of wrapping.
       checked
       {
-        int num2 = 0;
-        num = 0;
+        int pointX = 0;
+        pointY = 0;
         // Default power map: for each first value 15, 25 … 95 (9 rows) it adds points at 1, at 3
         // to 29, at 30 to 68 in steps of 2, and at 70 to 100 in steps of 3. That is 1+27+20+11 =
         // 59 per row, 531 in all, within the 1200 capacity.
         this.m_pDefaultPMPoints = new PowermapPoints(1200u);
-        num2 = 15;
-        while (num2 < 100)
+        pointX = 15;
+        while (pointX < 100)
         {
-          this.m_pDefaultPMPoints.Add(new PowermapPoint((double)num2, 1.0));
-          for (num = 3; num < 30; num++)
+          this.m_pDefaultPMPoints.Add(new PowermapPoint((double)pointX, 1.0));
+          for (pointY = 3; pointY < 30; pointY++)
           {
-            this.m_pDefaultPMPoints.Add(new PowermapPoint((double)num2, (double)num));
+            this.m_pDefaultPMPoints.Add(new PowermapPoint((double)pointX, (double)pointY));
           }
-          for (num = 30; num < 70; num += 2)
+          for (pointY = 30; pointY < 70; pointY += 2)
           {
-            this.m_pDefaultPMPoints.Add(new PowermapPoint((double)num2, (double)num));
+            this.m_pDefaultPMPoints.Add(new PowermapPoint((double)pointX, (double)pointY));
           }
-          for (num = 70; num <= 100; num += 3)
+          for (pointY = 70; pointY <= 100; pointY += 3)
           {
-            this.m_pDefaultPMPoints.Add(new PowermapPoint((double)num2, (double)num));
+            this.m_pDefaultPMPoints.Add(new PowermapPoint((double)pointX, (double)pointY));
           }
-          num2 += 10;
+          pointX += 10;
         }
       }
-      flag = true;
+      isConstructed = true;
     }
     finally
     {
       // If building the map throws, the base is disposed before the exception leaves the
       // constructor.
-      if (!flag)
+      if (!isConstructed)
       {
         base.Dispose(true);
       }
@@ -66,14 +66,13 @@ internal abstract partial class GALDELIOLaserSLDP10 : GALDELIOLaserBaseSerialCom
     this.Lock();
     // The native call runs under the lock. A nonzero result raises an error event and is also
     // returned.
-    int num = CLaserSLDP10.SetLaserPointerState(this.my_pLaserSLDP10, bOn, 0);
+    int errorCode = CLaserSLDP10.SetLaserPointerState(this.my_pLaserSLDP10, bOn, 0);
     this.Unlock();
-    bool flag = 0 != num;
-    if (flag)
+    if (0 != errorCode)
     {
-      this.raise_EvErrorCode(string.Format("GALDELIOLaserSLDP10::SetLaserPointerState ({0}) failed", bOn), num);
+      this.raise_EvErrorCode(string.Format("GALDELIOLaserSLDP10::SetLaserPointerState ({0}) failed", bOn), errorCode);
     }
-    return num;
+    return errorCode;
   }
 
   public virtual unsafe int SetSleepState(bool bOn, VerifyState theVerifyState)
@@ -83,8 +82,7 @@ internal abstract partial class GALDELIOLaserSLDP10 : GALDELIOLaserBaseSerialCom
     // event and is returned.
     Result result = (Result)CLaserSLDP10.SetSleepState(this.my_pLaserSLDP10, bOn, (int)theVerifyState);
     this.Unlock();
-    bool flag = 0 != result;
-    if (flag)
+    if (0 != result)
     {
       this.raise_EvErrorCode(string.Format("GALDELIOLaserBase::SetSleepState ({0}) failed", bOn), (int)result);
     }
@@ -94,14 +92,13 @@ internal abstract partial class GALDELIOLaserSLDP10 : GALDELIOLaserBaseSerialCom
   public virtual unsafe int SkipCurrentOperation()
   {
     this.Lock();
-    int num = CLaserSLDP10.SkipCurrentOperation(this.my_pLaserSLDP10);
+    int errorCode = CLaserSLDP10.SkipCurrentOperation(this.my_pLaserSLDP10);
     this.Unlock();
-    bool flag = 0 != num;
-    if (flag)
+    if (0 != errorCode)
     {
-      this.raise_EvErrorCode("GALDELIOLaserSLDP10::SkipCurrentOperation failed", num);
+      this.raise_EvErrorCode("GALDELIOLaserSLDP10::SkipCurrentOperation failed", errorCode);
     }
-    return num;
+    return errorCode;
   }
 
   public virtual unsafe int SetStandbyState(bool bOn, VerifyState theVerifyState)
@@ -109,8 +106,7 @@ internal abstract partial class GALDELIOLaserSLDP10 : GALDELIOLaserBaseSerialCom
     this.Lock();
     Result result = (Result)CLaserSLDP10.SetStandbyState(this.my_pLaserSLDP10, bOn, (int)theVerifyState);
     this.Unlock();
-    bool flag = 0 != result;
-    if (flag)
+    if (0 != result)
     {
       this.raise_EvErrorCode(string.Format("GALDELIOLaserSLDP10::SetStandbyState ({0}) failed", bOn), (int)result);
     }

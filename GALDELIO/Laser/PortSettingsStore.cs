@@ -57,14 +57,14 @@ namespace Laser
 
     private void SaveParam(COMPortSettings pParam, string strKey, PortSettingsPersistBase strat)
     {
-      bool flag = false;
+      bool isWritten = false;
       PortSettingsFileAccess lpkfpersistSerialPort = new PortSettingsFileAccess(strKey, strat);
       checked
       {
         try
         {
-          flag = lpkfpersistSerialPort.Write(pParam);
-          if (!flag)
+          isWritten = lpkfpersistSerialPort.Write(pParam);
+          if (!isWritten)
           {
             string message = string.Format("CPersistXML: Could not write parameter {0}, maybe file is write protected", strKey);
             // A failed write is reported as a FileNotFoundException that names the key, not as a
@@ -118,11 +118,11 @@ namespace Laser
     {
       COMPortSettings result = null;
       this.Lock();
-      bool flag2 = false;
+      bool isRead = false;
       // The success flag from Read is not passed back. Only the settings object is returned.
       try
       {
-        result = this.LoadParam("dummy", this.m_persistXml, ref flag2);
+        result = this.LoadParam("dummy", this.m_persistXml, ref isRead);
       }
       finally
       {

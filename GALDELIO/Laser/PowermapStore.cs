@@ -56,14 +56,14 @@ namespace Laser
 
     private void SaveParam(PowermapData pParam, string strKey, PowermapPersistBase strat)
     {
-      bool flag = false;
+      bool isWritten = false;
       PowermapPersistParam lpkfpersistPowerMapping = new PowermapPersistParam(strKey, strat);
       checked
       {
         try
         {
-          flag = lpkfpersistPowerMapping.Write(pParam);
-          if (!flag)
+          isWritten = lpkfpersistPowerMapping.Write(pParam);
+          if (!isWritten)
           {
             string message = string.Format("CPersistXML: Could not write parameter {0}, maybe file is write protected", strKey);
             // A failed write is reported as a FileNotFoundException that names the key, not as a
@@ -119,9 +119,9 @@ namespace Laser
       this.Lock();
       try
       {
-        bool flag2 = false;
+        bool isRead = false;
         // The success flag from Read is not passed back. Only the power map data is returned.
-        result = this.LoadParam("dummy", this.m_persistXml, ref flag2);
+        result = this.LoadParam("dummy", this.m_persistXml, ref isRead);
       }
       finally
       {
