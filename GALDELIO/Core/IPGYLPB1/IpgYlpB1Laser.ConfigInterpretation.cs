@@ -27,11 +27,11 @@ public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, GAL
            {
             result = Result.Success;
             string text = "";
-            bool flag = false;
+            bool isSet = false;
             // A failed bit check is handled the same way as a clear bit, and the not-set text is
             // added. Each call overwrites result, so a failure here does not reach the caller.
-            result = isBitSet(theConfiguration, 0, out flag);
-            if (result == Result.Success && flag)
+            result = isBitSet(theConfiguration, 0, out isSet);
+            if (result == Result.Success && isSet)
                {
                 text += Resources.YLPB1_Config_NoOutput;
                }
@@ -39,8 +39,8 @@ public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, GAL
                {
                 text += Resources.YLPB1_Config_NoOutput_NotSet;
                }
-            result = isBitSet(theConfiguration, 1, out flag);
-            if (result == Result.Success && flag)
+            result = isBitSet(theConfiguration, 1, out isSet);
+            if (result == Result.Success && isSet)
                {
                 text += Resources.YLPB1_Config_10WOutput;
                }
@@ -48,8 +48,8 @@ public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, GAL
                {
                 text += Resources.YLPB1_Config_10WOutput_NotSet;
                }
-            result = isBitSet(theConfiguration, 2, out flag);
-            if (result == Result.Success && flag)
+            result = isBitSet(theConfiguration, 2, out isSet);
+            if (result == Result.Success && isSet)
                {
                 text += Resources.YLPB1_Config_20WOutput;
                }
@@ -57,8 +57,8 @@ public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, GAL
                {
                 text += Resources.YLPB1_Config_20WOutput_NotSet;
                }
-            result = isBitSet(theConfiguration, 3, out flag);
-            if (result == Result.Success && flag)
+            result = isBitSet(theConfiguration, 3, out isSet);
+            if (result == Result.Success && isSet)
                {
                 text += Resources.YLPB1_Config_Cw;
                }
@@ -66,8 +66,8 @@ public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, GAL
                {
                 text += Resources.YLPB1_Config_Cw_NotSet;
                }
-            result = isBitSet(theConfiguration, 4, out flag);
-            if (result == Result.Success && flag)
+            result = isBitSet(theConfiguration, 4, out isSet);
+            if (result == Result.Success && isSet)
                {
                 text += Resources.YLPB1_Config_CwPm;
                }
@@ -75,8 +75,8 @@ public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, GAL
                {
                 text += Resources.YLPB1_Config_CwPm_NotSet;
                }
-            result = isBitSet(theConfiguration, 5, out flag);
-            if (result == Result.Success && flag)
+            result = isBitSet(theConfiguration, 5, out isSet);
+            if (result == Result.Success && isSet)
                {
                 text += Resources.YLPB1_Config_SinglePulse;
                }
@@ -84,8 +84,8 @@ public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, GAL
                {
                 text += Resources.YLPB1_Config_SinglePulse_NotSet;
                }
-            result = isBitSet(theConfiguration, 6, out flag);
-            if (result == Result.Success && flag)
+            result = isBitSet(theConfiguration, 6, out isSet);
+            if (result == Result.Success && isSet)
                {
                 text += Resources.YLPB1_Config_PulsePickerBuildAndSoftwareControlled;
                }
@@ -93,8 +93,8 @@ public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, GAL
                {
                 text += Resources.YLPB1_Config_PulsePickerBuildAndSoftwareControlled_NotSet;
                }
-            result = isBitSet(theConfiguration, 7, out flag);
-            if (result == Result.Success && flag)
+            result = isBitSet(theConfiguration, 7, out isSet);
+            if (result == Result.Success && isSet)
                {
                 text += Resources.YLPB1_Config_PulsePickerWithCommand;
                }
@@ -102,8 +102,8 @@ public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, GAL
                {
                 text += Resources.YLPB1_Config_PulsePickerWithCommand_NotSet;
                }
-            result = isBitSet(theConfiguration, 8, out flag);
-            if (result == Result.Success && flag)
+            result = isBitSet(theConfiguration, 8, out isSet);
+            if (result == Result.Success && isSet)
                {
                 text += Resources.YLPB1_Config_HalfWaveLength;
                }
@@ -111,8 +111,8 @@ public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, GAL
                {
                 text += Resources.YLPB1_Config_HalfWaveLength_NotSet;
                }
-            result = isBitSet(theConfiguration, 9, out flag);
-            if (result == Result.Success && flag)
+            result = isBitSet(theConfiguration, 9, out isSet);
+            if (result == Result.Success && isSet)
                {
                 text += Resources.YLPB1_Config_BeamExpansionTelescope;
                }
@@ -120,8 +120,8 @@ public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, GAL
                {
                 text += Resources.YLPB1_Config_BeamExpansionTelescope_NotSet;
                }
-            result = isBitSet(theConfiguration, 10, out flag);
-            if (result == Result.Success && flag)
+            result = isBitSet(theConfiguration, 10, out isSet);
+            if (result == Result.Success && isSet)
                {
                 text += Resources.YLPB1_Config_FieldbusInterface;
                }
@@ -159,11 +159,11 @@ public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, GAL
            {
             result = Result.Success;
             string text = "";
-            bool flag = false;
+            bool isSet = false;
             // A failed bit check adds the not-set text, the same as a clear bit. Only an exception
             // makes this method return something other than Success.
-            result = isBitSet(theOperatingMode, 0, out flag);
-            if (result == Result.Success && flag)
+            result = isBitSet(theOperatingMode, 0, out isSet);
+            if (result == Result.Success && isSet)
                {
                 text += Resources.YLPB1_Config_NoOutput;
                }
@@ -171,8 +171,8 @@ public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, GAL
                {
                 text += Resources.YLPB1_Config_NoOutput_NotSet;
                }
-            result = isBitSet(theOperatingMode, 1, out flag);
-            if (result == Result.Success && flag)
+            result = isBitSet(theOperatingMode, 1, out isSet);
+            if (result == Result.Success && isSet)
                {
                 text += Resources.YLPB1_Config_10WOutput;
                }
@@ -180,8 +180,8 @@ public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, GAL
                {
                 text += Resources.YLPB1_Config_10WOutput_NotSet;
                }
-            result = isBitSet(theOperatingMode, 2, out flag);
-            if (result == Result.Success && flag)
+            result = isBitSet(theOperatingMode, 2, out isSet);
+            if (result == Result.Success && isSet)
                {
                 text += Resources.YLPB1_Config_20WOutput;
                }
@@ -189,8 +189,8 @@ public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, GAL
                {
                 text += Resources.YLPB1_Config_20WOutput_NotSet;
                }
-            result = isBitSet(theOperatingMode, 3, out flag);
-            if (result == Result.Success && flag)
+            result = isBitSet(theOperatingMode, 3, out isSet);
+            if (result == Result.Success && isSet)
                {
                 text += Resources.YLPB1_Config_Cw;
                }
@@ -198,8 +198,8 @@ public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, GAL
                {
                 text += Resources.YLPB1_Config_Cw_NotSet;
                }
-            result = isBitSet(theOperatingMode, 4, out flag);
-            if (result == Result.Success && flag)
+            result = isBitSet(theOperatingMode, 4, out isSet);
+            if (result == Result.Success && isSet)
                {
                 text += Resources.YLPB1_Config_CwPm;
                }
@@ -207,8 +207,8 @@ public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, GAL
                {
                 text += Resources.YLPB1_Config_CwPm_NotSet;
                }
-            result = isBitSet(theOperatingMode, 5, out flag);
-            if (result == Result.Success && flag)
+            result = isBitSet(theOperatingMode, 5, out isSet);
+            if (result == Result.Success && isSet)
                {
                 text += Resources.YLPB1_Config_SinglePulse;
                }
@@ -216,8 +216,8 @@ public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, GAL
                {
                 text += Resources.YLPB1_Config_SinglePulse_NotSet;
                }
-            result = isBitSet(theOperatingMode, 6, out flag);
-            if (result == Result.Success && flag)
+            result = isBitSet(theOperatingMode, 6, out isSet);
+            if (result == Result.Success && isSet)
                {
                 text += Resources.YLPB1_Config_PulsePickerBuildAndSoftwareControlled;
                }
@@ -225,8 +225,8 @@ public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, GAL
                {
                 text += Resources.YLPB1_Config_PulsePickerBuildAndSoftwareControlled_NotSet;
                }
-            result = isBitSet(theOperatingMode, 7, out flag);
-            if (result == Result.Success && flag)
+            result = isBitSet(theOperatingMode, 7, out isSet);
+            if (result == Result.Success && isSet)
                {
                 text += Resources.YLPB1_Config_PulsePickerWithCommand;
                }
@@ -234,8 +234,8 @@ public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, GAL
                {
                 text += Resources.YLPB1_Config_PulsePickerWithCommand_NotSet;
                }
-            result = isBitSet(theOperatingMode, 8, out flag);
-            if (result == Result.Success && flag)
+            result = isBitSet(theOperatingMode, 8, out isSet);
+            if (result == Result.Success && isSet)
                {
                 text += Resources.YLPB1_Config_HalfWaveLength;
                }
@@ -243,8 +243,8 @@ public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, GAL
                {
                 text += Resources.YLPB1_Config_HalfWaveLength_NotSet;
                }
-            result = isBitSet(theOperatingMode, 9, out flag);
-            if (result == Result.Success && flag)
+            result = isBitSet(theOperatingMode, 9, out isSet);
+            if (result == Result.Success && isSet)
                {
                 text += Resources.YLPB1_Config_BeamExpansionTelescope;
                }
@@ -252,8 +252,8 @@ public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, GAL
                {
                 text += Resources.YLPB1_Config_BeamExpansionTelescope_NotSet;
                }
-            result = isBitSet(theOperatingMode, 10, out flag);
-            if (result == Result.Success && flag)
+            result = isBitSet(theOperatingMode, 10, out isSet);
+            if (result == Result.Success && isSet)
                {
                 text += Resources.YLPB1_Config_FieldbusInterface;
                }

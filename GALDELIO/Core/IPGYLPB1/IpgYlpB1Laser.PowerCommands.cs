@@ -70,19 +70,19 @@ public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, ILa
     [MethodImpl(MethodImplOptions.NoInlining)]
     private double GetOldPow()
     {
-        double num;
+        double oldPower;
         // The lock keeps the cached power read consistent with SetOldPow and ClearCache on other
         // threads.
         Lock();
         try
         {
-            num = this.m_fOldPow;
+            oldPower = this.m_fOldPow;
         }
         finally
         {
             Unlock();
         }
-        return num;
+        return oldPower;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -144,27 +144,27 @@ public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, ILa
             // Otherwise the result of the send is final.
             if (result == Result.NoError && VerifyState.Verify == theVerifyState)
             {
-                double num = 10.0;
+                double tolerancePercent = 10.0;
                 // The tolerance is 10% of the requested value. For example, 50% gives ±5.0, so a
                 // reread of 46.0 passes and 44.0 retries. At 0% the tolerance is 0, so only an
                 // exact reread passes.
-                double tolerance = thePower_Percent / 100.0 * num;
+                double tolerance = thePower_Percent / 100.0 * tolerancePercent;
                 double pow;
                 this.GetOperatingPower(out pow);
                 // There is one initial reread, then up to 5 more at 100 ms intervals, which is
                 // about 500 ms, before it reports Laser_PowerVerificationFailed.
                 int timeout = 5;
                 int delay = 100;
-                int num4 = 0;
+                int retries = 0;
                 while (Math.Abs(pow - thePower_Percent) > tolerance)
                 {
                     Thread.Sleep(delay);
                     this.GetOperatingPower(out pow);
-                    num4++;
-                    if (num4 >= timeout)
+                    retries++;
+                    if (retries >= timeout)
                     {
                         result = Result.Laser_PowerVerificationFailed;
-                        string msg = string.Format(ResourceStrings.Messages.eddZd7xLc(7224), num4, thePower_Percent, pow, tolerance);
+                        string msg = string.Format(ResourceStrings.Messages.eddZd7xLc(7224), retries, thePower_Percent, pow, tolerance);
                         SendError(msg, (int) result);
                         break;
                     }
@@ -257,14 +257,14 @@ public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, ILa
         }
         // -5 is ~4, which clears bit 0x04 before it is set again only when enabling. Every other
         // flag keeps its current value.
-        int num1 = operatingModeFlags & -5;
+        int newFlags = operatingModeFlags & -5;
         if (IsEnabled)
         {
-            num1 |= 4;
+            newFlags |= 4;
         }
         // The flags are read from Cut and written back with InternalTrigger, whatever mode was
         // read. A failed read returns early, so no partial flag word is ever written.
-        return (Result) this.SetOperatingMode(LaserModeType.Cut, LaserOperatingMode.InternalTrigger, num1, VerifyState.Verify);
+        return (Result) this.SetOperatingMode(LaserModeType.Cut, LaserOperatingMode.InternalTrigger, newFlags, VerifyState.Verify);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -277,12 +277,12 @@ public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, ILa
             return result;
         }
         // This flag is inverted: enabling clears bit 0x10 (-17 is ~0x10), and disabling sets it.
-        int num1 = operatingModeFlags | 0x10;
+        int newFlags = operatingModeFlags | 0x10;
         if (IsEnabled)
         {
-            num1 = operatingModeFlags & -17;
+            newFlags = operatingModeFlags & -17;
         }
-        return (Result) this.SetOperatingMode(LaserModeType.Cut, LaserOperatingMode.InternalTrigger, num1, VerifyState.Verify);
+        return (Result) this.SetOperatingMode(LaserModeType.Cut, LaserOperatingMode.InternalTrigger, newFlags, VerifyState.Verify);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -296,11 +296,11 @@ public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, ILa
         }
         // -33 is ~0x20, so this clears bit 0x20. Enabling sets it, and every other flag keeps its
         // current value.
-        int num1 = operatingModeFlags & -33;
+        int newFlags = operatingModeFlags & -33;
         if (IsEnabled)
         {
-            num1 = operatingModeFlags | 0x20;
+            newFlags = operatingModeFlags | 0x20;
         }
-        return (Result) this.SetOperatingMode(LaserModeType.Cut, LaserOperatingMode.InternalTrigger, num1, VerifyState.Verify);
+        return (Result) this.SetOperatingMode(LaserModeType.Cut, LaserOperatingMode.InternalTrigger, newFlags, VerifyState.Verify);
     }
 }

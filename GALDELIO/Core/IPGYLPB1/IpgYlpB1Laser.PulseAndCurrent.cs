@@ -68,7 +68,7 @@ public partial class IpgYlpB1Laser : GALDELIO.Core.Client.ClientDevice.ClientDev
     Result result;
     State.DeviceState pState;
     string strResponse = null;
-    double num = 0.0;
+    double frequency = 0.0;
     // Starts at zero so every early return and every failure leaves a defined value.
     theFrequency = 0.0;
     try
@@ -96,9 +96,9 @@ public partial class IpgYlpB1Laser : GALDELIO.Core.Client.ClientDevice.ClientDev
       {
         // The reply is parsed with the invariant format so a decimal point reads the same under
         // any culture. If parsing fails, the result stays SUCCESS and theFrequency stays 0.0.
-        if (double.TryParse(strResponse, NumberStyles.Float, (IFormatProvider) GetInvariantNumberFormat(), out num))
+        if (double.TryParse(strResponse, NumberStyles.Float, (IFormatProvider) GetInvariantNumberFormat(), out frequency))
         {
-          theFrequency = num;
+          theFrequency = frequency;
         }
       }
       if (result != Result.SUCCESS)
@@ -123,7 +123,7 @@ public partial class IpgYlpB1Laser : GALDELIO.Core.Client.ClientDevice.ClientDev
     State.DeviceState pState;
     int laserStatus = 0;
     int laserModeBits = 0;
-    bool flag = false;
+    bool isSet = false;
     bool bExtendedMode = false;
     // Defaults to closed; this value stays for every failure path.
     bOpen = false;
@@ -151,8 +151,8 @@ public partial class IpgYlpB1Laser : GALDELIO.Core.Client.ClientDevice.ClientDev
       GetOperatingMode(LaserModeType.EXTENDED, out operatingMode, out laserModeBits);
       // Bit 10 of the extended mode bits selects which status word carries the gate flag. A failed
       // bit test also falls back to the machine-status branch.
-      result = isBitSet(laserModeBits, 10, out flag);
-      if (result == Result.SUCCESS && flag)
+      result = isBitSet(laserModeBits, 10, out isSet);
+      if (result == Result.SUCCESS && isSet)
       {
         bExtendedMode = true;
       }
@@ -163,8 +163,8 @@ public partial class IpgYlpB1Laser : GALDELIO.Core.Client.ClientDevice.ClientDev
         if (result == Result.SUCCESS)
         {
           // In extended mode the gate flag is bit 11 of the control status.
-          result = isBitSet(laserStatus, 11, out flag);
-          if (result == Result.SUCCESS && flag)
+          result = isBitSet(laserStatus, 11, out isSet);
+          if (result == Result.SUCCESS && isSet)
           {
             bOpen = true;
           }
@@ -176,8 +176,8 @@ public partial class IpgYlpB1Laser : GALDELIO.Core.Client.ClientDevice.ClientDev
         if (result == Result.SUCCESS)
         {
           // Otherwise the gate flag is bit 10 of the machine status.
-          result = isBitSet(laserStatus, 10, out flag);
-          if (result == Result.SUCCESS && flag)
+          result = isBitSet(laserStatus, 10, out isSet);
+          if (result == Result.SUCCESS && isSet)
           {
             bOpen = true;
           }
@@ -213,7 +213,7 @@ public partial class IpgYlpB1Laser : GALDELIO.Core.Client.ClientDevice.ClientDev
       State.DeviceState pState;
       int laserStatus = 0;
       int laserModeBits = 0;
-      bool flag = false;
+      bool isSet = false;
       bool bExtendedMode = false;
       base.GetSimulationState(out pState);
       if (pState == State.DeviceState.SIMULATION)
@@ -233,8 +233,8 @@ public partial class IpgYlpB1Laser : GALDELIO.Core.Client.ClientDevice.ClientDev
       LaserOperatingMode operatingMode;
       GetOperatingMode(LaserModeType.EXTENDED, out operatingMode, out laserModeBits);
       // Unlike the gate check, the pilot beam uses bit 7 of the mode bits to choose extended mode.
-      result = isBitSet(laserModeBits, 7, out flag);
-      if (result == Result.SUCCESS && flag)
+      result = isBitSet(laserModeBits, 7, out isSet);
+      if (result == Result.SUCCESS && isSet)
       {
         bExtendedMode = true;
       }
@@ -247,8 +247,8 @@ public partial class IpgYlpB1Laser : GALDELIO.Core.Client.ClientDevice.ClientDev
         {
           // In extended mode the pilot flag is bit 9 of the control status, and otherwise it is
           // bit 8 of the machine status.
-          result = isBitSet(laserStatus, 9, out flag);
-          if (result == Result.SUCCESS && flag)
+          result = isBitSet(laserStatus, 9, out isSet);
+          if (result == Result.SUCCESS && isSet)
           {
             bOn = true;
           }
@@ -259,8 +259,8 @@ public partial class IpgYlpB1Laser : GALDELIO.Core.Client.ClientDevice.ClientDev
         result = GetDeviceStatus(DeviceStatusType.LASER_MACHINE_STATUS, out laserStatus, out statusText);
         if (result == Result.SUCCESS)
         {
-          result = isBitSet(laserStatus, 8, out flag);
-          if (result == Result.SUCCESS && flag)
+          result = isBitSet(laserStatus, 8, out isSet);
+          if (result == Result.SUCCESS && isSet)
           {
             bOn = true;
           }
