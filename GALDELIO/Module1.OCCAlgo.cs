@@ -55,14 +55,12 @@ internal partial class Module1
 
   internal static unsafe double GetX(gp_XY* e)
   {
-    double num = *(double*) e;
-    return num;
+    return *(double*) e;
   }
 
   internal static unsafe double GetY(gp_XY* e)
   {
-    double num = *(double*) ((IntPtr) e + 8);
-    return num;
+    return *(double*) ((IntPtr) e + 8);
   }
 
   /// <summary>
@@ -205,16 +203,16 @@ internal partial class Module1
   /// </summary>
   internal static unsafe uint B2fIsVoid(Bnd_B2f* e)
   {
-    int num;
+    int result;
     if (*(float*) ((IntPtr) e + 8) < -1E-05)
     {
-      num = 1;
+      result = 1;
     }
     else
     {
-      num = 0;
+      result = 0;
     }
-    return (uint) num;
+    return (uint) result;
   }
 
   /// <summary>
@@ -364,16 +362,16 @@ internal partial class Module1
   /// </summary>
   internal static unsafe uint MapIteratorMore(TCollection_BasicMapIterator* e)
   {
-    int num;
+    int result;
     if (*(int*) e != 0)
     {
-      num = 1;
+      result = 1;
     }
     else
     {
-      num = 0;
+      result = 0;
     }
-    return (uint) num;
+    return (uint) result;
   }
 
   internal static unsafe TColStd_MapIteratorOfPackedMapOfInteger* InitPackedMapIterator(
@@ -398,8 +396,7 @@ internal partial class Module1
 
   internal static unsafe uint SelectionIteratorMore(DataModel_ISelection.Iterator* e)
   {
-    uint num = Module1.MapIteratorMore((TCollection_BasicMapIterator*) ((IntPtr) e + 4));
-    return num;
+    return Module1.MapIteratorMore((TCollection_BasicMapIterator*) ((IntPtr) e + 4));
   }
 
   internal static unsafe void DestroySelectionIterator(DataModel_ISelection.Iterator* e)
@@ -618,8 +615,7 @@ internal partial class Module1
   /// </summary>
   internal static unsafe int CurveListSize(bm* e)
   {
-    int num = bbd((NCollection_BaseList*) ((IntPtr) e + 12));
-    return num;
+    return bbd((NCollection_BaseList*) ((IntPtr) e + 12));
   }
 
   internal static unsafe bn.Iterator* CreateCurveListIterator(bm* e)
@@ -652,8 +648,7 @@ internal partial class Module1
 
   internal static unsafe int PointListSize(bz* e)
   {
-    int num = bbd((NCollection_BaseList*) ((IntPtr) e + 12));
-    return num;
+    return bbd((NCollection_BaseList*) ((IntPtr) e + 12));
   }
 
   internal static unsafe ca.Iterator* CreatePointListIterator(bz* e)
@@ -682,8 +677,7 @@ internal partial class Module1
 
   internal static unsafe uint VectorIteratorMore(bh.Iterator* e)
   {
-    uint num = bam((NCollection_BaseVector.Iterator*) ((IntPtr) e + 4));
-    return num;
+    return bam((NCollection_BaseVector.Iterator*) ((IntPtr) e + 4));
   }
 
   internal static unsafe void VectorIteratorNext(bh.Iterator* e)
@@ -709,16 +703,16 @@ internal partial class Module1
 
   internal static unsafe uint CurveListIteratorMore(bj* e)
   {
-    int num;
+    int result;
     if (*(int*) ((IntPtr) e + 4) != 0)
     {
-      num = 1;
+      result = 1;
     }
     else
     {
-      num = 0;
+      result = 0;
     }
-    return (uint) num;
+    return (uint) result;
   }
 
   /// <summary>
@@ -745,16 +739,16 @@ internal partial class Module1
 
   internal static unsafe uint PointListIteratorMore(bk* e)
   {
-    int num;
+    int result;
     if (*(int*) ((IntPtr) e + 4) != 0)
     {
-      num = 1;
+      result = 1;
     }
     else
     {
-      num = 0;
+      result = 0;
     }
-    return (uint) num;
+    return (uint) result;
   }
 
   /// <summary>
@@ -784,30 +778,30 @@ internal partial class Module1
   /// </summary>
   internal static unsafe uint OffsetTreeIsEmpty(bo* e)
   {
-    int num;
+    int result;
     if (*(int*) ((IntPtr) e + 4) == 0)
     {
-      num = 1;
+      result = 1;
     }
     else
     {
-      num = 0;
+      result = 0;
     }
-    return (uint) num;
+    return (uint) result;
   }
 
   internal static unsafe uint CurveTreeIsEmpty(br* e)
   {
-    int num;
+    int result;
     if (*(int*) ((IntPtr) e + 4) == 0)
     {
-      num = 1;
+      result = 1;
     }
     else
     {
-      num = 0;
+      result = 0;
     }
-    return (uint) num;
+    return (uint) result;
   }
 
   internal static unsafe Handle_PhGeom_Curve* CurveNodeValue(cc* e)
@@ -875,16 +869,16 @@ internal partial class Module1
   /// </summary>
   internal static unsafe uint OffsetTreeNodeIsLeaf(bo.TreeNode* e)
   {
-    int num;
+    int result;
     if (*(int*) ((IntPtr) e + 32 /*0x20*/) == 0)
     {
-      num = 1;
+      result = 1;
     }
     else
     {
-      num = 0;
+      result = 0;
     }
-    return (uint) num;
+    return (uint) result;
   }
 
   /// <summary>
@@ -909,16 +903,16 @@ internal partial class Module1
 
   internal static unsafe uint CurveTreeNodeIsLeaf(br.TreeNode* e)
   {
-    int num;
+    int result;
     if (*(int*) ((IntPtr) e + 24) == 0)
     {
-      num = 1;
+      result = 1;
     }
     else
     {
-      num = 0;
+      result = 0;
     }
-    return (uint) num;
+    return (uint) result;
   }
 
   internal static unsafe Bnd_B2f* CurveTreeNodeBox(br.TreeNode* e)
@@ -956,8 +950,7 @@ internal partial class Module1
 
   internal static double MinPositiveReal()
   {
-    double num = Module1.RealSmall();
-    return num;
+    return Module1.RealSmall();
   }
 
   internal static unsafe gp_XYZ* InitXYZ(gp_XYZ* e)
@@ -985,20 +978,17 @@ internal partial class Module1
 
   internal static unsafe double GetX(gp_XYZ* e)
   {
-    double num = *(double*) e;
-    return num;
+    return *(double*) e;
   }
 
   internal static unsafe double GetY(gp_XYZ* e)
   {
-    double num = *(double*) ((IntPtr) e + 8);
-    return num;
+    return *(double*) ((IntPtr) e + 8);
   }
 
   internal static unsafe double GetZ(gp_XYZ* e)
   {
-    double num = *(double*) ((IntPtr) e + 16 /*0x10*/);
-    return num;
+    return *(double*) ((IntPtr) e + 16 /*0x10*/);
   }
 
   /// <summary>
@@ -1007,8 +997,7 @@ internal partial class Module1
   /// </summary>
   internal static unsafe double Modulus(gp_XYZ* e)
   {
-    double num = Math.Sqrt(*(double*) e * *(double*) e + *(double*) ((IntPtr) e + 8) * *(double*) ((IntPtr) e + 8) + *(double*) ((IntPtr) e + 16 /*0x10*/) * *(double*) ((IntPtr) e + 16 /*0x10*/));
-    return num;
+    return Math.Sqrt(*(double*) e * *(double*) e + *(double*) ((IntPtr) e + 8) * *(double*) ((IntPtr) e + 8) + *(double*) ((IntPtr) e + 16 /*0x10*/) * *(double*) ((IntPtr) e + 16 /*0x10*/));
   }
 
   /// <summary>
@@ -1134,7 +1123,6 @@ internal partial class Module1
 
   internal static unsafe int ListSize(du* e)
   {
-    int num = bbd((NCollection_BaseList*) ((IntPtr) e + 12));
-    return num;
+    return bbd((NCollection_BaseList*) ((IntPtr) e + 12));
   }
 }

@@ -218,8 +218,7 @@ internal partial class Module1 {
     internal static unsafe uint SegmentFlag(PhGeom_Segment3D* segment) {
         // Only bit 0 of the word at offset 64 is returned, so other bits stored there never affect
         // the result.
-        uint flag = ((uint)((*((int*)(((byte*)segment + 64))) & 1)));
-        return flag;
+        return ((uint)((*((int*)(((byte*)segment + 64))) & 1)));
     }
     
     /// <summary>

@@ -64,9 +64,9 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
         /// </summary>
         public double GetZValue(int theObjectID)
         {
-            GALDELIO.Core.OCC.UnmanagedCommon.NativeObject obj = checkModelValidity() ? Document.Native.GetObject(theObjectID) : null;
+            GALDELIO.Core.OCC.UnmanagedCommon.NativeObject nativeObject = checkModelValidity() ? Document.Native.GetObject(theObjectID) : null;
             string value;
-            return obj != null && obj.Values.TryGetValue(KeyZValue, out value) ? double.Parse(value, System.Globalization.CultureInfo.InvariantCulture) : 0.0;
+            return nativeObject != null && nativeObject.Values.TryGetValue(KeyZValue, out value) ? double.Parse(value, System.Globalization.CultureInfo.InvariantCulture) : 0.0;
         }
 
         /// <summary>
@@ -80,10 +80,10 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
             }
             foreach (int id in theObjectIDs)
             {
-                GALDELIO.Core.OCC.UnmanagedCommon.NativeObject obj = Document.Native.GetObject(id);
-                if (obj != null)
+                GALDELIO.Core.OCC.UnmanagedCommon.NativeObject nativeObject = Document.Native.GetObject(id);
+                if (nativeObject != null)
                 {
-                    setValue(obj, KeyZValue, theZValue);
+                    setValue(nativeObject, KeyZValue, theZValue);
                 }
             }
         }

@@ -84,15 +84,15 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
             }
             foreach (int id in theObjectIDs)
             {
-                NativeObject obj = Document.Native.GetObject(id);
-                if (obj == null)
+                NativeObject nativeObject = Document.Native.GetObject(id);
+                if (nativeObject == null)
                 {
                     continue;
                 }
-                int aperture = Document.CreateObject(ObjectType.ApertureObject, obj.Name);
+                int aperture = Document.CreateObject(ObjectType.ApertureObject, nativeObject.Name);
                 setLink(Document.Native.GetObject(aperture), "ApertureList", theApertureListID);
-                int layer = obj.GetLink(LinkLayer);
-                theFlashIDs.Add(copyOnLayer(obj, layer, aperture));
+                int layer = nativeObject.GetLink(LinkLayer);
+                theFlashIDs.Add(copyOnLayer(nativeObject, layer, aperture));
                 if (layer != InvalidID && !theLayerIDs.Contains(layer))
                 {
                     theLayerIDs.Add(layer);
@@ -107,8 +107,8 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
         /// </summary>
         public bool IsValidObjectForComparisonToFlash(int theObjectID)
         {
-            NativeObject obj = checkModelValidity() ? Document.Native.GetObject(theObjectID) : null;
-            return obj != null && obj.GetLink(LinkAperture) != InvalidID;
+            NativeObject nativeObject = checkModelValidity() ? Document.Native.GetObject(theObjectID) : null;
+            return nativeObject != null && nativeObject.GetLink(LinkAperture) != InvalidID;
         }
 
         /// <summary>

@@ -213,12 +213,12 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
             bool result = checkModelValidity() && theDiameter > 0.0;
             foreach (int id in theObjectIDs)
             {
-                NativeObject obj = result ? Document.Native.GetObject(id) : null;
+                NativeObject nativeObject = result ? Document.Native.GetObject(id) : null;
                 string kind, coords;
-                if (obj != null && obj.Values.TryGetValue(KeyKind, out kind) && kind == "Circle" && obj.Values.TryGetValue("Coords", out coords))
+                if (nativeObject != null && nativeObject.Values.TryGetValue(KeyKind, out kind) && kind == "Circle" && nativeObject.Values.TryGetValue("Coords", out coords))
                 {
                     string[] c = coords.Split(';');
-                    setValue(obj, "Coords", string.Join(";", c[0], c[1], format(theDiameter / 2)));
+                    setValue(nativeObject, "Coords", string.Join(";", c[0], c[1], format(theDiameter / 2)));
                 }
             }
             return result;
@@ -381,12 +381,12 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
                 return InvalidID;
             }
             int id = Document.CreateObject(ObjectType.GeomObject, theKind);
-            NativeObject obj = Document.Native.GetObject(id);
-            setValue(obj, KeyKind, theKind);
-            setValue(obj, "Coords", theCoords);
-            setValue(obj, "AreaFill", theIsAreaFill);
-            setValue(obj, "Flag", theFlag);
-            setLink(obj, LinkLayer, theLayerID);
+            NativeObject nativeObject = Document.Native.GetObject(id);
+            setValue(nativeObject, KeyKind, theKind);
+            setValue(nativeObject, "Coords", theCoords);
+            setValue(nativeObject, "AreaFill", theIsAreaFill);
+            setValue(nativeObject, "Flag", theFlag);
+            setLink(nativeObject, LinkLayer, theLayerID);
             return id;
         }
 

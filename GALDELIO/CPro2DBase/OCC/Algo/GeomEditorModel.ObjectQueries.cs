@@ -97,8 +97,8 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
         private double[] coordinates(int theObjectID)
         {
             string coords;
-            GALDELIO.Core.OCC.UnmanagedCommon.NativeObject obj = checkModelValidity() ? Document.Native.GetObject(theObjectID) : null;
-            if (obj == null || !obj.Values.TryGetValue("Coords", out coords) || coords.Length == 0)
+            GALDELIO.Core.OCC.UnmanagedCommon.NativeObject nativeObject = checkModelValidity() ? Document.Native.GetObject(theObjectID) : null;
+            if (nativeObject == null || !nativeObject.Values.TryGetValue("Coords", out coords) || coords.Length == 0)
             {
                 return new double[0];
             }

@@ -41,7 +41,7 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
         {
             // Replaces the base toolbar's single fit button with two: fit job data only, and fit
             // job data with the machine area.
-            ToolStripItem[] array = null;
+            ToolStripItem[] customItems = null;
 
             bool fInit = false;
             try
@@ -62,9 +62,9 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
 
                 // Dictionary value order decides the button order in the toolbar; FitJobData is
                 // added first.
-                array = new ToolStripItem[this.myCustomToolItems.Count];
-                myCustomToolItems.Values.CopyTo(array, 0);
-                this.InsertToolStripItems(insertPosition, array, false);
+                customItems = new ToolStripItem[this.myCustomToolItems.Count];
+                myCustomToolItems.Values.CopyTo(customItems, 0);
+                this.InsertToolStripItems(insertPosition, customItems, false);
 
                 // Created last; SetSelectionButtonsEnabled requires it, so it must exist before
                 // that is called.

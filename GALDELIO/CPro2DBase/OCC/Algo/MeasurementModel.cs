@@ -69,8 +69,8 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
         private double[] coordinates(int theObjectID)
         {
             string coords;
-            GALDELIO.Core.OCC.UnmanagedCommon.NativeObject obj = checkModelValidity() ? Document.Native.GetObject(theObjectID) : null;
-            if (obj == null || !obj.Values.TryGetValue("Coords", out coords))
+            GALDELIO.Core.OCC.UnmanagedCommon.NativeObject nativeObject = checkModelValidity() ? Document.Native.GetObject(theObjectID) : null;
+            if (nativeObject == null || !nativeObject.Values.TryGetValue("Coords", out coords))
             {
                 return null;
             }
@@ -81,8 +81,8 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
         private double radius(int theObjectID)
         {
             string kind, coords;
-            GALDELIO.Core.OCC.UnmanagedCommon.NativeObject obj = Document.Native.GetObject(theObjectID);
-            if (obj.Values.TryGetValue("Kind", out kind) && kind == "Circle" && obj.Values.TryGetValue("Coords", out coords))
+            GALDELIO.Core.OCC.UnmanagedCommon.NativeObject nativeObject = Document.Native.GetObject(theObjectID);
+            if (nativeObject.Values.TryGetValue("Kind", out kind) && kind == "Circle" && nativeObject.Values.TryGetValue("Coords", out coords))
             {
                 return double.Parse(coords.Split(';')[2], System.Globalization.CultureInfo.InvariantCulture);
             }

@@ -37,24 +37,24 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
 		public PropertyFactory(OccDocument theDoc)
 			: base(theDoc)
 		{
-			bool flag = false;
+			bool isConstructed = false;
 			try
 			{
 				// The capacity is only a sizing hint: one slot per ObjectType value plus some room
 				// for the extra types.
-				int num = Enum.GetValues(typeof(ObjectType)).Length + 8;
-				myProperties = new Dictionary<int, object>(num);
+				int capacity = Enum.GetValues(typeof(ObjectType)).Length + 8;
+				myProperties = new Dictionary<int, object>(capacity);
 				// The document and multi-selection panels are created once here and live as long
 				// as the factory.
 				myProperties[DocumentType] = new PropertyDocument();
 				myProperties[MultiSelectedType] = new PropertySelected();
-				flag = true;
+				isConstructed = true;
 			}
 			finally
 			{
 				// If a constructor step throws, the instance is disposed before the exception
 				// leaves, so a half-built factory releases its base resources.
-				if (!flag)
+				if (!isConstructed)
 				{
 					Dispose(true);
 				}

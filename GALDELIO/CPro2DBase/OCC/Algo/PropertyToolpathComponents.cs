@@ -18,15 +18,15 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
 		public PropertyToolpathComponents()
 			: base(ViewType.PCB)
 		{
-			bool flag = false;
+			bool isConstructed = false;
 			try
 			{
 				myToolpathTool = string.Empty;
-				flag = true;
+				isConstructed = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!isConstructed)
 				{
 					Dispose(true);
 				}

@@ -20,16 +20,16 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
 
 		public PropertyToolpathCurve()
 		{
-			bool flag = false;
+			bool isConstructed = false;
 			try
 			{
 				myElementsCount = 0;
 				myCurveLenght = 0.0;
-				flag = true;
+				isConstructed = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!isConstructed)
 				{
 					Dispose(true);
 				}

@@ -20,16 +20,16 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
 
 		public PropertyToolpathElement()
 		{
-			bool flag = false;
+			bool isConstructed = false;
 			try
 			{
 				myElementType = string.Empty;
 				myLenght = 0.0;
-				flag = true;
+				isConstructed = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!isConstructed)
 				{
 					Dispose(true);
 				}
