@@ -113,7 +113,7 @@ namespace AssemblyResolution
                                 byte[] asmdata = new byte[GetLength(stm)];
                                 ReadBytes(br, asmdata, 0, asmdata.Length);
                                 CloseReader(br);
-                                bool flag = false;
+                                bool loadFromBytesFailed = false;
                                 Assembly asm = null;
                                 try
                                 {
@@ -124,13 +124,13 @@ namespace AssemblyResolution
                                 }
                                 catch (FileLoadException)
                                 {
-                                    flag = true;
+                                    loadFromBytesFailed = true;
                                 }
                                 catch (BadImageFormatException)
                                 {
-                                    flag = true;
+                                    loadFromBytesFailed = true;
                                 }
-                                if (flag)
+                                if (loadFromBytesFailed)
                                 {
                                     // The temp folder is named after the resource name, so each
                                     // embedded assembly gets its own folder. The file name is the

@@ -370,9 +370,9 @@ namespace GALDELIO.CPro2DBase.UI
 				// check for null.
 				if (list.Count > 0)
 				{
-					string[] array = new string[list.Count];
-					list.CopyTo(array);
-					return array;
+					string[] fileNames = new string[list.Count];
+					list.CopyTo(fileNames);
+					return fileNames;
 				}
 				return null;
 			}
@@ -406,9 +406,9 @@ namespace GALDELIO.CPro2DBase.UI
 				// Returns null rather than an empty array, as SelectedFiles does.
 				if (list.Count > 0)
 				{
-					string[] array = new string[list.Count];
-					list.CopyTo(array);
-					return array;
+					string[] fileNames = new string[list.Count];
+					list.CopyTo(fileNames);
+					return fileNames;
 				}
 				return null;
 			}

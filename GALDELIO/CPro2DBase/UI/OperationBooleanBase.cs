@@ -389,16 +389,16 @@ namespace GALDELIO.CPro2DBase.UI
             // AddShapes decides the role: when it returns true the shapes are coloured as outer,
             // otherwise as inner.
             Color color = added ? OuterColor : InnerColor;
-            foreach (BaseDescriptorObject obj in selectedObject)
+            foreach (BaseDescriptorObject selected in selectedObject)
             {
                 // An object's original colour and mode are saved only the first time it is seen,
                 // so highlighting it again never overwrites the true original.
-                if (!myColorObjMap.ContainsKey(obj.ID))
+                if (!myColorObjMap.ContainsKey(selected.ID))
                 {
-                    myColorObjMap.Add(obj.ID, myView.GetColor(obj.ID));
-                    myModeObjMap.Add(obj.ID, myView.GetDisplayMode(obj.ID));
+                    myColorObjMap.Add(selected.ID, myView.GetColor(selected.ID));
+                    myModeObjMap.Add(selected.ID, myView.GetDisplayMode(selected.ID));
                 }
-                displayObject(obj.ID, color, LayerModel.VM_OUTLINE);
+                displayObject(selected.ID, color, LayerModel.VM_OUTLINE);
             }
         }
         #endregion // OperationController Members

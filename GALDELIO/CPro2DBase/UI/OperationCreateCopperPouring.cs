@@ -26,37 +26,37 @@ namespace GALDELIO.CPro2DBase.UI
         protected override bool createObject(out IList<int> theCreatedIDs, out IList<int> theModifiedIDs, out IList<int> theRemovedIDs, out IList<int> theBadIDs)
         {
             FormCreateCopperPouring formCreateCopperPouring = OperationView as FormCreateCopperPouring;
-            bool flag = myModel.CutObjectsWithOffset(formCreateCopperPouring.OuterShapes, formCreateCopperPouring.InnerShapes, formCreateCopperPouring.Offset, out theCreatedIDs, out theModifiedIDs, out theRemovedIDs, out theBadIDs);
-            if (flag)
+            bool isCut = myModel.CutObjectsWithOffset(formCreateCopperPouring.OuterShapes, formCreateCopperPouring.InnerShapes, formCreateCopperPouring.Offset, out theCreatedIDs, out theModifiedIDs, out theRemovedIDs, out theBadIDs);
+            if (isCut)
             {
                 // Set when the cut would delete one of the user's selected outer shapes, not just
                 // trim it.
-                bool flag2 = false;
+                bool removesSelectedShape = false;
                 foreach (int item in formCreateCopperPouring.OuterShapes)
                 {
                     if (theRemovedIDs.Contains(item))
                     {
-                        flag2 = true;
+                        removesSelectedShape = true;
                         break;
                     }
                 }
-                if (flag2)
+                if (removesSelectedShape)
                 {
                     string text = (string)TranslationController.tr("CutFailedDeepScratch", this);
-                    string text2 = (string)TranslationController.tr("IntersectionFailed");
+                    string intersectionFailedText = (string)TranslationController.tr("IntersectionFailed");
                     // The first and third arguments both come from the "CutFailedDeepScratch"
                     // translation, and "IntersectionFailed" is both a format argument and the
                     // fourth argument.
-                    DialogResult dialogResult = CProMessageBox.ShowDialog((string)TranslationController.tr("", UILogicController.MessageController), (string)TranslationController.format("PaddingFailedTryOffset", this, new object[] { text, text2 }), text, text2, MessageBoxIcon.Exclamation);
+                    DialogResult dialogResult = CProMessageBox.ShowDialog((string)TranslationController.tr("", UILogicController.MessageController), (string)TranslationController.format("PaddingFailedTryOffset", this, new object[] { text, intersectionFailedText }), text, intersectionFailedText, MessageBoxIcon.Exclamation);
                     // Anything but OK, including closing the dialog, turns the result into a
                     // failure.
                     if (dialogResult != DialogResult.OK)
                     {
-                        flag = false;
+                        isCut = false;
                     }
                 }
             }
-            return flag;
+            return isCut;
         }
 
         protected void OnPointClick(object sender, ClickEventArgs args)

@@ -174,18 +174,18 @@ namespace GALDELIO.CPro2DBase.UI
                     // second, then first again.
                     if (count == 1)
                     {
-                        int num = selectedObjs[0];
-                        BaseDescriptorObject obj = new BaseDescriptorObject(num, document.GetObjectName(num));
+                        int pickedId = selectedObjs[0];
+                        BaseDescriptorObject pickedObject = new BaseDescriptorObject(pickedId, document.GetObjectName(pickedId));
                         if (operationView.IsFirstObjectSelected)
                         {
-                            myFirstObjId = num;
-                            operationView.FirstObject = obj;
+                            myFirstObjId = pickedId;
+                            operationView.FirstObject = pickedObject;
                             operationView.IsSecondObjectSelected = true;
                         }
                         else
                         {
-                            mySecondObjId = num;
-                            operationView.SecondObject = obj;
+                            mySecondObjId = pickedId;
+                            operationView.SecondObject = pickedObject;
                             operationView.IsFirstObjectSelected = true;
                         }
                     }
@@ -200,12 +200,12 @@ namespace GALDELIO.CPro2DBase.UI
                         {
                             double centerDist = 0.0;
                             double minDist = 0.0;
-                            Point2D[] array = new Point2D[2]
+                            Point2D[] centerLine = new Point2D[2]
                             {
                                 new Point2D(),
                                 new Point2D()
                             };
-                            Point2D[] array2 = new Point2D[2]
+                            Point2D[] minDistanceLine = new Point2D[2]
                             {
                                 new Point2D(),
                                 new Point2D()
@@ -214,7 +214,7 @@ namespace GALDELIO.CPro2DBase.UI
                             // 0 and 1 of each array are the two ends of the centre line and of the
                             // shortest-distance line. On failure the method returns before
                             // anything is updated, and the algorithm's own message is reported.
-                            if (!myAlgo.ComputeDistance(myFirstObjId, mySecondObjId, out centerDist, out minDist, array, array2))
+                            if (!myAlgo.ComputeDistance(myFirstObjId, mySecondObjId, out centerDist, out minDist, centerLine, minDistanceLine))
                             {
                                 messageController.AddMessage(MSG_TYPE.MSG_ERROR, myAlgo.ErrorMessage);
                                 return;
@@ -223,9 +223,9 @@ namespace GALDELIO.CPro2DBase.UI
                             // The centre distance is drawn in red and the shortest distance in
                             // yellow-green. Each is drawn into its own temporary primitive, so a
                             // later computation replaces the line instead of adding another one.
-                            DisplayEdge(array, Color.Red, myCurrentCenterId);
+                            DisplayEdge(centerLine, Color.Red, myCurrentCenterId);
                             operationView.MinDistance = minDist;
-                            DisplayEdge(array2, Color.YellowGreen, myCurrentMinDistId);
+                            DisplayEdge(minDistanceLine, Color.YellowGreen, myCurrentMinDistId);
                         }
                         catch (Exception ex)
                         {
@@ -277,14 +277,14 @@ namespace GALDELIO.CPro2DBase.UI
                 list.Add(new BaseDescriptorObject(item, document.GetObjectName(item)));
             }
 
-            foreach (int item2 in document.GetObjects(ObjectType.SOAP_CIRCLE))
+            foreach (int circleId in document.GetObjects(ObjectType.SOAP_CIRCLE))
             {
-                list.Add(new BaseDescriptorObject(item2, document.GetObjectName(item2)));
+                list.Add(new BaseDescriptorObject(circleId, document.GetObjectName(circleId)));
             }
 
-            foreach (int item3 in document.GetObjects(ObjectType.SOAP_ELLIPSE))
+            foreach (int ellipseId in document.GetObjects(ObjectType.SOAP_ELLIPSE))
             {
-                list.Add(new BaseDescriptorObject(item3, document.GetObjectName(item3)));
+                list.Add(new BaseDescriptorObject(ellipseId, document.GetObjectName(ellipseId)));
             }
 
             if (list.Count > 0)
@@ -301,19 +301,19 @@ namespace GALDELIO.CPro2DBase.UI
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private object[] asArray(IList<BaseDescriptorObject> list)
         {
-            BaseDescriptorObject[] array;
+            BaseDescriptorObject[] descriptors;
             if (list != null)
             {
                 // Copies the list into an array so the form gets an object[]. A null list gives an
                 // empty array.
-                array = new BaseDescriptorObject[list.Count];
-                list.CopyTo(array, 0);
+                descriptors = new BaseDescriptorObject[list.Count];
+                list.CopyTo(descriptors, 0);
             }
             else
             {
-                array = new BaseDescriptorObject[0];
+                descriptors = new BaseDescriptorObject[0];
             }
-            return array;
+            return descriptors;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -216,9 +216,9 @@ namespace GALDELIO.CPro2DBase.UI
 			IDocument doc = UILogicController.Document;
 			IList<int> res = new List<int>();
 			if(selectedObjs != null)
-                foreach(int obj in selectedObjs)
-				if(doc.GetObjectType(obj) == ObjectType.Surface)
-					res.Add(obj);
+                foreach(int objectId in selectedObjs)
+				if(doc.GetObjectType(objectId) == ObjectType.Surface)
+					res.Add(objectId);
 			
 			return res;		
 		}

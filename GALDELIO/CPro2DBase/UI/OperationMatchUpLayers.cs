@@ -97,27 +97,27 @@ namespace GALDELIO.CPro2DBase.UI
         private void onAnchorPointChanged(object theSender, AnchorPointEventArgs theArgs)
         {
             FormMatchUpLayers form = OperationView as FormMatchUpLayers;
-            int num = myLayerModel.GetObjectLayer(theArgs.ID);
+            int layerId = myLayerModel.GetObjectLayer(theArgs.ID);
 
             // A pick outside any layer gives -1 and is ignored, so the previously chosen layers
             // and points stay as they were.
-            if (num == -1)
+            if (layerId == -1)
             {
                 return;
             }
 
             // The form flag decides which side the pick fills: true sets the layer to align and
             // its start point, false sets the reference layer and its end point.
-            form.SetAnchorPoint(UILogicController.Document.GetObjectName(num), theArgs.X, theArgs.Y, form.IsDefineLayerToAlign);
+            form.SetAnchorPoint(UILogicController.Document.GetObjectName(layerId), theArgs.X, theArgs.Y, form.IsDefineLayerToAlign);
             if (form.IsDefineLayerToAlign)
             {
-                myLayerToAlign = num;
+                myLayerToAlign = layerId;
                 myStartPnt.X = theArgs.X;
                 myStartPnt.Y = theArgs.Y;
             }
             else
             {
-                myRefLayer = num;
+                myRefLayer = layerId;
                 myEndPnt.X = theArgs.X;
                 myEndPnt.Y = theArgs.Y;
             }

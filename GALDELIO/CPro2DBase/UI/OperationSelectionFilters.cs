@@ -147,12 +147,12 @@ namespace GALDELIO.CPro2DBase.UI
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SwitchModeOnOff(int theMode, bool theOn)
 		{
-			int num = (int)myFilterType;
+			int filterMask = (int)myFilterType;
 			if (theOn)
 			{
 				if (theMode == 0)
 				{
-					num = 0;
+					filterMask = 0;
 				}
 				else
 				{
@@ -160,23 +160,23 @@ namespace GALDELIO.CPro2DBase.UI
 					// only the chosen category stays on.
 					if (myFilterType == FilterType.All)
 					{
-						num = 0;
+						filterMask = 0;
 					}
-					num |= theMode;
+					filterMask |= theMode;
 					// All seven category bits (0x01 to 0x40) add up to 127; promoting that to 255
 					// makes a full selection use the "everything" value, so updateFilter installs
 					// no filter.
-					if (num == 127)
+					if (filterMask == 127)
 					{
-						num = 255;
+						filterMask = 255;
 					}
 				}
 			}
 			else if (theMode != 255 && theMode != 0)
 			{
-				num &= ~theMode;
+				filterMask &= ~theMode;
 			}
-			myFilterType = (FilterType)num;
+			myFilterType = (FilterType)filterMask;
 			updateFilter();
 		}
 

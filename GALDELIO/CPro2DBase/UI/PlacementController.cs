@@ -97,9 +97,9 @@ namespace GALDELIO.CPro2DBase.UI
 				aToolpathGroups = GetToolpathProjects();
 				if (aToolpathGroups != null && aToolpathGroups.Count > 0)
 				{
-					foreach (BaseDescriptorObject obj in aToolpathGroups)
+					foreach (BaseDescriptorObject aToolpathGroup in aToolpathGroups)
 					{
-						UpdatePlacementData(obj.ID);
+						UpdatePlacementData(aToolpathGroup.ID);
 					}
 				}
 			}
@@ -642,12 +642,12 @@ namespace GALDELIO.CPro2DBase.UI
 			aKeys = GetToolpathProjects();
 			if (aKeys != null && aKeys.Count > 0)
 			{
-				foreach (BaseDescriptorObject obj in aKeys)
+				foreach (BaseDescriptorObject aProject in aKeys)
 				{
-					if (displayBoundingBox(obj.ID, GetBoundingBox(obj.ID), aView, BoundaryColor, 1))
+					if (displayBoundingBox(aProject.ID, GetBoundingBox(aProject.ID), aView, BoundaryColor, 1))
 					{
 						if (aPrimitives != null)
-							aPrimitives.Remove(myProjectPrs[obj.ID]);
+							aPrimitives.Remove(myProjectPrs[aProject.ID]);
 					}
 				}
 			}
@@ -864,22 +864,22 @@ namespace GALDELIO.CPro2DBase.UI
 			if (aKeys == null || aKeys.Count == 0)
 				return false;
 
-			foreach (BaseDescriptorObject obj in aKeys)
+			foreach (BaseDescriptorObject aProject in aKeys)
 			{
-				if (checkPointInside(obj.ID, thePoint))
+				if (checkPointInside(aProject.ID, thePoint))
 				{
 					aRetVal = true;
-					aBox = getPlacementBox(obj.ID);
+					aBox = getPlacementBox(aProject.ID);
 					aSurface = aBox.Height * aBox.Width;
 
 					if (aDistance < 0.0)
 					{
-						theProjectID = obj.ID;
+						theProjectID = aProject.ID;
 						aDistance = aSurface;
 					}
 					else if (aDistance > aSurface)
 					{
-						theProjectID = obj.ID;
+						theProjectID = aProject.ID;
 						aDistance = aSurface;
 					}
 				}

@@ -186,16 +186,16 @@ namespace GALDELIO.CPro2DBase.UI
                     // entries (1154, 1155, 1156), and all selection-based entries are suppressed.
                     if (vc != null && vc.IsSupportPolygonSelection() && vc.IsPolygonSelectionActive())
                     {
-                        int num = 0;
+                        int separatorIndex = 0;
                         // The view type is placed in the Tag. These items were connected with
                         // their parameter in the Tag, so the operation receives the view on which
                         // the popup was opened.
                         myMenuItems[1154].Tag = theViewType;
                         thePopup.Items.Add(myMenuItems[1154]);
-                        thePopup.Items.Add(getSeparator(num++));
+                        thePopup.Items.Add(getSeparator(separatorIndex++));
                         myMenuItems[1155].Tag = theViewType;
                         thePopup.Items.Add(myMenuItems[1155]);
-                        thePopup.Items.Add(getSeparator(num++));
+                        thePopup.Items.Add(getSeparator(separatorIndex++));
                         myMenuItems[1156].Tag = theViewType;
                         thePopup.Items.Add(myMenuItems[1156]);
                         return;
