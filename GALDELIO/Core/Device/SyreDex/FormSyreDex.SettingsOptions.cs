@@ -10,43 +10,43 @@ namespace GALDELIO.Core.Device.SyreDex
 		{
 			get
 			{
-				Limit[] array = new Limit[6];
+				Limit[] limits = new Limit[6];
 				// The alarm option goes in bits 3 and up and the record option in the low three
 				// bits. For example, alarm index 2 and record index 1 give 2<<3|1 = 17. A record
 				// index above 7 would run into the alarm bits.
 				byte cond = (byte)(cbAccXAlarmConditions.SelectedIndex << 3 | cbAccXRecordLConditions.SelectedIndex);
-				double val = (double)dudAlarmL1AccX.Value;
-				double val2 = (double)dudAlarmL2AccX.Value;
+				double limit1 = (double)dudAlarmL1AccX.Value;
+				double limit2 = (double)dudAlarmL2AccX.Value;
 				// The second argument is a fixed per-channel number, 2 to 7, in array order. The
 				// setter reads each channel back through its own accessor.
-				array[0] = new Limit(cond, 2, val, val2);
+				limits[0] = new Limit(cond, 2, limit1, limit2);
 				cond = (byte)(cbAccYAlarmConditions.SelectedIndex << 3 | cbAccYRecordLConditions.SelectedIndex);
-				val = (double)dudAlarmL1AccY.Value;
-				val2 = (double)dudAlarmL2AccY.Value;
-				array[1] = new Limit(cond, 3, val, val2);
+				limit1 = (double)dudAlarmL1AccY.Value;
+				limit2 = (double)dudAlarmL2AccY.Value;
+				limits[1] = new Limit(cond, 3, limit1, limit2);
 				cond = (byte)(cbAccZAlarmConditions.SelectedIndex << 3 | cbAccZRecordLConditions.SelectedIndex);
-				val = (double)dudAlarmL1AccZ.Value;
-				val2 = (double)dudAlarmL2AccZ.Value;
-				array[2] = new Limit(cond, 4, val, val2);
+				limit1 = (double)dudAlarmL1AccZ.Value;
+				limit2 = (double)dudAlarmL2AccZ.Value;
+				limits[2] = new Limit(cond, 4, limit1, limit2);
 				cond = (byte)(cbHumidityAlarmConditions.SelectedIndex << 3 | cbHumidityRecordLConditions.SelectedIndex);
-				val = (double)dudRHAlarmL1P.Value;
-				val2 = (double)dudRHAlarmL2P.Value;
-				array[3] = new Limit(cond, 5, val, val2);
+				limit1 = (double)dudRHAlarmL1P.Value;
+				limit2 = (double)dudRHAlarmL2P.Value;
+				limits[3] = new Limit(cond, 5, limit1, limit2);
 				cond = (byte)(cbTRhAlarmConditions.SelectedIndex << 3 | cbTRhRecordLConditions.SelectedIndex);
-				val = (double)dudAlarmL1TRh.Value;
-				val2 = (double)dudAlarmL2TRh.Value;
-				array[4] = new Limit(cond, 6, val, val2);
+				limit1 = (double)dudAlarmL1TRh.Value;
+				limit2 = (double)dudAlarmL2TRh.Value;
+				limits[4] = new Limit(cond, 6, limit1, limit2);
 				cond = (byte)(cbTemperatureAlarmConditions.SelectedIndex << 3 | cbTemperatureRecordLConditions.SelectedIndex);
-				val = (double)dudAlarmL1T.Value;
-				val2 = (double)dudAlarmL2T.Value;
-				array[5] = new Limit(cond, 7, val, val2);
+				limit1 = (double)dudAlarmL1T.Value;
+				limit2 = (double)dudAlarmL2T.Value;
+				limits[5] = new Limit(cond, 7, limit1, limit2);
 				double rateACC = StringToIntervalSecs(cbRateACC.Text);
 				double rateRH = StringToIntervalSecs(cbRateRH.Text);
 				double rateTemperature = StringToIntervalSecs(cbRateT.Text);
 				double onlineTimerRate = (double)cbOnlineTimerRate.Value;
 				string setupRemindDate = "";
 				bool isTwoGModel = myRbtnIsTwoG.Checked;
-				return new Setting(array[0], array[1], array[2], array[3], array[4], array[5], rateACC, rateRH, rateTemperature, onlineTimerRate, setupRemindDate, isTwoGModel);
+				return new Setting(limits[0], limits[1], limits[2], limits[3], limits[4], limits[5], rateACC, rateRH, rateTemperature, onlineTimerRate, setupRemindDate, isTwoGModel);
 			}
 			set
 			{
@@ -135,15 +135,15 @@ namespace GALDELIO.Core.Device.SyreDex
 		/// </summary>
 		private double StringToIntervalSecs(string theStrig)
 		{
-			string[] array = theStrig.Split(new char[1] { ':' });
-			int[] array2 = new int[3];
-			int num = 0;
-			while (num < 3)
+			string[] fields = theStrig.Split(new char[1] { ':' });
+			int[] values = new int[3];
+			int fieldIndex = 0;
+			while (fieldIndex < 3)
 			{
-				array2[num] = int.Parse(array[num]);
-				num++;
+				values[fieldIndex] = int.Parse(fields[fieldIndex]);
+				fieldIndex++;
 			}
-			return array2[0] * 60 + array2[1] + (double)array2[2] * 0.001;
+			return values[0] * 60 + values[1] + (double)values[2] * 0.001;
 		}
 
 		private string IntervalSecsToString(double secs)

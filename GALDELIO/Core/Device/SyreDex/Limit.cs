@@ -76,24 +76,24 @@ namespace GALDELIO.Core.Device.SyreDex {
     }
 
     private bool ValidateLimits(byte theType, double L1, double L2) {
-      bool flag;
+      bool isValid;
       if (theType == 3 && L1 >= L2) {
-        flag = false;
+        isValid = false;
       } else if (theType == 4 && L1 <= L2) {
-        flag = false;
+        isValid = false;
       } else {
-        flag = true;
+        isValid = true;
       }
-      return flag;
+      return isValid;
     }
 
     public LimitInformation CheckValueIfLimitExceeded(byte theChannel, double theValue, DateTime theDate) {
       double myLimit1a;
       double myLimit2a;
-      byte num;
-      string str;
-      byte num1;
-      byte num2;
+      byte hitResult;
+      string message;
+      byte limitMode;
+      byte edgeMode;
       byte index;
       // Option 0 returns the disabled notice with result 0 before the channel range is checked.
       if (this.myOption == 0) {
@@ -106,47 +106,47 @@ namespace GALDELIO.Core.Device.SyreDex {
       myLimit2a = this.Limit2;
       // Channels 2 to 7 map to name slots 0 to 5. For example, channel 6 gives "Power 1".
       index = (byte)(theChannel - 2);
-      str = string.Format("{0} within limits at {1}", Limit.myChannelNames[theChannel - 2], theDate);
-      num = 0;
+      message = string.Format("{0} within limits at {1}", Limit.myChannelNames[theChannel - 2], theDate);
+      hitResult = 0;
       // Low three bits pick the limit mode and bits 3 to 5 the edge mode. For example, Option 18
       // gives limit mode 2 and edge mode 16.
-      num1 = (byte)(this.Option & 7);
-      num2 = (byte)(this.Option & 56);
+      limitMode = (byte)(this.Option & 7);
+      edgeMode = (byte)(this.Option & 56);
       // Only the first matching branch applies, so this order decides which notice wins when a
       // limit rule and an edge rule both match. Result 2 marks a limit hit, 1 an edge hit and 0
       // neither.
-      if (num1 == 2 && theValue > myLimit2a) {
-        num = 2;
-        str = string.Format("{0} exceeded limit {1} at {2} ({3})", Limit.myChannelNames[index], myLimit2a, theDate, theValue);
-      } else if (num2 == 16 && theValue > myLimit1a) {
-        num = 1;
-        str = string.Format("{0} falling Edge at limit {1} at {2} ({3})", Limit.myChannelNames[index], myLimit1a, theDate, theValue);
-      } else if (num1 == 1 && theValue < myLimit2a) {
-        num = 2;
-        str = string.Format("{0} exceeded limit {1} at {2} ({3})", Limit.myChannelNames[index], myLimit2a, theDate, theValue);
-      } else if (num2 == 8 && theValue < myLimit1a) {
-        num = 1;
-        str = string.Format("{0} rising Edge at limit {1} at {2} ({3})", Limit.myChannelNames[index], myLimit1a, theDate, theValue);
-      } else if (num1 == 3 && theValue > myLimit1a && theValue < myLimit2a) {
-        num = 2;
-        str = string.Format("{0} exceeded limit {1}-{2} at {3} ({4})", Limit.myChannelNames[index], myLimit2a, myLimit1a, theDate, theValue);
-      } else if (num2 == 24 && theValue > myLimit1a && theValue < myLimit2a) {
-        num = 1;
-        str = string.Format("{0} Edge at limit {1}-{2} at {3} ({4})", Limit.myChannelNames[index], myLimit2a, myLimit1a, theDate, theValue);
-      } else if (num1 == 4 && theValue < myLimit1a) {
-        num = 2;
-        str = string.Format("{0} exceeded limit {1} at {2} ({3})", Limit.myChannelNames[index], myLimit1a, theDate, theValue);
-      } else if (num1 == 4 && theValue > myLimit2a) {
-        num = 2;
-        str = string.Format("{0} exceeded limit {1} at {2} ({3})", Limit.myChannelNames[index], myLimit2a, theDate, theValue);
-      } else if (num2 == 32 && theValue < myLimit1a) {
-        num = 1;
-        str = string.Format("{0} exceeded limit {1} at {2} ({3})", Limit.myChannelNames[index], myLimit1a, theDate, theValue);
-      } else if (num2 == 32 && theValue > myLimit2a) {
-        num = 1;
-        str = string.Format("{0} exceeded limit {1} at {2} ({3})", Limit.myChannelNames[index], myLimit2a, theDate, theValue);
+      if (limitMode == 2 && theValue > myLimit2a) {
+        hitResult = 2;
+        message = string.Format("{0} exceeded limit {1} at {2} ({3})", Limit.myChannelNames[index], myLimit2a, theDate, theValue);
+      } else if (edgeMode == 16 && theValue > myLimit1a) {
+        hitResult = 1;
+        message = string.Format("{0} falling Edge at limit {1} at {2} ({3})", Limit.myChannelNames[index], myLimit1a, theDate, theValue);
+      } else if (limitMode == 1 && theValue < myLimit2a) {
+        hitResult = 2;
+        message = string.Format("{0} exceeded limit {1} at {2} ({3})", Limit.myChannelNames[index], myLimit2a, theDate, theValue);
+      } else if (edgeMode == 8 && theValue < myLimit1a) {
+        hitResult = 1;
+        message = string.Format("{0} rising Edge at limit {1} at {2} ({3})", Limit.myChannelNames[index], myLimit1a, theDate, theValue);
+      } else if (limitMode == 3 && theValue > myLimit1a && theValue < myLimit2a) {
+        hitResult = 2;
+        message = string.Format("{0} exceeded limit {1}-{2} at {3} ({4})", Limit.myChannelNames[index], myLimit2a, myLimit1a, theDate, theValue);
+      } else if (edgeMode == 24 && theValue > myLimit1a && theValue < myLimit2a) {
+        hitResult = 1;
+        message = string.Format("{0} Edge at limit {1}-{2} at {3} ({4})", Limit.myChannelNames[index], myLimit2a, myLimit1a, theDate, theValue);
+      } else if (limitMode == 4 && theValue < myLimit1a) {
+        hitResult = 2;
+        message = string.Format("{0} exceeded limit {1} at {2} ({3})", Limit.myChannelNames[index], myLimit1a, theDate, theValue);
+      } else if (limitMode == 4 && theValue > myLimit2a) {
+        hitResult = 2;
+        message = string.Format("{0} exceeded limit {1} at {2} ({3})", Limit.myChannelNames[index], myLimit2a, theDate, theValue);
+      } else if (edgeMode == 32 && theValue < myLimit1a) {
+        hitResult = 1;
+        message = string.Format("{0} exceeded limit {1} at {2} ({3})", Limit.myChannelNames[index], myLimit1a, theDate, theValue);
+      } else if (edgeMode == 32 && theValue > myLimit2a) {
+        hitResult = 1;
+        message = string.Format("{0} exceeded limit {1} at {2} ({3})", Limit.myChannelNames[index], myLimit2a, theDate, theValue);
       }
-      return new LimitInformation(index, str, num);
+      return new LimitInformation(index, message, hitResult);
     }
   }
 }

@@ -179,14 +179,14 @@ namespace GALDELIO.Core.Device.SyreDex
                 // temperature, 5 temperature. It matches Setting.Limits index for index, so
                 // Values[i] is meant to be checked against Limits[i]; reordering either array
                 // breaks that pairing.
-                double?[] array = new double?[6];
-                array[0] = myAccX;
-                array[1] = myAccY;
-                array[2] = myAccZ;
-                array[3] = myHumidity;
-                array[4] = myTemperatureRh;
-                array[5] = myTemperature;
-                return array;
+                double?[] values = new double?[6];
+                values[0] = myAccX;
+                values[1] = myAccY;
+                values[2] = myAccZ;
+                values[3] = myHumidity;
+                values[4] = myTemperatureRh;
+                values[5] = myTemperature;
+                return values;
             }
         }
         
@@ -385,11 +385,11 @@ namespace GALDELIO.Core.Device.SyreDex.Settings
                 // This order is temperature, humidity, acceleration, the reverse of the
                 // constructor's rate parameters and unlike the six-channel order of Limits. Code
                 // indexing this array must use 0 = TRate, 1 = RhRate, 2 = AccelarationRate.
-                double[] array = new double[3];
-                array[0] = TRate;
-                array[1] = RhRate;
-                array[2] = AccelarationRate;
-                return array;
+                double[] rates = new double[3];
+                rates[0] = TRate;
+                rates[1] = RhRate;
+                rates[2] = AccelarationRate;
+                return rates;
             }
         }
         
@@ -432,14 +432,14 @@ namespace GALDELIO.Core.Device.SyreDex.Settings
             {
                 // Same channel order as MeasuredDataItem.Values, so a sample value and its limit
                 // share an index. Entries may be null if the constructor was given null limits.
-                Limit[] array = new Limit[6];
-                array[0] = myAccXLimit;
-                array[1] = myAccYLimit;
-                array[2] = myAccZLimit;
-                array[3] = myHumidityLimit;
-                array[4] = myTemperatureRhLimit;
-                array[5] = myTemperatureLimit;
-                return array;
+                Limit[] limits = new Limit[6];
+                limits[0] = myAccXLimit;
+                limits[1] = myAccYLimit;
+                limits[2] = myAccZLimit;
+                limits[3] = myHumidityLimit;
+                limits[4] = myTemperatureRhLimit;
+                limits[5] = myTemperatureLimit;
+                return limits;
             }
         }
         
