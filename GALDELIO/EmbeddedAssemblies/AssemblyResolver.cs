@@ -46,8 +46,8 @@ internal partial class AssemblyResolver
             string name = args.Name.Trim();
             // Cached results are keyed by the full requested name after trimming, so two requests
             // differing only in version or culture are cached separately.
-            object obj = ((Hashtable)loadedAssemblies)[name];
-            if (obj == null)
+            object cachedAssembly = ((Hashtable)loadedAssemblies)[name];
+            if (cachedAssembly == null)
             {
                 try
                 {
@@ -68,7 +68,7 @@ internal partial class AssemblyResolver
                 {
                 }
             }
-            if (obj == null)
+            if (cachedAssembly == null)
             {
                 try
                 {
@@ -78,8 +78,8 @@ internal partial class AssemblyResolver
                     // Base64-encoded after transformation, with a fixed prefix.
                     byte[] buffer = Encoding.Unicode.GetBytes(str);
                     string stringValue = Convert.ToBase64String((byte[])eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eBljScN2i(buffer));
-                    string text2 = eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(69344) + stringValue;
-                    using (Stream stream = typeof(AssemblyResolver).Assembly.GetManifestResourceStream(text2))
+                    string resourceName = eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(69344) + stringValue;
+                    using (Stream stream = typeof(AssemblyResolver).Assembly.GetManifestResourceStream(resourceName))
                     {
                         if (stream != null)
                         {
@@ -87,29 +87,29 @@ internal partial class AssemblyResolver
                             // Reads the whole resource into memory. A single Read is relied on to
                             // fill the buffer.
                             reader.BaseStream.Position = 0L;
-                            byte[] array = new byte[stream.Length];
-                            reader.Read(array, 0, array.Length);
+                            byte[] assemblyBytes = new byte[stream.Length];
+                            reader.Read(assemblyBytes, 0, assemblyBytes.Length);
                             reader.Close();
-                            bool flag = false;
+                            bool loadFromBytesFailed = false;
                             Assembly result = null;
                             try
                             {
                                 // Loading from bytes can fail for images that cannot be loaded
                                 // from memory. Those cases fall back to writing the bytes to a
                                 // temporary file and loading by path.
-                                result = Assembly.Load(array);
+                                result = Assembly.Load(assemblyBytes);
                             }
                             catch (FileLoadException)
                             {
-                                flag = true;
+                                loadFromBytesFailed = true;
                             }
                             catch (BadImageFormatException)
                             {
-                                flag = true;
+                                loadFromBytesFailed = true;
                             }
-                            if (flag)
+                            if (loadFromBytesFailed)
                             {
-                                string path = Path.Combine(Path.GetTempPath(), text2);
+                                string path = Path.Combine(Path.GetTempPath(), resourceName);
                                 string path2 = Path.Combine(path, str + eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(69376));
                                 // An existing file at the path is reused as is and never
                                 // rewritten.
@@ -117,7 +117,7 @@ internal partial class AssemblyResolver
                                 {
                                     Directory.CreateDirectory(Path.GetDirectoryName(path2));
                                     FileStream fileStream = new FileStream(path2, FileMode.Create, FileAccess.Write);
-                                    fileStream.Write(array, 0, array.Length);
+                                    fileStream.Write(assemblyBytes, 0, assemblyBytes.Length);
                                     fileStream.Close();
                                 }
                                 result = Assembly.LoadFile(path2);
@@ -133,7 +133,7 @@ internal partial class AssemblyResolver
             }
             // Reached when nothing matched or loading failed; returns null so the runtime reports
             // the binding failure.
-            return (Assembly)obj;
+            return (Assembly)cachedAssembly;
         }
         finally
         {

@@ -29,8 +29,8 @@ public sealed class OperationMacro : OperationController
     /// </summary>
     protected override void commitOperation()
     {
-        int[] array = (OperationView as FormMacroOperation).GetSelectedOperations();
-        UILogicController.OperationStack.StartOperations(array);
+        int[] selectedOperations = (OperationView as FormMacroOperation).GetSelectedOperations();
+        UILogicController.OperationStack.StartOperations(selectedOperations);
     }
 
     protected override void abortOperation()

@@ -19,20 +19,20 @@ namespace GALDELIO.Core.UI
 		{
 			theKey = string.Empty;
 			PreferencesController preferencesController = UILogicController.PreferencesController;
-			int num = 0;
+			int templateCount = 0;
 			if (preferencesController.IsValueFound(null, (int)Parameter.CUST_TEMPLATE_COUNT))
 			{
-				num = preferencesController.GetIntegerValue(null, (int)Parameter.CUST_TEMPLATE_COUNT);
+				templateCount = preferencesController.GetIntegerValue(null, (int)Parameter.CUST_TEMPLATE_COUNT);
 				// A negative stored count is treated as zero so the scan and the new index never
 				// go below zero.
-				if (num < 0)
+				if (templateCount < 0)
 				{
-					num = 0;
+					templateCount = 0;
 				}
 			}
 			// The scan stops at the stored count, so entries at or beyond it are never matched as
 			// duplicates.
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < templateCount; i++)
 			{
 				string stringValue = PreferencesController.CustomTemplatesPrefix + i.ToString();
 				if (preferencesController.IsValueFound(stringValue, (int)Parameter.INST_TEMPLATE_FILE))
@@ -47,7 +47,7 @@ namespace GALDELIO.Core.UI
 			}
 			// The new key uses the old count as its index; with three templates stored, the new
 			// entry gets index 3 and the count becomes 4.
-			string newKey = PreferencesController.CustomTemplatesPrefix + num.ToString();
+			string newKey = PreferencesController.CustomTemplatesPrefix + templateCount.ToString();
 			FileInfo fileInfo = new FileInfo(theFileName);
 			string text = fileInfo.Name;
 			if (fileInfo.Extension != null && fileInfo.Extension.Length > 0)
@@ -60,25 +60,25 @@ namespace GALDELIO.Core.UI
 			preferencesController.SetValue(newKey, (int)Parameter.INST_TEMPLATE_NAME, text);
 			theKey = newKey;
 			// The count is written last, after all three values of the new entry are set.
-			preferencesController.SetValue(null, (int)Parameter.CUST_TEMPLATE_COUNT, num + 1);
+			preferencesController.SetValue(null, (int)Parameter.CUST_TEMPLATE_COUNT, templateCount + 1);
 			return true;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void updateTemplates()
 		{
 			PreferencesController preferencesController = UILogicController.PreferencesController;
-			int num = 0;
+			int templateCount = 0;
 			if (preferencesController.IsValueFound(null, (int)Parameter.CUST_TEMPLATE_COUNT))
 			{
-				num = preferencesController.GetIntegerValue(null, (int)Parameter.CUST_TEMPLATE_COUNT);
-				if (num < 0)
+				templateCount = preferencesController.GetIntegerValue(null, (int)Parameter.CUST_TEMPLATE_COUNT);
+				if (templateCount < 0)
 				{
-					num = 0;
+					templateCount = 0;
 				}
 			}
 			// Only entries that already have a label value are re-labelled; missing ones are left
 			// absent.
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < templateCount; i++)
 			{
 				string text = PreferencesController.CustomTemplatesPrefix + i.ToString();
 				if (preferencesController.IsValueFound(text, (int)Parameter.INST_TEMPLATE_ICON))
@@ -179,10 +179,10 @@ namespace GALDELIO.Core.UI
 				this.DeleteAutoSaveFiles();
 				return;
 			}
-			int num = this.myPrefController.GetIntegerValue(null, 15);
+			int interval_ms = this.myPrefController.GetIntegerValue(null, 15);
 			// The stored interval is in minutes; 5 becomes 300000 milliseconds.
-			num *= 60000;
-			this.myAutoSaveTimer.Interval = num;
+			interval_ms *= 60000;
+			this.myAutoSaveTimer.Interval = interval_ms;
 			// Enabling only when stopped keeps a running timer from being restarted by this call.
 			if (!this.myAutoSaveTimer.Enabled)
 			{
@@ -202,22 +202,22 @@ namespace GALDELIO.Core.UI
 			{
 				text = UILogicController.PreferencesController.GetStringValue(null, 13);
 			}
-			bool flag = this.myLayoutController.SetLayout(text);
+			bool isLayoutSet = this.myLayoutController.SetLayout(text);
 			// A warning is shown only when a stored layout other than the current one fails; then
 			// the current layout is tried.
-			if (!flag && !string.Equals(text, UICustomazationBase.CurrentLayoutName))
+			if (!isLayoutSet && !string.Equals(text, UICustomazationBase.CurrentLayoutName))
 			{
 				CProMessageBox.ShowWarning(this.myLayoutController.ErrorMessage, ResourceManager.GetResource(777, this));
 				text = UICustomazationBase.CurrentLayoutName;
-				flag = this.myLayoutController.SetLayout(text);
+				isLayoutSet = this.myLayoutController.SetLayout(text);
 			}
 			// The default layout is the last fallback; a second warning is shown only if it fails
 			// too.
-			if (!flag)
+			if (!isLayoutSet)
 			{
-				flag = this.myLayoutController.SetLayout(this.myUiCustomizer.GetDefaultApplicationLayoutName());
+				isLayoutSet = this.myLayoutController.SetLayout(this.myUiCustomizer.GetDefaultApplicationLayoutName());
 			}
-			if (!flag)
+			if (!isLayoutSet)
 			{
 				CProMessageBox.ShowWarning(this.myLayoutController.ErrorMessage, ResourceManager.GetResource(778, this));
 			}
@@ -289,7 +289,7 @@ namespace GALDELIO.Core.UI
 			string theSection = Enum.GetName(typeof(ParameterScope), ParameterScope.UserOnly);
 			List<string> list = new List<string>();
 			GALDELIO.Core.IContracts.SettingsResult settingsResult = this.myPrefController.GetSectionNames(theSection, out list);
-			bool flag = false;
+			bool isRecentFileAdded = false;
 			if (settingsResult == GALDELIO.Core.IContracts.SettingsResult.OK && list != null && list.Count > 0)
 			{
 				foreach (string current in list)
@@ -298,16 +298,16 @@ namespace GALDELIO.Core.UI
 					// integer (the operation's id) are treated as recent-file entries.
 					if (string.Compare(current, 0, PreferencesController.PCB_FILE_SECTION, 0, PreferencesController.PCB_FILE_SECTION.Length) == 0)
 					{
-						int num = -1;
-						if (int.TryParse(current.Substring(PreferencesController.PCB_FILE_SECTION.Length), out num))
+						int operationId = -1;
+						if (int.TryParse(current.Substring(PreferencesController.PCB_FILE_SECTION.Length), out operationId))
 						{
-							this.addRecentFilesItems(num);
-							flag = true;
+							this.addRecentFilesItems(operationId);
+							isRecentFileAdded = true;
 						}
 					}
 				}
 				// The preferences file is saved only when at least one entry was added.
-				if (flag)
+				if (isRecentFileAdded)
 				{
 					this.myPrefController.SynchronizeToTransientValues(false);
 				}
