@@ -27,15 +27,15 @@ namespace GALDELIO.Core.OCC.Common
 		{
 			// If registration throws, the partly built model releases its base resources before
 			// the exception leaves the constructor.
-			bool flag = false;
+			bool isConstructed = false;
 			try
 			{
 				registerSpecificAlgos();
-				flag = true;
+				isConstructed = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!isConstructed)
 				{
 					Dispose(true);
 				}

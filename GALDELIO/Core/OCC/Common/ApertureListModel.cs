@@ -29,15 +29,15 @@ namespace GALDELIO.Core.OCC.Common
 		{
 			// Frees base resources if setting the prefix throws, so a half-built model leaves
 			// nothing held.
-			bool flag = false;
+			bool isConstructed = false;
 			try
 			{
 				Prefix = prefix;
-				flag = true;
+				isConstructed = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!isConstructed)
 				{
 					Dispose(true);
 				}

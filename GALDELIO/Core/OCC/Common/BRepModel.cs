@@ -77,8 +77,8 @@ using GALDELIO.Core.Utility;
         /// </summary>
         public System.Drawing.Color GetColor(int theObjectID)
         {
-            GALDELIO.Core.OCC.UnmanagedCommon.NativeObject obj = getObject(theObjectID, GALDELIO.Core.IContracts.ObjectType.BRepObject);
-            return obj == null || !obj.Values.ContainsKey("Color") ? System.Drawing.Color.Empty : System.Drawing.Color.FromArgb(getValue(obj, "Color", 0));
+            GALDELIO.Core.OCC.UnmanagedCommon.NativeObject nativeObject = getObject(theObjectID, GALDELIO.Core.IContracts.ObjectType.BRepObject);
+            return nativeObject == null || !nativeObject.Values.ContainsKey("Color") ? System.Drawing.Color.Empty : System.Drawing.Color.FromArgb(getValue(nativeObject, "Color", 0));
         }
 
         /// <summary>
@@ -86,19 +86,19 @@ using GALDELIO.Core.Utility;
         /// </summary>
         public void SetColor(int theObjectID, System.Drawing.Color theColor)
         {
-            GALDELIO.Core.OCC.UnmanagedCommon.NativeObject obj = getObject(theObjectID, GALDELIO.Core.IContracts.ObjectType.BRepObject);
-            if (obj == null)
+            GALDELIO.Core.OCC.UnmanagedCommon.NativeObject nativeObject = getObject(theObjectID, GALDELIO.Core.IContracts.ObjectType.BRepObject);
+            if (nativeObject == null)
             {
                 return;
             }
             if (theColor.IsEmpty)
             {
-                obj.Values.Remove("Color");
+                nativeObject.Values.Remove("Color");
                 Document.ObjectModified(theObjectID);
             }
             else
             {
-                setValue(obj, "Color", theColor.ToArgb());
+                setValue(nativeObject, "Color", theColor.ToArgb());
             }
         }
     }

@@ -33,13 +33,13 @@ namespace GALDELIO.Core.OCC.Common
       {
         return null;
       }
-      NativeObject obj = Document.Native.GetObject(theID);
-      if (obj == null || obj.Type != (int)theType)
+      NativeObject nativeObject = Document.Native.GetObject(theID);
+      if (nativeObject == null || nativeObject.Type != (int)theType)
       {
         myErrorMessage = GALDELIO.Core.Utility.TranslationController.tr("MSG_INVALID_OBJECT_ID", this);
         return null;
       }
-      return obj;
+      return nativeObject;
     }
 
     /// <summary>

@@ -19,8 +19,8 @@ namespace GALDELIO.Core.OCC.Common
             var result = new System.Collections.Generic.Dictionary<int, System.Collections.Generic.IList<int>>();
             foreach (int id in theObjectIDs)
             {
-                NativeObject obj = checkModelValidity() ? Document.Native.GetObject(id) : null;
-                int group = obj != null ? obj.GetLink("Group") : InvalidID;
+                NativeObject nativeObject = checkModelValidity() ? Document.Native.GetObject(id) : null;
+                int group = nativeObject != null ? nativeObject.GetLink("Group") : InvalidID;
                 if (!result.ContainsKey(group))
                     result[group] = new System.Collections.Generic.List<int>();
                 result[group].Add(id);

@@ -45,8 +45,8 @@ namespace GALDELIO.Core.OCC.Common
         /// </summary>
         public int GetObjectLayer(int theObjectID)
         {
-            NativeObject obj = checkModelValidity() ? Document.Native.GetObject(theObjectID) : null;
-            return obj == null ? InvalidID : obj.GetLink(LinkLayer);
+            NativeObject nativeObject = checkModelValidity() ? Document.Native.GetObject(theObjectID) : null;
+            return nativeObject == null ? InvalidID : nativeObject.GetLink(LinkLayer);
         }
 
         /// <summary>
@@ -59,12 +59,12 @@ namespace GALDELIO.Core.OCC.Common
             {
                 return false;
             }
-            NativeObject obj = Document.Native.GetObject(theObjectID);
-            if (obj == null)
+            NativeObject nativeObject = Document.Native.GetObject(theObjectID);
+            if (nativeObject == null)
             {
                 return false;
             }
-            setLink(obj, LinkLayer, theLayerID);
+            setLink(nativeObject, LinkLayer, theLayerID);
             return true;
         }
 

@@ -268,16 +268,16 @@ namespace GALDELIO.Core.OCC.Common
       myListRemoved.Clear();
       myListModified.Clear();
       SortedDictionary<int, NativeObject> after = Native.Data.Objects;
-      foreach (KeyValuePair<int, NativeObject> obj in after)
+      foreach (KeyValuePair<int, NativeObject> entry in after)
       {
         NativeObject old;
-        if (!theBefore.Objects.TryGetValue(obj.Key, out old))
+        if (!theBefore.Objects.TryGetValue(entry.Key, out old))
         {
-          myListAdded.Add(obj.Key);
+          myListAdded.Add(entry.Key);
         }
-        else if (old.Name != obj.Value.Name || old.IsVisible != obj.Value.IsVisible || !sameEntries(old.Links, obj.Value.Links) || !sameEntries(old.Values, obj.Value.Values))
+        else if (old.Name != entry.Value.Name || old.IsVisible != entry.Value.IsVisible || !sameEntries(old.Links, entry.Value.Links) || !sameEntries(old.Values, entry.Value.Values))
         {
-          myListModified.Add(obj.Key);
+          myListModified.Add(entry.Key);
         }
       }
       foreach (int id in theBefore.Objects.Keys)
@@ -328,8 +328,8 @@ namespace GALDELIO.Core.OCC.Common
     /// </summary>
     public virtual ObjectType GetObjectType(int theObjectID)
     {
-      NativeObject obj = Native == null ? null : Native.GetObject(theObjectID);
-      return obj == null ? ObjectType.Undefined : (ObjectType)obj.Type;
+      NativeObject nativeObject = Native == null ? null : Native.GetObject(theObjectID);
+      return nativeObject == null ? ObjectType.Undefined : (ObjectType)nativeObject.Type;
     }
 
     /// <summary>
@@ -337,8 +337,8 @@ namespace GALDELIO.Core.OCC.Common
     /// </summary>
     public virtual string GetObjectName(int theObjectID)
     {
-      NativeObject obj = Native == null ? null : Native.GetObject(theObjectID);
-      return obj == null ? string.Empty : obj.Name;
+      NativeObject nativeObject = Native == null ? null : Native.GetObject(theObjectID);
+      return nativeObject == null ? string.Empty : nativeObject.Name;
     }
 
     /// <summary>
@@ -346,10 +346,10 @@ namespace GALDELIO.Core.OCC.Common
     /// </summary>
     public virtual void SetObjectName(int theObjectID, string theName)
     {
-      NativeObject obj = Native == null ? null : Native.GetObject(theObjectID);
-      if (obj != null)
+      NativeObject nativeObject = Native == null ? null : Native.GetObject(theObjectID);
+      if (nativeObject != null)
       {
-        obj.Name = theName ?? string.Empty;
+        nativeObject.Name = theName ?? string.Empty;
         ObjectModified(theObjectID);
       }
     }

@@ -128,8 +128,8 @@ namespace GALDELIO.Core.OCC.Common
         /// </summary>
         public bool HasPhysicalPhase(int theObjectID)
         {
-            NativeObject obj = checkModelValidity() ? Document.Native.GetObject(theObjectID) : null;
-            int phase = obj == null ? InvalidID : obj.GetLink(LinkPhase);
+            NativeObject nativeObject = checkModelValidity() ? Document.Native.GetObject(theObjectID) : null;
+            int phase = nativeObject == null ? InvalidID : nativeObject.GetLink(LinkPhase);
             return phase != InvalidID && !GetIsDataPhase(phase);
         }
 
@@ -138,8 +138,8 @@ namespace GALDELIO.Core.OCC.Common
         /// </summary>
         public int GetPhase(int theToolpathSetID)
         {
-            NativeObject obj = checkModelValidity() ? Document.Native.GetObject(theToolpathSetID) : null;
-            return obj == null ? InvalidID : obj.GetLink(LinkPhase);
+            NativeObject nativeObject = checkModelValidity() ? Document.Native.GetObject(theToolpathSetID) : null;
+            return nativeObject == null ? InvalidID : nativeObject.GetLink(LinkPhase);
         }
 
         /// <summary>

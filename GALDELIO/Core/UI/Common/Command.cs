@@ -82,14 +82,14 @@ namespace GALDELIO.Core.UI.Common
                 // nor an Image all yield null.
                 if (this.myImageKey != null && !String.IsNullOrEmpty(this.myImageKey))
                 {
-                    var obj = CoreResources.Icons.ResourceManager.GetObject(myImageKey);
+                    var resource = CoreResources.Icons.ResourceManager.GetObject(myImageKey);
                     // Icon resources are converted with ToBitmap, which builds a new Bitmap on
                     // every read. Callers that keep or dispose the result own that copy.
-                    if (obj is System.Drawing.Icon)
-                        return ((Icon)obj).ToBitmap();
+                    if (resource is System.Drawing.Icon)
+                        return ((Icon)resource).ToBitmap();
 
-                    else if (obj != null)
-                        return obj as Image;
+                    else if (resource != null)
+                        return resource as Image;
                 }
 
                 return null;

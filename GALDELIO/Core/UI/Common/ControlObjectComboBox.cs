@@ -109,11 +109,11 @@ namespace GALDELIO.Core.UI.Common
 					return;
 				}
 				// An ID with no match leaves the current selection unchanged.
-				foreach (object obj in this.Items)
+				foreach (object item in this.Items)
 				{
-					if (obj is BaseDescriptorObject && (obj as BaseDescriptorObject).ID == value)
+					if (item is BaseDescriptorObject && (item as BaseDescriptorObject).ID == value)
 					{
-						this.SelectedItem = obj;
+						this.SelectedItem = item;
 						break;
 					}
 				}

@@ -249,10 +249,10 @@ namespace GALDELIO.Core.UI.Common {
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public SettingsResult GetBool(String theSettingsName, String theSection, String theKey, out Boolean theBool) {
-			Object obj = null;
+			Object storedValue = null;
 			SettingsResult settingsResult;
 
-			settingsResult = GetVal(theSettingsName, theSection, theKey, out obj);
+			settingsResult = GetVal(theSettingsName, theSection, theKey, out storedValue);
 
 			theBool = false;
 
@@ -260,7 +260,7 @@ namespace GALDELIO.Core.UI.Common {
 				try {
 					// Unboxing needs the exact stored type, so a value written by SetInt or
 					// SetString makes this return WrongObject rather than being converted.
-					theBool = (Boolean)obj;						//The conversion!
+					theBool = (Boolean)storedValue;						//The conversion!
 				} catch (InvalidCastException) {
 					return SettingsResult.wrong_type;
 				}
@@ -270,10 +270,10 @@ namespace GALDELIO.Core.UI.Common {
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public SettingsResult GetInt(String theSettingsName, String theSection, String theKey, out int theInt) {
-			Object obj = null;
+			Object storedValue = null;
 			SettingsResult settingsResult;
 
-			settingsResult = GetVal(theSettingsName, theSection, theKey, out obj);
+			settingsResult = GetVal(theSettingsName, theSection, theKey, out storedValue);
 
 			theInt = 0;
 
@@ -281,7 +281,7 @@ namespace GALDELIO.Core.UI.Common {
 				try {
 					// Only a boxed Int32 passes. A stored Int64 or Double gives WrongObject even
 					// when the number would fit.
-					theInt = (Int32)obj; //The conversion!
+					theInt = (Int32)storedValue; //The conversion!
 				} catch (InvalidCastException) {
 					return SettingsResult.wrong_type;
 				}
@@ -291,10 +291,10 @@ namespace GALDELIO.Core.UI.Common {
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public SettingsResult GetFloat(String theSettingsName, String theSection, String theKey, out Single theFloat) {
-			Object obj = null;
+			Object storedValue = null;
 			SettingsResult settingsResult;
 
-			settingsResult = GetVal(theSettingsName, theSection, theKey, out obj);
+			settingsResult = GetVal(theSettingsName, theSection, theKey, out storedValue);
 
 			theFloat = 0.0f;
 
@@ -302,7 +302,7 @@ namespace GALDELIO.Core.UI.Common {
 				try {
 					// Only a stored Single passes. A Double written by SetDouble reads back here
 					// as WrongObject.
-					theFloat = (Single)obj; //The conversion!
+					theFloat = (Single)storedValue; //The conversion!
 				} catch (InvalidCastException) {
 					return SettingsResult.wrong_type;
 				}
@@ -312,17 +312,17 @@ namespace GALDELIO.Core.UI.Common {
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public SettingsResult GetDouble(String theSettingsName, String theSection, String theKey, out Double theDouble) {
-			Object obj = null;
+			Object storedValue = null;
 			SettingsResult settingsResult;
 
-			settingsResult = GetVal(theSettingsName, theSection, theKey, out obj);
+			settingsResult = GetVal(theSettingsName, theSection, theKey, out storedValue);
 
 			theDouble = 0.0d;
 
 			if (settingsResult == SettingsResult.ok) {
 				try {
 					// Only a stored Double passes. An Int32 of 3 gives WrongObject, not 3.0.
-					theDouble = (Double)obj; //The conversion!
+					theDouble = (Double)storedValue; //The conversion!
 				} catch (InvalidCastException) {
 					return SettingsResult.wrong_type;
 				}
@@ -332,10 +332,10 @@ namespace GALDELIO.Core.UI.Common {
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public SettingsResult GetString(String theSettingsName, String theSection, String theKey, out String theString) {
-			Object obj = null;
+			Object storedValue = null;
 			SettingsResult settingsResult;
 
-			settingsResult = GetVal(theSettingsName, theSection, theKey, out obj);
+			settingsResult = GetVal(theSettingsName, theSection, theKey, out storedValue);
 
 			theString = null;
 
@@ -343,7 +343,7 @@ namespace GALDELIO.Core.UI.Common {
 				try {
 					// A stored null passes this cast, so the caller gets null together with
 					// NoError.
-					theString = (String)obj; //The conversion!
+					theString = (String)storedValue; //The conversion!
 				} catch (InvalidCastException) {
 					return SettingsResult.wrong_type;
 				}
@@ -353,10 +353,10 @@ namespace GALDELIO.Core.UI.Common {
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public SettingsResult GetStringList(String theSettingsName, String theSection, String theKey, out List<String> theList) {
-			Object obj = null;
+			Object storedValue = null;
 			SettingsResult settingsResult;
 
-			settingsResult = GetVal(theSettingsName, theSection, theKey, out obj);
+			settingsResult = GetVal(theSettingsName, theSection, theKey, out storedValue);
 
 			theList = null;
 
@@ -366,15 +366,15 @@ namespace GALDELIO.Core.UI.Common {
 				try {
 					// A list stored through SetObject is returned as the same instance, so changes
 					// the caller makes show up in the model.
-					if (obj is List<String>) {
-						theList = (List<String>)obj; //The conversion!
+					if (storedValue is List<String>) {
+						theList = (List<String>)storedValue; //The conversion!
 
-					} else if (obj is String) {
+					} else if (storedValue is String) {
 						// Splits on the single backslash, so "a\b" gives ["a", "b"]. With
 						// StringSplitOptions.None, empty pieces are kept.
 						// One trailing divider, as SetStringList writes it, is dropped first, and an
 						// empty string gives an empty list.
-						String text = (String)obj;
+						String text = (String)storedValue;
 						if (text.EndsWith(DividerForStringList, StringComparison.Ordinal)) {
 							text = text.Substring(0, text.Length - DividerForStringList.Length);
 						}
@@ -391,16 +391,16 @@ namespace GALDELIO.Core.UI.Common {
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public SettingsResult GetColor(String theSettingsName, String theSection, String theKey, out Color theColor) {
-			Object obj = null;
+			Object storedValue = null;
 			SettingsResult settingsResult;
 
-			settingsResult = GetVal(theSettingsName, theSection, theKey, out obj);
+			settingsResult = GetVal(theSettingsName, theSection, theKey, out storedValue);
 
 			theColor = Color.Empty;
 
 			if (settingsResult == SettingsResult.ok) {
 				try {
-					theColor = (Color)obj; //The conversion!
+					theColor = (Color)storedValue; //The conversion!
 				} catch (InvalidCastException) {
 					return SettingsResult.wrong_type;
 				}
@@ -411,17 +411,17 @@ namespace GALDELIO.Core.UI.Common {
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public SettingsResult GetDataTable(String theSettingsName, String theSection,
 		                                   String theKey, out DataTable theDataTable) {
-			Object obj = null;
+			Object storedValue = null;
 			SettingsResult settingsResult;
 
-			settingsResult = GetVal(theSettingsName, theSection, theKey, out obj);
+			settingsResult = GetVal(theSettingsName, theSection, theKey, out storedValue);
 
 			theDataTable = null;
 
 			if (settingsResult == SettingsResult.ok) {
 				try {
 					// The stored DataTable itself is returned, so edits to it change the model.
-					theDataTable = (DataTable)obj;		//The conversion!
+					theDataTable = (DataTable)storedValue;		//The conversion!
 
 				} catch (InvalidCastException) {
 					return SettingsResult.wrong_type;
