@@ -12,10 +12,10 @@ namespace GALDELIO.Core.ToolLibrary
 		/// </summary>
 		public override TypeConverter.StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
 		{
-			string[] array = new string[2];
-			array[0] = YES;
-			array[1] =  NO;
-			return new StandardValuesCollection(array);
+			string[] values = new string[2];
+			values[0] = YES;
+			values[1] =  NO;
+			return new StandardValuesCollection(values);
 		}
 		static BoolConverter()
 		{

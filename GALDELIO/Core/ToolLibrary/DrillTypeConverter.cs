@@ -10,13 +10,13 @@ public class DrillTypeConverter : MyConverter
     {
         // The four drill-in choices, stored as these exact strings; renaming one leaves existing
         // values that no longer match.
-        string[] array = new string[4]
+        string[] values = new string[4]
         {
             "Route",
             "Plunge",
             "SpiralPlunge",
             "HelicalPlunge"
         };
-        return new TypeConverter.StandardValuesCollection(array);
+        return new TypeConverter.StandardValuesCollection(values);
     }
 }

@@ -10,11 +10,11 @@ public class MoveTypeConverter : MyConverter
     {
         // The two movement choices; since the list is exclusive, values must match these strings
         // exactly.
-        string[] array = new string[2]
+        string[] values = new string[2]
         {
             "One",
             "Spiral"
         };
-        return new TypeConverter.StandardValuesCollection(array);
+        return new TypeConverter.StandardValuesCollection(values);
     }
 }

@@ -25,21 +25,21 @@ namespace GALDELIO.Core.ToolLibrary
 
     public static object Deserialize(string theObjectString)
     {
-      object obj1 = (object) null;
+      object deserialized = (object) null;
       byte[] buffer;
       buffer = System.Convert.FromBase64String(theObjectString);
       MemoryStream serializationStream;
       serializationStream = new MemoryStream(buffer);
       try
       {
-        obj1 = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize((Stream) serializationStream);
+        deserialized = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize((Stream) serializationStream);
       }
       finally
       {
         if (serializationStream != null)
           serializationStream.Dispose();
       }
-      return obj1;
+      return deserialized;
     }
   }
 }

@@ -59,14 +59,14 @@ namespace GALDELIO.CPro2DBase.Machines.Settings
 
             // Both calls may open the camera dialog when the view is hidden, so the first call
             // normally does the initialization and the second finds it visible.
-            Result result1 = GetCameraImageSize(ref ImageSizeX_mm, ref ImageSizeY_mm);
-            Result result2 = this.getSizePixel(ref SizeX_px, ref SizeY_px);
+            Result imageSizeResult = GetCameraImageSize(ref ImageSizeX_mm, ref ImageSizeY_mm);
+            Result pixelSizeResult = this.getSizePixel(ref SizeX_px, ref SizeY_px);
 
             // Both sizes are checked together, so a failure in either call, or a zero or negative
             // value from an otherwise successful call, gives the same grab-image error and leaves
             // the ref outputs unchanged.
-            if (result1 != Result.OK || ImageSizeX_mm <= 0.0 || ImageSizeY_mm <= 0.0 ||
-                result2 != Result.OK || SizeX_px <= 0 || SizeY_px <= 0)
+            if (imageSizeResult != Result.OK || ImageSizeX_mm <= 0.0 || ImageSizeY_mm <= 0.0 ||
+                pixelSizeResult != Result.OK || SizeX_px <= 0 || SizeY_px <= 0)
             {
                 return Result.CAMERA_ERROR_SEARCH_FAILED;
             }

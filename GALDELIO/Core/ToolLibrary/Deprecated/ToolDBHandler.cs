@@ -1055,13 +1055,13 @@ namespace GALDELIO.Core.ToolLibrary.Deprecated
 
 			foreach (var toolDescription in machines)
 			{
-				foreach (var flag in (SpindleType[])Enum.GetValues(typeof(SpindleType)))
+				foreach (var spindleType in (SpindleType[])Enum.GetValues(typeof(SpindleType)))
 				{
 					var dtableRow = dtableAdapter.DataTable.NewRow();
 					dtableRow[ToolPropertyNames.SQLToolClassId] = toolDescription.ClassID;
 					// SpindleType is stored as text holding the enum's integer value, which the
 					// readers parse back with Convert.ToInt32.
-					dtableRow[ToolPropertyNames.SQLSpindleType] = ((int)flag).ToString();
+					dtableRow[ToolPropertyNames.SQLSpindleType] = ((int)spindleType).ToString();
 					dtableRow[ToolPropertyNames.SQLMaterialguid] = theMaterial.GUID;
 					dtableRow[ToolPropertyNames.SQLWorkingmode] = (short)2;
 					dtableRow[ToolPropertyNames.SQLMaxlifecycle] = 0;

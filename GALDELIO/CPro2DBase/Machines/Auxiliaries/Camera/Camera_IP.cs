@@ -203,10 +203,10 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
             {
                 return -1;
             }
-            int num = m_ipman.StartGrabbing(m_actImgChain);
-            if (num != 0)
+            int grabResult = m_ipman.StartGrabbing(m_actImgChain);
+            if (grabResult != 0)
             {
-                return num;
+                return grabResult;
             }
             return m_ipman.StartDisplay(m_actImgChain);
         }
@@ -285,8 +285,8 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
             {
                 text = imgChainParamObj.ActKey;
             }
-            string text2 = CameraParameterSetNameSpecification.GetParameterSetPrefix(theCameraParameterSetTypes);
-            if (numParamSets < 1 || string.IsNullOrEmpty(text) || !text.StartsWith(text2))
+            string prefix = CameraParameterSetNameSpecification.GetParameterSetPrefix(theCameraParameterSetTypes);
+            if (numParamSets < 1 || string.IsNullOrEmpty(text) || !text.StartsWith(prefix))
             {
                 string defaultName = CameraParameterSetNameSpecification.GetDefaultName(theCameraParameterSetTypes);
                 Result result = LoadCameraParameterSet(defaultName, false);
@@ -328,12 +328,12 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
             {
                 return Result.OK;
             }
-            Result result2 = activateCameraParameterSet(theParameterSetName, theForceLoad);
-            if (result2 == Result.OK && CreateCameraParameterSet(text) == Result.OK)
+            Result baseActivateResult = activateCameraParameterSet(theParameterSetName, theForceLoad);
+            if (baseActivateResult == Result.OK && CreateCameraParameterSet(text) == Result.OK)
             {
                 activateCameraParameterSet(text, theForceLoad);
             }
-            return result2;
+            return baseActivateResult;
         }
 
         /// <summary>
@@ -403,10 +403,10 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
             {
                 return Result.ErrorInvalidParameter;
             }
-            int num = imgChainParamObj.AddDefaultParamSet(theParameterSetName);
-            if (num != IImgChainErrors.CAMCTRL_NOERR)
+            int addResult = imgChainParamObj.AddDefaultParamSet(theParameterSetName);
+            if (addResult != IImgChainErrors.CAMCTRL_NOERR)
             {
-                m_Machine.BaseCommunicationController.ExecuteMessageWithDataNeeded(this, SubDialogOwnerControl, GALDELIO.Core.Client.IContracts.Enumerations.Type.InfoType.ERROR, GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication.MessageWithDataType.ErrorAddingParamset, theParameterSetName, num);
+                m_Machine.BaseCommunicationController.ExecuteMessageWithDataNeeded(this, SubDialogOwnerControl, GALDELIO.Core.Client.IContracts.Enumerations.Type.InfoType.ERROR, GALDELIO.CPro2DBase.Machines.Auxiliaries.Communication.MessageWithDataType.ErrorAddingParamset, theParameterSetName, addResult);
                 return Result.ErrorInvalidParameter;
             }
             if (imgChainParamObj.SaveParams(theParameterSetName) != IImgChainErrors.CAMCTRL_NOERR)
@@ -428,8 +428,8 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
             }
             if (m_CameraView != null && m_CameraView.InvokeRequired)
             {
-                object obj = m_CameraView.Invoke(new Func<Result>(CloseCamera));
-                return obj is Result ? (Result)obj : Result.Exception;
+                object invokeResult = m_CameraView.Invoke(new Func<Result>(CloseCamera));
+                return invokeResult is Result ? (Result)invokeResult : Result.Exception;
             }
             try
             {
@@ -516,23 +516,23 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
             {
                 return Result.ErrorInvalidParameter;
             }
-            int num = 0;
-            int num2 = -1;
+            int keyCount = 0;
+            int loadResult = -1;
             IParamSetMapGeneric<CImgChainParams> imgChainParamObj = GetImgChainParamObj(m_strActImageChainRoleName);
             if (theType == CameraParameterSetTypes.FiducialSearch)
             {
-                num2 = (m_ipman.FiducialSearchParamMap.LoadAllParams(ref num) != IImageOpBaseErrors.IMGOP_NOERR) ? -1 : 0;
+                loadResult = (m_ipman.FiducialSearchParamMap.LoadAllParams(ref keyCount) != IImageOpBaseErrors.IMGOP_NOERR) ? -1 : 0;
             }
             else if (theType == CameraParameterSetTypes.Camera && imgChainParamObj != null)
             {
-                num2 = (imgChainParamObj.LoadAllParams(ref num) != IImgChainErrors.CAMCTRL_NOERR) ? -1 : 0;
+                loadResult = (imgChainParamObj.LoadAllParams(ref keyCount) != IImgChainErrors.CAMCTRL_NOERR) ? -1 : 0;
             }
-            if (num2 != 0)
+            if (loadResult != 0)
             {
-                theKeyCount = num;
+                theKeyCount = keyCount;
                 return Result.ErrorInvalidParameter;
             }
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < keyCount; i++)
             {
                 string text = theType == CameraParameterSetTypes.FiducialSearch ? m_ipman.FiducialSearchParamMap[i] : imgChainParamObj[i];
                 // A key ends at its first NUL character.
@@ -556,9 +556,9 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
         /// </summary>
         protected void initCameraParameters()
         {
-            int num;
+            int keyCount;
             List<string> list;
-            if (getParameterSets(CameraParameterSetTypes.Camera, out num, out list) != Result.OK || num == 0)
+            if (getParameterSets(CameraParameterSetTypes.Camera, out keyCount, out list) != Result.OK || keyCount == 0)
             {
                 CreateCameraParameterSet("default");
                 return;
@@ -587,13 +587,13 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
         {
             try
             {
-                int num = 0;
-                if (theMap.LoadAllParams(ref num) != IImageOpBaseErrors.IMGOP_NOERR || num <= 0)
+                int keyCount = 0;
+                if (theMap.LoadAllParams(ref keyCount) != IImageOpBaseErrors.IMGOP_NOERR || keyCount <= 0)
                 {
                     string text = "Default";
                     if (theMap.AddDefaultParamSet(text) != IImageOpBaseErrors.IMGOP_NOERR
                         || theMap.SaveParams(text) != IImageOpBaseErrors.IMGOP_NOERR
-                        || theMap.LoadAllParams(ref num) != IImageOpBaseErrors.IMGOP_NOERR || num <= 0)
+                        || theMap.LoadAllParams(ref keyCount) != IImageOpBaseErrors.IMGOP_NOERR || keyCount <= 0)
                     {
                         return Result.ErrorInvalidParameter;
                     }
@@ -739,8 +739,8 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
                 {
                     return RemoveROI();
                 }
-                int num = ((IImgAcquisition)m_actImgChain).SetROI_WorldCoord(-1.0 * theROI_mm.XMin, theROI_mm.YMax, Math.Abs(theROI_mm.XMax - theROI_mm.XMin), Math.Abs(theROI_mm.YMax - theROI_mm.YMin));
-                return num != 0 ? Result.ErrorInvalidParameter : Result.OK;
+                int setRoiResult = ((IImgAcquisition)m_actImgChain).SetROI_WorldCoord(-1.0 * theROI_mm.XMin, theROI_mm.YMax, Math.Abs(theROI_mm.XMax - theROI_mm.XMin), Math.Abs(theROI_mm.YMax - theROI_mm.YMin));
+                return setRoiResult != 0 ? Result.ErrorInvalidParameter : Result.OK;
             }
             catch (Exception)
             {
