@@ -291,8 +291,8 @@ internal partial class Module1
 
     internal static unsafe uint IsFlag6Clear(NIS_InteractiveObject* obj)
     {
-        uint flag = (uint)*(int*)((nint)obj + 16) & 0x40u;
-        return ((flag == 0) ? 1u : 0u);
+        uint bit6 = (uint)*(int*)((nint)obj + 16) & 0x40u;
+        return ((bit6 == 0) ? 1u : 0u);
     }
 
     internal static unsafe uint GetFlag7(NIS_InteractiveObject* obj)

@@ -158,9 +158,9 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetItemEnabled(object item, bool flag)
+		internal static void SetItemEnabled(object item, bool isEnabled)
 		{
-			((ToolStripItem)item).Enabled = flag;
+			((ToolStripItem)item).Enabled = isEnabled;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -176,9 +176,9 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetButtonChecked(object button, bool flag)
+		internal static void SetButtonChecked(object button, bool isChecked)
 		{
-			((ToolStripButton)button).Checked = flag;
+			((ToolStripButton)button).Checked = isChecked;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -218,9 +218,9 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetIsOpenFileDialog(object dialog, bool flag)
+		internal static void SetIsOpenFileDialog(object dialog, bool isOpenFileDialog)
 		{
-			((FileDialogEx)dialog).IsOpenFileDialog = flag;
+			((FileDialogEx)dialog).IsOpenFileDialog = isOpenFileDialog;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -230,9 +230,9 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetRestoreDirectory(object dialog, bool flag)
+		internal static void SetRestoreDirectory(object dialog, bool restoreDirectory)
 		{
-			((FileDialogEx)dialog).RestoreDirectory = flag;
+			((FileDialogEx)dialog).RestoreDirectory = restoreDirectory;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -340,19 +340,19 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static int GetFirstCharIndexOfLine(object textBox, int num)
+		internal static int GetFirstCharIndexOfLine(object textBox, int lineIndex)
 		{
 			// Returns -1 when the line number is at or past the line count, and throws
 			// ArgumentOutOfRangeException when it is negative.
-			return ((TextBoxBase)textBox).GetFirstCharIndexFromLine(num);
+			return ((TextBoxBase)textBox).GetFirstCharIndexFromLine(lineIndex);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static Point GetPointFromCharIndex(object textBox, int num)
+		internal static Point GetPointFromCharIndex(object textBox, int charIndex)
 		{
 			// Returns client coordinates inside the text box. For a negative index or one past the
 			// text it returns Point.Empty, which is (0, 0).
-			return ((TextBoxBase)textBox).GetPositionFromCharIndex(num);
+			return ((TextBoxBase)textBox).GetPositionFromCharIndex(charIndex);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -376,9 +376,9 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetControlVisible(object control, bool flag)
+		internal static void SetControlVisible(object control, bool isVisible)
 		{
-			((Control)control).Visible = flag;
+			((Control)control).Visible = isVisible;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -639,9 +639,9 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void DisposeControl(object control, bool flag)
+		internal static void DisposeControl(object control, bool disposing)
 		{
-			((ApertureToolListEditor)control).Dispose(flag);
+			((ApertureToolListEditor)control).Dispose(disposing);
 		}
 
 		/// <summary>
@@ -697,21 +697,21 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetTabIndex(object control, int num)
+		internal static void SetTabIndex(object control, int tabIndex)
 		{
-			((Control)control).TabIndex = num;
+			((Control)control).TabIndex = tabIndex;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetAutoSize(object control, bool flag)
+		internal static void SetAutoSize(object control, bool autoSize)
 		{
-			((Control)control).AutoSize = flag;
+			((Control)control).AutoSize = autoSize;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetColumnCount(object panel, int num)
+		internal static void SetColumnCount(object panel, int columnCount)
 		{
-			((TableLayoutPanel)panel).ColumnCount = num;
+			((TableLayoutPanel)panel).ColumnCount = columnCount;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

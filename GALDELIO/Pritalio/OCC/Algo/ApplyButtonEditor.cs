@@ -30,7 +30,7 @@ namespace GALDELIO.Pritalio.OCC.Algo
       Type typeG;
       Type typeC;
       Type baseType;
-      object obj1 = null;
+      object grid = null;
       PropertyGeomBuild pgbd1 = null;
       PropertyBooleanBase pbbd1 = null;
       FieldInfo fldInfoT = null;
@@ -51,7 +51,7 @@ namespace GALDELIO.Pritalio.OCC.Algo
           // Stays true unless the button could be positioned, and then the painted fallback is
           // drawn instead.
           bool yes = true;
-          obj1 = null;
+          grid = null;
           btnA = null;
 
           if (typeof(PropertyGeomBuild).IsInstanceOfType(iface.Instance))
@@ -68,7 +68,7 @@ namespace GALDELIO.Pritalio.OCC.Algo
             // The field names must match the private fields of PropertyGeomBuild. Renaming them
             // there silently breaks this lookup.
             fldInfoT = typeC.GetField("myGrid", BindingFlags.Instance | BindingFlags.NonPublic);
-            obj1 = fldInfoT.GetValue(pgbd1);
+            grid = fldInfoT.GetValue(pgbd1);
             fldInfoT = typeC.GetField("myButton", BindingFlags.Instance | BindingFlags.NonPublic);
             btnA = fldInfoT.GetValue(pgbd1) as Button;
           }
@@ -81,7 +81,7 @@ namespace GALDELIO.Pritalio.OCC.Algo
               baseType = baseType.BaseType;
             }
             fldInfoT = baseType.GetField("myGrid", BindingFlags.Instance | BindingFlags.NonPublic);
-            obj1 = fldInfoT.GetValue(pbbd1);
+            grid = fldInfoT.GetValue(pbbd1);
             // PropertyBooleanBase keeps its button in "myApplyButton", not "myButton".
             fldInfoT = baseType.GetField("myApplyButton", BindingFlags.Instance | BindingFlags.NonPublic);
             btnA = fldInfoT.GetValue(pbbd1) as Button;
@@ -89,15 +89,15 @@ namespace GALDELIO.Pritalio.OCC.Algo
 
           // A null Parent means the button was never added to the grid view, so it cannot be
           // placed.
-          if (obj1 != null && btnA != null && btnA.Parent != null)
+          if (grid != null && btnA != null && btnA.Parent != null)
           {
             try
             {
-              typeG = obj1.GetType();
+              typeG = grid.GetType();
               fldInfoT = typeG.GetField("gridView", BindingFlags.Instance | BindingFlags.NonPublic);
               if (fldInfoT != null)
               {
-                objView = fldInfoT.GetValue(obj1);
+                objView = fldInfoT.GetValue(grid);
                 typeV = objView.GetType();
                 // These are members of the grid's internal view control, reached by name. If they
                 // are missing, the exception is swallowed and the painted fallback is drawn.

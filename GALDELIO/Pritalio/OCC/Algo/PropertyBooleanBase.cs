@@ -210,17 +210,17 @@ namespace GALDELIO.Pritalio.OCC.Algo
 			IList<int> list = null;
 			PropertyBooleanBase booleanBase = null;
 			OccDocument document = null;
-			int[] array = null;
+			int[] ids = null;
 			
 			if(value != null && value.GetType() == typeof(int[]))
 			{
-				array = value as int[];
-				if(array != null)
+				ids = value as int[];
+				if(ids != null)
 				{
 					// The descriptors read from this copy, so the child rows show the IDs as they
 					// were when the properties were built. They do not follow later changes to the
 					// shape lists.
-					list = new List<int>(array);
+					list = new List<int>(ids);
 					
 					// Get total count of integer array.
 					int length = list.Count;

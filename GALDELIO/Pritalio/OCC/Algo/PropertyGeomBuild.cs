@@ -293,7 +293,7 @@ namespace GALDELIO.Pritalio.OCC.Algo
     /// </summary>
     private void onGridInvalidated(object sender, InvalidateEventArgs e)
     {
-      Object obj1;
+      Object gridView;
       GridItem gi1 = null;
       Object objEditor;
       Object objDrops;
@@ -302,7 +302,7 @@ namespace GALDELIO.Pritalio.OCC.Algo
       Type typeG = null;
 
       fldInfo = null;
-      obj1    = null;
+      gridView    = null;
       typeC   = null;
       objEditor = null;
       objDrops  = null;
@@ -330,11 +330,11 @@ namespace GALDELIO.Pritalio.OCC.Algo
             fldInfo = typeG.GetField("gridView", BindingFlags.Instance | BindingFlags.NonPublic);
             if (fldInfo != null)
             {
-              obj1 = fldInfo.GetValue(myGrid);
-              typeC = obj1.GetType();
+              gridView = fldInfo.GetValue(myGrid);
+              typeC = gridView.GetType();
               objEditor = typeC.InvokeMember("Edit",
                                BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetProperty,
-                               null, obj1, new object[] {});
+                               null, gridView, new object[] {});
 
               if (objEditor != null)
               {
@@ -343,7 +343,7 @@ namespace GALDELIO.Pritalio.OCC.Algo
 
               objDrops = typeC.InvokeMember("DropDownButton",
                                BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetProperty,
-                               null, obj1, new object[] {});
+                               null, gridView, new object[] {});
 
               if (objDrops != null)
               {
