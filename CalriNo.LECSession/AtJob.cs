@@ -1946,7 +1946,7 @@ namespace CalriNo.LECSession
 			lstParams[1] = step_size.ToString();
 		}
 
-		private void ConvertUnitsToBits(ref double num)
+		private void ConvertUnitsToBits(ref double value)
 		{
 			// Units 0 leaves values as bits. The other units multiply by the XY calibration
 			// factor, with mm using 25.4/1000 of it. Z uses the same factor.
@@ -1958,17 +1958,17 @@ namespace CalriNo.LECSession
 				}
 				case 1:												// Mils.bits
 				{
-					num=num * poSession.oMarkJumpParams.dXYCalFactor;
+					value=value * poSession.oMarkJumpParams.dXYCalFactor;
 					break;
 				}
 				case 2:												// Inches
 				{
-					num=num * ( poSession.oMarkJumpParams.dXYCalFactor * 25.4);
+					value=value * ( poSession.oMarkJumpParams.dXYCalFactor * 25.4);
 					break;
 				}
 				case 3:												// Metric (mm)
 				{
-					num=num * ( poSession.oMarkJumpParams.dXYCalFactor *25.4 / 1000.0);
+					value=value * ( poSession.oMarkJumpParams.dXYCalFactor *25.4 / 1000.0);
 					break;
 				}
 			}

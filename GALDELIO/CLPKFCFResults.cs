@@ -17,8 +17,8 @@ public class CLPKFCFResults : ICircleFinderResults, IDisposable
         // The lock object is a single nint boxed once here. Monitor must see the same reference on
         // every call, so m_lock must never be reassigned.
         ValueType lock1;
-        nint num = default(nint);
-        lock1 = num;
+        nint boxedZero = default(nint);
+        lock1 = boxedZero;
         m_lock = lock1;
         m_pResults = new List<CLPKFCFResultSet>();
     }
@@ -80,18 +80,18 @@ public class CLPKFCFResults : ICircleFinderResults, IDisposable
     {
         get
         {
-            ICircleFinderResult[] array = null;
+            ICircleFinderResult[] results = null;
             int count = Count;
             Lock();
-            array = new ICircleFinderResult[count];
+            results = new ICircleFinderResult[count];
             for (int i = 0; i < count; i++)
             {
                 // this[i] locks again while this lock is held; Monitor is reentrant, so the nested
                 // Enter and Exit do not block.
-                array[i] = this[i];
+                results[i] = this[i];
             }
             Unlock();
-            return array;
+            return results;
         }
     }
 

@@ -163,9 +163,9 @@ namespace Infrastructure
         public int GetNumLists()
         {
             Lock();
-            int num = m_pListMap.Count;
+            int listCount = m_pListMap.Count;
             Unlock();
-            return num;
+            return listCount;
         }
         #endregion
         #region Public List functions

@@ -160,16 +160,15 @@ namespace Laser
 
     public int GetNumEntries()
     {
-      int num = 0;
+      int entryCount = 0;
       int index1 = 0;
       // Sums the pairs over all frequencies, e.g. lists of 3 and 5 entries give 8.
       while (index1 < m_list.Count)
       {
-        num += m_list[index1].m_list.Count;
+        entryCount += m_list[index1].m_list.Count;
         index1++;
       }
-      int num1 = num;
-      return num1;
+      return entryCount;
     }
   }
 

@@ -74,9 +74,9 @@ namespace GALDELIO.Core.Client.UI
 				return;
 			}
 
-			Array array = Enum.GetValues(theEnumType);
+			Array enumValues = Enum.GetValues(theEnumType);
 
-			foreach (object current in array) {
+			foreach (object current in enumValues) {
 				// Items are the boxed enumeration values, so SelectedItem can be cast back to the
 				// enumeration type.
 				theComboBox.Items.Add(current);
