@@ -50,17 +50,17 @@ public class GALDELIOThreadErrors
     /// </summary>
     static public string Description(int code)
     {
-        string str;
+        string description;
         try
         {
-            str = m_mapDesc[code];
+            description = m_mapDesc[code];
         }
         catch (Exception)
         {
-            str = "";
+            description = "";
         }
 
-        return str;
+        return description;
     }
 
     /// <summary>

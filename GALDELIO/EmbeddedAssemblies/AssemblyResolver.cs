@@ -73,10 +73,10 @@ internal partial class AssemblyResolver
                 try
                 {
                     RSACryptoServiceProvider.UseMachineKeyStore = true;
-                    string str = GetSimpleName(name);
+                    string simpleName = GetSimpleName(name);
                     // The resource name is derived from the UTF-16 bytes of the simple name,
                     // Base64-encoded after transformation, with a fixed prefix.
-                    byte[] buffer = Encoding.Unicode.GetBytes(str);
+                    byte[] buffer = Encoding.Unicode.GetBytes(simpleName);
                     string stringValue = Convert.ToBase64String((byte[])eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eBljScN2i(buffer));
                     string resourceName = eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(69344) + stringValue;
                     using (Stream stream = typeof(AssemblyResolver).Assembly.GetManifestResourceStream(resourceName))
@@ -110,7 +110,7 @@ internal partial class AssemblyResolver
                             if (loadFromBytesFailed)
                             {
                                 string path = Path.Combine(Path.GetTempPath(), resourceName);
-                                string path2 = Path.Combine(path, str + eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(69376));
+                                string path2 = Path.Combine(path, simpleName + eFA9rssiBlScN2ilnW.eYIf5BMTNt9E1sp7pC.eddZd7xLc(69376));
                                 // An existing file at the path is reused as is and never
                                 // rewritten.
                                 if (!File.Exists(path2))

@@ -133,16 +133,16 @@ namespace GALDELIO.CPro2DBase.UI
 
                 // deleteList[0] is read without a null or empty check, so a passing comparison
                 // must return at least one ID here.
-                string str = myCompareModel.Document.GetObjectName(deleteList[0]);
+                string deletedNames = myCompareModel.Document.GetObjectName(deleteList[0]);
 
                 // Builds a comma-separated list of names, e.g. IDs 4, 9, 12 give "name4, name9,
                 // name12".
                 for (int index = 1; index < deleteList.Count; index++)
                 {
-                    str = str + ", " + myCompareModel.Document.GetObjectName(deleteList[index]);
+                    deletedNames = deletedNames + ", " + myCompareModel.Document.GetObjectName(deleteList[index]);
                 }
 
-                UILogicController.MessageController.AddMessage(MSG_TYPE.MSG_INFORMATION, TranslationController.format("{0} objects are mismatched. Please check the screen.", this, str));
+                UILogicController.MessageController.AddMessage(MSG_TYPE.MSG_INFORMATION, TranslationController.format("{0} objects are mismatched. Please check the screen.", this, deletedNames));
 
                 // The shown objects are erased before the commit so the removal is part of this
                 // transaction.

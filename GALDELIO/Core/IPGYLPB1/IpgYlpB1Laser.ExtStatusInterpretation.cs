@@ -203,11 +203,11 @@ public partial class IpgYlpB1Laser
         }
         catch (System.Exception e)
         {
-            string str = String.Format("Info: GALDELIO IPG YLPB machine state; {0} {1} {2}", e.Source, e.StackTrace, e.Message);
+            string message = String.Format("Info: GALDELIO IPG YLPB machine state; {0} {1} {2}", e.Source, e.StackTrace, e.Message);
             // This shows a blocking modal dialog on the calling thread, so the call does not
             // return until the user closes it. The dialog is titled "Info" but uses the error
             // icon.
-            MessageBox.Show(str, "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            MessageBox.Show(message, "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
             // The failure is reported to the caller only through NOK; the exception itself is not
             // rethrown.
             retVal = Result.NOK;

@@ -54,8 +54,8 @@ public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, ILa
                     EndLastMethod(GetUtilityLastMethod(this), result);
                     return (int) result;
             }
-            string str;
-            result = requestDevice(code, CommandType.Set, out str, new object[] { theModeID });
+            string response;
+            result = requestDevice(code, CommandType.Set, out response, new object[] { theModeID });
             EndLastMethod(GetUtilityLastMethod(this), result);
         }
         catch (Exception exception)
@@ -138,8 +138,8 @@ public partial class IpgYlpB1Laser : ClientDeviceControl, IPlugin, ILaserIO, ILa
                 return result;
             }
             object[] p = { thePower_Percent };
-            string str;
-            result = this.requestDevice(CommandCode.SetOperatingPower, CommandType.Set, out str, p);
+            string response;
+            result = this.requestDevice(CommandCode.SetOperatingPower, CommandType.Set, out response, p);
             // Verification happens only when the send succeeded and the caller asked for it.
             // Otherwise the result of the send is final.
             if (result == Result.NoError && VerifyState.Verify == theVerifyState)

@@ -681,7 +681,7 @@ namespace GALDELIO.Core.Utility {
         {
             double res = theValue;
             int precision = NumberProvider.GetDefaultPrecision( theType );
-            string str;
+            string text;
             string unit;
             
             // With theConvert false, the value is printed as given but still receives the user
@@ -689,7 +689,7 @@ namespace GALDELIO.Core.Utility {
             if( theConvert ) 
                 res = UnitSystem.ConvertToUserValue( theValue, theType );
 
-            str = NumberProvider.DoubleToString( res, precision );
+            text = NumberProvider.DoubleToString( res, precision );
 
             if( NumberProvider.ShowUnit )
             {
@@ -697,10 +697,10 @@ namespace GALDELIO.Core.Utility {
                 unit = UnitSystem.GetUnitNotation( theType );
 
                 if( !string.IsNullOrEmpty( unit ) )
-                    str = str + " " + unit;
+                    text = text + " " + unit;
             }
 
-            return str;
+            return text;
         }
 
         /// <summary>
@@ -710,14 +710,14 @@ namespace GALDELIO.Core.Utility {
         {
             double res;
             int precision;
-            string str;
+            string text;
 
             {
                 // Input is taken in document units and shown in theUS, and the precision follows
                 // the same theUS.
                 res = UnitSystem.ConvertBetween( theValue, theType, UnitSystem.DocumentUnits, theUS );
                 precision = NumberProvider.GetDefaultPrecision( theType, theUS );
-                str = NumberProvider.DoubleToString( res, precision );
+                text = NumberProvider.DoubleToString( res, precision );
             }
 
             if( NumberProvider.ShowUnit )
@@ -727,24 +727,24 @@ namespace GALDELIO.Core.Utility {
                 // The space before the unit is only added when a notation exists, so no trailing
                 // space is produced.
                 if( !string.IsNullOrEmpty( unit ) )
-                    str = str + " " + unit;
+                    text = text + " " + unit;
             }
 
-            return str;
+            return text;
         }
 
         public static bool StringToDouble( string theSource, out double theValue )
         {
             bool res = false;
-            string str;
+            string text;
 
             theValue = 0;
 
             // theValue is 0 whenever false is returned, and blank input returns false. A null
             // theSource throws on Trim.
-            str = theSource.Trim();
+            text = theSource.Trim();
 
-            if( string.IsNullOrEmpty( str ) )
+            if( string.IsNullOrEmpty( text ) )
             {
                 return res;
             }
@@ -758,12 +758,12 @@ namespace GALDELIO.Core.Utility {
                 // The string is cut at the first character that cannot belong to the number. For
                 // example, "12,5 mm" with ',' as a separator becomes "12.5" once the separator is
                 // normalized.
-                for( int pos = 0; pos < str.Length; pos++ )
+                for( int pos = 0; pos < text.Length; pos++ )
                 {
-                    if( char.IsDigit( str[ pos ] ) )
+                    if( char.IsDigit( text[ pos ] ) )
                         continue;
 
-                    string c = str[ pos ].ToString();
+                    string c = text[ pos ].ToString();
 
                     // Leading negative sign
                     if( neg.Contains( c ) && pos < neg.Length )
@@ -771,7 +771,7 @@ namespace GALDELIO.Core.Utility {
 
                     // Only the first separator is accepted, and any later separator ends the
                     // number. As a result, "1.2.3" parses as 1.2.
-                    if( !str.Substring( 0, pos ).Contains( sep ) )
+                    if( !text.Substring( 0, pos ).Contains( sep ) )
                     {
                         if( sep.Contains( c ) )
                             continue;
@@ -780,8 +780,8 @@ namespace GALDELIO.Core.Utility {
                         // TryParse can read them.
                         if( myAllowedSeparators.Contains( c ) )
                         {
-                            str = str.Remove( pos, 1 );
-                            str = str.Insert( pos, sep );
+                            text = text.Remove( pos, 1 );
+                            text = text.Insert( pos, sep );
                             // This moves past a separator that may be longer than one character.
                             // For a one-character separator, pos does not move.
                             pos += sep.Length - 1;
@@ -789,25 +789,25 @@ namespace GALDELIO.Core.Utility {
                         }
                     }
 
-                    str = str.Substring( 0, pos );
+                    text = text.Substring( 0, pos );
                     break;
                 }
             }
 
             // NumberStyles.Float permits an exponent. The lone 'e' of "1e5" is cut off above,
             // though, so in practice only plain decimals reach this point.
-            res = double.TryParse( str, NumberStyles.Float, NumberProvider.CurrentNumberFormat, out theValue );
+            res = double.TryParse( text, NumberStyles.Float, NumberProvider.CurrentNumberFormat, out theValue );
 
             if( !res )
             {
                 // The invariant and current-culture attempts are fallbacks, and they are used only
                 // when the configured separator fails.
-                res = double.TryParse( str, NumberStyles.Float, CultureInfo.InvariantCulture, out theValue );
+                res = double.TryParse( text, NumberStyles.Float, CultureInfo.InvariantCulture, out theValue );
             }
 
             if( !res )
             {
-                res = double.TryParse( str, NumberStyles.Float, CultureInfo.CurrentCulture, out theValue );
+                res = double.TryParse( text, NumberStyles.Float, CultureInfo.CurrentCulture, out theValue );
             }
 
             return res;

@@ -1249,9 +1249,9 @@ namespace GALDELIO.Pritalio.UI
 
         if (_diff != FontAttributes.None)
         {
-          var str = fontFormatString(c, thePrevious, _diff);
-          d = d.Insert(myFontMap.Keys[i] + _offset, str);
-          _offset += str.Length;
+          var fontFormat = fontFormatString(c, thePrevious, _diff);
+          d = d.Insert(myFontMap.Keys[i] + _offset, fontFormat);
+          _offset += fontFormat.Length;
         }
 
         thePrevious = c;

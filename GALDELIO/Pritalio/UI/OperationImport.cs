@@ -661,8 +661,8 @@ namespace GALDELIO.Pritalio.UI
       if (errorIDs.Count > 0)
       {
         StringBuilder sb = new StringBuilder();
-        foreach (string str in errorIDs.Values)
-          sb.AppendLine(" - " + str);
+        foreach (string errorText in errorIDs.Values)
+          sb.AppendLine(" - " + errorText);
         // The warning lists every unmapped tool name and passes their handles so the message can
         // refer to those objects.
         UILogicController.MessageController.AddMessage(MSG_TYPE.MSG_WARNING,

@@ -252,9 +252,9 @@ namespace GALDELIO.Pritalio.UI
               // is looked up with GetLocalString.
               if (Result.TOOL_CHANGE_CANCELED != res)
               {
-                string str = GetLocalString("GALDELIO.Pritalio.UI.MachineMessages", res.ToString());
+                string message = GetLocalString("GALDELIO.Pritalio.UI.MachineMessages", res.ToString());
 
-                AppController.ShowMessage(MSG_TYPE.ERR_MSG, str);
+                AppController.ShowMessage(MSG_TYPE.ERR_MSG, message);
               }
               else
               {

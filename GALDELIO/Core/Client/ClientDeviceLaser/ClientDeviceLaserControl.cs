@@ -60,7 +60,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 				// The dialog text is built as Source, stack trace, then Message. Any of these may
 				// be null, and string.Concat treats a null element as empty, so building the text
 				// cannot itself throw on a missing field.
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -72,7 +72,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 				// The dialog is modal and shown on the calling thread, so that thread waits until
 				// OK is pressed before the error result is returned. A driver called from a worker
 				// thread still opens this dialog from that thread.
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				// This differs from FUNCTION_NOT_AVAILABLE, so callers can tell a failed call
 				// apart from a function the driver does not provide.
 				return Result.FUNCTION_EXCEPTION_OCCURED;
@@ -91,7 +91,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -100,7 +100,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}
@@ -117,7 +117,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -126,7 +126,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}
@@ -143,7 +143,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -152,7 +152,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}
@@ -169,7 +169,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -178,7 +178,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}
@@ -197,7 +197,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -206,7 +206,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}
@@ -224,7 +224,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -233,7 +233,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}
@@ -254,7 +254,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -263,7 +263,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}
@@ -284,7 +284,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -293,7 +293,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}
@@ -310,7 +310,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -319,7 +319,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}
@@ -336,7 +336,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -345,7 +345,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}
@@ -362,7 +362,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -371,7 +371,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}
@@ -388,7 +388,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -397,7 +397,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}
@@ -414,7 +414,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -423,7 +423,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}
@@ -446,7 +446,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -455,7 +455,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}
@@ -472,7 +472,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -481,7 +481,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}
@@ -499,7 +499,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -508,7 +508,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}
@@ -526,7 +526,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -535,7 +535,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}
@@ -553,7 +553,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -562,7 +562,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}
@@ -586,7 +586,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -595,7 +595,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}
@@ -616,7 +616,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -625,7 +625,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}
@@ -645,7 +645,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -654,7 +654,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}
@@ -670,7 +670,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -679,7 +679,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}
@@ -695,7 +695,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -704,7 +704,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}
@@ -720,7 +720,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -729,7 +729,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}
@@ -745,7 +745,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -754,7 +754,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}
@@ -770,7 +770,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -779,7 +779,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}
@@ -795,7 +795,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -804,7 +804,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}
@@ -824,7 +824,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -833,7 +833,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}
@@ -849,7 +849,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -858,7 +858,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}
@@ -874,7 +874,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -883,7 +883,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}
@@ -899,7 +899,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -908,7 +908,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}
@@ -924,7 +924,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -933,7 +933,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}
@@ -953,7 +953,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -962,7 +962,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}
@@ -982,7 +982,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -991,7 +991,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}
@@ -1011,7 +1011,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 			}
 			catch (Exception e)
 			{
-				string str = string.Concat(new string[]
+				string message = string.Concat(new string[]
 				{
 					"Source:\n\t",
 					e.Source,
@@ -1020,7 +1020,7 @@ namespace GALDELIO.Core.Client.ClientDeviceLaser
 					"\n\nReason:\n\t",
 					e.Message
 				});
-				MessageBox.Show(str, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return Result.FUNCTION_EXCEPTION_OCCURED;
 			}
 		}

@@ -78,8 +78,7 @@ namespace GALDELIO.Pritalio.OCC.Algo
             {
                 // Always returns the translated label, so the grid shows the object kind
                 // read-only.
-                string str = TranslationController.tr("LBL_TEXT_TYPE", this);
-                return str;
+                return TranslationController.tr("LBL_TEXT_TYPE", this);
             }
         }
 

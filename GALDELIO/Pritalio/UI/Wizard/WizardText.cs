@@ -709,18 +709,18 @@ namespace GALDELIO.Pritalio.UI.Wizard
         public string GetButtonText(SectionID aSection)
         {
             StandardTools aTool;
-            string str = "";
+            string classID = "";
 
             // If TryGetValue fails, aTool is left at its default value and is not used. Control
             // goes straight to the switch.
             if (SectionToEnum.SectionIdToStandardTools.TryGetValue(aSection, out aTool))
             {
-                str = StandardToolIDs.ToolToClassID(aTool);
+                classID = StandardToolIDs.ToolToClassID(aTool);
                 // The first catalogue entry with a matching ClassID wins. If nothing matches, the
                 // fixed text below is used, even for sections mapped to a tool.
                 foreach (ToolClass tools in GALDELIO.Core.UI.OperationTools.LibraryCatalogTools)
                 {
-                    if (tools.ClassID == str)
+                    if (tools.ClassID == classID)
                     {
                         return tools.Name;
                     }

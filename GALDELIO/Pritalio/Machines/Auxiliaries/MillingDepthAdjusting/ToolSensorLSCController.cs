@@ -59,8 +59,8 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
 
                 if (Dialog.ShowDialog() == DialogResult.OK)
                 {
-                    using (Stream str = Dialog.OpenFile())
-                    using (StreamWriter writer = new StreamWriter(str))
+                    using (Stream stream = Dialog.OpenFile())
+                    using (StreamWriter writer = new StreamWriter(stream))
                     {
                         writer.WriteLine("LSC-Stresstest");
                         writer.WriteLine(DateTime.Now);
