@@ -29,7 +29,7 @@ namespace GALDELIO.CPro2DBase.UI
 
 			standardValues = new string[myValues.Length];
 			for (int i = 0; i < myValues.Length; i++)
-				standardValues[i] = (string)TranslationController.tr((string)myValues[i], "GALDELIO.CPro2DBase.UI.DynamicHilightPolicyConverter");
+				standardValues[i] = TranslationController.tr((string)myValues[i], "GALDELIO.CPro2DBase.UI.DynamicHilightPolicyConverter");
 
 			return new StandardValuesCollection(standardValues);
 		}
@@ -46,11 +46,11 @@ namespace GALDELIO.CPro2DBase.UI
 		/// </summary>
 		public static DynamicHilightPolicy GetEnumValue(object theValue)
 		{
-			if ((string)theValue == (string)TranslationController.tr((string)myValues[0], "GALDELIO.CPro2DBase.UI.DynamicHilightPolicyConverter"))
+			if ((string)theValue == TranslationController.tr((string)myValues[0], "GALDELIO.CPro2DBase.UI.DynamicHilightPolicyConverter"))
 				return DynamicHilightPolicy.OFF;
-			else if ((string)theValue == (string)TranslationController.tr((string)myValues[1], "GALDELIO.CPro2DBase.UI.DynamicHilightPolicyConverter"))
+			else if ((string)theValue == TranslationController.tr((string)myValues[1], "GALDELIO.CPro2DBase.UI.DynamicHilightPolicyConverter"))
 				return DynamicHilightPolicy.GENERATION_VIEW;
-			else if ((string)theValue == (string)TranslationController.tr((string)myValues[2], "GALDELIO.CPro2DBase.UI.DynamicHilightPolicyConverter"))
+			else if ((string)theValue == TranslationController.tr((string)myValues[2], "GALDELIO.CPro2DBase.UI.DynamicHilightPolicyConverter"))
 				return DynamicHilightPolicy.SELECTION_VIEW;
 			else  // default value
 				return DynamicHilightPolicy.OFF;
@@ -62,13 +62,13 @@ namespace GALDELIO.CPro2DBase.UI
 		public static string GetStringValue(DynamicHilightPolicy theValue)
 		{
 			if ((theValue == DynamicHilightPolicy.OFF))
-				return (string)TranslationController.tr((string)myValues[0], "GALDELIO.CPro2DBase.UI.DynamicHilightPolicyConverter");
+				return TranslationController.tr((string)myValues[0], "GALDELIO.CPro2DBase.UI.DynamicHilightPolicyConverter");
 			else if (theValue == DynamicHilightPolicy.GENERATION_VIEW)
-				return (string)TranslationController.tr((string)myValues[1], "GALDELIO.CPro2DBase.UI.DynamicHilightPolicyConverter");
+				return TranslationController.tr((string)myValues[1], "GALDELIO.CPro2DBase.UI.DynamicHilightPolicyConverter");
 			else if (theValue == DynamicHilightPolicy.SELECTION_VIEW)
-				return (string)TranslationController.tr((string)myValues[2], "GALDELIO.CPro2DBase.UI.DynamicHilightPolicyConverter");
+				return TranslationController.tr((string)myValues[2], "GALDELIO.CPro2DBase.UI.DynamicHilightPolicyConverter");
 			else  // default value
-				return (string)TranslationController.tr((string)myValues[0], "GALDELIO.CPro2DBase.UI.DynamicHilightPolicyConverter");
+				return TranslationController.tr((string)myValues[0], "GALDELIO.CPro2DBase.UI.DynamicHilightPolicyConverter");
 		}
 	}
 }

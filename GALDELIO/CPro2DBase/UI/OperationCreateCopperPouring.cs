@@ -42,12 +42,12 @@ namespace GALDELIO.CPro2DBase.UI
                 }
                 if (removesSelectedShape)
                 {
-                    string text = (string)TranslationController.tr("CutFailedDeepScratch", this);
-                    string intersectionFailedText = (string)TranslationController.tr("IntersectionFailed");
+                    string text = TranslationController.tr("CutFailedDeepScratch", this);
+                    string intersectionFailedText = TranslationController.tr("IntersectionFailed");
                     // The first and third arguments both come from the "CutFailedDeepScratch"
                     // translation, and "IntersectionFailed" is both a format argument and the
                     // fourth argument.
-                    DialogResult dialogResult = CProMessageBox.ShowDialog((string)TranslationController.tr("", UILogicController.MessageController), (string)TranslationController.format("PaddingFailedTryOffset", this, new object[] { text, intersectionFailedText }), text, intersectionFailedText, MessageBoxIcon.Exclamation);
+                    DialogResult dialogResult = CProMessageBox.ShowDialog(TranslationController.tr("", UILogicController.MessageController), TranslationController.format("PaddingFailedTryOffset", this, new object[] { text, intersectionFailedText }), text, intersectionFailedText, MessageBoxIcon.Exclamation);
                     // Anything but OK, including closing the dialog, turns the result into a
                     // failure.
                     if (dialogResult != DialogResult.OK)

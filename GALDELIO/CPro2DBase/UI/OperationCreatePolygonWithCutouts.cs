@@ -58,11 +58,11 @@ namespace GALDELIO.CPro2DBase.UI
         {
           // The button captions are passed into the message text as well, so the prompt names the
           // same buttons the user sees.
-          temp1 = (string)TranslationController.tr("BTN_PROCEED", this);
-          temp2 = (string)TranslationController.tr("BTN_CLOSE");
+          temp1 = TranslationController.tr("BTN_PROCEED", this);
+          temp2 = TranslationController.tr("BTN_CLOSE");
           DialogResult answer = CProMessageBox.ShowDialog(
-            (string)TranslationController.tr("FRM_WARNING", UILogicController.MessageController),
-            (string)TranslationController.format("MSG_PROCEED_WITH_CUT", this, new object[] { temp1, temp2 }),
+            TranslationController.tr("FRM_WARNING", UILogicController.MessageController),
+            TranslationController.format("MSG_PROCEED_WITH_CUT", this, new object[] { temp1, temp2 }),
             temp1,
             temp2,
             MessageBoxIcon.Exclamation);

@@ -269,7 +269,7 @@ namespace GALDELIO.CPro2DBase.UI {
             // Slot 0 is reserved for the "From CMM" entry with ID -3, which getDestinationLayer
             // turns into a newly created layer; with no layers the list holds only this entry.
             BaseDescriptorObject[] aLayerItems = new BaseDescriptorObject[aLayerCount + 1];
-            aLayerItems[0] = new BaseDescriptorObject(-3, (string)TranslationController.tr("From CMM", "Edit Text"));
+            aLayerItems[0] = new BaseDescriptorObject(-3, TranslationController.tr("From CMM", "Edit Text"));
 
             if (aLayerCount > 0) {
                 aLayers.CopyTo(aLayerItems, 1);
@@ -288,7 +288,7 @@ namespace GALDELIO.CPro2DBase.UI {
             // Slot 0 is the "New Text" entry with ID -1, which selects creation instead of
             // modification in onViewApply.
             BaseDescriptorObject[] anItems = new BaseDescriptorObject[aCount + 1];
-            anItems[0] = new BaseDescriptorObject(-1, (string)TranslationController.tr("New Text", this));
+            anItems[0] = new BaseDescriptorObject(-1, TranslationController.tr("New Text", this));
 
             if (aCount > 0) {
                 int anIndex = 1;
@@ -372,8 +372,8 @@ namespace GALDELIO.CPro2DBase.UI {
             // Yes saves the current data first, No discards it, Cancel keeps the current object
             // and returns false.
             if (myModified) {
-                string aMessage = (string)TranslationController.tr("Info", this);
-                string aMessageText = (string)TranslationController.tr("Text data modified. Save changes?", this);
+                string aMessage = TranslationController.tr("Info", this);
+                string aMessageText = TranslationController.tr("Text data modified. Save changes?", this);
                 DialogResult result = CProMessageBox.ShowDialog(aMessageText,
                     aMessage,
                     MessageBoxButtons.YesNoCancel,
@@ -818,7 +818,7 @@ namespace GALDELIO.CPro2DBase.UI {
             if (aText == null || aText.Length == 0) {
                 // Warning: no text
                 UILogicController.MessageController.AddMessage(MSG_TYPE.MSG_WARNING,
-                    (string)TranslationController.tr("No text string", this));
+                    TranslationController.tr("No text string", this));
                 return;
             }
 
@@ -831,7 +831,7 @@ namespace GALDELIO.CPro2DBase.UI {
             if (aLayerId == -1) {
                 // Warning: no layer
                 UILogicController.MessageController.AddMessage(MSG_TYPE.MSG_WARNING,
-                    (string)TranslationController.tr("No valid destination layer", this));
+                    TranslationController.tr("No valid destination layer", this));
                 return;
             }
 
@@ -849,7 +849,7 @@ namespace GALDELIO.CPro2DBase.UI {
                 if (!myModel.UpdateTextObject(myObjectID, aText, aFont)) {
                     abortTransaction();
                     UILogicController.MessageController.AddMessage(MSG_TYPE.MSG_ERROR,
-                        (string)TranslationController.tr("An error happens by writing to the database", this) + myModel.ErrorMessage);
+                        TranslationController.tr("An error happens by writing to the database", this) + myModel.ErrorMessage);
                     displayObjectData(myObjectID);
                 }
                 else {
@@ -877,7 +877,7 @@ namespace GALDELIO.CPro2DBase.UI {
                     commitTransaction();
 
                     IDocument aDoc = UILogicController.Document as IDocument;
-                    string aMsg = (string)TranslationController.format("{0} {1} modified", "Edit Text",
+                    string aMsg = TranslationController.format("{0} {1} modified", "Edit Text",
                         new object[] { TranslationController.tr("Text", "Edit Text"), aDoc.GetObjectName(myObjectID) });
                     UILogicController.MessageController.AddMessage(MSG_TYPE.MSG_INFO, aMsg, myObjectID);
 
@@ -903,7 +903,7 @@ namespace GALDELIO.CPro2DBase.UI {
                 if (myObjectID == -1) {
                     abortTransaction();
                     UILogicController.MessageController.AddMessage(MSG_TYPE.MSG_ERROR,
-                        (string)TranslationController.tr("An error happens by writing to the database", this) + myModel.ErrorMessage);
+                        TranslationController.tr("An error happens by writing to the database", this) + myModel.ErrorMessage);
                 }
                 else {
                     // set layer in layermodel
@@ -912,7 +912,7 @@ namespace GALDELIO.CPro2DBase.UI {
                     commitTransaction();
 
                     IDocument aDoc = UILogicController.Document as IDocument;
-                    string aMsg = (string)TranslationController.format("{0} {1} created on layer {2}", this,
+                    string aMsg = TranslationController.format("{0} {1} created on layer {2}", this,
                         new object[] { TranslationController.tr("Text", "Edit Text"), aDoc.GetObjectName(myObjectID), aDoc.GetObjectName(aLayerId) });
                     UILogicController.MessageController.AddMessage(MSG_TYPE.MSG_INFO, aMsg, myObjectID);
 
@@ -954,7 +954,7 @@ namespace GALDELIO.CPro2DBase.UI {
 
                 if (aLayerID == -1) {
                     UILogicController.MessageController.AddMessage(MSG_TYPE.MSG_ERROR,
-                        (string)TranslationController.tr("Could not create a new layer", "Edit Text"));
+                        TranslationController.tr("Could not create a new layer", "Edit Text"));
                 }
                 else {
                     // we will use Metal for each text

@@ -131,7 +131,7 @@ namespace GALDELIO.CPro2DBase.UI
 
             if (theEditID == -1)            //create new phase
             {
-                phaseDialog.Text = (string)TranslationController.tr("new_phase", this);
+                phaseDialog.Text = TranslationController.tr("new_phase", this);
                 phaseDialog.NewName = string.Empty;
                 phaseDialog.Technology = PhaseID.MountMaterial;
                 phaseDialog.Order = 1;
@@ -142,7 +142,7 @@ namespace GALDELIO.CPro2DBase.UI
             else                            //attributes from existing phase
             {
                 phaseInfo = (PhaseDescriptorObject)myPhaseModel.GetPhaseInfo(theEditID);
-                phaseDialog.Text = (string)TranslationController.format("edit_phase_properties", this, new object[] { phaseInfo.Name });
+                phaseDialog.Text = TranslationController.format("edit_phase_properties", this, new object[] { phaseInfo.Name });
 
                 phaseDialog.NewName = phaseInfo.Name;
                 phaseDialog.Order = phaseInfo.Order;
@@ -172,7 +172,7 @@ namespace GALDELIO.CPro2DBase.UI
                 // Slot 0 holds the "parameterized" entry with ID -1, so the list is one longer
                 // than the phase count and real phases start at index 1.
                 phaseList = new BaseDescriptorObject[phases.Count + offset];  //include parameterized setting (-1)
-                phaseList[0] = new BaseDescriptorObject(-1, (string)TranslationController.tr("parameterized", this));
+                phaseList[0] = new BaseDescriptorObject(-1, TranslationController.tr("parameterized", this));
 
                 int index = offset;
 
@@ -332,7 +332,7 @@ namespace GALDELIO.CPro2DBase.UI
                 // Falls back to a generic translated text when the model supplies no reason.
                 if (string.IsNullOrEmpty(errorMessage))
                 {
-                    errorMessage = (string)TranslationController.tr("plugin_msg_failed_phase", this);
+                    errorMessage = TranslationController.tr("plugin_msg_failed_phase", this);
                 }
 
                 //--- Give a message on the console

@@ -30,7 +30,7 @@ namespace GALDELIO.CPro2DBase.UI
 
 			standardValues = new string[myValues.Length];
 			for (int i = 0; i < myValues.Length; i++)
-				standardValues[i] = (string)TranslationController.tr((string)myValues[i], "GALDELIO.CPro2DBase.UI.PerformanceQualitySettingsConverter");
+				standardValues[i] = TranslationController.tr((string)myValues[i], "GALDELIO.CPro2DBase.UI.PerformanceQualitySettingsConverter");
 
 			return new StandardValuesCollection(standardValues);
 		}
@@ -50,13 +50,13 @@ namespace GALDELIO.CPro2DBase.UI
         /// </summary>
         public static PerformanceQualitySettings GetEnumValue(object theValue)
         {
-            if ((string)theValue == (string)TranslationController.tr((string)myValues[0], "GALDELIO.CPro2DBase.UI.PerformanceQualitySettingsConverter"))
+            if ((string)theValue == TranslationController.tr((string)myValues[0], "GALDELIO.CPro2DBase.UI.PerformanceQualitySettingsConverter"))
                 return PerformanceQualitySettings.SPEED;
-            else if ((string)theValue == (string)TranslationController.tr((string)myValues[1], "GALDELIO.CPro2DBase.UI.PerformanceQualitySettingsConverter"))
+            else if ((string)theValue == TranslationController.tr((string)myValues[1], "GALDELIO.CPro2DBase.UI.PerformanceQualitySettingsConverter"))
                 return PerformanceQualitySettings.BALANCED;
-            else if ((string)theValue == (string)TranslationController.tr((string)myValues[2], "GALDELIO.CPro2DBase.UI.PerformanceQualitySettingsConverter"))
+            else if ((string)theValue == TranslationController.tr((string)myValues[2], "GALDELIO.CPro2DBase.UI.PerformanceQualitySettingsConverter"))
                 return PerformanceQualitySettings.QUALITY;
-            else if ((string)theValue == (string)TranslationController.tr((string)myValues[3], "GALDELIO.CPro2DBase.UI.PerformanceQualitySettingsConverter"))
+            else if ((string)theValue == TranslationController.tr((string)myValues[3], "GALDELIO.CPro2DBase.UI.PerformanceQualitySettingsConverter"))
                 return PerformanceQualitySettings.ACCURATE;
             else // default value
                 return PerformanceQualitySettings.SPEED;
@@ -69,15 +69,15 @@ namespace GALDELIO.CPro2DBase.UI
         public static string GetStringValue(PerformanceQualitySettings theValue)
         {
             if (theValue == PerformanceQualitySettings.SPEED)
-                return (string)TranslationController.tr((string)myValues[0], "GALDELIO.CPro2DBase.UI.PerformanceQualitySettingsConverter");
+                return TranslationController.tr((string)myValues[0], "GALDELIO.CPro2DBase.UI.PerformanceQualitySettingsConverter");
             else if (theValue == PerformanceQualitySettings.BALANCED)
-                return (string)TranslationController.tr((string)myValues[1], "GALDELIO.CPro2DBase.UI.PerformanceQualitySettingsConverter");
+                return TranslationController.tr((string)myValues[1], "GALDELIO.CPro2DBase.UI.PerformanceQualitySettingsConverter");
             else if (theValue == PerformanceQualitySettings.QUALITY)
-                return (string)TranslationController.tr((string)myValues[2], "GALDELIO.CPro2DBase.UI.PerformanceQualitySettingsConverter");
+                return TranslationController.tr((string)myValues[2], "GALDELIO.CPro2DBase.UI.PerformanceQualitySettingsConverter");
             else if (theValue == PerformanceQualitySettings.ACCURATE)
-                return (string)TranslationController.tr((string)myValues[3], "GALDELIO.CPro2DBase.UI.PerformanceQualitySettingsConverter");
+                return TranslationController.tr((string)myValues[3], "GALDELIO.CPro2DBase.UI.PerformanceQualitySettingsConverter");
             else // default value
-                return (string)TranslationController.tr((string)myValues[0], "GALDELIO.CPro2DBase.UI.PerformanceQualitySettingsConverter");
+                return TranslationController.tr((string)myValues[0], "GALDELIO.CPro2DBase.UI.PerformanceQualitySettingsConverter");
         }
     }
 }

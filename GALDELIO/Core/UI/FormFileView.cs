@@ -167,7 +167,7 @@ namespace GALDELIO.Core.UI
 
 			if( String.IsNullOrEmpty( theFilePath ) )
 				{
-				myRichTextBox.Text = (string)TranslationController.format( "LKF_Recordable_Log_Message_Error_Arg1", this, theFilePath );
+				myRichTextBox.Text = TranslationController.format( "LKF_Recordable_Log_Message_Error_Arg1", this, theFilePath );
 
 				return;
 				}
@@ -176,7 +176,7 @@ namespace GALDELIO.Core.UI
 			// argument.
 			if( !File.Exists( theFilePath ) )
 				{
-				myRichTextBox.Text = (string)TranslationController.format( "LKF_Recordable_Log_Message_Error_Arg1", this, theFilePath );
+				myRichTextBox.Text = TranslationController.format( "LKF_Recordable_Log_Message_Error_Arg1", this, theFilePath );
 
 				return;
 				}
@@ -194,7 +194,7 @@ namespace GALDELIO.Core.UI
 				{
 				// Any load failure, such as a file that is not valid RTF or is locked, ends up as
 				// text in the box instead of propagating to the caller.
-				string aMessage = (string)TranslationController.format( "LKF_Recordable_Log_Message_Error_Load_Failed", this, e.Message );
+				string aMessage = TranslationController.format( "LKF_Recordable_Log_Message_Error_Load_Failed", this, e.Message );
 
 				myRichTextBox.Text = aMessage;
 				}

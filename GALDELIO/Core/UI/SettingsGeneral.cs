@@ -629,7 +629,7 @@ namespace GALDELIO.Core.UI
 
                     if (theReloadTranslations)
                     {
-                        thePreferencesController.SetValue(null, PREF_LANGUAGE, (string)TranslationController.GetOSLanguage());
+                        thePreferencesController.SetValue(null, PREF_LANGUAGE, TranslationController.GetOSLanguage());
                     }
 
                     if (m_NonOSLanguage.Equals(""))

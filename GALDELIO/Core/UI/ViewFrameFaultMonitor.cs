@@ -73,7 +73,7 @@ namespace GALDELIO.Core.UI
                     // attempt is retried on the next showing.
                     if (LocalizeObject())
                     {
-                        myLangKey = (string)TranslationController.GetCurentLanguage();
+                        myLangKey = TranslationController.GetCurentLanguage();
                     }
                 }
             }
