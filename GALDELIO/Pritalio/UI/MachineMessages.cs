@@ -79,12 +79,12 @@ namespace GALDELIO.Pritalio.UI
         case PritalioInfoCodes.PossibleDirtPen:
           Core.UI.UILogicController.MessageController.AddMessage(
             Core.IContracts.MSG_TYPE.MACHINE_MESSAGE,
-            (string)TranslationController.tr(Global.eddZd7xLc(91926), this));
+            TranslationController.tr(Global.eddZd7xLc(91926), this));
           break;
         case PritalioInfoCodes.WaitingForPen:
           Core.UI.UILogicController.MessageController.AddMessage(
             Core.IContracts.MSG_TYPE.USER_MESSAGE,
-            (string)TranslationController.tr(Global.eddZd7xLc(91970), this));
+            TranslationController.tr(Global.eddZd7xLc(91970), this));
           break;
       }                               //switch theMessage
     }                                 //ShowPritalioInfo
@@ -98,14 +98,14 @@ namespace GALDELIO.Pritalio.UI
     {
       // Offers three choices. The caller decides what Ok, Retry and Cancel mean for the listed
       // tools.
-      var aString = (string)TranslationController.tr(Global.eddZd7xLc(92040), this);
-      var aDetailText = (string)TranslationController.format(Global.eddZd7xLc(92082), this,
+      var aString = TranslationController.tr(Global.eddZd7xLc(92040), this);
+      var aDetailText = TranslationController.format(Global.eddZd7xLc(92082), this,
         new object[] {theToolNames});
       var anOptions = new Dictionary<CProStdButton, string>(3);
-      anOptions[CProStdButton.Ok] = (string)TranslationController.tr(Global.eddZd7xLc(92146));
-      anOptions[CProStdButton.Retry]  = (string)TranslationController.tr(Global.eddZd7xLc(92176));
+      anOptions[CProStdButton.Ok] = TranslationController.tr(Global.eddZd7xLc(92146));
+      anOptions[CProStdButton.Retry]  = TranslationController.tr(Global.eddZd7xLc(92176));
 
-      anOptions[CProStdButton.Cancel] = (string)TranslationController.tr(Global.eddZd7xLc(92200));
+      anOptions[CProStdButton.Cancel] = TranslationController.tr(Global.eddZd7xLc(92200));
 
       return base.showModal(aString, aDetailText, anOptions, MessageBoxIcon.Exclamation);
     } //AskToolLifeTimeGeneral
@@ -131,21 +131,21 @@ namespace GALDELIO.Pritalio.UI
         // tools get only Ok and Cancel.
         if (theToolObject.Type.IsShortMillingTool())
         {
-          aMessage = (string)TranslationController.format(Global.eddZd7xLc(92292), this,
+          aMessage = TranslationController.format(Global.eddZd7xLc(92292), this,
             new object[] {aToolName});
 
           var anOptions = new Dictionary<CProStdButton, string>(3);
-          anOptions[CProStdButton.Ok] = (string)TranslationController.tr(Global.eddZd7xLc(92340));
-          anOptions[CProStdButton.Retry] = (string)TranslationController.tr(Global.eddZd7xLc(92356), this);
-          anOptions[CProStdButton.Cancel] = (string)TranslationController.tr(Global.eddZd7xLc(92394));
+          anOptions[CProStdButton.Ok] = TranslationController.tr(Global.eddZd7xLc(92340));
+          anOptions[CProStdButton.Retry] = TranslationController.tr(Global.eddZd7xLc(92356), this);
+          anOptions[CProStdButton.Cancel] = TranslationController.tr(Global.eddZd7xLc(92394));
 
-          return base.showModal((string)TranslationController.tr(Global.eddZd7xLc(92418), this), aMessage, anOptions, MessageBoxIcon.Asterisk);
+          return base.showModal(TranslationController.tr(Global.eddZd7xLc(92418), this), aMessage, anOptions, MessageBoxIcon.Asterisk);
         }
 
-        aMessage = (string)TranslationController.format(Global.eddZd7xLc(92454), this,
+        aMessage = TranslationController.format(Global.eddZd7xLc(92454), this,
           new object[] {aToolName});
 
-        return showModal((string)TranslationController.tr(Global.eddZd7xLc(92488), this), aMessage,
+        return showModal(TranslationController.tr(Global.eddZd7xLc(92488), this), aMessage,
           CProStdButton.Ok | CProStdButton.Cancel, MessageBoxIcon.Asterisk);
       }
 
@@ -160,10 +160,10 @@ namespace GALDELIO.Pritalio.UI
         aToolName = theToolType.ToString();
       }
 
-      aMessage = (string)TranslationController.format(Global.eddZd7xLc(92222), this,
+      aMessage = TranslationController.format(Global.eddZd7xLc(92222), this,
         new object[] {aToolName});
 
-      return showModal((string)TranslationController.tr(Global.eddZd7xLc(92256), this), aMessage,
+      return showModal(TranslationController.tr(Global.eddZd7xLc(92256), this), aMessage,
         CProStdButton.Ok | CProStdButton.Cancel, MessageBoxIcon.Asterisk);
     } //AskManualToolExchange
 
@@ -184,9 +184,9 @@ namespace GALDELIO.Pritalio.UI
       // Without a tool object, isRemoveFirst is ignored.
       if (theToolObject == null)
       {
-        aMessage = (string)TranslationController.tr(Global.eddZd7xLc(92524), this);
+        aMessage = TranslationController.tr(Global.eddZd7xLc(92524), this);
 
-        return showModal((string)TranslationController.tr(Global.eddZd7xLc(92558), this),
+        return showModal(TranslationController.tr(Global.eddZd7xLc(92558), this),
           aMessage, CProStdButton.Ok | CProStdButton.Cancel, MessageBoxIcon.Asterisk);
       }
 
@@ -194,14 +194,14 @@ namespace GALDELIO.Pritalio.UI
       // directly. Both take the tool name.
       if (isRemoveFirst)
       {
-        aMessage = (string)TranslationController.format(Global.eddZd7xLc(92594), this, new object[] {aToolName});
+        aMessage = TranslationController.format(Global.eddZd7xLc(92594), this, new object[] {aToolName});
       }
       else
       {
-        aMessage = (string)TranslationController.format(Global.eddZd7xLc(92646), this, new object[] {aToolName});
+        aMessage = TranslationController.format(Global.eddZd7xLc(92646), this, new object[] {aToolName});
       }
 
-      return showModal((string)TranslationController.tr(Global.eddZd7xLc(92696), this),
+      return showModal(TranslationController.tr(Global.eddZd7xLc(92696), this),
         aMessage, CProStdButton.Ok | CProStdButton.Cancel, MessageBoxIcon.Asterisk);
     } //AskDispenserToolExchange
 
@@ -212,14 +212,14 @@ namespace GALDELIO.Pritalio.UI
     /// <returns>Yes or No</returns>
     public DialogResult ErrInsertMissingTool(string theToolName)
     {
-      var aQuestion = (string)TranslationController.tr(Global.eddZd7xLc(92732), this);
-      var aText = (string)TranslationController.format(Global.eddZd7xLc(92784), this,
+      var aQuestion = TranslationController.tr(Global.eddZd7xLc(92732), this);
+      var aText = TranslationController.format(Global.eddZd7xLc(92784), this,
         new object[] {theToolName});
       // Two options only. Pressing Cancel here is how the caller learns that the missing tool will
       // not be inserted.
       var options = new Dictionary<CProStdButton, string>(2);
-      options[CProStdButton.Ok] = (string) TranslationController.tr(Global.eddZd7xLc(92848), this);
-      options[CProStdButton.Cancel] = (string) TranslationController.tr(Global.eddZd7xLc(92896));
+      options[CProStdButton.Ok] = TranslationController.tr(Global.eddZd7xLc(92848), this);
+      options[CProStdButton.Cancel] = TranslationController.tr(Global.eddZd7xLc(92896));
 
       return base.showModal(aQuestion, aText, options, MessageBoxIcon.Error);
     } //ErrInsertMissingTool
@@ -231,14 +231,14 @@ namespace GALDELIO.Pritalio.UI
     /// <returns>Yes or No</returns>
     public DialogResult WarnInsertMissingTools(string theToolNames)
     {
-      var aString = (string) TranslationController.tr(Global.eddZd7xLc(92918), this);
-      var aText = (string)TranslationController.format(Global.eddZd7xLc(92962), this,
+      var aString = TranslationController.tr(Global.eddZd7xLc(92918), this);
+      var aText = TranslationController.format(Global.eddZd7xLc(92962), this,
         new object[] {theToolNames});
       // Three options. Retry lets the caller check the tool magazine again before deciding.
       var options = new Dictionary<CProStdButton, string>(3);
-      options[CProStdButton.Ok] = (string) TranslationController.tr(Global.eddZd7xLc(93030), this);
-      options[CProStdButton.Retry] = (string) TranslationController.tr(Global.eddZd7xLc(93078));
-      options[CProStdButton.Cancel] = (string) TranslationController.tr(Global.eddZd7xLc(93102));
+      options[CProStdButton.Ok] = TranslationController.tr(Global.eddZd7xLc(93030), this);
+      options[CProStdButton.Retry] = TranslationController.tr(Global.eddZd7xLc(93078));
+      options[CProStdButton.Cancel] = TranslationController.tr(Global.eddZd7xLc(93102));
 
       return base.showModal(aString, aText, options, MessageBoxIcon.Warning);
     } //WarnInsertMissingTools
@@ -256,14 +256,14 @@ namespace GALDELIO.Pritalio.UI
       double theActualCycle)
     {
       // theTool must not be null, because its name is read here before any check.
-      var aErrorText = (string)TranslationController.format(Global.eddZd7xLc(93124), this,
+      var aErrorText = TranslationController.format(Global.eddZd7xLc(93124), this,
         new object[] {theTool.Name});
       string aMessage;
       // Remaining distances up to 200 mm are shown as given. Larger ones are shown as a whole
       // count of 100 mm units, rounded up.
       if (theNextCycle <= 200.0)
       {
-        aMessage = (string)TranslationController.format(Global.eddZd7xLc(93174), this,
+        aMessage = TranslationController.format(Global.eddZd7xLc(93174), this,
           new object[] {theActualCycle, theNextCycle});
       }
       else
@@ -271,16 +271,16 @@ namespace GALDELIO.Pritalio.UI
         // Adding 99.999 before the integer division rounds up. For example, 250 mm gives (250 +
         // 99.999) / 100 = 3.49999, shown as 3. 300.5 mm gives 4.00499, shown as 4. Exactly 300 mm
         // gives 3.99999, shown as 3.
-        aMessage = (string)TranslationController.format(Global.eddZd7xLc(93226), this,
+        aMessage = TranslationController.format(Global.eddZd7xLc(93226), this,
           new object[] {theActualCycle, (int) ((theNextCycle + 99.999)/100.0)});
       } //else
 
       // Cancel, Retry and Yes are returned to the caller, which maps them to its own actions for
       // the ended tool.
       var options = new Dictionary<CProStdButton, string>(2);
-      options[CProStdButton.Retry]  = (string) TranslationController.tr(Global.eddZd7xLc(93290));
-      options[CProStdButton.Yes]    = (string) TranslationController.tr(Global.eddZd7xLc(93314));
-      options[CProStdButton.Cancel] = (string) TranslationController.tr(Global.eddZd7xLc(93340));
+      options[CProStdButton.Retry]  = TranslationController.tr(Global.eddZd7xLc(93290));
+      options[CProStdButton.Yes]    = TranslationController.tr(Global.eddZd7xLc(93314));
+      options[CProStdButton.Cancel] = TranslationController.tr(Global.eddZd7xLc(93340));
       return base.showModal(aErrorText, aMessage, options, MessageBoxIcon.Exclamation);
     } //MsgToolLifetimeEnded
 
@@ -293,8 +293,8 @@ namespace GALDELIO.Pritalio.UI
     {
       // Nothing happens unless the operator confirms with OK.
       if (CProMessageBox.ShowDialog(
-            (string)TranslationController.tr(Global.eddZd7xLc(93362), this),
-            (string)TranslationController.tr(Global.eddZd7xLc(93416), this),
+            TranslationController.tr(Global.eddZd7xLc(93362), this),
+            TranslationController.tr(Global.eddZd7xLc(93416), this),
             MessageBoxButtons.OKCancel,
             MessageBoxIcon.Warning) != DialogResult.OK)
       {
@@ -458,7 +458,7 @@ namespace GALDELIO.Pritalio.UI
         myConnectionSteps.Clear();
         myConnectMessages.ClearControls();
 
-        var aText = (string)TranslationController.tr(Global.eddZd7xLc(93466), this);
+        var aText = TranslationController.tr(Global.eddZd7xLc(93466), this);
         var aLabel = new CProLabel();
 
         aLabel.AutoSize = false;
@@ -507,68 +507,68 @@ namespace GALDELIO.Pritalio.UI
       {
         // The fallback text is formatted with the enum name, for step types that have no case
         // below.
-        var aText = (string)TranslationController.format(Global.eddZd7xLc(93514), this,
+        var aText = TranslationController.format(Global.eddZd7xLc(93514), this,
           new object[] {theMessage.ToString()});
 
         switch (theMessage)
         {
           case TemporaryMessageEventArgs.Type.StartConnect:
-            aText = (string)TranslationController.tr(Global.eddZd7xLc(93548), this);
+            aText = TranslationController.tr(Global.eddZd7xLc(93548), this);
 
             break;
 
           case TemporaryMessageEventArgs.Type.SendVersion:
-            aText = (string)TranslationController.tr(Global.eddZd7xLc(93586), this);
+            aText = TranslationController.tr(Global.eddZd7xLc(93586), this);
 
             break;
 
           case TemporaryMessageEventArgs.Type.PenDown:
-            aText = (string)TranslationController.tr(Global.eddZd7xLc(93648), this);
+            aText = TranslationController.tr(Global.eddZd7xLc(93648), this);
 
             break;
 
           case TemporaryMessageEventArgs.Type.MachineType:
-            aText = (string)TranslationController.tr(Global.eddZd7xLc(93690), this);
+            aText = TranslationController.tr(Global.eddZd7xLc(93690), this);
 
             break;
 
           case TemporaryMessageEventArgs.Type.PenUp:
-            aText = (string)TranslationController.tr(Global.eddZd7xLc(93730), this);
+            aText = TranslationController.tr(Global.eddZd7xLc(93730), this);
 
             break;
 
           case TemporaryMessageEventArgs.Type.MachineSettingsParametersVersion:
-            aText = (string)TranslationController.tr(Global.eddZd7xLc(93766), this);
+            aText = TranslationController.tr(Global.eddZd7xLc(93766), this);
 
             break;
 
           case TemporaryMessageEventArgs.Type.MachinePath:
-            aText = (string)TranslationController.tr(Global.eddZd7xLc(93820), this);
+            aText = TranslationController.tr(Global.eddZd7xLc(93820), this);
 
             break;
 
           case TemporaryMessageEventArgs.Type.MachineDimension:
-            aText = (string)TranslationController.tr(Global.eddZd7xLc(93882), this);
+            aText = TranslationController.tr(Global.eddZd7xLc(93882), this);
 
             break;
 
           case TemporaryMessageEventArgs.Type.MachineSerialNumber:
-            aText = (string)TranslationController.tr(Global.eddZd7xLc(93916), this);
+            aText = TranslationController.tr(Global.eddZd7xLc(93916), this);
 
             break;
 
           case TemporaryMessageEventArgs.Type.MachineVersion:
-            aText = (string)TranslationController.tr(Global.eddZd7xLc(93948), this);
+            aText = TranslationController.tr(Global.eddZd7xLc(93948), this);
 
             break;
 
           case TemporaryMessageEventArgs.Type.MachineSettingsApplicationVersion:
-            aText = (string)TranslationController.tr(Global.eddZd7xLc(94000), this);
+            aText = TranslationController.tr(Global.eddZd7xLc(94000), this);
 
             break;
 
           case TemporaryMessageEventArgs.Type.PritalioState:
-            aText = (string)TranslationController.tr(Global.eddZd7xLc(94054), this);
+            aText = TranslationController.tr(Global.eddZd7xLc(94054), this);
 
             break;
         } //switch
@@ -634,7 +634,7 @@ namespace GALDELIO.Pritalio.UI
         var aDialog = new CPro2DBase.UI.ControlSpinLabelGroup();
 
         aDialog.Text = string.Empty;
-        aDialog.InfoText = (string) TranslationController.tr(Global.eddZd7xLc(94098), this);
+        aDialog.InfoText = TranslationController.tr(Global.eddZd7xLc(94098), this);
         aDialog.SpinBoxTextList = theToolList;
         aDialog.SpinBoxSelected = aActiveTool;
 
@@ -664,7 +664,7 @@ namespace GALDELIO.Pritalio.UI
       // dialog closes.
       var aDialog = new CProSpinBoxDialog();
 
-      aDialog.InfoText = (string)TranslationController.tr(Global.eddZd7xLc(94140), this);
+      aDialog.InfoText = TranslationController.tr(Global.eddZd7xLc(94140), this);
       aDialog.UpdateButtons(CProStdButton.Ok);
       aDialog.SpinBoxTextList = theToolList;
       aDialog.SpinBoxSelected = theActiveTool;
@@ -734,8 +734,8 @@ namespace GALDELIO.Pritalio.UI
     /// <returns>Ok is standard</returns>
     public DialogResult MachineMessage(MessageEventType theType, MessageBoxButtons theButtons)
     {
-      var aCaption = (string) TranslationController.tr(Global.eddZd7xLc(94226), this);
-      var aMessage = (string) TranslationController.format(Global.eddZd7xLc(94260), this,
+      var aCaption = TranslationController.tr(Global.eddZd7xLc(94226), this);
+      var aMessage = TranslationController.format(Global.eddZd7xLc(94260), this,
                        new object[] {theType.ToString()});
       // Types without a case below show only an Ok button, whatever buttons were requested.
       var aButton = getCProStdButtons(theButtons);
@@ -748,82 +748,82 @@ namespace GALDELIO.Pritalio.UI
       switch (theType)
       {
         case MessageEventType.LaserControllerProblem:
-          aCaption = (string) TranslationController.tr(Global.eddZd7xLc(94300), this);
-          aMessage = (string) TranslationController.tr(Global.eddZd7xLc(94346), this);
+          aCaption = TranslationController.tr(Global.eddZd7xLc(94300), this);
+          aMessage = TranslationController.tr(Global.eddZd7xLc(94346), this);
 
           break;
 
         case MessageEventType.LaserInternalError:
-          aCaption = (string) TranslationController.tr(Global.eddZd7xLc(94412), this);
-          aMessage = (string) TranslationController.tr(Global.eddZd7xLc(94474), this);
+          aCaption = TranslationController.tr(Global.eddZd7xLc(94412), this);
+          aMessage = TranslationController.tr(Global.eddZd7xLc(94474), this);
 
           break;
 
         case MessageEventType.ErrorLightSensor:
-          aCaption = (string) TranslationController.tr(Global.eddZd7xLc(94548), this);
-          aMessage = (string) TranslationController.tr(Global.eddZd7xLc(94598), this);
+          aCaption = TranslationController.tr(Global.eddZd7xLc(94548), this);
+          aMessage = TranslationController.tr(Global.eddZd7xLc(94598), this);
 
           break;
 
         case MessageEventType.prepTimeToLongLaser:
-          aCaption = (string) TranslationController.tr(Global.eddZd7xLc(94682), this);
-          aMessage = (string) TranslationController.tr(Global.eddZd7xLc(94730), this);
+          aCaption = TranslationController.tr(Global.eddZd7xLc(94682), this);
+          aMessage = TranslationController.tr(Global.eddZd7xLc(94730), this);
 
           break;
 
         case MessageEventType.ErrorResetHeadcontrollerFailed:
-          aCaption = (string) TranslationController.tr(Global.eddZd7xLc(94806), this);
-          aMessage = (string) TranslationController.tr(Global.eddZd7xLc(94858), this);
+          aCaption = TranslationController.tr(Global.eddZd7xLc(94806), this);
+          aMessage = TranslationController.tr(Global.eddZd7xLc(94858), this);
 
           break;
 
         case MessageEventType.SuctionError:
-          aCaption = (string) TranslationController.tr(Global.eddZd7xLc(94920), this);
-          aMessage = (string) TranslationController.tr(Global.eddZd7xLc(94972), this);
+          aCaption = TranslationController.tr(Global.eddZd7xLc(94920), this);
+          aMessage = TranslationController.tr(Global.eddZd7xLc(94972), this);
 
           break;
 
         case MessageEventType.DustTrapIndication:
-          aCaption = (string) TranslationController.tr(Global.eddZd7xLc(95036), this);
-          aMessage = (string) TranslationController.tr(Global.eddZd7xLc(95108), this);
+          aCaption = TranslationController.tr(Global.eddZd7xLc(95036), this);
+          aMessage = TranslationController.tr(Global.eddZd7xLc(95108), this);
 
           break;
 
         case MessageEventType.ErrorPenNotFound:
-          aCaption = (string) TranslationController.tr(Global.eddZd7xLc(95198), this);
-          aMessage = (string) TranslationController.tr(Global.eddZd7xLc(95270), this);
+          aCaption = TranslationController.tr(Global.eddZd7xLc(95198), this);
+          aMessage = TranslationController.tr(Global.eddZd7xLc(95270), this);
 
           break;
 
         case MessageEventType.T1TooShort:
-          aCaption = (string) TranslationController.tr(Global.eddZd7xLc(95378), this);
-          aMessage = (string) TranslationController.tr(Global.eddZd7xLc(95450), this);
+          aCaption = TranslationController.tr(Global.eddZd7xLc(95378), this);
+          aMessage = TranslationController.tr(Global.eddZd7xLc(95450), this);
 
           break;
 
         case MessageEventType.T1TooLong:
-          aCaption = (string) TranslationController.tr(Global.eddZd7xLc(95540), this);
-          aMessage = (string) TranslationController.tr(Global.eddZd7xLc(95612), this);
+          aCaption = TranslationController.tr(Global.eddZd7xLc(95540), this);
+          aMessage = TranslationController.tr(Global.eddZd7xLc(95612), this);
 
           break;
 
         case MessageEventType.SuctionUnitCommunicationFailed:
-          aCaption = (string) TranslationController.tr(Global.eddZd7xLc(95706), this);
-          aMessage = (string) TranslationController.tr(Global.eddZd7xLc(95778), this);
+          aCaption = TranslationController.tr(Global.eddZd7xLc(95706), this);
+          aMessage = TranslationController.tr(Global.eddZd7xLc(95778), this);
           anIcon = MessageBoxIcon.Hand;
 
           break;
 
         case MessageEventType.ProceedErrorAfterSuctionReset:
-          aCaption = (string) TranslationController.tr(Global.eddZd7xLc(95870), this);
-          aMessage = (string) TranslationController.tr(Global.eddZd7xLc(95942), this);
+          aCaption = TranslationController.tr(Global.eddZd7xLc(95870), this);
+          aMessage = TranslationController.tr(Global.eddZd7xLc(95942), this);
           anIcon = MessageBoxIcon.Hand;
 
           break;
 
         case MessageEventType.Q0Q1Q5Error:
-          aCaption = (string) TranslationController.tr(Global.eddZd7xLc(96036), this);
-          aMessage = (string) TranslationController.tr(Global.eddZd7xLc(96108), this);
+          aCaption = TranslationController.tr(Global.eddZd7xLc(96036), this);
+          aMessage = TranslationController.tr(Global.eddZd7xLc(96108), this);
           anIcon = MessageBoxIcon.Hand;
 
           break;
@@ -832,39 +832,39 @@ namespace GALDELIO.Pritalio.UI
           // Cover monitoring is switched off while this message is open and switched back on
           // afterwards.
           aCoverMonitoringDuringMessage = false;
-          aCaption = (string) TranslationController.tr(Global.eddZd7xLc(96198), this);
-          aMessage = (string) TranslationController.tr(Global.eddZd7xLc(96270), this);
+          aCaption = TranslationController.tr(Global.eddZd7xLc(96198), this);
+          aMessage = TranslationController.tr(Global.eddZd7xLc(96270), this);
 
           break;
 
         case MessageEventType.Q3ErrorDetailed:
-          aCaption = (string) TranslationController.tr(Global.eddZd7xLc(96372), this);
-          aMessage = (string) TranslationController.tr(Global.eddZd7xLc(96428), this);
+          aCaption = TranslationController.tr(Global.eddZd7xLc(96372), this);
+          aMessage = TranslationController.tr(Global.eddZd7xLc(96428), this);
 
           break;
 
         case MessageEventType.Q9Error:
-          aCaption = (string) TranslationController.tr(Global.eddZd7xLc(96492), this);
-          aMessage = (string) TranslationController.tr(Global.eddZd7xLc(96548), this);
+          aCaption = TranslationController.tr(Global.eddZd7xLc(96492), this);
+          aMessage = TranslationController.tr(Global.eddZd7xLc(96548), this);
 
           break;
 
         case MessageEventType.Q1Q9Error:
-          aCaption = (string) TranslationController.tr(Global.eddZd7xLc(96662), this);
-          aMessage = (string) TranslationController.tr(Global.eddZd7xLc(96604), this);
+          aCaption = TranslationController.tr(Global.eddZd7xLc(96662), this);
+          aMessage = TranslationController.tr(Global.eddZd7xLc(96604), this);
 
           break;
 
         case MessageEventType.Q1Q2Q5Error:
-          aCaption = (string) TranslationController.tr(Global.eddZd7xLc(96718), this);
-          aMessage = (string) TranslationController.tr(Global.eddZd7xLc(96756), this);
+          aCaption = TranslationController.tr(Global.eddZd7xLc(96718), this);
+          aMessage = TranslationController.tr(Global.eddZd7xLc(96756), this);
           anIcon = MessageBoxIcon.Hand;
 
           break;
 
         case MessageEventType.cpRegisterFailed:
-          aCaption = (string) TranslationController.tr(Global.eddZd7xLc(96888), this);
-          aMessage = (string) TranslationController.tr(Global.eddZd7xLc(96808), this);
+          aCaption = TranslationController.tr(Global.eddZd7xLc(96888), this);
+          aMessage = TranslationController.tr(Global.eddZd7xLc(96808), this);
 
           break;
 
@@ -873,66 +873,66 @@ namespace GALDELIO.Pritalio.UI
           return DialogResult.OK;
 
         case MessageEventType.LaserWinLockTimeOut:
-          aCaption = (string) TranslationController.tr(Global.eddZd7xLc(96938), this);
-          aMessage = (string) TranslationController.tr(Global.eddZd7xLc(96982), this);
+          aCaption = TranslationController.tr(Global.eddZd7xLc(96938), this);
+          aMessage = TranslationController.tr(Global.eddZd7xLc(96982), this);
           anIcon = MessageBoxIcon.Hand;
 
           break;
 
         case MessageEventType.LaserParameterLost:
-          aCaption = (string) TranslationController.tr(Global.eddZd7xLc(97040), this);
-          aMessage = (string) TranslationController.tr(Global.eddZd7xLc(97084), this);
+          aCaption = TranslationController.tr(Global.eddZd7xLc(97040), this);
+          aMessage = TranslationController.tr(Global.eddZd7xLc(97084), this);
 
           break;
 
         case MessageEventType.LaserStartProcessTimeOut:
-          aCaption = (string) TranslationController.tr(Global.eddZd7xLc(97146), this);
-          aMessage = (string) TranslationController.tr(Global.eddZd7xLc(97190), this);
+          aCaption = TranslationController.tr(Global.eddZd7xLc(97146), this);
+          aMessage = TranslationController.tr(Global.eddZd7xLc(97190), this);
 
           break;
 
         case MessageEventType.UnknownErrorME372:
-          aCaption = (string) TranslationController.tr(Global.eddZd7xLc(97254), this);
-          aMessage = (string) TranslationController.tr(Global.eddZd7xLc(97326), this);
+          aCaption = TranslationController.tr(Global.eddZd7xLc(97254), this);
+          aMessage = TranslationController.tr(Global.eddZd7xLc(97326), this);
 
           break;
 
         case MessageEventType.FocusTipBroken:
-          aCaption = (string) TranslationController.tr(Global.eddZd7xLc(97394), this);
-          aMessage = (string) TranslationController.tr(Global.eddZd7xLc(97452), this);
+          aCaption = TranslationController.tr(Global.eddZd7xLc(97394), this);
+          aMessage = TranslationController.tr(Global.eddZd7xLc(97452), this);
 
           break;
 
         case MessageEventType.Q4Error:
-          aCaption = (string) TranslationController.tr(Global.eddZd7xLc(97506), this);
-          aMessage = (string) TranslationController.tr(Global.eddZd7xLc(97540), this);
+          aCaption = TranslationController.tr(Global.eddZd7xLc(97506), this);
+          aMessage = TranslationController.tr(Global.eddZd7xLc(97540), this);
 
           break;
 
         case MessageEventType.Q7Error:
-          aCaption = (string) TranslationController.tr(Global.eddZd7xLc(97570), this);
-          aMessage = (string) TranslationController.tr(Global.eddZd7xLc(97624), this);
+          aCaption = TranslationController.tr(Global.eddZd7xLc(97570), this);
+          aMessage = TranslationController.tr(Global.eddZd7xLc(97624), this);
           anIcon = MessageBoxIcon.Hand;
 
           break;
 
         case MessageEventType.T2TooShortLaser:
-          aCaption = (string) TranslationController.tr(Global.eddZd7xLc(97674), this);
-          aMessage = (string) TranslationController.tr(Global.eddZd7xLc(97730), this);
+          aCaption = TranslationController.tr(Global.eddZd7xLc(97674), this);
+          aMessage = TranslationController.tr(Global.eddZd7xLc(97730), this);
           anIcon = MessageBoxIcon.Asterisk;
 
           break;
 
         case MessageEventType.TubeOverHeatedStop:
-          aCaption = (string) TranslationController.tr(Global.eddZd7xLc(97782), this);
-          aMessage = (string) TranslationController.tr(Global.eddZd7xLc(97840), this);
+          aCaption = TranslationController.tr(Global.eddZd7xLc(97782), this);
+          aMessage = TranslationController.tr(Global.eddZd7xLc(97840), this);
           anIcon = MessageBoxIcon.Exclamation;
 
           break;
 
         case MessageEventType.FocusHeadCalibrationEnded:
-          aCaption = (string) TranslationController.tr(Global.eddZd7xLc(97894), this);
-          aMessage = (string) TranslationController.tr(Global.eddZd7xLc(97956), this);
+          aCaption = TranslationController.tr(Global.eddZd7xLc(97894), this);
+          aMessage = TranslationController.tr(Global.eddZd7xLc(97956), this);
           anIcon = MessageBoxIcon.Hand;
 
           break;
@@ -960,8 +960,8 @@ namespace GALDELIO.Pritalio.UI
     /// <param name="theArgs">the datarecieve for the error messages</param>
     internal void MachineMessageWithData(MessageWithDataArgs theArgs)
     {
-      var aErrorText = (string) TranslationController.tr(Global.eddZd7xLc(98014), this);
-      var aMessage = (string) TranslationController.format(Global.eddZd7xLc(98048), this,
+      var aErrorText = TranslationController.tr(Global.eddZd7xLc(98014), this);
+      var aMessage = TranslationController.format(Global.eddZd7xLc(98048), this,
         new object[] {theArgs.MessageType.ToString()});
       // The default case below replaces these buttons with Ok alone.
       var aButton = getCProStdButtons(theArgs.ButtonTypes);
@@ -975,23 +975,23 @@ namespace GALDELIO.Pritalio.UI
           // Otherwise a fixed text is shown.
           if (aParameters != null && aParameters.Length >= 1)
           {
-            aMessage = (string) TranslationController.format(Global.eddZd7xLc(98126), this,
+            aMessage = TranslationController.format(Global.eddZd7xLc(98126), this,
               new object[] {aParameters[0]});
           }
           else
           {
-            aMessage = (string) TranslationController.tr(Global.eddZd7xLc(98088), this);
+            aMessage = TranslationController.tr(Global.eddZd7xLc(98088), this);
           }
 
-          aErrorText = (string) TranslationController.tr(Global.eddZd7xLc(98176), this);
+          aErrorText = TranslationController.tr(Global.eddZd7xLc(98176), this);
 
           break;
         }
 
         case MessageWithDataType.ProcessFiducialSearch:
         {
-          aErrorText = (string) TranslationController.tr(Global.eddZd7xLc(98230), this);
-          aMessage = (string) TranslationController.tr(Global.eddZd7xLc(98284), this);
+          aErrorText = TranslationController.tr(Global.eddZd7xLc(98230), this);
+          aMessage = TranslationController.tr(Global.eddZd7xLc(98284), this);
 
           var aList = new List<FiducialSearchResult>();
 
@@ -1011,11 +1011,11 @@ namespace GALDELIO.Pritalio.UI
           // numbered from 0.
           if (aList.Count > 0)
           {
-            aMessage = (string) TranslationController.format(Global.eddZd7xLc(98328), this,
+            aMessage = TranslationController.format(Global.eddZd7xLc(98328), this,
               new object[] {aList.Count, Environment.NewLine});
 
             for (var i = 0; i < aList.Count; i++)
-              aMessage += (string) TranslationController.format(Global.eddZd7xLc(98370), this,
+              aMessage += TranslationController.format(Global.eddZd7xLc(98370), this,
                 new object[]
                 {
                   i, aList[i].PosX, aList[i].PosY, aList[i].Diameter_mm, aList[i].Angle, aList[i].Scale,
@@ -1028,13 +1028,13 @@ namespace GALDELIO.Pritalio.UI
 
         case MessageWithDataType.MaterialTable:
         {
-          aErrorText = (string) TranslationController.tr(Global.eddZd7xLc(98416), this);
+          aErrorText = TranslationController.tr(Global.eddZd7xLc(98416), this);
 
           // A missing or wrong-typed first parameter yields the fixed text instead of a result
           // listing.
           if (aParameters == null || aParameters.Length < 1 || !(aParameters[0] is LineFinderResult))
           {
-            aMessage = (string) TranslationController.tr(Global.eddZd7xLc(98464), this);
+            aMessage = TranslationController.tr(Global.eddZd7xLc(98464), this);
 
             break;
           }
@@ -1045,7 +1045,7 @@ namespace GALDELIO.Pritalio.UI
           // is set.
           if (!aResult.Succesfull || aResult.Lines == null || aResult.Lines.Count < 1)
           {
-            aMessage = (string) TranslationController.tr(Global.eddZd7xLc(98502), this);
+            aMessage = TranslationController.tr(Global.eddZd7xLc(98502), this);
 
             break;
           }
@@ -1054,18 +1054,18 @@ namespace GALDELIO.Pritalio.UI
           // distance to report.
           if (aResult.Lines.Count == 1)
           {
-            aMessage = (string) TranslationController.tr(Global.eddZd7xLc(98538), this);
+            aMessage = TranslationController.tr(Global.eddZd7xLc(98538), this);
           }
           else
           {
-            aMessage = (string) TranslationController.format(Global.eddZd7xLc(98590), this,
+            aMessage = TranslationController.format(Global.eddZd7xLc(98590), this,
               new object[] {aResult.MeasuredDistance_mm, Environment.NewLine});
           }
 
           aMessage += Environment.NewLine;
 
           for (var i = 0; i < aResult.Lines.Count; i++)
-            aMessage += (string) TranslationController.format(Global.eddZd7xLc(98626), this,
+            aMessage += TranslationController.format(Global.eddZd7xLc(98626), this,
               new object[] {aResult.Lines[i].Index, aResult.Lines[i].Radius, aResult.Lines[i].Angle, Environment.NewLine});
 
           break;
@@ -1073,8 +1073,8 @@ namespace GALDELIO.Pritalio.UI
 
         case MessageWithDataType.DispenserMaxIDError:
         {
-          aErrorText = (string) TranslationController.tr(Global.eddZd7xLc(98658), this);
-          aMessage = (string) TranslationController.tr(Global.eddZd7xLc(98704), this);
+          aErrorText = TranslationController.tr(Global.eddZd7xLc(98658), this);
+          aMessage = TranslationController.tr(Global.eddZd7xLc(98704), this);
 
           // Details are appended only when both values are present. The base text stays as it is
           // otherwise.
@@ -1083,7 +1083,7 @@ namespace GALDELIO.Pritalio.UI
             // A formatting failure keeps the base text without details.
             try
             {
-              var aDetails = Environment.NewLine + (string) TranslationController.format(Global.eddZd7xLc(98746), this,
+              var aDetails = Environment.NewLine + TranslationController.format(Global.eddZd7xLc(98746), this,
                                new object[] {aParameters[0], aParameters[1]});
               aMessage += aDetails;
             }
@@ -1097,7 +1097,7 @@ namespace GALDELIO.Pritalio.UI
 
         case MessageWithDataType.Laser_ECError:
         {
-          aErrorText = (string) TranslationController.tr(Global.eddZd7xLc(98802), this);
+          aErrorText = TranslationController.tr(Global.eddZd7xLc(98802), this);
 
           var anErrorCode = 0;
 
@@ -1107,7 +1107,7 @@ namespace GALDELIO.Pritalio.UI
             anErrorCode = (int) aParameters[0];
           }
 
-          aMessage = (string) TranslationController.format(Global.eddZd7xLc(98846), this,
+          aMessage = TranslationController.format(Global.eddZd7xLc(98846), this,
             new object[] {anErrorCode});
 
           break;
@@ -1115,8 +1115,8 @@ namespace GALDELIO.Pritalio.UI
 
         case MessageWithDataType.Laser_External_Err:
         {
-          aErrorText = (string) TranslationController.tr(Global.eddZd7xLc(98894), this);
-          aMessage = (string) TranslationController.tr(Global.eddZd7xLc(98942), this);
+          aErrorText = TranslationController.tr(Global.eddZd7xLc(98894), this);
+          aMessage = TranslationController.tr(Global.eddZd7xLc(98942), this);
 
           // While the wizard is trying to connect, this message is suppressed unless connections
           // are listed below.
@@ -1140,7 +1140,7 @@ namespace GALDELIO.Pritalio.UI
                 aConnection = aConnection + Global.eddZd7xLc(98986) + (aPair.Key.PortId + 1).ToString();
               }
 
-              aMessage += (string) TranslationController.format(Global.eddZd7xLc(98992), this,
+              aMessage += TranslationController.format(Global.eddZd7xLc(98992), this,
                 new object[] {aPair.Value, aConnection});
               // At least one listed connection forces the dialog, even while the wizard is
               // connecting.
@@ -1159,7 +1159,7 @@ namespace GALDELIO.Pritalio.UI
 
         case MessageWithDataType.NoFiducialFound:
         {
-          aErrorText = (string) TranslationController.tr(Global.eddZd7xLc(99064), this);
+          aErrorText = TranslationController.tr(Global.eddZd7xLc(99064), this);
 
           var aText = string.Empty;
 
@@ -1168,14 +1168,14 @@ namespace GALDELIO.Pritalio.UI
             aText = aParameters[0] as string;
           }
 
-          aMessage = (string) TranslationController.format(Global.eddZd7xLc(99126), this, new object[] {aText});
+          aMessage = TranslationController.format(Global.eddZd7xLc(99126), this, new object[] {aText});
 
           break;
         }
 
         case MessageWithDataType.WrongQuerry:
         {
-          aErrorText = (string) TranslationController.tr(Global.eddZd7xLc(99192), this);
+          aErrorText = TranslationController.tr(Global.eddZd7xLc(99192), this);
 
           var aText = string.Empty;
 
@@ -1184,14 +1184,14 @@ namespace GALDELIO.Pritalio.UI
             aText = aParameters[0] as string;
           }
 
-          aMessage = (string) TranslationController.format(Global.eddZd7xLc(99254), this, new object[] {aText});
+          aMessage = TranslationController.format(Global.eddZd7xLc(99254), this, new object[] {aText});
 
           break;
         }
 
         case MessageWithDataType.error:
         {
-          aErrorText = (string) TranslationController.tr(Global.eddZd7xLc(99332), this);
+          aErrorText = TranslationController.tr(Global.eddZd7xLc(99332), this);
 
           var aText = string.Empty;
 
@@ -1200,14 +1200,14 @@ namespace GALDELIO.Pritalio.UI
             aText = aParameters[0] as string;
           }
 
-          aMessage = (string) TranslationController.format(Global.eddZd7xLc(99394), this, new object[] {aText});
+          aMessage = TranslationController.format(Global.eddZd7xLc(99394), this, new object[] {aText});
 
           break;
         }
 
         case MessageWithDataType.NoSuchAction:
         {
-          aErrorText = (string) TranslationController.tr(Global.eddZd7xLc(99476), this);
+          aErrorText = TranslationController.tr(Global.eddZd7xLc(99476), this);
 
           var aText = string.Empty;
 
@@ -1216,7 +1216,7 @@ namespace GALDELIO.Pritalio.UI
             aText = aParameters[0] as string;
           }
 
-          aMessage = (string) TranslationController.format(Global.eddZd7xLc(99538), this, new object[] {aText});
+          aMessage = TranslationController.format(Global.eddZd7xLc(99538), this, new object[] {aText});
 
           break;
         }
@@ -1239,8 +1239,8 @@ namespace GALDELIO.Pritalio.UI
     /// <param name="theArgs">the datarecieve for the error messages</param>
     internal void MachineMessageWithDataAndReturn(MessageWithReturnValuesArgs theArgs)
     {
-      var aCaption = (string) TranslationController.tr(Global.eddZd7xLc(99610), this);
-      var aMessage = (string) TranslationController.format(Global.eddZd7xLc(99644), this,
+      var aCaption = TranslationController.tr(Global.eddZd7xLc(99610), this);
+      var aMessage = TranslationController.format(Global.eddZd7xLc(99644), this,
         new object[] {theArgs.MessageType.ToString()});
       var aResult = new CProComboBoxDialog();
 
@@ -1263,8 +1263,8 @@ namespace GALDELIO.Pritalio.UI
               aToolInstances[anInt].GUID;
           }
 
-          aResult.Text = (string) TranslationController.tr(Global.eddZd7xLc(99692), this);
-          aResult.InfoText = (string) TranslationController.tr(Global.eddZd7xLc(99746), this);
+          aResult.Text = TranslationController.tr(Global.eddZd7xLc(99692), this);
+          aResult.InfoText = TranslationController.tr(Global.eddZd7xLc(99746), this);
           aResult.UpdateButtons(CProStdButton.Ok | CProStdButton.Cancel);
           aResult.ComboBoxTextList = aToolInstanceStrings;
           // Expects at least one instance, because entry 0 is preselected.
@@ -1289,8 +1289,8 @@ namespace GALDELIO.Pritalio.UI
             aStrings[anInt] = (string) aParameters[anInt];
           }
 
-          aResult.Text = (string) TranslationController.tr(Global.eddZd7xLc(99800), this);
-          aResult.InfoText = (string) TranslationController.format(Global.eddZd7xLc(99834), this,
+          aResult.Text = TranslationController.tr(Global.eddZd7xLc(99800), this);
+          aResult.InfoText = TranslationController.format(Global.eddZd7xLc(99834), this,
             new object[] {aStrings[0]});
           aResult.UpdateButtons(CProStdButton.Ok | CProStdButton.Cancel);
           aResult.ComboBoxTextList = aStrings;
@@ -1361,8 +1361,8 @@ namespace GALDELIO.Pritalio.UI
             }
           }
 
-          aResult.Text = (string) TranslationController.tr(Global.eddZd7xLc(99870), this);
-          aResult.InfoText = (string) TranslationController.tr(Global.eddZd7xLc(99916), this);
+          aResult.Text = TranslationController.tr(Global.eddZd7xLc(99870), this);
+          aResult.InfoText = TranslationController.tr(Global.eddZd7xLc(99916), this);
           aResult.UpdateButtons(CProStdButton.Ok | CProStdButton.Cancel);
           aResult.ComboBoxTextList = message;
           aResult.ComboBoxSelected = message[aSelectedIndex];
@@ -1408,13 +1408,13 @@ namespace GALDELIO.Pritalio.UI
       switch (connectionFailed_ProceedingOptions)
       {
         case ConnectionFailed_ProceedingOptions.Cancel:
-          return (string)TranslationController.tr(Global.eddZd7xLc(99986), this);
+          return TranslationController.tr(Global.eddZd7xLc(99986), this);
 
         case ConnectionFailed_ProceedingOptions.CloseTryConnect:
-          return (string)TranslationController.tr(Global.eddZd7xLc(100028), this);
+          return TranslationController.tr(Global.eddZd7xLc(100028), this);
 
         case ConnectionFailed_ProceedingOptions.Retry:
-          return (string)TranslationController.tr(Global.eddZd7xLc(100074), this);
+          return TranslationController.tr(Global.eddZd7xLc(100074), this);
 
         default:
           // An empty text marks the option as not shown. The ComboboxConnectTo case removes such

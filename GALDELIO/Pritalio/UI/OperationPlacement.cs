@@ -466,8 +466,8 @@ namespace GALDELIO.Pritalio.UI
             if (aView.IsModified)
             {
                 // Ask the user
-                aMessage = (string)TranslationController.tr("RECOMPUTE_OVERWRITE_MESSAGE", this);
-                aTitle = (string)TranslationController.tr("RECOMPUTE_OVERWRITE_TITLE", this);
+                aMessage = TranslationController.tr("RECOMPUTE_OVERWRITE_MESSAGE", this);
+                aTitle = TranslationController.tr("RECOMPUTE_OVERWRITE_TITLE", this);
 
                 aChoice = CProMessageBox.ShowDialog(aMessage, aTitle, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
 
@@ -741,7 +741,7 @@ namespace GALDELIO.Pritalio.UI
             if (!aPritalioController.IsMachineConnected)
             {
                 GALDELIO.Core.UI.UILogicController.MessageController.AddMessage(MSG_TYPE.ERROR,
-                    (string)TranslationController.tr("MACHINE_NOT_CONNECTED", typeof(OperationPlacement)));
+                    TranslationController.tr("MACHINE_NOT_CONNECTED", typeof(OperationPlacement)));
                 myIsAborted = true;
                 Abort();
                 return;
@@ -1340,7 +1340,7 @@ namespace GALDELIO.Pritalio.UI
                 // selected again.
                 GALDELIO.Core.UI.UILogicController.MessageController
                     .AddMessage(MSG_TYPE.WARNING,
-                        (string)TranslationController.tr("HIDE_WARNING", this));
+                        TranslationController.tr("HIDE_WARNING", this));
                 CheckFiducialEcho = false;
             }
         }

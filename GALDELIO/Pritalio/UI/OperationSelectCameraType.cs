@@ -147,9 +147,9 @@ namespace GALDELIO.Pritalio.UI {
             // kept in the settings even if the user answers No.
             this.m_Pritalio.PritalioSettings.SaveSettings();
 
-            var msg = (string) TranslationController.tr(
+            var msg = TranslationController.tr(
                 "CameraLensType_Changed_Message", this);
-            var caption = (string) TranslationController.tr(
+            var caption = TranslationController.tr(
                 "CameraLensType_Changed_Caption", this);
             // Only a Yes answer writes the settings into the machine memory; on No the saved
             // settings stay on the PC side alone.

@@ -509,7 +509,7 @@ namespace GALDELIO.Pritalio.UI
       // that step.
       processOn = myDialog.InsulateProcessOn;
       result = AlgoResult.AlgorithmFailure;
-      methodName = (string)TranslationController.format(Constants.FeatureTranslationKey + "17124", this,
+      methodName = TranslationController.format(Constants.FeatureTranslationKey + "17124", this,
         new object[] { myDialog.GetInsulateMethodName() });
 
       if (processOn)
@@ -525,7 +525,7 @@ namespace GALDELIO.Pritalio.UI
 
       // insertInfo runs even for a step that is switched off, so the report always lists all five
       // steps.
-      insertInfo(formReport, operationInsulate, (string)TranslationController.tr(Constants.FeatureTranslationKey + "16828", this),
+      insertInfo(formReport, operationInsulate, TranslationController.tr(Constants.FeatureTranslationKey + "16828", this),
         processOn, result, methodName, ref usedTools, ToolpathGroup.Insulation);
 
       formReport.Refresh();
@@ -533,7 +533,7 @@ namespace GALDELIO.Pritalio.UI
       // contour routing
       processOn = myDialog.ContourProcessOn;
       result = AlgoResult.AlgorithmFailure;
-      methodName = (string)TranslationController.format(Constants.FeatureTranslationKey + "17122", this,
+      methodName = TranslationController.format(Constants.FeatureTranslationKey + "17122", this,
         new object[] { myDialog.GetContourMethodName() });
 
       if (processOn)
@@ -545,7 +545,7 @@ namespace GALDELIO.Pritalio.UI
         commitOrAbort(result, new IsPerformDefaultSorting(isContourTechnology), removedObjects);
       }
 
-      insertInfo(formReport, operationContourRouting, (string)TranslationController.tr(Constants.FeatureTranslationKey + "17094", this),
+      insertInfo(formReport, operationContourRouting, TranslationController.tr(Constants.FeatureTranslationKey + "17094", this),
         processOn, result, methodName, ref usedTools, ToolpathGroup.ContourRouting);
 
       formReport.Refresh();
@@ -566,7 +566,7 @@ namespace GALDELIO.Pritalio.UI
         commitOrAbort(result, new IsPerformDefaultSorting(isDrillTechnology), removedObjects);
       }
 
-      insertInfo(formReport, operationDrilling, (string)TranslationController.tr(Constants.FeatureTranslationKey + "17028", this),
+      insertInfo(formReport, operationDrilling, TranslationController.tr(Constants.FeatureTranslationKey + "17028", this),
         processOn, result, methodName, ref usedTools, ToolpathGroup.Drills);
 
       formReport.Refresh();
@@ -584,7 +584,7 @@ namespace GALDELIO.Pritalio.UI
         commitOrAbort(result, new IsPerformDefaultSorting(isFiducialTechnology), removedObjects);
       }
 
-      insertInfo(formReport, operationDrilling, (string)TranslationController.tr(Constants.FeatureTranslationKey + "17066", this),
+      insertInfo(formReport, operationDrilling, TranslationController.tr(Constants.FeatureTranslationKey + "17066", this),
         processOn, result, methodName, ref usedTools, ToolpathGroup.Fiducials);
 
       formReport.Refresh();
@@ -602,7 +602,7 @@ namespace GALDELIO.Pritalio.UI
         commitOrAbort(result, new IsPerformDefaultSorting(isPocketTechnology), removedObjects);
       }
 
-      insertInfo(formReport, operationPocketToolpath, (string)TranslationController.tr(Constants.FeatureTranslationKey + "17422", this),
+      insertInfo(formReport, operationPocketToolpath, TranslationController.tr(Constants.FeatureTranslationKey + "17422", this),
         processOn, result, methodName, ref usedTools, ToolpathGroup.Pockets);
 
       formReport.Refresh();
@@ -1115,7 +1115,7 @@ namespace GALDELIO.Pritalio.UI
 
       Dictionary<int, IList<ToolProps>> usedTools = new Dictionary<int, IList<ToolProps>>();
 
-      insertInfo(formReport, operationDrilling, (string)TranslationController.tr(Constants.FeatureTranslationKey + "17054", this),
+      insertInfo(formReport, operationDrilling, TranslationController.tr(Constants.FeatureTranslationKey + "17054", this),
         true, aFinalResult, methodName, ref usedTools, ToolpathGroup.Drills);
 
       if (usedTools.Count > 0)
@@ -1187,7 +1187,7 @@ namespace GALDELIO.Pritalio.UI
       else
       {
         theDialog.AddMessage(new FormReport.Message(MSG_TYPE.MSG_TITLE, theHeader,
-          new string[] { (string)TranslationController.tr(Constants.FeatureTranslationKey + "17426", this) }));
+          new string[] { TranslationController.tr(Constants.FeatureTranslationKey + "17426", this) }));
       }
     }
 
@@ -1227,10 +1227,10 @@ namespace GALDELIO.Pritalio.UI
         {
           if (IsDrillingType)
           {
-            return string.Format((string)TranslationController.tr(Constants.FeatureTranslationKey + "16821", typeof(OperationTechDialog)), DrillValue);
+            return string.Format(TranslationController.tr(Constants.FeatureTranslationKey + "16821", typeof(OperationTechDialog)), DrillValue);
           }
 
-          return string.Format((string)TranslationController.tr(Constants.FeatureTranslationKey + "16822", typeof(OperationTechDialog)),
+          return string.Format(TranslationController.tr(Constants.FeatureTranslationKey + "16822", typeof(OperationTechDialog)),
               UnitSystem.ConvertToUserValue(MillingValue, MeasureType.Length))
             + UnitSystem.GetUnitNotation(UnitSystem.UserUnits.LengthUnit) + ")";
         }
@@ -1262,41 +1262,41 @@ namespace GALDELIO.Pritalio.UI
       switch (theInsulateMode)
       {
         case InsulateMode.Thin:
-          insulateTranslation.Title = (string)TranslationController.tr(Constants.FeatureTranslationKey + "16910",
+          insulateTranslation.Title = TranslationController.tr(Constants.FeatureTranslationKey + "16910",
             myNamespace);
-          insulateTranslation.Info = (string)TranslationController.tr(Constants.FeatureTranslationKey + "16870",
+          insulateTranslation.Info = TranslationController.tr(Constants.FeatureTranslationKey + "16870",
             myNamespace);
 
           break;
 
         case InsulateMode.Normal:
-          insulateTranslation.Title = (string)TranslationController.tr(Constants.FeatureTranslationKey + "16856",
+          insulateTranslation.Title = TranslationController.tr(Constants.FeatureTranslationKey + "16856",
             myNamespace);
-          insulateTranslation.Info = (string)TranslationController.tr(Constants.FeatureTranslationKey + "16872",
+          insulateTranslation.Info = TranslationController.tr(Constants.FeatureTranslationKey + "16872",
             myNamespace);
 
           break;
 
         case InsulateMode.Precise:
-          insulateTranslation.Title = (string)TranslationController.tr(Constants.FeatureTranslationKey + "16704",
+          insulateTranslation.Title = TranslationController.tr(Constants.FeatureTranslationKey + "16704",
             myNamespace);
-          insulateTranslation.Info = (string)TranslationController.tr(Constants.FeatureTranslationKey + "16873",
+          insulateTranslation.Info = TranslationController.tr(Constants.FeatureTranslationKey + "16873",
             myNamespace);
 
           break;
 
         case InsulateMode.Full:
-          insulateTranslation.Title = (string)TranslationController.tr(Constants.FeatureTranslationKey + "16732",
+          insulateTranslation.Title = TranslationController.tr(Constants.FeatureTranslationKey + "16732",
             myNamespace);
-          insulateTranslation.Info = (string)TranslationController.tr(Constants.FeatureTranslationKey + "16871",
+          insulateTranslation.Info = TranslationController.tr(Constants.FeatureTranslationKey + "16871",
             myNamespace);
 
           break;
 
         default:
-          insulateTranslation.Title = (string)TranslationController.tr(Constants.FeatureTranslationKey + "17034",
+          insulateTranslation.Title = TranslationController.tr(Constants.FeatureTranslationKey + "17034",
             myNamespace);
-          insulateTranslation.Info = (string)TranslationController.tr(Constants.FeatureTranslationKey + "17036",
+          insulateTranslation.Info = TranslationController.tr(Constants.FeatureTranslationKey + "17036",
             myNamespace);
 
           break;
@@ -1316,57 +1316,57 @@ namespace GALDELIO.Pritalio.UI
       switch (theContourMode)
       {
         case ContourRoutingModes.RoutingFull:
-          contourTranslation.Title = (string)TranslationController.tr(Constants.FeatureTranslationKey +
+          contourTranslation.Title = TranslationController.tr(Constants.FeatureTranslationKey +
             "16997", myNamespace);
-          contourTranslation.Info = (string)TranslationController.tr(Constants.FeatureTranslationKey +
+          contourTranslation.Info = TranslationController.tr(Constants.FeatureTranslationKey +
             "16820", myNamespace);
 
           break;
 
         case ContourRoutingModes.RoutingVerticalSides:
-          contourTranslation.Title = (string)TranslationController.tr(Constants.FeatureTranslationKey +
+          contourTranslation.Title = TranslationController.tr(Constants.FeatureTranslationKey +
             "16654", myNamespace);
-          contourTranslation.Info = (string)TranslationController.tr(Constants.FeatureTranslationKey +
+          contourTranslation.Info = TranslationController.tr(Constants.FeatureTranslationKey +
             "16869", myNamespace);
 
           break;
 
         case ContourRoutingModes.RoutingHorizontalSides:
-          contourTranslation.Title = (string)TranslationController.tr(Constants.FeatureTranslationKey +
+          contourTranslation.Title = TranslationController.tr(Constants.FeatureTranslationKey +
             "16686", myNamespace);
-          contourTranslation.Info = (string)TranslationController.tr(Constants.FeatureTranslationKey +
+          contourTranslation.Info = TranslationController.tr(Constants.FeatureTranslationKey +
             "16828", myNamespace);
 
           break;
 
         case ContourRoutingModes.RoutingCorners:
-          contourTranslation.Title = (string)TranslationController.tr(Constants.FeatureTranslationKey +
+          contourTranslation.Title = TranslationController.tr(Constants.FeatureTranslationKey +
             "16830", myNamespace);
-          contourTranslation.Info = (string)TranslationController.tr(Constants.FeatureTranslationKey +
+          contourTranslation.Info = TranslationController.tr(Constants.FeatureTranslationKey +
             "16867", myNamespace);
 
           break;
 
         case ContourRoutingModes.RoutingSides:
-          contourTranslation.Title = (string)TranslationController.tr(Constants.FeatureTranslationKey +
+          contourTranslation.Title = TranslationController.tr(Constants.FeatureTranslationKey +
             "16990", myNamespace);
-          contourTranslation.Info = (string)TranslationController.tr(Constants.FeatureTranslationKey +
+          contourTranslation.Info = TranslationController.tr(Constants.FeatureTranslationKey +
             "16865", myNamespace);
 
           break;
 
         case ContourRoutingModes.RoutingFixedDistance:
-          contourTranslation.Title = (string)TranslationController.tr(Constants.FeatureTranslationKey +
+          contourTranslation.Title = TranslationController.tr(Constants.FeatureTranslationKey +
             "17086", myNamespace);
-          contourTranslation.Info = (string)TranslationController.tr(Constants.FeatureTranslationKey +
+          contourTranslation.Info = TranslationController.tr(Constants.FeatureTranslationKey +
             "17076", myNamespace);
 
           break;
 
         default:
-          contourTranslation.Title = (string)TranslationController.tr(Constants.FeatureTranslationKey +
+          contourTranslation.Title = TranslationController.tr(Constants.FeatureTranslationKey +
             "16825", myNamespace);
-          contourTranslation.Info = (string)TranslationController.tr(Constants.FeatureTranslationKey +
+          contourTranslation.Info = TranslationController.tr(Constants.FeatureTranslationKey +
             "16826", myNamespace);
 
           break;
@@ -1630,22 +1630,22 @@ namespace GALDELIO.Pritalio.UI
       switch (theToolGroup)
       {
         case (int)ToolGroup.DrillingTools:
-          return (string)TranslationController.tr(Constants.FeatureTranslationKey + "16900", this);
+          return TranslationController.tr(Constants.FeatureTranslationKey + "16900", this);
 
         case (int)ToolGroup.EndMillTools:
-          return (string)TranslationController.tr(Constants.FeatureTranslationKey + "16892", this);
+          return TranslationController.tr(Constants.FeatureTranslationKey + "16892", this);
 
         case (int)ToolGroup.EndMillLongTools:
-          return (string)TranslationController.tr(Constants.FeatureTranslationKey + "16868", this);
+          return TranslationController.tr(Constants.FeatureTranslationKey + "16868", this);
 
         case (int)ToolGroup.EndMillRFTools:
-          return (string)TranslationController.tr(Constants.FeatureTranslationKey + "16896", this);
+          return TranslationController.tr(Constants.FeatureTranslationKey + "16896", this);
 
         case (int)ToolGroup.ContourRouterTools:
-          return (string)TranslationController.tr(Constants.FeatureTranslationKey + "16716", this);
+          return TranslationController.tr(Constants.FeatureTranslationKey + "16716", this);
 
         case (int)ToolGroup.ConicalTools:
-          return (string)TranslationController.tr(Constants.FeatureTranslationKey + "16852", this);
+          return TranslationController.tr(Constants.FeatureTranslationKey + "16852", this);
 
         default:
           return "";

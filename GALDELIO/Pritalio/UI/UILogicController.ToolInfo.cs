@@ -157,19 +157,19 @@ namespace GALDELIO.Pritalio.UI
                 if (_toolController.ActiveToolId == i)
                 {
                     // The diameter is shown multiplied by 100, so a stored 0.3 appears as 30.
-                    _toolInfomation = (string) TranslationController.format("ToolInfoInUse", this, new object[] { i, _toolHolder.Tool, toolHolderDiameter(_toolHolder) * 100.0 });
+                    _toolInfomation = TranslationController.format("ToolInfoInUse", this, new object[] { i, _toolHolder.Tool, toolHolderDiameter(_toolHolder) * 100.0 });
                 }
                 else if (_toolHolder.Tool == ToolController.UnknownToolInToolHolder)
                 {
-                    _toolInfomation = (string) TranslationController.format("ToolInfoUnknown", this, new object[] { i, _toolHolder.Tool, toolHolderDiameter(_toolHolder) * 100.0 });
+                    _toolInfomation = TranslationController.format("ToolInfoUnknown", this, new object[] { i, _toolHolder.Tool, toolHolderDiameter(_toolHolder) * 100.0 });
                 }
                 else if ((_toolHolder.Tool == ToolController.EmptyToolHolder) || (_toolHolder.Tool == string.Empty))
                 {
-                    _toolInfomation = (string) TranslationController.format("ToolInfoEmpty", this, new object[] { i });
+                    _toolInfomation = TranslationController.format("ToolInfoEmpty", this, new object[] { i });
                 }
                 else
                 {
-                    _toolInfomation = (string) TranslationController.format("ToolInfo", this, new object[] { i, _toolHolder.Tool, toolHolderDiameter(_toolHolder) * 100.0 });
+                    _toolInfomation = TranslationController.format("ToolInfo", this, new object[] { i, _toolHolder.Tool, toolHolderDiameter(_toolHolder) * 100.0 });
                 }
                 Microsoft.Win32.RegistryKey pKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("ToolTipSettingsKey");
                 ToolTip toolTip = new ToolTip();

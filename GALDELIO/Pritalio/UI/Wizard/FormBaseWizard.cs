@@ -305,10 +305,10 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
          myMessageHeader = (string)myTextResource.GetMessageHeader((MessageID)theArgs.ID);
          myMessageText = (string)myTextResource.GetMessageText((MessageID)theArgs.ID);
-         myButtonText = (string)TranslationController.tr("", this);
-         myButtonText2 = (string)TranslationController.tr("", this);
-         myButtonText3 = (string)TranslationController.tr("", this);
-         myButtonText4 = (string)TranslationController.tr("", this);
+         myButtonText = TranslationController.tr("", this);
+         myButtonText2 = TranslationController.tr("", this);
+         myButtonText3 = TranslationController.tr("", this);
+         myButtonText4 = TranslationController.tr("", this);
 
          switch( theArgs.ID )
          {
@@ -343,10 +343,10 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
          myMessageHeader = (string)myTextResource.GetMessageHeader(theMessage);
          myMessageText = (string)myTextResource.GetMessageText(theMessage);
-         myButtonText1 = (string)TranslationController.tr("", this);
-         myButtonText2 = (string)TranslationController.tr("", this);
-         myButtonText3 = (string)TranslationController.tr("", this);
-         myTitel = (string)TranslationController.tr("", this);
+         myButtonText1 = TranslationController.tr("", this);
+         myButtonText2 = TranslationController.tr("", this);
+         myButtonText3 = TranslationController.tr("", this);
+         myTitel = TranslationController.tr("", this);
 
          switchMessage = theMessage;
          switch( switchMessage )
