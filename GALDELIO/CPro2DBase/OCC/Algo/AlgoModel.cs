@@ -324,7 +324,7 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
             return myRetType;
         }
 
-        // Export goes through the native kernel's writers. Their plain stand-in (PLAN 4): the export
+        // Export goes through the native kernel's writers. Their plain stand-in: the export
         // model holds the ids of the source objects, every object counts as writable, and the
         // written file holds no geometry.
         public bool ExportToModel(SelectionData theSource, out ExportModelDescriptor theModel)
@@ -368,7 +368,7 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
             return false;
         }
 
-        // Reading production data is the native kernel's. Its plain stand-in (PLAN 4): a file is
+        // Reading production data is the native kernel's. Its plain stand-in: a file is
         // recognised by its first commands (Gerber RS-274X, Excellon), its data model holds the file
         // and format but no geometry, and saving it brings the file's group and layer into the
         // document with the import properties that a reimport reads back.

@@ -75,7 +75,7 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
 		}
 
 		// The previews' bookkeeping. Building and drawing a preview is the native kernel's work,
-		// here its plain stand-in (PLAN 4): each preview is held under a key and shown on request.
+		// here its plain stand-in: each preview is held under a key and shown on request.
 		public PreviewController(ViewControl theViewPort)
 		{
 			myViewPort = theViewPort;

@@ -66,7 +66,7 @@ namespace GALDELIO.Core.OCC.Common
 
         /// <summary>
         /// Gets the colour of the kernel's layer palette at an index (0 to IndexedColorCount - 1).
-        /// The palette is the native kernel's; its plain stand-in (PLAN 4) answers the default
+        /// The palette is the native kernel's; its plain stand-in answers the default
         /// drawn colour for every index.
         /// </summary>
         public System.Drawing.Color GetIndexedColor(int theIndex)

@@ -14,7 +14,7 @@ namespace GALDELIO.Core.UI.Common.CoreResources.Controls
             return TranslationController.IsTranslated(theKey, aText) || string.IsNullOrEmpty(theDesignedText) ? aText : theDesignedText;
         }
 
-        /// <summary>A text given by its number is a hidden string (PLAN 4): the number is returned as text.</summary>
+        /// <summary>A text given by its number is a hidden string: the number is returned as text.</summary>
         public static string Get(int theId, params object[] theArgs) { return theId.ToString(); }
     }
 }
