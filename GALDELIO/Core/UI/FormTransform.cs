@@ -418,7 +418,7 @@ namespace GALDELIO.Core.UI
 
 		private void localizeControls()
 		{
-			LocalizeForm((GALDELIO.Core.Utility.ILocalizableForm)this);
+			LocalizeForm(this);
 		}
 
 		/// <summary>

@@ -169,7 +169,7 @@ namespace GALDELIO.Core.UI
 			    && this.myLayerView.SelectedRows != null
 			    && this.myLayerView.SelectedRows.Count == 1)
 			{
-				this.myObjectsToAssign = ((SelectionController) UILogicController.SelectionController).Selected();
+				this.myObjectsToAssign = UILogicController.SelectionController.Selected();
 			}
 			this.updateCurrentLayer(true);
 		}
@@ -266,7 +266,7 @@ namespace GALDELIO.Core.UI
 			// The destination count is refreshed even when it was also one of the source layers.
 			this.UpdateNumberOfObjects(theDestLayerID);
 			this.processPresentationChanged(theDestLayerID, false, false, isCopyMode, true);
-			UILogicController.SelectionController.SetSelected((IEnumerable<int>) theObjectIDs);
+			UILogicController.SelectionController.SetSelected(theObjectIDs);
 		}
 		#endregion
 

@@ -190,7 +190,7 @@ namespace GALDELIO.Core.UI
          if (theView != null)
          {
             aResult = new DataViewController((CProTreeView)theView.GetContainedDataTreeView(), theViewType);
-            myDisplayController.InstallDisplayView((IDisplayView)aResult);
+            myDisplayController.InstallDisplayView(aResult);
             mySelectionController.InstallSelectionView(aResult);
             aResult.PopupRequested += myPopupHandlerMethod;
          }
@@ -204,7 +204,7 @@ namespace GALDELIO.Core.UI
                                                                            bool isPritalio)
       {
          // The view is already a TabWindow, so the cast changes nothing.
-         ViewController aResult = new ViewController(((TabWindow)theView).View.GetViewPort(), theViewType);
+         ViewController aResult = new ViewController(theView.View.GetViewPort(), theViewType);
          aResult.IsPritalio = isPritalio;
 
          // The Pritalio flag is set above, before the contexts are created.

@@ -86,7 +86,7 @@ namespace GALDELIO.Core.UI
 					{
 						case ObjectModifiedEventArgs.ViewUpdateType.Create:
 							myDisplayController.Display(aIDList, ((ObjectCollectionEventArgs)theArgs).ViewCategory);
-							mySelectionController.UpdateSelection(((ObjectCollectionEventArgs)theArgs).ViewCategory);
+							mySelectionController.UpdateSelection(theArgs.ViewCategory);
 							break;
 
 						// Delete erases the objects from all views because no category is passed.
@@ -95,7 +95,7 @@ namespace GALDELIO.Core.UI
 						case ObjectModifiedEventArgs.ViewUpdateType.Delete:
 							myDisplayController.EraseObjects(aIDList);
 							updateCurrentObjects(this, new GALDELIO.Core.IContracts.EventArgs.ObjectCollectionEventArgs(aIDList));
-							mySelectionController.UpdateSelection(((ObjectCollectionEventArgs)theArgs).ViewCategory);
+							mySelectionController.UpdateSelection(theArgs.ViewCategory);
 							break;
 
 						// Modify erases and then displays again in the same category, so old
@@ -103,7 +103,7 @@ namespace GALDELIO.Core.UI
 						case ObjectModifiedEventArgs.ViewUpdateType.Modify:
 							myDisplayController.EraseObjects(aIDList, ((ObjectCollectionEventArgs)theArgs).ViewCategory);
 							myDisplayController.Display(aIDList, ((ObjectCollectionEventArgs)theArgs).ViewCategory, myProgressable);
-							mySelectionController.UpdateSelection(((ObjectCollectionEventArgs)theArgs).ViewCategory);
+							mySelectionController.UpdateSelection(theArgs.ViewCategory);
 							break;
 
 						// Redisplay only touches the views of the given category. The selection is

@@ -150,7 +150,7 @@ namespace GALDELIO.Core.UI
                 myMessageViewController.AddMessage(MSG_TYPE.INFO, theRecoverMessage);
             }
 
-            mySelectionController.InstallSelectionView((ISelectionView)myMessageViewController);
+            mySelectionController.InstallSelectionView(myMessageViewController);
 
             theOperationTracker.MessageViewController = myMessageViewController;
 

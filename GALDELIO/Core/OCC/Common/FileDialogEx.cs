@@ -203,7 +203,7 @@ namespace GALDELIO.Core.OCC.Common
         }
       }
 
-      FileDialog dialog = IsOpenFileDialog ? (FileDialog)new OpenFileDialog { Multiselect = Multiselect } : new SaveFileDialog();
+      FileDialog dialog = IsOpenFileDialog ? new OpenFileDialog { Multiselect = Multiselect } : new SaveFileDialog();
       using (dialog)
       {
         dialog.Filter = Filter;

@@ -100,7 +100,7 @@ namespace GALDELIO.Core.UI.Common
 					var allItems = new List<MenuItemStructure>(item.Items.Count);
 					foreach (ToolStripItem x in item.Items)
 					{
-						var menuItem = (MenuItemStructure)myUICustCtrl.createMenuStructure(x);
+						var menuItem = myUICustCtrl.createMenuStructure(x);
 						if (menuItem == null) continue;
 						allItems.Add(menuItem);
 					}

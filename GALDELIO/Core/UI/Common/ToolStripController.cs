@@ -47,7 +47,7 @@ namespace GALDELIO.Core.UI.Common
         {
             // Both 0 and -1 count as off, and the setter writes 3 for on.
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get => !((int)getGlobalSetting(GSIndex_ShowShortCutKeysOnTooltips) == 0 || (int)getGlobalSetting(GSIndex_ShowShortCutKeysOnTooltips) == -1);
+            get => !(getGlobalSetting(GSIndex_ShowShortCutKeysOnTooltips) == 0 || getGlobalSetting(GSIndex_ShowShortCutKeysOnTooltips) == -1);
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {

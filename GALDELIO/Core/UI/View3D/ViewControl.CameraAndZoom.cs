@@ -120,7 +120,7 @@ namespace GALDELIO.Core.UI.View3D
         {
             if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u && AllowZoom && theScale > 0.0)
             {
-                V3d_View* aView = (V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection());
+                V3d_View* aView = Module1.GetViewPtr(myView.op_MemberSelection());
                 Module1.SetCenter(aView, theCenter.X, theCenter.Y);
                 Module1.SetScale(aView, Module1.GetScale(aView) * theScale);
                 raise_ViewScaleChanged(this, new EventArgs());
@@ -136,7 +136,7 @@ namespace GALDELIO.Core.UI.View3D
             {
                 myRStartX = theStart.X;
                 myRStartY = theStart.Y;
-                Module1.StartRotation((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), theStart.X, theStart.Y, 0.0);
+                Module1.StartRotation(Module1.GetViewPtr(myView.op_MemberSelection()), theStart.X, theStart.Y, 0.0);
             }
         }
 
@@ -147,7 +147,7 @@ namespace GALDELIO.Core.UI.View3D
         {
             if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u && AllowZoom && theRect.Width > 0 && theRect.Height > 0)
             {
-                Module1.WindowFit((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), theRect.Left, theRect.Top, theRect.Right, theRect.Bottom);
+                Module1.WindowFit(Module1.GetViewPtr(myView.op_MemberSelection()), theRect.Left, theRect.Top, theRect.Right, theRect.Bottom);
                 raise_ViewScaleChanged(this, new EventArgs());
             }
         }
@@ -168,7 +168,7 @@ namespace GALDELIO.Core.UI.View3D
         {
             if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u && AllowPan)
             {
-                Module1.Pan((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), theDX, theDY);
+                Module1.Pan(Module1.GetViewPtr(myView.op_MemberSelection()), theDX, theDY);
                 raise_ViewCenterChanged(this, new EventArgs());
             }
         }

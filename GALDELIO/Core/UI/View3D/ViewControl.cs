@@ -826,7 +826,7 @@ namespace GALDELIO.Core.UI.View3D
             double aX, aY, aZ;
             theDX = theDY = theDZ = 0.0;
             if (Module1.IsNull((Handle_Standard_Transient*)myView.Inst()) == 0u)
-                Module1.ConvertWithProj((V3d_View*)Module1.GetViewPtr(myView.op_MemberSelection()), 0, 0, out aX, out aY, out aZ, out theDX, out theDY, out theDZ);
+                Module1.ConvertWithProj(Module1.GetViewPtr(myView.op_MemberSelection()), 0, 0, out aX, out aY, out aZ, out theDX, out theDY, out theDZ);
         }
 
         /// <summary>Whether the view reports the cursor position as the mouse moves over it.</summary>

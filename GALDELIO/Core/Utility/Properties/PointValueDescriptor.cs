@@ -38,7 +38,7 @@ namespace GALDELIO.Core.Utility.Properties
 
         public override TypeConverter Converter
         {
-            get { return myIsReadOnly ? (TypeConverter)new ReadOnlyPointTypeConverter() : new PointTypeConverter(); }
+            get { return myIsReadOnly ? new ReadOnlyPointTypeConverter() : new PointTypeConverter(); }
         }
 
         public override object GetValue(object component)

@@ -101,7 +101,7 @@ namespace GALDELIO.Core.Utility.Runtime
         }
         else
         {
-          theTime_ms= (double)(DateTime.Now.Ticks - m_LastCount)/(double)TimeSpan.TicksPerMillisecond;
+          theTime_ms= (DateTime.Now.Ticks - m_LastCount)/(double)TimeSpan.TicksPerMillisecond;
         }
 
         bReturn=true;

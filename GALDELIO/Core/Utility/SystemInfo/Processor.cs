@@ -56,7 +56,7 @@ namespace GALDELIO.Core.Utility.SystemInfo
                     {
                         // SystemName is the name of the computer hosting the processor, not a
                         // processor model name.
-                        name = (string)ObjectCollector.getProperty(CollectionCPU, "SystemName");
+                        name = ObjectCollector.getProperty(CollectionCPU, "SystemName");
                     }
                 }
                 catch
@@ -79,7 +79,7 @@ namespace GALDELIO.Core.Utility.SystemInfo
                 {
                     if (CollectionCPU != null)
                     {
-                        manufacturer = (string)ObjectCollector.getProperty(CollectionCPU, "Manufacturer");
+                        manufacturer = ObjectCollector.getProperty(CollectionCPU, "Manufacturer");
                     }
                 }
                 catch
@@ -102,7 +102,7 @@ namespace GALDELIO.Core.Utility.SystemInfo
                 {
                     if (CollectionCPU != null)
                     {
-                        type = (string)ObjectCollector.getProperty(CollectionCPU, "ProcessorType");
+                        type = ObjectCollector.getProperty(CollectionCPU, "ProcessorType");
                     }
                 }
                 catch
@@ -126,7 +126,7 @@ namespace GALDELIO.Core.Utility.SystemInfo
                     if (CollectionCPU != null)
                     {
                         // NumberOfCores counts physical cores, not logical processors.
-                        numberOfCores = (string)ObjectCollector.getProperty(CollectionCPU, "NumberOfCores");
+                        numberOfCores = ObjectCollector.getProperty(CollectionCPU, "NumberOfCores");
                     }
                 }
                 catch
@@ -151,7 +151,7 @@ namespace GALDELIO.Core.Utility.SystemInfo
                     if (CollectionCPU != null)
                     {
                         // MaxClockSpeed is in megahertz, so a 3.6 GHz processor reads as 3600.
-                        clockFrequency = (string)ObjectCollector.getProperty(CollectionCPU, "MaxClockSpeed");
+                        clockFrequency = ObjectCollector.getProperty(CollectionCPU, "MaxClockSpeed");
                     }
                 }
                 catch
@@ -176,7 +176,7 @@ namespace GALDELIO.Core.Utility.SystemInfo
                 {
                     if (CollectionCPU != null)
                     {
-                        id = (string)ObjectCollector.getProperty(CollectionCPU, "DeviceID");
+                        id = ObjectCollector.getProperty(CollectionCPU, "DeviceID");
                     }
                 }
                 catch
@@ -200,7 +200,7 @@ namespace GALDELIO.Core.Utility.SystemInfo
                     if (CollectionCPU != null)
                     {
                         // AddressWidth follows the operating system's bit width, 32 or 64.
-                        addressWidth = (string)ObjectCollector.getProperty(CollectionCPU, "AddressWidth");
+                        addressWidth = ObjectCollector.getProperty(CollectionCPU, "AddressWidth");
                     }
                 }
                 catch
@@ -224,7 +224,7 @@ namespace GALDELIO.Core.Utility.SystemInfo
                 {
                     if (CollectionCPU != null)
                     {
-                        description = (string)ObjectCollector.getProperty(CollectionCPU, "Description");
+                        description = ObjectCollector.getProperty(CollectionCPU, "Description");
                     }
                 }
                 catch
