@@ -90,7 +90,7 @@ namespace GALDELIO.CPro2DBase.UI
 				{
 					// The digit count is clamped to 0..4 and appended to the format text as that
 					// many '0' placeholders, so a value of 7 is stored as "###0.0000".
-					myFixedPoint = "###0." + new string('0', (int)MathEx.LimitedValue(value, 0, 4));
+					myFixedPoint = "###0." + new string('0', MathEx.LimitedValue(value, 0, 4));
 				}
 				else
 				{

@@ -69,7 +69,7 @@ namespace GALDELIO.CPro2DBase.UI {
 
          // A first load uses the default parameters of the file's format and no replacement
          // aperture list.
-         String[] theParamList = (String[]) myForm.GetDefaultParameters(theFileDescriptor.Format);
+         String[] theParamList = myForm.GetDefaultParameters(theFileDescriptor.Format);
          return LoadFile(theFileDescriptor, theParamList, null );
 
       }
@@ -101,7 +101,7 @@ namespace GALDELIO.CPro2DBase.UI {
             theParamList = myData[theFileName].Parameters;
             }
          else
-            theParamList = (String[])myForm.GetDefaultParameters(theFileDescriptor.Format);
+            theParamList = myForm.GetDefaultParameters(theFileDescriptor.Format);
          #endregion
 
          #region ** preserve the file apertures
@@ -110,7 +110,7 @@ namespace GALDELIO.CPro2DBase.UI {
          // itself.
          if ( theApertureList != null && myApertureLists.ContainsKey(theApertureList)) {
             String theApertureListName = theApertureList.ToString();
-            FileDescriptor theApertureListDescriptor = new FileDescriptor(theApertureListName, (FormatDescriptor)myForm.GetFileFormat(theApertureListName));
+            FileDescriptor theApertureListDescriptor = new FileDescriptor(theApertureListName, myForm.GetFileFormat(theApertureListName));
             if (isApertureList(theApertureListDescriptor)) {
                String theApertureListKey = theApertureListDescriptor.ToString();
                if (myData.ContainsKey(theApertureListKey)) {

@@ -59,7 +59,7 @@ namespace GALDELIO.CPro2DBase.UI {
           // once after all files are loaded.
           x2Layers |= checkGerberX2Layers(file, parameters);
 
-          LoadFile(file, parameters, (ApertureListDescriptorObject)myForm.GetSelectedApertureList(fileName));
+          LoadFile(file, parameters, myForm.GetSelectedApertureList(fileName));
         }
 
         myForm.Progressable.SetValue(++progress);
@@ -102,7 +102,7 @@ namespace GALDELIO.CPro2DBase.UI {
         return;
 
       // Get the selected aperture list
-      ApertureListDescriptorObject selectedList = (ApertureListDescriptorObject)myForm.CurrentApertureList;
+      ApertureListDescriptorObject selectedList = myForm.CurrentApertureList;
 
       // An unnamed list or one not held in myApertureLists is not edited, but the files that use
       // it are still marked for reload below.
@@ -136,7 +136,7 @@ namespace GALDELIO.CPro2DBase.UI {
           string fileName = fileNames[i];
 
           // Get aperture list
-          ApertureListDescriptorObject apertureList = (ApertureListDescriptorObject)myForm.GetSelectedApertureList(fileName);
+          ApertureListDescriptorObject apertureList = myForm.GetSelectedApertureList(fileName);
 
           // Only the files which use the selected aperture list
           if (apertureList != selectedList)
@@ -187,7 +187,7 @@ namespace GALDELIO.CPro2DBase.UI {
             for (int i = 0; i < fileNames.Length; i++) {
               string fileName = fileNames[i];
 
-              ApertureListDescriptorObject apertureList = (ApertureListDescriptorObject)myForm.GetSelectedApertureList(fileName);
+              ApertureListDescriptorObject apertureList = myForm.GetSelectedApertureList(fileName);
 
               if (apertureList == null || !myApertureLists.ContainsKey(apertureList))
                 continue;

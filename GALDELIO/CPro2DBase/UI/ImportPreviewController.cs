@@ -310,7 +310,7 @@ namespace GALDELIO.CPro2DBase.UI
                 // On reload the current dialog assignment is used as a FormatDescriptor, so the
                 // user's earlier choice survives.
                 if(aSetFormat)
-                    aFile.Format = (FormatDescriptor)myForm.GetFileFormat(aFile.FileName);
+                    aFile.Format = myForm.GetFileFormat(aFile.FileName);
                 else
                 {
                     // Format priority is: an explicit theFormatName, then the first detected

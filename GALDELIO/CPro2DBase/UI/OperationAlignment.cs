@@ -822,7 +822,7 @@ namespace GALDELIO.CPro2DBase.UI
                 UILogicController.Instance2DBase.MachineController.Machine.Settings2D.FiducialSettings.FiducialParameters.FiducialMaxDiameter_mm = UILogicController.Instance2DBase.MachineController.Machine.Settings2D.FiducialSettings.FiducialParameters.FiducialDiameter_mm + theParams.DiameterTolerance_mm / 2.0;
                 // With the NT search the score overwrites the quality percent that was stored
                 // above.
-                preferencesController.SetValue((string)null, (int)Parameter2DBase.AlignmentMinFiducialQuality_percent, (double)theParams.MinFiducialScore);
+                preferencesController.SetValue(null, (int)Parameter2DBase.AlignmentMinFiducialQuality_percent, (double)theParams.MinFiducialScore);
             }
         }
 
@@ -904,7 +904,7 @@ namespace GALDELIO.CPro2DBase.UI
         {
             get
             {
-                if (UILogicController.Instance2DBase.MachineController == null || ((MachineLogicController)UILogicController.Instance2DBase.MachineController).Machine == null)
+                if (UILogicController.Instance2DBase.MachineController == null || UILogicController.Instance2DBase.MachineController.Machine == null)
                 {
                     return false;
                 }

@@ -165,7 +165,7 @@ namespace GALDELIO.CPro2DBase.UI {
     protected void raiseModified(IList<int> aModifiedObjects) {
       if (ObjectsModified != null && aModifiedObjects != null)
        {
-        ObjectsModified((object)this, new ObjectModifiedEventArgs(ViewType.GeometricalView, ObjectModifiedEventArgs.ViewUpdateType.Modify, aModifiedObjects));
+        ObjectsModified(this, new ObjectModifiedEventArgs(ViewType.GeometricalView, ObjectModifiedEventArgs.ViewUpdateType.Modify, aModifiedObjects));
       }
     }
     #endregion

@@ -141,7 +141,7 @@ namespace GALDELIO.CPro2DBase.UI
                 {
                     aWorkingArea = new Rect3D(0, 305.0, 0, 226.0, 0, 0);
                 }
-                else if (((HeadController)myMachineController.BaseHeadController).GetActiveHeadSoftFrame(out aWorkingArea) !=
+                else if (myMachineController.BaseHeadController.GetActiveHeadSoftFrame(out aWorkingArea) !=
                     Result.Success)
                 {
                     aWorkingArea = new Rect3D(0, 305.0, 0, 226.0, 0, 0);

@@ -99,7 +99,7 @@ public abstract partial class UILogicController : GALDELIO.Core.UI.UILogicContro
         if (OperationStack.CurrentOperation != null)
         {
             Core.IContracts.IOperationController iOpController =
-                (Core.IContracts.IOperationController)OperationStack.CurrentOperation;
+                OperationStack.CurrentOperation;
 
             // Only an active operation will raise Stopped later; hooking an inactive one would
             // leave watching stalled.

@@ -139,14 +139,14 @@ namespace GALDELIO.CPro2DBase.UI
 
          // Verbindung DataView und DataViewController herstellen
          this.createDataViewController(ViewType.ObjectData, aFormMainFrame.DataViewFrame(ViewType.ObjectData));
-         DataViewController aDataViewController = (DataViewController)this.createDataViewController(ViewType.DataList, aFormMainFrame.DataViewFrame(ViewType.DataList));
+         DataViewController aDataViewController = this.createDataViewController(ViewType.DataList, aFormMainFrame.DataViewFrame(ViewType.DataList));
          DataViewNodeTextProvider aTextProvider = new DataViewNodeTextProvider();
          aDataViewController.NodePropertyProvider = aTextProvider;
          // The text provider has to be added as a root provider before it can be selected for the
          // data list.
          aDataViewController.NodeIndexProvider = aTextProvider;
 
-         ViewController aView2DViewController = (ViewController)this.createGraphicViewController(aFormMainFrame.ViewFrame2D, ViewType.View2D, true, true, true);
+         ViewController aView2DViewController = this.createGraphicViewController(aFormMainFrame.ViewFrame2D, ViewType.View2D, true, true, true);
          aView2DViewController.DeleteAndMoveEnabled = aFormMainFrame.ViewBar.DeleteAndMoveToggle.Checked;
          // The frame's scene (overview) window shows the 2D view.
          aView2DViewController.SetViewScene(((GALDELIO.Core.UI.View3D.DockableWindow)myMainFrame.GetView(ViewType.Scene)).View.GetViewScene());
@@ -154,18 +154,18 @@ namespace GALDELIO.CPro2DBase.UI
          // The same handler is attached to both the control and its inner view control, so
          // initView2D may run twice; onInitView2D skips activation when the sender is a ViewScene.
          aView2DViewController.VPort.ViewInitialized += aInitView2DHandler;
-         ((ViewPort)aView2DViewController.VPort).CursorMoved += new EventHandler<ClickEventArgs>(onCursorMovedView2D);
+         aView2DViewController.VPort.CursorMoved += new EventHandler<ClickEventArgs>(onCursorMovedView2D);
          aView2DViewController.VScene.ViewInitialized += aInitView2DHandler;
 
-         ViewController aView3DViewController = (ViewController)this.createGraphicViewController(aFormMainFrame.ViewFrame3D, ViewType.View3D, true, false, true);
+         ViewController aView3DViewController = this.createGraphicViewController(aFormMainFrame.ViewFrame3D, ViewType.View3D, true, false, true);
          aView3DViewController.VPort.ViewInitialized += new EventHandler(onInitView3D);
          // Both views are marked active even though only one of them gets focus when it loads.
          aView2DViewController.IsActive = true;
          aView3DViewController.IsActive = true;
 
-         ViewController aMachViewController = (ViewController)this.createGraphicViewController(aFormMainFrame.ViewFrame2DMachine, ViewType.MachView, true, true, true);
+         ViewController aMachViewController = this.createGraphicViewController(aFormMainFrame.ViewFrame2DMachine, ViewType.MachView, true, true, true);
          aMachViewController.VPort.ViewInitialized += new EventHandler(onInitMachView);
-         ((ViewPort)aMachViewController.VPort).CursorMoved += new EventHandler<ClickEventArgs>(onCursorMovedUserView3);
+         aMachViewController.VPort.CursorMoved += new EventHandler<ClickEventArgs>(onCursorMovedUserView3);
 
          aView2DViewController.VPort.MouseSensitive = true;
          aView2DViewController.VScene.MouseSensitive = true;
@@ -174,8 +174,8 @@ namespace GALDELIO.CPro2DBase.UI
          aMachViewController.VPort.MouseSensitive = true;
 
          // Verbindung zwischen LayerView und LayerViewController herstellen
-         ViewFrameLayer aLayerView = (ViewFrameLayer)aFormMainFrame.LayerViewFrame;
-         LayerViewController aLayerViewController = new LayerViewController((ControlLayerView)aLayerView.LayerView);
+         ViewFrameLayer aLayerView = aFormMainFrame.LayerViewFrame;
+         LayerViewController aLayerViewController = new LayerViewController(aLayerView.LayerView);
          ((SelectionView)aLayerViewController).PopupRequested += myPopupHandlerMethod;
          aLayerViewController.SetMainView(ViewType.View2D);
          // The layer panel follows the 3D view only when the main frame actually has a 3D view
@@ -196,7 +196,7 @@ namespace GALDELIO.CPro2DBase.UI
          aLayerView.SelectLayerObjects += new EventHandler(aLayerViewController.OnSelectLayerObjects);
 
          // Anzeige des FaultMonitors
-         myFaultMonitorCtrl = new FaultMonitorController((Core.FaultMonitor.FaultMonitorViewPanel)aFormMainFrame.FaultMonitorViewFrame.FaultMonitorPanel);
+         myFaultMonitorCtrl = new FaultMonitorController(aFormMainFrame.FaultMonitorViewFrame.FaultMonitorPanel);
          // The fault monitor starts hidden and is shown only when it is needed.
          myFaultMonitorCtrl.Visible = false;
          // The exit closes the fault monitor: it saves its faults and archives them when auto archiving is on.
@@ -207,7 +207,7 @@ namespace GALDELIO.CPro2DBase.UI
 
          // The property panel is built last with the factory from createPropertyFactory;
          // onPreferencesChanged later casts that factory back to PropertyFactory.
-         myPropertyViewController = (PropertyViewController)this.createPropertyViewController(aFormMainFrame.PropertyViewFrame.PropertyGrid, this.createPropertyFactory());
+         myPropertyViewController = this.createPropertyViewController(aFormMainFrame.PropertyViewFrame.PropertyGrid, this.createPropertyFactory());
       }
 
       protected virtual IPropertyFactory createPropertyFactory()
@@ -314,7 +314,7 @@ namespace GALDELIO.CPro2DBase.UI
          // one header object; in that case the machine view keeps focus.
          if (!this.MachineController.IsStreamingActive
             || Document == null
-            || ((IDocument)Document).GetObjects(ObjectType.Header).Count == 0)
+            || Document.GetObjects(ObjectType.Header).Count == 0)
             (MainFrame as FormMainFrame).ViewFrame2D.Activate();
       }
 

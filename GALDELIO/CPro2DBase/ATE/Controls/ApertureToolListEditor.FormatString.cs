@@ -69,7 +69,7 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
                 aResult = System.Windows.Forms.MessageBox.Show(Strings.THE_EDITED_APERTURE + "./" + Strings.OVERWRITE_REQUIRED, Strings.ERROR_DESCRIPTION, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question);
 
             if (aResult == System.Windows.Forms.DialogResult.Yes)
-                RequiredString = (myTextBox.Lines as String[])[myCurrentLineInd];
+                RequiredString = myTextBox.Lines[myCurrentLineInd];
         }
         
         public string RequiredString
@@ -79,7 +79,7 @@ namespace GALDELIO.CPro2DBase.ATE.Controls
                 string aRequiredString;
 
                 if (myRequiredLineInd != UIController.InvalidInd)
-                    aRequiredString = (myTextBox.Lines as String[])[myRequiredLineInd];
+                    aRequiredString = myTextBox.Lines[myRequiredLineInd];
                 else
                     aRequiredString = String.Empty;
 

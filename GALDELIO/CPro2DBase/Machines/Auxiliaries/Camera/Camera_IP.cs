@@ -125,7 +125,7 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
 
         public override Result GetROISize(out Point2D theROISize_mm)
         {
-            if (!IsCameraInitialized || m_actImgChain == null || ((IImgAcquisition)m_actImgChain).CameraDisconnected)
+            if (!IsCameraInitialized || m_actImgChain == null || m_actImgChain.CameraDisconnected)
             {
                 theROISize_mm = new Point2D(0.0, 0.0);
                 return Result.NOT_INITIALIZED;
@@ -133,7 +133,7 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
             try
             {
                 double aX = 0.0, aY = 0.0, aSizeX = 0.0, aSizeY = 0.0;
-                if (((IImgAcquisition)m_actImgChain).GetROI_WorldCoord(ref aX, ref aY, ref aSizeX, ref aSizeY) != 0)
+                if (m_actImgChain.GetROI_WorldCoord(ref aX, ref aY, ref aSizeX, ref aSizeY) != 0)
                 {
                     theROISize_mm = new Point2D(0.0, 0.0);
                     return Result.ErrorInvalidParameter;
@@ -713,7 +713,7 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
             }
             try
             {
-                IImgAcquisition anAcquisition = (IImgAcquisition)m_actImgChain;
+                IImgAcquisition anAcquisition = m_actImgChain;
                 return anAcquisition.SetROI(0, 0, anAcquisition.GrabSizeX, anAcquisition.GrabSizeY) != 0 ? Result.ErrorInvalidParameter : Result.OK;
             }
             catch (Exception)
@@ -739,7 +739,7 @@ namespace GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera
                 {
                     return RemoveROI();
                 }
-                int setRoiResult = ((IImgAcquisition)m_actImgChain).SetROI_WorldCoord(-1.0 * theROI_mm.XMin, theROI_mm.YMax, Math.Abs(theROI_mm.XMax - theROI_mm.XMin), Math.Abs(theROI_mm.YMax - theROI_mm.YMin));
+                int setRoiResult = m_actImgChain.SetROI_WorldCoord(-1.0 * theROI_mm.XMin, theROI_mm.YMax, Math.Abs(theROI_mm.XMax - theROI_mm.XMin), Math.Abs(theROI_mm.YMax - theROI_mm.YMin));
                 return setRoiResult != 0 ? Result.ErrorInvalidParameter : Result.OK;
             }
             catch (Exception)
