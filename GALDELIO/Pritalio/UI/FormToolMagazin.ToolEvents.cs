@@ -337,7 +337,7 @@ namespace GALDELIO.Pritalio.UI
                 }
                 else
                 {
-                    selectedItem = changedComboBox.SelectedItem is CProTranslatedItem<string> ? (object)selectedString : changedComboBox.SelectedItem;
+                    selectedItem = changedComboBox.SelectedItem is CProTranslatedItem<string> ? selectedString : changedComboBox.SelectedItem;
                 }
 
                 // A row counts as a known tool only if something is selected and it is neither the

@@ -76,7 +76,7 @@ namespace GALDELIO.Pritalio.UI
 
             // While the carriage up/down operation is active, only the Z move is carried out. The
             // method returns right after it.
-            if (((Machine2D)Pritalio).ActiveOperations.Contains(ActiveOperation.eAOCarriageUpDown))
+            if (Pritalio.ActiveOperations.Contains(ActiveOperation.eAOCarriageUpDown))
             {
                 anUpPositionIsOnly = true;
             }

@@ -110,7 +110,7 @@ namespace GALDELIO.Pritalio.UI
       if (theWaitForCoverClosing && !((GALDELIO.CPro2DBase.Machines.Controller.Machine2D)this.Pritalio).ActiveOperations.Contains(CPro2DBase.Machines.Enumerations.ActiveOperation.BondWireTop))
       {
         Point4D currentPosition = new Point4D();
-        if (((GALDELIO.CPro2DBase.Machines.Auxiliaries.HeadController)this.Pritalio.Head).GetHeadPosition(CurrentPosition.Machine, out currentPosition) == Result.NoError
+        if (this.Pritalio.Head.GetHeadPosition(CurrentPosition.Machine, out currentPosition) == Result.NoError
             && currentPosition.ToPoint2D().DistanceTo(targetPosition) < POSITIONTOLERANCE)
         {
           // Within 0.001 of the target counts as arrived: a head at (10.0004, 5.0) with target

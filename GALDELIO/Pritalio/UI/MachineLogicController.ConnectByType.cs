@@ -136,7 +136,7 @@ namespace GALDELIO.Pritalio.UI
                     FormMainFrame lMainFrame = (FormMainFrame)UILogicController.MainFrame;
                     if (lMainFrame != null && lMainFrame.PositioningViewFrame != null)
                     {
-                        ViewFramePositioning lPositioningView = (ViewFramePositioning)lMainFrame.PositioningViewFrame;
+                        ViewFramePositioning lPositioningView = lMainFrame.PositioningViewFrame;
                         lPositioningView.SetMachineConfiguration(this.Pritalio);
                     }
 
@@ -180,7 +180,7 @@ namespace GALDELIO.Pritalio.UI
                 this.Pritalio.ProcessingMode = ProcessingMode.Standard;
                 setWaitCursor(false);
 
-                ((HeadController)this.Pritalio.Head).GetHeadPosition(CurrentPosition.Actual, out myLastPos);
+                this.Pritalio.Head.GetHeadPosition(CurrentPosition.Actual, out myLastPos);
                 UpdateMaterialParameters();
                 setWaitCursor(false);
 

@@ -162,7 +162,7 @@ namespace GALDELIO.Pritalio.UI
             // chosen, else the first dispenser class listed.
             if (theToolToUse == null)
             {
-                filteredToolClasses = ((ToolDataHandler)Pritalio.ToolLibrary.ToolDataHandler).GetFilteredToolClasses(new ToolClassFilter(ToolType.Dispenser));
+                filteredToolClasses = Pritalio.ToolLibrary.ToolDataHandler.GetFilteredToolClasses(new ToolClassFilter(ToolType.Dispenser));
                 if (filteredToolClasses != null)
                 {
                     foreach (ToolClass current in filteredToolClasses)
@@ -171,7 +171,7 @@ namespace GALDELIO.Pritalio.UI
                         if (theToolToUse == null)
                             theToolToUse = current;
 
-                        toolInstanceList = ((ToolDataHandler)Pritalio.ToolLibrary.ToolDataHandler).FindToolInstancesByClass(current);
+                        toolInstanceList = Pritalio.ToolLibrary.ToolDataHandler.FindToolInstancesByClass(current);
                         if (toolInstanceList != null && toolInstanceList.Count > 0)
                         {
                             theToolToUse = current;
@@ -200,12 +200,12 @@ namespace GALDELIO.Pritalio.UI
             // The list is reused only when found during the search; a caller-given tool is looked
             // up here.
             if (toolInstanceList == null)
-                toolInstanceList = ((ToolDataHandler)Pritalio.ToolLibrary.ToolDataHandler).FindToolInstancesByClass(theToolToUse);
+                toolInstanceList = Pritalio.ToolLibrary.ToolDataHandler.FindToolInstancesByClass(theToolToUse);
 
             if (toolInstanceList != null && toolInstanceList.Count >= 1)
                 toolInstance = toolInstanceList[0];
             else
-                ((ToolDataHandler)Pritalio.ToolLibrary.ToolDataHandler).CreateToolInstance(theToolToUse, out toolInstance);
+                Pritalio.ToolLibrary.ToolDataHandler.CreateToolInstance(theToolToUse, out toolInstance);
 
             // A needle is only selected when an instance exists, and head availability is
             // refreshed on every exit path.
@@ -234,12 +234,12 @@ namespace GALDELIO.Pritalio.UI
 
             // The instance is looked up or created before checking the mounted tool so it can
             // update the mounted instance data.
-            toolInstanceList = ((ToolDataHandler)Pritalio.ToolLibrary.ToolDataHandler).FindToolInstancesByClass(theToolToUse);
+            toolInstanceList = Pritalio.ToolLibrary.ToolDataHandler.FindToolInstancesByClass(theToolToUse);
 
             if (toolInstanceList != null && toolInstanceList.Count >= 1)
                 toolInstance = toolInstanceList[0];
             else
-                result = ((ToolDataHandler)Pritalio.ToolLibrary.ToolDataHandler).CreateToolInstance(theToolToUse, out toolInstance);
+                result = Pritalio.ToolLibrary.ToolDataHandler.CreateToolInstance(theToolToUse, out toolInstance);
 
             mountedToolInstance = this.Pritalio.PritalioLaser.ActiveLaserTool;
             // The same class already mounted still reports a change, since its instance data is

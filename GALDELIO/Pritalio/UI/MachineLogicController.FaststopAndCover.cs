@@ -111,7 +111,7 @@ namespace GALDELIO.Pritalio.UI
           return lightResult;
         }
 
-        ViewFramePositioning positioning = (ViewFramePositioning)(Form.ActiveForm as FormMainFrame).PositioningViewFrame;
+        ViewFramePositioning positioning = (Form.ActiveForm as FormMainFrame).PositioningViewFrame;
         positioning.LockPositioningView(true);
         UILogicController.Instance2DBase.FaultMonitor.AcceptByFaultCode(myFastStopErrorTime, Result.SmcuFaststop);
 

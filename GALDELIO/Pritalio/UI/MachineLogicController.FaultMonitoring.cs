@@ -67,7 +67,7 @@ namespace GALDELIO.Pritalio.UI
                 {
                     // The cover hint is shown when the cover is open and also when its state
                     // cannot be read.
-                    result = ((Cover2DBase)Pritalio.Cover).GetCoverState(ref coverState, true);
+                    result = Pritalio.Cover.GetCoverState(ref coverState, true);
                     if ((result != Result.NoError) || (coverState == CoverState.Open))
                     {
                         Messages.CoverOpenMessage(true);

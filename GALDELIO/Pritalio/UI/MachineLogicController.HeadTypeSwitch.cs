@@ -311,7 +311,7 @@ namespace GALDELIO.Pritalio.UI
 
 			// Movement limits are recomputed from the processing position whether or not the head
 			// change succeeded, so restrictions follow the head actually in place.
-			result = ((GALDELIO.CPro2DBase.Machines.Auxiliaries.HeadController)Pritalio.Head).GetHeadPosition(GALDELIO.CPro2DBase.Machines.Enumerations.CurrentPosition.Processing, out curPos);
+			result = Pritalio.Head.GetHeadPosition(GALDELIO.CPro2DBase.Machines.Enumerations.CurrentPosition.Processing, out curPos);
 			if (result == Result.LPMERR_OK)
 			{
 				disableNotAllowedMovings(curPos);

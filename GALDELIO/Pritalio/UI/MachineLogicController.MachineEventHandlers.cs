@@ -104,7 +104,7 @@ namespace GALDELIO.Pritalio.UI
         myAtomicTransaction = false;
       }
       else
-        ((HeadController)Pritalio.Head).GetHeadPosition(CurrentPosition.Actual, out headPosition);
+        Pritalio.Head.GetHeadPosition(CurrentPosition.Actual, out headPosition);
 
       // A spindle that was told to stop and still turns above 1.0 at this point aborts an active
       // job and switches the vacuum off. Outside a job the spindle is only stopped.

@@ -45,11 +45,11 @@ namespace GALDELIO.Pritalio.UI
 
       myIgnoreToolChange = false;
 
-      pritalio = (GALDELIO.Pritalio.Machines.ToolControlling.ToolController)this.Pritalio.ToolController;
+      pritalio = this.Pritalio.ToolController;
       pritalio.SyncWithToolLibrary();
 
-      toolInHolder = (ToolInstance)pritalio.CurrentlyLoadedTool;
-      preferedTool = (ToolInstance)ProcessTools.GetNextToolInstance(theToolClass, theCycle);
+      toolInHolder = pritalio.CurrentlyLoadedTool;
+      preferedTool = ProcessTools.GetNextToolInstance(theToolClass, theCycle);
 
       // The prefered tool is already in the spindle
       if (ToolInstance.IsValid(preferedTool) && preferedTool.Equals(toolInHolder))
@@ -90,7 +90,7 @@ namespace GALDELIO.Pritalio.UI
         pritalio.SyncWithToolLibrary();
         this.IsToolChangeActive = toolChanging;
 
-        preferedTool = (ToolInstance)ProcessTools.GetNextToolInstance(theToolClass, theCycle);
+        preferedTool = ProcessTools.GetNextToolInstance(theToolClass, theCycle);
       }
 
       holderPos = -1;
@@ -134,7 +134,7 @@ namespace GALDELIO.Pritalio.UI
 
             // maxCycle and holderPos still refer to the worn tool, so the magazine position found
             // above is used for the replacement as well.
-            preferedTool = (ToolInstance)ProcessTools.GetNextToolInstance(theToolClass, theCycle);
+            preferedTool = ProcessTools.GetNextToolInstance(theToolClass, theCycle);
             break;
           case DialogResult.Ignore:
             myIgnoreToolChange = true;

@@ -120,10 +120,10 @@ namespace GALDELIO.Pritalio.UI
         // Placeholder value, overwritten by the position read from the machine; it is used
         // afterwards to return the head to where it was.
         Point2D aCurrentPoint = new Point2D(-1.0, -1.0); // dummy
-        ((Movement2DMachines)this.Pritalio.Movement).ReadPositionFromMachine(ref aCurrentPoint);
+        this.Pritalio.Movement.ReadPositionFromMachine(ref aCurrentPoint);
 
         double aX = 0;
-        ((ZAxis2DBase)this.Pritalio.ZAxis).ReadMachinePosition(ref aX);
+        this.Pritalio.ZAxis.ReadMachinePosition(ref aX);
 
         ToolController aToolController = (ToolController)this.Pritalio.ToolController;
         aToolController.ReSyncToolParameters(aToolController.CurrentlyLoadedTool);
@@ -143,7 +143,7 @@ namespace GALDELIO.Pritalio.UI
             this.ManualMoveActive = true;
           }
 
-          aResult = this.readjustMillingDepth((ToolInstance)aToolController.CurrentlyLoadedTool, aMachinenZ, true);
+          aResult = this.readjustMillingDepth(aToolController.CurrentlyLoadedTool, aMachinenZ, true);
         }
 
         // Errors are reset before and after the return moves so that a failed readjustment does
@@ -156,7 +156,7 @@ namespace GALDELIO.Pritalio.UI
 
         FormMainFrame aMainFrame = UILogicController.MainFrame as FormMainFrame;
         // This also runs when no tool was selected, where the tool instance is null.
-        aMainFrame.PositioningViewFrame.UpdateToolInfo(((ToolInstance)aToolController.CurrentlyLoadedTool).CurrentToolTask);
+        aMainFrame.PositioningViewFrame.UpdateToolInfo(aToolController.CurrentlyLoadedTool.CurrentToolTask);
       }
 
       // Readjustment mode and manual move state are restored on every path, including when not

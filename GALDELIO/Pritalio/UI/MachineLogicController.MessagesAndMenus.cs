@@ -253,7 +253,7 @@ namespace GALDELIO.Pritalio.UI
             DialogResult theDialogResult;
             if (theEventArgs.ToolObject != null)
             {
-                theToolClass = (ToolClass)theEventArgs.ToolObject.ToolClass;
+                theToolClass = theEventArgs.ToolObject.ToolClass;
             }
 
             if (theEventArgs.MakeMillingWidthAdjustment)
@@ -381,7 +381,7 @@ namespace GALDELIO.Pritalio.UI
                 // to the operator.
                 if( t_Result != null )
                 {
-                    ((object[])theArgs.ReturnValues)[0] = t_Result;
+                    theArgs.ReturnValues[0] = t_Result;
                     theArgs.MessageResult = System.Windows.Forms.DialogResult.OK;
                     return;
                 }

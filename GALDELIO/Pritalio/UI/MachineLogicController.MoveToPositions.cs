@@ -165,7 +165,7 @@ namespace GALDELIO.Pritalio.UI
 
             Machines.Machine.PritalioController aMachine = Pritalio;
 
-            ((CPro2DBase.Machines.Auxiliaries.HeadController)Pritalio.Head).GetHeadPosition(CurrentPosition.DestinationPosition, out myLastPos);
+            Pritalio.Head.GetHeadPosition(CurrentPosition.DestinationPosition, out myLastPos);
 
             Pritalio.ProcessingMode = aData2;
             showReading(myLastPos.X, myLastPos.Y, myLastPos.Z);
@@ -233,7 +233,7 @@ namespace GALDELIO.Pritalio.UI
                             Pritalio, UILogicController.MainFrame,
                             TranslationController.tr("Error_move_to_pause", this), TranslationController.tr("Error_move_to_pause_too_low3", this));
 
-            ((CPro2DBase.Machines.Auxiliaries.HeadController)Pritalio.Head).GetHeadPosition(CurrentPosition.DestinationPosition, out myLastPos);
+            Pritalio.Head.GetHeadPosition(CurrentPosition.DestinationPosition, out myLastPos);
 
             Pritalio.ProcessingMode = aData2;
             showReading(myLastPos.X, myLastPos.Y, myLastPos.Z);
@@ -298,7 +298,7 @@ namespace GALDELIO.Pritalio.UI
                     Pritalio, UILogicController.MainFrame,
                     TranslationController.tr("Error_move_to_zero", this), TranslationController.tr("Error_move_to_zero_too_low3", this));
 
-            ((HeadController)Pritalio.Head).GetHeadPosition(CurrentPosition.DestinationPosition, out myLastPos);
+            Pritalio.Head.GetHeadPosition(CurrentPosition.DestinationPosition, out myLastPos);
 
             Pritalio.ProcessingMode = aData2;
             showReading(myLastPos.X, myLastPos.Y, myLastPos.Z);

@@ -337,12 +337,12 @@ namespace GALDELIO.Pritalio.UI
             stopSpindle();
 
             GALDELIO.Pritalio.Machines.ToolControlling.ToolController modelMgr =
-                (GALDELIO.Pritalio.Machines.ToolControlling.ToolController)Pritalio.ToolController;
+                Pritalio.ToolController;
 
             modelMgr.ReSyncToolParameters(modelMgr.CurrentlyLoadedTool);
 
             GALDELIO.Core.ToolLibrary.ToolInstance machineTool =
-                (GALDELIO.Core.ToolLibrary.ToolInstance)modelMgr.CurrentlyLoadedTool;
+                modelMgr.CurrentlyLoadedTool;
 
             opeResult = readjustMillingDepth(machineTool, theZPos);
 

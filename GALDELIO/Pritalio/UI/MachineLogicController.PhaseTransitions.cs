@@ -165,7 +165,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 if (theRes == Result.OK)
                 {
-                    ((Cover2DBase)Pritalio.Cover).GetCoverState(ref theCoverState, true);
+                    Pritalio.Cover.GetCoverState(ref theCoverState, true);
 
                     // In Automatik mode the run does not wait for an open cover to close.
                     if (Pritalio.ApplicationMode != ApplicationMode.Automatik)
@@ -190,7 +190,7 @@ namespace GALDELIO.Pritalio.UI
 
             Point4D thePointData = new Point4D();
 
-            theRes = ((HeadController)Pritalio.Head).GetHeadPosition(CurrentPosition.Target, out thePointData);
+            theRes = Pritalio.Head.GetHeadPosition(CurrentPosition.Target, out thePointData);
 
             // Movement limits are updated only when the target head position could be read.
             if (theRes == Result.OK)
@@ -353,7 +353,7 @@ namespace GALDELIO.Pritalio.UI
             }
             else
             {
-                GALDELIO.Core.UI.UILogicController.MessageController.AddMessage(MSG_TYPE.Warning, string.Format("Dispenser couldn't be sucked at phase {0}, toolnr: {1}!", (object)theDispenserPhaseID, (object)theActualToolNr1));
+                GALDELIO.Core.UI.UILogicController.MessageController.AddMessage(MSG_TYPE.Warning, string.Format("Dispenser couldn't be sucked at phase {0}, toolnr: {1}!", theDispenserPhaseID, theActualToolNr1));
                 GALDELIO.Core.UI.UILogicController.MessageController.AddMessage(MSG_TYPE.Warning, string.Format("No Tool for Phase {0}!", this));
                 return false;
             }

@@ -622,7 +622,7 @@ namespace GALDELIO.Pritalio.UI
         /// <summary>
         /// Get the current ProcessTools of the MachineLogicController.
         /// </summary>
-        public MachineProcessTools ProcessTools { get { return (MachineProcessTools)UILogicController.InstanceRP.ProcessTools; } }
+        public MachineProcessTools ProcessTools { get { return UILogicController.InstanceRP.ProcessTools; } }
         #endregion
         #endregion
     }

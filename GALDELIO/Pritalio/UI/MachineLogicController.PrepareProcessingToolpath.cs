@@ -213,7 +213,7 @@ namespace GALDELIO.Pritalio.UI
             if (lCorrespondingReadFiducialPhase == (PhaseID)NoFiducialPhase)
                 return null;
 
-            IList<PhaseDescriptorObject> lPhases = ((PhaseModel)ProcessDatas.PhaseModel).GetPhases(false);
+            IList<PhaseDescriptorObject> lPhases = ProcessDatas.PhaseModel.GetPhases(false);
             foreach (PhaseDescriptorObject lPhase in lPhases)
             {
                 if (lPhase.Technology == (int)lCorrespondingReadFiducialPhase)
@@ -238,7 +238,7 @@ namespace GALDELIO.Pritalio.UI
             if (!myDoReadFiducials)
                 return DialogResult.OK;
 
-            IOperationController lOperation = (IOperationController)UILogicController.OperationStack.GetOperation(1062);
+            IOperationController lOperation = UILogicController.OperationStack.GetOperation(1062);
             if (lOperation is OperationAlignment)
             {
                 bool lFiducialIsOnTheOtherSide = false;

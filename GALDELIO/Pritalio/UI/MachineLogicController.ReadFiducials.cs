@@ -35,7 +35,7 @@ namespace GALDELIO.Pritalio.UI
             // Operation 1062 must be an OperationAlignment. If it is missing or of another type, a
             // fault is reported and the method returns COMMUNICATION_ERROR before any machine
             // movement.
-            IOperationController aOpCtrl = (IOperationController)UILogicController.OperationStack.GetOperation(1062);
+            IOperationController aOpCtrl = UILogicController.OperationStack.GetOperation(1062);
             if (aOpCtrl is OperationAlignment)
             {
                 aOperationAlignment = aOpCtrl as OperationAlignment;
@@ -70,7 +70,7 @@ namespace GALDELIO.Pritalio.UI
             if (myMachine != null && Pritalio.Camera != null && Pritalio.Camera.SpiralFiducialSearchController != null
                 && Pritalio.Camera.SpiralFiducialSearchController.Parameters != null)
             {
-                aSpiralSearchParams = (SpiralSearchParameters)Pritalio.Camera.SpiralFiducialSearchController.Parameters;
+                aSpiralSearchParams = Pritalio.Camera.SpiralFiducialSearchController.Parameters;
             }
             if (UILogicController.PreferencesController.GetBoolValue(SettingsMachine.MachineConfigGroup, "UseAlignmentPreferences"))
             {
@@ -200,7 +200,7 @@ namespace GALDELIO.Pritalio.UI
                 object aOperation = UILogicController.MainFrame.Invoke(aGetOperation, new object[] { theOperationId });
                 return aOperation as IOperationController;
             }
-            return (IOperationController)UILogicController.OperationStack.GetOperation(theOperationId);
+            return UILogicController.OperationStack.GetOperation(theOperationId);
         }
         #endregion
 
@@ -273,7 +273,7 @@ namespace GALDELIO.Pritalio.UI
                     AlignmentWithSpiralSearch aAlignment = theSender as AlignmentWithSpiralSearch;
                     if (aAlignment != null)
                     {
-                        aSpiralSearchParams = (SpiralSearchParameters)aAlignment.SpiralSearchParams;
+                        aSpiralSearchParams = aAlignment.SpiralSearchParams;
                     }
                     if (aSpiralSearchParams == null)
                     {

@@ -258,7 +258,7 @@ namespace GALDELIO.Pritalio.UI
                 return; //Kein Umschalten notwendig
 
             aView = null;
-            Control cc = (Control)UILogicController.MainFrame.GetView(ViewType.MachProcessingViewLock);
+            Control cc = UILogicController.MainFrame.GetView(ViewType.MachProcessingViewLock);
             // The view is used only when it is hosted in a TabWindow; otherwise aView stays null
             // and is passed on as null.
             if (cc is TabWindow)

@@ -175,7 +175,7 @@ namespace GALDELIO.Pritalio.UI
             else if (this.ProcessDatas.IsDrillPhase(thePhaseID))
             {
                 theElements = null;
-                UILogicController.MessageController.AddMessage(GALDELIO.Core.IContracts.MSG_TYPE.INF_GENERAL, TranslationController.tr("There is nothing to drill in job ({0}).", (object)this));
+                UILogicController.MessageController.AddMessage(GALDELIO.Core.IContracts.MSG_TYPE.INF_GENERAL, TranslationController.tr("There is nothing to drill in job ({0}).", this));
                 return DepthProcessMode.LaserArea;
             }
             else

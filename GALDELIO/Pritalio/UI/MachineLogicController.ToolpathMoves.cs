@@ -285,7 +285,7 @@ namespace GALDELIO.Pritalio.UI
 
 			int toolNumber = myToolpathIDs[theToolpathIndex];
 			GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType toolType = ProcessDatas.ToolModel.GetToolType(ProcessDatas.ToolpathModel.GetTool(toolNumber));
-			GALDELIO.Core.ToolLibrary.ToolInstance toolInstance = (GALDELIO.Core.ToolLibrary.ToolInstance)Pritalio.ToolController.CurrentlyLoadedTool;
+			GALDELIO.Core.ToolLibrary.ToolInstance toolInstance = Pritalio.ToolController.CurrentlyLoadedTool;
 			// A laser toolpath takes its technology from the laser unit, not from the tool held by
 			// the tool controller.
 			if (toolType == GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolType.ToolTypeLaser)

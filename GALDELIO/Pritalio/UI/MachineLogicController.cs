@@ -502,7 +502,7 @@ namespace GALDELIO.Pritalio.UI
                 return;
             }
 
-            var positioningView = (((FormMainFrame)UILogicController.MainFrame) as FormMainFrame).PositioningViewFrame;
+            var positioningView = ((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame;
 
             // All three axes are shown busy for the time of the move and set back to OK
             // afterwards. The reset depends on MoveToAbsPos returning normally.

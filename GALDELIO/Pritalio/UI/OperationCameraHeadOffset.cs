@@ -755,7 +755,7 @@ namespace GALDELIO.Pritalio.UI
             get
             {
                 ToolDataHandler aToolHandle = UILogicController.InstanceRP.ToolLibrary.ToolDataHandler;
-                string aClassIDRef = (string)StandardToolIDs.ToolToClassID(StandardTools.SpiralDrill_38mm_1mm);
+                string aClassIDRef = StandardToolIDs.ToolToClassID(StandardTools.SpiralDrill_38mm_1mm);
                 bool isToolAvailiable = false;
 
                 foreach (ToolClass aToolClass in aToolHandle.GetAvailableToolClasses())
@@ -788,7 +788,7 @@ namespace GALDELIO.Pritalio.UI
         {
             get
             {
-                string aReferenceToolClassId = (string)StandardToolIDs.ToolToClassID(StandardTools.SpiralDrill_38mm_1mm);
+                string aReferenceToolClassId = StandardToolIDs.ToolToClassID(StandardTools.SpiralDrill_38mm_1mm);
 
                 if (OperationToolMagazin.HasMagazin)
                 {
@@ -836,7 +836,7 @@ namespace GALDELIO.Pritalio.UI
                 return false;
             }
 
-            string aReferenceToolClassId = (string)StandardToolIDs.ToolToClassID(StandardTools.SpiralDrill_38mm_1mm);
+            string aReferenceToolClassId = StandardToolIDs.ToolToClassID(StandardTools.SpiralDrill_38mm_1mm);
 
             /// Try to mount the tool automaticly
             if (this.myPritalio.HasAutoToolExchange &&
@@ -868,7 +868,7 @@ namespace GALDELIO.Pritalio.UI
 
             /// Try to mount the tool manual
             Point4D aMachinePosition = null;
-            ((HeadController)this.myMachine.Pritalio.Head).GetHeadPosition(CurrentPosition.mtRealPosition, out aMachinePosition);
+            this.myMachine.Pritalio.Head.GetHeadPosition(CurrentPosition.mtRealPosition, out aMachinePosition);
 
             ToolControllerUtility.MoveToManualToolExchangePosition(this.myMachine.Pritalio);
 
@@ -898,7 +898,7 @@ namespace GALDELIO.Pritalio.UI
 
             ToolInstance aLoadedTool = this.myMachine.Pritalio.ToolController.CurrentlyLoadedTool;
             this.myIsToolInClamp = aLoadedTool != null &&
-                                   aLoadedTool.CurrentToolTask.ToolClass.ClassID == (string)StandardToolIDs.ToolToClassID(StandardTools.SpiralDrill_38mm_1mm);
+                                   aLoadedTool.CurrentToolTask.ToolClass.ClassID == StandardToolIDs.ToolToClassID(StandardTools.SpiralDrill_38mm_1mm);
             // Start at selectPosition when the reference tool is already mounted. Otherwise the
             // operation waits in insertToolInMagazin until the tool is mounted.
             this.myStatus = operationSteps.selectPosition;
@@ -1108,7 +1108,7 @@ namespace GALDELIO.Pritalio.UI
             ToolDataHandler aToolHandle = UILogicController.InstanceRP.ToolLibrary.ToolDataHandler;
 
             // ...put camera centering tool in clamp spot
-            string aReferenceToolClassId = (string)StandardToolIDs.ToolToClassID(StandardTools.SpiralDrill_38mm_1mm);
+            string aReferenceToolClassId = StandardToolIDs.ToolToClassID(StandardTools.SpiralDrill_38mm_1mm);
             ToolClass aToolClass = aToolHandle.FindToolClass(aReferenceToolClassId);
 
             ToolInstance aToolInstance = null;
@@ -1211,7 +1211,7 @@ namespace GALDELIO.Pritalio.UI
             /// 1.) Determine color and 2d rect object for usage in cpro
             if (this.myRect2dId == -1)
             {
-                this.myRect2dId = ((PrimitiveDisplayer)aView.DisplayerPrimitives).CreateTemporary(PrimitiveType.Rectangle2d);
+                this.myRect2dId = aView.DisplayerPrimitives.CreateTemporary(PrimitiveType.Rectangle2d);
             }
 
             // Transparent means no color is chosen yet. The color comes from preference 1023 when

@@ -125,7 +125,7 @@ namespace GALDELIO.Pritalio.UI
 
         // Automatic removal of burrs.
         if (UILogicController.PreferencesController.GetBoolValue(null, (int)Parameter.ContourRoutingUseBurrRemoval)) {
-          var myBurrRemovalTool = (ToolClass)OperationTools.GetInstance().StandardToolToClass(StandardTools.UNKNOWN, true);
+          var myBurrRemovalTool = OperationTools.GetInstance().StandardToolToClass(StandardTools.UNKNOWN, true);
           IList<ToolClass> myApplicableTools = OperationPritalioTools.ApplicableTools(SelectedMaterial);
           if (myApplicableTools.Contains(myBurrRemovalTool))
             theParameters.BurrRemovalToolID = ToolModel.UpdateTool(myBurrRemovalTool, true);
@@ -528,9 +528,9 @@ namespace GALDELIO.Pritalio.UI
         // router type. It is dropped if it does not suit the material, and then no tool is
         // preselected.
         if (OperationMillingBase.getDefaultContourRouterTool(SelectedMaterial) == Type.ToolType.Router) {
-          selectedTool = (ToolClass)OperationTools.GetInstance().FindToolClass(StandardToolIDs.ToolToClassID(StandardTools.ContourRouter_38mm_2mm));
+          selectedTool = OperationTools.GetInstance().FindToolClass(StandardToolIDs.ToolToClassID(StandardTools.ContourRouter_38mm_2mm));
         } else {
-          selectedTool = (ToolClass)OperationTools.GetInstance().FindToolClass(StandardToolIDs.ToolToClassID(StandardTools.ContourRouter_38mm_1mm));
+          selectedTool = OperationTools.GetInstance().FindToolClass(StandardToolIDs.ToolToClassID(StandardTools.ContourRouter_38mm_1mm));
         }
 
         if (!tools.Contains(selectedTool)) {

@@ -464,7 +464,7 @@ namespace GALDELIO.Pritalio.UI
         /// </summary>
         private void deleteExistingCombinedBRep()
         {
-            GALDELIO.Core.OCC.Common.OccDocument aDocument = myConvertModel.Document as GALDELIO.Core.OCC.Common.OccDocument;
+            GALDELIO.Core.OCC.Common.OccDocument aDocument = myConvertModel.Document;
             if (aDocument == null)
             {
                 return;
@@ -479,7 +479,7 @@ namespace GALDELIO.Pritalio.UI
         /// <returns> true if combine successful</returns>
         private bool combine25DObjects()
         {
-            IList<int> aAddedObjs = (myConvertModel.Document as GALDELIO.Core.OCC.Common.OccDocument).GetObjects(ObjectType.Geom25DObject);
+            IList<int> aAddedObjs = myConvertModel.Document.GetObjects(ObjectType.Geom25DObject);
             IMessageController aMessageController = UILogicController.MessageController;
             GALDELIO.Core.UI.Common.PreferencesController aPrefesController = UILogicController.PreferencesController;
 

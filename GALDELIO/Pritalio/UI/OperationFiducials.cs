@@ -178,7 +178,7 @@ namespace GALDELIO.Pritalio.UI
 			myPointColor = Color.Green;
 			// Initial marker size comes from preferences. onToolChanged replaces it with the tool
 			// diameter when one is set.
-			myPointSize = ((GALDELIO.Core.UI.Common.PreferencesController)UILogicController.PreferencesController).GetDoubleValue(GALDELIO.CPro2DBase.UI.CPCommon.SETTINGS_FIDUCIAL_DIAMETER, GALDELIO.CPro2DBase.UI.SettingsDiverse.SETTINGS_ID);
+			myPointSize = Core.UI.UILogicController.PreferencesController.GetDoubleValue(GALDELIO.CPro2DBase.UI.CPCommon.SETTINGS_FIDUCIAL_DIAMETER, GALDELIO.CPro2DBase.UI.SettingsDiverse.SETTINGS_ID);
 
 			initDataModelObjects();
 			// With no fiducial toolpath found, the ID is -1. The form then opens with a default
@@ -539,7 +539,7 @@ namespace GALDELIO.Pritalio.UI
 				{
 					// myPointPrs is kept parallel to myPoints, with one temporary disc per point
 					// at the same index.
-					int pointPrs = ((PrimitiveDisplayer)((ViewController)myView).DisplayerPrimitives).CreateTemporary(PrimitiveType.FilledCircle2d);
+					int pointPrs = myView.DisplayerPrimitives.CreateTemporary(PrimitiveType.FilledCircle2d);
 					myPointPrs.Add(pointPrs);
 				}
 				for (int i = 0; i < myPoints.Count; i++)
@@ -681,7 +681,7 @@ namespace GALDELIO.Pritalio.UI
 				myPoints.Add(thePoint);
 				if (myView != null)
 				{
-					int point = ((PrimitiveDisplayer)((ViewController)myView).DisplayerPrimitives).CreateTemporary(PrimitiveType.FilledCircle2d);
+					int point = myView.DisplayerPrimitives.CreateTemporary(PrimitiveType.FilledCircle2d);
 					myPointPrs.Add(point);
 				}
 				displayPoint(myPoints.Count - 1, false, true);
@@ -814,7 +814,7 @@ namespace GALDELIO.Pritalio.UI
 
 			if (myView != null)
 			{
-				if (((ViewController)myView).IsDisplayed(myObjectID))
+				if (myView.IsDisplayed(myObjectID))
 				{
 					isDisplayed = true;
 					((ViewController)myView).EraseObjects(new List<int>(new int[] { myObjectID }));
@@ -1008,7 +1008,7 @@ namespace GALDELIO.Pritalio.UI
 					// not jump to the cursor while dragging.
 					myOffset.X = myPickPoint.X - x;
 					myOffset.Y = myPickPoint.Y - y;
-					((PrimitiveDisplayer)((ViewController)myView).DisplayerPrimitives).UpdateMode = ViewUpdateMode.NoUpdate;
+myView.DisplayerPrimitives.UpdateMode = ViewUpdateMode.NoUpdate;
 				}
 			}
 

@@ -519,7 +519,7 @@ namespace GALDELIO.Pritalio.UI
         {
             if (myParametersPanel != null)
             {
-                ((FormInsulateBase)this.myParametersPanel).SetAvailableTools(OperationPritalioTools.GetMapToolsToCurrentMaterial(getAvailableTools(), this.SelectedMaterial));
+                this.myParametersPanel.SetAvailableTools(OperationPritalioTools.GetMapToolsToCurrentMaterial(getAvailableTools(), this.SelectedMaterial));
 
                 // Select the correct primary tool.
                 this.selectTools(this.IsRfApplication, ((FormInsulateBase)this.myParametersPanel).InsulationMode);
@@ -866,7 +866,7 @@ namespace GALDELIO.Pritalio.UI
 			if (isRS232)
 			{
 				OperationTools ot = OperationTools.GetInstance();
-				ToolClass pt = (ToolClass)ot.StandardToolToClass(StandardTools.UniversalCutter_36mm_02mm, true);
+				ToolClass pt = ot.StandardToolToClass(StandardTools.UniversalCutter_36mm_02mm, true);
 				theParameters.RS232ToolID = ToolModel.UpdateTool(pt, true);
 			}
 			else

@@ -514,7 +514,7 @@ namespace GALDELIO.Pritalio.UI
             if ((myMachine.Pritalio != null) &&
                 (myMachine.Pritalio.EventsAndMessages != null))
             {
-                ((EventsAndMessages)myMachine.Pritalio.EventsAndMessages).PritalioControllerInfo += myPritalioInfoHandler;
+                myMachine.Pritalio.EventsAndMessages.PritalioControllerInfo += myPritalioInfoHandler;
             }
 
             // A material must be defined for the project
@@ -649,7 +649,7 @@ namespace GALDELIO.Pritalio.UI
             if ((myMachine.Pritalio != null) &&
                 (myMachine.Pritalio.EventsAndMessages != null))
             {
-                ((EventsAndMessages)myMachine.Pritalio.EventsAndMessages).PritalioControllerInfo -= myPritalioInfoHandler;
+                myMachine.Pritalio.EventsAndMessages.PritalioControllerInfo -= myPritalioInfoHandler;
             }
 
             // Runs after the handlers are detached, so no machine event reaches the operation
@@ -670,8 +670,8 @@ namespace GALDELIO.Pritalio.UI
                 return;
             }
 
-            ((EventsAndMessages)myPritalio.EventsAndMessages).PritalioControllerInfo -= onMachineInfo;
-            ((MachineViewDisplayer)UILogicController.InstanceRP.MachiningDisplay).MirrorStateChanged -= onMirrorStateChanged;
+            myPritalio.EventsAndMessages.PritalioControllerInfo -= onMachineInfo;
+            UILogicController.InstanceRP.MachiningDisplay.MirrorStateChanged -= onMirrorStateChanged;
 
             // Restores the values saved in resumeOperation; these fields hold meaningful values
             // only after resume has run.
@@ -715,7 +715,7 @@ namespace GALDELIO.Pritalio.UI
             if ((myMachine.Pritalio != null) &&
                 (myMachine.Pritalio.EventsAndMessages != null))
             {
-                ((EventsAndMessages)myMachine.Pritalio.EventsAndMessages).PritalioControllerInfo -= myPritalioInfoHandler;
+                myMachine.Pritalio.EventsAndMessages.PritalioControllerInfo -= myPritalioInfoHandler;
             }
         }
 
@@ -731,7 +731,7 @@ namespace GALDELIO.Pritalio.UI
             if ((myMachine.Pritalio != null) &&
                 (myMachine.Pritalio.EventsAndMessages != null))
             {
-                ((EventsAndMessages)myMachine.Pritalio.EventsAndMessages).PritalioControllerInfo -= myPritalioInfoHandler;
+                myMachine.Pritalio.EventsAndMessages.PritalioControllerInfo -= myPritalioInfoHandler;
             }
         }
 
@@ -746,8 +746,8 @@ namespace GALDELIO.Pritalio.UI
                 return;
             }
 
-            ((EventsAndMessages)myPritalio.EventsAndMessages).PritalioControllerInfo += onMachineInfo;
-            ((MachineViewDisplayer)UILogicController.InstanceRP.MachiningDisplay).MirrorStateChanged += onMirrorStateChanged;
+            myPritalio.EventsAndMessages.PritalioControllerInfo += onMachineInfo;
+            UILogicController.InstanceRP.MachiningDisplay.MirrorStateChanged += onMirrorStateChanged;
 
             ViewFramePositioning cControls = (ViewFramePositioning)((FormMainFrame)UILogicController.MainFrame).PositioningViewFrame;
 

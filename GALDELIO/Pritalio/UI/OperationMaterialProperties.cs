@@ -235,7 +235,7 @@ namespace GALDELIO.Pritalio.UI
          }
 
          // The cast requires the 2.5D conversion operation to be registered and of this type.
-         IOperationController lOperation25D = (IOperationController) UILogicController.OperationStack.GetOperation((int)OperationID.ConvertInto25D);
+         IOperationController lOperation25D = UILogicController.OperationStack.GetOperation((int)OperationID.ConvertInto25D);
          ((OperationConvertTo25D)lOperation25D).UpdateBReps(true);
 
          // Reset comes before updating the project placement, so the project is placed on the new
@@ -296,7 +296,7 @@ namespace GALDELIO.Pritalio.UI
             lCoords.Add(lBaseRectangle.XMax);
             lCoords.Add(lBaseRectangle.YMax);
 
-            ((PrimitiveDisplayer)lViewController.DisplayerPrimitives).DisplayTemporary(lViewPrs,
+            lViewController.DisplayerPrimitives.DisplayTemporary(lViewPrs,
                lCoords,
                GetMaterialColor(),
                2);

@@ -43,7 +43,7 @@ namespace GALDELIO.Pritalio.UI
     {
       Point2D result = new Point2D(50, 50);
       Rect2D invertedArea = theMaterialArea as Rect2D;
-      if ((object)invertedArea == null || invertedArea.IsVoid())
+      if (invertedArea == null || invertedArea.IsVoid())
       {
         return result;
       }

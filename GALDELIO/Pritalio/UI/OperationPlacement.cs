@@ -176,7 +176,7 @@ namespace GALDELIO.Pritalio.UI
                     // The update mode is saved and turned off for the whole drag; onMouseUp
                     // restores it once the drag or rotation ends.
                     mySavedMode = ((ViewController)myView).DisplayerPrimitives.UpdateMode;
-                    ((ViewController)myView).DisplayerPrimitives.UpdateMode = ViewUpdateMode.NoUpdate;
+                    myView.DisplayerPrimitives.UpdateMode = ViewUpdateMode.NoUpdate;
 
                     aContour = aPoCont.GetBoundingBox(myProjectID);
                     if (aContour != null && aContour.Count > 3)
@@ -232,7 +232,7 @@ namespace GALDELIO.Pritalio.UI
 
             myIsDragProcess = true;
             mySavedMode = ((ViewController)myView).DisplayerPrimitives.UpdateMode;
-            ((ViewController)myView).DisplayerPrimitives.UpdateMode = ViewUpdateMode.NoUpdate;
+            myView.DisplayerPrimitives.UpdateMode = ViewUpdateMode.NoUpdate;
             //switch the cursor
             (theSender as System.Windows.Forms.Control).Cursor = System.Windows.Forms.Cursors.SizeAll;
             eraseRotationData(false);

@@ -431,9 +431,9 @@ namespace GALDELIO.Pritalio.UI
 
         operationContourRouting.ContourRoutingParametersPanel = (FormContourRoutingBase)myDialog.ContourRoutingBaseDialog;
 
-        operationDrilling.ParametersPanel[ToolpathGroup.Drills] = (FormDrillToolpath)myDialog.ConvertDrillsBaseDialog;
+        operationDrilling.ParametersPanel[ToolpathGroup.Drills] = myDialog.ConvertDrillsBaseDialog;
 
-        operationDrilling.ParametersPanel[ToolpathGroup.Fiducials] = (FormDrillToolpath)myDialog.ConvertFiducialsBaseDialog;
+        operationDrilling.ParametersPanel[ToolpathGroup.Fiducials] = myDialog.ConvertFiducialsBaseDialog;
 
         operationPocketToolpath.PocketsParametersPanel = (FormConvertToToolpathPockets)myDialog.ConvertPocketsDialog;
 

@@ -128,7 +128,7 @@ namespace GALDELIO.Pritalio.UI
                 {
                     theWorkingArea = true;
 
-                    (machinecontroller.Pritalio.Head as GALDELIO.CPro2DBase.Machines.Auxiliaries.HeadController).GetWorkingArea(HeadTypes.Head1, out aRectangle);
+                    machinecontroller.Pritalio.Head.GetWorkingArea(HeadTypes.Head1, out aRectangle);
                 }
             }
             return aRectangle;

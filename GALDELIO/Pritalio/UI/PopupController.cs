@@ -226,7 +226,7 @@ namespace GALDELIO.Pritalio.UI {
         }
 
         public PopupController(OperationTracker theTracker) : base(theTracker) {
-            createMenuItem((Int32)MenuIndex.GEOMETRY_PARAMETER, "MNU_GEOMETRY_PARAMETER", (Bitmap)null, theTracker, false);
+            createMenuItem((Int32)MenuIndex.GEOMETRY_PARAMETER, "MNU_GEOMETRY_PARAMETER", null, theTracker, false);
         }
     }
 }

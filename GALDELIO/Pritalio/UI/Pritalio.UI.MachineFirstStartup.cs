@@ -42,7 +42,7 @@ namespace GALDELIO.Pritalio.UI
             get
             {
                 MachineLogicController aMachine = UILogicController.InstanceRP.MachineControllerPritalio;
-                return aMachine != null && aMachine.Pritalio is Machines.Machine.PritalioController && ((Machines.Machine.PritalioController)aMachine.Pritalio).Startup.FirstMachineStartup;
+                return aMachine != null && aMachine.Pritalio is Machines.Machine.PritalioController && aMachine.Pritalio.Startup.FirstMachineStartup;
             }
         }
 

@@ -198,29 +198,29 @@ namespace GALDELIO.Pritalio.UI
 
 			// Each value is applied only if the controller holds it, so a missing key keeps the
 			// current value instead of a default from the getter.
-			if(thePreferencesController.IsValueFound((string)null,(int)ParameterPritalio.BackgroundColor3D))
-				this.Background3D = thePreferencesController.GetColorValue((string)null,(int)ParameterPritalio.BackgroundColor3D);
+			if(thePreferencesController.IsValueFound(null,(int)ParameterPritalio.BackgroundColor3D))
+				this.Background3D = thePreferencesController.GetColorValue(null,(int)ParameterPritalio.BackgroundColor3D);
 
 			if (thePreferencesController.IsValueFound((string)null, (int) 
 				          ParameterPritalio.ToolRampColor))
-				this.ToolRampColor = thePreferencesController.GetColorValue((string)null,(int)ParameterPritalio.ToolRampColor);
+				this.ToolRampColor = thePreferencesController.GetColorValue(null,(int)ParameterPritalio.ToolRampColor);
 
 			if(thePreferencesController.IsValueFound((string)null,(int) 
 				          ParameterPritalio.ReferenceHoleColor))
-				this.ReferenceHoleColor = thePreferencesController.GetColorValue((string)null,(int)ParameterPritalio.ReferenceHoleColor);
+				this.ReferenceHoleColor = thePreferencesController.GetColorValue(null,(int)ParameterPritalio.ReferenceHoleColor);
 
-			if(thePreferencesController.IsValueFound((string)null,(int)ParameterPritalio.TopographyDisplayColor))
-				this.TopographyPointColor = thePreferencesController.GetColorValue((string)null,(int)ParameterPritalio.TopographyDisplayColor);
+			if(thePreferencesController.IsValueFound(null,(int)ParameterPritalio.TopographyDisplayColor))
+				this.TopographyPointColor = thePreferencesController.GetColorValue(null,(int)ParameterPritalio.TopographyDisplayColor);
 
-			if(thePreferencesController.IsValueFound((string)null,(int) ParameterPritalio.ServiceAreaColor))
-				this.ServiceAreaColor = thePreferencesController.GetColorValue((string)null,(int)ParameterPritalio.ServiceAreaColor);
+			if(thePreferencesController.IsValueFound(null,(int) ParameterPritalio.ServiceAreaColor))
+				this.ServiceAreaColor = thePreferencesController.GetColorValue(null,(int)ParameterPritalio.ServiceAreaColor);
 			// Width and height are read as doubles and shown through DoubleTypeConverter under
 			// MeasureType.Normal; no range check is made here, so zero or negative values pass
 			// through unchanged.
-			if(thePreferencesController.IsValueFound((string)null,(int) ParameterPritalio.ServiceAreaWidth))
-				this.ServiceAreaWidth = thePreferencesController.GetDoubleValue((string)null,(int)ParameterPritalio.ServiceAreaWidth);
-			if(thePreferencesController.IsValueFound((string)null,(int) ParameterPritalio.ServiceAreaHeight))
-				this.ServiceAreaHeight = thePreferencesController.GetDoubleValue((string)null,(int)ParameterPritalio.ServiceAreaHeight);
+			if(thePreferencesController.IsValueFound(null,(int) ParameterPritalio.ServiceAreaWidth))
+				this.ServiceAreaWidth = thePreferencesController.GetDoubleValue(null,(int)ParameterPritalio.ServiceAreaWidth);
+			if(thePreferencesController.IsValueFound(null,(int) ParameterPritalio.ServiceAreaHeight))
+				this.ServiceAreaHeight = thePreferencesController.GetDoubleValue(null,(int)ParameterPritalio.ServiceAreaHeight);
 		}
 
 		#endregion
@@ -242,13 +242,13 @@ namespace GALDELIO.Pritalio.UI
 			// All seven values are written unconditionally, so the next read finds every key even
 			// if it was missing when loaded. The order of these calls does not matter, as each
 			// uses its own key.
-			thePreferencesController.SetValue((string)null,(int) ParameterPritalio.BackgroundColor3D, this.Background3D);	
-            thePreferencesController.SetValue((string)null,(int)ParameterPritalio.ReferenceHoleColor, this.ReferenceHoleColor);
-	        thePreferencesController.SetValue((string)null,(int)ParameterPritalio.ToolRampColor, this.ToolRampColor);
-            thePreferencesController.SetValue((string)null,(int)ParameterPritalio.ServiceAreaColor, this.ServiceAreaColor);
-			thePreferencesController.SetValue((string)null,(int)ParameterPritalio.ServiceAreaHeight, this.ServiceAreaHeight);
-            thePreferencesController.SetValue((string)null,(int)ParameterPritalio.ServiceAreaWidth, this.ServiceAreaWidth);		
-	        thePreferencesController.SetValue((string)null,(int)ParameterPritalio.TopographyDisplayColor, this.TopographyPointColor);		
+			thePreferencesController.SetValue(null,(int) ParameterPritalio.BackgroundColor3D, this.Background3D);	
+            thePreferencesController.SetValue(null,(int)ParameterPritalio.ReferenceHoleColor, this.ReferenceHoleColor);
+	        thePreferencesController.SetValue(null,(int)ParameterPritalio.ToolRampColor, this.ToolRampColor);
+            thePreferencesController.SetValue(null,(int)ParameterPritalio.ServiceAreaColor, this.ServiceAreaColor);
+			thePreferencesController.SetValue(null,(int)ParameterPritalio.ServiceAreaHeight, this.ServiceAreaHeight);
+            thePreferencesController.SetValue(null,(int)ParameterPritalio.ServiceAreaWidth, this.ServiceAreaWidth);		
+	        thePreferencesController.SetValue(null,(int)ParameterPritalio.TopographyDisplayColor, this.TopographyPointColor);		
 		}
 
 		#endregion

@@ -74,7 +74,7 @@ namespace GALDELIO.Pritalio.UI
             myMachiningDisplayCtrl.MirrorStateChanged += onMachineMirrorStateChanged;
 
 
-            GALDELIO.Core.UI.Common.DataViewController dtvCtrl = (GALDELIO.Core.UI.Common.DataViewController)((GALDELIO.Core.UI.Common.DisplayController)DisplayController).DisplayViews(ViewType.DataList)[0];
+            GALDELIO.Core.UI.Common.DataViewController dtvCtrl = (GALDELIO.Core.UI.Common.DataViewController)DisplayController.DisplayViews(ViewType.DataList)[0];
 
             // The global operation radius takes precedence; a value of zero or below means it is
             // unset, so the routing-technology radius is used.
@@ -114,7 +114,7 @@ namespace GALDELIO.Pritalio.UI
                 myMachiningDisplayCtrl.MachiningView.DisplayerPrimitives.RemoveTemporary(myMaxWorkAreaPrsID);
                 myMachiningDisplayCtrl.MachiningView.DisplayerPrimitives.RemoveTemporary(myWorkAreaPrsID);
                 myMachiningDisplayCtrl.MachiningView.DisplayerPrimitives.RemoveTemporary(myMaterialAreaPrsID);
-                drawMachineAreas((GALDELIO.Core.UI.View3D.ViewController)myMachiningDisplayCtrl.MachiningView);
+                drawMachineAreas(myMachiningDisplayCtrl.MachiningView);
             }
         }
 

@@ -141,7 +141,7 @@ namespace GALDELIO.Pritalio.UI
                 return;
             if (MachineControllerPritalio.Pritalio.Settings.MillingWidthAdjusterConfig == null)
                 return;
-            var pipette = (GALDELIO.Pritalio.Machines.SettingsManagement.PritalioSettings_AdjusterRamp)MachineControllerPritalio.Pritalio.Settings.MillingWidthAdjusterConfig;
+            var pipette = MachineControllerPritalio.Pritalio.Settings.MillingWidthAdjusterConfig;
             System.Drawing.Color color = myPrefController.GetColorValue(null, (int)ParameterPritalio.ToolRampColor);
             List<double> points;
             double gr;

@@ -52,7 +52,7 @@ namespace GALDELIO.Pritalio.UI
                 return;
             }
             Color _color = myPrefController.GetColorValue(null, (int)ParameterPritalio.ReferenceHoleColor);
-            Settings machineConfigSettings = (Settings) MachineControllerPritalio.Pritalio.Settings;
+            Settings machineConfigSettings = MachineControllerPritalio.Pritalio.Settings;
             if (machineConfigSettings.ReferenceHole_LastDrilled1stHole_mmSpecified)
             {
                 Point2D _rh1 = machineConfigSettings.ReferenceHole_LastDrilled1stHole_mm;

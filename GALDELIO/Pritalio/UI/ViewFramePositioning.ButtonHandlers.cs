@@ -35,7 +35,7 @@ namespace GALDELIO.Pritalio.UI
                     oPhase = myPhasesBox.Items[i] as PhaseDescriptorObject;
 
                 // the special entries (ID -2) are chosen by their technology: 1001 all phases, 1002 the selected elements
-                if (((BaseDescriptorObject)oPhase).ID == thePhaseID || (oPhase.ID == -2 && oPhase.Technology == thePhaseID))
+                if (oPhase.ID == thePhaseID || (oPhase.ID == -2 && oPhase.Technology == thePhaseID))
                 {
                     myPhasesBox.SelectedIndex = i;
                     return;
@@ -69,7 +69,7 @@ namespace GALDELIO.Pritalio.UI
         private void SelectedPhaseChanged(object theSender, EventArgs theArgs)
         {
             PhaseDescriptorObject oPhase = GetSelectedPhase();
-            if (((int)oPhase.ID) == (int)PhaseID.ContourRouting)
+            if (oPhase.ID == (int)PhaseID.ContourRouting)
             {
                 myProcessAllButton.Toggled = true;
 

@@ -125,7 +125,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
         mc.ManualToolChangeActive -= new EventHandler<IdAndBoolEventArgs>(onManualToolChangeActive);
         UILogicController.InstanceRP.ShowServiceArea = false;
         mc.MachineMessages.ParentForm = (System.Windows.Forms.Control)UILogicController.MainFrame;
-        ((System.Windows.Forms.Form)myForm).Dispose ();
+        myForm.Dispose ();
         Abort ();
         return;
       }
@@ -499,7 +499,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
       ((FormBaseWizard)myForm).ActualSection = SectionID.ProcessDispensing;
 
       // calculate the processing cycles of the selected phase
-      double maxSeconds = ((CPro2DBase.UI.MachineProcessDatas)UILogicController.InstanceRP.ProcessDatas).GetProcessingCycle((int)myCurrentDispensePhase.Technology);
+      double maxSeconds = UILogicController.InstanceRP.ProcessDatas.GetProcessingCycle(myCurrentDispensePhase.Technology);
       ((FormBaseWizard)myForm).ProcessingCyclesOfAllPhases = maxSeconds;
       ((FormBaseWizard)myForm).ProcessingCyclesOfActualPhases = maxSeconds;
       myCompleteProcessingCycle = maxSeconds;
@@ -572,13 +572,13 @@ namespace GALDELIO.Pritalio.UI.Wizard
 			Rect2D cameraArea = default(Rect2D);
 
       PritalioController pritalioController = (PritalioController)((MachineLogicController)UILogicController.InstanceRP.MachineControllerPritalio).Pritalio;
-			if (((HeadController)pritalioController.Head).GetWorkingArea(HeadTypes.DispenserHead, out dispenserArea) != Result.COMPLETE)
+			if (pritalioController.Head.GetWorkingArea(HeadTypes.DispenserHead, out dispenserArea) != Result.COMPLETE)
 			{
 				CProMessageBox.ShowErrorOn((System.Windows.Forms.Control)UILogicController.MainFrame, TranslationController.tr(WizardText.MessDispenserWorkingArea, this), TranslationController.tr(WizardText.MessDispenserWorkingAreaTitle, this));
 				return false;
 			}
 
-			if (((HeadController)pritalioController.Head).GetWorkingArea(HeadTypes.MulticamHead, out cameraArea) != Result.COMPLETE)
+			if (pritalioController.Head.GetWorkingArea(HeadTypes.MulticamHead, out cameraArea) != Result.COMPLETE)
 			{
 				CProMessageBox.ShowErrorOn((System.Windows.Forms.Control)UILogicController.MainFrame, TranslationController.tr(WizardText.MessCameraWorkingArea, this), TranslationController.tr(WizardText.MessCameraWorkingAreaTitle, this));
 				return false;
@@ -684,7 +684,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 			{
 				if (PhaseCheck.IsDispensePhase(myPhase.Technology))
 				{
-					if (mpd.GetProcessingCycle((int)myPhase.Technology) > 0)
+					if (mpd.GetProcessingCycle(myPhase.Technology) > 0)
 					{
 						myCurrentDispensePhase = myPhase;
 						break;
