@@ -104,7 +104,7 @@ namespace GALDELIO.Pritalio.Machines.Alignment
                 return Result.False;
             }
 
-            ((HeadController)((PritalioController)this.m_Machine).Head).GetWorkingArea(HeadTypes.Camera, out workingArea);
+            ((PritalioController)this.m_Machine).Head.GetWorkingArea(HeadTypes.Camera, out workingArea);
             // Only records whether the start point is inside the camera working area; the search
             // is not stopped here.
             aIsStartPointInWorkingArea = workingArea.IsInside(aFiducialSearchStartPoint);

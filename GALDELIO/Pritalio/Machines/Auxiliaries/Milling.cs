@@ -676,7 +676,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries
             theLineWidth_mm = -1;
 
             if ((m_Pritalio.Camera == null) ||
-                (((FiducialSearch)m_Pritalio.Camera.SearchController).LineWidthMeasurementAvailable == false))
+                (m_Pritalio.Camera.SearchController.LineWidthMeasurementAvailable == false))
             {
                 return (Result)(-1);
             }

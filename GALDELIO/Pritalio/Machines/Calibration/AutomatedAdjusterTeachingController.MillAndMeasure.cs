@@ -120,7 +120,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 						}
 						else
 						{
-							aResult = ((GALDELIO.Pritalio.Machines.Auxiliaries.Milling)this.Pritalio.Milling).MillLineAndMeasureWidth(m_Parameters.PositionOfNextLine_mm, false, m_AutoFocusHeight, out isLineFound, out aCurrentWidth);
+							aResult = this.Pritalio.Milling.MillLineAndMeasureWidth(m_Parameters.PositionOfNextLine_mm, false, m_AutoFocusHeight, out isLineFound, out aCurrentWidth);
 						}
 					}
 					else

@@ -129,7 +129,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 this.Pritalio.Settings.MillingWidthAdjusterConfig = new PritalioSettings_AdjusterRamp();
             }
-            PritalioSettings_AdjusterRamp theComponent = (PritalioSettings_AdjusterRamp)this.Pritalio.Settings.MillingWidthAdjusterConfig;
+            PritalioSettings_AdjusterRamp theComponent = this.Pritalio.Settings.MillingWidthAdjusterConfig;
 
             switch (theStep)
             {

@@ -74,13 +74,13 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     double theCurrentZ2 = m_Pritalio.ZAxis.ExpectedZPosition_mm;
                     // BeginInvoke marshals the update onto the form's thread without blocking the
                     // step that raised the event.
-                    m_MainDialog.BeginInvoke((System.Action)(() => m_MainDialog.GaldelioSetCurrentPositionText(
-                        (m_Pritalio.Movement as Movement2DMachines).CurrentPosition_mm, theCurrentZ2)));
+                    m_MainDialog.BeginInvoke(() => m_MainDialog.GaldelioSetCurrentPositionText(
+                        m_Pritalio.Movement.CurrentPosition_mm, theCurrentZ2));
                 }
                 else
                 {
-                    m_MainDialog.BeginInvoke((System.Action)(() => m_MainDialog.GaldelioSetCurrentPositionText(
-                        (m_Pritalio.Movement as Movement2DMachines).CurrentPosition_mm)));
+                    m_MainDialog.BeginInvoke(() => m_MainDialog.GaldelioSetCurrentPositionText(
+                        m_Pritalio.Movement.CurrentPosition_mm));
                 }
             }
             // Step descriptions are logged only when the host is the SetUp application.
@@ -165,11 +165,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 int nToolIndex = Convert.ToInt32(e.Value);
                 // The counters are reset only with a valid connection; the tool index is checked
                 // but not passed on, so the reset is not tied to one tool.
-                if (0 <= nToolIndex && (m_Pritalio as PritalioController).IsConnected)
+                if (0 <= nToolIndex && m_Pritalio.IsConnected)
                 {
                     try
                     {
-                        (m_Pritalio as PritalioController).LifeTimeCounter.ResetValues(false);
+                        m_Pritalio.LifeTimeCounter.ResetValues(false);
                     }
                     catch (Exception ex)
                     {
@@ -238,7 +238,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         // succeeded.
                         if (Result.OK == theResult)
                         {
-                            ((PritalioController)m_Pritalio).ActivateCollisionDetection = false; // the Collision-Alg. is not useable here
+                            m_Pritalio.ActivateCollisionDetection = false; // the Collision-Alg. is not useable here
                             m_Pritalio.Clamp.Close();
                             // Carrier warnings apply only when tool 0 is active and the carrier
                             // was recognised from force calibration values.
@@ -312,7 +312,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                             m_Pritalio.Pen.EvaluateWarmUpNeeded();
 
                         }
-                        ZAxis2DBase theZAxis = m_Pritalio.ZAxis as ZAxis2DBase;
+                        ZAxis2DBase theZAxis = m_Pritalio.ZAxis;
                         // Runs even when the Z move failed: with tool 0 and a force above 4 at -1
                         // mm, the Lite carrier warning is shown.
                         if (null != theZAxis && 0 == m_Pritalio.ToolController.ActiveToolId

@@ -244,7 +244,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 // begin with.
                 for (int i = 0; (i < ((Settings)m_Pritalio.Settings).ExecutedSetUpSteps.Count) && !found; i++)
                 {
-                    if (((Settings)m_Pritalio.Settings).ExecutedSetUpSteps[i].SetUpStep != theSetUpStep)
+                    if (m_Pritalio.Settings.ExecutedSetUpSteps[i].SetUpStep != theSetUpStep)
                         continue;
 
                     ((Settings)m_Pritalio.Settings).ExecutedSetUpSteps[i] = new SetUpStepController.StepValuePair(theSetUpStep, true);

@@ -109,7 +109,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 // Cancelling the dialog leaves the machine untouched and writes nothing.
                 return;
             }
-            string lsSelectedFeature = (string)loOptionsDialog.SelectedString;
+            string lsSelectedFeature = loOptionsDialog.SelectedString;
             // An empty or null selection is treated like a cancel.
             if (string.IsNullOrEmpty(lsSelectedFeature))
             {
@@ -265,7 +265,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             //----------------------------------------------------------------
             else if (lsSelectedFeature.Trim() == lsReadToolClampState.Trim())
             {
-                loResult = ((ToolClamp)loToolExchange.ExchangePositionClamp).ReadClampStateFromMachine(out ToolClampState loClampState);
+                loResult = loToolExchange.ExchangePositionClamp.ReadClampStateFromMachine(out ToolClampState loClampState);
                 m_MainDialog.GaldelioShowStatusText(string.Format("Tool clamp state: {0} ({1})", loClampState, loResult));
             }
             //----------------------------------------------------------------

@@ -241,7 +241,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // Reading the executed set-up steps from the newly loaded counters checks whether the
             // file content can be used. The dictionary itself is not needed here.
-            theResult = ((FlashMemory)m_Pritalio.FlashMemory).ReadExecutedSetUpSteps(out theExecutedStepsDict);
+            theResult = m_Pritalio.FlashMemory.ReadExecutedSetUpSteps(out theExecutedStepsDict);
 
             if (theResult != Result.t_OK)
             {

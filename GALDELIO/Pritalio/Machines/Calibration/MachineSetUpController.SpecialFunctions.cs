@@ -161,7 +161,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         // The dispenser is cast to the concrete Dispenser type because cleaning
                         // and shot measurement are called on that class, not on the TheDispenser
                         // member's declared type.
-                        theResult = ((Dispenser)m_Pritalio.Dispenser).CleanDispenser();
+                        theResult = m_Pritalio.Dispenser.CleanDispenser();
 
                         break;
                     }
@@ -180,7 +180,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
                         // The message is built whatever the result is, so on failure the operator
                         // still sees the average and any weights that were collected.
-                        theResult = ((Dispenser)m_Pritalio.Dispenser).CheckDispenseShotSize(out AverageWeight, ref AllMeasuredWeights);
+                        theResult = m_Pritalio.Dispenser.CheckDispenseShotSize(out AverageWeight, ref AllMeasuredWeights);
 
                         message = eYIf5BMTNt9E1sp7pC.eddZd7xLc(170248) + theResult.ToString();
                         message += Environment.NewLine;
@@ -435,11 +435,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // The flags are cleared in three places: the settings object, the controller's own
             // step table, and flash memory. The loops skip the first two when they are null.
-            if (((Settings)m_Pritalio.PritalioSettings).ExecutedSetUpSteps != null)
+            if (m_Pritalio.PritalioSettings.ExecutedSetUpSteps != null)
             {
-                for (int i = 0; i < ((Settings)m_Pritalio.PritalioSettings).ExecutedSetUpSteps.Count; i++)
+                for (int i = 0; i < m_Pritalio.PritalioSettings.ExecutedSetUpSteps.Count; i++)
                 {
-                    ((Settings)m_Pritalio.PritalioSettings).ExecutedSetUpSteps[i].ExecutionSucceeded = false;
+                    m_Pritalio.PritalioSettings.ExecutedSetUpSteps[i].ExecutionSucceeded = false;
                 }
             }
 
@@ -461,7 +461,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 theCompleteList[theStep] = false;
             }
 
-            theResult = ((FlashMemory)m_Pritalio.FlashMemory).WriteExecutedSetUpSteps(theCompleteList);
+            theResult = m_Pritalio.FlashMemory.WriteExecutedSetUpSteps(theCompleteList);
 
             // If writing to flash fails, the in-memory flags are already cleared, so memory and
             // flash can disagree until the next successful write.

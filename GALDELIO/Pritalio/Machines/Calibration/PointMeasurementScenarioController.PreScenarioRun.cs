@@ -85,7 +85,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         {
                             // Circle test focusing starts from the first point only, so
                             // PointsToMeasure must not be empty here.
-                            Point2D manStartingPoint = (Point2D)m_Configuration.PointsToMeasure[0].PointToMeasure_mm;
+                            Point2D manStartingPoint = m_Configuration.PointsToMeasure[0].PointToMeasure_mm;
                             if (Pritalio.Camera.FocusController.MeasureCurrentFocusDistanceToSurface_mm(manStartingPoint) == Result.E_IP_NO_FOCUS)
                             {
                                 return Result.E_IP_NO_FOCUS;
@@ -120,7 +120,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                             mp.Add(new Point2D(tRect2D.XMin, tRect2D.YMax));
                             mp.Add(new Point2D(tRect2D.Center.X, tRect2D.Center.Y));
 
-                            if (((GALDELIO.CPro2DBase.Machines.Auxiliaries.Camera.Focus)Pritalio.Camera.FocusController).MeasureCurrentFocusDistanceToSurface_mm(mp, null) == Result.E_IP_NO_FOCUS)
+                            if (Pritalio.Camera.FocusController.MeasureCurrentFocusDistanceToSurface_mm(mp, null) == Result.E_IP_NO_FOCUS)
                             {
                                 return Result.E_IP_NO_FOCUS;
                             }

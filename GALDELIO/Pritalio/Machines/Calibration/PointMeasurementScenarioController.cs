@@ -324,7 +324,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			}
 			else
 				// P100: Configure camera image control that is already available
-				theCameraImage = Pritalio.Camera.CameraDialog as Control;
+				theCameraImage = Pritalio.Camera.CameraDialog;
 
 			// shows the camera image on the Graphics Tab page and
 			// starts the automatic camera acquisition

@@ -105,7 +105,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
                 if (dlg.ShowDialog(parentControl) == DialogResult.OK)
                 {
-                    serialNumber = (string)dlg.SelectedString;
+                    serialNumber = dlg.SelectedString;
                 }
                 else
                 {

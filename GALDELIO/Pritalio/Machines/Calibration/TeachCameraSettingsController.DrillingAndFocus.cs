@@ -239,7 +239,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // is configured and the mode is not dispenser offset.
             if (m_CameraSettings.WorkingMode != TeachCameraSettings.Mode.DispenserOffset && m_Pritalio.Dispenser.IsDispenserMounted)
             {
-                transformation = ((Dispenser)m_Pritalio.Dispenser).GetTopographyForCurrentPosition(HeadTypes.Dispenser, out globalPosTopographyLine);
+                transformation = m_Pritalio.Dispenser.GetTopographyForCurrentPosition(HeadTypes.Dispenser, out globalPosTopographyLine);
                 if (transformation != null && globalPosTopographyLine != null)
                 {
                     zPos = 0;

@@ -50,7 +50,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             double theChosenInitiallyGuessedFocusHeight = theSettings.InitialStartValueAutoFocus_mm;
 
             // if the height position is too near to the surface, then increase the height by 2 mm
-            double theMinPos = System.Math.Max(((PritalioController)this.Pritalio).Pen.SurfaceHeight_mm + 2.0, ((PritalioController)this.Pritalio).Pen.SurfaceHeight_mm + ((TeachCameraSettings)theSettings).SurfaceOffsetForAutoFocus_mm);
+            double theMinPos = System.Math.Max(this.Pritalio.Pen.SurfaceHeight_mm + 2.0, this.Pritalio.Pen.SurfaceHeight_mm + theSettings.SurfaceOffsetForAutoFocus_mm);
             // The guessed start height is raised, never lowered, so autofocus never begins closer
             // than theMinPos above the surface.
             if (theChosenInitiallyGuessedFocusHeight < theMinPos)
@@ -60,18 +60,18 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             // The start height is capped by the stop value; e.g. step 4, 0.01 mm per step gives 4
             // * 0.01 * 5 = 0.2 mm above the surface unless the stop value is smaller.
-            double theStartHeightForAutoFocus = System.Math.Min(((PritalioController)this.Pritalio).Pen.SurfaceHeight_mm + ((TeachCameraSettings)theSettings).InitialStopValueAutoFocus_mm, ((PritalioController)this.Pritalio).Pen.SurfaceHeight_mm + theSettings.InitialStepAutoFocus_mm * ((PritalioController)this.Pritalio).Pen.DistancePerStep_mm * 5.0);
+            double theStartHeightForAutoFocus = System.Math.Min(this.Pritalio.Pen.SurfaceHeight_mm + theSettings.InitialStopValueAutoFocus_mm, this.Pritalio.Pen.SurfaceHeight_mm + theSettings.InitialStepAutoFocus_mm * this.Pritalio.Pen.DistancePerStep_mm * 5.0);
             // For every tool type except Plotter the surface height is added a second time before
             // the subtraction below.
-            if (((PritalioController)this.Pritalio).Pen.CurrentToolType != PritalioToolType.Plotter)
+            if (this.Pritalio.Pen.CurrentToolType != PritalioToolType.Plotter)
             {
-                theStartHeightForAutoFocus += ((PritalioController)this.Pritalio).Pen.SurfaceHeight_mm;
+                theStartHeightForAutoFocus += this.Pritalio.Pen.SurfaceHeight_mm;
             }
 
             // The surface height is subtracted here, so the third argument is relative to the
             // surface while theMinPos stays absolute.
-            Result theResult = ((GALDELIO.Pritalio.Machines.Auxiliaries.Camera.Focus_Pritalio)((PritalioController)this.Pritalio).Camera.FocusController).MoveToAutoFocus(theMinPos, ((PritalioController)this.Pritalio).Settings.PenUpHeight_mm, theStartHeightForAutoFocus - ((PritalioController)this.Pritalio).Pen.SurfaceHeight_mm,
-                theSettings.TargetStepForAutoFocus_mm * ((PritalioController)this.Pritalio).Pen.DistancePerStep_mm, theChosenInitiallyGuessedFocusHeight, theSettings.AutoFocusFilterType, theSettings.AutoFocusFilterSize);
+            Result theResult = ((GALDELIO.Pritalio.Machines.Auxiliaries.Camera.Focus_Pritalio)this.Pritalio.Camera.FocusController).MoveToAutoFocus(theMinPos, this.Pritalio.Settings.PenUpHeight_mm, theStartHeightForAutoFocus - this.Pritalio.Pen.SurfaceHeight_mm,
+                theSettings.TargetStepForAutoFocus_mm * this.Pritalio.Pen.DistancePerStep_mm, theChosenInitiallyGuessedFocusHeight, theSettings.AutoFocusFilterType, theSettings.AutoFocusFilterSize);
 
             return theResult;
         }

@@ -76,11 +76,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 Result searchResult = Result.Success;
                 if (this.m_Pritalio.Camera.SearchControllerNT is Imaging_None)
                 {
-                    searchResult = ((FiducialSearch)this.m_Pritalio.Camera.SearchController).FindBestFiducial(out found, out fiducial);
+                    searchResult = this.m_Pritalio.Camera.SearchController.FindBestFiducial(out found, out fiducial);
                 }
                 else
                 {
-                    searchResult = ((Imaging_Base)this.m_Pritalio.Camera.SearchControllerNT).FindCircle(
+                    searchResult = this.m_Pritalio.Camera.SearchControllerNT.FindCircle(
                         this.m_Pritalio.Camera.SearchController.FiducialSearchConfig.FiducialCircleDiameter,
                         this.m_Pritalio.Camera.SearchController.FiducialSearchConfig.MinFiducialDiameter,
                         this.m_Pritalio.Camera.SearchController.FiducialSearchConfig.MaxFiducialDiameter,
@@ -176,7 +176,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
             if (this.m_ManualCenteringDelegate != null)
             {
-                ((SpiralSearchController)this.m_Pritalio.Camera.SpiralFiducialSearchController).ManualCenteringNeeded += this.m_ManualCenteringDelegate;
+                this.m_Pritalio.Camera.SpiralFiducialSearchController.ManualCenteringNeeded += this.m_ManualCenteringDelegate;
             }
 
             try
@@ -190,7 +190,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             }
             finally
             {
-                ((SpiralSearchController)this.m_Pritalio.Camera.SpiralFiducialSearchController).ManualCenteringNeeded -= this.m_ManualCenteringDelegate;
+                this.m_Pritalio.Camera.SpiralFiducialSearchController.ManualCenteringNeeded -= this.m_ManualCenteringDelegate;
             }
 
             // AllowManualCentering is restored only if this method turned it on, so a setting the
@@ -207,11 +207,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 if (this.m_Pritalio.Camera.SearchControllerNT is Imaging_None)
                 {
-                    ((FiducialSearch)this.m_Pritalio.Camera.SearchController).FindBestFiducial(out found, out fiducial);
+                    this.m_Pritalio.Camera.SearchController.FindBestFiducial(out found, out fiducial);
                 }
                 else
                 {
-                    ((Imaging_Base)this.m_Pritalio.Camera.SearchControllerNT).FindCircle(
+                    this.m_Pritalio.Camera.SearchControllerNT.FindCircle(
                         this.m_Pritalio.Camera.SearchController.FiducialSearchConfig.FiducialCircleDiameter,
                         this.m_Pritalio.Camera.SearchController.FiducialSearchConfig.MinFiducialDiameter,
                         this.m_Pritalio.Camera.SearchController.FiducialSearchConfig.MaxFiducialDiameter,
@@ -323,11 +323,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             // here and the step reports Success once it has run.
             if (this.m_Pritalio.Camera.SearchControllerNT is Imaging_None)
             {
-                ((FiducialSearch)this.m_Pritalio.Camera.SearchController).FindBestFiducial(out found, out fiducial);
+                this.m_Pritalio.Camera.SearchController.FindBestFiducial(out found, out fiducial);
             }
             else
             {
-                ((Imaging_Base)this.m_Pritalio.Camera.SearchControllerNT).FindCircle(
+                this.m_Pritalio.Camera.SearchControllerNT.FindCircle(
                     this.m_Pritalio.Camera.SearchController.FiducialSearchConfig.FiducialCircleDiameter,
                     this.m_Pritalio.Camera.SearchController.FiducialSearchConfig.MinFiducialDiameter,
                     this.m_Pritalio.Camera.SearchController.FiducialSearchConfig.MaxFiducialDiameter,

@@ -276,7 +276,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 return;
             }
 
-            List<Point2D> lFiducials = ((Movement2DMachines)Pritalio.Movement).ComputeCorrectionGrid();
+            List<Point2D> lFiducials = Pritalio.Movement.ComputeCorrectionGrid();
 
             if ((lFiducials == null) || (lFiducials.Count < 1))
             {

@@ -291,7 +291,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             double startTolerance = 0.7;
             double usedTolerance = 1.3;
 
-            var seachFiducials = (FiducialSearch)this.Pritalio.Camera.SearchController;
+            var seachFiducials = this.Pritalio.Camera.SearchController;
             seachFiducials.FiducialSearchConfig.FiducialCircleDiameter = this.m_CameraSettings.CurrentToolDiameter_mm;
             seachFiducials.FiducialSearchConfig.MinFiducialDiameter = startTolerance * this.m_CameraSettings.CurrentToolDiameter_mm;
             seachFiducials.FiducialSearchConfig.MaxFiducialDiameter = usedTolerance * this.m_CameraSettings.CurrentToolDiameter_mm;

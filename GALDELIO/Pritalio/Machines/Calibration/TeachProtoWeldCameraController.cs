@@ -79,9 +79,9 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             }
 
             // the step is only possible with the welding head
-            if (((PritalioController)m_Pritalio).Head.ActiveHead == HeadTypes.ProtoWeld)
+            if (m_Pritalio.Head.ActiveHead == HeadTypes.ProtoWeld)
             {
-                ((PritalioController)m_Pritalio).Camera.SetCrosshairState(true);
+                m_Pritalio.Camera.SetCrosshairState(true);
                 Show(theParentForm);
             }
             else
@@ -115,7 +115,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
         /// </summary>
         void m_Dialog_FormClosed(object sender, FormClosedEventArgs e)
         {
-            ((PritalioController)m_Pritalio).PritalioSettings.SaveSettings();
+            m_Pritalio.PritalioSettings.SaveSettings();
 
             return;
         }
@@ -128,12 +128,12 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 case TeachProtoWeldCameraForm.Actions.Emit:
 
                     // prepare laser - use LASERPOWER from dialog
-                    ((PritalioController)m_Pritalio).SendCommandString("LASERINIT");
-                    ((PritalioController)m_Pritalio).SendCommandString("LASERREADY");
-                    ((PritalioController)m_Pritalio).SendCommandString("LASERPOWER " + m_Dialog.GetLaserPower.ToString() + ";");
+                    m_Pritalio.SendCommandString("LASERINIT");
+                    m_Pritalio.SendCommandString("LASERREADY");
+                    m_Pritalio.SendCommandString("LASERPOWER " + m_Dialog.GetLaserPower.ToString() + ";");
 
                     // open laser
-                    ((PritalioController)m_Pritalio).PritalioLaser.EnableLaser(true, 1);
+                    m_Pritalio.PritalioLaser.EnableLaser(true, 1);
                     // Emit is disabled while the laser is open so a second shot cannot be started
                     // on top of the first one.
                     m_Dialog.SetEmitEnabled(false);
@@ -144,17 +144,17 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     System.Threading.Thread.Sleep(m_Dialog.GetLaserEmissionTime);
 
                     // close laser
-                    ((PritalioController)m_Pritalio).PritalioLaser.EnableLaser(false, 1);
+                    m_Pritalio.PritalioLaser.EnableLaser(false, 1);
                     m_Dialog.SetEmitEnabled(true);
 
                     // remember laser position
-                    Point2D.DeepCopyValues(((PritalioController)m_Pritalio).Movement.CurrentPosition_mm.ToPoint2D(), m_LaserPosition);
+                    Point2D.DeepCopyValues(m_Pritalio.Movement.CurrentPosition_mm.ToPoint2D(), m_LaserPosition);
                     break;
 
                 // Calculate: take camera position and calculate difference
                 case TeachProtoWeldCameraForm.Actions.Calculate:
 
-                    Point2D.DeepCopyValues(((PritalioController)m_Pritalio).Movement.CurrentPosition_mm.ToPoint2D(), m_CameraPosition);
+                    Point2D.DeepCopyValues(m_Pritalio.Movement.CurrentPosition_mm.ToPoint2D(), m_CameraPosition);
 
                     // Without a laser position there is nothing to subtract, so no offset is
                     // computed and the old calculated value stays.
@@ -178,7 +178,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                     m_Dialog.Close();
                     // Both Abort and Close report Unknown rather than a success or abort result.
                     this.m_LastExecutionResult = ExecutionResult.Unknown;
-                    ((PritalioController)m_Pritalio).Camera.SetCrosshairState(false);
+                    m_Pritalio.Camera.SetCrosshairState(false);
                     this.fireStepDone();
                     break;
 
@@ -186,10 +186,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                 case TeachProtoWeldCameraForm.Actions.Close:
                     // Only the value from the last Calculate is copied into the camera offset; the
                     // settings file itself is written in the FormClosed handler.
-                    Point2D.DeepCopyValues(m_CalculatedPosition, ((PritalioController)m_Pritalio).PritalioSettings.Camera.Offset_mm);
+                    Point2D.DeepCopyValues(m_CalculatedPosition, m_Pritalio.PritalioSettings.Camera.Offset_mm);
                     m_Dialog.Close();
                     this.m_LastExecutionResult = ExecutionResult.Unknown;
-                    ((PritalioController)m_Pritalio).Camera.SetCrosshairState(false);
+                    m_Pritalio.Camera.SetCrosshairState(false);
                     this.fireStepDone();
                     break;
             }

@@ -187,7 +187,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         double mean = m_Dialog.NominalPowerValue;
                         if (m_Dialog.ApplyPowerMapVerification)
                         {
-                            ((Beam_Pritalio)Pritalio.PritalioLaser).PowerMapLinear(m_Dialog.NominalPowerValue, out mean);
+                            Pritalio.PritalioLaser.PowerMapLinear(m_Dialog.NominalPowerValue, out mean);
                         }
 
                         Pritalio.SendCommandString("PWRNC=" + (Int32)mean);

@@ -228,7 +228,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				// Check whether an offset is available for the tool holders...
 				Point2D theToolHolderOffsetForAutomaticPositioning = new Point2D();
 				bool theToolHolderPosIsValid;
-				((ToolExchange) Pritalio.ToolController.ToolExchange).
+ Pritalio.ToolController.ToolExchange.
 					GetToolHolderOffsetForAutomaticPositioning(ref theToolHolderOffsetForAutomaticPositioning,
 															out theToolHolderPosIsValid);
 				// The stored circle offset is replaced only when the tool exchange reports a valid
@@ -1430,7 +1430,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			if (isTeachManually)
 			{
 				// The head position is the tool holder position
-				m_Parameters.Positions[thePosition - 1] = (Point2D) Pritalio.Movement.CurrentPosition_mm.ToPoint2D();
+				m_Parameters.Positions[thePosition - 1] = Pritalio.Movement.CurrentPosition_mm.ToPoint2D();
 			}
 			else if (m_Parameters.NextStep == TeachToolHolderPositionsParameter.TeachSteps.TeachOnlyOnePosition &&
 				UIHelper.ShowServiceMessageBox(m_Dialog.UnderlyingControl,
@@ -1479,11 +1479,11 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			get
 			{
 				Point2D CameraOffsetFromToolHolder = null;
-				((Movement2DMachines) Pritalio.Movement).GetCameraOffset((Point2D) Pritalio.Movement.CurrentPosition_mm.ToPoint2D(),
+ Pritalio.Movement.GetCameraOffset(Pritalio.Movement.CurrentPosition_mm.ToPoint2D(),
 											ref CameraOffsetFromToolHolder);
 				// The camera offset is added to the head position to get the camera point, and
 				// then the circle offset is removed to get the holder.
-				Point2D TheNewToolHolderPosition = (Point2D) Pritalio.Movement.CurrentPosition_mm.ToPoint2D() + CameraOffsetFromToolHolder;
+				Point2D TheNewToolHolderPosition = Pritalio.Movement.CurrentPosition_mm.ToPoint2D() + CameraOffsetFromToolHolder;
 				return TheNewToolHolderPosition - m_Parameters.OffsetFromCircleToToolHolderPosition;
 			}
 		}
@@ -1497,10 +1497,10 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 			get
 			{
 				Point2D CameraOffsetFromToolHolder = null;
-				((Movement2DMachines) Pritalio.Movement).GetCameraOffset((Point2D) Pritalio.Movement.CurrentPosition_mm.ToPoint2D(), ref CameraOffsetFromToolHolder);
+ Pritalio.Movement.GetCameraOffset(Pritalio.Movement.CurrentPosition_mm.ToPoint2D(), ref CameraOffsetFromToolHolder);
 				// Same as calculatedToolHolderPosition but without removing the circle offset,
 				// which gives the ring centre under the camera.
-				Point2D TheNewToolHolderPosition = (Point2D) Pritalio.Movement.CurrentPosition_mm.ToPoint2D();
+				Point2D TheNewToolHolderPosition = Pritalio.Movement.CurrentPosition_mm.ToPoint2D();
 				return TheNewToolHolderPosition + CameraOffsetFromToolHolder;
 			}
 		}
@@ -1532,7 +1532,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
 			Point2D theToolHolderPosOffset = new Point2D();
 			Boolean theToolHolderPosIsValid;
-			((ToolExchange)Pritalio.ToolController.ToolExchange).
+Pritalio.ToolController.ToolExchange.
 				GetToolHolderOffsetForAutomaticPositioning(ref theToolHolderPosOffset,
 															out theToolHolderPosIsValid);
 			// The offset returned by the tool exchange is overwritten here, so only its validity
@@ -1788,7 +1788,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 				return;
 			}
 
-			Point2D aHeadPosition = (Point2D) Pritalio.Movement.GetExpectedPosition();
+			Point2D aHeadPosition = Pritalio.Movement.GetExpectedPosition();
 			// Only a head position with all values positive is taken, and then Z is moved to 0.
 			if (aHeadPosition.AreAllValuesPositive(true))
 			{

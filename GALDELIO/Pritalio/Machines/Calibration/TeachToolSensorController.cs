@@ -198,7 +198,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
 
                                 // A failed read writes a marker line into the file and ends the
                                 // series. No further measurements are taken after that.
-                                if (((ZAxis2DBase)this.Pritalio.ZAxis1).ReadMachinePosition(ref tmpOffset) != Result.OK)
+                                if (this.Pritalio.ZAxis1.ReadMachinePosition(ref tmpOffset) != Result.OK)
                                 {
                                     sw.WriteLine("Error reading z");
                                     break;
@@ -249,7 +249,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         // position is read without a copper layer. The previous value is kept in
                         // mTempCopperThickness_mm, and Close puts it back.
                         this.Pritalio.PritalioSettings.Material.SurfaceThickness_mm = 0;
-                        ((ZAxis2DBase)this.Pritalio.ZAxis1).ReadMachinePosition(ref mTempOffset_mm);
+                        this.Pritalio.ZAxis1.ReadMachinePosition(ref mTempOffset_mm);
                     }
                     else if (this.Pritalio.ToolController.MillingDepthAdjuster is MillingDepthAdjuster_SX4)
                     {
@@ -271,7 +271,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         mTempOffset_mm = 0;
                         mTempCopperThickness_mm = this.Pritalio.PritalioSettings.Material.SurfaceThickness_mm;
                         this.Pritalio.PritalioSettings.Material.SurfaceThickness_mm = 0;
-                        ((ZAxis2DBase)this.Pritalio.ZAxis1).ReadMachinePosition(ref mTempOffset_mm);
+                        this.Pritalio.ZAxis1.ReadMachinePosition(ref mTempOffset_mm);
                     }
                     else if (this.Pritalio.ToolController.MillingDepthAdjuster is MillingDepthAdjuster_TT)
                     {
@@ -293,7 +293,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         mTempOffset_mm = 0;
                         mTempCopperThickness_mm = this.Pritalio.PritalioSettings.Material.SurfaceThickness_mm;
                         this.Pritalio.PritalioSettings.Material.SurfaceThickness_mm = 0;
-                        ((ZAxis2DBase)this.Pritalio.ZAxis1).ReadMachinePosition(ref mTempOffset_mm);
+                        this.Pritalio.ZAxis1.ReadMachinePosition(ref mTempOffset_mm);
                     }
                     break;
 
@@ -347,7 +347,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
             {
                 case GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolShapeType.Cylindrical_90:
                     mTempZ2pos_mm = 0;
-                    ((ZAxis2DBase)this.Pritalio.ZAxis1).ReadMachinePosition(ref mTempZ2pos_mm);
+                    this.Pritalio.ZAxis1.ReadMachinePosition(ref mTempZ2pos_mm);
                     // The offset is the current Z position minus the position stored after
                     // teaching. For example, if teaching left the axis at -10.00 and the tool now
                     // sits at -9.80, the offset is -1 * (-10.00 - -9.80) = 0.20.
@@ -363,7 +363,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         return Result.OK;
                     }
                     mTempZ2pos_mm = 0;
-                    ((ZAxis2DBase)this.Pritalio.ZAxis1).ReadMachinePosition(ref mTempZ2pos_mm);
+                    this.Pritalio.ZAxis1.ReadMachinePosition(ref mTempZ2pos_mm);
                     this.Pritalio.PritalioSettings.ToolDepthSensor.CalibratedValues_60Deg.CalibratedOffset_mm = -1 * (mTempOffset_mm - mTempZ2pos_mm);
                     break;
                 case GALDELIO.Core.Client.IContracts.Enumerations.Type.ToolShapeType.Flat_90:
@@ -374,7 +374,7 @@ namespace GALDELIO.Pritalio.Machines.Calibration
                         return Result.OK;
                     }
                     mTempZ2pos_mm = 0;
-                    ((ZAxis2DBase)this.Pritalio.ZAxis1).ReadMachinePosition(ref mTempZ2pos_mm);
+                    this.Pritalio.ZAxis1.ReadMachinePosition(ref mTempZ2pos_mm);
                     this.Pritalio.PritalioSettings.ToolDepthSensor.CalibratedValues_90Deg.CalibratedOffset_mm = -1 * (mTempOffset_mm - mTempZ2pos_mm);
                     break;
                 // For any other shape no offset is changed, but the settings are still saved.

@@ -194,7 +194,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
       theOutput.m_DepthLimiterSettings = depthlimits;
       // These values are read through the settingsFile and TLSFile members rather than from the
       // backing fields.
-      theOutput.m_SettingsFile = (string)theInput.SettingsFile;
+      theOutput.m_SettingsFile = theInput.SettingsFile;
       theOutput.m_TLSFile = (string) theInput.TLSFile;
 
       // Dispenser and tool-exchange settings follow the same pattern: the existing output object

@@ -39,7 +39,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
                     // The short-circuit queries the controller only when settings are readable. A
                     // negative result leaves the cached array unchanged. Any result of zero or
                     // more overwrites it.
-                    if (!isSettingsReadable() || ((GALDELIOMotionIO)m_Pritalio.MotionIO).GetTimesForDrilling(out PenDown, out DwellOn, out PenUp, out DwellOff) >= 0)
+                    if (!isSettingsReadable() || m_Pritalio.MotionIO.GetTimesForDrilling(out PenDown, out DwellOn, out PenUp, out DwellOff) >= 0)
                     {
                         m_DrillingTimes_ms = new double[4];
                         m_DrillingTimes_ms[0] = PenDown;
@@ -160,7 +160,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
                 // straight into the field through the out parameter, so a failed read may leave it
                 // non-positive and the next get retries.
                 if (m_JumpSpeedZ_mm_s <= 0.0 && isSettingsReadable())
-                    ((GALDELIOMotionIO)m_Pritalio.MotionIO).GetAxisVelocity(m_Pritalio.ZAxis.ZAxisCode, out m_JumpSpeedZ_mm_s);
+                    m_Pritalio.MotionIO.GetAxisVelocity(m_Pritalio.ZAxis.ZAxisCode, out m_JumpSpeedZ_mm_s);
                 return m_JumpSpeedZ_mm_s;
             }
             set
@@ -179,7 +179,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
             {
                 // This reads the Z axis on the lower side, not the main Z axis.
                 if (m_JumpSpeedZ2_mm_s <= 0.0 && isSettingsReadable())
-                    ((GALDELIOMotionIO)m_Pritalio.MotionIO).GetAxisVelocity(m_Pritalio.ZAxis1.ZAxisCode, out m_JumpSpeedZ2_mm_s);
+                    m_Pritalio.MotionIO.GetAxisVelocity(m_Pritalio.ZAxis1.ZAxisCode, out m_JumpSpeedZ2_mm_s);
                 return m_JumpSpeedZ2_mm_s;
             }
             set
@@ -206,19 +206,19 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
 
                     if (m_ScaledResolution_mm.X <= 0)
                     {
-                        if (((GALDELIOMotionIO)m_Pritalio.MotionIO).GetAxisResolution(AxisID.X, out double XResolution) == 0)
+                        if (m_Pritalio.MotionIO.GetAxisResolution(AxisID.X, out double XResolution) == 0)
                             m_ScaledResolution_mm.X = XResolution;
                     }
 
                     if (m_ScaledResolution_mm.Y <= 0)
                     {
-                        if (((GALDELIOMotionIO)m_Pritalio.MotionIO).GetAxisResolution(AxisID.Y, out double YResolution) == 0)
+                        if (m_Pritalio.MotionIO.GetAxisResolution(AxisID.Y, out double YResolution) == 0)
                             m_ScaledResolution_mm.Y = YResolution;
                     }
 
                     if (m_ScaledResolution_mm.Z <= 0)
                     {
-                        if (((GALDELIOMotionIO)m_Pritalio.MotionIO).GetAxisResolution(m_Pritalio.ZAxis.ZAxisCode, out double ZResolution) == 0)
+                        if (m_Pritalio.MotionIO.GetAxisResolution(m_Pritalio.ZAxis.ZAxisCode, out double ZResolution) == 0)
                             m_ScaledResolution_mm.Z = ZResolution;
                     }
                 }
@@ -388,7 +388,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
                 if (m_PenDownVelocity_mm < 0 && isSettingsReadable() && m_Pritalio.IsPilotVisionMachine())
                 {
                     double penDownValue = 0;
-                    if (((Pen)m_Pritalio.Pen).GetPenDownVelocityFromMachine(ref penDownValue) == 0)
+                    if (m_Pritalio.Pen.GetPenDownVelocityFromMachine(ref penDownValue) == 0)
                         m_PenDownVelocity_mm = penDownValue;
                 }
                 return m_PenDownVelocity_mm;
@@ -404,7 +404,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
 
                 // With a readable controller, the machine must accept the value (return 0) before
                 // it is cached. On failure, the old value stays.
-                if (((Pen)(m_Pritalio.Pen)).SetPenDownVelocity(value) == 0)
+                if (m_Pritalio.Pen.SetPenDownVelocity(value) == 0)
                     m_PenDownVelocity_mm = value;
             } 
         }

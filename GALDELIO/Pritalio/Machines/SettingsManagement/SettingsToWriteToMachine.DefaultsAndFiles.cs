@@ -99,7 +99,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
       // Copied unconditionally, unlike the milling width configuration, which is only taken over
       // when the tool controller setting is not null; otherwise the value left by
       // initToolControllerValuesWithDefaultValues stays.
-      m_ToolDepthSensor = (PritalioSettings_ToolDepthSensor)theToolController.Pritalio.PritalioSettings.ToolDepthSensor;
+      m_ToolDepthSensor = theToolController.Pritalio.PritalioSettings.ToolDepthSensor;
       if (theToolController.Pritalio.PritalioSettings.MillingWidthAdjusterConfig != null)
         m_MillingWidthConfiguration = theToolController.Pritalio.PritalioSettings.MillingWidthAdjusterConfig;
       // A missing magazine gives a null list and count 0, never an empty list, so readers must check for

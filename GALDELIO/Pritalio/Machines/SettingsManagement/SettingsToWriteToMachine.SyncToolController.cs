@@ -47,7 +47,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private Result syncToolMagazinePositions()
         {
-            var machine = (ToolController)this.m_Pritalio.ToolController;
+            var machine = this.m_Pritalio.ToolController;
 
             // setup machine
             if (this.m_Pritalio.MaxToolPositions <= 0)
@@ -62,7 +62,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
             if (this.m_ToolExchangePositionsCount > 0 && this.m_ToolExchangePositions != null && machine == null)
             {
                 this.m_Pritalio.ToolController = new ToolController(this.m_Pritalio);
-                machine = (ToolController)this.m_Pritalio.ToolController;
+                machine = this.m_Pritalio.ToolController;
             }
 
             // setup modules
@@ -145,7 +145,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private Result syncMillingDepthAdjusterConfig()
         {
-            var machine = (ToolController)this.m_Pritalio.ToolController;
+            var machine = this.m_Pritalio.ToolController;
 
             if ((this.m_MillingWidthConfiguration != null || this.m_ToolDepthSensor != null) && machine == null)
             {

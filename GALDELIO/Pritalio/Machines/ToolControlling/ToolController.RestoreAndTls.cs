@@ -29,7 +29,7 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling
             {
                 if ((m_Pritalio != null) && (m_Pritalio.PritalioSettings != null) && (m_Pritalio.PritalioSettings.ToolExchangeSettings != null))
                 {
-                    return (int)m_Pritalio.PritalioSettings.ToolExchangeSettings.ActiveToolSpot;
+                    return m_Pritalio.PritalioSettings.ToolExchangeSettings.ActiveToolSpot;
                 }
                 // -1 is returned whenever the machine, toolbox or spindle control is missing, and
                 // it is the same value used as the default tool id in the restore file.

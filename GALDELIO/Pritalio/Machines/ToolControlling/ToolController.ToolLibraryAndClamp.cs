@@ -130,20 +130,20 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling {
 
             switch (theClamp) {
             case ClampTypes.Main:
-                clampController = (GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers.ToolClamp)m_Pritalio.Clamp;
+                clampController = m_Pritalio.Clamp;
                 break;
 
             case ClampTypes.Auxiliary:
                 ToolExchangeWithAuxiliaryClamp toolExchangeWithAuxiliaryClamp = m_ToolExchange as ToolExchangeWithAuxiliaryClamp;
                 if (toolExchangeWithAuxiliaryClamp != null) {
-                    clampController = (GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers.ToolClamp)toolExchangeWithAuxiliaryClamp.AuxiliaryClamp;
+                    clampController = toolExchangeWithAuxiliaryClamp.AuxiliaryClamp;
                 }
                 break;
 
             case ClampTypes.ExchangePosition:
                 ToolExchangeWithAuxiliaryClamp toolExchangeWithAuxiliaryClampExchange = m_ToolExchange as ToolExchangeWithAuxiliaryClamp;
                 if (toolExchangeWithAuxiliaryClampExchange != null) {
-                    clampController = (GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers.ToolClamp)toolExchangeWithAuxiliaryClampExchange.ExchangePositionClamp;
+                    clampController = toolExchangeWithAuxiliaryClampExchange.ExchangePositionClamp;
                 }
                 break;
             }
@@ -190,20 +190,20 @@ namespace GALDELIO.Pritalio.Machines.ToolControlling {
 
             switch (theClamp) {
             case ClampTypes.Main:
-                clampController = (GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers.ToolClamp)m_Pritalio.Clamp;
+                clampController = m_Pritalio.Clamp;
                 break;
 
             case ClampTypes.Auxiliary:
                 ToolExchangeWithAuxiliaryClamp toolExchangeWithAuxiliaryClamp = m_ToolExchange as ToolExchangeWithAuxiliaryClamp;
                 if (toolExchangeWithAuxiliaryClamp != null) {
-                    clampController = (GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers.ToolClamp)toolExchangeWithAuxiliaryClamp.AuxiliaryClamp;
+                    clampController = toolExchangeWithAuxiliaryClamp.AuxiliaryClamp;
                 }
                 break;
 
             case ClampTypes.ExchangePosition:
                 ToolExchangeWithAuxiliaryClamp toolExchangeWithAuxiliaryClampExchange = m_ToolExchange as ToolExchangeWithAuxiliaryClamp;
                 if (toolExchangeWithAuxiliaryClampExchange != null) {
-                    clampController = (GALDELIO.Pritalio.Machines.Auxiliaries.ToolClampControllers.ToolClamp)toolExchangeWithAuxiliaryClampExchange.ExchangePositionClamp;
+                    clampController = toolExchangeWithAuxiliaryClampExchange.ExchangePositionClamp;
                 }
                 break;
             }

@@ -442,7 +442,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
                 // Outside the working area the magazine change height is the surface. If the head
                 // position cannot be read, or the head is inside the area, the lower of that
                 // height and the pen surface is used.
-                t_Result = ((HeadController)this.m_Pritalio.Head).GetHeadPosition(CurrentPosition.CURRENT, out t_HeadPosition);
+                t_Result = this.m_Pritalio.Head.GetHeadPosition(CurrentPosition.CURRENT, out t_HeadPosition);
 
                 if(t_Result == Result.SUCCESS
                    && t_HeadPosition != null

@@ -359,7 +359,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
 					commonParameterSet = (Settings_FiducialsNT_ParameterSet)m_Pritalio.PritalioSettings.FiducialSettings.ToolholderFiducialParameters;
 					break;
 				case CircleType.GlasMasterSensor:
-					commonParameterSet = (Settings_FiducialsNT_ParameterSet)m_Pritalio.PritalioSettings.FiducialSettings.GlasmasterFiducialParameters;
+					commonParameterSet = m_Pritalio.PritalioSettings.FiducialSettings.GlasmasterFiducialParameters;
 					break;
 				default:
 					commonParameterSet = (Settings_FiducialsNT_ParameterSet)m_Pritalio.PritalioSettings.FiducialSettings.FiducialParameters;
@@ -410,7 +410,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Camera
 			Rect2D imageROI = null;
 			// The search ROI is replaced only when an active ROI can be read; otherwise the
 			// default from FiducialSearchConfiguration stays.
-			if (((ImageSettingsController)m_Pritalio.Camera.ImageSettings).GetActiveROI(out imageROI) == Result.OK && imageROI != null)
+			if (m_Pritalio.Camera.ImageSettings.GetActiveROI(out imageROI) == Result.OK && imageROI != null)
 				theConfig.SearchROI = imageROI;
 		}
 

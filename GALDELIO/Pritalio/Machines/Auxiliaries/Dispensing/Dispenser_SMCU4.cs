@@ -94,7 +94,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.Dispensing
                 m_LastMeasuredTemperature = aDispenserTemperature;
 
                 Point3D aCurrentPosition = null;
-                ((GALDELIO.CPro2DBase.Machines.Auxiliaries.HeadController)m_Pritalio.Head).GetHeadPosition(CurrentPosition.Actual, out aCurrentPosition);
+                m_Pritalio.Head.GetHeadPosition(CurrentPosition.Actual, out aCurrentPosition);
 
                 // -9999 marks a position that could not be read.
                 Point2D aLogPosition = new Point2D(-9999, -9999);

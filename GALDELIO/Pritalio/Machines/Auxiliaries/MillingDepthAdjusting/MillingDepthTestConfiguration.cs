@@ -79,7 +79,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.MillingDepthAdjusting
                 // with a default block.
                 while (m_TestBlocks != null && value > m_TestBlocks.Count)
                 {
-                    m_TestBlocks.Add(m_TestBlocks.Count == 0 ? new MillingDepthTestBlock() : (MillingDepthTestBlock)m_TestBlocks[m_TestBlocks.Count - 1].DeepCopy());
+                    m_TestBlocks.Add(m_TestBlocks.Count == 0 ? new MillingDepthTestBlock() : m_TestBlocks[m_TestBlocks.Count - 1].DeepCopy());
                 }
             }
         }

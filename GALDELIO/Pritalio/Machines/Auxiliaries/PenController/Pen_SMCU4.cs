@@ -479,7 +479,7 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.PenController
             {
                 // The velocity is scaled by 1000 for the script command. For example, 10 becomes
                 // 10000.
-                lResult = ((GALDELIOMotionIO)m_Pritalio.MotionIO).PutScriptCommand(CPro2DBase.Machines.StringConsts.LPSetPenDownVelocity_mmps_2DX(theValue * 1000));
+                lResult = m_Pritalio.MotionIO.PutScriptCommand(CPro2DBase.Machines.StringConsts.LPSetPenDownVelocity_mmps_2DX(theValue * 1000));
                 // Only a negative result counts as a communication failure here.
                 if (lResult < 0)
                     return Result.MACHINE_COMMUNICATION_ERROR;

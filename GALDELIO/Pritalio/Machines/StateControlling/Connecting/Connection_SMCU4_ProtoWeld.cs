@@ -58,9 +58,9 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
             DialogResult button = DialogResult.Retry;
             bool isZAxisUp = false;
 
-            if (((Cover)Pritalio.Cover) != null)
+            if (Pritalio.Cover != null)
             {
-                ((Cover)Pritalio.Cover).GetPressureState(ref isZAxisUp, true);
+                Pritalio.Cover.GetPressureState(ref isZAxisUp, true);
                 // Keeps prompting until the cover reports pressure; only Retry re-reads the state,
                 // and any other button ends the connection as Cancelled.
                 while (!isZAxisUp)
@@ -72,7 +72,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Connecting
                         m_IsConnected = false;
                         return Result.Cancelled;
                     }
-                    ((Cover)Pritalio.Cover).GetPressureState(ref isZAxisUp, true);
+                    Pritalio.Cover.GetPressureState(ref isZAxisUp, true);
                 }
             }
 

@@ -284,7 +284,7 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Messages
 
             theMessageString = helperText.Length > 0
                 ? TranslationWrapper.format(theFormatCode, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.FullName, helperText)
-                : (string)TranslationWrapper.tr(theFormatCode, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.FullName);
+                : TranslationWrapper.tr(theFormatCode, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.FullName);
         }
         #endregion
         #endregion
