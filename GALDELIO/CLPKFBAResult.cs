@@ -46,7 +46,7 @@ public class CLPKFBAResult : IDisposable
 		{
 			f.Dispose();
 		}
-		f = m_pMom as IDisposable;
+		f = m_pMom;
 		if (f != null)
 		{
 			f.Dispose();

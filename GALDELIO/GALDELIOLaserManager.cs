@@ -544,9 +544,9 @@ public partial class GALDELIOLaserManager : Laser.ILaserManager, IDisposable
         foreach (Laser.IBeamIO pBeam in Beams)
         {
             int nRet = pBeam.Connect(bWaitForLaserReady);
-            Log(string.Format("GALDELIOLaserManager::Connect: {0} returned {1}", ((IPlugin)pBeam).RoleName, nRet));
+            Log(string.Format("GALDELIOLaserManager::Connect: {0} returned {1}", pBeam.RoleName, nRet));
             if (nRet != 0)
-                raise_OnLaserManError(new DeviceError.CErrorContainer(new DeviceError.CError(new Exception(string.Format("Beam {0}: connect failed ({1})", ((IPlugin)pBeam).RoleName, nRet)))));
+                raise_OnLaserManError(new DeviceError.CErrorContainer(new DeviceError.CError(new Exception(string.Format("Beam {0}: connect failed ({1})", pBeam.RoleName, nRet)))));
             bAllConnected &= pBeam.IsConnected();
         }
         this.Lock();
@@ -559,7 +559,7 @@ public partial class GALDELIOLaserManager : Laser.ILaserManager, IDisposable
         foreach (Laser.IBeamIO pBeam in Beams)
         {
             int nRet = pBeam.Disconnect();
-            Log(string.Format("GALDELIOLaserManager::Disconnect: {0} returned {1}", ((IPlugin)pBeam).RoleName, nRet));
+            Log(string.Format("GALDELIOLaserManager::Disconnect: {0} returned {1}", pBeam.RoleName, nRet));
         }
         this.Lock();
         m_bConnected = false;

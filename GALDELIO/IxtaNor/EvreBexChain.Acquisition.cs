@@ -394,7 +394,7 @@ namespace IxtaNor
         {
             IntPtr p = WaitForSnap();
             if (p == IntPtr.Zero)
-                raise_OnSnapReady(p, 0, 0, 0, JallaNex.IImgAcquisition.EImgChainColorMode.EICC_ERROR, GenerateErrorCont((int)JallaNex.IImgChainErrors.IMGGRAB_TIMEOUT));
+                raise_OnSnapReady(p, 0, 0, 0, JallaNex.IImgAcquisition.EImgChainColorMode.EICC_ERROR, GenerateErrorCont(JallaNex.IImgChainErrors.IMGGRAB_TIMEOUT));
             else
                 raise_OnSnapReady(p, GrabSizeX, GrabSizeY, (int)BytesPerPixel * 8, (JallaNex.IImgAcquisition.EImgChainColorMode)ColorMode, DeviceError.CErrorContainer.Success);
         }
@@ -406,7 +406,7 @@ namespace IxtaNor
             if (pHandler == null)
                 return;
             if (p == IntPtr.Zero)
-                pHandler(p, 0, 0, 0, JallaNex.IImgAcquisition.EImgChainColorMode.EICC_ERROR, GenerateErrorCont((int)JallaNex.IImgChainErrors.IMGGRAB_ERROR_GRAB));
+                pHandler(p, 0, 0, 0, JallaNex.IImgAcquisition.EImgChainColorMode.EICC_ERROR, GenerateErrorCont(JallaNex.IImgChainErrors.IMGGRAB_ERROR_GRAB));
             else
                 pHandler(p, GrabSizeX, GrabSizeY, (int)BytesPerPixel * 8, (JallaNex.IImgAcquisition.EImgChainColorMode)ColorMode, DeviceError.CErrorContainer.Success);
         }

@@ -280,7 +280,7 @@ namespace ValmeVan
             bool bRet;
             try
             {
-                bRet = m_pParamSetMap.Load(strKey, (System.ValueType)((ILPKFParamSet<GALDELIOBlobParams>)tmpParams).ParamSet);
+                bRet = m_pParamSetMap.Load(strKey, tmpParams.ParamSet);
             }
             finally
             {

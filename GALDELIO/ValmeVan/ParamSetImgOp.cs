@@ -313,7 +313,7 @@ namespace ValmeVan
                 {
                     // The fresh parameter object is only a template or default for Load. The loaded
                     // data lives in the map.
-                    bLoaded = m_pParamSetMap.Load(strKey, ((ILPKFParamSet<GALDELIOFidRectParams>)pParamClass).ParamSet);
+                    bLoaded = m_pParamSetMap.Load(strKey, pParamClass.ParamSet);
                 }
                 finally
                 {

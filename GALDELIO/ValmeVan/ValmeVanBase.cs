@@ -24,7 +24,7 @@ namespace ValmeVan
                 // RegisterOp is virtual and runs here, so a derived override executes before the
                 // derived constructor body has run. The op enters the managed global list and the
                 // native overlay list under InstanceIndex.
-                RegisterOp((IImageOpBase)this, new IntPtr((void*)m_pNativeOpImpl));
+                RegisterOp((IImageOpBase)this, new IntPtr(m_pNativeOpImpl));
                 m_clrControlGoodScore = Color.FromArgb(85,240,105);
                 m_clrControlMediumScore = Color.FromArgb(255,215,60);
                 m_clrControlBadScore = Color.FromArgb(255,105,120);
