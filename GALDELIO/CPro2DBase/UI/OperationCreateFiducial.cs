@@ -23,7 +23,7 @@ namespace GALDELIO.CPro2DBase.UI
 		/// </summary>
 		protected override void startOperation()
 		{
-			IObjectsCreator aCreator = UILogicController.OperationStack.GetOperation(1020) as IObjectsCreator;
+			IObjectsCreator aCreator = UILogicController.OperationStack.GetOperation((int)OperationID2DBase.CreateFixedCircle) as IObjectsCreator;
 			if (aCreator != null)
 			{
 				aCreator.NewObjectsCreated -= onCreateNewObject;
@@ -34,7 +34,7 @@ namespace GALDELIO.CPro2DBase.UI
 
 		protected override void stopOperation()
 		{
-			IObjectsCreator aCreator = UILogicController.OperationStack.GetOperation(1020) as IObjectsCreator;
+			IObjectsCreator aCreator = UILogicController.OperationStack.GetOperation((int)OperationID2DBase.CreateFixedCircle) as IObjectsCreator;
 			if (aCreator != null)
 			{
 				aCreator.NewObjectsCreated -= onCreateNewObject;

@@ -337,7 +337,7 @@ namespace GALDELIO.CPro2DBase.UI
 
          // maximale Anzahl Koordinaten (Operation | Geometrieeditor)
          aNumVal = myPrefController.GetIntegerValue(null, 1034);
-         aGeomEditor = (OperationGeomEditor)myOperationStack.GetOperation(1025, false);
+         aGeomEditor = (OperationGeomEditor)myOperationStack.GetOperation((int)OperationID2DBase.EditGeometry, false);
          if (aGeomEditor != null)
          {
             aGeomEditor.SetPrecision(aSampleTime);

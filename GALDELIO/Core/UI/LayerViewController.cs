@@ -82,7 +82,7 @@ namespace GALDELIO.Core.UI
 		public LayerViewController (ControlLayerView theView)
 		{
 			this.myLayerView = theView;
-			this.mySetModel = (OperationLayers) UILogicController.OperationStack.GetOperation(38);
+			this.mySetModel = (OperationLayers) UILogicController.OperationStack.GetOperation((int)OperationID.Layers);
 			this.myMainView = ViewType.ViewTypeGraphics;
 			this.mySecondaryViews = new List<ViewType>();
 			this.mySecondaryViews.Add(ViewType.ViewType3D);

@@ -39,7 +39,7 @@ namespace GALDELIO.Core.UI {
          // The exit operation (id 1). If it is the current operation and
          // active, closing is already in progress, so returning here avoids running it again and
          // asking the user twice.
-         IOperationController top = myOperationStack.GetOperation(1, false);
+         IOperationController top = myOperationStack.GetOperation((int)OperationID.ApplicationExit, false);
          if (top == myOperationStack.CurrentOperation && top.IsRunning()) {
             // the exit operation is already running
             return;
@@ -52,7 +52,7 @@ namespace GALDELIO.Core.UI {
          // Cancel is only touched when Execute reports success. Otherwise the form closes without
          // asking for confirmation.
          myIsMainFrameClosing = true;
-         if (myOperationStack.StartOperation(1)) {
+         if (myOperationStack.StartOperation((int)OperationID.ApplicationExit)) {
             // the user may cancel closing the application
             theArgs.Cancel = !(top as OperationExit).CanQuit;
          }
@@ -288,7 +288,7 @@ namespace GALDELIO.Core.UI {
 
          // The pictured tool library is handed over only after the path has been settled and the
          // file exists.
-         OperationTools op = myOperationStack.GetOperation(27, false) as OperationTools;
+         OperationTools op = myOperationStack.GetOperation((int)OperationID.ToolLibrary, false) as OperationTools;
          op.UpdateToolInstances(myToolLibPathName);
       }
       #endregion

@@ -118,7 +118,7 @@ namespace GALDELIO.Core.UI
 
 					myOpTools.OverrideOldFile(true);
 
-					var myExit = OperationStack.GetOperation(1) as OperationExit;
+					var myExit = OperationStack.GetOperation((int)OperationID.ApplicationExit) as OperationExit;
 					myExit.AddTemporaryPath(myToolFile);
 				}
 			}
@@ -210,7 +210,7 @@ namespace GALDELIO.Core.UI
 					demoExpiredMessage();
 
 					// The exit saves neither the document nor the preferences.
-					myOperationStack.StartOperation(1, OperationExit.ForceExitNoSaveDocNoSavePreferences);
+					myOperationStack.StartOperation((int)OperationID.ApplicationExit, OperationExit.ForceExitNoSaveDocNoSavePreferences);
 				}
 				return;
 			}

@@ -86,7 +86,7 @@ namespace GALDELIO.Pritalio.UI
                 checkIfProcessIsPossible();
             }
 
-            OperationConnection lConnection = UILogicController.OperationStack.GetOperation(1064) as OperationConnection;
+            OperationConnection lConnection = UILogicController.OperationStack.GetOperation((int)OperationID.MachineConnect) as OperationConnection;
 
             // Status texts go only to an active connection; the lookup result is used without a
             // null check, so connection 1064 must be an OperationConnection.

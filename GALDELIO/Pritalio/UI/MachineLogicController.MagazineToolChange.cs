@@ -190,7 +190,7 @@ namespace GALDELIO.Pritalio.UI
             if (error == 0 && isCheckMillingWidth)
             {
               isCheckMillingWidth = false;
-              UILogicController.OperationStack.StartOperation(1049, null);
+              UILogicController.OperationStack.StartOperation((int)OperationID.MeasureMillingWidth, null);
 
               if (isMeasureManualMillingWidthNecessary && ManualToolChangeActive != null)
                 ManualToolChangeActive(new object(), new GALDELIO.Core.Utility.EventArgs.IdAndBoolEventArgs(theToolID, false));

@@ -150,7 +150,7 @@ namespace GALDELIO.Pritalio.UI
                     // The width check runs only on the first change after it was requested, since
                     // the flag is cleared here.
                     isCheckMillingWidth = false;
-                    UILogicController.OperationStack.StartOperation(1049, null);
+                    UILogicController.OperationStack.StartOperation((int)OperationID.MeasureMillingWidth, null);
 
                     if (isMeasureManualMillingWidthNecessary && ManualToolChangeActive != null)
                     {

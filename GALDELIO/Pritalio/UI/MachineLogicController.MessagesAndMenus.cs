@@ -258,7 +258,7 @@ namespace GALDELIO.Pritalio.UI
 
             if (theEventArgs.MakeMillingWidthAdjustment)
             {
-                theDialogResult = UILogicController.OperationStack.StartOperation(1049, theEventArgs)
+                theDialogResult = UILogicController.OperationStack.StartOperation((int)OperationID.MeasureMillingWidth, theEventArgs)
                     ? DialogResult.OK : DialogResult.Cancel;
             }
             else

@@ -292,9 +292,9 @@ namespace GALDELIO.Pritalio.UI
                         bpwUserAction(phaseId);
 
                         // The machine start command carries the current process task as its value.
-                        UILogicController.OperationStack.StartOperation(1052, myProcessTask);
+                        UILogicController.OperationStack.StartOperation((int)OperationID.Placement, myProcessTask);
 
-                        if (UILogicController.OperationStack.GetOperation(1052).ExecutionStatus == ExecutionStatus.Failed)
+                        if (UILogicController.OperationStack.GetOperation((int)OperationID.Placement).ExecutionStatus == ExecutionStatus.Failed)
                         {
                             endOfProcessActions();
                             bpwAbort();

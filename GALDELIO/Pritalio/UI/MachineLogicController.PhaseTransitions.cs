@@ -76,7 +76,7 @@ namespace GALDELIO.Pritalio.UI
 
             // Operation 1120 comes from the factory. If it is missing or of another type, the run
             // is cancelled.
-            thePhaseOperation = UILogicController.OperationStack.GetOperation(1120) as OperationReadTopography;
+            thePhaseOperation = UILogicController.OperationStack.GetOperation((int)OperationID.ReadTopography) as OperationReadTopography;
 
             if (thePhaseOperation == null)
                 return DialogResult.Cancel;
@@ -93,7 +93,7 @@ namespace GALDELIO.Pritalio.UI
             {
                 thePhaseOperation.SetMode(false, OperationReadTopography.Area.NextPhase);
 
-                UILogicController.OperationStack.StartOperation(1120);
+                UILogicController.OperationStack.StartOperation((int)OperationID.ReadTopography);
 
                 if (Pritalio.Head.IsHeadAvailableForMachine(HeadTypes.Tombstone))
                     return DialogResult.OK;
@@ -117,7 +117,7 @@ namespace GALDELIO.Pritalio.UI
             // All phases lose their alignment at once, because the dictionary is replaced.
             myAlignments = new Dictionary<PhaseID, CAATransformationBuilder>();
 
-            OperationReadTopography operationReadTopography = UILogicController.OperationStack.GetOperation(1120) as OperationReadTopography;
+            OperationReadTopography operationReadTopography = UILogicController.OperationStack.GetOperation((int)OperationID.ReadTopography) as OperationReadTopography;
 
             if (operationReadTopography != null)
                 operationReadTopography.ClearTopographyDatas(true);

@@ -85,7 +85,7 @@ namespace GALDELIO.Pritalio.UI
             if (myDoReadFiducials)
             {
                 OperationAlignment readFiduOp = null;
-                IOperationController io = UILogicController.OperationStack.GetOperation(1062);
+                IOperationController io = UILogicController.OperationStack.GetOperation((int)OperationID.Alignment);
                 if (io is OperationAlignment)
                     readFiduOp = io as OperationAlignment;
                 IList<FiducialDescription> fiduDescrList;
@@ -573,7 +573,7 @@ namespace GALDELIO.Pritalio.UI
             }
 
             aliOp = null;
-            IOperationController io = UILogicController.OperationStack.GetOperation(1062);
+            IOperationController io = UILogicController.OperationStack.GetOperation((int)OperationID.Alignment);
             if (io is OperationAlignment)
                 aliOp = io as OperationAlignment;
             if (aliOp == null)

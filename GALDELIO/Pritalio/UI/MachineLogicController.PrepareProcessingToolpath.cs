@@ -139,8 +139,8 @@ namespace GALDELIO.Pritalio.UI
                 // where it is.
                 if (lAnswer == DialogResult.OK)
                 {
-                    OperationPlacement lPlacement = UILogicController.OperationStack.GetOperation(1052) as OperationPlacement;
-                    UILogicController.OperationStack.StartOperation(1052, myProcessTask);
+                    OperationPlacement lPlacement = UILogicController.OperationStack.GetOperation((int)OperationID.Placement) as OperationPlacement;
+                    UILogicController.OperationStack.StartOperation((int)OperationID.Placement, myProcessTask);
                     if (lPlacement.ExecutionStatus == ExecutionStatus.Canceled)
                     {
                         endOfProcessActions();
@@ -238,7 +238,7 @@ namespace GALDELIO.Pritalio.UI
             if (!myDoReadFiducials)
                 return DialogResult.OK;
 
-            IOperationController lOperation = UILogicController.OperationStack.GetOperation(1062);
+            IOperationController lOperation = UILogicController.OperationStack.GetOperation((int)OperationID.Alignment);
             if (lOperation is OperationAlignment)
             {
                 bool lFiducialIsOnTheOtherSide = false;

@@ -35,7 +35,7 @@ namespace GALDELIO.Pritalio.UI
             // Operation 1062 must be an OperationAlignment. If it is missing or of another type, a
             // fault is reported and the method returns COMMUNICATION_ERROR before any machine
             // movement.
-            IOperationController aOpCtrl = UILogicController.OperationStack.GetOperation(1062);
+            IOperationController aOpCtrl = UILogicController.OperationStack.GetOperation((int)OperationID.Alignment);
             if (aOpCtrl is OperationAlignment)
             {
                 aOperationAlignment = aOpCtrl as OperationAlignment;
@@ -166,9 +166,9 @@ namespace GALDELIO.Pritalio.UI
             // Returns Cancel when the alignment operation cannot be selected. A message is shown
             // only if a different operation is active. Its dialog is shown modeless (the camera
             // operations run beside it), so the messages are pumped until the operation ends.
-            if (UILogicController.OperationStack.StartOperation(1062, theIsManualCentering))
+            if (UILogicController.OperationStack.StartOperation((int)OperationID.Alignment, theIsManualCentering))
             {
-                OperationAlignment aOperAlignment = UILogicController.OperationStack.GetOperation(1062) as OperationAlignment;
+                OperationAlignment aOperAlignment = UILogicController.OperationStack.GetOperation((int)OperationID.Alignment) as OperationAlignment;
                 while (aOperAlignment.State != OperationState.Inactive)
                 {
                     Application.DoEvents();
@@ -178,7 +178,7 @@ namespace GALDELIO.Pritalio.UI
             }
 
             IOperationController aActiveOperation = UILogicController.OperationStack.CurrentOperation;
-            if (aActiveOperation != null && aActiveOperation.ID != 1062)
+            if (aActiveOperation != null && aActiveOperation.ID != (int)OperationID.Alignment)
             {
                 quickInfo("MLC_AlignmentOperationIsNotEnabled" + aActiveOperation.ToString(), this);
             }

@@ -334,14 +334,14 @@ namespace GALDELIO.Pritalio.UI
 
                 if (IsPlacementActive())
                 {
-                    OperationMaterialPlacement matplacementdlg = UILogicController.OperationStack.GetOperation(1150) as OperationMaterialPlacement;
-                    UILogicController.OperationStack.StartOperation(1150, matplacementdlg);
+                    OperationMaterialPlacement matplacementdlg = UILogicController.OperationStack.GetOperation((int)OperationID.MaterialPlacement) as OperationMaterialPlacement;
+                    UILogicController.OperationStack.StartOperation((int)OperationID.MaterialPlacement, matplacementdlg);
                 }
                 else
                 {
                     GALDELIO.CPro2DBase.UI.OperationMaterialParameters placementdlg =
-                        UILogicController.OperationStack.GetOperation(1059) as GALDELIO.CPro2DBase.UI.OperationMaterialParameters;
-                    UILogicController.OperationStack.StartOperation(1059, placementdlg);
+                        UILogicController.OperationStack.GetOperation((int)OperationID.MaterialParameters) as GALDELIO.CPro2DBase.UI.OperationMaterialParameters;
+                    UILogicController.OperationStack.StartOperation((int)OperationID.MaterialParameters, placementdlg);
                 }
 
                 if (!ProcessDatas.IsMaterialPlacementValid)

@@ -70,7 +70,7 @@ namespace GALDELIO.Pritalio.UI
         switch (Messages.AskOutOfCameraArea())
         {
           case DialogResult.OK:
-            UILogicController.OperationStack.StartOperation(1052, myProcessTask);
+            UILogicController.OperationStack.StartOperation((int)OperationID.Placement, myProcessTask);
             break;
           case DialogResult.Ignore:
             return false;

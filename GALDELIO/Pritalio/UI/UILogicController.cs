@@ -425,7 +425,7 @@ namespace GALDELIO.Pritalio.UI
 
       // Options set 22 is read and applied at once. The "as" cast gives null if the stored object
       // has another type, and then Apply throws a NullReferenceException.
-      lFileOpOptions = this.myOperationStack.GetOperation(22) as OperationSettings;
+      lFileOpOptions = this.myOperationStack.GetOperation((int)GALDELIO.Core.UI.OperationID.Options) as OperationSettings;
       lFileOpOptions.Apply();
 
       // The first document is made once the options are applied: their Apply takes back the preferences
@@ -449,7 +449,7 @@ namespace GALDELIO.Pritalio.UI
     {
       // The result of this call is thrown away; only the fact that settings set 1062 is fetched
       // before the default document is built has any effect.
-      this.myOperationStack.GetOperation(1062);
+      this.myOperationStack.GetOperation((int)OperationID.Alignment);
       // The base creates the document (or defers it to the frame's Shown) before auto-connect is requested,
       // so the connection starts after the first document.
       base.CreateDefaultDocument();
