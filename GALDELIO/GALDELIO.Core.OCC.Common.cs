@@ -5,16 +5,16 @@ using IContracts = GALDELIO.Core.IContracts;
 
 internal partial class Module1
 {
-  internal static unsafe void* bsg(Handle_Poly_PolyCurve2d* i, uint t)
+  internal static unsafe void* DeletePolyCurve2dHandle(Handle_Poly_PolyCurve2d* i, uint t)
   {
-    Module1.brb(i);
+    Module1.DestroyPolyCurve2dHandle(i);
 
     // Bit 0 of t asks for the handle's own 4-byte storage to be freed after release. In every case
     // the pointer is returned unchanged, and when the bit is set it no longer points to valid
     // storage.
     if ((t & 1u) != 0u)
     {
-      Module1.arf((void*)i, 4u);
+      Module1.DeleteSizedMemory((void*)i, 4u);
     }
 
     void* x = (void*)i;
@@ -24,7 +24,7 @@ internal partial class Module1
 
 internal partial class Module1
 {
-  internal static unsafe Standard_Transient* bsh(Handle_Standard_Transient* i)
+  internal static unsafe Standard_Transient* TransientHandleObject(Handle_Standard_Transient* i)
   {
     // A handle is a single pointer-sized slot. A zero slot yields a null object rather than a
     // dereference.
@@ -39,7 +39,7 @@ internal partial class Module1
 
 internal partial class Module1
 {
-  internal static unsafe void* bsi(uint size)
+  internal static unsafe void* AllocateStandard(uint size)
   {
     void* i =
       Module1.cwx(size);
@@ -50,43 +50,43 @@ internal partial class Module1
 
 partial class Module1
 {
-  internal static unsafe Handle_Message_Printer* atx(Handle_Message_Printer* i)
+  internal static unsafe Handle_Message_Printer* ConstructMessagePrinterHandle(Handle_Message_Printer* i)
   {
-    Module1.arg((Handle_MMgt_TShared*)i);
+    Module1.ConstructSharedHandle((Handle_MMgt_TShared*)i);
 
     return i;
   }
 
-  internal static unsafe Handle_Message_Printer* atx(
+  internal static unsafe Handle_Message_Printer* ConstructMessagePrinterHandle(
     Handle_Message_Printer* i,
     Message_Printer* anItem)
   {
-    Module1.arg(
+    Module1.ConstructSharedHandle(
       (Handle_MMgt_TShared*)i,
       (MMgt_TShared*)anItem);
 
     return i;
   }
 
-  internal static unsafe Handle_Message_Printer* bsj(
+  internal static unsafe Handle_Message_Printer* AssignMessagePrinterHandle(
     Handle_Message_Printer* i,
     Handle_Message_Printer* aHandle)
   {
-    // The source object is fetched first and then assigned through cvp. Self-assignment passes the
+    // The source object is fetched first and then assigned through AssignTransientObject. Self-assignment passes the
     // same object back in.
-    Module1.cvp(
+    Module1.AssignTransientObject(
       (Handle_Standard_Transient*)i,
-      Module1.ard((Handle_Standard_Transient*)aHandle));
+      Module1.TransientHandleRawAccess((Handle_Standard_Transient*)aHandle));
 
     Handle_Message_Printer* t = i;
     return t;
   }
 
-  internal static unsafe Handle_Standard_Type* arj(
+  internal static unsafe Handle_Standard_Type* ConstructStandardTypeHandle(
     Handle_Standard_Type* i,
     Standard_Type* anItem)
   {
-    Module1.ara(
+    Module1.ConstructTransientHandle(
       (Handle_Standard_Transient*)i,
       (Standard_Transient*)anItem);
 
@@ -96,27 +96,27 @@ partial class Module1
 
 partial class Module1
 {
-  internal static unsafe void bsk(
+  internal static unsafe void CopyExtendedStringFrom(
     TCollection_ExtendedString* i,
     TCollection_ExtendedString* fromwhere)
   {
-    Module1.don(i, fromwhere);
+    Module1.ExtendedStringCopyConstructor(i, fromwhere);
   }
 }
 
 partial class Module1
 {
-  internal static unsafe void bsl(
+  internal static unsafe void CopyAsciiStringFrom(
     TCollection_AsciiString* i,
     TCollection_AsciiString* fromwhere)
   {
-    Module1.dog(i, fromwhere);
+    Module1.AsciiStringCopyConstructor(i, fromwhere);
   }
 }
 
 partial class Module1
 {
-  internal static unsafe int bsm(TCollection_AsciiString* i)
+  internal static unsafe int AsciiStringLength(TCollection_AsciiString* i)
   {
     int t = *(int*)((IntPtr)i + 4);
 
@@ -126,70 +126,70 @@ partial class Module1
 
 partial class Module1
 {
-  internal static unsafe void bss(Message_Printer* i)
+  internal static unsafe void DestroyMessagePrinter(Message_Printer* i)
   {
-    Module1.azw((MMgt_TShared*)i);
+    Module1.DestroySharedObject((MMgt_TShared*)i);
   }
 }
 
 partial class Module1
 {
-  internal static unsafe void bst(MessageUPrinter* i)
+  internal static unsafe void DestroyMessageUPrinter(MessageUPrinter* i)
   {
-    Module1.bss((Message_Printer*)i);
+    Module1.DestroyMessagePrinter((Message_Printer*)i);
   }
 }
 
 partial class Module1
 {
-  internal static unsafe Handle_MessageUPrinter* bsv(
+  internal static unsafe Handle_MessageUPrinter* ConstructMessageUPrinterHandle(
     Handle_MessageUPrinter* i)
   {
-    Module1.atx((Handle_Message_Printer*)i);
+    Module1.ConstructMessagePrinterHandle((Handle_Message_Printer*)i);
 
     return i;
   }
 
-  internal static unsafe Handle_MessageUPrinter* bsv(
+  internal static unsafe Handle_MessageUPrinter* ConstructMessageUPrinterHandle(
     Handle_MessageUPrinter* i,
     Handle_MessageUPrinter* aHandle)
   {
-    Module1.atx(
+    Module1.ConstructMessagePrinterHandle(
       (Handle_Message_Printer*)i,
       (Handle_Message_Printer*)aHandle);
 
     return i;
   }
 
-  internal static unsafe Handle_MessageUPrinter* bsw(
+  internal static unsafe Handle_MessageUPrinter* AssignMessageUPrinterHandle(
     Handle_MessageUPrinter* i,
     Handle_MessageUPrinter* aHandle)
   {
-    Module1.cvp(
+    Module1.AssignTransientObject(
       (Handle_Standard_Transient*)i,
-      Module1.ard((Handle_Standard_Transient*)aHandle));
+      Module1.TransientHandleRawAccess((Handle_Standard_Transient*)aHandle));
 
     Handle_MessageUPrinter* t = i;
     return t;
   }
 
-  internal static unsafe void bsx(Handle_Message_Printer* i)
+  internal static unsafe void DestroyMessagePrinterHandle(Handle_Message_Printer* i)
   {
-    Module1.ari((Handle_MMgt_TShared*)i);
+    Module1.DestroySharedHandle((Handle_MMgt_TShared*)i);
   }
 }
 
 partial class Module1
 {
-  internal static unsafe void bsz(Handle_MessageUPrinter* i)
+  internal static unsafe void DestroyMessageUPrinterHandle(Handle_MessageUPrinter* i)
   {
-    Module1.bsx((Handle_Message_Printer*)i);
+    Module1.DestroyMessagePrinterHandle((Handle_Message_Printer*)i);
   }
 }
 
 partial class Module1
 {
-  internal static unsafe Handle_Standard_Type* bta(MessageUPrinter* i)
+  internal static unsafe Handle_Standard_Type* MessageUPrinterDynamicType(MessageUPrinter* i)
   {
     Handle_Standard_Type* t = MessageUPrinter_Type_();
 
@@ -199,15 +199,15 @@ partial class Module1
 
 partial class Module1
 {
-  internal static unsafe void* btf(Handle_Message_Printer* i, uint t)
+  internal static unsafe void* DeleteMessagePrinterHandle(Handle_Message_Printer* i, uint t)
   {
-    Module1.bsx(i);
+    Module1.DestroyMessagePrinterHandle(i);
 
-    // Same contract as bsg: the handle is released first, and its 4-byte storage is freed only
+    // Same contract as DeletePolyCurve2dHandle: the handle is released first, and its 4-byte storage is freed only
     // when bit 0 is set.
     if ((t & 1u) != 0u)
     {
-      Module1.arf((void*)i, 4u);
+      Module1.DeleteSizedMemory((void*)i, 4u);
     }
 
     void* x = (void*)i;
@@ -217,18 +217,18 @@ partial class Module1
 
 partial class Module1
 {
-  internal static unsafe Handle_CDM_MessageDriver* bgw(Handle_CDM_MessageDriver* i)
+  internal static unsafe Handle_CDM_MessageDriver* ConstructCdmMessageDriverHandle(Handle_CDM_MessageDriver* i)
   {
-    Module1.ara((Handle_Standard_Transient*)i);
+    Module1.ConstructTransientHandle((Handle_Standard_Transient*)i);
 
     return i;
   }
 
-  internal static unsafe Handle_CDM_MessageDriver* bgw(
+  internal static unsafe Handle_CDM_MessageDriver* ConstructCdmMessageDriverHandle(
     Handle_CDM_MessageDriver* i,
     CDM_MessageDriver* anItem)
   {
-    Module1.ara(
+    Module1.ConstructTransientHandle(
       (Handle_Standard_Transient*)i,
       (Standard_Transient*)anItem);
 
@@ -238,32 +238,32 @@ partial class Module1
 
 partial class Module1
 {
-  internal static unsafe Handle_DataModel_MessageDriver* btg(
+  internal static unsafe Handle_DataModel_MessageDriver* ConstructDataModelMessageDriverHandle(
     Handle_DataModel_MessageDriver* i)
   {
-    Module1.bgw((Handle_CDM_MessageDriver*)i);
+    Module1.ConstructCdmMessageDriverHandle((Handle_CDM_MessageDriver*)i);
 
     return i;
   }
 
-  internal static unsafe Handle_DataModel_MessageDriver* btg(
+  internal static unsafe Handle_DataModel_MessageDriver* ConstructDataModelMessageDriverHandle(
     Handle_DataModel_MessageDriver* i,
     DataModel_MessageDriver* anItem)
   {
-    Module1.bgw(
+    Module1.ConstructCdmMessageDriverHandle(
       (Handle_CDM_MessageDriver*)i,
       (CDM_MessageDriver*)anItem);
 
     return i;
   }
 
-  internal static unsafe Handle_DataModel_MessageDriver* bth(
+  internal static unsafe Handle_DataModel_MessageDriver* AssignDataModelMessageDriverHandle(
     Handle_DataModel_MessageDriver* i,
     Handle_DataModel_MessageDriver* aHandle)
   {
-    Module1.cvp(
+    Module1.AssignTransientObject(
       (Handle_Standard_Transient*)i,
-      Module1.ard((Handle_Standard_Transient*)aHandle));
+      Module1.TransientHandleRawAccess((Handle_Standard_Transient*)aHandle));
 
     Handle_DataModel_MessageDriver* t = i;
     return t;
@@ -272,33 +272,33 @@ partial class Module1
 
 partial class Module1
 {
-  internal static unsafe void bti(Handle_CDM_MessageDriver* i)
+  internal static unsafe void DestroyCdmMessageDriverHandle(Handle_CDM_MessageDriver* i)
   {
-    Module1.arb((Handle_Standard_Transient*)i);
+    Module1.ReleaseTransientHandle((Handle_Standard_Transient*)i);
   }
 }
 
 partial class Module1
 {
-  internal static unsafe void btj(Handle_DataModel_MessageDriver* i)
+  internal static unsafe void DestroyDataModelMessageDriverHandle(Handle_DataModel_MessageDriver* i)
   {
-    Module1.bti((Handle_CDM_MessageDriver*)i);
+    Module1.DestroyCdmMessageDriverHandle((Handle_CDM_MessageDriver*)i);
   }
 }
 
 partial class Module1
 {
-  internal static unsafe void* btk(
+  internal static unsafe void* DeleteDataModelMessageDriverHandle(
     Handle_DataModel_MessageDriver* i,
     uint t)
   {
-    Module1.btj(i);
+    Module1.DestroyDataModelMessageDriverHandle(i);
 
-    // Same contract as bsg: the handle is released, and its storage is freed only when bit 0 is
+    // Same contract as DeletePolyCurve2dHandle: the handle is released, and its storage is freed only when bit 0 is
     // set.
     if ((t & 1u) != 0u)
     {
-      Module1.arf((void*)i, 4u);
+      Module1.DeleteSizedMemory((void*)i, 4u);
     }
 
     void* x = (void*)i;
@@ -308,9 +308,9 @@ partial class Module1
 
 partial class Module1
 {
-  internal static unsafe Handle_CDM_Document* bht(Handle_CDM_Document* i)
+  internal static unsafe Handle_CDM_Document* ConstructCdmDocumentHandle(Handle_CDM_Document* i)
   {
-    Module1.ara((Handle_Standard_Transient*)i);
+    Module1.ConstructTransientHandle((Handle_Standard_Transient*)i);
 
     return i;
   }
@@ -318,9 +318,9 @@ partial class Module1
 
 partial class Module1
 {
-  internal static unsafe Handle_TDocStd_Document* bhu(Handle_TDocStd_Document* i)
+  internal static unsafe Handle_TDocStd_Document* ConstructTDocStdDocumentHandle(Handle_TDocStd_Document* i)
   {
-    Module1.bht((Handle_CDM_Document*)i);
+    Module1.ConstructCdmDocumentHandle((Handle_CDM_Document*)i);
 
     return i;
   }
@@ -328,11 +328,11 @@ partial class Module1
 
 partial class Module1
 {
-  internal static unsafe Handle_CDM_Application* atu(
+  internal static unsafe Handle_CDM_Application* ConstructCdmApplicationHandle(
     Handle_CDM_Application* i,
     CDM_Application* anItem)
   {
-    Module1.ara(
+    Module1.ConstructTransientHandle(
       (Handle_Standard_Transient*)i,
       (Standard_Transient*)anItem);
 
@@ -342,10 +342,10 @@ partial class Module1
 
 partial class Module1
 {
-  internal static unsafe Handle_DataModel_Document* btl(
+  internal static unsafe Handle_DataModel_Document* ConstructDataModelDocumentHandle(
     Handle_DataModel_Document* i)
   {
-    Module1.bhu((Handle_TDocStd_Document*)i);
+    Module1.ConstructTDocStdDocumentHandle((Handle_TDocStd_Document*)i);
 
     return i;
   }
@@ -353,30 +353,30 @@ partial class Module1
 
 partial class Module1
 {
-  internal static unsafe Handle_Message_Messenger* btm(Handle_Message_Messenger* i)
+  internal static unsafe Handle_Message_Messenger* ConstructMessengerHandle(Handle_Message_Messenger* i)
   {
-    Module1.arg((Handle_MMgt_TShared*)i);
+    Module1.ConstructSharedHandle((Handle_MMgt_TShared*)i);
 
     return i;
   }
 
-  internal static unsafe Handle_Message_Messenger* btn(
+  internal static unsafe Handle_Message_Messenger* AssignMessengerHandleFrom(
     Handle_Message_Messenger* i,
     Handle_Message_Messenger* aHandle)
   {
-    Module1.cvp(
+    Module1.AssignTransientObject(
       (Handle_Standard_Transient*)i,
-      Module1.ard((Handle_Standard_Transient*)aHandle));
+      Module1.TransientHandleRawAccess((Handle_Standard_Transient*)aHandle));
 
     Handle_Message_Messenger* t = i;
     return t;
   }
 
-  internal static unsafe Handle_Message_Messenger* btn(
+  internal static unsafe Handle_Message_Messenger* AssignMessengerHandleFrom(
     Handle_Message_Messenger* i,
     Message_Messenger* anItem)
   {
-    Module1.cvp(
+    Module1.AssignTransientObject(
       (Handle_Standard_Transient*)i,
       (Standard_Transient*)anItem);
 
@@ -387,19 +387,19 @@ partial class Module1
 
 partial class Module1
 {
-  internal static unsafe Handle_DataModel_IDataModel* aty(
+  internal static unsafe Handle_DataModel_IDataModel* ConstructIDataModelHandle(
     Handle_DataModel_IDataModel* i)
   {
-    Module1.ara((Handle_Standard_Transient*)i);
+    Module1.ConstructTransientHandle((Handle_Standard_Transient*)i);
 
     return i;
   }
 
-  internal static unsafe Handle_DataModel_IDataModel* bto(
+  internal static unsafe Handle_DataModel_IDataModel* AssignIDataModelHandle(
     Handle_DataModel_IDataModel* i,
     DataModel_IDataModel* anItem)
   {
-    Module1.cvp(
+    Module1.AssignTransientObject(
       (Handle_Standard_Transient*)i,
       (Standard_Transient*)anItem);
 
@@ -410,7 +410,7 @@ partial class Module1
 
 partial class Module1
 {
-  internal static unsafe Handle_DataModel_Document* btp(
+  internal static unsafe Handle_DataModel_Document* IDataModelDocumentHandle(
     DataModel_IDataModel* i)
   {
     // The document handle is embedded 8 bytes into the data model object. This returns its address
@@ -423,13 +423,13 @@ partial class Module1
 
 partial class Module1
 {
-  internal static unsafe void btq(
+  internal static unsafe void SetIDataModelMessenger(
     DataModel_IDataModel* i,
     Handle_Message_Messenger* theMessenger)
   {
     // The messenger handle lives at offset 108 of the data model and is replaced there by
     // assignment.
-    Module1.btn(
+    Module1.AssignMessengerHandleFrom(
       (Handle_Message_Messenger*)((IntPtr)i + 108),
       theMessenger);
   }
@@ -437,33 +437,33 @@ partial class Module1
 
 partial class Module1
 {
-  internal static unsafe Handle_CDF_Application* bgt(
+  internal static unsafe Handle_CDF_Application* ConstructCdfApplicationHandle(
     Handle_CDF_Application* i,
     CDF_Application* anItem)
   {
-    Module1.atu(
+    Module1.ConstructCdmApplicationHandle(
       (Handle_CDM_Application*)i,
       (CDM_Application*)anItem);
 
     return i;
   }
 
-  internal static unsafe Handle_TDocStd_Application* bgu(
+  internal static unsafe Handle_TDocStd_Application* ConstructTDocStdApplicationHandle(
     Handle_TDocStd_Application* i,
     TDocStd_Application* anItem)
   {
-    Module1.bgt(
+    Module1.ConstructCdfApplicationHandle(
       (Handle_CDF_Application*)i,
       (CDF_Application*)anItem);
 
     return i;
   }
 
-  internal static unsafe Handle_StdAppNative* bgx(
+  internal static unsafe Handle_StdAppNative* ConstructStdAppNativeHandle(
     Handle_StdAppNative* i,
     StdAppNative* anItem)
   {
-    Module1.bgu(
+    Module1.ConstructTDocStdApplicationHandle(
       (Handle_TDocStd_Application*)i,
       (TDocStd_Application*)anItem);
 
@@ -473,11 +473,11 @@ partial class Module1
 
 partial class Module1
 {
-  internal static unsafe StdAppNative* btr(
+  internal static unsafe StdAppNative* StdAppNativeFromHandle(
     Handle_StdAppNative* i)
   {
     StdAppNative* t =
-      (StdAppNative*)Module1.are(
+      (StdAppNative*)Module1.AccessTransientObject(
         (Handle_Standard_Transient*)i);
 
     return t;
@@ -487,9 +487,9 @@ partial class Module1
 partial class Module1
 {
   internal static unsafe Handle_Message_PrinterOStream*
-    bts(Handle_Message_PrinterOStream* i, Message_PrinterOStream* anItem)
+    ConstructPrinterOStreamHandle(Handle_Message_PrinterOStream* i, Message_PrinterOStream* anItem)
   {
-    Module1.atx((Handle_Message_Printer*)i, (Message_Printer*)anItem);
+    Module1.ConstructMessagePrinterHandle((Handle_Message_Printer*)i, (Message_Printer*)anItem);
 
     return i;
   }
@@ -497,11 +497,11 @@ partial class Module1
 
 partial class Module1
 {
-  internal static unsafe Message_PrinterOStream* btt(
+  internal static unsafe Message_PrinterOStream* PrinterOStreamFromHandle(
     Handle_Message_PrinterOStream* i)
   {
     Message_PrinterOStream* t =
-      (Message_PrinterOStream*)Module1.are(
+      (Message_PrinterOStream*)Module1.AccessTransientObject(
         (Handle_Standard_Transient*)i);
 
     return t;
@@ -510,7 +510,7 @@ partial class Module1
 
 partial class Module1
 {
-  internal static unsafe void btu(
+  internal static unsafe void SetPrinterOStreamUseUtf8(
     Message_PrinterOStream* i,
     uint useUtf8)
   {
@@ -520,41 +520,41 @@ partial class Module1
 
 partial class Module1
 {
-  internal static unsafe void btx(
+  internal static unsafe void DestroyStdAppNativeHandle(
     Handle_StdAppNative* i)
   {
-    Module1.bgy((Handle_TDocStd_Application*)i);
+    Module1.DestroyTDocStdApplicationHandle((Handle_TDocStd_Application*)i);
   }
 }
 
 partial class Module1
 {
-  internal static unsafe void bua(Handle_Message_Messenger* i)
+  internal static unsafe void DestroyMessengerHandle(Handle_Message_Messenger* i)
   {
-    Module1.ari((Handle_MMgt_TShared*)i);
+    Module1.DestroySharedHandle((Handle_MMgt_TShared*)i);
   }
 }
 
 partial class Module1
 {
-  internal static unsafe void bub(Handle_Message_PrinterOStream* i)
+  internal static unsafe void DestroyPrinterOStreamHandle(Handle_Message_PrinterOStream* i)
   {
-    Module1.bsx((Handle_Message_Printer*)i);
+    Module1.DestroyMessagePrinterHandle((Handle_Message_Printer*)i);
   }
 }
 
 partial class Module1
 {
-  internal static unsafe void bud(
+  internal static unsafe void DestroyDataModelDocumentHandle(
     Handle_DataModel_Document* i)
   {
-    Module1.atw((Handle_TDocStd_Document*)i);
+    Module1.DestroyTDocStdDocumentHandle((Handle_TDocStd_Document*)i);
   }
 }
 
 partial class Module1
 {
-  internal static unsafe int buh(
+  internal static unsafe int TransientHandlesDiffer(
     Handle_Standard_Transient* i,
     Handle_Standard_Transient* right)
   {
@@ -600,11 +600,11 @@ partial class Module1
 
 partial class Module1
 {
-  internal static unsafe TCollection_ExtendedString* bun(
+  internal static unsafe TCollection_ExtendedString* GetExtendedStringSequenceValue(
     TColStd_SequenceOfExtendedString* i,
     int Index)
   {
-    TCollection_ExtendedString* t = Module1.drg(i, Index);
+    TCollection_ExtendedString* t = Module1.ExtendedStringSequenceValue(i, Index);
 
     return t;
   }
@@ -612,10 +612,10 @@ partial class Module1
 
 partial class Module1
 {
-  internal static unsafe TColStd_SequenceOfExtendedString* buo(
+  internal static unsafe TColStd_SequenceOfExtendedString* ConstructExtendedStringSequence(
     TColStd_SequenceOfExtendedString* i)
   {
-    Module1.cyw((TCollection_BaseSequence*)i);
+    Module1.ConstructBaseSequence((TCollection_BaseSequence*)i);
 
     return i;
   }
@@ -633,10 +633,10 @@ partial class Module1
 partial class Module1
 {
   internal static unsafe DataModel_Document*
-    buq(Handle_DataModel_Document* i)
+    DataModelDocumentFromHandle(Handle_DataModel_Document* i)
   {
     DataModel_Document* t =
-      (DataModel_Document*)Module1.are(
+      (DataModel_Document*)Module1.AccessTransientObject(
         (Handle_Standard_Transient*)i);
 
     return t;
@@ -649,7 +649,7 @@ partial class Module1
     bur(Handle_Message_Messenger* i)
   {
     Message_Messenger* t =
-      (Message_Messenger*)Module1.are(
+      (Message_Messenger*)Module1.AccessTransientObject(
         (Handle_Standard_Transient*)i);
 
     return t;
@@ -658,374 +658,374 @@ partial class Module1
 
 partial class Module1
 {
-  internal static unsafe PCDM_ReaderStatus bus(ModelNative* i)
+  internal static unsafe PCDM_ReaderStatus ModelReaderStatus(ModelNative* i)
   {
     // The reader status is read from offset 4 of the native model object.
     PCDM_ReaderStatus t = (PCDM_ReaderStatus)(*((int*)((IntPtr)i + 4)));
     return t;
   }
 
-  internal static void but()
+  internal static void InitCoreConfusionTolerance()
   {
     Module1.vh = Module1.atc();
   }
 
-  internal static void buu()
+  internal static void InitCoreSquareConfusionTolerance()
   {
     // vi holds the square of the value that atc returns, recomputed on each call.
     Module1.vi = Module1.atc() * Module1.atc();
   }
 
   internal static unsafe Handle_BinMDF_ADriver*
-    buv(Handle_BinMDF_ADriver* i)
+    ConstructADriverHandle(Handle_BinMDF_ADriver* i)
   {
-    Module1.arg((Handle_MMgt_TShared*)i);
+    Module1.ConstructSharedHandle((Handle_MMgt_TShared*)i);
 
     return i;
   }
 
-  internal static unsafe Handle_BinMDF_ADriver* buw(
+  internal static unsafe Handle_BinMDF_ADriver* AssignADriverHandle(
     Handle_BinMDF_ADriver* i,
     Handle_BinMDF_ADriver* aHandle)
   {
-    Module1.cvp(
+    Module1.AssignTransientObject(
       (Handle_Standard_Transient*)i,
-      Module1.ard((Handle_Standard_Transient*)aHandle));
+      Module1.TransientHandleRawAccess((Handle_Standard_Transient*)aHandle));
 
     Handle_BinMDF_ADriver* t = i;
     return t;
   }
 
-  internal static unsafe Handle_DataModel_AttCurveDriver* bux(
+  internal static unsafe Handle_DataModel_AttCurveDriver* ConstructAttCurveDriverHandle(
     Handle_DataModel_AttCurveDriver* i)
   {
-    Module1.buv((Handle_BinMDF_ADriver*)i);
+    Module1.ConstructADriverHandle((Handle_BinMDF_ADriver*)i);
 
     return i;
   }
 
-  internal static unsafe DataModel_AttCurveDriver* buy(
+  internal static unsafe DataModel_AttCurveDriver* AttCurveDriverFromHandle(
     Handle_DataModel_AttCurveDriver* i)
   {
     DataModel_AttCurveDriver* t =
-      (DataModel_AttCurveDriver*)Module1.are(
+      (DataModel_AttCurveDriver*)Module1.AccessTransientObject(
         (Handle_Standard_Transient*)i);
 
     return t;
   }
 
-  internal static unsafe void buz(
+  internal static unsafe void DestroyADriverHandle(
     Handle_BinMDF_ADriver* i)
   {
-    Module1.ari((Handle_MMgt_TShared*)i);
+    Module1.DestroySharedHandle((Handle_MMgt_TShared*)i);
   }
 
   internal static unsafe Handle_DataModel_AttCurve3dDriver*
-    bva(Handle_DataModel_AttCurve3dDriver* i)
+    ConstructAttCurve3dDriverHandle(Handle_DataModel_AttCurve3dDriver* i)
   {
-    Module1.buv((Handle_BinMDF_ADriver*)i);
+    Module1.ConstructADriverHandle((Handle_BinMDF_ADriver*)i);
 
     return i;
   }
 
-  internal static unsafe DataModel_AttCurve3dDriver* bvb(
+  internal static unsafe DataModel_AttCurve3dDriver* AttCurve3dDriverFromHandle(
     Handle_DataModel_AttCurve3dDriver* i)
   {
     DataModel_AttCurve3dDriver* t =
-      (DataModel_AttCurve3dDriver*)Module1.are(
+      (DataModel_AttCurve3dDriver*)Module1.AccessTransientObject(
         (Handle_Standard_Transient*)i);
 
     return t;
   }
 
   internal static unsafe BinMDF_ADriverTable*
-    bvc(Handle_BinMDF_ADriverTable* i)
+    ADriverTableFromHandle(Handle_BinMDF_ADriverTable* i)
   {
     BinMDF_ADriverTable* t =
-      (BinMDF_ADriverTable*)Module1.are(
+      (BinMDF_ADriverTable*)Module1.AccessTransientObject(
         (Handle_Standard_Transient*)i);
 
     return t;
   }
 
   internal static unsafe DataModel_INest*
-    bvd(Handle_DataModel_INest* i)
+    INestFromHandle(Handle_DataModel_INest* i)
   {
     DataModel_INest* t =
-      (DataModel_INest*)Module1.are(
+      (DataModel_INest*)Module1.AccessTransientObject(
         (Handle_Standard_Transient*)i);
 
     return t;
   }
 
   internal static unsafe DataModel_IGroup*
-    bve(Handle_DataModel_IGroup* i)
+    IGroupFromHandle(Handle_DataModel_IGroup* i)
   {
     DataModel_IGroup* t =
-      (DataModel_IGroup*)Module1.are(
+      (DataModel_IGroup*)Module1.AccessTransientObject(
         (Handle_Standard_Transient*)i);
 
     return t;
   }
 
   internal static unsafe DataModel_IPhase*
-    bvf(Handle_DataModel_IPhase* i)
+    IPhaseFromHandle(Handle_DataModel_IPhase* i)
   {
     DataModel_IPhase* t =
-      (DataModel_IPhase*)Module1.are(
+      (DataModel_IPhase*)Module1.AccessTransientObject(
         (Handle_Standard_Transient*)i);
 
     return t;
   }
 
   internal static unsafe DataModel_IPose*
-    bvg(Handle_DataModel_IPose* i)
+    IPoseFromHandle(Handle_DataModel_IPose* i)
   {
     DataModel_IPose* t =
-      (DataModel_IPose*)Module1.are(
+      (DataModel_IPose*)Module1.AccessTransientObject(
         (Handle_Standard_Transient*)i);
 
     return t;
   }
 
-  internal static unsafe void bvh(
+  internal static unsafe void DestroyIPoseHandle(
     Handle_DataModel_IPose* i)
   {
-    Module1.asf((Handle_DataModel_INestable*)i);
+    Module1.DestroyINestableHandle((Handle_DataModel_INestable*)i);
   }
 
   internal static unsafe DataModel_IAlgoContainer*
-    bvi(Handle_DataModel_IAlgoContainer* i)
+    IAlgoContainerFromHandle(Handle_DataModel_IAlgoContainer* i)
   {
     DataModel_IAlgoContainer* t =
-      (DataModel_IAlgoContainer*)Module1.are(
+      (DataModel_IAlgoContainer*)Module1.AccessTransientObject(
         (Handle_Standard_Transient*)i);
 
     return t;
   }
 
-  internal static unsafe DataModel_IGroupsContainer* bvk(
+  internal static unsafe DataModel_IGroupsContainer* IGroupsContainerFromHandle(
     Handle_DataModel_IGroupsContainer* i)
   {
     DataModel_IGroupsContainer* t =
-      (DataModel_IGroupsContainer*)Module1.are(
+      (DataModel_IGroupsContainer*)Module1.AccessTransientObject(
         (Handle_Standard_Transient*)i);
 
     return t;
   }
 
-  internal static unsafe Handle_DataModel_IParameter* bvl(
+  internal static unsafe Handle_DataModel_IParameter* ConstructIParameterHandle(
     Handle_DataModel_IParameter* i,
     Handle_DataModel_IParameter* aHandle)
   {
-    Module1.arv(
+    Module1.ConstructIObjectHandle(
       (Handle_DataModel_IObject*)i,
       (Handle_DataModel_IObject*)aHandle);
 
     return i;
   }
 
-  internal static unsafe Handle_DataModel_IParametersContainer* bvm(
+  internal static unsafe Handle_DataModel_IParametersContainer* ConstructIParametersContainerHandle(
     Handle_DataModel_IParametersContainer* i,
     Handle_DataModel_IParametersContainer* aHandle)
   {
-    Module1.asl(
+    Module1.ConstructBaseContainerHandle(
       (Handle_DataModel_BaseContainer*)i,
       (Handle_DataModel_BaseContainer*)aHandle);
 
     return i;
   }
 
-  internal static unsafe Handle_DataModel_IPreferencesContainer* bvn(
+  internal static unsafe Handle_DataModel_IPreferencesContainer* ConstructIPreferencesContainerHandle(
     Handle_DataModel_IPreferencesContainer* i,
     Handle_DataModel_IPreferencesContainer* aHandle)
   {
-    Module1.asl(
+    Module1.ConstructBaseContainerHandle(
       (Handle_DataModel_BaseContainer*)i,
       (Handle_DataModel_BaseContainer*)aHandle);
 
     return i;
   }
 
-  internal static unsafe DataModel_IShapesContainer* bvo(
+  internal static unsafe DataModel_IShapesContainer* IShapesContainerFromHandle(
     Handle_DataModel_IShapesContainer* i)
   {
     DataModel_IShapesContainer* t =
-      (DataModel_IShapesContainer*)Module1.are(
+      (DataModel_IShapesContainer*)Module1.AccessTransientObject(
         (Handle_Standard_Transient*)i);
 
     return t;
   }
 
-  internal static unsafe Handle_DataModel_ITextObject* bvp(
+  internal static unsafe Handle_DataModel_ITextObject* ConstructITextObjectHandle(
     Handle_DataModel_ITextObject* i,
     Handle_DataModel_ITextObject* aHandle)
   {
-    Module1.asa(
+    Module1.ConstructIGroupableHandle(
       (Handle_DataModel_IGroupable*)i,
       (Handle_DataModel_IGroupable*)aHandle);
 
     return i;
   }
 
-  internal static unsafe DataModel_ITextObject* bvq(
+  internal static unsafe DataModel_ITextObject* ITextObjectFromHandle(
     Handle_DataModel_ITextObject* i)
   {
     DataModel_ITextObject* t =
-      (DataModel_ITextObject*)Module1.are(
+      (DataModel_ITextObject*)Module1.AccessTransientObject(
         (Handle_Standard_Transient*)i);
 
     return t;
   }
 
-  internal static unsafe DataModel_ITextContainer* bvr(
+  internal static unsafe DataModel_ITextContainer* ITextContainerFromHandle(
     Handle_DataModel_ITextContainer* i)
   {
     DataModel_ITextContainer* t =
-      (DataModel_ITextContainer*)Module1.are(
+      (DataModel_ITextContainer*)Module1.AccessTransientObject(
         (Handle_Standard_Transient*)i);
 
     return t;
   }
 
-  internal static unsafe DataModel_IToolpathContainer* bvs(
+  internal static unsafe DataModel_IToolpathContainer* IToolpathContainerFromHandle(
     Handle_DataModel_IToolpathContainer* i)
   {
     DataModel_IToolpathContainer* t =
-      (DataModel_IToolpathContainer*)Module1.are(
+      (DataModel_IToolpathContainer*)Module1.AccessTransientObject(
         (Handle_Standard_Transient*)i);
 
     return t;
   }
 
   internal static unsafe DataModel_ITool*
-    bvt(
+    IToolFromHandle(
       Handle_DataModel_ITool* i)
   {
     DataModel_ITool* t =
-      (DataModel_ITool*)Module1.are(
+      (DataModel_ITool*)Module1.AccessTransientObject(
         (Handle_Standard_Transient*)i);
 
     return t;
   }
 
   internal static unsafe DataModel_IToolsContainer*
-    bvu(
+    IToolsContainerFromHandle(
       Handle_DataModel_IToolsContainer* i)
   {
     DataModel_IToolsContainer* t =
-      (DataModel_IToolsContainer*)Module1.are(
+      (DataModel_IToolsContainer*)Module1.AccessTransientObject(
         (Handle_Standard_Transient*)i);
 
     return t;
   }
 
   internal static unsafe DataModel_INestsContainer*
-    bvv(
+    INestsContainerFromHandle(
       Handle_DataModel_INestsContainer* i)
   {
     DataModel_INestsContainer* t =
-      (DataModel_INestsContainer*)Module1.are(
+      (DataModel_INestsContainer*)Module1.AccessTransientObject(
         (Handle_Standard_Transient*)i);
 
     return t;
   }
 
   internal static unsafe DataModel_IPoseContainer*
-    bvw(
+    IPoseContainerFromHandle(
       Handle_DataModel_IPoseContainer* i)
   {
     DataModel_IPoseContainer* t =
-      (DataModel_IPoseContainer*)Module1.are(
+      (DataModel_IPoseContainer*)Module1.AccessTransientObject(
         (Handle_Standard_Transient*)i);
 
     return t;
   }
 
-  internal static unsafe Handle_DataModel_IPhaseContainer* bvx(
+  internal static unsafe Handle_DataModel_IPhaseContainer* ConstructIPhaseContainerHandle(
     Handle_DataModel_IPhaseContainer* i,
     Handle_DataModel_IPhaseContainer* aHandle)
   {
-    Module1.asl(
+    Module1.ConstructBaseContainerHandle(
       (Handle_DataModel_BaseContainer*)i,
       (Handle_DataModel_BaseContainer*)aHandle);
 
     return i;
   }
 
-  internal static unsafe DataModel_IPhaseContainer* bvy(
+  internal static unsafe DataModel_IPhaseContainer* IPhaseContainerFromHandle(
     Handle_DataModel_IPhaseContainer* i)
   {
     DataModel_IPhaseContainer* t =
-      (DataModel_IPhaseContainer*)Module1.are(
+      (DataModel_IPhaseContainer*)Module1.AccessTransientObject(
         (Handle_Standard_Transient*)i);
 
     return t;
   }
 
-  internal static unsafe DataModel_IFiducial* bvz(
+  internal static unsafe DataModel_IFiducial* IFiducialFromHandle(
     Handle_DataModel_IFiducial* i)
   {
     DataModel_IFiducial* t =
-      (DataModel_IFiducial*)Module1.are(
+      (DataModel_IFiducial*)Module1.AccessTransientObject(
         (Handle_Standard_Transient*)i);
 
     return t;
   }
 
-  internal static unsafe DataModel_IGeom25Container* bwa(
+  internal static unsafe DataModel_IGeom25Container* IGeom25ContainerFromHandle(
     Handle_DataModel_IGeom25Container* i)
   {
     DataModel_IGeom25Container* t =
-      (DataModel_IGeom25Container*)Module1.are(
+      (DataModel_IGeom25Container*)Module1.AccessTransientObject(
         (Handle_Standard_Transient*)i);
 
     return t;
   }
 
-  internal static unsafe DataModel_IMachineEntity* bwb(
+  internal static unsafe DataModel_IMachineEntity* IMachineEntityFromHandle(
     Handle_DataModel_IMachineEntity* i)
   {
     DataModel_IMachineEntity* t =
-      (DataModel_IMachineEntity*)Module1.are(
+      (DataModel_IMachineEntity*)Module1.AccessTransientObject(
         (Handle_Standard_Transient*)i);
 
     return t;
   }
 
-  internal static unsafe void bwf(
+  internal static unsafe void DestroyIMachineEntityHandle(
     Handle_DataModel_IMachineEntity* i)
   {
-    Module1.asf((Handle_DataModel_INestable*)i);
+    Module1.DestroyINestableHandle((Handle_DataModel_INestable*)i);
   }
 
-  internal static unsafe DataModel_IMachineEntityContainer* bwg(
+  internal static unsafe DataModel_IMachineEntityContainer* IMachineEntityContainerFromHandle(
     Handle_DataModel_IMachineEntityContainer* i)
   {
     DataModel_IMachineEntityContainer* t =
-      (DataModel_IMachineEntityContainer*)Module1.are(
+      (DataModel_IMachineEntityContainer*)Module1.AccessTransientObject(
         (Handle_Standard_Transient*)i);
 
     return t;
   }
 
-  internal static unsafe void bwh(
+  internal static unsafe void DestroyIFiducialHandle(
     Handle_DataModel_IFiducial* i)
   {
-    Module1.asb((Handle_DataModel_IGroupable*)i);
+    Module1.DestroyIGroupableHandle((Handle_DataModel_IGroupable*)i);
   }
 
   internal static unsafe Handle_BinMDF_ADriver*
-    bwi(
+    FindADriverOfType(
       BinMDF_TypeADriverMap* i,
       Handle_Standard_Type* K)
   {
-    Handle_BinMDF_ADriver* t = Module1.dso(i, K);
+    Handle_BinMDF_ADriver* t = Module1.ADriverMapFind(i, K);
 
     return t;
   }
 
-  internal static unsafe int bwj(
+  internal static unsafe int GetADriverAndTypeId(
     BinMDF_ADriverTable* i,
     Handle_Standard_Type* theType,
     Handle_BinMDF_ADriver* theDriver)
@@ -1034,17 +1034,17 @@ partial class Module1
 
     // The driver is looked up first and the type id only after; 0 is returned when the type has no
     // driver or no id. theDriver is assigned only when the type is found in the driver map.
-    if (Module1.dsn((BinMDF_TypeADriverMap*)((IntPtr)i + 8), theType) != 0u)
+    if (Module1.ADriverMapIsBound((BinMDF_TypeADriverMap*)((IntPtr)i + 8), theType) != 0u)
     {
-      Module1.buw(
+      Module1.AssignADriverHandle(
         theDriver,
-        Module1.bwi((BinMDF_TypeADriverMap*)((IntPtr)i + 8), theType));
+        Module1.FindADriverOfType((BinMDF_TypeADriverMap*)((IntPtr)i + 8), theType));
 
-      if (Module1.dqb((BinMDF_TypeIdMap*)((IntPtr)i + 32), theType) != 0u)
+      if (Module1.TypeIdMapIsBound((BinMDF_TypeIdMap*)((IntPtr)i + 32), theType) != 0u)
       {
         // The id map sits 32 bytes into the table and the driver map 8 bytes in. Both offsets must
         // match the native layout of the table.
-        t = *(Module1.dqc((BinMDF_TypeIdMap*)((IntPtr)i + 32), theType));
+        t = *(Module1.TypeIdMapFind((BinMDF_TypeIdMap*)((IntPtr)i + 32), theType));
       }
     }
 
@@ -1052,7 +1052,7 @@ partial class Module1
     return x;
   }
 
-  internal static unsafe uint bwk(TColStd_ListIteratorOfListOfInteger* i)
+  internal static unsafe uint IntegerListIteratorMore(TColStd_ListIteratorOfListOfInteger* i)
   {
     // The iterator has more items while its current-node pointer at offset 0 is non-null.
     int x = (*(int *)((IntPtr)i + 0) != 0) ? 1 : 0;
@@ -1061,20 +1061,20 @@ partial class Module1
     return t;
   }
 
-  internal static unsafe CDF_Session* bwl(Handle_CDF_Session* i)
+  internal static unsafe CDF_Session* CdfSessionFromHandle(Handle_CDF_Session* i)
   {
     CDF_Session* t =
-      (CDF_Session*)Module1.are(
+      (CDF_Session*)Module1.AccessTransientObject(
         (Handle_Standard_Transient*)i);
 
     return t;
   }
 
-  internal static unsafe void* bwm(ModelNative* i, uint t)
+  internal static unsafe void* DeleteModelNative(ModelNative* i, uint t)
   {
-    Module1.bue(i);
+    Module1.DestroyModelNative(i);
 
-    // The native object is destroyed with bue first, and its memory is freed only when bit 0 of t
+    // The native object is destroyed with DestroyModelNative first, and its memory is freed only when bit 0 of t
     // is set.
     if ((t & 1u) != 0u)
     {
@@ -1171,121 +1171,121 @@ partial class Module1
     }
   }
 
-  internal static unsafe void bwn(
+  internal static unsafe void DestroyADriverTableHandle(
     Handle_BinMDF_ADriverTable* i)
   {
-    Module1.ari((Handle_MMgt_TShared*)i);
+    Module1.DestroySharedHandle((Handle_MMgt_TShared*)i);
   }
 
-  internal static unsafe void bwo(
+  internal static unsafe void DestroyAttCurveDriverHandle(
     Handle_DataModel_AttCurveDriver* i)
   {
-    Module1.buz((Handle_BinMDF_ADriver*)i);
+    Module1.DestroyADriverHandle((Handle_BinMDF_ADriver*)i);
   }
 
-  internal static unsafe void bwp(
+  internal static unsafe void DestroyAttCurve3dDriverHandle(
     Handle_DataModel_AttCurve3dDriver* i)
   {
-    Module1.buz((Handle_BinMDF_ADriver*)i);
+    Module1.DestroyADriverHandle((Handle_BinMDF_ADriver*)i);
   }
 
-  internal static unsafe void bwq(
+  internal static unsafe void DestroyIMachineEntityContainerHandle(
     Handle_DataModel_IMachineEntityContainer* i)
   {
-    Module1.asn((Handle_DataModel_BaseContainer*)i);
+    Module1.DestroyBaseContainerHandle((Handle_DataModel_BaseContainer*)i);
   }
 
-  internal static unsafe void bwr(
+  internal static unsafe void DestroyIShapesContainerHandle(
     Handle_DataModel_IShapesContainer* i)
   {
-    Module1.asn((Handle_DataModel_BaseContainer*)i);
+    Module1.DestroyBaseContainerHandle((Handle_DataModel_BaseContainer*)i);
   }
 
-  internal static unsafe void bws(
+  internal static unsafe void DestroyIGroupsContainerHandle(
     Handle_DataModel_IGroupsContainer* i)
   {
-    Module1.asn((Handle_DataModel_BaseContainer*)i);
+    Module1.DestroyBaseContainerHandle((Handle_DataModel_BaseContainer*)i);
   }
 
-  internal static unsafe void bwt(
+  internal static unsafe void DestroyIToolsContainerHandle(
     Handle_DataModel_IToolsContainer* i)
   {
-    Module1.asn((Handle_DataModel_BaseContainer*)i);
+    Module1.DestroyBaseContainerHandle((Handle_DataModel_BaseContainer*)i);
   }
 
-  internal static unsafe void bwu(
+  internal static unsafe void DestroyIToolHandle(
     Handle_DataModel_ITool* i)
   {
-    Module1.ary((Handle_DataModel_IObject*)i);
+    Module1.DestroyIObjectHandle((Handle_DataModel_IObject*)i);
   }
 
-  internal static unsafe void bwv(
+  internal static unsafe void DestroyIFiducialContainerHandle(
     Handle_DataModel_IFiducialContainer* i)
   {
-    Module1.asn((Handle_DataModel_BaseContainer*)i);
+    Module1.DestroyBaseContainerHandle((Handle_DataModel_BaseContainer*)i);
   }
 
-  internal static unsafe void bww(
+  internal static unsafe void DestroyITextContainerHandle(
     Handle_DataModel_ITextContainer* i)
   {
-    Module1.asn((Handle_DataModel_BaseContainer*)i);
+    Module1.DestroyBaseContainerHandle((Handle_DataModel_BaseContainer*)i);
   }
 
-  internal static unsafe void bwx(
+  internal static unsafe void DestroyITextObjectHandle(
     Handle_DataModel_ITextObject* i)
   {
-    Module1.asb((Handle_DataModel_IGroupable*)i);
+    Module1.DestroyIGroupableHandle((Handle_DataModel_IGroupable*)i);
   }
 
-  internal static unsafe void bwy(
+  internal static unsafe void DestroyINestsContainerHandle(
     Handle_DataModel_INestsContainer* i)
   {
-    Module1.asn((Handle_DataModel_BaseContainer*)i);
+    Module1.DestroyBaseContainerHandle((Handle_DataModel_BaseContainer*)i);
   }
 
-  internal static unsafe void bwz(
+  internal static unsafe void DestroyINestHandle(
     Handle_DataModel_INest* i)
   {
-    Module1.ary((Handle_DataModel_IObject*)i);
+    Module1.DestroyIObjectHandle((Handle_DataModel_IObject*)i);
   }
 
-  internal static unsafe void bxa(
+  internal static unsafe void DestroyIPoseContainerHandle(
     Handle_DataModel_IPoseContainer* i)
   {
-    Module1.asn((Handle_DataModel_BaseContainer*)i);
+    Module1.DestroyBaseContainerHandle((Handle_DataModel_BaseContainer*)i);
   }
 
-  internal static unsafe void bxb(
+  internal static unsafe void DestroyIPhaseContainerHandle(
     Handle_DataModel_IPhaseContainer* i)
   {
-    Module1.asn((Handle_DataModel_BaseContainer*)i);
+    Module1.DestroyBaseContainerHandle((Handle_DataModel_BaseContainer*)i);
   }
 
-  internal static unsafe void bxc(
+  internal static unsafe void DestroyIGeom25ContainerHandle(
     Handle_DataModel_IGeom25Container* i)
   {
-    Module1.asn((Handle_DataModel_BaseContainer*)i);
+    Module1.DestroyBaseContainerHandle((Handle_DataModel_BaseContainer*)i);
   }
 
-  internal static unsafe void bxf(
+  internal static unsafe void DestroyCdfSessionHandle(
     Handle_CDF_Session* i)
   {
-    Module1.arb((Handle_Standard_Transient*)i);
+    Module1.ReleaseTransientHandle((Handle_Standard_Transient*)i);
   }
 
   internal static unsafe Handle_DataModel_BaseContainer* 
-    bxg(cf* i)
+    CfIteratorValue(cf* i)
   {
     // The container handle is reached through the pointer stored at offset 4 of the cf object,
     // followed by a further offset of 4 inside ch.
     Handle_DataModel_BaseContainer* t =
-      Module1.bxh((ch*)*(int*)((IntPtr)i + 4));
+      Module1.ChNodeValue((ch*)*(int*)((IntPtr)i + 4));
 
     return t;
   }
 
   internal static unsafe Handle_DataModel_BaseContainer*
-    bxh(ch* i)
+    ChNodeValue(ch* i)
   {
     Handle_DataModel_BaseContainer* t =
       (Handle_DataModel_BaseContainer*)((IntPtr)i + 4);
@@ -1320,11 +1320,11 @@ partial class Module1
   }
 
   internal static unsafe Handle_DataModel_IObject*
-    arv(
+    ConstructIObjectHandle(
       Handle_DataModel_IObject* i,
       DataModel_IObject* anItem)
   {
-    Module1.ara(
+    Module1.ConstructTransientHandle(
       (Handle_Standard_Transient*)i,
       (Standard_Transient*)anItem);
 
@@ -1332,7 +1332,7 @@ partial class Module1
   }
 
   internal static unsafe uint 
-    bxj(
+    BaseMapIteratorHasMore(
       NCollection_BaseMap.Iterator* i)
   {
     // The map iterator is still valid while the field at offset 12 is non-zero.
@@ -1343,7 +1343,7 @@ partial class Module1
   }
 
   internal static unsafe int
-    bxl(
+    MapNbBuckets(
       NCollection_BaseMap* i)
   {
     int t =
@@ -1353,7 +1353,7 @@ partial class Module1
   }
 
   internal static unsafe int
-    bxm(
+    MapExtent(
       NCollection_BaseMap* i)
   {
     int t =
@@ -1363,7 +1363,7 @@ partial class Module1
   }
 
   internal static unsafe uint
-    bxn(
+    MapIsEmpty(
       NCollection_BaseMap* i)
   {
     int x = (*(int *)((IntPtr)i + 20) == 0) ? 1 : 0;
@@ -1377,7 +1377,7 @@ partial class Module1
   /// and the extent at 20 starts at 0.
   /// </summary>
   internal static unsafe NCollection_BaseMap*
-    bxo(
+    InitBaseMap(
       NCollection_BaseMap* i,
       int                  NbBuckets,
       uint                 single)
@@ -1401,13 +1401,13 @@ partial class Module1
   }
 
   internal static unsafe uint
-    bxp(
+    MapResizable(
       NCollection_BaseMap* i)
   {
     // The result defaults to 1, and an empty map always keeps it.
     uint x = 1u;
 
-    if (Module1.bxn(i) == 0u)
+    if (Module1.MapIsEmpty(i) == 0u)
     {
       // Returns 1 when the map is empty (extent 0), or when the value at offset 12 is 0 and the
       // extent is greater than the bucket count. Otherwise it returns 0.
@@ -1423,7 +1423,7 @@ partial class Module1
   }
 
   internal static unsafe void
-    bxq(
+    MapIncrement(
       NCollection_BaseMap* i)
   {
     *(int *)((IntPtr)i + 20) =
@@ -1431,7 +1431,7 @@ partial class Module1
   }
 
   internal static unsafe void
-    bxr(
+    MapDecrement(
       NCollection_BaseMap* i)
   {
       *(int *)((IntPtr)i + 20) =
@@ -1439,11 +1439,11 @@ partial class Module1
   }
 
   internal static unsafe Handle_DataModel_IPhase*
-    asc(
+    ConstructIPhaseHandle(
       Handle_DataModel_IPhase* i,
       DataModel_IPhase* anItem)
   {
-    Module1.arv(
+    Module1.ConstructIObjectHandle(
       (Handle_DataModel_IObject*)i,
       (DataModel_IObject*)anItem);
 
@@ -1451,56 +1451,56 @@ partial class Module1
   }
 
   internal static unsafe Handle_DataModel_IPhaseContainer*
-    bvx(
+    ConstructIPhaseContainerHandle(
       Handle_DataModel_IPhaseContainer* i)
   {
-    Module1.asl(
+    Module1.ConstructBaseContainerHandle(
       (Handle_DataModel_BaseContainer*)i);
 
     return i;
   }
 
   internal static unsafe Handle_DataModel_ITool*
-    asx(
+    ConstructIToolHandle(
       Handle_DataModel_ITool* i)
   {
-    Module1.arv(
+    Module1.ConstructIObjectHandle(
       (Handle_DataModel_IObject*)i);
 
     return i;
   }
 
   internal static unsafe Handle_DataModel_ITool*
-    bxs(
+    AssignIToolHandle(
       Handle_DataModel_ITool* i,
       Handle_DataModel_ITool* aHandle)
   {
-    Module1.cvp(
+    Module1.AssignTransientObject(
       (Handle_Standard_Transient*)i,
-      ard((Handle_Standard_Transient*)aHandle));
+      TransientHandleRawAccess((Handle_Standard_Transient*)aHandle));
 
     Handle_DataModel_ITool* t = i;
     return t;
   }
 
   internal static unsafe Handle_DataModel_IToolpath*
-    ata(
+    ConstructIToolpathHandle(
       Handle_DataModel_IToolpath* i)
   {
-    Module1.asa(
+    Module1.ConstructIGroupableHandle(
       (Handle_DataModel_IGroupable*)i);
 
     return i;
   }
 
   internal static unsafe Handle_DataModel_IToolpath*
-    bxt(
+    AssignIToolpathHandle(
       Handle_DataModel_IToolpath* i,
       Handle_DataModel_IToolpath* aHandle)
   {
-    Module1.cvp(
+    Module1.AssignTransientObject(
       (Handle_Standard_Transient*)i,
-      ard((Handle_Standard_Transient*)aHandle));
+      TransientHandleRawAccess((Handle_Standard_Transient*)aHandle));
 
     Handle_DataModel_IToolpath* t = i;
     return t;
@@ -1520,36 +1520,36 @@ partial class Module1
   }
 
   internal static unsafe void
-    bxw(
+    DestroyEtIterator(
       et* i)
   {
-    Module1.byu(
+    Module1.DestroyEyIterator(
       (ey.Iterator*) i);
   }
   internal static unsafe void
-    bxx(
+    DestroyEuIterator(
       eu* i)
   {
-    Module1.bza(
+    Module1.DestroyExIterator(
       (ex.Iterator*) i);
   }
   internal static unsafe void
-    bxy(
+    DestroyEvIterator(
       ev.Iterator* i)
   {
-    Module1.bzr(
+    Module1.DestroyEzIterator(
       (ez.Iterator*) i);
   }
   internal static unsafe int
-    bya(
+    EwExtent(
       ew* i)
   {
-    int t = Module1.bqa((NCollection_BaseList*)((IntPtr)i + 12));
+    int t = Module1.BaseListExtent((NCollection_BaseList*)((IntPtr)i + 12));
 
     return t;
   }
   internal static unsafe ex.Iterator*
-    byf(
+    CreateEwIterator(
       ew* i)
   {
     eu* t;
@@ -1557,7 +1557,7 @@ partial class Module1
     ew* x;
     // The 12-byte iterator is allocated from the list's own allocator. If that allocation fails
     // the result is null and no iterator is built.
-    eu* y = (eu*)Module1.car(12u, Module1.caj((ex*)i));
+    eu* y = (eu*)Module1.AllocateEuIterator(12u, Module1.ExAllocator((ex*)i));
 
     if (y != null)
     {
@@ -1572,7 +1572,7 @@ partial class Module1
         x = null;
       }
 
-      t = Module1.byv(y, (NCollection_BaseList*)x);
+      t = Module1.ConstructEuIterator(y, (NCollection_BaseList*)x);
     }
     else
     {
@@ -1585,23 +1585,23 @@ partial class Module1
   }
 
   internal static unsafe int
-    byi(
+    EsExtent(
       es* i)
   {
-    int t = Module1.bqa((NCollection_BaseList*)((IntPtr)i + 12));
+    int t = Module1.BaseListExtent((NCollection_BaseList*)((IntPtr)i + 12));
 
     return t;
   }
   internal static unsafe ey.Iterator*
-    byn(
+    CreateEsIterator(
       es* i)
   {
     et* t;
 
     es* x;
-    // Same pattern as byf: a 12-byte iterator is allocated from the list's allocator, and a null
+    // Same pattern as CreateEwIterator: a 12-byte iterator is allocated from the list's allocator, and a null
     // owner is passed on as a null list.
-    et* y = (et*)Module1.cap(12u, Module1.cao((ey*)i));
+    et* y = (et*)Module1.AllocateEtIterator(12u, Module1.EyAllocator((ey*)i));
 
     if (y != null)
     {
@@ -1614,7 +1614,7 @@ partial class Module1
         x = null;
       }
 
-      t = Module1.byp(y, (NCollection_BaseList*)x);
+      t = Module1.ConstructEtIterator(y, (NCollection_BaseList*)x);
     }
     else
     {
@@ -1626,7 +1626,7 @@ partial class Module1
     return z;
   }
   internal static unsafe uint
-    byq(et* i)
+    EtIteratorMore(et* i)
   {
     // The list iterator has a current node while offset 4 is non-null.
     int x = (*(int *)((IntPtr)i + 4) != 0) ? 1 : 0;
@@ -1636,7 +1636,7 @@ partial class Module1
   }
 
   internal static unsafe void
-    byr(et* i)
+    EtIteratorNext(et* i)
   {
       *(int *)((IntPtr)i + 8) =
         *(int *)((IntPtr)i + 4);

@@ -17,12 +17,12 @@ public struct Handle_DataModel_ITool
 	[SpecialName]
 	public unsafe static void Assign(Handle_DataModel_ITool* thisRef, Handle_DataModel_ITool* theOther)
 	{
-		Module1.asx(thisRef, theOther);
+		Module1.ConstructIToolHandle(thisRef, theOther);
 	}
 
 	[SpecialName]
 	public unsafe static void Destroy(Handle_DataModel_ITool* thisRef)
 	{
-		Module1.bwu(thisRef);
+		Module1.DestroyIToolHandle(thisRef);
 	}
 }

@@ -7,7 +7,7 @@ internal partial class Module1
 {
 	internal static unsafe Handle_DataModel_IToolpath3D* ckv(Handle_DataModel_IToolpath3D* i, Handle_DataModel_IToolpath3D* aHandle)
 	{
-		cvp((Handle_Standard_Transient*)i, ard((Handle_Standard_Transient*)aHandle));
+		AssignTransientObject((Handle_Standard_Transient*)i, TransientHandleRawAccess((Handle_Standard_Transient*)aHandle));
 		Handle_DataModel_IToolpath3D* result = i;
 		return result;
 	}
@@ -26,7 +26,7 @@ internal partial class Module1
 	internal static unsafe bool getStartAndEndPoints(Handle_PhGeom_Curve3D* theCurve, gp_Pnt* theStartPnt, gp_Pnt* theEndPnt)
 	{
 		bool result = false;
-		if (arc((Handle_Standard_Transient*)theCurve) == 0u) {
+		if (IsNullTransientHandle((Handle_Standard_Transient*)theCurve) == 0u) {
 			if (cks(avy(theCurve)) > 0) {
 				ckr(theStartPnt, ckt(avy(theCurve)));
 				ckr(theEndPnt, cku(avy(theCurve)));
@@ -44,31 +44,31 @@ internal partial class Module1
 
 	internal static unsafe TDF_Attribute* ckz(Handle_TDF_Attribute* i)
 	{
-		TDF_Attribute* result = (TDF_Attribute*)are((Handle_Standard_Transient*)i);
+		TDF_Attribute* result = (TDF_Attribute*)AccessTransientObject((Handle_Standard_Transient*)i);
 		return result;
 	}
 
-	internal static unsafe Handle_DataModel_BaseContainer* asl(Handle_DataModel_BaseContainer* i, DataModel_BaseContainer* anItem)
+	internal static unsafe Handle_DataModel_BaseContainer* ConstructBaseContainerHandle(Handle_DataModel_BaseContainer* i, DataModel_BaseContainer* anItem)
 	{
-		arv((Handle_DataModel_IObject*)i, (DataModel_IObject*)anItem);
+		ConstructIObjectHandle((Handle_DataModel_IObject*)i, (DataModel_IObject*)anItem);
 		return i;
 	}
 
 	internal static unsafe Handle_PhGeom_Curve* aso(Handle_PhGeom_Curve* i)
 	{
-		ara((Handle_Standard_Transient*)i);
+		ConstructTransientHandle((Handle_Standard_Transient*)i);
 		return i;
 	}
 
 	internal static unsafe Handle_PhGeom_Curve* aso(Handle_PhGeom_Curve* i, PhGeom_Curve* anItem)
 	{
-		ara((Handle_Standard_Transient*)i, (Standard_Transient*)anItem);
+		ConstructTransientHandle((Handle_Standard_Transient*)i, (Standard_Transient*)anItem);
 		return i;
 	}
 
 	internal static unsafe Handle_PhGeom_Curve* cla(Handle_PhGeom_Curve* i, Handle_PhGeom_Curve* aHandle)
 	{
-		cvp((Handle_Standard_Transient*)i, ard((Handle_Standard_Transient*)aHandle));
+		AssignTransientObject((Handle_Standard_Transient*)i, TransientHandleRawAccess((Handle_Standard_Transient*)aHandle));
 		Handle_PhGeom_Curve* result = i;
 		return result;
 	}
@@ -151,13 +151,13 @@ internal partial class Module1
 
 	internal static unsafe Handle_DataModel_ILayer* asd(Handle_DataModel_ILayer* i, DataModel_ILayer* anItem)
 	{
-		arv((Handle_DataModel_IObject*)i, (DataModel_IObject*)anItem);
+		ConstructIObjectHandle((Handle_DataModel_IObject*)i, (DataModel_IObject*)anItem);
 		return i;
 	}
 
 	internal static unsafe DataModel_AttCurve* clm(Handle_DataModel_AttCurve* i)
 	{
-		DataModel_AttCurve* result = (DataModel_AttCurve*)are((Handle_Standard_Transient*)i);
+		DataModel_AttCurve* result = (DataModel_AttCurve*)AccessTransientObject((Handle_Standard_Transient*)i);
 		return result;
 	}
 
@@ -189,7 +189,7 @@ internal partial class Module1
 	internal static unsafe bool getStarAndEndPoints(Handle_PhGeom_Curve3D* theCurve, gp_Pnt* theStartPnt, gp_Pnt* theEndPnt)
 	{
 		bool result = false;
-		if (arc((Handle_Standard_Transient*)theCurve) == 0u) {
+		if (IsNullTransientHandle((Handle_Standard_Transient*)theCurve) == 0u) {
 			if (cks(avy(theCurve)) > 0) {
 				ckr(theStartPnt, ckt(avy(theCurve)));
 				ckr(theEndPnt, cku(avy(theCurve)));
@@ -213,7 +213,7 @@ internal partial class Module1
 	internal static unsafe bool getStarAndEndPoints(Handle_PhGeom_Curve* theCurve, gp_Pnt* theStartPnt, gp_Pnt* theEndPnt)
 	{
 		bool result = false;
-		if (arc((Handle_Standard_Transient*)theCurve) == 0u) {
+		if (IsNullTransientHandle((Handle_Standard_Transient*)theCurve) == 0u) {
 			if (clj(bjr(theCurve)) > 0) {
 				gp_XY* startPoint = cle(bjr(theCurve));
 				cld(theStartPnt, axl(startPoint), axm(startPoint), 0.0);
@@ -240,7 +240,7 @@ internal partial class Module1
 
 	internal static unsafe int clx(cm* i)
 	{
-		int result = bqa((NCollection_BaseList*)(12 + ((nint)i)));
+		int result = BaseListExtent((NCollection_BaseList*)(12 + ((nint)i)));
 		return result;
 	}
 
@@ -270,7 +270,7 @@ internal partial class Module1
 
 	internal static unsafe int cmj(ay* i)
 	{
-		int result = bqa((NCollection_BaseList*)(12 + ((nint)i)));
+		int result = BaseListExtent((NCollection_BaseList*)(12 + ((nint)i)));
 		return result;
 	}
 
@@ -295,15 +295,15 @@ internal partial class Module1
 
 	/// <summary>
 	/// Returns 1 only when a node in K's bucket holds the same pointer as K. Equality is identity
-	/// through IsEqual, not value comparison. The lookup is skipped and 0 returned when bxn reports
+	/// through IsEqual, not value comparison. The lookup is skipped and 0 returned when MapIsEmpty reports
 	/// nonzero.
 	/// </summary>
 	internal static unsafe uint cmr(dt* i, DataModel_ObjectWithSubPart* K)
 	{
 		uint result = 0u;
-		if (bxn((NCollection_BaseMap*)(12 + ((nint)i))) == 0u) {
+		if (MapIsEmpty((NCollection_BaseMap*)(12 + ((nint)i))) == 0u) {
 			dt.MapNode** buckets = (dt.MapNode**)*(int*)(12 + ((nint)i));
-			dt.MapNode* node = (dt.MapNode*)*(int*)((nint)buckets + HashCode(K, bxl((NCollection_BaseMap*)(12 + ((nint)i)))) * 4);
+			dt.MapNode* node = (dt.MapNode*)*(int*)((nint)buckets + HashCode(K, MapNbBuckets((NCollection_BaseMap*)(12 + ((nint)i)))) * 4);
 			while (node != null) {
 				if (IsEqual(cfl(node), K) != 0u) {
 					result = 1u;
@@ -364,7 +364,7 @@ internal partial class Module1
 	{
 		avb(i);
 		if ((t & 1u) != 0u) {
-			arf((void*)i, 4u);
+			DeleteSizedMemory((void*)i, 4u);
 		}
 		void* result = (void*)i;
 		return result;
@@ -374,7 +374,7 @@ internal partial class Module1
 	{
 		aya(i);
 		if ((t & 1u) != 0u) {
-			arf((void*)i, 4u);
+			DeleteSizedMemory((void*)i, 4u);
 		}
 		void* result = (void*)i;
 		return result;
@@ -599,7 +599,7 @@ internal partial class Module1
 
 	internal static unsafe Handle_DataModel_IAperturesList* aus(Handle_DataModel_IAperturesList* i, DataModel_IAperturesList* anItem)
 	{
-		asl((Handle_DataModel_BaseContainer*)i, (DataModel_BaseContainer*)anItem);
+		ConstructBaseContainerHandle((Handle_DataModel_BaseContainer*)i, (DataModel_BaseContainer*)anItem);
 		return i;
 	}
 
@@ -715,19 +715,19 @@ internal partial class Module1
 
 	/// <summary>
 	/// The resize check has to come before the bucket index is computed, because HashCode depends
-	/// on the current bucket count from bxl. An index taken before a resize would point into the
+	/// on the current bucket count from MapNbBuckets. An index taken before a resize would point into the
 	/// old array.
 	/// </summary>
 	internal static unsafe uint cqd(fy* i, int* theKey, int* theItem)
 	{
-		if (bxp((NCollection_BaseMap*)(12 + ((nint)i))) != 0u) {
-			cqj(i, bxm((NCollection_BaseMap*)(12 + ((nint)i))));
+		if (MapResizable((NCollection_BaseMap*)(12 + ((nint)i))) != 0u) {
+			cqj(i, MapExtent((NCollection_BaseMap*)(12 + ((nint)i))));
 		}
 		fy.DataMapNode** buckets = (fy.DataMapNode**)*(int*)(12 + ((nint)i));
-		int bucket = HashCode(*theKey, bxl((NCollection_BaseMap*)(12 + ((nint)i))));
+		int bucket = HashCode(*theKey, MapNbBuckets((NCollection_BaseMap*)(12 + ((nint)i))));
 		fy.DataMapNode* node = (fy.DataMapNode*)*(int*)((nint)buckets + bucket * 4);
 		while (node != null) {
-			// An existing key keeps its node: only the item is overwritten, 0 is returned and bxq
+			// An existing key keeps its node: only the item is overwritten, 0 is returned and MapIncrement
 			// is not called, so a duplicate insert leaves the size unchanged.
 			if (IsEqual(*cqo(node), *theKey) != 0u) {
 				*ckg((fu*)node) = *theItem;
@@ -745,14 +745,14 @@ internal partial class Module1
 			newNode = null;
 		}
 		*(int*)((nint)buckets + bucket * 4) = (int)newNode;
-		// bxq runs only on the new-key path, after the bucket head has been written.
-		bxq((NCollection_BaseMap*)(12 + ((nint)i)));
+		// MapIncrement runs only on the new-key path, after the bucket head has been written.
+		MapIncrement((NCollection_BaseMap*)(12 + ((nint)i)));
 		return 1u;
 	}
 
 	internal static unsafe int cqg(fy* i)
 	{
-		int result = bxm((NCollection_BaseMap*)(12 + ((nint)i)));
+		int result = MapExtent((NCollection_BaseMap*)(12 + ((nint)i)));
 		return result;
 	}
 
@@ -771,7 +771,7 @@ internal partial class Module1
 
 	internal static unsafe uint cqr(fy.Iterator* i)
 	{
-		uint result = bxj((NCollection_BaseMap.Iterator*)(4 + ((nint)i)));
+		uint result = BaseMapIteratorHasMore((NCollection_BaseMap.Iterator*)(4 + ((nint)i)));
 		return result;
 	}
 
@@ -809,7 +809,7 @@ internal partial class Module1
 
 	internal static unsafe Handle_Standard_Type* cra(Handle_Standard_Type* i, Handle_Standard_Type* aHandle)
 	{
-		cvp((Handle_Standard_Transient*)i, ard((Handle_Standard_Transient*)aHandle));
+		AssignTransientObject((Handle_Standard_Transient*)i, TransientHandleRawAccess((Handle_Standard_Transient*)aHandle));
 		Handle_Standard_Type* result = i;
 		return result;
 	}
@@ -860,11 +860,11 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe uint crm(gk* i, int* theKey, Handle_Standard_Type* theItem)
 	{
-		if (bxp((NCollection_BaseMap*)(12 + ((nint)i))) != 0u) {
-			csh(i, bxm((NCollection_BaseMap*)(12 + ((nint)i))));
+		if (MapResizable((NCollection_BaseMap*)(12 + ((nint)i))) != 0u) {
+			csh(i, MapExtent((NCollection_BaseMap*)(12 + ((nint)i))));
 		}
 		gk.DataMapNode** buckets = (gk.DataMapNode**)*(int*)(12 + ((nint)i));
-		int bucket = HashCode(*theKey, bxl((NCollection_BaseMap*)(12 + ((nint)i))));
+		int bucket = HashCode(*theKey, MapNbBuckets((NCollection_BaseMap*)(12 + ((nint)i))));
 		gk.DataMapNode* node = (gk.DataMapNode*)*(int*)((nint)buckets + bucket * 4);
 		while (node != null) {
 			if (IsEqual(*css(node), *theKey) != 0u) {
@@ -881,13 +881,13 @@ internal partial class Module1
 			newNode = null;
 		}
 		*(int*)((nint)buckets + bucket * 4) = (int)newNode;
-		bxq((NCollection_BaseMap*)(12 + ((nint)i)));
+		MapIncrement((NCollection_BaseMap*)(12 + ((nint)i)));
 		return 1u;
 	}
 
 	internal static unsafe int crq(gk* i)
 	{
-		int result = bxm((NCollection_BaseMap*)(12 + ((nint)i)));
+		int result = MapExtent((NCollection_BaseMap*)(12 + ((nint)i)));
 		return result;
 	}
 
@@ -897,11 +897,11 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe uint crw(gm* i, void** theKey, GALDELIO.Core.IContracts.ObjectType* theItem)
 	{
-		if (bxp((NCollection_BaseMap*)(12 + ((nint)i))) != 0u) {
-			csm(i, bxm((NCollection_BaseMap*)(12 + ((nint)i))));
+		if (MapResizable((NCollection_BaseMap*)(12 + ((nint)i))) != 0u) {
+			csm(i, MapExtent((NCollection_BaseMap*)(12 + ((nint)i))));
 		}
 		gm.DataMapNode** buckets = (gm.DataMapNode**)*(int*)(12 + ((nint)i));
-		int bucket = HashCode(*(int*)theKey, bxl((NCollection_BaseMap*)(12 + ((nint)i))));
+		int bucket = HashCode(*(int*)theKey, MapNbBuckets((NCollection_BaseMap*)(12 + ((nint)i))));
 		gm.DataMapNode* node = (gm.DataMapNode*)*(int*)((nint)buckets + bucket * 4);
 		while (node != null) {
 			if (IsEqual(*(int*)cte(node), *(int*)theKey) != 0u) {
@@ -918,13 +918,13 @@ internal partial class Module1
 			newNode = null;
 		}
 		*(int*)((nint)buckets + bucket * 4) = (int)newNode;
-		bxq((NCollection_BaseMap*)(12 + ((nint)i)));
+		MapIncrement((NCollection_BaseMap*)(12 + ((nint)i)));
 		return 1u;
 	}
 
 	internal static unsafe int csa(gm* i)
 	{
-		int result = bxm((NCollection_BaseMap*)(12 + ((nint)i)));
+		int result = MapExtent((NCollection_BaseMap*)(12 + ((nint)i)));
 		return result;
 	}
 
@@ -948,7 +948,7 @@ internal partial class Module1
 
 	internal static unsafe uint csx(gk.Iterator* i)
 	{
-		uint result = bxj((NCollection_BaseMap.Iterator*)(4 + ((nint)i)));
+		uint result = BaseMapIteratorHasMore((NCollection_BaseMap.Iterator*)(4 + ((nint)i)));
 		return result;
 	}
 
@@ -984,7 +984,7 @@ internal partial class Module1
 
 	internal static unsafe uint ctj(gm.Iterator* i)
 	{
-		uint result = bxj((NCollection_BaseMap.Iterator*)(4 + ((nint)i)));
+		uint result = BaseMapIteratorHasMore((NCollection_BaseMap.Iterator*)(4 + ((nint)i)));
 		return result;
 	}
 

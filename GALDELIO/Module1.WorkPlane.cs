@@ -11,7 +11,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static Handle_DataModel_IWorkPlane* cum(Handle_DataModel_IWorkPlane* theTarget, Handle_DataModel_IWorkPlane* aHandle)
 	{
-		cvp((Handle_Standard_Transient*)theTarget, ard((Handle_Standard_Transient*)aHandle));
+		AssignTransientObject((Handle_Standard_Transient*)theTarget, TransientHandleRawAccess((Handle_Standard_Transient*)aHandle));
 		return theTarget;
 	}
 
@@ -20,7 +20,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static DataModel_IWorkPlane* cun(Handle_DataModel_IWorkPlane* theHandle)
 	{
-		return (DataModel_IWorkPlane*)are((Handle_Standard_Transient*)theHandle);
+		return (DataModel_IWorkPlane*)AccessTransientObject((Handle_Standard_Transient*)theHandle);
 	}
 
 	internal unsafe static void cuo(Handle_TDataStd_IntegerArray* theHandle)
@@ -44,7 +44,7 @@ internal partial class Module1
 
 	internal unsafe static DataModel_IScanField* cuq(Handle_DataModel_IScanField* theHandle)
 	{
-		return (DataModel_IScanField*)are((Handle_Standard_Transient*)theHandle);
+		return (DataModel_IScanField*)AccessTransientObject((Handle_Standard_Transient*)theHandle);
 	}
 
 	internal unsafe static void cur(Handle_DataModel_IWorkPlane* theHandle)
@@ -75,6 +75,6 @@ internal partial class Module1
 
 	internal unsafe static void cux(Handle_DataModel_IScanField* theHandle)
 	{
-		bvh((Handle_DataModel_IPose*)theHandle);
+		DestroyIPoseHandle((Handle_DataModel_IPose*)theHandle);
 	}
 }

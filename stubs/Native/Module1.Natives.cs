@@ -117,43 +117,43 @@ internal unsafe partial class Module1
     internal static void* aoa(uint p0, void* p1) { return default; }
     internal static void AppendSelected(NIS_InteractiveContext* p0, Handle_NIS_InteractiveObject* p1, uint p2) { }
     internal static void AppendShapeListItems(TopoDS_ListOfShape* p0, TopoDS_ListOfShape* p1) { }
-    internal static void ara(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
-    internal static void ara(Handle_Standard_Transient* p0) { }
-    internal static void arb(Handle_Standard_Transient* p0) { }
-    internal static uint arc(Handle_Standard_Transient* p0) { return default; }
-    internal static void* ard(Handle_Standard_Transient* p0) { return default; }
-    internal static StdAppNative* are(Handle_Standard_Transient* p0) { return default; }
-    internal static void arf(void* p0, uint p1) { }
-    internal static void arg(Handle_MMgt_TShared* p0, MMgt_TShared* p1) { }
-    internal static void arg(Handle_MMgt_TShared* p0) { }
-    internal static void ari(Handle_MMgt_TShared* p0) { }
+    internal static void ConstructTransientHandle(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
+    internal static void ConstructTransientHandle(Handle_Standard_Transient* p0) { }
+    internal static void ReleaseTransientHandle(Handle_Standard_Transient* p0) { }
+    internal static uint IsNullTransientHandle(Handle_Standard_Transient* p0) { return default; }
+    internal static void* TransientHandleRawAccess(Handle_Standard_Transient* p0) { return default; }
+    internal static StdAppNative* AccessTransientObject(Handle_Standard_Transient* p0) { return default; }
+    internal static void DeleteSizedMemory(void* p0, uint p1) { }
+    internal static void ConstructSharedHandle(Handle_MMgt_TShared* p0, MMgt_TShared* p1) { }
+    internal static void ConstructSharedHandle(Handle_MMgt_TShared* p0) { }
+    internal static void DestroySharedHandle(Handle_MMgt_TShared* p0) { }
     internal static void aro(Handle_TDF_Attribute* p0) { }
     internal static void arq(Handle_NCollection_BaseAllocator* p0, NCollection_BaseAllocator* p1) { }
     internal static void ars(Handle_NCollection_BaseAllocator* p0) { }
-    internal static void arv(Handle_DataModel_IObject* p0, Handle_DataModel_IObject* p1) { }
-    internal static void arv(Handle_DataModel_IObject* p0) { }
-    internal static void ary(Handle_DataModel_IObject* p0) { }
-    internal static void asa(Handle_DataModel_IGroupable* p0, Handle_DataModel_IGroupable* p1) { }
-    internal static void asa(Handle_DataModel_IGroupable* p0) { }
-    internal static void asb(Handle_DataModel_IGroupable* p0) { }
+    internal static void ConstructIObjectHandle(Handle_DataModel_IObject* p0, Handle_DataModel_IObject* p1) { }
+    internal static void ConstructIObjectHandle(Handle_DataModel_IObject* p0) { }
+    internal static void DestroyIObjectHandle(Handle_DataModel_IObject* p0) { }
+    internal static void ConstructIGroupableHandle(Handle_DataModel_IGroupable* p0, Handle_DataModel_IGroupable* p1) { }
+    internal static void ConstructIGroupableHandle(Handle_DataModel_IGroupable* p0) { }
+    internal static void DestroyIGroupableHandle(Handle_DataModel_IGroupable* p0) { }
     internal static void asd(Handle_DataModel_ILayer* p0, Handle_DataModel_ILayer* p1) { }
     internal static void asd(Handle_DataModel_ILayer* p0) { }
-    internal static void asf(Handle_DataModel_INestable* p0) { }
-    internal static void asl(Handle_DataModel_BaseContainer* p0, Handle_DataModel_BaseContainer* p1) { }
-    internal static void asl(Handle_DataModel_BaseContainer* p0) { }
-    internal static void asn(Handle_DataModel_BaseContainer* p0) { }
+    internal static void DestroyINestableHandle(Handle_DataModel_INestable* p0) { }
+    internal static void ConstructBaseContainerHandle(Handle_DataModel_BaseContainer* p0, Handle_DataModel_BaseContainer* p1) { }
+    internal static void ConstructBaseContainerHandle(Handle_DataModel_BaseContainer* p0) { }
+    internal static void DestroyBaseContainerHandle(Handle_DataModel_BaseContainer* p0) { }
     internal static TopLoc_SListOfItemLocation* AssignItemLocations(TopLoc_SListOfItemLocation* p0, TopLoc_SListOfItemLocation* p1) { return p0; }
     internal static void AssignSharedHandle(Handle_MMgt_TShared* p0, MMgt_TShared* p1) { }
     internal static void AssignTransient(Handle_Standard_Transient* p0, void* p1) { }
-    internal static void asx(Handle_DataModel_ITool* p0, Handle_DataModel_ITool* p1) { }
+    internal static void ConstructIToolHandle(Handle_DataModel_ITool* p0, Handle_DataModel_ITool* p1) { }
     internal static void asy(gp_XYZ* p0, double p1, double p2, double p3) { }
     internal static void asy(gp_XYZ* p0) { }
     internal static void asz(Handle_DataModel_ILayer* p0) { }
     internal static void AttachContextView(AISObject_PrimitiveContext* p0, Handle_NIS_View* p1) { }
     internal static void AttachView(AISObject_SurfaceContext* p0, Handle_NIS_View* p1) { }
     internal static void AttachView(NIS_InteractiveContext* p0, Handle_NIS_View* p1) { }
-    internal static void atw(Handle_TDocStd_Document* p0) { }
-    internal static void atx(Handle_Message_Printer* p0, Handle_Message_Printer* p1) { }
+    internal static void DestroyTDocStdDocumentHandle(Handle_TDocStd_Document* p0) { }
+    internal static void ConstructMessagePrinterHandle(Handle_Message_Printer* p0, Handle_Message_Printer* p1) { }
     internal static void aui(Handle_DataModel_UnmanagedProgressable* p0, uint p1) { }
     internal static void aup(Handle_DataModel_IAperture* p0, Handle_DataModel_IAperture* p1) { }
     internal static void AutoSelectPolygon(NIS_PolygonSelector* p0, uint p1, uint p2, uint p3) { }
@@ -204,7 +204,7 @@ internal unsafe partial class Module1
     internal static void aze(Handle_DataModel_IGroupable* p0) { }
     internal static bb* azk(bb* p0, NCollection_BaseList* p1) { return p0; }
     internal static void azu(void* p0, uint p1) { }
-    internal static void azw(MMgt_TShared* p0) { }
+    internal static void DestroySharedObject(MMgt_TShared* p0) { }
     internal static int azy(AISObject_PartOfToolpath* p0) { return default; }
     internal static void azz(Handle_NCollection_BaseAllocator* p0, NCollection_BaseAllocator* p1) { }
     internal static void baa(Handle_NCollection_BaseAllocator* p0, Handle_NCollection_BaseAllocator* p1) { }
@@ -252,7 +252,7 @@ internal unsafe partial class Module1
     internal static void* bgl(ca* p0) { return default; }
     internal static bj* bgn(uint p0, void* p1) { return default; }
     internal static bk* bgp(uint p0, void* p1) { return default; }
-    internal static void bgy(Handle_TDocStd_Application* p0) { }
+    internal static void DestroyTDocStdApplicationHandle(Handle_TDocStd_Application* p0) { }
     internal static void bhs(NCollection_ListNode* p0, NCollection_ListNode* p1) { }
     internal static double bhx(gp_XYZ* p0) { return default; }
     internal static void bik(gp_XYZ* p0, double p1, double p2, double p3) { }
@@ -268,26 +268,26 @@ internal unsafe partial class Module1
     internal static void bnz(gp_XY* p0, gp_XY* p1, double p2) { }
     internal static void bof(BRepBuilderAPI_ModifyShape* p0) { }
     internal static void bpy(er* p0, uint p1) { }
-    internal static int bqa(NCollection_BaseList* p0) { return default; }
-    internal static void brb(Handle_Poly_PolyCurve2d* p0) { }
+    internal static int BaseListExtent(NCollection_BaseList* p0) { return default; }
+    internal static void DestroyPolyCurve2dHandle(Handle_Poly_PolyCurve2d* p0) { }
     internal static void buc(gp_XY* p0, gp_XY* p1, gp_XY* p2) { }
-    internal static void bue(ModelNative* p0) { }
+    internal static void DestroyModelNative(ModelNative* p0) { }
     internal static int bup(NCollection_BaseVector* p0) { return default; }
     internal static int* bur(NCollection_BaseVector* p0, int p1) { return default; }
     internal static void bxk(NCollection_BaseMap.Iterator* p0) { }
     internal static void byg(gp_Trsf2d* p0, gp_Trsf2d* p1, gp_Trsf2d* p2) { }
-    internal static et* byp(et* p0, NCollection_BaseList* p1) { return p0; }
-    internal static void byu(ey.Iterator* p0) { }
-    internal static eu* byv(eu* p0, NCollection_BaseList* p1) { return p0; }
-    internal static void bza(ex.Iterator* p0) { }
+    internal static et* ConstructEtIterator(et* p0, NCollection_BaseList* p1) { return p0; }
+    internal static void DestroyEyIterator(ey.Iterator* p0) { }
+    internal static eu* ConstructEuIterator(eu* p0, NCollection_BaseList* p1) { return p0; }
+    internal static void DestroyExIterator(ex.Iterator* p0) { }
     internal static void bzh(ev.Iterator* p0) { }
-    internal static void bzr(ez.Iterator* p0) { }
+    internal static void DestroyEzIterator(ez.Iterator* p0) { }
     internal static void cah(Handle_PenFormatData_Object* p0, PenFormatData_Object* p1) { }
     internal static void cah(Handle_PenFormatData_Object* p0) { }
-    internal static void* caj(ex* p0) { return default; }
-    internal static void* cao(ey* p0) { return default; }
-    internal static et* cap(uint p0, void* p1) { return default; }
-    internal static eu* car(uint p0, void* p1) { return default; }
+    internal static void* ExAllocator(ex* p0) { return default; }
+    internal static void* EyAllocator(ey* p0) { return default; }
+    internal static et* AllocateEtIterator(uint p0, void* p1) { return default; }
+    internal static eu* AllocateEuIterator(uint p0, void* p1) { return default; }
     internal static void cdu(Handle_DataModel_UnmanagedProgressable* p0, Handle_DataModel_UnmanagedProgressable* p1) { }
     internal static void cdz(dn.Iterator* p0) { }
     internal static void cff(fj.Iterator* p0) { }
@@ -357,8 +357,8 @@ internal unsafe partial class Module1
     internal static gp_XYZ* Curve3DPoint(void* p0, int p1) { return default; }
     internal static void* Curve3DPointsEnd(int p0) { return default; }
     internal static void cvh(gl.Iterator* p0) { }
-    internal static void cvp(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
-    internal static void cvp(Handle_Standard_Transient* p0, void* p1) { }
+    internal static void AssignTransientObject(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
+    internal static void AssignTransientObject(Handle_Standard_Transient* p0, void* p1) { }
     internal static void cvs(ds* p0, int p1) { }
     internal static void cvy(gh* p0, int p1) { }
     internal static void cvy(int p0) { }
@@ -368,7 +368,7 @@ internal unsafe partial class Module1
     internal static gh.DataMapNode* cwt(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
     internal static void cwx(ds.DataMapNode* p0) { }
     internal static void* cwx(uint p0) { return default; }
-    internal static void cyw(TCollection_BaseSequence* p0) { }
+    internal static void ConstructBaseSequence(TCollection_BaseSequence* p0) { }
     internal static Handle_PhGeom_Curve* czf(DataModel_AttCurve* p0, int p1, Handle_PhGeom_Curve* p2, Handle_NCollection_BaseAllocator* p3) { return default; }
     internal static void czx(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
     internal static void czx(Handle_Standard_Transient* p0, void* p1) { }
@@ -441,19 +441,19 @@ internal unsafe partial class Module1
     internal static void dnv(DataModel_IAlgo* p0, Handle_DataModel_ITool* p1) { }
     internal static void dnw(DataModel_IAlgo* p0, int p1) { }
     internal static PCDM_ReaderStatus DocStdApplicationOpen(TDocStd_Application* p0, TCollection_ExtendedString* p1, Handle_TDocStd_Document* p2) { return default; }
-    internal static void dog(TCollection_AsciiString* p0, TCollection_AsciiString* p1) { }
-    internal static void don(TCollection_ExtendedString* p0, TCollection_ExtendedString* p1) { }
+    internal static void AsciiStringCopyConstructor(TCollection_AsciiString* p0, TCollection_AsciiString* p1) { }
+    internal static void ExtendedStringCopyConstructor(TCollection_ExtendedString* p0, TCollection_ExtendedString* p1) { }
     internal static double DotProduct(gp_XYZ* p0, gp_XYZ* p1) { return default; }
     internal static uint dpd(TCollection_AsciiString* p0, TCollection_AsciiString* p1) { return default; }
     internal static void dpg(TColStd_ListOfInteger* p0) { }
-    internal static uint dqb(BinMDF_TypeIdMap* p0, Handle_Standard_Type* p1) { return default; }
-    internal static int* dqc(BinMDF_TypeIdMap* p0, Handle_Standard_Type* p1) { return default; }
+    internal static uint TypeIdMapIsBound(BinMDF_TypeIdMap* p0, Handle_Standard_Type* p1) { return default; }
+    internal static int* TypeIdMapFind(BinMDF_TypeIdMap* p0, Handle_Standard_Type* p1) { return default; }
     internal static void drd(TColStd_SequenceOfExtendedString* p0) { }
-    internal static TCollection_ExtendedString* drg(TColStd_SequenceOfExtendedString* p0, int p1) { return default; }
+    internal static TCollection_ExtendedString* ExtendedStringSequenceValue(TColStd_SequenceOfExtendedString* p0, int p1) { return default; }
     internal static void drh(TCollection_ExtendedString* p0, TCollection_ExtendedString* p1) { }
     internal static void drp(PhGeom_Element* p0) { }
-    internal static uint dsn(BinMDF_TypeADriverMap* p0, Handle_Standard_Type* p1) { return default; }
-    internal static Handle_BinMDF_ADriver* dso(BinMDF_TypeADriverMap* p0, Handle_Standard_Type* p1) { return default; }
+    internal static uint ADriverMapIsBound(BinMDF_TypeADriverMap* p0, Handle_Standard_Type* p1) { return default; }
+    internal static Handle_BinMDF_ADriver* ADriverMapFind(BinMDF_TypeADriverMap* p0, Handle_Standard_Type* p1) { return default; }
     internal static uint dtb(TCollection_ExtendedString* p0, TCollection_ExtendedString* p1) { return default; }
     internal static int dtc(TCollection_ExtendedString* p0, int p1) { return default; }
     internal static Quantity_Color* dtf(Quantity_Color* p0, Quantity_Color* p1) { return p0; }
