@@ -575,7 +575,7 @@ internal partial class Module1
     internal static unsafe bool isInvalidCurve(global::Handle_PhGeom_Curve* theCurve, [global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool theFilledArea)
     {
         int minPoints = theFilledArea ? 3 : 1;
-        var return_value = CurveNbPoints(bcj(theCurve)) < minPoints;
+        var return_value = CurveNbPoints(PhGeomCurveFromHandle(theCurve)) < minPoints;
         return return_value;
     }
     

@@ -5,20 +5,20 @@ using System.Security;
 
 internal partial class Module1
 {
-	internal static unsafe Handle_DataModel_IToolpath3D* ckv(Handle_DataModel_IToolpath3D* i, Handle_DataModel_IToolpath3D* aHandle)
+	internal static unsafe Handle_DataModel_IToolpath3D* AssignIToolpath3DHandle(Handle_DataModel_IToolpath3D* i, Handle_DataModel_IToolpath3D* aHandle)
 	{
 		AssignTransientObject((Handle_Standard_Transient*)i, TransientHandleRawAccess((Handle_Standard_Transient*)aHandle));
 		Handle_DataModel_IToolpath3D* result = i;
 		return result;
 	}
 
-	internal static unsafe void ckw(BRepMesh_DataMapOfIntegerPnt* i)
+	internal static unsafe void DestroyIntegerPntMap(BRepMesh_DataMapOfIntegerPnt* i)
 	{
-		dyi(i);
+		ClearIntegerPntMap(i);
 	}
 
 	/// <summary>
-	/// Points come from the curve itself when cks is positive. Otherwise they come from the first
+	/// Points come from the curve itself when Curve3DPointCount is positive. Otherwise they come from the first
 	/// sub-curve's start and the last sub-curve's end. In that second case they are written only
 	/// when biq on the list at offset 12 returns zero.
 	/// </summary>
@@ -27,14 +27,14 @@ internal partial class Module1
 	{
 		bool result = false;
 		if (IsNullTransientHandle((Handle_Standard_Transient*)theCurve) == 0u) {
-			if (cks(avy(theCurve)) > 0) {
-				ckr(theStartPnt, ckt(avy(theCurve)));
-				ckr(theEndPnt, cku(avy(theCurve)));
+			if (Curve3DPointCount(AccessPhGeomCurve3D(theCurve)) > 0) {
+				CopyPnt(theStartPnt, Curve3DStartPoint(AccessPhGeomCurve3D(theCurve)));
+				CopyPnt(theEndPnt, Curve3DEndPoint(AccessPhGeomCurve3D(theCurve)));
 			} else {
-				ay* curves = axy(avy(theCurve));
+				ay* curves = Curve3DSubCurves(AccessPhGeomCurve3D(theCurve));
 				if (biq((NCollection_BaseList*)(12 + ((nint)curves))) == 0u) {
-					ckr(theStartPnt, ckt(avy(ckx(curves))));
-					ckr(theEndPnt, cku(avy(cky(curves))));
+					CopyPnt(theStartPnt, Curve3DStartPoint(AccessPhGeomCurve3D(AyListFirst(curves))));
+					CopyPnt(theEndPnt, Curve3DEndPoint(AccessPhGeomCurve3D(AyListLast(curves))));
 					result = true;
 				}
 			}
@@ -42,7 +42,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe TDF_Attribute* ckz(Handle_TDF_Attribute* i)
+	internal static unsafe TDF_Attribute* TDFAttributeFromHandle(Handle_TDF_Attribute* i)
 	{
 		TDF_Attribute* result = (TDF_Attribute*)AccessTransientObject((Handle_Standard_Transient*)i);
 		return result;
@@ -54,19 +54,19 @@ internal partial class Module1
 		return i;
 	}
 
-	internal static unsafe Handle_PhGeom_Curve* aso(Handle_PhGeom_Curve* i)
+	internal static unsafe Handle_PhGeom_Curve* ConstructPhGeomCurveHandle(Handle_PhGeom_Curve* i)
 	{
 		ConstructTransientHandle((Handle_Standard_Transient*)i);
 		return i;
 	}
 
-	internal static unsafe Handle_PhGeom_Curve* aso(Handle_PhGeom_Curve* i, PhGeom_Curve* anItem)
+	internal static unsafe Handle_PhGeom_Curve* ConstructPhGeomCurveHandle(Handle_PhGeom_Curve* i, PhGeom_Curve* anItem)
 	{
 		ConstructTransientHandle((Handle_Standard_Transient*)i, (Standard_Transient*)anItem);
 		return i;
 	}
 
-	internal static unsafe Handle_PhGeom_Curve* cla(Handle_PhGeom_Curve* i, Handle_PhGeom_Curve* aHandle)
+	internal static unsafe Handle_PhGeom_Curve* AssignPhGeomCurveHandle(Handle_PhGeom_Curve* i, Handle_PhGeom_Curve* aHandle)
 	{
 		AssignTransientObject((Handle_Standard_Transient*)i, TransientHandleRawAccess((Handle_Standard_Transient*)aHandle));
 		Handle_PhGeom_Curve* result = i;
@@ -79,20 +79,20 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe PhGeom_Element* clc(PhGeom_ElemIterator* i)
+	internal static unsafe PhGeom_Element* ElemIteratorValue(PhGeom_ElemIterator* i)
 	{
 		PhGeom_Element* result = (PhGeom_Element*)*(int*)(4 + ((nint)i));
 		return result;
 	}
 
-	internal static unsafe void cld(gp_Pnt* i, double Xp, double Yp, double Zp)
+	internal static unsafe void SetPntCoord(gp_Pnt* i, double Xp, double Yp, double Zp)
 	{
-		bik((gp_XYZ*)i, Xp, Yp, Zp);
+		SetXYZCoord((gp_XYZ*)i, Xp, Yp, Zp);
 	}
 
-	internal static unsafe gp_XY* cle(PhGeom_Curve* i)
+	internal static unsafe gp_XY* CurveStartPoint(PhGeom_Curve* i)
 	{
-		gp_XY* result = bju((PhGeom_Element*)*(int*)(12 + ((nint)i)), 0);
+		gp_XY* result = ElementPoint((PhGeom_Element*)*(int*)(12 + ((nint)i)), 0);
 		return result;
 	}
 
@@ -100,42 +100,42 @@ internal partial class Module1
 	/// The end point is index 1 of the element linked at offset 44 from the first element, not of
 	/// the first element itself.
 	/// </summary>
-	internal static unsafe gp_XY* clf(PhGeom_Curve* i)
+	internal static unsafe gp_XY* CurveEndPoint(PhGeom_Curve* i)
 	{
-		gp_XY* result = bju(clb((PhGeom_Element*)*(int*)(12 + ((nint)i))), 1);
+		gp_XY* result = ElementPoint(clb((PhGeom_Element*)*(int*)(12 + ((nint)i))), 1);
 		return result;
 	}
 
-	internal static unsafe PhGeom_Element* clg(PhGeom_Curve* i)
+	internal static unsafe PhGeom_Element* CurveFirstElement(PhGeom_Curve* i)
 	{
 		PhGeom_Element* result = (PhGeom_Element*)*(int*)(12 + ((nint)i));
 		return result;
 	}
 
 	/// <summary>
-	/// clh and cli return the same list address at offset 20.
+	/// CurveSubCurves and CurveSubCurveList return the same list address at offset 20.
 	/// </summary>
-	internal static unsafe cm* clh(PhGeom_Curve* i)
+	internal static unsafe cm* CurveSubCurves(PhGeom_Curve* i)
 	{
 		cm* result = (cm*)(20 + ((nint)i));
 		return result;
 	}
 
-	internal static unsafe cm* cli(PhGeom_Curve* i)
+	internal static unsafe cm* CurveSubCurveList(PhGeom_Curve* i)
 	{
 		cm* result = (cm*)(20 + ((nint)i));
 		return result;
 	}
 
-	internal static unsafe int clj(PhGeom_Curve* i)
+	internal static unsafe int CurveElementCount(PhGeom_Curve* i)
 	{
 		int result = *(int*)(16 + ((nint)i));
 		return result;
 	}
 
-	internal static unsafe Handle_PhGeom_Curve* clk(PhGeom_Curve* i, Handle_PhGeom_Curve* crv)
+	internal static unsafe Handle_PhGeom_Curve* AppendSubCurve(PhGeom_Curve* i, Handle_PhGeom_Curve* crv)
 	{
-		Handle_PhGeom_Curve* result = cmb((cm*)(20 + ((nint)i)), crv);
+		Handle_PhGeom_Curve* result = AppendCmListCurve((cm*)(20 + ((nint)i)), crv);
 		return result;
 	}
 
@@ -144,26 +144,26 @@ internal partial class Module1
 	/// other flags are kept. theType is cut to 5 bits first, so type 5 is stored as 0x28 and a
 	/// value of 32 or more wraps.
 	/// </summary>
-	internal static unsafe void cll(PhGeom_Curve* i, PhGeom_Curve.CurveType theType)
+	internal static unsafe void SetCurveType(PhGeom_Curve* i, PhGeom_Curve.CurveType theType)
 	{
 		*(int*)(80 + ((nint)i)) = *(int*)(80 + ((nint)i)) & -249 | ((int)theType & 31) << 3;
 	}
 
-	internal static unsafe Handle_DataModel_ILayer* asd(Handle_DataModel_ILayer* i, DataModel_ILayer* anItem)
+	internal static unsafe Handle_DataModel_ILayer* InitILayerHandle(Handle_DataModel_ILayer* i, DataModel_ILayer* anItem)
 	{
 		ConstructIObjectHandle((Handle_DataModel_IObject*)i, (DataModel_IObject*)anItem);
 		return i;
 	}
 
-	internal static unsafe DataModel_AttCurve* clm(Handle_DataModel_AttCurve* i)
+	internal static unsafe DataModel_AttCurve* AttCurveFromHandle(Handle_DataModel_AttCurve* i)
 	{
 		DataModel_AttCurve* result = (DataModel_AttCurve*)AccessTransientObject((Handle_Standard_Transient*)i);
 		return result;
 	}
 
-	internal static unsafe void cln(Handle_DataModel_AttCurve* i)
+	internal static unsafe void DestroyAttCurveAttributeHandle(Handle_DataModel_AttCurve* i)
 	{
-		aro((Handle_TDF_Attribute*)i);
+		DestroyAttributeHandle((Handle_TDF_Attribute*)i);
 	}
 
 	internal static void clo()
@@ -190,14 +190,14 @@ internal partial class Module1
 	{
 		bool result = false;
 		if (IsNullTransientHandle((Handle_Standard_Transient*)theCurve) == 0u) {
-			if (cks(avy(theCurve)) > 0) {
-				ckr(theStartPnt, ckt(avy(theCurve)));
-				ckr(theEndPnt, cku(avy(theCurve)));
+			if (Curve3DPointCount(AccessPhGeomCurve3D(theCurve)) > 0) {
+				CopyPnt(theStartPnt, Curve3DStartPoint(AccessPhGeomCurve3D(theCurve)));
+				CopyPnt(theEndPnt, Curve3DEndPoint(AccessPhGeomCurve3D(theCurve)));
 			} else {
-				ay* curves = axy(avy(theCurve));
+				ay* curves = Curve3DSubCurves(AccessPhGeomCurve3D(theCurve));
 				if (biq((NCollection_BaseList*)(12 + ((nint)curves))) == 0u) {
-					ckr(theStartPnt, ckt(avy(ckx(curves))));
-					ckr(theEndPnt, cku(avy(cky(curves))));
+					CopyPnt(theStartPnt, Curve3DStartPoint(AccessPhGeomCurve3D(AyListFirst(curves))));
+					CopyPnt(theEndPnt, Curve3DEndPoint(AccessPhGeomCurve3D(AyListLast(curves))));
 					result = true;
 				}
 			}
@@ -214,18 +214,18 @@ internal partial class Module1
 	{
 		bool result = false;
 		if (IsNullTransientHandle((Handle_Standard_Transient*)theCurve) == 0u) {
-			if (clj(bjr(theCurve)) > 0) {
-				gp_XY* startPoint = cle(bjr(theCurve));
-				cld(theStartPnt, axl(startPoint), axm(startPoint), 0.0);
-				gp_XY* endPoint = clf(bjr(theCurve));
-				cld(theEndPnt, axl(endPoint), axm(endPoint), 0.0);
+			if (CurveElementCount(AccessPhGeomCurve(theCurve)) > 0) {
+				gp_XY* startPoint = CurveStartPoint(AccessPhGeomCurve(theCurve));
+				SetPntCoord(theStartPnt, axl(startPoint), axm(startPoint), 0.0);
+				gp_XY* endPoint = CurveEndPoint(AccessPhGeomCurve(theCurve));
+				SetPntCoord(theEndPnt, axl(endPoint), axm(endPoint), 0.0);
 			} else {
-				cm* curves = cli(bjr(theCurve));
+				cm* curves = CurveSubCurveList(AccessPhGeomCurve(theCurve));
 				if (biq((NCollection_BaseList*)(12 + ((nint)curves))) == 0u) {
-					gp_XY* startPoint = cle(bjr(clz(curves)));
-					cld(theStartPnt, axl(startPoint), axm(startPoint), 0.0);
-					gp_XY* endPoint = clf(bjr(cma(curves)));
-					cld(theEndPnt, axl(endPoint), axm(endPoint), 0.0);
+					gp_XY* startPoint = CurveStartPoint(AccessPhGeomCurve(CmListFirst(curves)));
+					SetPntCoord(theStartPnt, axl(startPoint), axm(startPoint), 0.0);
+					gp_XY* endPoint = CurveEndPoint(AccessPhGeomCurve(CmListLast(curves)));
+					SetPntCoord(theEndPnt, axl(endPoint), axm(endPoint), 0.0);
 					result = true;
 				}
 			}
@@ -233,26 +233,26 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe void clv(cp* i)
+	internal static unsafe void DestroyCpIterator(cp* i)
 	{
-		cmx((cn.Iterator*)i);
+		DestroyCnIterator((cn.Iterator*)i);
 	}
 
-	internal static unsafe int clx(cm* i)
+	internal static unsafe int CmExtent(cm* i)
 	{
 		int result = BaseListExtent((NCollection_BaseList*)(12 + ((nint)i)));
 		return result;
 	}
 
 	/// <summary>
-	/// The 12-byte iterator is placed in memory from cnl, using the allocator that cng returns for
+	/// The 12-byte iterator is placed in memory from AllocateCpIterator, using the allocator that CnAllocator returns for
 	/// the list. A failed allocation gives null, and a null list gives an iterator over null
 	/// instead of the address 12 bytes in.
 	/// </summary>
-	internal static unsafe cn.Iterator* cmg(cm* i)
+	internal static unsafe cn.Iterator* CreateCmIterator(cm* i)
 	{
 		cp* iterator;
-		cp* memory = (cp*)cnl(12u, cng((cn*)i));
+		cp* memory = (cp*)AllocateCpIterator(12u, CnAllocator((cn*)i));
 		if (memory != null) {
 			cm* list;
 			if (i != null) {
@@ -260,7 +260,7 @@ internal partial class Module1
 			} else {
 				list = null;
 			}
-			iterator = cms(memory, (NCollection_BaseList*)list);
+			iterator = ConstructCpIterator(memory, (NCollection_BaseList*)list);
 		} else {
 			iterator = null;
 		}
@@ -268,16 +268,16 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe int cmj(ay* i)
+	internal static unsafe int AyExtent(ay* i)
 	{
 		int result = BaseListExtent((NCollection_BaseList*)(12 + ((nint)i)));
 		return result;
 	}
 
-	internal static unsafe az.Iterator* cmp(ay* i)
+	internal static unsafe az.Iterator* CreateAyIterator(ay* i)
 	{
 		bb* iterator;
-		bb* memory = (bb*)cnk(12u, cnj((az*)i));
+		bb* memory = (bb*)AllocateBbIterator(12u, AzAllocator((az*)i));
 		if (memory != null) {
 			ay* list;
 			if (i != null) {
@@ -285,7 +285,7 @@ internal partial class Module1
 			} else {
 				list = null;
 			}
-			iterator = azk(memory, (NCollection_BaseList*)list);
+			iterator = ConstructBbIterator(memory, (NCollection_BaseList*)list);
 		} else {
 			iterator = null;
 		}
@@ -298,14 +298,14 @@ internal partial class Module1
 	/// through IsEqual, not value comparison. The lookup is skipped and 0 returned when MapIsEmpty reports
 	/// nonzero.
 	/// </summary>
-	internal static unsafe uint cmr(dt* i, DataModel_ObjectWithSubPart* K)
+	internal static unsafe uint ObjectWithSubPartMapContains(dt* i, DataModel_ObjectWithSubPart* K)
 	{
 		uint result = 0u;
 		if (MapIsEmpty((NCollection_BaseMap*)(12 + ((nint)i))) == 0u) {
 			dt.MapNode** buckets = (dt.MapNode**)*(int*)(12 + ((nint)i));
 			dt.MapNode* node = (dt.MapNode*)*(int*)((nint)buckets + HashCode(K, MapNbBuckets((NCollection_BaseMap*)(12 + ((nint)i)))) * 4);
 			while (node != null) {
-				if (IsEqual(cfl(node), K) != 0u) {
+				if (IsEqual(DtMapNodeKey(node), K) != 0u) {
 					result = 1u;
 					break;
 				}
@@ -315,7 +315,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe uint cmt(cp* i)
+	internal static unsafe uint CpIteratorMore(cp* i)
 	{
 		uint result = (*(int*)(4 + ((nint)i)) != 0) ? 1u : 0u;
 		return result;
@@ -323,34 +323,34 @@ internal partial class Module1
 
 	/// <summary>
 	/// The current node is saved at offset 8 before advancing, so after the call the previous node
-	/// stays reachable while offset 4 holds its successor. A zero at offset 4 is what cmt reports
+	/// stays reachable while offset 4 holds its successor. A zero at offset 4 is what CpIteratorMore reports
 	/// as the end.
 	/// </summary>
-	internal static unsafe void cmu(cp* i)
+	internal static unsafe void CpIteratorNext(cp* i)
 	{
 		*(int*)(8 + ((nint)i)) = *(int*)(4 + ((nint)i));
 		*(int*)(4 + ((nint)i)) = *(int*)avx((NCollection_ListNode*)*(int*)(4 + ((nint)i)));
 	}
 
-	internal static unsafe Handle_PhGeom_Curve* cmv(cp* i)
+	internal static unsafe Handle_PhGeom_Curve* CpIteratorValue(cp* i)
 	{
-		Handle_PhGeom_Curve* result = cno((co*)*(int*)(4 + ((nint)i)));
+		Handle_PhGeom_Curve* result = CoNodeValue((co*)*(int*)(4 + ((nint)i)));
 		return result;
 	}
 
-	internal static unsafe Handle_PhGeom_Curve* cmw(cp* i)
+	internal static unsafe Handle_PhGeom_Curve* CpIteratorChangeValue(cp* i)
 	{
-		Handle_PhGeom_Curve* result = cnp((co*)*(int*)(4 + ((nint)i)));
+		Handle_PhGeom_Curve* result = CoNodeChangeValue((co*)*(int*)(4 + ((nint)i)));
 		return result;
 	}
 
-	internal static unsafe Handle_PhGeom_Curve* cno(co* i)
+	internal static unsafe Handle_PhGeom_Curve* CoNodeValue(co* i)
 	{
 		Handle_PhGeom_Curve* result = (Handle_PhGeom_Curve*)(4 + ((nint)i));
 		return result;
 	}
 
-	internal static unsafe Handle_PhGeom_Curve* cnp(co* i)
+	internal static unsafe Handle_PhGeom_Curve* CoNodeChangeValue(co* i)
 	{
 		Handle_PhGeom_Curve* result = (Handle_PhGeom_Curve*)(4 + ((nint)i));
 		return result;
@@ -358,11 +358,11 @@ internal partial class Module1
 
 	/// <summary>
 	/// Bit 0 of t decides whether the 4-byte handle storage is freed after the handle is released
-	/// with avb. Without that bit only the release happens.
+	/// with DestroyPhGeomCurveHandle. Without that bit only the release happens.
 	/// </summary>
-	internal static unsafe void* cnt(Handle_PhGeom_Curve* i, uint t)
+	internal static unsafe void* DeletePhGeomCurveHandle(Handle_PhGeom_Curve* i, uint t)
 	{
-		avb(i);
+		DestroyPhGeomCurveHandle(i);
 		if ((t & 1u) != 0u) {
 			DeleteSizedMemory((void*)i, 4u);
 		}
@@ -370,9 +370,9 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe void* cnu(Handle_PhGeom_Curve3D* i, uint t)
+	internal static unsafe void* DeletePhGeomCurve3DHandle(Handle_PhGeom_Curve3D* i, uint t)
 	{
-		aya(i);
+		DestroyPhGeomCurve3DHandle(i);
 		if ((t & 1u) != 0u) {
 			DeleteSizedMemory((void*)i, 4u);
 		}
@@ -380,15 +380,15 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe Handle_NCollection_IncAllocator* cnv(Handle_NCollection_IncAllocator* i, NCollection_IncAllocator* anItem)
+	internal static unsafe Handle_NCollection_IncAllocator* ConstructIncAllocatorHandle(Handle_NCollection_IncAllocator* i, NCollection_IncAllocator* anItem)
 	{
-		arq((Handle_NCollection_BaseAllocator*)i, (NCollection_BaseAllocator*)anItem);
+		ConstructBaseAllocatorHandle((Handle_NCollection_BaseAllocator*)i, (NCollection_BaseAllocator*)anItem);
 		return i;
 	}
 
-	internal static unsafe void cnw(TopoDS_Shape* i)
+	internal static unsafe void ReverseShapeOrientation(TopoDS_Shape* i)
 	{
-		*(int*)(8 + ((nint)i)) = (int)dzj((TopAbs_Orientation)(*(int*)(8 + ((nint)i))));
+		*(int*)(8 + ((nint)i)) = (int)ReversedOrientation((TopAbs_Orientation)(*(int*)(8 + ((nint)i))));
 	}
 
 	internal static void cnx()
@@ -401,16 +401,16 @@ internal partial class Module1
 		ako = atc() * atc();
 	}
 
-	internal static unsafe double* cnz(gp_Mat* i, int Row, int Col)
+	internal static unsafe double* MatValue(gp_Mat* i, int Row, int Col)
 	{
-		double* result = coc(i, Row, Col);
+		double* result = MatCell(i, Row, Col);
 		return result;
 	}
 
 	/// <summary>
 	/// Zeroes all nine doubles of the 3x3 matrix, 72 bytes stored row by row.
 	/// </summary>
-	internal static unsafe gp_Mat* bii(gp_Mat* i)
+	internal static unsafe gp_Mat* InitMatZero(gp_Mat* i)
 	{
 		*(double*)(0x40 + ((nint)i)) = 0.0;
 		*(double*)(0x38 + ((nint)i)) = 0.0;
@@ -428,7 +428,7 @@ internal partial class Module1
 	/// Offsets 0, 0x20 and 0x40 are the diagonal cells (1,1), (2,2) and (3,3). S = 1.0 gives the
 	/// identity.
 	/// </summary>
-	internal static unsafe void coa(gp_Mat* i, double S)
+	internal static unsafe void SetMatDiagonal(gp_Mat* i, double S)
 	{
 		*(double*)(0x40 + ((nint)i)) = S;
 		*(double*)(0x20 + ((nint)i)) = S;
@@ -441,7 +441,7 @@ internal partial class Module1
 		*(double*)(0x8 + ((nint)i)) = 0.0;
 	}
 
-	internal static unsafe void cod(gp_Mat* i, double Scalar)
+	internal static unsafe void MultiplyMat(gp_Mat* i, double Scalar)
 	{
 		*(double*)i = *(double*)i * Scalar;
 		*(double*)(0x8 + ((nint)i)) = *(double*)(0x8 + ((nint)i)) * Scalar;
@@ -458,7 +458,7 @@ internal partial class Module1
 	/// Index is 1-based: 1, 2 and 3 map to byte offsets 0, 8 and 16. For example, Index 2 writes Y.
 	/// Outside 1..3, cvy(0) is called.
 	/// </summary>
-	internal static unsafe void bik(gp_XYZ* i, int Index, double Xi)
+	internal static unsafe void SetXYZCoord(gp_XYZ* i, int Index, double Xi)
 	{
 		if (Index < 1 || 3 < Index) {
 			cvy(0);
@@ -466,27 +466,27 @@ internal partial class Module1
 		*(double*)(8 * (Index - 1) + ((nint)i)) = Xi;
 	}
 
-	internal static unsafe double* coe(gp_Mat2d* i, int Row, int Col)
+	internal static unsafe double* Mat2dValue(gp_Mat2d* i, int Row, int Col)
 	{
-		double* result = cof(i, Row, Col);
+		double* result = Mat2dCell(i, Row, Col);
 		return result;
 	}
 
-	internal static unsafe gp_XY* cog(gp_XY* i, gp_XY* t, gp_XY* Other)
+	internal static unsafe gp_XY* XYSum(gp_XY* i, gp_XY* t, gp_XY* Other)
 	{
-		coh(i, t, Other);
+		AddedXY(i, t, Other);
 		gp_XY* result = t;
 		return result;
 	}
 
-	internal static unsafe gp_XY* coh(gp_XY* i, gp_XY* t, gp_XY* Other)
+	internal static unsafe gp_XY* AddedXY(gp_XY* i, gp_XY* t, gp_XY* Other)
 	{
 		axh(t, *(double*)i + axl(Other), *(double*)(0x8 + ((nint)i)) + axm(Other));
 		gp_XY* result = t;
 		return result;
 	}
 
-	internal static unsafe gp_XY* coi(gp_XY* i, gp_XY* t, double Scalar)
+	internal static unsafe gp_XY* MultipliedXY(gp_XY* i, gp_XY* t, double Scalar)
 	{
 		axh(t, *(double*)i * Scalar, *(double*)(0x8 + ((nint)i)) * Scalar);
 		gp_XY* result = t;
@@ -496,27 +496,27 @@ internal partial class Module1
 	/// <summary>
 	/// Writes Coord1 * Scalar into i, and Coord1 itself is not changed.
 	/// </summary>
-	internal static unsafe gp_XY* awx(gp_XY* i, double Scalar, gp_XY* Coord1)
+	internal static unsafe gp_XY* SetMultipliedXY(gp_XY* i, double Scalar, gp_XY* Coord1)
 	{
-		coi(Coord1, i, Scalar);
+		MultipliedXY(Coord1, i, Scalar);
 		gp_XY* result = i;
 		return result;
 	}
 
-	internal static unsafe gp_Trsf2d* coj(gp_Trsf2d* i, gp_Trsf2d* t, gp_Trsf2d* T)
+	internal static unsafe gp_Trsf2d* Trsf2dProduct(gp_Trsf2d* i, gp_Trsf2d* t, gp_Trsf2d* T)
 	{
-		com(i, t, T);
+		MultipliedTrsf2d(i, t, T);
 		gp_Trsf2d* result = t;
 		return result;
 	}
 
-	internal static unsafe double cok(gp_Pnt2d* i)
+	internal static unsafe double Pnt2dXCoord(gp_Pnt2d* i)
 	{
 		double result = axl((gp_XY*)i);
 		return result;
 	}
 
-	internal static unsafe double col(gp_Pnt2d* i)
+	internal static unsafe double Pnt2dYCoord(gp_Pnt2d* i)
 	{
 		double result = axm((gp_XY*)i);
 		return result;
@@ -529,48 +529,48 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe gp_Trsf2d* axv(gp_Trsf2d* i, gp_Trsf* T)
 	{
-		*(double*)i = coq(T);
-		*(int*)(8 + ((nint)i)) = (int)cop(T);
-		// The 2D matrix is initialised by axe before its four cells are overwritten, so no cell is
+		*(double*)i = TrsfScaleFactor(T);
+		*(int*)(8 + ((nint)i)) = (int)TrsfForm(T);
+		// The 2D matrix is initialised by ConstructMat2d before its four cells are overwritten, so no cell is
 		// left uninitialised.
-		axe((gp_Mat2d*)(16 + ((nint)i)));
-		axh((gp_XY*)(48 + ((nint)i)), awh(coo(T)), awi(coo(T)));
-		gp_Mat* matrix = bjk(T);
-		*coe((gp_Mat2d*)(16 + ((nint)i)), 1, 1) = *cnz(matrix, 1, 1);
-		*coe((gp_Mat2d*)(16 + ((nint)i)), 1, 2) = *cnz(matrix, 1, 2);
-		*coe((gp_Mat2d*)(16 + ((nint)i)), 2, 1) = *cnz(matrix, 2, 1);
-		*coe((gp_Mat2d*)(16 + ((nint)i)), 2, 2) = *cnz(matrix, 2, 2);
+		ConstructMat2d((gp_Mat2d*)(16 + ((nint)i)));
+		axh((gp_XY*)(48 + ((nint)i)), XYZCoordX(TrsfTranslationPart(T)), XYZCoordY(TrsfTranslationPart(T)));
+		gp_Mat* matrix = TrsfVectorialPart(T);
+		*Mat2dValue((gp_Mat2d*)(16 + ((nint)i)), 1, 1) = *MatValue(matrix, 1, 1);
+		*Mat2dValue((gp_Mat2d*)(16 + ((nint)i)), 1, 2) = *MatValue(matrix, 1, 2);
+		*Mat2dValue((gp_Mat2d*)(16 + ((nint)i)), 2, 1) = *MatValue(matrix, 2, 1);
+		*Mat2dValue((gp_Mat2d*)(16 + ((nint)i)), 2, 2) = *MatValue(matrix, 2, 2);
 		return i;
 	}
 
-	internal static unsafe gp_Vec* bcn(gp_Vec* i, double Xv, double Yv, double Zv)
+	internal static unsafe gp_Vec* ConstructVec(gp_Vec* i, double Xv, double Yv, double Zv)
 	{
-		asy((gp_XYZ*)i, Xv, Yv, Zv);
+		ConstructXYZ((gp_XYZ*)i, Xv, Yv, Zv);
 		return i;
 	}
 
 	/// <summary>
 	/// Returns 1 when the scale factor stored at offset 0 is negative.
 	/// </summary>
-	internal static unsafe uint con(gp_Trsf* i)
+	internal static unsafe uint TrsfIsNegative(gp_Trsf* i)
 	{
 		uint result = (*(double*)i < 0.0) ? 1u : 0u;
 		return result;
 	}
 
-	internal static unsafe gp_XYZ* coo(gp_Trsf* i)
+	internal static unsafe gp_XYZ* TrsfTranslationPart(gp_Trsf* i)
 	{
 		gp_XYZ* result = (gp_XYZ*)(88 + ((nint)i));
 		return result;
 	}
 
-	internal static unsafe gp_TrsfForm cop(gp_Trsf* i)
+	internal static unsafe gp_TrsfForm TrsfForm(gp_Trsf* i)
 	{
 		gp_TrsfForm result = (gp_TrsfForm)(*(int*)(8 + ((nint)i)));
 		return result;
 	}
 
-	internal static unsafe double coq(gp_Trsf* i)
+	internal static unsafe double TrsfScaleFactor(gp_Trsf* i)
 	{
 		double result = *(double*)i;
 		return result;
@@ -579,9 +579,9 @@ internal partial class Module1
 	/// <summary>
 	/// The tolerance is inclusive: a distance exactly equal to LinearTolerance counts as equal.
 	/// </summary>
-	internal static unsafe uint cor(gp_Pnt* i, gp_Pnt* Other, double LinearTolerance)
+	internal static unsafe uint PntIsEqual(gp_Pnt* i, gp_Pnt* Other, double LinearTolerance)
 	{
-		uint result = (bcz(i, Other) <= LinearTolerance) ? 1u : 0u;
+		uint result = (PntDistance(i, Other) <= LinearTolerance) ? 1u : 0u;
 		return result;
 	}
 
@@ -589,7 +589,7 @@ internal partial class Module1
 	/// The absolute value is used, so a negative diff also enlarges the half-sizes at 0x18 to 0x28
 	/// and never shrinks the box. The centre is unchanged.
 	/// </summary>
-	internal static unsafe void cot(Bnd_B3d* i, double theDiff)
+	internal static unsafe void EnlargeB3d(Bnd_B3d* i, double theDiff)
 	{
 		double diff = Abs(theDiff);
 		*(double*)(0x18 + ((nint)i)) = *(double*)(0x18 + ((nint)i)) + diff;
@@ -597,23 +597,23 @@ internal partial class Module1
 		*(double*)(0x28 + ((nint)i)) = *(double*)(0x28 + ((nint)i)) + diff;
 	}
 
-	internal static unsafe Handle_DataModel_IAperturesList* aus(Handle_DataModel_IAperturesList* i, DataModel_IAperturesList* anItem)
+	internal static unsafe Handle_DataModel_IAperturesList* ConstructIAperturesListHandle(Handle_DataModel_IAperturesList* i, DataModel_IAperturesList* anItem)
 	{
 		ConstructBaseContainerHandle((Handle_DataModel_BaseContainer*)i, (DataModel_BaseContainer*)anItem);
 		return i;
 	}
 
-	internal static unsafe Bnd_B2d* cox(Bnd_B2d* i)
+	internal static unsafe Bnd_B2d* ConstructB2d(Bnd_B2d* i)
 	{
-		coy(i);
+		ClearB2d(i);
 		return i;
 	}
 
 	/// <summary>
-	/// Sets the centre to +1e30 and the half-sizes to -1e30. coz reads this negative half-size as
+	/// Sets the centre to +1e30 and the half-sizes to -1e30. B2dIsVoid reads this negative half-size as
 	/// an empty box.
 	/// </summary>
-	internal static unsafe void coy(Bnd_B2d* i)
+	internal static unsafe void ClearB2d(Bnd_B2d* i)
 	{
 		*(double*)i = 1e+30;
 		*(double*)(8 + ((nint)i)) = 1e+30;
@@ -625,7 +625,7 @@ internal partial class Module1
 	/// Only the X half-size is tested. Anything below -1e-05 counts as empty, so a box with a zero
 	/// half-size is still non-empty.
 	/// </summary>
-	internal static unsafe uint coz(Bnd_B2d* i)
+	internal static unsafe uint B2dIsVoid(Bnd_B2d* i)
 	{
 		uint result = (*(double*)(16 + ((nint)i)) < -1e-05) ? 1u : 0u;
 		return result;
@@ -635,7 +635,7 @@ internal partial class Module1
 	/// Minimum corner = centre - half-size. For example, centre (5,2) with half-size (1,1) gives
 	/// (4,1).
 	/// </summary>
-	internal static unsafe gp_XY* cpb(Bnd_B2d* i, gp_XY* t)
+	internal static unsafe gp_XY* B2dCornerMin(Bnd_B2d* i, gp_XY* t)
 	{
 		axh(t, *(double*)i - *(double*)(16 + ((nint)i)), *(double*)(0x8 + ((nint)i)) - *(double*)(0x18 + ((nint)i)));
 		gp_XY* result = t;
@@ -645,14 +645,14 @@ internal partial class Module1
 	/// <summary>
 	/// Maximum corner = centre + half-size. With the same box this gives (6,3).
 	/// </summary>
-	internal static unsafe gp_XY* cpc(Bnd_B2d* i, gp_XY* t)
+	internal static unsafe gp_XY* B2dCornerMax(Bnd_B2d* i, gp_XY* t)
 	{
 		axh(t, *(double*)i + *(double*)(16 + ((nint)i)), *(double*)(0x8 + ((nint)i)) + *(double*)(0x18 + ((nint)i)));
 		gp_XY* result = t;
 		return result;
 	}
 
-	internal static unsafe void cpd(Bnd_B2d* i, gp_XY* theHSize)
+	internal static unsafe void SetB2dHSize(Bnd_B2d* i, gp_XY* theHSize)
 	{
 		*(double*)(0x10 + ((nint)i)) = axl(theHSize);
 		*(double*)(0x18 + ((nint)i)) = axm(theHSize);
@@ -661,7 +661,7 @@ internal partial class Module1
 	/// <summary>
 	/// The absolute value is used, so the box grows by |theDiff| on each side in X and Y.
 	/// </summary>
-	internal static unsafe void cpe(Bnd_B2d* i, double theDiff)
+	internal static unsafe void EnlargeB2d(Bnd_B2d* i, double theDiff)
 	{
 		double diff = Abs(theDiff);
 		*(double*)(0x10 + ((nint)i)) = *(double*)(0x10 + ((nint)i)) + diff;
@@ -672,45 +672,45 @@ internal partial class Module1
 	/// Leaves an identity general transform: the matrix is zeroed and then set to the identity, the
 	/// translation is zeroed, the int at 96 is 0 and the scale at 104 is 1.0.
 	/// </summary>
-	internal static unsafe gp_GTrsf* cpf(gp_GTrsf* i)
+	internal static unsafe gp_GTrsf* ConstructGTrsf(gp_GTrsf* i)
 	{
-		bii((gp_Mat*)i);
-		asy((gp_XYZ*)(72 + ((nint)i)));
+		InitMatZero((gp_Mat*)i);
+		ConstructXYZ((gp_XYZ*)(72 + ((nint)i)));
 		*(int*)(96 + ((nint)i)) = 0;
-		coa((gp_Mat*)i, 1.0);
-		bik((gp_XYZ*)(72 + ((nint)i)), 0.0, 0.0, 0.0);
+		SetMatDiagonal((gp_Mat*)i, 1.0);
+		SetXYZCoord((gp_XYZ*)(72 + ((nint)i)), 0.0, 0.0, 0.0);
 		*(double*)(104 + ((nint)i)) = 1.0;
 		return i;
 	}
 
-	internal static unsafe void cph(TopTools_MapOfShape* i)
+	internal static unsafe void DestroyShapeMap(TopTools_MapOfShape* i)
 	{
-		dzk(i);
+		ClearShapeMap(i);
 	}
 
-	internal static unsafe void cpi(TopTools_DataMapOfShapeListOfShape* i)
+	internal static unsafe void DestroyShapeListMap(TopTools_DataMapOfShapeListOfShape* i)
 	{
-		dzm(i);
+		ClearShapeListMap(i);
 	}
 
-	internal static unsafe void cpu(BRepPrim_Wedge* i)
+	internal static unsafe void DestroyWedge(BRepPrim_Wedge* i)
 	{
 		cpv((BRepPrim_GWedge*)i);
 	}
 
-	internal static unsafe void cpw(TopoDS_Shell* i)
+	internal static unsafe void DestroyShell(TopoDS_Shell* i)
 	{
 		aye((TopoDS_Shape*)i);
 	}
 
-	internal static unsafe void cpx(BRepBuilderAPI_NurbsConvert* i)
+	internal static unsafe void DestroyNurbsConvert(BRepBuilderAPI_NurbsConvert* i)
 	{
-		bof((BRepBuilderAPI_ModifyShape*)i);
+		DestroyModifyShape((BRepBuilderAPI_ModifyShape*)i);
 	}
 
-	internal static unsafe void cqa(Handle_NCollection_IncAllocator* i)
+	internal static unsafe void ReleaseIncAllocatorHandle(Handle_NCollection_IncAllocator* i)
 	{
-		ars((Handle_NCollection_BaseAllocator*)i);
+		DestroyBaseAllocatorHandle((Handle_NCollection_BaseAllocator*)i);
 	}
 
 	/// <summary>
@@ -721,7 +721,7 @@ internal partial class Module1
 	internal static unsafe uint cqd(fy* i, int* theKey, int* theItem)
 	{
 		if (MapResizable((NCollection_BaseMap*)(12 + ((nint)i))) != 0u) {
-			cqj(i, MapExtent((NCollection_BaseMap*)(12 + ((nint)i))));
+			ResizeFy(i, MapExtent((NCollection_BaseMap*)(12 + ((nint)i))));
 		}
 		fy.DataMapNode** buckets = (fy.DataMapNode**)*(int*)(12 + ((nint)i));
 		int bucket = HashCode(*theKey, MapNbBuckets((NCollection_BaseMap*)(12 + ((nint)i))));
@@ -729,18 +729,18 @@ internal partial class Module1
 		while (node != null) {
 			// An existing key keeps its node: only the item is overwritten, 0 is returned and MapIncrement
 			// is not called, so a duplicate insert leaves the size unchanged.
-			if (IsEqual(*cqo(node), *theKey) != 0u) {
-				*ckg((fu*)node) = *theItem;
+			if (IsEqual(*FyMapNodeKey(node), *theKey) != 0u) {
+				*FuNodeValue((fu*)node) = *theItem;
 				return 0u;
 			}
 			node = (fy.DataMapNode*)*(int*)avx((NCollection_ListNode*)node);
 		}
 		// A new node is pushed onto the head of its bucket chain, with the old head passed in as
 		// its next link. It comes from the map's own allocator at offset 4.
-		fy.DataMapNode* memory = (fy.DataMapNode*)cqp(12u, (Handle_NCollection_BaseAllocator*)(4 + ((nint)i)));
+		fy.DataMapNode* memory = (fy.DataMapNode*)AllocateFyMapNode(12u, (Handle_NCollection_BaseAllocator*)(4 + ((nint)i)));
 		fy.DataMapNode* newNode;
 		if (memory != null) {
-			newNode = cqn(memory, theKey, theItem, (NCollection_ListNode*)*(int*)((nint)buckets + bucket * 4));
+			newNode = ConstructFyMapNode(memory, theKey, theItem, (NCollection_ListNode*)*(int*)((nint)buckets + bucket * 4));
 		} else {
 			newNode = null;
 		}
@@ -750,44 +750,44 @@ internal partial class Module1
 		return 1u;
 	}
 
-	internal static unsafe int cqg(fy* i)
+	internal static unsafe int FyExtent(fy* i)
 	{
 		int result = MapExtent((NCollection_BaseMap*)(12 + ((nint)i)));
 		return result;
 	}
 
-	internal static unsafe fy.DataMapNode* cqn(fy.DataMapNode* i, int* theKey, int* theItem, NCollection_ListNode* theNext)
+	internal static unsafe fy.DataMapNode* ConstructFyMapNode(fy.DataMapNode* i, int* theKey, int* theItem, NCollection_ListNode* theNext)
 	{
-		cqz((fu*)i, theItem, theNext);
+		ConstructFuNode((fu*)i, theItem, theNext);
 		*(int*)(8 + ((nint)i)) = *theKey;
 		return i;
 	}
 
-	internal static unsafe int* cqo(fy.DataMapNode* i)
+	internal static unsafe int* FyMapNodeKey(fy.DataMapNode* i)
 	{
 		int* result = (int*)(8 + ((nint)i));
 		return result;
 	}
 
-	internal static unsafe uint cqr(fy.Iterator* i)
+	internal static unsafe uint FyIteratorMore(fy.Iterator* i)
 	{
 		uint result = BaseMapIteratorHasMore((NCollection_BaseMap.Iterator*)(4 + ((nint)i)));
 		return result;
 	}
 
-	internal static unsafe void cqs(fy.Iterator* i)
+	internal static unsafe void FyIteratorNext(fy.Iterator* i)
 	{
-		bxk((NCollection_BaseMap.Iterator*)(4 + ((nint)i)));
+		BaseMapIteratorAdvance((NCollection_BaseMap.Iterator*)(4 + ((nint)i)));
 	}
 
-	internal static unsafe void cqx(fy.Iterator* i)
+	internal static unsafe void DestroyFyIterator(fy.Iterator* i)
 	{
-		cjv((ft.Iterator*)i);
+		DestroyFtIterator((ft.Iterator*)i);
 	}
 
-	internal static unsafe fu* cqz(fu* i, int* theItem, NCollection_ListNode* theNext)
+	internal static unsafe fu* ConstructFuNode(fu* i, int* theItem, NCollection_ListNode* theNext)
 	{
-		bhs((NCollection_ListNode*)i, theNext);
+		ConstructListNode((NCollection_ListNode*)i, theNext);
 		*(int*)(4 + ((nint)i)) = *theItem;
 		return i;
 	}
@@ -801,13 +801,13 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe Standard_Transient* egi(Handle_Standard_Transient* i)
+	internal static unsafe Standard_Transient* TransientHandleObjectPointer(Handle_Standard_Transient* i)
 	{
 		Standard_Transient* result = (Standard_Transient*)*(int*)i;
 		return result;
 	}
 
-	internal static unsafe Handle_Standard_Type* cra(Handle_Standard_Type* i, Handle_Standard_Type* aHandle)
+	internal static unsafe Handle_Standard_Type* AssignStandardTypeHandleFrom(Handle_Standard_Type* i, Handle_Standard_Type* aHandle)
 	{
 		AssignTransientObject((Handle_Standard_Transient*)i, TransientHandleRawAccess((Handle_Standard_Transient*)aHandle));
 		Handle_Standard_Type* result = i;
@@ -833,14 +833,14 @@ internal partial class Module1
 		amv = atc() * atc();
 	}
 
-	internal static unsafe void crg(TypeAndType* i)
+	internal static unsafe void DestroyTypeAndType(TypeAndType* i)
 	{
-		avs((Handle_Standard_Type*)i);
+		DestroyStandardTypeHandle((Handle_Standard_Type*)i);
 	}
 
-	internal static unsafe void crj(Standard_AncestorIterator* i)
+	internal static unsafe void DestroyAncestorIterator(Standard_AncestorIterator* i)
 	{
-		avs((Handle_Standard_Type*)i);
+		DestroyStandardTypeHandle((Handle_Standard_Type*)i);
 	}
 
 	/// <summary>
@@ -856,9 +856,9 @@ internal partial class Module1
 	/// <summary>
 	/// This follows the same rules as the int/int map: resize before hashing, overwrite and return
 	/// 0 for a key that is already present, otherwise push a 12-byte node at the bucket head and
-	/// return 1. Here the item is a type handle, assigned through cra.
+	/// return 1. Here the item is a type handle, assigned through AssignStandardTypeHandleFrom.
 	/// </summary>
-	internal static unsafe uint crm(gk* i, int* theKey, Handle_Standard_Type* theItem)
+	internal static unsafe uint BindGkEntry(gk* i, int* theKey, Handle_Standard_Type* theItem)
 	{
 		if (MapResizable((NCollection_BaseMap*)(12 + ((nint)i))) != 0u) {
 			csh(i, MapExtent((NCollection_BaseMap*)(12 + ((nint)i))));
@@ -867,16 +867,16 @@ internal partial class Module1
 		int bucket = HashCode(*theKey, MapNbBuckets((NCollection_BaseMap*)(12 + ((nint)i))));
 		gk.DataMapNode* node = (gk.DataMapNode*)*(int*)((nint)buckets + bucket * 4);
 		while (node != null) {
-			if (IsEqual(*css(node), *theKey) != 0u) {
-				cra(csu((go*)node), theItem);
+			if (IsEqual(*GkMapNodeKey(node), *theKey) != 0u) {
+				AssignStandardTypeHandleFrom(GoNodeChangeValue((go*)node), theItem);
 				return 0u;
 			}
 			node = (gk.DataMapNode*)*(int*)avx((NCollection_ListNode*)node);
 		}
-		gk.DataMapNode* memory = (gk.DataMapNode*)csv(12u, (Handle_NCollection_BaseAllocator*)(4 + ((nint)i)));
+		gk.DataMapNode* memory = (gk.DataMapNode*)AllocateGkMapNode(12u, (Handle_NCollection_BaseAllocator*)(4 + ((nint)i)));
 		gk.DataMapNode* newNode;
 		if (memory != null) {
-			newNode = csr(memory, theKey, theItem, (NCollection_ListNode*)*(int*)((nint)buckets + bucket * 4));
+			newNode = ConstructGkMapNode(memory, theKey, theItem, (NCollection_ListNode*)*(int*)((nint)buckets + bucket * 4));
 		} else {
 			newNode = null;
 		}
@@ -885,7 +885,7 @@ internal partial class Module1
 		return 1u;
 	}
 
-	internal static unsafe int crq(gk* i)
+	internal static unsafe int GkExtent(gk* i)
 	{
 		int result = MapExtent((NCollection_BaseMap*)(12 + ((nint)i)));
 		return result;
@@ -895,25 +895,25 @@ internal partial class Module1
 	/// The key is a pointer, but only its low 32 bits are hashed and compared. Like all offsets in
 	/// this file, that assumes 4-byte pointers, with bucket slots 4 bytes apart.
 	/// </summary>
-	internal static unsafe uint crw(gm* i, void** theKey, GALDELIO.Core.IContracts.ObjectType* theItem)
+	internal static unsafe uint BindGmEntry(gm* i, void** theKey, GALDELIO.Core.IContracts.ObjectType* theItem)
 	{
 		if (MapResizable((NCollection_BaseMap*)(12 + ((nint)i))) != 0u) {
-			csm(i, MapExtent((NCollection_BaseMap*)(12 + ((nint)i))));
+			ResizeGm(i, MapExtent((NCollection_BaseMap*)(12 + ((nint)i))));
 		}
 		gm.DataMapNode** buckets = (gm.DataMapNode**)*(int*)(12 + ((nint)i));
 		int bucket = HashCode(*(int*)theKey, MapNbBuckets((NCollection_BaseMap*)(12 + ((nint)i))));
 		gm.DataMapNode* node = (gm.DataMapNode*)*(int*)((nint)buckets + bucket * 4);
 		while (node != null) {
-			if (IsEqual(*(int*)cte(node), *(int*)theKey) != 0u) {
-				*(int*)ctg((gp*)node) = *(int*)theItem;
+			if (IsEqual(*(int*)GmMapNodeKey(node), *(int*)theKey) != 0u) {
+				*(int*)GpNodeChangeValue((gp*)node) = *(int*)theItem;
 				return 0u;
 			}
 			node = (gm.DataMapNode*)*(int*)avx((NCollection_ListNode*)node);
 		}
-		gm.DataMapNode* memory = (gm.DataMapNode*)cth(12u, (Handle_NCollection_BaseAllocator*)(4 + ((nint)i)));
+		gm.DataMapNode* memory = (gm.DataMapNode*)AllocateGmMapNode(12u, (Handle_NCollection_BaseAllocator*)(4 + ((nint)i)));
 		gm.DataMapNode* newNode;
 		if (memory != null) {
-			newNode = ctd(memory, theKey, theItem, (NCollection_ListNode*)*(int*)((nint)buckets + bucket * 4));
+			newNode = ConstructGmMapNode(memory, theKey, theItem, (NCollection_ListNode*)*(int*)((nint)buckets + bucket * 4));
 		} else {
 			newNode = null;
 		}
@@ -922,95 +922,95 @@ internal partial class Module1
 		return 1u;
 	}
 
-	internal static unsafe int csa(gm* i)
+	internal static unsafe int GmExtent(gm* i)
 	{
 		int result = MapExtent((NCollection_BaseMap*)(12 + ((nint)i)));
 		return result;
 	}
 
-	internal static unsafe int* css(gk.DataMapNode* i)
+	internal static unsafe int* GkMapNodeKey(gk.DataMapNode* i)
 	{
 		int* result = (int*)(8 + ((nint)i));
 		return result;
 	}
 
-	internal static unsafe Handle_Standard_Type* cst(go* i)
+	internal static unsafe Handle_Standard_Type* GoNodeValue(go* i)
 	{
 		Handle_Standard_Type* result = (Handle_Standard_Type*)(4 + ((nint)i));
 		return result;
 	}
 
-	internal static unsafe Handle_Standard_Type* csu(go* i)
+	internal static unsafe Handle_Standard_Type* GoNodeChangeValue(go* i)
 	{
 		Handle_Standard_Type* result = (Handle_Standard_Type*)(4 + ((nint)i));
 		return result;
 	}
 
-	internal static unsafe uint csx(gk.Iterator* i)
+	internal static unsafe uint GkIteratorMore(gk.Iterator* i)
 	{
 		uint result = BaseMapIteratorHasMore((NCollection_BaseMap.Iterator*)(4 + ((nint)i)));
 		return result;
 	}
 
-	internal static unsafe void csy(gk.Iterator* i)
+	internal static unsafe void GkIteratorNext(gk.Iterator* i)
 	{
-		bxk((NCollection_BaseMap.Iterator*)(4 + ((nint)i)));
+		BaseMapIteratorAdvance((NCollection_BaseMap.Iterator*)(4 + ((nint)i)));
 	}
 
-	internal static unsafe gm.DataMapNode* ctd(gm.DataMapNode* i, void** theKey, GALDELIO.Core.IContracts.ObjectType* theItem, NCollection_ListNode* theNext)
+	internal static unsafe gm.DataMapNode* ConstructGmMapNode(gm.DataMapNode* i, void** theKey, GALDELIO.Core.IContracts.ObjectType* theItem, NCollection_ListNode* theNext)
 	{
-		cua((gp*)i, theItem, theNext);
+		ConstructGpNode((gp*)i, theItem, theNext);
 		*(int*)(8 + ((nint)i)) = *(int*)theKey;
 		return i;
 	}
 
-	internal static unsafe void** cte(gm.DataMapNode* i)
+	internal static unsafe void** GmMapNodeKey(gm.DataMapNode* i)
 	{
 		void** result = (void**)(8 + ((nint)i));
 		return result;
 	}
 
-	internal static unsafe GALDELIO.Core.IContracts.ObjectType* ctf(gp* i)
+	internal static unsafe GALDELIO.Core.IContracts.ObjectType* GpNodeValue(gp* i)
 	{
 		GALDELIO.Core.IContracts.ObjectType* result = (GALDELIO.Core.IContracts.ObjectType*)(4 + ((nint)i));
 		return result;
 	}
 
-	internal static unsafe GALDELIO.Core.IContracts.ObjectType* ctg(gp* i)
+	internal static unsafe GALDELIO.Core.IContracts.ObjectType* GpNodeChangeValue(gp* i)
 	{
 		GALDELIO.Core.IContracts.ObjectType* result = (GALDELIO.Core.IContracts.ObjectType*)(4 + ((nint)i));
 		return result;
 	}
 
-	internal static unsafe uint ctj(gm.Iterator* i)
+	internal static unsafe uint GmIteratorMore(gm.Iterator* i)
 	{
 		uint result = BaseMapIteratorHasMore((NCollection_BaseMap.Iterator*)(4 + ((nint)i)));
 		return result;
 	}
 
-	internal static unsafe void ctk(gm.Iterator* i)
+	internal static unsafe void GmIteratorNext(gm.Iterator* i)
 	{
-		bxk((NCollection_BaseMap.Iterator*)(4 + ((nint)i)));
+		BaseMapIteratorAdvance((NCollection_BaseMap.Iterator*)(4 + ((nint)i)));
 	}
 
-	internal static unsafe void ctp(go* i)
+	internal static unsafe void DestroyGoNode(go* i)
 	{
-		avs((Handle_Standard_Type*)(4 + ((nint)i)));
+		DestroyStandardTypeHandle((Handle_Standard_Type*)(4 + ((nint)i)));
 	}
 
-	internal static unsafe void ctu(gk.Iterator* i)
+	internal static unsafe void DestroyGkIterator(gk.Iterator* i)
 	{
-		ctc((gl.Iterator*)i);
+		DestroyGlIterator((gl.Iterator*)i);
 	}
 
-	internal static unsafe void ctv(gm.Iterator* i)
+	internal static unsafe void DestroyGmIterator(gm.Iterator* i)
 	{
-		cto((gn.Iterator*)i);
+		DestroyGnIterator((gn.Iterator*)i);
 	}
 
-	internal static unsafe gp* cua(gp* i, GALDELIO.Core.IContracts.ObjectType* theItem, NCollection_ListNode* theNext)
+	internal static unsafe gp* ConstructGpNode(gp* i, GALDELIO.Core.IContracts.ObjectType* theItem, NCollection_ListNode* theNext)
 	{
-		bhs((NCollection_ListNode*)i, theNext);
+		ConstructListNode((NCollection_ListNode*)i, theNext);
 		*(int*)(4 + ((nint)i)) = *(int*)theItem;
 		return i;
 	}
@@ -1021,7 +1021,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void* cuc(gk.DataMapNode* i, uint t)
 	{
-		cud(i);
+		DestroyGkMapNode(i);
 		if ((t & 1u) != 0u) {
 			delete((void*)i);
 		}
@@ -1029,41 +1029,41 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe void cud(gk.DataMapNode* i)
+	internal static unsafe void DestroyGkMapNode(gk.DataMapNode* i)
 	{
-		ctp((go*)i);
+		DestroyGoNode((go*)i);
 	}
 
-	internal static unsafe void cug(Handle_DataModel_AttObject* i)
+	internal static unsafe void DestroyAttObjectHandle(Handle_DataModel_AttObject* i)
 	{
-		aro((Handle_TDF_Attribute*)i);
+		DestroyAttributeHandle((Handle_TDF_Attribute*)i);
 	}
 
-	internal static unsafe void cuh(Handle_TDataStd_AsciiString* i)
+	internal static unsafe void DestroyAsciiStringAttributeHandle(Handle_TDataStd_AsciiString* i)
 	{
-		aro((Handle_TDF_Attribute*)i);
+		DestroyAttributeHandle((Handle_TDF_Attribute*)i);
 	}
 
-	internal static unsafe void cui(Handle_TDataStd_IntPackedMap* i)
+	internal static unsafe void DestroyIntPackedMapHandle(Handle_TDataStd_IntPackedMap* i)
 	{
-		aro((Handle_TDF_Attribute*)i);
+		DestroyAttributeHandle((Handle_TDF_Attribute*)i);
 	}
 
-	internal static unsafe void cuk(Handle_DataModel_AttLocation* i)
+	internal static unsafe void DestroyAttLocationHandle(Handle_DataModel_AttLocation* i)
 	{
-		aro((Handle_TDF_Attribute*)i);
+		DestroyAttributeHandle((Handle_TDF_Attribute*)i);
 	}
 
-	internal static unsafe Handle_DataModel_IWorkPlane* cul(Handle_DataModel_IWorkPlane* i)
+	internal static unsafe Handle_DataModel_IWorkPlane* ConstructIWorkPlaneHandle(Handle_DataModel_IWorkPlane* i)
 	{
-		asd((Handle_DataModel_ILayer*)i);
+		InitILayerHandle((Handle_DataModel_ILayer*)i);
 		return i;
 	}
 
 	[SpecialName]
-	internal static unsafe Handle_DataModel_IWorkPlane* cul(Handle_DataModel_IWorkPlane* i, Handle_DataModel_IWorkPlane* aHandle)
+	internal static unsafe Handle_DataModel_IWorkPlane* ConstructIWorkPlaneHandle(Handle_DataModel_IWorkPlane* i, Handle_DataModel_IWorkPlane* aHandle)
 	{
-		asd((Handle_DataModel_ILayer*)i, (Handle_DataModel_ILayer*)aHandle);
+		InitILayerHandle((Handle_DataModel_ILayer*)i, (Handle_DataModel_ILayer*)aHandle);
 		return i;
 	}
 }

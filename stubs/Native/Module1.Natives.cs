@@ -127,17 +127,17 @@ internal unsafe partial class Module1
     internal static void ConstructSharedHandle(Handle_MMgt_TShared* p0, MMgt_TShared* p1) { }
     internal static void ConstructSharedHandle(Handle_MMgt_TShared* p0) { }
     internal static void DestroySharedHandle(Handle_MMgt_TShared* p0) { }
-    internal static void aro(Handle_TDF_Attribute* p0) { }
-    internal static void arq(Handle_NCollection_BaseAllocator* p0, NCollection_BaseAllocator* p1) { }
-    internal static void ars(Handle_NCollection_BaseAllocator* p0) { }
+    internal static void DestroyAttributeHandle(Handle_TDF_Attribute* p0) { }
+    internal static void ConstructBaseAllocatorHandle(Handle_NCollection_BaseAllocator* p0, NCollection_BaseAllocator* p1) { }
+    internal static void DestroyBaseAllocatorHandle(Handle_NCollection_BaseAllocator* p0) { }
     internal static void ConstructIObjectHandle(Handle_DataModel_IObject* p0, Handle_DataModel_IObject* p1) { }
     internal static void ConstructIObjectHandle(Handle_DataModel_IObject* p0) { }
     internal static void DestroyIObjectHandle(Handle_DataModel_IObject* p0) { }
     internal static void ConstructIGroupableHandle(Handle_DataModel_IGroupable* p0, Handle_DataModel_IGroupable* p1) { }
     internal static void ConstructIGroupableHandle(Handle_DataModel_IGroupable* p0) { }
     internal static void DestroyIGroupableHandle(Handle_DataModel_IGroupable* p0) { }
-    internal static void asd(Handle_DataModel_ILayer* p0, Handle_DataModel_ILayer* p1) { }
-    internal static void asd(Handle_DataModel_ILayer* p0) { }
+    internal static void InitILayerHandle(Handle_DataModel_ILayer* p0, Handle_DataModel_ILayer* p1) { }
+    internal static void InitILayerHandle(Handle_DataModel_ILayer* p0) { }
     internal static void DestroyINestableHandle(Handle_DataModel_INestable* p0) { }
     internal static void ConstructBaseContainerHandle(Handle_DataModel_BaseContainer* p0, Handle_DataModel_BaseContainer* p1) { }
     internal static void ConstructBaseContainerHandle(Handle_DataModel_BaseContainer* p0) { }
@@ -146,9 +146,9 @@ internal unsafe partial class Module1
     internal static void AssignSharedHandle(Handle_MMgt_TShared* p0, MMgt_TShared* p1) { }
     internal static void AssignTransient(Handle_Standard_Transient* p0, void* p1) { }
     internal static void ConstructIToolHandle(Handle_DataModel_ITool* p0, Handle_DataModel_ITool* p1) { }
-    internal static void asy(gp_XYZ* p0, double p1, double p2, double p3) { }
-    internal static void asy(gp_XYZ* p0) { }
-    internal static void asz(Handle_DataModel_ILayer* p0) { }
+    internal static void ConstructXYZ(gp_XYZ* p0, double p1, double p2, double p3) { }
+    internal static void ConstructXYZ(gp_XYZ* p0) { }
+    internal static void DestroyILayerHandle(Handle_DataModel_ILayer* p0) { }
     internal static void AttachContextView(AISObject_PrimitiveContext* p0, Handle_NIS_View* p1) { }
     internal static void AttachView(AISObject_SurfaceContext* p0, Handle_NIS_View* p1) { }
     internal static void AttachView(NIS_InteractiveContext* p0, Handle_NIS_View* p1) { }
@@ -157,16 +157,16 @@ internal unsafe partial class Module1
     internal static void aui(Handle_DataModel_UnmanagedProgressable* p0, uint p1) { }
     internal static void aup(Handle_DataModel_IAperture* p0, Handle_DataModel_IAperture* p1) { }
     internal static void AutoSelectPolygon(NIS_PolygonSelector* p0, uint p1, uint p2, uint p3) { }
-    internal static void avb(Handle_PhGeom_Curve* p0) { }
+    internal static void DestroyPhGeomCurveHandle(Handle_PhGeom_Curve* p0) { }
     internal static void avq(Handle_DataModel_IAperture* p0) { }
-    internal static void avs(Handle_Standard_Type* p0) { }
+    internal static void DestroyStandardTypeHandle(Handle_Standard_Type* p0) { }
     internal static int* avx(int p0) { return default; }
     internal static int* avx(NCollection_ListNode* p0) { return default; }
-    internal static void* avy(Handle_PhGeom_Curve3D* p0) { return default; }
-    internal static void* avy(void* p0) { return p0; }
-    internal static void* awh(gp_XYZ* p0) { return default; }
-    internal static void* awi(gp_XYZ* p0) { return default; }
-    internal static void axe(gp_Mat2d* p0) { }
+    internal static void* AccessPhGeomCurve3D(Handle_PhGeom_Curve3D* p0) { return default; }
+    internal static void* AccessPhGeomCurve3D(void* p0) { return p0; }
+    internal static void* XYZCoordX(gp_XYZ* p0) { return default; }
+    internal static void* XYZCoordY(gp_XYZ* p0) { return default; }
+    internal static void ConstructMat2d(gp_Mat2d* p0) { }
     internal static void axh(gp_XY* p0, double p1, double p2) { }
     internal static void axh(gp_XY* p0, void* p1, void* p2) { }
     internal static void axj(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
@@ -188,10 +188,10 @@ internal unsafe partial class Module1
     internal static double* axs(NCollection_BaseVector* p0, int p1) { return default; }
     internal static sbyte* axv(TCollection_AsciiString* p0) { return default; }
     internal static void axx(Handle_TDF_Attribute* p0) { }
-    internal static ay* axy(void* p0) { return default; }
+    internal static ay* Curve3DSubCurves(void* p0) { return default; }
     internal static void axz(Handle_NCollection_BaseAllocator* p0) { }
     internal static void axz(Standard_Transient* p0) { }
-    internal static void aya(Handle_PhGeom_Curve3D* p0) { }
+    internal static void DestroyPhGeomCurve3DHandle(Handle_PhGeom_Curve3D* p0) { }
     internal static void ayd(Handle_DataModel_IObject* p0) { }
     internal static int* aye(int p0) { return default; }
     internal static NCollection_ListNode** aye(NCollection_ListNode* p0) { return default; }
@@ -202,7 +202,7 @@ internal unsafe partial class Module1
     internal static void ayt(Handle_DataModel_BaseContainer* p0) { }
     internal static void azb(Handle_DataModel_IGroupable* p0) { }
     internal static void aze(Handle_DataModel_IGroupable* p0) { }
-    internal static bb* azk(bb* p0, NCollection_BaseList* p1) { return p0; }
+    internal static bb* ConstructBbIterator(bb* p0, NCollection_BaseList* p1) { return p0; }
     internal static void azu(void* p0, uint p1) { }
     internal static void DestroySharedObject(MMgt_TShared* p0) { }
     internal static int azy(AISObject_PartOfToolpath* p0) { return default; }
@@ -238,9 +238,9 @@ internal unsafe partial class Module1
     internal static double bbr(gp_XY* p0) { return default; }
     internal static double bbs(gp_XY* p0) { return default; }
     internal static void bci(Handle_PhGeom_Curve* p0, Handle_PhGeom_Curve* p1) { }
-    internal static PhGeom_Curve* bcj(Handle_PhGeom_Curve* p0) { return default; }
+    internal static PhGeom_Curve* PhGeomCurveFromHandle(Handle_PhGeom_Curve* p0) { return default; }
     internal static void bcx(Handle_Mill2D_BaseAlgo* p0) { }
-    internal static double bcz(gp_Pnt* p0, gp_Pnt* p1) { return default; }
+    internal static double PntDistance(gp_Pnt* p0, gp_Pnt* p1) { return default; }
     internal static DataModel_IAlgo* bdi(Handle_Mill2D_InsulationAlgo* p0) { return default; }
     internal static void bdw(Handle_V3d_OrthographicView* p0) { }
     internal static void bfi(bl.Iterator* p0) { }
@@ -253,20 +253,20 @@ internal unsafe partial class Module1
     internal static bj* bgn(uint p0, void* p1) { return default; }
     internal static bk* bgp(uint p0, void* p1) { return default; }
     internal static void DestroyTDocStdApplicationHandle(Handle_TDocStd_Application* p0) { }
-    internal static void bhs(NCollection_ListNode* p0, NCollection_ListNode* p1) { }
+    internal static void ConstructListNode(NCollection_ListNode* p0, NCollection_ListNode* p1) { }
     internal static double bhx(gp_XYZ* p0) { return default; }
-    internal static void bik(gp_XYZ* p0, double p1, double p2, double p3) { }
+    internal static void SetXYZCoord(gp_XYZ* p0, double p1, double p2, double p3) { }
     internal static void BindViewer(NIS_InteractiveContext* p0, Handle_NIS_View* p1) { }
     internal static void biq(Handle_PenFormatData_Object* p0) { }
     internal static uint biq(NCollection_BaseList* p0) { return default; }
-    internal static gp_Mat* bjk(gp_Trsf* p0) { return default; }
-    internal static PhGeom_Curve* bjr(Handle_PhGeom_Curve* p0) { return default; }
-    internal static PhGeom_Curve* bjr(void* p0) { return default; }
-    internal static gp_XY* bju(PhGeom_Element* p0, int p1) { return default; }
+    internal static gp_Mat* TrsfVectorialPart(gp_Trsf* p0) { return default; }
+    internal static PhGeom_Curve* AccessPhGeomCurve(Handle_PhGeom_Curve* p0) { return default; }
+    internal static PhGeom_Curve* AccessPhGeomCurve(void* p0) { return default; }
+    internal static gp_XY* ElementPoint(PhGeom_Element* p0, int p1) { return default; }
     internal static void bjv(bx.Iterator* p0) { }
     internal static void ble(TCollection_ExtendedString* p0) { }
     internal static void bnz(gp_XY* p0, gp_XY* p1, double p2) { }
-    internal static void bof(BRepBuilderAPI_ModifyShape* p0) { }
+    internal static void DestroyModifyShape(BRepBuilderAPI_ModifyShape* p0) { }
     internal static void bpy(er* p0, uint p1) { }
     internal static int BaseListExtent(NCollection_BaseList* p0) { return default; }
     internal static void DestroyPolyCurve2dHandle(Handle_Poly_PolyCurve2d* p0) { }
@@ -274,7 +274,7 @@ internal unsafe partial class Module1
     internal static void DestroyModelNative(ModelNative* p0) { }
     internal static int bup(NCollection_BaseVector* p0) { return default; }
     internal static int* bur(NCollection_BaseVector* p0, int p1) { return default; }
-    internal static void bxk(NCollection_BaseMap.Iterator* p0) { }
+    internal static void BaseMapIteratorAdvance(NCollection_BaseMap.Iterator* p0) { }
     internal static void byg(gp_Trsf2d* p0, gp_Trsf2d* p1, gp_Trsf2d* p2) { }
     internal static et* ConstructEtIterator(et* p0, NCollection_BaseList* p1) { return p0; }
     internal static void DestroyEyIterator(ey.Iterator* p0) { }
@@ -291,18 +291,18 @@ internal unsafe partial class Module1
     internal static void cdu(Handle_DataModel_UnmanagedProgressable* p0, Handle_DataModel_UnmanagedProgressable* p1) { }
     internal static void cdz(dn.Iterator* p0) { }
     internal static void cff(fj.Iterator* p0) { }
-    internal static int cfl(dt.MapNode* p0) { return default; }
-    internal static void cjv(ft.Iterator* p0) { }
+    internal static int DtMapNodeKey(dt.MapNode* p0) { return default; }
+    internal static void DestroyFtIterator(ft.Iterator* p0) { }
     internal static TCollection_ExtendedString* cjx(fp* p0) { return default; }
     internal static int cjz(ds.DataMapNode* p0) { return default; }
     internal static Handle_PenFormatData_Layer* ckb(ee* p0) { return default; }
-    internal static int* ckg(fu* p0) { return default; }
-    internal static void ckr(gp_Pnt* p0, void* p1) { }
-    internal static int cks(void* p0) { return default; }
-    internal static void* ckt(void* p0) { return p0; }
-    internal static void* cku(void* p0) { return p0; }
-    internal static void* ckx(ay* p0) { return default; }
-    internal static void* cky(ay* p0) { return default; }
+    internal static int* FuNodeValue(fu* p0) { return default; }
+    internal static void CopyPnt(gp_Pnt* p0, void* p1) { }
+    internal static int Curve3DPointCount(void* p0) { return default; }
+    internal static void* Curve3DStartPoint(void* p0) { return p0; }
+    internal static void* Curve3DEndPoint(void* p0) { return p0; }
+    internal static void* AyListFirst(ay* p0) { return default; }
+    internal static void* AyListLast(ay* p0) { return default; }
     internal static void ClearContext(AISObject_PrimitiveContext* p0) { }
     internal static void ClearContext(NIS_InteractiveContext* p0) { }
     internal static void ClearExtendedStringData(TCollection_ExtendedString* p0) { }
@@ -311,19 +311,19 @@ internal unsafe partial class Module1
     internal static void ClearShapeListItems(TopoDS_ListOfShape* p0) { }
     internal static void ClearSharedHandle(Handle_MMgt_TShared* p0) { }
     internal static void ClearTransientHandle(Handle_Standard_Transient* p0) { }
-    internal static void* clz(cm* p0) { return default; }
-    internal static void* cma(cm* p0) { return default; }
-    internal static Handle_PhGeom_Curve* cmb(cm* p0, Handle_PhGeom_Curve* p1) { return default; }
-    internal static cp* cms(cp* p0, NCollection_BaseList* p1) { return p0; }
-    internal static void cmx(cn.Iterator* p0) { }
-    internal static void* cng(cn* p0) { return default; }
-    internal static void* cnj(az* p0) { return default; }
-    internal static bb* cnk(uint p0, void* p1) { return default; }
-    internal static cp* cnl(uint p0, void* p1) { return default; }
+    internal static void* CmListFirst(cm* p0) { return default; }
+    internal static void* CmListLast(cm* p0) { return default; }
+    internal static Handle_PhGeom_Curve* AppendCmListCurve(cm* p0, Handle_PhGeom_Curve* p1) { return default; }
+    internal static cp* ConstructCpIterator(cp* p0, NCollection_BaseList* p1) { return p0; }
+    internal static void DestroyCnIterator(cn.Iterator* p0) { }
+    internal static void* CnAllocator(cn* p0) { return default; }
+    internal static void* AzAllocator(az* p0) { return default; }
+    internal static bb* AllocateBbIterator(uint p0, void* p1) { return default; }
+    internal static cp* AllocateCpIterator(uint p0, void* p1) { return default; }
     internal static void cnn(Handle_Graphic3d_StructureManager* p0) { }
-    internal static double* coc(gp_Mat* p0, int p1, int p2) { return default; }
-    internal static double* cof(gp_Mat2d* p0, int p1, int p2) { return default; }
-    internal static void com(gp_Trsf2d* p0, gp_Trsf2d* p1, gp_Trsf2d* p2) { }
+    internal static double* MatCell(gp_Mat* p0, int p1, int p2) { return default; }
+    internal static double* Mat2dCell(gp_Mat2d* p0, int p1, int p2) { return default; }
+    internal static void MultipliedTrsf2d(gp_Trsf2d* p0, gp_Trsf2d* p1, gp_Trsf2d* p2) { }
     internal static IntegerToObjectListMap.DataMapNode* ConstructObjectListMapNode(IntegerToObjectListMap.DataMapNode* p0, int* p1, ObjectList* p2, NCollection_ListNode* p3) { return p0; }
     internal static void ConstructObjectWithSubPartNode(ObjectWithSubPartNode* p0, DataModel_ObjectWithSubPart* p1, NCollection_ListNode* p2) { }
     internal static IntegerToTransientMap.DataMapNode* ConstructTransientMapNode(IntegerToTransientMap.DataMapNode* p0, int* p1, Handle_Standard_Transient* p2, NCollection_ListNode* p3) { return p0; }
@@ -335,8 +335,8 @@ internal unsafe partial class Module1
     internal static void cpv(gf.Iterator* p0) { }
     internal static void* cqc(gf* p0) { return default; }
     internal static gd* cqd(uint p0, void* p1) { return default; }
-    internal static void cqj(fy* p0, int p1) { }
-    internal static fy.DataMapNode* cqp(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
+    internal static void ResizeFy(fy* p0, int p1) { }
+    internal static fy.DataMapNode* AllocateFyMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
     internal static void crc(MachData_Placement* p0) { }
     internal static int CreateContextTemporary(AISObject_PrimitiveContext* p0, AISObject_PrimitiveType p1, int p2) { return default; }
     internal static Handle_NIS_PolygonSelector* CreatePolygonSelector(NIS_InteractiveContext* p0, AISObject_DisplayContext* p1) { return default; }
@@ -345,13 +345,13 @@ internal unsafe partial class Module1
     internal static void* csg(dl* p0) { return default; }
     internal static void csh(gk* p0, int p1) { }
     internal static dz* csh(uint p0, void* p1) { return default; }
-    internal static void csm(gm* p0, int p1) { }
+    internal static void ResizeGm(gm* p0, int p1) { }
     internal static void csp(fw.Iterator* p0) { }
-    internal static gk.DataMapNode* csr(gk.DataMapNode* p0, int* p1, Handle_Standard_Type* p2, NCollection_ListNode* p3) { return p0; }
-    internal static gk.DataMapNode* csv(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
-    internal static void ctc(gl.Iterator* p0) { }
-    internal static gm.DataMapNode* cth(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
-    internal static void cto(gn.Iterator* p0) { }
+    internal static gk.DataMapNode* ConstructGkMapNode(gk.DataMapNode* p0, int* p1, Handle_Standard_Type* p2, NCollection_ListNode* p3) { return p0; }
+    internal static gk.DataMapNode* AllocateGkMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
+    internal static void DestroyGlIterator(gl.Iterator* p0) { }
+    internal static gm.DataMapNode* AllocateGmMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
+    internal static void DestroyGnIterator(gn.Iterator* p0) { }
     internal static void cuc(AISObject_PreviewModel* p0) { }
     internal static gp_XYZ* Curve3DPoint(int p0, int p1) { return default; }
     internal static gp_XYZ* Curve3DPoint(void* p0, int p1) { return default; }
@@ -460,10 +460,10 @@ internal unsafe partial class Module1
     internal static TCollection_AsciiString* dty(DataModel_IObject* p0) { return default; }
     internal static void dup(TColStd_PackedMapOfInteger* p0, int p1) { }
     internal static void dwq(TColStd_ListOfTransient* p0) { }
-    internal static void dyi(BRepMesh_DataMapOfIntegerPnt* p0) { }
-    internal static int dzj(TopAbs_Orientation p0) { return default; }
-    internal static void dzk(TopTools_MapOfShape* p0) { }
-    internal static void dzm(TopTools_DataMapOfShapeListOfShape* p0) { }
+    internal static void ClearIntegerPntMap(BRepMesh_DataMapOfIntegerPnt* p0) { }
+    internal static int ReversedOrientation(TopAbs_Orientation p0) { return default; }
+    internal static void ClearShapeMap(TopTools_MapOfShape* p0) { }
+    internal static void ClearShapeListMap(TopTools_DataMapOfShapeListOfShape* p0) { }
     internal static void ebk(OSD_MAllocHook.Callback* p0) { }
     internal static void ebk(void* p0) { }
     internal static OSD_MAllocHook.Callback* ebl() { return default; }
