@@ -34,12 +34,12 @@ internal partial class Module1
     
     internal static unsafe void DestroyIntegerArrayHandle(global::Handle_TColStd_HArray1OfInteger* e)
     {
-        axr((global::Handle_MMgt_TShared*) (e));
+        DisposeSharedHandle((global::Handle_MMgt_TShared*) (e));
     }
     
     internal static unsafe void DestroyXyzSequenceHandle(global::Handle_TColgp_HSequenceOfXYZ* e)
     {
-        axr((global::Handle_MMgt_TShared*) (e));
+        DisposeSharedHandle((global::Handle_MMgt_TShared*) (e));
     }
     
     internal static unsafe int VectorLength(global::cb* e)
@@ -50,7 +50,7 @@ internal partial class Module1
     
     internal static unsafe int* VectorAppend(global::cb* e, int* theValue)
     {
-        int* return_value = (int*) dhz((global::NCollection_BaseVector*) ((byte*) e + 12), *(int*) ((byte*) e + 20));
+        int* return_value = (int*) VectorIntAt((global::NCollection_BaseVector*) ((byte*) e + 12), *(int*) ((byte*) e + 20));
         *return_value = *theValue;
         return return_value;
     }
@@ -63,30 +63,30 @@ internal partial class Module1
     
     internal static unsafe uint VectorIteratorMore(global::cb.Iterator* e)
     {
-        var return_value = bam((global::NCollection_BaseVector.Iterator*) ((byte*) e + 4));
+        var return_value = BaseVectorIteratorMore((global::NCollection_BaseVector.Iterator*) ((byte*) e + 4));
         return return_value;
     }
     
     internal static unsafe void VectorIteratorNext(global::cb.Iterator* e)
     {
-        ban((global::NCollection_BaseVector.Iterator*) ((byte*) e + 4));
+        BaseVectorIteratorNext((global::NCollection_BaseVector.Iterator*) ((byte*) e + 4));
     }
     
     internal static unsafe int* VectorIteratorChangeValue(global::cb.Iterator* e)
     {
-        int* return_value = MemBlockValue((global::cb.MemBlock*) bao((global::NCollection_BaseVector.Iterator*) ((byte*) e + 4)), *(int*) ((byte*) e + 16));
+        int* return_value = MemBlockValue((global::cb.MemBlock*) BaseVectorIteratorBlock((global::NCollection_BaseVector.Iterator*) ((byte*) e + 4)), *(int*) ((byte*) e + 16));
         return return_value;
     }
     
     internal static unsafe int* VectorIteratorValue(global::cb.Iterator* e)
     {
-        int* return_value = MemBlockChangeValue((global::cb.MemBlock*) bao((global::NCollection_BaseVector.Iterator*) ((byte*) e + 4)), *(int*) ((byte*) e + 16));
+        int* return_value = MemBlockChangeValue((global::cb.MemBlock*) BaseVectorIteratorBlock((global::NCollection_BaseVector.Iterator*) ((byte*) e + 4)), *(int*) ((byte*) e + 16));
         return return_value;
     }
     
     internal static unsafe void VectorIteratorInitBase(global::cb.Iterator* e)
     {
-        bjv((global::bx.Iterator*) (e));
+        DestroyBxIterator((global::bx.Iterator*) (e));
     }
     
     internal static unsafe int* MemBlockValue(global::cb.MemBlock* e, int theIndex)
@@ -103,7 +103,7 @@ internal partial class Module1
     
     internal static unsafe global::Handle_DataModel_BaseContainer* NewBaseContainerHandle(global::Handle_DataModel_BaseContainer* e)
     {
-        ayd((global::Handle_DataModel_IObject*) (e));
+        ReleaseIObjectHandle((global::Handle_DataModel_IObject*) (e));
         return e;
     }
     
@@ -115,14 +115,14 @@ internal partial class Module1
     
     internal static unsafe global::Handle_DataModel_IAperturesList* AssignAperturesListHandle(global::Handle_DataModel_IAperturesList* e, global::Handle_DataModel_IAperturesList* aHandle)
     {
-        czx((global::Handle_Standard_Transient*) (e), axn((global::Handle_Standard_Transient*) (aHandle)));
+        AssignTransientPointer((global::Handle_Standard_Transient*) (e), TransientHandlePointer((global::Handle_Standard_Transient*) (aHandle)));
         var return_value = e;
         return return_value;
     }
     
     internal static unsafe global::DataModel_IAperturesContainer* AperturesContainerOf(global::Handle_DataModel_IAperturesContainer* e)
     {
-        var return_value = (global::DataModel_IAperturesContainer*) (axo((global::Handle_Standard_Transient*) (e)));
+        var return_value = (global::DataModel_IAperturesContainer*) (IAperturesContainerFromHandle((global::Handle_Standard_Transient*) (e)));
         return return_value;
     }
     
@@ -144,7 +144,7 @@ internal partial class Module1
     
     internal static unsafe global::gp_XY* XYMultiplied(global::gp_XY* e, global::gp_XY* i, global::gp_XY* Right)
     {
-        buc(e, i, Right);
+        MultipliedXYInto(e, i, Right);
         var return_value = i;
         return return_value;
     }
@@ -239,7 +239,7 @@ internal partial class Module1
     
     internal static unsafe global::gp_XY* ScaledXY(global::gp_XY* e, double Scalar, global::gp_XY* Coord1)
     {
-        bnz(Coord1, e, Scalar);
+        XYTimesScalar(Coord1, e, Scalar);
         var return_value = e;
         return return_value;
     }
@@ -247,7 +247,7 @@ internal partial class Module1
     internal static unsafe global::gp_Trsf2d* NewTrsf2d(global::gp_Trsf2d* e)
     {
         NewMat2d((global::gp_Mat2d*) ((byte*) e + 16));
-        bbq((global::gp_XY*) ((byte*) e + 48));
+        SetupXY((global::gp_XY*) ((byte*) e + 48));
         *(int*) ((byte*) e + 8) = 0;
         *(double*) (e) = 1.0;
         Mat2dSetIdentity((global::gp_Mat2d*) ((byte*) e + 16));
@@ -270,13 +270,13 @@ internal partial class Module1
     
     internal static unsafe double Dir2dX(global::gp_Dir2d* e)
     {
-        double return_value = bbr((global::gp_XY*) (e));
+        double return_value = XYCoordX((global::gp_XY*) (e));
         return return_value;
     }
     
     internal static unsafe double Dir2dY(global::gp_Dir2d* e)
     {
-        double return_value = bbs((global::gp_XY*) (e));
+        double return_value = XYCoordY((global::gp_XY*) (e));
         return return_value;
     }
     
@@ -294,7 +294,7 @@ internal partial class Module1
     
     internal static unsafe global::gp_Vec2d* NewVec2d(global::gp_Vec2d* e, double Xv, double Yv)
     {
-        bbq((global::gp_XY*) (e), Xv, Yv);
+        SetupXY((global::gp_XY*) (e), Xv, Yv);
         var return_value = e;
         return return_value;
     }
@@ -307,20 +307,20 @@ internal partial class Module1
     
     internal static unsafe global::gp_Pnt2d* NewPnt2d(global::gp_Pnt2d* e, double Xp, double Yp)
     {
-        bbq((global::gp_XY*) (e), Xp, Yp);
+        SetupXY((global::gp_XY*) (e), Xp, Yp);
         var return_value = e;
         return return_value;
     }
     
     internal static unsafe double Pnt2dX(global::gp_Pnt2d* e)
     {
-        double return_value = bbr((global::gp_XY*) (e));
+        double return_value = XYCoordX((global::gp_XY*) (e));
         return return_value;
     }
     
     internal static unsafe double Pnt2dY(global::gp_Pnt2d* e)
     {
-        double return_value = bbs((global::gp_XY*) (e));
+        double return_value = XYCoordY((global::gp_XY*) (e));
         return return_value;
     }
     
@@ -338,7 +338,7 @@ internal partial class Module1
     
     internal static unsafe global::DataModel_IAperturesList* AperturesListOf(global::Handle_DataModel_IAperturesList* e)
     {
-        var return_value = (global::DataModel_IAperturesList*) (axo((global::Handle_Standard_Transient*) (e)));
+        var return_value = (global::DataModel_IAperturesList*) (IAperturesContainerFromHandle((global::Handle_Standard_Transient*) (e)));
         return return_value;
     }
     
@@ -372,13 +372,13 @@ internal partial class Module1
     
     internal static unsafe global::DataModel_IShapesContainer* ShapesContainerOf(global::Handle_DataModel_IShapesContainer* e)
     {
-        var return_value = (global::DataModel_IShapesContainer*) (axo((global::Handle_Standard_Transient*) (e)));
+        var return_value = (global::DataModel_IShapesContainer*) (IAperturesContainerFromHandle((global::Handle_Standard_Transient*) (e)));
         return return_value;
     }
     
     internal static unsafe void DestroyIntegerRealMap(global::TColStd_DataMapOfIntegerReal* e)
     {
-        diq(e);
+        ClearIntegerRealMap(e);
     }
     
     internal static unsafe double Circ2dRadius(global::gp_Circ2d* e)
@@ -395,7 +395,7 @@ internal partial class Module1
     
     internal static unsafe global::gp_Pnt2d* CircleValue(global::gp_Pnt2d* e, double U, global::gp_Circ2d* C)
     {
-        dit(e, U, Circ2dPosition(C), Circ2dRadius(C));
+        CirclePoint(e, U, Circ2dPosition(C), Circ2dRadius(C));
         
         var return_value = e;
         return return_value;
@@ -403,7 +403,7 @@ internal partial class Module1
     
     internal static unsafe void DestroyShapesContainerHandle(global::Handle_DataModel_IShapesContainer* e)
     {
-        ayt((global::Handle_DataModel_BaseContainer*) (e));
+        ReleaseBaseContainerHandle((global::Handle_DataModel_BaseContainer*) (e));
     }
     
     internal static global::GALDELIO.CPro2DBase.OCC.Algo.ApertureType getApertureType(global::DataModel_ShapeType theType)
@@ -488,7 +488,7 @@ internal partial class Module1
     
     internal static unsafe global::TDF_Attribute* AttributeOf(global::Handle_TDF_Attribute* e)
     {
-        var return_value = (global::TDF_Attribute*) (axo((global::Handle_Standard_Transient*) (e)));
+        var return_value = (global::TDF_Attribute*) (IAperturesContainerFromHandle((global::Handle_Standard_Transient*) (e)));
         return return_value;
     }
     
@@ -506,7 +506,7 @@ internal partial class Module1
     
     internal static unsafe global::gp_Trsf2d* Trsf2dMultiplied(global::gp_Trsf2d* e, global::gp_Trsf2d* i, global::gp_Trsf2d* T)
     {
-        byg(e, i, T);
+        Trsf2dTimes(e, i, T);
         var return_value = i;
         return return_value;
     }
@@ -535,18 +535,18 @@ internal partial class Module1
     
     internal static unsafe global::DataModel_AttCurve* AttCurveOf(global::Handle_DataModel_AttCurve* e)
     {
-        var return_value = (global::DataModel_AttCurve*) (axo((global::Handle_Standard_Transient*) (e)));
+        var return_value = (global::DataModel_AttCurve*) (IAperturesContainerFromHandle((global::Handle_Standard_Transient*) (e)));
         return return_value;
     }
     
     internal static unsafe void DestroyAttCurveHandle(global::Handle_DataModel_AttCurve* e)
     {
-        axx((global::Handle_TDF_Attribute*) (e));
+        ReleaseAttributeHandle((global::Handle_TDF_Attribute*) (e));
     }
     
     internal static unsafe global::DataModel_ITextObject* TextObjectOf(global::Handle_DataModel_ITextObject* e)
     {
-        var return_value = (global::DataModel_ITextObject*) (axo((global::Handle_Standard_Transient*) (e)));
+        var return_value = (global::DataModel_ITextObject*) (IAperturesContainerFromHandle((global::Handle_Standard_Transient*) (e)));
         return return_value;
     }
     
@@ -568,7 +568,7 @@ internal partial class Module1
     
     internal static unsafe void DestroyTextObjectHandle(global::Handle_DataModel_ITextObject* e)
     {
-        aze((global::Handle_DataModel_IGroupable*) (e));
+        DisposeIGroupableHandle((global::Handle_DataModel_IGroupable*) (e));
     }
     
     [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -581,18 +581,18 @@ internal partial class Module1
     
     internal static unsafe void DestroyGroupHandle(global::Handle_DataModel_IGroup* e)
     {
-        aze((global::Handle_DataModel_IGroupable*) (e));
+        DisposeIGroupableHandle((global::Handle_DataModel_IGroupable*) (e));
     }
     
     internal static unsafe uint MapIteratorMore(global::eu.Iterator* e)
     {
-        var return_value = bav((global::NCollection_BaseMap.Iterator*) ((byte*) e + 4));
+        var return_value = MapIteratorHasMore((global::NCollection_BaseMap.Iterator*) ((byte*) e + 4));
         return return_value;
     }
     
     internal static unsafe void MapIteratorNext(global::eu.Iterator* e)
     {
-        baw((global::NCollection_BaseMap.Iterator*) ((byte*) e + 4));
+        MapIteratorAdvance((global::NCollection_BaseMap.Iterator*) ((byte*) e + 4));
     }
     
     internal static unsafe global::DataModel_ObjectWithSubPart* MapNodeKey(global::ew* e)
@@ -621,33 +621,33 @@ internal partial class Module1
     
     internal static unsafe void AssignAsciiString(global::TCollection_AsciiString* e, sbyte* fromwhere)
     {
-        dku(e, fromwhere);
+        InitAsciiString(e, fromwhere);
     }
     
     internal static unsafe void AssignAsciiString(global::TCollection_AsciiString* e, global::TCollection_AsciiString* fromwhere)
     {
-        dku(e, fromwhere);
+        InitAsciiString(e, fromwhere);
     }
     
     internal static unsafe void DestroyShared(global::MMgt_TShared* e)
     {
-        dai((global::Standard_Transient*) (e));
+        DestroyTransientObject((global::Standard_Transient*) (e));
     }
     
     internal static unsafe int BaseContainerExtent(global::DataModel_BaseContainer* e)
     {
-        var return_value = bay((global::NCollection_BaseMap*) ((byte*) e + 28 + 12));
+        var return_value = MapSize((global::NCollection_BaseMap*) ((byte*) e + 28 + 12));
         return return_value;
     }
     
     internal static unsafe void AssignExtendedString(global::TCollection_ExtendedString* e, global::TCollection_ExtendedString* fromwhere)
     {
-        dlt(e, fromwhere);
+        InitExtendedString(e, fromwhere);
     }
     
     internal static unsafe global::Handle_Message_Messenger* AssignMessengerHandle(global::Handle_Message_Messenger* e, global::Handle_Message_Messenger* aHandle)
     {
-        czx((global::Handle_Standard_Transient*) (e), axn((global::Handle_Standard_Transient*) (aHandle)));
+        AssignTransientPointer((global::Handle_Standard_Transient*) (e), TransientHandlePointer((global::Handle_Standard_Transient*) (aHandle)));
         var return_value = e;
         return return_value;
     }
@@ -676,24 +676,24 @@ internal partial class Module1
     
     internal static unsafe void DestroyPenObject(global::PenFormatData_Object* e)
     {
-        dai((global::Standard_Transient*) (e));
+        DestroyTransientObject((global::Standard_Transient*) (e));
     }
     
     internal static unsafe global::Handle_PenFormatData_Object* NewPenObjectHandle(global::Handle_PenFormatData_Object* e)
     {
-        axk((global::Handle_Standard_Transient*) (e));
+        MakeTransientHandle((global::Handle_Standard_Transient*) (e));
         return e;
     }
     
     internal static unsafe global::Handle_PenFormatData_Object* NewPenObjectHandle(global::Handle_PenFormatData_Object* e, global::PenFormatData_Object* anItem)
     {
-        axk((global::Handle_Standard_Transient*) (e), (global::Standard_Transient*) (anItem));
+        MakeTransientHandle((global::Handle_Standard_Transient*) (e), (global::Standard_Transient*) (anItem));
         return e;
     }
     
     internal static unsafe global::Handle_PenFormatData_Object* AssignPenObjectHandle(global::Handle_PenFormatData_Object* e, global::Handle_PenFormatData_Object* aHandle)
     {
-        czx((global::Handle_Standard_Transient*) (e), axn((global::Handle_Standard_Transient*) (aHandle)));
+        AssignTransientPointer((global::Handle_Standard_Transient*) (e), TransientHandlePointer((global::Handle_Standard_Transient*) (aHandle)));
         var return_value = e;
         return return_value;
     }
@@ -718,21 +718,21 @@ internal partial class Module1
     
     internal static unsafe global::Handle_PenFormatData_Aperture* AssignApertureHandle(global::Handle_PenFormatData_Aperture* e, global::Handle_PenFormatData_Aperture* aHandle)
     {
-        czx((global::Handle_Standard_Transient*) (e), axn((global::Handle_Standard_Transient*) (aHandle)));
+        AssignTransientPointer((global::Handle_Standard_Transient*) (e), TransientHandlePointer((global::Handle_Standard_Transient*) (aHandle)));
         var return_value = e;
         return return_value;
     }
     
     internal static unsafe global::Handle_PenFormatData_Aperture* AssignApertureHandle(global::Handle_PenFormatData_Aperture* e, global::PenFormatData_Aperture* anItem)
     {
-        czx((global::Handle_Standard_Transient*) (e), (global::Standard_Transient*) (anItem));
+        AssignTransientPointer((global::Handle_Standard_Transient*) (e), (global::Standard_Transient*) (anItem));
         var return_value = e;
         return return_value;
     }
     
     internal static unsafe global::PenFormatData_Aperture* ApertureOf(global::Handle_PenFormatData_Aperture* e)
     {
-        var return_value = (global::PenFormatData_Aperture*) (axo((global::Handle_Standard_Transient*) (e)));
+        var return_value = (global::PenFormatData_Aperture*) (IAperturesContainerFromHandle((global::Handle_Standard_Transient*) (e)));
         return return_value;
     }
     
@@ -778,7 +778,7 @@ internal partial class Module1
     
     internal static unsafe void SetApertureCurve(global::PenFormatData_Aperture* e, global::Handle_PhGeom_Curve* theC)
     {
-        bci((global::Handle_PhGeom_Curve*) ((byte*) e + 12), theC);
+        CopyPhGeomCurveHandle((global::Handle_PhGeom_Curve*) ((byte*) e + 12), theC);
     }
     
     internal static unsafe uint ApertureIsTool(global::PenFormatData_Aperture* e)
@@ -833,13 +833,13 @@ internal partial class Module1
     
     internal static unsafe global::DataModel_IGroup* GroupOf(global::Handle_DataModel_IGroup* e)
     {
-        var return_value = (global::DataModel_IGroup*) (axo((global::Handle_Standard_Transient*) (e)));
+        var return_value = (global::DataModel_IGroup*) (IAperturesContainerFromHandle((global::Handle_Standard_Transient*) (e)));
         return return_value;
     }
     
     internal static unsafe global::DataModel_IGroupsContainer* GroupsContainerOf(global::Handle_DataModel_IGroupsContainer* e)
     {
-        var return_value = (global::DataModel_IGroupsContainer*) (axo((global::Handle_Standard_Transient*) (e)));
+        var return_value = (global::DataModel_IGroupsContainer*) (IAperturesContainerFromHandle((global::Handle_Standard_Transient*) (e)));
         return return_value;
     }
     
@@ -856,13 +856,13 @@ internal partial class Module1
     
     internal static unsafe global::PenFormatData_Layer* LayerOf(global::Handle_PenFormatData_Layer* e)
     {
-        var return_value = (global::PenFormatData_Layer*) (axo((global::Handle_Standard_Transient*) (e)));
+        var return_value = (global::PenFormatData_Layer*) (IAperturesContainerFromHandle((global::Handle_Standard_Transient*) (e)));
         return return_value;
     }
     
     internal static unsafe void* Allocate(uint theSize)
     {
-        void* return_value = dbd(theSize);
+        void* return_value = AllocateBytes(theSize);
         return return_value;
     }
     
@@ -903,7 +903,7 @@ internal partial class Module1
     
     internal static unsafe void DestroyObjectIterator(global::dj* e)
     {
-        cdz((global::dn.Iterator*) (e));
+        DestroyDnIterator((global::dn.Iterator*) (e));
     }
     
     internal static unsafe global::NCollection_SeqNode* NewSeqNode(global::NCollection_SeqNode* e)
@@ -941,25 +941,25 @@ internal partial class Module1
     
     internal static unsafe global::Handle_PenFormatData_HSequenceOfExtendedString* NewStringSequenceHandle(global::Handle_PenFormatData_HSequenceOfExtendedString* e)
     {
-        axp((global::Handle_MMgt_TShared*) (e));
+        MakeSharedHandle((global::Handle_MMgt_TShared*) (e));
         return e;
     }
     
     internal static unsafe global::Handle_PenFormatData_HSequenceOfExtendedString* NewStringSequenceHandle(global::Handle_PenFormatData_HSequenceOfExtendedString* e, global::Handle_PenFormatData_HSequenceOfExtendedString* aHandle)
     {
-        axp((global::Handle_MMgt_TShared*) (e), (global::Handle_MMgt_TShared*) (aHandle));
+        MakeSharedHandle((global::Handle_MMgt_TShared*) (e), (global::Handle_MMgt_TShared*) (aHandle));
         return e;
     }
     
     internal static unsafe global::Handle_PenFormatData_HSequenceOfExtendedString* NewStringSequenceHandle(global::Handle_PenFormatData_HSequenceOfExtendedString* e, global::PenFormatData_HSequenceOfExtendedString* anItem)
     {
-        axp((global::Handle_MMgt_TShared*) (e), (global::MMgt_TShared*) ((anItem != null ? (byte*) anItem + 32 : null)));
+        MakeSharedHandle((global::Handle_MMgt_TShared*) (e), (global::MMgt_TShared*) ((anItem != null ? (byte*) anItem + 32 : null)));
         return e;
     }
     
     internal static unsafe global::Handle_PenFormatData_HSequenceOfExtendedString* AssignStringSequenceHandle(global::Handle_PenFormatData_HSequenceOfExtendedString* e, global::PenFormatData_HSequenceOfExtendedString* anItem)
     {
-        czx((global::Handle_Standard_Transient*) (e), (global::Standard_Transient*) ((anItem != null ? (byte*) anItem + 32 : null)));
+        AssignTransientPointer((global::Handle_Standard_Transient*) (e), (global::Standard_Transient*) ((anItem != null ? (byte*) anItem + 32 : null)));
         var return_value = e;
         return return_value;
     }

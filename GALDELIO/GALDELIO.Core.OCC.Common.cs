@@ -1642,6 +1642,6 @@ partial class Module1
         *(int *)((IntPtr)i + 4);
 
       *(int*)((IntPtr)i + 4) =
-        *(int *)Module1.avx(*(int*)((IntPtr)i + 4));
+        *(int *)Module1.ListNodeNextPointer(*(int*)((IntPtr)i + 4));
   }
 }

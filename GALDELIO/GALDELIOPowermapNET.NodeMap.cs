@@ -48,7 +48,7 @@ internal partial class GALDELIOPowermapNET
             }
             else if (n[2] < fLastPower)
             {
-                Module1.rp(Module1.ry(m_NodeMap, n[0]), n[1], fLastPower);
+                Module1.DblMapSetValue(Module1.GetFrequencyMap(m_NodeMap, n[0]), n[1], fLastPower);
             }
             else
             {
@@ -79,7 +79,7 @@ internal partial class GALDELIOPowermapNET
     // Lowest power at a frequency (0 if the map has none there).
     private unsafe double getMinValueZ(double fFreq)
     {
-        CDblMap* pMap = Module1.ry(m_NodeMap, fFreq);
+        CDblMap* pMap = Module1.GetFrequencyMap(m_NodeMap, fFreq);
         double fMin = 0.0;
         bool bFirst = true;
         if (pMap != null)
@@ -91,7 +91,7 @@ internal partial class GALDELIOPowermapNET
     // Highest power at a frequency (0 if the map has none there).
     private unsafe double getMaxValueZ(double fFreq)
     {
-        CDblMap* pMap = Module1.ry(m_NodeMap, fFreq);
+        CDblMap* pMap = Module1.GetFrequencyMap(m_NodeMap, fFreq);
         double fMax = 0.0;
         bool bFirst = true;
         if (pMap != null)
@@ -107,7 +107,7 @@ internal partial class GALDELIOPowermapNET
     public unsafe int GetInterpolatedValueZ(double fFreq, double fPCIVal, ref double fPower)
     {
         Lock();
-        CDblMap* pMap = Module1.ry(m_NodeMap, fFreq);
+        CDblMap* pMap = Module1.GetFrequencyMap(m_NodeMap, fFreq);
         bool bFound = pMap != null && Interpolate(new List<double>(pMap->Values.Keys), new List<double>(pMap->Values.Values), fPCIVal, ref fPower);
         Unlock();
         return bFound ? 0 : 2003;
@@ -119,7 +119,7 @@ internal partial class GALDELIOPowermapNET
     public unsafe int GetInterpolatedValueY(double fFreq, double fPower, ref double fPCIVal)
     {
         Lock();
-        CDblMap* pMap = Module1.ry(m_NodeMap, fFreq);
+        CDblMap* pMap = Module1.GetFrequencyMap(m_NodeMap, fFreq);
         bool bFound = pMap != null && Interpolate(new List<double>(pMap->Values.Values), new List<double>(pMap->Values.Keys), fPower, ref fPCIVal);
         Unlock();
         return bFound ? 0 : 2003;

@@ -81,10 +81,10 @@ internal partial class GALDELIOPowermapNET : IPowermapBuilder, IDisposable
         bool bRes = false;
         Lock();
         // A null inner map for the frequency counts as "node absent".
-        CDblMap* pMap = Module1.ry(m_NodeMap, node.fFreq);
+        CDblMap* pMap = Module1.GetFrequencyMap(m_NodeMap, node.fFreq);
         if (pMap != null)
         {
-            bRes = Module1.rq(pMap, node.fParam2);
+            bRes = Module1.DblMapContainsKey(pMap, node.fParam2);
         }
         Unlock();
         return bRes;
@@ -96,7 +96,7 @@ internal partial class GALDELIOPowermapNET : IPowermapBuilder, IDisposable
         // The lock is held across the clear, the refill and CorrectPMData, so no other thread sees
         // a half-built map.
         Lock();
-        Module1.rx(m_NodeMap);
+        Module1.RemoveAllPowerNodes(m_NodeMap);
         int nListCount = m_PMData.m_list.Count;
         // Each yz-list carries one frequency. Its entries are inserted with m_fPowCtrlInput in the
         // place where AddNode puts fParam2.
@@ -109,7 +109,7 @@ internal partial class GALDELIOPowermapNET : IPowermapBuilder, IDisposable
             int nEntryCount = pYZList.m_list.Count;
             for (int j = 0; j < nEntryCount; j++)
             {
-                Module1.rw(m_NodeMap, pYZList.m_fFreq, pYZList.m_list[j].m_fPowCtrlInput, pYZList.m_list[j].m_fPower);
+                Module1.AddPowerNode(m_NodeMap, pYZList.m_fFreq, pYZList.m_list[j].m_fPowCtrlInput, pYZList.m_list[j].m_fPower);
             }
         }
         CorrectPMData();
@@ -137,7 +137,7 @@ internal partial class GALDELIOPowermapNET : IPowermapBuilder, IDisposable
         // The map is passed on only when set, then nulled, so a second call skips it.
         if (m_NodeMap != null)
         {
-            Module1.sd(m_NodeMap, 1u);
+            Module1.DeletePowerMap(m_NodeMap, 1u);
         }
         m_NodeMap = null;
         if (m_lock != null)
@@ -160,7 +160,7 @@ internal partial class GALDELIOPowermapNET : IPowermapBuilder, IDisposable
 
         Lock();
         m_PMData.ClearAll();
-        Module1.rx(m_NodeMap);
+        Module1.RemoveAllPowerNodes(m_NodeMap);
         Unlock();
 
         // After this, Log writes only to Trace.
@@ -349,7 +349,7 @@ internal partial class GALDELIOPowermapNET : IPowermapBuilder, IDisposable
             return nRes;
         }
         Lock();
-        b = Module1.rw(m_NodeMap, node.fFreq, node.fParam2, node.fPower);
+        b = Module1.AddPowerNode(m_NodeMap, node.fFreq, node.fParam2, node.fPower);
         Unlock();
         if (!b)
         {
@@ -372,7 +372,7 @@ internal partial class GALDELIOPowermapNET : IPowermapBuilder, IDisposable
     public virtual unsafe void ClearNodes([MarshalAs(UnmanagedType.U1)] bool bSaveToFile)
     {
         Lock();
-        Module1.rx(m_NodeMap);
+        Module1.RemoveAllPowerNodes(m_NodeMap);
         m_PMData.ClearAll();
         Unlock();
         if (bSaveToFile)
@@ -401,7 +401,7 @@ internal partial class GALDELIOPowermapNET : IPowermapBuilder, IDisposable
     {
         Lock();
         // Always returns 0; the count comes back through plCount.
-        plCount = Module1.sa(m_NodeMap);
+        plCount = Module1.PowerNodeCount(m_NodeMap);
         Unlock();
         return 0;
     }
@@ -413,10 +413,10 @@ internal partial class GALDELIOPowermapNET : IPowermapBuilder, IDisposable
         // here.
         int nRes = 2004;
         Lock();
-        CDblMap* pMap = Module1.ry(m_NodeMap, node.fFreq);
+        CDblMap* pMap = Module1.GetFrequencyMap(m_NodeMap, node.fFreq);
         if (pMap != null)
         {
-            Module1.rp(pMap, node.fParam2, node.fPower);
+            Module1.DblMapSetValue(pMap, node.fParam2, node.fPower);
             nRes = 0;
         }
         Unlock();

@@ -11,12 +11,12 @@ public struct Handle_DataModel_IAperture
 	[SpecialName]
 	public unsafe static void Assign(Handle_DataModel_IAperture* thisRef, Handle_DataModel_IAperture* theOther)
 	{
-		Module1.aup(thisRef, theOther);
+		Module1.ConstructIApertureHandle(thisRef, theOther);
 	}
 
 	[SpecialName]
 	public unsafe static void Destroy(Handle_DataModel_IAperture* thisRef)
 	{
-		Module1.avq(thisRef);
+		Module1.DestroyIApertureHandle(thisRef);
 	}
 }

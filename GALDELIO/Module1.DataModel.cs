@@ -309,7 +309,7 @@ internal partial class Module1
 					result = 1u;
 					break;
 				}
-				node = (dt.MapNode*)*(int*)avx((NCollection_ListNode*)node);
+				node = (dt.MapNode*)*(int*)ListNodeNextPointer((NCollection_ListNode*)node);
 			}
 		}
 		return result;
@@ -329,7 +329,7 @@ internal partial class Module1
 	internal static unsafe void CpIteratorNext(cp* i)
 	{
 		*(int*)(8 + ((nint)i)) = *(int*)(4 + ((nint)i));
-		*(int*)(4 + ((nint)i)) = *(int*)avx((NCollection_ListNode*)*(int*)(4 + ((nint)i)));
+		*(int*)(4 + ((nint)i)) = *(int*)ListNodeNextPointer((NCollection_ListNode*)*(int*)(4 + ((nint)i)));
 	}
 
 	internal static unsafe Handle_PhGeom_Curve* CpIteratorValue(cp* i)
@@ -481,14 +481,14 @@ internal partial class Module1
 
 	internal static unsafe gp_XY* AddedXY(gp_XY* i, gp_XY* t, gp_XY* Other)
 	{
-		axh(t, *(double*)i + axl(Other), *(double*)(0x8 + ((nint)i)) + axm(Other));
+		ConstructXY(t, *(double*)i + axl(Other), *(double*)(0x8 + ((nint)i)) + axm(Other));
 		gp_XY* result = t;
 		return result;
 	}
 
 	internal static unsafe gp_XY* MultipliedXY(gp_XY* i, gp_XY* t, double Scalar)
 	{
-		axh(t, *(double*)i * Scalar, *(double*)(0x8 + ((nint)i)) * Scalar);
+		ConstructXY(t, *(double*)i * Scalar, *(double*)(0x8 + ((nint)i)) * Scalar);
 		gp_XY* result = t;
 		return result;
 	}
@@ -534,7 +534,7 @@ internal partial class Module1
 		// The 2D matrix is initialised by ConstructMat2d before its four cells are overwritten, so no cell is
 		// left uninitialised.
 		ConstructMat2d((gp_Mat2d*)(16 + ((nint)i)));
-		axh((gp_XY*)(48 + ((nint)i)), XYZCoordX(TrsfTranslationPart(T)), XYZCoordY(TrsfTranslationPart(T)));
+		ConstructXY((gp_XY*)(48 + ((nint)i)), XYZCoordX(TrsfTranslationPart(T)), XYZCoordY(TrsfTranslationPart(T)));
 		gp_Mat* matrix = TrsfVectorialPart(T);
 		*Mat2dValue((gp_Mat2d*)(16 + ((nint)i)), 1, 1) = *MatValue(matrix, 1, 1);
 		*Mat2dValue((gp_Mat2d*)(16 + ((nint)i)), 1, 2) = *MatValue(matrix, 1, 2);
@@ -637,7 +637,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe gp_XY* B2dCornerMin(Bnd_B2d* i, gp_XY* t)
 	{
-		axh(t, *(double*)i - *(double*)(16 + ((nint)i)), *(double*)(0x8 + ((nint)i)) - *(double*)(0x18 + ((nint)i)));
+		ConstructXY(t, *(double*)i - *(double*)(16 + ((nint)i)), *(double*)(0x8 + ((nint)i)) - *(double*)(0x18 + ((nint)i)));
 		gp_XY* result = t;
 		return result;
 	}
@@ -647,7 +647,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe gp_XY* B2dCornerMax(Bnd_B2d* i, gp_XY* t)
 	{
-		axh(t, *(double*)i + *(double*)(16 + ((nint)i)), *(double*)(0x8 + ((nint)i)) + *(double*)(0x18 + ((nint)i)));
+		ConstructXY(t, *(double*)i + *(double*)(16 + ((nint)i)), *(double*)(0x8 + ((nint)i)) + *(double*)(0x18 + ((nint)i)));
 		gp_XY* result = t;
 		return result;
 	}
@@ -733,7 +733,7 @@ internal partial class Module1
 				*FuNodeValue((fu*)node) = *theItem;
 				return 0u;
 			}
-			node = (fy.DataMapNode*)*(int*)avx((NCollection_ListNode*)node);
+			node = (fy.DataMapNode*)*(int*)ListNodeNextPointer((NCollection_ListNode*)node);
 		}
 		// A new node is pushed onto the head of its bucket chain, with the old head passed in as
 		// its next link. It comes from the map's own allocator at offset 4.
@@ -871,7 +871,7 @@ internal partial class Module1
 				AssignStandardTypeHandleFrom(GoNodeChangeValue((go*)node), theItem);
 				return 0u;
 			}
-			node = (gk.DataMapNode*)*(int*)avx((NCollection_ListNode*)node);
+			node = (gk.DataMapNode*)*(int*)ListNodeNextPointer((NCollection_ListNode*)node);
 		}
 		gk.DataMapNode* memory = (gk.DataMapNode*)AllocateGkMapNode(12u, (Handle_NCollection_BaseAllocator*)(4 + ((nint)i)));
 		gk.DataMapNode* newNode;
@@ -908,7 +908,7 @@ internal partial class Module1
 				*(int*)GpNodeChangeValue((gp*)node) = *(int*)theItem;
 				return 0u;
 			}
-			node = (gm.DataMapNode*)*(int*)avx((NCollection_ListNode*)node);
+			node = (gm.DataMapNode*)*(int*)ListNodeNextPointer((NCollection_ListNode*)node);
 		}
 		gm.DataMapNode* memory = (gm.DataMapNode*)AllocateGmMapNode(12u, (Handle_NCollection_BaseAllocator*)(4 + ((nint)i)));
 		gm.DataMapNode* newNode;

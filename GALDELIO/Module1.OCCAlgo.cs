@@ -9,7 +9,7 @@ internal partial class Module1
   /// </summary>
   internal static unsafe Handle_Message_ProgressIndicator* ConstructProgressIndicatorHandle(Handle_Message_ProgressIndicator* e)
   {
-    axp((Handle_MMgt_TShared*) e);
+    MakeSharedHandle((Handle_MMgt_TShared*) e);
     return e;
   }
 
@@ -24,7 +24,7 @@ internal partial class Module1
 
   internal static unsafe void DestroyProgressIndicatorHandle(Handle_Message_ProgressIndicator* e)
   {
-    axr((Handle_MMgt_TShared*) e);
+    DisposeSharedHandle((Handle_MMgt_TShared*) e);
   }
 
   internal static unsafe Handle_DataModel_IProgressable* ConstructDataModelProgressableHandle(
@@ -238,7 +238,7 @@ internal partial class Module1
 
   internal static unsafe Handle_PhGeom_Curve* InitCurveHandle(Handle_PhGeom_Curve* e)
   {
-    axk((Handle_Standard_Transient*) e);
+    MakeTransientHandle((Handle_Standard_Transient*) e);
     return e;
   }
 
@@ -246,14 +246,14 @@ internal partial class Module1
     Handle_PhGeom_Curve* e,
     Handle_PhGeom_Curve* aHandle)
   {
-    czx((Handle_Standard_Transient*) e, axn((Handle_Standard_Transient*) aHandle));
+    AssignTransientPointer((Handle_Standard_Transient*) e, TransientHandlePointer((Handle_Standard_Transient*) aHandle));
     Handle_PhGeom_Curve* curveHandle = e;
     return curveHandle;
   }
 
   internal static unsafe PhGeom_Curve* AccessCurve(Handle_PhGeom_Curve* e)
   {
-    PhGeom_Curve* curve = (PhGeom_Curve*) axo((Handle_Standard_Transient*) e);
+    PhGeom_Curve* curve = (PhGeom_Curve*) IAperturesContainerFromHandle((Handle_Standard_Transient*) e);
     return curve;
   }
 
@@ -277,13 +277,13 @@ internal partial class Module1
 
   internal static unsafe DataModel_ITool* AccessTool(Handle_DataModel_ITool* e)
   {
-    DataModel_ITool* tool = (DataModel_ITool*) axo((Handle_Standard_Transient*) e);
+    DataModel_ITool* tool = (DataModel_ITool*) IAperturesContainerFromHandle((Handle_Standard_Transient*) e);
     return tool;
   }
 
   internal static unsafe void DestroyToolHandle(Handle_DataModel_ITool* e)
   {
-    ayk((Handle_DataModel_IObject*) e);
+    DisposeIObjectHandle((Handle_DataModel_IObject*) e);
   }
 
   internal static unsafe void DestroyCurveHandle(Handle_PhGeom_Curve* e)
@@ -298,24 +298,24 @@ internal partial class Module1
 
   internal static unsafe void DestroyLayerHandle(Handle_DataModel_ILayer* e)
   {
-    ayk((Handle_DataModel_IObject*) e);
+    DisposeIObjectHandle((Handle_DataModel_IObject*) e);
   }
 
   internal static unsafe void DestroyPhaseHandle(Handle_DataModel_IPhase* e)
   {
-    ayk((Handle_DataModel_IObject*) e);
+    DisposeIObjectHandle((Handle_DataModel_IObject*) e);
   }
 
   internal static unsafe Mill2D_BaseAlgo* AccessBaseAlgo(Handle_Mill2D_BaseAlgo* e)
   {
-    Mill2D_BaseAlgo* algo = (Mill2D_BaseAlgo*) axo((Handle_Standard_Transient*) e);
+    Mill2D_BaseAlgo* algo = (Mill2D_BaseAlgo*) IAperturesContainerFromHandle((Handle_Standard_Transient*) e);
     return algo;
   }
 
   internal static unsafe Handle_DataModel_ISelection* InitSelectionHandle(
     Handle_DataModel_ISelection* e)
   {
-    ayd((Handle_DataModel_IObject*) e);
+    ReleaseIObjectHandle((Handle_DataModel_IObject*) e);
     return e;
   }
 
@@ -323,21 +323,21 @@ internal partial class Module1
     Handle_DataModel_ISelection* e,
     Handle_DataModel_ISelection* aHandle)
   {
-    czx((Handle_Standard_Transient*) e, axn((Handle_Standard_Transient*) aHandle));
+    AssignTransientPointer((Handle_Standard_Transient*) e, TransientHandlePointer((Handle_Standard_Transient*) aHandle));
     Handle_DataModel_ISelection* iSelection = e;
     return iSelection;
   }
 
   internal static unsafe DataModel_ISelection* AccessSelection(Handle_DataModel_ISelection* e)
   {
-    DataModel_ISelection* selection = (DataModel_ISelection*) axo((Handle_Standard_Transient*) e);
+    DataModel_ISelection* selection = (DataModel_ISelection*) IAperturesContainerFromHandle((Handle_Standard_Transient*) e);
     return selection;
   }
 
   internal static unsafe Mill2D_ContourRouting* AccessContourRouting(
     Handle_Mill2D_ContourRouting* e)
   {
-    Mill2D_ContourRouting* algo = (Mill2D_ContourRouting*) axo((Handle_Standard_Transient*) e);
+    Mill2D_ContourRouting* algo = (Mill2D_ContourRouting*) IAperturesContainerFromHandle((Handle_Standard_Transient*) e);
     return algo;
   }
 
@@ -347,13 +347,13 @@ internal partial class Module1
   /// </summary>
   internal static unsafe void DestroyBaseAlgoHandle(Handle_Mill2D_BaseAlgo* e)
   {
-    bbj((Handle_DataModel_IAlgo*) e);
+    ReleaseIAlgoHandle((Handle_DataModel_IAlgo*) e);
   }
 
   internal static unsafe DataModel_ISelectionsContainer* AccessSelectionsContainer(
     Handle_DataModel_ISelectionsContainer* e)
   {
-    DataModel_ISelectionsContainer* selectionsContainer = (DataModel_ISelectionsContainer*) axo((Handle_Standard_Transient*) e);
+    DataModel_ISelectionsContainer* selectionsContainer = (DataModel_ISelectionsContainer*) IAperturesContainerFromHandle((Handle_Standard_Transient*) e);
     return selectionsContainer;
   }
 
@@ -377,7 +377,7 @@ internal partial class Module1
   internal static unsafe TColStd_MapIteratorOfPackedMapOfInteger* InitPackedMapIterator(
     TColStd_MapIteratorOfPackedMapOfInteger* e)
   {
-    ddf((TCollection_BasicMapIterator*) e);
+    DestroyBasicMapIterator((TCollection_BasicMapIterator*) e);
     *(int*) ((IntPtr) e + 16) = -1;
     *(int*) ((IntPtr) e + 20) = 0;
     return e;
@@ -388,9 +388,9 @@ internal partial class Module1
     Handle_DataModel_ISelection* theSelection)
   {
     // The map iterator lives at offset 4 of the selection iterator. It is initialised before the
-    // selection is handed to dav, and More and Destroy read the same offset.
+    // selection is handed to StartSelectionIterator, and More and Destroy read the same offset.
     Module1.InitPackedMapIterator((TColStd_MapIteratorOfPackedMapOfInteger*) ((IntPtr) e + 4));
-    dav(e, theSelection);
+    StartSelectionIterator(e, theSelection);
     return e;
   }
 
@@ -401,7 +401,7 @@ internal partial class Module1
 
   internal static unsafe void DestroySelectionIterator(DataModel_ISelection.Iterator* e)
   {
-    dar((TColStd_MapIteratorOfPackedMapOfInteger*) ((IntPtr) e + 4));
+    DestroyPackedMapIterator((TColStd_MapIteratorOfPackedMapOfInteger*) ((IntPtr) e + 4));
   }
 
   /// <summary>
@@ -430,7 +430,7 @@ internal partial class Module1
   internal static unsafe Mill2D_InsulationAlgo* AccessInsulationAlgo(
     Handle_Mill2D_InsulationAlgo* e)
   {
-    Mill2D_InsulationAlgo* algo = (Mill2D_InsulationAlgo*) axo((Handle_Standard_Transient*) e);
+    Mill2D_InsulationAlgo* algo = (Mill2D_InsulationAlgo*) IAperturesContainerFromHandle((Handle_Standard_Transient*) e);
     return algo;
   }
 
@@ -441,40 +441,40 @@ internal partial class Module1
 
   internal static unsafe Mill2D_ConvertToToolpath* AccessConvertToToolpath(Handle_Mill2D_ConvertToToolpath* e)
   {
-    Mill2D_ConvertToToolpath* algo = (Mill2D_ConvertToToolpath*) axo((Handle_Standard_Transient*) e);
+    Mill2D_ConvertToToolpath* algo = (Mill2D_ConvertToToolpath*) IAperturesContainerFromHandle((Handle_Standard_Transient*) e);
     return algo;
   }
 
   internal static unsafe Mill2D_DispenseAlgo* AccessDispenseAlgo(Handle_Mill2D_DispenseAlgo* e)
   {
-    Mill2D_DispenseAlgo* algo = (Mill2D_DispenseAlgo*) axo((Handle_Standard_Transient*) e);
+    Mill2D_DispenseAlgo* algo = (Mill2D_DispenseAlgo*) IAperturesContainerFromHandle((Handle_Standard_Transient*) e);
     return algo;
   }
 
   internal static unsafe Mill2D_DrillsAlgo* AccessDrillsAlgo(Handle_Mill2D_DrillsAlgo* e)
   {
-    Mill2D_DrillsAlgo* algo = (Mill2D_DrillsAlgo*) axo((Handle_Standard_Transient*) e);
+    Mill2D_DrillsAlgo* algo = (Mill2D_DrillsAlgo*) IAperturesContainerFromHandle((Handle_Standard_Transient*) e);
     return algo;
   }
 
   internal static unsafe Mill2D_ProtoLaserAlgo* AccessProtoLaserAlgo(
     Handle_Mill2D_ProtoLaserAlgo* e)
   {
-    Mill2D_ProtoLaserAlgo* algo = (Mill2D_ProtoLaserAlgo*) axo((Handle_Standard_Transient*) e);
+    Mill2D_ProtoLaserAlgo* algo = (Mill2D_ProtoLaserAlgo*) IAperturesContainerFromHandle((Handle_Standard_Transient*) e);
     return algo;
   }
 
   internal static unsafe Mill2D_PLContourRouting* AccessPLContourRouting(
     Handle_Mill2D_PLContourRouting* e)
   {
-    Mill2D_PLContourRouting* algo = (Mill2D_PLContourRouting*) axo((Handle_Standard_Transient*) e);
+    Mill2D_PLContourRouting* algo = (Mill2D_PLContourRouting*) IAperturesContainerFromHandle((Handle_Standard_Transient*) e);
     return algo;
   }
 
   internal static unsafe Mill2D_PLDrillsAlgo* AccessPLDrillsAlgo(
     Handle_Mill2D_PLDrillsAlgo* e)
   {
-    Mill2D_PLDrillsAlgo* algo = (Mill2D_PLDrillsAlgo*) axo((Handle_Standard_Transient*) e);
+    Mill2D_PLDrillsAlgo* algo = (Mill2D_PLDrillsAlgo*) IAperturesContainerFromHandle((Handle_Standard_Transient*) e);
     return algo;
   }
 
@@ -482,7 +482,7 @@ internal partial class Module1
     Handle_Viewer_View* e,
     Handle_Viewer_View* aHandle)
   {
-    axp((Handle_MMgt_TShared*) e, (Handle_MMgt_TShared*) aHandle);
+    MakeSharedHandle((Handle_MMgt_TShared*) e, (Handle_MMgt_TShared*) aHandle);
     return e;
   }
 
@@ -494,7 +494,7 @@ internal partial class Module1
 
   internal static unsafe void DestroyViewerViewHandle(Handle_Viewer_View* e)
   {
-    axr((Handle_MMgt_TShared*) e);
+    DisposeSharedHandle((Handle_MMgt_TShared*) e);
   }
 
   internal static unsafe Handle_V3d_OrthographicView* CopyOrthographicViewHandle(
@@ -525,13 +525,13 @@ internal partial class Module1
     Handle_NIS_InteractiveContext* e,
     Handle_NIS_InteractiveContext* aHandle)
   {
-    axk((Handle_Standard_Transient*) e, (Handle_Standard_Transient*) aHandle);
+    MakeTransientHandle((Handle_Standard_Transient*) e, (Handle_Standard_Transient*) aHandle);
     return e;
   }
 
   internal static unsafe void DestroyAlgoContainerHandle(Handle_DataModel_IAlgoContainer* e)
   {
-    ayt((Handle_DataModel_BaseContainer*) e);
+    ReleaseBaseContainerHandle((Handle_DataModel_BaseContainer*) e);
   }
 
   internal static unsafe void DestroyDataModelHandle(Handle_DataModel_IDataModel* e)
@@ -542,12 +542,12 @@ internal partial class Module1
   internal static unsafe void DestroySelectionsContainerHandle(
     Handle_DataModel_ISelectionsContainer* e)
   {
-    ayt((Handle_DataModel_BaseContainer*) e);
+    ReleaseBaseContainerHandle((Handle_DataModel_BaseContainer*) e);
   }
 
   internal static unsafe void DestroySelectionHandle(Handle_DataModel_ISelection* e)
   {
-    ayk((Handle_DataModel_IObject*) e);
+    DisposeIObjectHandle((Handle_DataModel_IObject*) e);
   }
 
   internal static unsafe void DestroyContourRoutingHandle(Handle_Mill2D_ContourRouting* e)
@@ -557,7 +557,7 @@ internal partial class Module1
 
   internal static unsafe void DestroyVectorIterator(bh.Iterator* e)
   {
-    bfi((bl.Iterator*) e);
+    DestroyBlIterator((bl.Iterator*) e);
   }
 
   internal static unsafe void DestroyInsulationAlgoHandle(Handle_Mill2D_InsulationAlgo* e)
@@ -602,12 +602,12 @@ internal partial class Module1
 
   internal static unsafe void DestroyCurveListIterator(bj* e)
   {
-    bfo((bn.Iterator*) e);
+    DestroyBnIterator((bn.Iterator*) e);
   }
 
   internal static unsafe void DestroyPointListIterator(bk* e)
   {
-    bfu((ca.Iterator*) e);
+    DestroyCaIterator((ca.Iterator*) e);
   }
 
   /// <summary>
@@ -615,7 +615,7 @@ internal partial class Module1
   /// </summary>
   internal static unsafe int CurveListSize(bm* e)
   {
-    return bbd((NCollection_BaseList*) ((IntPtr) e + 12));
+    return BaseListSize((NCollection_BaseList*) ((IntPtr) e + 12));
   }
 
   internal static unsafe bn.Iterator* CreateCurveListIterator(bm* e)
@@ -624,7 +624,7 @@ internal partial class Module1
     bm* list;
     // A null block from the request skips construction and returns null, so callers must check the
     // result.
-    bj* iterator = (bj*) bgn(12U, bgg((bn*) e));
+    bj* iterator = (bj*) AllocateBjIterator(12U, BnAllocator((bn*) e));
     if (iterator != null)
     {
       // A null list is passed through as null. Adding 12 to a null pointer would give a non-null
@@ -637,7 +637,7 @@ internal partial class Module1
       {
         list = null;
       }
-      result = bfj(iterator, (NCollection_BaseList*) list);
+      result = ConstructBjIterator(iterator, (NCollection_BaseList*) list);
     }
     else
     {
@@ -648,14 +648,14 @@ internal partial class Module1
 
   internal static unsafe int PointListSize(bz* e)
   {
-    return bbd((NCollection_BaseList*) ((IntPtr) e + 12));
+    return BaseListSize((NCollection_BaseList*) ((IntPtr) e + 12));
   }
 
   internal static unsafe ca.Iterator* CreatePointListIterator(bz* e)
   {
     bk* result;
     bz* list;
-    bk* iterator = (bk*) bgp(12U, bgl((ca*) e));
+    bk* iterator = (bk*) AllocateBkIterator(12U, CaAllocator((ca*) e));
     if (iterator != null)
     {
       if (e != null)
@@ -666,7 +666,7 @@ internal partial class Module1
       {
         list = null;
       }
-      result = bfp(iterator, (NCollection_BaseList*) list);
+      result = ConstructBkIterator(iterator, (NCollection_BaseList*) list);
     }
     else
     {
@@ -677,12 +677,12 @@ internal partial class Module1
 
   internal static unsafe uint VectorIteratorMore(bh.Iterator* e)
   {
-    return bam((NCollection_BaseVector.Iterator*) ((IntPtr) e + 4));
+    return BaseVectorIteratorMore((NCollection_BaseVector.Iterator*) ((IntPtr) e + 4));
   }
 
   internal static unsafe void VectorIteratorNext(bh.Iterator* e)
   {
-    ban((NCollection_BaseVector.Iterator*) ((IntPtr) e + 4));
+    BaseVectorIteratorNext((NCollection_BaseVector.Iterator*) ((IntPtr) e + 4));
   }
 
   /// <summary>
@@ -691,13 +691,13 @@ internal partial class Module1
   /// </summary>
   internal static unsafe DataModel_IAlgo.ErrorWithParam* VectorIteratorValue(bh.Iterator* e)
   {
-    DataModel_IAlgo.ErrorWithParam* value = Module1.MemBlockValue((bh.MemBlock*) bao((NCollection_BaseVector.Iterator*) ((IntPtr) e + 4)), *(int*) ((IntPtr) e + 16 /*0x10*/));
+    DataModel_IAlgo.ErrorWithParam* value = Module1.MemBlockValue((bh.MemBlock*) BaseVectorIteratorBlock((NCollection_BaseVector.Iterator*) ((IntPtr) e + 4)), *(int*) ((IntPtr) e + 16 /*0x10*/));
     return value;
   }
 
   internal static unsafe DataModel_IAlgo.ErrorWithParam* VectorIteratorChangeValue(bh.Iterator* e)
   {
-    DataModel_IAlgo.ErrorWithParam* value = Module1.MemBlockChangeValue((bh.MemBlock*) bao((NCollection_BaseVector.Iterator*) ((IntPtr) e + 4)), *(int*) ((IntPtr) e + 16 /*0x10*/));
+    DataModel_IAlgo.ErrorWithParam* value = Module1.MemBlockChangeValue((bh.MemBlock*) BaseVectorIteratorBlock((NCollection_BaseVector.Iterator*) ((IntPtr) e + 4)), *(int*) ((IntPtr) e + 16 /*0x10*/));
     return value;
   }
 
@@ -849,7 +849,7 @@ internal partial class Module1
     Module1.DestroyCurveHandle(e);
     if ((flags & 1U) != 0U)
     {
-      azu((void*) e, 4U);
+      FreeSizedMemory((void*) e, 4U);
     }
     return (void*) e;
   }
@@ -944,7 +944,7 @@ internal partial class Module1
     Handle_NCollection_IncAllocator* e,
     NCollection_IncAllocator* anItem)
   {
-    azz((Handle_NCollection_BaseAllocator*) e, (NCollection_BaseAllocator*) anItem);
+    InitBaseAllocatorHandle((Handle_NCollection_BaseAllocator*) e, (NCollection_BaseAllocator*) anItem);
     return e;
   }
 
@@ -1093,7 +1093,7 @@ internal partial class Module1
     Handle_PhGeom_Curve3D* e,
     Handle_PhGeom_Curve3D* aHandle)
   {
-    axk((Handle_Standard_Transient*) e, (Handle_Standard_Transient*) aHandle);
+    MakeTransientHandle((Handle_Standard_Transient*) e, (Handle_Standard_Transient*) aHandle);
     return e;
   }
 
@@ -1123,6 +1123,6 @@ internal partial class Module1
 
   internal static unsafe int ListSize(du* e)
   {
-    return bbd((NCollection_BaseList*) ((IntPtr) e + 12));
+    return BaseListSize((NCollection_BaseList*) ((IntPtr) e + 12));
   }
 }

@@ -40,50 +40,50 @@ internal partial class Module1
 		Handle_DataModel_ISelection* theAvailableTools,
 		Handle_DataModel_ISelection* theRuboutObjs)
 	{
-		dms(bdi(theAlgo), thePrimaryTool);
-		dnv(bdi(theAlgo), thePreCutTool);
-		dmv(bdi(theAlgo), theSourceObjs);
+		InsulationAlgoSetPrimaryTool(InsulationAlgoFromHandle(theAlgo), thePrimaryTool);
+		InsulationAlgoSetPreCutTool(InsulationAlgoFromHandle(theAlgo), thePreCutTool);
+		InsulationAlgoSetSourceObjects(InsulationAlgoFromHandle(theAlgo), theSourceObjs);
 		// The available tools are passed only when axm returns 0 for that handle. Otherwise the
 		// algorithm is left with whatever tool selection it already holds. The same rule applies
 		// to the rubout objects below.
 		if (axm((Handle_Standard_Transient*)theAvailableTools) == 0u)
 		{
-			dmt(bdi(theAlgo), theAvailableTools);
+			InsulationAlgoSetAvailableTools(InsulationAlgoFromHandle(theAlgo), theAvailableTools);
 		}
-		dnp(bdi(theAlgo), GALDELIO.Core.OCC.Common.Util.ToStandardBoolean(theParameters.IsIndependentZLevels));
-		dnn(bdi(theAlgo), GALDELIO.Core.OCC.Common.Util.ToStandardBoolean(theParameters.IsEnforceInsulation));
-		dnl(bdi(theAlgo), GALDELIO.Core.OCC.Common.Util.ToStandardBoolean(theParameters.IsInnerInsulation));
-		dns(bdi(theAlgo), GALDELIO.Core.OCC.Common.Util.ToStandardBoolean(theParameters.IsOptimizedInsulation));
-		dnu(bdi(theAlgo), GALDELIO.Core.OCC.Common.Util.ToStandardBoolean(theParameters.IsRfApplication));
-		dnh(bdi(theAlgo), theParameters.CopperThickness);
-		dnf(bdi(theAlgo), theParameters.Tolerance);
-		dng(bdi(theAlgo), theParameters.CombineTolerance);
-		dmy(bdi(theAlgo), theParameters.PrimaryWidth);
-		dna(bdi(theAlgo), theParameters.PadsWidth);
+		InsulationAlgoSetIndependentZLevels(InsulationAlgoFromHandle(theAlgo), GALDELIO.Core.OCC.Common.Util.ToStandardBoolean(theParameters.IsIndependentZLevels));
+		InsulationAlgoSetEnforceInsulation(InsulationAlgoFromHandle(theAlgo), GALDELIO.Core.OCC.Common.Util.ToStandardBoolean(theParameters.IsEnforceInsulation));
+		InsulationAlgoSetInnerInsulation(InsulationAlgoFromHandle(theAlgo), GALDELIO.Core.OCC.Common.Util.ToStandardBoolean(theParameters.IsInnerInsulation));
+		InsulationAlgoSetOptimizedInsulation(InsulationAlgoFromHandle(theAlgo), GALDELIO.Core.OCC.Common.Util.ToStandardBoolean(theParameters.IsOptimizedInsulation));
+		InsulationAlgoSetRfApplication(InsulationAlgoFromHandle(theAlgo), GALDELIO.Core.OCC.Common.Util.ToStandardBoolean(theParameters.IsRfApplication));
+		InsulationAlgoSetCopperThickness(InsulationAlgoFromHandle(theAlgo), theParameters.CopperThickness);
+		InsulationAlgoSetTolerance(InsulationAlgoFromHandle(theAlgo), theParameters.Tolerance);
+		InsulationAlgoSetCombineTolerance(InsulationAlgoFromHandle(theAlgo), theParameters.CombineTolerance);
+		InsulationAlgoSetPrimaryWidth(InsulationAlgoFromHandle(theAlgo), theParameters.PrimaryWidth);
+		InsulationAlgoSetPadsWidth(InsulationAlgoFromHandle(theAlgo), theParameters.PadsWidth);
 		// The remove-existing flag is set through the base DataModel_IAlgo interface as an
 		// unsigned 1 or 0, not as a Standard boolean.
-		bar((DataModel_IAlgo*)bdi(theAlgo), (UInt32)(theParameters.IsRemoveExisting ? 1 : 0));
+		bar((DataModel_IAlgo*)InsulationAlgoFromHandle(theAlgo), (UInt32)(theParameters.IsRemoveExisting ? 1 : 0));
 		if (axm((Handle_Standard_Transient*)theRuboutObjs) == 0u)
 		{
-			dmw(bdi(theAlgo), theRuboutObjs);
+			InsulationAlgoSetRuboutObjects(InsulationAlgoFromHandle(theAlgo), theRuboutObjs);
 		}
 		// This cast relies on the RuboutStyle values matching Mill2D_InsulationBaseAlgo.RuboutType
 		// value for value.
-		dnj(bdi(theAlgo), (Mill2D_InsulationBaseAlgo.RuboutType)theParameters.RuboutStyle);
+		InsulationAlgoSetRuboutType(InsulationAlgoFromHandle(theAlgo), (Mill2D_InsulationBaseAlgo.RuboutType)theParameters.RuboutStyle);
 		// With spike removal off, the spike width is set to 0 and the spike angle is left unset.
 		// With it on, both the default width and the default angle are passed.
 		if (!theParameters.IsRemoveSpikes)
 		{
-			dnd(bdi(theAlgo), 0d);
+			InsulationAlgoSetSpikeWidth(InsulationAlgoFromHandle(theAlgo), 0d);
 		}
 		else
 		{
-			dnd(bdi(theAlgo), theParameters.DefaultSpikeWidth);
-			dnc(bdi(theAlgo), theParameters.DefaultSpikeAngle);
+			InsulationAlgoSetSpikeWidth(InsulationAlgoFromHandle(theAlgo), theParameters.DefaultSpikeWidth);
+			InsulationAlgoSetSpikeAngle(InsulationAlgoFromHandle(theAlgo), theParameters.DefaultSpikeAngle);
 		}
-		dnr(bdi(theAlgo), theParameters.MaxJoinablePinLength);
-		dni(bdi(theAlgo), theParameters.MaxCuttingLinkLength);
-		dnw(bdi(theAlgo), theParameters.OverlapNbLaserTracks);
+		InsulationAlgoSetMaxJoinablePinLength(InsulationAlgoFromHandle(theAlgo), theParameters.MaxJoinablePinLength);
+		InsulationAlgoSetMaxCuttingLinkLength(InsulationAlgoFromHandle(theAlgo), theParameters.MaxCuttingLinkLength);
+		InsulationAlgoSetOverlapNbLaserTracks(InsulationAlgoFromHandle(theAlgo), theParameters.OverlapNbLaserTracks);
 	}
 
 

@@ -8,17 +8,17 @@ internal partial class Module1 {
     
     /// <summary>
     /// Stores 1 in the collection's first field. It then keeps the caller's allocator when that
-    /// handle is non-null, and otherwise falls back to the allocator from ddb. The chosen handle
+    /// handle is non-null, and otherwise falls back to the allocator from CommonBaseAllocator. The chosen handle
     /// lands at offset 4, where BindLayer and BindContext later allocate their nodes.
     /// </summary>
     internal static unsafe void ConstructWithAllocator(er* collection, Handle_NCollection_BaseAllocator* theAllocator) {
-        bpy(collection, ((uint)(1u)));
+        DeleteEr(collection, ((uint)(1u)));
         Handle_NCollection_BaseAllocator* chosen;
         if ((axm(((Handle_Standard_Transient*)(theAllocator))) == 0u)) {
             chosen = theAllocator;
         }
         else {
-            chosen = ddb();
+            chosen = CommonBaseAllocator();
         }
         Handle_NCollection_BaseAllocator* allocator = chosen;
         baa(((Handle_NCollection_BaseAllocator*)(((byte*)collection + 4))), allocator);
@@ -33,7 +33,7 @@ internal partial class Module1 {
     internal static unsafe bool checkObjectForMeasure(Handle_DataModel_IObject* theObj) {
         int accepted = 0;
         if ((axm(((Handle_Standard_Transient*)(theObj))) == 0u)) {
-            if ((ddn(((Standard_Transient*)(bae(theObj))), DataModel_IGeomObject_Type_()) == 1u || ddn(((Standard_Transient*)(bae(theObj))), DataModel_IToolpath_Type_()) == 1u)) {
+            if ((IsKindOfType(((Standard_Transient*)(IObjectFromHandle(theObj))), DataModel_IGeomObject_Type_()) == 1u || IsKindOfType(((Standard_Transient*)(IObjectFromHandle(theObj))), DataModel_IToolpath_Type_()) == 1u)) {
                 accepted = 1;
             }
         }
@@ -78,7 +78,7 @@ internal partial class Module1 {
     }
     
     internal static unsafe PhGeom_Curve3D* Curve3DFromHandle(Handle_PhGeom_Curve3D* handle) {
-        PhGeom_Curve3D* curve = ((PhGeom_Curve3D*)(axo(((Handle_Standard_Transient*)(handle)))));
+        PhGeom_Curve3D* curve = ((PhGeom_Curve3D*)(IAperturesContainerFromHandle(((Handle_Standard_Transient*)(handle)))));
         return curve;
     }
     
@@ -102,21 +102,21 @@ internal partial class Module1 {
     }
     
     internal static unsafe DataModel_AttCurve3D* AttCurve3DFromHandle(Handle_DataModel_AttCurve3D* handle) {
-        DataModel_AttCurve3D* attribute = ((DataModel_AttCurve3D*)(axo(((Handle_Standard_Transient*)(handle)))));
+        DataModel_AttCurve3D* attribute = ((DataModel_AttCurve3D*)(IAperturesContainerFromHandle(((Handle_Standard_Transient*)(handle)))));
         return attribute;
     }
     
     internal static unsafe Mill2D_ZLevelAlgo* ZLevelAlgoFromHandle(Handle_Mill2D_ZLevelAlgo* handle) {
-        Mill2D_ZLevelAlgo* algo = ((Mill2D_ZLevelAlgo*)(axo(((Handle_Standard_Transient*)(handle)))));
+        Mill2D_ZLevelAlgo* algo = ((Mill2D_ZLevelAlgo*)(IAperturesContainerFromHandle(((Handle_Standard_Transient*)(handle)))));
         return algo;
     }
     
     internal static unsafe void DestroyZLevelAlgoHandle(Handle_Mill2D_ZLevelAlgo* handle) {
-        bcx(((Handle_Mill2D_BaseAlgo*)(handle)));
+        ReleaseBaseAlgoHandle(((Handle_Mill2D_BaseAlgo*)(handle)));
     }
     
     internal static unsafe void DestroyAttCurve3DHandle(Handle_DataModel_AttCurve3D* handle) {
-        axx(((Handle_TDF_Attribute*)(handle)));
+        ReleaseAttributeHandle(((Handle_TDF_Attribute*)(handle)));
     }
     
     internal static unsafe void DestroyObjectListIterator(gd* iterator) {
@@ -124,7 +124,7 @@ internal partial class Module1 {
     }
     
     internal static unsafe int ObjectListExtent(ge* list) {
-        int extent = bbd(((NCollection_BaseList*)(((byte*)list + 12))));
+        int extent = BaseListSize(((NCollection_BaseList*)(((byte*)list + 12))));
         return extent;
     }
     
@@ -134,7 +134,7 @@ internal partial class Module1 {
         // Allocates a 12-byte iterator from the list's allocator and starts it on the base list at
         // offset 12. If allocation fails it returns null, and a null list gives an iterator over
         // no list.
-        gd* memory = ((gd*)(cqd(12u, cqc(((gf*)(list))))));
+        gd* memory = ((gd*)(cqd(12u, GfAllocator(((gf*)(list))))));
         if ((memory != null)) {
             if ((list != null)) {
                 baseList = ((ge*)(((byte*)list + 12)));
@@ -142,7 +142,7 @@ internal partial class Module1 {
             else {
                 baseList = null;
             }
-            iterator = cpq(memory, ((NCollection_BaseList*)(baseList)));
+            iterator = ConstructGdIterator(memory, ((NCollection_BaseList*)(baseList)));
         }
         else {
             iterator = null;
@@ -198,10 +198,10 @@ internal partial class Module1 {
     /// storage is also freed. The same pointer is returned either way.
     /// </summary>
     internal static unsafe void* DeleteObjectHandle(Handle_DataModel_IObject* handle, uint flags) {
-        ayk(handle);
+        DisposeIObjectHandle(handle);
         if (((flags & 1u) 
                     != 0u)) {
-            azu(((void*)(handle)), 4u);
+            FreeSizedMemory(((void*)(handle)), 4u);
         }
         void* result = ((void*)(handle));
         return result;
@@ -238,12 +238,12 @@ internal partial class Module1 {
     }
     
     internal static unsafe Handle_PhGeom_Curve3D* ConstructCurve3DHandle(Handle_PhGeom_Curve3D* handle) {
-        axk(((Handle_Standard_Transient*)(handle)));
+        MakeTransientHandle(((Handle_Standard_Transient*)(handle)));
         return handle;
     }
     
     internal static unsafe Handle_PhGeom_Curve3D* AssignCurve3DHandle(Handle_PhGeom_Curve3D* handle, Handle_PhGeom_Curve3D* aHandle) {
-        czx(((Handle_Standard_Transient*)(handle)), axn(((Handle_Standard_Transient*)(aHandle))));
+        AssignTransientPointer(((Handle_Standard_Transient*)(handle)), TransientHandlePointer(((Handle_Standard_Transient*)(aHandle))));
         Handle_PhGeom_Curve3D* result = handle;
         return result;
     }
@@ -307,7 +307,7 @@ internal partial class Module1 {
     /// (2, 1).
     /// </summary>
     internal static unsafe gp_XY* Box2dCornerMin(Bnd_B2d* box, gp_XY* corner) {
-        bbq(corner, ((*((double*)(box)) - *((double*)(((byte*)box + 16))))), ((*((double*)(((byte*)box + 8))) - *((double*)(((byte*)box + 24))))));
+        SetupXY(corner, ((*((double*)(box)) - *((double*)(((byte*)box + 16))))), ((*((double*)(((byte*)box + 8))) - *((double*)(((byte*)box + 24))))));
         gp_XY* result = corner;
         return result;
     }
@@ -318,7 +318,7 @@ internal partial class Module1 {
     /// (0, 0), so check IsVoidBox2d first.
     /// </summary>
     internal static unsafe gp_XY* Box2dCornerMax(Bnd_B2d* box, gp_XY* corner) {
-        bbq(corner, ((*((double*)(box)) + *((double*)(((byte*)box + 16))))), ((*((double*)(((byte*)box + 8))) + *((double*)(((byte*)box + 24))))));
+        SetupXY(corner, ((*((double*)(box)) + *((double*)(((byte*)box + 16))))), ((*((double*)(((byte*)box + 8))) + *((double*)(((byte*)box + 24))))));
         gp_XY* result = corner;
         return result;
     }
@@ -343,7 +343,7 @@ internal partial class Module1 {
     }
     
     internal static unsafe void DestroyCurveListIterator(dz* iterator) {
-        cru(((dl.Iterator*)(iterator)));
+        DestroyDlIterator(((dl.Iterator*)(iterator)));
     }
     
     /// <summary>
@@ -358,11 +358,11 @@ internal partial class Module1 {
         // The zero test uses the tolerance aog rather than exact equality, so a thickness within
         // aog of zero takes the no-material branch.
         if ((areEqual(theMaterialThickness, 0d) != 0u)) {
-            z = -(((int)((aoh * bhx(endPoint)))));
+            z = -(((int)((aoh * XYZCoordZ(endPoint)))));
         }
         else {
             z = ((int)((aoh 
-                        * ((theMaterialThickness - bhx(endPoint))))));
+                        * ((theMaterialThickness - XYZCoordZ(endPoint))))));
         }
         return z;
     }
@@ -383,19 +383,19 @@ internal partial class Module1 {
     }
 
     internal static unsafe int CurveMapExtent(fv* map) {
-        int extent = bay(((NCollection_BaseMap*)(((byte*)map + 12))));
+        int extent = MapSize(((NCollection_BaseMap*)(((byte*)map + 12))));
         return extent;
     }
     
     internal static unsafe int CurveListExtent(dk* list) {
-        int extent = bbd(((NCollection_BaseList*)(((byte*)list + 12))));
+        int extent = BaseListSize(((NCollection_BaseList*)(((byte*)list + 12))));
         return extent;
     }
     
     internal static unsafe dl.Iterator* CreateCurveListIterator(dk* list) {
         dz* iterator;
         dk* baseList;
-        dz* memory = ((dz*)(csh(12u, csg(((dl*)(list))))));
+        dz* memory = ((dz*)(csh(12u, DlAllocator(((dl*)(list))))));
         if ((memory != null)) {
             if ((list != null)) {
                 baseList = ((dk*)(((byte*)list + 12)));
@@ -403,7 +403,7 @@ internal partial class Module1 {
             else {
                 baseList = null;
             }
-            iterator = crp(memory, ((NCollection_BaseList*)(baseList)));
+            iterator = ConstructDzIterator(memory, ((NCollection_BaseList*)(baseList)));
         }
         else {
             iterator = null;
@@ -441,12 +441,12 @@ internal partial class Module1 {
     }
     
     internal static unsafe uint CurveMapIteratorMore(fv.Iterator* iterator) {
-        uint more = bav(((NCollection_BaseMap.Iterator*)(((byte*)iterator + 4))));
+        uint more = MapIteratorHasMore(((NCollection_BaseMap.Iterator*)(((byte*)iterator + 4))));
         return more;
     }
     
     internal static unsafe void CurveMapIteratorNext(fv.Iterator* iterator) {
-        baw(((NCollection_BaseMap.Iterator*)(((byte*)iterator + 4))));
+        MapIteratorAdvance(((NCollection_BaseMap.Iterator*)(((byte*)iterator + 4))));
     }
     
     internal static unsafe Handle_PhGeom_Curve3D* CurveListNodeValue(dy* node) {
@@ -460,7 +460,7 @@ internal partial class Module1 {
     }
     
     internal static unsafe void DestroyCurveMapIterator(fv.Iterator* iterator) {
-        csp(((fw.Iterator*)(iterator)));
+        DestroyFwIterator(((fw.Iterator*)(iterator)));
     }
     
     internal static unsafe MachData_Location* LocationNodeValue(fz* node) {
@@ -477,18 +477,18 @@ internal partial class Module1 {
         DestroyCurve3DHandle(handle);
         if (((flags & 1u) 
                     != 0u)) {
-            azu(((void*)(handle)), 4u);
+            FreeSizedMemory(((void*)(handle)), 4u);
         }
         void* result = ((void*)(handle));
         return result;
     }
     
     internal static unsafe void DestroyTransientHandle(Handle_Standard_Transient* handle) {
-        czz(handle);
+        DisposeTransientHandle(handle);
     }
     
     internal static unsafe Quantity_Color* AssignColor(Quantity_Color* color, Quantity_Color* Other) {
-        Quantity_Color* result = dtf(color, Other);
+        Quantity_Color* result = SetColorFrom(color, Other);
         return result;
     }
     
@@ -505,17 +505,17 @@ internal partial class Module1 {
     }
     
     internal static unsafe Handle_PenFormatData_Layer* ConstructLayerHandle(Handle_PenFormatData_Layer* handle) {
-        cah(((Handle_PenFormatData_Object*)(handle)));
+        ConstructPenFormatObjectHandle(((Handle_PenFormatData_Object*)(handle)));
         return handle;
     }
     
     internal static unsafe Handle_PenFormatData_Layer* ConstructLayerHandle(Handle_PenFormatData_Layer* handle, PenFormatData_Layer* anItem) {
-        cah(((Handle_PenFormatData_Object*)(handle)), ((PenFormatData_Object*)(anItem)));
+        ConstructPenFormatObjectHandle(((Handle_PenFormatData_Object*)(handle)), ((PenFormatData_Object*)(anItem)));
         return handle;
     }
     
     internal static unsafe Handle_PenFormatData_Layer* AssignLayerHandle(Handle_PenFormatData_Layer* handle, Handle_PenFormatData_Layer* aHandle) {
-        czx(((Handle_Standard_Transient*)(handle)), axn(((Handle_Standard_Transient*)(aHandle))));
+        AssignTransientPointer(((Handle_Standard_Transient*)(handle)), TransientHandlePointer(((Handle_Standard_Transient*)(aHandle))));
         Handle_PenFormatData_Layer* result = handle;
         return result;
     }
@@ -529,57 +529,57 @@ internal partial class Module1 {
     }
     
     internal static unsafe uint IsEqual(TCollection_ExtendedString* One, TCollection_ExtendedString* Two) {
-        uint equal = dtb(One, Two);
+        uint equal = ExtendedStringIsEqual(One, Two);
         return equal;
     }
     
     internal static unsafe int HashCode(TCollection_ExtendedString* One, int N) {
-        int hash = dtc(One, N);
+        int hash = ExtendedStringHashCode(One, N);
         return hash;
     }
     
     internal static unsafe NIS_View* NisViewFromHandle(Handle_NIS_View* handle) {
-        NIS_View* view = ((NIS_View*)(axo(((Handle_Standard_Transient*)(handle)))));
+        NIS_View* view = ((NIS_View*)(IAperturesContainerFromHandle(((Handle_Standard_Transient*)(handle)))));
         return view;
     }
     
     internal static unsafe void DestroyNisViewHandle(Handle_NIS_View* handle) {
-        bdw(((Handle_V3d_OrthographicView*)(handle)));
+        ReleaseOrthographicViewHandle(((Handle_V3d_OrthographicView*)(handle)));
     }
     
     internal static unsafe Handle_NIS_InteractiveContext* ConstructContextHandle(Handle_NIS_InteractiveContext* handle) {
-        axk(((Handle_Standard_Transient*)(handle)));
+        MakeTransientHandle(((Handle_Standard_Transient*)(handle)));
         return handle;
     }
     
     internal static unsafe Handle_NIS_InteractiveContext* ConstructContextHandle(Handle_NIS_InteractiveContext* handle, NIS_InteractiveContext* anItem) {
-        axk(((Handle_Standard_Transient*)(handle)), ((Standard_Transient*)(anItem)));
+        MakeTransientHandle(((Handle_Standard_Transient*)(handle)), ((Standard_Transient*)(anItem)));
         return handle;
     }
     
     internal static unsafe Handle_NIS_InteractiveContext* AssignContextHandle(Handle_NIS_InteractiveContext* handle, Handle_NIS_InteractiveContext* aHandle) {
-        czx(((Handle_Standard_Transient*)(handle)), axn(((Handle_Standard_Transient*)(aHandle))));
+        AssignTransientPointer(((Handle_Standard_Transient*)(handle)), TransientHandlePointer(((Handle_Standard_Transient*)(aHandle))));
         Handle_NIS_InteractiveContext* result = handle;
         return result;
     }
     
     internal static unsafe NIS_InteractiveContext* ContextFromHandle(Handle_NIS_InteractiveContext* handle) {
-        NIS_InteractiveContext* context = ((NIS_InteractiveContext*)(axo(((Handle_Standard_Transient*)(handle)))));
+        NIS_InteractiveContext* context = ((NIS_InteractiveContext*)(IAperturesContainerFromHandle(((Handle_Standard_Transient*)(handle)))));
         return context;
     }
     
     internal static unsafe V3d_Viewer* ViewerFromHandle(Handle_V3d_Viewer* handle) {
-        V3d_Viewer* viewer = ((V3d_Viewer*)(axo(((Handle_Standard_Transient*)(handle)))));
+        V3d_Viewer* viewer = ((V3d_Viewer*)(IAperturesContainerFromHandle(((Handle_Standard_Transient*)(handle)))));
         return viewer;
     }
     
     internal static unsafe Visual3d_ViewManager* ViewManagerFromHandle(Handle_Visual3d_ViewManager* handle) {
-        Visual3d_ViewManager* manager = ((Visual3d_ViewManager*)(axo(((Handle_Standard_Transient*)(handle)))));
+        Visual3d_ViewManager* manager = ((Visual3d_ViewManager*)(IAperturesContainerFromHandle(((Handle_Standard_Transient*)(handle)))));
         return manager;
     }
     
     internal static unsafe Handle_Message_ProgressIndicator* ConstructProgressIndicatorHandle(Handle_Message_ProgressIndicator* handle, Message_ProgressIndicator* anItem) {
-        axp(((Handle_MMgt_TShared*)(handle)), ((MMgt_TShared*)(anItem)));
+        MakeSharedHandle(((Handle_MMgt_TShared*)(handle)), ((MMgt_TShared*)(anItem)));
         return handle;
     }
     
@@ -594,7 +594,7 @@ internal partial class Module1 {
     }
     
     internal static unsafe void DestroyViewManagerHandle(Handle_Visual3d_ViewManager* handle) {
-        cnn(((Handle_Graphic3d_StructureManager*)(handle)));
+        ReleaseStructureManagerHandle(((Handle_Graphic3d_StructureManager*)(handle)));
     }
     
     internal static unsafe void DestroyContextHandle(Handle_NIS_InteractiveContext* handle) {
@@ -629,16 +629,16 @@ internal partial class Module1 {
         // Grows the table first when the base map reports it is too full, so the bucket index
         // below is computed against the final bucket count.
         if ((bbb(((NCollection_BaseMap*)(((byte*)map + 12)))) != 0u)) {
-            cvs(map, bay(((NCollection_BaseMap*)(((byte*)map + 12)))));
+            ResizeDs(map, MapSize(((NCollection_BaseMap*)(((byte*)map + 12)))));
         }
         ds.DataMapNode** buckets = *((ds.DataMapNode***)(((byte*)map + 12)));
-        int hash = HashCode(theKey, bax(((NCollection_BaseMap*)(((byte*)map + 12)))));
+        int hash = HashCode(theKey, MapBucketCount(((NCollection_BaseMap*)(((byte*)map + 12)))));
         ds.DataMapNode* node = buckets[hash];
         while (node != null) {
             // Keys are compared by string content. A duplicate key keeps its node and only swaps
             // the held handle, so the size counter is not incremented.
-            if ((IsEqual(cjz(node), theKey) != 0u)) {
-                AssignLayerHandle(ckb(((ee*)(node))), theItem);
+            if ((IsEqual(DsMapNodeKey(node), theKey) != 0u)) {
+                AssignLayerHandle(EeNodeValue(((ee*)(node))), theItem);
                 return 0u;
             }
             node = *((ds.DataMapNode**)(aye(((NCollection_ListNode*)(node)))));
@@ -646,9 +646,9 @@ internal partial class Module1 {
         ds.DataMapNode* newNode;
         // The node is allocated from the map's own allocator (offset 4). The new node is linked at
         // the head of its bucket, in front of the previous chain.
-        ds.DataMapNode* memory = ((ds.DataMapNode*)(cwg(16u, ((Handle_NCollection_BaseAllocator*)(((byte*)map + 4))))));
+        ds.DataMapNode* memory = ((ds.DataMapNode*)(AllocateDsMapNode(16u, ((Handle_NCollection_BaseAllocator*)(((byte*)map + 4))))));
         if ((memory != null)) {
-            newNode = cwe(memory, theKey, theItem, buckets[hash]);
+            newNode = ConstructDsMapNode(memory, theKey, theItem, buckets[hash]);
         }
         else {
             // If allocation yields null, the bucket is still overwritten with null, and the size
@@ -661,12 +661,12 @@ internal partial class Module1 {
     }
     
     internal static unsafe int LayerMapExtent(ds* map) {
-        int extent = bay(((NCollection_BaseMap*)(((byte*)map + 12))));
+        int extent = MapSize(((NCollection_BaseMap*)(((byte*)map + 12))));
         return extent;
     }
     
     internal static unsafe int NameMapExtent(gk* map) {
-        int extent = bay(((NCollection_BaseMap*)(((byte*)map + 12))));
+        int extent = MapSize(((NCollection_BaseMap*)(((byte*)map + 12))));
         return extent;
     }
     
@@ -677,10 +677,10 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe uint BindContext(gh* map, int* theKey, Handle_NIS_InteractiveContext* theItem) {
         if ((bbb(((NCollection_BaseMap*)(((byte*)map + 12)))) != 0u)) {
-            cvy(map, bay(((NCollection_BaseMap*)(((byte*)map + 12)))));
+            cvy(map, MapSize(((NCollection_BaseMap*)(((byte*)map + 12)))));
         }
         gh.DataMapNode** buckets = *((gh.DataMapNode***)(((byte*)map + 12)));
-        int hash = HashCode(*theKey, bax(((NCollection_BaseMap*)(((byte*)map + 12)))));
+        int hash = HashCode(*theKey, MapBucketCount(((NCollection_BaseMap*)(((byte*)map + 12)))));
         gh.DataMapNode* node = buckets[hash];
         while (node != null) {
             if ((IsEqual(*ContextMapNodeKey(node), *theKey) != 0u)) {
@@ -692,9 +692,9 @@ internal partial class Module1 {
         gh.DataMapNode* newNode;
         // The 12-byte node holds the next link, the context handle at offset 4 and the key at
         // offset 8, matching ContextMapNodeKey and ContextNodeValue.
-        gh.DataMapNode* memory = ((gh.DataMapNode*)(cwt(12u, ((Handle_NCollection_BaseAllocator*)(((byte*)map + 4))))));
+        gh.DataMapNode* memory = ((gh.DataMapNode*)(AllocateGhMapNode(12u, ((Handle_NCollection_BaseAllocator*)(((byte*)map + 4))))));
         if ((memory != null)) {
-            newNode = cwo(memory, theKey, theItem, buckets[hash]);
+            newNode = ConstructGhMapNode(memory, theKey, theItem, buckets[hash]);
         }
         else {
             newNode = null;
@@ -705,17 +705,17 @@ internal partial class Module1 {
     }
     
     internal static unsafe int ContextMapExtent(gh* map) {
-        int extent = bay(((NCollection_BaseMap*)(((byte*)map + 12))));
+        int extent = MapSize(((NCollection_BaseMap*)(((byte*)map + 12))));
         return extent;
     }
     
     internal static unsafe uint ContextMapIteratorMore(gh.Iterator* iterator) {
-        uint more = bav(((NCollection_BaseMap.Iterator*)(((byte*)iterator + 4))));
+        uint more = MapIteratorHasMore(((NCollection_BaseMap.Iterator*)(((byte*)iterator + 4))));
         return more;
     }
     
     internal static unsafe void ContextMapIteratorNext(gh.Iterator* iterator) {
-        baw(((NCollection_BaseMap.Iterator*)(((byte*)iterator + 4))));
+        MapIteratorAdvance(((NCollection_BaseMap.Iterator*)(((byte*)iterator + 4))));
     }
     
     internal static unsafe void* DeleteContextMapNode(gh.DataMapNode* node, uint flags) {
@@ -741,7 +741,7 @@ internal partial class Module1 {
         // This index-based iterator is finished once its 1-based index passes the map's size. An
         // empty map is therefore never iterated when the index starts at 1.
         NCollection_BaseMap* baseMap = ((NCollection_BaseMap*)((*((byte**)(((byte*)iterator + 4)))) + 12));
-        if ((*((int*)(((byte*)iterator + 8))) <= bay(baseMap))) {
+        if ((*((int*)(((byte*)iterator + 8))) <= MapSize(baseMap))) {
             more = 1;
         }
         else {
@@ -785,11 +785,11 @@ internal partial class Module1 {
     }
     
     internal static unsafe void DestroyNameMapIterator(gk.Iterator* iterator) {
-        cff(((fj.Iterator*)(iterator)));
+        DestroyFjIterator(((fj.Iterator*)(iterator)));
     }
     
     internal static unsafe TCollection_ExtendedString* NameMapNodeKey(gk.IndexedMapNode* node) {
-        TCollection_ExtendedString* key = cjx(((fp*)(node)));
+        TCollection_ExtendedString* key = FpNodeKey(((fp*)(node)));
         return key;
     }
     
@@ -822,12 +822,12 @@ internal partial class Module1 {
     }
     
     internal static unsafe Handle_TColStd_HArray1OfReal* ConstructRealArrayHandle(Handle_TColStd_HArray1OfReal* handle, TColStd_HArray1OfReal* anItem) {
-        axp(((Handle_MMgt_TShared*)(handle)), ((MMgt_TShared*)(anItem)));
+        MakeSharedHandle(((Handle_MMgt_TShared*)(handle)), ((MMgt_TShared*)(anItem)));
         return handle;
     }
     
     internal static unsafe TCollection_AsciiString* ApertureName(DataModel_IAperture* aperture) {
-        TCollection_AsciiString* name = dty(((DataModel_IObject*)(aperture)));
+        TCollection_AsciiString* name = IObjectName(((DataModel_IObject*)(aperture)));
         return name;
     }
     
@@ -875,12 +875,12 @@ internal partial class Module1 {
     }
     
     internal static unsafe Handle_DataModel_ILayer* ConstructILayerHandle(Handle_DataModel_ILayer* handle) {
-        ayd(((Handle_DataModel_IObject*)(handle)));
+        ReleaseIObjectHandle(((Handle_DataModel_IObject*)(handle)));
         return handle;
     }
     
     internal static unsafe Handle_DataModel_ILayer* AssignILayerHandle(Handle_DataModel_ILayer* handle, Handle_DataModel_ILayer* aHandle) {
-        czx(((Handle_Standard_Transient*)(handle)), axn(((Handle_Standard_Transient*)(aHandle))));
+        AssignTransientPointer(((Handle_Standard_Transient*)(handle)), TransientHandlePointer(((Handle_Standard_Transient*)(aHandle))));
         Handle_DataModel_ILayer* result = handle;
         return result;
     }
@@ -904,7 +904,7 @@ internal partial class Module1 {
     }
     
     internal static unsafe DataModel_IPhaseContainer* PhaseContainerFromHandle(Handle_DataModel_IPhaseContainer* handle) {
-        DataModel_IPhaseContainer* container = ((DataModel_IPhaseContainer*)(axo(((Handle_Standard_Transient*)(handle)))));
+        DataModel_IPhaseContainer* container = ((DataModel_IPhaseContainer*)(IAperturesContainerFromHandle(((Handle_Standard_Transient*)(handle)))));
         return container;
     }
     
@@ -947,7 +947,7 @@ internal partial class Module1 {
     }
     
     internal static unsafe DataModel_Document* DocumentFromHandle(Handle_DataModel_Document* handle) {
-        DataModel_Document* document = ((DataModel_Document*)(axo(((Handle_Standard_Transient*)(handle)))));
+        DataModel_Document* document = ((DataModel_Document*)(IAperturesContainerFromHandle(((Handle_Standard_Transient*)(handle)))));
         return document;
     }
     
@@ -991,28 +991,28 @@ internal partial class Module1 {
     }
     
     internal static unsafe Handle_DataModel_IGroup* ConstructGroupHandle(Handle_DataModel_IGroup* handle) {
-        azb(((Handle_DataModel_IGroupable*)(handle)));
+        ReleaseIGroupableHandle(((Handle_DataModel_IGroupable*)(handle)));
         return handle;
     }
     
     internal static unsafe Handle_DataModel_IGroup* AssignGroupHandle(Handle_DataModel_IGroup* handle, Handle_DataModel_IGroup* aHandle) {
-        czx(((Handle_Standard_Transient*)(handle)), axn(((Handle_Standard_Transient*)(aHandle))));
+        AssignTransientPointer(((Handle_Standard_Transient*)(handle)), TransientHandlePointer(((Handle_Standard_Transient*)(aHandle))));
         Handle_DataModel_IGroup* result = handle;
         return result;
     }
     
     internal static unsafe DataModel_IPose* PoseFromHandle(Handle_DataModel_IPose* handle) {
-        DataModel_IPose* pose = ((DataModel_IPose*)(axo(((Handle_Standard_Transient*)(handle)))));
+        DataModel_IPose* pose = ((DataModel_IPose*)(IAperturesContainerFromHandle(((Handle_Standard_Transient*)(handle)))));
         return pose;
     }
     
     internal static unsafe Handle_DataModel_IToolpath* ConstructToolpathHandle(Handle_DataModel_IToolpath* handle) {
-        azb(((Handle_DataModel_IGroupable*)(handle)));
+        ReleaseIGroupableHandle(((Handle_DataModel_IGroupable*)(handle)));
         return handle;
     }
     
     internal static unsafe Handle_DataModel_IToolpath* AssignToolpathHandle(Handle_DataModel_IToolpath* handle, Handle_DataModel_IToolpath* aHandle) {
-        czx(((Handle_Standard_Transient*)(handle)), axn(((Handle_Standard_Transient*)(aHandle))));
+        AssignTransientPointer(((Handle_Standard_Transient*)(handle)), TransientHandlePointer(((Handle_Standard_Transient*)(aHandle))));
         Handle_DataModel_IToolpath* result = handle;
         return result;
     }
@@ -1026,13 +1026,13 @@ internal partial class Module1 {
     }
     
     internal static unsafe Handle_DataModel_IScanField* AssignScanFieldHandle(Handle_DataModel_IScanField* handle, Handle_DataModel_IScanField* aHandle) {
-        czx(((Handle_Standard_Transient*)(handle)), axn(((Handle_Standard_Transient*)(aHandle))));
+        AssignTransientPointer(((Handle_Standard_Transient*)(handle)), TransientHandlePointer(((Handle_Standard_Transient*)(aHandle))));
         Handle_DataModel_IScanField* result = handle;
         return result;
     }
     
     internal static unsafe DataModel_IScanField* ScanFieldFromHandle(Handle_DataModel_IScanField* handle) {
-        DataModel_IScanField* scanField = ((DataModel_IScanField*)(axo(((Handle_Standard_Transient*)(handle)))));
+        DataModel_IScanField* scanField = ((DataModel_IScanField*)(IAperturesContainerFromHandle(((Handle_Standard_Transient*)(handle)))));
         return scanField;
     }
     

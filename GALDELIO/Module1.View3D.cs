@@ -2,7 +2,7 @@ internal partial class Module1
 {
     internal static unsafe NCollection_IncAllocator* GetIncAllocator(Handle_NCollection_IncAllocator* handle)
     {
-        var result = (NCollection_IncAllocator*)zi((Handle_Standard_Transient*)handle);
+        var result = (NCollection_IncAllocator*)IncAllocatorFromHandle((Handle_Standard_Transient*)handle);
         return result;
     }
 
@@ -12,7 +12,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe TColStd_PackedMapOfInteger* InitPackedMap(TColStd_PackedMapOfInteger* map, int NbBuckets)
     {
-        bab((TCollection_BasicMap*)map, NbBuckets, 1u);
+        ConstructBasicMap((TCollection_BasicMap*)map, NbBuckets, 1u);
         *(int*)((nint)map + 24) = 0;
         return map;
     }
@@ -82,13 +82,13 @@ internal partial class Module1
     {
         var squareSum = 0.0;
         var otherXyz = (gp_XYZ*)Other;
-        var dx = zs((gp_XYZ*)point) - zs(otherXyz);
+        var dx = XYZIntX((gp_XYZ*)point) - XYZIntX(otherXyz);
         dx *= dx;
         squareSum += dx;
-        var dy = zt((gp_XYZ*)point) - zt(otherXyz);
+        var dy = XYZIntY((gp_XYZ*)point) - XYZIntY(otherXyz);
         dy *= dy;
         squareSum += dy;
-        var dz = zu((gp_XYZ*)point) - zu(otherXyz);
+        var dz = XYZIntZ((gp_XYZ*)point) - XYZIntZ(otherXyz);
         dz *= dz;
         squareSum += dz;
         var result = (double)sqrt(squareSum);
@@ -134,7 +134,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe gp_XYZ* GetBoxDifference(Bnd_B3f* box, gp_XYZ* result)
     {
-        zo(result, *(float*)box - (double)(*(float*)((nint)box + 12)), *(float*)((nint)box + 4) - (double)(*(float*)((nint)box + 16)), *(float*)((nint)box + 8) - (double)(*(float*)((nint)box + 20)));
+        AssignXYZCoord(result, *(float*)box - (double)(*(float*)((nint)box + 12)), *(float*)((nint)box + 4) - (double)(*(float*)((nint)box + 16)), *(float*)((nint)box + 8) - (double)(*(float*)((nint)box + 20)));
         var difference = result;
         return difference;
     }
@@ -146,7 +146,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe gp_XYZ* GetBoxSum(Bnd_B3f* box, gp_XYZ* result)
     {
-        zo(result, *(float*)box + (double)(*(float*)((nint)box + 12)), *(float*)((nint)box + 4) + (double)(*(float*)((nint)box + 16)), *(float*)((nint)box + 8) + (double)(*(float*)((nint)box + 20)));
+        AssignXYZCoord(result, *(float*)box + (double)(*(float*)((nint)box + 12)), *(float*)((nint)box + 4) + (double)(*(float*)((nint)box + 16)), *(float*)((nint)box + 8) + (double)(*(float*)((nint)box + 20)));
         var sum = result;
         return sum;
     }
@@ -159,13 +159,13 @@ internal partial class Module1
 
     internal static unsafe Handle_NIS_Drawer* AssignDrawerHandle(Handle_NIS_Drawer* handle, NIS_Drawer* anItem)
     {
-        ze((Handle_Standard_Transient*)handle, (Standard_Transient*)anItem);
+        SetupTransientHandle((Handle_Standard_Transient*)handle, (Standard_Transient*)anItem);
         return handle;
     }
 
     internal static unsafe NIS_Drawer* GetDrawerPtr(Handle_NIS_Drawer* handle)
     {
-        var result = (NIS_Drawer*)zi((Handle_Standard_Transient*)handle);
+        var result = (NIS_Drawer*)IncAllocatorFromHandle((Handle_Standard_Transient*)handle);
         return result;
     }
 
@@ -189,31 +189,31 @@ internal partial class Module1
 
     internal static unsafe void ResetIterator(at* iterator)
     {
-        aht((az.Iterator*)iterator);
+        DestroyAzIterator((az.Iterator*)iterator);
     }
 
     internal static unsafe Handle_NIS_InteractiveContext* ClearContextHandle(Handle_NIS_InteractiveContext* handle)
     {
-        ze((Handle_Standard_Transient*)handle);
+        SetupTransientHandle((Handle_Standard_Transient*)handle);
         return handle;
     }
 
     internal static unsafe Handle_NIS_InteractiveContext* AssignContextHandle(Handle_NIS_InteractiveContext* handle, NIS_InteractiveContext* anItem)
     {
-        ze((Handle_Standard_Transient*)handle, (Standard_Transient*)anItem);
+        SetupTransientHandle((Handle_Standard_Transient*)handle, (Standard_Transient*)anItem);
         return handle;
     }
 
     internal static unsafe Handle_NIS_InteractiveContext* SetContextHandle(Handle_NIS_InteractiveContext* handle, NIS_InteractiveContext* anItem)
     {
-        axj((Handle_Standard_Transient*)handle, (Standard_Transient*)anItem);
+        InitTransientHandle((Handle_Standard_Transient*)handle, (Standard_Transient*)anItem);
         var result = handle;
         return result;
     }
 
     internal static unsafe NIS_InteractiveContext* GetContextPtr(Handle_NIS_InteractiveContext* handle)
     {
-        var result = (NIS_InteractiveContext*)zi((Handle_Standard_Transient*)handle);
+        var result = (NIS_InteractiveContext*)IncAllocatorFromHandle((Handle_Standard_Transient*)handle);
         return result;
     }
 
@@ -234,27 +234,27 @@ internal partial class Module1
 
     internal static unsafe void ReleaseAspectWindow(Handle_Aspect_Window* handle)
     {
-        aam((Handle_MMgt_TShared*)handle);
+        DiscardSharedHandle((Handle_MMgt_TShared*)handle);
     }
 
     internal static unsafe void ReleaseLocationNode(Handle_TopLoc_SListNodeOfSListOfItemLocation* handle)
     {
-        aam((Handle_MMgt_TShared*)handle);
+        DiscardSharedHandle((Handle_MMgt_TShared*)handle);
     }
 
     internal static unsafe void ClearLocationList(TopLoc_Location* location)
     {
-        agc((TopLoc_SListOfItemLocation*)location);
+        DestroyItemLocationList((TopLoc_SListOfItemLocation*)location);
     }
 
     internal static unsafe void ReleaseDataModelObject(Handle_DataModel_IObject* handle)
     {
-        zf((Handle_Standard_Transient*)handle);
+        FreeTransientHandle((Handle_Standard_Transient*)handle);
     }
 
     internal static unsafe void ReleaseProgressIndicator(Handle_Message_ProgressIndicator* handle)
     {
-        aam((Handle_MMgt_TShared*)handle);
+        DiscardSharedHandle((Handle_MMgt_TShared*)handle);
     }
 
     internal static unsafe void ReleaseProgressable(Handle_PenFormatData_IProgressable* handle)
@@ -318,12 +318,12 @@ internal partial class Module1
 
     internal static unsafe void ReleaseTShape(Handle_TopoDS_TShape* handle)
     {
-        aam((Handle_MMgt_TShared*)handle);
+        DiscardSharedHandle((Handle_MMgt_TShared*)handle);
     }
 
     internal static unsafe void ReleaseSelectFilter(Handle_NIS_SelectFilter* handle)
     {
-        zf((Handle_Standard_Transient*)handle);
+        FreeTransientHandle((Handle_Standard_Transient*)handle);
     }
 
     internal static unsafe void* AllocateMemory(uint size)
@@ -334,50 +334,50 @@ internal partial class Module1
 
     internal static unsafe Handle_NIS_Triangulated* AssignTriangulatedHandle(Handle_NIS_Triangulated* handle, NIS_Triangulated* anItem)
     {
-        zl((Handle_NIS_InteractiveObject*)handle, (NIS_InteractiveObject*)anItem);
+        ConstructInteractiveObjectHandle((Handle_NIS_InteractiveObject*)handle, (NIS_InteractiveObject*)anItem);
         return handle;
     }
 
     internal static unsafe NIS_Triangulated* GetTriangulatedPtr(Handle_NIS_Triangulated* handle)
     {
-        var result = (NIS_Triangulated*)zi((Handle_Standard_Transient*)handle);
+        var result = (NIS_Triangulated*)IncAllocatorFromHandle((Handle_Standard_Transient*)handle);
         return result;
     }
 
     internal static unsafe gp_Pnt* GetPointCoords(NIS_Point* point, gp_Pnt* result)
     {
-        aad(result, *(float*)((nint)point + 64), (double)(*(float*)((nint)point + 68)), (double)(*(float*)((nint)point + 72)));
+        ConstructPnt(result, *(float*)((nint)point + 64), (double)(*(float*)((nint)point + 68)), (double)(*(float*)((nint)point + 72)));
         var coords = result;
         return coords;
     }
 
     internal static unsafe Handle_NIS_Point* AssignPointHandle(Handle_NIS_Point* handle, NIS_Point* anItem)
     {
-        zl((Handle_NIS_InteractiveObject*)handle, (NIS_InteractiveObject*)anItem);
+        ConstructInteractiveObjectHandle((Handle_NIS_InteractiveObject*)handle, (NIS_InteractiveObject*)anItem);
         return handle;
     }
 
     internal static unsafe NIS_Point* GetPointPtr(Handle_NIS_Point* handle)
     {
-        var result = (NIS_Point*)zi((Handle_Standard_Transient*)handle);
+        var result = (NIS_Point*)IncAllocatorFromHandle((Handle_Standard_Transient*)handle);
         return result;
     }
 
     internal static unsafe AISObject_CirclePath* GetCirclePathPtr(Handle_AISObject_CirclePath* handle)
     {
-        var result = (AISObject_CirclePath*)zi((Handle_Standard_Transient*)handle);
+        var result = (AISObject_CirclePath*)IncAllocatorFromHandle((Handle_Standard_Transient*)handle);
         return result;
     }
 
     internal static unsafe AISObject_PartOfToolpath* GetPartOfToolpathPtr(Handle_AISObject_PartOfToolpath* handle)
     {
-        var result = (AISObject_PartOfToolpath*)zi((Handle_Standard_Transient*)handle);
+        var result = (AISObject_PartOfToolpath*)IncAllocatorFromHandle((Handle_Standard_Transient*)handle);
         return result;
     }
 
     internal static unsafe WNT_Window* GetWindowPtr(Handle_WNT_Window* handle)
     {
-        var result = (WNT_Window*)zi((Handle_Standard_Transient*)handle);
+        var result = (WNT_Window*)IncAllocatorFromHandle((Handle_Standard_Transient*)handle);
         return result;
     }
 
@@ -403,29 +403,29 @@ internal partial class Module1
 
     internal static unsafe Handle_PhGeom_Curve3D* AssignCurve3DHandle(Handle_PhGeom_Curve3D* handle, PhGeom_Curve3D* anItem)
     {
-        ze((Handle_Standard_Transient*)handle, (Standard_Transient*)anItem);
+        SetupTransientHandle((Handle_Standard_Transient*)handle, (Standard_Transient*)anItem);
         return handle;
     }
 
     internal static unsafe PhGeom_Curve3D* GetCurve3DPtr(Handle_PhGeom_Curve3D* handle)
     {
-        var result = (PhGeom_Curve3D*)zi((Handle_Standard_Transient*)handle);
+        var result = (PhGeom_Curve3D*)IncAllocatorFromHandle((Handle_Standard_Transient*)handle);
         return result;
     }
 
     internal static unsafe void ReleaseNISPoint(Handle_NIS_Point* handle)
     {
-        abz((Handle_NIS_InteractiveObject*)handle);
+        ReleaseInteractiveObjectHandle((Handle_NIS_InteractiveObject*)handle);
     }
 
     internal static unsafe void ReleaseCurve3D(Handle_PhGeom_Curve3D* handle)
     {
-        zf((Handle_Standard_Transient*)handle);
+        FreeTransientHandle((Handle_Standard_Transient*)handle);
     }
 
     internal static unsafe void ReleaseStandardType(Handle_Standard_Type* handle)
     {
-        zf((Handle_Standard_Transient*)handle);
+        FreeTransientHandle((Handle_Standard_Transient*)handle);
     }
 
     /// <summary>
@@ -439,18 +439,18 @@ internal partial class Module1
         var partOfToolpathType = AISObject_PartOfToolpath_Type_();
         var circlePathType = AISObject_CirclePath_Type_();
         var objectId = -1;
-        objectId = (int)GetAttributePtr(aes(theIO));
+        objectId = (int)GetAttributePtr(InteractiveObjectFromHandle(theIO));
         // The PartOfToolpath type check runs first, so an object matching both types is treated as
         // a PartOfToolpath.
-        if (baa((Standard_Transient*)aes(theIO), partOfToolpathType) == 1)
+        if (baa((Standard_Transient*)InteractiveObjectFromHandle(theIO), partOfToolpathType) == 1)
         {
             var handle_AISObject_PartOfToolpath_ = (Handle_AISObject_PartOfToolpath*)theIO;
-            objectId = azy(GetPartOfToolpathPtr(handle_AISObject_PartOfToolpath_));
+            objectId = PartOfToolpathId(GetPartOfToolpathPtr(handle_AISObject_PartOfToolpath_));
         }
-        else if (baa((Standard_Transient*)aes(theIO), circlePathType) != 0)
+        else if (baa((Standard_Transient*)InteractiveObjectFromHandle(theIO), circlePathType) != 0)
         {
             var handle_AISObject_CirclePath_ = (Handle_AISObject_CirclePath*)theIO;
-            var circleId = ays(GetCirclePathPtr(handle_AISObject_CirclePath_));
+            var circleId = CirclePathId(GetCirclePathPtr(handle_AISObject_CirclePath_));
             // A circle ID of zero or less leaves the attribute-derived ID in place.
             if (circleId > 0)
             {
@@ -474,13 +474,13 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Records the current node at offset 8 before moving to the next one through aap. HasNextEntry
+    /// Records the current node at offset 8 before moving to the next one through ListNodeNextSlot. HasNextEntry
     /// then checks the new current node for null. Keep this order, or the previous node is lost.
     /// </summary>
     internal static unsafe void AdvanceEntry(at* iterator)
     {
         *(int*)((nint)iterator + 8) = *(int*)((nint)iterator + 4);
-        *(int*)((nint)iterator + 4) = *(int*)aap(*(int*)((nint)iterator + 4));
+        *(int*)((nint)iterator + 4) = *(int*)ListNodeNextSlot(*(int*)((nint)iterator + 4));
     }
 
     internal static unsafe Handle_NIS_View* GetViewHandle(at* iterator)
@@ -497,13 +497,13 @@ internal partial class Module1
 
     internal static unsafe int GetVectorLength(ck* vector)
     {
-        var result = abg((NCollection_BaseVector*)((nint)vector + 12));
+        var result = VectorSize((NCollection_BaseVector*)((nint)vector + 12));
         return result;
     }
 
     internal static unsafe gp_XYZ* GetVectorItem(ck* vector, int theIndex)
     {
-        var result = (gp_XYZ*)afy((NCollection_BaseVector*)((nint)vector + 12), theIndex);
+        var result = (gp_XYZ*)VectorXYZAt((NCollection_BaseVector*)((nint)vector + 12), theIndex);
         return result;
     }
 
@@ -518,7 +518,7 @@ internal partial class Module1
         uint shouldFree = flags & 1;
         if (shouldFree != 0)
         {
-            zj(handle, 4u);
+            FreeHandleStorage(handle, 4u);
         }
 
         var result = handle;
@@ -535,7 +535,7 @@ internal partial class Module1
         uint shouldFree = flags & 1;
         if (shouldFree != 0)
         {
-            zj(handle, 4u);
+            FreeHandleStorage(handle, 4u);
         }
 
         var result = handle;
@@ -544,7 +544,7 @@ internal partial class Module1
 
     internal static unsafe void ReleasePolygonSelector(Handle_NIS_PolygonSelector* handle)
     {
-        abz((Handle_NIS_InteractiveObject*)handle);
+        ReleaseInteractiveObjectHandle((Handle_NIS_InteractiveObject*)handle);
     }
 
     internal static unsafe Handle_NIS_View* GetViewHandleRef(bc* node)
@@ -561,30 +561,30 @@ internal partial class Module1
 
     internal static unsafe uint IteratorHasMore(ck.Iterator* iterator)
     {
-        var result = abc((NCollection_BaseVector.Iterator*)((nint)iterator + 4));
+        var result = VectorIteratorHasMore((NCollection_BaseVector.Iterator*)((nint)iterator + 4));
         return result;
     }
 
     internal static unsafe void AdvanceIterator(ck.Iterator* iterator)
     {
-        abd((NCollection_BaseVector.Iterator*)((nint)iterator + 4));
+        VectorIteratorAdvance((NCollection_BaseVector.Iterator*)((nint)iterator + 4));
     }
 
     internal static unsafe gp_XYZ* GetCurrentItem(ck.Iterator* iterator)
     {
-        var result = GetMemBlockItem((ck.MemBlock*)abe((NCollection_BaseVector.Iterator*)((nint)iterator + 4)), *(int*)((nint)iterator + 16));
+        var result = GetMemBlockItem((ck.MemBlock*)VectorIteratorBlock((NCollection_BaseVector.Iterator*)((nint)iterator + 4)), *(int*)((nint)iterator + 16));
         return result;
     }
 
     internal static unsafe gp_XYZ* GetCurrentItemValue(ck.Iterator* iterator)
     {
-        var result = GetMemBlockItemCopy((ck.MemBlock*)abe((NCollection_BaseVector.Iterator*)((nint)iterator + 4)), *(int*)((nint)iterator + 16));
+        var result = GetMemBlockItemCopy((ck.MemBlock*)VectorIteratorBlock((NCollection_BaseVector.Iterator*)((nint)iterator + 4)), *(int*)((nint)iterator + 16));
         return result;
     }
 
     internal static unsafe void ReleaseIterator(ck.Iterator* iterator)
     {
-        aip((cs.Iterator*)iterator);
+        DestroyCsIterator((cs.Iterator*)iterator);
     }
 
     internal static unsafe gp_XYZ* GetMemBlockItem(ck.MemBlock* block, int theIndex)
@@ -603,7 +603,7 @@ internal partial class Module1
 
     internal static unsafe V3d_View* GetV3dViewPtr(Handle_V3d_View* handle)
     {
-        var result = (V3d_View*)zi((Handle_Standard_Transient*)handle);
+        var result = (V3d_View*)IncAllocatorFromHandle((Handle_Standard_Transient*)handle);
         return result;
     }
 
@@ -626,17 +626,17 @@ internal partial class Module1
 
     internal static unsafe int GetDoubleVectorLength(ColorCookie* vector)
     {
-        var result = abg((NCollection_BaseVector*)((nint)vector + 12));
+        var result = VectorSize((NCollection_BaseVector*)((nint)vector + 12));
         return result;
     }
 
     /// <summary>
-    /// Reserves the slot at the index held at offset 20 through axs and copies the value in. The
+    /// Reserves the slot at the index held at offset 20 through VectorDoubleAt and copies the value in. The
     /// returned pointer refers to storage inside the vector.
     /// </summary>
     internal static unsafe double* AppendDouble(ColorCookie* vector, double* theValue)
     {
-        var slot = (double*)axs((NCollection_BaseVector*)((nint)vector + 12), *(int*)((nint)vector + 20));
+        var slot = (double*)VectorDoubleAt((NCollection_BaseVector*)((nint)vector + 12), *(int*)((nint)vector + 20));
         *slot = *theValue;
         var result = slot;
         return result;
@@ -644,30 +644,30 @@ internal partial class Module1
 
     internal static unsafe uint DoubleIteratorHasMore(ColorCookie.Iterator* iterator)
     {
-        var result = abc((NCollection_BaseVector.Iterator*)((nint)iterator + 4));
+        var result = VectorIteratorHasMore((NCollection_BaseVector.Iterator*)((nint)iterator + 4));
         return result;
     }
 
     internal static unsafe void AdvanceDoubleIterator(ColorCookie.Iterator* iterator)
     {
-        abd((NCollection_BaseVector.Iterator*)((nint)iterator + 4));
+        VectorIteratorAdvance((NCollection_BaseVector.Iterator*)((nint)iterator + 4));
     }
 
     internal static unsafe double* GetCurrentDouble(ColorCookie.Iterator* iterator)
     {
-        var result = GetDoubleItemAddress((ColorCookie.MemBlock*)abe((NCollection_BaseVector.Iterator*)((nint)iterator + 4)), *(int*)((nint)iterator + 16));
+        var result = GetDoubleItemAddress((ColorCookie.MemBlock*)VectorIteratorBlock((NCollection_BaseVector.Iterator*)((nint)iterator + 4)), *(int*)((nint)iterator + 16));
         return result;
     }
 
     internal static unsafe double* GetCurrentDoubleValue(ColorCookie.Iterator* iterator)
     {
-        var result = GetDoubleItemAddressCopy((ColorCookie.MemBlock*)abe((NCollection_BaseVector.Iterator*)((nint)iterator + 4)), *(int*)((nint)iterator + 16));
+        var result = GetDoubleItemAddressCopy((ColorCookie.MemBlock*)VectorIteratorBlock((NCollection_BaseVector.Iterator*)((nint)iterator + 4)), *(int*)((nint)iterator + 16));
         return result;
     }
 
     internal static unsafe void ReleaseDoubleIterator(ColorCookie.Iterator* iterator)
     {
-        ajv((dd.Iterator*)iterator);
+        DestroyDdIterator((dd.Iterator*)iterator);
     }
 
     internal static unsafe double* GetDoubleItemAddress(ColorCookie.MemBlock* block, int theIndex)
@@ -700,7 +700,7 @@ internal partial class Module1
 
     internal static unsafe Handle_Standard_Type* AssignStandardTypeHandle(Handle_Standard_Type* handle, Standard_Type* anItem)
     {
-        ze((Handle_Standard_Transient*)handle, (Standard_Transient*)anItem);
+        SetupTransientHandle((Handle_Standard_Transient*)handle, (Standard_Transient*)anItem);
         return handle;
     }
 
@@ -711,23 +711,23 @@ internal partial class Module1
 
     internal static unsafe Handle_NIS_SelectFilter* ClearSelectFilterHandle(Handle_NIS_SelectFilter* handle)
     {
-        ze((Handle_Standard_Transient*)handle);
+        SetupTransientHandle((Handle_Standard_Transient*)handle);
         return handle;
     }
 
     internal static unsafe Handle_NIS_SelectFilter* AssignSelectFilterHandle(Handle_NIS_SelectFilter* handle, NIS_SelectFilter* anItem)
     {
-        ze((Handle_Standard_Transient*)handle, (Standard_Transient*)anItem);
+        SetupTransientHandle((Handle_Standard_Transient*)handle, (Standard_Transient*)anItem);
         return handle;
     }
 
     /// <summary>
-    /// Assigns from the object that aHandle refers to, read through zh, rather than copying the
+    /// Assigns from the object that aHandle refers to, read through TransientHandleAddress, rather than copying the
     /// handle bytes.
     /// </summary>
     internal static unsafe Handle_NIS_SelectFilter* CopySelectFilterHandle(Handle_NIS_SelectFilter* handle, Handle_NIS_SelectFilter* aHandle)
     {
-        axj((Handle_Standard_Transient*)handle, zh((Handle_Standard_Transient*)aHandle));
+        InitTransientHandle((Handle_Standard_Transient*)handle, TransientHandleAddress((Handle_Standard_Transient*)aHandle));
         var result = handle;
         return result;
     }
@@ -745,18 +745,18 @@ internal partial class Module1
 
     /// <summary>
     /// This is an assignment between handles that share the select-filter layout, so it forwards to
-    /// abi.
+    /// InitSelectFilterHandle.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
     internal static unsafe Handle_NativeSelectFilter* AssignNativeSelectFilterHandle(Handle_NativeSelectFilter* handle, Handle_NativeSelectFilter* aHandle)
     {
-        abi((Handle_NIS_SelectFilter*)handle, (Handle_NIS_SelectFilter*)aHandle);
+        InitSelectFilterHandle((Handle_NIS_SelectFilter*)handle, (Handle_NIS_SelectFilter*)aHandle);
         return handle;
     }
 
     internal static unsafe Handle_NativeSelectFilter* CopyNativeSelectFilterHandle(Handle_NativeSelectFilter* handle, Handle_NativeSelectFilter* aHandle)
     {
-        axj((Handle_Standard_Transient*)handle, zh((Handle_Standard_Transient*)aHandle));
+        InitTransientHandle((Handle_Standard_Transient*)handle, TransientHandleAddress((Handle_Standard_Transient*)aHandle));
         var result = handle;
         return result;
     }
@@ -779,13 +779,13 @@ internal partial class Module1
 
     internal static unsafe Handle_NIS_InteractiveObject* ClearInteractiveObjectHandle(Handle_NIS_InteractiveObject* handle)
     {
-        ze((Handle_Standard_Transient*)handle);
+        SetupTransientHandle((Handle_Standard_Transient*)handle);
         return handle;
     }
 
     internal static unsafe Handle_Viewer_View* AssignViewerViewHandle(Handle_Viewer_View* handle, Viewer_View* anItem)
     {
-        aai((Handle_MMgt_TShared*)handle, (MMgt_TShared*)anItem);
+        InitSharedHandle((Handle_MMgt_TShared*)handle, (MMgt_TShared*)anItem);
         return handle;
     }
 
@@ -844,13 +844,13 @@ internal partial class Module1
 
     internal static unsafe Handle_NIS_Drawer* ClearDrawerHandle(Handle_NIS_Drawer* handle)
     {
-        ze((Handle_Standard_Transient*)handle);
+        SetupTransientHandle((Handle_Standard_Transient*)handle);
         return handle;
     }
 
     internal static unsafe Handle_NIS_InteractiveContext* CopyContextHandle(Handle_NIS_InteractiveContext* handle, Handle_NIS_InteractiveContext* aHandle)
     {
-        axj((Handle_Standard_Transient*)handle, zh((Handle_Standard_Transient*)aHandle));
+        InitTransientHandle((Handle_Standard_Transient*)handle, TransientHandleAddress((Handle_Standard_Transient*)aHandle));
         var result = handle;
         return result;
     }
@@ -877,13 +877,13 @@ internal partial class Module1
     {
         // The display context counts as null when the handle at offset 16 reports no object.
         // GetDisplayContextHandle returns that same field.
-        uint result = ((zg((Handle_Standard_Transient*)((nint)context + 16)) == 0) ? 1u : 0u);
+        uint result = ((IsNullHandle((Handle_Standard_Transient*)((nint)context + 16)) == 0) ? 1u : 0u);
         return result;
     }
 
     internal static unsafe void ReleaseDisplayObject(co* handle)
     {
-        zf((Handle_Standard_Transient*)handle);
+        FreeTransientHandle((Handle_Standard_Transient*)handle);
     }
 
     internal static unsafe Handle_NIS_PolygonSelector* ClearPolygonSelectorHandle(Handle_NIS_PolygonSelector* handle)
@@ -894,31 +894,31 @@ internal partial class Module1
 
     internal static unsafe Handle_NIS_PolygonSelector* AssignPolygonSelectorHandle(Handle_NIS_PolygonSelector* handle, NIS_PolygonSelector* anItem)
     {
-        zl((Handle_NIS_InteractiveObject*)handle, (NIS_InteractiveObject*)anItem);
+        ConstructInteractiveObjectHandle((Handle_NIS_InteractiveObject*)handle, (NIS_InteractiveObject*)anItem);
         return handle;
     }
 
     internal static unsafe Handle_NIS_PolygonSelector* CopyPolygonSelectorHandle(Handle_NIS_PolygonSelector* handle, Handle_NIS_PolygonSelector* aHandle)
     {
-        axj((Handle_Standard_Transient*)handle, zh((Handle_Standard_Transient*)aHandle));
+        InitTransientHandle((Handle_Standard_Transient*)handle, TransientHandleAddress((Handle_Standard_Transient*)aHandle));
         var result = handle;
         return result;
     }
 
     internal static unsafe NIS_PolygonSelector* GetPolygonSelectorPtr(Handle_NIS_PolygonSelector* handle)
     {
-        var result = (NIS_PolygonSelector*)zi((Handle_Standard_Transient*)handle);
+        var result = (NIS_PolygonSelector*)IncAllocatorFromHandle((Handle_Standard_Transient*)handle);
         return result;
     }
 
     internal static unsafe void ClearCqIterator(dg* iterator)
     {
-        amt((cq.Iterator*)iterator);
+        DestroyCqIterator((cq.Iterator*)iterator);
     }
 
     internal static unsafe int GetListLength(cr* list)
     {
-        var result = aar((NCollection_BaseList*)((nint)list + 12));
+        var result = ListExtent((NCollection_BaseList*)((nint)list + 12));
         return result;
     }
 
@@ -929,11 +929,11 @@ internal partial class Module1
     /// </summary>
     internal static unsafe cs.Iterator* CreateListIterator(cr* list)
     {
-        var memory = anq(12u, aik((cs*)list));
+        var memory = AllocateCsIterator(12u, CsAllocator((cs*)list));
         cw* iterator;
         if ((nint)memory != 0)
         {
-            iterator = anl((cw*)memory, (NCollection_BaseList*)((list != null) ? ((nint)list + 12) : 0));
+            iterator = ConstructCwIterator((cw*)memory, (NCollection_BaseList*)((list != null) ? ((nint)list + 12) : 0));
         }
         else
         {
@@ -946,13 +946,13 @@ internal partial class Module1
 
     internal static unsafe co* ClearDisplayObjectHandle(co* handle)
     {
-        ze((Handle_Standard_Transient*)handle);
+        SetupTransientHandle((Handle_Standard_Transient*)handle);
         return handle;
     }
 
     internal static unsafe int GetChListLength(ch* list)
     {
-        var result = aar((NCollection_BaseList*)((nint)list + 12));
+        var result = ListExtent((NCollection_BaseList*)((nint)list + 12));
         return result;
     }
 
@@ -961,11 +961,11 @@ internal partial class Module1
     /// </summary>
     internal static unsafe dh.Iterator* CreateChIterator(ch* list)
     {
-        var memory = aoa(12u, anf((dh*)list));
+        var memory = AllocateDhIterator(12u, DhAllocator((dh*)list));
         dk* iterator;
         if ((nint)memory != 0)
         {
-            iterator = anv((dk*)memory, (NCollection_BaseList*)((list != null) ? ((nint)list + 12) : 0));
+            iterator = ConstructDkIterator((dk*)memory, (NCollection_BaseList*)((list != null) ? ((nint)list + 12) : 0));
         }
         else
         {
@@ -978,7 +978,7 @@ internal partial class Module1
 
     internal static unsafe int GetDiListLength(DrawCookie* list)
     {
-        var result = aar((NCollection_BaseList*)((nint)list + 12));
+        var result = ListExtent((NCollection_BaseList*)((nint)list + 12));
         return result;
     }
 
@@ -988,11 +988,11 @@ internal partial class Module1
     /// </summary>
     internal static unsafe cq.Iterator* CreateDiIterator(DrawCookie* list)
     {
-        var memory = anh(12u, anb((cq*)list));
+        var memory = AllocateCqIterator(12u, CqAllocator((cq*)list));
         dg* iterator;
         if ((nint)memory != 0)
         {
-            iterator = amo((dg*)memory, (NCollection_BaseList*)((list != null) ? ((nint)list + 12) : 0));
+            iterator = ConstructDgIterator((dg*)memory, (NCollection_BaseList*)((list != null) ? ((nint)list + 12) : 0));
         }
         else
         {
@@ -1010,13 +1010,13 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Keeps the previous node at offset 8, then moves offset 4 to the next node through aap.
+    /// Keeps the previous node at offset 8, then moves offset 4 to the next node through ListNodeNextSlot.
     /// Offset 4 becomes 0 at the end of the list.
     /// </summary>
     internal static unsafe void AdvanceCqEntry(dg* iterator)
     {
         *(int*)((nint)iterator + 8) = *(int*)((nint)iterator + 4);
-        *(int*)((nint)iterator + 4) = *(int*)aap(*(int*)((nint)iterator + 4));
+        *(int*)((nint)iterator + 4) = *(int*)ListNodeNextSlot(*(int*)((nint)iterator + 4));
     }
 
     internal static unsafe int* GetCqValue(dg* iterator)
@@ -1043,7 +1043,7 @@ internal partial class Module1
     internal static unsafe void AdvanceCwEntry(cw* iterator)
     {
         *(int*)((nint)iterator + 8) = *(int*)((nint)iterator + 4);
-        *(int*)((nint)iterator + 4) = *(int*)aap(*(int*)((nint)iterator + 4));
+        *(int*)((nint)iterator + 4) = *(int*)ListNodeNextSlot(*(int*)((nint)iterator + 4));
     }
 
     internal static unsafe gp_XYZ* GetCwCoord(cw* iterator)
@@ -1076,7 +1076,7 @@ internal partial class Module1
     internal static unsafe void AdvanceDkEntry(dk* iterator)
     {
         *(int*)((nint)iterator + 8) = *(int*)((nint)iterator + 4);
-        *(int*)((nint)iterator + 4) = *(int*)aap(*(int*)((nint)iterator + 4));
+        *(int*)((nint)iterator + 4) = *(int*)ListNodeNextSlot(*(int*)((nint)iterator + 4));
     }
 
     internal static unsafe gp_XY* GetDkCoord(dk* iterator)
@@ -1097,7 +1097,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe cx* InitListNode(cx* node, int* theItem, NCollection_ListNode* theNext)
     {
-        aao((NCollection_ListNode*)node, theNext);
+        LinkListNode((NCollection_ListNode*)node, theNext);
         *(int*)((nint)node + 4) = *theItem;
         return node;
     }
@@ -1116,12 +1116,12 @@ internal partial class Module1
 
     internal static unsafe void ReleaseCwIterator(cw* iterator)
     {
-        aip((cs.Iterator*)iterator);
+        DestroyCsIterator((cs.Iterator*)iterator);
     }
 
     internal static unsafe void ReleaseDkIterator(dk* iterator)
     {
-        anr((dh.Iterator*)iterator);
+        DestroyDhIterator((dh.Iterator*)iterator);
     }
 
     internal static unsafe gp_XYZ* GetCvPoint(cv* node)
@@ -1167,13 +1167,13 @@ internal partial class Module1
 
     internal static unsafe DataModel_IObject* GetDataModelObjectPtr(Handle_DataModel_IObject* handle)
     {
-        var result = (DataModel_IObject*)zi((Handle_Standard_Transient*)handle);
+        var result = (DataModel_IObject*)IncAllocatorFromHandle((Handle_Standard_Transient*)handle);
         return result;
     }
 
     internal static unsafe Handle_TopoDS_TShape* ClearTShapeHandle(Handle_TopoDS_TShape* handle)
     {
-        aai((Handle_MMgt_TShared*)handle);
+        InitSharedHandle((Handle_MMgt_TShared*)handle);
         return handle;
     }
 }

@@ -14,7 +14,7 @@ public class ProgressableInner : IDisposable
 		if (myHandle != null)
 		{
 			// Releases the handle and nulls the field, so a second dispose does nothing.
-			Module1.aui(myHandle, 1u);
+			Module1.DeleteUnmanagedProgressableHandle(myHandle, 1u);
 			myHandle = null;
 		}
 	}
@@ -23,7 +23,7 @@ public class ProgressableInner : IDisposable
 	{
 		if (myHandle != null)
 		{
-			Module1.aui(myHandle, 1u);
+			Module1.DeleteUnmanagedProgressableHandle(myHandle, 1u);
 			myHandle = null;
 		}
 	}

@@ -47,28 +47,28 @@ public unsafe struct CTwoDimDblMap
 unsafe partial class Module1
 {
     // Inner map of a frequency, or null.
-    public static CDblMap* ry(CTwoDimDblMap* p, double fFreq)
+    public static CDblMap* GetFrequencyMap(CTwoDimDblMap* p, double fFreq)
     {
         IntPtr pRow;
         return p->Rows.TryGetValue(fFreq, out pRow) ? (CDblMap*)pRow : null;
     }
 
     // Whether the inner map holds the key.
-    public static bool rq(CDblMap* pMap, double fKey)
+    public static bool DblMapContainsKey(CDblMap* pMap, double fKey)
     {
         return pMap->Values.ContainsKey(fKey);
     }
 
     // Sets the value of a key in the inner map.
-    public static void rp(CDblMap* pMap, double fKey, double fValue)
+    public static void DblMapSetValue(CDblMap* pMap, double fKey, double fValue)
     {
         pMap->Values[fKey] = fValue;
     }
 
     // Adds a node; false if the frequency already holds that key.
-    public static bool rw(CTwoDimDblMap* p, double fFreq, double fKey, double fValue)
+    public static bool AddPowerNode(CTwoDimDblMap* p, double fFreq, double fKey, double fValue)
     {
-        CDblMap* pMap = ry(p, fFreq);
+        CDblMap* pMap = GetFrequencyMap(p, fFreq);
         if (pMap == null)
         {
             pMap = (CDblMap*)Marshal.AllocHGlobal(sizeof(CDblMap));
@@ -82,7 +82,7 @@ unsafe partial class Module1
     }
 
     // Removes all nodes.
-    public static void rx(CTwoDimDblMap* p)
+    public static void RemoveAllPowerNodes(CTwoDimDblMap* p)
     {
         foreach (IntPtr pRow in p->Rows.Values)
         {
@@ -93,7 +93,7 @@ unsafe partial class Module1
     }
 
     // Number of nodes over all frequencies.
-    public static int sa(CTwoDimDblMap* p)
+    public static int PowerNodeCount(CTwoDimDblMap* p)
     {
         int n = 0;
         foreach (IntPtr pRow in p->Rows.Values)
@@ -102,9 +102,9 @@ unsafe partial class Module1
     }
 
     // Deletes the map.
-    public static void sd(CTwoDimDblMap* p, uint nFlags)
+    public static void DeletePowerMap(CTwoDimDblMap* p, uint nFlags)
     {
-        rx(p);
+        RemoveAllPowerNodes(p);
         GCHandle.FromIntPtr(p->hRows).Free();
         Marshal.FreeHGlobal((IntPtr)p);
     }

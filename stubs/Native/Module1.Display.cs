@@ -20,7 +20,7 @@ internal unsafe partial class Module1
         if (context == null) return;
         var displayed = context.Get(theID) ?? (context.Displayed[theID] = new NativeDisplayedObject());
         displayed.Mode = theMode;
-        displayed.Red = ebx(theColor); displayed.Green = ebw(theColor); displayed.Blue = ebv(theColor);
+        displayed.Red = ColorRed(theColor); displayed.Green = ColorGreen(theColor); displayed.Blue = ColorBlue(theColor);
     }
 
     internal static void RedisplayObject(AISObject_DisplayContext* theContext, int theID) { }
@@ -40,7 +40,7 @@ internal unsafe partial class Module1
     {
         var displayed = NativeDisplayContext.Find(theContext)?.Get(theID);
         if (displayed == null) return 0u;
-        dnb(theColor, displayed.Red, displayed.Green, displayed.Blue, Quantity_TypeOfColor.Quantity_TOC_RGB);
+        SetColorValues(theColor, displayed.Red, displayed.Green, displayed.Blue, Quantity_TypeOfColor.Quantity_TOC_RGB);
         return 1u;
     }
 

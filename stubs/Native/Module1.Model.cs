@@ -3,7 +3,7 @@
 internal unsafe partial class Module1
 {
     // ID of the object a circle path belongs to: the stand-in draws no circle paths, so none.
-    internal static int ays(AISObject_CirclePath* circlePath) { return 0; }
+    internal static int CirclePathId(AISObject_CirclePath* circlePath) { return 0; }
 
     // A handle is one pointer slot; it is null when the slot is empty.
     internal static uint IsNull(Handle_Standard_Transient* handle) { return handle == null || *(void**)handle == null ? 1u : 0u; }

@@ -68,20 +68,20 @@ internal static unsafe partial class UnsafeNativeMethods
 }
 internal unsafe partial class Module1
 {
-    internal static void aad(gp_Pnt* p0, float p1, double p2, double p3) { }
-    internal static void aai(Handle_MMgt_TShared* p0, MMgt_TShared* p1) { }
-    internal static void aai(Handle_MMgt_TShared* p0) { }
-    internal static void aam(Handle_MMgt_TShared* p0) { }
-    internal static void aao(NCollection_ListNode* p0, NCollection_ListNode* p1) { }
-    internal static int* aap(int p0) { return default; }
-    internal static int aar(NCollection_BaseList* p0) { return default; }
-    internal static uint abc(NCollection_BaseVector.Iterator* p0) { return default; }
-    internal static void abd(NCollection_BaseVector.Iterator* p0) { }
-    internal static ck.MemBlock* abe(NCollection_BaseVector.Iterator* p0) { return default; }
-    internal static int abg(NCollection_BaseVector* p0) { return default; }
-    internal static void abi(Handle_NIS_SelectFilter* p0, Handle_NIS_SelectFilter* p1) { }
+    internal static void ConstructPnt(gp_Pnt* p0, float p1, double p2, double p3) { }
+    internal static void InitSharedHandle(Handle_MMgt_TShared* p0, MMgt_TShared* p1) { }
+    internal static void InitSharedHandle(Handle_MMgt_TShared* p0) { }
+    internal static void DiscardSharedHandle(Handle_MMgt_TShared* p0) { }
+    internal static void LinkListNode(NCollection_ListNode* p0, NCollection_ListNode* p1) { }
+    internal static int* ListNodeNextSlot(int p0) { return default; }
+    internal static int ListExtent(NCollection_BaseList* p0) { return default; }
+    internal static uint VectorIteratorHasMore(NCollection_BaseVector.Iterator* p0) { return default; }
+    internal static void VectorIteratorAdvance(NCollection_BaseVector.Iterator* p0) { }
+    internal static ck.MemBlock* VectorIteratorBlock(NCollection_BaseVector.Iterator* p0) { return default; }
+    internal static int VectorSize(NCollection_BaseVector* p0) { return default; }
+    internal static void InitSelectFilterHandle(Handle_NIS_SelectFilter* p0, Handle_NIS_SelectFilter* p1) { }
     internal static double Abs(double p0) { return default; }
-    internal static void abz(Handle_NIS_InteractiveObject* p0) { }
+    internal static void ReleaseInteractiveObjectHandle(Handle_NIS_InteractiveObject* p0) { }
     internal static void AddSelect(NIS_InteractiveContext* p0, Handle_NIS_InteractiveObject* p1, uint p2) { }
     internal static void AddSelectPoint(NIS_PolygonSelector* p0, int p1, int p2) { }
     internal static void AdvanceDataMapBaseIterator(DataMapBase.Iterator* p0) { }
@@ -89,15 +89,15 @@ internal unsafe partial class Module1
     internal static void AdvanceObjectMapBaseIterator(ObjectMapBase.Iterator* p0) { }
     internal static void AdvanceShapeEnumListIterator(ShapeEnumList.Iterator* p0) { }
     internal static void AdvanceStringMapIterator(StringKeyMapBase.Iterator* p0) { }
-    internal static NIS_InteractiveObject* aes(Handle_NIS_InteractiveObject* p0) { return default; }
-    internal static gp_XYZ* afy(NCollection_BaseVector* p0, int p1) { return default; }
-    internal static void agc(TopLoc_SListOfItemLocation* p0) { }
-    internal static void aht(az.Iterator* p0) { }
-    internal static void* aik(cs* p0) { return default; }
-    internal static void aip(cs.Iterator* p0) { }
+    internal static NIS_InteractiveObject* InteractiveObjectFromHandle(Handle_NIS_InteractiveObject* p0) { return default; }
+    internal static gp_XYZ* VectorXYZAt(NCollection_BaseVector* p0, int p1) { return default; }
+    internal static void DestroyItemLocationList(TopLoc_SListOfItemLocation* p0) { }
+    internal static void DestroyAzIterator(az.Iterator* p0) { }
+    internal static void* CsAllocator(cs* p0) { return default; }
+    internal static void DestroyCsIterator(cs.Iterator* p0) { }
     internal static void* AISObject_CirclePath_Type_() { return default; }
     internal static void* AISObject_PartOfToolpath_Type_() { return default; }
-    internal static void ajv(dd.Iterator* p0) { }
+    internal static void DestroyDdIterator(dd.Iterator* p0) { }
     internal static void alk(NIS_View* p0, Handle_NIS_InteractiveObject* p1) { }
     internal static DataMap.DataMapNode* AllocateDataMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
     internal static ShapeEnumIterator* AllocateIterator(uint p0, void* p1) { return default; }
@@ -105,16 +105,16 @@ internal unsafe partial class Module1
     internal static ObjectMap.MapNode* AllocateObjectMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
     internal static ObjectWithSubPartMap.MapNode* AllocateObjectWithSubPartMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
     internal static IntegerToTransientMap.DataMapNode* AllocateTransientMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
-    internal static dg* amo(dg* p0, NCollection_BaseList* p1) { return p0; }
-    internal static void amt(cq.Iterator* p0) { }
-    internal static void* anb(cq* p0) { return default; }
-    internal static void* anf(dh* p0) { return default; }
-    internal static void* anh(uint p0, void* p1) { return default; }
-    internal static cw* anl(cw* p0, NCollection_BaseList* p1) { return p0; }
-    internal static void* anq(uint p0, void* p1) { return default; }
-    internal static void anr(dh.Iterator* p0) { }
-    internal static dk* anv(dk* p0, NCollection_BaseList* p1) { return p0; }
-    internal static void* aoa(uint p0, void* p1) { return default; }
+    internal static dg* ConstructDgIterator(dg* p0, NCollection_BaseList* p1) { return p0; }
+    internal static void DestroyCqIterator(cq.Iterator* p0) { }
+    internal static void* CqAllocator(cq* p0) { return default; }
+    internal static void* DhAllocator(dh* p0) { return default; }
+    internal static void* AllocateCqIterator(uint p0, void* p1) { return default; }
+    internal static cw* ConstructCwIterator(cw* p0, NCollection_BaseList* p1) { return p0; }
+    internal static void* AllocateCsIterator(uint p0, void* p1) { return default; }
+    internal static void DestroyDhIterator(dh.Iterator* p0) { }
+    internal static dk* ConstructDkIterator(dk* p0, NCollection_BaseList* p1) { return p0; }
+    internal static void* AllocateDhIterator(uint p0, void* p1) { return default; }
     internal static void AppendSelected(NIS_InteractiveContext* p0, Handle_NIS_InteractiveObject* p1, uint p2) { }
     internal static void AppendShapeListItems(TopoDS_ListOfShape* p0, TopoDS_ListOfShape* p1) { }
     internal static void ConstructTransientHandle(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
@@ -154,67 +154,67 @@ internal unsafe partial class Module1
     internal static void AttachView(NIS_InteractiveContext* p0, Handle_NIS_View* p1) { }
     internal static void DestroyTDocStdDocumentHandle(Handle_TDocStd_Document* p0) { }
     internal static void ConstructMessagePrinterHandle(Handle_Message_Printer* p0, Handle_Message_Printer* p1) { }
-    internal static void aui(Handle_DataModel_UnmanagedProgressable* p0, uint p1) { }
-    internal static void aup(Handle_DataModel_IAperture* p0, Handle_DataModel_IAperture* p1) { }
+    internal static void DeleteUnmanagedProgressableHandle(Handle_DataModel_UnmanagedProgressable* p0, uint p1) { }
+    internal static void ConstructIApertureHandle(Handle_DataModel_IAperture* p0, Handle_DataModel_IAperture* p1) { }
     internal static void AutoSelectPolygon(NIS_PolygonSelector* p0, uint p1, uint p2, uint p3) { }
     internal static void DestroyPhGeomCurveHandle(Handle_PhGeom_Curve* p0) { }
-    internal static void avq(Handle_DataModel_IAperture* p0) { }
+    internal static void DestroyIApertureHandle(Handle_DataModel_IAperture* p0) { }
     internal static void DestroyStandardTypeHandle(Handle_Standard_Type* p0) { }
-    internal static int* avx(int p0) { return default; }
-    internal static int* avx(NCollection_ListNode* p0) { return default; }
+    internal static int* ListNodeNextPointer(int p0) { return default; }
+    internal static int* ListNodeNextPointer(NCollection_ListNode* p0) { return default; }
     internal static void* AccessPhGeomCurve3D(Handle_PhGeom_Curve3D* p0) { return default; }
     internal static void* AccessPhGeomCurve3D(void* p0) { return p0; }
     internal static void* XYZCoordX(gp_XYZ* p0) { return default; }
     internal static void* XYZCoordY(gp_XYZ* p0) { return default; }
     internal static void ConstructMat2d(gp_Mat2d* p0) { }
-    internal static void axh(gp_XY* p0, double p1, double p2) { }
-    internal static void axh(gp_XY* p0, void* p1, void* p2) { }
-    internal static void axj(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
-    internal static void axj(Handle_Standard_Transient* p0, void* p1) { }
-    internal static void axk(Handle_Standard_Transient* p0, Handle_Standard_Transient* p1) { }
-    internal static void axk(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
-    internal static void axk(Handle_Standard_Transient* p0) { }
+    internal static void ConstructXY(gp_XY* p0, double p1, double p2) { }
+    internal static void ConstructXY(gp_XY* p0, void* p1, void* p2) { }
+    internal static void InitTransientHandle(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
+    internal static void InitTransientHandle(Handle_Standard_Transient* p0, void* p1) { }
+    internal static void MakeTransientHandle(Handle_Standard_Transient* p0, Handle_Standard_Transient* p1) { }
+    internal static void MakeTransientHandle(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
+    internal static void MakeTransientHandle(Handle_Standard_Transient* p0) { }
     internal static double axl(gp_XY* p0) { return default; }
     internal static void axl(Handle_Standard_Transient* p0) { }
     internal static double axm(gp_XY* p0) { return default; }
     internal static uint axm(Handle_Standard_Transient* p0) { return default; }
     internal static void* axm(uint p0) { return default; }
-    internal static void* axn(Handle_Standard_Transient* p0) { return default; }
-    internal static DataModel_IAperturesContainer* axo(Handle_Standard_Transient* p0) { return default; }
-    internal static void axp(Handle_MMgt_TShared* p0, Handle_MMgt_TShared* p1) { }
-    internal static void axp(Handle_MMgt_TShared* p0, MMgt_TShared* p1) { }
-    internal static void axp(Handle_MMgt_TShared* p0) { }
-    internal static void axr(Handle_MMgt_TShared* p0) { }
-    internal static double* axs(NCollection_BaseVector* p0, int p1) { return default; }
+    internal static void* TransientHandlePointer(Handle_Standard_Transient* p0) { return default; }
+    internal static DataModel_IAperturesContainer* IAperturesContainerFromHandle(Handle_Standard_Transient* p0) { return default; }
+    internal static void MakeSharedHandle(Handle_MMgt_TShared* p0, Handle_MMgt_TShared* p1) { }
+    internal static void MakeSharedHandle(Handle_MMgt_TShared* p0, MMgt_TShared* p1) { }
+    internal static void MakeSharedHandle(Handle_MMgt_TShared* p0) { }
+    internal static void DisposeSharedHandle(Handle_MMgt_TShared* p0) { }
+    internal static double* VectorDoubleAt(NCollection_BaseVector* p0, int p1) { return default; }
     internal static sbyte* axv(TCollection_AsciiString* p0) { return default; }
-    internal static void axx(Handle_TDF_Attribute* p0) { }
+    internal static void ReleaseAttributeHandle(Handle_TDF_Attribute* p0) { }
     internal static ay* Curve3DSubCurves(void* p0) { return default; }
     internal static void axz(Handle_NCollection_BaseAllocator* p0) { }
     internal static void axz(Standard_Transient* p0) { }
     internal static void DestroyPhGeomCurve3DHandle(Handle_PhGeom_Curve3D* p0) { }
-    internal static void ayd(Handle_DataModel_IObject* p0) { }
+    internal static void ReleaseIObjectHandle(Handle_DataModel_IObject* p0) { }
     internal static int* aye(int p0) { return default; }
     internal static NCollection_ListNode** aye(NCollection_ListNode* p0) { return default; }
     internal static void aye(TopoDS_Shape* p0) { }
     internal static void ayf(TColStd_PackedMapOfInteger* p0) { }
-    internal static void ayk(Handle_DataModel_IObject* p0) { }
+    internal static void DisposeIObjectHandle(Handle_DataModel_IObject* p0) { }
     internal static void aym(TCollection_AsciiString* p0) { }
-    internal static void ayt(Handle_DataModel_BaseContainer* p0) { }
-    internal static void azb(Handle_DataModel_IGroupable* p0) { }
-    internal static void aze(Handle_DataModel_IGroupable* p0) { }
+    internal static void ReleaseBaseContainerHandle(Handle_DataModel_BaseContainer* p0) { }
+    internal static void ReleaseIGroupableHandle(Handle_DataModel_IGroupable* p0) { }
+    internal static void DisposeIGroupableHandle(Handle_DataModel_IGroupable* p0) { }
     internal static bb* ConstructBbIterator(bb* p0, NCollection_BaseList* p1) { return p0; }
-    internal static void azu(void* p0, uint p1) { }
+    internal static void FreeSizedMemory(void* p0, uint p1) { }
     internal static void DestroySharedObject(MMgt_TShared* p0) { }
-    internal static int azy(AISObject_PartOfToolpath* p0) { return default; }
-    internal static void azz(Handle_NCollection_BaseAllocator* p0, NCollection_BaseAllocator* p1) { }
+    internal static int PartOfToolpathId(AISObject_PartOfToolpath* p0) { return default; }
+    internal static void InitBaseAllocatorHandle(Handle_NCollection_BaseAllocator* p0, NCollection_BaseAllocator* p1) { }
     internal static void baa(Handle_NCollection_BaseAllocator* p0, Handle_NCollection_BaseAllocator* p1) { }
     internal static int baa(Standard_Transient* p0, void* p1) { return default; }
-    internal static void bab(TCollection_BasicMap* p0, int p1, uint p2) { }
-    internal static Standard_Transient* bae(Handle_DataModel_IObject* p0) { return default; }
+    internal static void ConstructBasicMap(TCollection_BasicMap* p0, int p1, uint p2) { }
+    internal static Standard_Transient* IObjectFromHandle(Handle_DataModel_IObject* p0) { return default; }
     internal static void baf(AISObject_PrimitiveContext* p0) { }
-    internal static uint bam(NCollection_BaseVector.Iterator* p0) { return default; }
-    internal static void ban(NCollection_BaseVector.Iterator* p0) { }
-    internal static cb.MemBlock* bao(NCollection_BaseVector.Iterator* p0) { return default; }
+    internal static uint BaseVectorIteratorMore(NCollection_BaseVector.Iterator* p0) { return default; }
+    internal static void BaseVectorIteratorNext(NCollection_BaseVector.Iterator* p0) { }
+    internal static cb.MemBlock* BaseVectorIteratorBlock(NCollection_BaseVector.Iterator* p0) { return default; }
     internal static void bar(DataModel_IAlgo* p0, uint p1) { }
     internal static void BaseContainerHandleConstructor(Handle_DataModel_BaseContainer* p0) { }
     internal static void BaseContainerHandleDestructor(Handle_DataModel_BaseContainer* p0) { }
@@ -225,36 +225,36 @@ internal unsafe partial class Module1
     internal static void BaseMapIteratorNext(NCollection_BaseMap.Iterator* p0) { }
     internal static int BaseMapNbBuckets(NCollection_BaseMap* p0) { return default; }
     internal static uint BaseMapResizable(NCollection_BaseMap* p0) { return default; }
-    internal static uint bav(NCollection_BaseMap.Iterator* p0) { return default; }
-    internal static void baw(NCollection_BaseMap.Iterator* p0) { }
-    internal static int bax(NCollection_BaseMap* p0) { return default; }
-    internal static int bay(NCollection_BaseMap* p0) { return default; }
+    internal static uint MapIteratorHasMore(NCollection_BaseMap.Iterator* p0) { return default; }
+    internal static void MapIteratorAdvance(NCollection_BaseMap.Iterator* p0) { }
+    internal static int MapBucketCount(NCollection_BaseMap* p0) { return default; }
+    internal static int MapSize(NCollection_BaseMap* p0) { return default; }
     internal static uint bbb(NCollection_BaseMap* p0) { return default; }
     internal static void bbc(NCollection_BaseMap* p0) { }
-    internal static int bbd(NCollection_BaseList* p0) { return default; }
-    internal static void bbj(Handle_DataModel_IAlgo* p0) { }
-    internal static void bbq(gp_XY* p0, double p1, double p2) { }
-    internal static void bbq(gp_XY* p0) { }
-    internal static double bbr(gp_XY* p0) { return default; }
-    internal static double bbs(gp_XY* p0) { return default; }
-    internal static void bci(Handle_PhGeom_Curve* p0, Handle_PhGeom_Curve* p1) { }
+    internal static int BaseListSize(NCollection_BaseList* p0) { return default; }
+    internal static void ReleaseIAlgoHandle(Handle_DataModel_IAlgo* p0) { }
+    internal static void SetupXY(gp_XY* p0, double p1, double p2) { }
+    internal static void SetupXY(gp_XY* p0) { }
+    internal static double XYCoordX(gp_XY* p0) { return default; }
+    internal static double XYCoordY(gp_XY* p0) { return default; }
+    internal static void CopyPhGeomCurveHandle(Handle_PhGeom_Curve* p0, Handle_PhGeom_Curve* p1) { }
     internal static PhGeom_Curve* PhGeomCurveFromHandle(Handle_PhGeom_Curve* p0) { return default; }
-    internal static void bcx(Handle_Mill2D_BaseAlgo* p0) { }
+    internal static void ReleaseBaseAlgoHandle(Handle_Mill2D_BaseAlgo* p0) { }
     internal static double PntDistance(gp_Pnt* p0, gp_Pnt* p1) { return default; }
-    internal static DataModel_IAlgo* bdi(Handle_Mill2D_InsulationAlgo* p0) { return default; }
-    internal static void bdw(Handle_V3d_OrthographicView* p0) { }
-    internal static void bfi(bl.Iterator* p0) { }
-    internal static bj* bfj(bj* p0, NCollection_BaseList* p1) { return p0; }
-    internal static void bfo(bn.Iterator* p0) { }
-    internal static bk* bfp(bk* p0, NCollection_BaseList* p1) { return p0; }
-    internal static void bfu(ca.Iterator* p0) { }
-    internal static void* bgg(bn* p0) { return default; }
-    internal static void* bgl(ca* p0) { return default; }
-    internal static bj* bgn(uint p0, void* p1) { return default; }
-    internal static bk* bgp(uint p0, void* p1) { return default; }
+    internal static DataModel_IAlgo* InsulationAlgoFromHandle(Handle_Mill2D_InsulationAlgo* p0) { return default; }
+    internal static void ReleaseOrthographicViewHandle(Handle_V3d_OrthographicView* p0) { }
+    internal static void DestroyBlIterator(bl.Iterator* p0) { }
+    internal static bj* ConstructBjIterator(bj* p0, NCollection_BaseList* p1) { return p0; }
+    internal static void DestroyBnIterator(bn.Iterator* p0) { }
+    internal static bk* ConstructBkIterator(bk* p0, NCollection_BaseList* p1) { return p0; }
+    internal static void DestroyCaIterator(ca.Iterator* p0) { }
+    internal static void* BnAllocator(bn* p0) { return default; }
+    internal static void* CaAllocator(ca* p0) { return default; }
+    internal static bj* AllocateBjIterator(uint p0, void* p1) { return default; }
+    internal static bk* AllocateBkIterator(uint p0, void* p1) { return default; }
     internal static void DestroyTDocStdApplicationHandle(Handle_TDocStd_Application* p0) { }
     internal static void ConstructListNode(NCollection_ListNode* p0, NCollection_ListNode* p1) { }
-    internal static double bhx(gp_XYZ* p0) { return default; }
+    internal static double XYZCoordZ(gp_XYZ* p0) { return default; }
     internal static void SetXYZCoord(gp_XYZ* p0, double p1, double p2, double p3) { }
     internal static void BindViewer(NIS_InteractiveContext* p0, Handle_NIS_View* p1) { }
     internal static void biq(Handle_PenFormatData_Object* p0) { }
@@ -263,39 +263,39 @@ internal unsafe partial class Module1
     internal static PhGeom_Curve* AccessPhGeomCurve(Handle_PhGeom_Curve* p0) { return default; }
     internal static PhGeom_Curve* AccessPhGeomCurve(void* p0) { return default; }
     internal static gp_XY* ElementPoint(PhGeom_Element* p0, int p1) { return default; }
-    internal static void bjv(bx.Iterator* p0) { }
+    internal static void DestroyBxIterator(bx.Iterator* p0) { }
     internal static void ble(TCollection_ExtendedString* p0) { }
-    internal static void bnz(gp_XY* p0, gp_XY* p1, double p2) { }
+    internal static void XYTimesScalar(gp_XY* p0, gp_XY* p1, double p2) { }
     internal static void DestroyModifyShape(BRepBuilderAPI_ModifyShape* p0) { }
-    internal static void bpy(er* p0, uint p1) { }
+    internal static void DeleteEr(er* p0, uint p1) { }
     internal static int BaseListExtent(NCollection_BaseList* p0) { return default; }
     internal static void DestroyPolyCurve2dHandle(Handle_Poly_PolyCurve2d* p0) { }
-    internal static void buc(gp_XY* p0, gp_XY* p1, gp_XY* p2) { }
+    internal static void MultipliedXYInto(gp_XY* p0, gp_XY* p1, gp_XY* p2) { }
     internal static void DestroyModelNative(ModelNative* p0) { }
     internal static int bup(NCollection_BaseVector* p0) { return default; }
     internal static int* bur(NCollection_BaseVector* p0, int p1) { return default; }
     internal static void BaseMapIteratorAdvance(NCollection_BaseMap.Iterator* p0) { }
-    internal static void byg(gp_Trsf2d* p0, gp_Trsf2d* p1, gp_Trsf2d* p2) { }
+    internal static void Trsf2dTimes(gp_Trsf2d* p0, gp_Trsf2d* p1, gp_Trsf2d* p2) { }
     internal static et* ConstructEtIterator(et* p0, NCollection_BaseList* p1) { return p0; }
     internal static void DestroyEyIterator(ey.Iterator* p0) { }
     internal static eu* ConstructEuIterator(eu* p0, NCollection_BaseList* p1) { return p0; }
     internal static void DestroyExIterator(ex.Iterator* p0) { }
     internal static void bzh(ev.Iterator* p0) { }
     internal static void DestroyEzIterator(ez.Iterator* p0) { }
-    internal static void cah(Handle_PenFormatData_Object* p0, PenFormatData_Object* p1) { }
-    internal static void cah(Handle_PenFormatData_Object* p0) { }
+    internal static void ConstructPenFormatObjectHandle(Handle_PenFormatData_Object* p0, PenFormatData_Object* p1) { }
+    internal static void ConstructPenFormatObjectHandle(Handle_PenFormatData_Object* p0) { }
     internal static void* ExAllocator(ex* p0) { return default; }
     internal static void* EyAllocator(ey* p0) { return default; }
     internal static et* AllocateEtIterator(uint p0, void* p1) { return default; }
     internal static eu* AllocateEuIterator(uint p0, void* p1) { return default; }
     internal static void cdu(Handle_DataModel_UnmanagedProgressable* p0, Handle_DataModel_UnmanagedProgressable* p1) { }
-    internal static void cdz(dn.Iterator* p0) { }
-    internal static void cff(fj.Iterator* p0) { }
+    internal static void DestroyDnIterator(dn.Iterator* p0) { }
+    internal static void DestroyFjIterator(fj.Iterator* p0) { }
     internal static int DtMapNodeKey(dt.MapNode* p0) { return default; }
     internal static void DestroyFtIterator(ft.Iterator* p0) { }
-    internal static TCollection_ExtendedString* cjx(fp* p0) { return default; }
-    internal static int cjz(ds.DataMapNode* p0) { return default; }
-    internal static Handle_PenFormatData_Layer* ckb(ee* p0) { return default; }
+    internal static TCollection_ExtendedString* FpNodeKey(fp* p0) { return default; }
+    internal static int DsMapNodeKey(ds.DataMapNode* p0) { return default; }
+    internal static Handle_PenFormatData_Layer* EeNodeValue(ee* p0) { return default; }
     internal static int* FuNodeValue(fu* p0) { return default; }
     internal static void CopyPnt(gp_Pnt* p0, void* p1) { }
     internal static int Curve3DPointCount(void* p0) { return default; }
@@ -320,7 +320,7 @@ internal unsafe partial class Module1
     internal static void* AzAllocator(az* p0) { return default; }
     internal static bb* AllocateBbIterator(uint p0, void* p1) { return default; }
     internal static cp* AllocateCpIterator(uint p0, void* p1) { return default; }
-    internal static void cnn(Handle_Graphic3d_StructureManager* p0) { }
+    internal static void ReleaseStructureManagerHandle(Handle_Graphic3d_StructureManager* p0) { }
     internal static double* MatCell(gp_Mat* p0, int p1, int p2) { return default; }
     internal static double* Mat2dCell(gp_Mat2d* p0, int p1, int p2) { return default; }
     internal static void MultipliedTrsf2d(gp_Trsf2d* p0, gp_Trsf2d* p1, gp_Trsf2d* p2) { }
@@ -330,23 +330,23 @@ internal unsafe partial class Module1
     internal static int ConvertLengthToPixels(V3d_View* p0, double p1) { return default; }
     internal static Quantity_Color* CopyColor(Quantity_Color* p0, Quantity_Color* p1) { return p0; }
     internal static void cov(Mill2D_Measurement* p0) { }
-    internal static gd* cpq(gd* p0, NCollection_BaseList* p1) { return p0; }
+    internal static gd* ConstructGdIterator(gd* p0, NCollection_BaseList* p1) { return p0; }
     internal static void cpv(BRepPrim_GWedge* p0) { }
     internal static void cpv(gf.Iterator* p0) { }
-    internal static void* cqc(gf* p0) { return default; }
+    internal static void* GfAllocator(gf* p0) { return default; }
     internal static gd* cqd(uint p0, void* p1) { return default; }
     internal static void ResizeFy(fy* p0, int p1) { }
     internal static fy.DataMapNode* AllocateFyMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
     internal static void crc(MachData_Placement* p0) { }
     internal static int CreateContextTemporary(AISObject_PrimitiveContext* p0, AISObject_PrimitiveType p1, int p2) { return default; }
     internal static Handle_NIS_PolygonSelector* CreatePolygonSelector(NIS_InteractiveContext* p0, AISObject_DisplayContext* p1) { return default; }
-    internal static dz* crp(dz* p0, NCollection_BaseList* p1) { return p0; }
-    internal static void cru(dl.Iterator* p0) { }
-    internal static void* csg(dl* p0) { return default; }
+    internal static dz* ConstructDzIterator(dz* p0, NCollection_BaseList* p1) { return p0; }
+    internal static void DestroyDlIterator(dl.Iterator* p0) { }
+    internal static void* DlAllocator(dl* p0) { return default; }
     internal static void csh(gk* p0, int p1) { }
     internal static dz* csh(uint p0, void* p1) { return default; }
     internal static void ResizeGm(gm* p0, int p1) { }
-    internal static void csp(fw.Iterator* p0) { }
+    internal static void DestroyFwIterator(fw.Iterator* p0) { }
     internal static gk.DataMapNode* ConstructGkMapNode(gk.DataMapNode* p0, int* p1, Handle_Standard_Type* p2, NCollection_ListNode* p3) { return p0; }
     internal static gk.DataMapNode* AllocateGkMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
     internal static void DestroyGlIterator(gl.Iterator* p0) { }
@@ -359,31 +359,31 @@ internal unsafe partial class Module1
     internal static void cvh(gl.Iterator* p0) { }
     internal static void AssignTransientObject(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
     internal static void AssignTransientObject(Handle_Standard_Transient* p0, void* p1) { }
-    internal static void cvs(ds* p0, int p1) { }
+    internal static void ResizeDs(ds* p0, int p1) { }
     internal static void cvy(gh* p0, int p1) { }
     internal static void cvy(int p0) { }
-    internal static ds.DataMapNode* cwe(ds.DataMapNode* p0, TCollection_ExtendedString* p1, Handle_PenFormatData_Layer* p2, ds.DataMapNode* p3) { return p0; }
-    internal static ds.DataMapNode* cwg(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
-    internal static gh.DataMapNode* cwo(gh.DataMapNode* p0, int* p1, Handle_NIS_InteractiveContext* p2, gh.DataMapNode* p3) { return p0; }
-    internal static gh.DataMapNode* cwt(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
+    internal static ds.DataMapNode* ConstructDsMapNode(ds.DataMapNode* p0, TCollection_ExtendedString* p1, Handle_PenFormatData_Layer* p2, ds.DataMapNode* p3) { return p0; }
+    internal static ds.DataMapNode* AllocateDsMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
+    internal static gh.DataMapNode* ConstructGhMapNode(gh.DataMapNode* p0, int* p1, Handle_NIS_InteractiveContext* p2, gh.DataMapNode* p3) { return p0; }
+    internal static gh.DataMapNode* AllocateGhMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
     internal static void cwx(ds.DataMapNode* p0) { }
     internal static void* cwx(uint p0) { return default; }
     internal static void ConstructBaseSequence(TCollection_BaseSequence* p0) { }
     internal static Handle_PhGeom_Curve* czf(DataModel_AttCurve* p0, int p1, Handle_PhGeom_Curve* p2, Handle_NCollection_BaseAllocator* p3) { return default; }
-    internal static void czx(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
-    internal static void czx(Handle_Standard_Transient* p0, void* p1) { }
-    internal static void czz(Handle_Standard_Transient* p0) { }
-    internal static void dai(Standard_Transient* p0) { }
-    internal static void dar(TColStd_MapIteratorOfPackedMapOfInteger* p0) { }
+    internal static void AssignTransientPointer(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
+    internal static void AssignTransientPointer(Handle_Standard_Transient* p0, void* p1) { }
+    internal static void DisposeTransientHandle(Handle_Standard_Transient* p0) { }
+    internal static void DestroyTransientObject(Standard_Transient* p0) { }
+    internal static void DestroyPackedMapIterator(TColStd_MapIteratorOfPackedMapOfInteger* p0) { }
     internal static void* DataModel_IGeomObject_Type_() { return default; }
     internal static void* DataModel_IToolpath_Type_() { return default; }
     internal static void DataModelHandleDestructor(Handle_DataModel_IDataModel* p0) { }
-    internal static void dav(DataModel_ISelection.Iterator* p0, Handle_DataModel_ISelection* p1) { }
-    internal static void* dbd(uint p0) { return default; }
-    internal static Handle_NCollection_BaseAllocator* ddb() { return default; }
-    internal static void ddf(TCollection_BasicMapIterator* p0) { }
-    internal static uint ddn(Standard_Transient* p0, void* p1) { return default; }
-    internal static void dej(TColStd_PackedMapOfInteger* p0) { }
+    internal static void StartSelectionIterator(DataModel_ISelection.Iterator* p0, Handle_DataModel_ISelection* p1) { }
+    internal static void* AllocateBytes(uint p0) { return default; }
+    internal static Handle_NCollection_BaseAllocator* CommonBaseAllocator() { return default; }
+    internal static void DestroyBasicMapIterator(TCollection_BasicMapIterator* p0) { }
+    internal static uint IsKindOfType(Standard_Transient* p0, void* p1) { return default; }
+    internal static void ClearPackedIntegerMap(TColStd_PackedMapOfInteger* p0) { }
     internal static void delete(AISObject_DisplayContext* p0) { GALDELIO.Core.OCC.UnmanagedCommon.NativeDisplayContext.Delete(p0); }
     internal static void delete(AISObject_PrimitiveContext* p0) { }
     internal static void delete(AISObject_SurfaceContext* p0) { }
@@ -405,8 +405,8 @@ internal unsafe partial class Module1
     internal static void DetachContextView(AISObject_PrimitiveContext* p0, Handle_NIS_View* p1) { }
     internal static void DetachView(AISObject_SurfaceContext* p0, Handle_NIS_View* p1) { }
     internal static int DetectObjects(AISObject_DisplayContext* p0, Handle_NIS_View* p1, int p2, int p3) { return default; }
-    internal static int* dhz(NCollection_BaseVector* p0, int p1) { return default; }
-    internal static void diq(TColStd_DataMapOfIntegerReal* p0) { }
+    internal static int* VectorIntAt(NCollection_BaseVector* p0, int p1) { return default; }
+    internal static void ClearIntegerRealMap(TColStd_DataMapOfIntegerReal* p0) { }
     internal static int DisplayContextPrimitive(AISObject_PrimitiveContext* p0, AISObject_PrimitiveType p1, double* p2, int p3, Quantity_Color* p4, int p5, double p6) { return default; }
     internal static void DisplayContextTemporary(AISObject_PrimitiveContext* p0, int p1, double* p2, int p3, Quantity_Color* p4, double p5, int p6) { }
     internal static int DisplayCurve(AISObject_SurfaceContext* p0, TopoDS_Shape* p1, Quantity_Color* p2, double p3, int p4, uint p5) { return default; }
@@ -414,32 +414,32 @@ internal unsafe partial class Module1
     internal static int DisplayObjectSurface(AISObject_SurfaceContext* p0, ModelNative* p1, int p2, Quantity_Color* p3, Quantity_Color* p4, double p5) { return default; }
     internal static int DisplaySurface(AISObject_SurfaceContext* p0, Handle_Poly_Triangulation* p1, Quantity_Color* p2, Quantity_Color* p3, double p4) { return default; }
     internal static int DisplaySurface(AISObject_SurfaceContext* p0, TopoDS_Shape* p1, Quantity_Color* p2, Quantity_Color* p3, double p4) { return default; }
-    internal static void dit(gp_Pnt2d* p0, double p1, gp_Ax22d* p2, double p3) { }
-    internal static void dku(TCollection_AsciiString* p0, sbyte* p1) { }
-    internal static void dku(TCollection_AsciiString* p0, TCollection_AsciiString* p1) { }
-    internal static void dlt(TCollection_ExtendedString* p0, TCollection_ExtendedString* p1) { }
-    internal static void dms(DataModel_IAlgo* p0, Handle_DataModel_ITool* p1) { }
-    internal static void dmt(DataModel_IAlgo* p0, Handle_DataModel_ISelection* p1) { }
-    internal static void dmv(DataModel_IAlgo* p0, Handle_DataModel_ISelection* p1) { }
-    internal static void dmw(DataModel_IAlgo* p0, Handle_DataModel_ISelection* p1) { }
-    internal static void dmy(DataModel_IAlgo* p0, double p1) { }
-    internal static void dna(DataModel_IAlgo* p0, double p1) { }
-    internal static void dnb(Quantity_Color* p0, double p1, double p2, double p3, Quantity_TypeOfColor p4) { ((double*)p0)[0] = p1; ((double*)p0)[1] = p2; ((double*)p0)[2] = p3; }
-    internal static void dnc(DataModel_IAlgo* p0, double p1) { }
-    internal static void dnd(DataModel_IAlgo* p0, double p1) { }
-    internal static void dnf(DataModel_IAlgo* p0, double p1) { }
-    internal static void dng(DataModel_IAlgo* p0, double p1) { }
-    internal static void dnh(DataModel_IAlgo* p0, double p1) { }
-    internal static void dni(DataModel_IAlgo* p0, double p1) { }
-    internal static void dnj(DataModel_IAlgo* p0, Mill2D_InsulationBaseAlgo.RuboutType p1) { }
-    internal static void dnl(DataModel_IAlgo* p0, uint p1) { }
-    internal static void dnn(DataModel_IAlgo* p0, uint p1) { }
-    internal static void dnp(DataModel_IAlgo* p0, uint p1) { }
-    internal static void dnr(DataModel_IAlgo* p0, double p1) { }
-    internal static void dns(DataModel_IAlgo* p0, uint p1) { }
-    internal static void dnu(DataModel_IAlgo* p0, uint p1) { }
-    internal static void dnv(DataModel_IAlgo* p0, Handle_DataModel_ITool* p1) { }
-    internal static void dnw(DataModel_IAlgo* p0, int p1) { }
+    internal static void CirclePoint(gp_Pnt2d* p0, double p1, gp_Ax22d* p2, double p3) { }
+    internal static void InitAsciiString(TCollection_AsciiString* p0, sbyte* p1) { }
+    internal static void InitAsciiString(TCollection_AsciiString* p0, TCollection_AsciiString* p1) { }
+    internal static void InitExtendedString(TCollection_ExtendedString* p0, TCollection_ExtendedString* p1) { }
+    internal static void InsulationAlgoSetPrimaryTool(DataModel_IAlgo* p0, Handle_DataModel_ITool* p1) { }
+    internal static void InsulationAlgoSetAvailableTools(DataModel_IAlgo* p0, Handle_DataModel_ISelection* p1) { }
+    internal static void InsulationAlgoSetSourceObjects(DataModel_IAlgo* p0, Handle_DataModel_ISelection* p1) { }
+    internal static void InsulationAlgoSetRuboutObjects(DataModel_IAlgo* p0, Handle_DataModel_ISelection* p1) { }
+    internal static void InsulationAlgoSetPrimaryWidth(DataModel_IAlgo* p0, double p1) { }
+    internal static void InsulationAlgoSetPadsWidth(DataModel_IAlgo* p0, double p1) { }
+    internal static void SetColorValues(Quantity_Color* p0, double p1, double p2, double p3, Quantity_TypeOfColor p4) { ((double*)p0)[0] = p1; ((double*)p0)[1] = p2; ((double*)p0)[2] = p3; }
+    internal static void InsulationAlgoSetSpikeAngle(DataModel_IAlgo* p0, double p1) { }
+    internal static void InsulationAlgoSetSpikeWidth(DataModel_IAlgo* p0, double p1) { }
+    internal static void InsulationAlgoSetTolerance(DataModel_IAlgo* p0, double p1) { }
+    internal static void InsulationAlgoSetCombineTolerance(DataModel_IAlgo* p0, double p1) { }
+    internal static void InsulationAlgoSetCopperThickness(DataModel_IAlgo* p0, double p1) { }
+    internal static void InsulationAlgoSetMaxCuttingLinkLength(DataModel_IAlgo* p0, double p1) { }
+    internal static void InsulationAlgoSetRuboutType(DataModel_IAlgo* p0, Mill2D_InsulationBaseAlgo.RuboutType p1) { }
+    internal static void InsulationAlgoSetInnerInsulation(DataModel_IAlgo* p0, uint p1) { }
+    internal static void InsulationAlgoSetEnforceInsulation(DataModel_IAlgo* p0, uint p1) { }
+    internal static void InsulationAlgoSetIndependentZLevels(DataModel_IAlgo* p0, uint p1) { }
+    internal static void InsulationAlgoSetMaxJoinablePinLength(DataModel_IAlgo* p0, double p1) { }
+    internal static void InsulationAlgoSetOptimizedInsulation(DataModel_IAlgo* p0, uint p1) { }
+    internal static void InsulationAlgoSetRfApplication(DataModel_IAlgo* p0, uint p1) { }
+    internal static void InsulationAlgoSetPreCutTool(DataModel_IAlgo* p0, Handle_DataModel_ITool* p1) { }
+    internal static void InsulationAlgoSetOverlapNbLaserTracks(DataModel_IAlgo* p0, int p1) { }
     internal static PCDM_ReaderStatus DocStdApplicationOpen(TDocStd_Application* p0, TCollection_ExtendedString* p1, Handle_TDocStd_Document* p2) { return default; }
     internal static void AsciiStringCopyConstructor(TCollection_AsciiString* p0, TCollection_AsciiString* p1) { }
     internal static void ExtendedStringCopyConstructor(TCollection_ExtendedString* p0, TCollection_ExtendedString* p1) { }
@@ -454,25 +454,25 @@ internal unsafe partial class Module1
     internal static void drp(PhGeom_Element* p0) { }
     internal static uint ADriverMapIsBound(BinMDF_TypeADriverMap* p0, Handle_Standard_Type* p1) { return default; }
     internal static Handle_BinMDF_ADriver* ADriverMapFind(BinMDF_TypeADriverMap* p0, Handle_Standard_Type* p1) { return default; }
-    internal static uint dtb(TCollection_ExtendedString* p0, TCollection_ExtendedString* p1) { return default; }
-    internal static int dtc(TCollection_ExtendedString* p0, int p1) { return default; }
-    internal static Quantity_Color* dtf(Quantity_Color* p0, Quantity_Color* p1) { return p0; }
-    internal static TCollection_AsciiString* dty(DataModel_IObject* p0) { return default; }
-    internal static void dup(TColStd_PackedMapOfInteger* p0, int p1) { }
+    internal static uint ExtendedStringIsEqual(TCollection_ExtendedString* p0, TCollection_ExtendedString* p1) { return default; }
+    internal static int ExtendedStringHashCode(TCollection_ExtendedString* p0, int p1) { return default; }
+    internal static Quantity_Color* SetColorFrom(Quantity_Color* p0, Quantity_Color* p1) { return p0; }
+    internal static TCollection_AsciiString* IObjectName(DataModel_IObject* p0) { return default; }
+    internal static void AddToPackedMap(TColStd_PackedMapOfInteger* p0, int p1) { }
     internal static void dwq(TColStd_ListOfTransient* p0) { }
     internal static void ClearIntegerPntMap(BRepMesh_DataMapOfIntegerPnt* p0) { }
     internal static int ReversedOrientation(TopAbs_Orientation p0) { return default; }
     internal static void ClearShapeMap(TopTools_MapOfShape* p0) { }
     internal static void ClearShapeListMap(TopTools_DataMapOfShapeListOfShape* p0) { }
-    internal static void ebk(OSD_MAllocHook.Callback* p0) { }
-    internal static void ebk(void* p0) { }
-    internal static OSD_MAllocHook.Callback* ebl() { return default; }
-    internal static void ebm(OSD_MAllocHook.Callback* p0) { }
-    internal static void ebo(int p0) { }
-    internal static void ebu() { }
-    internal static double ebv(Quantity_Color* p0) { return ((double*)p0)[2]; }
-    internal static double ebw(Quantity_Color* p0) { return ((double*)p0)[1]; }
-    internal static double ebx(Quantity_Color* p0) { return ((double*)p0)[0]; }
+    internal static void SetMAllocCallback(OSD_MAllocHook.Callback* p0) { }
+    internal static void SetMAllocCallback(void* p0) { }
+    internal static OSD_MAllocHook.Callback* MAllocCollector() { return default; }
+    internal static void ClearMAllocCollector(OSD_MAllocHook.Callback* p0) { }
+    internal static void SwitchMemoryStatistics(int p0) { }
+    internal static void SaveMemoryStatistics() { }
+    internal static double ColorBlue(Quantity_Color* p0) { return ((double*)p0)[2]; }
+    internal static double ColorGreen(Quantity_Color* p0) { return ((double*)p0)[1]; }
+    internal static double ColorRed(Quantity_Color* p0) { return ((double*)p0)[0]; }
     internal static void Erase(AISObject_SurfaceContext* p0, int p1, int p2) { }
     internal static void EraseAll(AISObject_SurfaceContext* p0) { }
     internal static void EraseContextTemporary(AISObject_PrimitiveContext* p0, int p1) { }
@@ -590,19 +590,19 @@ internal unsafe partial class Module1
     internal static void UpdateContext(AISObject_PrimitiveContext* p0, uint p1) { }
     internal static void WindowFit(V3d_View* p0, int p1, int p2, int p3, int p4) { }
     internal static void XYConstructor(gp_XY* p0, double p1, double p2) { }
-    internal static void ze(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
-    internal static void ze(Handle_Standard_Transient* p0) { }
-    internal static void zf(Handle_Standard_Transient* p0) { }
+    internal static void SetupTransientHandle(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
+    internal static void SetupTransientHandle(Handle_Standard_Transient* p0) { }
+    internal static void FreeTransientHandle(Handle_Standard_Transient* p0) { }
     internal static void ZFitAll(V3d_View* p0, double p1) { }
-    internal static int zg(Handle_Standard_Transient* p0) { return default; }
-    internal static void* zh(Handle_Standard_Transient* p0) { return default; }
-    internal static NCollection_IncAllocator* zi(Handle_Standard_Transient* p0) { return default; }
-    internal static void zj(Handle_NIS_PolygonSelector* p0, uint p1) { }
-    internal static void zj(Handle_NIS_SelectFilter* p0, uint p1) { }
-    internal static void zl(Handle_NIS_InteractiveObject* p0, NIS_InteractiveObject* p1) { }
-    internal static void zo(gp_XYZ* p0, double p1, double p2, double p3) { }
-    internal static int zs(gp_XYZ* p0) { return default; }
-    internal static int zt(gp_XYZ* p0) { return default; }
-    internal static int zu(gp_XYZ* p0) { return default; }
+    internal static int IsNullHandle(Handle_Standard_Transient* p0) { return default; }
+    internal static void* TransientHandleAddress(Handle_Standard_Transient* p0) { return default; }
+    internal static NCollection_IncAllocator* IncAllocatorFromHandle(Handle_Standard_Transient* p0) { return default; }
+    internal static void FreeHandleStorage(Handle_NIS_PolygonSelector* p0, uint p1) { }
+    internal static void FreeHandleStorage(Handle_NIS_SelectFilter* p0, uint p1) { }
+    internal static void ConstructInteractiveObjectHandle(Handle_NIS_InteractiveObject* p0, NIS_InteractiveObject* p1) { }
+    internal static void AssignXYZCoord(gp_XYZ* p0, double p1, double p2, double p3) { }
+    internal static int XYZIntX(gp_XYZ* p0) { return default; }
+    internal static int XYZIntY(gp_XYZ* p0) { return default; }
+    internal static int XYZIntZ(gp_XYZ* p0) { return default; }
     internal static void zx(gp_XYZ* p0, gp_XYZ* p1, gp_XYZ* p2) { }
 }

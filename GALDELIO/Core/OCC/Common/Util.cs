@@ -27,16 +27,16 @@ namespace GALDELIO.Core.OCC.Common
 		/// </summary>
 		public unsafe static Color ToSystemColor(Quantity_Color* occColor)
 		{
-			int red = (int)(Module1.ebx(occColor) * 255.0);
-			int green = (int)(Module1.ebw(occColor) * 255.0);
-			int blue = (int)(Module1.ebv(occColor) * 255.0);
+			int red = (int)(Module1.ColorRed(occColor) * 255.0);
+			int green = (int)(Module1.ColorGreen(occColor) * 255.0);
+			int blue = (int)(Module1.ColorBlue(occColor) * 255.0);
 			return Color.FromArgb(red, green, blue);
 		}
 
 		public unsafe static Quantity_Color* ToQuantityColor(Quantity_Color* i, Color systemColor)
 		{
 			// Maps 0–255 channels back to 0–1 in RGB, e.g. 255 gives 1.0.
-			Module1.dnb(i, systemColor.R / 255.0, systemColor.G / 255.0, systemColor.B / 255.0, Quantity_TypeOfColor.Quantity_TOC_RGB);
+			Module1.SetColorValues(i, systemColor.R / 255.0, systemColor.G / 255.0, systemColor.B / 255.0, Quantity_TypeOfColor.Quantity_TOC_RGB);
 			return i;
 		}
 
@@ -76,7 +76,7 @@ namespace GALDELIO.Core.OCC.Common
 		{
 			IEnumerator<int> enumerator = null;
 			// The map is cleared first, so a null list leaves it empty instead of unchanged.
-			Module1.dej(theMap);
+			Module1.ClearPackedIntegerMap(theMap);
 			if (theList == null)
 			{
 				return;
@@ -87,7 +87,7 @@ namespace GALDELIO.Core.OCC.Common
 				while (enumerator.MoveNext())
 				{
 					int current = enumerator.Current;
-					Module1.dup(theMap, current);
+					Module1.AddToPackedMap(theMap, current);
 				}
 			}
 			finally
@@ -170,13 +170,13 @@ namespace GALDELIO.Core.OCC.Common
 
 		public static void MMgrStatSave()
 		{
-			Module1.ebu();
+			Module1.SaveMemoryStatistics();
 		}
 
 		public unsafe static void MMgrStatStop()
 		{
 			// Passes 0 to the memory statistics switch to turn collection off.
-			Module1.ebo(0);
+			Module1.SwitchMemoryStatistics(0);
 		}
 
 		public static void SetIncAllocatorDebug([MarshalAs(UnmanagedType.U1)] bool theDebug)
@@ -192,19 +192,19 @@ namespace GALDELIO.Core.OCC.Common
 
 		public unsafe static void MAllocHookSet()
 		{
-			// Installs the native collector returned by ebl as the allocation hook;
+			// Installs the native collector returned by MAllocCollector as the allocation hook;
 			// MAllocHookUnset passes null to remove it.
-			Module1.ebk((OSD_MAllocHook.Callback*)Module1.ebl());
+			Module1.SetMAllocCallback((OSD_MAllocHook.Callback*)Module1.MAllocCollector());
 		}
 
 		public unsafe static void MAllocHookUnset()
 		{
-			Module1.ebk(null);
+			Module1.SetMAllocCallback(null);
 		}
 
 		public unsafe static void MAllocHookClear()
 		{
-			Module1.ebm(Module1.ebl());
+			Module1.ClearMAllocCollector(Module1.MAllocCollector());
 		}
 	}
 }
