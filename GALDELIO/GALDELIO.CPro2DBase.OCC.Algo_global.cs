@@ -44,7 +44,7 @@ internal partial class Module1
     
     internal static unsafe int VectorLength(global::cb* e)
     {
-        var return_value = bup((global::NCollection_BaseVector*) ((byte*) e + 12));
+        var return_value = BaseVectorLength((global::NCollection_BaseVector*) ((byte*) e + 12));
         return return_value;
     }
     
@@ -57,7 +57,7 @@ internal partial class Module1
     
     internal static unsafe int* VectorChangeValue(global::cb* e, int theIndex)
     {
-        var return_value = (int*) bur((global::NCollection_BaseVector*) ((byte*) e + 12), theIndex);
+        var return_value = (int*) BaseVectorIntAt((global::NCollection_BaseVector*) ((byte*) e + 12), theIndex);
         return return_value;
     }
     
@@ -558,7 +558,7 @@ internal partial class Module1
     
     internal static unsafe void DestroyTypeHandle(global::Handle_Standard_Type* e)
     {
-        axl((global::Handle_Standard_Transient*) (e));
+        DiscardTransientHandle((global::Handle_Standard_Transient*) (e));
     }
     
     internal static unsafe void InitMapIterator(global::eu.Iterator* e)
@@ -670,7 +670,7 @@ internal partial class Module1
     
     internal static unsafe sbyte* ReaderString(global::PenFormatData_Reader* e)
     {
-        var return_value = axv((global::TCollection_AsciiString*) ((byte*) e + 36));
+        var return_value = AsciiStringToCString((global::TCollection_AsciiString*) ((byte*) e + 36));
         return return_value;
     }
     
@@ -828,7 +828,7 @@ internal partial class Module1
     
     internal static unsafe void DestroyApertureHandle(global::Handle_PenFormatData_Aperture* e)
     {
-        biq((global::Handle_PenFormatData_Object*) (e));
+        ReleasePenFormatObjectHandle((global::Handle_PenFormatData_Object*) (e));
     }
     
     internal static unsafe global::DataModel_IGroup* GroupOf(global::Handle_DataModel_IGroup* e)

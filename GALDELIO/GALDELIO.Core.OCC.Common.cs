@@ -42,7 +42,7 @@ internal partial class Module1
   internal static unsafe void* AllocateStandard(uint size)
   {
     void* i =
-      Module1.cwx(size);
+      Module1.AllocateStandardMemory(size);
 
     return i;
   }
@@ -646,7 +646,7 @@ partial class Module1
 partial class Module1
 {
   internal static unsafe Message_Messenger*
-    bur(Handle_Message_Messenger* i)
+    MessengerFromHandle(Handle_Message_Messenger* i)
   {
     Message_Messenger* t =
       (Message_Messenger*)Module1.AccessTransientObject(

@@ -32,7 +32,7 @@ internal partial class Module1
 				CopyPnt(theEndPnt, Curve3DEndPoint(AccessPhGeomCurve3D(theCurve)));
 			} else {
 				ay* curves = Curve3DSubCurves(AccessPhGeomCurve3D(theCurve));
-				if (biq((NCollection_BaseList*)(12 + ((nint)curves))) == 0u) {
+				if (BaseListIsEmpty((NCollection_BaseList*)(12 + ((nint)curves))) == 0u) {
 					CopyPnt(theStartPnt, Curve3DStartPoint(AccessPhGeomCurve3D(AyListFirst(curves))));
 					CopyPnt(theEndPnt, Curve3DEndPoint(AccessPhGeomCurve3D(AyListLast(curves))));
 					result = true;
@@ -195,7 +195,7 @@ internal partial class Module1
 				CopyPnt(theEndPnt, Curve3DEndPoint(AccessPhGeomCurve3D(theCurve)));
 			} else {
 				ay* curves = Curve3DSubCurves(AccessPhGeomCurve3D(theCurve));
-				if (biq((NCollection_BaseList*)(12 + ((nint)curves))) == 0u) {
+				if (BaseListIsEmpty((NCollection_BaseList*)(12 + ((nint)curves))) == 0u) {
 					CopyPnt(theStartPnt, Curve3DStartPoint(AccessPhGeomCurve3D(AyListFirst(curves))));
 					CopyPnt(theEndPnt, Curve3DEndPoint(AccessPhGeomCurve3D(AyListLast(curves))));
 					result = true;
@@ -216,16 +216,16 @@ internal partial class Module1
 		if (IsNullTransientHandle((Handle_Standard_Transient*)theCurve) == 0u) {
 			if (CurveElementCount(AccessPhGeomCurve(theCurve)) > 0) {
 				gp_XY* startPoint = CurveStartPoint(AccessPhGeomCurve(theCurve));
-				SetPntCoord(theStartPnt, axl(startPoint), axm(startPoint), 0.0);
+				SetPntCoord(theStartPnt, XYXCoord(startPoint), XYYCoord(startPoint), 0.0);
 				gp_XY* endPoint = CurveEndPoint(AccessPhGeomCurve(theCurve));
-				SetPntCoord(theEndPnt, axl(endPoint), axm(endPoint), 0.0);
+				SetPntCoord(theEndPnt, XYXCoord(endPoint), XYYCoord(endPoint), 0.0);
 			} else {
 				cm* curves = CurveSubCurveList(AccessPhGeomCurve(theCurve));
-				if (biq((NCollection_BaseList*)(12 + ((nint)curves))) == 0u) {
+				if (BaseListIsEmpty((NCollection_BaseList*)(12 + ((nint)curves))) == 0u) {
 					gp_XY* startPoint = CurveStartPoint(AccessPhGeomCurve(CmListFirst(curves)));
-					SetPntCoord(theStartPnt, axl(startPoint), axm(startPoint), 0.0);
+					SetPntCoord(theStartPnt, XYXCoord(startPoint), XYYCoord(startPoint), 0.0);
 					gp_XY* endPoint = CurveEndPoint(AccessPhGeomCurve(CmListLast(curves)));
-					SetPntCoord(theEndPnt, axl(endPoint), axm(endPoint), 0.0);
+					SetPntCoord(theEndPnt, XYXCoord(endPoint), XYYCoord(endPoint), 0.0);
 					result = true;
 				}
 			}
@@ -456,12 +456,12 @@ internal partial class Module1
 
 	/// <summary>
 	/// Index is 1-based: 1, 2 and 3 map to byte offsets 0, 8 and 16. For example, Index 2 writes Y.
-	/// Outside 1..3, cvy(0) is called.
+	/// Outside 1..3, RaiseOutOfRange(0) is called.
 	/// </summary>
 	internal static unsafe void SetXYZCoord(gp_XYZ* i, int Index, double Xi)
 	{
 		if (Index < 1 || 3 < Index) {
-			cvy(0);
+			RaiseOutOfRange(0);
 		}
 		*(double*)(8 * (Index - 1) + ((nint)i)) = Xi;
 	}
@@ -481,7 +481,7 @@ internal partial class Module1
 
 	internal static unsafe gp_XY* AddedXY(gp_XY* i, gp_XY* t, gp_XY* Other)
 	{
-		ConstructXY(t, *(double*)i + axl(Other), *(double*)(0x8 + ((nint)i)) + axm(Other));
+		ConstructXY(t, *(double*)i + XYXCoord(Other), *(double*)(0x8 + ((nint)i)) + XYYCoord(Other));
 		gp_XY* result = t;
 		return result;
 	}
@@ -512,13 +512,13 @@ internal partial class Module1
 
 	internal static unsafe double Pnt2dXCoord(gp_Pnt2d* i)
 	{
-		double result = axl((gp_XY*)i);
+		double result = XYXCoord((gp_XY*)i);
 		return result;
 	}
 
 	internal static unsafe double Pnt2dYCoord(gp_Pnt2d* i)
 	{
-		double result = axm((gp_XY*)i);
+		double result = XYYCoord((gp_XY*)i);
 		return result;
 	}
 
@@ -527,7 +527,7 @@ internal partial class Module1
 	/// 16 and translation at 48. Only the upper-left 2x2 block and the X and Y of the translation
 	/// are copied, so any Z part and the third row and column are dropped.
 	/// </summary>
-	internal static unsafe gp_Trsf2d* axv(gp_Trsf2d* i, gp_Trsf* T)
+	internal static unsafe gp_Trsf2d* ConstructTrsf2dFromTrsf(gp_Trsf2d* i, gp_Trsf* T)
 	{
 		*(double*)i = TrsfScaleFactor(T);
 		*(int*)(8 + ((nint)i)) = (int)TrsfForm(T);
@@ -654,8 +654,8 @@ internal partial class Module1
 
 	internal static unsafe void SetB2dHSize(Bnd_B2d* i, gp_XY* theHSize)
 	{
-		*(double*)(0x10 + ((nint)i)) = axl(theHSize);
-		*(double*)(0x18 + ((nint)i)) = axm(theHSize);
+		*(double*)(0x10 + ((nint)i)) = XYXCoord(theHSize);
+		*(double*)(0x18 + ((nint)i)) = XYYCoord(theHSize);
 	}
 
 	/// <summary>
@@ -695,12 +695,12 @@ internal partial class Module1
 
 	internal static unsafe void DestroyWedge(BRepPrim_Wedge* i)
 	{
-		cpv((BRepPrim_GWedge*)i);
+		DestroyGWedge((BRepPrim_GWedge*)i);
 	}
 
 	internal static unsafe void DestroyShell(TopoDS_Shell* i)
 	{
-		aye((TopoDS_Shape*)i);
+		DestroyShape((TopoDS_Shape*)i);
 	}
 
 	internal static unsafe void DestroyNurbsConvert(BRepBuilderAPI_NurbsConvert* i)
@@ -718,7 +718,7 @@ internal partial class Module1
 	/// on the current bucket count from MapNbBuckets. An index taken before a resize would point into the
 	/// old array.
 	/// </summary>
-	internal static unsafe uint cqd(fy* i, int* theKey, int* theItem)
+	internal static unsafe uint BindFyEntry(fy* i, int* theKey, int* theItem)
 	{
 		if (MapResizable((NCollection_BaseMap*)(12 + ((nint)i))) != 0u) {
 			ResizeFy(i, MapExtent((NCollection_BaseMap*)(12 + ((nint)i))));
@@ -861,7 +861,7 @@ internal partial class Module1
 	internal static unsafe uint BindGkEntry(gk* i, int* theKey, Handle_Standard_Type* theItem)
 	{
 		if (MapResizable((NCollection_BaseMap*)(12 + ((nint)i))) != 0u) {
-			csh(i, MapExtent((NCollection_BaseMap*)(12 + ((nint)i))));
+			ResizeGk(i, MapExtent((NCollection_BaseMap*)(12 + ((nint)i))));
 		}
 		gk.DataMapNode** buckets = (gk.DataMapNode**)*(int*)(12 + ((nint)i));
 		int bucket = HashCode(*theKey, MapNbBuckets((NCollection_BaseMap*)(12 + ((nint)i))));
@@ -1019,7 +1019,7 @@ internal partial class Module1
 	/// The handle inside the node is released first. The node itself is deleted only when bit 0 of
 	/// t is set.
 	/// </summary>
-	internal static unsafe void* cuc(gk.DataMapNode* i, uint t)
+	internal static unsafe void* DeleteGkMapNode(gk.DataMapNode* i, uint t)
 	{
 		DestroyGkMapNode(i);
 		if ((t & 1u) != 0u) {

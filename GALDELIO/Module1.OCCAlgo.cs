@@ -288,12 +288,12 @@ internal partial class Module1
 
   internal static unsafe void DestroyCurveHandle(Handle_PhGeom_Curve* e)
   {
-    axl((Handle_Standard_Transient*) e);
+    DiscardTransientHandle((Handle_Standard_Transient*) e);
   }
 
   internal static unsafe void DestroyIncAllocatorHandle(Handle_NCollection_IncAllocator* e)
   {
-    axz((Handle_NCollection_BaseAllocator*) e);
+    DiscardBaseAllocatorHandle((Handle_NCollection_BaseAllocator*) e);
   }
 
   internal static unsafe void DestroyLayerHandle(Handle_DataModel_ILayer* e)
@@ -536,7 +536,7 @@ internal partial class Module1
 
   internal static unsafe void DestroyDataModelHandle(Handle_DataModel_IDataModel* e)
   {
-    axl((Handle_Standard_Transient*) e);
+    DiscardTransientHandle((Handle_Standard_Transient*) e);
   }
 
   internal static unsafe void DestroySelectionsContainerHandle(
@@ -722,7 +722,7 @@ internal partial class Module1
   internal static unsafe void CurveListIteratorNext(bj* e)
   {
     *(int*) ((IntPtr) e + 8) = *(int*) ((IntPtr) e + 4);
-    *(int*) ((IntPtr) e + 4) = *(int*) aye(*(int*) ((IntPtr) e + 4));
+    *(int*) ((IntPtr) e + 4) = *(int*) ListNodeNextField(*(int*) ((IntPtr) e + 4));
   }
 
   internal static unsafe Handle_PhGeom_Curve* CurveListIteratorValue(bj* e)
@@ -758,7 +758,7 @@ internal partial class Module1
   internal static unsafe void PointListIteratorNext(bk* e)
   {
     *(int*) ((IntPtr) e + 8) = *(int*) ((IntPtr) e + 4);
-    *(int*) ((IntPtr) e + 4) = *(int*) aye(*(int*) ((IntPtr) e + 4));
+    *(int*) ((IntPtr) e + 4) = *(int*) ListNodeNextField(*(int*) ((IntPtr) e + 4));
   }
 
   internal static unsafe gp_XY* PointListIteratorValue(bk* e)
@@ -1099,7 +1099,7 @@ internal partial class Module1
 
   internal static unsafe void DestroyPenFormatObjectHandle(Handle_PenFormatData_Object* e)
   {
-    axl((Handle_Standard_Transient*) e);
+    DiscardTransientHandle((Handle_Standard_Transient*) e);
   }
 
   /// <summary>

@@ -46,7 +46,7 @@ internal partial class Module1
 		// The available tools are passed only when axm returns 0 for that handle. Otherwise the
 		// algorithm is left with whatever tool selection it already holds. The same rule applies
 		// to the rubout objects below.
-		if (axm((Handle_Standard_Transient*)theAvailableTools) == 0u)
+		if (HandleIsNull((Handle_Standard_Transient*)theAvailableTools) == 0u)
 		{
 			InsulationAlgoSetAvailableTools(InsulationAlgoFromHandle(theAlgo), theAvailableTools);
 		}
@@ -63,7 +63,7 @@ internal partial class Module1
 		// The remove-existing flag is set through the base DataModel_IAlgo interface as an
 		// unsigned 1 or 0, not as a Standard boolean.
 		bar((DataModel_IAlgo*)InsulationAlgoFromHandle(theAlgo), (UInt32)(theParameters.IsRemoveExisting ? 1 : 0));
-		if (axm((Handle_Standard_Transient*)theRuboutObjs) == 0u)
+		if (HandleIsNull((Handle_Standard_Transient*)theRuboutObjs) == 0u)
 		{
 			InsulationAlgoSetRuboutObjects(InsulationAlgoFromHandle(theAlgo), theRuboutObjs);
 		}

@@ -14,14 +14,14 @@ internal partial class Module1 {
     internal static unsafe void ConstructWithAllocator(er* collection, Handle_NCollection_BaseAllocator* theAllocator) {
         DeleteEr(collection, ((uint)(1u)));
         Handle_NCollection_BaseAllocator* chosen;
-        if ((axm(((Handle_Standard_Transient*)(theAllocator))) == 0u)) {
+        if ((HandleIsNull(((Handle_Standard_Transient*)(theAllocator))) == 0u)) {
             chosen = theAllocator;
         }
         else {
             chosen = CommonBaseAllocator();
         }
         Handle_NCollection_BaseAllocator* allocator = chosen;
-        baa(((Handle_NCollection_BaseAllocator*)(((byte*)collection + 4))), allocator);
+        CopyBaseAllocatorHandle(((Handle_NCollection_BaseAllocator*)(((byte*)collection + 4))), allocator);
     }
     
     internal static unsafe double MeasurementValue(Mill2D_Measurement* measurement) {
@@ -32,7 +32,7 @@ internal partial class Module1 {
     [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool checkObjectForMeasure(Handle_DataModel_IObject* theObj) {
         int accepted = 0;
-        if ((axm(((Handle_Standard_Transient*)(theObj))) == 0u)) {
+        if ((HandleIsNull(((Handle_Standard_Transient*)(theObj))) == 0u)) {
             if ((IsKindOfType(((Standard_Transient*)(IObjectFromHandle(theObj))), DataModel_IGeomObject_Type_()) == 1u || IsKindOfType(((Standard_Transient*)(IObjectFromHandle(theObj))), DataModel_IToolpath_Type_()) == 1u)) {
                 accepted = 1;
             }
@@ -120,7 +120,7 @@ internal partial class Module1 {
     }
     
     internal static unsafe void DestroyObjectListIterator(gd* iterator) {
-        cpv(((gf.Iterator*)(iterator)));
+        DestroyGfIterator(((gf.Iterator*)(iterator)));
     }
     
     internal static unsafe int ObjectListExtent(ge* list) {
@@ -134,7 +134,7 @@ internal partial class Module1 {
         // Allocates a 12-byte iterator from the list's allocator and starts it on the base list at
         // offset 12. If allocation fails it returns null, and a null list gives an iterator over
         // no list.
-        gd* memory = ((gd*)(cqd(12u, GfAllocator(((gf*)(list))))));
+        gd* memory = ((gd*)(AllocateGdIterator(12u, GfAllocator(((gf*)(list))))));
         if ((memory != null)) {
             if ((list != null)) {
                 baseList = ((ge*)(((byte*)list + 12)));
@@ -170,7 +170,7 @@ internal partial class Module1 {
     internal static unsafe void ObjectListIteratorNext(gd* iterator) {
         NCollection_ListNode** current = ((NCollection_ListNode**)(((byte*)iterator + 4)));
         *((NCollection_ListNode**)(((byte*)iterator + 8))) = *current;
-        *current = *((NCollection_ListNode**)(aye(*current)));
+        *current = *((NCollection_ListNode**)(ListNodeNextField(*current)));
     }
     
     internal static unsafe Handle_DataModel_IObject* ObjectListIteratorValue(gd* iterator) {
@@ -265,7 +265,7 @@ internal partial class Module1 {
     }
     
     internal static unsafe void DestroyCurve3DHandle(Handle_PhGeom_Curve3D* handle) {
-        axl(((Handle_Standard_Transient*)(handle)));
+        DiscardTransientHandle(((Handle_Standard_Transient*)(handle)));
     }
     
     internal static unsafe Bnd_B2d* ConstructBox2d(Bnd_B2d* box) {
@@ -333,7 +333,7 @@ internal partial class Module1 {
     }
     
     internal static unsafe void* DeletePlacement(MachData_Placement* placement, uint flags) {
-        crc(placement);
+        DestroyPlacement(placement);
         if (((flags & 1u) 
                     != 0u)) {
             delete(((void*)(placement)));
@@ -395,7 +395,7 @@ internal partial class Module1 {
     internal static unsafe dl.Iterator* CreateCurveListIterator(dk* list) {
         dz* iterator;
         dk* baseList;
-        dz* memory = ((dz*)(csh(12u, DlAllocator(((dl*)(list))))));
+        dz* memory = ((dz*)(AllocateDzIterator(12u, DlAllocator(((dl*)(list))))));
         if ((memory != null)) {
             if ((list != null)) {
                 baseList = ((dk*)(((byte*)list + 12)));
@@ -427,7 +427,7 @@ internal partial class Module1 {
     internal static unsafe void CurveListIteratorNext(dz* iterator) {
         NCollection_ListNode** current = ((NCollection_ListNode**)(((byte*)iterator + 4)));
         *((NCollection_ListNode**)(((byte*)iterator + 8))) = *current;
-        *current = *((NCollection_ListNode**)(aye(*current)));
+        *current = *((NCollection_ListNode**)(ListNodeNextField(*current)));
     }
     
     internal static unsafe Handle_PhGeom_Curve3D* CurveListIteratorValue(dz* iterator) {
@@ -598,11 +598,11 @@ internal partial class Module1 {
     }
     
     internal static unsafe void DestroyContextHandle(Handle_NIS_InteractiveContext* handle) {
-        axl(((Handle_Standard_Transient*)(handle)));
+        DiscardTransientHandle(((Handle_Standard_Transient*)(handle)));
     }
     
     internal static unsafe void* DeletePreviewModel(AISObject_PreviewModel* model, uint flags) {
-        cuc(model);
+        DestroyPreviewModel(model);
         if (((flags & 1u) 
                     != 0u)) {
             delete(((void*)(model)));
@@ -616,7 +616,7 @@ internal partial class Module1 {
     }
     
     internal static unsafe void DestroyLayerHandle(Handle_PenFormatData_Layer* handle) {
-        biq(((Handle_PenFormatData_Object*)(handle)));
+        ReleasePenFormatObjectHandle(((Handle_PenFormatData_Object*)(handle)));
     }
     
     /// <summary>
@@ -641,7 +641,7 @@ internal partial class Module1 {
                 AssignLayerHandle(EeNodeValue(((ee*)(node))), theItem);
                 return 0u;
             }
-            node = *((ds.DataMapNode**)(aye(((NCollection_ListNode*)(node)))));
+            node = *((ds.DataMapNode**)(ListNodeNextField(((NCollection_ListNode*)(node)))));
         }
         ds.DataMapNode* newNode;
         // The node is allocated from the map's own allocator (offset 4). The new node is linked at
@@ -677,7 +677,7 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe uint BindContext(gh* map, int* theKey, Handle_NIS_InteractiveContext* theItem) {
         if ((bbb(((NCollection_BaseMap*)(((byte*)map + 12)))) != 0u)) {
-            cvy(map, MapSize(((NCollection_BaseMap*)(((byte*)map + 12)))));
+            ResizeGh(map, MapSize(((NCollection_BaseMap*)(((byte*)map + 12)))));
         }
         gh.DataMapNode** buckets = *((gh.DataMapNode***)(((byte*)map + 12)));
         int hash = HashCode(*theKey, MapBucketCount(((NCollection_BaseMap*)(((byte*)map + 12)))));
@@ -687,7 +687,7 @@ internal partial class Module1 {
                 AssignContextHandle(ContextNodeChangeValue(((gm*)(node))), theItem);
                 return 0u;
             }
-            node = *((gh.DataMapNode**)(aye(((NCollection_ListNode*)(node)))));
+            node = *((gh.DataMapNode**)(ListNodeNextField(((NCollection_ListNode*)(node)))));
         }
         gh.DataMapNode* newNode;
         // The 12-byte node holds the next link, the context handle at offset 4 and the key at
@@ -775,7 +775,7 @@ internal partial class Module1 {
     }
     
     internal static unsafe void* DeleteLayerMapNode(ds.DataMapNode* node, uint flags) {
-        cwx(node);
+        DestroyLayerMapNode(node);
         if (((flags & 1u) 
                     != 0u)) {
             delete(((void*)(node)));

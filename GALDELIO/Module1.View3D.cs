@@ -328,7 +328,7 @@ internal partial class Module1
 
     internal static unsafe void* AllocateMemory(uint size)
     {
-        var result = axm(size);
+        var result = AllocateStorage(size);
         return result;
     }
 
@@ -442,12 +442,12 @@ internal partial class Module1
         objectId = (int)GetAttributePtr(InteractiveObjectFromHandle(theIO));
         // The PartOfToolpath type check runs first, so an object matching both types is treated as
         // a PartOfToolpath.
-        if (baa((Standard_Transient*)InteractiveObjectFromHandle(theIO), partOfToolpathType) == 1)
+        if (TransientIsKind((Standard_Transient*)InteractiveObjectFromHandle(theIO), partOfToolpathType) == 1)
         {
             var handle_AISObject_PartOfToolpath_ = (Handle_AISObject_PartOfToolpath*)theIO;
             objectId = PartOfToolpathId(GetPartOfToolpathPtr(handle_AISObject_PartOfToolpath_));
         }
-        else if (baa((Standard_Transient*)InteractiveObjectFromHandle(theIO), circlePathType) != 0)
+        else if (TransientIsKind((Standard_Transient*)InteractiveObjectFromHandle(theIO), circlePathType) != 0)
         {
             var handle_AISObject_CirclePath_ = (Handle_AISObject_CirclePath*)theIO;
             var circleId = CirclePathId(GetCirclePathPtr(handle_AISObject_CirclePath_));
@@ -706,7 +706,7 @@ internal partial class Module1
 
     internal static unsafe void ReleaseSelectFilterObject(NIS_SelectFilter* filter)
     {
-        axz((Standard_Transient*)filter);
+        ReleaseTransientObject((Standard_Transient*)filter);
     }
 
     internal static unsafe Handle_NIS_SelectFilter* ClearSelectFilterHandle(Handle_NIS_SelectFilter* handle)
@@ -774,7 +774,7 @@ internal partial class Module1
 
     internal static unsafe void ReleaseTransient(Handle_Standard_Transient* handle)
     {
-        axl(handle);
+        DiscardTransientHandle(handle);
     }
 
     internal static unsafe Handle_NIS_InteractiveObject* ClearInteractiveObjectHandle(Handle_NIS_InteractiveObject* handle)
@@ -1144,7 +1144,7 @@ internal partial class Module1
 
     internal static unsafe void ReleaseSharedObject(MMgt_TShared* shared)
     {
-        axz((Standard_Transient*)shared);
+        ReleaseTransientObject((Standard_Transient*)shared);
     }
 
     /// <summary>

@@ -174,11 +174,11 @@ internal unsafe partial class Module1
     internal static void MakeTransientHandle(Handle_Standard_Transient* p0, Handle_Standard_Transient* p1) { }
     internal static void MakeTransientHandle(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
     internal static void MakeTransientHandle(Handle_Standard_Transient* p0) { }
-    internal static double axl(gp_XY* p0) { return default; }
-    internal static void axl(Handle_Standard_Transient* p0) { }
-    internal static double axm(gp_XY* p0) { return default; }
-    internal static uint axm(Handle_Standard_Transient* p0) { return default; }
-    internal static void* axm(uint p0) { return default; }
+    internal static double XYXCoord(gp_XY* p0) { return default; }
+    internal static void DiscardTransientHandle(Handle_Standard_Transient* p0) { }
+    internal static double XYYCoord(gp_XY* p0) { return default; }
+    internal static uint HandleIsNull(Handle_Standard_Transient* p0) { return default; }
+    internal static void* AllocateStorage(uint p0) { return default; }
     internal static void* TransientHandlePointer(Handle_Standard_Transient* p0) { return default; }
     internal static DataModel_IAperturesContainer* IAperturesContainerFromHandle(Handle_Standard_Transient* p0) { return default; }
     internal static void MakeSharedHandle(Handle_MMgt_TShared* p0, Handle_MMgt_TShared* p1) { }
@@ -186,16 +186,16 @@ internal unsafe partial class Module1
     internal static void MakeSharedHandle(Handle_MMgt_TShared* p0) { }
     internal static void DisposeSharedHandle(Handle_MMgt_TShared* p0) { }
     internal static double* VectorDoubleAt(NCollection_BaseVector* p0, int p1) { return default; }
-    internal static sbyte* axv(TCollection_AsciiString* p0) { return default; }
+    internal static sbyte* AsciiStringToCString(TCollection_AsciiString* p0) { return default; }
     internal static void ReleaseAttributeHandle(Handle_TDF_Attribute* p0) { }
     internal static ay* Curve3DSubCurves(void* p0) { return default; }
-    internal static void axz(Handle_NCollection_BaseAllocator* p0) { }
-    internal static void axz(Standard_Transient* p0) { }
+    internal static void DiscardBaseAllocatorHandle(Handle_NCollection_BaseAllocator* p0) { }
+    internal static void ReleaseTransientObject(Standard_Transient* p0) { }
     internal static void DestroyPhGeomCurve3DHandle(Handle_PhGeom_Curve3D* p0) { }
     internal static void ReleaseIObjectHandle(Handle_DataModel_IObject* p0) { }
-    internal static int* aye(int p0) { return default; }
-    internal static NCollection_ListNode** aye(NCollection_ListNode* p0) { return default; }
-    internal static void aye(TopoDS_Shape* p0) { }
+    internal static int* ListNodeNextField(int p0) { return default; }
+    internal static NCollection_ListNode** ListNodeNextField(NCollection_ListNode* p0) { return default; }
+    internal static void DestroyShape(TopoDS_Shape* p0) { }
     internal static void ayf(TColStd_PackedMapOfInteger* p0) { }
     internal static void DisposeIObjectHandle(Handle_DataModel_IObject* p0) { }
     internal static void aym(TCollection_AsciiString* p0) { }
@@ -207,8 +207,8 @@ internal unsafe partial class Module1
     internal static void DestroySharedObject(MMgt_TShared* p0) { }
     internal static int PartOfToolpathId(AISObject_PartOfToolpath* p0) { return default; }
     internal static void InitBaseAllocatorHandle(Handle_NCollection_BaseAllocator* p0, NCollection_BaseAllocator* p1) { }
-    internal static void baa(Handle_NCollection_BaseAllocator* p0, Handle_NCollection_BaseAllocator* p1) { }
-    internal static int baa(Standard_Transient* p0, void* p1) { return default; }
+    internal static void CopyBaseAllocatorHandle(Handle_NCollection_BaseAllocator* p0, Handle_NCollection_BaseAllocator* p1) { }
+    internal static int TransientIsKind(Standard_Transient* p0, void* p1) { return default; }
     internal static void ConstructBasicMap(TCollection_BasicMap* p0, int p1, uint p2) { }
     internal static Standard_Transient* IObjectFromHandle(Handle_DataModel_IObject* p0) { return default; }
     internal static void baf(AISObject_PrimitiveContext* p0) { }
@@ -257,8 +257,8 @@ internal unsafe partial class Module1
     internal static double XYZCoordZ(gp_XYZ* p0) { return default; }
     internal static void SetXYZCoord(gp_XYZ* p0, double p1, double p2, double p3) { }
     internal static void BindViewer(NIS_InteractiveContext* p0, Handle_NIS_View* p1) { }
-    internal static void biq(Handle_PenFormatData_Object* p0) { }
-    internal static uint biq(NCollection_BaseList* p0) { return default; }
+    internal static void ReleasePenFormatObjectHandle(Handle_PenFormatData_Object* p0) { }
+    internal static uint BaseListIsEmpty(NCollection_BaseList* p0) { return default; }
     internal static gp_Mat* TrsfVectorialPart(gp_Trsf* p0) { return default; }
     internal static PhGeom_Curve* AccessPhGeomCurve(Handle_PhGeom_Curve* p0) { return default; }
     internal static PhGeom_Curve* AccessPhGeomCurve(void* p0) { return default; }
@@ -272,8 +272,8 @@ internal unsafe partial class Module1
     internal static void DestroyPolyCurve2dHandle(Handle_Poly_PolyCurve2d* p0) { }
     internal static void MultipliedXYInto(gp_XY* p0, gp_XY* p1, gp_XY* p2) { }
     internal static void DestroyModelNative(ModelNative* p0) { }
-    internal static int bup(NCollection_BaseVector* p0) { return default; }
-    internal static int* bur(NCollection_BaseVector* p0, int p1) { return default; }
+    internal static int BaseVectorLength(NCollection_BaseVector* p0) { return default; }
+    internal static int* BaseVectorIntAt(NCollection_BaseVector* p0, int p1) { return default; }
     internal static void BaseMapIteratorAdvance(NCollection_BaseMap.Iterator* p0) { }
     internal static void Trsf2dTimes(gp_Trsf2d* p0, gp_Trsf2d* p1, gp_Trsf2d* p2) { }
     internal static et* ConstructEtIterator(et* p0, NCollection_BaseList* p1) { return p0; }
@@ -331,20 +331,20 @@ internal unsafe partial class Module1
     internal static Quantity_Color* CopyColor(Quantity_Color* p0, Quantity_Color* p1) { return p0; }
     internal static void cov(Mill2D_Measurement* p0) { }
     internal static gd* ConstructGdIterator(gd* p0, NCollection_BaseList* p1) { return p0; }
-    internal static void cpv(BRepPrim_GWedge* p0) { }
-    internal static void cpv(gf.Iterator* p0) { }
+    internal static void DestroyGWedge(BRepPrim_GWedge* p0) { }
+    internal static void DestroyGfIterator(gf.Iterator* p0) { }
     internal static void* GfAllocator(gf* p0) { return default; }
-    internal static gd* cqd(uint p0, void* p1) { return default; }
+    internal static gd* AllocateGdIterator(uint p0, void* p1) { return default; }
     internal static void ResizeFy(fy* p0, int p1) { }
     internal static fy.DataMapNode* AllocateFyMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
-    internal static void crc(MachData_Placement* p0) { }
+    internal static void DestroyPlacement(MachData_Placement* p0) { }
     internal static int CreateContextTemporary(AISObject_PrimitiveContext* p0, AISObject_PrimitiveType p1, int p2) { return default; }
     internal static Handle_NIS_PolygonSelector* CreatePolygonSelector(NIS_InteractiveContext* p0, AISObject_DisplayContext* p1) { return default; }
     internal static dz* ConstructDzIterator(dz* p0, NCollection_BaseList* p1) { return p0; }
     internal static void DestroyDlIterator(dl.Iterator* p0) { }
     internal static void* DlAllocator(dl* p0) { return default; }
-    internal static void csh(gk* p0, int p1) { }
-    internal static dz* csh(uint p0, void* p1) { return default; }
+    internal static void ResizeGk(gk* p0, int p1) { }
+    internal static dz* AllocateDzIterator(uint p0, void* p1) { return default; }
     internal static void ResizeGm(gm* p0, int p1) { }
     internal static void DestroyFwIterator(fw.Iterator* p0) { }
     internal static gk.DataMapNode* ConstructGkMapNode(gk.DataMapNode* p0, int* p1, Handle_Standard_Type* p2, NCollection_ListNode* p3) { return p0; }
@@ -352,7 +352,7 @@ internal unsafe partial class Module1
     internal static void DestroyGlIterator(gl.Iterator* p0) { }
     internal static gm.DataMapNode* AllocateGmMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
     internal static void DestroyGnIterator(gn.Iterator* p0) { }
-    internal static void cuc(AISObject_PreviewModel* p0) { }
+    internal static void DestroyPreviewModel(AISObject_PreviewModel* p0) { }
     internal static gp_XYZ* Curve3DPoint(int p0, int p1) { return default; }
     internal static gp_XYZ* Curve3DPoint(void* p0, int p1) { return default; }
     internal static void* Curve3DPointsEnd(int p0) { return default; }
@@ -360,14 +360,14 @@ internal unsafe partial class Module1
     internal static void AssignTransientObject(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
     internal static void AssignTransientObject(Handle_Standard_Transient* p0, void* p1) { }
     internal static void ResizeDs(ds* p0, int p1) { }
-    internal static void cvy(gh* p0, int p1) { }
-    internal static void cvy(int p0) { }
+    internal static void ResizeGh(gh* p0, int p1) { }
+    internal static void RaiseOutOfRange(int p0) { }
     internal static ds.DataMapNode* ConstructDsMapNode(ds.DataMapNode* p0, TCollection_ExtendedString* p1, Handle_PenFormatData_Layer* p2, ds.DataMapNode* p3) { return p0; }
     internal static ds.DataMapNode* AllocateDsMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
     internal static gh.DataMapNode* ConstructGhMapNode(gh.DataMapNode* p0, int* p1, Handle_NIS_InteractiveContext* p2, gh.DataMapNode* p3) { return p0; }
     internal static gh.DataMapNode* AllocateGhMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
-    internal static void cwx(ds.DataMapNode* p0) { }
-    internal static void* cwx(uint p0) { return default; }
+    internal static void DestroyLayerMapNode(ds.DataMapNode* p0) { }
+    internal static void* AllocateStandardMemory(uint p0) { return default; }
     internal static void ConstructBaseSequence(TCollection_BaseSequence* p0) { }
     internal static Handle_PhGeom_Curve* czf(DataModel_AttCurve* p0, int p1, Handle_PhGeom_Curve* p2, Handle_NCollection_BaseAllocator* p3) { return default; }
     internal static void AssignTransientPointer(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
