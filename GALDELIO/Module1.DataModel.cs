@@ -20,7 +20,7 @@ internal partial class Module1
 	/// <summary>
 	/// Points come from the curve itself when Curve3DPointCount is positive. Otherwise they come from the first
 	/// sub-curve's start and the last sub-curve's end. In that second case they are written only
-	/// when biq on the list at offset 12 returns zero.
+	/// when BaseListIsEmpty on the list at offset 12 returns zero.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool getStartAndEndPoints(Handle_PhGeom_Curve3D* theCurve, gp_Pnt* theStartPnt, gp_Pnt* theEndPnt)

@@ -43,7 +43,7 @@ internal partial class Module1
 		InsulationAlgoSetPrimaryTool(InsulationAlgoFromHandle(theAlgo), thePrimaryTool);
 		InsulationAlgoSetPreCutTool(InsulationAlgoFromHandle(theAlgo), thePreCutTool);
 		InsulationAlgoSetSourceObjects(InsulationAlgoFromHandle(theAlgo), theSourceObjs);
-		// The available tools are passed only when axm returns 0 for that handle. Otherwise the
+		// The available tools are passed only when HandleIsNull returns 0 for that handle. Otherwise the
 		// algorithm is left with whatever tool selection it already holds. The same rule applies
 		// to the rubout objects below.
 		if (HandleIsNull((Handle_Standard_Transient*)theAvailableTools) == 0u)
