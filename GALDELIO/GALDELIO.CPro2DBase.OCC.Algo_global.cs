@@ -18,12 +18,12 @@ internal partial class Module1
     
     internal static void InitPrecision1()
     {
-        wi = bdf();
+        wi = AlgoPrecisionConfusion();
     }
     
     internal static void InitPrecisionSquare1()
     {
-        wl = bdf() * bdf();
+        wl = AlgoPrecisionConfusion() * AlgoPrecisionConfusion();
     }
     
     internal static uint IsPositive(double theVal)
@@ -128,12 +128,12 @@ internal partial class Module1
     
     internal static void InitPrecision2()
     {
-        xp = bdf();
+        xp = AlgoPrecisionConfusion();
     }
     
     internal static void InitPrecisionSquare2()
     {
-        xq = bdf() * bdf();
+        xq = AlgoPrecisionConfusion() * AlgoPrecisionConfusion();
     }
     
     internal static unsafe double DotProduct(global::gp_XY* e, global::gp_XY* Other)
@@ -344,12 +344,12 @@ internal partial class Module1
     
     internal static void InitPrecision3()
     {
-        xw = bdf();
+        xw = AlgoPrecisionConfusion();
     }
     
     internal static void InitPrecisionSquare3()
     {
-        xx = bdf() * bdf();
+        xx = AlgoPrecisionConfusion() * AlgoPrecisionConfusion();
     }
     
     internal static unsafe global::dv* ToolInfo(global::Mill2D_Tool* e)
@@ -525,12 +525,12 @@ internal partial class Module1
     
     internal static void InitPrecision4()
     {
-        yf = bdf();
+        yf = AlgoPrecisionConfusion();
     }
     
     internal static void InitPrecisionSquare4()
     {
-        yj = bdf() * bdf();
+        yj = AlgoPrecisionConfusion() * AlgoPrecisionConfusion();
     }
     
     internal static unsafe global::DataModel_AttCurve* AttCurveOf(global::Handle_DataModel_AttCurve* e)
@@ -563,7 +563,7 @@ internal partial class Module1
     
     internal static unsafe void InitMapIterator(global::eu.Iterator* e)
     {
-        bzh((global::ev.Iterator*) (e));
+        ConstructEvIterator((global::ev.Iterator*) (e));
     }
     
     internal static unsafe void DestroyTextObjectHandle(global::Handle_DataModel_ITextObject* e)
@@ -660,12 +660,12 @@ internal partial class Module1
     
     internal static void InitPrecision5()
     {
-        aaq = bdf();
+        aaq = AlgoPrecisionConfusion();
     }
     
     internal static void InitPrecisionSquare5()
     {
-        abp = bdf() * bdf();
+        abp = AlgoPrecisionConfusion() * AlgoPrecisionConfusion();
     }
     
     internal static unsafe sbyte* ReaderString(global::PenFormatData_Reader* e)

@@ -591,10 +591,10 @@ partial class Module1
 
 partial class Module1
 {
-  internal static unsafe void bum(
+  internal static unsafe void DestroyExtendedStringSequence(
     TColStd_SequenceOfExtendedString* i)
   {
-    Module1.drd(i);
+    Module1.ClearExtendedStringSequence(i);
   }
 }
 
@@ -623,10 +623,10 @@ partial class Module1
 
 partial class Module1
 {
-  internal static unsafe void bup(
+  internal static unsafe void DestroyIntegerList(
     TColStd_ListOfInteger* i)
   {
-    Module1.dpg(i);
+    Module1.ClearIntegerList(i);
   }
 }
 
@@ -667,13 +667,13 @@ partial class Module1
 
   internal static void InitCoreConfusionTolerance()
   {
-    Module1.vh = Module1.atc();
+    Module1.vh = Module1.CorePrecisionConfusion();
   }
 
   internal static void InitCoreSquareConfusionTolerance()
   {
-    // vi holds the square of the value that atc returns, recomputed on each call.
-    Module1.vi = Module1.atc() * Module1.atc();
+    // vi holds the square of the value that CorePrecisionConfusion returns, recomputed on each call.
+    Module1.vi = Module1.CorePrecisionConfusion() * Module1.CorePrecisionConfusion();
   }
 
   internal static unsafe Handle_BinMDF_ADriver*

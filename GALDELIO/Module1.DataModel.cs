@@ -166,14 +166,14 @@ internal partial class Module1
 		DestroyAttributeHandle((Handle_TDF_Attribute*)i);
 	}
 
-	internal static void clo()
+	internal static void InitConfusionTolerance4()
 	{
-		aii = atc();
+		aii = CorePrecisionConfusion();
 	}
 
-	internal static void clp()
+	internal static void InitSquareConfusionTolerance4()
 	{
-		ain = atc() * atc();
+		ain = CorePrecisionConfusion() * CorePrecisionConfusion();
 	}
 
 	internal static unsafe int clq(PhGeom_Curve3D* i)
@@ -391,14 +391,14 @@ internal partial class Module1
 		*(int*)(8 + ((nint)i)) = (int)ReversedOrientation((TopAbs_Orientation)(*(int*)(8 + ((nint)i))));
 	}
 
-	internal static void cnx()
+	internal static void InitConfusionTolerance5()
 	{
-		akj = atc();
+		akj = CorePrecisionConfusion();
 	}
 
-	internal static void cny()
+	internal static void InitSquareConfusionTolerance5()
 	{
-		ako = atc() * atc();
+		ako = CorePrecisionConfusion() * CorePrecisionConfusion();
 	}
 
 	internal static unsafe double* MatValue(gp_Mat* i, int Row, int Col)
@@ -823,14 +823,14 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static void crc()
+	internal static void InitConfusionTolerance6()
 	{
-		amn = atc();
+		amn = CorePrecisionConfusion();
 	}
 
-	internal static void crd()
+	internal static void InitSquareConfusionTolerance6()
 	{
-		amv = atc() * atc();
+		amv = CorePrecisionConfusion() * CorePrecisionConfusion();
 	}
 
 	internal static unsafe void DestroyTypeAndType(TypeAndType* i)

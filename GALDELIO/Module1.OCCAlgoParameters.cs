@@ -62,7 +62,7 @@ internal partial class Module1
 		InsulationAlgoSetPadsWidth(InsulationAlgoFromHandle(theAlgo), theParameters.PadsWidth);
 		// The remove-existing flag is set through the base DataModel_IAlgo interface as an
 		// unsigned 1 or 0, not as a Standard boolean.
-		bar((DataModel_IAlgo*)InsulationAlgoFromHandle(theAlgo), (UInt32)(theParameters.IsRemoveExisting ? 1 : 0));
+		AlgoSetRemoveExisting((DataModel_IAlgo*)InsulationAlgoFromHandle(theAlgo), (UInt32)(theParameters.IsRemoveExisting ? 1 : 0));
 		if (HandleIsNull((Handle_Standard_Transient*)theRuboutObjs) == 0u)
 		{
 			InsulationAlgoSetRuboutObjects(InsulationAlgoFromHandle(theAlgo), theRuboutObjs);

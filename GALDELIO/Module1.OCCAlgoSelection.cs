@@ -42,15 +42,15 @@ internal partial class Module1 {
     }
     
     /// <summary>
-    /// Each InitTolerance/InitSquareTolerance pair stores bdf() and its square. The squared form
+    /// Each InitTolerance/InitSquareTolerance pair stores AlgoPrecisionConfusion() and its square. The squared form
     /// lets distance checks compare squared lengths without a square root.
     /// </summary>
     internal static void InitTolerance1() {
-        ali = bdf();
+        ali = AlgoPrecisionConfusion();
     }
     
     internal static void InitSquareTolerance1() {
-        SquareTolerance1 = (bdf() * bdf());
+        SquareTolerance1 = (AlgoPrecisionConfusion() * AlgoPrecisionConfusion());
     }
     
     /// <summary>
@@ -208,11 +208,11 @@ internal partial class Module1 {
     }
     
     internal static void InitTolerance2() {
-        amm = bdf();
+        amm = AlgoPrecisionConfusion();
     }
     
     internal static void InitSquareTolerance2() {
-        ams = (bdf() * bdf());
+        ams = (AlgoPrecisionConfusion() * AlgoPrecisionConfusion());
     }
     
     internal static unsafe uint SegmentFlag(PhGeom_Segment3D* segment) {
@@ -261,7 +261,7 @@ internal partial class Module1 {
     }
     
     internal static unsafe void DestroyArc(PhGeom_Arc* arc) {
-        drp(((PhGeom_Element*)(arc)));
+        DestroyElement(((PhGeom_Element*)(arc)));
     }
     
     internal static unsafe void DestroyCurve3DHandle(Handle_PhGeom_Curve3D* handle) {
@@ -612,7 +612,7 @@ internal partial class Module1 {
     }
     
     internal static unsafe void DestroyContextMapIterator(gh.Iterator* iterator) {
-        cvh(((gl.Iterator*)(iterator)));
+        ReleaseGlIterator(((gl.Iterator*)(iterator)));
     }
     
     internal static unsafe void DestroyLayerHandle(Handle_PenFormatData_Layer* handle) {
@@ -628,7 +628,7 @@ internal partial class Module1 {
     internal static unsafe uint BindLayer(ds* map, TCollection_ExtendedString* theKey, Handle_PenFormatData_Layer* theItem) {
         // Grows the table first when the base map reports it is too full, so the bucket index
         // below is computed against the final bucket count.
-        if ((bbb(((NCollection_BaseMap*)(((byte*)map + 12)))) != 0u)) {
+        if ((MapNeedsResize(((NCollection_BaseMap*)(((byte*)map + 12)))) != 0u)) {
             ResizeDs(map, MapSize(((NCollection_BaseMap*)(((byte*)map + 12)))));
         }
         ds.DataMapNode** buckets = *((ds.DataMapNode***)(((byte*)map + 12)));
@@ -656,7 +656,7 @@ internal partial class Module1 {
             newNode = null;
         }
         buckets[hash] = newNode;
-        bbc(((NCollection_BaseMap*)(((byte*)map + 12))));
+        MapIncreaseSize(((NCollection_BaseMap*)(((byte*)map + 12))));
         return 1u;
     }
     
@@ -676,7 +676,7 @@ internal partial class Module1 {
     /// resize.
     /// </summary>
     internal static unsafe uint BindContext(gh* map, int* theKey, Handle_NIS_InteractiveContext* theItem) {
-        if ((bbb(((NCollection_BaseMap*)(((byte*)map + 12)))) != 0u)) {
+        if ((MapNeedsResize(((NCollection_BaseMap*)(((byte*)map + 12)))) != 0u)) {
             ResizeGh(map, MapSize(((NCollection_BaseMap*)(((byte*)map + 12)))));
         }
         gh.DataMapNode** buckets = *((gh.DataMapNode***)(((byte*)map + 12)));
@@ -700,7 +700,7 @@ internal partial class Module1 {
             newNode = null;
         }
         buckets[hash] = newNode;
-        bbc(((NCollection_BaseMap*)(((byte*)map + 12))));
+        MapIncreaseSize(((NCollection_BaseMap*)(((byte*)map + 12))));
         return 1u;
     }
     
@@ -804,7 +804,7 @@ internal partial class Module1 {
     }
     
     internal static unsafe void DestroyNameNodeKey(fp* node) {
-        ble(((TCollection_ExtendedString*)(((byte*)node + 4))));
+        ReleaseExtendedString(((TCollection_ExtendedString*)(((byte*)node + 4))));
     }
     
     internal static unsafe void* DeleteNameMapNode(gk.IndexedMapNode* node, uint flags) {
@@ -842,11 +842,11 @@ internal partial class Module1 {
     }
     
     internal static void InitTolerance3() {
-        ark = bdf();
+        ark = AlgoPrecisionConfusion();
     }
     
     internal static void InitSquareTolerance3() {
-        arl = (bdf() * bdf());
+        arl = (AlgoPrecisionConfusion() * AlgoPrecisionConfusion());
     }
     
     internal static unsafe Bnd_B2f* MeasurementBox(Mill2D_Measurement* measurement) {
@@ -867,11 +867,11 @@ internal partial class Module1 {
     }
     
     internal static void InitTolerance4() {
-        Tolerance4 = bdf();
+        Tolerance4 = AlgoPrecisionConfusion();
     }
     
     internal static void InitSquareTolerance4() {
-        SquareTolerance4 = (bdf() * bdf());
+        SquareTolerance4 = (AlgoPrecisionConfusion() * AlgoPrecisionConfusion());
     }
     
     internal static unsafe Handle_DataModel_ILayer* ConstructILayerHandle(Handle_DataModel_ILayer* handle) {
@@ -886,7 +886,7 @@ internal partial class Module1 {
     }
     
     internal static unsafe void* DeleteMeasurement(Mill2D_Measurement* measurement, uint flags) {
-        cov(measurement);
+        DestroyMeasurement(measurement);
         if (((flags & 1u) 
                     != 0u)) {
             delete(((void*)(measurement)));
@@ -896,11 +896,11 @@ internal partial class Module1 {
     }
     
     internal static void InitTolerance5() {
-        ats = bdf();
+        ats = AlgoPrecisionConfusion();
     }
     
     internal static void InitSquareTolerance5() {
-        att = (bdf() * bdf());
+        att = (AlgoPrecisionConfusion() * AlgoPrecisionConfusion());
     }
     
     internal static unsafe DataModel_IPhaseContainer* PhaseContainerFromHandle(Handle_DataModel_IPhaseContainer* handle) {
@@ -909,11 +909,11 @@ internal partial class Module1 {
     }
     
     internal static void InitTolerance6() {
-        auc = bdf();
+        auc = AlgoPrecisionConfusion();
     }
     
     internal static void InitSquareTolerance6() {
-        aud = (bdf() * bdf());
+        aud = (AlgoPrecisionConfusion() * AlgoPrecisionConfusion());
     }
     
     /// <summary>
@@ -934,11 +934,11 @@ internal partial class Module1 {
     }
     
     internal static void InitTolerance7() {
-        aul = bdf();
+        aul = AlgoPrecisionConfusion();
     }
     
     internal static void InitSquareTolerance7() {
-        aum = (bdf() * bdf());
+        aum = (AlgoPrecisionConfusion() * AlgoPrecisionConfusion());
     }
     
     internal static unsafe hc* DocumentMap(DataModel_Document* document) {
@@ -967,15 +967,15 @@ internal partial class Module1 {
     }
     
     internal static void InitTolerance8() {
-        auw = bdf();
+        auw = AlgoPrecisionConfusion();
     }
     
     internal static void InitSquareTolerance8() {
-        aux = (bdf() * bdf());
+        aux = (AlgoPrecisionConfusion() * AlgoPrecisionConfusion());
     }
     
     internal static unsafe void DestroyTransientList(TColStd_ListOfTransient* list) {
-        dwq(list);
+        ClearTransientList(list);
     }
     
     internal static unsafe uint TransientListIteratorMore(TColStd_ListIteratorOfListOfTransient* iterator) {
@@ -1018,10 +1018,10 @@ internal partial class Module1 {
     }
     
     /// <summary>
-    /// Always passes 0 as the second argument to czf, and returns whatever handle czf returns.
+    /// Always passes 0 as the second argument to AttCurveSetCurve, and returns whatever handle AttCurveSetCurve returns.
     /// </summary>
     internal static unsafe Handle_PhGeom_Curve* SetCurve(DataModel_AttCurve* attribute, Handle_PhGeom_Curve* newContour, Handle_NCollection_BaseAllocator* Al) {
-        Handle_PhGeom_Curve* result = czf(attribute, 0, newContour, Al);
+        Handle_PhGeom_Curve* result = AttCurveSetCurve(attribute, 0, newContour, Al);
         return result;
     }
     
@@ -1037,10 +1037,10 @@ internal partial class Module1 {
     }
     
     internal static void InitTolerance9() {
-        avg = bdf();
+        avg = AlgoPrecisionConfusion();
     }
     
     internal static void InitSquareTolerance9() {
-        avi = (bdf() * bdf());
+        avi = (AlgoPrecisionConfusion() * AlgoPrecisionConfusion());
     }
 }

@@ -19,7 +19,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyPackedMap(TColStd_PackedMapOfInteger* map)
     {
-        ayf(map);
+        ClearPackedMapData(map);
     }
 
     internal static unsafe int GetPackedMapExtent(TColStd_PackedMapOfInteger* map)
@@ -48,7 +48,7 @@ internal partial class Module1
 
     internal static unsafe gp_XYZ* CrossInto(gp_XYZ* left, gp_XYZ* result, gp_XYZ* Right)
     {
-        zx(left, result, Right);
+        XYZCrossed(left, result, Right);
         var cross = result;
         return cross;
     }
@@ -229,7 +229,7 @@ internal partial class Module1
 
     internal static unsafe void ClearAsciiString(TCollection_AsciiString* text)
     {
-        aym(text);
+        ClearAsciiStringText(text);
     }
 
     internal static unsafe void ReleaseAspectWindow(Handle_Aspect_Window* handle)
@@ -608,12 +608,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Runs baf on the context first, then frees the memory only when bit 0 of flags is set. The
+    /// Runs DestroyPrimitiveContext on the context first, then frees the memory only when bit 0 of flags is set. The
     /// pointer is returned either way, but after a free it must not be dereferenced.
     /// </summary>
     internal static unsafe void* DeletePrimitiveContext(AISObject_PrimitiveContext* context, uint flags)
     {
-        baf(context);
+        DestroyPrimitiveContext(context);
         uint shouldFree = flags & 1;
         if (shouldFree != 0)
         {

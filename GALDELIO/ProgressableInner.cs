@@ -47,7 +47,7 @@ public class ProgressableInner : IDisposable
 	[SpecialName]
 	public unsafe ProgressableInner op_Assign(Handle_DataModel_UnmanagedProgressable* theInst)
 	{
-		Module1.cdu(myHandle, theInst);
+		Module1.AssignUnmanagedProgressableHandle(myHandle, theInst);
 		return this;
 	}
 

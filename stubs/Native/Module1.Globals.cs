@@ -12,8 +12,8 @@ internal unsafe partial class Module1
 
     // Precision::Confusion(), under the names each module imports them by.
     internal static double PrecisionConfusion() { return 1e-7; }
-    internal static double atc() { return PrecisionConfusion(); }
-    internal static double bdf() { return PrecisionConfusion(); }
+    internal static double CorePrecisionConfusion() { return PrecisionConfusion(); }
+    internal static double AlgoPrecisionConfusion() { return PrecisionConfusion(); }
     internal static double abr() { return PrecisionConfusion(); }
 }
 

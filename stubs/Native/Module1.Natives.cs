@@ -196,9 +196,9 @@ internal unsafe partial class Module1
     internal static int* ListNodeNextField(int p0) { return default; }
     internal static NCollection_ListNode** ListNodeNextField(NCollection_ListNode* p0) { return default; }
     internal static void DestroyShape(TopoDS_Shape* p0) { }
-    internal static void ayf(TColStd_PackedMapOfInteger* p0) { }
+    internal static void ClearPackedMapData(TColStd_PackedMapOfInteger* p0) { }
     internal static void DisposeIObjectHandle(Handle_DataModel_IObject* p0) { }
-    internal static void aym(TCollection_AsciiString* p0) { }
+    internal static void ClearAsciiStringText(TCollection_AsciiString* p0) { }
     internal static void ReleaseBaseContainerHandle(Handle_DataModel_BaseContainer* p0) { }
     internal static void ReleaseIGroupableHandle(Handle_DataModel_IGroupable* p0) { }
     internal static void DisposeIGroupableHandle(Handle_DataModel_IGroupable* p0) { }
@@ -211,11 +211,11 @@ internal unsafe partial class Module1
     internal static int TransientIsKind(Standard_Transient* p0, void* p1) { return default; }
     internal static void ConstructBasicMap(TCollection_BasicMap* p0, int p1, uint p2) { }
     internal static Standard_Transient* IObjectFromHandle(Handle_DataModel_IObject* p0) { return default; }
-    internal static void baf(AISObject_PrimitiveContext* p0) { }
+    internal static void DestroyPrimitiveContext(AISObject_PrimitiveContext* p0) { }
     internal static uint BaseVectorIteratorMore(NCollection_BaseVector.Iterator* p0) { return default; }
     internal static void BaseVectorIteratorNext(NCollection_BaseVector.Iterator* p0) { }
     internal static cb.MemBlock* BaseVectorIteratorBlock(NCollection_BaseVector.Iterator* p0) { return default; }
-    internal static void bar(DataModel_IAlgo* p0, uint p1) { }
+    internal static void AlgoSetRemoveExisting(DataModel_IAlgo* p0, uint p1) { }
     internal static void BaseContainerHandleConstructor(Handle_DataModel_BaseContainer* p0) { }
     internal static void BaseContainerHandleDestructor(Handle_DataModel_BaseContainer* p0) { }
     internal static void* BaseListFirst(NCollection_BaseList* p0) { return default; }
@@ -229,8 +229,8 @@ internal unsafe partial class Module1
     internal static void MapIteratorAdvance(NCollection_BaseMap.Iterator* p0) { }
     internal static int MapBucketCount(NCollection_BaseMap* p0) { return default; }
     internal static int MapSize(NCollection_BaseMap* p0) { return default; }
-    internal static uint bbb(NCollection_BaseMap* p0) { return default; }
-    internal static void bbc(NCollection_BaseMap* p0) { }
+    internal static uint MapNeedsResize(NCollection_BaseMap* p0) { return default; }
+    internal static void MapIncreaseSize(NCollection_BaseMap* p0) { }
     internal static int BaseListSize(NCollection_BaseList* p0) { return default; }
     internal static void ReleaseIAlgoHandle(Handle_DataModel_IAlgo* p0) { }
     internal static void SetupXY(gp_XY* p0, double p1, double p2) { }
@@ -264,7 +264,7 @@ internal unsafe partial class Module1
     internal static PhGeom_Curve* AccessPhGeomCurve(void* p0) { return default; }
     internal static gp_XY* ElementPoint(PhGeom_Element* p0, int p1) { return default; }
     internal static void DestroyBxIterator(bx.Iterator* p0) { }
-    internal static void ble(TCollection_ExtendedString* p0) { }
+    internal static void ReleaseExtendedString(TCollection_ExtendedString* p0) { }
     internal static void XYTimesScalar(gp_XY* p0, gp_XY* p1, double p2) { }
     internal static void DestroyModifyShape(BRepBuilderAPI_ModifyShape* p0) { }
     internal static void DeleteEr(er* p0, uint p1) { }
@@ -280,7 +280,7 @@ internal unsafe partial class Module1
     internal static void DestroyEyIterator(ey.Iterator* p0) { }
     internal static eu* ConstructEuIterator(eu* p0, NCollection_BaseList* p1) { return p0; }
     internal static void DestroyExIterator(ex.Iterator* p0) { }
-    internal static void bzh(ev.Iterator* p0) { }
+    internal static void ConstructEvIterator(ev.Iterator* p0) { }
     internal static void DestroyEzIterator(ez.Iterator* p0) { }
     internal static void ConstructPenFormatObjectHandle(Handle_PenFormatData_Object* p0, PenFormatData_Object* p1) { }
     internal static void ConstructPenFormatObjectHandle(Handle_PenFormatData_Object* p0) { }
@@ -288,7 +288,7 @@ internal unsafe partial class Module1
     internal static void* EyAllocator(ey* p0) { return default; }
     internal static et* AllocateEtIterator(uint p0, void* p1) { return default; }
     internal static eu* AllocateEuIterator(uint p0, void* p1) { return default; }
-    internal static void cdu(Handle_DataModel_UnmanagedProgressable* p0, Handle_DataModel_UnmanagedProgressable* p1) { }
+    internal static void AssignUnmanagedProgressableHandle(Handle_DataModel_UnmanagedProgressable* p0, Handle_DataModel_UnmanagedProgressable* p1) { }
     internal static void DestroyDnIterator(dn.Iterator* p0) { }
     internal static void DestroyFjIterator(fj.Iterator* p0) { }
     internal static int DtMapNodeKey(dt.MapNode* p0) { return default; }
@@ -329,7 +329,7 @@ internal unsafe partial class Module1
     internal static IntegerToTransientMap.DataMapNode* ConstructTransientMapNode(IntegerToTransientMap.DataMapNode* p0, int* p1, Handle_Standard_Transient* p2, NCollection_ListNode* p3) { return p0; }
     internal static int ConvertLengthToPixels(V3d_View* p0, double p1) { return default; }
     internal static Quantity_Color* CopyColor(Quantity_Color* p0, Quantity_Color* p1) { return p0; }
-    internal static void cov(Mill2D_Measurement* p0) { }
+    internal static void DestroyMeasurement(Mill2D_Measurement* p0) { }
     internal static gd* ConstructGdIterator(gd* p0, NCollection_BaseList* p1) { return p0; }
     internal static void DestroyGWedge(BRepPrim_GWedge* p0) { }
     internal static void DestroyGfIterator(gf.Iterator* p0) { }
@@ -356,7 +356,7 @@ internal unsafe partial class Module1
     internal static gp_XYZ* Curve3DPoint(int p0, int p1) { return default; }
     internal static gp_XYZ* Curve3DPoint(void* p0, int p1) { return default; }
     internal static void* Curve3DPointsEnd(int p0) { return default; }
-    internal static void cvh(gl.Iterator* p0) { }
+    internal static void ReleaseGlIterator(gl.Iterator* p0) { }
     internal static void AssignTransientObject(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
     internal static void AssignTransientObject(Handle_Standard_Transient* p0, void* p1) { }
     internal static void ResizeDs(ds* p0, int p1) { }
@@ -369,7 +369,7 @@ internal unsafe partial class Module1
     internal static void DestroyLayerMapNode(ds.DataMapNode* p0) { }
     internal static void* AllocateStandardMemory(uint p0) { return default; }
     internal static void ConstructBaseSequence(TCollection_BaseSequence* p0) { }
-    internal static Handle_PhGeom_Curve* czf(DataModel_AttCurve* p0, int p1, Handle_PhGeom_Curve* p2, Handle_NCollection_BaseAllocator* p3) { return default; }
+    internal static Handle_PhGeom_Curve* AttCurveSetCurve(DataModel_AttCurve* p0, int p1, Handle_PhGeom_Curve* p2, Handle_NCollection_BaseAllocator* p3) { return default; }
     internal static void AssignTransientPointer(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
     internal static void AssignTransientPointer(Handle_Standard_Transient* p0, void* p1) { }
     internal static void DisposeTransientHandle(Handle_Standard_Transient* p0) { }
@@ -445,13 +445,13 @@ internal unsafe partial class Module1
     internal static void ExtendedStringCopyConstructor(TCollection_ExtendedString* p0, TCollection_ExtendedString* p1) { }
     internal static double DotProduct(gp_XYZ* p0, gp_XYZ* p1) { return default; }
     internal static uint dpd(TCollection_AsciiString* p0, TCollection_AsciiString* p1) { return default; }
-    internal static void dpg(TColStd_ListOfInteger* p0) { }
+    internal static void ClearIntegerList(TColStd_ListOfInteger* p0) { }
     internal static uint TypeIdMapIsBound(BinMDF_TypeIdMap* p0, Handle_Standard_Type* p1) { return default; }
     internal static int* TypeIdMapFind(BinMDF_TypeIdMap* p0, Handle_Standard_Type* p1) { return default; }
-    internal static void drd(TColStd_SequenceOfExtendedString* p0) { }
+    internal static void ClearExtendedStringSequence(TColStd_SequenceOfExtendedString* p0) { }
     internal static TCollection_ExtendedString* ExtendedStringSequenceValue(TColStd_SequenceOfExtendedString* p0, int p1) { return default; }
     internal static void drh(TCollection_ExtendedString* p0, TCollection_ExtendedString* p1) { }
-    internal static void drp(PhGeom_Element* p0) { }
+    internal static void DestroyElement(PhGeom_Element* p0) { }
     internal static uint ADriverMapIsBound(BinMDF_TypeADriverMap* p0, Handle_Standard_Type* p1) { return default; }
     internal static Handle_BinMDF_ADriver* ADriverMapFind(BinMDF_TypeADriverMap* p0, Handle_Standard_Type* p1) { return default; }
     internal static uint ExtendedStringIsEqual(TCollection_ExtendedString* p0, TCollection_ExtendedString* p1) { return default; }
@@ -459,7 +459,7 @@ internal unsafe partial class Module1
     internal static Quantity_Color* SetColorFrom(Quantity_Color* p0, Quantity_Color* p1) { return p0; }
     internal static TCollection_AsciiString* IObjectName(DataModel_IObject* p0) { return default; }
     internal static void AddToPackedMap(TColStd_PackedMapOfInteger* p0, int p1) { }
-    internal static void dwq(TColStd_ListOfTransient* p0) { }
+    internal static void ClearTransientList(TColStd_ListOfTransient* p0) { }
     internal static void ClearIntegerPntMap(BRepMesh_DataMapOfIntegerPnt* p0) { }
     internal static int ReversedOrientation(TopAbs_Orientation p0) { return default; }
     internal static void ClearShapeMap(TopTools_MapOfShape* p0) { }
@@ -604,5 +604,5 @@ internal unsafe partial class Module1
     internal static int XYZIntX(gp_XYZ* p0) { return default; }
     internal static int XYZIntY(gp_XYZ* p0) { return default; }
     internal static int XYZIntZ(gp_XYZ* p0) { return default; }
-    internal static void zx(gp_XYZ* p0, gp_XYZ* p1, gp_XYZ* p2) { }
+    internal static void XYZCrossed(gp_XYZ* p0, gp_XYZ* p1, gp_XYZ* p2) { }
 }
