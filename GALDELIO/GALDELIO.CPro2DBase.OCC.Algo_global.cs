@@ -42,60 +42,60 @@ internal partial class Module1
         DisposeSharedHandle((global::Handle_MMgt_TShared*) (e));
     }
     
-    internal static unsafe int VectorLength(global::cb* e)
+    internal static unsafe int VectorLength(global::IntegerVector* e)
     {
         var return_value = BaseVectorLength((global::NCollection_BaseVector*) ((byte*) e + 12));
         return return_value;
     }
     
-    internal static unsafe int* VectorAppend(global::cb* e, int* theValue)
+    internal static unsafe int* VectorAppend(global::IntegerVector* e, int* theValue)
     {
         int* return_value = (int*) VectorIntAt((global::NCollection_BaseVector*) ((byte*) e + 12), *(int*) ((byte*) e + 20));
         *return_value = *theValue;
         return return_value;
     }
     
-    internal static unsafe int* VectorChangeValue(global::cb* e, int theIndex)
+    internal static unsafe int* VectorChangeValue(global::IntegerVector* e, int theIndex)
     {
         var return_value = (int*) BaseVectorIntAt((global::NCollection_BaseVector*) ((byte*) e + 12), theIndex);
         return return_value;
     }
     
-    internal static unsafe uint VectorIteratorMore(global::cb.Iterator* e)
+    internal static unsafe uint VectorIteratorMore(global::IntegerVector.Iterator* e)
     {
         var return_value = BaseVectorIteratorMore((global::NCollection_BaseVector.Iterator*) ((byte*) e + 4));
         return return_value;
     }
     
-    internal static unsafe void VectorIteratorNext(global::cb.Iterator* e)
+    internal static unsafe void VectorIteratorNext(global::IntegerVector.Iterator* e)
     {
         BaseVectorIteratorNext((global::NCollection_BaseVector.Iterator*) ((byte*) e + 4));
     }
     
-    internal static unsafe int* VectorIteratorChangeValue(global::cb.Iterator* e)
+    internal static unsafe int* VectorIteratorChangeValue(global::IntegerVector.Iterator* e)
     {
-        int* return_value = MemBlockValue((global::cb.MemBlock*) BaseVectorIteratorBlock((global::NCollection_BaseVector.Iterator*) ((byte*) e + 4)), *(int*) ((byte*) e + 16));
+        int* return_value = MemBlockValue((global::IntegerVector.MemBlock*) BaseVectorIteratorBlock((global::NCollection_BaseVector.Iterator*) ((byte*) e + 4)), *(int*) ((byte*) e + 16));
         return return_value;
     }
     
-    internal static unsafe int* VectorIteratorValue(global::cb.Iterator* e)
+    internal static unsafe int* VectorIteratorValue(global::IntegerVector.Iterator* e)
     {
-        int* return_value = MemBlockChangeValue((global::cb.MemBlock*) BaseVectorIteratorBlock((global::NCollection_BaseVector.Iterator*) ((byte*) e + 4)), *(int*) ((byte*) e + 16));
+        int* return_value = MemBlockChangeValue((global::IntegerVector.MemBlock*) BaseVectorIteratorBlock((global::NCollection_BaseVector.Iterator*) ((byte*) e + 4)), *(int*) ((byte*) e + 16));
         return return_value;
     }
     
-    internal static unsafe void VectorIteratorInitBase(global::cb.Iterator* e)
+    internal static unsafe void VectorIteratorInitBase(global::IntegerVector.Iterator* e)
     {
         DestroyBxIterator((global::bx.Iterator*) (e));
     }
     
-    internal static unsafe int* MemBlockValue(global::cb.MemBlock* e, int theIndex)
+    internal static unsafe int* MemBlockValue(global::IntegerVector.MemBlock* e, int theIndex)
     {
         var return_value = (int*) (*(byte**) ((byte*) e + 20) + theIndex * 4);
         return return_value;
     }
     
-    internal static unsafe int* MemBlockChangeValue(global::cb.MemBlock* e, int theIndex)
+    internal static unsafe int* MemBlockChangeValue(global::IntegerVector.MemBlock* e, int theIndex)
     {
         var return_value = (int*) (*(byte**) ((byte*) e + 20) + theIndex * 4);
         return return_value;
@@ -511,15 +511,15 @@ internal partial class Module1
         return return_value;
     }
     
-    internal static unsafe global::bm* CurveElements(global::PhGeom_Curve* e)
+    internal static unsafe global::CurveList* CurveElements(global::PhGeom_Curve* e)
     {
-        var return_value = (global::bm*) ((byte*) e + 20);
+        var return_value = (global::CurveList*) ((byte*) e + 20);
         return return_value;
     }
     
-    internal static unsafe global::bm* ChangeCurveElements(global::PhGeom_Curve* e)
+    internal static unsafe global::CurveList* ChangeCurveElements(global::PhGeom_Curve* e)
     {
-        var return_value = (global::bm*) ((byte*) e + 20);
+        var return_value = (global::CurveList*) ((byte*) e + 20);
         return return_value;
     }
     
@@ -561,9 +561,9 @@ internal partial class Module1
         DiscardTransientHandle((global::Handle_Standard_Transient*) (e));
     }
     
-    internal static unsafe void InitMapIterator(global::eu.Iterator* e)
+    internal static unsafe void InitMapIterator(global::ObjectWithSubPartMap.Iterator* e)
     {
-        ConstructEvIterator((global::ev.Iterator*) (e));
+        ConstructEvIterator((global::ObjectWithSubPartCollection.Iterator*) (e));
     }
     
     internal static unsafe void DestroyTextObjectHandle(global::Handle_DataModel_ITextObject* e)
@@ -584,18 +584,18 @@ internal partial class Module1
         DisposeIGroupableHandle((global::Handle_DataModel_IGroupable*) (e));
     }
     
-    internal static unsafe uint MapIteratorMore(global::eu.Iterator* e)
+    internal static unsafe uint MapIteratorMore(global::ObjectWithSubPartMap.Iterator* e)
     {
         var return_value = MapIteratorHasMore((global::NCollection_BaseMap.Iterator*) ((byte*) e + 4));
         return return_value;
     }
     
-    internal static unsafe void MapIteratorNext(global::eu.Iterator* e)
+    internal static unsafe void MapIteratorNext(global::ObjectWithSubPartMap.Iterator* e)
     {
         MapIteratorAdvance((global::NCollection_BaseMap.Iterator*) ((byte*) e + 4));
     }
     
-    internal static unsafe global::DataModel_ObjectWithSubPart* MapNodeKey(global::ew* e)
+    internal static unsafe global::DataModel_ObjectWithSubPart* MapNodeKey(global::ObjectWithSubPartNode* e)
     {
         var return_value = (global::DataModel_ObjectWithSubPart*) ((byte*) e + 4);
         return return_value;
@@ -889,9 +889,9 @@ internal partial class Module1
         return return_value;
     }
     
-    internal static unsafe global::ds* ModelFieldB(global::PenFormatData_Model* e)
+    internal static unsafe global::StringToLayerMap* ModelFieldB(global::PenFormatData_Model* e)
     {
-        var return_value = (global::ds*) ((byte*) e + 144);
+        var return_value = (global::StringToLayerMap*) ((byte*) e + 144);
         return return_value;
     }
     

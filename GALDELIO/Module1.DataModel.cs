@@ -718,14 +718,14 @@ internal partial class Module1
 	/// on the current bucket count from MapNbBuckets. An index taken before a resize would point into the
 	/// old array.
 	/// </summary>
-	internal static unsafe uint BindFyEntry(fy* i, int* theKey, int* theItem)
+	internal static unsafe uint BindFyEntry(IntegerToIntegerMap* i, int* theKey, int* theItem)
 	{
 		if (MapResizable((NCollection_BaseMap*)(12 + ((nint)i))) != 0u) {
 			ResizeFy(i, MapExtent((NCollection_BaseMap*)(12 + ((nint)i))));
 		}
-		fy.DataMapNode** buckets = (fy.DataMapNode**)*(int*)(12 + ((nint)i));
+		IntegerToIntegerMap.DataMapNode** buckets = (IntegerToIntegerMap.DataMapNode**)*(int*)(12 + ((nint)i));
 		int bucket = HashCode(*theKey, MapNbBuckets((NCollection_BaseMap*)(12 + ((nint)i))));
-		fy.DataMapNode* node = (fy.DataMapNode*)*(int*)((nint)buckets + bucket * 4);
+		IntegerToIntegerMap.DataMapNode* node = (IntegerToIntegerMap.DataMapNode*)*(int*)((nint)buckets + bucket * 4);
 		while (node != null) {
 			// An existing key keeps its node: only the item is overwritten, 0 is returned and MapIncrement
 			// is not called, so a duplicate insert leaves the size unchanged.
@@ -733,12 +733,12 @@ internal partial class Module1
 				*FuNodeValue((fu*)node) = *theItem;
 				return 0u;
 			}
-			node = (fy.DataMapNode*)*(int*)ListNodeNextPointer((NCollection_ListNode*)node);
+			node = (IntegerToIntegerMap.DataMapNode*)*(int*)ListNodeNextPointer((NCollection_ListNode*)node);
 		}
 		// A new node is pushed onto the head of its bucket chain, with the old head passed in as
 		// its next link. It comes from the map's own allocator at offset 4.
-		fy.DataMapNode* memory = (fy.DataMapNode*)AllocateFyMapNode(12u, (Handle_NCollection_BaseAllocator*)(4 + ((nint)i)));
-		fy.DataMapNode* newNode;
+		IntegerToIntegerMap.DataMapNode* memory = (IntegerToIntegerMap.DataMapNode*)AllocateFyMapNode(12u, (Handle_NCollection_BaseAllocator*)(4 + ((nint)i)));
+		IntegerToIntegerMap.DataMapNode* newNode;
 		if (memory != null) {
 			newNode = ConstructFyMapNode(memory, theKey, theItem, (NCollection_ListNode*)*(int*)((nint)buckets + bucket * 4));
 		} else {
@@ -750,37 +750,37 @@ internal partial class Module1
 		return 1u;
 	}
 
-	internal static unsafe int FyExtent(fy* i)
+	internal static unsafe int FyExtent(IntegerToIntegerMap* i)
 	{
 		int result = MapExtent((NCollection_BaseMap*)(12 + ((nint)i)));
 		return result;
 	}
 
-	internal static unsafe fy.DataMapNode* ConstructFyMapNode(fy.DataMapNode* i, int* theKey, int* theItem, NCollection_ListNode* theNext)
+	internal static unsafe IntegerToIntegerMap.DataMapNode* ConstructFyMapNode(IntegerToIntegerMap.DataMapNode* i, int* theKey, int* theItem, NCollection_ListNode* theNext)
 	{
 		ConstructFuNode((fu*)i, theItem, theNext);
 		*(int*)(8 + ((nint)i)) = *theKey;
 		return i;
 	}
 
-	internal static unsafe int* FyMapNodeKey(fy.DataMapNode* i)
+	internal static unsafe int* FyMapNodeKey(IntegerToIntegerMap.DataMapNode* i)
 	{
 		int* result = (int*)(8 + ((nint)i));
 		return result;
 	}
 
-	internal static unsafe uint FyIteratorMore(fy.Iterator* i)
+	internal static unsafe uint FyIteratorMore(IntegerToIntegerMap.Iterator* i)
 	{
 		uint result = BaseMapIteratorHasMore((NCollection_BaseMap.Iterator*)(4 + ((nint)i)));
 		return result;
 	}
 
-	internal static unsafe void FyIteratorNext(fy.Iterator* i)
+	internal static unsafe void FyIteratorNext(IntegerToIntegerMap.Iterator* i)
 	{
 		BaseMapIteratorAdvance((NCollection_BaseMap.Iterator*)(4 + ((nint)i)));
 	}
 
-	internal static unsafe void DestroyFyIterator(fy.Iterator* i)
+	internal static unsafe void DestroyFyIterator(IntegerToIntegerMap.Iterator* i)
 	{
 		DestroyFtIterator((ft.Iterator*)i);
 	}
@@ -858,23 +858,23 @@ internal partial class Module1
 	/// 0 for a key that is already present, otherwise push a 12-byte node at the bucket head and
 	/// return 1. Here the item is a type handle, assigned through AssignStandardTypeHandleFrom.
 	/// </summary>
-	internal static unsafe uint BindGkEntry(gk* i, int* theKey, Handle_Standard_Type* theItem)
+	internal static unsafe uint BindGkEntry(IntegerToTypeMap* i, int* theKey, Handle_Standard_Type* theItem)
 	{
 		if (MapResizable((NCollection_BaseMap*)(12 + ((nint)i))) != 0u) {
 			ResizeGk(i, MapExtent((NCollection_BaseMap*)(12 + ((nint)i))));
 		}
-		gk.DataMapNode** buckets = (gk.DataMapNode**)*(int*)(12 + ((nint)i));
+		IntegerToTypeMap.DataMapNode** buckets = (IntegerToTypeMap.DataMapNode**)*(int*)(12 + ((nint)i));
 		int bucket = HashCode(*theKey, MapNbBuckets((NCollection_BaseMap*)(12 + ((nint)i))));
-		gk.DataMapNode* node = (gk.DataMapNode*)*(int*)((nint)buckets + bucket * 4);
+		IntegerToTypeMap.DataMapNode* node = (IntegerToTypeMap.DataMapNode*)*(int*)((nint)buckets + bucket * 4);
 		while (node != null) {
 			if (IsEqual(*GkMapNodeKey(node), *theKey) != 0u) {
-				AssignStandardTypeHandleFrom(GoNodeChangeValue((go*)node), theItem);
+				AssignStandardTypeHandleFrom(GoNodeChangeValue((TypeNode*)node), theItem);
 				return 0u;
 			}
-			node = (gk.DataMapNode*)*(int*)ListNodeNextPointer((NCollection_ListNode*)node);
+			node = (IntegerToTypeMap.DataMapNode*)*(int*)ListNodeNextPointer((NCollection_ListNode*)node);
 		}
-		gk.DataMapNode* memory = (gk.DataMapNode*)AllocateGkMapNode(12u, (Handle_NCollection_BaseAllocator*)(4 + ((nint)i)));
-		gk.DataMapNode* newNode;
+		IntegerToTypeMap.DataMapNode* memory = (IntegerToTypeMap.DataMapNode*)AllocateGkMapNode(12u, (Handle_NCollection_BaseAllocator*)(4 + ((nint)i)));
+		IntegerToTypeMap.DataMapNode* newNode;
 		if (memory != null) {
 			newNode = ConstructGkMapNode(memory, theKey, theItem, (NCollection_ListNode*)*(int*)((nint)buckets + bucket * 4));
 		} else {
@@ -885,7 +885,7 @@ internal partial class Module1
 		return 1u;
 	}
 
-	internal static unsafe int GkExtent(gk* i)
+	internal static unsafe int GkExtent(IntegerToTypeMap* i)
 	{
 		int result = MapExtent((NCollection_BaseMap*)(12 + ((nint)i)));
 		return result;
@@ -895,23 +895,23 @@ internal partial class Module1
 	/// The key is a pointer, but only its low 32 bits are hashed and compared. Like all offsets in
 	/// this file, that assumes 4-byte pointers, with bucket slots 4 bytes apart.
 	/// </summary>
-	internal static unsafe uint BindGmEntry(gm* i, void** theKey, GALDELIO.Core.IContracts.ObjectType* theItem)
+	internal static unsafe uint BindGmEntry(PointerToObjectTypeMap* i, void** theKey, GALDELIO.Core.IContracts.ObjectType* theItem)
 	{
 		if (MapResizable((NCollection_BaseMap*)(12 + ((nint)i))) != 0u) {
 			ResizeGm(i, MapExtent((NCollection_BaseMap*)(12 + ((nint)i))));
 		}
-		gm.DataMapNode** buckets = (gm.DataMapNode**)*(int*)(12 + ((nint)i));
+		PointerToObjectTypeMap.DataMapNode** buckets = (PointerToObjectTypeMap.DataMapNode**)*(int*)(12 + ((nint)i));
 		int bucket = HashCode(*(int*)theKey, MapNbBuckets((NCollection_BaseMap*)(12 + ((nint)i))));
-		gm.DataMapNode* node = (gm.DataMapNode*)*(int*)((nint)buckets + bucket * 4);
+		PointerToObjectTypeMap.DataMapNode* node = (PointerToObjectTypeMap.DataMapNode*)*(int*)((nint)buckets + bucket * 4);
 		while (node != null) {
 			if (IsEqual(*(int*)GmMapNodeKey(node), *(int*)theKey) != 0u) {
-				*(int*)GpNodeChangeValue((gp*)node) = *(int*)theItem;
+				*(int*)GpNodeChangeValue((ObjectTypeNode*)node) = *(int*)theItem;
 				return 0u;
 			}
-			node = (gm.DataMapNode*)*(int*)ListNodeNextPointer((NCollection_ListNode*)node);
+			node = (PointerToObjectTypeMap.DataMapNode*)*(int*)ListNodeNextPointer((NCollection_ListNode*)node);
 		}
-		gm.DataMapNode* memory = (gm.DataMapNode*)AllocateGmMapNode(12u, (Handle_NCollection_BaseAllocator*)(4 + ((nint)i)));
-		gm.DataMapNode* newNode;
+		PointerToObjectTypeMap.DataMapNode* memory = (PointerToObjectTypeMap.DataMapNode*)AllocateGmMapNode(12u, (Handle_NCollection_BaseAllocator*)(4 + ((nint)i)));
+		PointerToObjectTypeMap.DataMapNode* newNode;
 		if (memory != null) {
 			newNode = ConstructGmMapNode(memory, theKey, theItem, (NCollection_ListNode*)*(int*)((nint)buckets + bucket * 4));
 		} else {
@@ -922,93 +922,93 @@ internal partial class Module1
 		return 1u;
 	}
 
-	internal static unsafe int GmExtent(gm* i)
+	internal static unsafe int GmExtent(PointerToObjectTypeMap* i)
 	{
 		int result = MapExtent((NCollection_BaseMap*)(12 + ((nint)i)));
 		return result;
 	}
 
-	internal static unsafe int* GkMapNodeKey(gk.DataMapNode* i)
+	internal static unsafe int* GkMapNodeKey(IntegerToTypeMap.DataMapNode* i)
 	{
 		int* result = (int*)(8 + ((nint)i));
 		return result;
 	}
 
-	internal static unsafe Handle_Standard_Type* GoNodeValue(go* i)
+	internal static unsafe Handle_Standard_Type* GoNodeValue(TypeNode* i)
 	{
 		Handle_Standard_Type* result = (Handle_Standard_Type*)(4 + ((nint)i));
 		return result;
 	}
 
-	internal static unsafe Handle_Standard_Type* GoNodeChangeValue(go* i)
+	internal static unsafe Handle_Standard_Type* GoNodeChangeValue(TypeNode* i)
 	{
 		Handle_Standard_Type* result = (Handle_Standard_Type*)(4 + ((nint)i));
 		return result;
 	}
 
-	internal static unsafe uint GkIteratorMore(gk.Iterator* i)
+	internal static unsafe uint GkIteratorMore(IntegerToTypeMap.Iterator* i)
 	{
 		uint result = BaseMapIteratorHasMore((NCollection_BaseMap.Iterator*)(4 + ((nint)i)));
 		return result;
 	}
 
-	internal static unsafe void GkIteratorNext(gk.Iterator* i)
+	internal static unsafe void GkIteratorNext(IntegerToTypeMap.Iterator* i)
 	{
 		BaseMapIteratorAdvance((NCollection_BaseMap.Iterator*)(4 + ((nint)i)));
 	}
 
-	internal static unsafe gm.DataMapNode* ConstructGmMapNode(gm.DataMapNode* i, void** theKey, GALDELIO.Core.IContracts.ObjectType* theItem, NCollection_ListNode* theNext)
+	internal static unsafe PointerToObjectTypeMap.DataMapNode* ConstructGmMapNode(PointerToObjectTypeMap.DataMapNode* i, void** theKey, GALDELIO.Core.IContracts.ObjectType* theItem, NCollection_ListNode* theNext)
 	{
-		ConstructGpNode((gp*)i, theItem, theNext);
+		ConstructGpNode((ObjectTypeNode*)i, theItem, theNext);
 		*(int*)(8 + ((nint)i)) = *(int*)theKey;
 		return i;
 	}
 
-	internal static unsafe void** GmMapNodeKey(gm.DataMapNode* i)
+	internal static unsafe void** GmMapNodeKey(PointerToObjectTypeMap.DataMapNode* i)
 	{
 		void** result = (void**)(8 + ((nint)i));
 		return result;
 	}
 
-	internal static unsafe GALDELIO.Core.IContracts.ObjectType* GpNodeValue(gp* i)
+	internal static unsafe GALDELIO.Core.IContracts.ObjectType* GpNodeValue(ObjectTypeNode* i)
 	{
 		GALDELIO.Core.IContracts.ObjectType* result = (GALDELIO.Core.IContracts.ObjectType*)(4 + ((nint)i));
 		return result;
 	}
 
-	internal static unsafe GALDELIO.Core.IContracts.ObjectType* GpNodeChangeValue(gp* i)
+	internal static unsafe GALDELIO.Core.IContracts.ObjectType* GpNodeChangeValue(ObjectTypeNode* i)
 	{
 		GALDELIO.Core.IContracts.ObjectType* result = (GALDELIO.Core.IContracts.ObjectType*)(4 + ((nint)i));
 		return result;
 	}
 
-	internal static unsafe uint GmIteratorMore(gm.Iterator* i)
+	internal static unsafe uint GmIteratorMore(PointerToObjectTypeMap.Iterator* i)
 	{
 		uint result = BaseMapIteratorHasMore((NCollection_BaseMap.Iterator*)(4 + ((nint)i)));
 		return result;
 	}
 
-	internal static unsafe void GmIteratorNext(gm.Iterator* i)
+	internal static unsafe void GmIteratorNext(PointerToObjectTypeMap.Iterator* i)
 	{
 		BaseMapIteratorAdvance((NCollection_BaseMap.Iterator*)(4 + ((nint)i)));
 	}
 
-	internal static unsafe void DestroyGoNode(go* i)
+	internal static unsafe void DestroyGoNode(TypeNode* i)
 	{
 		DestroyStandardTypeHandle((Handle_Standard_Type*)(4 + ((nint)i)));
 	}
 
-	internal static unsafe void DestroyGkIterator(gk.Iterator* i)
+	internal static unsafe void DestroyGkIterator(IntegerToTypeMap.Iterator* i)
 	{
-		DestroyGlIterator((gl.Iterator*)i);
+		DestroyGlIterator((TypeCollection.Iterator*)i);
 	}
 
-	internal static unsafe void DestroyGmIterator(gm.Iterator* i)
+	internal static unsafe void DestroyGmIterator(PointerToObjectTypeMap.Iterator* i)
 	{
-		DestroyGnIterator((gn.Iterator*)i);
+		DestroyGnIterator((ObjectTypeCollection.Iterator*)i);
 	}
 
-	internal static unsafe gp* ConstructGpNode(gp* i, GALDELIO.Core.IContracts.ObjectType* theItem, NCollection_ListNode* theNext)
+	internal static unsafe ObjectTypeNode* ConstructGpNode(ObjectTypeNode* i, GALDELIO.Core.IContracts.ObjectType* theItem, NCollection_ListNode* theNext)
 	{
 		ConstructListNode((NCollection_ListNode*)i, theNext);
 		*(int*)(4 + ((nint)i)) = *(int*)theItem;
@@ -1019,7 +1019,7 @@ internal partial class Module1
 	/// The handle inside the node is released first. The node itself is deleted only when bit 0 of
 	/// t is set.
 	/// </summary>
-	internal static unsafe void* DeleteGkMapNode(gk.DataMapNode* i, uint t)
+	internal static unsafe void* DeleteGkMapNode(IntegerToTypeMap.DataMapNode* i, uint t)
 	{
 		DestroyGkMapNode(i);
 		if ((t & 1u) != 0u) {
@@ -1029,9 +1029,9 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe void DestroyGkMapNode(gk.DataMapNode* i)
+	internal static unsafe void DestroyGkMapNode(IntegerToTypeMap.DataMapNode* i)
 	{
-		DestroyGoNode((go*)i);
+		DestroyGoNode((TypeNode*)i);
 	}
 
 	internal static unsafe void DestroyAttObjectHandle(Handle_DataModel_AttObject* i)

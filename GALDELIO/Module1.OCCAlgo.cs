@@ -555,9 +555,9 @@ internal partial class Module1
     Module1.DestroyBaseAlgoHandle((Handle_Mill2D_BaseAlgo*) e);
   }
 
-  internal static unsafe void DestroyVectorIterator(bh.Iterator* e)
+  internal static unsafe void DestroyVectorIterator(ErrorWithParamVector.Iterator* e)
   {
-    DestroyBlIterator((bl.Iterator*) e);
+    DestroyBlIterator((ErrorWithParamCollection.Iterator*) e);
   }
 
   internal static unsafe void DestroyInsulationAlgoHandle(Handle_Mill2D_InsulationAlgo* e)
@@ -600,38 +600,38 @@ internal partial class Module1
     Module1.DestroyPenFormatProgressableHandle((Handle_PenFormatData_IProgressable*) e);
   }
 
-  internal static unsafe void DestroyCurveListIterator(bj* e)
+  internal static unsafe void DestroyCurveListIterator(CurveListIterator* e)
   {
-    DestroyBnIterator((bn.Iterator*) e);
+    DestroyBnIterator((CurveCollection.Iterator*) e);
   }
 
-  internal static unsafe void DestroyPointListIterator(bk* e)
+  internal static unsafe void DestroyPointListIterator(PointListIterator* e)
   {
-    DestroyCaIterator((ca.Iterator*) e);
+    DestroyCaIterator((PointCollection.Iterator*) e);
   }
 
   /// <summary>
   /// The list body starts at offset 12, and the same offset is used when building its iterator.
   /// </summary>
-  internal static unsafe int CurveListSize(bm* e)
+  internal static unsafe int CurveListSize(CurveList* e)
   {
     return BaseListSize((NCollection_BaseList*) ((IntPtr) e + 12));
   }
 
-  internal static unsafe bn.Iterator* CreateCurveListIterator(bm* e)
+  internal static unsafe CurveCollection.Iterator* CreateCurveListIterator(CurveList* e)
   {
-    bj* result;
-    bm* list;
+    CurveListIterator* result;
+    CurveList* list;
     // A null block from the request skips construction and returns null, so callers must check the
     // result.
-    bj* iterator = (bj*) AllocateBjIterator(12U, BnAllocator((bn*) e));
+    CurveListIterator* iterator = (CurveListIterator*) AllocateBjIterator(12U, BnAllocator((CurveCollection*) e));
     if (iterator != null)
     {
       // A null list is passed through as null. Adding 12 to a null pointer would give a non-null
       // address.
       if (e != null)
       {
-        list = (bm*) ((IntPtr) e + 12);
+        list = (CurveList*) ((IntPtr) e + 12);
       }
       else
       {
@@ -643,24 +643,24 @@ internal partial class Module1
     {
       result = null;
     }
-    return (bn.Iterator*) result;
+    return (CurveCollection.Iterator*) result;
   }
 
-  internal static unsafe int PointListSize(bz* e)
+  internal static unsafe int PointListSize(PointList* e)
   {
     return BaseListSize((NCollection_BaseList*) ((IntPtr) e + 12));
   }
 
-  internal static unsafe ca.Iterator* CreatePointListIterator(bz* e)
+  internal static unsafe PointCollection.Iterator* CreatePointListIterator(PointList* e)
   {
-    bk* result;
-    bz* list;
-    bk* iterator = (bk*) AllocateBkIterator(12U, CaAllocator((ca*) e));
+    PointListIterator* result;
+    PointList* list;
+    PointListIterator* iterator = (PointListIterator*) AllocateBkIterator(12U, CaAllocator((PointCollection*) e));
     if (iterator != null)
     {
       if (e != null)
       {
-        list = (bz*) ((IntPtr) e + 12);
+        list = (PointList*) ((IntPtr) e + 12);
       }
       else
       {
@@ -672,15 +672,15 @@ internal partial class Module1
     {
       result = null;
     }
-    return (ca.Iterator*) result;
+    return (PointCollection.Iterator*) result;
   }
 
-  internal static unsafe uint VectorIteratorMore(bh.Iterator* e)
+  internal static unsafe uint VectorIteratorMore(ErrorWithParamVector.Iterator* e)
   {
     return BaseVectorIteratorMore((NCollection_BaseVector.Iterator*) ((IntPtr) e + 4));
   }
 
-  internal static unsafe void VectorIteratorNext(bh.Iterator* e)
+  internal static unsafe void VectorIteratorNext(ErrorWithParamVector.Iterator* e)
   {
     BaseVectorIteratorNext((NCollection_BaseVector.Iterator*) ((IntPtr) e + 4));
   }
@@ -689,19 +689,19 @@ internal partial class Module1
   /// The item index is read from offset 16 of the iterator and applied to the block returned for
   /// the inner iterator at offset 4.
   /// </summary>
-  internal static unsafe DataModel_IAlgo.ErrorWithParam* VectorIteratorValue(bh.Iterator* e)
+  internal static unsafe DataModel_IAlgo.ErrorWithParam* VectorIteratorValue(ErrorWithParamVector.Iterator* e)
   {
-    DataModel_IAlgo.ErrorWithParam* value = Module1.MemBlockValue((bh.MemBlock*) BaseVectorIteratorBlock((NCollection_BaseVector.Iterator*) ((IntPtr) e + 4)), *(int*) ((IntPtr) e + 16 /*0x10*/));
+    DataModel_IAlgo.ErrorWithParam* value = Module1.MemBlockValue((ErrorWithParamVector.MemBlock*) BaseVectorIteratorBlock((NCollection_BaseVector.Iterator*) ((IntPtr) e + 4)), *(int*) ((IntPtr) e + 16 /*0x10*/));
     return value;
   }
 
-  internal static unsafe DataModel_IAlgo.ErrorWithParam* VectorIteratorChangeValue(bh.Iterator* e)
+  internal static unsafe DataModel_IAlgo.ErrorWithParam* VectorIteratorChangeValue(ErrorWithParamVector.Iterator* e)
   {
-    DataModel_IAlgo.ErrorWithParam* value = Module1.MemBlockChangeValue((bh.MemBlock*) BaseVectorIteratorBlock((NCollection_BaseVector.Iterator*) ((IntPtr) e + 4)), *(int*) ((IntPtr) e + 16 /*0x10*/));
+    DataModel_IAlgo.ErrorWithParam* value = Module1.MemBlockChangeValue((ErrorWithParamVector.MemBlock*) BaseVectorIteratorBlock((NCollection_BaseVector.Iterator*) ((IntPtr) e + 4)), *(int*) ((IntPtr) e + 16 /*0x10*/));
     return value;
   }
 
-  internal static unsafe uint CurveListIteratorMore(bj* e)
+  internal static unsafe uint CurveListIteratorMore(CurveListIterator* e)
   {
     int result;
     if (*(int*) ((IntPtr) e + 4) != 0)
@@ -719,25 +719,25 @@ internal partial class Module1
   /// Previous must take the old current before current moves on. Swapping these two writes would
   /// leave previous equal to the new node.
   /// </summary>
-  internal static unsafe void CurveListIteratorNext(bj* e)
+  internal static unsafe void CurveListIteratorNext(CurveListIterator* e)
   {
     *(int*) ((IntPtr) e + 8) = *(int*) ((IntPtr) e + 4);
     *(int*) ((IntPtr) e + 4) = *(int*) ListNodeNextField(*(int*) ((IntPtr) e + 4));
   }
 
-  internal static unsafe Handle_PhGeom_Curve* CurveListIteratorValue(bj* e)
+  internal static unsafe Handle_PhGeom_Curve* CurveListIteratorValue(CurveListIterator* e)
   {
-    Handle_PhGeom_Curve* phGeomCurve = Module1.CurveNodeValue((cc*) *(int*) ((IntPtr) e + 4));
+    Handle_PhGeom_Curve* phGeomCurve = Module1.CurveNodeValue((CurveListNode*) *(int*) ((IntPtr) e + 4));
     return phGeomCurve;
   }
 
-  internal static unsafe Handle_PhGeom_Curve* CurveListIteratorChangeValue(bj* e)
+  internal static unsafe Handle_PhGeom_Curve* CurveListIteratorChangeValue(CurveListIterator* e)
   {
-    Handle_PhGeom_Curve* phGeomCurve = Module1.CurveNodeChangeValue((cc*) *(int*) ((IntPtr) e + 4));
+    Handle_PhGeom_Curve* phGeomCurve = Module1.CurveNodeChangeValue((CurveListNode*) *(int*) ((IntPtr) e + 4));
     return phGeomCurve;
   }
 
-  internal static unsafe uint PointListIteratorMore(bk* e)
+  internal static unsafe uint PointListIteratorMore(PointListIterator* e)
   {
     int result;
     if (*(int*) ((IntPtr) e + 4) != 0)
@@ -755,28 +755,28 @@ internal partial class Module1
   /// The same order as the curve list: previous takes the old current, then current advances to the
   /// next node.
   /// </summary>
-  internal static unsafe void PointListIteratorNext(bk* e)
+  internal static unsafe void PointListIteratorNext(PointListIterator* e)
   {
     *(int*) ((IntPtr) e + 8) = *(int*) ((IntPtr) e + 4);
     *(int*) ((IntPtr) e + 4) = *(int*) ListNodeNextField(*(int*) ((IntPtr) e + 4));
   }
 
-  internal static unsafe gp_XY* PointListIteratorValue(bk* e)
+  internal static unsafe gp_XY* PointListIteratorValue(PointListIterator* e)
   {
-    gp_XY* gpXy = Module1.PointNodeValue((cd*) *(int*) ((IntPtr) e + 4));
+    gp_XY* gpXy = Module1.PointNodeValue((PointListNode*) *(int*) ((IntPtr) e + 4));
     return gpXy;
   }
 
-  internal static unsafe gp_XY* PointListIteratorChangeValue(bk* e)
+  internal static unsafe gp_XY* PointListIteratorChangeValue(PointListIterator* e)
   {
-    gp_XY* gpXy = Module1.PointNodeChangeValue((cd*) *(int*) ((IntPtr) e + 4));
+    gp_XY* gpXy = Module1.PointNodeChangeValue((PointListNode*) *(int*) ((IntPtr) e + 4));
     return gpXy;
   }
 
   /// <summary>
   /// The tree is empty when the int at offset 4 is zero.
   /// </summary>
-  internal static unsafe uint OffsetTreeIsEmpty(bo* e)
+  internal static unsafe uint OffsetTreeIsEmpty(OffsetTree* e)
   {
     int result;
     if (*(int*) ((IntPtr) e + 4) == 0)
@@ -790,7 +790,7 @@ internal partial class Module1
     return (uint) result;
   }
 
-  internal static unsafe uint CurveTreeIsEmpty(br* e)
+  internal static unsafe uint CurveTreeIsEmpty(CurveElementTree* e)
   {
     int result;
     if (*(int*) ((IntPtr) e + 4) == 0)
@@ -804,29 +804,29 @@ internal partial class Module1
     return (uint) result;
   }
 
-  internal static unsafe Handle_PhGeom_Curve* CurveNodeValue(cc* e)
+  internal static unsafe Handle_PhGeom_Curve* CurveNodeValue(CurveListNode* e)
   {
     // The handle follows the 4-byte link that begins each list node.
     return (Handle_PhGeom_Curve*) ((IntPtr) e + 4);
   }
 
-  internal static unsafe Handle_PhGeom_Curve* CurveNodeChangeValue(cc* e)
+  internal static unsafe Handle_PhGeom_Curve* CurveNodeChangeValue(CurveListNode* e)
   {
     return (Handle_PhGeom_Curve*) ((IntPtr) e + 4);
   }
 
-  internal static unsafe gp_XY* PointNodeValue(cd* e)
+  internal static unsafe gp_XY* PointNodeValue(PointListNode* e)
   {
     // The point starts at offset 8, not 4, which keeps its doubles 8-byte aligned.
     return (gp_XY*) ((IntPtr) e + 8);
   }
 
-  internal static unsafe gp_XY* PointNodeChangeValue(cd* e)
+  internal static unsafe gp_XY* PointNodeChangeValue(PointListNode* e)
   {
     return (gp_XY*) ((IntPtr) e + 8);
   }
 
-  internal static unsafe DataModel_IAlgo.ErrorWithParam* MemBlockValue(bh.MemBlock* e,
+  internal static unsafe DataModel_IAlgo.ErrorWithParam* MemBlockValue(ErrorWithParamVector.MemBlock* e,
     int theIndex)
   {
     // The item array pointer is at offset 20, and each item is 16 bytes. Index 3 therefore
@@ -834,7 +834,7 @@ internal partial class Module1
     return (DataModel_IAlgo.ErrorWithParam*) (*(int*) ((IntPtr) e + 20) + theIndex * 16 /*0x10*/);
   }
 
-  internal static unsafe DataModel_IAlgo.ErrorWithParam* MemBlockChangeValue(bh.MemBlock* e,
+  internal static unsafe DataModel_IAlgo.ErrorWithParam* MemBlockChangeValue(ErrorWithParamVector.MemBlock* e,
     int theIndex)
   {
     return (DataModel_IAlgo.ErrorWithParam*) (*(int*) ((IntPtr) e + 20) + theIndex * 16 /*0x10*/);
@@ -854,12 +854,12 @@ internal partial class Module1
     return (void*) e;
   }
 
-  internal static unsafe uint OffsetSelectorNbSelected(bo.Selector* e)
+  internal static unsafe uint OffsetSelectorNbSelected(OffsetTree.Selector* e)
   {
     return (uint) *(int*) ((IntPtr) e + 4);
   }
 
-  internal static unsafe uint CurveSelectorNbSelected(br.Selector* e)
+  internal static unsafe uint CurveSelectorNbSelected(CurveElementTree.Selector* e)
   {
     return (uint) *(int*) ((IntPtr) e + 4);
   }
@@ -867,7 +867,7 @@ internal partial class Module1
   /// <summary>
   /// A node with no child array (zero at offset 32) is a leaf. Its children must not be read.
   /// </summary>
-  internal static unsafe uint OffsetTreeNodeIsLeaf(bo.TreeNode* e)
+  internal static unsafe uint OffsetTreeNodeIsLeaf(OffsetTree.TreeNode* e)
   {
     int result;
     if (*(int*) ((IntPtr) e + 32 /*0x20*/) == 0)
@@ -884,24 +884,24 @@ internal partial class Module1
   /// <summary>
   /// The bounding box is the first 16 bytes of the node, so the node pointer itself is the box.
   /// </summary>
-  internal static unsafe Bnd_B2f* OffsetTreeNodeBox(bo.TreeNode* e)
+  internal static unsafe Bnd_B2f* OffsetTreeNodeBox(OffsetTree.TreeNode* e)
   {
     return (Bnd_B2f*) e;
   }
 
-  internal static unsafe Mill2D_ElemOffset* OffsetTreeNodeObject(bo.TreeNode* e)
+  internal static unsafe Mill2D_ElemOffset* OffsetTreeNodeObject(OffsetTree.TreeNode* e)
   {
     return (Mill2D_ElemOffset*) ((IntPtr) e + 16);
   }
 
-  internal static unsafe bo.TreeNode* OffsetTreeNodeChild(bo.TreeNode* e, int index)
+  internal static unsafe OffsetTree.TreeNode* OffsetTreeNodeChild(OffsetTree.TreeNode* e, int index)
   {
     // The child array pointer is at offset 32, and each offset-tree node is 40 bytes. Child 1
     // starts 40 bytes after child 0.
-    return (bo.TreeNode*) (*(int*) ((IntPtr) e + 32 /*0x20*/) + index * 40);
+    return (OffsetTree.TreeNode*) (*(int*) ((IntPtr) e + 32 /*0x20*/) + index * 40);
   }
 
-  internal static unsafe uint CurveTreeNodeIsLeaf(br.TreeNode* e)
+  internal static unsafe uint CurveTreeNodeIsLeaf(CurveElementTree.TreeNode* e)
   {
     int result;
     if (*(int*) ((IntPtr) e + 24) == 0)
@@ -915,21 +915,21 @@ internal partial class Module1
     return (uint) result;
   }
 
-  internal static unsafe Bnd_B2f* CurveTreeNodeBox(br.TreeNode* e)
+  internal static unsafe Bnd_B2f* CurveTreeNodeBox(CurveElementTree.TreeNode* e)
   {
     return (Bnd_B2f*) e;
   }
 
-  internal static unsafe PhGeom_CurveElement* CurveTreeNodeObject(br.TreeNode* e)
+  internal static unsafe PhGeom_CurveElement* CurveTreeNodeObject(CurveElementTree.TreeNode* e)
   {
     return (PhGeom_CurveElement*) ((IntPtr) e + 16);
   }
 
-  internal static unsafe br.TreeNode* CurveTreeNodeChild(br.TreeNode* e, int index)
+  internal static unsafe CurveElementTree.TreeNode* CurveTreeNodeChild(CurveElementTree.TreeNode* e, int index)
   {
     // Curve-tree nodes are 32 bytes, and the child array pointer is at offset 24. Child 1
     // therefore starts 32 bytes in.
-    return (br.TreeNode*) (*(int*) ((IntPtr) e + 24) + index * 32 /*0x20*/);
+    return (CurveElementTree.TreeNode*) (*(int*) ((IntPtr) e + 24) + index * 32 /*0x20*/);
   }
 
   /// <summary>

@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 
 internal partial class Module1 {
-    internal static unsafe MachData_SelectionContext.ObjectWithIndexAndSubPart* SelectionNodeValue(fy* node) {
+    internal static unsafe MachData_SelectionContext.ObjectWithIndexAndSubPart* SelectionNodeValue(SelectionListNode* node) {
         MachData_SelectionContext.ObjectWithIndexAndSubPart* value = ((MachData_SelectionContext.ObjectWithIndexAndSubPart*)(((byte*)node + 4)));
         return value;
     }
@@ -82,8 +82,8 @@ internal partial class Module1 {
         return curve;
     }
     
-    internal static unsafe dk* Curve3DSegments(PhGeom_Curve3D* curve) {
-        dk* segments = ((dk*)(((byte*)curve + 20)));
+    internal static unsafe Curve3DList* Curve3DSegments(PhGeom_Curve3D* curve) {
+        Curve3DList* segments = ((Curve3DList*)(((byte*)curve + 20)));
         return segments;
     }
     
@@ -119,25 +119,25 @@ internal partial class Module1 {
         ReleaseAttributeHandle(((Handle_TDF_Attribute*)(handle)));
     }
     
-    internal static unsafe void DestroyObjectListIterator(gd* iterator) {
-        DestroyGfIterator(((gf.Iterator*)(iterator)));
+    internal static unsafe void DestroyObjectListIterator(ObjectListIterator* iterator) {
+        DestroyGfIterator(((ObjectCollection.Iterator*)(iterator)));
     }
     
-    internal static unsafe int ObjectListExtent(ge* list) {
+    internal static unsafe int ObjectListExtent(ObjectList* list) {
         int extent = BaseListSize(((NCollection_BaseList*)(((byte*)list + 12))));
         return extent;
     }
     
-    internal static unsafe gf.Iterator* CreateObjectListIterator(ge* list) {
-        gd* iterator;
-        ge* baseList;
+    internal static unsafe ObjectCollection.Iterator* CreateObjectListIterator(ObjectList* list) {
+        ObjectListIterator* iterator;
+        ObjectList* baseList;
         // Allocates a 12-byte iterator from the list's allocator and starts it on the base list at
         // offset 12. If allocation fails it returns null, and a null list gives an iterator over
         // no list.
-        gd* memory = ((gd*)(AllocateGdIterator(12u, GfAllocator(((gf*)(list))))));
+        ObjectListIterator* memory = ((ObjectListIterator*)(AllocateGdIterator(12u, GfAllocator(((ObjectCollection*)(list))))));
         if ((memory != null)) {
             if ((list != null)) {
-                baseList = ((ge*)(((byte*)list + 12)));
+                baseList = ((ObjectList*)(((byte*)list + 12)));
             }
             else {
                 baseList = null;
@@ -147,11 +147,11 @@ internal partial class Module1 {
         else {
             iterator = null;
         }
-        gf.Iterator* result = ((gf.Iterator*)(iterator));
+        ObjectCollection.Iterator* result = ((ObjectCollection.Iterator*)(iterator));
         return result;
     }
     
-    internal static unsafe uint ObjectListIteratorMore(gd* iterator) {
+    internal static unsafe uint ObjectListIteratorMore(ObjectListIterator* iterator) {
         int more;
         if ((*((int*)(((byte*)iterator + 4))) != 0)) {
             more = 1;
@@ -167,28 +167,28 @@ internal partial class Module1 {
     /// Keeps the node being left at offset 8 as the previous node, then advances the current node
     /// at offset 4 to its successor. Calling this when More is false dereferences null.
     /// </summary>
-    internal static unsafe void ObjectListIteratorNext(gd* iterator) {
+    internal static unsafe void ObjectListIteratorNext(ObjectListIterator* iterator) {
         NCollection_ListNode** current = ((NCollection_ListNode**)(((byte*)iterator + 4)));
         *((NCollection_ListNode**)(((byte*)iterator + 8))) = *current;
         *current = *((NCollection_ListNode**)(ListNodeNextField(*current)));
     }
     
-    internal static unsafe Handle_DataModel_IObject* ObjectListIteratorValue(gd* iterator) {
-        Handle_DataModel_IObject* value = ObjectListNodeValue(*((gg**)(((byte*)iterator + 4))));
+    internal static unsafe Handle_DataModel_IObject* ObjectListIteratorValue(ObjectListIterator* iterator) {
+        Handle_DataModel_IObject* value = ObjectListNodeValue(*((ObjectNode**)(((byte*)iterator + 4))));
         return value;
     }
     
-    internal static unsafe Handle_DataModel_IObject* ObjectListIteratorChangeValue(gd* iterator) {
-        Handle_DataModel_IObject* value = ObjectListNodeChangeValue(*((gg**)(((byte*)iterator + 4))));
+    internal static unsafe Handle_DataModel_IObject* ObjectListIteratorChangeValue(ObjectListIterator* iterator) {
+        Handle_DataModel_IObject* value = ObjectListNodeChangeValue(*((ObjectNode**)(((byte*)iterator + 4))));
         return value;
     }
     
-    internal static unsafe Handle_DataModel_IObject* ObjectListNodeValue(gg* node) {
+    internal static unsafe Handle_DataModel_IObject* ObjectListNodeValue(ObjectNode* node) {
         Handle_DataModel_IObject* value = ((Handle_DataModel_IObject*)(((byte*)node + 4)));
         return value;
     }
     
-    internal static unsafe Handle_DataModel_IObject* ObjectListNodeChangeValue(gg* node) {
+    internal static unsafe Handle_DataModel_IObject* ObjectListNodeChangeValue(ObjectNode* node) {
         Handle_DataModel_IObject* value = ((Handle_DataModel_IObject*)(((byte*)node + 4)));
         return value;
     }
@@ -342,8 +342,8 @@ internal partial class Module1 {
         return result;
     }
     
-    internal static unsafe void DestroyCurveListIterator(dz* iterator) {
-        DestroyDlIterator(((dl.Iterator*)(iterator)));
+    internal static unsafe void DestroyCurveListIterator(Curve3DListIterator* iterator) {
+        DestroyDlIterator(((Curve3DCollection.Iterator*)(iterator)));
     }
     
     /// <summary>
@@ -387,18 +387,18 @@ internal partial class Module1 {
         return extent;
     }
     
-    internal static unsafe int CurveListExtent(dk* list) {
+    internal static unsafe int CurveListExtent(Curve3DList* list) {
         int extent = BaseListSize(((NCollection_BaseList*)(((byte*)list + 12))));
         return extent;
     }
     
-    internal static unsafe dl.Iterator* CreateCurveListIterator(dk* list) {
-        dz* iterator;
-        dk* baseList;
-        dz* memory = ((dz*)(AllocateDzIterator(12u, DlAllocator(((dl*)(list))))));
+    internal static unsafe Curve3DCollection.Iterator* CreateCurveListIterator(Curve3DList* list) {
+        Curve3DListIterator* iterator;
+        Curve3DList* baseList;
+        Curve3DListIterator* memory = ((Curve3DListIterator*)(AllocateDzIterator(12u, DlAllocator(((Curve3DCollection*)(list))))));
         if ((memory != null)) {
             if ((list != null)) {
-                baseList = ((dk*)(((byte*)list + 12)));
+                baseList = ((Curve3DList*)(((byte*)list + 12)));
             }
             else {
                 baseList = null;
@@ -408,11 +408,11 @@ internal partial class Module1 {
         else {
             iterator = null;
         }
-        dl.Iterator* result = ((dl.Iterator*)(iterator));
+        Curve3DCollection.Iterator* result = ((Curve3DCollection.Iterator*)(iterator));
         return result;
     }
     
-    internal static unsafe uint CurveListIteratorMore(dz* iterator) {
+    internal static unsafe uint CurveListIteratorMore(Curve3DListIterator* iterator) {
         int more;
         if ((*((int*)(((byte*)iterator + 4))) != 0)) {
             more = 1;
@@ -424,19 +424,19 @@ internal partial class Module1 {
         return result;
     }
     
-    internal static unsafe void CurveListIteratorNext(dz* iterator) {
+    internal static unsafe void CurveListIteratorNext(Curve3DListIterator* iterator) {
         NCollection_ListNode** current = ((NCollection_ListNode**)(((byte*)iterator + 4)));
         *((NCollection_ListNode**)(((byte*)iterator + 8))) = *current;
         *current = *((NCollection_ListNode**)(ListNodeNextField(*current)));
     }
     
-    internal static unsafe Handle_PhGeom_Curve3D* CurveListIteratorValue(dz* iterator) {
-        Handle_PhGeom_Curve3D* value = CurveListNodeValue(*((dy**)(((byte*)iterator + 4))));
+    internal static unsafe Handle_PhGeom_Curve3D* CurveListIteratorValue(Curve3DListIterator* iterator) {
+        Handle_PhGeom_Curve3D* value = CurveListNodeValue(*((Curve3DListNode**)(((byte*)iterator + 4))));
         return value;
     }
     
-    internal static unsafe Handle_PhGeom_Curve3D* CurveListIteratorChangeValue(dz* iterator) {
-        Handle_PhGeom_Curve3D* value = CurveListNodeChangeValue(*((dy**)(((byte*)iterator + 4))));
+    internal static unsafe Handle_PhGeom_Curve3D* CurveListIteratorChangeValue(Curve3DListIterator* iterator) {
+        Handle_PhGeom_Curve3D* value = CurveListNodeChangeValue(*((Curve3DListNode**)(((byte*)iterator + 4))));
         return value;
     }
     
@@ -449,12 +449,12 @@ internal partial class Module1 {
         MapIteratorAdvance(((NCollection_BaseMap.Iterator*)(((byte*)iterator + 4))));
     }
     
-    internal static unsafe Handle_PhGeom_Curve3D* CurveListNodeValue(dy* node) {
+    internal static unsafe Handle_PhGeom_Curve3D* CurveListNodeValue(Curve3DListNode* node) {
         Handle_PhGeom_Curve3D* value = ((Handle_PhGeom_Curve3D*)(((byte*)node + 4)));
         return value;
     }
     
-    internal static unsafe Handle_PhGeom_Curve3D* CurveListNodeChangeValue(dy* node) {
+    internal static unsafe Handle_PhGeom_Curve3D* CurveListNodeChangeValue(Curve3DListNode* node) {
         Handle_PhGeom_Curve3D* value = ((Handle_PhGeom_Curve3D*)(((byte*)node + 4)));
         return value;
     }
@@ -463,12 +463,12 @@ internal partial class Module1 {
         DestroyFwIterator(((fw.Iterator*)(iterator)));
     }
     
-    internal static unsafe MachData_Location* LocationNodeValue(fz* node) {
+    internal static unsafe MachData_Location* LocationNodeValue(LocationListNode* node) {
         MachData_Location* value = ((MachData_Location*)(((byte*)node + 8)));
         return value;
     }
     
-    internal static unsafe MachData_Location* LocationNodeChangeValue(fz* node) {
+    internal static unsafe MachData_Location* LocationNodeChangeValue(LocationListNode* node) {
         MachData_Location* value = ((MachData_Location*)(((byte*)node + 8)));
         return value;
     }
@@ -611,8 +611,8 @@ internal partial class Module1 {
         return result;
     }
     
-    internal static unsafe void DestroyContextMapIterator(gh.Iterator* iterator) {
-        ReleaseGlIterator(((gl.Iterator*)(iterator)));
+    internal static unsafe void DestroyContextMapIterator(IntegerToContextMap.Iterator* iterator) {
+        ReleaseGlIterator(((ContextCollection.Iterator*)(iterator)));
     }
     
     internal static unsafe void DestroyLayerHandle(Handle_PenFormatData_Layer* handle) {
@@ -625,28 +625,28 @@ internal partial class Module1 {
     /// after the possible resize, because resizing replaces the buckets and changes the bucket
     /// count.
     /// </summary>
-    internal static unsafe uint BindLayer(ds* map, TCollection_ExtendedString* theKey, Handle_PenFormatData_Layer* theItem) {
+    internal static unsafe uint BindLayer(StringToLayerMap* map, TCollection_ExtendedString* theKey, Handle_PenFormatData_Layer* theItem) {
         // Grows the table first when the base map reports it is too full, so the bucket index
         // below is computed against the final bucket count.
         if ((MapNeedsResize(((NCollection_BaseMap*)(((byte*)map + 12)))) != 0u)) {
             ResizeDs(map, MapSize(((NCollection_BaseMap*)(((byte*)map + 12)))));
         }
-        ds.DataMapNode** buckets = *((ds.DataMapNode***)(((byte*)map + 12)));
+        StringToLayerMap.DataMapNode** buckets = *((StringToLayerMap.DataMapNode***)(((byte*)map + 12)));
         int hash = HashCode(theKey, MapBucketCount(((NCollection_BaseMap*)(((byte*)map + 12)))));
-        ds.DataMapNode* node = buckets[hash];
+        StringToLayerMap.DataMapNode* node = buckets[hash];
         while (node != null) {
             // Keys are compared by string content. A duplicate key keeps its node and only swaps
             // the held handle, so the size counter is not incremented.
             if ((IsEqual(DsMapNodeKey(node), theKey) != 0u)) {
-                AssignLayerHandle(EeNodeValue(((ee*)(node))), theItem);
+                AssignLayerHandle(EeNodeValue(((LayerNode*)(node))), theItem);
                 return 0u;
             }
-            node = *((ds.DataMapNode**)(ListNodeNextField(((NCollection_ListNode*)(node)))));
+            node = *((StringToLayerMap.DataMapNode**)(ListNodeNextField(((NCollection_ListNode*)(node)))));
         }
-        ds.DataMapNode* newNode;
+        StringToLayerMap.DataMapNode* newNode;
         // The node is allocated from the map's own allocator (offset 4). The new node is linked at
         // the head of its bucket, in front of the previous chain.
-        ds.DataMapNode* memory = ((ds.DataMapNode*)(AllocateDsMapNode(16u, ((Handle_NCollection_BaseAllocator*)(((byte*)map + 4))))));
+        StringToLayerMap.DataMapNode* memory = ((StringToLayerMap.DataMapNode*)(AllocateDsMapNode(16u, ((Handle_NCollection_BaseAllocator*)(((byte*)map + 4))))));
         if ((memory != null)) {
             newNode = ConstructDsMapNode(memory, theKey, theItem, buckets[hash]);
         }
@@ -660,12 +660,12 @@ internal partial class Module1 {
         return 1u;
     }
     
-    internal static unsafe int LayerMapExtent(ds* map) {
+    internal static unsafe int LayerMapExtent(StringToLayerMap* map) {
         int extent = MapSize(((NCollection_BaseMap*)(((byte*)map + 12))));
         return extent;
     }
     
-    internal static unsafe int NameMapExtent(gk* map) {
+    internal static unsafe int NameMapExtent(StringIndexedMap* map) {
         int extent = MapSize(((NCollection_BaseMap*)(((byte*)map + 12))));
         return extent;
     }
@@ -675,24 +675,24 @@ internal partial class Module1 {
     /// key and 0 for a reassigned one. The buckets and hash are taken only after the possible
     /// resize.
     /// </summary>
-    internal static unsafe uint BindContext(gh* map, int* theKey, Handle_NIS_InteractiveContext* theItem) {
+    internal static unsafe uint BindContext(IntegerToContextMap* map, int* theKey, Handle_NIS_InteractiveContext* theItem) {
         if ((MapNeedsResize(((NCollection_BaseMap*)(((byte*)map + 12)))) != 0u)) {
             ResizeGh(map, MapSize(((NCollection_BaseMap*)(((byte*)map + 12)))));
         }
-        gh.DataMapNode** buckets = *((gh.DataMapNode***)(((byte*)map + 12)));
+        IntegerToContextMap.DataMapNode** buckets = *((IntegerToContextMap.DataMapNode***)(((byte*)map + 12)));
         int hash = HashCode(*theKey, MapBucketCount(((NCollection_BaseMap*)(((byte*)map + 12)))));
-        gh.DataMapNode* node = buckets[hash];
+        IntegerToContextMap.DataMapNode* node = buckets[hash];
         while (node != null) {
             if ((IsEqual(*ContextMapNodeKey(node), *theKey) != 0u)) {
-                AssignContextHandle(ContextNodeChangeValue(((gm*)(node))), theItem);
+                AssignContextHandle(ContextNodeChangeValue(((ContextNode*)(node))), theItem);
                 return 0u;
             }
-            node = *((gh.DataMapNode**)(ListNodeNextField(((NCollection_ListNode*)(node)))));
+            node = *((IntegerToContextMap.DataMapNode**)(ListNodeNextField(((NCollection_ListNode*)(node)))));
         }
-        gh.DataMapNode* newNode;
+        IntegerToContextMap.DataMapNode* newNode;
         // The 12-byte node holds the next link, the context handle at offset 4 and the key at
         // offset 8, matching ContextMapNodeKey and ContextNodeValue.
-        gh.DataMapNode* memory = ((gh.DataMapNode*)(AllocateGhMapNode(12u, ((Handle_NCollection_BaseAllocator*)(((byte*)map + 4))))));
+        IntegerToContextMap.DataMapNode* memory = ((IntegerToContextMap.DataMapNode*)(AllocateGhMapNode(12u, ((Handle_NCollection_BaseAllocator*)(((byte*)map + 4))))));
         if ((memory != null)) {
             newNode = ConstructGhMapNode(memory, theKey, theItem, buckets[hash]);
         }
@@ -704,21 +704,21 @@ internal partial class Module1 {
         return 1u;
     }
     
-    internal static unsafe int ContextMapExtent(gh* map) {
+    internal static unsafe int ContextMapExtent(IntegerToContextMap* map) {
         int extent = MapSize(((NCollection_BaseMap*)(((byte*)map + 12))));
         return extent;
     }
     
-    internal static unsafe uint ContextMapIteratorMore(gh.Iterator* iterator) {
+    internal static unsafe uint ContextMapIteratorMore(IntegerToContextMap.Iterator* iterator) {
         uint more = MapIteratorHasMore(((NCollection_BaseMap.Iterator*)(((byte*)iterator + 4))));
         return more;
     }
     
-    internal static unsafe void ContextMapIteratorNext(gh.Iterator* iterator) {
+    internal static unsafe void ContextMapIteratorNext(IntegerToContextMap.Iterator* iterator) {
         MapIteratorAdvance(((NCollection_BaseMap.Iterator*)(((byte*)iterator + 4))));
     }
     
-    internal static unsafe void* DeleteContextMapNode(gh.DataMapNode* node, uint flags) {
+    internal static unsafe void* DeleteContextMapNode(IntegerToContextMap.DataMapNode* node, uint flags) {
         DestroyContextMapNode(node);
         if (((flags & 1u) 
                     != 0u)) {
@@ -728,15 +728,15 @@ internal partial class Module1 {
         return result;
     }
     
-    internal static unsafe void DestroyContextMapNode(gh.DataMapNode* node) {
-        DestroyContextNodeValue(((gm*)(node)));
+    internal static unsafe void DestroyContextMapNode(IntegerToContextMap.DataMapNode* node) {
+        DestroyContextNodeValue(((ContextNode*)(node)));
     }
     
-    internal static unsafe void DestroyContextNodeValue(gm* node) {
+    internal static unsafe void DestroyContextNodeValue(ContextNode* node) {
         DestroyContextHandle(((Handle_NIS_InteractiveContext*)(((byte*)node + 4))));
     }
     
-    internal static unsafe uint NameMapIteratorMore(gk.Iterator* iterator) {
+    internal static unsafe uint NameMapIteratorMore(StringIndexedMap.Iterator* iterator) {
         int more;
         // This index-based iterator is finished once its 1-based index passes the map's size. An
         // empty map is therefore never iterated when the index starts at 1.
@@ -751,30 +751,30 @@ internal partial class Module1 {
         return result;
     }
     
-    internal static unsafe void NameMapIteratorNext(gk.Iterator* iterator) {
+    internal static unsafe void NameMapIteratorNext(StringIndexedMap.Iterator* iterator) {
         *((int*)(((byte*)iterator + 8))) = (*((int*)(((byte*)iterator + 8))) + 1);
     }
     
-    internal static unsafe int* ContextMapNodeKey(gh.DataMapNode* node) {
+    internal static unsafe int* ContextMapNodeKey(IntegerToContextMap.DataMapNode* node) {
         int* key = ((int*)(((byte*)node + 8)));
         return key;
     }
     
-    internal static unsafe Handle_NIS_InteractiveContext* ContextNodeValue(gm* node) {
+    internal static unsafe Handle_NIS_InteractiveContext* ContextNodeValue(ContextNode* node) {
         Handle_NIS_InteractiveContext* value = ((Handle_NIS_InteractiveContext*)(((byte*)node + 4)));
         return value;
     }
     
-    internal static unsafe Handle_NIS_InteractiveContext* ContextNodeChangeValue(gm* node) {
+    internal static unsafe Handle_NIS_InteractiveContext* ContextNodeChangeValue(ContextNode* node) {
         Handle_NIS_InteractiveContext* value = ((Handle_NIS_InteractiveContext*)(((byte*)node + 4)));
         return value;
     }
     
-    internal static unsafe void DestroyLayerNodeValue(ee* node) {
+    internal static unsafe void DestroyLayerNodeValue(LayerNode* node) {
         DestroyLayerHandle(((Handle_PenFormatData_Layer*)(((byte*)node + 4))));
     }
     
-    internal static unsafe void* DeleteLayerMapNode(ds.DataMapNode* node, uint flags) {
+    internal static unsafe void* DeleteLayerMapNode(StringToLayerMap.DataMapNode* node, uint flags) {
         DestroyLayerMapNode(node);
         if (((flags & 1u) 
                     != 0u)) {
@@ -784,30 +784,30 @@ internal partial class Module1 {
         return result;
     }
     
-    internal static unsafe void DestroyNameMapIterator(gk.Iterator* iterator) {
-        DestroyFjIterator(((fj.Iterator*)(iterator)));
+    internal static unsafe void DestroyNameMapIterator(StringIndexedMap.Iterator* iterator) {
+        DestroyFjIterator(((StringCollection.Iterator*)(iterator)));
     }
     
-    internal static unsafe TCollection_ExtendedString* NameMapNodeKey(gk.IndexedMapNode* node) {
-        TCollection_ExtendedString* key = FpNodeKey(((fp*)(node)));
+    internal static unsafe TCollection_ExtendedString* NameMapNodeKey(StringIndexedMap.IndexedMapNode* node) {
+        TCollection_ExtendedString* key = FpNodeKey(((StringNode*)(node)));
         return key;
     }
     
-    internal static unsafe int* NameMapNodeIndex(gk.IndexedMapNode* node) {
+    internal static unsafe int* NameMapNodeIndex(StringIndexedMap.IndexedMapNode* node) {
         int* index = ((int*)(((byte*)node + 12)));
         return index;
     }
     
-    internal static unsafe gk.IndexedMapNode** NameMapNodeNext2(gk.IndexedMapNode* node) {
-        gk.IndexedMapNode** next = ((gk.IndexedMapNode**)(((byte*)node + 16)));
+    internal static unsafe StringIndexedMap.IndexedMapNode** NameMapNodeNext2(StringIndexedMap.IndexedMapNode* node) {
+        StringIndexedMap.IndexedMapNode** next = ((StringIndexedMap.IndexedMapNode**)(((byte*)node + 16)));
         return next;
     }
     
-    internal static unsafe void DestroyNameNodeKey(fp* node) {
+    internal static unsafe void DestroyNameNodeKey(StringNode* node) {
         ReleaseExtendedString(((TCollection_ExtendedString*)(((byte*)node + 4))));
     }
     
-    internal static unsafe void* DeleteNameMapNode(gk.IndexedMapNode* node, uint flags) {
+    internal static unsafe void* DeleteNameMapNode(StringIndexedMap.IndexedMapNode* node, uint flags) {
         DestroyNameMapNode(node);
         if (((flags & 1u) 
                     != 0u)) {
@@ -817,8 +817,8 @@ internal partial class Module1 {
         return result;
     }
     
-    internal static unsafe void DestroyNameMapNode(gk.IndexedMapNode* node) {
-        DestroyNameNodeKey(((fp*)(node)));
+    internal static unsafe void DestroyNameMapNode(StringIndexedMap.IndexedMapNode* node) {
+        DestroyNameNodeKey(((StringNode*)(node)));
     }
     
     internal static unsafe Handle_TColStd_HArray1OfReal* ConstructRealArrayHandle(Handle_TColStd_HArray1OfReal* handle, TColStd_HArray1OfReal* anItem) {

@@ -187,9 +187,9 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe void ResetIterator(at* iterator)
+    internal static unsafe void ResetIterator(ViewListIterator* iterator)
     {
-        DestroyAzIterator((az.Iterator*)iterator);
+        DestroyAzIterator((ViewCollection.Iterator*)iterator);
     }
 
     internal static unsafe Handle_NIS_InteractiveContext* ClearContextHandle(Handle_NIS_InteractiveContext* handle)
@@ -467,7 +467,7 @@ internal partial class Module1
         ReleaseAspectWindow((Handle_Aspect_Window*)handle);
     }
 
-    internal static unsafe uint HasNextEntry(at* iterator)
+    internal static unsafe uint HasNextEntry(ViewListIterator* iterator)
     {
         uint result = ((*(int*)((nint)iterator + 4) != 0) ? 1u : 0u);
         return result;
@@ -477,31 +477,31 @@ internal partial class Module1
     /// Records the current node at offset 8 before moving to the next one through ListNodeNextSlot. HasNextEntry
     /// then checks the new current node for null. Keep this order, or the previous node is lost.
     /// </summary>
-    internal static unsafe void AdvanceEntry(at* iterator)
+    internal static unsafe void AdvanceEntry(ViewListIterator* iterator)
     {
         *(int*)((nint)iterator + 8) = *(int*)((nint)iterator + 4);
         *(int*)((nint)iterator + 4) = *(int*)ListNodeNextSlot(*(int*)((nint)iterator + 4));
     }
 
-    internal static unsafe Handle_NIS_View* GetViewHandle(at* iterator)
+    internal static unsafe Handle_NIS_View* GetViewHandle(ViewListIterator* iterator)
     {
-        var result = GetViewHandleRef((bc*)*(int*)((nint)iterator + 4));
+        var result = GetViewHandleRef((ViewListNode*)*(int*)((nint)iterator + 4));
         return result;
     }
 
-    internal static unsafe Handle_NIS_View* GetViewHandleCopy(at* iterator)
+    internal static unsafe Handle_NIS_View* GetViewHandleCopy(ViewListIterator* iterator)
     {
-        var result = GetViewHandleAlt((bc*)*(int*)((nint)iterator + 4));
+        var result = GetViewHandleAlt((ViewListNode*)*(int*)((nint)iterator + 4));
         return result;
     }
 
-    internal static unsafe int GetVectorLength(ck* vector)
+    internal static unsafe int GetVectorLength(XYZVector* vector)
     {
         var result = VectorSize((NCollection_BaseVector*)((nint)vector + 12));
         return result;
     }
 
-    internal static unsafe gp_XYZ* GetVectorItem(ck* vector, int theIndex)
+    internal static unsafe gp_XYZ* GetVectorItem(XYZVector* vector, int theIndex)
     {
         var result = (gp_XYZ*)VectorXYZAt((NCollection_BaseVector*)((nint)vector + 12), theIndex);
         return result;
@@ -547,47 +547,47 @@ internal partial class Module1
         ReleaseInteractiveObjectHandle((Handle_NIS_InteractiveObject*)handle);
     }
 
-    internal static unsafe Handle_NIS_View* GetViewHandleRef(bc* node)
+    internal static unsafe Handle_NIS_View* GetViewHandleRef(ViewListNode* node)
     {
         var result = (Handle_NIS_View*)((nint)node + 4);
         return result;
     }
 
-    internal static unsafe Handle_NIS_View* GetViewHandleAlt(bc* node)
+    internal static unsafe Handle_NIS_View* GetViewHandleAlt(ViewListNode* node)
     {
         var result = (Handle_NIS_View*)((nint)node + 4);
         return result;
     }
 
-    internal static unsafe uint IteratorHasMore(ck.Iterator* iterator)
+    internal static unsafe uint IteratorHasMore(XYZVector.Iterator* iterator)
     {
         var result = VectorIteratorHasMore((NCollection_BaseVector.Iterator*)((nint)iterator + 4));
         return result;
     }
 
-    internal static unsafe void AdvanceIterator(ck.Iterator* iterator)
+    internal static unsafe void AdvanceIterator(XYZVector.Iterator* iterator)
     {
         VectorIteratorAdvance((NCollection_BaseVector.Iterator*)((nint)iterator + 4));
     }
 
-    internal static unsafe gp_XYZ* GetCurrentItem(ck.Iterator* iterator)
+    internal static unsafe gp_XYZ* GetCurrentItem(XYZVector.Iterator* iterator)
     {
-        var result = GetMemBlockItem((ck.MemBlock*)VectorIteratorBlock((NCollection_BaseVector.Iterator*)((nint)iterator + 4)), *(int*)((nint)iterator + 16));
+        var result = GetMemBlockItem((XYZVector.MemBlock*)VectorIteratorBlock((NCollection_BaseVector.Iterator*)((nint)iterator + 4)), *(int*)((nint)iterator + 16));
         return result;
     }
 
-    internal static unsafe gp_XYZ* GetCurrentItemValue(ck.Iterator* iterator)
+    internal static unsafe gp_XYZ* GetCurrentItemValue(XYZVector.Iterator* iterator)
     {
-        var result = GetMemBlockItemCopy((ck.MemBlock*)VectorIteratorBlock((NCollection_BaseVector.Iterator*)((nint)iterator + 4)), *(int*)((nint)iterator + 16));
+        var result = GetMemBlockItemCopy((XYZVector.MemBlock*)VectorIteratorBlock((NCollection_BaseVector.Iterator*)((nint)iterator + 4)), *(int*)((nint)iterator + 16));
         return result;
     }
 
-    internal static unsafe void ReleaseIterator(ck.Iterator* iterator)
+    internal static unsafe void ReleaseIterator(XYZVector.Iterator* iterator)
     {
-        DestroyCsIterator((cs.Iterator*)iterator);
+        DestroyCsIterator((XYZCollection.Iterator*)iterator);
     }
 
-    internal static unsafe gp_XYZ* GetMemBlockItem(ck.MemBlock* block, int theIndex)
+    internal static unsafe gp_XYZ* GetMemBlockItem(XYZVector.MemBlock* block, int theIndex)
     {
         // Items are gp_XYZ, which is three doubles or 24 bytes. Index 2 is therefore 48 bytes from
         // the block base.
@@ -595,7 +595,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe gp_XYZ* GetMemBlockItemCopy(ck.MemBlock* block, int theIndex)
+    internal static unsafe gp_XYZ* GetMemBlockItemCopy(XYZVector.MemBlock* block, int theIndex)
     {
         var result = (gp_XYZ*)(*(int*)((nint)block + 20) + (nint)theIndex * 24);
         return result;
@@ -667,7 +667,7 @@ internal partial class Module1
 
     internal static unsafe void ReleaseDoubleIterator(ColorCookie.Iterator* iterator)
     {
-        DestroyDdIterator((dd.Iterator*)iterator);
+        DestroyDdIterator((RealCollection.Iterator*)iterator);
     }
 
     internal static unsafe double* GetDoubleItemAddress(ColorCookie.MemBlock* block, int theIndex)
@@ -911,12 +911,12 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe void ClearCqIterator(dg* iterator)
+    internal static unsafe void ClearCqIterator(IntegerListIterator* iterator)
     {
-        DestroyCqIterator((cq.Iterator*)iterator);
+        DestroyCqIterator((IntegerCollection.Iterator*)iterator);
     }
 
-    internal static unsafe int GetListLength(cr* list)
+    internal static unsafe int GetListLength(XYZList* list)
     {
         var result = ListExtent((NCollection_BaseList*)((nint)list + 12));
         return result;
@@ -927,20 +927,20 @@ internal partial class Module1
     /// constructing anything, so callers must check the result. A null list passes a null base list
     /// to the constructor.
     /// </summary>
-    internal static unsafe cs.Iterator* CreateListIterator(cr* list)
+    internal static unsafe XYZCollection.Iterator* CreateListIterator(XYZList* list)
     {
-        var memory = AllocateCsIterator(12u, CsAllocator((cs*)list));
-        cw* iterator;
+        var memory = AllocateCsIterator(12u, CsAllocator((XYZCollection*)list));
+        XYZListIterator* iterator;
         if ((nint)memory != 0)
         {
-            iterator = ConstructCwIterator((cw*)memory, (NCollection_BaseList*)((list != null) ? ((nint)list + 12) : 0));
+            iterator = ConstructCwIterator((XYZListIterator*)memory, (NCollection_BaseList*)((list != null) ? ((nint)list + 12) : 0));
         }
         else
         {
             iterator = null;
         }
 
-        var result = (cs.Iterator*)iterator;
+        var result = (XYZCollection.Iterator*)iterator;
         return result;
     }
 
@@ -950,7 +950,7 @@ internal partial class Module1
         return handle;
     }
 
-    internal static unsafe int GetChListLength(ch* list)
+    internal static unsafe int GetChListLength(XYList* list)
     {
         var result = ListExtent((NCollection_BaseList*)((nint)list + 12));
         return result;
@@ -959,20 +959,20 @@ internal partial class Module1
     /// <summary>
     /// Same allocation pattern as CreateListIterator. A failed allocation gives null.
     /// </summary>
-    internal static unsafe dh.Iterator* CreateChIterator(ch* list)
+    internal static unsafe XYCollection.Iterator* CreateChIterator(XYList* list)
     {
-        var memory = AllocateDhIterator(12u, DhAllocator((dh*)list));
-        dk* iterator;
+        var memory = AllocateDhIterator(12u, DhAllocator((XYCollection*)list));
+        XYListIterator* iterator;
         if ((nint)memory != 0)
         {
-            iterator = ConstructDkIterator((dk*)memory, (NCollection_BaseList*)((list != null) ? ((nint)list + 12) : 0));
+            iterator = ConstructDkIterator((XYListIterator*)memory, (NCollection_BaseList*)((list != null) ? ((nint)list + 12) : 0));
         }
         else
         {
             iterator = null;
         }
 
-        var result = (dh.Iterator*)iterator;
+        var result = (XYCollection.Iterator*)iterator;
         return result;
     }
 
@@ -986,24 +986,24 @@ internal partial class Module1
     /// Same allocation pattern as the other list iterators. A null result means the allocation
     /// failed.
     /// </summary>
-    internal static unsafe cq.Iterator* CreateDiIterator(DrawCookie* list)
+    internal static unsafe IntegerCollection.Iterator* CreateDiIterator(DrawCookie* list)
     {
-        var memory = AllocateCqIterator(12u, CqAllocator((cq*)list));
-        dg* iterator;
+        var memory = AllocateCqIterator(12u, CqAllocator((IntegerCollection*)list));
+        IntegerListIterator* iterator;
         if ((nint)memory != 0)
         {
-            iterator = ConstructDgIterator((dg*)memory, (NCollection_BaseList*)((list != null) ? ((nint)list + 12) : 0));
+            iterator = ConstructDgIterator((IntegerListIterator*)memory, (NCollection_BaseList*)((list != null) ? ((nint)list + 12) : 0));
         }
         else
         {
             iterator = null;
         }
 
-        var result = (cq.Iterator*)iterator;
+        var result = (IntegerCollection.Iterator*)iterator;
         return result;
     }
 
-    internal static unsafe uint HasNextCqEntry(dg* iterator)
+    internal static unsafe uint HasNextCqEntry(IntegerListIterator* iterator)
     {
         uint result = ((*(int*)((nint)iterator + 4) != 0) ? 1u : 0u);
         return result;
@@ -1013,25 +1013,25 @@ internal partial class Module1
     /// Keeps the previous node at offset 8, then moves offset 4 to the next node through ListNodeNextSlot.
     /// Offset 4 becomes 0 at the end of the list.
     /// </summary>
-    internal static unsafe void AdvanceCqEntry(dg* iterator)
+    internal static unsafe void AdvanceCqEntry(IntegerListIterator* iterator)
     {
         *(int*)((nint)iterator + 8) = *(int*)((nint)iterator + 4);
         *(int*)((nint)iterator + 4) = *(int*)ListNodeNextSlot(*(int*)((nint)iterator + 4));
     }
 
-    internal static unsafe int* GetCqValue(dg* iterator)
+    internal static unsafe int* GetCqValue(IntegerListIterator* iterator)
     {
-        var result = GetNodeItemRef((cx*)*(int*)((nint)iterator + 4));
+        var result = GetNodeItemRef((IntegerNode*)*(int*)((nint)iterator + 4));
         return result;
     }
 
-    internal static unsafe int* GetCqValueAlt(dg* iterator)
+    internal static unsafe int* GetCqValueAlt(IntegerListIterator* iterator)
     {
-        var result = GetNodeItemRefAlt((cx*)*(int*)((nint)iterator + 4));
+        var result = GetNodeItemRefAlt((IntegerNode*)*(int*)((nint)iterator + 4));
         return result;
     }
 
-    internal static unsafe uint HasNextCwEntry(cw* iterator)
+    internal static unsafe uint HasNextCwEntry(XYZListIterator* iterator)
     {
         uint result = ((*(int*)((nint)iterator + 4) != 0) ? 1u : 0u);
         return result;
@@ -1040,31 +1040,31 @@ internal partial class Module1
     /// <summary>
     /// Same advance order as AdvanceCqEntry: save the current node, then step.
     /// </summary>
-    internal static unsafe void AdvanceCwEntry(cw* iterator)
+    internal static unsafe void AdvanceCwEntry(XYZListIterator* iterator)
     {
         *(int*)((nint)iterator + 8) = *(int*)((nint)iterator + 4);
         *(int*)((nint)iterator + 4) = *(int*)ListNodeNextSlot(*(int*)((nint)iterator + 4));
     }
 
-    internal static unsafe gp_XYZ* GetCwCoord(cw* iterator)
+    internal static unsafe gp_XYZ* GetCwCoord(XYZListIterator* iterator)
     {
-        var result = GetCvPoint((cv*)*(int*)((nint)iterator + 4));
+        var result = GetCvPoint((XYZListNode*)*(int*)((nint)iterator + 4));
         return result;
     }
 
-    internal static unsafe gp_XYZ* GetCwCoordAlt(cw* iterator)
+    internal static unsafe gp_XYZ* GetCwCoordAlt(XYZListIterator* iterator)
     {
-        var result = GetCvPointAlt((cv*)*(int*)((nint)iterator + 4));
+        var result = GetCvPointAlt((XYZListNode*)*(int*)((nint)iterator + 4));
         return result;
     }
 
-    internal static unsafe gp_XY* GetDjCoordRef(dj* node)
+    internal static unsafe gp_XY* GetDjCoordRef(XYListNode* node)
     {
         var result = (gp_XY*)((nint)node + 8);
         return result;
     }
 
-    internal static unsafe uint HasNextDkEntry(dk* iterator)
+    internal static unsafe uint HasNextDkEntry(XYListIterator* iterator)
     {
         uint result = ((*(int*)((nint)iterator + 4) != 0) ? 1u : 0u);
         return result;
@@ -1073,21 +1073,21 @@ internal partial class Module1
     /// <summary>
     /// Same advance order as AdvanceCqEntry.
     /// </summary>
-    internal static unsafe void AdvanceDkEntry(dk* iterator)
+    internal static unsafe void AdvanceDkEntry(XYListIterator* iterator)
     {
         *(int*)((nint)iterator + 8) = *(int*)((nint)iterator + 4);
         *(int*)((nint)iterator + 4) = *(int*)ListNodeNextSlot(*(int*)((nint)iterator + 4));
     }
 
-    internal static unsafe gp_XY* GetDkCoord(dk* iterator)
+    internal static unsafe gp_XY* GetDkCoord(XYListIterator* iterator)
     {
-        var result = GetDjCoordRef((dj*)*(int*)((nint)iterator + 4));
+        var result = GetDjCoordRef((XYListNode*)*(int*)((nint)iterator + 4));
         return result;
     }
 
-    internal static unsafe gp_XY* GetDkCoordAlt(dk* iterator)
+    internal static unsafe gp_XY* GetDkCoordAlt(XYListIterator* iterator)
     {
-        var result = GetDjCoord((dj*)*(int*)((nint)iterator + 4));
+        var result = GetDjCoord((XYListNode*)*(int*)((nint)iterator + 4));
         return result;
     }
 
@@ -1095,48 +1095,48 @@ internal partial class Module1
     /// Links the node to theNext before storing the item. The int item lives at offset 4, where
     /// GetNodeItemRef reads it.
     /// </summary>
-    internal static unsafe cx* InitListNode(cx* node, int* theItem, NCollection_ListNode* theNext)
+    internal static unsafe IntegerNode* InitListNode(IntegerNode* node, int* theItem, NCollection_ListNode* theNext)
     {
         LinkListNode((NCollection_ListNode*)node, theNext);
         *(int*)((nint)node + 4) = *theItem;
         return node;
     }
 
-    internal static unsafe int* GetNodeItemRef(cx* node)
+    internal static unsafe int* GetNodeItemRef(IntegerNode* node)
     {
         var result = (int*)((nint)node + 4);
         return result;
     }
 
-    internal static unsafe int* GetNodeItemRefAlt(cx* node)
+    internal static unsafe int* GetNodeItemRefAlt(IntegerNode* node)
     {
         var result = (int*)((nint)node + 4);
         return result;
     }
 
-    internal static unsafe void ReleaseCwIterator(cw* iterator)
+    internal static unsafe void ReleaseCwIterator(XYZListIterator* iterator)
     {
-        DestroyCsIterator((cs.Iterator*)iterator);
+        DestroyCsIterator((XYZCollection.Iterator*)iterator);
     }
 
-    internal static unsafe void ReleaseDkIterator(dk* iterator)
+    internal static unsafe void ReleaseDkIterator(XYListIterator* iterator)
     {
-        DestroyDhIterator((dh.Iterator*)iterator);
+        DestroyDhIterator((XYCollection.Iterator*)iterator);
     }
 
-    internal static unsafe gp_XYZ* GetCvPoint(cv* node)
-    {
-        var result = (gp_XYZ*)((nint)node + 8);
-        return result;
-    }
-
-    internal static unsafe gp_XYZ* GetCvPointAlt(cv* node)
+    internal static unsafe gp_XYZ* GetCvPoint(XYZListNode* node)
     {
         var result = (gp_XYZ*)((nint)node + 8);
         return result;
     }
 
-    internal static unsafe gp_XY* GetDjCoord(dj* node)
+    internal static unsafe gp_XYZ* GetCvPointAlt(XYZListNode* node)
+    {
+        var result = (gp_XYZ*)((nint)node + 8);
+        return result;
+    }
+
+    internal static unsafe gp_XY* GetDjCoord(XYListNode* node)
     {
         var result = (gp_XY*)((nint)node + 8);
         return result;

@@ -77,7 +77,7 @@ internal unsafe partial class Module1
     internal static int ListExtent(NCollection_BaseList* p0) { return default; }
     internal static uint VectorIteratorHasMore(NCollection_BaseVector.Iterator* p0) { return default; }
     internal static void VectorIteratorAdvance(NCollection_BaseVector.Iterator* p0) { }
-    internal static ck.MemBlock* VectorIteratorBlock(NCollection_BaseVector.Iterator* p0) { return default; }
+    internal static XYZVector.MemBlock* VectorIteratorBlock(NCollection_BaseVector.Iterator* p0) { return default; }
     internal static int VectorSize(NCollection_BaseVector* p0) { return default; }
     internal static void InitSelectFilterHandle(Handle_NIS_SelectFilter* p0, Handle_NIS_SelectFilter* p1) { }
     internal static double Abs(double p0) { return default; }
@@ -92,12 +92,12 @@ internal unsafe partial class Module1
     internal static NIS_InteractiveObject* InteractiveObjectFromHandle(Handle_NIS_InteractiveObject* p0) { return default; }
     internal static gp_XYZ* VectorXYZAt(NCollection_BaseVector* p0, int p1) { return default; }
     internal static void DestroyItemLocationList(TopLoc_SListOfItemLocation* p0) { }
-    internal static void DestroyAzIterator(az.Iterator* p0) { }
-    internal static void* CsAllocator(cs* p0) { return default; }
-    internal static void DestroyCsIterator(cs.Iterator* p0) { }
+    internal static void DestroyAzIterator(ViewCollection.Iterator* p0) { }
+    internal static void* CsAllocator(XYZCollection* p0) { return default; }
+    internal static void DestroyCsIterator(XYZCollection.Iterator* p0) { }
     internal static void* AISObject_CirclePath_Type_() { return default; }
     internal static void* AISObject_PartOfToolpath_Type_() { return default; }
-    internal static void DestroyDdIterator(dd.Iterator* p0) { }
+    internal static void DestroyDdIterator(RealCollection.Iterator* p0) { }
     internal static void alk(NIS_View* p0, Handle_NIS_InteractiveObject* p1) { }
     internal static DataMap.DataMapNode* AllocateDataMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
     internal static ShapeEnumIterator* AllocateIterator(uint p0, void* p1) { return default; }
@@ -105,15 +105,15 @@ internal unsafe partial class Module1
     internal static ObjectMap.MapNode* AllocateObjectMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
     internal static ObjectWithSubPartMap.MapNode* AllocateObjectWithSubPartMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
     internal static IntegerToTransientMap.DataMapNode* AllocateTransientMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
-    internal static dg* ConstructDgIterator(dg* p0, NCollection_BaseList* p1) { return p0; }
-    internal static void DestroyCqIterator(cq.Iterator* p0) { }
-    internal static void* CqAllocator(cq* p0) { return default; }
-    internal static void* DhAllocator(dh* p0) { return default; }
+    internal static IntegerListIterator* ConstructDgIterator(IntegerListIterator* p0, NCollection_BaseList* p1) { return p0; }
+    internal static void DestroyCqIterator(IntegerCollection.Iterator* p0) { }
+    internal static void* CqAllocator(IntegerCollection* p0) { return default; }
+    internal static void* DhAllocator(XYCollection* p0) { return default; }
     internal static void* AllocateCqIterator(uint p0, void* p1) { return default; }
-    internal static cw* ConstructCwIterator(cw* p0, NCollection_BaseList* p1) { return p0; }
+    internal static XYZListIterator* ConstructCwIterator(XYZListIterator* p0, NCollection_BaseList* p1) { return p0; }
     internal static void* AllocateCsIterator(uint p0, void* p1) { return default; }
-    internal static void DestroyDhIterator(dh.Iterator* p0) { }
-    internal static dk* ConstructDkIterator(dk* p0, NCollection_BaseList* p1) { return p0; }
+    internal static void DestroyDhIterator(XYCollection.Iterator* p0) { }
+    internal static XYListIterator* ConstructDkIterator(XYListIterator* p0, NCollection_BaseList* p1) { return p0; }
     internal static void* AllocateDhIterator(uint p0, void* p1) { return default; }
     internal static void AppendSelected(NIS_InteractiveContext* p0, Handle_NIS_InteractiveObject* p1, uint p2) { }
     internal static void AppendShapeListItems(TopoDS_ListOfShape* p0, TopoDS_ListOfShape* p1) { }
@@ -214,7 +214,7 @@ internal unsafe partial class Module1
     internal static void DestroyPrimitiveContext(AISObject_PrimitiveContext* p0) { }
     internal static uint BaseVectorIteratorMore(NCollection_BaseVector.Iterator* p0) { return default; }
     internal static void BaseVectorIteratorNext(NCollection_BaseVector.Iterator* p0) { }
-    internal static cb.MemBlock* BaseVectorIteratorBlock(NCollection_BaseVector.Iterator* p0) { return default; }
+    internal static IntegerVector.MemBlock* BaseVectorIteratorBlock(NCollection_BaseVector.Iterator* p0) { return default; }
     internal static void AlgoSetRemoveExisting(DataModel_IAlgo* p0, uint p1) { }
     internal static void BaseContainerHandleConstructor(Handle_DataModel_BaseContainer* p0) { }
     internal static void BaseContainerHandleDestructor(Handle_DataModel_BaseContainer* p0) { }
@@ -243,15 +243,15 @@ internal unsafe partial class Module1
     internal static double PntDistance(gp_Pnt* p0, gp_Pnt* p1) { return default; }
     internal static DataModel_IAlgo* InsulationAlgoFromHandle(Handle_Mill2D_InsulationAlgo* p0) { return default; }
     internal static void ReleaseOrthographicViewHandle(Handle_V3d_OrthographicView* p0) { }
-    internal static void DestroyBlIterator(bl.Iterator* p0) { }
-    internal static bj* ConstructBjIterator(bj* p0, NCollection_BaseList* p1) { return p0; }
-    internal static void DestroyBnIterator(bn.Iterator* p0) { }
-    internal static bk* ConstructBkIterator(bk* p0, NCollection_BaseList* p1) { return p0; }
-    internal static void DestroyCaIterator(ca.Iterator* p0) { }
-    internal static void* BnAllocator(bn* p0) { return default; }
-    internal static void* CaAllocator(ca* p0) { return default; }
-    internal static bj* AllocateBjIterator(uint p0, void* p1) { return default; }
-    internal static bk* AllocateBkIterator(uint p0, void* p1) { return default; }
+    internal static void DestroyBlIterator(ErrorWithParamCollection.Iterator* p0) { }
+    internal static CurveListIterator* ConstructBjIterator(CurveListIterator* p0, NCollection_BaseList* p1) { return p0; }
+    internal static void DestroyBnIterator(CurveCollection.Iterator* p0) { }
+    internal static PointListIterator* ConstructBkIterator(PointListIterator* p0, NCollection_BaseList* p1) { return p0; }
+    internal static void DestroyCaIterator(PointCollection.Iterator* p0) { }
+    internal static void* BnAllocator(CurveCollection* p0) { return default; }
+    internal static void* CaAllocator(PointCollection* p0) { return default; }
+    internal static CurveListIterator* AllocateBjIterator(uint p0, void* p1) { return default; }
+    internal static PointListIterator* AllocateBkIterator(uint p0, void* p1) { return default; }
     internal static void DestroyTDocStdApplicationHandle(Handle_TDocStd_Application* p0) { }
     internal static void ConstructListNode(NCollection_ListNode* p0, NCollection_ListNode* p1) { }
     internal static double XYZCoordZ(gp_XYZ* p0) { return default; }
@@ -280,7 +280,7 @@ internal unsafe partial class Module1
     internal static void DestroyEyIterator(ey.Iterator* p0) { }
     internal static eu* ConstructEuIterator(eu* p0, NCollection_BaseList* p1) { return p0; }
     internal static void DestroyExIterator(ex.Iterator* p0) { }
-    internal static void ConstructEvIterator(ev.Iterator* p0) { }
+    internal static void ConstructEvIterator(ObjectWithSubPartCollection.Iterator* p0) { }
     internal static void DestroyEzIterator(ez.Iterator* p0) { }
     internal static void ConstructPenFormatObjectHandle(Handle_PenFormatData_Object* p0, PenFormatData_Object* p1) { }
     internal static void ConstructPenFormatObjectHandle(Handle_PenFormatData_Object* p0) { }
@@ -290,12 +290,12 @@ internal unsafe partial class Module1
     internal static eu* AllocateEuIterator(uint p0, void* p1) { return default; }
     internal static void AssignUnmanagedProgressableHandle(Handle_DataModel_UnmanagedProgressable* p0, Handle_DataModel_UnmanagedProgressable* p1) { }
     internal static void DestroyDnIterator(dn.Iterator* p0) { }
-    internal static void DestroyFjIterator(fj.Iterator* p0) { }
+    internal static void DestroyFjIterator(StringCollection.Iterator* p0) { }
     internal static int DtMapNodeKey(dt.MapNode* p0) { return default; }
     internal static void DestroyFtIterator(ft.Iterator* p0) { }
-    internal static TCollection_ExtendedString* FpNodeKey(fp* p0) { return default; }
-    internal static int DsMapNodeKey(ds.DataMapNode* p0) { return default; }
-    internal static Handle_PenFormatData_Layer* EeNodeValue(ee* p0) { return default; }
+    internal static TCollection_ExtendedString* FpNodeKey(StringNode* p0) { return default; }
+    internal static int DsMapNodeKey(StringToLayerMap.DataMapNode* p0) { return default; }
+    internal static Handle_PenFormatData_Layer* EeNodeValue(LayerNode* p0) { return default; }
     internal static int* FuNodeValue(fu* p0) { return default; }
     internal static void CopyPnt(gp_Pnt* p0, void* p1) { }
     internal static int Curve3DPointCount(void* p0) { return default; }
@@ -330,43 +330,43 @@ internal unsafe partial class Module1
     internal static int ConvertLengthToPixels(V3d_View* p0, double p1) { return default; }
     internal static Quantity_Color* CopyColor(Quantity_Color* p0, Quantity_Color* p1) { return p0; }
     internal static void DestroyMeasurement(Mill2D_Measurement* p0) { }
-    internal static gd* ConstructGdIterator(gd* p0, NCollection_BaseList* p1) { return p0; }
+    internal static ObjectListIterator* ConstructGdIterator(ObjectListIterator* p0, NCollection_BaseList* p1) { return p0; }
     internal static void DestroyGWedge(BRepPrim_GWedge* p0) { }
-    internal static void DestroyGfIterator(gf.Iterator* p0) { }
-    internal static void* GfAllocator(gf* p0) { return default; }
-    internal static gd* AllocateGdIterator(uint p0, void* p1) { return default; }
-    internal static void ResizeFy(fy* p0, int p1) { }
-    internal static fy.DataMapNode* AllocateFyMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
+    internal static void DestroyGfIterator(ObjectCollection.Iterator* p0) { }
+    internal static void* GfAllocator(ObjectCollection* p0) { return default; }
+    internal static ObjectListIterator* AllocateGdIterator(uint p0, void* p1) { return default; }
+    internal static void ResizeFy(IntegerToIntegerMap* p0, int p1) { }
+    internal static IntegerToIntegerMap.DataMapNode* AllocateFyMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
     internal static void DestroyPlacement(MachData_Placement* p0) { }
     internal static int CreateContextTemporary(AISObject_PrimitiveContext* p0, AISObject_PrimitiveType p1, int p2) { return default; }
     internal static Handle_NIS_PolygonSelector* CreatePolygonSelector(NIS_InteractiveContext* p0, AISObject_DisplayContext* p1) { return default; }
-    internal static dz* ConstructDzIterator(dz* p0, NCollection_BaseList* p1) { return p0; }
-    internal static void DestroyDlIterator(dl.Iterator* p0) { }
-    internal static void* DlAllocator(dl* p0) { return default; }
-    internal static void ResizeGk(gk* p0, int p1) { }
-    internal static dz* AllocateDzIterator(uint p0, void* p1) { return default; }
-    internal static void ResizeGm(gm* p0, int p1) { }
+    internal static Curve3DListIterator* ConstructDzIterator(Curve3DListIterator* p0, NCollection_BaseList* p1) { return p0; }
+    internal static void DestroyDlIterator(Curve3DCollection.Iterator* p0) { }
+    internal static void* DlAllocator(Curve3DCollection* p0) { return default; }
+    internal static void ResizeGk(IntegerToTypeMap* p0, int p1) { }
+    internal static Curve3DListIterator* AllocateDzIterator(uint p0, void* p1) { return default; }
+    internal static void ResizeGm(PointerToObjectTypeMap* p0, int p1) { }
     internal static void DestroyFwIterator(fw.Iterator* p0) { }
-    internal static gk.DataMapNode* ConstructGkMapNode(gk.DataMapNode* p0, int* p1, Handle_Standard_Type* p2, NCollection_ListNode* p3) { return p0; }
-    internal static gk.DataMapNode* AllocateGkMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
-    internal static void DestroyGlIterator(gl.Iterator* p0) { }
-    internal static gm.DataMapNode* AllocateGmMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
-    internal static void DestroyGnIterator(gn.Iterator* p0) { }
+    internal static IntegerToTypeMap.DataMapNode* ConstructGkMapNode(IntegerToTypeMap.DataMapNode* p0, int* p1, Handle_Standard_Type* p2, NCollection_ListNode* p3) { return p0; }
+    internal static IntegerToTypeMap.DataMapNode* AllocateGkMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
+    internal static void DestroyGlIterator(TypeCollection.Iterator* p0) { }
+    internal static PointerToObjectTypeMap.DataMapNode* AllocateGmMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
+    internal static void DestroyGnIterator(ObjectTypeCollection.Iterator* p0) { }
     internal static void DestroyPreviewModel(AISObject_PreviewModel* p0) { }
     internal static gp_XYZ* Curve3DPoint(int p0, int p1) { return default; }
     internal static gp_XYZ* Curve3DPoint(void* p0, int p1) { return default; }
     internal static void* Curve3DPointsEnd(int p0) { return default; }
-    internal static void ReleaseGlIterator(gl.Iterator* p0) { }
+    internal static void ReleaseGlIterator(ContextCollection.Iterator* p0) { }
     internal static void AssignTransientObject(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
     internal static void AssignTransientObject(Handle_Standard_Transient* p0, void* p1) { }
-    internal static void ResizeDs(ds* p0, int p1) { }
-    internal static void ResizeGh(gh* p0, int p1) { }
+    internal static void ResizeDs(StringToLayerMap* p0, int p1) { }
+    internal static void ResizeGh(IntegerToContextMap* p0, int p1) { }
     internal static void RaiseOutOfRange(int p0) { }
-    internal static ds.DataMapNode* ConstructDsMapNode(ds.DataMapNode* p0, TCollection_ExtendedString* p1, Handle_PenFormatData_Layer* p2, ds.DataMapNode* p3) { return p0; }
-    internal static ds.DataMapNode* AllocateDsMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
-    internal static gh.DataMapNode* ConstructGhMapNode(gh.DataMapNode* p0, int* p1, Handle_NIS_InteractiveContext* p2, gh.DataMapNode* p3) { return p0; }
-    internal static gh.DataMapNode* AllocateGhMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
-    internal static void DestroyLayerMapNode(ds.DataMapNode* p0) { }
+    internal static StringToLayerMap.DataMapNode* ConstructDsMapNode(StringToLayerMap.DataMapNode* p0, TCollection_ExtendedString* p1, Handle_PenFormatData_Layer* p2, StringToLayerMap.DataMapNode* p3) { return p0; }
+    internal static StringToLayerMap.DataMapNode* AllocateDsMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
+    internal static IntegerToContextMap.DataMapNode* ConstructGhMapNode(IntegerToContextMap.DataMapNode* p0, int* p1, Handle_NIS_InteractiveContext* p2, IntegerToContextMap.DataMapNode* p3) { return p0; }
+    internal static IntegerToContextMap.DataMapNode* AllocateGhMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
+    internal static void DestroyLayerMapNode(StringToLayerMap.DataMapNode* p0) { }
     internal static void* AllocateStandardMemory(uint p0) { return default; }
     internal static void ConstructBaseSequence(TCollection_BaseSequence* p0) { }
     internal static Handle_PhGeom_Curve* AttCurveSetCurve(DataModel_AttCurve* p0, int p1, Handle_PhGeom_Curve* p2, Handle_NCollection_BaseAllocator* p3) { return default; }

@@ -371,54 +371,57 @@ public struct Viewer_View { private int _; }
 public struct Visual3d_ViewManager { private int _; }
 public struct Visual3d_ViewMapping { private int _; }
 public struct WNT_Window { private int _; }
-public struct at { private int _; }
+public struct ViewListIterator { private int _; }
 public struct ay { private int _; }
 public struct az { private int _; public struct Iterator { private int _; } }
+public struct ViewCollection { private int _; public struct Iterator { private int _; } }
 public struct bb { private int _; }
-public struct bc { private int _; }
-public struct bh { private int _; public struct Iterator { private int _; } public struct MemBlock { private int _; } }
-public struct bj { private int _; }
-public struct bk { private int _; }
-public struct bl { private int _; public struct Iterator { private int _; } }
-public struct bm { private int _; }
-public struct bn { private int _; public struct Iterator { private int _; } }
-public struct bo { private int _; public struct Selector { private int _; } public struct TreeNode { private int _; } }
-public struct br { private int _; public struct Selector { private int _; } public struct TreeNode { private int _; } }
+public struct ViewListNode { private int _; }
+public struct ErrorWithParamVector { private int _; public struct Iterator { private int _; } public struct MemBlock { private int _; } }
+public struct CurveListIterator { private int _; }
+public struct PointListIterator { private int _; }
+public struct ErrorWithParamCollection { private int _; public struct Iterator { private int _; } }
+public struct CurveList { private int _; }
+public struct CurveCollection { private int _; public struct Iterator { private int _; } }
+public struct OffsetTree { private int _; public struct Selector { private int _; } public struct TreeNode { private int _; } }
+public struct CurveElementTree { private int _; public struct Selector { private int _; } public struct TreeNode { private int _; } }
 public struct bx { private int _; public struct Iterator { private int _; } }
-public struct bz { private int _; }
-public struct ca { private int _; public struct Iterator { private int _; } }
-public struct cb { private int _; public struct Iterator { private int _; } public struct MemBlock { private int _; } }
-public struct cc { private int _; }
-public struct cd { private int _; }
-public struct cf { private int _; }
-public struct ch { private int _; }
-public struct ck { private int _; public struct Iterator { private int _; } public struct MemBlock { private int _; } }
+public struct PointList { private int _; }
+public struct PointCollection { private int _; public struct Iterator { private int _; } }
+public struct IntegerVector { private int _; public struct Iterator { private int _; } public struct MemBlock { private int _; } }
+public struct CurveListNode { private int _; }
+public struct PointListNode { private int _; }
+public struct ContainerListIterator { private int _; }
+public struct ContainerListNode { private int _; }
+public struct XYList { private int _; }
+public struct XYZVector { private int _; public struct Iterator { private int _; } public struct MemBlock { private int _; } }
 public struct cm { private int _; }
 public struct cn { private int _; public struct Iterator { private int _; } }
 public struct co { private int _; }
 public struct cp { private int _; }
-public struct cq { private int _; public struct Iterator { private int _; } }
-public struct cr { private int _; }
-public struct cs { private int _; public struct Iterator { private int _; } }
-public struct cv { private int _; }
-public struct cw { private int _; }
-public struct cx { private int _; }
-public struct dd { private int _; public struct Iterator { private int _; } }
-public struct dg { private int _; }
-public struct dh { private int _; public struct Iterator { private int _; } }
+public struct IntegerCollection { private int _; public struct Iterator { private int _; } }
+public struct XYZList { private int _; }
+public struct XYZCollection { private int _; public struct Iterator { private int _; } }
+public struct XYZListNode { private int _; }
+public struct XYZListIterator { private int _; }
+public struct RealCollection { private int _; public struct Iterator { private int _; } }
+public struct IntegerListIterator { private int _; }
+public struct XYCollection { private int _; public struct Iterator { private int _; } }
 public struct dj { private int _; }
-public struct dk { private int _; }
-public struct dl { private int _; public struct Iterator { private int _; } }
+public struct XYListNode { private int _; }
+public struct Curve3DList { private int _; }
+public struct XYListIterator { private int _; }
+public struct Curve3DCollection { private int _; public struct Iterator { private int _; } }
 public struct dn { private int _; public struct Iterator { private int _; } }
 public struct dp { private int _; }
-public struct ds { private int _; public struct DataMapNode { private int _; } }
+public struct StringToLayerMap { private int _; public struct DataMapNode { private int _; } }
 public struct dt { private int _; public struct MapNode { private int _; } }
 public struct du { private int _; }
 public struct dv { private int _; }
 public struct dx { private int _; }
-public struct dy { private int _; }
-public struct dz { private int _; }
-public struct ee { private int _; }
+public struct Curve3DListNode { private int _; }
+public struct Curve3DListIterator { private int _; }
+public struct LayerNode { private int _; }
 public struct er { private int _; }
 public struct es { private int _; }
 public struct et { private int _; }
@@ -428,25 +431,27 @@ public struct ew { private int _; }
 public struct ex { private int _; public struct Iterator { private int _; } }
 public struct ey { private int _; public struct Iterator { private int _; } }
 public struct ez { private int _; public struct Iterator { private int _; } }
-public struct fj { private int _; public struct Iterator { private int _; } }
-public struct fp { private int _; }
+public struct StringNode { private int _; }
 public struct ft { private int _; public struct Iterator { private int _; } }
 public struct fu { private int _; }
 public struct fv { private int _; public struct Iterator { private int _; } }
 public struct fw { private int _; public struct Iterator { private int _; } }
-public struct fy { private int _; public struct DataMapNode { private int _; } public struct Iterator { private int _; } }
-public struct fz { private int _; }
-public struct gd { private int _; }
-public struct ge { private int _; }
-public struct gf { private int _; public struct Iterator { private int _; } }
-public struct gg { private int _; }
-public struct gh { private int _; public struct DataMapNode { private int _; } public struct Iterator { private int _; } }
-public struct gk { private int _; public struct DataMapNode { private int _; } public struct IndexedMapNode { private int _; } public struct Iterator { private int _; } }
-public struct gl { private int _; public struct Iterator { private int _; } }
-public struct gm { private int _; public struct DataMapNode { private int _; } public struct Iterator { private int _; } }
-public struct gn { private int _; public struct Iterator { private int _; } }
-public struct go { private int _; }
-public struct gp { private int _; }
+public struct IntegerToIntegerMap { private int _; public struct DataMapNode { private int _; } public struct Iterator { private int _; } }
+public struct SelectionListNode { private int _; }
+public struct LocationListNode { private int _; }
+public struct ObjectListIterator { private int _; }
+public struct ObjectCollection { private int _; public struct Iterator { private int _; } }
+public struct ObjectNode { private int _; }
+public struct IntegerToContextMap { private int _; public struct DataMapNode { private int _; } public struct Iterator { private int _; } }
+public struct IntegerToTypeMap { private int _; public struct DataMapNode { private int _; } public struct Iterator { private int _; } }
+public struct StringIndexedMap { private int _; public struct IndexedMapNode { private int _; } public struct Iterator { private int _; } }
+public struct TypeCollection { private int _; public struct Iterator { private int _; } }
+public struct ContextCollection { private int _; public struct Iterator { private int _; } }
+public struct PointerToObjectTypeMap { private int _; public struct DataMapNode { private int _; } public struct Iterator { private int _; } }
+public struct ContextNode { private int _; }
+public struct ObjectTypeCollection { private int _; public struct Iterator { private int _; } }
+public struct TypeNode { private int _; }
+public struct ObjectTypeNode { private int _; }
 public struct gp_Ax22d { private int _; }
 public struct gp_Circ2d { private int _; }
 public struct gp_Dir { private int _; }
