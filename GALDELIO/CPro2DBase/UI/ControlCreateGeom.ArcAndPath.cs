@@ -17,7 +17,7 @@ namespace GALDELIO.CPro2DBase.UI
 {
     public partial class ControlCreateGeom : CProUserControlPanel
     {
-        private EventHandler ee, ef, eg, eh;
+        private EventHandler myElementTypeChanged, myArcParametersChanged, myArcAngleChanged, myPathParametersChanged;
 
         /// <summary>
         /// Converts a stored point into the values shown in the panel. In relative mode with an
@@ -139,8 +139,8 @@ namespace GALDELIO.CPro2DBase.UI
 
         public event EventHandler ElementTypeChanged
         {
-            add { ee += value; }
-            remove { ee -= value; }
+            add { myElementTypeChanged += value; }
+            remove { myElementTypeChanged -= value; }
         }
 
         /// <summary>
@@ -157,13 +157,13 @@ namespace GALDELIO.CPro2DBase.UI
             myLabelEndX.Enabled = myEndX.Enabled = !aIsArc;
             myLabelRadius.Enabled = myArcRadius.Enabled = aIsArc;
 
-            if (ee != null)
+            if (myElementTypeChanged != null)
             {
                 // Setting the element type from code does not raise ElementTypeChanged. Only a
                 // change made by the user does.
                 if (!myInternalChange)
                 {
-                    ee(this, System.EventArgs.Empty);
+                    myElementTypeChanged(this, System.EventArgs.Empty);
                 }
             }
         }
@@ -175,17 +175,17 @@ namespace GALDELIO.CPro2DBase.UI
 
         public event EventHandler ArcParametersChanged
         {
-            add { ef += value; }
-            remove { ef -= value; }
+            add { myArcParametersChanged += value; }
+            remove { myArcParametersChanged -= value; }
         }
 
         private void onArcParametersChanged(object sender, EventArgs e)
         {
-            if (ef != null)
+            if (myArcParametersChanged != null)
             {
                 if (!myInternalChange)
                 {
-                    ef(this, System.EventArgs.Empty);
+                    myArcParametersChanged(this, System.EventArgs.Empty);
                 }
             }
         }
@@ -197,17 +197,17 @@ namespace GALDELIO.CPro2DBase.UI
 
         public event EventHandler ArcAngleChanged
         {
-            add { eg += value; }
-            remove { eg -= value; }
+            add { myArcAngleChanged += value; }
+            remove { myArcAngleChanged -= value; }
         }
 
         private void onArcAngleChanged(object sender, EventArgs e)
         {
-            if (eg != null)
+            if (myArcAngleChanged != null)
             {
                 if (!myInternalChange)
                 {
-                    eg(this, System.EventArgs.Empty);
+                    myArcAngleChanged(this, System.EventArgs.Empty);
                 }
             }
         }
@@ -268,8 +268,8 @@ namespace GALDELIO.CPro2DBase.UI
 
         public event EventHandler PathParametersChanged
         {
-            add { eh += value; }
-            remove { eh -= value; }
+            add { myPathParametersChanged += value; }
+            remove { myPathParametersChanged -= value; }
         }
 
         /// <summary>
@@ -288,31 +288,31 @@ namespace GALDELIO.CPro2DBase.UI
             // subscribers instead of EventArgs.Empty.
             if (!myInternalChange)
             {
-                if (eh != null)
+                if (myPathParametersChanged != null)
                 {
-                    eh(this, theArgs);
+                    myPathParametersChanged(this, theArgs);
                 }
             }
         }
 
         private void onPathApertureChanged(object sender, EventArgs e)
         {
-            if (eh != null)
+            if (myPathParametersChanged != null)
             {
                 if (!myInternalChange)
                 {
-                    eh(this, System.EventArgs.Empty);
+                    myPathParametersChanged(this, System.EventArgs.Empty);
                 }
             }
         }
 
         private void onCurveWidthModified(object sender, EventArgs e)
         {
-            if (eh != null)
+            if (myPathParametersChanged != null)
             {
                 if (!myInternalChange)
                 {
-                    eh(this, System.EventArgs.Empty);
+                    myPathParametersChanged(this, System.EventArgs.Empty);
                 }
             }
         }

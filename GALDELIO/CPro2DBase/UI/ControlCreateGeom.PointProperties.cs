@@ -10,7 +10,7 @@ namespace GALDELIO.CPro2DBase.UI
 {
 	public partial class ControlCreateGeom : CProUserControlPanel
 	{
-		private EventHandler dy, dz, ea, eb, ec, ed;
+		private EventHandler myToolChanged, myApertureChanged, myStartPointModified, myEndPointModified, myCenterPointModified, myDiameterModified;
 
 		#region EVENTS
 
@@ -18,14 +18,14 @@ namespace GALDELIO.CPro2DBase.UI
 		{
 			// Accessors combine and remove delegates by hand without locking, so subscribing from
 			// several threads at once can lose a handler.
-			add { dy = (EventHandler)Delegate.Combine(dy, value); }
-			remove { dy = (EventHandler)Delegate.Remove(dy, value); }
+			add { myToolChanged = (EventHandler)Delegate.Combine(myToolChanged, value); }
+			remove { myToolChanged = (EventHandler)Delegate.Remove(myToolChanged, value); }
 		}
 
 		public event EventHandler ApertureChanged
 		{
-			add { dz = (EventHandler)Delegate.Combine(dz, value); }
-			remove { dz = (EventHandler)Delegate.Remove(dz, value); }
+			add { myApertureChanged = (EventHandler)Delegate.Combine(myApertureChanged, value); }
+			remove { myApertureChanged = (EventHandler)Delegate.Remove(myApertureChanged, value); }
 		}
 
 		/// <summary>
@@ -64,8 +64,8 @@ namespace GALDELIO.CPro2DBase.UI
 		/// <param name="e">additional description of the event</param>
 		private void onToolChanged(object sender, EventArgs e)
 		{
-			if (dy != null && !myInternalChange)
-				dy(this, EventArgs.Empty);
+			if (myToolChanged != null && !myInternalChange)
+				myToolChanged(this, EventArgs.Empty);
 		}
 
 
@@ -76,8 +76,8 @@ namespace GALDELIO.CPro2DBase.UI
 		/// <param name="e">further desctiption of the event</param>
 		private void onApertureChanged(object sender, EventArgs e)
 		{
-			if (dz != null && !myInternalChange)
-				dz(this, EventArgs.Empty);
+			if (myApertureChanged != null && !myInternalChange)
+				myApertureChanged(this, EventArgs.Empty);
 		}
 		#endregion
 
@@ -176,26 +176,26 @@ namespace GALDELIO.CPro2DBase.UI
 
 		public event EventHandler StartPointModified
 		{
-			add { ea = (EventHandler)Delegate.Combine(ea, value); }
-			remove { ea = (EventHandler)Delegate.Remove(ea, value); }
+			add { myStartPointModified = (EventHandler)Delegate.Combine(myStartPointModified, value); }
+			remove { myStartPointModified = (EventHandler)Delegate.Remove(myStartPointModified, value); }
 		}
 
 		public event EventHandler EndPointModified
 		{
-			add { eb = (EventHandler)Delegate.Combine(eb, value); }
-			remove { eb = (EventHandler)Delegate.Remove(eb, value); }
+			add { myEndPointModified = (EventHandler)Delegate.Combine(myEndPointModified, value); }
+			remove { myEndPointModified = (EventHandler)Delegate.Remove(myEndPointModified, value); }
 		}
 
 		public event EventHandler CenterPointModified
 		{
-			add { ec = (EventHandler)Delegate.Combine(ec, value); }
-			remove { ec = (EventHandler)Delegate.Remove(ec, value); }
+			add { myCenterPointModified = (EventHandler)Delegate.Combine(myCenterPointModified, value); }
+			remove { myCenterPointModified = (EventHandler)Delegate.Remove(myCenterPointModified, value); }
 		}
 
 		public event EventHandler DiameterModified
 		{
-			add { ed = (EventHandler)Delegate.Combine(ed, value); }
-			remove { ed = (EventHandler)Delegate.Remove(ed, value); }
+			add { myDiameterModified = (EventHandler)Delegate.Combine(myDiameterModified, value); }
+			remove { myDiameterModified = (EventHandler)Delegate.Remove(myDiameterModified, value); }
 		}
 
 
@@ -262,8 +262,8 @@ namespace GALDELIO.CPro2DBase.UI
 				// update the member variable values once the content of the textboxes changed
 				updateCoordinates(myStartX.Value, myStartY.Value, ref myStartPoint);
 
-				if (ea != null)
-					ea(this, EventArgs.Empty);
+				if (myStartPointModified != null)
+					myStartPointModified(this, EventArgs.Empty);
 			}
 		}
 
@@ -295,8 +295,8 @@ namespace GALDELIO.CPro2DBase.UI
 
 			// Raised once, after the flag is cleared, so a listener reading StartPoint or the
 			// fields sees the finished state.
-			if (ea != null)
-				ea(this, EventArgs.Empty);
+			if (myStartPointModified != null)
+				myStartPointModified(this, EventArgs.Empty);
 		}
 
 		/// <summary>
@@ -311,8 +311,8 @@ namespace GALDELIO.CPro2DBase.UI
 				// update the member variable values once the content of the textboxes changed
 				updateCoordinates(myEndX.Value, myEndY.Value, ref myEndPoint);
 
-				if (eb != null)
-					eb(this, EventArgs.Empty);
+				if (myEndPointModified != null)
+					myEndPointModified(this, EventArgs.Empty);
 			}
 		}
 
@@ -339,8 +339,8 @@ namespace GALDELIO.CPro2DBase.UI
 			}
 			myInternalChange = false;
 
-			if (eb != null)
-				eb(this, EventArgs.Empty);
+			if (myEndPointModified != null)
+				myEndPointModified(this, EventArgs.Empty);
 		}
 
 
@@ -356,8 +356,8 @@ namespace GALDELIO.CPro2DBase.UI
 				// update the member variable values once the content of the textboxes changed
 				updateCoordinates(myCenterX.Value, myCenterY.Value, ref myCenterPoint);
 
-				if (ec != null)
-					ec(this, EventArgs.Empty);
+				if (myCenterPointModified != null)
+					myCenterPointModified(this, EventArgs.Empty);
 			}
 		}
 
@@ -384,8 +384,8 @@ namespace GALDELIO.CPro2DBase.UI
 			}
 			myInternalChange = false;
 
-			if (ec != null)
-				ec(this, EventArgs.Empty);
+			if (myCenterPointModified != null)
+				myCenterPointModified(this, EventArgs.Empty);
 		}
 
 
@@ -399,8 +399,8 @@ namespace GALDELIO.CPro2DBase.UI
 			// Unlike the point handlers, no stored value is updated here; Diameter always reads
 			// the control directly.
 			if (!myInternalChange)
-				if (ed != null)
-					ed(this, EventArgs.Empty);
+				if (myDiameterModified != null)
+					myDiameterModified(this, EventArgs.Empty);
 		}
 		#endregion
 	}

@@ -35,7 +35,7 @@ namespace GALDELIO.CPro2DBase.UI {
         private CProDataGridViewComboBoxColumn mySourceTypeColumn;
         private CProDataGridViewComboBoxColumn mySourceNameColumn;
 
-        private EventHandler dv;
+        private EventHandler myConfigFileChanged;
         private IList<string> myLayers;
         private IList<string> myPhases;
         private DataGridViewCellEventHandler myCellValueChangedHandler;

@@ -125,8 +125,8 @@ namespace GALDELIO.CPro2DBase.UI
                 ExportConfigFile = aDialog.FileName;
 
                 // Listeners learn of the new file only when the dialog is confirmed.
-                if (dv != null)
-                    dv(this, new EventArgs());
+                if (myConfigFileChanged != null)
+                    myConfigFileChanged(this, new EventArgs());
             }
         }
 

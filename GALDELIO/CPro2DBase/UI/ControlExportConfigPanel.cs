@@ -139,8 +139,8 @@ namespace GALDELIO.CPro2DBase.UI
 		/// </summary>
 		public event EventHandler ConfigFileChanged
 		{
-			add { dv += value; }
-			remove { dv -= value; }
+			add { myConfigFileChanged += value; }
+			remove { myConfigFileChanged -= value; }
 		}
 
 		/// <summary>

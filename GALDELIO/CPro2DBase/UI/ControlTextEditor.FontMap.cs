@@ -336,10 +336,10 @@ namespace GALDELIO.CPro2DBase.UI {
                 displayTextLengthInfo();
             }
 
-            // dn is raised on every text change that myIgnore does not block, even when the length
+            // myTextChanged is raised on every text change that myIgnore does not block, even when the length
             // stays the same.
-            if (dn != null) {
-                dn(this, EventArgs.Empty);
+            if (myTextChanged != null) {
+                myTextChanged(this, EventArgs.Empty);
             }
         }
 

@@ -184,8 +184,8 @@ namespace GALDELIO.CPro2DBase.UI {
         }
       }
       myIgnore = false;
-      if (dm != null) {
-        dm(this, EventArgs.Empty);
+      if (myFontAttributesChanged != null) {
+        myFontAttributesChanged(this, EventArgs.Empty);
       }
     }
 

@@ -10,18 +10,18 @@ namespace GALDELIO.CPro2DBase.UI
 {
     public partial class ControlTextEditor : CProUserControlPanel
     {
-        private EventHandler dm, dn;
+        private EventHandler myFontAttributesChanged, myTextChanged;
 
         public event EventHandler FontAttributesChanged
         {
-            add { dm += value; }
-            remove { dm -= value; }
+            add { myFontAttributesChanged += value; }
+            remove { myFontAttributesChanged -= value; }
         }
 
         public event EventHandler TextChanged
         {
-            add { dn += value; }
-            remove { dn -= value; }
+            add { myTextChanged += value; }
+            remove { myTextChanged -= value; }
         }
 
         #region Public Properties

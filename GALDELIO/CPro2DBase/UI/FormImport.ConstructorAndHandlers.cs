@@ -128,9 +128,9 @@ namespace GALDELIO.CPro2DBase.UI
         /// <param name="theArgs">Ignored.</param>
         private void onAddFileClicked(object theSender, EventArgs theArgs)
         {
-            if (ca != null)
+            if (myAddFilePressed != null)
             {
-                ca(this, EventArgs.Empty);
+                myAddFilePressed(this, EventArgs.Empty);
             }
         }
 
@@ -143,9 +143,9 @@ namespace GALDELIO.CPro2DBase.UI
         {
             // Removal is only forwarded while a file is selected. The original sender is passed
             // on, not this form.
-            if ((CurrentFile != null) && (cb != null))
+            if ((CurrentFile != null) && (myRemoveFilePressed != null))
             {
-                cb(sender, EventArgs.Empty);
+                myRemoveFilePressed(sender, EventArgs.Empty);
             }
         }
 
@@ -156,9 +156,9 @@ namespace GALDELIO.CPro2DBase.UI
         /// <param name="theArgs">Ignored.</param>
         private void onRunATEClicked(object theSender, EventArgs theArgs)
         {
-            if (cc != null)
+            if (myRunATEPressed != null)
             {
-                cc(this, EventArgs.Empty);
+                myRunATEPressed(this, EventArgs.Empty);
             }
         }
 
@@ -186,9 +186,9 @@ namespace GALDELIO.CPro2DBase.UI
         /// <param name="theArgs">Ignored.</param>
         private void onPreviewTabsSizeChanged(object sender, EventArgs theArgs)
         {
-            if (cl != null)
+            if (myPreviewTabsResized != null)
             {
-                cl(sender, EventArgs.Empty);
+                myPreviewTabsResized(sender, EventArgs.Empty);
             }
         }
 
@@ -199,9 +199,9 @@ namespace GALDELIO.CPro2DBase.UI
         /// <param name="theArgs">Ignored.</param>
         private void onParametersChanged(object theSender, EventArgs theArgs)
         {
-            if (ci != null)
+            if (myCurrentParametersChanged != null)
             {
-                ci(this, EventArgs.Empty);
+                myCurrentParametersChanged(this, EventArgs.Empty);
             }
         }
 
@@ -215,16 +215,16 @@ namespace GALDELIO.CPro2DBase.UI
             // May the option be removed if something changed?
             if (myOptionsPage.ApplyAllGerber)
             {
-                if (cj != null)
+                if (myCurrentGerberOptionsChanged != null)
                 {
-                    cj(this, EventArgs.Empty);
+                    myCurrentGerberOptionsChanged(this, EventArgs.Empty);
                 }
             }
             else
             {
-                if (ci != null)
+                if (myCurrentParametersChanged != null)
                 {
-                    ci(this, EventArgs.Empty);
+                    myCurrentParametersChanged(this, EventArgs.Empty);
                 }
             }
         }
@@ -288,10 +288,10 @@ namespace GALDELIO.CPro2DBase.UI
             // the new values.
             updateApertureTableRow(row);
 
-            if (ck != null)
+            if (myApertureChanged != null)
             {
                 // The changed descriptor is passed as the sender, not this form.
-                ck(ado, EventArgs.Empty);
+                myApertureChanged(ado, EventArgs.Empty);
             }
         }
 
@@ -309,17 +309,17 @@ namespace GALDELIO.CPro2DBase.UI
 
         private void cn()
         {
-            if (cg != null)
+            if (myCurrentApertureListChanged != null)
             {
-                cg(this, EventArgs.Empty);
+                myCurrentApertureListChanged(this, EventArgs.Empty);
             }
         }
 
         private void co()
         {
-            if (ch != null)
+            if (myCurrentLayerChanged != null)
             {
-                ch(this, EventArgs.Empty);
+                myCurrentLayerChanged(this, EventArgs.Empty);
             }
         }
 

@@ -10,28 +10,28 @@ namespace GALDELIO.CPro2DBase.UI
 	public partial class FormImport : OperationView
 	{
 		// Handlers of the events below.
-		private EventHandler ca;
-		private EventHandler cb;
-		private EventHandler cc;
-		private EventHandler cd;
-		private EventHandler<FileFormatEventArgs> ce;
-		private EventHandler cf;
-		private EventHandler cg;
-		private EventHandler ch;
-		private EventHandler ci;
-		private EventHandler cj;
-		private EventHandler ck;
-		private EventHandler cl;
+		private EventHandler myAddFilePressed;
+		private EventHandler myRemoveFilePressed;
+		private EventHandler myRunATEPressed;
+		private EventHandler myCurrentFileChanged;
+		private EventHandler<FileFormatEventArgs> myCurrentFormatChanged;
+		private EventHandler mySelectedStateChanged;
+		private EventHandler myCurrentApertureListChanged;
+		private EventHandler myCurrentLayerChanged;
+		private EventHandler myCurrentParametersChanged;
+		private EventHandler myCurrentGerberOptionsChanged;
+		private EventHandler myApertureChanged;
+		private EventHandler myPreviewTabsResized;
 
 		public event EventHandler AddFilePressed
 		{
 			add
 			{
-				this.ca = (EventHandler)Delegate.Combine(this.ca, value);
+				this.myAddFilePressed = (EventHandler)Delegate.Combine(this.myAddFilePressed, value);
 			}
 			remove
 			{
-				this.ca = (EventHandler)Delegate.Remove(this.ca, value);
+				this.myAddFilePressed = (EventHandler)Delegate.Remove(this.myAddFilePressed, value);
 			}
 		}
 
@@ -39,11 +39,11 @@ namespace GALDELIO.CPro2DBase.UI
 		{
 			add
 			{
-				this.cb = (EventHandler)Delegate.Combine(this.cb, value);
+				this.myRemoveFilePressed = (EventHandler)Delegate.Combine(this.myRemoveFilePressed, value);
 			}
 			remove
 			{
-				this.cb = (EventHandler)Delegate.Remove(this.cb, value);
+				this.myRemoveFilePressed = (EventHandler)Delegate.Remove(this.myRemoveFilePressed, value);
 			}
 		}
 
@@ -51,11 +51,11 @@ namespace GALDELIO.CPro2DBase.UI
 		{
 			add
 			{
-				this.cc = (EventHandler)Delegate.Combine(this.cc, value);
+				this.myRunATEPressed = (EventHandler)Delegate.Combine(this.myRunATEPressed, value);
 			}
 			remove
 			{
-				this.cc = (EventHandler)Delegate.Remove(this.cc, value);
+				this.myRunATEPressed = (EventHandler)Delegate.Remove(this.myRunATEPressed, value);
 			}
 		}
 
@@ -63,11 +63,11 @@ namespace GALDELIO.CPro2DBase.UI
 		{
 			add
 			{
-				this.cd = (EventHandler)Delegate.Combine(this.cd, value);
+				this.myCurrentFileChanged = (EventHandler)Delegate.Combine(this.myCurrentFileChanged, value);
 			}
 			remove
 			{
-				this.cd = (EventHandler)Delegate.Remove(this.cd, value);
+				this.myCurrentFileChanged = (EventHandler)Delegate.Remove(this.myCurrentFileChanged, value);
 			}
 		}
 
@@ -79,11 +79,11 @@ namespace GALDELIO.CPro2DBase.UI
 		{
 			add
 			{
-				this.ce += value;
+				this.myCurrentFormatChanged += value;
 			}
 			remove
 			{
-				this.ce -= value;
+				this.myCurrentFormatChanged -= value;
 			}
 		}
 
@@ -91,11 +91,11 @@ namespace GALDELIO.CPro2DBase.UI
 		{
 			add
 			{
-				this.cf = (EventHandler)Delegate.Combine(this.cf, value);
+				this.mySelectedStateChanged = (EventHandler)Delegate.Combine(this.mySelectedStateChanged, value);
 			}
 			remove
 			{
-				this.cf = (EventHandler)Delegate.Remove(this.cf, value);
+				this.mySelectedStateChanged = (EventHandler)Delegate.Remove(this.mySelectedStateChanged, value);
 			}
 		}
 
@@ -103,11 +103,11 @@ namespace GALDELIO.CPro2DBase.UI
 		{
 			add
 			{
-				this.cg = (EventHandler)Delegate.Combine(this.cg, value);
+				this.myCurrentApertureListChanged = (EventHandler)Delegate.Combine(this.myCurrentApertureListChanged, value);
 			}
 			remove
 			{
-				this.cg = (EventHandler)Delegate.Remove(this.cg, value);
+				this.myCurrentApertureListChanged = (EventHandler)Delegate.Remove(this.myCurrentApertureListChanged, value);
 			}
 		}
 
@@ -115,11 +115,11 @@ namespace GALDELIO.CPro2DBase.UI
 		{
 			add
 			{
-				this.ch = (EventHandler)Delegate.Combine(this.ch, value);
+				this.myCurrentLayerChanged = (EventHandler)Delegate.Combine(this.myCurrentLayerChanged, value);
 			}
 			remove
 			{
-				this.ch = (EventHandler)Delegate.Remove(this.ch, value);
+				this.myCurrentLayerChanged = (EventHandler)Delegate.Remove(this.myCurrentLayerChanged, value);
 			}
 		}
 
@@ -127,11 +127,11 @@ namespace GALDELIO.CPro2DBase.UI
 		{
 			add
 			{
-				this.ci = (EventHandler)Delegate.Combine(this.ci, value);
+				this.myCurrentParametersChanged = (EventHandler)Delegate.Combine(this.myCurrentParametersChanged, value);
 			}
 			remove
 			{
-				this.ci = (EventHandler)Delegate.Remove(this.ci, value);
+				this.myCurrentParametersChanged = (EventHandler)Delegate.Remove(this.myCurrentParametersChanged, value);
 			}
 		}
 
@@ -139,11 +139,11 @@ namespace GALDELIO.CPro2DBase.UI
 		{
 			add
 			{
-				this.cj = (EventHandler)Delegate.Combine(this.cj, value);
+				this.myCurrentGerberOptionsChanged = (EventHandler)Delegate.Combine(this.myCurrentGerberOptionsChanged, value);
 			}
 			remove
 			{
-				this.cj = (EventHandler)Delegate.Remove(this.cj, value);
+				this.myCurrentGerberOptionsChanged = (EventHandler)Delegate.Remove(this.myCurrentGerberOptionsChanged, value);
 			}
 		}
 
@@ -151,11 +151,11 @@ namespace GALDELIO.CPro2DBase.UI
 		{
 			add
 			{
-				this.ck = (EventHandler)Delegate.Combine(this.ck, value);
+				this.myApertureChanged = (EventHandler)Delegate.Combine(this.myApertureChanged, value);
 			}
 			remove
 			{
-				this.ck = (EventHandler)Delegate.Remove(this.ck, value);
+				this.myApertureChanged = (EventHandler)Delegate.Remove(this.myApertureChanged, value);
 			}
 		}
 
@@ -163,11 +163,11 @@ namespace GALDELIO.CPro2DBase.UI
 		{
 			add
 			{
-				this.cl = (EventHandler)Delegate.Combine(this.cl, value);
+				this.myPreviewTabsResized = (EventHandler)Delegate.Combine(this.myPreviewTabsResized, value);
 			}
 			remove
 			{
-				this.cl = (EventHandler)Delegate.Remove(this.cl, value);
+				this.myPreviewTabsResized = (EventHandler)Delegate.Remove(this.myPreviewTabsResized, value);
 			}
 		}
 

@@ -155,8 +155,8 @@ namespace GALDELIO.CPro2DBase.UI
 
       aCell.Value = aEditedValue;
 
-      if (cf != null)
-        cf(this, EventArgs.Empty);
+      if (mySelectedStateChanged != null)
+        mySelectedStateChanged(this, EventArgs.Empty);
     }
 
     ///<summary>Handles the CellValueChanged event.</summary>
@@ -187,8 +187,8 @@ namespace GALDELIO.CPro2DBase.UI
           myCurrentFormat = aApertureFormat;
           updateFormat();
 
-          if (ce != null)
-            ce(this, aEventArgs);
+          if (myCurrentFormatChanged != null)
+            myCurrentFormatChanged(this, aEventArgs);
         }
       }
       else if (myTableView.Columns[aCol].Name == "myAperturesListColumn")
@@ -203,8 +203,8 @@ namespace GALDELIO.CPro2DBase.UI
           // consistent grid.
           BeginInvoke(new MethodInvoker(() =>
           {
-            if (cg != null)
-              cg(this, EventArgs.Empty);
+            if (myCurrentApertureListChanged != null)
+              myCurrentApertureListChanged(this, EventArgs.Empty);
           }));
         }
       }
@@ -221,8 +221,8 @@ namespace GALDELIO.CPro2DBase.UI
 
           BeginInvoke(new MethodInvoker(() =>
           {
-            if (ch != null)
-              ch(this, EventArgs.Empty);
+            if (myCurrentLayerChanged != null)
+              myCurrentLayerChanged(this, EventArgs.Empty);
           }));
         }
 
@@ -267,8 +267,8 @@ namespace GALDELIO.CPro2DBase.UI
         // Update format editor with current selection.
         updateFormat();
 
-        if (cd != null)
-          cd(this, EventArgs.Empty);
+        if (myCurrentFileChanged != null)
+          myCurrentFileChanged(this, EventArgs.Empty);
       }
     }
     #endregion Event handling

@@ -21,8 +21,8 @@ namespace GALDELIO.Pritalio.UI
         #region Events
 
         // Subscribers of CheckedToolChanged and GenerateStartDrillsChanged.
-        private ItemCheckEventHandler eb;
-        private EventHandler ec;
+        private ItemCheckEventHandler myCheckedToolChanged;
+        private EventHandler myGenerateStartDrillsChanged;
 
         #region Checked toolchange
 
@@ -31,14 +31,14 @@ namespace GALDELIO.Pritalio.UI
         /// </summary>
         public event ItemCheckEventHandler CheckedToolChanged
         {
-            // Subscribers are kept in the eb field, which the private raiser reads directly.
+            // Subscribers are kept in the myCheckedToolChanged field, which the private raiser reads directly.
             add
             {
-                eb += value;
+                myCheckedToolChanged += value;
             }
             remove
             {
-                eb -= value;
+                myCheckedToolChanged -= value;
             }
         }
 
@@ -59,11 +59,11 @@ namespace GALDELIO.Pritalio.UI
             // recursively.
             myWorking = true;
             // dirty: abort event if no delegeates are subscribed
-            if (eb != null)
+            if (myCheckedToolChanged != null)
             {
                 // If a handler throws, myWorking stays true and every later CheckedToolChanged is
                 // silently dropped.
-                eb(sender, e);
+                myCheckedToolChanged(sender, e);
             }
             myWorking = false;
         }
@@ -77,15 +77,15 @@ namespace GALDELIO.Pritalio.UI
         /// </summary>
         public event EventHandler GenerateStartDrillsChanged
         {
-            // Subscribers are kept in the ec field; unlike CheckedToolChanged this event has no
+            // Subscribers are kept in the myGenerateStartDrillsChanged field; unlike CheckedToolChanged this event has no
             // reentrancy guard.
             add
             {
-                ec += value;
+                myGenerateStartDrillsChanged += value;
             }
             remove
             {
-                ec -= value;
+                myGenerateStartDrillsChanged -= value;
             }
         }
 
@@ -96,9 +96,9 @@ namespace GALDELIO.Pritalio.UI
         /// <param name="e">The <see cref="EventArgs"/> instance containing the event data.</param>
         private void onGenerateStartDrillsCheckedChanged(object sender, EventArgs e)
         {
-            if (ec != null)
+            if (myGenerateStartDrillsChanged != null)
             {
-                ec(sender, e);
+                myGenerateStartDrillsChanged(sender, e);
             }
         }
 

@@ -16,15 +16,15 @@ namespace GALDELIO.Pritalio.UI
 {
 	public partial class FormToolMagazin : OperationView
 	{
-		private EventHandler bs;
-		private EventHandler bt;
-		private EventHandler bu;
+		private EventHandler myResetLifetimeCalled;
+		private EventHandler myDiscardToolCalled;
+		private EventHandler myDropToolCalled;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void onResetLifetimeButtonClick(object sender, EventArgs e)
 		{
 			// With no subscriber, the confirmation dialog is never shown.
-			if (bs == null)
+			if (myResetLifetimeCalled == null)
 			{
 				return;
 			}
@@ -36,7 +36,7 @@ namespace GALDELIO.Pritalio.UI
 				return;
 			}
 
-			bs(this, new EventArgs());
+			myResetLifetimeCalled(this, new EventArgs());
 		}
 
 		public event EventHandler ResetLifetimeCalled
@@ -46,12 +46,12 @@ namespace GALDELIO.Pritalio.UI
 			[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
 			add
 			{
-				bs = (EventHandler)Delegate.Combine(bs, value);
+				myResetLifetimeCalled = (EventHandler)Delegate.Combine(myResetLifetimeCalled, value);
 			}
 			[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
 			remove
 			{
-				bs = (EventHandler)Delegate.Remove(bs, value);
+				myResetLifetimeCalled = (EventHandler)Delegate.Remove(myResetLifetimeCalled, value);
 			}
 		}
 
@@ -60,21 +60,21 @@ namespace GALDELIO.Pritalio.UI
 			[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
 			add
 			{
-				bt = (EventHandler)Delegate.Combine(bt, value);
+				myDiscardToolCalled = (EventHandler)Delegate.Combine(myDiscardToolCalled, value);
 			}
 			[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
 			remove
 			{
-				bt = (EventHandler)Delegate.Remove(bt, value);
+				myDiscardToolCalled = (EventHandler)Delegate.Remove(myDiscardToolCalled, value);
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void onDiscardToolClick(object sender, EventArgs e)
 		{
-			if (bt != null)
+			if (myDiscardToolCalled != null)
 			{
-				bt(this, new EventArgs());
+				myDiscardToolCalled(this, new EventArgs());
 			}
 		}
 
@@ -83,21 +83,21 @@ namespace GALDELIO.Pritalio.UI
 			[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
 			add
 			{
-				bu = (EventHandler)Delegate.Combine(bu, value);
+				myDropToolCalled = (EventHandler)Delegate.Combine(myDropToolCalled, value);
 			}
 			[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
 			remove
 			{
-				bu = (EventHandler)Delegate.Remove(bu, value);
+				myDropToolCalled = (EventHandler)Delegate.Remove(myDropToolCalled, value);
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void onDropToolClick(object sender, EventArgs e)
 		{
-			if (bu != null)
+			if (myDropToolCalled != null)
 			{
-				bu(this, new EventArgs());
+				myDropToolCalled(this, new EventArgs());
 			}
 		}
 

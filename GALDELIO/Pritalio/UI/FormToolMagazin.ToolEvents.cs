@@ -22,12 +22,12 @@ namespace GALDELIO.Pritalio.UI
     {
         #region events
 
-        private EventHandler<NewToolEventArgs> bm;
-        private EventHandler<SelectionChangedEventArgs> bn;
-        private EventHandler<EventArgs> bo;
-        private EventHandler<IdAndBoolEventArgs> bp;
-        private EventHandler<IdAndBoolEventArgs> bq;
-        private EventHandler br;
+        private EventHandler<NewToolEventArgs> myNewToolRequested;
+        private EventHandler<SelectionChangedEventArgs> mySelectedToolChanged;
+        private EventHandler<EventArgs> myCheckedToolsChanged;
+        private EventHandler<IdAndBoolEventArgs> myPickTool;
+        private EventHandler<IdAndBoolEventArgs> myReplaceToolInHolder;
+        private EventHandler myCheckMillingWidthCalled;
         
         /// <summary>
         /// Encapsulates the NewToolRequested event.
@@ -36,11 +36,11 @@ namespace GALDELIO.Pritalio.UI
         {
             add
             {
-                this.bm += value;
+                this.myNewToolRequested += value;
             }
             remove
             {
-                this.bm -= value;
+                this.myNewToolRequested -= value;
             }
         }
 
@@ -51,11 +51,11 @@ namespace GALDELIO.Pritalio.UI
         {
             add
             {
-                this.bn += value;
+                this.mySelectedToolChanged += value;
             }
             remove
             {
-                this.bn -= value;
+                this.mySelectedToolChanged -= value;
             }
         }
 
@@ -66,11 +66,11 @@ namespace GALDELIO.Pritalio.UI
         {
             add
             {
-                this.bo += value;
+                this.myCheckedToolsChanged += value;
             }
             remove
             {
-                this.bo -= value;
+                this.myCheckedToolsChanged -= value;
             }
         }
 
@@ -81,11 +81,11 @@ namespace GALDELIO.Pritalio.UI
         {
             add
             {
-                this.bp += value;
+                this.myPickTool += value;
             }
             remove
             {
-                this.bp -= value;
+                this.myPickTool -= value;
             }
         }
 
@@ -96,11 +96,11 @@ namespace GALDELIO.Pritalio.UI
         {
             add
             {
-                this.bq += value;
+                this.myReplaceToolInHolder += value;
             }
             remove
             {
-                this.bq -= value;
+                this.myReplaceToolInHolder -= value;
             }
         }
 
@@ -111,11 +111,11 @@ namespace GALDELIO.Pritalio.UI
         {
             add
             {
-                this.br += value;
+                this.myCheckMillingWidthCalled += value;
             }
             remove
             {
-                this.br -= value;
+                this.myCheckMillingWidthCalled -= value;
             }
         }
 
@@ -238,9 +238,9 @@ namespace GALDELIO.Pritalio.UI
         /// <param name="theArgs">the needed arguments</param>
         private void fireCheckedToolsChanged(object theSender, EventArgs theArgs)
         {
-            if (this.bo != null)
+            if (this.myCheckedToolsChanged != null)
             {
-                this.bo(theSender, theArgs);
+                this.myCheckedToolsChanged(theSender, theArgs);
             }
         }
 
@@ -310,14 +310,14 @@ namespace GALDELIO.Pritalio.UI
                         // This call has no null check, unlike the branches below, so a subscriber
                         // to SelectedToolChanged is required before the user can pick the
                         // empty-holder entry.
-                        this.bn(this, new SelectionChangedEventArgs(changedToolHolderId + 1, selectedItem));
+                        this.mySelectedToolChanged(this, new SelectionChangedEventArgs(changedToolHolderId + 1, selectedItem));
                     }
                     else if (String.Equals(selectedString, GALDELIO.Pritalio.Machines.ToolControlling.ToolController.UnknownToolInToolHolder))
                     {
                         // An unknown tool leaves the holder data unchanged and only reports the
                         // choice.
                         selectedItem = GALDELIO.Pritalio.Machines.ToolControlling.ToolController.UnknownToolInToolHolder;
-                        this.bn(this, new SelectionChangedEventArgs(changedToolHolderId + 1, selectedItem));
+                        this.mySelectedToolChanged(this, new SelectionChangedEventArgs(changedToolHolderId + 1, selectedItem));
                     }
                     else
                     {
@@ -325,13 +325,13 @@ namespace GALDELIO.Pritalio.UI
 
                         // An existing tool instance reports a selection change, while a tool class
                         // asks for a new tool instead; any other item raises nothing.
-                        if (selectedItem is ToolInstanceItem && this.bn != null)
+                        if (selectedItem is ToolInstanceItem && this.mySelectedToolChanged != null)
                         {
-                            this.bn(this, new SelectionChangedEventArgs(changedToolHolderId + 1, (selectedItem as ToolInstanceItem).ToolInstance));
+                            this.mySelectedToolChanged(this, new SelectionChangedEventArgs(changedToolHolderId + 1, (selectedItem as ToolInstanceItem).ToolInstance));
                         }
-                        else if (selectedItem is ToolClassItem && this.bm != null)
+                        else if (selectedItem is ToolClassItem && this.myNewToolRequested != null)
                         {
-                            this.bm(this, new NewToolEventArgs(changedToolHolderId + 1, (selectedItem as ToolClassItem).ToolClass));
+                            this.myNewToolRequested(this, new NewToolEventArgs(changedToolHolderId + 1, (selectedItem as ToolClassItem).ToolClass));
                         }
                     }
                 }
@@ -399,11 +399,11 @@ namespace GALDELIO.Pritalio.UI
                 this.myListComboBoxTool[i].Enabled = !this.myListMachineCheckBox[i].Checked;
             }
 
-            if (this.bp != null)
+            if (this.myPickTool != null)
             {
                 // The event carries the one-based holder position and whether it was picked or
                 // released; the sender is a new object, not this form.
-                this.bp(new object(), new IdAndBoolEventArgs(toolchangetPosition, chkSender.Checked));
+                this.myPickTool(new object(), new IdAndBoolEventArgs(toolchangetPosition, chkSender.Checked));
             }
         }
 
@@ -414,8 +414,8 @@ namespace GALDELIO.Pritalio.UI
         /// <param name="e">the needed arguments</param>
         private void onCheckMillingWidthButtonClick(object sender, EventArgs e)
         {
-            if (this.br != null)
-                this.br(this, new EventArgs());
+            if (this.myCheckMillingWidthCalled != null)
+                this.myCheckMillingWidthCalled(this, new EventArgs());
         }
         
         #endregion

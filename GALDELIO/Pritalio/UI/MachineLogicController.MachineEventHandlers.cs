@@ -294,10 +294,10 @@ namespace GALDELIO.Pritalio.UI
       // is then repeated with stricter terms: a spindle speed below 0.001, and the raw target
       // compared with the pen up height without zOffset. A running spindle therefore lets the move
       // pass once the event has been raised.
-      if (isMovingDown && (ij != null))
+      if (isMovingDown && (myToolDeeperThanPenUpHeight != null))
       {
         // trigger event that the tool would move deeper than the pen up height
-        ij(this, new EventArgs());
+        myToolDeeperThanPenUpHeight(this, new EventArgs());
 
         isMovingDown = false;
         if ((Pritalio.SpindleMotor.CurrentMotorRotation < 0.001) && (Pritalio.ZEncoder.RelativePosition >= 0) &&
@@ -322,12 +322,12 @@ namespace GALDELIO.Pritalio.UI
       [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
       add
       {
-        ij = (EventHandler)Delegate.Combine(ij, value);
+        myToolDeeperThanPenUpHeight = (EventHandler)Delegate.Combine(myToolDeeperThanPenUpHeight, value);
       }
       [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
       remove
       {
-        ij = (EventHandler)Delegate.Remove(ij, value);
+        myToolDeeperThanPenUpHeight = (EventHandler)Delegate.Remove(myToolDeeperThanPenUpHeight, value);
       }
     }
 
@@ -336,12 +336,12 @@ namespace GALDELIO.Pritalio.UI
       [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
       add
       {
-        ik += value;
+        myMachineMovingDown += value;
       }
       [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
       remove
       {
-        ik -= value;
+        myMachineMovingDown -= value;
       }
     }
 

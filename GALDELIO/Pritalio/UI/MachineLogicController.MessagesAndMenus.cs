@@ -24,8 +24,8 @@ namespace GALDELIO.Pritalio.UI
 
         public event EventHandler<ToolExchangeNeededEventArgs> MeasureMillingWidth
         {
-            add { il += value; }
-            remove { il -= value; }
+            add { myMeasureMillingWidth += value; }
+            remove { myMeasureMillingWidth -= value; }
         }
 
         #endregion ManualMeasuring
@@ -294,9 +294,9 @@ namespace GALDELIO.Pritalio.UI
             // measurement handler has to end it.
             if (isMeasureManualMillingWidthNecessary)
             {
-                if (il != null)
+                if (myMeasureMillingWidth != null)
                 {
-                    il.Invoke(theSender, theEventArgs);
+                    myMeasureMillingWidth.Invoke(theSender, theEventArgs);
                 }
             }
             else
@@ -340,7 +340,7 @@ namespace GALDELIO.Pritalio.UI
 
 
         /// <summary>Handlers of the manual milling width measurement.</summary>
-        private EventHandler<ToolExchangeNeededEventArgs> il;
+        private EventHandler<ToolExchangeNeededEventArgs> myMeasureMillingWidth;
 
         /// <summary>A machine message shown on the user interface thread.</summary>
         private class MachineMessageRequest

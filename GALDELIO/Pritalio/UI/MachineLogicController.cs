@@ -773,12 +773,12 @@ namespace GALDELIO.Pritalio.UI
         /// <summary>
         /// Handlers of <see cref="ToolDeeperThanPenUpHeight"/>.
         /// </summary>
-        private EventHandler ij;
+        private EventHandler myToolDeeperThanPenUpHeight;
 
         /// <summary>
         /// Handlers of <see cref="MachineMovingDown"/>.
         /// </summary>
-        private EventHandler<CancelEventArgs> ik;
+        private EventHandler<CancelEventArgs> myMachineMovingDown;
 
         /// <summary>
         /// True when no user works at the program (no interactive session), so no message box may block.

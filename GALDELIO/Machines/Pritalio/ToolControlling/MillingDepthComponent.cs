@@ -54,7 +54,7 @@ namespace GALDELIO.Machines.Pritalio.ToolControlling
     private double m_MaxPossibleWidthFor60deg;
     private double m_MaxPossibleWidthFor90deg;
     private double m_WantedHeight;
-    private EventHandler fi;
+    private EventHandler myPropertyChanged;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override string ToString()
@@ -797,7 +797,7 @@ namespace GALDELIO.Machines.Pritalio.ToolControlling
         this.m_HeightAdjustmentForCurrentlyLoadedTool_mm = value;
         // Copies the delegate first so a handler removed on another thread cannot cause a null
         // call between the check and the invocation.
-        EventHandler eventHandler = this.fi;
+        EventHandler eventHandler = this.myPropertyChanged;
         if (eventHandler != null)
         {
           EventArgs args = new EventArgs();
@@ -840,7 +840,7 @@ namespace GALDELIO.Machines.Pritalio.ToolControlling
       {
         this.m_LayDownDepthForCurrentlyLoadedTool_mm = value;
         // Same notification as for the height adjustment. Other setters raise no event.
-        EventHandler eventHandler = this.fi;
+        EventHandler eventHandler = this.myPropertyChanged;
         if (eventHandler != null)
         {
           EventArgs args = new EventArgs();
@@ -996,12 +996,12 @@ namespace GALDELIO.Machines.Pritalio.ToolControlling
       [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
       add
       {
-        this.fi += value;
+        this.myPropertyChanged += value;
       }
       [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
       remove
       {
-        this.fi -= value;
+        this.myPropertyChanged -= value;
       }
     }
 

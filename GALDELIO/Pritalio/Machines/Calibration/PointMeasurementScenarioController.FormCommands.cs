@@ -10,14 +10,14 @@ namespace GALDELIO.Pritalio.Machines.Calibration {
 
     public partial class PointMeasurementScenarioController : SetUpStepController {
 
-        private EventHandler mo;
+        private EventHandler myDialogClosing;
 
         public event EventHandler DialogClosing {
             add {
-                mo += value;
+                myDialogClosing += value;
             }
             remove {
-                mo -= value;
+                myDialogClosing -= value;
             }
         }
 
@@ -209,8 +209,8 @@ namespace GALDELIO.Pritalio.Machines.Calibration {
             // The step is reported done before the closing subscribers are raised.
             fireStepDone();
 
-            if (mo != null)
-                mo(this, new EventArgs());
+            if (myDialogClosing != null)
+                myDialogClosing(this, new EventArgs());
         }
 
         internal void UpdateView() {

@@ -32,9 +32,9 @@ public class H100PanelForm : Form
 
 	private Dictionary<Button, H100PActions> m_H100PActionsCommandsButtons;
 
-	private EventHandler<IdEventArgs> dg;
+	private EventHandler<IdEventArgs> myH100PActionsCommandEvent;
 
-	private EventHandler<MsgEventArgs> dh;
+	private EventHandler<MsgEventArgs> myH100PActionsSendCommandEvent;
 
 	private IContainer components;
 
@@ -70,11 +70,11 @@ public class H100PanelForm : Form
 		{
 			// Combine with a null list yields the handler alone; removing the last handler sets
 			// the field back to null, which the fire methods check.
-			dg = (EventHandler<IdEventArgs>)Delegate.Combine(dg, value);
+			myH100PActionsCommandEvent = (EventHandler<IdEventArgs>)Delegate.Combine(myH100PActionsCommandEvent, value);
 		}
 		remove
 		{
-			dg = (EventHandler<IdEventArgs>)Delegate.Remove(dg, value);
+			myH100PActionsCommandEvent = (EventHandler<IdEventArgs>)Delegate.Remove(myH100PActionsCommandEvent, value);
 		}
 	}
 
@@ -82,11 +82,11 @@ public class H100PanelForm : Form
 	{
 		add
 		{
-			dh = (EventHandler<MsgEventArgs>)Delegate.Combine(dh, value);
+			myH100PActionsSendCommandEvent = (EventHandler<MsgEventArgs>)Delegate.Combine(myH100PActionsSendCommandEvent, value);
 		}
 		remove
 		{
-			dh = (EventHandler<MsgEventArgs>)Delegate.Remove(dh, value);
+			myH100PActionsSendCommandEvent = (EventHandler<MsgEventArgs>)Delegate.Remove(myH100PActionsSendCommandEvent, value);
 		}
 	}
 
@@ -147,18 +147,18 @@ public class H100PanelForm : Form
 	private void fireLPActionsCommandEvent(H100PActions aCommand)
 	{
 		// With no subscriber a press has no effect on the machine.
-		if (this.dg != null)
+		if (this.myH100PActionsCommandEvent != null)
 		{
 			// The payload is the enum's numeric value; MoveMagUp, for example, is sent as 2.
-			this.dg(this, new IdEventArgs((int)aCommand));
+			this.myH100PActionsCommandEvent(this, new IdEventArgs((int)aCommand));
 		}
 	}
 
 	private void fireLPActionsSendCommandEvent(string aMachineCommand)
 	{
-		if (this.dh != null)
+		if (this.myH100PActionsSendCommandEvent != null)
 		{
-			this.dh(this, new MsgEventArgs(aMachineCommand));
+			this.myH100PActionsSendCommandEvent(this, new MsgEventArgs(aMachineCommand));
 		}
 	}
 

@@ -96,17 +96,17 @@ namespace GALDELIO.Pritalio.Machines.UI
 
         public event EventHandler<Core.Utility.EventArgs.IdEventArgs> LPActionsCommandEvent
         {
-            add { em += value; }
-            remove { em -= value; }
+            add { myLPActionsCommandEvent += value; }
+            remove { myLPActionsCommandEvent -= value; }
         }
 
         private void fireLPActionsCommandEvent(LPActions aCommand)
         {
-            if (em != null)
+            if (myLPActionsCommandEvent != null)
             {
                 // The action goes out as its integer enum value, so subscribers must cast the id
                 // back to LPActions.
-                em(this, new Core.Utility.EventArgs.IdEventArgs((int)aCommand));
+                myLPActionsCommandEvent(this, new Core.Utility.EventArgs.IdEventArgs((int)aCommand));
             }
         }
 
@@ -116,15 +116,15 @@ namespace GALDELIO.Pritalio.Machines.UI
 
         public event EventHandler<Core.Utility.EventArgs.MsgEventArgs> LPActionsSendCommandEvent
         {
-            add { en += value; }
-            remove { en -= value; }
+            add { myLPActionsSendCommandEvent += value; }
+            remove { myLPActionsSendCommandEvent -= value; }
         }
 
         private void fireLPActionsSendCommandEvent(string aMachineCommand)
         {
-            if (en != null)
+            if (myLPActionsSendCommandEvent != null)
             {
-                en(this, new Core.Utility.EventArgs.MsgEventArgs(aMachineCommand));
+                myLPActionsSendCommandEvent(this, new Core.Utility.EventArgs.MsgEventArgs(aMachineCommand));
             }
         }
 

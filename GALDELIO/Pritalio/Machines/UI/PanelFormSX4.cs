@@ -197,8 +197,8 @@ namespace GALDELIO.Pritalio.Machines.UI
         /// Handler fields are kept so the same delegate instances can later be detached from the
         /// events they were attached to.
         /// </summary>
-        private EventHandler<IdEventArgs> em;
-        private EventHandler<MsgEventArgs> en;
+        private EventHandler<IdEventArgs> myLPActionsCommandEvent;
+        private EventHandler<MsgEventArgs> myLPActionsSendCommandEvent;
         /// <summary>
         /// Public so the owner of the form can supply the controller it drives.
         /// </summary>
