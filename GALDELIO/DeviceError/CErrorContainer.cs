@@ -59,7 +59,7 @@ public class CErrorContainer : IErrorContainer, IDisposable
     return this;
   }
 
-  private void co()
+  private void DisposeResources()
   {
   }
 
@@ -241,7 +241,7 @@ public class CErrorContainer : IErrorContainer, IDisposable
   {
       if (disposing)
       {
-          co();
+          DisposeResources();
       }
   }
 

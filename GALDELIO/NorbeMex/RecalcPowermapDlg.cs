@@ -174,7 +174,7 @@ namespace NorbeMex
 		}
 
 		//------------------------------------------------------------------------------------------
-		private void de()
+		private void ReleaseResources()
 		{
 			m_pBeam.EvPowerMeasurementReady -= OnPowerMeasurementReady;
 			m_pBeam.OnInfo -= OnBeamInfo;
@@ -202,9 +202,9 @@ namespace NorbeMex
 		}
   	
 		//------------------------------------------------------------------------------------------
-		private void df()
+		private void DisposeResources()
 		{
-            de();
+            ReleaseResources();
 		}
 
 		//------------------------------------------------------------------------------------------
@@ -1356,13 +1356,13 @@ namespace NorbeMex
 		{
 			if(disposing) {
 				try {
-					df();
+					DisposeResources();
 				} finally {  
 					base.Dispose(true);
 				}
 			} else {
 				try {
-					de();
+					ReleaseResources();
 				} finally {  
 					base.Dispose(false);
 				}

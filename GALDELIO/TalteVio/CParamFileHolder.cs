@@ -18,7 +18,7 @@ namespace TalteVio
             // until a path is set.
             this.m_strParamFilePath = "";
         }
-        private void cp() {}
+        private void DisposeResources() {}
 
         private static CParamFileHolder m_pObj = null;
 
@@ -67,7 +67,7 @@ namespace TalteVio
         {
             if (bDisposing)
             {
-                (this as CParamFileHolder).cp();
+                (this as CParamFileHolder).DisposeResources();
             }
         }
         public void Dispose()

@@ -301,13 +301,13 @@ namespace GALDELIO.CPro2DBase.UI
 
         #region Methods
 
-        private void cm()
+        private void SortFilesAlphabetically()
         {
             AlphabeticalFileSort AlphabeticalSort = new AlphabeticalFileSort(); // creates object of comparer class
             myTableView.Sort(AlphabeticalSort);
         }
 
-        private void cn()
+        private void OnCurrentApertureListChanged()
         {
             if (myCurrentApertureListChanged != null)
             {
@@ -315,7 +315,7 @@ namespace GALDELIO.CPro2DBase.UI
             }
         }
 
-        private void co()
+        private void OnCurrentLayerChanged()
         {
             if (myCurrentLayerChanged != null)
             {

@@ -343,10 +343,10 @@ namespace GALDELIO.Pritalio.UI
         }
 
         /// <summary>
-        /// ei
+        /// UpdateDialogMaterialOptions
         /// </summary>
         [MethodImpl (MethodImplOptions.NoInlining)]
-        private void ei()
+        private void UpdateDialogMaterialOptions()
         {
             // Unknown stays in place when the controller has no heads.
             HeadTypes myMaterialRestrictionHead = HeadTypes.Unknown;

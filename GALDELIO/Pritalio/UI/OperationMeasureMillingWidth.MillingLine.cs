@@ -349,7 +349,7 @@ namespace GALDELIO.Pritalio.UI
 		/// <summary>
 		/// Clear current visualization
 		/// </summary>
-		private void ft()
+		private void clearVisualization()
 		{
 			if (myFormManual != null)
 			{

@@ -54,11 +54,11 @@ namespace GALDELIO.CPro2DBase.OCC.Algo
     {
       get
       {
-        return eeh;
+        return mySelectedCount;
       }
       set
       {
-        eeh = value;
+        mySelectedCount = value;
       }
     }
       

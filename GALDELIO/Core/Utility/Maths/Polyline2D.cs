@@ -13,7 +13,7 @@ namespace GALDELIO.Core.Utility.Maths
 		#region Attributes
 
 		private List<Point2D> myPoints;
-		private bool v;
+		private bool myIsClosed;
 
 		#endregion
 
@@ -64,8 +64,8 @@ namespace GALDELIO.Core.Utility.Maths
 		/// <value>The is closed.</value>
 		public bool IsClosed
 		{
-			get { return v; }
-			set { v = value; }
+			get { return myIsClosed; }
+			set { myIsClosed = value; }
 		}
 		#endregion
 
