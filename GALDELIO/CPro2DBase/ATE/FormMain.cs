@@ -150,7 +150,7 @@ namespace GALDELIO.CPro2DBase.ATE
 		private void onAddMenuItemClicked(object sender, EventArgs e)
 		{
 			TemplateObject aNewTemplate = null;
-			var aText = CoreStr.ADD_NEW_TEMPLATE.eRplc("%N", myTreeView.GetNodeCount(true), this);
+			var aText = CoreStr.ADD_NEW_TEMPLATE.TranslateAndReplace("%N", myTreeView.GetNodeCount(true), this);
 			if (myTreeView.Nodes.Count > 0 && myTreeView.Nodes[0] != null)
 			{
 				TreeNode aNewNode = null;
