@@ -1276,8 +1276,8 @@ partial class Module1
   internal static unsafe Handle_DataModel_BaseContainer* 
     CfIteratorValue(ContainerListIterator* i)
   {
-    // The container handle is reached through the pointer stored at offset 4 of the cf object,
-    // followed by a further offset of 4 inside ch.
+    // The container handle is reached through the pointer stored at offset 4 of the iterator,
+    // followed by a further offset of 4 inside that node.
     Handle_DataModel_BaseContainer* t =
       Module1.ChNodeValue((ContainerListNode*)*(int*)((IntPtr)i + 4));
 
