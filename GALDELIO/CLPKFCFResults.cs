@@ -17,8 +17,8 @@ public class CLPKFCFResults : ICircleFinderResults, IDisposable
         // The lock object is a single nint boxed once here. Monitor must see the same reference on
         // every call, so m_lock must never be reassigned.
         ValueType lock1;
-        nint boxedZero = default(nint);
-        lock1 = boxedZero;
+        nint zero = default(nint);
+        lock1 = zero;
         m_lock = lock1;
         m_pResults = new List<CLPKFCFResultSet>();
     }

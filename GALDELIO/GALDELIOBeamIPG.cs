@@ -69,12 +69,11 @@ internal class GALDELIOBeamIPG : GALDELIOBeamBase
 
   public override object GetInterface(Type type)
   {
-    bool flag = true;
     object result = null;
     result = null;
     // Only a request for IIPG_YLP_B1 returns the typed laser, and that is null if the laser is not
     // an LPKFIPGYLPB1. Every other type goes to the base.
-    if (flag == type.Equals(typeof(IIPG_YLP_B1)))
+    if (type.Equals(typeof(IIPG_YLP_B1)))
     {
       result = this.m_pIPGLaser;
     }

@@ -138,7 +138,7 @@ namespace GALDELIO.CPro2DBase.UI
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected override IList<int> GetCreateOperations()
 		{
-			return new List<int>(new[] { 1020 });
+			return new List<int>(new[] { (int)OperationID2DBase.CreateFixedCircle });
 		}
 
 		/// <summary>
@@ -151,7 +151,7 @@ namespace GALDELIO.CPro2DBase.UI
 			OperationCreateFixedCircle.QuiteInputParams anInputParams;
 
 			anInputParams = default(OperationCreateFixedCircle.QuiteInputParams);
-			anInputParams.OperationID = 1017;
+			anInputParams.OperationID = (int)OperationID2DBase.CreateFiducial;
 			// The same preference value that later sizes the mask openings, so the openings are
 			// always exactly three times this diameter.
 			anInputParams.Diameter = UILogicController.PreferencesController.GetDoubleValue(CPCommon.SETTINGS_FIDUCIAL_DIAMETER, SettingsDiverse.SETTINGS_ID);

@@ -210,7 +210,7 @@ namespace GALDELIO.Core.UI
 					demoExpiredMessage();
 
 					// The exit saves neither the document nor the preferences.
-					myOperationStack.StartOperation((int)OperationID.ApplicationExit, OperationExit.ForceExitNoSaveDocNoSavePreferences);
+					myOperationStack.StartOperation(1, OperationExit.ForceExitNoSaveDocNoSavePreferences);
 				}
 				return;
 			}

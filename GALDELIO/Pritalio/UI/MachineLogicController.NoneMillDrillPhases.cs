@@ -262,13 +262,13 @@ namespace GALDELIO.Pritalio.UI
                         bpwUserAction(phaseId);
 
                         // The start command for the automatic tool change depends on the
-                        // configured sequence: 1059 by default, 1150 when the alternative sequence
+                        // configured sequence: the material parameters by default, the material placement when the alternative sequence
                         // is used.
-                        int commandId = 1059;
+                        int commandId = (int)OperationID.MaterialParameters;
 
                         if (UILogicController.PreferencesController.GetBoolValue(SettingsMachine.MachineConfigGroup, "UseAlternativeSequence"))
                         {
-                            commandId = 1150;
+                            commandId = (int)OperationID.MaterialPlacement;
                         }
 
                         UILogicController.InstanceRP.MachiningDisplay.RefreshTheView();

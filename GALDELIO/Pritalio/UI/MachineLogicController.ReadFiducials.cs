@@ -242,7 +242,7 @@ namespace GALDELIO.Pritalio.UI
                     aViewForm.LayersVisible = aLayersVisible;
                 }
 
-                IOperationController aOpCtrl = GetOperation(1062);
+                IOperationController aOpCtrl = GetOperation((int)OperationID.Alignment);
                 if (aOpCtrl is OperationAlignment)
                 {
                     aOperAlignment = aOpCtrl as OperationAlignment;

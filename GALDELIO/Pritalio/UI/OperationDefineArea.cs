@@ -596,7 +596,7 @@ namespace GALDELIO.Pritalio.UI
 			{
 				Point4D lPos = default(Point4D);
 				// The area follows the head only when the position query returns 0.
-				if (UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.Head.GetHeadPosition(CurrentPosition.Transformed, out lPos) == 0)
+				if ((int)UILogicController.InstanceRP.MachineControllerPritalio.Pritalio.Head.GetHeadPosition(CurrentPosition.Transformed, out lPos) == 0)
 				{
 					this.onPositionChanged(theSender, new Point4DEventArgs(lPos.X, lPos.Y, lPos.Z, lPos.Z2, 0));
 				}

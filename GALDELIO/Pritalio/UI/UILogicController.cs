@@ -423,7 +423,7 @@ namespace GALDELIO.Pritalio.UI
       // changes to StatusServerPort do not affect a running server.
       this.myStatusServer = new StatusInfoServer(this.myStatusServerPort);
 
-      // Options set 22 is read and applied at once. The "as" cast gives null if the stored object
+      // The options operation is read and applied at once. The "as" cast gives null if the stored object
       // has another type, and then Apply throws a NullReferenceException.
       lFileOpOptions = this.myOperationStack.GetOperation((int)GALDELIO.Core.UI.OperationID.Options) as OperationSettings;
       lFileOpOptions.Apply();
@@ -447,7 +447,7 @@ namespace GALDELIO.Pritalio.UI
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     protected override void CreateDefaultDocument()
     {
-      // The result of this call is thrown away; only the fact that settings set 1062 is fetched
+      // The result of this call is thrown away; only the fact that the alignment operation is fetched
       // before the default document is built has any effect.
       this.myOperationStack.GetOperation((int)OperationID.Alignment);
       // The base creates the document (or defers it to the frame's Shown) before auto-connect is requested,

@@ -39,7 +39,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
       {
         // A failed laser offset write aborts the whole sync and leaves every later correction as
         // it was.
-        if ((err = syncOneCorrection(TranslationController.tr("LBL_Machine_Calibration_LaserOffset", this), TranslationController.tr("LBL_Machine_Calibration_LaserOffsetFile", this), this.m_LaserOffsetFileContent, out calibFile)) != 0)
+        if ((int)(err = syncOneCorrection(TranslationController.tr("LBL_Machine_Calibration_LaserOffset", this), TranslationController.tr("LBL_Machine_Calibration_LaserOffsetFile", this), this.m_LaserOffsetFileContent, out calibFile)) != 0)
         {
           return err;
         }
@@ -54,7 +54,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
       // Load camOffset correction file here
       if (!String.IsNullOrEmpty(this.CameraOffsetFileContent))
       {
-        if ((err = syncOneCorrection(TranslationController.tr("LBL_Machine_Calibration_CameraOffset", this), TranslationController.tr("LBL_Machine_Calibration_CameraOffsetFile", this), this.m_CameraOffsetFileContent, out calibFile)) != 0)
+        if ((int)(err = syncOneCorrection(TranslationController.tr("LBL_Machine_Calibration_CameraOffset", this), TranslationController.tr("LBL_Machine_Calibration_CameraOffsetFile", this), this.m_CameraOffsetFileContent, out calibFile)) != 0)
         {
           return err;
         }
@@ -67,7 +67,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
       }
 
       // X axis calibration, a failed sync only disables its use
-      if (!String.IsNullOrEmpty(this.m_CalibX) && syncOneCorrection(TranslationController.tr("LBL_Machine_Calibration_CalibX", this), TranslationController.tr("LBL_Machine_Calibration_CalibXFile", this), this.m_CalibX, out calibFile) == 0)
+      if (!String.IsNullOrEmpty(this.m_CalibX) && (int)syncOneCorrection(TranslationController.tr("LBL_Machine_Calibration_CalibX", this), TranslationController.tr("LBL_Machine_Calibration_CalibXFile", this), this.m_CalibX, out calibFile) == 0)
       {
         m_Pritalio.PritalioSettings.Calibration.UseCalibXFile = true;
         m_Pritalio.PritalioSettings.Calibration.CalibXFilePath = calibFile;
@@ -78,7 +78,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
       }
 
       // Y axis calibration, a failed sync only disables its use
-      if (!String.IsNullOrEmpty(this.m_CalibY) && syncOneCorrection(TranslationController.tr("LBL_Machine_Calibration_CalibY", this), TranslationController.tr("LBL_Machine_Calibration_CalibYFile", this), this.m_CalibY, out calibFile) == 0)
+      if (!String.IsNullOrEmpty(this.m_CalibY) && (int)syncOneCorrection(TranslationController.tr("LBL_Machine_Calibration_CalibY", this), TranslationController.tr("LBL_Machine_Calibration_CalibYFile", this), this.m_CalibY, out calibFile) == 0)
       {
         m_Pritalio.PritalioSettings.Calibration.UseCalibYFile = true;
         m_Pritalio.PritalioSettings.Calibration.CalibYFilePath = calibFile;
@@ -98,7 +98,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         {
           fileEnding = this.m_CalibrationAdjustmentFileType;
         }
-        if ((err = syncOneCorrection(TranslationController.tr("LBL_Machine_Calibration_CalibrationAdjustment", this), fileEnding, this.m_CalibrationAdjustment, out calibFile)) != 0)
+        if ((int)(err = syncOneCorrection(TranslationController.tr("LBL_Machine_Calibration_CalibrationAdjustment", this), fileEnding, this.m_CalibrationAdjustment, out calibFile)) != 0)
         {
           return err;
         }
@@ -113,7 +113,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
       // use global-mark reference calib
       if (!String.IsNullOrEmpty(this.m_GMReferenceCalib))
       {
-        if ((err = syncOneCorrection(TranslationController.tr("LBL_Machine_Calibration_GMReferenceCalib", this), TranslationController.tr("LBL_Machine_Calibration_GMReferenceCalibFile", this), m_GMReferenceCalib, out calibFile)) != 0)
+        if ((int)(err = syncOneCorrection(TranslationController.tr("LBL_Machine_Calibration_GMReferenceCalib", this), TranslationController.tr("LBL_Machine_Calibration_GMReferenceCalibFile", this), m_GMReferenceCalib, out calibFile)) != 0)
         {
           return err;
         }
@@ -137,7 +137,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
         {
           fileEnding = this.m_CalibrationFileEnding;
         }
-        if ((err = syncOneCorrection(TranslationController.tr("LBL_Machine_Calibration_Calibration", this), fileEnding, this.m_CalibrationFileContent, out calibFile)) != 0)
+        if ((int)(err = syncOneCorrection(TranslationController.tr("LBL_Machine_Calibration_Calibration", this), fileEnding, this.m_CalibrationFileContent, out calibFile)) != 0)
         {
           return err;
         }
@@ -147,7 +147,7 @@ namespace GALDELIO.Pritalio.Machines.SettingsManagement
 
         // SynchronizeCorrection must run after the path and UseCalibrationFile are set, because it reads
         // them from PritalioSettings; ReadState becomes FileLoaded only when it returns zero.
-        if ((err = Settings_Calibration.SynchronizeCorrection(m_Pritalio, m_Pritalio.PritalioSettings, true, extrapolationMode)) != 0)
+        if ((int)(err = Settings_Calibration.SynchronizeCorrection(m_Pritalio, m_Pritalio.PritalioSettings, true, extrapolationMode)) != 0)
         {
           return err;
         }

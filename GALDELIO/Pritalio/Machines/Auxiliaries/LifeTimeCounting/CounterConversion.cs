@@ -85,14 +85,14 @@ namespace GALDELIO.Pritalio.Machines.Auxiliaries.LifeTimeCounting
                 if (0 == theValue)
                     return 0;
 
-                return Convert.ToUInt64(Decimal.ToUInt64(((theValue - 1) * theConversionFactor)));
+                return Convert.ToUInt64(Decimal.ToUInt64((((decimal)(ulong)(theValue - 1)) * theConversionFactor)));
             }
             else
             {
                 // Machine value = round(value / factor) + 1, with midpoint away from zero. For
                 // minutes, 120 s gives 2+1 = 3, and 90 s gives round(1.5)+1 = 3, so a round trip
                 // can change the stored value.
-                return Convert.ToUInt64(Decimal.ToUInt64(Math.Round(theValue / theConversionFactor, MidpointRounding.AwayFromZero))) + 1;
+                return Convert.ToUInt64(Decimal.ToUInt64(Math.Round(((decimal)theValue) / theConversionFactor, MidpointRounding.AwayFromZero))) + 1;
             }
         }
         /// <summary>

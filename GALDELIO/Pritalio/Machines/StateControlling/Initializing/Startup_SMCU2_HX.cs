@@ -69,15 +69,15 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Initializing
 
 			Result theScriptState;
 
-			if ((theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DSetBeamviewTryOnTable)) != (int) Result.SUCCESS) { return theScriptState; }
-			if ((theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DSetSoftFrameFailed)) != (int) Result.SUCCESS) { return theScriptState; }
-			if ((theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DSetSoftFrameSuccess)) != (int) Result.SUCCESS) { return theScriptState; }
-			if ((theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencing2DNoPositionForHoleMeasurementSetBySystem)) != (int) Result.SUCCESS) { return theScriptState; }
-			if ((theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DHasFSFailed)) != (int) Result.SUCCESS) { return theScriptState; }
-			if ((theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DHasFSSuccess)) != (int) Result.SUCCESS) { return theScriptState; }
-			if ((theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DSetPenUp)) != (int) Result.SUCCESS) { return theScriptState; }
-			if ((theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DSetPenUpFailed)) != (int) Result.SUCCESS) { return theScriptState; }
-			if ((theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DSetPenUpSuccess)) != (int) Result.SUCCESS) { return theScriptState; }
+			if ((int) (theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DSetBeamviewTryOnTable)) != (int) Result.SUCCESS) { return theScriptState; }
+			if ((int) (theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DSetSoftFrameFailed)) != (int) Result.SUCCESS) { return theScriptState; }
+			if ((int) (theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DSetSoftFrameSuccess)) != (int) Result.SUCCESS) { return theScriptState; }
+			if ((int) (theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencing2DNoPositionForHoleMeasurementSetBySystem)) != (int) Result.SUCCESS) { return theScriptState; }
+			if ((int) (theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DHasFSFailed)) != (int) Result.SUCCESS) { return theScriptState; }
+			if ((int) (theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DHasFSSuccess)) != (int) Result.SUCCESS) { return theScriptState; }
+			if ((int) (theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DSetPenUp)) != (int) Result.SUCCESS) { return theScriptState; }
+			if ((int) (theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DSetPenUpFailed)) != (int) Result.SUCCESS) { return theScriptState; }
+			if ((int) (theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DSetPenUpSuccess)) != (int) Result.SUCCESS) { return theScriptState; }
 
 			#endregion
 
@@ -92,9 +92,9 @@ namespace GALDELIO.Pritalio.Machines.StateControlling.Initializing
 				return thePenState;
 			}
 
-			if ((theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DSetSubstrate)) != (int) Result.SUCCESS) { return theScriptState; }
-			if ((theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DInvalidSettingSetByTMC)) != (int) Result.SUCCESS) { return theScriptState; }
-			if ((theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DSetWorkingPartByOperator)) != (int) Result.SUCCESS) { return theScriptState; }
+			if ((int) (theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DSetSubstrate)) != (int) Result.SUCCESS) { return theScriptState; }
+			if ((int) (theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DInvalidSettingSetByTMC)) != (int) Result.SUCCESS) { return theScriptState; }
+			if ((int) (theScriptState = m_Pritalio.MotionIO.PutScriptCommand(g_strResSequencingMach2DSetWorkingPartByOperator)) != (int) Result.SUCCESS) { return theScriptState; }
 
 			#endregion
 
