@@ -721,10 +721,10 @@ namespace GALDELIO.Core.UI
 		/// <param name="e">the arguments.</param>
 		private void onOpenProject(object sender, System.EventArgs e)
 		{
-			// Any running operation is aborted before operation 6 is started with this form as its
+			// Any running operation is aborted before the load operation is started with this form as its
 			// argument. If that operation ends canceled, the dialog closes with Cancel.
 			UILogicController.OperationStack.CurrentOperation.Abort();
-			UILogicController.OperationStack.StartOperation(6, this);
+			UILogicController.OperationStack.StartOperation((int)OperationID.Load, this);
 			if (UILogicController.OperationStack.CurrentOperation.ExecutionStatus == ExecutionStatus.Canceled)
 			{
 				this.DialogResult = DialogResult.Cancel;
@@ -837,7 +837,7 @@ namespace GALDELIO.Core.UI
 
 					// Load recent project
 					UILogicController.OperationStack.CurrentOperation.Abort();
-					UILogicController.OperationStack.StartOperation(6, theProjectFile);
+					UILogicController.OperationStack.StartOperation((int)OperationID.Load, theProjectFile);
 					this.DialogResult = DialogResult.Cancel;
 				}
 			}

@@ -261,7 +261,7 @@ namespace GALDELIO.Core.UI
                 else
                 {
                     // the virtual tool is still there -> update the name of the new tool
-                    OperationTools theToolsOperation = (OperationTools)UILogicController.OperationStack.GetOperation(27, false);
+                    OperationTools theToolsOperation = (OperationTools)UILogicController.OperationStack.GetOperation((int)OperationID.ToolLibrary, false);
                     if (theToolsOperation.UpdateToolName(theToolToReplaceWith))
                     {
                         // The name is read again because UpdateToolName has just changed it.

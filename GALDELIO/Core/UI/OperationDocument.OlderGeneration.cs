@@ -121,16 +121,16 @@ namespace GALDELIO.Core.UI
 
         if ( res == DialogResult.Yes )
         {
-          // Quiet mode is passed on to operation 11 so that it also runs without dialogs.
+          // Quiet mode is passed on to the save operation so that it also runs without dialogs.
           Boolean saveOk = UILogicController.OperationStack.StartOperation(
-                             11,
+                             (int)OperationID.Save,
                              myQuiteMode ? QuiteModeParameter : null );
 
           if ( saveOk )
           {
-            IOperationController ctrl = UILogicController.OperationStack.GetOperation( 11 );
+            IOperationController ctrl = UILogicController.OperationStack.GetOperation( (int)OperationID.Save );
 
-            // Starting operation 11 is not enough; only a Success execution status counts as
+            // Starting the save operation is not enough; only a Success execution status counts as
             // saved.
             saveOk = ( ctrl.ExecutionStatus == ExecutionStatus.Success );
           }

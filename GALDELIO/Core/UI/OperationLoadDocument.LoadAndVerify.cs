@@ -144,7 +144,7 @@ namespace GALDELIO.Core.UI
 
             OperationStack operationStack = UILogicController.OperationStack;
             IOperationController newDocumentController =
-                operationStack.GetOperation(3);
+                operationStack.GetOperation((int)OperationID.NewDefaultDocument);
 
             // Loading relies on the new-document operation (ID 3) to build an empty document;
             // without it the load cannot go on.

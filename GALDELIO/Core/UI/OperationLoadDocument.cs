@@ -137,7 +137,7 @@ namespace GALDELIO.Core.UI
 				return;
 			}
 
-			OperationNewDocument aNewDocumentOperation = UILogicController.OperationStack.GetOperation( 3 ) as OperationNewDocument;
+			OperationNewDocument aNewDocumentOperation = UILogicController.OperationStack.GetOperation( (int)OperationID.NewDefaultDocument ) as OperationNewDocument;
 
 			if( aNewDocumentOperation == null )
 			{

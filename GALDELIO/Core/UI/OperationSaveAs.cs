@@ -176,10 +176,10 @@ namespace GALDELIO.Core.UI
 
 					if (aTmpObjects!=null && aTmpObjects.Count>0)
 					{
-						// Operation 20 must both start and end committed; either failure aborts
+						// The delete operation must both start and end committed; either failure aborts
 						// the transaction and cancels the save before any file is written.
-						bool aOperationWasStarted=UILogicController.OperationStack.StartOperation(20, aTmpObjects);
-						IOperationController aOperation=(IOperationController)UILogicController.OperationStack.GetOperation(20, false);
+						bool aOperationWasStarted=UILogicController.OperationStack.StartOperation((int)OperationID.Delete, aTmpObjects);
+						IOperationController aOperation=(IOperationController)UILogicController.OperationStack.GetOperation((int)OperationID.Delete, false);
 						aOperationWasStarted=aOperationWasStarted && aOperation.ExecutionStatus==ExecutionStatus.ES_COMMITTED;
 						if (aOperationWasStarted==false)
 						{

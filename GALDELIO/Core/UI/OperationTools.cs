@@ -86,7 +86,7 @@ namespace GALDELIO.Core.UI
 		/// </summary>
 		public static OperationTools GetInstance()
 		{
-			return UILogicController.OperationStack.GetOperation(27) as OperationTools;
+			return UILogicController.OperationStack.GetOperation((int)OperationID.ToolLibrary) as OperationTools;
 		}
 
 		// -------------------------------------------------------------------
@@ -424,12 +424,12 @@ namespace GALDELIO.Core.UI
 								MessageBoxIcon.Exclamation);
 							if (DialogResult.OK == myDialogResult)
 							{
-								UILogicController.OperationStack.StartOperation(39, true);
+								UILogicController.OperationStack.StartOperation((int)OperationID.AssignTool, true);
 							}
 						}
 						else
 						{
-							UILogicController.OperationStack.StartOperation(39, true);
+							UILogicController.OperationStack.StartOperation((int)OperationID.AssignTool, true);
 						}
 					}
 					break;
@@ -792,8 +792,8 @@ namespace GALDELIO.Core.UI
 		{
 			if (null != theToolIDsToRemove && theToolIDsToRemove.Count > 0)
 			{
-				bool isSuccess = UILogicController.OperationStack.StartOperation(20, theToolIDsToRemove);
-				IOperationController myOperation = UILogicController.OperationStack.GetOperation(20, false);
+				bool isSuccess = UILogicController.OperationStack.StartOperation((int)OperationID.Delete, theToolIDsToRemove);
+				IOperationController myOperation = UILogicController.OperationStack.GetOperation((int)OperationID.Delete, false);
 				// The remove operation counts as successful only if it started and reached
 				// Finished; otherwise a warning lists the tool ids.
 				isSuccess = isSuccess && myOperation.ExecutionStatus == ExecutionStatus.Finished;

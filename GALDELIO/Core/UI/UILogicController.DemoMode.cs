@@ -38,7 +38,7 @@ namespace GALDELIO.Core.UI
 				myPath = myPrefController.GetStringValue(null, (int)Parameter.LastToolFile);
 			}
 
-			var myOpTools = myOperationStack.GetOperation(27) as OperationTools;
+			var myOpTools = myOperationStack.GetOperation((int)OperationID.ToolLibrary) as OperationTools;
 			var myDefaultPath = Path.Combine(Application.UserAppDataPath, "ToolLibrary.dsrc");
 
 			if (string.IsNullOrEmpty(myPath) || !File.Exists(myPath))

@@ -406,9 +406,9 @@ namespace GALDELIO.Core.UI
 				DocumentSet(this, new DocumentEventArgs(myDocument));
 			}
 
-			// Operation 39 is cast to OperationAssignTool. Its cursor is reset and the document
+			// The assign-tool operation is cast to OperationAssignTool. Its cursor is reset and the document
 			// state is updated before IsToolAssigned is read.
-			IOperationController aController = (IOperationController)myOperationStack.GetOperation(39, false);
+			IOperationController aController = (IOperationController)myOperationStack.GetOperation((int)OperationID.AssignTool, false);
 			((OperationAssignTool)aController).AutoAssignResult = false;
 			onPreferencesChanged(true);
 

@@ -112,7 +112,7 @@ namespace GALDELIO.Core.UI
 			{
 				popupController.TranslateMenuItem();
 			}
-			OperationSettings operationSettings = UILogicController.OperationStack.GetOperation(22) as OperationSettings;
+			OperationSettings operationSettings = UILogicController.OperationStack.GetOperation((int)OperationID.Options) as OperationSettings;
 			if (operationSettings != null)
 			{
 				operationSettings.TranslateOperationTtreeNodes();
@@ -126,7 +126,7 @@ namespace GALDELIO.Core.UI
 			{
 				this.myLayoutController.UpdateCustomLayoutsItems();
 			}
-			OperationHelp operationHelp = this.myOperationStack.GetOperation(42) as OperationHelp;
+			OperationHelp operationHelp = this.myOperationStack.GetOperation((int)OperationID.Help) as OperationHelp;
 			if (operationHelp != null)
 			{
 				operationHelp.SwitchToCurrentLanguage();

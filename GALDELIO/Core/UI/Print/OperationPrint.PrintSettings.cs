@@ -449,12 +449,12 @@ namespace GALDELIO.Core.UI.Print
         {
             // All settings are applied first so the preview shows the dialog's current values.
             applyAll();
-            IOperationController aOp = UILogicController.OperationStack.GetOperation(31);
+            IOperationController aOp = UILogicController.OperationStack.GetOperation((int)OperationID.PrintPreview);
             if (aOp != null)
             {
                 // The preview operation has ID 31, the only ID IsValid allows to run on top of
                 // this one.
-                UILogicController.OperationStack.StartOperation(31);
+                UILogicController.OperationStack.StartOperation((int)OperationID.PrintPreview);
                 // The source view and area are copied back into the dialog after the preview
                 // operation runs.
                 myDlg.ViewType = ViewType;

@@ -104,7 +104,7 @@ namespace GALDELIO.Core.UI.Print
 				if (mySettingsIsActive)
 				{
 					// exit immediately
-					IOperationController op = UILogicController.OperationStack.GetOperation(30);
+					IOperationController op = UILogicController.OperationStack.GetOperation((int)OperationID.Print);
 					// The print operation is started on its settings tab only when it exists and
 					// is idle.
 					if (op != null &&
@@ -112,7 +112,7 @@ namespace GALDELIO.Core.UI.Print
 					{
 						OperationPrint.PrintQuiteParams args = new OperationPrint.PrintQuiteParams();
 						args.ActiveTab = 2;
-						UILogicController.OperationStack.StartOperation(30, args);
+						UILogicController.OperationStack.StartOperation((int)OperationID.Print, args);
 					}
 				}
 			}
