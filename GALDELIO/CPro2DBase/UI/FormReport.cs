@@ -666,7 +666,7 @@ namespace GALDELIO.CPro2DBase.UI
         {
             // The print operation is fetched from the operation stack by its id and its document
             // is configured before it starts.
-            OperationPrint aPrintOp = UILogicController.OperationStack.GetOperation(30) as OperationPrint;
+            OperationPrint aPrintOp = UILogicController.OperationStack.GetOperation((int)OperationID.Print) as OperationPrint;
             ((ViewPrintDocument)aPrintOp.PrintDocument).PrintMode = ViewPrintDocument.Mode.Automatic;
             ((ViewPrintDocument)aPrintOp.PrintDocument).TextToPrint = getPrintLinesList();
             aPrintOp.Start();

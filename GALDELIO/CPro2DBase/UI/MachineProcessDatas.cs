@@ -267,9 +267,9 @@ namespace GALDELIO.CPro2DBase.UI
         {
             Boolean result = false;
 
-            if (UILogicController.OperationStack.StartOperation(11))
+            if (UILogicController.OperationStack.StartOperation((int)OperationID.Save))
             {
-                IOperationController operation = (IOperationController)UILogicController.OperationStack.GetOperation(11);
+                IOperationController operation = (IOperationController)UILogicController.OperationStack.GetOperation((int)OperationID.Save);
                 result = operation.ExecutionStatus == ExecutionStatus.Success;
             }
 
@@ -662,7 +662,7 @@ namespace GALDELIO.CPro2DBase.UI
         {
             // Fiducial data comes from the alignment operation. Without it no fiducial
             // contributes.
-            OperationAlignment op = UILogicController.OperationStack.GetOperation(1062) as OperationAlignment;
+            OperationAlignment op = UILogicController.OperationStack.GetOperation((int)OperationID2DBase.Alignment) as OperationAlignment;
             if (op != null)
             {
                 return op.GetFiducialDescriptions(thePhase, theIsMirrored);

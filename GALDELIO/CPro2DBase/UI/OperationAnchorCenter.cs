@@ -63,8 +63,8 @@ namespace GALDELIO.CPro2DBase.UI
 
 			aSelection = ((GALDELIO.Core.UI.Common.SelectionController)UILogicController.SelectionController).Selected();
 
-			// Only acts for operation ID 1142; any other ID aborts without touching the anchor.
-			if (this.ID != 1142)
+			// Only acts for the move-anchor-to-center operation; any other ID aborts without touching the anchor.
+			if (this.ID != (int)OperationID2DBase.MoveAnchorToCenterPoint)
 			{
 				Abort();
 				return;
@@ -92,9 +92,9 @@ namespace GALDELIO.CPro2DBase.UI
 			aCenterPointX = 0.5 * (aMinX + aMaxX); 
 			aCenterPointY = 0.5 * (aMinY + aMaxY);
 
-			// Operation 1058 must be an OperationAnchorPointProvider, otherwise the cast yields
+			// The anchor-point provider must be an OperationAnchorPointProvider, otherwise the cast yields
 			// null and the next call fails.
-			aOperation = UILogicController.OperationStack.GetOperation(1058) as OperationAnchorPointProvider;
+			aOperation = UILogicController.OperationStack.GetOperation((int)OperationID2DBase.AnchorPointProvider) as OperationAnchorPointProvider;
 			aOperation.SetAnchorPoint(aCenterPointX, aCenterPointY);
 
 			// The message holds only the translated prefix; the coordinates are not appended.

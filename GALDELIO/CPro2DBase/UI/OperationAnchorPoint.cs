@@ -45,7 +45,7 @@ namespace GALDELIO.CPro2DBase.UI
 
             // The operation stack entry must be an OperationAnchorPointProvider for SetAnchorPoint
             // to be reached.
-            OperationAnchorPointProvider oap = UILogicController.OperationStack.GetOperation(1058) as OperationAnchorPointProvider;
+            OperationAnchorPointProvider oap = UILogicController.OperationStack.GetOperation((int)OperationID2DBase.AnchorPointProvider) as OperationAnchorPointProvider;
             oap.SetAnchorPoint(x, y);
         }
     }

@@ -135,11 +135,11 @@ namespace GALDELIO.CPro2DBase.UI
 			if (null != myView)
 			{
 				IOperationController operation =
-					(IOperationController) UILogicController.OperationStack.GetOperation(1025);
+					(IOperationController) UILogicController.OperationStack.GetOperation((int)OperationID2DBase.EditGeometry);
 
 				if (null == operation)
 				{
-					operation = (IOperationController) UILogicController.OperationStack.GetOperation(1025);
+					operation = (IOperationController) UILogicController.OperationStack.GetOperation((int)OperationID2DBase.EditGeometry);
 				}
 
 				if (operation is OperationGeomEditor)

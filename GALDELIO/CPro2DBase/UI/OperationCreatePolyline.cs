@@ -156,16 +156,16 @@ namespace GALDELIO.CPro2DBase.UI
 				thePopupMenu.Items.Add(this.myMenuItems[(int)CommandID.Arc]);
 				thePopupMenu.Items.Add(new ToolStripSeparator());
 
-				// Operation 1034 offers only the piece type and Cancel; 1008 and 1145 get Back,
-				// the others Close, and all but 1034 get End.
-				if (this.myOperation.ID == 1034)
+				// Appending offers only the piece type and Cancel; open paths and milling curves get Back,
+				// the others Close, and all but appending get End.
+				if (this.myOperation.ID == (int)OperationID2DBase.AppendOpenPath)
 				{
 					thePopupMenu.Items.Add(this.myMenuItems[(int)CommandID.Cancel]);
 					return;
 				}
 
-				if (this.myOperation.ID == 1008 ||
-						this.myOperation.ID == 1145)
+				if (this.myOperation.ID == (int)OperationID2DBase.CreateOpenPath ||
+						this.myOperation.ID == (int)OperationID2DBase.CreateMillingCurve)
 				{
 					thePopupMenu.Items.Add(this.myMenuItems[(int)CommandID.Back]);
 				}
@@ -282,15 +282,15 @@ namespace GALDELIO.CPro2DBase.UI
 				int aApertureID = aPolylineForm.PathApertureID;
 				aResult = this.myModel.CreatePolyline(theLayerID, aGeometryInfo,
 				                                      aApertureID,
-				                                      this.ID != 1008,
-				                                      this.ID == 1010);
+				                                      this.ID != (int)OperationID2DBase.CreateOpenPath,
+				                                      this.ID == (int)OperationID2DBase.CreatePolygon);
 			}
 			else
 			{
 				aResult = this.myModel.CreatePolyline(theLayerID, aGeometryInfo,
 				                                      aPolylineForm.PathWidth,
-				                                      this.ID != 1008,
-				                                      this.ID == 1010);
+				                                      this.ID != (int)OperationID2DBase.CreateOpenPath,
+				                                      this.ID == (int)OperationID2DBase.CreatePolygon);
 			}
 
 			// The last end point becomes the anchor so a following object can continue from it.
@@ -682,7 +682,7 @@ namespace GALDELIO.CPro2DBase.UI
 			if (this.OperationView is FormCreatePolyline)
 			{
 				FormCreatePolyline aPolylineForm = this.OperationView as FormCreatePolyline;
-				if (this.ID != 1010)
+				if (this.ID != (int)OperationID2DBase.CreatePolygon)
 				{
 					if (aPolylineForm.IsPathWithAperture)
 					{

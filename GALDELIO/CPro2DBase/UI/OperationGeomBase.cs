@@ -1116,9 +1116,9 @@ namespace GALDELIO.CPro2DBase.UI
 		{
 			IOperationController	anOperation;
 
-			// 1058 is the operation ID used to look up the anchor-point provider on the operation
+			// The anchor-point provider is looked up by its operation ID on the operation
 			// stack. If it is not found, null is returned.
-			anOperation = UILogicController.OperationStack.GetOperation(1058) as IOperationController;
+			anOperation = UILogicController.OperationStack.GetOperation((int)OperationID2DBase.AnchorPointProvider) as IOperationController;
 
 			return anOperation as OperationAnchorPointProvider;
 		}

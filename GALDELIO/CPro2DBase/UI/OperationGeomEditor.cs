@@ -975,10 +975,10 @@ namespace GALDELIO.CPro2DBase.UI
 				{
 					// Append a poly line 
 					var operationStack = (GALDELIO.Core.UI.OperationStack)UILogicController.OperationStack;
-					var operation = (IOperationController)operationStack.GetOperation(1034);
+					var operation = (IOperationController)operationStack.GetOperation((int)OperationID2DBase.AppendOpenPath);
 					if (operation == null)
 					{
-						operation = (IOperationController)operationStack.GetOperation(1034, true);
+						operation = (IOperationController)operationStack.GetOperation((int)OperationID2DBase.AppendOpenPath, true);
 					}
 
 					if (!(operation is OperationAppendPolyline))
@@ -986,14 +986,14 @@ namespace GALDELIO.CPro2DBase.UI
 						return false;
 					}
 
-					// From here the polyline operation 1034 owns the input. The hot points are
+					// From here the append polyline operation owns the input. The hot points are
 					// only erased, not removed, and the method returns before the drag handlers
 					// are hooked. OnOperationStopped ends this action.
 					clearHotPoints(false, false);
 					operation.Stopped += myStoppedHandler;
 					((OperationAppendPolyline)operation).PointAdded += myPointAddedHandler;
 					myChildOperationStarted = true;
-					operationStack.StartOperation(1034, thePoint.Location);
+					operationStack.StartOperation((int)OperationID2DBase.AppendOpenPath, thePoint.Location);
 					return true;
 				}
 			}
@@ -1185,7 +1185,7 @@ namespace GALDELIO.CPro2DBase.UI
 			if(myChildOperationStarted == true)
 			{
 				// This stops the append operation
-				var appendOP = (IOperationController)((GALDELIO.Core.UI.OperationStack)UILogicController.OperationStack).GetOperation(1034);
+				var appendOP = (IOperationController)((GALDELIO.Core.UI.OperationStack)UILogicController.OperationStack).GetOperation((int)OperationID2DBase.AppendOpenPath);
 				if(appendOP != null)
 				{
 					appendOP.Abort();

@@ -538,7 +538,7 @@ namespace GALDELIO.CPro2DBase.UI
 
       // In this operation the selected assignment lists are loaded; with none selected, all
       // assignment lists of the document are used.
-      if (this.ID == 47)
+      if (this.ID == (int)OperationID.Reimport)
       {
         // Get the selected groups, else all groups of the document
         IDictionary<ObjectType, IList<int>> aData = ((GALDELIO.Core.UI.Common.SelectionController)UILogicController.SelectionController).SelectedByTypes();

@@ -66,9 +66,9 @@ namespace GALDELIO.CPro2DBase.UI
 		protected override void startOperation()
 		{
 			object theParam = myParameters.GetLastParameter();
-			// Only the operation registered under ID 1007 selects anything; a missing parameter or
+			// Only the select-by-aperture operation selects anything; a missing parameter or
 			// any other ID ends the operation with the selection unchanged.
-			if ((this.ID == 1007) && (theParam != null))
+			if ((this.ID == (int)OperationID2DBase.SelectByAperture) && (theParam != null))
 			{
 				// Only an IdEventArgs parameter carries an aperture ID; any other parameter type
 				// is ignored.

@@ -569,9 +569,9 @@ namespace GALDELIO.CPro2DBase.UI
         protected virtual void createCutCopyPasteMenu(ContextMenuStrip thePopup, ref int theSepCounter, IDictionary<ObjectType, IList<int>> theSelected)
         {
             bool canCopy = false;
-            // When no clipboard operation is registered under 25, canCopy stays false and no
+            // When no clipboard copy operation is registered, canCopy stays false and no
             // clipboard entries are added.
-            OperationClipboard opClipBoard = GALDELIO.Core.UI.UILogicController.OperationStack.GetOperation(25) as OperationClipboard;
+            OperationClipboard opClipBoard = GALDELIO.Core.UI.UILogicController.OperationStack.GetOperation((int)OperationID.Copy) as OperationClipboard;
             if (opClipBoard != null)
             {
                 // One copyable type is enough to enable cut and copy for the whole selection. Both
@@ -908,13 +908,13 @@ namespace GALDELIO.CPro2DBase.UI
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected void OnSelectByAperture(object sender, EventArgs e)
         {
-            // The operation 1007 is started once for each selected aperture. Selected ids of other
+            // The select-by-aperture operation is started once for each selected aperture. Selected ids of other
             // types are ignored.
             foreach (int id in ((GALDELIO.Core.UI.Common.SelectionController)(GALDELIO.Core.UI.UILogicController.SelectionController)).Selected())
             {
                 if (GALDELIO.Core.UI.UILogicController.Document.GetObjectType(id) == ObjectType.Aperture)
                 {
-                    GALDELIO.Core.UI.UILogicController.OperationStack.StartOperation(1007, new IdEventArgs(id));
+                    GALDELIO.Core.UI.UILogicController.OperationStack.StartOperation((int)OperationID2DBase.SelectByAperture, new IdEventArgs(id));
                 }
             }
         }

@@ -202,7 +202,7 @@ public abstract partial class UILogicController : GALDELIO.Core.UI.UILogicContro
                 if (vReloadFilesMessageBox.UIShow() == DialogResult.OK)
                 {
                     // reload the modified files
-                    OperationStack.StartOperation(47);
+                    OperationStack.StartOperation((int)OperationID.Reimport);
                 }
             }
         }

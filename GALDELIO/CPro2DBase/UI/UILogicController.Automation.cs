@@ -236,8 +236,8 @@ namespace GALDELIO.CPro2DBase.UI
 
             if (theTypeToObjs.ContainsKey(ObjectType.eRasterData))
             {
-                // Raster data created while operation 46 runs keeps its existing name.
-                if (UILogicController.OperationStack.CurrentOperation.ID != 46)
+                // Raster data created while the 3D import runs keeps its existing name.
+                if (UILogicController.OperationStack.CurrentOperation.ID != (int)OperationID.Import3D)
                 {
                     foreach (int ID in theTypeToObjs[ObjectType.eRasterData])
                     {

@@ -318,9 +318,9 @@ namespace GALDELIO.CPro2DBase.UI
 
                 IOperationController theOperation = OperationStack.CurrentOperation;
 
-                // While the current operation has ID 20 or 1143 the views are not refitted; with
+                // While the current operation is the delete or fiducials operation the views are not refitted; with
                 // no current operation they are.
-                if (theOperation == null || (theOperation.ID != 20 && theOperation.ID != 1143))
+                if (theOperation == null || (theOperation.ID != (int)OperationID.Delete && theOperation.ID != (int)OperationID2DBase.Fiducials))
                 {
                     // update HoleFit Machview and fit view
                     foreach (IDisplayView theView in DisplayController.DisplayViews(ViewType.Machine3DView))
