@@ -710,10 +710,10 @@ namespace GALDELIO.Pritalio.UI
 
         private void onPrintClick(object sender, EventArgs e)
         {
-            // The value 30 is the operation id used to fetch the print operation. The result is
+            // The print operation is fetched by its operation id. The result is
             // used without a null check, so that operation must be registered as an
             // OperationPrint.
-            OperationPrint aPrint = UILogicController.OperationStack.GetOperation(30) as OperationPrint;
+            OperationPrint aPrint = UILogicController.OperationStack.GetOperation((int)GALDELIO.Core.UI.OperationID.Print) as OperationPrint;
 
             aPrint.PrintDocument.PrintMode = ViewPrintDocument.Mode.Normal;
             aPrint.PrintDocument.TextToPrint = this.getPrintLinesList();

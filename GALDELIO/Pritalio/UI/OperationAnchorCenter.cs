@@ -63,8 +63,8 @@ namespace GALDELIO.Pritalio.UI
 					double boundingBoxMidY = (minY + maxY) * 0.5;
 
 					// set anchor point
-					OperationAnchorPointProvider anchorPointProvider = UILogicController.OperationStack.GetOperation(1058) as OperationAnchorPointProvider;
-					// The cast result is used without a null check, so this needs operation 1058
+					OperationAnchorPointProvider anchorPointProvider = UILogicController.OperationStack.GetOperation((int)OperationID.AnchorPointProvider) as OperationAnchorPointProvider;
+					// The cast result is used without a null check, so this needs the anchor-point provider
 					// to be an OperationAnchorPointProvider.
 					anchorPointProvider.SetAnchorPoint(boundingBoxMidX, boundingBoxMidY);
 

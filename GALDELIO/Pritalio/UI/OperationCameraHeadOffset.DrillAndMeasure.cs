@@ -945,9 +945,9 @@ namespace GALDELIO.Pritalio.UI
 		/// </summary>
 		private Result pickFittingTool()
 		{
-			// Operation 1059 is looked up on the operation stack, and its absence is reported as
+			// The material parameters operation is looked up on the operation stack, and its absence is reported as
 			// MagazinNotAvailable.
-			OperationMaterialParameters paramOpr = UILogicController.OperationStack.GetOperation(1059) as OperationMaterialParameters;
+			OperationMaterialParameters paramOpr = UILogicController.OperationStack.GetOperation((int)OperationID.MaterialParameters) as OperationMaterialParameters;
 			if (paramOpr == null)
 				return Result.MagazinNotAvailable;
 

@@ -1379,9 +1379,9 @@ namespace GALDELIO.Pritalio.UI
         {
             //Find tool for z axis measurement
 
-            GALDELIO.CPro2DBase.UI.OperationMaterialParameters aOpMat = UILogicController.OperationStack.GetOperation(1059) as GALDELIO.CPro2DBase.UI.OperationMaterialParameters;
+            GALDELIO.CPro2DBase.UI.OperationMaterialParameters aOpMat = UILogicController.OperationStack.GetOperation((int)OperationID.MaterialParameters) as GALDELIO.CPro2DBase.UI.OperationMaterialParameters;
 
-            // Operation 1059 must be an OperationMaterialParameters. If it is not, the Z teach
+            // The material parameters operation must be an OperationMaterialParameters. If it is not, the Z teach
             // stops with COMMAND_INVALID_PARAMETER.
             if (aOpMat == null)
             {

@@ -274,7 +274,7 @@ namespace GALDELIO.Pritalio.UI
 
             // The operation instance is fetched from the stack to reach its document-bound models;
             // if none is registered the result is false.
-            OperationChangeToolpathProcessingOrder operation = UILogicController.OperationStack.GetOperation(1148, true) as OperationChangeToolpathProcessingOrder;
+            OperationChangeToolpathProcessingOrder operation = UILogicController.OperationStack.GetOperation((int)OperationID.MoveToolpathDown, true) as OperationChangeToolpathProcessingOrder;
             if (null != operation && theToolpathID != BaseModel.InvalidID)
             {
 				int currentOrderValue = operation.myToolPathModel.GetProcessingOrderValue(theToolpathID);
@@ -306,7 +306,7 @@ namespace GALDELIO.Pritalio.UI
         {
             bool result = false;
 
-            OperationChangeToolpathProcessingOrder operation = UILogicController.OperationStack.GetOperation(1147, true) as OperationChangeToolpathProcessingOrder;
+            OperationChangeToolpathProcessingOrder operation = UILogicController.OperationStack.GetOperation((int)OperationID.MoveToolpathUp, true) as OperationChangeToolpathProcessingOrder;
             if (null != operation && theToolpathID != BaseModel.InvalidID)
             {
 				int currentOrderValue = operation.myToolPathModel.GetProcessingOrderValue(theToolpathID);

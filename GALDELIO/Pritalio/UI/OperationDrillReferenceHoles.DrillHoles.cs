@@ -260,13 +260,13 @@ namespace GALDELIO.Pritalio.UI
             else
             {
                 // A null class means no usable reference hole tool class was found, so the user is
-                // sent to operation 27. A non-null class means the tool exists but is not
+                // sent to the tool library. A non-null class means the tool exists but is not
                 // available, so the magazine assignment is opened.
                 if (aToolClass == null)
                 {
                     CProMessageBox.ShowWarningOn(UILogicController.MainFrame, TranslationController.tr("MSG_HEADER_REFERENCE_HOLES", this),
                      TranslationController.tr("MSG_TEXT_REFERENCE_HOLES_NO_REFERENCE", this));
-                    UILogicController.OperationStack.StartOperation(27);
+                    UILogicController.OperationStack.StartOperation((int)GALDELIO.Core.UI.OperationID.ToolLibrary);
                 }
                 else
                 {

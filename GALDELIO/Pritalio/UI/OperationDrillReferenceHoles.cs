@@ -271,7 +271,7 @@ namespace GALDELIO.Pritalio.UI
             ToolClass aToolClass;
             ToolInstance aTool = getRefHoleTool(out aToolClass);
             // A tool class without a tool leads to magazine assignment; no tool class at all
-            // starts operation 27 instead.
+            // starts the tool library instead.
             if (aTool == null)
             {
                 if (aToolClass != null)
@@ -286,7 +286,7 @@ namespace GALDELIO.Pritalio.UI
                 CProMessageBox.ShowWarningOn(UILogicController.MainFrame,
                     TranslationController.tr(StringRes.M_REFERENCE_HOLE_DRILLING, this),
                     TranslationController.tr(StringRes.M_NO_REFERENCE_HOLEDRILLING_TOOL, this));
-                UILogicController.OperationStack.StartOperation(27);
+                UILogicController.OperationStack.StartOperation((int)GALDELIO.Core.UI.OperationID.ToolLibrary);
                 return;
             }
 

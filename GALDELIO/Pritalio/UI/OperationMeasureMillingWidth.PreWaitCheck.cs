@@ -42,9 +42,9 @@ namespace GALDELIO.Pritalio.UI
             {
                 MessageBox.Show(Localization.GetString("Please define a Start Position!", this), Localization.GetString("Check Milling Width", this));
 
-                // Operation 1059 is cast to OperationMaterialParameters; a different type would
+                // The material parameters operation is cast to OperationMaterialParameters; a different type would
                 // give null and the Execute call would throw.
-                var materialParameters = OperationManager.Instance.GetOperation(1059) as OperationMaterialParameters;
+                var materialParameters = OperationManager.Instance.GetOperation((int)OperationID.MaterialParameters) as OperationMaterialParameters;
                 materialParameters.Execute();
             }
 
@@ -230,7 +230,7 @@ namespace GALDELIO.Pritalio.UI
                         }
                         else
                         {
-                            var materialParameters = OperationManager.Instance.GetOperation(1059) as OperationMaterialParameters;
+                            var materialParameters = OperationManager.Instance.GetOperation((int)OperationID.MaterialParameters) as OperationMaterialParameters;
 
                             if (materialParameters != null)
                             {

@@ -899,7 +899,7 @@ namespace GALDELIO.Pritalio.UI
                 double theDiameter = myToolModel.GetToolDiameter(theCurrentTool);
                 string theClassID = myToolModel.GetClassID(theCurrentTool);
 
-                IOperationController theOpController = UILogicController.OperationStack.GetOperation(27);
+                IOperationController theOpController = UILogicController.OperationStack.GetOperation((int)GALDELIO.Core.UI.OperationID.ToolLibrary);
                 ToolClass theClass = (theOpController as OperationTools).FindToolClass(theClassID, theDiameter);
                 if (theClass == null)
                 {

@@ -488,7 +488,7 @@ namespace GALDELIO.Pritalio.UI
 
             // The drilling operation is fetched by its fixed ID from the operation stack and its
             // routine is reused for the fiducial crosses.
-            OperationDrilling opDrilling = (OperationDrilling)((OperationStack)UILogicController.OperationStack).GetOperation(1153);
+            OperationDrilling opDrilling = (OperationDrilling)((OperationStack)UILogicController.OperationStack).GetOperation((int)OperationID.ComputeDrillToolpath);
 
             IList<int> newObjects;
 

@@ -235,7 +235,7 @@ namespace GALDELIO.Pritalio.UI
             OperationSetTopography aTopographyOp = null;
 
             // Get the topography operation from the operation stack
-            IOperationController anOperation = UILogicController.OperationStack.GetOperation(1121);
+            IOperationController anOperation = UILogicController.OperationStack.GetOperation((int)OperationID.SetTopography);
 
             if (anOperation != null && anOperation is OperationSetTopography)
             {

@@ -148,17 +148,17 @@ namespace GALDELIO.Pritalio.UI
       OperationStack opStack = UILogicController.OperationStack;
       // The sub-operations are fetched by fixed IDs and cast directly; a different operation under
       // one of these IDs throws an InvalidCastException here.
-      OperationInsulate opInsulate = (OperationInsulate)opStack.GetOperation(1001);
+      OperationInsulate opInsulate = (OperationInsulate)opStack.GetOperation((int)OperationID.InsulateMillDrill);
       opInsulate.InsulationParametersPanel = myDialog.InsulationBaseDialog;
 
-      OperationContourRouting opContour = (OperationContourRouting)opStack.GetOperation(1002);
+      OperationContourRouting opContour = (OperationContourRouting)opStack.GetOperation((int)OperationID.ContourRouting);
       opContour.ContourRoutingParametersPanel = myDialog.ContourRoutingBaseDialog;
 
-      OperationDrilling opDrilling = (OperationDrilling)opStack.GetOperation(1153);
+      OperationDrilling opDrilling = (OperationDrilling)opStack.GetOperation((int)OperationID.ComputeDrillToolpath);
       opDrilling.ParametersPanel[ToolpathGroup.TgrDrill] = myDialog.ConvertDrillsBaseDialog;
       opDrilling.ParametersPanel[ToolpathGroup.TgrFiducial] = myDialog.ConvertFiducialsBaseDialog;
 
-      OperationPocketToolpath opPocket = (OperationPocketToolpath)opStack.GetOperation(1152);
+      OperationPocketToolpath opPocket = (OperationPocketToolpath)opStack.GetOperation((int)OperationID.ComputePocketToolpath);
       opPocket.PocketsParametersPanel = myDialog.ConvertPocketsDialog;
 
 

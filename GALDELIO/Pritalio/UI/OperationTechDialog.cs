@@ -248,20 +248,20 @@ namespace GALDELIO.Pritalio.UI
     /// </summary>
     void saveTechDialog()
     {
-      // The ids 1001, 1002, 1153 and 1152 name the insulate, contour routing, drilling and pocket
-      // operations. The same ids are used in loadTechDialog, startOperation and the event
-      // handlers, and each cast depends on the operation stack returning that exact type.
+      // The insulate, contour routing, drilling and pocket operations are fetched the same way
+      // in loadTechDialog, startOperation and the event handlers, and each cast depends on the
+      // operation stack returning that exact type.
       OperationInsulate operationInsulate = (OperationInsulate)
-         UILogicController.OperationStack.GetOperation(1001);
+         UILogicController.OperationStack.GetOperation((int)OperationID.InsulateMillDrill);
 
       OperationContourRouting operationContourRouting = (OperationContourRouting)
-         UILogicController.OperationStack.GetOperation(1002);
+         UILogicController.OperationStack.GetOperation((int)OperationID.ContourRouting);
 
       OperationDrilling operationDrilling = (OperationDrilling)
-         UILogicController.OperationStack.GetOperation(1153);
+         UILogicController.OperationStack.GetOperation((int)OperationID.ComputeDrillToolpath);
 
       OperationPocketToolpath operationPocketToolpath =
-          (OperationPocketToolpath)UILogicController.OperationStack.GetOperation(1152);
+          (OperationPocketToolpath)UILogicController.OperationStack.GetOperation((int)OperationID.ComputePocketToolpath);
 
       // The save calls are combined with |= rather than ||, so every save call runs even after an
       // earlier one has already reported a change.
@@ -300,16 +300,16 @@ namespace GALDELIO.Pritalio.UI
     void loadTechDialog()
     {
       OperationInsulate operationInsulate = (OperationInsulate)
-         UILogicController.OperationStack.GetOperation(1001);
+         UILogicController.OperationStack.GetOperation((int)OperationID.InsulateMillDrill);
 
       OperationContourRouting operationContourRouting = (OperationContourRouting)
-         UILogicController.OperationStack.GetOperation(1002);
+         UILogicController.OperationStack.GetOperation((int)OperationID.ContourRouting);
 
       OperationDrilling operationDrilling = (OperationDrilling)
-         UILogicController.OperationStack.GetOperation(1153);
+         UILogicController.OperationStack.GetOperation((int)OperationID.ComputeDrillToolpath);
 
       OperationPocketToolpath operationPocketToolpath =
-          (OperationPocketToolpath)UILogicController.OperationStack.GetOperation(1152);
+          (OperationPocketToolpath)UILogicController.OperationStack.GetOperation((int)OperationID.ComputePocketToolpath);
 
       // The common settings load first. They set the process switches and the active methods, and
       // the operation settings loaded after them build on those.
@@ -415,13 +415,13 @@ namespace GALDELIO.Pritalio.UI
 
       OperationStack operationStack = (OperationStack)UILogicController.OperationStack;
 
-      OperationInsulate operationInsulate = (OperationInsulate)operationStack.GetOperation(1001);
+      OperationInsulate operationInsulate = (OperationInsulate)operationStack.GetOperation((int)OperationID.InsulateMillDrill);
 
-      OperationContourRouting operationContourRouting = (OperationContourRouting)operationStack.GetOperation(1002);
+      OperationContourRouting operationContourRouting = (OperationContourRouting)operationStack.GetOperation((int)OperationID.ContourRouting);
 
-      OperationDrilling operationDrilling = (OperationDrilling)operationStack.GetOperation(1153);
+      OperationDrilling operationDrilling = (OperationDrilling)operationStack.GetOperation((int)OperationID.ComputeDrillToolpath);
 
-      OperationPocketToolpath operationPocketToolpath = (OperationPocketToolpath)operationStack.GetOperation(1152);
+      OperationPocketToolpath operationPocketToolpath = (OperationPocketToolpath)operationStack.GetOperation((int)OperationID.ComputePocketToolpath);
 
       // A new form needs its parameter panels handed to the operations. Defaults and settings are
       // then loaded again, because SetIForm loaded them before the panels were attached.
@@ -719,7 +719,7 @@ namespace GALDELIO.Pritalio.UI
     /// <returns></returns>
     AlgoResult assignDrillTools(IDictionary<ToolClass, IList<int>> theToolClassToolpathMap)
     {
-      OperationDrilling operDrill = (OperationDrilling)UILogicController.OperationStack.GetOperation(1153);
+      OperationDrilling operDrill = (OperationDrilling)UILogicController.OperationStack.GetOperation((int)OperationID.ComputeDrillToolpath);
 
       // The drill tools are refreshed for the current material before the new assignment is made.
       operDrill.UpdateTools(ToolpathGroup.Drills, false);
@@ -844,7 +844,7 @@ namespace GALDELIO.Pritalio.UI
       }
 
       OperationInsulate operationInsulate = (OperationInsulate)
-        UILogicController.OperationStack.GetOperation(1001);
+        UILogicController.OperationStack.GetOperation((int)OperationID.InsulateMillDrill);
 
       // RF is reset first and set again further below from the preference 2034, or to false when
       // that preference is missing.
@@ -1109,7 +1109,7 @@ namespace GALDELIO.Pritalio.UI
 
       AlgoResult aFinalResult = assignDrillTools(aToolClassToolpathListMap);
 
-      OperationDrilling operationDrilling = (OperationDrilling)UILogicController.OperationStack.GetOperation(1153);
+      OperationDrilling operationDrilling = (OperationDrilling)UILogicController.OperationStack.GetOperation((int)OperationID.ComputeDrillToolpath);
 
       string methodName = string.Empty;
 
@@ -1399,7 +1399,7 @@ namespace GALDELIO.Pritalio.UI
       {
         // restore the stored values
         OperationInsulate operationInsulate = (OperationInsulate)
-          UILogicController.OperationStack.GetOperation(1001);
+          UILogicController.OperationStack.GetOperation((int)OperationID.InsulateMillDrill);
 
         operationInsulate.loadSettings(mySettings);
       }
@@ -1414,16 +1414,16 @@ namespace GALDELIO.Pritalio.UI
     void onMaterialChanged(object theSender, ObjectEventArgs theMaterialSelection)
     {
       OperationInsulate operationInsulate = (OperationInsulate)
-         UILogicController.OperationStack.GetOperation(1001);
+         UILogicController.OperationStack.GetOperation((int)OperationID.InsulateMillDrill);
 
       OperationContourRouting operationRouting = (OperationContourRouting)
-        UILogicController.OperationStack.GetOperation(1002);
+        UILogicController.OperationStack.GetOperation((int)OperationID.ContourRouting);
 
       OperationDrilling operationDrilling = (OperationDrilling)
-        UILogicController.OperationStack.GetOperation(1153);
+        UILogicController.OperationStack.GetOperation((int)OperationID.ComputeDrillToolpath);
 
       OperationPocketToolpath operationPocket = (OperationPocketToolpath)
-        UILogicController.OperationStack.GetOperation(1152);
+        UILogicController.OperationStack.GetOperation((int)OperationID.ComputePocketToolpath);
 
       operationPocket.SelectedMaterial = theMaterialSelection.Object as Material;
 
@@ -1455,7 +1455,7 @@ namespace GALDELIO.Pritalio.UI
       {
         // restore the stored values
         OperationContourRouting operationRouting = (OperationContourRouting)
-          UILogicController.OperationStack.GetOperation(1002);
+          UILogicController.OperationStack.GetOperation((int)OperationID.ContourRouting);
 
         operationRouting.loadSettings(mySettings);
       }
@@ -1483,7 +1483,7 @@ namespace GALDELIO.Pritalio.UI
     void onRfApplicationChanged(object theSender, IdAndBoolEventArgs theRfApplicationState)
     {
       OperationInsulate operationInsulate = (OperationInsulate)
-        UILogicController.OperationStack.GetOperation(1001);
+        UILogicController.OperationStack.GetOperation((int)OperationID.InsulateMillDrill);
 
       operationInsulate.IsRfApplication = theRfApplicationState.State;
     }

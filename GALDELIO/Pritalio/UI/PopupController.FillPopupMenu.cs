@@ -304,7 +304,7 @@ namespace GALDELIO.Pritalio.UI
                         if (machController.IsMachineConnected)
                         {
                             // Make the popup for MNU_PLACEMENT
-                            var aPlacement = UILogicController.OperationStack.GetOperation(1052, false) as OperationPlacement;
+                            var aPlacement = UILogicController.OperationStack.GetOperation((int)OperationID.Placement, false) as OperationPlacement;
                             if (aPlacement != null && !aPlacement.IsRunning())
                             {
                                 var machiningView = UILogicController.InstanceRP.MachiningDisplay.MachiningView;
@@ -543,7 +543,7 @@ namespace GALDELIO.Pritalio.UI
 
                 // Add "Cut, Copy, Paste" entries
                 bool aCanCopy = false;
-                OperationClipboard aClipboard = UILogicController.OperationStack.GetOperation(25) as OperationClipboard;
+                OperationClipboard aClipboard = UILogicController.OperationStack.GetOperation((int)GALDELIO.Core.UI.OperationID.Copy) as OperationClipboard;
                 if (aClipboard != null)
                 {
                     // Test, if we can copy any of the selected object types
@@ -820,7 +820,7 @@ namespace GALDELIO.Pritalio.UI
                 if (UILogicController.Document.GetObjectType(anId) == ObjectType.Aperture)
                 {
                     IdEventArgs anArg = new IdEventArgs(anId);
-                    UILogicController.OperationStack.StartOperation(1007, anArg);
+                    UILogicController.OperationStack.StartOperation((int)OperationID.SelectByAperture, anArg);
                 }
             }
         }

@@ -304,8 +304,8 @@ namespace GALDELIO.Pritalio.UI.Wizard
 
             tempAskAgain = true;
 
-            ((GALDELIO.Core.UI.OperationStack)UILogicController.OperationStack).StartOperation(1123);
-            tempDefineOperation = ((GALDELIO.Core.UI.OperationStack)UILogicController.OperationStack).GetOperation(1123) as OperationServiceArea;
+            ((GALDELIO.Core.UI.OperationStack)UILogicController.OperationStack).StartOperation((int)OperationID.ServiceArea);
+            tempDefineOperation = ((GALDELIO.Core.UI.OperationStack)UILogicController.OperationStack).GetOperation((int)OperationID.ServiceArea) as OperationServiceArea;
 
             // Repeats the prompt until the area is valid or the user answers Yes to go on with an
             // invalid area. The area is committed in either case.
@@ -348,7 +348,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
             // totals and checkServiceAreaHeightEnd knows there is work to commit.
             myCheckServiceHeightState = processState.startUp;
 
-            tempReadTopography = ((GALDELIO.Core.UI.OperationStack)UILogicController.OperationStack).GetOperation(1120) as OperationReadTopography;
+            tempReadTopography = ((GALDELIO.Core.UI.OperationStack)UILogicController.OperationStack).GetOperation((int)OperationID.ReadTopography) as OperationReadTopography;
 
             tempReadTopography.SetMode(true, OperationReadTopography.Area.Service);
 
@@ -361,7 +361,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
             // offset measurement.
             UILogicController.InstanceRP.MachineControllerPritalio.CoverMonitoring = true;
 
-            ((GALDELIO.Core.UI.OperationStack)UILogicController.OperationStack).StartOperation(1120);
+            ((GALDELIO.Core.UI.OperationStack)UILogicController.OperationStack).StartOperation((int)OperationID.ReadTopography);
 
             UILogicController.InstanceRP.MachineControllerPritalio.CoverMonitoring = false;
 
@@ -383,7 +383,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
                 return;
 
             tempReadTopography =
-                ((GALDELIO.Core.UI.OperationStack)UILogicController.OperationStack).GetOperation(1120) as OperationReadTopography;
+                ((GALDELIO.Core.UI.OperationStack)UILogicController.OperationStack).GetOperation((int)OperationID.ReadTopography) as OperationReadTopography;
             tempReadTopography.Commit();
 
             myCheckServiceHeightState = processState.inactive;
@@ -424,7 +424,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
             ((GALDELIO.Pritalio.Machines.Machine.PritalioController)UILogicController.InstanceRP.MachineControllerPritalio.Pritalio).VacuumCleaner.SetVacuumStatus(
                 Core.Client.IContracts.Enumerations.State.ExhaustState.FullExhaust);
 
-            ((GALDELIO.Core.UI.OperationStack)UILogicController.OperationStack).StartOperation(1128, myForm);
+            ((GALDELIO.Core.UI.OperationStack)UILogicController.OperationStack).StartOperation((int)OperationID.MeasureDispenserOffset, myForm);
 
             myIsCheckTipHeightRunning = true;
         }
@@ -446,7 +446,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
             ((FormDPWizard) myForm).UseActualHeight(theIsOK);
 
             tempRefOperation =
-                ((GALDELIO.Core.UI.OperationStack)UILogicController.OperationStack).GetOperation(1128)
+                ((GALDELIO.Core.UI.OperationStack)UILogicController.OperationStack).GetOperation((int)OperationID.MeasureDispenserOffset)
                     as OperationMeasureDispenserOffset;
 
             tempRefOperation.Commit();
@@ -593,7 +593,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
             if (((MachineProcessDatas)UILogicController.InstanceRP.ProcessDatas).ProcessingDatasValid == false)
                 return false;
 
-            OperationMaterialParameters theOperation = ((GALDELIO.Core.UI.OperationStack)UILogicController.OperationStack).GetOperation(1059) as OperationMaterialParameters;
+            OperationMaterialParameters theOperation = ((GALDELIO.Core.UI.OperationStack)UILogicController.OperationStack).GetOperation((int)OperationID.MaterialParameters) as OperationMaterialParameters;
 
             if (theOperation == null || theOperation.Prepare2DMode() == false)
             {

@@ -449,7 +449,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
 		private void openNewDocument() {
             // The new document is started before the material is set on the machine, so the
             // machine settings hold the wizard's material afterwards.
-            var newTop = UILogicController.OperationStack.GetOperation(3, false) as OperationNewDocument;
+            var newTop = UILogicController.OperationStack.GetOperation((int)GALDELIO.Core.UI.OperationID.NewDefaultDocument, false) as OperationNewDocument;
 			if (newTop != null) {
 				newTop.Start();
 			}

@@ -595,7 +595,7 @@ namespace GALDELIO.Pritalio.UI.Wizard
         {
             // Only the new-document operation with id 3 is used; if none is found, no document is
             // opened, but the project material is still read and applied below.
-            OperationNewDocument myNewOp = Core.UI.UILogicController.OperationStack.GetOperation(3, false) as OperationNewDocument;
+            OperationNewDocument myNewOp = Core.UI.UILogicController.OperationStack.GetOperation((int)GALDELIO.Core.UI.OperationID.NewDefaultDocument, false) as OperationNewDocument;
 
             if (myNewOp != null)
             {
