@@ -1274,18 +1274,18 @@ partial class Module1
   }
 
   internal static unsafe Handle_DataModel_BaseContainer* 
-    CfIteratorValue(ContainerListIterator* i)
+    ContainerListIteratorValue(ContainerListIterator* i)
   {
     // The container handle is reached through the pointer stored at offset 4 of the iterator,
     // followed by a further offset of 4 inside that node.
     Handle_DataModel_BaseContainer* t =
-      Module1.ChNodeValue((ContainerListNode*)*(int*)((IntPtr)i + 4));
+      Module1.ContainerListNodeValue((ContainerListNode*)*(int*)((IntPtr)i + 4));
 
     return t;
   }
 
   internal static unsafe Handle_DataModel_BaseContainer*
-    ChNodeValue(ContainerListNode* i)
+    ContainerListNodeValue(ContainerListNode* i)
   {
     Handle_DataModel_BaseContainer* t =
       (Handle_DataModel_BaseContainer*)((IntPtr)i + 4);

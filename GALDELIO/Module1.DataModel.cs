@@ -718,10 +718,10 @@ internal partial class Module1
 	/// on the current bucket count from MapNbBuckets. An index taken before a resize would point into the
 	/// old array.
 	/// </summary>
-	internal static unsafe uint BindFyEntry(IntegerToIntegerMap* i, int* theKey, int* theItem)
+	internal static unsafe uint BindIntegerToIntegerMapEntry(IntegerToIntegerMap* i, int* theKey, int* theItem)
 	{
 		if (MapResizable((NCollection_BaseMap*)(12 + ((nint)i))) != 0u) {
-			ResizeFy(i, MapExtent((NCollection_BaseMap*)(12 + ((nint)i))));
+			ResizeIntegerToIntegerMap(i, MapExtent((NCollection_BaseMap*)(12 + ((nint)i))));
 		}
 		IntegerToIntegerMap.DataMapNode** buckets = (IntegerToIntegerMap.DataMapNode**)*(int*)(12 + ((nint)i));
 		int bucket = HashCode(*theKey, MapNbBuckets((NCollection_BaseMap*)(12 + ((nint)i))));
@@ -729,7 +729,7 @@ internal partial class Module1
 		while (node != null) {
 			// An existing key keeps its node: only the item is overwritten, 0 is returned and MapIncrement
 			// is not called, so a duplicate insert leaves the size unchanged.
-			if (IsEqual(*FyMapNodeKey(node), *theKey) != 0u) {
+			if (IsEqual(*IntegerToIntegerMapNodeKey(node), *theKey) != 0u) {
 				*FuNodeValue((fu*)node) = *theItem;
 				return 0u;
 			}
@@ -737,10 +737,10 @@ internal partial class Module1
 		}
 		// A new node is pushed onto the head of its bucket chain, with the old head passed in as
 		// its next link. It comes from the map's own allocator at offset 4.
-		IntegerToIntegerMap.DataMapNode* memory = (IntegerToIntegerMap.DataMapNode*)AllocateFyMapNode(12u, (Handle_NCollection_BaseAllocator*)(4 + ((nint)i)));
+		IntegerToIntegerMap.DataMapNode* memory = (IntegerToIntegerMap.DataMapNode*)AllocateIntegerToIntegerMapNode(12u, (Handle_NCollection_BaseAllocator*)(4 + ((nint)i)));
 		IntegerToIntegerMap.DataMapNode* newNode;
 		if (memory != null) {
-			newNode = ConstructFyMapNode(memory, theKey, theItem, (NCollection_ListNode*)*(int*)((nint)buckets + bucket * 4));
+			newNode = ConstructIntegerToIntegerMapNode(memory, theKey, theItem, (NCollection_ListNode*)*(int*)((nint)buckets + bucket * 4));
 		} else {
 			newNode = null;
 		}
@@ -750,37 +750,37 @@ internal partial class Module1
 		return 1u;
 	}
 
-	internal static unsafe int FyExtent(IntegerToIntegerMap* i)
+	internal static unsafe int IntegerToIntegerMapExtent(IntegerToIntegerMap* i)
 	{
 		int result = MapExtent((NCollection_BaseMap*)(12 + ((nint)i)));
 		return result;
 	}
 
-	internal static unsafe IntegerToIntegerMap.DataMapNode* ConstructFyMapNode(IntegerToIntegerMap.DataMapNode* i, int* theKey, int* theItem, NCollection_ListNode* theNext)
+	internal static unsafe IntegerToIntegerMap.DataMapNode* ConstructIntegerToIntegerMapNode(IntegerToIntegerMap.DataMapNode* i, int* theKey, int* theItem, NCollection_ListNode* theNext)
 	{
 		ConstructFuNode((fu*)i, theItem, theNext);
 		*(int*)(8 + ((nint)i)) = *theKey;
 		return i;
 	}
 
-	internal static unsafe int* FyMapNodeKey(IntegerToIntegerMap.DataMapNode* i)
+	internal static unsafe int* IntegerToIntegerMapNodeKey(IntegerToIntegerMap.DataMapNode* i)
 	{
 		int* result = (int*)(8 + ((nint)i));
 		return result;
 	}
 
-	internal static unsafe uint FyIteratorMore(IntegerToIntegerMap.Iterator* i)
+	internal static unsafe uint IntegerToIntegerMapIteratorMore(IntegerToIntegerMap.Iterator* i)
 	{
 		uint result = BaseMapIteratorHasMore((NCollection_BaseMap.Iterator*)(4 + ((nint)i)));
 		return result;
 	}
 
-	internal static unsafe void FyIteratorNext(IntegerToIntegerMap.Iterator* i)
+	internal static unsafe void IntegerToIntegerMapIteratorNext(IntegerToIntegerMap.Iterator* i)
 	{
 		BaseMapIteratorAdvance((NCollection_BaseMap.Iterator*)(4 + ((nint)i)));
 	}
 
-	internal static unsafe void DestroyFyIterator(IntegerToIntegerMap.Iterator* i)
+	internal static unsafe void DestroyIntegerToIntegerMapIterator(IntegerToIntegerMap.Iterator* i)
 	{
 		DestroyFtIterator((ft.Iterator*)i);
 	}
@@ -858,25 +858,25 @@ internal partial class Module1
 	/// 0 for a key that is already present, otherwise push a 12-byte node at the bucket head and
 	/// return 1. Here the item is a type handle, assigned through AssignStandardTypeHandleFrom.
 	/// </summary>
-	internal static unsafe uint BindGkEntry(IntegerToTypeMap* i, int* theKey, Handle_Standard_Type* theItem)
+	internal static unsafe uint BindIntegerToTypeMapEntry(IntegerToTypeMap* i, int* theKey, Handle_Standard_Type* theItem)
 	{
 		if (MapResizable((NCollection_BaseMap*)(12 + ((nint)i))) != 0u) {
-			ResizeGk(i, MapExtent((NCollection_BaseMap*)(12 + ((nint)i))));
+			ResizeIntegerToTypeMap(i, MapExtent((NCollection_BaseMap*)(12 + ((nint)i))));
 		}
 		IntegerToTypeMap.DataMapNode** buckets = (IntegerToTypeMap.DataMapNode**)*(int*)(12 + ((nint)i));
 		int bucket = HashCode(*theKey, MapNbBuckets((NCollection_BaseMap*)(12 + ((nint)i))));
 		IntegerToTypeMap.DataMapNode* node = (IntegerToTypeMap.DataMapNode*)*(int*)((nint)buckets + bucket * 4);
 		while (node != null) {
-			if (IsEqual(*GkMapNodeKey(node), *theKey) != 0u) {
-				AssignStandardTypeHandleFrom(GoNodeChangeValue((TypeNode*)node), theItem);
+			if (IsEqual(*IntegerToTypeMapNodeKey(node), *theKey) != 0u) {
+				AssignStandardTypeHandleFrom(TypeNodeChangeValue((TypeNode*)node), theItem);
 				return 0u;
 			}
 			node = (IntegerToTypeMap.DataMapNode*)*(int*)ListNodeNextPointer((NCollection_ListNode*)node);
 		}
-		IntegerToTypeMap.DataMapNode* memory = (IntegerToTypeMap.DataMapNode*)AllocateGkMapNode(12u, (Handle_NCollection_BaseAllocator*)(4 + ((nint)i)));
+		IntegerToTypeMap.DataMapNode* memory = (IntegerToTypeMap.DataMapNode*)AllocateIntegerToTypeMapNode(12u, (Handle_NCollection_BaseAllocator*)(4 + ((nint)i)));
 		IntegerToTypeMap.DataMapNode* newNode;
 		if (memory != null) {
-			newNode = ConstructGkMapNode(memory, theKey, theItem, (NCollection_ListNode*)*(int*)((nint)buckets + bucket * 4));
+			newNode = ConstructIntegerToTypeMapNode(memory, theKey, theItem, (NCollection_ListNode*)*(int*)((nint)buckets + bucket * 4));
 		} else {
 			newNode = null;
 		}
@@ -885,7 +885,7 @@ internal partial class Module1
 		return 1u;
 	}
 
-	internal static unsafe int GkExtent(IntegerToTypeMap* i)
+	internal static unsafe int IntegerToTypeMapExtent(IntegerToTypeMap* i)
 	{
 		int result = MapExtent((NCollection_BaseMap*)(12 + ((nint)i)));
 		return result;
@@ -895,25 +895,25 @@ internal partial class Module1
 	/// The key is a pointer, but only its low 32 bits are hashed and compared. Like all offsets in
 	/// this file, that assumes 4-byte pointers, with bucket slots 4 bytes apart.
 	/// </summary>
-	internal static unsafe uint BindGmEntry(PointerToObjectTypeMap* i, void** theKey, GALDELIO.Core.IContracts.ObjectType* theItem)
+	internal static unsafe uint BindPointerToObjectTypeMapEntry(PointerToObjectTypeMap* i, void** theKey, GALDELIO.Core.IContracts.ObjectType* theItem)
 	{
 		if (MapResizable((NCollection_BaseMap*)(12 + ((nint)i))) != 0u) {
-			ResizeGm(i, MapExtent((NCollection_BaseMap*)(12 + ((nint)i))));
+			ResizePointerToObjectTypeMap(i, MapExtent((NCollection_BaseMap*)(12 + ((nint)i))));
 		}
 		PointerToObjectTypeMap.DataMapNode** buckets = (PointerToObjectTypeMap.DataMapNode**)*(int*)(12 + ((nint)i));
 		int bucket = HashCode(*(int*)theKey, MapNbBuckets((NCollection_BaseMap*)(12 + ((nint)i))));
 		PointerToObjectTypeMap.DataMapNode* node = (PointerToObjectTypeMap.DataMapNode*)*(int*)((nint)buckets + bucket * 4);
 		while (node != null) {
-			if (IsEqual(*(int*)GmMapNodeKey(node), *(int*)theKey) != 0u) {
-				*(int*)GpNodeChangeValue((ObjectTypeNode*)node) = *(int*)theItem;
+			if (IsEqual(*(int*)PointerToObjectTypeMapNodeKey(node), *(int*)theKey) != 0u) {
+				*(int*)ObjectTypeNodeChangeValue((ObjectTypeNode*)node) = *(int*)theItem;
 				return 0u;
 			}
 			node = (PointerToObjectTypeMap.DataMapNode*)*(int*)ListNodeNextPointer((NCollection_ListNode*)node);
 		}
-		PointerToObjectTypeMap.DataMapNode* memory = (PointerToObjectTypeMap.DataMapNode*)AllocateGmMapNode(12u, (Handle_NCollection_BaseAllocator*)(4 + ((nint)i)));
+		PointerToObjectTypeMap.DataMapNode* memory = (PointerToObjectTypeMap.DataMapNode*)AllocatePointerToObjectTypeMapNode(12u, (Handle_NCollection_BaseAllocator*)(4 + ((nint)i)));
 		PointerToObjectTypeMap.DataMapNode* newNode;
 		if (memory != null) {
-			newNode = ConstructGmMapNode(memory, theKey, theItem, (NCollection_ListNode*)*(int*)((nint)buckets + bucket * 4));
+			newNode = ConstructPointerToObjectTypeMapNode(memory, theKey, theItem, (NCollection_ListNode*)*(int*)((nint)buckets + bucket * 4));
 		} else {
 			newNode = null;
 		}
@@ -922,93 +922,93 @@ internal partial class Module1
 		return 1u;
 	}
 
-	internal static unsafe int GmExtent(PointerToObjectTypeMap* i)
+	internal static unsafe int PointerToObjectTypeMapExtent(PointerToObjectTypeMap* i)
 	{
 		int result = MapExtent((NCollection_BaseMap*)(12 + ((nint)i)));
 		return result;
 	}
 
-	internal static unsafe int* GkMapNodeKey(IntegerToTypeMap.DataMapNode* i)
+	internal static unsafe int* IntegerToTypeMapNodeKey(IntegerToTypeMap.DataMapNode* i)
 	{
 		int* result = (int*)(8 + ((nint)i));
 		return result;
 	}
 
-	internal static unsafe Handle_Standard_Type* GoNodeValue(TypeNode* i)
+	internal static unsafe Handle_Standard_Type* TypeNodeValue(TypeNode* i)
 	{
 		Handle_Standard_Type* result = (Handle_Standard_Type*)(4 + ((nint)i));
 		return result;
 	}
 
-	internal static unsafe Handle_Standard_Type* GoNodeChangeValue(TypeNode* i)
+	internal static unsafe Handle_Standard_Type* TypeNodeChangeValue(TypeNode* i)
 	{
 		Handle_Standard_Type* result = (Handle_Standard_Type*)(4 + ((nint)i));
 		return result;
 	}
 
-	internal static unsafe uint GkIteratorMore(IntegerToTypeMap.Iterator* i)
+	internal static unsafe uint IntegerToTypeMapIteratorMore(IntegerToTypeMap.Iterator* i)
 	{
 		uint result = BaseMapIteratorHasMore((NCollection_BaseMap.Iterator*)(4 + ((nint)i)));
 		return result;
 	}
 
-	internal static unsafe void GkIteratorNext(IntegerToTypeMap.Iterator* i)
+	internal static unsafe void IntegerToTypeMapIteratorNext(IntegerToTypeMap.Iterator* i)
 	{
 		BaseMapIteratorAdvance((NCollection_BaseMap.Iterator*)(4 + ((nint)i)));
 	}
 
-	internal static unsafe PointerToObjectTypeMap.DataMapNode* ConstructGmMapNode(PointerToObjectTypeMap.DataMapNode* i, void** theKey, GALDELIO.Core.IContracts.ObjectType* theItem, NCollection_ListNode* theNext)
+	internal static unsafe PointerToObjectTypeMap.DataMapNode* ConstructPointerToObjectTypeMapNode(PointerToObjectTypeMap.DataMapNode* i, void** theKey, GALDELIO.Core.IContracts.ObjectType* theItem, NCollection_ListNode* theNext)
 	{
-		ConstructGpNode((ObjectTypeNode*)i, theItem, theNext);
+		ConstructObjectTypeNode((ObjectTypeNode*)i, theItem, theNext);
 		*(int*)(8 + ((nint)i)) = *(int*)theKey;
 		return i;
 	}
 
-	internal static unsafe void** GmMapNodeKey(PointerToObjectTypeMap.DataMapNode* i)
+	internal static unsafe void** PointerToObjectTypeMapNodeKey(PointerToObjectTypeMap.DataMapNode* i)
 	{
 		void** result = (void**)(8 + ((nint)i));
 		return result;
 	}
 
-	internal static unsafe GALDELIO.Core.IContracts.ObjectType* GpNodeValue(ObjectTypeNode* i)
+	internal static unsafe GALDELIO.Core.IContracts.ObjectType* ObjectTypeNodeValue(ObjectTypeNode* i)
 	{
 		GALDELIO.Core.IContracts.ObjectType* result = (GALDELIO.Core.IContracts.ObjectType*)(4 + ((nint)i));
 		return result;
 	}
 
-	internal static unsafe GALDELIO.Core.IContracts.ObjectType* GpNodeChangeValue(ObjectTypeNode* i)
+	internal static unsafe GALDELIO.Core.IContracts.ObjectType* ObjectTypeNodeChangeValue(ObjectTypeNode* i)
 	{
 		GALDELIO.Core.IContracts.ObjectType* result = (GALDELIO.Core.IContracts.ObjectType*)(4 + ((nint)i));
 		return result;
 	}
 
-	internal static unsafe uint GmIteratorMore(PointerToObjectTypeMap.Iterator* i)
+	internal static unsafe uint PointerToObjectTypeMapIteratorMore(PointerToObjectTypeMap.Iterator* i)
 	{
 		uint result = BaseMapIteratorHasMore((NCollection_BaseMap.Iterator*)(4 + ((nint)i)));
 		return result;
 	}
 
-	internal static unsafe void GmIteratorNext(PointerToObjectTypeMap.Iterator* i)
+	internal static unsafe void PointerToObjectTypeMapIteratorNext(PointerToObjectTypeMap.Iterator* i)
 	{
 		BaseMapIteratorAdvance((NCollection_BaseMap.Iterator*)(4 + ((nint)i)));
 	}
 
-	internal static unsafe void DestroyGoNode(TypeNode* i)
+	internal static unsafe void DestroyTypeNode(TypeNode* i)
 	{
 		DestroyStandardTypeHandle((Handle_Standard_Type*)(4 + ((nint)i)));
 	}
 
-	internal static unsafe void DestroyGkIterator(IntegerToTypeMap.Iterator* i)
+	internal static unsafe void DestroyIntegerToTypeMapIterator(IntegerToTypeMap.Iterator* i)
 	{
-		DestroyGlIterator((TypeCollection.Iterator*)i);
+		DestroyTypeCollectionIterator((TypeCollection.Iterator*)i);
 	}
 
-	internal static unsafe void DestroyGmIterator(PointerToObjectTypeMap.Iterator* i)
+	internal static unsafe void DestroyPointerToObjectTypeMapIterator(PointerToObjectTypeMap.Iterator* i)
 	{
-		DestroyGnIterator((ObjectTypeCollection.Iterator*)i);
+		DestroyObjectTypeCollectionIterator((ObjectTypeCollection.Iterator*)i);
 	}
 
-	internal static unsafe ObjectTypeNode* ConstructGpNode(ObjectTypeNode* i, GALDELIO.Core.IContracts.ObjectType* theItem, NCollection_ListNode* theNext)
+	internal static unsafe ObjectTypeNode* ConstructObjectTypeNode(ObjectTypeNode* i, GALDELIO.Core.IContracts.ObjectType* theItem, NCollection_ListNode* theNext)
 	{
 		ConstructListNode((NCollection_ListNode*)i, theNext);
 		*(int*)(4 + ((nint)i)) = *(int*)theItem;
@@ -1019,9 +1019,9 @@ internal partial class Module1
 	/// The handle inside the node is released first. The node itself is deleted only when bit 0 of
 	/// t is set.
 	/// </summary>
-	internal static unsafe void* DeleteGkMapNode(IntegerToTypeMap.DataMapNode* i, uint t)
+	internal static unsafe void* DeleteIntegerToTypeMapNode(IntegerToTypeMap.DataMapNode* i, uint t)
 	{
-		DestroyGkMapNode(i);
+		DestroyIntegerToTypeMapNode(i);
 		if ((t & 1u) != 0u) {
 			delete((void*)i);
 		}
@@ -1029,9 +1029,9 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe void DestroyGkMapNode(IntegerToTypeMap.DataMapNode* i)
+	internal static unsafe void DestroyIntegerToTypeMapNode(IntegerToTypeMap.DataMapNode* i)
 	{
-		DestroyGoNode((TypeNode*)i);
+		DestroyTypeNode((TypeNode*)i);
 	}
 
 	internal static unsafe void DestroyAttObjectHandle(Handle_DataModel_AttObject* i)

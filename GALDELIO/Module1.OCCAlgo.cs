@@ -557,7 +557,7 @@ internal partial class Module1
 
   internal static unsafe void DestroyVectorIterator(ErrorWithParamVector.Iterator* e)
   {
-    DestroyBlIterator((ErrorWithParamCollection.Iterator*) e);
+    DestroyErrorWithParamCollectionIterator((ErrorWithParamCollection.Iterator*) e);
   }
 
   internal static unsafe void DestroyInsulationAlgoHandle(Handle_Mill2D_InsulationAlgo* e)
@@ -602,12 +602,12 @@ internal partial class Module1
 
   internal static unsafe void DestroyCurveListIterator(CurveListIterator* e)
   {
-    DestroyBnIterator((CurveCollection.Iterator*) e);
+    DestroyCurveCollectionIterator((CurveCollection.Iterator*) e);
   }
 
   internal static unsafe void DestroyPointListIterator(PointListIterator* e)
   {
-    DestroyCaIterator((PointCollection.Iterator*) e);
+    DestroyPointCollectionIterator((PointCollection.Iterator*) e);
   }
 
   /// <summary>
@@ -624,7 +624,7 @@ internal partial class Module1
     CurveList* list;
     // A null block from the request skips construction and returns null, so callers must check the
     // result.
-    CurveListIterator* iterator = (CurveListIterator*) AllocateBjIterator(12U, BnAllocator((CurveCollection*) e));
+    CurveListIterator* iterator = (CurveListIterator*) AllocateCurveListIterator(12U, CurveCollectionAllocator((CurveCollection*) e));
     if (iterator != null)
     {
       // A null list is passed through as null. Adding 12 to a null pointer would give a non-null
@@ -637,7 +637,7 @@ internal partial class Module1
       {
         list = null;
       }
-      result = ConstructBjIterator(iterator, (NCollection_BaseList*) list);
+      result = ConstructCurveListIterator(iterator, (NCollection_BaseList*) list);
     }
     else
     {
@@ -655,7 +655,7 @@ internal partial class Module1
   {
     PointListIterator* result;
     PointList* list;
-    PointListIterator* iterator = (PointListIterator*) AllocateBkIterator(12U, CaAllocator((PointCollection*) e));
+    PointListIterator* iterator = (PointListIterator*) AllocatePointListIterator(12U, PointCollectionAllocator((PointCollection*) e));
     if (iterator != null)
     {
       if (e != null)
@@ -666,7 +666,7 @@ internal partial class Module1
       {
         list = null;
       }
-      result = ConstructBkIterator(iterator, (NCollection_BaseList*) list);
+      result = ConstructPointListIterator(iterator, (NCollection_BaseList*) list);
     }
     else
     {

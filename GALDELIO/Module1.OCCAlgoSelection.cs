@@ -120,7 +120,7 @@ internal partial class Module1 {
     }
     
     internal static unsafe void DestroyObjectListIterator(ObjectListIterator* iterator) {
-        DestroyGfIterator(((ObjectCollection.Iterator*)(iterator)));
+        DestroyObjectCollectionIterator(((ObjectCollection.Iterator*)(iterator)));
     }
     
     internal static unsafe int ObjectListExtent(ObjectList* list) {
@@ -134,7 +134,7 @@ internal partial class Module1 {
         // Allocates a 12-byte iterator from the list's allocator and starts it on the base list at
         // offset 12. If allocation fails it returns null, and a null list gives an iterator over
         // no list.
-        ObjectListIterator* memory = ((ObjectListIterator*)(AllocateGdIterator(12u, GfAllocator(((ObjectCollection*)(list))))));
+        ObjectListIterator* memory = ((ObjectListIterator*)(AllocateObjectListIterator(12u, ObjectCollectionAllocator(((ObjectCollection*)(list))))));
         if ((memory != null)) {
             if ((list != null)) {
                 baseList = ((ObjectList*)(((byte*)list + 12)));
@@ -142,7 +142,7 @@ internal partial class Module1 {
             else {
                 baseList = null;
             }
-            iterator = ConstructGdIterator(memory, ((NCollection_BaseList*)(baseList)));
+            iterator = ConstructObjectListIterator(memory, ((NCollection_BaseList*)(baseList)));
         }
         else {
             iterator = null;
@@ -343,7 +343,7 @@ internal partial class Module1 {
     }
     
     internal static unsafe void DestroyCurveListIterator(Curve3DListIterator* iterator) {
-        DestroyDlIterator(((Curve3DCollection.Iterator*)(iterator)));
+        DestroyCurve3DCollectionIterator(((Curve3DCollection.Iterator*)(iterator)));
     }
     
     /// <summary>
@@ -395,7 +395,7 @@ internal partial class Module1 {
     internal static unsafe Curve3DCollection.Iterator* CreateCurveListIterator(Curve3DList* list) {
         Curve3DListIterator* iterator;
         Curve3DList* baseList;
-        Curve3DListIterator* memory = ((Curve3DListIterator*)(AllocateDzIterator(12u, DlAllocator(((Curve3DCollection*)(list))))));
+        Curve3DListIterator* memory = ((Curve3DListIterator*)(AllocateCurve3DListIterator(12u, Curve3DCollectionAllocator(((Curve3DCollection*)(list))))));
         if ((memory != null)) {
             if ((list != null)) {
                 baseList = ((Curve3DList*)(((byte*)list + 12)));
@@ -403,7 +403,7 @@ internal partial class Module1 {
             else {
                 baseList = null;
             }
-            iterator = ConstructDzIterator(memory, ((NCollection_BaseList*)(baseList)));
+            iterator = ConstructCurve3DListIterator(memory, ((NCollection_BaseList*)(baseList)));
         }
         else {
             iterator = null;
@@ -612,7 +612,7 @@ internal partial class Module1 {
     }
     
     internal static unsafe void DestroyContextMapIterator(IntegerToContextMap.Iterator* iterator) {
-        ReleaseGlIterator(((ContextCollection.Iterator*)(iterator)));
+        DestroyContextCollectionIterator(((ContextCollection.Iterator*)(iterator)));
     }
     
     internal static unsafe void DestroyLayerHandle(Handle_PenFormatData_Layer* handle) {
@@ -629,7 +629,7 @@ internal partial class Module1 {
         // Grows the table first when the base map reports it is too full, so the bucket index
         // below is computed against the final bucket count.
         if ((MapNeedsResize(((NCollection_BaseMap*)(((byte*)map + 12)))) != 0u)) {
-            ResizeDs(map, MapSize(((NCollection_BaseMap*)(((byte*)map + 12)))));
+            ResizeLayerMap(map, MapSize(((NCollection_BaseMap*)(((byte*)map + 12)))));
         }
         StringToLayerMap.DataMapNode** buckets = *((StringToLayerMap.DataMapNode***)(((byte*)map + 12)));
         int hash = HashCode(theKey, MapBucketCount(((NCollection_BaseMap*)(((byte*)map + 12)))));
@@ -637,8 +637,8 @@ internal partial class Module1 {
         while (node != null) {
             // Keys are compared by string content. A duplicate key keeps its node and only swaps
             // the held handle, so the size counter is not incremented.
-            if ((IsEqual(DsMapNodeKey(node), theKey) != 0u)) {
-                AssignLayerHandle(EeNodeValue(((LayerNode*)(node))), theItem);
+            if ((IsEqual(LayerMapNodeKey(node), theKey) != 0u)) {
+                AssignLayerHandle(LayerNodeValue(((LayerNode*)(node))), theItem);
                 return 0u;
             }
             node = *((StringToLayerMap.DataMapNode**)(ListNodeNextField(((NCollection_ListNode*)(node)))));
@@ -646,9 +646,9 @@ internal partial class Module1 {
         StringToLayerMap.DataMapNode* newNode;
         // The node is allocated from the map's own allocator (offset 4). The new node is linked at
         // the head of its bucket, in front of the previous chain.
-        StringToLayerMap.DataMapNode* memory = ((StringToLayerMap.DataMapNode*)(AllocateDsMapNode(16u, ((Handle_NCollection_BaseAllocator*)(((byte*)map + 4))))));
+        StringToLayerMap.DataMapNode* memory = ((StringToLayerMap.DataMapNode*)(AllocateLayerMapNode(16u, ((Handle_NCollection_BaseAllocator*)(((byte*)map + 4))))));
         if ((memory != null)) {
-            newNode = ConstructDsMapNode(memory, theKey, theItem, buckets[hash]);
+            newNode = ConstructLayerMapNode(memory, theKey, theItem, buckets[hash]);
         }
         else {
             // If allocation yields null, the bucket is still overwritten with null, and the size
@@ -677,7 +677,7 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe uint BindContext(IntegerToContextMap* map, int* theKey, Handle_NIS_InteractiveContext* theItem) {
         if ((MapNeedsResize(((NCollection_BaseMap*)(((byte*)map + 12)))) != 0u)) {
-            ResizeGh(map, MapSize(((NCollection_BaseMap*)(((byte*)map + 12)))));
+            ResizeContextMap(map, MapSize(((NCollection_BaseMap*)(((byte*)map + 12)))));
         }
         IntegerToContextMap.DataMapNode** buckets = *((IntegerToContextMap.DataMapNode***)(((byte*)map + 12)));
         int hash = HashCode(*theKey, MapBucketCount(((NCollection_BaseMap*)(((byte*)map + 12)))));
@@ -692,9 +692,9 @@ internal partial class Module1 {
         IntegerToContextMap.DataMapNode* newNode;
         // The 12-byte node holds the next link, the context handle at offset 4 and the key at
         // offset 8, matching ContextMapNodeKey and ContextNodeValue.
-        IntegerToContextMap.DataMapNode* memory = ((IntegerToContextMap.DataMapNode*)(AllocateGhMapNode(12u, ((Handle_NCollection_BaseAllocator*)(((byte*)map + 4))))));
+        IntegerToContextMap.DataMapNode* memory = ((IntegerToContextMap.DataMapNode*)(AllocateContextMapNode(12u, ((Handle_NCollection_BaseAllocator*)(((byte*)map + 4))))));
         if ((memory != null)) {
-            newNode = ConstructGhMapNode(memory, theKey, theItem, buckets[hash]);
+            newNode = ConstructContextMapNode(memory, theKey, theItem, buckets[hash]);
         }
         else {
             newNode = null;
@@ -785,11 +785,11 @@ internal partial class Module1 {
     }
     
     internal static unsafe void DestroyNameMapIterator(StringIndexedMap.Iterator* iterator) {
-        DestroyFjIterator(((StringCollection.Iterator*)(iterator)));
+        DestroyStringCollectionIterator(((StringCollection.Iterator*)(iterator)));
     }
     
     internal static unsafe TCollection_ExtendedString* NameMapNodeKey(StringIndexedMap.IndexedMapNode* node) {
-        TCollection_ExtendedString* key = FpNodeKey(((StringNode*)(node)));
+        TCollection_ExtendedString* key = StringNodeKey(((StringNode*)(node)));
         return key;
     }
     

@@ -189,7 +189,7 @@ internal partial class Module1
 
     internal static unsafe void ResetIterator(ViewListIterator* iterator)
     {
-        DestroyAzIterator((ViewCollection.Iterator*)iterator);
+        DestroyViewCollectionIterator((ViewCollection.Iterator*)iterator);
     }
 
     internal static unsafe Handle_NIS_InteractiveContext* ClearContextHandle(Handle_NIS_InteractiveContext* handle)
@@ -584,7 +584,7 @@ internal partial class Module1
 
     internal static unsafe void ReleaseIterator(XYZVector.Iterator* iterator)
     {
-        DestroyCsIterator((XYZCollection.Iterator*)iterator);
+        DestroyXYZCollectionIterator((XYZCollection.Iterator*)iterator);
     }
 
     internal static unsafe gp_XYZ* GetMemBlockItem(XYZVector.MemBlock* block, int theIndex)
@@ -667,7 +667,7 @@ internal partial class Module1
 
     internal static unsafe void ReleaseDoubleIterator(ColorCookie.Iterator* iterator)
     {
-        DestroyDdIterator((RealCollection.Iterator*)iterator);
+        DestroyRealCollectionIterator((RealCollection.Iterator*)iterator);
     }
 
     internal static unsafe double* GetDoubleItemAddress(ColorCookie.MemBlock* block, int theIndex)
@@ -911,9 +911,9 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe void ClearCqIterator(IntegerListIterator* iterator)
+    internal static unsafe void DestroyIntegerListIterator(IntegerListIterator* iterator)
     {
-        DestroyCqIterator((IntegerCollection.Iterator*)iterator);
+        DestroyIntegerCollectionIterator((IntegerCollection.Iterator*)iterator);
     }
 
     internal static unsafe int GetListLength(XYZList* list)
@@ -929,11 +929,11 @@ internal partial class Module1
     /// </summary>
     internal static unsafe XYZCollection.Iterator* CreateListIterator(XYZList* list)
     {
-        var memory = AllocateCsIterator(12u, CsAllocator((XYZCollection*)list));
+        var memory = AllocateXYZListIterator(12u, XYZCollectionAllocator((XYZCollection*)list));
         XYZListIterator* iterator;
         if ((nint)memory != 0)
         {
-            iterator = ConstructCwIterator((XYZListIterator*)memory, (NCollection_BaseList*)((list != null) ? ((nint)list + 12) : 0));
+            iterator = ConstructXYZListIterator((XYZListIterator*)memory, (NCollection_BaseList*)((list != null) ? ((nint)list + 12) : 0));
         }
         else
         {
@@ -950,7 +950,7 @@ internal partial class Module1
         return handle;
     }
 
-    internal static unsafe int GetChListLength(XYList* list)
+    internal static unsafe int GetXYListLength(XYList* list)
     {
         var result = ListExtent((NCollection_BaseList*)((nint)list + 12));
         return result;
@@ -959,13 +959,13 @@ internal partial class Module1
     /// <summary>
     /// Same allocation pattern as CreateListIterator. A failed allocation gives null.
     /// </summary>
-    internal static unsafe XYCollection.Iterator* CreateChIterator(XYList* list)
+    internal static unsafe XYCollection.Iterator* CreateXYListIterator(XYList* list)
     {
-        var memory = AllocateDhIterator(12u, DhAllocator((XYCollection*)list));
+        var memory = AllocateXYListIterator(12u, XYCollectionAllocator((XYCollection*)list));
         XYListIterator* iterator;
         if ((nint)memory != 0)
         {
-            iterator = ConstructDkIterator((XYListIterator*)memory, (NCollection_BaseList*)((list != null) ? ((nint)list + 12) : 0));
+            iterator = ConstructXYListIterator((XYListIterator*)memory, (NCollection_BaseList*)((list != null) ? ((nint)list + 12) : 0));
         }
         else
         {
@@ -976,7 +976,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe int GetDiListLength(DrawCookie* list)
+    internal static unsafe int GetDrawCookieLength(DrawCookie* list)
     {
         var result = ListExtent((NCollection_BaseList*)((nint)list + 12));
         return result;
@@ -986,13 +986,13 @@ internal partial class Module1
     /// Same allocation pattern as the other list iterators. A null result means the allocation
     /// failed.
     /// </summary>
-    internal static unsafe IntegerCollection.Iterator* CreateDiIterator(DrawCookie* list)
+    internal static unsafe IntegerCollection.Iterator* CreateDrawCookieIterator(DrawCookie* list)
     {
-        var memory = AllocateCqIterator(12u, CqAllocator((IntegerCollection*)list));
+        var memory = AllocateIntegerListIterator(12u, IntegerCollectionAllocator((IntegerCollection*)list));
         IntegerListIterator* iterator;
         if ((nint)memory != 0)
         {
-            iterator = ConstructDgIterator((IntegerListIterator*)memory, (NCollection_BaseList*)((list != null) ? ((nint)list + 12) : 0));
+            iterator = ConstructIntegerListIterator((IntegerListIterator*)memory, (NCollection_BaseList*)((list != null) ? ((nint)list + 12) : 0));
         }
         else
         {
@@ -1003,7 +1003,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe uint HasNextCqEntry(IntegerListIterator* iterator)
+    internal static unsafe uint HasNextIntegerListEntry(IntegerListIterator* iterator)
     {
         uint result = ((*(int*)((nint)iterator + 4) != 0) ? 1u : 0u);
         return result;
@@ -1013,81 +1013,81 @@ internal partial class Module1
     /// Keeps the previous node at offset 8, then moves offset 4 to the next node through ListNodeNextSlot.
     /// Offset 4 becomes 0 at the end of the list.
     /// </summary>
-    internal static unsafe void AdvanceCqEntry(IntegerListIterator* iterator)
+    internal static unsafe void AdvanceIntegerListEntry(IntegerListIterator* iterator)
     {
         *(int*)((nint)iterator + 8) = *(int*)((nint)iterator + 4);
         *(int*)((nint)iterator + 4) = *(int*)ListNodeNextSlot(*(int*)((nint)iterator + 4));
     }
 
-    internal static unsafe int* GetCqValue(IntegerListIterator* iterator)
+    internal static unsafe int* GetIntegerListValue(IntegerListIterator* iterator)
     {
         var result = GetNodeItemRef((IntegerNode*)*(int*)((nint)iterator + 4));
         return result;
     }
 
-    internal static unsafe int* GetCqValueAlt(IntegerListIterator* iterator)
+    internal static unsafe int* GetIntegerListValueAlt(IntegerListIterator* iterator)
     {
         var result = GetNodeItemRefAlt((IntegerNode*)*(int*)((nint)iterator + 4));
         return result;
     }
 
-    internal static unsafe uint HasNextCwEntry(XYZListIterator* iterator)
+    internal static unsafe uint HasNextXYZListEntry(XYZListIterator* iterator)
     {
         uint result = ((*(int*)((nint)iterator + 4) != 0) ? 1u : 0u);
         return result;
     }
 
     /// <summary>
-    /// Same advance order as AdvanceCqEntry: save the current node, then step.
+    /// Same advance order as AdvanceIntegerListEntry: save the current node, then step.
     /// </summary>
-    internal static unsafe void AdvanceCwEntry(XYZListIterator* iterator)
+    internal static unsafe void AdvanceXYZListEntry(XYZListIterator* iterator)
     {
         *(int*)((nint)iterator + 8) = *(int*)((nint)iterator + 4);
         *(int*)((nint)iterator + 4) = *(int*)ListNodeNextSlot(*(int*)((nint)iterator + 4));
     }
 
-    internal static unsafe gp_XYZ* GetCwCoord(XYZListIterator* iterator)
+    internal static unsafe gp_XYZ* GetXYZListCoord(XYZListIterator* iterator)
     {
-        var result = GetCvPoint((XYZListNode*)*(int*)((nint)iterator + 4));
+        var result = GetXYZListNodePoint((XYZListNode*)*(int*)((nint)iterator + 4));
         return result;
     }
 
-    internal static unsafe gp_XYZ* GetCwCoordAlt(XYZListIterator* iterator)
+    internal static unsafe gp_XYZ* GetXYZListCoordAlt(XYZListIterator* iterator)
     {
-        var result = GetCvPointAlt((XYZListNode*)*(int*)((nint)iterator + 4));
+        var result = GetXYZListNodePointAlt((XYZListNode*)*(int*)((nint)iterator + 4));
         return result;
     }
 
-    internal static unsafe gp_XY* GetDjCoordRef(XYListNode* node)
+    internal static unsafe gp_XY* GetXYListNodeCoordRef(XYListNode* node)
     {
         var result = (gp_XY*)((nint)node + 8);
         return result;
     }
 
-    internal static unsafe uint HasNextDkEntry(XYListIterator* iterator)
+    internal static unsafe uint HasNextXYListEntry(XYListIterator* iterator)
     {
         uint result = ((*(int*)((nint)iterator + 4) != 0) ? 1u : 0u);
         return result;
     }
 
     /// <summary>
-    /// Same advance order as AdvanceCqEntry.
+    /// Same advance order as AdvanceIntegerListEntry.
     /// </summary>
-    internal static unsafe void AdvanceDkEntry(XYListIterator* iterator)
+    internal static unsafe void AdvanceXYListEntry(XYListIterator* iterator)
     {
         *(int*)((nint)iterator + 8) = *(int*)((nint)iterator + 4);
         *(int*)((nint)iterator + 4) = *(int*)ListNodeNextSlot(*(int*)((nint)iterator + 4));
     }
 
-    internal static unsafe gp_XY* GetDkCoord(XYListIterator* iterator)
+    internal static unsafe gp_XY* GetXYListCoord(XYListIterator* iterator)
     {
-        var result = GetDjCoordRef((XYListNode*)*(int*)((nint)iterator + 4));
+        var result = GetXYListNodeCoordRef((XYListNode*)*(int*)((nint)iterator + 4));
         return result;
     }
 
-    internal static unsafe gp_XY* GetDkCoordAlt(XYListIterator* iterator)
+    internal static unsafe gp_XY* GetXYListCoordAlt(XYListIterator* iterator)
     {
-        var result = GetDjCoord((XYListNode*)*(int*)((nint)iterator + 4));
+        var result = GetXYListNodeCoord((XYListNode*)*(int*)((nint)iterator + 4));
         return result;
     }
 
@@ -1114,29 +1114,29 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe void ReleaseCwIterator(XYZListIterator* iterator)
+    internal static unsafe void DestroyXYZListIterator(XYZListIterator* iterator)
     {
-        DestroyCsIterator((XYZCollection.Iterator*)iterator);
+        DestroyXYZCollectionIterator((XYZCollection.Iterator*)iterator);
     }
 
-    internal static unsafe void ReleaseDkIterator(XYListIterator* iterator)
+    internal static unsafe void DestroyXYListIterator(XYListIterator* iterator)
     {
-        DestroyDhIterator((XYCollection.Iterator*)iterator);
+        DestroyXYCollectionIterator((XYCollection.Iterator*)iterator);
     }
 
-    internal static unsafe gp_XYZ* GetCvPoint(XYZListNode* node)
-    {
-        var result = (gp_XYZ*)((nint)node + 8);
-        return result;
-    }
-
-    internal static unsafe gp_XYZ* GetCvPointAlt(XYZListNode* node)
+    internal static unsafe gp_XYZ* GetXYZListNodePoint(XYZListNode* node)
     {
         var result = (gp_XYZ*)((nint)node + 8);
         return result;
     }
 
-    internal static unsafe gp_XY* GetDjCoord(XYListNode* node)
+    internal static unsafe gp_XYZ* GetXYZListNodePointAlt(XYZListNode* node)
+    {
+        var result = (gp_XYZ*)((nint)node + 8);
+        return result;
+    }
+
+    internal static unsafe gp_XY* GetXYListNodeCoord(XYListNode* node)
     {
         var result = (gp_XY*)((nint)node + 8);
         return result;

@@ -92,12 +92,12 @@ internal unsafe partial class Module1
     internal static NIS_InteractiveObject* InteractiveObjectFromHandle(Handle_NIS_InteractiveObject* p0) { return default; }
     internal static gp_XYZ* VectorXYZAt(NCollection_BaseVector* p0, int p1) { return default; }
     internal static void DestroyItemLocationList(TopLoc_SListOfItemLocation* p0) { }
-    internal static void DestroyAzIterator(ViewCollection.Iterator* p0) { }
-    internal static void* CsAllocator(XYZCollection* p0) { return default; }
-    internal static void DestroyCsIterator(XYZCollection.Iterator* p0) { }
+    internal static void DestroyViewCollectionIterator(ViewCollection.Iterator* p0) { }
+    internal static void* XYZCollectionAllocator(XYZCollection* p0) { return default; }
+    internal static void DestroyXYZCollectionIterator(XYZCollection.Iterator* p0) { }
     internal static void* AISObject_CirclePath_Type_() { return default; }
     internal static void* AISObject_PartOfToolpath_Type_() { return default; }
-    internal static void DestroyDdIterator(RealCollection.Iterator* p0) { }
+    internal static void DestroyRealCollectionIterator(RealCollection.Iterator* p0) { }
     internal static void alk(NIS_View* p0, Handle_NIS_InteractiveObject* p1) { }
     internal static DataMap.DataMapNode* AllocateDataMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
     internal static ShapeEnumIterator* AllocateIterator(uint p0, void* p1) { return default; }
@@ -105,16 +105,16 @@ internal unsafe partial class Module1
     internal static ObjectMap.MapNode* AllocateObjectMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
     internal static ObjectWithSubPartMap.MapNode* AllocateObjectWithSubPartMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
     internal static IntegerToTransientMap.DataMapNode* AllocateTransientMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
-    internal static IntegerListIterator* ConstructDgIterator(IntegerListIterator* p0, NCollection_BaseList* p1) { return p0; }
-    internal static void DestroyCqIterator(IntegerCollection.Iterator* p0) { }
-    internal static void* CqAllocator(IntegerCollection* p0) { return default; }
-    internal static void* DhAllocator(XYCollection* p0) { return default; }
-    internal static void* AllocateCqIterator(uint p0, void* p1) { return default; }
-    internal static XYZListIterator* ConstructCwIterator(XYZListIterator* p0, NCollection_BaseList* p1) { return p0; }
-    internal static void* AllocateCsIterator(uint p0, void* p1) { return default; }
-    internal static void DestroyDhIterator(XYCollection.Iterator* p0) { }
-    internal static XYListIterator* ConstructDkIterator(XYListIterator* p0, NCollection_BaseList* p1) { return p0; }
-    internal static void* AllocateDhIterator(uint p0, void* p1) { return default; }
+    internal static IntegerListIterator* ConstructIntegerListIterator(IntegerListIterator* p0, NCollection_BaseList* p1) { return p0; }
+    internal static void DestroyIntegerCollectionIterator(IntegerCollection.Iterator* p0) { }
+    internal static void* IntegerCollectionAllocator(IntegerCollection* p0) { return default; }
+    internal static void* XYCollectionAllocator(XYCollection* p0) { return default; }
+    internal static void* AllocateIntegerListIterator(uint p0, void* p1) { return default; }
+    internal static XYZListIterator* ConstructXYZListIterator(XYZListIterator* p0, NCollection_BaseList* p1) { return p0; }
+    internal static void* AllocateXYZListIterator(uint p0, void* p1) { return default; }
+    internal static void DestroyXYCollectionIterator(XYCollection.Iterator* p0) { }
+    internal static XYListIterator* ConstructXYListIterator(XYListIterator* p0, NCollection_BaseList* p1) { return p0; }
+    internal static void* AllocateXYListIterator(uint p0, void* p1) { return default; }
     internal static void AppendSelected(NIS_InteractiveContext* p0, Handle_NIS_InteractiveObject* p1, uint p2) { }
     internal static void AppendShapeListItems(TopoDS_ListOfShape* p0, TopoDS_ListOfShape* p1) { }
     internal static void ConstructTransientHandle(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
@@ -243,15 +243,15 @@ internal unsafe partial class Module1
     internal static double PntDistance(gp_Pnt* p0, gp_Pnt* p1) { return default; }
     internal static DataModel_IAlgo* InsulationAlgoFromHandle(Handle_Mill2D_InsulationAlgo* p0) { return default; }
     internal static void ReleaseOrthographicViewHandle(Handle_V3d_OrthographicView* p0) { }
-    internal static void DestroyBlIterator(ErrorWithParamCollection.Iterator* p0) { }
-    internal static CurveListIterator* ConstructBjIterator(CurveListIterator* p0, NCollection_BaseList* p1) { return p0; }
-    internal static void DestroyBnIterator(CurveCollection.Iterator* p0) { }
-    internal static PointListIterator* ConstructBkIterator(PointListIterator* p0, NCollection_BaseList* p1) { return p0; }
-    internal static void DestroyCaIterator(PointCollection.Iterator* p0) { }
-    internal static void* BnAllocator(CurveCollection* p0) { return default; }
-    internal static void* CaAllocator(PointCollection* p0) { return default; }
-    internal static CurveListIterator* AllocateBjIterator(uint p0, void* p1) { return default; }
-    internal static PointListIterator* AllocateBkIterator(uint p0, void* p1) { return default; }
+    internal static void DestroyErrorWithParamCollectionIterator(ErrorWithParamCollection.Iterator* p0) { }
+    internal static CurveListIterator* ConstructCurveListIterator(CurveListIterator* p0, NCollection_BaseList* p1) { return p0; }
+    internal static void DestroyCurveCollectionIterator(CurveCollection.Iterator* p0) { }
+    internal static PointListIterator* ConstructPointListIterator(PointListIterator* p0, NCollection_BaseList* p1) { return p0; }
+    internal static void DestroyPointCollectionIterator(PointCollection.Iterator* p0) { }
+    internal static void* CurveCollectionAllocator(CurveCollection* p0) { return default; }
+    internal static void* PointCollectionAllocator(PointCollection* p0) { return default; }
+    internal static CurveListIterator* AllocateCurveListIterator(uint p0, void* p1) { return default; }
+    internal static PointListIterator* AllocatePointListIterator(uint p0, void* p1) { return default; }
     internal static void DestroyTDocStdApplicationHandle(Handle_TDocStd_Application* p0) { }
     internal static void ConstructListNode(NCollection_ListNode* p0, NCollection_ListNode* p1) { }
     internal static double XYZCoordZ(gp_XYZ* p0) { return default; }
@@ -290,12 +290,12 @@ internal unsafe partial class Module1
     internal static eu* AllocateEuIterator(uint p0, void* p1) { return default; }
     internal static void AssignUnmanagedProgressableHandle(Handle_DataModel_UnmanagedProgressable* p0, Handle_DataModel_UnmanagedProgressable* p1) { }
     internal static void DestroyDnIterator(dn.Iterator* p0) { }
-    internal static void DestroyFjIterator(StringCollection.Iterator* p0) { }
+    internal static void DestroyStringCollectionIterator(StringCollection.Iterator* p0) { }
     internal static int DtMapNodeKey(dt.MapNode* p0) { return default; }
     internal static void DestroyFtIterator(ft.Iterator* p0) { }
-    internal static TCollection_ExtendedString* FpNodeKey(StringNode* p0) { return default; }
-    internal static int DsMapNodeKey(StringToLayerMap.DataMapNode* p0) { return default; }
-    internal static Handle_PenFormatData_Layer* EeNodeValue(LayerNode* p0) { return default; }
+    internal static TCollection_ExtendedString* StringNodeKey(StringNode* p0) { return default; }
+    internal static int LayerMapNodeKey(StringToLayerMap.DataMapNode* p0) { return default; }
+    internal static Handle_PenFormatData_Layer* LayerNodeValue(LayerNode* p0) { return default; }
     internal static int* FuNodeValue(fu* p0) { return default; }
     internal static void CopyPnt(gp_Pnt* p0, void* p1) { }
     internal static int Curve3DPointCount(void* p0) { return default; }
@@ -330,42 +330,42 @@ internal unsafe partial class Module1
     internal static int ConvertLengthToPixels(V3d_View* p0, double p1) { return default; }
     internal static Quantity_Color* CopyColor(Quantity_Color* p0, Quantity_Color* p1) { return p0; }
     internal static void DestroyMeasurement(Mill2D_Measurement* p0) { }
-    internal static ObjectListIterator* ConstructGdIterator(ObjectListIterator* p0, NCollection_BaseList* p1) { return p0; }
+    internal static ObjectListIterator* ConstructObjectListIterator(ObjectListIterator* p0, NCollection_BaseList* p1) { return p0; }
     internal static void DestroyGWedge(BRepPrim_GWedge* p0) { }
-    internal static void DestroyGfIterator(ObjectCollection.Iterator* p0) { }
-    internal static void* GfAllocator(ObjectCollection* p0) { return default; }
-    internal static ObjectListIterator* AllocateGdIterator(uint p0, void* p1) { return default; }
-    internal static void ResizeFy(IntegerToIntegerMap* p0, int p1) { }
-    internal static IntegerToIntegerMap.DataMapNode* AllocateFyMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
+    internal static void DestroyObjectCollectionIterator(ObjectCollection.Iterator* p0) { }
+    internal static void* ObjectCollectionAllocator(ObjectCollection* p0) { return default; }
+    internal static ObjectListIterator* AllocateObjectListIterator(uint p0, void* p1) { return default; }
+    internal static void ResizeIntegerToIntegerMap(IntegerToIntegerMap* p0, int p1) { }
+    internal static IntegerToIntegerMap.DataMapNode* AllocateIntegerToIntegerMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
     internal static void DestroyPlacement(MachData_Placement* p0) { }
     internal static int CreateContextTemporary(AISObject_PrimitiveContext* p0, AISObject_PrimitiveType p1, int p2) { return default; }
     internal static Handle_NIS_PolygonSelector* CreatePolygonSelector(NIS_InteractiveContext* p0, AISObject_DisplayContext* p1) { return default; }
-    internal static Curve3DListIterator* ConstructDzIterator(Curve3DListIterator* p0, NCollection_BaseList* p1) { return p0; }
-    internal static void DestroyDlIterator(Curve3DCollection.Iterator* p0) { }
-    internal static void* DlAllocator(Curve3DCollection* p0) { return default; }
-    internal static void ResizeGk(IntegerToTypeMap* p0, int p1) { }
-    internal static Curve3DListIterator* AllocateDzIterator(uint p0, void* p1) { return default; }
-    internal static void ResizeGm(PointerToObjectTypeMap* p0, int p1) { }
+    internal static Curve3DListIterator* ConstructCurve3DListIterator(Curve3DListIterator* p0, NCollection_BaseList* p1) { return p0; }
+    internal static void DestroyCurve3DCollectionIterator(Curve3DCollection.Iterator* p0) { }
+    internal static void* Curve3DCollectionAllocator(Curve3DCollection* p0) { return default; }
+    internal static void ResizeIntegerToTypeMap(IntegerToTypeMap* p0, int p1) { }
+    internal static Curve3DListIterator* AllocateCurve3DListIterator(uint p0, void* p1) { return default; }
+    internal static void ResizePointerToObjectTypeMap(PointerToObjectTypeMap* p0, int p1) { }
     internal static void DestroyFwIterator(fw.Iterator* p0) { }
-    internal static IntegerToTypeMap.DataMapNode* ConstructGkMapNode(IntegerToTypeMap.DataMapNode* p0, int* p1, Handle_Standard_Type* p2, NCollection_ListNode* p3) { return p0; }
-    internal static IntegerToTypeMap.DataMapNode* AllocateGkMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
-    internal static void DestroyGlIterator(TypeCollection.Iterator* p0) { }
-    internal static PointerToObjectTypeMap.DataMapNode* AllocateGmMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
-    internal static void DestroyGnIterator(ObjectTypeCollection.Iterator* p0) { }
+    internal static IntegerToTypeMap.DataMapNode* ConstructIntegerToTypeMapNode(IntegerToTypeMap.DataMapNode* p0, int* p1, Handle_Standard_Type* p2, NCollection_ListNode* p3) { return p0; }
+    internal static IntegerToTypeMap.DataMapNode* AllocateIntegerToTypeMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
+    internal static void DestroyTypeCollectionIterator(TypeCollection.Iterator* p0) { }
+    internal static PointerToObjectTypeMap.DataMapNode* AllocatePointerToObjectTypeMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
+    internal static void DestroyObjectTypeCollectionIterator(ObjectTypeCollection.Iterator* p0) { }
     internal static void DestroyPreviewModel(AISObject_PreviewModel* p0) { }
     internal static gp_XYZ* Curve3DPoint(int p0, int p1) { return default; }
     internal static gp_XYZ* Curve3DPoint(void* p0, int p1) { return default; }
     internal static void* Curve3DPointsEnd(int p0) { return default; }
-    internal static void ReleaseGlIterator(ContextCollection.Iterator* p0) { }
+    internal static void DestroyContextCollectionIterator(ContextCollection.Iterator* p0) { }
     internal static void AssignTransientObject(Handle_Standard_Transient* p0, Standard_Transient* p1) { }
     internal static void AssignTransientObject(Handle_Standard_Transient* p0, void* p1) { }
-    internal static void ResizeDs(StringToLayerMap* p0, int p1) { }
-    internal static void ResizeGh(IntegerToContextMap* p0, int p1) { }
+    internal static void ResizeLayerMap(StringToLayerMap* p0, int p1) { }
+    internal static void ResizeContextMap(IntegerToContextMap* p0, int p1) { }
     internal static void RaiseOutOfRange(int p0) { }
-    internal static StringToLayerMap.DataMapNode* ConstructDsMapNode(StringToLayerMap.DataMapNode* p0, TCollection_ExtendedString* p1, Handle_PenFormatData_Layer* p2, StringToLayerMap.DataMapNode* p3) { return p0; }
-    internal static StringToLayerMap.DataMapNode* AllocateDsMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
-    internal static IntegerToContextMap.DataMapNode* ConstructGhMapNode(IntegerToContextMap.DataMapNode* p0, int* p1, Handle_NIS_InteractiveContext* p2, IntegerToContextMap.DataMapNode* p3) { return p0; }
-    internal static IntegerToContextMap.DataMapNode* AllocateGhMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
+    internal static StringToLayerMap.DataMapNode* ConstructLayerMapNode(StringToLayerMap.DataMapNode* p0, TCollection_ExtendedString* p1, Handle_PenFormatData_Layer* p2, StringToLayerMap.DataMapNode* p3) { return p0; }
+    internal static StringToLayerMap.DataMapNode* AllocateLayerMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
+    internal static IntegerToContextMap.DataMapNode* ConstructContextMapNode(IntegerToContextMap.DataMapNode* p0, int* p1, Handle_NIS_InteractiveContext* p2, IntegerToContextMap.DataMapNode* p3) { return p0; }
+    internal static IntegerToContextMap.DataMapNode* AllocateContextMapNode(uint p0, Handle_NCollection_BaseAllocator* p1) { return default; }
     internal static void DestroyLayerMapNode(StringToLayerMap.DataMapNode* p0) { }
     internal static void* AllocateStandardMemory(uint p0) { return default; }
     internal static void ConstructBaseSequence(TCollection_BaseSequence* p0) { }
