@@ -561,9 +561,9 @@ internal partial class Module1
         DiscardTransientHandle((global::Handle_Standard_Transient*) (e));
     }
     
-    internal static unsafe void InitMapIterator(global::ObjectWithSubPartMap.Iterator* e)
+    internal static unsafe void DestroyObjectWithSubPartMapIterator(global::ObjectWithSubPartMap.Iterator* e)
     {
-        ConstructEvIterator((global::ObjectWithSubPartCollection.Iterator*) (e));
+        DestroyObjectWithSubPartCollectionIterator((global::ObjectWithSubPartCollection.Iterator*) (e));
     }
     
     internal static unsafe void DestroyTextObjectHandle(global::Handle_DataModel_ITextObject* e)

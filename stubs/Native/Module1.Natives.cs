@@ -280,7 +280,7 @@ internal unsafe partial class Module1
     internal static void DestroyEyIterator(ey.Iterator* p0) { }
     internal static eu* ConstructEuIterator(eu* p0, NCollection_BaseList* p1) { return p0; }
     internal static void DestroyExIterator(ex.Iterator* p0) { }
-    internal static void ConstructEvIterator(ObjectWithSubPartCollection.Iterator* p0) { }
+    internal static void DestroyObjectWithSubPartCollectionIterator(ObjectWithSubPartCollection.Iterator* p0) { }
     internal static void DestroyEzIterator(ez.Iterator* p0) { }
     internal static void ConstructPenFormatObjectHandle(Handle_PenFormatData_Object* p0, PenFormatData_Object* p1) { }
     internal static void ConstructPenFormatObjectHandle(Handle_PenFormatData_Object* p0) { }
