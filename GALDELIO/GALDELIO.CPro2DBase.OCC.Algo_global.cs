@@ -103,7 +103,7 @@ internal partial class Module1
     
     internal static unsafe global::Handle_DataModel_BaseContainer* NewBaseContainerHandle(global::Handle_DataModel_BaseContainer* e)
     {
-        ReleaseIObjectHandle((global::Handle_DataModel_IObject*) (e));
+        InitIObjectHandle((global::Handle_DataModel_IObject*) (e));
         return e;
     }
     

@@ -315,7 +315,7 @@ internal partial class Module1
   internal static unsafe Handle_DataModel_ISelection* InitSelectionHandle(
     Handle_DataModel_ISelection* e)
   {
-    ReleaseIObjectHandle((Handle_DataModel_IObject*) e);
+    InitIObjectHandle((Handle_DataModel_IObject*) e);
     return e;
   }
 

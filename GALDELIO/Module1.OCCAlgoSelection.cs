@@ -875,7 +875,7 @@ internal partial class Module1 {
     }
     
     internal static unsafe Handle_DataModel_ILayer* ConstructILayerHandle(Handle_DataModel_ILayer* handle) {
-        ReleaseIObjectHandle(((Handle_DataModel_IObject*)(handle)));
+        InitIObjectHandle(((Handle_DataModel_IObject*)(handle)));
         return handle;
     }
     
@@ -991,7 +991,7 @@ internal partial class Module1 {
     }
     
     internal static unsafe Handle_DataModel_IGroup* ConstructGroupHandle(Handle_DataModel_IGroup* handle) {
-        ReleaseIGroupableHandle(((Handle_DataModel_IGroupable*)(handle)));
+        InitIGroupableHandle(((Handle_DataModel_IGroupable*)(handle)));
         return handle;
     }
     
@@ -1007,7 +1007,7 @@ internal partial class Module1 {
     }
     
     internal static unsafe Handle_DataModel_IToolpath* ConstructToolpathHandle(Handle_DataModel_IToolpath* handle) {
-        ReleaseIGroupableHandle(((Handle_DataModel_IGroupable*)(handle)));
+        InitIGroupableHandle(((Handle_DataModel_IGroupable*)(handle)));
         return handle;
     }
     

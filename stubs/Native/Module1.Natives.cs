@@ -192,7 +192,7 @@ internal unsafe partial class Module1
     internal static void DiscardBaseAllocatorHandle(Handle_NCollection_BaseAllocator* p0) { }
     internal static void ReleaseTransientObject(Standard_Transient* p0) { }
     internal static void DestroyPhGeomCurve3DHandle(Handle_PhGeom_Curve3D* p0) { }
-    internal static void ReleaseIObjectHandle(Handle_DataModel_IObject* p0) { }
+    internal static void InitIObjectHandle(Handle_DataModel_IObject* p0) { }
     internal static int* ListNodeNextField(int p0) { return default; }
     internal static NCollection_ListNode** ListNodeNextField(NCollection_ListNode* p0) { return default; }
     internal static void DestroyShape(TopoDS_Shape* p0) { }
@@ -200,7 +200,7 @@ internal unsafe partial class Module1
     internal static void DisposeIObjectHandle(Handle_DataModel_IObject* p0) { }
     internal static void ClearAsciiStringText(TCollection_AsciiString* p0) { }
     internal static void ReleaseBaseContainerHandle(Handle_DataModel_BaseContainer* p0) { }
-    internal static void ReleaseIGroupableHandle(Handle_DataModel_IGroupable* p0) { }
+    internal static void InitIGroupableHandle(Handle_DataModel_IGroupable* p0) { }
     internal static void DisposeIGroupableHandle(Handle_DataModel_IGroupable* p0) { }
     internal static bb* ConstructBbIterator(bb* p0, NCollection_BaseList* p1) { return p0; }
     internal static void FreeSizedMemory(void* p0, uint p1) { }
