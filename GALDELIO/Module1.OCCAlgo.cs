@@ -377,7 +377,7 @@ internal partial class Module1
   internal static unsafe TColStd_MapIteratorOfPackedMapOfInteger* InitPackedMapIterator(
     TColStd_MapIteratorOfPackedMapOfInteger* e)
   {
-    DestroyBasicMapIterator((TCollection_BasicMapIterator*) e);
+    ConstructBasicMapIterator((TCollection_BasicMapIterator*) e);
     *(int*) ((IntPtr) e + 16) = -1;
     *(int*) ((IntPtr) e + 20) = 0;
     return e;

@@ -381,7 +381,7 @@ internal unsafe partial class Module1
     internal static void StartSelectionIterator(DataModel_ISelection.Iterator* p0, Handle_DataModel_ISelection* p1) { }
     internal static void* AllocateBytes(uint p0) { return default; }
     internal static Handle_NCollection_BaseAllocator* CommonBaseAllocator() { return default; }
-    internal static void DestroyBasicMapIterator(TCollection_BasicMapIterator* p0) { }
+    internal static void ConstructBasicMapIterator(TCollection_BasicMapIterator* p0) { }
     internal static uint IsKindOfType(Standard_Transient* p0, void* p1) { return default; }
     internal static void ClearPackedIntegerMap(TColStd_PackedMapOfInteger* p0) { }
     internal static void delete(AISObject_DisplayContext* p0) { GALDELIO.Core.OCC.UnmanagedCommon.NativeDisplayContext.Delete(p0); }
