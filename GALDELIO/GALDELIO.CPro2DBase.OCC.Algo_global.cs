@@ -122,7 +122,7 @@ internal partial class Module1
     
     internal static unsafe global::DataModel_IAperturesContainer* AperturesContainerOf(global::Handle_DataModel_IAperturesContainer* e)
     {
-        var return_value = (global::DataModel_IAperturesContainer*) (IAperturesContainerFromHandle((global::Handle_Standard_Transient*) (e)));
+        var return_value = (global::DataModel_IAperturesContainer*) (AlgoTransientObjectFromHandle((global::Handle_Standard_Transient*) (e)));
         return return_value;
     }
     
@@ -338,7 +338,7 @@ internal partial class Module1
     
     internal static unsafe global::DataModel_IAperturesList* AperturesListOf(global::Handle_DataModel_IAperturesList* e)
     {
-        var return_value = (global::DataModel_IAperturesList*) (IAperturesContainerFromHandle((global::Handle_Standard_Transient*) (e)));
+        var return_value = (global::DataModel_IAperturesList*) (AlgoTransientObjectFromHandle((global::Handle_Standard_Transient*) (e)));
         return return_value;
     }
     
@@ -372,7 +372,7 @@ internal partial class Module1
     
     internal static unsafe global::DataModel_IShapesContainer* ShapesContainerOf(global::Handle_DataModel_IShapesContainer* e)
     {
-        var return_value = (global::DataModel_IShapesContainer*) (IAperturesContainerFromHandle((global::Handle_Standard_Transient*) (e)));
+        var return_value = (global::DataModel_IShapesContainer*) (AlgoTransientObjectFromHandle((global::Handle_Standard_Transient*) (e)));
         return return_value;
     }
     
@@ -488,7 +488,7 @@ internal partial class Module1
     
     internal static unsafe global::TDF_Attribute* AttributeOf(global::Handle_TDF_Attribute* e)
     {
-        var return_value = (global::TDF_Attribute*) (IAperturesContainerFromHandle((global::Handle_Standard_Transient*) (e)));
+        var return_value = (global::TDF_Attribute*) (AlgoTransientObjectFromHandle((global::Handle_Standard_Transient*) (e)));
         return return_value;
     }
     
@@ -535,7 +535,7 @@ internal partial class Module1
     
     internal static unsafe global::DataModel_AttCurve* AttCurveOf(global::Handle_DataModel_AttCurve* e)
     {
-        var return_value = (global::DataModel_AttCurve*) (IAperturesContainerFromHandle((global::Handle_Standard_Transient*) (e)));
+        var return_value = (global::DataModel_AttCurve*) (AlgoTransientObjectFromHandle((global::Handle_Standard_Transient*) (e)));
         return return_value;
     }
     
@@ -546,7 +546,7 @@ internal partial class Module1
     
     internal static unsafe global::DataModel_ITextObject* TextObjectOf(global::Handle_DataModel_ITextObject* e)
     {
-        var return_value = (global::DataModel_ITextObject*) (IAperturesContainerFromHandle((global::Handle_Standard_Transient*) (e)));
+        var return_value = (global::DataModel_ITextObject*) (AlgoTransientObjectFromHandle((global::Handle_Standard_Transient*) (e)));
         return return_value;
     }
     
@@ -732,7 +732,7 @@ internal partial class Module1
     
     internal static unsafe global::PenFormatData_Aperture* ApertureOf(global::Handle_PenFormatData_Aperture* e)
     {
-        var return_value = (global::PenFormatData_Aperture*) (IAperturesContainerFromHandle((global::Handle_Standard_Transient*) (e)));
+        var return_value = (global::PenFormatData_Aperture*) (AlgoTransientObjectFromHandle((global::Handle_Standard_Transient*) (e)));
         return return_value;
     }
     
@@ -833,13 +833,13 @@ internal partial class Module1
     
     internal static unsafe global::DataModel_IGroup* GroupOf(global::Handle_DataModel_IGroup* e)
     {
-        var return_value = (global::DataModel_IGroup*) (IAperturesContainerFromHandle((global::Handle_Standard_Transient*) (e)));
+        var return_value = (global::DataModel_IGroup*) (AlgoTransientObjectFromHandle((global::Handle_Standard_Transient*) (e)));
         return return_value;
     }
     
     internal static unsafe global::DataModel_IGroupsContainer* GroupsContainerOf(global::Handle_DataModel_IGroupsContainer* e)
     {
-        var return_value = (global::DataModel_IGroupsContainer*) (IAperturesContainerFromHandle((global::Handle_Standard_Transient*) (e)));
+        var return_value = (global::DataModel_IGroupsContainer*) (AlgoTransientObjectFromHandle((global::Handle_Standard_Transient*) (e)));
         return return_value;
     }
     
@@ -856,7 +856,7 @@ internal partial class Module1
     
     internal static unsafe global::PenFormatData_Layer* LayerOf(global::Handle_PenFormatData_Layer* e)
     {
-        var return_value = (global::PenFormatData_Layer*) (IAperturesContainerFromHandle((global::Handle_Standard_Transient*) (e)));
+        var return_value = (global::PenFormatData_Layer*) (AlgoTransientObjectFromHandle((global::Handle_Standard_Transient*) (e)));
         return return_value;
     }
     

@@ -253,7 +253,7 @@ internal partial class Module1
 
   internal static unsafe PhGeom_Curve* AccessCurve(Handle_PhGeom_Curve* e)
   {
-    PhGeom_Curve* curve = (PhGeom_Curve*) IAperturesContainerFromHandle((Handle_Standard_Transient*) e);
+    PhGeom_Curve* curve = (PhGeom_Curve*) AlgoTransientObjectFromHandle((Handle_Standard_Transient*) e);
     return curve;
   }
 
@@ -277,7 +277,7 @@ internal partial class Module1
 
   internal static unsafe DataModel_ITool* AccessTool(Handle_DataModel_ITool* e)
   {
-    DataModel_ITool* tool = (DataModel_ITool*) IAperturesContainerFromHandle((Handle_Standard_Transient*) e);
+    DataModel_ITool* tool = (DataModel_ITool*) AlgoTransientObjectFromHandle((Handle_Standard_Transient*) e);
     return tool;
   }
 
@@ -308,7 +308,7 @@ internal partial class Module1
 
   internal static unsafe Mill2D_BaseAlgo* AccessBaseAlgo(Handle_Mill2D_BaseAlgo* e)
   {
-    Mill2D_BaseAlgo* algo = (Mill2D_BaseAlgo*) IAperturesContainerFromHandle((Handle_Standard_Transient*) e);
+    Mill2D_BaseAlgo* algo = (Mill2D_BaseAlgo*) AlgoTransientObjectFromHandle((Handle_Standard_Transient*) e);
     return algo;
   }
 
@@ -330,14 +330,14 @@ internal partial class Module1
 
   internal static unsafe DataModel_ISelection* AccessSelection(Handle_DataModel_ISelection* e)
   {
-    DataModel_ISelection* selection = (DataModel_ISelection*) IAperturesContainerFromHandle((Handle_Standard_Transient*) e);
+    DataModel_ISelection* selection = (DataModel_ISelection*) AlgoTransientObjectFromHandle((Handle_Standard_Transient*) e);
     return selection;
   }
 
   internal static unsafe Mill2D_ContourRouting* AccessContourRouting(
     Handle_Mill2D_ContourRouting* e)
   {
-    Mill2D_ContourRouting* algo = (Mill2D_ContourRouting*) IAperturesContainerFromHandle((Handle_Standard_Transient*) e);
+    Mill2D_ContourRouting* algo = (Mill2D_ContourRouting*) AlgoTransientObjectFromHandle((Handle_Standard_Transient*) e);
     return algo;
   }
 
@@ -353,7 +353,7 @@ internal partial class Module1
   internal static unsafe DataModel_ISelectionsContainer* AccessSelectionsContainer(
     Handle_DataModel_ISelectionsContainer* e)
   {
-    DataModel_ISelectionsContainer* selectionsContainer = (DataModel_ISelectionsContainer*) IAperturesContainerFromHandle((Handle_Standard_Transient*) e);
+    DataModel_ISelectionsContainer* selectionsContainer = (DataModel_ISelectionsContainer*) AlgoTransientObjectFromHandle((Handle_Standard_Transient*) e);
     return selectionsContainer;
   }
 
@@ -430,7 +430,7 @@ internal partial class Module1
   internal static unsafe Mill2D_InsulationAlgo* AccessInsulationAlgo(
     Handle_Mill2D_InsulationAlgo* e)
   {
-    Mill2D_InsulationAlgo* algo = (Mill2D_InsulationAlgo*) IAperturesContainerFromHandle((Handle_Standard_Transient*) e);
+    Mill2D_InsulationAlgo* algo = (Mill2D_InsulationAlgo*) AlgoTransientObjectFromHandle((Handle_Standard_Transient*) e);
     return algo;
   }
 
@@ -441,40 +441,40 @@ internal partial class Module1
 
   internal static unsafe Mill2D_ConvertToToolpath* AccessConvertToToolpath(Handle_Mill2D_ConvertToToolpath* e)
   {
-    Mill2D_ConvertToToolpath* algo = (Mill2D_ConvertToToolpath*) IAperturesContainerFromHandle((Handle_Standard_Transient*) e);
+    Mill2D_ConvertToToolpath* algo = (Mill2D_ConvertToToolpath*) AlgoTransientObjectFromHandle((Handle_Standard_Transient*) e);
     return algo;
   }
 
   internal static unsafe Mill2D_DispenseAlgo* AccessDispenseAlgo(Handle_Mill2D_DispenseAlgo* e)
   {
-    Mill2D_DispenseAlgo* algo = (Mill2D_DispenseAlgo*) IAperturesContainerFromHandle((Handle_Standard_Transient*) e);
+    Mill2D_DispenseAlgo* algo = (Mill2D_DispenseAlgo*) AlgoTransientObjectFromHandle((Handle_Standard_Transient*) e);
     return algo;
   }
 
   internal static unsafe Mill2D_DrillsAlgo* AccessDrillsAlgo(Handle_Mill2D_DrillsAlgo* e)
   {
-    Mill2D_DrillsAlgo* algo = (Mill2D_DrillsAlgo*) IAperturesContainerFromHandle((Handle_Standard_Transient*) e);
+    Mill2D_DrillsAlgo* algo = (Mill2D_DrillsAlgo*) AlgoTransientObjectFromHandle((Handle_Standard_Transient*) e);
     return algo;
   }
 
   internal static unsafe Mill2D_ProtoLaserAlgo* AccessProtoLaserAlgo(
     Handle_Mill2D_ProtoLaserAlgo* e)
   {
-    Mill2D_ProtoLaserAlgo* algo = (Mill2D_ProtoLaserAlgo*) IAperturesContainerFromHandle((Handle_Standard_Transient*) e);
+    Mill2D_ProtoLaserAlgo* algo = (Mill2D_ProtoLaserAlgo*) AlgoTransientObjectFromHandle((Handle_Standard_Transient*) e);
     return algo;
   }
 
   internal static unsafe Mill2D_PLContourRouting* AccessPLContourRouting(
     Handle_Mill2D_PLContourRouting* e)
   {
-    Mill2D_PLContourRouting* algo = (Mill2D_PLContourRouting*) IAperturesContainerFromHandle((Handle_Standard_Transient*) e);
+    Mill2D_PLContourRouting* algo = (Mill2D_PLContourRouting*) AlgoTransientObjectFromHandle((Handle_Standard_Transient*) e);
     return algo;
   }
 
   internal static unsafe Mill2D_PLDrillsAlgo* AccessPLDrillsAlgo(
     Handle_Mill2D_PLDrillsAlgo* e)
   {
-    Mill2D_PLDrillsAlgo* algo = (Mill2D_PLDrillsAlgo*) IAperturesContainerFromHandle((Handle_Standard_Transient*) e);
+    Mill2D_PLDrillsAlgo* algo = (Mill2D_PLDrillsAlgo*) AlgoTransientObjectFromHandle((Handle_Standard_Transient*) e);
     return algo;
   }
 

@@ -78,7 +78,7 @@ internal partial class Module1 {
     }
     
     internal static unsafe PhGeom_Curve3D* Curve3DFromHandle(Handle_PhGeom_Curve3D* handle) {
-        PhGeom_Curve3D* curve = ((PhGeom_Curve3D*)(IAperturesContainerFromHandle(((Handle_Standard_Transient*)(handle)))));
+        PhGeom_Curve3D* curve = ((PhGeom_Curve3D*)(AlgoTransientObjectFromHandle(((Handle_Standard_Transient*)(handle)))));
         return curve;
     }
     
@@ -102,12 +102,12 @@ internal partial class Module1 {
     }
     
     internal static unsafe DataModel_AttCurve3D* AttCurve3DFromHandle(Handle_DataModel_AttCurve3D* handle) {
-        DataModel_AttCurve3D* attribute = ((DataModel_AttCurve3D*)(IAperturesContainerFromHandle(((Handle_Standard_Transient*)(handle)))));
+        DataModel_AttCurve3D* attribute = ((DataModel_AttCurve3D*)(AlgoTransientObjectFromHandle(((Handle_Standard_Transient*)(handle)))));
         return attribute;
     }
     
     internal static unsafe Mill2D_ZLevelAlgo* ZLevelAlgoFromHandle(Handle_Mill2D_ZLevelAlgo* handle) {
-        Mill2D_ZLevelAlgo* algo = ((Mill2D_ZLevelAlgo*)(IAperturesContainerFromHandle(((Handle_Standard_Transient*)(handle)))));
+        Mill2D_ZLevelAlgo* algo = ((Mill2D_ZLevelAlgo*)(AlgoTransientObjectFromHandle(((Handle_Standard_Transient*)(handle)))));
         return algo;
     }
     
@@ -539,7 +539,7 @@ internal partial class Module1 {
     }
     
     internal static unsafe NIS_View* NisViewFromHandle(Handle_NIS_View* handle) {
-        NIS_View* view = ((NIS_View*)(IAperturesContainerFromHandle(((Handle_Standard_Transient*)(handle)))));
+        NIS_View* view = ((NIS_View*)(AlgoTransientObjectFromHandle(((Handle_Standard_Transient*)(handle)))));
         return view;
     }
     
@@ -564,17 +564,17 @@ internal partial class Module1 {
     }
     
     internal static unsafe NIS_InteractiveContext* ContextFromHandle(Handle_NIS_InteractiveContext* handle) {
-        NIS_InteractiveContext* context = ((NIS_InteractiveContext*)(IAperturesContainerFromHandle(((Handle_Standard_Transient*)(handle)))));
+        NIS_InteractiveContext* context = ((NIS_InteractiveContext*)(AlgoTransientObjectFromHandle(((Handle_Standard_Transient*)(handle)))));
         return context;
     }
     
     internal static unsafe V3d_Viewer* ViewerFromHandle(Handle_V3d_Viewer* handle) {
-        V3d_Viewer* viewer = ((V3d_Viewer*)(IAperturesContainerFromHandle(((Handle_Standard_Transient*)(handle)))));
+        V3d_Viewer* viewer = ((V3d_Viewer*)(AlgoTransientObjectFromHandle(((Handle_Standard_Transient*)(handle)))));
         return viewer;
     }
     
     internal static unsafe Visual3d_ViewManager* ViewManagerFromHandle(Handle_Visual3d_ViewManager* handle) {
-        Visual3d_ViewManager* manager = ((Visual3d_ViewManager*)(IAperturesContainerFromHandle(((Handle_Standard_Transient*)(handle)))));
+        Visual3d_ViewManager* manager = ((Visual3d_ViewManager*)(AlgoTransientObjectFromHandle(((Handle_Standard_Transient*)(handle)))));
         return manager;
     }
     
@@ -904,7 +904,7 @@ internal partial class Module1 {
     }
     
     internal static unsafe DataModel_IPhaseContainer* PhaseContainerFromHandle(Handle_DataModel_IPhaseContainer* handle) {
-        DataModel_IPhaseContainer* container = ((DataModel_IPhaseContainer*)(IAperturesContainerFromHandle(((Handle_Standard_Transient*)(handle)))));
+        DataModel_IPhaseContainer* container = ((DataModel_IPhaseContainer*)(AlgoTransientObjectFromHandle(((Handle_Standard_Transient*)(handle)))));
         return container;
     }
     
@@ -947,7 +947,7 @@ internal partial class Module1 {
     }
     
     internal static unsafe DataModel_Document* DocumentFromHandle(Handle_DataModel_Document* handle) {
-        DataModel_Document* document = ((DataModel_Document*)(IAperturesContainerFromHandle(((Handle_Standard_Transient*)(handle)))));
+        DataModel_Document* document = ((DataModel_Document*)(AlgoTransientObjectFromHandle(((Handle_Standard_Transient*)(handle)))));
         return document;
     }
     
@@ -1002,7 +1002,7 @@ internal partial class Module1 {
     }
     
     internal static unsafe DataModel_IPose* PoseFromHandle(Handle_DataModel_IPose* handle) {
-        DataModel_IPose* pose = ((DataModel_IPose*)(IAperturesContainerFromHandle(((Handle_Standard_Transient*)(handle)))));
+        DataModel_IPose* pose = ((DataModel_IPose*)(AlgoTransientObjectFromHandle(((Handle_Standard_Transient*)(handle)))));
         return pose;
     }
     
@@ -1032,7 +1032,7 @@ internal partial class Module1 {
     }
     
     internal static unsafe DataModel_IScanField* ScanFieldFromHandle(Handle_DataModel_IScanField* handle) {
-        DataModel_IScanField* scanField = ((DataModel_IScanField*)(IAperturesContainerFromHandle(((Handle_Standard_Transient*)(handle)))));
+        DataModel_IScanField* scanField = ((DataModel_IScanField*)(AlgoTransientObjectFromHandle(((Handle_Standard_Transient*)(handle)))));
         return scanField;
     }
     

@@ -2,7 +2,7 @@ internal partial class Module1
 {
     internal static unsafe NCollection_IncAllocator* GetIncAllocator(Handle_NCollection_IncAllocator* handle)
     {
-        var result = (NCollection_IncAllocator*)IncAllocatorFromHandle((Handle_Standard_Transient*)handle);
+        var result = (NCollection_IncAllocator*)ViewTransientObjectFromHandle((Handle_Standard_Transient*)handle);
         return result;
     }
 
@@ -165,7 +165,7 @@ internal partial class Module1
 
     internal static unsafe NIS_Drawer* GetDrawerPtr(Handle_NIS_Drawer* handle)
     {
-        var result = (NIS_Drawer*)IncAllocatorFromHandle((Handle_Standard_Transient*)handle);
+        var result = (NIS_Drawer*)ViewTransientObjectFromHandle((Handle_Standard_Transient*)handle);
         return result;
     }
 
@@ -213,7 +213,7 @@ internal partial class Module1
 
     internal static unsafe NIS_InteractiveContext* GetContextPtr(Handle_NIS_InteractiveContext* handle)
     {
-        var result = (NIS_InteractiveContext*)IncAllocatorFromHandle((Handle_Standard_Transient*)handle);
+        var result = (NIS_InteractiveContext*)ViewTransientObjectFromHandle((Handle_Standard_Transient*)handle);
         return result;
     }
 
@@ -340,7 +340,7 @@ internal partial class Module1
 
     internal static unsafe NIS_Triangulated* GetTriangulatedPtr(Handle_NIS_Triangulated* handle)
     {
-        var result = (NIS_Triangulated*)IncAllocatorFromHandle((Handle_Standard_Transient*)handle);
+        var result = (NIS_Triangulated*)ViewTransientObjectFromHandle((Handle_Standard_Transient*)handle);
         return result;
     }
 
@@ -359,25 +359,25 @@ internal partial class Module1
 
     internal static unsafe NIS_Point* GetPointPtr(Handle_NIS_Point* handle)
     {
-        var result = (NIS_Point*)IncAllocatorFromHandle((Handle_Standard_Transient*)handle);
+        var result = (NIS_Point*)ViewTransientObjectFromHandle((Handle_Standard_Transient*)handle);
         return result;
     }
 
     internal static unsafe AISObject_CirclePath* GetCirclePathPtr(Handle_AISObject_CirclePath* handle)
     {
-        var result = (AISObject_CirclePath*)IncAllocatorFromHandle((Handle_Standard_Transient*)handle);
+        var result = (AISObject_CirclePath*)ViewTransientObjectFromHandle((Handle_Standard_Transient*)handle);
         return result;
     }
 
     internal static unsafe AISObject_PartOfToolpath* GetPartOfToolpathPtr(Handle_AISObject_PartOfToolpath* handle)
     {
-        var result = (AISObject_PartOfToolpath*)IncAllocatorFromHandle((Handle_Standard_Transient*)handle);
+        var result = (AISObject_PartOfToolpath*)ViewTransientObjectFromHandle((Handle_Standard_Transient*)handle);
         return result;
     }
 
     internal static unsafe WNT_Window* GetWindowPtr(Handle_WNT_Window* handle)
     {
-        var result = (WNT_Window*)IncAllocatorFromHandle((Handle_Standard_Transient*)handle);
+        var result = (WNT_Window*)ViewTransientObjectFromHandle((Handle_Standard_Transient*)handle);
         return result;
     }
 
@@ -409,7 +409,7 @@ internal partial class Module1
 
     internal static unsafe PhGeom_Curve3D* GetCurve3DPtr(Handle_PhGeom_Curve3D* handle)
     {
-        var result = (PhGeom_Curve3D*)IncAllocatorFromHandle((Handle_Standard_Transient*)handle);
+        var result = (PhGeom_Curve3D*)ViewTransientObjectFromHandle((Handle_Standard_Transient*)handle);
         return result;
     }
 
@@ -603,7 +603,7 @@ internal partial class Module1
 
     internal static unsafe V3d_View* GetV3dViewPtr(Handle_V3d_View* handle)
     {
-        var result = (V3d_View*)IncAllocatorFromHandle((Handle_Standard_Transient*)handle);
+        var result = (V3d_View*)ViewTransientObjectFromHandle((Handle_Standard_Transient*)handle);
         return result;
     }
 
@@ -907,7 +907,7 @@ internal partial class Module1
 
     internal static unsafe NIS_PolygonSelector* GetPolygonSelectorPtr(Handle_NIS_PolygonSelector* handle)
     {
-        var result = (NIS_PolygonSelector*)IncAllocatorFromHandle((Handle_Standard_Transient*)handle);
+        var result = (NIS_PolygonSelector*)ViewTransientObjectFromHandle((Handle_Standard_Transient*)handle);
         return result;
     }
 
@@ -1167,7 +1167,7 @@ internal partial class Module1
 
     internal static unsafe DataModel_IObject* GetDataModelObjectPtr(Handle_DataModel_IObject* handle)
     {
-        var result = (DataModel_IObject*)IncAllocatorFromHandle((Handle_Standard_Transient*)handle);
+        var result = (DataModel_IObject*)ViewTransientObjectFromHandle((Handle_Standard_Transient*)handle);
         return result;
     }
 

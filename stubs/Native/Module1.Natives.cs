@@ -180,7 +180,7 @@ internal unsafe partial class Module1
     internal static uint HandleIsNull(Handle_Standard_Transient* p0) { return default; }
     internal static void* AllocateStorage(uint p0) { return default; }
     internal static void* TransientHandlePointer(Handle_Standard_Transient* p0) { return default; }
-    internal static DataModel_IAperturesContainer* IAperturesContainerFromHandle(Handle_Standard_Transient* p0) { return default; }
+    internal static DataModel_IAperturesContainer* AlgoTransientObjectFromHandle(Handle_Standard_Transient* p0) { return default; }
     internal static void MakeSharedHandle(Handle_MMgt_TShared* p0, Handle_MMgt_TShared* p1) { }
     internal static void MakeSharedHandle(Handle_MMgt_TShared* p0, MMgt_TShared* p1) { }
     internal static void MakeSharedHandle(Handle_MMgt_TShared* p0) { }
@@ -596,7 +596,7 @@ internal unsafe partial class Module1
     internal static void ZFitAll(V3d_View* p0, double p1) { }
     internal static int IsNullHandle(Handle_Standard_Transient* p0) { return default; }
     internal static void* TransientHandleAddress(Handle_Standard_Transient* p0) { return default; }
-    internal static NCollection_IncAllocator* IncAllocatorFromHandle(Handle_Standard_Transient* p0) { return default; }
+    internal static NCollection_IncAllocator* ViewTransientObjectFromHandle(Handle_Standard_Transient* p0) { return default; }
     internal static void FreeHandleStorage(Handle_NIS_PolygonSelector* p0, uint p1) { }
     internal static void FreeHandleStorage(Handle_NIS_SelectFilter* p0, uint p1) { }
     internal static void ConstructInteractiveObjectHandle(Handle_NIS_InteractiveObject* p0, NIS_InteractiveObject* p1) { }
